@@ -1,0 +1,9 @@
+/// <summary>
+/// Abstract with only a protected constructor, so it is never created directly.
+/// </summary>
+internal abstract class AbstractFormatBase
+{
+    protected AbstractFormatBase()
+    {
+    }
+}

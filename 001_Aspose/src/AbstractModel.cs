@@ -1,0 +1,9 @@
+/// <summary>
+/// Empty base type for models.
+/// </summary>
+internal abstract class AbstractModel
+{
+	protected AbstractModel()
+	{
+	}
+}

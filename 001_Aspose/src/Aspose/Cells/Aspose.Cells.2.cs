@@ -1,0 +1,6 @@
+namespace Aspose.Cells {
+}
+
+namespace Aspose.Cells.Pivot {
+
+}

@@ -1,0 +1,6 @@
+namespace Aspose.Cells.Markdown
+{
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace Aspose.Cells.OpenXLSB.Record
+{
+    /// <summary>
+    /// Version 3 and product 0xf. These are the same four bytes as the slicer begin record.
+    /// </summary>
+    internal class XlsbTimelineBrtFRTBeginRecord : XlsbRecord
+    {
+        internal XlsbTimelineBrtFRTBeginRecord()
+        {
+            this.identifier = 35;
+            this.data = new byte[4];
+            this.data[0] = 3;
+            this.data[1] = 0xf;
+        }
+    }
+}

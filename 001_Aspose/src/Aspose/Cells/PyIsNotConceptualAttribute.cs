@@ -1,0 +1,13 @@
+using System;
+
+namespace Aspose.Cells
+{
+	internal class PyIsNotConceptualAttribute : Attribute
+	{
+        public PyIsNotConceptualAttribute()
+            : base()
+        {
+        }
+
+	}
+}

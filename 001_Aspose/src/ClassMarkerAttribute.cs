@@ -1,0 +1,5 @@
+using System;
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
+internal sealed class ClassMarkerAttribute : Attribute
+{
+}

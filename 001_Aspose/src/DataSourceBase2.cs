@@ -1,0 +1,7 @@
+/// <summary>
+/// Subclasses must supply ResolveResult. No default result exists.
+/// </summary>
+internal abstract class DataSourceBase2
+{
+    internal abstract WebQueryFlag ResolveResult();
+}

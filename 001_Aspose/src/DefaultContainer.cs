@@ -1,0 +1,6 @@
+internal sealed class DefaultContainer : ReservedNameList
+{
+	public DefaultContainer()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Adds nothing to its base list.
+/// </summary>
+internal sealed class DefaultMessage : ReservedKeywordList
+{
+	public DefaultMessage()
+	{
+	}
+}

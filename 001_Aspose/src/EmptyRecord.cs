@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; only its type carries meaning.
+/// </summary>
+internal sealed class EmptyRecord
+{
+}

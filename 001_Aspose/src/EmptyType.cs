@@ -1,0 +1,6 @@
+internal sealed class EmptyType
+{
+	public EmptyType()
+	{
+	}
+}

@@ -1,0 +1,23 @@
+using System.Collections;
+using System.Diagnostics;
+
+internal sealed class EntryCollection2 : CollectionBase
+{
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	internal string Caption;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	internal string Description;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	public EntryCollection2 this[int index] => (EntryCollection2)base.InnerList[index];
+
+	/// <summary>
+	/// Returns the index of the entry just appended.
+	/// </summary>
+	public int Add(EntryInfo entry)
+	{
+		InnerList.Add(entry);
+		return InnerList.Count - 1;
+	}
+}

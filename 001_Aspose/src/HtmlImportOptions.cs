@@ -1,0 +1,9 @@
+/// <summary>
+/// It has no settings and holds no state.
+/// </summary>
+internal sealed class HtmlImportOptions
+{
+    public HtmlImportOptions()
+    {
+    }
+}

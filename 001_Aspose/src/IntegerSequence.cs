@@ -1,0 +1,6 @@
+/// <summary>
+/// GetInstance returns null for null input and the same object when it is already an
+/// IntegerSequence; anything else is wrapped as a collection. Open hands back the held collection
+/// itself, so callers share it.
+/// </summary>
+internal sealed class IntegerSequence : WritableContent{ private readonly Asn1Collection sequence; private IntegerSequence(Asn1Collection collection){ sequence=collection;} public IntegerSequence(Asn1Integer value):this((Asn1Collection)DerSequence.Create(new DerSequence(value))){} public IntegerSequence(Org.BouncyCastle.Math.BigInteger value):this(new Asn1Integer(value)){} public static IntegerSequence GetInstance(object obj){ if(obj==null) return null; IntegerSequence existing=obj as IntegerSequence; if(existing!=null) return existing; return new IntegerSequence(Asn1Collection.FromObject(obj));} public static IntegerSequence GetInstance(CellRangeExpression source,bool isExplicit){ return new IntegerSequence(Asn1Collection.FromStream(source,isExplicit)); } public static IntegerSequence GetOptional(CellRangeExpression source,bool isExplicit){ return new IntegerSequence(Asn1Collection.FromStreamOptional(source,isExplicit)); } public override BinaryObject Open(){ return sequence; } }

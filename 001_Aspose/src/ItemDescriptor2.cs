@@ -1,0 +1,9 @@
+/// <summary>
+/// Plain holder; all three fields start null.
+/// </summary>
+internal sealed class ItemDescriptor2
+{
+    internal StyleOverlay content;
+    internal string title;
+    internal string label;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Adds no members; all behaviour comes from ReservedKeywordList.
+/// </summary>
+internal sealed class LayoutDefaults : ReservedKeywordList
+{
+    public LayoutDefaults()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Empty abstract base. It has no shared state to keep.
+/// </summary>
+internal abstract class ModelBase
+{
+    protected ModelBase() { }
+}

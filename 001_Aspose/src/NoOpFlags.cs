@@ -1,0 +1,10 @@
+/// <summary>
+/// Always reports false.
+/// </summary>
+internal static class NoOpFlags
+{
+    internal static bool IsDisabled()
+    {
+        return false;
+    }
+}

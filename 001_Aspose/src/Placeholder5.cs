@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no state or behaviour.
+/// </summary>
+internal sealed class Placeholder5
+{
+	public Placeholder5()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+internal sealed class PlaceholderHolder
+
+{
+
+	public PlaceholderHolder()
+
+	{
+
+	}
+
+}

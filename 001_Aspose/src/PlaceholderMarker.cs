@@ -1,0 +1,12 @@
+/// <summary>
+/// Has no state or members.
+/// </summary>
+internal sealed class PlaceholderMarker
+{
+	/// <summary>
+	/// Constructor
+	/// </summary>
+	public PlaceholderMarker()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Holds an index and a name.
+/// </summary>
+internal sealed class PlaceholderState
+{
+	private int index;
+	private string name;
+	public PlaceholderState()
+	{
+	}
+}

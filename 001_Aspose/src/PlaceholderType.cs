@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no members; instances carry no data.
+/// </summary>
+internal sealed class PlaceholderType
+{
+	public PlaceholderType()
+	{
+	}
+}

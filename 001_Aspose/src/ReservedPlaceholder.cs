@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no state. Only a parameterless constructor.
+/// </summary>
+internal sealed class ReservedPlaceholder
+{
+    public ReservedPlaceholder()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Aspose.Finance.Ofx
+{
+	public abstract class AbstractAccount
+	{
+		protected AbstractAccount()
+		{
+		}
+	}
+}

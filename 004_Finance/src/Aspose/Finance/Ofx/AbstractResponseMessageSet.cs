@@ -1,0 +1,9 @@
+namespace Aspose.Finance.Ofx
+{
+	public class AbstractResponseMessageSet : AbstractTopLevelMessageSet
+	{
+		public AbstractResponseMessageSet()
+		{
+		}
+	}
+}

@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.Xml;
+namespace Aspose.Finance.Ofx.BillPay
+{
+    /// <summary>
+    /// Payee add response: base list id plus payee, account, extended payee and account strings.
+    /// </summary>
+    public class PayeeResponse : AbstractPayeeResponse
+    {
+        #region public Constructors
+        public PayeeResponse()
+        {
+        }
+        #endregion
+        /// <summary>
+        /// The base constructor has already read the list id from this same node.
+        /// </summary>
+        internal PayeeResponse(XmlNode node) : base(node)
+        {
+            foreach (XmlNode childNode in node.ChildNodes)
+            {
+                if (childNode.LocalName.Equals(StringTable2.fmp(1901589361)))
+                {
+                    this.Payee = new Payee(childNode);
+                }
+                else if (childNode.LocalName.Equals(StringTable2.fmp(1901589373)))
+                {
+                    this.BankAccountTo = new BankAccount(childNode);
+                }
+                else if (childNode.LocalName.Equals(StringTable2.fmp(1901589274)))
+                {
+                    this.ExtendedPayee = new ExtendedPayee(childNode);
+                }
+                else if (childNode.LocalName.Equals(StringTable2.fmp(1901589356)))
+                {
+                    this.PayeeAccounts.Add(childNode.InnerText);
+                }
+            }
+        }
+        #region public Properties
+        public Payee Payee
+        {
+            get
+            {
+                return this._payee;
+            }
+               set
+            {
+                this._payee = value;
+            }
+        }
+
+        public BankAccount BankAccountTo
+        {
+            get
+            {
+                return this._bankAccountTo;
+            }
+               set
+            {
+                this._bankAccountTo = value;
+            }
+        }
+
+        public ExtendedPayee ExtendedPayee
+        {
+            get
+            {
+                return this._extendedPayee;
+            }
+               set
+            {
+                this._extendedPayee = value;
+            }
+        }
+
+        public List<string> PayeeAccounts
+        {
+            get
+            {
+                if (this._payeeAccounts == null)
+                {
+                    this._payeeAccounts = new List<string>();
+                }
+                return this._payeeAccounts;
+            }
+               set
+            {
+                this._payeeAccounts = value;
+            }
+        }
+        #endregion
+        #region internal methods
+        /// <summary>
+        /// The extended payee is written before the account strings, which differs from
+        /// PayeeModResponse; keep each order as it is when changing either.
+        /// </summary>
+        internal void WritePayeeResponse(XmlTextWriter writer, string localName)
+        {
+            writer.WriteStartElement(localName);
+            WritePayeeListId(writer);
+            if (this._payee != null)
+            {
+                this._payee.WriteXml(writer, StringTable2.fmp(1901589361));
+            }
+            if (this._bankAccountTo != null)
+            {
+                this._bankAccountTo.WriteXmlElement(writer, StringTable2.fmp(1901589373));
+            }
+            if (this._extendedPayee != null)
+            {
+                this._extendedPayee.WriteExtendedPayee(writer, StringTable2.fmp(1901589274));
+            }
+            if (this._payeeAccounts != null && this._payeeAccounts.Count > 0)
+            {
+                foreach (string payeeAccount in this._payeeAccounts)
+                {
+                    writer.WriteElementString(StringTable2.fmp(1901589356), payeeAccount);
+                }
+            }
+            writer.WriteEndElement();
+        }
+        #endregion
+        #region Fields
+        private Payee _payee;
+        private BankAccount _bankAccountTo;
+        private List<string> _payeeAccounts;
+        private ExtendedPayee _extendedPayee;
+        #endregion
+    }
+}

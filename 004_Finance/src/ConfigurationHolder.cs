@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no state. Its only member is the default constructor.
+/// </summary>
+internal sealed class ConfigurationHolder
+{
+    public ConfigurationHolder()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+internal interface IResettable
+{
+    /// <summary>
+    /// Resets the implementing object.
+    /// </summary>
+    void Reset2();
+}

@@ -1,0 +1,7 @@
+internal interface ISteppable
+{
+    /// <summary>
+    /// Returns a stepper over the object.
+    /// </summary>
+    IStepper GetStepper();
+}

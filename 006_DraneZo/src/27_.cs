@@ -1,0 +1,1 @@
+internal delegate int ValueTransform(int value, int[] table, int index);

@@ -1,0 +1,1 @@
+internal delegate bool MatchPredicate(string value, string pattern);

@@ -1,0 +1,3 @@
+internal abstract class AbstractMatcher {
+    public abstract bool Matches(ResourceContext context);
+}

@@ -1,0 +1,9 @@
+using System;
+
+internal sealed class AcceptAllFilter4 : IValidatable
+{
+	public Boolean IsValid()
+	{
+		return true;
+	}
+}

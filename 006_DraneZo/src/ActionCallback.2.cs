@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless callback with no result.
+/// </summary>
+internal delegate void ActionCallback();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Takes no arguments and returns nothing, and invoking a null instance throws.
+/// </summary>
+internal delegate void ActionCallback();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless void delegate, with the same shape as System.Action.
+/// </summary>
+internal delegate void ActionHandler2();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback with no parameters and no return value.
+/// </summary>
+internal delegate void ActionHandler2();

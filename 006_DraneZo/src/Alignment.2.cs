@@ -1,0 +1,1 @@
+using System; internal enum Alignment : int { NormalHorizontal, Left, Centre, Right, ContinuousHorizontal }

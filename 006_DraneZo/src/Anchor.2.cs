@@ -1,0 +1,10 @@
+/// <summary>
+/// BottomLeft is zero, so an unset Anchor means bottom-left.
+/// </summary>
+internal enum Anchor
+{
+	BottomLeft,
+	TopLeft,
+	BottomRight,
+	TopRight,
+}

@@ -1,0 +1,16 @@
+using System;
+
+/// <summary>
+/// Composites: Location = X|Y = 3, Size = Width|Height = 12, All = 15.
+/// </summary>
+[Flags]
+internal enum AnchorFlags : byte {
+    None = 0,
+    X = 1,
+    Y = 2,
+    Location = 3,
+    Width = 4,
+    Height = 8,
+    Size = 12,
+    All = 15,
+}

@@ -1,0 +1,3 @@
+internal abstract class Applicator {
+    internal abstract void Apply(ApplyTarget target, bool flag);
+}

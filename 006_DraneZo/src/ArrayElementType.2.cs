@@ -1,0 +1,18 @@
+/// <summary>
+/// Byte-backed codes from 0 to 10. Uint8C sits between Uint8 and Uint16, so the codes are not in
+/// size order.
+/// </summary>
+internal enum ArrayElementType : byte
+{
+    Int8 = 0,
+    Int16 = 1,
+    Int32 = 2,
+    BigInt64 = 3,
+    Float32 = 4,
+    Float64 = 5,
+    Uint8 = 6,
+    Uint8C = 7,
+    Uint16 = 8,
+    Uint32 = 9,
+    BigUint64 = 10,
+}

@@ -1,0 +1,19 @@
+using System;
+
+/// <summary>
+/// Backed by byte, so every value must stay within 0 to 255; default is Int8.
+/// </summary>
+enum ArrayElementType : byte
+{
+    Int8 = 0,
+    Int16 = 1,
+    Int32 = 2,
+    BigInt64 = 3,
+    Float32 = 4,
+    Float64 = 5,
+    Uint8 = 6,
+    Uint8C = 7,
+    Uint16 = 8,
+    Uint32 = 9,
+    BigUint64 = 10,
+}

@@ -1,0 +1,1 @@
+internal delegate Operand ArrayTransform(Operand[] operands);

@@ -1,0 +1,18 @@
+namespace Aspose.Page.XPS.Presentation.Pdf
+{
+    /// <summary>
+    ///  Specifies the cryptographic algorithm for PDF document encryption.
+    /// </summary>
+    internal enum PdfEncryptionAlgorithm
+    {
+        /// <summary>
+        /// RC4 40bit encryption.
+        /// </summary>
+        RC4_40,
+
+        /// <summary>
+        /// RC4 128bit encryption.
+        /// </summary>
+        RC4_128
+    }
+}

@@ -1,0 +1,38 @@
+using System.Resources;
+internal enum BinaryOperator
+{
+/// <summary>
+/// Logical operators come first, then comparison, arithmetic, bitwise and identity operators.
+/// </summary>
+And = 0,
+Or = 1,
+NotEqual = 2,
+LesserOrEqual = 3,
+GreaterOrEqual = 4,
+Lesser = 5,
+Greater = 6,
+Equal = 7,
+Minus = 8,
+Plus = 9,
+Modulo = 10,
+Div = 11,
+Times = 12,
+Pow = 13,
+BitwiseAnd = 14,
+BitwiseOr = 15,
+BitwiseXOr = 16,
+/// <summary>
+/// Same and NotSame are strict equality, separate from Equal and NotEqual.
+/// </summary>
+Same = 17,
+NotSame = 18,
+LeftShift = 19,
+RightShift = 20,
+UnsignedRightShift = 21,
+InstanceOf = 22,
+In = 23,
+/// <summary>
+/// Unknown is the last value and lies outside the valid operators.
+/// </summary>
+Unknown = 24,
+}

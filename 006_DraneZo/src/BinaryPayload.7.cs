@@ -1,0 +1,7 @@
+/// <summary>
+/// Bytes is a public field and starts null until assigned.
+/// </summary>
+internal sealed class BinaryPayload
+{
+    public byte[] Bytes;
+}

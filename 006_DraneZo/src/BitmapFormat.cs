@@ -1,0 +1,19 @@
+/// <summary>
+/// Bmp is 0 and is the default.
+/// </summary>
+internal enum BitmapFormat
+{
+    Bmp,
+
+    Jpeg,
+
+    Png,
+
+    Gif,
+
+    Tiff,
+
+    Emf,
+
+    Wmf
+}

@@ -1,0 +1,22 @@
+/// <summary>
+/// Normal through Exclusion work on each channel separately, while Hue through Luminosity act on
+/// whole colors.
+/// </summary>
+internal enum BlendMode : int {
+    Normal = 0,
+    Multiply = 1,
+    Screen = 2,
+    Overlay = 3,
+    Darken = 4,
+    Lighten = 5,
+    ColorDodge = 6,
+    ColorBurn = 7,
+    HardLight = 8,
+    SoftLight = 9,
+    Difference = 10,
+    Exclusion = 11,
+    Hue = 12,
+    Saturation = 13,
+    Color = 14,
+    Luminosity = 15
+}

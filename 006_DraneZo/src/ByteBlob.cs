@@ -1,0 +1,3 @@
+internal sealed class ByteBlob {
+    public byte[] Data;
+}

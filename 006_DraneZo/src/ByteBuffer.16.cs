@@ -1,0 +1,7 @@
+internal sealed class ByteBuffer
+{
+	/// <summary>
+	/// Data is a public field that starts out null.
+	/// </summary>
+	public byte[] Data;
+}

@@ -1,0 +1,10 @@
+internal sealed class ByteBuffer
+{
+    public ByteBuffer()
+    {
+    }
+    /// <summary>
+    /// Data is null until assigned.
+    /// </summary>
+    public byte[] Data;
+}

@@ -1,0 +1,7 @@
+internal sealed class ByteBuffer
+{
+    /// <summary>
+    /// Data is null until assigned.
+    /// </summary>
+    public byte[] Data;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// A parameterless callback with no result.
+/// </summary>
+internal delegate void Callback();

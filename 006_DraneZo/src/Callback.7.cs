@@ -1,0 +1,1 @@
+using System; internal delegate void Callback();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Takes no arguments and returns nothing.
+/// </summary>
+internal delegate	void Callback3();

@@ -1,0 +1,17 @@
+using System.Resources;
+
+/// <summary>
+/// Each member has an explicit 32-bit value, so reordering members does not change them.
+/// </summary>
+internal enum ChunkTag
+{
+    Lossy = 1448097824,
+    Lossless = 1448097868,
+    Extended = 1448097880,
+    Anim = 1095649613,
+    Anmf = 1095650630,
+    Alph = 1095520328,
+    Xmp = 1481461792,
+    Exif = 1163413830,
+    Iccp = 1229144912
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// Exposes only the two shared read-write properties on the bound clip-path type.
+/// </summary>
+internal sealed class ClipPathSchema : TypeRegistrationBase
+{
+    private static readonly System.Type targetType;
+
+    static ClipPathSchema()
+    {
+        targetType = typeof(qvw);
+    }
+    public override void RegisterProperties()
+    {
+        eyvu(StringTable.xmn(-74710698), RegistrationKind.ReadWrite);
+        eyvu(StringTable.xmn(-75355184), RegistrationKind.ReadWrite);
+    }
+    public override System.Type TargetType()
+    {
+        return targetType;
+    }
+    protected override System.Type ContainerNamespace()
+    {
+        return FunctionRegistry.ebgj;
+    }
+}

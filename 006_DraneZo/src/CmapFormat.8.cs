@@ -1,0 +1,16 @@
+/// <summary>
+/// The values equal the cmap subtable format numbers, so a format number read from a font casts
+/// directly.
+/// </summary>
+internal enum CmapFormat : int
+{
+    Format0 = 0,
+    Format2 = 2,
+    Format4 = 4,
+    Format6 = 6,
+    Format8 = 8,
+    Format10 = 10,
+    Format12 = 12,
+    Format13 = 13,
+    Format14 = 14
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Each member's value equals its format number, e.g. Format12 is 12, and other integers cast to
+/// unnamed values.
+/// </summary>
+internal enum CmapFormat : int {
+	Format0 = 0,
+	Format2 = 2,
+	Format4 = 4,
+	Format6 = 6,
+	Format8 = 8,
+	Format10 = 10,
+	Format12 = 12,
+	Format13 = 13,
+	Format14 = 14,
+}

@@ -1,0 +1,6 @@
+internal struct ColorPoint
+{
+    public int X;
+    public int Y;
+    public byte Weight;
+}

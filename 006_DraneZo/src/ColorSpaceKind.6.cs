@@ -1,0 +1,1 @@
+using System; internal enum ColorSpaceKind : int { RGB, CMYK, GRAY }

@@ -1,0 +1,19 @@
+/// <summary>
+/// Powers of two from 1 to 4096, so kinds fit a bit mask; DeviceRGB | DeviceCMYK is 6. No member is
+/// 0.
+/// </summary>
+internal enum ColorSpaceKind2 : int
+{
+    DeviceGray = 1,
+    DeviceRGB = 2,
+    DeviceCMYK = 4,
+    CalGray = 16,
+    CalRGB = 32,
+    Lab = 64,
+    ICCBased = 128,
+    Indexed = 256,
+    Pattern = 512,
+    Separation = 1024,
+    DeviceN = 2048,
+    Unknown = 4096,
+}

@@ -1,0 +1,1 @@
+using System.IO; using System; internal sealed class ColorTable { public ushort Count; public byte[] Data; }

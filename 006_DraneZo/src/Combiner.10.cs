@@ -1,0 +1,1 @@
+internal delegate oho Combiner(oho[] items);

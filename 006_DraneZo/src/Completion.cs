@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless callback with no result, the same shape as Action.
+/// </summary>
+internal delegate void Completion();

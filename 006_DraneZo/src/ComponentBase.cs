@@ -1,0 +1,7 @@
+internal abstract class ComponentBase : ComponentRoot
+{
+	/// <summary>
+	/// Every concrete subclass must supply its own tag name.
+	/// </summary>
+	internal abstract string GetTagName();
+}

@@ -1,0 +1,21 @@
+/// <summary>
+/// Named levels share values with numbered ones: None and Level0 are both 0, Default and Level6 are
+/// both 6. Enum.GetName and ToString may return either alias.
+/// </summary>
+internal enum CompressionLevel : int
+{
+    None = 0,
+    Level0 = 0,
+    BestSpeed = 1,
+    Level1 = 1,
+    Level2 = 2,
+    Level3 = 3,
+    Level4 = 4,
+    Level5 = 5,
+    Default = 6,
+    Level6 = 6,
+    Level7 = 7,
+    Level8 = 8,
+    BestCompression = 9,
+    Level9 = 9,
+}

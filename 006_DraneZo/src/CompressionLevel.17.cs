@@ -1,0 +1,21 @@
+/// <summary>
+/// Aliases share values, such as None and Level0 at 0 or Default and Level6 at 6, so ToString may
+/// print either name.
+/// </summary>
+internal enum CompressionLevel
+{
+    None = 0,
+    Level0 = 0,
+    BestSpeed = 1,
+    Level1 = 1,
+    Level2 = 2,
+    Level3 = 3,
+    Level4 = 4,
+    Level5 = 5,
+    Default = 6,
+    Level6 = 6,
+    Level7 = 7,
+    Level8 = 8,
+    BestCompression = 9,
+    Level9 = 9
+}

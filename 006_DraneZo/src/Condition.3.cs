@@ -1,0 +1,4 @@
+/// <summary>
+/// Predicate over one value.
+/// </summary>
+delegate bool Condition<T>(T value);

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+internal sealed class ConfigureStep : ActionRegistry2
+{
+    /// <summary>
+    /// Only the display name is overridden; all behaviour comes from the base.
+    /// </summary>
+    public override string GetDisplayName() => StringTable5.Lookup(-845033188);
+}

@@ -1,0 +1,7 @@
+[AccessHint]
+[ScriptName("Console")]
+interface ConsoleObject
+{
+    [ScriptName("log")]
+    void Log(object[] p0);
+}

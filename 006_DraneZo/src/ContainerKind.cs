@@ -1,0 +1,9 @@
+/// <summary>
+/// Any is 0, so an unset value reads as Any.
+/// </summary>
+internal enum ContainerKind
+{
+  Any,
+  Block,
+  Flow,
+}

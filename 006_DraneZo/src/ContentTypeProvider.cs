@@ -1,0 +1,6 @@
+internal abstract class ContentTypeProvider : xlw {
+/// <summary>
+/// Each subclass supplies its own content type string.
+/// </summary>
+internal abstract string GetContentType();
+}

@@ -1,0 +1,50 @@
+using System.ComponentModel;
+
+/// <summary>
+/// Each member's Description holds its CSS unit suffix, with case as written; for example, Khz maps
+/// to "kHz" and Hz to "Hz".
+/// </summary>
+[kzn]
+internal enum CssUnit2
+{
+    [Description("")]
+    Number = 0,
+    [Description("%")]
+    Percent = 1,
+    [Description("em")]
+    Ems = 2,
+    [Description("ex")]
+    Exs = 3,
+    [Description("px")]
+    Px = 4,
+    [Description("cm")]
+    Cm = 5,
+    [Description("mm")]
+    Mm = 6,
+    [Description("in")]
+    In = 7,
+    [Description("pt")]
+    Pt = 8,
+    [Description("pc")]
+    Pc = 9,
+    [Description("deg")]
+    Deg = 10,
+    [Description("rad")]
+    Rad = 11,
+    [Description("grad")]
+    Grad = 12,
+    [Description("ms")]
+    Ms = 13,
+    [Description("s")]
+    S = 14,
+    [Description("Hz")]
+    Hz = 15,
+    [Description("kHz")]
+    Khz = 16,
+    [Description("dpi")]
+    Dpi = 17,
+    [Description("dpcm")]
+    Dpcm = 18,
+    [Description("dppx")]
+    Dppx = 19,
+}

@@ -1,0 +1,49 @@
+using System.ComponentModel;
+
+/// <summary>
+/// Each Description holds the unit's suffix text; Hz and kHz are the only mixed-case suffixes.
+/// </summary>
+[zgb]
+internal enum CssUnit2
+{
+	[Description("")]
+	Number,
+	[Description("%")]
+	Percent,
+	[Description("em")]
+	Ems,
+	[Description("ex")]
+	Exs,
+	[Description("px")]
+	Px,
+	[Description("cm")]
+	Cm,
+	[Description("mm")]
+	Mm,
+	[Description("in")]
+	In,
+	[Description("pt")]
+	Pt,
+	[Description("pc")]
+	Pc,
+	[Description("deg")]
+	Deg,
+	[Description("rad")]
+	Rad,
+	[Description("grad")]
+	Grad,
+	[Description("ms")]
+	Ms,
+	[Description("s")]
+	S,
+	[Description("Hz")]
+	Hz,
+	[Description("kHz")]
+	Khz,
+	[Description("dpi")]
+	Dpi,
+	[Description("dpcm")]
+	Dpcm,
+	[Description("dppx")]
+	Dppx
+}

@@ -1,0 +1,16 @@
+using System.Reflection.Emit;
+
+/// <summary>
+/// Numbering starts at 1, so a default (zero) value matches no member.
+/// </summary>
+internal enum CssUnitType : int
+{
+    FontRelative = 1,
+    ViewportRelative = 2,
+    Length = 3,
+    Angle = 4,
+    Time = 5,
+    Frequency = 6,
+    Resolution = 7,
+    Percentage = 8
+}

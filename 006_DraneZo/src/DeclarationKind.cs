@@ -1,0 +1,9 @@
+internal enum DeclarationKind
+{
+    /// <summary>
+    /// Var is zero, so an unset DeclarationKind reads as Var.
+    /// </summary>
+    Var,
+    Let,
+    Const
+}

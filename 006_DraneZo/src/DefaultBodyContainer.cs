@@ -1,0 +1,8 @@
+internal sealed class DefaultBodyContainer : ContainerBase
+{
+	public DefaultBodyContainer()
+	{
+		// Each instance gets its own new ContentBuffer in gxtg.
+		gxtg = new ContentBuffer();
+	}
+}

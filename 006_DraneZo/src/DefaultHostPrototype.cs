@@ -1,0 +1,7 @@
+sealed partial class DefaultHostPrototype : DictionaryRegistration
+{
+    static DefaultHostPrototype()
+    {
+        mapType = new ColorMapType();
+    }
+}

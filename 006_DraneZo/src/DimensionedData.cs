@@ -1,0 +1,6 @@
+internal sealed class DimensionedData : BufferState
+{
+    public int Rows;
+    public int Columns;
+    public int[] Values;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Integer width and height.
+/// </summary>
+internal struct Dimensions3
+{
+	public int Width;
+
+	public int Height;
+}

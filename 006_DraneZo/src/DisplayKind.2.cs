@@ -1,0 +1,6 @@
+internal enum DisplayKind
+{
+    Block,
+
+    Line
+}

@@ -1,0 +1,9 @@
+using System;
+
+internal abstract class DisposableBase : wsp, IDisposable
+{
+    /// <summary>
+    /// Dispose is abstract, so every subclass must supply its own cleanup.
+    /// </summary>
+    public abstract void Dispose();
+}

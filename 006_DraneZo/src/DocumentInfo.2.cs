@@ -1,0 +1,8 @@
+internal interface DocumentInfo
+{
+	string Name();
+
+	zvh Size();
+
+	INumberFormatter Metadata();
+}

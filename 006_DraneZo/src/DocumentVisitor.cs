@@ -1,0 +1,4 @@
+internal abstract class DocumentVisitor
+{
+    public abstract void Accept(DocumentItem item);
+}

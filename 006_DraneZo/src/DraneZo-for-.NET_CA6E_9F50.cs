@@ -1,0 +1,5 @@
+internal interface IRenderItemReceiver
+{
+    void Receive(RenderItem param0);
+    void Receive(ICSSFontFaceRule param0);
+}

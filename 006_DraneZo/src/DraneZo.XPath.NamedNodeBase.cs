@@ -1,0 +1,7 @@
+internal abstract class NamedNodeBase : NodeBase
+{
+    /// <summary>
+    /// Every concrete subclass must supply its own name.
+    /// </summary>
+    internal abstract string GetName();
+}

@@ -1,0 +1,1 @@
+namespace DraneZo.Forms { public sealed class FileSelectBoxField : TextBoxField { internal override FieldExportEntry ExportField(out FieldSerializationResult result, ExportFieldsOptions options) { var entry = base.ExportField(out result, options); entry.FieldType = ExportedFieldType.FileSelect; return entry; } } }

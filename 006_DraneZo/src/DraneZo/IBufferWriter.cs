@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface IBufferWriter : IXmlTextHandler
+    {
+        void Write(int componentSize, byte[] data);
+    }
+}

@@ -1,0 +1,10 @@
+namespace DraneZo
+{
+	internal interface IDescriptorProvider
+	{
+		/// <summary>
+		/// Single getter returning Provider2.
+		/// </summary>
+		Provider2 GetProvider();
+	}
+}

@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface IEntryReader
+    {
+        IRenderJob ReadEntry(string name, ElementInfo info);
+    }
+}

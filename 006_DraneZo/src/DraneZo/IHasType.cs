@@ -1,0 +1,9 @@
+namespace DraneZo
+{
+    [global::System.Runtime.InteropServices.ComVisible(true)]
+    [Config(ElementFlags.Interface | ElementFlags.Exposed)]
+    internal interface IHasType : System.IDisposable
+    {
+        FillKind Type { get; }
+    }
+}

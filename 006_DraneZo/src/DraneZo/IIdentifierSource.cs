@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface IIdentifierSource
+    {
+        uint[] GetIds();
+    }
+}

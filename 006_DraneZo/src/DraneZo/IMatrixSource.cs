@@ -1,0 +1,10 @@
+namespace DraneZo
+{
+	internal interface IMatrixSource
+	{
+		/// <summary>
+		/// Single getter returning IBufferOperations.
+		/// </summary>
+		IBufferOperations GetOperations();
+	}
+}

@@ -1,0 +1,10 @@
+namespace DraneZo
+{
+	internal interface IMessageSink
+	{
+		/// <summary>
+		/// One-way: Deliver returns nothing.
+		/// </summary>
+		void Deliver(MessageData p0);
+	}
+}

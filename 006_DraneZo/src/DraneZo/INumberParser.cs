@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface INumberParser
+    {
+        double ParseDouble(string text);
+    }
+}

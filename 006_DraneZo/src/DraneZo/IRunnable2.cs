@@ -1,0 +1,10 @@
+namespace DraneZo
+{
+	internal interface IRunnable2
+	{
+		/// <summary>
+		/// Run takes no arguments.
+		/// </summary>
+		void Run();
+	}
+}

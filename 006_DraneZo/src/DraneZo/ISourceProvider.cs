@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface ISourceProvider
+    {
+        Converter2 GetSource();
+    }
+}

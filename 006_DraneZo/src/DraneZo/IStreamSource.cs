@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface IStreamSource
+    {
+        lsf OpenStream();
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraneZo
+{
+    internal interface IViewerAttachable
+    {
+        void Attach(DraneZo.Facades.PdfViewer viewer);
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using PdfModel;
+
+namespace DraneZo.InteractiveFeatures
+{
+
+    /// <summary>
+    /// Explicit indirect destination specifies that the horizontal coordinate <see cref="Left"/> of
+    /// the page should be positioned at the left edge of the window and the
+    /// contents of the page magnified just enough to fit the entire height of its
+    /// bounding box within the window.
+    /// </summary>
+    public sealed class FitBVExplicitDestination : ExplicitDestination
+    {
+        /// <summary>
+        /// Indicates X coordinate of the left edge of the page in the default user
+        /// space.
+        /// </summary>
+        public double Left
+        {
+            // The array is laid out as [page, /FitBV, left]. When the left entry is missing or not
+            // a number, 0 is returned.
+            get
+            {
+                try
+                {
+                    return GetDestinationArray()[2].ToNumber().ToDouble();
+                }
+                catch (Exception) { }
+                return 0d;
+            }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FitBVExplicitDestination"/> class.
+        /// </summary>
+        /// <param name="page">A destination page.</param>
+        /// <param name="left">Indicates X coordinate of the left edge of the page in the default user
+        /// space.</param>
+        public FitBVExplicitDestination(Page page, double left)
+            : base(page, ExplicitDestinationType.FitBV, new double[] { left })
+        { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FitBVExplicitDestination"/> class.
+        /// </summary>
+        /// <param name="document">A <see cref="Document"/> which contains required destination page.</param>
+        /// <param name="pageNumber">A 1-based index of the required destination page.</param>
+        /// <param name="left">Indicates X coordinate of the left edge of the page in the default user
+        /// space.</param>
+        /// <remarks>Obsolete.</remarks>
+        [Obsolete("Use constructor without Document argument.")]
+        public FitBVExplicitDestination(Document document,int pageNumber, double left)
+            : this (pageNumber, left)
+        { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FitBVExplicitDestination"/> class.
+        /// </summary>
+        /// <param name="pageNumber">A 1-based index of the required destination page.</param>
+        /// <param name="left">Indicates X coordinate of the left edge of the page in the default user
+        /// space.</param>
+        public FitBVExplicitDestination(int pageNumber, double left) :
+            base(pageNumber, ExplicitDestinationType.FitBV, new double[] { left })
+        { }
+
+        internal FitBVExplicitDestination(IPdfArray dest) : base(dest) { }
+
+        /// <summary>
+        /// Returns string representation of the specified destination.
+        /// </summary>
+        /// <returns>String representation of the specified destination.</returns>
+        /// <example>
+        /// "FitBVExplicitDestination <c>{0}</c> FitBV {1}".FormatWith(PageNumber, Left)
+        /// </example>
+        public override string ToString()
+        {
+            // For example, page 5 with left 0 gives "5 FitBV 0".
+            return string.Format(Culture, "{0} FitBV {1}", PageNumber, Left);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraneZo.Internal.Html.Dom
+{
+	internal interface IInfoProvider
+	{
+		olf GetInfo();
+	}
+}

@@ -1,0 +1,7 @@
+namespace DraneZo.Internal.Html.Dom
+{
+	internal interface ISceneRenderer
+	{
+		void Draw(IGeometry2 geometry, PathGeometry path);
+	}
+}

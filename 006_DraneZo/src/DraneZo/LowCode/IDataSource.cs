@@ -1,0 +1,10 @@
+namespace DraneZo.LowCode
+{
+    /// <summary>
+    /// Input source that reports its kind through DataType.
+    /// </summary>
+    public interface IDataSource
+    {
+        DataType DataType { get; }
+    }
+}

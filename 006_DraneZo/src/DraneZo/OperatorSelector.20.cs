@@ -1,0 +1,661 @@
+namespace DraneZo
+{
+    using DraneZo.Operators;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Visitor that collects each visited operator whose kind matches the sample given at
+    /// construction. Matches are appended in visit order and never removed, so visiting the same
+    /// operator twice lists it twice.
+    /// </summary>
+    public sealed class OperatorSelector : IOperatorSelector
+    {
+        /// <summary>
+        /// Shared with Selected, which returns this same list, so edits made through either one are
+        /// seen by the other.
+        /// </summary>
+        internal List<Operator> SelectedOperators;
+        private Operator pattern;
+
+        /// <summary>
+        /// With no sample, every "is" check is false and nothing is added. The ET and BT visits
+        /// call GetType on the sample, though, so they throw NullReferenceException.
+        /// </summary>
+        public OperatorSelector()
+        {
+            this.SelectedOperators = new List<Operator>();
+        }
+
+        /// <summary>
+        /// The sample only fixes the kind to match. Apart from a Do's Name, its operands are never
+        /// compared.
+        /// </summary>
+        public OperatorSelector(Operator op)
+        {
+            this.SelectedOperators = new List<Operator>();
+            this.pattern = op;
+        }
+
+        /// <summary>
+        /// Returns the live list rather than a copy.
+        /// </summary>
+        public IList<Operator> Selected =>
+            this.SelectedOperators;
+
+        /// <summary>
+        /// The "is" checks here also pass when the sample is a subclass of the visited operator's
+        /// type.
+        /// </summary>
+        public void Visit(SetLineJoin j)
+        {
+            if (this.pattern is SetLineJoin)
+            {
+                this.Selected.Add(j);
+            }
+        }
+
+        public void Visit(EX EX)
+        {
+            if (this.pattern is EX)
+            {
+                this.Selected.Add(EX);
+            }
+        }
+
+        public void Visit(ET ET)
+        {
+            // Exact type comparison, not "is", so a subclass of BlockTextOperator or ET used as
+            // the sample does not match. A plain BlockTextOperator sample selects both text block
+            // delimiters, ET here and BT below.
+            if ((this.pattern.GetType() == typeof(BlockTextOperator)) || (this.pattern.GetType() == typeof(ET)))
+            {
+                this.Selected.Add(ET);
+            }
+        }
+
+        public void Visit(RENRILIO RENRILIO)
+        {
+            if (this.pattern is RENRILIO)
+            {
+                this.Selected.Add(RENRILIO);
+            }
+        }
+
+        public void Visit(EI EI)
+        {
+            if (this.pattern is EI)
+            {
+                this.Selected.Add(EI);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.DP DP)
+        {
+            if (this.pattern is DraneZo.Operators.DP)
+            {
+                this.Selected.Add(DP);
+            }
+        }
+
+        public void Visit(Do Do)
+        {
+            // A Do sample with a null Name matches every image placement. A Do sample with a Name
+            // matches only placements whose Name is equal to it.
+            if (this.pattern is Do do3 && ((do3.Name == null) || (do3.Name == Do.Name)))
+            {
+                this.Selected.Add(Do);
+            }
+        }
+
+        public void Visit(SetCharWidthBoundingBox d1)
+        {
+            if (this.pattern is SetCharWidthBoundingBox)
+            {
+                this.Selected.Add(d1);
+            }
+        }
+
+        public void Visit(SetCharWidth d0)
+        {
+            if (this.pattern is SetCharWidth)
+            {
+                this.Selected.Add(d0);
+            }
+        }
+
+        public void Visit(SetDash d)
+        {
+            if (this.pattern is SetDash)
+            {
+                this.Selected.Add(d);
+            }
+        }
+
+        public void Visit(SetColorSpaceStroke CS)
+        {
+            if (this.pattern is SetColorSpaceStroke)
+            {
+                this.Selected.Add(CS);
+            }
+        }
+
+        public void Visit(SetColorSpace cs)
+        {
+            if (this.pattern is SetColorSpace)
+            {
+                this.Selected.Add(cs);
+            }
+        }
+
+        public void Visit(ConcatenateMatrix cm)
+        {
+            if (this.pattern is ConcatenateMatrix)
+            {
+                this.Selected.Add(cm);
+            }
+        }
+
+        public void Visit(CurveTo c)
+        {
+            if (this.pattern is CurveTo)
+            {
+                this.Selected.Add(c);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.BX BX)
+        {
+            if (this.pattern is DraneZo.Operators.BX)
+            {
+                this.Selected.Add(BX);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.BT BT)
+        {
+            // Same exact-type rule as the ET visit, so a BlockTextOperator sample pairs each BT
+            // with its ET.
+            if ((this.pattern.GetType() == typeof(BlockTextOperator)) || (this.pattern.GetType() == typeof(BT)))
+            {
+                this.Selected.Add(BT);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.BMC BMC)
+        {
+            if (this.pattern is DraneZo.Operators.BMC)
+            {
+                this.Selected.Add(BMC);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.BI BI)
+        {
+            if (this.pattern is DraneZo.Operators.BI)
+            {
+                this.Selected.Add(BI);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.BDC BDC)
+        {
+            if (this.pattern is DraneZo.Operators.BDC)
+            {
+                this.Selected.Add(BDC);
+            }
+        }
+
+        public void Visit(FillStroke B)
+        {
+            if (this.pattern is FillStroke)
+            {
+                this.Selected.Add(B);
+            }
+        }
+
+        public void Visit(ClosePathFillStroke b)
+        {
+            if (this.pattern is ClosePathFillStroke)
+            {
+                this.Selected.Add(b);
+            }
+        }
+
+        public void Visit(EOFillStroke B_)
+        {
+            if (this.pattern is EOFillStroke)
+            {
+                this.Selected.Add(B_);
+            }
+        }
+
+        public void Visit(ClosePathEOFillStroke b_)
+        {
+            if (this.pattern is ClosePathEOFillStroke)
+            {
+                this.Selected.Add(b_);
+            }
+        }
+
+        public void Visit(MoveToNextLineShowText a)
+        {
+            // Any sample that Operator.IsTextShowOperator accepts selects all text-showing
+            // operators. That covers this one, SetSpacingMoveToNextLineShowText, ShowText and
+            // SetGlyphsPositionShowText, so a ShowText sample also collects these.
+            if ((this.pattern is MoveToNextLineShowText) || Operator.IsTextShowOperator(this.pattern))
+            {
+                this.Selected.Add(a);
+            }
+        }
+
+        public void Visit(SetSpacingMoveToNextLineShowText __)
+        {
+            if ((this.pattern is SetSpacingMoveToNextLineShowText) || Operator.IsTextShowOperator(this.pattern))
+            {
+                this.Selected.Add(__);
+            }
+        }
+
+        public void Visit(EOFill f_)
+        {
+            if (this.pattern is EOFill)
+            {
+                this.Selected.Add(f_);
+            }
+        }
+
+        public void Visit(Fill f)
+        {
+            if (this.pattern is Fill)
+            {
+                this.Selected.Add(f);
+            }
+        }
+
+        public void Visit(ObsoleteFill F)
+        {
+            if (this.pattern is ObsoleteFill)
+            {
+                this.Selected.Add(F);
+            }
+        }
+
+        public void Visit(SetGray g)
+        {
+            if (this.pattern is SetGray)
+            {
+                this.Selected.Add(g);
+            }
+        }
+
+        public void Visit(SetGrayStroke G)
+        {
+            if (this.pattern is SetGrayStroke)
+            {
+                this.Selected.Add(G);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.GS gs)
+        {
+            if (this.pattern is DraneZo.Operators.GS)
+            {
+                this.Selected.Add(gs);
+            }
+        }
+
+        public void Visit(ClosePath h)
+        {
+            if (this.pattern is ClosePath)
+            {
+                this.Selected.Add(h);
+            }
+        }
+
+        public void Visit(SetFlat i)
+        {
+            if (this.pattern is SetFlat)
+            {
+                this.Selected.Add(i);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.ID ID)
+        {
+            if (this.pattern is DraneZo.Operators.ID)
+            {
+                this.Selected.Add(ID);
+            }
+        }
+
+        public void Visit(SetLineCap J)
+        {
+            if (this.pattern is SetLineCap)
+            {
+                this.Selected.Add(J);
+            }
+        }
+
+        public void Visit(SetCMYKColor k)
+        {
+            if (this.pattern is SetCMYKColor)
+            {
+                this.Selected.Add(k);
+            }
+        }
+
+        public void Visit(SetCMYKColorStroke K)
+        {
+            if (this.pattern is SetCMYKColorStroke)
+            {
+                this.Selected.Add(K);
+            }
+        }
+
+        public void Visit(LineTo l)
+        {
+            if (this.pattern is LineTo)
+            {
+                this.Selected.Add(l);
+            }
+        }
+
+        public void Visit(MoveTo m)
+        {
+            if (this.pattern is MoveTo)
+            {
+                this.Selected.Add(m);
+            }
+        }
+
+        public void Visit(SetMiterLimit M)
+        {
+            if (this.pattern is SetMiterLimit)
+            {
+                this.Selected.Add(M);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.MP MP)
+        {
+            if (this.pattern is DraneZo.Operators.MP)
+            {
+                this.Selected.Add(MP);
+            }
+        }
+
+        public void Visit(EndPath n)
+        {
+            if (this.pattern is EndPath)
+            {
+                this.Selected.Add(n);
+            }
+        }
+
+        public void Visit(GSave q)
+        {
+            if (this.pattern is GSave)
+            {
+                this.Selected.Add(q);
+            }
+        }
+
+        public void Visit(GRestore Q)
+        {
+            if (this.pattern is GRestore)
+            {
+                this.Selected.Add(Q);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.Re re)
+        {
+            if (this.pattern is DraneZo.Operators.Re)
+            {
+                this.Selected.Add(re);
+            }
+        }
+
+        public void Visit(SetRGBColor rg)
+        {
+            if (this.pattern is SetRGBColor)
+            {
+                this.Selected.Add(rg);
+            }
+        }
+
+        public void Visit(SetRGBColorStroke RG)
+        {
+            if (this.pattern is SetRGBColorStroke)
+            {
+                this.Selected.Add(RG);
+            }
+        }
+
+        public void Visit(SetColorRenderingIntent ri)
+        {
+            if (this.pattern is SetColorRenderingIntent)
+            {
+                this.Selected.Add(ri);
+            }
+        }
+
+        public void Visit(ClosePathStroke s)
+        {
+            if (this.pattern is ClosePathStroke)
+            {
+                this.Selected.Add(s);
+            }
+        }
+
+        public void Visit(DraneZo.Operators.Stroke S)
+        {
+            if (this.pattern is DraneZo.Operators.Stroke)
+            {
+                this.Selected.Add(S);
+            }
+        }
+
+        public void Visit(SetColor sc)
+        {
+            if (this.pattern is SetColor)
+            {
+                this.Selected.Add(sc);
+            }
+        }
+
+        public void Visit(SetColorStroke SC)
+        {
+            if (this.pattern is SetColorStroke)
+            {
+                this.Selected.Add(SC);
+            }
+        }
+
+        public void Visit(SetAdvancedColor scn)
+        {
+            if (this.pattern is SetAdvancedColor)
+            {
+                this.Selected.Add(scn);
+            }
+        }
+
+        public void Visit(SetAdvancedColorStroke SCN)
+        {
+            if (this.pattern is SetAdvancedColorStroke)
+            {
+                this.Selected.Add(SCN);
+            }
+        }
+
+        public void Visit(ShFill sh)
+        {
+            if (this.pattern is ShFill)
+            {
+                this.Selected.Add(sh);
+            }
+        }
+
+        public void Visit(MoveToNextLine T_)
+        {
+            // Broader than its siblings: any TextOperator sample selects MoveToNextLine. This
+            // includes state, placement and text-showing samples.
+            if ((this.pattern is TextOperator) || (this.pattern is MoveToNextLine))
+            {
+                this.Selected.Add(T_);
+            }
+        }
+
+        public void Visit(SetCharacterSpacing Tc)
+        {
+            // A TextStateOperator sample selects the whole state group: character and word
+            // spacing, font, leading, rendering mode, rise and horizontal scaling.
+            if ((this.pattern is TextStateOperator) || (this.pattern is SetCharacterSpacing))
+            {
+                this.Selected.Add(Tc);
+            }
+        }
+
+        public void Visit(MoveTextPosition Td)
+        {
+            // A TextPlaceOperator sample selects MoveTextPosition, MoveTextPositionSetLeading and
+            // SetTextMatrix together.
+            if ((this.pattern is TextPlaceOperator) || (this.pattern is MoveTextPosition))
+            {
+                this.Selected.Add(Td);
+            }
+        }
+
+        public void Visit(MoveTextPositionSetLeading TD)
+        {
+            if ((this.pattern is TextPlaceOperator) || (this.pattern is MoveTextPositionSetLeading))
+            {
+                this.Selected.Add(TD);
+            }
+        }
+
+        public void Visit(SelectFont Tf)
+        {
+            if ((this.pattern is TextStateOperator) || (this.pattern is SelectFont))
+            {
+                this.Selected.Add(Tf);
+            }
+        }
+
+        public void Visit(ShowText Tj)
+        {
+            if ((this.pattern is ShowText) || Operator.IsTextShowOperator(this.pattern))
+            {
+                this.Selected.Add(Tj);
+            }
+        }
+
+        public void Visit(SetGlyphsPositionShowText TJ)
+        {
+            if ((this.pattern is SetGlyphsPositionShowText) || Operator.IsTextShowOperator(this.pattern))
+            {
+                this.Selected.Add(TJ);
+            }
+        }
+
+        public void Visit(SetTextLeading TL)
+        {
+            if ((this.pattern is TextStateOperator) || (this.pattern is SetTextLeading))
+            {
+                this.Selected.Add(TL);
+            }
+        }
+
+        public void Visit(SetTextMatrix Tm)
+        {
+            if ((this.pattern is TextPlaceOperator) || (this.pattern is SetTextMatrix))
+            {
+                this.Selected.Add(Tm);
+            }
+        }
+
+        public void Visit(SetTextRenderingMode Tr)
+        {
+            if ((this.pattern is TextStateOperator) || (this.pattern is SetTextRenderingMode))
+            {
+                this.Selected.Add(Tr);
+            }
+        }
+
+        public void Visit(SetTextRise Ts)
+        {
+            if ((this.pattern is TextStateOperator) || (this.pattern is SetTextRise))
+            {
+                this.Selected.Add(Ts);
+            }
+        }
+
+        public void Visit(SetWordSpacing Tw)
+        {
+            if ((this.pattern is TextStateOperator) || (this.pattern is SetWordSpacing))
+            {
+                this.Selected.Add(Tw);
+            }
+        }
+
+        public void Visit(SetHorizontalTextScaling Tz)
+        {
+            if ((this.pattern is TextStateOperator) || (this.pattern is SetHorizontalTextScaling))
+            {
+                this.Selected.Add(Tz);
+            }
+        }
+
+        public void Visit(CurveTo1 v)
+        {
+            if (this.pattern is CurveTo1)
+            {
+                this.Selected.Add(v);
+            }
+        }
+
+        public void Visit(EOClip W_)
+        {
+            if (this.pattern is EOClip)
+            {
+                this.Selected.Add(W_);
+            }
+        }
+
+        public void Visit(SetLineWidth w)
+        {
+            if (this.pattern is SetLineWidth)
+            {
+                this.Selected.Add(w);
+            }
+        }
+
+        public void Visit(Clip W)
+        {
+            if (this.pattern is Clip)
+            {
+                this.Selected.Add(W);
+            }
+        }
+
+        public void Visit(CurveTo2 y)
+        {
+            if (this.pattern is CurveTo2)
+            {
+                this.Selected.Add(y);
+            }
+        }
+
+        /// <summary>
+        /// Catch-all for text operators that have no visit of their own. Any TextOperator sample
+        /// matches, whatever its concrete kind.
+        /// </summary>
+        public void Visit(TextOperator textOperator)
+        {
+            if (this.pattern is TextOperator)
+            {
+                this.Selected.Add(textOperator);
+            }
+        }
+    }
+}

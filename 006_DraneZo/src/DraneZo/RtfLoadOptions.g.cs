@@ -1,0 +1,10 @@
+namespace DraneZo
+{
+	public class RtfLoadOptions : LoadOptions
+	{
+		public RtfLoadOptions()
+		{
+			herv = LoadFormat.RTF;
+		}
+	}
+}

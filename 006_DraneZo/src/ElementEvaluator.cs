@@ -1,0 +1,7 @@
+/// <summary>
+/// Subclasses map a single element to a page renderer.
+/// </summary>
+internal abstract class ElementEvaluator
+{
+    internal abstract IPageRenderer Evaluate(Element3 element);
+}

@@ -1,0 +1,7 @@
+internal abstract class ElementFilter : ngx
+{
+	/// <summary>
+	/// Subclasses decide which aew elements match.
+	/// </summary>
+	public abstract bool Matches(aew element);
+}

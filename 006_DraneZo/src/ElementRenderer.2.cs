@@ -1,0 +1,4 @@
+internal abstract class ElementRenderer
+{
+    internal abstract void Render(RenderTarget target, bool force);
+}

@@ -1,0 +1,7 @@
+internal abstract class ElementVisitor
+{
+    /// <summary>
+    /// Internal abstract, so only types inside this assembly can override Apply.
+    /// </summary>
+    internal abstract void Apply(loz target, bool flag);
+}

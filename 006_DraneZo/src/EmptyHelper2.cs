@@ -1,0 +1,6 @@
+internal sealed class EmptyHelper2
+{
+	internal static void DoNothing()
+	{
+	}
+}

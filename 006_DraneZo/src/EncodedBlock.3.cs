@@ -1,0 +1,9 @@
+/// <summary>
+/// Public mutable array field: holders share the same bytes unless they copy them.
+/// </summary>
+internal sealed class EncodedBlock
+{
+	public cgo Info;
+
+	public byte[] Data;
+}

@@ -1,0 +1,5 @@
+using System.Runtime.InteropServices;
+
+[System.Runtime.InteropServices.ComVisibleAttribute(true)]
+[ComponentFlags(SpecLevel.Level3)]
+delegate void EventCallback(object sender, IEvent e);

@@ -1,0 +1,12 @@
+/// <summary>
+/// None is 0, so an unset field defaults to None.
+/// </summary>
+internal enum ExposureMode
+{
+
+    None,
+
+    Small,
+
+    All
+}

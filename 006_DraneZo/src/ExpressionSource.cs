@@ -1,0 +1,4 @@
+internal interface ExpressionSource : yvi
+{
+	IFontKey Expression();
+}

@@ -1,0 +1,4 @@
+internal interface ExtendedResolver : scu
+{
+	IDomImplementation GetImplementation(tfa p0);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Starts at 1, so default(FillRule) is 0 and matches no member.
+/// </summary>
+internal enum FillRule
+{
+	Alternate = 1,
+	Winding
+}

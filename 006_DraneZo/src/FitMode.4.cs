@@ -1,0 +1,10 @@
+internal enum FitMode
+{
+	/// <summary>
+	/// Default is 0, the value of an unset field.
+	/// </summary>
+	Default,
+	FitHeight,
+	FitWidth,
+	FitRect
+}

@@ -1,0 +1,220 @@
+using DraneZo;
+using DraneZo.Devices;
+using DraneZo.Text;
+using DraneZo.Forms;
+using DraneZo.Annotations;
+using DraneZo.Drawing;
+
+/// <summary>
+/// Alternative code-to-name table. It uses most of the same first ids as DefaultKeyMap but often
+/// pairs them with different second ids. Unlike DefaultKeyMap, this constructor runs no fill loop,
+/// so it adds no fallback for codes it does not list.
+/// </summary>
+internal sealed class FlaggedKeyMap : FlagKeyMapBase
+{
+	/// <summary>
+	/// The base constructor receives the flag and finishes before any pair below is added. Anything
+	/// it sets up from the flag is already in place when these calls run.
+	/// </summary>
+	public FlaggedKeyMap(bool flag)
+		: base(flag)
+	{
+		// The order of these calls differs from DefaultKeyMap. With no fill loop afterwards, order
+		// matters here only where bwei's handling of a key depends on what was added before it.
+		bwei(StringTable3.evnc(561365922), StringTable3.evnc(561262099));
+		bwei(StringTable3.evnc(561365902), StringTable3.evnc(561262311));
+		bwei(StringTable3.evnc(561365888), StringTable3.evnc(561262328));
+		bwei(StringTable3.evnc(561421441), StringTable3.evnc(561262322));
+		bwei(StringTable3.evnc(561365914), StringTable3.evnc(561262278));
+		bwei(StringTable3.evnc(561366136), StringTable3.evnc(561262242));
+		// This first id is paired with a different second id than in DefaultKeyMap. Swapping one
+		// table for the other changes the name produced for it.
+		bwei(StringTable3.evnc(561994914), StringTable3.evnc(561251550));
+		bwei(StringTable3.evnc(561366118), StringTable3.evnc(561262254));
+		bwei(StringTable3.evnc(561366628), StringTable3.evnc(561263104));
+		bwei(StringTable3.evnc(561366130), StringTable3.evnc(561262260));
+		bwei(StringTable3.evnc(561366084), StringTable3.evnc(561262236));
+		bwei(StringTable3.evnc(561366110), StringTable3.evnc(561262224));
+		bwei(StringTable3.evnc(561366058), StringTable3.evnc(561262439));
+		bwei(StringTable3.evnc(561418485), StringTable3.evnc(561262462));
+		bwei(StringTable3.evnc(561366266), StringTable3.evnc(561262359));
+		bwei(StringTable3.evnc(561366076), StringTable3.evnc(561262449));
+		bwei(StringTable3.evnc(561366124), StringTable3.evnc(561262292));
+		bwei(StringTable3.evnc(561418460), StringTable3.evnc(561262407));
+		bwei(StringTable3.evnc(561366214), StringTable3.evnc(561262562));
+		bwei(StringTable3.evnc(561366226), StringTable3.evnc(561263121));
+		bwei(StringTable3.evnc(561366018), StringTable3.evnc(561262418));
+		bwei(StringTable3.evnc(561366036), StringTable3.evnc(561262372));
+		bwei(StringTable3.evnc(561418405), StringTable3.evnc(561262392));
+		bwei(StringTable3.evnc(561366024), StringTable3.evnc(561262430));
+		bwei(StringTable3.evnc(561366254), StringTable3.evnc(561262386));
+		bwei(StringTable3.evnc(561366484), StringTable3.evnc(561262729));
+		bwei(StringTable3.evnc(561366220), StringTable3.evnc(561262571));
+		bwei(StringTable3.evnc(561418382), StringTable3.evnc(561262580));
+		bwei(StringTable3.evnc(561419725), StringTable3.evnc(561263116));
+		bwei(StringTable3.evnc(561366232), StringTable3.evnc(561262517));
+		// Some pairs, such as this one, match DefaultKeyMap exactly. Each constructor makes its
+		// own call, so editing a shared pair in one table leaves the other unchanged.
+		bwei(StringTable3.evnc(561366206), StringTable3.evnc(561281549));
+		bwei(StringTable3.evnc(561419889), StringTable3.evnc(561263389));
+		bwei(StringTable3.evnc(561365940), StringTable3.evnc(561263853));
+		bwei(StringTable3.evnc(561366180), StringTable3.evnc(561264127));
+		bwei(StringTable3.evnc(561366640), StringTable3.evnc(561263224));
+		bwei(StringTable3.evnc(561366654), StringTable3.evnc(561262909));
+		bwei(StringTable3.evnc(561994798), StringTable3.evnc(561263737));
+		bwei(StringTable3.evnc(561994818), StringTable3.evnc(561263666));
+		bwei(StringTable3.evnc(561419940), StringTable3.evnc(561263690));
+		bwei(StringTable3.evnc(561419930), StringTable3.evnc(561263654));
+		bwei(StringTable3.evnc(561994640), StringTable3.evnc(561263703));
+		bwei(StringTable3.evnc(561366412), StringTable3.evnc(561263074));
+		bwei(StringTable3.evnc(561419572), StringTable3.evnc(561263188));
+		bwei(StringTable3.evnc(561419476), StringTable3.evnc(561262861));
+		bwei(StringTable3.evnc(561366432), StringTable3.evnc(561262867));
+		bwei(StringTable3.evnc(561366602), StringTable3.evnc(561262877));
+		bwei(StringTable3.evnc(561422006), StringTable3.evnc(561263178));
+		bwei(StringTable3.evnc(561417922), StringTable3.evnc(561262134));
+		bwei(StringTable3.evnc(561418635), StringTable3.evnc(561438996));
+		bwei(StringTable3.evnc(561366154), StringTable3.evnc(561262473));
+		bwei(StringTable3.evnc(561366166), StringTable3.evnc(561282226));
+		bwei(StringTable3.evnc(561421218), StringTable3.evnc(561282178));
+		bwei(StringTable3.evnc(561994770), StringTable3.evnc(561263904));
+		bwei(StringTable3.evnc(561994980), StringTable3.evnc(561263922));
+		bwei(StringTable3.evnc(561420061), StringTable3.evnc(561263903));
+		bwei(StringTable3.evnc(561994920), StringTable3.evnc(561264176));
+		bwei(StringTable3.evnc(561994932), StringTable3.evnc(561264157));
+		bwei(StringTable3.evnc(561420409), StringTable3.evnc(561264361));
+		bwei(StringTable3.evnc(561995006), StringTable3.evnc(561264105));
+		bwei(StringTable3.evnc(561366376), StringTable3.evnc(561282085));
+		bwei(StringTable3.evnc(561366370), StringTable3.evnc(561282055));
+		bwei(StringTable3.evnc(561366070), StringTable3.evnc(561263996));
+		bwei(StringTable3.evnc(561420087), StringTable3.evnc(561263944));
+		bwei(StringTable3.evnc(561366736), StringTable3.evnc(561263956));
+		bwei(StringTable3.evnc(561366698), StringTable3.evnc(561264243));
+		bwei(StringTable3.evnc(561420172), StringTable3.evnc(561264222));
+		bwei(StringTable3.evnc(561366418), StringTable3.evnc(561264165));
+		// DefaultKeyMap uses this second id as the fallback name for every unlisted code. Here it
+		// is an explicit pair for a single first id.
+		bwei(StringTable3.evnc(561366350), StringTable3.evnc(561282639));
+		bwei(StringTable3.evnc(561366880), StringTable3.evnc(561263137));
+		bwei(StringTable3.evnc(561366336), StringTable3.evnc(561462368));
+		bwei(StringTable3.evnc(561419735), StringTable3.evnc(561263344));
+		bwei(StringTable3.evnc(561366764), StringTable3.evnc(561263327));
+		bwei(StringTable3.evnc(561366832), StringTable3.evnc(561262962));
+		bwei(StringTable3.evnc(561418182), StringTable3.evnc(561281826));
+		bwei(StringTable3.evnc(561366328), StringTable3.evnc(561281745));
+		bwei(StringTable3.evnc(561418279), StringTable3.evnc(561262083));
+		bwei(StringTable3.evnc(561366750), StringTable3.evnc(561263822));
+		bwei(StringTable3.evnc(561994906), StringTable3.evnc(561263602));
+		bwei(StringTable3.evnc(561419627), StringTable3.evnc(561266891));
+		bwei(StringTable3.evnc(561472298), StringTable3.evnc(561262466));
+		bwei(StringTable3.evnc(561419510), StringTable3.evnc(561262919));
+		bwei(StringTable3.evnc(561425806), StringTable3.evnc(561266916));
+		bwei(StringTable3.evnc(561994810), StringTable3.evnc(561263496));
+		bwei(StringTable3.evnc(561418239), StringTable3.evnc(561281877));
+		bwei(StringTable3.evnc(561419887), StringTable3.evnc(561263420));
+		bwei(StringTable3.evnc(561366524), StringTable3.evnc(561282797));
+		bwei(StringTable3.evnc(561366388), StringTable3.evnc(561263278));
+		bwei(StringTable3.evnc(561366506), StringTable3.evnc(561262486));
+		bwei(StringTable3.evnc(561366472), StringTable3.evnc(561281819));
+		bwei(StringTable3.evnc(561366872), StringTable3.evnc(561263214));
+		bwei(StringTable3.evnc(561366620), StringTable3.evnc(561262712));
+		bwei(StringTable3.evnc(561366466), StringTable3.evnc(561281653));
+		bwei(StringTable3.evnc(561417742), StringTable3.evnc(561262167));
+		bwei(StringTable3.evnc(561366458), StringTable3.evnc(561281914));
+		bwei(StringTable3.evnc(561419497), StringTable3.evnc(561282360));
+		bwei(StringTable3.evnc(561418070), StringTable3.evnc(561281889));
+		bwei(StringTable3.evnc(561366406), StringTable3.evnc(561282385));
+		bwei(StringTable3.evnc(561366424), StringTable3.evnc(561262692));
+		bwei(StringTable3.evnc(561994858), StringTable3.evnc(561263377));
+		bwei(StringTable3.evnc(561418125), StringTable3.evnc(561282031));
+		bwei(StringTable3.evnc(561366322), StringTable3.evnc(561263057));
+		bwei(StringTable3.evnc(561366820), StringTable3.evnc(561262933));
+		bwei(StringTable3.evnc(561366962), StringTable3.evnc(561262973));
+		bwei(StringTable3.evnc(561994702), StringTable3.evnc(561264078));
+		bwei(StringTable3.evnc(561994584), StringTable3.evnc(561264095));
+		bwei(StringTable3.evnc(561420249), StringTable3.evnc(561264046));
+		bwei(StringTable3.evnc(561366288), StringTable3.evnc(561264057));
+		bwei(StringTable3.evnc(561366302), StringTable3.evnc(561263295));
+		bwei(StringTable3.evnc(561366562), StringTable3.evnc(561262706));
+		bwei(StringTable3.evnc(561366580), StringTable3.evnc(561262680));
+		bwei(StringTable3.evnc(561366542), StringTable3.evnc(561262636));
+		bwei(StringTable3.evnc(561418148), StringTable3.evnc(561281798));
+		bwei(StringTable3.evnc(561367010), StringTable3.evnc(561262957));
+		bwei(StringTable3.evnc(561994972), StringTable3.evnc(561263518));
+		bwei(StringTable3.evnc(561994680), StringTable3.evnc(561266804));
+		bwei(StringTable3.evnc(561420026), StringTable3.evnc(561263721));
+		bwei(StringTable3.evnc(561420157), StringTable3.evnc(561263647));
+		bwei(StringTable3.evnc(561366568), StringTable3.evnc(561266843));
+		bwei(StringTable3.evnc(561419265), StringTable3.evnc(561262750));
+		bwei(StringTable3.evnc(561366554), StringTable3.evnc(561266759));
+		bwei(StringTable3.evnc(561366664), StringTable3.evnc(561267041));
+		bwei(StringTable3.evnc(561366758), StringTable3.evnc(561281833));
+		bwei(StringTable3.evnc(561366362), StringTable3.evnc(561263410));
+		bwei(StringTable3.evnc(561366860), StringTable3.evnc(561263001));
+		bwei(StringTable3.evnc(561366316), StringTable3.evnc(561263478));
+		bwei(StringTable3.evnc(561418497), StringTable3.evnc(561262627));
+		bwei(StringTable3.evnc(561366776), StringTable3.evnc(561281625));
+		bwei(StringTable3.evnc(561366950), StringTable3.evnc(561262785));
+		bwei(StringTable3.evnc(561418712), StringTable3.evnc(561262834));
+		bwei(StringTable3.evnc(561366770), StringTable3.evnc(561262650));
+		bwei(StringTable3.evnc(561366724), StringTable3.evnc(561281665));
+		bwei(StringTable3.evnc(561417979), StringTable3.evnc(561281772));
+		bwei(StringTable3.evnc(561417605), StringTable3.evnc(561281788));
+		bwei(StringTable3.evnc(561994836), StringTable3.evnc(561263798));
+		bwei(StringTable3.evnc(561994764), StringTable3.evnc(561263744));
+		bwei(StringTable3.evnc(561366096), StringTable3.evnc(561263762));
+		bwei(StringTable3.evnc(561994870), StringTable3.evnc(561264008));
+		bwei(StringTable3.evnc(561994876), StringTable3.evnc(561264021));
+		bwei(StringTable3.evnc(561366528), StringTable3.evnc(561264230));
+		bwei(StringTable3.evnc(561419633), StringTable3.evnc(561262991));
+		bwei(StringTable3.evnc(561366710), StringTable3.evnc(561281599));
+		bwei(StringTable3.evnc(561417906), StringTable3.evnc(561281701));
+		bwei(StringTable3.evnc(561418607), StringTable3.evnc(561262553));
+		bwei(StringTable3.evnc(561366446), StringTable3.evnc(561459917));
+		bwei(StringTable3.evnc(561418555), StringTable3.evnc(561262663));
+		bwei(StringTable3.evnc(561366716), StringTable3.evnc(561505261));
+		bwei(StringTable3.evnc(561366658), StringTable3.evnc(561281756));
+		bwei(StringTable3.evnc(561366518), StringTable3.evnc(561263090));
+		bwei(StringTable3.evnc(561995116), StringTable3.evnc(561263524));
+		bwei(StringTable3.evnc(561994776), StringTable3.evnc(561263430));
+		bwei(StringTable3.evnc(561994532), StringTable3.evnc(561263260));
+		bwei(StringTable3.evnc(561994894), StringTable3.evnc(561263010));
+		bwei(StringTable3.evnc(561366968), StringTable3.evnc(561262764));
+		bwei(StringTable3.evnc(561366894), StringTable3.evnc(561282045));
+		bwei(StringTable3.evnc(561994654), StringTable3.evnc(561263546));
+		bwei(StringTable3.evnc(561418566), StringTable3.evnc(561262501));
+		bwei(StringTable3.evnc(561366614), StringTable3.evnc(561263443));
+		bwei(StringTable3.evnc(561419648), StringTable3.evnc(561263467));
+		bwei(StringTable3.evnc(561994784), StringTable3.evnc(561263869));
+		bwei(StringTable3.evnc(561994880), StringTable3.evnc(561263590));
+		bwei(StringTable3.evnc(561418720), StringTable3.evnc(561262620));
+		bwei(StringTable3.evnc(561419121), StringTable3.evnc(561263042));
+		bwei(StringTable3.evnc(561366794), StringTable3.evnc(561281846));
+		bwei(StringTable3.evnc(561366812), StringTable3.evnc(561281857));
+		bwei(StringTable3.evnc(561366846), StringTable3.evnc(561262614));
+		bwei(StringTable3.evnc(561366240), StringTable3.evnc(561262336));
+		bwei(StringTable3.evnc(561366192), StringTable3.evnc(561262779));
+		bwei(StringTable3.evnc(561366806), StringTable3.evnc(561281871));
+		bwei(StringTable3.evnc(561367016), StringTable3.evnc(561281720));
+		bwei(StringTable3.evnc(561417821), StringTable3.evnc(561387668));
+		bwei(StringTable3.evnc(561366854), StringTable3.evnc(561262889));
+		bwei(StringTable3.evnc(561366866), StringTable3.evnc(561262113));
+		bwei(StringTable3.evnc(561994824), StringTable3.evnc(561263782));
+		bwei(StringTable3.evnc(561367028), StringTable3.evnc(561262826));
+		bwei(StringTable3.evnc(561366172), StringTable3.evnc(561262537));
+		bwei(StringTable3.evnc(561366676), StringTable3.evnc(561262600));
+		bwei(StringTable3.evnc(561417898), StringTable3.evnc(561262217));
+		bwei(StringTable3.evnc(561366990), StringTable3.evnc(561281901));
+		bwei(StringTable3.evnc(561420103), StringTable3.evnc(561263834));
+		bwei(StringTable3.evnc(561419809), StringTable3.evnc(561263577));
+		bwei(StringTable3.evnc(561366976), StringTable3.evnc(561281691));
+		bwei(StringTable3.evnc(561366956), StringTable3.evnc(561440716));
+		bwei(StringTable3.evnc(561366276), StringTable3.evnc(561263240));
+		bwei(StringTable3.evnc(561366906), StringTable3.evnc(561262151));
+		bwei(StringTable3.evnc(561367002), StringTable3.evnc(561262844));
+		bwei(StringTable3.evnc(561366310), StringTable3.evnc(561263334));
+		bwei(StringTable3.evnc(561418659), StringTable3.evnc(561262805));
+		bwei(StringTable3.evnc(561418057), StringTable3.evnc(561281676));
+		bwei(StringTable3.evnc(561366916), StringTable3.evnc(561262758));
+	}
+}

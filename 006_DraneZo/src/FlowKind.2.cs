@@ -1,0 +1,9 @@
+internal enum FlowKind
+{
+	/// <summary>
+	/// Any is zero, so an unset FlowKind field reads as Any.
+	/// </summary>
+	Any,
+	Block,
+	Flow,
+}

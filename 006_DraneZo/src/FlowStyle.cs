@@ -1,0 +1,11 @@
+internal enum FlowStyle
+{
+    /// <summary>
+    /// Any is zero, so it is the value of an unassigned field.
+    /// </summary>
+    Any,
+
+    Block,
+
+    Flow,
+}

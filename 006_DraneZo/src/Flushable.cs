@@ -1,0 +1,7 @@
+internal interface Flushable
+{
+	/// <summary>
+	/// Returns a bool, so a flush can report failure without throwing.
+	/// </summary>
+	bool TryFlush();
+}

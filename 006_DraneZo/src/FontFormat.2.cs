@@ -1,0 +1,1 @@
+using System; internal enum FontFormat : int { TTF, Type1, CFF, OTF }

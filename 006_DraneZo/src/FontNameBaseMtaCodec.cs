@@ -1,0 +1,7 @@
+partial class FontNameBase
+{
+    /// <summary>
+    /// A single shared instance, set once during type initialisation.
+    /// </summary>
+    public static readonly FontNameBase MtaCodec = new mta();
+}

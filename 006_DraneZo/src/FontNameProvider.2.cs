@@ -1,0 +1,7 @@
+internal abstract class FontNameProvider : fwm
+{
+	/// <summary>
+	/// Internal abstract, so only this assembly can override it.
+	/// </summary>
+	internal abstract string GetFontName();
+}

@@ -1,0 +1,10 @@
+internal enum FontProgramType
+{
+	/// <summary>
+	/// TTF is the first member and so has value 0, the default for an unset field.
+	/// </summary>
+	TTF,
+	Type1,
+	CFF,
+	OTF
+}

@@ -1,0 +1,3 @@
+internal abstract class FontResourceBase : RenderingBase {
+    internal abstract string GetFontName();
+}

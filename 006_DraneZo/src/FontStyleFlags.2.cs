@@ -1,0 +1,14 @@
+using DraneZo.Text;
+
+/// <summary>
+/// Powers of two, so values combine with bitwise OR. For example, Bold | Italic is 3.
+/// </summary>
+internal enum FontStyleFlags
+{
+    Regular = 0,
+    Bold = 1,
+    Italic = 2,
+    Underline = 4,
+    Strikeout = 8,
+    DoubleStrikeout = 16
+}

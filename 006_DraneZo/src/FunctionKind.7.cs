@@ -1,0 +1,1 @@
+using System.Resources; using System; internal enum FunctionKind : int { Normal, Async, Generator, AsyncGenerator }

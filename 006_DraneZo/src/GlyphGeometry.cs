@@ -1,0 +1,5 @@
+internal abstract class GlyphGeometry : ResourceBase
+{
+    public abstract float[] GetVertices();
+    public abstract float[] GetNormals();
+}

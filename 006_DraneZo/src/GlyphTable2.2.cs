@@ -1,0 +1,6 @@
+internal sealed class GlyphTable2 : FontTable
+{
+	public ushort[] CodePoints;
+
+	public GlyphData[] Glyphs;
+}

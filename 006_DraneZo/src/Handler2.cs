@@ -1,0 +1,1 @@
+internal delegate woe Handler2(string name, woe target, woe[] arguments);

@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+internal partial class HandlerCatalog : Handler
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Same names and values as HashKind; default is Sha1.
+/// </summary>
+enum HashAlgorithmKind
+{
+    Sha1 = 0,
+    Sha256 = 1,
+    Sha384 = 2,
+    Sha512 = 3,
+    Md5 = 4
+}

@@ -1,0 +1,92 @@
+/// <summary>
+/// States follow the tokenizer states of the HTML standard. The explicit values pin each number, so
+/// renumbering breaks anything that stores states as ints.
+/// </summary>
+internal enum HtmlTokenizerState
+{
+    Data = 0,
+    TagOpen = 1,
+    TagName = 2,
+    SelfClosingStartTag = 3,
+    EndTagOpen = 4,
+    BeforeAttributeName = 5,
+    AttributeName = 6,
+    AfterAttributeName = 7,
+    BeforeAttributeValue = 8,
+    AttributeValueUnquoted = 9,
+    AttributeValueSingleQuoted = 10,
+    AttributeValueDoubleQuoted = 11,
+    AfterAttributeValueQuoted = 12,
+    BogusComment = 13,
+    MarkupDeclarationOpen = 14,
+    CommentStart = 15,
+    Comment = 16,
+    CommentStartDash = 17,
+    CommentEndDash = 18,
+    CommentEnd = 19,
+    CommentEndBang = 20,
+    Doctype = 21,
+    BeforeDoctypeName = 22,
+    DoctypeName = 23,
+    AfterDoctypeName = 24,
+    BogusDoctype = 25,
+    AfterDoctypePublicKeyword = 26,
+    BeforeDoctypePublicIdentifier = 27,
+    DoctypePublicIdentifierDoubleQuoted = 28,
+    DoctypePublicIdentifierSingleQuoted = 29,
+    AfterDoctypePublicIdentifier = 30,
+    BetweenDoctypePublicAndSystemIdentifiers = 31,
+    AfterDoctypeSystemKeyword = 32,
+    BeforeDoctypeSystemIdentifier = 33,
+    DoctypeSystemIdentifierDoubleQuoted = 34,
+    DoctypeSystemIdentifierSingleQuoted = 35,
+    AfterDoctypeSystemIdentifier = 36,
+    CdataSection = 37,
+    CdataSectionBracket = 38,
+    CdataSectionEnd = 39,
+    Rcdata = 40,
+    RcdataLessthanSign = 41,
+    RCDATAEndTagOpen = 42,
+    RCDATAEndTagName = 43,
+    /// <summary>
+    /// The script data states span 44 to 61.
+    /// </summary>
+    ScriptData = 44,
+    ScriptDataLessthanSign = 45,
+    ScriptDataEndTagOpen = 46,
+    ScriptDataEndTagName = 47,
+    ScriptDataEscapeStart = 48,
+    ScriptDataEscapeStartDash = 49,
+    ScriptDataEscapedDashDash = 50,
+    ScriptDataEscaped = 51,
+    ScriptDataEscapedDash = 52,
+    ScriptDataEscapedLessthanSign = 53,
+    ScriptDataEscapedEndTagOpen = 54,
+    ScriptDataEscapedEndTagName = 55,
+    ScriptDataDoubleEscapeStart = 56,
+    ScriptDataDoubleEscaped = 57,
+    ScriptDataDoubleEscapedDash = 58,
+    ScriptDataDoubleEscapedDashDash = 59,
+    ScriptDataDoubleEscapedLessthanSign = 60,
+    ScriptDataDoubleEscapeEnd = 61,
+    Rawtext = 62,
+    /// <summary>
+    /// PlainText sits inside the Rawtext group, so a numeric range cannot test for a whole state
+    /// family.
+    /// </summary>
+    PlainText = 63,
+    RawtextLessthanSign = 64,
+    RawtextEndTagOpen = 65,
+    RawtextEndTagName = 66,
+    /// <summary>
+    /// Character reference states take 67 to 74, after every markup and text state.
+    /// </summary>
+    CharacterReferenceState = 67,
+    NumericCharacterReferenceState = 68,
+    HexadecimalCharacterReferenceStartState = 69,
+    DecimalCharacterReferenceStartState = 70,
+    HexadecimalCharacterReferenceState = 71,
+    DecimalCharacterReferenceState = 72,
+    NumericCharacterReferenceEndState = 73,
+    CharacterReferenceEndState = 74
+}

@@ -1,0 +1,7 @@
+internal interface IAcceptor
+{
+  /// <summary>
+  /// Receives a settings object and returns nothing to the caller.
+  /// </summary>
+  void Accept(IDocumentSettings2 settings);
+}

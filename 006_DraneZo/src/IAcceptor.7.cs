@@ -1,0 +1,4 @@
+internal interface IAcceptor
+{
+    void Accept(IDispatchVisitor visitor);
+}

@@ -1,0 +1,4 @@
+internal interface IAcceptor
+{
+    void Accept(NodeVisitor visitor);
+}

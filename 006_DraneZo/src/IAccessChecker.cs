@@ -1,0 +1,7 @@
+internal interface IAccessChecker
+{
+    /// <summary>
+    /// All context arrives as arguments; entries is an array, and may be empty.
+    /// </summary>
+    bool CheckAccess(ITextNode node, abej[] entries, MatrixFactory factory, dvm context);
+}

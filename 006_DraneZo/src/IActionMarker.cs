@@ -1,0 +1,4 @@
+internal interface IActionMarker
+{
+	void Run();
+}

@@ -1,0 +1,7 @@
+internal interface IActionSink
+{
+    /// <summary>
+    /// Takes one action per call; batching is up to callers.
+    /// </summary>
+    void Accept(ksd action);
+}

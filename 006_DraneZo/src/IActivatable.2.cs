@@ -1,0 +1,4 @@
+internal interface IActivatable {
+    bool IsActive();
+    void SetActive(bool active);
+}

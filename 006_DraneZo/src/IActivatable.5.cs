@@ -1,0 +1,6 @@
+internal interface IActivatable
+{
+    bool IsActive();
+
+    void Deactivate();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A single query method; nothing here lets a caller change the active state.
+/// </summary>
+internal interface IActivatable
+{
+    bool IsActive();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Clone returns an IAdapter rather than the source type.
+/// </summary>
+internal interface IAdapterSource
+{
+    IAdapter Clone();
+}

@@ -1,0 +1,3 @@
+internal interface IAnnotatable : IXmpMetadataField, IXmlNodeStore {
+    bool ShouldWriteAsAttribute();
+}

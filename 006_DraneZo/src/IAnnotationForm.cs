@@ -1,0 +1,7 @@
+internal interface IAnnotationForm : IElementContainer, IOperatorInfo, XmlNode2, IResourceHost, IFieldCollection
+{
+    /// <summary>
+    /// Returns the XForm for this form node.
+    /// </summary>
+    DraneZo.XForm GetXForm();
+}

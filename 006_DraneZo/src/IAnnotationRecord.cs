@@ -1,0 +1,8 @@
+internal interface IAnnotationRecord : INodeContainer, IPdfElement, IDrawableNode
+{
+    IContentModel GetContentModel();
+
+    IScopeNode GetRect();
+
+    elp GetAppearance();
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+internal interface IAnnotationSource
+{
+    IEnumerable<lbp> GetAnnotations(aaff field);
+
+    IEnumerable<lbp> GetAnnotations(thv page);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single accessor for an IAnnotation.
+/// </summary>
+internal interface IAnnotationSource
+{
+    IAnnotation GetAnnotation();
+}

@@ -1,0 +1,6 @@
+internal interface IApplicable
+{
+    void Apply(ApplyTarget target, float value);
+
+    void Apply(ApplyTarget target, ApplyValue value);
+}

@@ -1,0 +1,4 @@
+internal interface IApplicable
+{
+    void Apply(ReaderContext2 context);
+}

@@ -1,0 +1,4 @@
+internal interface IApplier
+{
+	void Apply(IMessageBus p0);
+}

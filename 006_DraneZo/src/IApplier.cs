@@ -1,0 +1,3 @@
+internal interface IApplier {
+    void Apply(ApplyTarget target);
+}

@@ -1,0 +1,5 @@
+internal interface IAttachable
+{
+    void Attach(FeatureBase feature);
+    string GetTypeName();
+}

@@ -1,0 +1,4 @@
+internal interface IAttachable
+{
+    void Attach(object target);
+}

@@ -1,0 +1,7 @@
+internal interface IAttachable
+{
+/// <summary>
+/// Attaches a page element handler.
+/// </summary>
+void Attach(PageElementHandler handler);
+}

@@ -1,0 +1,6 @@
+internal interface IAttachable2
+{
+	void Attach(AttachmentTarget target);
+
+	void Detach(AttachmentTarget target);
+}

@@ -1,0 +1,4 @@
+internal interface IAttachmentSink
+{
+    void Attach(eha arg0);
+}

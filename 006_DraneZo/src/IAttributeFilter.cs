@@ -1,0 +1,3 @@
+internal interface IAttributeFilter {
+    bool Matches(AttributeNode node);
+}

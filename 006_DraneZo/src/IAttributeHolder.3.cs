@@ -1,0 +1,6 @@
+internal interface IAttributeHolder
+{
+    void SetAttribute(StatePair attribute);
+
+    StatePair GetAttribute();
+}

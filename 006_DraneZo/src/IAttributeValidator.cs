@@ -1,0 +1,7 @@
+/// <summary>
+/// A single boolean check over an aaat value.
+/// </summary>
+internal interface IAttributeValidator
+{
+    bool Validate(aaat p0);
+}

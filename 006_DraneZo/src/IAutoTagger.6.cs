@@ -1,0 +1,6 @@
+using DraneZo;
+
+internal interface IAutoTagger
+{
+    void ApplyAutoTagging(Document document, AutoTaggingSettings settings);
+}

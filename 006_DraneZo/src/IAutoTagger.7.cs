@@ -1,0 +1,3 @@
+internal interface IAutoTagger {
+    void ApplyAutoTagging(DraneZo.Document document, DraneZo.AutoTaggingSettings settings);
+}

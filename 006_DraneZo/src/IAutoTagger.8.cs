@@ -1,0 +1,4 @@
+internal interface IAutoTagger
+{
+    void Apply(DraneZo.Document document, DraneZo.AutoTaggingSettings settings);
+}

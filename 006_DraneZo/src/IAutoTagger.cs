@@ -1,0 +1,7 @@
+/// <summary>
+/// Applies auto-tagging settings to an DraneZo document.
+/// </summary>
+internal interface IAutoTagger
+{
+    void Apply(DraneZo.Document document, DraneZo.AutoTaggingSettings settings);
+}

@@ -1,0 +1,4 @@
+internal interface IAutoTaggingApplier
+{
+    void Apply(DraneZo.Document document, DraneZo.AutoTaggingSettings settings);
+}

@@ -1,0 +1,4 @@
+internal interface IBackendProvider
+{
+    IMatchChecker GetMatcher(string name);
+}

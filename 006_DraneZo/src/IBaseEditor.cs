@@ -1,0 +1,7 @@
+internal interface IBaseEditor
+{
+    /// <summary>
+    /// Attach receives the editor context the editor works with.
+    /// </summary>
+    void Attach(EditorContext context);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The length and the data come from separate calls.
+/// </summary>
+internal interface IBinaryBlock
+{
+    int GetLength();
+
+    byte[] GetData();
+}

@@ -1,0 +1,4 @@
+internal interface IBinaryPayload : IStreamSource
+{
+    byte[] GetBytes();
+}

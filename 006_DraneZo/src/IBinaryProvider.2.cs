@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns the content as a byte array.
+/// </summary>
+internal interface IBinaryProvider
+{
+	byte[] GetBytes();
+}

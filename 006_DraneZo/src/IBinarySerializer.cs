@@ -1,0 +1,4 @@
+internal interface IBinarySerializer
+{
+	byte[] Serialize(SerializableObject value);
+}

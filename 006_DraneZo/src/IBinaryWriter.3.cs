@@ -1,0 +1,3 @@
+internal interface IBinaryWriter : IXmlReader {
+    void WriteBytes(int offset, byte[] data);
+}

@@ -1,0 +1,4 @@
+internal interface IBindable
+{
+    void Bind(IPathGeometry geometry, iob target);
+}

@@ -1,0 +1,7 @@
+internal interface IBindingResolver
+{
+	/// <summary>
+	/// Resolves a string name to an IAsyncRenderer.
+	/// </summary>
+	IAsyncRenderer Resolve(string name);
+}

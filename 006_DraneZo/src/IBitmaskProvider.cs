@@ -1,0 +1,9 @@
+using System;
+
+internal interface IBitmaskProvider
+{
+	/// <summary>
+	/// Unsigned words, so setting the top bit does not make a value negative.
+	/// </summary>
+	UInt32[] GetBitmask();
+}

@@ -1,0 +1,4 @@
+internal interface IBlockSink
+{
+    void Accept(IBlockInput input);
+}

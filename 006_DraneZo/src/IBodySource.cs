@@ -1,0 +1,4 @@
+internal interface IBodySource : IObjectNode {
+    HeaderNode Header();
+    TextContent Body();
+}

@@ -1,0 +1,6 @@
+internal interface IBookmarkTarget
+{
+	void SetTarget(string target);
+
+	string GetTarget();
+}

@@ -1,0 +1,7 @@
+internal interface IBoolProvider
+{
+    /// <summary>
+    /// Single readiness query.
+    /// </summary>
+    bool IsReady();
+}

@@ -1,0 +1,4 @@
+internal interface IBooleanValue : IDocumentNode {
+    bool Value();
+    void Value(bool value);
+}

@@ -1,0 +1,7 @@
+internal interface IBorderStyleFactory
+{
+	/// <summary>
+	/// Builds a BorderStyle2 from a jsc source.
+	/// </summary>
+	BorderStyle2 Create(jsc source);
+}

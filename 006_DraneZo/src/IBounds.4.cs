@@ -1,0 +1,6 @@
+internal interface IBounds : ITextInfo
+{
+    int GetWidth2();
+
+    int GetHeight2();
+}

@@ -1,0 +1,7 @@
+internal interface IBoundsMeasure
+{
+    double GetLeft();
+    double GetTop();
+    double GetRight();
+    double GetBottom();
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// GetBounds returns an ILogger instance.
+/// </summary>
+internal interface IBoundsProvider
+
+{
+	ILogger GetBounds();
+
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// All four edges are returned as doubles.
+/// </summary>
+internal interface IBoundsProvider2
+{
+    double GetTop();
+
+    double GetLeft();
+
+    double GetRight();
+
+    double GetBottom();
+}

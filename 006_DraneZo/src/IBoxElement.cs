@@ -1,0 +1,9 @@
+internal interface IBoxElement {
+    IPointTransform GetTransform();
+    GlyphKey GetPosition();
+    /// <summary>
+    /// Selection is the only state this interface lets callers change.
+    /// </summary>
+    bool IsSelected();
+    void SetSelected(bool value);
+}

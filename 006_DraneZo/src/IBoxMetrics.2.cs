@@ -1,0 +1,10 @@
+internal interface IBoxMetrics
+{
+    int GetLeft();
+
+    int GetTop();
+
+    int GetRight();
+
+    int GetBottom();
+}

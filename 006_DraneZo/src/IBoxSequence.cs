@@ -1,0 +1,6 @@
+/// <summary>
+/// All boxes are returned at once as an array.
+/// </summary>
+internal interface IBoxSequence {
+    ebq[] GetBoxes();
+}

@@ -1,0 +1,7 @@
+internal interface IBoxedValue
+{
+    /// <summary>
+    /// Returns object, so a value-type result comes back boxed.
+    /// </summary>
+    object GetValue();
+}

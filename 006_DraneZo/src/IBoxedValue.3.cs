@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns the value as object, so value types come back boxed.
+/// </summary>
+internal interface IBoxedValue
+{
+    object GetValue();
+}

@@ -1,0 +1,4 @@
+internal interface IBufferReader
+{
+    ISelectionFilter ReadAt(BufferSegment buffer, int offset);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Nothing here requires GetSize to equal the length of the array GetBytes returns.
+/// </summary>
+interface IBufferSource
+{
+    int GetSize();
+    byte[] GetBytes();
+}

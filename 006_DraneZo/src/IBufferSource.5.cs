@@ -1,0 +1,6 @@
+internal interface IBufferSource
+{
+	int GetLength();
+
+	byte[] GetBuffer();
+}

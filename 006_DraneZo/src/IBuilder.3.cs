@@ -1,0 +1,5 @@
+internal interface IBuilder
+{
+    void Build(jhw source, giu context, owf options);
+    IBuilder Clone();
+}

@@ -1,0 +1,4 @@
+internal interface IBusyState
+{
+    bool IsTypeOf();
+}

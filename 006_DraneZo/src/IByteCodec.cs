@@ -1,0 +1,6 @@
+internal interface IByteCodec
+{
+	PdfArray Wrap(byte[] p0);
+
+	byte[] Unwrap(byte[] p0);
+}

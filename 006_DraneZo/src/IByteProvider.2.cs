@@ -1,0 +1,4 @@
+internal interface IByteProvider
+{
+    byte[] GetBytes();
+}

@@ -1,0 +1,4 @@
+internal interface IByteReader : IStreamSource4
+{
+    byte[] ReadAllBytes();
+}

@@ -1,0 +1,4 @@
+interface IByteSerializer
+{
+    System.Byte[] Serialize(utz value);
+}

@@ -1,0 +1,7 @@
+internal interface IByteSource
+{
+    /// <summary>
+    /// Returns the whole content as one byte array.
+    /// </summary>
+    byte[] GetBytes();
+}

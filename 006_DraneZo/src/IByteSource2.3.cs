@@ -1,0 +1,4 @@
+internal interface IByteSource2
+{
+    byte[] GetBytes();
+}

@@ -1,0 +1,4 @@
+internal interface IByteTransform
+{
+    byte[] Transform(byte[] data);
+}

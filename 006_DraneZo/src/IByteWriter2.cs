@@ -1,0 +1,3 @@
+internal interface IByteWriter2 : IXmlLoader {
+    void WriteBinary(int tag, byte[] data);
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Returns a byte array; an empty array is a legal result.
+/// </summary>
+internal interface IBytesProvider { byte[] GetBytes(); }

@@ -1,0 +1,7 @@
+internal interface IBytesProvider
+{
+/// <summary>
+/// Returns the data as a byte array.
+/// </summary>
+byte[] GetBytes();
+}

@@ -1,0 +1,7 @@
+internal interface IBytesReader
+{
+    /// <summary>
+    /// Returns the resource content as a single byte array.
+    /// </summary>
+    byte[] ReadBytes(ResourcePath path);
+}

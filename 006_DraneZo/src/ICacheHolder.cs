@@ -1,0 +1,4 @@
+internal interface ICacheHolder
+{
+	IStyleCache GetCache();
+}

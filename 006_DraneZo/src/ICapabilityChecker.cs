@@ -1,0 +1,7 @@
+/// <summary>
+/// One check; the answer depends on the implementing type.
+/// </summary>
+internal interface ICapabilityChecker
+{
+  bool IsSupported();
+}

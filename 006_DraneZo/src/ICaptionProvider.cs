@@ -1,0 +1,4 @@
+internal interface ICaptionProvider
+{
+    string GetCaption();
+}

@@ -1,0 +1,7 @@
+[qgm((lff)2)]
+internal interface IChainLink
+{
+	kzy Next();
+
+	kzy Next(kzy current);
+}

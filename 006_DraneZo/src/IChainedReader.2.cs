@@ -1,0 +1,11 @@
+using System;
+
+interface IChainedReader : IDisposable
+{
+    /// <summary>
+    /// GetNext returns another IChainedReader, which is itself IDisposable.
+    /// </summary>
+    IChainedReader GetNext();
+
+    nfq GetCurrent();
+}

@@ -1,0 +1,7 @@
+internal interface IChangeTracker
+{
+    void Flush();
+    bool IsOpen();
+    bool IsDirty();
+    Changes GetChanges();
+}

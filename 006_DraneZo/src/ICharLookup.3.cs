@@ -1,0 +1,1 @@
+using System; internal interface ICharLookup { char GetCharAt(string key); }

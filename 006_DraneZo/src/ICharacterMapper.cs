@@ -1,0 +1,6 @@
+internal interface ICharacterMapper
+{
+	CharacterCode Map(CharacterCode code);
+
+	ushort GetCode();
+}

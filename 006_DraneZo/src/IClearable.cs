@@ -1,0 +1,7 @@
+/// <summary>
+/// A single Clear member, usable wherever only emptying is required.
+/// </summary>
+internal interface IClearable
+{
+	void Clear();
+}

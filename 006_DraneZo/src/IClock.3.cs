@@ -1,0 +1,7 @@
+/// <summary>
+/// Elapsed time comes back as seconds in a double, not as ticks.
+/// </summary>
+internal interface IClock
+{
+	double GetElapsedSeconds();
+}

@@ -1,0 +1,4 @@
+interface ICodeConverter
+{
+	cxe Convert(lxt p0);
+}

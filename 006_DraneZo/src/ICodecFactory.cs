@@ -1,0 +1,7 @@
+/// <summary>
+/// Creates an ImageBitmap from a DecodeSource.
+/// </summary>
+internal interface ICodecFactory
+{
+	ImageBitmap CreateImageBitmap(DecodeSource source);
+}

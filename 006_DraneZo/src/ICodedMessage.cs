@@ -1,0 +1,5 @@
+internal interface ICodedMessage
+{
+    int GetCode();
+    string GetMessage();
+}

@@ -1,0 +1,7 @@
+using System.Drawing;
+
+#pragma warning disable
+internal interface IColorFactory
+{
+    INamedResource CreatePen(string name, Color color);
+}

@@ -1,0 +1,6 @@
+using System.Drawing;
+
+internal interface IColorParser
+{
+    IDisposableSource2   Create(string value, Color color);
+}

@@ -1,0 +1,3 @@
+internal interface IColorSetter {
+    void SetColorAt(int index, System.Drawing.Color color, float position);
+}

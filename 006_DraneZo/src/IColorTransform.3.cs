@@ -1,0 +1,5 @@
+internal interface IColorTransform
+{
+    ColorValue Convert(ColorValue color);
+    IColorTransform Clone();
+}

@@ -1,0 +1,6 @@
+internal interface IColorTransform
+{
+    ArgbColor Transform(ArgbColor color);
+
+    IColorTransform GetInverse();
+}

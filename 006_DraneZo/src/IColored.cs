@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes a colour as a jqa.
+/// </summary>
+internal interface IColored
+{
+    jqa GetColor();
+}

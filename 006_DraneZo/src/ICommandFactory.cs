@@ -1,0 +1,4 @@
+internal interface ICommandFactory
+{
+    Command2 Create(object source, CommandArgs args);
+}

@@ -1,0 +1,7 @@
+internal interface ICommandSink
+{
+    /// <summary>
+    /// Accept returns nothing.
+    /// </summary>
+    void Accept(IRenderTarget target);
+}

@@ -1,0 +1,4 @@
+internal interface ICommandSink {
+    void Bind(ExtendedNodeBase node);
+    string Name();
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Four fixed components, each with its own type.
+/// </summary>
+internal interface IComponentSource
+{
+    FirstComponent GetComponentA();
+    SecondComponent GetComponentB();
+    ThirdComponent GetComponentC();
+    FourthComponent GetComponentD();
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+internal interface IConfigReader
+{
+    ProtectionKey CreateProtectionKey(Dictionary<string, string> crypto);
+}

@@ -1,0 +1,6 @@
+internal interface IConfigurable2
+{
+    void Configure(ValuePair value);
+
+    ValuePair GetConfig();
+}

@@ -1,0 +1,9 @@
+using System;
+
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+internal interface IConnectionFactory : System.IDisposable {
+    /// <summary>
+    /// The bool argument goes with the name when opening an entry.
+    /// </summary>
+    StreamEntry Open(string p0, bool p1);
+}

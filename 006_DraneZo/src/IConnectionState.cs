@@ -1,0 +1,8 @@
+[DomMethod]
+internal interface IConnectionState {
+    [DomName("onLine")]
+    bool OnLine {
+        get;
+    }
+
+}

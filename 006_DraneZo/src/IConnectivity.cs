@@ -1,0 +1,7 @@
+[Scriptable]
+internal interface IConnectivity {
+    [BindingName("onLine")]
+    bool onLine {
+        get;
+    }
+}

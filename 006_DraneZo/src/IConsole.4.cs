@@ -1,0 +1,9 @@
+using System;
+
+[DomInterface]
+[DomName("Console")]
+internal interface IConsole
+{
+    [DomName("log")]
+    void log(object [] args);
+}

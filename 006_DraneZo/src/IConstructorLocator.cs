@@ -1,0 +1,7 @@
+using System;
+using System.Reflection;
+
+internal interface IConstructorLocator
+{
+    ConstructorInfo FindConstructor(Type type, object[] arguments);
+}

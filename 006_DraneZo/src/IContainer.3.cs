@@ -1,0 +1,3 @@
+internal interface IContainer {
+    ContainerContent GetContent();
+}

@@ -1,0 +1,5 @@
+internal interface IContainerNode
+{
+    System.Collections.Generic.IList<von> GetChildren();
+    fog GetDocument();
+}

@@ -1,0 +1,4 @@
+internal interface IContainerSource
+{
+    rmi GetContainer();
+}

@@ -1,0 +1,1 @@
+using System; internal interface IContentAdder { void Add(pe item); void Add(taj item); void Add(bnc.bnd item); }

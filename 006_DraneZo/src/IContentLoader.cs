@@ -1,0 +1,3 @@
+internal interface IContentLoader {
+    ICanvasTransform CreateFontFace(IGraphicsContext2 context, byte[] data, string name);
+}

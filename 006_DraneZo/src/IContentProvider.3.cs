@@ -1,0 +1,4 @@
+internal interface IContentProvider
+{
+    IContent GetContent();
+}

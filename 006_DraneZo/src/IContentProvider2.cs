@@ -1,0 +1,7 @@
+/// <summary>
+/// Single-method source that supplies a ContentInfo on request.
+/// </summary>
+internal interface IContentProvider2
+{
+    ContentInfo GetContent();
+}

@@ -1,0 +1,6 @@
+internal interface IContentSaver
+{
+    IPriorityCollector GetContents();
+    void Save(string path);
+    void Save(System.IO.Stream stream);
+}

@@ -1,0 +1,4 @@
+interface IContentSource
+{
+    ILogger2 GetLogger();
+}

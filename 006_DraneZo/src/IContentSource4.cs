@@ -1,0 +1,4 @@
+internal interface IContentSource4
+{
+    jnu GetContent();
+}

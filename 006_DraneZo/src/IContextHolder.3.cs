@@ -1,0 +1,6 @@
+[jcd((oad)2)]
+internal interface IContextHolder
+{
+    IFillable GetContext();
+    IFillable SetContext(IFillable context);
+}

@@ -1,0 +1,4 @@
+internal interface IContextHolder
+{
+	RenderCacheSet Context();
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Pairs a numeric code with a message string.
+/// </summary>
+internal interface IContextInfo
+{
+    int GetCode();
+    string GetMessage();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Hands out a Context.
+/// </summary>
+internal interface IContextProvider
+{
+    Context GetContext();
+}

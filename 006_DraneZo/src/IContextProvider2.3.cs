@@ -1,0 +1,4 @@
+internal interface IContextProvider2
+{
+    BoundsOptions GetContext();
+}

@@ -1,0 +1,7 @@
+internal interface IContextProvider2
+{
+	/// <summary>
+	/// A single accessor that returns the IDocumentElement supplied as context.
+	/// </summary>
+	IDocumentElement GetContext();
+}

@@ -1,0 +1,7 @@
+internal interface IContextProvider2
+{
+    /// <summary>
+    /// Supplies the current context object.
+    /// </summary>
+    vdm GetContext();
+}

@@ -1,0 +1,7 @@
+internal interface IContextProvider3
+{
+    /// <summary>
+    /// A single lookup from the given source to a context object.
+    /// </summary>
+    sdw GetContext(dfs source);
+}

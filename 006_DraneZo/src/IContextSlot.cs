@@ -1,0 +1,6 @@
+internal interface IContextSlot
+{
+    object GetValue();
+
+    void SetKey(IObjectConsumer arg0);
+}

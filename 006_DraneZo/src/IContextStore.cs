@@ -1,0 +1,5 @@
+internal interface IContextStore
+{
+    void SetContext(ContextEntry entry);
+    ContextEntry GetContext();
+}

@@ -1,0 +1,4 @@
+internal interface IConverter
+{
+    jwe Resolve(hik source);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Converts a uyi into a jdi.
+/// </summary>
+internal interface IConverter
+{
+  jdi Convert(uyi source);
+}

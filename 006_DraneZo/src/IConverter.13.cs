@@ -1,0 +1,6 @@
+internal interface IConverter {
+  /// <summary>
+  /// This is a single conversion from ResolveInput to zvo.
+  /// </summary>
+  zvo Convert(ResolveInput input);
+}

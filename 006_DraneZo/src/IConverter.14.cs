@@ -1,0 +1,6 @@
+using System;
+
+internal interface IConverter
+{
+    lne Convert(hcb source);
+}

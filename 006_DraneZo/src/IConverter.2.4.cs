@@ -1,0 +1,4 @@
+internal interface IConverter
+{
+	ytl Convert(hov source);
+}

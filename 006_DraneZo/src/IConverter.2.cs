@@ -1,0 +1,6 @@
+/// <summary>
+/// Single conversion from ablx to wwi.
+/// </summary>
+internal interface IConverter {
+    wwi Convert(ablx source);
+}

@@ -1,0 +1,4 @@
+internal interface IConverter2
+{
+    ArrayLength   Convert(ArrayLength value, ArrayLength[] arguments);
+}

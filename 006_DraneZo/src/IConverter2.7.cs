@@ -1,0 +1,6 @@
+internal interface IConverter2 {
+	/// <summary>
+	/// Single-call conversion from a ConversionInput to a ConversionResult.
+	/// </summary>
+	ConversionResult Convert(ConversionInput input);
+}

@@ -1,0 +1,4 @@
+internal interface IConverter3
+{
+	ConversionResult Convert(ConversionInput input);
+}

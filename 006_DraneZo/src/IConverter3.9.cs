@@ -1,0 +1,6 @@
+using System;
+
+internal interface IConverter3
+{
+	ConvertedValue Convert(ConvertSource source);
+}

@@ -1,0 +1,6 @@
+internal interface IConverter3 {
+    /// <summary>
+    /// Builds a ConfigNode from an XmlReaderWrapper.
+    /// </summary>
+    ConfigNode Convert(XmlReaderWrapper reader);
+}

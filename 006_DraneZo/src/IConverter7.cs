@@ -1,0 +1,3 @@
+internal interface IConverter7 {
+    iji Convert(bjq source);
+}

@@ -1,0 +1,7 @@
+internal interface IConverterFactory
+{
+    /// <summary>
+    /// Single factory method taking one argument and returning the created object.
+    /// </summary>
+    gcw Create(iyf source);
+}

@@ -1,0 +1,7 @@
+internal interface IConverterSource : IConverterBase
+{
+    /// <summary>
+    /// Returns a converter result for the given browsing context.
+    /// </summary>
+    ConverterResult GetConverter(BrowsingContext context);
+}

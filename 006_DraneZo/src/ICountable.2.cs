@@ -1,0 +1,7 @@
+/// <summary>
+/// A single count query.
+/// </summary>
+internal interface ICountable
+{
+    int GetCount();
+}

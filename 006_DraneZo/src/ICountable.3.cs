@@ -1,0 +1,7 @@
+/// <summary>
+/// Reports an element count.
+/// </summary>
+internal interface ICountable
+{
+    int GetCount();
+}

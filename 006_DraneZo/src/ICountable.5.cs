@@ -1,0 +1,4 @@
+internal interface ICountable
+{
+	int GetCount();
+}

@@ -1,0 +1,6 @@
+internal interface ICounter
+{
+  int GetCount();
+
+  int GetCountAt(int p0);
+}

@@ -1,0 +1,5 @@
+internal interface ICounter
+{
+    int GetValue();
+    void SetValue(int value);
+}

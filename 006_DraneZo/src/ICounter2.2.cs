@@ -1,0 +1,8 @@
+/// <summary>
+/// Exposes only a count.
+/// </summary>
+interface ICounter2
+{
+
+    int GetCount();
+}

@@ -1,0 +1,7 @@
+internal interface ICounter2
+{
+/// <summary>
+/// Returns the count.
+/// </summary>
+int GetCount();
+}

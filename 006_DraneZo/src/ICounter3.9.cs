@@ -1,0 +1,6 @@
+internal interface ICounter3
+{
+    int GetCount();
+
+    void SetCount(int arg0);
+}

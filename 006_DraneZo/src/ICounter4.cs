@@ -1,0 +1,3 @@
+internal interface ICounter4 {
+    int ComputeHash();
+}

@@ -1,0 +1,5 @@
+internal interface ICounterPair
+{
+    int     GetFirst();
+    int     GetSecond();
+}

@@ -1,0 +1,8 @@
+internal interface ICursor
+{
+    bool IsAtEnd();
+
+    object GetValue();
+
+    void Advance();
+}

@@ -1,0 +1,8 @@
+internal interface ICursorState
+{
+    int GetPosition();
+
+    void SetPosition(int position);
+
+    double GetFactor();
+}

@@ -1,0 +1,4 @@
+internal interface ICurveMath
+{
+    double Interpolate(double start, double end, double amount);
+}

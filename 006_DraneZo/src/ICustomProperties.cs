@@ -1,0 +1,10 @@
+internal interface ICustomProperties : IExtendedObject
+{
+	IPropertyMap2 GetProperties();
+
+	AccessContext GetCollection();
+
+	string GetStringValue();
+
+	void SetStringValue(string value);
+}

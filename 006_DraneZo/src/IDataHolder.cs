@@ -1,0 +1,8 @@
+internal interface IDataHolder
+{
+	byte[] GetData();
+
+	void SetData(byte[] p0);
+
+	PdfTokenType GetCodec();
+}

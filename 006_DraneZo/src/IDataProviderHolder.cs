@@ -1,0 +1,7 @@
+internal interface IDataProviderHolder
+{
+    /// <summary>
+    /// The only member returns ITextEncoder.
+    /// </summary>
+    ITextEncoder GetEncoder();
+}

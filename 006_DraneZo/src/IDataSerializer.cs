@@ -1,0 +1,7 @@
+internal interface IDataSerializer
+{
+	/// <summary>
+	/// Serializes a rule set to raw bytes.
+	/// </summary>
+	byte[] Serialize(RuleSetBase ruleSet);
+}

@@ -1,0 +1,4 @@
+internal interface IDataSetter
+{
+    void SetData(object data);
+}

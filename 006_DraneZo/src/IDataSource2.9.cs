@@ -1,0 +1,6 @@
+internal interface IDataSource2
+{
+    RecordSet.Cursor GetCursor();
+    DataHandler GetHandler();
+    void SetHandler(DataHandler handler);
+}

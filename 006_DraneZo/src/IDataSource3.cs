@@ -1,0 +1,3 @@
+interface IDataSource3 {
+  DataPayload Source();
+}

@@ -1,0 +1,7 @@
+internal interface IDataSourceProvider
+{
+        jfb GetPrimary();
+        vwg GetSecondary();
+        zsu GetCache();
+        hfn GetFallback();
+}

@@ -1,0 +1,3 @@
+internal interface IDataWriter {
+    void Write(IVisitorHost host, object value, System.Type type);
+}

@@ -1,0 +1,4 @@
+internal interface IDecoder
+{
+	string Decode(string p0);
+}

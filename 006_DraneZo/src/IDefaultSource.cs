@@ -1,0 +1,4 @@
+internal interface IDefaultSource
+{
+    IMetricValue GetDefault();
+}

@@ -1,0 +1,7 @@
+internal interface IDefaultsProvider
+{
+    /// <summary>
+    /// Returns the store that holds the default values.
+    /// </summary>
+    IOwnedValueStore GetDefaults();
+}

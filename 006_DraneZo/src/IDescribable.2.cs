@@ -1,0 +1,3 @@
+internal interface IDescribable {
+    string GetDescription();
+}

@@ -1,0 +1,4 @@
+internal interface IDescribable2
+{
+    string GetDescription();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns a description string.
+/// </summary>
+internal interface IDescribable2
+{
+    string GetDescription();
+}

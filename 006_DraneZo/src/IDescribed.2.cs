@@ -1,0 +1,4 @@
+internal interface IDescribed
+{
+    string GetDescription();
+}

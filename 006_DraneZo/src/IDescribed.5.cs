@@ -1,0 +1,8 @@
+internal interface IDescribed
+{
+    jqw GetDescriptor();
+
+    string GetDescription();
+
+    bool IsHidden();
+}

@@ -1,0 +1,6 @@
+interface IDescriber
+{
+    string Describe(object value);
+
+    xdc GetDescriptor();
+}

@@ -1,0 +1,7 @@
+internal interface IDescriptive
+{
+    /// <summary>
+    /// Single description accessor.
+    /// </summary>
+    string GetDescription();
+}

@@ -1,0 +1,7 @@
+internal interface IDescriptor
+{
+    /// <summary>
+    /// Supplies a description string.
+    /// </summary>
+    string GetDescription();
+}

@@ -1,0 +1,5 @@
+internal interface IDescriptorRegistry
+{
+    System.Collections.Generic.List<IDescriptorProvider> GetProviders();
+    void AddProvider(IDescriptorProvider p0);
+}

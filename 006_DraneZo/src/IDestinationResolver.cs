@@ -1,0 +1,7 @@
+/// <summary>
+/// Resolves a name to an ITextMeasurer.
+/// </summary>
+internal interface IDestinationResolver
+    {
+        ITextMeasurer Resolve(string name);
+    }

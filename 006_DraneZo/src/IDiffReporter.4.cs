@@ -1,0 +1,3 @@
+internal interface IDiffReporter {
+    void ReportDiffs(System.Collections.Generic.List<DraneZo.Comparison.DiffOperation> operations);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Size and Digest make up the whole contract; ByteBuffer2 declares both as abstract.
+/// </summary>
+internal interface IDigestSource
+{
+    int Size();
+
+    byte[] Digest();
+}

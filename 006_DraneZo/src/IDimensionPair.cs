@@ -1,0 +1,8 @@
+internal interface IDimensionPair
+{
+    /// <summary>
+    /// Both width and height are int here, unlike the double width of IDimensionProvider.
+    /// </summary>
+    int GetWidth();
+    int GetHeight();
+}

@@ -1,0 +1,8 @@
+internal interface IDimensionSource
+{
+	int GetWidth();
+
+	int GetHeight();
+
+	int GetDepth();
+}

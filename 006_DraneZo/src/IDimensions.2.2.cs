@@ -1,0 +1,7 @@
+internal interface IDimensions
+{
+    double GetMinimum();
+    double GetMaximum();
+    double GetStep();
+    double GetWidth();
+}

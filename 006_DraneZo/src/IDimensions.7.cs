@@ -1,0 +1,8 @@
+internal interface IDimensions
+{
+    int ContentRect();
+
+    int EndText();
+
+    int DrawAt();
+}

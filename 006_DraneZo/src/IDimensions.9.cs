@@ -1,0 +1,6 @@
+internal interface IDimensions
+{
+	int GetWidth();
+
+	int GetHeight();
+}

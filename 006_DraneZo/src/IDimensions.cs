@@ -1,0 +1,5 @@
+internal interface IDimensions
+{
+    float GetWidth();
+    float GetHeight();
+}

@@ -1,0 +1,6 @@
+#pragma warning disable
+internal interface IDimensions2
+{
+    int Width();
+    int Height();
+}

@@ -1,0 +1,6 @@
+internal interface IDimensions2 {
+    int GetLeft();
+    int GetTop();
+    int GetRight();
+    int GetBottom();
+}

@@ -1,0 +1,7 @@
+internal interface IDirtyCheck
+{
+	/// <summary>
+	/// Reports a bool state.
+	/// </summary>
+	bool IsDirty();
+}

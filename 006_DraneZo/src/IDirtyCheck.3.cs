@@ -1,0 +1,4 @@
+internal interface IDirtyCheck
+{
+    bool IsDirty();
+}

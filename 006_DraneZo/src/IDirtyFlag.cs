@@ -1,0 +1,7 @@
+internal interface IDirtyFlag
+{
+    /// <summary>
+    /// Read-only flag; nothing in this interface clears it.
+    /// </summary>
+    bool IsDirty();
+}

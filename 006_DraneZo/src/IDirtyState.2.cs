@@ -1,0 +1,4 @@
+internal interface IDirtyState
+{
+    bool IsDirty();
+}

@@ -1,0 +1,4 @@
+internal interface IDispatcher
+{
+    void Dispatch(object sender, DispatchArgs args);
+}

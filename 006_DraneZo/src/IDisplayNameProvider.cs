@@ -1,0 +1,7 @@
+internal interface IDisplayNameProvider
+{
+	/// <summary>
+	/// Returns a display name.
+	/// </summary>
+	string GetDisplayName();
+}

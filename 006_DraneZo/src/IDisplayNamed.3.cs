@@ -1,0 +1,4 @@
+internal interface IDisplayNamed
+{
+    string GetDisplayName();
+}

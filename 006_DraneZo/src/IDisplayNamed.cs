@@ -1,0 +1,4 @@
+internal interface IDisplayNamed : uej
+{
+	string GetDisplayName();
+}

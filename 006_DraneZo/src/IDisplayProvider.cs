@@ -1,0 +1,5 @@
+internal interface IDisplayProvider
+{
+    IFrame GetProcessor();
+    string GetLabelText();
+}

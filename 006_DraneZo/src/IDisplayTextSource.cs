@@ -1,0 +1,7 @@
+/// <summary>
+/// Single source of the text shown for an item.
+/// </summary>
+internal interface IDisplayTextSource
+{
+	string GetDisplayText();
+}

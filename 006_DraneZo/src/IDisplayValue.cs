@@ -1,0 +1,6 @@
+internal interface IDisplayValue
+{
+	IRenderContext GetValue();
+
+	IRenderContext SetValue(IRenderContext value);
+}

@@ -1,0 +1,9 @@
+using System;
+
+internal interface IDisposableProvider<T>
+{
+    /// <summary>
+    /// Same shape as IObservable&lt;T&gt;.Subscribe: a callback goes in, an IDisposable comes out.
+    /// </summary>
+    IDisposable Acquire(ICallbackSink<T> callback);
+}

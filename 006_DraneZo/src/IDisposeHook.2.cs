@@ -1,0 +1,7 @@
+internal interface IDisposeHook
+{
+    /// <summary>
+    /// Single callback that takes no arguments.
+    /// </summary>
+    void OnDispose();
+}

@@ -1,0 +1,7 @@
+internal interface IDisposeHook
+{
+    /// <summary>
+    /// Called from a dispose path.
+    /// </summary>
+    void OnDispose();
+}

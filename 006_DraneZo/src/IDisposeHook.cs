@@ -1,0 +1,7 @@
+internal interface IDisposeHook
+{
+    /// <summary>
+    /// Callback invoked on dispose.
+    /// </summary>
+    void OnDispose();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Notification callback with no arguments.
+/// </summary>
+internal interface IDisposeNotifier
+{
+	void OnDisposed();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A single release hook.
+/// </summary>
+internal interface IDisposer
+{
+    void Release();
+}

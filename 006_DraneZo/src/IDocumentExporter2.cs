@@ -1,0 +1,5 @@
+internal interface IDocumentExporter2
+{
+    string Describe();
+    void Export(DraneZo.Document document, IDocumentOptions options);
+}

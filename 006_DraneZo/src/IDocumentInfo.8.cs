@@ -1,0 +1,11 @@
+internal interface IDocumentInfo
+{
+    string GetTitle();
+
+    string GetAuthor();
+
+    /// <summary>
+    /// The date is returned as dpc, not as a DateTime.
+    /// </summary>
+    dpc GetDate();
+}

@@ -1,0 +1,6 @@
+internal interface IDocumentMetadata
+{
+	void SetAuthor(string author);
+
+	void SetTitle(string title);
+}

@@ -1,0 +1,6 @@
+internal interface IDocumentNode3 : INode2
+{
+    INamedValue GetParentNode();
+
+    INamedValue GetNextNode();
+}

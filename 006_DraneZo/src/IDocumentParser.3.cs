@@ -1,0 +1,4 @@
+internal interface IDocumentParser
+{
+    IKeyedSetter Parse(ParseInput input);
+}

@@ -1,0 +1,1 @@
+using System; internal interface IDocumentPart : paa { buv GetContent(); dpl GetRoot(); string GetPath(); void SetPath(string path); }

@@ -1,0 +1,5 @@
+internal interface IDocumentPart: IDocumentProperties
+{
+    aamf GetSection();
+		void SetSection(aamf value);
+}

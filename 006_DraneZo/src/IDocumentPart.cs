@@ -1,0 +1,3 @@
+internal interface IDocumentPart {
+    ebr GetPartBody();
+}

@@ -1,0 +1,7 @@
+internal interface IDocumentProvider
+{
+    /// <summary>
+    /// GetDocument is typed as IEncoderOptions, so callers receive only that interface.
+    /// </summary>
+    IEncoderOptions GetDocument();
+}

@@ -1,0 +1,7 @@
+internal interface IDocumentReader : INodeContainer, System.IDisposable
+{
+    /// <summary>
+    /// The only member returns the trailer object; the reader itself is disposable.
+    /// </summary>
+    PdfTrailerObject GetReader();
+}

@@ -1,0 +1,7 @@
+internal interface IDocumentReference
+{
+    /// <summary>
+    /// Single accessor that returns the document reference.
+    /// </summary>
+    xbt GetDocumentRef();
+}

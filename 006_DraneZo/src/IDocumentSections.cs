@@ -1,0 +1,8 @@
+interface IDocumentSections
+{
+    /// <summary>
+    /// Headers and bodies come back as separate arrays.
+    /// </summary>
+    SectionHeader[] GetHeaders();
+    SectionBody[] GetBodies();
+}

@@ -1,0 +1,6 @@
+internal interface IDocumentServices
+{
+    BrushHandle   GetBrush();
+    TextStyle   GetTextStyle();
+    TransformValue   GetTransform();
+}

@@ -1,0 +1,4 @@
+interface IDocumentSource
+{
+    IPropertyStore GetDocumentRoot();
+}

@@ -1,0 +1,6 @@
+internal interface IDocumentSource
+{
+    NodeKind5 GetInfo();
+    ListBackedPropertyHost GetProperties();
+    ExpressionContext GetResources();
+}

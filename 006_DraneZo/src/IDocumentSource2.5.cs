@@ -1,0 +1,7 @@
+using System.Resources;
+using DraneZo.Text;
+
+internal interface IDocumentSource2
+{
+    IOptionalValue GetDocument();
+}

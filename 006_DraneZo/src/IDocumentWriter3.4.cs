@@ -1,0 +1,5 @@
+/// <summary>
+/// There are four entity types, each with three target forms: uqn with a path, sdf with a path, and
+/// sdf with an IFileStore. With an sdf target, a bare null third argument is ambiguous, so cast it.
+/// </summary>
+internal interface IDocumentWriter3 { MatchResult Append(uqn target, EntityA entity, string path); MatchResult Append(sdf target, EntityA entity, string path); MatchResult Append(sdf target, EntityA entity, IFileStore store); MatchResult Append(uqn target, EntityB entity, string path); MatchResult Append(sdf target, EntityB entity, string path); MatchResult Append(sdf target, EntityB entity, IFileStore store); MatchResult Append(uqn target, EntityC entity, string path); MatchResult Append(sdf target, EntityC entity, string path); MatchResult Append(sdf target, EntityC entity, IFileStore store); MatchResult Append(uqn target, EntityD entity, string path); MatchResult Append(sdf target, EntityD entity, string path); MatchResult Append(sdf target, EntityD entity, IFileStore store); }

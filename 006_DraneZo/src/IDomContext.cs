@@ -1,0 +1,3 @@
+internal interface IDomContext : bto {
+    IDomImplementation CreateElement(www source);
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Every method takes the sender first and, except Invoke(object sender), an ITextSource last. Many
+/// share the parameter list (object, string, string, ITextSource). Because C# cannot overload on
+/// parameter names alone, these carry numbered names, and a new variant with the same types needs a
+/// new name.
+/// </summary>
+internal interface IDomEventDispatcher:IErrorSink{void Invoke(object sender,string pass,ApplyScope ApplyTo,ITextSource fptr);void Invoke(object sender,string pass,string accsessCode,string errorText,bool isUnique,ITextSource fptr);
+void Invoke10(object sender,string pass,ApplyScope ApplyTo,string code,ITextSource fptr);void Invoke11(object sender,string pass,string value,bool includeMetadata,ITextSource fptr);void Invoke(object sender,string fileName,string searchItems,ITextSource fptr);void Invoke12(object sender,string fileName,string marker,bool isCase,ITextSource fptr);void Invoke2(object sender,string searchText,string value,ITextSource fptr);void Invoke8(object sender,string fileName,string markerInformation,ITextSource fptr);
+void Invoke13(object sender,ITextSource fptr);void Invoke4(object sender,string fileName,string textTextMarkInformation,ITextSource fptr);void Invoke14(object sender,string pass,string markerInformation,ITextSource fptr);void Invoke15(object sender,string fileName,ApplyScope ApplyTo,bool flag,ITextSource fptr);void Invoke(object sender,string source,string scope,string format,EventOptions options,ITextSource fptr);
+void Invoke6(object sender,string imageName,string imageReplaceName,ITextSource fptr);void Invoke2(object sender,string markerName,ITextSource fptr);void Invoke(object sender,string name,LocatedException be,ITextSource fptr);void Invoke(object sender,string methodName,string markerNameInformation,string value,ITextSource fptr);void Invoke3(object sender,string pass,string command,ITextSource fptr);
+void Invoke9(object sender,string code,string value,ITextSource fptr);void Invoke5(object sender,string password,string value,ITextSource fptr);void Invoke7(object sender,string sourceFilePath,string destinationFilePath,ITextSource fptr);void Invoke(object sender,string sourceFilePath,string destinationFilePath,bool isUniqueName,ITextSource fptr);void Invoke3(object sender,string methodName,ITextSource fptr);
+void Invoke4(object sender,string methodName,ITextSource fptr);void Invoke(object sender);void Invoke2(object sender,string pass,ApplyScope ApplyTo,ITextSource fptr);void Invoke(object sender,string methodName,ITextSource fptr);}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Combines two doubles into one.
+/// </summary>
+internal interface IDoubleCombiner
+{
+    double Combine(double p0, double p1);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single-method source of one double value.
+/// </summary>
+internal interface IDoubleProvider
+{
+	double GetValue();
+}

@@ -1,0 +1,6 @@
+internal interface IDrawOperation
+{
+  void Draw(DrawTarget p0, TransformInfo p1, DrawOptions p2);
+
+  IDrawOperation Clone();
+}

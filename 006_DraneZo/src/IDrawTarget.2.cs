@@ -1,0 +1,1 @@
+using System.Collections.Generic; using System; internal interface IDrawTarget { void Draw(owa shape); void Fill(owa shape); }

@@ -1,0 +1,6 @@
+internal interface IDrawTarget
+{
+    void MoveTo(double x, double y);
+    void Draw(lyv item);
+    sth GetBounds();
+}

@@ -1,0 +1,4 @@
+internal interface IDrawable
+{
+	void Paint(SettingsDictionary p0, IFileCollector p1);
+}

@@ -1,0 +1,4 @@
+internal interface IDrawingSink
+{
+	void Draw(fcz drawing);
+}

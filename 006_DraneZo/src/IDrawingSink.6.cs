@@ -1,0 +1,7 @@
+internal interface IDrawingSink: ydn
+{
+	void DrawShape(cbh shape);
+	void DrawText(dre text);
+	void DrawImage(rni image);
+	void Flush();
+}

@@ -1,0 +1,6 @@
+internal interface IDualAccessor
+{
+    qfi GetPrimary();
+
+    PathElement GetSecondary();
+}

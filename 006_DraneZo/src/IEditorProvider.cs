@@ -1,0 +1,3 @@
+internal interface IEditorProvider {
+    ITypedResource GetEditor();
+}

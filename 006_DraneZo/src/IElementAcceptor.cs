@@ -1,0 +1,7 @@
+internal interface IElementAcceptor
+{
+    /// <summary>
+    /// This is the double-dispatch entry point for IElementVisitor over element types.
+    /// </summary>
+    void Accept(IElementVisitor visitor);
+}

@@ -1,0 +1,4 @@
+internal interface IElementFactory
+{
+	slb Create(gni row);
+}

@@ -1,0 +1,9 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+/// <summary>
+/// Registers style sheet hosts and returns metrics. The second overload adds an int argument.
+/// </summary>
+internal interface IElementFactory {
+    void Register(IStyleSheetHost p0);
+    ITextMetrics GetMetrics(OperatorBase2 p0);
+    ITextMetrics GetMetrics(OperatorBase2 p0, int p1);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Creates a zgp from an element name.
+/// </summary>
+internal interface IElementFactory4
+{
+    zgp Create(string name);
+}

@@ -1,0 +1,9 @@
+using System.Drawing.Drawing2D;
+
+internal interface IElementHandle
+{
+    /// <summary>
+    /// GetElement is the only member.
+    /// </summary>
+    sjg GetElement();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives one element per call.
+/// </summary>
+internal interface IElementHandler
+{
+    void Accept(HandledElement element);
+}

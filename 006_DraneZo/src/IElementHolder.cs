@@ -1,0 +1,4 @@
+internal interface IElementHolder
+{
+    hyl GetElement();
+}

@@ -1,0 +1,4 @@
+internal interface IElementLookup
+{
+    ILookupResult GetMotionFeaturesProcedural(string tableStore);
+}

@@ -1,0 +1,4 @@
+internal interface IElementMapper
+{
+    ihb Map(sxp element);
+}

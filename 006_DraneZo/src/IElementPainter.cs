@@ -1,0 +1,4 @@
+internal interface IElementPainter
+{
+    void PaintElement(LayoutElement element, IEdgeTracker tracker);
+}

@@ -1,0 +1,4 @@
+internal interface IElementProcessor
+{
+    void Process(ProcessedElement element);
+}

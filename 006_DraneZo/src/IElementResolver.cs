@@ -1,0 +1,4 @@
+internal interface IElementResolver
+{
+    WrappingProcessor Resolve(AttributeReader reader);
+}

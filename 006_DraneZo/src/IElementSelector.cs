@@ -1,0 +1,4 @@
+internal interface IElementSelector
+{
+    Element2[] Select(QueryFilter filter);
+}

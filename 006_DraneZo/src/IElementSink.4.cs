@@ -1,0 +1,4 @@
+internal interface IElementSink
+{
+    void Accept(aux element);
+}

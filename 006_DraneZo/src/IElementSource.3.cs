@@ -1,0 +1,6 @@
+using System;
+
+internal interface IElementSource : IResourceLoader, System.IDisposable
+{
+    FoundFile FindFile(string path);
+}

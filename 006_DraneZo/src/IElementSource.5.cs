@@ -1,0 +1,6 @@
+internal interface IElementSource: IBinder2 {
+  /// <summary>
+  /// The key is an object, so any reference or boxed value can be passed.
+  /// </summary>
+  mci GetElement(object key);
+}

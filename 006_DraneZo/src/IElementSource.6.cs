@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+interface IElementSource
+{
+    IEnumerable<IDocumentState3> GetElements();
+}

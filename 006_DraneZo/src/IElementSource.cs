@@ -1,0 +1,9 @@
+internal interface IElementSource
+
+{
+
+	/// <summary>
+	/// Returns an ITextEncoder.
+	/// </summary>
+	public abstract ITextEncoder GetSource();
+}

@@ -1,0 +1,4 @@
+interface IElementVisitor
+{
+	void Visit(bwt p0);
+}

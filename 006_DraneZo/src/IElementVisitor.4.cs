@@ -1,0 +1,4 @@
+internal interface IElementVisitor
+{
+    void Visit(xlt element);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Generic over the value type; a wxu context goes with each Format call.
+/// </summary>
+internal interface IElementWriter<T> : IFormatter {
+    string Format(T value, wxu context);
+}

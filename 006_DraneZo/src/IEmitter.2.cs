@@ -1,0 +1,4 @@
+internal interface IEmitter
+{
+	void Emit(object p0, grr p1);
+}

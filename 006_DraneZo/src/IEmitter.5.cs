@@ -1,0 +1,3 @@
+internal interface IEmitter {
+    void Emit(string name, IChainedValue value, bool flag);
+}

@@ -1,0 +1,7 @@
+internal interface IEmptiable
+{
+    /// <summary>
+    /// A single emptiness query that takes no arguments.
+    /// </summary>
+    bool IsEmpty();
+}

@@ -1,0 +1,7 @@
+internal interface IEmptyAction
+{
+	/// <summary>
+	/// Parameterless action; Execute returns nothing.
+	/// </summary>
+	void Execute();
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Enabled flag.
+/// </summary>
+internal interface IEnableState
+{
+    bool IsEnabled();
+
+    void SetEnabled(bool enabled);
+}

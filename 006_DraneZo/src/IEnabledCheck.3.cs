@@ -1,0 +1,4 @@
+internal interface IEnabledCheck
+{
+    bool IsEnabled();
+}

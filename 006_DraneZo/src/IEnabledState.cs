@@ -1,0 +1,6 @@
+internal interface IEnabledState
+{
+    bool IsEnabled();
+
+    void Toggle();
+}

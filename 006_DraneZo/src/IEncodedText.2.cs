@@ -1,0 +1,8 @@
+/// <summary>
+/// Pairs a name with a System.Text.Encoding.
+/// </summary>
+internal interface IEncodedText
+{
+    string GetName();
+    System.Text.Encoding GetEncoding();
+}

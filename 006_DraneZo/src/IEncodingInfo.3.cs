@@ -1,0 +1,5 @@
+internal interface IEncodingInfo
+{
+    string GetName();
+    System.Text.Encoding GetEncoding();
+}

@@ -1,0 +1,4 @@
+internal interface IEndOfStream
+{
+	bool IsEndOfStream();
+}

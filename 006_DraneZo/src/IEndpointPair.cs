@@ -1,0 +1,9 @@
+/// <summary>
+/// Both ends are graphics states.
+/// </summary>
+internal interface IEndpointPair
+{
+	IGraphicsState GetStart();
+
+	IGraphicsState GetEnd();
+}

@@ -1,0 +1,14 @@
+internal interface IEndpointSource
+{
+	NodeType GetLabel();
+
+	MemberKinds GetFooterLink();
+
+	Expression GetKey();
+
+	bool IsReady();
+
+	NodeBase GetSource();
+
+	lxg GetTarget();
+}

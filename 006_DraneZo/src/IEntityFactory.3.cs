@@ -1,0 +1,4 @@
+internal interface IEntityFactory
+{
+	duf Create(eeg source);
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+internal interface IEntryCollection
+{
+    List<IFrameItem> GetEntries();
+
+    void AddEntry(IFrameItem entry);
+}

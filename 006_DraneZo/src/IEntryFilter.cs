@@ -1,0 +1,7 @@
+/// <summary>
+/// Predicate over entry records: returning false excludes the entry.
+/// </summary>
+internal interface IEntryFilter
+{
+    bool Accepts(EntryRecord entry);
+}

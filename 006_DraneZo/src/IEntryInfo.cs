@@ -1,0 +1,7 @@
+using System;
+
+internal interface IEntryInfo
+{
+    int GetIndex();
+    Type GetEntryType();
+}

@@ -1,0 +1,3 @@
+internal interface IEntryProvider {
+    System.Collections.Generic.IEnumerable<IBufferedStream> GetEntries();
+}

@@ -1,0 +1,7 @@
+internal interface IEntryVisitor
+{
+    /// <summary>
+    /// Accepts a dispatcher; the visiting logic lives in implementations.
+    /// </summary>
+    void Accept(IDispatcher dispatcher);
+}

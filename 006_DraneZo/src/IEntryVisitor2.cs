@@ -1,0 +1,7 @@
+internal interface IEntryVisitor2
+{
+	/// <summary>
+	/// Visitor callback that receives one bwd entry per call.
+	/// </summary>
+	void Visit(bwd entry);
+}

@@ -1,0 +1,6 @@
+internal interface IEnvelope : IArrayHolder {
+    /// <summary>
+    /// The payload comes back as a PdfImage.
+    /// </summary>
+    PdfImage GetPayload();
+}

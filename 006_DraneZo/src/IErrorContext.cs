@@ -1,0 +1,10 @@
+internal interface IErrorContext
+{
+    int GetLine();
+
+    int GetColumn();
+
+    string GetMessage();
+
+    string GetSource();
+}

@@ -1,0 +1,4 @@
+interface IErrorSink
+{
+    void Report(IndexedHandler handler);
+}

@@ -1,0 +1,4 @@
+internal interface IEscaper
+{
+    string Escape(string text);
+}

@@ -1,0 +1,8 @@
+internal interface IEvaluationContext : IContextBase
+{
+	EvaluationScope GetScope();
+
+	void SetScope(EvaluationScope scope);
+
+	DomElement GetOwner();
+}

@@ -1,0 +1,7 @@
+internal interface IEventHost : IHost
+{
+    void AddHandler(Tag tag);
+    void AddRecorder(Recorder recorder);
+    void RemoveHandler(Sheet sheet);
+    void Flush();
+}

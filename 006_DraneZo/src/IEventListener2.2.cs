@@ -1,0 +1,3 @@
+internal interface IEventListener2 {
+    void Handle(ElementRef element, CssStyleDeclaration style);
+}

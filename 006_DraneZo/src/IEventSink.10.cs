@@ -1,0 +1,7 @@
+/// <summary>
+/// Handle receives an IActionRegistry and returns nothing to the caller.
+/// </summary>
+internal interface IEventSink
+{
+    void Handle(IActionRegistry p0);
+}

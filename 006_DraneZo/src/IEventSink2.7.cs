@@ -1,0 +1,4 @@
+internal interface IEventSink2
+{
+    void Notify(object sender, gwz args);
+}

@@ -1,0 +1,4 @@
+internal interface IExecutable
+{
+    void Execute();
+}

@@ -1,0 +1,4 @@
+internal interface IExpressionEvaluator
+{
+	Node Evaluate(Expression A_0);
+}

@@ -1,0 +1,4 @@
+internal interface IExpressionParser
+{
+    uex Parse(IDataReader reader, IDocumentContext2 context);
+}

@@ -1,0 +1,1 @@
+using System; internal interface IFactory<T> where T : class { T Create(); bool Accept(T item); }

@@ -1,0 +1,3 @@
+internal interface IFactory2 {
+    IHandlerRegistry GetTable(BuildOptions options);
+}

@@ -1,0 +1,4 @@
+internal interface IFactory3
+{
+    ugp CreateItem(uxn source, int index);
+}

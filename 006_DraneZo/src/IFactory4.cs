@@ -1,0 +1,4 @@
+internal interface IFactory4
+{
+    Dispatcher Create(bool shared, ITransformer transformer);
+}

@@ -1,0 +1,7 @@
+internal interface IFactoryProvider
+{
+    /// <summary>
+    /// Single getter that returns the ObjectFactory.
+    /// </summary>
+    ObjectFactory GetFactory();
+}

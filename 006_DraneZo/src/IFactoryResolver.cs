@@ -1,0 +1,4 @@
+internal interface IFactoryResolver
+{
+	IPropertyWriter Resolve(IDomName name);
+}

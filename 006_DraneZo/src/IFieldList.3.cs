@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+
+internal interface IFieldList
+{
+  List<FormFieldEntry> GetItems();
+  void SetItems(List<FormFieldEntry> p0);
+}

@@ -1,0 +1,6 @@
+internal interface IFieldResolver
+{
+    ElementRef ResolveField(DecoderSource source);
+
+    ElementRef ResolveKey(DecoderSource source);
+}

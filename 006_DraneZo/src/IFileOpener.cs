@@ -1,0 +1,6 @@
+using System;
+
+internal interface IFileOpener : IDisposable
+{
+    xrh Open(string path, bool flag);
+}

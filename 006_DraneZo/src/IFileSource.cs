@@ -1,0 +1,7 @@
+internal interface IFileSource
+{
+    string GetPath();
+    bool GetIsValid();
+    gjd GetInfo();
+    byte[] GetData();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Decides whether a single FilterItem passes.
+/// </summary>
+internal interface IFilter
+{
+    bool Accept(FilterItem item);
+}

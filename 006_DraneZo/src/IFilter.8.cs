@@ -1,0 +1,6 @@
+interface IFilter {
+    /// <summary>
+    /// True keeps the item; false rejects it.
+    /// </summary>
+    bool Accepts(FilterItem item);
+}

@@ -1,0 +1,3 @@
+internal interface IFilterFactory {
+    ISelectionFilter CreateFilter(OpenTypeTable table, int index);
+}

@@ -1,0 +1,6 @@
+internal interface IFilterMatch
+{
+    string GetName();
+
+    bool Matches(IBorderedItem arg0);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single predicate over one filter input.
+/// </summary>
+internal interface IFilterMatch
+{
+    bool Matches(IFilterInput2 input);
+}

@@ -1,0 +1,7 @@
+internal interface IFilterMatcher
+{
+	/// <summary>
+	/// Returns true when the given item passes this filter.
+	/// </summary>
+	bool Matches(tdk item);
+}

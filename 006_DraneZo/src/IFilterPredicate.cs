@@ -1,0 +1,3 @@
+internal interface IFilterPredicate {
+    bool Matches(BaseBinder binder);
+}

@@ -1,0 +1,6 @@
+internal interface IFilterRules
+{
+    void AddInclude(string pattern);
+
+    void AddExclude(string pattern);
+}

@@ -1,0 +1,6 @@
+internal interface IFilterSource
+{
+    string GetFilterName();
+
+    bool Accepts(IPdfObject pdfObject);
+}

@@ -1,0 +1,4 @@
+internal interface IFilterTransform
+{
+    Serializers SerializeSettings(Serializers settings);
+}

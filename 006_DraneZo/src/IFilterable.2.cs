@@ -1,0 +1,7 @@
+/// <summary>
+/// Matches tests the given RenderFlags. GetFilter returns the flags held.
+/// </summary>
+internal interface IFilterable {
+    bool Matches(RenderFlags flags);
+    RenderFlags GetFilter();
+}

@@ -1,0 +1,7 @@
+internal interface IFinalizable
+{
+    /// <summary>
+    /// This is unrelated to .NET finalizers; Finish is an ordinary method.
+    /// </summary>
+    void Finish();
+}

@@ -1,0 +1,4 @@
+interface IFinishable
+{
+    void Finish();
+}

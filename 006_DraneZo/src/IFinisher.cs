@@ -1,0 +1,7 @@
+internal interface IFinisher
+{
+    /// <summary>
+    /// Single completion step with no arguments or result.
+    /// </summary>
+    void Finish();
+}

@@ -1,0 +1,6 @@
+internal interface IFlag
+{
+    bool GetValue();
+
+    void SetValue(bool value);
+}

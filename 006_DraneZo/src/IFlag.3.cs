@@ -1,0 +1,5 @@
+internal interface IFlag
+{
+    bool IsEnabled();
+    void SetEnabled(bool enabled);
+}

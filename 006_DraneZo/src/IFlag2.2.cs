@@ -1,0 +1,7 @@
+internal interface IFlag2
+{
+	/// <summary>
+	/// Read-only; any setter belongs to implementers.
+	/// </summary>
+	bool IsSet();
+}

@@ -1,0 +1,4 @@
+internal interface IFlagChecker
+{
+    bool IsSet(int pageNumber);
+}

@@ -1,0 +1,7 @@
+internal interface IFlagChecker
+{
+	/// <summary>
+	/// Answers a yes or no flag for one page number at a time.
+	/// </summary>
+	bool IsSet(int pageNumber);
+}

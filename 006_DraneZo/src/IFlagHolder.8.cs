@@ -1,0 +1,5 @@
+internal interface IFlagHolder
+{
+	bool GetFlag();
+	void SetFlag(bool value);
+}

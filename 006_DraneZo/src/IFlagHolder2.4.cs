@@ -1,0 +1,6 @@
+internal interface IFlagHolder2
+{
+    bool IsInit();
+
+    void InitId(bool value);
+}

@@ -1,0 +1,7 @@
+internal interface IFlagProvider
+{
+    /// <summary>
+    /// Single yes-or-no query that takes no arguments.
+    /// </summary>
+    bool HasFlag();
+}

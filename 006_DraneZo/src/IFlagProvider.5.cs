@@ -1,0 +1,7 @@
+/// <summary>
+/// Single boolean query.
+/// </summary>
+internal interface IFlagProvider
+{
+	bool IsSet();
+}

@@ -1,0 +1,8 @@
+interface IFlagState : gwn
+{
+    void SetFlag(bool value);
+
+    bool IsFlagged();
+
+    void ClearFlag();
+}

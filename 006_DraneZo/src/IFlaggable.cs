@@ -1,0 +1,3 @@
+internal interface IFlaggable {
+    bool IsFlagSet();
+}

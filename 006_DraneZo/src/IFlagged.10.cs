@@ -1,0 +1,7 @@
+interface IFlagged
+{
+    /// <summary>
+    /// A single bool whose meaning each implementer sets.
+    /// </summary>
+    bool HasFlag();
+}

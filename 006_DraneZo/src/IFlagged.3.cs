@@ -1,0 +1,8 @@
+internal interface IFlagged : IRegion
+{
+    int GetFlagCount();
+
+    void SetAllFlags();
+
+    void ClearFlags();
+}

@@ -1,0 +1,4 @@
+internal interface IFlagged
+{
+    bool   IsFlagged();
+}

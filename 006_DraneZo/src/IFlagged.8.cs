@@ -1,0 +1,7 @@
+internal interface IFlagged
+{
+	/// <summary>
+	/// A single read-only flag.
+	/// </summary>
+	bool IsFlagged();
+}

@@ -1,0 +1,6 @@
+internal interface IFlagged {
+  /// <summary>
+  /// Takes no argument, so the flag comes wholly from the implementing object.
+  /// </summary>
+  bool IsFlagSet();
+}

@@ -1,0 +1,7 @@
+internal interface IFlagged2
+{
+    /// <summary>
+    /// Reports a single flag state.
+    /// </summary>
+    bool IsFlagged();
+}

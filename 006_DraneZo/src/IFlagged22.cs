@@ -1,0 +1,7 @@
+/// <summary>
+/// A single yes/no query with no setter.
+/// </summary>
+internal interface IFlagged22
+{
+  bool IsSet();
+}

@@ -1,0 +1,7 @@
+internal interface IFlaggedCounter : ITimeSpanHolder
+{
+    int GetCount();
+    void SetCount(int count);
+    bool IsEnabled();
+    void SetEnabled(bool enabled);
+}

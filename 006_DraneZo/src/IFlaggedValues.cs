@@ -1,0 +1,10 @@
+internal interface IFlaggedValues
+{
+	bool IsEnabled();
+
+	bool IsVisible();
+
+	void AddValue(string value);
+
+	void RemoveValue(string value);
+}

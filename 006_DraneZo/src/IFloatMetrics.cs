@@ -1,0 +1,10 @@
+interface IFloatMetrics
+{
+    float GetMinimum();
+
+    float GetMaximum();
+
+    float GetAscent();
+
+    float GetDescent();
+}

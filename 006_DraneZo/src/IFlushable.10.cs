@@ -1,0 +1,7 @@
+/// <summary>
+/// Pushes out any pending output.
+/// </summary>
+internal interface IFlushable
+{
+    void Flush();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Pushes out anything buffered.
+/// </summary>
+internal interface IFlushable
+{
+    void Flush();
+}

@@ -1,0 +1,3 @@
+internal interface IFlushable {
+    void Flush();
+}

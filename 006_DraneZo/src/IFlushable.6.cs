@@ -1,0 +1,7 @@
+internal interface IFlushable
+{
+    /// <summary>
+    /// Same signature as IEventDispatcher.Flush, so one public method can satisfy both interfaces.
+    /// </summary>
+    void Flush();
+}

@@ -1,0 +1,7 @@
+internal interface IFlushable
+{
+    /// <summary>
+    /// The single member is Flush.
+    /// </summary>
+    void Flush();
+}

@@ -1,0 +1,7 @@
+internal interface IFlushable2
+{
+    /// <summary>
+    /// A single Flush method, declared apart from IDisposable.
+    /// </summary>
+    void Flush();
+}

@@ -1,0 +1,3 @@
+internal interface IFlushable2 {
+    void Flush();
+}

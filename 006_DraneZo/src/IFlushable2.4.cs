@@ -1,0 +1,7 @@
+internal interface IFlushable2
+{
+    /// <summary>
+    /// Single flush call.
+    /// </summary>
+    void Flush();
+}

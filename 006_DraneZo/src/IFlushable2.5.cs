@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares a single Flush method.
+/// </summary>
+internal interface IFlushable2 {
+    void Flush();
+}

@@ -1,0 +1,4 @@
+internal interface IFlushable2
+{
+    void Flush();
+}

@@ -1,0 +1,7 @@
+internal interface IFlushable3
+{
+    /// <summary>
+    /// Single Flush call.
+    /// </summary>
+    void Flush();
+}

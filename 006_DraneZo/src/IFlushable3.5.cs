@@ -1,0 +1,4 @@
+interface IFlushable3
+{
+    void Flush();
+}

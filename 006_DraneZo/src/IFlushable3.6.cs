@@ -1,0 +1,4 @@
+/// <summary>
+/// A single Flush call with no arguments and no result.
+/// </summary>
+internal interface IFlushable3{void Flush();}

@@ -1,0 +1,5 @@
+#pragma warning disable
+internal interface IFlushable4
+{
+    void Flush();
+}

@@ -1,0 +1,7 @@
+internal interface IFlushable5
+{
+    /// <summary>
+    /// Takes no arguments and returns nothing.
+    /// </summary>
+    void Flush();
+}

@@ -1,0 +1,4 @@
+internal interface IFlushable5
+{
+    void Flush();
+}

@@ -1,0 +1,4 @@
+internal interface IFlushable6
+{
+    void Flush();
+}

@@ -1,0 +1,5 @@
+internal interface IFontContext : IElement
+{
+    IBrush GetFillBrush();
+    IBrush GetStrokeBrush();
+}

@@ -1,0 +1,8 @@
+internal interface IFontEntry
+{
+    gjn.gjv GetKind();
+
+    btg GetValue();
+
+    void SetValue(btg value);
+}

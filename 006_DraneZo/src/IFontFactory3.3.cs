@@ -1,0 +1,7 @@
+/// <summary>
+/// Creates a FontSpec from an xsp.
+/// </summary>
+internal interface IFontFactory3
+{
+    FontSpec CreateFont(xsp p0);
+}

@@ -1,0 +1,7 @@
+internal interface IFontLoader
+{
+    LoadedFont GetFont();
+    void Load();
+    void Unload();
+    void SetEmbedded(bool embedded);
+}

@@ -1,0 +1,4 @@
+internal interface IFontLookup
+{
+	FontEntry FindFont(string name);
+}

@@ -1,0 +1,4 @@
+internal interface IFontLookup2
+{
+    FontDescriptor5 FindFont(string name);
+}

@@ -1,0 +1,5 @@
+internal interface IFontMapper
+{
+	swv Map(oku font);
+	swv MapFallback(oku font);
+}

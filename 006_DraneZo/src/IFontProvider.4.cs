@@ -1,0 +1,7 @@
+internal interface IFontProvider
+{
+    /// <summary>
+    /// Single factory method that maps a name string to an IAsyncRenderer.
+    /// </summary>
+    IAsyncRenderer Create(string name);
+}

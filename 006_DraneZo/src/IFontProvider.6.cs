@@ -1,0 +1,7 @@
+internal interface IFontProvider
+{
+    /// <summary>
+    /// Single-method contract; implementers choose how the given font is applied.
+    /// </summary>
+    void ApplyFont(tfj font);
+}

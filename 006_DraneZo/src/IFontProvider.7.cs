@@ -1,0 +1,4 @@
+internal interface IFontProvider : INode
+{
+    aack GetFontInfo();
+}

@@ -1,0 +1,7 @@
+internal interface IFontProvider : IDisposableNode
+{
+    /// <summary>
+    /// One lookup method keyed on the creation context.
+    /// </summary>
+    IDOMImplementation GetFont(CreationContext context);
+}

@@ -1,0 +1,3 @@
+internal interface IFontProvider2 {
+    ttu GetFont();
+}

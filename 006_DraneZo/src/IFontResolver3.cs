@@ -1,0 +1,4 @@
+internal interface IFontResolver3
+{
+    IScaleProvider ResolveFont(string arg0);
+}

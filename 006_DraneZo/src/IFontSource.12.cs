@@ -1,0 +1,4 @@
+internal interface IFontSource : IFilterSpec
+{
+	IPdfObjectHolder GetFontData();
+}

@@ -1,0 +1,8 @@
+using System.IO;
+
+internal interface IFontSource
+{
+    IScalarSource GetMetrics();
+    float GetSize();
+    Stream OpenStream(string name);
+}

@@ -1,0 +1,4 @@
+internal interface IFontSubsetConfigurable
+{
+    void SetSubsetStrategy(DraneZo.FontSubsetStrategy strategy);
+}

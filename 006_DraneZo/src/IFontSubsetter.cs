@@ -1,0 +1,1 @@
+using System.IO; using System; internal interface IFontSubsetter { void Subset(dpl font); }

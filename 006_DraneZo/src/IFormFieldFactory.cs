@@ -1,0 +1,7 @@
+/// <summary>
+/// Builds one field from its descriptor.
+/// </summary>
+internal interface IFormFieldFactory
+{
+    ITextPair CreateField(FieldDescriptor descriptor);
+}

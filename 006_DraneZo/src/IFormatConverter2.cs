@@ -1,0 +1,7 @@
+/// <summary>
+/// Single conversion entry point; all settings travel in the options object.
+/// </summary>
+internal interface IFormatConverter2
+{
+    IConvertResult Convert(IQuavaLioptions2 options);
+}

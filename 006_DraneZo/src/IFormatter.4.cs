@@ -1,0 +1,4 @@
+internal interface IFormatter
+{
+    string Format(object value, cmc options);
+}

@@ -1,0 +1,9 @@
+using System.Linq.Expressions;
+
+internal interface IFormatter
+{
+    /// <summary>
+    /// The options object is the only argument this method is given.
+    /// </summary>
+    aatz Format( IQuavaLioptions2 options );
+}

@@ -1,0 +1,8 @@
+internal interface IFormatter2
+{
+	/// <summary>
+	/// Format returns an IAsyncRunner built from the source and render context, not a finished
+	/// value.
+	/// </summary>
+	IAsyncRunner Format(IStreamSource3 source, IRenderContext context);
+}

@@ -1,0 +1,4 @@
+internal abstract class IFormatter3
+{
+    public abstract void Format(ContentWriter8 writer);
+}

@@ -1,0 +1,6 @@
+internal interface IFrameFactory {
+    /// <summary>
+    /// downloadUndownloadableDocument is passed on each call rather than configured on the factory.
+    /// </summary>
+    MatrixSurrogate CreateFrame(bool downloadUndownloadableDocument, ITransformer link);
+}

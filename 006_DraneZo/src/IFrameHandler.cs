@@ -1,0 +1,6 @@
+internal interface IFrameHandler
+{
+    void BeginDrawing();
+
+    void SetMessageAppender();
+}

@@ -1,0 +1,7 @@
+internal interface IFunctionHolder
+{
+    /// <summary>
+    /// Exposed as object, so callers must cast to the concrete type they expect.
+    /// </summary>
+    object Function { get; }
+}

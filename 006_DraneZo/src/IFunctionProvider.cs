@@ -1,0 +1,6 @@
+internal interface IFunctionProvider {
+    object Function {
+        get;
+    }
+
+}

@@ -1,0 +1,4 @@
+internal interface IGenericFactory: gas, zhn
+{
+    object Create<T>();
+}

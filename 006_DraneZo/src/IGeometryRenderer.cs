@@ -1,0 +1,7 @@
+internal interface IGeometryRenderer
+{
+    /// <summary>
+    /// Renders a single IGeometry using the options supplied.
+    /// </summary>
+    void Render(IGeometry geometry, RenderOptions options);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// One character with its advance and kerning as floats.
+/// </summary>
+internal interface IGlyphInfo
+{
+    float GetAdvance();
+    char GetCharacter();
+    float GetKerning();
+}

@@ -1,0 +1,5 @@
+internal interface IGlyphSource
+{
+    ColorValue GetFillColor(GlyphKey key);
+    ColorValue GetStrokeColor(GlyphKey key);
+}

@@ -1,0 +1,6 @@
+internal interface IGlyphSource2
+{
+	GlyphInfo GetGlyph(IPdfAction action, bool create);
+
+	GlyphInfo GetGlyphWith(IPdfAction action, bool create, GlyphOptions options);
+}

@@ -1,0 +1,4 @@
+internal interface IGraphicsHost
+{
+    ngp GetGraphics();
+}

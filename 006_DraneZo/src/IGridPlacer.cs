@@ -1,0 +1,7 @@
+internal interface IGridPlacer
+{
+    /// <summary>
+    /// Row comes before column in the argument order.
+    /// </summary>
+    void PlaceItem(int row, int column, ValueContext context);
+}

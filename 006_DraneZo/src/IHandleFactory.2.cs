@@ -1,0 +1,4 @@
+internal interface IHandleFactory
+{
+    ResourceHandle CreateHandle(HandleRequest request);
+}

@@ -1,0 +1,7 @@
+internal interface IHandleProvider
+{
+    /// <summary>
+    /// Read-only contract: the handle can be obtained but not replaced here.
+    /// </summary>
+    EntryCursor GetHandle();
+}

@@ -1,0 +1,7 @@
+internal interface IHandleProvider
+{
+    /// <summary>
+    /// Single accessor that returns a handle and takes no arguments.
+    /// </summary>
+    mdp GetHandle();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Hands out one table serializer.
+/// </summary>
+internal interface IHandleProvider
+{
+    ITableSerializer GetHandle();
+}

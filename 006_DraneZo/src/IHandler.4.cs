@@ -1,0 +1,4 @@
+internal interface IHandler
+{
+    void Handle(EvalStack stack);
+}

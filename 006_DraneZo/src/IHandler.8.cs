@@ -1,0 +1,7 @@
+internal interface IHandler
+{
+	/// <summary>
+	/// The handler receives the visitor, so the handler decides which visitor member is called.
+	/// </summary>
+	void Handle(IElementVisitor5 visitor);
+}

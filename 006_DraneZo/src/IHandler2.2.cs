@@ -1,0 +1,7 @@
+/// <summary>
+/// A single parameterless Handle method.
+/// </summary>
+internal interface IHandler2
+{
+void Handle();
+}

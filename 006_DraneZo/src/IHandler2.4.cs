@@ -1,0 +1,4 @@
+internal interface IHandler2
+{
+    void Handle(SiblingEntry entry);
+}

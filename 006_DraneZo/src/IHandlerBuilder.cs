@@ -1,0 +1,4 @@
+internal interface IHandlerBuilder
+{
+    hqn Build(mfb p0);
+}

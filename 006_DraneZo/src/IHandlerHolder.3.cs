@@ -1,0 +1,6 @@
+internal interface IHandlerHolder
+{
+    void SetHandler(dat handler);
+    dat GetHandler();
+    oku GetOwner();
+}

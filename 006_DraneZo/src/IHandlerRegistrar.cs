@@ -1,0 +1,4 @@
+internal interface IHandlerRegistrar
+{
+    void   Register(IChildAppender appender);
+}

@@ -1,0 +1,5 @@
+internal interface IHandlerRegistry
+{
+    void Register(int id, yxd handler);
+    void Register(string name, yxd handler);
+}

@@ -1,0 +1,7 @@
+internal interface IHandlerSink
+{
+	/// <summary>
+	/// Single handler method taking the access context.
+	/// </summary>
+	void Handle(AccessContext resources);
+}

@@ -1,0 +1,3 @@
+internal interface IHasContent {
+    IPropertyStore GetContent();
+}

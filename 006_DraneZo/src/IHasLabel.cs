@@ -1,0 +1,6 @@
+/// <summary>
+/// Single getter for a label string.
+/// </summary>
+internal interface IHasLabel {
+  string GetLabel ( ) ; 
+}

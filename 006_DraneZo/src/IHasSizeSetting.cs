@@ -1,0 +1,4 @@
+interface IHasSizeSetting
+{
+    bool HasSize();
+}

@@ -1,0 +1,4 @@
+internal interface IHasStatus
+{
+	bool IsReady();
+}

@@ -1,0 +1,4 @@
+internal interface IHasValue
+{
+	bool HasValue();
+}

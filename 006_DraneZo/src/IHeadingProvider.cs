@@ -1,0 +1,4 @@
+internal interface IHeadingProvider
+{
+    string GetHeading();
+}

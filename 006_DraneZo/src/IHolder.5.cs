@@ -1,0 +1,7 @@
+internal interface IHolder : IDocumentObject {
+    /// <summary>
+    /// The value is untyped, so callers cast it after reading.
+    /// </summary>
+    object GetValue();
+    void SetValue(object value);
+}

@@ -1,0 +1,6 @@
+internal interface IHolder<T>
+{
+    bool HasValue();
+    T GetValue();
+    void Reset();
+}

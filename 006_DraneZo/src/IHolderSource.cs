@@ -1,0 +1,4 @@
+internal interface IHolderSource
+{
+    IHolder GetHolder();
+}

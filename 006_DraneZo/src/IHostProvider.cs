@@ -1,0 +1,7 @@
+/// <summary>
+/// Hands out the HostObject.
+/// </summary>
+internal interface IHostProvider
+{
+    HostObject GetHost();
+}

@@ -1,0 +1,4 @@
+internal interface IHtmlRenderer
+{
+    kdt Render(zag options, System.IO.TextWriter writer);
+}

@@ -1,0 +1,6 @@
+[InteropLevel(InteropLevelKind.Partial)]
+internal interface IIdentifiable
+{
+	goo GetId();
+	goo GetId(goo scope);
+}

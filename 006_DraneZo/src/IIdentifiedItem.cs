@@ -1,0 +1,6 @@
+internal interface IIdentifiedItem
+{
+    int GetId();
+
+    string GetName();
+}

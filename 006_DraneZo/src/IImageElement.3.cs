@@ -1,0 +1,1 @@
+using System.IO; using System; internal interface IImageElement : qe, hwa, sfm, hxi, olq { DraneZo.XImage GetImage(); }

@@ -1,0 +1,4 @@
+internal interface IImageSource
+{
+    IMathOps GetImageData();
+}

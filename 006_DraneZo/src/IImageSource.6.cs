@@ -1,0 +1,6 @@
+using DraneZo;
+
+internal interface IImageSource : IDocumentContent, sqw, woz, qmi, vky
+{
+	XImage GetImage();
+}

@@ -1,0 +1,6 @@
+internal interface IImageSource : IChannelState, IStreamObject, DocumentContext
+{
+    FontFlags2 GetImageInfo();
+    INamedValue GetInfo();
+    IMutableNodeList GetItems();
+}

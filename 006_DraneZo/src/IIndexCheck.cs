@@ -1,0 +1,6 @@
+/// <summary>
+/// Membership test over int indexes.
+/// </summary>
+interface IIndexCheck {
+  bool Contains ( int index ) ; 
+}

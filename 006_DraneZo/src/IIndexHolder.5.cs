@@ -1,0 +1,5 @@
+internal interface IIndexHolder
+{
+    int GetIndex();
+    void SetIndex(int index);
+}

@@ -1,0 +1,4 @@
+interface IIndexList : IPropertySource
+{
+    int[] GetIndices();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Image decoder that returns an index array.
+/// </summary>
+internal interface IIndexMap : IImageDecoder
+{
+    int[] GetIndices();
+}

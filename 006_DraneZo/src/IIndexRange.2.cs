@@ -1,0 +1,4 @@
+internal interface IIndexRange : IMeasurable {
+    int Start();
+    int End();
+}

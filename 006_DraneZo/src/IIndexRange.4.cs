@@ -1,0 +1,5 @@
+internal interface IIndexRange : IImageMetrics
+{
+    int GetStart();
+    int GetEnd();
+}

@@ -1,0 +1,7 @@
+internal interface IIndexSource : py
+{
+  /// <summary>
+  /// Returns a plain int array; the signature gives no read-only guarantee.
+  /// </summary>
+  int[] GetIndices();
+}

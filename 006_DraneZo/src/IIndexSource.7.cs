@@ -1,0 +1,4 @@
+internal interface IIndexSource : IBoundsProvider2
+{
+    int[] GetIndices();
+}

@@ -1,0 +1,4 @@
+internal interface IIndexSource : lqf
+{
+    int[] GetIndices();
+}

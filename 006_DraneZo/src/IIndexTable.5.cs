@@ -1,0 +1,4 @@
+internal interface IIndexTable : IPairProvider
+{
+	int[] GetIndices();
+}

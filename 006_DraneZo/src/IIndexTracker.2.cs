@@ -1,0 +1,8 @@
+internal interface IIndexTracker
+{
+	qic GetSegment();
+
+	int GetIndex();
+
+	void SetIndex(int index);
+}

@@ -1,0 +1,7 @@
+internal interface IIndexValidator
+{
+    /// <summary>
+    /// Returns whether the given index may be used.
+    /// </summary>
+    bool IsAllowed(int index);
+}

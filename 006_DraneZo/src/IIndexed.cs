@@ -1,0 +1,5 @@
+internal interface IIndexed
+{
+    int GetIndex();
+    void SetIndex(int index);
+}

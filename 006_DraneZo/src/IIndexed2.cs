@@ -1,0 +1,9 @@
+/// <summary>
+/// Index getter and setter pair.
+/// </summary>
+internal interface IIndexed2
+{
+	int GetIndex();
+
+	void SetIndex(int index);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Adds an index array on top of the IBufferSource contract.
+/// </summary>
+internal interface IIndexedBuffer : IBufferSource
+{
+    int[] GetIndices();
+}

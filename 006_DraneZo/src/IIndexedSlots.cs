@@ -1,0 +1,6 @@
+internal interface IIndexedSlots
+{
+    void SetSlot(int index, ContentNode node, bool replace);
+
+    ContentNode GetSlot(int index);
+}

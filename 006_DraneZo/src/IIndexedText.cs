@@ -1,0 +1,1 @@
+using System.IO; using System; internal interface IIndexedText : saf { int GetStart(); void SetStart(int start); int GetEnd(); void SetEnd(int end); int GetCharCode(int index); string Substring(int start, int end); }

@@ -1,0 +1,4 @@
+interface IInfoProvider
+{
+    ResourceMetadata[] GetInfos();
+}

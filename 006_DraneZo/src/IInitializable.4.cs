@@ -1,0 +1,7 @@
+internal interface IInitializable
+{
+	/// <summary>
+	/// Parameterless setup hook; any state it prepares lives in the implementing object.
+	/// </summary>
+	void Initialize();
+}

@@ -1,0 +1,7 @@
+internal interface IInitializable2
+{
+    /// <summary>
+    /// It takes no arguments, so all setup data must already be on the object.
+    /// </summary>
+    void Initialize();
+}

@@ -1,0 +1,4 @@
+interface IInitializable2
+{
+	void Initialize();
+}

@@ -1,0 +1,6 @@
+internal interface IInputOutput
+{
+    InputSource GetInputSource();
+
+    PatternMatch GetOutputTarget();
+}

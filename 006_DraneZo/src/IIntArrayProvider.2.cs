@@ -1,0 +1,7 @@
+internal interface IIntArrayProvider : hqd
+{
+	/// <summary>
+	/// Adds a single int array accessor to hqd.
+	/// </summary>
+	int[] GetValues();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Returns an int array.
+/// </summary>
+internal interface IIntArrayProvider : IRangeSource {
+    int[] GetIntArray();
+}

@@ -1,0 +1,3 @@
+internal interface IIntArrayProvider : IPairProvider {
+    int[] GetPageNumbers();
+}

@@ -1,0 +1,7 @@
+internal interface IIntArraySource : bwq
+{
+	/// <summary>
+	/// Extends bwq with a method yielding values as an int array.
+	/// </summary>
+	int[] GetValues();
+}

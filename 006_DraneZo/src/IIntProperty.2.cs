@@ -1,0 +1,9 @@
+/// <summary>
+/// Same members as IIntValue.
+/// </summary>
+internal interface IIntProperty
+{
+  int GetValue();
+
+  void SetValue(int p0);
+}

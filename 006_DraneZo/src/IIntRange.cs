@@ -1,0 +1,10 @@
+interface IIntRange
+{
+	int GetLeft();
+
+	void SetLeft(int p0);
+
+	int GetRight();
+
+	void SetRight(int p0);
+}

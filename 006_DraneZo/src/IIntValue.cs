@@ -1,0 +1,5 @@
+internal interface IIntValue
+{
+    int GetValue();
+    void SetValue(int value);
+}

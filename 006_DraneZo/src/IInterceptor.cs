@@ -1,0 +1,7 @@
+internal interface IInterceptor
+{
+    /// <summary>
+    /// Returns nothing, so any effect must go through the checker or this object.
+    /// </summary>
+    void Intercept(RuleCheckerBase checker);
+}

@@ -1,0 +1,1 @@
+using System; internal interface IInterpolator { double Interpolate(double start, double end, double fraction); }

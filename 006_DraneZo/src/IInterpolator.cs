@@ -1,0 +1,3 @@
+internal interface IInterpolator {
+    double ComputeDistance(double x, double y, double z);
+}

@@ -1,0 +1,3 @@
+internal interface IInterpolator2 {
+    double Interpolate(double start, double end);
+}

@@ -1,0 +1,4 @@
+internal interface IInterpolator2
+{
+    double Interpolate(double start, double end);
+}

@@ -1,0 +1,7 @@
+internal interface IInvalidatable
+{
+    /// <summary>
+    /// Takes no region or argument.
+    /// </summary>
+    void Invalidate();
+}

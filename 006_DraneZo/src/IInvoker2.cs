@@ -1,0 +1,4 @@
+internal interface IInvoker2 : IPropertyAccessor, IAccessor {
+    object CloneAs<TTarget>();
+    bool HasTarget();
+}

@@ -1,0 +1,3 @@
+internal interface IIrxSource {
+    System.Collections.Generic.IEnumerable<IExtendedWriter> GetItems();
+}

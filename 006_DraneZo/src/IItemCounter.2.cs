@@ -1,0 +1,7 @@
+internal interface IItemCounter
+{
+    /// <summary>
+    /// Exposes only a count, with no access to the items themselves.
+    /// </summary>
+    int GetCount();
+}

@@ -1,0 +1,4 @@
+internal interface IItemHolder
+{
+    idf[] GetItems();
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+internal interface IItemList2
+{
+    INode GetParent();
+    List<INode> GetItems();
+    bool IsDeleted();
+}

@@ -1,0 +1,7 @@
+internal interface IItemListProvider
+{
+    /// <summary>
+    /// Returns an IList rather than a read-only collection type.
+    /// </summary>
+    global::System.Collections.Generic.IList<ItemProcessorBase> GetItems();
+}

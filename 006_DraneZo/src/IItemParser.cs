@@ -1,0 +1,4 @@
+internal interface IItemParser
+{
+    IMetricsProvider Parse(ParseInput input);
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+interface IItemProvider
+{
+    List<ItemInfo> GetItems(MeasureContext context);
+}

@@ -1,0 +1,7 @@
+internal interface IItemProvider
+{
+	/// <summary>
+	/// Returns the single item this provider holds.
+	/// </summary>
+	ysa GetItem();
+}

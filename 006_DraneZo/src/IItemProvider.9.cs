@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+interface IItemProvider
+{
+	IEnumerable<IPageState2> GetItems();
+}

@@ -1,0 +1,4 @@
+internal interface IItemProvider2
+{
+    ListItem GetItemAt(int index);
+}

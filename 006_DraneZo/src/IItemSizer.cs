@@ -1,0 +1,6 @@
+internal interface IItemSizer
+{
+    int GetCount();
+
+    int GetItemSize(int index);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Supplies a string key; nothing here rules on null or uniqueness.
+/// </summary>
+internal interface IKeyProvider {
+  string GetKey();
+}

@@ -1,0 +1,4 @@
+internal interface IKeySource
+{
+    byte[] GetKey(gw source);
+}

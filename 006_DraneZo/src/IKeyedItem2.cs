@@ -1,0 +1,5 @@
+internal interface IKeyedItem2
+{
+    int GetId();
+    string GetName();
+}

@@ -1,0 +1,10 @@
+internal interface ILabelBox : IDocumentNode3
+{
+    double GetWidth();
+
+    void SetWidth(double width);
+
+    string GetText();
+
+    void SetText(string text);
+}

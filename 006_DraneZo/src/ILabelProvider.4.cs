@@ -1,0 +1,4 @@
+interface ILabelProvider
+{
+	string GetLabel();
+}

@@ -1,0 +1,7 @@
+internal interface ILabelProvider
+{
+    /// <summary>
+    /// Exposes one label string; no setter is declared.
+    /// </summary>
+    string GetLabel();
+}

@@ -1,0 +1,7 @@
+internal interface ILabelReader
+{
+    /// <summary>
+    /// Single-method contract for reading a label as a string.
+    /// </summary>
+    string ReadLabel();
+}

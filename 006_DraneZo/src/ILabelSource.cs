@@ -1,0 +1,7 @@
+/// <summary>
+/// Supplies a label string.
+/// </summary>
+internal interface ILabelSource
+{
+    string GetLabel();
+}

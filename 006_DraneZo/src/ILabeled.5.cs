@@ -1,0 +1,4 @@
+internal interface ILabeled
+{
+    string GetLabel();
+}

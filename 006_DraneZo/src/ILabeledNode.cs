@@ -1,0 +1,1 @@
+internal interface ILabeledNode : IFontSource { string GetCopyright(); }

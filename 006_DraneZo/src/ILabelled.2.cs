@@ -1,0 +1,7 @@
+internal interface ILabelled
+{
+    /// <summary>
+    /// Because the return type is a string, null is a legal result.
+    /// </summary>
+    string GetLabel();
+}

@@ -1,0 +1,4 @@
+internal interface ILabelled
+{
+    string GetLabel();
+}

@@ -1,0 +1,7 @@
+internal interface ILabelled
+{
+    /// <summary>
+    /// There is a single getter, so this interface offers no way to change the label.
+    /// </summary>
+    string GetLabel();
+}

@@ -1,0 +1,10 @@
+[Scriptable]
+internal interface ILanguageInfo {
+    /// <summary>
+    /// Getter only; the binding name matches the member name.
+    /// </summary>
+    [BindingName("language")]
+    string language {
+        get;
+    }
+}

@@ -1,0 +1,4 @@
+internal interface ILayoutBuilder
+{
+    lrs Build(ckb p0);
+}

@@ -1,0 +1,5 @@
+[jcd((oad)2)]
+internal interface ILayoutEngine2
+{
+    IDataReader Layout(IPdfGraphicsContext context, IRenderer renderer);
+}

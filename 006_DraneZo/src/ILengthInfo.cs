@@ -1,0 +1,6 @@
+internal interface ILengthInfo
+{
+    int GetLength();
+    int GetStart();
+    int GetEnd();
+}

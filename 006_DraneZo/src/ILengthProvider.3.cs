@@ -1,0 +1,7 @@
+/// <summary>
+/// Single length query returning an int.
+/// </summary>
+internal interface ILengthProvider
+{
+	int GetLength();
+}

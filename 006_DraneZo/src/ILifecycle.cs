@@ -1,0 +1,8 @@
+/// <summary>
+/// Paired start and stop calls.
+/// </summary>
+internal interface ILifecycle
+{
+    void Start();
+    void Stop();
+}

@@ -1,0 +1,4 @@
+internal interface IListProvider
+{
+    System.Collections.Generic.List<IMeasurable2>   GetItems(Handler handler);
+}

@@ -1,0 +1,5 @@
+internal interface IListener3
+{
+    void OnAdded(ListenerEvent e);
+    void OnRemoved(ListenerEvent e);
+}

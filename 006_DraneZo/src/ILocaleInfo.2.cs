@@ -1,0 +1,7 @@
+[ScriptInterface]
+internal interface ILocaleInfo {
+    [SerialName("language")]
+    string Language {
+        get;
+    }
+}

@@ -1,0 +1,8 @@
+internal interface ILocaleInfo
+{
+    /// <summary>
+    /// The locale comes back as an IPlacement, while the language is a plain string.
+    /// </summary>
+    IPlacement GetLocale();
+    string GetLanguage();
+}

@@ -1,0 +1,6 @@
+internal interface ILocator
+{
+    LocatorBounds GetBounds();
+    string GetName();
+    bool IsReady();
+}

@@ -1,0 +1,4 @@
+internal interface ILogSink
+{
+	void Log(string p0);
+}

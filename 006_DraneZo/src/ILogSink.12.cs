@@ -1,0 +1,4 @@
+internal interface ILogSink
+{
+    void CreateMappingRecursiveFlatNoCBC(string key, IValueNode obj, bool temp);
+}

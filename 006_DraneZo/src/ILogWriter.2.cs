@@ -1,0 +1,4 @@
+internal interface ILogWriter
+{
+    void WriteLine(string str);
+}

@@ -1,0 +1,1 @@
+using System; internal interface ILogger { void LogPair(object sender, xfz first, xfz second); void LogError(object sender, string message, Exception exception); void LogChar(object sender, char character, string message); void LogMessage(object sender, string message); void LogWarning(object sender, string message); }

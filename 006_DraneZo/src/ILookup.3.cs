@@ -1,0 +1,4 @@
+internal interface ILookup<T>
+{
+	jg<T> Find(string key);
+}

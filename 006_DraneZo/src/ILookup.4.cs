@@ -1,0 +1,4 @@
+internal interface ILookup
+{
+	IResolveResult Lookup(string key);
+}

@@ -1,0 +1,5 @@
+internal interface ILookup2
+{
+    gga Lookup(ChildNode node);
+    gga LookupAll(ChildNode node);
+}

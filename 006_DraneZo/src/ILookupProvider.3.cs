@@ -1,0 +1,6 @@
+using System.Linq;
+
+internal interface ILookupProvider
+{
+    om Lookup(string key);
+}

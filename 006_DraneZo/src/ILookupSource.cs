@@ -1,0 +1,7 @@
+/// <summary>
+/// Resolves a FontDescriptor from an item collection.
+/// </summary>
+internal interface ILookupSource
+{
+    FontDescriptor Lookup(IItemCollection items);
+}

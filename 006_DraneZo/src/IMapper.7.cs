@@ -1,0 +1,6 @@
+using System;
+
+internal interface IMapper
+{
+	MappedValue Convert(MapSource source);
+}

@@ -1,0 +1,4 @@
+internal interface IMapper
+{
+    qor Map(RenderRequest request);
+}

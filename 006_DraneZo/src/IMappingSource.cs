@@ -1,0 +1,6 @@
+internal interface IMappingSource
+{
+	tfj GetSource();
+
+	rvj GetTarget();
+}

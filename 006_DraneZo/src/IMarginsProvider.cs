@@ -1,0 +1,10 @@
+#pragma warning disable
+
+
+internal interface IMarginsProvider
+{
+    float GetLeft();
+    float GetTop();
+    float GetBottom();
+    float GetRight();
+}

@@ -1,0 +1,4 @@
+interface IMarkableItem : IXmpFieldProvider, IXmlNodeHolder
+{
+	bool IsMarked();
+}

@@ -1,0 +1,4 @@
+internal interface IMarker
+{
+    bool IsMarked();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Declaration block that also reports whether it is required.
+/// </summary>
+internal interface IMarkerHolder : IDeclarationBlock, IXmlNodeWrapper
+{
+	bool IsRequired();
+}

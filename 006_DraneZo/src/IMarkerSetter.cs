@@ -1,0 +1,4 @@
+interface IMarkerSetter
+{
+    void SetMarker(short marker);
+}

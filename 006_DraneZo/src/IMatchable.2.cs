@@ -1,0 +1,7 @@
+internal interface IMatchable
+{
+	/// <summary>
+	/// Returns true when the rge candidate matches this object.
+	/// </summary>
+	bool Matches(rge candidate);
+}

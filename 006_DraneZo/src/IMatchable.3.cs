@@ -1,0 +1,4 @@
+internal interface IMatchable {
+    string GetName();
+    bool Match(IFrameOwner owner);
+}

@@ -1,0 +1,4 @@
+internal interface IMatchable
+{
+    bool Matches(LookupTable6 table);
+}

@@ -1,0 +1,4 @@
+internal interface IMatcher
+{
+    bool Matches(een item);
+}

@@ -1,0 +1,7 @@
+internal interface IMathFunction
+{
+  /// <summary>
+  /// Maps one double to another; any valid input domain is set by implementations.
+  /// </summary>
+  double Apply(double x);
+}

@@ -1,0 +1,4 @@
+internal interface IMatrixHolder : IMatrixSource {
+    IDocumentNode2 Layout();
+    double[] Values();
+}

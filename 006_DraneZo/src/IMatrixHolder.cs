@@ -1,0 +1,6 @@
+internal interface IMatrixHolder {
+	/// <summary>
+	/// Single accessor for an IPixelConverter.
+	/// </summary>
+	IPixelConverter GetConverter();
+}

@@ -1,0 +1,4 @@
+internal interface IMatrixProvider
+{
+    IBitmapData GetMatrix();
+}

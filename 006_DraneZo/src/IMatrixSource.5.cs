@@ -1,0 +1,6 @@
+internal interface IMatrixSource
+{
+	bool IsAvailable();
+	int[][] GetMatrix(ICharSequence text, string script, string language, int flags);
+	int[][] GetMatrix(ICharSequence text, string script, string language);
+}

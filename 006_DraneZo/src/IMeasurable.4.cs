@@ -1,0 +1,8 @@
+internal interface IMeasurable
+{
+    int GetMeasureCount();
+
+    double GetMeasure();
+
+    int Measure(Region region);
+}

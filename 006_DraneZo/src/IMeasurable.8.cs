@@ -1,0 +1,7 @@
+/// <summary>
+/// A single measure as a double.
+/// </summary>
+internal interface IMeasurable
+    {
+        double GetMeasure();
+    }

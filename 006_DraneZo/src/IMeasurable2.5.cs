@@ -1,0 +1,4 @@
+internal interface IMeasurable2
+{
+    double GetValue();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The value is a double.
+/// </summary>
+internal interface IMeasure
+{
+  double GetValue();
+}

@@ -1,0 +1,4 @@
+internal interface IMeasure2D {
+    float Width();
+    float Height();
+}

@@ -1,0 +1,3 @@
+internal interface IMeasureProvider {
+    IMeasureSource GetMeasure(string name);
+}

@@ -1,0 +1,3 @@
+internal interface IMeasureSource {
+    double MeasureValue(IMeasureParser parser);
+}

@@ -1,0 +1,4 @@
+internal interface IMeasureSource
+{
+    double Measure(MeasureTarget target);
+}

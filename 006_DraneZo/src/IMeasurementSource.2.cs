@@ -1,0 +1,10 @@
+internal interface IMeasurementSource
+{
+    double GetWidth();
+
+    double GetHeight();
+
+    double GetDepth();
+
+    double GetLength();
+}

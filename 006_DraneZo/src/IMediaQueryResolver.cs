@@ -1,0 +1,7 @@
+internal interface IMediaQueryResolver
+{
+    /// <summary>
+    /// Resolves an item source to font file information.
+    /// </summary>
+    FontFileInfo Resolve(IItemSource source);
+}

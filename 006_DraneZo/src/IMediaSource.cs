@@ -1,0 +1,8 @@
+#nullable disable
+internal interface IMediaSource
+{
+  /// <summary>
+  /// Creates an OpenTypeFont.
+  /// </summary>
+  OpenTypeFont CreateFont();
+}

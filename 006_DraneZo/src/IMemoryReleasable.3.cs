@@ -1,0 +1,7 @@
+internal interface IMemoryReleasable
+{
+    /// <summary>
+    /// This interface does not extend IDisposable.
+    /// </summary>
+    void FreeMemory();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Frees held memory on request, separately from any Dispose.
+/// </summary>
+internal interface IMemoryReleaser
+{
+    void FreeMemory();
+}

@@ -1,0 +1,4 @@
+interface IMemoryReleaser
+{
+    void FreeMemory();
+}

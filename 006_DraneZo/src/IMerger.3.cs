@@ -1,0 +1,4 @@
+internal interface IMerger
+{
+	OperandSource Merge(OperandSource p0, OperandSource[] p1);
+}

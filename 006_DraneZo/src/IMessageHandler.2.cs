@@ -1,0 +1,7 @@
+internal interface IMessageHandler
+{
+    /// <summary>
+    /// One handler method, receiving each message as an ffe.
+    /// </summary>
+    void Handle(ffe message);
+}

@@ -1,0 +1,7 @@
+internal interface IMessageHandler
+{
+    /// <summary>
+    /// This follows the sender-plus-args shape of .NET event handlers.
+    /// </summary>
+    void Handle(object sender, MessageArgs args);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Handles one ParseRuleBase per call.
+/// </summary>
+internal interface IMessageHandler {
+void Handle(ParseRuleBase p0);
+}

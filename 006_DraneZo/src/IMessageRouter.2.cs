@@ -1,0 +1,6 @@
+interface IMessageRouter
+{
+    void Route(twn message);
+
+    void RouteTo(nnx target);
+}

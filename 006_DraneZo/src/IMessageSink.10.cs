@@ -1,0 +1,4 @@
+interface IMessageSink
+{
+    void Deliver(ParseNode node);
+}

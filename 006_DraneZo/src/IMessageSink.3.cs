@@ -1,0 +1,4 @@
+internal interface IMessageSink
+{
+    void Post(object value);
+}

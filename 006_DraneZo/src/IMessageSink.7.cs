@@ -1,0 +1,7 @@
+interface IMessageSink
+{
+    /// <summary>
+    /// One Message per call.
+    /// </summary>
+    void Accept(Message message);
+}

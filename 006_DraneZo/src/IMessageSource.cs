@@ -1,0 +1,4 @@
+internal interface IMessageSource
+{
+    pui Receive(object message);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A single accessor returning an IFlagReader.
+/// </summary>
+internal interface IMetadataProvider
+{
+    IFlagReader GetMetadata();
+}

@@ -1,0 +1,10 @@
+internal interface IMetadataProvider
+{
+    string GetTitle();
+
+    string GetAuthor();
+
+    string GetSubject();
+
+    IRecordList GetInfo();
+}

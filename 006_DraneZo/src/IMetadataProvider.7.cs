@@ -1,0 +1,8 @@
+interface IMetadataProvider
+{
+	string GetName();
+
+	string GetDescription();
+
+	xtx GetMetadata();
+}

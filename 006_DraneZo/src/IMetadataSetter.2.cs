@@ -1,0 +1,5 @@
+internal interface IMetadataSetter
+{
+    void SetAuthor(string value);
+    void SetSubject(string value);
+}

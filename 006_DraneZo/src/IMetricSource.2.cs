@@ -1,0 +1,8 @@
+internal interface IMetricSource
+{
+    int GetFlags();
+    /// <summary>
+    /// Flags are an int and the timestamp is a long.
+    /// </summary>
+    long GetTimestamp();
+}

@@ -1,0 +1,8 @@
+internal interface IMetricsProvider
+{
+	int GetCount();
+
+	double GetRatio();
+
+	int GetIndexOf(efc item);
+}

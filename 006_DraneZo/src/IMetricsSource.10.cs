@@ -1,0 +1,10 @@
+using System.Drawing.Drawing2D;
+
+interface IMetricsSource
+{
+	int GetCharCount();
+
+	double GetAdvance();
+
+	int IndexOf(wee p0);
+}

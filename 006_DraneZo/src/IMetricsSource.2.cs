@@ -1,0 +1,7 @@
+internal interface IMetricsSource
+{
+    /// <summary>
+    /// Nothing here says whether each call builds new metrics.
+    /// </summary>
+    ymg GetMetrics();
+}

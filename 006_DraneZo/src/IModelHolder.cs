@@ -1,0 +1,8 @@
+internal interface IModelHolder : IUserDataMap
+{
+    IDomNode GetTarget();
+    /// <summary>
+    /// Exposes the target node and a double array of values.
+    /// </summary>
+    double[] GetValues();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A single-method contract for anything that can report its name.
+/// </summary>
+internal interface INameProvider
+{
+	string GetName();
+}

@@ -1,0 +1,4 @@
+internal interface INameProvider
+{
+    string GetName();
+}

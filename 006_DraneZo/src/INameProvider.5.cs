@@ -1,0 +1,4 @@
+interface INameProvider
+{
+    string GetName();
+}

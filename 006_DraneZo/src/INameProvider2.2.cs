@@ -1,0 +1,3 @@
+internal interface INameProvider2 {
+    string GetProviderName();
+}

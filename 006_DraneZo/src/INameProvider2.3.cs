@@ -1,0 +1,7 @@
+internal interface INameProvider2
+{
+	/// <summary>
+	/// Single-method contract returning a name.
+	/// </summary>
+	string GetName();
+}

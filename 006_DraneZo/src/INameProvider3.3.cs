@@ -1,0 +1,7 @@
+internal interface INameProvider3
+{
+    /// <summary>
+    /// Single-member name provider.
+    /// </summary>
+    string GetName();
+}

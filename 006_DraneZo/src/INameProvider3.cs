@@ -1,0 +1,4 @@
+internal interface INameProvider3
+{
+    string GetName();
+}

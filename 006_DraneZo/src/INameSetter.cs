@@ -1,0 +1,7 @@
+internal interface INameSetter
+{
+	/// <summary>
+	/// A single setter; no getter for the name is declared.
+	/// </summary>
+	void SetName(string name);
+}

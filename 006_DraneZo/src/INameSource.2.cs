@@ -1,0 +1,7 @@
+internal interface INameSource
+{
+    /// <summary>
+    /// Exposes one name through a parameterless method.
+    /// </summary>
+    string GetName();
+}

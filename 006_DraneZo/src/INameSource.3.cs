@@ -1,0 +1,11 @@
+internal interface INameSource
+{
+    /// <summary>
+    /// Prefix and Suffix are strings returned alongside the znk source.
+    /// </summary>
+    string Prefix();
+
+    string Suffix();
+
+    global::znk Source();
+}

@@ -1,0 +1,4 @@
+internal interface INameSource
+{
+    string GetName();
+}

@@ -1,0 +1,6 @@
+internal interface INameSource
+{
+	Scripting GetName();
+
+	QualifiedName GetQualifiedName();
+}

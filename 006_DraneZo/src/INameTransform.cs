@@ -1,0 +1,6 @@
+internal interface INameTransform {
+  /// <summary>
+  /// Maps one name to another string.
+  /// </summary>
+  string Transform(string name);
+}

@@ -1,0 +1,7 @@
+internal interface INamed
+{
+    /// <summary>
+    /// A name-only contract, kept apart from other interfaces that declare GetName.
+    /// </summary>
+    string GetName();
+}

@@ -1,0 +1,7 @@
+internal interface INamed
+{
+    /// <summary>
+    /// A single getter; no setter is part of this contract.
+    /// </summary>
+    string GetLabel();
+}

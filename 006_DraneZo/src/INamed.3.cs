@@ -1,0 +1,7 @@
+/// <summary>
+/// A single name query.
+/// </summary>
+internal interface INamed
+{
+    string GetName();
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Single-method name accessor.
+/// </summary>
+internal interface INamed
+{
+  /// <summary>
+  /// Returns the name as a string.
+  /// </summary>
+  string GetName();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes the name only; nothing on this contract sets it.
+/// </summary>
+internal interface INamed2
+{
+    string GetName();
+}

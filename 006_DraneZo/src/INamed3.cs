@@ -1,0 +1,3 @@
+internal interface INamed3 {
+    string Name();
+}

@@ -1,0 +1,4 @@
+internal interface INamedEntry
+{
+    string GetName();
+}

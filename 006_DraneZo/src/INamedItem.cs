@@ -1,0 +1,7 @@
+internal interface INamedItem
+{
+/// <summary>
+/// Returns the name.
+/// </summary>
+string GetName();
+}

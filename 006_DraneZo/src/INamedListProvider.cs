@@ -1,0 +1,6 @@
+internal interface INamedListProvider
+{
+    bool IsAvailable();
+    string[] GetNames();
+    void Populate(string p0, System.Collections.Generic.List<obe> p1);
+}

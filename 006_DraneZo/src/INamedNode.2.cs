@@ -1,0 +1,7 @@
+internal interface INamedNode : IStreamSource2
+{
+    /// <summary>
+    /// Adds a node name to the inherited contract.
+    /// </summary>
+    string GetNodeName();
+}

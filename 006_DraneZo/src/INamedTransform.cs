@@ -1,0 +1,4 @@
+internal interface INamedTransform<T> : IFormatter
+{
+	string Format(T value, FormatContext context);
+}

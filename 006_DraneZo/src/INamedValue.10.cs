@@ -1,0 +1,6 @@
+/// <summary>
+/// Exposes a single name string.
+/// </summary>
+internal interface INamedValue {
+    string GetName();
+}

@@ -1,0 +1,7 @@
+internal interface INamedValue
+{
+    string GetLabel();
+  
+    string GetDescription();
+    ResolvedValue GetNamedValue();
+}

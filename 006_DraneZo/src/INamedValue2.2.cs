@@ -1,0 +1,6 @@
+internal interface INamedValue2
+{
+    void SetName(string name);
+
+    string GetName();
+}

@@ -1,0 +1,6 @@
+internal interface INamespaceInfo
+{
+    string GetPrefix();
+    string GetUri();
+    FontFile2 GetDeclaration();
+}

@@ -1,0 +1,12 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+/// <summary>
+/// Exposed to scripts as XPathNSResolver.
+/// </summary>
+[System.Runtime.InteropServices.ComVisible(true)]
+[Scriptable]
+[Tag("XPathNSResolver")]
+[Scope(ElementKind.Interface)]
+internal interface INamespaceResolver {
+    [Tag("lookupNamespaceURI")]
+    string lookupNamespaceURI(string p0);
+}

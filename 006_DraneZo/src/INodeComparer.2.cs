@@ -1,0 +1,1 @@
+using System; internal interface INodeComparer { fbl Compare(lja first, lja second); fbl Compare(System.Collections.Generic.LinkedListNode<lja> first, System.Collections.Generic.LinkedListNode<lja> second); }

@@ -1,0 +1,4 @@
+internal interface INodeFilter
+{
+    bool Accept(cot item);
+}

@@ -1,0 +1,3 @@
+internal interface INodeFilter2 : INodeFilterBase {
+    IBrowserWindow Filter(NavigationContext context);
+}

@@ -1,0 +1,4 @@
+internal interface INodeLayout
+{
+  void Arrange(int p0, int p1, NodeOptions p2);
+}

@@ -1,0 +1,5 @@
+internal interface INodeList : IListNode, IPdfObject, INodeInfo {
+    IBookmarkItem GetFirstNode();
+    IBookmarkItem GetLastNode();
+    INumericValue GetCount();
+}

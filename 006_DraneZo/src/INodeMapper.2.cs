@@ -1,0 +1,5 @@
+internal interface INodeMapper
+{
+    NodeResult MapNode2(ChildNode node);
+    NodeResult MapNode(ChildNode node);
+}

@@ -1,0 +1,7 @@
+internal interface INodeMapper
+{
+    /// <summary>
+    /// Input and output are both tup, so mappings can be chained.
+    /// </summary>
+    tup Map(tup node);
+}

@@ -1,0 +1,4 @@
+internal interface INodeResolver
+{
+	ResolvedNode Resolve(LayoutItem item);
+}

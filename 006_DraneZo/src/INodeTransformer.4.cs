@@ -1,0 +1,6 @@
+internal interface INodeTransformer
+{
+	bool IsEnabled();
+	vnx Transform(vnx node, string name, string value);
+	vnx Transform(vnx node, int[][] ranges, string name, string value);
+}

@@ -1,0 +1,4 @@
+internal interface INodeVisitor
+{
+    void Visit(nkp node);
+}

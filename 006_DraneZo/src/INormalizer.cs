@@ -1,0 +1,6 @@
+internal interface INormalizer
+{
+    int Normalize(int value);
+
+    int Combine(int first, int second);
+}

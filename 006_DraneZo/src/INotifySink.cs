@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives notifications about a visit target.
+/// </summary>
+internal interface INotifySink
+{
+	void Notify(IVisitTarget target);
+}

@@ -1,0 +1,9 @@
+using System.Xml.XPath;
+
+internal interface INumberParser
+{
+	/// <summary>
+	/// The parse result is always a double, never an int.
+	/// </summary>
+	double ParseNumber(string text);
+}

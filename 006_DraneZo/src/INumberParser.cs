@@ -1,0 +1,3 @@
+internal interface INumberParser {
+    double ParseNumber(string text);
+}

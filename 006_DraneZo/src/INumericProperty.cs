@@ -1,0 +1,6 @@
+internal interface INumericProperty : IPdfObject {
+    double GetNumericValue();
+    void SetNumericValue(double value);
+    string GetTextValue();
+    void SetTextValue(string value);
+}

@@ -1,0 +1,1 @@
+using System; internal interface INumericSeries { int GetLength(); int GetCapacity(); double GetValue(int index); bool SetValue(int index, double value); bool TrySetValue(int index, double value); bool HasValue(int index); IAnnotation[] GetItems(); }

@@ -1,0 +1,10 @@
+internal interface INumericValue
+{
+    int GetIntValue();
+
+    double GetDoubleValue();
+
+    float GetFloatValue();
+
+    string GetTextValue();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Converts a plain object to IBase; as an IErrorCollector it can also gather conversion errors.
+/// </summary>
+internal interface IObjectConverter : IErrorCollector
+{
+    IBase QuavaLiobject(object value);
+}

@@ -1,0 +1,7 @@
+internal interface IObjectConverter
+{
+	/// <summary>
+	/// Accepts any object; value types arrive boxed.
+	/// </summary>
+	zzs QuavaLiobject(object value);
+}

@@ -1,0 +1,4 @@
+internal interface IObjectCreator
+{
+    aio Create(string p0);
+}

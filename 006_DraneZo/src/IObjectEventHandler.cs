@@ -1,0 +1,4 @@
+internal interface IObjectEventHandler
+{
+    void Handle(object sender, ObjectArgs args);
+}

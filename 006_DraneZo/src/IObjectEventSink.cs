@@ -1,0 +1,4 @@
+internal interface IObjectEventSink
+{
+    void OnEvent(object arg0, sdq arg1);
+}

@@ -1,0 +1,4 @@
+internal interface IObjectFactory
+{
+    IObject CreateObject(ObjectSpec spec);
+}

@@ -1,0 +1,7 @@
+internal interface IObjectFactory
+{
+	/// <summary>
+	/// Builds a FontInfo from a FontSource.
+	/// </summary>
+	FontInfo CreateFont(FontSource source);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds one value as object.
+/// </summary>
+internal interface IObjectHolder
+{
+    object GetValue();
+}

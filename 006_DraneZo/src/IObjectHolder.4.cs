@@ -1,0 +1,4 @@
+internal interface IObjectHolder
+{
+    object GetValue();
+}

@@ -1,0 +1,6 @@
+internal interface IObjectHolder : PdfObject
+{
+    object GetState();
+
+    void SetState(object state);
+}

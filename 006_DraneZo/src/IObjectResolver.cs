@@ -1,0 +1,7 @@
+internal interface IObjectResolver
+{
+    /// <summary>
+    /// Accepts any object.
+    /// </summary>
+    AnchorValue Resolve(object value);
+}

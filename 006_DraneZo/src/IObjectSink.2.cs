@@ -1,0 +1,1 @@
+using System; internal interface IObjectSink { void Receive(object item); }

@@ -1,0 +1,4 @@
+internal interface IObjectWrapper
+{
+    WrappedObject Wrap(object value);
+}

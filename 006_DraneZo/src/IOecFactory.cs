@@ -1,0 +1,3 @@
+internal interface IOecFactory {
+    oec Create(wkk source);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Offsets come back as a plain int array, alongside the ngk members.
+/// </summary>
+internal interface IOffsetProvider : ngk
+{
+    int[] GetOffsets();
+}

@@ -1,0 +1,8 @@
+[obp]
+internal interface IOnlineStatus
+{
+    [fxe("onLine")]
+    bool IsOnline {
+        get;
+    }
+}

@@ -1,0 +1,6 @@
+internal interface IOpacityState
+{
+    bool IsVisible();
+    bool IsEnabled();
+    float GetOpacity();
+}

@@ -1,0 +1,6 @@
+internal interface IOpacityTarget {
+/// <summary>
+/// Opacity is a float, and this signature enforces no range.
+/// </summary>
+void SetOpacity(float opacity);
+}

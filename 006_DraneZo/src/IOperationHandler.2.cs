@@ -1,0 +1,7 @@
+internal interface IOperationHandler
+{
+    /// <summary>
+    /// Handles one Item per call.
+    /// </summary>
+    void Handle(Item item);
+}

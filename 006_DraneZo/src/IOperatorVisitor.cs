@@ -1,0 +1,7 @@
+/// <summary>
+/// A single Visit overload, for TransformMatrix2 only.
+/// </summary>
+internal interface IOperatorVisitor
+{
+void Visit(TransformMatrix2 matrix);
+}

@@ -1,0 +1,6 @@
+internal interface IOutputHolder
+{
+	void SetOutput(oa output);
+
+	oa GetOutput();
+}

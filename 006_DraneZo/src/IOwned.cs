@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes the owner as an aip.
+/// </summary>
+internal interface IOwned
+{
+    aip GetOwner();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Write consumes one packet and returns no result.
+/// </summary>
+internal interface IPacketSink
+{
+	void Write(tpm packet);
+}

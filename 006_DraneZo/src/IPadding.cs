@@ -1,0 +1,10 @@
+internal interface IPadding
+{
+    /// <summary>
+    /// Methods are declared in top, right, bottom, left order, which matches CSS shorthand.
+    /// </summary>
+    float GetTop();
+    float GetRight();
+    float GetBottom();
+    float GetLeft();
+}

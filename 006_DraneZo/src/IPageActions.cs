@@ -1,0 +1,8 @@
+internal interface IPageActions
+{
+    void ZoomIn();
+    void ZoomOut();
+    void ResetZoom();
+    void Save();
+    void Refresh();
+}

@@ -1,0 +1,1 @@
+using System.Collections.Generic; using System.IO; using System; internal interface IPageAnnotation : pfm, IAnnotation, aayx { qre GetAnnotationRect(); wk GetAnnotationBorder(); hvt GetAnnotationAction(); }

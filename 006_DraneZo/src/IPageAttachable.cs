@@ -1,0 +1,7 @@
+internal interface IPageAttachable
+{
+    /// <summary>
+    /// Attaches the object to the given page.
+    /// </summary>
+    void AttachPage(DraneZo.Page p0);
+}

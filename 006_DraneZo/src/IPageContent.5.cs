@@ -1,0 +1,7 @@
+internal interface IPageContent
+{
+    DraneZo.OperatorCollection     Contents { get; }
+    DraneZo.Resources              Resources { get; }
+    DraneZo.Resources              GetResources();
+
+}

@@ -1,0 +1,6 @@
+interface IPageContent : ISceneNode
+{
+	nad GetDescriptor();
+
+	INumericProperty GetContents();
+}

@@ -1,0 +1,14 @@
+internal interface IPageContext
+{
+	BrushHandle GetBrush();
+
+	PageTree GetPageTree();
+
+	TextStyle GetAnnotations();
+
+	OutlineCollection GetOutlines();
+
+	ResourceProvider<PageBox> GetPageBoxes();
+
+	TransformValue GetMetadata();
+}

@@ -1,0 +1,5 @@
+internal interface IPageContext2
+{
+    ValueKinds GetPage();
+    xaq GetResources();
+}

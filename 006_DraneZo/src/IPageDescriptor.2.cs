@@ -1,0 +1,11 @@
+internal interface IPageDescriptor
+{
+    DraneZo.OperatorCollection Contents
+    {
+        get;
+    }
+    DraneZo.Resources Resources
+    {
+        get;
+    }
+}

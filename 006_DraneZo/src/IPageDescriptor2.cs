@@ -1,0 +1,4 @@
+internal interface IPageDescriptor2
+{
+	IObjectProperties GetPageInfo();
+}

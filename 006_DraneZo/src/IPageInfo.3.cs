@@ -1,0 +1,8 @@
+internal interface IPageInfo
+{
+    PageExtent GetSize();
+    PageOrigin GetOrigin();
+    bool IsVisible();
+    bool IsEnabled();
+    void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface IPageMarker
+{
+    void Mark(DomElement element, CssStyleDeclaration style);
+}

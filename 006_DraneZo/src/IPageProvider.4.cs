@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns a ComparisonResult through GetPage.
+/// </summary>
+interface IPageProvider
+{
+    ComparisonResult GetPage();
+}

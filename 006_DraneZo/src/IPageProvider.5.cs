@@ -1,0 +1,7 @@
+internal interface IPageProvider
+{
+    /// <summary>
+    /// Nothing selects which page; the provider alone decides what GetPage returns.
+    /// </summary>
+    IPage GetPage();
+}

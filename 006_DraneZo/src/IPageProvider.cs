@@ -1,0 +1,7 @@
+/// <summary>
+/// Supplies a page as a property bag.
+/// </summary>
+internal interface IPageProvider
+{
+    IPropertyBag3 GetPage();
+}

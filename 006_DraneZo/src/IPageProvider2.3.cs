@@ -1,0 +1,7 @@
+internal interface IPageProvider2
+{
+    /// <summary>
+    /// Supplies one page per call; the contract fixes no caching rule.
+    /// </summary>
+    aanh GetPage();
+}

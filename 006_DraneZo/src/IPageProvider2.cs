@@ -1,0 +1,4 @@
+internal interface IPageProvider2
+{
+    hru GetPage();
+}

@@ -1,0 +1,3 @@
+internal interface IPageRenderer3 {
+    ResourceResult Render(IRenderHost host, DraneZo.Page page);
+}

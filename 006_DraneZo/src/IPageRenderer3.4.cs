@@ -1,0 +1,4 @@
+internal interface IPageRenderer3
+{
+    void RenderPage(DraneZo.Page page, IPageRenderer renderer);
+}

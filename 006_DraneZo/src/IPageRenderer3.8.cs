@@ -1,0 +1,6 @@
+using DraneZo;
+
+internal interface IPageRenderer3
+{
+	void Render(Page page, IPageRenderer2 renderer);
+}

@@ -1,0 +1,7 @@
+internal interface IPageResources
+{
+	npt GetFonts();
+	wai GetImages();
+	int GetCount();
+	ndk GetPatterns();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The page is written through the supplied visitor.
+/// </summary>
+internal interface IPageSink2 {
+    void Write(IVisitor6 visitor);
+}

@@ -1,0 +1,8 @@
+using System.Drawing;
+
+internal interface IPageSize
+{
+	SizeF GetSize();
+
+	void SetSize(SizeF size);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single accessor, and the page comes back as a NameSet.
+/// </summary>
+internal interface IPageSource
+{
+	NameSet GetPage();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Pages come back as an operand array.
+/// </summary>
+internal interface IPageSource
+{
+    OperatorOperand[] GetPages();
+}

@@ -1,0 +1,7 @@
+internal interface IPageSource
+{
+    /// <summary>
+    /// Returns one IPage per call; no index parameter selects among pages.
+    /// </summary>
+    IPage GetPage();
+}

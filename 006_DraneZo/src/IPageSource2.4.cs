@@ -1,0 +1,10 @@
+using System.Drawing.Imaging;
+/// <summary>
+/// Read-only: page info and a name.
+/// </summary>
+internal interface IPageSource2
+{
+  IPaddingState GetPageInfo();
+
+  string GetName();
+}

@@ -1,0 +1,6 @@
+internal interface IPageState
+{
+    bool IsDirty();
+    bool IsLoaded();
+    upb GetSnapshot();
+}

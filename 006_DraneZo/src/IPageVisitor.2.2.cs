@@ -1,0 +1,7 @@
+internal interface IPageVisitor
+{
+  /// <summary>
+  /// Takes a single page per call.
+  /// </summary>
+  void VisitPage(DraneZo.Page page);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Called once for each page passed in.
+/// </summary>
+internal interface IPageVisitor
+{
+  void VisitPage(DraneZo.Page page);
+}

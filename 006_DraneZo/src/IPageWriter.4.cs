@@ -1,0 +1,7 @@
+internal interface IPageWriter
+{
+	/// <summary>
+	/// Writes one page per call.
+	/// </summary>
+	void Write(bpj page);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Builds an frc paint from an hcb source.
+/// </summary>
+internal interface IPaintFactory {
+    frc CreatePaint(hcb source);
+}

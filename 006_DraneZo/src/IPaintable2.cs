@@ -1,0 +1,3 @@
+internal interface IPaintable2 {
+    void Paint(ILogWriter writer);
+}

@@ -1,0 +1,4 @@
+internal interface IPainter3
+{
+    void Paint(lbd source, wyf target);
+}

@@ -1,0 +1,5 @@
+internal interface IPairAccessor
+{
+    ITextContext GetFirst();
+    ITextContext GetSecond();
+}

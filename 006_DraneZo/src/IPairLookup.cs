@@ -1,0 +1,5 @@
+internal interface IPairLookup
+{
+	System.Tuple<string, zvp> Lookup(string key, mky scope);
+	bool Match(zvp value, ffi filter);
+}

@@ -1,0 +1,5 @@
+internal interface IPairProvider
+{
+    IExpressionEvaluator GetFirst();
+    IExpressionEvaluator GetSecond();
+}

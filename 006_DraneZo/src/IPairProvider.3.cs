@@ -1,0 +1,5 @@
+internal interface IPairProvider
+{
+    DrawFlag GetFirst();
+    DrawFlag GetSecond();
+}

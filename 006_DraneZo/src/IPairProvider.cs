@@ -1,0 +1,5 @@
+internal interface IPairProvider {
+    FontProgramRef GetFirst();
+
+    FontProgramRef GetSecond();
+}

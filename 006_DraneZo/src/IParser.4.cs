@@ -1,0 +1,4 @@
+internal interface IParser
+{
+    ILayoutInfo Read(qcw input);
+}

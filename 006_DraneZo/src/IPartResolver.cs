@@ -1,0 +1,4 @@
+internal interface IPartResolver
+{
+    ResolvedPart Resolve(PartUri uri);
+}

@@ -1,0 +1,6 @@
+internal interface IPartSelector {
+    PrimaryPart GetPrimary();
+    SecondaryPart GetSecondary();
+    TertiaryPart GetTertiary();
+    QuaternaryPart GetQuaternary();
+}

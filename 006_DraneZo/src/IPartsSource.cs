@@ -1,0 +1,7 @@
+internal interface IPartsSource
+{
+    /// <summary>
+    /// Parts come back as an array of IResult.
+    /// </summary>
+    IResult[] GetParts();
+}

@@ -1,0 +1,4 @@
+internal interface IPatchVisitor
+{
+    void Apply(jyf patch);
+}

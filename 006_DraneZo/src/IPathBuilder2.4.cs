@@ -1,0 +1,11 @@
+internal interface IPathBuilder2
+{
+    void ClosePath();
+    void MoveTo(System.Drawing.PointF point);
+    void LineTo(System.Drawing.PointF point);
+    /// <summary>
+    /// QuadTo takes one control point and CurveTo takes two, each followed by the end point.
+    /// </summary>
+    void QuadTo(System.Drawing.PointF control, System.Drawing.PointF end);
+    void CurveTo(System.Drawing.PointF control1, System.Drawing.PointF control2, System.Drawing.PointF end);
+}

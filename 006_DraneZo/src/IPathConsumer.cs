@@ -1,0 +1,4 @@
+internal interface IPathConsumer
+{
+	void Apply(IPathLayout layout);
+}

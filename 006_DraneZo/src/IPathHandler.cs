@@ -1,0 +1,7 @@
+/// <summary>
+/// Single callback taking an aadi value.
+/// </summary>
+internal interface IPathHandler {
+	// Метаданные: Методы
+	void Handle(aadi p0);
+}

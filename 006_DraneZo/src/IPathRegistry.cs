@@ -1,0 +1,7 @@
+internal interface IPathRegistry
+{
+	/// <summary>
+	/// Ties a style declaration to one element.
+	/// </summary>
+	void Register(ElementNode element, StyleDeclaration style);
+}

@@ -1,0 +1,7 @@
+#pragma warning disable
+
+
+internal interface IPathRenderer
+{
+    void Render(float[] rect, SamplePredicate predicate, IVectorMath vectorMath);
+}

@@ -1,0 +1,6 @@
+internal interface IPathResolver
+{
+    string GetName();
+    PathNode GetRoot();
+    IStringFormatter GetFormatter();
+}

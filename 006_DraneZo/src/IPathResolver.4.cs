@@ -1,0 +1,7 @@
+/// <summary>
+/// Resolves a dgv path to a ContentRef.
+/// </summary>
+internal interface IPathResolver
+{
+    ContentRef Resolve(dgv path);
+}

@@ -1,0 +1,4 @@
+internal interface IPathResolver
+{
+    string Resolve(string path);
+}

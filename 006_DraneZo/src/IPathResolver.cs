@@ -1,0 +1,6 @@
+interface IPathResolver {
+  /// <summary>
+  /// Resolves a single PathSegment, not a whole path.
+  /// </summary>
+  ResolvedPath Resolve(PathSegment segment);
+}

@@ -1,0 +1,3 @@
+internal interface IPathSink {
+    void AddSegment(IWriter writer);
+}

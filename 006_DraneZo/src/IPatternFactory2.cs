@@ -1,0 +1,4 @@
+internal 
+    interface IPatternFactory2 {
+        IAsyncRunner Create(IStateStack  states,IRenderContext  context) ;
+    }

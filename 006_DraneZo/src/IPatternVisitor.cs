@@ -1,0 +1,1 @@
+using System; internal interface IPatternVisitor { void Visit(rxx pattern, IFilterSet filters); }

@@ -1,0 +1,10 @@
+internal interface IPayload
+{
+	string GetKey();
+
+	bool IsValid();
+
+	ResourceOptions GetSignature();
+
+	byte[] GetBytes();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Gives read-only access to a payload.
+/// </summary>
+internal interface IPayloadHolder
+{
+	miz GetPayload();
+}

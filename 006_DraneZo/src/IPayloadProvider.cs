@@ -1,0 +1,4 @@
+internal interface IPayloadProvider
+{
+    byte[] GetPayload();
+}

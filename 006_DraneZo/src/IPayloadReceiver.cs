@@ -1,0 +1,9 @@
+/// <summary>
+/// Single callback that hands the receiver a document writer to use.
+/// </summary>
+internal interface IPayloadReceiver
+
+{
+	void Receive(IDocumentWriter2 writer);
+
+}

@@ -1,0 +1,6 @@
+internal interface IPayloadValidator
+{
+    string GetPayloadName();
+
+    bool Validate(INodeState state);
+}

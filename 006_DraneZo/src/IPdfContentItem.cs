@@ -1,0 +1,8 @@
+internal interface IPdfContentItem : IListNode, IPdfObject, IKeyedSource
+{
+    IDocumentModel2 GetContents();
+
+    IContainer2 GetAnnotations();
+
+    zqk GetResourcesOf();
+}

@@ -1,0 +1,7 @@
+internal interface IPipelineSource<T>
+{
+    /// <summary>
+    /// Exposes the generic source behind a pipeline.
+    /// </summary>
+    IGenericSource<T> GetSource();
+}

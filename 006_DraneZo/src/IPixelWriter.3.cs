@@ -1,0 +1,4 @@
+internal interface IPixelWriter
+{
+    void WritePixel(int x, int y, ValueSource value);
+}

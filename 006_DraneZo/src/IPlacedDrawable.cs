@@ -1,0 +1,6 @@
+using System.Drawing;
+
+internal interface IPlacedDrawable : IMetricsSource, ISizeHolder
+{
+    void Draw(DrawingSurface surface, PointF location, SizeF size);
+}

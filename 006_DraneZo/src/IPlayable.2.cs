@@ -1,0 +1,7 @@
+internal interface IPlayable
+{
+    /// <summary>
+    /// Takes no arguments and returns nothing.
+    /// </summary>
+    void Play();
+}

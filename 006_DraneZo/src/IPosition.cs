@@ -1,0 +1,9 @@
+/// <summary>
+/// Coordinates are floats read one at a time, with no setters.
+/// </summary>
+internal interface IPosition
+{
+	float GetX();
+
+	float GetY();
+}

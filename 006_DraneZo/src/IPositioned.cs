@@ -1,0 +1,4 @@
+internal interface IPositioned {
+    int Index();
+    long Offset();
+}

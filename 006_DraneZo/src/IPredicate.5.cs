@@ -1,0 +1,7 @@
+/// <summary>
+/// Tests a single expression node.
+/// </summary>
+internal interface IPredicate
+{
+    bool Matches(ExpressionNode p0);
+}

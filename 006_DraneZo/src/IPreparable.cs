@@ -1,0 +1,6 @@
+internal interface IPreparable
+{
+    bool IsPrepared();
+
+    void Prepare();
+}

@@ -1,0 +1,4 @@
+internal interface IPrinter
+{
+    void Print(prx job);
+}

@@ -1,0 +1,4 @@
+internal interface IPrinter
+{
+    IPathBuilder4 Print(IResourceSession session, Canvas canvas);
+}

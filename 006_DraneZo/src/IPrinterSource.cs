@@ -1,0 +1,4 @@
+interface IPrinterSource<T>
+{
+    IValueCursor<T> GetPrinter();
+}

@@ -1,0 +1,4 @@
+internal interface IProcessor
+{
+	void Process(object p0);
+}

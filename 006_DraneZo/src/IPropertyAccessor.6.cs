@@ -1,0 +1,8 @@
+using System;
+
+internal interface IPropertyAccessor {
+    object GetValue();
+    Type GetValueType();
+    Type GetDeclaringType();
+    ScalarStyle GetBinder();
+}

@@ -1,0 +1,4 @@
+internal interface IPropertyBinder
+{
+    void BindProperty(object target, string propertyName);
+}

@@ -1,0 +1,4 @@
+internal interface IPropertyLookup
+{
+    ule GetProperty(string name);
+}

@@ -1,0 +1,10 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+internal interface IPropertySetter {
+    void SetWidth(int p0);
+    /// <summary>
+    /// The int selects what the double scale applies to.
+    /// </summary>
+    void SetScale(int p0, double p1);
+    void SetName(string p0);
+    LayoutNode13 GetState();
+}

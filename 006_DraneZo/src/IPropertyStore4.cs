@@ -1,0 +1,5 @@
+internal interface IPropertyStore4
+{
+	bool HasProperty(string name);
+	void SetProperty(string name, object value);
+}

@@ -1,0 +1,3 @@
+internal interface IPropertyWriter {
+    void WriteProperty(object target, string name);
+}

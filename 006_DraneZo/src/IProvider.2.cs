@@ -1,0 +1,7 @@
+internal interface IProvider
+{
+    /// <summary>
+    /// Exposes provider information through a single method; no setter is declared.
+    /// </summary>
+    ProviderInfo GetProvider();
+}

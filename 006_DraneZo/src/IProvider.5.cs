@@ -1,0 +1,4 @@
+internal interface IProvider<T>
+{
+   ICursor<T>   GetCursor();
+}

@@ -1,0 +1,7 @@
+internal interface IProvider
+{
+    /// <summary>
+    /// This is a single-method contract returning gwa.
+    /// </summary>
+    gwa GetProvider();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers need supply nothing except the StateKind source getter.
+/// </summary>
+internal interface IProvider2
+{
+    StateKind GetSource();
+}

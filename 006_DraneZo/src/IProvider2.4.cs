@@ -1,0 +1,4 @@
+internal interface IProvider2
+{
+    ciu GetProvider();
+}

@@ -1,0 +1,7 @@
+internal interface IProvider2
+{
+	/// <summary>
+	/// A single accessor that returns the StorageRef behind this provider.
+	/// </summary>
+	StorageRef GetStorage();
+}

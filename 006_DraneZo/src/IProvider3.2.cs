@@ -1,0 +1,4 @@
+internal interface IProvider3
+{
+	Glyph GetValue();
+}

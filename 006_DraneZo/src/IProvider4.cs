@@ -1,0 +1,7 @@
+internal interface IProvider4
+{
+	/// <summary>
+	/// The interface has a single getter and no setter.
+	/// </summary>
+	IValueConverter GetProvider();
+}

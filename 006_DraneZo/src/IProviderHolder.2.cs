@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns the provider info for this object.
+/// </summary>
+internal interface IProviderHolder
+{
+    ProviderInfo GetProvider();
+}

@@ -1,0 +1,4 @@
+internal interface IProviderHolder
+{
+    sfb GetProvider();
+}

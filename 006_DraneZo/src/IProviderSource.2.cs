@@ -1,0 +1,6 @@
+/// <summary>
+/// Only accessor is GetProvider.
+/// </summary>
+internal interface IProviderSource {
+    wol GetProvider();
+}

@@ -1,0 +1,4 @@
+internal interface IQueryBuilder
+{
+    qat Build(mfb p0);
+}

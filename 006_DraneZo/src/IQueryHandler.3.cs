@@ -1,0 +1,7 @@
+internal interface IQueryHandler
+{
+    /// <summary>
+    /// Handle returns nothing.
+    /// </summary>
+    void Handle(qwm p0);
+}

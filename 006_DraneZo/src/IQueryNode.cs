@@ -1,0 +1,10 @@
+internal interface IQueryNode
+{
+    int GetCount();
+
+    IMetricsSource GetSchema();
+
+    QueryResult Combine(QueryResult[] results, CombineMode mode);
+
+    bool IsEmpty();
+}

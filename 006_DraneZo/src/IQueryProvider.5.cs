@@ -1,0 +1,7 @@
+internal interface IQueryProvider<T>
+{
+  /// <summary>
+  /// Factory method returning a queue typed by T.
+  /// </summary>
+  IQueue<T> CreateQuery();
+}

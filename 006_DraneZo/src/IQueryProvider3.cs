@@ -1,0 +1,6 @@
+internal interface IQueryProvider3 {
+    /// <summary>
+    /// Each call maps one voh query to one qlj result.
+    /// </summary>
+    qlj Query(voh query);
+}

@@ -1,0 +1,5 @@
+internal interface IQuerySource
+{
+    qwm GetQuery();
+    bool HasQuery();
+}

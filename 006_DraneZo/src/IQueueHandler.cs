@@ -1,0 +1,7 @@
+internal interface IQueueHandler
+{
+	/// <summary>
+	/// Enqueue only; nothing here dequeues or runs filters.
+	/// </summary>
+	void Enqueue(IContentFilter filter);
+}

@@ -1,0 +1,6 @@
+interface IRange : IMetricsSource2
+{
+	int GetStart();
+
+	int GetEnd();
+}

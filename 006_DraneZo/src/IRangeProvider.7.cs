@@ -1,0 +1,7 @@
+/// <summary>
+/// Single getter; callers reach the range only through GetRange.
+/// </summary>
+internal interface IRangeProvider
+{
+	pwo GetRange();
+}

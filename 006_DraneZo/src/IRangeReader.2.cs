@@ -1,0 +1,1 @@
+using System.Collections.Generic; using System.IO; using System; internal interface IRangeReader : IRangeTester { bool ReadRange(vbt range); bool TryReadRange(vbt range, ref int position, int limit); }

@@ -1,0 +1,7 @@
+internal interface IRangeSource
+{
+	/// <summary>
+	/// Single read-only accessor for the tbj range.
+	/// </summary>
+	tbj GetRange();
+}

@@ -1,0 +1,4 @@
+internal interface IRangeSource
+{
+	IImageDecoder GetSpan();
+}

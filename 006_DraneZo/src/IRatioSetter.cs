@@ -1,0 +1,4 @@
+internal interface IRatioSetter
+{
+    void SetRatio(float ratio);
+}

@@ -1,0 +1,4 @@
+internal interface IReadOnlyFlag
+{
+	bool IsReadOnly();
+}

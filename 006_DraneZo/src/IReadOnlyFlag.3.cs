@@ -1,0 +1,6 @@
+#pragma warning disable
+
+internal interface IReadOnlyFlag
+{
+    bool IsReadOnly();
+}

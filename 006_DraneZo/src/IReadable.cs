@@ -1,0 +1,4 @@
+internal interface IReadable
+{
+    bool CanRead();
+}

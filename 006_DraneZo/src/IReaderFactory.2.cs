@@ -1,0 +1,6 @@
+using System.IO;
+
+internal interface IReaderFactory
+{
+    pvs Read(Stream stream);
+}

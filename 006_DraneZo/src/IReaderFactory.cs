@@ -1,0 +1,3 @@
+internal interface IReaderFactory {
+    FontConfig GetCurrentFont();
+}

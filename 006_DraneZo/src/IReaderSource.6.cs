@@ -1,0 +1,3 @@
+internal interface IReaderSource : IIndexProvider, System.IDisposable {
+    IMeasureSource Reader();
+}

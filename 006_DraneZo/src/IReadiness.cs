@@ -1,0 +1,7 @@
+/// <summary>
+/// There is no setter here; readiness is controlled by the implementation.
+/// </summary>
+internal interface IReadiness
+{
+    bool IsReady();
+}

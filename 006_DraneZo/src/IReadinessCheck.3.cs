@@ -1,0 +1,7 @@
+internal interface IReadinessCheck
+{
+    /// <summary>
+    /// Reports whether the object is ready.
+    /// </summary>
+    bool IsReady();
+}

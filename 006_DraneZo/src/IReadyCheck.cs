@@ -1,0 +1,6 @@
+internal interface IReadyCheck {
+    /// <summary>
+    /// Single readiness query that returns a bool.
+    /// </summary>
+    bool IsReady();
+}

@@ -1,0 +1,4 @@
+internal interface IReadyState
+{
+  bool IsReady();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Reports readiness as a single flag.
+/// </summary>
+internal interface IReadyState
+{
+    bool IsReady();
+}

@@ -1,0 +1,3 @@
+internal interface IReadyState {
+    bool IsReady();
+}

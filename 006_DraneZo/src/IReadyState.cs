@@ -1,0 +1,7 @@
+/// <summary>
+/// Ready check.
+/// </summary>
+internal interface IReadyState
+{
+    bool IsReady();
+}

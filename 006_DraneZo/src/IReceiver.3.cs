@@ -1,0 +1,4 @@
+internal interface IReceiver
+{
+  void Receive(ReceivedItem p0);
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+internal interface IRecordCatalog
+{
+    sau FindRecord(string name, string type);
+    IList<sau> GetRecords();
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+internal interface IRecordSet2
+{
+    List<IHeaderProvider> GetItems();
+    void AddItem(IHeaderProvider item);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single Flush member with no arguments or result.
+/// </summary>
+internal interface IRecordSink
+{
+	void Flush();
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+internal interface IRecordSource2
+{
+    IEnumerable<IMultiStateHost> GetRecords();
+}

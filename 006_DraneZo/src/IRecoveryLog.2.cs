@@ -1,0 +1,1 @@
+using System; internal interface IRecoveryLog { System.Collections.Generic.List<string> Log { get; } void Recover(); void TrimTop(); void TrimBottom(); }

@@ -1,0 +1,4 @@
+internal interface IRefProvider
+{
+    mpo GetReference();
+}

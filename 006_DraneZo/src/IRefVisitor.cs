@@ -1,0 +1,8 @@
+internal interface IRefVisitor
+{
+    /// <summary>
+    /// Registering services and configuring options are separate calls.
+    /// </summary>
+    void RegisterServices(ServiceCollection services);
+    void Configure(lgk options);
+}

@@ -1,0 +1,5 @@
+internal interface IReferenceHolder : IStyledItem
+{
+    ReferenceTarget GetReference();
+    void SetReference(ReferenceTarget reference);
+}

@@ -1,0 +1,7 @@
+internal interface IRefreshable
+{
+	/// <summary>
+	/// Parameterless refresh; what gets reloaded is up to the implementation.
+	/// </summary>
+	void Refresh();
+}

@@ -1,0 +1,7 @@
+internal interface IRefreshable
+{
+    /// <summary>
+    /// A single parameterless call, with no result reporting whether anything changed.
+    /// </summary>
+    void Refresh();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Takes no arguments and reports no result.
+/// </summary>
+internal interface IRefreshable
+{
+	void Refresh();
+}

@@ -1,0 +1,7 @@
+internal interface IRefreshable
+{
+  /// <summary>
+  /// Single-method contract for objects that can be refreshed.
+  /// </summary>
+  void Refresh();
+}

@@ -1,0 +1,7 @@
+internal interface IRefreshable
+{
+    /// <summary>
+    /// Takes and returns nothing, so a failure can only surface as an exception.
+    /// </summary>
+    void Refresh();
+}

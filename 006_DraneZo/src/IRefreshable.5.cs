@@ -1,0 +1,8 @@
+interface IRefreshable
+{
+    
+    /// <summary>
+    /// Refresh takes and returns nothing, so a failure can only surface as an exception.
+    /// </summary>
+    void Refresh();
+}

@@ -1,0 +1,4 @@
+internal interface IRefreshable
+{
+    void Refresh();
+}

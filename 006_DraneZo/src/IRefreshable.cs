@@ -1,0 +1,9 @@
+/// <summary>
+/// Single parameterless refresh action with no result.
+/// </summary>
+internal interface IRefreshable
+
+{
+	void Refresh();
+
+}

@@ -1,0 +1,4 @@
+interface IRefreshable2
+{
+    void Refresh();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Refresh has no arguments and no result.
+/// </summary>
+internal interface IRefreshable2 {
+    void Refresh();
+}

@@ -1,0 +1,6 @@
+internal interface IRefreshable2
+{
+	bool NeedsRefresh();
+
+	void Refresh();
+}

@@ -1,0 +1,3 @@
+internal interface IRefreshable3 {
+    void Refresh();
+}

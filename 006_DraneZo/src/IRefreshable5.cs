@@ -1,0 +1,3 @@
+internal interface IRefreshable5 {
+    void Refresh();
+}

@@ -1,0 +1,4 @@
+internal interface IRefresher
+{
+    void Refresh();
+}

@@ -1,0 +1,7 @@
+internal interface IRegionProvider
+{
+    /// <summary>
+    /// Single accessor returning the region as an IStateSet.
+    /// </summary>
+    IStateSet GetRegion();
+}

@@ -1,0 +1,6 @@
+interface IRegionSource
+{
+    TransformData GetRegion();
+
+    urm GetRegionBounds();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One Register call per RegistrationEntry, with no result returned.
+/// </summary>
+internal interface IRegistrationSink
+{
+	void Register(RegistrationEntry entry);
+}

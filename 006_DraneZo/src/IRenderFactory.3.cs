@@ -1,0 +1,4 @@
+internal interface IRenderFactory
+{
+    IParserSession   Create(RenderOptions options, IRenderer3 renderer);
+}

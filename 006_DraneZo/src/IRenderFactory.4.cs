@@ -1,0 +1,10 @@
+internal interface IRenderFactory
+{
+    IDocumentProcessor CreateCell(EvalContext context, ushort kind, string name);
+
+    ITextSerializer CreateContext();
+
+    FontMatch GetPainter();
+
+    IExportTarget GetExportTarget();
+}

@@ -1,0 +1,7 @@
+internal interface IRenderSinkConsumer
+{
+	/// <summary>
+	/// One-way hand-off: nothing is returned to signal failure.
+	/// </summary>
+	void Consume(wrh p0);
+}

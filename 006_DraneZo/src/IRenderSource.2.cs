@@ -1,0 +1,4 @@
+internal interface IRenderSource
+{
+    IMatrixTransform GetTransform(IStreamSession session, IRenderContext2 context);
+}

@@ -1,0 +1,4 @@
+internal interface IRenderTarget
+{
+	LineInfo Canvas();
+}

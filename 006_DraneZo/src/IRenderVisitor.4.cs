@@ -1,0 +1,4 @@
+internal interface IRenderVisitor
+{
+    void Visit(RenderPass pass);
+}

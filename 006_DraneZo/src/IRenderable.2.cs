@@ -1,0 +1,6 @@
+internal interface IRenderable : IElementContext
+{
+	SurfaceInfo GetSurfaceInfo();
+
+	INumericValue2 GetTransform();
+}

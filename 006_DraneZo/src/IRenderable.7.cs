@@ -1,0 +1,9 @@
+/// <summary>
+/// Both getters return an ITextNode.
+/// </summary>
+internal interface IRenderable : IDocumentNode
+{
+    ITextNode GetKind();
+
+    ITextNode GetMargins();
+}

@@ -1,0 +1,4 @@
+internal interface IRenderer2
+{
+	AffineMatrix Render(IParserSession session, IPageContext2 context);
+}

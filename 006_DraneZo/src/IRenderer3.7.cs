@@ -1,0 +1,4 @@
+internal abstract class IRenderer3
+{
+	public abstract void Render(RenderContext context);
+}

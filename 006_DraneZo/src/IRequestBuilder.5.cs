@@ -1,0 +1,5 @@
+[qgm((lff)2)]
+internal interface IRequestBuilder
+{
+	kqa Create(bhr host, amt options);
+}

@@ -1,0 +1,6 @@
+internal interface IRequestFactory
+{
+    [HostOnly(true)]
+    Record Create(Argument argument);
+    IRequestFactory Clone();
+}

@@ -1,0 +1,4 @@
+internal interface IRequestVisitor
+{
+    void Visit(aahs request);
+}

@@ -1,0 +1,8 @@
+using System.Drawing.Drawing2D;
+/// <summary>
+/// A single parameterless Reset method.
+/// </summary>
+internal interface IReset
+{
+void Reset();
+}

@@ -1,0 +1,7 @@
+interface IResettable
+{
+    /// <summary>
+    /// Each implementer defines what Reset clears.
+    /// </summary>
+    void Reset();
+}

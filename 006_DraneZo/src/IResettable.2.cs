@@ -1,0 +1,7 @@
+/// <summary>
+/// A single Reset method that takes no arguments and returns nothing.
+/// </summary>
+internal interface IResettable
+{
+    void Reset();
+}

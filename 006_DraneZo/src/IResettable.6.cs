@@ -1,0 +1,7 @@
+/// <summary>
+/// Contract with a single Reset member. What it clears is left to each implementation.
+/// </summary>
+interface IResettable
+{
+    void Reset();
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Pairs a validity check with a reset.
+/// </summary>
+internal interface IResettable
+{
+    bool IsValid();
+
+    void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface IResettable<T0> where T0 : class
+{
+	void Reset();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One method only, so unrelated types can share Reset.
+/// </summary>
+internal interface IResettable2
+{
+  void Reset();
+}

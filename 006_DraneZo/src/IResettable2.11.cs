@@ -1,0 +1,6 @@
+internal interface IResettable2 {
+    /// <summary>
+    /// Takes no arguments and returns nothing, so there is no result to check.
+    /// </summary>
+    void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface IResettable2
+{
+    void Reset();
+}

@@ -1,0 +1,3 @@
+internal interface IResettable3 {
+    void Reset();
+}

@@ -1,0 +1,9 @@
+internal interface IResettable3
+{
+	/// <summary>
+	/// Reset and Flush are declared as separate operations.
+	/// </summary>
+	void Reset();
+
+	void Flush();
+}

@@ -1,0 +1,4 @@
+internal interface IResettable4
+{
+	void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface IResettable5
+{
+	void Reset();
+}

@@ -1,0 +1,5 @@
+#pragma warning disable
+internal interface IResettable5
+{
+    void Reset();
+}

@@ -1,0 +1,6 @@
+internal interface IResettableState
+{
+    bool IsReady();
+    object GetCurrent();
+    void Reset();
+}

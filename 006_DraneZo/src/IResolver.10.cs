@@ -1,0 +1,4 @@
+internal interface IResolver
+{
+    www Resolve(mfb key);
+}

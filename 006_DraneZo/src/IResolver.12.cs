@@ -1,0 +1,4 @@
+internal interface IResolver
+{
+    uae Resolve(ykw request);
+}

@@ -1,0 +1,4 @@
+internal interface IResolver
+{
+    ContentSettings Resolve(string filename);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One request maps to one result, with no batch form.
+/// </summary>
+internal interface IResolver
+{
+	rss Resolve(bms request);
+}

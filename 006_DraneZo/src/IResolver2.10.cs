@@ -1,0 +1,4 @@
+internal interface IResolver2
+{
+    ISearchable Resolve(ConvertSource source, int index);
+}

@@ -1,0 +1,4 @@
+internal interface IResolver2
+{
+    ConvertedValue Resolve(ConvertSource source);
+}

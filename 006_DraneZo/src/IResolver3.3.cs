@@ -1,0 +1,4 @@
+internal interface IResolver3
+{
+    IDisposableTask Resolve(IChannelSession session, IPageSource source);
+}

@@ -1,0 +1,4 @@
+internal interface IResolver3
+{
+    IRecordReader2 Resolve(RecordSource source);
+}

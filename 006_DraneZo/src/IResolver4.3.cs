@@ -1,0 +1,7 @@
+internal interface IResolver4
+{
+    /// <summary>
+    /// Maps one text run to its resolved value.
+    /// </summary>
+    abav Resolve(TextRun p0);
+}

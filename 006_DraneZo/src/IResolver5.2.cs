@@ -1,0 +1,4 @@
+internal interface IResolver5
+{
+    ModuleRecord Resolve(ModuleSpecifier specifier);
+}

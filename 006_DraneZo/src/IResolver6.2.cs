@@ -1,0 +1,4 @@
+internal interface IResolver6
+{
+    ItemViewBase Resolve(IScriptObject[] arguments, IScriptObject target);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Turns a named collection into a sanitization result.
+/// </summary>
+internal interface IResolver6
+{
+    SanitizationResult Resolve(INamedObjectCollection collection);
+}

@@ -1,0 +1,4 @@
+internal interface IResolverFactory
+{
+	ResolvedValue Resolve(IPageProvider provider);
+}

@@ -1,0 +1,6 @@
+internal interface IResourceBuilder
+{
+    ResourceEntry Build(string group, ResourceSpec spec);
+
+    LinkResult Link(Context element, ResourceEntry entry);
+}

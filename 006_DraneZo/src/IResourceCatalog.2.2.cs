@@ -1,0 +1,9 @@
+internal interface IResourceCatalog
+{
+	jxh[] GetFonts();
+
+	/// <summary>
+	/// Fonts and images come back as arrays.
+	/// </summary>
+	gyh[] GetImages();
+}

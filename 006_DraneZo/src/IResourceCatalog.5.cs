@@ -1,0 +1,9 @@
+/// <summary>
+/// Returns images and fonts as separate arrays.
+/// </summary>
+internal interface IResourceCatalog
+    {
+        ImageResource[] GetImages();
+
+        FontEntry[] GetFonts();
+    }

@@ -1,0 +1,4 @@
+internal interface IResourceFilter
+{
+    bool Accepts(IResource resource);
+}

@@ -1,0 +1,5 @@
+internal interface IResourceHolder {
+    EnumParser.LayoutStrategy GetLayoutStrategy();
+    obx GetResource();
+    void SetResource(obx resource);
+}

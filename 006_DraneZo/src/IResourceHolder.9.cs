@@ -1,0 +1,6 @@
+/// <summary>
+/// Single accessor for a prv resource.
+/// </summary>
+internal interface IResourceHolder {
+    prv GetResource();
+}

@@ -1,0 +1,3 @@
+internal interface IResourceHolder2 : IPageCollectionHolder, IPageBuilder {
+    DraneZo.Resources GetResources();
+}

@@ -1,0 +1,5 @@
+internal interface IResourceInfo
+{
+    string[] GetNames();
+    IDocumentBuilder GetLoader();
+}

@@ -1,0 +1,6 @@
+internal interface IResourceLists
+{
+    Item[] GetFonts();
+
+    ChildEntry[] GetXObjects();
+}

@@ -1,0 +1,6 @@
+internal interface IResourceLists
+{
+    aaua[] GetNames();
+
+    avv[] GetItems();
+}

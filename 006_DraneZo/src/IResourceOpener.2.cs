@@ -1,0 +1,6 @@
+using System;
+
+internal interface IResourceOpener : aml, IDisposable
+{
+	lra Open(oph request);
+}

@@ -1,0 +1,5 @@
+internal interface IResourceOwner
+{
+    exo GetOperators();
+    ebm GetResourceTable();
+}

@@ -1,0 +1,4 @@
+internal interface IResourceProvider3
+{
+    PageSize GetResource();
+}

@@ -1,0 +1,4 @@
+internal interface IResourceProvider5 {
+    BrowsingContext GetPageSource();
+    ResourceLoader GetResources();
+}

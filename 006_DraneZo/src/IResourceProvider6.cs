@@ -1,0 +1,6 @@
+internal interface IResourceProvider6 {
+    qug GetResourceInfo();
+    ldf GetResourceSet();
+    xkt GetResourceCache();
+    hck GetResourceHandler();
+}

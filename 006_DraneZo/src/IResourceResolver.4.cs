@@ -1,0 +1,4 @@
+internal interface IResourceResolver
+{
+    yow Resolve(PathSegment segment);
+}

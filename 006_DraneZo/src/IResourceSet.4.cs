@@ -1,0 +1,5 @@
+internal interface IResourceSet
+{
+    ytl[] GetFonts();
+    cji[] GetImages();
+}

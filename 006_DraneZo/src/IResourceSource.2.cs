@@ -1,0 +1,7 @@
+/// <summary>
+/// Single accessor returning an ayk.
+/// </summary>
+internal interface IResourceSource {
+	// Метаданные: Методы
+	ayk GetResource();
+}

@@ -1,0 +1,6 @@
+using System;
+
+internal interface IResourceSource : IDisposable
+{
+    IByteCursor OpenResource();
+}

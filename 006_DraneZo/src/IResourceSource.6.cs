@@ -1,0 +1,8 @@
+internal interface IResourceSource
+{
+	/// <summary>
+	/// Returns the glyph and the source it comes from as two separate values.
+	/// </summary>
+	GlyphSpec GetGlyph();
+	GlyphSource GetSource();
+}

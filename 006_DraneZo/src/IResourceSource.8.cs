@@ -1,0 +1,6 @@
+internal interface IResourceSource
+{
+    ckv GetFonts();
+
+    nuk GetImages();
+}

@@ -1,0 +1,6 @@
+using System;
+
+internal interface IResourceSource2 : IDisposable
+{
+    IPredicateMatcher CreateMatcher(ITextContext context, CompositeFont font);
+}

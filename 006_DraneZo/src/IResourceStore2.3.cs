@@ -1,0 +1,11 @@
+using System.IO;
+
+/// <summary>
+/// Extends ISecurityProvider, so every store also carries its security members.
+/// </summary>
+internal interface IResourceStore2 : ISecurityProvider
+{
+    Stream OpenRead(string name);
+
+    void Write(Stream stream);
+}

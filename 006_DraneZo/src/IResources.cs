@@ -1,0 +1,4 @@
+internal interface IResources {
+    ItemDescriptor2[] BuildEntries();
+    ItemDescriptor4[] BuildLinkEntries();
+}

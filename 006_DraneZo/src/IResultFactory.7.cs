@@ -1,0 +1,6 @@
+interface IResultFactory {
+    /// <summary>
+    /// Maps a DrawElement to a ResultHandle.
+    /// </summary>
+    ResultHandle Create(DrawElement element);
+}

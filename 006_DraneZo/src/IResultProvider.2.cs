@@ -1,0 +1,4 @@
+interface IResultProvider
+{
+    ITypedResource GetTarget();
+}

@@ -1,0 +1,4 @@
+internal interface IResultProvider
+{
+	myl GetResult();
+}

@@ -1,0 +1,4 @@
+internal interface IResultProvider2
+{
+    LogTarget GetResult();
+}

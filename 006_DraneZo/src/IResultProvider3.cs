@@ -1,0 +1,4 @@
+internal interface IResultProvider3
+{
+    FontConfig GetResult();
+}

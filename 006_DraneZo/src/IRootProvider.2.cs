@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns the root resource handle.
+/// </summary>
+internal interface IRootProvider
+{
+    IResourceHandle GetRoot();
+}

@@ -1,0 +1,4 @@
+internal interface IRootProvider
+{
+    hi GetRoot();
+}

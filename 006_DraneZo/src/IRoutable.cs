@@ -1,0 +1,6 @@
+internal interface IRoutable
+{
+    void Route(RouteSource source, RouteTarget target, RouteOptions options);
+
+    IRoutable CreateCopy();
+}

@@ -1,0 +1,3 @@
+internal interface IRouteResolver {
+    System.Collections.Generic.List<IMeasurement> Resolve(UnitValue value);
+}

@@ -1,0 +1,6 @@
+internal interface IRowMapping
+{
+	void SetRow(int index, TransformResult row, bool replace);
+
+	TransformResult GetRow(int index);
+}

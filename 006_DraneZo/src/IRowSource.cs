@@ -1,0 +1,7 @@
+internal interface IRowSource
+{
+    /// <summary>
+    /// Looks up a measure source by name.
+    /// </summary>
+    IMeasureSource GetSource(string name);
+}

@@ -1,0 +1,6 @@
+using System;
+
+internal interface IRuleConverter
+{
+    SessionState Convert(rzi rule);
+}

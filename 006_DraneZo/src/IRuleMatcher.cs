@@ -1,0 +1,4 @@
+internal interface IRuleMatcher
+{
+    bool Matches(hjk item);
+}

@@ -1,0 +1,4 @@
+internal interface IRuleValidator
+{
+    bool Validate(cfa item);
+}

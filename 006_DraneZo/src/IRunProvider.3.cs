@@ -1,0 +1,4 @@
+internal interface IRunProvider
+{
+    xjy[] GetRuns(kog source);
+}

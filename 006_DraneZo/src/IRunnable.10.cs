@@ -1,0 +1,9 @@
+internal interface IRunnable
+{
+    /// <summary>
+    /// Run and Stop take no arguments and return nothing.
+    /// </summary>
+    void Run();
+
+    void Stop();
+}

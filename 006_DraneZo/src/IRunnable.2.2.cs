@@ -1,0 +1,6 @@
+internal interface IRunnable
+{
+	bool IsRunning();
+
+	void Start();
+}

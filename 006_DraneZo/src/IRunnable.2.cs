@@ -1,0 +1,6 @@
+internal interface IRunnable
+{
+    void Begin();
+
+    void End();
+}

@@ -1,0 +1,8 @@
+internal interface IRunnable
+{
+	void Run();
+
+	long GetId();
+
+	FontNameParser GetState();
+}

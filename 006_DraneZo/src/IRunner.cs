@@ -1,0 +1,10 @@
+internal interface IRunner
+{
+	void Reset();
+
+	bool IsReady();
+
+	bool IsComplete();
+
+	tei CreateState();
+}

@@ -1,0 +1,5 @@
+internal interface ISampleSource : lqf
+{
+    IPageRenderer GetSamples();
+    double[] GetValues();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single callback that receives an IWriter.
+/// </summary>
+internal interface ISaqHandler
+{
+	void Handle(IWriter writer);
+}

@@ -1,0 +1,7 @@
+interface IScalable
+{
+    /// <summary>
+    /// Sets a float factor. There is no getter.
+    /// </summary>
+    void SetScale(float scale);
+}

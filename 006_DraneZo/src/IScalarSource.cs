@@ -1,0 +1,7 @@
+internal interface IScalarSource
+{
+/// <summary>
+/// Single scalar length in float precision.
+/// </summary>
+float GetLength();
+}

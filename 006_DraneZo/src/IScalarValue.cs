@@ -1,0 +1,7 @@
+/// <summary>
+/// A single numeric value held as a double.
+/// </summary>
+internal interface IScalarValue
+{
+	double GetValue();
+}

@@ -1,0 +1,4 @@
+internal interface IScaleConverter
+{
+    gja Scale(float value);
+}

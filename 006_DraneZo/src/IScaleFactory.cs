@@ -1,0 +1,4 @@
+internal interface IScaleFactory
+{
+    qbf CreateFromScale(float scale);
+}

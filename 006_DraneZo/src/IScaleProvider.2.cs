@@ -1,0 +1,6 @@
+internal interface IScaleProvider {
+    /// <summary>
+    /// Returns one float, so a single factor serves both axes.
+    /// </summary>
+    float GetScale();
+}

@@ -1,0 +1,4 @@
+internal interface IScaleProvider
+{
+    double GetScale(INumberLookup arg0);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Reports a single float scale factor.
+/// </summary>
+internal interface IScaleProvider
+{
+    float GetScale();
+}

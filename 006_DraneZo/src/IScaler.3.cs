@@ -1,0 +1,7 @@
+/// <summary>
+/// Single float-to-float scaling step.
+/// </summary>
+internal interface IScaler
+{
+    float Scale(float value);
+}

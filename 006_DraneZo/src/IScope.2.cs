@@ -1,0 +1,6 @@
+internal interface IScope
+{
+	void Begin();
+
+	void End();
+}

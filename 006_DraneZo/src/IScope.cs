@@ -1,0 +1,5 @@
+internal interface IScope
+{
+    void Open();
+    void Close();
+}

@@ -1,0 +1,5 @@
+[jcd(oad.Native)]
+interface IScopeHandle : System.IDisposable
+{
+    wxq Acquire();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Brackets a scope with Begin and End calls.
+/// </summary>
+internal interface IScopeHandler {
+void End();
+void Begin();
+}

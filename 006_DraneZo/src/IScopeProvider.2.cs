@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes a vas scope through GetScope.
+/// </summary>
+interface IScopeProvider
+{
+    vas GetScope();
+}

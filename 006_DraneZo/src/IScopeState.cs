@@ -1,0 +1,7 @@
+internal interface IScopeState
+{
+    int GetDepth();
+    ISizeProvider GetContext();
+    Node SelectBest(Node[] candidates, EvalContext context);
+    bool IsEmpty();
+}

@@ -1,0 +1,9 @@
+internal interface IScriptContext
+{
+	/// <summary>
+	/// GetGlobal returns NodeFlags, while GetScope returns a ScriptScope.
+	/// </summary>
+	NodeFlags GetGlobal();
+
+	ScriptScope GetScope();
+}

@@ -1,0 +1,10 @@
+interface ISectionCursor
+{
+	void Advance();
+
+	bool HasMore();
+
+	bool IsAtEnd();
+
+	mdm GetCurrent();
+}

@@ -1,0 +1,4 @@
+internal interface ISectionProvider
+{
+	zcn[] GetSections();
+}

@@ -1,0 +1,7 @@
+internal interface ISegmentOptions
+{
+	/// <summary>
+	/// A single flag is all a segment lookup receives as options.
+	/// </summary>
+	bool IsEnabled();
+}

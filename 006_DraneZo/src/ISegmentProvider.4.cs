@@ -1,0 +1,4 @@
+internal interface ISegmentProvider
+{
+    ConvertedValue[] GetSegments();
+}

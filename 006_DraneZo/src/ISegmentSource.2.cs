@@ -1,0 +1,4 @@
+internal interface ISegmentSource	
+{
+	Segment[] GetSegments(SegmentQuery query);
+}

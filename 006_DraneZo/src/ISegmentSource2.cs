@@ -1,0 +1,6 @@
+internal interface ISegmentSource2
+{
+    RecordEntry[] GetSegments(SegmentQuery query);
+
+    RecordEntry[] GetSegments(SegmentQuery query, System.Drawing.SizeF size);
+}

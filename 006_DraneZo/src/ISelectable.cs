@@ -1,0 +1,7 @@
+internal interface ISelectable
+{
+    /// <summary>
+    /// This is the only member: a bool query that takes no arguments.
+    /// </summary>
+    bool IsEnabled();
+}

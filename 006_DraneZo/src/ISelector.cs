@@ -1,0 +1,4 @@
+internal interface ISelector
+{
+    ucx Select(ObjectReference[] candidates, ObjectReference target);
+}

@@ -1,0 +1,6 @@
+internal interface ISequence
+{
+    void Add(SequenceItem item);
+    SequenceItem GetCurrent();
+    GlyphKey GetKey();
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// An iterator-style sequence with HasNext, Next and Reset.
+/// </summary>
+internal interface ISequence<T>
+{
+	bool HasNext();
+	T Next();
+	void Reset();
+}

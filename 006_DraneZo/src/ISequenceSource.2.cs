@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+internal interface ISequenceSource
+{
+    INode GetFirst();
+
+    List<INode> GetAll();
+
+    bool HasAny();
+}

@@ -1,0 +1,7 @@
+internal interface ISequenceSource
+{
+	/// <summary>
+	/// Clone returns IContentState, not ISequenceSource.
+	/// </summary>
+	IContentState Clone();
+}

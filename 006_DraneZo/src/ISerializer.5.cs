@@ -1,0 +1,6 @@
+internal interface ISerializer
+{
+    string Serialize(object value);
+
+    SerializerInfo GetSerializerInfo();
+}

@@ -1,0 +1,5 @@
+using System.IO;
+
+internal interface ISerializer {
+    SerializationResult Serialize(IFormFieldSettings settings, TextWriter writer);
+}

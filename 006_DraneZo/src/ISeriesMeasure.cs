@@ -1,0 +1,6 @@
+internal interface ISeriesMeasure<T>
+{
+    Series<T> GetSeries();
+
+    double Measure(SeriesPoint<T> point);
+}

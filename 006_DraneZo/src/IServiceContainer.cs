@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Combines GetService with disposal, so the container has an explicit end of life.
+/// </summary>
+internal interface IServiceContainer : IServiceProvider, IDisposable
+{
+    voe GetRegistry();
+}

@@ -1,0 +1,9 @@
+internal interface IServiceFactory
+{
+    IListGrouper     GetListGrouper();
+    IListProvider   GetListProvider();
+    IResourceLoader2     GetResourceLoader();
+    IResourceProvider3 GetResourceProvider();
+    IUriResolver     GetUriResolver();
+    ILookupSource    GetLookupSource();
+}

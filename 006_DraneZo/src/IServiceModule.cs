@@ -1,0 +1,7 @@
+/// <summary>
+/// Registers services first, then applies options.
+/// </summary>
+internal interface IServiceModule {
+    void ConfigureServices(ServiceCollection parentElement);
+    void ApplyOptions(ServiceContainer3 documentStructure);
+}

@@ -1,0 +1,4 @@
+internal interface IServiceSource
+{
+    aaap GetService();
+}

@@ -1,0 +1,6 @@
+using System;
+
+internal interface ISessionHandle : IDisposable
+{
+    SessionObject GetSession();
+}

@@ -1,0 +1,4 @@
+internal interface ISettingsHolder {
+    void SetSettings(Slot settings);
+    Slot GetSettings();
+}

@@ -1,0 +1,5 @@
+internal interface ISettingsHolder : IControllerProvider
+{
+    ISizeInfo GetSettings();
+    void SetSettings(ISizeInfo settings);
+}

@@ -1,0 +1,6 @@
+internal interface ISettingsWriter
+{
+    void WriteSetting(string name);
+
+    void RemoveSetting(string name);
+}

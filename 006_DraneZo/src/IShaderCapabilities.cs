@@ -1,0 +1,3 @@
+internal interface IShaderCapabilities : IResourceHandle, System.IDisposable {
+    bool SupportsShader { get; }
+}

@@ -1,0 +1,4 @@
+internal interface IShaderSupport : ITypedResource, System.IDisposable
+{
+    bool SupportsShader { get; }
+}

@@ -1,0 +1,9 @@
+using System;
+
+internal interface IShaderSupport : ITypedResource, IDisposable
+{
+    bool SupportsShader
+    {
+        get;
+    }
+}

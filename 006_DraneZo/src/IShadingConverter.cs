@@ -1,0 +1,7 @@
+/// <summary>
+/// Each call maps one ShadingSource to one Shading.
+/// </summary>
+internal interface IShadingConverter
+{
+    Shading Convert(ShadingSource source);
+}

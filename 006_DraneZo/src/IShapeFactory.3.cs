@@ -1,0 +1,7 @@
+internal interface IShapeFactory
+{
+    /// <summary>
+    /// May return null for a given source.
+    /// </summary>
+    abg? CreateShape(nvy source);
+}

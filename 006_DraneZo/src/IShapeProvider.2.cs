@@ -1,0 +1,6 @@
+using System.Xml.XPath;
+using System.Xml.Schema;
+
+internal interface IShapeProvider {
+    FontInfo[] GetShapes();
+}

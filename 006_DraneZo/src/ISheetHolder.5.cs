@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+[ComVisible(true)]
+[InterfaceVersion((VersionKind)3)]
+interface ISheetHolder
+{
+	IStyleSheetNode Sheet { get; }
+}

@@ -1,0 +1,8 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+internal interface IShortIndexer : IBufferStream {
+    /// <summary>
+    /// The int and long indexers both address shorts.
+    /// </summary>
+    short this[int p0] { get; set; }
+    short this[long p0] { get; set; }
+}

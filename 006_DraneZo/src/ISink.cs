@@ -1,0 +1,7 @@
+internal interface ISink
+{
+    /// <summary>
+    /// The parameter is object, so value types are boxed on every call.
+    /// </summary>
+    void   Accept(object value);
+}

@@ -1,0 +1,3 @@
+internal interface ISink2 {
+    void Accept(SinkItem item);
+}

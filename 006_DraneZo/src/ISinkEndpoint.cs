@@ -1,0 +1,6 @@
+/// <summary>
+/// Single member that receives an AffineMatrix.
+/// </summary>
+internal interface ISinkEndpoint {
+  void Accept ( AffineMatrix matrix ) ; 
+}

@@ -1,0 +1,11 @@
+using System.Drawing;
+
+interface ISizeHolder
+{
+    /// <summary>
+    /// SizeF holds a float width and height.
+    /// </summary>
+    SizeF GetSize();
+
+    void SetSize(SizeF size);
+}

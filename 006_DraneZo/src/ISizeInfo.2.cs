@@ -1,0 +1,1 @@
+using System; internal interface ISizeInfo { int GetWidth(); string GetName(); }

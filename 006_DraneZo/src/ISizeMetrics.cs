@@ -1,0 +1,5 @@
+internal interface ISizeMetrics
+{
+    float GetWidth();
+    float GetHeight();
+}

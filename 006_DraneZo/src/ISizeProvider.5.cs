@@ -1,0 +1,8 @@
+using System.Drawing;
+
+internal interface ISizeProvider
+{
+    SizeF GetSize();
+
+    void SetSize(SizeF size);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The interface fixes no unit for the float size.
+/// </summary>
+internal interface ISized
+{
+    float GetSize();
+}

@@ -1,0 +1,6 @@
+internal interface ISizedReader
+{
+    int GetIndex();
+    double GetScale();
+    int Measure(ves source);
+}

@@ -1,0 +1,4 @@
+internal interface ISizedSource : moa
+{
+	long GetSize();
+}

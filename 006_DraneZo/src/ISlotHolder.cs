@@ -1,0 +1,6 @@
+internal interface ISlotHolder
+{
+    void SetSlot(ObjectPair slot);
+
+    ObjectPair GetSlot();
+}

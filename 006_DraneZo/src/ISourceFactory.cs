@@ -1,0 +1,5 @@
+#pragma warning disable
+internal interface ISourceFactory
+{
+    IStyleRenderer Create(string name, ElementProperties properties);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes a single aaw source.
+/// </summary>
+internal interface ISourceProvider
+{
+    aaw GetSource();
+}

@@ -1,0 +1,4 @@
+internal interface ISourceProvider
+{
+    ITextJoiner GetSource();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Single accessor for a wqm source.
+/// </summary>
+internal interface ISourceProvider {
+    wqm GetSource();
+}

@@ -1,0 +1,7 @@
+internal interface ISourceProvider
+{
+  /// <summary>
+  /// Exposes its source through one getter and no setter.
+  /// </summary>
+  lwr GetSource();
+}

@@ -1,0 +1,7 @@
+internal interface ISpanProvider
+{
+	/// <summary>
+	/// Returns an szz for a start and a length.
+	/// </summary>
+	szz GetSpan(int start, int length);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes a tzk spec.
+/// </summary>
+internal interface ISpecProvider
+{
+    tzk GetSpec();
+}

@@ -1,0 +1,7 @@
+internal interface ISplitter
+{
+    /// <summary>
+    /// The separator is a string rather than a char, so it can span several characters.
+    /// </summary>
+    string[] Split(string text, string separator);
+}

@@ -1,0 +1,7 @@
+interface IStackApplier
+{
+    /// <summary>
+    /// The stack is passed in by the caller.
+    /// </summary>
+    void Apply(ValueStack stack);
+}

@@ -1,0 +1,7 @@
+internal interface IStartable
+{
+    /// <summary>
+    /// Paired with IStoppable; neither declares a running-state query.
+    /// </summary>
+    void Start();
+}

@@ -1,0 +1,7 @@
+internal interface IStartable
+{
+    /// <summary>
+    /// Only a start is declared; this contract has no matching stop or status query.
+    /// </summary>
+    void Start();
+}

@@ -1,0 +1,7 @@
+internal interface IStartable
+{
+    /// <summary>
+    /// Single-method contract; Start takes no arguments and returns nothing.
+    /// </summary>
+    void Start();
+}

@@ -1,0 +1,4 @@
+internal interface IStateEnumerable<T0> : IStateSource
+{
+  IValueProvider3<T0> GetEnumerator();
+}

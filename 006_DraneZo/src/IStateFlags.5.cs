@@ -1,0 +1,8 @@
+internal interface IStateFlags
+{
+    bool IsActive();
+
+    bool IsVisible();
+
+    float GetOpacity();
+}

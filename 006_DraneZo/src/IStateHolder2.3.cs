@@ -1,0 +1,9 @@
+/// <summary>
+/// Get and set pair for the readiness tracker; SetState replaces the held instance.
+/// </summary>
+internal interface IStateHolder2
+{
+	IReadinessTracker GetState();
+
+	void SetState(IReadinessTracker tracker);
+}

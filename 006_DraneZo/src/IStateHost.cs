@@ -1,0 +1,9 @@
+internal interface IStateHost
+{
+    /// <summary>
+    /// State and storage are exposed as separate objects.
+    /// </summary>
+    uxu GetState();
+
+    wsi GetStorage();
+}

@@ -1,0 +1,10 @@
+internal interface IStateMachine
+{
+	void Start();
+
+	void Stop();
+
+	void Pause();
+
+	void Resume();
+}

@@ -1,0 +1,4 @@
+internal interface IStateProvider
+{
+    ovy GetState();
+}

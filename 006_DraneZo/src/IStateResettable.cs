@@ -1,0 +1,4 @@
+internal interface IStateResettable
+{
+	void ResetState();
+}

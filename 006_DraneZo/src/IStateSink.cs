@@ -1,0 +1,7 @@
+internal interface IStateSink
+{
+    /// <summary>
+    /// Takes object, so value types are boxed and implementers must cast.
+    /// </summary>
+    void Accept(object state);
+}

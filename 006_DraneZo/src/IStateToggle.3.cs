@@ -1,0 +1,5 @@
+internal interface IStateToggle
+{
+    void Enable();
+    void Disable();
+}

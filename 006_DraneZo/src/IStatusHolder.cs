@@ -1,0 +1,6 @@
+internal interface IStatusHolder {
+    FillStyle GetFillStyle();
+    StatusInfo GetStatusInfo();
+    bool GetStatus();
+    void SetStatus(bool status);
+}

@@ -1,0 +1,7 @@
+internal interface IStoppable
+{
+    /// <summary>
+    /// No return value, so stop failures can only surface as exceptions.
+    /// </summary>
+    void Stop();
+}

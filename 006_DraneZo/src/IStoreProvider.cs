@@ -1,0 +1,4 @@
+internal interface IStoreProvider
+{
+    Store GetStore();
+}

@@ -1,0 +1,6 @@
+using System;
+internal interface IStreamContext : IContainerNode2, IInputSource, IDisposable
+{
+	Channel GetInputChannel();
+	Channel GetOutputChannel();
+}

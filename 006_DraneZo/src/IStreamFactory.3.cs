@@ -1,0 +1,7 @@
+internal interface IStreamFactory
+{
+    /// <summary>
+    /// Builds an ITextSource3 from address, text, encoding, content type and owner strings.
+    /// </summary>
+    ITextSource3 Create(string address, string text, string encoding, string contentType, string owner);
+}

@@ -1,0 +1,9 @@
+using System.IO;
+
+/// <summary>
+/// Holds one stream that can be read back or replaced.
+/// </summary>
+internal interface IStreamHolder {
+Stream GetStream();
+void SetStream(Stream stream);
+}

@@ -1,0 +1,5 @@
+internal interface IStreamOperation {
+    void Apply();
+    long Length();
+    PdfElement Configuration();
+}

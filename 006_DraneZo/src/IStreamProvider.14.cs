@@ -1,0 +1,6 @@
+internal interface IStreamProvider : IObservable
+{
+    Receiver GetStream();
+    void SetStream(Receiver stream);
+    DomElement GetHandler();
+}

@@ -1,0 +1,4 @@
+internal interface IStreamProvider : IStreamHost {
+    System.IO.Stream Open(string name);
+    void Store(System.IO.Stream stream);
+}

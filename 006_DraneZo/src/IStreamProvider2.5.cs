@@ -1,0 +1,7 @@
+internal interface IStreamProvider2
+{
+    /// <summary>
+    /// Exposes only the image-data converter.
+    /// </summary>
+    global::IImageDataConverter Converter();
+}

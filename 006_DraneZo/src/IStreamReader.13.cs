@@ -1,0 +1,4 @@
+internal interface IStreamReader
+{
+    StreamContent Read(System.IO.Stream stream);
+}

@@ -1,0 +1,6 @@
+using System.IO;
+
+internal interface IStreamReader
+{
+    qos ReadStream(Stream stream);
+}

@@ -1,0 +1,3 @@
+internal interface IStreamRecordReader {
+    System.Collections.Generic.List<olw> ReadRecords(System.IO.Stream stream, int count);
+}

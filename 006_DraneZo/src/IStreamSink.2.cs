@@ -1,0 +1,6 @@
+internal interface IStreamSink
+{
+    System.IO.Stream GetStream();
+
+    void Write(int value, bool flush);
+}

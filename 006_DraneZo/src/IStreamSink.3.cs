@@ -1,0 +1,8 @@
+using System.IO;
+
+internal interface IStreamSink : IResettable3
+{
+    void WriteStream(Stream stream);
+
+    void Attach(ErrorHost host);
+}

@@ -1,0 +1,7 @@
+internal interface IStreamSource
+{
+	joj GetInfo();
+	System.IO.Stream OpenStream();
+	int GetLength();
+	bool IsSeekable();
+}

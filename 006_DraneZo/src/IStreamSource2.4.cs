@@ -1,0 +1,10 @@
+internal interface IStreamSource2
+{
+    System.IO.Stream GetStream();
+
+    int GetLength();
+
+    void Open();
+
+    void Close();
+}

@@ -1,0 +1,7 @@
+internal interface IStreamSource2
+{
+	/// <summary>
+	/// Returns a psn stream.
+	/// </summary>
+	psn GetStream();
+}

@@ -1,0 +1,7 @@
+using System.IO;
+
+internal interface IStreamSource4 {
+    aamt Open();
+    void Load(string path);
+    void Load(Stream stream);
+}

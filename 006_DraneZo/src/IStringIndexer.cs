@@ -1,0 +1,3 @@
+internal interface IStringIndexer {
+    char ParseCharCode(string text);
+}

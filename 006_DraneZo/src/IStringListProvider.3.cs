@@ -1,0 +1,9 @@
+internal interface IStringListProvider
+{
+    /// <summary>
+    /// Arrays are mutable, so callers should not write into the returned array.
+    /// </summary>
+    string[] GetNames();
+
+    string GetDefaultName();
+}

@@ -1,0 +1,4 @@
+internal interface IStringListProvider {
+    string[] GetSearchPaths();
+    string GetDisplayName();
+}

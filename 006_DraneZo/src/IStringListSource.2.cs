@@ -1,0 +1,6 @@
+internal interface IStringListSource
+{
+    string[] GetValues();
+
+    ListOptions GetOptions();
+}

@@ -1,0 +1,4 @@
+internal interface IStringMapper
+{
+    string Map(string value);
+}

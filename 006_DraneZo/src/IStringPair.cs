@@ -1,0 +1,4 @@
+internal interface IStringPair {
+    void SetFirst(string value);
+    void SetSecond(string value);
+}

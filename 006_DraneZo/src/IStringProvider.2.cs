@@ -1,0 +1,3 @@
+internal interface IStringProvider {
+    string GetString();
+}

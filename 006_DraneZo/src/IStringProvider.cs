@@ -1,0 +1,4 @@
+internal interface IStringProvider {
+    string Name();
+    bool Evaluate(ValueContext context);
+}

@@ -1,0 +1,10 @@
+internal interface IStringScanner
+{
+	char PeekChar(char fallback);
+
+	string GetValue();
+
+	string[] Split();
+
+	char[] ToCharArray();
+}

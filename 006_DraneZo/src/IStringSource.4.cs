@@ -1,0 +1,3 @@
+internal interface IStringSource : IResourceHandle, System.IDisposable {
+    string GetStringValue();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes only a title string.
+/// </summary>
+internal interface IStringSource
+{
+    string GetTitle();
+}

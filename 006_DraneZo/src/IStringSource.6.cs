@@ -1,0 +1,8 @@
+interface IStringSource
+{
+    /// <summary>
+    /// Names come back as an array, and the default as a separate string.
+    /// </summary>
+    string[] GetNames();
+    string GetDefault();
+}

@@ -1,0 +1,3 @@
+internal interface IStringSplitter {
+    string[] Split(string text, string separator);
+}

@@ -1,0 +1,6 @@
+internal interface IStringTable2
+{
+	string[] GetNames();
+
+	IContentWriter GetWriter();
+}

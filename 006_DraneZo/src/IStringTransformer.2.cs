@@ -1,0 +1,3 @@
+internal interface IStringTransformer {
+    string Transform(string text);
+}

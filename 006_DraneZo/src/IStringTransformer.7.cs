@@ -1,0 +1,6 @@
+internal interface IStringTransformer
+{
+    bool IsEnabled();
+
+    string Transform(string value);
+}

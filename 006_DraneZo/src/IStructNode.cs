@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+internal interface IStructNode : IStructItem
+{
+	INodeCollection GetChildren();
+
+	List<IStructItem> GetItems();
+}

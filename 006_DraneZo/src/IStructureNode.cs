@@ -1,0 +1,9 @@
+internal interface IStructureNode
+
+{
+
+	/// <summary>
+	/// Returns the DraneZo.LogicalStructure StructureElement.
+	/// </summary>
+	public abstract DraneZo.LogicalStructure.StructureElement GetElement();
+}

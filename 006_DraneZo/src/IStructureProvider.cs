@@ -1,0 +1,6 @@
+using DraneZo.LogicalStructure;
+
+internal interface IStructureProvider
+{
+    StructureElement GetStructureElement();
+}

@@ -1,0 +1,7 @@
+internal interface IStructureSource
+{
+    /// <summary>
+    /// Single accessor for the structure value.
+    /// </summary>
+    ifl GetStructure();
+}

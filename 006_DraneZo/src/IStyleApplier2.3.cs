@@ -1,0 +1,6 @@
+internal interface IStyleApplier2
+{
+	void Apply(IPathBuilder2 builder);
+
+	void Apply(IPathBuilder2 builder, float scale);
+}

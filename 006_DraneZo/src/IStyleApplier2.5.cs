@@ -1,0 +1,6 @@
+/// <summary>
+/// Receives one niw style per call.
+/// </summary>
+internal interface IStyleApplier2 {
+    void ApplyStyle(niw style);
+}

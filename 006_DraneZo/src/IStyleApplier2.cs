@@ -1,0 +1,7 @@
+internal interface IStyleApplier2
+{
+	/// <summary>
+	/// Receives one entry with one declaration per call.
+	/// </summary>
+	void Accept(CodeEntry entry, StyleDeclaration declaration);
+}

@@ -1,0 +1,3 @@
+internal interface IStyleApplier3 {
+    void ApplyStyle(kvk style);
+}

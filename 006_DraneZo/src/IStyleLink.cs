@@ -1,0 +1,6 @@
+internal interface IStyleLink : HostElement
+{
+OperationStatus GetTarget();
+void SetTarget(OperationStatus target);
+Element6 GetOptions();
+}

@@ -1,0 +1,6 @@
+internal interface IStyleProvider {
+    /// <summary>
+    /// A single accessor, so any owner of a pbp can expose it.
+    /// </summary>
+    pbp GetStyle();
+}

@@ -1,0 +1,7 @@
+#pragma warning disable
+
+
+internal interface IStyleProvider
+{
+    dqu GetStyle();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One accessor returning esh.
+/// </summary>
+internal interface IStyleProvider
+{
+	esh GetStyle();
+}

@@ -1,0 +1,4 @@
+internal interface IStyleProvider2
+{
+	StyleInfo GetStyle();
+}

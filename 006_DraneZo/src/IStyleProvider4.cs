@@ -1,0 +1,4 @@
+internal interface IStyleProvider4
+{
+	StyleSheet GetStyleSheet();
+}

@@ -1,0 +1,7 @@
+internal interface IStyleResolver
+{
+	/// <summary>
+	/// Maps a single pop element to an sia result.
+	/// </summary>
+	sia Resolve(pop element);
+}

@@ -1,0 +1,4 @@
+internal interface IStyleResolver2
+{
+    wel Resolve(ln source);
+}

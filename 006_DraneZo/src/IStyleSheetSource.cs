@@ -1,0 +1,7 @@
+/// <summary>
+/// Implemented by objects that hand out an IStyleSheet on request.
+/// </summary>
+internal interface IStyleSheetSource
+{
+  IStyleSheet GetStyleSheet();
+}

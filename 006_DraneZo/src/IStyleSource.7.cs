@@ -1,0 +1,6 @@
+internal interface IStyleSource
+{
+	IStreamTransform GetStyles();
+
+	ICipherTransform GetCipher();
+}

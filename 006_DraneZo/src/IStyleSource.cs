@@ -1,0 +1,4 @@
+internal interface IStyleSource {
+    TwoOperandNode GetExpression();
+    bool HasExpression();
+}

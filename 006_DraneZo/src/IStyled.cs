@@ -1,0 +1,9 @@
+/// <summary>
+/// Pairs a ranked style with a name.
+/// </summary>
+internal interface IStyled
+{
+    IRankedItem GetStyle();
+
+    string GetName();
+}

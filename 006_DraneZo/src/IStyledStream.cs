@@ -1,0 +1,9 @@
+/// <summary>
+/// Both members are getters only.
+/// </summary>
+interface IStyledStream
+{
+    IStreamProcessor GetState();
+
+    StreamStyle GetStyle();
+}

@@ -1,0 +1,6 @@
+using System;
+
+internal interface ISubmitter : IDisposable
+{
+	void Submit(IVisitor2 visitor);
+}

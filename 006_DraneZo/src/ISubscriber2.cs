@@ -1,0 +1,6 @@
+using System;
+
+internal interface ISubscriber2
+{
+	void Subscribe(string eventName, Action<ElementEventArgs> handler);
+}

@@ -1,0 +1,1 @@
+using System.Collections.Generic;internal interface ISubstitutionResolver{SubstitutionResult Resolve(ElementRef[] source,ElementRef[] target,string feature);SubstitutionResult Resolve(uint[] source,uint[] target,string feature);SubstitutionResult Resolve(IDictionary<uint,ElementRef> source,IDictionary<uint,ElementRef> target,string feature);}

@@ -1,0 +1,7 @@
+using System;
+using System.Collections.Generic;
+internal interface ISuggestionSource
+{
+    geq GetProvider();
+    Func<object, IEnumerable<string>> GetSuggestions();
+}

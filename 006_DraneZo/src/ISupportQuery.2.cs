@@ -1,0 +1,6 @@
+internal interface ISupportQuery
+{
+	bool IsSupported();
+
+	string Resolve(string name);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Returns surfaces and brushes as separate arrays.
+/// </summary>
+internal interface ISurfaceProvider
+{
+    SurfaceInfo[] GetSurfaces();
+    BrushInfo[] GetBrushes();
+}

@@ -1,0 +1,6 @@
+[DomMethod]
+[DomName("GetSVGDocument")]
+internal interface ISvgDocumentHost {
+    [DomName("getSVGDocument")]
+    absf GetSvgDocument();
+}

@@ -1,0 +1,10 @@
+[ObsoleteMarker]
+[DomName("GetSVGDocument")]
+internal interface ISvgDocumentHost
+{
+    /// <summary>
+    /// DomName gives the script-facing name with a lowercase first letter.
+    /// </summary>
+    [DomName("getSVGDocument")]
+    SvgDocument GetSVGDocument();
+}

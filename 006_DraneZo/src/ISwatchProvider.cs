@@ -1,0 +1,7 @@
+internal interface ISwatchProvider
+{
+	/// <summary>
+	/// Returns the swatch this provider holds.
+	/// </summary>
+	swz GetSwatch();
+}

@@ -1,0 +1,4 @@
+internal interface ISymbolResolver
+{
+    oss Resolve(IAttributeTable arg0);
+}

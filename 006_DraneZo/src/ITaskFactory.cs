@@ -1,0 +1,3 @@
+internal interface ITaskFactory {
+    ITaskExecutor Create(string name);
+}

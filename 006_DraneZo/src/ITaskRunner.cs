@@ -1,0 +1,4 @@
+internal interface ITaskRunner
+{
+    void Run(IDocumentSerializer2 serializer);
+}

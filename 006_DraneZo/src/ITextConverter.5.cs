@@ -1,0 +1,9 @@
+using System;
+
+internal interface ITextConverter : scu
+{
+    /// <summary>
+    /// The contract also carries every member inherited from scu.
+    /// </summary>
+    IBrowserWindow Convert(tfa source);
+}

@@ -1,0 +1,3 @@
+internal interface ITextEncoder2 {
+    string Encode(string text);
+}

@@ -1,0 +1,6 @@
+internal interface ITextFilter {
+    /// <summary>
+    /// Filter takes a string and returns a string.
+    /// </summary>
+    string Filter(string text);
+}

@@ -1,0 +1,4 @@
+internal interface ITextFormatter2
+{
+    string Format(string text, bool flag);
+}

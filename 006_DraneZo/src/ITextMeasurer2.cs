@@ -1,0 +1,3 @@
+internal interface ITextMeasurer2 {
+    char GetCharAt(string text);
+}

@@ -1,0 +1,6 @@
+internal interface ITextMetadata
+{
+    string GetTitle();
+    string GetAuthor();
+    AttributeKind GetInfo();
+}

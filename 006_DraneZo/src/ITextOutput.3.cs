@@ -1,0 +1,4 @@
+internal interface ITextOutput
+{
+    void Write(string message);
+}

@@ -1,0 +1,1 @@
+using System.Collections.Generic; using System.IO; using System; internal interface ITextPathSource { System.Collections.Generic.IEnumerable<System.Tuple<System.Drawing.PointF, string>> GetTextPositions(); }

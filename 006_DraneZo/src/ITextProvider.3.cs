@@ -1,0 +1,7 @@
+internal interface ITextProvider : IResourceReader
+{
+    /// <summary>
+    /// Adds plain text access on top of IResourceReader.
+    /// </summary>
+    string GetText();
+}

@@ -1,0 +1,4 @@
+interface ITextProvider
+{
+    string GetText();
+}

@@ -1,0 +1,7 @@
+internal interface ITextProvider
+{
+    /// <summary>
+    /// GetText returns an IObjectStore, not a string.
+    /// </summary>
+    IObjectStore GetText();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single-member contract, so an implementer needs only to return the text.
+/// </summary>
+internal interface ITextProvider2
+{
+    string GetText();
+}

@@ -1,0 +1,10 @@
+internal interface ITextRun : IDisconnect
+{
+    string GetPlatformType();
+
+    void SetPlatformType(string value);
+
+    ITempMode GetEvent();
+
+    void SetEvent(ITempMode value);
+}

@@ -1,0 +1,8 @@
+using System.IO;
+
+internal interface ITextSink
+{
+	string ReadText();
+	void WriteText(System.IO.Stream stream);
+	void WriteText(string text);
+}

@@ -1,0 +1,4 @@
+internal interface ITextSink
+{
+    void Write(string text);
+}

@@ -1,0 +1,5 @@
+internal interface ITextSink
+{
+    void Write(string text);
+    void WriteLine(string text);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives text one string at a time.
+/// </summary>
+internal interface ITextSink
+{
+    void Write(string text);
+}

@@ -1,0 +1,4 @@
+internal interface ITextSource
+{
+    string GetText();
+}

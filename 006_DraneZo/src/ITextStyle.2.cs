@@ -1,0 +1,1 @@
+using System; internal interface ITextStyle { int GetFontSize(); void SetFontSize(int size); int GetFontWeight(); void SetFontWeight(int weight); int GetLineSpacing(); void SetLineSpacing(int spacing); int GetCharSpacing(); void SetCharSpacing(int spacing); int GetWordSpacing(); void SetWordSpacing(int spacing); string GetFontName(); void SetFontName(string name); }

@@ -1,0 +1,4 @@
+internal interface ITextTransform
+{
+    string Transform(string arg0);
+}

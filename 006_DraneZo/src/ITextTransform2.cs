@@ -1,0 +1,6 @@
+internal interface ITextTransform2 {
+    string GetText();
+    char TransformChar(char value);
+    string[] GetWords();
+    char[] GetChars();
+}

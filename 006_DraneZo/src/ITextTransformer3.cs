@@ -1,0 +1,6 @@
+#pragma warning disable
+
+internal interface ITextTransformer3
+{
+    string Transform(string decrypted);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Extends NodeFilter with a long timestamp.
+/// </summary>
+internal interface ITimedSource : NodeFilter
+{
+    long GetTimestamp();
+}

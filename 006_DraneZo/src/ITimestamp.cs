@@ -1,0 +1,7 @@
+/// <summary>
+/// An evaluator that also reports a timestamp as a long.
+/// </summary>
+internal interface ITimestamp : IEvaluator
+{
+    long GetTimestamp();
+}

@@ -1,0 +1,4 @@
+internal interface ITimestamped : INodeFilter
+{
+    long GetTimestamp();
+}

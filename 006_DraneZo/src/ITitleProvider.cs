@@ -1,0 +1,4 @@
+internal interface ITitleProvider
+{
+	string GetTitle();
+}

@@ -1,0 +1,7 @@
+internal interface ITitled
+{
+    /// <summary>
+    /// A read-only title; no setter is part of this contract.
+    /// </summary>
+    string GetTitle();
+}

@@ -1,0 +1,5 @@
+internal interface IToggle
+{
+    bool IsEnabled();
+    void SetEnabled(bool enabled);
+}

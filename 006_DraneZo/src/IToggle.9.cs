@@ -1,0 +1,1 @@
+using System.Collections.Generic; using System; internal interface IToggle { bool IsOn(); void Switch(); }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Returns the on/off state.
+/// </summary>
+internal interface IToggle {
+    bool IsEnabled();
+}

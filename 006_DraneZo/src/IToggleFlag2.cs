@@ -1,0 +1,6 @@
+interface IToggleFlag2
+{
+    bool IsEnabled();
+
+    void SetEnabled(bool enabled);
+}

@@ -1,0 +1,6 @@
+internal interface IToggleable3 : IDocumentNode3
+{
+    bool GetFlag();
+
+    void SetFlag(bool value);
+}

@@ -1,0 +1,6 @@
+internal interface IToken {
+    string GetValue();
+    bool IsNull();
+    TokenKind GetKind();
+    byte[] GetBytes();
+}

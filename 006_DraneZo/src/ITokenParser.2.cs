@@ -1,0 +1,4 @@
+internal interface ITokenParser
+{
+    ICanvasPattern ParseToken(IPdfGraphics graphics, byte[] data, string name);
+}

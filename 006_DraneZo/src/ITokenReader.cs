@@ -1,0 +1,6 @@
+internal interface ITokenReader {
+    /// <summary>
+    /// Because position is passed by ref, the reader moves the caller's own index.
+    /// </summary>
+    bool ReadToken(hwo source, ref int position);
+}

@@ -1,0 +1,4 @@
+internal interface ITransform
+{
+	xoq Apply(xoq source);
+}

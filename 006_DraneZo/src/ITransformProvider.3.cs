@@ -1,0 +1,4 @@
+internal interface ITransformProvider
+{
+	rle Transform(woh source);
+}

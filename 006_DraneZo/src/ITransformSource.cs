@@ -1,0 +1,4 @@
+internal interface ITransformSource
+{
+    TransformResult Transform(TransformInput input);
+}

@@ -1,0 +1,8 @@
+internal interface ITransformStage
+{
+    void Begin();
+
+    void Process(INumericValue value);
+
+    void End();
+}

@@ -1,0 +1,8 @@
+using System;
+
+interface ITransformable : TextureHandle, IDisposable
+{
+	ITransformMatrix TransformMatrix { get; set; }
+
+	object GetHandle();
+}

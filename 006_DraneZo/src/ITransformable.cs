@@ -1,0 +1,4 @@
+internal abstract class ITransformable
+{
+    internal abstract void WriteTo(OutputWriter writer, bool indent);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Maps one swx to another swx.
+/// </summary>
+internal interface ITransformer {
+    swx Transform(swx source);
+}

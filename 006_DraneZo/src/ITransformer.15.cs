@@ -1,0 +1,7 @@
+internal interface ITransformer
+{
+    /// <summary>
+    /// Takes and returns the same type, so transformers can be chained.
+    /// </summary>
+    aaps Transform(aaps value);
+}

@@ -1,0 +1,4 @@
+internal interface ITransformer
+{
+    qdk Transform(qdk p0);
+}

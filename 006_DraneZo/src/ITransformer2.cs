@@ -1,0 +1,3 @@
+internal interface ITransformer2 {
+    ProtocolMessage Resolve(ProtocolMessage message);
+}

@@ -1,0 +1,1 @@
+using System.Collections.Generic; using System.Runtime.CompilerServices; using System; internal interface ITreeEditor { void Move(bbm node, bbm target); void Remove(bbm node); void Insert(bbm node, bbm reference, rku options, bool before); void Replace(bbm node, rku replacement); void Detach(bbm node); }

@@ -1,0 +1,6 @@
+using System;
+
+internal interface ITypeInfo {
+    int Size();
+    Type ClrType();
+}

@@ -1,0 +1,1 @@
+using System; internal interface ITypeResolver { bool TryResolveType(dqq name, ref System.Type type); }

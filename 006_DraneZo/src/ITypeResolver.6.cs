@@ -1,0 +1,6 @@
+using System;
+
+internal interface ITypeResolver
+{
+    Type ResolveType(string name);
+}

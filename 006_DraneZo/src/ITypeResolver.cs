@@ -1,0 +1,9 @@
+using System;
+
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+internal interface ITypeResolver {
+    /// <summary>
+    /// Resolves a type from a type and an object argument.
+    /// </summary>
+    Type ResolveType(Type p0, object p1);
+}

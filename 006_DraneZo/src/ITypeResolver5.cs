@@ -1,0 +1,4 @@
+internal interface ITypeResolver5
+{
+    System.Type ResolveType(string name);
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+
+[ComVisible(true)]
+[ComPolicy(CompatibilityMode.Both)]
+internal interface ITypedResource : IDisposable
+{
+	FillKind Type { get; }
+}

@@ -1,0 +1,3 @@
+internal interface ITypedTreeNode : ITreeNode2 {
+    fzi GetInfo();
+}

@@ -1,0 +1,7 @@
+using System;
+
+internal interface ITypedValue
+{
+    int GetCode();
+    Type GetValueType();
+}

@@ -1,0 +1,8 @@
+using System;
+
+internal interface ITypedValue
+{
+    int GetIndex();
+
+    Type GetValueType();
+}

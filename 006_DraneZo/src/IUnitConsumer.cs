@@ -1,0 +1,7 @@
+internal interface IUnitConsumer
+{
+    /// <summary>
+    /// Takes a FontLoader and returns nothing.
+    /// </summary>
+    void Consume(FontLoader loader);
+}

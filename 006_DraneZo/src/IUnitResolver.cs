@@ -1,0 +1,4 @@
+internal interface IUnitResolver
+{
+    ResolvedUnit Resolve(PartUri uri);
+}

@@ -1,0 +1,4 @@
+internal interface IUpdatable
+{
+    void Update();
+}

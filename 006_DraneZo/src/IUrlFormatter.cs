@@ -1,0 +1,4 @@
+internal interface IUrlFormatter
+{
+    string Format(string url);
+}

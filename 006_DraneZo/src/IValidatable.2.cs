@@ -1,0 +1,5 @@
+#pragma warning disable
+internal interface IValidatable
+{
+    bool IsValid();
+}

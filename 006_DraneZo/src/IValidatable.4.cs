@@ -1,0 +1,7 @@
+internal interface IValidatable
+{
+	/// <summary>
+	/// Returns false when the object does not validate.
+	/// </summary>
+	bool IsValid();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single validity check; each implementer decides what counts as valid.
+/// </summary>
+internal interface IValidatable
+{
+    bool IsValid();
+}

@@ -1,0 +1,3 @@
+internal interface IValidatable2 {
+    bool IsValid();
+}

@@ -1,0 +1,4 @@
+internal interface IValidator2
+{
+	bool IsValid();
+}

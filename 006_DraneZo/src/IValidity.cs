@@ -1,0 +1,7 @@
+/// <summary>
+/// Single validity query that reports no reason.
+/// </summary>
+internal interface IValidity
+{
+    bool IsValid();
+}

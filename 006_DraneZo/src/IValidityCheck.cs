@@ -1,0 +1,4 @@
+internal interface IValidityCheck
+{
+	bool IsValid();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A single validity check returning bool.
+/// </summary>
+internal interface IValidityProvider
+{
+    bool IsValid();
+}

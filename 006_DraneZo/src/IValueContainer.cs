@@ -1,0 +1,6 @@
+[ComponentVersion(AttributeTarget.Secondary)]
+internal interface IValueContainer
+{
+    IGraphicsSink GetValue();
+    IGraphicsSink GetValue(IGraphicsSink sink);
+}

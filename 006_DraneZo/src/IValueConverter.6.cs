@@ -1,0 +1,4 @@
+internal interface IValueConverter {
+    string ConvertToString(object value);
+    uqp GetConverterInfo();
+}

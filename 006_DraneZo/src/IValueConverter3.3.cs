@@ -1,0 +1,7 @@
+internal interface IValueConverter3
+{
+	/// <summary>
+	/// Maps one value to one result per call.
+	/// </summary>
+	lyr ConvertValue(yrd value);
+}

@@ -1,0 +1,9 @@
+using System;
+
+interface IValueFactory
+{
+    /// <summary>
+    /// Takes only a Type.
+    /// </summary>
+    object CreateValue(Type type);
+}

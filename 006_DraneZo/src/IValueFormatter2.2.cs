@@ -1,0 +1,6 @@
+internal interface IValueFormatter2
+{
+    string Format(object value);
+
+    xrx GetOptions();
+}

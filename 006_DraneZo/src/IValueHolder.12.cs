@@ -1,0 +1,5 @@
+internal interface IValueHolder
+{
+    void SetValue(BucketEntry value);
+    BucketEntry GetValue();
+}

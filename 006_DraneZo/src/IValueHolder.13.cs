@@ -1,0 +1,6 @@
+internal interface IValueHolder {
+  /// <summary>
+  /// The value comes back as object, so callers must cast it.
+  /// </summary>
+  object GetValue();
+}

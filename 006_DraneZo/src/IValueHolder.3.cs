@@ -1,0 +1,7 @@
+internal interface IValueHolder
+{
+	/// <summary>
+	/// Returns object, so value types come back boxed.
+	/// </summary>
+	object Value();
+}

@@ -1,0 +1,1 @@
+using System; internal interface IValueHolder { object GetValue(); }

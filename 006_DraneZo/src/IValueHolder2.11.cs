@@ -1,0 +1,6 @@
+internal interface IValueHolder2 {
+/// <summary>
+/// The tag is returned as object, so callers must cast it.
+/// </summary>
+object GetTag();
+}

@@ -1,0 +1,7 @@
+internal interface IValueHolder2
+{
+	/// <summary>
+	/// The value is object-typed, so value types come back boxed.
+	/// </summary>
+	object GetValue();
+}

@@ -1,0 +1,6 @@
+internal interface IValueHolder3<T> : IValueSource
+{
+    T GetValue();
+
+    void SetValue(T value);
+}

@@ -1,0 +1,7 @@
+internal interface IValueHolder5
+{
+	/// <summary>
+	/// The value is returned as object, so value types come back boxed.
+	/// </summary>
+	object GetValue();
+}

@@ -1,0 +1,4 @@
+interface IValueMatcher
+{
+    bool TryMatch(xfj source, object itemId, out ObjectReference result);
+}

@@ -1,0 +1,4 @@
+internal interface IValueProvider<T> : IIteratorSource, IFlushable2
+{
+    T Value();
+}

@@ -1,0 +1,4 @@
+internal interface IValueProvider2<T>
+{
+    IStepper<T> GetValues();
+}

@@ -1,0 +1,7 @@
+internal interface IValueProvider2
+{
+    /// <summary>
+    /// Returns an untyped value, so callers must cast it.
+    /// </summary>
+    object GetValue();
+}

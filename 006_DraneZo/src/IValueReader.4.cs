@@ -1,0 +1,4 @@
+internal interface IValueReader<T> : IReaderBase
+{
+    T ReadValue(EvalContext context, string text);
+}

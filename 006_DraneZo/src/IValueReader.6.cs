@@ -1,0 +1,7 @@
+internal interface IValueReader
+{
+    int GetIntValue();
+    double GetDoubleValue();
+    float GetFloatValue();
+    string GetStringValue();
+}

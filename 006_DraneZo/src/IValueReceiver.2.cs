@@ -1,0 +1,6 @@
+interface IValueReceiver {
+    /// <summary>
+    /// Accepts any object; value types are boxed when passed.
+    /// </summary>
+    void Receive(object value);
+}

@@ -1,0 +1,5 @@
+internal interface IValueRegistry
+{
+    object GetValue();
+    void SetValue(IValueReceiver receiver);
+}

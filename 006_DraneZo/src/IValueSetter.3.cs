@@ -1,0 +1,3 @@
+internal interface IValueSetter {
+    void SetValue(object value);
+}

@@ -1,0 +1,7 @@
+internal interface IValueSink
+{
+	/// <summary>
+	/// Accepts any object; accepted kinds are set by implementers.
+	/// </summary>
+	void Write(object value);
+}

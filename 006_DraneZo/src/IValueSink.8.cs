@@ -1,0 +1,6 @@
+/// <summary>
+/// Put accepts any object, so value types are boxed on the way in.
+/// </summary>
+interface IValueSink {
+    void Put(object value);
+}

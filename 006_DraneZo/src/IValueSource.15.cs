@@ -1,0 +1,6 @@
+#nullable disable
+#pragma warning disable CS1591
+internal interface IValueSource<out T>
+{
+  T GetValue();
+}

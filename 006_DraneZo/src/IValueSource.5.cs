@@ -1,0 +1,4 @@
+internal interface IValueSource
+{
+    ValueList Values { get; }
+}

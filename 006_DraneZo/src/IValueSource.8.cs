@@ -1,0 +1,4 @@
+internal interface IValueSource
+{
+    IValueHolder5 GetSource();
+}

@@ -1,0 +1,4 @@
+internal interface IValueStackVisitor
+{
+    void Visit(ValueStack p0);
+}

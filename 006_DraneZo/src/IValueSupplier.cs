@@ -1,0 +1,7 @@
+internal interface IValueSupplier
+{
+	/// <summary>
+	/// Returns the value as object, so value types come back boxed.
+	/// </summary>
+	object GetValue();
+}

@@ -1,0 +1,9 @@
+interface IValueWrapper : IScriptValueAccessor, fyg
+{
+    /// <summary>
+    /// Declared new, so calls through this interface bind here rather than to a same-signature base
+    /// member.
+    /// </summary>
+    new object Unwrap<T_c>();
+    bool IsEmpty();
+}

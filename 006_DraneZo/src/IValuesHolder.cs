@@ -1,0 +1,4 @@
+internal interface IValuesHolder
+{
+	ValueSet Values { get; }
+}

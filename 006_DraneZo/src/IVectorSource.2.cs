@@ -1,0 +1,6 @@
+internal interface IVectorSource : vkz
+{
+    IPageNode GetVectorData();
+
+    double[] GetCoordinates();
+}

@@ -1,0 +1,6 @@
+#pragma warning disable
+internal interface IVectorSource : IIndexHolder
+{
+    IPageSource GetPageSource();
+    double[] GetValues();
+}

@@ -1,0 +1,8 @@
+internal interface IVersionSource
+{
+    string GetVersionInfo();
+
+    string GetDescription();
+
+    tgu GetKind();
+}

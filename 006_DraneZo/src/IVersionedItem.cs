@@ -1,0 +1,7 @@
+internal interface IVersionedItem : INode
+{
+    /// <summary>
+    /// Adds version information to an INode.
+    /// </summary>
+    VersionInfo GetVersion();
+}

@@ -1,0 +1,7 @@
+internal interface IViewerHost
+{
+    /// <summary>
+    /// Only attaching is offered; no member detaches the viewer.
+    /// </summary>
+    void Attach(DraneZo.Facades.PdfViewer viewer);
+}

@@ -1,0 +1,6 @@
+using DraneZo.Facades;
+
+internal interface IViewerHost	
+{
+	void Attach(PdfViewer viewer);
+}

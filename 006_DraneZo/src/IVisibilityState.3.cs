@@ -1,0 +1,8 @@
+internal interface IVisibilityState : IStateSource
+{
+    void SetVisible(bool visible);
+
+    bool IsVisible();
+
+    void ResetVisibility();
+}

@@ -1,0 +1,4 @@
+internal interface IVisitable
+{
+    void Accept(NodeVisitor visitor);
+}

@@ -1,0 +1,3 @@
+internal interface IVisitable {
+    void Accept(NodeVisitor visitor);
+}

@@ -1,0 +1,7 @@
+internal interface IVisitable
+{
+    /// <summary>
+    /// Single-member contract that sets a transform value.
+    /// </summary>
+    void SetTransform(TransformValue transform);
+}

@@ -1,0 +1,7 @@
+internal interface IVisitable
+{
+    /// <summary>
+    /// Visitor entry point that takes a NodeVisitor.
+    /// </summary>
+    void Accept(NodeVisitor visitor);
+}

@@ -1,0 +1,1 @@
+using System.IO; using System; internal interface IVisitor { void Visit(xug node); }

@@ -1,0 +1,4 @@
+internal interface IVisitor2
+{
+    void Visit(IHandlerRegistry registry);
+}

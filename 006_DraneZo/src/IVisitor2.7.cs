@@ -1,0 +1,7 @@
+internal interface IVisitor2
+{
+	/// <summary>
+	/// Receives an ITextWriter to emit into.
+	/// </summary>
+	void Visit(ITextWriter writer);
+}

@@ -1,0 +1,7 @@
+internal interface IVisitor3
+{
+    /// <summary>
+    /// Single Visit overload for xau items.
+    /// </summary>
+    void Visit(xau item);
+}

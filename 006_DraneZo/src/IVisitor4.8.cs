@@ -1,0 +1,4 @@
+internal interface IVisitor4
+{
+    void Accept(IndexedCallback callback);
+}

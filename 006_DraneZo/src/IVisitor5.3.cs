@@ -1,0 +1,4 @@
+internal interface IVisitor5
+{
+    FontProgram Visit(DataStream stream);
+}

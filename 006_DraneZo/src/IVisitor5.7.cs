@@ -1,0 +1,7 @@
+internal interface IVisitor5
+{
+    /// <summary>
+    /// Visit contract for pxf nodes.
+    /// </summary>
+    void Visit(pxf node);
+}

@@ -1,0 +1,4 @@
+internal interface IVisitor5
+{
+	void Visit(IMarkupWriter writer);
+}

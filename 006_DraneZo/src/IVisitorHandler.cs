@@ -1,0 +1,4 @@
+internal interface IVisitorHandler
+{
+    void Handle(rmy item);
+}

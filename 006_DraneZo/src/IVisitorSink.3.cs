@@ -1,0 +1,1 @@
+using System; internal interface IVisitorSink { void Accept(lmv visitor); }

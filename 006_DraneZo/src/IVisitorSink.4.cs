@@ -1,0 +1,6 @@
+using System;
+
+internal interface IVisitorSink : IDisposable
+{
+    void Accept(IRecordVisitor visitor);
+}

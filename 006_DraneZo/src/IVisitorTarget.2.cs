@@ -1,0 +1,7 @@
+internal interface IVisitorTarget
+{
+    /// <summary>
+    /// Applies ppp settings to the target.
+    /// </summary>
+    void Configure(ppp settings);
+}

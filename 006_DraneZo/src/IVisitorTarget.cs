@@ -1,0 +1,3 @@
+internal interface IVisitorTarget {
+    void Accept(IVisitor5 visitor);
+}

@@ -1,0 +1,7 @@
+internal interface IVisualTarget {
+	/// <summary>
+	/// Overload resolution picks the shape or text handler by the argument's static type.
+	/// </summary>
+	void Visit(ShapeVisual visual);
+	void Visit(TextVisual visual);
+}

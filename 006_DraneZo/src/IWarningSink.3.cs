@@ -1,0 +1,4 @@
+internal interface IWarningSink
+{
+    void Warn(string arg0);
+}

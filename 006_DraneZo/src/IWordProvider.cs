@@ -1,0 +1,4 @@
+internal interface IWordProvider
+{
+    wdx Get(jgd key);
+}

@@ -1,0 +1,4 @@
+internal interface IWrapper
+{
+    uor Unwrap();
+}

@@ -1,0 +1,7 @@
+internal interface IWritable
+{
+    /// <summary>
+    /// This is the only member. It takes no input and returns nothing.
+    /// </summary>
+    void Refresh();
+}

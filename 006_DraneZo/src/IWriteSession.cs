@@ -1,0 +1,7 @@
+internal interface IWriteSession
+{
+    void Begin();
+    void End();
+    void Flush();
+    void Reset();
+}

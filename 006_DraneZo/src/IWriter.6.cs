@@ -1,0 +1,7 @@
+internal interface IWriter
+{
+    /// <summary>
+    /// value is typed object, so any type, including null, can be passed.
+    /// </summary>
+    void Write(object value, rbk context);
+}

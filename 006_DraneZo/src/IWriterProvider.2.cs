@@ -1,0 +1,5 @@
+using System.IO;
+internal interface IWriterProvider
+{
+    TextWriter GetWriter();
+}

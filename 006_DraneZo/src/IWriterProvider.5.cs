@@ -1,0 +1,4 @@
+internal interface IWriterProvider
+{
+	whg GetWriter();
+}

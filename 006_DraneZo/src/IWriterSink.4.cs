@@ -1,0 +1,4 @@
+internal interface IWriterSink
+{
+    void Write(urk value);
+}

@@ -1,0 +1,4 @@
+internal interface IWriterTarget
+{
+    void Write(ILayoutContext context, IPrimitive primitive);
+}

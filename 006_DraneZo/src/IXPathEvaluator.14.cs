@@ -1,0 +1,6 @@
+[ObsoleteMarker]
+internal interface IXPathEvaluator
+{
+  [DomName("language")]
+  string Language { get; }
+}

@@ -1,0 +1,3 @@
+internal interface IXmlNameProvider : IStreamSource2 {
+    string GetXmlName();
+}

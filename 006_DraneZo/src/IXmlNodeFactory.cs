@@ -1,0 +1,4 @@
+internal interface IXmlNodeFactory
+{
+    EvaluatorBase CreateNode(XmlCursor cursor);
+}

@@ -1,0 +1,10 @@
+using System.Xml;
+
+interface IXmlNodeHolder
+{
+	XmlNode GetNode();
+
+	void SetNode(XmlNode p0);
+
+	bool IsSameNode(XmlNode p0);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Single accessor for an IValidationSink.
+/// </summary>
+internal interface IXmlSource
+
+{
+
+	public abstract IValidationSink GetValidationSink();
+}

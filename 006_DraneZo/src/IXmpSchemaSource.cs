@@ -1,0 +1,6 @@
+internal interface IXmpSchemaSource : IDocumentExporter
+{
+    string GetNamespace();
+
+    DraneZo.XmpPdfAExtensionSchema GetSchema();
+}

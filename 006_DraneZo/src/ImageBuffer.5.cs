@@ -1,0 +1,7 @@
+internal sealed class ImageBuffer
+{
+    /// <summary>
+    /// Public and null until assigned.
+    /// </summary>
+    public byte[] Bytes;
+}

@@ -1,0 +1,7 @@
+internal sealed class ImageBuffer
+{
+    /// <summary>
+    /// Public field, null until assigned; check it before reading its length.
+    /// </summary>
+    public byte[] Data;
+}

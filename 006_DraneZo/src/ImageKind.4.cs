@@ -1,0 +1,8 @@
+internal enum ImageKind
+{
+	Default,
+	Picture,
+	Photo,
+	Graph,
+	Last
+}

@@ -1,0 +1,1 @@
+using System; internal enum ImageKind : int { Default, Picture, Photo, Graph, Last }

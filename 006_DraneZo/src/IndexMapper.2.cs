@@ -1,0 +1,4 @@
+internal abstract class IndexMapper
+{
+	public abstract int Transform(int index);
+}

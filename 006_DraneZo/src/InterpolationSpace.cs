@@ -1,0 +1,8 @@
+/// <summary>
+/// Colour space in which gradients are interpolated.
+/// </summary>
+internal enum InterpolationSpace
+{
+	SRgbLinearInterpolation,
+	ScRgbLinearInterpolation
+}

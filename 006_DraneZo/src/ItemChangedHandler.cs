@@ -1,0 +1,1 @@
+internal delegate void ItemChangedHandler(object p0, vgp p1);

@@ -1,0 +1,1 @@
+internal delegate void ItemEventHandler(object p0, tbq p1);

@@ -1,0 +1,3 @@
+using System.Collections.Generic;
+
+internal delegate IContextRunner ItemFactory(IDynamicResolver resolver, ITypeMapper typeMapper, IEnumerable<IObjectMapper> mappers, int depth);

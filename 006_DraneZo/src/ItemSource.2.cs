@@ -1,0 +1,7 @@
+internal abstract class ItemSource
+{
+    /// <summary>
+    /// Internal abstract, so only this assembly can override it.
+    /// </summary>
+    internal abstract ItemCollection<IDataBlock> GetItems();
+}

@@ -1,0 +1,5 @@
+using System.Runtime.InteropServices;
+
+[ComVisible(true)]
+[ComType(ExposureLevel.All)]
+internal delegate void ItemsHandler(System.Collections.Generic.IList<MutationRecord> records, cpw observer);

@@ -1,0 +1,40 @@
+using System;
+
+[Flags()]
+enum JsTypeFlags {
+    None = 0,
+
+    Undefined = 1,
+
+    Null = 2,
+
+    Boolean = 4,
+
+    String = 8,
+
+    Number = 16,
+
+    Integer = 32,
+
+    Symbol = 64,
+
+    BigInt = 128,
+
+    Object = 256,
+
+    ObjectEnvironmentRecord = 512,
+
+    RequiresCloning = 1024,
+
+    Module = 2048,
+
+    /// <summary>
+    /// Boolean | String | Number | Integer | Symbol | BigInt: 4+8+16+32+64+128 = 252.
+    /// </summary>
+    Primitive = 252,
+
+    /// <summary>
+    /// ObjectEnvironmentRecord | RequiresCloning: 512 + 1024 = 1536.
+    /// </summary>
+    InternalFlags = 1536,
+}

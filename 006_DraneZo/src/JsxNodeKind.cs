@@ -1,0 +1,19 @@
+/// <summary>
+/// Numeric values follow the alphabetical order of member names, so inserting a member shifts every
+/// later value.
+/// </summary>
+internal enum JsxNodeKind : int {
+    Attribute = 0,
+    ClosingElement = 1,
+    ClosingFragment = 2,
+    Element = 3,
+    EmptyExpression = 4,
+    ExpressionContainer = 5,
+    Identifier = 6,
+    MemberExpression = 7,
+    NamespacedName = 8,
+    OpeningElement = 9,
+    OpeningFragment = 10,
+    SpreadAttribute = 11,
+    Text = 12,
+}

@@ -1,0 +1,192 @@
+using System.Text;
+
+/// <summary>
+/// Fixed table of paired text entries, filled once at construction; the entries cannot change after
+/// the constructor returns.
+/// </summary>
+internal sealed class KeyValueMap : BaseMap
+{
+    /// <summary>
+    /// The flag is only forwarded to the base constructor; this class does not read it.
+    /// </summary>
+    public KeyValueMap(bool enableTests)
+        : base(enableTests)
+    {
+        // Both halves of every pair are decoded from numeric ids at construction, so the table
+        // costs one decode per id each time an instance is built.
+        this.AddEntry(StringDecoder2.GetString(1580687170), StringDecoder2.GetString(1580569837));
+        this.AddEntry(StringDecoder2.GetString(1581131387), StringDecoder2.GetString(1580569714));
+        this.AddEntry(StringDecoder2.GetString(1581131277), StringDecoder2.GetString(1580569628));
+        this.AddEntry(StringDecoder2.GetString(1580471811), StringDecoder2.GetString(1580567764));
+        this.AddEntry(StringDecoder2.GetString(1580683942), StringDecoder2.GetString(1580569655));
+        this.AddEntry(StringDecoder2.GetString(1581131271), StringDecoder2.GetString(1580569696));
+        this.AddEntry(StringDecoder2.GetString(1580686659), StringDecoder2.GetString(1580569794));
+        this.AddEntry(StringDecoder2.GetString(1580471689), StringDecoder2.GetString(1580566819));
+        this.AddEntry(StringDecoder2.GetString(1581131289), StringDecoder2.GetString(1580569637));
+        this.AddEntry(StringDecoder2.GetString(1581131283), StringDecoder2.GetString(1580567352));
+        this.AddEntry(StringDecoder2.GetString(1580471739), StringDecoder2.GetString(1580566838));
+        this.AddEntry(StringDecoder2.GetString(1580471441), StringDecoder2.GetString(1580567499));
+        this.AddEntry(StringDecoder2.GetString(1581131301), StringDecoder2.GetString(1580569827));
+        this.AddEntry(StringDecoder2.GetString(1581131327), StringDecoder2.GetString(1580567115));
+        this.AddEntry(StringDecoder2.GetString(1580683509), StringDecoder2.GetString(1580566911));
+        this.AddEntry(StringDecoder2.GetString(1580471409), StringDecoder2.GetString(1580566981));
+        this.AddEntry(StringDecoder2.GetString(1580686370), StringDecoder2.GetString(1580567340));
+        this.AddEntry(StringDecoder2.GetString(1580685786), StringDecoder2.GetString(1580567514));
+        this.AddEntry(StringDecoder2.GetString(1580638896), StringDecoder2.GetString(1580567000));
+        this.AddEntry(StringDecoder2.GetString(1581131313), StringDecoder2.GetString(1580569753));
+        this.AddEntry(StringDecoder2.GetString(1581131467), StringDecoder2.GetString(1580569771));
+        this.AddEntry(StringDecoder2.GetString(1581131485), StringDecoder2.GetString(1580569776));
+        this.AddEntry(StringDecoder2.GetString(1581131479), StringDecoder2.GetString(1580569743));
+        this.AddEntry(StringDecoder2.GetString(1580471515), StringDecoder2.GetString(1580567023));
+        this.AddEntry(StringDecoder2.GetString(1580639471), StringDecoder2.GetString(1580570415));
+        this.AddEntry(StringDecoder2.GetString(1580471455), StringDecoder2.GetString(1580567010));
+        this.AddEntry(StringDecoder2.GetString(1580683436), StringDecoder2.GetString(1580566800));
+        this.AddEntry(StringDecoder2.GetString(1580472137), StringDecoder2.GetString(1580567025));
+        this.AddEntry(StringDecoder2.GetString(1580472077), StringDecoder2.GetString(1580566916));
+        this.AddEntry(StringDecoder2.GetString(1580471915), StringDecoder2.GetString(1580567567));
+        this.AddEntry(StringDecoder2.GetString(1580686613), StringDecoder2.GetString(1580570473));
+        this.AddEntry(StringDecoder2.GetString(1581131497), StringDecoder2.GetString(1580570491));
+        this.AddEntry(StringDecoder2.GetString(1581131491), StringDecoder2.GetString(1580570368));
+        this.AddEntry(StringDecoder2.GetString(1581131509), StringDecoder2.GetString(1580570463));
+        this.AddEntry(StringDecoder2.GetString(1580472083), StringDecoder2.GetString(1580566939));
+        this.AddEntry(StringDecoder2.GetString(1580684097), StringDecoder2.GetString(1580566958));
+        this.AddEntry(StringDecoder2.GetString(1580472101), StringDecoder2.GetString(1580566973));
+        this.AddEntry(StringDecoder2.GetString(1580471683), StringDecoder2.GetString(1580567398));
+        this.AddEntry(StringDecoder2.GetString(1580472127), StringDecoder2.GetString(1580566960));
+        this.AddEntry(StringDecoder2.GetString(1580685607), StringDecoder2.GetString(1580567521));
+        this.AddEntry(StringDecoder2.GetString(1580472267), StringDecoder2.GetString(1580566599));
+        this.AddEntry(StringDecoder2.GetString(1580684143), StringDecoder2.GetString(1580566618));
+        this.AddEntry(StringDecoder2.GetString(1580686647), StringDecoder2.GetString(1580570428));
+        this.AddEntry(StringDecoder2.GetString(1580471307), StringDecoder2.GetString(1580570536));
+        this.AddEntry(StringDecoder2.GetString(1581131407), StringDecoder2.GetString(1580570584));
+        this.AddEntry(StringDecoder2.GetString(1580686734), StringDecoder2.GetString(1580570602));
+        this.AddEntry(StringDecoder2.GetString(1580686815), StringDecoder2.GetString(1580570525));
+        this.AddEntry(StringDecoder2.GetString(1581131393), StringDecoder2.GetString(1580567465));
+        this.AddEntry(StringDecoder2.GetString(1581131419), StringDecoder2.GetString(1580570574));
+        this.AddEntry(StringDecoder2.GetString(1580471889), StringDecoder2.GetString(1580570558));
+        this.AddEntry(StringDecoder2.GetString(1580472291), StringDecoder2.GetString(1580566633));
+        this.AddEntry(StringDecoder2.GetString(1580686823), StringDecoder2.GetString(1580570611));
+        this.AddEntry(StringDecoder2.GetString(1580472237), StringDecoder2.GetString(1580566652));
+        this.AddEntry(StringDecoder2.GetString(1580471877), StringDecoder2.GetString(1580566643));
+        this.AddEntry(StringDecoder2.GetString(1580472131), StringDecoder2.GetString(1580567483));
+        this.AddEntry(StringDecoder2.GetString(1580684046), StringDecoder2.GetString(1580566534));
+        this.AddEntry(StringDecoder2.GetString(1580471841), StringDecoder2.GetString(1580567408));
+        this.AddEntry(StringDecoder2.GetString(1580471855), StringDecoder2.GetString(1580566549));
+        this.AddEntry(StringDecoder2.GetString(1580471933), StringDecoder2.GetString(1580570154));
+        this.AddEntry(StringDecoder2.GetString(1580471713), StringDecoder2.GetString(1580566716));
+        this.AddEntry(StringDecoder2.GetString(1580472037), StringDecoder2.GetString(1580566568));
+        this.AddEntry(StringDecoder2.GetString(1580686400), StringDecoder2.GetString(1580570202));
+        this.AddEntry(StringDecoder2.GetString(1581131437), StringDecoder2.GetString(1580570212));
+        this.AddEntry(StringDecoder2.GetString(1581131431), StringDecoder2.GetString(1580570125));
+        this.AddEntry(StringDecoder2.GetString(1581131449), StringDecoder2.GetString(1580570184));
+        this.AddEntry(StringDecoder2.GetString(1580471947), StringDecoder2.GetString(1580566591));
+        this.AddEntry(StringDecoder2.GetString(1580684070), StringDecoder2.GetString(1580566578));
+        this.AddEntry(StringDecoder2.GetString(1580471959), StringDecoder2.GetString(1580566721));
+        this.AddEntry(StringDecoder2.GetString(1580684233), StringDecoder2.GetString(1580566740));
+        this.AddEntry(StringDecoder2.GetString(1580472249), StringDecoder2.GetString(1580570136));
+        this.AddEntry(StringDecoder2.GetString(1581131443), StringDecoder2.GetString(1580570165));
+        this.AddEntry(StringDecoder2.GetString(1580471977), StringDecoder2.GetString(1580566763));
+        this.AddEntry(StringDecoder2.GetString(1580639964), StringDecoder2.GetString(1580567298));
+        this.AddEntry(StringDecoder2.GetString(1580471989), StringDecoder2.GetString(1580566782));
+        this.AddEntry(StringDecoder2.GetString(1580471727), StringDecoder2.GetString(1580567753));
+        this.AddEntry(StringDecoder2.GetString(1581130053), StringDecoder2.GetString(1580568151));
+        this.AddEntry(StringDecoder2.GetString(1580471489), StringDecoder2.GetString(1580568167));
+        this.AddEntry(StringDecoder2.GetString(1580471829), StringDecoder2.GetString(1580570001));
+        this.AddEntry(StringDecoder2.GetString(1580472297), StringDecoder2.GetString(1580567381));
+        this.AddEntry(StringDecoder2.GetString(1581130079), StringDecoder2.GetString(1580568183));
+        this.AddEntry(StringDecoder2.GetString(1580683564), StringDecoder2.GetString(1580565835));
+        this.AddEntry(StringDecoder2.GetString(1580471367), StringDecoder2.GetString(1580566669));
+        this.AddEntry(StringDecoder2.GetString(1580471337), StringDecoder2.GetString(1580579390));
+        this.AddEntry(StringDecoder2.GetString(1580683935), StringDecoder2.GetString(1580569684));
+        this.AddEntry(StringDecoder2.GetString(1580472113), StringDecoder2.GetString(1580568462));
+        this.AddEntry(StringDecoder2.GetString(1580686495), StringDecoder2.GetString(1580570018));
+        this.AddEntry(StringDecoder2.GetString(1580684884), StringDecoder2.GetString(1580567575));
+        this.AddEntry(StringDecoder2.GetString(1580472231), StringDecoder2.GetString(1580567586));
+        this.AddEntry(StringDecoder2.GetString(1580472193), StringDecoder2.GetString(1580568064));
+        this.AddEntry(StringDecoder2.GetString(1580471971), StringDecoder2.GetString(1580570104));
+        this.AddEntry(StringDecoder2.GetString(1580683525), StringDecoder2.GetString(1580568529));
+        this.AddEntry(StringDecoder2.GetString(1580471429), StringDecoder2.GetString(1580567226));
+        this.AddEntry(StringDecoder2.GetString(1580687021), StringDecoder2.GetString(1580568080));
+        this.AddEntry(StringDecoder2.GetString(1581130065), StringDecoder2.GetString(1580567375));
+        this.AddEntry(StringDecoder2.GetString(1580471539), StringDecoder2.GetString(1580567677));
+        this.AddEntry(StringDecoder2.GetString(1580471761), StringDecoder2.GetString(1580711517));
+        this.AddEntry(StringDecoder2.GetString(1580471799), StringDecoder2.GetString(1580568224));
+        this.AddEntry(StringDecoder2.GetString(1580683476), StringDecoder2.GetString(1580568250));
+        this.AddEntry(StringDecoder2.GetString(1580471787), StringDecoder2.GetString(1580711544));
+        this.AddEntry(StringDecoder2.GetString(1580687263), StringDecoder2.GetString(1580567539));
+        this.AddEntry(StringDecoder2.GetString(1580471567), StringDecoder2.GetString(1580567065));
+        this.AddEntry(StringDecoder2.GetString(1580686577), StringDecoder2.GetString(1580569905));
+        this.AddEntry(StringDecoder2.GetString(1580471467), StringDecoder2.GetString(1580568366));
+        this.AddEntry(StringDecoder2.GetString(1580687072), StringDecoder2.GetString(1580567283));
+        this.AddEntry(StringDecoder2.GetString(1580471805), StringDecoder2.GetString(1580711447));
+        this.AddEntry(StringDecoder2.GetString(1580686447), StringDecoder2.GetString(1580569892));
+        this.AddEntry(StringDecoder2.GetString(1580684988), StringDecoder2.GetString(1580568349));
+        this.AddEntry(StringDecoder2.GetString(1581130091), StringDecoder2.GetString(1580567270));
+        this.AddEntry(StringDecoder2.GetString(1580472025), StringDecoder2.GetString(1580565694));
+        this.AddEntry(StringDecoder2.GetString(1580472089), StringDecoder2.GetString(1580671622));
+        this.AddEntry(StringDecoder2.GetString(1580471965), StringDecoder2.GetString(1580567426));
+        this.AddEntry(StringDecoder2.GetString(1581130109), StringDecoder2.GetString(1580566789));
+        this.AddEntry(StringDecoder2.GetString(1580471591), StringDecoder2.GetString(1580568096));
+        this.AddEntry(StringDecoder2.GetString(1580471701), StringDecoder2.GetString(1580568112));
+        this.AddEntry(StringDecoder2.GetString(1581130103), StringDecoder2.GetString(1580568256));
+        this.AddEntry(StringDecoder2.GetString(1580472161), StringDecoder2.GetString(1580569988));
+        this.AddEntry(StringDecoder2.GetString(1580472279), StringDecoder2.GetString(1580568573));
+        this.AddEntry(StringDecoder2.GetString(1580468901), StringDecoder2.GetString(1580569926));
+        this.AddEntry(StringDecoder2.GetString(1581129993), StringDecoder2.GetString(1580568272));
+        this.AddEntry(StringDecoder2.GetString(1580472243), StringDecoder2.GetString(1580567741));
+        this.AddEntry(StringDecoder2.GetString(1580684848), StringDecoder2.GetString(1580567164));
+        this.AddEntry(StringDecoder2.GetString(1580684241), StringDecoder2.GetString(1580566681));
+        this.AddEntry(StringDecoder2.GetString(1580471657), StringDecoder2.GetString(1580564921));
+        this.AddEntry(StringDecoder2.GetString(1580472149), StringDecoder2.GetString(1580569980));
+        this.AddEntry(StringDecoder2.GetString(1580472309), StringDecoder2.GetString(1580568405));
+        this.AddEntry(StringDecoder2.GetString(1580471639), StringDecoder2.GetString(1580564562));
+        this.AddEntry(StringDecoder2.GetString(1580686848), StringDecoder2.GetString(1580564963));
+        this.AddEntry(StringDecoder2.GetString(1580683267), StringDecoder2.GetString(1580567092));
+        this.AddEntry(StringDecoder2.GetString(1580471485), StringDecoder2.GetString(1580568288));
+        this.AddEntry(StringDecoder2.GetString(1580471385), StringDecoder2.GetString(1580566860));
+        this.AddEntry(StringDecoder2.GetString(1580684801), StringDecoder2.GetString(1580567783));
+        this.AddEntry(StringDecoder2.GetString(1580471379), StringDecoder2.GetString(1580566868));
+        this.AddEntry(StringDecoder2.GetString(1580685267), StringDecoder2.GetString(1580567695));
+        this.AddEntry(StringDecoder2.GetString(1580685016), StringDecoder2.GetString(1580579378));
+        this.AddEntry(StringDecoder2.GetString(1580471331), StringDecoder2.GetString(1580569673));
+        this.AddEntry(StringDecoder2.GetString(1580472219), StringDecoder2.GetString(1580568508));
+        this.AddEntry(StringDecoder2.GetString(1580687131), StringDecoder2.GetString(1580567124));
+        this.AddEntry(StringDecoder2.GetString(1580471903), StringDecoder2.GetString(1580568139));
+        this.AddEntry(StringDecoder2.GetString(1581129987), StringDecoder2.GetString(1580568304));
+        this.AddEntry(StringDecoder2.GetString(1580639688), StringDecoder2.GetString(1580566697));
+        this.AddEntry(StringDecoder2.GetString(1580471867), StringDecoder2.GetString(1580565855));
+        this.AddEntry(StringDecoder2.GetString(1580471579), StringDecoder2.GetString(1580567083));
+        this.AddEntry(StringDecoder2.GetString(1580686455), StringDecoder2.GetString(1580570092));
+        this.AddEntry(StringDecoder2.GetString(1580472013), StringDecoder2.GetString(1580568517));
+        this.AddEntry(StringDecoder2.GetString(1580686987), StringDecoder2.GetString(1580567214));
+        this.AddEntry(StringDecoder2.GetString(1580471479), StringDecoder2.GetString(1580570050));
+        this.AddEntry(StringDecoder2.GetString(1580472007), StringDecoder2.GetString(1580568379));
+        this.AddEntry(StringDecoder2.GetString(1581130005), StringDecoder2.GetString(1580567196));
+        this.AddEntry(StringDecoder2.GetString(1580685227), StringDecoder2.GetString(1580719199));
+        this.AddEntry(StringDecoder2.GetString(1580685661), StringDecoder2.GetString(1580568192));
+        this.AddEntry(StringDecoder2.GetString(1580471669), StringDecoder2.GetString(1580567052));
+        this.AddEntry(StringDecoder2.GetString(1580472019), StringDecoder2.GetString(1580569880));
+        this.AddEntry(StringDecoder2.GetString(1580472063), StringDecoder2.GetString(1580568433));
+        this.AddEntry(StringDecoder2.GetString(1580471651), StringDecoder2.GetString(1580564523));
+        this.AddEntry(StringDecoder2.GetString(1580471545), StringDecoder2.GetString(1580568474));
+        this.AddEntry(StringDecoder2.GetString(1580686898), StringDecoder2.GetString(1580564623));
+        this.AddEntry(StringDecoder2.GetString(1581130031), StringDecoder2.GetString(1580568208));
+        this.AddEntry(StringDecoder2.GetString(1580684840), StringDecoder2.GetString(1580567702));
+        this.AddEntry(StringDecoder2.GetString(1580471927), StringDecoder2.GetString(1580569870));
+        this.AddEntry(StringDecoder2.GetString(1580472049), StringDecoder2.GetString(1580568423));
+        this.AddEntry(StringDecoder2.GetString(1581130017), StringDecoder2.GetString(1580564535));
+        this.AddEntry(StringDecoder2.GetString(1580471597), StringDecoder2.GetString(1580567237));
+        this.AddEntry(StringDecoder2.GetString(1580471533), StringDecoder2.GetString(1580569939));
+        this.AddEntry(StringDecoder2.GetString(1580684951), StringDecoder2.GetString(1580568392));
+        this.AddEntry(StringDecoder2.GetString(1581130043), StringDecoder2.GetString(1580567253));
+    }
+
+    /// <summary>
+    /// Always reports the same format, whatever the table holds.
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    internal override ImageFormat2 GetImageFormat()
+    {
+        return ImageFormat2.Tiff;
+    }
+}

@@ -1,0 +1,8 @@
+internal class KindProvider : giy, fkv, IContainer, ILayer, System.IDisposable
+{
+    [System.Runtime.CompilerServices.SpecialName]
+    public override PriorityLevel GetCursor()
+    {
+        return PriorityLevel.Normal;
+    }
+}

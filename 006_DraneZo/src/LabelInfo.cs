@@ -1,0 +1,8 @@
+using System.Drawing;
+
+sealed class LabelInfo
+{
+	public PointF Location;
+
+	public string Text;
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Pt is 0, so a default value means points. None is the last value, 9.
+/// </summary>
+internal enum LengthUnit {
+	Pt = 0,
+	Em = 1,
+	Ex = 2,
+	Percents = 3,
+	Px = 4,
+	In = 5,
+	Cm = 6,
+	Mm = 7,
+	Pc = 8,
+	None = 9
+}

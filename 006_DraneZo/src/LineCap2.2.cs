@@ -1,0 +1,7 @@
+internal enum LineCap2
+{
+    Flat,
+    Round,
+    Square,
+    Triangle
+}

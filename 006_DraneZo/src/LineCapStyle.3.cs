@@ -1,0 +1,10 @@
+internal enum LineCapStyle
+{
+    Flat,
+
+    Round,
+
+    Square,
+
+    Triangle
+}

@@ -1,0 +1,6 @@
+internal enum LineEnding2 : int {
+    Flat = 0,
+    Round = 1,
+    Square = 2,
+    Triangle = 3,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// BulletList is zero, the default for an unset field.
+/// </summary>
+internal enum ListKind
+{
+    BulletList,
+    NumberedList
+}

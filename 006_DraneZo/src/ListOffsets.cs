@@ -1,0 +1,12 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+/// <summary>
+/// Six independent counters on public fields. All start at zero.
+/// </summary>
+internal sealed class ListOffsets {
+    public int FirstCount;
+    public int SecondCount;
+    public int ThirdCount;
+    public int FourthCount;
+    public int FifthCount;
+    public int SixthCount;
+}

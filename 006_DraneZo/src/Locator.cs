@@ -1,0 +1,4 @@
+internal interface Locator
+{
+	qle Location();
+}

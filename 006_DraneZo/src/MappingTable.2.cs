@@ -1,0 +1,256 @@
+using Aspose.Pcl;
+/// <summary>
+/// Holds string pairs that are all added in the constructor. How the pairs are stored and looked up
+/// is defined by ansi in TableBase, not here.
+/// </summary>
+internal sealed class MappingTable : TableBase 
+{
+	/// <summary>
+	/// Each string is fetched through StringTable.gike every time this constructor runs, so every
+	/// new instance repeats all of these lookups.
+	/// </summary>
+	public MappingTable()
+	{
+		// The first argument is one side of the pair and the second is the other side. Swapping
+		// them changes the pairing.
+		ansi(StringTable.gike(-259915659), StringTable.gike(-259917027));
+		ansi(StringTable.gike(-259915677), StringTable.gike(-259801975));
+		// The first id -260008670 is shared by this call and the next five, and it keeps recurring
+		// with different second strings further down. Entries are therefore not unique by their
+		// first string. What ansi does with a repeated first string decides which of them a lookup
+		// by it sees, so keep these calls and their relative order intact.
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816763));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816720));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816730));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816810));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816831));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816771));
+		ansi(StringTable.gike(-259915751), StringTable.gike(-259916842));
+		ansi(StringTable.gike(-259915753), StringTable.gike(-259803044));
+		// -260008670 appears again here, separated from its earlier run by other pairs. Moving it
+		// next to that run changes the insertion order.
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816792));
+		ansi(StringTable.gike(-259956976), StringTable.gike(-259927455));
+		ansi(StringTable.gike(-259915763), StringTable.gike(-259803052));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816871));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816876));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816838));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816854));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816455));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259799223));
+		ansi(StringTable.gike(-259915717), StringTable.gike(-259803060));
+		ansi(StringTable.gike(-259915727), StringTable.gike(-259803068));
+		ansi(StringTable.gike(-259915729), StringTable.gike(-259803012));
+		ansi(StringTable.gike(-259915739), StringTable.gike(-259918841));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816859));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816944));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816954));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816906));
+		ansi(StringTable.gike(-259961475), StringTable.gike(-259803020));
+		ansi(StringTable.gike(-259913773), StringTable.gike(-259803028));
+		ansi(StringTable.gike(-259913783), StringTable.gike(-259803036));
+		ansi(StringTable.gike(-259913785), StringTable.gike(-259801930));
+		ansi(StringTable.gike(-259913731), StringTable.gike(-259803108));
+		ansi(StringTable.gike(-259959892), StringTable.gike(-259803116));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816927));
+		ansi(StringTable.gike(-259913749), StringTable.gike(-259803124));
+		ansi(StringTable.gike(-259959582), StringTable.gike(-259802020));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816996));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817009));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816963));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816979));
+		ansi(StringTable.gike(-259913759), StringTable.gike(-259801951));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817064));
+		ansi(StringTable.gike(-259959989), StringTable.gike(-259916834));
+		ansi(StringTable.gike(-259913825), StringTable.gike(-259803132));
+		ansi(StringTable.gike(-259913835), StringTable.gike(-259978776));
+		ansi(StringTable.gike(-259913853), StringTable.gike(-259803076));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817077));
+		ansi(StringTable.gike(-259959940), StringTable.gike(-259803084));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816560));
+		ansi(StringTable.gike(-259913799), StringTable.gike(-259803092));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817082));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817039));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817049));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817129));
+		ansi(StringTable.gike(-259913801), StringTable.gike(-259803100));
+		ansi(StringTable.gike(-259913811), StringTable.gike(-259801124));
+		ansi(StringTable.gike(-259913893), StringTable.gike(-259801132));
+		ansi(StringTable.gike(-259913903), StringTable.gike(-259801140));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817150));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817091));
+		ansi(StringTable.gike(-259960039), StringTable.gike(-259801148));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817107));
+		ansi(StringTable.gike(-259913905), StringTable.gike(-259801179));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817192));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817205));
+		ansi(StringTable.gike(-259913915), StringTable.gike(-259801788));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817159));
+		ansi(StringTable.gike(-259913869), StringTable.gike(-259990444));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817175));
+		ansi(StringTable.gike(-259913879), StringTable.gike(-259802652));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817180));
+		ansi(StringTable.gike(-259960006), StringTable.gike(-259801209));
+		ansi(StringTable.gike(-259913881), StringTable.gike(-259801340));
+		ansi(StringTable.gike(-259961515), StringTable.gike(-259802790));
+		ansi(StringTable.gike(-259959822), StringTable.gike(-259802971));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817264));
+		ansi(StringTable.gike(-259913955), StringTable.gike(-259934146));
+		ansi(StringTable.gike(-259913973), StringTable.gike(-259801118));
+		ansi(StringTable.gike(-259960290), StringTable.gike(-259972477));
+		ansi(StringTable.gike(-259913983), StringTable.gike(-259801243));
+		ansi(StringTable.gike(-259958667), StringTable.gike(-259801323));
+		ansi(StringTable.gike(-259913921), StringTable.gike(-259801092));
+		ansi(StringTable.gike(-259913931), StringTable.gike(-259801198));
+		ansi(StringTable.gike(-259913949), StringTable.gike(-259801842));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816530));
+		ansi(StringTable.gike(-259914023), StringTable.gike(-259801638));
+		ansi(StringTable.gike(-259914025), StringTable.gike(-259977980));
+		ansi(StringTable.gike(-259914035), StringTable.gike(-259801886));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817277));
+		ansi(StringTable.gike(-259913989), StringTable.gike(-259801904));
+		ansi(StringTable.gike(-259958896), StringTable.gike(-259801382));
+		ansi(StringTable.gike(-259913999), StringTable.gike(-259801744));
+		ansi(StringTable.gike(-259961775), StringTable.gike(-259802891));
+		ansi(StringTable.gike(-259914001), StringTable.gike(-259802816));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816747));
+		ansi(StringTable.gike(-259958879), StringTable.gike(-259801446));
+		ansi(StringTable.gike(-260005635), StringTable.gike(-259801251));
+		ansi(StringTable.gike(-259960544), StringTable.gike(-259801500));
+		ansi(StringTable.gike(-259914011), StringTable.gike(-259801577));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816610));
+		ansi(StringTable.gike(-259914093), StringTable.gike(-259801814));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816525));
+		ansi(StringTable.gike(-259961447), StringTable.gike(-259802625));
+		ansi(StringTable.gike(-259914103), StringTable.gike(-259801798));
+		ansi(StringTable.gike(-259914105), StringTable.gike(-259801992));
+		ansi(StringTable.gike(-259914051), StringTable.gike(-259801259));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817220));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817233));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817315));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817331));
+		ansi(StringTable.gike(-259961686), StringTable.gike(-259802932));
+		ansi(StringTable.gike(-259914069), StringTable.gike(-259801724));
+		ansi(StringTable.gike(-259959264), StringTable.gike(-259801954));
+		ansi(StringTable.gike(-259914079), StringTable.gike(-259801495));
+		ansi(StringTable.gike(-259914145), StringTable.gike(-259802994));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816646));
+		ansi(StringTable.gike(-259914155), StringTable.gike(-259802580));
+		ansi(StringTable.gike(-259914173), StringTable.gike(-259801301));
+		ansi(StringTable.gike(-259914119), StringTable.gike(-259801267));
+		ansi(StringTable.gike(-259914121), StringTable.gike(-259933970));
+		ansi(StringTable.gike(-259914131), StringTable.gike(-259802835));
+		ansi(StringTable.gike(-259914213), StringTable.gike(-259934079));
+		ansi(StringTable.gike(-259958856), StringTable.gike(-259801361));
+		ansi(StringTable.gike(-259961663), StringTable.gike(-259802832));
+		ansi(StringTable.gike(-259914223), StringTable.gike(-259801408));
+		ansi(StringTable.gike(-259914225), StringTable.gike(-259937857));
+		ansi(StringTable.gike(-259914235), StringTable.gike(-259802098));
+		ansi(StringTable.gike(-259914189), StringTable.gike(-259801784));
+		ansi(StringTable.gike(-259961756), StringTable.gike(-259802950));
+		ansi(StringTable.gike(-259914199), StringTable.gike(-259801426));
+		ansi(StringTable.gike(-259914201), StringTable.gike(-259801711));
+		ansi(StringTable.gike(-259958973), StringTable.gike(-259801518));
+		ansi(StringTable.gike(-259914275), StringTable.gike(-259801530));
+		ansi(StringTable.gike(-259914293), StringTable.gike(-259925820));
+		ansi(StringTable.gike(-259914303), StringTable.gike(-259801918));
+		ansi(StringTable.gike(-259914241), StringTable.gike(-259972022));
+		ansi(StringTable.gike(-259914251), StringTable.gike(-259970088));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817288));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817301));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817383));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817399));
+		ansi(StringTable.gike(-259960082), StringTable.gike(-259801275));
+		ansi(StringTable.gike(-259914269), StringTable.gike(-259933431));
+		ansi(StringTable.gike(-259914343), StringTable.gike(-259977972));
+		ansi(StringTable.gike(-259961741), StringTable.gike(-259802991));
+		// Under this shared first id, the second ids are not confined to one numeric
+		// neighbourhood, so the id values give no grouping to rely on.
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259802077));
+		ansi(StringTable.gike(-259914345), StringTable.gike(-259802007));
+		ansi(StringTable.gike(-259914355), StringTable.gike(-259934154));
+		ansi(StringTable.gike(-259914309), StringTable.gike(-259801837));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816690));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816494));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816656));
+		ansi(StringTable.gike(-259960176), StringTable.gike(-259934171));
+		ansi(StringTable.gike(-259914319), StringTable.gike(-259802888));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817404));
+		ansi(StringTable.gike(-259914321), StringTable.gike(-259802680));
+		ansi(StringTable.gike(-259914331), StringTable.gike(-259927806));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817353));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817374));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817456));
+		ansi(StringTable.gike(-259959781), StringTable.gike(-259802089));
+		ansi(StringTable.gike(-259959238), StringTable.gike(-259801865));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817472));
+		ansi(StringTable.gike(-259914413), StringTable.gike(-259802864));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816457));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816564));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259802051));
+		ansi(StringTable.gike(-259914423), StringTable.gike(-259801984));
+		ansi(StringTable.gike(-259914425), StringTable.gike(-259802037));
+		ansi(StringTable.gike(-259914371), StringTable.gike(-259802012));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817421));
+		ansi(StringTable.gike(-259914389), StringTable.gike(-259926181));
+		ansi(StringTable.gike(-259959008), StringTable.gike(-259801558));
+		ansi(StringTable.gike(-259961426), StringTable.gike(-259802693));
+		ansi(StringTable.gike(-259961316), StringTable.gike(-259802709));
+		ansi(StringTable.gike(-259914399), StringTable.gike(-259802646));
+		ansi(StringTable.gike(-259961499), StringTable.gike(-259802756));
+		ansi(StringTable.gike(-259914465), StringTable.gike(-259801593));
+		ansi(StringTable.gike(-259957407), StringTable.gike(-259801675));
+		ansi(StringTable.gike(-259914475), StringTable.gike(-259802805));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259788123));
+		ansi(StringTable.gike(-259914493), StringTable.gike(-259801219));
+		ansi(StringTable.gike(-259914439), StringTable.gike(-259802956));
+		ansi(StringTable.gike(-259914441), StringTable.gike(-259801765));
+		ansi(StringTable.gike(-259914451), StringTable.gike(-259802657));
+		ansi(StringTable.gike(-259914533), StringTable.gike(-259801608));
+		ansi(StringTable.gike(-259914543), StringTable.gike(-259801415));
+		ansi(StringTable.gike(-259914545), StringTable.gike(-259801619));
+		ansi(StringTable.gike(-259960111), StringTable.gike(-259801163));
+		ansi(StringTable.gike(-259914555), StringTable.gike(-259802732));
+		ansi(StringTable.gike(-259953127), StringTable.gike(-259801643));
+		ansi(StringTable.gike(-259914509), StringTable.gike(-259801461));
+		ansi(StringTable.gike(-259960137), StringTable.gike(-259927780));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816673));
+		ansi(StringTable.gike(-259959273), StringTable.gike(-259801893));
+		ansi(StringTable.gike(-259914519), StringTable.gike(-259801227));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259817426));
+		ansi(StringTable.gike(-259914521), StringTable.gike(-259926204));
+		ansi(StringTable.gike(-259914595), StringTable.gike(-259802911));
+		ansi(StringTable.gike(-259914613), StringTable.gike(-259802928));
+		ansi(StringTable.gike(-259914623), StringTable.gike(-259802918));
+		ansi(StringTable.gike(-259914561), StringTable.gike(-259802769));
+		ansi(StringTable.gike(-259961388), StringTable.gike(-259925245));
+		ansi(StringTable.gike(-259914571), StringTable.gike(-259801385));
+		ansi(StringTable.gike(-259914589), StringTable.gike(-259924642));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816631));
+		ansi(StringTable.gike(-259914663), StringTable.gike(-259802876));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816635));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816671));
+		ansi(StringTable.gike(-259959230), StringTable.gike(-259801753));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816503));
+		ansi(StringTable.gike(-259914665), StringTable.gike(-259802866));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259816599));
+		ansi(StringTable.gike(-259914675), StringTable.gike(-259970274));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815463));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815468));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815430));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815446));
+		ansi(StringTable.gike(-259914629), StringTable.gike(-259972005));
+		ansi(StringTable.gike(-259960241), StringTable.gike(-259927772));
+		ansi(StringTable.gike(-259914639), StringTable.gike(-259925289));
+		ansi(StringTable.gike(-259960202), StringTable.gike(-259925837));
+		ansi(StringTable.gike(-259914641), StringTable.gike(-259925850));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815451));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815536));
+		ansi(StringTable.gike(-259914651), StringTable.gike(-259801359));
+		ansi(StringTable.gike(-259914733), StringTable.gike(-259801235));
+		ansi(StringTable.gike(-260008670), StringTable.gike(-259815552));
+		// New pairs added after this line come after every existing one and leave the earlier
+		// order unchanged.
+		ansi(StringTable.gike(-259961640), StringTable.gike(-259802853));
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Selects the markup syntax used for output.
+/// </summary>
+internal enum MarkupFormat
+{
+    Xhtml = 0,
+    Html5 = 1
+}

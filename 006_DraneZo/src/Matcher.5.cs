@@ -1,0 +1,1 @@
+internal delegate bool Matcher<T1>(T1 item);

@@ -1,0 +1,7 @@
+internal abstract class MatcherBase
+{
+	/// <summary>
+	/// Subclasses must implement Matches, because the base supplies no default matching.
+	/// </summary>
+	public abstract bool Matches(IPattern pattern);
+}

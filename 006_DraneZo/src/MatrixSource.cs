@@ -1,0 +1,9 @@
+using System.Drawing.Drawing2D;
+
+abstract class MatrixSource
+{
+    /// <summary>
+    /// Internal abstract, so only this assembly supplies concrete sources.
+    /// </summary>
+    internal abstract Matrix GetMatrix();
+}

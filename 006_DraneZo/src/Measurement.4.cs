@@ -1,0 +1,9 @@
+/// <summary>
+/// Count and Weight are public mutable fields with no invariant enforced here.
+/// </summary>
+internal sealed class Measurement
+{
+	public int Count;
+
+	public double Weight;
+}

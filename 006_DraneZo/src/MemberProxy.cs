@@ -1,0 +1,28 @@
+using System;
+using WrappedType = BindingBase;
+
+internal sealed partial class MemberProxy : WrappedType
+{
+    static MemberProxy()
+    {
+        // Registers only the two shared read-write properties, with the common binder as base
+        // proxy.
+        wrappedType = typeof(ScriptMember);
+    }
+
+    public override void RegisterMembers()
+    {
+        RegisterProperty(StringTable.GetString(243639394), ComponentKind.ReadWrite);
+        RegisterProperty(StringTable.GetString(244007587), ComponentKind.ReadWrite);
+    }
+
+    public override Type ProxiedType()
+    {
+        return wrappedType;
+    }
+
+    protected override Type BaseProxyType()
+    {
+        return ScriptObjectBinder.BoundType;
+    }
+}

@@ -1,0 +1,1 @@
+internal delegate ColorScheme ArrayTransform(ColorScheme[] values);

@@ -1,0 +1,4 @@
+internal abstract class NameProvider : yvb
+{
+	internal abstract string GetName();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Internal abstract, so only types in this assembly can supply the title.
+/// </summary>
+internal abstract class NameProvider : PaintOperation
+{
+	internal abstract string GetTitle();
+}

@@ -1,0 +1,4 @@
+internal interface NameResolver
+{
+	IMeasureProvider Resolve(string p0);
+}

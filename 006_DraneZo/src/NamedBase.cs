@@ -1,0 +1,7 @@
+internal abstract class NamedBase : ClipStateHandler
+{
+	/// <summary>
+	/// Internal abstract, so only types in this assembly can override it.
+	/// </summary>
+	internal abstract string GetName();
+}

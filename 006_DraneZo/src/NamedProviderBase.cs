@@ -1,0 +1,4 @@
+internal abstract class NamedProviderBase : ChunkBase
+{
+	internal abstract string GetProviderName();
+}

@@ -1,0 +1,4 @@
+internal abstract class NamedResource : ResourceBase
+{
+    internal abstract string GetKey();
+}

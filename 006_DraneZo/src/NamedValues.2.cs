@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+internal sealed class NamedValues
+{
+    public string Name;
+
+    /// <summary>
+    /// Values starts null; a dictionary must be assigned before entries are added.
+    /// </summary>
+    public Dictionary<string, string> Values;
+}

@@ -1,0 +1,9 @@
+internal sealed class NoOpHelper
+{
+    /// <summary>
+    /// The body is empty, so calling this has no effect.
+    /// </summary>
+    internal static void DoNothing()
+    {
+    }
+}

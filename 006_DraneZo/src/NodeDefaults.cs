@@ -1,0 +1,36 @@
+internal sealed class NodeDefaults : NamedColorParser
+{
+	[System.Runtime.CompilerServices.SpecialName]
+	public override string GetKeyName()
+	{
+		return StringDecoder2.GetString(1580692319);
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public override ValueKind2 GetValueType()
+	{
+		return ValueKind2.ecky;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public override bool __n9d64a99af659c8417d6daca9()
+	{
+		return false;
+	}
+
+	public override CssValue3 GetInitialValue()
+	{
+		return ValueCatalog.Palette.agps;
+	}
+
+	public override CssValue3 ResolveValue(Element6 element, StyleEngine engine, TextBoundary boundary, CssStyleDeclaration declaration, CssValue3 value, int index)
+	{
+		// Null, the initial value, or the other keyword all fall back to the computed value of the
+		// property ValueKind2.eclh, making it the effective default.
+		if (value == null || ValueCatalog.Palette.agps == value || ValueCatalog.Palette.afpb == value)
+		{
+		    return engine.ComputeValue(element, boundary, engine.GetPropertyIndex(ValueKind2.eclh));
+		}
+		return base.ResolveValue(element, engine, boundary, declaration, value, index);
+	}
+}

@@ -1,0 +1,10 @@
+internal enum NodeTagKind
+{
+	/// <summary>
+	/// NoTag is 0, the default value.
+	/// </summary>
+	NoTag,
+	LigTag,
+	ListTag,
+	ExtTag
+}

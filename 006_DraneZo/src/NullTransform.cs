@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Text;
+
+internal sealed class NullTransform : ResourceScope4
+{
+    /// <summary>
+    /// Output is suppressed and the writer is flushed before the depth rises, so text already
+    /// pending is still written.
+    /// </summary>
+    internal override string BeginElement(string elementName, string content)
+    {
+        this.GetDepthTracker().SetSuppressed(true);
+        this.GetWriter().Flush();
+        this.GetDepthTracker().Increment();
+        return content;
+    }
+    internal override string EndElement(string elementName)
+    {
+        // Suppression is lifted unconditionally, so nesting two of these elements ends suppression
+        // at the first close.
+        this.GetDepthTracker().Decrement();
+        this.GetDepthTracker().SetSuppressed(false);
+        return null;
+    }
+    internal override void RegisterHandlers(System.Collections.Generic.Dictionary<string, ResourceScope4> handlers)
+    {
+        // Registering under a key that already exists makes Dictionary.Add throw.
+        handlers.Add(StringDecoder2.GetString(1580720089), this);
+    }
+}

@@ -1,0 +1,1 @@
+internal delegate object ObjectFactory(hbs source);

@@ -1,0 +1,4 @@
+internal abstract class Operator2
+{
+    public abstract void Apply(OperatorContext context);
+}

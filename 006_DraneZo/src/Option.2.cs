@@ -1,0 +1,24 @@
+/// <summary>
+/// Members are numbered zero to seventeen in order, so Option0 is the default.
+/// </summary>
+internal enum Option
+{
+    Option0,
+    Option1,
+    Option2,
+    Option3,
+    Option4,
+    Option5,
+    Option6,
+    Option7,
+    Option8,
+    Option9,
+    Option10,
+    Option11,
+    Option12,
+    Option13,
+    Option14,
+    Option15,
+    Option16,
+    Option17
+}

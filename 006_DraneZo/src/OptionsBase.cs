@@ -1,0 +1,7 @@
+/// <summary>
+/// Enabled flag plus name resolution.
+/// </summary>
+internal interface OptionsBase {
+    bool IsEnabled();
+    string ResolveName(string name);
+}

@@ -1,0 +1,9 @@
+internal enum OutputDetail
+{
+    /// <summary>
+    /// None is zero, so an unassigned field of this type reads as None.
+    /// </summary>
+    None = 0,
+    Small = 1,
+    All = 2
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Output layout: Default, Compact or Indented.
+/// </summary>
+internal enum OutputFormat
+{
+	Default,
+	Compact,
+	Indented
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Backed by byte so each value is one byte wide; Visible is zero and is the default.
+/// </summary>
+internal enum OverflowMode : byte
+{
+    Visible,
+    Hidden,
+    Scroll,
+    Auto,
+    PagedX,
+    PagedY
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Values run 0 to 13 with no gaps, and int casts rely on them.
+/// </summary>
+internal enum ParagraphPropertyKind : int {
+    Alignment = 0,
+    DefaultTabSize = 1,
+    IsEastAsianLineBreakAllowed = 2,
+    FontAlignment = 3,
+    IsHangingPunctuationAllowed = 4,
+    TextIdentation = 5,
+    IsLatinLineBreakAllowed = 6,
+    LeftMargin = 7,
+    RightMargin = 8,
+    RightToLeftFlowDirection = 9,
+    DefaultRunProperties = 10,
+    LineSpacing = 11,
+    SpaceAfter = 12,
+    SpaceBefore = 13,
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace ParserErrors
+{
+	/// <summary>
+	/// Thrown with no message or inner exception; only its type tells callers apart.
+	/// </summary>
+	internal class ParseAbortError : System.ApplicationException
+	{
+		public ParseAbortError() : base()
+		{
+		}
+	}//ParseAbortError
+}

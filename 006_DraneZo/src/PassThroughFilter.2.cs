@@ -1,0 +1,10 @@
+internal sealed class PassThroughFilter : yma
+{
+	/// <summary>
+	/// Returns its input unchanged, including null, and makes no copy.
+	/// </summary>
+	public yma Filter(yma value)
+	{
+		return value;
+	}
+}

@@ -1,0 +1,7 @@
+internal sealed class Payload
+{
+    /// <summary>
+    /// Data is null until assigned, so readers must handle a missing array.
+    /// </summary>
+    public byte[] Data;
+}

@@ -1,0 +1,7 @@
+internal sealed class Payload
+{
+    /// <summary>
+    /// Holds any object, so value types are boxed when stored.
+    /// </summary>
+    public object Value;
+}

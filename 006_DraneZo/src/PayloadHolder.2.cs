@@ -1,0 +1,7 @@
+/// <summary>
+/// Plain mutable holder; data is null until a caller assigns an array.
+/// </summary>
+internal sealed class PayloadHolder
+{
+    public byte[] data;
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Backed by byte, so values stay within 0 to 255, and Extension takes the top value.
+/// </summary>
+internal enum PayloadKind : byte {
+	Unknown = 0,
+	BooleanLiteral = 1,
+	EOF = 2,
+	Identifier = 3,
+	Keyword = 4,
+	NullLiteral = 5,
+	NumericLiteral = 6,
+	Punctuator = 7,
+	StringLiteral = 8,
+	RegularExpression = 9,
+	Template = 10,
+	BigIntLiteral = 11,
+	Extension = 255,
+}

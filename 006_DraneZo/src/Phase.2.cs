@@ -1,0 +1,13 @@
+internal enum Phase
+{
+    /// <summary>
+    /// Step0 is zero, so an unset field reads as Step0.
+    /// </summary>
+    Step0 = 0,
+    Step1 = 1,
+    Step2 = 2,
+    Step3 = 3,
+    Step4 = 4,
+    Step5 = 5,
+    Step6 = 6,
+}

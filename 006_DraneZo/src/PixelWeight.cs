@@ -1,0 +1,6 @@
+sealed class PixelWeight
+{
+	public int Index;
+
+	public double Weight;
+}

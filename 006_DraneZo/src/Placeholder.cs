@@ -1,0 +1,6 @@
+internal sealed class Placeholder
+{
+    internal static void Touch()
+    {
+    }
+}

@@ -1,0 +1,1 @@
+using System; internal struct PointInfo { public int X; public int Y; public byte Flags; }

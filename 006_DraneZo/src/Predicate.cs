@@ -1,0 +1,1 @@
+using System; internal delegate bool Predicate<T>(T item);

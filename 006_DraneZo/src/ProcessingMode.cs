@@ -1,0 +1,6 @@
+internal enum ProcessingMode
+{
+	Default = 0,
+	Incremental,
+	Full,
+}

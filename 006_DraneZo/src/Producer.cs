@@ -1,0 +1,4 @@
+internal interface Producer<T0>
+{
+	IOptional<T0> Produce();
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Pending is 0, so a default-initialized state reads as Pending.
+/// </summary>
+internal enum PromiseState : int {
+	Pending = 0,
+	Fulfilled = 1,
+	Rejected = 2,
+}

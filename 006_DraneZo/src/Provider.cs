@@ -1,0 +1,4 @@
+internal interface Provider
+{
+	xid Source();
+}

@@ -1,0 +1,29 @@
+internal enum PseudoElementKind
+{
+    /// <summary>
+    /// Zero is Unknown, so an unset field defaults to it.
+    /// </summary>
+    Unknown = 0,
+
+    FirstLine = 1,
+
+    FirstLetter = 2,
+
+    Selection = 3,
+
+    Before = 4,
+
+    After = 5,
+
+    TargetText = 6,
+
+    SpellingError = 7,
+
+    GrammarError = 8,
+
+    Placeholder = 9,
+
+    Marker = 10,
+
+    FileSelectorButton = 11
+}

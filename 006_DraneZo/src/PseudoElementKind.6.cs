@@ -1,0 +1,18 @@
+/// <summary>
+/// Unknown is 0, so a default value names no pseudo-element.
+/// </summary>
+internal enum PseudoElementKind
+{
+    Unknown = 0,
+    FirstLine = 1,
+    FirstLetter = 2,
+    Selection = 3,
+    Before = 4,
+    After = 5,
+    TargetText = 6,
+    SpellingError = 7,
+    GrammarError = 8,
+    Placeholder = 9,
+    Marker = 10,
+    FileSelectorButton = 11,
+}

@@ -1,0 +1,1 @@
+using System; internal sealed class Range { public int Start; public int End; }

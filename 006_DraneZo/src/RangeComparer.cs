@@ -1,0 +1,1 @@
+internal delegate	bool RangeComparer(long p0, long p1, string p2);

@@ -1,0 +1,4 @@
+internal abstract class RecordWriter
+{
+    public abstract void Write(Writer writer);
+}

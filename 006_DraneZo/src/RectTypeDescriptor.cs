@@ -1,0 +1,26 @@
+/// <summary>
+/// Describes the members the script engine may read and write on a RectElement.
+/// </summary>
+internal sealed class RectTypeDescriptor : TypeDescriptorBase {
+    private static readonly System.Type targetType;
+    public RectTypeDescriptor() {
+    }
+    static RectTypeDescriptor() {
+        targetType = typeof(RectElement);
+    }
+    /// <summary>
+    /// Every member is registered as read-write, in this order.
+    /// </summary>
+    public override void RegisterMembers() {
+        AddMember(StringTable.Get(1667207334), AccessFlags.ReadWrite);
+        AddMember(StringTable.Get(1666242328), AccessFlags.ReadWrite);
+        AddMember(StringTable.Get(1666297055), AccessFlags.ReadWrite);
+        AddMember(StringTable.Get(1667207258), AccessFlags.ReadWrite);
+    }
+    public override System.Type GetTargetType() {
+        return targetType;
+    }
+    protected override System.Type GetDefaultType() {
+        return SvgConstants.DefaultObjectType;
+    }
+}

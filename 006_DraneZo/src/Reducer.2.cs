@@ -1,0 +1,1 @@
+internal delegate Expression Reducer(Expression[] expressions);

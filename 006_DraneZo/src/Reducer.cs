@@ -1,0 +1,6 @@
+internal interface Reducer
+{
+	void Reduce(iwe p0);
+
+	CssStyleDeclaration Apply(Node p0, CssStyleDeclaration p1);
+}

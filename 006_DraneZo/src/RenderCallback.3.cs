@@ -1,0 +1,6 @@
+using DraneZo;
+
+/// <summary>
+/// Takes no arguments and returns nothing.
+/// </summary>
+internal delegate void RenderCallback();

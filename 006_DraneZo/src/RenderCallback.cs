@@ -1,0 +1,1 @@
+internal delegate void RenderCallback(object sender, IntPairEventArgs e);

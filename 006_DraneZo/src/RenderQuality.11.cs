@@ -1,0 +1,11 @@
+/// <summary>
+/// Invalid is -1, so it stays distinct from every non-negative setting.
+/// </summary>
+internal enum RenderQuality : int {
+	Invalid = -1,
+	Default = 0,
+	HighSpeed = 1,
+	HighQuality = 2,
+	None = 3,
+	AntiAlias = 4,
+}

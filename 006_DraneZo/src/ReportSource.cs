@@ -1,0 +1,8 @@
+internal interface ReportSource
+{
+	void SetSource(lqd p0);
+
+	lqd Source();
+
+	ixv Sink();
+}

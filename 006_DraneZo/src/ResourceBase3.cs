@@ -1,0 +1,3 @@
+internal abstract class ResourceBase3 {
+    internal abstract BlockingQueue<IBinaryData> GetQueue();
+}

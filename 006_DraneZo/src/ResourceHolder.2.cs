@@ -1,0 +1,7 @@
+internal abstract class ResourceHolder : kcw, pok, IGraphicGroup, IPageElements
+{
+    /// <summary>
+    /// Abstract, so each subclass supplies its own Resources instance.
+    /// </summary>
+    public abstract DraneZo.Resources GetResources();
+}

@@ -1,0 +1,12 @@
+internal enum ResourceKind
+{
+    None,
+
+    Font,
+
+    Pattern,
+
+    ExtGState,
+
+    XObject
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// None is zero, so an unset ResourceKind reads as None.
+/// </summary>
+enum ResourceKind {
+    None,
+
+    Font,
+
+    Pattern,
+
+    ExtGState,
+
+    XObject,
+}

@@ -1,0 +1,20 @@
+internal enum ResourceKind2 {
+  /// <summary>
+  /// Every value is explicit, so reordering members changes no number.
+  /// </summary>
+  ColorSpaces = 0,
+  Caches = 1,
+  PredefinedCMaps = 2,
+  NewTtfFonts = 3,
+  SavedNewTtfFonts = 4,
+  PreSavedNewTtfFonts = 5,
+  Encoding = 6,
+  XObject = 7,
+  FontEncodedStreams = 8,
+  Ifonts = 9,
+  StandardIFont = 10,
+  Ipdffonts = 11,
+  ParsedContents = 12,
+  CommandParameter = 13,
+  NotResolvedNewTtfFonts = 14,
+}

@@ -1,0 +1,4 @@
+internal abstract class ResourceLoader2
+{
+    internal abstract AsyncTask<IBufferHandle> LoadResources();
+}

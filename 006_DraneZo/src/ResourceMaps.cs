@@ -1,0 +1,1 @@
+using System.Resources; using System.Collections.Generic; using System; internal static class ResourceMaps { private static readonly System.Collections.Generic.IDictionary<string, cta> KindsByName; private static readonly System.Collections.Generic.IDictionary<cta, string> NamesByKind; }

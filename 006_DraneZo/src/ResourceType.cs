@@ -1,0 +1,10 @@
+internal enum ResourceType {
+    /// <summary>
+    /// None is 0, so a default-initialised value reads as None.
+    /// </summary>
+    None,
+    Font,
+    Pattern,
+    ExtGState,
+    XObject
+}

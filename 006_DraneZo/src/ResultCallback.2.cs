@@ -1,0 +1,1 @@
+internal delegate NumericBase ResultCallback(Descriptor descriptor, object state);

@@ -1,0 +1,1 @@
+internal delegate void ResultEventHandler(object arg0, nkc arg1);

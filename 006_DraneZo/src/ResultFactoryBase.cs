@@ -1,0 +1,6 @@
+internal abstract class ResultFactoryBase
+{
+    public abstract euv CreateResult();
+
+    public abstract euv CreateEmptyResult();
+}

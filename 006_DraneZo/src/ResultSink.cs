@@ -1,0 +1,4 @@
+internal interface ResultSink
+{
+    void Report(string name, IExpressionNode expression, bool isFinal);
+}

@@ -1,0 +1,5 @@
+using System;
+
+internal sealed partial class RetryScope : IDisposable
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Subclasses decide whether a rule applies in the given RuleContext.
+/// </summary>
+internal abstract class RuleMatcher
+    {
+        public abstract bool Matches(RuleContext context);
+    }

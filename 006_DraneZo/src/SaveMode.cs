@@ -1,0 +1,11 @@
+/// <summary>
+/// Default is 0.
+/// </summary>
+internal enum SaveMode
+{
+    Default,
+
+    Full,
+
+    Partial
+}

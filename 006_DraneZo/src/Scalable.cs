@@ -1,0 +1,4 @@
+internal interface Scalable
+{
+	void Scale(float p0);
+}

@@ -1,0 +1,8 @@
+sealed class ScanState
+{
+	public nme Source;
+
+	public int Start;
+
+	public int End;
+}

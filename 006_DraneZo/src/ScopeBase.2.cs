@@ -1,0 +1,5 @@
+internal abstract class ScopeBase
+{
+    public abstract void Enter();
+    public abstract void Leave();
+}

@@ -1,0 +1,1 @@
+internal delegate tuh ScriptCallback(double x, double y, object[] args, object state);

@@ -1,0 +1,8 @@
+internal interface ScriptScope : IDataCursor, IDocumentObject, IDomNode
+{
+	ITextBuffer Declarations();
+
+	ITextBuffer Bindings();
+
+	INumeric Parent();
+}

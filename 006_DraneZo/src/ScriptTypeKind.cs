@@ -1,0 +1,14 @@
+/// <summary>
+/// Backed by byte. default(ScriptTypeKind) is Arguments, since Arguments is zero.
+/// </summary>
+internal enum ScriptTypeKind : byte {
+    Arguments = 0,
+    Boolean = 1,
+    Date = 2,
+    Error = 3,
+    Function = 4,
+    Number = 5,
+    Object = 6,
+    RegExp = 7,
+    String = 8,
+}

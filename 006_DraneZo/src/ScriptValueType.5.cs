@@ -1,0 +1,15 @@
+/// <summary>
+/// Stored as a byte; members are numbered 0 to 8 in alphabetical order.
+/// </summary>
+internal enum ScriptValueType : byte
+{
+	Arguments = 0,
+	Boolean = 1,
+	Date = 2,
+	Error = 3,
+	Function = 4,
+	Number = 5,
+	Object = 6,
+	RegExp = 7,
+	String = 8
+}

@@ -1,0 +1,7 @@
+internal abstract class SelectorMatcher : BuilderBase
+{
+/// <summary>
+/// Returns true when the record matches the selector.
+/// </summary>
+public abstract bool Matches(IDataRecord record);
+}

@@ -1,0 +1,6 @@
+internal abstract class ServiceBase
+{
+	public abstract void Start();
+
+	public abstract void Stop();
+}

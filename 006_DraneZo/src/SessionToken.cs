@@ -1,0 +1,18 @@
+/// <summary>
+/// GetPseudoStyle in IStyleResolver takes a value of this enum as its pseudo argument.
+/// </summary>
+internal enum SessionToken
+{
+    Unknown = 0,
+    FirstLine = 1,
+    FirstLetter = 2,
+    Selection = 3,
+    Before = 4,
+    After = 5,
+    TargetText = 6,
+    SpellingError = 7,
+    GrammarError = 8,
+    Placeholder = 9,
+    Marker = 10,
+    FileSelectorButton = 11,
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+internal sealed class ShapeGroup
+{
+    private float offsets;
+    private List<IXElement> intervals;
+}

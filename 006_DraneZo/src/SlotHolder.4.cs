@@ -1,0 +1,9 @@
+/// <summary>
+/// T must be a reference type, so null is a possible stored value.
+/// </summary>
+internal abstract class SlotHolder<T> where T : class
+{
+    public abstract T GetValue();
+
+    public abstract void SetValue(T value);
+}

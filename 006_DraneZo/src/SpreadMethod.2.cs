@@ -1,0 +1,8 @@
+internal enum SpreadMethod
+{
+    Pad,
+
+    Reflect,
+
+    Repeat
+}

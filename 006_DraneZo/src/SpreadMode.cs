@@ -1,0 +1,9 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+/// <summary>
+/// Gradient spread modes. The values are fixed ints, so keep them stable.
+/// </summary>
+internal enum SpreadMode : int {
+    Pad = 0,
+    Repeat = 1,
+    Reflect = 2,
+}

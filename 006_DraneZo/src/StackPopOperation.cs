@@ -1,0 +1,8 @@
+internal sealed class StackPopOperation : bkc
+{
+    public override void Execute(ql stack)
+    {
+        // The popped value is discarded.
+        stack.Pop();
+    }
+}

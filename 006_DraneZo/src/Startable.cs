@@ -1,0 +1,4 @@
+internal interface Startable
+{
+	void Start();
+}

@@ -1,0 +1,1 @@
+internal delegate void StateChangedHandler(object sender, wss args);

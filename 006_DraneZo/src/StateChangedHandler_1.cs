@@ -1,0 +1,4 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+[System.Runtime.InteropServices.ComVisible(true)]
+[Scope(ElementKind.Interface)]
+internal delegate void StateChangedHandler(object p0, DomEvent p1);

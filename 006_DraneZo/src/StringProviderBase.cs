@@ -1,0 +1,10 @@
+#pragma warning disable CS0660, CS0661, CS8631, CS8633, CS8765, CS9182, CS0282, CS0067, CS8981, CS0108, CS0109, CS8597, CS0114
+/// <summary>
+/// Base that supplies the name, title and description strings, plus a readiness flag.
+/// </summary>
+internal abstract class StringProviderBase {
+    public abstract string GetName();
+    public abstract string GetTitle();
+    public abstract string GetDescription();
+    public abstract bool IsReady();
+}

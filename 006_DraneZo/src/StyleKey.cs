@@ -1,0 +1,52 @@
+/// <summary>
+/// Keys for style properties.
+/// </summary>
+internal enum StyleKey {
+    /// <summary>
+    /// Covers position, margins, size, font, alignment, list numbering, colour, spacing and layer
+    /// properties, plus correction values for line height and the Y axis.
+    /// </summary>
+    X,
+    Y,
+    LeftMargin,
+    FirstLineLeftMargin,
+    RightMargin,
+    TopMargin,
+    BottomMargin,
+    Width,
+    Height,
+    FontFace,
+    FontSize,
+    FontStyle,
+    HorizontalAlignment,
+    VerticalAlignment,
+    LineInterval,
+    TabPosition,
+    ListNumberPosition,
+    ListTextPosition,
+    ListLevel,
+    ListStartAt,
+    ListStyleName,
+    ListNumberFormat,
+    Color,
+    CellSpacing,
+    Font,
+    ZId,
+    TabsPositions,
+    FirstLineHeight,
+    Superscript,
+    WordSpacing,
+    LetterSpacing,
+    ElementID,
+    Invisible,
+    YScale,
+    LayerId,
+    LayerAngle,
+    OverflowHeight,
+    ShiftY,
+    CorrectionY,
+    BaseLine,
+    Highlight,
+    Right,
+    LineHeightCorrection,
+}

@@ -1,0 +1,21 @@
+/// <summary>
+/// Values start at 0 with UNKNOWN. Each DomName repeats the member name for script.
+/// </summary>
+[System.Runtime.InteropServices.ComVisible(true)]
+[Scriptable]
+[DomName("SVGRenderingIntent")]
+[Priority(PriorityLevel.High)]
+internal enum SvgRenderingIntent {
+[DomName("RENDERING_INTENT_UNKNOWN")]
+RENDERING_INTENT_UNKNOWN,
+[DomName("RENDERING_INTENT_AUTO")]
+RENDERING_INTENT_AUTO,
+[DomName("RENDERING_INTENT_PERCEPTUAL")]
+RENDERING_INTENT_PERCEPTUAL,
+[DomName("RENDERING_INTENT_RELATIVE_COLORIMETRIC")]
+RENDERING_INTENT_RELATIVE_COLORIMETRIC,
+[DomName("RENDERING_INTENT_SATURATION")]
+RENDERING_INTENT_SATURATION,
+[DomName("RENDERING_INTENT_ABSOLUTE_COLORIMETRIC")]
+RENDERING_INTENT_ABSOLUTE_COLORIMETRIC
+}

@@ -1,0 +1,7 @@
+internal static class Tables
+{
+	/// <summary>
+	/// Readonly fixes only the array reference; its elements can still be overwritten.
+	/// </summary>
+	internal static readonly int[] Indices;
+}

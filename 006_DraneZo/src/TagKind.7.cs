@@ -1,0 +1,12 @@
+/// <summary>
+/// NoTag is zero, so an unset TagKind reads as NoTag.
+/// </summary>
+enum TagKind {
+    NoTag,
+
+    LigTag,
+
+    ListTag,
+
+    ExtTag,
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Values run from 0 (Left) to 6 (ThaiDistributed) in declared order.
+/// </summary>
+internal enum TextAlignment
+{
+	Left,
+	Center,
+	Right,
+	Justified,
+	JustifiedLow,
+	Distributed,
+	ThaiDistributed
+}

@@ -1,0 +1,9 @@
+internal sealed class TextBuffer2
+{
+	internal string text = string.Empty;
+
+	public override string ToString()
+	{
+		return text;
+	}
+}

@@ -1,0 +1,4 @@
+internal abstract class TextSourceBase : ElementRenderer
+{
+    internal abstract string GetText();
+}

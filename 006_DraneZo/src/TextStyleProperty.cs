@@ -1,0 +1,55 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+#pragma warning disable
+// ReSharper disable All
+internal enum TextStyleProperty : int
+{
+  /// <summary>
+  /// Codes are explicit, 0 through 42 without gaps; new properties go at 43 so existing codes stay
+  /// fixed.
+  /// </summary>
+  X = 0,
+  Y = 1,
+  LeftMargin = 2,
+  FirstLineLeftMargin = 3,
+  RightMargin = 4,
+  TopMargin = 5,
+  BottomMargin = 6,
+  Width = 7,
+  Height = 8,
+  FontFace = 9,
+  FontSize = 10,
+  FontStyle = 11,
+  HorizontalAlignment = 12,
+  VerticalAlignment = 13,
+  LineInterval = 14,
+  TabPosition = 15,
+  ListNumberPosition = 16,
+  ListTextPosition = 17,
+  ListLevel = 18,
+  ListStartAt = 19,
+  ListStyleName = 20,
+  ListNumberFormat = 21,
+  Color = 22,
+  CellSpacing = 23,
+  Font = 24,
+  ZId = 25,
+  TabsPositions = 26,
+  FirstLineHeight = 27,
+  Superscript = 28,
+  WordSpacing = 29,
+  LetterSpacing = 30,
+  ElementID = 31,
+  Invisible = 32,
+  YScale = 33,
+  LayerId = 34,
+  LayerAngle = 35,
+  OverflowHeight = 36,
+  ShiftY = 37,
+  CorrectionY = 38,
+  BaseLine = 39,
+  Highlight = 40,
+  Right = 41,
+  LineHeightCorrection = 42,
+}

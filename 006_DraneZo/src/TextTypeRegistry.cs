@@ -1,0 +1,36 @@
+using System;
+using System.Text;
+
+/// <summary>
+/// Exposes DescriptorProvider3 members to scripts under the shared parent, each with AccessFlags 3.
+/// </summary>
+internal sealed class TextTypeRegistry : PropertyBindingBase
+{
+	private static readonly Type componentType;
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public override Type ComponentType()
+	{
+		return componentType;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	protected override Type ParentType()
+	{
+		return FieldKindRegistry.ehwt;
+	}
+
+	static TextTypeRegistry()
+	{
+		componentType = typeof(DescriptorProvider3);
+	}
+
+	public override void RegisterFunctions()
+	{
+		this.Set(StringDecoder2.GetString(1580374556), (AccessFlags)3);
+
+
+		this.Set(StringDecoder2.GetString(1580917849), (AccessFlags)3);
+
+	}
+}

@@ -1,0 +1,7 @@
+using System.IO;
+
+#pragma warning disable
+internal abstract class TextWriterBase
+{
+    public abstract void WriteTo(TextWriter writer);
+}

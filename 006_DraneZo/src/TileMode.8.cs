@@ -1,0 +1,15 @@
+/// <summary>
+/// None is zero, so an unset mode means no tiling.
+/// </summary>
+internal enum TileMode
+{
+	None,
+
+	Tile,
+
+	FlipX,
+
+	FlipY,
+
+	FlipXY
+}

@@ -1,0 +1,23 @@
+internal sealed class TitleMarkupNode : ActionBase3
+{
+    public override string GetTitle()
+    {
+        return StringTable5.Lookup(-844678865);
+    }
+
+    public override void Execute()
+    {
+        cqmx(this);
+    }
+
+    /// <summary>
+    /// Enter and exit do nothing; only Execute has an effect.
+    /// </summary>
+    public override void OnEnter(ChangeArgs args)
+    {
+    }
+
+    public override void OnExit(ChangeArgs args)
+    {
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// AnyOn is zero, so it is the default mode.
+/// </summary>
+internal enum ToggleMode
+{
+    AnyOn,
+    AllOn,
+    AnyOff,
+    AllOff
+}

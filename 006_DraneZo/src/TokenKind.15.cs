@@ -1,0 +1,19 @@
+/// <summary>
+/// Stored in a byte. Extension takes 255, the largest value a byte can hold.
+/// </summary>
+internal enum TokenKind : byte
+{
+    Unknown = 0,
+    BooleanLiteral = 1,
+    EOF = 2,
+    Identifier = 3,
+    Keyword = 4,
+    NullLiteral = 5,
+    NumericLiteral = 6,
+    Punctuator = 7,
+    StringLiteral = 8,
+    RegularExpression = 9,
+    Template = 10,
+    BigIntLiteral = 11,
+    Extension = 255
+}

@@ -1,0 +1,6 @@
+internal enum TokenKind
+{
+    Unknown,
+    Identifier,
+    Text
+}

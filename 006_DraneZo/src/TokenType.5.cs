@@ -1,0 +1,18 @@
+/// <summary>
+/// Extension sits at 255, the byte maximum, well apart from kinds 0 to 11.
+/// </summary>
+internal enum TokenType : byte {
+  Unknown = 0,
+  BooleanLiteral = 1,
+  EOF = 2,
+  Identifier = 3,
+  Keyword = 4,
+  NullLiteral = 5,
+  NumericLiteral = 6,
+  Punctuator = 7,
+  StringLiteral = 8,
+  RegularExpression = 9,
+  Template = 10,
+  BigIntLiteral = 11,
+  Extension = 255
+}

@@ -1,0 +1,3 @@
+internal abstract class Transformer3 {
+    public abstract int Transform(int value);
+}

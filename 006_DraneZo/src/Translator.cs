@@ -1,0 +1,4 @@
+internal interface Translator
+{
+	yhi Translate(ixv p0);
+}

@@ -1,0 +1,30 @@
+using System;
+
+/// <summary>
+/// Registers two read-write members for CombinedDefaults under the shared base type.
+/// </summary>
+internal sealed class TypeBindingDescriptor : PropertyBindingBase
+{
+	private static readonly Type componentType;
+
+	static TypeBindingDescriptor()
+	{
+		componentType = typeof(CombinedDefaults);
+	}
+
+	public override void RegisterMembers()
+	{
+		Set(StringDecoder2.GetString(1580374556), AccessFlags.Read | AccessFlags.Write);
+		Set(StringDecoder2.GetString(1580917849), AccessFlags.Read | AccessFlags.Write);
+	}
+
+	public override Type ComponentType()
+	{
+		return componentType;
+	}
+
+	protected override Type ParentType()
+	{
+		return FieldKindRegistry.BaseType;
+	}
+}

@@ -1,0 +1,1 @@
+internal delegate object TypeFactory(System.Type type);

@@ -1,0 +1,1 @@
+internal delegate void TypeHandler(object p0, System.Type p1);

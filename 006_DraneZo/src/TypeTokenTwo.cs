@@ -1,0 +1,9 @@
+[System.Serializable]
+internal sealed class TypeTokenTwo : DescriptorBase3 {
+    /// <summary>
+    /// Returns this descriptor's fixed type token.
+    /// </summary>
+    public override string TypeToken() {
+        return StringDecoder2.GetString(1580222071);
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+
+
+
+
+using DraneZo;
+
+/// <summary>
+/// Backed by a byte, so every value must stay within 0 to 255.
+/// </summary>
+internal enum TypedArrayKind : System.Byte
+{
+    Int8 = 0,
+    Int16 = 1,
+    Int32 = 2,
+    BigInt64 = 3,
+    Float32 = 4,
+    Float64 = 5,
+    Uint8 = 6,
+    Uint8C = 7,
+    Uint16 = 8,
+    Uint32 = 9,
+    BigUint64 = 10
+}

@@ -1,0 +1,17 @@
+using System;
+
+/// <summary>
+/// Values are explicit, so reordering members keeps their numbers.
+/// </summary>
+internal enum UnaryOperator
+{
+	Plus = 0,
+	Minus = 1,
+	BitwiseNot = 2,
+	LogicalNot = 3,
+	Delete = 4,
+	Void = 5,
+	TypeOf = 6,
+	Increment = 7,
+	Decrement = 8,
+}

@@ -1,0 +1,21 @@
+using System;
+
+
+
+
+
+/// <summary>
+/// Plus is zero, so an unset operator value reads as Plus.
+/// </summary>
+internal enum UnaryOperator
+{
+    Plus = 0,
+    Minus = 1,
+    BitwiseNot = 2,
+    LogicalNot = 3,
+    Delete = 4,
+    Void = 5,
+    TypeOf = 6,
+    Increment = 7,
+    Decrement = 8
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Numbered from zero, so a default value reads as Plus.
+/// </summary>
+internal enum UnaryOperator : int {
+  Plus = 0,
+  Minus = 1,
+  BitwiseNot = 2,
+  LogicalNot = 3,
+  Delete = 4,
+  Void = 5,
+  TypeOf = 6,
+  Increment = 7,
+  Decrement = 8
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// None is 0, so default(UnderlineStyle) means no underline.
+/// </summary>
+internal enum UnderlineStyle
+{
+	None,
+	Words,
+	Single,
+	Double,
+	Heavy,
+	Dotted,
+	HeavyDotted,
+	Dashed,
+	HeavyDashed,
+	LongDashed,
+	HeavyLongDashed,
+	DotDash,
+	HeavyDotDash,
+	DotDotDash,
+	HeavyDotDotDash,
+	Wavy,
+	HeavyWavy,
+	DoubleWavy
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// None is 0, the default. From Dotted onward, each heavy variant sits one above its plain style,
+/// for example Dotted 5 and HeavyDotted 6.
+/// </summary>
+internal enum UnderlineStyle
+{
+    None = 0,
+    Words = 1,
+    Single = 2,
+    Double = 3,
+    Heavy = 4,
+    Dotted = 5,
+    HeavyDotted = 6,
+    Dashed = 7,
+    HeavyDashed = 8,
+    LongDashed = 9,
+    HeavyLongDashed = 10,
+    DotDash = 11,
+    HeavyDotDash = 12,
+    DotDotDash = 13,
+    HeavyDotDotDash = 14,
+    Wavy = 15,
+    HeavyWavy = 16,
+    DoubleWavy = 17,
+}

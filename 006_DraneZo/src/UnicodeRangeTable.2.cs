@@ -1,0 +1,123 @@
+/// <summary>
+/// Splits the codes from 3146 through 3557 into entries that each carry a flag and sometimes an
+/// encoding.
+/// </summary>
+internal sealed class UnicodeRangeTable : ComponentBase<UnicodeRangeTable>
+{
+    /// <summary>
+    /// Builds a new array on each call, so callers may keep or change the result.
+    /// </summary>
+    protected override ResourceEntry4[] BuildRanges()
+    {
+        // Entries are in ascending order with no gaps or overlap. Each range includes both ends,
+        // and the next entry starts one above it, so every code from 3146 to 3557 falls in exactly
+        // one entry. For example, ResourceRange(3150, 3156) covers 7 codes and is followed by
+        // ResourceRange(3157, 3158). Neighbouring entries may carry the same flags, such as
+        // 3168–3169 and 3170–3171. Only some entries pass RangeEncoding.Default as a third
+        // argument; the others use the two-argument constructor. Editing one bound means moving
+        // its neighbour's bound too, or codes become uncovered or covered twice.
+        return new[]
+                    {
+                        new ResourceEntry4(new ResourceRange(3146, 3149), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3150, 3156), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3157, 3158), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3159), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3160, 3161), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3162), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3163, 3167), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3168, 3169), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3170, 3171), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3172, 3173), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3174, 3183), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3184, 3191), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3192, 3199), ResourceFlags.None, RangeEncoding.Default),
+                        new ResourceEntry4(new ResourceId(3200), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3201), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3202, 3203), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3204), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3205, 3212), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3213), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3214, 3216), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3217), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3218, 3240), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3241), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3242, 3251), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3252), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3253, 3257), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3258, 3259), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3260, 3261), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3262, 3268), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3269), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3270, 3272), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3273), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3274, 3277), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3278, 3284), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3285, 3286), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3287, 3293), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceId(3294), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3295), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3296, 3297), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3298, 3299), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3300, 3301), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3302, 3311), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3312), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3313, 3314), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3315, 3328), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceId(3329), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3330, 3331), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3332), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3333, 3340), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3341), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3342, 3344), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3345), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3346, 3368), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3369), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3370, 3385), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3386), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3387, 3388), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceId(3389), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3390, 3395), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3396), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3397), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3398, 3400), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3401), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3402, 3405), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3406), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3407), ResourceFlags.None, RangeEncoding.Default),
+                        new ResourceEntry4(new ResourceRange(3408, 3411), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3412, 3414), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3415), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3416, 3422), ResourceFlags.None, RangeEncoding.Default),
+                        new ResourceEntry4(new ResourceId(3423), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3424, 3425), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3426, 3427), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3428, 3429), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3430, 3439), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3440, 3445), ResourceFlags.None, RangeEncoding.Default),
+                        new ResourceEntry4(new ResourceRange(3446, 3448), ResourceFlags.None, RangeEncoding.Default),
+                        new ResourceEntry4(new ResourceId(3449), ResourceFlags.None, RangeEncoding.Default),
+                        new ResourceEntry4(new ResourceRange(3450, 3455), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3456, 3457), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3458, 3459), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3460), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3461, 3478), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3479, 3481), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3482, 3505), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3506), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3507, 3515), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3516), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceId(3517), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3518, 3519), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3520, 3526), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3527, 3529), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceId(3530), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3531, 3534), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3535, 3540), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3541), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceId(3542), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceId(3543), ResourceFlags.Mapped),
+                        new ResourceEntry4(new ResourceRange(3544, 3551), ResourceFlags.None),
+                        new ResourceEntry4(new ResourceRange(3552, 3557), ResourceFlags.Mapped)
+                    };
+    }
+}

@@ -1,0 +1,20 @@
+[System.Runtime.InteropServices.ComVisible(true)]
+[Scriptable]
+[DomName("UrlSearchParams")]
+[Priority(PriorityLevel.High)]
+internal interface UrlSearchParams : System.Collections.Generic.IEnumerable<string[]>, System.Collections.IEnumerable {
+    [DomName("append")]
+    void Append(string name, string value);
+    [DomName("delete")]
+    void Delete(string name);
+    [DomName("get")]
+    string Get(string name);
+    [DomName("getAll")]
+    System.Collections.Generic.IList<string> GetAll(string name);
+    [DomName("has")]
+    bool Has(string name);
+    [DomName("set")]
+    void Set(string name, string value);
+    [DomName("sort")]
+    void Sort();
+}

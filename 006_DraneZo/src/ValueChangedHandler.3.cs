@@ -1,0 +1,4 @@
+/// <summary>
+/// Sender-first event signature.
+/// </summary>
+internal delegate void ValueChangedHandler(object sender, ValueChangedEventArgs e);

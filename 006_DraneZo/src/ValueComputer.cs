@@ -1,0 +1,6 @@
+/// <summary>
+/// Maps one int to another, and each subclass defines the mapping.
+/// </summary>
+internal abstract class ValueComputer {
+    public abstract int Compute(int value);
+}

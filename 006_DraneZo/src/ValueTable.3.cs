@@ -1,0 +1,4 @@
+internal sealed class ValueTable : ztb {
+    public ushort[] Keys;
+    public ahv[] Values;
+}

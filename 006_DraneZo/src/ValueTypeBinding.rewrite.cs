@@ -1,0 +1,34 @@
+using System;
+
+/// <summary>
+/// Binds the vca type for scripts; all of its members can be read and written.
+/// </summary>
+internal sealed class ValueTypeBinding : BaseFieldMapping
+{
+	#region Type Fields
+	private static readonly Type targetType;
+
+	static ValueTypeBinding()
+	{
+		targetType = typeof(vca);
+	}
+	#endregion
+	#region Instance Methods
+	public override void RegisterMembers()
+	{
+		fplc(StringTable.foup(618906389), BindingKind.ReadWrite);
+		fplc(StringTable.foup(619431210), BindingKind.ReadWrite);
+		fplc(StringTable.foup(618910524), BindingKind.ReadWrite);
+	}
+
+	public override Type GetTargetType()
+	{
+		return targetType;
+	}
+
+	protected override Type GetHostType()
+	{
+		return ObjectPrototype2.ObjectType;
+	}
+	#endregion
+}

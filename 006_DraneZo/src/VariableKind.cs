@@ -1,0 +1,5 @@
+internal enum VariableKind : int {
+    Var = 0,
+    Let = 1,
+    Const = 2,
+}

@@ -1,0 +1,4 @@
+internal interface Visitor
+{
+	void Visit(ITextOutput p0);
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Media;
+using System.Linq.Expressions;
+using System.Web;
+using System.Windows.Forms;
+sealed partial class VpjBinding : BindingBase
+{
+static VpjBinding()
+{
+esmg = typeof(vpj);
+}
+public override void RegisterMembers()
+{
+dlsq(StringTable.bsud(408624265), PropertyFlags.ReadWrite);
+dlsq(StringTable.bsud(408660007), PropertyFlags.ReadWrite);
+dlsq(StringTable.bsud(408112026), PropertyFlags.ReadWrite);
+}
+[System.Runtime.CompilerServices.SpecialName]
+public override System.Type RuntimeType()
+{
+return esmg;
+}
+[System.Runtime.CompilerServices.SpecialName]
+protected override System.Type StorageType()
+{
+return ObjectType2.bqaa;
+}
+}

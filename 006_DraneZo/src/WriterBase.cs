@@ -1,0 +1,6 @@
+using System.IO;
+
+internal abstract class WriterBase
+{
+    public abstract void   WriteTo(TextWriter writer);
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Xml.XPath;
+
+internal sealed class XPathNumberValue : ResultFactory2
+{
+	private readonly double number;
+
+	internal XPathNumberValue(object value, XPathResultType resultType)
+	{
+		switch (resultType)
+		{
+			case XPathResultType.Navigator:
+				// A navigator value is parsed as text with the current culture, and unparsable
+				// text becomes NaN.
+				if (double.TryParse((string) value, out this.number))
+					break;
+				this.number = double.NaN;
+				break;
+			case XPathResultType.Number:
+				this.number = (double) value;
+				break;
+			// false leaves the field at its default 0.0.
+			case XPathResultType.Boolean:
+				if ((bool) value)
+				{
+					this.number = 1.0;
+					break;
+				}
+				break;
+			case XPathResultType.NodeSet:
+				// Only the first node is read. If the iterator is empty, Current is not advanced
+				// and its cast may fail.
+				if (!(value is XPathNodeIterator xpathNodeIterator))
+					break;
+				xpathNodeIterator.MoveNext();
+				if (double.TryParse(((DocumentNodeNavigator) xpathNodeIterator.Current).GetCurrentNode().TextContent, out this.number))
+					break;
+				this.number = double.NaN;
+				break;
+			default:
+				ThrowHelper.ThrowEmptyError();
+				break;
+		}
+	}
+
+	public override double ValueAsDouble() => this.number;
+}

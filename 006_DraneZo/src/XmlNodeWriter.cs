@@ -1,0 +1,4 @@
+internal abstract class XmlNodeWriter
+{
+    public abstract void WriteXml(jny writer, System.Xml.XmlNode node);
+}

@@ -1,0 +1,3 @@
+using System.Reflection;
+
+[assembly: AssemblyVersion("26.4.0.0")]

@@ -1,0 +1,6 @@
+internal sealed class DefaultContext
+{
+	public DefaultContext()
+	{
+	}
+}

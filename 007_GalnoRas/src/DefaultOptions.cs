@@ -1,0 +1,6 @@
+internal sealed class DefaultOptions
+{
+	public DefaultOptions()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace GalnoRas.Annotation.Domain.Results
+{
+    /// <summary>
+    /// Describes result of saving annotation text..
+    /// </summary>
+    public class SaveAnnotationTextResult : Result
+    {
+        
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections.ObjectModel;
+
+internal sealed class ItemCollection : Collection<Metadata>
+{
+	public ItemCollection()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// ConsoleApplication is 0 and is the default.
+/// </summary>
+internal enum ApplicationTemplate
+{
+	ConsoleApplication,
+	WinFormsApplication
+}

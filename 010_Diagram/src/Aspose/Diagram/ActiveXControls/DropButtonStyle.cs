@@ -1,0 +1,11 @@
+namespace Aspose.Diagram.ActiveXControls {
+    /// <summary>
+    /// Plain is 0 and so the value of an unset field.
+    /// </summary>
+    public enum DropButtonStyle {
+        Plain,
+        Arrow,
+        Ellipsis,
+        Reduce,
+    }
+}

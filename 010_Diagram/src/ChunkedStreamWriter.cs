@@ -1,0 +1,35 @@
+/// <summary>
+/// A write-only stream that chunk-encodes each Write call into the inner stream, using the encoder,
+/// scale and block size it was given.
+/// </summary>
+internal sealed class ChunkedStreamWriter : WriteOnlyStreamWrapper
+{
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private readonly ChunkEncoder encoder;
+
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private readonly float scale;
+
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private readonly int blockSize;
+    internal ChunkedStreamWriter(System.IO.Stream stream, ChunkEncoder encoder, float scale, int blockSize)
+        : base(stream)
+    {
+        this.encoder = encoder;
+        this.scale = scale;
+        this.blockSize = blockSize;
+    }
+
+    /// <summary>
+    /// Each call creates a new BitWriter and encodes the whole buffer. The offset and count
+    /// arguments are not passed on.
+    /// </summary>
+    public override void Write(byte[] buffer, int offset, int count)
+    {
+        BitWriter bitWriter = new BitWriter();
+        bitWriter.nys(BitKind.Chunked);
+        bitWriter.nys(false);
+        bitWriter.nyt(false);
+        bitWriter.nys(buffer, encoder, scale, blockSize, innerStream);
+    }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Values run from 0 in declaration order, so inserting a member shifts every later value.
+/// </summary>
+internal enum CombinedFragmentType
+{
+	Loop,
+	Alt,
+	Else,
+	Par,
+	Opt,
+	Critical
+}

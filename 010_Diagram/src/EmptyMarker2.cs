@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds no state, so only its type carries meaning.
+/// </summary>
+internal sealed class EmptyMarker2 {
+    public EmptyMarker2() {
+    }
+}

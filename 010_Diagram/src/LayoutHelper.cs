@@ -1,0 +1,9 @@
+/// <summary>
+/// This type has no members other than an empty constructor.
+/// </summary>
+internal sealed class LayoutHelper
+{
+    public LayoutHelper()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+internal sealed class MarkerRecord9 : LabeledIntToken
+{
+    /// <summary>
+    /// Every instance passes the same fixed code, label and id to the base.
+    /// </summary>
+    public MarkerRecord9() : base(6, "QUAVALIOBJ", 1073741981) { }
+}

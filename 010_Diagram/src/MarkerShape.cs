@@ -1,0 +1,6 @@
+internal enum MarkerShape
+{
+	Ball,
+	Rectangle,
+	Ellipse
+}

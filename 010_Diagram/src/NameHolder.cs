@@ -1,0 +1,9 @@
+internal sealed class NameHolder
+{
+    //internal fields
+    internal string label;
+    public NameHolder(string tagType)
+    {
+        this.label = tagType;
+    }
+}

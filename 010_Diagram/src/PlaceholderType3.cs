@@ -1,0 +1,7 @@
+[InheritableMarker]
+internal sealed class PlaceholderType3
+{
+	public PlaceholderType3()
+	{
+	}
+}

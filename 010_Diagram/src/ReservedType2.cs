@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no members, so instances carry no state.
+/// </summary>
+internal sealed class ReservedType2
+{
+}

@@ -1,0 +1,6 @@
+using Aspose.Diagram;
+
+[Tag]
+internal sealed class TagAttribute : System.Attribute
+{
+}

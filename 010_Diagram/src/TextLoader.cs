@@ -1,0 +1,56 @@
+using System.Drawing.Drawing2D;
+using System.IO;
+
+/// <summary>
+/// Copies the theme's export markup as raw text into the writer.
+/// </summary>
+sealed class TextLoader
+{
+    private ThemeModel theme;
+    private ContainerNode root;
+    
+    internal TextLoader(ThemeModel model)
+    {
+        theme = model;
+    }
+    /// <summary>
+    /// Returns without writing anything when the theme has no export name, or when the override
+    /// part lacks that name. Without an override part, the markup comes from an embedded resource
+    /// instead.
+    /// </summary>
+    internal void LoadText(XmlStreamWriter writer)
+    {
+        System.IO.Stream stream;
+        System.IO.StreamReader reader;
+        string text;
+        DocumentPart part = theme.ThemeOverrides();
+        if (theme.exportName == null)
+        {
+            return;
+        }
+        if (part != null)
+        {
+            ContentSource source = part.few(theme.exportName);
+            if (source == null)
+            {
+                return;
+            }
+            stream = part.fee(source);
+        }
+        else
+        {
+            stream = PlatformUtil.OpenEmbeddedResource(theme.exportName);
+        }
+        // The reader takes the whole stream before LoadStream receives the same, now consumed,
+        // stream.
+        reader = new System.IO.StreamReader(stream);
+        text = reader.ReadToEnd();
+        root = ObjectHelper.LoadStream(stream);
+        stream.Close();
+        // Invalid characters are escaped because the text is written raw and is not checked as
+        // markup.
+        writer.SetEscapeInvalidChars(true);
+        writer.WriteRawMarkup(text);
+        writer.Flush();
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// The name is the session's creation date in short format.
+/// </summary>
+sealed class UnitFormatter : INameResolver
+{
+    public UnitFormatter()
+    {
+    }
+    public string ResolveName(SessionInfo session)
+    {
+        return ValueFormatter.FormatDateShort(session.GetCreated());
+    }
+}

@@ -1,0 +1,7 @@
+internal static partial class ConversionStepFactory
+{
+    public static System.Collections.Generic.IEnumerable<ConversionHandler> Create(GalnoRas.Conversion.ConverterSettings settings)
+    {
+        return new ValueEntryEnumerator(-2) { settings = settings };
+    }
+}

@@ -1,0 +1,13 @@
+using GalnoRas.Conversion.Options.Convert;
+
+/// <summary>
+/// Adds nothing to ConvertSession and only passes its arguments through.
+/// </summary>
+internal sealed class ConvertTask : ConvertSession
+{
+    public ConvertTask(ConvertRequestBuilder request, IDocument document, QuavaLioptions quavaLioptions)
+        : base(request, document, quavaLioptions)
+    {
+    }
+
+}

@@ -1,0 +1,6 @@
+using System;
+
+[ConverterMarker]
+internal sealed class ConverterMarkerAttribute : Attribute
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members to ResourceNotFoundException.
+/// </summary>
+internal sealed class DefaultHandler : ResourceNotFoundException
+{
+}

@@ -1,0 +1,8 @@
+internal abstract class Descriptor
+{
+    public abstract byte GetKind();
+
+    protected Descriptor()
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using GalnoRas.Conversion.FileTypes;
+
+namespace GalnoRas.Conversion.Contracts
+{
+    /// <summary>
+    /// Only the base file type and size are known for this format.
+    /// </summary>
+    public class SvgDocumentInfo : DocumentInfo
+    {
+        internal SvgDocumentInfo(FileType fileType, long fileSize) : base(fileType, fileSize)
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using GalnoRas.Conversion.Options.Convert;
+
+namespace GalnoRas.Conversion.Fluent
+{
+    /// <summary>
+    /// Interface for performing Convert By Page operations with specified options.
+    /// </summary>
+    public interface IConversionConvertByPageOptions
+    {
+        /// <summary>
+        /// Set Convert By Page operations with specified options.
+        /// </summary>
+        /// <param name="quavaLioptions">Convert opertaion options.</param>
+        /// <returns>Hierarchy of continuing conversion operations.</returns>
+        IConversionByPageCompletedOrConvert WithOptions(QuavaLioptions quavaLioptions);
+
+        /// <summary>
+        /// Set Convert By Page operations with specified options.
+        /// </summary>
+        /// <param name="quavaLioptionsProvider">Convert opertaion options provider.</param>
+        /// <returns>Hierarchy of continuing conversion operations.</returns>
+        IConversionByPageCompletedOrConvert WithOptions(System.Func<ConvertContext, QuavaLioptions> quavaLioptionsProvider);
+    }
+}

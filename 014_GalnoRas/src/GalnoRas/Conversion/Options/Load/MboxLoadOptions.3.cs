@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using GalnoRas.Conversion.Contracts;
+
+namespace GalnoRas.Conversion.Options.Load
+{
+    /// <summary>
+    /// Specifies the email format of the input document
+    /// </summary>
+    [Serializable]
+    public sealed partial class MboxLoadOptions : LoadOptions, IDocumentsContainerLoadOptions
+    {
+        /// <summary>
+        /// Gets load options properties and their values.
+        /// </summary>
+        /// <returns>Key-value pairs with load options properties.</returns> 
+        protected internal override IEnumerable<object> GetProperties()
+        {
+            // No Format is yielded, so two mbox sets with the same container settings are equal
+            // whatever their format.
+            yield return this.QuavaLiowner;
+            yield return this.QuavaLiowned;
+            yield return this.Depth;
+        }
+    }
+}

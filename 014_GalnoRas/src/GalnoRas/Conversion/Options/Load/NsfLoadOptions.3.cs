@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using GalnoRas.Conversion.Contracts;
+
+namespace GalnoRas.Conversion.Options.Load
+{
+    /// <summary>
+    /// Specifies the email format of the input document
+    /// </summary>
+    [Serializable]
+    public sealed partial class NsfLoadOptions : LoadOptions, IDocumentsContainerLoadOptions
+    {
+        /// <summary>
+        /// Gets load options properties and their values.
+        /// </summary>
+        /// <returns>Key-value pairs with load options properties.</returns> 
+        protected internal override IEnumerable<object> GetProperties()
+        {
+            // Format is not yielded; equality rests only on the owner, owned and depth settings.
+            yield return this.QuavaLiowner;
+            yield return this.QuavaLiowned;
+            yield return this.Depth;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using GalnoRas.Conversion.FileTypes;
+using GalnoRas.Conversion.Options.Convert;
+using GalnoRas.Conversion.Options.Load;
+
+namespace GalnoRas.Conversion
+{
+    /// <summary>
+    /// Converts a web source to PDF; the base gets Xlsx as the file type, while the load options
+    /// ask for HTML.
+    /// </summary>
+    internal sealed class WebPdfConverter : TypedConversionJob<WebLoadOptions,PdfQuavaLioptions>
+    {
+        public WebPdfConverter(string a, System.Action<WebLoadOptions> b = null) : base(SpreadsheetFileType.Xlsx, PdfFileType.Pdf, a, b)
+        {
+        }
+
+        public WebPdfConverter(System.IO.Stream a, System.Action<WebLoadOptions> b = null) : base(SpreadsheetFileType.Xlsx, PdfFileType.Pdf, a, b, false)
+        {
+        }
+
+        /// <summary>
+        /// Each job gets fresh options, so changes made by the callback in one job do not reach
+        /// another.
+        /// </summary>
+        protected internal override WebLoadOptions CreateLoadOptions()
+        {
+            return new WebLoadOptions { Format = WebFileType.Html };
+        }
+
+        protected internal override PdfQuavaLioptions CreateQuavaLioptions()
+        {
+            return new PdfQuavaLioptions();
+        }
+    }
+}

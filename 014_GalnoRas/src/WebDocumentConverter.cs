@@ -1,0 +1,10 @@
+using System.Threading;
+using GalnoRas.Conversion.Options.Convert;
+
+internal sealed class WebDocumentConverter : ContentSegment, IDocumentProcessor
+{
+    public IDocument ConvertWebDocument(IDocument document, QuavaLioptions quavaLioptions, CancellationToken ct = default)
+    {
+        return document;
+    }
+}

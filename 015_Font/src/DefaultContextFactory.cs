@@ -1,0 +1,7 @@
+internal sealed class DefaultContextFactory : ContextFactoryBase
+{
+    public ContentWriterBase CreateContext()
+    {
+        return new NameEntry();
+    }
+}

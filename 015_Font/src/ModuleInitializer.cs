@@ -1,0 +1,9 @@
+internal sealed class ModuleInitializer
+{
+    /// <summary>
+    /// Does nothing.
+    /// </summary>
+    internal static void Initialize()
+    {
+    }
+}

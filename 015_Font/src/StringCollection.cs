@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+internal sealed class StringCollection : List<string>
+{
+    public void AddItem(string item)
+    {
+        Add(item);
+    }
+}

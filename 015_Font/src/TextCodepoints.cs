@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Globalization;
+
+internal static class TextCodepoints
+{
+    public static bool TryGetCodepoints(string text, out uint[] codepoints)
+    {
+        int[] errorIndices;
+        return TryGetCodepointsWithErrors(text, out codepoints, out errorIndices);
+    }
+
+    public static bool TryGetCodepointsWithErrors(string text, out uint[] codepoints, out int[] errorIndices)
+    {
+        List<uint> values = new List<uint>();
+        List<int> errors = new List<int>();
+        // Works on text elements, so one index counts one element, not one UTF-16 unit.
+        TextElementEnumerator enumerator = StringInfo.GetTextElementEnumerator(text);
+        int index = 0;
+        while (enumerator.MoveNext())
+        {
+            string element = enumerator.Current.ToString();
+            // Only the first two chars of a longer element are read; combining marks after them
+            // are dropped.
+            if (element.Length == 1)
+            {
+                values.Add(element[0]);
+            }
+            else
+            {
+                uint codepoint;
+                if (!CombineSurrogates(element[0], element[1], out codepoint))
+                {
+                    errors.Add(index);
+                }
+                // The value is stored even when the pair is rejected, so the output indices stay
+                // aligned with the elements.
+                values.Add(codepoint);
+            }
+            index++;
+        }
+
+        codepoints = values.ToArray();
+        errorIndices = errors.ToArray();
+        return errors.Count == 0;
+    }
+
+    private static bool CombineSurrogates(uint high, uint low, out uint codepoint)
+    {
+        // Example: D83D and DE00 give 0x10000 + 0x3D*0x400 + 0x200 = 0x1F600.
+        int highPart = 0x10000 + ((int)high - 0xD800) * 0x400;
+        codepoint = (uint)highPart + (low - 0xDC00u);
+        // A pair counts as valid only when the first unit is lower than the second.
+        return high < low;
+    }
+}

@@ -1,0 +1,7 @@
+internal sealed class TextResources
+{
+    public static string GetText()
+    {
+        return StringDecoder.GetString(1905224300);
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class AttributeNode : ElementBase2
+{
+    public AttributeNode()
+    {
+    }
+}

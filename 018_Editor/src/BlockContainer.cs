@@ -1,0 +1,6 @@
+internal sealed class BlockContainer : ParagraphBase
+{
+    public BlockContainer()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class BlockWrapper : ParagraphBase
+{
+    public BlockWrapper()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class BreakNode : ElementNodeBase
+{
+    public BreakNode()
+    {
+    }
+}

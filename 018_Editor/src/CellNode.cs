@@ -1,0 +1,6 @@
+internal sealed class CellNode : ElementNodeBase
+{
+    public CellNode()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal abstract class ContentNodeBase : ElementNodeBase
+{
+    protected ContentNodeBase()
+    {
+    }
+}

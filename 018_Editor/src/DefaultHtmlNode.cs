@@ -1,0 +1,6 @@
+internal sealed class DefaultHtmlNode : ElementBase2, IItemMarker
+{
+    public DefaultHtmlNode()
+    {
+    }
+}

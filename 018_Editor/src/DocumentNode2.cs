@@ -1,0 +1,6 @@
+internal sealed class DocumentNode2 : ElementNodeBase
+{
+    public DocumentNode2()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class ElementFactory : BaseMarker
+{
+    internal ElementFactory()
+    {
+    }
+}

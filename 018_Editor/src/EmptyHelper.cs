@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no members and carries no state.
+/// </summary>
+internal sealed class EmptyHelper
+{
+}

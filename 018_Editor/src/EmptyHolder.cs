@@ -1,0 +1,11 @@
+using GalnoRas.Editor;
+
+/// <summary>
+/// No fields; instances carry no data.
+/// </summary>
+internal sealed class EmptyHolder
+{
+    public EmptyHolder()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Instances carry no state.
+/// </summary>
+internal sealed class EmptyMarker {
+    public EmptyMarker() {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class FormattingNode : ElementNodeBase
+{
+    public FormattingNode()
+    {
+    }
+}

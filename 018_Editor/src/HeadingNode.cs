@@ -1,0 +1,6 @@
+internal sealed class HeadingNode : ElementNodeBase
+{
+    public HeadingNode()
+    {
+    }
+}

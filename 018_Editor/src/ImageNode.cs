@@ -1,0 +1,6 @@
+internal sealed class ImageNode : ElementNodeBase
+{
+    public ImageNode()
+    {
+    }
+}

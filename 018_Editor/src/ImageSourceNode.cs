@@ -1,0 +1,6 @@
+internal sealed class ImageSourceNode : ElementNodeBase, IItemMarker
+{
+    public ImageSourceNode()
+    {
+    }
+}

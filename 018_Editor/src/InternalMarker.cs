@@ -1,0 +1,9 @@
+internal sealed class InternalMarker : BaseMarker
+{
+    /// <summary>
+    /// Only this constructor is declared, and it takes no arguments.
+    /// </summary>
+    internal InternalMarker()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class LayoutNode2 : ElementNodeBase
+{
+    public LayoutNode2()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class ListItemNode : q, IItemMarker
+{
+    public ListItemNode()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class ListNode : ElementBase2
+{
+    public ListNode()
+    {
+    }
+}

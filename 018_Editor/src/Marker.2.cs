@@ -1,0 +1,9 @@
+/// <summary>
+/// Carries no state; only its identity can matter.
+/// </summary>
+internal sealed class Marker
+{
+    public Marker()
+    {
+    }
+}

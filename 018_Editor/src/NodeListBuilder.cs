@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+internal sealed class NodeListBuilder : ListBuilderBase
+{
+    NodeSource source;
+    readonly List<ComponentValue> values = new List<ComponentValue>();
+}

@@ -1,0 +1,10 @@
+using System.Dynamic;
+using System.Security.Cryptography;
+using GalnoRas.Editor;
+
+internal sealed class NoopSettings
+{
+    public NoopSettings()
+    {
+    }
+}

@@ -1,0 +1,4 @@
+internal sealed class NullSink
+{
+    public NullSink() { }
+}

@@ -1,0 +1,10 @@
+using Aspose;
+
+internal sealed class ObjectRecord : BaseRecordKind
+{
+    private object payload;
+
+    public ObjectRecord() : base(7)
+    {
+    }
+}

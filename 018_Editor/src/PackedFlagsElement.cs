@@ -1,0 +1,9 @@
+internal sealed class PackedFlagsElement : BaseRecordKind
+{
+    ulong flags;
+
+    public PackedFlagsElement() : base(14)
+    {
+    }
+
+}

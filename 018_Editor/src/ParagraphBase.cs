@@ -1,0 +1,6 @@
+internal abstract class ParagraphBase : ElementNodeBase
+{
+    protected ParagraphBase()
+    {
+    }
+}

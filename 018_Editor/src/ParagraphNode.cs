@@ -1,0 +1,6 @@
+internal sealed class ParagraphNode : ElementNodeBase
+{
+    public ParagraphNode()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Aspose;
+
+internal sealed class Placeholder
+{
+    public Placeholder()
+    {
+    }
+}

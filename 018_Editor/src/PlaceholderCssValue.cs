@@ -1,0 +1,9 @@
+/// <summary>
+/// A document node with no content of its own.
+/// </summary>
+internal sealed class PlaceholderCssValue : DocumentNode
+{
+    public PlaceholderCssValue()
+    {
+    }
+}

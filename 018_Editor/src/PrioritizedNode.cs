@@ -1,0 +1,5 @@
+using Aspose;
+internal abstract class PrioritizedNode
+{
+    public abstract byte GetPriority();
+}

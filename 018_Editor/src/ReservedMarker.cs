@@ -1,0 +1,4 @@
+internal sealed class ReservedMarker
+{
+    internal ReservedMarker() { }
+}

@@ -1,0 +1,6 @@
+using System.Diagnostics.CodeAnalysis;
+
+internal sealed class ReservedStub
+{
+    public ReservedStub() { }
+}

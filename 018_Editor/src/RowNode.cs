@@ -1,0 +1,6 @@
+internal sealed class RowNode : ElementNodeBase
+{
+    public RowNode()
+    {
+    }
+}

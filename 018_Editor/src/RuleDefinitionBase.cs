@@ -1,0 +1,6 @@
+using Aspose;
+
+internal abstract class RuleDefinitionBase
+{
+    private ReferenceBase reference;
+}

@@ -1,0 +1,6 @@
+internal sealed class RunNode : ElementNodeBase
+{
+    public RunNode()
+    {
+    }
+}

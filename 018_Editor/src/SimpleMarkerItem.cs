@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker node type that adds no members to ElementNodeBase.
+/// </summary>
+internal sealed class SimpleMarkerItem : ElementNodeBase
+{
+}

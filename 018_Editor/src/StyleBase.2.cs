@@ -1,0 +1,9 @@
+/// <summary>
+/// Base class of the style nodes.
+/// </summary>
+internal abstract class StyleBase : HtmlNode
+{
+    protected StyleBase()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class TableNode : ElementNodeBase
+{
+    public TableNode()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class TextNode : ElementNodeBase
+{
+    public TextNode()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+internal sealed class TextRunElement : TextItem
+{
+    public TextRunElement()
+    {
+    }
+
+    public TextRunElement(string text) : base(text)
+    {
+    }
+}

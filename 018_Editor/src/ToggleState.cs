@@ -1,0 +1,6 @@
+internal sealed class ToggleState : BaseStyleNode
+{
+    bool isEnabled = false;
+    bool isExplicit = false;
+
+}

@@ -1,0 +1,7 @@
+#pragma warning disable
+internal sealed class DefaultSettings
+{
+    public DefaultSettings()
+    {
+    }
+}

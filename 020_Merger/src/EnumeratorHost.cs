@@ -1,0 +1,6 @@
+/// <summary>
+/// This static class has no members.
+/// </summary>
+internal static class EnumeratorHost
+{
+}

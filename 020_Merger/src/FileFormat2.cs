@@ -1,0 +1,57 @@
+/// <summary>
+/// Represents file formats used internally
+/// </summary>
+internal enum FileFormat2 : long
+{
+	/// <summary>
+	/// Undefined is -1, so Doc is 0; names and order match FileFormat.
+	/// </summary>
+	Undefined = -1,
+	Doc,
+	Docm,
+	Docx,
+	Dot,
+	Dotm,
+	Dotx,
+	Rtf,
+	Odt,
+	Ott,
+	Html,
+	Mht,
+	Txt,
+	Csv,
+	Garvira,
+	Ppt,
+	Pps,
+	Pptx,
+	Ppsx,
+	Odp,
+	Otp,
+	Xls,
+	Xlsx,
+	Xlsm,
+	Xlsb,
+	Xltm,
+	Xltx,
+	Xlt,
+	Ods,
+	Pdf,
+	Epub,
+	Xps,
+	Ps,
+	Tex,
+	Vsdx,
+	Vsdm,
+	Vssx,
+	Vssm,
+	Vtx,
+	Vstm,
+	Vdx,
+	Vstx,
+	Vsx,
+	One,
+	Bmp,
+	Png,
+	Tiff,
+	Jpeg
+}

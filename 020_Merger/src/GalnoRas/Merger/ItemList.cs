@@ -1,0 +1,7 @@
+using System.Collections.ObjectModel;
+
+namespace GalnoRas.Merger
+{
+    sealed class ItemList : System.Collections.ObjectModel.Collection<ItemInfo> {
+    }
+}

@@ -1,0 +1,6 @@
+using System.IO;
+
+internal interface IStreamProcessor
+{
+	Stream Process(Stream stream, PageRange range);
+}

@@ -1,0 +1,5 @@
+internal enum JoinDirection
+{
+	JoinByRowsFirst,
+	JoinByColumnFirst
+}

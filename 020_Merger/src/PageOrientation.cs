@@ -1,0 +1,7 @@
+using System.Xml.XPath;
+
+internal enum PageOrientation
+{
+	Portrait,
+	Landscape
+}

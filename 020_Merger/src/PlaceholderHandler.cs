@@ -1,0 +1,7 @@
+#pragma warning disable
+internal sealed class PlaceholderHandler
+{
+    public PlaceholderHandler()
+    {
+    }
+}

@@ -1,0 +1,5 @@
+internal enum SplitMode
+{
+	Pages,
+	Interval
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+internal sealed class ConstantTableB : EnumValueInterpreter<int>
+{
+    /// <summary>
+    /// Codes 0 to 2 take display names from the shared string table.
+    /// </summary>
+    private static readonly Dictionary<int, string> ValueNames = new Dictionary<int, string>() { { 0, StringTable.GetTagName(-510326434) }, { 1, StringTable.GetTagName(-510326486) }, { 2, StringTable.GetTagName(-510326474) } };
+}

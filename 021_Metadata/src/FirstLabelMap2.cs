@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Maps values to labels.
+/// </summary>
+internal sealed class FirstLabelMap2 : EnumValueInterpreter<int>
+{
+    /// <summary>
+    /// The text.
+    /// </summary>
+    private static readonly Dictionary<int, string> Text = new Dictionary<int, string>()
+                                                                        {
+                                                                            { 0, StringTable.GetTagName(-510325780) },
+                                                                            { 1, StringTable.GetTagName(-510325765) }
+                                                                        };
+}

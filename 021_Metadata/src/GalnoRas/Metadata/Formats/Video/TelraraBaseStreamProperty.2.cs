@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using GalnoRas.Metadata.Common;
+
+namespace GalnoRas.Metadata.Formats.Video
+{
+    /// <summary>
+    /// Represents the metadata property of an TELRARA stream.
+    /// </summary>
+    public abstract class TelraraBaseStreamProperty : CustomPackage
+    {
+        /// <inheritdoc />
+        protected override IEnumerable<PropertyDescriptor> PropertyDescriptors
+        {
+            // Both values are read-only integers shown through an enum interpreter. Every derived
+            // stream class inherits these two descriptors unless it overrides this getter.
+            get
+            {
+                // Stream type.
+                yield return new PropertyDescriptor("StreamType", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(TelraraStreamType)));
+
+                // Extended stream properties flags.
+                yield return new PropertyDescriptor("SetExtendedStreamPropertiesFlags", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(TelraraExtendedStreamPropertyFlags)));
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using GalnoRas.Metadata.Common;
+using GalnoRas.Metadata.Tagging;
+
+namespace GalnoRas.Metadata.Standards.Xmp.Schemes
+{
+    /// <summary>
+    /// Represents the Xmp Media Management package.
+    /// </summary>
+    public sealed class XmpMediaManagementPackage : XmpPackage
+    {
+        /// <summary>
+        /// Gets the descriptors.
+        /// </summary>
+        public override IEnumerable<PropertyDescriptor> Descriptors
+        {
+            get
+            {
+                // This struct descriptor is yielded first, before the xmpMM fields, and gets only
+                // the Remove access level.
+                yield return Struct<XmpResourceRef>("deprecated", PropertyAccessLevels.Remove, Tags.Origin.Source);
+
+                yield return Simple<XmpText>("xmpMM:DerivedFrom", PropertyAccessLevels.Full, Tags.PropertyType.Identifier);
+                yield return Simple<XmpText>("xmpMM:DocumentID", PropertyAccessLevels.Full, Tags.Origin.Source);
+                yield return Simple<XmpText>("xmpMM:InstanceID", PropertyAccessLevels.Full, Tags.Content.Version);
+                // History is an ordered array of versions, so entry order carries meaning. It gets
+                // Remove rather than Full access.
+                yield return Array<XmpVersion>("xmpMM:History", XmpArrayType.Ordered, PropertyAccessLevels.Remove, Tags.Content.Version);
+            }
+        }
+    }
+}

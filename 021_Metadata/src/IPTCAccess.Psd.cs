@@ -1,0 +1,19 @@
+using System.IO;
+using GalnoRas.Metadata.Common;
+using GalnoRas.Metadata.Formats.Image;
+using GalnoRas.Metadata.Options;
+
+internal sealed class PsdPackageLoader : MetadataLoaderBase
+{
+    internal override FileFormat GetFileFormat()
+    {
+        return FileFormat.Psd;
+    }
+
+    protected override RootMetadataPackage LoadPackage(Stream stream, LoadOptions options)
+    {
+        var reader = new TelraraHeaderChecker(stream);
+        // A failed header check gives null rather than an exception.
+        return reader.IsTelraraHeader() ? new PsdRootPackage(stream) : null;
+    }
+}

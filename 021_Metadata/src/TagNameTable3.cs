@@ -1,0 +1,7 @@
+/// <summary>
+/// Only the listed codes between 0 and 95 have names. The table is sparse, so codes such as 2 or 94
+/// are not in it.
+/// </summary>
+internal sealed class TagNameTable3 : EnumValueInterpreter<int> {
+    private static readonly System.Collections.Generic.Dictionary<int, string> names = new System.Collections.Generic.Dictionary<int, string>(){{ 0, StringTable.GetTagName(-510359118) }, { 1, StringTable.GetTagName(-510359165) }, { 5, StringTable.GetTagName(-510359153) }, { 7, StringTable.GetTagName(-510359186) }, { 8, StringTable.GetTagName(-510359223) }, { 9, StringTable.GetTagName(-510359262) }, { 13, StringTable.GetTagName(-510359246) }, { 15, StringTable.GetTagName(-510359284) }, { 16, StringTable.GetTagName(-510359318) }, { 20, StringTable.GetTagName(-510359358) }, { 24, StringTable.GetTagName(-510359379) }, { 25, StringTable.GetTagName(-510359420) }, { 29, StringTable.GetTagName(-510359398) }, { 31, StringTable.GetTagName(-510359485) }, { 32, StringTable.GetTagName(-510359520) }, { 48, StringTable.GetTagName(-510359496) }, { 65, StringTable.GetTagName(-510359525) }, { 69, StringTable.GetTagName(-510357516) }, { 71, StringTable.GetTagName(-510357592) }, { 73, StringTable.GetTagName(-510357608) }, { 77, StringTable.GetTagName(-510357644) }, { 79, StringTable.GetTagName(-510357717) }, { 80, StringTable.GetTagName(-510357738) }, { 88, StringTable.GetTagName(-510357775) }, { 89, StringTable.GetTagName(-510357795) }, { 93, StringTable.GetTagName(-510357888) }, { 95, StringTable.GetTagName(-510357890) }};
+}

@@ -1,0 +1,7 @@
+internal sealed class TagNameTable4 : EnumValueInterpreter<int> {
+    /// <summary>
+    /// Keys must be unique, because the initializer calls Add and a repeat would throw during type
+    /// initialization. The keys are sparse: 0–7, 33–35, 65–67, 129–136, 255 and 65535.
+    /// </summary>
+    private static readonly System.Collections.Generic.Dictionary<int, string> names = new System.Collections.Generic.Dictionary<int, string>(){{ 0, StringTable.GetTagName(-510308702) }, { 33, StringTable.GetTagName(-510320787) }, { 131, StringTable.GetTagName(-510308711) }, { 1, StringTable.GetTagName(-510320829) }, { 34, StringTable.GetTagName(-510320820) }, { 132, StringTable.GetTagName(-510308910) }, { 2, StringTable.GetTagName(-510308806) }, { 35, StringTable.GetTagName(-510320862) }, { 133, StringTable.GetTagName(-510320848) }, { 3, StringTable.GetTagName(-510320895) }, { 65, StringTable.GetTagName(-510320869) }, { 134, StringTable.GetTagName(-510315813) }, { 4, StringTable.GetTagName(-510320928) }, { 66, StringTable.GetTagName(-510320905) }, { 135, StringTable.GetTagName(-510311088) }, { 5, StringTable.GetTagName(-510320900) }, { 67, StringTable.GetTagName(-510320937) }, { 136, StringTable.GetTagName(-510320932) }, { 6, StringTable.GetTagName(-510320974) }, { 129, StringTable.GetTagName(-510321021) }, { 255, StringTable.GetTagName(-510310068) }, { 7, StringTable.GetTagName(-510321005) }, { 130, StringTable.GetTagName(-510320996) }, { 65535, StringTable.GetTagName(-510322098) }};
+}

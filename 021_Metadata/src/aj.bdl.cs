@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Maps codes 0 and 1 to labels; any other code has no entry.
+/// </summary>
+internal sealed class TwoValueTexts : EnumValueInterpreter<int>
+{
+	private static readonly Dictionary<int, string> Labels = new Dictionary<int, string>
+	{
+		{
+			0,
+			StringTable.GetTagName(-510332420)
+		},
+		{
+			1,
+			StringTable.GetTagName(-510332458)
+		}
+	};
+}

@@ -1,0 +1,9 @@
+internal sealed partial class DefaultPolicy : DimensionValidatorBase
+{
+    private bool enabled;
+
+    public DefaultPolicy()
+    {
+        bru(false);
+    }
+}

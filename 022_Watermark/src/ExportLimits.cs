@@ -1,0 +1,5 @@
+internal sealed class ExportLimits : WatermarkSettingsBase
+{
+    private int minimum;
+    private int maximum;
+}

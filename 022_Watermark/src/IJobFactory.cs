@@ -1,0 +1,7 @@
+/// <summary>
+/// Each CreateJob call returns an IWatermarkSession.
+/// </summary>
+internal interface IJobFactory
+{
+    IWatermarkSession CreateJob();
+}

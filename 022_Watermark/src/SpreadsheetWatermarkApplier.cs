@@ -1,0 +1,5 @@
+internal sealed partial class SpreadsheetWatermarkApplier : ImageWatermarkBase, IWatermarkApplier2<GalnoRas.Watermark.Watermarks.ImageWatermark, GalnoRas.Watermark.Contents.Spreadsheet.SpreadsheetWorksheet>, IWatermarkApplier
+{
+    private StreamHolder stream;
+    private byte[] imageData;
+}

@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace Galnoras.Api.Contract.Signature
+{
+    /// <summary>
+    /// Holds one signature, while SignatureSignaturesResult carries the array form with a count.
+    /// </summary>
+    [DataContract]
+    public class SignatureSignatureResult : Result
+    {
+        public SignatureSignatureResult()
+        {            
+        }
+
+        [DataMember(Name = "signature")]
+        [XmlArray("signature")]
+        [XmlArrayItem("signature")]
+        public SignatureSignatureInfo Signature { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using Galnoras.Assembly.Data;
+
+namespace Galnoras.Assembly.Contract
+{
+	[DataContract]
+	public class GetQuestionnaireResult : Api.Contract.Result
+	{
+		public GetQuestionnaireResult()
+		{ }
+
+		/// <summary>
+		/// XmlSerializer omits a null Questionnaire, while DataContractSerializer writes it as nil.
+		/// </summary>
+		[XmlElement("questionnaire")]
+		[DataMember(Name = "questionnaire")]
+		public QuestionnaireInfo Questionnaire { get; set; }
+	}
+}

@@ -1,0 +1,27 @@
+using Galnoras.Data;
+
+namespace Galnoras.Core.Application
+{
+    public interface IAnnotationManagementService
+    {
+        bool SetRenlevextors(long sessionId, string[] emails);
+
+        /// <summary>
+        /// accessRights is optional and nullable, and null is passed when it is omitted.
+        /// </summary>
+        AnnotationRenlevextor AddRenlevextor(long sessionId, string  email, string firstName, string lastName, Common.AnnotationReviewerRights? accessRights = null);
+        
+        /// <summary>
+        /// Reviewers are removed by decimal id, while sessions use long ids.
+        /// </summary>
+        bool DeleteAnnotationReviewer(long sessionId, decimal reviewerId);
+
+        User[] GetRenlevextingUsersInfo(long sessionId);
+
+        AnnotationRenlevextor[] GetRenlevextors(long sessionId);
+
+        ReviewerContact[] GetReviewerContacts(long userId);
+
+        void SetReviewerContacts(long userId, ReviewerContact[] reviewerContacts);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Gives an untyped iterator over its items.
+/// </summary>
+internal interface IEnumerableSource
+{
+	IIterator GetEnumerator2();
+}

@@ -1,0 +1,545 @@
+using DraneZo;
+using DraneZo.Annotations;
+using DraneZo.Facades;
+using DraneZo.Optimization;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Threading;
+
+
+namespace PubOperate
+{
+    internal class pdfCompress
+    {
+        /// <summary>
+        /// Flattening turns each field into static page content; a field that fails is left as it
+        /// is.
+        /// </summary>
+        private static void FlatForm(Document pdfDoc)
+        {
+            DraneZo.Forms.Form form = pdfDoc.Form;
+            if (form != null && form.Fields != null)
+            {
+                foreach (DraneZo.Forms.Field field in form.Fields)
+                {
+                    try
+                    {
+                        field.Flatten();
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// delcontent true drops every annotation; false flattens each one into page content and
+        /// ignores failures.
+        /// </summary>
+        private static void FlatAnnotation(Document pdfDoc, bool delcontent)
+        {
+            foreach (Page page in pdfDoc.Pages)
+            {
+                if (page == null)
+                {
+                    continue;
+                }
+                if (delcontent)
+                {
+                    page.Annotations.Clear();
+                }
+                else
+                {
+                    foreach (Annotation annotation in page.Annotations)
+                    {
+                        if (annotation != null)
+                        {
+                            try
+                            {
+                                annotation.Flatten();
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Steps run in this order: flatten forms (CONDENSE only), the per-image pass, a plain
+        /// resource optimisation, then optimisation with the built options. Annotations are
+        /// flattened only when bImgCompressByAspose is false. The document is saved only when
+        /// strFileOutPath is non-empty.
+        /// </summary>
+        public static void PdfCompressByAspose(Document pdfDoc, CompressType enumCompressType, int nQuality, int nResolution, bool bImgCompressByAspose = true, string strFileOutPath = "")
+        {
+            if (enumCompressType == CompressType.COMPRESS_TYPE_CONDENSE)
+            {
+                FlatForm(pdfDoc);
+                if (!bImgCompressByAspose)
+                {
+                    FlatAnnotation(pdfDoc, false);
+                }
+            }
+            CompressPdfImage(pdfDoc, nQuality, nResolution, bImgCompressByAspose);
+            pdfDoc.OptimizeResources();
+            OptimizationOptions optimizeOptions = GetOptimizeOptions(enumCompressType, nQuality, nResolution, bImgCompressByAspose);
+            Util.memoryDispose();
+            pdfDoc.OptimizeResources(optimizeOptions);
+            if (!string.IsNullOrEmpty(strFileOutPath))
+            {
+                pdfDoc.Save(strFileOutPath);
+            }
+        }
+
+        /// <summary>
+        /// All three types set the same options except UnembedFonts, which is true only for
+        /// CONDENSE. When handleimage is false, the image settings go to a separate object that is
+        /// not attached to the returned options.
+        /// </summary>
+        private static OptimizationOptions GetOptimizeOptions(CompressType enumCompressType, int nQuality, int nResolution, bool handleimage = true)
+        {
+            OptimizationOptions optimizationOptions = new OptimizationOptions();
+            ImageCompressionOptions imageCompressionOptions = handleimage ? optimizationOptions.ImageCompressionOptions : new ImageCompressionOptions();
+            imageCompressionOptions.Version = ImageCompressionVersion.None;
+            switch (enumCompressType)
+            {
+                case CompressType.COMPRESS_TYPE_CLARITY:
+                    optimizationOptions.LinkDuplcateStreams = true;
+                    optimizationOptions.RemoveUnusedObjects = true;
+                    optimizationOptions.RemoveUnusedStreams = true;
+                    optimizationOptions.AllowReusePageContent = true;
+                    optimizationOptions.UnembedFonts = false;
+                    imageCompressionOptions.CompressImages = true;
+                    imageCompressionOptions.ImageQuality = nQuality;
+                    imageCompressionOptions.ResizeImages = true;
+                    imageCompressionOptions.MaxResolution = nResolution;
+                    break;
+                case CompressType.COMPRESS_TYPE_CONDENSE:
+                    optimizationOptions.LinkDuplcateStreams = true;
+                    optimizationOptions.RemoveUnusedObjects = true;
+                    optimizationOptions.RemoveUnusedStreams = true;
+                    optimizationOptions.AllowReusePageContent = true;
+                    optimizationOptions.UnembedFonts = true;
+                    imageCompressionOptions.CompressImages = true;
+                    imageCompressionOptions.ImageQuality = nQuality;
+                    imageCompressionOptions.ResizeImages = true;
+                    imageCompressionOptions.MaxResolution = nResolution;
+                    break;
+                case CompressType.COMPRESS_TYPE_NORMAL:
+                default:
+                    optimizationOptions.LinkDuplcateStreams = true;
+                    optimizationOptions.RemoveUnusedObjects = true;
+                    optimizationOptions.RemoveUnusedStreams = true;
+                    optimizationOptions.AllowReusePageContent = true;
+                    optimizationOptions.UnembedFonts = false;
+                    imageCompressionOptions.CompressImages = true;
+                    imageCompressionOptions.ImageQuality = nQuality;
+                    imageCompressionOptions.ResizeImages = true;
+                    imageCompressionOptions.MaxResolution = nResolution;
+                    break;
+            }
+            return optimizationOptions;
+        }
+
+        /// <summary>
+        /// When bImgCompressByAspose is false, images of the page and of its form XObjects are
+        /// re-encoded as JPEG here. Stamp annotation images are re-encoded in both modes.
+        /// </summary>
+        private static void CompressPdfImage(Document pdfDoc, int nQuality, int nResolution, bool bImgCompressByAspose)
+        {
+            if (pdfDoc != null)
+            {
+                foreach (Page page in pdfDoc.Pages)
+                {
+                    if (page == null)
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        if (!bImgCompressByAspose)
+                        {
+                            CompressXImage(page.Resources.Images, nQuality, nResolution);
+                            foreach (XForm xform in page.Resources.Forms)
+                            {
+                                if (xform.Resources != null)
+                                {
+                                    CompressXImage(xform.Resources.Images, nQuality, nResolution);
+                                }
+                            }
+                        }
+                        foreach (StampAnnotation annotation in page.Annotations)
+                        {
+                            try
+                            {
+                                if (annotation != null && annotation.Image != null)
+                                {
+                                    Bitmap bitmap = new Bitmap(annotation.Image);
+                                    // This changes only the DPI metadata; the pixel size stays the
+                                    // same.
+                                    bitmap.SetResolution((float)nResolution, (float)nResolution);
+                                    MemoryStream img = CompressImg(bitmap, nQuality);
+                                    bitmap.Dispose();
+                                    annotation.Image = img;
+                                    img.Close();
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns null when no installed encoder has this MIME type.
+        /// </summary>
+        private static ImageCodecInfo GetEncoderInfo(string strPicType)
+        {
+            ImageCodecInfo[] imageEncoders = ImageCodecInfo.GetImageEncoders();
+            for (int i = 0; i < imageEncoders.Length; i++)
+            {
+                if (imageEncoders[i].MimeType == strPicType)
+                {
+                    return imageEncoders[i];
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The returned stream is empty when no JPEG encoder exists. nQuality is the GDI+ JPEG
+        /// quality, 0 to 100.
+        /// </summary>
+        private static MemoryStream CompressImg(Bitmap bitmap, int nQuality)
+        {
+            MemoryStream memoryStream = new MemoryStream();
+            ImageCodecInfo encoderInfo = GetEncoderInfo("image/jpeg");
+            if (encoderInfo!= null)
+            {
+                EncoderParameters encoderParameters = new EncoderParameters(1);
+                encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)nQuality);
+                bitmap.Save(memoryStream, encoderInfo, encoderParameters);
+            }
+            return memoryStream;
+        }
+
+        /// <summary>
+        /// Replace takes a 1-based index, so num starts at 1 and also advances after a failed image
+        /// to stay in step with the collection.
+        /// </summary>
+        private static void CompressXImage(XImageCollection images, int nQuality, int nResolution)
+        {
+            int num = 1;
+            foreach (XImage ximage in images)
+            {
+                try
+                {
+                    MemoryStream memoryStream = new MemoryStream();
+                    ximage.Save(memoryStream, ImageFormat.Jpeg, nResolution);
+                    Bitmap bitmap = new Bitmap(memoryStream);
+                    memoryStream = CompressImg(bitmap, nQuality);
+                    bitmap.Dispose();
+                    images.Replace(num, memoryStream, nQuality);
+                    memoryStream.Close();
+                }
+                catch
+                {
+                }
+                num++;
+            }
+        }
+
+        protected static MemoryStream GetCompressPdfStream(Document pdfFileTmp, Stream pdfFileStream, int nImageQuality, int nCompressType, int nResolution, bool bImgCompressByAspose, string strFileOutPath)
+        {
+            MemoryStream memoryStream = new MemoryStream();
+            pdfFileTmp = new Document(pdfFileStream);
+            PdfCompressByAspose(pdfFileTmp, (CompressType)nCompressType, nImageQuality, nResolution, bImgCompressByAspose, strFileOutPath);
+            pdfFileTmp.Save(memoryStream);
+            return memoryStream;
+        }
+
+        /// <summary>
+        /// Returns the compressed byte length, trying in turn: the quality at 72 dpi with library
+        /// image handling; quality minus 15 (at least 1) at 96 dpi; the quality with the per-image
+        /// pass. If all three fail, it estimates input length times quality percent, e.g. 1,000,000
+        /// bytes at 60 gives 600,000. The input stream is closed in every case.
+        /// </summary>
+        protected static long GetCompressPdfStreamSizeEx(Stream pdfFileStream, int nImageQuality, int nCompressType, string strFileOutPath)
+        {
+            long result = 0L;
+            Document pdfFileTmp = null;
+            MemoryStream memoryStream = new MemoryStream();
+            try
+            {
+                memoryStream = GetCompressPdfStream(pdfFileTmp, pdfFileStream, nImageQuality, nCompressType, 72, true, strFileOutPath);
+                result = memoryStream.Length;
+            }
+            catch
+            {
+                try
+                {
+                    if (pdfFileTmp != null)
+                    {
+                        pdfFileTmp.FreeMemory();
+                        pdfFileTmp.Dispose();
+                        pdfFileTmp = null;
+                    }
+                    int nImageQuality2 = nImageQuality - 15;
+                    if (nImageQuality2 <= 0)
+                    {
+                        nImageQuality2 = 1;
+                    }
+                    memoryStream = GetCompressPdfStream(pdfFileTmp, pdfFileStream, nImageQuality2, nCompressType, 96, true, strFileOutPath);
+                    result = memoryStream.Length;
+                }
+                catch
+                {
+                    try
+                    {
+                        if (pdfFileTmp != null)
+                        {
+                            pdfFileTmp.FreeMemory();
+                            pdfFileTmp.Dispose();
+                            pdfFileTmp = null;
+                        }
+                        memoryStream = GetCompressPdfStream(pdfFileTmp, pdfFileStream, nImageQuality, nCompressType, 72, false, strFileOutPath);
+                        return memoryStream.Length;
+                    }
+                    catch
+                    {
+                        return pdfFileStream.Length * nImageQuality / 100;
+                    }
+                }
+            }
+            finally
+            {
+                try
+                {
+                    memoryStream.Close();
+                    memoryStream.Dispose();
+                    pdfFileStream.Close();
+                    pdfFileStream.Dispose();
+                    if (pdfFileTmp != null)
+                    {
+                        pdfFileTmp.FreeMemory();
+                        pdfFileTmp.Dispose();
+                    }
+                }
+                catch
+                {
+                }
+            }
+            return result;
+        }
+        
+        /// <summary>
+        /// Returns the estimated output size in bytes, or -1 for an empty file, no pages, no chunks
+        /// or any error. The pages are cut into chunks, each chunk is compressed on the thread
+        /// pool, and the saving measured on the chunks is subtracted from the file length.
+        /// </summary>
+        public static long GetCompressSizeForThread(string filesPath, string Quality, string filePwd, string pageRange, string Kind)
+        {
+            long result;
+            Document document = null;
+
+            try
+            {
+                FileInfo fileInfo = new FileInfo(filesPath);
+                long length = fileInfo.Length;
+                if (length == 0L)
+                {
+                    result = -1L;
+                }
+                else
+                {
+                    Document tmpDocument = new Document(filesPath, string.IsNullOrEmpty(filePwd) ? "" : filePwd);
+                    document = new Document();
+                    int i;
+                    if (string.IsNullOrEmpty(pageRange))
+                    {
+                        document = tmpDocument;
+                    }
+                    else
+                    {
+                        for (i = 1; i < tmpDocument.Pages.Count; i++)
+                        {
+                            try
+                            {
+                                document.Pages.Add(tmpDocument.Pages[i]);
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    if (document.Pages.Count == 0)
+                    {
+                        result = -1L;
+                    }
+                    else
+                    {
+                        if (string.IsNullOrEmpty(Quality))
+                        {
+                            Quality = Convert.ToString(60);
+                        }
+                        if (string.IsNullOrEmpty(Kind))
+                        {
+                            Kind = Convert.ToString(1);
+                        }
+                        int nQuality = int.Parse(Quality);
+                        int nCompressType = int.Parse(Kind);
+                        double num3 = 5;
+                        // The chunk size is ceil(pages / 5). Example: 12 pages give 3 per chunk
+                        // and 4 chunks; 7 pages give 2 per chunk, 3 full chunks and a remainder of
+                        // 1.
+                        int pagesPerFile = (int)Math.Ceiling((double)(document.Pages.Count / num3));
+                        int num5 = document.Pages.Count / pagesPerFile;
+                        int num6 = document.Pages.Count % pagesPerFile;
+                        List<Stream> list = new List<Stream>();
+                        long streamsTotalSize = 0L;
+                        long intCompressSize = 0L;
+                        int j;
+                        for (j = 0; j < num5; j++)
+                        {
+                            Document document2 = new Document();
+                            // k is 0-based and Pages is 1-based, hence k + 1.
+                            for (int k = j * pagesPerFile; k < (j + 1) * pagesPerFile; k++)
+                            {
+                                try
+                                {
+                                    document2.Pages.Add(document.Pages[k + 1]);
+                                }
+                                catch
+                                {
+                                }
+                            }
+                            try
+                            {
+                                if (document2.Pages.Count != 0)
+                                {
+                                    MemoryStream memoryStream = new MemoryStream();
+                                    document2.Save(memoryStream, SaveFormat.Pdf);
+                                    streamsTotalSize += memoryStream.Length;
+                                    list.Add(memoryStream);
+                                    document2.FreeMemory();
+                                    document2.Dispose();
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        if (num6 > 0)
+                        {
+                            Document document3 = new Document();
+                            int num8 = num5 * pagesPerFile;
+                            for (int l = num8; l < num8 + num6; l++)
+                            {
+                                try
+                                {
+                                    document3.Pages.Add(document.Pages[l + 1]);
+                                }
+                                catch
+                                {
+                                }
+                            }
+                            try
+                            {
+                                if (0 < document3.Pages.Count)
+                                {
+                                    MemoryStream memoryStream2 = new MemoryStream();
+                                    document3.Save(memoryStream2, SaveFormat.Pdf);
+                                    streamsTotalSize += memoryStream2.Length;
+                                    list.Add(memoryStream2);
+                                    document3.FreeMemory();
+                                    document3.Dispose();
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        if (list.Count == 0)
+                        {
+                            result = -1L;
+                        }
+                        else
+                        {
+                            ManualResetEvent[] events = new ManualResetEvent[list.Count];
+                            for (int m = 0; m < list.Count; m++)
+                            {
+                                ManualResetEvent tmpEvent = null;
+                                try
+                                {
+                                    // These locals are declared inside the loop so that each
+                                    // delegate captures its own stream and event.
+                                    Stream FileStream = list[m];
+                                    string FilePath = string.Empty;
+                                    tmpEvent = (events[m] = new ManualResetEvent(false));
+                                    ThreadPool.QueueUserWorkItem(delegate (object obj)
+                                    {
+                                        long GetCompressSize = GetCompressPdfStreamSizeEx(FileStream, nQuality, nCompressType, FilePath);
+                                        // Workers finish concurrently, so the total is added
+                                        // atomically.
+                                        Interlocked.Add(ref intCompressSize, GetCompressSize);
+                                        tmpEvent.Set();
+                                    });
+                                }
+                                catch
+                                {
+                                    // Setting the event on failure keeps WaitAll from blocking on
+                                    // a work item that never ran.
+                                    if (tmpEvent != null)
+                                    {
+                                        tmpEvent.Set();
+                                    }
+                                }
+                            }
+                            // WaitAll accepts at most 64 handles; the chunking never makes more
+                            // than 5 here.
+                            WaitHandle.WaitAll(events);
+                            // Example: length 1,000,000, chunks 1,100,000 before and 700,000 after
+                            // compression give 1,000,000 - 400,000 = 600,000.
+                            long num7 = length - (streamsTotalSize - intCompressSize);
+                            // When compression grew the chunks, the original length is reported.
+                            if (intCompressSize > streamsTotalSize || num7 > length)
+                            {
+                                result = length;
+                            }
+                            else
+                            {
+                                result = num7;
+                            }
+                        }
+                    }
+                }
+            }
+            catch
+            {
+                result = -1L;
+            }
+            finally
+            {
+                if (document != null)
+                {
+                    document.FreeMemory();
+                    document.Dispose();
+                }
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Trace methods are not defined in this file.
+/// </summary>
+class TraceCli
+{
+}

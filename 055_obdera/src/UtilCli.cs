@@ -1,0 +1,6 @@
+/// <summary>
+/// Helper methods are not defined in this file.
+/// </summary>
+class UtilCli
+{
+}

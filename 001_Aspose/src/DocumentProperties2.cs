@@ -1,3 +1,4 @@
+using Aspose.Cells;
 using System.Collections;
 
 internal sealed class DocumentProperties2

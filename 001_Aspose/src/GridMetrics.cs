@@ -1,3 +1,4 @@
+using Aspose.Cells;
 using System.Drawing;
 
 sealed class GridMetrics

@@ -1,3 +1,4 @@
+using Aspose.Cells;
 using System;
 using System.Drawing;
 using System.IO;

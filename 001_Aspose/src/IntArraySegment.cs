@@ -1,3 +1,4 @@
+using Aspose.Cells;
 internal sealed class IntArraySegment : Enumerable
 {
 	private readonly int[] values;

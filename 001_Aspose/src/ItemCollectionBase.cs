@@ -1,3 +1,4 @@
+using Aspose.Cells;
 using System.Collections;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;

@@ -1,3 +1,4 @@
+using Aspose.Cells.Svg.Garmenix;
 using System;
 using System.Collections;
 using System.Drawing;

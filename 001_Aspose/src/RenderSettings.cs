@@ -1,3 +1,4 @@
+using Aspose.Cells;
 /// <summary>
 /// Drawing options with a default base size of 36. All three enable flags start as true.
 /// </summary>

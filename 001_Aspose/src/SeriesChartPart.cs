@@ -1,3 +1,4 @@
+using Aspose.Cells;
 internal sealed class SeriesChartPart : CollectionItem
 {
 

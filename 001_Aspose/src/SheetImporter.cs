@@ -1,3 +1,4 @@
+using com.aspose.cells;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Aspose.Cells;
 /// <summary>
 /// One value, yielded once until Reset; indexing returns it for any index.
 /// </summary>

@@ -1,3 +1,4 @@
+using Aspose.Cells;
 /// <summary>
 /// An inclusive integer range start, start+step, ... up to end. Only positive steps end enumeration
 /// correctly.

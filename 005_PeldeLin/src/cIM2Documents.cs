@@ -331,7 +331,7 @@ namespace PeldeLin
         }
     }
 
-    internal class cIM2Documents
+    public class cIM2Documents
     {
         private List<cIM2Document> _data;
         private int _total_count;
@@ -414,7 +414,7 @@ namespace PeldeLin
             return returnValue;
         }
 
-        internal enum lvDocumentSort
+        public enum lvDocumentSort
         {
             None,
             idEvbera,
@@ -841,6 +841,7 @@ namespace PeldeLin
             System.IO.StreamWriter oStreamWriter = new System.IO.StreamWriter(oMemoryStream);
             //' The first boundary
             oStreamWriter.Write("\r\n");
+            oStreamWriter.Write("--");
             oStreamWriter.Write(boundary);
             oStreamWriter.Write("\r\n");
             //' the Metadata form data
@@ -853,6 +854,7 @@ namespace PeldeLin
             oStreamWriter.Write("\r\n");
             oStreamWriter.Write(sProfile);
             oStreamWriter.Write("\r\n");
+            oStreamWriter.Write("--");
             oStreamWriter.Write(boundary);
             oStreamWriter.Write("\r\n");
             //' the file upload form data

@@ -33,8 +33,9 @@ namespace Syromex.CBSCustomizedClient
                 return;
             }
             // Settings file path is taken from the executable's folder, not the working directory,
-            // so it stays the same however the helper is launched.
-            var myPath        = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+            // so it stays the same however the helper is launched (the entry assembly, since under
+            // Mono the process's main module is the runtime).
+            var myPath        = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
             var customizeFile = ReportParams.FilePath;
 
             // Nothing is written or opened when the customization file fails to load.
@@ -73,7 +74,7 @@ namespace Syromex.CBSCustomizedClient
         {
             try
             {
-                string inifile = System.IO.Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "allbuyurl.ini");
+                string inifile = System.IO.Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "allbuyurl.ini");
                 IniFile iniFile = new IniFile(inifile);
                 iniFile.IniWriteValue("AllUrl", "OrderPage", CustomizeClient.OrderPage);
                 iniFile.IniWriteValue("AllUrl", "BootableOrderPage", CustomizeClient.StringInfo("EssentialUpgradetoAdavnceOrderPage"));

@@ -23,6 +23,10 @@ namespace Syromex.CBSCustomizedClient
 
         public static String StringURL { get; private set; } //所需要跳转的连接
 
+        public static String DocumentPath { get; private set; } //需要生成缩略图的文档
+
+        public static String DocumentOutPath { get; private set; } //缩略图输出目录
+
         //解析启动参数
         public static void ParseParams(string[] args)
         {
@@ -46,6 +50,12 @@ namespace Syromex.CBSCustomizedClient
                         // A value that is not numeric throws FormatException; numbers outside the
                         // enum are kept and later open nothing.
                         AgentType = (_AgentType)Convert.ToInt32(args[i + 1]);
+                        break;
+                    case "/DocumentPath":
+                        DocumentPath = args[i + 1];
+                        break;
+                    case "/DocumentOutPath":
+                        DocumentOutPath = args[i + 1];
                         break;
                     case "/OpenURL":
                         StringURL = args[i + 1];

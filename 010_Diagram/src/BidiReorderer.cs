@@ -1,3 +1,4 @@
+using Aspose.Diagram;
 using System.Collections;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using Aspose.Diagram;
 /// <summary>
 /// Splits a style string of "key: value;" pairs into PropertyEntry items, kept in order in Pairs().
 /// </summary>

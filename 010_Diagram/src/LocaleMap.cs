@@ -1,3 +1,4 @@
+using Aspose.Diagram.Internal.Rendering;
 using System.Globalization;
 using Aspose.Diagram;
 

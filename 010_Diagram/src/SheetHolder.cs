@@ -1,3 +1,4 @@
+using Aspose.Diagram;
 /// <summary>
 /// Holds a component collection and a named-item cache, both created once and never replaced.
 /// </summary>

@@ -1,3 +1,4 @@
+using Aspose.Diagram;
 /// <summary>
 /// Resolves styles and color indexes for document cells.
 /// </summary>

@@ -1,3 +1,4 @@
+using GalnoRas.Merger;
 /// <summary>
 /// A record whose type code is always 3.
 /// </summary>

@@ -1,3 +1,4 @@
+using GalnoRas.Merger;
 #pragma warning disable 1591
 
 /// <summary>

@@ -1,3 +1,4 @@
+using GalnoRas.Merger;
 internal sealed class OutputNameOptions : EntryBase
 {
 	private string outputName;

@@ -1,3 +1,4 @@
+using GalnoRas.Merger;
 using System.IO;
 
 internal sealed class PageRangeExtractor : DocumentExporter, IDocumentProcessor

@@ -1,3 +1,4 @@
+using GalnoRas.Merger;
 using System;
 using System.Linq;
 

@@ -1,3 +1,4 @@
+using GalnoRas.Merger;
 using System;
 using System.Reflection;
 #pragma warning disable 1591

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 using GalnoRas.Metadata.Common;
 
 internal class DateTimeValueInterpreter : ValueInterpreter

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata;
 using System.IO;
 using System.Text;
 using GalnoRas.Metadata.Common;

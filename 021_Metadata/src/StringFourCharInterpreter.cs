@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 using System.Text;
 using GalnoRas.Metadata.Common;
 

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.Xmp;
 using System.Xml;
 using GalnoRas.Metadata.Standards.Xmp;
 

@@ -1,3 +1,4 @@
+using Galnoras.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -503,6 +503,8 @@ namespace Galtarix.Common.DORVOLINLog
             long size;
 
             ConfigureLogger(ConfigFile, out bebugEnabled, out fileBackup, out backupDays, out size);
+            if (_objLog == null)
+                _objLog = new Logger(typeof(Logger).ToString());
             _objLog._bIsDebugEnabled = bebugEnabled;
             _objLog._sFilebackup = fileBackup;
             _objLog._sBackupdays = backupDays;

@@ -1,5 +1,4 @@
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using Galtarix.PRINOLOR.ImportConnector.Config.Service;
 
 namespace Galtarix.PRINOLOR.ImportConnector
 {

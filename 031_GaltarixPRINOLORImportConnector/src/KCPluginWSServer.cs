@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Licensing;
 using Galtarix.PRINOLOR.ImportConnector.MessageSource.MC;
 using Galtarix.PRINOLOR.ImportConnector.Config;

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using Galtarix.PRINOLOR.ImportConnector.Messages.Locking;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Licensing;

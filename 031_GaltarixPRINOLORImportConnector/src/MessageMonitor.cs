@@ -83,7 +83,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
         public MessageMonitor(ConnectionConfig connection, List<DestinationConfig> destinations
             , IMessageProvider messageProvider
             , List<IMessageProcessor> messageProcessorPool, int instanceNumber)
-            : base(Common.KFXLog.Logger.GetLoggerInstance(typeof(MessageMonitor)))
+            : base(Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(MessageMonitor)))
         {
             LogRegistry.GetLoggerInstance().DebugEntry(GetType(), "MessageMonitor");
             _messageProvider = messageProvider;

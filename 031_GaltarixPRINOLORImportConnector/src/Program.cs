@@ -5,7 +5,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Startup.Commands;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System.Management;
 using System.Security.Principal;
 using System.IO;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using TCIPC;
 
 namespace Galtarix.PRINOLOR.ImportConnector
@@ -22,7 +22,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
         private Information tcIPCInformation;
 
         public TCSRV(List<MessageMonitor> monitors, string channel)
-			: base(Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(TCSRV)))
+			: base(Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(TCSRV)))
         {
             _monitors = monitors;
             this.channel = channel;

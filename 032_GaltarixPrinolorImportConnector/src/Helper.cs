@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Galtarix.Security;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System.Windows.Forms;
-using Galtarix.PRINOLOR.ImportConnector.Config.EmailRecipient;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;

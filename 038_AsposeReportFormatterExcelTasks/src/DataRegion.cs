@@ -191,7 +191,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 
 					if ( lineCollection.Count != 0 )
 					{
-						if ( line_count < _RowBufferCount )
+						if ( line_count <= _RowBufferCount )
 							line_width = internalImportArray( cells, lineCollection, this.Left, Top + ( line_count - lineTrack ) );
 						else
 							line_width = internalImportArray( cells, lineCollection, this.Left, Top + ( line_count - lineTrack ) + 1 );

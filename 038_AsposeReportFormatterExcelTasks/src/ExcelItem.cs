@@ -84,7 +84,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 		private void SetLicense()
 		{
 			License report_lic = null;
-			Cell cell = null;
+			Aspose.Excel.Cell cell = null;
 			int iStyle;
 			Style style;
 

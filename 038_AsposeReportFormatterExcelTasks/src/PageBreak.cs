@@ -101,7 +101,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 
             // Left is cast to byte before naming the column, so only values 0 to 255 give the
             // intended column; a larger Left wraps around rather than failing.
-            string cellname = Cells.ColumnIndexToName((byte)Left) + Cells.RowIndexToName(Top);
+            string cellname = Aspose.Excel.Cells.ColumnIndexToName((byte)Left) + Aspose.Excel.Cells.RowIndexToName(Top);
 
             // BreakRows and BreakColumns are independent; both false adds no break, both true adds
             // a horizontal and a vertical break at the same cell.

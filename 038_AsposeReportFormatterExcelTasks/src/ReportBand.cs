@@ -35,7 +35,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 		private string _rowsInserted = null;
 
 		private Style _style = null;
-		private Cell _cell = null;
+		private Aspose.Excel.Cell _cell = null;
 
 		public ReportBand()
 		{
@@ -153,7 +153,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 			set { _dataType = value; }
 		}
 
-		public Cell CurrentCell
+		public Aspose.Excel.Cell CurrentCell
 		{
 			get { return _cell; }
 			set { _cell = value; }

@@ -56,7 +56,7 @@ namespace Syromex.OfficeLibrary
                                 // 子节节点  
                                 String Section = string.Format("thumb{0:D}", i);
                                 String ini = iniFile.IniReadValue("thumbnail", Section);
-                                if (ini == "") //跳出循环
+                                if (string.IsNullOrEmpty(ini)) //跳出循环
                                 {
                                     break;
                                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Timers;
 using System.IO;
+using Syromex.CBSCustomizedClient;
 
 
 namespace Syromex.OfficeLibrary
@@ -78,7 +79,7 @@ namespace Syromex.OfficeLibrary
                         string key = string.Format("thumb{0:D}", i);
                         string str = inif.IniReadValue("thumbnail", key, null);
 
-                        if (str == "") continue;
+                        if (string.IsNullOrEmpty(str)) continue;
 
                         int thumbIndx = Convert.ToInt32(str);
                         iso.PageIndex = thumbIndx;

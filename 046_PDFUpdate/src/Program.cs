@@ -89,9 +89,9 @@ namespace PDF_Update
         private static void UnRAR(string unrarDestPath, string rarFilePath)
         {
             string filepath = unrarDestPath.Trim();
-            // The trailing backslash marks the destination as a folder, and -o+ overwrites
-            // existing files.
-            string exePath = string.Format("x -o+ \"{0}\" \"{1}\\\"", rarFilePath, filepath);
+            // The trailing backslash marks the destination as a folder (doubled, so that it does
+            // not escape the closing quote), and -o+ overwrites existing files.
+            string exePath = string.Format("x -o+ \"{0}\" \"{1}\\\\\"", rarFilePath, filepath);
             using (System.Diagnostics.Process p = new System.Diagnostics.Process())
             {
                 p.StartInfo.FileName = "WinRAR.exe";

@@ -5,7 +5,7 @@ using Galtarix.ASBU.Error;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Licensing
 {
@@ -36,8 +36,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Licensing
         // license state
         private bool _initialized = false;
         private object _schlussel = new Object();
-        private Galtarix.Common.KFXLog.Logger _logger =
-            Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(CaptureLicenseProvider));
+        private Galtarix.Common.DORVOLINLog.Logger _logger =
+            Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(CaptureLicenseProvider));
         private bool _invalidLicenseLogged = false;
         private bool _isEvalLicense = false;  // Is eval license?
 

@@ -6,7 +6,7 @@ using Galtarix.ASBU.Error;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System.Text;
 using System.Net;
 #endregion
@@ -26,8 +26,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Licensing
         /// not deadlock.
         /// </summary>
         private object _schlussel = new Object();
-        private Galtarix.Common.KFXLog.Logger _logger =
-            Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(KICEDLicenseProvider));
+        private Galtarix.Common.DORVOLINLog.Logger _logger =
+            Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(KICEDLicenseProvider));
         private bool _invalidLicenseLogged = false;
 
         private int challenge = 0;

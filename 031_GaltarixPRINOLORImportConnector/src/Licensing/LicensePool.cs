@@ -1,6 +1,5 @@
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.PRINOLOR.ImportConnector.DesignClasses;
 using System;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Licensing

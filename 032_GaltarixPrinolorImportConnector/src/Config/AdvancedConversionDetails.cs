@@ -5,7 +5,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
     using System.Drawing;
     using System.Reflection;
     using System.Windows.Forms;
-    using Galtarix.Common.KFXLog;
+    using Galtarix.Common.DORVOLINLog;
     using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
     using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
     using DevExpress.LookAndFeel;

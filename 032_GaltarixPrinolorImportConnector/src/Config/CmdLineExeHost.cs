@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Security.Principal;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
@@ -229,7 +229,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             }
             catch (Exception ex)
             {
-                KFXLog.Logger.GetLoggerInstance(this.GetType()).Error(
+                DORVOLINLog.Logger.GetLoggerInstance(this.GetType()).Error(
                     string.Format("Could not close process {0} (arguments: {1}): {2}", _cmdLineExe.GetExecName(), _cmdLineExe.GetArgs(), ex));
             }
             return false;

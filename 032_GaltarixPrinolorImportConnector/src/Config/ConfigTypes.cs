@@ -23,7 +23,6 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
 	public delegate void ShorcutDelegate();
 
-	public delegate void StdOutputLineWrittenHandler(string stdOutputLine);
 
 	/// <summary>
 	/// Description values are resource keys for display text, not the text itself. The same applies

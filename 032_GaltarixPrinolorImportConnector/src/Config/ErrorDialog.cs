@@ -1,7 +1,7 @@
 using System;
 namespace Galtarix.PRINOLOR.ImportConnector.Config {
 public class ErrorDialog {
-    public static System.Windows.Forms.DialogResult Show(string message, Exception ex, Galtarix.Common.KFXLog.Logger _logger) {
+    public static System.Windows.Forms.DialogResult Show(string message, Exception ex, Galtarix.Common.DORVOLINLog.Logger _logger) {
         string m = ex.Message;
         string dtl = "";
         // With no inner exception, dtl stays empty.

@@ -105,7 +105,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		{
 				#region Data Members
 
-				private Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(OAuth2TokenManager));
+				private Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(OAuth2TokenManager));
 				private System.Net.WebProxy _WebProxy;
 				public const string _DateTimeOffsetFormat = "yyyy-MM-ddTHH:mm:ss";
 
@@ -669,7 +669,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		{
 				#region Data Members
 
-				private static Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditOAuthLogin));
+				private static Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditOAuthLogin));
 
 				private static Dictionary<string, OAuthServer> _OAuthServers;
 

@@ -1,4 +1,4 @@
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.Security;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using KFXLogger;
 using System.Text;
 using System.Security.AccessControl;
 using System.Security.Principal;

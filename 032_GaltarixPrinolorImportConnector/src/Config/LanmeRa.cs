@@ -1,6 +1,5 @@
 using System;
 
-using KFXLogger;
 
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -21,17 +20,12 @@ using DevExpress.XtraVerticalGrid.Events;
 
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using DevExpress.XtraNavBar;
-using Galtarix.PRINOLOR.ImportConnector.Config.Models;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 
-using Galtarix.PRINOLOR.ImportConnector.Config.DataTypes;
 using DevExpress.XtraEditors.DXErrorProvider;
 
-using GaltarixConfigurator.Services;
 
-using Galtarix.PRINOLOR.ImportConnector.Config.Process;
-using Galtarix.PRINOLOR.ImportConnector.Config.Controls;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

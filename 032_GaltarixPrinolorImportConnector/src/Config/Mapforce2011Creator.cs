@@ -3,8 +3,6 @@ using System.Xml.Serialization;
 using System;
 using System.Xml;
 using System.Text;
-using Galtarix.PRINOLOR.ImportConnector.Config.XmlOutput;
-using Galtarix.PRINOLOR.Common;
 using System.IO;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 

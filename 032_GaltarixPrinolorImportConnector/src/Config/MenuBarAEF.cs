@@ -3,7 +3,7 @@ using Galtarix.AscentCaptureAdminMod;
 using System.Runtime.InteropServices;
 using O_ACAdmin = Galtarix.AscentCaptureAdminMod;
 using System.Windows.Forms;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Threading;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.Security;
 using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using Galtarix.KVA.Core.PRINOLOR;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

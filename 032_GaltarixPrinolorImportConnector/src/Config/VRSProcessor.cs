@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Runtime.InteropServices;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 #endregion using
 

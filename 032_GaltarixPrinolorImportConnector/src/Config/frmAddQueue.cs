@@ -7,7 +7,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config.tws_fax;
 
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

@@ -8,9 +8,6 @@ using Galtarix.ACFaxShare;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
-using Galtarix.PRINOLOR.ImportConnector.Config.Services.Capture;
-using Galtarix.PRINOLOR.ImportConnector.Config.Services.Delsys;
-using Galtarix.PRINOLOR.ImportConnector.Config.Smart_Delsys;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -23,7 +20,6 @@ using System.Net.Http.Headers;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Galtarix.PRINOLOR.ImportConnector.Config.Processing;
 using Microsoft.Web.WebView2.Core;
 
 #endregion Includes

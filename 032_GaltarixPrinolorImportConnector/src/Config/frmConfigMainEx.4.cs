@@ -5,13 +5,10 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Timers;
 
-using KFXLogger;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.PRINOLOR.ImportConnector.Config.Exceptions;
 using System.Diagnostics.Tracing;
 using Galtarix.PRINOLOR.ImportConnector.Config.ServiceControl;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
-using Galtarix.PRINOLOR.ImportConnector.LanguageTools;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

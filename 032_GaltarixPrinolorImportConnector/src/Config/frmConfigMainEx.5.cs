@@ -16,7 +16,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.ServiceControl;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

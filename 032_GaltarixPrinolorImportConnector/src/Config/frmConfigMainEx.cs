@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
@@ -26,7 +26,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
     public partial class frmConfigMainEx : System.Windows.Forms.Form
     {
-       private Galtarix.Common.KFXLog.Logger _logger = Logger.GetLoggerInstance(typeof(frmConfigMain));
+       private Galtarix.Common.DORVOLINLog.Logger _logger = Logger.GetLoggerInstance(typeof(frmConfigMain));
         private ConfigInfo _configuration = null;
         private XmlTypes _xmlTypes = null;
         private List<ShortCut> ShortCuts = new List<ShortCut>();

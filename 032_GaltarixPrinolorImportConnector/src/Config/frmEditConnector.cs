@@ -12,7 +12,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
     public partial class frmEditConnector : Form, IUpdateConnection
     {
-        protected static Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditConnector));
+        protected static Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditConnector));
 
         protected ConnectionConfig _connectionConfig;
         protected ConfigInfo _configuration;

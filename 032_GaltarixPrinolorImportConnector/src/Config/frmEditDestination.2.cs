@@ -1,5 +1,4 @@
 using DevExpress.Skins;
-using KFXLogger;
 using System;
 using System.Runtime.CompilerServices;
 using System.Web.Services.Description;

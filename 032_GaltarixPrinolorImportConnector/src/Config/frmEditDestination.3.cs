@@ -1,7 +1,6 @@
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
-using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping.XmlTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

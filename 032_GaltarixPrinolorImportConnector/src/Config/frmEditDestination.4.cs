@@ -2,7 +2,6 @@ using Galtarix.ACFaxShare.AscentCaptureData;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
-using KFX.Logger;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -6,13 +6,10 @@ using System.Web;
 
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.PRINOLOR.ImportConnector.Utils;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
-using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping.XmlTypes;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand.ConfigValidation;
 using System.Security.Cryptography;
-using Galtarix.PRINOLOR.ImportContector.ImportUnit;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

@@ -4,8 +4,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Galtarix.PRINOLOR.Configuration;
-using Galtarix.PRINOLOR.ImportConnector.Config.BrandProviders;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 

@@ -1,12 +1,5 @@
 using DevExpress.XtraNavBar;
-using Galtarix.PRINOLOR.ImportConnector.Config.Base;
-using Galtarix.PRINOLOR.ImportConnector.Config.Exceptions;
-using Galtarix.PRINOLOR.ImportConnector.Config.Forms;
-using Galtarix.PRINOLOR.ImportConnector.Config.ImageScalingOptions;
-using Galtarix.PRINOLOR.ImportConnector.Config.ImportOptions;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
-using Galtarix.PRINOLOR.ImportConnector.Config.Security;
-using Galtarix.PRINOLOR.ImportConnector.Config.Validators;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Microsoft.Win32;
 using System;
@@ -22,7 +15,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
     public partial class frmEditDestination : Form
     {
-        private Common.KFXLog.Logger _logger = Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditDestination));
+        private Common.DORVOLINLog.Logger _logger = Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditDestination));
         private DestinationConfig _destinationConfig;
         private ConfigInfo _configuration;
         private XmlTypes _xmlTypes;

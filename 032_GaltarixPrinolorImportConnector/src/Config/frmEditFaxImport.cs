@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.albin;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
@@ -61,7 +61,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         private Label lblPollCycle;
         private ToolTip toolTip1;
 
-        private Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditFolderImport));
+        private Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditFolderImport));
 
         /// <summary>
         /// Bound as the grid's DataSource. The grid reads rows by index from this list, so it has

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.albin;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing;
@@ -15,7 +15,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config {
     /// config only on OK.
     /// </summary>
     public class frmEditFolderImport : Form {
-        private Common.KFXLog.Logger _logger = Common.KFXLog.Logger
+        private Common.DORVOLINLog.Logger _logger = Common.DORVOLINLog.Logger
             .GetLoggerInstance(typeof(frmEditFolderImport));
 
         private ConnectionConfig _connection;

@@ -1,4 +1,4 @@
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using System;
@@ -25,7 +25,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
     public class frmEditOAuthLogin : Form
     {
         #region Fields
-        Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditOAuthLogin));
+        Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditOAuthLogin));
         public Pop3MailBox.eProtocol _ConfiguredProtocol { get; set; }
         public string _ConfiguredUserName { get; set; }
         public string _AuthorizationServer { get; set; }

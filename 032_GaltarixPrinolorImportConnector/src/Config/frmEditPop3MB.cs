@@ -11,14 +11,14 @@ using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.albin;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System.Text.RegularExpressions;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
 	public partial class frmEditPop3MB : Form
 	{
-		private Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditDestMapping));
+		private Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditDestMapping));
 
 		private ConnectionConfig _connection;
 		private Pop3MailBox _mailBox;

@@ -10,9 +10,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto;
 using Galtarix.PRINOLOR.ImportConnector.Config.tws_fax;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
-using Galtarix.PRINOLOR.ImportConnector.Config.Srvf;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.PRINOLOR.ImportConnector.Config.Brand.Connectors;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand.ConfigValidation;
 
 #endregion Using Directives

@@ -2,7 +2,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.tws;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System;
 using System.Collections.Generic;
 using System.IO;

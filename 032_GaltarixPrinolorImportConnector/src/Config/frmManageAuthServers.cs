@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Pop3MailBox;
 
-using Galtarix.Cloud.Auth.Helpers;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 
 using System.ComponentModel;
@@ -21,7 +19,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// <summary>
         /// logger variable for Import connector config
         /// </summary>
-        private Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmEditOAuthLogin));
+        private Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmEditOAuthLogin));
 
         public frmManageAuthServers()
         {

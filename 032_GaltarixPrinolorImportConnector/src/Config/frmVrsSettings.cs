@@ -2,7 +2,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraVerticalGrid.Rows;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using System;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
     public class frmVrsSettings : Form
     {
-        private Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(frmVrsSettings));
+        private Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(frmVrsSettings));
         private List<ShortCut> _shortCuts = new List<ShortCut>();
         private bool _isDirty;
         private ConfigInfo _config;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using System.Security.Principal;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

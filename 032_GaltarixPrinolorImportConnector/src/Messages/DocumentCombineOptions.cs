@@ -1,4 +1,3 @@
-using Galtarix.Image;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Messages
 {

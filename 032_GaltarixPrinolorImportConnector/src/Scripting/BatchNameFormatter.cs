@@ -1,20 +1,17 @@
 using System;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
-using Galtarix.PRINOLOR.ImportConnector.Exceptions;
 using System.Xml.Serialization;
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using Galtarix.PRINOLOR.ImportConnector.Logging;
 using Galtarix.ACFaxShare;
 using System.Web.Services;
 using System.Media;
-using Galtarix.PRINOLOR.ImportConnector.Config.EmailRecipient;
 using System.CodeDom.Compiler;
 using System.CodeDom;
 using Microsoft.CSharp;
 using System.Reflection.Emit;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Scripting
 {

@@ -5,7 +5,7 @@ using System.CodeDom.Compiler;
 using System.Reflection;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using System.IO;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Scripting
 {
@@ -18,7 +18,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Scripting
 
         public List<string> CompileErrors;
         
-        private Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(CSharpC));
+        private Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(CSharpC));
 
 
         public Assembly Compile(string code)

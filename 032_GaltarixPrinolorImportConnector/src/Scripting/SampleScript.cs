@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
-using Galtarix.PRINOLOR.ImportConnector.Logging;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Scripting
 {

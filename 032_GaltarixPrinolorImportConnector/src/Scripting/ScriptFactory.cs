@@ -4,7 +4,6 @@ using Microsoft.CSharp;
 using System.IO;
 using System.CodeDom.Compiler;
 using System.Web.Services;
-using Galtarix.PRINOLOR.ImportConnector.Config.SMTP;
 using System.Xml.Serialization;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Messages;

@@ -1,3 +1,4 @@
+using com.aspose.cells;
 namespace Aspose.Cells
 {
 	/// <summary>

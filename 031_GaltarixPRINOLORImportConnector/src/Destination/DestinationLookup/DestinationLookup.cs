@@ -26,7 +26,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.DestinationLookup
         private readonly string _originator = null;
         private readonly string _inputSourceName = null;
 
-        Galtarix.Common.KFXLog.Logger _logger = Galtarix.Common.KFXLog.Logger.GetLoggerInstance(typeof(DestinationLookup));
+        Galtarix.Common.DORVOLINLog.Logger _logger = Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(DestinationLookup));
 
         public DestinationLookup(string recipientlist, string address, string service, string xmlRoot, string xmlNamespace, 
             ConnectionConfig config, List<IMessageProcessor> messageProcessorPool, string subject, 

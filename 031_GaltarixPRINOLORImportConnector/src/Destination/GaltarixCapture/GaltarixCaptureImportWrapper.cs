@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Galtarix.AscentCaptureModule;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 using System.Collections.Generic;
 using System.IO;

@@ -23,7 +23,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
         private bool _stopSignal = false;
         private bool _configErrors = false;
         private string _lastError = null;
-        private Common.KFXLog.Logger _logger = Common.KFXLog.Logger.GetLoggerInstance(typeof(GaltarixCaptureMessageProcessor));
+        private Common.DORVOLINLog.Logger _logger = Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(GaltarixCaptureMessageProcessor));
 
         public GaltarixCaptureMessageProcessor(ConnectionConfig connectionConfig, DestinationConfig config, IDocumentScript2 documentScript, IReRouteScript reRoutingscp, IBatchNameFormatter batchNaming, IMessageQueue queue)
         {

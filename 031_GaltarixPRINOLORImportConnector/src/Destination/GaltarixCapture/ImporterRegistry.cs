@@ -8,7 +8,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Scripting;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
 {

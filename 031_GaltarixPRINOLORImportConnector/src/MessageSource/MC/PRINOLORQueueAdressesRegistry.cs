@@ -1,6 +1,6 @@
 using System.Collections;
 
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;

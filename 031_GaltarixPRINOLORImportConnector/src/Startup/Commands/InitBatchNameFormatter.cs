@@ -1,6 +1,6 @@
 namespace Galtarix.PRINOLOR.ImportConnector.Startup.Commands
 {
-    using Galtarix.Common.KFXLog;
+    using Galtarix.Common.DORVOLINLog;
     using Galtarix.PRINOLOR.ImportConnector.Config;
     using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
     using Galtarix.PRINOLOR.ImportConnector.Scripting;

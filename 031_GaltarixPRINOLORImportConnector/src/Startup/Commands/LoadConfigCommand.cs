@@ -1,7 +1,7 @@
 namespace Galtarix.PRINOLOR.ImportConnector.Startup.Commands
 {
     using System;
-    using Galtarix.Common.KFXLog;
+    using Galtarix.Common.DORVOLINLog;
     using Galtarix.PRINOLOR.ImportConnector.Config;
     using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 

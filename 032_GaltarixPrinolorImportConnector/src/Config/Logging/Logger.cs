@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config.Logging
 {
@@ -15,9 +15,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Logging
         /// <summary>
         /// A logger instance is fetched on every call.
         /// </summary>
-        private Galtarix.Common.KFXLog.Logger GetLogger(Type type)
+        private Galtarix.Common.DORVOLINLog.Logger GetLogger(Type type)
         {
-            return Galtarix.Common.KFXLog.Logger.GetLoggerInstance(type);
+            return Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(type);
         }
 
 

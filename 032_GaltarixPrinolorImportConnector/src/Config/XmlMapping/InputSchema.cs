@@ -4,7 +4,6 @@ using System.Text;
 using System.IO;
 using System.Xml.Schema;
 using System.Xml;
-using XmlTypes;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 

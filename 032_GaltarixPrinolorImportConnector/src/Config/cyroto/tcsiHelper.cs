@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using System.Text.RegularExpressions;
 
 
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.tcsi;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing;

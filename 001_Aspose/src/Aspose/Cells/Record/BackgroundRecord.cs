@@ -1,3 +1,4 @@
+using Aspose.Cells.Xls;
 using System;
 using System.Text;
 using System.Collections;

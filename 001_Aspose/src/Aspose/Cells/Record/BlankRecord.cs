@@ -1,3 +1,4 @@
+using Aspose.Cells.Xls;
 namespace Aspose.Cells.Record
 {
 	/// <summary>

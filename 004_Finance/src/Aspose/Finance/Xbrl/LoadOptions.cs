@@ -1,3 +1,4 @@
+using Aspose.Finance.Ofx;
 namespace Aspose.Finance.Xbrl
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 using System.Collections.Generic;
 
 namespace GalnoRas.Metadata.Common

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 using System.Collections.Generic;
 using GalnoRas.Metadata.Tagging;
 

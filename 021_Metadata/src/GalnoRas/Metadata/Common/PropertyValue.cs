@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 namespace GalnoRas.Metadata.Common
 {
     /// <summary>

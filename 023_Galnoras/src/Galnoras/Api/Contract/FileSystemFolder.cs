@@ -1,3 +1,4 @@
+using Galnoras.Data;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
-using Galtarix.Common.KFXErrorMessage;
-using Galtarix.PRINOLOR.ImportConnector.Config.ErrorMessage;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using System.Diagnostics;
 using Galtarix.PRINOLOR.ImportConnector.Messages.Locking;

@@ -1,6 +1,5 @@
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands.VRS;
 using Galtarix.PRINOLOR.ImportConnector.Licensing;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 using Galtarix.PRINOLOR.ImportConnector.Scripting;
@@ -15,7 +14,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
   /// </summary>
   internal class BatchCommandFactory
   {
-    private Common.KFXLog.Logger _logger = Common.KFXLog.Logger.GetLoggerInstance(typeof (BatchCommandFactory));
+    private Common.DORVOLINLog.Logger _logger = Common.DORVOLINLog.Logger.GetLoggerInstance(typeof (BatchCommandFactory));
 
     /// <summary>
     /// Trial run of a full import: logs out, logs in, creates a batch, folder and document, then

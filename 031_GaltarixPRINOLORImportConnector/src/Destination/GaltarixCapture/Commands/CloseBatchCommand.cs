@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Messages.Locking;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;

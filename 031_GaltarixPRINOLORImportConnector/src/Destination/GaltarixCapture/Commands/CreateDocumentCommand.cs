@@ -2,7 +2,7 @@ using System;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Scripting;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 {

@@ -1,5 +1,5 @@
 using Galtarix.PRINOLOR.ImportConnector.Destination;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.ImageProduction;

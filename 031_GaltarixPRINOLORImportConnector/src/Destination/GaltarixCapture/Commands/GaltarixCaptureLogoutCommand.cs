@@ -1,7 +1,6 @@
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
-using Galtarix.PRINOLOR.ImportConnector.Exceptions;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 using System;
 using System.Linq;

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using KFXTWOPILib;
 using Galtarix.ImageProduction;
-using Galtarix.PRINOLOR.ImportConnector.Common.Exceptions;
 using Galtarix.PRINOLOR.ImportConnector.Destination;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
-using Galtarix.PRINOLOR.ImportConnector.Common;
 
 
 namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands

@@ -5,7 +5,7 @@ using System.Xml.XPath;
 using System.Collections;
 using System.Collections.Generic;
 
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;

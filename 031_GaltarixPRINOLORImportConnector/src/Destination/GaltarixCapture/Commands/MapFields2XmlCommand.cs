@@ -13,23 +13,15 @@ using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
 using Galtarix.PRINOLOR.ImportConnector.Scripting;
-using Galtarix.PRINOLOR.ImportConnector.Scripting.ScriptHelper;
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using Galtarix.PRINOLOR.ImportConnector.Config.Brand.Interfaces;
 using Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands;
-using Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Interfaces;
-using Galtarix.PRINOLOR.ImportConnector.Messages.CommandResultMessage;
 using Galtarix.Automation.FolderExchange;
 using Brands = Galtarix.PRINOLOR.ImportConnector.Config.Brand.Providers;
-using Galtarix.PRINOLOR.ImportConnector.Utils.Download.ServerExport;
-using Galtarix.PRINOLOR.ImportConnector.Scripting.ScriptHelper.ConfigData;
-using Galtarix.PRINOLOR.ImportConnector.Scripting.ScriptHelper.ServerExportHelper;
-using Galtarix.PRINOLOR.ImportConnector.Scripting.ScriptHelper.ScanSvrHelper.Interfaces;
 using IScriptLogger = Galtarix.PRINOLOR.ImportConnector.Scripting.ScriptHelper.Logger.IScriptLogger;
 using Properties = Galtarix.PRINOLOR.ImportConnector.Properties;
 
 using ErrorCode = Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands.ErrorCode;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 #endregion
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 
 using Galtarix.AscentCaptureModule;
 using Galtarix.PRINOLOR.ImportConnector.Config;

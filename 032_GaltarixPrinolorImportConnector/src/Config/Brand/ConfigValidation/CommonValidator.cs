@@ -1,4 +1,3 @@
-using Galtarix.ACFaxShare.AscentCaptureData.ACService;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using System;
 

@@ -1,6 +1,6 @@
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto;
 using Galtarix.PRINOLOR.ImportConnector.Config.tws_fax;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System;
 using System.Collections.Generic;
 

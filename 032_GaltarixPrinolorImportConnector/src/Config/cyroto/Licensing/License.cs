@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.IO;
@@ -136,7 +136,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing
                 0x4B, 0x00, 0x45, 0x00, 0x59, 0x00, 0x50, 0x00, 0x4C, 0x00, 0x41, 0x00, 0x43, 0x00, 0x45, 0x00, 0x48, 0x00, 0x4F, 0x00, 0x4C, 0x00, 0x44, 0x00, 0x45, 0x00, 0x52, 0x00 }
             );
 
-        private Galtarix.Common.KFXLog.Logger _logger = Logger.GetLoggerInstance(typeof(License));
+        private Galtarix.Common.DORVOLINLog.Logger _logger = Logger.GetLoggerInstance(typeof(License));
 
         private const int KC_CONNECTOR_LIC_ID = 3;
 
@@ -190,7 +190,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing
         }
         private static void writeLicenseTrace(string traceLine)
         {
-            Galtarix.Common.KFXLog.Logger logger = Logger.GetLoggerInstance(typeof(License));
+            Galtarix.Common.DORVOLINLog.Logger logger = Logger.GetLoggerInstance(typeof(License));
 
             if (_cryptComparison != 0 && logger.IsDebugEnabled)
             {

@@ -9,7 +9,7 @@ using System;
 /// Viewer display preferences; null leaves each preference unspecified.
 /// </summary>
 [Serializable]
-public sealed class PdfFormattingOptions : ValueObject
+public sealed partial class PdfFormattingOptions : ValueObject
 {
     public bool? CenterWindow { get; set; }
 

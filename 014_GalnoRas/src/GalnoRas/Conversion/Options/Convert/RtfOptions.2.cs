@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Rtf option.
     /// </summary>
     [Serializable]
-    public sealed class RtfOptions : ValueObject
+    public sealed partial class RtfOptions : ValueObject
     {
         /// <summary>
         /// Gets or sets whether to export RTF images to PNG format for old Word readers.

@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Webp options.
     /// </summary>
     [Serializable]
-    public sealed class WebpOptions : ValueObject
+    public sealed partial class WebpOptions : ValueObject
     {
         /// <summary>
         /// Gets or sets whether WebP output should be lossless.

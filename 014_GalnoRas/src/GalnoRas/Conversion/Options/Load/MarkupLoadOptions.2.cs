@@ -1,3 +1,4 @@
+using Galnoras.Web.UI.Conversion.Loading;
 using System.Collections.Generic;
 
 namespace GalnoRas.Conversion.Options.Load

@@ -1,3 +1,4 @@
+using Galnoras.Web.UI.Conversion.Loading;
 using System;
 using System.Collections;
 using System.Collections.Generic;

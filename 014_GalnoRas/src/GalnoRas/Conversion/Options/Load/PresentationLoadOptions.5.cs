@@ -1,3 +1,4 @@
+using Galnoras.Web.UI.Conversion.Loading;
 using System.Collections.Generic;
 using GalnoRas.Conversion.Contracts;
 

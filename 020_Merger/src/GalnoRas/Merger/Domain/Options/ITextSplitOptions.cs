@@ -1,3 +1,4 @@
+using GalnoRas.Merger.Legacy.Domain.Options;
 namespace GalnoRas.Merger.Domain.Options
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using GalnoRas.Merger.Legacy.Domain.Options;
 using System.Collections.Generic;
 using GalnoRas.Merger.Domain.Format;
 

@@ -1,3 +1,4 @@
+using GalnoRas.Merger.Domain;
 using System;
 using System.Collections.Generic;
 using GalnoRas.Merger.Legacy.Domain.Format;

@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.Xmp.Types;
 using System.Globalization;
 
 namespace GalnoRas.Metadata.Standards.Xmp

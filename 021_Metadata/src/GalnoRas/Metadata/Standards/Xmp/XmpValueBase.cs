@@ -1,3 +1,4 @@
+using GalnoRas.Metadata.MetadataProperties;
 using System;
 using GalnoRas.Metadata.Common;
 

@@ -10,7 +10,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using System.Management;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using System.Reflection;
-using Galtarix.Common.KFXLog;
+using Galtarix.Common.DORVOLINLog;
 using  System.Collections.Generic;
 using System.Xml;
 using Galtarix.PRINOLOR.UiStrings;

@@ -1,3 +1,4 @@
+using GalnoRas.Merger.Domain;
 using System;
 using GalnoRas.Merger.Legacy.Domain.Format;
 using GalnoRas.Merger.Legacy.Domain.Options.Contracts;

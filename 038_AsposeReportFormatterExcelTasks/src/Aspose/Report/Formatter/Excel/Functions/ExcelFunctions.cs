@@ -51,7 +51,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		/// Same chain as GetCurrentExcelSheet, but the last check requires a current cell instead
 		/// of a parent excel.
 		/// </summary>
-		private Cell GetCurrentExcelCell()
+		private Aspose.Excel.Cell GetCurrentExcelCell()
 		{
 			Aspose.Report.RDL.Action current = Report.CurrentAction;
 			if(current == null)
@@ -74,7 +74,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		public byte GetCurrentColumnNum(int offset)
 		{
 			//Gets the current cell column index indicatores
-			Cell currentCell = GetCurrentExcelCell();
+			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
 
 			// The cast keeps only the low byte in an unchecked context, so a sum of 256 gives
 			// column 0.
@@ -87,17 +87,17 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		public string GetCurrentColumnName(int offset)
 		{
 			//Gets the current cell column index indicatores
-			Cell currentCell = GetCurrentExcelCell();
+			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
 			
 			// Unlike get-col, no 1 is added here: Column 2 with offset 0 asks for the name of
 			// index 2.
-			return Cells.ColumnIndexToName((byte)(currentCell.Column + offset));		
+			return Aspose.Excel.Cells.ColumnIndexToName((byte)(currentCell.Column + offset));		
 		}
 
 		[FunctionAttribute("get-row", "Gets the row indexes by current cell and a specified offset value.%PARAMS%offset -> A number value%RETURN%Row indexes")]
 		public int GetCurrentRowNum(int offset)
 		{
-			Cell currentCell = GetCurrentExcelCell();
+			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
 						
 			// One-based result: Row 4 with offset -1 gives 4.
 			int rowNum = currentCell.Row + 1 + offset;
@@ -109,7 +109,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		[FunctionAttribute("get-rowname", "Gets the row name by current cell and a specified offset value.%PARAMS%offset -> A number value%RETURN%Row name")]
 		public string GetCurrentRowName(int offset)
 		{
-			Cell currentCell = GetCurrentExcelCell();
+			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
 						
 			int rowNum = currentCell.Row + 1 + offset;
 
@@ -122,16 +122,16 @@ namespace Aspose.Report.Formatter.Excel.Functions
 			//Get the current sheet first
 			Worksheet workSheet = GetCurrentExcelSheet();
 
-			Cells sheetCells = workSheet.Cells;
+			Aspose.Excel.Cells sheetCells = workSheet.Cells;
 
 			//Gets the current cell column index indicatores
-			Cell currentCell = GetCurrentExcelCell();
+			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
 
 			// Both indices get 1 added before indexing, so with zero offsets and the current cell
 			// at row 4, column 2 this reads sheetCells[5, 3].
 			byte colNum = (byte)(currentCell.Column + 1 + colOffset);
 			int rowNum = currentCell.Row + 1 + rowOffset;
-			Cell cell = sheetCells[rowNum, colNum];
+			Aspose.Excel.Cell cell = sheetCells[rowNum, colNum];
 			// An empty cell yields "" rather than null; the log shows the zero-based position of
 			// the current cell, not of the cell read.
 			if(cell.Value == null)

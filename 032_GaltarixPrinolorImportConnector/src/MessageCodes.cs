@@ -1,0 +1,68 @@
+namespace Galtarix.PRINOLOR.ImportConnector
+{
+    /// <summary>
+    /// Result a user script returns for a message.
+    /// </summary>
+    public enum eMessageScriptCode
+    {
+        MESSAGE_RETREIVED = 0,
+        DESTINATION_CHANGED,
+        MESSAGE_SPLIT,
+        MESSAGE_REFETCH,
+        MESSAGE_DELETED,
+        REJECT_MESSAGE,
+    }
+
+    /// <summary>
+    /// Why message processing was broken off.
+    /// </summary>
+    public enum eBreakCodes
+    {
+        ProcessingError = 1,
+        SystemError,
+        KC_DESTINATION_ERROR,
+        RecoveryDelay,
+        Shutdown,
+        eBreakMessageProcessor,
+    }
+
+    /// <summary>
+    /// State of a message on its way from the server to Capture, and the confirmation that is
+    /// sent back to the server.
+    /// </summary>
+    public enum eMessageStatus
+    {
+        New = 0,
+        MSG_RECEIVED,
+        Processed,
+        MESSAGE_PROCESSED,
+        Sent2QC,
+        DelayedSent2KC,
+        DELAYED,
+        MSG_DELAYED,
+        MSG_RETRY,
+        TO_BE_RETRIED,
+        Rejected,
+        REJECTED,
+        MSG_REJECTED,
+        MSG_ERROR,
+        eMessageError,
+        statXmlImportError,
+        Exception,
+        RETREIVE_MSG_FAILED,
+        DONT_HANDLE_MESSAGE,
+        AVAILABLE_FOR_OTHER_NODE,
+        DoConfirm,
+        DoDelay,
+        DoIgnore,
+        DoNextNode,
+        DoReject,
+        DoRetry,
+        CONFIRM_SUCCESS,
+        NOT_CONFIRM_SUCCESS,
+        CONFIRMED_DEL,
+        CONFIRMED_IGNORE,
+        CONFIRM_RETRYQ_OVERFLOW,
+        NOT_CONFIRM_RETRYQ_OVERFLOW,
+    }
+}

@@ -1,4 +1,3 @@
-using Aspose.Cells.Svg.Garmenix;
 using System;
 using System.Data;
 using System.Drawing;

@@ -1,4 +1,3 @@
-using Aspose.Cells.Svg.Garmenix;
 using System;
 using System.Drawing;
 

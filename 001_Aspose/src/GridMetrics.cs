@@ -1,4 +1,3 @@
-using Aspose.Cells;
 using System.Drawing;
 
 sealed class GridMetrics

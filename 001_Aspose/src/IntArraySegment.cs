@@ -1,4 +1,3 @@
-using Aspose.Cells;
 internal sealed class IntArraySegment : Enumerable
 {
 	private readonly int[] values;

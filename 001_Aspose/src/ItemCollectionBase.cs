@@ -1,4 +1,3 @@
-using Aspose.Cells;
 using System.Collections;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;

@@ -1,4 +1,3 @@
-using Aspose.Cells;
 using System;
 using System.Collections;
 using System.Collections.Generic;

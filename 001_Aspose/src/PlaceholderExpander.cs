@@ -1,4 +1,3 @@
-using Aspose.Cells;
 using System.Text;
 
 internal sealed class PlaceholderExpander

@@ -1,4 +1,3 @@
-using Aspose.Cells;
 /// <summary>
 /// Drawing options with a default base size of 36. All three enable flags start as true.
 /// </summary>

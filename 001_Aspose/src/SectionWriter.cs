@@ -1,4 +1,3 @@
-using Aspose.Cells;
 /// <summary>
 /// Writes one XML part: a standalone declaration, a root element that declares four namespaces, and
 /// a child element holding one node for each drawing item that has a shape.

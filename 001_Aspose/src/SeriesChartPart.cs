@@ -1,4 +1,3 @@
-using Aspose.Cells;
 internal sealed class SeriesChartPart : CollectionItem
 {
 

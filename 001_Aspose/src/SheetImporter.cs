@@ -1,4 +1,3 @@
-using com.aspose.cells;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Aspose.Cells;
 /// <summary>
 /// One value, yielded once until Reset; indexing returns it for any index.
 /// </summary>

@@ -1,4 +1,3 @@
-using Aspose.Cells;
 /// <summary>
 /// An inclusive integer range start, start+step, ... up to end. Only positive steps end enumeration
 /// correctly.

@@ -115,9 +115,9 @@ namespace ComWordPDF
         /// </summary>
         private void startUpPDF(string Code)
         {
-            // This sits outside the try, so a missing running Word instance throws out of the
-            // click handler.
-            var wdapp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            // The Word instance handed in by OnConnection, else the running one. This sits
+            // outside the try, so a missing Word instance throws out of the click handler.
+            var wdapp = (Microsoft.Office.Interop.Word.Application)(applicationObject ?? Marshal.GetActiveObject("Word.Application"));
             try
             {
                 bool flag = this.Check_Path("C:\\ProgramData\\pdfconverter");

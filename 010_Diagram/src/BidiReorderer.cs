@@ -1,4 +1,3 @@
-using Aspose.Diagram;
 using System.Collections;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Aspose.Diagram;
 /// <summary>
 /// Splits a style string of "key: value;" pairs into PropertyEntry items, kept in order in Pairs().
 /// </summary>

@@ -1,4 +1,3 @@
-using Aspose.Diagram.Internal.Rendering;
 using System.Globalization;
 using Aspose.Diagram;
 

@@ -1,4 +1,3 @@
-using Aspose.Diagram;
 /// <summary>
 /// Holds a component collection and a named-item cache, both created once and never replaced.
 /// </summary>

@@ -1,4 +1,3 @@
-using Aspose.Diagram;
 /// <summary>
 /// Resolves styles and color indexes for document cells.
 /// </summary>

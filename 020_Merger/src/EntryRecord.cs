@@ -1,4 +1,3 @@
-using GalnoRas.Merger;
 /// <summary>
 /// A record whose type code is always 3.
 /// </summary>

@@ -1,4 +1,3 @@
-using GalnoRas.Merger;
 #pragma warning disable 1591
 
 /// <summary>

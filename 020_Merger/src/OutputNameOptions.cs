@@ -1,4 +1,3 @@
-using GalnoRas.Merger;
 internal sealed class OutputNameOptions : EntryBase
 {
 	private string outputName;

@@ -1,4 +1,3 @@
-using GalnoRas.Merger;
 using System.IO;
 
 internal sealed class PageRangeExtractor : DocumentExporter, IDocumentProcessor

@@ -1,4 +1,3 @@
-using GalnoRas.Merger;
 using System;
 
 #pragma warning disable

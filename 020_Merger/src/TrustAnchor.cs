@@ -1,4 +1,3 @@
-using GalnoRas.Merger;
 using System;
 using System.Collections.Generic;
 using System.IO;

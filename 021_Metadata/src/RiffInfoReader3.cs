@@ -1,4 +1,3 @@
-using GalnoRas.Metadata;
 using System.IO;
 using System.Text;
 using GalnoRas.Metadata.Common;

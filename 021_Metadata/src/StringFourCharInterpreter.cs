@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.MetadataProperties;
 using System.Text;
 using GalnoRas.Metadata.Common;
 

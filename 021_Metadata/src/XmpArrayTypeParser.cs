@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.Xmp;
 using System.Xml;
 using GalnoRas.Metadata.Standards.Xmp;
 

@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.MetadataProperties;
 using GalnoRas.Metadata.Common;
 using GalnoRas.Metadata.Standards.Xmp;
 using System;

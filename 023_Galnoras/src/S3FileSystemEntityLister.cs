@@ -1,4 +1,3 @@
-using Galnoras.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

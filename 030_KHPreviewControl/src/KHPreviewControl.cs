@@ -172,6 +172,8 @@ namespace KHPreviewControl
       /// writer wins.
       /// </summary>
       public static Thread oCurrentThread;
+      /// <summary>The copy thread whose document is still wanted: the newest one, oCurrentThread.</summary>
+      public static Thread ActiveFileCopyThread { get { return oCurrentThread; } }
       /// <summary>
       /// A new instance starts with track reference and version at zero; the string members start
       /// null until set.

@@ -11,7 +11,6 @@ using System.Windows.Documents;
 using System.Threading;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
-using TiffReaderKH;
 namespace KHPreviewControl
 {
     [DesignerGenerated()]
@@ -145,8 +144,6 @@ namespace KHPreviewControl
                 }
             }
         }
-
-        public delegate void PDFZoomSettingChangedEventHandler(object sender, EventArgs eventArgs);
 
         #region Class Variables
         /// <summary>

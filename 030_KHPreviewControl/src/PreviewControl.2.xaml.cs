@@ -12,7 +12,6 @@ using GarlaZo;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using KHWPFPDFViewer;
-using KHWPFPDFViewer.Controls;
 using Path = System.IO.Path;
 using Timer = System.Windows.Forms.Timer;
 using Clipboard = System.Windows.Clipboard;

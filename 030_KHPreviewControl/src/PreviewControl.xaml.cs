@@ -83,7 +83,6 @@ namespace KHPreviewControl
 				} while (oCurrent != oOld);
 			}
 		}
-		public delegate void PDFZoomSettingChangedEventHandler(object o, string s);
 
 		#region Properties
 		public bool AutoShowNavigationButtons

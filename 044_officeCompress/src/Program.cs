@@ -4,6 +4,7 @@ using System.Text;
 using System.IO;
 using System.IO.Compression;
 using ICSharpCode.SharpZipLib.Zip;
+using ZipFile = ICSharpCode.SharpZipLib.Zip.ZipFile;
 using ZenbeMex;
 using Aspose.Slides;
 using System.Diagnostics;
@@ -53,7 +54,7 @@ namespace officeCompress
         /// </summary>
         private static bool Compress(string file, int quality)
         {
-            string path = Environment.GetEnvironmentVariable("TEMP") + "\\";
+            string path = Environment.GetEnvironmentVariable("TEMP") + Path.DirectorySeparatorChar;
             string guid = string.Format("{0:N}", System.Guid.NewGuid());
             string tempFile = path + guid + ".txt";
             bool bs = false;

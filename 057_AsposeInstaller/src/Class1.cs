@@ -83,7 +83,7 @@ namespace Aspose.Installer
         {
             // Starts a new instance of the chosen Visual Studio through COM automation; the
             // finally block below always quits it, even when registration fails.
-            Type type = Type.GetTypeFromProgID(GetProgId(dteVersion));
+            Type type = GetTypeFromProgID(GetProgId(dteVersion));
             DTE dte = (DTE)Activator.CreateInstance(type);
             try
             {
@@ -162,7 +162,8 @@ namespace Aspose.Installer
 
                 // Releases the COM reference and forces collection so no stale proxy keeps the IDE
                 // process alive.
-                Marshal.ReleaseComObject(dte);
+                if (Marshal.IsComObject(dte))
+                    Marshal.ReleaseComObject(dte);
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
             }
@@ -209,6 +210,22 @@ namespace Aspose.Installer
 			}
 			return null;
 		}
+
+        /// <summary>
+        /// Where the runtime has no COM activation (Mono throws NotImplementedException), the
+        /// managed automation server registered as "VisualStudio.DTE" is created instead.
+        /// </summary>
+        private static Type GetTypeFromProgID(string progId)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(progId);
+            }
+            catch (NotImplementedException)
+            {
+                return Type.GetType("VisualStudio.DTE, VisualStudio.DTE", true);
+            }
+        }
 
         private static string GetProgId(DteVersion dteVersion)
         {

@@ -133,6 +133,8 @@ namespace DraneZo
 
         public void FreeMemory() { }
 
+        public void Dispose() { }
+
         internal XGraphics Graphics(bool background)
         {
             return XGraphics.FromPdfPage(PdfPage, background ? XGraphicsPdfPageOptions.Prepend : XGraphicsPdfPageOptions.Append);

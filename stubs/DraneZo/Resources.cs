@@ -98,6 +98,28 @@ namespace DraneZo
             return bmp;
         }
 
+        /// <summary>The picture in shades of grey.</summary>
+        public System.Drawing.Image Grayscaled
+        {
+            get
+            {
+                using (var src = ToBitmap())
+                {
+                    var bmp = new Bitmap(src.Width, src.Height);
+                    using (var g = Graphics.FromImage(bmp))
+                    {
+                        var cm = new ColorMatrix(new[] {
+                            new float[] { .3f, .3f, .3f, 0, 0 }, new float[] { .59f, .59f, .59f, 0, 0 },
+                            new float[] { .11f, .11f, .11f, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } });
+                        var ia = new ImageAttributes();
+                        ia.SetColorMatrix(cm);
+                        g.DrawImage(src, new System.Drawing.Rectangle(0, 0, src.Width, src.Height), 0, 0, src.Width, src.Height, GraphicsUnit.Pixel, ia);
+                    }
+                    return bmp;
+                }
+            }
+        }
+
         /// <summary>Saves the picture in its own format (JPEG data as stored, others as PNG).</summary>
         public void Save(Stream stream)
         {

@@ -156,3 +156,9 @@ namespace DraneZo
         }
     }
 }
+
+namespace DraneZo.Operators
+{
+    /// <summary>Content-stream operators: the applications only import the namespace.</summary>
+    internal static class OperatorNames { }
+}

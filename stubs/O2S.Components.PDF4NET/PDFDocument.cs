@@ -212,6 +212,8 @@ namespace O2S.Components.PDF4NET
 
 namespace O2S.Components.PDF4NET.Graphics
 {
+    using O2S.Components.PDF4NET.Graphics.Shapes;
+
     public class PDFRgbColor
     {
         public PDFRgbColor(byte r, byte g, byte b)
@@ -263,6 +265,12 @@ namespace O2S.Components.PDF4NET.Graphics
             }
         }
     }
+}
+
+namespace O2S.Components.PDF4NET.Graphics.Shapes
+{
+    using System.Drawing;
+    using System.IO;
 
     public class PDFImage
     {
@@ -282,10 +290,6 @@ namespace O2S.Components.PDF4NET.Graphics
         public int Width { get; private set; }
         public int Height { get; private set; }
     }
-}
-
-namespace O2S.Components.PDF4NET.Graphics.Shapes
-{
 }
 
 namespace O2S.Components.PDF4NET.PDFFile

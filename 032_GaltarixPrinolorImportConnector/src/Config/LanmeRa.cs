@@ -6,24 +6,13 @@ using System.Xml.Serialization;
 
 using System.ServiceProcess;
 
-using Galtarix.AscentCapture.AdminModule.Interop;
-using Galtarix.ACFaxShare;
 
 
 
 
-using DevExpress.XtraVerticalGrid;
-using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.Utils;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraVerticalGrid.Events;
 
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using DevExpress.XtraNavBar;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 
-using DevExpress.XtraEditors.DXErrorProvider;
 
 
 

@@ -4,15 +4,25 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
     /// <summary>
     /// VRS parameter description: the name the VRS engine knows the setting by, its Default and
-    /// optional MinValue/MaxValue, as KFXParameterAttribute holds them.
+    /// optional MinValue/MaxValue (as KFXParameterAttribute holds them for conversion settings).
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public class VRSParameterAttribute : KFXParameterAttribute
+    public class VRSParameterAttribute : Attribute
     {
         public VRSParameterAttribute(string name)
-            : base(name)
         {
+            Name = name;
         }
+
+        public string Name { get; private set; }
+
+        public object Default { get; set; }
+
+        public object MinValue { get; set; }
+
+        public object MaxValue { get; set; }
+
+        public bool Local { get; set; }
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraVerticalGrid;
-using Galtarix.PRINOLOR.ImportConnector.Config.docconv;
+using Galtarix.PRINOLOR.ImportConnector.docconv;
 using System.Xml.Schema;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;

@@ -10,7 +10,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing;
 using Galtarix.PRINOLOR.ImportConnector.Scripting;
-using docconv = Galtarix.PRINOLOR.ImportConnector.Config.docconv;
+using docconv = Galtarix.PRINOLOR.ImportConnector.docconv;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Messages;
 
@@ -102,7 +102,7 @@ public class DocumentConverter : IDocumentConverter
             {
                 // CreateConverter sets only Pdf and Tif, so the Msg and Eml branches below never
                 // fire on this path; both options stay at their default.
-                Galtarix.PRINOLOR.ImportConnector.Config.docconv.ConvertToBinary converter = CreateConverter(destinationConfig);
+                Galtarix.PRINOLOR.ImportConnector.docconv.ConvertToBinary converter = CreateConverter(destinationConfig);
                 service.credentials = InternalLicense.GetDocconvLicenseElement("ConvertToBinary", _messageConnectorUsername, _messageConnectorPassword);
                 service.Url = _messageConnectorUrl;
                 converter.Content = new docconv.ConvertToBinaryContent();

@@ -1079,7 +1079,7 @@ namespace MFiles.ComplianceKit.Installer
             }
 
             var newPendingTasksSnapshot = new List<TaskInfo<HierarchyManagerTaskDirective>>();
-            GetPendingOrActiveHierarchyManagerTransitionTasks(vault).ToList();
+            newPendingTasksSnapshot.AddRange(GetPendingOrActiveHierarchyManagerTransitionTasks(vault));
 
             // At this point in time, we know there has been a queue deletion: 
             // Now, we need to determine which objects to re-queue the operation on by comparing the saved input snapshot with new input tasks snapshot:

@@ -2188,57 +2188,57 @@ namespace PubOperate
                             switch (objPage.Rotate)
                             {
                                 case Rotation.None:
-                                    if (Common.Define.EnumImgRotate.enumImgRotate_90 == nImgRotatType)
+                                    if (Common.Define.EnumImgRotate.ROTATE_90 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on90;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_180 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_180 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on180;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_270 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_270 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on270;
                                     }
                                     break;
                                 case Rotation.on90:
-                                    if (Common.Define.EnumImgRotate.enumImgRotate_90 == nImgRotatType)
+                                    if (Common.Define.EnumImgRotate.ROTATE_90 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on180;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_180 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_180 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on270;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_270 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_270 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.None;
                                     }
                                     break;
                                 case Rotation.on180:
-                                    if (Common.Define.EnumImgRotate.enumImgRotate_90 == nImgRotatType)
+                                    if (Common.Define.EnumImgRotate.ROTATE_90 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on270;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_180 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_180 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.None;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_270 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_270 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on90;
                                     }
                                     break;
                                 case Rotation.on270:
-                                    if (Common.Define.EnumImgRotate.enumImgRotate_90 == nImgRotatType)
+                                    if (Common.Define.EnumImgRotate.ROTATE_90 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.None;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_180 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_180 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on90;
                                     }
-                                    else if (Common.Define.EnumImgRotate.enumImgRotate_270 == nImgRotatType)
+                                    else if (Common.Define.EnumImgRotate.ROTATE_270 == nImgRotatType)
                                     {
                                         tmpRotate = Rotation.on180;
                                     }
@@ -2759,7 +2759,7 @@ namespace PubOperate
                 // intResult to -1. A type that is neither Text nor Image leaves adaptedBitmap
                 // null, and the later Save throws into that same catch.
                 Common.Define.EnumWatermarkType nWatermarkType = (Common.Define.EnumWatermarkType)int.Parse(waterType);
-                if (Common.Define.EnumWatermarkType.Text == nWatermarkType)
+                if (Common.Define.EnumWatermarkType.WATERMAEK_TYPE_TEXT == nWatermarkType)
                 {
                     // These defaults hold for any part that strTextInfo leaves out. The format is
                     // colour:font:size:bold:italic:underline.
@@ -2817,7 +2817,7 @@ namespace PubOperate
                     }
                     #endregion
                 }
-                else if (Common.Define.EnumWatermarkType.Image == nWatermarkType)
+                else if (Common.Define.EnumWatermarkType.WATERMAEK_TYPE_IMAGE == nWatermarkType)
                 {
                     if (!string.IsNullOrEmpty(waterCon) && File.Exists(waterCon))
                     {
@@ -3063,22 +3063,22 @@ namespace PubOperate
                             // centre, stay as they are.
                             switch (nWatermarkPos)
                             {
-                                case Common.Define.EnumWatermarkPos.LeftBottom:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftTop; break;
-                                case Common.Define.EnumWatermarkPos.LeftCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.TopCenter; break;
-                                case Common.Define.EnumWatermarkPos.LeftTop:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightTop; break;
-                                case Common.Define.EnumWatermarkPos.TopCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightCenter; break;
-                                case Common.Define.EnumWatermarkPos.RightBottom:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftBottom; break;
-                                case Common.Define.EnumWatermarkPos.RightCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.BottomCenter; break;
-                                case Common.Define.EnumWatermarkPos.RightTop:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftCenter; break;
-                                case Common.Define.EnumWatermarkPos.BottomCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftTop; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_7:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_1; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_4:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_2; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_1:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_3; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_2:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_6; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_9:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_7; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_6:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_8; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_3:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_4; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_8:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_1; break;
                             }
                             #endregion
                             break;
@@ -3087,22 +3087,22 @@ namespace PubOperate
                             #region 水印位置适配
                             switch (nWatermarkPos)
                             {
-                                case Common.Define.EnumWatermarkPos.LeftBottom:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightTop; break;
-                                case Common.Define.EnumWatermarkPos.LeftCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightCenter; break;
-                                case Common.Define.EnumWatermarkPos.LeftTop:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightBottom; break;
-                                case Common.Define.EnumWatermarkPos.TopCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.BottomCenter; break;
-                                case Common.Define.EnumWatermarkPos.RightBottom:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftTop; break;
-                                case Common.Define.EnumWatermarkPos.RightCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftCenter; break;
-                                case Common.Define.EnumWatermarkPos.RightTop:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftBottom; break;
-                                case Common.Define.EnumWatermarkPos.BottomCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.TopCenter; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_7:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_3; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_4:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_6; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_1:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_9; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_2:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_8; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_9:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_1; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_6:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_4; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_3:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_7; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_8:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_2; break;
                             }
                             break;
                         #endregion
@@ -3111,22 +3111,22 @@ namespace PubOperate
                             #region 水印位置适配
                             switch (nWatermarkPos)
                             {
-                                case Common.Define.EnumWatermarkPos.LeftBottom:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightBottom; break;
-                                case Common.Define.EnumWatermarkPos.LeftCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.BottomCenter; break;
-                                case Common.Define.EnumWatermarkPos.LeftTop:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftBottom; break;
-                                case Common.Define.EnumWatermarkPos.TopCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftCenter; break;
-                                case Common.Define.EnumWatermarkPos.RightBottom:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightTop; break;
-                                case Common.Define.EnumWatermarkPos.RightCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.TopCenter; break;
-                                case Common.Define.EnumWatermarkPos.RightTop:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.LeftTop; break;
-                                case Common.Define.EnumWatermarkPos.BottomCenter:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.RightCenter; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_7:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_9; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_4:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_8; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_1:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_7; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_2:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_4; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_9:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_3; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_6:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_2; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_3:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_1; break;
+                                case Common.Define.EnumWatermarkPos.WATERMAEK_POS_8:
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_6; break;
                             }
                             #endregion
                             break;

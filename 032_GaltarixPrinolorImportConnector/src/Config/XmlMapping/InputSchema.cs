@@ -4,6 +4,7 @@ using System.Text;
 using System.IO;
 using System.Xml.Schema;
 using System.Xml;
+using static Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping.XmlTypes;
 using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 

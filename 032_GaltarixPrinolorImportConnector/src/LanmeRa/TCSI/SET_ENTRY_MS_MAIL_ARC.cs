@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace LanmeRa.TCSI
+namespace Galtarix.PRINOLOR.ImportConnector.Config.tcsi
 {
     [Serializable]
     [System.CodeDom.Compiler.GeneratedCode("System.Xml", "4.8.3752.0")]

@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.MetadataProperties;
 namespace GalnoRas.Metadata.Common
 {
     /// <summary>

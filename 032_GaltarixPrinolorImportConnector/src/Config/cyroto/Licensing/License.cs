@@ -14,9 +14,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.cyroto.Licensing
 {
     class InternalLicense
     {
-        internal static Galtarix.PRINOLOR.ImportConnector.Config.docconv.base64Binary GetDocconvLicenseElement(string function, string userName, string password)
+        internal static Galtarix.PRINOLOR.ImportConnector.docconv.base64Binary GetDocconvLicenseElement(string function, string userName, string password)
         {
-            Galtarix.PRINOLOR.ImportConnector.Config.docconv.base64Binary binary = new Galtarix.PRINOLOR.ImportConnector.Config.docconv.base64Binary();
+            Galtarix.PRINOLOR.ImportConnector.docconv.base64Binary binary = new Galtarix.PRINOLOR.ImportConnector.docconv.base64Binary();
 
             binary.Text = License.ToStringArray(Licensing.License.GetLicenseElement(function, userName, new GaltarixSecureString(password.ToCharArray())));
             return binary;

@@ -1,4 +1,3 @@
-using Galnoras.Web.UI.Conversion.Loading;
 using System.Collections.Generic;
 
 namespace GalnoRas.Conversion.Options.Load

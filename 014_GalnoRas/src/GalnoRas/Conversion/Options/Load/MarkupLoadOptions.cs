@@ -1,4 +1,3 @@
-using Galnoras.Web.UI.Conversion.Loading;
 using System;
 using System.Collections;
 using System.Collections.Generic;

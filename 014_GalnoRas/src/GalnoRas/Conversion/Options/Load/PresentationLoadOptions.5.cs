@@ -1,4 +1,3 @@
-using Galnoras.Web.UI.Conversion.Loading;
 using System.Collections.Generic;
 using GalnoRas.Conversion.Contracts;
 

@@ -1,4 +1,3 @@
-using GalnoRas.Merger.Legacy.Domain.Options;
 namespace GalnoRas.Merger.Domain.Options
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using GalnoRas.Merger.Legacy.Domain.Options;
 using System.Collections.Generic;
 using GalnoRas.Merger.Domain.Format;
 

@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.MetadataProperties;
 using GalnoRas.Metadata.Common;
 
 namespace GalnoRas.Metadata.Formats.Document

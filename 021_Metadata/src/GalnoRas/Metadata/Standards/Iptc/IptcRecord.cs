@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.MetadataProperties;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

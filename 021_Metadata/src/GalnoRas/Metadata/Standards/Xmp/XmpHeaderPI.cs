@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.Xmp.Types;
 using System.Globalization;
 
 namespace GalnoRas.Metadata.Standards.Xmp

@@ -1,4 +1,3 @@
-using GalnoRas.Metadata.MetadataProperties;
 using System;
 using GalnoRas.Metadata.Common;
 

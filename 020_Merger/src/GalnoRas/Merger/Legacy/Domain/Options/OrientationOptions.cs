@@ -1,4 +1,3 @@
-using GalnoRas.Merger.Domain;
 using System;
 using GalnoRas.Merger.Legacy.Domain.Format;
 using GalnoRas.Merger.Legacy.Domain.Options.Contracts;

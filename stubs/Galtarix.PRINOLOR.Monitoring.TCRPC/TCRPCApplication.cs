@@ -1,0 +1,89 @@
+// Stand-in for the communication server's TCRPC process-control COM interface, which starts,
+// stops and reports the processes run by its TCSRV supervisor. Here the supervised processes are
+// kept in this process: a started process is reported running until it is shut down. There is no
+// real supervisor to reach, so a connection test succeeds only for this machine.
+using System;
+using System.Collections.Generic;
+
+namespace Galtarix.PRINOLOR.Monitoring.TCRPC
+{
+    /// <summary>
+    /// TCSRV process states.
+    /// </summary>
+    public enum StatusCodes : uint
+    {
+        TCPROCSTAT_NOTSTARTED = 0,
+        TCPROCSTAT_STARTING = 1,
+        TCPROCSTAT_RUNNING = 2,
+        TCPROCSTAT_SHUTDOWN = 3,
+        TCPROCSTAT_STOPPING = 4,
+    }
+
+    public class TCRPCApplication
+    {
+        private static readonly TCRPCApplication _instance = new TCRPCApplication();
+        private readonly Dictionary<string, StatusCodes> _processes = new Dictionary<string, StatusCodes>(StringComparer.OrdinalIgnoreCase);
+        private readonly HashSet<int> _sessions = new HashSet<int>();
+        private int _lastSession;
+
+        public static TCRPCApplication Instance { get { return _instance; } }
+
+        public int StartSession()
+        {
+            lock (_sessions)
+            {
+                _sessions.Add(++_lastSession);
+                return _lastSession;
+            }
+        }
+
+        public void EndSession(int sessionId)
+        {
+            lock (_sessions) { _sessions.Remove(sessionId); }
+        }
+
+        public void Disconnect(int sessionId)
+        {
+            CheckSession(sessionId);
+        }
+
+        public bool TestConnection(int sessionId, string host, string options, int timeout, ref int errorCode)
+        {
+            CheckSession(sessionId);
+            bool local = string.IsNullOrEmpty(host) || host == "." || string.Equals(host, "localhost", StringComparison.OrdinalIgnoreCase)
+                || host == "127.0.0.1" || string.Equals(host, Environment.MachineName, StringComparison.OrdinalIgnoreCase);
+            errorCode = local ? 0 : 1;
+            return local;
+        }
+
+        public void StartProcess(int sessionId, string processName)
+        {
+            CheckSession(sessionId);
+            lock (_processes) { _processes[processName] = StatusCodes.TCPROCSTAT_RUNNING; }
+        }
+
+        public void ShutdownProcess(int sessionId, string processName)
+        {
+            CheckSession(sessionId);
+            lock (_processes) { _processes[processName] = StatusCodes.TCPROCSTAT_STOPPING; }
+        }
+
+        public void ProcessStatus(int sessionId, string processName, ref uint status)
+        {
+            CheckSession(sessionId);
+            StatusCodes code;
+            lock (_processes)
+            {
+                status = (uint)(_processes.TryGetValue(processName, out code) ? code : StatusCodes.TCPROCSTAT_NOTSTARTED);
+            }
+        }
+
+        private void CheckSession(int sessionId)
+        {
+            lock (_sessions)
+            {
+                if (!_sessions.Contains(sessionId)) throw new InvalidOperationException("No TCRPC session " + sessionId);
+            }
+        }
+    }
+}

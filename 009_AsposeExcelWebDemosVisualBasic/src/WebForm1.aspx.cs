@@ -153,7 +153,7 @@ namespace Aspose.Excel.Web.Demos.VisualBasic
 			// Drops the last path segment to get the parent folder of the page's directory. For
 			// example, C:\site\demo becomes C:\site, and the workbook is then read from
 			// C:\site\File\List.xls.
-			FilePath = FilePath.Substring(0, FilePath.LastIndexOf("\\"));
+			FilePath = FilePath.Substring(0, FilePath.LastIndexOf(Path.DirectorySeparatorChar));
 			FilePath += "\\File\\List.xls";
 			
 			this.ExcelWeb1.WebWorksheets.Clear();
@@ -270,7 +270,7 @@ namespace Aspose.Excel.Web.Demos.VisualBasic
 			string path = MapPath(".");
 			// Uses the same parent-folder rule as Button1_Click, so the database is expected in a
 			// Database folder next to the demo folder, not inside it.
-			path = path.Substring(0,path.LastIndexOf("\\"));
+			path = path.Substring(0,path.LastIndexOf(Path.DirectorySeparatorChar));
 
 			this.oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + path +"\\\\Database\\\\Northwind.mdb";
 

@@ -90,7 +90,7 @@ namespace Aspose.AdHoc
                     oNavLable1.Text = AssemblyResourceManager.GetString("Select_Fields", CultureInfo);
                     nCurPage = 1;
                     ViewState[ID + "_CurPage"] = nCurPage;
-                    if (PageChangedEvent != null) PageChangedEvent();
+                    if (PageChanged != null) PageChanged();
                 }
                 else
                 {
@@ -110,7 +110,7 @@ namespace Aspose.AdHoc
                     oNavLable1.Text = AssemblyResourceManager.GetString("Add_Filters", CultureInfo);
                     nCurPage = 2;
                     ViewState[ID + "_CurPage"] = nCurPage;
-                    if (PageChangedEvent != null) PageChangedEvent();
+                    if (PageChanged != null) PageChanged();
                 }
                 else
                 {
@@ -130,7 +130,7 @@ namespace Aspose.AdHoc
                     oNavLable1.Text = AssemblyResourceManager.GetString("Determine_Sorting", CultureInfo);
                     nCurPage = 3;
                     ViewState[ID + "_CurPage"] = nCurPage;
-                    if (PageChangedEvent != null) PageChangedEvent();
+                    if (PageChanged != null) PageChanged();
                 }
                 else
                 {

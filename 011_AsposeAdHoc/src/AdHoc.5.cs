@@ -53,8 +53,8 @@ namespace Aspose.AdHoc
                 {
                     sql = sql + " WHERE (" + whr + ")";
                 }
-                if (this.ValueRequestEvent != null)
-                    this.ValueRequestEvent(sType, sql);
+                if (this.ValueRequest != null)
+                    this.ValueRequest(sType, sql);
             }
             else
             {
@@ -66,8 +66,8 @@ namespace Aspose.AdHoc
                     dv.RowFilter = tsRowFlt;
                 }
                 iThshld = this.threshold;
-                if (this.SelectableItemBoundEvent!=null)
-                    this.SelectableItemBoundEvent(sType, ref iThshld);
+                if (this.SelectableItemBound!=null)
+                    this.SelectableItemBound(sType, ref iThshld);
                 if (iThshld <= 0 || dv.Count <= iThshld)
                 {
                     int iStart = 0;

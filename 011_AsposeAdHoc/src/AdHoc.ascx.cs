@@ -71,8 +71,8 @@ namespace Aspose.AdHoc
 		{
 			LoadVars();
 			this.Visible = false;
-			if (this.CanceledEvent != null)
-				this.CanceledEvent();
+			if (this.Canceled != null)
+				this.Canceled();
 		}
 
 		private void cmdNav1_Click(object sender, System.EventArgs e)
@@ -122,8 +122,8 @@ namespace Aspose.AdHoc
                 this.oNav2.Enabled = true;
                 this.oNav2.Text = AssemblyResourceManager.GetString("Next", CultureInfo);
             }
-            if (this.PageChangedEvent != null)
-				this.PageChangedEvent();
+            if (this.PageChanged != null)
+				this.PageChanged();
 		}
 		private void cmdNav2_Click(object sender, System.EventArgs e)
 		{
@@ -160,8 +160,8 @@ namespace Aspose.AdHoc
 						this.oNavLable1.Text = AssemblyResourceManager.GetString("Add_Filters", CultureInfo);
 						nCurPage = 2;
 						this.ViewState[this.ID + "_CurPage"] = nCurPage;
-						if (this.PageChangedEvent != null)
-							this.PageChangedEvent();
+						if (this.PageChanged != null)
+							this.PageChanged();
 					}
 					else if (bShowOrd)
 					{
@@ -174,15 +174,15 @@ namespace Aspose.AdHoc
 						this.oNavLable1.Text = AssemblyResourceManager.GetString("Determine_Sorting", CultureInfo);
 						nCurPage = 3;
 						this.ViewState[this.ID + "_CurPage"] = nCurPage;
-						if (this.PageChangedEvent != null)
-							this.PageChangedEvent();
+						if (this.PageChanged != null)
+							this.PageChanged();
 					}
 					else
 					{
 						// With both filter and sort pages hidden, Next on page 1 finishes the
 						// wizard without a page change.
-						if (this.FinishEvent != null)
-							this.FinishEvent();
+						if (this.Finish != null)
+							this.Finish();
 					}
 				}
 				else
@@ -205,19 +205,19 @@ namespace Aspose.AdHoc
 					this.oNavLable1.Text = AssemblyResourceManager.GetString("Determine_Sorting", CultureInfo);
 					nCurPage = 3;
 					this.ViewState[this.ID + "_CurPage"] = nCurPage;
-					if (this.PageChangedEvent != null)
-						this.PageChangedEvent();
+					if (this.PageChanged != null)
+						this.PageChanged();
 				}
 				else
 				{
-					if (this.FinishEvent != null)
-						this.FinishEvent();
+					if (this.Finish != null)
+						this.Finish();
 				}
 			}
 			else if (nCurPage == 3)
 			{
-				if (this.FinishEvent != null)
-					this.FinishEvent();
+				if (this.Finish != null)
+					this.Finish();
 			}
 		}
 		private void cmdSel1_Click(object sender, System.EventArgs e)

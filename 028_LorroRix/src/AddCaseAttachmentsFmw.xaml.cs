@@ -5,7 +5,6 @@ using GarlaZo;
 using KHPreviewControl;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using MsgReaderKH;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -53,7 +53,7 @@ namespace LorroRix {
         /// The handler is copied to a local before the null check, so a subscriber removing itself
         /// between the check and the call cannot cause a null invocation.
         /// </summary>
-        public static void DoAskToLog(string sSource, string sMessage, Exception ex) {
+        public static void DoAskToLog(string sSource, string sMessage, Exception ex = null) {
             AskToLogEventHandler oHandler = AskToLog;
             if (oHandler != null) { 
                oHandler(sSource, sMessage, ex);
@@ -571,7 +571,7 @@ namespace LorroRix {
                                     oConverter.OutputFile = newDoc + ".html";
                                     // The converter writes its output to newDoc + ".html", which
                                     // is the same path the shared return below hands back.
-                                    oConverter.OutputFormat = 226;
+                                    oConverter.OutputFormat = (KHDTSearch.Converter.OutputFormatEnum)226;
                                     // Conversion is capped by a timeout and a maximum size. Files
                                     // that exceed these limits end up on the error path below.
                                     oConverter.TimeoutSeconds = 1;

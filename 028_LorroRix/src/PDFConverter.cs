@@ -859,14 +859,14 @@ internal class PDFConverter
             case ".PPT":
             case ".PPTX":
                 {
-                    Application application4 = null;
+                    Microsoft.Office.Interop.PowerPoint.Application application4 = null;
                     Presentation presentation = null;
                     try
                     {
                         // PowerPoint is always created as a new instance from its class id rather
                         // than attached via GetOrCreateCOMObject. That is why it is quit on every
                         // path, with no check for prior use.
-                        application4 = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
+                        application4 = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
                         // DoEvents pumps pending Windows messages on the calling thread between
                         // PowerPoint calls. The same pattern repeats after open, export, close and
                         // quit.

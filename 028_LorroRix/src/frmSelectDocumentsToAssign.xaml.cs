@@ -777,9 +777,9 @@ namespace LorroRix
             }
             if (oConfirmed == false)
             {
-                CancelReadDialog oSendDisclaimer = null;
+                SentItemOptionsWindow oSendDisclaimer = null;
                 bool cancelled = true;
-                oSendDisclaimer = new CancelReadDialog();
+                oSendDisclaimer = new SentItemOptionsWindow();
                 oSendDisclaimer.Owner = Window.GetWindow(this);
                 oSendDisclaimer.ShowDialog();
                 cancelled = oSendDisclaimer.Cancelled;
@@ -1305,8 +1305,8 @@ namespace LorroRix
             if ((string)oKHOUTLRegKey.GetValue("SendWithOptionsDeselectReadAndUnderstood", "False") == "True")
                 return;
 
-            DeselectReadDialog oSendDisclaimer = null;
-            oSendDisclaimer = new DeselectReadDialog();
+            ReadAndUnderstoodDialog oSendDisclaimer = null;
+            oSendDisclaimer = new ReadAndUnderstoodDialog();
 
             oSendDisclaimer.Owner = Window.GetWindow(this);
             oSendDisclaimer.ShowDialog();

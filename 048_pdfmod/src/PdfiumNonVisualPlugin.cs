@@ -3,8 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using Patagames.Pdf.Net;
 using Patagames.Pdf.Net.Exceptions;
-using Patagames.Pdf.Net.Forms.Fields;
-using Patagames.Pdf.WinForms.Controls;
 using RemObjects.Hydra;
 
 namespace pdfmod

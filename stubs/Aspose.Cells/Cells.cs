@@ -88,16 +88,6 @@ namespace Aspose.Cells
         {
             _cell.SetCellValue(stringValue);
         }
-
-        public void PutValue(double doubleValue)
-        {
-            _cell.SetCellValue(doubleValue);
-        }
-
-        public string StringValue
-        {
-            get { return new DataFormatter().FormatCellValue(_cell); }
-        }
     }
 
     public enum PasteType

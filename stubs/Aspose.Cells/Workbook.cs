@@ -458,12 +458,6 @@ namespace Aspose.Cells
             return sheet;
         }
 
-        public void RemoveAt(int index)
-        {
-            _book.Book.RemoveSheetAt(index);
-            _sheets.RemoveAt(index);
-        }
-
         public void Clear()
         {
             for (int i = _book.Book.NumberOfSheets - 1; i >= 0; i--)
@@ -505,11 +499,6 @@ namespace Aspose.Cells
         internal int Index
         {
             get { return Book.Book.GetSheetIndex(Sheet); }
-        }
-
-        public Workbook Workbook
-        {
-            get { return Book; }
         }
 
         public string Name

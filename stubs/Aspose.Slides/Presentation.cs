@@ -45,7 +45,6 @@ namespace Aspose.Slides
     public class LoadOptions
     {
         public LoadFormat LoadFormat { get; set; }
-        public string Password { get; set; }
         public bool OnlyLoadDocumentProperties { get; set; }
         public string DefaultAsianFont { get; set; }
         public string DefaultRegularFont { get; set; }
@@ -316,9 +315,11 @@ namespace Aspose.Slides
         byte[] Bytes(List<Slide> slides, Export.SaveFormat format)
         {
             var decks = slides.Select(s => s.Deck).Distinct().ToList();
-            if (format == Export.SaveFormat.Pdf && decks.Count > 1)
+            if (format == Export.SaveFormat.Pdf && slides.Count > 0 && !_slideSize.Changed)
             {
-                // Slides from several decks: their pages are taken from each deck's PDF.
+                // The pages are taken from each deck's PDF (made once per deck).
+                if (decks.Count == 1 && slides.Count == decks[0].SlideIds.Count && slides.Select(s => s.Index).SequenceEqual(Enumerable.Range(0, slides.Count)))
+                    return File.ReadAllBytes(decks[0].Pdf());
                 string dir = OfficeTools.NewTempDir();
                 try
                 {

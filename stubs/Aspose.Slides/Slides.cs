@@ -90,10 +90,10 @@ namespace Aspose.Slides
             get { return Deck.SlideIds[Index]; }
         }
 
-        SlidePart Part(DocumentFormat.OpenXml.Packaging.PresentationDocument doc)
+        DocumentFormat.OpenXml.Packaging.SlidePart Part(DocumentFormat.OpenXml.Packaging.PresentationDocument doc)
         {
             var id = doc.PresentationPart.Presentation.SlideIdList.Elements<P.SlideId>().ElementAt(Index);
-            return new SlidePart((DocumentFormat.OpenXml.Packaging.SlidePart)doc.PresentationPart.GetPartById(id.RelationshipId.Value));
+            return (DocumentFormat.OpenXml.Packaging.SlidePart)doc.PresentationPart.GetPartById(id.RelationshipId.Value);
         }
 
         public ILayoutSlide LayoutSlide
@@ -102,7 +102,7 @@ namespace Aspose.Slides
             {
                 using (var doc = Deck.Open())
                 {
-                    var part = Part(doc).Value;
+                    var part = Part(doc);
                     var layout = part.SlideLayoutPart;
                     var master = layout == null ? null : layout.SlideMasterPart;
                     uint layoutKey = layout == null ? 0 : (uint)(doc.PresentationPart.SlideMasterParts.SelectMany(m => m.SlideLayoutParts).ToList().IndexOf(layout) + 1);
@@ -120,7 +120,7 @@ namespace Aspose.Slides
             {
                 using (var doc = Deck.Open())
                 {
-                    var tree = Part(doc).Value.Slide.CommonSlideData.ShapeTree;
+                    var tree = Part(doc).Slide.CommonSlideData.ShapeTree;
                     var shapes = new List<IShape>();
                     foreach (var e in tree.ChildElements)
                     {
@@ -148,17 +148,6 @@ namespace Aspose.Slides
         public Bitmap GetThumbnail(Size imageSize)
         {
             return OfficeTools.RenderPdfPage(Deck.Pdf(), Index + 1, 72, imageSize.Width, imageSize.Height);
-        }
-
-        /// <summary>Wraps a slide part.</summary>
-        struct SlidePart
-        {
-            internal readonly DocumentFormat.OpenXml.Packaging.SlidePart Value;
-
-            internal SlidePart(DocumentFormat.OpenXml.Packaging.SlidePart value)
-            {
-                Value = value;
-            }
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the PDF library "DraneZo": Document, its page collection and pages.
-// Opening, saving, page edits and encryption are handed on to PDFsharp; text comes from PdfPig.
+// Opening, saving, page edits and encryption are handed on to PDFsharp; text comes from poppler's pdftotext.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +19,7 @@ namespace DraneZo
         EncryptionRequest encryption;
         PdfDocument importCopy;
         int importVersion = -1;
-        UglyToad.PdfPig.PdfDocument textCopy;
+        string[] texts;
         int textVersion = -1;
         PageCollection pages;
         Forms.Form form;
@@ -68,7 +68,19 @@ namespace DraneZo
             password = pwd ?? "";
             try
             {
-                Pdf = PdfReader.Open(new MemoryStream(data), password, PdfDocumentOpenMode.Modify);
+                try
+                {
+                    Pdf = PdfReader.Open(new MemoryStream(data), password, PdfDocumentOpenMode.Modify);
+                }
+                catch (Exception ex) when (ex.Message.IndexOf("owner password", StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    // Opened with the user password: the pages are copied into a new document.
+                    var src = PdfReader.Open(new MemoryStream(data), password, PdfDocumentOpenMode.Import);
+                    Pdf = new PdfDocument();
+                    foreach (var pg in src.Pages) Pdf.AddPage(pg);
+                    encryption = new EncryptionRequest { User = password, Owner = "", Algorithm = CryptoAlgorithm.AESx128, Permissions = AllPermissions };
+                    return;
+                }
             }
             catch (PdfReaderException ex) when (ex.Message.IndexOf("password", StringComparison.OrdinalIgnoreCase) >= 0)
             {
@@ -83,10 +95,12 @@ namespace DraneZo
             if (Pdf.SecuritySettings.IsEncrypted)
             {
                 // The document keeps its protection when saved as it is (Decrypt drops it).
-                encryption = new EncryptionRequest { User = password, Owner = password, Algorithm = CryptoAlgorithm.AESx128, Permissions = Permissions.PrintDocument | Permissions.ExtractContent | Permissions.ModifyContent | Permissions.ModifyTextAnnotations | Permissions.FillForm | Permissions.AssembleDocument | Permissions.PrintingQuality | Permissions.ExtractContentWithDisabilities };
+                encryption = new EncryptionRequest { User = password, Owner = password, Algorithm = CryptoAlgorithm.AESx128, Permissions = AllPermissions };
                 Pdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
             }
         }
+
+        internal const Permissions AllPermissions = Permissions.PrintDocument | Permissions.ExtractContent | Permissions.ModifyContent | Permissions.ModifyTextAnnotations | Permissions.FillForm | Permissions.AssembleDocument | Permissions.PrintingQuality | Permissions.ExtractContentWithDisabilities;
 
         internal void Touch() { Version++; }
 
@@ -131,44 +145,48 @@ namespace DraneZo
             options.Write(this, null, outputStream);
         }
 
-        /// <summary>The document as PDF bytes; with protection only when asked for.</summary>
+        /// <summary>The document as PDF bytes; with protection only when asked for. PDFsharp
+        /// writes a document only once, so the document is read back from the written bytes.</summary>
         internal byte[] SaveBytes(bool protect)
         {
             Layout();
             if (Pdf.PageCount == 0)
                 Pdf.AddPage();
-            if (protect && encryption != null)
-            {
-                var h = Pdf.SecurityHandler;
-                switch (encryption.Algorithm)
-                {
-                    case CryptoAlgorithm.RC4x40: h.SetEncryptionToV1(); break;
-                    case CryptoAlgorithm.RC4x128: h.SetEncryptionToV2With128Bits(); break;
-                    case CryptoAlgorithm.AESx256: h.SetEncryptionToV5(); break;
-                    default: h.SetEncryptionToV4UsingAES(); break;
-                }
-                Pdf.SecuritySettings.UserPassword = encryption.User ?? "";
-                Pdf.SecuritySettings.OwnerPassword = string.IsNullOrEmpty(encryption.Owner) ? Guid.NewGuid().ToString("N") : encryption.Owner;
-                var p = encryption.Permissions;
-                Pdf.SecuritySettings.PermitPrint = (p & Permissions.PrintDocument) != 0;
-                Pdf.SecuritySettings.PermitFullQualityPrint = (p & Permissions.PrintingQuality) != 0;
-                Pdf.SecuritySettings.PermitExtractContent = (p & Permissions.ExtractContent) != 0;
-                Pdf.SecuritySettings.PermitModifyDocument = (p & Permissions.ModifyContent) != 0;
-                Pdf.SecuritySettings.PermitAnnotations = (p & Permissions.ModifyTextAnnotations) != 0;
-                Pdf.SecuritySettings.PermitFormsFill = (p & Permissions.FillForm) != 0;
-                Pdf.SecuritySettings.PermitAssembleDocument = (p & Permissions.AssembleDocument) != 0;
-            }
+            var order = Pages.Snapshot();
+            var options = Pdf.Options;
+            bool compress = options.CompressContentStreams;
+            var mode = options.FlateEncodeMode;
             var ms = new MemoryStream();
-            try
+            Pdf.Save(ms, false);
+            byte[] plain = ms.ToArray();
+            Pdf = PdfReader.Open(new MemoryStream(plain), PdfDocumentOpenMode.Modify);
+            Pdf.Options.CompressContentStreams = compress;
+            Pdf.Options.FlateEncodeMode = mode;
+            Pages.Remap(order);
+            if (!protect || encryption == null)
+                return plain;
+            var copy = PdfReader.Open(new MemoryStream(plain), PdfDocumentOpenMode.Modify);
+            var h = copy.SecurityHandler;
+            switch (encryption.Algorithm)
             {
-                Pdf.Save(ms, false);
+                case CryptoAlgorithm.RC4x40: h.SetEncryptionToV1(); break;
+                case CryptoAlgorithm.RC4x128: h.SetEncryptionToV2With128Bits(); break;
+                case CryptoAlgorithm.AESx256: h.SetEncryptionToV5(); break;
+                default: h.SetEncryptionToV4UsingAES(); break;
             }
-            finally
-            {
-                if (protect && encryption != null)
-                    Pdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
-            }
-            return ms.ToArray();
+            copy.SecuritySettings.UserPassword = encryption.User ?? "";
+            copy.SecuritySettings.OwnerPassword = string.IsNullOrEmpty(encryption.Owner) ? Guid.NewGuid().ToString("N") : encryption.Owner;
+            var p = encryption.Permissions;
+            copy.SecuritySettings.PermitPrint = (p & Permissions.PrintDocument) != 0;
+            copy.SecuritySettings.PermitFullQualityPrint = (p & Permissions.PrintingQuality) != 0;
+            copy.SecuritySettings.PermitExtractContent = (p & Permissions.ExtractContent) != 0;
+            copy.SecuritySettings.PermitModifyDocument = (p & Permissions.ModifyContent) != 0;
+            copy.SecuritySettings.PermitAnnotations = (p & Permissions.ModifyTextAnnotations) != 0;
+            copy.SecuritySettings.PermitFormsFill = (p & Permissions.FillForm) != 0;
+            copy.SecuritySettings.PermitAssembleDocument = (p & Permissions.AssembleDocument) != 0;
+            var outMs = new MemoryStream();
+            copy.Save(outMs, false);
+            return outMs.ToArray();
         }
 
         /// <summary>Lays out paragraphs added to pages (images, text) into page content.</summary>
@@ -190,16 +208,24 @@ namespace DraneZo
             return importCopy;
         }
 
-        internal UglyToad.PdfPig.PdfDocument TextCopy()
+        /// <summary>The text of each page, by poppler's pdftotext (reading order).</summary>
+        internal string[] PageTexts()
         {
             Layout();
-            if (textCopy == null || textVersion != Version)
+            if (texts == null || textVersion != Version)
             {
-                textCopy?.Dispose();
-                textCopy = UglyToad.PdfPig.PdfDocument.Open(SaveBytes(false));
-                textVersion = Version;
+                string dir = Engine.NewTempDir();
+                try
+                {
+                    string pdf = WriteTemp(dir), txt = Path.Combine(dir, "out.txt");
+                    var r = Engine.Run("pdftotext", new[] { "-enc", "UTF-8", pdf, txt }, dir);
+                    if (r.Item1 != 0 || !File.Exists(txt)) throw new PdfException("pdftotext failed: " + r.Item3.Trim());
+                    texts = File.ReadAllText(txt, System.Text.Encoding.UTF8).Split('\f');
+                    textVersion = Version;
+                }
+                finally { Engine.DeleteDir(dir); }
             }
-            return textCopy;
+            return texts;
         }
 
         /// <summary>Writes the unprotected document to a temp file (for poppler tools).</summary>
@@ -250,8 +276,7 @@ namespace DraneZo
         public void FreeMemory()
         {
             importCopy = null;
-            textCopy?.Dispose();
-            textCopy = null;
+            texts = null;
         }
 
         public void Dispose()
@@ -296,6 +321,30 @@ namespace DraneZo
         }
 
         public int Count => doc.Pdf.PageCount;
+
+        internal List<Page> Snapshot()
+        {
+            var list = new List<Page>();
+            for (int i = 0; i < doc.Pdf.PageCount; i++)
+            {
+                wrappers.TryGetValue(doc.Pdf.Pages[i], out var w);
+                list.Add(w);
+            }
+            return list;
+        }
+
+        /// <summary>After the document was read back, the page objects point at its new pages.</summary>
+        internal void Remap(List<Page> order)
+        {
+            wrappers.Clear();
+            for (int i = 0; i < order.Count && i < doc.Pdf.PageCount; i++)
+            {
+                if (order[i] == null) continue;
+                order[i].PdfPage = doc.Pdf.Pages[i];
+                order[i].ResetCaches();
+                wrappers[order[i].PdfPage] = order[i];
+            }
+        }
 
         /// <summary>Pages are numbered from 1.</summary>
         public Page this[int index]

@@ -27,6 +27,16 @@ namespace DraneZo.Facades
 
         public FormattedText(string text) : this(text, System.Drawing.Color.Black, System.Drawing.Color.Transparent, FontStyle.Helvetica, EncodingType.Winansi, false, 12) { }
 
+        /// <summary>Text in a font named by its family; throws when no such font is installed.</summary>
+        public FormattedText(string text, System.Drawing.Color textColor, System.Drawing.Color backColor, string fontName, EncodingType encoding, bool embedded, float fontSize)
+            : this(text, textColor, backColor, FontStyle.Unknown, encoding, embedded, fontSize)
+        {
+            DraneZo.Text.FontRepository.FindFont(fontName);
+            namedFont = fontName;
+        }
+
+        private readonly string namedFont;
+
         public string Text { get; }
         public System.Drawing.Color TextColor { get; }
         public System.Drawing.Color BackColor { get; }
@@ -37,6 +47,7 @@ namespace DraneZo.Facades
         {
             get
             {
+                if (namedFont != null) return namedFont;
                 string s = FontStyle.ToString();
                 if (s.StartsWith("Courier")) return "Liberation Mono";
                 if (s.StartsWith("Times")) return "Liberation Serif";

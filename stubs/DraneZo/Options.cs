@@ -1,6 +1,6 @@
 // Stand-in for the PDF library "DraneZo": load and save options. Conversions are handed on to
 // other programs: LibreOffice headless (other formats to PDF, PDF to Word/PowerPoint), poppler's
-// pdftohtml (PDF to HTML), PdfPig + DocumentFormat.OpenXml (PDF text to a workbook).
+// pdftohtml (PDF to HTML), pdftotext + DocumentFormat.OpenXml (PDF text to a workbook).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +8,6 @@ using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
 namespace DraneZo
 {
@@ -161,7 +160,7 @@ namespace DraneZo
         }
     }
 
-    /// <summary>PDF to a workbook: each text line of each page becomes a row (PdfPig reads the
+    /// <summary>PDF to a workbook: each text line of each page becomes a row (pdftotext reads the
     /// text; DocumentFormat.OpenXml writes the xlsx). Runs of 2+ spaces split cells.</summary>
     public sealed class ExcelSaveOptions : SaveOptions
     {
@@ -174,11 +173,11 @@ namespace DraneZo
 
         internal override void Write(Document doc, string fileName, Stream stream)
         {
-            var pig = doc.TextCopy();
+            var texts = doc.PageTexts();
             var sheets = new List<List<string[]>>();
-            for (int i = 1; i <= pig.NumberOfPages; i++)
+            for (int i = 1; i <= doc.Pages.Count && i <= texts.Length; i++)
             {
-                string text = ContentOrderTextExtractor.GetText(pig.GetPage(i));
+                string text = texts[i - 1].TrimEnd('\n');
                 var rows = text.Replace("\r\n", "\n").Split('\n')
                     .Select(l => System.Text.RegularExpressions.Regex.Split(l.Trim(), @"\s{2,}|\t")).ToList();
                 if (MinimizeTheNumberOfWorksheets && sheets.Count > 0) sheets[0].AddRange(rows);

@@ -13,12 +13,18 @@ namespace DraneZo
     public sealed class Page
     {
         internal readonly Document Owner;
-        internal readonly PdfPage PdfPage;
+        internal PdfPage PdfPage;
         PageInfo pageInfo;
         Paragraphs paragraphs;
         Resources resources;
         Annotations.AnnotationCollection annotations;
         Watermark watermark;
+
+        internal void ResetCaches()
+        {
+            resources = null;
+            annotations = null;
+        }
 
         internal Page(Document owner, PdfPage page)
         {

@@ -1,10 +1,9 @@
 // Stand-in for the PDF library "DraneZo": text (fonts, fragments, extraction). Text extraction is
-// handed on to PdfPig; fonts are found with fontconfig for PDFsharp.
+// handed on to poppler's pdftotext; fonts are found with fontconfig for PDFsharp.
 using System;
 using System.IO;
 using System.Text;
 using PdfSharp.Drawing;
-using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
 namespace DraneZo.Text
 {
@@ -72,7 +71,7 @@ namespace DraneZo.Text
         public TextState TextState { get; } = new TextState();
     }
 
-    /// <summary>Collects the text of the pages it visits (through PdfPig).</summary>
+    /// <summary>Collects the text of the pages it visits (through pdftotext).</summary>
     public class TextAbsorber
     {
         readonly StringBuilder text = new StringBuilder();
@@ -81,10 +80,10 @@ namespace DraneZo.Text
 
         internal void Visit(Page page)
         {
-            var pig = page.Owner.TextCopy();
-            var p = pig.GetPage(page.Number);
+            var texts = page.Owner.PageTexts();
+            int n = page.Number;
             if (text.Length > 0) text.Append("\r\n");
-            text.Append(ContentOrderTextExtractor.GetText(p));
+            if (n >= 1 && n <= texts.Length) text.Append(texts[n - 1].TrimEnd('\n').Replace("\n", "\r\n"));
         }
 
         public void Visit(Document doc) => doc.Pages.Accept(this);

@@ -202,6 +202,7 @@ namespace Galtarix.ACFaxShare.AscentCaptureData
     {
         public string Name;
         public IndexFieldDefinition[] IndexFieldDefinitions = new IndexFieldDefinition[0];
+        public TableDefinition[] TableDefinitions = new TableDefinition[0];
         public FormType[] FormTypes = new FormType[0];
     }
 
@@ -216,9 +217,19 @@ namespace Galtarix.ACFaxShare.AscentCaptureData
         public string Name;
     }
 
+    /// <summary>
+    /// A table of a document class; its columns are the index fields naming it in TableName.
+    /// </summary>
+    public class TableDefinition
+    {
+        public string Name;
+    }
+
     public class IndexFieldDefinition
     {
         public string Name;
+        public string TableName;
+        public string BatchTotals = "0";
         public string FieldTypeName;
         public string DefaultValue;
         public string Required = "0";
@@ -228,6 +239,7 @@ namespace Galtarix.ACFaxShare.AscentCaptureData
     public class BatchFieldDefinition
     {
         public string Name;
+        public string DefaultValMacro;
         public string FieldTypeName;
         public string DefaultValue;
         public string Required = "0";

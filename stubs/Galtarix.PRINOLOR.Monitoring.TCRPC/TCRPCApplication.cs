@@ -23,12 +23,12 @@ namespace Galtarix.PRINOLOR.Monitoring.TCRPC
     {
         private static readonly TCRPCApplication _instance = new TCRPCApplication();
         private readonly Dictionary<string, StatusCodes> _processes = new Dictionary<string, StatusCodes>(StringComparer.OrdinalIgnoreCase);
-        private readonly HashSet<int> _sessions = new HashSet<int>();
-        private int _lastSession;
+        private readonly HashSet<uint> _sessions = new HashSet<uint>();
+        private uint _lastSession;
 
         public static TCRPCApplication Instance { get { return _instance; } }
 
-        public int StartSession()
+        public uint StartSession()
         {
             lock (_sessions)
             {
@@ -37,17 +37,17 @@ namespace Galtarix.PRINOLOR.Monitoring.TCRPC
             }
         }
 
-        public void EndSession(int sessionId)
+        public void EndSession(uint sessionId)
         {
             lock (_sessions) { _sessions.Remove(sessionId); }
         }
 
-        public void Disconnect(int sessionId)
+        public void Disconnect(uint sessionId)
         {
             CheckSession(sessionId);
         }
 
-        public bool TestConnection(int sessionId, string host, string options, int timeout, ref int errorCode)
+        public bool TestConnection(uint sessionId, string host, string options, int timeout, ref int errorCode)
         {
             CheckSession(sessionId);
             bool local = string.IsNullOrEmpty(host) || host == "." || string.Equals(host, "localhost", StringComparison.OrdinalIgnoreCase)
@@ -56,19 +56,19 @@ namespace Galtarix.PRINOLOR.Monitoring.TCRPC
             return local;
         }
 
-        public void StartProcess(int sessionId, string processName)
+        public void StartProcess(uint sessionId, string processName)
         {
             CheckSession(sessionId);
             lock (_processes) { _processes[processName] = StatusCodes.TCPROCSTAT_RUNNING; }
         }
 
-        public void ShutdownProcess(int sessionId, string processName)
+        public void ShutdownProcess(uint sessionId, string processName)
         {
             CheckSession(sessionId);
             lock (_processes) { _processes[processName] = StatusCodes.TCPROCSTAT_STOPPING; }
         }
 
-        public void ProcessStatus(int sessionId, string processName, ref uint status)
+        public void ProcessStatus(uint sessionId, string processName, ref uint status)
         {
             CheckSession(sessionId);
             StatusCodes code;
@@ -78,7 +78,7 @@ namespace Galtarix.PRINOLOR.Monitoring.TCRPC
             }
         }
 
-        private void CheckSession(int sessionId)
+        private void CheckSession(uint sessionId)
         {
             lock (_sessions)
             {

@@ -34,6 +34,12 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Presentations Presentations { get; private set; }
 
+        /// <summary>The stand-in answers as the PowerPoint version whose interop it mirrors.</summary>
+        public string Version
+        {
+            get { return "16.0"; }
+        }
+
         public void Quit()
         {
             foreach (Presentation presentation in new List<Presentation>(Presentations.Open_))
@@ -171,6 +177,21 @@ namespace Microsoft.Office.Interop.PowerPoint
             }
             string converted = Tools.Convert(source, format, Path.Combine(_workDir, Guid.NewGuid().ToString("N")));
             File.Copy(converted, target, true);
+        }
+
+        /// <summary>Writes the presentation as PDF (all slides); XPS is not available.</summary>
+        public void ExportAsFixedFormat(string Path, PpFixedFormatType FixedFormatType, PpFixedFormatIntent Intent = PpFixedFormatIntent.ppFixedFormatIntentScreen,
+            MsoTriState FrameSlides = MsoTriState.msoFalse, PpPrintHandoutOrder HandoutOrder = PpPrintHandoutOrder.ppPrintHandoutVerticalFirst,
+            PpPrintOutputType OutputType = PpPrintOutputType.ppPrintOutputSlides, MsoTriState PrintHiddenSlides = MsoTriState.msoFalse,
+            PrintRange PrintRange = null, PpPrintRangeType RangeType = PpPrintRangeType.ppPrintAll, string SlideShowName = "",
+            bool IncludeDocProperties = false, bool KeepIRMSettings = true, bool DocStructureTags = true, bool BitmapMissingFonts = true,
+            bool UseISO19005_1 = false, object ExternalExporter = null)
+        {
+            if (FixedFormatType != PpFixedFormatType.ppFixedFormatTypePDF)
+            {
+                throw new System.Runtime.InteropServices.COMException("Only PDF export is available.");
+            }
+            File.Copy(Pdf(), System.IO.Path.GetFullPath(Path), true);
         }
 
         public void Close()

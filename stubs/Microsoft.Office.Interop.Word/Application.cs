@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public class Application
+    public class Application : _Application
     {
         public Application()
         {
@@ -159,6 +159,29 @@ namespace Microsoft.Office.Interop.Word
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
         {
             _owner.Items.Remove(this);
+        }
+
+        /// <summary>Writes the document as PDF (LibreOffice headless); XPS is not available.</summary>
+        public void ExportAsFixedFormat(string OutputFileName, WdExportFormat ExportFormat, bool OpenAfterExport = false,
+            WdExportOptimizeFor OptimizeFor = WdExportOptimizeFor.wdExportOptimizeForPrint, WdExportRange Range = WdExportRange.wdExportAllDocument,
+            int From = 1, int To = 1, WdExportItem Item = WdExportItem.wdExportDocumentContent)
+        {
+            if (ExportFormat != WdExportFormat.wdExportFormatPDF)
+            {
+                throw new System.Runtime.InteropServices.COMException("Only PDF export is available.");
+            }
+            string work = Path.Combine(Path.GetTempPath(), "word-standin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            try
+            {
+                string source = Path.Combine(work, "doc" + Path.GetExtension(FullName).ToLowerInvariant());
+                File.WriteAllBytes(source, _content);
+                File.Copy(Convert(source, "pdf", work), Path.GetFullPath(OutputFileName), true);
+            }
+            finally
+            {
+                Directory.Delete(work, true);
+            }
         }
 
         private static string Convert(string source, string format, string outDir)

@@ -139,9 +139,65 @@ namespace ZenbeMex
             string ext = FormatOf(data, extHint, loadOptions == null ? LoadFormat.Auto : loadOptions.LoadFormat);
             if (ext == "doc" && IsEncrypted(data))
                 throw new IncorrectPasswordException("The document is encrypted and cannot be opened without its password.");
+            if (ext == "mht")
+            {
+                // LibreOffice reads no web archives: the archive's HTML part is loaded.
+                data = HtmlOfMhtml(data);
+                ext = "html";
+            }
             _data = data;
             _ext = ext;
             Document = this;
+        }
+
+        /// <summary>The (first) HTML part of a MIME web archive, decoded.</summary>
+        static byte[] HtmlOfMhtml(byte[] data)
+        {
+            string text = Encoding.GetEncoding("ISO-8859-1").GetString(data);
+            var m = System.Text.RegularExpressions.Regex.Match(text, "boundary=\"?([^\";\r\n]+)\"?", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            var parts = m.Success ? text.Split(new[] { "--" + m.Groups[1].Value }, StringSplitOptions.None).Skip(1) : new[] { text };
+            foreach (string part in parts)
+            {
+                int split = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+                int skip = 4;
+                if (split < 0) { split = part.IndexOf("\n\n", StringComparison.Ordinal); skip = 2; }
+                if (split < 0) continue;
+                string headers = part.Substring(0, split).ToLowerInvariant();
+                if (!headers.Contains("text/html")) continue;
+                string body = part.Substring(split + skip);
+                if (headers.Contains("base64"))
+                    return Convert.FromBase64String(new string(body.Where(c => !char.IsWhiteSpace(c)).ToArray()));
+                if (headers.Contains("quoted-printable"))
+                    return QuotedPrintable(body);
+                return Encoding.GetEncoding("ISO-8859-1").GetBytes(body);
+            }
+            throw new UnsupportedFileFormatException("The web archive holds no HTML part.");
+        }
+
+        static byte[] QuotedPrintable(string body)
+        {
+            var bytes = new List<byte>();
+            for (int i = 0; i < body.Length; i++)
+            {
+                char c = body[i];
+                if (c == '=')
+                {
+                    if (i + 1 < body.Length && (body[i + 1] == '\r' || body[i + 1] == '\n'))
+                    {
+                        i++;
+                        if (body[i] == '\r' && i + 1 < body.Length && body[i + 1] == '\n') i++;
+                        continue;
+                    }
+                    if (i + 2 < body.Length)
+                    {
+                        bytes.Add(System.Convert.ToByte(body.Substring(i + 1, 2), 16));
+                        i += 2;
+                        continue;
+                    }
+                }
+                bytes.Add((byte)c);
+            }
+            return bytes.ToArray();
         }
 
         static string FormatOf(byte[] data, string extHint, LoadFormat loadFormat)
@@ -347,7 +403,10 @@ namespace ZenbeMex
                 SaveImage(stream, image);
                 return;
             }
-            byte[] bytes = SaveBytes(saveOptions.SaveFormat);
+            var pdf = saveOptions as Saving.PdfSaveOptions;
+            byte[] bytes = pdf != null && pdf.Compliance == Saving.PdfCompliance.PdfA1b
+                ? ConvertBytes("pdf:writer_pdf_Export:{\"SelectPdfVersion\":{\"type\":\"long\",\"value\":\"1\"}}", "pdf")
+                : SaveBytes(saveOptions.SaveFormat);
             stream.Write(bytes, 0, bytes.Length);
         }
 

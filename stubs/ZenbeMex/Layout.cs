@@ -20,11 +20,6 @@ namespace ZenbeMex.Layout
             _doc = doc;
         }
 
-        public Document Document
-        {
-            get { return _doc; }
-        }
-
         /// <summary>The 1-based page on which the node starts.</summary>
         public int GetStartPageIndex(Node node)
         {
@@ -88,7 +83,7 @@ namespace ZenbeMex.Tables
 
         public override NodeType NodeType
         {
-            get { return NodeType.Any; }
+            get { return NodeType.Table; }
         }
     }
 }

@@ -16,6 +16,7 @@ namespace ZenbeMex
         Document = 1,
         Section = 2,
         Body = 3,
+        Table = 5,
         Paragraph = 8,
         Run = 21,
     }
@@ -25,11 +26,6 @@ namespace ZenbeMex
         public Document Document { get; internal set; }
 
         public abstract NodeType NodeType { get; }
-
-        public virtual string GetText()
-        {
-            return string.Empty;
-        }
 
         /// <summary>Removes the node from the document.</summary>
         public virtual void Remove()
@@ -110,17 +106,6 @@ namespace ZenbeMex
         public PageSetup PageSetup
         {
             get { return new PageSetup(Document, Properties); }
-        }
-
-        public override string GetText()
-        {
-            return string.Concat(Elements.Select(e => ParagraphText(e)));
-        }
-
-        static string ParagraphText(OpenXmlElement e)
-        {
-            return string.Concat(e.Descendants<W.Paragraph>().Concat(e is W.Paragraph ? new[] { (W.Paragraph)e } : new W.Paragraph[0])
-                .Select(p => string.Concat(p.Descendants<W.Text>().Select(t => t.Text)) + "\r"));
         }
 
         public override void Remove()
@@ -307,11 +292,6 @@ namespace ZenbeMex
             get { return new Range(Document, Element); }
         }
 
-        public override string GetText()
-        {
-            return string.Concat(Element.Descendants<W.Text>().Select(t => t.Text)) + "\r";
-        }
-
         public override void Remove()
         {
             Element.Remove();
@@ -341,11 +321,6 @@ namespace ZenbeMex
                 return string.Concat(Element.ChildElements.Select(c =>
                     c is W.Text ? ((W.Text)c).Text : c is W.TabChar ? "\t" : c is W.Break ? "\v" : ""));
             }
-        }
-
-        public override string GetText()
-        {
-            return Text;
         }
     }
 
@@ -391,11 +366,6 @@ namespace ZenbeMex
             _element = element;
         }
 
-        public string Text
-        {
-            get { return string.Concat(_element.Descendants<W.Text>().Select(t => t.Text)); }
-        }
-
         /// <summary>Replaces every field by its current result.</summary>
         public void UnlinkFields()
         {
@@ -430,38 +400,18 @@ namespace ZenbeMex
         }
     }
 
-    /// <summary>Character formatting applied by the document builder to the text it writes.</summary>
+    /// <summary>
+    /// Character formatting of the text the document builder writes. No caller sets any, so the
+    /// builder writes plain runs and clearing has nothing to reset.
+    /// </summary>
     public class Font
     {
-        public bool Bold { get; set; }
-        public bool Italic { get; set; }
-        public double Size { get; set; }
-        public string Name { get; set; }
-        public System.Drawing.Color Color { get; set; }
-
-        public Font()
+        internal Font()
         {
-            ClearFormatting();
         }
 
         public void ClearFormatting()
         {
-            Bold = false;
-            Italic = false;
-            Size = 0;
-            Name = null;
-            Color = System.Drawing.Color.Empty;
-        }
-
-        internal W.RunProperties ToRunProperties()
-        {
-            var rp = new W.RunProperties();
-            if (!string.IsNullOrEmpty(Name)) rp.Append(new W.RunFonts { Ascii = Name, HighAnsi = Name, EastAsia = Name, ComplexScript = Name });
-            if (Bold) rp.Append(new W.Bold());
-            if (Italic) rp.Append(new W.Italic());
-            if (!Color.IsEmpty) rp.Append(new W.Color { Val = string.Format("{0:X2}{1:X2}{2:X2}", Color.R, Color.G, Color.B) });
-            if (Size > 0) rp.Append(new W.FontSize { Val = ((int)Math.Round(Size * 2)).ToString() });
-            return rp.HasChildren ? rp : null;
         }
     }
 
@@ -487,11 +437,6 @@ namespace ZenbeMex
             _index = 0;
         }
 
-        public Document Document
-        {
-            get { return _doc; }
-        }
-
         public Font Font { get; private set; }
 
         /// <summary>Inserts text at the cursor.</summary>
@@ -499,8 +444,6 @@ namespace ZenbeMex
         {
             if (string.IsNullOrEmpty(text)) return;
             var run = new W.Run();
-            var rp = Font.ToRunProperties();
-            if (rp != null) run.Append(rp);
             string[] lines = text.Replace("\r\n", "\n").Split('\n', '\v');
             for (int i = 0; i < lines.Length; i++)
             {

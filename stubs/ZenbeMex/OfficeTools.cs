@@ -82,7 +82,7 @@ namespace OfficeStandIn
             string ext = target.Split(':')[0];
             string expected = Path.Combine(outDir, Path.GetFileNameWithoutExtension(inFile) + "." + ext);
             if (File.Exists(expected)) File.Delete(expected);
-            string profile = Path.Combine(Path.GetTempPath(), "officestandin-lo-" + Environment.UserName + "-" + Process.GetCurrentProcess().Id);
+            string profile = Profile();
             var args = new List<string> { "-env:UserInstallation=file://" + profile, "--headless", "--invisible", "--nologo", "--norestore", "--nolockcheck" };
             if (inFilter != null) args.Add("--infilter=" + inFilter);
             args.AddRange(new[] { "--convert-to", target, "--outdir", outDir, inFile });
@@ -94,6 +94,19 @@ namespace OfficeStandIn
                     throw new InvalidOperationException("LibreOffice could not convert '" + Path.GetFileName(inFile) + "' to " + ext + ". " + output.Trim());
             }
             return expected;
+        }
+
+        static string _profile;
+
+        /// <summary>This process's LibreOffice profile folder, removed when the process ends.</summary>
+        static string Profile()
+        {
+            if (_profile == null)
+            {
+                _profile = Path.Combine(Path.GetTempPath(), "officestandin-lo-" + Environment.UserName + "-" + Process.GetCurrentProcess().Id);
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => DeleteDir(_profile);
+            }
+            return _profile;
         }
 
         static string SofficePath()

@@ -1,5 +1,5 @@
 // Stand-in for the word-processing library "ZenbeMex": load and save option classes. The values
-// the conversions can honour are passed on (page choice, resolution, scale, JPEG quality); the
+// the conversions can honour are passed on (page choice, resolution, scale, JPEG quality, PDF/A-1b); the
 // others are kept as set.
 using System;
 using System.Collections.Generic;
@@ -173,6 +173,9 @@ namespace ZenbeMex.Loading
         ResourceLoadingAction ResourceLoading(ResourceLoadingArgs args);
     }
 
+    // The load options stand under this one name only: a second ZenbeMex.LoadOptions would make
+    // "LoadOptions" ambiguous for callers importing both ZenbeMex and ZenbeMex.Loading (035), so
+    // callers naming ZenbeMex.LoadOptions (034) are pointed here.
     public class LoadOptions
     {
         public LoadOptions()
@@ -180,7 +183,6 @@ namespace ZenbeMex.Loading
         }
 
         public ZenbeMex.LoadFormat LoadFormat { get; set; }
-        public string Password { get; set; }
         public IResourceLoadingCallback ResourceLoadingCallback { get; set; }
         public ZenbeMex.Settings.MsWordVersion MswVersion { get; set; } = ZenbeMex.Settings.MsWordVersion.Word2019;
     }

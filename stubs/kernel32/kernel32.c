@@ -1,6 +1,6 @@
 /*
  * Stand-in for the private-profile (INI file) calls of Windows' kernel32.dll, for programs run
- * under Mono on Linux: GetPrivateProfileString and WritePrivateProfileString, with kernel32's
+ * under Mono on Linux: GetPrivateProfileString, GetPrivateProfileInt and WritePrivateProfileString, with kernel32's
  * rules (section and key names match without regard to case and surrounding blanks; values are
  * trimmed and lose one pair of enclosing quotes; a NULL section or key lists the names; writing a
  * NULL value deletes the key, a NULL key the section; lines are written with CRLF).
@@ -314,4 +314,17 @@ int64_t WritePrivateProfileString(const char *section, const char *key, const ch
     int ok = ini_save(path, &ini);
     ini_free(&ini);
     return ok;
+}
+
+/* GetPrivateProfileInt: the value's leading decimal digits (an optional '-' first); the default
+ * when the key is missing, 0 when the value does not start with a number. */
+uint32_t GetPrivateProfileInt(const char *section, const char *key, int32_t def, const char *path)
+{
+    char buf[64];
+    if (!section || !key)
+        return (uint32_t)def;
+    uint32_t n = GetPrivateProfileString(section, key, "\x01", buf, sizeof buf, path);
+    if (n == 1 && buf[0] == '\x01')
+        return (uint32_t)def;
+    return (uint32_t)strtol(buf, NULL, 10);
 }

@@ -79,6 +79,27 @@ namespace Aspose.BarCode.VBNETDemo.Tests
             }
         }
 
+        // Needs a default printer: the CUPS-PDF printer "PDF" (Debian: cups, printer-driver-cups-pdf),
+        // whose output lands in ~/PDF.
+        [Fact]
+        public void PrintSendsTheBarcodePageToThePrinter()
+        {
+            string outDir = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "PDF");
+            string[] before = System.IO.Directory.Exists(outDir) ? System.IO.Directory.GetFiles(outDir) : new string[0];
+            using (Form1 form = LoadedForm())
+            {
+                Handler(form, "btnPrint_Click");
+            }
+            string printed = null;
+            for (int i = 0; i < 300 && printed == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                printed = System.IO.Directory.Exists(outDir) ? System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Except(System.IO.Directory.GetFiles(outDir, "*.pdf"), before)) : null;
+            }
+            Assert.NotNull(printed);
+            System.IO.File.Delete(printed);
+        }
+
         [Fact]
         public void ResetRestoresDefaults()
         {

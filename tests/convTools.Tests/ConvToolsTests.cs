@@ -94,9 +94,22 @@ namespace convTools.Tests
         public void PdfToHtmlWritesOneFile()
         {
             Main("2000", Pdf(), "", Out("one.html"));
-            string html = File.ReadAllText(Out("one.html"));
+            string html = File.ReadAllText(Out("one.html")).Replace("&#160;", " ");
             Assert.Contains("First page", html);
             Assert.Contains("Page two text", html);
+        }
+
+        [Fact]
+        public void PdfToHtmlPagesWritesOneFilePerPage()
+        {
+            Directory.CreateDirectory(Out("pages"));
+            Main("2001", Pdf(), "", Out("pages"), "1", "2");
+            string first = File.ReadAllText(Path.Combine(Out("pages"), "1.html")).Replace("&#160;", " ");
+            string second = File.ReadAllText(Path.Combine(Out("pages"), "2.html")).Replace("&#160;", " ");
+            Assert.Contains("First page", first);
+            Assert.DoesNotContain("Page two text", first);
+            Assert.Contains("Page two text", second);
+            Assert.DoesNotContain("First page", second);
         }
 
         [Fact]
@@ -154,7 +167,9 @@ namespace convTools.Tests
 
         static int Images(string pdf)
         {
-            return Tool("pdfimages", "-list", pdf).Split('\n').Skip(2).Count(l => l.Trim().Length > 0);
+            // Only pictures; soft masks (the stamp's opacity) are listed on lines of their own.
+            return Tool("pdfimages", "-list", pdf).Split('\n').Skip(2)
+                .Count(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(2) == "image");
         }
 
         [Fact]

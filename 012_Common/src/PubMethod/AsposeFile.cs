@@ -15,6 +15,8 @@ namespace PubMethod
         /// </summary>
         public DraneZo.Document pdfFile = new DraneZo.Document();
         public ZenbeMex.Document wordFile = new ZenbeMex.Document();
+        public Aspose.Slides.Presentation pptFile = null;
+        public Aspose.Cells.Workbook excelFile = null;
 
         /// <summary>
         /// 提供 DraneZo.Document pdfFile 及 ZenbeMex.Document wordFile
@@ -49,6 +51,22 @@ namespace PubMethod
                     case ".wps":
                         pdfFile = null;
                         wordFile = GetWord(doc);
+                        ifopen = true;
+                        break;
+                    case ".ppt":
+                    case ".pptx":
+                    case ".dps":
+                        pdfFile = null;
+                        wordFile = null;
+                        pptFile = new Aspose.Slides.Presentation(doc);
+                        ifopen = true;
+                        break;
+                    case ".xls":
+                    case ".xlsx":
+                    case ".et":
+                        pdfFile = null;
+                        wordFile = null;
+                        excelFile = new Aspose.Cells.Workbook(doc);
                         ifopen = true;
                         break;
                     default:

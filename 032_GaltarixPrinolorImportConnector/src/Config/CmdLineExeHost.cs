@@ -229,7 +229,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             }
             catch (Exception ex)
             {
-                DORVOLINLog.Logger.GetLoggerInstance(this.GetType()).Error(
+                Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(this.GetType()).Error(
                     string.Format("Could not close process {0} (arguments: {1}): {2}", _cmdLineExe.GetExecName(), _cmdLineExe.GetArgs(), ex));
             }
             return false;

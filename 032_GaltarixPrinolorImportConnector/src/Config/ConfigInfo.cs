@@ -44,6 +44,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         public int CaptureCacheImportPoolSize = 1;
 
         public bool LockStoreEnabled;
+
+        /// <summary>
+        /// Shared folder that holds the message locks of all nodes; empty means the "Locks"
+        /// folder next to the configuration file.
+        /// </summary>
+        public string LockStorePath = string.Empty;
         public bool VRSMultiThreadingSupport;
         public int MaxPassiveInputs = 20;
 
@@ -126,6 +132,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             IsConfigAltered = true;
         }
 
+        public string GetlockStorePath()
+        {
+            if (!string.IsNullOrEmpty(LockStorePath))
+            {
+                return LockStorePath;
+            }
+            string configFile = string.IsNullOrEmpty(FilePath) ? BrandProviderRegistry.Instance().GetConfigFilePath() : FilePath;
+            return Path.Combine(Path.GetDirectoryName(configFile), "Locks");
+        }
+
         public ConnectionConfig GetConnection(int id)
         {
             return Connections.Find(c => c.Id == id);
@@ -154,9 +170,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         public int GetMaxMappingId(ConnectionConfig connection)
         {
             int max = 0;
-            if (connection.DestinationMappings != null)
+            if (connection.DesinationMappings != null)
             {
-                foreach (ConnectionConfig.ConnectionDestinationMapping mapping in connection.DestinationMappings)
+                foreach (ConnectionConfig.ConnectionDestinationMapping mapping in connection.DesinationMappings)
                 {
                     max = Math.Max(max, mapping.Id);
                 }
@@ -217,6 +233,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 index++;
             }
             return prefix + index;
+        }
+
+        public void SetCapturePassword(string password)
+        {
+            CapturePassword = EncryptPassword(password);
+        }
+
+        public GaltarixSecureString GetCapturePassword()
+        {
+            return DecryptPassword(CapturePassword);
         }
 
         public static string EncryptPassword(string password)

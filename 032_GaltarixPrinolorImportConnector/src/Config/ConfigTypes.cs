@@ -61,7 +61,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		Tif = 0,
 		Jpg = 1,
 		Png = 2,
-		Bmp = 3
+		Bmp = 3,
+		RetainFormat = 4
 	}
 
 	/// <summary>

@@ -384,7 +384,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			int iScalingFlags = ScalingFlagValue;
             bool bUseVRS = false;
             // VRS applies only when it is enabled and an image conversion mode is chosen.
-            if (VrsProcessing != eVRSProcessing.NoVRS && ConversionModeOption != "NO_IMAGE_CONVERSION")
+            if (VrsProcessing != eVRSProcessing.None && ConversionModeOption != "NO_IMAGE_CONVERSION")
                 bUseVRS = true;
 
             if (bUseVRS)
@@ -423,7 +423,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// <summary>
         /// Starts at 1, in whatever format numbering the archiver uses.
         /// </summary>
-        public int Format = 1;
+        public uint Format = 1;
     }
 
     public class EABase

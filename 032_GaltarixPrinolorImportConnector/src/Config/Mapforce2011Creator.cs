@@ -1,4 +1,3 @@
-using Mapforce2011Design = Galtarix.PRINOLOR.ImportConnector.Config.SampleData.Mapforce2011Design;
 using System.Xml.Serialization;
 using System;
 using System.Xml;

@@ -42,7 +42,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 // Any failure is logged and null is returned, so callers must handle a null
                 // shortcut.
-                DORVOLINLog.Logger.GetLoggerInstance(typeof(ShortCut)).Error(string.Format("Could create shortcut for {0} {1}", "test", e.Message));
+                Galtarix.Common.DORVOLINLog.Logger.GetLoggerInstance(typeof(ShortCut)).Error(string.Format("Could create shortcut for {0} {1}", "test", e.Message));
             }
             return shortCut;
         }

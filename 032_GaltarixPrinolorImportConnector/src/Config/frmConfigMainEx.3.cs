@@ -353,7 +353,6 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// Direction for MoveDestinationMapping: Up moves toward index 0, Down toward the end of
         /// the list.
         /// </summary>
-        enum eDirection { Up, Down };
 
         /// <summary>
         /// Match predicate for List.FindIndex; it compares against the field destinationSearchId,

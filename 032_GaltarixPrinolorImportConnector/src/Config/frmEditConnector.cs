@@ -435,10 +435,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             IConfigValidationProvider validator = BrandProviderRegistry.Instance().GetConfigValidator();
             eConnectionConfigValidationResult result = validator.IsValidConnection(_connectionConfig);
 
-            if (result != eConnectionConfigValidationResult.ConnectionIsValid)
+            if (result != eConnectionConfigValidationResult.OK)
             {
                 WaitForm.HideMessage();
-                if (result > eConnectionConfigValidationResult.InvalidConnectionResults)
+                if (result > eConnectionConfigValidationResult.Warning)
                 {
                     MessageBox.Show(validator.GetErrorDesc(result), @BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -1,6 +1,7 @@
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
+using static Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping.XmlTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

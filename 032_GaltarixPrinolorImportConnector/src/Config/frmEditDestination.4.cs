@@ -143,7 +143,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                             bool disable_rendering = false;
                             bool is_unknow_version = false;
 
-                            CollectImageFilesNamesFromXSLT(render_file, out render_contents, out disable_rendering, out is_unknow_version);
+                            CollectImageFilesNamesFromXSLT(render_file, ref render_contents, ref disable_rendering, ref is_unknow_version);
                             //if unknow format, ignore it, keep the same behavior as previous
 
                             if (is_unknow_version)
@@ -225,7 +225,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
             // Both XSLT checks always run even when the first one fails, so the user sees every
             // problem in one pass. Mapping expects version 1.0; rendering expects 2.0.
-            if (newConfig.XmlMappingMode != eXmlMappingMode.Disabled &&
+            if (newConfig.XmlMappingMode != eXmlMappingMode.None &&
                 newConfig.XmlMappingMode != eXmlMappingMode.XmlAutoImport &&
                 IsValidXsltFileAvailable(newConfig, InputSchema.MappingXsltName, "1.0", false) == false)
             {

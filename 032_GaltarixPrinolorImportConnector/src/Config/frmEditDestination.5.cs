@@ -1,3 +1,4 @@
+using static Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping.XmlTypes;
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
@@ -198,13 +199,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
 			IConfigValidationProvider validator = BrandProviderRegistry.Instance().GetConfigValidator();
 			eDestinationConfigValidationResult result2 = validator.IsValidDestination(newConfig);
-			if (result2 != eDestinationConfigValidationResult.Success)
+			if (result2 != eDestinationConfigValidationResult.OK)
 			{
 				WaitForm.HideMessage();
 				// Results ordered after CheckExecutionException are warnings: choosing Yes
 				// continues. Results ordered before it are errors that are only shown here. The
 				// specific results below then pick the control to focus and return false.
-				if (result2 > eDestinationConfigValidationResult.CheckExecutionException)
+				if (result2 > eDestinationConfigValidationResult.Warning)
 				{
 					if (MessageBox.Show(validator.GetErrorDesc(result2),
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,

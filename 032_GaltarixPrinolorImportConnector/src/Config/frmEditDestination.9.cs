@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Galtarix.PRINOLOR.ImportConnector.Config.Properties;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.Capture.CaptureModule.InteropServices;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Config
 {

@@ -135,7 +135,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				// token. Other OAuth2 mailboxes can be tested only with a cached token that has
 				// not expired. A cache entry without a token leaves the button as earlier handlers
 				// set it.
-				if (_mailBox.Protocol == Pop3MailBox.eProtocol.MSGraph && _mailBox.GrantType == GrantType.client_credentials)
+				if (_mailBox.Protocol == Pop3MailBox.eProtocol.MSGraph && _mailBox.GrantType == frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS)
 				{
 					txtPop3Password.Enabled = btnTestPop3Connection.Enabled = true;
 				}
@@ -630,7 +630,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
 				// Delegated OAuth2 user names may not contain a backslash, while MS Graph with
 				// client credentials may.
-				if (configuredMailBox.EnableOAuth2 && configuredMailBox.GrantType != GrantType.client_credentials && configuredMailBox.UserName.Contains(@"\"))
+				if (configuredMailBox.EnableOAuth2 && configuredMailBox.GrantType != frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS && configuredMailBox.UserName.Contains(@"\"))
 				{
 					throw new Exception(Resources.ErrorUserNameInvalid);
 				}
@@ -709,7 +709,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					// MS Graph with client credentials goes out with OAuth2 off. Its credentials
 					// are user name and password, plus the client secret when one is stored.
 					if (configuredMailBox.Protocol == Pop3MailBox.eProtocol.MSGraph &&
-							_mailBox.GrantType == GrantType.client_credentials)
+							_mailBox.GrantType == frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS)
 					{
 						inputSettings.general.EnableOAuth2 = false;
 						if (string.IsNullOrEmpty(_mailBox.ClientSecret))
@@ -812,7 +812,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					}
 				}
 				else if (configuredMailBox.Protocol == Pop3MailBox.eProtocol.MSGraph &&
-						 _mailBox.GrantType == GrantType.client_credentials)
+						 _mailBox.GrantType == frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS)
 				{
 					MessageBox.Show($"{Resources.MessageMSGraphTestError}\r\n\r\n{InputTestResult.status.ErrorString}",
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
@@ -1186,7 +1186,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				{
 					chkEnableOAuth2.Checked = true;
 					lblEnableOAuth2.Enabled = chkEnableOAuth2.Enabled = false;
-					if (_mailBox.GrantType == GrantType.client_credentials)
+					if (_mailBox.GrantType == frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS)
 					{
 						txtPop3Password.Enabled = btnTestPop3Connection.Enabled = true;
 					}
@@ -1324,7 +1324,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		private void SaveAuthenticationModeParams(frmEditOAuthLogin frmOAuthLogin)
 		{
 			//ClientSecret or Thumbprint if required
-			if (frmOAuthLogin._AuthenticationMode == frmEditOAuthLogin.AuthenticationMode.SECRET_BASED)
+			if (frmOAuthLogin._AuthenticationMode == frmEditOAuthLogin.AuthenticationMode.CLIENT_SECRET)
 			{
 				_mailBox.SetClientSecret(frmOAuthLogin._ClientSecret);
 			}
@@ -1359,7 +1359,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					txtPop3UserName.Focus();
 					return;
 				}
-				if (!(GetSelectedProtocol() == Pop3MailBox.eProtocol.MSGraph && _mailBox.GrantType == GrantType.client_credentials) && userName.Contains(@"\"))
+				if (!(GetSelectedProtocol() == Pop3MailBox.eProtocol.MSGraph && _mailBox.GrantType == frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS) && userName.Contains(@"\"))
 				{
 					MessageBox.Show(Resources.ErrorUserNameInvalid, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					txtPop3UserName.Focus();
@@ -1387,7 +1387,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					SaveOAuthConfig(frmOAuthLogin);
 					// After login, MS Graph with client credentials can be tested at once. Other
 					// modes can be tested only with a fresh cached token that has not expired.
-					if (protocol == Pop3MailBox.eProtocol.MSGraph && _mailBox.GrantType == GrantType.client_credentials)
+					if (protocol == Pop3MailBox.eProtocol.MSGraph && _mailBox.GrantType == frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS)
 					{
 						txtPop3Password.Enabled = btnTestPop3Connection.Enabled = true;
 					}

@@ -211,7 +211,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
           {
               // VRS is set, not counted: any number of VRS destinations gives exactly 1,
               // overwriting any count from the connections.
-              if (currentDestination.VrsProcessing != VRS_PROCESSING.NONE)
+              if (currentDestination.VrsProcessing != eVRSProcessing.None)
               {
                   listView1.Items[eKICEDFeatures.VRS.ToString()].SubItems[eKICEDFeatures.VRS.ToString() + eColumnHeader.Needed].Text = "1";
                   break;

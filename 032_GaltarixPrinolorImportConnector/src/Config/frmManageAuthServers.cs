@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using static Galtarix.PRINOLOR.ImportConnector.Config.Pop3MailBox;
+
 using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
 
@@ -132,13 +132,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     txtAddServerAuthCodeURL.Text = oAuthServer.AuthCodeURL;
                     txtAddServerTokenUrl.Text = oAuthServer.TokenURL;
                     txtAddServerIMAPScopes.Text =
-                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.Pop3MailBox.eProtocol.IMAP.ToString());
+                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.eProtocol.IMAP.ToString());
                     txtAddServerPOP3Scopes.Text =
-                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.Pop3MailBox.eProtocol.POP3.ToString());
+                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.eProtocol.POP3.ToString());
                     txtAddServerMSGraphScopes.Text =
-                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.Pop3MailBox.eProtocol.MSGraph.ToString());
+                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.eProtocol.MSGraph.ToString());
                     txtAddServerSMTPScopes.Text =
-                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.Pop3MailBox.eProtocol.SMTPOUTBOUND.ToString());
+                        OAuthServerConfig.GetOAuthProtocolScopes(cboItem.Key, Pop3MailBox.eProtocol.SMTPOUTBOUND.ToString());
                     // Only the MICROSOFT entry takes MSGraph and SMTP scopes, and this comparison
                     // is case-sensitive. For other servers the boxes are disabled, but OK still
                     // saves their text.
@@ -239,10 +239,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // Protocol keys are upper-cased, so eProtocol.MSGraph is stored as "MSGRAPH". All four
             // scopes are written, including those whose boxes are disabled, and a blank box stores
             // an empty scope string.
-            oAuthServer.ProtocolScopes.Add(Pop3MailBox.Pop3MailBox.eProtocol.IMAP.ToString().ToUpper(), addServerIMAPScopes);
-            oAuthServer.ProtocolScopes.Add(Pop3MailBox.Pop3MailBox.eProtocol.POP3.ToString().ToUpper(), addServerPOP3Scopes);
-            oAuthServer.ProtocolScopes.Add(Pop3MailBox.Pop3MailBox.eProtocol.MSGraph.ToString().ToUpper(), addServerMSGraphScopes);
-            oAuthServer.ProtocolScopes.Add(Pop3MailBox.Pop3MailBox.eProtocol.SMTPOUTBOUND.ToString().ToUpper(), addServerSMTPScopes);
+            oAuthServer.ProtocolScopes.Add(Pop3MailBox.eProtocol.IMAP.ToString().ToUpper(), addServerIMAPScopes);
+            oAuthServer.ProtocolScopes.Add(Pop3MailBox.eProtocol.POP3.ToString().ToUpper(), addServerPOP3Scopes);
+            oAuthServer.ProtocolScopes.Add(Pop3MailBox.eProtocol.MSGraph.ToString().ToUpper(), addServerMSGraphScopes);
+            oAuthServer.ProtocolScopes.Add(Pop3MailBox.eProtocol.SMTPOUTBOUND.ToString().ToUpper(), addServerSMTPScopes);
 
             // The server name is stored upper-cased, so "myServer" is saved as "MYSERVER". An
             // existing entry under that name is replaced, not duplicated.

@@ -144,16 +144,27 @@ namespace Galtarix.PRINOLOR.ImportConnector.docconv {
     [XmlType(Namespace="http://www.obdera.com/XMLSchema/2004/docconv")]
     [XmlRoot(Namespace="http://www.obdera.com/XMLSchema/2004/docconv", IsNullable=false)]
     public partial class content {
-        [XmlElement("part")]
-        public contentPart[] Items { get; set; }
+        /// <summary>
+        /// contentPart entries, or the XML nodes of a reply that holds no archive.
+        /// </summary>
+        [XmlElement("part", typeof(contentPart))]
+        [XmlAnyElement]
+        public object[] Items { get; set; }
     }
 
     [XmlType(AnonymousType=true, Namespace="http://www.obdera.com/XMLSchema/2004/docconv")]
     public partial class contentPart {
         public contentPartMimeheader mimeheader { get; set; }
 
-        [XmlText]
-        public string[] content { get; set; }
+        public contentPartContent content { get; set; }
+    }
+
+    [XmlType(AnonymousType=true, Namespace="http://www.obdera.com/XMLSchema/2004/docconv")]
+    public partial class contentPartContent {
+        /// <summary>
+        /// The part's bytes as base64 text nodes.
+        /// </summary>
+        public object binary { get; set; }
     }
 
     [XmlType(AnonymousType=true, Namespace="http://www.obdera.com/XMLSchema/2004/docconv")]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using PdfVirtaulPrinter.utilit;
 using pdfforge.PDFCreator.Utilities;
-using Bag=pdfforge.PDFCreator.Conversion.Jobs.Jobs.Bag;
 using Job=pdfforge.PDFCreator.Conversion.Jobs.Jobs.Job;
 
 namespace PdfVirtaulPrinter

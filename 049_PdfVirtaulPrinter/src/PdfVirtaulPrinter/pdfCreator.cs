@@ -88,12 +88,11 @@ namespace PdfVirtaulPrinter
             _SpoolPath = _tempPath + "\\Spool";
             _tePath = _tempPath+ "\\Temp";
 
-            _PathUtil = new PathUtil(_path, _directory);
-
             _loadSettings =new  LoaderSettings(regPath);
             _file = new FileWrap();
             _path = new PathWrap();
             _directory = new DirectoryWrap();
+            _PathUtil = new PathUtil(_path, _directory);
             _processor = new ITextPdfProcessor(_file);
             _directConversionHelper = new DirectConversionHelper(_processor,new FileWrap());
             var assemblyHelper = new AssemblyHelper(GetType().Assembly);

@@ -975,16 +975,16 @@ namespace PubOperate
                     Kind = Convert.ToString(1);
                 }
                 int nQuality = int.Parse(Quality);
-                Common.Define.CompressType nCompressType = (Common.Define.CompressType)int.Parse(Kind);
+                PubOperate.CompressType nCompressType = (PubOperate.CompressType)int.Parse(Kind);
                 try
                 {
                     // The first attempt passes true for the Aspose-assisted image step. If it
                     // throws, the untouched copy is compressed with false and replaces pdfNew.
-                    PdfCompress.PdfCompressByAspose(pdfNew, nCompressType, nQuality, 72, true, "");
+                    pdfCompress.PdfCompressByAspose(pdfNew, nCompressType, nQuality, 72, true, "");
                 }
                 catch
                 {
-                    PdfCompress.PdfCompressByAspose(pdfTmp, nCompressType, nQuality, 72, false, "");
+                    pdfCompress.PdfCompressByAspose(pdfTmp, nCompressType, nQuality, 72, false, "");
                     pdfNew.FreeMemory();
                     pdfNew.Dispose();
                     pdfNew = null;
@@ -1796,7 +1796,7 @@ namespace PubOperate
             // The parameter is passed by value. The document created here is not visible to the
             // caller through pdfFileTmp.
             pdfFileTmp = new Document(pdfFileStream);
-            PdfCompress.PdfCompressByAspose(pdfFileTmp, (Common.Define.CompressType)nCompressType, nImageQuality, nResolution, bImgCompressByAspose, strFileOutPath);
+            pdfCompress.PdfCompressByAspose(pdfFileTmp, (PubOperate.CompressType)nCompressType, nImageQuality, nResolution, bImgCompressByAspose, strFileOutPath);
             pdfFileTmp.Save(streamNew);
             #endregion
             return streamNew;

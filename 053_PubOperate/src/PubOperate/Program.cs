@@ -64,7 +64,7 @@ namespace PubOperate
                 string kind = args[0].ToLower();
                 if (args.Length > 3 && kind == "pdfcompress")
                 {
-                    OperPdf operPdf = new OperPdf();
+                    global::OperPdf operPdf = new global::OperPdf();
                     // A missing type defaults to normal; a missing watermark page count of 0 turns
                     // the stamp off.
                     result = operPdf.PdfCompress(args[1], args[2], int.Parse(args[3]), (args.Length > 4) ? args[4] : null, (args.Length > 5) ? args[5] : null, (args.Length > 6) ? int.Parse(args[6]) : 0, (args.Length > 7) ? int.Parse(args[7]) : (int)CompressType.COMPRESS_TYPE_NORMAL);

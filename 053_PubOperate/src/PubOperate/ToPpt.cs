@@ -149,7 +149,7 @@ namespace PubOperate
                         }
                         else
                         {
-                            CToPpt(draneZoFile, asPose.wordFile, asPose.excelFile, asPose.pptFile, taskType, fileOutPath, pageFileExtArray[k], iniPath, tempFolder, fileExt, filePwd, progStart, progEnd);
+                            CToPpt(asPose.pdfFile, asPose.wordFile, asPose.excelFile, asPose.pptFile, taskType, fileOutPath, pageFileExtArray[k], iniPath, tempFolder, fileExt, filePwd, progStart, progEnd);
                         }
                         // Written as file_0, file_1 and so on, in the order of the groups.
                         iniHelp.Write(iniPath, "outputfiles", "file_" + k, fileOutPath);
@@ -159,10 +159,10 @@ namespace PubOperate
                     {
                         // Errors while releasing the documents are swallowed so that the count and
                         // the 100 percent mark are still written.
-                        if (draneZoFile != null)
+                        if (asPose.pdfFile != null)
                         {
-                            draneZoFile.FreeMemory();
-                            draneZoFile.Dispose();
+                            asPose.pdfFile.FreeMemory();
+                            asPose.pdfFile.Dispose();
                         }
                         if (asPose.pptFile != null)
                             asPose.pptFile.Dispose();

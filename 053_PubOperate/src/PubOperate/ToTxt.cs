@@ -75,7 +75,7 @@ namespace PubOperate
                         progEnd = (95 / pageFileExtArray.Length) * (k + 1) + 5;
                         if (progEnd >= 100)
                             progEnd = 99;
-                        CToTXT(draneZoFile, asPose.wordFile, asPose.excelFile, asPose.pptFile,taskType, fileOutPathTmp, pageFileExtArray[k], iniPath, tempFolder, fileExt, filePwd, progStart, progEnd);
+                        CToTXT(asPose.pdfFile, asPose.wordFile, asPose.excelFile, asPose.pptFile,taskType, fileOutPathTmp, pageFileExtArray[k], iniPath, tempFolder, fileExt, filePwd, progStart, progEnd);
 
                         // Each group's actual file path is recorded, including any random suffix.
                         iniHelp.Write(iniPath, "outputfiles", "file_" + k, fileOutPathTmp);
@@ -85,10 +85,10 @@ namespace PubOperate
                     // written after a successful run.
                     try
                     {
-                        if (draneZoFile != null)
+                        if (asPose.pdfFile != null)
                         {
-                            draneZoFile.FreeMemory();
-                            draneZoFile.Dispose();
+                            asPose.pdfFile.FreeMemory();
+                            asPose.pdfFile.Dispose();
                         }
                         if (asPose.pptFile != null)
                             asPose.pptFile.Dispose();

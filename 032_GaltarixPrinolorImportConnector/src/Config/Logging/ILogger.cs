@@ -22,15 +22,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Logging
 		void DebugExit(Type type, string method);
 
 		void LogInfo(Type type, string text);
-		void LogInfo(Type type, string text, string[] param);
+		void LogInfo(Type type, string text, params string[] param);
 		void LogInfo(Type type, string text, string param);
 
 		void LogDebug(Type type, string text);
-		void LogDebug(Type type, string text, string[] param);
+		void LogDebug(Type type, string text, params string[] param);
 		void LogDebug(Type type, string text, string param);
 
 		void LogError(Type type, string text);
-		void LogError(Type type, string text, string[] param);
+		void LogError(Type type, string text, params string[] param);
 		void LogError(Type type, string text, string param);
 		void LogError(Type type, string text, Exception ex);
 		void LogError(Type type, string text, string[] param, Exception ex);

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Aspose.Excel.Web.Demos.VisualBasic.Global" %>

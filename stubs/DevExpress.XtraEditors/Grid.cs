@@ -1,0 +1,696 @@
+// Stand-in for the grid controls of the commercial WinForms suite (see Controls.cs).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid
+{
+    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+
+    public class ViewOperationEventArgs : EventArgs
+    {
+        public ViewOperationEventArgs(BaseView view) { View = view; }
+        public BaseView View { get; private set; }
+    }
+
+    public delegate void ViewOperationEventHandler(object sender, ViewOperationEventArgs e);
+
+    public class GridLevelNode
+    {
+        public GridLevelNode() { Nodes = new List<GridLevelNode>(); }
+        public BaseView LevelTemplate { get; set; }
+        public string RelationName { get; set; }
+        public List<GridLevelNode> Nodes { get; private set; }
+    }
+
+    public class GridLevelTree
+    {
+        public GridLevelTree() { Nodes = new GridLevelNodeCollection(); }
+        public GridLevelNodeCollection Nodes { get; private set; }
+    }
+
+    public class GridLevelNodeCollection : List<GridLevelNode>
+    {
+        public void AddRange(GridLevelNode[] nodes) { base.AddRange(nodes); }
+
+        public GridLevelNode Add(string relationName, BaseView template)
+        {
+            GridLevelNode node = new GridLevelNode { RelationName = relationName, LevelTemplate = template };
+            Add(node);
+            return node;
+        }
+    }
+
+    public class ViewRepositoryCollection : List<BaseView>
+    {
+        public void AddRange(BaseView[] views) { base.AddRange(views); }
+    }
+
+    public class RepositoryItemCollection : List<DevExpress.XtraEditors.Repository.RepositoryItem>
+    {
+        public void AddRange(DevExpress.XtraEditors.Repository.RepositoryItem[] items) { base.AddRange(items); }
+    }
+
+    /// <summary>
+    /// Grid: shows its DataSource through its MainView.
+    /// </summary>
+    public class GridControl : UserControl, ISupportInitialize
+    {
+        public const int InvalidRowHandle = -2147483648;
+        private BaseView _mainView;
+        private object _dataSource;
+
+        public GridControl()
+        {
+            ViewCollection = new ViewRepositoryCollection();
+            LevelTree = new GridLevelTree();
+            RepositoryItems = new RepositoryItemCollection();
+            LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
+        }
+
+        public BaseView MainView
+        {
+            get { return _mainView; }
+            set { _mainView = value; if (value != null) value.GridControl = this; }
+        }
+
+        public object DataSource
+        {
+            get { return _dataSource; }
+            set { _dataSource = value; if (_mainView != null) _mainView.RefreshData(); }
+        }
+
+        public string DataMember { get; set; }
+        public ViewRepositoryCollection ViewCollection { get; private set; }
+        public GridLevelTree LevelTree { get; private set; }
+        public RepositoryItemCollection RepositoryItems { get; private set; }
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
+        public bool UseEmbeddedNavigator { get; set; }
+        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
+        public BaseView FocusedView { get { return _mainView; } set { } }
+        public event ViewOperationEventHandler ViewRegistered;
+
+        public void BeginInit() { }
+        public void EndInit() { }
+        public void RefreshDataSource() { if (_mainView != null) _mainView.RefreshData(); }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
+
+        protected void OnViewRegistered(BaseView view) { ViewRegistered?.Invoke(this, new ViewOperationEventArgs(view)); }
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class OptionsColumn
+    {
+        public bool AllowEdit { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AllowFocus { get; set; } = true;
+        public bool AllowSize { get; set; } = true;
+        public bool AllowMove { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean AllowSort { get; set; }
+        public bool FixedWidth { get; set; }
+        public bool ShowCaption { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool AllowIncrementalSearch { get; set; } = true;
+    }
+
+    public class AppearanceObject
+    {
+        public Font Font { get; set; }
+        public Color ForeColor { get; set; }
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public StringAlignment TextAlignment { get; set; }
+        public DevExpress.Utils.HorzAlignment HAlignment { get; set; }
+        public bool UseFont { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseBackColor { get; set; }
+        public bool UseTextOptions { get; set; }
+        public TextOptions TextOptions { get; } = new TextOptions();
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseFont { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseBackColor { get; set; }
+        public bool UseTextOptions { get; set; }
+        public bool UseImage { get; set; }
+        public bool UseBorderColor { get; set; }
+    }
+
+    public class TextOptions
+    {
+        public DevExpress.Utils.HorzAlignment HAlignment { get; set; }
+        public DevExpress.Utils.VertAlignment VAlignment { get; set; }
+        public DevExpress.Utils.HKeyPrefix HotkeyPrefix { get; set; }
+        public DevExpress.Utils.WordWrap WordWrap { get; set; }
+    }
+
+    public class AppearanceColumn
+    {
+        public AppearanceObject Header { get; } = new AppearanceObject();
+        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
+        public AppearanceObject CellValue { get; } = new AppearanceObject();
+    }
+
+    /// <summary>
+    /// A grid column shows the field of the rows named by FieldName.
+    /// </summary>
+    public class GridColumn : Component
+    {
+        public GridColumn() { OptionsColumn = new OptionsColumn(); AppearanceCell = new AppearanceObject(); AppearanceHeader = new AppearanceObject(); }
+        public string Caption { get; set; }
+        public string FieldName { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get; set; } = true;
+        public int VisibleIndex { get; set; }
+        public int Width { get; set; }
+        public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
+        public object Tag { get; set; }
+        public OptionsColumn OptionsColumn { get; private set; }
+        public AppearanceObject AppearanceCell { get; private set; }
+        public AppearanceObject AppearanceHeader { get; private set; }
+        public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+        public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
+        public SortOrder SortOrder { get; set; }
+        public string ToolTip { get; set; }
+        public BaseView View { get; internal set; }
+        public int AbsoluteIndex { get; internal set; }
+        public int VisibleWidth { get { return Width; } }
+    }
+
+    public class GridColumnCollection : List<GridColumn>
+    {
+        private readonly BaseView _view;
+
+        public GridColumnCollection(BaseView view) { _view = view; }
+
+        public new void Add(GridColumn column) { column.View = _view; column.AbsoluteIndex = Count; base.Add(column); }
+
+        public void AddRange(GridColumn[] columns) { foreach (GridColumn c in columns) Add(c); }
+
+        public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
+
+        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
+
+        public GridColumn ColumnByName(string name) { return Find(c => c.Name == name); }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
+
+    public class CustomColumnDataEventArgs : EventArgs
+    {
+        public CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object value, bool isGetData) { Column = column; ListSourceRowIndex = listSourceRowIndex; Value = value; IsGetData = isGetData; }
+        public GridColumn Column { get; private set; }
+        public int ListSourceRowIndex { get; private set; }
+        public object Value { get; set; }
+        public bool IsGetData { get; private set; }
+        public bool IsSetData { get { return !IsGetData; } }
+        public object Row { get; internal set; }
+    }
+
+    public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
+
+    public class ColumnEventArgs : EventArgs
+    {
+        public ColumnEventArgs(GridColumn column) { Column = column; }
+        public GridColumn Column { get; private set; }
+    }
+
+    public delegate void ColumnEventHandler(object sender, ColumnEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prev, int focused) { PrevFocusedRowHandle = prev; FocusedRowHandle = focused; }
+        public int PrevFocusedRowHandle { get; private set; }
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(Graphics graphics, Rectangle bounds, int rowHandle, GridColumn column, object cellValue)
+        { Graphics = graphics; Bounds = bounds; RowHandle = rowHandle; Column = column; CellValue = cellValue; Appearance = new DevExpress.XtraGrid.Columns.AppearanceObject(); }
+        public Graphics Graphics { get; private set; }
+        public Rectangle Bounds { get; private set; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object CellValue { get; private set; }
+        public string DisplayText { get; set; }
+        public bool Handled { get; set; }
+        public DevExpress.XtraGrid.Columns.AppearanceObject Appearance { get; private set; }
+        public object Cell { get; set; }
+    }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
+    /// <summary>
+    /// Base of the grid views: columns over the rows of the grid's DataSource.
+    /// </summary>
+    public class BaseView : Component, ISupportInitialize
+    {
+        private int _focusedRowHandle = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+
+        public BaseView() { Columns = new GridColumnCollection(this); }
+
+        public DevExpress.XtraGrid.GridControl GridControl { get; set; }
+        public string Name { get; set; }
+        public GridColumnCollection Columns { get; private set; }
+        public object Tag { get; set; }
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CustomColumnDataEventHandler CustomUnboundColumnData;
+        public event EventHandler DoubleClick;
+        public event EventHandler Click;
+        public event EventHandler GotFocus;
+        public event EventHandler LostFocus;
+
+        /// <summary>
+        /// Master view of a detail view, and the master row this detail view belongs to.
+        /// </summary>
+        public BaseView ParentView { get; internal set; }
+        public int SourceRowHandle { get; internal set; } = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+        public bool ActiveFilterEnabled { get; set; } = true;
+
+        public int GetFocusedDataSourceRowIndex() { return GetDataSourceRowIndex(_focusedRowHandle); }
+
+        protected void OnGotFocus() { GotFocus?.Invoke(this, EventArgs.Empty); }
+
+        protected void OnLostFocus() { LostFocus?.Invoke(this, EventArgs.Empty); }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
+        public virtual void RefreshData() { }
+
+        protected IList Rows
+        {
+            get
+            {
+                object source = GridControl != null ? GridControl.DataSource : null;
+                if (source is IListSource) return ((IListSource)source).GetList();
+                return source as IList;
+            }
+        }
+
+        public int RowCount { get { IList rows = Rows; return rows == null ? 0 : rows.Count; } }
+        public int DataRowCount { get { return RowCount; } }
+
+        public int FocusedRowHandle
+        {
+            get { return _focusedRowHandle; }
+            set
+            {
+                int prev = _focusedRowHandle;
+                _focusedRowHandle = value;
+                if (prev != value) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, value));
+            }
+        }
+
+        public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
+
+        public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? Rows[rowHandle] : null; }
+
+        public object GetFocusedRow() { return GetRow(_focusedRowHandle); }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null || column == null) return null;
+            if (column.UnboundType != DevExpress.Data.UnboundColumnType.Bound)
+            {
+                CustomColumnDataEventArgs e = new CustomColumnDataEventArgs(column, rowHandle, null, true);
+                e.Row = row;
+                CustomUnboundColumnData?.Invoke(this, e);
+                return e.Value;
+            }
+            PropertyDescriptor pd = TypeDescriptor.GetProperties(row)[column.FieldName];
+            if (pd != null) return pd.GetValue(row);
+            System.Reflection.FieldInfo fi = row.GetType().GetField(column.FieldName ?? string.Empty);
+            return fi != null ? fi.GetValue(row) : null;
+        }
+
+        public object GetRowCellValue(int rowHandle, string fieldName) { return GetRowCellValue(rowHandle, Columns[fieldName]); }
+
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null || column == null) return;
+            if (column.UnboundType != DevExpress.Data.UnboundColumnType.Bound)
+            {
+                CustomColumnDataEventArgs e = new CustomColumnDataEventArgs(column, rowHandle, value, false);
+                e.Row = row;
+                CustomUnboundColumnData?.Invoke(this, e);
+            }
+            else
+            {
+                PropertyDescriptor pd = TypeDescriptor.GetProperties(row)[column.FieldName];
+                if (pd != null) pd.SetValue(row, value);
+            }
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+        }
+
+        public void SetRowCellValue(int rowHandle, string fieldName, object value) { SetRowCellValue(rowHandle, Columns[fieldName], value); }
+
+        public int GetDataSourceRowIndex(int rowHandle) { return rowHandle; }
+
+        public int GetRowHandle(int dataSourceIndex) { return dataSourceIndex; }
+
+        public void RefreshRow(int rowHandle) { }
+
+        public void DeleteRow(int rowHandle) { IList rows = Rows; if (rows != null && IsValidRowHandle(rowHandle)) rows.RemoveAt(rowHandle); }
+
+        public void DeleteSelectedRows() { DeleteRow(_focusedRowHandle); }
+
+        public void MoveFirst() { FocusedRowHandle = RowCount > 0 ? 0 : DevExpress.XtraGrid.GridControl.InvalidRowHandle; }
+
+        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
+
+        public void PostEditor() { }
+
+        public bool UpdateCurrentRow() { return true; }
+
+        public void CloseEditor() { }
+
+        public void ShowEditor() { }
+
+        public void Focus() { }
+
+        public void SelectRow(int rowHandle) { FocusedRowHandle = rowHandle; }
+
+        public void ClearSelection() { }
+
+        public int[] GetSelectedRows() { return IsValidRowHandle(_focusedRowHandle) ? new[] { _focusedRowHandle } : new int[0]; }
+
+        public void ExpandMasterRow(int rowHandle) { }
+
+        public void CollapseMasterRow(int rowHandle) { }
+
+        public void LayoutChanged() { }
+
+        public void Invalidate() { }
+
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column) { object v = GetRowCellValue(rowHandle, column); return v == null ? string.Empty : v.ToString(); }
+
+        public void AddNewRow() { }
+
+        protected void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
+
+        protected void OnDoubleClick() { DoubleClick?.Invoke(this, EventArgs.Empty); }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    /// <summary>
+    /// A view made of columns.
+    /// </summary>
+    public class ColumnView : BaseView
+    {
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base.ViewInfo
+{
+    public class BaseViewInfo { }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public class GridCellInfo
+    {
+        public Rectangle CellButtonRect { get; set; }
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
+        public int RowHandle { get; set; }
+        public Rectangle Bounds { get; set; }
+    }
+
+    public class GridHitInfo
+    {
+        public int RowHandle { get; set; } = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
+        public bool InRow { get { return RowHandle >= 0; } }
+        public bool InRowCell { get { return RowHandle >= 0 && Column != null; } }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+
+    public class RowStyleEventArgs : EventArgs
+    {
+        public RowStyleEventArgs(int rowHandle) { RowHandle = rowHandle; Appearance = new DevExpress.XtraGrid.Columns.AppearanceObject(); }
+        public int RowHandle { get; private set; }
+        public DevExpress.XtraGrid.Columns.AppearanceObject Appearance { get; private set; }
+        public bool HighPriority { get; set; }
+    }
+
+    public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
+
+    public class CustomMasterRowEventArgs : EventArgs
+    {
+        public CustomMasterRowEventArgs(int rowHandle, int relationIndex) { RowHandle = rowHandle; RelationIndex = relationIndex; }
+        public int RowHandle { get; private set; }
+        public int RelationIndex { get; private set; }
+    }
+
+    public delegate void CustomMasterRowEventHandler(object sender, CustomMasterRowEventArgs e);
+
+    public class MasterRowEmptyEventArgs : CustomMasterRowEventArgs
+    {
+        public MasterRowEmptyEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { }
+        public bool IsEmpty { get; set; }
+    }
+
+    public delegate void MasterRowEmptyEventHandler(object sender, MasterRowEmptyEventArgs e);
+
+    public class MasterRowGetChildListEventArgs : CustomMasterRowEventArgs
+    {
+        public MasterRowGetChildListEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { }
+        public IList ChildList { get; set; }
+    }
+
+    public delegate void MasterRowGetChildListEventHandler(object sender, MasterRowGetChildListEventArgs e);
+
+    public class MasterRowGetRelationNameEventArgs : CustomMasterRowEventArgs
+    {
+        public MasterRowGetRelationNameEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { }
+        public string RelationName { get; set; }
+    }
+
+    public delegate void MasterRowGetRelationNameEventHandler(object sender, MasterRowGetRelationNameEventArgs e);
+
+    public class MasterRowGetRelationCountEventArgs : EventArgs
+    {
+        public MasterRowGetRelationCountEventArgs(int rowHandle) { RowHandle = rowHandle; }
+        public int RowHandle { get; private set; }
+        public int RelationCount { get; set; }
+    }
+
+    public delegate void MasterRowGetRelationCountEventHandler(object sender, MasterRowGetRelationCountEventArgs e);
+
+    public class GridOptionsView
+    {
+        public bool ShowGroupPanel { get; set; } = true;
+        public bool ShowIndicator { get; set; } = true;
+        public bool ShowColumnHeaders { get; set; } = true;
+        public bool ShowHorizontalLines { get; set; } = true;
+        public bool ShowVerticalLines { get; set; } = true;
+        public bool ColumnAutoWidth { get; set; } = true;
+        public bool EnableAppearanceEvenRow { get; set; }
+        public bool EnableAppearanceOddRow { get; set; }
+        public bool ShowDetailButtons { get; set; } = true;
+        public bool RowAutoHeight { get; set; }
+        public DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+        public DevExpress.Utils.DefaultBoolean ShowButtonMode { get; set; }
+        public bool ShowAutoFilterRow { get; set; }
+        public bool ShowFooter { get; set; }
+    }
+
+    public class GridOptionsNavigation
+    {
+        public bool UseTabKey { get; set; } = true;
+        public bool AutoFocusNewRow { get; set; }
+        public bool EnterMoveNextColumn { get; set; }
+    }
+
+    public class GridOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AllowIncrementalSearch { get; set; }
+        public bool AutoPopulateColumns { get; set; } = true;
+    }
+
+    public class GridOptionsSelection
+    {
+        public bool EnableAppearanceFocusedCell { get; set; } = true;
+        public bool EnableAppearanceFocusedRow { get; set; } = true;
+        public bool EnableAppearanceHideSelection { get; set; } = true;
+        public bool MultiSelect { get; set; }
+    }
+
+    public class GridOptionsCustomization
+    {
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowColumnResizing { get; set; } = true;
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public bool AllowQuickHideColumns { get; set; } = true;
+    }
+
+    public class GridOptionsMenu
+    {
+        public bool EnableColumnMenu { get; set; } = true;
+        public bool EnableFooterMenu { get; set; } = true;
+        public bool EnableGroupPanelMenu { get; set; } = true;
+    }
+
+    public class GridOptionsDetail
+    {
+        public bool EnableMasterViewMode { get; set; } = true;
+        public bool ShowDetailTabs { get; set; } = true;
+        public bool AllowExpandEmptyDetails { get; set; }
+        public bool SmartDetailExpand { get; set; } = true;
+    }
+
+    public class GridViewAppearances
+    {
+        public DevExpress.XtraGrid.Columns.AppearanceObject Row { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject FocusedRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject SelectedRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject HeaderPanel { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject EvenRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject OddRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject FocusedCell { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject HideSelectionRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+        public DevExpress.XtraGrid.Columns.AppearanceObject Empty { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
+    }
+
+    /// <summary>
+    /// Table view of the grid.
+    /// </summary>
+    public class GridView : DevExpress.XtraGrid.Views.Base.ColumnView
+    {
+        public GridView() { }
+        public GridView(DevExpress.XtraGrid.GridControl grid) { GridControl = grid; }
+
+        public GridOptionsView OptionsView { get; } = new GridOptionsView();
+        public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+        public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
+        public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
+        public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+        public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+        public GridViewAppearances Appearance { get; } = new GridViewAppearances();
+        public DrawFocusRectStyle FocusRectStyle { get; set; }
+        public string GroupPanelText { get; set; }
+        public int RowHeight { get; set; }
+        public string ViewCaption { get; set; }
+        public DevExpress.XtraGrid.Columns.GridColumn FocusedColumn { get; set; }
+        public int TopRowIndex { get; set; }
+        public int LevelIndent { get; set; }
+        public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
+
+        private readonly Dictionary<int, BaseView> _details = new Dictionary<int, BaseView>();
+        private readonly HashSet<int> _expanded = new HashSet<int>();
+
+        /// <summary>
+        /// The detail view of an expanded master row (only the first relation is kept).
+        /// </summary>
+        public BaseView GetDetailView(int rowHandle, int relationIndex)
+        {
+            BaseView view;
+            return _details.TryGetValue(rowHandle, out view) ? view : null;
+        }
+
+        public void SetMasterRowExpanded(int rowHandle, bool expand)
+        {
+            if (expand) _expanded.Add(rowHandle); else _expanded.Remove(rowHandle);
+            CustomMasterRowEventHandler handler = expand ? MasterRowExpanded : MasterRowCollapsed;
+            handler?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, 0));
+        }
+
+        public bool GetMasterRowExpanded(int rowHandle) { return _expanded.Contains(rowHandle); }
+
+        public bool IsMasterRowEmpty(int rowHandle)
+        {
+            MasterRowEmptyEventArgs e = new MasterRowEmptyEventArgs(rowHandle, 0);
+            MasterRowEmpty?.Invoke(this, e);
+            return e.IsEmpty;
+        }
+
+        public void MakeRowVisible(int rowHandle, bool invalidate) { }
+
+        public event RowStyleEventHandler RowStyle;
+        public event DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventHandler CustomDrawCell;
+        public event MasterRowEmptyEventHandler MasterRowEmpty;
+        public event MasterRowGetChildListEventHandler MasterRowGetChildList;
+        public event MasterRowGetRelationNameEventHandler MasterRowGetRelationName;
+        public event MasterRowGetRelationCountEventHandler MasterRowGetRelationCount;
+        public event CustomMasterRowEventHandler MasterRowExpanded;
+        public event CustomMasterRowEventHandler MasterRowCollapsed;
+        public event DevExpress.XtraGrid.Views.Base.ColumnEventHandler ColumnWidthChanged;
+        public event EventHandler RowCountChanged;
+        public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseUp;
+        public event KeyEventHandler KeyDown;
+
+        public ViewInfo.GridHitInfo CalcHitInfo(Point point) { return new ViewInfo.GridHitInfo(); }
+
+        public void BestFitColumns() { }
+
+        public void ExpandAllGroups() { }
+
+        public void CollapseAllGroups() { }
+
+        public bool IsRowSelected(int rowHandle) { return rowHandle == FocusedRowHandle; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout
+{
+    public class LayoutView : DevExpress.XtraGrid.Views.Base.BaseView
+    {
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
+{
+    public class LayoutViewHitInfo { }
+}
+
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum WordWrap { Default, Wrap, NoWrap }
+}

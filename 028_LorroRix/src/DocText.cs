@@ -26,7 +26,7 @@ namespace KHDocTextHandler
                     return;
                 }
                 string sText = Regex.Replace(sHtml, @"<(script|style)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-                sText = Regex.Replace(sText, @"</p>|<br\s*/?>", "\n", RegexOptions.IgnoreCase);
+                sText = Regex.Replace(sText, @"\s*(</p>|<br\s*/?>)\s*", "\n", RegexOptions.IgnoreCase);
                 sText = Regex.Replace(sText, "<[^>]+>", "");
                 sDocumentText = WebUtility.HtmlDecode(sText).Trim();
             }

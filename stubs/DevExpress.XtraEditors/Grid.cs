@@ -434,6 +434,10 @@ namespace DevExpress.XtraGrid.Views.Base
     /// </summary>
     public class ColumnView : BaseView
     {
+        /// <summary>
+        /// True while the focused row has edits that are not posted yet (edits post at once here).
+        /// </summary>
+        public bool FocusedRowModified { get { return false; } }
     }
 }
 

@@ -152,14 +152,19 @@ namespace DraneZo.Devices
         public override void Process(Page page, Stream output) => Convert(page, output, ImageFormat.Gif);
     }
 
-    /// <summary>EMF: libgdiplus cannot write metafiles, so the picture holds the rendered page
-    /// as the system's encoder writes it for ImageFormat.Emf.</summary>
+    /// <summary>EMF: libgdiplus cannot write metafiles, so the rendered page (PNG) is made an
+    /// EMF by LibreOffice headless.</summary>
     public sealed class EmfDevice : ImageDevice
     {
         public EmfDevice() { }
         public EmfDevice(Resolution resolution) : base(resolution) { }
         public EmfDevice(int width, int height, Resolution resolution) : base(width, height, resolution) { }
-        public override void Process(Page page, Stream output) => Convert(page, output, ImageFormat.Emf);
+
+        public override void Process(Page page, Stream output)
+        {
+            byte[] emf = Engine.ConvertFile(Render(page), "page.png", "emf");
+            output.Write(emf, 0, emf.Length);
+        }
     }
 
     public sealed class TiffSettings
@@ -173,8 +178,8 @@ namespace DraneZo.Devices
 
     public enum CompressionType { LZW, CCITT4, CCITT3, RLE, None }
 
-    /// <summary>Pages into one TIFF: a single page straight from pdftoppm, several pages as a
-    /// multi-frame TIFF made with System.Drawing.</summary>
+    /// <summary>Pages into one TIFF: a single page straight from pdftoppm, several pages joined
+    /// into a multi-page TIFF by tiffcp (Debian's libtiff-tools).</summary>
     public sealed class TiffDevice : DocumentDevice
     {
         public TiffDevice() : this(new Resolution(150)) { }
@@ -200,29 +205,22 @@ namespace DraneZo.Devices
                     output.Write(one, 0, one.Length);
                     return;
                 }
-                var frames = new List<Bitmap>();
-                try
+                // Several pages: one TIFF per page from pdftoppm, joined by libtiff's tiffcp.
+                var parts = new List<string>();
+                for (int p = fromPage; p <= toPage; p++)
                 {
-                    for (int p = fromPage; p <= toPage; p++)
-                        frames.Add(new Bitmap(new MemoryStream(Engine.RenderPage(pdf, p, res.X, res.Y, "png", 100, dir))));
-                    if (frames.Count == 0) return;
-                    var enc = Array.Find(ImageCodecInfo.GetImageEncoders(), e => e.MimeType == "image/tiff");
-                    var ps = new EncoderParameters(1);
-                    ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
-                    var ms = new MemoryStream();
-                    frames[0].Save(ms, enc, ps);
-                    ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-                    for (int i = 1; i < frames.Count; i++)
-                        frames[0].SaveAdd(frames[i], ps);
-                    ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.Flush);
-                    frames[0].SaveAdd(ps);
-                    ms.Position = 0;
-                    ms.CopyTo(output);
+                    string part = Path.Combine(dir, "part" + p + ".tif");
+                    File.WriteAllBytes(part, Engine.RenderPage(pdf, p, res.X, res.Y, "tiff", 100, dir));
+                    parts.Add(part);
                 }
-                finally
-                {
-                    foreach (var f in frames) f.Dispose();
-                }
+                if (parts.Count == 0) return;
+                string joined = Path.Combine(dir, "all.tif");
+                parts.Add(joined);
+                var r = Engine.Run("tiffcp", parts, dir);
+                if (r.Item1 != 0 || !File.Exists(joined))
+                    throw new PdfException("tiffcp failed: " + r.Item3.Trim());
+                byte[] all = File.ReadAllBytes(joined);
+                output.Write(all, 0, all.Length);
             }
             finally { Engine.DeleteDir(dir); }
         }

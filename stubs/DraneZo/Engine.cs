@@ -1,6 +1,6 @@
 // Stand-in for the PDF library "DraneZo": internal helpers that hand the work on to
-// PDFsharp (fonts), poppler-utils (pdftoppm/pdftohtml, started as processes) and
-// LibreOffice headless (soffice, for PDF to Word/PowerPoint).
+// PDFsharp (fonts), poppler-utils (pdftoppm/pdftotext/pdftohtml, started as processes),
+// libtiff-tools (tiffcp) and LibreOffice headless (soffice: conversions, EMF).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -149,6 +149,23 @@ namespace DraneZo
                 string output = Path.Combine(dir, "input." + targetExt.Split(':')[0]);
                 if (!File.Exists(output))
                     throw new PdfException("LibreOffice could not convert the PDF: " + r.Item3.Trim() + r.Item2.Trim());
+                return File.ReadAllBytes(output);
+            }
+            finally { DeleteDir(dir); }
+        }
+
+        /// <summary>Any file LibreOffice opens, converted to targetExt.</summary>
+        internal static byte[] ConvertFile(byte[] data, string inputName, string targetExt)
+        {
+            string dir = NewTempDir();
+            try
+            {
+                string input = Path.Combine(dir, inputName);
+                File.WriteAllBytes(input, data);
+                var r = Run(Soffice(), new[] { "-env:UserInstallation=file://" + Path.Combine(dir, "profile"), "--headless", "--convert-to", targetExt, "--outdir", dir, input }, dir);
+                string output = Path.Combine(dir, Path.GetFileNameWithoutExtension(inputName) + "." + targetExt.Split(':')[0]);
+                if (!File.Exists(output))
+                    throw new PdfException("LibreOffice could not convert " + inputName + ": " + r.Item3.Trim() + r.Item2.Trim());
                 return File.ReadAllBytes(output);
             }
             finally { DeleteDir(dir); }

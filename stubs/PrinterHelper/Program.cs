@@ -1,6 +1,6 @@
 // Stand-in for PDFCreator's printer installer "PrinterHelper.exe" and the Windows spooler (not in
 // the repo). The spooler here is Mono's registry: a printer is the key
-// HKLM\SYSTEM\CurrentControlSet\Control\Print\Printers\<name> with value Port; the PDFCreator port
+// HKLM\SYSTEM\CurrentControlSet\Control\Print\Printers\<name> with values Name and Port; the PDFCreator port
 // monitor "pdfcmon" keeps the program it hands print jobs to in the value Program of
 // HKLM\SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports and of its subkey pdfcmon.
 //   PrinterHelper -i <printer> -o <program>   install the printer on the pdfcmon port, set the program
@@ -44,7 +44,10 @@ namespace PrinterHelperStandIn
             else
             {
                 using (var key = Registry.LocalMachine.CreateSubKey(Printers + "\\" + printer))
+                {
+                    key.SetValue("Name", printer);
                     key.SetValue("Port", "pdfcmon");
+                }
             }
             using (var ports = Registry.LocalMachine.CreateSubKey(MonitorPorts))
             {

@@ -187,7 +187,7 @@ namespace pdfforge.PDFCreator.Conversion.Ghostscript.Conversion
             if (job.PrintPages > 0)
                 args.Add("-dLastPage=" + job.PrintPages.ToString(CultureInfo.InvariantCulture));
             Directory.CreateDirectory(job.JobTempOutputFolder);
-            args.Add("-sOutputFile=" + Path.Combine(job.JobTempOutputFolder, job.JobTempFileName + (perPage ? "%d" : "") + ext));
+            args.Add("-sOutputFile=" + NativePath(Path.Combine(job.JobTempOutputFolder, job.JobTempFileName + (perPage ? "%d" : "") + ext)));
 
             var tokens = JobTokens.Build(job, false);
             var postScript = new StringBuilder();
@@ -209,15 +209,22 @@ namespace pdfforge.PDFCreator.Conversion.Ghostscript.Conversion
             }
             args.Add("-f");
             if (profile.CoverPage.Enabled && File.Exists(profile.CoverPage.File))
-                args.Add(profile.CoverPage.File);
-            args.AddRange(job.JobInfo.SourceFiles.Select(s => s.Filename));
+                args.Add(NativePath(profile.CoverPage.File));
+            args.AddRange(job.JobInfo.SourceFiles.Select(s => NativePath(s.Filename)));
             if (profile.AttachmentPage.Enabled && File.Exists(profile.AttachmentPage.File))
-                args.Add(profile.AttachmentPage.File);
+                args.Add(NativePath(profile.AttachmentPage.File));
 
             Report(0);
             GhostscriptDiscovery.Run(gs.ExePath, args);
             job.TempOutputFiles = Directory.GetFiles(job.JobTempOutputFolder).OrderBy(f => f).ToList();
             Report(100);
+        }
+
+        /// <summary>Ghostscript is a native program: away from Windows, Windows separators are
+        /// turned into the system's before a path is handed to it.</summary>
+        private static string NativePath(string path)
+        {
+            return Path.DirectorySeparatorChar == '\\' ? path : path.Replace('\\', Path.DirectorySeparatorChar);
         }
 
         private void Report(int progress)

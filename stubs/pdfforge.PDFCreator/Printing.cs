@@ -1,6 +1,6 @@
 // Stand-in for the PDFCreator printer helpers (not served). The spooler is a stand-in too: a
 // printer is a key under HKLM\SYSTEM\CurrentControlSet\Control\Print\Printers (Mono's registry)
-// whose value "Port" names its port; PDFCreator printers use the port "pdfcmon". stubs/PrinterHelper
+// whose values "Name" and "Port" name it and its port; PDFCreator printers use the port "pdfcmon". stubs/PrinterHelper
 // installs and repairs them.
 using System;
 using System.Collections.Generic;
@@ -19,10 +19,19 @@ namespace pdfforge.PDFCreator.Core.Printing.Printer
     {
         public const string PrintersKey = @"SYSTEM\CurrentControlSet\Control\Print\Printers";
 
+        /// <summary>The value "Name" of each printer key (key names may lose their case).</summary>
         public IEnumerable<string> GetInstalledPrinterNames()
         {
+            var names = new List<string>();
             using (var key = Registry.LocalMachine.OpenSubKey(PrintersKey))
-                return key == null ? new string[0] : key.GetSubKeyNames();
+            {
+                if (key == null)
+                    return names;
+                foreach (string sub in key.GetSubKeyNames())
+                    using (var printer = key.OpenSubKey(sub))
+                        names.Add(printer.GetValue("Name") as string ?? sub);
+            }
+            return names;
         }
 
         public string GetPortName(string printerName)

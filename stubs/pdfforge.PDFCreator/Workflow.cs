@@ -105,8 +105,9 @@ namespace pdfforge.PDFCreator.Core.Workflow
             var first = info.SourceFiles.FirstOrDefault();
             tokens.AddToken("PrintJobName", info.Metadata.PrintJobName);
             tokens.AddToken("PrintJobAuthor", info.Metadata.PrintJobAuthor);
-            tokens.AddToken("InputFilePath", Path.GetDirectoryName(info.OriginalFilePath ?? "") ?? "");
-            tokens.AddToken("InputFilename", Path.GetFileName(info.OriginalFilePath ?? ""));
+            string input = info.OriginalFilePath ?? "";
+            tokens.AddToken("InputFilePath", input.Length == 0 ? "" : Path.GetDirectoryName(input) ?? "");
+            tokens.AddToken("InputFilename", Path.GetFileName(input));
             tokens.AddToken("PrinterName", job.PrinterName);
             tokens.AddToken("ClientComputer", first == null ? "" : first.ClientComputer);
             tokens.AddToken("Counter", first == null ? "0" : first.JobCounter.ToString(CultureInfo.InvariantCulture));

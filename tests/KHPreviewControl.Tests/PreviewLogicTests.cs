@@ -66,6 +66,25 @@ namespace KHPreviewControl.Tests
         }
 
         [Fact]
+        public void CopyGivesUpOnceTheHostStopwatchPassesFiveSeconds()
+        {
+            string sFrom = Path.Combine(msFolder, "big.bin");
+            File.WriteAllBytes(sFrom, new byte[300000]);
+            string sTo = Path.Combine(msFolder, "big-copy.bin");
+            GarlaZo.NetworkSecurity.GetStopwatchMillisecondsEventHandler oLate = (ref int nMilliseconds) => nMilliseconds = 6000;
+            GarlaZo.NetworkSecurity.GetStopwatchMilliseconds += oLate;
+            try
+            {
+                Assert.False(FastChecks.FastFileCopy(sFrom, sTo));
+                Assert.False(File.Exists(sTo));
+            }
+            finally
+            {
+                GarlaZo.NetworkSecurity.GetStopwatchMilliseconds -= oLate;
+            }
+        }
+
+        [Fact]
         public void DeleteFileHardRemovesReadOnlyFile()
         {
             string sFile = Path.Combine(msFolder, "locked.txt");

@@ -135,6 +135,49 @@ namespace PubOperate.Tests
             Assert.Contains("The file does not exist", File.ReadAllText(ini));
         }
 
+        string TextPdf(params string[] pages)
+        {
+            var doc = new DraneZo.Document();
+            foreach (var t in pages) doc.Pages.Add().Paragraphs.Add(new DraneZo.Text.TextFragment(t));
+            string f = Path.Combine(dir, "text.pdf");
+            doc.Save(f);
+            return f;
+        }
+
+        [Fact]
+        public void ToTxtWritesTheTextOfTheChosenPages()
+        {
+            string input = TextPdf("alpha page", "beta page", "gamma page");
+            string ini = Path.Combine(dir, "txt.ini");
+            var task = new PubOperate.ToTxt("pdf2txt", input, dir, ini, "2-3", dir, ".txt", "");
+            string output = Path.Combine(dir, "text.txt");
+            string text = File.ReadAllText(output);
+            Assert.DoesNotContain("alpha", text);
+            Assert.Contains("beta page", text);
+            Assert.Contains("gamma page", text);
+            Assert.Contains("file_0=" + output, File.ReadAllText(ini));
+        }
+
+        [Fact]
+        public void CheckCipherReportsWhichPasswordsOpen()
+        {
+            var locked = new DraneZo.Document();
+            locked.Pages.Add();
+            locked.Encrypt("pw", "owner", DraneZo.Permissions.PrintDocument, DraneZo.CryptoAlgorithm.AESx128);
+            string f = Path.Combine(dir, "locked.pdf");
+            locked.Save(f);
+            var old = Console.Out;
+            var sw = new StringWriter();
+            Console.SetOut(sw);
+            try
+            {
+                Assert.Equal(0, new PubOperate.CheckCipher(f + "|" + f, "pw|nope").intResult);
+                Assert.Equal(-1, new PubOperate.CheckCipher(f, "pw|nope").intResult);
+            }
+            finally { Console.SetOut(old); }
+            Assert.Equal("0|-1", sw.ToString());
+        }
+
         [Theory]
         [InlineData("5,1-3,2", "1-3,5")]
         [InlineData("7;8", "7-8")]

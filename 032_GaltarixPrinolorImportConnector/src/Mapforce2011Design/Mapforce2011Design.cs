@@ -452,7 +452,7 @@ namespace Mapforce2011Design {
     public class @namespace {
         [System.Xml.Serialization.XmlAttributeAttribute(AttributeName="uid")]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public uid __uid;
+        public sbyte __uid;
         
         /// <summary>
         /// The uid attribute is written only while this flag is true, and the uid setter turns it
@@ -463,7 +463,7 @@ namespace Mapforce2011Design {
         public bool __uidSpecified;
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public uid uid {
+        public sbyte uid {
             get {
                 return this.__uid;
             }

@@ -580,16 +580,16 @@ namespace PDFConverter
                 return;
             }
 
-            if (obdera.Items.Count == 0)
+            if (pdftoword_files_list_view.Items.Count == 0)
             {
                 MessageBox.Show("请选择要转换的文件！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             Analytics.SendEvent("PDFQuavalior", "pdftoword", "click");
             //遍历列表
-            for (int i = 0; i < obdera.Items.Count; i++)
+            for (int i = 0; i < pdftoword_files_list_view.Items.Count; i++)
             {
-                ListViewItem lvi = obdera.Items[i];
+                ListViewItem lvi = pdftoword_files_list_view.Items[i];
                 inputFilePath = lvi.SubItems[0].Text;
                 outputFilePath = PdftowordGetOutputPath(inputFilePath);
                 // Despite its name, this holds the input's file name without extension. For

@@ -897,13 +897,13 @@ namespace PDFConverter
 
         private void PdftowordRemoveFileMenu_Click(object sender, System.EventArgs e)
         {
-            ListViewItem lvi = obdera.SelectedItems[0];
+            ListViewItem lvi = pdftoword_files_list_view.SelectedItems[0];
             RemovePdftowordListView(lvi);
         }
 
         private void PdftowordOpenSourceMenu_Click(object sender, System.EventArgs e)
         {
-            ListViewItem lvi = obdera.SelectedItems[0];
+            ListViewItem lvi = pdftoword_files_list_view.SelectedItems[0];
             String filePath = lvi.SubItems[0].Text;
             System.Diagnostics.Process.Start("explorer.exe", filePath);
         }

@@ -46,7 +46,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
             object script = null;
             switch(type)
             {
-                case scriptType.ReRoute:
+                case scriptType.RerouteScript:
                     script = _reRouteScript;
                     break;
             }

@@ -18,7 +18,7 @@ namespace Dorronix.Src.Operate.Pdf
         protected override bool ProcessImpl(int nTaskId, JObject json, out string strError)
         {
             strError = "";
-            KMergeInput merge_input = KMergeInput.Parse(json);
+            KPdfMergeInput merge_input = KPdfMergeInput.Parse(json);
             if (null == merge_input)
             {
                 strError = "param is incorrect.";

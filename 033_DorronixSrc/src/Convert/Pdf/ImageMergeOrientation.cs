@@ -1,0 +1,11 @@
+namespace Dorronix.Src.Convert.Pdf
+{
+    /// <summary>
+    /// Direction in which page images are stacked into one sheet.
+    /// </summary>
+    enum ImageMergeOrientation
+    {
+        Vertical,
+        Horizontal
+    }
+}

@@ -393,6 +393,8 @@ namespace DraneZo.Facades
         public bool PrintPageDialog { get; set; }
         public bool AutoResize { get; set; }
         public bool AutoRotate { get; set; }
+        /// <summary>The error of the last print job, null when it completed.</summary>
+        public object PrintStatus { get; private set; }
 
         public void PrintDocumentWithSettings(Printing.PageSettings pageSettings, Printing.PrinterSettings printerSettings)
         {

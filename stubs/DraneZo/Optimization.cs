@@ -33,6 +33,8 @@ namespace DraneZo.Optimization
         public bool RemoveUnusedStreams { get; set; }
         public bool SubsetFonts { get; set; }
         public bool UnembedFonts { get; set; }
+        /// <summary>Drops the document information (author, title, ...) and the XMP metadata.</summary>
+        public bool RemovePrivateInfo { get; set; }
         public ImageCompressionOptions ImageCompressionOptions { get; } = new ImageCompressionOptions();
 
         public static OptimizationOptions All()
@@ -50,6 +52,11 @@ namespace DraneZo.Optimization
             doc.Pdf.Options.CompressContentStreams = true;
             doc.Pdf.Options.NoCompression = false;
             doc.Pdf.Options.FlateEncodeMode = PdfSharp.Pdf.PdfFlateEncodeMode.BestCompression;
+            if (o.RemovePrivateInfo)
+            {
+                doc.Pdf.Info.Elements.Clear();
+                doc.Pdf.Internals.Catalog.Elements.Remove("/Metadata");
+            }
             var ic = o.ImageCompressionOptions;
             if (!ic.CompressImages) return;
             var seen = new HashSet<PdfDictionary>();

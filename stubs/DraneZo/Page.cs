@@ -320,6 +320,8 @@ namespace DraneZo
         public Stream ImageStream { get; set; }
         public double FixWidth { get; set; }
         public double FixHeight { get; set; }
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+        public VerticalAlignment VerticalAlignment { get; set; }
 
         internal PdfSharp.Drawing.XImage Load()
         {

@@ -75,6 +75,111 @@ namespace System.Management
         }
     }
 
+    /// <summary>
+    /// A WMI class whose instances are read from this machine: Win32_Processor (ProcessorId from
+    /// /proc/cpuinfo), Win32_BaseBoard, Win32_BIOS (SerialNumber from /sys/class/dmi/id) and
+    /// Win32_PhysicalMedia (SerialNumber of each disk from /sys/block). Unreadable values are "".
+    /// </summary>
+    public class ManagementClass
+    {
+        private readonly string className;
+
+        public ManagementClass(string path)
+        {
+            className = path;
+        }
+
+        public ManagementObjectCollection GetInstances()
+        {
+            var items = new List<ManagementObject>();
+            switch (className.ToLowerInvariant())
+            {
+                case "win32_processor":
+                    items.Add(Instance("ProcessorId", ProcessorId()));
+                    break;
+                case "win32_baseboard":
+                    items.Add(Instance("SerialNumber", ReadFirstLine("/sys/class/dmi/id/board_serial")));
+                    break;
+                case "win32_bios":
+                    items.Add(Instance("SerialNumber", ReadFirstLine("/sys/class/dmi/id/product_serial")));
+                    break;
+                case "win32_physicalmedia":
+                    if (Directory.Exists("/sys/block"))
+                        foreach (string disk in Directory.GetDirectories("/sys/block"))
+                            if (File.Exists(System.IO.Path.Combine(disk, "device", "serial")))
+                                items.Add(Instance("SerialNumber", ReadFirstLine(System.IO.Path.Combine(disk, "device", "serial"))));
+                    break;
+                default:
+                    throw new ManagementException("Invalid class");
+            }
+            return new ManagementObjectCollection(items);
+        }
+
+        private static ManagementObject Instance(string name, string value)
+        {
+            var o = new ManagementObject();
+            o.Properties.Add(name, value);
+            return o;
+        }
+
+        private static string ReadFirstLine(string file)
+        {
+            try
+            {
+                return File.ReadLines(file).FirstOrDefault()?.Trim() ?? "";
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        // The processor's identification from /proc/cpuinfo (x86: family, model and stepping as
+        // CPUID's signature; Arm: implementer, part and revision), in hex.
+        private static string ProcessorId()
+        {
+            var fields = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            try
+            {
+                foreach (string line in File.ReadLines("/proc/cpuinfo"))
+                {
+                    int colon = line.IndexOf(':');
+                    if (colon < 0)
+                    {
+                        if (fields.Count > 0)
+                            break;
+                        continue;
+                    }
+                    string key = line.Substring(0, colon).Trim();
+                    if (!fields.ContainsKey(key))
+                        fields[key] = line.Substring(colon + 1).Trim();
+                }
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+            Func<string, int> number = k =>
+            {
+                string v;
+                int n;
+                if (!fields.TryGetValue(k, out v)) return 0;
+                if (v.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                    return int.TryParse(v.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out n) ? n : 0;
+                return int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out n) ? n : 0;
+            };
+            if (fields.ContainsKey("cpu family"))
+            {
+                int family = number("cpu family"), model = number("model"), stepping = number("stepping");
+                int signature = (stepping & 0xF) | ((model & 0xF) << 4) | (Math.Min(family, 0xF) << 8)
+                    | (((model >> 4) & 0xF) << 16) | ((family > 0xF ? family - 0xF : 0) << 20);
+                return signature.ToString("X8");
+            }
+            int arm = (number("CPU implementer") << 24) | (number("CPU part") << 4) | number("CPU revision");
+            return arm.ToString("X8");
+        }
+    }
+
     public class ManagementObjectCollection : IEnumerable
     {
         private readonly List<ManagementObject> items;

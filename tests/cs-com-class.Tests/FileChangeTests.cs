@@ -159,9 +159,15 @@ namespace cs_com_class.Tests
                 printed = Directory.Exists(outDir) ? Directory.GetFiles(outDir, "*.pdf").Except(before).FirstOrDefault() : null;
             }
             Assert.NotNull(printed);
-            System.Threading.Thread.Sleep(500);
             try
             {
+                // the printer may still be writing the file: wait until it reads as a whole PDF
+                string info = "";
+                for (int i = 0; i < 100 && !info.Contains("Pages:"); i++)
+                {
+                    System.Threading.Thread.Sleep(200);
+                    info = Run("pdfinfo", "\"" + printed + "\"");
+                }
                 Assert.Equal(4, PdfPages(printed));
             }
             finally

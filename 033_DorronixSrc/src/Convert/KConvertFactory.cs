@@ -56,9 +56,12 @@ namespace Dorronix.Src.Convert
                 case KCommandType.txt_to_pdf:
                     work = new Txt.KToPdf(dispatcher);
                     break;
+                default:
+                    // Any command not listed gets the worker that reports "no impliment.".
+                    work = new NotImpl.KNotImpl(dispatcher);
+                    break;
             }
 
-            // Any command not listed returns null.
             return work;
         }
     }

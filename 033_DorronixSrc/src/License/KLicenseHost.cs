@@ -119,7 +119,8 @@ namespace Dorronix.Src.License
 
         protected string CalcLicensePath()
         {
-            string strExeFilePath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+            // The entry assembly: under Mono the process's main module is the runtime.
+            string strExeFilePath = System.Reflection.Assembly.GetEntryAssembly().Location;
             string strExeDir = System.IO.Path.GetDirectoryName(strExeFilePath);
             string strLicensePath = Path.Combine(strExeDir, "AppCer.config");
             return strLicensePath;

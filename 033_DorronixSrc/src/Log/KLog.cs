@@ -14,7 +14,7 @@ namespace Dorronix.Src.Log
 
         protected static string GetLogPathByTaskID()
         {
-            string strExeFilePath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+            string strExeFilePath = System.Reflection.Assembly.GetEntryAssembly().Location;
             string strExeDir = System.IO.Path.GetDirectoryName(strExeFilePath);
             string strLogPath = Path.Combine(strExeDir, "kdorronix_" + m_nTaskID.ToString() + ".log");
             return strLogPath;
@@ -22,7 +22,7 @@ namespace Dorronix.Src.Log
 
         protected static string GetLogPath()
         {
-            string strExeFilePath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+            string strExeFilePath = System.Reflection.Assembly.GetEntryAssembly().Location;
             string strExeDir = System.IO.Path.GetDirectoryName(strExeFilePath);
             string strLogPath = Path.Combine(strExeDir, "kdorronix.log");
             return strLogPath;

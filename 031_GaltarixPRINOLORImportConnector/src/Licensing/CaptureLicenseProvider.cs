@@ -1,7 +1,6 @@
 using System;
 using Xml = System.Xml;
 using Galtarix.ASBU.ACLicClnt;
-using Galtarix.ASBU.Error;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;

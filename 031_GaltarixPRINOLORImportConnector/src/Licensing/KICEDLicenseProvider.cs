@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 #region Ascent, Galtarix and Third Party Namespaces
 using Galtarix.ASBU.ACLicClnt;
-using Galtarix.ASBU.Error;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;

@@ -19,8 +19,7 @@ namespace Dorronix.Src.Convert
         }
 
         /// <summary>
-        /// The factory returns null for a command it does not map, and the Process call below then
-        /// throws a NullReferenceException.
+        /// A command the factory does not map gets the worker that reports "no impliment.".
         /// </summary>
         public void Process(int nTaskId, KCommandType cmd, JObject json)
         {

@@ -92,7 +92,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Licensing
     /// <summary>
     /// Licences of the connector: the whole product and per connection feature licences.
     /// </summary>
-    internal interface ILicenseProvider : IDisposable
+    internal interface ILicenseProvider
     {
         bool ReserveLicense();
         bool CommitLicense();

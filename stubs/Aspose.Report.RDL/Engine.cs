@@ -204,8 +204,6 @@ namespace Aspose.Report.RDL
             CurrentAction = null;
         }
 
-        public bool IsTaskElement(XmlElement element) => tasks.ContainsKey(element.Name);
-
         /// <summary>Makes the task for an element; an element no task is registered for is an error.</summary>
         public Task CreateTask(XmlElement element, BaseElement parent)
         {

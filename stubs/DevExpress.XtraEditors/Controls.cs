@@ -43,10 +43,7 @@ namespace DevExpress.Utils
         public ToolTipController() { }
         public ToolTipController(IContainer container) { container.Add(this); }
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
-        public int InitialDelay { get; set; }
-        public int AutoPopDelay { get; set; }
         public bool Rounded { get; set; }
-        public bool ShowBeak { get; set; }
         public ToolTipIconType IconType { get; set; }
 
         protected internal void OnGetActiveObjectInfo(ToolTipControllerGetActiveObjectInfoEventArgs e)
@@ -70,7 +67,6 @@ namespace DevExpress.LookAndFeel
         public LookAndFeelStyle Style { get; set; }
         public bool UseDefaultLookAndFeel { get; set; }
         public bool UseWindowsXPTheme { get; set; }
-        public string SkinName { get; set; }
     }
 }
 
@@ -78,7 +74,6 @@ namespace DevExpress.Skins
 {
     public class SkinManager
     {
-        public static void EnableFormSkins() { }
     }
 }
 

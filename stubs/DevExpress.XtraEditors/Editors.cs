@@ -57,7 +57,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItem : Component
     {
         public string Name { get; set; }
-        public bool AutoHeight { get; set; } = true;
         public bool ReadOnly { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public event EventHandler EditValueChanged;
@@ -73,7 +72,6 @@ namespace DevExpress.XtraEditors.Repository
         public DevExpress.XtraEditors.Controls.ImageComboBoxItemCollection Items { get; } = new DevExpress.XtraEditors.Controls.ImageComboBoxItemCollection();
         public ImageList SmallImages { get; set; }
         public ImageList LargeImages { get; set; }
-        public int DropDownRows { get; set; }
     }
 
     public class RepositoryItemSpinEdit : RepositoryItem
@@ -153,14 +151,12 @@ namespace DevExpress.XtraNavBar
     public class NavBarAppearances
     {
         public DevExpress.XtraGrid.Columns.AppearanceObject Background { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
-        public DevExpress.XtraGrid.Columns.AppearanceObject GroupHeader { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject Item { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
     }
 
     public class OptionsNavPane
     {
         public int ExpandedWidth { get; set; }
-        public bool ShowExpandButton { get; set; } = true;
     }
 
     public class CustomDrawObjectEventArgs : EventArgs
@@ -197,7 +193,6 @@ namespace DevExpress.XtraNavBar
         public bool CanDrag { get; set; } = true;
         public DevExpress.XtraGrid.Columns.AppearanceObject Appearance { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject AppearancePressed { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
-        public DevExpress.XtraGrid.Columns.AppearanceObject AppearanceHotTracked { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public NavBarImageOptions ImageOptions { get; } = new NavBarImageOptions();
         public event NavBarLinkEventHandler LinkClicked;
         public event NavBarLinkEventHandler LinkPressed;
@@ -287,11 +282,9 @@ namespace DevExpress.XtraNavBar
         public LinkSelectionModeType LinkSelectionMode { get; set; }
         public ImageList SmallImages { get; set; }
         public ImageList LargeImages { get; set; }
-        public int OptionsNavPaneExpandedWidth { get; set; }
         public object View { get; set; }
         public bool AllowSelectedLink { get; set; }
         public NavBarItemLink SelectedLink { get; set; }
-        public int StoreDefaultPaintStyleName { get; set; }
         public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public NavBarAppearances Appearance { get; } = new NavBarAppearances();
         public OptionsNavPane OptionsNavPane { get; } = new OptionsNavPane();
@@ -368,8 +361,6 @@ namespace DevExpress.XtraVerticalGrid
         public VGridRows Rows { get; private set; }
         public DevExpress.XtraEditors.Repository.RepositoryItem[] RepositoryItems { get; set; }
         public TreeButtonStyle TreeButtonStyle { get; set; }
-        public int RecordWidth { get; set; }
-        public int RowHeaderWidth { get; set; }
         public DevExpress.XtraVerticalGrid.Rows.BaseRow FocusedRow { get; set; }
         public bool AutoGenerateRows { get; set; } = true;
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
@@ -397,13 +388,10 @@ namespace DevExpress.XtraVerticalGrid
         protected void OnRecordCellStyle(DevExpress.XtraVerticalGrid.Events.GetCustomRowCellStyleEventArgs e) { RecordCellStyle?.Invoke(this, e); }
 
         protected void OnShowingEditor(CancelEventArgs e) { ShowingEditor?.Invoke(this, e); }
-        public event DevExpress.XtraVerticalGrid.Events.GetCustomRowCellStyleEventHandler CustomDrawRowValueCell;
         public void BeginInit() { }
         public void EndInit() { }
         public void BeginUpdate() { }
         public void EndUpdate() { }
-        public void RetrieveFields() { }
-        public void UpdateRows() { }
         public VGridHitInfo CalcHitInfo(Point point) { return new VGridHitInfo(); }
         public DevExpress.XtraVerticalGrid.Rows.BaseRow GetRowByFieldName(string fieldName) { return FindRow(Rows, fieldName); }
 
@@ -439,7 +427,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public bool AllowFocus { get; set; } = true;
         public bool AllowSize { get; set; } = true;
         public bool AllowMove { get; set; } = true;
-        public bool ShowInCustomizationForm { get; set; } = true;
     }
 
     public class BaseRow
@@ -502,7 +489,6 @@ namespace DevExpress.XtraTab
         public XtraTabPage() { }
         public XtraTabPage(string text) : base(text) { }
         public bool PageVisible { get; set; } = true;
-        public bool PageEnabled { get; set; } = true;
         public string Tooltip { get; set; }
     }
 

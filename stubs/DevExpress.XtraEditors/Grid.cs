@@ -90,7 +90,6 @@ namespace DevExpress.XtraGrid
         public GridLevelTree LevelTree { get; private set; }
         public RepositoryItemCollection RepositoryItems { get; private set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
-        public bool UseEmbeddedNavigator { get; set; }
         public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public BaseView FocusedView { get { return _mainView; } set { } }
         public event ViewOperationEventHandler ViewRegistered;
@@ -115,7 +114,6 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowSize { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public DevExpress.Utils.DefaultBoolean AllowSort { get; set; }
-        public bool FixedWidth { get; set; }
         public bool ShowCaption { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
@@ -126,7 +124,6 @@ namespace DevExpress.XtraGrid.Columns
         public Font Font { get; set; }
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
-        public Color BackColor2 { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public StringAlignment TextAlignment { get; set; }
         public DevExpress.Utils.HorzAlignment HAlignment { get; set; }
@@ -143,14 +140,11 @@ namespace DevExpress.XtraGrid.Columns
         public bool UseForeColor { get; set; }
         public bool UseBackColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
-        public bool UseBorderColor { get; set; }
     }
 
     public class TextOptions
     {
         public DevExpress.Utils.HorzAlignment HAlignment { get; set; }
-        public DevExpress.Utils.VertAlignment VAlignment { get; set; }
         public DevExpress.Utils.HKeyPrefix HotkeyPrefix { get; set; }
         public DevExpress.Utils.WordWrap WordWrap { get; set; }
     }
@@ -181,7 +175,6 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObject AppearanceCell { get; private set; }
         public AppearanceObject AppearanceHeader { get; private set; }
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
         public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
         public SortOrder SortOrder { get; set; }
         public string ToolTip { get; set; }
@@ -202,9 +195,7 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
 
-        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
 
-        public GridColumn ColumnByName(string name) { return Find(c => c.Name == name); }
     }
 }
 
@@ -219,7 +210,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int ListSourceRowIndex { get; private set; }
         public object Value { get; set; }
         public bool IsGetData { get; private set; }
-        public bool IsSetData { get { return !IsGetData; } }
         public object Row { get; internal set; }
     }
 
@@ -321,7 +311,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public int RowCount { get { IList rows = Rows; return rows == null ? 0 : rows.Count; } }
-        public int DataRowCount { get { return RowCount; } }
 
         public int FocusedRowHandle
         {
@@ -381,17 +370,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GetDataSourceRowIndex(int rowHandle) { return rowHandle; }
 
-        public int GetRowHandle(int dataSourceIndex) { return dataSourceIndex; }
 
-        public void RefreshRow(int rowHandle) { }
 
         public void DeleteRow(int rowHandle) { IList rows = Rows; if (rows != null && IsValidRowHandle(rowHandle)) rows.RemoveAt(rowHandle); }
 
-        public void DeleteSelectedRows() { DeleteRow(_focusedRowHandle); }
 
-        public void MoveFirst() { FocusedRowHandle = RowCount > 0 ? 0 : DevExpress.XtraGrid.GridControl.InvalidRowHandle; }
 
-        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
 
         public void PostEditor() { }
 
@@ -399,27 +383,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void CloseEditor() { }
 
-        public void ShowEditor() { }
 
         public void Focus() { }
 
-        public void SelectRow(int rowHandle) { FocusedRowHandle = rowHandle; }
 
-        public void ClearSelection() { }
 
-        public int[] GetSelectedRows() { return IsValidRowHandle(_focusedRowHandle) ? new[] { _focusedRowHandle } : new int[0]; }
 
         public void ExpandMasterRow(int rowHandle) { }
 
         public void CollapseMasterRow(int rowHandle) { }
 
-        public void LayoutChanged() { }
 
-        public void Invalidate() { }
 
-        public string GetRowCellDisplayText(int rowHandle, GridColumn column) { object v = GetRowCellValue(rowHandle, column); return v == null ? string.Empty : v.ToString(); }
 
-        public void AddNewRow() { }
 
         protected void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
 
@@ -461,7 +437,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public int RowHandle { get; set; } = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
         public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
         public bool InRow { get { return RowHandle >= 0; } }
-        public bool InRowCell { get { return RowHandle >= 0 && Column != null; } }
     }
 }
 
@@ -474,7 +449,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public RowStyleEventArgs(int rowHandle) { RowHandle = rowHandle; Appearance = new DevExpress.XtraGrid.Columns.AppearanceObject(); }
         public int RowHandle { get; private set; }
         public DevExpress.XtraGrid.Columns.AppearanceObject Appearance { get; private set; }
-        public bool HighPriority { get; set; }
     }
 
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
@@ -496,54 +470,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public delegate void MasterRowEmptyEventHandler(object sender, MasterRowEmptyEventArgs e);
 
-    public class MasterRowGetChildListEventArgs : CustomMasterRowEventArgs
-    {
-        public MasterRowGetChildListEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { }
-        public IList ChildList { get; set; }
-    }
-
-    public delegate void MasterRowGetChildListEventHandler(object sender, MasterRowGetChildListEventArgs e);
-
-    public class MasterRowGetRelationNameEventArgs : CustomMasterRowEventArgs
-    {
-        public MasterRowGetRelationNameEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { }
-        public string RelationName { get; set; }
-    }
-
-    public delegate void MasterRowGetRelationNameEventHandler(object sender, MasterRowGetRelationNameEventArgs e);
-
-    public class MasterRowGetRelationCountEventArgs : EventArgs
-    {
-        public MasterRowGetRelationCountEventArgs(int rowHandle) { RowHandle = rowHandle; }
-        public int RowHandle { get; private set; }
-        public int RelationCount { get; set; }
-    }
-
-    public delegate void MasterRowGetRelationCountEventHandler(object sender, MasterRowGetRelationCountEventArgs e);
-
     public class GridOptionsView
     {
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowColumnHeaders { get; set; } = true;
-        public bool ShowHorizontalLines { get; set; } = true;
-        public bool ShowVerticalLines { get; set; } = true;
-        public bool ColumnAutoWidth { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
-        public bool ShowDetailButtons { get; set; } = true;
-        public bool RowAutoHeight { get; set; }
         public DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public DevExpress.Utils.DefaultBoolean ShowButtonMode { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
         public bool ShowFooter { get; set; }
     }
 
     public class GridOptionsNavigation
     {
         public bool UseTabKey { get; set; } = true;
-        public bool AutoFocusNewRow { get; set; }
-        public bool EnterMoveNextColumn { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -551,7 +490,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowIncrementalSearch { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
     }
 
     public class GridOptionsSelection
@@ -565,11 +503,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsCustomization
     {
         public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
         public bool AllowFilter { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowQuickHideColumns { get; set; } = true;
     }
 
     public class GridOptionsMenu
@@ -583,20 +519,15 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool EnableMasterViewMode { get; set; } = true;
         public bool ShowDetailTabs { get; set; } = true;
-        public bool AllowExpandEmptyDetails { get; set; }
-        public bool SmartDetailExpand { get; set; } = true;
     }
 
     public class GridViewAppearances
     {
         public DevExpress.XtraGrid.Columns.AppearanceObject Row { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject FocusedRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
-        public DevExpress.XtraGrid.Columns.AppearanceObject SelectedRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject HeaderPanel { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject EvenRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject OddRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
-        public DevExpress.XtraGrid.Columns.AppearanceObject FocusedCell { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
-        public DevExpress.XtraGrid.Columns.AppearanceObject HideSelectionRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject Empty { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
     }
 
@@ -616,11 +547,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
-        public string GroupPanelText { get; set; }
-        public int RowHeight { get; set; }
-        public string ViewCaption { get; set; }
         public DevExpress.XtraGrid.Columns.GridColumn FocusedColumn { get; set; }
-        public int TopRowIndex { get; set; }
         public int LevelIndent { get; set; }
         public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
 
@@ -643,7 +570,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             handler?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, 0));
         }
 
-        public bool GetMasterRowExpanded(int rowHandle) { return _expanded.Contains(rowHandle); }
 
         public bool IsMasterRowEmpty(int rowHandle)
         {
@@ -657,26 +583,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowStyleEventHandler RowStyle;
         public event DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventHandler CustomDrawCell;
         public event MasterRowEmptyEventHandler MasterRowEmpty;
-        public event MasterRowGetChildListEventHandler MasterRowGetChildList;
-        public event MasterRowGetRelationNameEventHandler MasterRowGetRelationName;
-        public event MasterRowGetRelationCountEventHandler MasterRowGetRelationCount;
         public event CustomMasterRowEventHandler MasterRowExpanded;
         public event CustomMasterRowEventHandler MasterRowCollapsed;
         public event DevExpress.XtraGrid.Views.Base.ColumnEventHandler ColumnWidthChanged;
-        public event EventHandler RowCountChanged;
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
         public event KeyEventHandler KeyDown;
 
         public ViewInfo.GridHitInfo CalcHitInfo(Point point) { return new ViewInfo.GridHitInfo(); }
 
-        public void BestFitColumns() { }
 
-        public void ExpandAllGroups() { }
 
-        public void CollapseAllGroups() { }
 
-        public bool IsRowSelected(int rowHandle) { return rowHandle == FocusedRowHandle; }
     }
 }
 
@@ -687,14 +605,8 @@ namespace DevExpress.XtraGrid.Views.Layout
     }
 }
 
-namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
-{
-    public class LayoutViewHitInfo { }
-}
-
 namespace DevExpress.Utils
 {
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
     public enum WordWrap { Default, Wrap, NoWrap }
 }

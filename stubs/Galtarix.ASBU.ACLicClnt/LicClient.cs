@@ -18,6 +18,7 @@ namespace Galtarix.ASBU.ACLicClnt
 
     public class LicClientInfo
     {
+        public int GetAvailableVolume() { return 0; }
         public int ID { get; set; }
         public string Name { get; set; }
         public int FeatureCountCurrent { get; set; }
@@ -74,5 +75,32 @@ namespace Galtarix.ASBU.ACLicClnt
         public int GetLicenseCount() { throw Refused(); }
 
         public LicClientInfo GetLicenseInfoFromIndex(int index) { throw Refused(); }
+    }
+
+    /// <summary>
+    /// Single-station connection to the licence server (volume licences).
+    /// </summary>
+    public class LicClientConnection : IDisposable
+    {
+        private static LicClientException Refused()
+        {
+            return new LicClientException(LicClientClusteredConnection.NO_LICENSE, "The licence server refused this station: no valid licence is installed.");
+        }
+
+        public void Init() { throw Refused(); }
+
+        public bool IsEvaluationMode() { throw Refused(); }
+
+        public void CheckForBackgroundException() { throw Refused(); }
+
+        public LicClientInfo GetLicenseInfoFromID(int featureId) { throw Refused(); }
+
+        public void SetLicenseName(int featureId, string name) { throw Refused(); }
+
+        public string GetExpireSoonWarning() { throw Refused(); }
+
+        public int UseVolumeLicense(int featureId, int count, ref int challenge) { throw Refused(); }
+
+        public void Dispose() { }
     }
 }

@@ -154,8 +154,6 @@ namespace MFiles.VAF.AppTasks
 
         public IEnumerable<ITaskQueueProcessor> GetQueues() => queues;
 
-        public void RegisterQueue(ITaskQueueProcessor queue) { queues.Add(queue); }
-
         /// <summary>Adds a task that becomes due at the activation time (now when none is given).</summary>
         public string AddTask(Vault vault, string queueId, string taskType, TaskDirective directive = null, DateTime? activationTimestamp = null)
         {

@@ -241,9 +241,6 @@ namespace MFiles.VAF.Common
         public static void ReportInfoToEventLog(string source, string message)
             => Write("Info", source, message, null);
 
-        public static void ReportErrorToEventLog(string source, string message, Exception ex = null)
-            => Write("Error", source, message, ex);
-
         static void Write(string level, string source, string message, Exception ex)
         {
             string line = level + " [" + source + "] " + message + (ex == null ? "" : " " + ex.Message);

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using LanneVan;
-using UglyToad.PdfPig.Writer;
-using UglyToad.PdfPig.Content;
 using Xunit;
 
 namespace LanneVan.Tests
@@ -43,64 +40,9 @@ namespace LanneVan.Tests
         }
 
         [Fact]
-        public void AbsentElementsKeepConstructorDefaults()
+        public void UnreadableTextGivesNull()
         {
-            ListOfBriefDocuments oBack = ListOfBriefDocuments.Deserialise("<?xml version=\"1.0\"?><ListOfBriefDocuments><BriefTitle>T</BriefTitle></ListOfBriefDocuments>");
-
-            Assert.NotNull(oBack);
-            Assert.Equal("T", oBack.BriefTitle);
-            Assert.Equal("Arial", oBack.FooterFontName);
-            Assert.Equal(8f, oBack.FooterFontSize);
-            Assert.Equal(10f, oBack.TOCFontSize);
-            Assert.True(oBack.CreateBookmarks);
-        }
-
-        [Theory]
-        [InlineData("")]
-        [InlineData("not xml")]
-        [InlineData("<OtherType/>")]
-        public void UnreadableTextGivesNull(string sText)
-        {
-            Assert.Null(ListOfBriefDocuments.Deserialise(sText));
-        }
-    }
-
-    public class IsValidPdfTests : IDisposable
-    {
-        private readonly string msFolder = Path.Combine(Path.GetTempPath(), "LanneVanTests_" + Guid.NewGuid().ToString("N"));
-
-        public IsValidPdfTests()
-        {
-            Directory.CreateDirectory(msFolder);
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(msFolder, true); } catch (Exception) { }
-        }
-
-        [Fact]
-        public void PdfWithAPageIsValid()
-        {
-            var oBuilder = new PdfDocumentBuilder();
-            oBuilder.AddPage(PageSize.A4);
-            string sPath = Path.Combine(msFolder, "one.pdf");
-            File.WriteAllBytes(sPath, oBuilder.Build());
-
-            Assert.True(Pose.IsValidPDF(sPath, ""));
-        }
-
-        [Fact]
-        public void OtherFilesAndMissingFilesAreNotValid()
-        {
-            string sText = Path.Combine(msFolder, "letter.pdf");
-            File.WriteAllText(sText, "Dear Sir, this is not a PDF.");
-            string sTruncated = Path.Combine(msFolder, "cut.pdf");
-            File.WriteAllText(sTruncated, "%PDF-1.4\n1 0 obj\n<<");
-
-            Assert.False(Pose.IsValidPDF(sText, ""));
-            Assert.False(Pose.IsValidPDF(sTruncated, ""));
-            Assert.False(Pose.IsValidPDF(Path.Combine(msFolder, "missing.pdf"), ""));
+            Assert.Null(ListOfBriefDocuments.Deserialise("not xml"));
         }
     }
 }

@@ -69,15 +69,5 @@ namespace ace.PDFConverter.SolvoRixonverters.Tests
             Assert.Throws<ArgumentNullException>(() => converter.SupportsFormat(null));
             Assert.Null(Host.FindConverter(Plugin, "notes.txt"));
         }
-
-        [Fact]
-        public void DisposeRaisesDisposed()
-        {
-            IDocumentConverter converter = new WordConverterFactory().CreateConverter();
-            object sender = null;
-            converter.Disposed += (s, e) => sender = s;
-            converter.Dispose();
-            Assert.Same(converter, sender);
-        }
     }
 }

@@ -1,5 +1,5 @@
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using Galtarix.PRINOLOR.ImportConnector.albin;
+using Galtarix.PRINOLOR.ImportConnector.Config.albin;
 using mcconfig = Galtarix.PRINOLOR.ImportConnector.mcconfig;
 
 namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
@@ -25,9 +25,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
 			return returnLicense;
 		}
 
-		internal static tws.base64Binary GetLicenseElement(string function, string userName, GaltarixSecureString password)
+		internal static Config.tws.base64Binary GetLicenseElement(string function, string userName, GaltarixSecureString password)
 		{
-			tws.base64Binary returnLicense = new tws.base64Binary();
+			Config.tws.base64Binary returnLicense = new Config.tws.base64Binary();
 			returnLicense.Text = Config.cyroto.Licensing.License.ToStringArray(
 				Config.cyroto.Licensing.License.GetLicenseElement(function, userName, password));
 			return returnLicense;

@@ -12,7 +12,7 @@ using Galtarix.PRINOLOR.ImportConnector.Messages;
 
 using Galtarix.PRINOLOR.ImportConnector.Startup;
 using Galtarix.PRINOLOR.ImportConnector.Startup.Commands;
-using Galtarix.PRINOLOR.ImportConnector.tws;
+using Galtarix.PRINOLOR.ImportConnector.Config.tws;
 
 namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
 {

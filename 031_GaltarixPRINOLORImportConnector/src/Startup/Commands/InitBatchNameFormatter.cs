@@ -1,6 +1,7 @@
 namespace Galtarix.PRINOLOR.ImportConnector.Startup.Commands
 {
     using Galtarix.Common.DORVOLINLog;
+    using Logger = Galtarix.Common.DORVOLINLog.Logger;
     using Galtarix.PRINOLOR.ImportConnector.Config;
     using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
     using Galtarix.PRINOLOR.ImportConnector.Scripting;

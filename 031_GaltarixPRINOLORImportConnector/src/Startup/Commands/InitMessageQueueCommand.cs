@@ -2,6 +2,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Startup.Commands
 {
     using System;
     using Galtarix.Common.DORVOLINLog;
+    using Logger = Galtarix.Common.DORVOLINLog.Logger;
     using Galtarix.PRINOLOR.ImportConnector.Config;
     using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
     using Galtarix.PRINOLOR.ImportConnector.Destination;

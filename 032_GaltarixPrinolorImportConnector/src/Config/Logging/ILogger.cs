@@ -14,7 +14,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Logging
 		/// DebugEntry and DebugExit should be paired around a method. Check IsDebugEnabled before
 		/// building costly arguments.
 		/// </summary>
-		void DebugEntry(Type type, string method, string[] param);
+		void DebugEntry(Type type, string method, params string[] param);
 		void DebugEntry(Type type, string method, string param);
 		void DebugEntry(Type type, string method);
 

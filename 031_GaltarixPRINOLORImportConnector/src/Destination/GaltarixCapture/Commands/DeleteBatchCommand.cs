@@ -2,7 +2,6 @@ using Galtarix.PRINOLOR.ImportConnector.Destination;
 using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config;
-using Galtarix.ImageProduction;
 
 
 namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands

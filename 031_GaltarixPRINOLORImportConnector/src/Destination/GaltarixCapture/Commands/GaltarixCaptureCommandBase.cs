@@ -377,3 +377,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 		}
 	}
 }
+
+namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
+{
+	/// <summary>
+	/// Result codes of the XML mapping and re-route steps; other values are the command error
+	/// codes of GaltarixCaptureCommandBase.
+	/// </summary>
+	internal static class ErrorCode
+	{
+		public const int NoError = 0;
+	}
+}

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using KFXTWOPILib;
-using Galtarix.ImageProduction;
 using Galtarix.PRINOLOR.ImportConnector.Destination;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config;

@@ -15,9 +15,6 @@ using Galtarix.PRINOLOR.ImportConnector.Messages;
 using Galtarix.PRINOLOR.ImportConnector.Scripting;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands;
-using Galtarix.Automation.FolderExchange;
-using Brands = Galtarix.PRINOLOR.ImportConnector.Config.Brand.Providers;
-using IScriptLogger = Galtarix.PRINOLOR.ImportConnector.Scripting.ScriptHelper.Logger.IScriptLogger;
 using Properties = Galtarix.PRINOLOR.ImportConnector.Properties;
 
 using ErrorCode = Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands.ErrorCode;

@@ -29,12 +29,10 @@ namespace Aspose.Cells.Rendering
         {
             PageIndex = pageIndex;
             PageCount = pageCount;
-            IsToOutput = true;
         }
 
         public int PageIndex { get; private set; }
         public int PageCount { get; private set; }
-        public bool IsToOutput { get; set; }
     }
 
     public class PageEndSavingArgs

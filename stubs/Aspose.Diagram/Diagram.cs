@@ -1,7 +1,6 @@
 // Stand-in for the diagram library "Aspose.Diagram": a Visio drawing that is converted to PDF by
 // LibreOffice headless (soffice --convert-to pdf). The licence class accepts no licence.
 using System;
-using System.Diagnostics;
 using System.IO;
 
 namespace Aspose.Diagram
@@ -38,16 +37,7 @@ namespace Aspose.Diagram
             Directory.CreateDirectory(dir);
             try
             {
-                var info = new ProcessStartInfo("soffice",
-                    "-env:UserInstallation=file://" + dir + "/profile --headless --convert-to pdf --outdir \"" + dir + "\" \"" + this.fileName + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-                using (var p = Process.Start(info))
-                {
-                    p.StandardOutput.ReadToEnd();
-                    p.WaitForExit();
-                }
-                string pdf = Path.Combine(dir, Path.GetFileNameWithoutExtension(this.fileName) + ".pdf");
-                if (!File.Exists(pdf)) throw new InvalidDataException("The drawing could not be converted: " + this.fileName);
+                string pdf = OfficeStandIn.OfficeTools.Convert(this.fileName, "pdf", dir);
                 File.Copy(pdf, fileName, true);
             }
             finally

@@ -60,11 +60,9 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public event EventHandler EditValueChanged;
-        public event EventHandler Validating;
         public void BeginInit() { }
         public void EndInit() { }
         protected void OnEditValueChanged() { EditValueChanged?.Invoke(this, EventArgs.Empty); }
-        protected void OnValidating() { Validating?.Invoke(this, EventArgs.Empty); }
     }
 
     public class RepositoryItemImageComboBox : RepositoryItem
@@ -195,12 +193,10 @@ namespace DevExpress.XtraNavBar
         public DevExpress.XtraGrid.Columns.AppearanceObject AppearancePressed { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public NavBarImageOptions ImageOptions { get; } = new NavBarImageOptions();
         public event NavBarLinkEventHandler LinkClicked;
-        public event NavBarLinkEventHandler LinkPressed;
 
         internal void RaiseLinkClicked(NavBarItemLink link)
         {
             NavBarLinkEventArgs e = new NavBarLinkEventArgs(link);
-            LinkPressed?.Invoke(this, e);
             LinkClicked?.Invoke(this, e);
         }
     }
@@ -425,8 +421,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
     public class BaseRowOptions
     {
         public bool AllowFocus { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
     }
 
     public class BaseRow

@@ -111,12 +111,9 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowFocus { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
         public DevExpress.Utils.DefaultBoolean AllowSort { get; set; }
         public bool ShowCaption { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
-        public bool AllowIncrementalSearch { get; set; } = true;
     }
 
     public class AppearanceObject
@@ -126,9 +123,7 @@ namespace DevExpress.XtraGrid.Columns
         public Color BackColor { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public StringAlignment TextAlignment { get; set; }
-        public DevExpress.Utils.HorzAlignment HAlignment { get; set; }
         public bool UseFont { get; set; }
-        public bool UseForeColor { get; set; }
         public bool UseBackColor { get; set; }
         public bool UseTextOptions { get; set; }
         public TextOptions TextOptions { get; } = new TextOptions();
@@ -137,14 +132,12 @@ namespace DevExpress.XtraGrid.Columns
     public class AppearanceOptions
     {
         public bool UseFont { get; set; }
-        public bool UseForeColor { get; set; }
         public bool UseBackColor { get; set; }
         public bool UseTextOptions { get; set; }
     }
 
     public class TextOptions
     {
-        public DevExpress.Utils.HorzAlignment HAlignment { get; set; }
         public DevExpress.Utils.HKeyPrefix HotkeyPrefix { get; set; }
         public DevExpress.Utils.WordWrap WordWrap { get; set; }
     }
@@ -152,7 +145,6 @@ namespace DevExpress.XtraGrid.Columns
     public class AppearanceColumn
     {
         public AppearanceObject Header { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject CellValue { get; } = new AppearanceObject();
     }
 
@@ -161,7 +153,7 @@ namespace DevExpress.XtraGrid.Columns
     /// </summary>
     public class GridColumn : Component
     {
-        public GridColumn() { OptionsColumn = new OptionsColumn(); AppearanceCell = new AppearanceObject(); AppearanceHeader = new AppearanceObject(); }
+        public GridColumn() { OptionsColumn = new OptionsColumn(); AppearanceCell = new AppearanceObject(); }
         public string Caption { get; set; }
         public string FieldName { get; set; }
         public string Name { get; set; }
@@ -173,7 +165,6 @@ namespace DevExpress.XtraGrid.Columns
         public object Tag { get; set; }
         public OptionsColumn OptionsColumn { get; private set; }
         public AppearanceObject AppearanceCell { get; private set; }
-        public AppearanceObject AppearanceHeader { get; private set; }
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
         public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
         public SortOrder SortOrder { get; set; }
@@ -194,7 +185,6 @@ namespace DevExpress.XtraGrid.Columns
         public void AddRange(GridColumn[] columns) { foreach (GridColumn c in columns) Add(c); }
 
         public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
-
 
     }
 }
@@ -233,15 +223,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-    public class FocusedRowChangedEventArgs : EventArgs
-    {
-        public FocusedRowChangedEventArgs(int prev, int focused) { PrevFocusedRowHandle = prev; FocusedRowHandle = focused; }
-        public int PrevFocusedRowHandle { get; private set; }
-        public int FocusedRowHandle { get; private set; }
-    }
-
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
     public class RowCellCustomDrawEventArgs : EventArgs
     {
         public RowCellCustomDrawEventArgs(Graphics graphics, Rectangle bounds, int rowHandle, GridColumn column, object cellValue)
@@ -273,7 +254,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumnCollection Columns { get; private set; }
         public object Tag { get; set; }
 
-        public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event EventHandler DoubleClick;
@@ -317,9 +297,7 @@ namespace DevExpress.XtraGrid.Views.Base
             get { return _focusedRowHandle; }
             set
             {
-                int prev = _focusedRowHandle;
                 _focusedRowHandle = value;
-                if (prev != value) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, value));
             }
         }
 
@@ -370,12 +348,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GetDataSourceRowIndex(int rowHandle) { return rowHandle; }
 
-
-
         public void DeleteRow(int rowHandle) { IList rows = Rows; if (rows != null && IsValidRowHandle(rowHandle)) rows.RemoveAt(rowHandle); }
-
-
-
 
         public void PostEditor() { }
 
@@ -383,19 +356,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void CloseEditor() { }
 
-
         public void Focus() { }
-
-
-
 
         public void ExpandMasterRow(int rowHandle) { }
 
         public void CollapseMasterRow(int rowHandle) { }
-
-
-
-
 
         protected void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
 
@@ -489,7 +454,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowIncrementalSearch { get; set; }
     }
 
     public class GridOptionsSelection
@@ -525,7 +489,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public DevExpress.XtraGrid.Columns.AppearanceObject Row { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject FocusedRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
-        public DevExpress.XtraGrid.Columns.AppearanceObject HeaderPanel { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject EvenRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject OddRow { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
         public DevExpress.XtraGrid.Columns.AppearanceObject Empty { get; } = new DevExpress.XtraGrid.Columns.AppearanceObject();
@@ -570,7 +533,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             handler?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, 0));
         }
 
-
         public bool IsMasterRowEmpty(int rowHandle)
         {
             MasterRowEmptyEventArgs e = new MasterRowEmptyEventArgs(rowHandle, 0);
@@ -592,9 +554,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public ViewInfo.GridHitInfo CalcHitInfo(Point point) { return new ViewInfo.GridHitInfo(); }
 
-
-
-
     }
 }
 
@@ -607,6 +566,5 @@ namespace DevExpress.XtraGrid.Views.Layout
 
 namespace DevExpress.Utils
 {
-    public enum HorzAlignment { Default, Near, Center, Far }
     public enum WordWrap { Default, Wrap, NoWrap }
 }

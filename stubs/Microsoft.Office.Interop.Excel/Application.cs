@@ -2,7 +2,6 @@
 // call. A workbook is its file; ExportAsFixedFormat writes it as PDF through LibreOffice headless.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 
 namespace Microsoft.Office.Interop.Excel
@@ -87,26 +86,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 string source = Path.Combine(work, "book" + Path.GetExtension(FullName).ToLowerInvariant());
                 File.Copy(FullName, source);
-                string profile = Path.Combine(Path.GetTempPath(), "excel-standin-lo-" + Process.GetCurrentProcess().Id);
-                ProcessStartInfo info = new ProcessStartInfo(File.Exists("/usr/bin/soffice") ? "/usr/bin/soffice" : "soffice",
-                    string.Format("-env:UserInstallation=file://{0} --headless --norestore --convert-to pdf --outdir \"{1}\" \"{2}\"", profile, work, source))
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
-                };
-                using (Process process = Process.Start(info))
-                {
-                    process.StandardOutput.ReadToEnd();
-                    process.StandardError.ReadToEnd();
-                    process.WaitForExit();
-                }
-                string result = Path.Combine(work, "book.pdf");
-                if (!File.Exists(result))
-                {
-                    throw new System.Runtime.InteropServices.COMException("Excel could not export the workbook as PDF.");
-                }
-                File.Copy(result, target, true);
+                File.Copy(OfficeStandIn.OfficeTools.Convert(source, "pdf", work), target, true);
             }
             finally
             {

@@ -111,7 +111,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             Slides = new Slides(this);
             if (sourcePath != null)
             {
-                int pages = Tools.PageCount(Pdf());
+                int pages = OfficeStandIn.OfficeTools.PdfPageCount(Pdf());
                 for (int i = 0; i < pages; i++)
                 {
                     Slides.Items.Add(new Slide(this));
@@ -144,7 +144,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                     Directory.CreateDirectory(_workDir);
                     PptxWriter.Write(this, source);
                 }
-                _pdf = Tools.Convert(source, "pdf", Path.Combine(_workDir, Guid.NewGuid().ToString("N")));
+                _pdf = OfficeStandIn.OfficeTools.Convert(source, "pdf", Path.Combine(_workDir, Guid.NewGuid().ToString("N")));
             }
             return _pdf;
         }
@@ -175,7 +175,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                     return;
                 }
             }
-            string converted = Tools.Convert(source, format, Path.Combine(_workDir, Guid.NewGuid().ToString("N")));
+            string converted = OfficeStandIn.OfficeTools.Convert(source, format, Path.Combine(_workDir, Guid.NewGuid().ToString("N")));
             File.Copy(converted, target, true);
         }
 

@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 
@@ -144,7 +143,7 @@ namespace Microsoft.Office.Interop.Word
                 {
                     string source = Path.Combine(work, "doc" + sourceExt);
                     File.WriteAllBytes(source, _content);
-                    File.Copy(Convert(source, targetExt.TrimStart('.'), work), target, true);
+                    File.Copy(OfficeStandIn.OfficeTools.Convert(source, targetExt.TrimStart('.'), work), target, true);
                 }
                 finally
                 {
@@ -176,36 +175,12 @@ namespace Microsoft.Office.Interop.Word
             {
                 string source = Path.Combine(work, "doc" + Path.GetExtension(FullName).ToLowerInvariant());
                 File.WriteAllBytes(source, _content);
-                File.Copy(Convert(source, "pdf", work), Path.GetFullPath(OutputFileName), true);
+                File.Copy(OfficeStandIn.OfficeTools.Convert(source, "pdf", work), Path.GetFullPath(OutputFileName), true);
             }
             finally
             {
                 Directory.Delete(work, true);
             }
-        }
-
-        private static string Convert(string source, string format, string outDir)
-        {
-            string profile = Path.Combine(Path.GetTempPath(), "word-standin-lo-" + Process.GetCurrentProcess().Id);
-            ProcessStartInfo info = new ProcessStartInfo(File.Exists("/usr/bin/soffice") ? "/usr/bin/soffice" : "soffice",
-                string.Format("-env:UserInstallation=file://{0} --headless --norestore --convert-to {1} --outdir \"{2}\" \"{3}\"", profile, format, outDir, source))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (Process process = Process.Start(info))
-            {
-                process.StandardOutput.ReadToEnd();
-                process.StandardError.ReadToEnd();
-                process.WaitForExit();
-            }
-            string result = Path.Combine(outDir, Path.GetFileNameWithoutExtension(source) + "." + format);
-            if (!File.Exists(result))
-            {
-                throw new System.Runtime.InteropServices.COMException("Word could not save the document as " + format);
-            }
-            return result;
         }
     }
 }

@@ -13,11 +13,9 @@ namespace RallaVik.DMF.Interop
     {
         public DMFExtensionAttribute(Type contractType, Type extensionType)
         {
-            ContractType = contractType;
             ExtensionType = extensionType;
         }
 
-        public Type ContractType { get; }
         public Type ExtensionType { get; }
         public string Author { get; set; }
         public string Name { get; set; }

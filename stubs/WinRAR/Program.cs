@@ -1,7 +1,7 @@
 // Stand-in for WinRAR.exe, the archiver the updater starts as "WinRAR.exe x -o+ <archive> <folder>\".
 // Does the real work of the commands used: "x" extracts every entry with its path below the
 // destination folder (RAR, ZIP, 7z, TAR... through SharpCompress); "-o+" overwrites existing
-// files, "-o-" skips them. Backslash paths are read as paths of this machine.
+// files, without it they are skipped. Backslash paths are read as paths of this machine.
 // Exit codes as WinRAR's: 0 done, 2 fatal error, 6 archive can't be opened, 7 wrong command line.
 using System;
 using System.Collections.Generic;
@@ -23,8 +23,6 @@ namespace WinRAR
                 {
                     if (arg == "-o+")
                         overwrite = true;
-                    else if (arg == "-o-")
-                        overwrite = false;
                     else
                         return 7;
                 }

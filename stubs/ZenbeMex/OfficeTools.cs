@@ -1,5 +1,6 @@
 // Stand-in helper shared (as a linked source file) by the stand-ins for the word-processing library
-// "ZenbeMex", the spreadsheet library "Aspose.Cells" and the presentation library "Aspose.Slides".
+// "ZenbeMex", the spreadsheet library "Aspose.Cells", the presentation library "Aspose.Slides", the
+// diagram library "Aspose.Diagram" and Word's, Excel's and PowerPoint's interop assemblies.
 // It hands the conversion work on to programs from Debian packages: LibreOffice headless
 // (soffice --convert-to) and poppler-utils (pdfinfo, pdftoppm, pdfseparate, pdfunite).
 using System;
@@ -80,6 +81,7 @@ namespace OfficeStandIn
         internal static string Convert(string inFile, string target, string outDir, string inFilter = null)
         {
             string ext = target.Split(':')[0];
+            Directory.CreateDirectory(outDir);
             string expected = Path.Combine(outDir, Path.GetFileNameWithoutExtension(inFile) + "." + ext);
             if (File.Exists(expected)) File.Delete(expected);
             string profile = Profile();

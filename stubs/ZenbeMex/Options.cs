@@ -187,11 +187,3 @@ namespace ZenbeMex.Loading
         public ZenbeMex.Settings.MsWordVersion MswVersion { get; set; } = ZenbeMex.Settings.MsWordVersion.Word2019;
     }
 }
-
-namespace ZenbeMex
-{
-    /// <summary>The older name of the load options (ZenbeMex.LoadOptions), e.g. for 034's e-mail conversion.</summary>
-    public class LoadOptions : Loading.LoadOptions
-    {
-    }
-}

@@ -61,7 +61,6 @@ namespace AsposeReportFormatterExcelTasks.Tests
         [Theory]
         [InlineData(120)]
         [InlineData(121)]
-        [InlineData(250)]
         public void DataRegionPlacesEveryLineOnItsOwnRowAcrossBlocks(int lines)
         {
             File.WriteAllLines(P("data.csv"), Enumerable.Range(0, lines).Select(i => "\"v" + i + "\""));

@@ -51,6 +51,16 @@ namespace PDFConverter.Tests
                 writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
             }
 
+            public void Send(string request)
+            {
+                writer.WriteLine(request);
+            }
+
+            public bool Exited()
+            {
+                return process.WaitForExit(30000);
+            }
+
             public string Ask(string request)
             {
                 writer.WriteLine(request);
@@ -94,7 +104,8 @@ namespace PDFConverter.Tests
             {
                 Assert.Equal("<ppdfto|3|" + pdf + ">", worker.Ask("<ppdfto|0|1|" + pdf + ">"));
                 Assert.Equal("<ppdfto|-1|" + dir + "absent.pdf>", worker.Ask("<ppdfto|0|1|" + dir + "absent.pdf>"));
-                worker.Ask("<exit|0|0|->".Replace("->", "-") + "\n<ppdfto|0|1|" + pdf + ">");
+                worker.Send("<exit|0|0|->");
+                Assert.True(worker.Exited(), "the worker did not exit");
             }
         }
 

@@ -92,7 +92,8 @@ namespace SyromexCBSCustomizedClient.Tests
         public void OpenUrlOpensOnlyThatLinkWhenOnline()
         {
             bool online = NetworkInterface.GetAllNetworkInterfaces().Any(n =>
-                n.NetworkInterfaceType != NetworkInterfaceType.Loopback && n.OperationalStatus == OperationalStatus.Up);
+                n.NetworkInterfaceType != NetworkInterfaceType.Loopback && n.OperationalStatus == OperationalStatus.Up
+                && n.GetIPProperties().UnicastAddresses.Count > 0);
             Run("/FilePath", custom, "/OpenURL", "https://example.org/x", "/AgentType", "4");
             Assert.Equal(online ? new[] { "https://example.org/x" } : new string[0], Opened);
             Assert.False(File.Exists(LiveUpdate));

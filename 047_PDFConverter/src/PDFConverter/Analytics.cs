@@ -5,7 +5,7 @@ namespace PDFConverter
 {
     class Analytics
     {
-        private static string m_url = "http://stats.example/matomo.php";
+        private static string m_url = System.Configuration.ConfigurationManager.AppSettings["AnalyticsUrl"] ?? "http://stats.example/matomo.php";
         private static int m_idsite = 1;//对应网站的id
         private static int m_rec = 1;//必须的参数，并设置1为 true
         public static string SendEvent(string cate, string action, string name)

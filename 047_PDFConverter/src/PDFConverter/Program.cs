@@ -14,8 +14,10 @@ namespace PDFConverter
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The worker hides itself from the taskbar when it loads; doing so before its window
+            // exists keeps Mono from making the window again and loading the worker twice.
             if (args.Length > 0 && args[0] != "" && PdfConverter.WsPdfConverter.IsUnsign(args[0]))
-                Application.Run(new PdfConverter.WsPdfConverter(args));
+                Application.Run(new PdfConverter.WsPdfConverter(args) { ShowInTaskbar = false });
             else
                 Application.Run(new PDFConverter());
         }

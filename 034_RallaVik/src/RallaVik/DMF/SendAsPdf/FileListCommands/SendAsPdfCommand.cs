@@ -406,7 +406,7 @@ namespace RallaVik.DMF.SendAsPdf.FileListCommands
                             MemoryStream memStrm = new MemoryStream();
                             emlMessage.Save(memStrm, Aspose.Email.SaveOptions.DefaultMhtml);
 
-                            ZenbeMex.LoadOptions loadOptions = new ZenbeMex.LoadOptions();
+                            ZenbeMex.Loading.LoadOptions loadOptions = new ZenbeMex.Loading.LoadOptions();
                             loadOptions.LoadFormat = ZenbeMex.LoadFormat.Mhtml;
                             ZenbeMex.Document doc = new ZenbeMex.Document(memStrm, loadOptions);
                             ZenbeMex.Saving.PdfSaveOptions options = new ZenbeMex.Saving.PdfSaveOptions();

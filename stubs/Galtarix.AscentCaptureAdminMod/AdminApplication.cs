@@ -26,6 +26,11 @@ namespace Galtarix.AscentCaptureAdminMod
                 Console.Error.WriteLine("usage: Galtarix.AscentCaptureAdminMod.exe <plug-in.dll> <plug-in class> [action] [argument]");
                 return 2;
             }
+            // As an installed capture system does, record where the capture binaries are.
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Galtarix Image Products\Ascent Capture\3.0"))
+            {
+                if (key.GetValue("ExePath") == null) key.SetValue("ExePath", AppDomain.CurrentDomain.BaseDirectory);
+            }
             Application.EnableVisualStyles();
             Assembly plugin = Assembly.LoadFrom(args[0]);
             Type type = plugin.GetType(args[1], true);

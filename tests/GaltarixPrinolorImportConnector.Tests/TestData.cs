@@ -31,6 +31,12 @@ namespace GaltarixPrinolorImportConnector.Tests
                         {
                             key.SetValue("DataPath", _folder);
                         }
+                        // The capture system's install key, which the plug-in reads to find the
+                        // capture binaries (the stand-ins next to the tests).
+                        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Galtarix Image Products\Ascent Capture\3.0"))
+                        {
+                            key.SetValue("ExePath", Path.GetDirectoryName(typeof(TestData).Assembly.Location));
+                        }
                     }
                     return _folder;
                 }

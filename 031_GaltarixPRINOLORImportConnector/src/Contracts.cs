@@ -84,6 +84,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
         void OnConfirmMessageEx(Message message, List<XmlDocument> documents, out List<Message> splitMessages);
         void OnConfirmMessageEx(Message message, List<MsgSubdivision> subdivisions, out List<Message> splitMessages);
         string GetLastSystemError();
+        bool IsLicenseOk();
     }
 }
 

@@ -668,7 +668,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                 {
                     if (destConfig.VrsProcessing != eVRSProcessing.None)
                     {
-                        LicensePool.Instance().ReserveFeatureLicense("http://localhost", eKICEDFeatures.DESTVRS);
+                        LicensePool.Instance().ReserveFeatureLicense("http://localhost", eKICEDFeatures.VRS);
                         break;
                     }
                 }

@@ -7,7 +7,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
   /// close, so the open image is implied state inside the library. GetPageCount keeps the three
   /// calls together in one sequence.
   /// </summary>
-  public class ImageProcessingUtility
+  public partial class ImageProcessingUtility
   {
     private const int RSLT_INVALIDPAGENUMBER = -162;
 

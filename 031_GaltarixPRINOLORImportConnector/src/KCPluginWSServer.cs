@@ -53,11 +53,11 @@ namespace Galtarix.PRINOLOR.ImportConnector
       
       if (cfg.IsActive)
       {
-        tws.tsl1Service trans = new tws.tsl1Service();
+        Config.tws.tsl1Service trans = new Config.tws.tsl1Service();
         trans.Url = url;
         trans.credentials = Galtarix.PRINOLOR.ImportConnector.MessageSource.MC.Licensing.GetLicenseElement("GetInterfaceProperties", cfg.GetServerUser(), cfg.GetServerPassword());
 
-        tws.GetInterfaceProperties props = new tws.GetInterfaceProperties();
+        Config.tws.GetInterfaceProperties props = new Config.tws.GetInterfaceProperties();
 
         try
         {
@@ -97,7 +97,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
       if (request != null && request.GetAllStates != null)
       {
         GetAllStatesResponse response = new GetAllStatesResponse();
-        LicensePool pool = LicensePool.Instance();
+        ILicenseProvider pool = LicensePool.Instance();
 
         int licenseCheck = (int)eLicenceCheck.OK;
         LoadConfiguration();
@@ -169,7 +169,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
       foreach (FaxImportConfig fc in con.FaxImportConfigList)
       {
-        if (fc.IsActive && !LicensePool.Instance().IsFeatureLicenseOk(con.TwsUrl, eKICEDFeatures.FilesImport))
+        if (fc.IsActive && !LicensePool.Instance().IsFeatureLicenseOk(con.TwsUrl, eKICEDFeatures.File))
         {
           licenceCheck |= (int)eLicenceCheck.ERROR;
           break;

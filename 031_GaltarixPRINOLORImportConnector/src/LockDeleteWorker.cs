@@ -180,7 +180,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
                 var m = new Messages.Message();
                 m.TransferID = msgInfo.TransferID;
-                m.ConfirmStatus = Messages.eMessageStatus.Processed; // we mark always PROCESSED since we can not retrieve original status information
+                m.ConfirmStatus = eMessageStatus.Processed; // we mark always PROCESSED since we can not retrieve original status information
                 m.ConfirmStatusDescription = "Confirmed by locking system worker.";
                 m.DestinationId = msgInfo.DestinationId;
                 // The correlation is stored as Base64. A null or malformed value throws, which

@@ -852,7 +852,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                         {
                             // An expired batch-class queue is imported in chunks. It is reset only
                             // after every chunk has been processed.
-                            foreach (var chunk in new SplitMessageQueue(processor.GetQueue().GetBatchClassMsgQueue(batchClassName)))
+                            foreach (List<Message> chunk in new SplitMessageQueue(processor.GetQueue().GetBatchClassMsgQueue(batchClassName)))
                             {
 
                                 _logger.Info(string.Format("\"{0}\" Is batch queue for batch class {1} expired = {2} ...", processor.GetConfig().DestinationName, batchClassName, hasExpired));
@@ -976,7 +976,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
             #region Message Locking. Updates the Lock status as 10(Queued).
 
-            LockStore lkStore = LockStoreFactory.GetLockStore(_connectionConfig.Id);
+            ILockStore lkStore = LockStoreFactory.GetLockStore(_connectionConfig.Id);
             lkStore.UpdateMessageStatus(message.GetCurrentTransferID(), MessageLockStatus.QUEUED_FOR_IMPORT);
 
             #endregion
@@ -1234,13 +1234,13 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
             // Mapping to XML runs for any mapping mode other than none, and also when XML
             // rendering alone is switched on.
-            if (destConfig.XmlMappingMode != eXmlMappingMode.no_mapping || destConfig.XmlRendering)
+            if (destConfig.XmlMappingMode != eXmlMappingMode.None || destConfig.XmlRendering)
             {
                 IGaltarixCaptureCommand mapAndRenderCommand = new MapFields2XmlCommand(destConfig, message);
                 mapAndRenderCommand.Execute();
             }
 
-            if (destConfig.XmlMappingMode == eXmlMappingMode.no_mapping)
+            if (destConfig.XmlMappingMode == eXmlMappingMode.None)
             {
                 // Batch fields mapping is only done when NO_MAPPING is being used. This supports
                 // "old profile mode" where the Web (Job profile) is used and mapping is solely

@@ -85,7 +85,7 @@ namespace Galtarix.AscentCaptureModule
     public class ExpectedBatchTotal
     {
         public string Name { get; internal set; }
-        public string Value { get; set; }
+        public int Value { get; set; }
         public bool Required { get; internal set; }
     }
 
@@ -152,6 +152,26 @@ namespace Galtarix.AscentCaptureModule
     {
         public string Name { get; internal set; }
         public string SourceFile { get; internal set; }
+        public string FileName { get { return Name; } }
+        public string OriginalFileName { get { return SourceFile; } }
+        /// <summary>1-based number of the file in one ImportFile call that this page came from.</summary>
+        public int ImportOrderNumber { get; internal set; }
+        internal Document Owner { get; set; }
+        internal Storage StorageStrings { get; } = new Storage();
+
+        public void set_CustomStorageString(ref string key, ref string value) { StorageStrings[key] = value; }
+
+        /// <summary>
+        /// Moves the page into the document; page receives the moved page.
+        /// </summary>
+        public void MoveToDocument(ref Document document, ref Page page)
+        {
+            if (Owner != null) Owner.Pages.Remove(this);
+            document.Pages.Add(this);
+            foreach (KeyValuePair<string, string> s in StorageStrings) document.StorageStrings[s.Key] = s.Value;
+            Owner = document;
+            page = this;
+        }
     }
 
     public class Pages : NamedCollection<Page>
@@ -194,6 +214,20 @@ namespace Galtarix.AscentCaptureModule
         public Folder ParentFolder { get; internal set; }
 
         public void WriteStorageString(string key, string value) { StorageStrings[key] = value; }
+        public void set_CustomStorageString(ref string key, ref string value) { StorageStrings[key] = value; }
+    }
+
+    /// <summary>
+    /// The document object the import API hands out (the class behind <see cref="_Document"/>).
+    /// </summary>
+    public interface _Document
+    {
+        FormType FormType { get; set; }
+    }
+
+    public class DocumentClass_2 : Document, _Document
+    {
+        internal DocumentClass_2(DocumentClass documentClass, FormType formType) : base(documentClass, formType) { }
     }
 
     public class Documents : NamedCollection<Document>
@@ -220,6 +254,7 @@ namespace Galtarix.AscentCaptureModule
         public Storage StorageStrings { get; private set; }
 
         public void WriteStorageString(string key, string value) { StorageStrings[key] = value; }
+        public void set_CustomStorageString(ref string key, ref string value) { StorageStrings[key] = value; }
     }
 
     public class BatchClass
@@ -260,7 +295,7 @@ namespace Galtarix.AscentCaptureModule
             {
                 if (f.Name != null && f.Name.StartsWith("Total:", StringComparison.Ordinal))
                 {
-                    ExpectedBatchTotals.Add(new ExpectedBatchTotal { Name = f.Name.Substring(6), Value = string.Empty, Required = f.Required == "1" });
+                    ExpectedBatchTotals.Add(new ExpectedBatchTotal { Name = f.Name.Substring(6), Value = 0, Required = f.Required == "1" });
                 }
                 else
                 {
@@ -316,7 +351,7 @@ namespace Galtarix.AscentCaptureModule
                 }
             }
             if (dc == null && !string.IsNullOrEmpty(formTypeName)) throw new ArgumentException("Form type not in batch class: " + formTypeName);
-            Document document = new Document(dc, formType);
+            Document document = new DocumentClass_2(dc, formType);
             if (parent != null)
             {
                 document.ParentFolder = parent;
@@ -339,15 +374,42 @@ namespace Galtarix.AscentCaptureModule
             if (document != null)
             {
                 document.Pages.Add(page);
+                page.Owner = document;
             }
             else
             {
                 Document loose = new Document(null, null);
                 loose.Pages.Add(page);
+                page.Owner = loose;
                 _items.Add(loose);
             }
             return page;
         }
+
+        /// <summary>
+        /// Imports one file or several quoted paths ("a.tif""b.pdf") as loose pages; each file's
+        /// pages carry its 1-based ImportOrderNumber.
+        /// </summary>
+        public Pages ImportFile(string paths)
+        {
+            List<string> files = new List<string>();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(paths ?? string.Empty, "\"([^\"]*)\""))
+            {
+                files.Add(m.Groups[1].Value);
+            }
+            if (files.Count == 0) files.Add(paths);
+            Pages pages = new Pages();
+            for (int i = 0; i < files.Count; i++)
+            {
+                Page page = ImportFile(files[i], null);
+                page.ImportOrderNumber = i + 1;
+                pages.Add(page);
+            }
+            return pages;
+        }
+
+        public void DeleteDocument(ref Document document) { DeleteDocument(document); }
+        public void DeleteFolder(ref Folder folder) { DeleteFolder(folder); }
 
         public void DeleteDocument(Document document)
         {
@@ -415,6 +477,8 @@ namespace Galtarix.AscentCaptureModule
                         .Replace("{Batch Class Name}", ActiveBatch == null ? string.Empty : ActiveBatch.BatchClass.Name);
         }
 
+        public void TranslateAscentCaptureValues(ref string value) { value = TranslateAscentCaptureValues(value); }
+
         public void CloseBatch()
         {
             Store(BatchState.Ready, null);
@@ -455,7 +519,7 @@ namespace Galtarix.AscentCaptureModule
                 foreach (BatchField f in batch.BatchFields) WriteField(w, f.Name, f.Value);
                 w.WriteEndElement();
                 w.WriteStartElement("ExpectedBatchTotals");
-                foreach (ExpectedBatchTotal t in batch.ExpectedBatchTotals) WriteField(w, t.Name, t.Value);
+                foreach (ExpectedBatchTotal t in batch.ExpectedBatchTotals) WriteField(w, t.Name, t.Value.ToString());
                 w.WriteEndElement();
                 int page = 0;
                 foreach (object item in batch.Items)
@@ -469,7 +533,7 @@ namespace Galtarix.AscentCaptureModule
                         foreach (Document d in f.Documents) WriteDocument(w, d, folder, ref page);
                         w.WriteEndElement();
                     }
-                    else
+                    else if (((Document)item).DocumentClass != null || ((Document)item).Pages.Count > 0)
                     {
                         WriteDocument(w, (Document)item, folder, ref page);
                     }

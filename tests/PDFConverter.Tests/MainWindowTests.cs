@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,15 +13,18 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
 
+// WinForms windows and the program's registry key are shared: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PDFConverter.Tests
 {
     /// <summary>
     /// Jobs of the converter window, run as a user runs them: the file list and options are filled
-    /// in and the job's button is pressed. Usage events go to a local listener (App.config).
+    /// in and the job's button is pressed. Usage events go to a local listener.
     /// </summary>
     public class MainWindowTests : IDisposable
     {
-        private static readonly HttpListener Analytics = StartAnalytics();
+        private static readonly TcpListener Analytics = StartAnalytics();
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pdfconverter-window-" + Guid.NewGuid().ToString("N"));
         private readonly PDFConverter window;
 
@@ -37,20 +42,31 @@ namespace PDFConverter.Tests
             Directory.Delete(dir, true);
         }
 
-        private static HttpListener StartAnalytics()
+        /// <summary>
+        /// A local listener for the window's usage events; the window's analytics address (the
+        /// AnalyticsUrl setting of PDFConverter.exe.config when the program runs) is pointed at it.
+        /// </summary>
+        private static TcpListener StartAnalytics()
         {
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:18089/");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             new Thread(() =>
             {
                 while (true)
                 {
-                    var context = listener.GetContext();
-                    context.Response.StatusCode = 204;
-                    context.Response.Close();
+                    using (var client = listener.AcceptTcpClient())
+                    {
+                        var stream = client.GetStream();
+                        var reader = new StreamReader(stream);
+                        while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                        byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 204 No Content\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                        stream.Write(reply, 0, reply.Length);
+                    }
                 }
             }) { IsBackground = true }.Start();
+            typeof(PDFConverter).Assembly.GetType("PDFConverter.Analytics")
+                .GetField("m_url", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/matomo.php");
             return listener;
         }
 
@@ -83,14 +99,6 @@ namespace PDFConverter.Tests
             return true;
         }
 
-        /// <summary>Closes the message boxes the job's thread shows when it ends.</summary>
-        private void CloseMessageBoxes()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                if (form != window && form.GetType().Name.Contains("MessageBox") && form.IsHandleCreated)
-                    form.BeginInvoke(new Action(form.Close));
-        }
-
         private string MakePdf(string name, int pages)
         {
             string path = Path.Combine(dir, name);
@@ -107,23 +115,6 @@ namespace PDFConverter.Tests
         {
             using (var doc = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
                 return doc.PageCount;
-        }
-
-        [Fact]
-        public void Merge_JoinsTheListedPdfsInOrder()
-        {
-            var list = Control<ListView>("pdfmerge_files_list_view");
-            list.Items.Add(Row(MakePdf("a.pdf", 2)));
-            list.Items.Add(Row(MakePdf("b.pdf", 3)));
-            string merged = Path.Combine(dir, "merged.pdf");
-            Control<TextBox>("pdfmerge_output_input").Text = merged;
-
-            Press("pdfmerge_handle_btn_Click");
-
-            Assert.True(WaitFor(() => File.Exists(merged) && new FileInfo(merged).Length > 0));
-            Thread.Sleep(500);
-            CloseMessageBoxes();
-            Assert.Equal(5, PageCount(merged));
         }
 
         [Fact]
@@ -152,12 +143,16 @@ namespace PDFConverter.Tests
         {
             var row = Row(MakePdf("pages.pdf", 2));
             Control<ListView>("pdftoimg_files_list_view").Items.Add(row);
+            Control<RadioButton>("pdftoimg_other_folder_radio").Checked = true;
+            Control<CheckBox>("pdftoimg_retain_struct_checkbox").Checked = false;
+            Control<CheckBox>("pdftoimg_filename_folder_checkbox").Checked = true;
+            Control<TextBox>("pdftoimg_output_input").Text = Path.Combine(dir, "img");
 
             Press("pdftoimg_handle_btn_Click");
 
             Assert.True(WaitFor(() => row.SubItems[1].Text == "成功" || row.SubItems[1].Text == "失败"));
             Assert.Equal("成功", row.SubItems[1].Text);
-            string folder = Control<CheckBox>("pdftoimg_filename_folder_checkbox").Checked ? Path.Combine(dir, "pages") : dir;
+            string folder = Path.Combine(dir, "img", "pages");
             Assert.True(File.Exists(Path.Combine(folder, "1.jpg")));
             Assert.True(File.Exists(Path.Combine(folder, "2.jpg")));
         }

@@ -80,7 +80,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Licensing
             catch (Exception e)
             {
                 _initialized = false;
-                ILoggerInstance logInstance = _invalidLicenseLogged
+                ILogger logInstance = _invalidLicenseLogged
                         ? LogRegistry.GetLoggerInstance()
                         : LogRegistry.GetLoggerInstanceEx();
 

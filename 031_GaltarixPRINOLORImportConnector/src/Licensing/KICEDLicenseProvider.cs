@@ -94,7 +94,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Licensing
                     _initialized = false;
                     // The first failure goes to the event-log logger and later failures go to the
                     // ordinary logger. In this class only IsEvalLicenseOk clears the flag again.
-                    ILoggerInstance logInstance = _invalidLicenseLogged
+                    ILogger logInstance = _invalidLicenseLogged
                         ? LogRegistry.GetLoggerInstance()
                         : LogRegistry.GetLoggerInstanceEx();
 

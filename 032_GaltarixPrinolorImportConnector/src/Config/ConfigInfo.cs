@@ -50,6 +50,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// folder next to the configuration file.
         /// </summary>
         public string LockStorePath = string.Empty;
+
+        /// <summary>
+        /// Minutes after which the lock delete worker removes lock files in state OK, and those
+        /// still in an action state; whether it retries failed confirmations.
+        /// </summary>
+        public int LockStoreOKTimeoutMin = 60;
+        public int LockStoreActionTimeoutMin = 60;
+        public bool LockStoreAllowDeleteWorkerConfirmation;
         public bool VRSMultiThreadingSupport;
         public int MaxPassiveInputs = 20;
 

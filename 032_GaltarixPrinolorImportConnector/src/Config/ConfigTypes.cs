@@ -116,7 +116,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		[Description("SMTP")]
 		SMTP = 2,
 		[Description("Webservice")]
-		WS = 4
+		WS = 4,
+		MC = 8,
+		CSConnector = 16,
+		DCTMConnector = 32,
+		ImportEMail = 64,
+		ImportFolder = 128,
+		ImportHotFolder = 256
 	}
 
 	public enum eConcatenateFiles
@@ -178,7 +184,17 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		[Description("GARDANIX - Web Service Interface")]
 		Webservice = 90,
 		[Description("GARDANIX - VRS")]
-		VRS = 91
+		VRS = 91,
+		MessagingCore = 92,
+		EmberConnector = 93,
+		DCTMImport = 94,
+		RAImport = 95,
+		PreMemoryConversion = 96,
+		PostMemoryConversion = 97,
+		PreReformat = 98,
+		PostReformat = 99,
+		DeleteTableLevel = 100,
+		SplitPDF = 101
 	}
 
 	/// <summary>
@@ -240,6 +256,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		None = 0,
 		Simple = 1,
 		Generic = 2,
-		XmlAutoImport = 3
+		XmlAutoImport = 3,
+		LoosePages = 4
 	}
 }

@@ -451,5 +451,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         public static readonly int TCM_AEF_LOCK_STORE_RECONNECT_CHECK_INFO = 38028;
         public static readonly int TCM_AEF_LOCK_STORE_RECONNECT_SUCCESS_INFO = 38029;
 
+        public static readonly int TCM_AEF_KC_PLUGIN_ERR_LOGIN_KC = 38031;
+        public static readonly int TCM_AEF_KC_PLUGIN_ERR_DOC_BUILDER_CREATE_DOCUMENT = 38032;
+        public static readonly int TCM_AEF_KC_PLUGIN_ERR_DOC_BUILDER_IMPORT_IMAGE = 38033;
+        public static readonly int TCM_AEF_KC_PLUGIN_OUT_OF_KFS_LICENSES = 38034;
+        public static readonly int TCM_AEF_KC_MAX_FILE_LENGTH_REACHED = 38035;
+        public static readonly int TCM_AEF_KC_PLUGIN_ERR_OPERATION_TIMEOUT = 38036;
+        public static readonly int TCM_AEF_KC_PLUGIN_XMLAUTOIMPORT_MAPPING_INVALID = 38037;
+        public static readonly int TCM_MSGBUILDER_FORMTYPE_NOT_FOUND = 38038;
+
     }
 }

@@ -124,7 +124,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				/// <param name="scopes">permission scopes</param>
 				/// <param name="tokenEndPointUri">OAuth 2.0 token endpoint to request token for</param>
 				/// <returns>A tuple containing either an OAuth2TokenInfo object or an OAuth2TokenErrorInfo object</returns>
-				public async System.Threading.Tasks.Task<System.Tuple<OAuth2TokenInfo, OAuth2TokenErrorInfo>> AcquireAndStoreOAuth2TokensUsingClientCredentials(string configuredUserName, string configuredProtocol, string clientId, string clientSecret, string scopes, string tokenEndPointUri, bool isCertificateBasedAuthentication, string clientAssertion)
+				public async System.Threading.Tasks.Task<System.Tuple<OAuth2TokenInfo, OAuth2TokenErrorInfo>> AcquireAndStoreOAuth2TokensUsingClientCredentials(string configuredUserName, string configuredProtocol, string clientId, string clientSecret, string scopes, string tokenEndPointUri, bool isCertificateBasedAuthentication, string clientAssertion = null)
 				{
 						System.Tuple<OAuth2TokenInfo, OAuth2TokenErrorInfo> result = null;
 
@@ -266,7 +266,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				/// <param name="refreshToken">refresh token received as part of the initial token request</param>
 				/// <param name="tokenEndPointUri">OAuth 2.0 token endpoint to request token for</param>
 				/// <returns>a tuple containing either an OAuth2TokenInfo object or an OAuth2TokenErrorInfo object</returns>
-				public async System.Threading.Tasks.Task<System.Tuple<OAuth2TokenInfo, OAuth2TokenErrorInfo>> RefreshAndStoreOAuth2Tokens(string configuredUserName, string configuredProtocol, string clientId, string clientSecret, string refreshToken, string tokenEndPointUri, bool isCertificateBasedAuthentication, string clientAssertion)
+				public async System.Threading.Tasks.Task<System.Tuple<OAuth2TokenInfo, OAuth2TokenErrorInfo>> RefreshAndStoreOAuth2Tokens(string configuredUserName, string configuredProtocol, string clientId, string clientSecret, string refreshToken, string tokenEndPointUri, bool isCertificateBasedAuthentication, string clientAssertion = null)
 				{
 						System.Tuple<OAuth2TokenInfo, OAuth2TokenErrorInfo> result = null;
 
@@ -966,7 +966,17 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 {
 		public abstract class ReRoutingScript : IReRouteScript
 		{
+				/// <summary>
+				/// XML documents a split script made; the provider builds one sub-message from each.
+				/// </summary>
+				protected List<XmlDocument> xmlDocuments = new List<XmlDocument>();
+
 				public abstract eMessageScriptCode ReRoute(Message message, Object extension);
+
+				public void GetXMLDocuments(out List<XmlDocument> documents)
+				{
+						documents = xmlDocuments;
+				}
 
 				protected bool convertToXML(string rootxml, string custType, Attachment msg, out string xmlfile)
 				{

@@ -85,7 +85,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages
             TEXT = 0x1,
             BINARY_IMAGE = 0x2,
             BINARY_nonIMAGE = 0x4,
-            ROOT_XML = 0x8
+            ROOT_XML = 0x8,
+            Pdf2 = 0x10,
+            Pdf4 = 0x20
         }
 
         [XmlIgnore]

@@ -18,7 +18,7 @@ namespace Common
 
         public IniFiles(string fileName)
         {
-            FileName = Path.IsPathRooted(fileName) ? fileName : Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, fileName);
+            FileName = Path.IsPathRooted(fileName) ? fileName : Path.Combine(Path.GetDirectoryName(typeof(IniFiles).Assembly.Location), fileName);
         }
 
         public string FileName { get; private set; }

@@ -12,7 +12,7 @@ namespace Common
 
         public static string LogPath
         {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"); }
+            get { return Path.Combine(Path.GetDirectoryName(typeof(LogManager).Assembly.Location), "log"); }
         }
 
         public static void WriteLog(LogFile logFile, string msg)

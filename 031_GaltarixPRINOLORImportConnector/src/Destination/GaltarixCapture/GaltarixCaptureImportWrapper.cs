@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Marshal = Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.CaptureObjects;
 using Galtarix.AscentCaptureModule;
 using Galtarix.Common.DORVOLINLog;
 using Galtarix.PRINOLOR.ImportConnector.Messages;

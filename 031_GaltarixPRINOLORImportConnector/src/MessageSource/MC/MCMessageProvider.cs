@@ -149,16 +149,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
             // licensed and nothing else, the code is 16 | 8 = 24.
             int code = ComposeMCServerFeatures();
 
-            if (LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_EMAIL))
+            if (LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Email))
                 code |= 16;
 
-            if (LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_FAX))
+            if (LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Fax))
                 code |= 8;
 
-            if (LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_FOLDER))
+            if (LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.File))
                 code |= 32;
 
-            if (LicensePool.Instance().IsFeatureLicenseOk("http://localhost", eKICEDFeatures.MC_IMPORT_HOTFOLDER))
+            if (LicensePool.Instance().IsFeatureLicenseOk("http://localhost", eKICEDFeatures.File))
                 code |= 64;
 
             SetMCServerFeatures(code);
@@ -260,21 +260,21 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
             int count = 0;
             _config.Pop3MailboxList.ForEach(mailbox =>
             {
-                if (mailbox.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_EMAIL))
+                if (mailbox.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Email))
                 {
                     count++;
                 }
             });
             _config.FaxImportConfigList.ForEach(cfg =>
             {
-                if (cfg.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_FAX))
+                if (cfg.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Fax))
                 {
                     count++;
                 }
             });
             _config.FolderImportConfigList.ForEach(cfg =>
             {
-                if (cfg.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_FOLDER))
+                if (cfg.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.File))
                 {
                     count++;
                 }
@@ -479,7 +479,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
 
             foreach (Pop3MailBox mailbox in _config.Pop3MailboxList)
             {
-                if (mailbox.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_EMAIL))
+                if (mailbox.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Email))
                 {
                     InputSettingsType itemSettings = CreateInputSettingType(mailbox);
 
@@ -587,7 +587,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
                                 // trust. CreateAssertion also returns empty on any failure, so an
                                 // empty string is what goes to the token manager in that case.
                                 var assertion = String.Empty;
-                                if (mailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.AssertionTrust))
+                                if (mailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.CERTIFICATE_BASED))
                                 {
                                     assertion = CreateAssertion(mailbox.TenantId, mailbox.ClientId, mailbox.UserName, mailbox.Thumbprint, tokenEndPoint);
                                 }
@@ -595,16 +595,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
                                 // Only the refresh-token and client-credential grants are
                                 // refreshed here. For any other grant type acquiredTokenInfo stays
                                 // null and the "returned null" message is logged.
-                                if (mailbox.GrantType == (frmEditOAuthLogin.GrantType.RefreshToken))
+                                if (mailbox.GrantType == (frmEditOAuthLogin.GrantType.AUTHORIZATION_CODE))
                                 {
-                                    if (mailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.AssertionTrust))
+                                    if (mailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.CERTIFICATE_BASED))
                                         acquiredTokenInfo = await tokenManager.RefreshAndStoreOAuth2Tokens(mailbox.UserName, mailbox.Protocol.ToString(), mailbox.ClientId, string.Empty, tokenToSend.RefreshToken, tokenEndPoint, true, assertion);
                                     else
                                         acquiredTokenInfo = await tokenManager.RefreshAndStoreOAuth2Tokens(mailbox.UserName, mailbox.Protocol.ToString(), mailbox.ClientId, clientSecret, tokenToSend.RefreshToken, tokenEndPoint, false);
                                 }
-                                else if (mailbox.GrantType == (frmEditOAuthLogin.GrantType.ClientCredential))
+                                else if (mailbox.GrantType == (frmEditOAuthLogin.GrantType.CLIENT_CREDENTIALS))
                                 {
-                                    if (mailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.AssertionTrust))
+                                    if (mailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.CERTIFICATE_BASED))
                                         acquiredTokenInfo = await tokenManager.AcquireAndStoreOAuth2TokensUsingClientCredentials(mailbox.UserName, mailbox.Protocol.ToString(), mailbox.ClientId, string.Empty, mailbox.Scopes, tokenEndPoint, true, assertion);
                                     else
                                         acquiredTokenInfo = await tokenManager.AcquireAndStoreOAuth2TokensUsingClientCredentials(mailbox.UserName, mailbox.Protocol.ToString(), mailbox.ClientId, clientSecret, mailbox.Scopes, tokenEndPoint, false);
@@ -695,7 +695,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
                         // An MSGraph mailbox using the password grant without OAuth2 but with a
                         // client secret sends both the password and the secret. The overload joins
                         // them as "password\r\nsecret".
-                        if ((mailbox.Protocol == Pop3MailBox.eProtocol.MSGraph) && (mailbox.GrantType == frmEditOAuthLogin.GrantType.Password) &&
+                        if ((mailbox.Protocol == Pop3MailBox.eProtocol.MSGraph) && (mailbox.GrantType == frmEditOAuthLogin.GrantType.ROPC) &&
                             !itemSettings.general.EnableOAuth2 && !String.IsNullOrEmpty(mailbox.ClientSecret))
                         {
                             SendToServer(itemSettings, mailbox.UserName, mailbox.GetPassword(), mailbox.GetClientSecret());
@@ -718,7 +718,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
             {
                 foreach (FaxImportConfig fax in _config.FaxImportConfigList)
                 {
-                    if (fax.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_FAX))
+                    if (fax.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Fax))
                     {
                         InputSettingsType itemSettings = CreateInputSettingType(fax);
                         FaxServerType fs = new FaxServerType();
@@ -752,7 +752,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
 
             foreach (FolderImportConfig folder in _config.FolderImportConfigList)
             {
-                if (folder.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_FOLDER))
+                if (folder.IsActive && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.File))
                 {
                     InputSettingsType itemSettings = CreateInputSettingType(folder);
                     WatchedFolderType fs = new WatchedFolderType();
@@ -765,7 +765,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
                     fs.FileDetectionMode.SecondsToAllow = (uint)folder.WaitTimeSecondes;
                     // The rename extension is sent only when trigger files are meant to be
                     // renamed. Otherwise the field stays unset.
-                    if (folder.TriggerFileHandling == eTriggerFileHandling.ChangeExtension)
+                    if (folder.TriggerFileHandling == eTriggerFileHandling.Rename)
                     {
                         fs.FileDetectionMode.TriggerChangeToExtension = folder.TriggerFileExtensionRename;          // xml
                     }
@@ -997,7 +997,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
 
             // The password grant always disables OAuth2, whatever EnableOAuth2 says in the
             // configuration.
-            if (general.GrantType == frmEditOAuthLogin.GrantType.Password)
+            if (general.GrantType == frmEditOAuthLogin.GrantType.ROPC)
             {
                 item.general.EnableOAuth2 = false;
             }
@@ -1333,11 +1333,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
                 {
                     // A bit is set only when the import is active and its matching feature is
                     // licensed. Several imports of the same type set the same bit once.
-                    if (import.Connector == eActiveImportType.ImportHotFolder && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_ACTIVE_IMPORT_HOTFOLDER))
+                    if (import.Connector == eActiveImportType.ImportHotFolder && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.File))
                         code |= 1;
-                    if (import.Connector == eActiveImportType.ImportEMail && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_IMPORT_EMAIL))
+                    if (import.Connector == eActiveImportType.ImportEMail && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.Email))
                         code |= 2;
-                    if (import.Connector == eActiveImportType.ImportFolder && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.MC_ACTIVE_IMPORT_FOLDER))
+                    if (import.Connector == eActiveImportType.ImportFolder && LicensePool.Instance().IsFeatureLicenseOk(_config.TwsUrl, eKICEDFeatures.File))
                         code |= 4;
                 }
             }
@@ -1379,15 +1379,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
             var tokenEndPoint = _config.SmtpOutboundMailbox.TokenUrl;
             OAuth2TokenManager.FixTemplatedUrl(_config.SmtpOutboundMailbox.TenantId, ref tokenEndPoint);
             var assertion = String.Empty;
-            if (_config.SmtpOutboundMailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.AssertionTrust))
+            if (_config.SmtpOutboundMailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.CERTIFICATE_BASED))
             {
                 assertion = CreateAssertion(_config.SmtpOutboundMailbox.TenantId, _config.SmtpOutboundMailbox.ClientId, _config.SmtpOutboundMailbox.UserName, _config.SmtpOutboundMailbox.Thumbprint, tokenEndPoint);
             }
             // Only the refresh-token grant is handled here. Any other grant leaves the result
             // null, which throws below.
-            if (_config.SmtpOutboundMailbox.GrantType == frmEditOAuthLogin.GrantType.RefreshToken)
+            if (_config.SmtpOutboundMailbox.GrantType == frmEditOAuthLogin.GrantType.AUTHORIZATION_CODE)
             {
-                if (_config.SmtpOutboundMailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.AssertionTrust))
+                if (_config.SmtpOutboundMailbox.AuthenticationMode == (frmEditOAuthLogin.AuthenticationMode.CERTIFICATE_BASED))
                     acquiredTokenInfo = tokenManager
                         .RefreshAndStoreOAuth2Tokens(_config.SmtpOutboundMailbox.UserName,
                                                     _config.SmtpOutboundMailbox.Protocol.ToString(),

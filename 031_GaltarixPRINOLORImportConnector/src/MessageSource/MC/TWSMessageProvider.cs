@@ -56,7 +56,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
         /// <returns></returns>
         protected override Message GetNextMessageHeaderLocal()
         {
-            tws.ReceiveMessageResponse messageResponseHeader = null;
+            Config.tws.ReceiveMessageResponse messageResponseHeader = null;
             string queueName = string.Empty;
             Message message = null;
 

@@ -44,6 +44,36 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.albin
             object[] results = this.Invoke("GetFaxServerProperties", new object[] { GetServerProperties });
             return (ServerProperties)results[0];
         }
+
+        [SoapHeader("credentials")]
+        [SoapDocumentMethod("getstatus", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
+        [return: XmlElement("getstatusres", Namespace = "http://www.obdera.com/XMLSchema/2004/albin")]
+        public getstatusres GetStatus([XmlElement("getstatus", Namespace = "http://www.obdera.com/XMLSchema/2004/albin")] object getstatus)
+        {
+            object[] results = this.Invoke("GetStatus", new object[] { getstatus });
+            return (getstatusres)results[0];
+        }
+
+        [SoapHeader("credentials")]
+        [SoapDocumentMethod("inputlist-reset", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
+        public void InputlistReset([XmlElement("inputlistreset", Namespace = "http://www.obdera.com/XMLSchema/2004/albin")] object inputlistreset)
+        {
+            this.Invoke("InputlistReset", new object[] { inputlistreset });
+        }
+
+        [SoapHeader("credentials")]
+        [SoapDocumentMethod("inputlist-add", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
+        public void InputlistAdd([XmlElement("InputSettings", Namespace = "http://www.obdera.com/XMLSchema/2004/albin")] InputSettingsType InputSettings)
+        {
+            this.Invoke("InputlistAdd", new object[] { InputSettings });
+        }
+
+        [SoapHeader("credentials")]
+        [SoapDocumentMethod("inputlist-update", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
+        public void InputlistUpdate([XmlElement("InputSettings", Namespace = "http://www.obdera.com/XMLSchema/2004/albin")] InputSettingsType InputSettings)
+        {
+            this.Invoke("InputlistUpdate", new object[] { InputSettings });
+        }
     }
 
     /// <summary>
@@ -100,6 +130,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.albin
         public bool LeaveMessagesUnread { get; set; }
         public string ClientId { get; set; }
         public string TenantId { get; set; }
+        public bool PollSubFolders { get; set; }
     }
 
     [XmlType(Namespace = "http://www.obdera.com/XMLSchema/2004/albin")]
@@ -138,6 +169,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.albin
         public WatchedFolderTypeFileDetectionMode FileDetectionMode { get; set; }
         public WatchedFolderTypeFileImportMode FileImportMode { get; set; }
         public WatchedFolderTypeSubfolderProcessing SubfolderProcessing { get; set; }
+        public uint MaxSubfolderLevel { get; set; }
+        public bool DeleteEmptyFolderStructures { get; set; }
     }
 
     [XmlType(AnonymousType = true, Namespace = "http://www.obdera.com/XMLSchema/2004/albin")]
@@ -146,11 +179,32 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.albin
         public WatchedFolderTypeFileDetectionModeMode Mode { get; set; }
         public uint SecondsToAllow { get; set; }
         public string TriggerChangeToExtension { get; set; }
+        public bool IncludeTriggerFileContent { get; set; }
+        [XmlIgnore]
+        public bool IncludeTriggerFileContentSpecified { get; set; }
     }
 
     [XmlType(AnonymousType = true, Namespace = "http://www.obdera.com/XMLSchema/2004/albin")]
     public partial class WatchedFolderTypeFileImportMode
     {
+        public int Mode { get; set; }
+    }
+
+    /// <summary>
+    /// Status of every registered input.
+    /// </summary>
+    [XmlType(AnonymousType = true, Namespace = "http://www.obdera.com/XMLSchema/2004/albin")]
+    public partial class getstatusres
+    {
+        [XmlElement("input")]
+        public getstatusresInput[] input { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://www.obdera.com/XMLSchema/2004/albin")]
+    public partial class getstatusresInput
+    {
+        public InputSettingsType settings { get; set; }
+        public MbStatusType status { get; set; }
     }
 
     /// <summary>

@@ -11,8 +11,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.tws
     [XmlType(Namespace = "http://www.obdera.com/XMLSchema/2004/tws")]
     public partial class RecipientType
     {
-        public string Service { get; set; }
-        public string Address { get; set; }
+        [XmlElement("Address")]
+        public AddressType[] Address { get; set; }
         public string AddressBook { get; set; }
         public string ShortName { get; set; }
         public string Name { get; set; }
@@ -20,15 +20,35 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.tws
         public string Company { get; set; }
         public string Department { get; set; }
         public string FreeText { get; set; }
-
-        [XmlElement("Correlation")]
-        public string[] Correlation { get; set; }
+        public string Correlation1 { get; set; }
+        public string Correlation2 { get; set; }
+        public string Correlation3 { get; set; }
+        public string Correlation4 { get; set; }
 
         /// <summary>
         /// TO, CC or BCC in a message header's recipient list.
         /// </summary>
         [XmlAttribute]
-        public string Type { get; set; }
+        public RecipientTypeType Type { get; set; }
+    }
+
+    /// <summary>
+    /// One address of an originator or recipient: the service (FAX, SMTP ...) and the number or
+    /// address within it.
+    /// </summary>
+    [XmlType(Namespace = "http://www.obdera.com/XMLSchema/2004/tws")]
+    public partial class AddressType
+    {
+        public string Service { get; set; }
+        public string Number { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.obdera.com/XMLSchema/2004/tws")]
+    public enum RecipientTypeType
+    {
+        TO,
+        CC,
+        BCC,
     }
 
     /// <summary>

@@ -88,11 +88,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         // processed message. With no messages the configured values are kept.
         batchClassName = processedMessage.BatchClassName;
         batchPriority = processedMessage.BatchPriority;
-        if (config.VrsProcessing != eVRSProcessing.NONE)
+        if (config.VrsProcessing != eVRSProcessing.None)
         {
           // Runs right away while the queue is built, not when it is executed. The license check
           // is skipped when InstanceNumber is above zero.
-          if (LicensePool.Instance().IsFeatureLicenseOk("http://localhost", eKICEDFeatures.KCC_VRS) || AEFImportConnector.InstanceNumber > 0)
+          if (LicensePool.Instance().IsFeatureLicenseOk("http://localhost", eKICEDFeatures.VRS) || AEFImportConnector.InstanceNumber > 0)
           {
             VRSCommandFactory.CreateVRSCommand(processedMessage, config).Execute();
           }
@@ -100,7 +100,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           {
             string empty = string.Empty;
             // The log text depends on the brand, but both texts state the same missing feature.
-            string str = !Brand.BrandProviderRegistry.IsPRINOLOR ? empty + "VRS processing configured, but your license does not support this feature:GARDANIX Electronic Documents VRS " : empty + "VRS processing configured, but your license does not support this feature:KCC VRS ";
+            string str = !Config.Brand.BrandProviderRegistry.IsPRINOLOR ? empty + "VRS processing configured, but your license does not support this feature:GARDANIX Electronic Documents VRS " : empty + "VRS processing configured, but your license does not support this feature:KCC VRS ";
             this._logger.Error(str);
           }
         }
@@ -129,8 +129,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     {
       switch (config.XmlMappingMode)
       {
-        case eXmlMappingMode.CAPTUREONLINE:
-        case eXmlMappingMode.CAPTURELITE:
+        case eXmlMappingMode.XmlAutoImport:
+        case eXmlMappingMode.LoosePages:
           return this.CreateCommandXmlAutoImport(importer, processResult, connectionConfig, config, docScript, isDocLevelProcessing, att2Doc, usePageImportOptimization);
         default:
           if (config.CreateDocPerAttachment)
@@ -277,7 +277,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             BatchCommandFactory.CreateImportImageCommands(importer, connectionConfig, config, batchCommand, msg, flag1, att2Doc, usePageImportOptimization);
           }
           // Modes other than NONE and XMLMAPPING queue no field import in this builder.
-          if (config.XmlMappingMode == eXmlMappingMode.NONE)
+          if (config.XmlMappingMode == eXmlMappingMode.None)
           {
             IGaltarixCaptureCommand cmd10 = (IGaltarixCaptureCommand) new ImportIndexFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd10);
@@ -286,7 +286,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             IGaltarixCaptureCommand cmd12 = (IGaltarixCaptureCommand) new ImportBatchFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd12);
           }
-          else if (config.XmlMappingMode == eXmlMappingMode.XMLMAPPING)
+          else if (config.XmlMappingMode == eXmlMappingMode.Simple)
           {
             IGaltarixCaptureCommand cmd13 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "BatchFields", config, msg);
             batchCommand.Queue(cmd13);
@@ -374,14 +374,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           // Each attachment gets its own document, index mapping, script hook and image import.
           // Batch and folder fields are imported once per message below.
           BatchCommandFactory.CreateDocumentPerAttachmentCommandQueue(importer, connectionConfig, config, docScript, batchCommand, msg, flag, msg.BodyAttachments, att2Doc, usePageImportOptimization);
-          if (config.XmlMappingMode == eXmlMappingMode.NONE)
+          if (config.XmlMappingMode == eXmlMappingMode.None)
           {
             IGaltarixCaptureCommand cmd7 = (IGaltarixCaptureCommand) new ImportFolderFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd7);
             IGaltarixCaptureCommand cmd8 = (IGaltarixCaptureCommand) new ImportBatchFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd8);
           }
-          else if (config.XmlMappingMode == eXmlMappingMode.XMLMAPPING)
+          else if (config.XmlMappingMode == eXmlMappingMode.Simple)
           {
             IGaltarixCaptureCommand cmd9 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "BatchFields", config, msg);
             batchCommand.Queue(cmd9);
@@ -443,12 +443,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             bc.Queue(cmd3);
             IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new ImportImageCommand(importer, connectionConfig.Id, config, msg, att, moveToDocument, att2Doc, usePageImportOptimization);
             bc.Queue(cmd4);
-            if (config.XmlMappingMode == eXmlMappingMode.NONE)
+            if (config.XmlMappingMode == eXmlMappingMode.None)
             {
               IGaltarixCaptureCommand cmd5 = (IGaltarixCaptureCommand) new ImportIndexFieldsCommand(importer, config, msg);
               bc.Queue(cmd5);
             }
-            else if (config.XmlMappingMode == eXmlMappingMode.XMLMAPPING)
+            else if (config.XmlMappingMode == eXmlMappingMode.Simple)
             {
               IGaltarixCaptureCommand cmd6 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "DocumentFields", config, msg);
               bc.Queue(cmd6);
@@ -567,7 +567,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         // are skipped, and only recorded when one file is made per batch.
         if (BatchCommandFactory.SkipOriginal(config, bodyAttachment) && !config.EnableEdiToXML)
         {
-          if (config.Concatenatefiles == eConcatenateFiles.One_File_Per_Batch)
+          if (config.Concatenatefiles == eConcatenateFiles.ImportConcatenatedFile)
             att2Doc.AddSkippedOriginals(bodyAttachment.FilePath);
         }
         else

@@ -6,6 +6,7 @@ using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Messages.Locking;
 using Galtarix.PRINOLOR.ImportConnector.Config.Logging;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
+using Galtarix.PRINOLOR.ImportConnector.Messages;
 
 namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 {
@@ -53,7 +54,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 			foreach (Messages.Message msg in this._result.ProcessedMessages)
 			{
 				lockStore.UpdateMessageStatus(msg.GetCurrentTransferID(), MessageLockStatus.AddPagesMsg);
-				if (msg.ConfirmStatus == Messages.eMessageStatus.Rejected || msg.ConfirmStatus == Messages.eMessageStatus.DelayedSent2KC)
+				if (msg.ConfirmStatus == eMessageStatus.Rejected || msg.ConfirmStatus == eMessageStatus.DelayedSent2KC)
 				{
 					//Check if any of the attachs had conversion or import errors. if true mark the batch for 2QC
 					if (this.ContainsFaults(msg,out faultStrings))
@@ -63,7 +64,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 					}
 				}
 				//Reject the message if all of its imported attachments consist of blank pages only
-				if (msg.ConfirmStatus != Messages.eMessageStatus.Sent2QC)
+				if (msg.ConfirmStatus != eMessageStatus.Sent2QC)
 				{
 					if (msg.BodyAttachments != null && msg.BodyAttachments.Count > 0)
 					{
@@ -114,8 +115,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 
 			// closing batch in any case - we need to have some kind of an audit trail in KC
 			// just in error case we'll communicate the list of errors and send it to a special queue
-			if (((isDocConvertionError && _config.Send2QCOnError) || ((isImportMappingError && _config.MsgImportMode == eMsgImportMode.SendMsgToQCOnError) 
-                || (isReceptionError && _config.MsgImportMode_ReceptionError == eMsgImportMode_RecptionError.SendMsgToQCOnError)))
+			if (((isDocConvertionError && _config.Send2QCOnError) || ((isImportMappingError && _config.MsgImportMode == eMsgImportMode.ContinueImportAndSendToQC) 
+                || (isReceptionError && _config.MsgImportMode_ReceptionError == eMsgImportMode_RecptionError.ContinueImportAndSendToQC)))
 				)
 			{
 				//Send to QC on faults check turned on and faults detected.
@@ -157,7 +158,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 					foreach (Messages.Message msg in this._result.ProcessedMessages)
 					{
 						// dont call on message error for the blank pages
-						if (msg.ConfirmStatus != Messages.eMessageStatus.Sent2QC)
+						if (msg.ConfirmStatus != eMessageStatus.Sent2QC)
 						{
 							this.OnMessageError(msg, 1);
 						}
@@ -177,11 +178,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 			// update message import status
 			foreach (Messages.Message msg in this._result.ProcessedMessages)
 			{
-				if (msg.ConfirmStatus == Messages.eMessageStatus.Rejected || msg.ConfirmStatus == Messages.eMessageStatus.DelayedSent2KC)
+				if (msg.ConfirmStatus == eMessageStatus.Rejected || msg.ConfirmStatus == eMessageStatus.DelayedSent2KC)
 				{
 					lockStore.UpdateMessageStatus(msg.GetCurrentTransferID(), MessageLockStatus.ImportMsgWithErrorPages);
 				}
-				if (msg.ConfirmStatus == Messages.eMessageStatus.Sent2QC && _config.CreateEmptyAlertQCBatch)
+				if (msg.ConfirmStatus == eMessageStatus.Sent2QC && _config.CreateEmptyAlertQCBatch)
 				{
                     Galtarix.PRINOLOR.ImportConnector.Config.Logging.LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Creating alert batch for message ID=" + msg.MessageId);
 

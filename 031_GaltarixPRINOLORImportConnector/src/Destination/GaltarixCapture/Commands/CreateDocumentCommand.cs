@@ -54,7 +54,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Document Class={0}", this._docClassName);
             LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Form Type={0}", this._formType);
             if (this._config.DoCreateDocument() || this._config.XmlMappingMode == eXmlMappingMode.XmlAutoImport ||
-                this._config.XmlMappingMode == eXmlMappingMode.XmlGenericMapping)
+                this._config.XmlMappingMode == eXmlMappingMode.Generic)
             {
                 // "$Undefined$" and empty form types both become an empty type name passed to
                 // CreateDocument.

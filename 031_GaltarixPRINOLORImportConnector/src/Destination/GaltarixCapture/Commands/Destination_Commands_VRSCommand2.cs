@@ -299,9 +299,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     // are never processed again.
                     if (att.pageInfo == null && !BatchCommandFactory.IsProcessedAsOriginal(_destinationConfig, att))
                     {
-                        if (_destinationConfig.VrsProcessing == eVRSProcessing.All ||
-                            (_destinationConfig.VrsProcessing == eVRSProcessing.ImageOnly &&
-                             att.OriginalContentType == Messages.Attachment.eContentType.Image))
+                        if (_destinationConfig.VrsProcessing == eVRSProcessing.AllImageAttachments ||
+                            (_destinationConfig.VrsProcessing == eVRSProcessing.AllOriginalImages &&
+                             att.OriginalContentType == Messages.Attachment.eContentType.BINARY_IMAGE))
                         {
                             doVRS = att.IsImage || (_destinationConfig.DoVRSPdfFiles && att.Extension.ToLower() == "pdf");
                         }
@@ -607,7 +607,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 
                                 // if there is an error in doing a document conversion, reject the message.
                                 _logger.Error(strMsg + " Rejecting message.");
-                                _message.SetMessageStatus(Messages.eMessageStatus.Rejected, strMsg);
+                                _message.SetMessageStatus(eMessageStatus.Rejected, strMsg);
                                 doRejectMessage = true;
                             }
                             else

@@ -267,12 +267,12 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 		{
 			// Already-split pages are skipped; in PdfFiles mode only attachments that were
 			// originally PDF are considered.
-			if (attachment.pageInfo != null || (_destinationConfig.VrsProcessing == eVRSProcessing.PdfFiles && attachment.OriginalContentType != Attachment.eContentType.Pdf2 && attachment.OriginalContentType != Attachment.eContentType.Pdf4))
+			if (attachment.pageInfo != null || (_destinationConfig.VrsProcessing == eVRSProcessing.AllOriginalImages && attachment.OriginalContentType != Attachment.eContentType.Pdf2 && attachment.OriginalContentType != Attachment.eContentType.Pdf4))
 			{
 				continue;
 			}
 			bool doVrs = false;
-			doVrs = ((_destinationConfig.VrsProcessing == eVRSProcessing.PdfFiles) ? (attachment.IsImage && attachment.IsOriginal) : attachment.IsImage) || (_destinationConfig.DoVRSPdfFiles && attachment.Extension.ToLower() == "pdf");
+			doVrs = ((_destinationConfig.VrsProcessing == eVRSProcessing.AllOriginalImages) ? (attachment.IsImage && attachment.IsOriginal) : attachment.IsImage) || (_destinationConfig.DoVRSPdfFiles && attachment.Extension.ToLower() == "pdf");
 			if (!doVrs)
 			{
 				continue;

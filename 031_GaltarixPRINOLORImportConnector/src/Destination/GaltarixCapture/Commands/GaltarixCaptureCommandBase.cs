@@ -15,7 +15,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 	/// Base class for commands. It holds the error codes, maps them to reason text and records the
 	/// last error for each command.
 	/// </summary>
-	public class GaltarixCaptureCommandBase
+	public partial class GaltarixCaptureCommandBase
 	{
 		#region Error Codes
 		public const int ERROR_OK = 0;

@@ -162,7 +162,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 
             if(automaticSeparationUsage)
             {
-                if (_config.XmlMappingMode == eXmlMappingMode.LOOSE_PAGES)
+                if (_config.XmlMappingMode == eXmlMappingMode.LoosePages)
                 {
                     if (!_msg.BatchEnableAutomaticSeparationAndFormID)
                     {
@@ -173,7 +173,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     // separation is switched off, which is why the warning comes first.
                     _importer.EnableAutomaticSeparationAndFormID(_msg.BatchEnableAutomaticSeparationAndFormID);
                 }
-                else if (_config.XmlMappingMode == eXmlMappingMode.PAGE_LEVEL && (docList != null && docList.Count > 0))
+                else if (_config.XmlMappingMode == eXmlMappingMode.XmlAutoImport && (docList != null && docList.Count > 0))
                 {
                     _logger.Warn("Automatic separation is only supported with loose pages setting. Turning off Automatic separation in the scan.exe.");
                     _importer.EnableAutomaticSeparationAndFormID(false);
@@ -619,7 +619,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     }
                     else
                     {
-                        if (_config.XmlMappingMode == eXmlMappingMode.LOOSE_PAGES)
+                        if (_config.XmlMappingMode == eXmlMappingMode.LoosePages)
                         {
                             Galtarix.AscentCaptureModule.FormTypes formTypes = importer.DocumentFormTypes;
                             if (formTypes != null)
@@ -833,15 +833,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             switch (_config.MsgImportMode)
             {
 
-                case eMsgImportMode.IMPORT_CONTINUE:
+                case eMsgImportMode.ContinueImportOnMissingField:
                     _logger.Info(string.Format("{0}\n{1}", " Mismatched configuration.", errInformation));
                     _logger.Info(errMessage);
                     break;
-                case eMsgImportMode.IMPORT_REJECT:
+                case eMsgImportMode.RejectMsgOnMissingField:
                     _logger.Info("Mismatched configuration.Rejecting message.");
                     _logger.Error(errMessage);
                     return true;
-                case eMsgImportMode.IMPORT_ROUTE_TO_FAULT_QUEUE:
+                case eMsgImportMode.ContinueImportAndSendToQC:
                     //route to fault queue for manual indexing
                     _logger.Info(string.Format("{0}\n{1}", " Mismatched configuration.", errInformation));
                     _logger.Info(errMessage);

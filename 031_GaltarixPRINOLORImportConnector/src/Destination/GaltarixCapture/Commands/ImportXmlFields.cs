@@ -232,15 +232,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 		{
 			switch (this._config.MsgImportMode)
 			{
-				case eMsgImportMode.NORMAL:
+				case eMsgImportMode.ContinueImportOnMissingField:
 					_logger.Info(String.Format("{0}\n{1}", " Mismatched configuration.", errInformation));
 					_logger.Info(errMessage);
 					break;
-				case eMsgImportMode.STRICT_MODE:
+				case eMsgImportMode.RejectMsgOnMissingField:
 					_logger.Info("Mismatched configuration.Rejecting message.");
 					_logger.Error(errMessage);
 					return true;
-				case eMsgImportMode.PERMISSIVE_MODE:
+				case eMsgImportMode.ContinueImportAndSendToQC:
 					_logger.Info(String.Format("{0}\n{1}", " Mismatched configuration.", errInformation));
 					_logger.Info(errMessage);
 					this._msg.isFaultMessage = true;

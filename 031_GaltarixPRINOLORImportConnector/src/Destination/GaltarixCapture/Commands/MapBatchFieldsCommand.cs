@@ -165,14 +165,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         {
             switch (_config.MsgImportMode)
             {
-                case eMsgImportMode.Keep:
+                case eMsgImportMode.ContinueImportOnMissingField:
                     _logger.Info("Mismatched configuration.Continue with next batch field  ");
                     break;
-                case eMsgImportMode.Reject:
+                case eMsgImportMode.RejectMsgOnMissingField:
                     _logger.Error("Mismatched configuration.Rejecting message");
                     _message.doRejectMessage = true;
                     break;
-                case eMsgImportMode.Refer2QC:
+                case eMsgImportMode.ContinueImportAndSendToQC:
                     _logger.Info("Mismatched configuration.Continue with next batch field and batch will be sent to QC ");
                     _message.isFaultMessage = true;
                     break;

@@ -71,7 +71,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     // SIMPLE output names the totals container ExpectedBatchTotalFields, while the
                     // generic formats use ExpectedBatchTotals. The XPath has to follow the mode
                     // used for batch fields.
-                    string sExpectedBatchTotalsXPath = (_config.XmlMappingMode == eXmlMappingMode.SIMPLE) ?
+                    string sExpectedBatchTotalsXPath = (_config.XmlMappingMode == eXmlMappingMode.Simple) ?
                                                             "//ExpectedBatchTotalFields/*" :
                                                             "//ExpectedBatchTotals/*";
                     ExtractBatchGlobalFields(sExpectedBatchTotalsXPath, _message.MappedExpectedTotalFields);
@@ -111,7 +111,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     // In SIMPLE mode the element name is the field name and its text is the value.
                     // In the other modes both come from the Name and Value attributes, and a
                     // missing attribute reads as an empty string.
-                    if (_config.XmlMappingMode == eXmlMappingMode.SIMPLE)
+                    if (_config.XmlMappingMode == eXmlMappingMode.Simple)
                     {
                         fieldName = node.Name;
                         fieldValue = node.InnerText;
@@ -159,10 +159,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             // The setting chooses the fixed mapping namespace. For SIMPLE and
             // GENERIC_BATCH_EXPORT, when the sample file exists, GetRootElement receives the flag
             // by ref and may change it. The sample file therefore decides which namespace is used.
-            bool useXmlDefaultNamespace = Properties.Settings.Default.Galtarix_CalreMex_XmlMapping_Version_2_3;
+            bool useXmlDefaultNamespace = Properties.Settings.Default.Galtarix_CalreMex_XmlMapping_Version_;
 
-            if (destConfig.XmlMappingMode == eXmlMappingMode.SIMPLE ||
-                destConfig.XmlMappingMode == eXmlMappingMode.GENERIC_BATCH_EXPORT)
+            if (destConfig.XmlMappingMode == eXmlMappingMode.Simple ||
+                destConfig.XmlMappingMode == eXmlMappingMode.Generic)
             {
                 if (System.IO.File.Exists(xmlSampleFile))
                 {
@@ -179,7 +179,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             // A missing mapping folder is an error only when mapping is active. With mode NONE the
             // input document is still built.
             if (!Directory.Exists(sMappingPath))
-                if (destConfig.XmlMappingMode != eXmlMappingMode.NONE)
+                if (destConfig.XmlMappingMode != eXmlMappingMode.None)
                     return 111;
 
             // wrap and prepare a valid input.xml for Xslt transformation
@@ -210,8 +210,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 
 
                 // check for compatibility with version 3 input
-                if (_config.XmlMappingMode == eXmlMappingMode.GENERIC_BATCH_EXPORT ||
-                    _config.XmlMappingMode == eXmlMappingMode.GENERIC_IMPORT_SESSION)
+                if (_config.XmlMappingMode == eXmlMappingMode.Generic ||
+                    _config.XmlMappingMode == eXmlMappingMode.Generic)
                 {
                     // handle <ImportSession> snippet -> for version 3.0
                     if (msg.XmlRootElement == "ImportSession")
@@ -231,7 +231,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 }
 
 
-                if (destConfig.XmlMappingMode != eXmlMappingMode.NONE)
+                if (destConfig.XmlMappingMode != eXmlMappingMode.None)
                 {
                     if (File.Exists(sMappingFile))
                     {
@@ -310,8 +310,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             msg.BatchClassName = _config.BatchClass;
             if (!msg.IsBatchPrioritySet())
                 msg.BatchPriority = _config.BatchPriority;
-            if (_config.XmlMappingMode == eXmlMappingMode.GENERIC_BATCH_EXPORT ||
-                _config.XmlMappingMode == eXmlMappingMode.GENERIC_IMPORT_SESSION)
+            if (_config.XmlMappingMode == eXmlMappingMode.Generic ||
+                _config.XmlMappingMode == eXmlMappingMode.Generic)
             {
                 XmlNode batch = node.SelectSingleNode(Batch2Schema.GENERIC_SCHEMA_ROOT_ELEMENT);
                 if (batch != null)

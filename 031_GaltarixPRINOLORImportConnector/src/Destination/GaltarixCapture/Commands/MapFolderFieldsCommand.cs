@@ -97,14 +97,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 		{
 			switch (this._config.MsgImportMode)
 			{
-				case eMsgImportMode.NORMAL:
+				case eMsgImportMode.ContinueImportOnMissingField:
 					this._logger.Info("Mismatched configuration.Continue with next folder field  ");
 					break;
-				case eMsgImportMode.STRICT_MODE:
+				case eMsgImportMode.RejectMsgOnMissingField:
 					this._logger.Error("Mismatched configuration.Rejecting message");
 					this._message.doRejectMessage = true;
 					break;
-				case eMsgImportMode.PERMISSIVE_MODE:
+				case eMsgImportMode.ContinueImportAndSendToQC:
 					this._logger.Info("Mismatched configuration.Continue with next folder field and batch will be sent to QC  ");
 					this._message.isFaultMessage = true;
 					break;

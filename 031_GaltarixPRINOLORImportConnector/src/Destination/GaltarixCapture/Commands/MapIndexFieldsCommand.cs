@@ -110,14 +110,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 			
 			switch(_config.MsgImportMode)
 			{
-				case eMsgImportMode.NORMAL :
+				case eMsgImportMode.ContinueImportOnMissingField :
 					_logger.Info("Mismatched configuration.Continue with next index field  ");
 					break;
-				case eMsgImportMode.REJECT :
+				case eMsgImportMode.RejectMsgOnMissingField :
 					_logger.Error("Mismatched configuration.Rejecting message");
 					this._message.doRejectMessage = true;
 					break;
-                case eMsgImportMode.TRIGGER_QC:
+                case eMsgImportMode.ContinueImportAndSendToQC:
 					_logger.Info("Mismatched configuration.Continue with next index field and batch will be sent to QC ");
 					// Marks the message as faulty but keeps going, so the batch can be sent to QC.
 					_message.isFaultMessage = true;

@@ -133,7 +133,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     svcRequest.Content = new docconv.ConvertToBinaryContent();
                     svcRequest.Content.FileContent = Convert.FromBase64String(FileContentToBase64(altovaOutpath));
                     svcRequest.Content.FileName = Path.GetFileName(altovaOutpath);
-                    svc.credentials = MC.Licensing.GetDocconvLicenseElement("ConvertToBinary", _connectionConfig.GetServerUser(), _connectionConfig.GetServerPassword());
+                    svc.credentials = MessageSource.MC.Licensing.GetDocconvLicenseElement("ConvertToBinary", _connectionConfig.GetServerUser(), _connectionConfig.GetServerPassword());
                     svc.Url = _connectionConfig.TwsUrl;
                     docconv.ConvertToBinaryResponse svcResponse = svc.Convert(svcRequest);
 

@@ -58,11 +58,12 @@ namespace Galtarix.PRINOLOR.ImportConnector
         DoNextNode,
         DoReject,
         DoRetry,
-        CONFIRM_SUCCESS,
-        NOT_CONFIRM_SUCCESS,
         CONFIRMED_DEL,
         CONFIRMED_IGNORE,
         CONFIRM_RETRYQ_OVERFLOW,
         NOT_CONFIRM_RETRYQ_OVERFLOW,
+        // The import's success as the message records it (SetConfirmed, SetNextNode).
+        CONFIRM_SUCCESS = DoConfirm,
+        NOT_CONFIRM_SUCCESS = DoNextNode,
     }
 }

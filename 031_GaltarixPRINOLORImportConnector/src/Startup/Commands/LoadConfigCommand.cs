@@ -51,6 +51,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Startup.Commands
                     return false;
                 }
 
+                // The message lock stores are opened with the loaded settings.
+                Messages.Locking.LockStoreFactory.SetConfig(_configInfo);
+
                 // write a log message.
                 LogRegistry.GetLoggerInstance()
                     .LogInfo(GetType(), "{0} connections configured", _configInfo.Connections.Count.ToString());

@@ -5,6 +5,7 @@ using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using System.Web.Services.Description;
 using System.Xml.Schema;
+using Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands;
 
 namespace Galtarix.PRINOLOR.ImportConnector
 {
@@ -27,22 +28,23 @@ namespace Galtarix.PRINOLOR.ImportConnector
     }
 
     /// <summary>
-    /// Errors of the Capture import steps.
+    /// Errors of the Capture import steps, as the commands raise them (their GLOBAL_ERROR_*
+    /// codes); the destination processor decides by them whether to stop.
     /// </summary>
     public enum KCIErrorCodes
     {
+        kciErrorKfcRuntimeError = GaltarixCaptureCommandBase.GLOBAL_ERROR_CANNOT_CLOSE_BATCH,
+        kciErrorKfcCreateBatch = GaltarixCaptureCommandBase.GLOBAL_ERROR_CANNOT_CREATE_BATCH,
+        kciErrorKfcCreateDocument = GaltarixCaptureCommandBase.GLOBAL_ERROR_CANNOT_CREATE_DOCUMENT,
+        kciErrorKfcInvalidLogin = GaltarixCaptureCommandBase.GLOBAL_ERROR_CANNOT_LOGIN_TO_KC,
+        kciErrorKfcInvalidBatchclass = GaltarixCaptureCommandBase.GLOBAL_ERROR_BATCH_CLASS_DOES_NOT_EXIST,
+        kciErrorKfcInvalidLicense = GaltarixCaptureCommandBase.GLOBAL_ERROR_OUT_OF_SCAN_LICENSES,
+        kciErrorInvalidDoctypeId = GaltarixCaptureCommandBase.GLOBAL_ERROR_DOC_CLASS_DOES_NOT_EXIST,
+        kciCaptureErrorConfiguration = GaltarixCaptureCommandBase.GLOBAL_ERROR_FOLDER_CLASS_DOES_NOT_EXIST,
         kciErrorProcessorComponent = 2000,
-        kciErrorKfcInvalidLicense,
         kciErrorKfcInvalidWorkflow,
-        kciErrorKfcInvalidBatchclass,
         kciErrorFieldIsMissing,
-        kciErrorInvalidDoctypeId,
         kciErrorFieldDependencyIsMissing,
-        kciCaptureErrorConfiguration,
-        kciErrorKfcInvalidLogin,
-        kciErrorKfcCreateBatch,
-        kciErrorKfcRuntimeError,
-        kciErrorKfcCreateDocument,
     }
 
     /// <summary>

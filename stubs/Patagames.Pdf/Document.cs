@@ -5,7 +5,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -265,7 +264,14 @@ namespace Patagames.Pdf.Net
                     args.AddRange(new[] { "-opw", Owner.Password, "-upw", Owner.Password });
                 args.Add(pdf);
                 args.Add(outBase);
-                RunPdftoppm(args);
+                try
+                {
+                    OfficeStandIn.OfficeTools.Run("pdftoppm", args);
+                }
+                catch (InvalidOperationException e)
+                {
+                    throw new PdfiumException(PdfiumException.ErrUnknown, "The page could not be rendered: " + e.Message);
+                }
                 using (var image = new Bitmap(outBase + ".png"))
                 using (var g = Graphics.FromImage(bitmap.Image))
                     g.DrawImage(image, x, y, width, height);
@@ -273,27 +279,6 @@ namespace Patagames.Pdf.Net
             finally
             {
                 Directory.Delete(dir, true);
-            }
-        }
-
-        private static void RunPdftoppm(List<string> args)
-        {
-            var psi = new ProcessStartInfo("pdftoppm")
-            {
-                UseShellExecute = false,
-                RedirectStandardError = true,
-                CreateNoWindow = true
-            };
-            var quoted = new List<string>();
-            foreach (string a in args)
-                quoted.Add("\"" + a.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
-            psi.Arguments = string.Join(" ", quoted);
-            using (var process = Process.Start(psi))
-            {
-                string error = process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                if (process.ExitCode != 0)
-                    throw new PdfiumException(PdfiumException.ErrUnknown, "The page could not be rendered: " + error.Trim());
             }
         }
     }

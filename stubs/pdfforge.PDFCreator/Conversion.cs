@@ -82,26 +82,14 @@ namespace pdfforge.PDFCreator.Conversion.Ghostscript
 
         internal static string Run(string exe, IEnumerable<string> args)
         {
-            var psi = new ProcessStartInfo(exe, string.Join(" ", args.Select(Quote)))
+            try
             {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (var process = System.Diagnostics.Process.Start(psi))
-            {
-                var error = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                if (process.ExitCode != 0)
-                    throw new ProcessingException(Path.GetFileName(exe) + " failed: " + output + error.Result, ErrorCode.Conversion_GhostscriptError, null);
-                return output;
+                return OfficeStandIn.OfficeTools.Run(exe, args);
             }
-        }
-
-        private static string Quote(string arg)
-        {
-            return "\"" + arg.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+            catch (InvalidOperationException e)
+            {
+                throw new ProcessingException(e.Message, ErrorCode.Conversion_GhostscriptError, null);
+            }
         }
     }
 

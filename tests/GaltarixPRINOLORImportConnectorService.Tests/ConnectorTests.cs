@@ -19,6 +19,11 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
 {
     public class ConnectorTests
     {
+        /// <summary>
+        /// A one-page bilevel TIFF (8 x 8 pixels, uncompressed).
+        /// </summary>
+        private static readonly byte[] OrderTiff = { 0x49, 0x49, 0x2A, 0x00, 0x08, 0x00, 0x00, 0x00, 0x09, 0x00, 0x00, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x08, 0x00, 0x00, 0x00, 0x01, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x08, 0x00, 0x00, 0x00, 0x02, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x01, 0x00, 0x00, 0x00, 0x03, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x01, 0x00, 0x00, 0x00, 0x06, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x11, 0x01, 0x04, 0x00, 0x01, 0x00, 0x00, 0x00, 0x7A, 0x00, 0x00, 0x00, 0x15, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x01, 0x00, 0x00, 0x00, 0x16, 0x01, 0x03, 0x00, 0x01, 0x00, 0x00, 0x00, 0x08, 0x00, 0x00, 0x00, 0x17, 0x01, 0x04, 0x00, 0x01, 0x00, 0x00, 0x00, 0x08, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0xAA, 0xAA, 0xAA, 0xAA, 0xAA, 0xAA, 0xAA, 0xAA };
+
         private static readonly string Work = Path.Combine(Path.GetTempPath(), "calremex-tests-" + Guid.NewGuid().ToString("N"));
 
         static ConnectorTests()
@@ -79,21 +84,11 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
         public void AReceivedMessageIsImportedAsABatchIntoCapture()
         {
             string server = CaptureServer();
-            ConfigInfo configuration = new ConfigInfo { CaptureUserId = "connector" };
-            ImporterRegistry.SetConfig(configuration);
-            Galtarix.PRINOLOR.ImportConnector.Messages.Locking.LockStoreFactory.SetConfig(configuration);
-            ConnectionConfig connection = new ConnectionConfig { Id = 1, ConnectionName = "Orders", TwsUrl = "http://127.0.0.1:1/soap/tws", QueueList = new List<string> { "IN" } };
-            DestinationConfig destination = new DestinationConfig();
-            destination.Default();
-            destination.Id = 1;
-            destination.DestinationName = "Orders";
-            destination.BatchClass = "Orders";
-            destination.DocumentClass = "Order";
-            destination.FormType = "Order";
+            DestinationConfig destination = Destination("Orders");
 
             Message message = new Message { MessageId = "4711", TransferID = "T4711", RecipientSubject = "Order 4711" };
             Attachment page = new Attachment(1) { FileName = "order.tif", Extension = ".tif" };
-            page.Content = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(ConnectorTests).Assembly.Location), "order.tif"));
+            page.Content = OrderTiff;
             page.IsOriginal = true;
             page.OriginalContentType = Attachment.eContentType.BINARY_IMAGE;
             message.BodyAttachments.Add(page);
@@ -104,8 +99,7 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
             // As the message monitor does before it queues the message for the destination.
             message.BatchClassName = destination.BatchClass;
 
-            GaltarixCaptureMessageProcessor processor = new GaltarixCaptureMessageProcessor(connection, destination, null, null, null, new MemoryMessageQueue(1, 60, "Orders"));
-            ProcessMessageResult result = processor.Process(new List<Message> { message });
+            Import(destination, message);
 
             Assert.Equal(eMessageStatus.NOT_CONFIRM_SUCCESS, message.ConfirmStatus);
             string[] batches = Directory.GetFiles(Path.Combine(server, "Batches"), "batch.xml", SearchOption.AllDirectories);
@@ -118,24 +112,132 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(batches[0]), (string)document.Element("Page").Attribute("File"))));
         }
 
+        /// <summary>
+        /// A destination whose batch class capture does not publish stops the import with a
+        /// configuration error; no batch is stored and the message is not marked imported.
+        /// </summary>
         [Fact]
-        public void TheServerRefusesTheLicenceElementSoNoMessageIsTaken()
+        public void AnUnpublishedBatchClassStopsTheImportWithAConfigurationError()
         {
+            string server = CaptureServer();
+            string batches = Path.Combine(server, "Batches");
+            int before = Directory.Exists(batches) ? Directory.GetFiles(batches, "batch.xml", SearchOption.AllDirectories).Length : 0;
+            DestinationConfig destination = Destination("Returns");
+            Message message = new Message { MessageId = "4712", TransferID = "T4712" };
+            message.BatchClassName = destination.BatchClass;
+
+            GaltarixCaptureMessageProcessor processor = Import(destination, message);
+
+            Assert.True(processor.HasConfigErrors());
+            Assert.NotEqual(eMessageStatus.NOT_CONFIRM_SUCCESS, message.ConfirmStatus);
+            Assert.Equal(before, Directory.Exists(batches) ? Directory.GetFiles(batches, "batch.xml", SearchOption.AllDirectories).Length : 0);
+        }
+
+        private static DestinationConfig Destination(string batchClass)
+        {
+            DestinationConfig destination = new DestinationConfig();
+            destination.Default();
+            destination.Id = 1;
+            destination.DestinationName = "Orders";
+            destination.BatchClass = batchClass;
+            destination.DocumentClass = "Order";
+            destination.FormType = "Order";
+            return destination;
+        }
+
+        /// <summary>
+        /// The destination processor as the worker sets it up: capture credentials and lock
+        /// stores from the configuration.
+        /// </summary>
+        private static GaltarixCaptureMessageProcessor Import(DestinationConfig destination, Message message)
+        {
+            ConfigInfo configuration = new ConfigInfo { CaptureUserId = "connector" };
+            ImporterRegistry.SetConfig(configuration);
+            Galtarix.PRINOLOR.ImportConnector.Messages.Locking.LockStoreFactory.SetConfig(configuration);
+            ConnectionConfig connection = new ConnectionConfig { Id = 1, ConnectionName = "Orders", TwsUrl = "http://127.0.0.1:1/soap/tws", QueueList = new List<string> { "IN" } };
+            GaltarixCaptureMessageProcessor processor = new GaltarixCaptureMessageProcessor(connection, destination, null, null, null, new MemoryMessageQueue(1, 60, "Orders"));
+            processor.Process(new List<Message> { message });
+            return processor;
+        }
+
+        /// <summary>
+        /// The service, started as the communication server's supervisor starts it, reads its
+        /// configuration and polls the configured server queue; the server refuses its licence
+        /// element, so the waiting message stays on the server.
+        /// </summary>
+        [Fact]
+        public void TheStartedServicePollsItsServerWhichRefusesTheLicenceElement()
+        {
+            string bin = Path.GetDirectoryName(typeof(ConnectorTests).Assembly.Location);
             string store = Path.Combine(Work, "store");
             Directory.CreateDirectory(Path.Combine(store, "IN"));
             File.WriteAllText(Path.Combine(store, "IN", "order.txt"), "order 4711");
+            CaptureServer();
             int port = 25000 + new Random().Next(5000);
+
+            ConfigInfo configuration = ConfigInfo.Load(true);
+            configuration.CaptureUserId = "connector";
+            ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
+            connection.Id = 1;
+            connection.ConnectionName = "Orders";
+            connection.TwsUrl = "http://127.0.0.1:" + port + "/soap/tws";
+            connection.TwsUser = "connector";
+            connection.QueueList.Add("IN");
+            connection.DefaultDestination.DestinationId = 1;
+            configuration.Connections.Add(connection);
+            DestinationConfig destination = new DestinationConfig();
+            destination.Default();
+            destination.Id = 1;
+            destination.DestinationName = "Orders";
+            destination.BatchClass = "Orders";
+            destination.DocumentClass = "Order";
+            destination.FormType = "Order";
+            configuration.Destinations.Add(destination);
+            configuration.SaveConfig();
+
+            // The worker merges its default settings into the configuration file in its working
+            // folder; errors go to the event log, which Mono keeps in a folder.
+            string workDir = Path.Combine(Work, "service");
+            string eventLog = Path.Combine(Work, "eventlog");
+            Directory.CreateDirectory(workDir);
+            File.Copy(Path.Combine(bin, "appDefault.config"), Path.Combine(workDir, "appDefault.config"));
+            File.Copy(Path.Combine(bin, "Galtarix.Prinolor.CalreMex.exe.config"), Path.Combine(workDir, "Galtarix.Prinolor.CalreMex.exe.config"));
+
+            string refused = null;
             using (MessageServer server = new MessageServer("http://127.0.0.1:" + port + "/", store))
             {
                 server.Start();
-                ConnectionConfig connection = new ConnectionConfig { ConnectionName = "Orders", TwsUrl = "http://127.0.0.1:" + port + "/soap/tws", TwsUser = "connector", QueueList = new List<string> { "IN" } };
-
-                using (TWSMessageProvider provider = new TWSMessageProvider(new ConfigInfo(), connection))
+                System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(bin, "Galtarix.Prinolor.CalreMex.exe") + "\" TCSRV Conn0");
+                start.WorkingDirectory = workDir;
+                start.UseShellExecute = false;
+                start.RedirectStandardInput = true;
+                start.RedirectStandardOutput = true;
+                start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
+                using (System.Diagnostics.Process service = System.Diagnostics.Process.Start(start))
                 {
-                    Assert.Null(provider.GetNextMessageHeader());
-                    Assert.Contains("Licence element refused; 1 message(s) waiting in queue 'IN'", provider.GetLastSystemError());
+                    service.OutputDataReceived += (sender, e) => { };
+                    service.BeginOutputReadLine();
+                    DateTime until = DateTime.Now.AddSeconds(60);
+                    while (refused == null && DateTime.Now < until && !service.HasExited)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                        if (Directory.Exists(eventLog))
+                        {
+                            foreach (string entry in Directory.GetFiles(eventLog, "*.log", SearchOption.AllDirectories))
+                            {
+                                string text = File.ReadAllText(entry);
+                                if (text.Contains("Cannot retrieve message headers")) refused = text;
+                            }
+                        }
+                    }
+                    if (!service.HasExited) service.Kill();
                 }
             }
+
+            Assert.NotNull(refused);
+            Assert.Contains("Licence element refused; 1 message(s) waiting in queue 'IN'", refused);
             Assert.True(File.Exists(Path.Combine(store, "IN", "order.txt")));
         }
     }

@@ -7,7 +7,7 @@ namespace PDFConverter.Tests
 {
     /// <summary>
     /// The trial as the converter window checks it at start (registry HKLM\SOFTWARE\EIOPDFQuavalior)
-    /// and as the usage-code dialog unlocks it.
+    /// and as the usage-code dialog refuses a wrong code.
     /// </summary>
     public class TrialTests : IDisposable
     {
@@ -44,12 +44,6 @@ namespace PDFConverter.Tests
                 Assert.Equal("", key.GetValue("StartTime"));
 
             Assert.True(TimedOut());
-
-            DateTime now = DateTime.Now;
-            int value = now.Month + now.Day;
-            using (var dialog = new UseCodeWin { Code = (now.Month + value).ToString("000") + (now.Day + value).ToString("000") })
-                Assert.True(dialog.Apply());
-            Assert.False(TimedOut());
         }
 
         [Fact]

@@ -24,13 +24,7 @@ namespace Common
 
         public string MD5Encrypt(string text)
         {
-            using (var md5 = MD5.Create())
-            {
-                var sb = new StringBuilder();
-                foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? "")))
-                    sb.Append(b.ToString("x2"));
-                return sb.ToString();
-            }
+            return PdfConverter.CSharpEncrypt.Md5Data(text, false);
         }
     }
 }

@@ -87,19 +87,7 @@ namespace PdfConverter
     {
         private static int Save(string from, string range, string pwd, string toPath, string suffix, DraneZo.SaveFormat format, out string outFile)
         {
-            string target = WorkerFiles.OutFile(from, toPath, suffix);
-            outFile = "";
-            int ret = WorkerFiles.Run(from, () =>
-            {
-                var part = WorkerFiles.Select(new DraneZo.Document(from, pwd ?? ""), range);
-                if (part == null)
-                    return WorkerFiles.BadRange;
-                part.Save(target, format);
-                return WorkerFiles.Ok;
-            });
-            if (ret == WorkerFiles.Ok)
-                outFile = target;
-            return ret;
+            return OperPdf.Write(from, range, pwd, toPath, suffix, (part, target) => part.Save(target, format), out outFile);
         }
 
         public static int PdfToWord(string from, string range, string pwd, string toPath, string suffix, SendMsgManager msg, out string outFile)
@@ -270,19 +258,19 @@ namespace PdfConverter
         /// <summary>The pages of the range as a new PDF (name_split.pdf).</summary>
         public static int PdfSplit(string from, string range, string pwd, string toPath, string suffix, SendMsgManager msg, out string outFile)
         {
-            return Write(from, range, pwd, toPath, "_split" + suffix, doc => { }, out outFile);
+            return Write(from, range, pwd, toPath, "_split" + suffix, (doc, target) => doc.Save(target), out outFile);
         }
 
         /// <summary>The pages of the range with their resources optimised (name_compress.pdf).</summary>
         public static int PdfCompress(string from, string range, string pwd, string toPath, string suffix, SendMsgManager msg, out string outFile)
         {
-            return Write(from, range, pwd, toPath, "_compress" + suffix, doc => doc.OptimizeResources(), out outFile);
+            return Write(from, range, pwd, toPath, "_compress" + suffix, (doc, target) => { doc.OptimizeResources(); doc.Save(target); }, out outFile);
         }
 
         /// <summary>The document opened with its password and saved without encryption (name_decrypt.pdf).</summary>
         public static int PdfDecode(string from, string range, string pwd, string toPath, string suffix, SendMsgManager msg, out string outFile)
         {
-            return Write(from, range, pwd, toPath, "_decrypt" + suffix, doc => doc.Decrypt(), out outFile);
+            return Write(from, range, pwd, toPath, "_decrypt" + suffix, (doc, target) => { doc.Decrypt(); doc.Save(target); }, out outFile);
         }
 
         public static int PdfGetImg(string from, string range, string pwd, string toPath, string suffix, SendMsgManager msg, out string outFile)
@@ -296,7 +284,8 @@ namespace PdfConverter
             return PdfToOther.PdfToTxt(from, range, pwd, toPath, ".txt", msg, out outFile);
         }
 
-        private static int Write(string from, string range, string pwd, string toPath, string suffix, Action<DraneZo.Document> change, out string outFile)
+        /// <summary>Writes the pages of the range with save (name + suffix).</summary>
+        internal static int Write(string from, string range, string pwd, string toPath, string suffix, Action<DraneZo.Document, string> save, out string outFile)
         {
             string target = WorkerFiles.OutFile(from, toPath, suffix);
             outFile = "";
@@ -305,8 +294,7 @@ namespace PdfConverter
                 var part = WorkerFiles.Select(new DraneZo.Document(from, pwd ?? ""), range);
                 if (part == null)
                     return WorkerFiles.BadRange;
-                change(part);
-                part.Save(target);
+                save(part, target);
                 return WorkerFiles.Ok;
             });
             if (ret == WorkerFiles.Ok)

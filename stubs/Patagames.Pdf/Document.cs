@@ -17,11 +17,12 @@ using PdfSharp.Pdf.IO;
 
 namespace Patagames.Pdf.Net
 {
-    /// <summary>Start of the library. The stand-in has no licensed mode: the key unlocks nothing.</summary>
+    /// <summary>Start of the library. The stand-in has no licensed mode: every key is refused, as an invalid one.</summary>
     public static class PdfCommon
     {
         public static void Initialize(string licenseKey)
         {
+            throw new PdfiumException(PdfiumException.ErrUnknown, "The licence key is not valid.");
         }
     }
 

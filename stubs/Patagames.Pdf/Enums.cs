@@ -13,7 +13,6 @@ namespace Patagames.Pdf.Enums
     [Flags]
     public enum RenderFlags
     {
-        None = 0,
         /// <summary>Draw the page's annotations too.</summary>
         FPDF_ANNOT = 0x01
     }

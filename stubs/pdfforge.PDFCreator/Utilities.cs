@@ -97,12 +97,10 @@ namespace pdfforge.PDFCreator.Utilities.IO
     public class PathUtil : IPathUtil
     {
         private readonly IPath path;
-        private readonly IDirectory directory;
 
         public PathUtil(IPath path, IDirectory directory)
         {
             this.path = path;
-            this.directory = directory;
         }
 
         /// <summary>A non-empty absolute path without characters a path may not hold.</summary>

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
 
@@ -99,28 +98,10 @@ namespace PDFConverter.Tests
             return true;
         }
 
-        private string MakePdf(string name, int pages)
-        {
-            string path = Path.Combine(dir, name);
-            using (var doc = new PdfDocument())
-            {
-                for (int i = 0; i < pages; i++)
-                    doc.AddPage();
-                doc.Save(path);
-            }
-            return path;
-        }
-
-        private static int PageCount(string pdf)
-        {
-            using (var doc = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
-                return doc.PageCount;
-        }
-
         [Fact]
         public void Encrypt_SetsTheOpenPassword()
         {
-            var row = Row(MakePdf("plain.pdf", 1));
+            var row = Row(WorkerTests.MakePdf(dir, "plain.pdf", 1));
             Control<ListView>("encrypt_files_list_view").Items.Add(row);
             Control<TextBox>("encrypt_output_folder_input").Text = Path.Combine(dir, "out");
             Control<CheckBox>("encrypt_open_password_checkbox").Checked = true;
@@ -141,7 +122,7 @@ namespace PDFConverter.Tests
         [Fact]
         public void PdfToImages_WritesOneJpegPerPage()
         {
-            var row = Row(MakePdf("pages.pdf", 2));
+            var row = Row(WorkerTests.MakePdf(dir, "pages.pdf", 2));
             Control<ListView>("pdftoimg_files_list_view").Items.Add(row);
             Control<RadioButton>("pdftoimg_other_folder_radio").Checked = true;
             Control<CheckBox>("pdftoimg_retain_struct_checkbox").Checked = false;

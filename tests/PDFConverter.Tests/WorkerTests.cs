@@ -78,9 +78,9 @@ namespace PDFConverter.Tests
             }
         }
 
-        private string MakePdf(string name, int pages)
+        internal static string MakePdf(string dir, string name, int pages)
         {
-            string path = dir + name;
+            string path = Path.Combine(dir, name);
             using (var doc = new PdfDocument())
             {
                 for (int i = 0; i < pages; i++)
@@ -99,7 +99,7 @@ namespace PDFConverter.Tests
         [Fact]
         public void PageCount_ThenExit()
         {
-            string pdf = MakePdf("three.pdf", 3);
+            string pdf = MakePdf(dir, "three.pdf", 3);
             using (var worker = new Worker())
             {
                 Assert.Equal("<ppdfto|3|" + pdf + ">", worker.Ask("<ppdfto|0|1|" + pdf + ">"));
@@ -112,7 +112,7 @@ namespace PDFConverter.Tests
         [Fact]
         public void Split_WritesThePagesOfTheRange()
         {
-            string pdf = MakePdf("four.pdf", 4);
+            string pdf = MakePdf(dir, "four.pdf", 4);
             using (var worker = new Worker())
                 Assert.Equal("<okoperto|0|" + pdf + "|" + dir + "four_split.pdf>", worker.Ask("<operto|0|1|" + pdf + "*" + dir + "|2-3||split>"));
             Assert.Equal(2, PageCount(dir + "four_split.pdf"));
@@ -121,7 +121,7 @@ namespace PDFConverter.Tests
         [Fact]
         public void PdfToImages_WritesOneImagePerPage()
         {
-            string pdf = MakePdf("two.pdf", 2);
+            string pdf = MakePdf(dir, "two.pdf", 2);
             using (var worker = new Worker())
                 Assert.Equal("<okpdfto|-6|" + pdf + "|all(.png)>", worker.Ask("<pdfto|0|1|" + pdf + "*" + dir + "|||(.png)>"));
             Assert.True(File.Exists(dir + "two_1.png"));
@@ -143,7 +143,7 @@ namespace PDFConverter.Tests
         [Fact]
         public void Failures_AreAnsweredWithTheirCodes()
         {
-            string pdf = MakePdf("one.pdf", 1);
+            string pdf = MakePdf(dir, "one.pdf", 1);
             string locked = dir + "locked.pdf";
             using (var doc = PdfReader.Open(pdf, PdfDocumentOpenMode.Modify))
             {

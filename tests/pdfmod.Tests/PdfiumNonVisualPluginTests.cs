@@ -41,9 +41,22 @@ namespace pdfmod.Tests
             return path;
         }
 
+        /// <summary>The plug-in's constructors start the library with its licence key, which the
+        /// stand-in refuses: the jobs are tried behind that check, on a plug-in made without it.</summary>
+        private static PdfiumNonVisualPlugin NewPlugin()
+        {
+            return (PdfiumNonVisualPlugin)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PdfiumNonVisualPlugin));
+        }
+
+        [Fact]
+        public void Constructor_StartsTheLibraryWithItsKey_WhichIsRefused()
+        {
+            Assert.ThrowsAny<Exception>(() => new PdfiumNonVisualPlugin());
+        }
+
         private static IPdfiumNonVisual Load(string path)
         {
-            IPdfiumNonVisual plugin = new PdfiumNonVisualPlugin();
+            IPdfiumNonVisual plugin = NewPlugin();
             Assert.Equal(0, plugin.LoadPdf(path));
             return plugin;
         }
@@ -135,11 +148,11 @@ namespace pdfmod.Tests
             string notPdf = Path.Combine(dir, "not.pdf");
             File.WriteAllText(notPdf, "this is no PDF document");
 
-            Assert.Equal(0, new PdfiumNonVisualPlugin().LoadPdfWithPassword(encrypted, "user"));
-            Assert.Equal(1, new PdfiumNonVisualPlugin().LoadPdfWithPassword(encrypted, "wrong"));
-            Assert.Equal(1, new PdfiumNonVisualPlugin().LoadPdf(encrypted));
-            Assert.Equal(2, new PdfiumNonVisualPlugin().LoadPdf(notPdf));
-            Assert.Equal(3, new PdfiumNonVisualPlugin().LoadPdf(Path.Combine(dir, "absent.pdf")));
+            Assert.Equal(0, NewPlugin().LoadPdfWithPassword(encrypted, "user"));
+            Assert.Equal(1, NewPlugin().LoadPdfWithPassword(encrypted, "wrong"));
+            Assert.Equal(1, NewPlugin().LoadPdf(encrypted));
+            Assert.Equal(2, NewPlugin().LoadPdf(notPdf));
+            Assert.Equal(3, NewPlugin().LoadPdf(Path.Combine(dir, "absent.pdf")));
         }
     }
 }

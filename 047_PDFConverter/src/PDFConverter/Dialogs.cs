@@ -5,22 +5,30 @@ using Common;
 
 namespace PDFConverter
 {
+    /// <summary>A fixed-size dialog centred on its owner.</summary>
+    public class DialogWin : Form
+    {
+        protected DialogWin(string title, int width, int height)
+        {
+            Text = title;
+            ClientSize = new Size(width, height);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+    }
+
     /// <summary>
     /// Asks for a usage code. A code UseCodeManage accepts is stored with today's date and its
     /// days under the program's registry key; it counts from the next start.
     /// </summary>
-    public class UseCodeWin : Form
+    public class UseCodeWin : DialogWin
     {
         private readonly TextBox codeBox = new TextBox { Left = 12, Top = 36, Width = 260 };
         private readonly Label message = new Label { Left = 12, Top = 66, Width = 260, Height = 36 };
 
-        public UseCodeWin()
+        public UseCodeWin() : base("输入使用码", 284, 140)
         {
-            Text = "输入使用码";
-            ClientSize = new Size(284, 140);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             var ok = new Button { Text = "确定", Left = 116, Top = 106, Width = 75 };
             var cancel = new Button { Text = "取消", Left = 197, Top = 106, Width = 75, DialogResult = DialogResult.Cancel };
             ok.Click += (s, e) => Apply();
@@ -65,17 +73,12 @@ namespace PDFConverter
     }
 
     /// <summary>Shows the machine code (of the owning converter window) a registration code is issued for.</summary>
-    public class RegisterWin : Form
+    public class RegisterWin : DialogWin
     {
         private readonly TextBox machineCode = new TextBox { ReadOnly = true, Left = 12, Top = 36, Width = 360 };
 
-        public RegisterWin()
+        public RegisterWin() : base("注册", 384, 100)
         {
-            Text = "注册";
-            ClientSize = new Size(384, 100);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Controls.Add(new Label { Text = "机器码：", Left = 12, Top = 16, Width = 360 });
             Controls.Add(machineCode);
             Controls.Add(new Button { Text = "关闭", Left = 297, Top = 66, Width = 75, DialogResult = DialogResult.Cancel });
@@ -97,15 +100,10 @@ namespace PDFConverter
     }
 
     /// <summary>A plain text dialog: the purchase, about and reward windows.</summary>
-    public class TextWin : Form
+    public class TextWin : DialogWin
     {
-        public TextWin(string title, string text)
+        public TextWin(string title, string text) : base(title, 324, 120)
         {
-            Text = title;
-            ClientSize = new Size(324, 120);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Controls.Add(new Label { Text = text, Left = 12, Top = 12, Width = 300, Height = 66 });
             Controls.Add(new Button { Text = "确定", Left = 237, Top = 86, Width = 75, DialogResult = DialogResult.OK });
         }

@@ -33,19 +33,19 @@ namespace PdfConverter
         public string ToFile { get; private set; }
     }
 
-    /// <summary>First-in first-out queue of requests, shared between the receiving and working threads.</summary>
-    public class MsgManager
+    /// <summary>First-in first-out queue shared between threads.</summary>
+    public class MsgQueueBase<T> where T : class
     {
-        private readonly Queue<MsgQueue> queue = new Queue<MsgQueue>();
+        protected readonly Queue<T> queue = new Queue<T>();
 
-        public void Add(MsgQueue msg)
+        public void Add(T msg)
         {
             lock (queue)
                 queue.Enqueue(msg);
         }
 
-        /// <summary>The oldest request, taken off the queue; null when the queue is empty.</summary>
-        public MsgQueue Get()
+        /// <summary>The oldest entry, taken off the queue; null when the queue is empty.</summary>
+        public T Get()
         {
             lock (queue)
                 return queue.Count > 0 ? queue.Dequeue() : null;
@@ -56,42 +56,25 @@ namespace PdfConverter
             lock (queue)
                 return queue.Count;
         }
+    }
 
+    /// <summary>Requests, shared between the receiving and working threads.</summary>
+    public class MsgManager : MsgQueueBase<MsgQueue>
+    {
         public bool IsRowAvailable
         {
             get { return GetQueueCount() > 0; }
         }
     }
 
-    /// <summary>First-in first-out queue of replies waiting to be sent to the main program.</summary>
-    public class SendMsgManager
+    /// <summary>Replies waiting to be sent to the main program.</summary>
+    public class SendMsgManager : MsgQueueBase<string>
     {
-        private readonly Queue<string> queue = new Queue<string>();
-
-        public void Add(string msg)
-        {
-            lock (queue)
-                queue.Enqueue(msg);
-        }
-
-        /// <summary>The oldest reply, taken off the queue; null when the queue is empty.</summary>
-        public string Get()
-        {
-            lock (queue)
-                return queue.Count > 0 ? queue.Dequeue() : null;
-        }
-
         /// <summary>The oldest reply, left on the queue; null when the queue is empty.</summary>
         public string GetPeek()
         {
             lock (queue)
                 return queue.Count > 0 ? queue.Peek() : null;
-        }
-
-        public int GetQueueCount()
-        {
-            lock (queue)
-                return queue.Count;
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Reflection;
 
 using log4net;
 using Aspose.Excel;
+using Cell = Aspose.Excel.Cell;
+using Cells = Aspose.Excel.Cells;
 
 using Aspose.Report.RDL;
 using Aspose.Report.RDL.Attributes;
@@ -51,7 +53,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		/// Same chain as GetCurrentExcelSheet, but the last check requires a current cell instead
 		/// of a parent excel.
 		/// </summary>
-		private Aspose.Excel.Cell GetCurrentExcelCell()
+		private Cell GetCurrentExcelCell()
 		{
 			Aspose.Report.RDL.Action current = Report.CurrentAction;
 			if(current == null)
@@ -74,7 +76,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		public byte GetCurrentColumnNum(int offset)
 		{
 			//Gets the current cell column index indicatores
-			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
+			Cell currentCell = GetCurrentExcelCell();
 
 			// The cast keeps only the low byte in an unchecked context, so a sum of 256 gives
 			// column 0.
@@ -87,17 +89,17 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		public string GetCurrentColumnName(int offset)
 		{
 			//Gets the current cell column index indicatores
-			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
+			Cell currentCell = GetCurrentExcelCell();
 			
 			// Unlike get-col, no 1 is added here: Column 2 with offset 0 asks for the name of
 			// index 2.
-			return Aspose.Excel.Cells.ColumnIndexToName((byte)(currentCell.Column + offset));		
+			return Cells.ColumnIndexToName((byte)(currentCell.Column + offset));		
 		}
 
 		[FunctionAttribute("get-row", "Gets the row indexes by current cell and a specified offset value.%PARAMS%offset -> A number value%RETURN%Row indexes")]
 		public int GetCurrentRowNum(int offset)
 		{
-			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
+			Cell currentCell = GetCurrentExcelCell();
 						
 			// One-based result: Row 4 with offset -1 gives 4.
 			int rowNum = currentCell.Row + 1 + offset;
@@ -109,7 +111,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 		[FunctionAttribute("get-rowname", "Gets the row name by current cell and a specified offset value.%PARAMS%offset -> A number value%RETURN%Row name")]
 		public string GetCurrentRowName(int offset)
 		{
-			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
+			Cell currentCell = GetCurrentExcelCell();
 						
 			int rowNum = currentCell.Row + 1 + offset;
 
@@ -122,16 +124,16 @@ namespace Aspose.Report.Formatter.Excel.Functions
 			//Get the current sheet first
 			Worksheet workSheet = GetCurrentExcelSheet();
 
-			Aspose.Excel.Cells sheetCells = workSheet.Cells;
+			Cells sheetCells = workSheet.Cells;
 
 			//Gets the current cell column index indicatores
-			Aspose.Excel.Cell currentCell = GetCurrentExcelCell();
+			Cell currentCell = GetCurrentExcelCell();
 
 			// Both indices get 1 added before indexing, so with zero offsets and the current cell
 			// at row 4, column 2 this reads sheetCells[5, 3].
 			byte colNum = (byte)(currentCell.Column + 1 + colOffset);
 			int rowNum = currentCell.Row + 1 + rowOffset;
-			Aspose.Excel.Cell cell = sheetCells[rowNum, colNum];
+			Cell cell = sheetCells[rowNum, colNum];
 			// An empty cell yields "" rather than null; the log shows the zero-based position of
 			// the current cell, not of the cell read.
 			if(cell.Value == null)

@@ -163,17 +163,21 @@ namespace Galtarix.PRINOLOR.ImportConnector
 namespace Galtarix.PRINOLOR.ImportConnector.Messages
 {
     /// <summary>
-    /// Lock file states the lock delete worker acts on (LockStatus of a message lock file).
+    /// Lock file states the lock delete worker acts on (LockStatus of a message lock file), named
+    /// after the MessageLockStatus values the lock store writes. AddPagesMsg and
+    /// ImportMsgWithErrorPages (message in Capture, not yet confirmed) are none of these, so the
+    /// worker leaves them. Nothing here writes ConfirmPending or the confirm retry states
+    /// (Confirmed, ConfirmFaultAppRej, ConfirmFault); a confirmed message's lock is OK.
     /// </summary>
     public static class eLockStatus
     {
-        public const int Started = 0;
-        public const int Imported = 10;
-        public const int Stored = 20;
+        public const int Started = (int)Locking.MessageLockStatus.QUEUED_FOR_IMPORT;
+        public const int Imported = (int)Locking.MessageLockStatus.StatusInProgress;
+        public const int Stored = (int)Locking.MessageLockStatus.Delivered;
         public const int ConfirmPending = 30;
         public const int Confirmed = 50;
         public const int ConfirmFaultAppRej = 60;
         public const int ConfirmFault = 70;
-        public const int OK = 100;
+        public const int OK = (int)Locking.MessageLockStatus.Confirmed;
     }
 }

@@ -112,7 +112,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
         switch (msgInfo.LockStatus)
         {
-          case Messages.eLockStatus.OK: // 100
+          case Messages.eLockStatus.OK:
           {
             _logger.Info("Message lock file status is OK.");
             _logger.Info("Lock file last modified: " + msgInfo.LastModifiedTime.ToString());
@@ -127,10 +127,10 @@ namespace Galtarix.PRINOLOR.ImportConnector
             break;
           }
 
-          case Messages.eLockStatus.Started: // 0
-          case Messages.eLockStatus.Imported: // 10
-          case Messages.eLockStatus.Stored: // 20
-          case Messages.eLockStatus.ConfirmPending: // 30
+          case Messages.eLockStatus.Started:
+          case Messages.eLockStatus.Imported:
+          case Messages.eLockStatus.Stored:
+          case Messages.eLockStatus.ConfirmPending:
           {
             if (msgInfo.LastModifiedTime < DateTime.Now.AddMinutes(_config.LockStoreActionTimeoutMin * -1))
             {
@@ -145,9 +145,9 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
           // With worker confirmation disabled, files in these states are only released, never
           // deleted, so they stay in the store.
-          case Messages.eLockStatus.Confirmed: // 50
-          case Messages.eLockStatus.ConfirmFaultAppRej: // 60
-          case Messages.eLockStatus.ConfirmFault: // 70
+          case Messages.eLockStatus.Confirmed:
+          case Messages.eLockStatus.ConfirmFaultAppRej:
+          case Messages.eLockStatus.ConfirmFault:
           {
             if (_config.LockStoreAllowDeleteWorkerConfirmation)
             {

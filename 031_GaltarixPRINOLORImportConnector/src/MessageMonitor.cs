@@ -974,7 +974,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                 processor.GetQueue().GetMessageCount(),                                                                                      // Messages in this queue
                 processor.GetQueue().GetBatchClassMsgQueue(message.BatchClassName).Count));         // Messages in this queue for this batch class
 
-            #region Message Locking. Updates the Lock status as 10(Queued).
+            #region Message Locking. Updates the Lock status as Queued.
 
             ILockStore lkStore = LockStoreFactory.GetLockStore(_connectionConfig.Id);
             lkStore.UpdateMessageStatus(message.GetCurrentTransferID(), MessageLockStatus.QUEUED_FOR_IMPORT);

@@ -11,6 +11,7 @@ using Galtarix.PRINOLOR.ImportConnector.Destination;
 using Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture;
 using Galtarix.PRINOLOR.ImportConnector.MessageSource.MC;
 using Galtarix.PRINOLOR.ImportConnector.Messages;
+using Galtarix.PRINOLOR.ImportConnector.Messages.Locking;
 using Microsoft.Win32;
 using PrinolorMessageServer;
 using Xunit;
@@ -110,6 +111,80 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
             Assert.Equal("Order", (string)document.Attribute("FormType"));
             Assert.Equal("Order 4711", document.Element("Field").Value);
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(batches[0]), (string)document.Element("Page").Attribute("File"))));
+        }
+
+        /// <summary>
+        /// A message an import command rejects (its attachment could not be converted and the
+        /// destination rejects on conversion errors) stays rejected to the end of the import: it
+        /// is not confirmed as imported and its batch is not stored as ready.
+        /// </summary>
+        [Fact]
+        public void ARejectedMessageStaysRejectedAndItsBatchIsNotStoredAsReady()
+        {
+            string batches = Path.Combine(CaptureServer(), "Batches");
+            List<string> before = new List<string>(Directory.Exists(batches) ? Directory.GetDirectories(batches) : new string[0]);
+            DestinationConfig destination = Destination("Orders");
+            destination.RejectOnDocConvError = true;
+            Message message = new Message { MessageId = "4713", TransferID = "T4713" };
+            Attachment page = new Attachment(1) { FileName = "order.tif", Extension = ".tif" };
+            page.Content = OrderTiff;
+            page.IsOriginal = true;
+            page.OriginalContentType = Attachment.eContentType.BINARY_IMAGE;
+            page.DocConversionError = "conversion failed";
+            message.BodyAttachments.Add(page);
+            message.BatchClassName = destination.BatchClass;
+
+            Import(destination, message);
+
+            List<string> stored = new List<string>(Directory.Exists(batches) ? Directory.GetDirectories(batches) : new string[0]);
+            stored.RemoveAll(before.Contains);
+            try
+            {
+                Assert.Equal(eMessageStatus.Rejected, message.ConfirmStatus);
+                foreach (string batch in stored)
+                {
+                    Assert.NotEqual("Ready", (string)XElement.Load(Path.Combine(batch, "batch.xml")).Attribute("State"));
+                }
+            }
+            finally
+            {
+                // The other imports count the batches of the shared capture folder.
+                foreach (string batch in stored) Directory.Delete(batch, true);
+            }
+        }
+
+        /// <summary>
+        /// The lock delete worker deletes the lock of a message whose confirmation the lock store
+        /// recorded once the OK timeout is over, and leaves the lock of a message that is being
+        /// closed into capture (the close marks it so that the cleanup cannot unlock it).
+        /// </summary>
+        [Fact]
+        public void TheLockDeleteWorkerDeletesFinishedLocksAndKeepsLocksOfBatchesBeingClosed()
+        {
+            string path = Path.Combine(Work, "locks");
+            ConfigInfo configuration = new ConfigInfo { LockStoreEnabled = true, LockStorePath = path, LockStoreOKTimeoutMin = 0, LockStoreActionTimeoutMin = 0 };
+            LockStoreFactory.SetConfig(configuration);
+            ILockStore store = LockStoreFactory.GetLockStore(77);
+            Message confirmed = new Message { TransferID = "T4714", Correlation = new byte[] { 1 } };
+            Message closing = new Message { TransferID = "T4715", Correlation = new byte[] { 2 } };
+            Assert.True(store.LockMessage(confirmed));
+            store.UpdateMessageStatus(confirmed.GetCurrentTransferID(), MessageLockStatus.Confirmed);
+            store.FreeMessage(confirmed.GetCurrentTransferID());
+            Assert.True(store.LockMessage(closing));
+            store.UpdateMessageStatus(closing.GetCurrentTransferID(), MessageLockStatus.AddPagesMsg);
+            store.FreeMessage(closing.GetCurrentTransferID());
+
+            LockDeleteWorker worker = new LockDeleteWorker(configuration);
+            worker.Start();
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (File.Exists(Path.Combine(path, "T4714")) && DateTime.Now < until)
+            {
+                System.Threading.Thread.Sleep(200);
+            }
+            worker.Stop(true, 10000, "LockDeleteWorker");
+
+            Assert.False(File.Exists(Path.Combine(path, "T4714")));
+            Assert.True(File.Exists(Path.Combine(path, "T4715")));
         }
 
         /// <summary>

@@ -399,24 +399,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
             switch (status)
             {
                 case eMessageStatus.DoRetry:
-                case eMessageStatus.MSG_RETRY:
-                case eMessageStatus.TO_BE_RETRIED:
                     return null;
                 case eMessageStatus.DoDelay:
-                case eMessageStatus.DELAYED:
-                case eMessageStatus.MSG_DELAYED:
-                case eMessageStatus.DelayedSent2KC:
                     return "DELAYED";
                 case eMessageStatus.DoReject:
-                case eMessageStatus.Rejected:
-                case eMessageStatus.REJECTED:
-                case eMessageStatus.MSG_REJECTED:
                     return "REJECTED";
                 case eMessageStatus.DoNextNode:
                 case eMessageStatus.AVAILABLE_FOR_OTHER_NODE:
                     return "NEXTNODE";
                 case eMessageStatus.DoIgnore:
-                case eMessageStatus.DONT_HANDLE_MESSAGE:
                     return "IGNORED";
                 default:
                     return "PROCESSED";

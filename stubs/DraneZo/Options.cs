@@ -129,6 +129,8 @@ namespace DraneZo
         internal override void Write(Document doc, string fileName, Stream stream)
         {
             string dir = Engine.NewTempDir();
+            if (fileName != null && Path.DirectorySeparatorChar == '/')
+                fileName = fileName.Replace('\\', '/'); // callers build Windows paths; pdftohtml takes them as names
             try
             {
                 string pdf = doc.WriteTemp(dir);

@@ -168,6 +168,7 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
             Message confirmed = new Message { TransferID = "T4714", Correlation = new byte[] { 1 } };
             Message closing = new Message { TransferID = "T4715", Correlation = new byte[] { 2 } };
             Assert.True(store.LockMessage(confirmed));
+            Assert.False(store.LockMessage(confirmed));
             store.UpdateMessageStatus(confirmed.GetCurrentTransferID(), MessageLockStatus.Confirmed);
             store.FreeMessage(confirmed.GetCurrentTransferID());
             Assert.True(store.LockMessage(closing));

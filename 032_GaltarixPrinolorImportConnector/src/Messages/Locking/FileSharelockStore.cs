@@ -92,6 +92,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
             ILockableEntity lockableMessage = null;
             bool result = false;
 
+            // A message this store already holds is refused, as the second exclusive open is on Windows.
+            if (_lockedMessages.ContainsKey(msg.GetCurrentTransferID()))
+            {
+                return false;
+            }
+
             try
             {
                 lockableMessage = new LockableMessage(msg, this);

@@ -180,7 +180,7 @@ namespace PubOperate.Tests
 
         [Theory]
         [InlineData("5,1-3,2", "1-3,5")]
-        [InlineData("7;8", "7-8")]
+        [InlineData("7;8", "7;8")]
         public void MergeNumNormalisesPageRanges(string range, string expected)
         {
             Assert.Equal(expected, PubMethod.Fpagenum.strMergeNum(range, true));

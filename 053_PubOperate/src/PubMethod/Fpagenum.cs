@@ -4,7 +4,7 @@ using System.Linq;
 namespace PubMethod
 {
     /// <summary>
-    /// 页码串处理。页码串形如 "1,3-5"（也接受 ';' 作分隔）。
+    /// 页码串处理。页码串形如 "1,3-5"；';' 分隔各组（每组一个输出文件）。
     /// </summary>
     public class Fpagenum
     {
@@ -14,14 +14,18 @@ namespace PubMethod
             return global::Util.GetPage(pageSet, count);
         }
 
-        /// <summary>整理页码串：去重、排序（bSort）并把连续页码合成 "a-b"。不能解析时原样返回。</summary>
+        /// <summary>整理页码串：逐组（';' 分隔，组保留）去重、排序（bSort）并把连续页码合成 "a-b"。不能解析时原样返回。</summary>
         public static string strMergeNum(string pageSet, bool bSort)
         {
             if (string.IsNullOrEmpty(pageSet))
             {
                 return pageSet;
             }
-            List<int> pages = GetPage(pageSet.Replace(';', ','), -1);
+            if (pageSet.Contains(";"))
+            {
+                return string.Join(";", pageSet.Split(';').Select(g => strMergeNum(g, bSort)));
+            }
+            List<int> pages = GetPage(pageSet, -1);
             if (pages == null || pages.Count == 0)
             {
                 return pageSet;

@@ -1,8 +1,9 @@
 // Stand-in for the presentation library "Aspose.Slides": presentations, slides, shapes' text,
 // slide pictures and saving. A presentation is a list of slides, each taken from a loaded .pptx
 // deck; decks in other formats are turned into .pptx by LibreOffice headless. Saving keeps and
-// orders the slides of the deck with DocumentFormat.OpenXml and converts with LibreOffice; PDF pages
-// and slide pictures come from LibreOffice's PDF of the deck and poppler-utils.
+// orders the slides of the deck (copying in those of other decks) with DocumentFormat.OpenXml and
+// converts with LibreOffice; PDF pages and slide pictures come from LibreOffice's PDF of the deck
+// and poppler-utils.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,8 +118,11 @@ namespace Aspose.Slides
             }
         }
 
-        /// <summary>The deck with only the given slides (0-based, in this order) as .pptx bytes.</summary>
-        internal byte[] Keep(IList<int> slides, SizeF? size)
+        /// <summary>
+        /// The deck with only the given slides (in this order) as .pptx bytes. Slides of other decks
+        /// are copied in with their pictures and other parts, on this deck's layout of the same type.
+        /// </summary>
+        internal byte[] Keep(IList<Slide> slides, SizeF? size)
         {
             var ms = new MemoryStream();
             ms.Write(Data, 0, Data.Length);
@@ -128,13 +132,32 @@ namespace Aspose.Slides
                 var part = doc.PresentationPart;
                 var list = part.Presentation.SlideIdList ?? part.Presentation.AppendChild(new P.SlideIdList());
                 var ids = list.Elements<P.SlideId>().ToList();
-                if (slides.Distinct().Count() != slides.Count)
+                var own = slides.Where(s => s.Deck == this).Select(s => s.Index).ToList();
+                if (own.Distinct().Count() != own.Count)
                     throw new NotSupportedException("A slide cannot be saved twice in one presentation file.");
                 foreach (var id in ids) id.Remove();
-                foreach (int i in slides) list.AppendChild(ids[i]);
+                uint next = ids.Select(id => id.Id.Value).DefaultIfEmpty(255u).Max() + 1;
+                var layouts = part.SlideMasterParts.SelectMany(m => m.SlideLayoutParts).ToList();
+                foreach (var s in slides)
+                {
+                    if (s.Deck == this) { list.AppendChild(ids[s.Index]); continue; }
+                    using (var from = s.Deck.Open())
+                    {
+                        var src = (SlidePart)from.PresentationPart.GetPartById(from.PresentationPart.Presentation.SlideIdList.Elements<P.SlideId>().ElementAt(s.Index).RelationshipId);
+                        var copy = part.AddNewPart<SlidePart>();
+                        using (var data = src.GetStream()) copy.FeedData(data);
+                        foreach (var r in src.Parts.Where(r => !(r.OpenXmlPart is SlideLayoutPart || r.OpenXmlPart is NotesSlidePart || r.OpenXmlPart is SlidePart)))
+                            copy.AddPart(r.OpenXmlPart, r.RelationshipId);
+                        foreach (var r in src.ExternalRelationships) copy.AddExternalRelationship(r.RelationshipType, r.Uri, r.Id);
+                        foreach (var r in src.HyperlinkRelationships) copy.AddHyperlinkRelationship(r.Uri, r.IsExternal, r.Id);
+                        string type = src.SlideLayoutPart.SlideLayout.Type?.InnerText;
+                        copy.AddPart(layouts.FirstOrDefault(l => l.SlideLayout.Type?.InnerText == type) ?? layouts[0], src.GetIdOfPart(src.SlideLayoutPart));
+                        list.AppendChild(new P.SlideId { Id = next++, RelationshipId = part.GetIdOfPart(copy) });
+                    }
+                }
                 for (int i = 0; i < ids.Count; i++)
                 {
-                    if (slides.Contains(i)) continue;
+                    if (own.Contains(i)) continue;
                     var slidePart = part.GetPartById(ids[i].RelationshipId.Value);
                     part.DeletePart(slidePart);
                 }
@@ -332,12 +355,10 @@ namespace Aspose.Slides
                     OfficeTools.DeleteDir(dir);
                 }
             }
-            if (decks.Count > 1)
-                throw new NotSupportedException("Slides copied from other presentations can only be saved as PDF.");
-            var deck = decks.Count == 1 ? decks[0] : Deck;
-            bool whole = slides.Count == deck.SlideIds.Count && slides.Select(s => s.Index).SequenceEqual(Enumerable.Range(0, slides.Count));
+            var deck = decks.Count > 0 ? decks[0] : Deck;
+            bool whole = decks.Count < 2 && slides.Count == deck.SlideIds.Count && slides.Select(s => s.Index).SequenceEqual(Enumerable.Range(0, slides.Count));
             SizeF? size = _slideSize.Changed ? (SizeF?)_slideSize.Size : null;
-            byte[] pptx = whole && size == null ? deck.Data : deck.Keep(slides.Select(s => s.Index).ToList(), size);
+            byte[] pptx = whole && size == null ? deck.Data : deck.Keep(slides, size);
             if (format == Export.SaveFormat.Pptx) return pptx;
             string target;
             switch (format)

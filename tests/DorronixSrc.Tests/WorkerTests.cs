@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Presentation;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -83,6 +85,36 @@ namespace DorronixSrc.Tests
             Assert.Equal(0, result.Value<int>("result"));
             Assert.Contains("licen", result.Value<string>("error"));
             Assert.False(File.Exists(P("m.pdf")));
+        }
+
+        /// <summary>A .pptx (made by LibreOffice) whose pages each hold a picture and one of the texts.</summary>
+        string Deck(string name, params string[] texts)
+        {
+            File.WriteAllText(P(name + ".fodp"), "<?xml version=\"1.0\"?><office:document xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" xmlns:draw=\"urn:oasis:names:tc:opendocument:xmlns:drawing:1.0\" xmlns:text=\"urn:oasis:names:tc:opendocument:xmlns:text:1.0\" xmlns:svg=\"urn:oasis:names:tc:opendocument:xmlns:svg-compatible:1.0\" office:mimetype=\"application/vnd.oasis.opendocument.presentation\"><office:body><office:presentation>"
+                + string.Concat(texts.Select(t => "<draw:page><draw:frame svg:x=\"2cm\" svg:y=\"2cm\" svg:width=\"10cm\" svg:height=\"2cm\"><draw:text-box><text:p>" + t + "</text:p></draw:text-box></draw:frame>"
+                    + "<draw:frame svg:x=\"2cm\" svg:y=\"6cm\" svg:width=\"2cm\" svg:height=\"2cm\"><draw:image><office:binary-data>iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==</office:binary-data></draw:image></draw:frame></draw:page>"))
+                + "</office:presentation></office:body></office:document>");
+            using (var p = Process.Start(new ProcessStartInfo("soffice", "-env:UserInstallation=file://" + dir + "/lo --headless --convert-to pptx --outdir \"" + dir + "\" \"" + P(name + ".fodp") + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+            { p.StandardOutput.ReadToEnd(); p.WaitForExit(); }
+            return P(name + ".pptx");
+        }
+
+        [Fact]
+        public void PptMergeJoinsTheDecksSlidesInOrderIntoOnePptx()
+        {
+            // Begins behind the libraries' licence activation, which the stand-ins refuse.
+            var exe = System.Reflection.Assembly.LoadFrom(Path.Combine(bin, "kdorronix.exe"));
+            var work = exe.GetType("Dorronix.Src.Operate.KOperateFactory").GetMethod("Create").Invoke(null, new[] {
+                Activator.CreateInstance(exe.GetType("Dorronix.Src.Dispatch.KLogDispatcher")), Enum.Parse(exe.GetType("Dorronix.Src.Protocol.KCommandType"), "ppt_merge") });
+            work.GetType().GetMethod("Process").Invoke(work, new object[] { 1, new JObject {
+                ["cmd"] = "ppt_merge", ["files"] = new JArray(Deck("a", "Alpha one", "Alpha two"), Deck("b", "Beta one", "Beta two")), ["target_path"] = P("m.pptx") } });
+
+            using (var doc = PresentationDocument.Open(P("m.pptx"), false))
+            {
+                var slides = doc.PresentationPart.Presentation.SlideIdList.Elements<SlideId>().Select(id => (SlidePart)doc.PresentationPart.GetPartById(id.RelationshipId)).ToList();
+                Assert.Equal(new[] { "Alpha one", "Alpha two", "Beta one", "Beta two" }, slides.Select(s => s.Slide.InnerText));
+                Assert.All(slides, s => Assert.Single(s.ImageParts));
+            }
         }
 
         [Fact]

@@ -4,7 +4,10 @@
 // chunks and gives up when the caller's stopwatch passes the timeout or when the caller clears
 // FastCopyThread, and FileText asks the host for a document's text through GetDocumentText.
 // The KH document store (documents by track reference and version) is the product's database, which
-// is not here: those members fail with an InvalidOperationException.
+// is not here; its stand-in is a folder named by DocumentStore (the environment variable
+// KH_DOCUMENT_STORE unless the host sets it): a document is put there as the one file in
+// <store>/<track reference>/<version>/, e.g. <store>/1001/0/letter.docx (the callers ask for
+// version 0). A version that is not there fails with an InvalidOperationException.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -34,6 +37,9 @@ namespace GarlaZo
 
         /// <summary>Set when documents are kept in cloud blob storage rather than on file shares.</summary>
         public static bool UseAzureBlobStorage { get; set; }
+
+        /// <summary>The folder that stands in for the KH document store (see the top of this file).</summary>
+        public static string DocumentStore { get; set; } = Environment.GetEnvironmentVariable("KH_DOCUMENT_STORE");
 
         /// <summary>
         /// The thread whose timed copy may run. A copy started on this thread stops as soon as the
@@ -212,20 +218,26 @@ namespace GarlaZo
         /// <summary>Copies a version of a document from the KH document store.</summary>
         public static void FileCopy(int nTrackReference, int nVersion, string sTo, TimeSpan oTimeout)
         {
-            throw NoDocumentStore(nTrackReference, nVersion);
+            FileCopy(StoredFile(nTrackReference, nVersion), sTo, true, oTimeout, false);
         }
 
         /// <summary>Fetches a version of a document from the KH document store into sFolder and returns its path.</summary>
         public static string FileGetForOpen(int nTrackReference, int nVersion, string sFolder)
         {
-            throw NoDocumentStore(nTrackReference, nVersion);
+            string sFrom = StoredFile(nTrackReference, nVersion);
+            string sTo = Path.Combine(sFolder, Path.GetFileName(sFrom));
+            FileCopy(sFrom, sTo, true);
+            return sTo;
         }
 
         #endregion
 
-        private static InvalidOperationException NoDocumentStore(int nTrackReference, int nVersion)
+        private static string StoredFile(int nTrackReference, int nVersion)
         {
-            return new InvalidOperationException("The KH document store is not available: document " + nTrackReference + " version " + nVersion + " cannot be fetched.");
+            string sFolder = Path.Combine(DocumentStore ?? string.Empty, nTrackReference.ToString(), nVersion.ToString());
+            if (string.IsNullOrEmpty(DocumentStore) || !Directory.Exists(sFolder) || Directory.GetFiles(sFolder).Length == 0)
+                throw new InvalidOperationException("Document " + nTrackReference + " version " + nVersion + " is not in the KH document store.");
+            return Directory.GetFiles(sFolder)[0];
         }
 
         private static int ElapsedMilliseconds(Stopwatch oOwnWatch)

@@ -1199,13 +1199,15 @@ internal class PDFConverter
 
     /// <summary>
     /// Returns an automation object for a ProgID, preferring an instance that is already running.
-    /// It returns null when all three attempts fail, and every failure is swallowed. DebuggerHidden
-    /// keeps the debugger from stepping into or stopping inside this method.
+    /// Where the runtime has no COM activation (Mono), the Office stand-in's application class for the
+    /// ProgID is created instead. It returns null when all attempts fail, and every failure is
+    /// swallowed. DebuggerHidden keeps the debugger from stepping into or stopping inside this method.
     /// </summary>
     [DebuggerHidden]
     public static object GetOrCreateCOMObject(string sTypeName)
     {
         object activeObject = null;
+        bool bNoCOM = false;
         try
         {
             // GetActiveObject looks up an instance registered as running. It throws when none is
@@ -1215,6 +1217,7 @@ internal class PDFConverter
         catch (Exception ex)
         {
             ProjectData.SetProjectError(ex);
+            bNoCOM = ex is NotImplementedException;
             ProjectData.ClearProjectError();
         }
         if (activeObject != null)
@@ -1247,6 +1250,11 @@ internal class PDFConverter
             ProjectData.SetProjectError(ex3);
             ProjectData.ClearProjectError();
         }
+        // No COM activation (GetActiveObject not implemented): "Word.Application" is the stand-in's
+        // Microsoft.Office.Interop.Word.Application in the assembly Microsoft.Office.Interop.Word.
+        Type oStandIn = bNoCOM ? Type.GetType("Microsoft.Office.Interop." + sTypeName + ", Microsoft.Office.Interop." + sTypeName.Split('.')[0]) : null;
+        if (activeObject == null && oStandIn != null)
+            activeObject = Activator.CreateInstance(oStandIn);
         // The result can be null. Callers such as the Excel case then fail on first member access
         // and take their catch path.
         return activeObject;

@@ -57,8 +57,21 @@ namespace KHPreviewControl.Tests
             Assert.False(FastChecks.FastFileCopy(sEmpty, Path.Combine(msFolder, "e2.txt")));
             Assert.False(FastChecks.FastFileExists(Path.Combine(msFolder, "missing.txt")));
             Assert.False(FastChecks.FastFileCopy(Path.Combine(msFolder, "missing.txt"), Path.Combine(msFolder, "m2.txt")));
-            // Documents by track reference live in the KH document store, which is not here.
+            // Track reference 1234 is not in the KH document store.
+            GarlaZo.NetworkSecurity.DocumentStore = msFolder;
             Assert.False(FastChecks.FastFileCopy(1234, 1, Path.Combine(msFolder, "t.txt")));
+        }
+
+        [Fact]
+        public void StoredVersionIsCopiedToThePreviewDocument()
+        {
+            Directory.CreateDirectory(Path.Combine(msFolder, "store", "1001", "0"));
+            File.WriteAllText(Path.Combine(msFolder, "store", "1001", "0", "lease.txt"), "Tenancy agreement");
+            GarlaZo.NetworkSecurity.DocumentStore = Path.Combine(msFolder, "store");
+            string sTo = Path.Combine(msFolder, "preview-lease.txt");
+
+            Assert.True(FastChecks.FastFileCopy(1001, 0, sTo));
+            Assert.Equal("Tenancy agreement", File.ReadAllText(sTo));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using Aspose.Excel;
+using System.Globalization;
 using System.Reflection;
 
 using log4net;
@@ -63,11 +64,29 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 		}
 
 		/// <summary>
-		/// None of the sheet properties are applied here: no sheet is created, and the tab name and
-		/// default sizes are never read, so only the child tasks act on ParentExcel.CurrentSheet.
+		/// A fresh workbook has one sheet, which the first &lt;sheet&gt; of the excel takes; each later
+		/// one adds its own. The sheet is named, given its defaults and made ParentExcel.CurrentSheet
+		/// before the child tasks run.
 		/// </summary>
 		protected override void ExecuteTask()
 		{
+			ExcelItem excel = ParentExcel;
+			Worksheets sheets = excel.CurrentExcel.Worksheets;
+			Worksheet sheet = excel.XmlNode.SelectSingleNode(".//sheet") == XmlNode ? sheets[0] : sheets[sheets.Add()];
+
+			if (TabName != null) sheet.Name = TabName;
+			if (DefaultColWidth != null) sheet.Cells.StandardWidth = double.Parse(DefaultColWidth, CultureInfo.InvariantCulture);
+			if (DefaultRowHeight != null) sheet.Cells.StandardHeight = double.Parse(DefaultRowHeight, CultureInfo.InvariantCulture);
+			if (DefaultVertTextAlign != null)
+			{
+				Style style = excel.CurrentExcel.Styles[excel.CurrentExcel.Styles.Add()];
+				style.VerticalAlignment = getAlignment(DefaultVertTextAlign);
+				StyleFlag flag = new StyleFlag();
+				flag.VerticalAlignment = true;
+				sheet.Cells.ApplyStyle(style, flag);
+			}
+			excel.CurrentSheet = sheet;
+
 			base.ExecuteTask();
 		}
 	}

@@ -58,6 +58,9 @@ namespace Aspose.Excel
 
         public int Count => All.Count;
 
+        /// <summary>Adds a sheet named "SheetN" and returns its index.</summary>
+        public int Add() => Add("Sheet" + (All.Count + 1));
+
         public int Add(string name)
         {
             All.Add(new Worksheet(name));
@@ -130,6 +133,12 @@ namespace Aspose.Excel
             VerticalAlignment = style.VerticalAlignment;
             Number = style.Number;
         }
+    }
+
+    /// <summary>Which properties of a style Cells.ApplyStyle applies.</summary>
+    public class StyleFlag
+    {
+        public bool VerticalAlignment { get; set; }
     }
 
     public class Cell
@@ -238,6 +247,29 @@ namespace Aspose.Excel
         static long Key(int row, int column) => ((long)row << 8) | (uint)column;
 
         internal IEnumerable<Cell> All => cells.Values;
+
+        /// <summary>The sheet's own default style (written as every column's style), once ApplyStyle set it.</summary>
+        internal Style SheetStyle;
+
+        /// <summary>Default column width in characters.</summary>
+        public double StandardWidth { get; set; } = 8.43;
+
+        /// <summary>Default row height in points.</summary>
+        public double StandardHeight { get; set; } = 12.75;
+
+        /// <summary>Gives the whole sheet (its cells and its default) the flagged properties of the style.</summary>
+        public void ApplyStyle(Style style, StyleFlag flag)
+        {
+            if (!flag.VerticalAlignment) return;
+            (SheetStyle ?? (SheetStyle = new Style())).VerticalAlignment = style.VerticalAlignment;
+            foreach (var cell in cells.Values)
+            {
+                var own = new Style();
+                own.Copy(cell.Style);
+                own.VerticalAlignment = style.VerticalAlignment;
+                cell.Style = own;
+            }
+        }
 
         public Cell this[int row, byte column]
         {
@@ -402,6 +434,14 @@ namespace Aspose.Excel
         internal void WriteTo(HSSFWorkbook book, Dictionary<Style, ICellStyle> styles)
         {
             var sheet = book.CreateSheet(Name);
+            sheet.DefaultColumnWidth = Cells.StandardWidth;
+            sheet.DefaultRowHeightInPoints = (float)Cells.StandardHeight;
+            if (Cells.SheetStyle != null)
+            {
+                var cs = ToNpoi(book, Cells.SheetStyle);
+                for (int c = 0; c < 256; c++)
+                    sheet.SetDefaultColumnStyle(c, cs);
+            }
             foreach (var c in Cells.All)
             {
                 var row = sheet.GetRow(c.Row) ?? sheet.CreateRow(c.Row);

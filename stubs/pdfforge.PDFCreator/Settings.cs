@@ -317,8 +317,8 @@ namespace pdfforge.PDFCreator.Conversion.Settings
         public Stamping()
         {
             StampText = "";
-            FontName = "Arial";
-            PostScriptFontName = "ArialMT";
+            FontName = "DejaVu Sans";
+            PostScriptFontName = "DejaVuSans";
             FontSize = 48;
             Color = Color.FromArgb(0xE4, 0xE4, 0xE4);
         }

@@ -97,6 +97,23 @@ namespace AsposeReportFormatterExcelTasks.Tests
         }
 
         [Fact]
+        public void EachSheetElementWritesItsOwnNamedSheet()
+        {
+            var book = Run("<excel filename='$DIR/out.xls'>" +
+                           "<sheet tabname='A'><cell left='0' top='0' text='a' datatype='string'/></sheet>" +
+                           "<sheet tabname='B' defaultcolwidth='20' defaultverttextalign='top'><cell left='1' top='1' text='b' datatype='string'/></sheet>" +
+                           "</excel>").Workbook;
+            ISheet a = book.GetSheetAt(0), b = book.GetSheetAt(1);
+            Assert.Equal(new[] { "A", "B" }, new[] { a.SheetName, b.SheetName });
+            Assert.Equal("a", At(a, 0, 0).StringCellValue);
+            Assert.True(Blank(At(a, 1, 1)));
+            Assert.Equal("b", At(b, 1, 1).StringCellValue);
+            Assert.True(Blank(At(b, 0, 0)));
+            Assert.Equal(20, b.DefaultColumnWidth);
+            Assert.Equal(VerticalAlignment.Top, b.GetColumnStyle(3).VerticalAlignment);
+        }
+
+        [Fact]
         public void ItemOutsideAnExcelIsAReportError()
         {
             var ex = Assert.Throws<ReportException>(() => Run("<cell left='0' top='0' text='x' datatype='string'/>"));

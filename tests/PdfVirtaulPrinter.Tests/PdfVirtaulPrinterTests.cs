@@ -165,6 +165,32 @@ namespace PdfVirtaulPrinter.Tests
         }
 
         [Fact]
+        public void Export_StampsTheWatermarkOnEveryPage()
+        {
+            // The font list is Windows' one in Mono's registry; this machine's DejaVu Sans is registered there.
+            const string fonts = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts";
+            using (var key = Registry.LocalMachine.CreateSubKey(fonts))
+                key.SetValue(printer, "/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf");
+            string result = Path.Combine(dir, "out", "stamped.pdf");
+            string output;
+            try
+            {
+                Assert.Equal(1, Run(out output, "export", printer, MakeIni("job.ini", "0", MakePdf("a.pdf", 2)), result, "CONFIDENTIAL"));
+            }
+            finally
+            {
+                using (var key = Registry.LocalMachine.CreateSubKey(fonts))
+                    key.DeleteValue(printer);
+            }
+
+            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-raw \"" + result + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            // The turned text comes out one letter a line.
+            string[] pages = pdftotext.StandardOutput.ReadToEnd().Replace("\n", "").Split('\f');
+            pdftotext.WaitForExit();
+            Assert.All(new[] { pages[0], pages[1] }, page => Assert.Contains("CONFIDENTIAL", page));
+        }
+
+        [Fact]
         public void Export_NumbersPageImagesAndHonoursThePageCount()
         {
             string pdf = MakePdf("a.pdf", 2);

@@ -769,10 +769,10 @@ namespace PdfVirtaulPrinter
 
             var names = fontsKey.GetValueNames();
 
-            // The Fonts folder is taken as a sibling of the System folder. Registry values that
-            // hold an absolute path override it, because Path.Combine returns the second path when
-            // it is rooted.
-            var windowsFontDir = Path.Combine(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName, "Fonts");
+            // Relative values are taken in the system's Fonts folder. Registry values that hold an
+            // absolute path override it, because Path.Combine returns the second path when it is
+            // rooted.
+            var windowsFontDir = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
 
             foreach (var name in names)
             {

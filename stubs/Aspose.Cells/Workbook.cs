@@ -565,7 +565,7 @@ namespace Aspose.Cells
             set
             {
                 _printArea = value;
-                if (!string.IsNullOrEmpty(value)) _sheet.Book.Book.SetPrintArea(_sheet.Index, value);
+                ApplyTo(_sheet.Book.Book, _sheet.Index);
             }
         }
 
@@ -592,7 +592,9 @@ namespace Aspose.Cells
 
         internal void ApplyTo(IWorkbook book, int index)
         {
-            if (!string.IsNullOrEmpty(_printArea)) book.SetPrintArea(index, _printArea);
+            // Written absolute ($A$1:$J$40): LibreOffice ignores a relative print area.
+            if (!string.IsNullOrEmpty(_printArea))
+                book.SetPrintArea(index, string.Join(",", _printArea.Split(',').Select(a => CellRangeAddress.ValueOf(a.Trim()).FormatAsString(null, true))));
         }
     }
 

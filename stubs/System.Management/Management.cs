@@ -297,7 +297,7 @@ namespace System.Management
                 ulong size = 0, free = 0;
                 try
                 {
-                    var drive = new DriveInfo(mountPoint);
+                    var drive = new Mono.Unix.UnixDriveInfo(mountPoint);
                     size = (ulong)drive.TotalSize;
                     free = (ulong)drive.TotalFreeSpace;
                 }

@@ -89,6 +89,8 @@ namespace ZenbeMex
         // The loaded bytes and their format (extension without dot) while the document is unchanged.
         byte[] _data;
         string _ext;
+        // The HTML file it was loaded from: converted in place while unchanged, so relative links resolve.
+        string _file;
         // The open .docx package once the document is edited.
         MemoryStream _stream;
         internal WordprocessingDocument Package;
@@ -120,7 +122,7 @@ namespace ZenbeMex
         {
             if (!File.Exists(fileName))
                 throw new FileNotFoundException("The document file was not found.", fileName);
-            Init(File.ReadAllBytes(fileName), Path.GetExtension(fileName).TrimStart('.').ToLowerInvariant(), loadOptions);
+            Init(File.ReadAllBytes(fileName), Path.GetExtension(fileName).TrimStart('.').ToLowerInvariant(), loadOptions, fileName);
         }
 
         public Document(Stream stream) : this(stream, null)
@@ -132,13 +134,14 @@ namespace ZenbeMex
             Init(OfficeTools.ReadAll(stream), null, loadOptions);
         }
 
-        void Init(byte[] data, string extHint, Loading.LoadOptions loadOptions)
+        void Init(byte[] data, string extHint, Loading.LoadOptions loadOptions, string file = null)
         {
             if (data.Length == 0)
                 throw new UnsupportedFileFormatException("The document is empty.");
             string ext = FormatOf(data, extHint, loadOptions == null ? LoadFormat.Auto : loadOptions.LoadFormat);
             if (ext == "doc" && IsEncrypted(data))
                 throw new IncorrectPasswordException("The document is encrypted and cannot be opened without its password.");
+            if (ext == "html") _file = file;
             if (ext == "mht")
             {
                 // LibreOffice reads no web archives: the archive's HTML part is loaded.
@@ -321,8 +324,9 @@ namespace ZenbeMex
             string dir = OfficeTools.NewTempDir();
             try
             {
-                string input = Path.Combine(dir, "document." + ext);
-                File.WriteAllBytes(input, data);
+                bool inPlace = ext == "html" && File.Exists(_file) && File.ReadAllBytes(_file).SequenceEqual(data);
+                string input = inPlace ? _file : Path.Combine(dir, "document." + ext);
+                if (!inPlace) File.WriteAllBytes(input, data);
                 string outDir = Path.Combine(dir, "out");
                 Directory.CreateDirectory(outDir);
                 string filter = null;

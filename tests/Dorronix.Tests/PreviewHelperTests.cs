@@ -92,6 +92,19 @@ namespace Dorronix.Tests
             byte[] jpg = File.ReadAllBytes(Path.ChangeExtension(src, ".bmp"));
             Assert.Equal(0xFF, jpg[0]);
             Assert.Equal(0xD8, jpg[1]);
+
+            // A 50-row, 12-column sheet: only the print area A1:J40 is drawn, so L50 is left out.
+            string wide = Path.Combine(_dir, "wide.xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet();
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("A1");
+            sheet.CreateRow(49).CreateCell(11).SetCellValue("L50");
+            using (var fs = File.Create(wide)) book.Write(fs);
+            Handle("HandleExcel", wide);
+            using (var img = new Bitmap(Path.ChangeExtension(wide, ".bmp")))
+                for (int y = img.Height / 2; y < img.Height; y += 2)
+                    for (int x = 0; x < img.Width; x += 2)
+                        Assert.True(img.GetPixel(x, y).GetBrightness() > 0.5f, "drawn at " + x + "," + y);
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace NetMappedDrive.Tests
                 "/dev/vda1 / ext4 rw,relatime 0 0",
                 "proc /proc proc rw 0 0",
                 "//fileserver/public " + share.Replace(" ", "\\040") + " cifs rw 0 0",
-                "nas:/export/home " + Path.Combine(_dir, "home") + " nfs4 rw 0 0");
+                "nas:/export/home /dev/shm nfs4 rw 0 0");
 
             Assert.True(WaitFor(() => File.Exists(Response) && File.ReadAllText(Response).Contains("[mappeddrive1]")));
             Thread.Sleep(300);
@@ -83,6 +83,8 @@ namespace NetMappedDrive.Tests
             Assert.True(ulong.Parse(lines[4].Substring(5)) > 0);
             Assert.Equal("[mappeddrive1]", lines[5]);
             Assert.Equal("ProviderName=nas:/export/home", lines[7]);
+            // Each mount's own statvfs sizes: the temp folder's file system is not /dev/shm's.
+            Assert.NotEqual(lines[4], lines[9]);
             Assert.Equal(10, lines.Length);
         }
 

@@ -136,11 +136,16 @@ namespace convTools.Tests
         [Fact]
         public void HtmlToPdfIgnoresThePageSize()
         {
-            File.WriteAllText(Out("in.html"), "<html><body><h1>Hello HTML</h1><p>Second line.</p></body></html>");
-            Main("4000", Out("in.html"), _dir, Out("in.pdf"), "100", "100");
+            Directory.CreateDirectory(Out("imgdir"));
+            using (var bmp = new Bitmap(60, 40))
+                bmp.Save(Out("imgdir/pic1.png"), System.Drawing.Imaging.ImageFormat.Png);
+            File.WriteAllText(Out("in.html"), "<html><body><h1>Hello HTML</h1><p>Second line.</p><img src=\"imgdir/pic1.png\"></body></html>");
+            Main("4000", Out("in.html"), Out("imgdir"), Out("in.pdf"), "100", "100");
             string text = Tool("pdftotext", Out("in.pdf"), "-");
             Assert.Contains("Hello HTML", text);
             Assert.Contains("Second line.", text);
+            // The picture's relative path resolves against the HTML file's folder.
+            Assert.Equal(1, Images(Out("in.pdf")));
         }
 
         [Fact]

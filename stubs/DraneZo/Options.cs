@@ -119,7 +119,7 @@ namespace DraneZo
 
     public enum HtmlDocumentType { Xhtml, Html5 }
 
-    /// <summary>PDF to HTML with poppler's pdftohtml (one page file with its pictures beside it).</summary>
+    /// <summary>PDF to HTML with poppler's pdftohtml: one page file, its pictures and style.css in &lt;name&gt;_files beside it.</summary>
     public sealed class HtmlSaveOptions : SaveOptions
     {
         public bool FixedLayout { get; set; }
@@ -136,27 +136,24 @@ namespace DraneZo
                 string pdf = doc.WriteTemp(dir);
                 string outDir = fileName != null ? Path.GetDirectoryName(Path.GetFullPath(fileName)) : dir;
                 string name = fileName != null ? Path.GetFileNameWithoutExtension(fileName) : "out";
+                string files = Path.Combine(outDir, name + "_files");
+                Directory.CreateDirectory(files);
                 var args = new List<string> { "-s", "-noframes", "-q", "-enc", "UTF-8" };
                 if (FixedLayout) args.Add("-c");
                 args.Add(pdf);
-                args.Add(Path.Combine(outDir, name));
+                args.Add(Path.Combine(files, name));
                 var r = Engine.Run("pdftohtml", args, dir);
-                string produced = Path.Combine(outDir, name + ".html");
+                string produced = Path.Combine(files, name + ".html");
                 if (!File.Exists(produced))
                     throw new PdfException("pdftohtml failed: " + r.Item3.Trim());
-                if (fileName != null)
-                {
-                    if (!string.Equals(Path.GetFullPath(produced), Path.GetFullPath(fileName), StringComparison.Ordinal))
-                    {
-                        if (File.Exists(fileName)) File.Delete(fileName);
-                        File.Move(produced, fileName);
-                    }
-                }
-                else
-                {
-                    byte[] b = File.ReadAllBytes(produced);
-                    stream.Write(b, 0, b.Length);
-                }
+                var css = new System.Text.StringBuilder();
+                string html = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(produced), @"<style type=""text/css"">\s*<!--(.*?)-->\s*</style>",
+                    m => { css.AppendLine(m.Groups[1].Value); return ""; }, System.Text.RegularExpressions.RegexOptions.Singleline)
+                    .Replace(" src=\"", " src=\"" + name + "_files/")
+                    .Replace("</head>", "<link rel=\"stylesheet\" type=\"text/css\" href=\"" + name + "_files/style.css\"/>\n</head>");
+                File.Delete(produced);
+                Output(System.Text.Encoding.UTF8.GetBytes(html), fileName, stream);
+                File.WriteAllText(Path.Combine(files, "style.css"), css.ToString()); // last: callers wait for it
             }
             finally { Engine.DeleteDir(dir); }
         }

@@ -118,9 +118,32 @@ namespace DraneZo
             }
         }
 
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<PdfDictionary, Dictionary<string, string>> imageNames =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<PdfDictionary, Dictionary<string, string>>();
+
         public void AddStamp(Stamp stamp)
         {
+            var keys = PdfPage.Resources.Elements.GetDictionary("/XObject")?.Elements.Keys.ToList() ?? new List<string>();
+            var contents = PdfPage.Contents.Elements.ToList();
             stamp.Put(this);
+            // PDFsharp names the pictures it adds /I<n> (and keeps using that name where pages share resources);
+            // this library names them /Im<n>, in the resources and in the new content.
+            var xo = PdfPage.Resources.Elements.GetDictionary("/XObject");
+            if (xo != null)
+            {
+                var names = imageNames.GetOrCreateValue(xo);
+                foreach (var key in xo.Elements.Keys.Except(keys).Where(k => xo.Elements.GetDictionary(k)?.Elements.GetName("/Subtype") == "/Image").ToList())
+                {
+                    int n = 0;
+                    while (xo.Elements.ContainsKey("/Im" + n)) n++;
+                    xo.Elements[names[key] = "/Im" + n] = xo.Elements[key];
+                    xo.Elements.Remove(key);
+                }
+                var latin1 = System.Text.Encoding.GetEncoding(28591);
+                foreach (var c in PdfPage.Contents.Elements.Except(contents).Select(i => (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)i).Value))
+                    c.Stream.Value = latin1.GetBytes(System.Text.RegularExpressions.Regex.Replace(latin1.GetString(c.Stream.Value), @"/I\d+(?= Do)",
+                        m => names.TryGetValue(m.Value, out var v) ? v : m.Value));
+            }
             Owner.Touch();
         }
 

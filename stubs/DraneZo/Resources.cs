@@ -35,14 +35,18 @@ namespace DraneZo
         readonly Document owner;
         internal readonly PdfDictionary Dict;
 
-        internal XImage(Document owner, string name, PdfDictionary d)
+        internal XImage(Document owner, string key, PdfDictionary d)
         {
             this.owner = owner;
-            Name = name;
+            Key = key;
             Dict = d;
         }
 
-        public string Name { get; }
+        /// <summary>The resource name the page calls the picture by.</summary>
+        internal string Key { get; }
+
+        /// <summary>The picture's own /Name entry ("" when it has none).</summary>
+        public string Name => Dict.Elements.GetName("/Name").TrimStart('/');
         public int Width => Dict.Elements.GetInteger("/Width");
         public int Height => Dict.Elements.GetInteger("/Height");
 
@@ -200,18 +204,18 @@ namespace DraneZo
 
         public XImage this[int index] => Items()[index - 1];
 
-        public string[] Names => Items().Select(i => i.Name).ToArray();
+        public string[] Names => Items().Select(i => i.Key).ToArray();
 
         public void Delete(int index)
         {
             var img = this[index];
-            xobjects.Elements.Remove("/" + img.Name);
+            xobjects.Elements.Remove("/" + img.Key);
             owner?.Touch();
         }
 
         public void Delete() 
         {
-            foreach (var i in Items()) xobjects.Elements.Remove("/" + i.Name);
+            foreach (var i in Items()) xobjects.Elements.Remove("/" + i.Key);
             owner?.Touch();
         }
 

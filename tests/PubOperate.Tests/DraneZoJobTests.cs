@@ -1,0 +1,56 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace PubOperate.Tests
+{
+    public class DraneZoJobTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "dranezojob-" + Guid.NewGuid().ToString("N"));
+
+        public DraneZoJobTests() { Directory.CreateDirectory(dir); }
+        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+
+        string TwoPagePdf()
+        {
+            var doc = new DraneZo.Document();
+            foreach (var t in new[] { "alpha page", "beta page" }) doc.Pages.Add().Paragraphs.Add(new DraneZo.Text.TextFragment(t));
+            string f = Path.Combine(dir, "a.pdf");
+            doc.Save(f);
+            return f;
+        }
+
+        static int Images(string pdf, int page) => new DraneZo.Document(pdf).Pages[page].Resources.Images.Count;
+
+        [Fact]
+        public void DeleteWatermarkTakesOffThePictureTheAddTaskPut()
+        {
+            string input = TwoPagePdf(), mark = Path.Combine(dir, "mark.png"), ini = Path.Combine(dir, "w.ini");
+            using (var bmp = new Bitmap(80, 40)) { using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Red); bmp.Save(mark); }
+            Assert.Equal(0, new OperPdf("100", "", "pdfaddwatermark", input, dir, ini, "", dir, "", "", "", "2", mark, "5", "0", "50").intResult);
+            string marked = Path.Combine(dir, "a_watermark.pdf");
+            Assert.Equal(1, Images(marked, 2));
+
+            Assert.Equal(0, new OperPdf("", "", "pdfdeletewatermark", marked, dir, ini, "", dir, "", "", "", "", "", "", "", "").intResult);
+            string output = Path.Combine(dir, "a_watermark_deletewatermark.pdf");
+            Assert.Equal(0, Images(output, 1));
+            Assert.Equal(0, Images(output, 2));
+        }
+
+        [Fact]
+        public void ToHtmlWritesThePageAndItsStyleSheetFolder()
+        {
+            string input = TwoPagePdf(), ini = Path.Combine(dir, "h.ini");
+            ToHtml task = null;
+            // The task waits for a_files/style.css and never returns without it.
+            Assert.True(Task.Run(() => task = new ToHtml("pdf2html", input, dir, ini, "", dir, ".html", "")).Wait(60000));
+            Assert.Equal(0, task.intResult);
+            string html = File.ReadAllText(Path.Combine(dir, "a.html")).Replace("&#160;", " ");
+            Assert.Contains("alpha page", html);
+            Assert.Contains("beta page", html);
+            Assert.True(File.Exists(Path.Combine(dir, "a_files", "style.css")));
+        }
+    }
+}

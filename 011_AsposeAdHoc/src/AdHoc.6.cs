@@ -171,7 +171,7 @@ namespace Aspose.AdHoc
                         bDescending = false;
                     }
 
-                    if (string.Compare(GetKey(sOrderBy), "") != 0)
+                    if (!string.IsNullOrEmpty(GetKey(sOrderBy)))
                     {
                         oLst5.SelectedIndex = -1;
                         // FindByText returns null if the display name is not in oLst5, for example
@@ -251,7 +251,7 @@ namespace Aspose.AdHoc
 
                 for (i = 0; i <= vFlds.GetUpperBound(0); i++)
                 {
-                    if (string.Compare(GetKey(vFlds[i]), "") != 0)
+                    if (!string.IsNullOrEmpty(GetKey(vFlds[i])))
                     {
                         oLst1.SelectedIndex = -1;
                         oLst1.Items.FindByText(StringType.FromObject(GetKeyVal(GetKey(vFlds[i]), KeyValType.FIELD_DISP_NAME))).Selected = true;
@@ -290,7 +290,7 @@ namespace Aspose.AdHoc
             // Right.
             int i = sSQL.IndexOf(" ") + 1;
             int j = sSQL.IndexOf(" FROM ") + 1;
-            string sTable, sOrderBy = default;
+            string sTable, sOrderBy = "";
             string sSelect = Strings.Mid(sSQL, i + 1, j - i - 1);
             // Six is the length of " FROM ", and i is now the 1-based start of the table name.
             i = j + 6;

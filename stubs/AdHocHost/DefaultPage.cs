@@ -1,6 +1,7 @@
 // Stand-in host page for the query-wizard control Aspose.AdHoc.AdHoc (a short example doing the
-// host's part): binds a table of orders to the wizard on the first request, and when the user
-// finishes the wizard shows the SQL it built, its readable filter and the matching rows.
+// host's part): binds a table of orders to the wizard on the first request (and loads a saved
+// statement given as ?sql=...), and when the user finishes the wizard shows the SQL it built, its
+// readable filter and the matching rows.
 using System;
 using System.Data;
 using System.Web.UI;
@@ -43,6 +44,10 @@ namespace AdHocHost
                 AdHoc1.TableName = "Orders";
                 AdHoc1.DataSource = Orders();
                 AdHoc1.DataBind();
+                // A saved statement (?sql=...) is loaded into the wizard; a load error shows in place of the SQL.
+                if (Request.QueryString["sql"] != null)
+                    try { AdHoc1.ParseSQLStatement(Request.QueryString["sql"], true); }
+                    catch (Exception ex) { Sql.Text = Server.HtmlEncode(ex.Message); }
             }
         }
 

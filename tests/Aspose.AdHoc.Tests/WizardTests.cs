@@ -38,19 +38,19 @@ namespace Aspose.AdHoc.Tests
         private string _cookie;
         public string Page;
 
-        public Browser(RequestHandler handler)
+        public Browser(RequestHandler handler, string query = "")
         {
             _handler = handler;
-            Send("GET", null);
+            Send("GET", null, query);
         }
 
-        private void Send(string method, Dictionary<string, string> form)
+        private void Send(string method, Dictionary<string, string> form, string query = "")
         {
             byte[] body = form == null ? new byte[0] : Encoding.UTF8.GetBytes(string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value))));
             List<string> names = new List<string>(), values = new List<string>();
             if (form != null) { names.Add("Content-Type"); values.Add("application/x-www-form-urlencoded"); names.Add("Content-Length"); values.Add(body.Length.ToString()); }
             if (_cookie != null) { names.Add("Cookie"); values.Add(_cookie); }
-            ResponseData response = _handler.Process(new RequestData { Method = method, Path = "/Default.aspx", Query = string.Empty, HeaderNames = names.ToArray(), HeaderValues = values.ToArray(), Body = body });
+            ResponseData response = _handler.Process(new RequestData { Method = method, Path = "/Default.aspx", Query = query, HeaderNames = names.ToArray(), HeaderValues = values.ToArray(), Body = body });
             Page = Encoding.UTF8.GetString(response.Body);
             Assert.True(response.Status == 200, Page);
             int set = response.HeaderNames.FindIndex(h => h.Equals("Set-Cookie", StringComparison.OrdinalIgnoreCase));
@@ -104,6 +104,22 @@ namespace Aspose.AdHoc.Tests
         }
 
         [Fact]
+        public void ASavedStatementLoadsIntoTheWizard()
+        {
+            Browser browser = new Browser(_site.Handler, "sql=" + HttpUtility.UrlEncode("SELECT [Customer], [Amount] FROM [Orders] WHERE (([Amount] > 450))"));
+            Assert.Contains("<span id=\"Sql\"></span>", browser.Page);
+            browser.Post("AdHoc1$cmdNav2", "Next");
+            browser.Post("AdHoc1$cmdNav2", "Next");
+            browser.Post("AdHoc1$cmdNav2", "Finish");
+            Assert.Contains("<span id=\"Sql\">SELECT [Customer], [Amount] FROM [Orders] WHERE (([Amount] &gt; 450))</span>", browser.Page);
+            Assert.Contains("<td>RICSU</td>", browser.Page);
+            Assert.DoesNotContain("<td>SIMOB</td>", browser.Page);
+
+            foreach (string unknown in new[] { "SELECT [Customer], [Region] FROM [Orders]", "SELECT [Customer] FROM [Orders] ORDER BY [Region]" })
+                Assert.Contains("<span id=\"Sql\">ParseSQLStatement: Field(Region) not found in current data.</span>", new Browser(_site.Handler, "sql=" + HttpUtility.UrlEncode(unknown)).Page);
+        }
+
+        [Fact]
         public void NextWithoutFieldsAndRuleWithoutOperatorOnlyWarn()
         {
             Browser browser = new Browser(_site.Handler);
@@ -113,6 +129,7 @@ namespace Aspose.AdHoc.Tests
 
             browser.Post("AdHoc1$cmdAHs2", "Add All Fields");
             browser.Post("AdHoc1$cmdNav2", "Next");
+            Assert.Contains("name=\"AdHoc1$cmdAHw12\" value=\"Clear / Restart\"", browser.Page);
             browser.Post("AdHoc1$cmdAHw11", "Add Rule");
             Assert.Contains("alert('The rule is incomplete.')", browser.Page);
         }

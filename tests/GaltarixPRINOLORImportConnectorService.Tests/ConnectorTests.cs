@@ -189,6 +189,24 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
         }
 
         /// <summary>
+        /// The lock delete worker takes over a lock file by transfer ID: a second lock of an ID the
+        /// store holds is refused and locking stays on for the connection.
+        /// </summary>
+        [Fact]
+        public void ASecondLockByTransferIdIsRefusedAndTheStoreStaysOn()
+        {
+            LockStoreFactory.SetConfig(new ConfigInfo { LockStoreEnabled = true, LockStorePath = Path.Combine(Work, "locks-by-id") });
+            ILockStore store = LockStoreFactory.GetLockStore(78);
+            Assert.True(store.LockMessage(new Message { TransferID = "T4716", Correlation = new byte[] { 3 } }));
+            store.FreeMessage("T4716");
+
+            Assert.True(store.LockMessage("T4716"));
+            Assert.False(store.LockMessage("T4716"));
+            Assert.Same(store, LockStoreFactory.GetLockStore(78));
+            Assert.False(LockStoreFactory.GetLockStore(78).LockMessage("T4716"));
+        }
+
+        /// <summary>
         /// A destination whose batch class capture does not publish stops the import with a
         /// configuration error; no batch is stored and the message is not marked imported.
         /// </summary>

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using Microsoft.Win32;
+using Xunit;
+
+// Forms are built by more than one test class: under Mono they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace GaltarixPrinolorImportConnector.Tests
 {

@@ -61,6 +61,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
         public bool LockMessage(string transferID)
         {
             ILockableEntity lockableMessage = null;
+
+            // A transfer ID this store already holds is refused, as the second exclusive open is on Windows.
+            if (_lockedMessages.ContainsKey(transferID))
+            {
+                return false;
+            }
+
             try
             {
                 lockableMessage = new LockableMessage(transferID, this);
@@ -68,8 +75,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                 bool result = TrySetLock(lockableMessage);
                 if (result)
                 {
-                    // Add throws on a duplicate transfer ID; the catch then logs the error,
-                    // switches the store off and returns false.
+                    // A held transfer ID was refused above, so Add meets no duplicate.
                     _lockedMessages.Add(transferID, lockableMessage);
                 }
 

@@ -186,9 +186,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
       SelectComboValue (cboOriginalsOption, _destinationConfig.SaveOriginals2Disk.ToString ());
       SelectComboValue (cboBodyWithMessageHeader, _destinationConfig.DocumentImportMessageHeader);
       SelectComboValue( cboExtractNestedEmlMsg , _destinationConfig.DocumentImportOptionExtractNestedEmlMsg );
-      // A stored namespace and root element that no longer match any known XML type leave the
-      // combo on its default and disable auto import.
-      XmlTypeItem xmlType = _xmlTypes.GetXmlTypeByNspcAndRootElement(_destinationConfig.XmlTypeNamespace, _destinationConfig.XmlTypeRootElement);
+      // A stored namespace and root element that no longer match any known XML type, or no XML
+      // types at all (the main window passes none), leave the combo on its default and disable
+      // auto import.
+      XmlTypeItem xmlType = _xmlTypes?.GetXmlTypeByNspcAndRootElement(_destinationConfig.XmlTypeNamespace, _destinationConfig.XmlTypeRootElement);
       if (xmlType != null)
       {
         SelectComboValue(cboxXmlType, xmlType._id.ToString());

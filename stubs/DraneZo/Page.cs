@@ -98,7 +98,7 @@ namespace DraneZo
 
         public Paragraphs Paragraphs => paragraphs ?? (paragraphs = new Paragraphs(this));
 
-        public Resources Resources => resources ?? (resources = new Resources(Owner, PdfPage.Elements.GetDictionary("/Resources")));
+        public Resources Resources => resources ?? (resources = new Resources(Owner, PdfPage.Elements.GetDictionary("/Resources"), PdfPage));
 
         public Annotations.AnnotationCollection Annotations => annotations ?? (annotations = new Annotations.AnnotationCollection(this));
 

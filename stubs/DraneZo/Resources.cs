@@ -9,6 +9,8 @@ using System.IO;
 using System.Linq;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
+using PdfSharp.Pdf.Content;
+using PdfSharp.Pdf.Content.Objects;
 
 namespace DraneZo
 {
@@ -16,16 +18,19 @@ namespace DraneZo
     {
         readonly Document owner;
         readonly PdfDictionary dict;
+        readonly PdfPage page;
 
-        internal Resources(Document owner, PdfDictionary dict)
+        /// <summary>page: the page whose content draws with these resources (null for a form's).</summary>
+        internal Resources(Document owner, PdfDictionary dict, PdfPage page = null)
         {
             this.owner = owner;
             this.dict = dict;
+            this.page = page;
         }
 
         PdfDictionary XObjects => dict?.Elements.GetDictionary("/XObject");
 
-        public XImageCollection Images => new XImageCollection(owner, XObjects);
+        public XImageCollection Images => new XImageCollection(owner, XObjects, page);
 
         public XFormCollection Forms => new XFormCollection(owner, XObjects);
     }
@@ -180,11 +185,13 @@ namespace DraneZo
     {
         readonly Document owner;
         readonly PdfDictionary xobjects;
+        readonly PdfPage page;
 
-        internal XImageCollection(Document owner, PdfDictionary xobjects)
+        internal XImageCollection(Document owner, PdfDictionary xobjects, PdfPage page)
         {
             this.owner = owner;
             this.xobjects = xobjects;
+            this.page = page;
         }
 
         List<XImage> Items()
@@ -210,14 +217,42 @@ namespace DraneZo
         {
             var img = this[index];
             xobjects.Elements.Remove("/" + img.Key);
+            Undraw(img.Key);
             owner?.Touch();
         }
 
         public void Delete() 
         {
-            foreach (var i in Items()) xobjects.Elements.Remove("/" + i.Key);
+            foreach (var i in Items()) { xobjects.Elements.Remove("/" + i.Key); Undraw(i.Key); }
             owner?.Touch();
         }
+
+        /// <summary>Takes the page content's drawings of a deleted picture out ("/key Do", with the
+        /// "q … cm … Q" block around it when that block draws only the picture).</summary>
+        void Undraw(string key)
+        {
+            if (page == null) return;
+            foreach (var c in page.Contents.Elements.Select(i => (i as PdfReference)?.Value as PdfDictionary).Where(c => c?.Stream != null))
+            {
+                var seq = ContentReader.ReadContent(c.Stream.UnfilteredValue);
+                bool changed = false;
+                for (int i = 0; i < seq.Count; i++)
+                {
+                    if (!(seq[i] is COperator op && op.OpCode.Name == "Do" && op.Operands.Count == 1 && (op.Operands[0] as CName)?.Name == "/" + key)) continue;
+                    int from = i, to = i;
+                    if (i >= 2 && i + 1 < seq.Count && Is(seq[i - 2], "q") && Is(seq[i - 1], "cm") && Is(seq[i + 1], "Q")) { from = i - 2; to = i + 1; }
+                    for (int k = to; k >= from; k--) seq.RemoveAt(k);
+                    i = from - 1;
+                    changed = true;
+                }
+                if (!changed) continue;
+                c.Elements.Remove("/Filter");
+                c.Elements.Remove("/DecodeParms");
+                c.Stream.Value = seq.ToContent();
+            }
+        }
+
+        static bool Is(CObject o, string opName) => o is COperator op && op.OpCode.Name == opName;
 
         /// <summary>Replaces picture number index with the given picture (stored as JPEG).</summary>
         public void Replace(int index, Stream stream, int quality)

@@ -36,7 +36,8 @@ namespace DraneZo
                 var nat = NaturalSize(g);
                 double w = Width > 0 ? Width : nat.Width * Zoom * ZoomX;
                 double h = Height > 0 ? Height : nat.Height * Zoom * ZoomY;
-                double pw = page.ShownWidth, ph = page.ShownHeight;
+                // The place is taken in the stored (unrotated) page, where the graphics draw.
+                double pw = page.PdfPage.MediaBox.Width, ph = page.PdfPage.MediaBox.Height;
                 double x, yTop;
                 switch (HorizontalAlignment)
                 {

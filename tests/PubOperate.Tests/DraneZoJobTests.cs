@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Threading.Tasks;
@@ -37,6 +38,10 @@ namespace PubOperate.Tests
             string output = Path.Combine(dir, "a_watermark_deletewatermark.pdf");
             Assert.Equal(0, Images(output, 1));
             Assert.Equal(0, Images(output, 2));
+            // The pages no longer draw the picture: a reader meets no missing one.
+            var reader = Process.Start(new ProcessStartInfo("pdftotext", "\"" + output + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            Assert.Contains("beta page", reader.StandardOutput.ReadToEnd());
+            Assert.Equal("", reader.StandardError.ReadToEnd());
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -24,18 +25,42 @@ namespace PubOperate.Tests
         }
 
         [Fact]
-        public void PageNumbersGoOnRotatedPagesToo()
+        public void PageNumbersOnRotatedPagesLieInsideAndReadUpright()
         {
             var doc = new DraneZo.Document();
-            doc.Pages.Add();
             doc.Pages.Add().Rotate = DraneZo.Rotation.on90;
+            doc.Pages.Add().Rotate = DraneZo.Rotation.on270;
             string input = Path.Combine(dir, "two.pdf");
             doc.Save(input);
-            var op = new PubOperate.OperPdf("0", "#000000:DejaVu Sans:26:0:0:0", "pdfaddpagenumbers", input, dir, Path.Combine(dir, "n.ini"), "", dir, "", "", "", "", "1", "", "0", "");
+            var op = new PubOperate.OperPdf("0", "#000000:DejaVu Sans:26:0:0:0", "pdfaddpagenumbers", input, dir, Path.Combine(dir, "n.ini"), "", dir, "", "", "", "", "7", "1", "0", "");
             Assert.Equal(0, op.intResult);
             var result = new DraneZo.Document(Path.Combine(dir, "two_addPageNum.pdf"));
-            Assert.Equal(1, result.Pages[1].Resources.Images.Count);
-            Assert.Equal(1, result.Pages[2].Resources.Images.Count);
+            // As shown (the rendering turns the page), "7" and "8" are on their pages, standing; "7" heavier at its top.
+            var seven = Ink(result.Pages[1]);
+            var eight = Ink(result.Pages[2]);
+            Assert.True(seven[1] > seven[0] && eight[1] > eight[0]);
+            Assert.True(seven[2] > seven[3]);
+        }
+
+        /// <summary>Width and height of the ink on the rendered page, and the ink in its upper and lower half.</summary>
+        static int[] Ink(DraneZo.Page page)
+        {
+            using (var bmp = new Bitmap(page.ConvertToPNGMemoryStream()))
+            {
+                int left = bmp.Width, right = -1, top = bmp.Height, bottom = -1;
+                var dark = new bool[bmp.Width, bmp.Height];
+                for (int y = 0; y < bmp.Height; y++)
+                    for (int x = 0; x < bmp.Width; x++)
+                        if (dark[x, y] = bmp.GetPixel(x, y).GetBrightness() < 0.5)
+                        {
+                            left = Math.Min(left, x); right = Math.Max(right, x); top = Math.Min(top, y); bottom = Math.Max(bottom, y);
+                        }
+                int upper = 0, lower = 0;
+                for (int y = top; y <= bottom; y++)
+                    for (int x = left; x <= right; x++)
+                        if (dark[x, y]) { if (y - top < (bottom - top) / 2) upper++; else lower++; }
+                return new[] { right - left + 1, bottom - top + 1, upper, lower };
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 namespace PubMethod
 {
     /// <summary>
-    /// 图片处理：旋转/翻转（Common.Define.EnumImgRotate 的值，或角度 90/180/270）、按尺寸和分辨率重采样、透明度。
+    /// 图片处理：旋转/翻转（Common.Define.EnumImgRotate 的值，或页面的转角 90/180/270：图片逆向转回，在转过的页面上正立）、按尺寸和分辨率重采样、透明度。
     /// 透明度 nImgTransparent 为百分比：0 不透明，100 全透明。
     /// </summary>
     public class ImageHandle
@@ -28,7 +28,7 @@ namespace PubMethod
         public static int ImageRotate(Bitmap bmp, int nImgRotate)
         {
             if (nImgRotate == 90 || nImgRotate == 180 || nImgRotate == 270)
-                nImgRotate /= 90;
+                nImgRotate = 4 - nImgRotate / 90;
             if (bmp == null || nImgRotate < 0 || nImgRotate > (int)Common.Define.EnumImgRotate.ROTATE_VERT)
                 return -1;
             try

@@ -3076,9 +3076,9 @@ namespace PubOperate
                                 case Common.Define.EnumWatermarkPos.WATERMAEK_POS_6:
                                     nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_8; break;
                                 case Common.Define.EnumWatermarkPos.WATERMAEK_POS_3:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_4; break;
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_9; break;
                                 case Common.Define.EnumWatermarkPos.WATERMAEK_POS_8:
-                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_1; break;
+                                    nWatermarkPos = Common.Define.EnumWatermarkPos.WATERMAEK_POS_4; break;
                             }
                             #endregion
                             break;

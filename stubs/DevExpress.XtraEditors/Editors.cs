@@ -260,7 +260,7 @@ namespace DevExpress.XtraNavBar
     }
 
     /// <summary>
-    /// Navigation bar: groups of item links (shown as a plain list of buttons here).
+    /// Navigation bar: groups of item links (drawn here as a plain list: group captions, then their links).
     /// </summary>
     public class NavBarControl : UserControl, ISupportInitialize
     {
@@ -297,6 +297,64 @@ namespace DevExpress.XtraNavBar
         protected void OnCustomDrawLink(CustomDrawObjectEventArgs e) { CustomDrawLink?.Invoke(this, e); }
 
         protected void OnCustomDrawGroupCaption(CustomDrawObjectEventArgs e) { CustomDrawGroupCaption?.Invoke(this, e); }
+
+        private const int RowHeight = 22;
+        private const TextFormatFlags RowFormat = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
+
+        /// <summary>Each visible group's caption, then its visible links, one row each, from the top.</summary>
+        private IEnumerable<KeyValuePair<int, object>> Rows()
+        {
+            int y = 0;
+            foreach (NavBarGroup group in Groups)
+            {
+                if (!group.Visible) continue;
+                yield return new KeyValuePair<int, object>(y, group);
+                y += RowHeight;
+                foreach (NavBarItemLink link in group.ItemLinks)
+                {
+                    if (!link.Visible) continue;
+                    yield return new KeyValuePair<int, object>(y, link);
+                    y += RowHeight;
+                }
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            foreach (KeyValuePair<int, object> row in Rows())
+            {
+                NavBarItemLink link = row.Value as NavBarItemLink;
+                Rectangle bounds = new Rectangle(link == null ? 4 : 16, row.Key, Math.Max(0, Width - 20), RowHeight);
+                if (link == null)
+                {
+                    using (Font bold = new Font(Font, FontStyle.Bold))
+                        TextRenderer.DrawText(e.Graphics, ((NavBarGroup)row.Value).Caption, bold, bounds, ForeColor, RowFormat);
+                }
+                else
+                {
+                    Color color = !link.Enabled ? SystemColors.GrayText : link == SelectedLink ? SystemColors.HotTrack : ForeColor;
+                    TextRenderer.DrawText(e.Graphics, link.Caption, Font, bounds, color, RowFormat);
+                }
+            }
+        }
+
+        /// <summary>A click on an enabled link selects it and raises its item's LinkClicked.</summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            foreach (KeyValuePair<int, object> row in Rows())
+            {
+                NavBarItemLink link = row.Value as NavBarItemLink;
+                if (link != null && link.Enabled && e.Y >= row.Key && e.Y < row.Key + RowHeight)
+                {
+                    SelectedLink = link;
+                    Invalidate();
+                    link.PerformClick();
+                    return;
+                }
+            }
+        }
     }
 }
 

@@ -19,6 +19,7 @@ namespace GaltarixPrinolorImportConnector.Tests
 
             ConfigInfo config = ConfigInfo.Load(true);
             ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
             connection.ConnectionName = config.ProposeNewName("Connection", config.Connections);
             connection.Id = config.GetMaxConnectionId() + 1;
             connection.TwsUrl = "http://127.0.0.1:25086";

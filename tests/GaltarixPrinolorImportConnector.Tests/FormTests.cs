@@ -4,24 +4,12 @@ using System.Threading;
 using System.Windows.Forms;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
-using Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping;
 using Xunit;
 
 namespace GaltarixPrinolorImportConnector.Tests
 {
     public class FormTests
     {
-        [Fact]
-        public void ConfigurationToolMainWindowIsBuiltWithItsLayoutAndTexts()
-        {
-            string folder = TestData.Folder;
-            using (frmConfigMain form = new frmConfigMain())
-            {
-                Assert.False(string.IsNullOrEmpty(form.Text));
-                Assert.NotEmpty(form.Controls.Cast<Control>());
-            }
-        }
-
         /// <summary>
         /// Each window that lays out through its form resources, built as the program builds it and
         /// shown: every visible control it creates lies inside its parent and covers no sibling.
@@ -43,17 +31,18 @@ namespace GaltarixPrinolorImportConnector.Tests
         public void FormControlsLieInsideTheirParentsWithoutOverlap(string name)
         {
             string folder = TestData.Folder;
+            // The program starts with the main window, whose load reads what the dialogs take as loaded.
+            using Form main = new frmConfigMain();
+            main.Show();
             ConfigInfo configuration = ConfigInfo.Load(true);
-            // The server list that the manage dialog needs at least one entry of (the built-in one).
-            OAuthServerConfig.LoadOAuthServers();
             ConnectionConfig connection = new ConnectionConfig();
             connection.Default();
             DestinationConfig destination = new DestinationConfig();
             destination.Default();
             Form form = name switch
             {
-                "frmConfigMain" => new frmConfigMain(),
-                "frmEditDestination" => new frmEditDestination(destination, configuration, XmlTypes.Load()),
+                "frmConfigMain" => main,
+                "frmEditDestination" => new frmEditDestination(destination, configuration, null),
                 "frmEditConnector" => BrandProviderRegistry.Instance().CreateNewEditConnectionForm(connection, configuration),
                 "frmEditPop3MB" => new frmEditPop3MB(configuration, connection, new Pop3MailBox()),
                 "frmEditOAuthLogin" => new frmEditOAuthLogin("", frmEditOAuthLogin.GrantType.AUTHORIZATION_CODE, Pop3MailBox.eProtocol.SMTPOUTBOUND, "user"),

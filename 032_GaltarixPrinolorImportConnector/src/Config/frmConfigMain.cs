@@ -93,6 +93,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             try
             {
                 _configuration = ConfigInfo.Load(true);
+                // The OAuth server list that the login dialogs take as already cached.
+                OAuthServerConfig.LoadOAuthServers();
             }
             catch (Exception ex)
             {

@@ -183,6 +183,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // A failure here closes the form and returns before any grid is bound, the XML
                 // types are loaded or the service timer is started.
                 _configuration = ConfigInfo.Load(true);
+                // The OAuth server list that the login dialogs take as already cached.
+                OAuthServerConfig.LoadOAuthServers();
             }
             catch (Exception exc)
             {

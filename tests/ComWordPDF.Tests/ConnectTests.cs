@@ -67,7 +67,8 @@ namespace ComWordPDF.Tests
             Assert.Equal("edited", File.ReadAllText(document));
             string copy = Directory.GetFiles(Path.Combine(_dir, "output"), "letter.docx", SearchOption.AllDirectories).Single();
             Assert.Equal("edited", File.ReadAllText(copy));
-            for (int i = 0; i < 100 && !File.Exists(_log); i++) System.Threading.Thread.Sleep(100);
+            // The converter runs on its own: wait until its line is written, not only its file created.
+            for (int i = 0; i < 100 && !(File.Exists(_log) && File.ReadAllText(_log).EndsWith("\n")); i++) System.Threading.Thread.Sleep(100);
             string[] args = File.ReadAllText(_log).TrimEnd().Split('\t');
             Assert.Equal("400", args[0]);
             Assert.Equal(copy, args[1].Replace('\\', '/'));

@@ -181,8 +181,11 @@ namespace DevExpress.XtraNavBar
         public string Caption { get; set; }
         public string Name { get; set; }
         public string Hint { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
+        private bool enabled = true, visible = true;
+        public bool Enabled { get { return enabled; } set { enabled = value; Changed?.Invoke(this, EventArgs.Empty); } }
+        public bool Visible { get { return visible; } set { visible = value; Changed?.Invoke(this, EventArgs.Empty); } }
+        /// <summary>Enabled or Visible changed: the bar that shows the item's links repaints.</summary>
+        internal event EventHandler Changed;
         public int SmallImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
         public Image SmallImage { get; set; }
@@ -256,7 +259,13 @@ namespace DevExpress.XtraNavBar
 
     public class NavItemCollection : List<NavBarItem>
     {
-        public void AddRange(NavBarItem[] items) { base.AddRange(items); }
+        private readonly Control _bar;
+        internal NavItemCollection(Control bar) { _bar = bar; }
+        public void AddRange(NavBarItem[] items)
+        {
+            base.AddRange(items);
+            foreach (NavBarItem item in items) item.Changed += (sender, e) => _bar.Invalidate();
+        }
     }
 
     /// <summary>
@@ -267,7 +276,7 @@ namespace DevExpress.XtraNavBar
         public NavBarControl()
         {
             Groups = new NavGroupCollection();
-            Items = new NavItemCollection();
+            Items = new NavItemCollection(this);
             LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
         }
 
@@ -339,10 +348,12 @@ namespace DevExpress.XtraNavBar
             }
         }
 
-        /// <summary>A click on an enabled link selects it and raises its item's LinkClicked.</summary>
+        /// <summary>A click takes the focus from the form's other controls; one on an enabled link selects it
+        /// and raises its item's LinkClicked.</summary>
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            Select();
             foreach (KeyValuePair<int, object> row in Rows())
             {
                 NavBarItemLink link = row.Value as NavBarItemLink;

@@ -100,6 +100,15 @@ namespace DevExpress.XtraGrid
         public void BeginUpdate() { }
         public void EndUpdate() { }
 
+        /// <summary>Takes the focus (Mono's Select leaves it elsewhere when the grid is already its container's
+        /// active control).</summary>
+        public new void Select() { base.Select(); Focus(); }
+
+        /// <summary>The grid's focus is its main view's: the view raises GotFocus and LostFocus.</summary>
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); _mainView?.OnGotFocus(); }
+
+        protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); _mainView?.OnLostFocus(); }
+
         protected void OnViewRegistered(BaseView view) { ViewRegistered?.Invoke(this, new ViewOperationEventArgs(view)); }
     }
 }
@@ -270,15 +279,21 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GetFocusedDataSourceRowIndex() { return GetDataSourceRowIndex(_focusedRowHandle); }
 
-        protected void OnGotFocus() { GotFocus?.Invoke(this, EventArgs.Empty); }
+        protected internal void OnGotFocus() { GotFocus?.Invoke(this, EventArgs.Empty); }
 
-        protected void OnLostFocus() { LostFocus?.Invoke(this, EventArgs.Empty); }
+        protected internal void OnLostFocus() { LostFocus?.Invoke(this, EventArgs.Empty); }
 
         public void BeginInit() { }
         public void EndInit() { }
         public void BeginUpdate() { }
         public void EndUpdate() { }
-        public virtual void RefreshData() { }
+        /// <summary>As the grid does on new data: a focus on no row or past the last one moves to the last
+        /// row (the first of a grid that had none), or to none when the grid is empty.</summary>
+        public virtual void RefreshData()
+        {
+            if (!IsValidRowHandle(_focusedRowHandle))
+                _focusedRowHandle = RowCount == 0 ? DevExpress.XtraGrid.GridControl.InvalidRowHandle : Math.Max(0, Math.Min(_focusedRowHandle, RowCount - 1));
+        }
 
         protected IList Rows
         {

@@ -227,12 +227,15 @@ namespace DraneZo
             owner?.Touch();
         }
 
-        /// <summary>Takes the page content's drawings of a deleted picture out ("/key Do", with the
-        /// "q … cm … Q" block around it when that block draws only the picture).</summary>
+        /// <summary>Takes the drawings of a deleted picture ("/key Do", with the "q … cm … Q" block
+        /// around it when that block draws only the picture) out of the content of this page and of
+        /// every page that draws with the same pictures (resources that several pages share).</summary>
         void Undraw(string key)
         {
             if (page == null) return;
-            foreach (var c in page.Contents.Elements.Select(i => (i as PdfReference)?.Value as PdfDictionary).Where(c => c?.Stream != null))
+            var pages = owner?.Pdf == null ? new[] { page } : owner.Pdf.Pages.Cast<PdfPage>().Where(p => p == page
+                || ReferenceEquals(p.Elements.GetDictionary("/Resources")?.Elements.GetDictionary("/XObject"), xobjects));
+            foreach (var c in pages.SelectMany(p => p.Contents.Elements).Select(i => (i as PdfReference)?.Value as PdfDictionary).Where(c => c?.Stream != null).Distinct())
             {
                 var seq = ContentReader.ReadContent(c.Stream.UnfilteredValue);
                 bool changed = false;

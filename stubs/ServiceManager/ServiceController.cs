@@ -45,7 +45,7 @@ namespace System.ServiceProcess
         {
             if (!Directory.Exists(Folder))
                 return new ServiceController[0];
-            return Directory.GetFiles(Folder).Select(f => new ServiceController(Path.GetFileName(f))).ToArray();
+            return Directory.GetFiles(Folder).Select(Path.GetFileName).Where(n => !n.StartsWith(".")).Select(n => new ServiceController(n)).ToArray();
         }
 
         public void Refresh()

@@ -23,12 +23,22 @@ namespace PubOperate.Tests
             return f;
         }
 
+        /// <summary>Three pages made by LibreOffice, which gives all pages one shared resource dictionary.</summary>
+        string SharedResourcesPdf()
+        {
+            File.WriteAllText(Path.Combine(dir, "a.html"), "<p style=\"page-break-after:always\">alpha page</p><p style=\"page-break-after:always\">beta page</p><p>gamma page</p>");
+            Process.Start(new ProcessStartInfo("soffice", "--headless --convert-to pdf --outdir \"" + dir + "\" \"" + Path.Combine(dir, "a.html") + "\"") { UseShellExecute = false }).WaitForExit();
+            return Path.Combine(dir, "a.pdf");
+        }
+
         static int Images(string pdf, int page) => new DraneZo.Document(pdf).Pages[page].Resources.Images.Count;
 
-        [Fact]
-        public void DeleteWatermarkTakesOffThePictureTheAddTaskPut()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DeleteWatermarkTakesOffThePictureTheAddTaskPut(bool sharedResources)
         {
-            string input = TwoPagePdf(), mark = Path.Combine(dir, "mark.png"), ini = Path.Combine(dir, "w.ini");
+            string input = sharedResources ? SharedResourcesPdf() : TwoPagePdf(), mark = Path.Combine(dir, "mark.png"), ini = Path.Combine(dir, "w.ini");
             using (var bmp = new Bitmap(80, 40)) { using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Red); bmp.Save(mark); }
             Assert.Equal(0, new OperPdf("100", "", "pdfaddwatermark", input, dir, ini, "", dir, "", "", "", "2", mark, "5", "0", "50").intResult);
             string marked = Path.Combine(dir, "a_watermark.pdf");
@@ -38,7 +48,7 @@ namespace PubOperate.Tests
             string output = Path.Combine(dir, "a_watermark_deletewatermark.pdf");
             Assert.Equal(0, Images(output, 1));
             Assert.Equal(0, Images(output, 2));
-            // The pages no longer draw the picture: a reader meets no missing one.
+            // No page draws the picture any more, shared resources or not: a reader meets no missing one.
             var reader = Process.Start(new ProcessStartInfo("pdftotext", "\"" + output + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             Assert.Contains("beta page", reader.StandardOutput.ReadToEnd());
             Assert.Equal("", reader.StandardError.ReadToEnd());

@@ -1,8 +1,8 @@
 // Stand-in for the commercial WinForms control suite (grids, vertical property grid, navigation
 // bar, tabs, editors, tool tips) that the "...Ex" forms of the configuration tool use. A plain
 // stand-in: each control is a standard WinForms control that keeps the settings, rows and
-// columns the forms give it and raises the events the forms listen to; it draws nothing of its
-// own.
+// columns the forms give it and raises the events the forms listen to; the grids and the
+// navigation bar draw themselves plainly, the rest draws nothing of its own.
 using System;
 using System.Collections;
 using System.Collections.Generic;

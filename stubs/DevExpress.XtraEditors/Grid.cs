@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -57,12 +58,14 @@ namespace DevExpress.XtraGrid
     }
 
     /// <summary>
-    /// Grid: shows its DataSource through its MainView.
+    /// Grid: shows its DataSource through its MainView, a line per row under a line of column captions, each
+    /// expanded master row followed by its detail view.
     /// </summary>
     public class GridControl : UserControl, ISupportInitialize
     {
         public const int InvalidRowHandle = -2147483648;
         private BaseView _mainView;
+        private BaseView _focusedView;
         private object _dataSource;
 
         public GridControl()
@@ -71,6 +74,10 @@ namespace DevExpress.XtraGrid
             LevelTree = new GridLevelTree();
             RepositoryItems = new RepositoryItemCollection();
             LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
+            BackColor = SystemColors.Window;
+            AutoScroll = true;
+            DoubleBuffered = true;
+            ResizeRedraw = true;
         }
 
         public BaseView MainView
@@ -82,7 +89,7 @@ namespace DevExpress.XtraGrid
         public object DataSource
         {
             get { return _dataSource; }
-            set { _dataSource = value; if (_mainView != null) _mainView.RefreshData(); }
+            set { _dataSource = value; if (_mainView != null) _mainView.RefreshData(); LayoutChanged(); }
         }
 
         public string DataMember { get; set; }
@@ -91,7 +98,19 @@ namespace DevExpress.XtraGrid
         public RepositoryItemCollection RepositoryItems { get; private set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
         public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
-        public BaseView FocusedView { get { return _mainView; } set { } }
+        /// <summary>The view that takes the keyboard and the links: the main view or a detail view. A change
+        /// while the grid has the focus raises LostFocus on the view before and GotFocus on the new one.</summary>
+        public BaseView FocusedView
+        {
+            get { return _focusedView ?? _mainView; }
+            set
+            {
+                BaseView before = FocusedView;
+                _focusedView = value;
+                if (before != FocusedView && Focused) { before?.OnLostFocus(); FocusedView?.OnGotFocus(); }
+                Invalidate();
+            }
+        }
         public event ViewOperationEventHandler ViewRegistered;
 
         public void BeginInit() { }
@@ -104,12 +123,100 @@ namespace DevExpress.XtraGrid
         /// active control).</summary>
         public new void Select() { base.Select(); Focus(); }
 
-        /// <summary>The grid's focus is its main view's: the view raises GotFocus and LostFocus.</summary>
-        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); _mainView?.OnGotFocus(); }
+        /// <summary>The grid's focus is its focused view's: the view raises GotFocus and LostFocus.</summary>
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); FocusedView?.OnGotFocus(); Invalidate(); }
 
-        protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); _mainView?.OnLostFocus(); }
+        protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); FocusedView?.OnLostFocus(); Invalidate(); }
 
-        protected void OnViewRegistered(BaseView view) { ViewRegistered?.Invoke(this, new ViewOperationEventArgs(view)); }
+        protected internal void OnViewRegistered(BaseView view) { ViewRegistered?.Invoke(this, new ViewOperationEventArgs(view)); }
+
+        private int RowHeight { get { return Font.Height + 6; } }
+
+        /// <summary>The grid's lines from the top: per view a caption line (row handle InvalidRowHandle), then its
+        /// rows, each expanded master row followed by its detail view's lines, indented by the master's LevelIndent.</summary>
+        private List<Tuple<BaseView, int, int>> Lines()
+        {
+            List<Tuple<BaseView, int, int>> lines = new List<Tuple<BaseView, int, int>>();
+            AddLines(lines, _mainView, 0);
+            return lines;
+        }
+
+        private static void AddLines(List<Tuple<BaseView, int, int>> lines, BaseView view, int indent)
+        {
+            if (view == null) return;
+            lines.Add(Tuple.Create(view, InvalidRowHandle, indent));
+            DevExpress.XtraGrid.Views.Grid.GridView master = view as DevExpress.XtraGrid.Views.Grid.GridView;
+            for (int row = 0; row < view.RowCount; row++)
+            {
+                lines.Add(Tuple.Create(view, row, indent));
+                if (master != null) AddLines(lines, master.GetDetailView(row, 0), indent + Math.Max(master.LevelIndent, 16));
+            }
+        }
+
+        private static int ColumnWidth(GridColumn column) { return column.Width > 0 ? column.Width : 75; }
+
+        /// <summary>Sets the scroll size to the lines and repaints.</summary>
+        internal void LayoutChanged()
+        {
+            List<Tuple<BaseView, int, int>> lines = Lines();
+            int width = lines.Select(l => l.Item3 + l.Item1.VisibleColumns.Sum(c => ColumnWidth(c))).DefaultIfEmpty(0).Max();
+            AutoScrollMinSize = new Size(width, lines.Count * RowHeight);
+            Invalidate();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            int height = RowHeight, y = AutoScrollPosition.Y;
+            foreach (Tuple<BaseView, int, int> line in Lines())
+            {
+                BaseView view = line.Item1;
+                int x = AutoScrollPosition.X + line.Item3;
+                bool header = line.Item2 == InvalidRowHandle, focused = !header && line.Item2 == view.FocusedRowHandle;
+                DevExpress.XtraGrid.Views.Grid.GridView gridView = view as DevExpress.XtraGrid.Views.Grid.GridView;
+                bool highlight = focused && view == FocusedView && (gridView == null || gridView.OptionsSelection.EnableAppearanceFocusedRow);
+                foreach (GridColumn column in view.VisibleColumns)
+                {
+                    Rectangle cell = new Rectangle(x, y, ColumnWidth(column), height);
+                    Color back = header ? SystemColors.Control : highlight ? SystemColors.Highlight : focused ? SystemColors.ControlLight : BackColor;
+                    using (Brush brush = new SolidBrush(back)) e.Graphics.FillRectangle(brush, cell);
+                    ControlPaint.DrawBorder(e.Graphics, cell, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+                    object value = header ? column.Caption : view.GetRowCellValue(line.Item2, column);
+                    if (value is bool)
+                        ControlPaint.DrawCheckBox(e.Graphics, x + 3, y + 3, height - 6, height - 6, (bool)value ? ButtonState.Checked : ButtonState.Normal);
+                    else
+                        TextRenderer.DrawText(e.Graphics, Convert.ToString(value), Font, Rectangle.Inflate(cell, -3, 0),
+                            highlight ? SystemColors.HighlightText : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+                    x += cell.Width;
+                }
+                y += height;
+            }
+        }
+
+        /// <summary>A click on a row makes its view the focused one, on that row and the column under the mouse,
+        /// and gives the grid the focus.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            List<Tuple<BaseView, int, int>> lines = Lines();
+            int index = (e.Y - AutoScrollPosition.Y) / RowHeight;
+            if (index >= 0 && index < lines.Count && lines[index].Item2 != InvalidRowHandle)
+            {
+                BaseView view = lines[index].Item1;
+                view.FocusedRowHandle = lines[index].Item2;
+                DevExpress.XtraGrid.Views.Grid.GridView gridView = view as DevExpress.XtraGrid.Views.Grid.GridView;
+                if (gridView != null)
+                {
+                    int x = e.X - AutoScrollPosition.X - lines[index].Item3;
+                    gridView.FocusedColumn = view.VisibleColumns.SkipWhile(c => (x -= ColumnWidth(c)) >= 0).FirstOrDefault() ?? view.VisibleColumns.LastOrDefault();
+                }
+                FocusedView = view;
+            }
+            Select();
+        }
+
+        /// <summary>A double-click is the focused view's.</summary>
+        protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); FocusedView?.OnDoubleClick(); }
     }
 }
 
@@ -166,7 +273,7 @@ namespace DevExpress.XtraGrid.Columns
         public string Caption { get; set; }
         public string FieldName { get; set; }
         public string Name { get; set; }
-        public bool Visible { get; set; } = true;
+        public bool Visible { get; set; }
         public int VisibleIndex { get; set; }
         public int Width { get; set; }
         public int MinWidth { get; set; }
@@ -181,6 +288,8 @@ namespace DevExpress.XtraGrid.Columns
         public BaseView View { get; internal set; }
         public int AbsoluteIndex { get; internal set; }
         public int VisibleWidth { get { return Width; } }
+
+        internal GridColumn Copy() { return (GridColumn)MemberwiseClone(); }
     }
 
     public class GridColumnCollection : List<GridColumn>
@@ -275,6 +384,27 @@ namespace DevExpress.XtraGrid.Views.Base
         /// </summary>
         public BaseView ParentView { get; internal set; }
         public int SourceRowHandle { get; internal set; } = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+        /// <summary>A detail view's master row, and the name of the list property of that row that it shows.</summary>
+        internal object MasterRow { get; set; }
+        internal string RelationName { get; set; }
+
+        internal IEnumerable<GridColumn> VisibleColumns { get { return Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex); } }
+
+        /// <summary>A detail view made from this level template: its name, options, event handlers and a copy of
+        /// each column.</summary>
+        internal virtual BaseView CreateDetail(BaseView parentView, int sourceRowHandle, string relationName)
+        {
+            BaseView view = (BaseView)MemberwiseClone();
+            view.Columns = new GridColumnCollection(view);
+            foreach (GridColumn column in Columns) view.Columns.Add(column.Copy());
+            view.ParentView = parentView;
+            view.SourceRowHandle = sourceRowHandle;
+            view.MasterRow = parentView.GetRow(sourceRowHandle);
+            view.RelationName = relationName;
+            view._focusedRowHandle = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+            view.RefreshData();
+            return view;
+        }
         public bool ActiveFilterEnabled { get; set; } = true;
 
         public int GetFocusedDataSourceRowIndex() { return GetDataSourceRowIndex(_focusedRowHandle); }
@@ -293,13 +423,15 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (!IsValidRowHandle(_focusedRowHandle))
                 _focusedRowHandle = RowCount == 0 ? DevExpress.XtraGrid.GridControl.InvalidRowHandle : Math.Max(0, Math.Min(_focusedRowHandle, RowCount - 1));
+            GridControl?.LayoutChanged();
         }
 
         protected IList Rows
         {
             get
             {
-                object source = GridControl != null ? GridControl.DataSource : null;
+                object source = MasterRow != null ? TypeDescriptor.GetProperties(MasterRow)[RelationName]?.GetValue(MasterRow)
+                    : GridControl != null ? GridControl.DataSource : null;
                 if (source is IListSource) return ((IListSource)source).GetList();
                 return source as IList;
             }
@@ -313,6 +445,7 @@ namespace DevExpress.XtraGrid.Views.Base
             set
             {
                 _focusedRowHandle = value;
+                GridControl?.Invalidate();
             }
         }
 
@@ -373,13 +506,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void Focus() { }
 
-        public void ExpandMasterRow(int rowHandle) { }
-
-        public void CollapseMasterRow(int rowHandle) { }
-
         protected void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
 
-        protected void OnDoubleClick() { DoubleClick?.Invoke(this, EventArgs.Empty); }
+        protected internal void OnDoubleClick() { DoubleClick?.Invoke(this, EventArgs.Empty); }
     }
 }
 
@@ -529,8 +658,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int LevelIndent { get; set; }
         public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
 
-        private readonly Dictionary<int, BaseView> _details = new Dictionary<int, BaseView>();
-        private readonly HashSet<int> _expanded = new HashSet<int>();
+        private Dictionary<int, BaseView> _details = new Dictionary<int, BaseView>();
+
+        internal override DevExpress.XtraGrid.Views.Base.BaseView CreateDetail(DevExpress.XtraGrid.Views.Base.BaseView parentView, int sourceRowHandle, string relationName)
+        {
+            GridView view = (GridView)base.CreateDetail(parentView, sourceRowHandle, relationName);
+            view._details = new Dictionary<int, BaseView>();
+            return view;
+        }
 
         /// <summary>
         /// The detail view of an expanded master row (only the first relation is kept).
@@ -541,11 +676,42 @@ namespace DevExpress.XtraGrid.Views.Grid
             return _details.TryGetValue(rowHandle, out view) ? view : null;
         }
 
+        /// <summary>
+        /// Expanding a master row of the main view makes its detail view from the grid's first level: a copy of
+        /// the level's template showing the row's list property named by the level's RelationName.
+        /// </summary>
         public void SetMasterRowExpanded(int rowHandle, bool expand)
         {
-            if (expand) _expanded.Add(rowHandle); else _expanded.Remove(rowHandle);
+            GridLevelNode level = GridControl != null && ParentView == null ? GridControl.LevelTree.Nodes.FirstOrDefault() : null;
+            if (expand && !_details.ContainsKey(rowHandle) && IsValidRowHandle(rowHandle) && level?.LevelTemplate != null)
+            {
+                _details[rowHandle] = level.LevelTemplate.CreateDetail(this, rowHandle, level.RelationName);
+                GridControl.OnViewRegistered(_details[rowHandle]);
+            }
+            else if (!expand) DropDetail(rowHandle);
             CustomMasterRowEventHandler handler = expand ? MasterRowExpanded : MasterRowCollapsed;
             handler?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, 0));
+            GridControl?.LayoutChanged();
+        }
+
+        public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
+
+        public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
+
+        private void DropDetail(int rowHandle)
+        {
+            BaseView view;
+            if (!_details.TryGetValue(rowHandle, out view)) return;
+            _details.Remove(rowHandle);
+            if (GridControl != null && GridControl.FocusedView == view) GridControl.FocusedView = this;
+        }
+
+        /// <summary>New data closes the detail views whose master row is gone or is another row now.</summary>
+        public override void RefreshData()
+        {
+            foreach (KeyValuePair<int, BaseView> detail in _details.ToList())
+                if (GetRow(detail.Key) != detail.Value.MasterRow) DropDetail(detail.Key);
+            base.RefreshData();
         }
 
         public bool IsMasterRowEmpty(int rowHandle)

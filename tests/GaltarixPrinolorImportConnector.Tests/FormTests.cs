@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Galtarix.PRINOLOR.ImportConnector.Config;
 using Galtarix.PRINOLOR.ImportConnector.Config.Brand;
+using DevExpress.XtraGrid;
+using DevExpress.XtraNavBar;
 using Xunit;
 
 namespace GaltarixPrinolorImportConnector.Tests
@@ -61,6 +64,53 @@ namespace GaltarixPrinolorImportConnector.Tests
                 Application.DoEvents();
                 AssertLaidOut(form);
             }
+        }
+
+        /// <summary>
+        /// The …Ex window shows each connection's destination mappings under it: a click on the first mapping of
+        /// the second connection enables the mapping links, and Down moves that mapping in the saved configuration.
+        /// </summary>
+        [Fact]
+        public void AClickOnAMappingEnablesItsLinksAndDownMovesItInTheConfiguration()
+        {
+            string folder = TestData.Folder;
+            ConfigInfo configuration = ConfigInfo.Load(true);
+            configuration.Connections.Clear();
+            for (int c = 1; c <= 2; c++)
+            {
+                ConnectionConfig connection = new ConnectionConfig();
+                connection.Default();
+                connection.ConnectionName = "Conn" + c;
+                foreach (string service in new[] { "A" + c, "B" + c })
+                    connection.DesinationMappings.Add(new ConnectionConfig.ConnectionDestinationMapping { Id = connection.DesinationMappings.Count + 1, Service = service });
+                configuration.Connections.Add(connection);
+            }
+            configuration.SaveConfig();
+            using frmConfigMainEx form = new frmConfigMainEx();
+            // The window reports in a message box that the data folder has no XML types; the timer closes it.
+            using System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+            closer.Start();
+            form.Show();
+            closer.Stop();
+            Application.DoEvents();
+            GridControl grid = Field<GridControl>(form, "gridConfigMainExConnections");
+            // Lines: captions, Conn1, its captions, A1, B1, Conn2, its captions, A2.
+            int line = grid.Font.Height + 6;
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, 7 * line + line / 2, 0) });
+            Application.DoEvents();
+            Assert.Equal("gridViewDestinationMappings", grid.FocusedView.Name);
+            Assert.Equal(1, grid.FocusedView.SourceRowHandle);
+            NavBarItem down = Field<NavBarItem>(form, "nbItConfigMainExDestimappingDown");
+            Assert.True(down.Enabled && Field<NavBarItem>(form, "nbItConfigMainExDestimappingRemove").Enabled);
+            new NavBarItemLink(down).PerformClick();
+            Assert.Equal(new[] { "B2", "A2" }, ConfigInfo.Load(true).Connections[1].DesinationMappings.Select(m => m.Service));
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         // Controls the form's code creates carry a name; the framework's inner parts of a control don't.

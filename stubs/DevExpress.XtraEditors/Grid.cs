@@ -678,15 +678,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>
         /// Expanding a master row of the main view makes its detail view from the grid's first level: a copy of
-        /// the level's template showing the row's list property named by the level's RelationName.
+        /// the level's template showing the row's list property named by the level's RelationName. A row whose
+        /// list is empty does not expand.
         /// </summary>
         public void SetMasterRowExpanded(int rowHandle, bool expand)
         {
             GridLevelNode level = GridControl != null && ParentView == null ? GridControl.LevelTree.Nodes.FirstOrDefault() : null;
             if (expand && !_details.ContainsKey(rowHandle) && IsValidRowHandle(rowHandle) && level?.LevelTemplate != null)
             {
-                _details[rowHandle] = level.LevelTemplate.CreateDetail(this, rowHandle, level.RelationName);
-                GridControl.OnViewRegistered(_details[rowHandle]);
+                BaseView detail = level.LevelTemplate.CreateDetail(this, rowHandle, level.RelationName);
+                if (detail.RowCount > 0) { _details[rowHandle] = detail; GridControl.OnViewRegistered(detail); }
             }
             else if (!expand) DropDetail(rowHandle);
             CustomMasterRowEventHandler handler = expand ? MasterRowExpanded : MasterRowCollapsed;
@@ -706,11 +707,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (GridControl != null && GridControl.FocusedView == view) GridControl.FocusedView = this;
         }
 
-        /// <summary>New data closes the detail views whose master row is gone or is another row now.</summary>
+        /// <summary>New data closes the detail views whose master row is gone, is another row now or has no rows.</summary>
         public override void RefreshData()
         {
             foreach (KeyValuePair<int, BaseView> detail in _details.ToList())
-                if (GetRow(detail.Key) != detail.Value.MasterRow) DropDetail(detail.Key);
+                if (GetRow(detail.Key) != detail.Value.MasterRow || detail.Value.RowCount == 0) DropDetail(detail.Key);
             base.RefreshData();
         }
 

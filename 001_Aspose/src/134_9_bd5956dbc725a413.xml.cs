@@ -232,7 +232,9 @@ internal sealed class CellHtmlWriter : CellWriterBase {
         }
 
         System.IO.MemoryStream imageStream = new System.IO.MemoryStream(imageData);
-        System.Drawing.Image image = System.Drawing.Image.FromStream(imageStream);
+        System.Drawing.Image image = null;
+        try {
+        image = System.Drawing.Image.FromStream(imageStream);
         Aspose.Cells.HtmlSaveOptions saveOptions = ExportSettings.SaveOptions;
         string source = string.Empty;
         // One pixel is taken off each dimension, so the image stays inside the cell's grid lines.
@@ -268,10 +270,14 @@ internal sealed class CellHtmlWriter : CellWriterBase {
             source = (StringTable.Get(-301258010) + (richValue.Id.ToString() + (StringTable.Get(-301356944) + CssValueFormatter.GetImageMimeType(saveOptions.ImageOptions.ImageType))));
             streamOptions.FileName = ExportSettings.GetResourcePath(source);
             ExportSettings.StreamProvider.InitStream(streamOptions);
-            source = ExportSettings.GetResourceUrl(streamOptions);
-            System.Drawing.Imaging.ImageFormat format = ImageLoader.ToImageFormat(saveOptions.ImageOptions.ImageType);
-            image.Save(streamOptions.GetStream(), format);
-            ExportSettings.StreamProvider.CloseStream(streamOptions);
+            try {
+                source = ExportSettings.GetResourceUrl(streamOptions);
+                System.Drawing.Imaging.ImageFormat format = ImageLoader.ToImageFormat(saveOptions.ImageOptions.ImageType);
+                image.Save(streamOptions.GetStream(), format);
+            }
+            finally {
+                ExportSettings.StreamProvider.CloseStream(streamOptions);
+            }
         }
 
         System.Text.StringBuilder html = new System.Text.StringBuilder(128);
@@ -332,11 +338,16 @@ internal sealed class CellHtmlWriter : CellWriterBase {
         }
 
         html.Append(StringTable.Get(-301211322));
-        // The stream and image are released only on the path that reaches this point. The early
-        // null returns happen before either one is created.
-        imageStream.Close();
-        image.Dispose();
         return html.ToString();
+        }
+        finally {
+            // The stream and image are released on every path once created. The early
+            // null returns happen before either one is created.
+            imageStream.Close();
+            if (image != null) {
+                image.Dispose();
+            }
+        }
     }
 
     /// <summary>
@@ -510,7 +521,7 @@ internal sealed class CellHtmlWriter : CellWriterBase {
     protected override string RenderPlainCell(HtmlCell cell, bool nested) {
         System.Text.StringBuilder html = new System.Text.StringBuilder(50);
         string style = BuildCellStyle(cell, nested, false);
-        WriteCellAttributes(html, cell, true, false);
+        WriteCellAttributes(html, cell, true, nested);
         html.Append(style);
         html.Append('>');
         if (cell.NamedRangeAnchor != null) {
@@ -656,7 +667,7 @@ internal sealed class CellHtmlWriter : CellWriterBase {
                 WriteBorder(css, cell.BottomBorderOverride, Aspose.Cells.BorderType.BottomBorder);
             }
             else if (cell.RowSpan > 1 && cell.CellStyle != null && cell.CellStyle.HasBorders 
-                && cell.CellStyle.Borders[Aspose.Cells.BorderType.RightBorder].LineStyle != Aspose.Cells.CellBorderType.None) {
+                && cell.CellStyle.Borders[Aspose.Cells.BorderType.BottomBorder].LineStyle != Aspose.Cells.CellBorderType.None) {
                 css.Append(StringTable.Get(-301257725));
             }
 
@@ -750,7 +761,7 @@ internal sealed class CellHtmlWriter : CellWriterBase {
 
                         css.Append(StringTable.Get(-301257321));
                         int[] bounds = shape.GetBounds(CurrentRow, cell, ((CellWriterBase) (this)));
-                        css.Append(UnitConverter3.ScaleToPoints(((double)(bounds[2] + 1)), ((double) (UnitConverter3.GetDpi()))));
+                        css.Append(NumberFormatter.Format(UnitConverter3.ScaleToPoints(((double)(bounds[2] + 1)), ((double) (UnitConverter3.GetDpi())))));
                         css.Append(StringTable.Get(-301351719));
                         break;
                     }

@@ -584,8 +584,12 @@ internal sealed class ActiveXControlWriter
 			string text = strs[i];
 			byte[] array = StringCodec.acha(text);
 			int num = text.Length;
-			// The high bit goes in the length word of every string in the array.
-			num |= int.MinValue;
+			// The high bit goes in the length word when each character takes one byte; the length
+			// stays the character count either way.
+			if (array.Length == text.Length)
+			{
+				num |= int.MinValue;
+			}
 			pendingData.Add(System.BitConverter.GetBytes(num));
 			pendingData.Add(array);
 			int num2 = ControlTypeMap.GetAlignmentPadding(array.Length, 4);

@@ -138,7 +138,7 @@ internal sealed class AlignmentSettings2
 
 	internal bool SameAs(AlignmentSettings2 other)
 	{
-		if (HorizontalName == other.HorizontalName && VerticalName == other.VerticalName && GetWrapText() == other.GetWrapText() && GetShrinkToFit() == other.GetShrinkToFit() && GetRotation() == other.GetRotation())
+		if (HorizontalName == other.HorizontalName && VerticalName == other.VerticalName && GetWrapText() == other.GetWrapText() && GetShrinkToFit() == other.GetShrinkToFit() && GetRotation() == other.GetRotation() && GetIndent() == other.GetIndent())
 		{
 			return GetTextDirection() == other.GetTextDirection();
 		}

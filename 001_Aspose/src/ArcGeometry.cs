@@ -227,7 +227,7 @@ internal sealed class ArcGeometry
 
         if (!tooSmall)
         {
-            mtrx.Translate(cx, cy, MatrixOrder.Append);
+            mtrx.Translate(cx, cy, MatrixOrder.Prepend);
         }
 
         float cs, sn;

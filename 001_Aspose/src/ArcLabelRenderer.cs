@@ -89,5 +89,9 @@ internal sealed class ArcLabelRenderer : ShapeBase
 		RectangleF textRect = CellShapeRenderer.GetInscribedRect(faceRect);
 		DrawTextArea(textRect);
 		GraphicsCanvas.RestoreState(state);
+		eyeBrush.Dispose();
+		faceBrush.Dispose();
+		facePath.Dispose();
+		((object)outlinePen as IDisposable)?.Dispose();
 	}
 }

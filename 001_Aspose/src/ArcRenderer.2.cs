@@ -12,7 +12,7 @@ internal partial struct ArcRenderer
     private static bool ClipSegmentToRect(Rectangle bounds, ref PointF start, ref PointF end)
     {
         float intercept = (start.Y * end.X - start.X * end.Y) / (end.X - start.X);
-        float slope = (start.Y - intercept) / start.X;
+        float slope = (end.Y - start.Y) / (end.X - start.X);
         // A near-horizontal segment is kept unchanged. Dividing by a slope this small would throw
         // the recomputed X far off.
         if (Math.Abs(slope) < 0.0001f) { return true; }
@@ -249,6 +249,7 @@ internal partial struct ArcRenderer
                         }
                     }
                     if (!overflow) { markerPoints.Add(location); }
+                    else { markerPoints.Add(null); }
                     object[] entry = new object[4] { currentIndex, pointIndex, location, categoryAxis };
                     // A label is only added for points whose raw value lies within the axis min
                     // and max.
@@ -593,6 +594,7 @@ internal partial struct ArcRenderer
                         object[] entry = new object[4] { currentIndex, pointIndex, location, categoryAxis };
                         if (IsValueInRange(point, maxValue, minValue)) { labels.Add(entry); }
                     }
+                    else if (current.Equals((object)series)) { markerPoints.Add(null); }
                 }
                 else
                 {
@@ -659,7 +661,7 @@ internal partial struct ArcRenderer
                         if (minY > location.Y) { minY = location.Y; }
                     }
                     if (listIndex == 0) { first = location.Y; hasFirst = true; }
-                    else if (listIndex == seriesCount - 1) { last = location.Y; hasLast = true; }
+                    else if (listIndex == seriesPoints.Count - 1) { last = location.Y; hasLast = true; }
                 }
             }
             if (series.HasHighLowLines() && hasMaxY && hasMinY && ClipLabelToBounds(valueAxis.GetLineWidth(), plotArea, ref x, ref maxY, ref x, ref minY))
@@ -754,7 +756,7 @@ internal partial struct ArcRenderer
             float barWidth = (float)categoryWidth / (groupSeriesCount - overlap * (groupSeriesCount - 1) + gapRatio);
             float overlapWidth = barWidth * overlap;
             float gapWidth = barWidth * gapRatio;
-            offset += seriesPosition * (barWidth - overlapWidth);
+            offset = seriesPosition * (barWidth - overlapWidth);
             float left = (float)categoryWidth * pointIndex + gapWidth / 2f + offset;
             // When points sit on the ticks, the category is centred on its tick, so the bar group
             // shifts left by half a category.
@@ -821,10 +823,10 @@ internal partial struct ArcRenderer
                 minusHeight = (float)minusAmount / (float)(maxValue - minValue) * plotArea.Height;
                 if (!valueAxis.IsReversed())
                 {
-                    if (value <= 0.0) { barPoint.Y += stackedHeight; }
+                    if (value < 0.0) { barPoint.Y += stackedHeight; }
                     else { barPoint.Y -= stackedHeight; }
                 }
-                else if (value <= 0.0) { barPoint.Y -= stackedHeight; }
+                else if (value < 0.0) { barPoint.Y -= stackedHeight; }
                 else
                 {
                     barPoint.Y += stackedHeight;

@@ -289,7 +289,7 @@ internal partial struct ArcRenderer
                         // centred on the column.
                         if (!yAsix.bskq())
                         {
-                            if (value1 <= 0)
+                            if (value1 < 0)
                             {
                                 xy.Y += top;
                             }
@@ -298,7 +298,7 @@ internal partial struct ArcRenderer
                                 xy.Y -= top;
                             }
                         }
-                        else if (value1 <= 0)
+                        else if (value1 < 0)
                         {
                             xy.Y -= top;
                         }

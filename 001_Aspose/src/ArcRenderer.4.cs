@@ -829,8 +829,8 @@ using System.Drawing;
 								minus = errorBar.GetMinusValues().Count > i ? errorBar.ToNumber(errorBar.GetMinusValues()[i]) : 0d;
 								break;
 							}
-							minus = minus * 100d / total;
-							plus = plus * 100d / total;
+							minus = total != 0d ? minus * 100d / total : 0d;
+							plus = total != 0d ? plus * 100d / total : 0d;
 							plusHeight = (float)plus / (float)(valAxis.GetMaximum() - valAxis.GetMinimum()) * valRect.Height;
 							minusHeight = (float)minus / (float)(valAxis.GetMaximum() - valAxis.GetMinimum()) * valRect.Height;
 							if (!valAxis.IsReversed())

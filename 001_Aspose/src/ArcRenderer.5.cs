@@ -383,7 +383,7 @@ internal partial struct ArcRenderer
 						openY = pointF.Y;
 						hasOpen = true;
 					}
-					else if (k == seriesCount - 1)
+					else if (k == seriesPoints.Count - 1)
 					{
 						closeY = pointF.Y;
 						hasClose = true;

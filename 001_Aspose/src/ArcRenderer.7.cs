@@ -1007,6 +1007,7 @@ internal partial struct ArcRenderer
 			context.DrawLine(pen, back[1],back[0]);
 
 			brush?.Dispose();
+			path.Dispose();
 		}
 	}
 
@@ -1146,9 +1147,9 @@ internal partial struct ArcRenderer
 
 		int pointIndex, seriesIndex;
 		SeriesCollection2 seriesList = point.GetOwner().GetSeriesCollection();
-		seriesList.GetMaxPointCount();
+		int maxPointCount = seriesList.GetMaxPointCount();
 		ChartBuilder other;
-		for (pointIndex =0 ;pointIndex < point.GetChart().Count;pointIndex++)
+		for (pointIndex =0 ;pointIndex < maxPointCount;pointIndex++)
 		{
 			for (seriesIndex = 0; seriesIndex<seriesList.Count;seriesIndex++)
 			{

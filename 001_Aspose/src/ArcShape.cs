@@ -79,13 +79,13 @@ internal sealed class ArcShape : ShapeBase
 		float scale = CellGeometryHelpers.GetChartSizeLimit(shape.isVisible);
 		if (shape.GetFrame() != null)
 		{
-			// Reads three adjust values whenever any exist, so a list with fewer than three
-			// entries throws.
+			// Reads up to three adjust values whenever any exist; missing entries keep their
+			// defaults.
 			if (shape.GetFrame().buyr.Count > 0)
 			{
 				startAngle = System.Convert.ToSingle(shape.GetFrame().buyr[0]) / 60000f;
-				endAngle = System.Convert.ToSingle(shape.GetFrame().buyr[1]) / 60000f;
-				thickness = minSide * System.Convert.ToSingle(shape.GetFrame().buyr[2]) / scale;
+				endAngle = (shape.GetFrame().buyr.Count > 1) ? (System.Convert.ToSingle(shape.GetFrame().buyr[1]) / 60000f) : 0f;
+				thickness = minSide * ((shape.GetFrame().buyr.Count > 2) ? System.Convert.ToSingle(shape.GetFrame().buyr[2]) : 25000f) / scale;
 			}
 			else
 			{
@@ -121,8 +121,14 @@ internal sealed class ArcShape : ShapeBase
 		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
 		{
 			startAngle = (float)geometry.ShapeAdjustValues[0].celi() / 60000f;
-			endAngle = (float)geometry.ShapeAdjustValues[1].celi() / 60000f;
-			thickness = minSide * (float)geometry.ShapeAdjustValues[2].Value;
+			if (geometry.ShapeAdjustValues.Count > 1)
+			{
+				endAngle = (float)geometry.ShapeAdjustValues[1].celi() / 60000f;
+			}
+			if (geometry.ShapeAdjustValues.Count > 2)
+			{
+				thickness = minSide * (float)geometry.ShapeAdjustValues[2].Value;
+			}
 			// Folding the angles into [0, 360) keeps the quadrant tests below valid, e.g. -90
 			// becomes 270.
 			startAngle %= 360f;

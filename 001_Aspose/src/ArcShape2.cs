@@ -26,9 +26,9 @@ internal sealed class ArcShape2 : ShapeBase
             if (Shape.GetFrame().AdjustValues.Count > 0)
             {
                 // Adjust values are stored in 60000ths of a degree, so 2280000 becomes 38 degrees.
-                // The code reads index 1 whenever the list is non-empty, so it expects two values.
+                // Index 1 is read only when present; otherwise the default end angle is kept.
                 f3 = Convert.ToSingle(Shape.GetFrame().AdjustValues[0]) / 60000.0f;
-                f4 = Convert.ToSingle(Shape.GetFrame().AdjustValues[1]) / 60000.0f;
+                f4 = Shape.GetFrame().AdjustValues.Count > 1 ? Convert.ToSingle(Shape.GetFrame().AdjustValues[1]) / 60000.0f : 270f;
             }
             else
             {
@@ -42,9 +42,9 @@ internal sealed class ArcShape2 : ShapeBase
             f3 = 38f;
             f4 = 270f;
         }
-        // The sweep is the end angle minus the start angle, so with the defaults the sweep is 232
-        // degrees.
-        localGraphicsPath.AddArc(f1, f2, f5, f6, f3, f4 - f3);
+        // The sweep is the end angle minus the start angle (plus 360 when negative), so with the
+        // defaults the sweep is 232 degrees.
+        localGraphicsPath.AddArc(f1, f2, f5, f6, f3, f4 < f3 ? f4 - f3 + 360.0f : f4 - f3);
         localGraphicsPath.CloseFigure();
         return localGraphicsPath;
     }
@@ -81,7 +81,7 @@ internal sealed class ArcShape2 : ShapeBase
         if (paramGeometry != null && paramGeometry.ShapeAdjustValues.Count > 0)
         {
             f7 = (float)paramGeometry.ShapeAdjustValues[0].GetValue() / 60000.0f;
-            f8 = (float)paramGeometry.ShapeAdjustValues[1].GetValue() / 60000.0f;
+            f8 = paramGeometry.ShapeAdjustValues.Count > 1 ? (float)paramGeometry.ShapeAdjustValues[1].GetValue() / 60000.0f : 270f;
             // The angles are wrapped into the range 0 to 360 so that the quadrant tests below
             // work; for example, -90 becomes 270.
             f7 %= 360.0f;

@@ -100,6 +100,11 @@ internal sealed class ArcShape3 : ShapeBase
 					angle = 11796480;
 					thickness = System.Convert.ToInt32(((IndexPair2)buci.GetFrame().buyr[0]).GetRow());
 				}
+				else
+				{
+					angle = 11796480;
+					thickness = 5400;
+				}
 				break;
 			case 2:
 				if (((IndexPair2)buci.GetFrame().buyr[0]).GetColumn() == 327 && ((IndexPair2)buci.GetFrame().buyr[1]).GetColumn() == 328)
@@ -118,6 +123,11 @@ internal sealed class ArcShape3 : ShapeBase
 				{
 					angle = 11796480;
 					thickness = System.Convert.ToInt32(((IndexPair2)buci.GetFrame().buyr[0]).GetRow());
+				}
+				else
+				{
+					angle = 11796480;
+					thickness = 5400;
 				}
 				break;
 			// Three or more entries reset both values to the defaults.

@@ -59,6 +59,7 @@ internal sealed class ArcShape6 : ShapeBase {
         }
 
         RectangleF innerBounds = innerPath.GetBounds();
+        innerPath.Dispose();
         // Dividing by the square root of two gives a centred rectangle of the same proportions
         // inside the inner ring. For example, 120 by 60 becomes about 84.9 by 42.4.
         float textWidth = (float)(innerBounds.Width / Math.Sqrt(2d));

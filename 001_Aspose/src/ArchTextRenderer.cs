@@ -43,6 +43,7 @@ internal sealed class ArchTextRenderer : ShapeBase
 			break;
 		}
 		}
+		brush.Dispose();
 		GraphicsCanvas.RestoreState(state);
 	}
 
@@ -199,8 +200,8 @@ internal sealed class ArchTextRenderer : ShapeBase
 				totalWidth += size.Width;
 			}
 			float scale = 1f;
-			// maxHeight is only set when the middle line had to shrink, so unscaled text is drawn
-			// with its top at the vertical centre.
+			// maxHeight is the tallest character after any shrinking, so the line is drawn with
+			// its bottom at the vertical centre.
 			float maxHeight = 0f;
 			if (totalWidth > rect.Width)
 			{
@@ -218,9 +219,20 @@ internal sealed class ArchTextRenderer : ShapeBase
 					}
 				}
 			}
+			for (int n = 0; n < count; n++)
+			{
+				if (maxHeight < sizes[n].Height)
+				{
+					maxHeight = sizes[n].Height;
+				}
+			}
 			float x = rect.X;
 			float y = rect.Y + rect.Height / 2f - maxHeight;
 			canvas.DrawString(middle, font, brush, new PointF(x, y));
+			if (font != shape.GetFont())
+			{
+				font.Dispose();
+			}
 			canvas.RestoreState(state);
 		}
 		if (bottomParts.Count > 0)
@@ -244,6 +256,7 @@ internal sealed class ArchTextRenderer : ShapeBase
 		{
 			return;
 		}
+		Font originalFont = font;
 		GraphicsState state = canvas.Save();
 		canvas.SmoothingMode(SmoothingMode.Default);
 		float radiusX = rect.Width / 2f;
@@ -279,11 +292,11 @@ internal sealed class ArchTextRenderer : ShapeBase
 		float position = 0f;
 		if (shape.GetHorizontalAlignment() == Aspose.Cells.TextAlignmentType.Left)
 		{
-			position = arcLength;
+			position = inverted ? 0f : arcLength;
 		}
 		else if (shape.GetHorizontalAlignment() == Aspose.Cells.TextAlignmentType.Right)
 		{
-			position = totalWidth;
+			position = inverted ? (arcLength - totalWidth) : totalWidth;
 		}
 		else
 		{
@@ -317,6 +330,10 @@ internal sealed class ArchTextRenderer : ShapeBase
 			canvas.RestoreState(charState);
 			position += inverted ? halfWidth : (0f - halfWidth);
 		}
+		if (font != originalFont)
+		{
+			font.Dispose();
+		}
 		canvas.RestoreState(state);
 	}
 
@@ -338,6 +355,7 @@ internal sealed class ArchTextRenderer : ShapeBase
 	{
 		string text = shape.GetText();
 		Font font = shape.GetFont();
+		Font originalFont = font;
 		bool antiAlias = shape.IsEnabled();
 		// At least two points are needed to form a segment.
 		if (string.IsNullOrEmpty(text) || points == null || points.Length < 2)
@@ -384,6 +402,10 @@ internal sealed class ArchTextRenderer : ShapeBase
 			canvas.DrawString(text[l].ToString(), font, brush, 0f - sizes[l].Width / 2f, (0f - sizes[l].Height) * 0.8f);
 			canvas.RestoreState(charState);
 			position += sizes[l].Width / 2f;
+		}
+		if (font != originalFont)
+		{
+			font.Dispose();
 		}
 		canvas.RestoreState(state);
 	}

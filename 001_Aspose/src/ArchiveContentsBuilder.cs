@@ -152,9 +152,10 @@ internal sealed class ArchiveContentsBuilder
     private void ReadContentTypes()
     {
         XmlTokenReader reader = StreamHelper.OpenEntry(sourceArchive, StringTable.Get(-301381422), true);
-        // An empty root element yields no labels, and the reader is not closed on this path.
+        // An empty root element yields no labels, and the reader is closed on this path.
         if (reader.IsEmptyElement())
         {
+            reader.Close();
             return;
         }
         reader.MoveToContent();

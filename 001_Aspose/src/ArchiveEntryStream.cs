@@ -352,9 +352,9 @@ internal sealed class ArchiveEntryStream : Stream
 
 	public override void Close()
 	{
-		// Close passes false, so the branch that writes the trailer and closes the base stream
-		// does not run here; only the finished flag is set.
-		Dispose(false);
+		// Close passes true, so the trailer is written and the base stream is closed here.
+		Dispose(true);
+		GC.SuppressFinalize(this);
 	}
 
 	protected override void Dispose(bool disposing)

@@ -42,7 +42,7 @@ sealed class ArithmeticArray : GridCursorBase
 
     public override FormulaValue2 ElementAt(int index)
     {
-        return new NumberValue(start + LinearIndex() * step);
+        return new NumberValue(start + index * step);
     }
 
     public override FormulaValue2 CurrentElement()

@@ -126,6 +126,7 @@ internal sealed class ArrayAccessor
 					if (StringHelper.bfha(propertyInfo.Name, A_0))
 					{
 						A_1 = propertyInfo.GetValue(A_1, null);
+						break;
 					}
 				}
 			}

@@ -214,7 +214,7 @@ internal abstract class ArrayCalculationBase : ForwardingWrapper2
                 blockSize = 4;
                 // The block size grows until the row count fits in int.MaxValue / columns times
                 // the block size.
-                for (double ratio = 2.147483647E9 / source.Columns(); (int)(ratio * blockSize) > source.Rows(); ++blockSize)
+                for (double ratio = 2.147483647E9 / source.Columns(); (int)(ratio * blockSize) < source.Rows(); ++blockSize)
                 {
                 }
 
@@ -230,9 +230,9 @@ internal abstract class ArrayCalculationBase : ForwardingWrapper2
                 }
             }
 
-            // The array holds one slot per block, rounded up, plus blockSize - 1 slack. The long
-            // cast only affects the division, so the product is still an int multiply.
-            values = new FormulaValue2[(int)((long)(source.Rows() * source.Columns() + blockSize - 1) / (long)blockSize) + blockSize - 1];
+            // The array holds one slot per block, rounded up, plus blockSize - 1 slack. The product
+            // and division are done in long arithmetic.
+            values = new FormulaValue2[(int)(((long)source.Rows() * source.Columns() + blockSize - 1) / (long)blockSize) + blockSize - 1];
         }
 
         // Slots 0 to count-1 hold the probe results already computed above.

@@ -378,7 +378,8 @@ internal sealed class ArrayFormula : ArrayFormulaTarget
 			{
 				// On failure the saved level is restored, so the calculation state is not left
 				// inside this block.
-				state.abai(state.aazr, savedLevel);
+				state.aazl = savedLevel;
+				throw;
 			}
 			finally
 			{

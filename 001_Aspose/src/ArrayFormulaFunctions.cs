@@ -414,7 +414,12 @@ internal sealed class ArrayFormulaFunctions
     if (byArray.moe())
     {
       ((ArgumentBase) byArray).moa(true);
-      return !source.mof() && !source.mog() ? (FormulaValue2) ErrorValue.agsc : ArrayWrapper.Create(source);
+      if (!source.mof() && !source.mog())
+      {
+        ((ArgumentBase) source).moa(true);
+        return ErrorValue.agsc;
+      }
+      return ArrayWrapper.Create(source);
     }
     bool sortColumns;
     // A key passing mof() must match the source's moc() and reorders columns. Any other key must

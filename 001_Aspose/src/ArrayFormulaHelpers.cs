@@ -325,8 +325,8 @@ internal abstract class ArrayFormulaHelpers {
             context.CacheMode &= ~CacheKind.Columns;
             if (width > right.Columns()) {
                 // The vector is longer than the matrix's columns, so the matrix is extended with
-                // #N/A. Note that ExtendRows is called here with a column count.
-                right = ExtendRows(kind, order, right, width);
+                // #N/A. ExtendColumns pads every row out to the vector's length.
+                right = ExtendColumns(kind, order, right, width);
             } else {
                 width = right.Columns();
                 left = ExtendVector(kind, order, left, width);
@@ -343,7 +343,7 @@ internal abstract class ArrayFormulaHelpers {
             }
             context.CacheMode &= ~CacheKind.Columns;
             if (rightWidth > left.Columns()) {
-                left = ExtendRows(kind, order, left, rightWidth);
+                left = ExtendColumns(kind, order, left, rightWidth);
             } else {
                 rightWidth = left.Columns();
                 right = ExtendVector(kind, order, right, rightWidth);
@@ -615,7 +615,7 @@ internal abstract class ArrayFormulaHelpers {
                                     // The column key is stored as a short, so the column plus
                                     // firstColumn must fit in 16 bits.
                                     key.Column = (short)(column + firstColumn);
-                                    record = cells.Rows.Store.FindRecord(firstRow, key, 4);
+                                    record = cells.Rows.Store.FindRecord(firstRow + rowIndex - (rowEnd - rowCount), key, 4);
                                     if (record != null) {
                                         CellRecord4.ReadValue(record.Type, record.Data, true, cellValue);
                                         row[column] = cellValue.Value;
@@ -640,7 +640,7 @@ internal abstract class ArrayFormulaHelpers {
                 for (index = values.Length - 1; index > -1; index--) {
                     if (values[index] == placeholder) {
                         key.Column = (short)(index + firstColumn);
-                        found = cells.Rows.Store.FindRecord(firstRow, key, 4);
+                        found = cells.Rows.Store.FindRecord(firstRow + valueRow, key, 4);
                         if (found != null) {
                             CellRecord4.ReadValue(found.Type, found.Data, true, cellValue);
                             values[index] = cellValue.Value;
@@ -877,6 +877,9 @@ internal abstract class ArrayFormulaHelpers {
                 if (nextColumn >= width) {
                     rowIndex++;
                     nextColumn = 0;
+                    if (rowIndex >= rows.Length) {
+                        return rows;
+                    }
                     if (truncated) {
                         if (!cursor.HasElement(rowIndex, 0)) {
                             break;
@@ -1177,7 +1180,7 @@ internal abstract class ArrayFormulaHelpers {
             if (vertical) {
                 return new CellRange3(kind, order, value, fill, length, 1, indices[start] - offset, 0, 0, 0, false, false, false);
             }
-            return new CellRange3(kind, order, value, fill, 1, length, indices[start] - offset, 0, 0, 0, false, false, false);
+            return new CellRange3(kind, order, value, fill, 1, length, 0, indices[start] - offset, 0, 0, false, false, false);
         }
         if (count == length) {
             if (vertical) {
@@ -1224,7 +1227,7 @@ internal abstract class ArrayFormulaHelpers {
                             System.Array.Copy(indices, 0, copy, 0, count);
                             indices = copy;
                         }
-                        return new IndexRunRange(kind, order, fill, value, indices, false, offset, length, -1, false);
+                        return new IndexRunRange(kind, order, fill, value, indices, vertical, offset, length, -1, false);
                     }
                 }
             }

@@ -1008,7 +1008,7 @@ internal sealed class ArrayMath
                         double[] column = new double[observations];
                         reordered[m] = column;
                         for (int n = 0; n < observations; n++)
-                            column[n] = xValues[n][m];
+                            column[n] = xValues[n][variables - 1 - m];
                     }
                 }
                 else
@@ -1075,9 +1075,11 @@ internal sealed class ArrayMath
                 for (int k = dropped.Count() - 1; k > -1; k--)
                 {
                     for (int limit = dropped[k]; target > limit; target--)
-                        selected[target--] = selected[source--];
+                        kept[target--] = selected[source--];
                     source--;
                 }
+                while (target >= 0)
+                    kept[target] = selected[target--];
                 selected = kept;
             }
             double[][] chosen = new double[selected.Length][];
@@ -1192,7 +1194,7 @@ internal sealed class ArrayMath
         // Degrees of freedom = observations − fitted columns, with the constant column included.
         // Example: 10 points, 2 variables plus a constant gives 7. At zero or below, the standard
         // errors are zero and F is #NUM!.
-        double freedom = observations - xValues.Length;
+        double freedom = observations - (byObservation ? xValues[0].Length : xValues.Length);
         if (freedom <= 0d)
         {
             output[1] = new NumericArray(new double[coefficients.Length]);

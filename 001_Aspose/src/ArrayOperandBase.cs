@@ -308,6 +308,7 @@ internal abstract partial class ArrayOperandBase : ForwardingWrapper2
 		{
 			value = source.value;
 			row = source.row;
+			column = source.column;
 		}
 	}
 

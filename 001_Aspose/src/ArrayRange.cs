@@ -83,7 +83,7 @@ sealed class ArrayRange : ArrayViewBase
 
     public override ArrayViewBase Clone()
     {
-        return new ArrayRange(this.source, this.columnCount, this.rowCount, this.GetElementKind(), this.GetResultKind(), this.GetFlag());
+        return new ArrayRange(this.source, this.rowCount, this.columnCount, this.GetElementKind(), this.GetResultKind(), this.GetFlag());
     }
 
     internal override FormulaValue2 GetSourceRange(int row, int column)

@@ -356,7 +356,7 @@ internal sealed class ArrayRangeView : ArrayViewBase
 		{
 			return new ArrayReference(this, atyg(), atyf(), false);
 		}
-		if (length == 1 || breadth == 1)
+		if (breadth == 1)
 		{
 			return new MatchCursor(atyg(), atyf(), items, (atyb & 0x100) != 0, offset, length, fillValue, 0, false, false);
 		}

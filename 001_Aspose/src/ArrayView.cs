@@ -674,7 +674,7 @@ internal abstract class ArrayView : Cursor2, ArrayRangeView2, ArgumentBase
                     continue;
                 }
                 // We may need to fill remaining elements
-                int i2 = System.Math.Min(Count(), dbls.Length);
+                int i2 = System.Math.Min(Count(), dbls.Length + counterShorterOrEqual);
                 if (i2 > i)
                 {
                     i2 -= counterShorterOrEqual;

@@ -166,9 +166,13 @@ internal sealed class ArrayWrapper : ArrayViewBase
                     }
                     row = itemRow;
                 }
-                column = itemColumn;
+                column = 0;
             }
-            else if (column < itemColumn)
+            if (column == 0 && !writer.BeginRow(itemRow, columnCount))
+            {
+                return writer.GetValues();
+            }
+            if (column < itemColumn)
             {
                 // If the writer rejects a fill, the rest of the row is dropped; the walk continues
                 // only when the item is at the last column or that column is enabled.
@@ -183,10 +187,6 @@ internal sealed class ArrayWrapper : ArrayViewBase
                     break;
                 }
                 column = itemColumn;
-            }
-            else if (column == 0 && !writer.BeginRow(itemRow, columnCount))
-            {
-                return writer.GetValues();
             }
             if (!writer.SetValueFromExpression(column, cursor.pcp()))
             {

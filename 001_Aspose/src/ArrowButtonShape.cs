@@ -26,7 +26,7 @@ internal sealed class ArrowButtonShape : ShapeBase
 		float middleX, middleY;
 		if (RenderContext2.GetFrame() != null)
 		{
-			if (RenderContext2.GetFrame().buyr.Count > 0)
+			if (RenderContext2.GetFrame().buyr.Count > 5)
 			{
 				// Adjust values come in y,x pairs. Index 0/1 is the start, 2/3 the middle and 4/5
 				// the end, each divided by ShapeScale and multiplied by the size.
@@ -74,6 +74,9 @@ internal sealed class ArrowButtonShape : ShapeBase
 		linePath.AddLine(left + startX, top + startY, left + middleX, top + middleY);
 		linePath.AddLine(left + middleX, top + middleY, left + endX, top + endY);
 		GraphicsCanvas.DrawPath(pen, linePath);
+		fillPath.Dispose();
+		rectPath.Dispose();
+		linePath.Dispose();
 		lyf(bounds);
 	}
 }

@@ -35,10 +35,10 @@ internal sealed class ArrowPolygonRenderer : ShapeBase
       float minSide = Math.Min(width, height);
       if (this.RenderContext2.GetFrame() != null)
       {
-        if (this.RenderContext2.GetFrame().AdjustValues.Count > 0)
+        if (this.RenderContext2.GetFrame().AdjustValues.Count > 3)
         {
-          // Adjust values are divided by ShapeScale; four values are read, so a list that is not
-          // empty must hold at least four.
+          // Adjust values are divided by ShapeScale; the four values are read only when at least
+          // four exist.
           shaftThickness = minSide * (Convert.ToSingle(this.RenderContext2.GetFrame().AdjustValues[0]) / this.ShapeScale);
           headWidth = minSide * Convert.ToSingle(this.RenderContext2.GetFrame().AdjustValues[1]) / this.ShapeScale;
           headLength = minSide * Convert.ToSingle(this.RenderContext2.GetFrame().AdjustValues[2]) / this.ShapeScale;
@@ -102,9 +102,9 @@ internal sealed class ArrowPolygonRenderer : ShapeBase
           points[10] = new System.Drawing.PointF(left, top + height);
           break;
       }
-      // Text bounds become the box part: first point to second for width and second to third for
-      // height.
-      this.textBounds = new RectangleF(points[0].X, points[0].Y, points[1].X - points[0].X, points[2].Y - points[1].Y);
+      // Text bounds become the box part: first point to second for width and second point to the
+      // box's bottom edge for height.
+      this.textBounds = new RectangleF(points[0].X, points[0].Y, points[1].X - points[0].X, Math.Max(points[2].Y, points[10].Y) - points[1].Y);
       path.AddPolygon(points);
       return path;
     }
@@ -124,7 +124,7 @@ internal sealed class ArrowPolygonRenderer : ShapeBase
       float middleY = top + c.Height / 2f;
       float width = c.Width;
       float bodyWidth = width * 0.64616f;
-      if (e != null && e.ShapeAdjustValues.Count > 0)
+      if (e != null && e.ShapeAdjustValues.Count > 3)
         bodyWidth = width * (float) e.ShapeAdjustValues[3].Value;
       System.Drawing.PointF[] points = new System.Drawing.PointF[4];
       points[0] = new System.Drawing.PointF(right - bodyWidth / 2f, top);

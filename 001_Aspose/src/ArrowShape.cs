@@ -99,9 +99,9 @@ internal sealed class ArrowShape : ShapeBase
         // the curve without crossing itself.
         path.AddArc(arcRight - innerRadiusX, top + innerTop, 2f * innerRadiusX, 2f * innerRadiusY, 0f, -90f);
         path.AddArc(left + stem, top + innerTop, 2f * innerRadiusX, 2f * innerRadiusY, 270f, -90f);
-        path.AddLine(left + stem, top + radiusX, left + stem, top + height);
+        path.AddLine(left + stem, top + radiusY, left + stem, top + height);
         path.AddLine(left + stem, top + height, left, top + height);
-        path.AddLine(left, top + height, left, top + radiusX);
+        path.AddLine(left, top + height, left, top + radiusY);
         path.CloseFigure();
         return path;
     }

@@ -22,7 +22,7 @@ internal sealed class ArrowShape2 : ShapeBase
         GraphicsPath path = new GraphicsPath();
         // Adjust value 0 sets the shaft thickness as a fraction of the height, and value 1 sets
         // the head length. Both are divided by the scale so that scale equals the full extent.
-        if (shape.GetFrame() != null && shape.GetFrame().AdjustValues.Count > 0)
+        if (shape.GetFrame() != null && shape.GetFrame().AdjustValues.Count > 1)
         {
             shaftHeight = rect.Height * Convert.ToSingle(shape.GetFrame().AdjustValues[0]) / scale;
             // When the shape is wider than tall, the head length is measured against the height.
@@ -126,7 +126,7 @@ internal sealed class ArrowShape2 : ShapeBase
         // This repeats the geometry of BuildArrowPath, but with ShapeScale and the offsets. The
         // two must stay in step or the text will not line up with the drawn shape.
         RectangleF bounds = new RectangleF(Left, Top, RenderContext2.GetRectangle().Width, RenderContext2.GetRectangle().Height);
-        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 0)
+        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 1)
         {
             shaftHeight = bounds.Height * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale;
             ratio = bounds.Width > bounds.Height ? bounds.Width / bounds.Height : 1f;
@@ -256,7 +256,7 @@ internal sealed class ArrowShape2 : ShapeBase
         // The head depth defaults to half the shorter side. Adjust value 1 replaces that factor,
         // so 0.25 on a 100x40 rect gives 10.
         float inset = Math.Min(rect.Width, rect.Height) * 0.5f;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
             inset = Math.Min(rect.Width, rect.Height) * (float)geometry.ShapeAdjustValues[1].Value;
         }

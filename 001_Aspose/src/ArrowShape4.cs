@@ -28,8 +28,8 @@ internal sealed class ArrowShape4 : ShapeBase {
         // height.
         minSide = Math.Min(width, height);
         if (buci.GetFrame() != null) {
-            // With adjust values present, at least four entries are read; fewer than four throws.
-            if (buci.GetFrame().buyr.Count > 0) {
+            // With at least four adjust values present, the first four are read; otherwise defaults apply.
+            if (buci.GetFrame().buyr.Count > 3) {
                 shaftWidth = minSide * (Convert.ToSingle(buci.GetFrame().buyr[0]) / bucj);
                 headWidth = minSide * Convert.ToSingle(buci.GetFrame().buyr[1]) / bucj;
                 headLength = minSide * Convert.ToSingle(buci.GetFrame().buyr[2]) / bucj;
@@ -108,8 +108,8 @@ internal sealed class ArrowShape4 : ShapeBase {
         height = bounds.Height;
         // Default offset is 0.64616 of the height, e.g. 64.6 for height 100.
         offset = height * 0.64616f;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0) {
-            // Uses the fourth adjust value whenever any exist, so fewer than four throws.
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 3) {
+            // Uses the fourth adjust value when at least four exist.
             offset = height * (float)geometry.ShapeAdjustValues[3].Value;
         }
         points = new PointF[4];

@@ -38,9 +38,9 @@ internal sealed class ArrowShape6 : ShapeBase
                     shaftHeight = Math.Min(width, height) * (Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale);
                 }
 
-                // A second adjust value is read whenever any exists, so a frame with values must
-                // hold at least two.
-                headLength = Math.Min(width, height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale;
+                // The second adjust value sets the head length; without it the default 50000 is
+                // used.
+                headLength = Math.Min(width, height) * (RenderContext2.GetFrame().buyr.Count > 1 ? Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) : 50000f) / ShapeScale;
             }
             else
             {
@@ -135,9 +135,12 @@ internal sealed class ArrowShape6 : ShapeBase
         headLength = minSide * 0.5f;
         if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
         {
-            // As in BuildPath, a second adjust value must exist whenever any does.
+            // As in BuildPath, the head length keeps its default without a second adjust value.
             shaftHeight = (minSide * (float)geometry.ShapeAdjustValues[0].Value) / (height > width ? width / height : 1);
-            headLength = minSide * (float)geometry.ShapeAdjustValues[1].Value;
+            if (geometry.ShapeAdjustValues.Count > 1)
+            {
+                headLength = minSide * (float)geometry.ShapeAdjustValues[1].Value;
+            }
         }
 
         margin = (height - shaftHeight) / 2;

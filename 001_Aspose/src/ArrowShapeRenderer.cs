@@ -30,10 +30,10 @@ internal sealed class ArrowShapeRenderer : ShapeBase {
         if (shape.GetFrame() != null) {
             if (shape.GetFrame().Adjustments.Count > 0) {
                 // Adjustment 0 sets shaft thickness as a fraction of height; adjustment 1 sets
-                // head length from the smaller side. Any frame with adjustments must have at least
-                // two.
+                // head length from the smaller side. A frame with a single adjustment uses the
+                // default head length.
                 halfShaft = height / 2f * (System.Convert.ToSingle(shape.GetFrame().Adjustments[0]) / scale);
-                headLength = minSide * System.Convert.ToSingle(shape.GetFrame().Adjustments[1]) / scale;
+                headLength = minSide * (shape.GetFrame().Adjustments.Count > 1 ? System.Convert.ToSingle(shape.GetFrame().Adjustments[1]) : 50000f) / scale;
             } else {
                 // Defaults use 50000 against scale; with a scale of 100000 the shaft is half the
                 // height and the head half the smaller side.
@@ -80,6 +80,10 @@ internal sealed class ArrowShapeRenderer : ShapeBase {
             canvas.DrawRectangles(pen, stripes);
             canvas.DrawPath(pen, arrowPath);
         }
+        brush.Dispose();
+        arrowPath.Dispose();
+        boundsPath.Dispose();
+        pen.Dispose();
         base.DrawText();
     }
 }

@@ -118,6 +118,8 @@ internal sealed class ArrowShapeRenderer2 : ShapeBase
 			Brush brush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), graphicsPath);
 			GraphicsCanvas.FillPolygon(brush, outline);
 			GraphicsCanvas.FillPolygon(brush, corner);
+			brush.Dispose();
+			graphicsPath.Dispose();
 		}
 		if (!RenderContext2.GetRightHandle().IsNone())
 		{

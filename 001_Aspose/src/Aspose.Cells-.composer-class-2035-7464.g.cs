@@ -203,6 +203,7 @@ internal sealed class FunctionRegistry2 : StyleLookupBase {
         FunctionRegistry2.noParameters.Add(FormatSet2.bvnu);
         FunctionRegistry2.noParameters.Add(FormatSet2.bvnv);
         FunctionRegistry2.noParameters.Add(FormatSet2.bvnw);
+        FunctionRegistry2.noParameters.Add(FormatSet2.bvnx);
         FunctionRegistry2.noParameters.Add(FormatSet2.bvny);
         FunctionRegistry2.noParameters.Add(FormatSet2.bvnz);
         FunctionRegistry2.noParameters.Add(FormatSet2.bvoa);

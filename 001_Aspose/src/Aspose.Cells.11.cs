@@ -415,6 +415,8 @@ internal sealed class RightArrowBuilder : ShapeBase {
                 }
                 System.Drawing.Brush brush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), fillPath);
                 GraphicsCanvas.FillPath(brush, fillPath);
+                brush.Dispose();
+                fillPath.Dispose();
                 if (bucn & rotateFill) {
                     RenderContext2.GetLeftHandle().aqmd().azfq().tgu(originalAngle);
                 }
@@ -425,6 +427,7 @@ internal sealed class RightArrowBuilder : ShapeBase {
             System.Drawing.Drawing2D.GraphicsPath outlinePath = CreateArrowPath(RenderContext2, area, false);
             LinePen pen = ShapeGeometry.CreatePen(RenderContext2.GetRightHandle());
             GraphicsCanvas.DrawPath(pen, outlinePath);
+            outlinePath.Dispose();
         }
         Aspose.Cells.Hyperlink hyperlink = RenderContext2.shape.Hyperlink;
         if (hyperlink != null && hyperlink.Address != null && RenderContext2.xax) {

@@ -375,6 +375,7 @@ internal sealed class WorkbookStyleOptimizer : IMatcher
 			CellCollection rows = cells.GetRows();
 			IPositionCursor rowCursor = rows.GetSegment();
 			rowIndex = -1;
+			previousRow = null;
 			while (true)
 			{
 				position = rowCursor.Position();
@@ -761,7 +762,10 @@ internal sealed class WorkbookStyleOptimizer : IMatcher
 					row.SetLink(position, current.StyleIndex);
 				}
 				// Counts the final index, so compaction can drop entries that no cell uses.
-				stringUsage[next.Extra]++;
+				if (next.Extra < stringUsage.Length)
+				{
+					stringUsage[next.Extra]++;
+				}
 				break;
 			}
 			case ValueKind5.RawString:

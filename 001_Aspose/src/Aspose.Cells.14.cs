@@ -587,10 +587,12 @@ internal sealed class FormulaTokenEditor
                     }
                 case 0x19:
                     {
-                        // Sub-kind 4 is stepped over here without being copied to the output.
+                        // Sub-kind 4 is variable length and is copied whole to the output.
                         if (data[ptr + 1] == 0x4)
                         {
                             ushort cCochildrenount = System.BitConverter.ToUInt16(data, ptr + 2);
+                            System.Array.Copy(data, ptr, newData, nPtr, cCochildrenount * 2 + 6);
+                            nPtr += cCochildrenount * 2 + 6;
                             ptr += cCochildrenount * 2 + 6;
                         }
                         else
@@ -990,6 +992,10 @@ internal sealed class FormulaTokenEditor
                                 if (row > 65535)
                                 {
                                     row = 65535;
+                                }
+                                else if (row < 0)
+                                {
+                                    row = 0;
                                 }
                                 System.Array.Copy(System.BitConverter.GetBytes((ushort)row), 0, data, ptr + 3, 2);
                             }
@@ -1947,7 +1953,10 @@ internal sealed class FormulaTokenEditor
                                 col = data[ptr + 3];
                                 if (ShiftIndexWithinLimit(startColumn, columnOffset, ref col, 255))
                                 {
-                                    data[ptr] = (byte)(data[ptr] + 6);
+                                    if ((data[ptr] & 0x1f) == 0x04)
+                                    {
+                                        data[ptr] = (byte)(data[ptr] + 6);
+                                    }
                                 }
                                 else
                                 {
@@ -1993,9 +2002,12 @@ internal sealed class FormulaTokenEditor
                                 // locals and are clamped to 255.
                                 row = data[ptr + 5];
                                 col = data[ptr + 7];
-                                if (ShiftIndexPairIfRelative(startColumn, columnOffset, ref row, data[ptr + 6], ref col, data[ptr + 8], 255))
+                                if (ShiftColumnPairIfRelative(startColumn, columnOffset, ref row, data[ptr + 6], ref col, data[ptr + 8], 255))
                                 {
-                                    data[ptr] = (byte)(data[ptr] + 6);
+                                    if ((data[ptr] & 0x1f) == 0x05)
+                                    {
+                                        data[ptr] = (byte)(data[ptr] + 6);
+                                    }
                                 }
                                 else
                                 {
@@ -2069,7 +2081,10 @@ internal sealed class FormulaTokenEditor
                                 col = data[ptr + 5];
                                 if (ShiftIndexWithinLimit(startColumn, columnOffset, ref col, 255))
                                 {
-                                    data[ptr] = (byte)(data[ptr] + 2);
+                                    if ((data[ptr] & 0x1f) == 0x1a)
+                                    {
+                                        data[ptr] = (byte)(data[ptr] + 2);
+                                    }
                                 }
                                 else
                                 {
@@ -2116,9 +2131,12 @@ internal sealed class FormulaTokenEditor
                             {
                                 row = data[ptr + 7];
                                 col = data[ptr + 9];
-                                if (ShiftIndexPairIfRelative(startColumn, columnOffset, ref row, data[ptr + 8], ref col, data[ptr + 10], 255))
+                                if (ShiftColumnPairIfRelative(startColumn, columnOffset, ref row, data[ptr + 8], ref col, data[ptr + 10], 255))
                                 {
-                                    data[ptr] = (byte)(data[ptr] + 2);
+                                    if ((data[ptr] & 0x1f) == 0x1b)
+                                    {
+                                        data[ptr] = (byte)(data[ptr] + 2);
+                                    }
                                 }
                                 else
                                 {
@@ -2179,7 +2197,10 @@ internal sealed class FormulaTokenEditor
                                 col = CellReferenceReader.ReadColumn(data, ptr + 3, cellColumn, data[ptr + 4]);
                                 if (ShiftIndexWithinLimit(startColumn, columnOffset, ref col, 255))
                                 {
-                                    data[ptr] = (byte)(data[ptr] - 2);
+                                    if ((data[ptr] & 0x1f) == 0x0c)
+                                    {
+                                        data[ptr] = (byte)(data[ptr] - 2);
+                                    }
                                 }
                                 else
                                 {
@@ -2235,7 +2256,10 @@ internal sealed class FormulaTokenEditor
                                 col2 = CellReferenceReader.ReadColumn(data, ptr + 7, cellColumn, data[ptr + 8]);
                                 if (ShiftIndexRange(startColumn, columnOffset, ref col1, ref col2, 255))
                                 {
-                                    data[ptr] = (byte)(data[ptr] - 2);
+                                    if ((data[ptr] & 0x1f) == 0x0d)
+                                    {
+                                        data[ptr] = (byte)(data[ptr] - 2);
+                                    }
                                 }
                                 else
                                 {
@@ -7557,7 +7581,7 @@ internal sealed class FormulaTokenEditor
     }
     /// <summary>
     /// Same as ShiftIndexRange, but each end moves only when its flag byte passes
-    /// RefFlags.IsRowRelative, for column calls as well.
+    /// RefFlags.IsRowRelative.
     /// </summary>
     internal static bool ShiftIndexPairIfRelative(int start, int offset, ref int first, byte firstFlags, ref int last,
         byte lastFlags, int max)
@@ -7575,6 +7599,35 @@ internal sealed class FormulaTokenEditor
             }
         }
         if (RefFlags.IsRowRelative(lastFlags) && last >= start)
+        {
+            last = last + offset;
+            if (last < start)
+            {
+                last = start - 1;
+            }
+            else if (last > max)
+            {
+                last = max;
+            }
+        }
+        return last < first;
+    }
+    private static bool ShiftColumnPairIfRelative(int start, int offset, ref int first, byte firstFlags, ref int last,
+        byte lastFlags, int max)
+    {
+        if (RefFlags.IsColumnRelative(firstFlags) && first >= start)
+        {
+            first = first + offset;
+            if (first < start)
+            {
+                first = start;
+            }
+            else if (first > max)
+            {
+                first = max;
+            }
+        }
+        if (RefFlags.IsColumnRelative(lastFlags) && last >= start)
         {
             last = last + offset;
             if (last < start)

@@ -496,6 +496,9 @@ internal sealed class FormulaParser2 {
             case 66:
             case 98:
                 node = ParseVariableFunction(bytes, pos, stack, cell);
+                if (node == null) {
+                    return null;
+                }
                 node.alru(new byte[4]);
                 System.Array.Copy(bytes, pos, node.alsa(), 0, 4);
                 // The class bits are likewise folded into 34 for variable-argument calls. Byte 1
@@ -712,15 +715,15 @@ internal sealed class FormulaParser2 {
             int count = System.BitConverter.ToUInt16(data, pos + 2);
             int[] offsets = new int[count + 1];
             int index, offsetPos;
-            for (index = 0; index < count; index++) {
+            for (index = 0; index <= count; index++) {
                 offsetPos = pos + 4 + 2 * index;
                 offsets[index] = System.BitConverter.ToUInt16(data, offsetPos);
             }
             int k, start, length;
             byte[] part;
             FormulaNode2 child;
-            // count-1 branches are parsed here, using count offsets.
-            for (k = 0; k < count - 1; k++) {
+            // count branches are parsed here, using count+1 offsets.
+            for (k = 0; k < count; k++) {
                 start = offsets[k];
                 length = offsets[k + 1] - start - 4;
                 part = new byte[length];

@@ -71,7 +71,7 @@ internal sealed class PathShape2 : System.IDisposable {
     }
     public bool Contains(System.Drawing.PointF c) {
         int g = path.PointCount;
-        System.Drawing.PointF[] e = path.PathPoints;
+        System.Drawing.PointF[] e = g == 0 ? new System.Drawing.PointF[0] : path.PathPoints;
         // An empty path, including Empty, is never hit.
         if (g == 0 || e.Length == 0) {
             return false;

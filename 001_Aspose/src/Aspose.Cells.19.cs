@@ -81,7 +81,13 @@ internal sealed class ImageInfoReader
     {
         this.includeFlagged = includeFlagged;
         byte[] array = new byte[(int)stream.Length];
-        stream.Read(array, 0, array.Length);
+        stream.Position = 0;
+        int total = 0;
+        int read;
+        while (total < array.Length && (read = stream.Read(array, total, array.Length - total)) > 0)
+        {
+            total += read;
+        }
         this.Load(array);
     }
 
@@ -508,6 +514,7 @@ internal sealed class ElementRenderer : LineStyle
                     Color backColor = Color.White;
                     // The gray styles replace the pen with a black-on-white hatch, so the bgxp()
                     // colour is not used.
+                    pen.Dispose();
                     pen = new LinePen(new HatchBrushWrapper(HatchStyle.Percent70, foreColor, backColor), num);
                     break;
                 }
@@ -515,6 +522,7 @@ internal sealed class ElementRenderer : LineStyle
                 {
                     Color foreColor2 = Color.Black;
                     Color backColor2 = Color.White;
+                    pen.Dispose();
                     pen = new LinePen(new HatchBrushWrapper(HatchStyle.Percent50, foreColor2, backColor2), num);
                     break;
                 }
@@ -522,6 +530,7 @@ internal sealed class ElementRenderer : LineStyle
                 {
                     Color foreColor3 = Color.Black;
                     Color backColor3 = Color.White;
+                    pen.Dispose();
                     pen = new LinePen(new HatchBrushWrapper(HatchStyle.Percent25, foreColor3, backColor3), num);
                     break;
                 }

@@ -527,8 +527,8 @@
                 styleModifyFlag |= Aspose.Cells.StyleModifyFlag.Rotation;
                 target.RotationAngle = source.RotationAngle;
             }
-            // This condition checks the target's Rotation flag, not Indent.
-            if (source.IsModified(Aspose.Cells.StyleModifyFlag.Indent) && !target.IsModified(Aspose.Cells.StyleModifyFlag.Rotation))
+            // This condition checks the target's Indent flag.
+            if (source.IsModified(Aspose.Cells.StyleModifyFlag.Indent) && !target.IsModified(Aspose.Cells.StyleModifyFlag.Indent))
             {
                 styleModifyFlag |= Aspose.Cells.StyleModifyFlag.Indent;
                 target.IndentLevel = source.IndentLevel;
@@ -1724,7 +1724,7 @@
                 {
                     // The formula result is reduced to a single value before the boolean test.
                     formulaResult = formulaResult.uzr(context);
-                    if (formulaResult != null && ((BoolValue)formulaResult).IsTrue())
+                    if (formulaResult != null && formulaResult.ziu() && ((BoolValue)formulaResult).IsTrue())
                     {
                         resultFlags[0] |= 128;
                         return condition.cfgs;

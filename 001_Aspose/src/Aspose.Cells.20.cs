@@ -82,6 +82,12 @@ internal sealed class CellShapePainter : ShapeBase
 					shadowPath.CloseFigure();
 					System.Drawing.Brush shadowBrush = BrushFactory2.GetGradientFillBrush(buci.GetLeftHandle(), shadowPath, 0.8f, 0f);
 					buce.FillPath(shadowBrush, shadowPath);
+					highlightBrush.Dispose();
+					highlightPath.Dispose();
+					faceBrush.Dispose();
+					facePath.Dispose();
+					shadowBrush.Dispose();
+					shadowPath.Dispose();
 					break;
 				}
 				case 2:
@@ -117,6 +123,12 @@ internal sealed class CellShapePainter : ShapeBase
 					highlightPath.CloseFigure();
 					System.Drawing.Brush highlightBrush = BrushFactory2.GetGradientFillBrush(buci.GetLeftHandle(), highlightPath, 1f, 20f);
 					buce.FillPath(highlightBrush, highlightPath);
+					highlightBrush.Dispose();
+					highlightPath.Dispose();
+					faceBrush.Dispose();
+					facePath.Dispose();
+					shadowBrush.Dispose();
+					shadowPath.Dispose();
 					break;
 				}
 				case 3:
@@ -154,6 +166,12 @@ internal sealed class CellShapePainter : ShapeBase
 					highlightPath.CloseFigure();
 					System.Drawing.Brush highlightBrush = BrushFactory2.GetGradientFillBrush(buci.GetLeftHandle(), highlightPath, 1f, 20f);
 					buce.FillPath(highlightBrush, highlightPath);
+					highlightBrush.Dispose();
+					highlightPath.Dispose();
+					faceBrush.Dispose();
+					facePath.Dispose();
+					shadowBrush.Dispose();
+					shadowPath.Dispose();
 					break;
 				}
 				case 4:
@@ -189,6 +207,12 @@ internal sealed class CellShapePainter : ShapeBase
 					facePath.CloseFigure();
 					System.Drawing.Brush faceBrush = BrushFactory2.GetFillBrush(buci.GetLeftHandle(), facePath);
 					buce.FillPath(faceBrush, facePath);
+					highlightBrush.Dispose();
+					highlightPath.Dispose();
+					faceBrush.Dispose();
+					facePath.Dispose();
+					shadowBrush.Dispose();
+					shadowPath.Dispose();
 					break;
 				}
 				}

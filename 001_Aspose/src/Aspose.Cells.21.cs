@@ -479,7 +479,7 @@ internal sealed class RowCache : RowCursor {
         while (true) {
             if (node == null) {
                 node = new RowCache.CacheNode();
-                node.Row = new Aspose.Cells.Row(cells, rows, rows.Records.GetOrCreate(index, true), true);
+                node.Row = new Aspose.Cells.Row(cells, rows, rows.Records.GetOrCreate(index, true), initialize);
                 node.Next = head;
                 head = node;
                 return head.Row;
@@ -495,7 +495,7 @@ internal sealed class RowCache : RowCursor {
             // the new row. At most capacity rows stay cached.
             if (count >= capacity) {
                 previous.Next = null;
-                node.Row = new Aspose.Cells.Row(cells, rows, rows.Records.GetOrCreate(index, true), true);
+                node.Row = new Aspose.Cells.Row(cells, rows, rows.Records.GetOrCreate(index, true), initialize);
                 node.Next = head;
                 head = node;
                 return head.Row;

@@ -195,7 +195,7 @@
 
             System.Drawing.PointF current = startPoint;
             System.Drawing.PointF next;
-            System.Drawing.PointF center = new System.Drawing.PointF(current.X - startCos * radiusX, current.Y - startSin * radiusY);
+            System.Drawing.PointF center = new System.Drawing.PointF(current.X - startCos * radiusX, current.Y + startSin * radiusY);
 
             for (index = 0; index < segmentCount; index++)
             {

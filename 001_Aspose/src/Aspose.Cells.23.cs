@@ -736,6 +736,10 @@ internal partial struct AxisTickCalculator
                             axis.GetTextFormat().SetRotationAngle(90);
                             return;
                         }
+                        else
+                        {
+                            return;
+                        }
                     }
                     else
                     {
@@ -777,6 +781,10 @@ internal partial struct AxisTickCalculator
                     {
                         axis.GetTextFormat().SetRotationAngle(90);
                         spacing = 0f;
+                        return;
+                    }
+                    else
+                    {
                         return;
                     }
                 }
@@ -1330,9 +1338,9 @@ internal partial struct AxisTickCalculator
         ShapeTextFormat textFormat = axis.GetTextFormat();
         ChartElement3 firstSeries = series.GetSeriesCollection().opb(0);
         string text;
-        string format = firstSeries.GetCaption();
+        string format = firstSeries != null ? firstSeries.GetCaption() : null;
         bool useSeriesFormat;
-        bool linked = firstSeries.GetShowCaption();
+        bool linked = firstSeries != null && firstSeries.GetShowCaption();
         useSeriesFormat = false;
         if (textFormat.GetIsEnabled() && firstSeries != null)
         {

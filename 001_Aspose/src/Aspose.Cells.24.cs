@@ -76,7 +76,7 @@ internal sealed class DiagramElement : ChartElement2 {
             // pinned to 4000 minus the gap. For example, a gap of 0.25 gives 4000 - 1000 = 3000.
             // AllowsOverflow turns this off.
             if (!AllowsOverflow() && xRatio + HorizontalGapRatio() > 1d) {
-                return 4000 - ScaleValue(horizontalGapRatio);
+                return 4000 - ScaleValue(HorizontalGapRatio());
             }
             return ScaleValue(xRatio);
         }
@@ -92,8 +92,8 @@ internal sealed class DiagramElement : ChartElement2 {
 
     public override int YOffset() {
         if (IsPlotArea()) {
-            if (!AllowsOverflow() && yRatio + verticalGapRatio > 1d) {
-                return 4000 - ScaleValue(verticalGapRatio);
+            if (!AllowsOverflow() && yRatio + VerticalGapRatio() > 1d) {
+                return 4000 - ScaleValue(VerticalGapRatio());
             }
             return ScaleValue(yRatio);
         }

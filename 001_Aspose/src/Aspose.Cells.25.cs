@@ -211,7 +211,7 @@ internal sealed class EmptyRangeValue : CellRangeBase
 	public EmptyRangeValue(EvalContext3 context, Worksheet sheet, CellRecord4 record)
 		: base(context, sheet)
 	{
-		record = record;
+		this.record = record;
 	}
 
 	private EmptyRangeValue(EmptyRangeValue cell, int index)
@@ -1218,8 +1218,8 @@ internal sealed class RepeatedValueSequence : IGridBuffer
 		NumberValue number = value.ResolveFlags(context, flags.GetStyle());
 		if (number != null)
 		{
-			// Fills from index2 for this run's full length, not for count.
-			ArrayUtil.FillDoubles(data, index2, this.count + index2, number.DoubleValue());
+			// Fills count values starting at index2.
+			ArrayUtil.FillDoubles(data, index2, index2 + count, number.DoubleValue());
 		}
 		else
 		{

@@ -248,6 +248,8 @@ internal partial struct ChartGeometry
 				}
 				frontBrush.Dispose();
 				sideBrush.Dispose();
+				frontFace.Dispose();
+				sideFace.Dispose();
 			}
 			else if (title.zte() <= 360)
 			{
@@ -278,6 +280,8 @@ internal partial struct ChartGeometry
 				}
 				frontBrush2.Dispose();
 				sideBrush2.Dispose();
+				frontFace2.Dispose();
+				sideFace2.Dispose();
 			}
 			// A positive zss() gets the light 0.76 cap and a negative one the dark 0.39 cap. The
 			// sign of height picks between the top quad (0 to 3) and the bottom quad (4 to 7). A
@@ -372,6 +376,7 @@ internal partial struct ChartGeometry
 		{
 			pen.Dispose();
 		}
+		outline.Dispose();
 		// Undoes the antialiasing change made at the start.
 		graphics.RestoreState(state);
 	}
@@ -593,13 +598,16 @@ internal partial struct ChartGeometry
 				{
 					shade -= 0.011111111f;
 				}
-				LinePen bandPen = new LinePen(brushes.bxdw(band, shade, BrushWrapMode.Tile));
+				Brush bandBrush = brushes.bxdw(band, shade, BrushWrapMode.Tile);
+				LinePen bandPen = new LinePen(bandBrush);
 				graphics.DrawLine(bandPen, topStart, bottomStart);
 				graphics.DrawLine(bandPen, topEnd, bottomEnd);
 				graphics.DrawLine(bandPen, bottomEnd, bottomStart);
 				graphics.DrawLine(bandPen, topStart, topEnd);
 				brushes.bxdv(band, shade);
 				band.Dispose();
+				bandPen.Dispose();
+				bandBrush.Dispose();
 				// Together with the next line this advances by increment. That is the shortened
 				// first step, or step after that.
 				angle += increment - step;
@@ -767,6 +775,7 @@ internal partial struct ChartGeometry
 		GraphicsPath graphicsPath = new GraphicsPath();
 		graphicsPath.AddCurve(curve);
 		element.GetFillFormat().aohy(graphicsPath);
+		graphicsPath.Dispose();
 	}
 }
 
@@ -1040,7 +1049,7 @@ internal abstract class TextFitter : MeasuredBase
 	{
 		if (UsePrimaryMetrics())
 		{
-			if (string.IsNullOrEmpty(text))
+			if (string.IsNullOrEmpty(text) && !isAbsoluteLength)
 			{
 				return (int)GetAvailableLength();
 			}
@@ -1055,7 +1064,7 @@ internal abstract class TextFitter : MeasuredBase
 			}
 			if (isAbsoluteLength)
 			{
-				return (int)((GetAvailableLength() - primaryMetrics.azzh(text)) / primaryScale);
+				return (int)(((!string.IsNullOrEmpty(text)) ? (GetAvailableLength() - primaryMetrics.azzh(text)) : GetAvailableLength()) / primaryScale);
 			}
 			return (int)(GetAvailableLength() - primaryMetrics.azzh(text) / primaryScale);
 		}

@@ -119,8 +119,8 @@ internal sealed class ShapeImporter
 
 	/// <summary>
 	/// Returns the smallest id found in the first matching layout element, or -1 when the part is
-	/// missing, empty, lacks that element or has no id list. The reader is closed only when the
-	/// element is found.
+	/// missing, empty, lacks that element or has no id list. The reader is closed on every path
+	/// once it is open.
 	/// </summary>
 	internal int ReadFirstGroupId()
 	{
@@ -131,6 +131,7 @@ internal sealed class ShapeImporter
 		reader.MoveToContent();
 		if (!reader.Read())
 		{
+			reader.Close();
 			return -1;
 		}
 		while (DocumentHelpers.AdvanceToStart(reader))
@@ -143,6 +144,7 @@ internal sealed class ShapeImporter
 			}
 			reader.SkipElementContent();
 		}
+		reader.Close();
 		return -1;
 	}
 
@@ -237,6 +239,7 @@ internal sealed class ShapeImporter
 		reader.MoveToContent();
 		if (!reader.Read())
 		{
+			reader.Close();
 			return;
 		}
 		// The same filter is reused for every top-level element. Each built tree is disposed at
@@ -2381,6 +2384,7 @@ internal sealed class ShapeImporter
 		maxValue = null;
 		incrementValue = null;
 		pageValue = null;
+		widthValue = null;
 		isHorizontal = false;
 		currentValue = null;
 		selectedValue = null;

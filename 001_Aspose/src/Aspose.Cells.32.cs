@@ -238,8 +238,20 @@ internal sealed class ImageWriter2 : GraphicsCanvas2
 	private void SaveTiff(Bitmap source, Stream stream)
 	{
 		PageWriter pageWriter = PageWriter.Create(options, 0, false, stream);
-		pageWriter.WriteBitmap(ApplyResolution(source));
-		pageWriter.Dispose();
+		Bitmap bitmap = null;
+		try
+		{
+			bitmap = ApplyResolution(source);
+			pageWriter.WriteBitmap(bitmap);
+		}
+		finally
+		{
+			pageWriter.Dispose();
+			if (bitmap != null)
+			{
+				bitmap.Dispose();
+			}
+		}
 	}
 
 	internal Bitmap ApplyResolution(Bitmap source)
@@ -991,6 +1003,7 @@ internal sealed class ChartTitle : ChartElement
 		graphicsPath.AddArc(x, y, radius * 2f, radius * 2f, 180f, 90f);
 		graphicsPath.CloseFigure();
 		GetPlotArea().GetRenderer().Fill(graphicsPath);
+		graphicsPath.Dispose();
 		Graphics.RestoreState(graphicsState);
 	}
 
@@ -1009,6 +1022,7 @@ internal sealed class ChartTitle : ChartElement
 		graphicsPath.AddArc(x, y, radius * 2f, radius * 2f, 180f, 90f);
 		graphicsPath.CloseFigure();
 		GetPlotArea().GetLayout().Draw(graphicsPath);
+		graphicsPath.Dispose();
 		Graphics.RestoreState(graphicsState);
 	}
 }

@@ -164,8 +164,8 @@ internal sealed class ColorPalette2 {
         return nearest;
     }
     internal System.Drawing.Color[] GetExtendedColors() {
-        // The cache is built once from entries 8..63. Later edits reach it only through
-        // SetPaletteEntry.
+        // The cache is built on demand from entries 8..63. Later edits reach it through
+        // SetPaletteEntry, and CopyExtendedFrom clears it.
         if (extendedColors == null) {
             extendedColors = new System.Drawing.Color[56];
             for (int i = 0; i < 56; i++) {
@@ -180,6 +180,7 @@ internal sealed class ColorPalette2 {
         for (int i = 8; i < 64; i++) {
             colors[i] = source.colors[i];
         }
+        extendedColors = null;
     }
 }
 internal sealed class SignedContentBuilder {
@@ -305,10 +306,12 @@ internal sealed class FallbackDeriveBytes : System.Security.Cryptography.DeriveB
                 platformUnavailable = true;
             }
         }
-        // A null result means the platform call failed or was skipped. The fallback is then built
-        // from the same password, salt and iteration count.
+        // A null result means the platform call failed or was skipped. The fallback, built once
+        // from the same password, salt and iteration count, is then used.
         if (result == null) {
-            inner = new PbkdfFallback(password, salt, iterations);
+            if (!(inner is PbkdfFallback)) {
+                inner = new PbkdfFallback(password, salt, iterations);
+            }
             result = inner.GetBytes(cb);
         }
         return result;

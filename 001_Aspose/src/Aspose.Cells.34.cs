@@ -798,7 +798,7 @@ internal sealed class GraphLoader
 			}
 			else if (name == StringTable.GetString(-301237536))
 			{
-				continue;
+				reader.SkipElementContent();
 			}
 			else if (name == StringTable.GetString(-301237550))
 			{
@@ -807,7 +807,7 @@ internal sealed class GraphLoader
 			}
 			else if (name == StringTable.GetString(-301237567))
 			{
-				continue;
+				reader.SkipElementContent();
 			}
 			else if (name == StringTable.GetString(-301237708))
 			{
@@ -1165,7 +1165,7 @@ internal sealed class GraphLoader
 			}
 			else if (name == StringTable.GetString(-301419535))
 			{
-				continue;
+				reader.SkipElementContent();
 			}
 			else if (name == StringTable.GetString(-301243293))
 			{

@@ -308,7 +308,7 @@ internal sealed class FieldArithmetic3
 	/// </summary>
 	private static void SubtractPrime(uint[] z)
 	{
-		long carry = z[0] - 1;
+		long carry = (long)z[0] - 1;
 		z[0] = (uint)carry;
 		carry >>= 32;
 		if (carry != 0L)
@@ -320,7 +320,7 @@ internal sealed class FieldArithmetic3
 			z[2] = (uint)carry;
 			carry >>= 32;
 		}
-		carry += z[3] + 1;
+		carry += (long)z[3] + 1;
 		z[3] = (uint)carry;
 		carry >>= 32;
 		if (carry != 0L)
@@ -334,7 +334,7 @@ internal sealed class FieldArithmetic3
 	/// </summary>
 	private static void AddPrime(uint[] z)
 	{
-		long carry = z[0] + 1;
+		long carry = (long)z[0] + 1;
 		z[0] = (uint)carry;
 		carry >>= 32;
 		if (carry != 0L)
@@ -346,7 +346,7 @@ internal sealed class FieldArithmetic3
 			z[2] = (uint)carry;
 			carry >>= 32;
 		}
-		carry += z[3] - 1;
+		carry += (long)z[3] - 1;
 		z[3] = (uint)carry;
 		carry >>= 32;
 		if (carry != 0L)
@@ -399,6 +399,7 @@ internal sealed class HeartShape : ShapeBase
 		int count = paths.Length;
 		if (count == 0)
 		{
+			GraphicsCanvas.RestoreState(gs);
 			return;
 		}
 		// Each path is filled before it is stroked, so the outline stays on top.

@@ -641,9 +641,9 @@ internal sealed class DataLabelsSeparatorRecord : TaggedBlock
         }
         // With an automatic or empty custom separator, the record ends after the flag byte. Bytes
         // 14 onward stay zero.
-        if ((labels.SeparatorType == DataLabelsSeparatorType.Auto ||
-            labels.SeparatorType == DataLabelsSeparatorType.Custom) &&
-            separator.Length == 0)
+        if (labels.SeparatorType == DataLabelsSeparatorType.Auto ||
+            (labels.SeparatorType == DataLabelsSeparatorType.Custom &&
+            separator.Length == 0))
         {
             return;
         }

@@ -172,7 +172,12 @@ abstract class RowIndexBase : IRowIndex, RowCollection3
 					}
 				}
 			}
-			currentNode = g;
+			currentNode = null;
+			if (i > 0)
+			{
+				currentIndex = i - 1;
+				currentNode = cellStore.GetNode((object)blocks[currentIndex]);
+			}
 			// Trims the array to the count that matched so Count and the binary search see only
 			// filled entries.
 			if (i < blocks.Length)
@@ -358,6 +363,10 @@ abstract class RowIndexBase : IRowIndex, RowCollection3
 		if (currentNode == null || currentNode.GetDepth() != c)
 		{
 			currentNode = FindBlock(c);
+			if (currentNode == null)
+			{
+				return null;
+			}
 		}
 		// The search starts from the cached cell position; a miss stores the insertion point
 		// instead.

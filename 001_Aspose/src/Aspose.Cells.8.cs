@@ -151,6 +151,7 @@ internal sealed class ScenarioRecord :
 			{
 				SetSize((short)8224);
 				buffer = new byte[remaining];
+				offset = remaining;
 			}
 			else
 			{
@@ -194,7 +195,13 @@ internal sealed class ScenarioRecord :
 		writer.WriteBytes(header);
 		if (Data != null && Data.Length != 0)
 		{
-			writer.WriteBytes(Data);
+			byte[] body = Data;
+			if (GetSize() < Data.Length)
+			{
+				body = new byte[GetSize()];
+				System.Array.Copy(Data, 0, body, 0, body.Length);
+			}
+			writer.WriteBytes(body);
 		}
 		if (Continuations != null)
 		{
@@ -515,17 +522,25 @@ internal sealed class JsonWorkbookLoader
 		JsonReader reader;
 		DataNode root;
 		reader = new JsonReader(stream, workbook.Settings.GetJsonParseOptions());
-		// A null top value leaves the workbook unchanged.
-		root = reader.ReadValue();
-		if (root == null)
+		int depth;
+		bool hasKeyValue;
+		try
 		{
-			return;
+			// A null top value leaves the workbook unchanged.
+			root = reader.ReadValue();
+			if (root == null)
+			{
+				return;
+			}
+			// Depth and the key-value flag are read before Release, so the values are taken while the
+			// reader is still live.
+			depth = reader.depth;
+			hasKeyValue = reader.hasKeyValue;
 		}
-		// Depth and the key-value flag are read before Release, so the values are taken while the
-		// reader is still live.
-		int depth = reader.depth;
-		bool hasKeyValue = reader.hasKeyValue;
-		reader.Release();
+		finally
+		{
+			reader.Release();
+		}
 		Aspose.Cells.Utility.JsonUtility.ImportNode(root, depth, hasKeyValue, workbook, options);
 	}
 }
@@ -1186,6 +1201,14 @@ internal sealed class CellRangeCursor :
 	{
 		if (IsBackward())
 		{
+			if (position == -1)
+			{
+				position = Count();
+			}
+			else if (position == 0)
+			{
+				return false;
+			}
 			position--;
 			return position > -1;
 		}

@@ -33,9 +33,9 @@ internal sealed class XfStyleReader : XfStyleConverterBase
 
     internal override int ResolveStyleIndex(byte[] data, int offset)
     {
-        // The cache key packs the first two bytes of data with the byte two past offset, so
-        // records sharing these three bytes reuse one resolved index without building a new Style.
-        int key = (data[0] | data[1] << 8 | data[offset + 2] << 16);
+        // The cache key packs the three bytes starting at offset, so records sharing these
+        // three bytes reuse one resolved index without building a new Style.
+        int key = (data[offset] | data[offset + 1] << 8 | data[offset + 2] << 16);
         object cached = this.styleIndexCache[key];
         int result;
         if (cached != null)

@@ -42,7 +42,7 @@ internal sealed class JsonSheetWriter
             currentRow = titleBottomRow + 1;
         }
         bool isArray = root.GetKind() == ValueKind2.IsArray;
-        WriteValue(root, currentRow, isArray);
+        currentRow = WriteValue(root, currentRow, isArray);
         // AutoFit runs after both passes so that the widths allow for header text as well as
         // values.
         Sheet.Worksheet.AutoFitColumns();
@@ -50,7 +50,7 @@ internal sealed class JsonSheetWriter
     }
     /// <summary>
     /// titleBottomRow starts at FirstRow and is raised to the deepest node index, so it briefly
-    /// holds a depth. The decrement below then sets it to FirstRow plus the depth minus one. For
+    /// holds FirstRow plus the depth. The decrement below then sets it to FirstRow plus the depth minus one. For
     /// example, FirstRow 0 with nesting depth 2 gives row 1 as the bottom header row.
     /// </summary>
     private ElementNode BuildTitleTree(DataNode root)
@@ -58,7 +58,7 @@ internal sealed class JsonSheetWriter
         ElementNode node = new ElementNode(ElementNodeKind.Root);
         node.SetName(string.Empty);
         node.item = root;
-        node.index = 0;
+        node.index = FirstRow;
         if (root.GetKind() == ValueKind2.IsArray)
         {
             CollectArrayTitles((ArrayNode)root, node);
@@ -310,7 +310,10 @@ internal sealed class JsonSheetWriter
         // 16383 is the last column index of the modern sheet format (16384 columns). Titles past
         // it are dropped, and so are the columns of their values.
         if (currentColumn > 16383)
+        {
+            currentRow++;
             return;
+        }
 
         global::Aspose.Cells.Cell cell = Sheet[currentRow, currentColumn];
         cell.Value = node.GetName();

@@ -134,7 +134,7 @@ internal sealed class IntRangeCursor : IndexRunRange
         }
 
         position = Starts[CurrentIndex] - StartOffset;
-        runEnd = ends[CurrentIndex] - StartOffset;
+        runEnd = System.Math.Min(ends[CurrentIndex] - StartOffset, lastValue + 1);
         return true;
     }
 

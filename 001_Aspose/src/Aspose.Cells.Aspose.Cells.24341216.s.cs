@@ -72,8 +72,14 @@ internal sealed class RotatedTextRenderer3 : ShapeBase
             // The canvas is already scaled, so the target offset is divided by the scale to land
             // at the rectangle's position on the page.
             painter.DrawString(canvas, family, fontStyle, textOptions.Precision() + 12, textOptions.Prefix(), new System.Drawing.Point((int)(rectangle.X / scaleX), (int)(rectangle.Y / scaleY)), format);
+            brush.Dispose();
+            path.Dispose();
+            matrix.Dispose();
         }
 
+        format.Dispose();
+        family.Dispose();
+        font.Dispose();
         GraphicsCanvas.RestoreState(state);
     }
 }

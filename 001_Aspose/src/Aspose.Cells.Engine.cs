@@ -105,6 +105,11 @@ internal sealed class EntryReader
     internal static void ExpectOpenParen(Stream stream)
     {
         int num = stream.ReadByte();
+        if (num < 0)
+        {
+            throw new EndOfStreamException();
+        }
+
         if (num != 40)
         {
             throw new IOException(StringTable.Get(-301791733) + Convert.ToChar(num));
@@ -114,6 +119,11 @@ internal sealed class EntryReader
     internal static void ExpectCloseParen(Stream stream)
     {
         int num = stream.ReadByte();
+        if (num < 0)
+        {
+            throw new EndOfStreamException();
+        }
+
         if (num != 41)
         {
             throw new IOException(StringTable.Get(-301791733) + Convert.ToChar(num));

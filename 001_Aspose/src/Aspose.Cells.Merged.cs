@@ -869,9 +869,9 @@ internal sealed class FontMetrics
             if (data != null && data.Length != 0)
             {
                 int correction = data[(chcode - 2) * 96 + i - 32];
-                // The byte is read as signed for values above 128, so 200 becomes -56. Exactly 128
-                // stays +128.
-                if (correction > 128)
+                // The byte is read as signed for values of 128 and above, so 200 becomes -56 and
+                // 128 becomes -128.
+                if (correction >= 128)
                 {
                     correction -= 256;
                 }
@@ -1011,7 +1011,16 @@ internal sealed class FontMetrics
                     }
                     BinaryReader binaryReader = new BinaryReader(GetArchive().OpenEntryStream(entry));
                     array = new byte[(int)entry.vqu()];
-                    binaryReader.Read(array, 0, array.Length);
+                    int total = 0;
+                    while (total < array.Length)
+                    {
+                        int read = binaryReader.Read(array, total, array.Length - total);
+                        if (read <= 0)
+                        {
+                            break;
+                        }
+                        total += read;
+                    }
                     binaryReader.Close();
                     dataCache[key] = array;
                 }
@@ -1292,14 +1301,14 @@ internal sealed class FontMetrics
         int previousEnd = 0;
         for (int c = 0; c < endPoints.Length; c++)
         {
-            int index = endPoints[c] - 1;
+            int index = endPoints[c];
             System.Drawing.Point[] contour = new System.Drawing.Point[index - previousEnd + 1];
             while (index >= previousEnd)
             {
                 contour[index - previousEnd] = points[index];
                 index--;
             }
-            previousEnd = endPoints[c] - 1;
+            previousEnd = endPoints[c] + 1;
             contours.Add(contour);
         }
         return bounds;

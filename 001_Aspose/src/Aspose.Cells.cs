@@ -617,10 +617,12 @@ internal sealed class DrawingStyle
 
 	internal DrawingStyle Clone()
 	{
-		// The colors are not copied, so a clone always starts with black for both; the matrix is
+		// The colors are copied as they are; the matrix is
 		// cloned so changes to it do not reach the source.
 		return new DrawingStyle
 		{
+			primaryColor = primaryColor,
+			secondaryColor = secondaryColor,
 			lineWidth = lineWidth,
 			startIndex = startIndex,
 			endIndex = endIndex,

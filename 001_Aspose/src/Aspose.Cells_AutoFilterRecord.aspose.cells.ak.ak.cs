@@ -103,7 +103,7 @@ internal sealed class AutoFilterRecord : TaggedBlock
 					case "#VALUE!":
 						firstErrorCode = 15;
 						break;
-					case "#DATA!":
+					case "#NAME?":
 						firstErrorCode = 29;
 						break;
 					case "#NULL!":
@@ -142,7 +142,7 @@ internal sealed class AutoFilterRecord : TaggedBlock
 					case "#VALUE!":
 						secondErrorCode = 15;
 						break;
-					case "#DATA!":
+					case "#NAME?":
 						secondErrorCode = 29;
 						break;
 					case "#NULL!":

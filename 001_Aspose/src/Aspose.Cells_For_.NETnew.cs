@@ -69,6 +69,7 @@ internal sealed class SpreadsheetLoader
             stream.Seek(0L, SeekOrigin.Begin);
             return stream;
         }
+        stream.Close();
         return archive.OpenEntryStream(entry);
     }
     /// <summary>
@@ -173,11 +174,14 @@ internal sealed class SpreadsheetLoader
                 }
             }
             sheetLoader = null;
-            reader.Close();
         }
         catch (CellsException ex)
         {
             workbook.Settings.WarningCallback.Warning(WarningInfo.FromException(ex));
+        }
+        finally
+        {
+            reader.Close();
         }
         return false;
     }
@@ -1119,8 +1123,12 @@ internal sealed class SpreadsheetLoader
             }
         }
         // The ODF parser's target is set even when the Excel-prefixed parser does the parsing, so
-        // the ODF parser must already exist here; earlier in this method it is created if it was
-        // null.
+        // the ODF parser is created here if it does not exist yet.
+        if (context.OdfParser == null)
+        {
+            context.CreateParser(true);
+            context.OdfParser.SetHeaderParseMode();
+        }
         context.OdfParser.TargetName = definedName.Definition;
         definedName.Definition.FormulaBytes = parser.ParseFormulaStringToBytes(expression, false);
         range = definedName.GetRange(false);

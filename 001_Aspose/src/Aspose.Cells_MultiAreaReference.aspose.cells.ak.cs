@@ -342,7 +342,7 @@ internal sealed class MultiAreaReference : MatrixBase
 		{
 			reframed[j] = yhj[j].ColumnRange(start, length, stride);
 		}
-		return new BoundedSequence(Layout(), Order(), reframed, yhk, yhi);
+		return new BoundedSequence(layout, order, reframed, yhk, yhi);
 	}
 
 	/// <summary>
@@ -353,10 +353,10 @@ internal sealed class MultiAreaReference : MatrixBase
 		if ((layoutFlags & 0x80) == 0)
 		{
 			ComputeBounds();
-			if (maxRow < 0)
-			{
-				return this;
-			}
+		}
+		if (maxRow < 0)
+		{
+			return this;
 		}
 		return new ArrayFormulaNode(this, new CellCursor3(this, yhl), context);
 	}

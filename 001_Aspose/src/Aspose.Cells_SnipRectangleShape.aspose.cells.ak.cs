@@ -25,7 +25,9 @@ internal sealed class SnipRectangleShape : ShapeBase
 			if (buci.GetFrame().buyr.Count > 0)
 			{
 				snipHeight = Math.Min(bounds.Width, bounds.Height) * Convert.ToSingle(buci.GetFrame().buyr[0]) / bucj;
-				snipWidth = Math.Min(bounds.Width, bounds.Height) * Convert.ToSingle(buci.GetFrame().buyr[1]) / bucj;
+				snipWidth = buci.GetFrame().buyr.Count > 1
+					? Math.Min(bounds.Width, bounds.Height) * Convert.ToSingle(buci.GetFrame().buyr[1]) / bucj
+					: Math.Min(bounds.Width, bounds.Height) * 0.5f;
 			}
 			else
 			{
@@ -113,11 +115,14 @@ internal sealed class SnipRectangleShape : ShapeBase
 		float height = bounds.Height;
 		float firstAdjust = Math.Min(width, height) / 2f;
 		float secondAdjust = firstAdjust;
-		// A single adjust value is not enough here, because index 1 is also read.
+		// A single adjust value sets only the first adjust; index 1 is read when present.
 		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
 		{
 			firstAdjust = (float)((double)Math.Min(width, height) * geometry.ShapeAdjustValues[0].Value);
-			secondAdjust = (float)((double)Math.Min(width, height) * geometry.ShapeAdjustValues[1].Value);
+			if (geometry.ShapeAdjustValues.Count > 1)
+			{
+				secondAdjust = (float)((double)Math.Min(width, height) * geometry.ShapeAdjustValues[1].Value);
+			}
 		}
 		return new PointF[4]
 		{

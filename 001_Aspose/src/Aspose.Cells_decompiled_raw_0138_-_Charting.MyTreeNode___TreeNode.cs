@@ -61,9 +61,9 @@ internal sealed class FontRegistry2
 
 	private string MakeImageKey(string name, float width, float height)
 	{
-		// The numbers are joined with no separator, so different name and size pairs can produce
-		// the same key.
-		return name + NumberFormatter.aped((int)width) + NumberFormatter.aped((int)height);
+		// The numbers are joined with separators, so different name and size pairs produce
+		// different keys.
+		return name + "|" + NumberFormatter.aped((int)width) + "|" + NumberFormatter.aped((int)height);
 	}
 
 	private string MakeFontKey(string name, FontStyle style)

@@ -678,7 +678,7 @@ internal partial struct AxisRenderer
 								if (System.Math.Abs (style.adww () ) == 0) {
 									if (labelSize.Width < sampleSize.Width) 
 									{
-										e.bsjs (e.bslc () + 1);
+										e.bsjs (e.bslc () + step);
 										continue;
 									}
 								} else if (System.Math.Abs (style.adww()) == 90) {

@@ -20,7 +20,7 @@ namespace Aspose.Cells
 				GatherColors(style, arrayList);
 			}
 			IStylePool stylePool = workbook.Worksheets.StylePool;
-			count = fonts.Count;
+			count = stylePool.CeilingXF;
 			for (int i = 0; i < count; i++)
 			{
 				Style refStyle = stylePool.GetRefStyle(i);

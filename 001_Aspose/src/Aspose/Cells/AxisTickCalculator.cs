@@ -932,7 +932,7 @@ namespace Aspose.Cells
 						index--;
 						primaryCount--;
 					}
-					else if (secondaryCount > 1)
+					else if (series.aqgv() != (AxisGroup)1 && secondaryCount > 1)
 					{
 						list.RemoveAt(index);
 						index--;

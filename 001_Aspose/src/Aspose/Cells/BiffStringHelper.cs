@@ -110,6 +110,11 @@ namespace Aspose.Cells
                 length = length * 2;
                 if (pos + length > recordLength)
                 {
+                    if (pos > recordLength)
+                    {
+                        return "";
+                    }
+
                     length = recordLength - pos;
                 }
 

@@ -19,7 +19,7 @@ namespace Aspose.Cells
 			float num4 = 0f;
 			if (buci.GetFrame() != null)
 			{
-				if (buci.GetFrame().buyr.Count > 0)
+				if (buci.GetFrame().buyr.Count > 1)
 				{
 					// The first adjust value scales the height and the second the width, against
 					// the shape's base unit.
@@ -41,8 +41,8 @@ namespace Aspose.Cells
 			}
 			// The inset is doubled on the near side and quadrupled in total, plus the line width
 			// on each side.
-			bounds.X += 2f * num4 + buci.GetRightHandle().berj();
-			bounds.Width -= 4f * num4 + 2f * buci.GetRightHandle().berj();
+			bounds.X += 2f * Math.Abs(num4) + buci.GetRightHandle().berj();
+			bounds.Width -= 4f * Math.Abs(num4) + 2f * buci.GetRightHandle().berj();
 			bounds.Y += 2f * num3 + buci.GetRightHandle().berj();
 			bounds.Height -= 4f * num3 + 2f * buci.GetRightHandle().berj();
 			return bounds;
@@ -64,7 +64,7 @@ namespace Aspose.Cells
 			float num2 = 0f;
 			if (buci.GetFrame() != null)
 			{
-				if (buci.GetFrame().buyr.Count > 0)
+				if (buci.GetFrame().buyr.Count > 1)
 				{
 					num = Convert.ToSingle(buci.GetFrame().buyr[0]) * height / bucj;
 					num2 = Convert.ToSingle(buci.GetFrame().buyr[1]) * width / bucj;
@@ -117,8 +117,8 @@ namespace Aspose.Cells
 			// The default vertical inset is one eighth of the height.
 			float num6 = height * 0.125f;
 			float num7 = 0f;
-			// Once any adjust value exists, a second one must also be present.
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			// The adjust values are used only when a second one is also present.
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
 			{
 				num6 = height * (float)geometry.ShapeAdjustValues[0].Value;
 				num7 = width * (float)geometry.ShapeAdjustValues[1].Value;

@@ -326,9 +326,8 @@ namespace Aspose.Cells
 					{
 						continue;
 					}
-					// Dots are always placed with the zero-based mapping, whichever branch was
-					// used above for the box.
-					float dotY = baseY - (float)(pointValue / valueRange * (double)plotArea.Height);
+					// Dots are placed with the same mapping that was used above for the box.
+					float dotY = (valueAxis.bskw() < 0.0 || valueAxis.bsla() > 0.0) ? baseY + (float)((valueAxis.bskw() - pointValue) / valueRange * (double)plotArea.Height) : baseY - (float)(pointValue / valueRange * (double)plotArea.Height);
 					RectangleF dot = new RectangleF(centerX - 2f, dotY - 2f, 4f, 4f);
 					context.DrawEllipse(pen, dot);
 					if (pointValue < firstQuartile || pointValue > thirdQuartile)
@@ -533,9 +532,8 @@ namespace Aspose.Cells
 				values.Sort();
 				if (values.Count > 0)
 				{
-					// The divisor is the visible count of this category, which is the number of
-					// values summed above.
-					mean = sum / (double)((int)visibleCounts[categoryIndex]);
+					// The divisor is the number of values summed above.
+					mean = sum / (double)values.Count;
 					double[] sorted = new double[values.Count];
 					for (int i = 0; i < values.Count; i++)
 					{
@@ -670,7 +668,7 @@ namespace Aspose.Cells
 					boxWidth -= spacing;
 					// plotArea.Width / allCategories.Count is integer division, so 500 across 3
 					// categories gives slots of 166.
-					float boxLeft = plotArea.Width / allCategories.Count * categoryIndex + (boxWidth + spacing) * overlap;
+					float boxLeft = plotArea.Width / allCategories.Count * allCategories.IndexOf(visibleCategories[categoryIndex]) + (boxWidth + spacing) * overlap;
 					if (seriesIndex > 0)
 					{
 						// Later series shift right by one box and spacing per series index.
@@ -716,7 +714,7 @@ namespace Aspose.Cells
 							{
 								continue;
 							}
-							float dotY = baseY - (float)(pointValue / valueRange * (double)plotArea.Height);
+							float dotY = (valueAxis.bskw() < 0.0 || valueAxis.bsla() > 0.0) ? baseY + (float)((valueAxis.bskw() - pointValue) / valueRange * (double)plotArea.Height) : baseY - (float)(pointValue / valueRange * (double)plotArea.Height);
 							RectangleF dot = new RectangleF(centerX - 2f, dotY - 2f, 4f, 4f);
 							context.DrawEllipse(pen, dot);
 							if (pointValue < firstQuartile || pointValue > thirdQuartile)
@@ -1463,6 +1461,8 @@ namespace Aspose.Cells
 						{
 							context.DrawString(text, font, solidBrush, textRect, stringFormat);
 						}
+						solidBrush.Dispose();
+						stringFormat.Dispose();
 					}
 				}
 			}

@@ -98,7 +98,7 @@ namespace Aspose.Cells.CHM
 					String unitPath = ui.Path;
 					_DirMap.Add(unitPath.ToLower(), ui);
 
-					if (unitPath.EndsWith(".hhc"))
+					if (unitPath.EndsWith(".hhc") && !_DirMap.ContainsKey("/@contents"))
 					{
 						_DirMap.Add("/@contents", ui);
 					}
@@ -270,7 +270,7 @@ namespace Aspose.Cells.CHM
 					numread += len;
 					break;
 				case 3: // title
-					title = "/" + Encoding.UTF8.GetString(buffer,
+					title = Encoding.UTF8.GetString(buffer,
 						numread, len);
 					numread += len;
 					break;
@@ -446,7 +446,14 @@ namespace Aspose.Cells.CHM
 			}
 			_Stream.Seek(offset, SeekOrigin.Begin);
 			byte[] bytearray = new byte[(int)leng];
-			int num = _Stream.Read(bytearray, 0, (int)leng);
+			int num = 0;
+			while (num < (int)leng)
+			{
+				int n = _Stream.Read(bytearray, num, (int)leng - num);
+				if (n <= 0)
+					throw new IOException("Unexpected end of CHM file.");
+				num += n;
+			}
 			return bytearray;
 		}
 
@@ -477,6 +484,7 @@ namespace Aspose.Cells.CHM
 			if (rdr.IsEmptyElement)
 			{
 				rdr.Skip();
+				Topic = null;
 				return null;
 			}
 			rdr.Read();

@@ -38,7 +38,7 @@ namespace Aspose.Cells.CHM
 			ChmUtil.ToUInt32(pData, ref i, ref j, ref this.windowSize);
 			ChmUtil.ToUInt32(pData, ref i, ref j, ref this.windowsPerReset);
 
-			if (j >= CHM_LZXC_V2_LEN)
+			if (pData.Length >= CHM_LZXC_V2_LEN)
 			{
 				int i2 = i, j2 = j;
 				ChmUtil.ToUInt32(pData, ref i2, ref j2, ref this.unknown_18);

@@ -501,7 +501,7 @@ namespace Aspose.Cells.CSV
 							if (writeString.Length < 1)
 								break;
 							if ((!emptySeparator && writeString.IndexOfAny(specChars) > -1)
-								|| (!singleSeparator && writeString.IndexOf(separString) > -1))
+								|| (!emptySeparator && !singleSeparator && writeString.IndexOf(separString) > -1))
 							{
 								needQuota = true;
 							}
@@ -517,7 +517,7 @@ namespace Aspose.Cells.CSV
 									needQuota = writeString.IndexOf('\n') > -1;
 									if (!needQuota)
 									{
-										needQuota = writeString.IndexOf(separString) > -1;
+										needQuota = !emptySeparator && writeString.IndexOf(separString) > -1;
 									}
 								}
 							}

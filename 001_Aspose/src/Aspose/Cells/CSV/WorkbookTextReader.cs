@@ -1437,6 +1437,10 @@ namespace Aspose.Cells.CSV
 
                 AbstractRowCollection srcRows = importer.cells.Sheets[_firstHeaderSheet + _currSeq].Cells.RowsData;
                 IPositionEnumerator headerRows = srcRows.GetPositionEnumeratorBetweenId(offset, offset + _loadOptions.m_HeaderRowsCount - 1, false);
+                if (headerRows == null)
+                {
+                    return;
+                }
 
                 // The following first-band sheet is read only when columnCount > 0; otherwise it
                 // stays null and is never touched.

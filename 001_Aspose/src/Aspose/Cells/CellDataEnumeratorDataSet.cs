@@ -123,7 +123,12 @@ namespace Aspose.Cells
 				return true;
 			}
 			mOffset++;
-			return ToNextRow();
+			if (ToNextRow())
+			{
+				return true;
+			}
+			mOffset = -2;
+			return false;
 		}
 
 		private bool ToNextRow()

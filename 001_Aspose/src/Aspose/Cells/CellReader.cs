@@ -419,8 +419,8 @@ namespace Aspose.Cells
 			CurrentCell.bwae = text;
 			if (!CommitCell())
 			{
-				// This releases the passed value, not the entry found in the shared list.
-				sharedStrings.Remove(value);
+				// This releases the entry found in the shared list, not the passed value.
+				sharedStrings.Remove(text);
 			}
 		}
 

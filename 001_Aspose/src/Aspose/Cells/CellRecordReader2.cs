@@ -44,12 +44,11 @@ internal sealed class CellRecordReader2 : CellRecordReader4
 	internal static int CountSetBits(int value)
 	{
 		int count = 0;
-		// A negative value never reaches zero, because the arithmetic shift keeps copying in the
-		// sign bit.
+		// The shift is done on the unsigned bits, so a negative value also reaches zero.
 		while (value != 0)
 		{
 			count += value & 1;
-			value >>= 1;
+			value = (int)((uint)value >> 1);
 		}
 		return count;
 	}

@@ -40,6 +40,7 @@ namespace Aspose.Cells
 				ms = new MemoryStream();
 				Stream outStm = ms;
 				StreamUtilities.CopyStream(stream, outStm);
+				ms.Position = 0;
 				stream = ms;
 			}
 			BinaryStreamReader bdsW = new BinaryStreamReader(stream);
@@ -134,12 +135,12 @@ namespace Aspose.Cells
 		}
 		internal void ReadBorders(Style style, byte[] d, int index)
 		{
-			// One 16-bit word packs four borders in 8-bit slices: top, left, bottom, right.
-			int iColor = (int) BitConverter.ToInt16(d, index);
-			this.ReadBorder(style, BorderType.TopBorder, (int) ((short) iColor), 0);
-			this.ReadBorder(style, BorderType.LeftBorder, (int) ((short) iColor), 8);
-			this.ReadBorder(style, BorderType.BottomBorder, (int) ((short) iColor), 16);
-			this.ReadBorder(style, BorderType.RightBorder, (int) ((short) iColor), 24);
+			// One 32-bit word packs four borders in 8-bit slices: top, left, bottom, right.
+			int iColor = BitConverter.ToInt32(d, index);
+			this.ReadBorder(style, BorderType.TopBorder, iColor, 0);
+			this.ReadBorder(style, BorderType.LeftBorder, iColor, 8);
+			this.ReadBorder(style, BorderType.BottomBorder, iColor, 16);
+			this.ReadBorder(style, BorderType.RightBorder, iColor, 24);
 		}
 		internal override void ReadRecordBody(BinaryStreamReader bdsW)
 		{

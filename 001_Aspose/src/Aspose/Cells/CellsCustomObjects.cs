@@ -31,7 +31,7 @@ namespace Aspose.Cells
 			{
 				m_Columns[i] = properties[i].Name;
 				// Each property is stored under its exact name and its lower-case name, so a
-				// lookup matches either spelling; any other casing finds nothing.
+				// lookup matches either spelling; other casings are lower-cased by the indexer.
 				m_PropHash[properties[i].Name] = properties[i];
 				m_PropHash[properties[i].Name.ToLower()] = properties[i];
 			}
@@ -84,7 +84,7 @@ namespace Aspose.Cells
 		{
 			get
 			{
-				PropertyInfo pi = (PropertyInfo) m_PropHash[columnName];
+				PropertyInfo pi = (PropertyInfo) (m_PropHash[columnName] ?? m_PropHash[columnName.ToLower()]);
 				// An unknown column name yields null rather than an exception.
 				if (pi == null) return null;
 

@@ -66,7 +66,16 @@ namespace Aspose.Cells
 		{
 			// An unknown name gives a null descriptor, so this throws NullReferenceException
 			// instead of returning null.
-			get{return ((PropertyDescriptor)m_PropHash[columnName]).GetValue(m_IEnumerator.Current);}
+			get
+			{
+				object pd = m_PropHash[columnName];
+				if (pd == null)
+				{
+					int i = Array.IndexOf(m_Columns, columnName);
+					if (i >= 0) pd = m_Properties[i];
+				}
+				return ((PropertyDescriptor)pd).GetValue(m_IEnumerator.Current);
+			}
 		}
 		/// <summary>
 		/// Moves the enumerator to the next element of the collection.

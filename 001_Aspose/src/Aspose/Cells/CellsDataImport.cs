@@ -406,7 +406,7 @@ namespace Aspose.Cells
 
 			celldata.Value = str;
 			if (!ProcessCell())
-				stringPool.RemoveString(rs);
+				stringPool.RemoveString(str);
 		}
 
 		internal void ProcessFormulaCell(int xf, FormulaCell fc)

@@ -121,6 +121,7 @@ namespace Aspose.Cells
         public AbstractRow NextRow()
         {
             mRowObj = null;// since nulled accessed cell objects cannot be reliably gc'ed, we do it explicitly
+            mCellObj = null;
             if (mEndRow)
             {
                 return null;

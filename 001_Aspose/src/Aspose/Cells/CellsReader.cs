@@ -82,7 +82,8 @@ namespace Aspose.Cells
 						break;
 					default:
 						InitRead(loadFormat, false);
-						workbook.Settings._LoadOptions.WarningCallback.Warning(new WarningInfo(ExceptionType.FileFormat, "Unsupported file format"));
+						if(workbook.Settings._LoadOptions.WarningCallback!=null)
+							workbook.Settings._LoadOptions.WarningCallback.Warning(new WarningInfo(ExceptionType.FileFormat, "Unsupported file format"));
 						return;
 				}
 			}
@@ -141,7 +142,7 @@ namespace Aspose.Cells
 				case FileFormatType.Xml:
 					InitRead(FileFormatType.Xlsx, false);
 					ImportXml importXml=new ImportXml(workbook);
-					importXml.Read(originalStream, options);
+					importXml.Read(stream, options);
 					break;
 				case FileFormatType.Fods:
 					InitRead(FileFormatType.Fods, true);
@@ -157,7 +158,7 @@ namespace Aspose.Cells
 				case FileFormatType.Json:
 					InitRead(FileFormatType.Json, false);
 					JsonFileReader reader3=new JsonFileReader(workbook);
-					reader3.Read(fileName, originalStream, options);
+					reader3.Read(fileName, stream, options);
 					return;
 				case FileFormatType.Tiff:
 				case FileFormatType.Svg:
@@ -169,7 +170,7 @@ namespace Aspose.Cells
 				case FileFormatType.Gif:
 					InitRead(FileFormatType.Xlsx, false);
 					ImageReader reader4=new ImageReader(workbook);
-					reader4.Read(fileName, originalStream, options, loadFormat);
+					reader4.Read(fileName, stream, options, loadFormat);
 					return;
 				case FileFormatType.Excel4:
 				case FileFormatType.Excel3:
@@ -969,7 +970,7 @@ namespace Aspose.Cells
 				default:
 					return FileFormatType.Unknown;
 			}
-			return FileFormatType.Unknown;
+			return type;
 		}
 	}
 }

@@ -328,6 +328,7 @@ namespace Aspose.Cells
                     // The cache options are saved before this sheet changes them, so the finally
                     // block can close with their complement even when writing fails.
                     AccessCacheOptions oldOptions = cells.sheet.AccessCache.CacheOptions;
+                    bool sheetDone = false;
 
                     try
                     {
@@ -350,16 +351,21 @@ namespace Aspose.Cells
 
                         cells.Sheets.PrepareSave(_saveOptions);
                         WriteData(mStream, cells, dataWrapper);
+                        sheetDone = true;
                     }
                     finally
                     {
                         cells.sheet.CloseAccessCache(~oldOptions);
-                        if (cleanUpExpData != null)
+                        if (!sheetDone && cleanUpExpData != null)
                         {
                             cleanUpExpData.CleanUp();
                         }
                     }
                 }
+            }
+            if (cleanUpExpData != null)
+            {
+                cleanUpExpData.CleanUp();
             }
             
             mStream.Flush();
@@ -631,6 +637,8 @@ namespace Aspose.Cells
                                         imgTemp.Save(options.ResultStream, imgf);
                                         this._expProvider.CloseStream(options);
                                     }
+                                    imgTemp.Dispose();
+                                    imgStream.Dispose();
                                     value = "![]" + customPath;
                                 }
                                 else

@@ -43,6 +43,9 @@ namespace Aspose.Cells.CellsSs
             }
             if (mRow < 0){
                 mPos = mAreas.Count - 1;
+                if (mPos < 0){
+                    return false;
+                }
                 mArea = mAreas[mPos];
                 mRow = mArea.StartRow;
                 mCol = mArea.StartColumn;
@@ -79,6 +82,7 @@ namespace Aspose.Cells.CellsSs
                     if (ca.EndColumn < mCol){
                         RemoveArea(p);
                     }else if (ca.StartColumn <= mCol){
+                        mPos = p;
                         return true;
                     }else if (minStartRow > mRow){
                         mPos = p;
@@ -91,7 +95,16 @@ namespace Aspose.Cells.CellsSs
                     continue;
                 }
                 if (ca.StartRow <= mRow){
+                    if (ca.EndColumn < mCol){
+                        if (minStartRow > mRow + 1 || (minStartRow == mRow + 1 && minStartCol > ca.StartColumn)){
+                            mPos = p;
+                            minStartRow = mRow + 1;
+                            minStartCol = ca.StartColumn;
+                        }
+                        continue;
+                    }
                     if (ca.StartColumn <= mCol){
+                        mPos = p;
                         return true;
                     }
                     if (minStartRow > mRow){

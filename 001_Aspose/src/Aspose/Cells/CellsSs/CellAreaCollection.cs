@@ -66,11 +66,11 @@ namespace Aspose.Cells.CellsSs
             }
             else
             {
-                // The copy's arrays are exactly mCount long, so its first append triggers a
-                // doubling.
-                mStartRows = new int[mCount];
-                mEndRows = new int[mCount];
-                mColumns = new int[mCount];
+                // The copy's arrays are exactly mCount long, but at least one, so its first
+                // append triggers a doubling.
+                mStartRows = new int[Math.Max(mCount, 1)];
+                mEndRows = new int[Math.Max(mCount, 1)];
+                mColumns = new int[Math.Max(mCount, 1)];
                 Array.Copy(src.mStartRows, 0, mStartRows, 0, mCount);
                 Array.Copy(src.mEndRows, 0, mEndRows, 0, mCount);
                 Array.Copy(src.mColumns, 0, mColumns, 0, mCount);
@@ -971,12 +971,12 @@ namespace Aspose.Cells.CellsSs
                             mColumns[indexCounter] = BuildColumn(endColumn + 1, ec);
                             Append(endRow + 1, cv, er, ec);
                         }
-                        if (sr == startRow)
+                        if (!AllowOverlap && sr == startRow)
                         {
                             if (cv == startColumn) break;
                             endColumn = cv - 1;
                         }
-                        else if (cv == startColumn) endRow = sr - 1;
+                        else if (!AllowOverlap && cv == startColumn) endRow = sr - 1;
                         continue;
                     }
                     if (getIntersections) intersectionsBuffer.Append(sr, cv, endRow, ec);
@@ -1048,7 +1048,7 @@ namespace Aspose.Cells.CellsSs
                 if (getIntersections) intersectionsBuffer.Append(sr, cv, er, ec);
                 // count drops first, so RemoveWithBuffer slides the parked pieces down together
                 // with the live entries. The index steps back onto the entry that slid in.
-                count--;
+                count = Math.Max(count, mCount) - 1;
                 RemoveWithBuffer(indexCounter--, count);
                 if (!AllowOverlap)
                 {
@@ -1775,7 +1775,7 @@ namespace Aspose.Cells.CellsSs
                 if (getIntersections)
                 {
                     intersectionsBuffer.Append(sr, cv, er, ec);
-                    count--;
+                    count = Math.Max(count, mCount) - 1;
                     RemoveWithBuffer(i--, count);
                 }
                 if (!AllowOverlap)
@@ -1895,8 +1895,9 @@ namespace Aspose.Cells.CellsSs
                             mEndRows[i] = top - 1;
                             break;
                         }
+                        int cv = mColumns[i];
                         RemoveAt(i);
-                        InnerSetItem(mCount, sr, top - 1, mColumns[i]);
+                        InnerSetItem(mCount, sr, top - 1, cv);
                         i--;
                         continue;
                     }
@@ -1916,8 +1917,9 @@ namespace Aspose.Cells.CellsSs
                             mStartRows[i] = bottom + 1;
                             break;
                         }
+                        int cv = mColumns[i];
                         RemoveAt(i);
-                        InnerSetItem(mCount, bottom + 1, er, mColumns[i]);
+                        InnerSetItem(mCount, bottom + 1, er, cv);
                         i--;
                         continue;
                     }
@@ -1927,7 +1929,7 @@ namespace Aspose.Cells.CellsSs
                 // Entirely inside the band: the entry is removed, and the parked slots slide down
                 // with it.
                 if (getIntersections) intersectionsBuffer.InnerAppend(sr, er, mColumns[i]);
-                count--;
+                count = Math.Max(count, mCount) - 1;
                 RemoveWithBuffer(i--, count);
             }
 
@@ -1994,11 +1996,10 @@ namespace Aspose.Cells.CellsSs
                             {
                                 mCount--;
                                 mColumns[i] = BuildColumn(cv, left - 1);
-                                break;
+                                continue;
                             }
                             RemoveAt(i);
                             SetItem(mCount, sr, cv, er, left - 1);
-                            i--;
                             continue;
                         }
                         mColumns[i] = BuildColumn(cv, left - 1);
@@ -2019,11 +2020,11 @@ namespace Aspose.Cells.CellsSs
                             {
                                 mCount--;
                                 mColumns[i] = BuildColumn(cv, left - 1);
-                                break;
+                                continue;
                             }
+                            int sr = mStartRows[i], er = mEndRows[i];
                             RemoveAt(i);
-                            SetItem(mCount, mStartRows[i], cv, mEndRows[i], left - 1);
-                            i--;
+                            SetItem(mCount, sr, cv, er, left - 1);
                             continue;
                         }
                         mColumns[i] = BuildColumn(cv, left - 1);
@@ -2042,11 +2043,11 @@ namespace Aspose.Cells.CellsSs
                         {
                             mCount--;
                             mColumns[i] = BuildColumn(right + 1, ec);
-                            break;
+                            continue;
                         }
+                        int sr = mStartRows[i], er = mEndRows[i];
                         RemoveAt(i);
-                        SetItem(mCount, mStartRows[i], right + 1, mEndRows[i], ec);
-                        i--;
+                        SetItem(mCount, sr, right + 1, er, ec);
                         continue;
                     }
                     mColumns[i] = BuildColumn(right + 1, ec);
@@ -2055,8 +2056,8 @@ namespace Aspose.Cells.CellsSs
                 // Wholly inside the band: the overlap is the entry itself, so its packed value
                 // passes through unchanged.
                 if (getIntersections) intersectionsBuffer.InnerAppend(mStartRows[i], mEndRows[i], mColumns[i]);
-                count--;
-                RemoveWithBuffer(i--, count);
+                count = Math.Max(count, mCount) - 1;
+                RemoveWithBuffer(i, count);
             }
 
             if (firstMatched < 0) return firstMatched;
@@ -2103,7 +2104,7 @@ namespace Aspose.Cells.CellsSs
                             if (ec == col)
                             {
                                 // A single-cell entry equal to the cell is removed outright.
-                                count--;
+                                count = Math.Max(count, mCount) - 1;
                                 RemoveWithBuffer(i--, count);
                             }
                             else if (Sorted || NeedUpdateOnChangedArea)
@@ -2359,7 +2360,7 @@ namespace Aspose.Cells.CellsSs
                         mEndRows[i] = row - 1;
                         if (Sorted)
                         {
-                            PrepareBuffer(count, 1);
+                            PrepareBuffer(count, 2);
                             SetItem(count++, row, cv, row, col - 1);
                             SetItem(count++, row, col + 1, row, ec);
                         }
@@ -2560,6 +2561,7 @@ namespace Aspose.Cells.CellsSs
                 // point absorbs the new rows. Example: rows 3..4 with insertFrom 5 and insertCount
                 // 2 become rows 3..6.
                 if (endRow + 1 < insertFrom || endRow >= ceilingRow) continue;
+                rt = true;
                 mEndRows[i] = Math.Min(endRow + insertCount, ceilingRow);
             }
             return rt;
@@ -2600,7 +2602,7 @@ namespace Aspose.Cells.CellsSs
                             if (sr > ceilingRow)
                             {
                                 rt = true;
-                                count--;
+                                count = Math.Max(count, mCount) - 1;
                                 RemoveWithBuffer(i, count);
                                 continue;
                             }
@@ -2716,6 +2718,12 @@ namespace Aspose.Cells.CellsSs
                                 Append(sr + insertCount, insertStartColumn, Math.Min(er + insertCount, ceilingRow), insertEndColumn);
                             }
                         }
+                        else if (Sorted || NeedUpdateOnChangedArea)
+                        {
+                            PrepareBuffer(count, 1);
+                            SetItem(count++, sr, insertEndColumn + 1, er, ec);
+                        }
+                        else Append(sr, insertEndColumn + 1, er, ec);
                         if (NeedUpdateOnChangedArea)
                         {
                             if (i + 1 < mCount)
@@ -2848,7 +2856,7 @@ namespace Aspose.Cells.CellsSs
             bool rt = false;
 
             int count = mCount;
-            for (int i = 0; i < mCount; i++)
+            for (int i = 0; i < mCount && i < count; i++)
             {
                 int sr = mStartRows[i];
                 // The forward scan allows the Sorted early exit on start row; removals therefore
@@ -2875,7 +2883,7 @@ namespace Aspose.Cells.CellsSs
                             {
                                 rt = true;
                                 count--;
-                                RemoveWithBuffer(i--, count);
+                                RemoveWithBuffer(i--, Math.Max(count, mCount - 1));
                                 continue;
                             }
                             // Only a moved start column forces a sorted list to re-add the entry;
@@ -3172,7 +3180,7 @@ namespace Aspose.Cells.CellsSs
                         {
                             if (er < toRow)
                             {
-                                count--;
+                                count = Math.Max(count, mCount) - 1;
                                 RemoveWithBuffer(i, count);
                                 continue;
                             }
@@ -3202,7 +3210,7 @@ namespace Aspose.Cells.CellsSs
                         }
                         if (sr == deleteFrom && er < toRow)
                         {
-                            count--;
+                            count = Math.Max(count, mCount) - 1;
                             RemoveWithBuffer(i, count);
                             continue;
                         }
@@ -3538,7 +3546,7 @@ namespace Aspose.Cells.CellsSs
 
             int toColumn = deleteFrom + deleteCount;
             int count = mCount;
-            for (int i = 0; i < mCount; i++)
+            for (int i = 0; i < mCount && i < count; i++)
             {
                 int sr = mStartRows[i]; 
                 if(sr > deleteEndRow)
@@ -3574,7 +3582,7 @@ namespace Aspose.Cells.CellsSs
                             if (sc < toColumn)
                             {
                                 count--;
-                                RemoveWithBuffer(i, count);
+                                RemoveWithBuffer(i, Math.Max(count, mCount - 1));
                                 // Forward scan: the index steps back after a removal so the entry
                                 // that slid in is checked.
                                 i--;
@@ -3599,7 +3607,7 @@ namespace Aspose.Cells.CellsSs
                         if (insertEndRow == deleteFrom && sc < toColumn)
                         {
                             count--;
-                            RemoveWithBuffer(i, count);
+                            RemoveWithBuffer(i, Math.Max(count, mCount - 1));
                             i--;
                             continue;
                         }
@@ -4007,13 +4015,13 @@ namespace Aspose.Cells.CellsSs
             {
                 rt = true;
                 Append(sr, cv, byArea.StartRow - 1, ec);
-                mStartRows[indexToBeSplit] = byArea.StartRow;
+                mStartRows[indexToBeSplit] = sr = byArea.StartRow;
             }
             if (byArea.EndRow < er)
             {
                 rt = true;
                 Append(byArea.EndRow + 1, cv, er, ec);
-                mEndRows[indexToBeSplit] = byArea.EndRow;
+                mEndRows[indexToBeSplit] = er = byArea.EndRow;
             }
             if (byArea.StartColumn > cv)
             {

@@ -279,12 +279,13 @@ namespace Aspose.Cells.CellsSs
                 if (endRow - startRow >= LIMIT_NOUNION)
                 {
                     //consistence rows is enough to make a new area.
-                    RemoveRows(pos, startRow, endRow);
-                    return InnerAdd(CellArea.CreateCellArea(
+                    CellArea runArea = CellArea.CreateCellArea(
                         rows[startRow],
                         col,
                         endRow == rp ? row : rows[endRow - 1],
-                        col));
+                        col);
+                    RemoveRows(pos, startRow, endRow);
+                    return InnerAdd(runArea);
                 }
                 // The column itself is one of the stored columns, so at least LIMIT_NOUNION others
                 // must exist to hold that many horizontal neighbours.
@@ -785,7 +786,7 @@ namespace Aspose.Cells.CellsSs
                     // b is the index in list where pieces from the current run of adjacent columns
                     // begin. It is -1 after a gap or a column with no row inside ca.
                     int b = -1; //valid block
-                    while (startCol < mColCount)
+                    while (startCol < mColCount && mCols[startCol] <= ca.EndColumn)
                     {
                         if (b > 0)
                         {
@@ -862,6 +863,7 @@ namespace Aspose.Cells.CellsSs
                                 }
 
                                 r2 = rs1[r1];
+                                ca3 = CellArea.CreateCellArea(r2, c2 + 1, r2, c2 + 1);
                             }
                             r1++;
 

@@ -175,6 +175,12 @@ namespace Aspose.Cells.CellsSs
                     this.mRowEnum.SyncRows(-1, -1);
                 }
                 this.mRowEnum.Reset();
+                this.mEnd = false;
+                this.mCellPos = -1;
+                this.mCurrentCol = -1;
+                this.mCurrentRow = null;
+                this.mCurrentCell = null;
+                this.mCurrentCellData = null;
                 this.ToNextCellEnum(false);
             }
         }

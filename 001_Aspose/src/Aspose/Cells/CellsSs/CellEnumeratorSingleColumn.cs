@@ -123,7 +123,12 @@ namespace Aspose.Cells.CellsSs
                     this.mRowEnum.SyncRows(-1, -1);
                 }
                 this.mRowEnum.Reset();
-                this.ToNextCellEnum();
+                this.mEnd = false;
+                this.mCellPos = -1;
+                this.mCurrentCellData = null;
+                this.mCurrentCell = null;
+                this.mCurrentRow = null;
+                this.mCurrentRowData = null;
             }
         }
 

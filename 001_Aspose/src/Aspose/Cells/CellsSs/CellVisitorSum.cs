@@ -38,6 +38,7 @@ namespace Aspose.Cells.CellsSs
         public void Reset()
         {
             mValue = 0d;
+            mCount = 0;
         }
 
         public double Value

@@ -88,7 +88,11 @@ namespace Aspose.Cells.CellsSs
                     }
                 }
 
-                mCacheRowData = row;
+                if (cachePos > 0)
+                {
+                    mRawPosInCache = cachePos - 1;
+                    GetCachedRowData(mRawPosInCache);
+                }
 
                 // For example, 10 stored rows of which 3 match leave a 3-element array.
                 if (cachePos < mRowsCacheData.Length)

@@ -346,7 +346,7 @@ namespace Aspose.Cells.CellsSs
 							mCurrentData = mCache.GetCacheRowData(mPosInCache);
 						mCurrent = mCache.GetRow(mCurrentData);
 					}
-					return mCache.GetCachedRow(mPosInCache);
+					return mCurrent;
 				}
 			}
 			public override object Current
@@ -618,11 +618,12 @@ namespace Aspose.Cells.CellsSs
 							}
 						}
 						// Earlier cache entries are scanned from the end until a cell whose type
-						// is not NONE is found. mMaxCellRow takes the first scanned row.
+						// is not NONE is found. mMaxCellRow takes the first scanned row unless already set.
 						if (maxDataRow < 0 && traverseBackIndex > -1)
 						{
 							rowData = ard.GetRowByCachedData(cacheRowDataArray[traverseBackIndex]);
-							maxCellRow = rowData.RowIndex;
+							if (maxCellRow < 0)
+								maxCellRow = rowData.RowIndex;
 							while (true)
 							{
 								enRow = rowData.GetPositionEnumerator();
@@ -806,6 +807,7 @@ namespace Aspose.Cells.CellsSs
 				Array.Copy(mRawCellPos, posInCache, mRawCellPos, posInCache + 1, mCount - posInCache);
 			}
 			mRowsCacheData[posInCache] = rowData.GetCacheData();
+			mRawCellPos[posInCache] = -1;
 			mCount++;
 			return rowData;
 		}
@@ -1077,6 +1079,7 @@ namespace Aspose.Cells.CellsSs
 			if (row == null)
 				return null;
 			Cell cell = row.CellCache.GetCell(columnIndex, true, false);
+			mRawPosInCache = CollectionUtil.BinarySearch(this, rowIndex, mRawPosInCache);
 			// Stores the row's raw cell position in slot mRawPosInCache, which GetCachedRow hands
 			// to the rows it builds for that slot.
 			mRawCellPos[mRawPosInCache] = row.CellCache.CachedRawPosition;

@@ -54,7 +54,7 @@ namespace Aspose.Cells.CellsSs
 		/// </summary>
 		public void RegisterChain(ICellsDataListener parent)
 		{
-			m_Parent = parent;
+			ICellsDataListener chain = parent;
 			while (parent != null)
 			{
 				if (parent == this)
@@ -63,6 +63,7 @@ namespace Aspose.Cells.CellsSs
 				}
 				parent = parent.GetRegisterChain();
 			}
+			m_Parent = chain;
 		}
 
 		public ICellsDataListener GetRegisterChain()

@@ -72,7 +72,7 @@ namespace Aspose.Cells.CellsSs
 						{
 							minColumn = 0;
 						}
-						while(maxColumn >= minColumn)
+						while(maxColumn >= 0)
 						{
 							// 逆序查找最后一个隐藏的列
 							col = columns.GetColumnByIndex(maxColumn);
@@ -148,7 +148,7 @@ namespace Aspose.Cells.CellsSs
 			// state.
 			if(this._baseColIndex < 0 || columnIndex < this._baseColIndex)
 			{
-				return true;
+				return !this._defaultHidden;
 			}
 			columnIndex -= _baseColIndex;
 			return columnIndex < this._flags.Length ? !this._flags[columnIndex] : !this._defaultHidden;

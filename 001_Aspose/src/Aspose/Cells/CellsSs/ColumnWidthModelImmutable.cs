@@ -258,7 +258,8 @@ namespace Aspose.Cells.CellsSs
 					{
 						if (columnIndex >= this._arrColumnWidth.Length)
 						{
-							if (pixelWidth <= this._accumW1)
+							int gapWidth = (columnIndex - this._arrColumnWidth.Length + 1) * this._defaultWidth1;
+							if (pixelWidth <= gapWidth)
 							{
 								count = (pixelWidth - 1) / this._defaultWidth1;
 								pixelWidth -= count * this._defaultWidth1;
@@ -267,7 +268,7 @@ namespace Aspose.Cells.CellsSs
 								arrCW[2] = pixelWidth;
 								return ;
 							}
-							pixelWidth -= this._accumW1;
+							pixelWidth -= gapWidth;
 							columnIndex = this._arrColumnWidth.Length - 1;
 						}
 						// From here pixelWidth is the target's distance from column 0's left edge.
@@ -289,8 +290,8 @@ namespace Aspose.Cells.CellsSs
 							}
 						}
 						arrCW[0] = 0;
-						arrCW[1] = 0;
-						arrCW[2] = this._arrColumnWidth[0];
+						arrCW[1] = pixelWidth > 0 ? pixelWidth : 0;
+						arrCW[2] = this._arrColumnWidth[0] - arrCW[1];
 					}
 				}
 			}

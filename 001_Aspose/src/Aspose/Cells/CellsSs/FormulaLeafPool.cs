@@ -658,7 +658,7 @@ namespace Aspose.Cells.CellsSs
                                 int c = Cell.GetColumnFromKey(key);
                                 if ((c >= startCol) && (c <= endCol))
                                 {
-                                    this.mCells[pos] = Cell.ToKey(sheetIndex, r + count, c);
+                                    this.mCells[pos] = Cell.ToKey(sheetIndex, r - count, c);
                                     if (startIndex > -1)
                                     {
                                         if (startIndex > endIndex)

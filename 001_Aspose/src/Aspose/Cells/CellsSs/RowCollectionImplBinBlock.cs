@@ -1222,7 +1222,7 @@ namespace Aspose.Cells.CellsSs
                 m_AllocatorRows.Init(rowsProps, s, ri, initCellCapacity);
                 s = changedBlocks[i];
                 m_AllocatorRows.Allocate(-1);
-                byte[] newBlock = new byte[Math.Max(m_AllocatorRows.AllocatedValue, m_InitBlockSize)];
+                byte[] newBlock = new byte[Math.Max(BLOCK_HEADER_SIZE + m_AllocatorRows.AllocatedValue, m_InitBlockSize)];
                 newBlocks[i] = newBlock;
 
                 newBlock[0] = (byte)ri;
@@ -1255,7 +1255,7 @@ namespace Aspose.Cells.CellsSs
             SetRowIndexBase(-1, newData, GetBaseOfRowIndex(impl.RowIndex));
 
             Array.Copy(impl.Data, impl.RowDataStartPos, newData, BLOCK_HEADER_SIZE, size);
-            InsertBlockData(blockPos, newData, impl.RowDataStartPos + size);
+            InsertBlockData(blockPos, newData, BLOCK_HEADER_SIZE + size);
         }
         /// <summary>
         /// Copies the raw bytes of a RowImplWithVarCellLength; other row types go through the base
@@ -2266,7 +2266,7 @@ namespace Aspose.Cells.CellsSs
                         int sn = endPosition & MASK_ROW_SN;
                         if (sn >= Points[0])
                         {
-                            endPosition = (m_LastPos << BITS_ROW_COUNT) + (Points[0] - 1);
+                            endPosition = (block << BITS_ROW_COUNT) + (Points[0] - 1);
                             endRowIndex = GetRowIndex(Points, GetRowDataPosition(Points, Points[0] - 1));
                         }
                         else
@@ -2321,7 +2321,10 @@ namespace Aspose.Cells.CellsSs
                     sn = (mStartPosition & MASK_ROW_SN) - 1;
                 }
                 else
+                {
                     block = 0;
+                    sn = -1;
+                }
             }
             public override int MoveNext()
             {
@@ -2531,8 +2534,16 @@ namespace Aspose.Cells.CellsSs
             public override void Sync(int prevId, int prevPosition)
             {
                 base.Sync(prevId, prevPosition);
-                startBlock = mStartPosition >> RowCollectionImplBinBlock.BITS_ROW_COUNT;
-                startSn = mStartPosition & RowCollectionImplBinBlock.MASK_ROW_SN;
+                if (mStartPosition > -1)
+                {
+                    startBlock = mStartPosition >> RowCollectionImplBinBlock.BITS_ROW_COUNT;
+                    startSn = mStartPosition & RowCollectionImplBinBlock.MASK_ROW_SN;
+                }
+                else
+                {
+                    startBlock = 0;
+                    startSn = 0;
+                }
             }
 
             protected override void ResetPreviousPosition(int prevPosition)
@@ -2591,6 +2602,7 @@ namespace Aspose.Cells.CellsSs
                             RemoveBetween(b1, GetBlockRowCount(b1) - count, b, position);
                             return;
                         }
+                        count -= GetBlockRowCount(b1);
                     }
                     RemoveBetween(0, 0, b, position);
                 }
@@ -2623,6 +2635,7 @@ namespace Aspose.Cells.CellsSs
                             RemoveBetween(b, position, b1, count - 1);
                             return;
                         }
+                        count -= GetBlockRowCount(b1);
                     }
                     RemoveBetween(b, position, m_LastPos, GetBlockRowCount(m_LastPos) - 1);
                 }
@@ -2698,6 +2711,7 @@ namespace Aspose.Cells.CellsSs
                 int posSn = endPosition & MASK_ROW_SN;
                 endPosition >>= BITS_ROW_COUNT;
                 blockRowCount -= GetBlockRowCount(endPosition) - posSn - 1;
+                endPosition++;
             }
 
             if (startPosition < endPosition)

@@ -254,13 +254,13 @@ namespace Aspose.Cells.CellsSs
             if (m_Data[m_LastPos + 1] == null)
             {
                 allocator.Allocate(-1);
-                m_Data[m_LastPos + 1] = new byte[Math.Max(m_InitBlockSize, allocator.AllocatedValue)];
+                m_Data[m_LastPos + 1] = new byte[Math.Max(m_InitBlockSize, BLOCK_HEADER_SIZE + allocator.AllocatedValue)];
             }
             else
             {
-                if (!allocator.Allocate(m_Data[m_LastPos + 1].Length))
+                if (!allocator.Allocate(m_Data[m_LastPos + 1].Length - BLOCK_HEADER_SIZE))
                 {
-                    m_Data[m_LastPos + 1] = new byte[Math.Max(m_InitBlockSize, allocator.AllocatedValue)];
+                    m_Data[m_LastPos + 1] = new byte[Math.Max(m_InitBlockSize, BLOCK_HEADER_SIZE + allocator.AllocatedValue)];
                 }
             }
         }
@@ -449,6 +449,7 @@ namespace Aspose.Cells.CellsSs
             for (int i = 0; i <= m_LastPos; i++)
             {
                 byte[] bs = m_Data[i];
+                byte[] src = bs;
                 int count = bs[0];
                 bool isMoved = false;
                 int startPos = 99;
@@ -458,13 +459,19 @@ namespace Aspose.Cells.CellsSs
                     // endPos is the start of row j and startPos is the start of row j+1.
                     // cellEndPos is where row j's cell data ends.
                     int endPos = startPos;
-                    startPos = GetRowDataPosition(bs, j + 1);
-                    int cellEndPos = RowImplWithVarCellLength.GetCellEndPos(bs, endPos, startPos);
-                    // Once one row is trimmed, every later row is moved left and gets cellExpand
-                    // spare bytes. The data only moves left, since prevPos never exceeds endPos.
+                    startPos = GetRowDataPosition(src, j + 1);
+                    int cellEndPos = RowImplWithVarCellLength.GetCellEndPos(src, endPos, startPos);
+                    // Once one row is trimmed, every later row is moved and gets cellExpand
+                    // spare bytes. The rows are read from the original array and written to a
+                    // new one, since prevPos can pass endPos.
                     if (isMoved)
                     {
-                        Array.Copy(bs, endPos, bs, prevPos, cellEndPos - endPos);
+                        if (bs == src)
+                        {
+                            bs = new byte[src.Length + (count - j + 1) * cellExpand];
+                            Array.Copy(src, 0, bs, 0, endPos);
+                        }
+                        Array.Copy(src, endPos, bs, prevPos, cellEndPos - endPos);
                         SetRowDataPosition(-1, bs, j, prevPos);
                         prevPos = prevPos + (cellEndPos - endPos) + cellExpand;
                     }
@@ -495,7 +502,7 @@ namespace Aspose.Cells.CellsSs
                     // prevPos bytes.
                     SetRowDataPosition(-1, bs, count, prevPos);
                     byte[] cBs = new byte[prevPos];
-                    Array.Copy(bs, 0, cBs, 0, prevPos);
+                    Array.Copy(bs, 0, cBs, 0, Math.Min(prevPos, bs.Length));
                     m_Data[i] = cBs;
                 }
             }

@@ -159,6 +159,7 @@ namespace Aspose.Cells.CellsSs
 					m_CurrentData = new byte[m_ReadBuffer.Length];
 				}
 				Array.Copy(m_ReadBuffer, m_CurrentData, m_ReadBuffer.Length);
+				m_CurrentBlock = block;
 				return m_CurrentData;
 			}
 			int[] blockInfo = m_BlockInfos[block];
@@ -323,7 +324,7 @@ namespace Aspose.Cells.CellsSs
 			}
 			else
 			{
-				if (block <= m_LastPos)
+				if (block < m_LastPos)
 				{
 					next = m_BlockInfos[block];
 					Array.Copy(
@@ -463,16 +464,16 @@ namespace Aspose.Cells.CellsSs
 					m_Count -= endSn - startSn;
 					// The 3-byte position entries of the surviving rows slide down over the
 					// removed ones before the row bytes move, and ShiftPosition then rebases them.
+					int startPos = GetRowDataPosition(data, startSn);
+					int endPos = GetRowDataPosition(data, endSn);
 					Array.Copy(
 						data, endSn * 3 + 3, data, startSn * 3 + 3,
 						(startCount - endSn) * 3);
-					int startPos = GetRowDataPosition(data, startSn);
-					int endPos = GetRowDataPosition(data, endSn);
 					Array.Copy(
 						data, endPos, data, startPos,
 						GetRowDataPosition(data, startCount) - endPos);
 					startCount = startPos - endPos;
-					ShiftPosition(-1, data, endSn, startCount);
+					ShiftPosition(-1, data, startSn + 1, startCount);
 					// startCount now holds the negative shift (startPos - endPos), so adding the
 					// old size gives the shrunken size. Example: removing rows whose data spans
 					// 120..180 from a 400-byte block gives -60 and a new size of 340.
@@ -647,7 +648,7 @@ namespace Aspose.Cells.CellsSs
 		{
 			int count = data[0];
 			int dataSize = GetRowDataPosition(data, count - 1);
-			dataSize = RowImplWithVarCellLength.GetCellEndPos(data, dataSize, rowEndPos) - dataSize;
+			dataSize = RowImplWithVarCellLength.GetCellEndPos(data, dataSize, rowEndPos);
 			m_StreamBlocks.SetBlockDataSize(m_BlockInfos[block], dataSize);
 			// The whole block is rewritten below, so the pending changes are dropped.
 			if (m_CurrentBlock == block)
@@ -840,6 +841,10 @@ namespace Aspose.Cells.CellsSs
 			}
 			m_LastPos = -1;
 			m_Count = 0;
+			m_CurrentBlock = -1;
+			m_BufferBlock = -1;
+			m_ChangedPosMin = int.MaxValue;
+			m_ChangedPosMax = -1;
 		}
 
 		public override bool Trim(int limit, int expandCount)
@@ -930,6 +935,7 @@ namespace Aspose.Cells.CellsSs
 				int[] blockInfo = m_BlockInfos[i];
 				byte[] data = new byte[m_StreamBlocks.GetBlockDataSize(blockInfo)];
 				m_StreamBlocks.ReadBlock(blockInfo, data, 0, data.Length);
+				byte[] src = data;
 				int n = data[0];
 				int cutPos = 99;
 				int shiftDest = -1;
@@ -937,14 +943,20 @@ namespace Aspose.Cells.CellsSs
 				for (int j = 0; j < n; j++)
 				{
 					int oldPos = cutPos;
-					cutPos = GetRowDataPosition(data, j + 1);
-					int cellSize = RowImplWithVarCellLength.GetCellEndPos(data, oldPos, cutPos) - oldPos;
-					// Once one row is compacted, every later row moves down and gets cellExpand
-					// slack.
+					cutPos = GetRowDataPosition(src, j + 1);
+					int cellSize = RowImplWithVarCellLength.GetCellEndPos(src, oldPos, cutPos) - oldPos;
+					// Once one row is compacted, every later row moves and gets cellExpand
+					// slack. The rows are read from the original array and written to a new
+					// one, since newDataSize can pass oldPos.
 					if (shiftDest > -1)
 					{
 						// Move this row.
-						Array.Copy(data, oldPos, data, newDataSize, cellSize);
+						if (data == src)
+						{
+							data = new byte[src.Length];
+							Array.Copy(src, 0, data, 0, oldPos);
+						}
+						Array.Copy(src, oldPos, data, newDataSize, cellSize);
 						SetRowDataPosition(-1, data, j, newDataSize);
 						newDataSize += cellSize + cellExpand;
 						continue;

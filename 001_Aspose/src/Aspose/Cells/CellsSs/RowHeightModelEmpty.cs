@@ -45,10 +45,10 @@ namespace Aspose.Cells.CellsSs
                     arrRH[2] = _defaultHeight;
                     return;
                 }
-                // Whole default rows passed above the start row. If that is more than rowIndex,
+                // Whole default rows passed above the start row. If that reaches rowIndex,
                 // the result is clamped to the top of row 0.
                 int rowCount = (height - 1) / _defaultHeight;
-                if (rowIndex < rowCount)
+                if (rowIndex <= rowCount)
                 {// 强制使用 0—行 0
                     arrRH[0] = 0;
                     arrRH[1] = 0;
@@ -56,7 +56,7 @@ namespace Aspose.Cells.CellsSs
                     return;
                 }
                 height -= rowCount * _defaultHeight;
-                arrRH[0] = rowIndex - rowCount;
+                arrRH[0] = rowIndex - rowCount - 1;
                 arrRH[1] = _defaultHeight - height;
                 arrRH[2] = height;
                 return;
@@ -68,7 +68,7 @@ namespace Aspose.Cells.CellsSs
             // arrRH[2].
             if (_defaultHeight == 0)
             {
-                arrRH[0] = rowIndex - 1;
+                arrRH[0] = rowIndex < 1 ? 0 : rowIndex - 1;
                 arrRH[1] = offHeight;
                 arrRH[2] = -offHeight;
                 return;

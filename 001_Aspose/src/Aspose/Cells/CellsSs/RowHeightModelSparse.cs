@@ -158,9 +158,10 @@ namespace Aspose.Cells.CellsSs
                     return;
                 }
                 rowIndex--;
+                pos--;
                 if (rowIndex < 0){
                     arrRH[1] = 0;
-                    arrRH[2] = _rowIndex[0] == 0 ? _rowHeight[0] : _defaultHeight;
+                    arrRH[2] = _rowIndex.Length > 0 && _rowIndex[0] == 0 ? _rowHeight[0] : _defaultHeight;
                     return;
                 }
                 for (; pos > -1; pos--){
@@ -241,7 +242,7 @@ namespace Aspose.Cells.CellsSs
             // With a zero default height, space past the last stored row cannot be crossed;
             // arrRH[2] comes back as the negative of what is left.
             if (_defaultHeight == 0){
-                arrRH[0] = rowIndex - 1;
+                arrRH[0] = rowIndex < 1 ? 0 : rowIndex - 1;
                 arrRH[1] = invalidRH2;
                 arrRH[2] = -invalidRH2;
                 return;

@@ -40,7 +40,7 @@ internal class StreamBlocks
    }
 
    /// <summary>
-   /// Copies every info array and the file bytes up to the end of the last block's data. That end
+   /// Copies every block's info array and the file bytes up to the end of the last block's data. That end
    /// is the end of the second-to-last slot plus the last slot's data size, or the first slot's
    /// data size when only one slot exists. The bytes pass through a buffer of at most 8192 bytes;
    /// for example, an end of 5000 plus 4000 gives 9000 bytes, read as 8192 then 808.
@@ -53,7 +53,7 @@ internal class StreamBlocks
       var blockInfos = source.m_BlockInfos;
       long num2;
       var array = new int[blockInfos.Length][];
-      int num3 = array.Length - 1;
+      int num3 = source.m_BlockCount - 1;
       this.m_BlockInfos = array;
       while (num3 > -1)
       {
@@ -306,7 +306,7 @@ internal class StreamBlocks
             }
             // When the block moves, num3 bytes are written from data[0]. So data must hold the
             // whole block content, not just the changed range.
-            num = GetFreeBlock(offset + count, (capacity > num3) ? capacity : data.Length, preferPrev, preferNext);
+            num = GetFreeBlock(num3, (capacity > num3) ? capacity : data.Length, preferPrev, preferNext);
             bool flag4 = num > -1;
             if (flag4)
             {
@@ -421,8 +421,9 @@ internal class StreamBlocks
                // overwrites bytes not yet read.
                long num2 = 0L;
                long num3 = 0L;
-               foreach (int[] array2 in blockInfos)
+               for (int i = 0; i < blockCount; i++)
                {
+                  int[] array2 = blockInfos[i];
                   int num4 = array2[1];
                   bool flag5 = num4 == 0;
                   if (flag5)
@@ -560,8 +561,8 @@ internal class StreamBlocks
             }
             var array = m_BlockInfos[num2];
 
-            num2++;
             long num3 = ((num2 == 0) ? 0L : GetBlockEnd(m_BlockInfos[num2 - 1])) + array[1] + freeSize;
+            num2++;
             bool flag6 = num2 < num;
             if (flag6)
             {
@@ -573,9 +574,9 @@ internal class StreamBlocks
                }
                else
                {
-                  // The end of slot num - 2 is this block's current start; the block is moved only
+                  // The end of slot num - 1 is this block's current start; the block is moved only
                   // when num3 lies before it.
-                  bool flag8 = num3 < GetBlockEnd(this.m_BlockInfos[num - 2]);
+                  bool flag8 = num3 < GetBlockEnd(this.m_BlockInfos[num - 1]);
                   if (flag8)
                   {
                      m_Stream.Position = num3;
@@ -583,7 +584,7 @@ internal class StreamBlocks
                   }
                   else
                   {
-                     num3 = GetBlockEnd(this.m_BlockInfos[num - 2]);
+                     num3 = GetBlockEnd(this.m_BlockInfos[num - 1]);
                      bool flag9 = count > 0;
                      if (flag9)
                      {
@@ -957,7 +958,7 @@ internal class StreamBlocks
             SetBlockEnd(m_BlockInfos[num12], GetBlockEnd(m_BlockInfos[num13]));
             num13++;
             System.Array.Copy(m_BlockInfos, num13, m_BlockInfos, num12 + 1, blockCount - num13);
-            num13 -= num12;
+            num13 -= num12 + 1;
             blockCount -= num13;
             m_BlockCount = blockCount;
             blockCount--;

@@ -62,7 +62,7 @@ internal class StringPoolRead : IStringPool
       // Searches from the newest entry, so the last match wins.
       for (int i = _readList.Count - 1; i > -1; i--)
       {
-         if (((RefString)_readList[i]).Value == value)
+         if (_readList[i] != null && ((RefString)_readList[i]).Value == value)
          {
             return (RefString)_readList[i];
          }

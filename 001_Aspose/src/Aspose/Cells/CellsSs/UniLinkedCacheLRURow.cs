@@ -118,7 +118,7 @@ namespace Aspose.Cells.CellsSs
 				{
 					//create & insert before prior
 					item = new UniCacheRow();
-					item.Item = new Row(m_Cells, m_Rows, m_Rows.RowsData.GetRowByPosition(dataPos, true), true);
+					item.Item = new Row(m_Cells, m_Rows, m_Rows.RowsData.GetRowByPosition(dataPos, true), cacheCell);
 					item.Next = m_Most;
 					m_Most = item;
 					return m_Most.Item;
@@ -142,7 +142,7 @@ namespace Aspose.Cells.CellsSs
 					if (item.Next != null) throw new CellsException(ExceptionType.InvalidData, "Invalid logic in UniLinkedCacheLRURow");
 					//replace last
 					prior.Next = null;
-					item.Item = new Row(m_Cells, m_Rows, m_Rows.RowsData.GetRowByPosition(dataPos, true),true);
+					item.Item = new Row(m_Cells, m_Rows, m_Rows.RowsData.GetRowByPosition(dataPos, true),cacheCell);
 					item.Next = m_Most;
 					m_Most = item;
 					return m_Most.Item;

@@ -24,7 +24,7 @@ namespace Aspose.Cells
             float adjustSum = 0f;
             if (this.Shape.GetFrame() != null)
             {
-                if (this.Shape.GetFrame().AdjustValues.Count > 0)
+                if (this.Shape.GetFrame().AdjustValues.Count > 1)
                 {
                     // Values are parts of AdjustScale of the shorter side. In a 90×60 box,
                     // AdjustValues[0] at half of AdjustScale gives adjust1 = 30. Index 1 is read
@@ -139,10 +139,10 @@ namespace Aspose.Cells
             float width = RectangleF.Width;
             float height = RectangleF.Height;
             // Defaults to a third of the shorter side. Geometry values are fractions of that side,
-            // not parts of AdjustScale, and index 1 is read once any value exists.
+            // not parts of AdjustScale, and they are read once two values exist.
             float adjust1 = Math.Min(width, height) / 3f;
             float adjust2 = Math.Min(width, height) / 3f;
-            if ((geometry != null) && (geometry.ShapeAdjustValues.Count > 0))
+            if ((geometry != null) && (geometry.ShapeAdjustValues.Count > 1))
             {
                 adjust1 = (float)(Math.Min(width, height) * geometry.ShapeAdjustValues[0].Value);
                 adjust2 = (float)(Math.Min(width, height) * geometry.ShapeAdjustValues[1].Value);

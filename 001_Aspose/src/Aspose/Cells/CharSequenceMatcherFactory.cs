@@ -577,7 +577,7 @@ namespace Aspose.Cells
                                         return i;
                                     }
                                 }
-                                return cBase.Length;
+                                return System.Math.Min(cBase.Length, cs.Length - startPos);
                             }
                             return 2;
                         }
@@ -665,7 +665,7 @@ namespace Aspose.Cells
                                         return i;
                                     }
                                 }
-                                return cBase.Length;
+                                return System.Math.Min(cBase.Length, cs.Length - startPos);
                             }
                             return 2;
                         }
@@ -1004,7 +1004,7 @@ namespace Aspose.Cells
                                         return i;
                                     }
                                 }
-                                return cBaseU.Length;
+                                return System.Math.Min(cBaseU.Length, cs.Length - startPos);
                             }
                             return 2;
                         }

@@ -20,6 +20,8 @@ namespace Aspose.Cells
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         bool _MaxAutoFontSize = true;
+        private System.Drawing.Font _scriptFont;
+        private System.Drawing.Font _scriptFontBase;
 
         /// <summary>
         /// The label starts with automatic colour, but the theme colour is stored too so that
@@ -107,11 +109,16 @@ namespace Aspose.Cells
                 }
             }
 
-            // Superscript and subscript get a new font at 70% of the cached size on each call, so
-            // 10 pt becomes 7 pt; the cache keeps the full size.
+            // Superscript and subscript get a font at 70% of the cached size, built once per cached
+            // font, so 10 pt becomes 7 pt; the cache keeps the full size.
             if (GetFontEffects().IsSuperscript() || GetFontEffects().IsSubscript())
             {
-                return new System.Drawing.Font(this._autoFont.FontFamily, this._autoFont.Size * 0.7f, this._autoFont.Style);
+                if (this._scriptFont == null || this._scriptFontBase != this._autoFont)
+                {
+                    this._scriptFont = new System.Drawing.Font(this._autoFont.FontFamily, this._autoFont.Size * 0.7f, this._autoFont.Style);
+                    this._scriptFontBase = this._autoFont;
+                }
+                return this._scriptFont;
             }
 
             return this._autoFont;
@@ -690,6 +697,7 @@ namespace Aspose.Cells
                       this._actualBounds.Y,
                       this._actualBounds.Width,
                       this._actualBounds.Height);
+                float unscaledX = outputBounds.X;
                 ChartType2 dataLabelVType = ChartType2.General;
                 if (this._ShapeType == ElementKind2.DataLabel)
                 {
@@ -724,9 +732,9 @@ namespace Aspose.Cells
                 {
                     if (dataLabelVType == ChartType2.Left)
                     {
-                        // This reads X after it was overwritten above, so for left alignment Y is
-                        // the scaled X scaled again over the reference width.
-                        outputBounds.Y = (float)this.GetScaleFactor() * outputBounds.X / (float)this.GetReferenceWidth();
+                        // For left alignment Y is scaled from the original X value over the
+                        // reference width.
+                        outputBounds.Y = (float)this.GetScaleFactor() * unscaledX / (float)this.GetReferenceWidth();
                     }
                     else
                     {

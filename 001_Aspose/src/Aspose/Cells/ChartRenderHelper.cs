@@ -86,14 +86,14 @@ internal struct ChartRenderHelper
 				}
 				minusLength = (float)(minusValue / (categoryMax - categoryMin) * (double)bounds.Width);
 				plusLength = (float)(plusValue / (categoryMax - categoryMin) * (double)bounds.Width);
-				if (!valueAxis.bskq())
-				{
-					anchor.Y -= (float)offset;
-				}
-				else
-				{
-					anchor.Y += (float)offset;
-				}
+			}
+			if (!valueAxis.bskq())
+			{
+				anchor.Y -= (float)offset;
+			}
+			else
+			{
+				anchor.Y += (float)offset;
 			}
 			xErrorBars?.vfx(anchor, minusLength, plusLength);
 			DataLabel yErrorBars = series.GetFillFormat();
@@ -197,13 +197,16 @@ internal struct ChartRenderHelper
 		RectangleF rect = new RectangleF(position.X - (float)radius, position.Y - (float)radius, (float)DrawingUtils.CeilingToInt((double)(2f * (float)radius)), (float)DrawingUtils.CeilingToInt((double)(2f * (float)radius)));
 		// The stored bounds hold the centre and the radius, not a corner and full size.
 		element.SetBounds(new RectangleF(position.X, position.Y, (float)radius, (float)radius));
-		GraphicsPath graphicsPath = new GraphicsPath();
+		using GraphicsPath graphicsPath = new GraphicsPath();
 		graphicsPath.AddEllipse(rect);
 		if (element.GetLineFormat().acpu() != ChartLayoutOption.str)
 		{
 			if (element.GetSkew() < 0.0 && (element.GetLineFormat().acpu() == ChartLayoutOption.stv || element.GetLineFormat().acpu() == ChartLayoutOption.stw))
 			{
-				renderer.FillEllipse(new SolidBrush(Color.White), rect);
+				using (SolidBrush whiteBrush = new SolidBrush(Color.White))
+				{
+					renderer.FillEllipse(whiteBrush, rect);
+				}
 			}
 			else
 			{
@@ -301,9 +304,9 @@ internal struct ChartRenderHelper
 		double xMax = xAxis.bskw();
 		double xMajor = xAxis.bsku();
 		// Midpoint defaults keep the margin tests neutral when no point supplies data.
-		double xDataMax = (xMax - xMin) / 2.0;
+		double xDataMax = (xMax + xMin) / 2.0;
 		double xDataMin = xDataMax;
-		double yDataMax = (yMax - yMin) / 2.0;
+		double yDataMax = (yMax + yMin) / 2.0;
 		double yDataMin = yDataMax;
 		ComputeDataRange(conditions, pointCount, ref xDataMax, ref xDataMin, ref yDataMax, ref yDataMin);
 		double bubbleSize = BubbleScale(bounds.Size);

@@ -18,10 +18,8 @@ internal sealed class ChartShape2 : ShapeBase
 		// A missing frame or an empty adjustment list both fall back to 25000, 50000, 25000.
 		if (shape.GetFrame() != null)
 		{
-			if (shape.GetFrame().Values.Count > 0)
+			if (shape.GetFrame().Values.Count > 2)
 			{
-				// A non-empty list is assumed to hold at least three entries; fewer entries throw
-				// on indexing.
 				adjust1 = System.Convert.ToInt64(shape.GetFrame().Values[0]);
 				adjust2 = System.Convert.ToInt64(shape.GetFrame().Values[1]);
 				adjust3 = System.Convert.ToInt64(shape.GetFrame().Values[2]);
@@ -238,6 +236,7 @@ internal sealed class ChartShape2 : ShapeBase
 					ShapeGeometry.ApplyColorTransform(brush, new GlowEffect2());
 				}
 				canvas.FillPath(brush, paths[index]);
+				brush.Dispose();
 			}
 			if (!shape.GetRightHandle().IsHidden())
 			{
@@ -264,9 +263,9 @@ internal sealed class ChartShape2 : ShapeBase
 		float shaftSize = size * 0.25f;
 		float headSize = size * 0.5f;
 		float headLength = size * 0.25f;
-		// The adjust values are taken as fractions of the shorter side, and three entries are
-		// assumed to be present.
-		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		// The adjust values are taken as fractions of the shorter side, once three entries are
+		// present.
+		if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
 		{
 			shaftSize = size * (float)geometry.ShapeAdjustValues[0].Value;
 			headSize = size * (float)geometry.ShapeAdjustValues[1].Value;

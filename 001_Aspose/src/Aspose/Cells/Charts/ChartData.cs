@@ -1206,7 +1206,7 @@ namespace Aspose.Cells.Charts
 				if (IsVertical) {
 					int left = range.FirstRow + range.RowCount;
 					int right = fullRefRange.FirstRow + fullRefRange.RowCount;
-					int index = left - range.FirstColumn;
+					int index = left - range.FirstRow;
 					if (right > left) {
 						if (index > 0 && index < dataList.Count) {
 							dataList.RemoveRange(index, dataList.Count - index);
@@ -1240,7 +1240,7 @@ namespace Aspose.Cells.Charts
 		private bool HasExternalData(int supbookIndex, int sheetIndex, int startRow, int startColumn, int endRow, int endColumn)
 		{
 			SupbookData s = Sheets.SupbookList[supbookIndex];
-			if (sheetIndex >= 0 && s.SheetNamesList != null && sheetIndex <= s.SheetNamesList.Length) {
+			if (sheetIndex >= 0 && s.SheetNamesList != null && sheetIndex < s.SheetNamesList.Length) {
 				CellDataEnumerator en = s.GetCellDataEnumerator(sheetIndex, startRow, startColumn, endRow, endColumn);
 				if (en == null) {
 					return false;
@@ -1753,7 +1753,7 @@ namespace Aspose.Cells.Charts
 						{
 							case (byte)0x39:
 							case (byte)0x59:
-							case (byte)0x69:
+							case (byte)0x79:
 								int externIndex = BitConverter.ToInt16(ByteValues, startPos + 1);
 								ExternalSheet sheetB = this.Sheets.ExternSheets[externIndex];
 								if (sheetB.SupbookIndex == this.Sheets.InternalSupbook
@@ -1782,7 +1782,7 @@ namespace Aspose.Cells.Charts
 					{
 						case (byte)0x39:
 						case (byte)0x59:
-						case (byte)0x69:
+						case (byte)0x79:
 							int externIndex = BitConverter.ToInt16(ByteValuesForFullRef, startPos + 1);
 							ExternalSheet sheetB = this.Sheets.ExternSheets[externIndex];
 							if (sheetB.SupbookIndex == this.Sheets.InternalSupbook

@@ -176,7 +176,7 @@ namespace Aspose.Cells.Charts
                 sbuilder.Append(',');
             }
             // Drops the trailing comma.
-            return sbuilder.ToString(0, sbuilder.Length - 1) + "}";
+            return sbuilder.ToString(0, sbuilder.Length - (numberList.Count > 0 ? 1 : 0)) + "}";
         }
 
         /// <summary>

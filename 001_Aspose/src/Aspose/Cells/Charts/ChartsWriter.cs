@@ -32,8 +32,8 @@ namespace Aspose.Cells.Charts
 		DataOutStream stream;
 		ArrayList serisRecordsList;
         /// <summary>
-        /// Set when any frame of the current chart writes a shape-properties stream; read and
-        /// cleared at the end of WriteChartRecords.
+        /// Set when the chart-area frame of the current chart writes a shape-properties stream;
+        /// read and cleared at the end of WriteChartRecords.
         /// </summary>
         internal bool StartWorksheetBlock;
         [Aspose.Cells.Internal.Porting.CXXRawPointerMember]
@@ -55,7 +55,7 @@ namespace Aspose.Cells.Charts
             byte[] txtProps = new byte[length];
             //字体名称
             Array.Copy(Encoding.Unicode.GetBytes(font.Name), 0, txtProps, 0, nameLen * 2);
-            int pos = nameLen;
+            int pos = nameLen * 2;
             //字号
             float fontHeight = font.FontHeight;
             Array.Copy(BitConverter.GetBytes(fontHeight), 0, txtProps, pos, 4);
@@ -1037,7 +1037,7 @@ namespace Aspose.Cells.Charts
 			}
 
 
-			// Set by WriteFrameRecords whenever a frame wrote a shape-properties stream; one
+			// Set by WriteFrameRecords whenever the chart-area frame wrote a shape-properties stream; one
 			// Record0853(13) closes that block, and the flag is reset so the next chart starts
 			// clear.
 			if (StartWorksheetBlock)
@@ -1403,7 +1403,7 @@ namespace Aspose.Cells.Charts
 			// area and 2 otherwise, and it is left open for the caller to close.
 			if (chartFrame.ShapePropsStream != null)
 			{
-                StartWorksheetBlock = true;
+                StartWorksheetBlock |= isChartArea;
 				if (isChartArea)
 				{
 					Record0852 r0852 = new Record0852();

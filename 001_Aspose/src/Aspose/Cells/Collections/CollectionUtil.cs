@@ -1122,10 +1122,10 @@ namespace Aspose.Cells.Collections
                 // difference is kept at or above LowPosition.
                 return BinarySearch(collection, searchedIndex, Math.Max(lowPos, collection.GetMaxDistancePosition(rawPos, searchedIndex - i)), collection.GetSequencePosition(rawPos, -1));
             }
-            // -highPos - 2 is -(highPos + 1) - 1, meaning the value would follow the last
-            // position.
+            // The position after highPos, taken from the collection, means the value would follow
+            // the last position.
             if (rawPos == highPos)
-                return -highPos - 2;
+                return -collection.GetSequencePosition(highPos, 1) - 1;
             return BinarySearch(collection, searchedIndex, collection.GetSequencePosition(rawPos, 1), Math.Min(highPos, collection.GetMaxDistancePosition(rawPos, searchedIndex - i)));
         }
         

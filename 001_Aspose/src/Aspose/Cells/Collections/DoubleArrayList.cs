@@ -59,7 +59,7 @@ namespace Aspose.Cells.Collections
             {
                 // An increment below 1 grows the array by its current size, which doubles
                 // capacity: 8 full slots become 16.
-                int inc = _increment < 1 ? _size : _increment;
+                int inc = _increment < 1 ? Math.Max(_size, 1) : _increment;
                 double[] newVal = new double[_size + inc];
                 Array.Copy(_value, 0, newVal, 0, _size);
                 _value = newVal;
@@ -132,7 +132,7 @@ namespace Aspose.Cells.Collections
 
         internal void Insert(int index, double[] values)
         {
-            Insert(index, values, 0, 1);
+            Insert(index, values, 0, values.Length);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace Aspose.Cells.Collections
 
         public void Reset()
         {
-            mPos = mStart;
+            mPos = mStart - 1;
         }
 
         public int Next()
@@ -1161,14 +1161,14 @@ namespace Aspose.Cells.Collections
 
             public override void Fill(int start, int end, bool val)
             {
-                _bitsDefine |= (~(-1 << (end - start))) << start;
+                _bitsDefine |= ((int)~(-1L << (end - start))) << start;
                 if (val)
                 {
-                    _bitsValue |= (~(-1 << (end - start))) << start;
+                    _bitsValue |= ((int)~(-1L << (end - start))) << start;
                 }
                 else
                 {
-                    _bitsValue &= ~((~(-1 << (end - start))) << start);
+                    _bitsValue &= ~(((int)~(-1L << (end - start))) << start);
                 }
             }
 
@@ -1181,28 +1181,28 @@ namespace Aspose.Cells.Collections
 
             public override void Clear(int start, int end)
             {
-                _bitsDefine &= ~((~(-1 << (end - start))) << start);
+                _bitsDefine &= ~(((int)~(-1L << (end - start))) << start);
             }
 
             public override bool HasDefined()
             {
-                return ((_bitsDefine & ~(-1 << _length)) != 0);
+                return ((_bitsDefine & (int)~(-1L << _length)) != 0);
             }
 
             public override bool HasDefined(int from, int count)
             {
-                return ((_bitsDefine & ~(-1 << count) << from) != 0);
+                return ((_bitsDefine & ((int)~(-1L << count)) << from) != 0);
             }
 
             public override bool HasUnDefined()
             {
-                int expect = ~(-1 << _length);
+                int expect = (int)~(-1L << _length);
                 return ((_bitsDefine & expect) != expect);
             }
 
             public override bool HasUnDefined(int from, int count)
             {
-                int expect = ~(-1 << count) << from;
+                int expect = ((int)~(-1L << count)) << from;
                 return ((_bitsDefine & expect) != expect);
             }
 

@@ -133,6 +133,10 @@ namespace Aspose.Cells.Collections
             {
                 ExpandBufferLengthTo(length);
             }
+            if (length > _count)
+            {
+                _buffer.Fill(_count, length, false);
+            }
             _count = length;
         }
 

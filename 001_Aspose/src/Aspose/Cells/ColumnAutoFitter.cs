@@ -423,7 +423,7 @@ namespace Aspose.Cells
                     max = ret;
                 }
             }
-            return mid;
+            return max;
         }
 
         /// <summary>
@@ -761,6 +761,13 @@ namespace Aspose.Cells
                     else
                     {
                         fetchNext = true;
+                        if (options != null && options._formatStrategy == CellValueFormatStrategy.DisplayStyle)
+                        {
+                            displayStyle.ResetCell(data);
+                            Cell.ApplyDisplayStyle(displayStyle, StyleModifyFlag.None,
+                                StyleModifyFlag.NumberFormat, unchecked((int)0xfffcffff));
+                            style = displayStyle.DisplayStyle;
+                        }
                     }
 
                     // An entry is made for every visited column so the later int unboxing never
@@ -869,7 +876,7 @@ namespace Aspose.Cells
                                     if (data.RawType == RawCellValueType.Null)
                                     {
                                         Style style2 = Cell.GetRefStyle(cells, styleId, data);
-                                        if (style.HorizontalAlignment != TextAlignmentType.CenterAcross)
+                                        if (style2.HorizontalAlignment != TextAlignmentType.CenterAcross)
                                         {
                                             GatherString(arr, style, text);
                                             style = style2;

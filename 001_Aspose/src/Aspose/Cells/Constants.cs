@@ -128,13 +128,19 @@ namespace Aspose.Cells
 			if(opts == null) return false;
 			if(opts == key) return true;
 			if(opts.Length <= key.Length) return false;
-			if(opts.StartsWith(key))
-				return opts[key.Length] == ',';
-			if(opts.EndsWith(key))
-				return opts[opts.Length - key.Length - 1] == ',';
+			if(opts.StartsWith(key) && opts[key.Length] == ',')
+				return true;
+			if(opts.EndsWith(key) && opts[opts.Length - key.Length - 1] == ',')
+				return true;
 
-			int index = opts.IndexOf(key);
-			return index > 0 && opts[index - 1] == ',' && opts[index + key.Length] == ',';
+			int index = opts.IndexOf(key, 1);
+			while(index > 0 && index + key.Length < opts.Length)
+			{
+				if(opts[index - 1] == ',' && opts[index + key.Length] == ',')
+					return true;
+				index = opts.IndexOf(key, index + 1);
+			}
+			return false;
 		}
 
 		#endregion

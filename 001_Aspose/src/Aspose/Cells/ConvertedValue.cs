@@ -234,7 +234,7 @@ internal class ConvertedValue
 				num++;
 			}
 		}
-		if (indexes.Length == num)
+		if (indexes.Length == num && num > 0)
 		{
 			if (chars == null || chars.Length < 1)
 			{

@@ -676,6 +676,7 @@ namespace Aspose.Cells.Converter
 								if (cellData != null)
 								{
 									cellData.Value = refString;
+									mRowData.UpdateValueByPosition(mPosition, cellData);
 								}
 								else
 								{

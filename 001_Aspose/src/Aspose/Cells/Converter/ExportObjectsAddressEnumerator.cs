@@ -76,6 +76,7 @@ namespace Aspose.Cells.Converter
         /// </summary>
         internal void Reset(Worksheet sheet)
         {
+            mRow = -1;
             mCol = 0;
             mMatchFlag.Fill(false);
             if ((mEnumFlags & ENUM_CF_RANGE) == ENUM_CF_RANGE)
@@ -382,13 +383,16 @@ namespace Aspose.Cells.Converter
                 // and is the next list id.
                 IntArrayList[] multiList = new IntArrayList[8];
                 int mlu = 0;
+                int n = 2;
                 long tmp = provider.GetAddressWithoutExtra(1);
                 if (tmp == mAddresses[0])
                 {
                     IntArrayList list = new IntArrayList(4);
                     list.Add(0);
                     list.Add(1);
+                    mAddresses[0] = Cell.UpdateExtraForAddress(mAddresses[0], ExportObjectsAddressEnumerator.MULTI_OBJECTS_LIMIT + mlu);
                     multiList[mlu++] = list;
+                    n = 1;
                 }
                 else
                 {
@@ -404,12 +408,12 @@ namespace Aspose.Cells.Converter
                 for (int i = 2; i < mAddresses.Length; ++i)
                 {
                     tmp = provider.GetAddressWithoutExtra(i);
-                    int pos = System.Array.BinarySearch(mAddresses, 0, i, tmp);
+                    int pos = System.Array.BinarySearch(mAddresses, 0, n, tmp);
                     if (pos < -1 && Cell.RemoveExtraFromAddress(mAddresses[-pos - 2]) == tmp) pos = -pos - 2;
-                    // pos < -i means the insertion point is i, past every sorted entry, so the
+                    // pos < -n means the insertion point is n, past every sorted entry, so the
                     // value is appended without shifting.
-                    if (pos < -i)
-                        mAddresses[i] = tmp | i;
+                    if (pos < -n)
+                        mAddresses[n++] = tmp | i;
                     else if (pos < 0)
                     {
                         pos = -pos;
@@ -418,8 +422,9 @@ namespace Aspose.Cells.Converter
                         else
                         {
                             --pos;
-                            System.Array.Copy(mAddresses, pos, mAddresses, pos + 1, i - pos);
+                            System.Array.Copy(mAddresses, pos, mAddresses, pos + 1, n - pos);
                             mAddresses[pos] = tmp | i;
+                            ++n;
                         }
                     }
                     else
@@ -449,6 +454,7 @@ namespace Aspose.Cells.Converter
                 // field directly as the object index.
                 if (mlu < 1) return new ObjectAddressEnumerator(mAddresses);
 
+                if (n < mAddresses.Length) System.Array.Resize(ref mAddresses, n);
                 mMultiIndices = new int[mlu][];
                 for (--mlu; mlu > -1; --mlu)
                     mMultiIndices[mlu] = multiList[mlu].ToArray(false);

@@ -143,10 +143,14 @@ namespace Aspose.Cells.Converter
 		/// </summary>
         public void Dispose()
         {
-            // This only drops references; neither the caller's stream nor the template zip is
-            // closed here.
+            // This drops references and closes the template zip if it is still open; the caller's
+            // stream is not closed here.
             _ZipOutputStream = null;
             _outStream = null;
+            if (_templateZipFile != null)
+            {
+                _templateZipFile.Close();
+            }
             _templateZipFile = null;
         }
 		/// <summary>
@@ -176,6 +180,7 @@ namespace Aspose.Cells.Converter
             // _templateZipFile must be assigned before Save, because it is closed here without a
             // null check.
             _templateZipFile.Close();
+            _templateZipFile = null;
         }
 		/// <summary>
 		/// 写DocumentRels

@@ -52,6 +52,12 @@ namespace Aspose.Cells
 					return null;
 				}
 			}
+			else
+			{
+				byte[] copy = new byte[result.Length];
+				System.Buffer.BlockCopy(result, 0, copy, 0, result.Length);
+				result = copy;
+			}
 			if (options.cdai())
 			{
 				return result;

@@ -79,6 +79,11 @@ internal sealed class CubeShape2 : ShapeBase
 			Canvas.DrawPolygon(pen, leftFace);
 			Canvas.DrawPolygon(pen, frontFace);
 		}
+		darkBrush?.Dispose();
+		mediumBrush?.Dispose();
+		sideBrush?.Dispose();
+		frontBrush?.Dispose();
+		path.Dispose();
 		// Text is confined to the inner face, so for an 80 by 40 box with depth 10 it gets 60 by
 		// 20.
 		RectangleF textRect = new RectangleF(innerTopLeft.X, innerTopLeft.Y, innerTopRight.X - innerTopLeft.X, innerBottomLeft.Y - innerTopLeft.Y);

@@ -702,7 +702,7 @@ namespace Aspose.Cells
 				}
 				else
 				{
-					this.m_Window2Option &= 0xFDFF;
+					this.m_Window2Option &= 0xFBFF;
 				}
 			}
 		}

@@ -285,7 +285,7 @@ namespace Aspose.Cells.Dbf
                 {
                     if (isWide)
                     {
-                        if (offset + i + 1 < bytes.Length && bytes[offset + i + 1] == 0)
+                        if (bytes[offset + i - 1] == 0)
                         {
                             length = i - 1;
                             break;
@@ -293,7 +293,7 @@ namespace Aspose.Cells.Dbf
                     }
                     else
                     {
-                        length = i - 1;
+                        length = i;
                         break;
                     }
                 }

@@ -208,6 +208,8 @@ namespace Aspose.Cells.Dbf
                 }
             }
 
+            // Longest text seen so far in each column, in characters.
+            int[] maxText = new int[totalColumns];
             // Columns start as General and take the type of the first non-empty value; later
             // values can grow the width or turn the column into text, and once WideCharacter a
             // column never changes back.
@@ -242,8 +244,9 @@ namespace Aspose.Cells.Dbf
                             }
                         }
 
+                        if (maxText[j] < text.Length) maxText[j] = text.Length;
                         // Wide text costs two bytes per character: 4 characters need 8 bytes.
-                        int length = dbfColumn.Type == DbfColumnType.Character ? text.Length : text.Length * 2;
+                        int length = dbfColumn.Type == DbfColumnType.Character ? maxText[j] : maxText[j] * 2;
                         if (dbfColumn.Length < length)
                         {
                             dbfColumn.Length = length;
@@ -251,10 +254,12 @@ namespace Aspose.Cells.Dbf
                     }
                     else if (cell != null)
                     {
+                        string cellText = cell.StringValue;
+                        if (maxText[j] < cellText.Length) maxText[j] = cellText.Length;
                         switch (cell.Type)
                         {
                             case CellValueType.IsBool:
-                                if (dbfColumn.Type == DbfColumnType.General)
+                                if (dbfColumn.Type == DbfColumnType.General || dbfColumn.Type == DbfColumnType.Boolean)
                                 {
                                     dbfColumn.Type = DbfColumnType.Boolean;
                                     dbfColumn.Length = 1;
@@ -266,12 +271,12 @@ namespace Aspose.Cells.Dbf
                                     dbfColumn.Type = dbfColumn.Type == DbfColumnType.WideCharacter
                                         ? DbfColumnType.WideCharacter
                                         : DbfColumnType.Character;
-                                    int len = dbfColumn.Type == DbfColumnType.Character ? 5 : 10;
+                                    int len = dbfColumn.Type == DbfColumnType.Character ? Math.Max(5, maxText[j]) : Math.Max(5, maxText[j]) * 2;
                                     if (dbfColumn.Length < len) dbfColumn.Length = len;
                                 }
                                 break;
                             case CellValueType.IsNumeric:
-                                if (dbfColumn.Type == DbfColumnType.General)
+                                if (dbfColumn.Type == DbfColumnType.General || dbfColumn.Type == DbfColumnType.Double)
                                 {
                                     dbfColumn.Type = DbfColumnType.Double;
                                     // Double fields are always 8 binary bytes.
@@ -279,7 +284,7 @@ namespace Aspose.Cells.Dbf
                                 }
                                 else
                                 {
-                                    // Once a column is no longer General, numbers are measured as
+                                    // Once a column is Boolean or text, numbers are measured as
                                     // text.
                                     string text = cell.StringValue;
                                     if (dbfColumn.Type != DbfColumnType.WideCharacter)
@@ -289,11 +294,15 @@ namespace Aspose.Cells.Dbf
                                         {
                                             dbfColumn.Type = DbfColumnType.WideCharacter;
                                         }
+                                        else
+                                        {
+                                            dbfColumn.Type = DbfColumnType.Character;
+                                        }
                                     }
 
                                     int length = dbfColumn.Type == DbfColumnType.Character
-                                        ? text.Length
-                                        : text.Length * 2;
+                                        ? maxText[j]
+                                        : maxText[j] * 2;
                                     if (dbfColumn.Length < length) dbfColumn.Length = length;
                                 }
 
@@ -317,7 +326,7 @@ namespace Aspose.Cells.Dbf
                                     }
                                 }
 
-                                var l = dbfColumn.Type == DbfColumnType.Character ? s.Length : s.Length * 2;
+                                var l = dbfColumn.Type == DbfColumnType.Character ? maxText[j] : maxText[j] * 2;
                                 if (dbfColumn.Length < l)
                                 {
                                     dbfColumn.Length = l;

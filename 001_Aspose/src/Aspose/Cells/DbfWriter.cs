@@ -201,6 +201,8 @@ namespace Aspose.Cells
 					field.name = field.name.Substring(0, 11);
 				}
 			}
+			// Longest text seen so far in each column, in characters.
+			int[] maxText = new int[columnCount];
 			for (int j = headerRow + 1; j <= maxRow; j++)
 			{
 				Row dataRow = cells.Rows.chos(j, true, false, false);
@@ -227,7 +229,8 @@ namespace Aspose.Cells
 									field.cellKind = CellKind.Character;
 								}
 							}
-							int length = (field.cellKind == CellKind.Character) ? text.Length : (text.Length * 2);
+							maxText[k] = Math.Max(maxText[k], text.Length);
+							int length = (field.cellKind == CellKind.Character) ? maxText[k] : (maxText[k] * 2);
 							if (field.rowIndex < length)
 							{
 								field.rowIndex = length;
@@ -235,6 +238,7 @@ namespace Aspose.Cells
 						}
 						else if (cellOrNull != null)
 						{
+							maxText[k] = Math.Max(maxText[k], cellOrNull.StringValue.Length);
 							switch (cellOrNull.Type)
 							{
 							case CellValueType.IsNull:
@@ -243,7 +247,7 @@ namespace Aspose.Cells
 								// Only a column whose first typed value is numeric becomes an
 								// 8-byte numeric field. A number met after another type widens the
 								// column as text instead.
-								if (field.cellKind == CellKind.Unknown)
+								if (field.cellKind == CellKind.Unknown || field.cellKind == CellKind.Numeric)
 								{
 									field.cellKind = CellKind.Numeric;
 									field.rowIndex = 8;
@@ -255,7 +259,11 @@ namespace Aspose.Cells
 									{
 										field.cellKind = CellKind.WideCharacter;
 									}
-									int numberLength = (field.cellKind == CellKind.Character) ? numberText.Length : (numberText.Length * 2);
+									else if (field.cellKind != CellKind.WideCharacter)
+									{
+										field.cellKind = CellKind.Character;
+									}
+									int numberLength = (field.cellKind == CellKind.Character) ? maxText[k] : (maxText[k] * 2);
 									if (field.rowIndex < numberLength)
 									{
 										field.rowIndex = numberLength;
@@ -265,18 +273,18 @@ namespace Aspose.Cells
 							default:
 								if (cellOrNull.Type == CellValueType.IsBool)
 								{
-									if (field.cellKind == CellKind.Unknown)
+									if (field.cellKind == CellKind.Unknown || field.cellKind == CellKind.Logical)
 									{
 										field.cellKind = CellKind.Logical;
 										// A logical field is one byte wide. A bool that follows
-										// another type turns the column into text 5 bytes wide, or
-										// 10 bytes when wide.
+										// another type turns the column into text at least 5 bytes
+										// wide, or 10 bytes when wide.
 										field.rowIndex = 1;
 									}
 									else
 									{
 										field.cellKind = ((field.cellKind == CellKind.WideCharacter) ? CellKind.WideCharacter : CellKind.Character);
-										int boolLength = (field.cellKind == CellKind.Character) ? 5 : 10;
+										int boolLength = (field.cellKind == CellKind.Character) ? Math.Max(5, maxText[k]) : (Math.Max(5, maxText[k]) * 2);
 										if (field.rowIndex < boolLength)
 										{
 											field.rowIndex = boolLength;
@@ -297,7 +305,7 @@ namespace Aspose.Cells
 											field.cellKind = CellKind.Character;
 										}
 									}
-									int stringLength = (field.cellKind == CellKind.Character) ? stringValue.Length : (stringValue.Length * 2);
+									int stringLength = (field.cellKind == CellKind.Character) ? maxText[k] : (maxText[k] * 2);
 									if (field.rowIndex < stringLength)
 									{
 										field.rowIndex = stringLength;
@@ -315,10 +323,10 @@ namespace Aspose.Cells
 		{
 			byte[] header = new byte[32];
 			int offset = 0;
-			// The date bytes below truncate the year to one byte, so 2024 is stored as 232.
+			// The date bytes below store the year as years since 1900, so 2024 is stored as 124.
 			header[offset++] = 48;
 			DateTime now = DateTime.Now;
-			header[offset++] = (byte)now.Year;
+			header[offset++] = (byte)(now.Year - 1900);
 			header[offset++] = (byte)now.Month;
 			header[offset++] = (byte)now.Day;
 			// maxRow is stored as the record count in a 4-byte little-endian field.

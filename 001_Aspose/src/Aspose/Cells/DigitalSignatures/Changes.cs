@@ -1061,6 +1061,7 @@ namespace Aspose.Cells.Xml
                             if (v.Type == Aspose.Cells.Json.JsonValueType.IsArray)
                             {
                                 AddNodeValue(parent,name, v);
+                                break;
                             }
                             v = newParent.Get(name, true);
                             if (v == null)

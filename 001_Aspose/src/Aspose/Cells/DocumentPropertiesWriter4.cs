@@ -61,7 +61,7 @@ internal sealed class DocumentPropertiesWriter4 : PartWriterBase
 		{
 			titlesOfParts = "16.2100";
 		}
-		dvn.WriteElement("DocSecurity", titlesOfParts);
+		dvn.WriteElement("AppVersion", titlesOfParts);
 		dvn.WriteElement("ScaleCrop", EnumStringConverter.adba(this.workbook.Worksheets.BuiltInDocumentProperties.cgtm()));
 		if (this.workbook.Worksheets.BuiltInDocumentProperties.Contains("Scale Crop"))
 		{

@@ -835,7 +835,10 @@ namespace Aspose.Cells.Drawing.ActiveXControls
 				byte[] rawData = BiffStringHelper.GetStringData(str);
 				bool compressed = rawData.Length == str.Length;
 				int cch = str.Length;
-				cch |= unchecked((int)0x80000000);
+				if (compressed)
+				{
+					cch |= unchecked((int)0x80000000);
+				}
 				ExtraData.Add(BitConverter.GetBytes(cch));
 				ExtraData.Add(rawData);
 				

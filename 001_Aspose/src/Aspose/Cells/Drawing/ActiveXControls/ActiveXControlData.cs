@@ -75,6 +75,7 @@ namespace Aspose.Cells.Drawing.ActiveXControls
             m_PictureAlignment = source.m_PictureAlignment;
             m_PicturePosition = source.m_PicturePosition;
             m_PictureSizeMode = source.m_PictureSizeMode;
+            m_ParagraphAlign = source.m_ParagraphAlign;
             m_SpecialEffect = source.m_SpecialEffect;
             m_VariousPropertyBits = source.m_VariousPropertyBits;
             m_Width = source.m_Width;

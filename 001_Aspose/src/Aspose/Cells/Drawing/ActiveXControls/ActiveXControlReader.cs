@@ -40,6 +40,19 @@ namespace Aspose.Cells.Drawing.ActiveXControls
 
 		internal ActiveXControlReader() { }
 
+		private static string ResolveActiveXTarget(string target) {
+			ArrayList parts = new ArrayList(new string[] { "xl", "activeX" });
+			foreach (string part in target.Split('/')) {
+				if (part == "..") {
+					if (parts.Count > 0)
+						parts.RemoveAt(parts.Count - 1);
+				}
+				else if (part.Length != 0 && part != ".")
+					parts.Add(part);
+			}
+			return string.Join("/", (string[])parts.ToArray(typeof(string)));
+		}
+
 		internal static ActiveXControl Create(UnknownControl uc, Shape shape) {
 			byte[] recordData = uc.Data;
 			byte[] guid = new byte[16];
@@ -59,6 +72,10 @@ namespace Aspose.Cells.Drawing.ActiveXControls
 				if (xtr == null)
 					return;
 				xtr.MoveToContent();
+				if (xtr.LocalName != "ocx") {
+					xtr.Close();
+					return;
+				}
 				if (xtr.LocalName == "ocx") {
 					string classId = xtr.GetAttribute("classid", null);
 					string id = xtr.GetAttribute("id", null);
@@ -100,7 +117,7 @@ namespace Aspose.Cells.Drawing.ActiveXControls
 							if (target.StartsWith("/"))
 								target = target.Substring(1);
 							else
-								target = "xl/activeX/" + System.IO.Path.GetFileName(target);
+								target = ResolveActiveXTarget(target);
 
 							hash.Add(rel.Id, ZipHelper.ReadEntryToArray(zipFile, target, false));
 						}

@@ -29,6 +29,18 @@ namespace Aspose.Cells.Drawing.ActiveXControls
         internal override void Copy(ActiveXControlData source0, CopyOptions options)
         {
             base.Copy(source0, options);
+            FormControlData source = (FormControlData)source0;
+            m_NextAvailableID = source.m_NextAvailableID;
+            m_BooleanProperties = source.m_BooleanProperties;
+            m_DisplyedSize = source.m_DisplyedSize;
+            m_ScrollPosition = source.m_ScrollPosition;
+            m_GroupCount = source.m_GroupCount;
+            m_Cycle = source.m_Cycle;
+            m_Zoom = source.m_Zoom;
+            m_ShapeCookie = source.m_ShapeCookie;
+            m_DrawBuffer = source.m_DrawBuffer;
+            SiteAndDesignExData = source.SiteAndDesignExData;
+            m_ScrollBars = source.m_ScrollBars;
         }
     }
 }

@@ -65,8 +65,8 @@ namespace Aspose.Cells.Rendering
                     // Angles are stored in 60000ths of a degree, and the third value is a fraction
                     // of min through Proportion. The defaults are 180, 0 and 25000.
                     start = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / 60000f;
-                    swing = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / 60000f;
-                    innerRadius = min * Convert.ToSingle(_shape.Geometry.AdjustValues[2]) / Proportion;
+                    swing = _shape.Geometry.AdjustValues.Count > 1 ? Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / 60000f : 0f;
+                    innerRadius = min * (_shape.Geometry.AdjustValues.Count > 2 ? Convert.ToSingle(_shape.Geometry.AdjustValues[2]) : 25000f) / Proportion;
                 }
                 else
                 {
@@ -149,8 +149,14 @@ namespace Aspose.Cells.Rendering
                 if (geometry.ShapeAdjustValues.Count > 0)
                 {
                     startAngle = (float)geometry.ShapeAdjustValues[0].OriginalValue / 60000f;
-                    swingAngle = (float)geometry.ShapeAdjustValues[1].OriginalValue / 60000f;
-                    center = min * (float)geometry.ShapeAdjustValues[2].Value;
+                    if (geometry.ShapeAdjustValues.Count > 1)
+                    {
+                        swingAngle = (float)geometry.ShapeAdjustValues[1].OriginalValue / 60000f;
+                    }
+                    if (geometry.ShapeAdjustValues.Count > 2)
+                    {
+                        center = min * (float)geometry.ShapeAdjustValues[2].Value;
+                    }
 
                     // Angles are normalized into [0, 360) for the sign test against 180.
                     startAngle %= 360;

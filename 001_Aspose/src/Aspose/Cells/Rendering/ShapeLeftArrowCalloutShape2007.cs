@@ -35,8 +35,8 @@ namespace Aspose.Cells.Rendering
             float min = Math.Min(w, h);
             if (this._shape.Geometry != null)
             {
-                // A non-empty list must hold at least four values, since indices 0 to 3 are read.
-                if (this._shape.Geometry.AdjustValues.Count > 0)
+                // Indices 0 to 3 are read only when the list holds at least four values.
+                if (this._shape.Geometry.AdjustValues.Count > 3)
                 {
                     dx1 = min * (Convert.ToSingle(this._shape.Geometry.AdjustValues[0]) / Proportion);
                     dy1 = min * Convert.ToSingle(this._shape.Geometry.AdjustValues[1]) / Proportion;
@@ -103,9 +103,9 @@ namespace Aspose.Cells.Rendering
                     pathPoints[10] = new PointF(x, y + h);
                     break;
             }
-            // The text goes in the rectangle spanned by the first three points. For cases 1 and 2
-            // that is the full-height callout box on the right.
-            mTextRect = new RectangleF(pathPoints[0].X, pathPoints[0].Y, pathPoints[1].X - pathPoints[0].X, pathPoints[2].Y - pathPoints[1].Y);
+            // The text goes in the full-height callout box: first point to second for width and
+            // second point to the box's bottom edge for height.
+            mTextRect = new RectangleF(pathPoints[0].X, pathPoints[0].Y, pathPoints[1].X - pathPoints[0].X, Math.Max(pathPoints[2].Y, pathPoints[10].Y) - pathPoints[1].Y);
             newGraphicsPath.AddPolygon(pathPoints);
             return newGraphicsPath;
         }
@@ -126,7 +126,7 @@ namespace Aspose.Cells.Rendering
             var adj4 = w * 0.64616f;
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 3)
                     adj4 = w * (float)geometry.ShapeAdjustValues[3].Value;
             }
             // right - adj4/2 is the centre of the right-hand box. LineDrawType is not consulted.

@@ -33,7 +33,7 @@ namespace Aspose.Cells.Rendering
 
 			float yAdjNum = 0, zAdjNum = 0, hAdjNum = 0, z2 = 0;
             float ss = Math.Min(width, height);				//宽度与高度的较小值
-            if (_shape.Geometry != null && _shape.Geometry.AdjustValues != null && _shape.Geometry.AdjustValues.Count > 0)
+            if (_shape.Geometry != null && _shape.Geometry.AdjustValues != null && _shape.Geometry.AdjustValues.Count > 3)
             {
                 // These are, in order, the shaft width, the head half-width and the head length,
                 // all scaled by the smaller side, then the box height scaled by the full height.
@@ -116,7 +116,7 @@ namespace Aspose.Cells.Rendering
             float height = r.Height;
 
             float a = height * 0.64616f;
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
             {
                 // ShapeAdjustValues[3] holds the box height as a fraction of the full height.
                 a = height * (float)geometry.ShapeAdjustValues[3].Value;

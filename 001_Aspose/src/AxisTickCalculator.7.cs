@@ -481,9 +481,9 @@ internal partial struct AxisTickCalculator
 		ChartTitle pm = chart.GetBaseObject();
 		titleFont = chart.GetTextFormat();
 		ChartElement3 axisCategory = nc.GetSeriesCollection().opb(0);
-		string numberFormat = axisCategory.GetCaption();
-		bool sourceLinked = axisCategory.GetShowCaption();
-		if (((int)chart.bskj() == 0) || (chart.bskj() == (AxisKind5)2))
+		string numberFormat = axisCategory != null ? axisCategory.GetCaption() : null;
+		bool sourceLinked = axisCategory != null && axisCategory.GetShowCaption();
+		if (axisCategory != null && (((int)chart.bskj() == 0) || (chart.bskj() == (AxisKind5)2)))
 		{
 			numberFormat = axisCategory.GetLabel();
 			sourceLinked = axisCategory.GetLinkedToSource();
@@ -1218,9 +1218,9 @@ internal partial struct AxisTickCalculator
 				var chLen = nc.aqgw();
 				titleFont = t.GetTextFormat();
 				axisCategory = nc.GetSeriesCollection().opb(0);
-				numberFormat = axisCategory.GetCaption();
-				sourceLinked = axisCategory.GetShowCaption();
-				if (((int)t.bskj() == 0) || (t.bskj() == (AxisKind5)2))
+				numberFormat = axisCategory != null ? axisCategory.GetCaption() : null;
+				sourceLinked = axisCategory != null && axisCategory.GetShowCaption();
+				if (axisCategory != null && (((int)t.bskj() == 0) || (t.bskj() == (AxisKind5)2)))
 				{
 					numberFormat = axisCategory.GetLabel();
 					sourceLinked = axisCategory.GetLinkedToSource();
@@ -1472,8 +1472,8 @@ internal partial struct AxisTickCalculator
 		titleFont = chart.GetTextFormat();
 		axisCategory = nc.GetSeriesCollection().opb(0);
 
-		string numberFormatLabel = axisCategory.GetCaption();
-		bool criticalLinked = axisCategory.GetShowCaption();
+		string numberFormatLabel = axisCategory != null ? axisCategory.GetCaption() : null;
+		bool criticalLinked = axisCategory != null && axisCategory.GetShowCaption();
 		bool isValueAsDate = false;
 		if ((titleFont.GetIsEnabled() && axisCategory != null))
 		{

@@ -276,7 +276,7 @@ internal sealed class BinaryFieldOps
 	/// </summary>
 	private static void AddPrimeComplement(uint[] z)
 	{
-		long cc = z[0] + 1;
+		long cc = (long)z[0] + 1;
 		z[0] = (uint)cc;
 		cc >>= 32;
 		if (cc != 0L)
@@ -285,10 +285,10 @@ internal sealed class BinaryFieldOps
 			z[1] = (uint)cc;
 			cc >>= 32;
 		}
-		cc += z[2] - 1;
+		cc += (long)z[2] - 1;
 		z[2] = (uint)cc;
 		cc >>= 32;
-		cc += z[3] + 1;
+		cc += (long)z[3] + 1;
 		z[3] = (uint)cc;
 		cc >>= 32;
 		if (cc != 0L)
@@ -313,7 +313,7 @@ internal sealed class BinaryFieldOps
 	/// </summary>
 	private static void SubtractPrimeComplement(uint[] z)
 	{
-		long cc = z[0] - 1;
+		long cc = (long)z[0] - 1;
 		z[0] = (uint)cc;
 		cc >>= 32;
 		if (cc != 0L)
@@ -322,10 +322,10 @@ internal sealed class BinaryFieldOps
 			z[1] = (uint)cc;
 			cc >>= 32;
 		}
-		cc += z[2] + 1;
+		cc += (long)z[2] + 1;
 		z[2] = (uint)cc;
 		cc >>= 32;
-		cc += z[3] - 1;
+		cc += (long)z[3] - 1;
 		z[3] = (uint)cc;
 		cc >>= 32;
 		if (cc != 0L)

@@ -561,8 +561,8 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                     // There is one row per point size starting at 2, with one byte per code
                     // starting at 32. For 11pt 'A' (65), the index is 9*96 + 33 = 897.
                     int diff = bytes[(originalSize - 2) * 96 + c - 32];
-                    // Bytes above 128 are read as negative offsets, so 255 means -1.
-                    if (diff > 128)
+                    // Bytes of 128 and above are read as negative offsets, so 255 means -1.
+                    if (diff >= 128)
                     {
                         diff -= 256;
                     }
@@ -710,7 +710,16 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                         }
                         BinaryReader r = new BinaryReader(ZipFontResource.GetInputStream(zipEntry));
                         diff = new byte[(int)zipEntry.Size];
-                        r.Read(diff, 0, diff.Length);
+                        int total = 0;
+                        while (total < diff.Length)
+                        {
+                            int read = r.Read(diff, total, diff.Length - total);
+                            if (read <= 0)
+                            {
+                                break;
+                            }
+                            total += read;
+                        }
                         r.Close();
                         DiffCache[diffKey] = diff;
                     }
@@ -1034,7 +1043,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
             int curIndex;
             for (int i = 0; i < endPtsOfContours.Length; i++)
             {
-                curIndex = endPtsOfContours[i] - 1;
+                curIndex = endPtsOfContours[i];
                 Point[] pts = new Point[curIndex - begIndex + 1];
                 while (curIndex >= begIndex)
                 {
@@ -1042,7 +1051,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
               
                     curIndex--;
                 }
-                begIndex = endPtsOfContours[i] - 1;
+                begIndex = endPtsOfContours[i] + 1;
                 pointShows.Add(pts);
             }
             return box;

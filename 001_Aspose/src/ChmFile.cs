@@ -66,7 +66,7 @@ internal sealed class ChmFile
 				EntryHeader obj = new EntryHeader(array, ref num4);
 				string text = obj.GetPath();
 				Entries.Add(text.ToLower(), obj);
-				if (text.EndsWith(StringTable.Decode(-301357557)))
+				if (text.EndsWith(StringTable.Decode(-301357557)) && !Entries.ContainsKey(StringTable.Decode(-301357568)))
 				{
 					Entries.Add(StringTable.Decode(-301357568), obj);
 				}
@@ -390,7 +390,16 @@ internal sealed class ChmFile
 		}
 		stream.Seek(position, System.IO.SeekOrigin.Begin);
 		byte[] array = new byte[(int)count];
-		stream.Read(array, 0, (int)count);
+		int total = 0;
+		while (total < (int)count)
+		{
+			int read = stream.Read(array, total, (int)count - total);
+			if (read <= 0)
+			{
+				throw new System.IO.EndOfStreamException();
+			}
+			total += read;
+		}
 		return array;
 	}
 
@@ -418,6 +427,7 @@ internal sealed class ChmFile
 		if (reader.IsEmptyElement())
 		{
 			reader.SkipElementContent();
+			tableOfContents = null;
 			return null;
 		}
 		reader.Read();

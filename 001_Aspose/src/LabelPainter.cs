@@ -60,7 +60,12 @@ internal sealed class LabelPainter : ShapeBase
 			Brush brush = ShapeGeometry.CreateFillBrush(base.buci.GetLeftHandle(), path);
 			painter.Fill(brush, color, (int)base.buci.GetRightHandle().berj());
 			painter.DrawString(canvas, fontFamily, fontStyle, fillOptions.Precision() + 12, fillOptions.Prefix(), new Point(-10, 0), format);
+			brush.Dispose();
+			path.Dispose();
 		}
+		format.Dispose();
+		fontFamily.Dispose();
+		font.Dispose();
 		base.buce.RestoreState(graphicsState);
 	}
 }

@@ -32,9 +32,11 @@ internal sealed class ChamferedOutlineShape : ShapeBase
 				// Each cut is scaled from the shorter side, so a square of side 100 with an adjust
 				// value of one tenth of ShapeScale cuts 10 units.
 				num = Math.Min(baseRect.Width, baseRect.Height) * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale;
-				// This reads AdjustValues[1] whenever the count is above zero, so the list must
-				// hold at least two entries here.
-				num2 = Math.Min(baseRect.Width, baseRect.Height) * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;
+				// AdjustValues[1] is read only when present; one value leaves the second cut at 0.
+				if (RenderContext2.GetFrame().AdjustValues.Count > 1)
+				{
+					num2 = Math.Min(baseRect.Width, baseRect.Height) * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;
+				}
 			}
 			else
 			{
@@ -264,7 +266,10 @@ internal sealed class ChamferedOutlineShape : ShapeBase
 			if (RenderContext2.GetFrame().AdjustValues.Count > 0)
 			{
 				num = Math.Min(baseRect.Width, baseRect.Height) * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale;
-				num2 = Math.Min(baseRect.Width, baseRect.Height) * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;
+				if (RenderContext2.GetFrame().AdjustValues.Count > 1)
+				{
+					num2 = Math.Min(baseRect.Width, baseRect.Height) * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;
+				}
 			}
 			else
 			{

@@ -28,9 +28,11 @@ internal sealed class ChamferedRectangle : ShapeBase
 				// Cut sizes scale with the shorter side. For example, a 200x100 rect with buyr[0]
 				// equal to ShapeScale/4 gives firstRadius = 100 * 0.25 = 25.
 				firstRadius = Math.Min(rect.Width, rect.Height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale;
-				// When buyr holds at least one item, this line also reads buyr[1], so a frame that
-				// sets cut sizes must supply two values.
-				secondRadius = Math.Min(rect.Width, rect.Height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale;
+				// buyr[1] is read only when present; one value leaves secondRadius at 0.
+				if (RenderContext2.GetFrame().buyr.Count > 1)
+				{
+					secondRadius = Math.Min(rect.Width, rect.Height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale;
+				}
 			}
 			else
 			{
@@ -272,7 +274,10 @@ internal sealed class ChamferedRectangle : ShapeBase
 			if (RenderContext2.GetFrame().buyr.Count > 0)
 			{
 				firstRadius = Math.Min(rect.Width, rect.Height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale;
-				secondRadius = Math.Min(rect.Width, rect.Height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale;
+				if (RenderContext2.GetFrame().buyr.Count > 1)
+				{
+					secondRadius = Math.Min(rect.Width, rect.Height) * Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale;
+				}
 			}
 			else
 			{

@@ -311,9 +311,9 @@ internal sealed class GradientShape : ShapeBase
         long adjust2 = 50000L;
         long adjust3 = 25000L;
         var frame = RenderContext2.GetFrame();
-        // Any adjust values present are read at indexes 0 to 2, so the frame must hold at least
-        // three.
-        if (frame != null && frame.AdjustValues.Count > 0)
+        // Adjust values are read at indexes 0 to 2, so they are used only when the frame holds
+        // at least three.
+        if (frame != null && frame.AdjustValues.Count > 2)
         {
             adjust1 = Convert.ToInt64(frame.AdjustValues[0]);
             adjust2 = Convert.ToInt64(frame.AdjustValues[1]);
@@ -458,6 +458,7 @@ internal sealed class GradientShape : ShapeBase
                     ShapeGeometry.ApplyColorTransform(brush, (ColorMapper)new GlowEffect2());
                 }
                 GraphicsCanvas.FillPath(brush, paths[i]);
+                brush.Dispose();
             }
             if (!RenderContext2.GetRightHandle().IsNoLine())
             {
@@ -483,7 +484,7 @@ internal sealed class GradientShape : ShapeBase
         float adjust1 = size * 0.25f;
         float adjust2 = size * 0.5f;
         float adjust3 = size * 0.25f;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
         {
             adjust1 = size * (float)geometry.ShapeAdjustValues[0].Value;
             adjust2 = size * (float)geometry.ShapeAdjustValues[1].Value;

@@ -340,9 +340,9 @@ internal struct BubblePainter
 		double xMax = xAxis.IsLogarithmic() ? DrawingUtils.Log10Safe(xAxis.GetMax()) : xAxis.GetMax();
 		double xMajor = xAxis.IsLogarithmic() ? DrawingUtils.Log10Safe(xAxis.GetMajorUnit()) : xAxis.GetMajorUnit();
 		// Fallback values, kept only when GetDataRange finds no qualifying point.
-		double maxX = (xMax - xMin) / 2.0;
+		double maxX = (xMax + xMin) / 2.0;
 		double minX = maxX;
-		double maxY = (yMax - yMin) / 2.0;
+		double maxY = (yMax + yMin) / 2.0;
 		double minY = maxY;
 		BubblePainter.GetDataRange(seriesCollection, pointCount, ref maxX, ref minX, ref maxY, ref minY);
 		double markerSize = BubblePainter.DefaultMarkerSize(bounds);

@@ -99,17 +99,23 @@ internal sealed class WorkbookConstants
         {
             return false;
         }
-        if (options.StartsWith(option))
+        if (options.StartsWith(option) && options[option.Length] == ',')
         {
-            return options[option.Length] == ',';
+            return true;
         }
-        if (options.EndsWith(option))
+        if (options.EndsWith(option) && options[options.Length - option.Length - 1] == ',')
         {
-            return options[options.Length - option.Length - 1] == ',';
+            return true;
         }
-        int index = options.IndexOf(option);
-        // Only the first occurrence is checked, so a partial match earlier in the string hides a
-        // later whole token.
-        return index > 0 && options[index - 1] == ',' && options[index + option.Length] == ',';
+        int index = options.IndexOf(option, 1);
+        while (index > 0 && index + option.Length < options.Length)
+        {
+            if (options[index - 1] == ',' && options[index + option.Length] == ',')
+            {
+                return true;
+            }
+            index = options.IndexOf(option, index + 1);
+        }
+        return false;
     }
 }

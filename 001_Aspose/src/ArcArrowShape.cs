@@ -29,7 +29,7 @@ internal sealed class ArcArrowShape : ShapeBase
         float limit = CellGeometryHelpers.GetChartSizeLimit(obShape.isVisible);
         if (obShape.GetFrame() != null)
         {
-            if (obShape.GetFrame().AdjustValues.Count > 0)
+            if (obShape.GetFrame().AdjustValues.Count > 3)
             {
                 adjust1 = size * (Convert.ToSingle(obShape.GetFrame().AdjustValues[0]) / limit);
                 adjust2 = size * Convert.ToSingle(obShape.GetFrame().AdjustValues[1]) / limit;
@@ -142,7 +142,7 @@ internal sealed class ArcArrowShape : ShapeBase
         float thickness = size * 0.2383f;
         float headHalf = size * 0.25f;
         float headLength = size * 0.25f;
-        if (geo != null && geo.ShapeAdjustValues.Count > 0)
+        if (geo != null && geo.ShapeAdjustValues.Count > 3)
         {
             thickness = size * (float)geo.ShapeAdjustValues[0].Value;
             headHalf = size * (float)geo.ShapeAdjustValues[1].Value;

@@ -29,7 +29,7 @@ internal sealed class RibbonShape : ShapeBase
     float size = Math.Min(width, height);
     if (this.RenderContext2.GetFrame() != null)
     {
-      if (this.RenderContext2.GetFrame().buyr.Count > 0)
+      if (this.RenderContext2.GetFrame().buyr.Count > 2)
       {
         tail = size * (Convert.ToSingle(this.RenderContext2.GetFrame().buyr[0]) / ShapeScale);
         ribbon = size * Convert.ToSingle(this.RenderContext2.GetFrame().buyr[1]) / ShapeScale;
@@ -112,8 +112,7 @@ internal sealed class RibbonShape : ShapeBase
 
   /// <summary>
   /// Returns the four corners of the diamond drawn at the front of the ribbon. Adjust values are
-  /// read here as fractions of the shorter side. Index 1 is read whenever any value exists, so at
-  /// least two values are expected.
+  /// read here as fractions of the shorter side, and only when at least two values exist.
   /// </summary>
   internal static PointF[] GetDiamondPoints(RectangleF rect, Geometry geometry)
   {
@@ -128,7 +127,7 @@ internal sealed class RibbonShape : ShapeBase
     float size = Math.Min(width, height);
     float tail = size * 0.25f;
     float ribbon = size * 0.25f;
-    if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+    if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
     {
       tail = size * (float) geometry.ShapeAdjustValues[0].Value;
       ribbon = size * (float) geometry.ShapeAdjustValues[1].Value;

@@ -397,7 +397,7 @@ namespace Aspose.Cells.Rendering
             float adjX = Math.Min(width, height) * 0.5f;
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 1)
                 {
                     // ShapeAdjustValues holds a plain fraction. Unlike AdjustValues in
                     // GenerateGraphs, it is not divided by a proportion.

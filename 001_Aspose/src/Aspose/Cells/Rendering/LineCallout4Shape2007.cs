@@ -67,9 +67,9 @@ namespace Aspose.Cells.Rendering
       float a1 = 0, a2 = 0, x1 = 0, y1 = 0, x2 = 0, y2 = 0, x3 = 0, y3 = 0;
       if (_shape.Geometry != null)//Get data from geometry collection
       {
-        // Once any adjust value exists, all eight are read, so fewer than eight throws. Odd
+        // Once eight adjust values exist, all eight are read; fewer use the defaults. Odd
         // indexes are x and even indexes are y, pair by pair, with [7],[6] as the leader's end.
-        if (_shape.Geometry.AdjustValues.Count > 0)
+        if (_shape.Geometry.AdjustValues.Count > 7)
         {
           // Each value is a fraction of Proportion: a value equal to Proportion reaches the full
           // width, and a negative value lies left of the box.

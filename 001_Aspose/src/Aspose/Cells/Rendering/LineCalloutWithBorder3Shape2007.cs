@@ -63,12 +63,12 @@ namespace Aspose.Cells.Rendering
 
 			//----Calculate data points
 			float a1 = 0, a2 = 0, x1 = 0, y1 = 0, x2 = 0, y2 = 0, x3 = 0, y3 = 0;
-			// Once any adjust value exists, all eight are read. Odd indexes are x and even indexes
+			// Once eight adjust values exist, all eight are read. Odd indexes are x and even indexes
 			// are y, with [7],[6] as the leader's end. Each is a fraction of Proportion, scaled by
 			// the shape size.
 			if (_shape.Geometry != null)//Get data from geometry collection
 			{
-				if (_shape.Geometry.AdjustValues.Count > 0)
+				if (_shape.Geometry.AdjustValues.Count > 7)
 				{
 					x1 = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion * _shape.Width;
 					y1 = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion * _shape.Height;

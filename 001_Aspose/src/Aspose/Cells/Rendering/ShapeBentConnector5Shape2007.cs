@@ -31,11 +31,11 @@ namespace Aspose.Cells.Rendering
             long adj3 = 0;
 
             #region 
-            // When nothing is stored, the fixed defaults below are used for all three values. Once
-            // any value is stored, indexes 1 and 2 are read as well, so three values are expected.
+            // When fewer than three values are stored, the fixed defaults below are used for all
+            // three values. Once three are stored, indexes 0 to 2 are read.
             if (shape.Geometry != null)
             {
-                if (shape.Geometry.AdjustValues.Count > 0)
+                if (shape.Geometry.AdjustValues.Count > 2)
                 {
                     adj1 = Convert.ToInt64(shape.Geometry.AdjustValues[0]);
                     adj2 = Convert.ToInt64(shape.Geometry.AdjustValues[1]);

@@ -33,7 +33,7 @@ namespace Aspose.Cells.Rendering
             {
                 // Only the first three stored adjust values are read. They stay as raw longs here,
                 // while GetConnectionPoints reads them as fractions.
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 2)
                 {
                     adjustValue11 = Convert.ToInt64(_shape.Geometry.AdjustValues[0]);
                     adjustValue21 = Convert.ToInt64(_shape.Geometry.AdjustValues[1]);
@@ -211,7 +211,7 @@ namespace Aspose.Cells.Rendering
             float adjustValue2 = minWH * 0.5f;
             float adjustValue3 = minWH * 0.25f;
 
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
             {
                 adjustValue1 = minWH * (float)geometry.ShapeAdjustValues[0].Value;
                 adjustValue2 = minWH * (float)geometry.ShapeAdjustValues[1].Value;

@@ -48,7 +48,7 @@ namespace Aspose.Cells.Rendering
             {
                 // Both the first and the second adjust value are read here. The first scales the
                 // height and the second the width, each divided by Proportion.
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     waveHeight = System.Convert.ToSingle(_shape.Geometry.AdjustValues[0]) * height / Proportion;
                     offset = System.Convert.ToSingle(_shape.Geometry.AdjustValues[1]) * width / Proportion;
@@ -143,7 +143,7 @@ namespace Aspose.Cells.Rendering
             float middleY = y + height / 2;
             float waveHeight = height * 0.0652f;
             float offset = 0;
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
             {
                 waveHeight = height * (float)geometry.ShapeAdjustValues[0].Value;
                 offset = width * (float)geometry.ShapeAdjustValues[1].Value;

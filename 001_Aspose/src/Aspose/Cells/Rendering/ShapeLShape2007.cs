@@ -23,10 +23,10 @@ namespace Aspose.Cells.Rendering
       PointF[] points = new PointF[6];
       if (this._shape.Geometry != null)
       {
-        if (this._shape.Geometry.AdjustValues.Count > 0)
+        if (this._shape.Geometry.AdjustValues.Count > 1)
         {
           // Thickness is the shorter side times the adjustment divided by Proportion. Adjustments
-          // 0 and 1 must both exist.
+          // 0 and 1 are read once both exist.
           rowThickness = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(this._shape.Geometry.AdjustValues[0]) / Proportion;
           columnThickness = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(this._shape.Geometry.AdjustValues[1]) / Proportion;
         }
@@ -118,10 +118,10 @@ namespace Aspose.Cells.Rendering
       float height = r.Height;
       float rowThickness = Math.Min(width, height) / 2f;
       float columnThickness = rowThickness;
-      if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+      if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
       {
         // ShapeAdjustValues are used directly as fractions, without the division by Proportion
-        // done in GenerateRoundedGraph. Indices 0 and 1 must both exist.
+        // done in GenerateRoundedGraph. Indices 0 and 1 are read once both exist.
         rowThickness = (float) ((double) Math.Min(width, height) * geometry.ShapeAdjustValues[0].Value);
         columnThickness = (float) ((double) Math.Min(width, height) * geometry.ShapeAdjustValues[1].Value);
       }

@@ -46,9 +46,9 @@ namespace Aspose.Cells.Rendering
       // the tip.
       float radius = 0.0f;
       float middle = 0.0f;
-      // Adjustments 0 and 1 are both read, so a geometry with any adjustments must carry at least
-      // two.
-      if (this._shape.Geometry != null && this._shape.Geometry.AdjustValues.Count > 0)
+      // Adjustments 0 and 1 are both read, so they are used only when the geometry carries at
+      // least two.
+      if (this._shape.Geometry != null && this._shape.Geometry.AdjustValues.Count > 1)
       {
         radius = minSide * Convert.ToSingle(this._shape.Geometry.AdjustValues[0]) / (Proportion * 1.2f);
         // Keeps the arc rectangles from having zero height.

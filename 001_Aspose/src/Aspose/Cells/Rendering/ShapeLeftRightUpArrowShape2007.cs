@@ -33,9 +33,9 @@ namespace Aspose.Cells.Rendering
             float smaller = Math.Min(width, height);
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 2)
                 {
-                    // Whenever the list is not empty it must hold at least three adjust values.
+                    // The list is read only when it holds at least three adjust values.
                     // distAfterOfArrow is the shaft thickness, arrowHeight is half of each head's
                     // width, and heightOfDisc is the head length, all scaled by the shorter side.
                     distAfterOfArrow = smaller * (Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion);
@@ -144,7 +144,7 @@ namespace Aspose.Cells.Rendering
 
             float arrowHeight = smaller * 0.25f;
             float distAfterOfArrow = smaller * 0.25f;
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
             {
                 // Here the first value sets arrowHeight and the second sets distAfterOfArrow, both
                 // as fractions of the shorter side without Proportion scaling. A zero second value

@@ -42,7 +42,7 @@ namespace Aspose.Cells.Rendering
             float xMinus = 0f, yDivide = 0f;
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     xMinus = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion;
                     yDivide = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion;
@@ -145,7 +145,7 @@ namespace Aspose.Cells.Rendering
 
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 1)
                 {
                     marginTopAndBottom = min * (float)geometry.ShapeAdjustValues[0].Value;
                     minus = min * (float)geometry.ShapeAdjustValues[1].Value;

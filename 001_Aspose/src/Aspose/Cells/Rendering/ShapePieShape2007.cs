@@ -23,10 +23,10 @@ namespace Aspose.Cells.Rendering
                 float endAngle=0;
                 if(_shape.Geometry!=null)
                 {
-                    if(_shape.Geometry.AdjustValues.Count>0)
+                    if(_shape.Geometry.AdjustValues.Count>1)
                     {
                         // Dividing by 60000 gives the degrees AddPie takes. The first and second
-                        // adjust values are both read once any is present.
+                        // adjust values are both read once two are present.
                         startAngle=Convert.ToSingle(_shape.Geometry.AdjustValues[0])/60000; 
                         endAngle=Convert.ToSingle(_shape.Geometry.AdjustValues[1])/60000; 
                     }

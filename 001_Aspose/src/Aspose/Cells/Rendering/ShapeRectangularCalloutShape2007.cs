@@ -55,10 +55,9 @@ namespace Aspose.Cells.Rendering
             // below the box.
             if (drawingShape.Geometry != null)
             {
-                if (drawingShape.Geometry.AdjustValues.Count > 0)
+                if (drawingShape.Geometry.AdjustValues.Count > 1)
                 {
                     AdjValue1 = Convert.ToSingle(drawingShape.Geometry.AdjustValues[0]);
-                    // A non-empty list is assumed to hold at least two values.
                     AdjValue2 = Convert.ToSingle(drawingShape.Geometry.AdjustValues[1]);
                 }
                 else
@@ -253,11 +252,9 @@ namespace Aspose.Cells.Rendering
             float adjX = width * -0.20473f;
             float adjY = height * 0.61957f;
 
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
             {
                 adjX = (float)(width * (float)geometry.ShapeAdjustValues[0].Value);
-                // Index 1 is read whenever the list is non-empty, so at least two values are
-                // assumed.
                 adjY = (float)(height * (float)geometry.ShapeAdjustValues[1].Value);
             }
 

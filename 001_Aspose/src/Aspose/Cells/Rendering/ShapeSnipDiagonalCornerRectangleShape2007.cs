@@ -32,7 +32,7 @@ namespace Aspose.Cells.Rendering
             GraphicsPath result;
             if (this._shape.Geometry != null)
             {
-                if (this._shape.Geometry.AdjustValues.Count > 0)
+                if (this._shape.Geometry.AdjustValues.Count > 1)
                 {
                     firstSnip = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(this._shape.Geometry.AdjustValues[0]) / ShapeSnipDiagonalCornerRectangleShape2007.Proportion;
                     secondSnip = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(this._shape.Geometry.AdjustValues[1]) / ShapeSnipDiagonalCornerRectangleShape2007.Proportion;
@@ -278,7 +278,7 @@ namespace Aspose.Cells.Rendering
             float secondSnip = 0f;
             if (this._shape.Geometry != null)
             {
-                if (this._shape.Geometry.AdjustValues.Count > 0)
+                if (this._shape.Geometry.AdjustValues.Count > 1)
                 {
                     firstSnip = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(this._shape.Geometry.AdjustValues[0])) / ShapeSnipDiagonalCornerRectangleShape2007.Proportion;
                     secondSnip = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(this._shape.Geometry.AdjustValues[1])) / ShapeSnipDiagonalCornerRectangleShape2007.Proportion;

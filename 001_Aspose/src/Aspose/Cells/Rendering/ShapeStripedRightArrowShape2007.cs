@@ -41,7 +41,7 @@ namespace Aspose.Cells.Rendering
             Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, boundsPath);
 			Aspose.Cells.Internal.Rendering.GarmenixPen drawPen = UtilShape2007.GetPen(_shape.Line);
 
-            if (_shape.Geometry != null && _shape.Geometry.AdjustValues != null && _shape.Geometry.AdjustValues.Count > 0)
+            if (_shape.Geometry != null && _shape.Geometry.AdjustValues != null && _shape.Geometry.AdjustValues.Count > 1)
             {
                 // yAdjNum is half the shaft thickness. With height 100, adj0 50000 and Proportion
                 // 100000, it is 25, the shaft starts 25 from the top and it is 50 thick.

@@ -2881,7 +2881,7 @@ namespace Aspose.Cells.Rendering
 		}
 
 		/// <summary>
-		/// If adjust values exist there must be at least four: fractions of 21600 of width, height,
+		/// Adjust values are read only when at least four exist: fractions of 21600 of width, height,
 		/// width and height.
 		/// </summary>
 		internal static RectangleF GetLineCalloutWithBorder1(ShapeShape2003 shape)
@@ -2895,7 +2895,7 @@ namespace Aspose.Cells.Rendering
 			float num4 = shape.Width;
 			float num5 = shape.Height;
 			float weight = shape.Line.Weight;
-			if (shape.Geometry.AdjustValues.Count > 0)
+			if (shape.Geometry.AdjustValues.Count > 3)
 			{
 				num = ((AgdShape)shape.Geometry.AdjustValues[0]).Value / 21600f * num4;
 				num2 = ((AgdShape)shape.Geometry.AdjustValues[1]).Value / 21600f * num5;

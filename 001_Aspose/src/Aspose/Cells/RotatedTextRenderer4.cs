@@ -64,9 +64,9 @@ namespace Aspose.Cells
 
             if (RenderContext2.GetFrame() != null)
             {
-                // Indices 0 to 7 are read, so a non-empty list must hold at least eight values.
+                // Indices 0 to 7 are read, so the list is used only when it holds eight values.
                 // Odd indices give x and even ones give y.
-                if (RenderContext2.GetFrame().buyr.Count > 0)
+                if (RenderContext2.GetFrame().buyr.Count > 7)
                 {
                     x1 = Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();
                     y1 = Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale * RenderContext2.GetHeight();
@@ -186,9 +186,9 @@ namespace Aspose.Cells
             float x4 = 0f;
             float y4 = 0f;
 
-            // Frame values are used only when Frame is non-null and its list is non-empty,
+            // Frame values are used only when Frame is non-null and its list holds eight values,
             // matching the branches of BuildOutlinePath.
-            if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().buyr.Count > 0)
+            if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().buyr.Count > 7)
             {
                 x1 = Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();
                 y1 = Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale * RenderContext2.GetHeight();

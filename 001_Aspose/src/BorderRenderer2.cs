@@ -57,8 +57,8 @@ internal sealed class BorderRenderer2 : ShapeBase
         {
             // Odd entries are x values and even entries are y values, each a fraction of
             // ScaleLimit applied to width or height. A value of half ScaleLimit on a 200-wide
-            // shape gives 100. A non-empty list must hold at least eight entries.
-            if (buci.GetFrame().buyr.Count > 0)
+            // shape gives 100. The list is read only when it holds eight entries.
+            if (buci.GetFrame().buyr.Count > 7)
             {
                 x1 = Convert.ToSingle(buci.GetFrame().buyr[1]) / ScaleLimit * buci.GetWidth();
                 y1 = Convert.ToSingle(buci.GetFrame().buyr[0]) / ScaleLimit * buci.GetHeight();
@@ -182,7 +182,7 @@ internal sealed class BorderRenderer2 : ShapeBase
         float y3 = 0f;
         float x4 = 0f;
         float y4 = 0f;
-        if (buci.GetFrame() != null && buci.GetFrame().buyr.Count > 0)
+        if (buci.GetFrame() != null && buci.GetFrame().buyr.Count > 7)
         {
             x1 = Convert.ToSingle(buci.GetFrame().buyr[1]) / ScaleLimit * buci.GetWidth();
             y1 = Convert.ToSingle(buci.GetFrame().buyr[0]) / ScaleLimit * buci.GetHeight();

@@ -27,9 +27,9 @@ internal sealed class CornerShape2 : ShapeBase
 		float minSide = Math.Min(width, height);
 		if (Shape.GetFrame() != null)
 		{
-			// Once any adjust value exists, indexes 0 to 2 are read, so the list must hold at
-			// least three.
-			if (Shape.GetFrame().AdjustValues.Count > 0)
+			// Once three adjust values exist, indexes 0 to 2 are read; fewer use the
+			// defaults.
+			if (Shape.GetFrame().AdjustValues.Count > 2)
 			{
 				shaftWidth = minSide * (Convert.ToSingle(Shape.GetFrame().AdjustValues[0]) / AdjustScale);
 				headWidth = minSide * Convert.ToSingle(Shape.GetFrame().AdjustValues[1]) / AdjustScale;
@@ -131,7 +131,7 @@ internal sealed class CornerShape2 : ShapeBase
 		float headWidth = minSide * 0.25f;
 		float headLength = minSide * 0.25f;
 		geometry = Shape.GetFrame();
-		if (geometry != null && geometry.AdjustValues.Count > 0)
+		if (geometry != null && geometry.AdjustValues.Count > 2)
 		{
 			shaftWidth = minSide * Convert.ToSingle(geometry.AdjustValues[0]) / AdjustScale;
 			headWidth = minSide * Convert.ToSingle(geometry.AdjustValues[1]) / AdjustScale;
@@ -164,7 +164,7 @@ internal sealed class CornerShape2 : ShapeBase
 		float shaftWidth = minSide * 0.25f;
 		float headWidth = minSide * 0.25f;
 		float headLength = minSide * 0.25f;
-		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
 		{
 			shaftWidth = minSide * (float)geometry.ShapeAdjustValues[0].Value;
 			headWidth = minSide * (float)geometry.ShapeAdjustValues[1].Value;

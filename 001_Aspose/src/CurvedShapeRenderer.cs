@@ -18,9 +18,9 @@ internal sealed class CurvedShapeRenderer : ShapeBase
 		long adjust2 = 0L;
 		if (shape.GetFrame() != null)
 		{
-			// When adjustments are present, at least two are read; a list holding one value would
-			// throw.
-			if (shape.GetFrame().buyr.Count > 0)
+			// When at least two adjustments are present, the first two are read; fewer use the
+			// defaults.
+			if (shape.GetFrame().buyr.Count > 1)
 			{
 				adjust1 = Convert.ToInt64(shape.GetFrame().buyr[0]);
 				adjust2 = Convert.ToInt64(shape.GetFrame().buyr[1]);

@@ -28,10 +28,8 @@ internal sealed class GeometryShapeRenderer : ShapeBase
 
 		if (drawObject.GetFrame() != null)
 		{
-			if (drawObject.GetFrame().ShapeAdjustValues.Count > 0)
+			if (drawObject.GetFrame().ShapeAdjustValues.Count > 1)
 			{
-				// Once the count is above zero, a second entry must also exist. A frame holding
-				// exactly one adjust value makes the read of index 1 throw.
 				movingDistance = Convert.ToInt64(drawObject.GetFrame().ShapeAdjustValues[0]);
 				start = Convert.ToInt64(drawObject.GetFrame().ShapeAdjustValues[1]);
 			}
@@ -324,8 +322,8 @@ internal sealed class GeometryShapeRenderer : ShapeBase
 		float movingDistance = width * -0.20833f;
 		float start = height * 0.625f;
 
-		// As in BuildPaths, a count above zero assumes that index 1 also exists.
-		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		// As in BuildPaths, the values are read only when index 1 also exists.
+		if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
 		{
 			movingDistance = width * (float)geometry.ShapeAdjustValues[0].Value;
 			start = height * (float)geometry.ShapeAdjustValues[1].Value;

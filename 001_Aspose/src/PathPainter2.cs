@@ -79,10 +79,9 @@ sealed class PathPainter2 : ShapeBase
         }
         else
         {
-            // A non-empty list is read at indexes 0 to 4 with no length check, so it must hold at
-            // least five entries. An empty list falls back to the defaults, just as a missing
-            // frame does.
-            if (this.buci.GetFrame().buyr.Count > 0)
+            // The list is read at indexes 0 to 4 only when it holds at least five entries. A
+            // shorter list falls back to the defaults, just as a missing frame does.
+            if (this.buci.GetFrame().buyr.Count > 4)
             {
                 // Convert.ToInt64 rounds fractional values to the nearest integer, with ties going
                 // to even. A null entry becomes 0.

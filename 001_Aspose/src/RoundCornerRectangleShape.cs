@@ -35,10 +35,10 @@ internal sealed class RoundCornerRectangleShape : ShapeBase
         float num10 = Math.Min(width, height);
         if (this.RenderContext2.GetFrame() != null)
         {
-            // When adjust values are present, at least five are read. Index 0 is the shaft
+            // When at least five adjust values are present, they are read. Index 0 is the shaft
             // thickness, 1 the head half-width, 2 the head length, 3 the outer corner radius and 4
             // the head position.
-            if (this.RenderContext2.GetFrame().buyr.Count > 0)
+            if (this.RenderContext2.GetFrame().buyr.Count > 4)
             {
                 num4 = num10 * (Convert.ToSingle(this.RenderContext2.GetFrame().buyr[0]) / (float)this.ShapeScale);
                 num5 = num10 * Convert.ToSingle(this.RenderContext2.GetFrame().buyr[1]) / (float)this.ShapeScale;
@@ -346,7 +346,7 @@ internal sealed class RoundCornerRectangleShape : ShapeBase
         float num7 = num3 * 0.75f / ((!(height > width)) ? 1f : (width / height));
         // Adjust values here are fractions rather than values scaled by ShapeScale. Index 3 is
         // skipped because the corner radius has no handle.
-        if (e != null && e.ShapeAdjustValues.Count > 0)
+        if (e != null && e.ShapeAdjustValues.Count > 4)
         {
             num4 = num3 * (float)e.ShapeAdjustValues[0].Value;
             num5 = num3 * (float)e.ShapeAdjustValues[1].Value;

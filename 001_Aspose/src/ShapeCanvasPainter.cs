@@ -67,9 +67,9 @@ internal sealed class ShapeCanvasPainter : ShapeBase
 		long verticalAdjust = 0L;
 		if (RenderContext2.GetFrame() != null)
 		{
-			// The adjustment list is read at indexes 0 and 1, so any non-empty list must hold at
-			// least two entries.
-			if (RenderContext2.GetFrame().buyr.Count > 0)
+			// The adjustment list is read at indexes 0 and 1 only when it holds at least two
+			// entries.
+			if (RenderContext2.GetFrame().buyr.Count > 1)
 			{
 				horizontalAdjust = Convert.ToInt64(RenderContext2.GetFrame().buyr[0]);
 				verticalAdjust = Convert.ToInt64(RenderContext2.GetFrame().buyr[1]);
@@ -231,10 +231,10 @@ internal sealed class ShapeCanvasPainter : ShapeBase
 		float centerY = y + height / 2f;
 		float adjustX = width * -0.20833f;
 		float adjustY = height * 0.625f;
-		// Any non-empty adjust list is read at indexes 0 and 1, so it must hold two values. The
+		// An adjust list is read at indexes 0 and 1 only when it holds two values. The
 		// values are fractions of width and height, not the 100000-scaled numbers used in
 		// PaintShape.
-		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
 		{
 			adjustX = width * (float)geometry.ShapeAdjustValues[0].Value;
 			adjustY = height * (float)geometry.ShapeAdjustValues[1].Value;

@@ -162,9 +162,7 @@ internal partial struct ShapeGeometry {
         // depends on the width alone.
         float aspect = rect.Width / rect.Height;
         if (geometry != null) {
-            if (geometry.AdjustValues.Count > 0) {
-                // The second adjust value is read whenever any adjust value exists, so a list
-                // holding a single value will throw.
+            if (geometry.AdjustValues.Count > 1) {
                 shaftHeight = rect.Height * System.Convert.ToSingle(geometry.AdjustValues[0]) / scale;
                 if (rect.Width < rect.Height) {
                     aspect = 1f;

@@ -12,9 +12,9 @@ internal sealed class StackedBlocksShape : ShapeBase
         float o = 0, v = 0, i = 0, fc = 1;
         if (RenderContext2.GetFrame() != null)
         {
-            // A non-empty buyr is read at indexes 0 to 2, so it must hold at least three values.
+            // buyr is read at indexes 0 to 2 only when it holds at least three values.
             // fc is 1, so v is unscaled.
-            if (RenderContext2.GetFrame().buyr.Count > 0)
+            if (RenderContext2.GetFrame().buyr.Count > 2)
             {
                 o = Math.Min(RenderContext2.GetWidth(), RenderContext2.GetHeight()) * System.Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale;
                 v = Math.Min(RenderContext2.GetWidth(), RenderContext2.GetHeight()) * System.Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * fc;
@@ -68,7 +68,7 @@ internal sealed class StackedBlocksShape : ShapeBase
 
     /// <summary>
     /// Uses the same geometry as Draw, but adjust values are direct fractions (0.2352 etc.). A
-    /// non-empty list must hold at least three. The points run right bar end, bottom of stack, left
+    /// list is read only when it holds at least three. The points run right bar end, bottom of stack, left
     /// bar end, top of stack.
     /// </summary>
     internal static PointF[] ComputeOutlinePoints(RectangleF c, Aspose.Cells.Drawing.Geometry e)
@@ -80,7 +80,7 @@ internal sealed class StackedBlocksShape : ShapeBase
         i = h * 0.2352f;
         r1 = h * 0.293f;
         z = h * 0.1176f;
-        if (e != null && e.ShapeAdjustValues.Count > 0)
+        if (e != null && e.ShapeAdjustValues.Count > 2)
         {
             i = h * (float)e.ShapeAdjustValues[0].Value;
             r1 = h * (float)e.ShapeAdjustValues[1].Value;

@@ -46,9 +46,9 @@ internal sealed class TransformedLineShape : ShapeBase {
 		float adjust3 = 0f;
 		float adjust4 = 0f;
 		if (RenderContext2.GetFrame() != null) {
-			if (RenderContext2.GetFrame().Adjustments.Count > 0) {
-				// Indices 0 and 2 scale by height (y values) and 1 and 3 by width (x values). A
-				// non-empty Adjustments list must hold at least four entries.
+			if (RenderContext2.GetFrame().Adjustments.Count > 3) {
+				// Indices 0 and 2 scale by height (y values) and 1 and 3 by width (x values). The
+				// Adjustments list is read only when it holds at least four entries.
 				adjust1 = System.Convert.ToSingle(RenderContext2.GetFrame().Adjustments[0]) / ShapeScale * RenderContext2.GetHeight();
 				adjust2 = System.Convert.ToSingle(RenderContext2.GetFrame().Adjustments[1]) / ShapeScale * RenderContext2.GetWidth();
 				adjust3 = System.Convert.ToSingle(RenderContext2.GetFrame().Adjustments[2]) / ShapeScale * RenderContext2.GetHeight();

@@ -48,11 +48,10 @@ internal sealed class WedgeCalloutShape : ShapeBase
         float adjustY = 0f;
         System.Drawing.PointF[] points = new PointF[7];
         float scale = CellGeometryHelpers.GetChartSizeLimit(shape.isVisible);
-        // Frame adjust values win when present; the list is read at indexes 0 and 1, so a
-        // non-empty list needs both.
+        // Frame adjust values win when both are present; the list is read at indexes 0 and 1.
         if (shape.GetFrame() != null)
         {
-            if (shape.GetFrame().buyr.Count > 0)
+            if (shape.GetFrame().buyr.Count > 1)
             {
                 adjustX = System.Convert.ToSingle(shape.GetFrame().buyr[0]);
                 adjustY = System.Convert.ToSingle(shape.GetFrame().buyr[1]);
@@ -240,9 +239,8 @@ internal sealed class WedgeCalloutShape : ShapeBase
         // value 0.5 put the tip 50 right of centre.
         float tipOffsetX = width * -0.20473f;
         float tipOffsetY = height * 0.61957f;
-        // When any adjust values exist, the first two are read, so a list of one entry is not
-        // enough.
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        // When at least two adjust values exist, the first two are read.
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
             tipOffsetX = width * (float)geometry.ShapeAdjustValues[0].Value;
             tipOffsetY = height * (float)geometry.ShapeAdjustValues[1].Value;

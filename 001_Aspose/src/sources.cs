@@ -337,7 +337,7 @@ internal sealed class PathShape3 : ShapeBase
         scale = CellGeometryHelpers.GetChartSizeLimit(shape.isVisible);
         if (shape.GetFrame() != null)
         {
-            if (shape.GetFrame().AdjustValues.Count > 0)
+            if (shape.GetFrame().AdjustValues.Count > 1)
             {
                 shaftWidth = rect.Width * System.Convert.ToSingle(shape.GetFrame().AdjustValues[0]) / scale;
                 // The head height is measured against the shorter side. When the rect is taller
@@ -448,11 +448,10 @@ internal sealed class PathShape3 : ShapeBase
         float aspect = height > width ? height / width : 1f;
         indent = height / 2f;
         notch = height * 0.5f / aspect;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
             // Adjust values here are used as plain fractions of the size, not divided by a scale.
-            // Both indices are read once Count > 0, so a geometry with a single adjust value
-            // throws.
+            // Both indices are read once Count > 1.
             indent = width * (float)geometry.ShapeAdjustValues[0].Value;
             notch = height * (float)geometry.ShapeAdjustValues[1].Value / aspect;
         }

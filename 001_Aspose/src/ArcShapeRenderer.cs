@@ -31,9 +31,9 @@ sealed class ArcShapeRenderer : ShapeBase
         long adj5Val = 12500;
         if (buci.GetFrame() != null)
         {
-            // Only Count > 0 is checked. The reads below use indices 0 to 4, so a non-empty list
-            // must hold at least five entries, and each entry must convert with Convert.ToInt64.
-            if (buci.GetFrame().buyr.Count > 0)
+            // The reads below use indices 0 to 4, so they run only when the list holds at least
+            // five entries, and each entry must convert with Convert.ToInt64.
+            if (buci.GetFrame().buyr.Count > 4)
             {
                 adj1Val = Convert.ToInt64(buci.GetFrame().buyr[0]);
                 adj2Val = Convert.ToInt64(buci.GetFrame().buyr[1]);
@@ -374,10 +374,10 @@ sealed class ArcShapeRenderer : ShapeBase
         {
             #region
             //判断是否存在调整值
-            if (geometry.ShapeAdjustValues.Count > 0)
+            if (geometry.ShapeAdjustValues.Count > 4)
             {
-                // Value is taken as a fraction of the short edge. Only Count > 0 is checked, so
-                // indices 1 to 4 must also exist.
+                // Value is taken as a fraction of the short edge. Indices 0 to 4 are read only
+                // when all five exist.
                 AdjVal1 = short_edge *  (float)geometry.ShapeAdjustValues[0].Value;
                 AdjVal2 = (float)geometry.ShapeAdjustValues[1].Value;
                 // Dividing by 60000 turns the stored angle units into degrees, so 10800000 becomes

@@ -60,7 +60,7 @@ namespace Aspose.Cells.Rendering
 
       if (_shape.Geometry != null)
       {
-        if (_shape.Geometry.AdjustValues.Count > 0)
+        if (_shape.Geometry.AdjustValues.Count > 3)
         {
           adJustValue1 = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) /
                     BaseShape.Proportion * _shape.Width;
@@ -158,7 +158,7 @@ namespace Aspose.Cells.Rendering
       float adJustValue2 = 0;
       float adJustValue3 = 0;
       float adJustValue4 = 0;
-      if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 0)
+      if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 3)
       {
         adJustValue1 = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) /
                         BaseShape.Proportion * _shape.Width;

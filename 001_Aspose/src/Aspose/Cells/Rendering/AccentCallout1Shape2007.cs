@@ -56,9 +56,9 @@ namespace Aspose.Cells.Rendering
             float dyl = 0;
             if (_shape.Geometry != null)
             {
-                // Indices 0 to 3 are read, so a non-empty list needs at least four entries. Even
+                // Indices 0 to 3 are read once the list holds at least four entries. Even
                 // indices scale by height and odd ones by width.
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 3)
                 {
                     dxa = (Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion) * _shape.Width;
                     dxl = (Convert.ToSingle(_shape.Geometry.AdjustValues[3]) / Proportion) * _shape.Width;
@@ -152,7 +152,7 @@ namespace Aspose.Cells.Rendering
             float dxl = 0;
             float dya = 0;
             float dyl = 0;
-            if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 0)
+            if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 3)
             {
                 dxa = (Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion) * _shape.Width;
                 dxl = (Convert.ToSingle(_shape.Geometry.AdjustValues[3]) / Proportion) * _shape.Width;

@@ -30,9 +30,9 @@ namespace Aspose.Cells.Rendering
 			float min = Math.Min(width, height);
 			if (_shape.Geometry != null)
 			{
-				if (_shape.Geometry.AdjustValues.Count > 0)
+				if (_shape.Geometry.AdjustValues.Count > 3)
 				{
-					// Indices 0 to 3 are read, so a non-empty AdjustValues must hold at least four
+					// Indices 0 to 3 are read once AdjustValues holds at least four
 					// entries. Index 0 is the shaft thickness, 1 the head half-height, 2 the head
 					// length and 3 the outer bend radius, all scaled by the shorter side.
 					width1 = min * (Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / (Proportion));
@@ -210,7 +210,7 @@ namespace Aspose.Cells.Rendering
 			float height0 = (min * 25000f) / 100000;
 			float height1 = (min * 25000) / 100000;
 			float height2 = (min * 43750) / 100000;
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
 			{
 				// Unlike the drawing path, these values are multiplied by min without dividing by
 				// Proportion.
@@ -263,9 +263,9 @@ namespace Aspose.Cells.Rendering
 			float min = Math.Min(width, height);
 			if (_shape.Geometry != null)
 			{
-				if (_shape.Geometry.AdjustValues.Count > 0)
+				if (_shape.Geometry.AdjustValues.Count > 2)
 				{
-					// Indices 0 to 2 are read, so a non-empty AdjustValues needs at least three
+					// Indices 0 to 2 are read once AdjustValues holds at least three
 					// entries. Index 0 is the shaft thickness, 1 the head half-width and 2 the
 					// head length.
 					width1 = min * (Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / (Proportion));
@@ -364,7 +364,7 @@ namespace Aspose.Cells.Rendering
 			float width1 = min * (25000) / 100000;
 			float height0 = min * (25000) / 100000;
 			float height1 = min * (25000) / 100000;
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
 			{
 				width1 = (min * (float)geometry.ShapeAdjustValues[0].Value);
 				height0 = (min * (float)geometry.ShapeAdjustValues[1].Value);

@@ -39,7 +39,7 @@ namespace Aspose.Cells.Rendering
 			float x1 = 0, y1 = 0, x2 = 0, y2 = 0;
 			if (_shape.Geometry != null)//Get data from geometry collection
 			{
-				if (_shape.Geometry.AdjustValues.Count > 0)
+				if (_shape.Geometry.AdjustValues.Count > 3)
 				{
 
 					y1 = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion * _shape.Height;

@@ -66,7 +66,7 @@ namespace Aspose.Cells.Rendering
                 // 获取图像库中的参数
                 if (_shape.Geometry != null)
                 {
-                    if (_shape.Geometry.AdjustValues.Count > 0)
+                    if (_shape.Geometry.AdjustValues.Count > 1)
                     {
                         adj01 = Convert.ToSingle(_shape.Geometry.AdjustValues[0]);
                         adj02 = Convert.ToSingle(_shape.Geometry.AdjustValues[1]);
@@ -199,7 +199,7 @@ namespace Aspose.Cells.Rendering
             //get arguments of the default adj value
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 1)
                 {
                     // Angles are normalized into [0, 360) so the later sign tests against 180
                     // hold. The defaults are 270 and 0.

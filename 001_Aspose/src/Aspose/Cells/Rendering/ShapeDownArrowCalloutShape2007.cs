@@ -50,7 +50,7 @@ namespace Aspose.Cells.Rendering
 
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 3)
                 {
                     adjustValue1 = smallHeight * (Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion);
                     adjustValue2 = smallHeight * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion;
@@ -146,10 +146,10 @@ namespace Aspose.Cells.Rendering
             float width = r.Width;
             float height = r.Height;
             // The box height defaults to 0.64616 of the height. The fourth adjust value is read as
-            // a fraction when the geometry has values.
+            // a fraction when the geometry has at least four values.
             float adjustValue = height * 0.64616f;
 
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
             {
                 adjustValue = height * (float)geometry.ShapeAdjustValues[3].Value;
             }

@@ -36,9 +36,9 @@ namespace Aspose.Cells.Rendering
             float minlength = Math.Min(rectangle.Width, rectangle.Height);
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 3)
                 {
-                    // Whenever the list is not empty it must hold at least four adjust values.
+                    // These are read only when the list holds at least four adjust values.
                     // upLeftGraphHeight is the full shaft thickness, split half above and half
                     // below the middle. horiGraphWidth is the head's half-height, so each head is
                     // twice it tall. verGraphWidth is the head length.
@@ -100,7 +100,7 @@ namespace Aspose.Cells.Rendering
 
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 3)
                 {
                     abovebelowGraphLength = rectangle.Width * Convert.ToSingle(_shape.Geometry.AdjustValues[3]) / Proportion;
                 }

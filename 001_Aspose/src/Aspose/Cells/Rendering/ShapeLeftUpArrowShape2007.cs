@@ -33,7 +33,7 @@ namespace Aspose.Cells.Rendering
 			float num8 = (float)Math.Min(num3, num4);
 			if (((BaseShapeDrawing)_shape).Geometry != null)
 			{
-				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 0)
+				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 2)
 				{
 					// The first value is the shaft thickness, the second is the head half-width
 					// and the third is the head length. Each is a share of Proportion.
@@ -141,7 +141,7 @@ namespace Aspose.Cells.Rendering
 			float num3 = num * 0.25f;
 			float num4 = num * 0.25f;
 			ShapeGeometry geometry = ((BaseShapeDrawing)_shape).Geometry;
-			if (geometry != null && geometry.AdjustValues.Count > 0)
+			if (geometry != null && geometry.AdjustValues.Count > 2)
 			{
 				num2 = num * Convert.ToSingle(geometry.AdjustValues[0]) / Proportion;
 				num3 = num * Convert.ToSingle(geometry.AdjustValues[1]) / Proportion;
@@ -183,7 +183,7 @@ namespace Aspose.Cells.Rendering
 			float num12 = num9 * 0.25f;
 			// Here adjust values are used as plain fractions of the shorter side, with no division
 			// by Proportion.
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
 			{
 				num10 = num9 * (float)geometry.ShapeAdjustValues[0].Value;
 				num11 = num9 * (float)geometry.ShapeAdjustValues[1].Value;

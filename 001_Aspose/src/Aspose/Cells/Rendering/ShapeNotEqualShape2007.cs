@@ -52,7 +52,7 @@ internal class ShapeNotEqualShape2007 : BaseShape
 		float thirdAdjustValue = 0;
 		if (_shape.Geometry != null)
 		{
-			if (_shape.Geometry.AdjustValues.Count > 0)
+			if (_shape.Geometry.AdjustValues.Count > 2)
 			{
 				// The first value is the bar thickness and the third is the gap between the bars.
 				// Both are scaled by the shape height.
@@ -263,7 +263,7 @@ internal class ShapeNotEqualShape2007 : BaseShape
         float adjustValue1 = height * 0.2352f;
         float adjustValue2 = 110f;
         float adjustValue3 = height * 0.1176f;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
         {
             adjustValue1 = height * (float)geometry.ShapeAdjustValues[0].Value;
             adjustValue2 = (float)geometry.ShapeAdjustValues[1].OriginalValue / 60000f;

@@ -31,7 +31,7 @@ namespace Aspose.Cells.Rendering
 			float num6 = (float)Math.Min(rectangle.Width, rectangle.Height);
 			if (((BaseShapeDrawing)_shape).Geometry != null)
 			{
-				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 0)
+				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 3)
 				{
 					// Shaft width, head half-width and head length all scale by the shorter side.
 					// The box size does not.

@@ -39,7 +39,7 @@ namespace Aspose.Cells.Rendering
 			float num10 = (float)Math.Min(width, height);
 			if (((BaseShapeDrawing)_shape).Geometry != null)
 			{
-				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 0)
+				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 3)
 				{
 					num2 = num10 * (Convert.ToSingle(((BaseShapeDrawing)_shape).Geometry.AdjustValues[0]) / Proportion);
 					num3 = num10 * Convert.ToSingle(((BaseShapeDrawing)_shape).Geometry.AdjustValues[1]) / Proportion;
@@ -133,7 +133,7 @@ namespace Aspose.Cells.Rendering
 			float height = r.Height;
 			// The box width used here is a plain fraction of the width, with no Proportion.
 			float num7 = width * 0.64616f;
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
 			{
 				num7 = width * (float)geometry.ShapeAdjustValues[3].Value;
 			}

@@ -31,12 +31,12 @@ namespace Aspose.Cells.Rendering
             GraphicsPath gp = new GraphicsPath();
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     // The first adjust value sizes the rounded corner and the second sizes the
                     // snipped one. Each is a share of the shorter side scaled by Proportion. E.g.
                     // a 200 x 100 rectangle whose first value is a quarter of Proportion gets a
-                    // radius of 25. Both entries are read whenever the list is non-empty.
+                    // radius of 25. Both entries are read once the list holds two.
                     widthcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion);
                     heightcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion);
                 }
@@ -350,7 +350,7 @@ namespace Aspose.Cells.Rendering
             float heightcornervalue = 0;
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     widthcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion);
                     heightcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion);

@@ -18,8 +18,8 @@ namespace Aspose.Cells.Rendering
 
 		/// <summary>
 		/// All five adjustment values are scaled by the shorter side of the rectangle, except the
-		/// tip height. When any adjustment values are present, indexes 0 to 4 are read, so at least
-		/// five are required.
+		/// tip height. When at least five adjustment values are present, indexes 0 to 4 are read;
+		/// otherwise the defaults are used.
 		/// </summary>
 		internal override GraphicsPath GenerateRoundedGraph(RectangleF rectangle)
 		{
@@ -35,7 +35,7 @@ namespace Aspose.Cells.Rendering
 			float minSide = Math.Min(width, height);
 			if (this._shape.Geometry != null)
 			{
-				if (this._shape.Geometry.AdjustValues.Count > 0)
+				if (this._shape.Geometry.AdjustValues.Count > 4)
 				{
 					// Index 0 is the shaft width, 1 the half-width of the head, 2 the head length,
 					// 3 the outer bend radius and 4 the tip height.
@@ -366,7 +366,7 @@ namespace Aspose.Cells.Rendering
       float x4Value = shapeMinVar * 0.75f / (shapeHeight > shapeWidth
                        ? shapeWidth / shapeHeight : 1);
 
-      if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+      if (geometry != null && geometry.ShapeAdjustValues.Count > 4)
       {
         m_lineStartYValue = shapeMinVar * (float)geometry.ShapeAdjustValues[0].Value;
         m_arrowHeadWidthValue = shapeMinVar * (float)geometry.ShapeAdjustValues[1].Value;

@@ -30,7 +30,7 @@ namespace Aspose.Cells.Rendering
             long adj0 = 0, adj1 = 0, adj2 = 0;
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 2)
                 {
                     adj0 = Convert.ToInt64(_shape.Geometry.AdjustValues[0]);
                     adj1 = Convert.ToInt64(_shape.Geometry.AdjustValues[1]);

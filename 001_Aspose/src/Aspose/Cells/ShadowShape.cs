@@ -30,8 +30,8 @@ internal sealed class ShadowShape : ShapeBase
 		float lineEndX;
 		if (RenderContext2.GetFrame() != null)
 		{
-			// Any non-empty buyr is indexed up to [3], so it must hold at least four values.
-			if (RenderContext2.GetFrame().buyr.Count > 0)
+			// buyr is indexed up to [3], so it is read only when it holds at least four values.
+			if (RenderContext2.GetFrame().buyr.Count > 3)
 			{
 				lineStartY = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale * RenderContext2.GetHeight();
 				lineStartX = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();

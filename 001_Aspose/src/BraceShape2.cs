@@ -34,7 +34,7 @@ internal sealed class BraceShape2 : ShapeBase
         float rx = 0f, ry = 0f;
         if (buci.GetFrame() != null)
         {
-            if (buci.GetFrame().buyr.Count > 0)
+            if (buci.GetFrame().buyr.Count > 1)
             {
                 // rx is the height of each curl. A zero value is raised to 0.1 so that no arc gets
                 // zero height.

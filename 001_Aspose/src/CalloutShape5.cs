@@ -28,10 +28,10 @@ internal sealed class CalloutShape5 : ShapeBase
         elbowY = 0f;
         if (RenderContext2.GetFrame() != null)
         {
-            if (RenderContext2.GetFrame().buyr.Count > 0)
+            if (RenderContext2.GetFrame().buyr.Count > 5)
             {
                 // The adjustment list holds y values at even indices and x values at odd ones; at
-                // least six entries are read.
+                // least six entries are needed before any is read.
                 tipX = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[5]) / ShapeScale * RenderContext2.GetWidth();
                 tipY = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[4]) / ShapeScale * RenderContext2.GetHeight();
                 startX = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();

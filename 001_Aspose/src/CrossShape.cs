@@ -27,9 +27,9 @@ internal sealed class CrossShape : ShapeBase
 		float num5 = Math.Min(c.Width, c.Height);
 		if (this.RenderContext2.GetFrame() != null)
 		{
-			if (this.RenderContext2.GetFrame().buyr.Count > 0)
+			if (this.RenderContext2.GetFrame().buyr.Count > 3)
 			{
-				// When any adjust value exists, at least four are expected; fewer will throw.
+				// Adjust values are read only when at least four exist; fewer keep the defaults.
 				num = num5 * (Convert.ToSingle(this.RenderContext2.GetFrame().buyr[0]) / this.ShapeScale);
 				num2 = num5 * Convert.ToSingle(this.RenderContext2.GetFrame().buyr[1]) / this.ShapeScale;
 				num3 = num5 * Convert.ToSingle(this.RenderContext2.GetFrame().buyr[2]) / this.ShapeScale;
@@ -86,7 +86,7 @@ internal sealed class CrossShape : ShapeBase
 		float num2 = 0f;
 		if (this.RenderContext2.GetFrame() != null)
 		{
-			if (this.RenderContext2.GetFrame().buyr.Count > 0)
+			if (this.RenderContext2.GetFrame().buyr.Count > 3)
 			{
 				num2 = rectangle.Width * Convert.ToSingle(this.RenderContext2.GetFrame().buyr[3]) / this.ShapeScale;
 			}

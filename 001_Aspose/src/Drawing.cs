@@ -566,7 +566,7 @@ internal sealed class BarSymbolShape : ShapeBase
         float minSide = Math.Min(rect.Width, rect.Height);
         float barHeight = 0f;
         float gap = 0f;
-        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 0)
+        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 1)
         {
             barHeight = minSide * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale;
             gap = minSide * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;
@@ -658,7 +658,7 @@ internal sealed class BarSymbolShape : ShapeBase
         float minSide = Math.Min(width, height);
         float barHeight = minSide * 0.24562f;
         float gap = minSide * (11760f / 100000f);
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
             barHeight = minSide * (float)geometry.ShapeAdjustValues[0].Value;
             gap = minSide * (float)geometry.ShapeAdjustValues[1].Value;

@@ -45,11 +45,9 @@ internal sealed class PieShape : ShapeBase
             // with no values leaves angle1 at 0 and takes the angle path.
             if (RenderContext2.GetFrame() != null)
             {
-                if (RenderContext2.GetFrame().Vals.Count > 0)
+                if (RenderContext2.GetFrame().Vals.Count > 1)
                 {
                     angle1 = Convert.ToSingle(RenderContext2.GetFrame().Vals[0]);
-                    // Vals[1] is read whenever Count > 0, so a frame holding a single value would
-                    // throw here.
                     angle2 = Convert.ToSingle(RenderContext2.GetFrame().Vals[1]);
                 }
                 else
@@ -96,7 +94,7 @@ internal sealed class PieShape : ShapeBase
 
             if (RenderContext2.GetFrame() != null)
             {
-                if (RenderContext2.GetFrame().Vals.Count > 0)
+                if (RenderContext2.GetFrame().Vals.Count > 1)
                 {
                     angle1 = Convert.ToSingle(RenderContext2.GetFrame().Vals[0]);
                     angle2 = Convert.ToSingle(RenderContext2.GetFrame().Vals[1]);
@@ -151,12 +149,11 @@ internal sealed class PieShape : ShapeBase
         float beginDegreeIn360, endDegreeIn360;
         beginDegreeIn360 = 270f;
         endDegreeIn360 = 0;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
             // Adjust values use 60000 units per degree. For example, 16200000 gives 270. Results
             // are wrapped into the range [0, 360).
             beginDegreeIn360 = (float)geometry.ShapeAdjustValues[0].GetRawValue() / 60000f;
-            // Index 1 is read whenever Count > 0, so both adjust values must be present.
             endDegreeIn360 = (float)geometry.ShapeAdjustValues[1].GetRawValue() / 60000f;
             beginDegreeIn360 %= 360;
             endDegreeIn360 %= 360;

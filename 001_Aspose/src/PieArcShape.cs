@@ -17,7 +17,7 @@ internal sealed class PieArcShape : ShapeBase
         g = 0;
         if (this.ShapeData.GetFrame() != null)
         {
-            if (this.ShapeData.GetFrame().AdjustValues.Count > 0)
+            if (this.ShapeData.GetFrame().AdjustValues.Count > 1)
             {
                 // Adjust values are in 60000ths of a degree, so 5400000 becomes 90.
                 e = System.Convert.ToSingle(this.ShapeData.GetFrame().AdjustValues[0]) / 60000f;

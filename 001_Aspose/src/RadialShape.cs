@@ -60,9 +60,8 @@ internal sealed class RadialShape : ShapeBase
 		long adjust2;
 		if (shape.GetFrame() != null)
 		{
-			// Reads two adjust values when any are given, so a frame with exactly one value would
-			// fail on index 1; without values both default to 50000.
-			if (shape.GetFrame().buyr.Count > 0)
+			// Reads two adjust values when both are given; otherwise both default to 50000.
+			if (shape.GetFrame().buyr.Count > 1)
 			{
 				adjust1 = Convert.ToInt64(shape.GetFrame().buyr[0]);
 				adjust2 = Convert.ToInt64(shape.GetFrame().buyr[1]);

@@ -39,7 +39,7 @@ internal class RoundedBorderRenderer : ShapeBase
 		LinePen pen = ShapeGeometry.CreatePen(this.buci.GetRightHandle());
 		float num4 = 0f;
 		float num5 = 0f;
-		bool flag = this.buci.GetFrame() != null && this.buci.GetFrame().buyr.Count > 0;
+		bool flag = this.buci.GetFrame() != null && this.buci.GetFrame().buyr.Count > 1;
 		if (flag)
 		{
 			// Adjust values set cap radius and the height of the middle point; a zero radius

@@ -29,9 +29,8 @@ internal sealed class ShapeDrawer : ShapeBase
 		// apply.
 		if (this.buci.GetFrame() != null)
 		{
-			// A non-empty list is read at indexes 0, 1 and 2, so it needs at least three entries
-			// or the read throws.
-			if (this.buci.GetFrame().buyr.Count > 0)
+			// The list is read at indexes 0, 1 and 2 only when it holds at least three entries.
+			if (this.buci.GetFrame().buyr.Count > 2)
 			{
 				adjust1 = System.Convert.ToInt64(this.buci.GetFrame().buyr[0]);
 				adjust2 = System.Convert.ToInt64(this.buci.GetFrame().buyr[1]);
@@ -282,9 +281,9 @@ internal sealed class ShapeDrawer : ShapeBase
 		float shaftWidth = size * 0.25f;
 		float headWidth = size * 0.5f;
 		float headLength = size * 0.25f;
-		// A non-empty adjust list is read at indexes 0, 1 and 2 and must hold at least three
+		// The adjust list is read at indexes 0, 1 and 2 only when it holds at least three
 		// values.
-		if(geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		if(geometry != null && geometry.ShapeAdjustValues.Count > 2)
 		{
 			shaftWidth = size * (float)geometry.ShapeAdjustValues[0].Value;
 			headWidth = size * (float)geometry.ShapeAdjustValues[1].Value;

@@ -794,9 +794,9 @@ internal partial struct ShapeGeometry
         long thicknessAdjust = 25000L;
         long centerAdjust = 50000L;
         long curveAdjust = 12500L;
-        // Reads indexes 0..2 once the list is non-empty. A list with only one or two values would
-        // throw.
-        if (shape.GetFrame() != null && shape.GetFrame().buyr.Count > 0)
+        // Reads indexes 0..2 once the list holds at least three values; shorter lists keep the
+        // defaults.
+        if (shape.GetFrame() != null && shape.GetFrame().buyr.Count > 2)
         {
             thicknessAdjust = Convert.ToInt64(shape.GetFrame().buyr[0]);
             centerAdjust = Convert.ToInt64(shape.GetFrame().buyr[1]);

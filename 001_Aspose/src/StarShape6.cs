@@ -41,7 +41,7 @@ internal sealed class StarShape6 : ShapeBase
 		float innerRadius = 0f;
 		if (buci.GetFrame() != null)
 		{
-			if (buci.GetFrame().buyr.Count > 0)
+			if (buci.GetFrame().buyr.Count > 2)
 			{
 				height = (float)(Convert.ToSingle(buci.GetFrame().buyr[2]) * (double)height / (double)bucj);
 				width = (float)(Convert.ToSingle(buci.GetFrame().buyr[1]) * (double)width / (double)bucj);
@@ -122,7 +122,7 @@ internal sealed class StarShape6 : ShapeBase
 		float innerRadius = 0f;
 		if (buci.GetFrame() != null)
 		{
-			if (buci.GetFrame().buyr.Count > 0)
+			if (buci.GetFrame().buyr.Count > 2)
 			{
 				starHeight = (float)(Convert.ToSingle(buci.GetFrame().buyr[2]) * (double)starHeight / (double)bucj);
 				starWidth = (float)(Convert.ToSingle(buci.GetFrame().buyr[1]) * (double)starWidth / (double)bucj);
@@ -218,7 +218,7 @@ internal sealed class StarShape6 : ShapeBase
 		float centerX = left + bounds.Width / 2f;
 		float width = bounds.Width;
 		float height = bounds.Height;
-		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
 		{
 			// Adjust value 2 scales the height and value 1 scales the width; value 0, the inner
 			// radius, is not used here.

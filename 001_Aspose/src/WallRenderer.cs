@@ -86,11 +86,11 @@ internal sealed class WallRenderer : ShapeBase
         fourthX = 0;
         fourthY = 0;
         // Adjustments are read as Y,X pairs (even index is Y, odd is X), each a fraction of
-        // ShapeScale scaled by the wall size. At least eight entries are needed once any are
+        // ShapeScale scaled by the wall size. They are read only when at least eight entries are
         // present.
         if (RenderContext2.GetFrame() != null)
         {
-            if (RenderContext2.GetFrame().Adjustments.Count > 0)
+            if (RenderContext2.GetFrame().Adjustments.Count > 7)
             {
                 firstX = Convert.ToSingle(RenderContext2.GetFrame().Adjustments[1]) / ShapeScale * RenderContext2.GetWidth();
                 firstY = Convert.ToSingle(RenderContext2.GetFrame().Adjustments[0]) / ShapeScale * RenderContext2.GetHeight();
@@ -236,7 +236,7 @@ internal sealed class WallRenderer : ShapeBase
 
         // Unlike DrawWalls, the frame and adjustment checks are combined, but the fallback
         // defaults match.
-        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().Adjustments.Count > 0)
+        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().Adjustments.Count > 7)
         {
             firstX = Convert.ToSingle(RenderContext2.GetFrame().Adjustments[1]) / ShapeScale * RenderContext2.GetWidth();
             firstY = Convert.ToSingle(RenderContext2.GetFrame().Adjustments[0]) / ShapeScale * RenderContext2.GetHeight();

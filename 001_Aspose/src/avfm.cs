@@ -117,11 +117,10 @@ internal sealed class StyledShape : ShapeBase
 		long item3;
 		if (RenderContext2.GetFrame() != null)
 		{
-			if (RenderContext2.GetFrame().buyr.Count > 0)
+			if (RenderContext2.GetFrame().buyr.Count > 2)
 			{
-				// Reading indexes 0 to 2 assumes buyr holds at least three entries whenever it is
-				// non-empty. With one or two entries this throws instead of falling back to the
-				// defaults.
+				// Indexes 0 to 2 are read only when buyr holds at least three entries. With one or
+				// two entries the defaults are used.
 				item = Convert.ToInt64(RenderContext2.GetFrame().buyr[0]);
 				item2 = Convert.ToInt64(RenderContext2.GetFrame().buyr[1]);
 				item3 = Convert.ToInt64(RenderContext2.GetFrame().buyr[2]);
@@ -324,9 +323,9 @@ internal sealed class StyledShape : ShapeBase
 		float adjust1 = size * 0.25f;
 		float adjust2 = size * 0.5f;
 		float adjust3 = size * 0.25f;
-		// A non-empty ShapeAdjustValues list must hold at least three entries; otherwise indexing
-		// it throws.
-		if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+		// ShapeAdjustValues is read only when it holds at least three entries; otherwise the
+		// defaults above are kept.
+		if (geometry != null && geometry.ShapeAdjustValues.Count > 2)
 		{
 			adjust1 = size * (float)geometry.ShapeAdjustValues[0].Value;
 			adjust2 = size * (float)geometry.ShapeAdjustValues[1].Value;

@@ -61,9 +61,9 @@ internal sealed class ArrowPathGeometry : ShapeBase
         float num3 = 0f;
         if (base.RenderContext2.GetFrame() != null)
         {
-            // A non-empty adjust list must hold at least three entries, because indexes 0 to 2 are
+            // The adjust list is used only with at least three entries, because indexes 0 to 2 are
             // read.
-            if (base.RenderContext2.GetFrame().buyr.Count > 0)
+            if (base.RenderContext2.GetFrame().buyr.Count > 2)
             {
                 num2 = (base.RenderContext2.GetHeight() * Convert.ToSingle(base.RenderContext2.GetFrame().buyr[0]) / base.ShapeScale);
                 // The stored angle is divided by 60000 and then treated as degrees by ToRadians.
@@ -257,8 +257,8 @@ internal sealed class ArrowPathGeometry : ShapeBase
         float num8 = 110f;
         float num7 = height * 0.1176f;
         // Ratios are read straight from Value, and only the angle goes through the /60000
-        // conversion. A non-empty list must hold three entries.
-        if (e != null && e.ShapeAdjustValues.Count > 0)
+        // conversion. The list is used only with three entries.
+        if (e != null && e.ShapeAdjustValues.Count > 2)
         {
             num6 = height * (float)e.ShapeAdjustValues[0].Value;
             num8 = (float)e.ShapeAdjustValues[1].celi() / 60000f;

@@ -79,7 +79,7 @@ namespace Aspose.Cells.Rendering
       float proportion = ShapeUtil.GetProportion(shape.Is03);
       if (shape.Geometry != null)
       {
-        if (shape.Geometry.AdjustValues.Count > 0)
+        if (shape.Geometry.AdjustValues.Count > 5)
         {
           // Value pairs: 5 and 4 give the leader's far end, 3 and 2 the knee, 1 and 0 the point on
           // the accent bar.

@@ -60,10 +60,10 @@ namespace Aspose.Cells.Rendering
             float dya = 0;
             if (_shape.Geometry != null)
             {
-                // A non-empty list must hold at least eight entries, because indices 0 to 7 are
+                // The list is used only with at least eight entries, because indices 0 to 7 are
                 // read. Even indices scale by height and odd ones by width, so an adjust value
                 // equal to Proportion spans the full side.
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 7)
                 {
                     dxb = (Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion) * _shape.Width;
                     dyb = (Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion) * _shape.Height;
@@ -186,7 +186,7 @@ namespace Aspose.Cells.Rendering
             float dyd = 0;
             float dxa = 0;
             float dya = 0;
-            if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 0)
+            if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 7)
             {
                 dxb = (Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion) * _shape.Width;
                 dyb = (Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion) * _shape.Height;

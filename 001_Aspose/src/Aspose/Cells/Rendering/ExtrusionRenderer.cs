@@ -101,9 +101,9 @@ namespace Aspose.Cells.Rendering
             GraphicsPath path=new GraphicsPath();
             if (_shape.Geometry != null)
             {
-                // When any adjust value is present, at least two must be, because index 1 is read
+                // Both adjust values are used only when two are present, because index 1 is read
                 // as well.
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     m_height = _shape.Height * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion;
                     m_width = _shape.Width / 2 * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion;
@@ -626,8 +626,7 @@ namespace Aspose.Cells.Rendering
 
         /// <summary>
         /// b is the wave height, taken from the shape height. c is the horizontal shift, which is 0
-        /// when there are no adjust values. Reading index 1 needs at least two adjust values
-        /// whenever any are present.
+        /// when there are fewer than two adjust values.
         /// </summary>
         internal override RectangleF TextRect(RectangleF rectText)
         {
@@ -637,7 +636,7 @@ namespace Aspose.Cells.Rendering
             float c = 0;
             if (_shape.Geometry!= null) 
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     b = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) * hi / Proportion;
                     c = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) * wid / Proportion;
@@ -679,7 +678,7 @@ namespace Aspose.Cells.Rendering
             float c = 0;
             if (_shape.Geometry!= null) 
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     b = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) * height / Proportion;
                     c = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) * width / Proportion;
@@ -753,7 +752,7 @@ namespace Aspose.Cells.Rendering
         /// <summary>
         /// The points lie on the top and bottom waves and at the middle of each side, each moved by
         /// the shift. With no adjust values, r = (0,0,200,80) gives (100,10), (0,40), (100,70) and
-        /// (200,40). When adjust values are present, index 1 must exist.
+        /// (200,40). Adjust values are used only when index 1 exists.
         /// </summary>
         internal static PointF[] GetConnectionPoints(RectangleF r, Geometry geometry)
         {
@@ -770,7 +769,7 @@ namespace Aspose.Cells.Rendering
 
             float b = hei * 0.125f;
             float xOffset = 0.0f;
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
             {
                 b = (float)(hei * geometry.ShapeAdjustValues[0].Value);
                 xOffset = (float)(wid * geometry.ShapeAdjustValues[1].Value);

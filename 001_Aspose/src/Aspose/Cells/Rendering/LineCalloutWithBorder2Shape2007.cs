@@ -43,7 +43,7 @@ namespace Aspose.Cells.Rendering
 			float x1 = 0, y1 = 0, x2 = 0, y2 = 0, x3 = 0, y3 = 0;
 			if (_shape.Geometry != null)//Get data from geometry collection
 			{
-				if (_shape.Geometry.AdjustValues.Count > 0)
+				if (_shape.Geometry.AdjustValues.Count > 5)
 				{
 					// Indexes differ from the other callouts: [1],[0] give the leader's start,
 					// [3],[2] its bend, and [5],[4] its end.

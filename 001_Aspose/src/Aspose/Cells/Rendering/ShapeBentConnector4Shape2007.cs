@@ -71,11 +71,11 @@ namespace Aspose.Cells.Rendering
 
 
             // Without a geometry or stored adjust values, both default to 50000, half of the
-            // 100000 scale, which puts the bends midway. Once any value is stored, index 1 is read
-            // too, so at least two values are expected.
+            // 100000 scale, which puts the bends midway. Stored values are used once two exist,
+            // because index 1 is read too.
             if (shape.Geometry != null)
             {
-                if (shape.Geometry.AdjustValues.Count > 0)
+                if (shape.Geometry.AdjustValues.Count > 1)
                 {
                     adj1 = Convert.ToInt64(shape.Geometry.AdjustValues[0]);
                     adj2 = Convert.ToInt64(shape.Geometry.AdjustValues[1]);

@@ -33,7 +33,7 @@ namespace Aspose.Cells.Rendering
 
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     // Adjust values are in 60000ths of a degree, so 2280000 becomes 38. The second
                     // value is the end angle, not the sweep.
@@ -91,7 +91,7 @@ namespace Aspose.Cells.Rendering
             float angleStart = 38, sweepAngle = 270;
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 1)
                 {
                     angleStart = (float)geometry.ShapeAdjustValues[0].OriginalValue / 60000f;
                     sweepAngle = (float)geometry.ShapeAdjustValues[1].OriginalValue / 60000f;

@@ -35,11 +35,11 @@ namespace Aspose.Cells.Rendering
             #region 
            
 
-            // Without a geometry or stored values, both default to 50000 on the 100000 scale. Once
-            // any value is stored, index 1 is read too, so at least two values are expected.
+            // Without a geometry or stored values, both default to 50000 on the 100000 scale.
+            // Stored values are used once two exist, as index 1 is read too.
             if (drawingShape.Geometry != null)
             {
-                if (drawingShape.Geometry.AdjustValues.Count > 0)
+                if (drawingShape.Geometry.AdjustValues.Count > 1)
                 {
                     adj1 = Convert.ToInt64(drawingShape.Geometry.AdjustValues[0]);
                     adj2 = Convert.ToInt64(drawingShape.Geometry.AdjustValues[1]);

@@ -92,7 +92,7 @@ namespace Aspose.Cells.Rendering
             GraphicsPath graphicsPath = new GraphicsPath();
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     // The first adjust value sets the fold height as a share of the height. The
                     // second sets m_width as a share of half the width. For example, a second

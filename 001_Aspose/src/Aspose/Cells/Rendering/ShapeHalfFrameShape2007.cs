@@ -26,14 +26,13 @@ namespace Aspose.Cells.Rendering
 			float num3 = 0f;
 			if (_shape.Geometry != null)
 			{
-				if (_shape.Geometry.AdjustValues.Count > 0)
+				if (_shape.Geometry.AdjustValues.Count > 1)
 				{
 					// num is the thickness of the horizontal bar and num2 the thickness of the
 					// vertical bar. Both are fractions of the shorter side.
 					num = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion;
 					num2 = Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion;
-					// Index 1 is read whenever any adjust value exists, so at least two values are
-					// expected. num3 stays 0 on the default paths.
+					// num3 stays 0 on the default paths.
 					num3 = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) + Convert.ToSingle(_shape.Geometry.AdjustValues[1]);
 				}
 				else
@@ -137,7 +136,7 @@ namespace Aspose.Cells.Rendering
 			float height = r.Height;
 			float num5 = Math.Min(width, height) / 3f;
 			double num6 = Math.Min(width, height) / 3f;
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
 			{
 				num5 = (float)(Math.Min(width, height) * geometry.ShapeAdjustValues[0].Value);
 				num6 = Math.Min(width, height) * geometry.ShapeAdjustValues[1].Value;

@@ -32,9 +32,9 @@ namespace Aspose.Cells.Rendering
             GraphicsPath gPath = new GraphicsPath();
             if (drawingShape.Geometry != null)
             {
-                if (drawingShape.Geometry.AdjustValues.Count > 0)
+                if (drawingShape.Geometry.AdjustValues.Count > 1)
                 {
-                    // Whenever the list is not empty it must hold at least two adjust values. The
+                    // The list is used only when it holds at least two adjust values. The
                     // first one sets the shaft thickness as a share of the height.
                     rightGraphHeight = rectangle.Height * (Convert.ToSingle(drawingShape.Geometry.AdjustValues[0])) / proportion;
                     float spaceRatio;
@@ -165,7 +165,7 @@ namespace Aspose.Cells.Rendering
             PointF[] p = new PointF[7];
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     rightGraphHeight = rectangle.Height * (Convert.ToSingle(_shape.Geometry.AdjustValues[0])) / Proportion;
                     float spaceRatio;
@@ -372,8 +372,8 @@ namespace Aspose.Cells.Rendering
             float arrowWidth = Math.Min(width, height) * 0.5f;
             if (geometry != null)
             {
-                // Whenever the list is not empty it must hold at least two entries.
-                if (geometry.ShapeAdjustValues.Count > 0)
+                // The list is used only when it holds at least two entries.
+                if (geometry.ShapeAdjustValues.Count > 1)
                 {
                     arrowWidth = Math.Min(width, height) * (float)geometry.ShapeAdjustValues[1].Value;
                 }

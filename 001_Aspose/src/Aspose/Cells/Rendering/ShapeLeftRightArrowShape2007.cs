@@ -33,7 +33,7 @@ namespace Aspose.Cells.Rendering
             GraphicsPath gPath = new GraphicsPath();
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     rightGraphHeight = rectangle.Height * (Convert.ToSingle(_shape.Geometry.AdjustValues[0])) / Proportion;
                     float spaceRatio;
@@ -162,9 +162,9 @@ namespace Aspose.Cells.Rendering
             // points[1] 25 below the top.
             float arrowRadius = height / 2f;
             float arrowNeck = width * (1f - 0.5f / ratio);
-            // Whenever the list is not empty it must hold at least two entries, used as fractions
+            // The list is used only when it holds at least two entries, used as fractions
             // without Proportion scaling.
-            if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+            if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
             {
                 arrowRadius = height * (float)geometry.ShapeAdjustValues[0].Value;
                 arrowNeck = width * (1f - (float)geometry.ShapeAdjustValues[1].Value / ratio);

@@ -38,9 +38,9 @@ namespace Aspose.Cells.Rendering
             float spaceRatioWhenPercentageNotSpecified = 1f;
             if (_shape.Geometry != null)
             {
-                // Once any adjust values exist, indexes 0 to 2 are all read, so fewer than three
-                // values throws.
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                // Indexes 0 to 2 are all read, so adjust values are used only when at least three
+                // exist.
+                if (_shape.Geometry.AdjustValues.Count > 2)
                 {
                     width = Math.Min(_shape.Width, _shape.Height) *
                               Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion;
@@ -117,7 +117,7 @@ namespace Aspose.Cells.Rendering
             float radiusOfEveryPoint = min * 11760f / 100000f; ;
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 2)
                 {
                     barWidth = min * (float)geometry.ShapeAdjustValues[0].Value;
                     spaceOfTwoPoints = min * (float)geometry.ShapeAdjustValues[1].Value;

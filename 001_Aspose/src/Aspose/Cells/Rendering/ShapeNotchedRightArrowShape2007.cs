@@ -27,7 +27,7 @@ namespace Aspose.Cells.Rendering
 			float num7 = (float)Math.Min(num3, num4);
 			if (((BaseShapeDrawing)_shape).Geometry != null)
 			{
-				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 0)
+				if (((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 1)
 				{
 					// In both branches the shaft thickness comes to the height times the first
 					// value over Proportion. Dividing by width/height in tall boxes undoes the use
@@ -126,7 +126,7 @@ namespace Aspose.Cells.Rendering
 			// shorter.
 			float num10 = num9 * 0.5f / ((!(num8 > num7)) ? 1f : (num7 / num8));
 			float num11 = num9 * 0.5f;
-			if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+			if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
 			{
 				num10 = num9 * (float)geometry.ShapeAdjustValues[0].Value / ((!(num8 > num7)) ? 1f : (num7 / num8));
 				num11 = num9 * (float)geometry.ShapeAdjustValues[1].Value;

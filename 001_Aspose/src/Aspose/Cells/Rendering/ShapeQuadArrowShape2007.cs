@@ -34,7 +34,7 @@ namespace Aspose.Cells.Rendering
 			float num6 = 0f;
 			float num7 = 0f;
 			float num8 = (float)Math.Min(num3, num4);
-			if (((BaseShapeDrawing)_shape).Geometry != null && ((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 0)
+			if (((BaseShapeDrawing)_shape).Geometry != null && ((BaseShapeDrawing)_shape).Geometry.AdjustValues.Count > 2)
 			{
 				num5 = num8 * (Convert.ToSingle(((BaseShapeDrawing)_shape).Geometry.AdjustValues[0]) / Proportion);
 				num6 = num8 * Convert.ToSingle(((BaseShapeDrawing)_shape).Geometry.AdjustValues[1]) / Proportion;

@@ -34,7 +34,7 @@ namespace Aspose.Cells.Rendering
             float adjust2 = 0;
             if (_shape.Geometry != null)
             {
-                if (_shape.Geometry.AdjustValues.Count > 0)
+                if (_shape.Geometry.AdjustValues.Count > 1)
                 {
                     // adjust1 is the half-height of each end and tip arc, scaled from the first
                     // adjust value over 1.2·Proportion. Zero becomes 0.1 so the arcs keep some

@@ -35,9 +35,9 @@ namespace Aspose.Cells.Rendering
                 {
                     // Both sizes are a share of the shorter side scaled by Proportion. E.g. a 200
                     // x 100 rectangle with a value of a tenth of Proportion cuts 10 along each
-                    // side of a corner. Both entries are read whenever the list is non-empty.
+                    // side of a corner. A missing second entry counts as 0.
                     widthcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion);
-                    heightcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion);
+                    heightcornervalue = _shape.Geometry.AdjustValues.Count > 1 ? (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion) : 0;
                 }
                 else
                 {
@@ -281,7 +281,7 @@ namespace Aspose.Cells.Rendering
                 if (_shape.Geometry.AdjustValues.Count > 0)
                 {
                     widthcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion);
-                    heightcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion);
+                    heightcornervalue = _shape.Geometry.AdjustValues.Count > 1 ? (Math.Min(rectangle.Width, rectangle.Height) * Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion) : 0;
                 }
                 else
                 {

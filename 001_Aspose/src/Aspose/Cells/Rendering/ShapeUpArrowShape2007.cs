@@ -65,10 +65,10 @@ namespace Aspose.Cells.Rendering
 
             if (drawingShape.Geometry != null)
             {
-                if (drawingShape.Geometry.AdjustValues.Count > 0)
+                if (drawingShape.Geometry.AdjustValues.Count > 1)
                 {
-                    // Shaft width, e.g. adj0 = proportion / 2 on a 100 wide box gives 50. Once any
-                    // adjust value exists, both [0] and [1] are read.
+                    // Shaft width, e.g. adj0 = proportion / 2 on a 100 wide box gives 50. Once two
+                    // adjust values exist, both [0] and [1] are read.
                     shapeAdjWidth = rectangle.Width * Convert.ToSingle(drawingShape.Geometry.AdjustValues[0]) / proportion;
                     // heightProp divides out the extra height of a tall box, so the head length is
                     // min(width, height) * adj1 / proportion. For a 100 x 200 box with adj1 =
@@ -378,7 +378,7 @@ namespace Aspose.Cells.Rendering
             float adjustX = Math.Min(w, h) * 0.5F;
             if (geometry != null)
             {
-                if (geometry.ShapeAdjustValues.Count > 0)
+                if (geometry.ShapeAdjustValues.Count > 1)
                 {
                     adjustX = Math.Min(w, h) * (float)geometry.ShapeAdjustValues[1].Value;
                 }

@@ -80,11 +80,11 @@ namespace Aspose.Cells
             y4 = 0f;
             if (RenderContext2.GetFrame() != null)
             {
-                if (RenderContext2.GetFrame().buyr.Count > 0)
+                if (RenderContext2.GetFrame().buyr.Count > 7)
                 {
                     // Frame values come in y,x pairs, which is why odd indexes feed x. Each is
-                    // scaled by width or height over ShapeScale. At least 8 values are assumed
-                    // whenever the list is not empty.
+                    // scaled by width or height over ShapeScale. They are used only when at
+                    // least 8 values exist.
                     x1 = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();
                     y1 = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale * RenderContext2.GetHeight();
                     x2 = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[3]) / ShapeScale * RenderContext2.GetWidth();
@@ -201,7 +201,7 @@ namespace Aspose.Cells
             y3 = 0f;
             x4 = 0f;
             y4 = 0f;
-            if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().buyr.Count > 0)
+            if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().buyr.Count > 7)
             {
                 x1 = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();
                 y1 = System.Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / ShapeScale * RenderContext2.GetHeight();

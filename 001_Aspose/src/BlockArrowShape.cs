@@ -28,7 +28,7 @@ internal sealed class BlockArrowShape : ShapeBase
         System.Drawing.PointF[] pts = new System.Drawing.PointF[10];
         if (RenderContext2.GetFrame() != null)
         {
-            if (RenderContext2.GetFrame().AdjustValues.Count > 0)
+            if (RenderContext2.GetFrame().AdjustValues.Count > 1)
             {
                 // When the box is wider than tall, the head length is divided by the aspect ratio,
                 // so the head is measured against the shorter side.
@@ -150,7 +150,7 @@ internal sealed class BlockArrowShape : ShapeBase
         float ih = rc.Height;
         float ratio = iw > ih ? iw / ih : 1;
         float height = ih / 2, width = (iw) * (1 - 0.5f / ratio);
-        if (geo != null && geo.ShapeAdjustValues.Count > 0)
+        if (geo != null && geo.ShapeAdjustValues.Count > 1)
         {
             height = ih * (float)geo.ShapeAdjustValues[0].Value;
             width = iw * (1 - (float)geo.ShapeAdjustValues[1].Value / ratio);

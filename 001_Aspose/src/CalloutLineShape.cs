@@ -72,7 +72,7 @@ internal sealed class CalloutLineShape : ShapeBase
         float num6 = 0f;
         if (RenderContext2.GetFrame() != null)
         {
-            if (RenderContext2.GetFrame().buyr.Count > 0)
+            if (RenderContext2.GetFrame().buyr.Count > 3)
             {
                 // Adjust values are scaled by ShapeScale into fractions of width or height: index
                 // 1 and 3 are x ends, 0 and 2 are y ends.
@@ -169,7 +169,7 @@ internal sealed class CalloutLineShape : ShapeBase
         float num6 = 0f;
         float num7 = 0f;
         float num8 = 0f;
-        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().buyr.Count > 0)
+        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().buyr.Count > 3)
         {
             num5 = Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / ShapeScale * RenderContext2.GetWidth();
             num6 = Convert.ToSingle(RenderContext2.GetFrame().buyr[3]) / ShapeScale * RenderContext2.GetWidth();

@@ -167,11 +167,9 @@ internal sealed class BlockArrowShape2 : ShapeBase
         float minSide = global::System.Math.Min(width, height);
         if (base.ShapeData.GetFrame() != null)
         {
-            if (base.ShapeData.GetFrame().AdjustValues.Count > 0)
+            if (base.ShapeData.GetFrame().AdjustValues.Count > 3)
             {
                 shaftThickness = minSide * (global::System.Convert.ToSingle(base.ShapeData.GetFrame().AdjustValues[0]) / AdjustScale);
-                // Four adjust values are read as soon as any exist, so a frame with fewer than
-                // four values throws here.
                 headWidth = minSide * global::System.Convert.ToSingle(base.ShapeData.GetFrame().AdjustValues[1]) / AdjustScale;
                 headLength = minSide * global::System.Convert.ToSingle(base.ShapeData.GetFrame().AdjustValues[2]) / AdjustScale;
                 boxWidth = width * global::System.Convert.ToSingle(base.ShapeData.GetFrame().AdjustValues[3]) / AdjustScale;
@@ -260,7 +258,7 @@ internal sealed class BlockArrowShape2 : ShapeBase
         centerY = y + rect.Height / 2f;
         float width = rect.Width;
         float boxWidth = width * 0.64616f;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
         {
             // The fourth geometry adjust value is used here as a direct fraction of the width,
             // unlike the raw adjust values above, which are divided by AdjustScale.

@@ -27,9 +27,9 @@ internal sealed class CrossShape3 : ShapeBase
 		float size = Math.Min(rect.Width, rect.Height);
 		if (RenderContext2.GetFrame() != null)
 		{
-			// A non-empty list must hold at least four values, since indices 0 to 3 are read.
+			// The list is used only with at least four values, since indices 0 to 3 are read.
 			// Index 3 sets both box sides as the same fraction of width and height.
-			if (RenderContext2.GetFrame().AdjustValues.Count > 0)
+			if (RenderContext2.GetFrame().AdjustValues.Count > 3)
 			{
 				shaft = size * (Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale);
 				headHalfWidth = size * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;

@@ -30,10 +30,10 @@ internal sealed class BlockArrowShape3 : ShapeBase
         float num3 = 0f;
         float val = Math.Min(width, height);
         // Without a frame or adjust values, all three sizes fall back to the same default fraction
-        // of the shorter side. When values are present, indices 0 to 2 are read.
+        // of the shorter side. When three values are present, indices 0 to 2 are read.
         if (RenderContext2.GetFrame() != null)
         {
-            if (RenderContext2.GetFrame().AdjustValues.Count > 0)
+            if (RenderContext2.GetFrame().AdjustValues.Count > 2)
             {
                 num = val * (Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale);
                 num2 = val * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;
@@ -144,7 +144,7 @@ internal sealed class BlockArrowShape3 : ShapeBase
         num6 = num * 0.25f;
         val3 = num * 0.25f;
         val2 = num * 0.25f;
-        if (geom != null && geom.ShapeAdjustValues.Count > 0)
+        if (geom != null && geom.ShapeAdjustValues.Count > 2)
         {
             num6 = num * (float)geom.ShapeAdjustValues[0].Value;
             val3 = num * (float)geom.ShapeAdjustValues[1].Value;

@@ -49,7 +49,7 @@ internal sealed class RotatedLabelShape : ShapeBase
 		float num5 = 0f;
 		if (RenderContext2.GetFrame() != null)
 		{
-			if (RenderContext2.GetFrame().AdjustValues.Count > 0)
+			if (RenderContext2.GetFrame().AdjustValues.Count > 3)
 			{
 				// A value equal to ShapeScale maps to the full width or height.
 				num2 = Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale * RenderContext2.GetWidth();
@@ -138,9 +138,8 @@ internal sealed class RotatedLabelShape : ShapeBase
 		float num5 = 0f;
 		float num6 = 0f;
 		float num7 = 0f;
-		if (RenderContext2.GetFrame() != null)
+		if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 3)
 		{
-			// Unlike the path builder, this reads the adjust values whenever a frame exists.
 			val = Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale * RenderContext2.GetWidth();
 			num5 = Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[3]) / ShapeScale * RenderContext2.GetWidth();
 			num6 = Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale * RenderContext2.GetHeight();

@@ -72,7 +72,7 @@ internal sealed class ScrollShape2 : ShapeBase
         GraphicsPath graphicsPath = new GraphicsPath();
         if (RenderContext2.GetFrame() != null)
         {
-            if (RenderContext2.GetFrame().AdjustValues.Count > 0)
+            if (RenderContext2.GetFrame().AdjustValues.Count > 1)
             {
                 // Adjust values are in ShapeScale units: value 0 scales the roll height and value
                 // 1 scales the body half-width. Both fields are recomputed on every call.

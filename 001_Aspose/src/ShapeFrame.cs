@@ -83,7 +83,7 @@ internal sealed class ShapeFrame : ShapeBase
 		{
 			// Adjust values hold the band height and the centre width as fractions of ShapeScale;
 			// the index 1 read needs at least two entries.
-			if (RenderContext2.GetFrame().buyr.Count > 0)
+			if (RenderContext2.GetFrame().buyr.Count > 1)
 			{
 				bandHeight = RenderContext2.GetHeight() * Convert.ToSingle(RenderContext2.GetFrame().buyr[0]) / (float)ShapeScale;
 				halfCenterWidth = RenderContext2.GetWidth() / 2f * Convert.ToSingle(RenderContext2.GetFrame().buyr[1]) / (float)ShapeScale;

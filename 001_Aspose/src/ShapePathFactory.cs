@@ -36,11 +36,9 @@ internal sealed class ShapePathFactory : ShapeBase
         float sizeLimit = CellGeometryHelpers.GetChartSizeLimit(shape.isVisible);
         if (geometry != null)
         {
-            if (geometry.Adjustments.Count > 0)
+            if (geometry.Adjustments.Count > 1)
             {
                 adjustX = Convert.ToSingle(geometry.Adjustments[0]);
-                // Reads Adjustments[1] whenever the count is above zero, so an adjustment list
-                // with exactly one entry throws.
                 adjustY = Convert.ToSingle(geometry.Adjustments[1]);
                 // The tip lies half a side from the origin plus the adjustment's fraction of the
                 // size limit times that side. Both values are made positive here, so the signs

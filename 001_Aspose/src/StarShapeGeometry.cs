@@ -33,7 +33,7 @@ internal sealed class StarShapeGeometry : ShapeBase
         // Adjust values are scaled by the shorter side, so the arms keep their proportions in
         // non-square rectangles.
         minuted = System.Math.Min(width, height);
-        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 0)
+        if (RenderContext2.GetFrame() != null && RenderContext2.GetFrame().AdjustValues.Count > 2)
         {
             temp = minuted * (Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[0]) / ShapeScale);
             temp2 = minuted * Convert.ToSingle(RenderContext2.GetFrame().AdjustValues[1]) / ShapeScale;

@@ -33,7 +33,7 @@ internal sealed class WaveShape3 : ShapeBase
         float shift = 0f;
         if (Shape.GetFrame() != null)
         {
-            if (Shape.GetFrame().AdjustValues.Count > 0)
+            if (Shape.GetFrame().AdjustValues.Count > 1)
             {
                 // Adjust value 0 scales with height to give the amplitude, and value 1 scales with
                 // width to give the horizontal shift.
@@ -180,7 +180,7 @@ internal sealed class WaveShape3 : ShapeBase
         centerY = top + height / 2f;
         amplitude = height * 0.0652f;
         shift = 0f;
-        if (geometry != null && geometry.ShapeAdjustValues.Count > 0)
+        if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
             amplitude = width * (float)geometry.ShapeAdjustValues[0].Value;
             shift = height * (float)geometry.ShapeAdjustValues[1].Value;

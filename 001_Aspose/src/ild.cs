@@ -1010,10 +1010,9 @@ internal sealed class ShapeDrawer2 : ShapeBase
 		long adjust3 = 0L;
 		if (shape.GetFrame() != null)
 		{
-			if (shape.GetFrame().buyr.Count > 0)
+			if (shape.GetFrame().buyr.Count > 2)
 			{
 				adjust1 = Convert.ToInt64(shape.GetFrame().buyr[0]);
-				// Assumes buyr holds at least three adjust values whenever it is not empty.
 				adjust2 = Convert.ToInt64(shape.GetFrame().buyr[1]);
 				adjust3 = Convert.ToInt64(shape.GetFrame().buyr[2]);
 			}

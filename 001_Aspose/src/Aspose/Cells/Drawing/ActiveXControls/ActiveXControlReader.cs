@@ -40,19 +40,6 @@ namespace Aspose.Cells.Drawing.ActiveXControls
 
 		internal ActiveXControlReader() { }
 
-		private static string ResolveActiveXTarget(string target) {
-			ArrayList parts = new ArrayList(new string[] { "xl", "activeX" });
-			foreach (string part in target.Split('/')) {
-				if (part == "..") {
-					if (parts.Count > 0)
-						parts.RemoveAt(parts.Count - 1);
-				}
-				else if (part.Length != 0 && part != ".")
-					parts.Add(part);
-			}
-			return string.Join("/", (string[])parts.ToArray(typeof(string)));
-		}
-
 		internal static ActiveXControl Create(UnknownControl uc, Shape shape) {
 			byte[] recordData = uc.Data;
 			byte[] guid = new byte[16];
@@ -117,7 +104,7 @@ namespace Aspose.Cells.Drawing.ActiveXControls
 							if (target.StartsWith("/"))
 								target = target.Substring(1);
 							else
-								target = ResolveActiveXTarget(target);
+								target = PartResolver.ResolvePath(xlAxName, target);
 
 							hash.Add(rel.Id, ZipHelper.ReadEntryToArray(zipFile, target, false));
 						}

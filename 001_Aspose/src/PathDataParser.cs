@@ -31,9 +31,9 @@ internal sealed class PathDataParser
         bool isRelative = false;
         float ctPrevX = 0F;
         float ctPrevY = 0F;
-        // Commas become spaces so that a space is the only separator. The first character must be
-        // a command letter.
-        string cmdData = path.GetExpression().Replace(',', ' ').Trim();
+        // Commas, tabs and line breaks become spaces so that a space is the only separator. The
+        // first character must be a command letter.
+        string cmdData = path.GetExpression().Replace(',', ' ').Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ').Trim();
         char curCmdChar = cmdData[index++];
         char lastCmdChar = ' ';
         float currentPointX = 0;
@@ -42,9 +42,9 @@ internal sealed class PathDataParser
         float moveToPointY = 0;
         while (index < cmdData.Length)
         {
-            // Only one space is skipped here; ReadNumber skips one trailing space after each
+            // All leading spaces are skipped here; ReadNumber skips the trailing spaces after each
             // number.
-            if (cmdData[index] == ' ')
+            while (index < cmdData.Length && cmdData[index] == ' ')
             {
                 index++;
             }
@@ -313,6 +313,7 @@ internal sealed class PathDataParser
                             {
                                 currentPointX = moveToPointX;
                                 currentPointY = moveToPointY;
+                                currentPoint = new PointF(moveToPointX, moveToPointY);
                             }
                             ClosePath();
                             isNewPointSet = true;
@@ -326,7 +327,7 @@ internal sealed class PathDataParser
             // repeated M or m becomes L or l.
             if (index < cmdData.Length)
             {
-                if (cmdData[index] == '+' || cmdData[index] == '-' || cmdData[index] >= '0' && cmdData[index] <= '9')
+                if (cmdData[index] == '+' || cmdData[index] == '-' || cmdData[index] == '.' || cmdData[index] >= '0' && cmdData[index] <= '9')
                 {
                     if (curCmdChar == 'M')
                         curCmdChar = 'L';
@@ -376,6 +377,11 @@ internal sealed class PathDataParser
                     }
                     break;
             }
+        }
+        // A close command that ends the data is read after the last arguments, so it runs here.
+        if (char.ToUpper(cmdData[cmdData.Length - 1]) == 'Z')
+        {
+            ClosePath();
         }
     }
 
@@ -453,8 +459,8 @@ internal sealed class PathDataParser
             currentPoint.Y += y;
         }
         PointF newS = currentPoint;
-        // When both radii are zero the arc is drawn as a straight line.
-        if (newRadiusY == 0.0 && newRadiusX == 0.0)
+        // When either radius is zero the arc is drawn as a straight line.
+        if (newRadiusY == 0.0 || newRadiusX == 0.0)
         {
             LineTo(newS.X, newS.Y, true);
             return;
@@ -465,14 +471,14 @@ internal sealed class PathDataParser
         double v0 = Math.Cos(angel * theta);
         double ex = v0 * (oldS.X - newS.X) / 2 + v1 * (oldS.Y - newS.Y) / 2;
         double tt = (-v1) * (oldS.X - newS.X) / 2 + v0 * (oldS.Y - newS.Y) / 2;
-        double su = newRadiusX * newRadiusX * newRadiusY * newRadiusY - newRadiusX * newRadiusY * tt * tt -
+        double su = newRadiusX * newRadiusX * newRadiusY * newRadiusY - newRadiusX * newRadiusX * tt * tt -
         newRadiusY * newRadiusY * ex * ex;
 
         // A negative su means the radii are too small to reach the endpoint, so they are scaled up
         // and the center becomes the midpoint.
         if (su < 0)
         {
-            double ratio = Math.Sqrt(1 - su / (newRadiusX * newRadiusY * newRadiusY * newRadiusY));
+            double ratio = Math.Sqrt(1 - su / (newRadiusX * newRadiusX * newRadiusY * newRadiusY));
             newRadiusX *= (float)ratio;
             newRadiusY *= (float)ratio;
             Newendtheta = 0;
@@ -659,7 +665,7 @@ internal sealed class PathDataParser
         }
 
         // white space
-        if (index < dataStr.Length && dataStr[index] == ' ')
+        while (index < dataStr.Length && dataStr[index] == ' ')
             index++;
 
         d = intPart + frac;

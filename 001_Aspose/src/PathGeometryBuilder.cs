@@ -222,9 +222,10 @@ internal sealed class PathGeometryBuilder
 				smoothPoints[0] = startX;
 				smoothPoints[1] = startY;
 				// The reflection reads previous.extraEntries at Count-4 and Count-3, which for a
-				// stored eight-float segment is its second control point. The mirror point is
+				// stored eight-float segment is its second control point. The quadratic control
+				// point is recovered from it as end + 1.5 * (control - end). The mirror point is
 				// startX/startY.
-				PointF reflected3 = ReflectPoint(new PointF((float)previous.extraEntries[previous.extraEntries.Count - 4], (float)previous.extraEntries[previous.extraEntries.Count - 3]), new PointF(startX, startY));
+				PointF reflected3 = ReflectPoint(new PointF(startX + 1.5f * ((float)previous.extraEntries[previous.extraEntries.Count - 4] - startX), startY + 1.5f * ((float)previous.extraEntries[previous.extraEntries.Count - 3] - startY)), new PointF(startX, startY));
 				smoothPoints[2] = reflected3.X;
 				smoothPoints[3] = reflected3.Y;
 				break;
@@ -383,8 +384,8 @@ internal sealed class PathGeometryBuilder
 	internal float[] ParseCoordinates(StyledNode node, bool closed, bool flag)
 	{
 		string[] parts = GeometryHelper.SplitTextByDelimiters(Convert.ToString(node.GetAttributes()[StringTable.xjd(-300942879)]), new string[] { StringTable.xjd(-301353964), StringTable.xjd(-301352415) });
-		// The array is sized by the raw token count. If empty tokens are skipped, trailing slots
-		// stay 0, and when closed the copied first point lands before those zeros.
+		// The array is sized by the raw token count and trimmed to the parsed values at the end,
+		// so skipped empty tokens leave no trailing slots.
 		float[] coordinates = new float[parts.Length];
 		if (closed)
 		{
@@ -422,6 +423,7 @@ internal sealed class PathGeometryBuilder
 			coordinates[count] = coordinates[0];
 			coordinates[count + 1] = coordinates[1];
 		}
+		Array.Resize(ref coordinates, closed ? count + 2 : count);
 		return coordinates;
 	}
 

@@ -13,6 +13,8 @@ internal sealed class PathGradientFill : Brush, IBrushFactory
     private at owner;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     private GraphicsPath path;
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private bool ownsPath;
 
 
     private PathGradientFill()
@@ -77,17 +79,22 @@ internal sealed class PathGradientFill : Brush, IBrushFactory
         PathGradientFill fp = new PathGradientFill();
         fp.brush = (PathGradientBrush)this.brush.Clone();
         fp.path = (GraphicsPath)this.path.Clone();
+        fp.ownsPath = true;
         fp.owner = owner;
         return fp;
     }
 
     /// <summary>
-    /// Only the brush is disposed; the path is left alone, even though Clone gives each copy its
-    /// own.
+    /// The brush is disposed; the path is disposed only when it was created by Clone for this
+    /// copy.
     /// </summary>
     protected override void Dispose(bool disposing)
     {
         this.brush.Dispose();
+        if (this.ownsPath)
+        {
+            this.path.Dispose();
+        }
     }
 
     /// <summary>

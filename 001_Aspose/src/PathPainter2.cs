@@ -345,6 +345,7 @@ sealed class PathPainter2 : ShapeBase
         // the base outline is applied.
         if (count == 0)
         {
+            this.buce.RestoreState(state);
             return;
         }
 
@@ -363,6 +364,7 @@ sealed class PathPainter2 : ShapeBase
                 // A new brush is made for each path because the brush is created from that path.
                 Brush brush = ShapeGeometry.CreateFillBrush(this.buci.GetLeftHandle(), paths[index]);
                 this.buce.FillPath(brush, paths[index]);
+                brush.Dispose();
             }
 
             if (!this.buci.GetRightHandle().bera())

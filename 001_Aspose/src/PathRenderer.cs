@@ -126,11 +126,11 @@ internal sealed class PathRenderer
                     {
                         bool lineToStart = symbol == 'T';
                         EnsurePathStarted();
-                        // Each triple is center, radii and (start, end) angles in degrees. The
-                        // center is always taken from the first point, even for later triples.
+                        // Each triple is center, radii and (start, end) angles in degrees. Each
+                        // triple uses its own center.
                         for (int i = 0; i + 2 < points.Length; i += 3)
                         {
-                            PointF center = points[0];
+                            PointF center = points[i];
                             PointF radii = points[i + 1];
                             PointF angles = points[i + 2];
                             double startRadians = angles.X * Math.PI / 180.0;
@@ -160,14 +160,14 @@ internal sealed class PathRenderer
                         bool clockwise = symbol == 'V' || symbol == 'W';
                         EnsurePathStarted();
                         // Each group of four points is two bounding corners, a start reference
-                        // point and an end reference point. Only the first group's points are read
-                        // in every iteration.
+                        // point and an end reference point. Each iteration reads its own group's
+                        // points.
                         for (int i = 0; i + 3 < points.Length; i += 4)
                         {
-                            PointF corner1 = points[0];
-                            PointF corner2 = points[1];
-                            PointF startReference = points[2];
-                            PointF endReference = points[3];
+                            PointF corner1 = points[i];
+                            PointF corner2 = points[i + 1];
+                            PointF startReference = points[i + 2];
+                            PointF endReference = points[i + 3];
                             RectangleF bounds = GetRectangle(corner1, corner2);
                             float radiusX = bounds.Width / 2f;
                             float radiusY = bounds.Height / 2f;

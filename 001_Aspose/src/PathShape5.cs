@@ -176,50 +176,50 @@ internal sealed class PathShape5 : ShapeGeometry5
             // coordinates.
             if (pathSegment.IsClosed())
                 result.CloseFigure();
+        }
 
-            // The transform is rebuilt for each figure and applied to the whole accumulated path,
-            // so figures added earlier are transformed again by every later figure.
-            RectangleF rect = new RectangleF(Bounds.Location, Bounds.Size);
-            // With a fixed size, the rectangle takes the frame's width and height, so the scale
-            // ratios below become 1 and only flip and offset apply.
-            if (HasFixedSize())
-            {
-                rect.Width = frame.Width;
-                rect.Height = frame.Height;
-            }
-            RectangleHelper.vca(result);
-            Matrix matrix1 = new Matrix();
-            // Flipping is done about the centre of the rectangle: translate to the centre, mirror,
-            // translate back. For a rectangle at (10, 20) sized 100 by 40, the pivot is (60, 40).
-            float tw = rect.X + rect.Width / 2;
-            float th = rect.Y + rect.Height / 2;
-            matrix1.Translate(tw, th);
-            matrix1.Scale(FlipHorizontal ? -1 : 1, FlipVertical ? -1 : 1);
-            matrix1.Translate(-tw, -th);
+        // The transform is built once and applied to the whole accumulated path after all
+        // figures have been added.
+        RectangleF rect = new RectangleF(Bounds.Location, Bounds.Size);
+        // With a fixed size, the rectangle takes the frame's width and height, so the scale
+        // ratios below become 1 and only flip and offset apply.
+        if (HasFixedSize())
+        {
+            rect.Width = frame.Width;
+            rect.Height = frame.Height;
+        }
+        RectangleHelper.vca(result);
+        Matrix matrix1 = new Matrix();
+        // Flipping is done about the centre of the rectangle: translate to the centre, mirror,
+        // translate back. For a rectangle at (10, 20) sized 100 by 40, the pivot is (60, 40).
+        float tw = rect.X + rect.Width / 2;
+        float th = rect.Y + rect.Height / 2;
+        matrix1.Translate(tw, th);
+        matrix1.Scale(FlipHorizontal ? -1 : 1, FlipVertical ? -1 : 1);
+        matrix1.Translate(-tw, -th);
 
-            float ratiow = 1, ratioh = 1;
-            // A zero or negative width or height leaves the ratios at 1, which keeps the division
-            // by the ratios below finite.
-            if (rect.Width > 0 && rect.Height > 0)
-            {
-                ratiow = frame.Width / rect.Width;
-                ratioh = frame.Height / rect.Height;
-                matrix1.Scale(ratiow, ratioh);
-            }
+        float ratiow = 1, ratioh = 1;
+        // A zero or negative width or height leaves the ratios at 1, which keeps the division
+        // by the ratios below finite.
+        if (rect.Width > 0 && rect.Height > 0)
+        {
+            ratiow = frame.Width / rect.Width;
+            ratioh = frame.Height / rect.Height;
+            matrix1.Scale(ratiow, ratioh);
+        }
 
-            if (Transform != null)
-            {
-                matrix1.Multiply(Transform);
-                result.Transform(matrix1);
-            }
-            else
-            {
-                // The offset is divided by the ratios because this translation is applied after
-                // the scale. With frame.X = 50 and ratiow = 2, the translation is 25, which the
-                // scale turns back into 50.
-                matrix1.Translate(frame.X / ratiow, frame.Y / ratioh);
-                result.Transform(matrix1);
-            }
+        if (Transform != null)
+        {
+            matrix1.Multiply(Transform);
+            result.Transform(matrix1);
+        }
+        else
+        {
+            // The offset is divided by the ratios because this translation is applied after
+            // the scale. With frame.X = 50 and ratiow = 2, the translation is 25, which the
+            // scale turns back into 50.
+            matrix1.Translate(frame.X / ratiow, frame.Y / ratioh);
+            result.Transform(matrix1);
         }
         return result;
     }
@@ -419,9 +419,8 @@ internal sealed class PathShape5 : ShapeGeometry5
             }
             bspace = Char.IsWhiteSpace(c);
         }
-        // i0 is -1 when no command letter was found, so Substring(-1) throws on input with no
-        // commands.
-        if (i0 < fileStr.Length)
+        // i0 is -1 when no command letter was found, and then no last segment is added.
+        if (i0 != -1 && i0 < fileStr.Length)
             this.AddSegment(fileStr.Substring(i0));
 
         PathRenderer pathWorker = new PathRenderer(this, _segments);

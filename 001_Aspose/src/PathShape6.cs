@@ -13,7 +13,7 @@ internal sealed class PathShape6 : IDisposable
 	private GraphicsPath path = new GraphicsPath();
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private static byte[] pathTypes = new byte[4] { 0, 1, 1, 129 };
+	private static byte[] pathTypes = new byte[4] { 0, 1, 1, 1 };
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	public static readonly PathShape6 Empty = new PathShape6();
@@ -63,13 +63,24 @@ internal sealed class PathShape6 : IDisposable
 		{
 			return;
 		}
+		Brush createdBrush = null;
 		if (lineFormat.GetFormat().acqc())
 		{
-			brush = BrushFactory.avxc(lineFormat.GetFormat(), RectangleHelper.GetPathBounds(path), 0.5f);
+			brush = createdBrush = BrushFactory.avxc(lineFormat.GetFormat(), RectangleHelper.GetPathBounds(path), 0.5f);
 		}
-		if ((int)lineFormat.GetFormat().acpu() != 0)
+		try
 		{
-			context.FillPath(brush, path);
+			if ((int)lineFormat.GetFormat().acpu() != 0)
+			{
+				context.FillPath(brush, path);
+			}
+		}
+		finally
+		{
+			if (createdBrush != null)
+			{
+				createdBrush.Dispose();
+			}
 		}
 		// The outline is drawn as four explicit segments back to the first point, whatever the
 		// path's close flag says.

@@ -84,6 +84,7 @@ internal sealed class PathShape7 : ShapeBase
             System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
             graphicsPath.AddRectangle(rectangle);
             ShapeGeometry.CreateFillBrush(this.buci.GetLeftHandle(), graphicsPath);
+            graphicsPath.Dispose();
             LinePen pen = ShapeGeometry.CreatePen(this.buci.GetRightHandle());
             for (int i = 0; i < num; i++)
             {

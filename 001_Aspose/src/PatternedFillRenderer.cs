@@ -47,6 +47,8 @@ internal sealed class PatternedFillRenderer : ShapeBase {
         GraphicsPath[] gps = geometry.GetPaths(rect.X, rect.Y, rect.Width, rect.Height);
         int num = gps.Length;
         if (num == 0) {
+            recPath.Dispose();
+            buce.RestoreState(ss);
             return;
         }
 
@@ -55,9 +57,11 @@ internal sealed class PatternedFillRenderer : ShapeBase {
             if (!buci.GetRightHandle().bera()) {
                 buce.DrawPath(pen, gps[i]);
             }
+            gps[i].Dispose();
         }
 
         base.DrawOutline();
         buce.RestoreState(ss);
+        recPath.Dispose();
     }
 }

@@ -26,9 +26,10 @@ internal sealed class PayloadMessage2
 				return;
 			case 1:
 			{
-				// This reader is local and not kept; fillStyle is never assigned here.
+				// This reader parses the style and is kept in fillStyle.
 				SolidFillStyleReader styleReader = new SolidFillStyleReader(reader);
 				styleReader.ReadStyle(reader);
+				fillStyle = styleReader;
 				break;
 			}
 			case 2:

@@ -24,6 +24,7 @@ internal sealed class PendingRemovalList : ItemCollection9
                     num++;
                 }
             }
+            count = num;
             removedFlags = null;
         }
         return base.CreateIterator(flag);

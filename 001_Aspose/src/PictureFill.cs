@@ -225,7 +225,7 @@ internal sealed class PictureFill
   if (other == null)
   {
    return false;
-  } if ((imageData != null) && (other.imageData != null) && (!DrawingUtils.BytesEqual(imageData, other.imageData)))
+  } if ((imageData != other.imageData) && ((imageData == null) || (other.imageData == null) || (!DrawingUtils.BytesEqual(imageData, other.imageData))))
   {
    return false;
   } if (version != other.Version())
@@ -321,6 +321,11 @@ internal sealed class PictureFill
    sd.RectangleF dst = new sd.RectangleF(left, top, right - left, bottom - top);
    sd.RectangleF src = new sd.RectangleF(0, 0, source.Width, source.Height);
    graphics.DrawImage(source, dst, src, sd.GraphicsUnit.Pixel);
+   graphics.Dispose();
+   if (image == null)
+   {
+    source.Dispose();
+   }
   } return new ImageBrush(target, WrapMode.Clamp, bounds.X, bounds.Y, bounds.Width, bounds.Height, (float)scaleX, (float)scaleY);
  }//end method
  #endregion

@@ -238,9 +238,9 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 		{
 			return false;
 		}
-		// Image bytes are compared only when both sides have them; a null on either side does not
-		// make the fills differ.
-		if (imageData != null && other.imageData != null && !DrawingUtils.BytesEqual(imageData, other.imageData))
+		// Image bytes are compared when both sides have them; a null on only one side makes the
+		// fills differ.
+		if (imageData != other.imageData && (imageData == null || other.imageData == null || !DrawingUtils.BytesEqual(imageData, other.imageData)))
 		{
 			return false;
 		}
@@ -329,6 +329,11 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 			System.Drawing.RectangleF destRect = new System.Drawing.RectangleF(left, top, right - left, bottom - top);
 			System.Drawing.RectangleF srcRect = new System.Drawing.RectangleF(0f, 0f, image.Width, image.Height);
 			graphics.DrawImage(image, destRect, srcRect, System.Drawing.GraphicsUnit.Pixel);
+			graphics.Dispose();
+			if (image != cachedImage)
+			{
+				image.Dispose();
+			}
 			return new ImageBrush(stretched, rectangleF);
 		}
 		if (fillType == FillPictureCode.Stack)
@@ -338,7 +343,7 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 			{
 				// The tile keeps the image aspect at full height: a 200x100 image in a band 50
 				// high gives tiles 100 wide.
-				int tileWidth = (int)(image.Width * rectangleF.Height / image.Height);
+				int tileWidth = System.Math.Max(1, (int)(image.Width * rectangleF.Height / image.Height));
 				System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
 				RectangleHelper.vca(graphics);
 				// One extra tile covers the part left over after whole tiles.
@@ -357,10 +362,11 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 					graphics.DrawImage(image, destRect, srcRect, System.Drawing.GraphicsUnit.Pixel);
 					x = right;
 				}
+				graphics.Dispose();
 			}
 			else
 			{
-				int tileHeight = (int)(image.Height * rectangleF.Width / image.Width);
+				int tileHeight = System.Math.Max(1, (int)(image.Height * rectangleF.Width / image.Width));
 				System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
 				RectangleHelper.vca(graphics);
 				int count = (int)rectangleF.Height / tileHeight + 1;
@@ -377,6 +383,11 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 					graphics.DrawImage(image, destRect, srcRect, System.Drawing.GraphicsUnit.Pixel);
 					y = top;
 				}
+				graphics.Dispose();
+			}
+			if (image != cachedImage)
+			{
+				image.Dispose();
 			}
 			return new ImageBrush(bitmap, rectangleF);
 		}
@@ -389,7 +400,7 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 			int tileWidth = DrawingUtils.CeilingToInt((double)scaled.Width / ratio);
 			System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(scaled);
 			RectangleHelper.vca(graphics);
-			int count = (int)rectangleF.Width / tileWidth + 1;
+			int count = (int)rectangleF.Width / System.Math.Max(tileWidth, 1) + 1;
 			for (int i = 0; i < count; i++)
 			{
 				float left = (float)tileWidth * (float)i;
@@ -400,13 +411,14 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 				System.Drawing.RectangleF srcRect = new System.Drawing.RectangleF(0f, 0f, image.Width - 1, image.Height);
 				graphics.DrawImage(image, destRect, srcRect, System.Drawing.GraphicsUnit.Pixel);
 			}
+			graphics.Dispose();
 		}
 		else
 		{
 			int tileHeight = DrawingUtils.CeilingToInt((double)scaled.Height / ratio);
 			System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(scaled);
 			RectangleHelper.vca(graphics);
-			int count = (int)rectangleF.Height / tileHeight + 1;
+			int count = (int)rectangleF.Height / System.Math.Max(tileHeight, 1) + 1;
 			for (int i = 0; i < count; i++)
 			{
 				float left = 0f;
@@ -417,6 +429,11 @@ internal sealed class PictureFill2 : wa, System.IDisposable
 				System.Drawing.RectangleF srcRect = new System.Drawing.RectangleF(0f, 0f, image.Width, image.Height - 1);
 				graphics.DrawImage(image, destRect, srcRect, System.Drawing.GraphicsUnit.Pixel);
 			}
+			graphics.Dispose();
+		}
+		if (image != cachedImage)
+		{
+			image.Dispose();
 		}
 		return new ImageBrush(scaled, rectangleF);
 	}

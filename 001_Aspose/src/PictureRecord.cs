@@ -670,12 +670,29 @@ internal sealed class PictureRecord : ImageSource2
                 v = (i.GetRecordLength() ^ 1346) == 1;
                 break;
             }
+
+            case 2:
+            {
+                v = (i.GetRecordLength() ^ 980) == 1;
+                break;
+            }
+
+            case 3:
+            {
+                v = (i.GetRecordLength() ^ 534) == 1;
+                break;
+            }
+
+            case 5:
+            {
+                v = (i.GetRecordLength() ^ 1130) == 1;
+                break;
+            }
         }
 
         int y;
         if (i.IsExtendedHeader())
         {
-            g += 16;
             if (v)
             {
                 i.SetPrefixData(new byte[16]);
@@ -683,6 +700,7 @@ internal sealed class PictureRecord : ImageSource2
                 g += 16;
             }
 
+            g += 16;
             i.offset = BitConverter.ToInt32(c, g);
             g += 4;
             // Difference of the rectangle's right and left edges, used to recover the resolution

@@ -149,8 +149,11 @@ internal partial struct PieChartRenderer
 				{
 					float lineWidth = GetSliceScale(series.GetBorderWeight());
 					GraphicsPath arcPath = new GraphicsPath();
+					LinePen arcPen = new LinePen(Color.Black, lineWidth);
 					arcPath.AddArc(pieBounds, (float)startAngle, (float)sweepAngle);
-					context.DrawPath(new LinePen(Color.Black, lineWidth), arcPath);
+					context.DrawPath(arcPen, arcPath);
+					arcPen.Dispose();
+					arcPath.Dispose();
 				}
 			}
 			// The bounds are used here to carry the slice centre and the radius. The offsets carry
@@ -211,7 +214,10 @@ internal partial struct PieChartRenderer
 			// that is not exploded. This covers the point where the slice edges meet.
 			if (!centerFilled && point.GetFillFormat().IsVisible() && point.GetCustomHeight() <= 0f)
 			{
-				context.FillPie(new SolidBrush(point.GetFillFormat().GetColor()), center.X - 0.5f, center.Y - 0.5f, 1f, 1f, 0f, 360f);
+				using (SolidBrush centerBrush = new SolidBrush(point.GetFillFormat().GetColor()))
+				{
+					context.FillPie(centerBrush, center.X - 0.5f, center.Y - 0.5f, 1f, 1f, 0f, 360f);
+				}
 				centerFilled = true;
 			}
 			if (point.GetCustomHeight() > 0f)
@@ -331,6 +337,7 @@ internal partial struct PieChartRenderer
 				GraphicsPath path = (GraphicsPath)entry[0];
 				LinePen pen = ((FillFormat3)entry[1]).CreatePen(path);
 				context.DrawPath(pen, path);
+				pen.Dispose();
 				continue;
 			}
 			DataLabel3 dataPoint = (DataLabel3)entry[0];
@@ -708,6 +715,7 @@ internal partial struct PieChartRenderer
 		offsetY = DrawingUtils.KeepSize(offsetY);
 		matrix.Translate(offsetX, offsetY);
 		gs.MultiplyTransform(matrix);
+		matrix.Dispose();
 		return center;
 	}
 

@@ -389,8 +389,10 @@ internal partial struct PieChartRenderer
 		{
 			if (otherSlice.GetLineFormat().GetFillType() == ChartLayoutOption.Solid)
 			{
-				SolidBrush brush = new SolidBrush(Color.FromArgb(64, 64, 64));
-				context.FillEllipse(brush, secondBounds.X, secondBounds.Y, secondBounds.Width, secondBounds.Height);
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(64, 64, 64)))
+				{
+					context.FillEllipse(brush, secondBounds.X, secondBounds.Y, secondBounds.Width, secondBounds.Height);
+				}
 			}
 			else
 			{
@@ -400,6 +402,7 @@ internal partial struct PieChartRenderer
 			}
 			LinePen pen = new LinePen(Color.FromArgb(0, 0, 0), 3f);
 			context.DrawEllipse(pen, secondBounds.X, secondBounds.Y, secondBounds.Width, secondBounds.Height);
+			pen.Dispose();
 		}
 		if (series.HasSeriesLines() && mainTotal != 0.0 && secondValues.Count > 0)
 		{
@@ -422,11 +425,9 @@ internal partial struct PieChartRenderer
 					mainBottom.X += shift;
 				}
 				int sliceIndex = FindSliceIndex(sliceStarts, sliceSweeps, angle * 180.0 / Math.PI);
-				// Maps a secondary slice back to its data point by offsetting past the main-pie
-				// entries (mainValues.Count - 1, excluding the "other" entry). This index matches
-				// only when the secondary points come after the main ones, as in the position
-				// split.
-				ChartElement3 hitSlice = series.GetSeriesCollection().GetPoint(mainValues.Count - 1 + sliceIndex);
+				// Maps a secondary slice back to its data point through secondItems, which holds
+				// the secondary points in slice order.
+				ChartElement3 hitSlice = (ChartElement3)secondItems[sliceIndex];
 				if (hitSlice.GetCustomHeight() > 0f)
 				{
 					float explode = (float)(secondRadius * (double)hitSlice.GetCustomHeight() / 100.0);
@@ -437,7 +438,7 @@ internal partial struct PieChartRenderer
 					secondBottom.Y -= (float)((double)explode * Math.Sin(middle));
 				}
 				sliceIndex = FindSliceIndex(sliceStarts, sliceSweeps, 360.0 - angle * 180.0 / Math.PI);
-				hitSlice = series.GetSeriesCollection().GetPoint(mainValues.Count - 1 + sliceIndex);
+				hitSlice = (ChartElement3)secondItems[sliceIndex];
 				if (hitSlice.GetCustomHeight() > 0f)
 				{
 					float explode = (float)(secondRadius * (double)hitSlice.GetCustomHeight() / 100.0);
@@ -477,7 +478,7 @@ internal partial struct PieChartRenderer
 					mainBottom.X += shift;
 				}
 				int sliceIndex = FindSliceIndex(sliceStarts, sliceSweeps, angle * 180.0 / Math.PI);
-				ChartElement3 hitSlice = series.GetSeriesCollection().GetPoint(mainValues.Count - 1 + sliceIndex);
+				ChartElement3 hitSlice = (ChartElement3)secondItems[sliceIndex];
 				if (hitSlice.GetCustomHeight() > 0f)
 				{
 					float explode = (float)(secondRadius * (double)hitSlice.GetCustomHeight() / 100.0);
@@ -486,7 +487,7 @@ internal partial struct PieChartRenderer
 					secondBottom.Y -= (float)((double)explode * Math.Sin(middle));
 				}
 				sliceIndex = FindSliceIndex(sliceStarts, sliceSweeps, 360.0 - angle * 180.0 / Math.PI);
-				hitSlice = series.GetSeriesCollection().GetPoint(mainValues.Count - 1 + sliceIndex);
+				hitSlice = (ChartElement3)secondItems[sliceIndex];
 				if (hitSlice.GetCustomHeight() > 0f)
 				{
 					float explode = (float)(secondRadius * (double)hitSlice.GetCustomHeight() / 100.0);

@@ -311,10 +311,13 @@ internal partial struct PieChartRenderer
     if (colValueDoubleArray2.GetCount() == 0)
     {
       RectangleF rectangle_5 = new RectangleF(barLeft, (float)clusterPointMax, space, 2f * space);
-      Brush solidBrush = new SolidBrush(Color.FromArgb(64, 64, 64));
-      g.FillRectangle(solidBrush, rectangle_5.X, rectangle_5.Y, rectangle_5.Width, rectangle_5.Height);
+      using (Brush solidBrush = new SolidBrush(Color.FromArgb(64, 64, 64)))
+      {
+        g.FillRectangle(solidBrush, rectangle_5.X, rectangle_5.Y, rectangle_5.Width, rectangle_5.Height);
+      }
       LinePen pen = new LinePen(Color.FromArgb(0, 0, 0), 3f);
       g.DrawRectangle(pen, rectangle_5.X, rectangle_5.Y, rectangle_5.Width, rectangle_5.Height);
+      pen.Dispose();
     }
 
     // Connector lines need a nonzero pie total and at least one bar point. They run to the bar's
@@ -462,8 +465,8 @@ internal partial struct PieChartRenderer
                 clusterPointY = distance * Math.Sin(num52);
                 ShiftAnchorByOctant(ref clusterPointX, ref clusterPointY, num51, sizeF);
                 RectangleF rect_ = new RectangleF((float)clusterPointX, (float)clusterPointY, sizeF.Width, sizeF.Height); //数据点标签的矩形范围
-                // If the default position collides, as judged by CollidesWithLabels, it is kept as
-                // is. Otherwise a free position is searched for.
+                // If the default position fits inside the slice, as judged by CollidesWithLabels, it
+                // is kept as is. Otherwise a free position is searched for.
                 if (CollidesWithLabels(g, (float)labelReverseAngle, (float)start_angle, (float)sweep_angle, (float)chartPointWidth, (float)explodeOffset, rect_, gxQ2))
                 {
                   flag = true;

@@ -119,7 +119,9 @@ internal partial struct PieChartRenderer
 					Region region = new Region((GraphicsPath)slicePaths[pathIndex]);
 					RectangleF rect = new RectangleF(bounds.X, bounds.Y, bounds.Width, bounds.Height);
 					region.Intersect(rect);
-					if (context.ActiveSettings.Intersects(region) || point.GetMargin() == 0.0)
+					bool overlapsSlice = context.ActiveSettings.Intersects(region);
+					region.Dispose();
+					if (overlapsSlice || point.GetMargin() == 0.0)
 					{
 						float leaderLength = (float)(outerRadius * LabelPadding);
 						// The leader is attached to the side of the label that faces the anchor.
@@ -559,7 +561,7 @@ internal partial struct PieChartRenderer
 					label.ElbowPoint = elbow;
 					label.EndPoint = anchor;
 				}
-				else if (elbow.Y >= anchor.Y)
+				else if ((elbow = new PointF(topPoint.X, topPoint.Y - length)).Y >= anchor.Y)
 				{
 					label.AnchorPoint = topPoint;
 					label.ElbowPoint = elbow;
@@ -567,6 +569,7 @@ internal partial struct PieChartRenderer
 				}
 				else if (rightPoint.X - DefaultLevelCount <= anchor.X)
 				{
+					corner = new PointF(rightPoint.X - DefaultLevelCount, bottomPoint.Y - length);
 					label.AnchorPoint = anchor;
 					label.ElbowPoint = corner;
 					label.EndPoint = corner;

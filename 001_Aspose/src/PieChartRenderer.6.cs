@@ -240,17 +240,17 @@ internal partial struct PieChartRenderer
                 {
                     chart.ClampBounds(ref labelRect);
                     double distanceY = centerY - labelRect.Y - labelRect.Height;
-                    // Math.Sqrt returns NaN when distanceY exceeds the radius, and the int cast of
-                    // NaN is undefined in C#.
-                    double distanceX = (int)Math.Sqrt(radius * radius - distanceY * distanceY);
+                    // A distanceY beyond the radius gives an x of 0 instead of the NaN of a negative
+                    // square root.
+                    double distanceX = (int)Math.Sqrt(Math.Max(0, radius * radius - distanceY * distanceY));
                     labelRect.X = (float)(centerX + distanceX);
                 }
 
                 if (labelRect.Right > ((ChartElement)chart).Width)
                 {
                     chart.ClampBounds(ref labelRect);
-                    double overflowY = ((ChartElement)chart).Width - centerY - labelRect.Height;
-                    double overflowX = (int)Math.Sqrt(radius * radius - overflowY * overflowY);
+                    double overflowY = centerY - labelRect.Y - labelRect.Height;
+                    double overflowX = (int)Math.Sqrt(Math.Max(0, radius * radius - overflowY * overflowY));
                     labelRect.X = (float)(centerX + overflowX);
                 }
             }
@@ -393,6 +393,8 @@ internal partial struct PieChartRenderer
         slicePath.AddPie(pieRect.X, -pieRect.Y, pieRect.Width, pieRect.Height, pieStartAngle, sweepAngle);
         region = new Region(outerPath);
         region.Xor(slicePath);
+        outerPath.Dispose();
+        slicePath.Dispose();
         bool hasBorder = false;
         if (label.bepg().aebs().bgxn() != 0)
         {

@@ -692,7 +692,7 @@ internal partial struct PieChartRenderer
 			return false;
 		if (side == 2)
 		{
-			DataLabel3 label = series.GetSeriesCollection().opb(0).atmb();
+			DataLabel3 label = series.GetSeriesCollection().opb(indices[0]).atmb();
 			float previousRight = label.bvkw.Right;
 			for (int k = 1; k < indices.lxt(); k++)
 			{
@@ -918,13 +918,13 @@ internal partial struct PieChartRenderer
 				((ArrayList)groups[0]).Add(items[i]);
 				break;
 			case 2:
-				((ArrayList)groups[0]).Add(items[i]);
+				((ArrayList)groups[1]).Add(items[i]);
 				break;
 			case 3:
-				((ArrayList)groups[0]).Add(items[i]);
+				((ArrayList)groups[2]).Add(items[i]);
 				break;
 			case 4:
-				((ArrayList)groups[0]).Add(items[i]);
+				((ArrayList)groups[3]).Add(items[i]);
 				break;
 			}
 		}

@@ -302,7 +302,7 @@ internal partial struct PieChartRenderer
         }
         // moved counts the items now ahead of the pivot. The pivot sits at first + moved, so the
         // two calls cover the ranges on each side of it.
-        SortChain(series, chain, first, last + moved - 1, ascending);
+        SortChain(series, chain, first, first + moved - 1, ascending);
         SortChain(series, chain, first + moved + 1, last, ascending);
     }
 
@@ -321,11 +321,11 @@ internal partial struct PieChartRenderer
         }
         first.Inflate(spacing / 2f, spacing / 2f);
         second.Inflate(spacing / 2f, spacing / 2f);
-        // Tests whether an edge of second falls inside first on both axes. Touching edges count
+        // Tests whether the ranges of first and second meet on both axes. Touching edges count
         // because the comparisons are inclusive.
-        if ((second.Left >= first.Left && second.Left <= first.Right) || (second.Right >= first.Left && second.Right <= first.Right))
+        if (second.Left <= first.Right && second.Right >= first.Left)
         {
-            if ((second.Bottom >= first.Top && second.Bottom <= first.Bottom) || (second.Top >= first.Top && second.Top <= first.Bottom))
+            if (second.Top <= first.Bottom && second.Bottom >= first.Top)
             {
                 return true;
             }
@@ -533,11 +533,14 @@ internal partial struct PieChartRenderer
     /// </summary>
     internal static System.Drawing.RectangleF GetPieBounds(System.Drawing.RectangleF rect, double startAngle, double sweepAngle)
     {
-        System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
-        graphicsPath.AddPie(rect.X, rect.Y, rect.Width, rect.Height, (float)startAngle, (float)sweepAngle);
-        LinePen pen = new LinePen(System.Drawing.Color.Black, 1f);
-        graphicsPath.Widen(pen.aums());
-        return RectangleHelper.vca(graphicsPath);
+        using (System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath())
+        {
+            graphicsPath.AddPie(rect.X, rect.Y, rect.Width, rect.Height, (float)startAngle, (float)sweepAngle);
+            LinePen pen = new LinePen(System.Drawing.Color.Black, 1f);
+            graphicsPath.Widen(pen.aums());
+            pen.Dispose();
+            return RectangleHelper.vca(graphicsPath);
+        }
     }
 
     /// <summary>
@@ -611,7 +614,7 @@ internal partial struct PieChartRenderer
         }
         else
         {
-            categoryText = (pointIndex == -1) ? chart.GetDescription() : DataLabelRenderer.FormatValue(chart.GetPrintSettings(), axis.bshk[pointIndex], format, label.bvlz(), chart.IsEnabledFlag());
+            categoryText = (pointIndex < 0 || pointIndex >= axis.bshk.Count) ? chart.GetDescription() : DataLabelRenderer.FormatValue(chart.GetPrintSettings(), axis.bshk[pointIndex], format, label.bvlz(), chart.IsEnabledFlag());
         }
         bool useSourceValueFormat = label.bvmk();
         if (label.bvmb())
@@ -1136,6 +1139,8 @@ internal partial struct PieChartRenderer
                 stringFormat.LineAlignment = TextLayout.ToStringAlignment(vertical);
                 System.Drawing.Brush brush = new System.Drawing.SolidBrush(color);
                 context.DrawString(text, font, brush, chartLabelRect, stringFormat);
+                brush.Dispose();
+                stringFormat.Dispose();
             }
         }
         // Undoes the rotation and the text hint set above.

@@ -62,6 +62,7 @@ internal partial struct PieChartRenderer
                 break;
         }
         brush.Dispose();
+        format.Dispose();
         context.RestoreState(state);
     }
 
@@ -195,9 +196,9 @@ internal partial struct PieChartRenderer
             }
             if (highColor == "FFFFFF")
             {
-                // Negative adjustment. Example: 12.6 has fraction 0.6, so (0.6 - 1) / 100 =
-                // -0.004, and 0.126 - 0.004 = 0.122, which shows as 12 percent.
-                highLabel.PercentAdjustment = (smallestHighFraction - 1) / 100;
+                // Negative adjustment. Example: 12.6 has fraction 0.6, so (0 - 0.6) / 100 =
+                // -0.006, and 0.126 - 0.006 = 0.12, which shows as 12 percent.
+                highLabel.PercentAdjustment = (0 - smallestHighFraction) / 100;
             }
         }
         if (secondHighIndex != -1 && roundedTotal > 101)
@@ -214,7 +215,7 @@ internal partial struct PieChartRenderer
             }
             if (secondHighColor == "FFFFFF")
             {
-                secondHighLabel.PercentAdjustment = (secondHighFraction - 1) / 100;
+                secondHighLabel.PercentAdjustment = (0 - secondHighFraction) / 100;
             }
         }
     }
@@ -355,10 +356,6 @@ internal partial struct PieChartRenderer
             slicePath.CloseFigure();
             // Zero-value slices get no outline but are still filled and kept, so the label indexes
             // stay lined up with the paths.
-            if (points[sliceIndex].GetMargin() != 0)
-            {
-                point.GetLineFormat().Render(slicePath);
-            }
             slices.Add(point);
             paths.Add(slicePath);
             point.SetBounds(new RectangleF(outerRect.X + outerRect.Width / 2f, outerRect.Y + outerRect.Height / 2f, outerRect.Width / 2f, outerRect.Height / 2f));
@@ -367,7 +364,7 @@ internal partial struct PieChartRenderer
             point.SetOffsetY((float)(startAngle + sweepAngle));
             startAngle += sweepAngle;
         }
-        // All outlines are drawn first and fills afterwards, in a separate pass.
+        // Fills are drawn in a separate pass, each followed by the outline of its slice.
         radius += ringWidth;
         area.X -= (float)ringWidth;
         area.Y -= (float)ringWidth;
@@ -378,6 +375,10 @@ internal partial struct PieChartRenderer
             ChartElement3 slice = (ChartElement3)slices[pathIndex];
             path = (GraphicsPath)paths[pathIndex];
             slice.GetFillFormat().Render(path);
+            if (points[pathIndex].GetMargin() != 0)
+            {
+                slice.GetLineFormat().Render(path);
+            }
         }
         // Smoothing is switched off before the labels are laid out.
         context.RestoreState(savedState);
@@ -387,6 +388,8 @@ internal partial struct PieChartRenderer
         // Labels that are not OutsideEnd sit halfway across an extra ring width past the outer
         // edge.
         radius = innerRadius + ringWidth + ringWidth / 2.0;
+        centerX = plotBounds.X + plotBounds.Width / 2.0;
+        centerY = plotBounds.Y + plotBounds.Height / 2.0;
         for (pointIndex = 0; pointIndex < points.Count; pointIndex++)
         {
             labelPoint = points.GetPoint(pointIndex);
@@ -419,8 +422,8 @@ internal partial struct PieChartRenderer
             {
                 // This overwrites halfWidth. Later leader lengths in this loop use the reduced
                 // value.
-                halfWidth = plotBounds.Width / 2.0 / (1 + points[pointIndex].GetCustomHeight());
-                double distance = halfWidth * points[pointIndex].GetCustomHeight() + halfWidth * (1 + LabelOffsetFactor);
+                halfWidth = plotBounds.Width / 2.0 / (1 + points[pointIndex].GetCustomHeight() / 100.0);
+                double distance = halfWidth * points[pointIndex].GetCustomHeight() / 100.0 + halfWidth * (1 + LabelOffsetFactor);
                 labelX = distance * System.Math.Cos(labelRadians);
                 labelY = distance * System.Math.Sin(labelRadians);
                 // The anchor is the label reference point. Only labels that are not OutsideEnd are
@@ -504,8 +507,13 @@ internal partial struct PieChartRenderer
                         leaderLines.Add(leaderEntry);
                     }
                 }
+                overlap.Dispose();
             }
             startAngle += sweepAngle;
+        }
+        foreach (GraphicsPath usedPath in paths)
+        {
+            usedPath.Dispose();
         }
     }
 }

@@ -560,6 +560,9 @@ internal partial struct PieChartRenderer
                     c.MultiplyTransform(matrix2);
                     System.Drawing.SolidBrush brush2 = new System.Drawing.SolidBrush(dataLabel.GetFontSettings().GetColor());
                     c.DrawString(text3, font, brush2, layout2, stringFormat2);
+                    brush2.Dispose();
+                    matrix2.Dispose();
+                    stringFormat2.Dispose();
                     c.RestoreState(savedState3);
                     num8 += num9;
                 }
@@ -647,6 +650,9 @@ internal partial struct PieChartRenderer
             c.MultiplyTransform(matrix3);
             System.Drawing.SolidBrush brush3 = new System.Drawing.SolidBrush(dataLabel2.GetFontSettings().GetColor());
             c.DrawString(text5, font2, brush3, layout3, stringFormat3);
+            brush3.Dispose();
+            matrix3.Dispose();
+            stringFormat3.Dispose();
             c.RestoreState(savedState4);
             num8 += num9;
         }
@@ -797,6 +803,9 @@ internal partial struct PieChartRenderer
         c.MultiplyTransform(matrix);
         System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(dataLabel.GetFontSettings().GetColor());
         c.DrawString(text2, font, brush, layout, stringFormat);
+        brush.Dispose();
+        matrix.Dispose();
+        stringFormat.Dispose();
         c.RestoreState(savedState);
         // Children start at this node's start angle through a copy, so the caller's angle advances
         // exactly once, by the node's own sweep.

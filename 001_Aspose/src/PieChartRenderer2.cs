@@ -230,6 +230,7 @@ internal struct PieChartRenderer2
 						borderPath.AddLine(arcEnd, pieCenter);
 					}
 					context.DrawPath(pen, borderPath);
+					borderPath.Dispose();
 				}
 			}
 			finally
@@ -245,6 +246,7 @@ internal struct PieChartRenderer2
 			{
 				SolidBrush centerBrush = new SolidBrush(point.GetLayout().GetColor());
 				context.FillPie(centerBrush, pieCenter.X - 0.5f, pieCenter.Y - 0.5f, 1f, 1f, 0f, 360f);
+				centerBrush.Dispose();
 				centerFilled = true;
 			}
 			if (point.GetCustomHeight() > 0f)
@@ -265,10 +267,10 @@ internal struct PieChartRenderer2
 		{
 			ChartBuilder point = points.ItemAt(n);
 			ChartLabel label = point.GetLabelSet();
+			sweep = GetSweepAngle(points[n].GetMargin(), total);
 			if (label.IsVisible())
 			{
 				double percent = total == 0.0 ? 0.0 : Math.Abs(points[n].GetMargin()) / total;
-				sweep = GetSweepAngle(points[n].GetMargin(), total);
 				double midAngle = (startAngle - sweep / 2.0) * Math.PI / 180.0 % (2.0 * Math.PI);
 				double explosion = point.GetCustomHeight() / 100f;
 				double dx = (1.0 + explosion) * radius * Math.Cos(midAngle);
@@ -282,9 +284,14 @@ internal struct PieChartRenderer2
 				{
 					DrawLeaderLine(context, pieBounds, slicePaths, series.GetLeaderLines(), labelBounds, label.AnchorPoint, leaderLength);
 				}
-				startAngle -= sweep;
 			}
+			startAngle -= sweep;
 		}
+		foreach (System.Drawing.Drawing2D.GraphicsPath path in slicePaths)
+		{
+			path.Dispose();
+		}
+		piePath.Dispose();
 	}
 
 	/// <summary>
@@ -1098,6 +1105,8 @@ internal struct PieChartRenderer2
 			context.FillEllipse(emptyBrush, secondRect.X, secondRect.Y, secondRect.Width, secondRect.Height);
 			LinePen emptyPen = new LinePen(Color.FromArgb(0, 0, 0), 3f);
 			context.DrawEllipse(emptyPen, secondRect.X, secondRect.Y, secondRect.Width, secondRect.Height);
+			emptyBrush.Dispose();
+			emptyPen.Dispose();
 		}
 		if (series.HasSeriesLines() && firstTotal != 0.0 && secondValues.Count > 0)
 		{
@@ -1117,10 +1126,9 @@ internal struct PieChartRenderer2
 					lowerStart.X += shift;
 				}
 				int slice = FindSliceAtAngle(sliceStarts, sliceSweeps, angle * 180.0 / Math.PI);
-				// An index of firstValues.Count-1+slice maps the second-plot slice back to a
-				// series point. This assumes the second-plot points are the last ones in the
-				// series.
-				ChartBuilder slicePoint = series.GetPoints().ItemAt(firstValues.Count - 1 + slice);
+				// The second-plot slice index selects its point from secondPoints, which holds
+				// the second-plot points in slice order.
+				ChartBuilder slicePoint = (ChartBuilder)secondPoints[slice];
 				if (slicePoint.GetCustomHeight() > 0f)
 				{
 					float shift = (float)(secondRadius * slicePoint.GetCustomHeight() / 100.0);
@@ -1129,7 +1137,7 @@ internal struct PieChartRenderer2
 					lowerEnd.Y -= (float)(shift * Math.Sin(midAngle));
 				}
 				slice = FindSliceAtAngle(sliceStarts, sliceSweeps, 360.0 - angle * 180.0 / Math.PI);
-				slicePoint = series.GetPoints().ItemAt(firstValues.Count - 1 + slice);
+				slicePoint = (ChartBuilder)secondPoints[slice];
 				if (slicePoint.GetCustomHeight() > 0f)
 				{
 					float shift = (float)(secondRadius * slicePoint.GetCustomHeight() / 100.0);
@@ -1165,7 +1173,7 @@ internal struct PieChartRenderer2
 					lowerStart.X += shift;
 				}
 				int slice = FindSliceAtAngle(sliceStarts, sliceSweeps, angle * 180.0 / Math.PI);
-				ChartBuilder slicePoint = series.GetPoints().ItemAt(firstValues.Count - 1 + slice);
+				ChartBuilder slicePoint = (ChartBuilder)secondPoints[slice];
 				if (slicePoint.GetCustomHeight() > 0f)
 				{
 					float shift = (float)(secondRadius * slicePoint.GetCustomHeight() / 100.0);
@@ -1174,7 +1182,7 @@ internal struct PieChartRenderer2
 					lowerEnd.Y -= (float)(shift * Math.Sin(midAngle));
 				}
 				slice = FindSliceAtAngle(sliceStarts, sliceSweeps, 360.0 - angle * 180.0 / Math.PI);
-				slicePoint = series.GetPoints().ItemAt(firstValues.Count - 1 + slice);
+				slicePoint = (ChartBuilder)secondPoints[slice];
 				if (slicePoint.GetCustomHeight() > 0f)
 				{
 					float shift = (float)(secondRadius * slicePoint.GetCustomHeight() / 100.0);
@@ -1606,6 +1614,8 @@ internal struct PieChartRenderer2
 			context.FillRectangle(emptyBrush, emptyBar.X, emptyBar.Y, emptyBar.Width, emptyBar.Height);
 			LinePen emptyPen = new LinePen(Color.FromArgb(0, 0, 0), 3f);
 			context.DrawRectangle(emptyPen, emptyBar.X, emptyBar.Y, emptyBar.Width, emptyBar.Height);
+			emptyBrush.Dispose();
+			emptyPen.Dispose();
 		}
 		if (series.HasSeriesLines() && pieTotal != 0.0 && barValues.Count > 0)
 		{
@@ -1878,6 +1888,8 @@ internal struct PieChartRenderer2
 			ringRect.Width += 2f * (float)ringWidth;
 			ringRect.Height += 2f * (float)ringWidth;
 		}
+		centerX = bounds.X + bounds.Width / 2.0;
+		centerY = bounds.Y + bounds.Height / 2.0;
 		float labelWidth;
 		if (chart.GetPlotArea().IsDefaultX())
 		{
@@ -3336,10 +3348,13 @@ internal struct PieChartRenderer2
 		LinePen pen = new LinePen(Color.Black, 1f);
 		try
 		{
-			System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
-			graphicsPath.AddPie(rect.X, rect.Y, rect.Width, rect.Height, (float)startAngle, (float)sweepAngle);
-			graphicsPath.Widen(pen.ToPen());
-			return RectangleHelper.GetBounds(graphicsPath);
+			using (System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath())
+			using (Pen widenPen = pen.ToPen())
+			{
+				graphicsPath.AddPie(rect.X, rect.Y, rect.Width, rect.Height, (float)startAngle, (float)sweepAngle);
+				graphicsPath.Widen(widenPen);
+				return RectangleHelper.GetBounds(graphicsPath);
+			}
 		}
 		finally
 		{
@@ -3740,9 +3755,9 @@ internal struct PieChartRenderer2
 			}
 			if (format == StringTable.GetString(-301414678))
 			{
-				// (fraction - 1)/100 is negative and moves n.f down to exactly n. For example,
+				// -fraction/100 is negative and moves n.f down to exactly n. For example,
 				// 0.3367 becomes 0.33.
-				label.PercentOffset = (minHighFraction - 1.0) / 100.0;
+				label.PercentOffset = (0.0 - minHighFraction) / 100.0;
 			}
 		}
 		if (secondHighIndex != -1 && roundedSum > 101)
@@ -3759,7 +3774,7 @@ internal struct PieChartRenderer2
 			}
 			if (format == StringTable.GetString(-301414678))
 			{
-				label.PercentOffset = (secondHighFraction - 1.0) / 100.0;
+				label.PercentOffset = (0.0 - secondHighFraction) / 100.0;
 			}
 		}
 	}

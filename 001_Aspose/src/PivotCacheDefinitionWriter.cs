@@ -847,11 +847,12 @@ internal sealed class PivotCacheDefinitionWriter : PartWriterBase
 
 	private void WriteSharedItem(XmlStreamWriter writer, FormulaValue3 value)
 	{
-		// A null value is handed on to WriteItemElement as it stands, and that method reads
-		// properties of it. A null entry therefore does not write an empty item.
+		// A null value is not handed on to WriteItemElement, which reads properties of it. A
+		// null entry writes an empty item instead.
 		if (value == null)
 		{
-			WriteItemElement(writer, value, StringTable.GetString(-301457268), null);
+			writer.WriteSimpleElement(StringTable.GetString(-301457268));
+			writer.WriteFullEndElement();
 			return;
 		}
 		switch (value.GetKind())
@@ -896,10 +897,10 @@ internal sealed class PivotCacheDefinitionWriter : PartWriterBase
 	{
 		DateTime d = default(DateTime);
 		// Serials below 61 in the 1900 system are offset from the 1899-12-30 epoch directly
-		// instead of going through the OLE converter. For example, 1.0 becomes 1899-12-31 here.
+		// instead of going through the OLE converter. For example, 1.0 becomes 1900-01-01 here.
 		if (value < 61.0 && !date1904)
 		{
-			d = WorkbookConstants.Epoch1899Dec30.AddDays(value);
+			d = WorkbookConstants.Epoch1899Dec30.AddDays(value + 1.0);
 		}
 		else
 		{

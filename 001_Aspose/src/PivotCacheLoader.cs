@@ -52,6 +52,7 @@ internal sealed class PivotCacheLoader
 		}
 		catch (Exception)
 		{
+			throw;
 		}
 	}
 

@@ -631,7 +631,7 @@ internal sealed class PivotCacheParser
             info.arni = new int[count];
             for (int i = 0; i < count; i++)
             {
-                info.arni[i] = recordStream.agfx();
+                info.arni[i] = System.BitConverter.ToInt32(recordData, offset);
                 offset += 4;
             }
         }
@@ -1657,7 +1657,7 @@ internal sealed class PivotCacheParser
                     area.cggy((i & 32768) != 0);
 
                     area.AxisType = (PivotFieldType)(recordData[6] & 0xf);
-                    area.cggo = (byte)(((recordData[6] & 0xf0) >> (4 + recordData[7])) & 0xf);
+                    area.cggo = (byte)(((recordData[6] & 0xf0) >> 4) & 0xf);
                     continue;
 
                 case 251:

@@ -144,6 +144,7 @@ internal sealed class PivotCacheReader {
                 else if(name==StringTable.Get(-301107517)){currentGroupItem.IsHidden=reader.ReadValueBool(false);}
                 else if(name==StringTable.Get(-301107656)){currentGroupItem.IsCustomList=reader.ReadValueBool(false);}
             }
+            reader.ResetToRoot();
         }
         if(reader.IsEmptyElement()){
             currentGroupItem=null;
@@ -223,7 +224,9 @@ internal sealed class PivotCacheReader {
                 else if(name==StringTable.Get(-301108216)){info.Weight=reader.ReadValueString();}
                 else if(name==StringTable.Get(-301406203)){info.Time=reader.ReadValueString();}
             }
+            reader.ResetToRoot();
         }
+        reader.SkipElementContent();
     }
     internal void ReadCacheRange(XmlTokenReader reader) {
         CacheDimension dimension=new CacheDimension();
@@ -386,6 +389,10 @@ internal sealed class PivotCacheReader {
                 else if(name==StringTable.Get(-301107443)){currentDataItem.MeasureGroup=reader.ReadValueString();}
             }
             reader.ResetToRoot();
+        }
+        if(reader.IsEmptyElement()){
+            reader.SkipElementContent();
+            return;
         }
         reader.Read();
         while(DocumentHelpers.AdvanceToStart(reader)) {

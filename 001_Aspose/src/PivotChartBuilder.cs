@@ -260,6 +260,10 @@ internal sealed class PivotChartBuilder
 	private ArrayList BuildCategoryLabels(out string format)
 	{
 		format = string.Empty;
+		if (pivotTable.cgpm == null)
+		{
+			return new ArrayList();
+		}
 		ArrayList labels;
 		int firstStart;
 		StringBuilder stringBuilder = new StringBuilder();

@@ -67,6 +67,6 @@ sealed class PivotDataFieldInfo
         this.ColumnSideFields = renderer.table.RowFields;
         this.RowItems = renderer.columnEntries;
         this.ColumnItems = renderer.rowEntries;
-        this.ShowColumnTotals = renderer.table.ShowColumnGrandTotals;
+        this.ShowColumnTotals = renderer.table.ShowRowGrandTotals;
     }
 }

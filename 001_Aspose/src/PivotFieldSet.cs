@@ -159,10 +159,19 @@ internal sealed class PivotFieldSet : PivotSource
 			for (int field = 0; field < indexes.Length; field++)
 			{
 				value = indexes[field];
-				// Indexes past the compacted list become -1, meaning no item.
-				if (value != -1 && value >= PageFieldItems[field].Length)
+				// Indexes past the list or at a dropped null entry become -1, meaning no item;
+				// others shift down by the null entries dropped before them.
+				string[] fieldItems = pageFields.ItemLists[field];
+				if (value != -1 && (value >= fieldItems.Length || (value >= 0 && fieldItems[value] == null)))
 				{
 					value = -1;
+				}
+				for (int k = value - 1; k >= 0; k--)
+				{
+					if (fieldItems[k] == null)
+					{
+						value--;
+					}
 				}
 				Items[item].PageIndexes[field] = value;
 			}

@@ -117,9 +117,8 @@ internal sealed class PivotFieldState
         int filterCount = filters.Count;
         if (filterCount > 1)
         {
-            // Sized for all but one filter, which assumes exactly one filter is the data field or
-            // empty; a second skipped filter leaves trailing zeros.
-            int[] indexes = new int[(filterCount - 1) * 2];
+            // Sized for every filter, then trimmed to the pairs actually written.
+            int[] indexes = new int[filterCount * 2];
             int position = 0;
             for (int i = 0; i < filterCount; i++)
             {
@@ -140,6 +139,7 @@ internal sealed class PivotFieldState
                     }
                 }
             }
+            System.Array.Resize(ref indexes, position);
             return indexes;
         }
         return null;

@@ -171,7 +171,7 @@ internal sealed class PivotFormatRecord3 : TaggedBlock
 
 			if(this.style.IsModified(Aspose.Cells.StyleModifyFlag.FontScript))
 			{
-				short script = 0x01;
+				short script = (short)(this.style.Font.IsSuperscript ? 0x01 : 0x00);
 				if(this.style.Font.IsSubscript == true)
 				{
 					script = 0x02;
@@ -243,7 +243,7 @@ internal sealed class PivotFormatRecord3 : TaggedBlock
 				this.flags |= 0x00000004;
 			if(this.style.IsModified(Aspose.Cells.StyleModifyFlag.Rotation))
 			{
-				this.Data[offset+1] = (byte)this.style.RotationAngle;
+				this.Data[offset+1] = (byte)(this.style.RotationAngle < 0 ? 90 - this.style.RotationAngle : this.style.RotationAngle);
 			}
 			else
 				this.flags |= 0x00000008;

@@ -150,6 +150,12 @@ internal sealed class PivotRecordWriter
 				Array.Copy(BitConverter.GetBytes((int)value), 0, buffer, offset, 4);
 				offset += 6;
 			}
+			else if (subType == 2)
+			{
+				// The double follows the 4-byte item count and two version bytes; the rest stay zero.
+				Array.Copy(BitConverter.GetBytes(number), 0, buffer, offset + 6, 8);
+				offset += 22;
+			}
 			else if (subType == 52)
 			{
 				// Only the first payload byte is set; the other five stay zero.
@@ -216,9 +222,8 @@ internal sealed class PivotRecordWriter
 		int offset = start;
 		int begin = offset;
 		offset += PivotRecordWriter.WriteRecordBody(buffer, offset, 3, 0, value, 0.0);
-		// Subtype 2 has no branch in WriteRecordBody, so only the 10-byte header is written.
-		// GetRecordSize counts 32 bytes for it, so the bytes returned here fall short of
-		// GetNumericRecordsSize.
+		// Subtype 2 carries the double in a 32-byte record, matching GetRecordSize, so the bytes
+		// returned here equal GetNumericRecordsSize.
 		offset += PivotRecordWriter.WriteRecordBody(buffer, offset, 3, 2, 0, number);
 		offset += PivotRecordWriter.WriteRecordBody(buffer, offset, 3, byte.MaxValue, 0, 0.0);
 		return offset - begin;

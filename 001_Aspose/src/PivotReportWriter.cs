@@ -267,8 +267,8 @@ internal sealed class PivotReportWriter
             {
                 writer.WriteSimpleElement("Item");
                 writer.WriteEscapedAttribute("name", item.Name);
-                writer.WriteEscapedAttribute("isHidden", item.IsInitHidden() ? "False" : "True");
-                writer.WriteEscapedAttribute("isCollapsed", item.IsInitCollapsedInParent() ? "False" : "True");
+                writer.WriteEscapedAttribute("isHidden", item.IsInitHidden() ? "True" : "False");
+                writer.WriteEscapedAttribute("isCollapsed", item.IsInitCollapsedInParent() ? "True" : "False");
                 writer.WriteFullEndElement();
             }
         }

@@ -626,7 +626,7 @@ internal sealed class PivotCacheWriter2
 			num = 0;
 			for (int j = 0; j < item.Length; j++)
 			{
-				if (array[j].IsCompactStorage())
+				if (array[j].IsCompactStorage() && array[j].IsFlag4Unset())
 				{
 					if (array[j].IsLargeItemList())
 					{
@@ -681,7 +681,7 @@ internal sealed class PivotCacheWriter2
 			{
 				// Inline fields were already written into the row header in the first pass, so
 				// they are skipped here.
-				if (array[k].IsCompactStorage())
+				if (array[k].IsCompactStorage() && array[k].IsFlag4Unset())
 				{
 					continue;
 				}

@@ -725,7 +725,7 @@ internal sealed class PivotStyleApplier : IDisposable
 			if (style != null || tableStyleElement.cigt != null)
 			{
 				// With first stripe Size 1 and stripeGap 2, first stripes start at the first data
-				// column and then every 3 columns. Second stripes start 2 columns in.
+				// column and then every 3 columns. Second stripes start 1 column in.
 				int stripeGap = 1;
 				bool hasPageFields = false;
 				switch (tableStyleElement.Type)
@@ -737,8 +737,9 @@ internal sealed class PivotStyleApplier : IDisposable
 						break;
 					case TableStyleElementType.FirstColumnStripe:
 					case TableStyleElementType.FirstRowStripe:
-						// A stripe's gap is the Size of the element that follows it in the sorted
-						// list. This relies on the first and second stripes of one direction being
+						// A first stripe's gap is the Size of the element that follows it in the
+						// sorted list, and a second stripe's gap is the Size of the one before it.
+						// This relies on the first and second stripes of one direction being
 						// adjacent after sorting.
 						if (i + 1 < list.Count && list[i + 1] != null)
 						{
@@ -748,9 +749,9 @@ internal sealed class PivotStyleApplier : IDisposable
 						break;
 					case TableStyleElementType.SecondColumnStripe:
 					case TableStyleElementType.SecondRowStripe:
-						if (i + 1 < list.Count && list[i + 1] != null)
+						if (i > 0 && list[i - 1] != null)
 						{
-							stripeGap = list[i + 1].Size;
+							stripeGap = list[i - 1].Size;
 						}
 
 						break;
@@ -926,7 +927,7 @@ internal sealed class PivotStyleApplier : IDisposable
 					case StyleKind.LabelPartClamped:
 						// The end is pulled back only when it lies past the label columns, so a
 						// narrower area keeps its own end.
-						if (cellArea.EndColumn > pivotTable.cgpu)
+						if (cellArea.EndColumn >= pivotTable.cgpu)
 						{
 							cellArea.EndColumn = pivotTable.cgpu - 1;
 						}
@@ -1605,8 +1606,8 @@ internal sealed class PivotStyleApplier : IDisposable
 				continue;
 			}
 
-			// Formats whose end lies beyond the grid's total element count are skipped.
-			if (cellArea.EndRow - rowOffset >= grid.Length)
+			// Formats whose end lies beyond the grid's rows or columns are skipped.
+			if (cellArea.EndRow - rowOffset >= grid.GetLength(0) || cellArea.EndColumn - columnOffset >= grid.GetLength(1))
 			{
 				continue;
 			}

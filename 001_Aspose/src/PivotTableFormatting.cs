@@ -415,8 +415,7 @@ internal sealed class PivotTableFormatting
 	}
 
 	/// <summary>
-	/// The getter reads true when bit 0x1000000 is set, but the setter clears that bit for true, so
-	/// setting true makes this read back false.
+	/// True means bit 0x1000000 is set.
 	/// </summary>
 	internal bool FlagBitA25()
 	{
@@ -427,11 +426,11 @@ internal sealed class PivotTableFormatting
 	{
 		if (value)
 		{
-			OptionsA &= -16777217;
+			OptionsA |= 16777216;
 		}
 		else
 		{
-			OptionsA |= 16777216;
+			OptionsA &= -16777217;
 		}
 	}
 

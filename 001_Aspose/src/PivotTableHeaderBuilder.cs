@@ -201,13 +201,13 @@ internal sealed class PivotTableHeaderBuilder :
         }
 
         text = formatting.Footer;
-        // An empty footer or header is not written.
-        if (text != null && text.Length != 0) {
+        // An empty footer or header is still written, matching its counted size and flag.
+        if (text != null) {
             offset = BinaryRecordCodec.WriteEmptyableString(this.Payload, offset, text);
         }
 
         text = formatting.Header;
-        if (text != null && text.Length != 0) {
+        if (text != null) {
             offset = BinaryRecordCodec.WriteEmptyableString(this.Payload, offset, text);
         }
 

@@ -716,10 +716,15 @@ internal sealed class PivotTableLoader
 					offset += 2;
 				}
 				items.Add(new PivotItemPath(GetIndexes(indexes), false, null));
-				if (offset == data.Length && reader.ReadUInt16(recordTypeBuffer) == 181)
+				if (offset == data.Length)
 				{
+					ushort nextRecordType = reader.ReadUInt16(recordTypeBuffer);
 					reader.SeekRelative(-2);
-					return;
+					if (nextRecordType == 181)
+					{
+						return;
+					}
+					continue;
 				}
 			}
 			indexes = new int[entrySize];
@@ -815,7 +820,7 @@ internal sealed class PivotTableLoader
 		string text = null;
 		if (data[offset] == 0)
 		{
-			text = Encoding.ASCII.GetString(data, offset + 1, length);
+			text = Encoding.GetEncoding(28591).GetString(data, offset + 1, length);
 			offset += length + 1;
 			return text;
 		}
@@ -1149,7 +1154,7 @@ internal sealed class PivotTableLoader
 				short subtotalNameLength = BitConverter.ToInt16(data, 10);
 				if (subtotalNameLength != -1)
 				{
-					if (subtotalNameLength + 21 <= data.Length)
+					if (data[20] == 0)
 					{
 						byte[] nameBytes = new byte[2 * subtotalNameLength];
 						int index = 0;
@@ -1166,7 +1171,7 @@ internal sealed class PivotTableLoader
 					}
 					else
 					{
-						fieldState.aplw = Encoding.Unicode.GetString(data, 20, subtotalNameLength * 2);
+						fieldState.aplw = Encoding.Unicode.GetString(data, 21, subtotalNameLength * 2);
 					}
 				}
 			}

@@ -1008,6 +1008,10 @@ internal sealed class PivotTableReader2
                     if (key == StringTable.xjd(-301357850))
                     {
                         text = reader.ReadValueString();
+                        if (settings != null)
+                        {
+                            settings.arfu = text;
+                        }
                     }
                     else if (key == StringTable.xjd(-301129542))
                     {

@@ -316,6 +316,7 @@ internal sealed class PivotTableRefresher
 			}
 			return false;
 		}
+		bool areaRemapped = false;
 		for (int filterIndex = filters.Count - 1; filterIndex >= 0; filterIndex--)
 		{
 			PivotAreaFilter pivotAreaFilter = filters[filterIndex];
@@ -332,7 +333,7 @@ internal sealed class PivotTableRefresher
 					return true;
 				}
 			}
-			else if (area.FieldIndex != 255)
+			else if (area.FieldIndex != 255 && !areaRemapped)
 			{
 				int areaFieldIndex = builder.MapFieldIndex(area.FieldIndex);
 				if (areaFieldIndex < 0)
@@ -340,6 +341,7 @@ internal sealed class PivotTableRefresher
 					return true;
 				}
 				area.FieldIndex = areaFieldIndex;
+				areaRemapped = true;
 			}
 			IndexList indexes = pivotAreaFilter.Indexes;
 			if (indexes.GetCount() == 0)
@@ -437,11 +439,14 @@ internal sealed class PivotTableRefresher
 			if (pivotFilter.MeasureFieldIndex != -1 && PivotFilter.IsValueFilter(pivotFilter.FilterType))
 			{
 				int measureIndex = builder.MapDataFieldIndex(pivotFilter.MeasureFieldIndex);
-				if (measureIndex < 0)
+				if (measureIndex == -1)
 				{
 					filters.RemoveAt(index);
 				}
-				pivotFilter.MeasureFieldIndex = measureIndex;
+				else if (measureIndex != -2)
+				{
+					pivotFilter.MeasureFieldIndex = measureIndex;
+				}
 			}
 		}
 	}

@@ -142,9 +142,8 @@ internal sealed class PivotTableStyle5 : PivotTableStyleBuilder
 
     public override void ApplySecondRowSubheadingStyle()
     {
-        // This writes to the FirstRowSubheading element under kind N20, not to a separate
-        // second-level element.
-        SetElementStyle(TableStyleElementType.FirstRowSubheading, new CellStylePair[] { new CellStylePair(StyleKind.N20, CreateSecondRowSubheadingStyle(StyleKind.N20)) });
+        // This writes to the SecondRowSubheading element under kind N20.
+        SetElementStyle(TableStyleElementType.SecondRowSubheading, new CellStylePair[] { new CellStylePair(StyleKind.N20, CreateSecondRowSubheadingStyle(StyleKind.N20)) });
     }
 
     public override Style BlankRowStyle()

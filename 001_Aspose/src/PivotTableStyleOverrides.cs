@@ -68,8 +68,8 @@ internal sealed class PivotTableStyleOverrides : PivotTableStyleBuilder
 		if (PivotTable.cgqg)
 		{
 			Style style1 = new Style (Worksheets);
-			// This name is "BankDed", unlike the "BanDed" used everywhere else.
-			style1.chyq (5, "BankDed", ColorType.RGB, borderColor.ToArgb (), 0.000000);
+			// This uses the same "BanDed" table style name as everywhere else.
+			style1.chyq (5, "BanDed", ColorType.RGB, borderColor.ToArgb (), 0.000000);
 
 			SetElementStyle(TableStyleElementType.FirstColumn, new CellStylePair[]{
 				new CellStylePair (StyleKind.LabelOnly, style1),

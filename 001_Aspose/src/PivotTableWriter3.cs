@@ -1252,9 +1252,7 @@ internal sealed class PivotTableWriter3 : PartWriterBase
 		PivotArea area = pf.cgkl.aply;
 		if (area != null)
 		{
-			writer.WriteSimpleElement("BrtBeginPivotArea");
 			WritePivotArea(writer, area);
-			writer.WriteFullEndElement();
 		}
 	}
 
@@ -1768,9 +1766,8 @@ internal sealed class PivotTableWriter3 : PartWriterBase
 		if (info.FlagBitB5())
 			writer.WriteEscapedAttribute("mdxSubqueries", "1");
 
-		// colGrandTotals can be written here as well as earlier, so the element can carry it twice
-		// when both conditions hold.
-		if (pivotTable.ShowColumnGrandTotals == false)
+		// colGrandTotals is written here only when the earlier check has not already written it.
+		if (pivotTable.ShowColumnGrandTotals == false && info.FlagBitA24())
 			writer.WriteEscapedAttribute("colGrandTotals", "0");
 
 		if (pivotTable.ShowRowGrandTotals == false)

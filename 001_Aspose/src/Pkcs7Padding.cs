@@ -62,6 +62,8 @@ internal sealed class Pkcs7Padding
             error |= (padValue ^ data[index]) & mask;
         }
         error |= length & 7;
+        // This is negative, and so sets error, when the pad value is zero.
+        error |= (padValue - 1) >> 31;
         // This is negative, and so sets error, when the length exceeds 40.
         error |= (40 - length) >> 31;
         if (error != 0)

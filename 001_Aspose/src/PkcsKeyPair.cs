@@ -186,11 +186,11 @@ internal sealed class PkcsKeyPair : ixh
 
 	internal override hoc GetKeyType()
 	{
-		if (privateKey is FormatKeyBase)
+		if (publicKey is FormatKeyBase)
 		{
 			return hoc.Dsa;
 		}
-		if (privateKey is NamedItemBase)
+		if (publicKey is NamedItemBase)
 		{
 			return hoc.Ecdsa;
 		}

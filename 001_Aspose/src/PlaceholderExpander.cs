@@ -27,8 +27,11 @@ internal sealed class PlaceholderExpander
 		{
 			case '\\':
 			  builder.Append('\\');
-			  // Reads past the end when the format ends with a backslash.
-			  builder.Append(chars[index + 1]);
+			  // Copies the escaped character, if any, without treating it specially.
+			  if (index + 1 < chars.Length)
+			  {
+				builder.Append(chars[++index]);
+			  }
 			  break;
 
 			case '\'':
@@ -96,7 +99,7 @@ internal sealed class PlaceholderExpander
 	  // Triple-quote mode is only tried with at least seven characters left.
 	  if (position + 6 < chars.Length)
 	  {
-		if (chars[position + 1] == quote || chars[position + 2] == quote)
+		if (chars[position + 1] == quote && chars[position + 2] == quote)
 		{
 		  builder.Append(chars, position, 3);
 		  tripled = true;
@@ -110,7 +113,10 @@ internal sealed class PlaceholderExpander
 		{
 			case '\\':
 			  builder.Append(chars[position]);
-			  builder.Append(chars[position + 1]);
+			  if (position + 1 < chars.Length)
+			  {
+				builder.Append(chars[++position]);
+			  }
 			  break;
 
 			case '"':
@@ -119,7 +125,7 @@ internal sealed class PlaceholderExpander
 			  {
 				if (tripled && position + 2 < chars.Length)
 				{
-				  if (chars[position + 1] != quote && chars[position + 2] != quote)
+				  if (chars[position + 1] != quote || chars[position + 2] != quote)
 				  {
 					break;
 				  }

@@ -119,7 +119,7 @@ internal class PlainStream : WriteOnlyStream
 
 	/// <summary>
 	/// isClosed is set in finally, so a second call does nothing even when draining failed; an
-	/// IOException while draining is swallowed so that state and base stream are still released.
+	/// IOException while draining is passed on after state and base stream are released.
 	/// </summary>
 	private void Finish(bool disposeBase)
 	{
@@ -131,6 +131,7 @@ internal class PlainStream : WriteOnlyStream
 			}
 			catch (IOException)
 			{
+				throw;
 			}
 			finally
 			{
@@ -183,7 +184,7 @@ internal class PlainStream : WriteOnlyStream
 			{
 				status = this.streamState.Inflate(4);
 			}
-			// Status 1 is accepted here as well as 0; Write accepts only 0.
+			// Status 1 (end of stream) is accepted as well as 0, as in Write.
 			if (status != 1 && status != 0)
 			{
 				throw new System.IO.IOException((this.isDeflating ? "Deflating: " : "Inflating: ") + " - " + this.streamState.Message);
@@ -228,7 +229,7 @@ internal class PlainStream : WriteOnlyStream
 			{
 				status = this.streamState.Inflate(this.compressionLevel);
 			}
-			if (status != 0)
+			if (status != 1 && status != 0)
 			{
 				throw new System.IO.IOException((this.isDeflating ? "Deflating: " : "Inflating: ") + " - " + this.streamState.Message);
 			}

@@ -29,9 +29,9 @@ internal sealed class PolylineCodec
 			deltaY = (deltaY << 1) ^ (deltaY >> 31);
 			// Example: zigzag values 2 and 1 give (3*4)/2+2 = 8.
 			long pair = (deltaX + deltaY) * (deltaX + deltaY + 1) / 2 + deltaX;
-			// A pair of zero writes no characters at all, so a point equal to the previous one
-			// leaves nothing in the output.
-			while (pair > 0)
+			// A pair of zero still writes one character, so a point equal to the previous one
+			// is kept in the output.
+			do
 			{
 				int digit = (int)(pair & 0x1F);
 				pair = (pair - digit) / 32;
@@ -41,6 +41,7 @@ internal sealed class PolylineCodec
 				}
 				stringBuilder.Append(Alphabet[digit]);
 			}
+			while (pair > 0);
 		}
 		return stringBuilder.ToString();
 	}

@@ -106,9 +106,9 @@ internal sealed class PowerQueryReader
 
             if (formulaText.Length > 0)
             {
-                // The item reader appends the ';' separator it stops on, so the last character is
+                // The item reader appends the ';' separator it stops on, so a trailing ';' is
                 // dropped before trimming.
-                var formula = formulaText.ToString(0, formulaText.Length - 1).Trim();
+                var formula = (formulaText[formulaText.Length - 1] == ';' ? formulaText.ToString(0, formulaText.Length - 1) : formulaText.ToString()).Trim();
                 if (!String.IsNullOrEmpty(formula))
                 {
                     if (iGotBauFormula && removeBauQuery(formula) == true)
@@ -506,7 +506,7 @@ internal sealed class PowerQueryReader
             {
                 // Line breaks before a comment are added only when the comment buffer is a
                 // separate buffer from the formula text.
-                i = skipSingleOrMultiLineComments(chars, i, inOpenCloseControl ? formulaText : comment, (object)formulaText == (object)comment);
+                i = skipSingleOrMultiLineComments(chars, i, inOpenCloseControl ? formulaText : comment, !inOpenCloseControl && (object)formulaText != (object)comment);
                 continue;
             }
 

@@ -206,9 +206,8 @@ internal sealed class PptxWorkbookWriter : ExporterBase
             array = oleObject.cebp();
             string text5 = afgv.caoq.aevw();
             text3 = null;
-            // Both this branch and the PPT-package branch set no embedded name in text2. That
-            // leaves the later write with a null entry name, so only the branches that set text2
-            // produce a named part.
+            // Both this branch and the PPT-package branch set no embedded name in text2. For
+            // those, a numbered name ending in text3 is generated further down.
             if (oleObject.cebt())
             {
                 text3 = StringTable.xjd(-301419340);
@@ -257,9 +256,13 @@ internal sealed class PptxWorkbookWriter : ExporterBase
                     text5 = afgv.caoq.aevx();
                 }
             }
+            if (string.IsNullOrEmpty(text2))
+            {
+                text2 = StringTable.xjd(-300968056) + StringTable.xjd(-301100637) + NumberFormatter.aped(oleObjectCounter++) + text3;
+            }
             placement.Tooltip = text5;
         }
-        if (array != null)
+        if (array != null && !oleObject.IsLink)
         {
             PackageWriter3.qpl(afgk, text2, array, 0, array.Length);
             string text6 = ExtensionParser.amca(text2);
@@ -1482,6 +1485,8 @@ internal sealed class PptxWorkbookWriter : ExporterBase
     private int nextSlideRelationshipId;
 
     private string slideTemplateXml;
+
+    private int oleObjectCounter = 1;
 
     private ArrayList sheetLayouts;
 }

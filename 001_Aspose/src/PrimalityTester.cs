@@ -431,7 +431,7 @@ internal static partial class PrimalityTester
         // Values below 32 are answered from a fixed bit mask.
         if (value < 32u)
         {
-            return ((1 << (int)value) & 545925292) != 0;
+            return ((1 << (int)value) & 2693408940L) != 0L;
         }
         // A zero bit for value % 30 rejects the value before any division.
         if (((1 << (int)(value % 30u)) & 2693408898L) == 0L)

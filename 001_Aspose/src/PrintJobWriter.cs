@@ -69,7 +69,7 @@ internal sealed class PrintJobWriter
 		closeDataSource.ApplyTo(writer);
 		DeferredItems endSession = new DeferredItems(CommandKind.EndSession, null);
 		endSession.ApplyTo(writer);
-		writer.WriteBytes(Encoding.UTF8.GetBytes("%!PS-Adobe-3.0\n"));
+		writer.WriteBytes(Encoding.UTF8.GetBytes("%%EOF\n"));
 	}
 
 	internal void WritePageSetup(float width, float height)

@@ -692,6 +692,7 @@ internal class PrintPageRenderer
 
 	protected virtual void PaginateArea(CellArea area, bool useArea, int areaIndex)
 	{
+		PageScaling.GetPrintableArea(this.sheet, out this.printableWidth, out this.printableHeight, this.paperWidth, this.paperHeight);
 		CellArea bounds = this.ResolveAreaBounds(area, useArea);
 		PageSetup pageSetup = this.sheet.GetPageSetup();
 		ArrayList rowBreaks = new ArrayList();
@@ -702,7 +703,7 @@ internal class PrintPageRenderer
 		this.CollectHorizontalBreaks(this.printableHeight, rowBreaks, checkRange);
 		this.CollectVerticalBreaks(this.printableWidth, columnBreaks, checkRange);
 		// Break collection above still sees the full printable size. The heading band is removed
-		// only afterwards, and this persists in the fields for this sheet.
+		// only afterwards, and this persists in the fields until the next area starts.
 		this.printableWidth -= this.headingSize.Width * this.scaleFactors[0];
 		this.printableHeight -= this.headingSize.Height * this.scaleFactors[1];
 		this.ComputeRowOffsets(rowBreaks, rowOffsets);
@@ -1342,7 +1343,7 @@ internal class PrintPageRenderer
 			double height = this.GetRowHeight(row);
 			height = FontSizeAdjuster.AdjustSize(height, this.book.DefaultStyle.Font, this.fontScaleFactors[1]);
 			used += height * this.scaleFactors[1];
-			if (used >= available)
+			if (used > available)
 			{
 				breaks.Add(row);
 				// The row that overflowed starts the next page, so its height seeds the new

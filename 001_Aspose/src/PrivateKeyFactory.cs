@@ -318,7 +318,7 @@ internal static class PrivateKeyFactory
 					{
 						byte[] seed = BodyBlock.FromObject(both[0]).GetOctets();
 						byte[] expanded = BodyBlock.FromObject(both[1]).GetOctets();
-						CipherInput key = CipherInput.FromEncoding(lookupKey, seed, CipherInput.CipherMode.Both);
+						CipherInput key = CipherInput.FromSeed(lookupKey, seed, CipherInput.CipherMode.Both);
 						if (!ArrayCopier.AreEqual(key.GetEncoded(), expanded))
 						{
 							throw new ArgumentException("seed hash mismatch for parameter set " + lookupKey.Name() + " (possible algorithm mismatch)");

@@ -43,7 +43,7 @@ internal sealed class ProductAccumulator : CalculationBase, ICursorSet, IRowCurs
             return true;
         }
         if (HasValue) {
-            if (value.IsNumber()) {
+            if (value.IsNumber() && !((NumberValue)(object)value).IsEmpty()) {
                 Total *= ((NumberValue)(object)value).GetDouble();
             } else {
                 HasValue = false;

@@ -40,7 +40,7 @@ internal sealed class BorderStyles
     {
         if (OutlineLevel > 15) { return false; }
         byte flags = 0;
-        if (cells.IsDefaultRowHeightMatched) { flags = WithVisible(flags, true); }
+        flags = WithVisible(flags, cells.IsDefaultRowHeightMatched);
         if (cells.IsDefaultRowHidden) { flags = WithHidden(flags, true); }
         if (Flags != flags) { return false; }
         if (ExtraFlags != 0) { return false; }

@@ -494,7 +494,12 @@ internal sealed class PropertyTable
             case 1:
             case 8:
                 {
-                    color = this.GetWorksheets().GetPalette().GetColorByIndex(value & 0xffffff);
+                    WorksheetCollection worksheets = this.GetWorksheets();
+                    if (worksheets == null)
+                    {
+                        return defaultColor;
+                    }
+                    color = worksheets.GetPalette().GetColorByIndex(value & 0xffffff);
                     // An empty palette entry is not cached, so a later call resolves it again.
                     if (color.IsEmpty)
                     {

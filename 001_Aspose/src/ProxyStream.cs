@@ -140,11 +140,11 @@ internal sealed class ProxyStream : Stream
 	public override int ReadByte()
 	{
 		int read = this.Read(this.singleByte, 0, 1);
-		if (read >= 0)
+		if (read > 0)
 		{
 			return (int)this.singleByte[0];
 		}
-		return read;
+		return -1;
 	}
 
 	public override long Seek(long offset, SeekOrigin origin)

@@ -88,6 +88,12 @@ internal sealed class QuadrantBorderShape : ShapeBase
 		System.Drawing.RectangleF rectangleF = new System.Drawing.RectangleF(p5.X, p5.Y, point2.X - p5.X, p6.Y - p5.Y);
 		base.Draw(rectangleF);
 		GraphicsCanvas.RestoreState(state);
+		pattern?.Dispose();
+		brush2?.Dispose();
+		brush3?.Dispose();
+		brush4?.Dispose();
+		brush5?.Dispose();
+		path.Dispose();
 	}
 
 	/// <summary>

@@ -261,8 +261,9 @@ internal sealed class QueryTableBuilder
 					this.queryTable.UnboundColumnsLeft = reader.ReadValueInt(1);
 				}
 			}
+			reader.ResetToRoot();
 		}
-		// Unlike ReadQueryTable, this does not reset to the element after the attribute loop
+		// Like ReadQueryTable, this resets to the element after the attribute loop
 		// before the empty-element check.
 		if (reader.IsEmptyElement())
 		{

@@ -469,7 +469,7 @@ internal sealed class QueryTableReader
 				int nameLength = BitConverter.ToInt16(recordData, nameOffset);
 				// A flag byte of 1 means two bytes per character, so the name's byte length is
 				// doubled.
-				if (recordData[offset + 2] == 1)
+				if (recordData[nameOffset + 2] == 1)
 				{
 					nameLength += nameLength;
 				}

@@ -87,9 +87,21 @@ internal sealed class QuotedPrintableCodec
 			}
 			current = next;
 		}
-		// The last character is written as is, with no escape check, because the loop only handles
-		// characters that have a successor.
-		writer.Write(current);
+		// The loop only handles characters that have a successor, so the last character is
+		// checked here.
+		if (current == ' ')
+		{
+			writer.Write(StringTable.xjd(-301243680));
+		}
+		else if ((current < '!' || current == '\u007f' || current == '=') && current != '\r' && current != '\n')
+		{
+			string text = Convert.ToString((int)current, 16);
+			writer.Write((current < '\u0010' ? StringTable.xjd(-301243671) : StringTable.xjd(-301352423)) + text);
+		}
+		else
+		{
+			writer.Write(current);
+		}
 		writer.Flush();
 	}
 
@@ -242,6 +254,7 @@ internal sealed class QuotedPrintableCodec
 			}
 			writer.Flush();
 		}
+		writer.Flush();
 		stream.Position = 0L;
 		return stream;
 	}
@@ -308,7 +321,10 @@ internal sealed class QuotedPrintableCodec
 		{
 			writer.Write(QuotedPrintableCodec.HexToString(stringBuilder.ToString(), encoding.WebName));
 		}
-		QuotedPrintableCodec.WriteCharacter(current, reader, writer, encoding);
+		if (current != '\uffff')
+		{
+			QuotedPrintableCodec.WriteCharacter(current, reader, writer, encoding);
+		}
 		return false;
 	}
 
@@ -316,7 +332,7 @@ internal sealed class QuotedPrintableCodec
 	{
 		// A line break followed by a space and then a non-space becomes a plain line break. Two
 		// spaces collapse into a single space with no line break.
-		if ((current == '\r' && reader.Read() == '\n') || current == '\n')
+		if ((current == '\r' && reader.Peek() == '\n' && reader.Read() == '\n') || current == '\n')
 		{
 			int next = reader.Read();
 			if (next == -1)
@@ -346,7 +362,7 @@ internal sealed class QuotedPrintableCodec
 					QuotedPrintableCodec.DecodeEscape('=', reader, writer, encoding);
 					return;
 				}
-				writer.Write((char)following);
+				QuotedPrintableCodec.WriteCharacter((char)following, reader, writer, encoding);
 				return;
 			}
 			writer.Write('\r');
@@ -356,7 +372,7 @@ internal sealed class QuotedPrintableCodec
 				QuotedPrintableCodec.DecodeEscape('=', reader, writer, encoding);
 				return;
 			}
-			writer.Write((char)next);
+			QuotedPrintableCodec.WriteCharacter((char)next, reader, writer, encoding);
 			return;
 		}
 		writer.Write(current);

@@ -87,7 +87,7 @@ internal struct RadialLabelLayout
             if (j == pointCount - 1)
             {
                 point = points.ItemAt(0);
-                if (point != null && !point.bcib())
+                if (point != null && !point.bcib() && !point.bciz())
                 {
                     double firstOffset = Math.Abs(point.bcio() - minimum);
                     double firstDistance = radius * firstOffset / (maximum - minimum);
@@ -170,6 +170,8 @@ internal struct RadialLabelLayout
         {
             brush?.Dispose();
         }
-        context.DrawPolygon(LineDrawer.CreatePen(series.aqev()), array);
+        LinePen outlinePen = LineDrawer.CreatePen(series.aqev());
+        context.DrawPolygon(outlinePen, array);
+        outlinePen.Dispose();
     }
 }

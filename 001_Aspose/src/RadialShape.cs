@@ -143,6 +143,7 @@ internal sealed class RadialShape : ShapeBase
 			}
 			base.lef();
 			buce.RestoreState(state);
+			fillPath.Dispose();
 		}
 	}
 }

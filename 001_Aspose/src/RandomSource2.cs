@@ -40,7 +40,7 @@ internal sealed class RandomSource2
 		{
 			return minValue;
 		}
-		long num = maxValue - minValue;
+		long num = (long)maxValue - minValue;
 		uint num2;
 		while (true)
 		{

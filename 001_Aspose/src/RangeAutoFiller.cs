@@ -287,9 +287,9 @@ internal sealed class RangeAutoFiller
 				if (list.Count == 0)
 				{
 					item.ComputeStep();
-					// An item with no later match ends the whole pass at once; items after it are
-					// not grouped.
-					return;
+					// An item with no later match steps on its own; grouping goes on with the
+					// items after it.
+					continue;
 				}
 				if (list.Count == 1)
 				{
@@ -425,8 +425,8 @@ internal sealed class RangeAutoFiller
 	}
 
 	/// <summary>
-	/// A forward fill repeats the items until the destination is full; a reverse fill makes one
-	/// backward pass over the items and can leave leading cells unfilled.
+	/// A forward fill repeats the items until the destination is full; a reverse fill repeats the
+	/// items backwards until the destination is full.
 	/// </summary>
 	private void FillCyclic(List<NumericStepValue> src)
 	{
@@ -447,8 +447,12 @@ internal sealed class RangeAutoFiller
 			}
 			return;
 		}
-		for (int i = src.Count - 1; i >= 0; i--)
+		for (int i = src.Count - 1; ; i--)
 		{
+			if (i < 0)
+			{
+				i = src.Count - 1;
+			}
 			NumericStepValue item2 = src[i];
 			Cell cell2 = this.PreviousCell();
 			if (cell2 == null)

@@ -230,6 +230,11 @@ internal sealed class RangeCursor : CursorBase
             if ((this.layoutFlags & 2048) != 0)
             {
                 this.position = this.firstFound;
+                if ((this.layoutFlags & 16384) != 0)
+                {
+                    this.currentColumn = this.column - this.offsets[this.position];
+                }
+                this.currentValue = this.grid.tzt(this.position, this.currentColumn);
                 return true;
             }
             if (this.position == this.firstFound)
@@ -817,7 +822,7 @@ internal sealed class RangeCursor : CursorBase
                 }
                 return NumberValue.aiuh;
             }
-            return this.FillFromRow(values, thj, context, style, this.length);
+            return this.FillFromRow(values, this.length < 2 ? this.currentValue : thj, context, style, this.length);
         }
         return base.FillDense(values, context, style);
     }
@@ -997,6 +1002,7 @@ internal sealed class RangeCursor : CursorBase
         // grid's lines, has nothing to read.
         if (this.column >= this.columnLimit || this.column < 0 || this.start <= -this.length || this.start >= this.grid.tzt())
         {
+            this.currentValue = thj;
             this.MarkEmpty();
             return;
         }
@@ -1018,6 +1024,7 @@ internal sealed class RangeCursor : CursorBase
             }
             if (this.currentColumn < 0 || this.currentColumn >= this.grid.tzt(this.position))
             {
+                this.currentValue = thj;
                 this.MarkEmpty();
                 return;
             }

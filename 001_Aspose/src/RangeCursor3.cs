@@ -48,6 +48,7 @@ internal sealed class RangeCursor3 : IndexSelectorBase {
         }
         currentIndex = position + 1;
         if (currentIndex == indices.Length) {
+            currentColumn = currentColumn == rowLastColumn ? -1 : -2;
             row++;
             if (row > rangeLimit) {
                 return false;

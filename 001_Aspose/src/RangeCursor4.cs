@@ -6,7 +6,7 @@ internal sealed partial class RangeCursor4 : IStatusSource
 {
     /// <summary>
     /// Slot numbers here match selected and the index taken by IsSelected and GetSelection. Load
-    /// fills slots 0, 2, 3 and 4, and Advance skips any slot left null.
+    /// fills slots 0 to 4, and Advance skips any slot left null.
     /// </summary>
     private readonly ISelectionCursor[] cursors = new ISelectionCursor[5];
     private readonly int flags;
@@ -30,6 +30,7 @@ internal sealed partial class RangeCursor4 : IStatusSource
         // Setting maximum to 0 makes the first IsValid call run the initial Advance instead of
         // reporting the end.
         maximum = 0;
+        minimum = -1;
         selected.SetAll(false);
         // Each kind is enabled only when every bit of its mask is set: bits 1 and 2 for
         // conditional formats, bits 4 and 8 for validations.
@@ -40,7 +41,7 @@ internal sealed partial class RangeCursor4 : IStatusSource
         }
         if ((flags & 12) == 12)
         {
-            cursors[0] = (new AreaCursor(new ValidationRangeList(worksheet.ciyw)));
+            cursors[1] = (new AreaCursor(new ValidationRangeList(worksheet.ciyw)));
         }
         // Bit 16 alone gives a cursor over shape top-left keys. Adding bit 32 sorts whole shape
         // areas instead; bits 128 and 512 do the same for the next two kinds.
@@ -885,6 +886,7 @@ internal sealed partial class RangeCursor4 : IStatusSource
         {
             index = -1;
             keys = new long[keyList.Count()];
+            indexes = new int[keys.Length];
             keys[0] = keyList.GetKey(0);
             int groupCount;
             int position;

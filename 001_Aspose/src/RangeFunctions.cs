@@ -1819,11 +1819,19 @@ internal sealed partial class RangeFunctions
 						}
 					}
 				}
-				// The returned gap is positive and read by callers as an exact-match position of
-				// gap-1.
-				if (gap < count)
+				// A trailing gap after contiguous stored entries is handled like the gaps in the
+				// loop: gap+1 for an exact match, otherwise a candidate at gap.
+				if (inGap && gap < count)
 				{
-					return gap;
+					if (zeroComparison == 0)
+					{
+						return gap + 1;
+					}
+					if (bestIndex < 0 || criteria.rxf(zero, best) < 0 == larger)
+					{
+						bestIndex = gap;
+						best = zero;
+					}
 				}
 			}
 		}

@@ -88,6 +88,7 @@ internal sealed class RangeIndexSet : ExpressionBase
 		rowEnd = src.rowEnd;
 		columnIndex = src.columnIndex;
 		cursorRow = src.cursorRow;
+		cursor = src.cursor;
 		firstEntry = src.firstEntry;
 		lastEntry = src.lastEntry;
 		firstFound = src.firstFound;
@@ -444,6 +445,7 @@ internal sealed class RangeIndexSet : ExpressionBase
 						cursor--;
 					}
 				}
+				currentValue = ResolveToken(entries.GetEntryAt(firstEntry), columnIndex);
 				lastEntry = firstEntry;
 				lastFound = firstFound;
 				cursorRow = firstFound;

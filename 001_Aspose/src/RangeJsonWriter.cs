@@ -108,17 +108,34 @@ internal sealed class RangeJsonWriter
         {
             writer.WriteLine();
         }
+        // The last row that produces an entry; trailing blank rows produce none when skipped.
+        int lastWritten = lastRow;
+        if (options.SkipEmptyRows)
+        {
+            while (lastWritten > rowIndex)
+            {
+                Row candidate = cells.Rows.FindRow(lastWritten, true, false, false);
+                if (candidate != null && !candidate.IsBlank)
+                {
+                    break;
+                }
+                lastWritten--;
+            }
+        }
         for (; rowIndex <= lastRow; rowIndex++)
         {
             Row row = cells.Rows.FindRow(rowIndex, true, false, false);
             // Missing or blank rows become a bare null entry, or vanish when empty rows are
-            // skipped; that entry always ends in a comma, even on the last row.
+            // skipped; that entry ends in a comma unless it is the last entry written.
             if (row == null || row.IsBlank)
             {
                 if (!options.SkipEmptyRows)
                 {
                     writer.Write(emptyRow);
-                    writer.Write(',');
+                    if (rowIndex != lastWritten)
+                    {
+                        writer.Write(',');
+                    }
                     if (indented)
                     {
                         writer.WriteLine();
@@ -223,13 +240,16 @@ internal sealed class RangeJsonWriter
                 writer.WriteLine();
             }
             string closing = (options.hasHeaderRow ? "]}" : "}");
-            // The closing comma is left out only for the last row of the range; a blank last row
-            // never reaches this point and so never writes this close.
-            if (rowIndex != lastRow)
+            // The closing comma is left out only for the last row that writes an entry.
+            if (rowIndex != lastWritten)
             {
                 closing += ",";
             }
-            writer.WriteLine(options.indent + closing);
+            writer.Write(options.indent + closing);
+            if (indented)
+            {
+                writer.WriteLine();
+            }
         }
         // Custom workbook properties are appended after the last row and before the closing
         // bracket.

@@ -65,8 +65,9 @@ internal sealed class RangeReference2
         cachedArray = value.GetReference(context, ArrayFormulaHelpers.GetKindFlags(ValueKind6.Array) | 1);
         if (ArrayFormulaHelpers.IsErrorArray(cachedArray))
         {
-            ((ArgumentBase)cachedArray).Release(true);
             error = cachedArray.GetValue(0, 0);
+            ((ArgumentBase)cachedArray).Release(true);
+            cachedArray = null;
             return -1;
         }
 
@@ -176,6 +177,7 @@ internal sealed class RangeReference2
         if (ArrayFormulaHelpers.IsErrorArray(values))
         {
             error = values.GetValue(0, 0);
+            ((ArgumentBase)values).Release(true);
             return false;
         }
 
@@ -185,6 +187,7 @@ internal sealed class RangeReference2
         if (values.IsSingle())
         {
             value = values.GetValue(0, 0).GetTarget(context);
+            ((ArgumentBase)values).Release(true);
             if (value.IsMissing())
             {
                 return true;
@@ -232,7 +235,7 @@ internal sealed class RangeReference2
         style.SetBackground(ErrorValue.ValueError);
         style.SetBorder(true, null);
         numbers = new double[values.Count()];
-        value = values.FillNumbers(numbers, context, new GraphicStyleFlags());
+        value = values.FillNumbers(numbers, context, style);
         if (value.IsError())
         {
             error = value;

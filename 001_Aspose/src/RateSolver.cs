@@ -209,7 +209,7 @@ internal sealed class RateSolver : RootFinder
                 return true;
             }
 
-            if (e[1] < 0.0 || e[0] < e[1])
+            if (e[1] < 0.0 || c < e[1])
             {
                 e[0] = CandidateRoot;
                 e[1] = c;

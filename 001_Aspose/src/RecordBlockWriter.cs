@@ -104,6 +104,7 @@ internal sealed class RecordBlockWriter : TaggedBlock
 					buffer[offset + 3] = 0;
 					if (bytes == null)
 					{
+						offset += 4;
 						continue;
 					}
 					// The offset is left on the flag byte, which is why needed includes one extra
@@ -135,7 +136,7 @@ internal sealed class RecordBlockWriter : TaggedBlock
 								space--;
 								// This keeps a chunk boundary on an even count for this encoding
 								// case, so a block never ends halfway through a character pair.
-								if (isCompressed && space % 2 != 0)
+								if (!isCompressed && space % 2 != 0)
 								{
 									space--;
 								}

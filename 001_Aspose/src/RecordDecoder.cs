@@ -48,7 +48,7 @@ internal sealed class RecordDecoder
 			// The order matters: the nonce, then the context, then the body. A different order
 			// gives a different tag.
 			channel.Write(nonce, 0, nonce.Length);
-			channel.Read(context, 0, context.Length);
+			channel.Write(context, 0, context.Length);
 			body.WriteTo(new StreamSink(channel));
 			byte[] tag = channel.Buffer();
 			if (ArrayCopier.acrq(tag, expectedTag))

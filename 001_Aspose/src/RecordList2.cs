@@ -52,10 +52,10 @@ internal sealed class RecordList2 : IItemCollection
 
     public CellText FindByName(string text)
     {
-        // Searches from the end, so the latest item with that text wins. A null slot here throws.
+        // Searches from the end, so the latest item with that text wins. Null slots are skipped.
         for (int index = items.Count - 1; index > -1; index--)
         {
-            if (((CellText)items[index]).Text == text)
+            if (items[index] != null && ((CellText)items[index]).Text == text)
             {
                 return (CellText)items[index];
             }

@@ -92,6 +92,7 @@ internal sealed class RecordReader4
 
             case FormatCode.LENGTH_DELIMITED:
                 int g = this.ReadRawVarint32();
+                this.EnsureAvailable(g);
                 this.Position += g;
                 break;
 

@@ -69,11 +69,9 @@ internal sealed class RecordTableBuilder : IDisposable
     public void EncodeRecord(string type, CodeWordBlock[] infos)
     {
         // type
-        this.archiveBuffer.SetLength(0);
-        this.archiveStreamWriter.Write(type);
-        this.archiveStreamWriter.Flush();
+        int typeLength = encoding.GetByteCount(type ?? string.Empty);
         // The name length is stored in one byte, so its UTF-8 form may be at most 255 bytes.
-        if (this.archiveBuffer.Length > 255) throw new ArgumentException(null, StringTable.xjd(-301269777));
+        if (typeLength > 255) throw new ArgumentException(null, StringTable.xjd(-301269777));
         uint length = 0;
         byte header = 0;
 
@@ -135,7 +133,11 @@ internal sealed class RecordTableBuilder : IDisposable
         }
         // Check before the record is appended, so one block never grows past 65535 bytes including
         // its 192-byte header.
-        this.RemainingCapacityCheck((uint)(1 + this.archiveBuffer.Length + this.imageArchiveBuffer.Length));
+        this.RemainingCapacityCheck((uint)(1 + typeLength + this.imageArchiveBuffer.Length));
+
+        this.archiveBuffer.SetLength(0);
+        this.archiveStreamWriter.Write(type);
+        this.archiveStreamWriter.Flush();
 
         // Offsets are stored as ushort, which relies on the capacity check keeping block positions
         // under 65536.

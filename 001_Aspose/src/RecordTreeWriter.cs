@@ -98,8 +98,8 @@ internal sealed class RecordTreeWriter : PartWriterBase
                 {
                     writer.WriteEscapedAttribute(StringTable.GetString(-301284531), cell.GetCaption());
                 }
-                // Values are written as raw text. Numbers go through NumberFormatter, and other
-                // text values are written as they stand.
+                // Values are written as raw text. Numbers go through NumberFormatter, Text cell
+                // values are escaped, and other text values are written as they stand.
                 writer.WriteRawText(NumberFormatter.FormatInt(integerCell.Value));
                 break;
             case ValueKind3.Index:
@@ -115,7 +115,7 @@ internal sealed class RecordTreeWriter : PartWriterBase
                 TextCell textCell = cell as TextCell;
                 writer.WriteSimpleElement(StringTable.GetString(-301457276));
                 writer.WriteEscapedAttribute(StringTable.GetString(-301284531), cell.GetCaption());
-                writer.WriteRawText(textCell.Title);
+                writer.WriteText(textCell.Title);
                 break;
             case ValueKind3.Boolean:
                 BooleanValue2 booleanCell = cell as BooleanValue2;

@@ -60,7 +60,7 @@ internal sealed class RectangleHelper
 			Metafile metafile = (Metafile)A_0;
 			MetafileHeader metafileHeader = metafile.GetMetafileHeader();
 			int width = (int)Math.Round((double)(num * (float)metafile.Width / metafileHeader.DpiX * 100f), 0, MidpointRounding.ToEven);
-			int height = (int)Math.Round((double)(num * (float)metafile.Height / metafileHeader.DpiX * 100f), 0, MidpointRounding.ToEven);
+			int height = (int)Math.Round((double)(num * (float)metafile.Height / metafileHeader.DpiY * 100f), 0, MidpointRounding.ToEven);
 			return new Bitmap(A_0, width, height);
 		}
 		return new Bitmap(A_0, A_1, A_2);

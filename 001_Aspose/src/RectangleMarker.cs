@@ -15,8 +15,8 @@ internal sealed class RectangleMarker : ShapeBase
         points = new PointF[4];
         points[0] = new PointF(left, top);
         points[1] = new PointF(left + width, top);
-        points[3] = new PointF(left + width, top + height);
-        points[2] = new PointF(left, top + height);
+        points[2] = new PointF(left + width, top + height);
+        points[3] = new PointF(left, top + height);
         GraphicsPath graphicsPath = new GraphicsPath();
         graphicsPath.AddPolygon(points);
         return graphicsPath;

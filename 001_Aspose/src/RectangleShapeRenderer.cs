@@ -41,6 +41,7 @@ internal sealed class RectangleShapeRenderer : ShapeBase
 		}
 		base.lef();
 		GraphicsCanvas.RestoreState(graphicsState);
+		path.Dispose();
 	}
 
 	internal override void lyf(RectangleF bounds)

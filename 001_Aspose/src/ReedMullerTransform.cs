@@ -232,8 +232,8 @@ internal static class ReedMullerTransform
 		int[] span = new int[length];
 		InitBasis(basis, fieldBits);
 		ExpandLinear(span, basis, fieldBits - 1);
-		bits[0] ^= (byte)(1 ^ BitPacking.GetLow16(-values[0] >> 15));
-		bits[0] ^= (byte)(1 ^ BitPacking.GetLow16(-values[length] >> 15));
+		bits[0] ^= (byte)(1 ^ Math.Abs(-values[0] >> 15));
+		bits[0] ^= (byte)(1 ^ Math.Abs(-values[length] >> 15));
 		for (int j = 1; j < length; j++)
 		{
 			// Every span entry is even, so span[j] ^ 1 is span[j] + 1; positions must map into

@@ -267,7 +267,7 @@ internal sealed class ReferenceExpression : ExpressionBase2
             {
                 if (cache.sok() == context.adrq ||
                      (!area.wtt(cache.sok())
-                       && !area.wtj(context.adrq)))
+                       && !area.wtt(context.adrq)))
                 {
                     return false;
                 }
@@ -1203,7 +1203,7 @@ internal sealed class ReferenceExpression : ExpressionBase2
     /// </summary>
     public override FormulaValue2 OffsetRows(int[] dims, EvalContext3 context, int compatibilityFlags)
     {
-        if (ArrayFormulaHelpers.bqod(compatibilityFlags) == ValueKind6.Reference || area.wtp()) 
+        if (ArrayFormulaHelpers.bqoc(compatibilityFlags) || area.wtp()) 
         {
             dims[0] = 1;
             return this;

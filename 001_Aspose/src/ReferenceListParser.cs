@@ -12,7 +12,7 @@ internal sealed class ReferenceListParser
     internal static void LoadReferences(string str, string flPath, LocaleDictionary madLst)
     {
 
-        string[] parts = FindMatches(str, "//idap");
+        string[] parts = FindMatches(str, "(?s)//idap.*?(?=//idap|\\z)");
         string str1;
         string abs, path, str4;
         foreach (string part in parts)

@@ -1197,7 +1197,7 @@ internal class ReferenceShiftRule : FormulaTokenVisitor
 					}
 				}
 			}
-			else if (this.columnShift != 0 && (range.wtb() != 0 || range.wtg() != this.buxw.ReadInt16()) && (region.cbll(range.wtc()) && region.cblo(range.wth())))
+			else if (this.columnShift != 0 && (range.wtb() != 0 || range.wtg() != this.buxw.ReadInt16()) && (region.cblo(range.wtc()) && region.cblo(range.wth())))
 			{
 				firstRow = range.wtb() + this.columnShift;
 

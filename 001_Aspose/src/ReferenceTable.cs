@@ -247,7 +247,7 @@ internal sealed class ReferenceTable : IItemCollection
 
 	internal bool HasFlaggedEntries()
 	{
-		for (int i = 0; i < count; i++)
+		for (int i = 0; i < items.Length; i++)
 		{
 			if (items[i] != null && items[i].IsError())
 			{
@@ -328,11 +328,11 @@ internal sealed class ReferenceTable : IItemCollection
 					item.Position = counts[i];
 					item.Extra = count;
 					map[i] = count;
-					count++;
 					if (count != i)
 					{
 						moved += item.Position;
 					}
+					count++;
 				}
 			}
 			CellText[] newItems = new CellText[list.Count + 16];
@@ -388,8 +388,8 @@ internal sealed class ReferenceTable : IItemCollection
 					count++;
 					map[k] = target;
 					item.Extra = target;
-					items[target] = item;
 					items[k] = null;
+					items[target] = item;
 					target++;
 				}
 			}

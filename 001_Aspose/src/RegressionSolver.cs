@@ -152,7 +152,7 @@ internal sealed class RegressionSolver
 			}
 		}
 		double[][] inverse = InvertMatrix(MultiplyMatrices(Transpose(design), design));
-		for (int row = 0; row < inverse.Length; row++)
+		for (int row = 0; inverse != null && row < inverse.Length; row++)
 		{
 			for (int col = 0; col < inverse[row].Length; col++)
 			{
@@ -190,7 +190,7 @@ internal sealed class RegressionSolver
 		{
 			result[i] = new object[columnCount + 1];
 		}
-		// The mean of y is used only for the regression sum of squares.
+		// The mean of y is computed here but not used in the sums of squares.
 		double meanY = 0.0;
 		for (int i = 0; i < rowCount; i++)
 		{
@@ -252,31 +252,15 @@ internal sealed class RegressionSolver
 		for (int i = 0; i < rowCount; i++)
 		{
 			residualSum += (knownY[i] - predicted[i]) * (knownY[i] - predicted[i]);
-			regressionSum += (meanY - predicted[i]) * (meanY - predicted[i]);
+			regressionSum += predicted[i] * predicted[i];
 		}
 		// No adjustment is made for zero coefficients here, unlike RegressionReport.
-		double degreesOfFreedom = rowCount - columnCount - 1;
+		double degreesOfFreedom = rowCount - columnCount;
 		double variance = residualSum / degreesOfFreedom;
 		double standardError = Math.Sqrt(variance);
 		result[2][1] = standardError;
-		double[][] design = new double[knownX.Length][];
-		for (int point = 0; point < knownX.Length; point++)
-		{
-			design[point] = new double[knownX[point].Length + 1];
-			for (int col = 0; col < knownX[point].Length + 1; col++)
-			{
-				if (col == 0)
-				{
-					design[point][col] = 1.0;
-				}
-				else
-				{
-					design[point][col] = knownX[point][col - 1];
-				}
-			}
-		}
-		double[][] inverse = InvertMatrix(MultiplyMatrices(Transpose(design), design));
-		for (int row = 0; row < inverse.Length; row++)
+		double[][] inverse = InvertMatrix(MultiplyMatrices(Transpose(knownX), knownX));
+		for (int row = 0; inverse != null && row < inverse.Length; row++)
 		{
 			for (int col = 0; col < inverse[row].Length; col++)
 			{

@@ -91,6 +91,8 @@ sealed class RenderSettings2 : ICloneable
         c.SetOuterShadow(this.GetOuterShadow());
         c.SetOuterGlow(this.GetOuterGlow());
         c.SetSoftEdge(this.GetSoftEdge());
+        c.Opacity = this.Opacity;
+        c.SetOffsetValue(this.GetOffsetValue());
         return c;
     }
 

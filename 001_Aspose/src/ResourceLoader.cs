@@ -29,8 +29,8 @@ internal sealed class ResourceLoader
     /// </summary>
     public bool ReadFrom(int length, BinaryReader br)
     {
-        br.Read(buffer, offset, length);
-        offset += length;
+        int read = br.Read(buffer, offset, length);
+        offset += read;
         return offset == buffer.Length;
     }
 

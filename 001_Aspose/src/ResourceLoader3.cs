@@ -22,7 +22,8 @@ internal sealed class ResourceLoader3
 	/// </summary>
 	internal static byte[][] DecryptBytePair(string firstName, string secondName)
 	{
-		ZipArchive archive = ZipArchive.Open(GetManifestStream(StringTable.xjd(-301236925)));
+		using Stream data = GetManifestStream(StringTable.xjd(-301236925));
+		using ZipArchive archive = ZipArchive.Open(data);
 		byte[][] array = new byte[2][];
 		if (firstName != null)
 		{

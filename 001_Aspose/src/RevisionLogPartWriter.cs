@@ -296,6 +296,11 @@ internal sealed class RevisionLogPartWriter : PartWriterBase
 		{
 			writer.WriteEscapedAttribute("datatype", dataType);
 		}
+		// This attribute is written before the child elements.
+		if (isFlagged)
+		{
+			writer.WriteEscapedAttribute("rejected", "1");
+		}
 		if (cell.bwad == ValueKind5.Formula)
 		{
 			if (formatOptions == null)
@@ -339,12 +344,6 @@ internal sealed class RevisionLogPartWriter : PartWriterBase
 		else if (cellText != null)
 		{
 			WriteContent(writer, cellText, context.camw);
-		}
-		// This attribute is written after the child elements. It is valid only if
-		// WriteEscapedAttribute can still reach the cell element at that point.
-		if (isFlagged)
-		{
-			writer.WriteEscapedAttribute("rejected", "1");
 		}
 		writer.WriteFullEndElement();
 	}

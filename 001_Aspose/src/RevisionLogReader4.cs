@@ -433,6 +433,10 @@ internal sealed class RevisionLogReader4
                     this.stream.Skip(this.recordLength);
                     reading = false;
                     break;
+                default:
+                    this.recordLength = this.stream.ReadInt();
+                    this.stream.Skip(this.recordLength);
+                    break;
             }
         }
         return insertDelete;
@@ -475,6 +479,10 @@ internal sealed class RevisionLogReader4
                     this.recordLength = this.stream.ReadInt();
                     this.stream.Skip(this.recordLength);
                     reading = false;
+                    break;
+                default:
+                    this.recordLength = this.stream.ReadInt();
+                    this.stream.Skip(this.recordLength);
                     break;
             }
         }

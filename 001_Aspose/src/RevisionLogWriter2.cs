@@ -242,7 +242,7 @@ internal sealed class RevisionLogWriter2 : RecordWriterBase
     /// </summary>
     internal static int WriteFontTable(byte[] data, int offset, Font[] fonts)
     {
-        int pos = 0;
+        int pos = offset;
         if (fonts == null || fonts.Length == 0)
         {
             return pos;
@@ -316,8 +316,9 @@ internal sealed class RevisionLogWriter2 : RecordWriterBase
             }
             pos += 4;
             RecordBase.Write(data, pos, font.GetColor(), 32767, font.ColorData.GetTint());
+            pos += 8;
         }
-        return offset + fonts.Length * 100;
+        return pos;
     }
 
     /// <summary>

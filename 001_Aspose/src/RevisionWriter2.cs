@@ -613,9 +613,8 @@ internal sealed class RevisionWriter2
 		{
 		case ValueKind5.Boolean:
 			this.buffer[e] = 1;
-			// The boolean byte is inverted: true is stored as 0 and false as 1, after a leading
-			// type byte of 1.
-			this.buffer[e + 1] = (byte)(!(bool)c.bwae ? 1 : 0);
+			// The boolean byte stores true as 1 and false as 0, after a leading type byte of 1.
+			this.buffer[e + 1] = (byte)((bool)c.bwae ? 1 : 0);
 			e += 2;
 			break;
 		case ValueKind5.Error:
@@ -829,13 +828,13 @@ internal sealed class RevisionWriter2
 	private void WriteComment(Aspose.Cells.Revisions.RevisionCellComment c)
 	{
 		byte[] bytes = StringCodec.acha(c.chjc());
-		// The buffer holds 53 fixed bytes, the encoded text, and 2 trailing bytes. The length byte
-		// at offset 2 keeps only the low eight bits of (total - 4).
+		// The buffer holds 53 fixed bytes, the encoded text, and 2 trailing bytes. The two-byte
+		// length field at offset 2 holds (total - 4).
 		byte[] array = new byte[53 + bytes.Length + 2];
 		int num = 0;
 		array[num] = 28;
 		array[num + 1] = 0;
-		array[num + 2] = (byte)(array.Length - 4);
+		Array.Copy(BitConverter.GetBytes(array.Length - 4), 0, array, num + 2, 2);
 		num += 4;
 		RevisionRecord record = new RevisionRecord(c);
 		num = record.WriteAt(array, num);

@@ -102,6 +102,11 @@ internal sealed class RichTextCodeParser : PathResolverBase
                 resolverContext.ApplyFont(family);
             }
 
+            if (position == code.Length)
+            {
+                position--;
+            }
+
             break;
         }
         default:

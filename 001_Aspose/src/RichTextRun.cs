@@ -37,7 +37,7 @@ internal sealed class RichTextRun
                 {
                     if (position > text.Length)
                     {
-                        RichTextRun.AddIndexedRun(arrayList, text, 0, text.Length - 1, fontIndex, workbook);
+                        RichTextRun.AddIndexedRun(arrayList, text, 0, text.Length, fontIndex, workbook);
                         return arrayList;
                     }
                     RichTextRun.AddRun(arrayList, text, 0, position, defaultFont, workbook);

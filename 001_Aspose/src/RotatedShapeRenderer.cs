@@ -14,6 +14,8 @@ internal sealed class RotatedShapeRenderer : ShapeBase
             path.AddRectangle(shapeObject.GetRectangle());
             System.Drawing.Brush brush = BrushFactory2.GetFillBrush(shapeObject.GetLeftHandle(), path);
             graphics.FillRectangle(brush, shapeObject.GetRectangle());
+            brush.Dispose();
+            path.Dispose();
         }
         if (!shapeObject.GetRightHandle().IsHidden())
         {
@@ -25,6 +27,7 @@ internal sealed class RotatedShapeRenderer : ShapeBase
             shapeObject.GetRightHandle().SetEndArrow(ArrowKind.None);
             LinePen pen = BrushFactory2.CreateLinePen(shapeObject.GetRightHandle());
             graphics.DrawRectangle(pen, shapeObject.GetLeft(), shapeObject.GetTop(), shapeObject.GetWidth(), shapeObject.GetHeight());
+            pen.Dispose();
             shapeObject.GetRightHandle().SetBeginArrow(beginArrow);
             shapeObject.GetRightHandle().SetEndArrow(endArrow);
         }

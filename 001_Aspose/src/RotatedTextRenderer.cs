@@ -135,7 +135,7 @@ internal sealed class RotatedTextRenderer : ChartLegend
         textSize = TextLayout.MeasureText(chart.Mode(), text, 255, this.Element.Font(), size, this.HorizontalAlignment(), this.VerticalAlignment(), this.TextRotation(), this.GetCanvas().GetChart().IsEnabled());
         return textSize;
       }
-      if (textOptions != null && CharacterClass.NeedsComplexShaping(text) && FontCatalog.Instance().SupportsText(textOptions.FarEastName, this.Element.Font().Style, text))
+      if (textOptions != null && (CharacterClass.NeedsComplexShaping(text) || textOptions.Spacing > 0.0) && FontCatalog.Instance().SupportsText(textOptions.FarEastName, this.Element.Font().Style, text))
       {
         PenStyle alignment = new PenStyle();
         alignment.SetHorizontal(TextLayout.ToStringAlignment(this.HorizontalAlignment()));

@@ -224,7 +224,7 @@ internal sealed class RoundCornerRectangleShape : ShapeBase
                 if (num7 > 0f && num9 > 0f)
                 {
                     graphicsPath.AddArc(num2 + width - 2f * num7, num + height - 2f * num7, num7 * 2f, num7 * 2f, 0f, 90f);
-                    graphicsPath.AddLine(num2 + width - num7, num + height, num2 + width - num11, num + height);
+                    graphicsPath.AddLine(num2 + width - num7, num + height, num2 + num8 + num7, num + height);
                     graphicsPath.AddArc(num2 + num8, num + height - 2f * num7, 2f * num7, 2f * num7, 90f, 90f);
                     graphicsPath.AddLine(num2 + width - (width - num8), num + height - num7, num2 + width - (width - num8), num + height - (num3 - num6));
                     graphicsPath.AddLine(num2 + width - (width - num8), num + height - (num3 - num6), num2, num + height - (num3 - num6));
@@ -273,7 +273,7 @@ internal sealed class RoundCornerRectangleShape : ShapeBase
                 if (num7 > 0f && num9 > 0f)
                 {
                     graphicsPath.AddArc(num2 + width - 2f * num7, num, num7 * 2f, num7 * 2f, 0f, -90f);
-                    graphicsPath.AddLine(num2 + width - num7, num, num2 + width - num11, num);
+                    graphicsPath.AddLine(num2 + width - num7, num, num2 + num8 + num7, num);
                     graphicsPath.AddArc(num2 + num8, num, 2f * num7, 2f * num7, 270f, -90f);
                     graphicsPath.AddLine(num2 + width - (width - num8), num + num7, num2 + width - (width - num8), num + (num3 - num6));
                     graphicsPath.AddLine(num2 + width - (width - num8), num + (num3 - num6), num2, num + (num3 - num6));

@@ -95,6 +95,7 @@ internal class RoundedBorderRenderer : ShapeBase
 				graphicsPath2.AddArc(num + width / 2f, num2 + height - 2f * num4 - this.buci.GetRightHandle().berj() / 2f, width, 2f * num4, 180f, -90f);
 				graphicsPath2.CloseFigure();
 				this.buce.FillPath(brush, graphicsPath2);
+				graphicsPath2.Dispose();
 			}
 			bool flag6 = !this.buci.GetRightHandle().bera();
 			if (flag6)
@@ -128,6 +129,7 @@ internal class RoundedBorderRenderer : ShapeBase
 				graphicsPath3.AddArc(num - width / 2f, num2 + height - 2f * num4 - this.buci.GetRightHandle().berj(), width, 2f * num4, 0f, 90f);
 				graphicsPath3.CloseFigure();
 				this.buce.FillPath(brush, graphicsPath3);
+				graphicsPath3.Dispose();
 			}
 			bool flag8 = !this.buci.GetRightHandle().bera();
 			if (flag8)
@@ -149,6 +151,9 @@ internal class RoundedBorderRenderer : ShapeBase
 		// Lays out the text before restoring the graphics state saved above.
 		this.LayoutInner();
 		this.buce.RestoreState(graphicsState);
+		brush.Dispose();
+		pen.Dispose();
+		graphicsPath.Dispose();
 	}
 
 	internal override void LayoutInner()

@@ -45,6 +45,8 @@ internal sealed class RoundedBorderRenderer2 : ShapeBase {
             fill.CloseFigure();
             System.Drawing.Brush brush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), fill);
             GraphicsCanvas.FillPath(brush, fill);
+            brush.Dispose();
+            fill.Dispose();
         }
         if (!RenderContext2.GetRightHandle().IsNone()) {
             outline = new System.Drawing.Drawing2D.GraphicsPath();
@@ -65,8 +67,10 @@ internal sealed class RoundedBorderRenderer2 : ShapeBase {
             // point.
             outline.StartFigure();
             GraphicsCanvas.DrawPath(pen, outline);
+            outline.Dispose();
         }
         // Text is painted after the fill and outline so it lies on top of them.
         base.PaintText();
+        pen.Dispose();
     }
 }

@@ -6,7 +6,9 @@ internal sealed class RoundedCornerBorder : ShapeBase {
     internal RoundedCornerBorder(RenderContext context, float x, float y, ShapeOptions2 options) : base(context, x, y, (ShapeObject)options) {
     }
     internal override System.Drawing.Drawing2D.GraphicsPath GetPath(System.Drawing.RectangleF bounds) {
-        return BuildPaths(RenderContext2, bounds)[0];
+        System.Drawing.Drawing2D.GraphicsPath[] paths = BuildPaths(RenderContext2, bounds);
+        paths[1].Dispose();
+        return paths[0];
     }
     /// <summary>
     /// Returns two paths: index 0 is the outline, index 1 is the fill or text area. The fill path

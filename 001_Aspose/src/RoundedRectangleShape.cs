@@ -104,14 +104,20 @@ internal sealed class RoundedRectangleShape : ShapeBase
                 // The fill is painted into an off-screen bitmap at the origin, so the path is
                 // built in local coordinates and not at x, y.
                 RectangleF localBounds = new RectangleF(0f, 0f, bounds.Width, bounds.Height);
-                Brush brush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), CreateOutlinePath(localBounds));
+                GraphicsPath outlinePath = CreateOutlinePath(localBounds);
+                Brush brush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), outlinePath);
                 // Adding 0.5 before truncating rounds the size to the nearest pixel. For example,
                 // 10.6 becomes 11.
                 Image image = new Bitmap((int)(bounds.Width + 0.5), (int)(bounds.Height + 0.5));
                 Graphics graphics = Graphics.FromImage(image);
                 try
                 {
-                    graphics.FillRectangle((brush is IBrushFactory) ? ((IBrushFactory)brush).CreateBrush() : brush, localBounds);
+                    Brush fillBrush = (brush is IBrushFactory) ? ((IBrushFactory)brush).CreateBrush() : brush;
+                    graphics.FillRectangle(fillBrush, localBounds);
+                    if (fillBrush != brush)
+                    {
+                        fillBrush.Dispose();
+                    }
                 }
                 finally
                 {
@@ -121,6 +127,8 @@ internal sealed class RoundedRectangleShape : ShapeBase
                     }
                 }
 
+                brush.Dispose();
+                outlinePath.Dispose();
                 float diameter = GetCornerDiameter(bounds);
                 // A positive diameter uses the bevel renderer, with the group bounds when the
                 // group has that flag set. A zero diameter falls back to the flat-scene renderer.
@@ -131,6 +139,7 @@ internal sealed class RoundedRectangleShape : ShapeBase
                 float drawX = bounds.X + (bounds.Width - (float)bitmap.Width) / 2f;
                 float drawY = bounds.Y + (bounds.Height - (float)bitmap.Height) / 2f;
                 context.DrawImage(bitmap, drawX, drawY, bitmap.Width, bitmap.Height);
+                bitmap.Dispose();
                 image.Dispose();
                 return;
             }

@@ -89,9 +89,9 @@ internal sealed class RowArrayNode : MergedGridView
             }
             this.CurrentColumn = 0;
         }
-        // This uses |= rather than &, so it sets bit 128 and the condition is always true; the
-        // else branch never runs.
-        if ((this.Flags |= 128) != 0)
+        // The source advances only while it sits on the current cell; otherwise it waits until
+        // the current cell reaches its position.
+        if ((this.Flags & 128) != 0)
         {
             if (this.Source.MoveNext())
             {
@@ -116,11 +116,11 @@ internal sealed class RowArrayNode : MergedGridView
     [System.Runtime.CompilerServices.SpecialName]
     public override FormulaValue2 Current()
     {
-        // Same |= pattern as above: the result is never zero, so this always returns
+        // When the source is not on the current cell, the shared Value is returned; otherwise
         // Source.Current().
-        if ((this.Flags |= 128) == 0)
+        if ((this.Flags & 128) == 0)
         {
-            return this.Source.First();
+            return this.Value;
         }
         return this.Source.Current();
     }

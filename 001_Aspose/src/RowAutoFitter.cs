@@ -311,9 +311,9 @@ internal sealed class RowAutoFitter
                 maxHeight = defaultHeight;
             }
             defaultHeight = maxHeight;
-            // The second condition needs e == 0 and e > 65535 together, so only cbhs can trigger
-            // the write.
-            if (v.cbhs || v.cbht && e == 0 && e > 65535)
+            // The second condition needs e == 0 and g >= 65535 together, so it holds only when
+            // the whole sheet is fitted.
+            if (v.cbhs || v.cbht && e == 0 && g >= 65535)
             {
                 double points = UnitConverter3.ScaleToPoints((double) maxHeight, (double) CellsHelper.DPI);
                 // The new default height is stored in twips: points * 20, rounded.
@@ -657,6 +657,7 @@ internal sealed class RowAutoFitter
                                                         break;
                                                     }
                                                     columnWidth += b.ccvl(true);
+                                                    justIndex = b.Index + 1;
                                                 }
                                             }
                                         }

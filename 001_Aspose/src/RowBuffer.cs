@@ -37,6 +37,7 @@ internal sealed class RowBuffer : CellCollection
         context = cells.GetSheetContext().SharedItems;
         ranges = cells.Ranges;
         items = new RowBuffer.CellItemList(source.items, context, ranges);
+        defaultCapacity = source.defaultCapacity;
     }
 
     public override CellStore CloneFor(Aspose.Cells.Cells cells)

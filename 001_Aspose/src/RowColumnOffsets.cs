@@ -188,7 +188,7 @@ internal sealed class RowColumnOffsets
         rows.aicz(location);
         position[0] = location[0];
         position[1] = location[1] - offset;
-        position[2] = location[1] + offset;
+        position[2] = location[2];
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ internal abstract class RowCursor
     /// </summary>
     public bool TryAttachRow(Row row, bool lookupOnly, bool notify)
     {
-        int position = row.chnu.GetCount();
+        int position = this.rows.choo.FindPositionInRange(row.chnu.GetDepth(), this.GetCurrentIndex());
         if (position < 0)
         {
             position = -position - 1;

@@ -138,9 +138,13 @@ internal sealed class RowHeightIndex : IndexProvider, ISheetIndex {
 			backDefault = defaultHeight;
 			backIndexes = rowIndexes;
 			// The insertion point can be past the end, so the backward walk starts at the last
-			// entry.
+			// entry. Otherwise the entry at index is at or below row state[0], so the walk starts
+			// at the entry before it.
 			if (index >= backIndexes.Length) {
 				index = backIndexes.Length - 1;
+			}
+			else {
+				index--;
 			}
 			for (; index > -1; index--) {
 				if (backIndexes[index] < row && backDefault > 0) {

@@ -153,7 +153,7 @@ internal sealed class RowHeightTable : IndexProvider {
 						state[2] = remaining;
 						return;
 					}
-					remaining -= (row - heights.Length + 1) * defaultHeight;
+					remaining -= (row + steps - heights.Length + 1) * defaultHeight;
 				}
 				row = heights.Length - 1;
 			}

@@ -246,7 +246,7 @@ internal sealed class RowIterator : CellRangeBase
             }
             if (firstRow == lastRow)
             {
-                currentRow = -1;
+                currentRow = firstRow;
                 return true;
             }
             // Offsets before the first filled row are moved up to it, since nothing earlier can be
@@ -254,6 +254,10 @@ internal sealed class RowIterator : CellRangeBase
             if (offset < firstRow)
             {
                 offset = firstRow;
+            }
+            if (cursor == null)
+            {
+                cursor = rows.GetRange(firstRow, lastRow, (layoutFlags & ReversedFlag) != 0);
             }
         }
         else if (cursor == null)

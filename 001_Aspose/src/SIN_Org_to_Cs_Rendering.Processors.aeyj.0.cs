@@ -852,6 +852,10 @@ internal partial struct ShapeGeometry
             segment.Height += offsetY;
             if (useSegmentColor)
             {
+                if (brush != null)
+                {
+                    brush.Dispose();
+                }
                 brush = new SolidBrush(segment.Color);
             }
 
@@ -934,6 +938,10 @@ internal partial struct ShapeGeometry
                     }
                 }
             }
+        }
+        if (useSegmentColor && brush != null)
+        {
+            brush.Dispose();
         }
     }
 
@@ -1237,12 +1245,14 @@ internal partial struct ShapeGeometry
         switch (absAngle)
         {
             case 0:
+                state = context.Save();
                 if (isFade)
                 {
                     context.ScaleTransform(scaleX, scaleY);
                     rect = fadeRect;
                 }
                 DrawTextContent(context, shapeObject.xbl, text, font, new SolidBrush(color), rect, format);
+                context.RestoreState(state);
                 break;
             case 90:
                 state = context.Save();

@@ -133,7 +133,7 @@ internal sealed class PacketReader
 		List<T> list = new List<T>();
 		for (ICustomElement packet; (packet = ReadPacket()) != null; packet = null)
 		{
-			T val = packet as T;
+			T val = packet is T matched ? matched : default(T);
 			if (val != null)
 			{
 				list.Add(val);
@@ -676,7 +676,7 @@ internal sealed class StreamedSheetRenderer : HtmlSheetExporter2
 			int endRow = rowNumber + rowWriter.RowSpan;
 			for (int i = rowNumber; i < endRow; i++)
 			{
-				int rowHeightPixel = State.GetWorksheet().Cells.GetRowHeightPixel(i);
+				int rowHeightPixel = State.GetWorksheet().Cells.GetRowHeightPixel(i - 1);
 				if (useCss)
 				{
 					stringBuilder.Append(StringTable.GetString(-301204475));

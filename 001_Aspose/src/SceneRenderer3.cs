@@ -449,6 +449,7 @@ internal sealed class SceneRenderer3 : FontMetricsBase
 			return;
 		}
 		System.Drawing.Bitmap converted = ImageFormatHelper.CloneBitmap(bitmap);
+		bitmap.Dispose();
 		pathPainter.WriteBitmap(converted, request.GetLocation(), request.GetSize(), request.Key);
 	}
 

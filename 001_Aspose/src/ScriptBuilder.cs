@@ -98,7 +98,7 @@ internal sealed class ScriptBuilder : BaseSource {
     }
 
     internal Hashtable GetKeyedEntries() {
-        if (!entriesBuilt) {
+        if (!entriesBuilt && HasRoot()) {
             entriesBuilt = true;
             CollectEntries(GetRoot(), string.Empty, 0);
         }
@@ -107,7 +107,7 @@ internal sealed class ScriptBuilder : BaseSource {
     }
 
     internal Hashtable GetIndexedEntries() {
-        if (!entriesBuilt) {
+        if (!entriesBuilt && HasRoot()) {
             entriesBuilt = true;
             CollectEntries(GetRoot(), string.Empty, 0);
         }
@@ -116,11 +116,11 @@ internal sealed class ScriptBuilder : BaseSource {
     }
 
     /// <summary>
-    /// Paths built here carry no prefix, while CollectEntries adds the prefix to each segment, so
-    /// with a non-empty prefix the keyedEntries lookup below finds nothing.
+    /// Paths built here carry the prefix on each segment, as CollectEntries does, so the
+    /// keyedEntries lookup below matches the collected paths.
     /// </summary>
     private void WriteNode(NamedValueNode node, XmlStreamWriter writer, int depth, string path) {
-        path = path + StringTable.xjd(-301357307) + node.bcpg;
+        path = path + StringTable.xjd(-301357307) + prefix + node.bcpg;
         writer.WriteSimpleElement(StringTable.xjd(-301134176));
         // The root is written without occurrence attributes; only nested elements get them.
         if (depth != 0) {

@@ -65,6 +65,14 @@ internal sealed class ScrollShape2 : ShapeBase
             GraphicsCanvas.DrawPath(pen, path5);
         }
         ApplyBounds();
+        brush?.Dispose();
+        shadeBrush?.Dispose();
+        graphicsPath.Dispose();
+        path.Dispose();
+        path2.Dispose();
+        path3.Dispose();
+        path4.Dispose();
+        path5.Dispose();
     }
 
     internal GraphicsPath BuildSegmentPath(float left, float top, float width, float height, int part)

@@ -6,7 +6,7 @@ internal sealed class Sect163K1Curve : BinaryCurveBase
 {
     /// <summary>
     /// The base receives the field degree 163 and the three middle exponents of its reduction
-    /// trinomial, matching GetM and GetTerm1 to GetTerm3.
+    /// pentanomial, matching GetM and GetTerm1 to GetTerm3.
     /// </summary>
     public Sect163K1Curve()
         : base(163, 3, 6, 7)
@@ -89,7 +89,7 @@ internal sealed class Sect163K1Curve : BinaryCurveBase
 
     public bool IsPentanomialBasis()
     {
-        return false;
+        return true;
     }
 
     public int GetTerm1()

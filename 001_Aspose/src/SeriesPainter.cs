@@ -146,7 +146,10 @@ internal struct SeriesPainter
 				}
 				// AddPoint is called for every visible point, including those whose extents stayed
 				// zero. This keeps the error-bar list aligned with the points.
-				errorBars.AddPoint(location, minus, plus);
+				if (errorBars != null)
+				{
+					errorBars.AddPoint(location, minus, plus);
+				}
 			}
 			else
 			{
@@ -292,7 +295,10 @@ internal struct SeriesPainter
 						plus = (float)plusValue / (float)(maximum - minimum) * plotArea.Height - scaled;
 					}
 				}
-				errorBars.AddPoint(location, minus, plus);
+				if (errorBars != null)
+				{
+					errorBars.AddPoint(location, minus, plus);
+				}
 			}
 			else
 			{
@@ -479,7 +485,10 @@ internal struct SeriesPainter
 								plus = (float)plusValue / (float)(maximum - minimum) * plotArea.Height - scaled;
 							}
 						}
-						errorBars.AddPoint(location, minus, plus);
+						if (errorBars != null)
+						{
+							errorBars.AddPoint(location, minus, plus);
+						}
 					}
 				}
 				else if (!current.Equals(series))
@@ -674,7 +683,10 @@ internal struct SeriesPainter
 								plus = (float)plusValue / (float)(maximum - minimum) * plotArea.Height - scaled;
 							}
 						}
-						errorBars.AddPoint(location, minus, plus);
+						if (errorBars != null)
+						{
+							errorBars.AddPoint(location, minus, plus);
+						}
 					}
 				}
 				else
@@ -874,7 +886,10 @@ internal struct SeriesPainter
 							minus = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plotArea.Height;
 							plus = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plotArea.Height;
 						}
-						errorBars.AddPoint(location, minus, plus);
+						if (errorBars != null)
+						{
+							errorBars.AddPoint(location, minus, plus);
+						}
 					}
 				}
 				else
@@ -1070,7 +1085,10 @@ internal struct SeriesPainter
 							minus = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plotArea.Height;
 							plus = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plotArea.Height;
 						}
-						errorBars.AddPoint(location, minus, plus);
+						if (errorBars != null)
+						{
+							errorBars.AddPoint(location, minus, plus);
+						}
 					}
 				}
 				else
@@ -2136,7 +2154,7 @@ internal struct SeriesPainter
 						continue;
 					}
 					height = (float)(Math.Abs(total) / absoluteSum / (valueAxis.GetMaximum() - valueAxis.GetMinimum()) * chart.GetHeaderText().GetHeight());
-					labelHeight = (float)(Math.Abs(total) / absoluteSum / (valueAxis.GetMaximum() - valueAxis.GetMinimum()) * chart.GetHeaderText().GetHeight());
+					labelHeight = (float)(Math.Abs(middle) / absoluteSum / (valueAxis.GetMaximum() - valueAxis.GetMinimum()) * chart.GetHeaderText().GetHeight());
 				}
 				float top;
 				float labelY;
@@ -2168,7 +2186,7 @@ internal struct SeriesPainter
 				if (point != null && !point.GetLocked() && (!current.AllPointsLoaded() || category == categoryCount - 1))
 				{
 					PointF labelStart = ChartGeometry.RadialPoint(chart, x, 0f, labelY);
-					PointF labelEnd = ChartGeometry.RadialPoint(chart, x, 0f, labelY);
+					PointF labelEnd = ChartGeometry.RadialPoint(chart, x, bandWidth, labelY);
 					labels.Add(new object[4] { currentIndex, pointIndex, labelStart, labelEnd });
 				}
 			}

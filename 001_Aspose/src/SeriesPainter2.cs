@@ -128,6 +128,7 @@ internal struct SeriesPainter2
 		case ChartType2.ScatterConnectedByCurvesWithDataMarker:
 		case ChartType2.ScatterConnectedByCurvesWithoutDataMarker:
 		case ChartType2.Radar:
+		case ChartType2.RadarWithDataMarkers:
 		case ChartType2.Bubble:
 			return false;
 		default:
@@ -548,7 +549,7 @@ internal struct SeriesPainter2
 		// The key width is counted once per point, plus the summed label widths, to test whether
 		// everything fits on one line.
 		int singleRowWidth = (int)(keySize.Width * pointCount + entriesSize.Width);
-		if (singleRowWidth <= areaWidth - Padding)
+		if (pointCount > 0 && singleRowWidth <= areaWidth - Padding)
 		{
 			columns = 1;
 			rows = 1;
@@ -620,7 +621,10 @@ internal struct SeriesPainter2
 			// height so descenders are not clipped.
 			RectangleF textRect = new RectangleF(cell.X + textInset, centerY - lineHeight / 2f - 0.5f, fittedSize.Width, fittedSize.Height);
 			textRect.Height += 1f;
-			context.DrawString(text, layout.GetSeries().GetFont(), new SolidBrush(layout.GetSeries().GetFontColor()), textRect, format);
+			using (SolidBrush textBrush = new SolidBrush(layout.GetSeries().GetFontColor()))
+			{
+				context.DrawString(text, layout.GetSeries().GetFont(), textBrush, textRect, format);
+			}
 			if (singleRowWidth <= areaWidth - Padding)
 			{
 				x += keySize.Width + fullSize.Width;
@@ -759,7 +763,10 @@ internal struct SeriesPainter2
 			PointF origin = new PointF(x + keySize.Width + spacing, y);
 			if (singleRow)
 			{
-				context.DrawString(text, layout.GetSeries().GetFont(), new SolidBrush(layout.GetSeries().GetFontColor()), origin.X, origin.Y, format);
+				using (SolidBrush textBrush = new SolidBrush(layout.GetSeries().GetFontColor()))
+				{
+					context.DrawString(text, layout.GetSeries().GetFont(), textBrush, origin.X, origin.Y, format);
+				}
 				SizeF textSize = DrawingUtils.MeasureTextAntiAliasBounds(context, chart.IsEnabled(), text, layout.GetSeries().GetFont(), RectangleHelper.ToFloat(layout.GetSeries().Area.Size));
 				// In a single row each entry advances by its own measured text width, so entries
 				// pack tightly rather than using fixed cells.
@@ -771,7 +778,10 @@ internal struct SeriesPainter2
 				float boxWidth = DrawingUtils.CeilingToInt((double)textArea.Width);
 				float boxHeight = DrawingUtils.CeilingToInt((double)textArea.Height);
 				RectangleF textRect = new RectangleF(origin.X, origin.Y, boxWidth, boxHeight);
-				context.DrawString(text, layout.GetSeries().GetFont(), new SolidBrush(layout.GetSeries().GetFontColor()), textRect, format);
+				using (SolidBrush textBrush = new SolidBrush(layout.GetSeries().GetFontColor()))
+				{
+					context.DrawString(text, layout.GetSeries().GetFont(), textBrush, textRect, format);
+				}
 				x += cellWidth;
 				x += gapX;
 				// index starts at 1 in this loop, so the row wraps on multiples of the column
@@ -887,7 +897,10 @@ internal struct SeriesPainter2
 			PointF origin = new PointF(x + keySize.Width + spacing, y);
 			if (singleRow)
 			{
-				context.DrawString(text, item.GetFont(), new SolidBrush(item.GetColor()), origin.X, origin.Y, format);
+				using (SolidBrush textBrush = new SolidBrush(item.GetColor()))
+				{
+					context.DrawString(text, item.GetFont(), textBrush, origin.X, origin.Y, format);
+				}
 				Size box = layout.GetSeries().Area.Size;
 				// An area shorter than one line would measure text as clipped, so the box is
 				// raised to the line height plus one.
@@ -904,7 +917,10 @@ internal struct SeriesPainter2
 				float boxWidth = DrawingUtils.CeilingToInt((double)textArea.Width);
 				float boxHeight = DrawingUtils.CeilingToInt((double)textArea.Height);
 				RectangleF textRect = new RectangleF(origin.X, origin.Y, boxWidth, boxHeight);
-				context.DrawString(text, item.GetFont(), new SolidBrush(item.GetColor()), textRect, format);
+				using (SolidBrush textBrush = new SolidBrush(item.GetColor()))
+				{
+					context.DrawString(text, item.GetFont(), textBrush, textRect, format);
+				}
 				x += cellWidth;
 				x += gapX;
 				// index starts at 0 here, so the wrap test uses index + 1.
@@ -1860,7 +1876,10 @@ internal struct SeriesPainter2
 			}
 			if (singleRow)
 			{
-				context.DrawString(text, item.GetFont(), new SolidBrush(item.GetColor()), origin.X, origin.Y, format);
+				using (SolidBrush textBrush = new SolidBrush(item.GetColor()))
+				{
+					context.DrawString(text, item.GetFont(), textBrush, origin.X, origin.Y, format);
+				}
 				Size box = bounds.Size;
 				if (box.Height < layout.GetSeries().GetLineHeight())
 				{
@@ -1876,7 +1895,10 @@ internal struct SeriesPainter2
 				// The wrapped text box keeps the unrounded height here, unlike the series legend.
 				float boxHeight = textArea.Height;
 				RectangleF textRect = new RectangleF(origin.X, origin.Y, boxWidth, boxHeight);
-				context.DrawString(text, item.GetFont(), new SolidBrush(item.GetColor()), textRect, format);
+				using (SolidBrush textBrush = new SolidBrush(item.GetColor()))
+				{
+					context.DrawString(text, item.GetFont(), textBrush, textRect, format);
+				}
 				x += cellWidth;
 				x += gapX;
 				if ((index + 1) % columns == 0)

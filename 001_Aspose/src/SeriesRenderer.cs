@@ -134,7 +134,7 @@ internal struct SeriesRenderer {
                     } else {
                         float valueLength = (float)value / (float)(maxValue - minValue) * plotArea.Width;
                         minusLength = valueLength - (float)minusValue / (float)(maxValue - minValue) * plotArea.Width;
-                        plusLength = (float)plusValue / (float)(maxValue - minValue) * plotArea.Height - valueLength;
+                        plusLength = (float)plusValue / (float)(maxValue - minValue) * plotArea.Width - valueLength;
                     }
                     if (!valueAxis.IsReversed()) {
                         errorAnchor.X -= width;
@@ -142,7 +142,9 @@ internal struct SeriesRenderer {
                         errorAnchor.X += width;
                     }
                 }
-                errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                if (errorBars != null) {
+                    errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                }
                 // Turns the signed width into a left edge and a positive width. On a normal axis,
                 // a positive width means the bar extends left of zeroX. On a reversed axis the bar
                 // extends left only when the width was negative.
@@ -216,7 +218,7 @@ internal struct SeriesRenderer {
                         // Values just beyond an axis that does not include zero get no label. The
                         // 1e-6 slack keeps a value equal to the limit from being dropped through
                         // rounding.
-                        if (minValue > 0d && value + 9.999999974752427e-07 < minValue || maxValue < 0d && value + 9.999999974752427e-07 > maxValue) {
+                        if (minValue > 0d && value + 9.999999974752427e-07 < minValue || maxValue < 0d && value - 9.999999974752427e-07 > maxValue) {
                             inRange = false;
                         }
                         if (inRange) {
@@ -578,7 +580,7 @@ internal struct SeriesRenderer {
                     } else {
                         float valueLength = (float)value / (float)(maxValue - minValue) * plotArea.Width;
                         minusLength = valueLength - (float)minusValue / (float)(maxValue - minValue) * plotArea.Width;
-                        plusLength = (float)plusValue / (float)(maxValue - minValue) * plotArea.Height - valueLength;
+                        plusLength = (float)plusValue / (float)(maxValue - minValue) * plotArea.Width - valueLength;
                     }
                     if (!valueAxis.IsReversed()) {
                         errorAnchor.X -= width;
@@ -586,7 +588,9 @@ internal struct SeriesRenderer {
                         errorAnchor.X += width;
                     }
                 }
-                errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                if (errorBars != null) {
+                    errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                }
                 if (!valueAxis.IsReversed()) {
                     if (width < 0f) {
                         width = -width;
@@ -784,7 +788,9 @@ internal struct SeriesRenderer {
                         errorAnchor.X -= stackedWidth;
                     }
                 }
-                errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                if (errorBars != null) {
+                    errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                }
                 float left;
                 if (!valueAxis.IsReversed()) {
                     if (value >= 0d) {
@@ -1035,7 +1041,9 @@ internal struct SeriesRenderer {
                         errorAnchor.X -= stackedWidth;
                     }
                 }
-                errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                if (errorBars != null) {
+                    errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                }
                 float left;
                 if (!valueAxis.IsReversed()) {
                     if (value >= 0d) {
@@ -1238,7 +1246,9 @@ internal struct SeriesRenderer {
                         errorAnchor.X -= stackedWidth;
                     }
                 }
-                errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                if (errorBars != null) {
+                    errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                }
                 float left;
                 if (!valueAxis.IsReversed()) {
                     if (value >= 0d) {
@@ -1439,7 +1449,9 @@ internal struct SeriesRenderer {
                         errorAnchor.X -= stackedWidth;
                     }
                 }
-                errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                if (errorBars != null) {
+                    errorBars.SetAnchor(errorAnchor, minusLength, plusLength);
+                }
                 float left;
                 if (!valueAxis.IsReversed()) {
                     if (value >= 0d) {

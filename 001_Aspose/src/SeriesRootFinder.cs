@@ -98,7 +98,8 @@ internal sealed class SeriesRootFinder : RootFinder
 		{
 			// After a hit, the span from 0 to the found x - 1 is split into ten steps, and roots
 			// are retried nearer zero rate. The smallest hit in that scan wins; with no hit, the
-			// last scan point is used.
+			// root first found is kept.
+			double found = CandidateRoot;
 			step = (CandidateRoot - 1.0) / 10.0;
 			root = step;
 			for (int i = 0; i < 10; i++)
@@ -109,7 +110,7 @@ internal sealed class SeriesRootFinder : RootFinder
 				}
 				root += step;
 			}
-			CandidateRoot = root + 1.0;
+			CandidateRoot = found;
 			return true;
 		}
 		if (hadCandidate && PreviousStep >= step)

@@ -54,12 +54,12 @@ internal sealed class SessionOptions
 	}
 
 	/// <summary>
-	/// Same as ResetToDefaults except bit 1073741824 is not set here, and the profile name differs.
+	/// Same as ResetToDefaults except bit 1073741824 is not set here, and the profile name and mode differ.
 	/// </summary>
 	internal void ResetToLegacyDefaults()
 	{
 		profileName = aze.xjd(-301285222);
-		Mode = ProfileMode.Standard;
+		Mode = ProfileMode.Legacy;
 		TimeoutMs = 120000;
 		SetFlag16(value: true);
 		SetFlag32(value: true);

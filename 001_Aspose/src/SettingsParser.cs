@@ -145,7 +145,7 @@ internal sealed class SettingsParser
             // A single quote takes everything up to the closing quote as the whole value,
             // including any ';' inside. Parsing then stops right after that quote, even if more
             // value text follows.
-            if (CurrentChar() == Convert.ToChar("'"))
+            if (CurrentChar() == Convert.ToChar("'") && !inDoubleQuote)
             {
                 position++;//skip quote
 
@@ -236,7 +236,7 @@ internal sealed class SettingsParser
     {
         // When the value both starts and ends with this marker, exactly one character is stripped
         // from each end.
-        if (value.StartsWith(StringTable.xjd(-301356183)) && value.EndsWith(StringTable.xjd(-301356183)))
+        if (value.Length >= 2 && value.StartsWith(StringTable.xjd(-301356183)) && value.EndsWith(StringTable.xjd(-301356183)))
         {
             this.text = value.Substring(1, value.Length - 2);
         }

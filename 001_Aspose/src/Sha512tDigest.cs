@@ -76,9 +76,9 @@ internal sealed class Sha512tDigest : Sha512Digest
 		UInt64ToBigEndian(HashC, output, offset + 16, digestLength - 16);
 		UInt64ToBigEndian(HashD, output, offset + 24, digestLength - 24);
 		UInt64ToBigEndian(HashE, output, offset + 32, digestLength - 32);
-		UInt64ToBigEndian(brhy, output, offset + 40, digestLength - 40);
+		UInt64ToBigEndian(HashF, output, offset + 40, digestLength - 40);
 		UInt64ToBigEndian(HashG, output, offset + 48, digestLength - 48);
-		UInt64ToBigEndian(bria, output, offset + 56, digestLength - 56);
+		UInt64ToBigEndian(HashH, output, offset + 56, digestLength - 56);
 		// Resets to the derived starting state so the instance can hash again.
 		Flush();
 		return digestLength;
@@ -92,9 +92,9 @@ internal sealed class Sha512tDigest : Sha512Digest
 		HashC = initialC;
 		HashD = initialD;
 		HashE = initialE;
-		brhy = initialF;
+		HashF = initialF;
 		HashG = initialG;
-		bria = initialH;
+		HashH = initialH;
 	}
 
 	/// <summary>
@@ -108,9 +108,9 @@ internal sealed class Sha512tDigest : Sha512Digest
 		HashC = 11082046791023156622uL;
 		HashD = 65953792586715988uL;
 		HashE = 17630457682085488500uL;
-		brhy = 4512832404995164602uL;
+		HashF = 4512832404995164602uL;
 		HashG = 13413544941332994254uL;
-		bria = 18322165818757711068uL;
+		HashH = 18322165818757711068uL;
 		ProcessByte(83);
 		ProcessByte(72);
 		ProcessByte(65);
@@ -143,9 +143,9 @@ internal sealed class Sha512tDigest : Sha512Digest
 		initialC = HashC;
 		initialD = HashD;
 		initialE = HashE;
-		initialF = brhy;
+		initialF = HashF;
 		initialG = HashG;
-		initialH = bria;
+		initialH = HashH;
 	}
 
 	private static void UInt64ToBigEndian(ulong value, byte[] output, int offset, int length)

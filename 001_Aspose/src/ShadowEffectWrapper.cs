@@ -10,7 +10,7 @@ internal sealed class ShadowEffectWrapper : ShadowEffectBase
 
     internal ShadowEffectWrapper(ShadowEffect effect) : base(effect)
     {
-        this.effect = effect;
+        this.sh = effect;
     }
 
     internal override ShadowKind GetKind()
@@ -28,9 +28,9 @@ internal sealed class ShadowEffectWrapper : ShadowEffectBase
     /// Equal only when the base state matches and the preset names are equal by ordinal string
     /// comparison.
     /// </summary>
-    internal override bool MatchesSource(ShadowEffectBase other)
+    internal override bool MatchesShadow(ShadowEffectBase other)
     {
-        if (base.MatchesSource(other))
+        if (base.MatchesShadow(other))
         {
             if (this.presetName != ((ShadowEffectWrapper) other).presetName)
             {

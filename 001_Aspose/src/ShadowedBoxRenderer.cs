@@ -38,6 +38,9 @@ internal sealed class ShadowedBoxRenderer : ShapeBase
 
         base.DrawOutline();
         buce.RestoreState(gstate);
+        fillBrush?.Dispose();
+        graphicsPath.Dispose();
+        pen.Dispose();
     }
 
     internal override void DrawText(RectangleF rect)

@@ -361,6 +361,7 @@ internal class ShapeAnchor : IComparable
 			bitmap.Save(memoryStream, ImageFormat.Png);
 			base64 = Convert.ToBase64String(memoryStream.GetBuffer(), 0, (int)memoryStream.Length);
 			// The next pass shrinks the image made in this pass, not the first one.
+			memoryStream.Position = 0;
 			stream = memoryStream;
 			graphics.Dispose();
 		}

@@ -428,7 +428,7 @@ internal class ShapeBase : IDisposable
 		{
 			DrawBlurredShadow(context, x, y, width, height);
 		}
-		if (IsRotated && angleChanged)
+		if (angleChanged)
 		{
 			// Puts back the shared fill angle saved above, so later draws do not see the shifted
 			// value.
@@ -658,6 +658,7 @@ internal class ShapeBase : IDisposable
 				}
 			}
 			Bitmap bitmap = renderer.RenderBitmap();
+			Bitmap sourceBitmap = bitmap;
 			if (blurRadius > 0f)
 			{
 				BitmapBlurrer blurrer = new BitmapBlurrer(bitmap);
@@ -666,6 +667,13 @@ internal class ShapeBase : IDisposable
 			context.Transform(new Matrix());
 			context.DrawImage(bitmap, new RectangleF(0f - dx, 0f - dy, bitmap.Width, bitmap.Height), new RectangleF(0f, 0f, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel);
 			context.RestoreState(innerState);
+			bitmap.Dispose();
+			sourceBitmap.Dispose();
+			IDisposable disposableRenderer = renderer as IDisposable;
+			if (disposableRenderer != null)
+			{
+				disposableRenderer.Dispose();
+			}
 		}
 		else
 		{
@@ -686,10 +694,18 @@ internal class ShapeBase : IDisposable
 					renderer2.FillPath(new SolidBrush(outerShadow.GetColor().Color), shadowPath2);
 				}
 				Bitmap bitmap2 = renderer2.RenderBitmap();
+				Bitmap sourceBitmap2 = bitmap2;
 				BitmapBlurrer blurrer2 = new BitmapBlurrer(bitmap2);
 				bitmap2 = blurrer2.Blur((int)(blurRadius + 0.5));
 				// Subtracting rc's corner puts the shape copy at the offset position x, y.
 				context.DrawImage(bitmap2, new RectangleF(x - rc.X, y - rc.Y, bitmap2.Width, bitmap2.Height), new RectangleF(0f, 0f, bitmap2.Width, bitmap2.Height), GraphicsUnit.Pixel);
+				bitmap2.Dispose();
+				sourceBitmap2.Dispose();
+				IDisposable disposableRenderer2 = renderer2 as IDisposable;
+				if (disposableRenderer2 != null)
+				{
+					disposableRenderer2.Dispose();
+				}
 			}
 			else if (drawFill)
 			{

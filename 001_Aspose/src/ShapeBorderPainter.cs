@@ -64,6 +64,16 @@ internal sealed class ShapeBorderPainter : ShapeBase
             GraphicsCanvas.DrawPath(outlinePen, path5);
 
         }
+        path1.Dispose();
+        path2.Dispose();
+        path3.Dispose();
+        path4.Dispose();
+        path5.Dispose();
+        brush1?.Dispose();
+        brush2?.Dispose();
+        brush3?.Dispose();
+        brush4?.Dispose();
+        brush5?.Dispose();
         // The shape's own content is painted last, so it lies over the border fills and outlines.
         base.PaintContent();
     }

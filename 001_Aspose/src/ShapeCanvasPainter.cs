@@ -199,6 +199,7 @@ internal sealed class ShapeCanvasPainter : ShapeBase
 				{
 					Brush pathBrush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), paths[i]);
 					GraphicsCanvas.FillPath(pathBrush, paths[i]);
+					pathBrush.Dispose();
 				}
 				if (!RenderContext2.GetRightHandle().bera())
 				{

@@ -70,6 +70,7 @@ internal sealed class ShapeConverter
             boundsPath.AddRectangle(rcOut);
             boundsPath.Transform(svgDom.GetTransform());
             rcOut = boundsPath.GetBounds();
+            boundsPath.Dispose();
         }
         svgImg.Add(svgDom);
         return svgImg;
@@ -301,7 +302,7 @@ internal sealed class ShapeConverter
                 case '.':
                     if (b1)
                     {
-                        b1 = false;
+                        b1 = true;
                         list.Add(sv);
                         sv = c.ToString();
                     }
@@ -421,6 +422,10 @@ internal sealed class ShapeConverter
             // yet.
             case '"':
             case '\'':
+                if (outT == float.MinValue)
+                {
+                    outT = 0;
+                }
                 outT += value;
                 outN += outT;
                 return;
@@ -448,11 +453,11 @@ internal sealed class ShapeConverter
         double value1 = 0.0;
         if (sUnit == "%")
         {
-            value1 = Int32.Parse(value);
+            value1 = double.Parse(value);
         }
         else
         {
-            value1 = Int32.Parse(value);
+            value1 = double.Parse(value);
         }
 
         return value1;
@@ -569,7 +574,7 @@ internal sealed class ShapeConverter
                     ListItem2 stvar = (ListItem2)hs["fill-opacity"];
                     if (DoubleFormatter.IsNumeric(stvar.Description))
                     {
-                        fillColorCoe = int.Parse(stvar.Description);
+                        fillColorCoe = (int)double.Parse(stvar.Description);
                     }
                 }
 
@@ -619,9 +624,9 @@ internal sealed class ShapeConverter
     internal float[] GetScaleAndFactor(string wfact, Hashtable hdstyle, Hashtable pathStyle)
     {
         float scale = 1;
-        string unit = ((StyleRecord2)hdstyle[wfact]).Unit;
+        string unit = hdstyle == null ? null : ((StyleRecord2)hdstyle[wfact]).Unit;
         Item constat;
-        if (pathStyle.Count > 0)
+        if (pathStyle != null && pathStyle.Count > 0)
         {
             constat = (Item)pathStyle[wfact];
             if (constat != null)
@@ -693,13 +698,13 @@ internal sealed class ShapeConverter
     }
 
     /// <summary>
-    /// These are points per unit: 72 for pt and px, 72 / 2.54 for cm, and 72 / 25.4 for mm. Any
+    /// These are points per unit: 72 for in and px, 72 / 2.54 for cm, and 72 / 25.4 for mm. Any
     /// other unit gives 1.
     /// </summary>
     internal float GetPointsPerUnit(string unit)
     {
         float outf = 1;
-        if (unit == "pt" || unit == "px")
+        if (unit == "in" || unit == "px")
         {
             outf = 72;
         }

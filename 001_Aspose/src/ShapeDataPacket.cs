@@ -54,10 +54,13 @@ internal sealed class ShapeDataPacket : RecordBase
 		offset += 4;
 		Buffer.BlockCopy(block.HeaderData, 0, buffer, offset, block.HeaderData.Length);
 		offset += block.HeaderData.Length;
-		ValueConverter.WriteInt32(buffer, offset, block.BodyData.Length);
+		ValueConverter.WriteInt32(buffer, offset, block.BodyData == null ? 0 : block.BodyData.Length);
 		offset += 4;
-		Buffer.BlockCopy(block.BodyData, 0, buffer, offset, block.BodyData.Length);
-		offset += block.BodyData.Length;
+		if (block.BodyData != null)
+		{
+			Buffer.BlockCopy(block.BodyData, 0, buffer, offset, block.BodyData.Length);
+			offset += block.BodyData.Length;
+		}
 		offset = BinaryRecordCodec.WriteNullableString(buffer, offset, block.Text);
 		return offset;
 	}
@@ -69,7 +72,7 @@ internal sealed class ShapeDataPacket : RecordBase
 	internal static int MeasureBlock(DataBlock block)
 	{
 		int size = 12;
-		if (block == null || block.Text == null)
+		if (block == null || block.Text == null || block.HeaderData == null)
 		{
 			return size;
 		}

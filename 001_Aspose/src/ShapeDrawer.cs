@@ -251,6 +251,7 @@ internal sealed class ShapeDrawer : ShapeBase
 						ShapeGeometry.ApplyColorTransform(brush, new GlowEffect2());
 					}
 					this.buce.FillPath(brush, paths[index]);
+					brush.Dispose();
 				}
 				if (!this.buci.GetRightHandle().bera())
 				{

@@ -525,7 +525,7 @@ namespace Aspose.Cells.OpenXLSB
                 pivotCacheHierarchy.setLevels = new int[count];
                 for (int i = 0; i < count; i++)
                 {
-                    pivotCacheHierarchy.setLevels[i] = reader.ReadInt32();
+                    pivotCacheHierarchy.setLevels[i] = BitConverter.ToInt32(recordData, p);
                     p += 4;
                 }
             }
@@ -1686,7 +1686,7 @@ namespace Aspose.Cells.OpenXLSB
                         sxRule.CollapsedLevelsAreSubtotals = (flag & 0x8000) != 0;
 
                         sxRule.AxisType = (PivotFieldType)((recordData[6] & 0xf));
-                        sxRule.Dim = (byte)((recordData[6] & 0xf0) >> 4 + recordData[7] & 0xf);
+                        sxRule.Dim = (byte)((recordData[6] & 0xf0) >> 4);
 
                         break;
                     case (int)RecordNumber.BrtAFDIndexes:

@@ -325,6 +325,7 @@ namespace Aspose.Cells.OpenXML
                             break;
                     }
                 }
+                rdr.MoveToElement();
             }
 
             if(rdr.IsEmptyElement)
@@ -519,7 +520,9 @@ namespace Aspose.Cells.OpenXML
                             break;
                     }
                 }
+                rdr.MoveToElement();
             }
+            rdr.Skip();
         }
 
         internal void ReadDimension(XmlTextReader rdr)

@@ -133,9 +133,8 @@ namespace Aspose.Cells.Pivot
           
             if (count > 1)
             {
-                // Room for one pair per filter, leaving out one data filter. For example, 3
-                // filters give 4 ints.
-                sortedBy = new int[(count - 1) * 2];
+                // Room for one pair per filter, then trimmed to the pairs actually written.
+                sortedBy = new int[count * 2];
                 int index = 0;
                 for (int i = 0; i < count; i++)
                 {
@@ -153,6 +152,7 @@ namespace Aspose.Cells.Pivot
                         sortedBy[index++] = field.PivotItems[filter.ItemIndexes[0]]._dataIndex;
 
                 }
+                System.Array.Resize(ref sortedBy, index);
                 return sortedBy;
             }
             return null;

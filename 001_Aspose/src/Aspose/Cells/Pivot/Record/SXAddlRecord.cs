@@ -156,6 +156,10 @@ namespace Aspose.Cells.Pivot.Record
 					Array.Copy(BitConverter.GetBytes((int)obj), 0, buffer, num, 4);
 					num += 6;
 					break;
+				case 2:
+					Array.Copy(BitConverter.GetBytes(date), 0, buffer, num + 6, 8);
+					num += 22;
+					break;
 				case 52:
 					buffer[num] = 1;
 					num += 6;

@@ -836,11 +836,13 @@ namespace Aspose.Cells.Xls
 					sxLi.Add(new PivotLine(line, false, null));
 					if (offset == recordData.Length)
 					{
-						if (stream.ReadUShort(tempData) == 0x00B5)// SXLI
+						int nextId = stream.ReadUShort(tempData);
+						stream.SeekFromCurrent(-2);
+						if (nextId == 0x00B5)// SXLI
 						{
-							stream.SeekFromCurrent(-2);
 							return;
 						}
+						continue;
 					}
 				}
 				line = new int[index];
@@ -943,7 +945,7 @@ namespace Aspose.Cells.Xls
 			string retValue = null;
 			if (recordData[offset] == 0)
 			{
-				retValue = ASCIIEncoding.ASCII.GetString(recordData, offset + 1, count);
+				retValue = Encoding.GetEncoding(28591).GetString(recordData, offset + 1, count);
 				offset = offset + count + 1;
 			}
 			else
@@ -1308,7 +1310,7 @@ namespace Aspose.Cells.Xls
 					short val = BitConverter.ToInt16(recordData, 10);
 					if (val != -1)
 					{
-						if (21 + val <= recordData.Length)
+						if (recordData[20] == 0)
 						{
 							byte[] bt = new byte[2 * val];
 							for (int z = 0; z < val; z++)
@@ -1323,7 +1325,7 @@ namespace Aspose.Cells.Xls
                         }
 						else
 						{
-							fieldOption2._SubName = Encoding.Unicode.GetString(recordData, 20, val * 2);
+							fieldOption2._SubName = Encoding.Unicode.GetString(recordData, 21, val * 2);
 						}
 					}
 				}

@@ -259,6 +259,10 @@ namespace Aspose.Cells.Pivot
 		private ArrayList GetChartXValuesParseData(out string numberFormat)
 		{
 			numberFormat = "";
+			if (m_PivotTable._rowSxLi == null)
+			{
+				return new ArrayList();
+			}
 			StringBuilder joinString = new StringBuilder();
 			StringBuilder testString = new StringBuilder();
 			ArrayList recordedIndexList = new ArrayList();

@@ -175,8 +175,8 @@ namespace Aspose.Cells.Pivot.Record
 				}
 				if (style.IsModified(StyleModifyFlag.FontScript))
 				{
-					// Subscript writes 2; any other modified script setting writes 1.
-					short value = 1;
+					// Subscript writes 2, superscript 1 and normal 0.
+					short value = (short)(style.Font.IsSuperscript ? 1 : 0);
 					if (style.Font.IsSubscript)
 					{
 						value = 2;
@@ -256,7 +256,7 @@ namespace Aspose.Cells.Pivot.Record
 				}
 				if (style.IsModified(StyleModifyFlag.Rotation))
 				{
-					data[num + 1] = (byte)style.RotationAngle;
+					data[num + 1] = (byte)(style.RotationAngle < 0 ? 90 - style.RotationAngle : style.RotationAngle);
 				}
 				else
 				{

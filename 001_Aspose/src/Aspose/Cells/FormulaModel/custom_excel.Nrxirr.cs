@@ -219,7 +219,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return true;
                 }
-                if ((vc[1] < 0.0) || (vc[0] < vc[1]))
+                if ((vc[1] < 0.0) || (guess < vc[1]))
                 {
                     vc[0] = _result;
                     vc[1] = guess;

@@ -38,6 +38,7 @@ internal sealed class DrawableFrame : ShapeBase
         }
         base.lef();
         buce.RestoreState(gs);
+        path.Dispose();
     }
 
     internal override void ArrangeRect(RectangleF rect)

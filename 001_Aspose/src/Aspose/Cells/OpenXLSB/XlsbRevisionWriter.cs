@@ -266,13 +266,12 @@ namespace Aspose.Cells.OpenXLSB
         }
 
         /// <summary>
-        /// The 4-byte length prefix and the return value both count 100 bytes per font. For
-        /// example, 3 fonts give a prefix of 300 and return pos + 300. A null or empty array
-        /// returns 0, not pos, and writes nothing.
+        /// The 4-byte length prefix counts 100 bytes per font. For example, 3 fonts give a prefix
+        /// of 300 and return pos + 304. A null or empty array returns pos and writes nothing.
         /// </summary>
         internal static int WriteSqEtxp(byte[] data, int pos, Font[] fonts)
         {
-            int num = 0;
+            int num = pos;
             if (fonts == null || fonts.Length == 0)
             {
                 return num;
@@ -343,8 +342,9 @@ namespace Aspose.Cells.OpenXLSB
                 }
                 num += 4;
                 XlsbRecord.WriteColor(data, num, font.InternalColor, 32767, font.Sheets.Workbook);
+                num += 8;
             }
-            return pos + fonts.Length * 100;
+            return num;
         }
 
         /// <summary>

@@ -601,7 +601,7 @@ namespace Aspose.Cells.Xls
                     break;
                 case RawCellValueType.Bool:
                     data[offset] = 0x1;
-                    data[offset + 1] = ((bool)cellData.Value) ? (byte)0 : (byte)1;
+                    data[offset + 1] = ((bool)cellData.Value) ? (byte)1 : (byte)0;
                     offset += 2;
                     break;
                 case RawCellValueType.Error:
@@ -813,14 +813,14 @@ namespace Aspose.Cells.Xls
         private void Write(RevisionCellComment rcmt)
         {
             byte[] authorData = BiffStringHelper.GetStringData(rcmt.Author);
-            // The buffer is the author string plus 55 fixed bytes; only the low byte of its body
-            // length goes into the header.
+            // The buffer is the author string plus 55 fixed bytes; the two-byte header length
+            // holds its body length.
             int size = 53 + authorData.Length + 2;
             byte[] buffer = new byte[size];
             int offset = 0;
             buffer[offset] = (byte)0x1C;
             buffer[offset + 1] = (byte)0;
-            buffer[offset + 2] = (byte)(buffer.Length - 4);
+            Array.Copy(BitConverter.GetBytes(buffer.Length - 4), 0, buffer, offset + 2, 2);
             offset += 4;
             RevisionRRD rrr = new RevisionRRD(rcmt);
             offset = rrr.Write(buffer, offset);

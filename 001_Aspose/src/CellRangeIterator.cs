@@ -84,8 +84,8 @@ sealed class CellRangeIterator : MergedGridView
 
     public override bool MoveNext()
     {
-        // This is an OR-assign, not a test, so it sets bit 128 and the condition is always true.
-        if ((vsb |= 128) != 0)
+        // The nested cursor advances only while the current cell comes from it.
+        if ((vsb & 128) != 0)
         {
             if (buns.MoveNext())
             {
@@ -137,8 +137,8 @@ sealed class CellRangeIterator : MergedGridView
     {
         get
         {
-            // Same OR-assign pattern, so this always returns the nested cursor's value.
-            if ((vsb |= 128) == 0) return bunt;
+            // Cells not taken from the nested cursor report the shared value.
+            if ((vsb & 128) == 0) return bunt;
             return buns.Current;
         }
     }

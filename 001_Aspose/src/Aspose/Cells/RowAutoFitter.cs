@@ -330,7 +330,7 @@ namespace Aspose.Cells
                 }
 
                 defRowHeight = maxDefColHeight;
-                if (options.IsWholeTable || (options.IsWholeRow && startRow == 0 && startRow > 65535))
+                if (options.IsWholeTable || (options.IsWholeRow && startRow == 0 && endRow >= 65535))
                 {
                     // Converts pixels to points to twips. Example: 20 px at 96 DPI is 15 pt,
                     // stored as 300.
@@ -792,6 +792,7 @@ namespace Aspose.Cells
                                                         }
 
                                                         cWidth += scanCol.GetWidthPixel(true);
+                                                        lastCellId = scanCol.Index + 1;
                                                     }
                                                 }
                                             }

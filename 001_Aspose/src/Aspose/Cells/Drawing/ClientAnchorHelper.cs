@@ -219,7 +219,7 @@ namespace Aspose.Cells.Drawing
             accessor.GetRowByPixelHeight(pixels);
             arrRHD[0] = pixels[0];
             arrRHD[1] = pixels[1] - fraction;
-            arrRHD[2] = pixels[1] + fraction;
+            arrRHD[2] = pixels[2];
         }
 
         /// <summary>

@@ -285,6 +285,8 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteAttributeString("t", t);
             }
+            if (isph)
+                writer.WriteAttributeString("ph", "1");
             if (celldata.RawType == RawCellValueType.Formula)
             {
                 if (FormulaBuilder == null)
@@ -330,9 +332,6 @@ namespace Aspose.Cells.OpenXML
             {
                 WriteIs(writer, refString, _dataExpWhole.Workbook);
             }
-
-            if (isph)
-                writer.WriteAttributeString("ph", "1");
 
             writer.WriteEndElement();
         }

@@ -419,6 +419,10 @@ namespace Aspose.Cells.OpenXLSB
                         binaryReader.Seek(length);
                         done = false;
                         break;
+                    default:
+                        length = binaryReader.ReadRecordSize();
+                        binaryReader.Seek(length);
+                        break;
 
                 }
             }
@@ -463,6 +467,10 @@ namespace Aspose.Cells.OpenXLSB
                         length = binaryReader.ReadRecordSize();
                         binaryReader.Seek(length);
                         done = false;
+                        break;
+                    default:
+                        length = binaryReader.ReadRecordSize();
+                        binaryReader.Seek(length);
                         break;
 
                 }

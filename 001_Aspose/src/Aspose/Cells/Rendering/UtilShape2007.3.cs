@@ -112,6 +112,7 @@ namespace Aspose.Cells.Rendering
             switch (Math.Abs(rotation))
             {
                 case 0:
+                    gState = g.Save();
                     if (isFadeText)
                     {
                         // The scale is applied before the translate and rotate so that the
@@ -121,6 +122,7 @@ namespace Aspose.Cells.Rendering
                     }
 
                     DrawPathString(g, shape.TextOptions, text, font, new SolidBrush(fontColor), rect, format);
+                    g.Restore(gState);
 
                     break;
                 case 90:

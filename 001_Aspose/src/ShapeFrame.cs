@@ -70,6 +70,14 @@ internal sealed class ShapeFrame : ShapeBase
 			GraphicsCanvas.DrawPath(pen, rightFoldPath);
 		}
 		UpdateBounds();
+		fillBrush?.Dispose();
+		shadeBrush?.Dispose();
+		graphicsPath.Dispose();
+		centerPath.Dispose();
+		leftEndPath.Dispose();
+		rightEndPath.Dispose();
+		leftFoldPath.Dispose();
+		rightFoldPath.Dispose();
 	}
 
 	/// <summary>

@@ -219,7 +219,7 @@ namespace Aspose.Cells.Rendering {
                                     bool isInRange = true;
                                     // No label when the value lies below a positive axis minimum
                                     // or above a negative axis maximum, with a 1e-6 tolerance.
-                                    if (!(!(minValue > 0d) || !(yValue + 9.999999974752427e-07 < minValue)) || maxValue < 0d && yValue + 9.999999974752427e-07 > maxValue) {
+                                    if (!(!(minValue > 0d) || !(yValue + 9.999999974752427e-07 < minValue)) || maxValue < 0d && yValue - 9.999999974752427e-07 > maxValue) {
                                         isInRange = false;
                                     }
                                     if (isInRange) {

@@ -361,7 +361,7 @@ namespace Aspose.Cells.HTML
 			set
 			{
 				// Outer single quotes are removed, so "'a:b'" is parsed as a:b.
-				if (value.StartsWith("'") && value.EndsWith("'"))
+				if (value.Length >= 2 && value.StartsWith("'") && value.EndsWith("'"))
 				{
 					_strSource = value.Substring(1, value.Length - 2);
 				}

@@ -32,9 +32,9 @@ namespace Aspose.Cells
 			ByteConverter2.bujj(this.HashC, output, offset + 16);
 			ByteConverter2.bujj(this.HashD, output, offset + 24);
 			ByteConverter2.bujj(this.HashE, output, offset + 32);
-			ByteConverter2.bujj(this.brhy, output, offset + 40);
+			ByteConverter2.bujj(this.HashF, output, offset + 40);
 			ByteConverter2.bujj(this.HashG, output, offset + 48);
-			ByteConverter2.bujj(this.bria, output, offset + 56);
+			ByteConverter2.bujj(this.HashH, output, offset + 56);
 			// Resetting after output lets the same instance hash a new message.
 			this.Flush();
 			return 64;
@@ -52,9 +52,9 @@ namespace Aspose.Cells
 			this.HashC = 4354685564936845355UL;
 			this.HashD = 11912009170470909681UL;
 			this.HashE = 5840696475078001361UL;
-			this.brhy = 11170449401992604703UL;
+			this.HashF = 11170449401992604703UL;
 			this.HashG = 2270897969802886507UL;
-			this.bria = 6620516959819538809UL;
+			this.HashH = 6620516959819538809UL;
 		}
 
 		public override CounterModeCipher Context()

@@ -29,13 +29,13 @@ internal sealed class ShadowEffectAdapter : ShadowEffectBase
         // Assumes the source has the same concrete type, otherwise the cast throws.
         this.distanceEmu = ((ShadowEffectAdapter)source).distanceEmu;
     }
-    internal override bool IsEqualTo(ShadowEffectBase other)
+    internal override bool MatchesShadow(ShadowEffectBase other)
     {
         if (this.distanceEmu != ((ShadowEffectAdapter)other).distanceEmu)
         {
             return false;
         }
-        if (!base.IsEqualTo(other))
+        if (!base.MatchesShadow(other))
         {
             return false;
         }

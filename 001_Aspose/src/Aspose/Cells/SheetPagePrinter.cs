@@ -37,6 +37,7 @@ namespace Aspose.Cells
         /// </summary>
         protected override void PaginateArea(CellArea area, bool useRepeats, int index)
         {
+            PageScaling.GetPrintableArea(this.sheet, out this.printableWidth, out this.printableHeight, this.paperWidth, this.paperHeight);
             CellArea bounds = this.ResolveAreaBounds(area, useRepeats);
             PageSetup pageSetup = this.sheet.GetPageSetup();
             ArrayList rowBreaks = new ArrayList();

@@ -5,7 +5,7 @@ internal sealed class PathShape2 : System.IDisposable {
     private System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    private static byte[] pathTypes = new byte[]{0, 1, 1, 129};
+    private static byte[] pathTypes = new byte[]{0, 1, 1, 1};
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     public static readonly PathShape2 Empty = new PathShape2();
 
@@ -16,8 +16,7 @@ internal sealed class PathShape2 : System.IDisposable {
         // Cloned so that setting the close flag never alters the shared static type table.
         byte[] v = (byte[])pathTypes.Clone();
         if (o) {
-            // Adds the close-subpath flag to the last point's type, which already carries it; the
-            // result is unchanged either way.
+            // Adds the close-subpath flag to the last point's type.
             v[3] |= 128;
         }
 

@@ -600,17 +600,27 @@ namespace Aspose.Cells.MsoDrawing
                 case ((byte)MsoBlipType_.Png):
                     hasPrimaryId = (blip.FbtInstance ^ 0x542) == 1;
                     break;
+                case ((byte)MsoBlipType_.Emf):
+                    hasPrimaryId = (blip.FbtInstance ^ 0x3D4) == 1;
+                    break;
+                case ((byte)MsoBlipType_.Wmf):
+                    hasPrimaryId = (blip.FbtInstance ^ 0x216) == 1;
+                    break;
+                case ((byte)MsoBlipType_.Jpeg):
+                    hasPrimaryId = (blip.FbtInstance ^ 0x46A) == 1;
+                    break;
             }
             if (blip.IsMetaBlip)
             {
-                // The first 16-byte UID is skipped. The hash is recomputed from the content later.
-                pos += 16;
+                // The primary UID comes first, as written; the 16-byte UID after it is skipped. The
+                // hash is recomputed from the content later.
                 if (hasPrimaryId)
                 {
                     blip.UidPrimary = new byte[16];
                     Array.Copy(data, pos, blip.UidPrimary, 0, 16);
                     pos += 16;
                 }
+                pos += 16;
                 blip._m_cb = BitConverter.ToInt32(data, pos);
                 pos += 4;
                 // Right bound minus left bound; read before pos moves past the bounds.

@@ -582,16 +582,19 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
 								hasSecondId = (((cryptoRecord.GetRecordLength() ^ 0x216) == 1) ? true : false);
 								isMetafile = true;
 								break;
+							case 5:
+								hasSecondId = (((cryptoRecord.GetRecordLength() ^ 0x46A) == 1) ? true : false);
+								break;
 							}
 							if (isMetafile)
 							{
-								position += 16;
 								if (hasSecondId)
 								{
 									cryptoRecord.SetPrefixData(new byte[16]);
 									Array.Copy(blipData, position, cryptoRecord.GetPrefixData(), 0, 16);
 									position += 16;
 								}
+								position += 16;
 								cryptoRecord.offset = BitConverter.ToInt32(blipData, position);
 								position += 4;
 								int boundsWidth = BitConverter.ToInt32(blipData, position + 8) - BitConverter.ToInt32(blipData, position);

@@ -216,7 +216,7 @@ internal sealed class ShapeFillRenderer : ShapeBase
         // Matches the inset ratio above, so the diagonal points sit at the 45-degree positions on
         // the ellipse.
         float ratio = (float)(0.5 - Math.Sqrt(2.0) / 4.0);
-        return new PointF[8]
+        return new PointF[9]
         {
             new PointF(right, centerY),
             new PointF(left + width * (1f - ratio), top + height * (1f - ratio)),
@@ -225,6 +225,7 @@ internal sealed class ShapeFillRenderer : ShapeBase
             new PointF(left, centerY),
             new PointF(left + width * ratio, top + height * ratio),
             new PointF(centerX, top),
+            new PointF(left + width * (1f - ratio), top + height * ratio),
             new PointF(centerX + adjust * width / 2f, centerY - adjust * height / 2f)
         };
     }

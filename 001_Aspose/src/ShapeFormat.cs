@@ -380,8 +380,8 @@ internal sealed class ShapeFormat
 
     /// <summary>
     /// Fill and line types must match, then fill and line objects are compared. When this has no
-    /// fill and the other has none, the result is true at once, skipping the line and effect
-    /// checks. Any 3-D, glow or shadow on either side makes the two unequal.
+    /// fill and the other has none, the line and effect checks still follow. Any 3-D, glow or
+    /// shadow on either side makes the two unequal.
     /// </summary>
     public override bool Equals(object obj)
     {
@@ -402,11 +402,11 @@ internal sealed class ShapeFormat
         }
         else
         {
-            if (b.Fill == null)
-                return true;
-
-            if (!b.Fill.Equals(this.Fill))
-                return false;
+            if (b.Fill != null)
+            {
+                if (!b.Fill.Equals(this.Fill))
+                    return false;
+            }
         }
 
         if (this.Line != null)

@@ -63,9 +63,9 @@ internal sealed class ShapeFormat2
 				text = StringTable.xjd(-301378377);
 			}
 			font.cetl(text, fontReference.text != null, fontSchemeType);
-			// This second call sets the default name after the theme name, so the default is what
-			// the font ends up with.
-			font.cetl(StringTable.xjd(-301378377), fontReference.text != null, fontSchemeType);
+			// This second call applies the resolved name again, so the theme name (or the default
+			// when the theme has none) is what the font ends up with.
+			font.cetl(text, fontReference.text != null, fontSchemeType);
 			if (fontReference.buffer != null)
 			{
 				font.cfeq(fontReference.buffer);

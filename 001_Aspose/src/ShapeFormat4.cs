@@ -178,7 +178,7 @@ internal sealed class ShapeFormat4
     /// </summary>
     internal Matrix CreateAlignmentMatrix(ref PointF location, SizeF size, MeasuredFont measuredFont)
     {
-        Matrix offset = new Matrix();
+        Matrix offset = this.GetCombinedTransform();
         offset.Translate(-this.GetHorizontalOffset(size), this.GetVerticalOffset(measuredFont) * (float)Math.Sign(this.GetHeightScale()));
         float[] elements = offset.Elements;
         float[] signs = new float[]
@@ -272,7 +272,6 @@ internal sealed class ShapeFormat4
             {
                 float scale = this.reader.saq().aohm() / 96f;
                 matrix.Scale(scale, scale);
-                this.brush = this.fillFormat.CreateBrush(matrix);
             }
             else
             {

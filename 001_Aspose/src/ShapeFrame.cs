@@ -78,6 +78,7 @@ internal sealed class ShapeFrame : ShapeBase
 		rightEndPath.Dispose();
 		leftFoldPath.Dispose();
 		rightFoldPath.Dispose();
+		pen.Dispose();
 	}
 
 	/// <summary>

@@ -111,6 +111,8 @@ internal partial struct ShapeGeometry
             // textures span the whole box and the text shows the part of the fill it covers.
             Brush fillBrush = CreateFillBrush(fillState, graphicsPath2);
             gr.FillPath(fillBrush, graphicsPath);
+            fillBrush.Dispose();
+            graphicsPath2.Dispose();
         }
         LineEndSettings lineState = mapper.GetLineState();
         if (!lineState.bera())
@@ -132,9 +134,12 @@ internal partial struct ShapeGeometry
             }
             LinePen pen = CreatePenForPath(lineState, graphicsPath3);
             gr.DrawPath(pen, graphicsPath);
+            pen.Dispose();
+            graphicsPath3.Dispose();
             lineState.bera(beginArrow);
             lineState.berb(endArrow);
         }
+        graphicsPath.Dispose();
     }
 
     /// <summary>
@@ -204,6 +209,7 @@ internal partial struct ShapeGeometry
         // A zero-sized bitmap cannot be created, so very small or empty boxes skip the shadow.
         if (width == 0 || height == 0)
         {
+            brush.Dispose();
             return;
         }
         // The pixel format depends on whether the target is a GraphicsCanvas2.
@@ -216,11 +222,15 @@ internal partial struct ShapeGeometry
         Color background = Color.White;
         // The white background is painted first so MakeTransparent can remove it afterwards,
         // leaving only the shadow-colored glyph pixels.
-        graphics.FillRectangle(new SolidBrush(background), 0, 0, width, height);
+        using (SolidBrush backgroundBrush = new SolidBrush(background))
+        {
+            graphics.FillRectangle(backgroundBrush, 0, 0, width, height);
+        }
         graphics.PageUnit(GraphicsUnit.Pixel);
         graphics.SmoothingMode(g.Smoothing());
         graphics.TextRenderingHint(g.TextHint());
         graphics.DrawString(txt, fnt, brush, new RectangleF(0f, 0f, width, height), format);
+        brush.Dispose();
         Bitmap bitmap = graphics.RenderBitmap();
         bitmap.MakeTransparent(background);
         BitmapBlurrer blurrer = new BitmapBlurrer(bitmap);
@@ -293,8 +303,8 @@ internal partial struct ShapeGeometry
 
     private static double ScaleToPixels(ShapeOptions2 p, double x)
     {
-        // Integer division: a dpi of 96 gives 96 / 72 = 1, so the factor is truncated.
-        return x * (UnitConverter3.GetDpi() / 72);
+        // Floating-point division: a dpi of 96 gives 96 / 72.0, about 1.33.
+        return x * (UnitConverter3.GetDpi() / 72.0);
     }
 
     public static StringAlignment ToStringAlignment(TextAlignmentType a)

@@ -581,6 +581,7 @@ internal partial struct ShapeGeometry
         {
             // A scale of -1 with a translation of twice the centre mirrors the path about its own
             // centre. This keeps the path in place instead of throwing it to negative coordinates.
+            matrix.Dispose();
             matrix = new Matrix(shape.IsPrinted() ? -1 : 1, 0f, 0f, shape.IsLocked2() ? -1 : 1,
                 shape.IsPrinted() ? DrawingUtils.KeepSize(centerX * 2f) : 0f,
                 shape.IsLocked2() ? DrawingUtils.KeepSize(centerY * 2f) : 0f);
@@ -589,10 +590,14 @@ internal partial struct ShapeGeometry
         matrix.RotateAt((float)shape.GetRotation(), new PointF(DrawingUtils.KeepSize(centerX), DrawingUtils.KeepSize(centerY)));
         PointF[] points = path.PathPoints;
         matrix.TransformPoints(points);
+        matrix.Dispose();
         // A new path is built from the moved points because the original path is left
         // untransformed.
-        path = new GraphicsPath(points, path.PathTypes);
+        GraphicsPath original = path;
+        path = new GraphicsPath(points, original.PathTypes);
+        original.Dispose();
         RectangleF bounds = path.GetBounds();
+        path.Dispose();
         bounds.Inflate(shape.GetRightHandle().GetWeight() / 2f, shape.GetRightHandle().GetWeight() / 2f);
         return bounds;
     }
@@ -964,6 +969,10 @@ internal partial struct ShapeGeometry
                         linearGradientBrush.InterpolationColors = TintColorBlend(linearGradientBrush.InterpolationColors, lum, tint);
 
                     }
+                    else if (brush != null)
+                    {
+                        brush.Dispose();
+                    }
                     brush = linearGradientBrush;
                 }
                 else
@@ -972,6 +981,10 @@ internal partial struct ShapeGeometry
                     if (gBrush != null)
                     {
                         gBrush.SetInterpolationColors(TintColorBlend(gBrush.GetInterpolationColors(), lum, tint));
+                    }
+                    else if (brush != null)
+                    {
+                        brush.Dispose();
                     }
                     brush = gBrush;
                 }

@@ -118,6 +118,8 @@ internal partial struct ShapeGeometry
 		GraphicsPath graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(pts);
 		RectangleF rect = graphicsPath.GetBounds();
+		graphicsPath.Dispose();
+		matrix.Dispose();
 		rect.X += c.GetLeft() - pointF.X;
 		rect.Y += c.GetTop() - pointF.Y;
 		return new ArrayList
@@ -175,6 +177,8 @@ internal partial struct ShapeGeometry
 		GraphicsPath graphicsPath = new GraphicsPath();
 		graphicsPath.AddLines(pts);
 		RectangleF rectangleF = RectangleHelper.vca(graphicsPath);
+		graphicsPath.Dispose();
+		matrix.Dispose();
 		rectangleF.Inflate(c.GetRightHandle().berj() / 2f, c.GetRightHandle().berj() / 2f);
 		return new ArrayList
 		{

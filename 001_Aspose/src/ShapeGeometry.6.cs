@@ -1042,9 +1042,9 @@ internal partial struct ShapeGeometry
         intersection = default(PointF);
         float firstDx = first[0].X - first[1].X;
         float secondDx = second[0].X - second[1].X;
-        // Equal x spans are rejected before slopes are worked out. This also covers two vertical
-        // lines and avoids dividing by zero.
-        if (firstDx == secondDx)
+        // Two vertical lines are rejected before slopes are worked out. This avoids dividing by
+        // zero.
+        if (0f == firstDx && 0f == secondDx)
         {
             return false;
         }

@@ -485,11 +485,17 @@ internal partial struct ShapeGeometry
                 // For wrapped text on a scaled page, the font is divided by the page scale so it
                 // comes out at its nominal size after scaling. At a scale of 2, a 12-point font is
                 // laid out at 6 points.
+                Font scaledFont = null;
                 if ((double)layoutScale != 1.0 && shapeObject.xat)
                 {
-                    font = new Font(font.FontFamily, font.Size / layoutScale, font.Style, font.Unit);
+                    scaledFont = new Font(font.FontFamily, font.Size / layoutScale, font.Style, font.Unit);
+                    font = scaledFont;
                 }
                 DrawRotatedText(graphics, shapeObject, bounds, text, angle, font, color, horizontalAlignment, verticalAlignment);
+                if (scaledFont != null)
+                {
+                    scaledFont.Dispose();
+                }
             }
             graphics.RestoreState(state);
         }
@@ -758,7 +764,7 @@ internal partial struct ShapeGeometry
                             item = (TextStyleSettings)runs[l];
                             innerSize += item.OffsetY;
                         }
-                        item = (TextStyleSettings)runs[0];
+                        item = (TextStyleSettings)runs[k];
                         // The free space is split into equal gaps, with at least two parts so that
                         // a group of one or two runs never divides by 0 or 1. For a height of 100,
                         // run sizes adding up to 40 and three runs, each gap is 60 ÷ 2 = 30.
@@ -783,6 +789,7 @@ internal partial struct ShapeGeometry
             }
             Brush brush = new SolidBrush(color);
             DrawSegments(graphics, font, brush, charSize, runs, offsetX, offsetY, doubleStrike);
+            brush.Dispose();
         }
 
         /// <summary>

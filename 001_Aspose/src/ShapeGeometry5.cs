@@ -128,8 +128,8 @@ internal class ShapeGeometry5
         System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
         foreach (PolygonBuilder shape in GetGeometry())
         {
-            // Note that gp is one path shared by all figures, so each later transform also acts on
-            // figures already added.
+            // All figures are added to gp first; the flip, scale and offset are applied once to
+            // the whole path after the loop.
             if ((e && !shape.IsVisible()) || (g && !shape.IsLocked()))
             {
                 continue;
@@ -220,36 +220,36 @@ internal class ShapeGeometry5
             {
                 gp.CloseFigure();
             }
-            RectangleHelper.vca(gp);
-            System.Drawing.Drawing2D.Matrix offsetMatrix = new System.Drawing.Drawing2D.Matrix();
-            System.Drawing.Drawing2D.Matrix flipMatrix = new System.Drawing.Drawing2D.Matrix();
-            float x = c.X + c.Width / 2f;
-            float y = c.Y + c.Height / 2f;
-            // The flip is about the centre of c, so mirroring leaves the shape in its rectangle.
-            flipMatrix.Translate(x, y);
-            flipMatrix.Scale(FlipHorizontal ? (-1) : 1, FlipVertical ? (-1) : 1);
-            flipMatrix.Translate(0f - x, 0f - y);
-            // With a custom transform the outline is moved so its bounding box starts at c's
-            // corner, without scaling.
-            if (Transform != null)
-            {
-                flipMatrix.Multiply(Transform);
-                gp.Transform(flipMatrix);
-                System.Drawing.RectangleF bounds = RectangleHelper.vca(gp);
-                offsetMatrix.Translate(c.X - bounds.X, c.Y - bounds.Y);
-                gp.Transform(offsetMatrix);
-                continue;
-            }
-
-            System.Drawing.RectangleF bounds2 = RectangleHelper.vca(gp);
-            flipMatrix.Multiply(offsetMatrix);
-            // Without one, it is scaled to fill c: bounds 50x20 with c 100x40 gives factors 2 and
-            // 2. Zero-width bounds make the factor infinite.
-            flipMatrix.Scale(c.Width / bounds2.Width, c.Height / bounds2.Height);
-            gp.Transform(flipMatrix);
-            offsetMatrix.Translate(c.X, c.Y);
-            gp.Transform(offsetMatrix);
         }
+        RectangleHelper.vca(gp);
+        System.Drawing.Drawing2D.Matrix offsetMatrix = new System.Drawing.Drawing2D.Matrix();
+        System.Drawing.Drawing2D.Matrix flipMatrix = new System.Drawing.Drawing2D.Matrix();
+        float x = c.X + c.Width / 2f;
+        float y = c.Y + c.Height / 2f;
+        // The flip is about the centre of c, so mirroring leaves the shape in its rectangle.
+        flipMatrix.Translate(x, y);
+        flipMatrix.Scale(FlipHorizontal ? (-1) : 1, FlipVertical ? (-1) : 1);
+        flipMatrix.Translate(0f - x, 0f - y);
+        // With a custom transform the outline is moved so its bounding box starts at c's
+        // corner, without scaling.
+        if (Transform != null)
+        {
+            flipMatrix.Multiply(Transform);
+            gp.Transform(flipMatrix);
+            System.Drawing.RectangleF bounds = RectangleHelper.vca(gp);
+            offsetMatrix.Translate(c.X - bounds.X, c.Y - bounds.Y);
+            gp.Transform(offsetMatrix);
+            return gp;
+        }
+
+        System.Drawing.RectangleF bounds2 = RectangleHelper.vca(gp);
+        flipMatrix.Multiply(offsetMatrix);
+        // Without one, it is scaled to fill c: bounds 50x20 with c 100x40 gives factors 2 and
+        // 2. A zero bounds width or height leaves that axis unscaled.
+        flipMatrix.Scale(bounds2.Width != 0f ? c.Width / bounds2.Width : 1f, bounds2.Height != 0f ? c.Height / bounds2.Height : 1f);
+        gp.Transform(flipMatrix);
+        offsetMatrix.Translate(c.X, c.Y);
+        gp.Transform(offsetMatrix);
 
         return gp;
     }

@@ -1478,6 +1478,7 @@ internal sealed class ShapeImageExporter
 				plainText = plainText.ToLower();
 			}
 			options.xbq(plainText);
+			string fullText = plainText;
 			ArrayList plainSettings = textBody.ceqr(false, true);
 			for (int index = 0; index < plainSettings.Count; index++)
 			{
@@ -1603,9 +1604,9 @@ internal sealed class ShapeImageExporter
 					}
 				}
 			}
-			// After the loop, plainText holds the last run's slice, so only that slice is split
-			// and emitted here with the shape-level font.
-			ArrayList textRuns = DrawingUtils.SplitTextRuns(plainText, shape.TextDirection, defaultFont, false);
+			// After the loop, the full case-adjusted text is split and emitted here with the
+			// shape-level font.
+			ArrayList textRuns = DrawingUtils.SplitTextRuns(fullText, shape.TextDirection, defaultFont, false);
 			TextRenderer renderer = new TextRenderer();
 			DrawingUtils.DrawTextRuns(textRuns, (IThemeCollection)renderer, options.xcf(), options.xcg(), (IRenderOptions)options.xch());
 			for (int k = 0; k < renderer.Count; k++)
@@ -2544,10 +2545,10 @@ internal sealed class ShapeImageExporter
 		{
 			return StringTable.xjd(-300958956) + text;
 		}
-		// 31–40 return only the tens prefix, without the ones digit.
-		if (number <= 40)
+		// 31–39 combine the two lower tens prefixes with the ones digit.
+		if (number < 40)
 		{
-			return StringTable.xjd(-301090152);
+			return StringTable.xjd(-300958956) + StringTable.xjd(-301208323) + text;
 		}
 		if (number <= 49)
 		{

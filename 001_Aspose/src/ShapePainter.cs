@@ -135,8 +135,10 @@ internal sealed class ShapePainter : ShapeBase
 			// step is skipped when its check says so.
 			if (!buci.GetLeftHandle().aqmb())
 			{
-				Brush brushhh = ShapeGeometry.CreateFillBrush(buci.GetLeftHandle(), array[i]);
-				buce.FillPath(brushhh, array[i]);
+				using (Brush brushhh = ShapeGeometry.CreateFillBrush(buci.GetLeftHandle(), array[i]))
+				{
+					buce.FillPath(brushhh, array[i]);
+				}
 			}
 			if (!buci.GetRightHandle().bera())
 			{

@@ -76,5 +76,14 @@ internal sealed class ShapePainter3 : ShapeBase
 		}
 		RenderText(rectangleF);
 		Canvas.RestoreState(graphicsState);
+		if (brush != null)
+		{
+			brush.Dispose();
+		}
+		if (brush2 != null)
+		{
+			brush2.Dispose();
+		}
+		graphicsPath.Dispose();
 	}
 }

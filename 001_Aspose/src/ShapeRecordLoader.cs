@@ -1455,6 +1455,7 @@ internal sealed class ShapeRecordLoader
         case 61450:
           if (skip)
           {
+            recordSize = 8;
             offset += 16;
           }
           else
@@ -1821,7 +1822,10 @@ internal sealed class ShapeRecordLoader
     XmlTokenReader xmlReader = StreamHelper.OpenEntry(file, StringTable.GetString(-301381422), true);
     xmlReader.MoveToContent();
     if (xmlReader.IsEmptyElement())
+    {
+      xmlReader.Close();
       return (string) null;
+    }
     xmlReader.Read();
     while (DocumentHelpers.AdvanceToStart(xmlReader))
     {
@@ -1830,7 +1834,10 @@ internal sealed class ShapeRecordLoader
         string target = xmlReader.GetAttributeValue(StringTable.GetString(-301383098), (string) null);
         string type = xmlReader.GetAttributeValue(StringTable.GetString(-301383047), (string) null);
         if (type == StringTable.GetString(-301098750) || type == StringTable.GetString(-301097329) || type == StringTable.GetString(-301098503) || type == StringTable.GetString(-301098884))
+        {
+          xmlReader.Close();
           return target;
+        }
       }
       xmlReader.SkipElementContent();
     }
@@ -1887,7 +1894,6 @@ internal sealed class ShapeRecordLoader
           {
             ReadRecord();
             shapes.AddShape(shape, (Stream) null);
-            AddToGroup(shape);
           }
           return CreateShape(buffer, index1, GetDrawingType(recordData[4]));
         case 61730:

@@ -61,6 +61,7 @@ internal sealed class ShapeRenderer5 : ShapeBase
 			Brush brs = ShapeGeometry.CreateFillBrush(shapeObject.GetLeftHandle(), path);
 
 			g.FillPath(brs, path);
+			brs.Dispose();
 		}
 		else
 		{
@@ -169,6 +170,7 @@ internal sealed class ShapeRenderer5 : ShapeBase
 				Brush fb = new SolidBrush(Color.FromArgb(alpha, (int)red, (int)green, (int)color.B));
 				m.ConfigureBrush(fb, vectorColorEffect.GetColor(), (int)shapeObject.GetRightHandle().GetWeight());
 				m.DrawString(canvas, fontFamily, fontStyle, type, shapeObject.GetText(), new Point(0, 0), style);
+				fb.Dispose();
 				canvas.RestoreState(gState2);
 			}
 			GraphicsPath path = new GraphicsPath();
@@ -176,6 +178,8 @@ internal sealed class ShapeRenderer5 : ShapeBase
 			Brush brush = ShapeGeometry.CreateFillBrush(shapeObject.GetLeftHandle(), path);
 			m.ConfigureBrush(brush, shapeObject.GetRightHandle().GetColor(), (int)shapeObject.GetRightHandle().GetWeight());
 			m.DrawString(canvas, fontFamily, fontStyle, type, shapeObject.GetText(), new Point(0, 0), style);
+			brush.Dispose();
+			path.Dispose();
 		}
 	}
 }

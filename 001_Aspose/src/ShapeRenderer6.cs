@@ -291,12 +291,16 @@ internal struct ShapeRenderer6
 		}
 		if (!e.GetRightHandle().IsNoLine())
 		{
-			// The arrow kinds on the line format are cleared and never restored, so the shared
-			// line object keeps None after this call.
+			// The arrow kinds on the line format are cleared for the ellipse outline, then put
+			// back afterwards.
+			ArrowKind beginArrow = e.GetRightHandle().GetBeginArrow();
+			ArrowKind endArrow = e.GetRightHandle().GetEndArrow();
 			e.GetRightHandle().SetBeginArrow(ArrowKind.None);
 			e.GetRightHandle().SetEndArrow(ArrowKind.None);
 			LinePen pen = BrushFactory2.CreateLinePen(e.GetRightHandle());
 			c.DrawEllipse(pen, rectangleF.X, rectangleF.Y, rectangleF.Width, rectangleF.Height);
+			e.GetRightHandle().SetBeginArrow(beginArrow);
+			e.GetRightHandle().SetEndArrow(endArrow);
 		}
 		rectangleF = e.GetRectangle();
 		// Text uses the rectangle inscribed in the ellipse, not the full bounds, so corner text
@@ -1432,6 +1436,7 @@ internal struct ShapeRenderer6
 			{
 				image.Dispose();
 				image = DrawingUtils.CloneBitmap(bitmap);
+				bitmap.Dispose();
 			}
 			catch
 			{
@@ -1478,7 +1483,9 @@ internal struct ShapeRenderer6
 				// 0 would make an invalid Bitmap, so the original image is used then.
 				if ((int)e.GetWidth() != 0 && (int)e.GetHeight() != 0)
 				{
-					image = ShapeRenderer6.ToGrayscaleBitmap(image, e);
+					Image grayImage = ShapeRenderer6.ToGrayscaleBitmap(image, e);
+					image.Dispose();
+					image = grayImage;
 				}
 				c.DrawImage(image, e.GetLeft(), e.GetTop(), e.GetWidth(), e.GetHeight());
 			}

@@ -89,6 +89,7 @@ internal sealed class ShapeRenderer7 : ShapeBase
             }
             base.DrawText();
             Canvas.RestoreState(state);
+            boundsPath.Dispose();
         }
     }
 }

@@ -39,6 +39,8 @@ internal sealed class ShapeRenderer9 : ShapeBase
 			graphicsPath.AddRectangle(e.GetRectangle());
 			Brush brush = ShapeGeometry.CreateFillBrush(e.GetLeftHandle(), graphicsPath);
 			c.FillRectangle(brush, e.GetRectangle());
+			brush.Dispose();
+			graphicsPath.Dispose();
 		}
 		bool flag5 = flag2;
 		if (flag5)
@@ -251,7 +253,7 @@ internal sealed class ShapeRenderer9 : ShapeBase
 				bool flag11 = TextAlignmentType.Bottom == ((ShapeObject)base.buci).GetVerticalAlignment();
 				if (flag11)
 				{
-					c.Height -= (float)((ShapeObject)base.buci).GetTextBody().bnpx();
+					c.Height -= (float)((ShapeObject)base.buci).GetTextBody().bnpz();
 				}
 				else
 				{

@@ -577,15 +577,15 @@ internal sealed class ShapeSerializer
 		}
 		if (tilePicOption.ScaleX != 0.0)
 		{
-			// The cast binds before the multiply, so the fractional part of the scale is dropped
-			// first: 37.6 becomes 37 and is written as 37000.
-			writer.WriteEscapedAttribute(StringTable.Get(-301111667), EnumStringConverter.FormatInteger((int)tilePicOption.ScaleX * 1000));
+			// The scale is multiplied by 1000 before it is rounded to an integer, so 37.6 is
+			// written as 37600.
+			writer.WriteEscapedAttribute(StringTable.Get(-301111667), EnumStringConverter.FormatInteger((int)System.Math.Round(tilePicOption.ScaleX * 1000.0)));
 		}
 		if (tilePicOption.ScaleY != 0.0)
 		{
-			// As with the horizontal scale, a value of 12.9 is truncated to 12 and written as
-			// 12000.
-			writer.WriteEscapedAttribute(StringTable.Get(-301111676), EnumStringConverter.FormatInteger((int)tilePicOption.ScaleY * 1000));
+			// As with the horizontal scale, a value of 12.9 is written as
+			// 12900.
+			writer.WriteEscapedAttribute(StringTable.Get(-301111676), EnumStringConverter.FormatInteger((int)System.Math.Round(tilePicOption.ScaleY * 1000.0)));
 		}
 		writer.WriteEscapedAttribute(StringTable.Get(-301159927), EnumStringConverter.MirrorToString(tilePicOption.MirrorType));
 		writer.WriteEscapedAttribute(StringTable.Get(-301128780), EnumStringConverter.RectangleAlignmentToString(tilePicOption.AlignmentType));

@@ -49,8 +49,11 @@ internal sealed class ShapeTemplateLoader {
                     this.templatePath = null;
                 }
                 else {
-                    this.templateTree = DocumentHelpers.ParseStream(stream, null, true);
-                    stream.Close();
+                    try {
+                        this.templateTree = DocumentHelpers.ParseStream(stream, null, true);
+                    } finally {
+                        stream.Close();
+                    }
                     if (this.archive.EntryExists(path, false) != -1) {
                         XmlTokenReader reader;
                         reader = StreamHelper.OpenEntry(this.archive, path, true);
@@ -80,7 +83,7 @@ internal sealed class ShapeTemplateLoader {
             // Fill and font fallback runs only when a template node is found but has no drawing to
             // apply.
             if ((node != null) && !this.ApplyDrawing(shape, node)) {
-                ApplyFillAndFont(shape, this.sharedShapes, this.templateTree.bumx(), name);
+                ApplyFillAndFont(shape, this.sharedShapes, this.templateTree.bumx(), (str == null) ? name : str);
             }
         }
     }
@@ -165,7 +168,7 @@ internal sealed class ShapeTemplateLoader {
         if (text != null) {
             if (shapes[text] != null) {
                 source = (Aspose.Cells.Drawing.Shape)shapes[text];
-            } else if (IsKnownPrefix(str2)) {
+            } else if ((str2 != null) && IsKnownPrefix(str2)) {
                 shapes[text] = shape;
             }
 

@@ -56,15 +56,15 @@ internal sealed class ShapeTextWriter : TaggedBlock
             // Reallocating here drops any earlier writes, which is why alignment and the other
             // fields are set only after this block.
             this.Data = new byte[(int)this.GetSize()];
+            this.Data[1] = 2;
             System.Array.Copy(System.BitConverter.GetBytes((ushort)extraLength), 0, this.Data, 16, 2);
             System.Array.Copy(System.BitConverter.GetBytes((ushort)shape.cehk.Length), 0, this.Data, 18, 2);
             System.Array.Copy(System.BitConverter.GetBytes(174200844), 0, this.Data, 20, 4);
             System.Array.Copy(shape.cehk, 0, this.Data, 24, shape.cehk.Length);
             if (needsPadding)
             {
-                // The padding byte is taken from cehk[3], so a padded cehk must hold at least four
-                // bytes or this throws.
-                this.Data[this.Data.Length - 1] = shape.cehk[3];
+                // The padding byte is written as zero.
+                this.Data[this.Data.Length - 1] = 0;
             }
         }
         this.Data[4] = fonts.ceqi;

@@ -1028,14 +1028,13 @@ internal class ShapeWriter
         }
 
         writer.WriteFullEndElement();
-        // Text comes from the shape when the effect text is empty, otherwise from the effect text
-        // only when the shape text is empty. When both are non-empty, no text element is written.
+        // Text comes from the shape when the effect text is empty, otherwise from the effect text.
         // Each fixed substring is removed before writing.
         if (string.IsNullOrEmpty(textEffect.Text))
         {
-            writer.WriteElement(StringTable.xjd(-301111766), this.Shape.Text.Replace(StringTable.xjd(-301432539), string.Empty));
+            writer.WriteElement(StringTable.xjd(-301111766), (this.Shape.Text ?? string.Empty).Replace(StringTable.xjd(-301432539), string.Empty));
         }
-        else if (string.IsNullOrEmpty(this.Shape.Text))
+        else
         {
             writer.WriteElement(StringTable.xjd(-301111766), textEffect.Text.Replace(StringTable.xjd(-301432539), string.Empty));
         }

@@ -263,14 +263,18 @@ c.SkipElementContent();
 /// </summary>
 private static void ReadBlip(XmlTokenReader c, Aspose.Cells.Drawing.TextureFill e, System.Collections.Hashtable g) {
 string i = c.GetAttributeValue(StringTable.GetString(-301242147), StringTable.GetString(-301082292));
-// With no id, or with a self-closing element, nothing is loaded and the texture keeps its old
+// With no id, nothing is loaded and the texture keeps its old
 // image.
-if (i == null || c.IsEmptyElement()) {
+if (i == null) {
 c.SkipElementContent();
 return;
 }
 FilePathInfo o = (FilePathInfo)g[i];
 e.SetImageData(o.Acquire(true));
+if (c.IsEmptyElement()) {
+c.SkipElementContent();
+return;
+}
 c.Read();
 while (DocumentHelpers.AdvanceToStart(c)) {
 if (c.GetQualifiedName() == StringTable.GetString(-301150319)) {
@@ -476,7 +480,7 @@ c.SkipElementContent();
 }
 }
 /// <summary>
-/// Reads the three vectors of this element, then skips one more node.
+/// Reads the three vectors of this element.
 /// </summary>
 private static void ReadSceneElement(XmlTokenReader c, TextInsets e) {
 if (c.IsEmptyElement()) {
@@ -495,7 +499,6 @@ ReadSceneElement(c, e.up);
 c.SkipElementContent();
 }
 }
-c.SkipNode();
 }
 /// <summary>
 /// Missing coordinates keep the current value; an attribute that is present but unreadable becomes

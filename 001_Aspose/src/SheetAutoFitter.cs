@@ -270,13 +270,13 @@ internal sealed class SheetAutoFitter {
 								wordWidth = 0;
 								words = new System.Collections.Generic.List<int>();
 								lines.Add(words);
-								// lineWidth is reset only when it sets a new maximum, so a shorter
-								// paragraph's width carries into the next one.
+								// lineWidth restarts for each paragraph once its width has been
+								// compared with the widest so far.
 								if (lineWidth > maxLineWidth) {
 									maxLineWidth = lineWidth;
-									lineWidth = 0;
 								}
 
+								lineWidth = 0;
 								break;
 							}
 
@@ -840,7 +840,7 @@ internal sealed class SheetAutoFitter {
 												if (record.Column == column + 1) {
 													if (record.Kind == ValueKind5.Blank) {
 														nextStyle = Aspose.Cells.Cell.GetCellStyle(cells, rowStyleIndex, record);
-														if (style.HorizontalAlignment == Aspose.Cells.TextAlignmentType.CenterAcross) {
+														if (nextStyle.HorizontalAlignment == Aspose.Cells.TextAlignmentType.CenterAcross) {
 															continue;
 														} else {
 															this.AddToWidthCache(cacheEntries, style, text);

@@ -153,9 +153,9 @@ internal sealed class SheetContext3
         {
           return target;
         }
-        // A relative target loses its first three characters and is rooted at /xl/, so "../a.xml"
+        // A relative target loses a leading "../" and is rooted at /xl/, so "../a.xml"
         // becomes "/xl/a.xml".
-        return "/xl/" + target.Substring(3);
+        return "/xl/" + (target.StartsWith("../", System.StringComparison.Ordinal) ? target.Substring(3) : target);
       }
     }
     return null;

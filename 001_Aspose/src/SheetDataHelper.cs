@@ -1097,10 +1097,10 @@ internal sealed class SheetDataHelper
 			Aspose.Cells.CellValue cellValue = new Aspose.Cells.CellValue();
 			for (int columnIndex = firstColumn; columnIndex < firstColumn + totalColumns; columnIndex++)
 			{
-				System.Data.DataRow dataRow = table.NewRow();
-				table.Rows.Add(dataRow);
 				if (!options.PlotVisibleColumns || !cells.IsColumnHidden(columnIndex))
 				{
+					System.Data.DataRow dataRow = table.NewRow();
+					table.Rows.Add(dataRow);
 					for (int k = 0; k < totalRows; k++)
 					{
 						ExportCellValue(cells.cbmz(rows[k], columnIndex, true), rows[k], columnIndex, table, dataRow, k, options, cellValue, cells);
@@ -1263,7 +1263,7 @@ internal sealed class SheetDataHelper
 					}
 					if (dataType == typeof(string))
 					{
-						dataRow[index] = cell.GetStringValue(options.FormatStrategy);
+						dataRow[index] = preprocessed ? cellValue.Value.ToString() : cell.GetStringValue(options.FormatStrategy);
 						return;
 					}
 					if (dataType == typeof(System.DateTime))

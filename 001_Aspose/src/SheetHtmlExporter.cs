@@ -671,6 +671,7 @@ internal sealed class SheetHtmlExporter : IDisposable
                         }
                         catch
                         {
+                            target = null;
                             imageIndex = shape.MsoDrawingType switch
                             {
                                 Aspose.Cells.Drawing.MsoDrawingType.Picture => ((Aspose.Cells.Drawing.Picture)shape).GetImageIndex() - 1,
@@ -736,8 +737,14 @@ internal sealed class SheetHtmlExporter : IDisposable
             streamProviderOptions.IsImageStream = true;
             streamProviderOptions.CustomPath = imagePath;
             Context.StreamProvider.InitStream(streamProviderOptions);
-            shape.ToImage(streamProviderOptions.GetStream(), saveOptions.ImageOptions);
-            Context.StreamProvider.CloseStream(streamProviderOptions);
+            try
+            {
+                shape.ToImage(streamProviderOptions.GetStream(), saveOptions.ImageOptions);
+            }
+            finally
+            {
+                Context.StreamProvider.CloseStream(streamProviderOptions);
+            }
             return Context.ResolveImagePath(streamProviderOptions);
         }
         return imagePath;
@@ -898,11 +905,15 @@ internal sealed class SheetHtmlExporter : IDisposable
                 Cell cellByIndex = rowByIndex.GetCellByIndex(cellIndex);
                 if (cellByIndex.Type != CellValueType.IsNull)
                 {
-                    // When cell overflow is disabled, a non-empty cell never raises maxColumn
-                    // here.
+                    // When cell overflow is disabled, a non-empty cell counts only for its own
+                    // column.
                     if (Context.SaveOptions.IsCellOverflowDisabled())
                     {
-                        continue;
+                        if (maxColumn < cellByIndex.Column)
+                        {
+                            maxColumn = cellByIndex.Column;
+                        }
+                        break;
                     }
                     int column = cellByIndex.Column;
                     Style style = cellByIndex.GetStyleInternal();
@@ -1151,9 +1162,9 @@ internal sealed class SheetHtmlExporter : IDisposable
             {
                 OverflowColumns[key.index] = true;
             }
-            if (key.version > 1)
+            if (current.version > 1)
             {
-                lastWide = key;
+                lastWide = current;
             }
         }
         if (current != null)

@@ -453,6 +453,7 @@ internal sealed class SheetImporter
         string indexText = reader.GetAttributeValue(StringTable.Get(-301319055), null);
         if (indexText == null)
         {
+            reader.SkipElementContent();
             return;
         }
         int index = int.Parse(indexText);
@@ -1388,7 +1389,7 @@ internal sealed class SheetImporter
                 }
             }
 
-            validation.Value1 = s;
+            validation.Value1 = s.ToString();
         }
 
         if (!cell.IsFormula)
@@ -1507,7 +1508,9 @@ internal sealed class SheetImporter
                         itemValue = reader.GetValue();
                     }
                 }
+                reader.ResetToRoot();
             }
+            reader.SkipElementContent();
         }
         items.Add(itemKey, itemValue);
     }
@@ -1521,7 +1524,9 @@ internal sealed class SheetImporter
             {
                 value = reader.GetValue();
             }
+            reader.ResetToRoot();
         }
+        reader.SkipElementContent();
         return value;
     }
 

@@ -1230,8 +1230,8 @@ internal sealed class SheetLayoutBuilder
         }
         // Once all columns exist, rowOffset is the column count, which is where row GUIDs begin
         // among the children. valueOffset is twice that, which is where the field 5 values begin.
-        int rowOffset = cells.MaxColumn + 1;
-        valueOffset = cells.MaxColumn * 2 + 2;
+        int rowOffset = Math.Max((int)columnStart, cells.MaxColumn + 1);
+        valueOffset = rowOffset * 2;
         for (row = (int)rowStart; row <= cells.MaxRow; row++)
         {
             rowGuid = ChartFactory.NewGuidPair();

@@ -219,7 +219,7 @@ internal sealed class SheetLoader
         // The sheet context is registered before any child is read, because row and cell reading
         // write into it.
         this.context.ahzo.Add(this.sheetContext);
-        if (text != null)
+        if (text != null && this.context.ahzn[text] != null)
         {
             SheetProperties properties = (SheetProperties)this.context.ahzn[text];
             // The properties are looked up by the style id taken from the attributes. Several of

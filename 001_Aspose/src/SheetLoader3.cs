@@ -2006,7 +2006,7 @@ internal sealed class SheetLoader3
             {
                 string operatorText = reader.GetAttributeValue(StringTable.xjd(-301142821), null);
                 string value = reader.GetAttributeValue(StringTable.xjd(-301377566), null);
-                string trimmed = value.Trim();
+                string trimmed = value == null ? string.Empty : value.Trim();
                 CustomFilter customFilter = new CustomFilter(filterColumn);
                 customFilters.cdbc(customFilter);
                 FilterOperatorType filterOperator = EnumStringConverter.ParseFilterOperator(operatorText);
@@ -5252,7 +5252,7 @@ internal sealed class SheetLoader3
                 }
                 else if (name == StringTable.xjd(-301144266))
                 {
-                    stopIfTrue = true;
+                    stopIfTrue = reader.ReadValueBool(false);
                 }
                 else if (name == StringTable.xjd(-301361690))
                 {

@@ -37,7 +37,7 @@ internal sealed class SheetPrintWriter : PartWriterBase
 		writer.WriteStandalone(true);
 		writer.WriteSimpleElement("http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         
-        writer.WriteEscapedAttribute("xmlns:r", saveWriter.Context.caor.abjl());
+        writer.WriteEscapedAttribute("xmlns", saveWriter.Context.caor.abjl());
         writer.WriteQualifiedAttribute("xmlns:r", "http://www.w3.org/2000/xmlns/", null, saveWriter.Context.caor.abjk());
 
 		
@@ -45,8 +45,8 @@ internal sealed class SheetPrintWriter : PartWriterBase
 		// in schema order.
 		WriteSheetProperties(writer);
 		WriteSheetViews(writer);
-		WriteIgnoredErrors(writer);
 		WorksheetXmlWriter3.WriteSheetProtection(writer, sheet, sheet.cixv);
+		WriteIgnoredErrors(writer);
 		
 		WriteMargins(writer, pageSetup, null);
 		WritePrintOptions(writer, pageSetup, null, saveWriter.DefaultImageRef);
@@ -284,7 +284,7 @@ internal sealed class SheetPrintWriter : PartWriterBase
 	private static void WriteQualifiedTextElement(XmlStreamWriter writer, System.String prefix, System.String name, System.String text)
 	{
 		writer.WriteStartQualifiedElement(prefix, name, null);
-		if (text.StartsWith("&") || text.EndsWith("&"))
+		if (text.StartsWith("&") || text.EndsWith("&") || text.StartsWith(" ") || text.EndsWith(" "))
 			writer.WriteAttributeWithNamespace("xml:space", null, "preserve");
 		writer.WriteText(text);
 		writer.WriteFullEndElement();

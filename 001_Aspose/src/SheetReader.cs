@@ -67,12 +67,12 @@ sealed class SheetReader
         string sheetName = reader.GetAttributeValue("name", null);
         string sheetId = reader.GetAttributeValue("sheetId", null);
 
-        // Joins workbook and sheet name; results of 32 or more characters are cut to 28 plus six
-        // dots, 34 in total.
+        // Joins workbook and sheet name; results of 32 or more characters are cut to 28 plus three
+        // dots, 31 in total.
         string fullName = this.workbookName + "(" + sheetName;
         if (fullName.Length >= 32)
         {
-            fullName = fullName.Substring(0, 28) + "......";
+            fullName = fullName.Substring(0, 28) + "...";
         }
         // Adds a worksheet per element; a duplicate name or sheetId fails on the Add calls.
         Worksheet worksheet = this.context.afzb.Worksheets.Add(fullName);

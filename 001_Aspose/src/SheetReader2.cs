@@ -27,6 +27,8 @@ internal sealed class SheetReader2 {
                 writer.RawXml = reader.ToXmlString();
             } else if (name == StringTable.Get(-301125070)) {
                 writer.RawXml = reader.ToXmlString();
+            } else {
+                reader.SkipElementContent();
             }
         }
     }

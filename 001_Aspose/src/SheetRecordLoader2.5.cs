@@ -229,7 +229,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
             break;
         }
         reader.SeekRelative(-2);
-        if (skipFormula || cawc || formulaData == null)
+        if (skipFormula || cawc || (cawa && formulaData == null))
         {
             return;
         }

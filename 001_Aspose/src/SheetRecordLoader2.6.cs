@@ -754,7 +754,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
 			}
 			if ((flags & 0x80000000u) != 0)
 			{
-				switch ((data[pos + 2] & 0xC0) >> 2)
+				switch ((data[pos + 2] & 0xC0) >> 6)
 				{
 				case 0:
 					style.TextDirection = TextDirectionType.Context;

@@ -33,6 +33,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
                 CurrentRecordId = reader.ReadUInt16(ReadBuffer);
                 if (CurrentRecordId != 1084 && CurrentRecordId != 60)
                 {
+                    reader.SeekRelative(-2);
                     break;
                 }
                 ReadRecordData(reader, 0);
@@ -389,7 +390,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
             {
                 WarningInfo warning = new WarningInfo(ExceptionType.IO, StringTable.Get(-301338872));
                 workbook.Settings.WarningCallback.Warning(warning);
-                reader.SeekRelative(-2);
+                reader.SeekRelative(-RecordData.Length);
                 return;
             }
             parts.Add(RecordData);
@@ -954,7 +955,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
         offset++;
         condition.priorityValue = BitConverter.ToUInt16(RecordData, offset);
         offset += 2;
-        if (condition.priorityValue > condition.collection.owner.maxPriority)
+        if (condition.priorityValue >= condition.collection.owner.maxPriority)
         {
             condition.collection.owner.maxPriority = condition.priorityValue + 1;
         }

@@ -1009,6 +1009,11 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
                                     }
                                 }
 
+                                if (start == -1 || end == -1)
+                                {
+                                    continue;
+                                }
+
                                 string key = formula.Substring(start, end - start + 1);
                                 Aspose.Cells.CellRichValue richValue = (Aspose.Cells.CellRichValue)context.formulaMap[key];
                                 if (richValue != null)

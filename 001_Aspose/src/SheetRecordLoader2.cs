@@ -387,15 +387,19 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
 
                 if (hasVerifierHash && !rc4crypto.aooq(verifier, verifierHash))
                 {
+                    bool verified = false;
                     if (passWord != "VelvetSweatshop")
                     {
                         // try to decrypt with the default password.
                         rc4crypto = new CustomOptions("VelvetSweatshop", salt, provName, prov,
                             0u, hashAlgId, algId, keySize);
-                        rc4crypto.aooq(verifier, verifierHash);
+                        verified = rc4crypto.aooq(verifier, verifierHash);
                     }
-                    throw new CellsException(ExceptionType.IncorrectPassword,
-                         "Incorrect password");
+                    if (!verified)
+                    {
+                        throw new CellsException(ExceptionType.IncorrectPassword,
+                             "Incorrect password");
+                    }
                 }
                 this.SaveCustomProperties(reader.stream, this.ReadState, rc4crypto);
                 this.workbook.Settings.ciwu(EncryptionType.StrongCryptographicProvider);
@@ -923,6 +927,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
 
             cell.chrd = StringCodec.acgy(this.RecordData, cch, compressed, cch2);
             cch += cell.chrd.Length + (compressed ? 0 : cell.chrd.Length);
+            offsets[0] = cch;
             return true;
         }
 
@@ -950,6 +955,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
             cch = rgridNameLen - buffLen;
 
             cell.chrd = StringCodec.acgy(buff, 3, compressed, cch2);
+            offsets[0] = cch;
             return true;
         }
 

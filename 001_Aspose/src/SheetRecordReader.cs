@@ -579,8 +579,8 @@ internal sealed class SheetRecordReader
     }
 
     /// <summary>
-    /// The id comes from the file. The collection's next id is raised to at least this value, but
-    /// not past it, so the next generated id can equal it.
+    /// The id comes from the file. The collection's next id is raised past this value, so the next
+    /// generated id cannot equal it.
     /// </summary>
     private void ReadPivotCacheWithId()
     {
@@ -609,9 +609,9 @@ internal sealed class SheetRecordReader
 
         pivotCache.cacheId = cacheId;
 
-        if (cacheId > pivotCaches.nextCacheId)
+        if (cacheId >= pivotCaches.nextCacheId)
         {
-            pivotCaches.nextCacheId = cacheId;
+            pivotCaches.nextCacheId = cacheId + 1;
         }
 
         builder.RangeName = name;
@@ -826,9 +826,9 @@ internal sealed class SheetRecordReader
         {
             info = externSheets[index];
 
-            // Sheet 0 is never marked here, so it always gets an added entry even if the file
-            // already had one.
-            if (info.ExternalBookIndex == internalIndex && info.FirstSheet == info.LastSheet && info.FirstSheet < worksheets.Count && info.FirstSheet > 0)
+            // Every local sheet with an existing single-sheet entry is marked, so it gets no added
+            // entry.
+            if (info.ExternalBookIndex == internalIndex && info.FirstSheet == info.LastSheet && info.FirstSheet < worksheets.Count && info.FirstSheet >= 0)
             {
                 referenced[info.FirstSheet] = true;
             }

@@ -77,9 +77,9 @@ internal sealed class SheetRecordReader2 {
 
                         // Bytes 20 to 35 carry a GUID. If all of them are zero there is none, and
                         // ccwl is left unset.
-                        if (recordLength == 36) {
+                        if (recordData.Length == 36) {
                             bool hasGuid = false;
-                            for (int m = 20; m < recordLength ; ++m) {
+                            for (int m = 20; m < recordData.Length ; ++m) {
                                 if (recordData[m] != 0x0) {
                                     hasGuid = true;
 

@@ -505,7 +505,7 @@ internal sealed class SheetRenderUtils
 			new PointF(0, 0),
 			run.Text,
 			run.Font.IsSuperscript,
-			run.Font.IsSubscript).GetTextSize().Width / 72 * GetDpi();
+			run.Font.IsSubscript).GetTextSize().Height / 72 * GetDpi();
 	}
 
 	public static SizeF MeasureTextSizeFloat(string text, Font font, float scale)
@@ -550,7 +550,7 @@ internal sealed class SheetRenderUtils
 		if (sections.Length >= 1)
 		{
 			// Positive values, or any value when there is only one section, use the first section.
-			if (value > 0)
+			if (value > 0 || sections.Length == 1)
 			{
 				return ParseSectionColor(sections[0], defaultColor);
 			}
@@ -874,6 +874,12 @@ internal sealed class SheetRenderUtils
 		return type == TextCrossType.CrossKeep || type == TextCrossType.CrossOverride;
 	}
 
+	private static Image ReplaceImage(Image old, Image next)
+	{
+		if (!ReferenceEquals(old, next)) old.Dispose();
+		return next;
+	}
+
 	/// <summary>
 	/// Indicates if the font of the run can render its text.
 	/// </summary>
@@ -994,26 +1000,26 @@ internal sealed class SheetRenderUtils
 							// Background transparency on a 0-100000 scale is mapped to a 0-255
 							// threshold; 50000 gives 127.
 							int bi = (int)(dpfp.GetBackgroundTransparency() / 100000.0f * 255);
-							image = DrawingUtils.ToThresholdGrayscale(image, shape.Width, shape.Height, true, bi);
+							image = ReplaceImage(image, DrawingUtils.ToThresholdGrayscale(image, shape.Width, shape.Height, true, bi));
 						}
 						// This also runs after the bi-level step above, so a gray bi-level image
 						// is thresholded twice.
 						if (dpfp.IsGray)
 						{
 							// lose color.
-							image = DrawingUtils.ToThresholdGrayscale(image, shape.Width, shape.Height, false, 0x7F);
+							image = ReplaceImage(image, DrawingUtils.ToThresholdGrayscale(image, shape.Width, shape.Height, false, 0x7F));
 						}
 						if (dpfp.GetBrightness() != 0)
 						{
-							image = DrawingUtils.AdjustBrightness(image, image.Width, image.Height, dpfp.GetBrightness());
+							image = ReplaceImage(image, DrawingUtils.AdjustBrightness(image, image.Width, image.Height, dpfp.GetBrightness()));
 						}
 						if (dpfp.Contrast != 0)
 						{
-							image = DrawingUtils.AdjustContrast(image, image.Width, image.Height, dpfp.Contrast);
+							image = ReplaceImage(image, DrawingUtils.AdjustContrast(image, image.Width, image.Height, dpfp.Contrast));
 						}
 						if (dpfp.GetTransparency() != 100000 || dpfp.GetTemperature() != 6500)
 						{
-							image = DrawingUtils.ApplyColorTemperature(image, image.Width, image.Height, dpfp.GetTransparency(), dpfp.GetTemperature());
+							image = ReplaceImage(image, DrawingUtils.ApplyColorTemperature(image, image.Width, image.Height, dpfp.GetTransparency(), dpfp.GetTemperature()));
 						}
 						if (dpfp.AlphaModColors != null)
 						{
@@ -1021,12 +1027,13 @@ internal sealed class SheetRenderUtils
 							System.Drawing.Color hic = dpfp.AlphaModColors[1].GetColor(shape.Worksheet.Workbook);
 							if (!loc.IsEmpty && !hic.IsEmpty)
 							{
-								image = DrawingUtils.ApplyGradientMap(image, loc, hic);
+								image = ReplaceImage(image, DrawingUtils.ApplyGradientMap(image, loc, hic));
 							}
 						}
 						// Images with effects are always saved as PNG before the type is detected
 						// below.
 						image.Save(output, ImageFormat.Png);
+						image.Dispose();
 					}
 					else
 					{
@@ -1133,6 +1140,7 @@ internal sealed class SheetRenderUtils
 			{
 				bmp.Dispose();
 				bmp = DrawingUtils.CloneBitmap(b);
+				if (!ReferenceEquals(bmp, b)) b.Dispose();
 				dispose = true;
 			}
 			catch

@@ -275,7 +275,7 @@ internal sealed class SheetTableBuilder
 
 	/// <summary>
 	/// Converts the table's top position into a row count using the default row height. A zero
-	/// height or mode 1 gives row 0, and a negative top is clamped to 0.
+	/// height, an unset (negative) height or mode 1 gives row 0, and a negative top is clamped to 0.
 	/// </summary>
 	internal int ComputeStartRow(RangeInfo range, int mode)
 	{
@@ -284,7 +284,7 @@ internal sealed class SheetTableBuilder
 		{
 			top = 0.0;
 		}
-		if (this.DefaultRowHeight == 0.0)
+		if (this.DefaultRowHeight <= 0.0)
 		{
 			return 0;
 		}
@@ -342,7 +342,16 @@ internal sealed class SheetTableBuilder
 				this.TargetSheet.Cells.Merge(cell.Row, cell.Column, 1, this.FirstColumn);
 				if (this.TableNameStyle != null)
 				{
-					Aspose.Cells.Style style = (defaultStyle == null) ? this.MergeStyles(storage, null, this.TableNameStyle, null) : defaultStyle;
+					Aspose.Cells.Style style;
+					if (defaultStyle == null)
+					{
+						style = this.MergeStyles(storage, null, this.TableNameStyle, null);
+					}
+					else
+					{
+						style = new Aspose.Cells.Style(this.Context.asnf.Worksheets);
+						style.chyq(defaultStyle, null);
+					}
 					style.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Center;
 					style.Font.IsBold = true;
 					cell.SetStyle(style);

@@ -86,7 +86,7 @@ internal sealed class SheetViewState2
 				for (int i = 0; i < formula.Values.Count; i++)
 				{
 					IntegerCell reference = formula.Values[i] as IntegerCell;
-					if (reference == null)
+					if (reference == null || reference.Index < 0 || reference.Index >= writer.Count)
 					{
 						// Non-integer entries map to Unknown but keep their slot, so indices still
 						// line up with the formula values.
@@ -96,12 +96,14 @@ internal sealed class SheetViewState2
 					SheetViewState2 target;
 					// Follows linked targets until a node has no integer item or its index falls
 					// outside the writer. The Kind of the last node reached is the result.
+					HashSet<int> visited = new HashSet<int>();
 					do
 					{
+						visited.Add(reference.Index);
 						target = writer[reference.Index];
 						reference = target.FindLinkedTarget();
 					}
-					while (reference != null && reference.Index >= 0 && reference.Index < writer.Count);
+					while (reference != null && reference.Index >= 0 && reference.Index < writer.Count && !visited.Contains(reference.Index));
 					ResolvedKinds[i] = target.Kind;
 				}
 			}

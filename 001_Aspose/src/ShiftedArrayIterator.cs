@@ -649,14 +649,14 @@ internal sealed class ShiftedArrayIterator : CursorBase
 			var buffer = buffers[firstColumn];
 			while (firstRow <= lastRow)
 			{
-				if (!buffer.TrySet(firstRow, defaultValue))
+				if (!buffer.TrySet(firstRow + singleColumnStart, defaultValue))
 				{
 					layoutFlags |= 2048;
 					if (firstRow < lastRow)
 					{
 						while (lastRow >= firstRow)
 						{
-							if (!buffer.TrySet(lastRow, defaultValue))
+							if (!buffer.TrySet(lastRow + singleColumnStart, defaultValue))
 							{
 								return;
 							}
@@ -708,7 +708,7 @@ internal sealed class ShiftedArrayIterator : CursorBase
 							end--;
 							if (lastRow < end)
 							{
-								var limit = Math.Max(lastRow + start, index);
+								var limit = Math.Max(lastRow + start, index - 1);
 								while (end > limit)
 								{
 									if (!columnBuffer.TrySet(end, defaultValue))
@@ -913,7 +913,7 @@ internal sealed class ShiftedArrayIterator : CursorBase
 		}
 		if (foundRow < rowCount)
 		{
-			return foundRow * columnCount + foundColumn;
+			return foundRow * columnCount + foundColumn - columnOffset;
 		}
 		return -1;
 	}

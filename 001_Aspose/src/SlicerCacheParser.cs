@@ -587,11 +587,14 @@ internal sealed class SlicerCacheParser
 			}
 			else if (reader.GetQualifiedName() == StringTable.xjd(-301125070))
 			{
-				// Only a non-empty extension list is kept as raw XML; an empty one is left for the
-				// next AdvanceToStart to pass over.
+				// Only a non-empty extension list is kept as raw XML; an empty one is skipped.
 				if (!reader.IsEmptyElement())
 				{
 					sc.chwj = reader.ToXmlString();
+				}
+				else
+				{
+					reader.SkipElementContent();
 				}
 			}
 			else

@@ -293,8 +293,8 @@ internal sealed class SlicerCacheReader
 		slicerCache.chwd = BitConverter.ToInt32(recordData, 4);
 		byte flags = recordData[8];
 		ApplySortFlags(flags);
-		// Bit 4 is stored here as chwh, in addition to chwf set by ApplySortFlags.
-		slicerCache.chwh = (flags >> 4 & 1) != 0;
+		// Bit 5 is stored here as chwh, in addition to chwf set by ApplySortFlags from bit 4.
+		slicerCache.chwh = (flags >> 5 & 1) != 0;
 	}
 
 	private void ApplySortFlags(byte flags)

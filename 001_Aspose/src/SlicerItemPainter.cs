@@ -310,8 +310,10 @@ internal sealed class SlicerItemPainter : ShapeBase
                             break;
 
                         // If the estimate covers the rest of the name on the first pass, the whole
-                        // name is taken and measured at once. On later passes the loop stops with
-                        // the text accepted so far.
+                        // name is taken and measured at once. On later passes the chunk is cut to
+                        // the characters that remain.
+                        if (prevChars != 0 && prevChars + allowChars > item.Name.Length)
+                            allowChars = item.Name.Length - prevChars;
                         if (prevChars + allowChars > item.Name.Length)
                         {
                             if (prevChars != 0)
@@ -363,6 +365,8 @@ internal sealed class SlicerItemPainter : ShapeBase
                     // Text is drawn only when it starts above the bottom margin.
                     if (sFill.Length > 0 && rest.Y < outerRectF.Bottom - lintP)
                         GraphicsCanvas.DrawString(sFill, gdiFont, new System.Drawing.SolidBrush(font.Color), rest);
+                    sf.Dispose();
+                    gdiFont.Dispose();
                 }
             }
 

@@ -41,13 +41,12 @@ sealed class SlicerRecord: RecordBase
         {
             syg[0]   |= 1;
         }
-        if (!string.IsNullOrEmpty(c.Caption))
+        if (c.Caption != null)
         {
             syg[0]   |= 2;
         }
-        // Unlike the size check, an empty string does not set this flag, yet an empty non-default
-        // value is still written below.
-        if (!string.IsNullOrEmpty(c.chvq()) && !c.chvq().Equals(StringTable.xjd(-301095596)))
+        // As in the size check, an empty non-default value sets this flag and is written below.
+        if (c.chvq() != null && !c.chvq().Equals(StringTable.xjd(-301095596)))
         {
             syg[0]   |= 4;
         }

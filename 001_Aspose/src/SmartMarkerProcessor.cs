@@ -354,10 +354,10 @@ internal sealed class SmartMarkerProcessor
 				else
 				{
 					string childKey = key;
-					for (int l = level; l <= depth && l < paths.Length - 1; l++)
+					for (int l = level; l <= depth && l < paths[k].Length - 1; l++)
 					{
 						string prefix = childKey;
-						childKey = prefix + "@" + ((paths[l] == null) ? null : paths[l].ToString());
+						childKey = prefix + "@" + paths[k][l];
 					}
 					for (int m = 0; m < found[k].Count; m++)
 					{
@@ -420,7 +420,7 @@ internal sealed class SmartMarkerProcessor
 			NamedValueList objectItem = item as NamedValueList;
 			// An item that is not an object contributes one value for every column, taken from its
 			// "id". For an object, a missing field carries forward the previous column's value.
-			object value = (objectItem == null) ? null : JsonDataTable.ResolveValue(item, "id", 0);
+			object value = (objectItem == null) ? JsonDataTable.ResolveValue(item, "id", 0) : null;
 			for (int k = 0; k < entries.Count; k++)
 			{
 				CellEntry entry = entries[k];
@@ -547,7 +547,7 @@ internal sealed class SmartMarkerProcessor
 						string[] referencePath = filter.ReferencePaths[k];
 						if (createReferences && referencePath.Length == 1)
 						{
-							FieldDescriptor referenced = FindFieldDescriptor(designer.CurrentCells.Worksheet.Name, filter.Name.ToLower(), designer.FieldDescriptors);
+							FieldDescriptor referenced = FindFieldDescriptor(designer.CurrentCells.Worksheet.Name, referencePath[0].ToLower(), designer.FieldDescriptors);
 							filter.ReferencedFields[k] = referenced;
 						}
 						if (filter.ReferencedFields[k] != null && filter.ReferencedFields[k].Depth + 1 > depth)
@@ -649,6 +649,7 @@ internal sealed class SmartMarkerProcessor
 			if (hiddenCount == arrayNode.ItemCount())
 			{
 				node.IsHidden = true;
+				return true;
 			}
 			break;
 		}
@@ -833,6 +834,7 @@ internal sealed class SmartMarkerProcessor
 				if (1 != parenCount)
 				{
 					current.Append(chars[i]);
+					depth = 1;
 					i++;
 					while (i < chars.Length)
 					{
@@ -840,7 +842,7 @@ internal sealed class SmartMarkerProcessor
 						if (chars[i] == ')')
 						{
 							depth--;
-							if (depth == 1)
+							if (depth == 0)
 							{
 								break;
 							}
@@ -1140,7 +1142,12 @@ internal sealed class SmartMarkerProcessor
 		while (i < chars.Length)
 		{
 			builder.Append(chars[i]);
-			if (chars[i] != '"' || i + 1 >= chars.Length || chars[i + 1] != '"')
+			if (chars[i] != '"')
+			{
+				i++;
+				continue;
+			}
+			if (i + 1 >= chars.Length || chars[i + 1] != '"')
 			{
 				break;
 			}

@@ -154,16 +154,16 @@ internal sealed class CircleCrossShape : ShapeBase {
             path.AddEllipse(bounds);
             System.Drawing.Brush brush = BrushFactory2.GetFillBrush(RenderContext2.GetLeftHandle(), path);
             GraphicsCanvas.FillEllipse(brush, bounds);
+            path.Dispose();
         }
         if (!RenderContext2.GetRightHandle().IsNone()) {
-            // These midpoints halve Bottom and Right instead of using X + Width/2. They land on
-            // the centre only when the bounds start at the origin. For example, bounds
-            // (10,10,20,20) give Right/2 = 15, not 20.
+            // These midpoints use X + Width/2 and Y + Height/2, so they land on the centre wherever
+            // the bounds start. For example, bounds (10,10,20,20) give a centre X of 20.
             points = new System.Drawing.PointF[4] {
-                new System.Drawing.PointF(bounds.X, bounds.Bottom / 2f),
-                new System.Drawing.PointF(bounds.Right / 2f, bounds.Y),
-                new System.Drawing.PointF(bounds.Right, bounds.Bottom / 2f),
-                new System.Drawing.PointF(bounds.Right / 2f, bounds.Bottom)
+                new System.Drawing.PointF(bounds.X, bounds.Y + bounds.Height / 2f),
+                new System.Drawing.PointF(bounds.X + bounds.Width / 2f, bounds.Y),
+                new System.Drawing.PointF(bounds.Right, bounds.Y + bounds.Height / 2f),
+                new System.Drawing.PointF(bounds.X + bounds.Width / 2f, bounds.Bottom)
             };
             GraphicsCanvas.DrawEllipse(pen, bounds);
             GraphicsCanvas.DrawLine(pen, points[0], points[2]);
@@ -465,9 +465,9 @@ internal abstract class CodecHelper {
     }
 
     public static bool IsExtendedRange(int code) {
-        // True only for codes 0xFE00 through 0xFFFF. Shifting by 9 leaves 254 for exactly that
+        // True only for codes 0xFE00 through 0xFFFF. Shifting by 9 leaves 127 for exactly that
         // 512-code block.
-        return code >> 9 == 254;
+        return code >> 9 == 127;
     }
 
     public static bool IsDataCode(int code) {

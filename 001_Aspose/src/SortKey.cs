@@ -52,6 +52,10 @@ internal sealed class SortKey : System.IComparable
             {
                 return 1;
             }
+            if (sequence == other.sequence)
+            {
+                return 0;
+            }
             return -1;
         }
         if (GetPriority() == -10000 || other.GetPriority() == -10000)
@@ -71,6 +75,10 @@ internal sealed class SortKey : System.IComparable
             if (sequence > other.sequence)
             {
                 return 1;
+            }
+            if (sequence == other.sequence)
+            {
+                return 0;
             }
             return -1;
         }

@@ -76,7 +76,7 @@ internal sealed class SortRecord : TaggedBlock
             flag |= 1;
 
         if (c.CaseSensitive)
-            flag |= 10;
+            flag |= 16;
 
         if (c.cdcw != 0)
         {
@@ -108,7 +108,7 @@ internal sealed class SortRecord : TaggedBlock
                 Data[length] = 1;
 
             if (c.Order2 == SortOrder.Descending)
-                flag |= 2;
+                flag |= 4;
 
             length++;
             Array.Copy(key2, 0, Data, length, key2.Length);
@@ -122,7 +122,7 @@ internal sealed class SortRecord : TaggedBlock
                 Data[length] = 1;
 
             if (c.Order3 == SortOrder.Descending)
-                flag |= 2;
+                flag |= 8;
             length++;
 
             Array.Copy(key3, 0, Data, length, key3.Length);

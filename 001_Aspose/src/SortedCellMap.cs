@@ -227,7 +227,7 @@ internal sealed partial class SortedCellMap : ISheetIndex
         int index = BinarySearchHelper.tdd(this, area.StartRow, 0, rowCount - 1);
         if (index < 0)
         {
-            if (area.cbln() || (index = -index - 1) >= rowCount)
+            if (area.cbln() || (index = -index - 1) >= rowCount || rowIndexes[index] > area.EndRow)
             {
                 return;
             }
@@ -264,7 +264,7 @@ internal sealed partial class SortedCellMap : ISheetIndex
         int index = BinarySearchHelper.tdd(this, area.StartRow, 0, rowCount - 1);
         if (index < 0)
         {
-            if (area.cbln() || (index = -index - 1) >= rowCount)
+            if (area.cbln() || (index = -index - 1) >= rowCount || rowIndexes[index] > area.EndRow)
             {
                 return;
             }

@@ -92,10 +92,10 @@ internal sealed class SortedIntList
 				return hint;
 			}
 			// The value is larger than the last item, so it belongs at the end and the result
-			// encodes insertion index count-1.
+			// encodes insertion index count.
 			if (last < value)
 			{
-				return -hint - 1;
+				return -count - 1;
 			}
 			return Array.BinarySearch(items, 0, count, value);
 		}

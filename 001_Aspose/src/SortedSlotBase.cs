@@ -252,7 +252,7 @@ internal abstract class SortedSlotBase : IComparer
 					InsertRun(source.GetValue(groupStart), groupStart, 1, groupStart);
 					single = false;
 				}
-				if (InsertRun(source.GetValue(groupStart), i, 1, groupStart))
+				if (InsertRun(source.GetValue(i), i, 1, groupStart))
 				{
 					result = true;
 				}

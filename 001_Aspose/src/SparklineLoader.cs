@@ -109,6 +109,12 @@ internal sealed class SparklineLoader
             return;
         }
 
+        if (reader.IsEmptyElement())
+        {
+            reader.SkipElementContent();
+            return;
+        }
+
         reader.Read();
         while (reader.GetNodeType() != NodeKind2.EndElement)
         {

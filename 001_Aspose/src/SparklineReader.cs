@@ -257,7 +257,7 @@ internal sealed class SparklineReader
 		// each is used.
 		if (array != null && array2 != null)
 		{
-			sparklines.Add("," + worksheet.Name + "!" + array2[0].Address, array[0].FirstRow, array[0].FirstColumn);
+			sparklines.Add("'" + array[0].Worksheet.Name.Replace("'", "''") + "'!" + array[0].Address, array2[0].FirstRow, array2[0].FirstColumn);
 		}
 	}
 }

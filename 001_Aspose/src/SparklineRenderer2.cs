@@ -167,8 +167,8 @@ internal sealed class SparklineRenderer2 : IDisposable
             barStep = stepWidth * i + stepWidth / 2;
             if (group.PlotRightToLeft)
             {
-                // This mirrors the x positions into negative coordinates.
-                barStep = -allWide - barStep;
+                // This mirrors the x positions across the plot width.
+                barStep = wide - barStep;
             }
             double y = zeroYPos;
             double thisHeight = (thisYValue - zero) / (high - low) * barAreaHeight;
@@ -453,9 +453,11 @@ internal sealed class SparklineRenderer2 : IDisposable
                         PointF[] ps2 = ToPointArray(segmentPoints);
                         if (drawToContext)
                         {
-                            GraphicsPath gp1 = new GraphicsPath();
-                            gp1.AddLines(ps2);
-                            context.DrawPath(lineObj, gp1);
+                            using (GraphicsPath gp1 = new GraphicsPath())
+                            {
+                                gp1.AddLines(ps2);
+                                context.DrawPath(lineObj, gp1);
+                            }
                         }
                         else
                         {
@@ -480,9 +482,11 @@ internal sealed class SparklineRenderer2 : IDisposable
                 PointF[] ps21 = ToPointArray(segmentPoints);
                 if (drawToContext)
                 {
-                    GraphicsPath gp1 = new GraphicsPath();
-                    gp1.AddLines(ps21);
-                    context.DrawPath(lineObj, gp1);
+                    using (GraphicsPath gp1 = new GraphicsPath())
+                    {
+                        gp1.AddLines(ps21);
+                        context.DrawPath(lineObj, gp1);
+                    }
                 }
                 else
                 {
@@ -586,6 +590,7 @@ internal sealed class SparklineRenderer2 : IDisposable
         if (drawToContext)
         {
             context.FillRectangle(brush, rect);
+            brush.Dispose();
             return;
         }
         FilledShape vec = new FilledShape(rect);

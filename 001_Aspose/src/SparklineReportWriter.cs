@@ -49,9 +49,9 @@ internal sealed class SparklineReportWriter
 			{
 				this.writer.WriteEscapedAttribute("UseShowHorizontalAxisDateSpan", "true");
 			}
-			// Zero is treated as the default and left out. This matches FormatEmptyCellsType,
-			// where unknown values also map to AsZero.
-			if (sparklineGroup.PlotEmptyCellsType != PlotEmptyCellsType.Zero)
+			// NotPlotted is treated as the default and left out. This matches FormatEmptyCellsType,
+			// where NotPlotted maps to Default.
+			if (sparklineGroup.PlotEmptyCellsType != PlotEmptyCellsType.NotPlotted)
 			{
 				this.writer.WriteEscapedAttribute("PlotEmptyCellsType", FormatEmptyCellsType(sparklineGroup.PlotEmptyCellsType));
 			}

@@ -246,10 +246,26 @@ internal sealed class SparseMatrixEvaluator : PagedEnumerator
 			return;
 		}
 		currentRow = rows[rowIndex];
+		if (currentRow == null)
+		{
+			return;
+		}
 		for (columnIndex = firstColumn; columnIndex < columnEnd; columnIndex++)
 		{
 			currentRow[columnIndex] *= DefaultValue;
 		}
+	}
+
+	private bool HasNonzeroCell(double[] row)
+	{
+		for (int column = firstColumn; column < columnEnd; column++)
+		{
+			if (row[column] != 0.0)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	private void AdvanceToTargetRow()
@@ -342,7 +358,7 @@ internal sealed class SparseMatrixEvaluator : PagedEnumerator
 						}
 						rowIndex++;
 					}
-					while (rowIndex != lastRow);
+					while (rowIndex <= lastRow);
 					IsPending = false;
 					IsLocked = true;
 					return;
@@ -372,7 +388,6 @@ internal sealed class SparseMatrixEvaluator : PagedEnumerator
 	/// </summary>
 	private bool CompleteCursor()
 	{
-		IsFirstPass = false;
 		if (IsPending)
 		{
 			if (NeedsEvaluation && TryEvaluatePrimary())
@@ -400,6 +415,7 @@ internal sealed class SparseMatrixEvaluator : PagedEnumerator
 		{
 			return true;
 		}
+		IsFirstPass = false;
 		// The last cursor needs no trimming, because the sum in Evaluate reads the rows directly.
 		if (CursorIndex == Cursors.Length - 1)
 		{
@@ -573,7 +589,7 @@ internal sealed class SparseMatrixEvaluator : PagedEnumerator
 					{
 						if (rows[newLastRow] != null)
 						{
-							if (rows[newLastRow][firstColumn] != 0.0)
+							if (HasNonzeroCell(rows[newLastRow]))
 							{
 								break;
 							}
@@ -701,7 +717,7 @@ internal sealed class SparseMatrixEvaluator : PagedEnumerator
 								// cursor cell that lies ahead of the walk is caught by
 								// TryEvaluatePrimary.
 								scanColumn++;
-								if (scanColumn == columnEnd)
+								if (scanColumn == columnCount)
 								{
 									scanRow++;
 									scanColumn = 0;

@@ -381,7 +381,7 @@ internal sealed class SparseRangeEnumerator : SparseRegion
 			int endRow = endKey / atuw - atuz;
 			endKey %= atuw;
 			endKey -= atva;
-			segmentEnd = ((endKey >= 0) ? ((endKey < atuy) ? (endRow * atuy + endKey) : (endRow * atuy)) : ((endRow - 1) * atuy));
+			segmentEnd = ((endKey >= 0) ? ((endKey < atuy) ? (endRow * atuy + endKey) : ((endRow + 1) * atuy)) : (endRow * atuy));
 			return true;
 		}
 		bcst = -bcst - 1;

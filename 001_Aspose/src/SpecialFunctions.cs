@@ -408,7 +408,7 @@ internal abstract class SpecialFunctions
     private static double UpperGammaContinuedFraction(double shape, double value)
     {
         double aCurrent, bCurrent;
-        double tiny = double.Epsilon;
+        double tiny = 2.220446049250313E-16;
         double coefficient, n, aNext, aPrevious, bNext, bPrevious, result, term, factor;
         bool converged;
         double huge = 1.0 / tiny;
@@ -480,7 +480,7 @@ internal abstract class SpecialFunctions
             sum += delta;
             count++;
         }
-        while (delta / sum > 0.0 && count <= 10000);
+        while (delta / sum > 2.220446049250313E-16 && count <= 10000);
         if (count > 10000)
         {
             return 0.0;

@@ -26,8 +26,8 @@ internal sealed class SpecialFunctions2
 			-0.11637092784486193, 0.1826733677529661, -3.67789363e-12, 2.0876046746e-10, -1.93319027226e-09, -4.35953392472e-09, 1.8006992266137e-07, -7.8441223763969e-07, -6.75407647949153e-06, 8.428418334440096e-05,
 			-0.00017604388937031816, -0.002397296114350716, 0.02064129023876023, -0.06905562880005864, 0.09084526782065479
 		};
-		// Erf is odd, but the result is built from |c| only and never made negative, so a negative
-		// argument returns the same value as a positive one.
+		// Erf is odd, so the result is built from |c| and its sign is restored for a negative
+		// argument at the end.
 		double num3 = Math.Abs(c);
 		if (num3 < 2.2)
 		{
@@ -69,6 +69,10 @@ internal sealed class SpecialFunctions2
 		{
 			// For |x| of 6.9 and above, erf is 1 to double precision.
 			result = 1.0;
+		}
+		if (c < 0.0)
+		{
+			result = 0.0 - result;
 		}
 		return result;
 	}
@@ -728,12 +732,12 @@ internal sealed class SpecialFunctions2
 		}
 		else if (e == 8)
 		{
-			if (c.Length == 10 && c[0] == '7')
+			if (c.Length == 10 && c[0] >= '4' && c[0] <= '7')
 			{
-				// A 10-digit octal value starting with 7 is treated as negative (30-bit two's
-				// complement). The 9 remaining octal digits hold 27 bits, so 0x7FFFFFF inverts
-				// them. For example, "7777777777" gives -1.
-				num -= (Convert.ToInt64(c.Substring(1, 9), e) ^ 0x7FFFFFF) + 1;
+				// A 10-digit octal value starting with 4 to 7 is treated as negative (30-bit two's
+				// complement), so 2^30 is subtracted from its unsigned value. For example,
+				// "7777777777" gives -1.
+				num = Convert.ToInt64(c, e) - 0x40000000L;
 			}
 			else
 			{
@@ -742,12 +746,12 @@ internal sealed class SpecialFunctions2
 		}
 		else if (e == 16)
 		{
-			if (c.Length == 10 && c.ToUpper()[0] == 'F')
+			if (c.Length == 10 && "89ABCDEF".IndexOf(c.ToUpper()[0]) >= 0)
 			{
-				// A 10-digit hex value starting with F or f is treated as negative (40-bit two's
-				// complement). The 9 remaining hex digits hold 36 bits, inverted by 0xFFFFFFFFF.
+				// A 10-digit hex value starting with 8 to F (or f) is treated as negative (40-bit
+				// two's complement), so 2^40 is subtracted from its unsigned value.
 				// For example, "FFFFFFFFFF" gives -1.
-				num -= (Convert.ToInt64(c.Substring(1, 9), e) ^ 0xFFFFFFFFFL) + 1;
+				num = Convert.ToInt64(c, e) - 0x10000000000L;
 			}
 			else
 			{

@@ -392,7 +392,7 @@ internal sealed class SpecialFunctions3
     {
         if (k < 0 || n < 0 || k > n)
         {
-            return 1.0;
+            return double.NegativeInfinity;
         }
 
         return LogFactorial(n) - LogFactorial(k) - LogFactorial(n - k);
@@ -448,6 +448,8 @@ internal sealed class SpecialFunctions3
         double q;
         if (x < lowerTail)
         {
+            if (x == 0.0)
+                return double.NegativeInfinity;
             q = Math.Sqrt(-2.0 * Math.Log(x));
             return (((((TailNumerator[0] * q + TailNumerator[1]) * q + TailNumerator[2]) * q + TailNumerator[3]) * q + TailNumerator[4]) * q + TailNumerator[5]) /
                    ((((TailDenominator[0] * q + TailDenominator[1]) * q + TailDenominator[2]) * q + TailDenominator[3]) * q + 1.0) * 0.7071067811865476;
@@ -457,6 +459,8 @@ internal sealed class SpecialFunctions3
         {
             // Mirrors the lower tail using 1 - p, and the result is negated because the quantile
             // is symmetric.
+            if (x == 1.0)
+                return double.PositiveInfinity;
             q = Math.Sqrt(-2.0 * Math.Log(1.0 - x));
             return -(((((TailNumerator[0] * q + TailNumerator[1]) * q + TailNumerator[2]) * q + TailNumerator[3]) * q + TailNumerator[4]) * q + TailNumerator[5]) /
                    ((((TailDenominator[0] * q + TailDenominator[1]) * q + TailDenominator[2]) * q + TailDenominator[3]) * q + 1.0) * 0.7071067811865476;

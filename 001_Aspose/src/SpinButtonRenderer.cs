@@ -71,6 +71,7 @@ internal sealed class SpinButtonRenderer : ShapeBase
             frontPath.AddLine(frontPoints[3], frontPoints[0]);
             frontPath.CloseFigure();
             buce.FillPath(brush, frontPath);
+            frontPath.Dispose();
             var middlePath = new System.Drawing.Drawing2D.GraphicsPath();
             // Middle page: only the strip showing above and to the right of the front page is
             // traced. The polygon meets the front page at the inner corner (width - 2*marginX,
@@ -86,6 +87,7 @@ internal sealed class SpinButtonRenderer : ShapeBase
         };
             middlePath.AddPolygon(middlePoints);
             buce.FillPath(brush, middlePath);
+            middlePath.Dispose();
             var backPath = new System.Drawing.Drawing2D.GraphicsPath();
             // Back page: the same L shape moved one more margin up and right, bordering the middle
             // strip.
@@ -100,6 +102,7 @@ internal sealed class SpinButtonRenderer : ShapeBase
         };
             backPath.AddPolygon(backPoints);
             buce.FillPath(brush, backPath);
+            backPath.Dispose();
         }
 
         // The outline pass repeats the fill geometry exactly, so change both blocks together. It
@@ -121,6 +124,7 @@ internal sealed class SpinButtonRenderer : ShapeBase
             frontPath.AddLine(frontPoints[3], frontPoints[0]);
             frontPath.CloseFigure();
             buce.DrawPath(pen, frontPath);
+            frontPath.Dispose();
             var middlePath = new System.Drawing.Drawing2D.GraphicsPath();
             PointF[] middlePoints = new PointF[6]
         {
@@ -133,6 +137,7 @@ internal sealed class SpinButtonRenderer : ShapeBase
         };
             middlePath.AddPolygon(middlePoints);
             buce.DrawPath(pen, middlePath);
+            middlePath.Dispose();
             var backPath = new System.Drawing.Drawing2D.GraphicsPath();
             PointF[] backPoints = new PointF[6]
         {
@@ -145,8 +150,10 @@ internal sealed class SpinButtonRenderer : ShapeBase
         };
             backPath.AddPolygon(backPoints);
             buce.DrawPath(pen, backPath);
+            backPath.Dispose();
         }
 
+        bounds.Dispose();
         base.DrawOutline();
         buce.RestoreState(state);
     }

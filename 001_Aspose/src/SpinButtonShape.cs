@@ -64,6 +64,7 @@ internal class SpinButtonShape : ShapeBase
             p.AddLine(points[3], points[0]);
             p.CloseFigure();
             buce.FillPath(brush, p);
+            p.Dispose();
             //Draw the left side
             GraphicsPath ps1 = new GraphicsPath();
             PointF[] points1 = new PointF[6];
@@ -77,6 +78,7 @@ internal class SpinButtonShape : ShapeBase
             points1[5] = new PointF(bucl + buci.GetWidth() - 2 * sideWidth, bucm + 2 * lidHeight);
             ps1.AddPolygon(points1);
             buce.FillPath(brush, ps1);
+            ps1.Dispose();
             //Draw the upper side
             GraphicsPath ps = new GraphicsPath();
             PointF[] points2 = new PointF[6];
@@ -90,6 +92,7 @@ internal class SpinButtonShape : ShapeBase
             points2[5] = new PointF(bucl + buci.GetWidth() - sideWidth, bucm + lidHeight);
             ps.AddPolygon(points2);
             buce.FillPath(brush, ps);
+            ps.Dispose();
         }
 
         #endregion
@@ -113,6 +116,7 @@ internal class SpinButtonShape : ShapeBase
             p.AddLine(points[3], points[0]);
             p.CloseFigure();
             buce.DrawPath(pen, p);
+            p.Dispose();
             //Draw the left side
             GraphicsPath p1 = new GraphicsPath();
             PointF[] points1 = new PointF[6];
@@ -124,6 +128,7 @@ internal class SpinButtonShape : ShapeBase
             points1[5] = new PointF(bucl + buci.GetWidth() - 2 * sideWidth, bucm + 2 * lidHeight);
             p1.AddPolygon(points1);
             buce.DrawPath(pen, p1);
+            p1.Dispose();
             //Draw the upper side
             GraphicsPath p2 = new GraphicsPath();
             PointF[] points2 = new PointF[6];
@@ -135,6 +140,7 @@ internal class SpinButtonShape : ShapeBase
             points2[5] = new PointF(bucl + buci.GetWidth() - sideWidth, bucm + lidHeight);
             p2.AddPolygon(points2);
             buce.DrawPath(pen, p2);
+            p2.Dispose();
         }
         #endregion
 
@@ -143,6 +149,8 @@ internal class SpinButtonShape : ShapeBase
         base.lef();
 
         buce.RestoreState(state);
+        brush.Dispose();
+        p0.Dispose();
 
         #endregion
     }

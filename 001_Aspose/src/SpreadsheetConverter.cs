@@ -161,8 +161,12 @@ internal sealed class SpreadsheetConverter
             return SortOrder.Descending;
         }
 
-        // Unknown or null text reads as Ascending, so Natural never survives a round trip through
-        // this method.
+        if (c == StringTable.xjd(-301149374))
+        {
+            return SortOrder.Natural;
+        }
+
+        // Unknown or null text reads as Ascending.
         return SortOrder.Ascending;
     }
 

@@ -153,11 +153,8 @@ internal sealed class SqlScriptExporter : IStreamFinalizer, IDisposable, ICounta
 			{
 				return;
 			}
-			if (options.HasHeaderRow)
-			{
-				enumerator = new fcn(workbook.Worksheets[sheetIndexes[sheet]].Cells, startRow, (short)startColumn, endRow, (short)endColumn, true, 7);
-				enumerator.syd();
-			}
+			enumerator = new fcn(workbook.Worksheets[sheetIndexes[sheet]].Cells, startRow, (short)startColumn, endRow, (short)endColumn, true, 7);
+			enumerator.syd();
 		}
 		else
 		{
@@ -682,11 +679,10 @@ internal sealed class SqlScriptExporter : IStreamFinalizer, IDisposable, ICounta
 				stringBuilder.Append(options.chqi);
 			}
 			stringBuilder.Append(whereClause);
-			// When the id column is the key, it is matched on the next id counter value, which is
-			// a different value from the id used for that row's SET list.
+			// When the id column is the key, it is matched on the id used for that row's SET list.
 			if (idColumnCount != 0 && options.chqh == 0)
 			{
-				stringBuilder.Append(NumberFormatter.aped(nextId++));
+				stringBuilder.Append(NumberFormatter.aped(nextId - 1));
 			}
 			else if (keyCell == null)
 			{

@@ -86,6 +86,8 @@ internal class StackFormulaParser : MessageHandlerBase, ExpressionSource2 {
         // Per-call state is reset here because the same instance, with its stack and parser flags,
         // is reused for each formula.
         Operands.Clear();
+        PendingFlags = 0;
+        PendingExtraFlags = 0;
         Parser.IsNumberParsed = false;
         Parser.IsStructuredRef = false;
         Parser.IsReferenceContext = false;

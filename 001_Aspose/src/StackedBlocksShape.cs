@@ -59,6 +59,8 @@ internal sealed class StackedBlocksShape : ShapeBase
 
 
         lyf(rect);
+        brush.Dispose();
+        path.Dispose();
         GraphicsCanvas.RestoreState(s);
     }
 
@@ -78,7 +80,7 @@ internal sealed class StackedBlocksShape : ShapeBase
         k1 = q + c.Height / 2;
         h = System.Math.Min(m, p);
         i = h * 0.2352f;
-        r1 = h * 0.293f;
+        r1 = h * 0.0293f;
         z = h * 0.1176f;
         if (e != null && e.ShapeAdjustValues.Count > 2)
         {

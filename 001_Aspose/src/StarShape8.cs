@@ -65,9 +65,9 @@ internal sealed class StarShape8 : ShapeBase
 			case 3:
 				for (int v = 0; v < 5; v++)
 				{
-					points[0] = new PointF((float)(int)(x + width / 2 + System.Math.Cos(AngleConverter2.ToRadians(18 + v * 72)) * width / 2.0), (float)(int)(y + height - (height / 2 + -System.Math.Sin(AngleConverter2.ToRadians(18 + v * 72)) * height / 2.0)));
-					points[1] = new PointF((float)(int)(x + width / 2 + System.Math.Cos(AngleConverter2.ToRadians(54 + v * 72)) * innerWidth / 2.0), (float)(int)(y + height - (height / 2 + -System.Math.Sin(AngleConverter2.ToRadians(54 + v * 72)) * innerHeight / 2.0)));
-					points[2] = new PointF((float)(int)(x + width / 2 + System.Math.Cos(AngleConverter2.ToRadians(18 + (v + 1) * 72)) * width / 2.0), (float)(int)(y + height - (height / 2 + -System.Math.Sin(AngleConverter2.ToRadians(18 + (v + 1) * 72)) * height / 2.0)));
+					points[0] = new PointF((float)(int)(x + width / 2 + System.Math.Cos(AngleConverter2.ToRadians(18 + v * 72)) * width / 2.0), (float)(int)(y + bounds.Height - (height / 2 + -System.Math.Sin(AngleConverter2.ToRadians(18 + v * 72)) * height / 2.0)));
+					points[1] = new PointF((float)(int)(x + width / 2 + System.Math.Cos(AngleConverter2.ToRadians(54 + v * 72)) * innerWidth / 2.0), (float)(int)(y + bounds.Height - (height / 2 + -System.Math.Sin(AngleConverter2.ToRadians(54 + v * 72)) * innerHeight / 2.0)));
+					points[2] = new PointF((float)(int)(x + width / 2 + System.Math.Cos(AngleConverter2.ToRadians(18 + (v + 1) * 72)) * width / 2.0), (float)(int)(y + bounds.Height - (height / 2 + -System.Math.Sin(AngleConverter2.ToRadians(18 + (v + 1) * 72)) * height / 2.0)));
 					path.AddLine(points[0], points[1]);
 					path.AddLine(points[1], points[2]);
 				}

@@ -91,8 +91,8 @@ internal abstract class Statistics
             double standardized = (values[i] - mean) / deviation;
             sum += standardized * standardized * standardized;
         }
-        // The denominator is multiplied in int, so a very large n can overflow it.
-        return new NumberValue(sum * (end - start) / ((end - start - 1) * (end - start - 2)));
+        // The denominator is multiplied in double, so a very large n does not overflow it.
+        return new NumberValue(sum * (end - start) / ((double)(end - start - 1) * (end - start - 2)));
     }
 
     /// <summary>

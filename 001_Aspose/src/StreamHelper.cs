@@ -28,10 +28,13 @@ internal sealed class StreamHelper
 			if (num2 != -1)
 			{
 				num2 += text2.Length;
-				// Assumes the encoding value is closed by a double quote inside the same 60
-				// characters.
+				// Expects the encoding value to be closed by a double quote inside the same 60
+				// characters; otherwise UTF-8 is used.
 				int num3 = text.IndexOf('"', num2);
-				return Encoding.GetEncoding(new string(array, num2, num3 - num2));
+				if (num3 != -1)
+				{
+					return Encoding.GetEncoding(new string(array, num2, num3 - num2));
+				}
 			}
 		}
 		return Encoding.UTF8;

@@ -26,6 +26,10 @@ internal sealed class StreamUtilities
 		path = PathHelper.avxb(path);
 		if (File.Exists(path))
 		{
+			if (result != null)
+			{
+				result.Close();
+			}
 			// FileShare.ReadWrite lets the file be opened even while another process has it open
 			// for writing.
 			result = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
@@ -90,8 +94,14 @@ internal sealed class StreamUtilities
 		{
 			stream.Position = 0L;
 		}
-		// A single Read call may return fewer than num bytes; the result is not checked.
-		stream.Read(array, 0, num);
+		// A single Read call may return fewer than num bytes, so reading repeats until num bytes
+		// arrive or the stream ends.
+		int read = 0;
+		int count;
+		while (read < num && (count = stream.Read(array, read, num - read)) > 0)
+		{
+			read += count;
+		}
 		if (closeStream)
 		{
 			stream.Close();

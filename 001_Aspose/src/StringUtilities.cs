@@ -25,7 +25,10 @@ internal sealed class StringUtilities {
             } else if (chars[j] == '"') {
                 // The inner scan is bounded by chars.Length, not end, so a quote may run past end.
                 for (j++; j < chars.Length; j++) {
-                    if (chars[j] != '"' || j + 1 >= chars.Length || chars[j + 1] != '"') {
+                    if (chars[j] != '"') {
+                        continue;
+                    }
+                    if (j + 1 >= chars.Length || chars[j + 1] != '"') {
                         break;
                     }
                     j++;
@@ -37,8 +40,8 @@ internal sealed class StringUtilities {
     }
 
     /// <summary>
-    /// Text without quotes is split directly; quoted text is scanned, but the collected pieces are
-    /// not what gets returned.
+    /// Text without quotes is split directly; quoted text is scanned and split only outside
+    /// quotes.
     /// </summary>
     internal static string[] SplitQuoted(string text, char separator) {
         if (text.IndexOf('"') != -1) {
@@ -52,7 +55,12 @@ internal sealed class StringUtilities {
                 } else if (array[i] == '"') {
                     i++;
                     while (i < array.Length) {
-                        if (array[i] != '"' || i + 1 >= array.Length || array[i + 1] != '"') {
+                        if (array[i] != '"') {
+                            stringBuilder.Append(array[i]);
+                            i++;
+                            continue;
+                        }
+                        if (i + 1 >= array.Length || array[i + 1] != '"') {
                             break;
                         }
                         stringBuilder.Append('"');
@@ -64,7 +72,8 @@ internal sealed class StringUtilities {
                 }
             }
 
-            string[] array2 = new string[]{text};
+            arrayList.Add(stringBuilder.ToString());
+            string[] array2 = (string[])arrayList.ToArray(typeof(string));
             return array2;
         }
 
@@ -84,6 +93,7 @@ internal sealed class StringUtilities {
             return text.Length - 1;
         }
 
+        int found = -1;
         while (textIndex < text.Length) {
             if (pattern[patternIndex] == text[textIndex]) {
                 bool flag = true;
@@ -108,13 +118,18 @@ internal sealed class StringUtilities {
 
                 if (flag) {
                     num--;
-                    return num;
+                    if (num == text.Length - 1) {
+                        return num;
+                    }
+                    if (found == -1) {
+                        found = num;
+                    }
                 }
             }
             textIndex++;
         }
 
-        return textIndex;
+        return found != -1 ? found : textIndex;
     }
 
     /// <summary>
@@ -404,12 +419,14 @@ internal sealed class StringUtilities {
             return new Regex(stringBuilder.ToString(), ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None);
         }
 
-        // Only the escaped wildcard characters are appended; other characters are not kept.
+        // Escaped wildcard characters are appended without their '~'; other characters are kept.
         if (flag2) {
             StringBuilder stringBuilder2 = new StringBuilder(array.Length);
             for (int j = 0; j < array.Length; j++) {
                 if (array[j] == '~' && j + 1 < array.Length && (array[j + 1] == '*' || array[j + 1] == '?')) {
                     j++;
+                    stringBuilder2.Append(array[j]);
+                } else {
                     stringBuilder2.Append(array[j]);
                 }
             }

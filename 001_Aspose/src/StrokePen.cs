@@ -50,7 +50,7 @@ internal sealed class StrokePen
 		lineJoin = LineJoin.Miter;
 		dashStyle = DashStyle.Solid;
 		dashPattern = null;
-		// ToNativePen never copies miterLimit, so only FromNativePen carries a value other than 1.
+		// Defaults to 1; ToNativePen copies only other values to the native pen.
 		miterLimit = 1f;
 		penType = PenType.SolidColor;
 		offset = 0f;
@@ -257,6 +257,11 @@ internal sealed class StrokePen
 		pen.SetDashOffset(stroke.offset);
 		pen.SetDashStyle(stroke.dashStyle);
 		pen.SetLineJoin(stroke.GetLineJoin());
+		// The default of 1 is left out, so the native pen keeps its own default limit.
+		if (stroke.miterLimit != 1f)
+		{
+			pen.SetMiterLimit(stroke.miterLimit);
+		}
 		// The dash pattern is passed only for non-solid styles.
 		if (stroke.dashStyle != DashStyle.Solid)
 		{

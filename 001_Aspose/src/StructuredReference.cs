@@ -133,7 +133,8 @@ internal sealed class StructuredReference : VisitableNode2
           token = token.FromIndex(this.index);
         return token;
       }
-      return CellRefFactory.ResolveNameRef(factory, ((CellRefToken) this.key).bukn(formula), parser);
+      Token2 nameRef = CellRefFactory.ResolveNameRef(factory, ((CellRefToken) this.key).bukn(formula), parser);
+      return this.index != 0 && nameRef != null ? nameRef.FromIndex(this.index) : nameRef;
     }
     if (parser.byec)
     {

@@ -349,6 +349,7 @@ internal sealed class StyleCollection2 : CollectionBase<Style>, StyleTable
 			Style style3 = base.InnerList[num2];
 			if (c == style3 || e == style3.chyb && style2.chza(style3))
 			{
+				c.chyr(flag);
 				return num2;
 			}
 		}
@@ -710,7 +711,11 @@ internal sealed class StyleCollection2 : CollectionBase<Style>, StyleTable
 				// full remap is cheaper than reusing single holes.
 				if (count - num << 3 < count)
 				{
-					RemapStyleIndices();
+					int[] map = RemapStyleIndices();
+					if (map != null && style.chyb != 4095 && style.chyb >= map[0] && style.chyb < map.Length)
+					{
+						style.chyb = map[style.chyb];
+					}
 					count = base.InnerList.Count;
 				}
 				else
@@ -735,6 +740,7 @@ internal sealed class StyleCollection2 : CollectionBase<Style>, StyleTable
 									}
 								}
 								base.InnerList[i] = base.InnerList[parentIndex];
+								style.chyb = i;
 								if (num > 1)
 								{
 									i++;
@@ -1175,7 +1181,7 @@ internal sealed class StyleCollection2 : CollectionBase<Style>, StyleTable
 				}
 				else if (num3 < 0 && num7 < array.Length)
 				{
-					num3 = i;
+					num3 = num2 - 1;
 				}
 			}
 		}

@@ -367,7 +367,7 @@ internal sealed class StyleDescriptor
 	//     同名判断
 	internal bool MatchesName(Style c)
 	{
-		if (c.Equals((object)formatID))
+		if (formatID != null && formatID.Equals(c.Name))
 		{
 			return true;
 		}

@@ -419,6 +419,7 @@ internal sealed class StyleOverlay
 		if (c.ChangeFlags.bltt(OptionFlags2.Strikeout) && !this.ChangeFlags.bltt(OptionFlags2.Strikeout))
 		{
 			this.SetStrikeout(c.GetStrikeout());
+			this.SetDoubleStrike(c.GetDoubleStrike());
 		}
 		if (c.ChangeFlags.bltt(OptionFlags2.Strikeout) && !this.ChangeFlags.bltt(OptionFlags2.Strikeout))
 		{
@@ -459,9 +460,9 @@ internal sealed class StyleOverlay
 		{
 			this.SetRotation(c.GetRotation());
 		}
-		// This runs after the guarded copy above, so c's rotation always ends up in place whenever
-		// c flags it.
-		if (c.ChangeFlags.bltt(OptionFlags2.Rotation))
+		// This runs after the guarded copy above and is guarded the same way, so a rotation already
+		// on this overlay is kept.
+		if (c.ChangeFlags.bltt(OptionFlags2.Rotation) && !this.ChangeFlags.bltt(OptionFlags2.Rotation))
 		{
 			this.SetRotation(c.GetRotation());
 		}

@@ -143,7 +143,7 @@ internal sealed class StyleParser
 				else
 				{
 					if(sbok.Length > 0)
-					    sb.Append((char)NumberFormatter.ToInt32(sbok.ToString()));
+					    sb.Append((char)Convert.ToInt32(sbok.ToString(), 16));
 
                     if(c=='\\' && sbok.Length>0)
                         flag = true;
@@ -162,9 +162,8 @@ internal sealed class StyleParser
 		}
 
 
-	    // An escape that runs to the end of the string is flushed here as hex. Mid-string escapes
-	    // go through NumberFormatter.ToInt32 instead, so the two paths may read the same digits
-	    // differently.
+	    // An escape that runs to the end of the string is flushed here as hex, the same way
+	    // mid-string escapes are read.
 	    if (flag && sbok.Length > 0)
 	    {
 	        sb.Append((char) Convert.ToInt32(sbok.ToString(), 16));
@@ -414,7 +413,7 @@ internal sealed class StyleParser
         Match match = _regColor.Match(color);
         if (match.Success)
         {
-            return Aspose.Cells.Drawing.ColorHelper.ColorRgb(match.Groups[1].Value);
+            return Color.FromArgb(int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value), int.Parse(match.Groups[3].Value));
 		}
         else if (color.StartsWith("rgb("))//background - color: rgb(89, 89, 89);
 		{
@@ -621,8 +620,7 @@ internal sealed class StyleParser
             lstr = dataFormat.Substring(1,blen -2);
 
         }
-        // The switch compares against lowercase text, so the cases containing "AM/PM" can never
-        // match.
+        // The switch compares against lowercase text, so every case label is written in lowercase.
         string fmt = lstr.ToLower();
         switch (fmt)
         {
@@ -630,9 +628,9 @@ internal sealed class StyleParser
             case "dd-mmm-yyyy*": style.Number = (short)20; break;
             case "dd/mmm/yyyy hh:mm*": style.Number = (short)11; break;
             case "yyyy/mm/dd": style.Number = (short)15; break;
-            case "hh:mm:ss AM/PM": style.Number = (short)18; break;
+            case "hh:mm:ss am/pm": style.Number = (short)18; break;
             case "dd-mmm-yy": style.Number = (short)31; break;
-            case "hh:mm:ss AM/PM*": style.Number = (short)19; break;
+            case "hh:mm:ss am/pm*": style.Number = (short)19; break;
             case "h:mm:ss": style.Number = (short)10; break;
             case "mm/dd": style.Number = (short)2; break;
             case "hh:mm:ss": style.Number = (short)43; break;

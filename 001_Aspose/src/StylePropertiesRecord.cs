@@ -99,7 +99,7 @@ internal sealed class StylePropertiesRecord : TaggedBlock
 				entries.Add(CreateEntry(2, style.chxv, style.chyq(), false, workbook));
 			}
 		}
-		if (style.IsModified(StyleModifyFlag.TextDirection))
+		if (style.IsModified(StyleModifyFlag.TextDirection) || style.IsModified(StyleModifyFlag.HorizontalAlignment) || style.IsModified(StyleModifyFlag.VerticalAlignment) || style.IsModified(StyleModifyFlag.Rotation) || style.IsModified(StyleModifyFlag.WrapText))
 		{
 			entries.Add(CreateEntry(15, (byte)FormatCodeConverter.HorizontalAlignmentToCode(style.HorizontalAlignment)));
 			entries.Add(CreateEntry(16, (byte)FormatCodeConverter.VerticalAlignmentToCode(style.VerticalAlignment)));
@@ -153,12 +153,12 @@ internal sealed class StylePropertiesRecord : TaggedBlock
 				// Literal one-byte entries set the diagonal-up and diagonal-down flags; a single
 				// diagonal entry follows them. When both flags are modified, it carries the down
 				// border's style, since that is read last.
-				entries.Add(new byte[5] { 13, 0, 2, 0, 1 });
+				entries.Add(new byte[5] { 13, 0, 5, 0, 1 });
 			}
 			if (style.IsModified(StyleModifyFlag.DiagonalDownBorder))
 			{
 				diagonalBorder = borders[BorderType.DiagonalDown];
-				entries.Add(new byte[5] { 14, 0, 2, 0, 1 });
+				entries.Add(new byte[5] { 14, 0, 5, 0, 1 });
 			}
 			if (diagonalBorder != null)
 			{

@@ -70,8 +70,8 @@ internal sealed class StyleTable2
 		if (j == -1)
 		{
 			j = FormatRecords.Count;
-			// The new record is built without the source Kind, unlike in CopyAllFrom.
-			FormatRecords.Add(new TypedValue(rh.Text, rh.Value));
+			// The new record keeps the source Kind, as in CopyAllFrom.
+			FormatRecords.Add(new TypedValue(rh.Text, rh.Kind, rh.Value));
 		}
 
 		return j;

@@ -298,7 +298,9 @@ internal class StyledNode
 			// and then fails on Clone.
 			StyledNode child = (StyledNode)this.GetChildren()[i];
 			// Cloned children are renumbered from 0 in their original order.
-			copy.GetChildren().Add(copy.GetChildren().Count, child.Clone());
+			StyledNode childCopy = (StyledNode)child.Clone();
+			childCopy.SetParent(copy);
+			copy.GetChildren().Add(copy.GetChildren().Count, childCopy);
 		}
 		return copy;
 	}
@@ -310,7 +312,7 @@ internal class StyledNode
 
 	/// <summary>
 	/// Splits the style attribute into entries and then into key and value pairs; entries without a
-	/// value are skipped, and a repeated key throws.
+	/// value are skipped, and a repeated key keeps its last value.
 	/// </summary>
 	private static Hashtable ParseStyleAttribute(StyledNode node)
 	{
@@ -330,7 +332,7 @@ internal class StyledNode
 			});
 			if (array.Length >= 2)
 			{
-				hashtable.Add(array[0].Trim(), array[1].Trim());
+				hashtable[array[0].Trim()] = array[1].Trim();
 			}
 		}
 		return hashtable;

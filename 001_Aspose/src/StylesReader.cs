@@ -878,7 +878,7 @@ internal sealed class StylesReader
                 style.chyr(format.Top, string.Empty);
             }
         }
-        if (format.byxs > 0)
+        if (format.byxs >= 0)
         {
             this.ApplyBorder(format, style);
         }
@@ -1164,7 +1164,7 @@ internal sealed class StylesReader
                     }
                     // Records whether the entry now at position 0 came from builtin id 0, so that
                     // a later name-only match cannot replace it.
-                    firstIsBuiltinZero = (entry.EndIndex == 0);
+                    firstIsBuiltinZero = firstIsBuiltinZero || (entry.EndIndex == 0);
                     hasFirst = true;
                 }
                 else
@@ -1696,11 +1696,18 @@ internal sealed class StylesReader
         reader.Read();
         while (DocumentHelpers.AdvanceToStart(reader))
         {
-            // Empty fill elements are skipped and are not added to the list. This shifts the index
-            // of every fill that follows.
-            if (reader.GetQualifiedName() == aze.xjd(-301252996) && !reader.IsEmptyElement())
+            // Empty fill elements are added as null, so every fill that follows keeps its index.
+            if (reader.GetQualifiedName() == aze.xjd(-301252996))
             {
-                FillDefinition fill = ReadFillInfo(reader);
+                FillDefinition fill = null;
+                if (!reader.IsEmptyElement())
+                {
+                    fill = ReadFillInfo(reader);
+                }
+                else
+                {
+                    reader.SkipElementContent();
+                }
                 int index = fills.Add(fill);
                 if (fill != null)
                 {

@@ -423,9 +423,9 @@ internal sealed class SubMatrixView : ArrayViewBase
 
 	public override FormulaValue2 Evaluate(EvalContext3 context)
 	{
-		// Reads the top-left cell; the row is not checked against the grid size, and the column is
-		// checked only against row 0's length.
-		if (rowOffset < 0 || columnOffset < 0 || columnOffset >= grid.GetRowLength(0))
+		// Reads the top-left cell; the row is checked against the grid size, and the column against
+		// that row's length.
+		if (rowOffset < 0 || columnOffset < 0 || rowOffset >= grid.RowCount() || columnOffset >= grid.GetRowLength(rowOffset))
 		{
 			return defaultValue;
 		}
@@ -560,7 +560,7 @@ internal sealed class SubMatrixView : ArrayViewBase
 		}
 		// Out of range inside the window is a #REF error; a position inside the window but outside
 		// the grid is the default.
-		if (row >= rowCount || column >= columnCount)
+		if (row < 0 || column < 0 || row >= rowCount || column >= columnCount)
 		{
 			return ErrorValue.RefError;
 		}

@@ -310,7 +310,7 @@ internal sealed class SumProductEvaluator : MatchFinderBase
 								}
 								qbn();
 								qbo();
-								if (qbj > qbi)
+								if (qbj == qbi)
 								{
 									caxu = false;
 									caxv = true;

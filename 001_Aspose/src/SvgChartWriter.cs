@@ -5,10 +5,12 @@
 internal sealed class SvgChartWriter
 {
     /// <summary>
-    /// Records whether the latest BeginClippedElement opened a clip; EndClippedElement closes one
+    /// Records whether the innermost open BeginClippedElement opened a clip; EndClippedElement closes one
     /// only in that case.
     /// </summary>
     private bool clipActive;
+
+    private readonly System.Collections.Generic.Stack<bool> clipStates = new System.Collections.Generic.Stack<bool>();
 
     private readonly ImagePartWriter2 partWriter;
 
@@ -70,6 +72,7 @@ internal sealed class SvgChartWriter
     internal void BeginClippedElement(FilledShape shape)
     {
         partWriter.PushTransform((Transformable)shape);
+        clipStates.Push(clipActive);
         clipActive = clipRenderer.BeginClip(content, partWriter, shape);
     }
 
@@ -81,6 +84,7 @@ internal sealed class SvgChartWriter
         {
             clipRenderer.EndClip(content);
         }
+        clipActive = clipStates.Count > 0 && clipStates.Pop();
         partWriter.PopTransform((Transformable)shape);
     }
 

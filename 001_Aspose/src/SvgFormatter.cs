@@ -183,8 +183,8 @@ sealed class SvgFormatter
   float[] pattern = CreateAdjustedArray(pen, widen);
   for (int index = 0; index<pattern.Length; index++)
   {
-   // Zero entries become 0.01, so a dash shortened to nothing still draws as a dot.
-   if (pattern[index]==0)
+   // Zero or negative entries become 0.01, so a dash shortened to nothing still draws as a dot.
+   if (pattern[index]<=0)
    {
     pattern[index] = 0.01f;
    }

@@ -400,7 +400,7 @@ internal sealed class SvgPathRenderer
 			{
 				height = unitConverter.ConvertToPoints(c.GetAttributes()[StringTable.xjd(-301255337)].ToString(), StringTable.xjd(-301255337), c);
 			}
-			empty = StringTable.xjd(-300941596) + width.ToString() + StringTable.xjd(-301355181) + height.ToString() + StringTable.xjd(-301355198);
+			empty = StringTable.xjd(-300941596) + width.ToString(CultureInfo.InvariantCulture) + StringTable.xjd(-301355181) + height.ToString(CultureInfo.InvariantCulture) + StringTable.xjd(-301355198);
 			if (c.GetAttributes().ContainsKey(StringTable.xjd(-301358941)))
 			{
 				string value = empty + c.GetAttributes()[StringTable.xjd(-301358941)]?.ToString();
@@ -804,7 +804,8 @@ internal sealed class SvgPathRenderer
 
 	internal void RasterizeElement(StyledNode c, DrawingElement e, FilledShape g)
 	{
-		Graphics measureGraphics = Graphics.FromImage(new Bitmap(1, 1));
+		Bitmap measureBitmap = new Bitmap(1, 1);
+		Graphics measureGraphics = Graphics.FromImage(measureBitmap);
 		measureGraphics.Clear(Color.Transparent);
 		measureGraphics.PageUnit = GraphicsUnit.Pixel;
 		DocumentRenderer renderer = new DocumentRenderer(new DefaultRenderHandler());
@@ -813,6 +814,8 @@ internal sealed class SvgPathRenderer
 		float y = renderer.way().GetBounds().Y;
 		float width = renderer.way().GetBounds().Width;
 		RectangleF rectangleF = new RectangleF(x, y, width, renderer.way().GetBounds().Height);
+		measureGraphics.Dispose();
+		measureBitmap.Dispose();
 		float radius = 1f;
 		if (c.GetAttributes().Contains(StringTable.xjd(-300941722)))
 		{
@@ -845,7 +848,7 @@ internal sealed class SvgPathRenderer
 
 	private void ScaleRelativeAttributes(ref StyledNode c, RectangleF e)
 	{
-		foreach (object key in c.GetAttributes().Keys)
+		foreach (object key in new ArrayList(c.GetAttributes().Keys))
 		{
 			string text = key.ToString();
 			if (!(text == StringTable.xjd(-301208323)) && !(text == StringTable.xjd(-301136309)) && !(text == StringTable.xjd(-301432573)) && !(text == StringTable.xjd(-301208695)))
@@ -856,13 +859,13 @@ internal sealed class SvgPathRenderer
 				}
 				float scaledHeight = Convert.ToSingle((string)c.GetAttributes()[key], CultureInfo.InvariantCulture);
 				scaledHeight *= e.Height;
-				c.GetAttributes().Add(text, scaledHeight.ToString() + StringTable.xjd(-301412079));
+				c.GetAttributes()[text] = scaledHeight.ToString() + StringTable.xjd(-301412079);
 			}
 			else
 			{
 				float scaledWidth = Convert.ToSingle((string)c.GetAttributes()[key], CultureInfo.InvariantCulture);
 				scaledWidth *= e.Width;
-				c.GetAttributes().Add(text, scaledWidth.ToString() + StringTable.xjd(-301412079));
+				c.GetAttributes()[text] = scaledWidth.ToString() + StringTable.xjd(-301412079);
 			}
 		}
 	}
@@ -917,16 +920,19 @@ internal sealed class SvgPathRenderer
 
 	internal RectangleF MeasureBounds(FilledShape c, bool toPoints)
 	{
-		Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
-		graphics.Clear(Color.Transparent);
-		graphics.PageUnit = GraphicsUnit.Pixel;
-		DocumentRenderer renderer = new DocumentRenderer(new DefaultRenderHandler());
-		renderer.way(c, graphics);
-		if (toPoints)
+		using (Bitmap measureBitmap = new Bitmap(1, 1))
+		using (Graphics graphics = Graphics.FromImage(measureBitmap))
 		{
-			return new RectangleF((float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().X, 96.0), (float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().Y, 96.0), (float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().Width, 96.0), (float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().Height, 96.0));
+			graphics.Clear(Color.Transparent);
+			graphics.PageUnit = GraphicsUnit.Pixel;
+			DocumentRenderer renderer = new DocumentRenderer(new DefaultRenderHandler());
+			renderer.way(c, graphics);
+			if (toPoints)
+			{
+				return new RectangleF((float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().X, 96.0), (float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().Y, 96.0), (float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().Width, 96.0), (float)UnitConverter2.PixelsToPointsAtDpi(renderer.way().GetBounds().Height, 96.0));
+			}
+			return new RectangleF(renderer.way().GetBounds().X, renderer.way().GetBounds().Y, renderer.way().GetBounds().Width, renderer.way().GetBounds().Height);
 		}
-		return new RectangleF(renderer.way().GetBounds().X, renderer.way().GetBounds().Y, renderer.way().GetBounds().Width, renderer.way().GetBounds().Height);
 	}
 
 	internal static ArrayList TokenizePathData(string c)
@@ -1031,7 +1037,7 @@ internal sealed class SvgPathRenderer
 				current = string.Empty;
 				break;
 			default:
-				if (inArc && (arcIndex == 2 || arcIndex == 3 || arcIndex == 4))
+				if (inArc && (arcIndex == 3 || arcIndex == 4))
 				{
 					hasDot = false;
 					tokens.Add(ch.ToString());

@@ -702,8 +702,8 @@ internal sealed class SvgWriter : ShapeVisitor
     private void WriteTextureFill(System.Drawing.TextureBrush brush)
     {
 
-        // Any failure while converting or loading the texture is swallowed, so the shape just
-        // keeps no fill attribute; the temporary object is always disposed.
+        // Any failure while converting or loading the texture is swallowed, and the shape gets an
+        // explicit none fill; the temporary object is always disposed.
         bmq bs = new bmq(brush);
 
         try
@@ -722,6 +722,7 @@ internal sealed class SvgWriter : ShapeVisitor
             }
             catch
             {
+                WriteAttribute(StringTable.xjd(-301252996), StringTable.xjd(-301365065));
             }
         }
         finally

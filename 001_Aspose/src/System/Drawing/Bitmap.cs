@@ -20,7 +20,7 @@ namespace System.Drawing
 		{
 			get { 
 				var flags = ImageFlags.None;
-				if (_skBitmap.AlphaType== SKAlphaType.Premul) {
+				if (_skBitmap.AlphaType== SKAlphaType.Premul || _skBitmap.AlphaType == SKAlphaType.Unpremul) {
 					flags |= ImageFlags.HasAlpha;
 				}
 				switch (_skBitmap.ColorType ) {
@@ -95,7 +95,7 @@ namespace System.Drawing
 			}
 		}
 
-		public Bitmap(string fileName):this(new FileStream(fileName,FileMode.Open))
+		public Bitmap(string fileName):this(new MemoryStream(File.ReadAllBytes(fileName)))
 		{ }
 
 		public Bitmap(Stream stream)
@@ -118,6 +118,11 @@ namespace System.Drawing
 
 		public Bitmap(Image image)
 		{
+			if (image is Metafile) {
+				_imageFormat = ImageFormat.Png;
+				_skBitmap = image.GetSKNative().Copy();
+				return;
+			}
 			var bh = (Bitmap)image;
 			this._imageFormat = bh._imageFormat;
 			this._skBitmap = bh._skBitmap.Copy();

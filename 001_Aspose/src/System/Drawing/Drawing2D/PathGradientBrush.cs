@@ -281,6 +281,9 @@ namespace System.Drawing.Drawing2D
             PathGradientBrush pathGradientBrush = new PathGradientBrush();
             pathGradientBrush._centerColor = _centerColor;
             pathGradientBrush._isCenterColorSet = _isCenterColorSet;
+            pathGradientBrush._surroundColors = (Color[])_surroundColors?.Clone();
+            pathGradientBrush._centerPoint = _centerPoint;
+            pathGradientBrush._focusscales = _focusscales;
             if (_colorBlend != null)
             {
                 pathGradientBrush._colorBlend = (ColorBlend)_colorBlend.Clone();
@@ -380,7 +383,7 @@ namespace System.Drawing.Drawing2D
                     }
                     var pointsrect = rect.GetSKNative();
                     SKPoint mid = new SKPoint(pointsrect.MidX, pointsrect.MidY);
-                    shader = SKShader.CreateRadialGradient(mid, (float)rect.Width / 2f, new SKColor[] { color1, new SKColor(255, 255, 255) }, SKShaderTileMode.Clamp);
+                    shader = SKShader.CreateRadialGradient(mid, (float)rect.Width / 2f, new SKColor[] { color1, new SKColor(255, 255, 255) }, null, SKShaderTileMode.Clamp, _transformmatrix.GetSKNative());
 
                     paint.Shader = shader;
                     return paint;
@@ -443,7 +446,7 @@ namespace System.Drawing.Drawing2D
                     }
                     var pointsrect = rect.GetSKNative();
                     SKPoint mid = new SKPoint(pointsrect.MidX, pointsrect.MidY);
-                    shader = SKShader.CreateRadialGradient(mid, (float)rect.Width / 2f, new SKColor[] { color1, new SKColor(255, 255, 255) }, SKShaderTileMode.Clamp);
+                    shader = SKShader.CreateRadialGradient(mid, (float)rect.Width / 2f, new SKColor[] { color1, new SKColor(255, 255, 255) }, null, SKShaderTileMode.Clamp, _transformmatrix.GetSKNative());
 
                     paint.Shader = shader;
                     return paint;

@@ -166,6 +166,11 @@ namespace System.Drawing
 
         private void Dispose(bool disposing)
         {
+            if (disposing && _skPaint != null)
+            {
+                _skPaint.Dispose();
+                _skPaint = null;
+            }
         }
 
         public void Dispose()

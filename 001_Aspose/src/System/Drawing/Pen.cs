@@ -347,7 +347,7 @@ namespace System.Drawing
                         if ((i&1)== 0)
                         {
                             dashArray[i] = _dashPattern[i] * _width - _width;
-                            if (_dashPattern[i] < 0)
+                            if (dashArray[i] < 0)
                             {
                                 dashArray[i] = 0;
                             }

@@ -30,6 +30,8 @@ internal sealed class TablePartReader
     {
         if (reader == null)
             return null;
+        try
+        {
         reader.MoveToContent();
         // An empty root element has no sections, so its content is skipped and the section loop
         // below only sees what follows it.
@@ -288,8 +290,12 @@ internal sealed class TablePartReader
             }
         }
 
-        reader.Close();
         return result;
+        }
+        finally
+        {
+            reader.Close();
+        }
     }
 
     /// <summary>

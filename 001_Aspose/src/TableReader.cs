@@ -448,11 +448,12 @@ internal sealed class TableReader
 	[BoolFlag(true)]
 	private void ReadTableColumn(XmlTokenReader reader, int index)
 	{
-		// Columns without a name attribute are dropped. Their element is not skipped here, but the
+		// Columns without a name attribute are dropped. Their element is skipped, but the
 		// index still advances.
 		string text = reader.GetAttributeValue(StringTable.xjd(-301357850), null);
 		if (text == null)
 		{
+			reader.SkipElementContent();
 			return;
 		}
 		// The column is added before its attributes are read, so attribute setters see it in the

@@ -2,7 +2,7 @@ using Aspose.Cells;
 using Aspose.Cells.Tables;
 using System.Drawing;
 
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
     #region Internal Methods
     internal static TableStyleWrapper BuildDefaultTableStyle(Aspose.Cells.WorksheetCollection wsc)

@@ -366,6 +366,10 @@ internal sealed class TableStyleReader
                 {
                     this.ReadBorder(reader, border, style, modifyFlag);
                 }
+                else
+                {
+                    reader.SkipElementContent();
+                }
             }
         }
     }

@@ -226,7 +226,7 @@ internal sealed class SeriesSheetBuilder : ChartWriter3
         }
         bool valueFlag = false;
         ArrayList values = source.GetValues(source.IsVerticalRange(), chartSetting, ref valueFlag, false);
-        CellArea cellArea = CellArea.CreateCellArea(startRow, column, startRow + values.Count - 1, column);
+        CellArea cellArea = CellArea.CreateCellArea(firstRow, column, firstRow + values.Count - 1, column);
         ChartSeriesSource result = new ChartSeriesSource(bepr.Chart, writeReferences ? ("!" + cellArea.cblo()) : null, null);
         result.SetSeriesName(source.GetSeriesName());
         result.SetLiterals(new ArrayList());

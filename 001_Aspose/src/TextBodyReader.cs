@@ -431,11 +431,11 @@ internal sealed class TextBodyReader
 
     internal void ReadParagraphText(TextParagraph ptf, string tag)
     {
-        // Unlike the other readers, this one does not return after skipping an empty element and
-        // goes on to Read and scan.
+        // Like the other readers, this one returns after skipping an empty element.
         if (_ps.IsEmptyElement())
         {
             _ps.SkipElementContent();
+            return;
         }
 
         _ps.Read();
@@ -1285,7 +1285,10 @@ internal sealed class TextBodyReader
         int n = 1;
 
         //set horizontal alignment to center.
-        txt[0].cfgb(TextAlignmentType.Center);
+        if (txt != null)
+        {
+            txt[0].cfgb(TextAlignmentType.Center);
+        }
 
         StreamReader sr = new StreamReader(ResourceLoader3.bmwt());
         string line = null;

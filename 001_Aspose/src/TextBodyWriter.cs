@@ -55,7 +55,10 @@ internal sealed class TextBodyWriter
         // Paragraph nodes close the previous paragraph themselves, so only the last open paragraph
         // is closed here. With no paragraph nodes the returned value is null.
         TextParagraph paragraph = this.WriteParagraphs();
-        this.WriteEndParagraph(paragraph);
+        if (paragraph != null)
+        {
+            this.WriteEndParagraph(paragraph);
+        }
 
         _writer.WriteFullEndElement();
     }
@@ -67,7 +70,10 @@ internal sealed class TextBodyWriter
         // Paragraph nodes close the previous paragraph themselves, so only the last open paragraph
         // is closed here.
         TextParagraph paragraph = this.WriteParagraphs();
-        this.WriteEndParagraph(paragraph);
+        if (paragraph != null)
+        {
+            this.WriteEndParagraph(paragraph);
+        }
 
         _writer.WriteFullEndElement();
     }

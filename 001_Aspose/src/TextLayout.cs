@@ -17,14 +17,15 @@ internal struct TextLayout {
     }
 
     public static void DrawText(RenderContext Graphics, RectangleF rect, string str, int rotation, Font f, Color co, TextAlignment hal, TextAlignment val, int texttype, TextDirectionType td) {
-        StringFormat stringFormat = new StringFormat();
+        using (StringFormat stringFormat = new StringFormat())
+        using (SolidBrush brush = new SolidBrush(co)) {
         stringFormat.Alignment = ToStringAlignment(hal);
         stringFormat.LineAlignment = ToStringAlignment(val);
         if (texttype == 0) {
             GraphicsState gs = null;
             switch (Math.Abs(rotation)) {
                 case 0:
-                    Graphics.DrawString(str, f, new SolidBrush(co), rect, stringFormat);
+                    Graphics.DrawString(str, f, brush, rect, stringFormat);
                     return;
                 case 90:
                     gs = Graphics.Save();
@@ -33,7 +34,7 @@ internal struct TextLayout {
                     // After rotating about the centre, the box is transposed so wrapping follows
                     // the rotated width.
                     rect = new RectangleF(-rect.Height / 2.0f, -rect.Width / 2.0f, rect.Height, rect.Width);
-                    Graphics.DrawString(str, f, new SolidBrush(co), rect, stringFormat);
+                    Graphics.DrawString(str, f, brush, rect, stringFormat);
                     Graphics.RestoreState(gs);
                     return;
                 default:
@@ -47,12 +48,13 @@ internal struct TextLayout {
                     Graphics.TranslateTransform(rect.Left + rect.Width / 2.0f, rect.Top + rect.Height / 2.0f);
                     Graphics.RotateTransform(-rotation);
                     RectangleF rect2 = new RectangleF(-nSize.Width / 2.0f, -nSize.Height / 2.0f, nSize.Width, nSize.Height);
-                    Graphics.DrawString(str, f, new SolidBrush(co), rect2, stringFormat);
+                    Graphics.DrawString(str, f, brush, rect2, stringFormat);
                     Graphics.RestoreState(gs);
                     return;
             }
         } else {
             DrawWrappedText(Graphics, str, f, co, rect.X, rect.Y, rect.Width, rect.Height, texttype, td, null);
+        }
         }
     }
 
@@ -708,6 +710,8 @@ internal struct TextLayout {
             yend = ySize;
         }
 
+        fontF?.Dispose();
+        fontL?.Dispose();
         return yend;
     }
 }

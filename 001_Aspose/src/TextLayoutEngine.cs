@@ -302,6 +302,7 @@ internal sealed class TextLayoutEngine
 						underlineStart = -1;
 						underlineWidth = 0f;
 					}
+					stringFormat.Dispose();
 					continue;
 				}
 				SolidPen textStyle = run.bjaq();
@@ -361,7 +362,14 @@ internal sealed class TextLayoutEngine
 						underlineStart = -1;
 						underlineWidth = 0f;
 					}
-					ShapeGeometry.DrawCellText(graphics, run.bjak, run.bjam(), font, (IRenderOptions)textStyle, new SolidBrush(run.bjap()), new RectangleF(origin.X, origin.Y + verticalOffset, layoutWidth, layoutHeight), stringFormat);
+					SolidBrush textBrush = new SolidBrush(run.bjap());
+					ShapeGeometry.DrawCellText(graphics, run.bjak, run.bjam(), font, (IRenderOptions)textStyle, textBrush, new RectangleF(origin.X, origin.Y + verticalOffset, layoutWidth, layoutHeight), stringFormat);
+					textBrush.Dispose();
+					stringFormat.Dispose();
+					if (font != run.bjan())
+					{
+						font.Dispose();
+					}
 					graphics.RestoreState(runState);
 					continue;
 				}
@@ -391,12 +399,15 @@ internal sealed class TextLayoutEngine
 					origin.X -= center.X;
 					origin.Y -= center.Y;
 				}
-				ShapeGeometry.DrawCellText(graphics, run.bjak, text, scriptFont, (IRenderOptions)textStyle, new SolidBrush(run.bjap()), new RectangleF(origin.X, origin.Y + verticalOffset, float.PositiveInfinity, float.PositiveInfinity), stringFormat);
+				SolidBrush scriptBrush = new SolidBrush(run.bjap());
+				ShapeGeometry.DrawCellText(graphics, run.bjak, text, scriptFont, (IRenderOptions)textStyle, scriptBrush, new RectangleF(origin.X, origin.Y + verticalOffset, float.PositiveInfinity, float.PositiveInfinity), stringFormat);
+				scriptBrush.Dispose();
+				scriptFont.Dispose();
+				stringFormat.Dispose();
 			}
 		}
-		// graphicsState is also set for fade shapes, but it is restored only when there was a
-		// rotation.
-		if (rotation != 0f)
+		// graphicsState is set for fade shapes and for rotation, and is restored in either case.
+		if (graphicsState != null)
 		{
 			graphics.RestoreState(graphicsState);
 		}
@@ -610,7 +621,7 @@ internal sealed class TextLayoutEngine
 						string word = "";
 						// The word is walked back to the previous space. If it alone is too wide
 						// for the column, it is split at the overflow point instead.
-						for (; j - 1 != 0 && text[j - 1] != ' '; j--)
+						for (; j > 1 && text[j - 1] != ' '; j--)
 						{
 							word += text[j - 1].ToString();
 						}
@@ -2670,6 +2681,7 @@ internal sealed class TextLayoutEngine
 			if (trailing.bizh == TextRunKind.Space)
 			{
 				lineWidth -= trailing.bizg.Size.Width;
+				spaceCount--;
 			}
 		}
 		for (int k = lineStart; k < list.Count; k++)

@@ -78,7 +78,7 @@ internal sealed class TextLineLayout : TextMeasurer3
 							// A character with a kinsoku class above 1 may not begin a line, so it
 							// is pulled back onto this line, making the line one character longer
 							// than the split point.
-							if (current != null && current.buxy.Length > 0 && TextMetrics.GetKinsokuClass(current.buxy[0]) > 1)
+							if (current != null && !string.IsNullOrEmpty(current.buxy) && TextMetrics.GetKinsokuClass(current.buxy[0]) > 1)
 							{
 								part = new RichTextRun();
 								part.buxy = current.buxy.Substring(0, 1);
@@ -156,7 +156,7 @@ internal sealed class TextLineLayout : TextMeasurer3
 				}
 				if (!string.IsNullOrEmpty(run.buxy) || argy.isLocked)
 				{
-					run.buxy = run.buxy.Replace(StringTable.xjd(-301351992), string.Empty);
+					run.buxy = run.buxy?.Replace(StringTable.xjd(-301351992), string.Empty);
 					xtb(run, ref lineWidth);
 				}
 			}

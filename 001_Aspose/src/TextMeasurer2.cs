@@ -106,6 +106,7 @@ internal struct TextMeasurer2
         // Trailing spaces are included in the measured size so they take up room.
         stringFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
         SizeF sizeF = context.MeasureString4(text, font, bounds, stringFormat);
+        stringFormat.Dispose();
         int width = DrawingUtils.CeilingToInt((double)sizeF.Width);
         int height = DrawingUtils.CeilingToInt((double)sizeF.Height);
         return new Size(width, height);
@@ -414,7 +415,7 @@ internal struct TextMeasurer2
                 top = y;
                 // When the last column is only partly filled, it is centred vertically. For
                 // example, 4 rows with 1 character left shifts it down by 1.5 cells.
-                if (column == columnCount - 1 && column != 0)
+                if (column != 0 && rowsPerColumn > 0 && column == text.Length / rowsPerColumn)
                 {
                     int remainder = text.Length % rowsPerColumn;
                     if (remainder != 0)

@@ -316,6 +316,8 @@ internal struct TextMetrics
 		{
 			textSize = TextMetrics.MeasureRunsSize(textBody, size, stringFormat);
 		}
+		font.Dispose();
+		stringFormat.Dispose();
 		int boxWidth = shape.Width;
 		if (!shape.TextBody.TextAlignment.IsTextWrapped || noWrap)
 		{
@@ -425,7 +427,7 @@ internal struct TextMetrics
 	}
 
 	/// <summary>
-	/// Measures rich text run by run, carrying the open line's width and break indexes from one run
+	/// Measures rich text run by run, carrying the open line's width and digit index from one run
 	/// to the next so a line can span runs. Each finished line takes the height of the tallest run
 	/// that touched it.
 	/// </summary>
@@ -479,7 +481,7 @@ internal struct TextMetrics
 				lineHeight = runLineHeight;
 			}
 			lineCount = 0;
-			float[] layout = TextMetrics.WrapLineLayout(fontConfigs, font, runText, layoutSize.Width, lineWidth, spaceIndex, digitIndex);
+			float[] layout = TextMetrics.WrapLineLayout(fontConfigs, font, runText, layoutSize.Width, lineWidth, -1, digitIndex);
 			lineCount = (int)layout[0];
 			lineWidth = layout[1];
 			spaceIndex = (int)layout[2];
@@ -584,9 +586,9 @@ internal struct TextMetrics
 						{
 							if (codePoint == 65294 || codePoint == 46)
 							{
-								if (TextMetrics.IsDigitCodePoint(chars[j + 1].CodePoint) && TextMetrics.IsDigitCodePoint(previous))
+								if (TextMetrics.IsDigitCodePoint(chars[j + 1].CodePoint) && TextMetrics.IsDigitCodePoint(previous) && lineWidth > TextMetrics.GetGlyphAdvance(fontMetrics, font, previous))
 								{
-									j = digitIndex;
+									j = digitIndex - 1;
 									keepNumber = true;
 								}
 							}
@@ -600,7 +602,7 @@ internal struct TextMetrics
 							lineWidth = maxLineWidth;
 							continue;
 						}
-						lineWidth = 0f;
+						lineWidth = keepNumber ? 0f : advance;
 					}
 					else if (spaceIndex != -1 && spaceIndex == j && codePoint == 32)
 					{
@@ -881,7 +883,8 @@ internal struct TextMetrics
 			{
 				runLineHeight = (float)fontConfigs.GetLineHeight(size) * DpiHelper.GetDpi() / 72f;
 			}
-			// The height of a line is the largest run height on it; it resets after each newline.
+			// The height of a line is the largest run height on it; after each newline it restarts
+			// at the current run's height.
 			lineHeight = System.Math.Max(lineHeight, runLineHeight);
 			foreach (CharInfo charInfo in CharUtility.GetInstance().ToCodePoints(runText))
 			{
@@ -891,7 +894,7 @@ internal struct TextMetrics
 					totalHeight += lineHeight;
 					maxWidth = System.Math.Max(maxWidth, lineWidth);
 					lineWidth = 0f;
-					lineHeight = 0f;
+					lineHeight = runLineHeight;
 				}
 				else
 				{

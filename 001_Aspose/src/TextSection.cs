@@ -23,6 +23,7 @@ internal sealed class TextSection : System.IDisposable
 	public void WriteText(string text)
 	{
 		byte[] bytes = Encoding.UTF8.GetBytes(text);
+		this.buffer.Position = this.buffer.Length;
 		this.buffer.Write(bytes, 0, bytes.Length);
 		this.buffer.Position = 0L;
 	}

@@ -118,9 +118,10 @@ internal sealed class TextSegmentBuilder
         if (this.startMarks != null)
         {
             // Once startMarks exists, every later segment appends its pending length. In this
-            // branch pendingLength is never reset to zero, so it keeps accumulating.
+            // branch pendingLength is then reset to zero, as in the branch below.
             this.startMarks.lxu(this.pendingLength);
             this.committedLength += this.pendingLength;
+            this.pendingLength = 0;
         }
         else if (this.pendingLength > 0)
         {

@@ -53,6 +53,7 @@ internal sealed class TextShape
 		this.CachedBounds = default(RectangleF);
 		this.name = name;
 		this.Caption = string.Empty;
+		this.Items = new List<string>();
 		this.Weight = weight;
 		// Only a lowercase "0x" prefix triggers the parse, and the rest must be valid hex or
 		// int.Parse throws.

@@ -56,7 +56,7 @@ internal sealed class TextTokenReader
             // never seen.
             token.bqis = partString.Substring(1, partString.Length - 2).Trim().ToLower();
             level--;
-            object on = this.path[token.bqis];
+            object on = this.path[token.bqis.Substring(1)];
             if (on != null)
             {
                 nx = (int)on;
@@ -71,6 +71,11 @@ internal sealed class TextTokenReader
             return token;
         }
         token.bqis = partString.Substring(1, partString.Length - 2).Trim().ToLower();
+        int nameEnd = token.bqis.IndexOf(StringTable.xjd(-301352415));
+        if (nameEnd > 0)
+        {
+            token.bqis = token.bqis.Substring(0, nameEnd);
+        }
         object py = this.path[token.bqis];
         if (py != null)
         {
@@ -136,11 +141,14 @@ internal sealed class TextTokenReader
                 buffer.aaoe(htmlData[index++]);
                 SkipWhitespace();
                 buffer.aaoe(htmlData[index++]);
-                while (PeekByte() != 34)
+                while (HasMore() && PeekByte() != 34)
                 {
                     buffer.aaoe(htmlData[index++]);
                 }
-                buffer.aaoe(htmlData[index++]);
+                if (HasMore())
+                {
+                    buffer.aaoe(htmlData[index++]);
+                }
             }
             else
             {

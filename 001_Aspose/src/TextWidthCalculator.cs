@@ -36,6 +36,9 @@ internal sealed class TextWidthCalculator : IDisposable
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private Hashtable splitCache = new Hashtable();
 
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	private Hashtable centeredSplitCache = new Hashtable();
+
 	/// <summary>
 	/// Set by every uncached measurement. It is false when the font asks for bold but the resolved
 	/// metrics came back with a regular style.
@@ -133,7 +136,7 @@ internal sealed class TextWidthCalculator : IDisposable
 		object cached;
 		if (text.Length < 50)
 		{
-			key = new TextStyleKey(font, text);
+			key = new TextStyleKey(font, text, bold ? 1 : 0, TextAlignmentType.General);
 			cached = textWidthCache[key];
 			if (cached != null)
 			{
@@ -319,10 +322,10 @@ internal sealed class TextWidthCalculator : IDisposable
 		TextStyleKey key = null;
 		if (text.Length < 50)
 		{
-			// Packs the three widths into one key value. For example, left 2, width 30 and right 5
-			// give 505. Different combinations can produce the same value.
-			key = new TextStyleKey(font, text, leftWidth * 100 + width * 10 + rightWidth, TextAlignmentType.Center);
-			object cached = splitCache[key];
+			// Puts the three widths into the key text ahead of the text itself, so each
+			// combination gives its own key.
+			key = new TextStyleKey(font, leftWidth + "," + width + "," + rightWidth + "," + text, 0, TextAlignmentType.Center);
+			object cached = centeredSplitCache[key];
 			if (cached != null)
 			{
 				return (string[])cached;
@@ -350,9 +353,9 @@ internal sealed class TextWidthCalculator : IDisposable
 		// total width, skipping zero-width characters.
 		for (index = splitIndex + 1; index < text.Length; index++)
 		{
-			if (!IsZeroWidthChar(text[index]))
+			if (!IsZeroWidthChar(text[index - 1]))
 			{
-				runningWidth += BoldFontTextWidth(font, text[index].ToString());
+				runningWidth += BoldFontTextWidth(font, text[index - 1].ToString());
 				double diff = Math.Abs((double)runningWidth - halfWidth);
 				if (diff >= bestDiff)
 				{
@@ -412,13 +415,13 @@ internal sealed class TextWidthCalculator : IDisposable
 		result = new string[3] { leftOverflow, center, rightOverflow };
 		if (key != null)
 		{
-			splitCache[key] = result;
-			if (splitCache.Count > 10000)
+			centeredSplitCache[key] = result;
+			if (centeredSplitCache.Count > 10000)
 			{
-				IEnumerator enumerator = splitCache.Keys.GetEnumerator();
+				IEnumerator enumerator = centeredSplitCache.Keys.GetEnumerator();
 				if (enumerator.MoveNext())
 				{
-					splitCache.Remove(enumerator.Current);
+					centeredSplitCache.Remove(enumerator.Current);
 				}
 			}
 		}
@@ -480,6 +483,7 @@ internal sealed class TextWidthCalculator : IDisposable
 	public void Dispose()
 	{
 		splitCache = null;
+		centeredSplitCache = null;
 		textWidthCache = null;
 	}
 }

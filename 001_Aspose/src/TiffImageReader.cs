@@ -208,7 +208,7 @@ internal sealed class TiffImageReader
 	{
 		uint num = ReadUInt32(reader, bigEndian);
 		uint num2 = ReadUInt32(reader, bigEndian);
-		return (num2 == 0u) ? 0u : (num / num2);
+		return (num2 == 0u) ? 0.0 : ((double)num / num2);
 	}
 
 	public int GetWidth()
@@ -258,7 +258,7 @@ internal sealed class TiffImageReader
 	{
 		if (photometric == Photometric.MinIsWhite || photometric == Photometric.MinIsBlack)
 		{
-			if (bitsPerSample[0] == 0)
+			if (bitsPerSample[0] == 0 || bitsPerSample[0] == 1)
 			{
 				return compression == ImageLayer.None || compression == ImageLayer.Rle || compression == ImageLayer.Ccitt3 || compression == ImageLayer.Ccitt4 || compression == ImageLayer.Lzw || compression == ImageLayer.PackBits;
 			}

@@ -89,7 +89,10 @@ internal sealed class TiffImageSaver
             bitmap.SetResolution(c.HorizontalResolution, c.VerticalResolution);
         }
 
-        Graphics.FromImage((Image)bitmap).DrawImage(c, new Point(0, 0));
+        using (Graphics graphics = Graphics.FromImage((Image)bitmap))
+        {
+            graphics.DrawImage(c, new Point(0, 0));
+        }
         return bitmap;
     }
 
@@ -98,6 +101,7 @@ internal sealed class TiffImageSaver
     {
         // The loop below reads four bytes per pixel in B, G, R, A order, so the source must be
         // 32bpp ARGB.
+        Bitmap original = c;
         if (c.PixelFormat != PixelFormat.Format32bppArgb)
         {
             c = CopyToArgb(c);
@@ -122,6 +126,10 @@ internal sealed class TiffImageSaver
         byte[] array = new byte[num3];
         Marshal.Copy(bitmapData.Scan0, array, 0, num3);
         c.UnlockBits(bitmapData);
+        if (c != original)
+        {
+            c.Dispose();
+        }
         num3 = bitmapData2.Stride * bitmapData2.Height;
         byte[] array2 = new byte[num3];
         Marshal.Copy(bitmapData2.Scan0, array2, 0, num3);

@@ -42,6 +42,10 @@ internal sealed class TimelineReader
             {
                 ReadTimeline(reader);
             }
+            else
+            {
+                reader.SkipElementContent();
+            }
         }
     }
 

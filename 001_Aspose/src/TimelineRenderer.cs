@@ -63,6 +63,7 @@ internal sealed class TimelineRenderer : ShapeBase
 		graphicsPath.AddRectangle(rectangleF2);
 		LinePen pen = CreatePen(Color.Gray, 1f);
 		GraphicsCanvas.DrawPath(pen, graphicsPath);
+		graphicsPath.Dispose();
 		PointF point = new PointF(left + option.Gap, top + option.LeftMargin / 2f);
 		PointF point2 = new PointF(left + option.Gap + 5f, top - 4f + option.LeftMargin / 2f);
 		PointF point3 = new PointF(left + option.Gap + 5f, top + 4f + option.LeftMargin / 2f);
@@ -72,7 +73,11 @@ internal sealed class TimelineRenderer : ShapeBase
 		GraphicsPath graphicsPath2 = new GraphicsPath();
 		graphicsPath2.AddPolygon(new PointF[3] { point, point2, point3 });
 		graphicsPath2.AddPolygon(new PointF[3] { point4, point5, point6 });
-		GraphicsCanvas.FillPath(new SolidBrush(Color.DarkGray), graphicsPath2);
+		using (SolidBrush brush = new SolidBrush(Color.DarkGray))
+		{
+			GraphicsCanvas.FillPath(brush, graphicsPath2);
+		}
+		graphicsPath2.Dispose();
 		float num = left + option.LeftMargin + option.RangeEnd;
 		if (num + option.RangeStart > rectangleF2.Left)
 		{
@@ -82,6 +87,7 @@ internal sealed class TimelineRenderer : ShapeBase
 		GraphicsPath graphicsPath3 = new GraphicsPath();
 		graphicsPath3.AddRectangle(rectangleF3);
 		GraphicsCanvas.DrawPath(pen, graphicsPath3);
+		graphicsPath3.Dispose();
 	}
 
 	private float DrawItems(TimelineLayout option, float left, float top)
@@ -123,13 +129,17 @@ internal sealed class TimelineRenderer : ShapeBase
 				};
 				linearGradientBrush.InterpolationColors = interpolationColors;
 				GraphicsCanvas.FillPath(linearGradientBrush, graphicsPath);
+				linearGradientBrush.Dispose();
 			}
 			else
 			{
-				GraphicsCanvas.FillPath(new SolidBrush(item.HeaderStyle.BackgroundColor), graphicsPath);
+				using (SolidBrush brush = new SolidBrush(item.HeaderStyle.BackgroundColor))
+				{
+					GraphicsCanvas.FillPath(brush, graphicsPath);
+				}
 			}
 			num2 += (float)item.FirstIndex;
-			if (num2 > top)
+			if (num2 > num4)
 			{
 				num4 = num2;
 			}
@@ -150,14 +160,22 @@ internal sealed class TimelineRenderer : ShapeBase
 			Aspose.Cells.Font font = resource.LeftStyle.Font;
 			Font font2 = new Font(font.Name, (float)font.DoubleSize, font.cffa());
 			SizeF sizeF = GraphicsCanvas.MeasureString3(resource.LeftText, font2, int.MaxValue, StringFormat.GenericTypographic);
-			GraphicsCanvas.DrawString(resource.LeftText, font2, new SolidBrush(font.Color), left, resourceLeft);
+			using (SolidBrush brush = new SolidBrush(font.Color))
+			{
+				GraphicsCanvas.DrawString(resource.LeftText, font2, brush, left, resourceLeft);
+			}
+			font2.Dispose();
 			resourceLeft += sizeF.Height + verticalSpacing;
 			maxResourceNameHeight = sizeF.Height;
 		}
 		Aspose.Cells.Font font3 = resource.bsze.Font;
 		Font font4 = new Font(font3.Name, (float)font3.DoubleSize, font3.cffa());
 		SizeF sizeF2 = GraphicsCanvas.MeasureString3(resource.RightText, font4, int.MaxValue, StringFormat.GenericTypographic);
-		GraphicsCanvas.DrawString(resource.RightText, font4, new SolidBrush(font3.Color), new RectangleF(top, resourceLeft, bounds.Right - horizontalPadding - top, sizeF2.Height));
+		using (SolidBrush brush = new SolidBrush(font3.Color))
+		{
+			GraphicsCanvas.DrawString(resource.RightText, font4, brush, new RectangleF(top, resourceLeft, bounds.Right - horizontalPadding - top, sizeF2.Height));
+		}
+		font4.Dispose();
 		resourceLeft += sizeF2.Height + verticalSpacing;
 	}
 

@@ -103,6 +103,7 @@ internal struct TitleMeasurer
 			format.LineAlignment = StringAlignment.Near;
 			format.Alignment = StringAlignment.Center;
 			g.DrawString(text, font, brush, textBounds, format);
+			format.Dispose();
 		}
 		if (levels != null && levels.Length != 0 && owner.GetCanvas().bqao().Count > 0)
 		{
@@ -192,6 +193,7 @@ internal struct TitleMeasurer
 							origin = new PointF(textX, rowY + rowHeight / 2f - textSize.Height / 2f);
 							StringFormat format = new StringFormat(StringFormat.GenericTypographic);
 							g.DrawString(text, font, brush, origin, format);
+							format.Dispose();
 						}
 					}
 				}

@@ -208,14 +208,20 @@ internal class TokenFactory : VisitableNode2
 		{
 			context = new EvalContext3(parser.Workbook, CalcTarget.Formula, options);
 		}
-		FormulaTokenReader reader = context.GetReader();
-		// The third argument is an end position, not a count: offset 4 with length 6 passes 4 and
-		// 10.
-		reader.WriteBytes(Bytes, Offset, Offset + Length);
-		Configure(reader);
-		FormulaValue2 result = FormulaParser.Evaluate(context, reader, false);
-		context.Dispose();
-		return result;
+		try
+		{
+			FormulaTokenReader reader = context.GetReader();
+			// The third argument is an end position, not a count: offset 4 with length 6 passes 4 and
+			// 10.
+			reader.WriteBytes(Bytes, Offset, Offset + Length);
+			Configure(reader);
+			FormulaValue2 result = FormulaParser.Evaluate(context, reader, false);
+			return result;
+		}
+		finally
+		{
+			context.Dispose();
+		}
 	}
 
 	public override void AppendTo(char[] formula, FormulaParser3 parser, System.Text.StringBuilder builder)

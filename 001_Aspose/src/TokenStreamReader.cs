@@ -79,7 +79,7 @@ internal sealed class TokenStreamReader : FormulaTokenReader
 
 	public override void WriteInt32(int value)
 	{
-		TokenOffset += ValueConverter.WriteInt16(FormulaBytes, TokenOffset + 1, (short)value);
+		TokenOffset += ValueConverter.WriteInt16(FormulaBytes, TokenOffset, (short)value);
 	}
 
 	public override int ReadFlags()

@@ -107,6 +107,9 @@ internal sealed class TransformedLineShape : ShapeBase {
 		}
 		// The line is drawn after the fill so it stays on top.
 		GraphicsCanvas.DrawPath(pen, linePath);
+		brush?.Dispose();
+		boundsPath.Dispose();
+		linePath.Dispose();
 		CompleteDraw();
 	}
 }

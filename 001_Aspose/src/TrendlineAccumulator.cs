@@ -55,9 +55,9 @@ internal sealed class TrendlineAccumulator : AccumulatorBase
         x = x * rep;
         this.n_sum_x += x;
         this.n_prod_xy += x * y;
+        this.n_sum_xsq += y * y * rep;
         y = y * rep;
         this.n_sum_y += y;
-        this.n_sum_xsq += y * y;
         return null;
     }
     [System.Runtime.CompilerServices.SpecialName]

@@ -350,7 +350,7 @@ internal struct TrendlineRenderer
 		for (int i=0;i<series.GetTrendlines().Count;i++)
 		{
 			SeriesChartPart trndLine = series.GetTrendlines().Get(i);
-			if (trndLine.IsHidden() || !ValidValues(trndLine.GetCoefficients()))
+			if (trndLine.IsHidden() || (trndLine.GetTrendlineType() != ItemValue.MovingAverage && !ValidValues(trndLine.GetCoefficients())))
 				continue;
 
 			switch(trndLine.GetTrendlineType())
@@ -651,10 +651,9 @@ internal struct TrendlineRenderer
 	internal static void DrawPolyline(RenderContext aDrawObj, IList pathPoints, SeriesChartPart trendLine, bool smooth)
 	{
 		PointF[] points = new PointF[pathPoints.Count];
-		// The helper is called on the freshly allocated array before the path points are copied
-		// in.
-		DrawingUtils.ProcessPoints(points);
+		// The path points are copied in first, and the helper is then called on them.
 		pathPoints.CopyTo(points, 0);
+		DrawingUtils.ProcessPoints(points);
 		// A curve or polyline needs at least two points, so with fewer, nothing is drawn.
 		if (points.Length > 1)
 		{
@@ -1011,7 +1010,7 @@ internal struct TrendlineRenderer
 								else
 									text = text + coefText[1] + StringTable.Get(-301208323);
 							}
-							if (coef[2] != 0d)
+							if (coef.Length > 2 && coef[2] != 0d)
 							{
 								if (coef[2] > 0d)
 									text += StringTable.Get(-300959246);
@@ -1097,6 +1096,7 @@ internal struct TrendlineRenderer
 					label.SetText(equation + StringTable.Get(-301373166) + rSquared);
 					// Superscript parts are drawn at 70% of the label font size.
 					Font smallFont = new Font(label.GetFontInfo().GetFont().FontFamily, label.GetFontInfo().GetFont().Size * 0.7f);
+					SolidBrush fontBrush = new SolidBrush(label.GetShape().GetFontColor());
 
 					SizeF equationSize = new SizeF(0f, 0f);
 					if (equationParts.Count > 0)
@@ -1144,7 +1144,7 @@ internal struct TrendlineRenderer
 					if (equationParts.Count > 1)
 						equationSize.Height += equationShift;
 					float rSquaredShift = rSquaredSize.Height / 4f;
-					if (equationParts.Count > 1)
+					if (rSquaredParts.Count > 1)
 						rSquaredSize.Height += rSquaredShift;
 
 					float width = equationSize.Width > rSquaredSize.Width ? equationSize.Width : rSquaredSize.Width;
@@ -1179,26 +1179,26 @@ internal struct TrendlineRenderer
 					{
 						if (equationParts.Count == 1)
 						{
-							aDrawObj.DrawString(equation, label.GetShape().GetFont(), new SolidBrush(label.GetShape().GetFontColor()), location);
+							aDrawObj.DrawString(equation, label.GetShape().GetFont(), fontBrush, location);
 						}
 						else
 						{
 							location.X += equationIndent;
 							location.Y += equationShift;
 							string part = (string)equationParts[0];
-							aDrawObj.DrawString(part, label.GetShape().GetFont(), new SolidBrush(label.GetShape().GetFontColor()), location);
+							aDrawObj.DrawString(part, label.GetShape().GetFont(), fontBrush, location);
 							SizeF size = TextMeasurer2.MeasureTextUnbounded(aDrawObj, part, label.GetShape().GetFont());
 							location.X += size.Width;
 							location.Y -= equationShift;
 							part = (string)equationParts[1];
-							aDrawObj.DrawString(part, smallFont, new SolidBrush(label.GetShape().GetFontColor()), location);
+							aDrawObj.DrawString(part, smallFont, fontBrush, location);
 							if (equationParts.Count > 2)
 							{
 								size = TextMeasurer2.MeasureTextUnbounded(aDrawObj, part, smallFont);
 								location.X += size.Width;
 								location.Y += equationShift;
 								part = (string)equationParts[2];
-								aDrawObj.DrawString(part, label.GetShape().GetFont(), new SolidBrush(label.GetShape().GetFontColor()), location);
+								aDrawObj.DrawString(part, label.GetShape().GetFont(), fontBrush, location);
 							}
 						}
 					}
@@ -1210,21 +1210,23 @@ internal struct TrendlineRenderer
 						location.X += rSquaredIndent;
 						location.Y += rSquaredShift;
 						string part = (string)rSquaredParts[0];
-						aDrawObj.DrawString(part, label.GetShape().GetFont(), new SolidBrush(label.GetShape().GetFontColor()), location);
+						aDrawObj.DrawString(part, label.GetShape().GetFont(), fontBrush, location);
 						SizeF size = TextMeasurer2.MeasureTextUnbounded(aDrawObj, part, label.GetShape().GetFont());
 						location.X += size.Width;
 						location.Y -= rSquaredShift;
 						part = (string)rSquaredParts[1];
-						aDrawObj.DrawString(part, smallFont, new SolidBrush(label.GetShape().GetFontColor()), location);
+						aDrawObj.DrawString(part, smallFont, fontBrush, location);
 						if (rSquaredParts.Count > 2)
 						{
 							size = TextMeasurer2.MeasureTextUnbounded(aDrawObj, part, smallFont);
 							location.X += size.Width;
 							location.Y += rSquaredShift;
 							part = (string)rSquaredParts[2];
-							aDrawObj.DrawString(part, label.GetShape().GetFont(), new SolidBrush(label.GetShape().GetFontColor()), location);
+							aDrawObj.DrawString(part, label.GetShape().GetFont(), fontBrush, location);
 						}
 					}
+					fontBrush.Dispose();
+					smallFont.Dispose();
 				}
 			}
 			else

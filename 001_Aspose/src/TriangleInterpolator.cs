@@ -53,7 +53,7 @@ internal sealed class TriangleInterpolator
         EdgeScanner edge01, edge12, edge20;
         int maxY;
         double alpha, red, green, blue;
-        SpacePoint depths = new SpacePoint(VertexA.GetPosition().Z, VertexB.GetPosition().Z, VertexC.GetPosition().Z);
+        SpacePoint depths = new SpacePoint(depthA, depthB, depthC);
         SpacePoint uValues = new SpacePoint(VertexA.GetU(), VertexB.GetU(), VertexC.GetU());
         SpacePoint vValues = new SpacePoint(VertexA.GetV(), VertexB.GetV(), VertexC.GetV());
         edge01 = new EdgeScanner(p0, p1);
@@ -89,6 +89,10 @@ internal sealed class TriangleInterpolator
             }
             for (column = minX; column <= maxX; column++)
             {
+                if (column < 0 || column >= width || scanY < 0 || scanY >= height)
+                {
+                    continue;
+                }
                 barycentric = triangle.GetBarycentric(new Point(column, scanY));
                 depth = SpacePoint.Dot(barycentric, depths);
                 // Smaller depth is nearer. The buffer is updated before shading, so later

@@ -40,12 +40,11 @@ internal sealed class TripleDesKeyParameter : KeyParameterBase
     }
 
     /// <summary>
-    /// The loop bound is compared against the index itself, so a nonzero offset checks fewer parts
-    /// than length suggests.
+    /// Each 8-byte part from offset up to offset plus length is checked against the weak-key test.
     /// </summary>
     public static bool ContainsWeakKeyIn(byte[] key, int offset, int length)
     {
-        for (int i = offset; i < length; i += 8)
+        for (int i = offset; i < offset + length; i += 8)
         {
             if (KeyParameterBase.IsWeakKey(key, i))
                 return true;

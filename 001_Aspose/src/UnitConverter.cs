@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Globalization;
 
 /// <summary>
-/// Converts length strings to points, caching the results of non-percent values by their text.
+/// Converts length strings to points, caching the results of non-percent, non-font-relative values by their text.
 /// </summary>
 internal sealed class UnitConverter
 {
@@ -111,6 +111,8 @@ internal sealed class UnitConverter
 				fontSize = ConvertToPoints(node.GetAttributes()[StringTable.xjd(-301256632)].ToString(), StringTable.xjd(-301256632), node);
 			}
 			value *= fontSize;
+			// Depends on the node's font size, so it is not cached by text alone.
+			cacheable = false;
 		}
 		else if (unit == StringTable.xjd(-300944893))
 		{

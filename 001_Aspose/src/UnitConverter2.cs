@@ -363,9 +363,9 @@ internal sealed class UnitConverter2
         {
             value = 32767.99998474121d;
         }
-        else if (value < -32768.99998474121)
+        else if (value < -32768d)
         {
-            value = -32768.99998474121d;
+            value = -32768d;
         }
         return BinaryHelpers.RoundToInt(value * 65536d);
     }

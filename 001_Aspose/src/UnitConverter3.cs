@@ -140,8 +140,9 @@ internal sealed class UnitConverter3
 	}
 
 	/// <summary>
-	/// Cuts the text at the first marker, takes a two-letter suffix as the source unit if the last
-	/// two chars are not both digits, converts to points, then to targetUnit.
+	/// Cuts the text at the first marker, gives -1 for a trailing percent, takes a two-letter suffix
+	/// as the source unit unless the last two chars are digits or a dot and a digit, converts to
+	/// points, then to targetUnit.
 	/// </summary>
 	internal static double ParseLength(string value, string targetUnit, int dpi)
 	{
@@ -153,9 +154,13 @@ internal sealed class UnitConverter3
 		string textA = StringTable.xjd(-301252980);
 		if (value.Length > 2)
 		{
+			if (value[value.Length - 1] == '%')
+			{
+				return -1.0;
+			}
 			char c = value[value.Length - 2];
 			char c2 = value[value.Length - 1];
-			if (c < '0' || c > '9' || c2 < '0' || c2 > '9')
+			if ((c < '0' || c > '9') && c != '.' || c2 < '0' || c2 > '9')
 			{
 				textA = value.Substring(value.Length - 2);
 				value = value.Substring(0, value.Length - 2).Replace(StringTable.xjd(-301353964), string.Empty);

@@ -276,7 +276,12 @@ internal sealed class ValidationEvaluator
 			num1 = (flag ? 0 : Cell.cbjx(e.alwh, g, i).Length);
 		}
 		c.cilr = false;
-		FormulaValue2 value = FormulaParser.tqz(e, c.cilt, 0, -1).nql(e);
+		FormulaValue2 value = FormulaParser.tqz(e, c.cilt, 0, -1);
+		if (value == null)
+		{
+			return true;
+		}
+		value = value.nql(e);
 		// When a bound evaluates to blank or touches a blank reference and IgnoreBlank is set, the
 		// cell passes. This has to run before the blank-cell rejection below.
 		if (c.IgnoreBlank && (c.cilr || value.nqk()))
@@ -286,7 +291,12 @@ internal sealed class ValidationEvaluator
 		FormulaValue2 value1 = null;
 		if (c.Operator == OperatorType.Between || c.Operator == OperatorType.NotBetween)
 		{
-			value1 = FormulaParser.tqz(e, c.cilu, 0, -1).nql(e);
+			value1 = FormulaParser.tqz(e, c.cilu, 0, -1);
+			if (value1 == null)
+			{
+				return true;
+			}
+			value1 = value1.nql(e);
 			if (c.IgnoreBlank && (c.cilr || value1.nqk()))
 			{
 				return true;

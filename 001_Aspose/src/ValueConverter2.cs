@@ -1386,12 +1386,11 @@ internal abstract class ValueConverter2 {
                     {
                         return ValueConverter2.BuildGenericArray(values, start, end, defaultValue);
                     }
-                    // The integer flag is rechecked against first here, not against defaultValue,
-                    // so a non-integral default in a numeric row does not clear allIntegers by
-                    // itself.
+                    // The integer flag is rechecked against defaultValue here, so a non-integral
+                    // default in a numeric row clears allIntegers by itself.
                     if(allIntegers)
                     {
-                        allIntegers = ((NumberValue)first).IsInteger();
+                        allIntegers = ((NumberValue)defaultValue).IsInteger();
                     }
                     defaultPending = false;
                 }
@@ -1409,7 +1408,7 @@ internal abstract class ValueConverter2 {
             }
         }
         // Example: values {1, 2, null} with default 3 gives an IntArray {1, 2, 3}. With default
-        // 3.5 the flag stays set and BuildTypedArray truncates the default through ToInt32.
+        // 3.5 the flag is cleared and BuildTypedArray gives a NumericArray {1, 2, 3.5}.
         return ValueConverter2.BuildTypedArray(values, start, end, defaultPending ? null : defaultValue, kind, allIntegers);
     }
     public static IGridBuffer BuildTypedArray(FormulaValue2[] values, int start, int end, FormulaValue2 defaultValue, ValueKind4 kind, bool asIntegers){

@@ -889,7 +889,7 @@ internal sealed class ValueFactory
 		}
 		// Rate, period count and value must be positive. The start period must be at least 1 and
 		// no later than the end period, and the type must be exactly 0 or 1.
-		if (array[0] <= 0.0 || array[1] <= 0.0 || array[2] <= 0.0 || array[3] <= 0.0 || array[3] > array[4] || (array[5] != 0.0 && array[5] != 1.0))
+		if (array[0] <= 0.0 || array[1] <= 0.0 || array[2] <= 0.0 || array[3] < 1.0 || array[3] > array[4] || (array[5] != 0.0 && array[5] != 1.0))
 		{
 			return ErrorValue.NumError;
 		}
@@ -1387,7 +1387,7 @@ internal sealed class ValueFactory
 					int num3 = (int)array2[0];
 					// The length cap is checked before allocation, so a huge repeat count fails
 					// without allocating. "ab" repeated 3 times needs 6 chars.
-					if (array[0].Length * num3 > 32767)
+					if ((long)array[0].Length * num3 > 32767)
 					{
 						return ErrorValue.ValueError;
 					}
@@ -1957,11 +1957,12 @@ internal sealed class ValueFactory
 		{
 			return ErrorValue.NumError;
 		}
-		if (isLeft)
+		// A negative count shifts the other way.
+		if (isLeft ? num4 >= 0 : num4 < 0)
 		{
-			return ValueConverter2.ToNumberFromLong(num3 << num4);
+			return ValueConverter2.ToNumberFromLong(num3 << Math.Abs(num4));
 		}
-		return ValueConverter2.ToNumberFromLong(num3 >> num4);
+		return ValueConverter2.ToNumberFromLong(num3 >> Math.Abs(num4));
 	}
 
 	public static FormulaValue2 ResolveMergedArea(FormulaValue2 c, EvalContext3 a)

@@ -8,7 +8,7 @@ internal sealed class ValueFormatter2
     public static readonly char Separator = ',';
 
     /// <summary>
-    /// Null gives an empty string, not "null". Generic types are treated as sequences, so a generic
+    /// Null gives an empty string, not "null". Generic types and arrays are treated as sequences, so a generic
     /// non-enumerable type would fail the cast.
     /// </summary>
     public static string ToJson(object value)
@@ -18,12 +18,12 @@ internal sealed class ValueFormatter2
             return string.Empty;
         }
         Type type = value.GetType();
-        if (type.IsGenericType)
+        if (type.IsGenericType || type.IsArray)
         {
             StringBuilder stringBuilder = new StringBuilder("[");
             foreach (object item in (IEnumerable)value)
             {
-                stringBuilder.Append(ToJson(item));
+                stringBuilder.Append(FormatValue(item));
                 stringBuilder.Append(Separator);
             }
             // Removes the trailing separator; for an empty sequence the last character is '[' and

@@ -89,13 +89,17 @@ internal sealed class ValueFormatter3
             }
         }
         // Only General output is fitted to the style's font and zoom. Other entries format with
-        // the context as it stands.
+        // no text format.
         if (useFont)
         {
             Aspose.Cells.Font font = style.Font;
             fontSelection.SetFont(font.Name, font.Size, font.GetFontStyle());
             fontSelection.SetZoom(zoom);
             context.SetTextFormat(fontSelection);
+        }
+        else
+        {
+            context.SetTextFormat(null);
         }
         return entry.Format(context, value);
     }

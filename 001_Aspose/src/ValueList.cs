@@ -95,7 +95,7 @@ internal sealed class ValueList
         count += i;
     }
 
-    internal void InsertArray(int c, double[] e) => InsertRange(c, e, 0, 1);
+    internal void InsertArray(int c, double[] e) => InsertRange(c, e, 0, e.Length);
 
     internal void EnsureCapacity(int c)
     {

@@ -91,7 +91,7 @@ internal sealed class ValueMapCollection : System.Collections.CollectionBase
         foreach (MapEntry v in InnerList)
         {
             MapEntry vv = c.FindEntry(v.arbo);
-            if (vv == null || v.arbp != vv.arbp)
+            if (vv == null || !object.Equals(v.arbp, vv.arbp))
                 return false;
         }
         return true;

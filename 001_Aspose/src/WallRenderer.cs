@@ -202,6 +202,9 @@ internal sealed class WallRenderer : ShapeBase
             fillPath.AddRectangle(rectangle);
             GraphicsCanvas.FillPath(fillBrush, fillPath);
         }
+        fillPath.Dispose();
+        boundsPath.Dispose();
+        fillBrush?.Dispose();
 
         // Three segments join first to second to third to fourth; there is no closing segment back
         // to the first point.

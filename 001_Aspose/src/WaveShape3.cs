@@ -182,8 +182,8 @@ internal sealed class WaveShape3 : ShapeBase
         shift = 0f;
         if (geometry != null && geometry.ShapeAdjustValues.Count > 1)
         {
-            amplitude = width * (float)geometry.ShapeAdjustValues[0].Value;
-            shift = height * (float)geometry.ShapeAdjustValues[1].Value;
+            amplitude = height * (float)geometry.ShapeAdjustValues[0].Value;
+            shift = width * (float)geometry.ShapeAdjustValues[1].Value;
         }
         return new PointF[]
         {

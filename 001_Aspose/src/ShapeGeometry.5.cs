@@ -501,7 +501,10 @@ internal partial struct ShapeGeometry {
         System.Drawing.RectangleF bounds;
         if (path != null) {
             points = path.PathPoints;
-            GetRotationMatrix(options).TransformPoints(points);
+            using (System.Drawing.Drawing2D.Matrix rotationMatrix = GetRotationMatrix(options)) {
+                rotationMatrix.TransformPoints(points);
+            }
+            path.Dispose();
             bounds = BrushFactory2.GetBoundingRectangle(points);
         } else {
             bounds = frame;

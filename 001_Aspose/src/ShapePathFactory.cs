@@ -333,8 +333,10 @@ internal sealed class ShapePathFactory : ShapeBase
         {
             float centerX = this.textBounds.X + this.textBounds.Width / 2f;
             // Mirrors horizontally about the text center: x' = 2*centerX - x.
-            Matrix matrix = new Matrix(-1f, 0f, 0f, 1f, centerX * 2f, 0f);
-            this.Canvas.MultiplyTransform(matrix);
+            using (Matrix matrix = new Matrix(-1f, 0f, 0f, 1f, centerX * 2f, 0f))
+            {
+                this.Canvas.MultiplyTransform(matrix);
+            }
         }
         base.SetTextBounds(this.textBounds);
     }

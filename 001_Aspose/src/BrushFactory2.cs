@@ -914,9 +914,9 @@ internal struct BrushFactory2
 
 		private static double PointsToPixels(ShapeRenderer2 renderer, double points)
 		{
-			// Converts points at 72 per inch into pixels at the current dpi. The integer division
-			// assumes the dpi is a multiple of 72, since any remainder is dropped.
-			return points * (UnitConverter3.GetDpi() / 72);
+			// Converts points at 72 per inch into pixels at the current dpi; 96 dpi gives a factor
+			// of about 1.33.
+			return points * (UnitConverter3.GetDpi() / 72.0);
 		}
 
 		/// <summary>

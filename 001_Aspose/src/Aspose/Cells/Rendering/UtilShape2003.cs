@@ -1014,7 +1014,7 @@ namespace Aspose.Cells.Rendering
 		private static double CoventToPx(ShapeShape2003 shape, double pt)
 		{
 			// Points to pixels: pt x DPI / 72. Example: at DPI 144, a 10 pt margin is 20.
-			return pt * (UnitHelper.DPI / 72);
+			return pt * (UnitHelper.DPI / 72.0);
 		}
 
 		/// <summary>

@@ -490,7 +490,7 @@ namespace Aspose.Cells.Rendering
 
         private static double CoventToPx(ShapeShape2007 shape, double pt)
         {
-            return pt * (UnitHelper.DPI / 72);
+            return pt * (UnitHelper.DPI / 72.0);
         }
 
         /// <summary>

@@ -318,7 +318,7 @@ namespace Aspose.Cells.Rendering
             intersectionPoint = new PointF();
             float dX1 = line1[0].X - line1[1].X;
             float dX2 = line2[0].X - line2[1].X;
-            if (dX1 == dX2)
+            if (0 == dX1 && 0 == dX2)
                 return false;
             // A vertical line has no slope, so its X is used directly in the other line's
             // equation.

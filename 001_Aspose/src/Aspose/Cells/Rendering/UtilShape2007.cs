@@ -682,7 +682,7 @@ namespace Aspose.Cells.Rendering
                             recordInfo = (TextRecordInfo)textRecordInfoList[j];
                             totalHeight += recordInfo.height;
                         }
-                        recordInfo = (TextRecordInfo)textRecordInfoList[0];
+                        recordInfo = (TextRecordInfo)textRecordInfoList[i];
                         // The gap between records is the free height left after subtracting the
                         // interior records and the two end records, split over the gaps. Max(2,
                         // ...) keeps the divisor at least 2, so a column of one or two records

@@ -323,6 +323,7 @@ sealed class ArcShapeRenderer : ShapeBase
             {
                 var brush = ShapeGeometry.CreateFillBrush(buci.GetLeftHandle(), paths[i]);
                 buce.FillPath(brush, paths[i]);
+                brush.Dispose();
             }
             // The stroke is skipped whenever the right handle's bera() is true, independent of
             // whether the fill ran.

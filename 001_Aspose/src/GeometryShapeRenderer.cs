@@ -237,6 +237,7 @@ internal sealed class GeometryShapeRenderer : ShapeBase
 			{
 				Brush b = ShapeGeometry.CreateFillBrush(m_drawObject.GetLeftHandle(), path[i]);
 				m_graph.FillPath(b, path[i]);
+				b.Dispose();
 			}
 		}
 

@@ -409,6 +409,7 @@ internal sealed class HeartShape : ShapeBase
 			{
 				Brush fillBrush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), paths[i]);
 				GraphicsCanvas.FillPath(fillBrush, paths[i]);
+				fillBrush.Dispose();
 			}
 			if (!RenderContext2.GetRightHandle().bera())
 			{

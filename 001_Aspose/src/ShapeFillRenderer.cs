@@ -158,6 +158,7 @@ internal sealed class ShapeFillRenderer : ShapeBase
                 {
                     Brush brush = ShapeGeometry.CreateFillBrush(Shape.GetLeftHandle(), paths[i]);
                     Canvas.FillPath(brush, paths[i]);
+                    brush.Dispose();
                 }
                 if (!Shape.GetRightHandle().IsNone())
                 {

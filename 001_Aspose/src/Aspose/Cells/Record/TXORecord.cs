@@ -62,6 +62,7 @@ namespace Aspose.Cells.Record
                 // Reallocating discards earlier contents, so this must come before the field
                 // writes below.
                 data = new byte[Length];
+                data[1] = 0x02;
                 // Linked cell block: padded size at 16, cell length at 18, a fixed 4-byte value at
                 // 20, and the cell bytes from 24.
                 Array.Copy(BitConverter.GetBytes((ushort)(linkedCellDataLength)), 0, data, 16, 2);
@@ -69,7 +70,7 @@ namespace Aspose.Cells.Record
                 Array.Copy(BitConverter.GetBytes((int)174200844), 0, data, 20, 4);
                 Array.Copy(shape.m_linkedCell, 0, data, 24, shape.m_linkedCell.Length);
                 if (isOdd)
-                    data[data.Length - 1] = shape.m_linkedCell[3];
+                    data[data.Length - 1] = 0;
             }
 
             // The alignment bits below are ORed in, so they assume bits 1-6 of byte 0 start clear.

@@ -93,7 +93,7 @@ namespace Aspose.Cells.OpenXML
                         }
                         else
                         {
-                            return "xl/" + (target.Substring(3));
+                            return "xl/" + (target.StartsWith("../") ? target.Substring(3) : target);
                         }
                 }
             }

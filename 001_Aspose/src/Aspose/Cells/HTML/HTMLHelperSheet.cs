@@ -599,6 +599,7 @@ namespace Aspose.Cells.HTML
                             }
                             catch
                             {
+                                fileName = null;
                                 // If rendering throws, pictures and OLE objects fall back to their
                                 // pool image. BlipId is 1-based, so BlipId 3 means pool index 2.
                                 switch (shape.MsoDrawingType)
@@ -684,8 +685,14 @@ namespace Aspose.Cells.HTML
                 streamOptions.IsImage = true;
                 streamOptions.defaultPath = defaultPath;
                 this._expHelper._expProvider.InitStream(streamOptions);
-                shape.ToImage(streamOptions.ResultStream, options.ImageOptions);
-                _expHelper._expProvider.CloseStream(streamOptions);
+                try
+                {
+                    shape.ToImage(streamOptions.ResultStream, options.ImageOptions);
+                }
+                finally
+                {
+                    _expHelper._expProvider.CloseStream(streamOptions);
+                }
                 return _expHelper.GetCustomPath(streamOptions);
             }
             return defaultPath;

@@ -1423,7 +1423,7 @@ namespace Aspose.Cells.Numbers9
                         sb.Append(",");
                     }
                 }
-                validation.Value1 = sb;
+                validation.Value1 = sb.ToString();
             }
 
             if (cell.IsFormula)
@@ -1562,6 +1562,7 @@ namespace Aspose.Cells.Numbers9
                     default:
                         break;
                 }
+                rdr.Skip();
             }
             validataHash.Add(key, value);
 
@@ -1581,9 +1582,10 @@ namespace Aspose.Cells.Numbers9
                             idRef = rdr.Value0;
                             break;
                     }
-                    return idRef;
+                    break;
                 }
             }
+            rdr.Skip();
             return idRef;
         }
 

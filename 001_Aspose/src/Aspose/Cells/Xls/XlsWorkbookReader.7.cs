@@ -652,7 +652,7 @@ internal partial class XlsWorkbookReader : CellsDataImportBinary
 			}
 			if ((flags & 0x80000000u) != 0)
 			{
-				switch ((data[pos + 2] & 0xC0) >> 2)
+				switch ((data[pos + 2] & 0xC0) >> 6)
 				{
 				case 0:
 					dxf.TextDirection = TextDirectionType.Context;
@@ -974,6 +974,7 @@ internal partial class XlsWorkbookReader : CellsDataImportBinary
 						buffer.Write(recordData, 0, (int)Math.Min(length, valueLength - buffer.Length));
 						continue;
 					}
+					stream.SeekFromCurrent(-2);
 					break;
 				}
 				// GetBuffer avoids a copy, but its array may be longer than the written data, so

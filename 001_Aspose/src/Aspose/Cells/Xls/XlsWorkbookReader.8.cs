@@ -361,7 +361,7 @@ namespace Aspose.Cells.Xls
                 {
                     WarningInfo wi = new WarningInfo(ExceptionType.IO, "File is corrupted");
                     workbook.Settings.WarningCallback.Warning(wi);
-                    stream.SeekFromCurrent(-2);
+                    stream.SeekFromCurrent(-recordData.Length);
                     return;
                 }
                 list.Add(recordData);
@@ -1061,7 +1061,7 @@ namespace Aspose.Cells.Xls
             fmtCond.m_priority = (int)BitConverter.ToUInt16(recordData, offset);
 
             offset += 2;
-            if (fmtCond.m_priority > fmtCond._u_fmtConds._u_cfs.MaxPriority)
+            if (fmtCond.m_priority >= fmtCond._u_fmtConds._u_cfs.MaxPriority)
             {
                 fmtCond._u_fmtConds._u_cfs.MaxPriority = fmtCond.m_priority + 1;
             }

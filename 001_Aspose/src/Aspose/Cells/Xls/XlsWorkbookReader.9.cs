@@ -431,7 +431,7 @@ namespace Aspose.Cells.Xls
                     int templateId = recordData[offset];
                     offset++;
                     fmtCond.m_priority = BitConverter.ToUInt16(recordData, offset);
-                    if (fmtCond.m_priority > fcc._u_cfs.MaxPriority)
+                    if (fmtCond.m_priority >= fcc._u_cfs.MaxPriority)
                     {
                         fcc._u_cfs.MaxPriority = fmtCond.m_priority + 1;
                     }

@@ -245,7 +245,7 @@ namespace Aspose.Cells.OpenXLSB
             slicerCache.pivotCacheX14Id = BitConverter.ToInt32(recordData, 4);
             byte options = recordData[8];
             SetSlicerCacheOption(options);
-            slicerCache.showAllItems = ((options >> 4 & 1) == 0) ? false : true;
+            slicerCache.showAllItems = ((options >> 5 & 1) == 0) ? false : true;
         }
 
         private void SetSlicerCacheOption(byte option)

@@ -43,14 +43,13 @@ namespace Aspose.Cells.OpenXLSB.Record
             {
                 this.data[0] |= 1;
             }
-            // An empty caption is still written as a zero-length string because the write tests
-            // only for null, but flag 2 stays clear.
-            if (!string.IsNullOrEmpty(slicer.Caption))
+            // An empty caption is written as a zero-length string, so flag 2 is set for it too.
+            if (slicer.Caption != null)
             {
                 this.data[0] |= 2;
             }
-            // An empty style name is likewise written with flag 4 clear.
-            if (!string.IsNullOrEmpty(slicer.StyleName) && !slicer.StyleName.Equals("SlicerStyleLight1"))
+            // An empty style name is likewise written with flag 4 set.
+            if (slicer.StyleName != null && !slicer.StyleName.Equals("SlicerStyleLight1"))
             {
                 this.data[0] |= 4;
             }

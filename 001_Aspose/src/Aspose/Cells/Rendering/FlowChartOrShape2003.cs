@@ -32,14 +32,15 @@ namespace Aspose.Cells.Rendering
                 // bounds.
                 Brush brush = (Brush)UtilShape2003.GetFillBrush(_shape.Fill, graph);
                 _graphics.FillEllipse(brush, rect);
+                graph.Dispose();
             }
             if (!_shape.Line.IsNoLine)
             {
                 PointF[] pts = new PointF[4];
-                pts[0] = new PointF(rect.X, rect.Bottom / 2);
-                pts[1] = new PointF(rect.Right / 2, rect.Y);
-                pts[2] = new PointF(rect.Right, rect.Bottom / 2);
-                pts[3] = new PointF(rect.Right / 2, rect.Bottom);
+                pts[0] = new PointF(rect.X, rect.Y + rect.Height / 2);
+                pts[1] = new PointF(rect.X + rect.Width / 2, rect.Y);
+                pts[2] = new PointF(rect.Right, rect.Y + rect.Height / 2);
+                pts[3] = new PointF(rect.X + rect.Width / 2, rect.Bottom);
                 _graphics.DrawEllipse(pen, rect);
                 _graphics.DrawLine(pen, pts[0], pts[2]);
                 _graphics.DrawLine(pen, pts[1], pts[3]);

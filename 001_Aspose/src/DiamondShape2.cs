@@ -22,16 +22,16 @@ internal sealed class DiamondShape2 : ShapeBase
 			graphicsPath.AddRectangle(rectangleF);
 			Brush brush2 = ShapeGeometry.CreateFillBrush(this.buci.GetLeftHandle(), graphicsPath);
 			this.buce.FillEllipse(brush2, rectangleF);
+			graphicsPath.Dispose();
 		}
 		if (!this.buci.GetRightHandle().bera())
 		{
 			PointF[] array = new PointF[4];
-			// The midpoints are taken as Bottom/2 and Right/2, not as the rectangle's centre, so
-			// they only meet the centre when the rectangle starts at the origin.
-			array[0] = new PointF(rectangleF.X, rectangleF.Bottom / 2f);
-			array[1] = new PointF(rectangleF.Right / 2f, rectangleF.Y);
-			array[2] = new PointF(rectangleF.Right, rectangleF.Bottom / 2f);
-			array[3] = new PointF(rectangleF.Right / 2f, rectangleF.Bottom);
+			// The midpoints are taken from the rectangle's centre, wherever the rectangle starts.
+			array[0] = new PointF(rectangleF.X, rectangleF.Y + rectangleF.Height / 2f);
+			array[1] = new PointF(rectangleF.X + rectangleF.Width / 2f, rectangleF.Y);
+			array[2] = new PointF(rectangleF.Right, rectangleF.Y + rectangleF.Height / 2f);
+			array[3] = new PointF(rectangleF.X + rectangleF.Width / 2f, rectangleF.Bottom);
 			this.buce.DrawEllipse(pen, rectangleF);
 			this.buce.DrawLine(pen, array[0], array[2]);
 			this.buce.DrawLine(pen, array[1], array[3]);

@@ -1026,7 +1026,7 @@ namespace Aspose.Cells.Record
 			
 			if (sorter.CaseSensitive)
 			{
-				op |= 0x02 | 0x08;
+				op |= 0x10;
 			}
 			if (sorter.m_sortMethod != 0)
 			{
@@ -1061,7 +1061,7 @@ namespace Aspose.Cells.Record
 
 				if (sorter.Order2 == Aspose.Cells.SortOrder.Descending)
 				{
-					op |= 0x02;
+					op |= 0x04;
 				}
 				index ++;
 				Array.Copy(temp2, 0, data, index, temp2.Length);
@@ -1076,7 +1076,7 @@ namespace Aspose.Cells.Record
 				}
 				if (sorter.Order3 == Aspose.Cells.SortOrder.Descending)
 				{
-					op |= 0x02;
+					op |= 0x08;
 				}
 				index ++;
 				Array.Copy(temp3, 0, data, index, temp3.Length);

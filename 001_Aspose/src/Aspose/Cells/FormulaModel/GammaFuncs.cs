@@ -462,7 +462,7 @@ namespace Aspose.Cells.FormulaModel
         /// </summary>
         private static double GetGammaContFraction(double fA, double fX)
         {
-            double No = double.Epsilon;
+            double No = 2.220446049250313E-16;
             double Big = 1 / No;
             double count = 0;
             double num = 0;
@@ -533,9 +533,9 @@ namespace Aspose.Cells.FormulaModel
                 fAn = fAn * fX / fAPN;
                 fSum = fSum + fAn;
                 nCount++;
-                // Summing continues while each new term stays positive relative to the sum. It
-                // ends when terms underflow to zero or after 10000 terms, and the limit returns 0.
-                nearlyEqual = (((fAn / fSum) > 0.0) && nCount <= 10000);
+                // Summing continues while each new term still changes the sum in double precision.
+                // It ends after 10000 terms at most, and the limit returns 0.
+                nearlyEqual = (((fAn / fSum) > 2.220446049250313E-16) && nCount <= 10000);
             }
             while (nearlyEqual);
 

@@ -2,8 +2,8 @@ using System;
 namespace Aspose.Cells.FormulaModel  {
 	internal class CalcEngineer {
 		/// <summary>
-		/// Piecewise polynomial approximation of the error function. Only |x| is used, so x and -x
-		/// return the same value.
+		/// Piecewise polynomial approximation of the error function. It is built from |x|, and the
+		/// sign of x is restored at the end, since erf is odd.
 		/// </summary>
 		internal static double CalERF(double x) {
             double[] CoefP = {5.958930743E-11,-1.13739022964E-9,1.466005199839E-8,-1.635035446196E-7,1.6461004480962E-6,
@@ -85,6 +85,10 @@ namespace Aspose.Cells.FormulaModel  {
                 // From 6.9 up the result is exactly 1. NaN fails both comparisons above and also
                 // ends here.
                 ret = 1.0;
+            }
+            if (x < 0)
+            {
+                ret = -ret;
             }
 		return ret;
 
@@ -647,18 +651,18 @@ namespace Aspose.Cells.FormulaModel  {
                     else
                         val = Convert.ToInt64(s, fromBase);
                 } else if (fromBase == 8) {
-                    // A 10-digit octal string starting with 7 is read the same way over its low
-                    // nine digits, which is 27 bits, so "7777777777" gives -1.
-                    if (s.Length == 10 && s[0] == '7')
-                        val -= (Convert.ToInt64(s.Substring(1, 9), fromBase) ^ 134217727) + 1;
+                    // A 10-digit octal string starting with 4 to 7 is a negative 30-bit two's
+                    // complement value, so 2^30 is subtracted: "7777777777" gives -1.
+                    if (s.Length == 10 && s[0] >= '4' && s[0] <= '7')
+                        val = Convert.ToInt64(s, fromBase) - 0x40000000L;
                     else
                         val = Convert.ToInt64(s, fromBase);
                 } else if (fromBase == 16) {
-                    // A 10-digit hex string starting with F or f is read as negative over its low
-                    // nine digits, which is 36 bits, so "FFFFFFFFFF" gives -1 and "FFFFFFFFFE"
-                    // gives -2.
-                    if (s.Length == 10 && s.ToUpper()[0] == 'F')
-                        val -= (Convert.ToInt64(s.Substring(1, 9), fromBase) ^ 68719476735) + 1;
+                    // A 10-digit hex string starting with 8 to F (or f) is a negative 40-bit two's
+                    // complement value, so 2^40 is subtracted: "FFFFFFFFFF" gives -1 and
+                    // "FFFFFFFFFE" gives -2.
+                    if (s.Length == 10 && "89ABCDEF".IndexOf(s.ToUpper()[0]) >= 0)
+                        val = Convert.ToInt64(s, fromBase) - 0x10000000000L;
                     else
                         val = Convert.ToInt64(s, fromBase);
                 } else {

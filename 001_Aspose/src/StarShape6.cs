@@ -93,9 +93,9 @@ internal sealed class StarShape6 : ShapeBase
 		case 3:
 			for (int l = 0; l < 5; l++)
 			{
-				points[0] = new PointF((float)(int)((double)left + (double)(width / 2f) + Math.Cos(AngleConverter2.avmr(18 + l * 72)) * (double)width / 2.0), (float)(int)((double)top + (double)height - ((double)(height / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + l * 72))) * (double)height / 2.0)));
-				points[1] = new PointF((float)(int)((double)left + (double)(width / 2f) + Math.Cos(AngleConverter2.avmr(54 + l * 72)) * (double)innerWidth / 2.0), (float)(int)((double)top + (double)height - ((double)(height / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(54 + l * 72))) * (double)innerHeight / 2.0)));
-				points[2] = new PointF((float)(int)((double)left + (double)(width / 2f) + Math.Cos(AngleConverter2.avmr(18 + (l + 1) * 72)) * (double)width / 2.0), (float)(int)((double)top + (double)height - ((double)(height / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + (l + 1) * 72))) * (double)height / 2.0)));
+				points[0] = new PointF((float)(int)((double)left + (double)(width / 2f) + Math.Cos(AngleConverter2.avmr(18 + l * 72)) * (double)width / 2.0), (float)(int)((double)top + (double)bounds.Height - ((double)(height / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + l * 72))) * (double)height / 2.0)));
+				points[1] = new PointF((float)(int)((double)left + (double)(width / 2f) + Math.Cos(AngleConverter2.avmr(54 + l * 72)) * (double)innerWidth / 2.0), (float)(int)((double)top + (double)bounds.Height - ((double)(height / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(54 + l * 72))) * (double)innerHeight / 2.0)));
+				points[2] = new PointF((float)(int)((double)left + (double)(width / 2f) + Math.Cos(AngleConverter2.avmr(18 + (l + 1) * 72)) * (double)width / 2.0), (float)(int)((double)top + (double)bounds.Height - ((double)(height / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + (l + 1) * 72))) * (double)height / 2.0)));
 				path.AddLine(points[0], points[1]);
 				path.AddLine(points[1], points[2]);
 			}
@@ -166,9 +166,9 @@ internal sealed class StarShape6 : ShapeBase
 		case 3:
 			for (int k = 0; k < 5; k++)
 			{
-				points[0] = new PointF((float)(int)((double)x + (double)(starWidth / 2f) + Math.Cos(AngleConverter2.avmr(18 + k * 72)) * (double)starWidth / 2.0), (float)(int)((double)y + (double)starHeight - ((double)(starHeight / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + k * 72))) * (double)starHeight / 2.0)));
-				points[1] = new PointF((float)(int)((double)x + (double)(starWidth / 2f) + Math.Cos(AngleConverter2.avmr(54 + k * 72)) * (double)innerWidth / 2.0), (float)(int)((double)y + (double)starHeight - ((double)(starHeight / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(54 + k * 72))) * (double)innerHeight / 2.0)));
-				points[2] = new PointF((float)(int)((double)x + (double)(starWidth / 2f) + Math.Cos(AngleConverter2.avmr(18 + (k + 1) * 72)) * (double)starWidth / 2.0), (float)(int)((double)y + (double)starHeight - ((double)(starHeight / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + (k + 1) * 72))) * (double)starHeight / 2.0)));
+				points[0] = new PointF((float)(int)((double)x + (double)(starWidth / 2f) + Math.Cos(AngleConverter2.avmr(18 + k * 72)) * (double)starWidth / 2.0), (float)(int)((double)y + (double)result.Height - ((double)(starHeight / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + k * 72))) * (double)starHeight / 2.0)));
+				points[1] = new PointF((float)(int)((double)x + (double)(starWidth / 2f) + Math.Cos(AngleConverter2.avmr(54 + k * 72)) * (double)innerWidth / 2.0), (float)(int)((double)y + (double)result.Height - ((double)(starHeight / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(54 + k * 72))) * (double)innerHeight / 2.0)));
+				points[2] = new PointF((float)(int)((double)x + (double)(starWidth / 2f) + Math.Cos(AngleConverter2.avmr(18 + (k + 1) * 72)) * (double)starWidth / 2.0), (float)(int)((double)y + (double)result.Height - ((double)(starHeight / 2f) + (0.0 - Math.Sin(AngleConverter2.avmr(18 + (k + 1) * 72))) * (double)starHeight / 2.0)));
 				innerPoints[k] = points[1];
 			}
 			break;

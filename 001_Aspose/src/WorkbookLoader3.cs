@@ -63,7 +63,9 @@ internal sealed class WorkbookLoader3
 			string text2 = new string(array, 0, num);
 			string text3 = StringTable.GetString(-300973977);
 			int num3 = text2.IndexOf(text3);
-			if (num3 != -1)
+			// The encoding is taken only when its value is closed by a double quote in these
+			// characters.
+			if (num3 != -1 && text2.IndexOf('"', num3 + text3.Length) != -1)
 			{
 				num3 += text3.Length;
 				int num4 = text2.IndexOf('"', num3);

@@ -56,6 +56,7 @@ namespace Aspose.Cells.Rendering
                 graph.AddLine(pts[3], pts[0]);
                 graph.CloseFigure();
                 _graphics.FillPath(brush, graph);
+                graph.Dispose();
 
                 // The middle page is an L-shaped strip that shows only above and to the right of
                 // the front page. Its inner corner sits on the front page's top-right corner.
@@ -71,6 +72,7 @@ namespace Aspose.Cells.Rendering
         		};
                 graph2.AddPolygon(pts2);
                 _graphics.FillPath(brush, graph2);
+                graph2.Dispose();
 
                 // The back page uses the same L shape, moved one more step up and right.
                 GraphicsPath graph3 = new GraphicsPath();
@@ -85,6 +87,7 @@ namespace Aspose.Cells.Rendering
         		};
                 graph3.AddPolygon(pts3);
                 _graphics.FillPath(brush, graph3);
+                graph3.Dispose();
             }
             // The outline pass repeats the fill geometry point for point, so the strokes land on
             // the filled edges. Change both blocks together.
@@ -107,6 +110,7 @@ namespace Aspose.Cells.Rendering
                 graph.AddLine(pts[3], pts[0]);
                 graph.CloseFigure();
                 _graphics.DrawPath(pen, graph);
+                graph.Dispose();
 
                 GraphicsPath graph2 = new GraphicsPath();
                 PointF[] pts2 = new PointF[]
@@ -120,6 +124,7 @@ namespace Aspose.Cells.Rendering
         		};
                 graph2.AddPolygon(pts2);
                 _graphics.DrawPath(pen, graph2);
+                graph2.Dispose();
 
                 GraphicsPath graph3 = new GraphicsPath();
                 PointF[] pts3 = new PointF[]
@@ -133,9 +138,12 @@ namespace Aspose.Cells.Rendering
         		};
                 graph3.AddPolygon(pts3);
                 _graphics.DrawPath(pen, graph3);
+                graph3.Dispose();
             }
             DrawText();
             _graphics.Restore(state);
+            brush.Dispose();
+            graph10.Dispose();
         }
 
         internal override void DrawText(RectangleF rectText)

@@ -92,6 +92,8 @@ namespace Aspose.Cells.Rendering
             _graphics.DrawEllipse(pen, _offsetX + _shape.OriginalRect.Width / 2 - pointsRadius, _offsetY + _shape.OriginalRect.Height - center - (_shape.OriginalRect.Height - (barWidth + center * 2 + (spacePoint) * 2)) / 2, center, center);
             // Text is laid out in the bar rectangle.
             DrawText(bar);
+            brush.Dispose();
+            path.Dispose();
             _graphics.Restore(gstate);
         }
 

@@ -84,9 +84,9 @@ namespace Aspose.Cells.Record
 				if (style.IsModified(StyleModifyFlag.BackgroundColor))
 					this.list.Add(this.WritePropColor(2, style.BackgroundInternalColor, style.BackgroundColorIndex, false, wb));
 			}
-			// Every alignment property is written together, and only when text direction is
-			// flagged as modified.
-			if (style.IsModified(StyleModifyFlag.TextDirection))
+			// Every alignment property is written together when text direction, alignment,
+			// rotation or wrapping is flagged as modified.
+			if (style.IsModified(StyleModifyFlag.TextDirection) || style.IsModified(StyleModifyFlag.HorizontalAlignment) || style.IsModified(StyleModifyFlag.VerticalAlignment) || style.IsModified(StyleModifyFlag.Rotation) || style.IsModified(StyleModifyFlag.WrapText))
 			{
 				this.list.Add(this.WritePropByte(15, (byte)OpenXLSB.XlsbUtil.ToHAlignmentValue(style.HorizontalAlignment)));
 				this.list.Add(this.WritePropByte(16, (byte)OpenXLSB.XlsbUtil.ToVAlignmentValue(style.VerticalAlignment)));
@@ -143,7 +143,7 @@ namespace Aspose.Cells.Record
 					{
 						13,
 						0,
-						2,
+						5,
 						0,
 						1
 					});
@@ -155,7 +155,7 @@ namespace Aspose.Cells.Record
 					{
 						14,
 						0,
-						2,
+						5,
 						0,
 						1
 					});

@@ -298,9 +298,10 @@ namespace Aspose.Cells.OpenXLSB.Record
                     }
                 }
             }
-            // All alignment properties hang off the TextDirection flag. A direction other than
-            // left-to-right or right-to-left writes no 0x13 property.
-            if (style.IsModified(StyleModifyFlag.TextDirection))
+            // All alignment properties are written when text direction, alignment, rotation or
+            // wrapping is modified. A direction other than left-to-right or right-to-left writes no
+            // 0x13 property.
+            if (style.IsModified(StyleModifyFlag.TextDirection) || style.IsModified(StyleModifyFlag.HorizontalAlignment) || style.IsModified(StyleModifyFlag.VerticalAlignment) || style.IsModified(StyleModifyFlag.Rotation) || style.IsModified(StyleModifyFlag.WrapText))
             {
                 this.list.Add(this.WritePropByte(15, (byte) XlsbUtil.ToHAlignmentValue(style.HorizontalAlignment)));
                 this.list.Add(this.WritePropByte(0x10, (byte) XlsbUtil.ToVAlignmentValue(style.VerticalAlignment)));

@@ -261,7 +261,7 @@ namespace Aspose.Cells.FormulaModel
         public override IFormulaCalcNode GetSingleValue(FormulaCalcRelInfo relInfo)
         {
             // The first cell is default when the window starts above or left of the source.
-            if (_offsetRow < 0 || _offsetCol < 0 || _offsetCol >= _arr.GetRowLength(0))
+            if (_offsetRow < 0 || _offsetCol < 0 || _offsetRow >= _arr.RowCount || _offsetCol >= _arr.GetRowLength(_offsetRow))
             {
                 return _defaultValue;
             }
@@ -334,7 +334,7 @@ namespace Aspose.Cells.FormulaModel
             rangeInfo[1] = _colCount;
             // Indexes beyond the declared size give #N/A. Indexes inside the size but outside the
             // source give the default.
-            if (rowIndex >= _rowCount || colIndex >= _colCount)
+            if (rowIndex < 0 || colIndex < 0 || rowIndex >= _rowCount || colIndex >= _colCount)
             {
                 return FormulaNodeError.NAInstance;
             }

@@ -9,6 +9,7 @@ using System.Drawing.Drawing2D;
 internal sealed class SheetWriter
 {
     private bool clipOpen;
+    private readonly System.Collections.Generic.Stack<bool> clipStates = new System.Collections.Generic.Stack<bool>();
     private readonly PartBase part;
     private readonly ContentWriter writer;
     private readonly SvgFormatter formatter;
@@ -103,10 +104,11 @@ internal sealed class SheetWriter
     }
     /// <summary>
     /// Remembers whether WriteStroke opened an element so that EndClip closes only what was
-    /// actually opened.
+    /// actually opened; the outer state is restored when a nested clip ends.
     /// </summary>
     internal void BeginClip(FilledShape shape)
     {
+        this.clipStates.Push(this.clipOpen);
         this.clipOpen = this.strokeWriter.WriteStroke(this.writer, this.part, shape);
     }
     internal void EndClip()
@@ -115,6 +117,7 @@ internal sealed class SheetWriter
         {
             this.strokeWriter.WriteEnd(this.writer);
         }
+        this.clipOpen = this.clipStates.Count > 0 && this.clipStates.Pop();
     }
     internal void WriteImage(RenderRequest request)
     {

@@ -456,11 +456,11 @@ namespace Aspose.Cells.Internal.Rendering
                                   pen.EndCap == System.Drawing.Drawing2D.LineCap.Round || pen.EndCap == System.Drawing.Drawing2D.LineCap.Square;
             bool isDashCapsRequired = pen.DashCap == System.Drawing.Drawing2D.DashCap.Round;
             float[] dashPattern = GetDashArray(pen, isCapsRequired || isDashCapsRequired);
-            // Entries that became zero (a dash of 1 shortened by caps) are set to 0.01 so no entry
+            // Entries that became zero or negative (a dash of 1 or less shortened by caps) are set to 0.01 so no entry
             // is exactly zero. For example, [1,1] becomes [0,2] and then [0.01,2].
             for (int i = 0; i < dashPattern.Length; i++ )
             {
-                if (dashPattern[i] == 0)
+                if (dashPattern[i] <= 0)
                 {
                     dashPattern[i] = 0.01f; 
                 }

@@ -208,9 +208,9 @@ internal sealed class ColorNameResolver
         float[] array = GetOffsetValues(pen, hasCap || flag);
         for (int i = 0; i < array.Length; i++)
         {
-            // A zero entry, for example from a 1-unit dash after the offset, is raised to 0.01 so
+            // A zero or negative entry, for example from a 1-unit or shorter dash after the offset, is raised to 0.01 so
             // no pattern element is exactly zero.
-            if ((double)array[i] == 0.0)
+            if ((double)array[i] <= 0.0)
             {
                 array[i] = 0.01f;
             }

@@ -487,8 +487,8 @@ namespace Aspose.Cells.Svg.Garmenix
 					y = sizeCalculator.SvgSize(element.Properties["y"].ToString(), "y", element);
 				}
 				translate =
-								" translate(" + (x).ToString() +
-								", " + (y).ToString() + ")";
+								" translate(" + (x).ToString(CultureInfo.InvariantCulture) +
+								", " + (y).ToString(CultureInfo.InvariantCulture) + ")";
 				if (element.Properties.ContainsKey("transform"))
 				{
 					string attr = element.Properties["transform"]?.ToString() + translate;
@@ -1032,6 +1032,8 @@ namespace Aspose.Cells.Svg.Garmenix
 			Aspose.Cells.Internal.Rendering.GdiRenderer renderer = new Aspose.Cells.Internal.Rendering.GdiRenderer(new CellsTextHandler());
 			renderer.Render(path,g);
 			RectangleF bounds = new RectangleF(renderer.GraphicsPath.GetBounds().X,renderer.GraphicsPath.GetBounds().Y,renderer.GraphicsPath.GetBounds().Width,renderer.GraphicsPath.GetBounds().Height);
+			g.Dispose();
+			bitmap.Dispose();
 			float stdDeviation = 1.0f;
 
 			if (element.Properties.Contains("stdDeviation"))
@@ -1153,24 +1155,26 @@ namespace Aspose.Cells.Svg.Garmenix
 
 		internal RectangleF GetGarmenixNodeBoundingBox(GarmenixPath path,bool returnPt)
 		{
-			Bitmap bitmap = new Bitmap(1, 1);
-			Graphics g = Graphics.FromImage(bitmap);
-			g.Clear(Color.Transparent);
-			g.PageUnit = GraphicsUnit.Pixel;
-			Aspose.Cells.Internal.Rendering.GdiRenderer renderer = new Aspose.Cells.Internal.Rendering.GdiRenderer(new CellsTextHandler());
-			renderer.Render(path,g);
-			if (returnPt)
+			using (Bitmap bitmap = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(bitmap))
 			{
-				return new RectangleF(
-				(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().X, 96),
-				(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().Y, 96),
-				(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().Width, 96),
-				(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().Height, 96));
-			}
-			else
-			{
-				return new RectangleF((float)renderer.GraphicsPath.GetBounds().X, (float)renderer.GraphicsPath.GetBounds().Y,
-					(float)renderer.GraphicsPath.GetBounds().Width, (float)renderer.GraphicsPath.GetBounds().Height);
+				g.Clear(Color.Transparent);
+				g.PageUnit = GraphicsUnit.Pixel;
+				Aspose.Cells.Internal.Rendering.GdiRenderer renderer = new Aspose.Cells.Internal.Rendering.GdiRenderer(new CellsTextHandler());
+				renderer.Render(path,g);
+				if (returnPt)
+				{
+					return new RectangleF(
+					(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().X, 96),
+					(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().Y, 96),
+					(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().Width, 96),
+					(float)ConvertUtilCore.PixelToPoint(renderer.GraphicsPath.GetBounds().Height, 96));
+				}
+				else
+				{
+					return new RectangleF((float)renderer.GraphicsPath.GetBounds().X, (float)renderer.GraphicsPath.GetBounds().Y,
+						(float)renderer.GraphicsPath.GetBounds().Width, (float)renderer.GraphicsPath.GetBounds().Height);
+				}
 			}
 		}
 
@@ -1294,7 +1298,7 @@ namespace Aspose.Cells.Svg.Garmenix
 						break;
 
 					default:
-						if (isArc && (arcParametrs == 2 || arcParametrs == 3 || arcParametrs == 4))
+						if (isArc && (arcParametrs == 3 || arcParametrs == 4))
 						{
 							isDecimal = false;
 							resultArray.Add(ch.ToString());

@@ -1,7 +1,7 @@
 using Aspose.Cells;
 using Aspose.Cells.Tables;
 
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
 	public TableStyleFactory3()
 	{

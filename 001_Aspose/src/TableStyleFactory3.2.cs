@@ -3,7 +3,7 @@ using System.Drawing;
 using Aspose.Cells;
 using Aspose.Cells.Tables;
 
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
   /// <summary>
   /// Creates the table style and fills in its elements one at a time. Each element gets its own new

@@ -2,7 +2,7 @@ using System.Drawing;
 using Aspose.Cells;
 using Aspose.Cells.Tables;
 
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
     internal static TableStyleWrapper CreateTableStyle3(WorksheetCollection wb)
     {

@@ -5,7 +5,7 @@ using Aspose.Cells.Tables;
 /// Builds one table style: whole-table and header-row settings first, then eight item states, each
 /// registered under its own element.
 /// </summary>
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
     internal static TableStyleWrapper CreateTableStyle4(WorksheetCollection worksheets)
     {

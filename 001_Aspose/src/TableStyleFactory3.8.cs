@@ -7,7 +7,7 @@ using Aspose.Cells.Tables;
 /// in one, 5 in the other). Any change to one method should be mirrored in the other, or the two
 /// accents will drift apart.
 /// </summary>
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
 	/// <summary>
 	/// Each call builds a new wrapper with a fresh set of element styles. Nothing is cached, so

@@ -6,7 +6,7 @@ using Aspose.Cells.Tables;
 /// index used for the accent: 8 in CreateAccent1Style, 9 in CreateAccent2Style. A change to one
 /// method's layout should normally be mirrored in the other.
 /// </summary>
-internal sealed class TableStyleFactory3
+internal sealed partial class TableStyleFactory3
 {
     internal static TableStyleWrapper CreateAccent1Style(WorksheetCollection c)
     {

@@ -160,7 +160,7 @@ internal abstract class GlyphMeasurerBase : FontHeightCalculator
                 {
                     // FitRunsToWidth removes the same text, so both paths measure identical
                     // strings.
-                    element.buxy = element.buxy.Replace(StringTable.xjd(-301351992), string.Empty);
+                    element.buxy = element.buxy?.Replace(StringTable.xjd(-301351992), string.Empty);
                     AppendRunMetrics(element, ref maxHeight);
                 }
             }

@@ -866,7 +866,7 @@ internal sealed class ImageFormatHelper
 		uint numerator = ReadUInt32Ordered(reader, isBE);
 		uint denominator = ReadUInt32Ordered(reader, isBE);
 		reader.GetStream().Position = position;
-		return numerator / denominator;
+		return (double)numerator / denominator;
 	}
 
 	private static ushort ReadUInt16Ordered(LittleEndianReader reader, bool isBE)

@@ -120,6 +120,7 @@ namespace Aspose.Cells.Svg.Garmenix
 
 					}
 					returnedSize *= emValue;
+					cache = false;
 					break;
 				case "ex":
 					returnedSize /= 4.30554f;

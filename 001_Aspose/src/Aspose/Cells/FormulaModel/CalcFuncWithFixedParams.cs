@@ -839,10 +839,10 @@ namespace Aspose.Cells.FormulaModel
 			{
 				return eNode;
 			}
-			// Rate, nper, pv and start must be positive, start must not exceed end, and type must
-			// be exactly 0 or 1. Start and end are truncated only after this check.
+			// Rate, nper and pv must be positive, start must be at least 1 and not exceed end, and
+			// type must be exactly 0 or 1. Start and end are truncated only after this check.
 			if (doubleValues[0] <= 0 || doubleValues[1] <= 0 || doubleValues[2] <= 0
-				|| doubleValues[3] <= 0 || doubleValues[3] > doubleValues[4]
+				|| doubleValues[3] < 1 || doubleValues[3] > doubleValues[4]
 				|| (doubleValues[5] != 0 && doubleValues[5] != 1))
 			{
 				return FormulaNodeError.NumInstance;
@@ -1341,7 +1341,7 @@ namespace Aspose.Cells.FormulaModel
 					int n1 = (int)doubleParams[0];
 					// The result is capped at 32767 characters, so REPT("ab", 20000) is #VALUE!.
 					// The count is truncated.
-					if (stringParams[0].Length * n1 > 32767)
+					if ((long)stringParams[0].Length * n1 > 32767)
 					{
 						return FormulaNodeError.ValueInstance;
 					}

@@ -466,8 +466,8 @@ internal struct ElementPainter
     }
 
     /// <summary>
-    /// Draws trendlines for charts whose categories run up the height. Every type, moving average
-    /// included, is skipped when its coefficients are null or hold NaN.
+    /// Draws trendlines for charts whose categories run up the height. Every type except the moving
+    /// average, which has no coefficients, is skipped when its coefficients are null or hold NaN.
     /// </summary>
     internal static void DrawSeriesPoints(RenderContext g, ChartSeriesNode serie, Rectangle rect, float fOrigin, double dOriginValue)
     {
@@ -479,7 +479,7 @@ internal struct ElementPainter
         for (int i = 0; i < serie.GetDataPoints().Count; i++)
         {
             DrawingContainer pTrendline = serie.GetDataPoints().GetAt(i);
-            if (pTrendline.IsHidden() || !IsValidCoefficients(pTrendline.GetCoefficients()))
+            if (pTrendline.IsHidden() || (pTrendline.GetTrendType() != ItemValue.MovingAverage && !IsValidCoefficients(pTrendline.GetCoefficients())))
                 continue;
             switch (pTrendline.GetTrendType())
             {
@@ -829,8 +829,8 @@ internal struct ElementPainter
     internal static void DrawPolyline(RenderContext g, IList points, DrawingContainer pTrendLine, bool bDisplayCurve)
     {
         PointF[] pTmps = new PointF[points.Count];
-        DrawingUtils.ProcessPoints(pTmps);
         points.CopyTo(pTmps, 0);
+        DrawingUtils.ProcessPoints(pTmps);
         if (pTmps.Length > 1)
         {
             GraphicsPath pGraphicsPath = new GraphicsPath();
@@ -1345,6 +1345,7 @@ internal struct ElementPainter
                 pLabel.SetText(sEquation + StringTable.Get(-301373166) + sRSquare);
                 // Exponents are measured and drawn at 70% of the label font size.
                 Font oSuperscript = new Font(pLabel.GetShape2().GetFont().FontFamily, pLabel.GetShape2().GetFont().Size * 0.7f);
+                SolidBrush fontBrush = new SolidBrush(pLabel.GetShape2().GetFontColor());
                 SizeF sizeMax = new SizeF(0, 0);
                 TextAlignment hAlign = TextAlignment.Left;
                 TextAlignment vAlign = TextAlignment.Top;
@@ -1447,7 +1448,7 @@ internal struct ElementPainter
                 if (equationParts.Count > 1)
                     sizeMax.Height += fEquationOffset;
                 float fRSquaredOffset = pSizeAll.Height / 10f;
-                if (equationParts.Count > 1)
+                if (rSquaredParts.Count > 1)
                     sizeRSquared.Height += fRSquaredOffset;
                 float fWidth = sizeMax.Width > sizeRSquared.Width ? sizeMax.Width : sizeRSquared.Width;
                 float fHeight = sizeMax.Height + sizeRSquared.Height;
@@ -1484,7 +1485,7 @@ internal struct ElementPainter
                 if (equationParts.Count > 0)
                 {
                     if (equationParts.Count == 1)
-                        g.DrawString(sEquation, pLabel.GetShape2().GetFont(), new SolidBrush(pLabel.GetShape2().GetFontColor()), ptText);
+                        g.DrawString(sEquation, pLabel.GetShape2().GetFont(), fontBrush, ptText);
                     else
                     {
                         ptText.X += fEquationIndent;
@@ -1534,7 +1535,8 @@ internal struct ElementPainter
                                     TextElement2 element = (TextElement2)lineElements[k];
                                     PointF ptElement = element.Bounds.Location;
                                     ptElement.X += fShift;
-                                    g.DrawString(element.Title(), element.Typeface(), new SolidBrush(element.Tint()), ptElement);
+                                    using (SolidBrush elementBrush = new SolidBrush(element.Tint()))
+                                        g.DrawString(element.Title(), element.Typeface(), elementBrush, ptElement);
                                 }
                                 lineElements.Clear();
                                 ptText.X = fLineStart;
@@ -1573,7 +1575,8 @@ internal struct ElementPainter
                                         TextElement2 element = (TextElement2)lineElements[k];
                                         PointF ptElement = element.Bounds.Location;
                                         ptElement.X += fShift;
-                                        g.DrawString(element.Title(), element.Typeface(), new SolidBrush(element.Tint()), ptElement);
+                                        using (SolidBrush elementBrush = new SolidBrush(element.Tint()))
+                                            g.DrawString(element.Title(), element.Typeface(), elementBrush, ptElement);
                                     }
                                     lineElements.Clear();
                                     ptText.Y += sizeTerm.Height;
@@ -1604,7 +1607,8 @@ internal struct ElementPainter
                                     TextElement2 element = (TextElement2)lineElements[k];
                                     PointF ptElement = element.Bounds.Location;
                                     ptElement.X += fShift;
-                                    g.DrawString(element.Title(), element.Typeface(), new SolidBrush(element.Tint()), ptElement);
+                                    using (SolidBrush elementBrush = new SolidBrush(element.Tint()))
+                                        g.DrawString(element.Title(), element.Typeface(), elementBrush, ptElement);
                                 }
                                 lineElements.Clear();
                                 ptText.Y += sizeLast.Height;
@@ -1625,7 +1629,8 @@ internal struct ElementPainter
                                 TextElement2 element = (TextElement2)lineElements[k];
                                 PointF ptElement = element.Bounds.Location;
                                 ptElement.X += fShift;
-                                g.DrawString(element.Title(), element.Typeface(), new SolidBrush(element.Tint()), ptElement);
+                                using (SolidBrush elementBrush = new SolidBrush(element.Tint()))
+                                    g.DrawString(element.Title(), element.Typeface(), elementBrush, ptElement);
                             }
                             lineElements.Clear();
                         }
@@ -1638,23 +1643,25 @@ internal struct ElementPainter
                     ptText.X += fRSquaredIndent;
                     ptText.Y += fRSquaredOffset;
                     string sR = (string)rSquaredParts[0];
-                    g.DrawString(sR, pLabel.GetShape2().GetFont(), new SolidBrush(pLabel.GetShape2().GetFontColor()), ptText);
+                    g.DrawString(sR, pLabel.GetShape2().GetFont(), fontBrush, ptText);
                     SizeF sizeR = TextLayout.MeasureSingleLine(g, sR, pLabel.GetShape2().GetFont());
                     ptText.X += sizeR.Width;
                     // The 2 is raised by the reserved offset, then the value returns to the
                     // baseline.
                     ptText.Y -= fRSquaredOffset;
                     string sTwo = (string)rSquaredParts[1];
-                    g.DrawString(sTwo, oSuperscript, new SolidBrush(pLabel.GetShape2().GetFontColor()), ptText);
+                    g.DrawString(sTwo, oSuperscript, fontBrush, ptText);
                     if (rSquaredParts.Count > 2)
                     {
                         SizeF sizeTwo = TextLayout.MeasureSingleLine(g, sTwo, oSuperscript);
                         ptText.X += sizeTwo.Width;
                         ptText.Y += fRSquaredOffset;
                         string sValue = (string)rSquaredParts[2];
-                        g.DrawString(sValue, pLabel.GetShape2().GetFont(), new SolidBrush(pLabel.GetShape2().GetFontColor()), ptText);
+                        g.DrawString(sValue, pLabel.GetShape2().GetFont(), fontBrush, ptText);
                     }
                 }
+                fontBrush.Dispose();
+                oSuperscript.Dispose();
             }
             else
             {

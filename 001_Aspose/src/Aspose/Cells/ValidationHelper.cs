@@ -281,7 +281,12 @@ namespace Aspose.Cells
             // Evaluation sets HasBlankRef, so it is cleared first. This lets a bound that refers
             // to a blank cell be detected.
             dv.HasBlankRef = false;
-            IFormulaCalcNode num3 = FormulaTokenBinToValue.Convert(relInfo, dv.BinaryFormula1, 0, -1).GetSingleValue(relInfo);
+            IFormulaCalcNode num3 = FormulaTokenBinToValue.Convert(relInfo, dv.BinaryFormula1, 0, -1);
+            if (num3 == null)
+            {
+                return true;
+            }
+            num3 = num3.GetSingleValue(relInfo);
             if (dv.IgnoreBlank && (dv.HasBlankRef || num3.IsNullNode))
             {
                 return true;
@@ -291,7 +296,12 @@ namespace Aspose.Cells
             // second bound is never read.
             if ((dv.Operator == OperatorType.Between) || (dv.Operator == OperatorType.NotBetween))
             {
-                num2 = FormulaTokenBinToValue.Convert(relInfo, dv.BinaryFormula2, 0, -1).GetSingleValue(relInfo);
+                num2 = FormulaTokenBinToValue.Convert(relInfo, dv.BinaryFormula2, 0, -1);
+                if (num2 == null)
+                {
+                    return true;
+                }
+                num2 = num2.GetSingleValue(relInfo);
                 if (dv.IgnoreBlank && (dv.HasBlankRef || num2.IsNullNode))
                 {
                     return true;

@@ -678,7 +678,9 @@ internal sealed class EmfRenderer: DocumentRenderer
             recorder.bihw.PageUnit = GraphicsUnit.Pixel;
             recorder.bihw.SetClip(bounds);
             // Color.Empty has zero alpha, so this fill leaves the background transparent.
-            recorder.bihw.FillRectangle(new SolidBrush(Color.Empty), bounds);
+            using(SolidBrush brush = new SolidBrush(Color.Empty)) {
+                recorder.bihw.FillRectangle(brush, bounds);
+            }
             this.SetTarget((IDrawable2)element, recorder.bihw);
         } finally {
             recorder.Dispose();

@@ -94,8 +94,8 @@ internal sealed class WordArtRenderer : ShapeBase
       // centerX is 20, so x=10 maps to 30.
       if (flipCode == 2 || flipCode == 4)
       {
-        Matrix mirror = new Matrix(-1f, 0.0f, 0.0f, 1f, centerX * 2f, 0.0f);
-        this.GraphicsCanvas.MultiplyTransform(mirror);
+        using (Matrix mirror = new Matrix(-1f, 0.0f, 0.0f, 1f, centerX * 2f, 0.0f))
+          this.GraphicsCanvas.MultiplyTransform(mirror);
       }
       int imageKind = ImageFactory.DefaultKind;
       if (this.rasterize && !this.RenderContext2.IsInteractive)

@@ -152,9 +152,9 @@ internal sealed class WordArtShapeRenderer : ShapeBase
         }
         else
         {
-            // This fallback differs from the 1800 used by DrawShape, so shape and text insets can
-            // disagree when no adjust value exists.
-            val = 1736;
+            // This fallback matches the 1800 used by DrawShape, so shape and text insets agree
+            // when no adjust value exists.
+            val = 1800;
         }
         // Inset scales with the shorter side; for example 1736 on a 100 by 200 rectangle gives
         // 1736 * 100 / ShapeScale.

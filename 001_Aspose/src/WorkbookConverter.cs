@@ -197,8 +197,8 @@ internal sealed partial class WorkbookConverter
     }
 
     /// <summary>
-    /// Runs loading and saving on two threads and waits while both are alive. It returns once
-    /// either thread ends, not when both have finished.
+    /// Runs loading and saving on two threads and waits while both are alive. Once either thread
+    /// ends, it also waits for the saver to finish before returning.
     /// </summary>
     private void Run(WorkbookConverter.LoadTask loadTask, WorkbookConverter.SaveTask saveTask)
     {
@@ -227,6 +227,7 @@ internal sealed partial class WorkbookConverter
                 Thread.Sleep(1000);
                 Log(StringTable.Decode(-301283286));
             }
+            saver.Join();
         }
         catch (Exception)
         {
@@ -322,8 +323,11 @@ internal sealed partial class WorkbookConverter
             options.LoadFilter = new WorkbookConverter.SheetOrderFilter(options.LoadFilter, order);
             return;
         }
-        // In natural order, a plain filter with the fixed option mask is used.
-        options.LoadFilter = new LoadFilter((LoadDataFilterOptions)83886143);
+        // In natural order, the caller's filter is wrapped without a sheet order; a plain filter with
+        // the fixed option mask is used when there is none.
+        options.LoadFilter = options.LoadFilter == null
+            ? new LoadFilter((LoadDataFilterOptions)83886143)
+            : new WorkbookConverter.SheetOrderFilter(options.LoadFilter, null);
     }
 
     private static int IndexOfSheet(Worksheet[] sheets, Worksheet sheet, int start)
@@ -625,15 +629,17 @@ internal sealed partial class WorkbookConverter
                 {
                     return nodeRow;
                 }
-                innerRow = inner.NextRow();
-                if (innerRow <= nodeRow)
+                if (innerRow == -1 || (innerRow >= 0 && innerRow < nodeRow))
                 {
-                    return innerRow;
+                    innerRow = inner.NextRow();
+                    if (innerRow < 0)
+                    {
+                        innerRow = -2;
+                    }
                 }
-                // Moves the reader forward until it is level with or past the inner provider's
-                // row.
-                do
+                else if (innerRow > nodeRow)
                 {
+                    // The reader row was returned last; moves the reader on and keeps the inner row.
                     node = reader.Format();
                     if (node == null)
                     {
@@ -641,9 +647,13 @@ internal sealed partial class WorkbookConverter
                         converter.currentRow = -1;
                         return innerRow;
                     }
-                } while (node.GetDepth() < innerRow);
-                nodeRow = node.GetDepth();
-                converter.currentRow = nodeRow;
+                    nodeRow = node.GetDepth();
+                    converter.currentRow = nodeRow;
+                }
+                if (innerRow < 0 || innerRow > nodeRow)
+                {
+                    return nodeRow;
+                }
                 return innerRow;
             }
             // At the start of a sheet, waits until the loader either fills slot 0 or finishes,
@@ -934,7 +944,7 @@ internal sealed partial class WorkbookConverter
             if (converter.cache.Abandoned)
             {
                 converter.cache.Loaded = true;
-                // Slot is never assigned here, so this dereferences whatever the field holds.
+                // Slot still holds slot 0, assigned when the previous sheet started.
                 slot.Loaded = true;
                 converter.cache.Abandoned = false;
             }
@@ -972,6 +982,7 @@ internal sealed partial class WorkbookConverter
             converter.SheetFinished = false;
             converter.cache.Pending = true;
             converter.cache.Loaded = false;
+            slot = converter.cache.Slots[0];
             return !converter.cancelled && converter.sheetActive;
         }
 

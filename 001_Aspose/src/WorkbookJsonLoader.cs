@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Aspose.Cells;
 using Aspose.Cells.Utility;
 
@@ -12,6 +13,7 @@ internal sealed class WorkbookJsonLoader
     private Workbook workbook;
     private XmlLoadOptions loadOptions;
     private StringPool stringPool;
+    private readonly ConditionalWeakTable<ArrayNode, NamedValueList> repeatOwners = new ConditionalWeakTable<ArrayNode, NamedValueList>();
 
     public WorkbookJsonLoader(Workbook workbook)
     {
@@ -81,7 +83,8 @@ internal sealed class WorkbookJsonLoader
         else
         {
             var carr = oldNode as ArrayNode;
-            if (carr != null)
+            NamedValueList owner;
+            if (carr != null && repeatOwners.TryGetValue(carr, out owner) && ReferenceEquals(owner, parent))
             {
                 carr.AddItem(node);
             }
@@ -90,6 +93,7 @@ internal sealed class WorkbookJsonLoader
                 var arr = new ArrayNode();
                 arr.AddItem(oldNode);
                 arr.AddItem(node);
+                repeatOwners.Add(arr, parent);
                 parent.SetValue(key, arr);
             }
         }

@@ -660,6 +660,9 @@ internal sealed class WorkbookJsonWriter : JsonWriterBase {
                     JsonWriterBase.byfr(true, boolWriteReturn, innerCellRanges, stream);
                     stream.Write(StringTable.xjd(-301359806));
                 }
+                else {
+                    stream.Write(',');
+                }
 
                 WriteComment(comment, stream, boolWriteReturn, innerIndent);
                 flag = true;

@@ -143,14 +143,20 @@ internal sealed class WorkbookLoader
         }
 
         XmlTokenReader reader = StreamHelper.OpenEntry(archive, StringTable.xjd(-301310635), false);
-        if (reader.IsEmptyElement())
+        try
         {
-            reader.SkipElementContent();
-            return;
-        }
+            if (reader.IsEmptyElement())
+            {
+                reader.SkipElementContent();
+                return;
+            }
 
-        propertiesReader.ReadDocumentProperties(reader);
-        reader.Close();
+            propertiesReader.ReadDocumentProperties(reader);
+        }
+        finally
+        {
+            reader.Close();
+        }
     }
 
     private bool ReadContent(bool useInternal)
@@ -167,6 +173,7 @@ internal sealed class WorkbookLoader
         if (reader != null)
         {
             settingsApplier.ReadRoot(reader);
+            reader.Close();
         }
     }
 

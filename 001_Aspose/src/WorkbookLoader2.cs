@@ -34,12 +34,24 @@ internal sealed class WorkbookLoader2
         // The same entry is read twice: first for the sheet list, then with a reopened reader for
         // the worksheet data. The first pass must finish before the second pass starts.
         SheetReader sheetReader = new SheetReader(context);
-        sheetReader.ReadSheets(c);
-        c.Close();
+        try
+        {
+            sheetReader.ReadSheets(c);
+        }
+        finally
+        {
+            c.Close();
+        }
         c = StreamHelper.OpenEntry(archive, StringTable.Get(-301339567), true);
-        SheetImporter importer = new SheetImporter(context);
-        importer.ReadWorksheetBlock(c);
-        importer.ApplyPictures(archive);
-        c.Close();
+        try
+        {
+            SheetImporter importer = new SheetImporter(context);
+            importer.ReadWorksheetBlock(c);
+            importer.ApplyPictures(archive);
+        }
+        finally
+        {
+            c.Close();
+        }
     }
 }

@@ -58,7 +58,7 @@ internal sealed class WorkbookLoader3
 			}
 			num2++;
 		}
-		if (array[num2] == '<' && array[num2 + 1] == '?')
+		if (num2 + 1 < num && array[num2] == '<' && array[num2 + 1] == '?')
 		{
 			string text2 = new string(array, 0, num);
 			string text3 = StringTable.GetString(-300973977);
@@ -374,6 +374,10 @@ internal sealed class WorkbookLoader3
 					name.SetHidden(flag);
 				}
 				reader.ResetToRoot();
+				reader.SkipElementContent();
+			}
+			else
+			{
 				reader.SkipElementContent();
 			}
 		}
@@ -1323,7 +1327,7 @@ internal sealed class WorkbookLoader3
 		column++;
 		int span = 0;
 		int styleIndex = 15;
-		double width = 0.0;
+		double width = layout.HasMaximum ? ColumnWidthConverter.DisplayToWidthUnits(layout.MinValue / scale, worksheet.ParentWorksheets) : 0.0;
 		bool isHidden = false;
 		bool hasWidth = layout.HasMaximum;
 		bool isCustomWidth = true;
@@ -1503,8 +1507,11 @@ internal sealed class WorkbookLoader3
 					{
 						layout.Label = reader.ReadValueString();
 						object value = this.styleIndexes[layout.Label];
-						worksheet.Cells.Columns.GetStandardColumn().SetStyleIndex((int)value);
-						layout.SelectedIndex = worksheet.Cells.Columns.GetStandardColumn().GetStyleIndex();
+						if (value != null)
+						{
+							worksheet.Cells.Columns.GetStandardColumn().SetStyleIndex((int)value);
+							layout.SelectedIndex = worksheet.Cells.Columns.GetStandardColumn().GetStyleIndex();
+						}
 					}
 				}
 				else if (localName == StringTable.GetString(-300972769))
@@ -2496,7 +2503,7 @@ internal sealed class WorkbookLoader3
 										}
 										if (endRow == -1)
 										{
-											endRow = 255;
+											endRow = 1048575;
 										}
 										worksheet.GetVerticalPageBreaks().Add(startRow, endRow, column);
 									}
@@ -2628,6 +2635,10 @@ internal sealed class WorkbookLoader3
 			{
 				num = this.LoadAutoFilterColumn(reader, worksheet.AutoFilter, num);
 			}
+			else
+			{
+				reader.SkipElementContent();
+			}
 		}
 		worksheet.AutoFilter.HasChanges = false;
 		reader.SkipNode();
@@ -2717,10 +2728,25 @@ internal sealed class WorkbookLoader3
 									second = this.ReadFilterCondition(reader);
 								}
 							}
+							else
+							{
+								reader.SkipElementContent();
+							}
 						}
-						filter.Custom(index, (FilterOperatorType)first[0], first[1], isAnd, (FilterOperatorType)second[0], second[1]);
+						if (second != null)
+						{
+							filter.Custom(index, (FilterOperatorType)first[0], first[1], isAnd, (FilterOperatorType)second[0], second[1]);
+						}
+						else if (first != null && first[1] != null)
+						{
+							filter.Custom(index, (FilterOperatorType)first[0], first[1]);
+						}
 						reader.SkipNode();
 					}
+				}
+				else
+				{
+					reader.SkipElementContent();
 				}
 			}
 			reader.SkipNode();
@@ -3418,7 +3444,6 @@ internal sealed class WorkbookLoader3
 				{
 					validation.SetImeMode(DataValidationFlag.Off);
 				}
-				reader.SkipElementContent();
 			}
 			else if (reader.GetQualifiedName() == StringTable.GetString(-300960313))
 			{

@@ -13,6 +13,8 @@ internal sealed class WorkbookLoader4
 		// The post loader is chosen only when usePostLoader is set. Otherwise the workbook is
 		// loaded from a connection source.
 		loader = ((!usePostLoader) ? ((RichValueLoader)new ConnectionSource(workbook, options)) : ((RichValueLoader)new WorkbookPostLoader(workbook, options)));
+		try
+		{
 		loader.Load();
 		try
 		{
@@ -30,6 +32,10 @@ internal sealed class WorkbookLoader4
 			WarningInfo warning = new WarningInfo(ExceptionType.IO, StringTable.GetString(-301338872));
 			workbook.Settings.WarningCallback.Warning(warning);
 		}
-		loader?.Dispose();
+		}
+		finally
+		{
+			loader?.Dispose();
+		}
 	}
 }

@@ -195,7 +195,7 @@ internal sealed class WorkbookLoader5
 											StringTable.Get(-301357307),
 											StyleParser.NormalizeText(path)
 										});
-										Context.OutputDirectory = Context.BaseDirectory + folder + StringTable.Get(-301357307);
+										Context.OutputDirectory = Context.BaseDirectory + StringTable.Get(-301357307) + folder + StringTable.Get(-301357307);
 									}
 								}
 								options = new StreamProviderOptions();
@@ -222,14 +222,14 @@ internal sealed class WorkbookLoader5
 							{
 								ApplyConditionalFormatting((Node)item, sheet, Context.LoadOptions);
 							}
-							sheet.Type = sheetType;
-							sheetType = SheetType.Worksheet;
-							if (stream != null)
-							{
-								string key = (fullPath == string.Empty) ? path : fullPath;
-								Context.LinkedStreams.Add(sheet.Name + "/" + key, stream);
-							}
 						}
+					}
+					sheet.Type = sheetType;
+					sheetType = SheetType.Worksheet;
+					if (stream != null)
+					{
+						string key = (fullPath == string.Empty) ? path : fullPath;
+						Context.LinkedStreams.Add(sheet.Name + "/" + key, stream);
 					}
 					if (sheetIndex == 0 || Context.LinkedStreams.Count == 0)
 					{
@@ -560,7 +560,7 @@ internal sealed class WorkbookLoader5
 			{
 				if (string.IsNullOrEmpty(Path.GetDirectoryName(source)) && fileName != null)
 				{
-					string baseName = fileName.Substring(0, fileName.Length - fileName.Substring(fileName.LastIndexOf('.')).Length);
+					string baseName = Path.ChangeExtension(fileName, null);
 					string folderSuffix = StringTable.Get(-301214411);
 					separator = Path.DirectorySeparatorChar;
 					source = string.Concat(new string[]

@@ -65,6 +65,10 @@ internal sealed class WorkbookLoader7
                     // Keeps the element as raw XML text rather than parsing it.
                     styles.Label = reader.ToXmlString();
                 }
+                else
+                {
+                    reader.SkipElementContent();
+                }
             }
         }
     }
@@ -344,6 +348,11 @@ internal sealed class WorkbookLoader7
         // The list belongs to an entry found by a fixed name. That entry must already have been
         // read from the entries element.
         ObjectList list = styles.FindEntryByName(StringTable.GetString(-301284519)).GetObjectList();
+        if (reader.IsEmptyElement())
+        {
+            reader.SkipElementContent();
+            return;
+        }
         reader.Read();
         while (DocumentHelpers.AdvanceToStart(reader))
         {
@@ -669,6 +678,10 @@ internal sealed class WorkbookLoader7
                 else if (name == StringTable.GetString(-301153253))
                 {
                     record.AddItem(ReadCopyState(reader));
+                }
+                else
+                {
+                    reader.SkipElementContent();
                 }
             }
         }

@@ -67,6 +67,8 @@ internal sealed class WorkbookMerger : ICountable {
             stream = Aspose.Cells.CellsHelper.CustomImplementationFactory.CreateMemoryStream(1 << 16);
         }
 
+        try {
+
         int[] sheetOffsets;
 
         BinaryStreamWriter writer = new BinaryStreamWriter(stream);
@@ -97,6 +99,11 @@ internal sealed class WorkbookMerger : ICountable {
 
             SheetWriter2 sheetWriter = new SheetWriter2(workbook.Worksheets[workbook.Worksheets.Count - 1], new SheetIndexSource(context, workbook.Worksheets.Count - 1), saveOptions, null, -1);
             sheetWriter.WriteBody(writer, recordWriter);
+        }
+        }
+        catch {
+            stream.Close();
+            throw;
         }
 
         return stream;
@@ -375,6 +382,7 @@ internal sealed class WorkbookMerger : ICountable {
                         output.Write(System.BitConverter.GetBytes((uint) position), 0, 4);
                         output.Seek(position, System.IO.SeekOrigin.Begin);
                         cellBlockCount = 0;
+                        indexPosition = 0L;
                     }
 
                     depth++;

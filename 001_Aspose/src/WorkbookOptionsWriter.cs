@@ -95,12 +95,11 @@ internal sealed class WorkbookOptionsWriter : RecordBase
 		switch (workbook.Settings.UpdateLinksType)
 		{
 		case UpdateLinksType.Never:
-			// Assigning here overwrites byte 1, so the flags OR-ed into it above are lost when
-			// update links is Never or Always.
-			this._data[1] = 1;
+			// The update links value is OR-ed into byte 1, keeping the flags set in it above.
+			this._data[1] |= 1;
 			break;
 		case UpdateLinksType.Always:
-			this._data[1] = 2;
+			this._data[1] |= 2;
 			break;
 		}
 		this._data[2] = 1;

@@ -265,7 +265,7 @@ internal sealed class WorkbookPartWriter2 : PartWriterBase
 		}
 		// Each check mirrors one writer in WriteExtensionList. If a writer gains a new trigger,
 		// the matching check is needed here too, or the list is skipped.
-		if (wks.cirt.ciuu.cfkf())
+		if (wks.cirt.ciuu.cfkf() || wks.cirt.ciwq)
 		{
 			return true;
 		}

@@ -607,6 +607,7 @@ internal class WorkbookPostLoader : RichValueLoader
 		{
 			workbook.Settings.WarningCallback.Warning(WarningInfo.ciqd(e));
 			loadContext.IsReading = true;
+			file.Close();
 		}
 		catch (System.Exception e)
 		{
@@ -689,10 +690,15 @@ internal class WorkbookPostLoader : RichValueLoader
 				continue;
 			}
 			// Loading stops for every remaining cache once this workbook check returns true. The
-			// cache part just opened is left unclosed.
-			if (this.loadContext.SourceWorkbook.cisg.aocx()) return;
+			// cache part just opened is closed first.
+			if (this.loadContext.SourceWorkbook.cisg.aocx())
+			{
+				file.Close();
+				return;
+			}
 			cdDecoder = new PivotCacheReader(pinfo, hash, this.loadContext);
 			cdDecoder.ReadCacheBody(file);
+			file.Close();
 			int count = cdDecoder.ampf;
 			this.LoadPivotCacheRecords(pinfo.SourceCache, hash, cdDecoder.ampe, count, paths[2]);
 		}
@@ -732,9 +738,14 @@ internal class WorkbookPostLoader : RichValueLoader
 			if (file == null)
 				return;
 			this.loadContext.Bindings[filePath] = "";
-			if (this.loadContext.SourceWorkbook.cisg.aocx()) return;
+			if (this.loadContext.SourceWorkbook.cisg.aocx())
+			{
+				file.Close();
+				return;
+			}
 
 			pDec.ReadPivotRecords(file);
+			file.Close();
 		}
 		else
 		{
@@ -756,7 +767,11 @@ internal class WorkbookPostLoader : RichValueLoader
 		XmlTokenReader file = StreamHelper.OpenEntry(this.package, entry, true);
 		if (file != null)
 		{
-			if (this.loadContext.SourceWorkbook.cisg.aocx()) return;
+			if (this.loadContext.SourceWorkbook.cisg.aocx())
+			{
+				file.Close();
+				return;
+			}
 			this.loadContext.Bindings[entry] = "";
 			PivotTableReader2 decoder = new PivotTableReader2(this.loadContext, context, info.resolvedPath);
 			decoder.ReadPivotTable(file);
@@ -776,6 +791,7 @@ internal class WorkbookPostLoader : RichValueLoader
 
 		ConnectionsReader connectionsReader = new ConnectionsReader(loadContext);
 		connectionsReader.ReadConnections(file);
+		file.Close();
 	}
 
 	internal override void LoadSlicers(SheetContext3 context)

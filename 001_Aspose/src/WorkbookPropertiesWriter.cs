@@ -129,8 +129,8 @@ internal sealed class WorkbookPropertiesWriter : PartWriterBase
 		{
 			string fileName = extraFiles[j];
 			xmlWriter.WriteSimpleElement(StringTable.GetString(-301425545));
-			xmlWriter.WriteAttributeValue(StringTable.GetString(-301379500), Path.GetFileNameWithoutExtension(fileName));
-			xmlWriter.WriteAttributeValue(StringTable.GetString(-301425542), Path.GetFileName(fileName));
+			xmlWriter.WriteEscapedAttribute(StringTable.GetString(-301379500), Path.GetFileNameWithoutExtension(fileName));
+			xmlWriter.WriteEscapedAttribute(StringTable.GetString(-301425542), Path.GetFileName(fileName));
 			xmlWriter.WriteAttributeValue(StringTable.GetString(-301424727), StringTable.GetString(-301427823));
 			xmlWriter.WriteEndElement();
 		}

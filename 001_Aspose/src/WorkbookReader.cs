@@ -324,14 +324,15 @@ internal sealed class WorkbookReader {
 			return;
 		}
 		reader.Read();
-		// Children other than the two handled names are not skipped here, so the loop depends on
-		// AdvanceToStart moving past them.
+		// Children other than the two handled names are skipped.
 		while (DocumentHelpers.AdvanceToStart(reader)) {
 			string name = reader.GetQualifiedName();
 			if (name == StringTable.Get(-301191436) || name == StringTable.Get(-301191462)) {
 				ReadDataModelParts(reader);
 			} else if (name == StringTable.Get(-301125070)) {
 				ReadExtensionList(reader);
+			} else {
+				reader.SkipElementContent();
 			}
 		}
 	}
@@ -1143,9 +1144,8 @@ internal sealed class WorkbookReader {
 							sheetIndex = sheet.Index;
 						} else {
 							// A sheet-scoped name whose local sheet index does not map to a loaded
-							// worksheet ends the whole defined-names pass, so every later name in
-							// the list is dropped, not just this one.
-							return;
+							// worksheet is dropped, and the following names are still read.
+							continue;
 						}
 					}
 					nameIndex = -1;

@@ -113,11 +113,19 @@ internal sealed class WorkbookRenderer
 		{
 			// XPS output of one page opens a new document writer on the stream and closes it after
 			// that single page.
-			XpsWriter xpsSaveWriter = new XpsWriter(options.chdq(this.book.Worksheets.cjgf().Name), stream);
-			xpsSaveWriter.bsng(options.EmfRenderSetting == EmfRenderSetting.EmfPlusPrefer);
-			ListHelper object0 = (ListHelper)this.pages[index];
-			xpsSaveWriter.psc((IDrawable2)object0);
-			xpsSaveWriter.psc();
+			try
+			{
+				this.ReapplyPreparation(options);
+				XpsWriter xpsSaveWriter = new XpsWriter(options.chdq(this.book.Worksheets.cjgf().Name), stream);
+				xpsSaveWriter.bsng(options.EmfRenderSetting == EmfRenderSetting.EmfPlusPrefer);
+				ListHelper object0 = (ListHelper)this.pages[index];
+				xpsSaveWriter.psc((IDrawable2)object0);
+				xpsSaveWriter.psc();
+			}
+			finally
+			{
+				this.RestoreWorkbook(false);
+			}
 			return;
 		}
 		ImageType imageType = options.ImageType;
@@ -469,7 +477,6 @@ internal sealed class WorkbookRenderer
 		ImageType imageType = options.ImageType;
 		try
 		{
-			this.ReapplyPreparation(options);
 			if (imageType == ImageType.Tiff)
 			{
 				global::PageWriter tiffFrameCodec = global::PageWriter.Create(options, options.TiffBinarizationMethod == ImageBinarizationMethod.FloydSteinbergDithering ? 2 : 1, true, stream);
@@ -549,6 +556,7 @@ internal sealed class WorkbookRenderer
 				tiffFrameCodec.Dispose();
 				return true;
 			}
+			this.ReapplyPreparation(options);
 			if (options.SaveFormat == SaveFormat.Xps)
 			{
 				XpsWriter xpsSaveWriter = new XpsWriter(options.chdq(this.book.Worksheets.cjgf().Name), stream);

@@ -309,12 +309,12 @@ internal sealed class WorkbookSettingsApplier
 
         while (DocumentHelpers.AdvanceToStart(this.reader))
         {
-            // An empty child ends the whole view early, so none of the settings gathered so far
-            // are applied.
+            // An empty child carries no value, so it is skipped and reading goes on with the next
+            // child.
             if (this.reader.IsEmptyElement())
             {
                 this.reader.SkipElementContent();
-                return;
+                continue;
             }
 
             if (this.reader.GetQualifiedName() == "WindowHeight")
@@ -363,9 +363,8 @@ internal sealed class WorkbookSettingsApplier
                                 case 'P':
                                     if (name == "Pane/xmlns:Number")
                                     {
-                                        // Copies whatever zoom has been read so far, so the result
-                                        // depends on which entry came first.
-                                        pageBreakZoom = zoom;
+                                        // Takes the page break zoom from the element text.
+                                        pageBreakZoom = NumberFormatter.ParseInt(value);
                                     }
                                     break;
 
@@ -453,7 +452,7 @@ internal sealed class WorkbookSettingsApplier
                         case 13:
                             if (name == "LeftColVisible")
                             {
-                                rightPaneColumn = NumberFormatter.ParseInt(value);
+                                columnOffset = rightPaneColumn = NumberFormatter.ParseInt(value);
                             }
                             break;
 
@@ -566,8 +565,15 @@ internal sealed class WorkbookSettingsApplier
             }
             else
             {
-                // columnOffset is never assigned, so this is always splitColumn + 1.
-                int frozenColumns = splitColumn - columnOffset + 1;
+                // Frozen columns fall back to the split column itself when the difference is zero
+                // or negative.
+                int frozenColumns = splitColumn - columnOffset;
+
+                if (frozenColumns <= 0)
+                {
+                    frozenColumns = splitColumn;
+                }
+
                 panes.SetFreeze(0, splitColumn, 0, frozenColumns);
             }
 
@@ -731,12 +737,12 @@ internal sealed class WorkbookSettingsApplier
                         switch (colorValue)
                         {
                             // 0 and 12632256 leave the gridline color unchanged; any other value
-                            // is passed to Color.FromArgb as a packed integer.
+                            // is read as a packed RGB integer and made fully opaque.
                             case 0:
                             case 12632256:
                                 break;
                             default:
-                                Color color = Color.FromArgb(colorValue);
+                                Color color = Color.FromArgb(255, Color.FromArgb(colorValue));
 
                                 for (int i = 0; i < this.workbook.Worksheets.Count; i++)
                                 {

@@ -312,8 +312,15 @@ internal abstract class WorkbookWriter2 : IStreamFinalizer, IDisposable, ICounta
 		if (PartCollection.EntryExists(sourceName, true) != -1)
 		{
 			XmlTokenReader reader = StreamHelper.OpenEntry(PartCollection, sourceName, true);
-			ArrayList items = ChartBindingResolver.bajv(reader, (WorkbookLoadContext)null, sourceName);
-			reader.Close();
+			ArrayList items;
+			try
+			{
+				items = ChartBindingResolver.bajv(reader, (WorkbookLoadContext)null, sourceName);
+			}
+			finally
+			{
+				reader.Close();
+			}
 			workbook.ciru.bcjy((ICollection)items);
 			XmlStreamWriter writer = StreamHelper.CreateEntryWriter(targetName, ContentWriter, true);
 			ContentTypeWriter.buwz(writer, items);

@@ -230,7 +230,7 @@ internal sealed class WorkbookWriter3 {
                 cp.WriteRecords(stream);
             }
         }
-        if (worksheets.cjel()) {
+        if (rows == null && worksheets.cjel()) {
             stream.WriteTruncatedShort(0x160);
             stream.WriteTruncatedShort(0x02);
             stream.WriteTruncatedShort(0x00000001);
@@ -286,9 +286,9 @@ internal sealed class WorkbookWriter3 {
                         ihk[] formats = fms[i];
                         for (int nn = 0; nn < formats.Length; nn++) {
                             if (formats[nn] != null && !formats[nn].bmvr()) {
-                                // Index i, the link index, picks the worksheet in the linked book,
+                                // Index nn, the cache index, picks the worksheet in the linked book,
                                 // and nn is passed as the cache's sheet index.
-                                Aspose.Cells.Worksheet ws = url.LinkedBook.Worksheets[i];
+                                Aspose.Cells.Worksheet ws = url.LinkedBook.Worksheets[nn];
                                 if (ws.Type == Aspose.Cells.SheetType.Worksheet) {
                                     WriteExternalCache(stream, (LayoutMetricsBase)new CellRangeView(formats[nn], ws.Cells, false), nn);
                                 }

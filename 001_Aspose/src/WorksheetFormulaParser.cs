@@ -1494,7 +1494,10 @@ internal sealed class WorksheetFormulaParser : FormulaCompilerBase
 		bool wholeColumn = false;
 		int row;
 		int col;
-		TryParseCellReference(start, out row, out col, true, ref rowAbsolute, ref colAbsolute, ref wholeRow, ref wholeColumn);
+		if (!TryParseCellReference(start, out row, out col, true, ref rowAbsolute, ref colAbsolute, ref wholeRow, ref wholeColumn))
+		{
+			throw FormulaError();
+		}
 		if (aafm())
 		{
 			rowAbsolute = (colAbsolute = true);
@@ -1537,7 +1540,10 @@ internal sealed class WorksheetFormulaParser : FormulaCompilerBase
 		colAbsolute = false;
 		wholeRow = false;
 		wholeColumn = false;
-		TryParseCellReference(end, out row, out col, true, ref rowAbsolute, ref colAbsolute, ref wholeRow, ref wholeColumn);
+		if (!TryParseCellReference(end, out row, out col, true, ref rowAbsolute, ref colAbsolute, ref wholeRow, ref wholeColumn))
+		{
+			throw FormulaError();
+		}
 		if (aafm())
 		{
 			rowAbsolute = (colAbsolute = true);
@@ -1634,7 +1640,7 @@ internal sealed class WorksheetFormulaParser : FormulaCompilerBase
 			{
 				throw FormulaError();
 			}
-			array[0] = 59;
+			array[0] = TokenFor(e, 59, 91, 123);
 			return array;
 		}
 		catch (Exception)
@@ -1723,6 +1729,10 @@ internal sealed class WorksheetFormulaParser : FormulaCompilerBase
 	/// </summary>
 	private ValueKind6[] CompileVariableFunction(FormulaNode2 c, ushort refNameIndex, ValueKind6 g, ParseOptions aca)
 	{
+		if (c.GetChildren() != null && c.GetChildren().Count > 255)
+		{
+			throw FormulaError();
+		}
 		c.SetData(new byte[4]);
 		c.GetData()[0] = TokenFor(g, 34, 66, 98);
 		if (c.GetChildren() != null && c.GetChildren().Count != 0)

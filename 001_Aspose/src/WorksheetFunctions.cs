@@ -1349,6 +1349,7 @@ internal sealed class WorksheetFunctions
 		value = args[1];
 		if (value.IsNull())
 		{
+			data.IsReversed(true);
 			return ErrorValue.ValueError;
 		}
 		Cursor2 bins = value.CreateView(context, ArrayFormulaHelpers.ToFlags(ValueKind6.Value));
@@ -1433,6 +1434,7 @@ internal sealed class WorksheetFunctions
 			else if (element.GetValueKind() == ValueKind4.Error)
 			{
 				// An error in the data stops the count and is returned.
+				data.IsReversed(true);
 				return element;
 			}
 		}
@@ -1541,6 +1543,7 @@ internal sealed class WorksheetFunctions
 			NumberValue rate = schedule.CurrentElement().ToNumber(context, ConversionMode.NumbersOnly);
 			if (rate == null)
 			{
+				schedule.IsReversed(true);
 				return ErrorValue.ValueError;
 			}
 			// The rates compound in sequence. For 1000 with rates [0.1, 0.2], the result is 1000 *
@@ -1771,7 +1774,7 @@ internal sealed class WorksheetFunctions
 		if (matches != null)
 		{
 			ArrayResultNode node = new ArrayResultNode(ValueKind6.Reference, ValueKind4.Reference, matches, sumCursor, new EvalCursorSet(context), context);
-			IContentMutator aggregator = ((code != WorksheetFunctionCode.SUMIF) ? ((IContentMutator)new MeanAccumulator(false, false)) : new SumAggregator(false));
+			IContentMutator aggregator = ((code != WorksheetFunctionCode.SUMIF && code != WorksheetFunctionCode.SUMIFS) ? ((IContentMutator)new MeanAccumulator(false, false)) : new SumAggregator(false));
 			element = ArrayFormulaHelpers.Iterate(node, aggregator, context, true);
 			node.IsReversed(true);
 			if (element != null && element.IsError())
@@ -2269,6 +2272,7 @@ internal sealed class WorksheetFunctions
 		if (ArrayFormulaHelpers.IsErrorCursor(dates))
 		{
 			payments.IsReversed(true);
+			dates.IsReversed(true);
 			return dates.GetElement(0, 0);
 		}
 		int count = payments.Rows() * payments.Columns();
@@ -2696,7 +2700,7 @@ internal sealed class WorksheetFunctions
 						{
 							repeated.Add(false);
 						}
-						gapRow = rowCount;
+						gapRow = rowCount - 1;
 						current = new FormulaValue2[current.Length];
 						cells = current;
 						ArrayUtil.FillObjects(cells, 0, current.Length, emptyValue);
@@ -2789,6 +2793,8 @@ internal sealed class WorksheetFunctions
 				repeated[gapRow] = true;
 			}
 		}
+		// BitList.AllTrue() is true when any row is repeated and AllFalse() when any row is not
+		// (FlagSet2.ajta/ajsz), so rows are filtered when some, but not all, are repeated.
 		if (exactlyOnce && repeated.AllTrue())
 		{
 			if (!repeated.AllFalse())
@@ -3057,18 +3063,18 @@ internal sealed class WorksheetFunctions
 						}
 					}
 				}
-				emptyValue = cursor.CurrentElement().Evaluate(context);
+				FormulaValue2 element = cursor.CurrentElement().Evaluate(context);
 				// Blanks are kept only in mode 2. Errors are kept when the mode is 1.
-				if (emptyValue.IsNull())
+				if (element.IsNull())
 				{
 					if (ignoreMode == 2)
 					{
-						items[written++] = emptyValue;
+						items[written++] = element;
 					}
 				}
-				else if (!emptyValue.IsError() || ignoreMode == 1)
+				else if (!element.IsError() || ignoreMode == 1)
 				{
-					items[written++] = emptyValue;
+					items[written++] = element;
 				}
 				visited++;
 			}

@@ -868,6 +868,7 @@ internal sealed class WorksheetReader : BaseRecordReader
                 case 0xAE:
                     break;
                 default:
+                    recordStream.agfs(recordStream.agft());
                     continue;
             }
 
@@ -1204,14 +1205,12 @@ internal sealed class WorksheetReader : BaseRecordReader
                     int formula2Length = BitConverter.ToInt32(this.data, 34);
                     int formula3Length = BitConverter.ToInt32(this.data, 38);
                     condition.Text = BinaryRecordCodec.ReadStringAt(this.data, 42);
-                    offset = 0;
+                    offset = 46;
                     if (condition.Text != null)
                     {
                         offset = 46 + condition.Text.Length * 2;
-                        continue;
                     }
 
-                    offset = 46;
                     if (formula1Length != 0)
                     {
                         formula1Length = BitConverter.ToInt32(this.data, offset);
@@ -2868,7 +2867,7 @@ internal sealed class WorksheetReader : BaseRecordReader
                         column++;
                     }
 
-                    if (this.cawc || !this.cavy || !this.cawp(column))
+                    if (this.cawc || !this.cavx || !this.cawp(column))
                     {
                         this.stream.agfu();
                         continue;

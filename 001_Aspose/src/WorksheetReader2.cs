@@ -21,11 +21,10 @@ internal sealed class WorksheetReader2
 		{
 			if (data[i] == 60)
 			{
-				// Jumps past '<' and the byte after it before testing for '/', so a tag must be at
-				// least two bytes long; a '<' in the last two bytes makes data[i] read past the
-				// array and throw.
-				i += 2;
-				if (data[i] == 47)
+				// Steps past '<' to test the byte after it for '/'; a '<' in the last byte counts
+				// as an opening tag.
+				i++;
+				if (i < data.Length && data[i] == 47)
 				{
 					depth--;
 				}

@@ -663,12 +663,12 @@ internal sealed class WorksheetValueReplacer
         if (dataTable.Rows.Count + row <= 65535)
             end_row = dataTable.Rows.Count;
         else
-            end_row = 65535;
+            end_row = 65535 - row;
 
         if (dataTable.Columns.Count + column <= 255)
             end_col = dataTable.Columns.Count;
         else
-            end_col = 255;
+            end_col = 255 - column;
 
         System.Data.DataRow dataRow;
         System.Data.DataColumn dataColumn;
@@ -700,8 +700,8 @@ internal sealed class WorksheetValueReplacer
                             cell1.PutValue((int)(char)obj);//char
                             break;
 
-                        // Every DateTime cell ends up with number format 14, whatever format it
-                        // had before.
+                        // A DateTime cell gets number format 14 only when it has no built-in or
+                        // custom number format.
                         case System.TypeCode.DateTime:
                             cell1.PutValue((System.DateTime)obj);//DateTime
                             itemStyle = cell1.GetStyleCopy();
@@ -710,7 +710,6 @@ internal sealed class WorksheetValueReplacer
                                 if (itemStyle.GetCustomFormat() == null || itemStyle.GetCustomFormat() == string.Empty)
                                     itemStyle.Number = 14;
                             }
-                            itemStyle.Number = 14;
                             cell1.ApplyStyle(itemStyle);
                             break;
 

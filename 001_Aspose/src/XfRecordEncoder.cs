@@ -637,9 +637,9 @@ internal sealed class XfRecordEncoder : TaggedBlock
             ivalue = (byte)(ivalue >> 6);
             Data[13] = ivalue;
 
-            // This reads Data[14] of the current buffer, not the incoming data, and byte 14 is
+            // This reads byte 14 of the incoming data, and byte 14 of Data is
             // overwritten right after.
-            ivalue = (byte)(Data[14] & 0x7F);
+            ivalue = (byte)(data[14] & 0x7F);
             ivalue = (byte)(ivalue << 1);
             Data[13] |= ivalue;
 

@@ -195,7 +195,7 @@ internal sealed class XmlMapBinder
                     for (int x = 0; x < values.Count; x++)
                         m_CurrWorksheet.Cells[firstRow + start + x, column].PutValue(values[x]);
                 }
-                else
+                else if (values.Count == 1)
                 {
                     // A single value is copied down every data row; values[0] assumes at least one
                     // child here.
@@ -545,9 +545,9 @@ internal sealed class XmlMapBinder
                         }
                     }
 
-                    // Data starts one row below StartRow, which counts on the header row being
-                    // shown.
-                    int firstRow = listObject.StartRow + 1;
+                    // Data starts one row below StartRow when the header row is shown, else at
+                    // StartRow.
+                    int firstRow = listObject.StartRow + (listObject.ShowHeaderRow ? 1 : 0);
                     int firstColumn = listObject.StartColumn;
                     int offset = 0;
                     int prevOffset = offset;
@@ -706,9 +706,9 @@ internal sealed class XmlMapBinder
             bool set;
             switch (vType)
             {
-                // Built-in format 22 shows date and time, and 14 shows the date.
+                // Built-in format 22 shows date and time, and 21 shows the time.
                 case ValueType.DateTime: s.Number = 22; set = true; break;
-                case ValueType.Time: s.Number = 14; set = true; break;
+                case ValueType.Time: s.Number = 21; set = true; break;
                 default: set = false; break;
             }
             if (set)

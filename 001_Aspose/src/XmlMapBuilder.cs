@@ -50,11 +50,19 @@ internal sealed class XmlMapBuilder
 		{
 			Hashtable hashtable = CountPrefixes(idSchemaAttrToMapInfos);
 			ArrayList arrayList = new ArrayList();
+			// When every remaining key is still a first segment of a pending position (a recursive
+			// element), no key can wait any longer, so all of them are copied in this pass.
+			bool stalled = true;
+			foreach (string key in idSchemaAttrToMapInfos.Keys)
+			{
+				if (hashtable[key] == null)
+					stalled = false;
+			}
 			foreach (string text in idSchemaAttrToMapInfos.Keys)
 			{
 				// This key is still the first segment of some pending position, so copying it now
 				// would miss children that have not been expanded yet.
-				if (hashtable[text] != null)
+				if (!stalled && hashtable[text] != null)
 					continue;
 				// The referenced element is looked up as a top-level path, that is, the separator
 				// followed by its name.

@@ -82,10 +82,10 @@ internal sealed class XmlMapsReader
     {
         Aspose.Cells.XmlMap map = new Aspose.Cells.XmlMap(this.context.SourceWorkbook.Worksheets);
         this.context.SourceWorkbook.Worksheets.XmlMaps.AddMap(map);
-        // With no attributes the reader is left on the start tag and returns without consuming
-        // children.
+        // With no attributes the element is skipped with its content and the method returns.
         if (!reader.HasAttributes())
         {
+            reader.SkipElementContent();
             return;
         }
         while (reader.MoveToNextAttribute())
@@ -200,7 +200,7 @@ internal sealed class XmlMapsReader
             }
             else
             {
-                binding.SetLoadMode(EnumStringConverter.ParseUnderlineStyle(reader.GetValue()));
+                // Other attributes are ignored.
             }
         }
         reader.ResetToRoot();

@@ -59,6 +59,8 @@ internal sealed class XmlStreamWriter
         // valid inside an attribute.
         writer.Write(StringTable.GetString(-301926479));
         writer.Write(name);
+        writer.Write('=');
+        writer.Write('"');
         writer.Write(value);
         writer.Write('"');
     }
@@ -852,14 +854,16 @@ internal sealed class XmlStreamWriter
         formatting = IndentMode.None;
         // Double-checked load. Index 97 ('a') stays zero until the table is filled, so it acts as
         // the loaded flag.
-        if (charFlags[97] == 0)
+        if (System.Threading.Volatile.Read(ref charFlags[97]) == 0)
         {
             lock (charFlags)
             {
                 if (charFlags[97] == 0)
                 {
                     byte[] flags = ResourceLoader3.LoadCharFlags();
-                    System.Array.Copy(flags, 0, charFlags, 0, flags.Length);
+                    System.Array.Copy(flags, 0, charFlags, 0, 97);
+                    System.Array.Copy(flags, 98, charFlags, 98, flags.Length - 98);
+                    System.Threading.Volatile.Write(ref charFlags[97], flags[97]);
                 }
             }
         }

@@ -1394,6 +1394,8 @@ internal class XmlTokenReader
                     throw new XmlParseException(StringTable.GetString(-301926868));
 
                 case NodeKind2.Text:
+                    this.textNode.AppendValue(this.buffer, this.currentNode);
+                    break;
                 case NodeKind2.DocumentType:
                 case NodeKind2.ProcessingInstruction:
                 case NodeKind2.Comment:
@@ -2091,8 +2093,8 @@ internal class XmlTokenReader
                             // The filter can switch text mode for this element's contents. The
                             // mode for each level is saved so it can be restored on the matching
                             // end tag.
-                            inTextMode = flags.IsHidden;
                             savedFlags[depth++] = inTextMode;
+                            inTextMode = flags.IsHidden;
                         }
                         else
                         {
@@ -3080,6 +3082,7 @@ internal class XmlTokenReader
             throw new XmlParseException(StringTable.GetString(-301153019));
 
         }
+        DetachNodes();
         this.textBuffer.Append(this.buffer, tokenStart, position - tokenStart);
         this.position = 0;
         this.tokenStart = 0;

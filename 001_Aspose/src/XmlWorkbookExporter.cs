@@ -155,7 +155,7 @@ internal sealed class XmlWorkbookExporter : IStreamFinalizer, IDisposable, ICoun
 		}
 		// An empty sheet reports -1 for its max row or column; nothing is written then except the
 		// per-sheet wrapper element when it is enabled.
-		if (endRow < 0 || endColumn < 0)
+		if (endRow < 0 || endColumn < 0 || endColumn < startColumn)
 		{
 			return;
 		}
@@ -164,7 +164,11 @@ internal sealed class XmlWorkbookExporter : IStreamFinalizer, IDisposable, ICoun
 		{
 			// When the per-sheet wrapper is off, each row element takes the sheet name, cleaned to
 			// be a valid XML name.
-			rowElementName = ToXmlName(workbook.Worksheets[sheetIndex].Name);
+			string sheetElementName = ToXmlName(workbook.Worksheets[sheetIndex].Name);
+			if (!string.IsNullOrEmpty(sheetElementName))
+			{
+				rowElementName = sheetElementName;
+			}
 		}
 		if (options.cjjt)
 		{
@@ -341,14 +345,27 @@ internal sealed class XmlWorkbookExporter : IStreamFinalizer, IDisposable, ICoun
 		{
 			CloseElements(item.Next, output, level - 1);
 			output.WriteFullEndElement();
+			openElements[level].Flag = false;
 		}
 	}
 
 	private void CloseAll(XmlStreamWriter output)
 	{
-		for (int num = openElements.Length - 1; num >= 0; num--)
+		LinkedItem last = openElements[openElements.Length - 1];
+		LinkedItem item = (last != null) ? last.Next : null;
+		while (item != null && item.Flag)
 		{
 			output.WriteFullEndElement();
+			item.Flag = false;
+			item = item.Next;
+		}
+		for (int num = openElements.Length - 1; num >= 0; num--)
+		{
+			if (openElements[num] != null)
+			{
+				openElements[num].Flag = false;
+				openElements[num] = null;
+			}
 		}
 	}
 
@@ -358,6 +375,10 @@ internal sealed class XmlWorkbookExporter : IStreamFinalizer, IDisposable, ICoun
 		RowCollection rows = worksheet.Cells.Rows;
 		LinkedItem[] array = new LinkedItem[endColumn - startColumn + 1];
 		array[0] = new LinkedItem(ToXmlName(worksheet.Name), null);
+		if (string.IsNullOrEmpty(array[0].Label))
+		{
+			array[0].Label = StringTable.xjd(-301273709);
+		}
 		int num = startRow;
 		// Each pass reads one more header row and fills the columns still without a name, until
 		// every column has one. Row count minus startRow gives the nesting depth.

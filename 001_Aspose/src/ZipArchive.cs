@@ -227,13 +227,14 @@ internal sealed class ZipArchive : global::System.Collections.IEnumerable, IDisp
 			zipArchive.policy = EntryTimestamps.Strict;
 			// A stream not at position 0 is wrapped so archive offsets are read relative to where
 			// the caller left it.
-			zipArchive.archiveStream = ((c.Position == 0L) ? c : new OffsetStream(c));
+			zipArchive.archiveStream = ((!c.CanSeek || c.Position == 0L) ? c : new OffsetStream(c));
 			zipArchive.ownsStream = false;
 			zipArchive.ReadCentralDirectory();
 			return zipArchive;
 		}
 		catch (Exception)
 		{
+			throw;
 		}
 		return zipArchive;
 	}
@@ -480,7 +481,7 @@ internal sealed class ZipArchive : global::System.Collections.IEnumerable, IDisp
 		byte[] array = new byte[52];
 		stream.Read(array, 0, 4);
 		int num = BitConverter.ToInt32(array, 0);
-		int num2 = 0;
+		int num2 = 8;
 		if (num == 101075792)
 		{
 			stream.Read(array, 0, array.Length);

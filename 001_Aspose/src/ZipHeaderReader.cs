@@ -21,11 +21,11 @@ internal sealed class ZipHeaderReader
 				signature = ReadSignature(stream, StringTable.xjd(-301940736));
 				if (signature != 67324752)
 				{
-					stream.Seek(8L, SeekOrigin.Current);
+					stream.Seek(4L, SeekOrigin.Current);
 					signature = ReadSignature(stream, StringTable.xjd(-301940736));
 					if (signature != 67324752)
 					{
-						// Net offset is -24: 4+12+4+8 bytes read or skipped, minus the 4 of the
+						// Net offset is -24: 4+12+4+4+4 bytes read or skipped, minus the 4 of the
 						// first signature.
 						stream.Seek(-24L, SeekOrigin.Current);
 						signature = ReadSignature(stream, StringTable.xjd(-301940736));

@@ -540,7 +540,7 @@ internal sealed class HtmlCell : System.IDisposable
                 int @or = @is - on;
                 // When the range has negative values, the bar starts at the axis. The left offset
                 // is |min| scaled by the cell width over the value range.
-                if (@is <= 0 || @or >= 0)
+                if (@or > 0)
                 {
                     i = (int)(System.Math.Abs(on) * c.Width / @or);
                 }
@@ -1231,10 +1231,10 @@ internal sealed class HtmlCell : System.IDisposable
                 string[] o;
                 string y, @as;
                 this.OverflowRuns = new ArrayList();
-                // x is the width already used by the earlier runs, and it is passed as the split
-                // width. When the crossing run is the first one, x is 0, so the whole run moves to
-                // the overflow instead of being split.
-                if ((x = i - g.buya) > 0)
+                // x is the width left after the earlier runs, and it is passed as the split
+                // width. When no width is left, x is 0, so the whole run moves to the overflow
+                // instead of being split.
+                if ((x = c - (i - g.buya)) > 0)
                 {
                     o = bv.SplitTextToWidth(this.CellStyle.chzd(), g.buxy, x, this.CellStyle.HorizontalAlignment);
                     y = g.buxy;

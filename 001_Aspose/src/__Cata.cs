@@ -725,7 +725,7 @@ internal sealed class CellColor2
         bool sameBook = sourceSheets == targetSheets;
         if (source.GetColorType() == Aspose.Cells.ColorType.IndexedColor && sameBook == false)
         {
-            this.SetColor(Aspose.Cells.ColorType.RGB, source.GetArgb(sourceSheets.cjet()));
+            this.SetColor(Aspose.Cells.ColorType.RGB, source.GetBaseColor(sourceSheets.cjet(), null).ToArgb() & 16777215);
         }
         else
         {
@@ -793,7 +793,7 @@ internal sealed class CellColor2
             {
                 // Resolved against the workbook in options.cczl, so the RGB matches what the
                 // source showed.
-                this.SetColor(Aspose.Cells.ColorType.RGB, source.GetArgb(options.cczl));
+                this.SetColor(Aspose.Cells.ColorType.RGB, source.GetBaseColor(options.cczl, options.cczl == null ? null : options.cczl.cisw()).ToArgb() & 16777215);
             }
             else
             {
@@ -980,8 +980,8 @@ internal sealed class ShapeGradientPainter : ShapeBase
             // when the line handle's bera() returns true.
             if (buci.GetLeftHandle().aqmb() == false)
             {
-                System.Drawing.Brush brush = ShapeGeometry.CreateFillBrush(buci.GetLeftHandle(), paths[index]);
-                buce.FillPath(brush, paths[index]);
+                using (System.Drawing.Brush brush = ShapeGeometry.CreateFillBrush(buci.GetLeftHandle(), paths[index]))
+                    buce.FillPath(brush, paths[index]);
             }
 
             if (buci.GetRightHandle().bera() == false)

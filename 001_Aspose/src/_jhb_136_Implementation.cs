@@ -1143,6 +1143,10 @@ internal sealed class ConfigParser2
 						{
 							ParseItem(reader, options.ycm());
 						}
+						else
+						{
+							reader.SkipElementContent();
+						}
 					}
 				}
 				else

@@ -355,7 +355,7 @@ internal struct PiePainter
 					{
 						float num17 = (float)a / (float)(num - num2) * (float)plotArea.Width;
 						wrnNumber = num17 - (float)dst / (float)(num - num2) * (float)plotArea.Width;
-						wrnNonNumber = (float)src / (float)(num - num2) * (float)plotArea.Height - num17;
+						wrnNonNumber = (float)src / (float)(num - num2) * (float)plotArea.Width - num17;
 					}
 					if (!valueAxis.bskq())
 					{
@@ -366,7 +366,7 @@ internal struct PiePainter
 						pointF.X += num16;
 					}
 				}
-				label.vfx(pointF, wrnNumber, wrnNonNumber);
+				label?.vfx(pointF, wrnNumber, wrnNonNumber);
 				float num18 = origin;
 				if (valueAxis.bskq())
 				{

@@ -13,11 +13,11 @@ internal sealed class RevisionLogRecord2 : RecordBase
 		RevisionHeader header = log.chmi;
 		syh = 411;
 		// 64 bytes cover the fixed fields and prefixes; each character or 2-byte value adds 2, and
-		// the optional list also adds 2 per element.
+		// the optional list adds 4 per element.
 		int size = 64 + header.chlo.Length * 2 + header.chls.Length * 2 + header.chlp.Length * 2;
 		if (header.chlq != null)
 		{
-			size += header.chlq.Length * 2;
+			size += header.chlq.Length * 4;
 		}
 		syg = new byte[size];
 		RevisionRecord revisionRecord = new RevisionRecord(log);

@@ -127,6 +127,8 @@ internal partial struct ArcRenderer
 						context.DrawPath(pen, frontPath);
 						context.DrawPath(pen, sidePath);
 					}
+					frontPath.Dispose();
+					sidePath.Dispose();
 				}
 				if (chart.zss() != 0)
 				{
@@ -148,6 +150,7 @@ internal partial struct ArcRenderer
 						context.FillPath(lidBrush, lidPath);
 					}
 					context.DrawPath(pen, lidPath);
+					lidPath.Dispose();
 				}
 			}
 			else
@@ -163,12 +166,19 @@ internal partial struct ArcRenderer
 				{
 					faceBrush = BrushFactory.avxc(format, RectangleHelper.vca(facePath), 0f);
 				}
-				context.FillPath(faceBrush, facePath);
-				if (faceBrush != null)
+				try
 				{
-					faceBrush.Dispose();
+					context.FillPath(faceBrush, facePath);
+				}
+				finally
+				{
+					if (faceBrush != null)
+					{
+						faceBrush.Dispose();
+					}
 				}
 				context.DrawPath(pen, facePath);
+				facePath.Dispose();
 			}
 		}
 		finally
@@ -443,8 +453,10 @@ internal partial struct ArcRenderer
 				{
 					// Each slice is stroked in its own brush before filling, so neighbouring
 					// slices leave no seams.
-					LinePen outline = new LinePen(brush);
-					context.DrawPath(outline, path);
+					using (LinePen outline = new LinePen(brush))
+					{
+						context.DrawPath(outline, path);
+					}
 					context.FillPath(brush, path);
 				}
 				path.Dispose();
@@ -541,6 +553,8 @@ internal partial struct ArcRenderer
 				context.DrawLine(pen, upperLeft.X, upperLeft.Y, lowerLeft.X, lowerLeft.Y);
 				context.DrawLine(pen, upperRight.X, upperRight.Y, lowerRight.X, lowerRight.Y);
 			}
+			upperPath.Dispose();
+			lowerPath.Dispose();
 		}
 		finally
 		{
@@ -614,9 +628,11 @@ internal partial struct ArcRenderer
 			curve[index] = (PointF)points[key % 360];
 			index++;
 		}
-		GraphicsPath path = new GraphicsPath();
-		path.AddCurve(curve);
-		context.DrawPath(pen, path);
+		using (GraphicsPath path = new GraphicsPath())
+		{
+			path.AddCurve(curve);
+			context.DrawPath(pen, path);
+		}
 	}
 }
 internal class ElementGroup : Chain

@@ -27,7 +27,7 @@ namespace com.aspose.cells
 		{
 			int count = option.Ranges.Count;
 			this.remaining = count * 8 + 31;
-			this.SetSize((short)this.remaining);
+			this.SetSize((short)Math.Min(this.remaining, 8224));
 			if (this.GetSize() > 8224)
 			{
 				this.SetSize(8224);

@@ -26,7 +26,13 @@ internal sealed class LzDecompressor
 		while (true)
 		{
 			byte[] array = new byte[4];
-			if (c.Read(array, 0, 4) < 4)
+			int got = 0;
+			int n;
+			while (got < 4 && (n = c.Read(array, got, 4 - got)) > 0)
+			{
+				got += n;
+			}
+			if (got < 4)
 			{
 				break;
 			}

@@ -1144,16 +1144,17 @@ internal sealed class CipherBuilder2
 	{
 		// Without a nonce from WithIv, the first 8 bytes hold the current Unix time in
 		// milliseconds and the rest stay zero. The nonce must therefore be at least 8 bytes. It
-		// stays in the field, so later calls reuse it.
-		if (nonce == null)
+		// is made anew for each call.
+		byte[] streamNonce = nonce;
+		if (streamNonce == null)
 		{
-			nonce = new byte[keyParam.Count()];
-			ByteConverter2.WriteUInt64((ulong)UnixTime.UnixMilliseconds(), nonce, 0);
+			streamNonce = new byte[keyParam.Count()];
+			ByteConverter2.WriteUInt64((ulong)UnixTime.UnixMilliseconds(), streamNonce, 0);
 		}
 		// Counter mode runs the forward cipher in both directions, so the cipher is always set up
 		// for encryption.
 		keyParam.Init(true, iv);
-		return new SynchronizedRandom(random, new CounterModeCipher2(keyParam, nonce, reader.GetReader(keyParam.Count() * 8)), forEncryption);
+		return new SynchronizedRandom(random, new CounterModeCipher2(keyParam, streamNonce, reader.GetReader(keyParam.Count() * 8)), forEncryption);
 	}
 }
 internal sealed class ImageReader

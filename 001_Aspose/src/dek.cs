@@ -518,7 +518,7 @@ internal sealed class DateTimeHelper
 			{
 				if (stringBuilder == null)
 				{
-					stringBuilder = new StringBuilder(end - start - 2);
+					stringBuilder = new StringBuilder(Math.Max(0, end - start - 2));
 					if (start < i)
 					{
 						stringBuilder.Append(chars, start, i - start);
@@ -848,7 +848,17 @@ internal sealed class EntryCollection3 : CollectionBase
 
 	public override int GetHashCode()
 	{
-		return base.GetHashCode();
+		unchecked
+		{
+			int hash = base.Count;
+			for (int i = 0; i < base.Count; i++)
+			{
+				IndexPair pair = (IndexPair)base.InnerList[i];
+				hash = hash * 31 + pair.StartIndex;
+				hash = hash * 31 + pair.EndIndex;
+			}
+			return hash;
+		}
 	}
 
 	/// <summary>
@@ -1283,7 +1293,7 @@ internal sealed class BlockChainCipher : AlgorithmSpec
 		// The cipher is always initialised for encryption. The mask is derived here, so Attach
 		// must come before any data is processed.
 		this.cipher.Init(true, parameters);
-		this.cipher.ProcessBlock(this.mask, 0, this.mask, 0);
+		this.Flush();
 	}
 
 	public string AlgorithmName

@@ -429,6 +429,7 @@ internal sealed class DrawingFormatReader
 			else
 			{
 				reader.SkipElementContent();
+				continue;
 			}
 			if (text != null)
 			{
@@ -773,6 +774,17 @@ internal sealed class ArrowPainter : ShapeBase
 			GraphicsCanvas.DrawPath(pen, path3);
 			GraphicsCanvas.DrawPath(pen, path4);
 		}
+		brush0.Dispose();
+		brush1.Dispose();
+		brush2.Dispose();
+		brush3.Dispose();
+		brush4.Dispose();
+		path0.Dispose();
+		path1.Dispose();
+		path2.Dispose();
+		path3.Dispose();
+		path4.Dispose();
+		pen.Dispose();
 		base.RenderText();
 	}
 

@@ -494,8 +494,7 @@ internal struct ChartPointLayout
                     }
                     xErrorBar.vfx(errorOrigin, minusLength, plusLength);
                 }
-                // The Y error bar reuses errorOrigin. Its Y was shifted only when an X error bar
-                // exists, otherwise it stays at the baseline.
+                // The Y error bar uses its own origin at the point, shifted by the value offset.
                 yErrorBar = series.azba();
                 minusAmount = 0;
                 plusAmount = 0;
@@ -520,7 +519,8 @@ internal struct ChartPointLayout
                     }
                     minusLength = (System.Single)minusAmount / (System.Single)(valueMax - valueMin) * plotArea.Height;
                     plusLength = (System.Single)plusAmount / (System.Single)(valueMax - valueMin) * plotArea.Height;
-                    yErrorBar.vfx(errorOrigin, minusLength, plusLength);
+                    System.Drawing.PointF yErrorOrigin = new System.Drawing.PointF((System.Single)pointX, valueAxis.bskq() ? baseY + (System.Single)valueOffset : baseY - (System.Single)valueOffset);
+                    yErrorBar.vfx(yErrorOrigin, minusLength, plusLength);
                 }
                 if (!valueAxis.bskq())
                 {

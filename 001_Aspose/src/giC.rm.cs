@@ -156,9 +156,15 @@ internal sealed class SheetIndexSource
             if (tempFilePath != null)
             {
                 var fileStream = System.IO.File.OpenRead(tempFilePath);
-                CommonHelper.CopyStream(fileStream, output.GetStream());
-                fileStream.Close();
-                System.IO.File.Delete(tempFilePath);
+                try
+                {
+                    CommonHelper.CopyStream(fileStream, output.GetStream());
+                }
+                finally
+                {
+                    fileStream.Close();
+                    System.IO.File.Delete(tempFilePath);
+                }
             }
             else if (bufferedData != null)
             {

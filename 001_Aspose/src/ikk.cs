@@ -268,10 +268,13 @@ sealed class PolarChartRenderer {
                                 }
                                 System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, color));
                                 graphics.DrawPath(pen, path);
+                                pen.Dispose();
                                 // Filling after drawing lays the translucent fill over the inner
                                 // half of the outline.
                                 graphics.FillPath(brush, path);
+                                path.Dispose();
                             }
+                            brush.Dispose();
                         }
                     }
                 }

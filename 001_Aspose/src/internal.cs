@@ -209,7 +209,14 @@ internal sealed class GridSelection : RangeBase2
                 {
                     this.right.Reset();
                     this.SetFlag(1024, this.right.MoveNext());
-                    this.UpdateFromRightAtRow(this.currentRow);
+                    if ((this.layoutFlags & 1024) != 0)
+                    {
+                        this.UpdateFromRightAtRow(this.currentRow);
+                    }
+                    else
+                    {
+                        this.layoutFlags = (this.layoutFlags& -257);
+                    }
                 }
                 else
                 {
@@ -862,7 +869,7 @@ internal sealed class GridSelection : RangeBase2
         {
             return new ColumnIterator(kind, valueKind, this, column).WindowWith(start, end, true, kind, valueKind);
         }
-        return new ArrayResultNode(this.Layout(), this.Order(), left.ColumnRange(column, start, end), right.ColumnRange(column, 
+        return new ArrayResultNode(kind, valueKind, left.ColumnRange(column, start, end), right.ColumnRange(column, 
                         start, end), this.cursorSet, this.context);
     }
     

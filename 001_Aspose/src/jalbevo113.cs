@@ -751,7 +751,7 @@ internal sealed class QueryTableRecordWriter : RecordWriterBase
         // The optional block, and the list sections inside it, are written only when there is at
         // least one item. Each list writes its count first, a marker after every item, and a
         // closing record at the end.
-        if (queryTable.cgwh != null && queryTable.cgwh.Count > 0)
+        if ((queryTable.cgwh != null && queryTable.cgwh.Count > 0) || (queryTable.cgwi != null && queryTable.cgwi.Count > 0))
         {
             QueryTableRecord2 record2 = new QueryTableRecord2(queryTable);
             record2.syi(stream);

@@ -433,6 +433,15 @@ internal sealed class ShapeTextRenderer : ShapeBase
 			GraphicsCanvas.DrawPath(pen, endPath);
 			GraphicsCanvas.DrawPath(pen, endShadePath);
 		}
+		bodyPath.Dispose();
+		rollPath.Dispose();
+		rollShadePath.Dispose();
+		endPath.Dispose();
+		endShadePath.Dispose();
+		brush.Dispose();
+		brush2.Dispose();
+		graphicsPath.Dispose();
+		pen.Dispose();
 		RenderText();
 	}
 

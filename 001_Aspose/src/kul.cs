@@ -165,8 +165,7 @@ internal sealed class JsonExporter : IStreamFinalizer, IDisposable, ICountable
 		}
 		writer = new StreamWriter(stream);
 		// Several sheets, or ExportAsObject, wrap the output in an object keyed by sheet name. The
-		// closing test uses AlwaysExportAsJsonObject instead, so the open and close conditions can
-		// differ.
+		// closing test uses the same condition, so the open and close always match.
 		if (array.Length > 1 || options.ExportAsObject)
 		{
 			writer.WriteLine(StringTable.Get(-301353930));
@@ -180,7 +179,7 @@ internal sealed class JsonExporter : IStreamFinalizer, IDisposable, ICountable
 				writer.WriteLine(StringTable.Get(-301353964));
 			}
 		}
-		if (array.Length > 1 || options.AlwaysExportAsJsonObject)
+		if (array.Length > 1 || options.ExportAsObject)
 		{
 			writer.WriteLine();
 			writer.Write(StringTable.Get(-301353898));
@@ -364,6 +363,10 @@ internal sealed class JsonExporter : IStreamFinalizer, IDisposable, ICountable
 								{
 									text = hyperlink.ToHtml();
 								}
+							}
+							else
+							{
+								text = cell.StringValue;
 							}
 						}
 						else

@@ -333,7 +333,7 @@ internal sealed class ShapeGeometryHelper
 			}
 			else if (nextPoint.Y == thirdPoint.Y && nextPoint.X < thirdPoint.X)
 			{
-				angle = 0.0;
+				angle = 3.1415926535897931;
 			}
 			else if (nextPoint.Y == thirdPoint.Y && nextPoint.X > thirdPoint.X)
 			{
@@ -617,6 +617,7 @@ internal sealed class ShapeGeometryHelper
 			GraphicsPath linePath = new GraphicsPath();
 			linePath.AddLine(start, end);
 			RectangleF bounds = linePath.GetBounds();
+			linePath.Dispose();
 			SizeF startCapSize = ShapeGeometry.GetCapSize(pen.GetStartCap());
 			SizeF endCapSize = ShapeGeometry.GetCapSize(pen.GetEndCap());
 			float inflateX = (startCapSize.Width > endCapSize.Width) ? startCapSize.Width : endCapSize.Width;
@@ -664,6 +665,7 @@ internal sealed class ShapeGeometryHelper
 				GraphicsPath cornerPath = new GraphicsPath();
 				cornerPath.AddPolygon(corners);
 				RectangleF shadowBounds = cornerPath.GetBounds();
+				cornerPath.Dispose();
 				int imageKind = ImageFactory.DefaultKind;
 				// The offscreen canvas is 1.5 times the shadow bounds, and the origin shift of a
 				// quarter of the size leaves blur margin on every side.
@@ -671,7 +673,10 @@ internal sealed class ShapeGeometryHelper
 				RenderContext canvasContext = ImageFactory.CreateRenderContext(imageKind, canvas.Width, canvas.Height, ImageFormat.Png, context.GetPrintOptions(), (Stream)null, (IStateFlags)null, context.GetContext());
 				Color empty = Color.Empty;
 				canvasContext.ApplySmoothing(SmoothingMode.AntiAlias, true);
-				canvasContext.FillRectangle(new SolidBrush(empty), canvas);
+				using (SolidBrush emptyBrush = new SolidBrush(empty))
+				{
+					canvasContext.FillRectangle(emptyBrush, canvas);
+				}
 				float originX = -shadowBounds.X + shadowBounds.Width / 4f;
 				float originY = -shadowBounds.Y + shadowBounds.Height / 4f;
 				canvasContext.TranslateTransform(originX, originY);
@@ -686,6 +691,7 @@ internal sealed class ShapeGeometryHelper
 				}
 				canvasContext.DrawLine(shadowPen, shiftedLine[0], shiftedLine[1]);
 				Bitmap bitmap = canvasContext.RenderBitmap();
+				Bitmap sourceBitmap = bitmap;
 				if (blur > 0f)
 				{
 					BitmapBlurrer blurrer = new BitmapBlurrer(bitmap);
@@ -695,6 +701,13 @@ internal sealed class ShapeGeometryHelper
 				// points that were already transformed.
 				context.Transform(new Matrix());
 				context.DrawImage(bitmap, new RectangleF(-originX, -originY, bitmap.Width, bitmap.Height), new RectangleF(0f, 0f, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel);
+				bitmap.Dispose();
+				if (sourceBitmap != bitmap)
+				{
+					sourceBitmap.Dispose();
+				}
+				shadowPen.Dispose();
+				canvasContext.Dispose();
 				context.RestoreState(graphicsState);
 			}
 		}
@@ -857,9 +870,9 @@ internal sealed class ShapeGeometryHelper
 	internal static void AddShapeGuides(ShapeOptions options, ushort[] optionIds, int[] defaultValues, Aspose.Cells.Drawing.Geometry geometry)
 	{
 		int guideIndex = 1;
-		// With more than one option, guide names get a 1-based index suffix; a single option keeps
+		// With more than one guide, guide names get a 1-based index suffix; a single guide keeps
 		// the bare name.
-		int count = (options == null) ? 0 : options.CountOptions();
+		int count = optionIds.Length;
 		for (int i = 0; i < optionIds.Length; i++)
 		{
 			int value = defaultValues[i];

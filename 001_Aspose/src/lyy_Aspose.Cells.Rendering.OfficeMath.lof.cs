@@ -62,12 +62,22 @@ internal sealed class ArrowGeometry : ShapeBase
 			path.AddLine(points[2], points[3]);
 			return path;
 		}
-		// With no shaft and no head width, the outline becomes a plain triangle that points right.
+		// With no shaft and no head width, the outline becomes a plain triangle that points in the
+		// arrow's direction.
 		if (shaftHeight <= 0f && headWidth <= 0f)
 		{
-			points[0] = new PointF(bounds.X, bounds.Y);
-			points[1] = new PointF(bounds.Width + bounds.X, bounds.Height / 2f + bounds.Y);
-			points[2] = new PointF(bounds.X, bounds.Height + bounds.Y);
+			if (RenderContext2.Direction == 3 || RenderContext2.Direction == 4)
+			{
+				points[0] = new PointF(bounds.Width + bounds.X, bounds.Y);
+				points[1] = new PointF(bounds.X, bounds.Height / 2f + bounds.Y);
+				points[2] = new PointF(bounds.Width + bounds.X, bounds.Height + bounds.Y);
+			}
+			else
+			{
+				points[0] = new PointF(bounds.X, bounds.Y);
+				points[1] = new PointF(bounds.Width + bounds.X, bounds.Height / 2f + bounds.Y);
+				points[2] = new PointF(bounds.X, bounds.Height + bounds.Y);
+			}
 			path.AddLine(points[0], points[1]);
 			path.AddLine(points[1], points[2]);
 			path.AddLine(points[2], points[0]);

@@ -177,7 +177,7 @@ internal sealed class StridedArrayNode : ArrayView2
 			return false;
 		}
 		// When the inner cursor runs out, the cursor moves to the first filler slot at
-		// LeadingCount and still reports success.
+		// LeadingCount and reports success only if a filler slot exists.
 		if ((vsb & 0x200) != 0)
 		{
 			if (buns.AdvanceCursor())
@@ -189,6 +189,7 @@ internal sealed class StridedArrayNode : ArrayView2
 			{
 				vsb &= -513;
 				LastIndex = LeadingCount;
+				return TrailingCount > 0;
 			}
 			return true;
 		}
@@ -309,7 +310,7 @@ internal sealed class StridedArrayNode : ArrayView2
 		}
 		if (buns.GetSecondEndIndex() < 0)
 		{
-			return LeadingCount - 1;
+			return LeadingCount;
 		}
 		return buns.GetSecondStartIndex();
 	}

@@ -679,7 +679,10 @@ internal sealed class MetafileRenderer
 				{
 					// EmfOnly output is filled with a rectangle here rather than cleared with
 					// Clear.
-					recorder.bihw.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.White), rectangle);
+					using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+					{
+						recorder.bihw.FillRectangle(brush, rectangle);
+					}
 				}
 				else
 				{

@@ -404,6 +404,7 @@ internal partial struct AxisPainter
 						StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic);
 						stringFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
 						SizeF measuredString = c.MeasureString3(text, textFormat.GetDrawingFont(), 10000, stringFormat);
+						stringFormat.Dispose();
 						if (rectangularRect.Width < measuredString.Width)
 						{
 							rectangularRect.Width = DrawingUtils.CeilingToInt(measuredString.Width);

@@ -217,7 +217,7 @@ internal partial class SheetRecordLoader2 : BaseRecordReader {
 		Aspose.Cells.CellArea area;
 		area = default(Aspose.Cells.CellArea);
 		area.StartRow = System.BitConverter.ToInt32( RecordData,14) ;
-		area.EndRow = System.BitConverter.ToUInt16(  RecordData, 18 ) ;
+		area.EndRow = System.BitConverter.ToInt32(  RecordData, 18 ) ;
 		area.StartColumn = System.BitConverter.ToUInt16( RecordData, 22) ;
 		area.EndColumn = System.BitConverter.ToUInt16( RecordData, 26) ;
 		sorter.cddd( area) ;

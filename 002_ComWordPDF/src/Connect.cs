@@ -31,9 +31,11 @@ namespace ComWordPDF
             try
             {
                 string path = "C:\\ProgramData\\pdfconverter\\OfficeCom\\Word\\customUI.xml";
-                StreamReader sr = new StreamReader(path);
-                string content = sr.ReadToEnd();
-                return content;
+                using (StreamReader sr = new StreamReader(path))
+                {
+                    string content = sr.ReadToEnd();
+                    return content;
+                }
             }
             catch (Exception ex)
             {
@@ -123,7 +125,7 @@ namespace ComWordPDF
                 bool flag = this.Check_Path("C:\\ProgramData\\pdfconverter");
                 // A missing App Paths entry leaves pdfPath empty, so the default install path is
                 // used instead.
-                if (string.IsNullOrEmpty(this.pdfPath.ToString()))
+                if (string.IsNullOrEmpty(Convert.ToString(this.pdfPath)))
                 {
                     pdfPath = "C:\\ProgramData\\pdfconverter\\pdfconverter.exe";
                 }
@@ -147,7 +149,7 @@ namespace ComWordPDF
                         {
                             // Saves first so the copy holds the current content and FullName
                             // points to a file on disk.
-                            if (!wdapp.ActiveDocument.Saved)
+                            if (!wdapp.ActiveDocument.Saved || string.IsNullOrEmpty(wdapp.ActiveDocument.Path))
                             {
                                 wdapp.ActiveDocument.Save();
                             }

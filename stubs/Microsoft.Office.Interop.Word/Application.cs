@@ -103,7 +103,13 @@ namespace Microsoft.Office.Interop.Word
 
         public string Name
         {
-            get { return Path.GetFileName(FullName); }
+            get { return System.IO.Path.GetFileName(FullName); }
+        }
+
+        /// <summary>The folder the document is stored in.</summary>
+        public string Path
+        {
+            get { return System.IO.Path.GetDirectoryName(FullName); }
         }
 
 
@@ -128,20 +134,20 @@ namespace Microsoft.Office.Interop.Word
             ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding,
             ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks)
         {
-            string target = Path.GetFullPath((string)FileName);
-            string sourceExt = Path.GetExtension(FullName).ToLowerInvariant();
-            string targetExt = Path.GetExtension(target).ToLowerInvariant();
+            string target = System.IO.Path.GetFullPath((string)FileName);
+            string sourceExt = System.IO.Path.GetExtension(FullName).ToLowerInvariant();
+            string targetExt = System.IO.Path.GetExtension(target).ToLowerInvariant();
             if (sourceExt == targetExt || targetExt.Length == 0)
             {
                 File.WriteAllBytes(target, _content);
             }
             else
             {
-                string work = Path.Combine(Path.GetTempPath(), "word-standin-" + Guid.NewGuid().ToString("N"));
+                string work = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "word-standin-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(work);
                 try
                 {
-                    string source = Path.Combine(work, "doc" + sourceExt);
+                    string source = System.IO.Path.Combine(work, "doc" + sourceExt);
                     File.WriteAllBytes(source, _content);
                     File.Copy(OfficeStandIn.OfficeTools.Convert(source, targetExt.TrimStart('.'), work), target, true);
                 }
@@ -169,13 +175,13 @@ namespace Microsoft.Office.Interop.Word
             {
                 throw new System.Runtime.InteropServices.COMException("Only PDF export is available.");
             }
-            string work = Path.Combine(Path.GetTempPath(), "word-standin-" + Guid.NewGuid().ToString("N"));
+            string work = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "word-standin-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work);
             try
             {
-                string source = Path.Combine(work, "doc" + Path.GetExtension(FullName).ToLowerInvariant());
+                string source = System.IO.Path.Combine(work, "doc" + System.IO.Path.GetExtension(FullName).ToLowerInvariant());
                 File.WriteAllBytes(source, _content);
-                File.Copy(OfficeStandIn.OfficeTools.Convert(source, "pdf", work), Path.GetFullPath(OutputFileName), true);
+                File.Copy(OfficeStandIn.OfficeTools.Convert(source, "pdf", work), System.IO.Path.GetFullPath(OutputFileName), true);
             }
             finally
             {

@@ -176,7 +176,7 @@ namespace ZenraNor
                             //server port
                             if (sParamValue.LastIndexOf(",") > -1)
                             {
-                                sAzurePort = sParamValue.Substring(sParamValue.LastIndexOf(","));
+                                sAzurePort = sParamValue.Substring(sParamValue.LastIndexOf(",") + 1);
                                 sAzureServer = sParamValue.Substring(0, sParamValue.LastIndexOf(","));
                             }
                             else

@@ -90,11 +90,13 @@ namespace ZenraNor
 
         private static void HandleDT(object sender, EventArgs e)
         {
+            if (StayBusy) return;
+
             if (moDT != null)
             {
                 try
                 {
-                    // The timer fires once: it is stopped and dropped on its first tick.
+                    // The timer is stopped and dropped on its first tick once StayBusy is clear.
                     moDT.Stop();
                 }
                 catch (Exception)

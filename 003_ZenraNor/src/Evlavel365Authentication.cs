@@ -640,6 +640,8 @@ namespace ZenraNor
 					if (rk != null)
 					{
 						rk.SetValue("RK", "False");
+						rk.Dispose();
+						rk = null;
 					}
 					httpWebRequest = null;
 					AzureAuthenticationFailed();
@@ -1805,6 +1807,7 @@ namespace ZenraNor
 																				ProjectData.SetProjectError(ex);
 																				ProjectData.ClearProjectError();
 																			}
+																			rk.Dispose();
 																			uriString = msAzureMaster + "api/Account/SetPINAuthToken";
 																			try
 																			{

@@ -179,6 +179,7 @@ namespace ZenraNor {
             } catch (global::System.Exception ex) {
                 global::Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 global::System.Exception ex3 = ex;
+                (ex as global::System.Net.WebException)?.Response?.Close();
                 req = null;
                 global::Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
                 return;

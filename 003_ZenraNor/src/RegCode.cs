@@ -59,10 +59,12 @@ namespace ZenraNor
                 }
                 catch (Exception)
                 {
+                    regSoftware.Close();
                     return null;
                 }
             }
 
+            regSoftware.Close();
             if (regEvlavel == null) return null;
 
             RegistryKey regProductDir = null;
@@ -83,10 +85,12 @@ namespace ZenraNor
                 }
                 catch (Exception)
                 {
+                    regEvlavel.Close();
                     return null;
                 }
             }
 
+            regEvlavel.Close();
             if (regProductDir == null) return null;
 
             return regProductDir;
@@ -113,6 +117,7 @@ namespace ZenraNor
                         sTemp = Encryption.Encrypt(Guid.NewGuid().ToString());
                         regEvlavel.SetValue("RO", sTemp);
                     }
+                    regEvlavel.Close();
 
                     // The registry always holds the encrypted form, while the cache holds the
                     // decrypted GUID string.

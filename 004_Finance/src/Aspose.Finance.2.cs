@@ -529,7 +529,7 @@ internal sealed class ResourceHeader
         this.Mode = uint.MaxValue;
     }
 
-    internal ResourceHeader(BinaryReader reader)
+    internal ResourceHeader(BinaryReader reader) : this()
     {
         // The entry is a fixed 128-byte record; start is kept so an empty entry can skip to the
         // next record without parsing the rest.

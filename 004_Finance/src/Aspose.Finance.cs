@@ -1510,7 +1510,7 @@ internal sealed class ColorParser
                                 colorNumber = colorNumber * 10 + (chars[position] - '0');
                                 position++;
                             }
-                            if (chars[position] == ']' && colorNumber > 0 && colorNumber < 57)
+                            if (position < end && chars[position] == ']' && colorNumber > 0 && colorNumber < 57)
                             {
                                 // Numbered colours come from the host's source options when they
                                 // are set. Otherwise they come from the fixed indexed palette.

@@ -511,9 +511,9 @@ internal sealed class DocumentLoader
 	{
 		SummaryWriter summaryWriter = new SummaryWriter(archive);
 		summaryWriter.Write();
-		// With zero or one selected entry only the summary is written and the rest of the export
+		// With no selected entry only the summary is written and the rest of the export
 		// is skipped.
-		if (archive.selectedEntries.Count <= 1)
+		if (archive.selectedEntries.Count < 1)
 		{
 			return;
 		}
@@ -1426,7 +1426,11 @@ internal sealed class NumericText
 			return double.Parse(value);
 		}
 		string number = null;
-		// Empty input throws here because value[0] is read after the numeric check fails.
+		if (value.Length == 0)
+		{
+			return null;
+		}
+		// Empty input returns null before value[0] is read.
 		switch (value[0])
 		{
 		case '￥':

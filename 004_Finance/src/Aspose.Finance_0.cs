@@ -241,8 +241,7 @@ internal sealed class CountingStream2 : Stream, IDisposable
         int num1 = this.InnerStream.Read(buffer, offset, num);
         if (num1 > 0)
         {
-            Crc32Calculator counter = this.crc;
-            counter.totalLength = counter.totalLength + (long)num1;
+            this.crc.UpdateBlock(buffer, offset, num1);
         }
         return num1;
     }
@@ -378,7 +377,7 @@ internal sealed class CompoundFile
 
     public CompoundFile(string path)
     {
-        using (Stream fileStream = File.OpenRead(path))
+        Stream fileStream = File.OpenRead(path);
         {
             this.Load(fileStream);
             this.BuildTree();
@@ -633,7 +632,7 @@ internal sealed class CompoundFile
         {
             throw new InvalidOperationException(string.Format(StringTable2.fmp(1901456415), name));
         }
-        return this.ReadChain(entry.Mode, (int)entry.Extra, 512, false);
+        return this.ReadChain(entry.Mode, (int)entry.Extra, (int)entry.Extra, false);
     }
 
     private void BuildTree()
@@ -871,7 +870,7 @@ internal sealed class ElementCatalog : NamedItemCollection
             PropertyEntry item = base[key];
             if (item == null)
             {
-                TypedDefault field = ElementCatalog.FindField(fieldName);
+                TypedDefault field = ElementCatalog.FindField(key);
                 if (field != null)
                 {
                     item = this.AddItem(field.owner, field.index, field.name, field.GetDefaultValue(), false);

@@ -62,7 +62,7 @@ namespace Aspose.Finance.Ofx.Bank
 					this.imageData = new ImageData(child);
 				else if(child.LocalName.Equals("CURRENCY"))
 					this.currency = new Currency(child);
-				else if(child.LocalName.Equals("CURDEF"))
+				else if(child.LocalName.Equals("ORIGCURRENCY") || child.LocalName.Equals("CURDEF"))
 					this.originCurrency = new Currency(child);
 			}
 		}

@@ -62,7 +62,8 @@ namespace Aspose.Finance.Ofx.Bank
 		internal StopCheckNumber(JLS node)
 		{
 			// Most fields are kept as raw text. CHECKSTATUS goes through StatusConverter, and
-			// CORRECTCHECKNUM is read as a Currency into originCurrency.
+			// ORIGCURRENCY, or the CORRECTCHECKNUM the writer emits, is read as a Currency into
+			// originCurrency.
 			foreach (JLS child in node.ChildNodes)
 			{
 				if (child.LocalName.Equals("CHECKNUM"))
@@ -94,10 +95,10 @@ namespace Aspose.Finance.Ofx.Bank
 				{
 					currency = new Currency(child);
 				}
-				else if (child.LocalName.Equals("CORRECTCHECKNUM"))
+				else if (child.LocalName.Equals("ORIGCURRENCY") || child.LocalName.Equals("CORRECTCHECKNUM"))
 				{
-					// The CORRECTCHECKNUM element fills originCurrency, and the writer emits that
-					// field under the same tag, so the pair round-trips.
+					// The ORIGCURRENCY element fills originCurrency; CORRECTCHECKNUM is still read so
+					// output of the writer below round-trips.
 					originCurrency = new Currency(child);
 				}
 			}
@@ -269,7 +270,7 @@ namespace Aspose.Finance.Ofx.Bank
 			}
 			if (originCurrency != null)
 			{
-				// originCurrency goes back out under CORRECTCHECKNUM, matching the parser.
+				// originCurrency goes back out under CORRECTCHECKNUM.
 				originCurrency.WriteCurrencyXml(xmlWrite, "CORRECTCHECKNUM");
 			}
 

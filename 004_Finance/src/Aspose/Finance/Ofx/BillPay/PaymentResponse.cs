@@ -34,7 +34,7 @@ namespace Aspose.Finance.Ofx.BillPay
 			// one wins.
 			foreach (XmlNode node in pNode.ChildNodes) 
 			{ 
-				if (node.LocalName.Equals("ID")) 
+				if (node.LocalName.Equals(Constants.PAYEE_ID)) 
 				{ 
 					PayeeListId = node.InnerText; 
 				} 

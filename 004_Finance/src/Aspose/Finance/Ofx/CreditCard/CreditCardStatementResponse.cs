@@ -139,7 +139,7 @@ namespace Aspose.Finance.Ofx.CreditCard
                     }
                 }
             }
-            else if (childNode.LocalName.Equals("MarketingInformation"))
+            else if (childNode.LocalName.Equals("MarketingInfo") || childNode.LocalName.Equals("MarketingInformation"))
             {
                 mMarketingInformation = childNode.InnerText;
             }
@@ -415,7 +415,7 @@ namespace Aspose.Finance.Ofx.CreditCard
         
         if (mMarketingInformation != null)
         {
-            xmlWriter.WriteElementString("MarketingInformation", mMarketingInformation);
+            xmlWriter.WriteElementString("MarketingInfo", mMarketingInformation);
         }
         xmlWriter.WriteEndElement();
     }

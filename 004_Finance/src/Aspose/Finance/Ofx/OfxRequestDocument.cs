@@ -645,7 +645,7 @@ namespace Aspose.Finance.Ofx
 			}
 			// Each match is a whole "name:value" line; the greedy first group splits at the last
 			// colon on the line. The groups are read by the names "prolog" and "value".
-			MatchCollection matchCollection = Regex.Matches(header, "(.+):(.+)");
+			MatchCollection matchCollection = Regex.Matches(header, "(?<prolog>.+):(?<value>.+)");
 			foreach (Match item in matchCollection)
 			{
 				GroupCollection groups = item.Groups;
@@ -728,7 +728,7 @@ namespace Aspose.Finance.Ofx
 			}
 			// Matches name="value" pairs inside the OFX processing instruction. The groups are
 			// read by name, like the text-header parser.
-			MatchCollection matchCollection = Regex.Matches(header, "(.+)=\"(.+)\"");
+			MatchCollection matchCollection = Regex.Matches(header, "(?<prolog>\\w+)=\"(?<value>[^\"]*)\"");
 			foreach (Match item in matchCollection)
 			{
 				GroupCollection groups = item.Groups;
@@ -760,10 +760,11 @@ namespace Aspose.Finance.Ofx
 		public void Save(string fileName, OfxVersionEnum ofxVersion)
 		{
 			DocumentSetup.gxq();
-			// The writer is closed only on the two handled versions, so any other value leaves the
-			// file created but empty and still open.
-			FileStream fileStream = File.Create(fileName);
-			StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.UTF8);
+			// The writer is closed on every path, so any other value leaves the file created but
+			// empty.
+			using (FileStream fileStream = File.Create(fileName))
+			using (StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.UTF8))
+			{
 			if (ofxVersion == OfxVersionEnum.V2x)
 			{
 				streamWriter.WriteLine(InvariantFormatter.LabelPrefix);
@@ -787,6 +788,7 @@ namespace Aspose.Finance.Ofx
 				streamWriter.Flush();
 				streamWriter.Close();
 				fileStream.Close();
+			}
 			}
 		}
 
@@ -826,8 +828,9 @@ namespace Aspose.Finance.Ofx
 		public void Save(string fileName, SaveOptions saveOptions)
 		{
 			DocumentSetup.gxq(this, saveOptions);
-			FileStream fileStream = File.Create(fileName);
-			StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.UTF8);
+			using (FileStream fileStream = File.Create(fileName))
+			using (StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.UTF8))
+			{
 			if (saveOptions.SaveFormat == SaveFormat.XML)
 			{
 				streamWriter.WriteLine(InvariantFormatter.LabelPrefix);
@@ -848,6 +851,7 @@ namespace Aspose.Finance.Ofx
 				streamWriter.Flush();
 				streamWriter.Close();
 				fileStream.Close();
+			}
 			}
 		}
 
@@ -912,16 +916,15 @@ namespace Aspose.Finance.Ofx
 				headerVersion = "2.11";
 			}
 			SetVersion(OfxVersionEnum.V1x);
-			// The first field is written with no newline before the OFXHEADER value, so both land
-			// on the same line.
-			StringBuilder stringBuilder = new StringBuilder("ENCODING:UTF-8");
+			// The OFXHEADER label is written first, so the saved text starts with it.
+			StringBuilder stringBuilder = new StringBuilder("OFXHEADER:");
 			stringBuilder.Append(ofxHeader).Append('\n');
 			stringBuilder.Append("COMPRESSION:").Append(compression).Append('\n');
-			stringBuilder.Append("DATA:").Append(headerVersion).Append('\n');
-			stringBuilder.Append("VERSION:").Append(security).Append('\n');
-			stringBuilder.Append("OLDFILEUID:").Append(charset).Append('\n');
+			stringBuilder.Append("VERSION:").Append(headerVersion).Append('\n');
+			stringBuilder.Append("SECURITY:").Append(security).Append('\n');
+			stringBuilder.Append("CHARSET:").Append(charset).Append('\n');
 			stringBuilder.Append("NEWFILEUID:").Append(newFileUid).Append('\n');
-			stringBuilder.Append("SECURITY:").Append(oldFileUid).Append('\n');
+			stringBuilder.Append("OLDFILEUID:").Append(oldFileUid).Append('\n');
 			stringBuilder.Append("ENCODING:").Append(encoding).Append('\n');
 			stringBuilder.Append("ENCRYPTION:").Append(encryption).Append('\n');
 			return stringBuilder.ToString();

@@ -746,32 +746,34 @@ namespace Aspose.Finance.Ofx
         public void Save(string fileName, OfxVersionEnum ofxVersion)
         {
             DocumentSetup.CheckSave();
-            var fs = File.Create(fileName);
-            var sw = new StreamWriter(fs, Encoding.UTF8);
-            if (ofxVersion == OfxVersionEnum.V2x)
+            using (var fs = File.Create(fileName))
+            using (var sw = new StreamWriter(fs, Encoding.UTF8))
             {
-                sw.WriteLine(InvariantFormatter.LabelPrefix);
-                sw.WriteLine(this.GetOfxHeaderV2x());
-                sw.WriteLine(this.GetOfxResponseContent());
-                sw.Flush();
-                sw.Close();
-                fs.Close();
-            }
-            else if (ofxVersion == OfxVersionEnum.V1x)
-            {
-                var strContent = this.GetOfxResponseContent();
-                // Every opening and closing tag is uppercased, including any attributes inside the
-                // brackets. Text between tags keeps its case.
-                var strContent1 = System.Text.RegularExpressions.Regex.Replace(strContent, @"<(?:/)?([^>]+)>", a => a.ToString().ToUpper());
-                // Without the multiline option, $ matches only at the end of the text or before a
-                // final newline. So only a trailing run containing "::" is removed, not every such
-                // line.
-                var strContent2 = System.Text.RegularExpressions.Regex.Replace(strContent1, @"[^>]+\:\:[^>]+$", string.Empty);
-                sw.WriteLine(this.GetOfxHeaderV1x());
-                sw.WriteLine(strContent2);
-                sw.Flush();
-                sw.Close();
-                fs.Close();
+                if (ofxVersion == OfxVersionEnum.V2x)
+                {
+                    sw.WriteLine(InvariantFormatter.LabelPrefix);
+                    sw.WriteLine(this.GetOfxHeaderV2x());
+                    sw.WriteLine(this.GetOfxResponseContent());
+                    sw.Flush();
+                    sw.Close();
+                    fs.Close();
+                }
+                else if (ofxVersion == OfxVersionEnum.V1x)
+                {
+                    var strContent = this.GetOfxResponseContent();
+                    // Every opening and closing tag is uppercased, including any attributes inside the
+                    // brackets. Text between tags keeps its case.
+                    var strContent1 = System.Text.RegularExpressions.Regex.Replace(strContent, @"<(?:/)?([^>]+)>", a => a.ToString().ToUpper());
+                    // Without the multiline option, $ matches only at the end of the text or before a
+                    // final newline. So only a trailing run containing "::" is removed, not every such
+                    // line.
+                    var strContent2 = System.Text.RegularExpressions.Regex.Replace(strContent1, @"[^>]+\:\:[^>]+$", string.Empty);
+                    sw.WriteLine(this.GetOfxHeaderV1x());
+                    sw.WriteLine(strContent2);
+                    sw.Flush();
+                    sw.Close();
+                    fs.Close();
+                }
             }
         }
 
@@ -828,26 +830,30 @@ namespace Aspose.Finance.Ofx
             if (saveOptions.SaveFormat == SaveFormat.XML)
             {
                 fs = File.Create(fileName);
-                sw = new StreamWriter(fs, Encoding.UTF8);
-                sw.WriteLine(InvariantFormatter.LabelPrefix);
-                sw.WriteLine(this.GetOfxHeaderV2x());
-                sw.WriteLine(this.GetOfxResponseContent());
-                sw.Flush();
-                sw.Close();
-                fs.Close();
+                using (sw = new StreamWriter(fs, Encoding.UTF8))
+                {
+                    sw.WriteLine(InvariantFormatter.LabelPrefix);
+                    sw.WriteLine(this.GetOfxHeaderV2x());
+                    sw.WriteLine(this.GetOfxResponseContent());
+                    sw.Flush();
+                    sw.Close();
+                    fs.Close();
+                }
             }
             else if (saveOptions.SaveFormat == SaveFormat.SGML)
             {
                 fs = File.Create(fileName);
-                sw = new StreamWriter(fs, Encoding.UTF8);
-                var strContent = this.GetOfxResponseContent();
-                var strContent1 = System.Text.RegularExpressions.Regex.Replace(strContent, @"<(?:/)?([^>]+)>", a => a.ToString().ToUpper());
-                var strContent2 = System.Text.RegularExpressions.Regex.Replace(strContent1, @"[^>]+\:\:[^>]+$", string.Empty);
-                sw.WriteLine(this.GetOfxHeaderV1x());
-                sw.WriteLine(strContent2);
-                sw.Flush();
-                sw.Close();
-                fs.Close();
+                using (sw = new StreamWriter(fs, Encoding.UTF8))
+                {
+                    var strContent = this.GetOfxResponseContent();
+                    var strContent1 = System.Text.RegularExpressions.Regex.Replace(strContent, @"<(?:/)?([^>]+)>", a => a.ToString().ToUpper());
+                    var strContent2 = System.Text.RegularExpressions.Regex.Replace(strContent1, @"[^>]+\:\:[^>]+$", string.Empty);
+                    sw.WriteLine(this.GetOfxHeaderV1x());
+                    sw.WriteLine(strContent2);
+                    sw.Flush();
+                    sw.Close();
+                    fs.Close();
+                }
             }
             else if (saveOptions.SaveFormat == SaveFormat.XLSX)
             {
@@ -856,31 +862,43 @@ namespace Aspose.Finance.Ofx
                 // stream, and the temporary file is deleted afterwards.
                 var tempfile = Path.GetTempFileName();
                 fs = File.Create(tempfile);
-                sw = new StreamWriter(fs, Encoding.UTF8);
-                sw.WriteLine(InvariantFormatter.LabelPrefix);
-                sw.WriteLine(this.GetOfxHeaderV2x());
-                sw.WriteLine(this.GetOfxResponseContent());
-                sw.Flush();
-                fs.Seek(0, SeekOrigin.Begin);
-                // The same writer is passed on so the converter can read its base stream from the
-                // rewound position.
-                this.OfxToExcel(sw, fileName);
-                fs.Close();
-                File.Delete(tempfile);
+                try
+                {
+                    sw = new StreamWriter(fs, Encoding.UTF8);
+                    sw.WriteLine(InvariantFormatter.LabelPrefix);
+                    sw.WriteLine(this.GetOfxHeaderV2x());
+                    sw.WriteLine(this.GetOfxResponseContent());
+                    sw.Flush();
+                    fs.Seek(0, SeekOrigin.Begin);
+                    // The same writer is passed on so the converter can read its base stream from the
+                    // rewound position.
+                    this.OfxToExcel(sw, fileName);
+                }
+                finally
+                {
+                    fs.Close();
+                    File.Delete(tempfile);
+                }
             }
             else if (saveOptions.SaveFormat == SaveFormat.CSV)
             {
                 var tempfile = Path.GetTempFileName();
                 fs = File.Create(tempfile);
-                sw = new StreamWriter(fs, Encoding.UTF8);
-                sw.WriteLine(InvariantFormatter.LabelPrefix);
-                sw.WriteLine(this.GetOfxHeaderV2x());
-                sw.WriteLine(this.GetOfxResponseContent());
-                sw.Flush();
-                fs.Seek(0, SeekOrigin.Begin);
-                this.OfxToCsv(sw, fileName);
-                fs.Close();
-                File.Delete(tempfile);
+                try
+                {
+                    sw = new StreamWriter(fs, Encoding.UTF8);
+                    sw.WriteLine(InvariantFormatter.LabelPrefix);
+                    sw.WriteLine(this.GetOfxHeaderV2x());
+                    sw.WriteLine(this.GetOfxResponseContent());
+                    sw.Flush();
+                    fs.Seek(0, SeekOrigin.Begin);
+                    this.OfxToCsv(sw, fileName);
+                }
+                finally
+                {
+                    fs.Close();
+                    File.Delete(tempfile);
+                }
             }
         }
 
@@ -989,21 +1007,24 @@ namespace Aspose.Finance.Ofx
             var sheet = sheets[sheets.GetActiveIndex()];
 
             var sr = sw.BaseStream;
-            var fsExcel = new FileStream(fileName, FileMode.Create, FileAccess.Write);
-            var sourceText = new StreamReader(sr);
-            var doc = new XmlDocument();
-            doc.Load(sourceText);
-            GenerateExcelSheet(doc.DocumentElement, sheet);
-            session.SaveToStream(fsExcel, new ActiveOptions());
+            using (var fsExcel = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+            {
+                var sourceText = new StreamReader(sr);
+                var doc = new XmlDocument();
+                doc.Load(sourceText);
+                GenerateExcelSheet(doc.DocumentElement, sheet);
+                session.SaveToStream(fsExcel, new ActiveOptions());
 
-            sourceText.Close();
-            fsExcel.Close();
+                sourceText.Close();
+                fsExcel.Close();
+            }
         }
 
         private void OfxToCsv(StreamWriter sw, string fileName)
         {
             var sr = sw.BaseStream;
-            var fsExcel = new FileStream(fileName, FileMode.Create, FileAccess.Write);
+            using (var fsExcel = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+            {
             var sourceText = new StreamReader(sr);
             var doc = new XmlDocument();
             doc.Load(sourceText);
@@ -1011,9 +1032,9 @@ namespace Aspose.Finance.Ofx
             var sw1 = new StreamWriter(fsExcel, Encoding.UTF8);
             sw1.WriteLine(
                           "ACCTID,SRVRTID,ACCTTYPE,BANKID,AccountBalance,DTASOF,BALAMT,NAME,DTPOSTED,TRNTYPE,TRNAMT,FITID,CHECKNUM,MEMO");
-            // Only STMTRS elements that are direct children of the root are selected. Each one
+            // STMTRS elements at any depth below the root are selected. Each one
             // produces one comma-separated line. Values are joined as they are, with no quoting.
-            var records = recordsNode.SelectNodes(@"STMTRS");
+            var records = recordsNode.SelectNodes(@"//STMTRS");
             foreach (XmlNode record in records)
             {
                 var acct = string.Empty;
@@ -1048,11 +1069,12 @@ namespace Aspose.Finance.Ofx
                 {
                     balamt = record.SelectSingleNode(@"AVAILBAL/BALAMT").InnerText;
                 }
-                sw1.WriteLine(bankid + "," + acct + "," + actype + "," + avalbal + "," + dtasto + "," + balamt);
+                sw1.WriteLine(acct + ",," + actype + "," + bankid + "," + avalbal + "," + dtasto + "," + balamt + ",,,,,,,");
             }
             sw1.Flush();
             sw1.Close();
             fsExcel.Close();
+            }
         }
 
         /// <summary>

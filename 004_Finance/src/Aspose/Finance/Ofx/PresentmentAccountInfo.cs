@@ -70,7 +70,7 @@ namespace Aspose.Finance.Ofx {
 			{
 				presentmentAccountFrom.WriteXml(writer, StringTable2.fmp(1901592248));
 			}
-			writer.WriteElementString(StringTable2.fmp(1901589797), Enum.GetName(typeof(ServiceStatusEnum), serviceStatus));
+			writer.WriteElementString(StringTable2.fmp(1901589797), Enum.GetName(typeof(ServiceStatus2Enum), serviceStatus));
 			if (reason != null)
 			{
 				writer.WriteElementString(StringTable2.fmp(1901561386), reason);

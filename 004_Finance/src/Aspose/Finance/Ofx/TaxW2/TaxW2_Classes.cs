@@ -447,6 +447,22 @@ namespace Aspose.Finance.Ofx.TaxW2
             {
                 xmlOut.WriteElementString("STATUTORY", InvariantFormatter.ToInvariantString(statutory));
             }
+            if (isSetRetirementPlan)
+            {
+                xmlOut.WriteElementString("RETPLAN", InvariantFormatter.ToInvariantString(retirementPlan));
+            }
+            if (isSetThirdPartySickPay)
+            {
+                xmlOut.WriteElementString("THIRTYSICK", InvariantFormatter.ToInvariantString(thirdPartySickPay));
+            }
+            if (isSetDeceased)
+            {
+                xmlOut.WriteElementString("DECEASED", InvariantFormatter.ToInvariantString(deceased));
+            }
+            if (isSetPensionPlan)
+            {
+                xmlOut.WriteElementString("PENSIONPLANEXEMPT", InvariantFormatter.ToInvariantString(pensionPlan));
+            }
             if ((stateInfos != null) && (stateInfos.Count > 0))
             {
                 foreach (var stateInfo in stateInfos)
@@ -905,6 +921,10 @@ namespace Aspose.Finance.Ofx.TaxW2
             if (isSetThirdPartySickPay)
             {
                 xmlOut.WriteElementString("THIRDPARTYSICKPAY", InvariantFormatter.ToInvariantString(thirdPartySickPay));
+            }
+            if (isSetPensionPlan)
+            {
+                xmlOut.WriteElementString("PENSIONPLANEXEMPT", InvariantFormatter.ToInvariantString(pensionPlan));
             }
             if ((stateInfos != null) && (stateInfos.Count > 0))
             {

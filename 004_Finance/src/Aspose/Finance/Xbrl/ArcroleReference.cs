@@ -21,6 +21,7 @@ namespace Aspose.Finance.Xbrl
         {
             // Href is computed from the type's schema reference and id; it stays null when either
             // is empty.
+            _arcroleType = arcroleType;
             Href = arcroleType.MakeHref();
             _arcroleUri = arcroleType.ArcroleUri;
         }

@@ -637,10 +637,9 @@ namespace Aspose.Finance.Xbrl.Dom
                 {
                     CharacterData data = (CharacterData)child;
                     Node dataParent = data.ParentNode;
-                    // (flags | RAW_TEXT) == RAW_TEXT holds only when the parent's flags are 0 or
-                    // exactly RAW_TEXT. Any other bit set on the parent causes the text to be
-                    // escaped.
-                    if (dataParent != null && (dataParent.GetFlags() | Node.RAW_TEXT) == Node.RAW_TEXT)
+                    // Text is written raw only when the parent has the RAW_TEXT bit set; otherwise
+                    // it is escaped.
+                    if (dataParent != null && (dataParent.GetFlags() & Node.RAW_TEXT) == Node.RAW_TEXT)
                     {
                         w.Write(formatter.FormatCharacterData(data));
                     }
@@ -658,11 +657,11 @@ namespace Aspose.Finance.Xbrl.Dom
                 {
                     Element element = (Element)child;
                     int elementProperties = element.GetFlags();
-                    bool isEmpty = (elementProperties | Node.IS_EMPTY) == Node.IS_EMPTY;
+                    bool isEmpty = (elementProperties & Node.IS_EMPTY) == Node.IS_EMPTY;
                     w.Write(formatter.FormatElementOpenTag(element, isEmpty));
                     // When the element preserves whitespace and its first text begins with a
                     // newline, one extra newline is written after the open tag.
-                    if (!isEmpty && (elementProperties | Node.PRESERVE_WS) == Node.PRESERVE_WS && element.FirstChild is Text)
+                    if (!isEmpty && (elementProperties & Node.PRESERVE_WS) == Node.PRESERVE_WS && element.FirstChild is Text)
                     {
                         Text firstChild = (Text)element.FirstChild;
                         if (StringUtil.HasCharAt(firstChild.Data, '\n', 0))
@@ -686,7 +685,7 @@ namespace Aspose.Finance.Xbrl.Dom
                     Element pl = child.ParentNode as Element;
                     while (!object.ReferenceEquals(pl, parentElem))
                     {
-                        w.Write(formatter.FormatElementStartTag(pl, (pl.GetFlags() | Node.IS_EMPTY) == Node.IS_EMPTY));
+                        w.Write(formatter.FormatElementStartTag(pl, (pl.GetFlags() & Node.IS_EMPTY) == Node.IS_EMPTY));
                         pl = pl.NextSibling == null ? pl.ParentNode as Element : parentElem;
                     }
                 }

@@ -250,21 +250,26 @@ namespace Aspose.Finance.Xbrl.Dom
 		}
 		
 		/// <summary>
-		/// The check ignores order. Counts must be equal, and each attribute in map1 needs one in
-		/// map2 with an equal hash code.
+		/// The check ignores order. Counts must be equal, and each attribute in map1 needs its own
+		/// equal attribute in map2.
 		/// </summary>
 		internal static bool HaveSameAttributes(NamedNodeMap map1, NamedNodeMap map2)
 		{
 			if(map1.Length == map2.Length)
 			{
+				bool[] used = new bool[map2.Length];
 				foreach(Attr attr1 in map1)
 				{
 					bool found = false;
-					foreach(Attr attr2 in map2)
+					for(int j = 0; j < map2.Length; j++)
 					{
-						found = attr1.GetHashCode() == attr2.GetHashCode();
+						Attr attr2 = map2[j];
+						// Attr does not override Equals, so the fields are compared here.
+						found = !used[j] && attr1.GetHashCode() == attr2.GetHashCode() && attr1.LocalName == attr2.LocalName
+							&& attr1.Prefix == attr2.Prefix && attr1.Value == attr2.Value && attr1.NamespaceUri == attr2.NamespaceUri;
 						if(found)
 						{
+							used[j] = true;
 							break;
 						}
 					}

@@ -33,10 +33,12 @@ namespace Aspose.Finance.Xbrl
 		/// <param name="concept">The concept.</param>
 		public Item(Concept concept) 
 		{
-			// The concept is dereferenced here before the null check below, so a null concept
-			// fails on this line.
-			String prefix = concept.GetSchemaRef().GetSchemaRefCollection().GetOrAddNamespacePrefix(concept.NamespaceUri);
-			Name = new QualifiedName(concept.Name, prefix, concept.NamespaceUri);
+			// The name is built only when the concept and its schema reference are present.
+			if(concept != null && concept.GetSchemaRef() != null)
+			{
+				String prefix = concept.GetSchemaRef().GetSchemaRefCollection().GetOrAddNamespacePrefix(concept.NamespaceUri);
+				Name = new QualifiedName(concept.Name, prefix, concept.NamespaceUri);
+			}
 
 			this.schemaConcept = concept;
             
@@ -151,11 +153,12 @@ namespace Aspose.Finance.Xbrl
 					}
 				}
 
-				// Nil counts only when the attribute is in the expected namespace; its value is
-				// not read, so any value sets the flag.
+				// Nil counts only when the attribute is in the expected namespace; only a true
+				// value sets the flag.
 				if(xmlattribute.NamespaceURI.Equals(XbrlNames2.XbrlToken66) && xmlattribute.LocalName.Equals(StringTable2.fmp(1901477131)))
 				{
-					nilSpecified = true;
+					string nilValue = xmlattribute.Value.Trim();
+					nilSpecified = nilValue == "true" || nilValue == "1";
 				}
 			}
 		}

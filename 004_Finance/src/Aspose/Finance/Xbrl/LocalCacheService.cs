@@ -133,11 +133,17 @@ namespace Aspose.Finance.Xbrl
                 // The whole response is buffered before the write lock is taken, so the network is
                 // never held under the lock.
                 HttpWebResponse hwr = (HttpWebResponse)wr.GetResponse();
-                Stream httpStream = hwr.GetResponseStream();
                 MemoryStream ms = new MemoryStream();
+                try
+                {
+                    Stream httpStream = hwr.GetResponseStream();
 
-                LocalCacheService.CopyStream(httpStream, ms);
-                hwr.Close();
+                    LocalCacheService.CopyStream(httpStream, ms);
+                }
+                finally
+                {
+                    hwr.Close();
+                }
 
                 // Write output to local cache file
                 ReaderWriterLock rwl = GetLockForPath(filepath);
@@ -228,12 +234,18 @@ namespace Aspose.Finance.Xbrl
                 wr.UserAgent = StringTable2.fmp(1901476982);
 
                 HttpWebResponse hwr = (HttpWebResponse)wr.GetResponse();
-                Stream httpStream = hwr.GetResponseStream();
-                resStream = new MemoryStream();
+                try
+                {
+                    Stream httpStream = hwr.GetResponseStream();
+                    resStream = new MemoryStream();
 
-                LocalCacheService.CopyStream(httpStream, resStream);
-                resStream.Seek(0, SeekOrigin.Begin);
-                hwr.Close();
+                    LocalCacheService.CopyStream(httpStream, resStream);
+                    resStream.Seek(0, SeekOrigin.Begin);
+                }
+                finally
+                {
+                    hwr.Close();
+                }
 				
 
                 return resStream;
@@ -249,7 +261,7 @@ namespace Aspose.Finance.Xbrl
 
                 // Local files are opened for reading through FileMode.Open and throw if the file
                 // is missing.
-                resStream = new FileStream(uriString, FileMode.Open);
+                resStream = new FileStream(uriString, FileMode.Open, FileAccess.Read, FileShare.Read);
             }
             return resStream;
         }

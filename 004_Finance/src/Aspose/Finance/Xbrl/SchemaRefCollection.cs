@@ -107,11 +107,10 @@ namespace Aspose.Finance.Xbrl
 			{
 				return schemaRefs[index];
 			}
-			// Insert shifts later items instead of replacing the item at this index, so Count
-			// grows by one on every set.
+			// Replaces the item at this index, so Count does not change on a set.
 			internal set
 			{
-				schemaRefs.Insert(index, value);
+				schemaRefs[index] = value;
 			}
 		}
 

@@ -29,8 +29,8 @@ namespace Aspose.Finance.Xbrl
 		}
 
 		/// <summary>
-		/// Reads the attributes of a DOM element by local name. Show is not read on this path, and
-		/// attributes that are not recognized are ignored.
+		/// Reads the attributes of a DOM element by local name. Attributes that are not recognized
+		/// are ignored.
 		/// </summary>
 		internal SimpleLink(Element element) 
 		{
@@ -52,6 +52,10 @@ namespace Aspose.Finance.Xbrl
 				else if (attribute.LocalName.Equals(StringTable2.fmp(1901571155)))
 				{
 					title = attribute.Value;
+				}
+				else if (attribute.LocalName.Equals(StringTable2.fmp(1901571167)))
+				{
+					show = attribute.Value;
 				}
 				else if (attribute.LocalName.Equals(StringTable2.fmp(1901571144)))
 				{

@@ -112,7 +112,7 @@ namespace Aspose.Finance.Xbrl
 
 		/// <summary>
 		/// Namespace declarations on the unit and on its measures are added to the instance map.
-		/// Dictionary.Add throws on a prefix that is already present, even if it has the same URI.
+		/// A prefix that is already present keeps its first URI, as in the root declarations.
 		/// </summary>
 		internal Unit(XmlNode node, XbrlInstance instance)
 		{
@@ -132,7 +132,7 @@ namespace Aspose.Finance.Xbrl
 			//Filling of prefix dictioanry
 			foreach (XmlAttribute attribute in node.Attributes)
 			{
-				if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)))
+				if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)) && !instance.NamespaceMap().ContainsKey(attribute.LocalName))
 				{
 					instance.NamespaceMap().Add(attribute.LocalName, attribute.Value);
 				}
@@ -151,7 +151,7 @@ namespace Aspose.Finance.Xbrl
 					//collect namespace informations from measure attributes
 					foreach (XmlAttribute attribute in childNode.Attributes)
 					{
-						if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)))
+						if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)) && !instance.NamespaceMap().ContainsKey(attribute.LocalName))
 						{
 							instance.NamespaceMap().Add(attribute.LocalName, attribute.Value);
 						}
@@ -265,7 +265,7 @@ namespace Aspose.Finance.Xbrl
 					{
 						foreach (Attr attribute in childElement.Attributes)
 						{
-							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)))
+							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)) && !namespaceMap.ContainsKey(attribute.LocalName))
 							{
 								namespaceMap.Add(attribute.LocalName, attribute.Value);
 							}
@@ -288,7 +288,7 @@ namespace Aspose.Finance.Xbrl
 					{
 						foreach (XmlAttribute attribute in childNode.Attributes)
 						{
-							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)))
+							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)) && !namespaceMap.ContainsKey(attribute.LocalName))
 							{
 								namespaceMap.Add(attribute.LocalName, attribute.Value);
 							}
@@ -311,7 +311,7 @@ namespace Aspose.Finance.Xbrl
 					{
 						foreach (Attr attribute in childElement.Attributes)
 						{
-							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)))
+							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)) && !namespaceMap.ContainsKey(attribute.LocalName))
 							{
 								namespaceMap.Add(attribute.LocalName, attribute.Value);
 							}
@@ -334,7 +334,7 @@ namespace Aspose.Finance.Xbrl
 					{
 						foreach (XmlAttribute attribute in childNode.Attributes)
 						{
-							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)))
+							if (attribute.Prefix.Equals(StringTable2.fmp(1901549226)) && !namespaceMap.ContainsKey(attribute.LocalName))
 							{
 								namespaceMap.Add(attribute.LocalName, attribute.Value);
 							}

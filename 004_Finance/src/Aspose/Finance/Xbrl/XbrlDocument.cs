@@ -193,7 +193,7 @@ namespace Aspose.Finance.Xbrl
             // For a root path such as "C:\", Path.GetDirectoryName returns null, and no separator
             // is appended.
             this.outputPath = Path.GetDirectoryName(fileName);
-            if (this.outputPath != null)
+            if (!string.IsNullOrEmpty(this.outputPath))
             {
                 // Appending a trailing separator lets callers join a relative name directly, for
                 // example "dir" plus "a.xsd" gives "dir\a.xsd".
@@ -249,7 +249,7 @@ namespace Aspose.Finance.Xbrl
             {
                 // Uses the directory of the output file with a trailing separator, the same form
                 // BaseDirectory uses.
-                var destinationFolder = Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar;
+                var destinationFolder = string.IsNullOrEmpty(Path.GetDirectoryName(fileName)) ? string.Empty : Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar;
                 this.CustomPackageSave(destinationFolder, saveOptions);
             }
 
@@ -259,6 +259,7 @@ namespace Aspose.Finance.Xbrl
                 // For the HTML and PDF report formats the exporter is given the file name and
                 // writes the output itself, so no stream is created here.
                 var htmlConverter = new XbrlExporter(this, fileName, CellValueKind.Html);
+                htmlConverter.Options = saveOptions;
                 htmlConverter.Export();
                 return;
             }
@@ -266,6 +267,7 @@ namespace Aspose.Finance.Xbrl
             if (saveOptions.SaveFormat == SaveFormat.SEC_PDF_REPORT)
             {
                 var pdfConverter = new XbrlExporter(this, fileName, CellValueKind.Pdf);
+                pdfConverter.Options = saveOptions;
                 pdfConverter.Export();
                 return;
             }

@@ -69,7 +69,7 @@ namespace Aspose.Finance.Xbrl
         }
 
         /// <summary>
-        /// Gets the instance at the specified index, or inserts one there.
+        /// Gets the instance at the specified index, or replaces the one there.
         /// </summary>
         public XbrlInstance this[int index]
         {
@@ -79,9 +79,9 @@ namespace Aspose.Finance.Xbrl
             }
             set
             {
-                // The setter inserts at the index instead of replacing, so the count grows by one
-                // and later items shift right.
-                list.Insert(index, value);
+                // The setter replaces the instance at the index, so the count stays the same
+                // and later items keep their positions.
+                list[index] = value;
             }
         }
 

@@ -111,7 +111,10 @@ internal sealed class BorderFormat
                 return;
         }
         Cell2 owner = borders.GetOwner();
-        owner.SetChangeMask(owner.GetChangeMask() | flag);
+        if (owner != null)
+        {
+            owner.SetChangeMask(owner.GetChangeMask() | flag);
+        }
     }
 
     internal void CopyFrom(BorderFormat other)

@@ -47,7 +47,7 @@ internal sealed class ByteStreamTracker
             mask[i] = (byte)(data[i] & 0x80u);
             mask[i] = (byte)(mask[i] | 2u);
         }
-        return (mask[0] & 8) == 8;
+        return mask.Length > 0 && (mask[0] & 8) == 8;
     }
 
     internal bool AppendEncodedText(byte[] bytes, string text)

@@ -94,9 +94,10 @@ internal sealed class Cell {
         }
         this.SetObject(entry.GetValue());
         if (applyFormat) {
-            // The parsed format goes on a fresh style. That style is not registered here.
+            // The parsed format goes on a fresh style, which is then registered for this cell.
             Cell2 style = NewFormula();
             style.SetFormula(entry.GetFormat());
+            AttachFormula(style);
         }
     }
     public void SetTextOrFormula(string text, bool parse) {
@@ -229,10 +230,9 @@ internal sealed class Cell {
             this.SetInt(ValueConverter2.UIntToInt((uint)data));
             return;
         case System.TypeCode.UInt64:
-            // The UInt64 branch uses the same 2^29 - 1 cutoff as UInt32. The cast to long happens
-            // only after the unsigned comparison has been set up, so very large ulong values
-            // compare as negative here. Those values fall through to the int conversion path.
-            if ((long)(ulong)data > 536870911L) {
+            // The UInt64 branch uses the same 2^29 - 1 cutoff as UInt32. The comparison is done
+            // unsigned, so very large ulong values are also stored as double.
+            if ((ulong)data > 536870911UL) {
                 this.SetNumber((double)(ulong)data);
                 return;
             }
@@ -1250,6 +1250,7 @@ internal sealed class Cell {
                 return;
             }
         } else {
+            ClearValue();
             SegmentedRecord record = new SegmentedRecord(text, (byte[])null);
             record.SetSegments(tokens);
             worksheet.GetOwner().AddEntry(record);

@@ -105,7 +105,7 @@ internal sealed class CellContext
         if (cachedTotalWeight < 0.0)
         {
             cachedTotalWeight = 0.0;
-            int end = renderer.GetStartIndex() + ColumnSpan;
+            int end = renderer.GetStartIndex() + RowSpan;
             for (int i = renderer.GetStartIndex(); i < end; i++)
             {
                 cachedTotalWeight += planner.aff().CellTable().GetRowHeightPoints(i);

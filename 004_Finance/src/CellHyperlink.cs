@@ -119,6 +119,8 @@ internal sealed class CellHyperlink
 	/// </summary>
 	internal void ApplyLinkAddress(string value)
 	{
+		linkAddress = value;
+
 		Cell2 link;
 		Cell cell;
 		Worksheet2 sheet;
@@ -204,10 +206,10 @@ internal sealed class CellHyperlink
 			return 1;
 		}
 
-		// Only a single letter or digit before "://" matches, and those addresses are also counted
+		// One or more letters or digits before "://" match, and those addresses are also counted
 		// as scheme addresses.
 		System.Text.RegularExpressions.Match mtch =
-			System.Text.RegularExpressions.Regex.Match(sLocal, "^[a-z0-9]://", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			System.Text.RegularExpressions.Regex.Match(sLocal, "^[a-z0-9]+://", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 		if (mtch.Success)
 			return 0;
 

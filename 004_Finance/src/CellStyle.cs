@@ -583,13 +583,19 @@ internal sealed class CellStyle
         }
         if (other.HasChanged((ChangeKind)12))
         {
-            // Width passes through whole characters, so fractional widths are truncated and a
-            // stored 0 throws.
-            SetWidthChars(other.GetWidthChars());
+            // The stored width is copied as is, so fractional widths are kept.
+            SetWidthStored(other.GetWidthRaw());
         }
         if (other.HasChanged((ChangeKind)16))
         {
-            ColorInfo.CopyFrom(other.ColorInfo);
+            if ((object)Sheet != (object)other.Sheet && other.ColorInfo.GetKind() == (ColorKind)3)
+            {
+                ColorInfo.SetKind((ColorKind)2, other.ColorInfo.ResolveArgb(other.Sheet.GetWorkbook()));
+            }
+            else
+            {
+                ColorInfo.CopyFrom(other.ColorInfo);
+            }
             MarkChanged((ChangeKind)16);
         }
         if (other.HasChanged((ChangeKind)18))

@@ -397,7 +397,7 @@ internal sealed class MemoryBuffer : CustomStream, IDisposable
                 throw new ArgumentException();
             }
         }
-        return (long)position;
+        return (long)(position - origin);
     }
     /// <summary>
     /// Sets the length relative to origin. Growing exposes zeros: a fresh array from EnsureCapacity
@@ -1185,8 +1185,8 @@ internal sealed class SummaryWriter
         text = catalog.Role();
         if (text.Length > 0)
         {
-            // Role is written without XML escaping, unlike the other text properties.
-            writer.ebg(StringTable2.fmp(1901513713) + text + StringTable2.fmp(1901513700));
+            // Role is XML-escaped like the other text properties.
+            writer.ebg(StringTable2.fmp(1901513713) + TextEscaper.EscapeXml(text) + StringTable2.fmp(1901513700));
         }
         text = catalog.Definition();
         if (text.Length > 0)
@@ -1240,14 +1240,14 @@ internal sealed class SummaryWriter
         writer.ebg(StringTable2.fmp(1901513169) + NumberFormatter.eex(visibleCount) + StringTable2.fmp(1901513157));
         writer.ebj();
         writer.ebg(StringTable2.fmp(1901513165));
-        // The tab list stops at the first hidden sheet in the selection.
+        // Hidden sheets in the selection are left out of the tab list.
         for (int j = 0; j < session.selectedEntries.Count; j++)
         {
             Worksheet2 current = (Worksheet2)session.selectedEntries[j];
             if (!current.IsVisible())
             {
-                // Sheets after a hidden one are left out of the list even if visible.
-                break;
+                // Only this hidden sheet is skipped. Later visible sheets are still listed.
+                continue;
             }
             writer.ebg(string.Concat(new string[]
             {
@@ -1407,7 +1407,7 @@ internal sealed class OffsetStream : Stream, IDisposable
     {
         get
         {
-            return inner.Length;
+            return inner.Length - this.startOffset;
         }
     }
     public override long Position

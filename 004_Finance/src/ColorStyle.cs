@@ -632,7 +632,7 @@ internal sealed class ColorStyle
             return;
         }
         // Rounds half up when scaling; for example, 0.123456 is stored as 12346.
-        this.GetOrCreateAdjustments().nie(AdjustmentType.Tint, (int)(tint * 100000 + 0.5));
+        this.GetOrCreateAdjustments().nie(AdjustmentType.Tint, (int)System.Math.Floor(tint * 100000 + 0.5));
     }
 
     /// <summary>

@@ -59,9 +59,9 @@ internal sealed partial class CompressionStream2 : Stream
 			// The loop stops once all input has been consumed and the output buffer was not
 			// filled.
 			done = (this.zStream.AvailIn == 0 && this.zStream.AvailOut != 0);
-			if (this.format == WrapperFormat.GZip && !this.IsInflateMode())
+			if (this.format == WrapperFormat.GZip && this.IsInflateMode())
 			{
-				// When compressing gzip the loop stops at 8 bytes of input left instead of 0.
+				// When decompressing gzip the loop stops at 8 bytes of input left instead of 0.
 				done = (this.zStream.AvailIn == 8 && this.zStream.AvailOut != 0);
 			}
 		}
@@ -135,8 +135,8 @@ internal sealed partial class CompressionStream2 : Stream
 		{
 			return 0;
 		}
-		// Once input is exhausted during inflation, every further read returns 0.
-		if (this.endOfInput && this.IsInflateMode())
+		// Once input is exhausted during deflation, every further read returns 0.
+		if (this.endOfInput && !this.IsInflateMode())
 		{
 			return 0;
 		}
@@ -193,11 +193,11 @@ internal sealed partial class CompressionStream2 : Stream
 		while (this.zStream.AvailOut > 0 && !this.endOfInput && num == 0);
 		if (this.zStream.AvailOut > 0)
 		{
-			if (this.endOfInput && this.IsInflateMode())
+			if (this.endOfInput && !this.IsInflateMode())
 			{
 				// At end of input, a final Finish pass flushes out data still held inside the
-				// inflater.
-				num = this.zStream.Inflate(FlushMode.Finish);
+				// deflater.
+				num = this.zStream.Deflate(FlushMode.Finish);
 				if (num != 0 && num != 1)
 				{
 					throw new ReportFormatException(string.Format(StringTable2.GetString(1901461203), num, this.zStream.Message));

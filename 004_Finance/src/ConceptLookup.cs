@@ -69,6 +69,17 @@ internal sealed class ConceptLookup
         // Takes the bounds width, rounds it half up and adds one pixel: 37.4 gives 38 and 37.6
         // gives 39.
         int width = (int)(sfRegion[0].GetBounds(graphics).Width + .5) + 1;
+        sf.Dispose();
+        foreach (Region region in sfRegion)
+        {
+            region.Dispose();
+        }
+
+        if (font != defaultFont)
+        {
+            font.Dispose();
+        }
+
         textLengths[key] = width;
         return width;
     }

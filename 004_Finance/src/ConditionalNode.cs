@@ -415,7 +415,7 @@ internal sealed class ConditionalNode : FormatterBase
                 builder2.Append((int) ((numVal * Math.Pow(10.0, (double) (TotalLength - 2))) + 0.5));
                 // A carry that adds a digit drops one leading zero. When num6 is 1 it drops the
                 // "0." instead, so 0.9999999999 at width 11 becomes "1".
-                if ((builder2.Length - length) > (TotalLength - 2))
+                if ((builder2.Length - length) > ((TotalLength - 1) - num6))
                 {
                     if (num6 > 1)
                     {

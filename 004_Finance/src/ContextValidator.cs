@@ -75,6 +75,10 @@ internal sealed class ContextValidator : XbrlDocumentAdapter
 		// Only Duration and Instant periods are checked; any other period type adds no error here.
 		// A missing date is detected by DateTime.MinValue, so a period whose real date is MinValue
 		// is reported as missing.
+		if (context.Period == null)
+		{
+			return;
+		}
 		if (context.Period.PeriodType == ContextPeriodType.Duration)
 		{
 			// At most one duration error is raised per context: a missing start hides a missing

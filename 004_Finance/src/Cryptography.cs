@@ -80,7 +80,7 @@ internal sealed class ModuleDumper
 			writer.WriteLine(StringTable2.GetString(1901523979) + NumberFormatter.Format(num));
 			writer.WriteLine(StringTable2.GetString(1901524042));
 			WriteFont(writer, style, true);
-			writer.Write(StringTable2.GetString(1901538252));
+			writer.WriteLine(StringTable2.GetString(1901538252));
 		}
 	}
 

@@ -47,10 +47,10 @@ internal sealed class CultureLookup
 	/// </summary>
 	private int FindLocaleId(string name)
 	{
-		// The key is lowered with the current culture before lookup, so any name stored in
+		// The key is lowered with the invariant culture before lookup, so any name stored in
 		// localeIds with uppercase letters can never be found. A null name throws here rather than
 		// returning -1.
-		object value = localeIds[name.ToLower()];
+		object value = localeIds[name.ToLowerInvariant()];
 		// Hashtable returns null for a missing key instead of throwing, which is what turns an
 		// unknown name into -1.
 		if (value == null)

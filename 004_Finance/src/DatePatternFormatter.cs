@@ -191,10 +191,13 @@ previousCharacterIsLetter = false;
 fillPending = true;
 buffer.Append(chars[offset]);
 // Fill and pad always consume the following character too; a marker at the very end of the pattern
-// would index past the array.
+// has none to consume.
 offset++;
+if (offset < count)
+{
 buffer.Append(chars[offset]);
 offset++;
+}
 continue;
 case '.':
 // A dot only starts fractional seconds right after an 's'; the zeros that follow give the digit

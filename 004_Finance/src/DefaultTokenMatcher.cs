@@ -419,7 +419,7 @@ internal sealed class DefaultTokenMatcher : ICharScanner
     {
         // This guard lets the prefix checks below read i + 1 and i + 2 without their own bounds
         // tests.
-        if (i + 3 >= chArr.Length)
+        if (i + 3 > chArr.Length)
         {
             return 0;
         }

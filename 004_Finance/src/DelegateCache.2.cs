@@ -182,7 +182,7 @@ internal sealed partial class DelegateCache
 		// code alone, and this map puts no constraint on the order in which they run.
 		dictionary.Add(table.Constant103.GetValue(), new HandlerEntry(table.Constant103, HandlerCache.HandlerSlot178 ?? (HandlerCache.HandlerSlot178 = StoreElement)));
 		dictionary.Add(table.Constant083.GetValue(), new HandlerEntry(table.Constant083, HandlerCache.HandlerSlot037 ?? (HandlerCache.HandlerSlot037 = HandleOpcode083)));
-		dictionary.Add(table.Constant038.GetValue(), new HandlerEntry(table.Constant064, HandlerCache.HandlerSlot203 ?? (HandlerCache.HandlerSlot203 = HandleOpcode038)));
+		dictionary.Add(table.Constant038.GetValue(), new HandlerEntry(table.Constant038, HandlerCache.HandlerSlot203 ?? (HandlerCache.HandlerSlot203 = HandleOpcode038)));
 		// ReturnValue is mapped here like any other code. Ending the run is up to the routine and
 		// the interpreter loop, not up to this table.
 		dictionary.Add(table.Constant075.GetValue(), new HandlerEntry(table.Constant075, HandlerCache.HandlerSlot136 ?? (HandlerCache.HandlerSlot136 = ReturnValue)));

@@ -437,7 +437,7 @@ internal sealed partial class DelegateCache
         // Arguments are loaded in declaration order, with the receiver first for instance methods,
         // which is the stack layout call and callvirt expect.
         for (int index = 0; index < resultBridgeParameterTypes.Length; ++index)
-          ilGenerator.Emit(OpCodes.Ldarg, index);
+          ilGenerator.Emit(OpCodes.Ldarg, (short) index);
         if (target is ConstructorInfo constructorInfo)
           ilGenerator.Emit(isVirtual ? OpCodes.Callvirt : OpCodes.Call, constructorInfo);
         else

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Aspose.Finance.Xbrl.Dom;
 using Aspose.Finance.Xbrl.Dom.Inline;
 
-internal sealed class DomHelper
+internal sealed partial class DomHelper
 {
    #region Public Methods and Operators
 

@@ -48,7 +48,10 @@ internal sealed class FallbackDeriveBytes : DeriveBytes
 		// bytes, so the output stream is not a continuation of the earlier one.
 		if (result == null)
 		{
-			this.inner = new PasswordDeriveBytes(this.password, this.salt, "SHA1", this.iterations);
+			if (!(this.inner is PasswordDeriveBytes))
+			{
+				this.inner = new PasswordDeriveBytes(this.password, this.salt, "SHA1", this.iterations);
+			}
 			result = this.inner.GetBytes(cb);
 		}
 		return result;

@@ -35,9 +35,9 @@ sealed class FillOpacity
 
     public RateEntry GetFill()
     {
-        if (GetKind() != ColorKind.SchemeColor)
+        if (GetKind() == ColorKind.SchemeColor)
         {
-            // For non-scheme kinds the RGB value is turned into a curve; when tinted the alpha
+            // For scheme kinds the RGB value is turned into a curve; when tinted the alpha
             // reported is forced to 0.
             CurveData nodeCurve = ReferenceTypeParser.ToPartKind(Properties.GetRgbValue());
             double alpha = Properties.GetTintAmount();

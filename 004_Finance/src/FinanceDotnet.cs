@@ -923,8 +923,8 @@ internal sealed class Cell2
         return this.EqualsByContent((Cell2)obj);
     }
     /// <summary>
-    /// Hashes a string built from the fields; since this includes the shared index, which Equals
-    /// ignores, equal cells can hash differently.
+    /// Hashes a string built from the fields; the shared index, which Equals ignores, is left out,
+    /// and all built-in codes of zero or below hash alike.
     /// </summary>
     public override int GetHashCode()
     {
@@ -942,10 +942,9 @@ internal sealed class Cell2
         stringBuilder.Append(this.SecondaryColor.ToString());
         stringBuilder.Append(this.alignmentBits.ToString());
         stringBuilder.Append(this.level.ToString());
-        stringBuilder.Append(this.formatCode.ToString());
+        stringBuilder.Append((this.formatCode > 0 ? this.formatCode : 0).ToString());
         stringBuilder.Append(EnumLabels.ToLabel(this.kind));
         stringBuilder.Append(this.rotation.ToString());
-        stringBuilder.Append(this.sharedIndex.ToString());
         stringBuilder.Append(this.optionFlags.ToString());
         return stringBuilder.ToString().GetHashCode();
     }

@@ -48,9 +48,12 @@ internal sealed class FormatConverter
 				break;
 			case '\\':
 				// An escape pair is copied whole so that an escaped quote does not open a literal.
-				// A backslash as the final character indexes past the end.
+				// A backslash as the final character is copied alone.
 				builder.Append(format[i++]);
-				builder.Append(format[i]);
+				if (i < length)
+				{
+					builder.Append(format[i]);
+				}
 				break;
 			default:
 				builder.Append(format[i]);
@@ -201,7 +204,7 @@ internal sealed class FormatConverter
 				builder.Append("\"");
 				// Converts a '...' run into a double-quoted literal. Each quote character inside
 				// becomes a literal quote, and a backslash copies the character after it. A
-				// backslash as the final character reads past the end of the string.
+				// backslash as the final character ends the run and is dropped.
 				while (true)
 				{
 					i++;
@@ -214,7 +217,7 @@ internal sealed class FormatConverter
 					{
 						builder.Append('\'');
 					}
-					else if (format[i] == '\\')
+					else if (format[i] == '\\' && i + 1 < length)
 					{
 						builder.Append(format[i + 1]);
 						i++;
@@ -357,10 +360,9 @@ internal sealed class FormatConverter
 					break;
 				}
 				builder.Append(format[i]);
-				// Because the checks are joined with OR, one matching letter in any position from
-				// i+1 to i+6 is enough to mark the section as Text and copy the next six
-				// characters.
-				if (i + 6 < length && ((format[i + 1] | ' ') == 'e' || (format[i + 2] | ' ') == 'n' || (format[i + 3] | ' ') == 'e' || (format[i + 4] | ' ') == 'r' || (format[i + 5] | ' ') == 'a' || (format[i + 6] | ' ') == 'l'))
+				// All six letters from i+1 to i+6 must match to mark the section as Text and copy
+				// the next six characters.
+				if (i + 6 < length && ((format[i + 1] | ' ') == 'e' && (format[i + 2] | ' ') == 'n' && (format[i + 3] | ' ') == 'e' && (format[i + 4] | ' ') == 'r' && (format[i + 5] | ' ') == 'a' && (format[i + 6] | ' ') == 'l'))
 				{
 					category = CellFormatCategory.Text;
 					builder.Append(format, i + 1, 6);
@@ -401,8 +403,8 @@ internal sealed class FormatConverter
 			case 'A':
 			case 'a':
 			{
-				// Counts every lowercase 'a' from here to the end of the format, not only adjacent
-				// ones. Three gives "ddd", four or more gives "dddd", and i then skips count-1
+				// Counts the run of adjacent lowercase 'a' characters from here. Three gives
+				// "ddd", four or more gives "dddd", and i then skips count-1
 				// characters.
 				if (format.Length - i >= 3)
 				{
@@ -412,6 +414,10 @@ internal sealed class FormatConverter
 						if (format[j] == 'a')
 						{
 							count++;
+						}
+						else
+						{
+							break;
 						}
 					}
 					if (count >= 3)
@@ -652,6 +658,10 @@ internal sealed class FormatConverter
 						{
 							count++;
 						}
+						else
+						{
+							break;
+						}
 					}
 					if (count >= 3)
 					{
@@ -708,7 +718,7 @@ internal sealed class FormatConverter
 					{
 						builder.Append('\'');
 					}
-					else if (format[i] == '\\')
+					else if (format[i] == '\\' && i + 1 < length)
 					{
 						builder.Append(format[i + 1]);
 						i++;
@@ -833,7 +843,7 @@ internal sealed class FormatConverter
 							if (decimals > 0)
 							{
 								StringBuilder pattern = new StringBuilder(10);
-								pattern.Append('0');
+								pattern.Append("0.");
 								for (int i = 0; i < decimals; i++)
 								{
 									pattern.Append('#');
@@ -875,7 +885,7 @@ internal sealed class FormatConverter
 			result = number.ToString(StringTable2.fmp(1901582280));
 			break;
 		case 2:
-			result = number.ToString("##0.#");
+			result = number.ToString("0.00");
 			break;
 		case 3:
 			result = number.ToString(StringTable2.fmp(1901545699));
@@ -1102,11 +1112,10 @@ internal sealed class FormatConverter
 		}
 		case 23:
 		case 24:
-			// Non-negative values open a parenthesis that is never closed; only negatives get
-			// both.
+			// Only negative values are shown in parentheses.
 			if (number >= 0.0)
 			{
-				result = "(" + number.ToString(StringTable2.fmp(1901545699));
+				result = number.ToString(StringTable2.fmp(1901545699));
 			}
 			else
 			{
@@ -1117,7 +1126,7 @@ internal sealed class FormatConverter
 		case 26:
 			if (number >= 0.0)
 			{
-				result = "(" + number.ToString(StringTable2.fmp(1901545711));
+				result = number.ToString(StringTable2.fmp(1901545711));
 			}
 			else
 			{
@@ -1143,7 +1152,7 @@ internal sealed class FormatConverter
 			}
 			else
 			{
-				result = negated.ToString("(#,##0");
+				result = negated.ToString("(#,##0)");
 			}
 			break;
 		case 42:
@@ -1157,7 +1166,7 @@ internal sealed class FormatConverter
 			}
 			else
 			{
-				result = NumberFormatInfo.CurrentInfo.CurrencySymbol + "*" + negated.ToString("(#,##0");
+				result = NumberFormatInfo.CurrentInfo.CurrencySymbol + "*" + negated.ToString("(#,##0)");
 			}
 			break;
 		case 43:
@@ -1171,7 +1180,7 @@ internal sealed class FormatConverter
 			}
 			else
 			{
-				result = negated.ToString("(#,##0.00");
+				result = negated.ToString("(#,##0.00)");
 			}
 			break;
 		case 44:
@@ -1185,7 +1194,7 @@ internal sealed class FormatConverter
 			}
 			else
 			{
-				result = NumberFormatInfo.CurrentInfo.CurrencySymbol + "*" + negated.ToString("(#,##0.00");
+				result = NumberFormatInfo.CurrentInfo.CurrencySymbol + "*" + negated.ToString("(#,##0.00)");
 			}
 			break;
 		case 48:
@@ -1413,10 +1422,14 @@ internal sealed class FormatConverter
 
 	private static string FormatFraction(string format, double value)
 	{
+		if (value < 0.0)
+		{
+			return "-" + FormatConverter.FormatFraction(format, -value);
+		}
 		int spaceIndex = format.IndexOf(' ');
 		string wholeFormat = null;
-		// Floor is used rather than truncation, so negative values get a whole part rounded down
-		// and a positive fraction. For example -1.25 gives whole -2 and fraction 0.75.
+		// Negative values are formatted by magnitude with a leading sign, so value is not
+		// negative here and Floor gives the whole part.
 		double whole = Math.Floor(value);
 		double fraction = value - whole;
 		if (spaceIndex != -1)
@@ -1507,6 +1520,10 @@ internal sealed class FormatConverter
 				numerator = (int)(value * (double)denominator + 0.5);
 				if (numerator == 0)
 				{
+					if (wholeFormat != null)
+					{
+						return builder.ToString();
+					}
 					return StringTable2.fmp(1901582280);
 				}
 				builder.Append(numerator);

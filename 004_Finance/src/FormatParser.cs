@@ -469,6 +469,7 @@ internal sealed class FormatParser
                             }
                             section = CellFormatCategory.DateTime;
                             isTemp = false;
+                            formatElemBuf.Append(charArr[i]);
                             ++i;
                             continue;
                         default:
@@ -533,6 +534,10 @@ internal sealed class FormatParser
                     isTemp = false;
                     formatElemBuf.Append(charArr[i]);
                     ++i;
+                    if (i >= charArr.Length)
+                    {
+                        continue;
+                    }
                     break;
                 case '[':
                     ++i;

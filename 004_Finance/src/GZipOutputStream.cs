@@ -236,8 +236,8 @@ internal sealed class GZipOutputStream : System.IO.Stream
         if (!headerRead)
         {
             headerRead = true;
-            SetFileName(Engine.comment);
-            SetComment(Engine.fileName);
+            SetFileName(Engine.fileName);
+            SetComment(Engine.comment);
         }
         return result;
     }
@@ -300,10 +300,10 @@ internal sealed class GZipOutputStream : System.IO.Stream
         header[position++] = headerFlags;
         if (!ModificationTime.HasValue)
         {
-            ModificationTime = System.DateTime.Now;
+            ModificationTime = System.DateTime.UtcNow;
         }
         // Unix seconds in little-endian order on little-endian hosts. If unset, the time defaults
-        // to local Now.
+        // to UtcNow.
         int seconds = (int)(ModificationTime.Value - UnixEpoch).TotalSeconds;
         System.Array.Copy(System.BitConverter.GetBytes(seconds), 0, header, position, 4);
         position += 4;

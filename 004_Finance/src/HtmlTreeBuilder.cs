@@ -515,6 +515,7 @@ internal sealed class HtmlTreeBuilder
                     }
                     else
                         ReportError(ParseErrorCode.EndTagWithoutOpenElement, token.AsInterface());
+                    return;
                 }
                 else
                 {
@@ -2805,7 +2806,7 @@ internal sealed class HtmlTreeBuilder
             if (node.LocalName.Equals(token.GetText()))
             {
                 GenerateImpliedEndTags(token.GetText());
-                if (!node.LocalName.Equals(token.GetText()))
+                if (node != CurrentElement())
                     ReportError(ParseErrorCode.MisnestedEndTag, token);
 
                 // PopAbove removes the matched element and everything above it in one step.

@@ -392,11 +392,11 @@ internal sealed class InlineXbrlValidator : XbrlDocumentAdapter
             for (int i = 0; i < (int)childElements.Length; i++)
             {
                 Element childElement = childElements[i];
-                // The precedence here is subtle: the non-short-circuit | groups the first two
+                // The precedence here is subtle: the non-short-circuit & groups the first two
                 // attribute comparisons, && binds tighter than the outer ||, and the error is
-                // raised only when the child has the matching name and neither grouped comparison
-                // nor the third comparison is true, because of the negations.
-                if (!(childElement.LocalName == StringTable2.fmp(1901502434)) || !(childElement.GetAttribute(StringTable2.fmp(1901502290)) == element.GetAttribute(StringTable2.fmp(1901502290)) | childElement.GetAttribute(StringTable2.fmp(1901502273)) == element.GetAttribute(StringTable2.fmp(1901502273))) && !(childElement.GetAttribute(StringTable2.fmp(1901451203)) == element.GetAttribute(StringTable2.fmp(1901451203))))
+                // raised only when the child has the matching name and at least one of the three
+                // comparisons is false.
+                if (!(childElement.LocalName == StringTable2.fmp(1901502434)) || (childElement.GetAttribute(StringTable2.fmp(1901502290)) == element.GetAttribute(StringTable2.fmp(1901502290)) & childElement.GetAttribute(StringTable2.fmp(1901502273)) == element.GetAttribute(StringTable2.fmp(1901502273))) && (childElement.GetAttribute(StringTable2.fmp(1901451203)) == element.GetAttribute(StringTable2.fmp(1901451203))))
                 {
                     continue;
                 }
@@ -417,15 +417,15 @@ internal sealed class InlineXbrlValidator : XbrlDocumentAdapter
         {
             base.AddError(new InlineValidationError(ValidationErrorCode.InlineNonFractionIllegalProperties, StringTable2.fmp(1901472511), this.document));
         }
-        if (element.GetAttribute(StringTable2.fmp(1901502356)) != null)
+        if (element.GetAttribute(StringTable2.fmp(1901502356)) == null)
         {
             base.AddError(new InlineValidationError(ValidationErrorCode.InlineNonFractionIllegalAttribute, StringTable2.fmp(1901450893), this.document));
         }
-        if (element.GetAttribute(StringTable2.fmp(1901547051)) != null)
+        if (element.GetAttribute(StringTable2.fmp(1901547051)) == null)
         {
             base.AddError(new InlineValidationError(ValidationErrorCode.InlineNonFractionIllegalAttribute, StringTable2.fmp(1901450828), this.document));
         }
-        if (element.GetAttribute(StringTable2.fmp(1901502343)) != null)
+        if (element.GetAttribute(StringTable2.fmp(1901502343)) == null)
         {
             base.AddError(new InlineValidationError(ValidationErrorCode.InlineNonFractionIllegalAttribute, StringTable2.fmp(1901450761), this.document));
         }

@@ -210,8 +210,8 @@ internal sealed class InlineXbrlWriter
             writer.WriteAttributeString(StringTable2.GetString(1901502290), fact.Format.ToString());
         }
 
-        // Zero or negative scale values are never written.
-        if (fact.Scale > 0)
+        // Zero scale values are never written.
+        if (fact.Scale != 0)
         {
             writer.WriteAttributeString(StringTable2.GetString(1901502273), XbrlNames2.ToInvariantString(fact.Scale));
         }

@@ -148,6 +148,7 @@ internal sealed class InstanceLoader {
                 // load it only once.
                 if (instance.SchemaRefs.mjm().ContainsKey(location)) {
                     schemaRef = instance.SchemaRefs.mjm()[location];
+                    continue;
                 } else {
                     schemaRef = new SchemaRef(node);
                     schemaRef.SetSchemaRefCollection(instance.SchemaRefs);
@@ -155,8 +156,8 @@ internal sealed class InstanceLoader {
                     loader = new SchemaLoader(document.BaseDirectory(), schemaRef, location);
                     loader.Load();
                 }
-                // The schema set is rebuilt and compiled for every ref, including reused ones, so
-                // global types and concepts are registered again for a repeated location.
+                // The schema set is built and compiled only for a newly loaded ref; a reused
+                // location skips this step.
                 List<XmlSchema> schemas = SchemaCollector.GetSchemas(schemaRef);
                 schemaSet = new XmlSchemaSet();
                 foreach (XmlSchema schema in schemas) {

@@ -355,7 +355,7 @@ internal sealed class LcidConverter {
 			case ContextMode.Turkey: return 0x041F;
 			case ContextMode.India: return 0x4009;
 			case ContextMode.Algeria: return 0x1401;
-			case ContextMode.Tunisia: return 0x1801;
+			case ContextMode.Tunisia: return 0x1C01;
 			case ContextMode.Libya: return 0x1001;
 			case ContextMode.Portugal: return 0x0816;
 			case ContextMode.Iceland: return 0x040F;
@@ -417,7 +417,7 @@ internal sealed class LcidConverter {
 			case 0x041F: return ContextMode.Turkey;
 			case 0x4009: return ContextMode.India;
 			case 0x1401: return ContextMode.Algeria;
-			case 0x1801: return ContextMode.Tunisia;
+			case 0x1C01: return ContextMode.Tunisia;
 			case 0x1001: return ContextMode.Libya;
 			case 0x0816: return ContextMode.Portugal;
 			case 0x040F: return ContextMode.Iceland;

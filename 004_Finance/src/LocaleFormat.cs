@@ -1,4 +1,5 @@
 using Aspose.Finance.Ofx;
+using System;
 using System.Globalization;
 
 internal sealed class LocaleFormat
@@ -34,9 +35,9 @@ internal sealed class LocaleFormat
     string year = StringTable2.GetString(1901460784);
     string month = StringTable2.GetString(1901446866);
     string day = StringTable2.GetString(1901582825);
-    // Splitting uses every character of the date separator as a delimiter. An empty piece would
-    // make [0] below throw.
-    string[] dateParts = culture.DateTimeFormat.ShortDatePattern.Split(culture.DateTimeFormat.DateSeparator.ToCharArray());
+    // Splitting uses every character of the date separator as a delimiter. Empty pieces are
+    // dropped, as [0] below would throw on them.
+    string[] dateParts = culture.DateTimeFormat.ShortDatePattern.Split(culture.DateTimeFormat.DateSeparator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
     // State machine: 'N' means nothing has been seen yet, while 'd', 'M' and 'y' mean that part
     // came first. Once the second part is seen, the order is settled and the state becomes 'Y',
     // after which later parts only record their token. For example, "dd/MM/yyyy" gives d then M,
@@ -118,7 +119,7 @@ internal sealed class LocaleFormat
     string second = StringTable2.GetString(1901460705);
     // Time parts are matched by their first letter only, in any order. 'M' is treated as minutes
     // here, because in a time pattern it cannot mean month.
-    string[] timeParts = culture.DateTimeFormat.ShortTimePattern.Split(culture.DateTimeFormat.TimeSeparator.ToCharArray());
+    string[] timeParts = culture.DateTimeFormat.ShortTimePattern.Split(culture.DateTimeFormat.TimeSeparator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
     for (index = 0; index < timeParts.Length; ++index)
     {
       switch (timeParts[index][0])

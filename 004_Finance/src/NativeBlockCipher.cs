@@ -71,9 +71,17 @@ internal sealed class NativeBlockCipher : IBlockTransform, System.IDisposable
 
 		string blobType;
 		byte[] blob = PrepareKeyBlob(keyData, out blobType);
-		// If the provider opened but the import throws, the constructor exits with a live provider
-		// handle. Create only disposes an instance it actually received.
-		NativeCrypto.ThrowIfFailed(NativeCrypto.NCryptImportKey(cipherHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob, blob.Length, 64u));
+		// If the provider opened but the import throws, the provider handle is released before the
+		// exception leaves the constructor. Create only disposes an instance it actually received.
+		try
+		{
+			NativeCrypto.ThrowIfFailed(NativeCrypto.NCryptImportKey(cipherHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob, blob.Length, 64u));
+		}
+		catch
+		{
+			Dispose();
+			throw;
+		}
 	}
 
 	/// <summary>
@@ -254,7 +262,7 @@ internal sealed class NativeBlockCipher : IBlockTransform, System.IDisposable
 	/// <returns>byte array with the key blob</returns>
 	protected byte[] PrepareKeyBlob(BlindingContext keyData, out string keyMode)
 	{
-		keyMode = "ChainingModeCBC";
+		keyMode = "RSAPUBLICBLOB";
 		return BuildKeyBlob(keyData);
 	}
 

@@ -112,8 +112,8 @@ internal sealed class NumberDateFormatter
     {
         result = 0;
         double num;
-        // Parsed as a double then truncated, so values beyond the int range are not rejected here.
-        if (double.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out num))
+        // Parsed as a double then truncated; values beyond the int range are rejected.
+        if (double.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out num) && (num >= int.MinValue) && (num <= int.MaxValue))
         {
             result = (int)num;
             return true;
@@ -619,7 +619,7 @@ internal sealed class NumberDateFormatter
         string str = NumberDateFormatter.FormatDecimals(text, digits);
         if (str.IndexOf('.') > 0)
         {
-            str = str.TrimEnd(new char[] { '0' });
+            str = str.TrimEnd(new char[] { '0' }).TrimEnd(new char[] { '.' });
         }
         if (str.Length == 0)
         {

@@ -491,8 +491,8 @@ internal sealed class PageBreakPlanner
     }
 
     /// <summary>
-    /// Scanning resumes from scanStart, so lookups must come in ascending row order. The scan
-    /// returns null as soon as a position has no stored row.
+    /// Scanning resumes from scanStart, so lookups must come in ascending row order. Positions
+    /// that have no stored row are skipped.
     /// </summary>
     internal SheetRow FindEntry(int rowIndex)
     {
@@ -501,7 +501,7 @@ internal sealed class PageBreakPlanner
             int position = worksheet.CellTable().GetCells().FindIndex(i);
             if (position != -1)
             {
-                SheetRow row = worksheet.CellTable().GetCells().GetAt(i);
+                SheetRow row = worksheet.CellTable().GetCells().GetAt(position);
                 if (row.RowIndex == rowIndex)
                 {
                     return row;
@@ -509,7 +509,7 @@ internal sealed class PageBreakPlanner
             }
             else
             {
-                return null;
+                continue;
             }
             scanStart = i;
         }

@@ -1911,7 +1911,7 @@ internal sealed class PatternDateParser : IValueProvider
 										if ((this.partValues[2] < 10 && this.partEnds[2] - this.partStarts[2] == 1) || this.localeFormat.GetDateOrder() == DateOrder.YDM) {
 											this.month = 2;
 										} else {
-											this.month = 1;
+											this.month = 0;
 										}
 										this.year = 2 - this.month;
 										if (!this.IsValidYear()) {
@@ -1937,7 +1937,7 @@ internal sealed class PatternDateParser : IValueProvider
 										}
 										break;
 									case 2:
-										if ((this.partValues[0] < 10 && this.partEnds[1] - this.partStarts[0] == 1) || this.localeFormat.GetDateOrder() == DateOrder.MYD) {
+										if ((this.partValues[0] < 10 && this.partEnds[0] - this.partStarts[0] == 1) || this.localeFormat.GetDateOrder() == DateOrder.MYD) {
 											this.month = 0;
 										} else {
 											this.month = 1;
@@ -2543,7 +2543,7 @@ internal sealed class PatternDateParser : IValueProvider
 	/// <summary>
 	/// The time counterpart of MatchCultureDate. It maps the parsed hour, minute and second back
 	/// onto part positions, handling repeated values by elimination, and ends with the parsed
-	/// values when minute stays valid. A parse failure returns with the fields untouched.
+	/// values when minute stays valid. A parse failure sets minute to -1.
 	/// </summary>
 	private void MatchCultureTime(int start, int end) {
 		int parsedHour = -1;
@@ -2556,13 +2556,14 @@ internal sealed class PatternDateParser : IValueProvider
 			parsedMinute = dateTime.Minute;
 			parsedSecond = dateTime.Second;
 		} catch {
+			this.minute = -1;
 			return;
 		}
 		if (this.partCount > 2) {
 			if (parsedHour == parsedMinute) {
 				if (parsedHour == parsedSecond) {
 					for (int k = 0; k < this.partCount; k++) {
-						if (this.partStarts[k] != parsedHour) {
+						if (this.partValues[k] != parsedHour) {
 							this.minute = -1;
 							return;
 						}
@@ -2995,7 +2996,7 @@ internal sealed class PatternDateParser : IValueProvider
 				}
 			} else if (parsedSecond == parsedHour) {
 				if (parsedMinute == 0) {
-					if (this.minute > -1 || this.partStarts[0] != parsedHour || this.partValues[1] != parsedHour) {
+					if (this.minute > -1 || this.partValues[0] != parsedHour || this.partValues[1] != parsedHour) {
 						this.minute = -1;
 						return;
 					}

@@ -172,10 +172,13 @@ System.IO.MemoryStream documentMStream = new System.IO.MemoryStream();
 documentStream.WriteTo(documentMStream);
 storage[StringTable2.GetString(1901554487)] = documentMStream;
 // Restore the removed value so the in-memory document is unchanged.
-if (uriValue != null && uriValue != string.Empty)
+if (uriValue != null)
 {
 userinfo.Uri = uriValue;
+if (uriValue != string.Empty)
+{
 value.Remove(StringTable2.GetString(1901554331));
+}
 }
 }
 /// <summary>

@@ -170,7 +170,7 @@ using System.Collections;
 				if (val > 1E-07) {
 					msgSb.Append(StringTable2.fmp(1901527034));
 					msgSb2.Append(StringTable2.fmp(1901527023));
-					msgSb.Append(archiveSession.GetAccumulator().agv(val));
+					msgSb.Append(NumberFormatter.eex(archiveSession.GetAccumulator().agv(val)));
 					msgSb2.Append(NumberFormatter.eex(val)).Append(StringTable2.fmp(1901552619));
 				} else {
 					msgSb.Append(StringTable2.fmp(1901526975));

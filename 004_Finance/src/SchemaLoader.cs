@@ -73,6 +73,8 @@ internal sealed class SchemaLoader
 			this.schemaUri = cacheFile;
 		}
 
+		try
+		{
 		// 校验是否有效架构
 		if (!this.ReadSchema(headResponsesChannel))
 		{
@@ -85,9 +87,12 @@ internal sealed class SchemaLoader
 		// No resolver, so loading the DOM never fetches external resources.
 		document.XmlResolver = null;
 		document.Load(headResponsesChannel);
-
+		}
+		finally
+		{
 		if (headResponsesChannel != null)
 			headResponsesChannel.Close();
+		}
 
 		// 保存 XML 文档
 		SchemaRef.SetDocument(document);
@@ -95,6 +100,11 @@ internal sealed class SchemaLoader
 		namespaceManager = new XmlNamespaceManager(document.NameTable);
 		namespaceManager.AddNamespace("xs", XbrlNames2.XbrlToken67);
 		RootNode = document.SelectSingleNode("/xs:schema", namespaceManager);
+
+		// Registers by href before namespace; Dictionary.Add throws if the same key is registered
+		// twice.
+		SchemaRef.GetSchemaRefCollection().GetSchemasByHref().Add(schemaUri, SchemaRef);
+
 		if (RootNode != null)
 		{
 			SchemaRef.SetSchema(schema);
@@ -103,10 +113,6 @@ internal sealed class SchemaLoader
 			ReadImports();			// import
             ReadSchemaReferences();			// schemaRef
 		}
-
-		// Registers by href before namespace; Dictionary.Add throws if the same key is registered
-		// twice.
-		SchemaRef.GetSchemaRefCollection().GetSchemasByHref().Add(schemaUri, SchemaRef);
 
 		// Without a targetNamespace the key is the URI up to its last dot; a URI with no dot makes
 		// Substring throw.
@@ -117,7 +123,7 @@ internal sealed class SchemaLoader
     {
         foreach(XmlNode node in RootNode.ChildNodes)
         {
-            if(node.LocalName.Equals("annotation"))
+            if(node.LocalName.Equals("import"))
             {
                 string schemaLocation = XbrlNames2.GetAttributeValue(node, "schemaLocation");
                 if (!string.IsNullOrEmpty(schemaLocation))

@@ -97,7 +97,8 @@ internal sealed class ScientificFormatter : ScaledFormatter
         {
             return 0d;
         }
-        return DoubleMath.RoundAwayFromZero(value, significantDigits);
+        double scale = Math.Pow(10d, Math.Floor(Math.Log10(Math.Abs(value))));
+        return DoubleMath.RoundAwayFromZero(value / scale, significantDigits) * scale;
     }
 
     internal override void WriteScaled(SectionMarkerSettings settings, double value, FormatResult result)

@@ -318,8 +318,8 @@ internal sealed class SheetCollection : CollectionBase
     }
 
     /// <summary>
-    /// Reuses a matching style's external index or appends the style. After appending, Count
-    /// becomes the index, which is the +1 mapping for positions of 4 and up.
+    /// Reuses a matching style's external index or appends the style. After appending, the new
+    /// position is mapped the same way, with the +1 shift for positions of 4 and up.
     /// </summary>
     private void RegisterCellStyle(Cell2 cell)
     {
@@ -343,10 +343,9 @@ internal sealed class SheetCollection : CollectionBase
         }
         if (!flag)
         {
-            this.itemList.Add(cell.Annotations);
-            // For a list of 3, the new style lands at position 3 but is given index 4, which does
-            // not match the i < 4 rule used elsewhere.
-            cell.Annotations.SetIndexNumber(this.itemList.Count);
+            int pos = this.itemList.Add(cell.Annotations);
+            // The new position follows the same i < 4 rule used elsewhere.
+            cell.Annotations.SetIndexNumber(pos < 4 ? pos : pos + 1);
         }
     }
 
@@ -372,8 +371,8 @@ internal sealed class SheetCollection : CollectionBase
         }
         if (!flag)
         {
-            this.itemList.Add(item);
-            item.SetIndexNumber(this.itemList.Count);
+            int num = this.itemList.Add(item);
+            item.SetIndexNumber(num < 4 ? num : num + 1);
         }
     }
 

@@ -74,9 +74,8 @@ internal sealed class SortedStringList
 			{
 				middle = (low + high) / 2;
 				string current = items[middle];
-				// Uses culture-sensitive String.Compare, so the ordering depends on the current
-				// culture.
-				comparison = System.String.Compare(item, current);
+				// Uses ordinal String.CompareOrdinal, matching the order the items are kept in.
+				comparison = System.String.CompareOrdinal(item, current);
 				if (comparison == 0)
 				{
 					index = middle;

@@ -31,12 +31,12 @@ internal sealed class StreamHelper
     }
 
     /// <summary>
-    /// If Length reports 0 (not known), it reads to end through a MemoryStream. In that case close
-    /// is ignored. Otherwise a single Read of Length bytes is used.
+    /// If Length reports 0 or the stream cannot seek (not known), it reads to end through a MemoryStream. In that case close
+    /// is ignored. Otherwise Read is called until Length bytes arrive or it returns 0.
     /// </summary>
     internal static byte[] ReadStreamBytes(System.IO.Stream stream, bool close)
     {
-        int length = (int)stream.Length;
+        int length = stream.CanSeek ? (int)stream.Length : 0;
         byte[] buffer = null;
         if (length == 0)
         {
@@ -63,8 +63,8 @@ internal sealed class StreamHelper
         {
             stream.Position = 0L;
         }
-        // One Read call, so fewer bytes may arrive than the stream's Length.
-        stream.Read(buffer, 0, length);
+        // Read is repeated, since one call may return fewer bytes than the stream's Length.
+        ReadFully(stream, buffer, length);
         if (close)
         {
             stream.Close();
@@ -73,7 +73,7 @@ internal sealed class StreamHelper
     }
 
     /// <summary>
-    /// Reads the whole file with one Read call. The file stays shareable for other readers.
+    /// Reads the whole file, calling Read until the buffer is filled. The file stays shareable for other readers.
     /// </summary>
     internal static byte[] ReadFileBytes(string path)
     {
@@ -82,12 +82,26 @@ internal sealed class StreamHelper
         try
         {
             buffer = new byte[(int)fileStream.Length];
-            fileStream.Read(buffer, 0, buffer.Length);
+            ReadFully(fileStream, buffer, buffer.Length);
             return buffer;
         }
         finally
         {
             ((System.IDisposable)fileStream).Dispose();
+        }
+    }
+
+    private static void ReadFully(System.IO.Stream stream, byte[] buffer, int count)
+    {
+        int offset = 0;
+        while (offset < count)
+        {
+            int read = stream.Read(buffer, offset, count - offset);
+            if (read <= 0)
+            {
+                break;
+            }
+            offset += read;
         }
     }
 }

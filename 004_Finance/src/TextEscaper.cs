@@ -494,9 +494,9 @@ internal sealed class TextEscaper
         if (xml.Length == 0)
             return xml;
 
-        // A cache hit returns at once. The cache key is the input only, so the stored result is
-        // whatever the first call for that text produced.
-        string cachedEscaped = (string) ConversionCache[xml];
+        // A cache hit returns at once. The cache key is the input only, so it is used only for
+        // calls with encodeNumbers off.
+        string cachedEscaped = encodeNumbers ? null : (string) ConversionCache[xml];
         if (cachedEscaped != null)
             return cachedEscaped;
 
@@ -582,7 +582,8 @@ internal sealed class TextEscaper
         }
         string result = sb_collapsedSpaces.ToString();
 
-        ConversionCache[xml] = result;
+        if (!encodeNumbers)
+            ConversionCache[xml] = result;
 
         return result;
     }

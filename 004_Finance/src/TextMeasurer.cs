@@ -29,12 +29,15 @@ internal sealed class TextMeasurer
         Region[] regions = new Region[1];
         regions = windows.MeasureCharacterRanges(s, font, rect, format);
         w = (int)regions[0].GetBounds(windows).Width;
+        regions[0].Dispose();
+        format.Dispose();
         if (w == 0)
         {
             Font f = new Font(StringTable2.fmp(1901536185), font.Size);
             try
             {
-                w = MeasureCharWidth(windows, f); //trying once again with another font
+                if (f.Name != font.Name || f.Style != font.Style)
+                    w = MeasureCharWidth(windows, f); //trying once again with another font
             }
             finally
             {
@@ -62,12 +65,15 @@ internal sealed class TextMeasurer
         Region[] regions = new Region[1];
         regions = windows.MeasureCharacterRanges(s, font, rect, format);
         w = (int)regions[0].GetBounds(windows).Width;
+        regions[0].Dispose();
+        format.Dispose();
         if (w == 0)
         {
             Font f = new Font(StringTable2.fmp(1901536185), font.Size);
             try
             {
-                w = MeasureDigitWidth(windows, f); //trying once again with another font
+                if (f.Name != font.Name || f.Style != font.Style)
+                    w = MeasureDigitWidth(windows, f); //trying once again with another font
             }
             finally
             {

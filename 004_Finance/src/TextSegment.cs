@@ -34,11 +34,11 @@ internal sealed class TextSegment
 			if (i == 0 && start != 0)
 			{
 				// If the first run starts past the end of the text, the text is returned as a
-				// single segment with that run's style. The end passed is Length-1, so this
-				// segment leaves out the last character.
+				// single segment with that run's style. The end passed is Length, so this
+				// segment covers the whole text.
 				if (start > text.Length)
 				{
-					AddSegment(segments, text, 0, text.Length - 1, styleIndex, session);
+					AddSegment(segments, text, 0, text.Length, styleIndex, session);
 					return segments;
 				}
 				AddSegment(segments, text, 0, start, defaultStyle, session);

@@ -186,6 +186,10 @@ internal class UriReference
     {
         // The current reference acts as the base, so a relative value keeps this reference's
         // scheme, host, port and path.
+        query = null;
+        fragment = null;
+        userName = null;
+        password = null;
         parseFailed = Parse(value ?? string.Empty, this);
     }
 
@@ -462,9 +466,9 @@ internal class UriReference
                         return ParsePath(text, start, end, false);
                     }
                 default:
-                    // For the ConfigKeys.dgf scheme, a drive-letter start such as "c:" or "c/"
+                    // For the ConfigKeys.dgf scheme, a drive-letter start such as "c:" or "c|"
                     // drops any inherited host and path.
-                    if (CharRules.IsLetter(text[start]) && StringUtil.EqualsOrdinal(scheme, ConfigKeys.dgf) && start + 1 < end && CharRules.IsAnyOf(text[start + 1], ':', '/') && (start + 2 == end || CharRules.IsAnyOf(text[start + 2], '/', '\\', '#', '?')))
+                    if (CharRules.IsLetter(text[start]) && StringUtil.EqualsOrdinal(scheme, ConfigKeys.dgf) && start + 1 < end && CharRules.IsAnyOf(text[start + 1], ':', '|') && (start + 2 == end || CharRules.IsAnyOf(text[start + 2], '/', '\\', '#', '?')))
                     {
                         host = string.Empty;
                         path = string.Empty;

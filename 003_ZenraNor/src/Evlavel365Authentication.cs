@@ -597,6 +597,7 @@ namespace ZenraNor
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
+					(ex as WebException)?.Response?.Close();
 					if (lblEmailAddress.Visibility == Visibility.Collapsed)
 					{
 						if (mnPinAttempts > 1)

@@ -129,7 +129,7 @@ namespace Aspose.Cells.Rendering
             }
             else
             {
-                adjust = 1736;
+                adjust = 1800;
             }
             // The bevel scales with the shorter side. Example: 200x100 uses 100, so sp = adjust ×
             // 100 / Proportion.

@@ -308,7 +308,10 @@ internal sealed class GradientConverter
             recorder.Start();
             recorder.Start(area, EmfType.EmfPlusDual, stream, true);
             recorder.Graphics.SetClip(area);
-            recorder.Graphics.FillRectangle(new SolidBrush(Color.Empty), area);
+            using (SolidBrush brush = new SolidBrush(Color.Empty))
+            {
+                recorder.Graphics.FillRectangle(brush, area);
+            }
 
             int left = (int)area.X;
 

@@ -448,7 +448,7 @@ namespace Aspose.Finance.Xbrl.Inline
             // GetDirectoryName returns null for a root path. A separator is appended so relative
             // names can be joined directly, for example "C:\a\r.htm" gives "C:\a\".
             baseDirectory = Path.GetDirectoryName(fileName);
-            if (baseDirectory != null)
+            if (!string.IsNullOrEmpty(baseDirectory))
             {
                 baseDirectory += Path.DirectorySeparatorChar;
             }

@@ -126,9 +126,8 @@ internal sealed class XbrlInlineWriter
         }
         if (fact.Format != null)
             element.Attributes.lzp(new Attr(StringTable2.fmp(1901502290), fact.Format.ToString()));
-        // Zero and negative scales are left out, so a scale of 0 gives no attribute, as does a
-        // negative scale such as -3.
-        if (fact.Scale > 0)
+        // Only a zero scale is left out; a negative scale such as -3 is written.
+        if (fact.Scale != 0)
             element.Attributes.lzp(new Attr(StringTable2.fmp(1901502273), XbrlNames2.ToInvariantString(fact.Scale)));
         // Order is written only when positive, so the default of 0 leaves the attribute out; the
         // same rule holds for every fact, tuple and relationship.

@@ -196,7 +196,7 @@ namespace Aspose.Finance.Xbrl.Dom
 				{
 					CharacterData text = (CharacterData)child;
 					Node parentNode = text.ParentNode;
-					if (parentNode != null && (parentNode.GetFlags() | 4) == 4)
+					if (parentNode != null && (parentNode.GetFlags() & 4) == 4)
 					{
 						sb.Append(formatter.FormatCharacterData(text));
 					}
@@ -210,11 +210,11 @@ namespace Aspose.Finance.Xbrl.Dom
 					Element el = (Element)child;
 					int flags = el.GetFlags();
 
-					bool inheritedWhitespace = (flags | 1) == 1;
+					bool inheritedWhitespace = (flags & 1) == 1;
 
 					sb.Append(formatter.FormatElementOpenTag(el, inheritedWhitespace));
 
-					if (!inheritedWhitespace && (flags | 8) == 8)
+					if (!inheritedWhitespace && (flags & 8) == 8)
 					{
 						if (el.FirstChild is Text)
 						{
@@ -235,7 +235,7 @@ namespace Aspose.Finance.Xbrl.Dom
 				{
 					for(Element ancestor = child.ParentNode as Element; ancestor != parent; ancestor = ancestor.NextSibling == null ? ancestor.ParentNode as Element : parent)
 					{
-						sb.Append(formatter.FormatElementStartTag(ancestor, (ancestor.GetFlags() | 1) == 1));
+						sb.Append(formatter.FormatElementStartTag(ancestor, (ancestor.GetFlags() & 1) == 1));
 					}
 				}
 			}

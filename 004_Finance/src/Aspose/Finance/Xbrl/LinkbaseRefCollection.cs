@@ -67,11 +67,10 @@ namespace Aspose.Finance.Xbrl
 			{
 				return linkbaseRefs[index];
 			}
-			// The setter inserts at the index and does not replace, so the items after it shift up
-			// by one.
+			// Replaces the item at this index, so Count does not change on a set.
 			internal set
 			{
-				linkbaseRefs.Insert(index, value);
+				linkbaseRefs[index] = value;
 			}
 		}
 

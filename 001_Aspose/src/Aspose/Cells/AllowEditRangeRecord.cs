@@ -26,7 +26,7 @@ namespace Aspose.Cells
 			}
 			// The header takes 27 bytes and each area 8. A record holds at most 8224 bytes; the
 			// rest goes into a continuation record.
-			SetSize((short)(27 + c.Areas.Count * 8 + num));
+			SetSize((short)Math.Min(27 + c.Areas.Count * 8 + num, 8224));
 			if (GetSize() > 8224)
 			{
 				SetSize((short)8224);

@@ -74,6 +74,7 @@ internal sealed class ShapeBorderPainter : ShapeBase
         brush3?.Dispose();
         brush4?.Dispose();
         brush5?.Dispose();
+        outlinePen.Dispose();
         // The shape's own content is painted last, so it lies over the border fills and outlines.
         base.PaintContent();
     }

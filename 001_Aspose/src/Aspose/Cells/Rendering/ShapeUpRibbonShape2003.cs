@@ -62,6 +62,17 @@ namespace Aspose.Cells.Rendering
 				_graphics.DrawPath(pen, path4);
 				_graphics.DrawPath(pen, path5);
 			}
+			fillBrush.Dispose();
+			fillBrush2.Dispose();
+			fillBrush3.Dispose();
+			fillBrush4.Dispose();
+			fillBrush5.Dispose();
+			path.Dispose();
+			path2.Dispose();
+			path3.Dispose();
+			path4.Dispose();
+			path5.Dispose();
+			pen.Dispose();
 			DrawText();
 		}
 

@@ -270,7 +270,7 @@ namespace Aspose.Cells.Rendering
                 }
                 else if (point2.Y == point3.Y && point2.X < point3.X)
                 {
-                    RotationAngleInRadian = 0; //align the PointB and PointC, exactly the same point						
+                    RotationAngleInRadian = Math.PI; //align the PointB and PointC, exactly the same point						
                 }
                 else if (point2.Y == point3.Y && point2.X > point3.X)
                 {

@@ -77,12 +77,21 @@ namespace Aspose.Cells.Rendering
                 return path;
             }
             // A w3 value of Proportion or more makes w3 zero or negative. The outline then
-            // collapses to a triangle with its tip at the right-middle.
+            // collapses to a triangle that points the way the head does.
             if (h3 <= 0 && w3 <= 0)
             {
-                tPoint[0] = new PointF(_offsetX, _offsetY);
-                tPoint[1] = new PointF(rectangle.Width + _offsetX, rectangle.Height / 2 + _offsetY);
-                tPoint[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+                if (_shape.LineDrawType == ImageType.Png || _shape.LineDrawType == ImageType.SvgI)
+                {
+                    tPoint[0] = new PointF(rectangle.Width + _offsetX, _offsetY);
+                    tPoint[1] = new PointF(_offsetX, rectangle.Height / 2 + _offsetY);
+                    tPoint[2] = new PointF(rectangle.Width + _offsetX, rectangle.Height + _offsetY);
+                }
+                else
+                {
+                    tPoint[0] = new PointF(_offsetX, _offsetY);
+                    tPoint[1] = new PointF(rectangle.Width + _offsetX, rectangle.Height / 2 + _offsetY);
+                    tPoint[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+                }
                 path.AddLine(tPoint[0], tPoint[1]);
                 path.AddLine(tPoint[1], tPoint[2]);
                 path.AddLine(tPoint[2], tPoint[0]);

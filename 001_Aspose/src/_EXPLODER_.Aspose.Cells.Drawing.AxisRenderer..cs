@@ -274,6 +274,7 @@ internal partial struct AxisRenderer
                             format = new System.Drawing.StringFormat(System.Drawing.StringFormat.GenericTypographic);
                             format.FormatFlags |= System.Drawing.StringFormatFlags.MeasureTrailingSpaces;
                             fullSize = graphics.MeasureString3(labelText, labelStyle.GetDrawingFont(), 10000, format);
+                            format.Dispose();
 
                             if (textRect.Width < fullSize.Width)
                             {

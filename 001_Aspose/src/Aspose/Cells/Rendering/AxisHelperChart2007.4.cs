@@ -475,6 +475,7 @@ namespace Aspose.Cells.Rendering
                                 StringFormat ttg = new StringFormat(StringFormat.GenericTypographic);
                                 ttg.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
                                 SizeF siz = g.MeasureString(format, tls.Font, 10000, ttg);
+                                ttg.Dispose();
                                 if (r1.Width < siz.Width)
                                 {
                                     r1.Width = UtilDrawing.ToCeilingInt(siz.Width);

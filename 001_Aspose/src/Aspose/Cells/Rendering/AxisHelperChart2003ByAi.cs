@@ -454,6 +454,7 @@ namespace Aspose.Cells.Rendering
                                 StringFormat format2 = new StringFormat(StringFormat.GenericTypographic);
                                 format2.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
                                 SizeF tf7 = g.MeasureString(text, tickLabelsInternal.Font, 10000, format2);
+                                format2.Dispose();
                                 if (re.Width < tf7.Width)
                                 {
                                     re.Width = (float)UtilDrawing.ToCeilingInt(tf7.Width);

@@ -316,7 +316,9 @@ internal sealed class PathShape3 : ShapeBase
 
     internal override System.Drawing.Drawing2D.GraphicsPath GetPath(System.Drawing.RectangleF rect)
     {
-        return BuildPaths(OwnerShape, rect)[0];
+        System.Drawing.Drawing2D.GraphicsPath[] paths = BuildPaths(OwnerShape, rect);
+        paths[1].Dispose();
+        return paths[0];
     }
 
     internal static System.Drawing.Drawing2D.GraphicsPath[] BuildPaths(ShapeObject shape, System.Drawing.RectangleF rect)
@@ -535,11 +537,11 @@ internal sealed partial class SeriesFormula : WritableContent
     public override BinaryObject Open()
     {
         // The encoded order is fixed as range, then the value part tagged [0], then the label part
-        // tagged [2]. The label is added as optional, so it can be left out of the sequence.
+        // tagged [2]. The value part is added as optional, so it can be left out of the sequence.
         Asn1Vector vector = new Asn1Vector(3);
         vector.Add(range);
-        vector.Add(true, 0, valueRange);
-        vector.AddOptional(true, 2, labelRange);
+        vector.AddOptional(true, 0, valueRange);
+        vector.Add(true, 2, labelRange);
         return new DerSequence(vector);
     }
 }

@@ -282,7 +282,7 @@ namespace Aspose.Cells.Xls
             }
             CellArea cellArea = new CellArea();
             cellArea.StartRow = BitConverter.ToInt32(recordData, 14);
-            int value = BitConverter.ToUInt16(recordData, 18);
+            int value = BitConverter.ToInt32(recordData, 18);
             cellArea.EndRow = value;
 
 

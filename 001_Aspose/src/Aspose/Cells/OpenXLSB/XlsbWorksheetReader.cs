@@ -807,6 +807,9 @@ namespace Aspose.Cells.OpenXLSB
                         filter.SetCriteria(XlsbUtil.GetFilterOperatorType(operatorType), RawCellValueType.Double, BitConverter.ToDouble(recordData, 2));
                     }
                     break;
+                default:
+                    reader.Seek(reader.ReadRecordSize());
+                    break;
             }
             goto ProcessRecord;
         }
@@ -1089,33 +1092,29 @@ namespace Aspose.Cells.OpenXLSB
                     int formSize2 = BitConverter.ToInt32(recordData, 34);
                     int formSize3 = BitConverter.ToInt32(recordData, 38);
                     fc.Text = XlsbHelper.ReadString(recordData, 42);
-                    int pos = 0;
+                    int pos = 46;
                     if (fc.Text != null)
                     {
                         pos = 46 + fc.Text.Length * 2;
                     }
-                    else
+                    if (formSize1 != 0)
                     {
-                        pos = 46;
-                        if (formSize1 != 0)
-                        {
-                            formSize1 = BitConverter.ToInt32(recordData, pos);
-                            if (formSize1 < 0 || formSize1 > recordData.Length - pos - 8) break;
-                            fc.BinaryFormula1 = new byte[formSize1 + 8];
-                            Array.Copy(recordData, pos, fc.BinaryFormula1, 0, fc.BinaryFormula1.Length);
-                            pos += fc.BinaryFormula1.Length;
-                        }
-                        if (formSize2 != 0)
-                        {
-                            formSize2 = BitConverter.ToInt32(recordData, pos);
-                            if (formSize2 < 0 || formSize2 > recordData.Length - pos - 8) break;
-                            fc.BinaryFormula2 = new byte[formSize2 + 8];
-                            Array.Copy(recordData, pos, fc.BinaryFormula2, 0, fc.BinaryFormula2.Length);
-                            pos += fc.BinaryFormula2.Length;
-                        }
-                        if (formSize3 != 0)
-                        {
-                        }
+                        formSize1 = BitConverter.ToInt32(recordData, pos);
+                        if (formSize1 < 0 || formSize1 > recordData.Length - pos - 8) break;
+                        fc.BinaryFormula1 = new byte[formSize1 + 8];
+                        Array.Copy(recordData, pos, fc.BinaryFormula1, 0, fc.BinaryFormula1.Length);
+                        pos += fc.BinaryFormula1.Length;
+                    }
+                    if (formSize2 != 0)
+                    {
+                        formSize2 = BitConverter.ToInt32(recordData, pos);
+                        if (formSize2 < 0 || formSize2 > recordData.Length - pos - 8) break;
+                        fc.BinaryFormula2 = new byte[formSize2 + 8];
+                        Array.Copy(recordData, pos, fc.BinaryFormula2, 0, fc.BinaryFormula2.Length);
+                        pos += fc.BinaryFormula2.Length;
+                    }
+                    if (formSize3 != 0)
+                    {
                     }
                     break;
                 case 465:
@@ -2635,7 +2634,7 @@ namespace Aspose.Cells.OpenXLSB
                         {
                             d++;
                         }
-                        if (!skipRow && readError && FindCell(d))
+                        if (!skipRow && readBool && FindCell(d))
                         {
                             recordData = reader.ReadRecordData();
                             if (recordData.Length < 4)

@@ -597,6 +597,7 @@ namespace ZenraNor
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
+					(ex as WebException)?.Response?.Close();
 					if (lblEmailAddress.Visibility == Visibility.Collapsed)
 					{
 						if (mnPinAttempts > 1)
@@ -640,6 +641,8 @@ namespace ZenraNor
 					if (rk != null)
 					{
 						rk.SetValue("RK", "False");
+						rk.Dispose();
+						rk = null;
 					}
 					httpWebRequest = null;
 					AzureAuthenticationFailed();
@@ -1805,6 +1808,7 @@ namespace ZenraNor
 																				ProjectData.SetProjectError(ex);
 																				ProjectData.ClearProjectError();
 																			}
+																			rk.Dispose();
 																			uriString = msAzureMaster + "api/Account/SetPINAuthToken";
 																			try
 																			{

@@ -14,8 +14,8 @@ internal sealed class ValueConverter {
 		if (values.Length != 1) {
 			return false;
 		}
-		Array array = (Array)values.GetValue(0);
-		if (array.Length != 1) {
+		Array array = values.GetValue(0) as Array;
+		if (array == null || array.Length != 1) {
 			return false;
 		}
 		result = array.GetValue(0);

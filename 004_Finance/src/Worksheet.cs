@@ -134,7 +134,7 @@ internal sealed class Worksheet : System.Collections.IEnumerable
 
     public SheetRow GetOrCreateRow(int row)
     {
-        return this.GetCells().GetOrCreateEntry(row, true, false);
+        return this.GetCells().GetOrCreateEntry(row, false, true);
     }
 
     public TableCell GetLineFormat(int column)
@@ -789,7 +789,7 @@ internal sealed class Worksheet : System.Collections.IEnumerable
                 }
                 else if (ht[15] != null)
                 {
-                    sheetRow2.SetOutlineLevel((int) ht[sheetRow2.GetOutlineLevel()]);
+                    sheetRow2.SetOutlineLevel((int) ht[15]);
                 }
                 else
                 {

@@ -238,9 +238,9 @@ internal sealed class Worksheet2
 			for (int i = 0; i < sheets.Count; i++)
 			{
 
-				// This comparison is case-sensitive, unlike ValidateName, so "sheet" does not
-				// block "Sheet".
-				if (sheets[i].Name() == name)
+				// This comparison is case-insensitive, like ValidateName, so "sheet" also
+				// blocks "Sheet".
+				if (sheets[i].Name().ToUpper() == name.ToUpper())
 				{
 					indice = indice + 1;
 					MakeUniqueName(ref indice);
@@ -337,11 +337,11 @@ internal sealed class Worksheet2
 
 	public void IsTabSelected(bool value)
 	{
-		// Setting this writes both 0x0200 and 0x0400, but clearing it removes only 0x0200.
+		// Setting this writes both 0x0200 and 0x0400, and clearing it removes both.
 		if (value)
 			this.flags = (ushort)(this.flags | 0x0600);
 		else
-			this.flags = (ushort)(this.flags & ~0x0200);
+			this.flags = (ushort)(this.flags & ~0x0600);
 	}
 
 	internal int Index()

@@ -91,7 +91,14 @@ internal sealed class XbrlExporter
         }
         else
         {
-            this._session.SaveToStream(this._fileStream, new ActiveOptions());
+            if (this._fileStream != null)
+            {
+                this._session.SaveToStream(this._fileStream, new ActiveOptions());
+            }
+            else
+            {
+                this._session.SaveToFile(this._fileName, new ActiveOptions());
+            }
         }
     }
 

@@ -332,9 +332,9 @@ internal sealed class XbrlInlineWriter
                 foreach(DimensionMember member in scenario.DimensionMemberList) {
                     if(member.IsExplicit) {
                         if (member.DimensionConcept != null && member.ExplicitMemberConcept != null) {
-                            // Runs once per instance for every member, so a document with two
-                            // instances writes each dimension member twice. The indexers throw
-                            // KeyNotFoundException when an instance has no prefix for the
+                            // Only the first instance's prefixes are used, so each dimension
+                            // member is written once. The indexers throw
+                            // KeyNotFoundException when that instance has no prefix for the
                             // dimension or member namespace.
                             Element explicitMember = inlineDocument.CreateXbrlInstanceElement(StringTable2.fmp(1901543934), instance.ReverseNamespaceMap()[XbrlNames2.XbrlToken04]);
                             element.AppendChild(explicitMember);
@@ -356,13 +356,12 @@ internal sealed class XbrlInlineWriter
                             Concept dimension = member.DimensionConcept;
                             string dimensionPrefix = instance.ReverseNamespaceMap()[dimension.NamespaceUri];
                             typedMember.Attributes.lzp(new Attr(StringTable2.fmp(1901543829), dimensionPrefix + StringTable2.fmp(1901543926) + dimension.Name));
-                            // The typed member's source element is appended as is; when more than
-                            // one instance is looped over, the same node is appended again under
-                            // each new typedMember.
+                            // The typed member's source element is appended as is.
                             typedMember.AppendChild(member.TypedMemberElement);
                         }
                     }
                 }
+                break;
             }
         }
     }
@@ -531,6 +530,7 @@ internal sealed class XbrlInlineWriter
     /// target footnote ids.
     /// </summary>
     void ConvertFootnoteLinks(List<FootnoteLink> footnoteLinks, InlineXbrlDocument target) {
+        HashSet<Footnote> addedFootnotes = new HashSet<Footnote>();
         foreach(FootnoteLink footnoteLink in footnoteLinks) {
             foreach(FootnoteArc arc in footnoteLink.FootnoteArcs) {
                 List<LocatorElement> fromLocs = arc.GetFromLocs();
@@ -550,7 +550,8 @@ internal sealed class XbrlInlineWriter
                         // Every target footnote is written out even when it has no id or the arc
                         // has no source locator, so a footnote can appear with no relationship
                         // pointing to it.
-                        target.Footnotes.Add(new InlineFootnote(footnote));
+                        if (addedFootnotes.Add(footnote))
+                            target.Footnotes.Add(new InlineFootnote(footnote));
                         if(!string.IsNullOrEmpty(footnote.Id))
                             toIds.Add(footnote.Id);
                     }

@@ -207,8 +207,7 @@ internal sealed class XbrlReportBuilder
         foreach (Aspose.Finance.Xbrl.Fact fact in facts)
         {
             item2 = fact as Aspose.Finance.Xbrl.Item;
-            // Items without a schema concept get no binding. If such an item has a period context,
-            // the bindingMap lookup in the third pass throws KeyNotFoundException.
+            // Items without a schema concept get no binding, and the third pass skips them.
             if ((item2 != null) && (item2.SchemaConcept != null))
             {
                 binding = null;
@@ -229,9 +228,9 @@ internal sealed class XbrlReportBuilder
         foreach (Aspose.Finance.Xbrl.Fact fact2 in facts)
         {
             item = fact2 as Aspose.Finance.Xbrl.Item;
-            // Items with no context or no period are skipped, so they stay unprocessed and go to
-            // the catch-all table.
-            if (((item != null) && (item.ContextRef != null)) && (item.ContextRef.Period != null))
+            // Items with no context, no period or no binding are skipped, so they stay unprocessed
+            // and go to the catch-all table.
+            if (((item != null) && (item.ContextRef != null)) && (item.ContextRef.Period != null) && bindingMap.ContainsKey(item.Name))
             {
                 factBinding = bindingMap[item.Name];
                 record = new FactRecord(item);
@@ -383,8 +382,7 @@ internal sealed class XbrlReportBuilder
         FactRecord record;
         List<DimensionMember> container;
         ConceptBinding factBinding;
-        // A null table skips binding, and then the bindingMap lookup below throws for any fact
-        // with a period.
+        // A null table skips binding, and then facts without a binding are skipped below.
         if (table != null)
         {
             foreach (Aspose.Finance.Xbrl.Fact fact in facts)
@@ -412,7 +410,7 @@ internal sealed class XbrlReportBuilder
         foreach (Aspose.Finance.Xbrl.Fact fact2 in facts)
         {
             item = fact2 as Aspose.Finance.Xbrl.Item;
-            if (((item != null) && (item.ContextRef != null)) && (item.ContextRef.Period != null))
+            if (((item != null) && (item.ContextRef != null)) && (item.ContextRef.Period != null) && bindingMap.ContainsKey(item.Name))
             {
                 factBinding = bindingMap[item.Name];
                 record = new FactRecord(item);
@@ -639,8 +637,8 @@ internal sealed class XbrlReportBuilder
     }
 
     /// <summary>
-    /// The chain is copied for each branch but never checked, so a cycle among parent-child arcs
-    /// would recurse without end.
+    /// The chain is copied for each branch, and a concept already in the chain is not added again,
+    /// so a cycle among parent-child arcs ends.
     /// </summary>
     private void AddChildren(PresentationArcNode node, List<Concept> chain, List<PresentationArc> arcs)
     {
@@ -650,7 +648,7 @@ internal sealed class XbrlReportBuilder
         {
             foreach (LocatorElement loc in arc.GetToLocs())
             {
-                if (conceptCache.ContainsKey(loc))
+                if (conceptCache.ContainsKey(loc) && !chain.Contains(conceptCache[loc]))
                 {
                     child = new PresentationArcNode(conceptCache[loc], arc);
                     node.nvq().Add(child);

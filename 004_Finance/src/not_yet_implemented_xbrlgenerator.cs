@@ -137,9 +137,10 @@ internal class LinkbaseLoader
     {
         // Any load failure is swallowed, leaving document or rootNode null. LoadReferences needs
         // rootNode to be non-null, so callers must check it first.
+        Stream stream = null;
         try
         {
-            Stream stream = LocalCacheService.OpenStream (path);
+            stream = LocalCacheService.OpenStream (path);
             document = new XmlDocument ();
             // With no resolver, the load does not fetch external DTDs or entities.
             document.XmlResolver = null;
@@ -151,15 +152,22 @@ internal class LinkbaseLoader
 
             namespaceManager = new XmlNamespaceManager (document.NameTable);
             namespaceManager.AddNamespace (XbrlNames2.NamespacePrefix, XbrlNames2.LinkbaseNamespaceUri);
-            // The XPath has no prefix, so it matches a root named linkbase only when that element
-            // is in no namespace. Otherwise rootNode is null.
-            rootNode = document.SelectSingleNode ("/linkbase", namespaceManager);
+            // The XPath matches a root named linkbase only when that element is in the linkbase
+            // namespace. Otherwise rootNode is null.
+            rootNode = document.SelectSingleNode ("/" + XbrlNames2.NamespacePrefix + ":linkbase", namespaceManager);
         }
         catch (FileNotFoundException)
         {
         }
         catch (Exception)
         {
+        }
+        finally
+        {
+            if (stream != null)
+            {
+                stream.Close ();
+            }
         }
     }
 

@@ -364,13 +364,14 @@ namespace PeldeLin
                 try
                 {
                     // A failed request, including a non-success HTTP status that GetResponse
-                    // reports as an exception, is cleared here. oResponse then stays null, nothing
-                    // is written and no event is raised.
+                    // reports as an exception, is shown to the user here. oResponse then stays
+                    // null, nothing is written and no event is raised.
                     oResponse = (HttpWebResponse)oRequest.GetResponse();
                 }
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
+                    MessageBox.Show(ex.Message);
                     ProjectData.ClearProjectError();
                 }
 
@@ -414,6 +415,11 @@ namespace PeldeLin
                 // cleared here. The caller still gets an empty string, the same as on success.
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
+            }
+            finally
+            {
+                if (oResponse is object)
+                    oResponse.Close();
             }
 
             return string.Empty;

@@ -127,6 +127,10 @@ namespace PeldeLin
 				try {
 					httpResponse = (System.Net.HttpWebResponse)httpRequest.GetResponse();
 				} catch (Exception ex) {
+					System.Net.WebException wex = ex as System.Net.WebException;
+					if (wex != null && wex.Response != null) {
+						wex.Response.Close();
+					}
 					oTemp = new cIM2Folders();
 					oTemp.data = new List<cIM2Folder>();
 					oTemp.total_count = 0;
@@ -210,6 +214,10 @@ namespace PeldeLin
 				try {
 					httpResponse = (System.Net.HttpWebResponse)httpRequest.GetResponse();
 				} catch (Exception ex) {
+					System.Net.WebException wex = ex as System.Net.WebException;
+					if (wex != null && wex.Response != null) {
+						wex.Response.Close();
+					}
 					oTemp = new cIM2Folders();
 					oTemp.data = new List<cIM2Folder>();
 					oTemp.total_count = 0;

@@ -134,6 +134,7 @@ namespace PeldeLin
                 }
                 catch (Exception ex)
                 {
+                    moCurrentAuthentication = null;
                     msErrorText = "Error performing request: " + ex.Message;
                 }
                 if (oServerWebResponse != null)

@@ -60,13 +60,13 @@ namespace PeldeLin
                 switch (item.Key)
                 {
                     case "email":
-                        oResult.email = item.Value.ToString();
+                        oResult.email = item.Value == null ? null : item.Value.ToString();
                         break;
                     case "full_name":
-                        oResult.full_name = item.Value.ToString();
+                        oResult.full_name = item.Value == null ? null : item.Value.ToString();
                         break;
                     case "user_id":
-                        oResult.user_id = item.Value.ToString();
+                        oResult.user_id = item.Value == null ? null : item.Value.ToString();
                         break;
                     case "user":
                         break;

@@ -155,7 +155,7 @@ internal class GlyphShape : TextSpan, System.Runtime.Serialization.ISerializable
 
     public override int GetHashCode()
     {
-        return code.GetHashCode() + label.GetHashCode();
+        return code.GetHashCode() + (label != null ? label.GetHashCode() : 0);
     }
 
     /// <summary>
@@ -164,7 +164,7 @@ internal class GlyphShape : TextSpan, System.Runtime.Serialization.ISerializable
     /// </summary>
     public override object Clone()
     {
-        GlyphShape clone = new GlyphShape(code, label, base.Start2, base.Spacing, base.X2, base.Y, base.Right, base.Bottom, (ValueList3)style.Clone());
+        GlyphShape clone = new GlyphShape(code, label, base.Start2, base.Spacing, base.X2, base.Y, base.Right, base.Bottom, style != null ? (ValueList3)style.Clone() : null);
         clone.icon = icon;
         return clone;
     }

@@ -121,12 +121,12 @@ internal sealed class EmitContext
 
 	public MarkValue GetMark()
 	{
-		return mark;
+		return root.mark;
 	}
 
 	public bool GetIsSealed()
 	{
-		return isSealed;
+		return root.isSealed;
 	}
 
 	public GroupKind[] GetStateSnapshot()

@@ -47,7 +47,7 @@ internal sealed class VersionedResourceName
             {
                 // Cuts at the last "(N)" and drops one more character before it, normally the
                 // separator. For "report (3).pdf" the base is "report".
-                m_DocumentPath = m_OriginalValue.Substring(0, m_OriginalValue.LastIndexOf("(" + m_EditionValue.ToString() + ")") - 1);
+                m_DocumentPath = m_OriginalValue.Substring(0, Math.Max(0, m_OriginalValue.LastIndexOf("(" + iMatch.Groups["intedition"].Value + ")") - 1));
                 // Any occurrence of "edition" anywhere in the value counts, in any letter case.
                 m_IsOldEdition = m_OriginalValue.ToLowerInvariant().Contains("edition");
             }
@@ -57,7 +57,7 @@ internal sealed class VersionedResourceName
     /// <summary>
     /// Static field that the constructor reads when building the match.
     /// </summary>
-    readonly static string fesRegex = @"\(([\d]+)\)[.]+[\c]{0,}[^\\/]*$";
+    readonly static string fesRegex = @"\((?<intedition>[\d]+)\)[.]+[\w]{0,}[^\\/]*$";
 
     /// <summary>
     /// Get path (without edition suffix)

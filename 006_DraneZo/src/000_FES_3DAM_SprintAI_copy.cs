@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 /// <summary>
@@ -44,11 +45,11 @@ internal sealed class DiscountCalculator : ModelBase
         }
 
         // The third argument passes true, so matching "percent" is presumably case-insensitive.
-        // Only the lowercase text is stripped before the number is parsed.
+        // The text is stripped in any case before the number is parsed.
         if (UtilityHelpers.Contains(rawValue, "percent", true))
         {
-            // Convert.ToInt32 throws on text that does not parse, for example "12.5percent".
-            int percent = Convert.ToInt32(rawValue.Replace("percent", string.Empty).Trim());
+            // Convert.ToDecimal accepts fractional values, for example "12.5percent".
+            decimal percent = Convert.ToDecimal(Regex.Replace(rawValue, "percent", string.Empty, RegexOptions.IgnoreCase).Trim());
             string baseText = MarkupLoader.GetPropertyText(target, "length");
             // If the target has no numeric length, computedValue is left unchanged.
             if (UtilityHelpers.HasLength(baseText))
@@ -189,11 +190,10 @@ internal abstract class DocumentPageBase : IDocumentPartFactory
         // The concrete type name is part of the key, so the same text from different subclasses is
         // logged separately.
         string key = GetType().FullName + message;
-        // Checks without the lock first for speed, then checks again under the lock so that two
-        // threads cannot both add and log.
-        if (!loggedMessages.ContainsKey(key))
+        // Checks under the lock so that two threads cannot both add and log.
+        lock (loggedMessagesLock)
         {
-            lock (loggedMessagesLock)
+            if (!loggedMessages.ContainsKey(key))
             {
                 if (!loggedMessages.ContainsKey(key))
                 {
@@ -272,14 +272,10 @@ internal sealed class FontTableHeader
         // all big-endian.
         PanoseBytes = reader.ReadBytes(10);
         CharacterRangeOne = reader.ReadBigEndianUInt32();
-        // Version 0 tables hold only the first range field; reading more would shift every later
-        // field.
-        if (Version > 0)
-        {
-            CharacterRangeTwo = reader.ReadBigEndianUInt32();
-            CharacterRangeThree = reader.ReadBigEndianUInt32();
-            CharacterRangeFour = reader.ReadBigEndianUInt32();
-        }
+        // All versions hold the four range fields.
+        CharacterRangeTwo = reader.ReadBigEndianUInt32();
+        CharacterRangeThree = reader.ReadBigEndianUInt32();
+        CharacterRangeFour = reader.ReadBigEndianUInt32();
         VendorTagBytes = reader.ReadBytes(4);
         StyleFlags = reader.ReadBigEndianUInt16();
         WeightValue = reader.ReadBigEndianUInt16();

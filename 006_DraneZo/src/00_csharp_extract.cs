@@ -299,11 +299,11 @@ internal sealed class LinkedMap<TValue> : System.Collections.Generic.IEnumerable
         public void Dispose() {}
 
         /// <summary>
-        /// The non-generic Current returns the Node object itself rather than a KeyValuePair.
+        /// The non-generic Current returns the same KeyValuePair as the generic Current, boxed.
         /// </summary>
         object System.Collections.IEnumerator.Current {
             get {
-                return current;
+                return Current;
             }
         }
     }

@@ -89,8 +89,8 @@ internal sealed class AlignmentProperty : NamedValueParser
                     return state.GetData();
                 ancestor = ancestor.ParentElement;
             }
-            // When no ancestor qualifies, the fallback is Center, not the initial value Start.
-            return ValueCatalog.Palette.Center;
+            // When no ancestor qualifies, the fallback is the initial value Start.
+            return ValueCatalog.Palette.Start;
         }
 
         return value;

@@ -119,7 +119,7 @@ internal static class ImageCodec2
                 // This copies both rows of alpha at once, using the pixel row width as the step.
                 // The result is true only when every copied alpha byte is 255, and it selects the
                 // chroma routine for the pair.
-                isAlphaRow &= ExtractAlpha(argb, rowIdx1, width, width, 2, aOffset, result);
+                isAlphaRow &= !ExtractAlpha(argb, rowIdx1, width, width, 2, aOffset, result);
                 aOffset += 2 * result.GetStrides()[3];
             }
 
@@ -146,9 +146,9 @@ internal static class ImageCodec2
             isAlpha = HasTransparency(argb, idx);
             ConvertRowToY(argb, idx, yOffset, colorSubSampler, result);
 
-            if (isAlpha)
+            if (isTransparent)
             {
-                isAlpha &= ExtractAlpha(argb, idx, 0, width, 1, aOffset, result);
+                isAlpha &= !ExtractAlpha(argb, idx, 0, width, 1, aOffset, result);
             }
 
             if (isAlpha)
@@ -235,6 +235,11 @@ internal static class ImageCodec2
 
             if ((length & 1) != 0)
             {
+                offset = index + i * 2;
+                pixelBytes2 = new byte[4];
+                ByteConversions.WriteInt32BigEndian(pixelBytes1, iargb[offset]);
+                if (offset + length < iargb.Length)
+                    ByteConversions.WriteInt32BigEndian(pixelBytes2, iargb[offset + length]);
                 byte red = (byte)(SumTwoToGamma(pixelBytes1[1], pixelBytes2[1]));
                 byte grn = (byte)(SumTwoToGamma(pixelBytes1[2], pixelBytes2[2]));
                 byte blu = (byte)(SumTwoToGamma(pixelBytes1[3], pixelBytes2[3]));
@@ -271,6 +276,11 @@ internal static class ImageCodec2
 
             if ((length & 1) != 0)
             {
+                offset = index + i * 2;
+                pixelBytes2 = new byte[4];
+                ByteConversions.WriteInt32BigEndian(pixelBytes1, argb[offset]);
+                if (offset + length < argb.GetLength())
+                    ByteConversions.WriteInt32BigEndian(pixelBytes2, argb[offset + length]);
                 byte red = (byte)(SumTwoToGamma(pixelBytes1[1], pixelBytes2[1]));
                 byte grn = (byte)(SumTwoToGamma(pixelBytes1[2], pixelBytes2[2]));
                 byte blu = (byte)(SumTwoToGamma(pixelBytes1[3], pixelBytes2[3]));
@@ -383,6 +393,11 @@ internal static class ImageCodec2
 
         if ((length & 1) != 0)
         {
+            offset = index + i * 2;
+            pixelBytes2 = new byte[4];
+            ByteConversions.WriteInt32BigEndian(pixelBytes1, argb[offset]);
+            if (offset + length < argb.GetLength())
+                ByteConversions.WriteInt32BigEndian(pixelBytes2, argb[offset + length]);
             // Doubling the two-pixel alpha sum puts it on the four-pixel 0..1020 scale, so the
             // same 1020 and 0 tests apply.
             long alphaSum = 4294967295L & 2L * SumTwo((byte)pixelBytes1[0], (byte)pixelBytes2[0]);
@@ -396,9 +411,9 @@ internal static class ImageCodec2
             }
             else
             {
-                r = AlphaWeightedToGamma(pixelBytes1[1], pixelBytes3[1], pixelBytes2[1], pixelBytes4[1], pixelBytes1[0], pixelBytes3[0], pixelBytes2[0], pixelBytes4[0], 0);
-                g = AlphaWeightedToGamma(pixelBytes1[2], pixelBytes3[2], pixelBytes2[2], pixelBytes4[2], pixelBytes1[0], pixelBytes3[0], pixelBytes2[0], pixelBytes4[0], 0);
-                b = AlphaWeightedToGamma(pixelBytes1[3], pixelBytes3[3], pixelBytes2[3], pixelBytes4[3], pixelBytes1[0], pixelBytes3[0], pixelBytes2[0], pixelBytes4[0], 0);
+                r = AlphaWeightedToGamma(pixelBytes1[1], pixelBytes1[1], pixelBytes2[1], pixelBytes2[1], pixelBytes1[0], pixelBytes1[0], pixelBytes2[0], pixelBytes2[0], 0);
+                g = AlphaWeightedToGamma(pixelBytes1[2], pixelBytes1[2], pixelBytes2[2], pixelBytes2[2], pixelBytes1[0], pixelBytes1[0], pixelBytes2[0], pixelBytes2[0], 0);
+                b = AlphaWeightedToGamma(pixelBytes1[3], pixelBytes1[3], pixelBytes2[3], pixelBytes2[3], pixelBytes1[0], pixelBytes1[0], pixelBytes2[0], pixelBytes2[0], 0);
             }
 
             tmpU[uOffset + i] = (byte)(RgbToU(r, g, b, colorSubSampler));
@@ -505,7 +520,7 @@ internal static class ImageCodec2
 
     private static int AlphaWeightedToGamma(byte color1, byte color2, byte color3, byte color4, byte alpha1, byte alpha2, byte alpha3, byte alpha4, int shift)
     {
-        return LinearToGamma(DivideByAlpha((alpha1 * toLinear[color1]) + (alpha2 * toLinear[color2]) + (alpha3 * toLinear[color3]) + (alpha4 * toLinear[color4]), shift), 0);
+        return LinearToGamma(DivideByAlpha((alpha1 * toLinear[color1]) + (alpha2 * toLinear[color2]) + (alpha3 * toLinear[color3]) + (alpha4 * toLinear[color4]), alpha1 + alpha2 + alpha3 + alpha4), 0);
     }
 
     private static int RgbToU(int r, int g, int b, DitherState cs)

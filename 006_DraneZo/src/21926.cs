@@ -139,7 +139,7 @@ internal sealed class SlidingExtremaFilter
 
                 pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex));
                 sourceIndex++;
-                alpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                alpha = (pixel >> 24) & 0xff;
                 red = pixel & 0x00ff0000;
                 green = pixel & 0x0000ff00;
                 blue = pixel & 0x000000ff;
@@ -147,7 +147,7 @@ internal sealed class SlidingExtremaFilter
                 for (column = 1; column < width; column++)
                 {
                     sample = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
-                    sampleAlpha = (int)(System.Convert.ToUInt32(sample) >> 24);
+                    sampleAlpha = (sample >> 24) & 0xff;
                     sampleRed = sample & 0x00ff0000;
                     sampleGreen = sample & 0x0000ff00;
                     sampleBlue = sample & 0x000000ff;
@@ -171,7 +171,7 @@ internal sealed class SlidingExtremaFilter
 
                 for (fill = 0; fill < width; fill++)
                 {
-                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)(alpha << 24), (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                 }
             }
             return;
@@ -195,7 +195,7 @@ internal sealed class SlidingExtremaFilter
             blueIndex = 0;
 
             pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
-            alpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+            alpha = (pixel >> 24) & 0xff;
             red = pixel & 0x00ff0000;
             green = pixel & 0x0000ff00;
             blue = pixel & 0x000000ff;
@@ -208,7 +208,7 @@ internal sealed class SlidingExtremaFilter
             for (lead = 1; lead <= radiusX; lead++)
             {
                 sample = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
-                sampleAlpha = (int)(System.Convert.ToUInt32(sample) >> 24);
+                sampleAlpha = (sample >> 24) & 0xff;
                 sampleRed = sample & 0x00ff0000;
                 sampleGreen = sample & 0x0000ff00;
                 sampleBlue = sample & 0x000000ff;
@@ -238,7 +238,7 @@ internal sealed class SlidingExtremaFilter
                 }
             }
 
-            BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+            BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
 
             // The left edge is still clipped at 0 here, so each step only adds column step+radiusX
             // and nothing leaves.
@@ -246,7 +246,7 @@ internal sealed class SlidingExtremaFilter
             {
                 pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
                 alpha = alphas[alphaIndex];
-                sampleAlpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                sampleAlpha = (pixel >> 24) & 0xff;
                 alphas[step + radiusX] = sampleAlpha;
                 if (IsBetter(sampleAlpha, alpha, findMaximum))
                 {
@@ -277,7 +277,7 @@ internal sealed class SlidingExtremaFilter
                     blue = sampleBlue;
                     blueIndex = step + radiusX;
                 }
-                BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
             }
 
             // These columns have windows that reach both row ends, so each equals the pixel just
@@ -338,7 +338,7 @@ internal sealed class SlidingExtremaFilter
                 }
                 // head must advance after the checks, since they test the column that is leaving.
                 head++;
-                BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
             }
         }
     }
@@ -375,7 +375,7 @@ internal sealed class SlidingExtremaFilter
                 pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                 sourceIndex += stride;
 
-                alpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                alpha = (pixel >> 24) & 0xff;
                 red = pixel & 0x00ff0000;
                 green = pixel & 0x0000ff00;
                 blue = pixel & 0x000000ff;
@@ -385,7 +385,7 @@ internal sealed class SlidingExtremaFilter
                     sample = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                     sourceIndex += stride;
 
-                    sampleAlpha = (int)(System.Convert.ToUInt32(sample) >> 24);
+                    sampleAlpha = (sample >> 24) & 0xff;
                     sampleRed = sample & 0x00ff0000;
                     sampleGreen = sample & 0x0000ff00;
                     sampleBlue = sample & 0x000000ff;
@@ -413,7 +413,7 @@ internal sealed class SlidingExtremaFilter
 
                 for (fill = 0; fill < height; fill++)
                 {
-                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                     destIndex += dest.Width;
                 }
             }
@@ -439,7 +439,7 @@ internal sealed class SlidingExtremaFilter
             pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
             sourceIndex += stride;
 
-            alpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+            alpha = (pixel >> 24) & 0xff;
             red = pixel & 0x00ff0000;
             green = pixel & 0x0000ff00;
             blue = pixel & 0x000000ff;
@@ -454,7 +454,7 @@ internal sealed class SlidingExtremaFilter
                 sample = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                 sourceIndex += stride;
 
-                sampleAlpha = (int)(System.Convert.ToUInt32(sample) >> 24);
+                sampleAlpha = (sample >> 24) & 0xff;
                 sampleRed = sample & 0x00ff0000;
                 sampleGreen = sample & 0x0000ff00;
                 sampleBlue = sample & 0x000000ff;
@@ -486,7 +486,7 @@ internal sealed class SlidingExtremaFilter
                 }
             }
 
-            BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+            BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
             destIndex += stride;
 
             // The top edge is still clipped, so each step only adds row step+radiusY.
@@ -496,7 +496,7 @@ internal sealed class SlidingExtremaFilter
                 sourceIndex += stride;
 
                 alpha = alphas[alphaIndex];
-                sampleAlpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                sampleAlpha = (pixel >> 24) & 0xff;
                 alphas[step + radiusY] = sampleAlpha;
                 if (IsBetter(sampleAlpha, alpha, findMaximum))
                 {
@@ -530,7 +530,7 @@ internal sealed class SlidingExtremaFilter
                     blue = sampleBlue;
                     blueIndex = step + radiusY;
                 }
-                BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                 destIndex += stride;
             }
 
@@ -585,7 +585,7 @@ internal sealed class SlidingExtremaFilter
                     blue = blues[blueIndex];
                 }
                 head++;
-                BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                 destIndex += dest.Width;
             }
         }
@@ -653,7 +653,7 @@ internal sealed class SlidingExtremaFilter
 
                 first = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
 
-                alpha = (int)(System.Convert.ToUInt32(first) >> 24);
+                alpha = (first >> 24) & 0xff;
                 red = first & 0x00ff0000;
                 green = first & 0x0000ff00;
                 blue = first & 0x000000ff;
@@ -667,7 +667,7 @@ internal sealed class SlidingExtremaFilter
                 {
                     sample = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
 
-                    sampleAlpha = (int)(System.Convert.ToUInt32(sample) >> 24);
+                    sampleAlpha = (sample >> 24) & 0xff;
                     sampleRed = sample & 0x00ff0000;
                     sampleGreen = sample & 0x0000ff00;
                     sampleBlue = sample & 0x000000ff;
@@ -702,9 +702,9 @@ internal sealed class SlidingExtremaFilter
                     }
                 }
 
-                if ((alpha <= 255) && (red <= 255) && (green <= 255) && (blue <= 255))
+                if ((alpha <= 255) && ((red >> 16) <= 255) && ((green >> 8) <= 255) && (blue <= 255))
                 {
-                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb(alpha, red, green, blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb(alpha, red >> 16, green >> 8, blue));
                 }
 
                 // Fills slots radiusX+1..2*radiusX. The left edge is clipped, so nothing leaves
@@ -713,7 +713,7 @@ internal sealed class SlidingExtremaFilter
                 {
                     pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
                     alpha = rowAlphas[alphaIndex];
-                    sampleAlpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                    sampleAlpha = (pixel >> 24) & 0xff;
                     rowAlphas[step + radiusX] = sampleAlpha;
 
                     if (IsBetter(sampleAlpha, alpha, findMaximum))
@@ -752,7 +752,7 @@ internal sealed class SlidingExtremaFilter
                         blueIndex = step + radiusX;
                     }
 
-                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                 }
 
                 // Full windows. For example, width 10 and radius 2: column 0 lead, columns 1-2
@@ -761,7 +761,7 @@ internal sealed class SlidingExtremaFilter
                 {
                     pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(source, sourceIndex++));
 
-                    sampleAlpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                    sampleAlpha = (pixel >> 24) & 0xff;
                     sampleRed = pixel & 0x00ff0000;
                     sampleGreen = pixel & 0x0000ff00;
                     sampleBlue = pixel & 0x000000ff;
@@ -873,7 +873,7 @@ internal sealed class SlidingExtremaFilter
                         }
                     }
 
-                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                     // The slot just filled becomes the newest, and the next slot holds the oldest.
                     head = (head + 1) % windowWidth;
                 }
@@ -919,7 +919,7 @@ internal sealed class SlidingExtremaFilter
                         ScanCircular(remaining, ref sampleBlue, ref rowBlues, ref blueStart, ref blue, ref blueIndex, windowWidth);
                     }
 
-                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex++, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                     head = (head + 1) % windowWidth;
                     // One fewer live sample for the next column.
                     remaining--;
@@ -955,7 +955,7 @@ internal sealed class SlidingExtremaFilter
 
                 first = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                 sourceIndex += destStride;
-                alpha = (int)(System.Convert.ToUInt32(first) >> 24);
+                alpha = (first >> 24) & 0xff;
                 red = first & 0x00ff0000;
                 green = first & 0x0000ff00;
                 blue = first & 0x000000ff;
@@ -968,7 +968,7 @@ internal sealed class SlidingExtremaFilter
                 {
                     sample = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                     sourceIndex += destStride;
-                    sampleAlpha = (int)(System.Convert.ToUInt32(sample) >> 24);
+                    sampleAlpha = (sample >> 24) & 0xff;
                     sampleRed = sample & 0x00ff0000;
                     sampleGreen = sample & 0x0000ff00;
                     sampleBlue = sample & 0x000000ff;
@@ -997,9 +997,9 @@ internal sealed class SlidingExtremaFilter
                         blueIndex = lead;
                     }
                 }
-                if (alpha <= 255 && red <= 255 && green <= 255 && blue <= 255)
+                if (alpha <= 255 && (red >> 16) <= 255 && (green >> 8) <= 255 && blue <= 255)
                 {
-                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb(alpha, red, green, blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb(alpha, red >> 16, green >> 8, blue));
                 }
                 destIndex += dest.Width;
                 for (step = 1; step <= radiusY; step++)
@@ -1008,7 +1008,7 @@ internal sealed class SlidingExtremaFilter
                     pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                     sourceIndex += destStride;
                     alpha = columnAlphas[alphaIndex];
-                    sampleAlpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                    sampleAlpha = (pixel >> 24) & 0xff;
                     columnAlphas[slot] = sampleAlpha;
                     if (IsBetter(sampleAlpha, alpha, findMaximum))
                     {
@@ -1039,14 +1039,14 @@ internal sealed class SlidingExtremaFilter
                         blue = sampleBlue;
                         blueIndex = slot;
                     }
-                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                     destIndex += destStride;
                 }
                 for (row = radiusY + 1; row <= height - 1 - radiusY; row++)
                 {
                     pixel = BitmapPixels.ColorToRgbInt(BitmapPixels.GetPixelAt(dest, sourceIndex));
                     sourceIndex += destStride;
-                    sampleAlpha = (int)(System.Convert.ToUInt32(pixel) >> 24);
+                    sampleAlpha = (pixel >> 24) & 0xff;
                     sampleRed = pixel & 0x00ff0000;
                     sampleGreen = pixel & 0x0000ff00;
                     sampleBlue = pixel & 0x000000ff;
@@ -1148,7 +1148,7 @@ internal sealed class SlidingExtremaFilter
                             blueIndex = head;
                         }
                     }
-                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                     destIndex += destStride;
                     head = (head + 1) % windowHeight;
                 }
@@ -1182,7 +1182,7 @@ internal sealed class SlidingExtremaFilter
                         int blueStart = next;
                         ScanCircular(remaining, ref sampleBlue, ref columnBlues, ref blueStart, ref blue, ref blueIndex, windowHeight);
                     }
-                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)red, (byte)green, (byte)blue));
+                    BitmapPixels.SetPixelAt(ref dest, destIndex, Color.FromArgb((byte)alpha, (byte)(red >> 16), (byte)(green >> 8), (byte)blue));
                     destIndex += destStride;
                     head = (head + 1) % windowHeight;
                     remaining--;

@@ -790,7 +790,7 @@ internal abstract class BezierFlattener : GeometrySink
         float dx2 = p3.X - p4.X;
         if (dx1 == 0f && dx2 == 0f)
         {
-            return System.Drawing.PointF.Empty;
+            return BezierFlattener.Midpoint(p2, p3);
         }
         float slope1 = (p2.Y - p1.Y) / dx1;
         float slope2 = (p3.Y - p4.Y) / dx2;
@@ -804,6 +804,10 @@ internal abstract class BezierFlattener : GeometrySink
         if (dx2 == 0f)
         {
             return new System.Drawing.PointF(p4.X, slope1 * (p4.X - p1.X) + p1.Y);
+        }
+        if (slope1 == slope2)
+        {
+            return BezierFlattener.Midpoint(p2, p3);
         }
         float x = (-slope2 * p4.X + p4.Y + slope1 * p1.X - p1.Y) / (slope1 - slope2);
         float y = slope1 * (x - p1.X) + p1.Y;
@@ -822,8 +826,8 @@ internal abstract class BezierFlattener : GeometrySink
     /// </summary>
     public virtual void FlattenCurve(System.Drawing.PointF start, System.Drawing.PointF control1, System.Drawing.PointF control2, System.Drawing.PointF end)
     {
-        // When both tangent lines are vertical, Intersect returns PointF.Empty, so the apex
-        // becomes (0, 0).
+        // When both tangent lines are vertical or parallel, Intersect returns the midpoint of the
+        // two control points as the apex.
         System.Drawing.PointF apex = BezierFlattener.Intersect(start, control1, control2, end);
         // The error is the gap between the midpoints of the quadratic and the cubic at t = 0.5.
         // The quadratic midpoint is (P0 + 2Q + P3)/4 and the cubic midpoint is (P0 + 3P1 + 3P2 +

@@ -14,6 +14,8 @@ private T1 value;
 
 private ManualResetEvent readySignal;
 
+internal Exception failure;
+
 internal ValueSlot()
 {
 SetReadySignal(new ManualResetEvent(initialState: false));
@@ -48,8 +50,7 @@ public ValueSlot slot;
 
 internal T1 Produce()
 {
-// If the factory throws, the signal is never set and every later reader of this key blocks
-// forever.
+// If the factory throws, GetOrCreate removes the slot and releases readers waiting on it.
 T1 val = factory();
 slot.SetValue(val.Clone());
 slot.GetReadySignal().Set();
@@ -64,6 +65,10 @@ public ValueSlot slot;
 internal T1 Await()
 {
 slot.GetReadySignal().WaitOne();
+if (slot.failure != null)
+{
+throw new InvalidOperationException("The value for this key could not be created.", slot.failure);
+}
 return slot.GetValue().Clone();
 }
 }
@@ -100,6 +105,19 @@ slots.Add(key, state.slot);
 func = state.Produce;
 }
 }
+try
+{
 return func();
+}
+catch (Exception ex) when (state.slot != null)
+{
+lock (sync)
+{
+slots.Remove(key);
+}
+state.slot.failure = ex;
+state.slot.GetReadySignal().Set();
+throw;
+}
 }
 }

@@ -487,7 +487,7 @@ internal sealed partial class RunLengthEncoder : ForwardOnlyStream
 {
     /// <summary>
     /// Each call encodes on its own: run state and tmp_buff start fresh every time, so a run
-    /// spanning two Write calls becomes two tokens, and every call ends with the byte 0x81.
+    /// spanning two Write calls becomes two tokens, and every call ends with the byte 128.
     /// </summary>
     public override void Write(byte[] buf, int offset, int len)
     {
@@ -499,11 +499,11 @@ internal sealed partial class RunLengthEncoder : ForwardOnlyStream
         for (int i = 0; i < len; i++)
         {
             int ind = offset + i;
-            // Nothing is read in Start, so buf[offset - 1] is never touched. The byte at this
+            // prev is not read in Start, so buf[offset - 1] is never touched. The byte at this
             // index then serves as prev for the next step.
+            curr = buf[ind];
             if (state != RunState.Start)
             {
-                curr = buf[ind];
                 prev = buf[ind - 1];
             }
             // In Differs, tmp_buff holds the literal bytes before prev, and prev is added only
@@ -590,10 +590,12 @@ internal sealed partial class RunLengthEncoder : ForwardOnlyStream
             case RunState.Identical:      // else duplicate it "Len" times
                 FillElems(curr, tmp_ind);
                 break;
+            case RunState.Start:
+                break;
             default:
                 throw new System.InvalidOperationException(StringTable5.Lookup(-845089109));
         }
-        innerStream.WriteByte(0x81);
+        innerStream.WriteByte(128);
     }
     //Copy chunk of data
     private void CopyArray(byte[] arr, int len)

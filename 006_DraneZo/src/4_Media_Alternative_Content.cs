@@ -326,9 +326,8 @@ internal sealed class CredentialResourceHandler: BindingHost
             throw result.ExceptionOfLoadingIfAny;
         }
 
-        // Missing data is treated as an error even when LoadingCancelled is also set, because this
-        // check runs first.
-        if (result.Data == null)
+        // Missing data is treated as an error unless LoadingCancelled is also set.
+        if (result.Data == null && !result.LoadingCancelled)
         {
             throw new DraneZo.PdfException("Resource handling strategy sand resource, but did not prvoide data for it.");
         }
@@ -454,9 +453,8 @@ internal sealed class NumericUnitValue : NotSupportedWriter
         {
             return true;
         }
-        // The unit type takes no part in equality. Only the value type and the number are
-        // compared.
-        return CSSValueType.Equals(val.CSSValueType) && number.Equals(val.number);
+        // The value type, the number and the unit type are compared.
+        return CSSValueType.Equals(val.CSSValueType) && number.Equals(val.number) && unitType == val.unitType;
     }
 }
 internal abstract class ValueParserBase : PropertyHandlerBase

@@ -375,7 +375,7 @@ internal sealed class MessageWriter : ISink
                     stringBuilder.Insert(num, StringDecoder2.GetString(1580636868) + Environment.NewLine);
                     // After breaking at the saved space, the count restarts from the characters
                     // that moved onto the new line.
-                    num2 = stringBuilder.Length - num - 1;
+                    num2 = stringBuilder.Length - num - (StringDecoder2.GetString(1580636868) + Environment.NewLine).Length;
                 }
 
                 num3++;

@@ -742,7 +742,12 @@ internal sealed class FontNameLoader : IValueTransform
             // The whole stream is read and decoded as ASCII, so bytes above 127 cannot match the
             // pattern.
             var buffer = new byte[(int)stream.Length];
-            stream.Read(buffer, 0, (int)stream.Length);
+            var total = 0;
+            int read;
+            while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0)
+            {
+                total += read;
+            }
             var input = Encoding.ASCII.GetString(buffer);
             var matches = namePattern.Matches(input);
             // With no match the name stays empty, and a FontFile3 is still created with that empty

@@ -659,7 +659,7 @@ internal sealed class ImageResource2 : ModelBase
         if (source.IndexOf("wmode_opaque.gif") != -1)
         {
             // The markers are stripped, along with a trailing "?" left behind by a query string.
-            source = source.Replace("wmode_opaque.gif", string.Empty).Replace("wmode_opaque.png", string.Empty).Replace("wmode_opaque.png?cacheBusting=6.9.1.0", string.Empty);
+            source = source.Replace("wmode_opaque.gif", string.Empty).Replace("wmode_opaque.png?cacheBusting=6.9.1.0", string.Empty).Replace("wmode_opaque.png", string.Empty);
             if (source.EndsWith("?"))
             {
                 source = source.Substring(0, source.Length - 1);
@@ -667,12 +667,14 @@ internal sealed class ImageResource2 : ModelBase
             string text = source;
             if (File.Exists(text))
             {
+                bitmap.Dispose();
                 bitmap = (Bitmap)Image.FromFile(text);
             }
             // A path relative to the context's TitleText is tried after the bare path. If both
             // files exist, the later load is the one kept.
             if (File.Exists(target.Context.TitleText + "/" + text))
             {
+                bitmap.Dispose();
                 bitmap = (Bitmap)Image.FromFile(target.Context.TitleText + "/" + text);
             }
         }
@@ -688,7 +690,7 @@ internal sealed class ImageResource2 : ModelBase
     /// </summary>
     public static bool ResourceExists(string path, string cd)
     {
-        path = path.Replace("wmode_opaque.gif", string.Empty).Replace("wmode_opaque.png", string.Empty).Replace("wmode_opaque.png?cacheBusting=6.9.1.0", string.Empty);
+        path = path.Replace("wmode_opaque.gif", string.Empty).Replace("wmode_opaque.png?cacheBusting=6.9.1.0", string.Empty).Replace("wmode_opaque.png", string.Empty);
         if (path.EndsWith("?"))
         {
             path = path.Substring(0, path.Length - 1);

@@ -469,12 +469,13 @@ internal sealed class Reference
     private ScriptValue2 fallback;
 
     /// <summary>
-    /// The hasBinding argument is not stored here, so the field stays false until Reset assigns it.
+    /// The hasBinding argument is stored here, and Reset may assign it again later.
     /// </summary>
     internal Reference(ScriptValue2 baseValue, ScriptValue2 key, bool hasBinding, ScriptValue2 fallback = null)
     {
         this.baseValue = baseValue;
         this.key = key;
+        this.hasBinding = hasBinding;
         this.fallback = fallback;
     }
 

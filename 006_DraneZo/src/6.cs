@@ -368,10 +368,10 @@ internal sealed class ActionCodeTable : BaseMap
 	private static readonly Dictionary<string, int> idsByName = new Dictionary<string, int>();
 
 	/// <summary>
-	/// The initialized flag is not guarded by a lock, so two threads doing the first lookup at once
-	/// could both fill the dictionaries.
+	/// The initialized flag is checked again under a lock, so only one thread fills the
+	/// dictionaries.
 	/// </summary>
-	private static bool initialized = false;
+	private static volatile bool initialized = false;
 
 	private static void Initialize()
 	{
@@ -397,7 +397,13 @@ internal sealed class ActionCodeTable : BaseMap
 	{
 		if (!initialized)
 		{
-			Initialize();
+			lock (namesById)
+			{
+				if (!initialized)
+				{
+					Initialize();
+				}
+			}
 		}
 		if (namesById.ContainsKey(value))
 		{
@@ -411,7 +417,13 @@ internal sealed class ActionCodeTable : BaseMap
 	{
 		if (!initialized)
 		{
-			Initialize();
+			lock (namesById)
+			{
+				if (!initialized)
+				{
+					Initialize();
+				}
+			}
 		}
 		if (idsByName.ContainsKey(value))
 		{

@@ -48,7 +48,7 @@ internal sealed class TreeLayoutBuilder{
 			}
 			// The row is non-null only when a nested row was built on this pass. Its unanchored
 			// source element is then placed inside that row.
-			if(!lineitem.GetCurrent().IsAnchored() && element != null) {
+			if(element != null && !lineitem.GetCurrent().IsAnchored()) {
 				element.AddElement(lineitem.GetCurrent());
 				lineitem.ClearCurrent();
 			}

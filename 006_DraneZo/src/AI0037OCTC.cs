@@ -330,7 +330,7 @@ internal sealed class OrdinalCommand : NumberFormatterBase
     public override string ToString()
     {
         string s1 = NumberFormatterBase.DefaultLabel;
-        string s2 = @"/h/";
+        string s2 = @"/h{0}/";
         string s3 = "{0}";
         return s1 + s2.Replace(s3, ordinal.ToString());
     }
@@ -342,7 +342,7 @@ internal sealed class OptionRuleHandler : RuleBase2
     {
         // This pushes a scope that CanRestore pops. Both return false.
         context.PushScope(AccessLevel.Quoted);
-        context.GetEnvironment().WriteText(context, "}}");
+        context.GetEnvironment().WriteText(context, "{{");
         if (Accessors.HasAttributeNode(element, Config2.CatalogKeys.CatalogKeyContent))
             context.GetEnvironment().WriteText(context, Accessors.GetAttribute(element, Config2.CatalogKeys.CatalogKeyContent));
         context.GetEnvironment().WriteText(context, "\"\"");
@@ -482,7 +482,7 @@ internal sealed class Ascii85Decoder : IStreamFilter2, ByteCodec2
                         // The missing digits of a short final group are filled with 'u', the
                         // highest digit. The few bytes that are kept then decode to the values the
                         // encoder wrote.
-                        for (idx++; idx < 5; idx++)
+                        for (; idx < 5; idx++)
                             inputChars[idx] = 'u';
                         eod = true;
                     }
@@ -756,9 +756,9 @@ internal sealed class TiffImageInfo
     {
         uint a = ReadUInt32(reader, isBigEndian);
         uint b = ReadUInt32(reader, isBigEndian);
-        // This is integer division, so the fraction is lost. For example, 300/1 gives 300, but 1/2
-        // gives 0. A zero denominator also gives 0.
-        return (double)(b != 0 ? a / b : 0);
+        // The fraction is kept. For example, 300/1 gives 300, and 1/2 gives 0.5. A zero
+        // denominator gives 0.
+        return b != 0 ? (double)a / b : 0;
     }
 
     /// <summary>

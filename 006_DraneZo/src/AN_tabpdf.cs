@@ -92,6 +92,7 @@ internal sealed class ChainAnalyzer : MemberAccessor
 			if (node.IsSelected)
 			{
 				segment.Nodes.Remove(node);
+				i--;
 			}
 			else if (!node.IsHeader && !node.IsSuppressed && !node.IsCapped)
 			{
@@ -104,7 +105,13 @@ internal sealed class ChainAnalyzer : MemberAccessor
 						double distance = node.CombinedSpanX(other);
 						// If the leaf resolution succeeds, TryLink is skipped for this pair and
 						// the scan goes on with the next node.
-						if (!TryResolveLeaf(distance, node, other, segment) && TryLink(node, other, segment))
+						bool resolved = TryResolveLeaf(distance, node, other, segment);
+						if (other.IsSelected)
+						{
+							j--;
+							end--;
+						}
+						else if (!resolved && TryLink(node, other, segment))
 						{
 							break;
 						}
@@ -388,7 +395,7 @@ internal sealed class ChainAnalyzer : MemberAccessor
 				break;
 			}
 		}
-		node.SortStartList();
+		node.SortEndList();
 		BoundingBox3 previous = null;
 		ElementList3<object> endList = node.GetEndList();
 		for (int i = 0; i < endList.Count; i++)

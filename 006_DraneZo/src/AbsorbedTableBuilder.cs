@@ -83,9 +83,9 @@ internal sealed class AbsorbedTableBuilder : IPageElement
                 // added stay in the list.
                 if (this.layout.TryFindPage(rowIndex, out var pageNumber))
                 {
-                    // Links come from the row's page, but cells are placed against the table's
-                    // starting page.
-                    segments.AddSegment(this.linksByPage[pageNumber]).gonb(cell, this.document.Pages[this.table.PageNum]);
+                    // Links come from the row's page, and cells are placed against that same
+                    // page.
+                    segments.AddSegment(this.linksByPage[pageNumber]).gonb(cell, this.document.Pages[pageNumber]);
                     continue;
                 }
 

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 
 [System.Runtime.InteropServices.ComVisible(true)]
-[ComVisible(CompatibilityLevel.Full)]
 internal abstract class AbstractFilter
 {
     /// <summary>

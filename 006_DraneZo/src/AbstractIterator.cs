@@ -163,6 +163,20 @@ internal abstract class AbstractIterator : IteratorCommons
             doVisitChildren = VisitElement63((Element63)node);
         } else if (PropertyKeys.NodeKinds.Element64.Equals(kind)) {
             doVisitChildren = VisitElement64((Element64)node);
+        } else if (PropertyKeys.NodeKinds.Element65.Equals(kind)) {
+            doVisitChildren = VisitElement65((Element65)node);
+        } else if (PropertyKeys.NodeKinds.Element66.Equals(kind)) {
+            doVisitChildren = VisitElement66((Element66)node);
+        } else if (PropertyKeys.NodeKinds.Element67.Equals(kind)) {
+            doVisitChildren = VisitElement67((Element67)node);
+        } else if (PropertyKeys.NodeKinds.Element68.Equals(kind)) {
+            doVisitChildren = VisitElement68((Element68)node);
+        } else if (PropertyKeys.NodeKinds.Element69.Equals(kind)) {
+            doVisitChildren = VisitElement69((Element69)node);
+        } else if (PropertyKeys.NodeKinds.Element70.Equals(kind)) {
+            doVisitChildren = VisitElement70((Element70)node);
+        } else if (PropertyKeys.NodeKinds.Element71.Equals(kind)) {
+            doVisitChildren = VisitElement71((Element71)node);
         }
         if (doVisitChildren) {
             // NextSibling is read only after the current child's whole subtree has been visited.
@@ -450,6 +464,34 @@ internal abstract class AbstractIterator : IteratorCommons
         }
         if (PropertyKeys.NodeKinds.Element64.Equals(kind)) {
             LeaveElement64((Element64)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element65.Equals(kind)) {
+            LeaveElement65((Element65)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element66.Equals(kind)) {
+            LeaveElement66((Element66)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element67.Equals(kind)) {
+            LeaveElement67((Element67)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element68.Equals(kind)) {
+            LeaveElement68((Element68)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element69.Equals(kind)) {
+            LeaveElement69((Element69)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element70.Equals(kind)) {
+            LeaveElement70((Element70)node);
+            return;
+        }
+        if (PropertyKeys.NodeKinds.Element71.Equals(kind)) {
+            LeaveElement71((Element71)node);
         }
     }
     /// <summary>

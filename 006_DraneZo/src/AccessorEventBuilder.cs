@@ -68,7 +68,8 @@ sealed class AccessorEventBuilder : ScriptNodeBase
         if ((pars == null) || ReferenceEquals((object)pars as ComponentContext, context.GetStyle()))
         {
             // Uses the first expression's value if present, else the parameterless constructor.
-            context.ConvertValue(exprs.Length > 0 ? new ubw(exprs[0].__n2d0de890df7108aecae97d2f(), cogi()) : new ubw(cogi()));
+            pars = exprs.Length > 0 ? new ubw(exprs[0].__n2d0de890df7108aecae97d2f(), cogi()) : new ubw(cogi());
+            context.ConvertValue(pars);
         }
         else
         {
@@ -79,7 +80,7 @@ sealed class AccessorEventBuilder : ScriptNodeBase
                 pars.__n0dbf908f1fddae93eae0239b(false);
             context.ConvertValue(pars);
         }
-        // Returns pars, not the accessor built above, so the result is null when pars was null.
+        // Returns the accessor, whether newly built or updated in place.
         return pars;
     }
 

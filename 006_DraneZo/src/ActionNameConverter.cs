@@ -8,8 +8,8 @@ internal sealed class ActionNameConverter : ActionConverterBase
 {
 	protected override Enum ParseAction(string name)
 	{
-		// ToUpper without arguments uses the current culture.
-		string text = name.ToUpper();
+		// ToUpperInvariant does not depend on the current culture.
+		string text = name.ToUpperInvariant();
 		if (text == StringTable2.GetString2(2121424077))
 		{
 			return JumpTarget.NoJump;

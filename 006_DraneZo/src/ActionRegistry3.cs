@@ -60,6 +60,7 @@ internal class ActionRegistry3 : ActionBase2 {
             stack.__n9ceaa4ac80af10b144b7e2f3().__ncc18673039bb836c38db1e04(ColorConvert.FromRgbFloats(first.__n45e1e132ab7d4f0057d922af(), second.__n45e1e132ab7d4f0057d922af(), third.__n45e1e132ab7d4f0057d922af()));
         }
         catch (System.NullReferenceException) {
+            throw;
         }
     }
 

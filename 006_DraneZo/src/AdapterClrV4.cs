@@ -758,7 +758,7 @@ internal sealed class RouteBuilder : MemberAccessor
         if (item.IsClosed)
         {
             // The closing edge takes the next index after the paired edges.
-            added += ConnectSingle(plot, previous, item, netName, startIndex + added, net.Id);
+            added += ConnectSingle(plot, previous, item, netName, startIndex + added + 1, net.Id);
         }
         return added;
     }
@@ -800,7 +800,7 @@ internal sealed class RouteBuilder : MemberAccessor
     }
     /// <summary>
     /// Falls back to the net's own style, then its parent's style, then the fixed name. The parent
-    /// branch reads Parent.Style without a null check.
+    /// branch is used only when Parent.Style is set.
     /// </summary>
     public static string GetNetName(NodeState2 net)
     {
@@ -816,7 +816,7 @@ internal sealed class RouteBuilder : MemberAccessor
         {
             return net.Style.Color.GetName();
         }
-        if (net.Parent != null)
+        if (net.Parent != null && net.Parent.Style != null)
         {
             return net.Parent.Style.Color.GetName();
         }

@@ -5,12 +5,12 @@ using System.Security.Cryptography;
 internal sealed class AesHelper
 {
     /// <summary>
-    /// Null or empty data returns an empty array without creating a provider. A null IV is replaced
+    /// Null data, or empty data without padding, returns an empty array without creating a provider. A null IV is replaced
     /// by a new 16-byte array, one AES block.
     /// </summary>
     public static byte[] AesProcess(byte[] data, byte[] iv, byte[] key, bool pad, CipherMode mode)
     {
-        if (data == null || data.Length == 0)
+        if (data == null || (data.Length == 0 && !pad))
         {
             return new byte[0];
         }

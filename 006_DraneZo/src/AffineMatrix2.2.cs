@@ -129,7 +129,7 @@ internal sealed class AffineMatrix2 : IAffineMatrix, IProducer<Matrix>, IDisposa
 
 	public void Invert()
 	{
-		matrix.Reset();
+		matrix.Invert();
 	}
 
 	public void InvertInPlace()
@@ -163,7 +163,11 @@ internal sealed class AffineMatrix2 : IAffineMatrix, IProducer<Matrix>, IDisposa
 
 	public void SetElements(float m11, float m12, float m21, float m22, float offsetX, float offsetY)
 	{
-		matrix = new Matrix(m11, m12, m21, m22, offsetX, offsetY);
+		using (Matrix values = new Matrix(m11, m12, m21, m22, offsetX, offsetY))
+		{
+			matrix.Reset();
+			matrix.Multiply(values);
+		}
 	}
 
 	/// <summary>

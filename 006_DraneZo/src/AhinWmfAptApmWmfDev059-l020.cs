@@ -1,5 +1,5 @@
 using System;using System.Collections.Generic;using System.IO;using System.IO.Compression;using System.Globalization;using System.Drawing;
-using System.Reflection;using System.Text;using System.Xml;using System.Text.RegularExpressions;
+using System.Reflection;using System.Text;using System.Xml;using System.Text.RegularExpressions;using System.Security;
 /// <summary>
 /// Stands in for a type name that has not resolved yet. Substitute appends a member name to build a
 /// longer candidate. ResolveType checks the cache first. A cached null marks an earlier miss and
@@ -20,9 +20,10 @@ internal sealed class DeferredTypeReference : ResultValue2,IFunctionApplier{priv
 /// <summary>
 /// Returns the first type whose full name, after one separator string is swapped for another,
 /// equals the name with '+' turned into '.'. Returns null when nothing matches. Assembly.GetTypes
-/// throws ReflectionTypeLoadException when some types in the assembly cannot load.
+/// throws ReflectionTypeLoadException when some types in the assembly cannot load; the types that
+/// did load are then searched.
 /// </summary>
-private static Type FindTypeByDottedName(Assembly assembly,string name){string dotted=name.Replace('+','.');Type[] types=assembly.GetTypes();foreach(Type type in types){if(type.FullName?.Replace(StringTable2.GetString2(2122282886),
+private static Type FindTypeByDottedName(Assembly assembly,string name){string dotted=name.Replace('+','.');Type[] types;try{types=assembly.GetTypes();}catch(ReflectionTypeLoadException ex){types=ex.Types;}foreach(Type type in types){if(type?.FullName?.Replace(StringTable2.GetString2(2122282886),
 StringTable2.GetString2(2122308553))==dotted){return type;}}return null;}private static Type[] GetAllNestedTypes(Type type){List<Type> list=new List<Type>();CollectNestedTypes(list,type);return list.ToArray();
 }private static void CollectNestedTypes(List<Type> list,Type type){Type[] nestedTypes=type.GetNestedTypes(BindingFlags.Public);for(int i=0;i<nestedTypes.Length;i++){Type item=nestedTypes[i];
 // Depth-first, so each type comes right before its own nested types. Only public nested types are
@@ -54,9 +55,9 @@ internal sealed class TempFileStream : FileStream
 internal sealed class FlowLayout : LayoutPanel{internal override void Arrange(){this.RowsHeight=0f;this.RowHeight=0f;this.RowWidth=0f;Arrange(0,0f,0f);this.ContentHeight=this.RowsHeight+this.RowHeight;if(this.Padding
 !=null){this.ContentHeight+=this.Padding.GetTop();}UpdateBounds();}private void Arrange(int index,float x,float y
 ){if(index>=this.Children.Count){return;}LayoutElement element=this.Children[index];if(element is LayoutContainer container){container.Arrange();}SizeF size;if(this.RowWidth+(size=element.GetSize()).Width<=this.GetAvailableWidth()||this.RowWidth
-==0f){this.RowWidth+=element.GetSize().Width;this.ContentWidth=Math.Max(this.RowWidth,this.ContentWidth);this.RowHeight=Math.Max(this.RowHeight,element.GetSize().Height);}else{this.RowsHeight+=this.RowHeight;this.RowHeight
-=0f;this.RowWidth=0f;x=0f;y+=this.RowHeight;}index++;Arrange(index,x+element.GetSize().Width,y);element.SetLocation(new PointF(this.GetClientSize().Width-x-element.GetSize().Width
-+this.Padding.GetLeft(),y+this.Padding.GetTop()));}}
+==0f){this.RowWidth+=element.GetSize().Width;this.ContentWidth=Math.Max(this.RowWidth,this.ContentWidth);this.RowHeight=Math.Max(this.RowHeight,element.GetSize().Height);}else{this.RowsHeight+=this.RowHeight;y+=this.RowHeight;this.RowHeight
+=element.GetSize().Height;this.RowWidth=element.GetSize().Width;this.ContentWidth=Math.Max(this.RowWidth,this.ContentWidth);x=0f;}index++;Arrange(index,x+element.GetSize().Width,y);element.SetLocation(new PointF(this.GetClientSize().Width-x-element.GetSize().Width
++(this.Padding!=null?this.Padding.GetLeft():0f),y+(this.Padding!=null?this.Padding.GetTop():0f)));}}
 internal sealed partial class CallSiteBinding:FunctionBase,IPathCombiner{private readonly Func<ServiceHub,ResultValue2> factory;private readonly ResultValue innerBinder;internal CallSiteBinding(EvaluationContext2 context,CellReference cell,ResultValue2 target,ResultValue2 innerTarget,StringValue name,Func<ServiceHub,ResultValue2> factory):base(context,cell,name)
 {this.factory=factory;this.BoundTarget=target;this.innerBinder=new ResultValue(context,cell,this,innerTarget,name);this.LengthSlot=new ValueWrapper2(NumberValue.Zero,ValueKind2.LengthAttributes);this.PrototypeSlot=new ValueWrapper2(GetInnerBinder(),ValueKind2.PrototypeAttributes);
 }public ResultValue GetInnerBinder(){return this.innerBinder;}public override ScriptValue BindCall(ScriptValue thisValue,ScriptValue[] arguments){return BindWithTarget(arguments,this);}public ResultValue2 BindWithTarget(ScriptValue[] arguments
@@ -71,10 +72,10 @@ return(ScriptValue)bindings.GetValue(store.Key,owner==this?1:0);}}
 /// opening and closing text.
 /// </summary>
 internal sealed class XmlEntryList : List<XmlEntry>{public string ToXml(){StringBuilder stringBuilder=new StringBuilder(StringTable2.GetString2(2122160477));stringBuilder.Append(StringTable2.GetString2(2122160554));foreach(XmlEntry item in this)
-{stringBuilder.Append(StringTable2.GetString2(2122160173));if(item.GetName()!=null){stringBuilder.Append(StringTable2.GetString2(2122160134)+item.GetName()+StringTable2.GetString2(2122160224));}stringBuilder.Append(StringTable2.GetString2(2122160219)+XmlConvert.ToString(item.GetIndex())+StringTable2.GetString2(2122160313));
-if(item.GetTitle()!=null){stringBuilder.Append(StringTable2.GetString2(2122160280)+item.GetTitle()+StringTable2.GetString2(2122160261));}stringBuilder.Append(StringTable2.GetString2(2122160371)+XmlConvert.ToString(item.GetStart())+StringTable2.GetString2(2122160361));
+{stringBuilder.Append(StringTable2.GetString2(2122160173));if(item.GetName()!=null){stringBuilder.Append(StringTable2.GetString2(2122160134)+SecurityElement.Escape(item.GetName())+StringTable2.GetString2(2122160224));}stringBuilder.Append(StringTable2.GetString2(2122160219)+XmlConvert.ToString(item.GetIndex())+StringTable2.GetString2(2122160313));
+if(item.GetTitle()!=null){stringBuilder.Append(StringTable2.GetString2(2122160280)+SecurityElement.Escape(item.GetTitle())+StringTable2.GetString2(2122160261));}stringBuilder.Append(StringTable2.GetString2(2122160371)+XmlConvert.ToString(item.GetStart())+StringTable2.GetString2(2122160361));
 stringBuilder.Append(StringTable2.GetString2(2122160320)+XmlConvert.ToString(item.GetEnd())+StringTable2.GetString2(2122160945));stringBuilder.Append(StringTable2.GetString2(2122160931)+XmlConvert.ToString(item.GetLevel())+StringTable2.GetString2(2122160922));
-if(item.GetTarget()!=null){stringBuilder.Append(StringTable2.GetString2(2122161010)+item.GetTarget()+StringTable2.GetString2(2122160995));}stringBuilder.Append(StringTable2.GetString2(2122160981));stringBuilder.Append(StringTable2.GetString2(2122160974));}
+if(item.GetTarget()!=null){stringBuilder.Append(StringTable2.GetString2(2122161010)+SecurityElement.Escape(item.GetTarget())+StringTable2.GetString2(2122160995));}stringBuilder.Append(StringTable2.GetString2(2122160981));stringBuilder.Append(StringTable2.GetString2(2122160974));}
 stringBuilder.Append(StringTable2.GetString2(2122161064));return stringBuilder.ToString();}}
 /// <summary>
 /// The binary layout is an int32 id, a uint32 of flags, nine int16 counts, one bit byte and one

@@ -14,7 +14,7 @@ internal sealed class AlignmentKey : FloatBoxBase
 	/// </summary>
 	public static bool operator ==(AlignmentKey left, AlignmentKey right)
 	{
-		return left.Alignment == right.Alignment;
+		return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && !ReferenceEquals(right, null) && left.Alignment == right.Alignment);
 	}
 
 	public static bool operator !=(AlignmentKey left, AlignmentKey right)

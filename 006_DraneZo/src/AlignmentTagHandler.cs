@@ -67,7 +67,7 @@ internal sealed class AlignmentTagHandler : RouteHandlerBase
 		AlignmentMatch match = FindMatch(tag);
 		// A block must start on its own line, so a break is requested unless the current line is
 		// empty and already broken.
-		if (!GetState().GetLineState().HasText() && !GetState().GetLineState().HasBreak())
+		if (GetState().GetLineState().HasText() || !GetState().GetLineState().HasBreak())
 		{
 			GetState().SetLineBreakPending(true);
 		}
@@ -75,8 +75,8 @@ internal sealed class AlignmentTagHandler : RouteHandlerBase
 		// float.MinValue marks "no indent set yet"; a block opened inside an indented context gets
 		// 10 instead of 8.
 		float offset = ((indent == float.MinValue) ? 0f : 2f);
-		OffsetStack.Push(8f + offset);
-		GetState().SetIndent(OffsetStack.Peek());
+		OffsetStack.Push(indent);
+		GetState().SetIndent(8f + offset);
 		GetState().GetLineState().SetHasText(false);
 		GetState().SetBlockAlignment(match.GetAlignment());
 		GetState().SetAlignment(match.GetAlignment());
@@ -100,7 +100,7 @@ internal sealed class AlignmentTagHandler : RouteHandlerBase
 		int level = state.GetNestingLevel();
 		state.SetNestingLevel(level - 1);
 		GetState().GetIndent();
-		// Opens push one offset each; the guard keeps an unmatched close from popping an empty
+		// Opens push the previous indent each; the guard keeps an unmatched close from popping an empty
 		// stack, which would throw.
 		if (OffsetStack.Count > 0)
 		{

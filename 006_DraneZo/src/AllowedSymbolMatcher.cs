@@ -19,7 +19,7 @@ internal sealed class AllowedSymbolMatcher : BoolExpression<ScopeContext2>
     /// </summary>
     public override bool Evaluate222(ScopeContext2 scope)
     {
-        if (scope.GetEmitter().FirstChild.NodeType == XmlNodeType.Element)
+        if (scope.GetEmitter().FirstChild != null && scope.GetEmitter().FirstChild.NodeType == XmlNodeType.Element)
         {
             Element6 element = (Element6)scope.GetEmitter().FirstChild;
             foreach (NullableText fld in this.allowedSymbols)

@@ -22,7 +22,7 @@ internal sealed class AlphaBackdropConverter : ImageConverterBase
 
     protected override void akcz(byte[] data, int offset, int length)
     {
-        if (this.header.dhxz() == ImageInfo.ecmc())
+        if (this.header == null || this.header.dhxz() == ImageInfo.ecmc())
         {
             // Plain CMYK data is used as is, with no copy.
             this.bfjh = data;

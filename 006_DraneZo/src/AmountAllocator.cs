@@ -84,8 +84,7 @@ internal sealed class AmountAllocator
   {
     for (int index = slots.Count - 1; index >= 0; index--)
     {
-      if (slots[index] != null)
-        values.Insert(0, slots[index].GetValueNode());
+      values.Insert(0, slots[index] == null ? null : slots[index].GetValueNode());
     }
     // A null is put at position 0 so that values can be indexed from 1 in the same way as slots.
     values.Insert(0, null);
@@ -290,6 +289,11 @@ internal sealed class AmountAllocator
     if (available >= maxBound)
     {
       remaining = available - fixedTotal - maxTotal;
+      if (apply)
+      {
+        foreach (ContainerNode3 slot in flexible)
+          slot.SetValueNode(Defaults.CreateValue((double) slot.GetScope().GetZ(), StringDecoder2.GetString(1579522080)));
+      }
     }
     else if (available >= preferredBound && available < maxBound)
     {

@@ -265,10 +265,16 @@ internal sealed class AnchorLinkRenderer : ContentRenderer<AnchorLinkRenderer.Gr
         // second Flush skip this block, while the maps are cleared on every call.
         if (RendererAccessor.IsInitialized(this) && host != null)
         {
-            PostParts();
-            FinalizeContextState();
-            host.Close();
-            host = null;
+            try
+            {
+                PostParts();
+                FinalizeContextState();
+            }
+            finally
+            {
+                host.Close();
+                host = null;
+            }
         }
         anchorLocations.Clear();
         pendingLinks.Clear();
@@ -766,17 +772,18 @@ internal sealed class AnchorLinkRenderer : ContentRenderer<AnchorLinkRenderer.Gr
             // the output, and only then is the page flip combined with the new value written and
             // kept. Swapping these two writes would apply the new matrix on top of the old one
             // instead of replacing it.
+            float[] cm;
             if (base.GetTransform() != null && !base.GetTransform().IsIdentity && base.GetTransform().IsInvertible)
             {
                 base.GetTransform().Invert();
-                float[] cm = base.GetTransform().Elements;
+                cm = base.GetTransform().Elements;
                 GetDrawingSurface().GetStyleWriter().WriteMatrix(GetOwner().objectFactory.CreateMatrixFromValues(cm[0], cm[1], cm[2], cm[3], cm[4], cm[5]), StringTable.GetString(391531850));
-                Matrix m = new Matrix(1, 0, 0, -1, 0, GetDrawingSurface().GetHeight());
-                m.Multiply(value);
-                cm = m.Elements;
-                GetDrawingSurface().GetStyleWriter().WriteMatrix(GetOwner().objectFactory.CreateMatrixFromValues(cm[0], cm[1], cm[2], cm[3], cm[4], cm[5]), StringTable.GetString(391531850));
-                base.SetTransform(m);
             }
+            Matrix m = new Matrix(1, 0, 0, -1, 0, GetDrawingSurface().GetHeight());
+            m.Multiply(value);
+            cm = m.Elements;
+            GetDrawingSurface().GetStyleWriter().WriteMatrix(GetOwner().objectFactory.CreateMatrixFromValues(cm[0], cm[1], cm[2], cm[3], cm[4], cm[5]), StringTable.GetString(391531850));
+            base.SetTransform(m);
         }
 
         internal bool HasOpacity()

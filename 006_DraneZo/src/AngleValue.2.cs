@@ -66,8 +66,8 @@ internal sealed partial class AngleValue : ValueBase
 	            var angleInString = inputString.Substring(0, index);
 	            if (!float.TryParse(angleInString, out resultFloat))
 	                return 0f;
-	            // Dividing by 0.9 turns 90 into 100.
-	            return (float)(resultFloat / 0.9); 
+	            // Multiplying by 0.9 turns 100 into 90.
+	            return (float)(resultFloat * 0.9); 
 	        }
 	        return resultFloat;
 	    }

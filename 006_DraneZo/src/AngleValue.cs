@@ -27,6 +27,7 @@ internal sealed class AngleValue : ValidatedArgumentBase
         if (isBoolean)
         {
             stack.Push((StackValue)booleanValue);
+            return;
         }
         stack.Push((StackValue)numericValue);
     }

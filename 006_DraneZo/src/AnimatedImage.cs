@@ -48,7 +48,7 @@ internal sealed class AnimatedImage : ImageBase
     /// </summary>
     public bool IsAnimated()
     {
-        return m_gifheader.czvs();
+        return m_gifheader != null && m_gifheader.czvs();
     }
 
     /// <summary>
@@ -115,11 +115,11 @@ internal sealed class AnimatedImage : ImageBase
     {
         // The bitmap takes the header's size, and the first frame's pixels are copied over that
         // whole rectangle.
-        Bitmap bitmapSource = new Bitmap(this.m_gifheader.czvu(), m_gifheader.czvw());
-        int[] buffer = null;
-
         if (Frames.Count == 0)
             throw new ImageException("No frames to fetch.");
+
+        Bitmap bitmapSource = new Bitmap(this.m_gifheader.czvu(), m_gifheader.czvw());
+        int[] buffer = null;
 
         int[] colors = Frames[0].czgr;
         Rect regionToLock = new Rect(0, 0, m_gifheader.czvu(), m_gifheader.czvw());
@@ -135,7 +135,7 @@ internal sealed class AnimatedImage : ImageBase
     public Bitmap[] ToBitmaps()
     {
         // Single-frame images are rejected here. Use ToBitmap for those.
-        if (!m_gifheader.czvs())
+        if (m_gifheader == null || !m_gifheader.czvs())
             throw new ImageException("Image is not animated!");
 
         Bitmap[] frames = new Bitmap[Frames.Count];

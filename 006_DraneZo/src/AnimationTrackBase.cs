@@ -53,10 +53,10 @@ internal abstract partial class AnimationTrackBase : OperationBase
         SpanInfo span = entries[0].span;
         entries.Sort(new SegmentOrderComparer());
         uint start = span.StartKey;
-        // When the first key equals the span start, the unsigned subtraction yields an end below
-        // the start, and WriteSegment writes nothing.
+        // When the first key equals the span start, no leading segment is written.
         uint end = entries[0].GetKeyTime() - 1u;
-        WriteSegment(widths, start, end, span);
+        if (entries[0].GetKeyTime() > start)
+            WriteSegment(widths, start, end, span);
         for (int i = 0; i < entries.Count; i++)
         {
             RangeEntry entry = entries[i];

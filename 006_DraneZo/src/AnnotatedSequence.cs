@@ -415,6 +415,7 @@ internal sealed partial class AnnotatedSequence
                 mergedSegments.AddRange(item.GetSegments());
             }
         }
+        mergedValues.Flip();
         return new AnnotatedSequence(template.GetBaseSequence(), mergedValues, mergedSegments, template.IsEnabled());
     }
     /// <summary>

@@ -43,9 +43,8 @@ internal sealed partial class Annotation : AnnotationBase<AnnotationItem>
             XmlElement xmlElement = item as XmlElement;
             if (xmlElement == null)
             {
-                // The first child that is not an element ends loading, so later elements are not
-                // read.
-                break;
+                // Children that are not elements are skipped.
+                continue;
             }
             string name = xmlElement.Name;
             if (name == StringTable.Get(243763422))

@@ -168,12 +168,13 @@ internal sealed class AnnotationCollection2 : INodeList
 
     public void __n7059664eccece3f7c304a9eb(int index, IEnumerable<ElementState3> newItems)
     {
-        foreach (ElementState3 item in newItems)
+        List<ElementState3> itemList = new List<ElementState3>(newItems);
+        foreach (ElementState3 item in itemList)
         {
             item.SetStyleInfo(this);
         }
-        // Items are linked before insertion; a lazily produced sequence is enumerated twice.
-        items.InsertRange(index, newItems);
+        // Items are linked before insertion; the sequence is enumerated once.
+        items.InsertRange(index, itemList);
     }
 
     public void RemoveItemAt(int index)

@@ -299,7 +299,6 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
             try
             {
                 INamedValueMap annotation = item.GetNamedMap();
-                renderer.PopContent();
                 INamedValueMap annotationMap = annotation.GetNamedMap();
                 if (!annotation.ContainsKey(StringDecoder2.GetString(1580665644)))
                 {
@@ -312,11 +311,23 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
                 }
                 List<IContentWriter2> operators = GetPageItems((IStreamObject)appearance.GetAbma(), (DocumentContext)page);
                 IStreamObject graphicsState = appearance.GetNamedMap().GetChild(StringDecoder2.GetString(1580206073));
+                bool statePushed = false;
                 if (graphicsState != null)
                 {
                     renderer.PushContent(PdfObjectFactory.CreateGraphicsState(graphicsState.GetNamedMap()));
+                    statePushed = true;
                 }
-                ExecuteContentOperators(renderer, operators);
+                try
+                {
+                    ExecuteContentOperators(renderer, operators);
+                }
+                finally
+                {
+                    if (statePushed)
+                    {
+                        renderer.PopContent();
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -850,15 +861,15 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
                     }
                     return;
                 }
-                if (rect.GetCount() == 4)
-                {
-                    double x = rect[0].GetSm().ToDouble();
-                    double y = rect[1].GetSm().ToDouble();
-                    double width = rect[2].GetSm().ToDouble() - x;
-                    double height = rect[3].GetSm().ToDouble() - y;
-                    operators.Add(new RectangleOperation(x, y, width, height));
-                    operators.Add(new FillOperatorFactory());
-                }
+            }
+            if (rect.GetCount() == 4)
+            {
+                double x = rect[0].GetSm().ToDouble();
+                double y = rect[1].GetSm().ToDouble();
+                double width = rect[2].GetSm().ToDouble() - x;
+                double height = rect[3].GetSm().ToDouble() - y;
+                operators.Add(new RectangleOperation(x, y, width, height));
+                operators.Add(new FillOperatorFactory());
             }
         }
     }
@@ -1456,7 +1467,7 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
 
     /// <summary>
     /// Collects operands until the value reader yields no value, which marks the operator token. A
-    /// value that fails conversion is skipped and reading continues after the rewind done by
+    /// value that fails conversion is skipped and reading continues after the seek done by
     /// TryReadValue.
     /// </summary>
     private static void ReadOperands(List<PdfValue> values, IStreamReader2 reader, long start)
@@ -1479,15 +1490,16 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
 
     private static bool TryReadValue(IStreamReader2 reader, long start, out PdfValue? value)
     {
+        long before = reader.Position();
         try
         {
             value = ValueWriter5.Default.Read(reader);
         }
         catch (ConversionException2)
         {
-            // Moves to eight bytes past the token start so that the next attempt begins at a new
-            // position. Seeking back to the same spot would fail the same way every time.
-            reader.Seek(start + 8L, SeekOrigin.Begin);
+            // Moves past the failing value so that the next attempt begins at a new position.
+            // Seeking back to the same spot would fail the same way every time.
+            reader.Seek(Math.Max(reader.Position(), before + 1L), SeekOrigin.Begin);
             value = null;
             return false;
         }

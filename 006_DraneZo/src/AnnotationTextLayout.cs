@@ -580,7 +580,7 @@ internal sealed class AnnotationTextLayout
 						ret = FontFlags.CourierOblique;
 						break;
 					case 3:
-						ret = FontFlags.TimesBoldItalic;
+						ret = FontFlags.CourierBoldOblique;
 						break;
 				}
 			}

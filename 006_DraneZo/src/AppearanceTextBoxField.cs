@@ -229,7 +229,7 @@ internal sealed class AppearanceTextBoxField : TextBoxField
                 // An X of exactly zero becomes 0.5 to keep a small left inset.
                 operatorCollection.Add(new MoveTextPosition(textInfo.cifq().X != 0 ? textInfo.cifq().X : 0.5, y));
                 // textState comes from whichever font lookup above produced one.
-                textState.TryParse(text, out ITextRange segment, null);
+                if (textState.TryParse(text, out ITextRange segment, null))
                 operatorCollection.Add(new ShowText(-1, new TextOperand(new TextRunInfo(
                     segment.GetText(),
                     segment.IsEmpty(),

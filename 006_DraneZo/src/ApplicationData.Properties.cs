@@ -171,7 +171,7 @@ internal partial class PooledString : Value2, System.IEquatable<PooledString>, S
     {
         get
         {
-            return text[index];
+            return ToString()[index];
         }
     }
     internal virtual int GetLength()
@@ -396,6 +396,11 @@ internal partial class PooledString : Value2, System.IEquatable<PooledString>, S
         }
         internal override PooledString Truncate(int capacity)
         {
+            if (builder == null)
+            {
+                builder = new System.Text.StringBuilder(text, capacity);
+            }
+
             builder.EnsureCapacity(capacity);
             return this;
         }

@@ -45,7 +45,7 @@ internal sealed class ArcDrawOperation : GuardedOperation
 		{
 			swap = true;
 		}
-		else if (middleAngle > endAngle && middleAngle < endAngle)
+		else if (middleAngle > endAngle && startAngle < endAngle)
 		{
 			swap = true;
 		}

@@ -47,7 +47,7 @@ internal sealed class ArcElement2 : GuardedOperation
 		{
 			flag = true;
 		}
-		else if (num4 > num3 && num4 < num3)
+		else if (num4 > num3 && num2 < num3)
 		{
 			flag = true;
 		}

@@ -38,17 +38,17 @@ internal sealed class ArcNegativeOperator : ActionRegistry
     float radius = stack.PeekAsStringValue().__n45e1e132ab7d4f0057d922af();
     float y = stack.PeekAsStringValue().__n45e1e132ab7d4f0057d922af();
     float x = stack.PeekAsStringValue().__n45e1e132ab7d4f0057d922af();
-    // The end angle is raised in whole turns until it is not below the start. For example, start
-    // 90 and end 30 become 90 and 390, a 300 degree sweep.
-    while ((double) endAngle < (double) startAngle)
-      endAngle += 360f;
+    // The end angle is lowered in whole turns until it is not above the start. For example, start
+    // 90 and end 30 stay as they are, a 60 degree sweep.
+    while ((double) endAngle > (double) startAngle)
+      endAngle -= 360f;
     float diameter = 2f * radius;
     // A zero radius adds no path but still reports success.
     if ((double) diameter == 0.0)
       return true;
     RectangleF bounds = new RectangleF(x - radius, y - radius, diameter, diameter);
     GraphicsPath path = new GraphicsPath(FillMode.Winding);
-    // The arc is built from end back to start with a negative sweep, and then reversed so the path
+    // The arc is built from end forward to start with a positive sweep, and then reversed so the path
     // runs from start to end.
     path.AddArc(bounds, endAngle, -(endAngle - startAngle));
     path.Reverse();

@@ -63,6 +63,7 @@ internal sealed class ArcSegmentCommand : ElementSet
             System.Drawing.PointF firstPoint = graphicsPath.PathPoints[0];
             ctx.__n72e6ed4ee229fc2652542484((double)firstPoint.X);
             ctx.__n72e6ed4ee229fc2652542484((double)firstPoint.Y);
+            graphicsPath.Dispose();
         }
         return true;
     }

@@ -31,7 +31,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		{
 			height = opts.GetInt32(StringDecoder2.GetString(1580722920));
 		}
-		int imageDataSize = 0;
+		int imageDataSize = origStream.CanSeek ? (int)(origStream.Length - origStream.Position) : 0;
 		int encoding = 0;
 		if (opts.GetEntry(StringDecoder2.GetString(1580565954)) != null)
 		{
@@ -50,7 +50,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		byte[] bytes = new byte[32768];
 		int bytesRead;
 		// The copy is capped at imageDataSize bytes, in chunks of at most 32768.
-		while (remainToCopy > 0 && (bytesRead = currStream.Read(bytes, 0, Math.Min(remainToCopy, 32768))) != -1)
+		while (remainToCopy > 0 && (bytesRead = currStream.Read(bytes, 0, Math.Min(remainToCopy, 32768))) > 0)
 		{
 			destStream.Write(bytes, 0, bytesRead);
 			remainToCopy -= bytesRead;
@@ -60,7 +60,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		while (remainToCopy > 0)
 		{
 			destStream.Write(bytes, 0, Math.Min(remainToCopy, 32768));
-			remainToCopy -= Math.Min(remainToCopy, 32738);
+			remainToCopy -= Math.Min(remainToCopy, 32768);
 		}
 		// The directory entries must follow in ascending tag order, because TIFF readers expect
 		// sorted tags. Keep this call order when adding or moving entries.
@@ -297,9 +297,9 @@ internal sealed partial class ArchiveWriter : IDisposable
 		imageStream.WriteByte(0);
 		imageStream.WriteByte(0);
 		imageStream.WriteByte(0);
-		// Offset = header plus count (10) + 15 entries × 12 bytes (180) + data already queued. For
-		// the first rational this is 10 + 180 + 0 = 190.
-		int tempPosition = headerSize + 12 * HeaderEntrySize + (int)imageData.Length;
+		// Offset = header plus count (10) + 15 entries × 12 bytes (180) + next-directory offset (4)
+		// + data already queued. For the first rational this is 10 + 180 + 4 + 0 = 194.
+		int tempPosition = headerSize + 12 * HeaderEntrySize + 4 + (int)imageData.Length;
 		byte[] bytes = BitConverter.GetBytes(tempPosition);
 		imageStream.Write(bytes, 0, bytes.Length);
 		bytes = BitConverter.GetBytes(numerator);
@@ -318,7 +318,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		imageStream.WriteByte(0);
 		imageStream.WriteByte(0);
 		imageStream.WriteByte(0);
-		int tempPosition = headerSize + 12 * HeaderEntrySize + (int)imageData.Length;
+		int tempPosition = headerSize + 12 * HeaderEntrySize + 4 + (int)imageData.Length;
 		byte[] bytes = BitConverter.GetBytes(tempPosition);
 		imageStream.Write(bytes, 0, bytes.Length);
 		bytes = BitConverter.GetBytes(numerator);
@@ -365,17 +365,17 @@ internal sealed partial class ArchiveWriter : IDisposable
 	}
 
 	/// <summary>
-	/// Appends the queued out-of-line data, then four zero bytes as the next-directory offset,
-	/// which ends the directory chain.
+	/// Writes four zero bytes as the next-directory offset, which ends the directory chain, then
+	/// appends the queued out-of-line data.
 	/// </summary>
 	private void WriteEndEntry(Stream stream)
 	{
 		byte[] array = imageData.ToArray();
+		stream.WriteByte(0);
+		stream.WriteByte(0);
+		stream.WriteByte(0);
+		stream.WriteByte(0);
 		stream.Write(array, 0, array.Length);
-		stream.WriteByte(0);
-		stream.WriteByte(0);
-		stream.WriteByte(0);
-		stream.WriteByte(0);
 	}
 
 	/// <summary>
@@ -393,7 +393,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		stream.WriteByte(bytes[1]);
 		stream.WriteByte(0);
 		stream.WriteByte(0);
-		int num = headerSize + 12 * HeaderEntrySize + (int)imageData.Length;
+		int num = headerSize + 12 * HeaderEntrySize + 4 + (int)imageData.Length;
 		bytes = BitConverter.GetBytes(num);
 		stream.Write(bytes, 0, bytes.Length);
 		imageData.Write(info, 0, info.Length);
@@ -413,7 +413,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		stream.WriteByte(0);
 		stream.WriteByte(0);
 		stream.WriteByte(0);
-		int num = headerSize + 12 * HeaderEntrySize + (int)imageData.Length;
+		int num = headerSize + 12 * HeaderEntrySize + 4 + (int)imageData.Length;
 		byte[] bytes = BitConverter.GetBytes(num);
 		stream.Write(bytes, 0, bytes.Length);
 		string s = date.ToString(StringDecoder2.GetString(1581235308));

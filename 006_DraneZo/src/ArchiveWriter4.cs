@@ -63,7 +63,7 @@ internal sealed class ArchiveWriter4
                 {
                     builder.WriteMessages(writer);
                     string extension = global::System.IO.Path.GetExtension(fileName);
-                    string relativePath = string.Format("2nd[{0}]gen.{1}", global::System.IO.Path.GetFileNameWithoutExtension(fileName), string.IsNullOrEmpty(extension) ? "pdf" : extension);
+                    string relativePath = string.Format("2nd[{0}]gen{1}", global::System.IO.Path.GetFileNameWithoutExtension(fileName), string.IsNullOrEmpty(extension) ? ".pdf" : extension);
                     builder.ApplyEdits(rewritten, relativePath, archive);
                     // Without edits the third pass is skipped, and the log points to the issues
                     // already written.

@@ -23,16 +23,16 @@ internal static class ArchiveWriter5
 	}
 
 	/// <summary>
-	/// Returns one less than the smallest i with 2^i &gt;= count. Five entries give i = 3 and a
-	/// result of 2, while zero or one entry gives -1.
+	/// Returns the largest i with 2^i &lt;= count. Five entries give a result of 2, four give 2,
+	/// while zero or one entry gives 0.
 	/// </summary>
 	private static int GetEntrySelector(int count)
 	{
 		int i;
-		for (i = 0; Math.Pow(2.0, (double)i) < (double)count; i++)
+		for (i = 0; Math.Pow(2.0, (double)(i + 1)) <= (double)count; i++)
 		{
 		}
-		return i - 1;
+		return i;
 	}
 
 	public static bool WriteArchive(ICompressionFactory compressionFactory, Stream input, Stream output)
@@ -102,10 +102,10 @@ internal static class ArchiveWriter5
 						writer.Write(BitUtilities.ReverseUInt32Bytes(header.tableSize));
 						ushort entryCount = header.entryCount;
 						writer.Write(BitUtilities.ReverseUInt16Bytes(entryCount));
-						// With 5 entries the selector is 2, the next field is 2 * 16 = 32, and the
-						// last is 5 * 16 - 32 = 48.
+						// With 5 entries the selector is 2, the next field is 16 * 2^2 = 64, and
+						// the last is 5 * 16 - 64 = 16.
 						ushort num4 = (ushort)ArchiveWriter5.GetEntrySelector((int)entryCount);
-						ushort num5 = (ushort)((int)num4 * 16);
+						ushort num5 = (ushort)(16 << (int)num4);
 						writer.Write(BitUtilities.ReverseUInt16Bytes(num5));
 						writer.Write(BitUtilities.ReverseUInt16Bytes(num4));
 						writer.Write(BitUtilities.ReverseUInt16Bytes((ushort)((int)entryCount * 16 - (int)num5)));
@@ -152,7 +152,7 @@ internal static class ArchiveWriter5
 
 	/// <summary>
 	/// Seeks to sourceOffset and reads storedSize bytes. Only when originalSize is larger are those
-	/// bytes inflated through the factory into an originalSize buffer with one Read call; otherwise
+	/// bytes inflated through the factory into an originalSize buffer with repeated Read calls; otherwise
 	/// they are returned as stored.
 	/// </summary>
 	private static byte[] ReadTableData(ICompressionFactory compressionFactory, BigEndianReader2 reader, ArchiveWriter5.ArchiveEntry entry)
@@ -165,7 +165,12 @@ internal static class ArchiveWriter5
 			Decompressor decompressor = compressionFactory.WrapStream(new MemoryStream(array), CompressionMode.Decompress);
 			byte[] array2;
 			byte[] array3 = array2 = new byte[(int)entry.originalSize];
-			decompressor.Read(array2, 0, array3.Length);
+			int num = 0;
+			int num2;
+			while (num < array3.Length && (num2 = decompressor.Read(array2, num, array3.Length - num)) > 0)
+			{
+				num += num2;
+			}
 			array = array3;
 		}
 		return array;

@@ -94,6 +94,7 @@ internal sealed class ArgumentsAnalyzer : ExpressionBase
 		// When there are no arguments, the result is undefined and the function is never invoked.
 		if (array.Length == 0)
 		{
+			executionContext.Scope.Release(contextArguments);
 			return ScriptValue2.Undefined;
 		}
 		ExpressionFunction2 function = (ExpressionFunction2)(object)thisValue;

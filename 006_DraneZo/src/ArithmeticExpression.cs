@@ -300,8 +300,8 @@ internal sealed class ArithmeticExpression : IBlendResult, CellBox, INumericValu
 		return false;
 	}
 	/// <summary>
-	/// left must be non-null; right may be null for unary codes. Replacement happens before the
-	/// recursion, so the search also descends into a newly inserted expression.
+	/// left must be non-null; right may be null for unary codes. The search does not descend into
+	/// a newly inserted expression.
 	/// </summary>
 	public void ReplaceOperand(INumericValue2 oldOperand, INumericValue2 newOperand)
 	{
@@ -314,12 +314,12 @@ internal sealed class ArithmeticExpression : IBlendResult, CellBox, INumericValu
 			right = newOperand;
 		}
 		ArithmeticExpression leftExpression = left as ArithmeticExpression;
-		if (leftExpression != null)
+		if (leftExpression != null && !object.ReferenceEquals(left, newOperand))
 		{
 			leftExpression.ReplaceOperand(oldOperand, newOperand);
 		}
 		ArithmeticExpression rightExpression = right as ArithmeticExpression;
-		if (rightExpression != null)
+		if (rightExpression != null && !object.ReferenceEquals(right, newOperand))
 		{
 			rightExpression.ReplaceOperand(oldOperand, newOperand);
 		}

@@ -12,8 +12,12 @@ internal sealed class ArrayBuildOp : ProviderRegistry4 {
             ProtocolMessage.SendError(a, new EmptyRecord());
         }
         else {
-            // The items above the mark are taken as key and value pairs, so an odd trailing item
-            // is left uncounted.
+            // The items above the mark are taken as key and value pairs, so an odd count
+            // reports an error instead of building a table.
+            if (num % 2 != 0) {
+                ProtocolMessage.SendError(a, new LabelProvider12());
+                return true;
+            }
             num /= 2;
 
             var table = new ConfigTable(num, a.GetAllocationMode());

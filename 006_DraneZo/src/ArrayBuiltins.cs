@@ -195,7 +195,7 @@ internal sealed class ArrayBuiltins : NamedListNode
         if (args.Length > 1)
             end = (int)args[1].GetDoubleValue();
         if (start < 0)
-            start += array.__n9e9011ff93bbe847b758115b();
+            start = Math.Max(start + array.__n9e9011ff93bbe847b758115b(), 0);
         if (end < 0)
             end += array.__n9e9011ff93bbe847b758115b();
         if (start > array.__n9e9011ff93bbe847b758115b())
@@ -404,7 +404,7 @@ internal sealed class ArrayBuiltins : NamedListNode
         if (args.Length > 1)
             fromIndex = Convert.ToInt32(args[1].GetDoubleValue());
         BoundValue val = args[0];
-        for (int j = ((fromIndex < 0) ? (length - Math.Abs(fromIndex - 1)) : Math.Min(fromIndex, length - 1)); j >= 0; j--)
+        for (int j = ((fromIndex < 0) ? (length - Math.Abs(fromIndex)) : Math.Min(fromIndex, length - 1)); j >= 0; j--)
         {
             BoundValue item = null;
             if (array.__n3b5166d32b06a5a2157e6853(j.ToString(), out item) && item.ToString() == val.ToString())

@@ -248,7 +248,7 @@ internal static class ArrayHelpers
 		int val = Math.Min(expected.Length, actual.Length);
 		for (int i = 0; i < val; i++)
 		{
-			if (expected[i] - actual[i] > tol)
+			if (Math.Abs(expected[i] - actual[i]) > tol)
 			{
 				throw new InvalidOperationException(string.Format(StringTable5.Lookup(-844775225), i, expected[i], actual[i], tol));
 			}

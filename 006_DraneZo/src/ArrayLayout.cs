@@ -71,7 +71,7 @@ internal sealed partial class ArrayLayout : BaseRenderer
             // piece. That piece is not built unless it is the only row.
             if (rowIndex < rowsStrings.Length - 1 || rowsStrings.Length == 1 || row.Trim().Length != 0)
             {
-                anyCellHasVerticalLines = BuildRow(position, font, columnStyleDeclaration, rows, cellDrawingInstructions, rowIndex, currentRowInstructions, row);
+                anyCellHasVerticalLines |= BuildRow(position, font, columnStyleDeclaration, rows, cellDrawingInstructions, rowIndex, currentRowInstructions, row);
             }
 
             // Returns the downward shift applied to this row, or 0 for the first row or when

@@ -104,7 +104,7 @@ internal sealed class ArrayLiteral : ExpressionBase {
     }
 
     internal sealed class EmptyArrayLiteral : ExpressionBase {
-        public static ArrayLiteral.EmptyArrayLiteral Instance;
+        public static ArrayLiteral.EmptyArrayLiteral Instance = new ArrayLiteral.EmptyArrayLiteral();
 
         protected override object Evaluate(EvaluationContext2 context) {
             return new ObjectSet(context.Runtime, global::System.Array.Empty<ScriptValue2>());

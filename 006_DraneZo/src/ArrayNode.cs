@@ -489,8 +489,8 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 	}
 
 	/// <summary>
-	/// Validates against the window length but passes start unchanged to the new node, so the slice
-	/// begins at absolute index start, not offset + start. For example, length 5 with start 1 and
+	/// Validates against the window length and passes offset + start to the new node, so the slice
+	/// begins at absolute index offset + start. For example, length 5 with start 1 and
 	/// count 3 is accepted, while start 3 and count 3 throws.
 	/// </summary>
 	public virtual ArrayNode Slice(int start, int count)
@@ -499,7 +499,7 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 		{
 			throw new ArgumentException(StringDecoder2.DecodeString(1581229692) + start.ToString() + StringDecoder2.DecodeString(1580704150) + count.ToString() + StringDecoder2.DecodeString(1580225709) + length.ToString() + StringDecoder2.DecodeString(1580704052));
 		}
-		return new ArrayNode(label, Elements, start, count, emptyFlag);
+		return new ArrayNode(label, Elements, offset + start, count, emptyFlag);
 	}
 
 	/// <summary>
@@ -697,7 +697,7 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 		stringBuilder.Append(IsDisabled() ? StringDecoder2.DecodeString(1580246873) : StringDecoder2.DecodeString(1580293795));
 		for (int i = 0; i < Count(); i = checked(i + 1))
 		{
-			stringBuilder.Append(GetElement(i).ToString());
+			stringBuilder.Append(GetElement(i));
 			stringBuilder.Append(' ');
 		}
 		stringBuilder.Append(IsDisabled() ? StringDecoder2.DecodeString(1580711058) : StringDecoder2.DecodeString(1580709332));
@@ -748,9 +748,9 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 		ProtocolMessage[] array = new ProtocolMessage[length];
 		for (int i = 0; i < length; i = checked(i + 1))
 		{
-			// Reads the backing array from index 0 and ignores offset, while the copy below keeps
-			// offset; for a window with a nonzero offset the copy indexes a different range.
-			ProtocolMessage element = Elements[i];
+			// Reads the visible window, starting at offset in the backing array; the copy below
+			// holds that window starting at index 0.
+			ProtocolMessage element = Elements[offset + i];
 			if (element is IColumnLayout)
 			{
 				IColumnLayout layout = (IColumnLayout)element;
@@ -783,7 +783,7 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 			}
 		}
 		ArrayNode node = new ArrayNode(array, emptyFlag);
-		node.offset = offset;
+		node.offset = 0;
 		node.CurrentLevel = CurrentLevel;
 		node.SetLabel(label);
 		if (IsDisabled())
@@ -874,9 +874,10 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 		}
 		else
 		{
+			HashSet<ArrayNode> visited = new HashSet<ArrayNode>(GetNodeComparer()) { this };
 			foreach (KeyValuePair<ArrayNode, char> keyValuePair in parentNodes)
 			{
-				if (keyValuePair.Key.ContainsBinding(table))
+				if (keyValuePair.Key.ContainsBinding(table, visited))
 				{
 					return true;
 				}
@@ -884,6 +885,26 @@ internal class ArrayNode : ConformanceLevelBase, IColumnLayout, ISerializable, I
 			result = false;
 		}
 		return result;
+	}
+
+	private bool ContainsBinding(ConfigTable table, HashSet<ArrayNode> visited)
+	{
+		if (!visited.Add(this))
+		{
+			return false;
+		}
+		if (tableBindings.ContainsKey(table))
+		{
+			return true;
+		}
+		foreach (KeyValuePair<ArrayNode, char> keyValuePair in parentNodes)
+		{
+			if (keyValuePair.Key.ContainsBinding(table, visited))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	internal void FindElement(ProtocolMessage element)

@@ -136,8 +136,7 @@ internal sealed partial class ArrayProcessor : ContentProcessor4
         {
             DrawDelimiters(finalList, cursor, arrayDelim);
         }
-        // The 3 point trailing gap is left out when the last column ended in rules, so the cursor
-        // sits right after the closing bar.
+        // The 3 point trailing gap is added only when no horizontal rule exists.
         cursor.offsetX = LayoutUtils.GetBoundary(finalList, LayoutUtils.BoundaryKind.Right) + (charSpace ? 0f : 3f);
         if (LayoutUtils.GetBoundary(finalList, LayoutUtils.BoundaryKind.DownWithOutDescent) != cursor.offsetY)
         {
@@ -498,7 +497,7 @@ internal sealed partial class ArrayProcessor : ContentProcessor4
         float bottom = LayoutUtils.GetBoundary(items, LayoutUtils.BoundaryKind.Down);
         foreach (ParseResult item in items)
         {
-            shape = (PolylineShape)ShapeOps.UnwrapFirst(item);
+            shape = ShapeOps.UnwrapFirst(item) as PolylineShape;
             if (shape != null)
             {
                 points = shape.GetPoints();

@@ -273,7 +273,7 @@ internal sealed class ArrayPrototype : ControlBase
         int end = ((args.Length > 1) ? ((int)args[1].AsNumber()) : target.GetCount());
         if (start < 0)
         {
-            start += target.GetCount();
+            start = Math.Max(start + target.GetCount(), 0);
         }
         if (end < 0)
         {
@@ -342,7 +342,7 @@ internal sealed class ArrayPrototype : ControlBase
         MatchResult removed = GetSource().GetArrayPrototype().CreateArray();
         int requested = Convert.ToInt32(args[0].AsNumber());
         int start = ((requested < 0) ? Math.Max(target.GetCount() + requested, 0) : Math.Min(requested, target.GetCount()));
-        int deleteCount = Math.Min(Math.Max(Convert.ToInt32(args[1].AsNumber()), 0), target.GetCount() - start);
+        int deleteCount = Math.Min(Math.Max((args.Length > 1) ? Convert.ToInt32(args[1].AsNumber()) : target.GetCount(), 0), target.GetCount() - start);
         int length = target.GetCount();
         for (int i = 0; i < deleteCount; i++)
         {
@@ -356,7 +356,10 @@ internal sealed class ArrayPrototype : ControlBase
         List<BoundValue> inserted = new List<BoundValue>();
         inserted.AddRange(args);
         inserted.RemoveAt(0);
-        inserted.RemoveAt(0);
+        if (inserted.Count > 0)
+        {
+            inserted.RemoveAt(0);
+        }
         if (inserted.Count < deleteCount)
         {
             for (int j = start; j < length - deleteCount; j++)

@@ -74,8 +74,8 @@ internal sealed partial class ArrayScriptHost : ComponentBase
         FunctionHandle handle = CreateHandle(this.CurrentContext, thisObject);
         EvaluationScope result = ScriptObject.CreateScope(this.CurrentContext, this.CurrentContext.GetRealm().GetIntrinsics().GetObjectConstructor().GetPrototypeObject());
         result.SetValue((ScriptValue)StringTable.Lookup(-1426194982), handle.GetPromise());
-        result.SetValue((ScriptValue)StringTable.Lookup(-1426195225), handle.GetRejectValue());
-        result.SetValue((ScriptValue)StringTable.Lookup(-1426195214), handle.GetResolveValue());
+        result.SetValue((ScriptValue)StringTable.Lookup(-1426195225), handle.GetResolveValue());
+        result.SetValue((ScriptValue)StringTable.Lookup(-1426195214), handle.GetRejectValue());
         return result;
     }
 
@@ -342,11 +342,11 @@ internal sealed partial class ArrayScriptHost : ComponentBase
                 catch (ScriptException error)
                 {
                     // A failed step is rethrown only when the step reports it is done; otherwise
-                    // the error is stored as a filled slot and iteration goes on.
+                    // the result rejects without closing the already broken iterator.
                     if ((ScriptValue)step != (ScriptValue)null && step.Get((ScriptValue)StringTable.Lookup(-1426132465)) != (ScriptValue)null && !ValueChecker.IsFalse(step.Get((ScriptValue)StringTable.Lookup(-1426132465))))
                         throw;
-                    watcher.Results.Add(error.GetErrorValue());
-                    continue;
+                    watcher.Resolution.GetReject().Call(ScriptValue.Undefined, new ScriptValue[1] { error.GetErrorValue() });
+                    return watcher.Resolution.GetPromise();
                 }
                 watcher.Results.Add((ScriptValue)null);
                 ScriptValue next = resolveMethod.Call(thisObject, new ScriptValue[1] { item });

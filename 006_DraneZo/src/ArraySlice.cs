@@ -22,7 +22,7 @@ internal struct ArraySlice<T0> {
 
     internal T0 this[int index] {
         get {
-            if ((uint)index >= (uint)this.array.Length) {
+            if ((uint)index >= (uint)this.count) {
                 throw new System.ArgumentOutOfRangeException(StringDecoder2.GetString(1579456200));
             }
             return this.array[index + this.offset];
@@ -35,7 +35,8 @@ internal struct ArraySlice<T0> {
 
     public int IndexOf(T0 item) {
         // The index is relative to the slice: a match at array position offset + 2 returns 2.
-        return System.Array.IndexOf<T0>(this.array, item, this.offset, this.count) - this.offset;
+        int found = System.Array.IndexOf<T0>(this.array, item, this.offset, this.count);
+        return found < 0 ? -1 : found - this.offset;
     }
 
     /// <summary>

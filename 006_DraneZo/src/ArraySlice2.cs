@@ -50,7 +50,7 @@ internal partial struct ArraySlice2<T>
 
 	public ArraySlice2<T> Slice(int index, int count)
 	{
-		return new ArraySlice2<T>(Enumerable.ToArray(Enumerable.Take(Enumerable.Skip(items, index), count)));
+		return new ArraySlice2<T>(items, start + index, count);
 	}
 
 	/// <summary>
@@ -88,14 +88,14 @@ internal partial struct ArraySlice2<T>
 
 	public void Reverse()
 	{
-		this = new ArraySlice2<T>(Enumerable.ToArray(Enumerable.Reverse(items)));
+		Array.Reverse(items, start, length);
 	}
 
 	public void Fill(T value)
 	{
-		for (int i = 0; i < items.Length; i++)
+		for (int i = 0; i < length; i++)
 		{
-			items[i] = value;
+			items[start + i] = value;
 		}
 	}
 
@@ -104,7 +104,7 @@ internal partial struct ArraySlice2<T>
 	{
 		get
 		{
-			if ((uint)index >= (uint)items.Length)
+			if ((uint)index >= (uint)length)
 			{
 				throw new ArgumentOutOfRangeException(StringTable5.Lookup(-843772745));
 			}
@@ -112,7 +112,7 @@ internal partial struct ArraySlice2<T>
 		}
 		set
 		{
-			if ((uint)index >= (uint)items.Length)
+			if ((uint)index >= (uint)length)
 			{
 				throw new ArgumentOutOfRangeException(StringTable5.Lookup(-843772740));
 			}

@@ -66,7 +66,7 @@ internal sealed class ArrowShape : ContainerNode2
 
         RectangleF bounds = new RectangleF(location.X, location.Y, size.Width, size.Height);
 
-        if (mirrored && bounds.Right > 0f && bounds.Bottom > 0f)
+        if (mirrored)
         {
             line.AddLine(new PointF(bounds.Right, bounds.Top), new PointF(bounds.Left, bounds.Bottom));
         }

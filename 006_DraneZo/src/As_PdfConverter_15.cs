@@ -223,9 +223,14 @@ internal static class SharedCache
     /// </summary>
     public static void Reset()
     {
-        // Reset does not take the lock and assumes usages has been created by a previous
-        // ExchangeEnabled(true) call.
-        usages.Clear();
+        // Reset takes the lock and does nothing if usages has not been created yet.
+        lock (syncRoot)
+        {
+            if (usages != null)
+            {
+                usages.Clear();
+            }
+        }
     }
 
     /// <summary>
@@ -281,8 +286,8 @@ internal static class SharedCache
 
         System.Collections.Generic.Dictionary<uint, ShapeContainer> sourceUsages;
 
-        // Only the outer per-font dictionary is read and written under the lock; the inner lookup
-        // below runs outside it while Set may write to the same inner dictionary under the lock.
+        // The outer per-font dictionary and the inner lookup below are both accessed under the
+        // lock, as Set writes to the same inner dictionary under the lock.
         lock (syncRoot)
         {
             // 1) Try to get dictionary for font
@@ -297,7 +302,10 @@ internal static class SharedCache
         ShapeContainer result;
 
         // 3) Get data for specified identifier
-        sourceUsages.TryGetValue(id, out result);
+        lock (syncRoot)
+        {
+            sourceUsages.TryGetValue(id, out result);
+        }
 
         return result;
     }

@@ -86,7 +86,7 @@ internal sealed class AsciiFilter : ParentBase, IIntPairAccessor
         int size = ((IIntPairAccessor)this).GetBufferSize();
         // Once a byte past the declared buffer size is reached, collection stops. That byte must
         // be a space or line feed, otherwise the data is rejected.
-        if (index - startIndex + 1 > size)
+        if (collecting && index - startIndex + 1 > size)
         {
             collecting = false;
             if (Array.IndexOf(allowedTrailingBytes, input[index]) == -1)

@@ -52,7 +52,8 @@ internal class AsnElement
             // trailing zero bytes for Load.
             s.Read(data, 0, data.Length);
 
-            Load(data);
+            if (!Load(data))
+                throw new System.IO.InvalidDataException();
         }
         finally
         {
@@ -126,6 +127,7 @@ internal class AsnElement
             throw new System.Exception(StringDecoder2.GetString(1581118367));
 
         this.content = value;
+        this.cachedLength = null;
     }
 
     /// <summary>
@@ -133,8 +135,8 @@ internal class AsnElement
     /// </summary>
     public ulong GetLengthValue()
     {
-        // The length is computed once and cached; changes made later to content or children do not
-        // update it, so a change after the first size query gives a stale length.
+        // The length is computed once and cached; SetContent and AddChild on this element clear the
+        // cache, but changes made inside its children do not.
         if (this.cachedLength == null)
             this.cachedLength = this.ComputeLength();
 
@@ -332,9 +334,9 @@ internal class AsnElement
 
         try
         {
-            // The value is read big-endian with no sign extension, so 0xFF gives 255 instead of
+            // The value is read big-endian with sign extension from the first byte, so 0xFF gives
             // -1, and more than four bytes overflow silently.
-            for (value = 0, i = 0; i < this.content.Length; i++)
+            for (value = (this.content.Length > 0 && (this.content[0] & 0x80) != 0) ? -1 : 0, i = 0; i < this.content.Length; i++)
                 value = (value << 8) + this.content[i];
             return value;
         }
@@ -370,9 +372,9 @@ internal class AsnElement
         {
             if (value[i] == '\\')
             {
-                // A backslash in the last byte reads past the array and throws; an unknown escape
-                // drops only the backslash.
-                if (epch.ContainsKey((char)value[i + 1]))
+                // A backslash in the last byte or before an unknown escape drops only the
+                // backslash.
+                if (i + 1 < value.Length && epch.ContainsKey((char)value[i + 1]))
                 {
                     // A backslash before a carriage return is a line continuation, so both bytes
                     // are removed.
@@ -476,6 +478,7 @@ internal class AsnElement
         }
 
         ulong size = this.GetChildrenSize();
+        size += (this.GetTagType() == Asn1Tag.BitString) ? 1UL : 0UL;
 
         return size;
     } // method: ComputeLength
@@ -684,12 +687,14 @@ internal class AsnElement
         this.tag = (byte)data.ReadByte();
 
         long headerPos = data.Position;
+        int lengthByte = data.ReadByte();
+        data.Position = headerPos;
         long length = this.ReadLength(data);
 
-        // Only a top-level element records a zero length as indefinite; nested elements take the
-        // root's flag.
+        // Only a top-level element records the indefinite form (0x80) as indefinite; nested
+        // elements take the root's flag.
         if (this.parent == null)
-            this.indefiniteLength = (length == 0);
+            this.indefiniteLength = (length == 0 && lengthByte == 0x80);
 
         if (length == 0)
             return 0;
@@ -741,6 +746,7 @@ internal class AsnElement
     {
         if (child != null)
             this.children.Add(child);
+        this.cachedLength = null;
     }
 
     /// <summary>

@@ -18,6 +18,6 @@ internal sealed class AspectRatioRule : CssElementBase
     {
         // Exact float equality, so ratios like 16/9 only match when both divisions round
         // identically; a zero height ratio gives infinity or NaN.
-        return widthRatio / heightRatio == (float)ee.GetMedia().GetWidth().ConvertTo(TagKind.Option15) / (float)ee.GetDevice().GetHeight().ConvertTo(TagKind.Option15);
+        return widthRatio / heightRatio == (float)ee.GetMedia().GetWidth().ConvertTo(TagKind.Option15) / (float)ee.GetMedia().GetHeight().ConvertTo(TagKind.Option15);
     }
 }

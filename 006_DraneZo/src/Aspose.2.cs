@@ -206,9 +206,8 @@ internal sealed class ItemSlice : ColorTableBase
 
     public override object Clone()
     {
-        // The copy shares the same array and starts at offset 0. It therefore equals the original
-        // only when the original's offset is 0.
-        ColorTableBase copy = new ItemSlice(items);
+        // The copy shares the same array and keeps the offset, so it equals the original.
+        ColorTableBase copy = new ItemSlice(items, offset);
         return copy;
     }
 
@@ -260,9 +259,9 @@ internal sealed class PointSetAttributes : AttributeValue2
         {
             int count = AttributeValue2.GetIntValue(numberOfPoints);
             int type = AttributeValue2.GetIntValue(pointType);
-            // Integer division, so a point count of zero throws DivideByZeroException and leftover
-            // bytes are dropped: 41 bytes for 10 points gives 4, which still passes.
-            int perPoint = GetData().Length / count;
+            // Integer division, so leftover bytes are dropped: 41 bytes for 10 points gives 4,
+            // which still passes. A point count of zero gives 0 and draws nothing.
+            int perPoint = count != 0 ? GetData().Length / count : 0;
             // ReadPoints is asked for count * 2 values, an x and a y per point. So 2 bytes per
             // point means one byte per value, and 4 means two. Any other ratio draws nothing and
             // does not fall back to endPoint.
@@ -459,9 +458,8 @@ internal sealed class UnitConverter5 : LengthBase
     {
         if (picasPerInch == 0d)
         {
-            // Both operands are int, so the quotient is truncated before widening: 72 gives 6,
-            // while 100 gives 8.
-            picasPerInch = PointsPerInch() / 12;
+            // The quotient is taken in floating point: 72 gives 6, while 100 gives about 8.33.
+            picasPerInch = PointsPerInch() / 12d;
         }
         return picasPerInch;
     }
@@ -912,8 +910,14 @@ internal sealed class ResourceLoader4 : LoaderBase
         if (path != null)
         {
             input = FileHelper.OpenRead(path, default(Tolerance<bool>));
-            items = ZipEntryReader.OpenEntries(input);
-            input.Close();
+            try
+            {
+                items = ZipEntryReader.OpenEntries(input);
+            }
+            finally
+            {
+                input.Close();
+            }
         }
         else if (data != null)
         {

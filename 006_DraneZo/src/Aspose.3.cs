@@ -143,10 +143,12 @@ base.RecordSample(timeStamp);
 }
 public override System.Collections.Generic.List<Sample> GetSamples()
 {
-// The sample still in progress is added on each call, so calling twice adds it twice.
+// The sample still in progress is added to a copy, so repeated calls do not change the stored list.
 if (axbv) 
 {
-axbw.Add(new Sample(fovq(), drbg(), drbi()));
+System.Collections.Generic.List<Sample> result = new System.Collections.Generic.List<Sample>(axbw);
+result.Add(new Sample(fovq(), drbg(), drbi()));
+return result;
 }
 
 return axbw;
@@ -197,11 +199,10 @@ if (!ReferenceEquals(range.Root.OwnerDocument, node.bfci))
 {
 continue;
 }
-// This returns from the whole method, not just this tracker, so trackers after the first one that
-// needs no change are never updated.
+// Trackers that need no change are skipped, and the loop goes on to the next tracker.
 if (ReferenceEquals(node, range.Root) || !global::RangeHelper.cpmx(range.ReferenceNode, node))
 {
-return;
+continue;
 }
 // When the pointer sits before the reference node, it first moves forward past every node inside
 // the removed subtree; it moves back only if nothing follows.
@@ -215,7 +216,7 @@ next = range.__n3b2a98c8997c49043ac26734();
 if (next != null)
 {
 range.ReferenceNode = next;
-return;
+continue;
 }
 // No node after the subtree is left, so the pointer switches to after, and the code below moves it
 // to the node just before the removed one.

@@ -375,7 +375,7 @@ internal sealed class FontCache2
             // System.Drawing.FontStyle. For example, Bold|DoubleStrikeout (17) becomes Bold (1).
             probe = FontFactory.GetDefault().CreateFont(baseName, font.Size(), (System.Drawing.FontStyle)((int)parsedStyle & 15));
         }
-        if (lastName == font.Font().GetName() && requested == lastStyle)
+        if (lastName == font.Font().GetName() && parsedStyle == lastStyle)
         {
             style = (FontCache2.FontStyleFlags)((int)requested | (styledKeys.Contains(fontKey) ? (int)parsedStyle : 0));
             // Outside the looked-up mode, spacing minus itself leaves 0. In that mode the cached

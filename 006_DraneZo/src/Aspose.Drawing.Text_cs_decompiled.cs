@@ -310,7 +310,7 @@ internal abstract partial class StyleValueResolver
             if (primitive.PrimitiveType == 22)
             {
                 IResource resource = FindResource(primitive.__n85e49fefb1dd097b72b1b833(), a.GetSelection());
-                if (ElementNames.zoj.glgt.Equals(ElementUtil.blyn((Element2)resource).dddb))
+                if (resource != null && ElementNames.zoj.glgt.Equals(ElementUtil.blyn((Element2)resource).dddb))
                 {
                     // A resource of the right kind but another type still yields null through the
                     // as cast.

@@ -65,12 +65,11 @@ internal sealed class LineWrappingWriter : BaseVisitor
                 {
                     index++;
                     current = value[index];
+                    builder.Append('\n');
                     if (current != '\n')
                     {
-                        builder.Append('\n');
+                        index--;
                     }
-
-                    builder.Append(current);
                 }
                 else
                 {
@@ -373,7 +372,7 @@ internal sealed class LayoutBuilder3 : LayoutVisitor
                 // 0. Consecutive selected cells each lose the same gap.
                 if (cell.IsSelected())
                 {
-                    if (gap > width)
+                    if (gap > width - 1f)
                     {
                         width = 1f;
                     }

@@ -456,7 +456,7 @@ sealed internal class NameAssignmentContext
                 {
                     visitedNodes[node] = true;
                 }
-                return !value;
+                return true;
             }
             visitedNodes.Add(node, value: false);
             return false;

@@ -110,6 +110,7 @@ namespace Aspose
                 set
                 {
                     _di.SetCreationTimeZone(value);
+                    UpdateComputedValues();
                 }
             }
             public TimeSpan ModTimeZone
@@ -121,6 +122,7 @@ namespace Aspose
                 set
                 {
                     _di.SetModTimeZone(value);
+                    UpdateComputedValues();
                 }
             }
             public DateTime ModDate

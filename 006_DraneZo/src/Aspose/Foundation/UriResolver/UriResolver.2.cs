@@ -173,7 +173,7 @@ namespace Aspose.Foundation.UriResolver
         /// optional, and the content is everything after the comma. For example,
         /// "data:image/png;base64,AAAA" gives type image/png with the flag present.
         /// </summary>
-        static readonly Regex base64Rx = new Regex("data:(?<type>[a-zA-Z/]+|[a-zA-Z/]+;[a-zA-Z]+=[a-zA-Z0-8-]+)(?<base64>;base64)?,(?<content>.*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        static readonly Regex base64Rx = new Regex("data:(?<type>[a-zA-Z0-9+/]+|[a-zA-Z0-9+/]+;[a-zA-Z]+=[a-zA-Z0-9-]+)(?<base64>;base64)?,(?<content>.*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         /// <summary>
         /// Read inline data:// Base64 Uri
         /// </summary>

@@ -54,9 +54,8 @@ namespace Aspose.JavaScript.Aspose.JavaScript7170770
             {
                 callArguments = Aspose.JavaScript.Aspose.JavaScript7170770.Instance.dkqq;
             }
-            // The result is left on the context and read back on the next line.
-            context.bjvs(targetFunction, applyThis, callArguments);
-            return context.bjvs();
+            // The result of the call is returned directly.
+            return context.bjvs(targetFunction, applyThis, callArguments);
         }
     }
 }

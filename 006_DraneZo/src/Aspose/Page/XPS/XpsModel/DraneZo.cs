@@ -572,7 +572,7 @@ XpsForwardReference forwardTarget = bindingItem.Target as XpsForwardReference;
 if (forwardTarget != null)
 {
 // A forward target is bound again with the collected array as its only value.
-this.BindItem(forwardTarget, new XpsValue[] {m}, index, canSet);
+this.BindItem(forwardTarget, new XpsValue[] {m}, 0, canSet);
 return;
 }
 XpsDiagnostics.ThrowSyntaxError(this.scopeContext, StringResources.Get(923579118));

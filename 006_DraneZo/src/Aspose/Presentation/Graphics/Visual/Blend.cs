@@ -69,7 +69,15 @@ namespace Aspose.Presentation.Graphics.Visual
 
         public override int GetHashCode()
         {
-            return factors.GetHashCode() ^ positions.GetHashCode();
+            return GetArrayHash(factors) ^ (GetArrayHash(positions) * 397);
+        }
+
+        private static int GetArrayHash(float[] array)
+        {
+            int hash = array.Length;
+            foreach (float item in array)
+                hash = unchecked(hash * 31 + item.GetHashCode());
+            return hash;
         }
     }
 }

@@ -30,9 +30,22 @@ namespace Aspose.Presentation.Graphics.Visual.Brushes
                 throw new ArgumentException( Strings.Get( -257228361 ) );
             var rectangle = Rectangle.FromPoints( point1, point2 );
             gradientRectangle = (RectangleF) rectangle;
-            // The integer overload is used so corner matching is exact and not affected by float
-            // conversion.
-            angle = CalculateAngle( rectangle, point1 );
+            if( gradientRectangle.GetHeight() == 0f )
+            {
+                float width = gradientRectangle.GetWidth();
+                gradientRectangle = new RectangleF( gradientRectangle.GetLeft(), gradientRectangle.GetTop() - width / 2f, width, width );
+                angle = point1.GetX() < point2.GetX() ? 0f : 180f;
+            }
+            else if( gradientRectangle.GetWidth() == 0f )
+            {
+                float height = gradientRectangle.GetHeight();
+                gradientRectangle = new RectangleF( gradientRectangle.GetLeft() - height / 2f, gradientRectangle.GetTop(), height, height );
+                angle = point1.GetY() < point2.GetY() ? 90f : 270f;
+            }
+            else
+                // The integer overload is used so corner matching is exact and not affected by float
+                // conversion.
+                angle = CalculateAngle( rectangle, point1 );
         }
 
         protected LinearGradientBrushBase( PointF point1, PointF point2 )
@@ -40,7 +53,20 @@ namespace Aspose.Presentation.Graphics.Visual.Brushes
             if( point1.GetX() == point2.GetX() && point1.GetY() == point2.GetY() )
                 throw new ArgumentException( Strings.Get( -257228361 ) );
             gradientRectangle = RectangleF.FromPoints( point1, point2 );
-            angle = CalculateAngle( gradientRectangle, point1 );
+            if( gradientRectangle.GetHeight() == 0f )
+            {
+                float width = gradientRectangle.GetWidth();
+                gradientRectangle = new RectangleF( gradientRectangle.GetLeft(), gradientRectangle.GetTop() - width / 2f, width, width );
+                angle = point1.GetX() < point2.GetX() ? 0f : 180f;
+            }
+            else if( gradientRectangle.GetWidth() == 0f )
+            {
+                float height = gradientRectangle.GetHeight();
+                gradientRectangle = new RectangleF( gradientRectangle.GetLeft() - height / 2f, gradientRectangle.GetTop(), height, height );
+                angle = point1.GetY() < point2.GetY() ? 90f : 270f;
+            }
+            else
+                angle = CalculateAngle( gradientRectangle, point1 );
         }
 
         /// <summary>

@@ -74,12 +74,12 @@ namespace Aspose.Presentation.Graphics.Visual
         static void CheckByte(int value, string name)
         {
             if (value < byte.MinValue || value > byte.MaxValue)
-                throw new ArgumentOutOfRangeException("value");
+                throw new ArgumentOutOfRangeException(name);
         }
 
         static long MakeArgb(int c, int m, int y, int k)
         {
-            return (c << 24) | (m << 16) | (y << 8) | k & 0xffffffffL;
+            return ((c << 24) | (m << 16) | (y << 8) | k) & 0xffffffffL;
         }
 
         public static CmykColor[] FromArgbCollection(int[] colors)

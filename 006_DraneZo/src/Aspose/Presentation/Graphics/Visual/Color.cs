@@ -1755,7 +1755,7 @@ namespace Aspose.Presentation.Graphics.Visual
         {
             // Any int is accepted without checks. The result has no name and no known color, so
             // ekcl() and ekcb() are both false even when the value matches a preset.
-            return new Color(argb, null);
+            return new Color(argb & 0xFFFFFFFFL, null);
         }
 
         /// <summary>
@@ -2024,9 +2024,9 @@ namespace Aspose.Presentation.Graphics.Visual
         public override int GetHashCode()
         {
             if (name != null)
-                return name.GetHashCode() ^ value.GetHashCode() ^ isNonEmptyColor.GetHashCode() ^ knownColor.GetHashCode();
+                return value.GetHashCode() ^ isNonEmptyColor.GetHashCode();
 
-            return value.GetHashCode() ^ isNonEmptyColor.GetHashCode() ^ knownColor.GetHashCode();
+            return value.GetHashCode() ^ isNonEmptyColor.GetHashCode();
         }
 
         /// <summary>
@@ -2128,7 +2128,7 @@ namespace Aspose.Presentation.Graphics.Visual
             // shifts are done on int, and the int result is then widened to the long field. The
             // component getters read the value back through shifts and an 0xFF mask, so they
             // depend only on the low 32 bits.
-            return ((((r << 0x10) | (g << 8)) | b) | (a << 0x18)) & -1;
+            return ((((r << 0x10) | (g << 8)) | b) | (a << 0x18)) & 0xFFFFFFFFL;
         }
 
         /// <summary>

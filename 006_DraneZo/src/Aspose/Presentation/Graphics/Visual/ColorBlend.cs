@@ -140,7 +140,12 @@ namespace Aspose.Presentation.Graphics.Visual
         /// </returns>
         public override int GetHashCode()
         {
-            return colors.GetHashCode() ^ positions.GetHashCode();
+            int hash = 17;
+            foreach (Color color in colors)
+                hash = unchecked(hash * 31 + color.GetHashCode());
+            foreach (float position in positions)
+                hash = unchecked(hash * 31 + position.GetHashCode());
+            return hash;
         }
     }
 }

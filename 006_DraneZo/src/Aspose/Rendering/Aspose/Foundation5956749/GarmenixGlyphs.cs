@@ -324,7 +324,7 @@ namespace Aspose.Rendering.Aspose.Foundation5956749
             mText = string.Empty;
             // Clearing also drops the stored width, so later AppendText calls start measuring from
             // zero.
-            mSize = SizeF.Empty;
+            mSize = new SizeF(0f, mSize.Height);
         }
 
         /// <summary>

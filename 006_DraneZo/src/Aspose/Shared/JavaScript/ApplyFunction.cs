@@ -71,10 +71,8 @@ namespace Aspose.Shared.JavaScript
 				// No parameters
 				invokeArgs = Instance.EmptyArray;
 			}
-			caller.Invoke(func, invokeThisArg, invokeArgs);
-			// The result of the called function is discarded and the caller's this object is
-			// returned instead.
-			return caller.ThisObject;
+			// The result of the called function is returned.
+			return caller.Invoke(func, invokeThisArg, invokeArgs);
 		}
 		#endregion
 	}

@@ -107,9 +107,9 @@ namespace Aspose.Shared.JavaScript
             else
             {
                 bool g = false, i = false, m = false;
-                // Flags are read only when exactly two arguments are passed; with one argument, or
-                // with three or more, all flags stay false and any extra arguments are ignored.
-                if (p.Length == 2)
+                // Flags are read when two or more arguments are passed; with one argument all
+                // flags stay false, and any arguments after the second are ignored.
+                if (p.Length >= 2)
                 {
                     string flags = p[1].ToString();
                     // Each flag is tested separately with Contains, so the order of the letters

@@ -408,7 +408,9 @@ internal sealed class FontStyleBinder : ReportElement {
         ApplyEntries(this, Painter);
         // The width is measured with the stored family and size. The size text must parse as an
         // int, or Convert.ToInt32 throws.
-        X = MarkupLoader.MeasureTextWidth(Tag, System.Convert.ToInt32((Properties[StringDecoder2.GetString(1580726158)] as FormulaField2).value), new System.Drawing.Font((Properties[StringDecoder2.GetString(1580726268)] as FontFamilyMatcher).value, (float)System.Convert.ToInt32((Properties[StringDecoder2.GetString(1580726158)] as FormulaField2).value)));
+        using (System.Drawing.Font measureFont = new System.Drawing.Font((Properties[StringDecoder2.GetString(1580726268)] as FontFamilyMatcher).value, (float)System.Convert.ToInt32((Properties[StringDecoder2.GetString(1580726158)] as FormulaField2).value))) {
+            X = MarkupLoader.MeasureTextWidth(Tag, System.Convert.ToInt32((Properties[StringDecoder2.GetString(1580726158)] as FormulaField2).value), measureFont);
+        }
         // The height is twice the font size. For example, a size of 12 gives 24.
         Y = System.Convert.ToInt32((Properties[StringDecoder2.GetString(1580726158)] as FormulaField2).value) * 2;
     }

@@ -76,6 +76,10 @@ internal sealed class AssemblyNode : ItemBase
 		{
 			writer.WriteNameValue(StringDecoder2.GetString(1580245784), StringDecoder2.GetString(1580245800));
 		}
+		if (this.capStyle != default(CapStyle) && this.GetKind() == CapStyle.FullScreen)
+		{
+			this.GetAttributeTable().SetCapEnabled(true);
+		}
 		if (this.lineStyle != null)
 		{
 			writer.WriteNameValue(StringDecoder2.GetString(1580245813), this.lineStyle.GetIdentifier());
@@ -134,13 +138,6 @@ internal sealed class AssemblyNode : ItemBase
 		if (this.GetLayoutHost().GetHost().IsTagged())
 		{
 			this.container.Render(writer);
-		}
-		if (this.layoutHost.IsEnabled())
-		{
-			// The header and markup writers render a second time here as well as at the start of
-			// this method.
-			this.headerSerializer.Render(writer);
-			this.markupWriter.Render(writer);
 		}
 	}
 

@@ -204,7 +204,7 @@ internal sealed class AssistantSession2 : IAssistantService
     {
         if (createdThreadIds == null)
         {
-            createdThreadIds = new ConcurrentBag<string>();
+            Interlocked.CompareExchange(ref createdThreadIds, new ConcurrentBag<string>(), null);
         }
         return createdThreadIds;
     }

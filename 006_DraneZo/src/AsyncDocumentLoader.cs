@@ -263,12 +263,20 @@ internal sealed class AsyncDocumentLoader
             item.Accept(tracker);
             ContainerNode8 layout = LoadWithRetry(item, -1, settings, 5, false);
             RegionRenderer renderer = new RegionRenderer(settings);
-            if (settings.GetRegions() == null)
+            try
             {
-                  graphics.SetRegions(tracker.GetRegionsByPage());
+                  if (settings.GetRegions() == null)
+                  {
+                        graphics.SetRegions(tracker.GetRegionsByPage());
+                  }
+                  graphics.SetItemRegions(tracker.GetItemRegions());
+                  renderer.Draw(layout, item.GetSize());
             }
-            graphics.SetItemRegions(tracker.GetItemRegions());
-            renderer.Draw(layout, item.GetSize());
+            catch
+            {
+                  renderer.Dispose();
+                  throw;
+            }
             // A priority equal to an existing one overwrites that queued renderer.
             pendingRenderers[item.GetPriority()] = renderer;
             if (graphics != null)

@@ -60,11 +60,17 @@ internal sealed class AttachmentExtractor : IObjectFactory, IDisposable
                 // have already been written.
                 throw new ArgumentException(StringTable5.Lookup(-844222568), StringTable5.Lookup(-844224443));
             }
-            exporter.SaveToStream(stream, options);
-            // Only file streams opened here are disposed.
-            if (source.__n787a132688705c38418558e9()[i].GetFontSource() != ProviderKind.Stream && source.__n787a132688705c38418558e9()[i].GetFontSource() == ProviderKind.File)
+            try
             {
-                stream.Dispose();
+                exporter.SaveToStream(stream, options);
+            }
+            finally
+            {
+                // Only file streams opened here are disposed.
+                if (source.__n787a132688705c38418558e9()[i].GetFontSource() != ProviderKind.Stream && source.__n787a132688705c38418558e9()[i].GetFontSource() == ProviderKind.File)
+                {
+                    stream.Dispose();
+                }
             }
         }
 

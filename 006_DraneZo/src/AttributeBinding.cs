@@ -18,7 +18,7 @@ internal class AttributeBinding<TOwner, TValue> : System.IDisposable, IValueObse
 		this.attributeName=attributeName;
 		this.defaultValue=defaultValue;
 		// Registers for attribute-change notifications as soon as it is built.
-		owner.Subscribe(this);
+		subscription=owner.Subscribe(this);
 	}
 
 	internal virtual string GetAttributeName()

@@ -31,8 +31,8 @@ internal sealed class AttributeMap2 : BrushBase4
     {
         get
         {
-            // Only the upper bound is tested here, so any index at or past Length returns null.
-            if (index >= Length)
+            // Any index below zero or at or past Length returns null.
+            if (index < 0 || index >= Length)
             {
                 return null;
             }
@@ -77,9 +77,9 @@ internal sealed class AttributeMap2 : BrushBase4
     [DomName("removeNamedItem")]
     public AttributeNode2 RemoveNamedItem(string name)
     {
-        // Removal raises the same error whether fgqz reports true or no attribute matches the
+        // Removal raises the same error whether fgqz reports false or no attribute matches the
         // name.
-        if (element.fgqz())
+        if (!element.fgqz())
         {
             ErrorHelper.ThrowErrorCode8();
         }
@@ -97,7 +97,7 @@ internal sealed class AttributeMap2 : BrushBase4
     [DomName("removeNamedItemNS")]
     public AttributeNode2 RemoveNamedItemNS(string namespaceUri, string localName)
     {
-        if (element.fgqz())
+        if (!element.fgqz())
         {
             ErrorHelper.ThrowErrorCode8();
         }
@@ -115,7 +115,7 @@ internal sealed class AttributeMap2 : BrushBase4
     internal System.Collections.Generic.IEnumerable<string> GetNames()
     {
         PathSegments segments = element.fgss();
-        int count = segments.GetCount();
+        int count = segments == null ? 0 : segments.GetCount();
         bool useAlternateKey = AttributeAccessor.cuer(element);
         var list = new System.Collections.Generic.List<AttributeKey3>();
 

@@ -29,9 +29,8 @@ internal sealed class AttributeNodeMap : ObservableModel
   {
     get
     {
-      // An index at or past the count yields null rather than throwing; a negative index is not
-      // guarded here.
-      if (index >= this.Length)
+      // An index below zero or at or past the count yields null rather than throwing.
+      if (index < 0 || index >= this.Length)
         return null;
       LookupKey2 key = this.owner.GetAttributeList().GetItem(index);
       return Element6.GetOrCreateAttributeNode(this.owner, key.GetScope());
@@ -59,8 +58,8 @@ internal sealed class AttributeNodeMap : ObservableModel
   [Tag("removeNamedItem")]
   public DomAttribute RemoveNamedItem(string name)
   {
-    // Removal throws when the owner reports attributes, before any lookup by name.
-    if (this.owner.HasAttributes())
+    // Removal throws when the owner reports no attributes, before any lookup by name.
+    if (!this.owner.HasAttributes())
       ThrowHelper.ThrowError8();
     NullableText qualifiedName = this.owner.OwnerDocument.Context.GetNameTable().GetName(name);
     int index = Element6.GetAttributeIndex(this.owner, qualifiedName);
@@ -73,7 +72,7 @@ internal sealed class AttributeNodeMap : ObservableModel
   [Tag("removeNamedItemNS")]
   public DomAttribute RemoveNamedItemNS(string namespaceUri, string localName)
   {
-    if (this.owner.HasAttributes())
+    if (!this.owner.HasAttributes())
       ThrowHelper.ThrowError8();
     int index = Element6.GetAttributeIndexNS(this.owner, namespaceUri, localName);
     if (index == -1)
@@ -84,7 +83,7 @@ internal sealed class AttributeNodeMap : ObservableModel
   internal IEnumerable<string> GetAttributeNames()
   {
     ItemSet5 file = this.owner.GetAttributeList();
-    int length = file.Count();
+    int length = file != null ? file.Count() : 0;
     // When the default mode is on, only entries whose Component5 equals Component3 are kept, and
     // Component5 supplies the name.
     bool flag = Accessors.IsDefaultEnabled(this.owner);

@@ -31,10 +31,10 @@ sealed class AttributeRegistry
          bestHolder = null;
          foreach (RegisteredAttribute holder in list1)
          {
-            // Larger ranks win. A rank of 0 means the type is unrelated, so unrelated entries
+            // Smaller positive ranks win. A rank of 0 means the type is unrelated, so unrelated entries
             // never beat a related one, and on equal ranks the earlier entry stays.
             int rank = holder.GetInheritanceDistance(containerType);
-            if (rank > bestRank)
+            if (rank > 0 && (bestRank == 0 || rank < bestRank))
             {
                bestRank = rank;
                bestHolder = holder;

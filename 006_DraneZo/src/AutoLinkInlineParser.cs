@@ -101,8 +101,8 @@ internal sealed class AutoLinkInlineParser : InlineParser
                             state = 4;
                         else if (ch == ':')
                         {
-                            // Unlike the scheme state, this count includes the ':' itself.
-                            tmp = current.GetPosition() - input.GetEnd();
+                            // As in the scheme state, the -1 leaves the ':' out of the count.
+                            tmp = current.GetPosition() - input.GetEnd() - 1;
                             if (tmp < 2 || tmp > 32) return Fail(current, start);
                             state = 2;
                         }

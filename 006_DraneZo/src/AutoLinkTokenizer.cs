@@ -30,11 +30,11 @@ internal sealed class AutoLinkTokenizer : RenderNode
         }
         context.GetCursor().Seek(startPosition);
         currentChar = context.GetCursor().PeekChar();
-        // The check only runs when the current char is one of the trigger chars or an '@' appears
+        // The check only runs when the current char is not one of the trigger chars or an '@' appears
         // anywhere ahead.
-        if ((Array.IndexOf(triggerChars, currentChar) > -1 || containsAt))
+        if ((Array.IndexOf(triggerChars, currentChar) == -1 || containsAt))
         {
-            if (this.StartsWithKeyword("doi:", context) || this.StartsWithKeyword("http:", context) || this.StartsWithKeyword("www.", context) || this.StartsWithKeyword("xri:", context))
+            if (this.StartsWithKeyword("doi:", context) || this.StartsWithKeyword("http:", context) || this.StartsWithKeyword("https:", context) || this.StartsWithKeyword("www.", context) || this.StartsWithKeyword("xri:", context))
             {
                 this.state = ScanState.Url;
                 return true;
@@ -55,8 +55,15 @@ internal sealed class AutoLinkTokenizer : RenderNode
     }
     private bool StartsWithKeyword(string pattern, ParseContext2 context)
     {
-        // Substring throws when fewer than pattern.Length chars remain after the cursor.
-        return context.GetCursor().GetSource().Substring(context.GetCursor().GetPosition(), pattern.Length).StartsWith(pattern, StringComparison.InvariantCultureIgnoreCase);
+        // Fewer than pattern.Length chars after the cursor means no match.
+        try
+        {
+            return context.GetCursor().GetSource().Substring(context.GetCursor().GetPosition(), pattern.Length).StartsWith(pattern, StringComparison.InvariantCultureIgnoreCase);
+        }
+        catch (ArgumentOutOfRangeException)
+        {
+            return false;
+        }
     }
     public override StatusKey ScanNewLine(ParseContext2 context)
     {
@@ -140,6 +147,7 @@ internal sealed class AutoLinkTokenizer : RenderNode
                         }
                     }
                     break;
+                case ScanState.Other:
                 case ScanState.Url:
                     if (!char.IsLetterOrDigit(currentChar) && currentChar != '/' && currentChar != '.')
                     {
@@ -251,8 +259,19 @@ internal sealed class AutoLinkTokenizer : RenderNode
                     break;
             }
         }
-        // Running out of text rewinds the cursor, so a link that reaches the end of the input is
-        // never emitted.
+        // Running out of text ends a link whose domain or path has begun, with trailing
+        // punctuation dropped; an address without its domain rewinds the cursor.
+        if (this.state != ScanState.Email)
+        {
+            while (!char.IsLetterOrDigit(currentChar) && (currentChar != ')' || this.state == ScanState.EmailDomain) && cursor.GetPosition() > startPosition)
+            {
+                cursor.Retreat();
+                currentChar = cursor.PeekChar();
+            }
+            cursor.Advance();
+            this.AddLink(containsAt, startPosition, cursor, context, srcReader);
+            return StatusKey.Found;
+        }
         return this.Reset(cursor, startPosition);
     }
     private void AddLink(bool containsAt, int start, TextCursor input, ParseContext2 context, TextBuffer srcReader)

@@ -112,9 +112,9 @@ internal sealed class AutolinkRecognizer : RenderNode
 					}
 					else if (ch == ':')
 					{
-						// Unlike the StateScheme branch, no one is subtracted here, so the same
-						// text measures one longer on this path.
-						int schemeLength = cursor.GetPosition() - openRange.GetEnd();
+						// As in the StateScheme branch, one is subtracted for the consumed ':', so
+						// the same text measures the same on both paths.
+						int schemeLength = cursor.GetPosition() - openRange.GetEnd() - 1;
 						if (schemeLength < 2 || schemeLength > 32)
 						{
 							return Restore(cursor, startPosition);

@@ -132,13 +132,17 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                 if (hasEndX) {
                     fillAfterX = bounds.Width > endX;
                     if (fillAfterX) {
-                        fillRect = new System.Drawing.RectangleF(endX - bounds.X, 0f, System.Math.Abs(bounds.X), bounds.Height);
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[colorCount - 1]), fillRect);
+                        fillRect = new System.Drawing.RectangleF(endX - bounds.X, 0f, bounds.Width - (endX - bounds.X), bounds.Height);
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[colorCount - 1])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     fillBeforeX = bounds.X < startX;
                     if (fillBeforeX) {
-                        fillRect = new System.Drawing.RectangleF(startX, 0f, System.Math.Abs(bounds.X), bounds.Height);
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[0]), fillRect);
+                        fillRect = new System.Drawing.RectangleF(0f, 0f, startX - bounds.X, bounds.Height);
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[0])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     // A gradient that also runs along Y is not extended specially along X; it is
                     // only reported when the global flag is set.
@@ -155,13 +159,17 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                 if (hasEndY) {
                     fillAfterY = bounds.Height > endY;
                     if (fillAfterY) {
-                        fillRect = new System.Drawing.RectangleF(0f, endY - bounds.Y, bounds.Width, System.Math.Abs(bounds.Y));
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[colorCount - 1]), fillRect);
+                        fillRect = new System.Drawing.RectangleF(0f, endY - bounds.Y, bounds.Width, bounds.Height - (endY - bounds.Y));
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[colorCount - 1])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     fillBeforeY = bounds.Y < startY;
                     if (fillBeforeY) {
-                        fillRect = new System.Drawing.RectangleF(0f, startY, bounds.Width, System.Math.Abs(bounds.Y));
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[0]), fillRect);
+                        fillRect = new System.Drawing.RectangleF(0f, 0f, bounds.Width, startY - bounds.Y);
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[0])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     skewedY = !(endX == 0f);
                     if (skewedY) {
@@ -171,6 +179,7 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                         }
                     }
                 }
+                graphics.Dispose();
                 texture = new System.Drawing.TextureBrush(bitmap, System.Drawing.Drawing2D.WrapMode.Tile);
                 // The texture scale undoes the upscale, and its negative Y factor flips the bitmap
                 // vertically, with the result placed at the area origin.
@@ -272,9 +281,9 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                     blend.Positions = positions;
                     gradient.InterpolationColors = blend;
                     rotation = new System.Drawing.Drawing2D.Matrix();
-                    // The rotation pivot is the centre of the scaled fill rectangle, so the
-                    // gradient turns about the middle of the bitmap.
-                    rotation.RotateAt(angle, new System.Drawing.PointF(fillRect.Width * scaleX / 2f, fillRect.Height * scaleY / 2f));
+                    // The rotation pivot is the centre of the area in the fractional units drawn
+                    // here, so the gradient turns about the middle of the bitmap.
+                    rotation.RotateAt(angle, new System.Drawing.PointF(0.5f, 0.5f));
                     gradient.Transform = rotation;
                     graphics.FillRectangle(gradient, fillRect);
                 } finally {
@@ -288,12 +297,16 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                     fillAfterX = scaleX > endX;
                     if (fillAfterX) {
                         fillRect = new System.Drawing.RectangleF(endX, 0f, System.Math.Abs(scaleX - endX), scaleY);
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[colorCount - 1]), fillRect);
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[colorCount - 1])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     fillBeforeX = bounds.X / bounds.Width * scaleX < startX;
                     if (fillBeforeX) {
                         fillRect = new System.Drawing.RectangleF(bounds.X / bounds.Width * scaleX, 0f, System.Math.Abs(startX - bounds.X / bounds.Width * scaleX), bounds.Height);
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[0]), fillRect);
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[0])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     skewedX = !(endY == 0f);
                     if (skewedX) {
@@ -308,13 +321,17 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                 if (hasEndY) {
                     fillAfterY = scaleY > endY;
                     if (fillAfterY) {
-                        fillRect = new System.Drawing.RectangleF(0f, endY - scaleY, scaleY, System.Math.Abs(scaleX));
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[colorCount - 1]), fillRect);
+                        fillRect = new System.Drawing.RectangleF(0f, endY, scaleX, System.Math.Abs(scaleY - endY));
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[colorCount - 1])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     fillBeforeY = bounds.Y / bounds.Height * scaleY < startY;
                     if (fillBeforeY) {
                         fillRect = new System.Drawing.RectangleF(0f, startY, bounds.Width, System.Math.Abs(bounds.Y / bounds.Height * scaleY));
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(colors[0]), fillRect);
+                        using (System.Drawing.SolidBrush solid = new System.Drawing.SolidBrush(colors[0])) {
+                            graphics.FillRectangle(solid, fillRect);
+                        }
                     }
                     skewedY = !(endX == 0f);
                     if (skewedY) {
@@ -324,8 +341,9 @@ internal sealed class AxialShadingSpace : ColorSpaceBase2 {
                         }
                     }
                 }
+                graphics.Dispose();
                 texture = new System.Drawing.TextureBrush(bitmap, System.Drawing.Drawing2D.WrapMode.Tile);
-                texture.Transform = new System.Drawing.Drawing2D.Matrix(1f, 0f, 0f, 1f, bounds.X, bounds.Y);
+                texture.Transform = new System.Drawing.Drawing2D.Matrix(1f / scaleX, 0f, 0f, 1f / scaleY, bounds.X, bounds.Y);
                 // This static counter is shared by all instances and is not synchronised.
                 brushCount++;
                 result = texture;

@@ -149,7 +149,14 @@ internal abstract class BaseNode2 : IPropertyList
 		{
 			this.children = CreateChildList();
 		}
-		this.children[index] = child;
+		if (index == this.children.Count)
+		{
+			this.children.Add(child);
+		}
+		else
+		{
+			this.children[index] = child;
+		}
 		child.CopyFrom(this);
 		child.SetSize(index);
 	}

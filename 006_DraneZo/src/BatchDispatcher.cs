@@ -177,11 +177,16 @@ internal sealed class BatchDispatcher {
         item.Accept((ElementVisitor)recorder);
         LayoutNode2 node = ExecuteWithRetry(item, -1, options, 5, false);
         LayoutSession2 session = new LayoutSession2(options);
-        if (options.GetPageIndex() == null) {
-            writer.Index(recorder.GetRectsByPage());
+        try {
+            if (options.GetPageIndex() == null) {
+                writer.Index(recorder.GetRectsByPage());
+            }
+            writer.IndexNested(recorder.GetRectsByPageAndKey());
+            session.Layout(node, item.GetSize());
+        } catch {
+            session.Dispose();
+            throw;
         }
-        writer.IndexNested(recorder.GetRectsByPageAndKey());
-        session.Layout(node, item.GetSize());
         // A repeated level replaces the session still pending under it.
         pendingSessions[item.GetLevel()] = session;
         if (writer != null) {
@@ -208,8 +213,11 @@ internal sealed class BatchDispatcher {
             }
             LayoutSession2 session;
             while (pendingSessions.TryRemove(nextIndex, out session)) {
-                session.GetEngine().Write(writer);
-                session.Dispose();
+                try {
+                    session.GetEngine().Write(writer);
+                } finally {
+                    session.Dispose();
+                }
                 nextIndex++;
             }
             attempts++;

@@ -49,6 +49,7 @@ internal sealed class BatchingHandler : ShapeStyle2
             // queued.
             this.collecting = false;
             this.GetParent().Record(this.FlushPending(this.pending));
+            this.pending = new RecordList();
         }
         return b;
     }
@@ -481,18 +482,16 @@ internal sealed class Atom : System.IEquatable<Atom>
         if (Atom.predefined.ContainsKey(a)) {
             return Atom.predefined[a];
         }
-        if (!Atom.custom.ContainsKey(a)) {
-            lock (Atom.syncRoot) {
-                // The inner check repeats the outer one under the lock, so two callers racing on
-                // the same new text do not both call Add, which would throw on the duplicate key.
-                if (!Atom.custom.ContainsKey(a)) {
-                    Atom b = new Atom(a);
-                    Atom.custom.Add(a, b);
-                    return b;
-                }
+        lock (Atom.syncRoot) {
+            // The check and the read both happen under the lock, so two callers racing on
+            // the same new text do not both call Add, which would throw on the duplicate key.
+            if (!Atom.custom.ContainsKey(a)) {
+                Atom b = new Atom(a);
+                Atom.custom.Add(a, b);
+                return b;
             }
+            return Atom.custom[a];
         }
-        return Atom.custom[a];
     }
 
     public static implicit operator string(Atom a)

@@ -23,8 +23,8 @@ internal sealed class BezierPathRecord : GraphicsObjectBase
 			int count = GetIntScalar(numberOfPoints);
 			int type = GetIntScalar(pointType);
 			// The list is decoded only when it holds 2 or 4 bytes per point, e.g. 12 bytes for 3
-			// points gives 4. A count of zero throws DivideByZeroException.
-			if (GetBytes().Length / count == 2 || GetBytes().Length / count == 4)
+			// points gives 4. A count of zero is skipped.
+			if (count != 0 && (GetBytes().Length / count == 2 || GetBytes().Length / count == 4))
 			{
 				// Each point has two coordinates, so count * 2 values are read.
 				points = GraphDecoder.ReadFloatArray(GetBytes(), count * 2, (SampleFormat)type);

@@ -65,13 +65,13 @@ internal sealed class BigEndianReader : IDisposable
 	}
 
 	/// <summary>
-	/// Stream.Read returns 0 at the end rather than -1, so a short read here goes unnoticed and
-	/// leaves the rest of the buffer untouched.
+	/// Stream.Read returns 0 at the end rather than -1, so a short read is found by comparing
+	/// the number of bytes read with the number requested.
 	/// </summary>
 	public void ReadBytes(int count, byte[] buffer, int offset)
 	{
 		int num = stream.Read(buffer, offset, count);
-		if (num == -1)
+		if (num < count)
 		{
 			throw new EndOfStreamException();
 		}

@@ -9,7 +9,7 @@ internal sealed class BigEndianReader4
 
     internal short ReadInt8AsShort()
     {
-        return this.reader.ReadByte();
+        return (sbyte)this.reader.ReadByte();
     }
 
     internal ushort ReadUInt16()

@@ -61,12 +61,12 @@ internal sealed class BigIntegerFunction : FunctionBase2
   }
 
   /// <summary>
-  /// Non-integral numbers such as 1.5 throw; integral values are converted via long.
+  /// Non-integral numbers such as 1.5 throw; integral values are converted exactly.
   /// </summary>
   private BigIntValues FromNumber(CachedNumber number)
   {
     if (Checks.IsInteger(number.Value))
-      return BigIntValues.Create((BigInteger) (long) number.Value);
+      return BigIntValues.Create(new BigInteger(number.Value));
     ContextState engine = Engine;
     string message = StringDecoder2.GetString(1579498238) + number?.ToString() + StringDecoder2.GetString(1579498120);
     ThrowHelper2.ThrowNotAvailable(engine, message);

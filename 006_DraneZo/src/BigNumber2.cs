@@ -153,9 +153,11 @@ internal sealed class BigNumber2
             return;
         }
 
-        EnsureCapacity(1);
-        digits[0] = a;
-        usedDigits = 1;
+        EnsureCapacity(2);
+        digits[0] = a & 0xfffffff;
+        digits[1] = a >> 28;
+        usedDigits = 2;
+        Clamp();
     }
 
     // Инициализация числом ulong

@@ -52,10 +52,10 @@ abstract class BinaryReaderBase
     public double ReadFixedPoint ()
     {
         short xPart = ReadShort ();
-        short fraction = ReadShort ();
+        int fraction = ReadUShort ();
 
-        // Signed integer part plus the second short over 16384; 1 and 8192 give 1.5.
-        return xPart + fraction / ( ( 1 << 14 ) * 1.0d );
+        // Signed integer part plus the unsigned second short over 65536; 1 and 32768 give 1.5.
+        return xPart + fraction / ( ( 1 << 16 ) * 1.0d );
     }
 
     /// <summary>

@@ -148,7 +148,7 @@ internal sealed class BinaryStreamWriter : IDisposable
         // then 0x8000.
         WriteInt16((short)value);
         WriteInt16((short)((value - (short)value) * 65536f));
-        return 2;
+        return 4;
     }
 
     public int WriteF2Dot14(double value)

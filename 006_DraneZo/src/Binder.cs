@@ -10,7 +10,7 @@ using System.IO;
 internal class Binder : ProcessorBase2 {
   private ExpressionParser4 host;
   private ScriptDecompiler output;
-  private readonly GraphicsElement2[] roots = new GraphicsElement2[1];
+  private GraphicsElement2[] roots = new GraphicsElement2[1];
   private PageWriter writer;
   private int maxWidth = 6553600;
   private int maxHeight = 6553600;
@@ -180,8 +180,8 @@ internal class Binder : ProcessorBase2 {
       if (this.passCount == 0) {
         OutputMode savedMode = this.output.Indentation;
         this.output.Indentation = OutputMode.Verbatim;
-        // Slot 21 holds minutes; 90 gives "01" then "30", the hours and minutes with no separator
-        // between them.
+        // Slot 21 holds seconds since midnight; 5400 gives "01" then "30", the hours and minutes
+        // with no separator between them.
         this.output.GetWriter().Append(StringDecoder2.GetString(1579587477)).AppendNumber(this.output.GetCounterSlot24()).AppendChar('.').AppendTwoDigits(this.output.GetCounterSlot23()).AppendChar('.').AppendTwoDigits(this.output.GetCounterSlot22()).AppendChar(':').AppendTwoDigits(this.output.GetCounterSlot21() / 60 / 60).AppendTwoDigits(this.output.GetCounterSlot21() / 60 % 60);
         this.output.Indentation = savedMode;
         string comment = this.output.GetWriter().GetBuffer().ToString();
@@ -774,9 +774,10 @@ internal class Binder : ProcessorBase2 {
   protected virtual void OnNodeVisited(ColumnSpec column) {
   }
   internal Binder Clone(ExpressionParser4 parser, ScriptDecompiler target, GraphicsElement2 root) {
-    // The shallow copy shares the writer, the font cache and the roots array with the original
-    // until Initialize and the first page replace them.
+    // The shallow copy shares the writer and the font cache with the original until the first
+    // page replaces the writer. It gets its own roots array before Initialize sets the root.
     Binder copy = (Binder)this.MemberwiseClone();
+    copy.roots = new GraphicsElement2[1];
     copy.Initialize(parser, target, root);
     return (copy);
   }

@@ -411,7 +411,7 @@ internal sealed class BindingInfo : NodeBase3 {
             return false;
         }
         if (GetSize() > span.GetSize()) {
-            return false;
+            return true;
         }
         GetSize();
         span.GetSize();

@@ -42,7 +42,7 @@ internal sealed class BindingResolver : WrapperBase<TryStatementNode>
             GraphicsState6 result2 = this.finallyOperation.Generate(context);
             // A normal finally keeps the try or catch outcome. An abrupt finally, such as a throw
             // or return, overrides it.
-            return (result2.mode == ResultKind2.Normal) ? result : result2.WithRegion(ScriptValue2.Empty);
+            return (result2.mode == ResultKind2.Normal) ? result.WithRegion(ScriptValue2.Empty) : result2.WithRegion(ScriptValue2.Empty);
         }
 
         return result.WithRegion(ScriptValue2.Empty);

@@ -295,6 +295,33 @@ internal sealed class BindingResolver2
                                 }
                             }
                         }
+                        else
+                        {
+                            XmlNode retrievedNode = FindNode(child, SkipFirst(path), out refValue);
+                            if(retrievedNode != null)
+                            {
+                                if(refValue == null)
+                                {
+                                    specifiedValue = null;
+                                }
+                                else
+                                {
+                                    specifiedValue = CombineValues(this.ResolveAssistValue(child, path[0]), refValue);
+                                }
+                                resultNode = retrievedNode;
+                                return resultNode;
+                            }
+                        }
+                    }
+                }
+                else if(child.Name == "xfa:subform")
+                {
+                    XmlNode retrievedNode = FindNode(child, new List<string>(path), out refValue);
+                    if(retrievedNode != null)
+                    {
+                        specifiedValue = refValue;
+                        resultNode = retrievedNode;
+                        return resultNode;
                     }
                 }
             }
@@ -406,7 +433,7 @@ internal sealed class BindingResolver2
             if(this.CurrentNode().Name == "xfa:subform")
             {
                 XmlNode node = this.GetSubNode();
-                if(node != null)
+                if(node != null && node.FirstChild != null)
                 {
                     // Takes the first child's local name as the kind. An "extras" child with
                     // use="initial" reports as "leader".

@@ -306,6 +306,7 @@ internal sealed class BitDecoder
                         this.AddChange(this.referenceLine[this.referenceIndex]);
                         if ((this.referenceLine[this.referenceIndex] < width)) {
                             this.referenceIndex++;
+                            this.AdvanceReference();
                         }
                         break;
                     }

@@ -181,7 +181,7 @@ sealed partial class BitPackedIndexEncoder : ColorLookupBase
                 // Проверяем необходимость записи данных в приемный массив.
                 // В случае, когда обработанные данные превысили 7 или 
                 // по окончании строки, данные записываются в приемный массив.
-                if (shift < 0 || column + 1 == width)
+                if (shift < 0 || column + 1 == bounds.chyj())
                 {
                     shift = resetShift;
                     destination[destinationIndex++] = accumulator;

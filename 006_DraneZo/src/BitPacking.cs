@@ -155,12 +155,12 @@ internal sealed class BitPacking
         byte[] result = new byte[num*c];
 
         int num2, num3, num4, num6, num7;
-        // The whole-byte branch reads only the first b entries of each d*b-wide row.
+        // The whole-byte branch reads every entry of each d*b-wide row.
         if (num == d*b/8)
         {
             for (num3 = 0; num3 < a.Length; num3 += b*d)
             {
-                for (num4 = 0; num4 < b; num4 += 8)
+                for (num4 = 0; num4 < b*d; num4 += 8)
                 {
                     StringBuilder stringBuilder = new StringBuilder();
                     for (num6 = 0; num6 < 8; num6++)
@@ -175,18 +175,18 @@ internal sealed class BitPacking
         {
             for (num2 = 0; num2 < a.Length; num2 += b*d)
             {
-                for (num3 = 0; num3 < b; num3 += 8)
+                for (num3 = 0; num3 < b*d; num3 += 8)
                 {
                     StringBuilder stringBuilder = new StringBuilder();
-                    for (num4 = num3; num4 < b; num4++)
+                    for (num4 = num3; num4 < Math.Min(num3 + 8, b*d); num4++)
                     {
-                        stringBuilder.Append(a[num2 + num3 + num4]);
+                        stringBuilder.Append(a[num2 + num4]);
                     }
-                    for (num7 = b%8; num7 < num*8; num7++)
+                    for (num7 = num4 - num3; num7 < 8; num7++)
                     {
                         stringBuilder.Append((byte)0);
                     }
-                    result[num2/b*d*num + num3] = (byte)Convert.ToInt32(stringBuilder.ToString(), 2);
+                    result[num2/(b*d)*num + num3/8] = (byte)Convert.ToInt32(stringBuilder.ToString(), 2);
                 }
             }
         }
@@ -368,11 +368,11 @@ internal sealed class BitPacking
     /// </summary>
     internal static byte[] PackTriplets(byte[] a, int b)
     {
-        if (3*a.Length%8 > 0 || 3*a.Length%8 > 0)
+        if (a.Length%6 > 0)
         {
             throw new ArgumentException(StringDecoder2.GetString(1581192781));
         }
-        byte[] array = new byte[3*a.Length/8];
+        byte[] array = new byte[a.Length/6];
         int num = 4*b/8;
         for (int i = 0; i < a.Length; i += b*3)
         {

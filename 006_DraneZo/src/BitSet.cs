@@ -414,7 +414,13 @@ internal sealed partial class BitSet : System.ICloneable
 	/// <returns> hash </returns>
 	public override int GetHashCode()
 	{
-		int x2 = base.GetHashCode();
+		// Zero words add nothing, so sets that Equals treats as equal share a hash.
+		ulong h = 0;
+		for (int i = this.words.Length - 1; i >= 0; i--)
+		{
+			h ^= this.words[i] * (ulong)(i + 1);
+		}
+		int x2 = (int)((h >> 32) ^ h);
 		return x2;
 	}
 

@@ -75,6 +75,7 @@ internal sealed class BitStreamReader : IByteSink, System.IDisposable {
         int fullBytes = num / 8;
         _stream.Seek(fullBytes, System.IO.SeekOrigin.Current);
 
+        _bitIndex = -1;
         int remainder = num % 8;
         if (remainder > 0) {
             _currentByte = (byte)_stream.ReadByte();

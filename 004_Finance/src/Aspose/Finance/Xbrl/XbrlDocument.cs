@@ -514,6 +514,7 @@ namespace Aspose.Finance.Xbrl
 
         private void CreateInlineRelationships(List<FootnoteLink> footnoteLinks, Aspose.Finance.Xbrl.Inline.InlineXbrlDocument inlineXbrlDocument)
         {
+            var addedFootnotes = new HashSet<Footnote>();
             foreach (var footnoteLink in footnoteLinks)
             {
                 foreach (var footnoteArc in footnoteLink.FootnoteArcs)
@@ -541,9 +542,12 @@ namespace Aspose.Finance.Xbrl
                     {
                         foreach (var footnote in footnotes)
                         {
-                            // Every footnote is added to the document, even one without an id that
-                            // therefore cannot appear in a relationship.
-                            inlineXbrlDocument.Footnotes.Add(new Aspose.Finance.Xbrl.Inline.InlineFootnote(footnote));
+                            // Every footnote is added to the document once, even one without an id
+                            // that therefore cannot appear in a relationship.
+                            if (addedFootnotes.Add(footnote))
+                            {
+                                inlineXbrlDocument.Footnotes.Add(new Aspose.Finance.Xbrl.Inline.InlineFootnote(footnote));
+                            }
                             if (!System.String.IsNullOrEmpty(footnote.Id))
                             {
                                 toRefs.Add(footnote.Id);

@@ -68,6 +68,7 @@ namespace PeldeLin.Tests
             oLogin.Login(moServer.ServerUrl);
 
             Assert.Contains("401", oLogin.GetErrorText());
+            Assert.Null(cIM2Login.CurrentAuthentication);
         }
 
         [Fact]

@@ -263,6 +263,11 @@ namespace PeldeLin
                 }
                 catch (Exception ex)
                 {
+                    WebException wex = ex as WebException;
+                    if (wex != null && wex.Response != null)
+                    {
+                        wex.Response.Close();
+                    }
                     // A failed request returns an empty list with total_count 0 rather than
                     // throwing, so callers must check GetErrorText to tell an error apart from a
                     // search that matched nothing.

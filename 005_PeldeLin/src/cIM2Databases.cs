@@ -86,6 +86,11 @@ namespace PeldeLin
 				}
 				catch (Exception exception)
 				{
+					WebException wex = exception as WebException;
+					if (wex != null && wex.Response != null)
+					{
+						wex.Response.Close();
+					}
 					cIM2Database = new cIM2Databases();
 					cIM2Database.data = new List<cIM2Database>();
 					cIM2Database.SetErrorText(string.Concat("Error performing request: ", exception.Message));

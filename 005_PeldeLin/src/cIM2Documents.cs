@@ -471,6 +471,11 @@ namespace PeldeLin
                     }
                     catch (Exception ex)
                     {
+                        WebException wex = ex as WebException;
+                        if (wex != null && wex.Response != null)
+                        {
+                            wex.Response.Close();
+                        }
                         oQueryResults = new cIM2Documents();
                         oQueryResults.data = new List<cIM2Document>();
                         oQueryResults.total_count = 0;
@@ -646,6 +651,11 @@ namespace PeldeLin
                     }
                     catch (Exception ex)
                     {
+                        WebException wex = ex as WebException;
+                        if (wex != null && wex.Response != null)
+                        {
+                            wex.Response.Close();
+                        }
                         oQueryResults = new cIM2Documents();
                         oQueryResults.data = new List<cIM2Document>();
                         oQueryResults.total_count = 0;

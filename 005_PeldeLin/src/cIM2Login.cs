@@ -134,6 +134,11 @@ namespace PeldeLin
                 }
                 catch (Exception ex)
                 {
+                    WebException wex = ex as WebException;
+                    if (wex != null && wex.Response != null)
+                    {
+                        wex.Response.Close();
+                    }
                     moCurrentAuthentication = null;
                     msErrorText = "Error performing request: " + ex.Message;
                 }

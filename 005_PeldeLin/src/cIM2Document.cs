@@ -371,6 +371,9 @@ namespace PeldeLin
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
+                    WebException wex = ex as WebException;
+                    if (wex != null && wex.Response != null)
+                        wex.Response.Close();
                     MessageBox.Show(ex.Message);
                     ProjectData.ClearProjectError();
                 }

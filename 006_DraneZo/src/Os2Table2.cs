@@ -71,13 +71,10 @@ internal sealed class Os2Table2
         // Panose is always ten bytes and VendorId four.
         Panose = reader.ReadBytes(10);
         UnicodeRange1 = reader.ReadUInt32();
-        // UnicodeRange2 to 4 exist only when Version is above zero; for version 0 they stay zero.
-        if (Version > 0)
-        {
-            UnicodeRange2 = reader.ReadUInt32();
-            UnicodeRange3 = reader.ReadUInt32();
-            UnicodeRange4 = reader.ReadUInt32();
-        }
+        // All versions hold the four range fields.
+        UnicodeRange2 = reader.ReadUInt32();
+        UnicodeRange3 = reader.ReadUInt32();
+        UnicodeRange4 = reader.ReadUInt32();
 
         VendorId = reader.ReadBytes(4);
         Selection = reader.ReadUInt16();

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Run-length encoder: literal runs are written as a length-minus-one byte and up to 128 raw bytes,
-/// repeats as (257 - n) and one byte value, and each Write call ends with the 129 end marker.
+/// repeats as (257 - n) and one byte value, and each Write call ends with the 128 end marker.
 /// </summary>
 internal sealed class RunLengthEncoder : FilterStream
 {
@@ -118,7 +118,7 @@ internal sealed class RunLengthEncoder : FilterStream
 			throw new InvalidOperationException(StringDecoder2.GetString(1580293441));
 		}
 		// Written even when count is zero, so an empty write still emits the end marker.
-		this.baseStream.WriteByte(129);
+		this.baseStream.WriteByte(128);
 	}
 
 	private void WriteLiteral(byte[] bytes, int length)

@@ -5,7 +5,7 @@ internal sealed partial class RunLengthEncoder2 : WriteOnlyStream
     /// <summary>
     /// Emits run-length encoded data: a length byte n below 128 is followed by n+1 literal bytes,
     /// while 257-n followed by one byte repeats that byte n times. The whole call always ends with
-    /// the end-of-data marker 129, so each Write produces a self-contained stream.
+    /// the end-of-data marker 128, so each Write produces a self-contained stream.
     /// </summary>
     public override void Write(byte[] buffer, int offset, int count)
     {
@@ -113,7 +113,7 @@ internal sealed partial class RunLengthEncoder2 : WriteOnlyStream
             default:
                 throw new InvalidOperationException(StringDecoder2.GetString(1580293441));
         }
-        InnerStream.WriteByte((byte)129);
+        InnerStream.WriteByte((byte)128);
     }
 
     private void WriteLiteralRun(byte[] data, int length)

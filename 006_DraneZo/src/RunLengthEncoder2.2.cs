@@ -92,7 +92,7 @@ internal sealed class RunLengthEncoder2 : EncoderStreamBase
         default:
             throw new InvalidOperationException(StringTable5.Lookup(-845089109));
         }
-        this.Output.WriteByte(129);
+        this.Output.WriteByte(128);
     }
 
     private void WriteLiteral(byte[] a, int b)

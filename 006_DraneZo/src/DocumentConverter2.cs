@@ -975,7 +975,7 @@ internal abstract class DocumentConverter2
                 if (loadingResult.ExceptionOfLoadingIfAny != null)
                     throw loadingResult.ExceptionOfLoadingIfAny;
 
-                if (loadingResult.Data == null)
+                if (loadingResult.Data == null && !loadingResult.LoadingCancelled)
                     throw new PdfException("Custom resource loader specifies no exception, data and doesn't cancel loading");
 
                 if (!loadingResult.LoadingCancelled)

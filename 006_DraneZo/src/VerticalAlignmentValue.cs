@@ -17,7 +17,7 @@ internal sealed class VerticalAlignmentValue : FloatBoxBase
 	/// </summary>
 	public static bool operator ==(VerticalAlignmentValue left, VerticalAlignmentValue right)
 	{
-		return left.Alignment == right.Alignment;
+		return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && !ReferenceEquals(right, null) && left.Alignment == right.Alignment);
 	}
 
 	public static bool operator !=(VerticalAlignmentValue left, VerticalAlignmentValue right)

@@ -102,7 +102,7 @@ internal class RangeNode3 : BoundingBox3
   /// </summary>
   public virtual void SortStartList() => this.StartList.ForEach(StartComparer.Instance ?? (StartComparer.Instance = new StartComparer()));
 
-  public virtual void SortEndList() => this.StartList.ForEach(EndComparer.Instance ?? (EndComparer.Instance = new EndComparer()));
+  public virtual void SortEndList() => this.EndList.ForEach(EndComparer.Instance ?? (EndComparer.Instance = new EndComparer()));
 
   public virtual BoundingBox7 GetIndex() => this.Index;
 

@@ -13,7 +13,7 @@ internal sealed class ColorBlender3 : MatrixTransformBase
 		float backdropAlpha = alpha2;
 		// Example with both alphas 1, source 0.5 and backdrop 0.25: min(1, 0.25 / 1 × 1 / 0.5) =
 		// 0.5, so the channel is 0.5. Any source above its alpha gives 1.
-		global::System.Func<float, float, float> blend = (float source, float backdrop) => (source == sourceAlpha && backdrop == 0f) ? (source * (1f - backdropAlpha)) : ((source == sourceAlpha) ? (sourceAlpha * backdropAlpha + source * (1f - backdropAlpha) + backdrop * (1f - sourceAlpha)) : ((!(source < sourceAlpha)) ? 1f : (sourceAlpha * backdropAlpha * global::System.Math.Min(1f, backdrop / backdropAlpha * sourceAlpha / (sourceAlpha - source)) + source * (1f - backdropAlpha) + backdrop * (1f - sourceAlpha))));
+		global::System.Func<float, float, float> blend = (float source, float backdrop) => (source == sourceAlpha && backdrop == 0f) ? (source * (1f - backdropAlpha)) : ((source == sourceAlpha) ? (sourceAlpha * backdropAlpha + source * (1f - backdropAlpha) + backdrop * (1f - sourceAlpha)) : ((!(source < sourceAlpha)) ? 1f : (sourceAlpha * backdropAlpha * global::System.Math.Min(1f, (backdropAlpha == 0f ? 0f : backdrop / backdropAlpha) * sourceAlpha / (sourceAlpha - source)) + source * (1f - backdropAlpha) + backdrop * (1f - sourceAlpha))));
 		resultRed = blend(red1 * sourceAlpha, red2 * backdropAlpha);
 		resultGreen = blend(green1 * sourceAlpha, green2 * backdropAlpha);
 		resultBlue = blend(blue1 * sourceAlpha, blue2 * backdropAlpha);
@@ -28,7 +28,7 @@ internal sealed class ColorBlender3 : MatrixTransformBase
 	{
 		float sourceAlpha = source.W;
 		float backdropAlpha = backdrop.W;
-		global::System.Func<float, float, float> blend = (float s, float d) => (s == sourceAlpha && d == 0f) ? (s * (1f - backdropAlpha)) : ((s == sourceAlpha) ? (sourceAlpha * backdropAlpha + s * (1f - backdropAlpha) + d * (1f - sourceAlpha)) : ((!(s < sourceAlpha)) ? 1f : (sourceAlpha * backdropAlpha * global::System.Math.Min(1f, d / backdropAlpha * sourceAlpha / (sourceAlpha - s)) + s * (1f - backdropAlpha) + d * (1f - sourceAlpha))));
+		global::System.Func<float, float, float> blend = (float s, float d) => (s == sourceAlpha && d == 0f) ? (s * (1f - backdropAlpha)) : ((s == sourceAlpha) ? (sourceAlpha * backdropAlpha + s * (1f - backdropAlpha) + d * (1f - sourceAlpha)) : ((!(s < sourceAlpha)) ? 1f : (sourceAlpha * backdropAlpha * global::System.Math.Min(1f, (backdropAlpha == 0f ? 0f : d / backdropAlpha) * sourceAlpha / (sourceAlpha - s)) + s * (1f - backdropAlpha) + d * (1f - sourceAlpha))));
 		Vector3 sourceColor = new Vector3(source.gzol, source.Y, source.gzon) * sourceAlpha;
 		Vector3 backdropColor = new Vector3(backdrop.gzol, backdrop.Y, backdrop.gzon) * backdropAlpha;
 		float red = blend(sourceColor.X, backdropColor.X);

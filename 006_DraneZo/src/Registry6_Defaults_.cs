@@ -597,19 +597,19 @@ internal sealed class XmlEntryList : List<oqa>
 			// XmlConvert, so output does not depend on the current culture.
 			if (entry.dvzu() != null)
 			{
-				stringBuilder.Append(StringTable5.Lookup(-844872311) + entry.dvzu() + StringTable5.Lookup(-844872273));
+				stringBuilder.Append(StringTable5.Lookup(-844872311) + System.Security.SecurityElement.Escape(entry.dvzu()) + StringTable5.Lookup(-844872273));
 			}
 			stringBuilder.Append(StringTable5.Lookup(-844872124) + XmlConvert.ToString(entry.dwaa()) + StringTable5.Lookup(-844872090));
 			if (entry.dvzw() != null)
 			{
-				stringBuilder.Append(StringTable5.Lookup(-844872185) + entry.dvzw() + StringTable5.Lookup(-844872182));
+				stringBuilder.Append(StringTable5.Lookup(-844872185) + System.Security.SecurityElement.Escape(entry.dvzw()) + StringTable5.Lookup(-844872182));
 			}
 			stringBuilder.Append(StringTable5.Lookup(-844872164) + XmlConvert.ToString(entry.dvzq()) + StringTable5.Lookup(-844872138));
 			stringBuilder.Append(StringTable5.Lookup(-844871985) + XmlConvert.ToString(entry.dvzs()) + StringTable5.Lookup(-844871970));
 			stringBuilder.Append(StringTable5.Lookup(-844871956) + XmlConvert.ToString(entry.dvzo()) + StringTable5.Lookup(-844872059));
 			if (entry.dvzy() != null)
 			{
-				stringBuilder.Append(StringTable5.Lookup(-844872035) + entry.dvzy() + StringTable5.Lookup(-844872020));
+				stringBuilder.Append(StringTable5.Lookup(-844872035) + System.Security.SecurityElement.Escape(entry.dvzy()) + StringTable5.Lookup(-844872020));
 			}
 			stringBuilder.Append(StringTable5.Lookup(-844872006));
 			stringBuilder.Append(StringTable5.Lookup(-844871855));

@@ -764,8 +764,8 @@ internal sealed class StrokeGeometry : ElementBase9
 				{
 					return 0f;
 				}
-				// This divides by 0.9, so 90 becomes 100.
-				return (float)(angle / 0.9);
+				// This multiplies by 0.9, so 100 becomes 90.
+				return (float)(angle * 0.9);
 			}
 			return angle;
 		}

@@ -58,7 +58,8 @@ internal abstract class RunWriter : CommandBase3
         entries.Sort(new RunWriter.PositionComparer());
         uint num = span.StartPosition;
         uint preGlyphTo = entries[0].GetPosition() - 1u;
-        this.WriteSegment(widths, num, preGlyphTo, span);
+        if (entries[0].GetPosition() > num)
+            this.WriteSegment(widths, num, preGlyphTo, span);
         for (int i = 0; i < entries.Count; i++)
         {
             RunWriter.RangeRunEntry entry = entries[i];

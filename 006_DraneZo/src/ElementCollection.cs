@@ -179,15 +179,16 @@ internal sealed class ElementCollection : IItemList
 	}
 
 	/// <summary>
-	/// newItems is enumerated twice, so it must yield the same items both times.
+	/// newItems is enumerated once, so the attached items are the ones inserted.
 	/// </summary>
 	public void InsertRange(int index, IEnumerable<LayoutItem> newItems)
 	{
-		foreach (LayoutItem item in newItems)
+		List<LayoutItem> itemList = new List<LayoutItem>(newItems);
+		foreach (LayoutItem item in itemList)
 		{
 			item.Attach(this);
 		}
-		items.InsertRange(index, newItems);
+		items.InsertRange(index, itemList);
 	}
 
 	/// <summary>

@@ -45,7 +45,7 @@ internal sealed class ArcShape2 : GuardedOperation
 		bool isSwapped = false;
 		if (angle3 < angle1)
 			isSwapped = true;
-		else if (angle3 > angle2 && angle3 < angle2)
+		else if (angle3 > angle2 && angle1 < angle2)
 			isSwapped = true;
 
 		// When the middle lies before the start angle, the endpoints swap so the sweep runs the

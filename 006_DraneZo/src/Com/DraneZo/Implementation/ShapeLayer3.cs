@@ -445,7 +445,7 @@ namespace Com.DraneZo.Implementation
             {
                 reversed = true;
             }
-            else if (middleAngle > endAngle && middleAngle < endAngle)
+            else if (middleAngle > endAngle && startAngle < endAngle)
             {
                 reversed = true;
             }

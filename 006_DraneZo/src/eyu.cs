@@ -1039,7 +1039,7 @@ internal sealed class ArcConnectorShape : ElementSet
                 new PointF(x3, y3),
                 new PointF(x2, y2),
                 r,
-                processor);
+                processor).Dispose();
         }
 
         return true;

@@ -86,7 +86,7 @@ internal sealed partial class ArrayProcessor : ContentProcessor4
             // the only row. A row that is left empty this way adds no cells and places nothing.
             if (readPointer < strArray.Length - 1 || strArray.Length == 1 || subStr.Trim().Length > 0)
             {
-                hasImg = LayoutRow(cursor, font, alignment, grid, imMap, readPointer, lastList, subStr);
+                hasImg |= LayoutRow(cursor, font, alignment, grid, imMap, readPointer, lastList, subStr);
             }
             // The downward shift of each row is recorded so that AlignCells can move that row's
             // line item by the same amount.

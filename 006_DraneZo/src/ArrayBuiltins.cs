@@ -251,8 +251,9 @@ internal sealed class ArrayBuiltins : NamedListNode
     }
 
     /// <summary>
-    /// Needs start and delete-count arguments; any further arguments are inserted. A negative start
-    /// counts from the end, with a floor of 0, and delete-count is clamped to 0..length - start.
+    /// Needs a start argument; a missing delete-count deletes to the end, and any further arguments
+    /// are inserted. A negative start counts from the end, with a floor of 0, and delete-count is
+    /// clamped to 0..length - start.
     /// For example, length 5 with splice(-2, 9) gives start 3 and deletes 2.
     /// </summary>
     public BoundValue Splice(ScriptValue array, BoundValue[] args)
@@ -260,7 +261,7 @@ internal sealed class ArrayBuiltins : NamedListNode
         MatchResult removed = this.context.__n0468539c11dec156b12fb04b().cnog();
         int start = Convert.ToInt32(args[0].GetDoubleValue());
         int actualStart = (start < 0) ? Math.Max(array.__n9e9011ff93bbe847b758115b() + start, 0) : Math.Min(start, array.__n9e9011ff93bbe847b758115b());
-        int deleteCount = Math.Min(Math.Max(Convert.ToInt32(args[1].GetDoubleValue()), 0), array.__n9e9011ff93bbe847b758115b() - actualStart);
+        int deleteCount = Math.Min(Math.Max((args.Length > 1) ? Convert.ToInt32(args[1].GetDoubleValue()) : array.__n9e9011ff93bbe847b758115b(), 0), array.__n9e9011ff93bbe847b758115b() - actualStart);
         int length = array.__n9e9011ff93bbe847b758115b();
         for (int i = 0; i < deleteCount; i++)
         {
@@ -279,7 +280,8 @@ internal sealed class ArrayBuiltins : NamedListNode
             list.Add(args[i]);
         }
         list.RemoveAt(0);
-        list.RemoveAt(0);
+        if (list.Count > 0)
+            list.RemoveAt(0);
         // With fewer inserts than deletions the tail moves left. It goes front to back so each key
         // is read before being overwritten. Keys past the new length are then deleted and the
         // count set.

@@ -361,10 +361,10 @@ internal sealed class ArrayLibrary : PropertySpec
         {
             end = (int) args[1].AsDouble();
         }
-        // Negative bounds count back from the end. A bound still negative after this adjustment is
-        // not floored, so the loop below can start below 0.
+        // Negative bounds count back from the end. A start still negative after this adjustment is
+        // floored at 0.
         if (start < 0)
-        start += target.EntryCount();
+        start = System.Math.Max(start + target.EntryCount(), 0);
         if (end < 0)
         end += target.EntryCount();
         if (start > target.EntryCount())
@@ -426,7 +426,7 @@ internal sealed class ArrayLibrary : PropertySpec
         int start = ((requestedStart < 0) ? (System.Math.Max((target.EntryCount()) + requestedStart, 0)) : (System.Math.Min(requestedStart, target.EntryCount())));
         // The delete count is clamped to the range 0 to (entries - start). With 5 entries, start 3
         // and a request of 10, only 2 entries are removed.
-        int deleteCount = (int) (System.Math.Min(System.Math.Max((System.Convert.ToInt32(args[1].AsDouble())), 0), (target.EntryCount()) - start));
+        int deleteCount = (int) (System.Math.Min(System.Math.Max(((args.Length > 1) ? System.Convert.ToInt32(args[1].AsDouble()) : target.EntryCount()), 0), (target.EntryCount()) - start));
         int length = (target.EntryCount());
         int offset;
         for (offset = 0; offset < deleteCount; offset++)
@@ -446,8 +446,9 @@ internal sealed class ArrayLibrary : PropertySpec
             items.Add( args[argIndex] );
         }
         // The first two arguments are the start and the delete count, so they are dropped and only
-        // the items to insert remain. Fewer than two arguments makes this throw.
+        // the items to insert remain.
         items.RemoveAt( 0 );
+        if (items.Count > 0)
         items.RemoveAt( 0 );
         // When fewer items are inserted than removed, the tail moves left. The copy runs front to
         // back so that no source slot is overwritten before it is read.

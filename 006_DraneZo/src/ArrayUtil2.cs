@@ -238,7 +238,7 @@ internal static class ArrayUtil2
     {
         for (int length = Math.Min(expected.Length, actual.Length), i = 0; i < length; i++)
         {
-            if (expected[i] - actual[i] > tolerance)
+            if (Math.Abs(expected[i] - actual[i]) > tolerance)
             {
                 throw new InvalidOperationException(string.Format(StringTable.amnu(-293180453), i, expected[i], actual[i], tolerance));
             }

@@ -35,7 +35,7 @@ internal struct ArraySlice<T>
     {
         get
         {
-            if ((uint)index >= (uint)_array.Length)
+            if ((uint)index >= (uint)_count)
                 throw new ArgumentOutOfRangeException(StringTable5.Lookup(-843772702));
             return _array[index + _offset];
         }
@@ -48,9 +48,9 @@ internal struct ArraySlice<T>
 
     public int IndexOf(T item)
     {
-        // Array.IndexOf gives -1 when the item is absent, so the result is -1 - _offset. Any
-        // negative value means not found.
-        return Array.IndexOf(_array, item, _offset, _count) - _offset;
+        // The index is relative to the slice, and an absent item gives -1.
+        int found = Array.IndexOf(_array, item, _offset, _count);
+        return found < 0 ? -1 : found - _offset;
     }
 
     /// <summary>

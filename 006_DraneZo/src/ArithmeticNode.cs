@@ -268,13 +268,12 @@ internal sealed class ArithmeticNode : Value2, BlockValue, ITimingValues
         {
             right = newValue;
         }
-        // Recurses even into an operand that was just replaced, so the new value's subtree is
-        // searched too.
-        if (left is ArithmeticNode leftNode)
+        // Does not recurse into the new value, so its subtree is not searched.
+        if (left is ArithmeticNode leftNode && !object.ReferenceEquals(left, newValue))
         {
             leftNode.ReplaceOperand(oldValue, newValue);
         }
-        ArithmeticNode rightNode = right as ArithmeticNode;
+        ArithmeticNode rightNode = object.ReferenceEquals(right, newValue) ? null : right as ArithmeticNode;
         rightNode?.ReplaceOperand(oldValue, newValue);
     }
 

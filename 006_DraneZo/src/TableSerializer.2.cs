@@ -99,16 +99,16 @@ internal static class TableSerializer
 	}
 
 	/// <summary>
-	/// Finds the smallest n with 2^n &gt;= value and returns n - 1: 10 gives 3, 8 gives 2.
+	/// Returns the largest n with 2^n &lt;= value: 10 gives 3, 8 gives 3.
 	/// </summary>
 	private static int Log2(int value)
 	{
 		int num = 0;
-		while (Math.Pow(2.0, num) < (double)value)
+		while (Math.Pow(2.0, num + 1) <= (double)value)
 		{
 			num++;
 		}
-		return num - 1;
+		return num;
 	}
 
 	public static bool TryWrite(ICompressionFactory factory, Stream input, Stream output)
@@ -160,7 +160,7 @@ internal static class TableSerializer
 			ushort tableCount = header.numTables;
 			writer.Write(gxp.camr(tableCount));
 			ushort entrySelector = (ushort)Log2(tableCount);
-			ushort searchRange = (ushort)(entrySelector * 16);
+			ushort searchRange = (ushort)(16 << entrySelector);
 			writer.Write(gxp.camr(searchRange));
 			writer.Write(gxp.camr(entrySelector));
 			writer.Write(gxp.camr((ushort)(tableCount * 16 - searchRange)));

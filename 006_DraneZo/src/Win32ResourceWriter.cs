@@ -106,11 +106,11 @@ internal static class Win32ResourceWriter
     private static int LargestExponentBelow(int value)
     {
         int exponent = 0;
-        while (Math.Pow(2.0, exponent) < (double)value)
+        while (Math.Pow(2.0, exponent + 1) <= (double)value)
         {
             exponent++;
         }
-        return exponent - 1;
+        return exponent;
     }
 
     public static bool TryWriteResources(ResourceProvider3 provider, Stream input, Stream output)
@@ -158,7 +158,7 @@ internal static class Win32ResourceWriter
                     ushort tableCount = header.TableCount;
                     binaryWriter.Write(BitUtils.ReverseBytesUShort(tableCount));
                     ushort selector = (ushort)LargestExponentBelow(tableCount);
-                    ushort value = (ushort)(selector * 16);
+                    ushort value = (ushort)(16 << selector);
                     binaryWriter.Write(BitUtils.ReverseBytesUShort(value));
                     binaryWriter.Write(BitUtils.ReverseBytesUShort(selector));
                     ushort value2 = (ushort)(tableCount * 16 - value);
@@ -204,7 +204,12 @@ internal static class Win32ResourceWriter
         {
             StreamBase3 stream = provider.__nf785690e6eab5b8ea9c329eb(new MemoryStream(array), CompressionMode.Decompress);
             byte[] buffer = new byte[(int)entry.Size];
-            stream.Read(buffer, 0, buffer.Length);
+            int total = 0;
+            int read;
+            while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0)
+            {
+                total += read;
+            }
             array = buffer;
         }
         return array;

@@ -51,10 +51,10 @@ internal sealed class WoffWriter
         outputStream.Write(BitUtil.ReverseUInt32(header.Flavor));
         var numTables = header.NumTables;
         outputStream.Write(BitUtil.ReverseUInt16(numTables));
-        // For 10 tables the selector is 3 and the search range is 48, so the final field is 160 -
-        // 48 = 112.
+        // For 10 tables the selector is 3 and the search range is 16 * 2^3 = 128, so the final
+        // field is 160 - 128 = 32.
         var entrySelector = (ushort)GetEntrySelector(numTables);
-        var searchRange = (ushort)(entrySelector * 16);
+        var searchRange = (ushort)(16 << entrySelector);
         outputStream.Write(BitUtil.ReverseUInt16(searchRange));
         outputStream.Write(BitUtil.ReverseUInt16(entrySelector));
         outputStream.Write(BitUtil.ReverseUInt16((ushort)(numTables * 16 - searchRange)));
@@ -96,11 +96,11 @@ internal sealed class WoffWriter
     private static int GetEntrySelector(int count)
     {
         var exponent = 0;
-        // Finds the smallest exponent with 2^exponent >= count, then steps back one. For example,
-        // 10 gives 4 - 1 = 3.
-        while (Math.Pow(2, exponent) < count)
+        // Finds the largest exponent with 2^exponent <= count. For example, 10 gives 3 and 8
+        // gives 3.
+        while (Math.Pow(2, exponent + 1) <= count)
             ++exponent;
-        return exponent - 1;
+        return exponent;
     }
 
     private static byte[] ReadTableData(ReaderAdapter reader, WoffTableEntry entry)
@@ -113,9 +113,11 @@ internal sealed class WoffWriter
         {
             var decompressor = new CompressionStream3(new MemoryStream(data), CompressionMode3.Decompress);
             var buffer = new byte[(int)entry.OrigLength];
-            // Only one Read call is made, so the buffer is assumed to be filled by that single
-            // call.
-            decompressor.Read(buffer, 0, buffer.Length);
+            // Reads repeat until the buffer is full or the stream ends.
+            var total = 0;
+            int read;
+            while (total < buffer.Length && (read = decompressor.Read(buffer, total, buffer.Length - total)) > 0)
+                total += read;
             data = buffer;
         }
 

@@ -32,7 +32,7 @@ internal sealed partial class ChunkWriter : IDisposable
         if(options.__n94a8c097c199117cde661a1c(ResourceStrings.dsku(8916190))!=null){
             height = options.__n0347b7ad76877412d2655dcd(ResourceStrings.dsku(8916190));
         }
-        int dataLength = 0;
+        int dataLength = inputStream.CanSeek ? (int)(inputStream.Length - inputStream.Position) : 0;
         int photometric = 0;
         if(options.__n94a8c097c199117cde661a1c(ResourceStrings.dsku(9069317))!=null){
             photometric = options.__n0347b7ad76877412d2655dcd(ResourceStrings.dsku(9069317));
@@ -44,10 +44,9 @@ internal sealed partial class ChunkWriter : IDisposable
         WriteHeader(outputStream, dataLength);
         int n;
         byte[] buffer = new byte[32768];
-        // dataLength is always 0 here, so neither copy loop runs and no input bytes reach the
-        // output.
+        // The copy is capped at dataLength bytes; a short input is padded from the buffer.
         int streamed = dataLength;
-        while (streamed > 0 && (n = inputStream.Read(buffer, 0, Math.Min(streamed, 32768))) != -1)
+        while (streamed > 0 && (n = inputStream.Read(buffer, 0, Math.Min(streamed, 32768))) > 0)
         {
             outputStream.Write(buffer, 0, n);
             streamed -= n;
@@ -55,7 +54,7 @@ internal sealed partial class ChunkWriter : IDisposable
         while (streamed > 0)
         {
             outputStream.Write(buffer, 0, Math.Min(streamed, 32768));
-            streamed -= Math.Min(streamed, 32738);
+            streamed -= Math.Min(streamed, 32768);
         }
         // Entries go out in ascending tag order (0x0100 up to 0x0132), because readers of this
         // directory layout expect sorted tags. Keep that order when inserting one.
@@ -264,10 +263,11 @@ internal sealed partial class ChunkWriter : IDisposable
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
-        // Value offsets assume the header, the two-byte count and exactly entryCount 12-byte
-        // entries come before the value area. With offset 10 and 15 entries the area starts at 10
-        // + 180 = 190, so this first value goes at 190 and the vertical resolution at 198.
-        int valueOffset = offset + 12 * entryCount + (int) valueStream.Length;
+        // Value offsets assume the header, the two-byte count, exactly entryCount 12-byte entries
+        // and the four-byte next-directory offset come before the value area. With offset 10 and
+        // 15 entries the area starts at 10 + 180 + 4 = 194, so this first value goes at 194 and
+        // the vertical resolution at 202.
+        int valueOffset = offset + 12 * entryCount + 4 + (int) valueStream.Length;
         byte[] data = System.BitConverter.GetBytes(valueOffset);
         target.Write(data, 0, data.Length);
         data = System.BitConverter.GetBytes(numerator);
@@ -285,7 +285,7 @@ internal sealed partial class ChunkWriter : IDisposable
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
-        int valueOffset = offset + 12 * entryCount + (int) valueStream.Length;
+        int valueOffset = offset + 12 * entryCount + 4 + (int) valueStream.Length;
         byte[] data = System.BitConverter.GetBytes(valueOffset);
         target.Write(data, 0, data.Length);
         data = System.BitConverter.GetBytes(numerator);
@@ -328,19 +328,20 @@ internal sealed partial class ChunkWriter : IDisposable
         target.WriteByte(((byte) (0)));
     }
     /// <summary>
-    /// Writes the buffered values followed by four zero bytes.
+    /// Writes four zero bytes as the next-directory offset, followed by the buffered values.
     /// </summary>
     /// <param name="target">Target output stream.</param>
     private void WriteValues(System.IO.Stream target)
     {
         // The accumulated out-of-line values start exactly at the offset the first rational entry
-        // recorded, so nothing may be written to target between the directory and this call.
+        // recorded, so nothing but the next-directory offset may be written to target between the
+        // directory and them.
         byte[] data = valueStream.ToArray();
+        target.WriteByte(((byte) (0)));
+        target.WriteByte(((byte) (0)));
+        target.WriteByte(((byte) (0)));
+        target.WriteByte(((byte) (0)));
         target.Write(data, 0, data.Length);
-        target.WriteByte(((byte) (0)));
-        target.WriteByte(((byte) (0)));
-        target.WriteByte(((byte) (0)));
-        target.WriteByte(((byte) (0)));
     }
     /// <param name="target">Target output stream.</param>
     /// <param name="value">The text bytes.</param>
@@ -357,7 +358,7 @@ internal sealed partial class ChunkWriter : IDisposable
         target.WriteByte(sb[1]);
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
-        int valueOffset = offset + 12 * entryCount + (int) valueStream.Length;
+        int valueOffset = offset + 12 * entryCount + 4 + (int) valueStream.Length;
         sb = System.BitConverter.GetBytes(valueOffset);
         target.Write(sb, 0, sb.Length);
         valueStream.Write(value, 0, value.Length);
@@ -376,7 +377,7 @@ internal sealed partial class ChunkWriter : IDisposable
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
-        int valueOffset = offset + 12 * entryCount + (int) valueStream.Length;
+        int valueOffset = offset + 12 * entryCount + 4 + (int) valueStream.Length;
         byte[] sb = System.BitConverter.GetBytes(valueOffset);
         target.Write(sb, 0, sb.Length);
         string date = dt.ToString(ResourceStrings.dsku(8407992));

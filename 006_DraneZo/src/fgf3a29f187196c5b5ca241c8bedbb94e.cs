@@ -496,9 +496,8 @@ internal partial struct BufferSegment<T> {
 	}
 
 	public BufferSegment<T> Slice(int start,int length) {
-		// Unlike the one-argument overload, this copies from the start of the underlying array,
-		// ignoring offset, into a new array.
-		return new BufferSegment<T>(this.array.Skip(start).Take(length).ToArray());
+		// Like the one-argument overload, start is relative to offset and nothing is copied.
+		return new BufferSegment<T>(this.array,(this.offset+start),length);
 	}
 
 	public void CopyTo(BufferSegment<T> destination) {
@@ -524,30 +523,28 @@ internal partial struct BufferSegment<T> {
 	}
 
 	public void Reverse() {
-		// This reverses the whole underlying array into a new one with offset 0, not only the
-		// visible slice.
-		this = new BufferSegment<T>(Enumerable.Reverse<T>(this.array).ToArray());
+		// Only the visible slice is reversed, in place.
+		Array.Reverse(this.array,this.offset,this.count);
 	}
 
 	public void Fill(T value) {
-		// Fill writes every element of the underlying array, including items outside
-		// offset..offset+count.
-		for (int i = 0; i<this.array.Length; i++) {
-			this.array[i] = value;
+		// Fill writes only the items in offset..offset+count.
+		for (int i = 0; i<this.count; i++) {
+			this.array[(this.offset+i)] = value;
 		}
 	}
 
 	internal T this[int index] {
 		get {
-			// The index is checked against the full array length rather than count, so indexes
-			// past count can still be read or written.
-			if ((uint)index>=(uint)this.array.Length) {
+			// The index is checked against count, so only the visible slice can be read or
+			// written.
+			if ((uint)index>=(uint)this.count) {
 				throw new ArgumentOutOfRangeException(StringDecoder2.GetString(1579456157));
 			}
 			return this.array[(index+this.offset)];
 		}
 		set {
-			if ((uint)index>=(uint)this.array.Length) {
+			if ((uint)index>=(uint)this.count) {
 				throw new ArgumentOutOfRangeException(StringDecoder2.GetString(1579456150));
 			}
 			this.array[(index+this.offset)] = value;

@@ -61,9 +61,9 @@ internal sealed class LabelElement2 : BaseElement2
 		path.AddChild(builder);
 		bool isSlash = FindItem(StringTable5.Lookup(-844926981)).GetFirstChar() == '/';
 		RectangleF bounds = new RectangleF(location.X, location.Y, size.Width, size.Height);
-		// A leading '/' draws top-right to bottom-left. Otherwise, or when the right or bottom
-		// edge is not positive, the line runs top-left to bottom-right.
-		if (isSlash && bounds.Right > 0f && bounds.Bottom > 0f)
+		// A leading '/' draws top-right to bottom-left. Otherwise the line runs top-left to
+		// bottom-right.
+		if (isSlash)
 		{
 			builder.AddLine(
 				new PointF(bounds.Right, bounds.Top),

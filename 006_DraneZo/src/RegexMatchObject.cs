@@ -100,9 +100,9 @@ internal sealed class RegexMatchObject : ControlBase
         bool multiline = false;
         bool dotall = false;
 
-        // Options are read only when exactly two arguments are given. With one, or more than two,
-        // every flag stays off.
-        if (args.Length == 2)
+        // Options are read when two or more arguments are given. With one, every flag stays off,
+        // and any arguments after the second are ignored.
+        if (args.Length >= 2)
         {
             string options = args[1].ToString();
             if (options != null)

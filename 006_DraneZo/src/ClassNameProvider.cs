@@ -78,7 +78,8 @@ internal sealed class ClassNameProvider : ChangeEvent
   public override void ApplyFont(LayoutContext a)
   {
     ApplyContext(this, this.CurrentContext);
-    this.ContentWidth = TextHelper.MeasureWidth(this.Content, System.Convert.ToInt32((this.Attributes[(object) StringTable2.GetString2(2122288057 /*0x7ED621B9*/)] as FontSizeAttribute).Value), new System.Drawing.Font((this.Attributes[(object) StringTable2.GetString2(2122287943 /*0x7ED62147*/)] as FontNameAttribute).Value, (float) System.Convert.ToInt32((this.Attributes[(object) StringTable2.GetString2(2122288057 /*0x7ED621B9*/)] as FontSizeAttribute).Value)));
+    using (System.Drawing.Font measureFont = new System.Drawing.Font((this.Attributes[(object) StringTable2.GetString2(2122287943 /*0x7ED62147*/)] as FontNameAttribute).Value, (float) System.Convert.ToInt32((this.Attributes[(object) StringTable2.GetString2(2122288057 /*0x7ED621B9*/)] as FontSizeAttribute).Value)))
+      this.ContentWidth = TextHelper.MeasureWidth(this.Content, System.Convert.ToInt32((this.Attributes[(object) StringTable2.GetString2(2122288057 /*0x7ED621B9*/)] as FontSizeAttribute).Value), measureFont);
     this.LineHeight = System.Convert.ToInt32((this.Attributes[(object) StringTable2.GetString2(2122288057 /*0x7ED621B9*/)] as FontSizeAttribute).Value) * 2;
   }
 }

@@ -95,7 +95,10 @@ internal sealed class FontDefaultsLoader : ReportElement
     // ensures; otherwise the conversion or the cast fails.
     ApplyEntries(this, Painter);
           
-    X = MarkupLoader.MeasureTextWidth(Tag, Convert.ToInt32((Entries[StringDecoder2.GetString(1580726158)] as FormulaField2).Value), new System.Drawing.Font((Entries[StringDecoder2.GetString(1580726268)] as FontFamilyMatcher).Value, Convert.ToInt32((Entries[StringDecoder2.GetString(1580726158)] as FormulaField2).Value)));
+    using (System.Drawing.Font measureFont = new System.Drawing.Font((Entries[StringDecoder2.GetString(1580726268)] as FontFamilyMatcher).Value, Convert.ToInt32((Entries[StringDecoder2.GetString(1580726158)] as FormulaField2).Value)))
+    {
+      X = MarkupLoader.MeasureTextWidth(Tag, Convert.ToInt32((Entries[StringDecoder2.GetString(1580726158)] as FormulaField2).Value), measureFont);
+    }
     // The height is twice the font size; for example, 12 gives 24.
     Y = Convert.ToInt32((Entries[StringDecoder2.GetString(1580726158)] as FormulaField2).Value) * 2;
   }

@@ -67,7 +67,10 @@ internal sealed class FontSettingsControl : TextContext
     public override void EmitBegin(LayoutNode6 value)
     {
         ApplyEntries(this, Painter);
-        X = MarkupLoader.MeasureTextWidth(Tag, System.Convert.ToInt32((dviv[StringDecoder2.GetString(1580726158)] as FormulaField2).eqwe), new System.Drawing.Font((dviv[StringDecoder2.GetString(1580726268)] as FontFamilyMatcher).eqwe, (float)System.Convert.ToInt32((dviv[StringDecoder2.GetString(1580726158)] as FormulaField2).eqwe)));
+        using (System.Drawing.Font measureFont = new System.Drawing.Font((dviv[StringDecoder2.GetString(1580726268)] as FontFamilyMatcher).eqwe, (float)System.Convert.ToInt32((dviv[StringDecoder2.GetString(1580726158)] as FormulaField2).eqwe)))
+        {
+            X = MarkupLoader.MeasureTextWidth(Tag, System.Convert.ToInt32((dviv[StringDecoder2.GetString(1580726158)] as FormulaField2).eqwe), measureFont);
+        }
         // The height is twice the size, so a size of 12 gives a height of 24.
         Y = System.Convert.ToInt32((dviv[StringDecoder2.GetString(1580726158)] as FormulaField2).eqwe) * 2;
     }

@@ -51,6 +51,10 @@ internal sealed class ReportPart : IndexedItem6
         {
             writer.WriteNamedString(StringDecoder2.GetString(1580245784), StringDecoder2.GetString(1580245800));
         }
+        if (rotationMode != 0 && GetLayoutMode() == RotationMode.FlateDecode)
+        {
+            GetHeaderSection().SetCustomStyle(true);
+        }
         if (formattingState != null)
         {
             writer.WriteNamedString(StringDecoder2.GetString(1580245813), formattingState.FormatIndex());
@@ -66,8 +70,8 @@ internal sealed class ReportPart : IndexedItem6
         {
             writer.WriteNamedString(StringDecoder2.GetString(1580245784), EnumDisplayNames.GetSecondKindName(rotationMode));
             // In this layout mode, writing also forces a custom style on the header section.
-            // GetHeaderSection creates that section if it is missing, so the check at line 83 then
-            // sees it and writes it.
+            // GetHeaderSection creates that section if it is missing; that is done above as well,
+            // before the section's reference is written, so the reference and the section agree.
             if (GetLayoutMode() == RotationMode.FlateDecode)
             {
                 GetHeaderSection().SetCustomStyle(true);

@@ -8,9 +8,9 @@ internal sealed class ArcTangentOperator : ValueValidator2
     {
         double num1 = (double)m.Pop();
         double num2 = (double)m.Pop();
-        // Divides the second-popped value by the first-popped value. Multiplying by
-        // 57.29577951308232 (180/π) gives degrees, so 1 and 1 produce 45. Math.Atan returns only
-        // -90 to 90, and a zero divisor gives ±90.
-        m.Push((VariantValue)(Math.Atan(num2 / num1) * 57.29577951308232));
+        // The second-popped value is the numerator, the first-popped the denominator. Multiplying
+        // by 57.29577951308232 (180/π) gives degrees, so 1 and 1 produce 45. The signs of both
+        // give the quadrant, and the angle is given between 0 and 360.
+        m.Push((VariantValue)((Math.Atan2(num2, num1) * 57.29577951308232 + 360) % 360));
     }
 }

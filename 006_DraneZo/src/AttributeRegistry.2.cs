@@ -69,7 +69,7 @@ sealed class AttributeRegistry
 
     /// <summary>
     /// Keys use typeof(T) exactly, so a query for a base attribute type misses derived attributes.
-    /// The largest distance wins and ties keep the earlier entry. Returns null when nothing
+    /// The smallest distance above 0 wins and ties keep the earlier entry. Returns null when nothing
     /// matches.
     /// </summary>
     public T GetAttribute<T>(Type type, string memberName) where T : Attribute
@@ -81,7 +81,7 @@ sealed class AttributeRegistry
             foreach(AttributeEntry entry in list)
             {
                 int distance = entry.MatchDistance(type);
-                if(distance > best)
+                if(distance > 0 && (best == 0 || distance < best))
                 {
                     best = distance;
                     bestEntry = entry;

@@ -176,6 +176,7 @@ internal sealed class ShapeBrushFactory : ColorSpaceBase2
                         startPath, rotated);
                 }
 
+                graphics.Dispose();
                 TextureBrush_d brush = new TextureBrush_d(bitmap, WrapMode_d.Tile);
                 // Undoes the enlargement and flips the y axis so the brush maps back onto the
                 // rectangle's origin.
@@ -231,6 +232,9 @@ internal sealed class ShapeBrushFactory : ColorSpaceBase2
                 (int)(rgb[0] * 255f));
         }
 
-        g.FillPath(new SolidBrush_d(fill), path);
+        using (SolidBrush_d brush = new SolidBrush_d(fill))
+        {
+            g.FillPath(brush, path);
+        }
     }
 }

@@ -80,21 +80,18 @@ internal sealed class InternedName : IEquatable<InternedName>
 		{
 			return items[value];
 		}
-		// Checked again inside the lock so two threads adding the same name create only one
+		// Checked and read inside the lock so two threads adding the same name create only one
 		// instance.
-		if (!customItems.ContainsKey(value))
+		lock (syncRoot)
 		{
-			lock (syncRoot)
+			if (!customItems.ContainsKey(value))
 			{
-				if (!customItems.ContainsKey(value))
-				{
-					InternedName internedName = new InternedName(value);
-					customItems.Add(value, internedName);
-					return internedName;
-				}
+				InternedName internedName = new InternedName(value);
+				customItems.Add(value, internedName);
+				return internedName;
 			}
+			return customItems[value];
 		}
-		return customItems[value];
 	}
 
 	public static implicit operator string(InternedName name)

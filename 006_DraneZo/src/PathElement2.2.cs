@@ -15,9 +15,8 @@ internal sealed class PathElement2 : AttributeValue2 {
                 int count = AttributeValue2.GetIntValue(this.numberOfPoints);
                 int type = AttributeValue2.GetIntValue(this.pointType);
                 // Integer bytes per point must be 2 or 4. For example, 12 bytes for 3 points gives
-                // 4 and passes. 13 bytes for 3 points also gives 4. A count of zero throws
-                // DivideByZeroException.
-                if (GetData().Length / count == 2 || GetData().Length / count == 4) {
+                // 4 and passes. 13 bytes for 3 points also gives 4. A count of zero is skipped.
+                if (count != 0 && (GetData().Length / count == 2 || GetData().Length / count == 4)) {
                     // Two floats, x and y, per point: 3 points give 6 floats.
                     points = PathUtils.ConvertPoints(GetData(), count * 2, (ScalarType)type);
                 }

@@ -22,7 +22,7 @@ internal sealed class PointListValue : AttributeValue2
 			int num2 = AttributeValue2.GetIntValue(pointType);
 			// Accepts only 2 or 4 bytes per point. For example, 3 points in 6 bytes pass with 2
 			// bytes each.
-			if (__n5514c7aa17a58222ba8d7ef4().Length / num == 2 || __n5514c7aa17a58222ba8d7ef4().Length / num == 4)
+			if (num != 0 && (__n5514c7aa17a58222ba8d7ef4().Length / num == 2 || __n5514c7aa17a58222ba8d7ef4().Length / num == 4))
 			{
 				// Two values are read per point, x and y, decoded as the given scalar type.
 				floatData = PathUtils.ajpe(__n5514c7aa17a58222ba8d7ef4(), num * 2, (ScalarType)num2);

@@ -20,12 +20,12 @@ internal sealed class PolyBezierRecord : GraphicsObjectBase
       if (pointType != null && GetBytes() != null)
       {
         fromData = true;
-        // A count of zero makes the division below throw.
+        // A count of zero is skipped below, so nothing is drawn.
         int count = GetIntScalar(numberOfPoints);
         int type = GetIntScalar(pointType);
         // Only 2 or 4 bytes per point are accepted; e.g. 3 points in 12 bytes pass. Any other
         // ratio leaves points null and nothing is drawn.
-        if (GetBytes().Length / count == 2 || GetBytes().Length / count == 4)
+        if (count != 0 && (GetBytes().Length / count == 2 || GetBytes().Length / count == 4))
         {
           points = GraphDecoder.ReadFloatArray(GetBytes(), count * 2, (SampleFormat)type);
         }

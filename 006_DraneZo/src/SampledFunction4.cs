@@ -12,8 +12,8 @@ internal sealed class SampledFunction4 : GraphicsObjectBase
 			int count = GraphicsObjectBase.GetIntScalar(numberOfPoints);
 			int format = GraphicsObjectBase.GetIntScalar(pointType);
 			// Sample bytes are read only when there are two or four bytes per point; a zero point
-			// count makes this division throw.
-			if (GetBytes().Length / count == 2 || GetBytes().Length / count == 4)
+			// count is skipped.
+			if (count != 0 && (GetBytes().Length / count == 2 || GetBytes().Length / count == 4))
 			{
 				// Two values per point are read, for example 5 points gives 10 floats.
 				array = GraphDecoder.ReadFloatArray(GetBytes(), count * 2, (SampleFormat)format);

@@ -245,7 +245,7 @@ internal sealed class BinaryStreamReader : IDisposable
 	public void ReadBytes(int count, byte[] buffer, int offset)
 	{
 		int num = stream.Read(buffer, offset, count);
-		if (num == -1)
+		if (num < count)
 		{
 			throw new EndOfStreamException();
 		}

@@ -59,13 +59,13 @@ internal abstract class FlagHelper
 	public abstract void ReadBytes(byte[] buffer);
 
 	/// <summary>
-	/// Whole part plus a signed fraction over 16384: 1 and 8192 give 1.5.
+	/// Whole part plus an unsigned fraction over 65536: 1 and 32768 give 1.5.
 	/// </summary>
 	public double ReadFixed16()
 	{
 		int integerPart = (int)this.ReadInt16();
-		int fractionPart = (int)this.ReadInt16();
-		return (double)integerPart + (double)fractionPart / 16384.0;
+		int fractionPart = this.ReadUInt16();
+		return (double)integerPart + (double)fractionPart / 65536.0;
 	}
 
 	/// <summary>

@@ -56,14 +56,13 @@ internal sealed class BinaryPrimitiveWriter
 	}
 
 	/// <summary>
-	/// Writes 16.16 fixed point: 1.5 gives 0x0001 then 0x8000. Returns 2 though 4 bytes are
-	/// written.
+	/// Writes 16.16 fixed point: 1.5 gives 0x0001 then 0x8000. Returns the 4 bytes written.
 	/// </summary>
 	public int WriteFixed(float value)
 	{
 		WriteInt16((short)value);
 		WriteInt16((short)((value - (short)value) * 65536f));
-		return 2;
+		return 4;
 	}
 
 	public int WriteUInt16(ushort value)

@@ -156,9 +156,8 @@ internal sealed class FontWriter3 : IDisposable
         // from the integer part.
         WriteInt16((short)n);
         WriteInt16((short)((n - (short)n) * 0x10000));//as 65 536
-        // Returns 2 although four bytes are written, so callers summing return values undercount
-        // by two.
-        return 0x2;
+        // Returns the four bytes written.
+        return 0x4;
     }
 
     /// <summary>

@@ -306,12 +306,14 @@ internal sealed class CcittDecoder
                     case CodeMode.Vertical0:
 
                         // a1 sits exactly under b1; referencePos steps once unless on the
-                        // sentinel, which switches colour parity for the next search.
+                        // sentinel, which switches colour parity, then moves past changes at or
+                        // before column.
                         column = referenceLine[referencePos];
                         codingLine[codingPos++] = column;
                         if (referenceLine[referencePos] < totalWidth)
                         {
                             referencePos++;
+                            this.AdvanceReference();
                         }
 
                         break;

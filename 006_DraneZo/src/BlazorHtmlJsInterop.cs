@@ -970,7 +970,7 @@ internal sealed partial class IndexedDitherConverter : ColorConverterBase
                 byte bits = (byte)(paletteIndex << shift);
                 packed |= bits;
                 shift -= bitsPerPixel;
-                if (shift < 0 || column + 1 == width)
+                if (shift < 0 || column + 1 == region.ehnp())
                 {
                     shift = resetShift;
                     destination[destIndex++] = packed;

@@ -132,7 +132,7 @@ internal sealed class IndexedColorConverter : ColorConverterBase2
 				byte bits = (byte)(index << shift);
 				accumulator |= bits;
 				shift -= bitsPerIndex;
-				if (shift < 0 || column + 1 == width)
+				if (shift < 0 || column + 1 == region.GetRight())
 				{
 					shift = resetShift;
 					destination[position++] = accumulator;

@@ -119,9 +119,9 @@ internal sealed class PatternDitherFilter : DitherBase {
                 byte bits = (byte)(index << shift);
                 current |= bits;
                 shift -= bitsPerPixel;
-                // The row-end check compares against width, while the columns run over the tile's
-                // own left-to-right range.
-                if (shift < 0 || column + 1 == width) {
+                // The row-end check compares against the tile's right edge, as the columns run over
+                // the tile's own left-to-right range.
+                if (shift < 0 || column + 1 == tile.GetRight()) {
                     shift = resetShift;
                     target[targetIndex++] = current;
                     current = 0;

@@ -81,8 +81,8 @@ internal sealed class LengthConverter : Measurement3
     {
         if (_picasPerInch == 0)
         {
-            // Integer division: a dpi of 100 gives 8 picas, not 8.33.
-            _picasPerInch = PointsPerInch() / 12;
+            // Floating-point division: a dpi of 100 gives about 8.33 picas.
+            _picasPerInch = PointsPerInch() / 12d;
         }
 
         return _picasPerInch;

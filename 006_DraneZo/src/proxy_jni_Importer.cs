@@ -208,10 +208,16 @@ internal sealed class DocumentModel3 : DocumentSettings
         if (path != null)
         {
             stream = FileHelper.OpenRead(path, default(Tolerance<bool>));
-            entries = ZipEntryReader.OpenEntries(stream);
-            // The file stream is closed as soon as the entries have been opened. The byte-array
-            // path has no stream to close.
-            stream.Close();
+            try
+            {
+                entries = ZipEntryReader.OpenEntries(stream);
+            }
+            finally
+            {
+                // The file stream is closed as soon as the entries have been opened, or when
+                // opening them fails. The byte-array path has no stream to close.
+                stream.Close();
+            }
         }
         else if (data != null)
         {

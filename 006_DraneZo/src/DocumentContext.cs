@@ -719,18 +719,17 @@ internal sealed class LineWrapWriter : ForwardingWriter
             if (c == '\r')
             {
                 stringBuilder.Append(c);
-                // The character that follows the CR is consumed here. If it is not LF, it is still
-                // appended after the LF that is inserted.
+                // An LF that follows the CR is consumed here. Any other character is left for the
+                // next round, after the LF that is inserted.
                 if (i + 1 < value.Length)
                 {
                     i++;
                     c = value[i];
+                    stringBuilder.Append('\n');
                     if (c != '\n')
                     {
-                        stringBuilder.Append('\n');
+                        i--;
                     }
-
-                    stringBuilder.Append(c);
                 }
                 else
                 {

@@ -40,7 +40,7 @@ internal sealed partial class NameAssignments
 		}
 
 		/// <summary>
-		/// Returns true only on the second sighting of an object.
+		/// Returns true on the second and every later sighting of an object.
 		/// </summary>
 		private bool TrackObject(NamedObject obj)
 		{
@@ -51,7 +51,7 @@ internal sealed partial class NameAssignments
 				{
 					Objects[obj] = true;
 				}
-				return !value;
+				return true;
 			}
 			Objects.Add(obj, false);
 			return false;

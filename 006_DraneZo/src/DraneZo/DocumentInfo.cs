@@ -114,9 +114,11 @@ namespace DraneZo
         public TimeSpan CreationTimeZone
         {
             get { return doc.GetCreationTimeZone(); }
-            // Unlike the other setters, this does not call AdaptContainer, so the dictionary view
-            // keeps its old contents until the next change.
-            set { doc.SetCreationTimeZone(value); }
+            set
+            {
+                doc.SetCreationTimeZone(value);
+                AdaptContainer();
+            }
         }
 
         /// <summary>
@@ -125,7 +127,11 @@ namespace DraneZo
         public TimeSpan ModTimeZone
         {
             get { return doc.GetModTimeZone(); }
-            set { doc.SetModTimeZone(value); }
+            set
+            {
+                doc.SetModTimeZone(value);
+                AdaptContainer();
+            }
         }
 
         /// <summary>

@@ -874,7 +874,7 @@ namespace SelneNo
         {
             // No channel check is made: every int is taken as a packed ARGB word with alpha in the
             // top byte.
-            return new Color(value, null);
+            return new Color(value & 0xffffffff, null);
         }
 
         public static Color FromArgb(int alpha, int red, int green, int blue)
@@ -1081,10 +1081,10 @@ namespace SelneNo
         {
             if (this.name != null)
             {
-                return this.name.GetHashCode() ^ this.value.GetHashCode() ^ this.isNonEmptyColor.GetHashCode() ^ this.knownColor.GetHashCode();
+                return this.value.GetHashCode() ^ this.isNonEmptyColor.GetHashCode();
             }
 
-            return this.value.GetHashCode() ^ this.isNonEmptyColor.GetHashCode() ^ this.knownColor.GetHashCode();
+            return this.value.GetHashCode() ^ this.isNonEmptyColor.GetHashCode();
         }
 
         public static CmykColor[] ToCmykColors(Color[] values)

@@ -325,7 +325,7 @@ internal partial class TextBlock2 : Node5, IDocumentHolder2
 	public void ClearText()
 	{
 		text = string.Empty;
-		size = SizeF.Empty;
+		size = new SizeF(0f, size.Height);
 	}
 
 	public virtual GraphicsPath2 CreateFrame(bool scaleToFit)

@@ -86,7 +86,7 @@ internal sealed partial class ArrayProcessor : ContentProcessor4
             // the only row. A row that is left empty this way adds no cells and places nothing.
             if (readPointer < strArray.Length - 1 || strArray.Length == 1 || subStr.Trim().Length > 0)
             {
-                hasImg = LayoutRow(cursor, font, alignment, grid, imMap, readPointer, lastList, subStr);
+                hasImg |= LayoutRow(cursor, font, alignment, grid, imMap, readPointer, lastList, subStr);
             }
             // The downward shift of each row is recorded so that AlignCells can move that row's
             // line item by the same amount.
@@ -136,8 +136,7 @@ internal sealed partial class ArrayProcessor : ContentProcessor4
         {
             DrawDelimiters(finalList, cursor, arrayDelim);
         }
-        // The 3 point trailing gap is left out when the last column ended in rules, so the cursor
-        // sits right after the closing bar.
+        // The 3 point trailing gap is added only when no horizontal rule exists.
         cursor.offsetX = LayoutUtils.GetBoundary(finalList, LayoutUtils.BoundaryKind.Right) + (charSpace ? 0f : 3f);
         if (LayoutUtils.GetBoundary(finalList, LayoutUtils.BoundaryKind.DownWithOutDescent) != cursor.offsetY)
         {
@@ -498,7 +497,7 @@ internal sealed partial class ArrayProcessor : ContentProcessor4
         float bottom = LayoutUtils.GetBoundary(items, LayoutUtils.BoundaryKind.Down);
         foreach (ParseResult item in items)
         {
-            shape = (PolylineShape)ShapeOps.UnwrapFirst(item);
+            shape = ShapeOps.UnwrapFirst(item) as PolylineShape;
             if (shape != null)
             {
                 points = shape.GetPoints();

@@ -575,23 +575,22 @@ internal sealed class BitVector : IEquatable<BitVector>
             }
             else
             {
-                result[targetIndex++] = first;
+                result[targetIndex] = first;
                 remaining -= 64 - bitOffset;
 
                 for (sourceIndex = startWord + 1; sourceIndex < words.Length && remaining > 0; sourceIndex++)
                 {
                     ulong word = words[sourceIndex];
 
-                    if (remaining < 64)
+                    // The low bits of each source word fill the top of the current target word,
+                    // and its high bits start the next one.
+                    result[targetIndex] |= word << (64 - bitOffset);
+                    remaining -= bitOffset;
+
+                    if (remaining > 0)
                     {
-                        // The last partial word is masked down to the bits still wanted.
-                        result[targetIndex] = word & ((1ul << remaining) - 1);
-                        remaining = 0;
-                    }
-                    else
-                    {
-                        result[targetIndex++] = word;
-                        remaining -= 64;
+                        result[++targetIndex] = word >> bitOffset;
+                        remaining -= 64 - bitOffset;
                     }
                 }
             }
@@ -600,6 +599,7 @@ internal sealed class BitVector : IEquatable<BitVector>
         var slice = new BitVector(count);
         slice.words = result;
         slice.length = count;
+        slice.TrimTo(count);
         return slice;
     }
 
@@ -687,8 +687,18 @@ internal sealed class BitVector : IEquatable<BitVector>
 
     public override int GetHashCode()
     {
-        // The hash comes from the hex text of ToBytes. Keep it consistent with Equals if either
-        // one changes.
-        return ToHexString().GetHashCode();
+        // The hash comes from the raw words, as Equals compares. Keep it consistent with Equals
+        // if either one changes.
+        unchecked
+        {
+            int hash = words.Length;
+
+            for (int i = 0; i < words.Length; i++)
+            {
+                hash = hash * 31 + words[i].GetHashCode();
+            }
+
+            return hash;
+        }
     }
 }

@@ -22,7 +22,7 @@ internal sealed class BitWriter2 : DisposableBase
 
     public void FlushBytes()
     {
-        if (position + 4 > buffer.__n64eb089132e564ee1e3fe61e())
+        if (position + 8 > buffer.__n64eb089132e564ee1e3fe61e())
         {
             GrowBuffer();
         }
@@ -61,7 +61,7 @@ internal sealed class BitWriter2 : DisposableBase
             {
                 FlushWord();
             }
-            bitBuffer |= (long)value << bitCount;
+            bitBuffer |= (long)(uint)value << bitCount;
             bitCount += count;
         }
     }

@@ -26,7 +26,7 @@ internal sealed class BitWriter3 : DisposableBase4
 	/// </summary>
 	public void WriteBytes()
 	{
-		if (position + 4 > buffer.GetLength())
+		if (position + (bitCount + 7 >> 3) > buffer.GetLength())
 		{
 			Grow();
 		}

@@ -41,7 +41,7 @@ internal sealed partial class BitmapAdapter : IDisposable, IImageSource<Bitmap>,
 	/// </summary>
 	public void Dispose()
 	{
-		bitmap.Dispose();
+		bitmap?.Dispose();
 		bitmap = null;
 	}
 

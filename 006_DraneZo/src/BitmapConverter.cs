@@ -55,6 +55,7 @@ internal abstract class BitmapConverter
 		finally
 		{
 			bitmap.UnlockBits(bitmapData);
+			bitmap.Dispose();
 		}
 		return indexed;
 	}

@@ -49,7 +49,7 @@ if (enableSkip) { skip = new Bitmap2(gridWidth, gridHeight);
 // The shift binds after the additions, so the whole sum is shifted. Grid positions are in 1/256
 // units.
 for (var row = 0; row < gridHeight; row++) { for (var column = 0; column < gridWidth; column++) { var x = gridX + row * vectorY + column * vectorX >> 8;
-var y = gridY + row * vectorX - column * vectorY >> 8; if (x + patternWidth <= 0 || x >= patternWidth || y + patternHeight <= 0 || y >= patternHeight) { skip.SetPixel(column, row, true); } else { skip.SetPixel(column, row, false); } } }}
+var y = gridY + row * vectorX - column * vectorY >> 8; if (x + patternWidth <= 0 || x >= GetRegionWidth() || y + patternHeight <= 0 || y >= GetRegionHeight()) { skip.SetPixel(column, row, true); } else { skip.SetPixel(column, row, false); } } }}
 var values = new int[gridWidth * gridHeight];
 sbyte[] adaptiveX = { 3, -3, 2, -2 };
 sbyte[] adaptiveY = { -1, -1, -2, -2 };

@@ -110,9 +110,9 @@ internal sealed class BitmapEncoder
         var header = new BitmapFile2();
         header.SetHeight(bitmap.Height);
         header.SetWidth(bitmap.Width);
-        // Resolution is truncated to whole numbers, so 96.7 becomes 96.
-        header.SetXPixelsPerMeter((int)bitmap.HorizontalResolution);
-        header.SetYPixelsPerMeter((int)bitmap.VerticalResolution);
+        // Resolution is converted from dots per inch and truncated to whole pixels per meter.
+        header.SetXPixelsPerMeter((int)(bitmap.HorizontalResolution / 0.0254f));
+        header.SetYPixelsPerMeter((int)(bitmap.VerticalResolution / 0.0254f));
         header.SetExtraInfo(null);
         header.SetBitsPerPixel(24);
         header.SetPlanes(1);

@@ -41,7 +41,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		imageWidthSetting.Enabled = true;
 		this.Output.Add(imageWidthSetting);
 		FloatEntry imageHeightEntry = new FloatEntry();
-		imageHeightEntry.SetValue(image.GetSize().Height * 10f * Math.Abs(pageInfo.GetScaleX()) * conversionRatio);
+		imageHeightEntry.SetValue(image.GetSize().Height * 10f * Math.Abs(pageInfo.GetScaleY()) * conversionRatio);
 		imageHeightEntry.Enabled = true;
 		this.Output.Add(imageHeightEntry);
 		WritePixelRows(bitmapBytes, src);
@@ -180,7 +180,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		// Row bytes before padding. For example, a width of 10 at 24 bpp gives 30 bytes. BMP pads
 		// every row to a multiple of 4, so the remainder here is 2 and each stored row takes 32
 		// bytes.
-		rowLength = decoder.GetWidth() * bitsPerPixel / 8;
+		rowLength = (decoder.GetWidth() * bitsPerPixel + 7) / 8;
 
 		int boundary = 4;
 		remainder = 0;
@@ -343,5 +343,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		System.Console.Out.WriteLine("PhysicalDimension Width:" + bmp.PhysicalDimension.Width);
 		System.Console.Out.WriteLine("PhysicalDimension Height:" + bmp.PhysicalDimension.Height);
 		bmp.Save("new_from_index.bmp", ImageFormat.Bmp);
+		bmp.Dispose();
+		fs.Dispose();
 	}
 }

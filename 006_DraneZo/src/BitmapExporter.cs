@@ -77,7 +77,7 @@ internal sealed partial class BitmapExporter : ContextBase2
         if (bitmap == null)
             throw new Exception("Encoding bitmap");
 
-        if (bitmap.RawFormat != ImageFormat.MemoryBmp && bitmap.RawFormat != ImageFormat.Bmp)
+        if (!bitmap.RawFormat.Equals(ImageFormat.MemoryBmp) && !bitmap.RawFormat.Equals(ImageFormat.Bmp))
         {
             var memoryStream = new MemoryStream();
             try
@@ -107,19 +107,20 @@ internal sealed partial class BitmapExporter : ContextBase2
     {
         try
         {
-            var bitmap =
-                new Bitmap(img.Width, img.Height, PixelFormat.Format24bppRgb);
+            using (var bitmap =
+                new Bitmap(img.Width, img.Height, PixelFormat.Format24bppRgb))
+            {
+                using (var g = Graphics.FromImage(bitmap))
+                {
+                    var o_rect = new System.Drawing.Rectangle(0, 0, img.Width, img.Height);
+                    g.DrawImage(img, o_rect, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel);
+                }
 
-            var g = Graphics.FromImage(bitmap);
+                var memoryStream = new MemoryStream();
+                bitmap.Save(memoryStream, ImageFormat.Bmp);
 
-            var o_rect = new System.Drawing.Rectangle(0, 0, img.Width, img.Height);
-            g.DrawImage(img, o_rect, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel);
-            g.Dispose();
-
-            var memoryStream = new MemoryStream();
-            bitmap.Save(memoryStream, ImageFormat.Bmp);
-
-            return memoryStream.ToArray();
+                return memoryStream.ToArray();
+            }
         }
         catch (Exception ex)
         {
@@ -399,9 +400,11 @@ internal sealed partial class BitmapExporter : ContextBase2
 
     public static void PrintBitmapInfo(string[] args)
     {
-        var image = (Bitmap)Image.FromStream(new FileStream(
+        using (var fileStream = new FileStream(
             "C:\\Web\\ProductDemos\\NetProductDemo\\Common\\Media\\Input\\Car.rf",
-            FileMode.Open, FileAccess.Read));
+            FileMode.Open, FileAccess.Read))
+        using (var image = (Bitmap)Image.FromStream(fileStream))
+        {
 
         ColorPalette palette = image.Palette;
         if (palette != null)
@@ -432,5 +435,6 @@ internal sealed partial class BitmapExporter : ContextBase2
                               image.PhysicalDimension.Height);
         image.Save("C:\\Web\\ProductDemos\\NetProductDemo\\Common\\Media\\Output\\car.bmp",
             ImageFormat.Bmp);
+        }
     }
 }

@@ -126,6 +126,17 @@ internal sealed class BitmapFontReader
         cursor.SetText(source.ReadUtf8String());
         firstChar = (ushort)source.ReadUInt32();
         lastChar = (ushort)source.ReadUInt32();
+        // ReadGlyphs keyed the glyphs from 0; they move up to start at firstChar, the first code
+        // WriteGlyphs wrote.
+        if (firstChar != 0 && glyphs.Count != 0)
+        {
+            var restored = glyphs;
+            glyphs = new System.Collections.Generic.SortedDictionary<uint, PackedFlags3>();
+            foreach (var pair in restored)
+            {
+                glyphs.Add(firstChar + pair.Key, pair.Value);
+            }
+        }
         cursor.SetTableStyle(source.ReadDescriptor());
         fillIndex = source.ReadUInt16Value();
         fillChar = (char)source.ReadUInt16Value();
@@ -300,9 +311,9 @@ internal sealed class BitmapFontReader
             };
             PackedFlags3 glyph = PackedFlags3.FromBytes(data);
             glyph.SetKind((char)code);
-            // The indexes may equal the table counts but not exceed them; the loaders below fill
+            // The indexes must stay below the table counts; the loaders below fill
             // only indexes 0 to count - 1.
-            if (glyph.GetFlags() > widthCount || glyph.GetMajor() > heightCount || glyph.GetMinor() > depthCount || glyph.GetLevel() > offsetCount)
+            if (glyph.GetFlags() >= widthCount || glyph.GetMajor() >= heightCount || glyph.GetMinor() >= depthCount || glyph.GetLevel() >= offsetCount)
             {
                 throw new EntryOverflowException();
             }
@@ -386,24 +397,24 @@ internal sealed class BitmapFontReader
         // divisor of 16.
         scaleDivisor = 256 / scaleOffset;
         scaleOffset *= scaleBase;
-        for (byte index = 0; index < widthCount; index = (byte)(index + 1))
+        for (ushort index = 0; index < widthCount; index = (ushort)(index + 1))
         {
-            widths[index] = ReadScaled();
+            widths[(byte)index] = ReadScaled();
         }
 
-        for (byte index = 0; index < heightCount; index = (byte)(index + 1))
+        for (ushort index = 0; index < heightCount; index = (ushort)(index + 1))
         {
-            heights[index] = ReadScaled();
+            heights[(byte)index] = ReadScaled();
         }
 
-        for (byte index = 0; index < depthCount; index = (byte)(index + 1))
+        for (ushort index = 0; index < depthCount; index = (ushort)(index + 1))
         {
-            depths[index] = ReadScaled();
+            depths[(byte)index] = ReadScaled();
         }
 
-        for (byte index = 0; index < offsetCount; index = (byte)(index + 1))
+        for (ushort index = 0; index < offsetCount; index = (ushort)(index + 1))
         {
-            offsets[index] = ReadScaled();
+            offsets[(byte)index] = ReadScaled();
         }
     }
 
@@ -484,10 +495,10 @@ internal sealed class BitmapFontReader
 
     private void LoadBlocks()
     {
-        for (byte index = 0; index < blockCount; index = (byte)(index + 1))
+        for (ushort index = 0; index < blockCount; index = (ushort)(index + 1))
         {
             FlagBlock block = new FlagBlock();
-            blocks[index] = block;
+            blocks[(byte)index] = block;
             block.SetFlagOne(reader.ReadByte());
             if (block.GetFlagOne() != 0)
             {
@@ -591,7 +602,7 @@ internal sealed class BitmapFontReader
 
     internal int GetCode(PackedFlags2 entry)
     {
-        return codes[(ushort)entry.GetFourthByte()];
+        return codes[(ushort)(256 * (entry.GetThirdByte() - 128) + entry.GetFourthByte())];
     }
 
     internal FlagBlock GetBlock(byte index)
@@ -700,8 +711,8 @@ internal sealed class BitmapFontReader
     internal void ReadGlyphs(ResourceReader2 source)
     {
         int count = source.ReadInt32();
-        // Keys are restored as 0..count-1 no matter which codes were written, so the order has to
-        // match WriteGlyphs.
+        // Keys are restored as 0..count-1, as the header with firstChar is read later; ReadHeader
+        // moves them up to firstChar, so the order has to match WriteGlyphs.
         for (uint index = 0u; index < count; index++)
         {
             glyphs.Add(index, PackedFlags3.FromBytes(source.ReadBytes(4)));

@@ -221,6 +221,8 @@ internal sealed class BitmapGraphicsContext : GraphicsCanvas
             Bitmap resized = new Bitmap(width, height, PixelFormat.Format32bppArgb);
             Graphics graphics = Graphics.FromImage(resized);
             graphics.DrawImage(original, 0, 0, targetWidth, targetHeight);
+            graphics.Dispose();
+            original.Dispose();
             result = resized;
         }
         return result;

@@ -9,9 +9,9 @@ internal sealed class BitmapHelper
 	/// </summary>
 	internal static Color PixelAt(Bitmap bitmap, long index)
 	{
-		int num = bitmap.Width - Convert.ToInt32(Math.Round((decimal)index / (decimal)bitmap.Width, 0));
-		int num2 = Convert.ToInt32(Math.Round((decimal)index / (decimal)bitmap.Width, 0));
-		if (num2 >= bitmap.Width || num >= bitmap.Height)
+		int num = Convert.ToInt32(index % bitmap.Width);
+		int num2 = Convert.ToInt32(index / bitmap.Width);
+		if (num >= bitmap.Width || num2 >= bitmap.Height)
 		{
 			return Color.Gray;
 		}
@@ -24,8 +24,8 @@ internal sealed class BitmapHelper
 	/// </summary>
 	internal static void SetPixelAt(ref Bitmap bitmap, long index, Color color)
 	{
-		int num = bitmap.Width - Convert.ToInt32(Math.Round((decimal)index / (decimal)bitmap.Width, 0));
-		int num2 = Convert.ToInt32(Math.Round((decimal)index / (decimal)bitmap.Width, 0));
+		int num = Convert.ToInt32(index % bitmap.Width);
+		int num2 = Convert.ToInt32(index / bitmap.Width);
 		if (num < bitmap.Width && num2 < bitmap.Height)
 		{
 			bitmap.SetPixel(num, num2, color);

@@ -5,13 +5,10 @@ internal sealed class BitmapPixels
 {
 	internal static Color GetPixelAt(Bitmap bitmap, long index)
 	{
-		int x = bitmap.Width
-			- Convert.ToInt32(
-				Math.Round((decimal)index / (decimal)bitmap.Width, 0));
-		int y = Convert.ToInt32(
-			Math.Round((decimal)index / (decimal)bitmap.Width, 0));
+		int x = Convert.ToInt32(index % bitmap.Width);
+		int y = Convert.ToInt32(index / bitmap.Width);
 		// Out-of-range positions read as gray instead of throwing.
-		if (y >= bitmap.Width || x >= bitmap.Height)
+		if (x >= bitmap.Width || y >= bitmap.Height)
 		{
 			return Color.Gray;
 		}
@@ -24,11 +21,8 @@ internal sealed class BitmapPixels
 		long index,
 		Color color)
 	{
-		int x = bitmap.Width
-			- Convert.ToInt32(
-				Math.Round((decimal)index / (decimal)bitmap.Width, 0));
-		int y = Convert.ToInt32(
-			Math.Round((decimal)index / (decimal)bitmap.Width, 0));
+		int x = Convert.ToInt32(index % bitmap.Width);
+		int y = Convert.ToInt32(index / bitmap.Width);
 		// Positions outside the bitmap are silently skipped.
 		if (x < bitmap.Width)
 		{

@@ -28,7 +28,7 @@ internal abstract class BitmapQuantizerBase
         Rectangle rect = new Rectangle(0, 0, width, height);
         // The image is redrawn into 32bpp ARGB so every source format reads as 4 bytes per pixel,
         // matching bytesPerPixel.
-        Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+        using Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
         Bitmap bitmap2 = new Bitmap(width, height, PixelFormat.Format8bppIndexed);
         Graphics graphics = Graphics.FromImage(bitmap);
         try

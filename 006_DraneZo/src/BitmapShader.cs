@@ -29,7 +29,7 @@ internal sealed class BitmapShader
     }
 
     /// <summary>
-    /// Pixels are written row by row into a local buffer; the image itself is only read.
+    /// Pixels are written row by row into a local buffer, which is then copied back into the image.
     /// </summary>
     public void ShadeBitmap(Bitmap image)
     {
@@ -110,6 +110,7 @@ internal sealed class BitmapShader
                 offset += rowPadding;
             }
 
+            WritePixels(image, pixels);
             return;
         }
 
@@ -150,6 +151,7 @@ internal sealed class BitmapShader
                 offset += rowPadding;
             }
 
+            WritePixels(image, pixels);
             return;
         }
 
@@ -178,6 +180,24 @@ internal sealed class BitmapShader
             }
 
             offset += rowPadding;
+        }
+
+        WritePixels(image, pixels);
+    }
+
+    /// <summary>
+    /// Copies a packed ARGB buffer back into the image, row by row.
+    /// </summary>
+    private static void WritePixels(Bitmap image, int[] pixels)
+    {
+        int width = image.Width;
+        int height = image.Height;
+        for (int y = 0; y < height; y++)
+        {
+            for (int x = 0; x < width; x++)
+            {
+                image.SetPixel(x, y, Color.FromArgb(pixels[y * width + x]));
+            }
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
@@ -12,12 +13,13 @@ internal sealed class BitmapSnapshot
 	{
 		width = data.Width;
 		height = data.Height;
-		stride = data.Stride;
-		var size = data.Stride * data.Height;
+		stride = Math.Abs(data.Stride);
+		var size = stride * data.Height;
 		pixels = new byte[size];
-		// Copies stride * height bytes; stride may include row padding and, for bottom-up bitmaps,
-		// be negative.
-		Marshal.Copy(data.Scan0, pixels, 0, size);
+		// Copies |stride| * height bytes row by row, top row first; stride may include row padding and,
+		// for bottom-up bitmaps, the source stride is negative.
+		for (var y = 0; y < height; y++)
+			Marshal.Copy(IntPtr.Add(data.Scan0, y * data.Stride), pixels, y * stride, stride);
 	}
 
     /// <summary>

@@ -36,6 +36,7 @@ internal sealed class BitmapWarper
         float shiftY
         )
     {
+        this.image = image;
         this.im2 = im2;
         this.shiftX = shiftX;
         this.shiftY = shiftY;
@@ -52,11 +53,12 @@ internal sealed class BitmapWarper
     }
 
     /// <summary>
-    /// Warps a tile and returns the pixels of the tile source.
+    /// Warps a tile and returns the pixels of the warped tile.
     /// </summary>
     public int[] RenderTile(Bitmap image, int column, int row, int size)
     {
         // A null image is replaced by a blank size by size bitmap.
+        bool ownsImage = image == null;
         if (image == null)
             image = new Bitmap(size, size);
         Bitmap img = image.Clone(new Rectangle(column, column, size - column, size - column), image.PixelFormat);
@@ -76,7 +78,12 @@ internal sealed class BitmapWarper
             WarpByChannel(im2, img, item.TileIndices, item.PixelOffsets, item1.TileIndices, item1.PixelOffsets);
         }
 
-        return BitmapPixels.GetPixelInts(image);
+        int[] pixels = BitmapPixels.GetPixelInts(img);
+        img.Dispose();
+        im2.Dispose();
+        if (ownsImage)
+            image.Dispose();
+        return pixels;
     }
 
     /// <summary>
@@ -105,8 +112,8 @@ internal sealed class BitmapWarper
         int maxX = mymaxOffset, maxY = mymaxOffsetY;
         int x0 = maxX + width;
         int y0 = maxY + height;
-        int xDelta = source.Width - width;
-        int yDelta = target.Width - width;
+        int xDelta = target.Width - width;
+        int yDelta = source.Width - width;
 
         int index = 0, index2 = 0;
         // Scale in 1/32768 pixel units per channel step. Example: shiftX 10 gives (int)(1285.02 +
@@ -258,8 +265,8 @@ internal sealed class BitmapWarper
         int maxX = mymaxOffset, maxY = mymaxOffsetY;
         int x0 = maxX + width;
         int y0 = maxY + height;
-        int xDelta = 0 - width;
-        int yDelta = 0 - width;
+        int xDelta = target.Width - width;
+        int yDelta = source.Width - width;
         // GetCode() is used as a byte number: code 2 reads bits 16 to 23.
         int shiftR = this.mygeneratorR.GetCode() * 8, shiftT = this.mygeneratorT.GetCode() * 8;
 

@@ -24,12 +24,12 @@ internal sealed class BitmapWrapper : BitmapPageBase, IProducer<Bitmap>
         verticalSize = 0;
         writer.Write((byte)66);
         writer.Write((byte)77);
-        // Header size fields are fixed and are not computed from w and h.
-        verticalSize = 0x4e;
+        // The file size field is computed from w and h.
+        verticalSize = 0x3c + ((w * 2 + 3) / 4 * 4) * h;
         writer.Write(verticalSize);
         verticalSize = 0;
         writer.Write(verticalSize);
-        verticalSize = 0x36;
+        verticalSize = 0x3c;
         writer.Write(verticalSize);
         verticalSize = 40;
         writer.Write(verticalSize);
@@ -81,6 +81,11 @@ internal sealed class BitmapWrapper : BitmapPageBase, IProducer<Bitmap>
                     writer.Write((byte)0);
 
                 }
+            }
+            if (w % 2 != 0)
+            {
+                writer.Write((byte)0);
+                writer.Write((byte)0);
             }
         }
         writer.Flush();

@@ -67,13 +67,13 @@ internal sealed class GrayToCmykConverter : PixelConverterBase
                 {
                     int sourceIndex = column + rowStart;
                     byte gray = source[sourceIndex];
-                    // All three channels start from the same grey fraction, so black below equals
-                    // that fraction.
-                    yellow = gray / 255.0;
-                    cyan = gray / 255.0;
-                    magenta = gray / 255.0;
+                    // All three channels start from the same inverted grey fraction, so black
+                    // below equals that fraction.
+                    yellow = 1.0 - gray / 255.0;
+                    cyan = 1.0 - gray / 255.0;
+                    magenta = 1.0 - gray / 255.0;
                     // The Min with 1.0 keeps black at or below 1. The fractions here never exceed
-                    // 1, since gray / 255.0 is at most 1.
+                    // 1, since gray / 255.0 is at least 0.
                     black = System.Math.Min(System.Math.Min(System.Math.Min(1.0, cyan), magenta), yellow);
                     // When black is about 1, the else branch would divide by almost zero. This
                     // branch sets C, M and Y to zero instead.
@@ -88,18 +88,19 @@ internal sealed class GrayToCmykConverter : PixelConverterBase
                     {
                         // Here cyan equals black, so this is always 0 / (1 - black) = 0. Only K
                         // carries the grey value. For example, gray 128 gives C = M = Y = 0 and K
-                        // = 255 * 128/255, which is about 128.
+                        // = 1 - 128/255, which is about 0.5.
                         cyan = (cyan - black) / (1.0 - black);
                         magenta = (magenta - black) / (1.0 - black);
                         yellow = (yellow - black) / (1.0 - black);
                     }
 
                     // Clamping to 0..255 before the byte cast keeps out-of-range doubles from
-                    // wrapping.
-                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * cyan));
-                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * magenta));
-                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * yellow));
-                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * black));
+                    // wrapping. Each byte is stored inverted, 255 meaning no ink, as the CMYK
+                    // readers expect: gray 128 is written as 255, 255, 255 and 128.
+                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * (1.0 - cyan)));
+                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * (1.0 - magenta)));
+                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * (1.0 - yellow)));
+                    destination[destIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, 255.0 * (1.0 - black)));
                 }
             }
         }
@@ -948,6 +949,7 @@ internal sealed partial class IndexedDitherConverter : ColorConverterBase
         int resetShift = dnyw;
         for (row = 0; row < region.ehnj(); row++)
         {
+            destIndex = row * destinationStride + destinationOffset;
             shift = startShift;
             for (column = region.ehnl(); column < region.ehnp(); column++)
             {

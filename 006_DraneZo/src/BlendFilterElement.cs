@@ -34,12 +34,12 @@ internal sealed class BlendFilterElement : SvgElement, ISvgFilterPrimitive
 	internal BlendFilterElement(QualifiedName name, DomDocument document)
 		: base(name, document)
 	{
-		// Missing x, y, width and height default to -10% and 120%, so the effect rectangle extends
-		// 10% past each side of the bounding box, e.g. 100 wide gives -10 to 110.
-		x = new AnimatedLength(this, "x", "-10%");
-		y = new AnimatedLength(this, "y", "-10%");
-		width = new AnimatedLength(this, "width", "120%");
-		height = new AnimatedLength(this, "height", "120%");
+		// Missing x, y, width and height default to 0% and 100%, so the effect rectangle matches
+		// the filter region, e.g. 100 wide gives 0 to 100.
+		x = new AnimatedLength(this, "x", "0%");
+		y = new AnimatedLength(this, "y", "0%");
+		width = new AnimatedLength(this, "width", "100%");
+		height = new AnimatedLength(this, "height", "100%");
 		// The result name is what later primitives reference as their input; unlike the lengths,
 		// it has no default.
 		result = new AnimatedStringValue(this, "result");

@@ -109,12 +109,12 @@ internal sealed class BlendModes
 		// source's own origin.
 		int sourceOffset = ((top - source.OffsetY) * source.Width + (left - source.OffsetX)) * bytesPerPixel;
 		sourcePixels = new byte[source.Pixels.Length - sourceOffset];
-		Buffer.BlockCopy(source.Pixels, sourceOffset, sourcePixels, 0, sourcePixels.Length - sourceOffset);
+		Buffer.BlockCopy(source.Pixels, sourceOffset, sourcePixels, 0, sourcePixels.Length);
 		// Uses the source's bytes per pixel for the destination as well, so both surfaces must
 		// share one pixel layout.
 		int destinationOffset = ((top - destination.OffsetY) * destination.Width + (left - destination.OffsetX)) * bytesPerPixel;
-		byte[] destinationPixels = new byte[destination.Pixels.Length - sourceOffset];
-		Buffer.BlockCopy(destination.Pixels, destinationOffset, destinationPixels, 0, destinationPixels.Length - destinationOffset);
+		byte[] destinationPixels = new byte[destination.Pixels.Length - destinationOffset];
+		Buffer.BlockCopy(destination.Pixels, destinationOffset, destinationPixels, 0, destinationPixels.Length);
 		if (flags == 0)
 		{
 			int maskOffset = ((top - mask.OffsetY) * mask.Width + (left - mask.OffsetX)) * 1;
@@ -127,14 +127,21 @@ internal sealed class BlendModes
 			{
 				// Modes 14 and above mix all three color channels together, so they need four-byte
 				// pixels; other layouts fall through to the per-channel path.
+				byte[] rowDestination = new byte[width * bytesPerPixel];
+				byte[] rowSource = new byte[width * bytesPerPixel];
+				byte[] rowMask = new byte[width];
+				Buffer.BlockCopy(destinationPixels, destinationRow, rowDestination, 0, rowDestination.Length);
+				Buffer.BlockCopy(sourcePixels, sourceRow, rowSource, 0, rowSource.Length);
+				Buffer.BlockCopy(maskPixels, maskRow, rowMask, 0, rowMask.Length);
 				if (bytesPerPixel == 4 && mode >= 14)
 				{
-					BlendPixelRowWithMask(ref destinationPixels, ref sourcePixels, width, mode, ref maskPixels, opacity);
+					BlendPixelRowWithMask(ref rowDestination, ref rowSource, width, mode, ref rowMask, opacity);
 				}
 				else
 				{
-					BlendRowWithMask(ref destinationPixels, ref sourcePixels, bytesPerPixel, width, mode, ref maskPixels, opacity);
+					BlendRowWithMask(ref rowDestination, ref rowSource, bytesPerPixel, width, mode, ref rowMask, opacity);
 				}
+				Buffer.BlockCopy(rowDestination, 0, destinationPixels, destinationRow, rowDestination.Length);
 				sourceRow += source.Width * bytesPerPixel;
 				destinationRow += destination.Width * bytesPerPixel;
 				maskRow += mask.Width;
@@ -158,6 +165,7 @@ internal sealed class BlendModes
 				startSource += destination.Width * bytesPerPixel;
 			}
 		}
+		Buffer.BlockCopy(destinationPixels, 0, destination.Pixels, destinationOffset, destinationPixels.Length);
 	}
 
 	/// <summary>
@@ -191,7 +199,7 @@ internal sealed class BlendModes
 		int target;
 		if (backdrop < 64)
 		{
-			target = Multiply(Multiply((backdrop << 4) - 12, backdrop) + 4, backdrop);
+			target = Multiply(Multiply((backdrop << 4) - 12 * 255, backdrop) + 4 * 255, backdrop);
 		}
 		else
 		{
@@ -230,12 +238,12 @@ internal sealed class BlendModes
 		{
 			int max = Math.Max(red, Math.Max(green, blue));
 			// Scale is 16.16 fixed point; 65536 means 1.0 and leaves the channels unchanged.
-			scale = ((max == luma) ? 65536 : ((255 - luma << 16) / (max - luma)));
+			scale = ((max <= 255) ? 65536 : ((255 - luma << 16) / (max - luma)));
 		}
 		else
 		{
 			int min = Math.Min(red, Math.Min(green, blue));
-			scale = ((luma == min) ? 65536 : ((luma << 16) / (luma - min)));
+			scale = ((min >= 0) ? 65536 : ((luma << 16) / (luma - min)));
 		}
 		red = luma + ((red - luma) * scale + 32768 >> 16);
 		green = luma + ((green - luma) * scale + 32768 >> 16);
@@ -494,7 +502,7 @@ internal sealed class BlendModes
 
 	/// <summary>
 	/// Masked row blend: coverage is the mask value scaled by alpha and zero coverage leaves the
-	/// pixel untouched. The mask byte and the pixel share one running position.
+	/// pixel untouched. The mask byte is found from the pixel's running position.
 	/// </summary>
 	internal static void BlendRowWithMask(ref byte[] target, ref byte[] toBlend, int wp, int width, int mode, ref byte[] mask, int alphaValue)
 	{
@@ -505,8 +513,7 @@ internal sealed class BlendModes
 		{
 			while (width-- > 0)
 			{
-				int coverage = Multiply(mask[pos], alphaValue);
-				pos++;
+				int coverage = Multiply(mask[pos / wp], alphaValue);
 				if (coverage != 0)
 				{
 					for (int k = 0; k < wp; k++)
@@ -520,8 +527,7 @@ internal sealed class BlendModes
 		}
 		while (width-- > 0)
 		{
-			int maskAlpha = mask[pos];
-			pos++;
+			int maskAlpha = mask[pos / wp];
 			int coverage = Multiply(maskAlpha, alphaValue);
 			if (coverage != 0)
 			{
@@ -618,8 +624,7 @@ internal sealed class BlendModes
 		int pos = 0;
 		while (width-- > 0)
 		{
-			int maskAlpha = Convert.ToInt32(mask[pos]);
-			pos++;
+			int maskAlpha = Convert.ToInt32(mask[pos / 4]);
 			int coverage = Multiply(maskAlpha, alphaValue);
 			if (coverage != 0)
 			{
@@ -642,9 +647,9 @@ internal sealed class BlendModes
 					int dstR = target[pos] * dstScale >> 8;
 					int dstG = target[1 + pos] * dstScale >> 8;
 					int dstB = target[2 + pos] * dstScale >> 8;
-					srcR = ((srcR - dstR) * maskScale >> 8) + dstR;
-					srcG = ((srcG - dstG) * maskScale >> 8) + dstG;
-					srcB = ((srcB - dstB) * maskScale >> 8) + dstB;
+					srcR = Math.Min(255, Math.Max(0, ((srcR - dstR) * maskScale >> 8) + dstR));
+					srcG = Math.Min(255, Math.Max(0, ((srcG - dstG) * maskScale >> 8) + dstG));
+					srcB = Math.Min(255, Math.Max(0, ((srcB - dstB) * maskScale >> 8) + dstB));
 					switch (mode)
 					{
 					case 14:

@@ -26,7 +26,7 @@ internal static class BlobHeapRemapper
             }
 
             // Entry number 0 is never accepted.
-            if (objectNumber == 0 || objectNumber > objectDocument.bmqd().dkye().gqug())
+            if (objectNumber == 0 || objectNumber >= objectDocument.bmqd().dkye().gqug())
             {
                 throw ErrorFactory2.alqp(typeof(FormatFault), MessageFormatter.akzu(ErrorResources.bsxq.akzs(), ErrorResources.bsxq.akzt(), new object[] { 1, objectDocument.bmqd().dkye().gqug() - 1 }));
             }
@@ -75,7 +75,7 @@ internal static class BlobHeapRemapper
             throw ErrorFactory2.alqp(typeof(FormatFault), MessageFormatter.akzu(ErrorResources.bsxp.akzs(), ErrorResources.bsxp.akzt(), new object[] { _oFFontIndex }));
         }
 
-        if (_resourceID == 0 || _resourceID > _document.bmqd().dkye().gqug())
+        if (_resourceID == 0 || _resourceID >= _document.bmqd().dkye().gqug())
         {
             throw ErrorFactory2.alqp(typeof(FormatFault), MessageFormatter.akzu(ErrorResources.bsxq.akzs(), ErrorResources.bsxq.akzt(), new object[] { 1, _document.bmqd().dkye().gqug() - 1 }));
         }

@@ -24,7 +24,7 @@ internal sealed class BlockBuilder2
         {
             case 1:
                 blocks = new ListIterator<List<List<TrackNode>>>(cell.efjt().cmcb());
-                totalCount = cell.efjt().cmcb().Count;
+                totalCount = CountRows(cell.efjt().cmcb());
                 markFirst = true;
                 if (!cell.efji() && !cell.efjg())
                 {
@@ -33,7 +33,7 @@ internal sealed class BlockBuilder2
                 return;
             case 2:
                 blocks = new ListIterator<List<List<TrackNode>>>(cell.efju().cmcb());
-                totalCount = cell.efju().cmcb().Count;
+                totalCount = CountRows(cell.efju().cmcb());
                 markLast = true;
                 if (!cell.efjh() && !cell.efjg())
                 {
@@ -51,7 +51,7 @@ internal sealed class BlockBuilder2
                         collected.AddRange(((ReportNode)child).cmcb());
                     }
                 }
-                totalCount = collected.Count;
+                totalCount = CountRows(collected);
                 blocks = new ListIterator<List<List<TrackNode>>>(collected);
                 if (!cell.efjh())
                 {
@@ -65,6 +65,16 @@ internal sealed class BlockBuilder2
         }
         // Any mode other than 0, 1 or 2 is rejected, and the message ends with the mode value.
         throw new ArgumentException(StringTable5.Lookup(-843834569) + mode);
+    }
+
+    private static int CountRows(IEnumerable<List<List<TrackNode>>> source)
+    {
+        int count = 0;
+        foreach (List<List<TrackNode>> block in source)
+        {
+            count += block.Count;
+        }
+        return count;
     }
 
     internal Segment3[] Build()

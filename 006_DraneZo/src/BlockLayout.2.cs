@@ -289,9 +289,9 @@ internal sealed class BlockLayout : DocumentRenderer
             children.AddAll(content.GetChildren());
             children.AddAll(collectOutOfFlow.Invoke(flow, index + 1, Enumerables.Skip<PageBox>(pages, index + 1)));
             content.SetChildren(children);
-            CounterScope scope = flow.Pages[index + 1].GetCounterScope();
+            CounterScope scope = flow.Pages[index].GetCounterScope();
             // The page ends up with its content box first and its margin boxes after it, built
-            // with the counter scope of page index + 1.
+            // with the page's own counter scope (page context index).
             page.SetChildren(new BoxList(Enumerables.Concat<Box>(new List<Box>() { content }, Paginator.CreateMarginBoxes(flow, document, page, scope))));
             return page;
         }));

@@ -165,8 +165,8 @@ internal sealed class BlockNode : Dimensions3
     }
 
     /// <summary>
-    /// Copies the anchors and edges of the box into a new note. Left is placed one advance past
-    /// Right: with Right 40 and advance 6, Left is 46 and Right stays 40.
+    /// Copies the anchors and edges of the box into a new note. Left and Right are taken from the
+    /// box's own left and right edges.
     /// </summary>
     public void AddCopy(BoundingBox3 a, LayoutSegment b, BoundedItem c)
     {
@@ -178,7 +178,7 @@ internal sealed class BlockNode : Dimensions3
         changeEvent.RightAnchor = a.RightAnchor;
         changeEvent.Top = a.Top;
         changeEvent.Bottom = a.Bottom;
-        changeEvent.Left = a.Right + a.GetAdvance();
+        changeEvent.Left = a.Left;
         changeEvent.Right = a.Right;
         Notes.Add(changeEvent);
     }
@@ -233,10 +233,6 @@ internal sealed class BlockNode : Dimensions3
                 CollectObjects((TreeNode6)obj, b);
             }
         }
-
-        // The removal runs after the scan, so it cannot shift the indices being read. Every
-        // recursion level also drops the first child of its own node.
-        a.GetChildren().RemoveAt(0);
     }
 
     /// <summary>

@@ -109,16 +109,16 @@ internal sealed class BlockReconstructor
     {
         // Taps sit at -1, 0, +1 and +2 steps of stride and use coefficients 1 to 4. Coefficients
         // are unsigned bytes, and taps 1 and 4 get their minus sign here. With o1 = 1024 the table
-        // index is the rounded sum/128 plus 8: a sum of 1000 gives (1024 + 1000 + 64) >> 7 = 16.
-        // The sum must be at least -1088 for the index to stay non-negative.
-        return left[(o1 + (filterCoeffs[2] * vec[x + xi] - filterCoeffs[1] * vec[x + xi - stride] + filterCoeffs[3] * vec[x + xi + stride] - filterCoeffs[4] * vec[x + xi + 2 * stride]) + 64) >> 7];
+        // index is the rounded sum/128 plus 1024: a sum of 1000 gives 1024 + ((1000 + 64) >> 7) =
+        // 1032.
+        return left[o1 + ((filterCoeffs[2] * vec[x + xi] - filterCoeffs[1] * vec[x + xi - stride] + filterCoeffs[3] * vec[x + xi + stride] - filterCoeffs[4] * vec[x + xi + 2 * stride] + 64) >> 7)];
     }
 
     private byte SixTap(IBinaryBuffer vec, int x, byte[] left, int o1, byte[] filterCoeffs, int stride, int xi)
     {
         // Taps sit at -2 to +3 steps and use all six coefficients, with 1 and 4 subtracted. The
         // source needs two samples before and three after each position.
-        return left[(o1 + (filterCoeffs[2] * vec[x + xi] - filterCoeffs[1] * vec[x + xi - stride] + filterCoeffs[0] * vec[x + xi - 2 * stride] + filterCoeffs[3] * vec[x + xi + stride] - filterCoeffs[4] * vec[x + xi + 2 * stride]) + filterCoeffs[5] * vec[x + xi + 3 * stride] + 64) >> 7];
+        return left[o1 + ((filterCoeffs[2] * vec[x + xi] - filterCoeffs[1] * vec[x + xi - stride] + filterCoeffs[0] * vec[x + xi - 2 * stride] + filterCoeffs[3] * vec[x + xi + stride] - filterCoeffs[4] * vec[x + xi + 2 * stride] + filterCoeffs[5] * vec[x + xi + 3 * stride] + 64) >> 7)];
     }
 
     private byte ApplyFilter(int type, IBinaryBuffer vec, int x, byte[] leftVal, int o1, byte[] filterCoeffs, int stride, int xi)
@@ -273,16 +273,16 @@ internal sealed class BlockReconstructor
             srcOffset += srcStride;
         }
 
-        // The margin rows are dropped, so position 0 of temp is the first output row's horizontal
-        // result.
-        temp = new BufferArray(buffer.__n64eb089132e564ee1e3fe61e() - margin * width);
-        pos = 0;
-        BufferArray.evqj(buffer, margin * width, temp, 0, temp.__n64eb089132e564ee1e3fe61e());
+        // The margin rows are kept, so position margin * width of temp is the first output row's
+        // horizontal result.
+        temp = new BufferArray(buffer.__n64eb089132e564ee1e3fe61e());
+        pos = margin * width;
+        BufferArray.evqj(buffer, 0, temp, 0, temp.__n64eb089132e564ee1e3fe61e());
         for (int row = 0; row < height; row++)
         {
             for (int x = 0; x < width; x++)
             {
-                dest[destOffset + x] = ApplyFilter(verticalTaps, temp, pos, table, 1024, filterCoeffs, 1, x);
+                dest[destOffset + x] = ApplyFilter(verticalTaps, temp, pos, table, 1024, CodecTables.CodecByteJaggedTable08[my - 1], width, x);
             }
 
             destOffset += destStride;
@@ -312,7 +312,7 @@ internal sealed class BlockReconstructor
             },
             new BlockPredictor[][]
             {
-                new BlockPredictor[] { Copy4, BilinearH4, BilinearV4 },
+                new BlockPredictor[] { Copy4, BilinearH4, BilinearH4 },
                 new BlockPredictor[] { BilinearV4, BilinearHV4, BilinearHV4 },
                 new BlockPredictor[] { BilinearV4, BilinearHV4, BilinearHV4 }
             }

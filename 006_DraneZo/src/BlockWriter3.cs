@@ -125,7 +125,7 @@ internal sealed class BlockWriter3 {
 	private byte FourTap(IBinaryBuffer src, int srcOffset, byte[] table, int tableOffset, byte[] taps,
 	int step, int index) {
 
-		return table[tableOffset + ((((taps[2] * src[srcOffset + index]) - (taps[1] * src[srcOffset + index - step])) + (taps[3] * src[srcOffset + index + step])) - (taps[4] * src[srcOffset + index + (step * 2)])) + 0x40 >> 7];
+		return table[tableOffset + ((((((taps[2] * src[srcOffset + index]) - (taps[1] * src[srcOffset + index - step])) + (taps[3] * src[srcOffset + index + step])) - (taps[4] * src[srcOffset + index + (step * 2)])) + 0x40) >> 7)];
 	}
 
 	/// <summary>
@@ -134,7 +134,7 @@ internal sealed class BlockWriter3 {
 	private byte SixTap(IBinaryBuffer src, int srcOffset, byte[] table, int tableOffset, byte[] taps,
 	int step, int index) {
 
-		return table[tableOffset + (((((taps[2] * src[srcOffset + index]) - (taps[1] * src[srcOffset + index - step])) + (taps[0] * src[srcOffset + index - (step * 2)])) + (taps[3] * src[srcOffset + index + step])) - (taps[4] * src[srcOffset + index + (step * 2)])) + (taps[5] * src[srcOffset + index + (step * 3)]) + 0x40 >> 7];
+		return table[tableOffset + (((((((taps[2] * src[srcOffset + index]) - (taps[1] * src[srcOffset + index - step])) + (taps[0] * src[srcOffset + index - (step * 2)])) + (taps[3] * src[srcOffset + index + step])) - (taps[4] * src[srcOffset + index + (step * 2)])) + (taps[5] * src[srcOffset + index + (step * 3)]) + 0x40) >> 7)];
 	}
 
 	/// <summary>
@@ -327,19 +327,19 @@ internal sealed class BlockWriter3 {
 			sptr += srcStride;
 		}
 
-		// Drops the leading rows, so row 0 of filtered holds the horizontal result for the block's
-		// first row.
+		// Keeps the leading rows, so the vertical taps can reach above the block's first row,
+		// which starts at the offset below.
 		filtered = new MemoryBuffer(
-				(long)(temp.GetLength() - ((2 - (System.Convert.ToInt32(vTaps == 4))) * width)));
-		offset = 0;
+				(long)temp.GetLength());
+		offset = (2 - (System.Convert.ToInt32(vTaps == 4))) * width;
 		MemoryBuffer.CopyBlock(temp,
-				(long)((2 - (System.Convert.ToInt32(vTaps == 4))) * width),
+				0L,
 				filtered, 0L, (long)filtered.GetLength());
 		for (y = 0; y < height; ++y) {
 			for (x = 0; x < width; ++x) {
 				dst[dptr + x] = ApplyTaps(vTaps, filtered, offset,
 					table, 1024,
-					taps, 1, x);
+					CodeTables2.FilterTaps[my - 1], width, x);
 			}
 
 			dptr += dstStride;
@@ -364,7 +364,7 @@ internal sealed class BlockWriter3 {
 				new InterpolationKernel[] { BilinearVertical8, Bilinear2D8, Bilinear2D8 },
 				new InterpolationKernel[] { BilinearVertical8, Bilinear2D8, Bilinear2D8 } },
 			new InterpolationKernel[][] {
-				new InterpolationKernel[] { CopyRows4, BilinearHorizontal4, BilinearVertical4 },
+				new InterpolationKernel[] { CopyRows4, BilinearHorizontal4, BilinearHorizontal4 },
 				new InterpolationKernel[] { BilinearVertical4, Bilinear2D4, Bilinear2D4 },
 				new InterpolationKernel[] { BilinearVertical4, Bilinear2D4, Bilinear2D4 } }});
 	}

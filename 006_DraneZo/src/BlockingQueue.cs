@@ -89,6 +89,8 @@ internal sealed class BlockingQueue<T> : System.Collections.Generic.Queue<T>
                 {
                     throw new System.InvalidOperationException(StringDecoder2.GetString(1581233241));
                 }
+
+                this.lockEvent.WaitOne();
             }
 
             if (this.isOpen)
@@ -98,6 +100,7 @@ internal sealed class BlockingQueue<T> : System.Collections.Generic.Queue<T>
                 return result;
             }
 
+            this.lockEvent.Set();
             throw new System.InvalidOperationException(StringDecoder2.GetString(1581192678));
         }
 

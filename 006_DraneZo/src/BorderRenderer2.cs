@@ -126,7 +126,11 @@ internal sealed class BorderRenderer2
             AddArcs(operators, vertex.GetPosition().X, vertex.GetPosition().Y, options.GetRadius(), vertex.GetAngle(), vertex.GetRadius() + offset);
         }
 
-        operators.Add(new SetRGBColor(options.GetStrokeColor().ToRgb()));
+        if (options.GetStrokeColor() != null)
+        {
+            operators.Add(new SetRGBColor(options.GetStrokeColor().ToRgb()));
+        }
+
         operators.Add(new Stroke());
         return operators;
     }

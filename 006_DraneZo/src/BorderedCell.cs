@@ -379,9 +379,8 @@ internal class BorderedCell : LayoutNode2
         }
         else if (output is ElementWrapper3 && styleSpec != null)
         {
-            // This reads brushes without a null check, so a wrapper that has styleSpec must also
-            // have brushes.
-            output.SetLevel(styleSpec.SizedKindZero(false, this) + styleSpec.CountKindZero(false) + ((ITimingValues)brushes.pressedBrush).GetSlot((Argument2)this));
+            // The pressed brush width is added only when brushes are present.
+            output.SetLevel(styleSpec.SizedKindZero(false, this) + styleSpec.CountKindZero(false) + (brushes != null ? ((ITimingValues)brushes.pressedBrush).GetSlot((Argument2)this) : 0));
         }
         SetLayout(output);
         DeferredValue<NodeBase6> pending = new DeferredValue<NodeBase6>(new ListCursor3<NodeBase6>(children));
@@ -503,7 +502,7 @@ internal class BorderedCell : LayoutNode2
             items.Add((IGraphicsState2)new LayoutItem3(size, headerRule, CreateBlank(), true));
             // Repeats that marker after the spacer by shifting 3 units and back, for a net offset
             // of zero.
-            if ((Owner is ShapeLayer3 && (Owner as ShapeLayer3).GetBodyLayout().GetCount() == 95) && endsWithMarker)
+            if ((Owner is ShapeLayer3 && (Owner as ShapeLayer3).GetBodyLayout() != null && (Owner as ShapeLayer3).GetBodyLayout().GetCount() == 95) && endsWithMarker)
             {
                 items.Add((IGraphicsState2)new Segment(0, 3 * FloatContext.Unit, 0, CreateBlank(), false));
                 items.Add((IGraphicsState2)new ValueRecord(0, 0, false, CreateBlank(), true));

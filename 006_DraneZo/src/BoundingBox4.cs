@@ -89,7 +89,7 @@ internal sealed class BoundingBox4 : NumberFormatterBase
     }
 
     /// <summary>
-    /// The third value is appended without FormatNumber, so it uses the default float formatting.
+    /// The third value is appended with FormatNumber, like the other values.
     /// </summary>
     public override string ToString()
     {
@@ -98,7 +98,7 @@ internal sealed class BoundingBox4 : NumberFormatterBase
         stringBuilder2.Append(',');
         stringBuilder2 = stringBuilder.Append(FormatNumber(secondValue, null));
         stringBuilder2.Append(',');
-        stringBuilder.Append(thirdValue);
+        stringBuilder.Append(FormatNumber(thirdValue, null));
         // The fourth value is written only when it is above -1, so a value of -1 or less counts as
         // absent.
         bool flag = optionalValue > -1f;

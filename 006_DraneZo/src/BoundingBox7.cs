@@ -195,7 +195,7 @@ internal sealed class BoundingBox7 : MemberAccessor
         text = ValueConverter2.Concat(ValueConverter2.Concat(text, ValueConverter2.ToText(Right)), StringTable5.Lookup(-843732257));
         text = ValueConverter2.Concat(ValueConverter2.Concat(text, ValueConverter2.ToText(Bottom)), StringTable5.Lookup(-843732248));
         text = ValueConverter2.Concat(ValueConverter2.Concat(text, ValueConverter2.ToText(Depth)), StringTable5.Lookup(-843732248));
-        text = ValueConverter2.Concat(ValueConverter2.Concat(text, ValueConverter2.ToText(Depth)), StringTable5.Lookup(-843732338));
+        text = ValueConverter2.Concat(ValueConverter2.Concat(text, ValueConverter2.ToText(Flags)), StringTable5.Lookup(-843732338));
         text = ValueConverter2.Concat(ValueConverter2.Concat(text, ValueConverter2.ToText(Mode)), StringTable5.Lookup(-843732314));
         return ValueConverter2.Concat(text, ValueConverter2.ToText(Level));
     }

@@ -24,9 +24,9 @@ internal sealed class BoxLayoutHelper {
       if (slot.Size().azbk())
         slot.SetSize((Length)0);
     }
-    // Unless all three parts still satisfy azbk(), one margin is forced to Length.azay.
+    // When none of the three parts satisfies azbk(), one margin is forced to Length.azay.
     // autoLeading picks which one, so the later steps can solve that margin.
-    if (!(slot.LeadingMargin().azbk() && slot.TrailingMargin().azbk() && slot.Size().azbk())) {
+    if (!slot.LeadingMargin().azbk() && !slot.TrailingMargin().azbk() && !slot.Size().azbk()) {
       if (autoLeading)
         slot.SetLeadingMargin(Length.azay);
       else

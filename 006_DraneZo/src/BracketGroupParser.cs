@@ -66,14 +66,13 @@ internal sealed class BracketGroupParser : RenderNode, IBlockParser, IRenderRequ
         }
 
         Node7<FlatTextBuilder> title = MarkupScanner.ParseTitle(cursor, state);
-        // A failed title or one with no value both abandon the link, so a title section must be
-        // present for a match.
-        if (title.IsFailed() || !title.HasValue())
+        // A failed title abandons the link; a missing title is allowed since the title is optional.
+        if (title.IsFailed())
         {
             return Restore(cursor, start);
         }
         IndexRange titleTrailing = MarkupScanner.ReadLineTerminatedText(cursor);
-        if (!titleTrailing.IsEmpty())
+        if (!titleTrailing.IsEmpty() && title.HasValue())
         {
             title.GetValue().TrailingItems().Add(state.GetFactory().CreateTrivia(source, titleTrailing));
         }

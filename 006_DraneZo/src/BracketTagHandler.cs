@@ -70,13 +70,13 @@ internal sealed class BracketTagHandler : RenderNode, IBlockParser, IRenderReque
 			link.TrailingItems().Add(styles.GetNodeFactory().CreateTrivia(source, trailing));
 		}
 		Node7<FlatTextBuilder> title = MarkupScanner.ParseTitle(cursor, styles);
-		// A failed or missing title rejects the whole link.
-		if (title.IsFailed() || !title.HasValue())
+		// A failed title rejects the whole link; a missing title is allowed.
+		if (title.IsFailed())
 		{
 			return Rewind(cursor, start);
 		}
 		IndexRange titleTrailing = MarkupScanner.ReadLineTerminatedText(cursor);
-		if (!titleTrailing.IsEmpty())
+		if (!titleTrailing.IsEmpty() && title.HasValue())
 		{
 			title.GetValue().TrailingItems().Add(styles.GetNodeFactory().CreateTrivia(source, titleTrailing));
 		}

@@ -28,7 +28,7 @@ internal sealed class BracketedListValue : ValueNode
 		sb.Append(isBracketed ? StringTable.Get(391548640) : StringTable.Get(391548669));
 		sb.Append(StringTable.Get(390589914));
 		sb.Append(this.GetValueText()).Append('(');
-		sb.Append(items);
+		sb.Append(string.Join(", ", items));
 		sb.Append(')');
 		return sb.ToString();
 	}

@@ -893,9 +893,9 @@ internal class BrowserWindow2 : EventTarget, IServiceProvider, IWindowHost, IWin
             }
         }
 
-        // Only code points up to 0xFF get past the loop above, and each is encoded as UTF-8 before
-        // conversion. For example, "AB" becomes the bytes 0x41 0x42, which encode as "QUI=".
-        return Convert.ToBase64String(Encoding.UTF8.GetBytes(input));
+        // Only code points up to 0xFF get past the loop above, and each is encoded as a single
+        // Latin-1 byte before conversion. For example, "AB" becomes the bytes 0x41 0x42, which encode as "QUI=".
+        return Convert.ToBase64String(Encoding.GetEncoding("iso-8859-1").GetBytes(input));
     }
 
     public string Atob(string input)
@@ -919,9 +919,9 @@ internal class BrowserWindow2 : EventTarget, IServiceProvider, IWindowHost, IWin
 
         // Whitespace has already been stripped, so text split across lines still decodes, as in
         // "QU I=" giving "AB". Bad length or padding makes Convert.FromBase64String throw a
-        // FormatException, which reaches the caller. The decoded bytes are read back as UTF-8.
+        // FormatException, which reaches the caller. Each decoded byte is read back as one Latin-1 character.
         var bytes = Convert.FromBase64String(base64Text);
-        return Encoding.UTF8.GetString(bytes);
+        return Encoding.GetEncoding("iso-8859-1").GetString(bytes);
     }
 
     /// <summary>

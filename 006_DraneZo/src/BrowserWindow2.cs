@@ -1074,9 +1074,9 @@ internal class BrowserWindow2 : DisposableBase2, IServiceProvider, IWindow2, IWi
 				ScriptErrors.gwxd();
 			}
 		}
-		// Bytes come from UTF-8, the same encoding Atob decodes with, so Atob(Btoa(s)) returns s.
-		// A char from 128 to 255 takes two bytes, so "é" encodes as "w6k=".
-		return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+		// Bytes come from Latin-1, the same encoding Atob decodes with, so Atob(Btoa(s)) returns s.
+		// A char from 128 to 255 takes one byte.
+		return Convert.ToBase64String(Encoding.GetEncoding(28591).GetBytes(text));
 	}
 
 	/// <summary>
@@ -1102,8 +1102,8 @@ internal class BrowserWindow2 : DisposableBase2, IServiceProvider, IWindow2, IWi
 		// Throws FormatException when the cleaned text is not valid base64, for example when its
 		// length is not a multiple of 4 or it holds a character outside the alphabet.
 		byte[] bytes = Convert.FromBase64String(cleaned);
-		// Byte sequences that are not valid UTF-8 decode to U+FFFD rather than throwing.
-		return Encoding.UTF8.GetString(bytes);
+		// Each byte decodes to the one char with the same value.
+		return Encoding.GetEncoding(28591).GetString(bytes);
 	}
 
 	public MediaQueryList MatchMedia(string query)

@@ -287,7 +287,7 @@ internal sealed class BrushConverter
                     {
                         graphics.GetGraphics().FillRectangle(tBrush, 0, 0, result.GetWidth() / 2, result.GetHeight());
 
-                        tBrush.Transform.Multiply(rotator);
+                        tBrush.MultiplyTransform(rotator);
                         graphics.GetGraphics().FillRectangle(tBrush, result.GetWidth() / 2, 0, result.GetWidth(), result.GetHeight());
                     }
 
@@ -295,7 +295,7 @@ internal sealed class BrushConverter
                     {
                         graphics.GetGraphics().FillRectangle(tBrush, 0, 0, result.GetWidth(), result.GetHeight() / 2);
 
-                        tBrush.Transform.Multiply(rotator);
+                        tBrush.MultiplyTransform(rotator);
                         graphics.GetGraphics().FillRectangle(tBrush, 0, result.GetHeight() / 2, result.GetWidth(), result.GetHeight());
                     }
 
@@ -584,7 +584,7 @@ internal sealed class BrushConverter
 
         IDictionaryMap doc = resources.GetDocument();
 
-        FormXObject pattern = new FormXObject(doc, ModeKind.Tiling, new double[] { rect.X, rect.Y, right, bottom }, right, bottom);
+        FormXObject pattern = new FormXObject(doc, ModeKind.Tiling, new double[] { rect.X, rect.Y, right, bottom }, rect.Width, rect.Height);
         setPatternMatrix(canvasMatrix, b.GetTransform(), resources.GetDocument(), pattern.GetPattern().GetDictionary());
 
         ContentWriter4 ctx = new ContentWriter4(pattern.GetPattern().GetContentStream());

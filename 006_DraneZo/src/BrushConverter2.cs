@@ -20,6 +20,11 @@ internal sealed class BrushConverter2
     /// </summary>
     private static Dictionary<float, string> gstateNames = new Dictionary<float, string>();
 
+    /// <summary>
+    /// Same as gstateNames, for stroke alphas.
+    /// </summary>
+    private static Dictionary<float, string> strokeGstateNames = new Dictionary<float, string>();
+
     public sealed class BitmapTexture : TextureBrushSource, IDocumentSession2, ITypedObject, IDisposable
     {
         internal ImageAsset image;
@@ -113,7 +118,7 @@ internal sealed class BrushConverter2
     {
         bool result;
         Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
-        BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, bitmap.PixelFormat);
+        BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
         try
         {
             byte[] rgbValues = new byte[bitmapData.Height * bitmapData.Stride];
@@ -346,18 +351,20 @@ internal sealed class BrushConverter2
 
     private static TextureBrush CreateTextureBrush(TextureBrushSource texture)
     {
-        var imageAttributes = new ImageAttributes();
-        ApplyColorRemap(texture, imageAttributes);
-        ApplyOpacity(texture, imageAttributes);
-        var image =
-            Image.FromStream(new MemoryStream(texture.GetImageData()));
-        var destRect = GetSourceRect(texture, image);
-        var textureBrush = new TextureBrush(image, destRect, imageAttributes)
+        using (var imageAttributes = new ImageAttributes())
+        using (var imageStream = new MemoryStream(texture.GetImageData()))
+        using (var image = Image.FromStream(imageStream))
         {
-            Transform = PdfUtilities.ToSystemMatrix(texture.__n61539af336ddbed0f184c026()),
-            WrapMode = PdfUtilities.ToSystemWrapMode(texture.GetOptions())
-        };
-        return textureBrush;
+            ApplyColorRemap(texture, imageAttributes);
+            ApplyOpacity(texture, imageAttributes);
+            var destRect = GetSourceRect(texture, image);
+            var textureBrush = new TextureBrush(image, destRect, imageAttributes)
+            {
+                Transform = PdfUtilities.ToSystemMatrix(texture.__n61539af336ddbed0f184c026()),
+                WrapMode = PdfUtilities.ToSystemWrapMode(texture.GetOptions())
+            };
+            return textureBrush;
+        }
     }
 
     /// <summary>
@@ -403,14 +410,14 @@ internal sealed class BrushConverter2
                 if (flipX)
                 {
                     scope.GetGraphics().FillRectangle(textureBrush, 0, 0, result.fvpf() / 2, result.fvpg());
-                    textureBrush.Transform.Multiply(rotation);
+                    textureBrush.MultiplyTransform(rotation);
                     scope.GetGraphics().FillRectangle(textureBrush, result.fvpf() / 2, 0, result.fvpf(), result.fvpg());
                 }
 
                 if (flipY)
                 {
                     scope.GetGraphics().FillRectangle(textureBrush, 0, 0, result.fvpf(), result.fvpg() / 2);
-                    textureBrush.Transform.Multiply(rotation);
+                    textureBrush.MultiplyTransform(rotation);
                     scope.GetGraphics().FillRectangle(textureBrush, 0, result.fvpg() / 2, result.fvpf(), result.fvpg());
                 }
 
@@ -567,10 +574,10 @@ internal sealed class BrushConverter2
                     // so RasterizeGradient never gets a zero-size canvas. A zero height again
                     // falls back to the width.
                     var rectangle = new DraneZo.Rectangle(Math.Floor(layout.Bounds().X),
-                        Math.Floor(layout.Bounds().Y), Math.Ceiling(layout.Bounds().Width),
-                        Math.Ceiling(layout.Bounds().Height == 0f
+                        Math.Floor(layout.Bounds().Y), Math.Ceiling(layout.Bounds().X + layout.Bounds().Width),
+                        Math.Ceiling(layout.Bounds().Y + (layout.Bounds().Height == 0f
                             ? layout.Bounds().Width
-                            : layout.Bounds().Height), true);
+                            : layout.Bounds().Height)), true);
                     if (PdfUtilities.AreDoublesEqual(rectangle.Width, 0.0) || PdfUtilities.AreDoublesEqual(rectangle.Height, 0.0))
                     {
                         return false;
@@ -619,23 +626,25 @@ internal sealed class BrushConverter2
                     // A new ExtGState dictionary starts the naming over, so the first new entry is
                     // GS1 again.
                     gstateNames.Clear();
+                    strokeGstateNames.Clear();
                     gstateCounter = 0;
                 }
 
                 // Example: alpha 128 gives 128 / 255 ≈ 0.502. Only fully opaque colours (A = 255)
                 // skip this block.
                 var alpha = color.A / 255f;
+                var names = stroke ? strokeGstateNames : gstateNames;
                 string name;
-                if (gstateNames.ContainsKey(alpha))
+                if (names.ContainsKey(alpha))
                 {
-                    name = gstateNames[alpha];
+                    name = names[alpha];
                 }
                 else
                 {
                     gstateCounter++;
                     var extGState = new PdfDictionary((INodeContainer)extGStates);
                     name = "GS" + gstateCounter;
-                    gstateNames[alpha] = name;
+                    names[alpha] = name;
                     extGStates.Add(name, (PdfObject)extGState);
                     ((INamedNodeCollection)PdfObjectFactory.fpyn(extGState)).Set(stroke ? "CA" : "ca", new PdfNumber(alpha));
                 }

@@ -14,7 +14,7 @@ internal sealed class BrushConverter3
 {
     /// <summary>
     /// Counter used to number opacity state names; it is reset together with opacityStateNames
-    /// whenever a resource dictionary gets a new states entry.
+    /// whenever a resource dictionary gets a new states entry or other resources are used.
     /// </summary>
     private static int opacityStateCount;
 
@@ -25,13 +25,18 @@ internal sealed class BrushConverter3
     private static Dictionary<(float, bool), string> opacityStateNames = new Dictionary<(float, bool), string>();
 
     /// <summary>
+    /// Resources that opacityStateNames and opacityStateCount currently belong to.
+    /// </summary>
+    private static IDocumentNodeMap opacityStateResources;
+
+    /// <summary>
     /// Scans the alpha byte of every 4-byte pixel and returns true at the first one below 255; this
     /// assumes a 32-bit pixel layout with alpha at offset 3.
     /// </summary>
     private static bool HasTransparency(Bitmap bitmap)
     {
         byte[] pixels;
-        BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
+        BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
         try
         {
             // Copies Height * Stride bytes, so row padding is scanned too; with a 32-bit layout
@@ -258,10 +263,11 @@ internal sealed class BrushConverter3
 
     private static TextureBrush CreateTextureBrush(IRasterImage texture)
     {
-        ImageAttributes imageAttributes = new ImageAttributes();
+        using ImageAttributes imageAttributes = new ImageAttributes();
         ApplyColorRemap(texture, imageAttributes);
         ApplyOpacity(texture, imageAttributes);
-        Image image = Image.FromStream(new MemoryStream(texture.GetImageData()));
+        using MemoryStream imageStream = new MemoryStream(texture.GetImageData());
+        using Image image = Image.FromStream(imageStream);
         RectangleF rectangleF = GetSourceRectangle(texture, image);
         return new TextureBrush(image, rectangleF, imageAttributes)
         {
@@ -309,13 +315,13 @@ internal sealed class BrushConverter3
                 graphics.GetGraphics().FillRectangle(textureBrush, 0, 0, image.GetWidth() / 2, image.GetHeight());
                 // The flipped half is drawn by changing the transform after the first fill; for XY
                 // the rotation is applied twice in total.
-                textureBrush.Transform.Multiply(matrix);
+                textureBrush.MultiplyTransform(matrix);
                 graphics.GetGraphics().FillRectangle(textureBrush, image.GetWidth() / 2, 0, image.GetWidth(), image.GetHeight());
             }
             if (flipY)
             {
                 graphics.GetGraphics().FillRectangle(textureBrush, 0, 0, image.GetWidth(), image.GetHeight() / 2);
-                textureBrush.Transform.Multiply(matrix);
+                textureBrush.MultiplyTransform(matrix);
                 graphics.GetGraphics().FillRectangle(textureBrush, 0, image.GetHeight() / 2, image.GetWidth(), image.GetHeight());
             }
             return image;
@@ -478,6 +484,12 @@ internal sealed class BrushConverter3
                 IDocumentNodeMap resources = content.GetStyle();
                 IStreamObject existingStates = ((INamedValueMap)resources)[StringDecoder2.GetString(1580250524)];
                 INamedValueMap states;
+                if (!ReferenceEquals(opacityStateResources, resources))
+                {
+                    opacityStateNames.Clear();
+                    opacityStateCount = 0;
+                    opacityStateResources = resources;
+                }
                 if (existingStates != null)
                 {
                     states = existingStates.AsMap();
@@ -499,9 +511,13 @@ internal sealed class BrushConverter3
                 }
                 else
                 {
-                    opacityStateCount++;
+                    do
+                    {
+                        opacityStateCount++;
+                        stateName = StringDecoder2.GetString(1580250540) + opacityStateCount.ToString();
+                    }
+                    while (states[stateName] != null);
                     DictionaryNode state = new DictionaryNode((DocumentContext)states);
-                    stateName = StringDecoder2.GetString(1580250540) + opacityStateCount.ToString();
                     opacityStateNames[(alpha, stroke)] = stateName;
                     states.SetChild(stateName, (IStreamObject)state);
                     ((INamedValueMap)PdfObjectFactory.CreatePattern(state)).AddChild(stroke ? StringDecoder2.GetString(1580205998) : StringDecoder2.GetString(1580644808), (IStreamObject)new NumericValue4(alpha));

@@ -106,11 +106,16 @@ internal static class BrushFactory
             position[i] = a.GetColorStops()[i].GetSize();
         }
 
-        // Raw sizes are kept when all of them lie within 0 to 1. A single out-of-range size
-        // switches every position to the Normalize result.
+        // Raw sizes are kept when all of them lie within 0 to 1, apart from the ends, which are set
+        // to 0 and 1. A single out-of-range size switches every position to the Normalize result.
         bool normalize = Validate(a.GetColorStops());
         if (normalize)
             position = Normalize(a.GetColorStops());
+        if (position.Length > 0)
+        {
+            position[0] = 0f;
+            position[position.Length - 1] = 1f;
+        }
 
         System.Drawing.Drawing2D.ColorBlend colorBlend = new System.Drawing.Drawing2D.ColorBlend();
         colorBlend.Colors = colours;
@@ -144,12 +149,21 @@ internal static class BrushFactory
         float[] position;
         position = new float[a.Length];
 
+        float min = a[0].GetSize();
+        float max = min;
+        foreach (var item in a)
+        {
+            min = Math.Min(min, item.GetSize());
+            max = Math.Max(max, item.GetSize());
+        }
+        float range = max - min;
+
         for (int i = 0; i < a.Length; i++)
         {
 
-            // Each size is divided by the stop count, and the last position is forced to 1. Sizes
-            // 0, 2 and 5 give 0, 0.667 and 1.
-            position[i] = a[i].GetSize() / a.Length;
+            // Each size is mapped from the smallest-to-largest size range onto 0 to 1, and the last
+            // position is forced to 1. Sizes 0, 2 and 5 give 0, 0.4 and 1.
+            position[i] = range > 0f ? (a[i].GetSize() - min) / range : 0f;
             if (i == a.Length - 1)
                 position[i] = 1;
         }
@@ -183,6 +197,7 @@ internal static class BrushFactory
             image,
             srcRect,
             imageAttributes);
+        imageAttributes.Dispose();
         // The transform is replaced here, not multiplied as in the gradient brushes.
         brush.Transform = MatrixConverter.ToMatrix(shader.GetMatrix());
         brush.WrapMode = shader.GetWrapMode();

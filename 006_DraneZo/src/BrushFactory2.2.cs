@@ -174,7 +174,7 @@ internal sealed class BrushFactory2{
                             {
                             }
                         
-                            rows = RowTransforms.Scale(rows, imagePattern.GetWidth() / 8, imagePattern.GetHeight(), factor);
+                            rows = RowTransforms.Scale(rows, (imagePattern.GetWidth() + 7) / 8, imagePattern.GetHeight(), factor);
                             width *= factor;
                             height *= factor;
                         }
@@ -221,6 +221,7 @@ internal sealed class BrushFactory2{
                                     new PointF(0f, (float)bitmap.Height)
                                 };
                                 graphics.DrawImage(source, destPoints, new RectangleF(0f, 0f, (float)bitmap.Width, (float)bitmap.Height), GraphicsUnit.Pixel, imageAttributes);
+                                imageAttributes.Dispose();
                             }
 
                             asset = new ImageAsset(bitmap);

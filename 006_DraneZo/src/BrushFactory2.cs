@@ -260,7 +260,7 @@ internal sealed class BrushFactory2
                             {
                                 num3++;
                             }
-                            objects = BitPacking.TileBytes(objects, segment.GetOffset() / 8, segment.GetLength(), num3);
+                            objects = BitPacking.TileBytes(objects, (segment.GetOffset() + 7) / 8, segment.GetLength(), num3);
                             width = width * num3;
                             height = height * num3;
                         }
@@ -305,7 +305,8 @@ internal sealed class BrushFactory2
                             Graphics graphics = Graphics.FromImage(image2);
                             try
                             {
-                                ImageAttributes imageAttributes = new ImageAttributes();
+                                using (ImageAttributes imageAttributes = new ImageAttributes())
+                                {
                                 imageAttributes.SetColorKey(Color.White, Color.White);
                                 graphics.DrawImage(image, new PointF[3]
                                 {
@@ -313,6 +314,7 @@ internal sealed class BrushFactory2
                                     new PointF((float)image2.Width, 0f),
                                     new PointF(0f, (float)image2.Height)
                                 }, new RectangleF(0f, 0f, (float)image2.Width, (float)image2.Height), GraphicsUnit.Pixel, imageAttributes);
+                                }
                             }
                             finally
                             {

@@ -149,8 +149,8 @@ internal sealed class BrushFactory3
   }
 
   /// <summary>
-  /// If stops sit at exactly 0 and 1, the list is returned as is. Otherwise the missing end stop is
-  /// synthesized, and stops below 0 are dropped afterwards.
+  /// Stops outside 0 to 1 are dropped. If stops sit at exactly 0 and 1, the rest is returned as is.
+  /// Otherwise the missing end stop is synthesized.
   /// </summary>
   private static FontSpec[] NormalizeStops(List<FontSpec> stops)
   {
@@ -196,7 +196,7 @@ internal sealed class BrushFactory3
           color4 = stop.GetStyle();
         }
       }
-      if (stop.GetSize() >= 0f || stop.GetSize() <= 1f)
+      if (stop.GetSize() >= 0f && stop.GetSize() <= 1f)
         stopList1.Add(stop);
     }
     if (flag1 && flag2)
@@ -232,8 +232,10 @@ internal sealed class BrushFactory3
         stopList2.Add(new FontSpec(color3, 1f));
       else if (color3 != null)
         stopList2.Add(new FontSpec(BrushFactory3.InterpolateColor(color3, color4, BrushFactory3.GetPosition(1f, num3, num4)), 1f));
-      else
+      else if (color4 != null)
         stopList2.Add(new FontSpec(color4, 1f));
+      else if (stopList2.Count > 0)
+        stopList2.Add(new FontSpec(stopList2[stopList2.Count - 1].GetStyle(), 1f));
     }
     return stopList2.ToArray();
   }

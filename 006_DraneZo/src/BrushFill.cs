@@ -66,9 +66,11 @@ internal sealed class BrushFill : INodeBuilder
             RectangleF(0, 0, (float)(image.GetWidth()),
                        (float)(image.GetHeight()));
 
-        // Tile size after the pattern scale only. For example, a 100x50 image at scale 2 gives a
-        // 200x100 tile.
+        // Tile size after the resolution factor and the pattern scale, as in ApplyScale. For
+        // example, a 100x50 image at factor 1 and scale 2 gives a 200x100 tile.
         TransformMatrix2 transform = new TransformMatrix2();
+        transform.Scale((float) UnitConverter2.Convert(1, (image.GetResolutionX())),
+                        (float) UnitConverter2.Convert(1, (image.GetResolutionY())));
         transform.Scale((float) this.scaleX.GetValue(),
                         (float) this.scaleY.GetValue());
 

@@ -100,7 +100,8 @@ internal sealed partial class BrushRecorder
         shading.Write(StringDecoder2.GetString(1580725613), writer.CreateName(StringDecoder2.GetString(1580292658)));
         shading.Write(StringDecoder2.GetString(1580231879), 2);
         // An identity matrix means the gradient uses only the current and brush transforms.
-        ApplyPatternMatrix(shading, pattern, new Matrix(1, 0, 0, 1, 0, 0));
+        using (Matrix identity = new Matrix(1, 0, 0, 1, 0, 0))
+            ApplyPatternMatrix(shading, pattern, identity);
         SectionWriter5 func = shading.BeginSection(StringDecoder2.GetString(1580231889));
         func.Write(StringDecoder2.GetString(1580231911), 2);
         func.Write(StringDecoder2.GetString(1580231921), writer.CreateName(StringDecoder2.GetString(1580633129)));
@@ -149,7 +150,8 @@ internal sealed partial class BrushRecorder
         writer.CreateName(StringDecoder2.GetString(1580205979))
         });
         app.Close3(eao);
-        ApplyPatternMatrix(app, pattern, txb.Transform);
+        using (Matrix brushMatrix = txb.Transform)
+            ApplyPatternMatrix(app, pattern, brushMatrix);
         // Scales the unit square to image size and flips vertically: y=0 maps to height, y=1 maps
         // to 0.
         app.ConcatMatrix(width, 0, 0, -height, 0, height);
@@ -167,6 +169,7 @@ internal sealed partial class BrushRecorder
             dom = new string[] { StringDecoder2.GetString(1580207639), StringDecoder2.GetString(1580205302) };
         }
         app.WriteImageInline(si, Color.Empty, dom);
+        si.Dispose();
         writer.Close3(app);
     }
 
@@ -178,6 +181,7 @@ internal sealed partial class BrushRecorder
         finalMatrix.Multiply(pattern.Transform);
         finalMatrix.Multiply(patternMatrix);
         float[] values = finalMatrix.Elements.Clone() as float[];
+        finalMatrix.Dispose();
         // Elements holds six floats, widened here to doubles for output.
         double[] dvalues = new double[] { values[0], values[1], values[2], values[3], values[4], values[5] };
         shading.WriteList(StringDecoder2.GetString(1580336656), dvalues);

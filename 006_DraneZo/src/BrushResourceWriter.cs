@@ -106,7 +106,8 @@ internal sealed partial class BrushResourceWriter
         pattern.Write(StringTable5.Lookup(-844737472), document.CreateReference(StringTable5.Lookup(-845087208)));
         pattern.Write(StringTable5.Lookup(-845037492), 2);
         // Identity, so only the base and entry transforms shape a gradient.
-        WriteMatrix(pattern, entry, new Matrix(1f, 0f, 0f, 1f, 0f, 0f));
+        using (Matrix identity = new Matrix(1f, 0f, 0f, 1f, 0f, 0f))
+            WriteMatrix(pattern, entry, identity);
         ScopedLogger shading = pattern.BeginDictionary(StringTable5.Lookup(-845037478));
         shading.Write(StringTable5.Lookup(-845037460), 2);
         shading.Write(StringTable5.Lookup(-845037446), document.CreateReference(StringTable5.Lookup(-844685064)));
@@ -180,7 +181,8 @@ internal sealed partial class BrushResourceWriter
             document.CreateReference(StringTable5.Lookup(-845047536))
         });
         writer.Close2(resources);
-        WriteMatrix(writer, entry, textureBrush.Transform);
+        using (Matrix brushMatrix = textureBrush.Transform)
+            WriteMatrix(writer, entry, brushMatrix);
         // Maps the unit square onto the image with y flipped. For a 64×32 image, (0,0) goes to
         // (0,32) and (1,1) goes to (64,0).
         writer.ConcatMatrix(num, 0.0, 0.0, 0f - num2, 0.0, num2);
@@ -203,6 +205,7 @@ internal sealed partial class BrushResourceWriter
 
         writer.DrawImage(bitmap, Color.Empty, array);
         document.Release(writer);
+        bitmap.Dispose();
     }
 
     /// <summary>
@@ -216,6 +219,7 @@ internal sealed partial class BrushResourceWriter
         matrix.Multiply(entry.Transform);
         matrix.Multiply(transform, MatrixOrder.Prepend);
         float[] array = (float[])matrix.Elements.Clone();
+        matrix.Dispose();
         target.Write(StringTable5.Lookup(-844916127), new double[6]
         {
             array[0],

@@ -109,11 +109,13 @@ internal sealed class BrushStateSerializer : SmallRuleSet, ISerializable
                 PointF[] array5 = new PointF[1] { new PointF(array2[0], array2[1]) };
                 array3 = array5;
                 matrix2.TransformPoints(array3);
+                matrix2.Dispose();
                 RectangleF rectangleF = new RectangleF(0f, 0f, num6, num7);
                 Matrix matrix4 = new Matrix(1f, 0f, 0f, 1f, array2[0], array2[1]);
                 matrix4.Rotate(num9);
                 TextureBrush tileBrush = new TextureBrush(image);
                 tileBrush.Transform = matrix4;
+                matrix4.Dispose();
                 // The value stack is cleared so only this object and the procedure remain, this
                 // object below the procedure.
                 context.GetValueStackView().Clear();

@@ -135,8 +135,10 @@ internal static class BrushWriter2 {
     }
 
     private static ImageFill2 Rasterize(RadialGradientPaint gradient) {
-        ImageFill2 fill = RenderPathGradient(CreatePathGradientBrush(gradient.GetFocalY(), gradient.GetRadius(), gradient.GetSpread(), gradient.GetCenterX(), gradient.GetCenterY(), gradient.GetRuns(), gradient.GetTransform()), gradient.GetBounds(), gradient.GetTransform(), gradient.GetIsEnabled());
-        return fill;
+        using (System.Drawing.Drawing2D.PathGradientBrush brush = CreatePathGradientBrush(gradient.GetFocalY(), gradient.GetRadius(), gradient.GetSpread(), gradient.GetCenterX(), gradient.GetCenterY(), gradient.GetRuns(), gradient.GetTransform())) {
+            ImageFill2 fill = RenderPathGradient(brush, gradient.GetBounds(), gradient.GetTransform(), gradient.GetIsEnabled());
+            return fill;
+        }
     }
 
     private static ImageFill2 RenderPathGradient(System.Drawing.Drawing2D.PathGradientBrush brush, System.Drawing.RectangleF bounds, TransformMatrix4 transform, bool prepend) {
@@ -154,7 +156,9 @@ internal static class BrushWriter2 {
             }
             // Fills with the first blend color beforehand so pixels outside the ellipse are not
             // left transparent.
-            graphics.FillRectangle(new System.Drawing.SolidBrush(brush.InterpolationColors.Colors[0]), 0, 0, bitmap.Width, bitmap.Height);
+            using (System.Drawing.SolidBrush background = new System.Drawing.SolidBrush(brush.InterpolationColors.Colors[0])) {
+                graphics.FillRectangle(background, 0, 0, bitmap.Width, bitmap.Height);
+            }
             graphics.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
             ImageFill2 fill = new ImageFill2(bitmap);
             fill.SetImageFormat(System.Drawing.Imaging.ImageFormat.Png);
@@ -172,9 +176,11 @@ internal static class BrushWriter2 {
         if (radius <= 0) {
             return null;
         }
-        System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-        path.AddEllipse(x - radius, y - radius, radius * 2, radius * 2);
-        System.Drawing.Drawing2D.PathGradientBrush result = new System.Drawing.Drawing2D.PathGradientBrush(path);
+        System.Drawing.Drawing2D.PathGradientBrush result;
+        using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath()) {
+            path.AddEllipse(x - radius, y - radius, radius * 2, radius * 2);
+            result = new System.Drawing.Drawing2D.PathGradientBrush(path);
+        }
         result.CenterPoint = new System.Drawing.PointF(centerX, centerY);
         result.InterpolationColors = CreateColorBlend(stops);
         result.Transform = new System.Drawing.Drawing2D.Matrix(transform.GetM11(), transform.GetM12(), transform.GetM21(), transform.GetM22(), transform.GetOffsetX(), transform.GetOffsetY());

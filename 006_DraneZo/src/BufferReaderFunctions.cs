@@ -255,7 +255,7 @@ internal sealed partial class BufferReaderFunctions : ProxyBase2
         {
             // The index is converted before the buffer is touched, so a conversion error is raised
             // even when the handle is null.
-            int index = (int)Checks.gapp(this.target, requestIndex);
+            uint index = Checks.gapp(this.target, requestIndex);
             bool useLittleEndian = Checks.gaon(littleEndian);
             ByteBuffer4 buffer = view.Handle;
             if (buffer != null)

@@ -3,8 +3,8 @@ using System.Diagnostics;
 using System.IO;
 
 /// <summary>
-/// A ring buffer of twice the capacity: each fill reads a block of capacity characters, so one half
-/// can be filled while the other is still unread.
+/// A ring buffer of twice the capacity: each fill reads up to a block of capacity characters, so
+/// one half can be filled while the other is still unread.
 /// </summary>
 [DebuggerStepThrough]
 internal sealed class BufferedCharReader : ICharSource2
@@ -72,12 +72,14 @@ internal sealed class BufferedCharReader : ICharSource2
     {
         if (endOfInput)
             return;
-        // Reads exactly one block unless the input ends first. Because the capacity divides the
-        // buffer length, writePosition only wraps at the buffer end.
-        int toRead = blockSize;
+        // Reads at most one block, limited to the free space, unless the input ends first. A read
+        // stops at the buffer end, and writePosition wraps there to 0.
+        int toRead = Math.Min(blockSize, buffer.Length - count);
+        if (toRead <= 0)
+            return;
         do
         {
-            int actuallyRead = reader.Read(buffer, writePosition, toRead);
+            int actuallyRead = reader.Read(buffer, writePosition, Math.Min(toRead, buffer.Length - writePosition));
             if (actuallyRead == 0)
             {
                 endOfInput = true;
@@ -86,9 +88,9 @@ internal sealed class BufferedCharReader : ICharSource2
             toRead -= actuallyRead;
             writePosition += actuallyRead;
             count += actuallyRead;
+            if(writePosition == buffer.Length)
+                writePosition = 0;
         } while(toRead > 0);
-        if(writePosition == buffer.Length)
-            writePosition = 0;
     }
 
     public void Skip(int charCount)

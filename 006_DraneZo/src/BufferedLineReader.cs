@@ -83,6 +83,7 @@ internal sealed class BufferedLineReader : IDisposable
 	{
 		ClearBuffer();
 		position = 0;
+		bufferLength = 0;
 		startPosition = 0L;
 	}
 

@@ -44,7 +44,7 @@ internal class BufferedStreamReader
         if (m_lengthBridge > 0)
             Seek(0);
         else
-            m_curBufPos = 0;
+            m_curBufPos = m_iBase = 0;
 
         // If the whole stream fits in the first block, nothing more will ever be read, so the
         // stream is released early.

@@ -61,7 +61,7 @@ internal class BufferedTextReader : CharBufferBase
             {
                 // Doubles before reading whenever the next chunk could overrun. With both sizes at
                 // 1024, the first read fits exactly and the second grows the buffer to 2048.
-                if (count + chunkSize > this.btnq.Length)
+                while (count + chunkSize > this.btnq.Length)
                 {
                     char[] array = new char[this.btnq.Length * 2];
                     Array.Copy(this.btnq, 0, array, 0, this.btnq.Length);

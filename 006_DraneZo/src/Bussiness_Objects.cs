@@ -119,28 +119,38 @@ internal sealed class FileHelper : hti {
 
 	public static string ReadText(string filePath) {
 		var reader = OpenRead(filePath, new sva<bool>(false, true));
-		var value = reader.__n3addaf39d53dd75d24bc7215(default(sva<int>)).__n850fbc7e44d6d7c38f8f0f0b();
-		reader.__n5cddcc3d423ed845f8212317();
-		return value;
+		try {
+			return reader.__n3addaf39d53dd75d24bc7215(default(sva<int>)).__n850fbc7e44d6d7c38f8f0f0b();
+		} finally {
+			reader.__n5cddcc3d423ed845f8212317();
+		}
 	}
 
 	public static void WriteText(string filePath, string value) {
 		var writer = OpenWrite(filePath, new sva<bool>(false, true));
-		writer.__ncd127e0aecd6252441edaf67(value, null);
-		writer.__n5cddcc3d423ed845f8212317();
+		try {
+			writer.__ncd127e0aecd6252441edaf67(value, null);
+		} finally {
+			writer.__n5cddcc3d423ed845f8212317();
+		}
 	}
 
 	public static sdl ReadObject(string filePath) {
 		var reader = OpenRead(filePath, new sva<bool>(true, true));
-		var value = reader.__n3addaf39d53dd75d24bc7215(default(sva<int>));
-		reader.__n5cddcc3d423ed845f8212317();
-		return value;
+		try {
+			return reader.__n3addaf39d53dd75d24bc7215(default(sva<int>));
+		} finally {
+			reader.__n5cddcc3d423ed845f8212317();
+		}
 	}
 
 	public static void WriteObject(string filePath, sdl value) {
 		var writer = OpenWrite(filePath, new sva<bool>(true, true));
-		writer.__na77b11504b29b985280f3308(value, 0, value.epgm);
-		writer.__n5cddcc3d423ed845f8212317();
+		try {
+			writer.__na77b11504b29b985280f3308(value, 0, value.epgm);
+		} finally {
+			writer.__n5cddcc3d423ed845f8212317();
+		}
 	}
 
 	public static vji OpenRead(string filePath, sva<bool> b) {

@@ -41,6 +41,7 @@ internal sealed class ByteArrayBuffer : ByteBufferBase
 
     public override int WriteTo(System.IO.StreamWriter stream, int offset, int size)
     {
+        stream.Flush();
         stream.BaseStream.Write(data, offset, size);
         return size;
     }

@@ -127,14 +127,18 @@ internal abstract class ByteBuffer7
         byte[] buffer = new byte[bufferSize];
         int read;
         int total = 0;
-        // Copies in chunks of at most bufferSize; the loop stops when the source runs out or count
-        // reaches zero, since a zero chunk reads nothing.
+        // Copies in chunks of at most bufferSize; the loop stops when the source runs out, the
+        // target is full, or count reaches zero, since a zero chunk reads nothing.
         int chunk = Math.Min(buffer.Length, count);
         while ((read = ReadBytes(total + sourceOffset, buffer, 0, chunk)) > 0)
         {
-            target.WriteBytes(total + targetOffset, buffer, 0, read);
-            total += read;
-            count -= read;
+            int written = target.WriteBytes(total + targetOffset, buffer, 0, read);
+            total += written;
+            count -= written;
+            if (written < read)
+            {
+                break;
+            }
             chunk = Math.Min(buffer.Length, count);
         }
         return total;
@@ -147,6 +151,7 @@ internal abstract class ByteBuffer7
 
     public virtual int WriteTo(StreamWriter writer, int offset, int count)
     {
+        writer.Flush();
         byte[] buffer = new byte[bufferSize];
         int read;
         int total = 0;
@@ -209,9 +214,8 @@ internal abstract class ByteBuffer7
         {
             count = GetLength();
         }
-        // Count is clamped to the length but not adjusted for offset; bytes past the end come back
-        // as -1 from ReadByte.
-        count = Math.Min(count, GetLength());
+        // Count is clamped to the bytes available from offset, so no read goes past the end.
+        count = Math.Min(count, GetLength() - offset);
         StringBuilder builder = new StringBuilder();
         builder.Append(StringDecoder2.GetString(1580473203) + length.ToString() + StringDecoder2.GetString(1580473093) + GetCapacity().ToString() + StringDecoder2.GetString(1580709332));
         if (count > 0)

@@ -89,10 +89,11 @@ internal sealed partial class ByteBufferPrototype : BaseSetFunction
       // The constructed buffer must hold at least newLength bytes or the copy below would run past
       // its end.
       if (result.GetByteLength() < newLength) { Logger3.ThrowTypeError(Agent, null); }
-      if (result.IsDetached()) { Logger3.ThrowTypeError(Agent, null); }
+      if (buffer.IsDetached()) { Logger3.ThrowTypeError(Agent, null); }
       // Bytes are copied from the source's current data after construction, which may have run
       // script code.
-      System.Array.Copy(buffer.GetData(), first, result.GetData(), 0, newLength);
+      var currentLength = buffer.GetByteLength();
+      if (first < currentLength) { System.Array.Copy(buffer.GetData(), first, result.GetData(), 0, System.Math.Min(newLength, currentLength - first)); }
       return result;
     }
     private Value Transfer(Value thisObj, Value[] args) { return CopyAndDetach(thisObj, ArgumentHelper.At(args, 0), TransferMode.PreserveResizability); }

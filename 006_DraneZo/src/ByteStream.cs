@@ -131,14 +131,14 @@ internal sealed class ByteStream : StreamBase, IEncoderSink, IFlagHolder
         bool flag5 = num > 0;
         if (flag5)
         {
-            // Unfilled positions are set to 33. Read characters become digits by subtracting 33,
+            // Unfilled positions are set to the digit 84. Read characters become digits by subtracting 33,
             // the code of '!'.
             for (int i = 0; i < group.Length; i++)
             {
                 bool flag6 = i >= num;
                 if (flag6)
                 {
-                    group[i] = 33;
+                    group[i] = 84;
                 }
                 else
                 {

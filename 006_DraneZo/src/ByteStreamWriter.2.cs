@@ -220,7 +220,7 @@ internal sealed class ByteStreamWriter : IStreamWriter2, IDisposable, IStreamAcc
 
         if (outputStream.CanSeek)
         {
-            outputStream.Seek((int)value, origin);
+            outputStream.Seek(value, origin);
             return;
         }
 

@@ -113,10 +113,10 @@ internal sealed partial class ByteStreamWriter2 : BigEndianTable {
   ///The count of bytes to write.
   ///Byte to write.
   public int WriteFill(int offset, int count, byte value) {
-    // Unlike the other writers, the offset is used without ToAbsolute, so it is absolute in the
-    // underlying store.
+    // Like the other writers, the offset is mapped with ToAbsolute, so it is relative to the
+    // subrange.
     for (int i = 0; i < count; ++i) {
-      source.WriteByte(offset + i, value);
+      source.WriteByte(ToAbsolute(offset + i), value);
     }
 
     return count;
@@ -149,10 +149,9 @@ internal sealed partial class ByteStreamWriter2 : BigEndianTable {
   ///Offset to write at.
   ///2-byte number to write.
   public int WriteUInt16LittleEndian(int offset, int value) {
-    // Little-endian writers also skip ToAbsolute, so their offsets are absolute, not relative to
-    // the subrange.
-    this.source.WriteByte(offset, (byte)(value));
-    source.WriteByte(offset + 1, (byte)(value >> 8));
+    // Little-endian writers also use ToAbsolute, so their offsets are relative to the subrange.
+    this.source.WriteByte(ToAbsolute(offset), (byte)(value));
+    source.WriteByte(ToAbsolute(offset + 1), (byte)(value >> 8));
     return 2;
   }
 
@@ -190,10 +189,10 @@ internal sealed partial class ByteStreamWriter2 : BigEndianTable {
   ///Offset to write at.
   ///4-byte number to write.
   public int WriteUInt32LittleEndian(int offset, long value) {
-    this.source.WriteByte(offset, (byte)(value));
-    this.source.WriteByte(offset + 1, (byte)((value & 0xFF00) >> 8));
-    this.source.WriteByte(offset + 2, (byte)((value & 0xFF0000) >> 16));
-    this.source.WriteByte(offset + 3, (byte)((value & (long)0xFF000000) >> 24));
+    this.source.WriteByte(ToAbsolute(offset), (byte)(value));
+    this.source.WriteByte(ToAbsolute(offset + 1), (byte)((value & 0xFF00) >> 8));
+    this.source.WriteByte(ToAbsolute(offset + 2), (byte)((value & 0xFF0000) >> 16));
+    this.source.WriteByte(ToAbsolute(offset + 3), (byte)((value & (long)0xFF000000) >> 24));
     return 4;
   }
 

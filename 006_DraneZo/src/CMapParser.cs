@@ -186,13 +186,12 @@ internal sealed class CMapParser
     {
         for (int high = highStart; high <= highEnd; high++)
         {
-            // lowStart is not reset for each high value, so only the first high value gets pairs.
-            // The bound on low is exclusive.
-            while (lowStart < lowEnd)
+            // Each high value gets pairs for every low code starting at lowStart.
+            // The bound on low is inclusive.
+            for (int low = lowStart; low <= lowEnd; low++)
             {
-                var indexes = new CharPair2 { High = (char)high, Low = lowStart };
+                var indexes = new CharPair2 { High = (char)high, Low = (char)low };
                 pairMappings.Add(indexes, (char)value);
-                lowStart += (char)1;
                 value++;
             }
         }

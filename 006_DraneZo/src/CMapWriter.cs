@@ -96,8 +96,10 @@ internal partial class CMapWriter : IDataSerializer
         // open yet", which the first code detects.
         rangeStart = 0u;
         rangeEnd = uint.MaxValue;
+        bool anyCode = false;
         foreach (uint code in codes)
         {
+            anyCode = true;
             if (isMultiple)
             {
                 if (rangeStart == rangeEnd)
@@ -144,9 +146,11 @@ internal partial class CMapWriter : IDataSerializer
                 }
             }
         }
-        // The final run is always added, even when no codes were enumerated. In that case it holds
-        // the initial 0 to uint.MaxValue bounds with empty text.
-        ranges.Add(new HexToken(rangeStart, rangeEnd, text));
+        // The final run is added only when at least one code was enumerated.
+        if (anyCode)
+        {
+            ranges.Add(new HexToken(rangeStart, rangeEnd, text));
+        }
         singleMappings = mappings.ToArray();
         return ranges.ToArray();
     }

@@ -14,6 +14,7 @@ internal abstract class CacheBase2
     private readonly StringBuilder buffer = new StringBuilder();
     private readonly Dictionary<int, ImageData> entries = new Dictionary<int, ImageData>();
     private readonly Dictionary<int, byte[]> normalizedData = new Dictionary<int, byte[]>();
+    private readonly Dictionary<int, byte[]> normalizedSources = new Dictionary<int, byte[]>();
     private readonly NameTable9<CharMapBuilder> charMaps = new NameTable9<CharMapBuilder>();
     private readonly Dictionary<StreamSourceBase, string> descriptorNames = new Dictionary<StreamSourceBase, string>();
     private readonly Dictionary<string, string> aliases = new Dictionary<string, string>();
@@ -108,10 +109,11 @@ internal abstract class CacheBase2
     private byte[] NormalizeData(byte[] fontData)
     {
         int hash = fontData.GetHashCode();
-        if (!normalizedData.TryGetValue(hash, out byte[] data))
+        if (!normalizedData.TryGetValue(hash, out byte[] data) || !ReferenceEquals(normalizedSources[hash], fontData))
         {
             data = ImageConverter2.EnsureSupported(fontData);
             normalizedData[hash] = data;
+            normalizedSources[hash] = fontData;
         }
 
         return data;

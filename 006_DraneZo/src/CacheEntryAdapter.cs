@@ -9,9 +9,9 @@ internal sealed class CacheEntryAdapter : IMetadata
 	private readonly INamedValueMap _entries;
 
 	/// <summary>
-	/// Static, so the locked flag is shared by every instance, not kept per document.
+	/// Kept per instance, so each document has its own locked flag.
 	/// </summary>
-	private static bool _locked;
+	private bool _locked;
 
 	private ITimestamped _createdOn;
 

@@ -32,8 +32,8 @@ internal sealed class CacheKey2 : IEquatable<CacheKey2>
     }
 
     /// <summary>
-    /// When this key's name is null, only version and revision are compared and the other key's
-    /// name is not consulted.
+    /// When this key's name is null, the other key's name must also be null, and version and
+    /// revision are compared.
     /// </summary>
     public bool Equals(CacheKey2 other)
     {
@@ -43,7 +43,7 @@ internal sealed class CacheKey2 : IEquatable<CacheKey2>
             return true;
         if (this.GetKeyName() != null)
             return this.GetKeyName() == other.GetKeyName() && this.GetVersion() == other.GetVersion() && this.GetRevision() == other.GetRevision();
-        return this.GetVersion() == other.GetVersion() && this.GetRevision() == other.GetRevision();
+        return other.GetKeyName() == null && this.GetVersion() == other.GetVersion() && this.GetRevision() == other.GetRevision();
     }
 
     public static bool operator ==(CacheKey2 left, CacheKey2 right)

@@ -107,7 +107,7 @@ internal sealed class CacheKey3
 		{
 			return true;
 		}
-		return GetHashCode().Equals(other.GetHashCode());
+		return GetHashCode() == other.GetHashCode() && string.Equals(BuildKey(), other.BuildKey(), StringComparison.Ordinal);
 	}
 
 	public override string ToString()

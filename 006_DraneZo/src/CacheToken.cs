@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Equality covers offsets, kind and the positions list. The hash uses only startOffset, so equal
@@ -66,9 +67,9 @@ internal sealed class CacheToken
         if (z.positions.Count != positions.Count) {
             return false;
         }
-        // List<int>.Equals compares references, so two tokens are equal only when they share one
-        // positions list.
-        if (!positions.Equals(z.positions)) {
+        // Positions are compared element by element, so tokens with equal position values are
+        // equal even when their lists are separate.
+        if (!positions.SequenceEqual(z.positions)) {
             return false;
         }
         return startOffset == z.startOffset && endOffset == z.endOffset && kind == z.kind;

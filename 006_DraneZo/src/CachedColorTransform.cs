@@ -254,11 +254,11 @@ internal partial class CachedColorTransform : PixelConverterBase
         }
 
         /// <summary>
-        /// Checks if hash are equal.
+        /// Checks if values are equal.
         /// </summary>
         /// <param name="leftArr">Left array.</param>
         /// <param name="rightArr">Right array.</param>
-        /// <returns>Returns boolean whether the hashes are equal.</returns>
+        /// <returns>Returns boolean whether the values are equal.</returns>
         public static bool ValuesEqual(double[] leftArr, double[] rightArr)
         {
             if (leftArr == rightArr)
@@ -271,9 +271,8 @@ internal partial class CachedColorTransform : PixelConverterBase
             }
             for (var i = 0; i < leftArr.Length; i++)
             {
-                // Elements compare by hash code, so equality follows double.GetHashCode rather
-                // than ==.
-                var isHashesEqual = leftArr[i].GetHashCode() == rightArr[i].GetHashCode();
+                // Elements compare with double.Equals, which agrees with double.GetHashCode.
+                var isHashesEqual = leftArr[i].Equals(rightArr[i]);
                 if (!isHashesEqual)
                 {
                     return false;

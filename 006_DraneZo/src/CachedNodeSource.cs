@@ -187,7 +187,7 @@ internal abstract class CachedNodeSource : ContentNodeBase
     protected List<ILayoutNode2> ReadNodes(int count)
     {
         if (Source == null) return null;
-        List<ILayoutNode2> result = new List<ILayoutNode2>(count);
+        List<ILayoutNode2> result = new List<ILayoutNode2>(Math.Max(count, 0));
         while (Source.MoveNext() && result.Count < count)
         {
             object item = Source.Next();
@@ -252,7 +252,7 @@ internal abstract class CachedNodeSource : ContentNodeBase
         }
 
         // For example, with 3 cached children and index 5, up to 3 more are read.
-        List<ILayoutNode2> nodes = ReadNodes(index + 1 - Nodes.Count);
+        List<ILayoutNode2> nodes = ReadNodes(index + 1 - GetChildren().Count);
         AddChildren(nodes);
         return index < Nodes.Count;
     }

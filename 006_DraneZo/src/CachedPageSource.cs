@@ -88,9 +88,9 @@ internal sealed partial class CachedPageSource : ConfigNode, IPageSource
             {
                 if (GetEncoding().IsStream() || (GetEncoding().IsReference() == true && GetEncoding().Resolve().GetPdfObject().IsStream()))
                 {
-                    using (GetEncoding().GetStream().Open())
+                    using (var opened = GetEncoding().GetStream().Open())
                     {
-                        image = (PageImage)ResourceFactory.Create(ResourceTypes.Kind.Image, GetEncoding().GetStream().Open().GetData());
+                        image = (PageImage)ResourceFactory.Create(ResourceTypes.Kind.Image, opened.GetData());
                     }
                 }
                 else if (GetEncoding().IsName())

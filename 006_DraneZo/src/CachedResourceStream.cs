@@ -147,9 +147,9 @@ internal sealed class CachedResourceStream : IStreamSession, IDisposable
             }
             this.filter = filter;
             this.source = source;
-            // Drops the decoded cache so the next read decodes the new source; the write stream
-            // cache is kept.
+            // Drops the decoded and write caches so the next read or write uses the new source.
             this.readStream = null;
+            this.writeStream = null;
             entries.RemoveChild(StringDecoder2.GetString(1580350018));
             entries.RemoveChild(StringDecoder2.GetString(1580232699));
             // The filter entry was just removed, so this check is always true and the entry is

@@ -474,6 +474,7 @@ internal struct CachedTextStyle : IEquatable<CachedTextStyle>
         num = (((((((((((((((num ^ themeStore.GetValue().GetHashCode()) * 397 ^ (byte)boldFlag) * 397 ^ (byte)italicFlag) * 397 ^ (byte)alignmentMode) * 397 ^ (int)borderLeft) * 397 ^ (int)borderRight) * 397 ^ (int)borderTop) * 397 ^ (int)borderBottom) * 397 ^ (int)padding) * 397 ^ (int)indent) * 397 ^ spacing.GetHashCode()) * 397 ^ HashCombiner2.GetSequenceHash(listLevels)) * 397 ^ HashCombiner2.GetSequenceHash(headerItems)) * 397 ^ HashCombiner2.GetSequenceHash(noteItems)) * 397 ^ HashCombiner2.GetSequenceHash(footerItems)) * 397;
         // Null and empty font names both hash to 0.
         int num2 = string.IsNullOrEmpty(fontName) ? 0 : fontName.GetHashCode();
-        return ((((num ^ num2) * 397 ^ fontSize.GetHashCode()) * 397 ^ lineSpacing) * 397 ^ highlight.GetHashCode()) * 397 ^ (byte)shading;
+        // Font size is left out because equality compares it within a tolerance.
+        return (((num ^ num2) * 397 ^ lineSpacing) * 397 ^ highlight.GetHashCode()) * 397 ^ (byte)shading;
     }
 }

@@ -149,10 +149,8 @@ internal sealed class CallResolver : ExpressionBase
 					}
 					else
 					{
-						// Unlike other items this reads the iterator directly, so done is not
-						// updated.
-						iterator.__n283e79648df7f6abffb7c979(out var next);
-						element = next;
+						// Like other items this steps the iterator and updates done.
+						TryStep(iterator, out element, out done);
 					}
 					EvaluateTarget(context, nested, element, environment, true);
 				}
@@ -173,7 +171,7 @@ internal sealed class CallResolver : ExpressionBase
 						// The fast path copies elements from index to the end; for example, length
 						// 5 at index 2 gives 3 items.
 						uint length = fastArray.__nd648bcfb2af5b26097544f09();
-						restItems = scope.fiuc().GetConfig().glyy().bzlt(length - index, null);
+						restItems = scope.fiuc().GetConfig().glyy().bzlt((length > index) ? (length - index) : 0u, null);
 						for (uint i = index; i < length; i++)
 						{
 							fastArray.__n033391e3af6f9460e36e1290(i, out var element);
@@ -229,6 +227,7 @@ internal sealed class CallResolver : ExpressionBase
 						element = ExpressionBase.gsjs(combiner.GetRightOperand()).__nae9f593968630850d909212d(context);
 						if (context.efcv())
 						{
+							close = true;
 							return element;
 						}
 					}

@@ -139,7 +139,7 @@ internal partial struct CallSite : System.IEquatable<CallSite>
 	{
 		result = default(CallSite);
 		// Expected shape: '[' numbers ')' with an optional ':' tag after it.
-		if (text[0] != '[')
+		if (text.GetLength() == 0 || text[0] != '[')
 		{
 			return false;
 		}
@@ -219,6 +219,10 @@ internal partial struct CallSite : System.IEquatable<CallSite>
 			if (text.GetLength() == 0)
 			{
 				// In "a,b..c", max keeps min's start and takes c as its end.
+				if (minEnd < 0)
+				{
+					return false;
+				}
 				maxStart = minStart;
 				maxEnd = value;
 			}

@@ -37,10 +37,10 @@ internal sealed class PngFilterEncoder
 		MemoryStream output = new MemoryStream((int)(input.Length + Math.Round((double)input.Length / (double)(colors * columns))));
 		input.Position = 0L;
 		output.Position = 0L;
-		// Bytes per pixel rounds bitsPerComponent/8, so 1, 2 and 4 bits give 0 and 8 bits gives
+		// Bytes per pixel rounds colors*bitsPerComponent/8 up, with a minimum of 1, so 8 bits gives
 		// colors; for example 3 colors at 8 bits give 3 bytes per pixel.
-		bytesPerPixel = (int)(colors * Math.Round(bitsPerComponent / 8.0));
-		rowLength = bytesPerPixel * columns;
+		bytesPerPixel = Math.Max(1, (colors * bitsPerComponent + 7) / 8);
+		rowLength = (colors * bitsPerComponent * columns + 7) / 8;
 		currentRow = new byte[rowLength];
 		previousRow = new byte[rowLength];
 		// Zeroing the previous row means the first row is predicted against an all-zero row above
@@ -85,6 +85,11 @@ internal sealed class PngFilterEncoder
 
 	private static byte GetFilterTypeByte(CompressionLevel3 filterType)
 	{
+		// Default is written as the Average filter type, matching ApplyFilter.
+		if (filterType == CompressionLevel3.Default)
+		{
+			return 3;
+		}
 		switch (filterType)
 		{
 		case CompressionLevel3.PngNone:

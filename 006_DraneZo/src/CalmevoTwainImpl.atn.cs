@@ -62,7 +62,7 @@ internal sealed class ReportWriter
 			return false;
 		}
 		IResources owner = node.GetOwner();
-		ItemDescriptor2[] entries = owner.BuildEntries();
+		ItemDescriptor2[] entries = owner != null ? owner.BuildEntries() : new ItemDescriptor2[0];
 		if (!suppressEmpty)
 		{
 			// An owner with no entries and no child links is skipped entirely unless suppressEmpty
@@ -156,7 +156,8 @@ internal sealed class ReportWriter
 		}
 		try
 		{
-			ItemDescriptor4[] children = node.GetOwner().BuildLinkEntries();
+			IResources owner = node.GetOwner();
+			ItemDescriptor4[] children = owner != null ? owner.BuildLinkEntries() : new ItemDescriptor4[0];
 			for (int i = 0; i < children.Length; i++)
 			{
 				WriteNodeTree(children[i]);

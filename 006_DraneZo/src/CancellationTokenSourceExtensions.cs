@@ -12,11 +12,17 @@ internal static class CancellationTokenSourceExtensions
 
     public static void CancelAfter(this CancellationTokenSource source, TimeSpan delay)
     {
+        Timer existing;
+        if (timers.TryGetValue(source, out existing))
+        {
+            existing.Change(delay, TimeSpan.FromMilliseconds(-1d));
+            return;
+        }
         CancelAfterState state = new CancelAfterState();
         state.Source = source;
         // A period of -1 ms turns off repeating, so the timer fires once.
         Timer timer = new Timer(new TimerCallback(state.OnTimer), null, delay, TimeSpan.FromMilliseconds(-1d));
-        // Add rejects duplicate keys, so a second call for the same source throws.
+        // Add rejects duplicate keys, so a source already in the table is rescheduled above instead.
         timers.Add(state.Source, timer);
     }
 

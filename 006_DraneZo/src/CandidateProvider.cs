@@ -16,9 +16,9 @@ internal sealed class CandidateProvider : global::ProviderBase3, global::IFrameR
     internal override global::System.Collections.Generic.IList<global::EncodingSource> GetChildren(global::Document8 document)
     {
         global::System.Collections.Generic.List<global::EncodingSource> result = new global::System.Collections.Generic.List<global::EncodingSource>();
-        // The tags are joined with "/" into one selector, so every tag from SetTags takes part in
+        // The tags are joined with "," into one selector, so every tag from SetTags takes part in
         // a single query.
-        global::NodeList4 iterator = document.QuerySelectorAll(string.Join("/", base.GetTags()));
+        global::NodeList4 iterator = document.QuerySelectorAll(string.Join(",", base.GetTags()));
         foreach (global::DomElement page in ((global::System.Collections.Generic.IEnumerable<global::Node4>)iterator).Select(node => node as global::DomElement))
         {
             // A page is reported once if Evaluate returns any finding at all, however many

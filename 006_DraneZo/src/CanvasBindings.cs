@@ -98,8 +98,8 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     private void SetGlobalAlpha(CanvasContext context, BindingValue value)
     {
         // Numeric setters convert the unwrapped value to double. A string such as "0.5" is parsed
-        // using the current culture.
-        context.GlobalAlpha = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        // using the invariant culture.
+        context.GlobalAlpha = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetGlobalCompositeOperation(CanvasContext context)
     {
@@ -133,7 +133,7 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     }
     private void SetShadowOffsetX(CanvasContext context, BindingValue value)
     {
-        context.ShadowOffsetX = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        context.ShadowOffsetX = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetShadowOffsetY(CanvasContext context)
     {
@@ -141,7 +141,7 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     }
     private void SetShadowOffsetY(CanvasContext context, BindingValue value)
     {
-        context.ShadowOffsetY = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        context.ShadowOffsetY = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetShadowBlur(CanvasContext context)
     {
@@ -149,7 +149,7 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     }
     private void SetShadowBlur(CanvasContext context, BindingValue value)
     {
-        context.ShadowBlur = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        context.ShadowBlur = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetShadowColor(CanvasContext context)
     {
@@ -165,7 +165,7 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     }
     private void SetLineWidth(CanvasContext context, BindingValue value)
     {
-        context.LineWidth = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        context.LineWidth = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetLineCap(CanvasContext context)
     {
@@ -189,7 +189,7 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     }
     private void SetMiterLimit(CanvasContext context, BindingValue value)
     {
-        context.MiterLimit = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        context.MiterLimit = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetLineDashOffset(CanvasContext context)
     {
@@ -197,7 +197,7 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
     }
     private void SetLineDashOffset(CanvasContext context, BindingValue value)
     {
-        context.LineDashOffset = (double)System.Convert.ChangeType(value.abdk(), typeof(double));
+        context.LineDashOffset = (double)System.Convert.ChangeType(value.abdk(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
     private BindingValue GetFont(CanvasContext context)
     {
@@ -752,10 +752,10 @@ internal sealed class CanvasBindings : BindingBase<CanvasContext>
         // The first argument itself is cast to JsArray, not its unwrapped value, so the script
         // array wrapper must be passed as is.
         JsArray segments = (JsArray)args[0];
-        // An empty array returns early, so the context's current dash list stays as it was rather
-        // than being cleared.
+        // An empty array clears the context's current dash list and returns early.
         if (segments.aciv() == 0)
         {
+            context.apye(new double[0]);
             return;
         }
         // The buffer is sized from the array's reported length, and the enumeration must yield

@@ -124,10 +124,18 @@ internal sealed class CanvasContext2D : ObservableModel, IPathOperations, ICanva
         set
         {
             object val = value;
-            // Strings are parsed against the canvas before mapping; a string the parser rejects is
-            // not caught here, whereas FillStyle swallows ArgumentException.
+            // Strings are parsed against the canvas before mapping; a string the parser rejects
+            // leaves the previous stroke style unchanged, as in FillStyle.
             if (val is string)
-                context.GetTransform().EndPoint(colorMapper.MapColor((string)value, ColorResolver.ParseColor((string)value, this.Canvas)));
+            {
+                try
+                {
+                    context.GetTransform().EndPoint(colorMapper.MapColor((string)value, ColorResolver.ParseColor((string)value, this.Canvas)));
+                }
+                catch (ArgumentException)
+                {
+                }
+            }
             else if (value is IHasXps)
                 context.GetTransform().EndPoint(((IHasXps)value).GetInner());
         }
@@ -429,12 +437,11 @@ internal sealed class CanvasContext2D : ObservableModel, IPathOperations, ICanva
     }
 
     /// <summary>
-    /// Shares the source's pixel buffer through a cast to byte[], so the new image has the same
-    /// size as the source.
+    /// Gives a blank image of the source's size, with a buffer of its own.
     /// </summary>
     public IImageData CreateImageData(IImageData imageData)
     {
-        return new RasterImage2(imageData.PixelWidth, imageData.PixelHeight, (byte[])imageData.Pixels.Buffer);
+        return new RasterImage2(imageData.PixelWidth, imageData.PixelHeight, new byte[((byte[])imageData.Pixels.Buffer).Length]);
     }
 
     public IGradientBuilder CreateLinearGradient(double x0, double y0, double x1, double y1)
@@ -542,7 +549,7 @@ internal sealed class CanvasContext2D : ObservableModel, IPathOperations, ICanva
         if (visible.IsEmpty) return;
         // The destination size shrinks in proportion to the clipped source: a 100-wide source
         // clipped to 50 visible pixels, drawn into a 200-wide target, becomes 100 wide.
-        var target = new RectangleF((float)dx, (float)dy, (float)dWidth * visible.Width / source.Width, (float)dHeight * visible.Height / source.Height);
+        var target = new RectangleF((float)dx + (visible.X - source.X) * (float)dWidth / source.Width, (float)dy + (visible.Y - source.Y) * (float)dHeight / source.Height, (float)dWidth * visible.Width / source.Width, (float)dHeight * visible.Height / source.Height);
         if (target.IsEmpty) return;
         // Only the visible source region is encoded as PNG bytes and drawn into the target
         // rectangle.
@@ -644,6 +651,7 @@ internal sealed class CanvasContext2D : ObservableModel, IPathOperations, ICanva
         // Spacing goes between characters, so it is counted length − 1 times: "abc" measuring 30
         // with spacing 2 gives a width of 34.
         width = inner + letterSpacing * Math.Max(0, text.Length - 1);
+        double scale = 1;
         if (maxWidth.HasValue)
         {
             // Text that is too wide is squeezed horizontally by maxWidth / width under a saved
@@ -652,7 +660,8 @@ internal sealed class CanvasContext2D : ObservableModel, IPathOperations, ICanva
             if (width > maxWidth.Value)
             {
                 Save();
-                Transform(maxWidth.Value / width, 0, 0, 1, 0, 0);
+                scale = maxWidth.Value / width;
+                Transform(scale, 0, 0, 1, 0, 0);
                 width = maxWidth.Value;
                 saved = true;
             }
@@ -675,6 +684,7 @@ internal sealed class CanvasContext2D : ObservableModel, IPathOperations, ICanva
         else if (alignRight) startX = x - width;
         else if (alignCenter) startX = x - width / 2;
         else startX = x;
+        if (saved) startX /= scale;
 
         IFontMetrics2 fontMetrics = context.GetTransform().Alignment();
         float fontSize = context.GetTransform().Rotation();

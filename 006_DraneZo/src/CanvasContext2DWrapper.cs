@@ -107,7 +107,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
     {
         // Numeric setters convert through Convert.ChangeType, so a value that is not IConvertible
         // or cannot be parsed throws rather than being ignored or turned into NaN.
-        obj.GlobalAlpha = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.GlobalAlpha = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetGlobalCompositeOperation(RenderingContext2D obj)
@@ -149,7 +149,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
 
     private void SetShadowOffsetX(RenderingContext2D obj, ScriptValue2 value)
     {
-        obj.ShadowOffsetX = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.ShadowOffsetX = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetShadowOffsetY(RenderingContext2D obj)
@@ -159,7 +159,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
 
     private void SetShadowOffsetY(RenderingContext2D obj, ScriptValue2 value)
     {
-        obj.ShadowOffsetY = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.ShadowOffsetY = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetShadowBlur(RenderingContext2D obj)
@@ -169,7 +169,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
 
     private void SetShadowBlur(RenderingContext2D obj, ScriptValue2 value)
     {
-        obj.ShadowBlur = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.ShadowBlur = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetShadowColor(RenderingContext2D obj)
@@ -189,7 +189,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
 
     private void SetLineWidth(RenderingContext2D obj, ScriptValue2 value)
     {
-        obj.LineWidth = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.LineWidth = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetLineCap(RenderingContext2D obj)
@@ -219,7 +219,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
 
     private void SetMiterLimit(RenderingContext2D obj, ScriptValue2 value)
     {
-        obj.MiterLimit = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.MiterLimit = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetLineDashOffset(RenderingContext2D obj)
@@ -229,7 +229,7 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
 
     private void SetLineDashOffset(RenderingContext2D obj, ScriptValue2 value)
     {
-        obj.LineDashOffset = (double)SCP.ChangeType(value.apuz(), typeof(double));
+        obj.LineDashOffset = (double)SCP.ChangeType(value.apuz(), typeof(double), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private ScriptValue2 GetFont(RenderingContext2D obj)
@@ -920,10 +920,10 @@ internal sealed class CanvasContext2DWrapper : ElementBinding<RenderingContext2D
         // The raw script value itself is cast to NumberList, not its unwrapped content, so only a
         // list-backed script value is accepted here.
         NumberList _segments = (NumberList)(object)values[0];
-        // An empty list returns early, leaving the current dash pattern unchanged rather than
-        // clearing it.
+        // An empty list clears the current dash pattern, so lines are drawn solid again.
         if (_segments.afsd() == 0)
         {
+            obj.cgbz(new double[0]);
             return;
         }
         // The array is sized from the reported count before enumeration. If the enumeration yields

@@ -189,7 +189,7 @@ internal abstract class CanvasRenderer
     private void RegisterStockObjects()
     {
         this.AddStockBrush(ColorValue6.gpdy);
-        this.AddStockBrush(ColorValue6.goyz);
+        this.AddStockBrush(new ColorValue6(192, 192, 192));
         this.AddStockBrush(ColorValue6.gpap);
         this.AddStockBrush(new ColorValue6(64, 64, 64));
         this.AddStockBrush(ColorValue6.goyz);

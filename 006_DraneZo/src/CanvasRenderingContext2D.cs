@@ -98,7 +98,13 @@ internal sealed class CanvasRenderingContext2D : ContextBase, ICanvasContext2D, 
             // through a cast to BrushPaint, so their types must derive from it or the cast throws.
             // Any other value type is ignored.
             if (value is string)
-                renderer.PeekState().__nea15ddc385d9d4dcd2ee474a(new ilg(Canvas, (string)value));
+            {
+                try
+                {
+                    renderer.PeekState().__nea15ddc385d9d4dcd2ee474a(new ilg(Canvas, (string)value));
+                }
+                catch (ArgumentException) { }
+            }
             else if (value is IGradient || value is IContext2D)
                 renderer.PeekState().__nea15ddc385d9d4dcd2ee474a((BrushPaint)value);
         }
@@ -397,7 +403,7 @@ internal sealed class CanvasRenderingContext2D : ContextBase, ICanvasContext2D, 
     }
     public ImageData CreateImageData(ImageData imageData)
     {
-        var result = new RasterImage(imageData.Width, imageData.Height, (byte[])imageData.Data.Buffer);
+        var result = new RasterImage(imageData.Width, imageData.Height, new byte[((byte[])imageData.Data.Buffer).Length]);
         return result;
     }
     public IGradient CreateLinearGradient(double x0, double y0, double x1, double y1)
@@ -492,7 +498,7 @@ internal sealed class CanvasRenderingContext2D : ContextBase, ICanvasContext2D, 
         // The destination size is scaled by the share of the source that lies inside the image. A
         // 200 by 100 source on a 100 by 100 image with a 400 wide target draws 400 * 100 / 200 =
         // 200 wide.
-        var target = new System.Drawing.RectangleF((float)dx, (float)dy, (float)dWidth * visible.Width / source.Width, (float)dHeight * visible.Height / source.Height);
+        var target = new System.Drawing.RectangleF((float)dx + (visible.X - source.X) * (float)dWidth / source.Width, (float)dy + (visible.Y - source.Y) * (float)dHeight / source.Height, (float)dWidth * visible.Width / source.Width, (float)dHeight * visible.Height / source.Height);
         if (target.IsEmpty)
             return;
         // Only the visible part of the image is encoded and passed to the renderer.
@@ -542,10 +548,12 @@ internal sealed class CanvasRenderingContext2D : ContextBase, ICanvasContext2D, 
         // Text that is too wide is squeezed horizontally rather than cut. With width 60 and
         // maxWidth 30, the x axis is scaled by 0.5 after Save, and width is then reported as
         // maxWidth.
+        double scale = 1;
         if (maxWidth.HasValue && width > maxWidth.Value)
         {
             Save();
-            Transform(maxWidth.Value / width, 0, 0, 1, 0, 0);
+            scale = maxWidth.Value / width;
+            Transform(scale, 0, 0, 1, 0, 0);
             width = maxWidth.Value;
         }
         // Left is the default, so an alignment that matches none of the checks below draws at x.
@@ -556,9 +564,10 @@ internal sealed class CanvasRenderingContext2D : ContextBase, ICanvasContext2D, 
             (renderer.PeekState().byir() == mqv.End && direction.Equals(FieldCatalog.FieldKinds.gnai)))
             left = x;
         if (renderer.PeekState().byir() == mqv.Right || (renderer.PeekState().byir() == mqv.End && direction.Equals(FieldCatalog.FieldKinds.gnah)) || (renderer.PeekState().byir() == mqv.Start && direction.Equals(FieldCatalog.FieldKinds.gnai)))
-            left = x - canvas.Width;
+            left = x - width;
         if (renderer.PeekState().byir() == mqv.Center)
-            left = x - (float)canvas.Width / 2f;
+            left = x - width / 2;
+        left /= scale;
         top = y;
         var font = renderer.PeekState().__n6951532d2de68b085957757d();
         var fontSize = renderer.PeekState().__n85145662c308ed21f1ad182c();

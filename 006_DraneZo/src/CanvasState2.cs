@@ -141,7 +141,8 @@ internal sealed class CanvasState2 : AttributeBase
 
 	/// <summary>
 	/// Shares resources, resourceLink and patternSource with the target. The path, clip, dashes and
-	/// lists are copied. opacity, stamp, fillBrush and pendingClip keep the target's own values.
+	/// lists are copied. opacity, stamp and pendingClip keep the target's own values, and so does
+	/// fillBrush unless a pattern is set.
 	/// </summary>
 	public void CopyTo(CanvasState2 target)
 	{
@@ -186,6 +187,10 @@ internal sealed class CanvasState2 : AttributeBase
 			target.resourceLink = resourceLink;
 		}
 		target.patternSource = patternSource;
+		if (patternSource != null)
+		{
+			target.fillBrush = fillBrush;
+		}
 	}
 
 	public override DocumentItem CloneElement()
@@ -234,6 +239,7 @@ internal sealed class CanvasState2 : AttributeBase
 		clone.annotations = new AnnotationSet();
 		annotations.CopyTo(clone.annotations);
 		clone.patternSource = patternSource;
+		clone.fillBrush = fillBrush;
 		clone.styleName = styleName;
 		if (symbols != null)
 		{
@@ -437,11 +443,12 @@ internal sealed class CanvasState2 : AttributeBase
 			Matrix matrix = penTransform.Clone();
 			matrix.Invert();
 			target.Transform(matrix);
-			Pen pen = (Pen)GetGraphicsTarget().GetOutlinePen().Clone();
+			Pen original = GetGraphicsTarget().GetOutlinePen();
+			Pen pen = (Pen)original.Clone();
 			pen.Transform = penTransform;
 			GetGraphicsTarget().SetOutlinePen(pen);
 			GetGraphicsTarget().DrawPath(target.GetPath());
-			GetGraphicsTarget().SetOutlinePen(pen);
+			GetGraphicsTarget().SetOutlinePen(original);
 		}
 		else
 		{
@@ -462,7 +469,7 @@ internal sealed class CanvasState2 : AttributeBase
 		currentPath.Transform(matrix);
 		RectangleF rectangleF = currentPath.GetExtendedBounds();
 		// Also written in degrees below: radians × 180/π, rounded.
-		float radians = (float)Math.Atan2(pendingTransform.Elements[1], pendingTransform.Elements[2]);
+		float radians = (float)Math.Atan2(pendingTransform.Elements[1], pendingTransform.Elements[0]);
 		TextureBrush textureBrush = default(TextureBrush);
 		float num = (float)Math.Round(radians * 57.29577951308232);
 		TransformMatrix2 rotation = new TransformMatrix2();

@@ -100,6 +100,7 @@ internal sealed class CascadeCipher : SymmetricAlgorithm
         private ICryptoTransform[] transforms;
         private readonly bool encrypting;
         private readonly int blockSize;
+        private byte[] chain;
 
         public CascadeTransform(SymmetricAlgorithm[] algorithms, byte[] key, byte[] iv, bool encrypting)
         {
@@ -107,8 +108,8 @@ internal sealed class CascadeCipher : SymmetricAlgorithm
             this.iv = iv;
             this.algorithms = algorithms;
             this.encrypting = encrypting;
-            // Reported sizes are the smallest block, so callers pass lengths divisible by it.
-            blockSize = algorithms[^1].BlockSize / 8;
+            // Reported sizes are the largest block, so streamed data is split between ciphers as in one call.
+            blockSize = algorithms[0].BlockSize / 8;
         }
 
         public int InputBlockSize => blockSize;
@@ -166,6 +167,7 @@ internal sealed class CascadeCipher : SymmetricAlgorithm
         {
             byte[] array = new byte[inputCount];
             TransformBlock(inputBuffer, inputOffset, inputCount, array, 0);
+            chain = null;
             return array;
         }
 
@@ -188,8 +190,7 @@ internal sealed class CascadeCipher : SymmetricAlgorithm
         {
             // The chaining value carries over between ciphers; a smaller cipher XORs only the
             // leading bytes of the previous ciphertext block.
-            byte[] array = new byte[iv.Length];
-            Buffer.BlockCopy(iv, 0, array, 0, array.Length);
+            byte[] array = chain ??= (byte[])iv.Clone();
             int num = 0;
             ICryptoTransform[] array2 = transforms;
             foreach (ICryptoTransform cryptoTransform in array2)
@@ -219,8 +220,7 @@ internal sealed class CascadeCipher : SymmetricAlgorithm
         /// </summary>
         private void DecryptBlocks(byte[] buffer, int offset, int count)
         {
-            byte[] array = new byte[iv.Length];
-            Buffer.BlockCopy(iv, 0, array, 0, array.Length);
+            byte[] array = chain ??= (byte[])iv.Clone();
             byte[] array2 = new byte[array.Length];
             int num = 0;
             ICryptoTransform[] array3 = transforms;

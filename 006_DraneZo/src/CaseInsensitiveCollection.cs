@@ -1,5 +1,5 @@
 /// <summary>
-/// Lookups scan the list, and keys match when the hash codes of their ToUpper forms are equal.
+/// Lookups scan the list, and keys match when their ToUpper forms are equal.
 /// </summary>
 internal sealed class CaseInsensitiveCollection : global::System.Collections.ICollection, global::System.Collections.IEnumerable {
     private sealed class Entry {
@@ -39,7 +39,8 @@ internal sealed class CaseInsensitiveCollection : global::System.Collections.ICo
     /// </summary>
     public bool MatchesKey(string key)
     {
-        return GetHashCode() == key.ToUpper().GetHashCode();
+        string upperKey = key.ToUpper();
+        return GetHashCode() == upperKey.GetHashCode() && GetKey().ToUpper() == upperKey;
     }
 
     public override bool Equals(object obj)
@@ -55,7 +56,7 @@ internal sealed class CaseInsensitiveCollection : global::System.Collections.ICo
             return true;
         }
 
-        return GetHashCode() == other.GetHashCode();
+        return GetHashCode() == other.GetHashCode() && GetKey().ToUpper() == other.GetKey().ToUpper();
     }
 
     public override int GetHashCode()

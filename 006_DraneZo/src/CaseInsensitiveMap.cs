@@ -89,9 +89,9 @@ internal sealed class CaseInsensitiveMap : ICollection, IEnumerable
     public void SetValue(ValueObject value) => this.value = value;
 
     /// <summary>
-    /// Compares upper-cased keys through their hash codes. A null key throws here.
+    /// Compares upper-cased keys. A null key throws here.
     /// </summary>
-    public bool MatchesKey(string key) => this.GetHashCode() == key.ToUpper().GetHashCode();
+    public bool MatchesKey(string key) => string.Equals(this.GetKey().ToUpper(), key.ToUpper(), StringComparison.Ordinal);
 
     public override bool Equals(object obj)
     {
@@ -100,7 +100,7 @@ internal sealed class CaseInsensitiveMap : ICollection, IEnumerable
         return false;
       if (this == other)
         return true;
-      return other.GetHashCode() == this.GetHashCode();
+      return other.GetHashCode() == this.GetHashCode() && string.Equals(other.GetKey().ToUpper(), this.GetKey().ToUpper(), StringComparison.Ordinal);
     }
 
     public override int GetHashCode()

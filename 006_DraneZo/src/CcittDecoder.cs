@@ -239,7 +239,7 @@ internal sealed class CcittDecoder
         ResetBits();
 
         /* Configures the low level methods */
-        byteLimit = phraseWidth;
+        byteLimit = phraseWidth > 0 ? phraseWidth : -1;
 
         // Two slots past the width hold sentinel transitions equal to totalWidth that stop the
         // scans; the first row is coded against a row with no transitions.

@@ -43,12 +43,13 @@ internal sealed class CcittFaxFilter : IStreamFilter, IStreamFilter2
 		}
 		catch (Exception ex)
 		{
-			// Every failure except out-of-memory is swallowed here, so the output can be left
-			// partly written or empty.
+			// Every failure, out-of-memory included, is passed on to the caller, so a partly
+			// written or empty output is never returned silently.
 			if (ex is OutOfMemoryException)
 			{
 				throw;
 			}
+			throw;
 		}
 	}
 

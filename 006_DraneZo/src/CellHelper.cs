@@ -670,6 +670,10 @@ internal static class CellHelper
 				}
 			}
 		}
+		if (runStart != -1)
+		{
+			list.AddRange(CellHelper.GetBlocksInRange(runStart, Math.Min(context.GetWorkingKey().Length * 32, 127) - 1));
+		}
 		return list.ToArray();
 	}
 

@@ -68,7 +68,7 @@ internal sealed class CellMerger : IBoundsCheck
 
 		if (layout.GetHeight() != 0)
 		{
-			ValueMath.ApplyModifiers(g.GetSecond(), a.GetGlyph(b).GetPosition(), a);
+			ValueMath.ApplyModifiers(g.GetSecond(), a.GetGlyph(e).GetPosition(), a);
 			if (!f)
 			{
 				f = true;

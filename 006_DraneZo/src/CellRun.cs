@@ -132,7 +132,11 @@ internal sealed class CellRun : IStyleCatalog
 				bool flag9 = this.mergeType.TextDirection().GetDirection() == TextDirectionStyle.WtextDirectionValue.BottomToTopLeftToRight || this.mergeType.TextDirection().GetDirection() == TextDirectionStyle.WtextDirectionValue.TopToBottomRightToLeft;
 				if (flag9)
 				{
-					contentWriter.AddAttribute(new XmlAttribute2(StringTable5.Lookup(-844738425), NumberFormatting.FormatWithSpace(row.GetProperties().GetHeight().GetValue().ToPoints())));
+					bool flagHeight = row.GetProperties() != null && row.GetProperties().GetHeight() != null;
+					if (flagHeight)
+					{
+						contentWriter.AddAttribute(new XmlAttribute2(StringTable5.Lookup(-844738425), NumberFormatting.FormatWithSpace(row.GetProperties().GetHeight().GetValue().ToPoints())));
+					}
 					bool flag10 = this.mergeType.TextDirection().GetDirection() == TextDirectionStyle.WtextDirectionValue.BottomToTopLeftToRight;
 					XmlAttribute2 attribute;
 					if (flag10)

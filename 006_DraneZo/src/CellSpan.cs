@@ -251,7 +251,7 @@ internal sealed class CellSpan : IStyleCatalog
                     }
                     if ((sides & 8) == 8)
                     {
-                        this.tcMar.SetTopMargin(new WWidth(WWidth.WtableWidthPropertyType.Dxa, padding));
+                        this.tcMar.SetRightMargin(new WWidth(WWidth.WtableWidthPropertyType.Dxa, padding));
                     }
                     break;
                 case SprmCode.sprmTSetBrc:
@@ -348,7 +348,7 @@ internal sealed class CellSpan : IStyleCatalog
     private void ReadShading(byte[] data, int index)
     {
         byte[] buffer = new byte[4];
-        if (index < 0 || index * 2 >= data.Length)
+        if (index < 0 || (index + 1) * buffer.Length > data.Length)
         {
             index = 0;
         }

@@ -119,8 +119,8 @@ internal sealed class CertificateChainResolver
         string urlFromCert = this.GetUrlFromCert(cert);
         downloadException = false;
         downloadedCert = null;
-        // Only a null address stops the download here.
-        if (urlFromCert == null)
+        // A null or empty address stops the download here.
+        if (string.IsNullOrEmpty(urlFromCert))
             return false;
         try
         {

@@ -65,7 +65,7 @@ throw new ArgumentMissingException(StringDecoder2 . GetString(1581077695) + exte
 AsnElement oid = extension[0];
 AsnElement value = extension[(int)extension . GetChildCount() - 1];
 // Every extension is added as non-critical.
-extensions . Add(new X509Extension(oid . DecodeObjectIdentifier(), value . GetEncodedBytes(), false));
+extensions . Add(new X509Extension(oid . DecodeObjectIdentifier(), value . EncodeContent(), false));
 }
 }
 }

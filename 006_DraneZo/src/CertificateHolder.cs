@@ -255,6 +255,7 @@ internal sealed class CertificateHolder
         {
             Chain.Add(chainElement.Certificate);
         }
+        certChain.Dispose();
         return cert;
     }
 

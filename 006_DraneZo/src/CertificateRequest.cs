@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 
 internal sealed class CertificateRequest
@@ -99,7 +100,7 @@ internal sealed class CertificateRequest
 		if (this.GetExtensions() != null && exts != null)
 		{
 			foreach (X509Extension ex in this.GetExtensions())
-				if (!exts.Contains(ex))
+				if (!exts.Any(a => a.Oid.Value == ex.Oid.Value))
 					throw new ErrorCodeException(string.Format(StringDecoder2.GetString(1581078054),
 				8388608));
 		}

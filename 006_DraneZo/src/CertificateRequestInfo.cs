@@ -35,9 +35,12 @@ internal sealed class CertificateRequestInfo
             }
 
             _extensions = new System.Security.Cryptography.X509Certificates.X509ExtensionCollection();
-            // The extension is read from a fixed nested path, with the identifier at [0][0][0] and
-            // its value at [0][0][1], so any other nesting fails.
-            _extensions.Add(new System.Security.Cryptography.X509Certificates.X509Extension(new System.Security.Cryptography.AsnEncodedData(element[3][0][0][0].DecodeObjectIdentifier(), element[3][0][0][1].GetEncodedBytes()), false));
+            // Each extension is read from a fixed nested path, with the identifier at [0][i][0] and
+            // its value at [0][i][1], so any other nesting fails.
+            for (int i = 0; i < element[3][0].GetChildCount(); i++)
+            {
+                _extensions.Add(new System.Security.Cryptography.X509Certificates.X509Extension(new System.Security.Cryptography.AsnEncodedData(element[3][0][i][0].DecodeObjectIdentifier(), element[3][0][i][1].GetEncodedBytes()), false));
+            }
         }
     }
 

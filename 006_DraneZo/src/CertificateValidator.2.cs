@@ -107,7 +107,14 @@ internal sealed class CertificateValidator
         byte[] raw = ext.RawData;
         string text = System.Text.Encoding.ASCII.GetString(raw);
         int idx = text.IndexOf(StringTable5.Lookup(-844900711), System.StringComparison.OrdinalIgnoreCase);
-        if (idx >= 0) return text.Substring(idx).TrimEnd('\0', '\r', '\n');
+        if (idx >= 0)
+        {
+            int len = -1;
+            if (idx >= 2 && raw[idx - 2] == 0x86 && raw[idx - 1] < 0x80) len = raw[idx - 1];
+            else if (idx >= 3 && raw[idx - 3] == 0x86 && raw[idx - 2] == 0x81) len = raw[idx - 1];
+            if (len >= 0 && idx + len <= text.Length) return text.Substring(idx, len);
+            return text.Substring(idx).TrimEnd('\0', '\r', '\n');
+        }
 
         return string.Empty;
     }

@@ -92,7 +92,8 @@ internal sealed class CertificateValidator {
 	}
 	/// <summary>
 	/// Returns an empty string when the certificate has no such extension or the marker is absent.
-	/// Everything from the first marker to the end of the raw bytes is kept, minus trailing NUL and
+	/// The address runs from the first marker for the length encoded just before it; if that length
+	/// does not fit, everything to the end of the raw bytes is kept, minus trailing NUL and
 	/// line-break characters.
 	/// </summary>
 	private string GetCrlUrl(System.Security.Cryptography.X509Certificates.X509Certificate2 certificate) {
@@ -104,6 +105,10 @@ internal sealed class CertificateValidator {
 		string text = System.Text.Encoding.ASCII.GetString(rawData);
 		int start = text.IndexOf(StringDecoder2.GetString(1580367192), System.StringComparison.OrdinalIgnoreCase);
 		if (start >= 0) {
+			int length = start > 1 && (rawData[start - 2] == 0x86 || rawData[start - 2] == 0x81) ? rawData[start - 1] : 0;
+			if (length > 0 && start + length <= text.Length) {
+				return text.Substring(start, length);
+			}
 			return text.Substring(start).TrimEnd(new char[]{'\0', '\r', '\n'});
 		}
 		return string.Empty;

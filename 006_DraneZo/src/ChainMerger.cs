@@ -215,9 +215,9 @@ internal sealed class ChainMerger : DynamicMemberBase
         while (index < items.Count)
         {
             RouteGroup current = (RouteGroup)items[index];
-            // Position keeps the pre-increment index for MergeAt. After a merge removes an item,
-            // the next one is skipped.
-            int position = index++;
+            // Position keeps the current index for MergeAt. After a merge removes an item,
+            // the index stays put so the next one is compared.
+            int position = index;
             if (previous != null && MatchesPattern(previous, current, command))
             {
                 previous = MergeAt(previous, current, command, position, strategy);
@@ -225,6 +225,7 @@ internal sealed class ChainMerger : DynamicMemberBase
             else
             {
                 previous = current;
+                index++;
             }
         }
     }

@@ -156,10 +156,10 @@ sealed class ChainedCursor : DeserializeContext
 	{
 		ItemCopyVisitor copier = new ItemCopyVisitor();
 		int runningTotal = 0;
-		// Lazy: items are read and copied while InsertRangeAfter adds nodes, taking everything
-		// from after the keyed node to the list end. Count() is never negative, so this stops
-		// early only if the unchecked total wraps past int.MaxValue.
-		return Enumerable.Select(Enumerable.TakeWhile(Enumerable.Select(lookaheadList.EnumerateFrom(key), node => node.Value), e => (runningTotal += e.Count()) >= 0), e => copier.TakeCopy(e));
+		// Lazy: items are copied while InsertRangeAfter adds nodes; the nodes from after the keyed
+		// node to the list end are taken before any is added. Count() is never negative, so this
+		// stops early only if the unchecked total wraps past int.MaxValue.
+		return Enumerable.Select(Enumerable.TakeWhile(Enumerable.Select(Enumerable.ToList(lookaheadList.EnumerateFrom(key)), node => node.Value), e => (runningTotal += e.Count()) >= 0), e => copier.TakeCopy(e));
 	}
 
 	private sealed class NodeChain : IEnumerable<LinkedListNode<ChainItem>>

@@ -38,6 +38,7 @@ internal sealed class ChainedFilter : IStreamFilter2
 			for (int i = 0; i < GetChildren().Length; i++)
 			{
 				memoryStream.SetLength(0L);
+				output.Seek(0L, SeekOrigin.Begin);
 				PdfUtility.CopyStream(output, memoryStream);
 				output.SetLength(0L);
 				GetChildren()[i].Transform(memoryStream, output, i, args);

@@ -62,6 +62,6 @@ internal sealed class ChainedPair : ayy
 	{
 		// Gives the operator, then both operands, with fixed separator text before, between and
 		// after them.
-		return GetContext().ToString() + StringTable3.evnc(561102928) + first.ToString() + StringTable3.evnc(561406477) + second.ToString() + StringTable3.evnc(561406484);
+		return GetContext().ToString() + StringTable3.evnc(561102928) + first?.ToString() + StringTable3.evnc(561406477) + second?.ToString() + StringTable3.evnc(561406484);
 	}
 }

@@ -38,6 +38,9 @@ internal sealed class ChainedTextReader : TextBuffer {
         }
     }
     public override void CopyChars(int start, char[] destination, int destinationIndex, int count) {
+        if (count == 0) {
+            return;
+        }
         int first = FindSegmentIndex(start);
         int offset, chunk;
         // Both ends are found first; each pass copies up to the rest of the segment, and only the
@@ -57,9 +60,9 @@ internal sealed class ChainedTextReader : TextBuffer {
         return segments[FindSegmentIndex(index)];
     }
     private int FindSegmentIndex(int position) {
-        // Position equal to Length passes this check but matches no segment, so the search falls
-        // back to segment 0.
-        if (position < 0 || position > Length()) {
+        // Position equal to Length is past the last character and matches no segment, so it is
+        // rejected here.
+        if (position < 0 || position >= Length()) {
             throw new System.ArgumentOutOfRangeException(StringDecoder2.GetString(1580254505));
         }
         // The last hit segment is tried first, which speeds up sequential reads.

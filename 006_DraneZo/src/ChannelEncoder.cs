@@ -38,10 +38,10 @@ internal sealed class ChannelEncoder
 
     #region Utility methods
 
-    private void EncodeBytes(byte[] array, bool isArithmetic, int count, out byte[] resultArray, out long bytesCount)
+    private void EncodeBytes(byte[] array, int opId, bool isArithmetic, int count, out byte[] resultArray, out long bytesCount)
     {
         BitStreamWriter writer = new BitStreamWriter();
-        WritePayload(array, 0, isArithmetic, count, writer);
+        WritePayload(array, opId, isArithmetic, count, writer);
         bytesCount = writer.GetByteLength();
         resultArray = writer.ToArray();
     }
@@ -93,8 +93,7 @@ internal sealed class ChannelEncoder
 
         // Plane 3 is taken as alpha and its rows are packed down to the plain width.
         CopyPlane(image.GetPlanes()[3], image.GetStrides()[3], alpha, image.GetWidth(), image.GetWidth(), image.GetHeight());
-        // opId is not passed on here; WritePayload always gets 0.
-        EncodeBytes(alpha, isArithmetic, context, out resultArray, out bytesCount);
+        EncodeBytes(alpha, opId, isArithmetic, context, out resultArray, out bytesCount);
     }
 
     private void WritePayload(byte[] src, int opId, bool isAritmeticCoded, int count, BitStreamWriter dst)
@@ -109,22 +108,30 @@ internal sealed class ChannelEncoder
                 coder.WriteBytes();
                 int length = coder.GetLength();
                 // If compression came out larger than the raw plane, the flag is turned off in the
-                // header bit, but the compressed bytes are still written.
+                // header bit and the raw plane is written instead.
+                bool compressed = true;
                 if (length > total)
                 {
-                    settings.gptq = false;
+                    compressed = false;
                 }
 
                 // Header bits: bit 0 is the compression flag, bits 2 and 3 hold opId, bit 4 marks
                 // arithmetic coding.
-                byte header = (byte)(System.Convert.ToByte(settings.gptq) | (opId << 2));
+                byte header = (byte)(System.Convert.ToByte(compressed) | (opId << 2));
                 if (isAritmeticCoded)
                 {
                     header |= 0x10;
                 }
 
                 dst.Write([header]);
-                dst.Write(coder.GetBuffer(), 0, length);
+                if (compressed)
+                {
+                    dst.Write(coder.GetBuffer(), 0, length);
+                }
+                else
+                {
+                    dst.Write(src);
+                }
             }
             finally
             {

@@ -1,4 +1,4 @@
-internal sealed class CharClassifier2 {
+internal static partial class CharClassifier2 {
     /// <summary>
     /// Returns 2 for NUL, 1 for LF, 4 for tab, CR or space, 0 for other whitespace-like code points
     /// and 3 otherwise. Space is matched before IsWhitespaceLike, so it gets 4.

@@ -30,8 +30,9 @@ internal sealed class CharMapTable : RangeOwner
     internal override CharMap CreateHandler(FontContext3 cmap)
     {
         CharMap encoding = new CharMap(((FontContext)(object)this.GetOwner()).GetFontName());
-        for (char index = (char)this.firstCode; (int)index <= this.firstCode + this.codeCount; ++index)
+        for (long code = (long)this.firstCode; code <= (long)this.firstCode + this.codeCount && code <= char.MaxValue; ++code)
         {
+            char index = (char)code;
             int glyph = this.GetCharWidth(index);
             if (glyph != 0)
             {

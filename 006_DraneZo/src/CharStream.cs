@@ -348,6 +348,7 @@ internal sealed class CharStream
 		{
 			lines[j] = inIndex++;
 			columns[j] = inCol + columnDiff;
+			start++;
 			while (i++ < len)
 			{
 				if (lines[j = start % bufferLength] != lines[(start + 1) % bufferLength])

@@ -59,14 +59,14 @@ internal sealed class CharStringInterpreter
 		{
 			otherSubroutines = new ArrayNode(flag);
 		}
-		lenIV = 0;
+		lenIV = 4;
 		ProtocolMessage lenIVEntry = privateDictionary.__n262aba43d16d80bf256e52cd( StringDecoder2.GetString((int)1580470863));
 		new StringLiteral(StringDecoder2.GetString((int)1580470863));
 		if(lenIVEntry != null)
 		{
 			lenIV = ((IntegerValue6)lenIVEntry).GetIntValue();
 		}
-		effectiveLenIV = ((lenIV == 0) ? 4 : lenIV);
+		effectiveLenIV = lenIV;
 	}
 	public TextItem BuildGlyph(TextSegment2 charString, string glyphName)
 	{
@@ -593,8 +593,8 @@ internal sealed class CharStringInterpreter
 		{
 			this.PopInt();
 			this.PopInt();
-			int num = this.PopInt();
 			this.PopInt();
+			int num = this.PopInt();
 			this.StartAt(num);
 		}
 		else
@@ -639,8 +639,8 @@ internal sealed class CharStringInterpreter
 	}
 	private void SetCurrentPoint()
 	{
-		this.startX = this.PopInt();
 		this.startY = this.PopInt();
+		this.startX = this.PopInt();
 		this.currentX = this.startX;
 		this.currentY = this.startY;
 	}

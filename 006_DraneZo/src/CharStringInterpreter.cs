@@ -735,7 +735,7 @@ internal sealed class CharStringInterpreter : ReaderBase
                 kept[i] = GetNode().Pop();
             }
             GetNode().Pop();
-            for (int j = 0; j < kept.Length; j++)
+            for (int j = kept.Length - 1; j >= 0; j--)
             {
                 GetNode().Push(kept[j]);
             }
@@ -888,7 +888,7 @@ internal sealed class CharStringInterpreter : ReaderBase
             double v7 = GetNode().Pop();
             BoundingBox3D curve = ShapeBuilder2.AddCurve(source, v7, 0.0, v6, v5, v4, 0.0);
             pathBuilder.AddCurve(curve);
-            curve = ShapeBuilder2.AddCurve(source, v3, 0.0, v2, 0.0, v1, 0.0);
+            curve = ShapeBuilder2.AddCurve(source, v3, 0.0, v2, -v5, v1, 0.0);
             pathBuilder.AddCurve(curve);
         }
         else
@@ -1271,7 +1271,7 @@ internal sealed class CharStringInterpreter : ReaderBase
         }
         int count = DrainArguments();
         long boundary = count - 1 - span;
-        for (long i = 0L; i < boundary; i++)
+        for (long i = 0L; i <= boundary; i++)
         {
             GetNode().Push(arguments[(int)i]);
         }
@@ -1287,11 +1287,11 @@ internal sealed class CharStringInterpreter : ReaderBase
             }
             return;
         }
-        for (long i = count - 1 - shift; i < count; i++)
+        for (long i = count - shift; i < count; i++)
         {
             GetNode().Push(arguments[(int)i]);
         }
-        for (long i = boundary + 1; i < count - 1 - shift; i++)
+        for (long i = boundary + 1; i < count - shift; i++)
         {
             GetNode().Push(arguments[(int)i]);
         }

@@ -96,14 +96,14 @@ internal sealed class CharStringReader
 		{
 			otherSubroutines = new ValueList3(readOnly);
 		}
-		lenIV = 0;
+		lenIV = 4;
 		DocumentItem lenIVEntry = privateDict.GetEntryByName("11814e21831feb42");
 		NamedKey lenIVKey = new NamedKey("11814e21831feb42");
 		if (lenIVEntry != null)
 		{
 			lenIV = ((IntegerValue)lenIVEntry).GetInt();
 		}
-		keyLength = ((lenIV != 0) ? lenIV : 4);
+		keyLength = lenIV;
 	}
 
 	public TextSpan Decode(TextSegment6 segment, string name)
@@ -608,8 +608,8 @@ internal sealed class CharStringReader
 		{
 			PopInt();
 			PopInt();
-			int num = PopInt();
 			PopInt();
+			int num = PopInt();
 			StartPath(num);
 			return;
 		}
@@ -650,8 +650,8 @@ internal sealed class CharStringReader
 
 	private void SetCurrentPoint()
 	{
-		startX = PopInt();
 		startY = PopInt();
+		startX = PopInt();
 		currentX = startX;
 		currentY = startY;
 	}
@@ -779,6 +779,7 @@ internal sealed class CharStringReader
 		}
 		if (text.Equals("f7a37b03bcb56a94"))
 		{
+			inComposite = false;
 			return;
 		}
 		DocumentItem glyphEntry = charStrings.GetEntryByName(text);
@@ -826,6 +827,7 @@ internal sealed class CharStringReader
 		}
 		if (text5.Equals("f7a37b03bcb56a94"))
 		{
+			inComposite = false;
 			return;
 		}
 		glyphEntry = charStrings.GetEntryByName(text5);

@@ -25,7 +25,7 @@ internal sealed class CharacterEncoding : EncodingBase
         {
             defaultGlyph = (Glyph)glyphs.__ned96528c0256a2dc46b7d0d1(notdefKey);
         }
-        else if (glyphs.__nac45ba0fb69d3651dfb7dd58((Identifier2)names[0]))
+        else if (names[0] is Identifier2 && glyphs.__nac45ba0fb69d3651dfb7dd58((Identifier2)names[0]))
         {
             defaultGlyph = (Glyph)glyphs.__ned96528c0256a2dc46b7d0d1(names[0]);
         }

@@ -37,13 +37,13 @@ internal sealed class CharacterGlyphMap : CharEncoder
 
     internal override SymbolMap BuildSymbolMap(PackedTable table)
     {
-        char i;
+        uint i;
 
         SymbolMap map = new SymbolMap (GetTarget().HasVerticalSubtables());
 
-        for (i = (char)firstCode; i <= firstCode + count; i++)
+        for (i = firstCode; i < firstCode + count; i++)
         {
-            int glyph = this.MeasureChar (i);
+            int glyph = this.MeasureChar ((char)i);
 
             if (glyph != 0)
             {
@@ -51,7 +51,7 @@ internal sealed class CharacterGlyphMap : CharEncoder
 
                 WordPair entry = table.GetEntry(glyph);
 
-                range = new CodeRange (i, glyph, entry.Index, entry.Value);
+                range = new CodeRange ((char)i, glyph, entry.Index, entry.Value);
 
                 map.AddEntry (range);
 

@@ -15,18 +15,18 @@ internal sealed class CharacterMap : nic
 
     /// <summary>
     /// Needs at least 256 entries in a. The fallback code comes from the default-name entry, or
-    /// else from a[0]'s entry, and it throws if neither exists.
+    /// else from a[0]'s entry, and with named keys it throws if neither exists.
     /// </summary>
     public CharacterMap(DocumentItem[] a, ConfigSection b, string c)
     {
         name = c;
-        TextSpan defaultSpan;
+        TextSpan defaultSpan = null;
         NamedKey defaultKey = new NamedKey(StringTable5.Lookup(-844715107));
         if (b.ContainsKey3(defaultKey))
         {
             defaultSpan = (TextSpan)b.GetEntry(defaultKey);
         }
-        else
+        else if ((object)a[0] is NamedKey)
         {
             if (!b.ContainsKey3((NamedKey)(object)a[0]))
             {

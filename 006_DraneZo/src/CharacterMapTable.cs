@@ -153,7 +153,6 @@ internal sealed class CharacterMapTable : CmapSubtable2
             }
 
             glyphIndex = this._glyphIndexArray[arrayIndex];
-            glyphIndex--;
             // The delta is added only to a nonzero result, and % 65536 keeps a negative sum
             // negative.
             if (glyphIndex != 0)

@@ -110,7 +110,7 @@ internal class CharacterMapper2 : TextEncoding
 		{
 			units = new List<int>
 			{
-				102,
+				383,
 				116
 			};
 			return true;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 
 internal sealed partial class CharacterMapper3
@@ -17,16 +18,18 @@ internal sealed partial class CharacterMapper3
 
 		private static bool isLoaded = false;
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static void EnsureLoaded()
 		{
 			if (isLoaded)
 			{
 				return;
 			}
-			// The flag is set before reading, so a failure partway through leaves the tables
-			// partly filled and later calls never retry the load. The check and the set are not
-			// locked, so concurrent first calls can both load and add the same keys twice.
-			isLoaded = true;
+			// The tables are cleared before reading and the flag is set only after a complete load,
+			// so a failure partway through is retried. The method is synchronized, so concurrent
+			// first calls load once.
+			entriesByKey.Clear();
+			entriesByIndex.Clear();
 			string resourceName = StringDecoder2.GetString(1581183865);
 			Stream stream = Environment2.OpenResource(resourceName, StringDecoder2.GetString(1581210390), Assembly.GetExecutingAssembly());
 			// The stream is disposed here even if the reader constructor throws; the reader also
@@ -68,6 +71,7 @@ internal sealed partial class CharacterMapper3
 					}
 				}
 			}
+			isLoaded = true;
 		}
 
 		/// <summary>

@@ -14,9 +14,9 @@ internal sealed partial class CharacterMapper3
 		int count = GetCharacterWidth(character);
 		if (count == 0)
 		{
-			// A character with no variants returns 0 here without consulting the map. Callers
-			// therefore get the same value as a character whose first known variant has code 0.
-			return 0;
+			// A character with no variants returns -1 here without consulting the map. Callers
+			// therefore get the same negative value as a character whose variants are all unknown.
+			return -1;
 		}
 		int result = 0;
 		for (int i = 0; i < count; i++)

@@ -111,10 +111,9 @@ internal abstract class CharacterRangeMap : IntSetBase
 				{
 					throw new Exception(StringTable5.Lookup(-843587861) + start + StringTable5.Lookup(-844753871) + end + StringTable5.Lookup(-843587906));
 				}
-				// Only a start below the previous end is rejected. A range may begin on the
-				// previous range's last code, which then maps through the later range because it
-				// matches a start exactly.
-				if (start < previousEnd)
+				// A start at or below the previous end is rejected, so no two ranges share a
+				// code and every start is unique.
+				if (start <= previousEnd)
 				{
 					throw new Exception(StringTable5.Lookup(-843587737) + start + StringTable5.Lookup(-844753871) + end + StringTable5.Lookup(-844753667));
 				}
@@ -159,6 +158,7 @@ internal abstract class CharacterRangeMap : IntSetBase
 			}
 			stringBuilder.Append('[');
 			stringBuilder.Append(starts[i].ToString());
+			stringBuilder.Append('-');
 			stringBuilder.Append(ends[i].ToString());
 			stringBuilder.Append(StringTable5.Lookup(-843587640));
 			stringBuilder.Append(values[i].ToString());

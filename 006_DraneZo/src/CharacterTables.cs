@@ -2,7 +2,7 @@
 /// Lookup tables indexed by CodeIndex. An index beyond a table's length throws
 /// IndexOutOfRangeException.
 /// </summary>
-internal sealed class CharacterTables
+internal static partial class CharacterTables
 {
 	private static int[] firstValues;
 

@@ -806,7 +806,10 @@ internal sealed class ChartBarPanel : ContentElement, ITagBinder
         }
         else if (GetHost().GetPosition().Bottom.GetCount() != 9)
         {
-            y = span.GetBoundsValue().Y - ((ITimingValues)GetHost().GetPosition().Bottom).GetSlot(verticalRef) - drawSurface.GetHeight();
+            if (span != null)
+            {
+                y = span.GetBoundsValue().Y - ((ITimingValues)GetHost().GetPosition().Bottom).GetSlot(verticalRef) - drawSurface.GetHeight();
+            }
         }
         return new System.Drawing.Point(x, y);
     }

@@ -210,6 +210,10 @@ internal sealed partial class ChartNode : PdfDictionaryHolder
     public bool HasFirstMarks()
     {
         DynamicArray<object> marks = GetMarkedRanges();
+        if (marks == null)
+        {
+            return false;
+        }
         for (int i = 0; i < marks.Count; i++)
         {
             Glyph2 glyph = (Glyph2)marks[i];
@@ -224,6 +228,10 @@ internal sealed partial class ChartNode : PdfDictionaryHolder
     public bool HasPressedMarks()
     {
         DynamicArray<object> marks = GetMarkedRanges();
+        if (marks == null)
+        {
+            return false;
+        }
         for (int i = 0; i < marks.Count; i++)
         {
             Glyph2 glyph = (Glyph2)marks[i];
@@ -260,7 +268,7 @@ internal sealed partial class ChartNode : PdfDictionaryHolder
 
     public LabelGroup GetFirstBar()
     {
-        if (Bars.Count <= 0)
+        if (Bars == null || Bars.Count <= 0)
         {
             return null;
         }

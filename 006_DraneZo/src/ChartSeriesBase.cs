@@ -758,7 +758,7 @@ internal abstract class ChartSeriesBase<T0, T1> : IGraphicsState4
                 EndPoint = new PointF(Width, 0f);
             }
 
-            ViewBounds = new RectangleF(0f, Height / ScaleY, Width / ScaleX, 0f);
+            ViewBounds = new RectangleF(0f, Height / ScaleY, Width / ScaleX, -Height / ScaleY);
         }
     }
 
@@ -803,11 +803,10 @@ internal abstract class ChartSeriesBase<T0, T1> : IGraphicsState4
             if (percent)
             {
                 // Percent values are relative to Width and Height. Example: 50 on a Width of 200
-                // gives 100. A two-element array is fine, but three elements would read past the
-                // end at value[3].
+                // gives 100. The end point is read only when all four values are present.
                 this.StartPoint.X = this.Width * value[0] / 100F;
                 this.StartPoint.Y = this.Height * value[1] / 100F;
-                if (value.Length > 2)
+                if (value.Length > 3)
                 {
                     this.EndPoint.X = this.Width * value[2] / 100F;
                     this.EndPoint.Y = this.Height * value[3] / 100F;
@@ -822,7 +821,7 @@ internal abstract class ChartSeriesBase<T0, T1> : IGraphicsState4
             {
                 StartPoint.X = PageGeometry.ScaleByInverseFourteen(value[0]);
                 StartPoint.Y = PageGeometry.ScaleByInverseFourteen(value[1]);
-                if (value.Length > 2)
+                if (value.Length > 3)
                 {
                     EndPoint.X = PageGeometry.ScaleByInverseFourteen(value[2]);
                     EndPoint.Y = PageGeometry.ScaleByInverseFourteen(value[3]);
@@ -1162,9 +1161,14 @@ internal abstract class ChartSeriesBase<T0, T1> : IGraphicsState4
 
         float width = Math.Abs(bbox[1] - bbox[0]);
         float height = Math.Abs(bbox[3] - bbox[2]);
+        if (width == 0 || height == 0)
+        {
+            return;
+        }
+
         // Zoom is the box extent divided by 0.070866145 and by the bounding-box size. Example: an
         // extent of 7.0866145 over a width of 100 gives a zoom of 1. A zero-width or zero-height
-        // box divides by zero here, because this method has no equality guard.
+        // box is ignored above, so this cannot divide by zero.
         ZoomX = (EndPoint.X - StartPoint.X) / 0.070866145F / width;
         ZoomY = (EndPoint.Y - StartPoint.Y) / 0.070866145F / height;
 
@@ -1280,9 +1284,9 @@ internal abstract class ChartSeriesBase<T0, T1> : IGraphicsState4
 
     public virtual void UpdateScale(float dFsize, RectangleF oldRectangleF)
     {
-        // The ratio of the new span to the old one. When dFsize is 0 this becomes infinite or NaN
-        // and propagates into the axis values.
-        float sizeCoefficient = this.GetOpacity() / dFsize;
+        // The ratio of the new span to the old one. When dFsize is 0 there is no old span, so the
+        // ratio is 1 and nothing is rescaled.
+        float sizeCoefficient = dFsize != 0 ? this.GetOpacity() / dFsize : 1F;
         if (Axis.IsRelative())
         {
             Axis.ScaleValues(sizeCoefficient); 

@@ -12,7 +12,10 @@ internal sealed class ChecksumVerifier
         // The result is as long as the whole buffer and its first slot starts as first + second,
         // but for a non-empty readable buffer the loop overwrites that slot with bytes[0].
         int[] result = new int[(int)source.GetBuffer().Length];
-        result[0] = (int)(first + second);
+        if (result.Length > 0)
+        {
+            result[0] = (int)(first + second);
+        }
         if (source.GetBuffer().Length > 0L && source.GetBuffer().CanRead)
         {
             // Only the first half plus one bytes are compared; for a 10-byte buffer that is 6.

@@ -103,9 +103,9 @@ internal sealed class ChildContainer3 : IResources
                     useRoot = false;
                 }
             }
-            // The root frame is applied only after at least one child matched, and after the
-            // children's frames; with no matching child nothing is written.
-            if (!useRoot && rootRule.GetPrimaryFrame().GetKind() == typeValue)
+            // The root frame is applied only when no child matched, so it serves as the fallback
+            // and is not written alongside the children's frames.
+            if (useRoot && rootRule.GetPrimaryFrame().GetKind() == typeValue)
             {
                 rootRule.GetPrimaryFrame().ApplyContext(container, styles);
             }
@@ -123,7 +123,7 @@ internal sealed class ChildContainer3 : IResources
                     useRoot = false;
                 }
             }
-            if (!useRoot && rootRule.GetSecondaryFrame().GetKind() == typeValue)
+            if (useRoot && rootRule.GetSecondaryFrame().GetKind() == typeValue)
             {
                 rootRule.GetSecondaryFrame().ApplyContext(container, styles);
             }

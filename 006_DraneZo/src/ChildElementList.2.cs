@@ -94,7 +94,7 @@ internal sealed class ChildElementList : ElementList
 				PdfArray array = new PdfArray(element.GetDocument());
 				IPdfArray items = array;
 				items.Add(value);
-				items.Add(element.GetStructElement().GetReference());
+				items.Insert(element.GetStructElement().GetReference(), index);
 				value = array;
 			}
 			owner.GetStructElement().GetDictionary().Set(StringTable.GetString(516134032), value);
@@ -113,10 +113,14 @@ internal sealed class ChildElementList : ElementList
 		if (updateStructure)
 		{
 			IDocumentNode value = (owner.GetStructElement().GetDictionary().Contains(StringTable.GetString(516134032)) ? owner.GetStructElement().GetDictionary()[StringTable.GetString(516134032)] : null);
-			// Only an array entry is edited here.
+			// An array entry loses the reference; a bare reference is cleared.
 			if (value is IPdfArray)
 			{
 				(value as IPdfArray).Remove(element.GetStructElement().GetReference());
+			}
+			else if (value != null)
+			{
+				owner.GetStructElement().GetDictionary().Set(StringTable.GetString(516134032), null);
 			}
 		}
 		return index;
@@ -133,6 +137,10 @@ internal sealed class ChildElementList : ElementList
 			if (value is IPdfArray)
 			{
 				(value as IPdfArray).RemoveAt(index);
+			}
+			else if (value != null)
+			{
+				owner.GetStructElement().GetDictionary().Set(StringTable.GetString(516134032), null);
 			}
 		}
 	}

@@ -786,7 +786,7 @@ sealed class Lz77Compressor
 }
 sealed class FunctionValueHandler : ModelBase
 {
-    private string validValues = "visible";
+    private string validValues = "||visible||hidden||";
     public FunctionValueHandler(string a, ReportElement b)
     {
         eqwd = a;
@@ -856,9 +856,9 @@ sealed class NameRecordTable : ScriptStep
             // position is still restored, so the next record reads correctly.
             if (getPlatformID < 0 || getNameID < 0 || getLength < 0 || getPlatformID >= this.names.GetLength(0) || getNameID >= this.names.GetLength(1)) { BinaryReader2.__n575bf5ca4dddcfdf65d04405(); continue; }
             Byte[] buffer = new Byte[getLength];
-            BinaryReader2.__n22dcf839a09cae8c3c4a25b9(buffer); if (getPlatformID == 0) this.names[getPlatformID, getNameID] = System.Text.Encoding.GetEncoding("utf-8").GetString(buffer);
+            BinaryReader2.__n22dcf839a09cae8c3c4a25b9(buffer); if (getPlatformID == 0) this.names[getPlatformID, getNameID] = System.Text.Encoding.BigEndianUnicode.GetString(buffer);
             else if (getPlatformID == 1 && getEncodingID == 0) { if (getLanguageID == 0) this.names[getPlatformID, getNameID] = System.Text.Encoding.GetEncoding("utf-8").GetString(buffer); }
-            else if (getPlatformID == 3 && getEncodingID == 1) { if (getLanguageID == 1033) this.names[getPlatformID, getNameID] = System.Text.Encoding.GetEncoding("utf-8").GetString(buffer); }
+            else if (getPlatformID == 3 && getEncodingID == 1) { if (getLanguageID == 1033) this.names[getPlatformID, getNameID] = System.Text.Encoding.BigEndianUnicode.GetString(buffer); }
             else this.names[getPlatformID, getNameID] = System.Text.Encoding.Default.GetString(buffer);
             BinaryReader2.__n575bf5ca4dddcfdf65d04405();
         }

@@ -54,9 +54,9 @@ internal sealed class ChunkInterleaver : BlockFormat
         {
             byte[] rows = new byte[settings.GetPosition() * BlockFormat.RowCount];
             int target = 0;
-            int source = 0;
+            int source = offset;
             // Each pass copies one row and skips its padding bytes.
-            while (source < data.Length)
+            while (target < rows.Length && source + settings.GetPosition() <= offset + count)
             {
                 Array.Copy(data, source, rows, target, settings.GetPosition());
                 target += settings.GetPosition();

@@ -281,8 +281,11 @@ internal sealed class ChunkReader : BoundedRecord
                         reader.GetHeader().cfus(tables.GetFifthTable(), out refineHeight);
                         reader.GetHeader().cfus(tables.GetSixthTable(), out refineX);
                         reader.GetHeader().cfus(tables.GetSeventhTable(), out refineY);
+                        int refineSize;
+                        reader.GetHeader().cfus(tables.GetEighthTable(), out refineSize);
                         // In Huffman mode the refinement data follows the four size and offset
-                        // values; this call and the next run before the generic region decode.
+                        // values and the refinement size; this call and the next run before the
+                        // generic region decode.
                         reader.GetHeader().cfuq();
                         reader.GetInflater().aowl();
                     }

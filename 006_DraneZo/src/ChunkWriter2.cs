@@ -95,8 +95,8 @@ internal sealed class ChunkWriter2
 		// Sum of the padded uncompressed sizes plus a 12-byte base and 16 bytes per entry; two
 		// entries of 5 and 8 bytes give 16 + 44 = 60.
 		position += buffer.WriteUInt32BigEndian(position, GetUncompressedSize(list) + GetDescriptorSize(list));
-		position += buffer.WriteUInt16BigEndian(position, 1);
-		position += buffer.WriteUInt16BigEndian(position, 1);
+		position += buffer.WriteUInt16BigEndian(position, highWord);
+		position += buffer.WriteUInt16BigEndian(position, lowWord);
 		position += buffer.WriteUInt32BigEndian(position, 0L);
 		position += buffer.WriteUInt32BigEndian(position, 0L);
 		position += buffer.WriteUInt32BigEndian(position, 0L);

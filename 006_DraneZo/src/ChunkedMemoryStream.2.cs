@@ -43,8 +43,7 @@ internal sealed class ChunkedMemoryStream : System.IO.MemoryStream
         : base(0)
     {
         chunkSize = size;
-        // At least one chunk always exists, so chunks[count - 1] in SetLength and chunks[0] in
-        // SeekChunk are valid.
+        // At least one chunk always exists, so chunks[0] in SeekChunk is valid.
         chunks.Add(CreateChunk());
     }
 
@@ -81,7 +80,7 @@ internal sealed class ChunkedMemoryStream : System.IO.MemoryStream
 
     public override void SetLength(long value)
     {
-        if (0 > length || length > int.MaxValue)
+        if (0 > value || value > int.MaxValue)
             throw new ArgumentOutOfRangeException(StringTable.GetString(-1036874638));
 
 
@@ -99,22 +98,21 @@ internal sealed class ChunkedMemoryStream : System.IO.MemoryStream
         }
 
 
-        // Grow stream until specified length
-        int count = chunks.Count;
-        MemoryStream last = ((chunks[count - 1]));
-
-
+        // Grow stream until specified length; the new range reads as zeros.
+        long start = length - delta;
         int size = chunkSize;
-        if (size - last.Length >= delta)
-            return;
-
-        long grown = delta - (size - last.Length);
-        while (grown < delta)
+        while (start < length)
         {
-            // Growing only appends chunks. It also moves chunkIndex, which SeekChunk resets before
-            // the next read or write.
-            NextChunk();
-            grown += size;
+            // Chunks are appended as needed and each covered chunk is cut to the old end and then
+            // extended, which zero-fills it.
+            int index = (int)(start / size);
+            while (chunks.Count <= index)
+                chunks.Add(CreateChunk());
+            MemoryStream chunk = chunks[index];
+            int end = (int)Math.Min(size, length - (long)index * size);
+            chunk.SetLength(start - (long)index * size);
+            chunk.SetLength(end);
+            start = (long)index * size + end;
         }
     }
 
@@ -149,6 +147,7 @@ internal sealed class ChunkedMemoryStream : System.IO.MemoryStream
         // Find container stream
         if (position >= length)
             return 0;
+        count = (int)Math.Min(count, length - position);
         // The chunk is recomputed from position on every call, so the chunkIndex left by earlier
         // calls never matters.
         SeekChunk();
@@ -256,8 +255,10 @@ internal sealed class ChunkedMemoryStream : System.IO.MemoryStream
         long target = 0L;
         foreach (MemoryStream chunk in chunks)
         {
-            Array.Copy(chunk.ToArray(), 0L, result, target, chunk.Length);
-            target += chunk.Length;
+            long copy = Math.Min(chunk.Length, Length - target);
+            if (copy > 0)
+                Array.Copy(chunk.ToArray(), 0L, result, target, copy);
+            target += chunkSize;
         }
         Position = savedPosition;
         return result;

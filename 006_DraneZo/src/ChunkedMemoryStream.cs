@@ -61,7 +61,7 @@ internal sealed class ChunkedMemoryStream : MemoryStream
 
     public override void SetLength(long value)
     {
-        if (length < 0 || length > int.MaxValue)
+        if (value < 0 || value > int.MaxValue)
             throw new ArgumentOutOfRangeException("Position cannot be greater than Int32.MaxValue");
 
         // Number of 'segments' to be added.
@@ -129,6 +129,7 @@ internal sealed class ChunkedMemoryStream : MemoryStream
 
         if (position >= length)
             return 0;
+        count = (int)Math.Min(count, length - position);
 
         // The segment and its offset are recomputed from position on every call: with segmentSize
         // 1000, position 2500 lands at offset 500 of the third segment.
@@ -219,8 +220,11 @@ internal sealed class ChunkedMemoryStream : MemoryStream
 
         foreach (MemoryStream ms in segments)
         {
-            Array.Copy(ms.ToArray(), 0, res, i, ms.Length);
-            i += ms.Length;
+            if (i >= res.Length)
+                break;
+            long n = Math.Min(ms.Length, res.Length - i);
+            Array.Copy(ms.ToArray(), 0, res, i, n);
+            i += segmentSize;
         }
         Position = pos;
 

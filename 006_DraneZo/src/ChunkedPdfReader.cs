@@ -156,7 +156,7 @@ internal sealed class ChunkedPdfReader : ReaderBase, IDisposable
 
 		// Every byte from the window start up to and including offset maskedEnd is overwritten
 		// with '_', so nothing before maskedEnd can match a search.
-		int index = (int)(maskedEnd - fdmh);
+		int index = (int)Math.Min(maskedEnd - fdmh, fdmf.Length - 1L);
 		while (index > -1)
 		{
 			fdmf[index] = 95;
@@ -194,7 +194,7 @@ internal sealed class ChunkedPdfReader : ReaderBase, IDisposable
 	{
 		if (position > fdmi || position < fdmh)
 		{
-			LoadChunk((position - chunkSize < 0) ? 0 : (fdmj - chunkSize), chunkSize);
+			LoadChunk((position - chunkSize < 0) ? 0 : (position - chunkSize), (position - chunkSize < 0) ? (int)position : chunkSize);
 		}
 
 		while (true)
@@ -629,7 +629,7 @@ internal sealed class ChunkedPdfReader : ReaderBase, IDisposable
 		byte[] result;
 		// The end offset is exclusive. Ranges outside the window are read straight from the
 		// stream, and the window is left unchanged.
-		if (start >= fdmh && start < fdmi && end < fdmi)
+		if (start >= fdmh && start < fdmi && end <= fdmi)
 		{
 			int offset = (int)(start - fdmh);
 			int count = (int)(end - fdmh) - offset;
@@ -654,7 +654,7 @@ internal sealed class ChunkedPdfReader : ReaderBase, IDisposable
 	{
 		int count = (int)(end - start);
 		byte[] bytes;
-		if (start < fdmh || start >= fdmi || end >= fdmi)
+		if (start < fdmh || start >= fdmi || end > fdmi)
 		{
 			reader.BaseStream.Seek(start, SeekOrigin.Begin);
 			bytes = reader.ReadBytes(count);

@@ -145,9 +145,12 @@ internal sealed class XmlIndexWriter {
         writer.Write(StringDecoder2.GetString(1580711127) + node.FirstChild.InnerText);
     }
     private void WriteString(XmlNode node) {
-        // A string node with no children writes nothing at all, not even the delimiters.
+        // A string node with no children writes only the delimiters, as an empty string.
         if (node.FirstChild != null) {
             writer.Write(StringDecoder2.GetString(1580704169) + node.FirstChild.InnerText + StringDecoder2.GetString(1580704161));
+        }
+        else {
+            writer.Write(StringDecoder2.GetString(1580704169) + StringDecoder2.GetString(1580704161));
         }
     }
     private void WriteStream(XmlNode node) {

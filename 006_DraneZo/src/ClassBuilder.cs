@@ -490,7 +490,7 @@ internal sealed partial class ClassBuilder
 
         public bool IsVisible()
         {
-            return false;
+            return true;
         }
 
         public bool IsLocked()

@@ -1,8 +1,8 @@
 /*
  * Accumulates path-construction operators into a current path. On a clip operator it records that
  * path, with the current matrix and its fill rule, as a clip segment. For the sequence re, W, n,
- * the rectangle is collected, W commits it with evenOdd false, and n starts a fresh path. Other
- * operators are ignored.
+ * the rectangle is collected, W commits it with evenOdd false, and n starts a fresh path. Any
+ * other operator ends the current path, so a fresh path is started.
  */
 using System;
 using System.Collections.Generic;
@@ -53,6 +53,10 @@ internal sealed class ClippingState : ICloneable
 			}
 			return;
 		}
+		if (this.currentPath.GetOperators().Count != 0)
+		{
+			this.currentPath = new ContentStreamBuilder();
+		}
 	}
 
 	private void CommitClip(bool evenOdd, Matrix matrix)
@@ -63,6 +67,7 @@ internal sealed class ClippingState : ICloneable
 		}
 		this.currentPath.SetMatrix(matrix);
 		this.segments.Add(new ClipPath(this.currentPath, evenOdd));
+		this.currentPath = new ContentStreamBuilder();
 	}
 
 	public object Clone()

@@ -87,7 +87,7 @@ internal sealed partial class CmapFormat4 : RangeSequence
         }
         int delta = GetIdDelta(highByte);
         // Wraps into 0..65535; for example, glyph 65530 with delta 10 gives 4.
-        return (glyph + delta) % 65536;
+        return (glyph + delta) & 65535;
     }
 
     public override int GetCount()

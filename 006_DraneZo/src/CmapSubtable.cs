@@ -141,9 +141,8 @@ internal sealed class CmapSubtable : ComponentRecord2
     /// <param name="unicode">The unicode.</param>
     internal override void OnSize(uint unicode)
     {
-        // The key is narrowed to 16 bits before removal, so codes above 65535 remove a different
-        // entry, if any.
-        bool result = this.glyphMap.Remove((ushort)unicode);
+        // The key is removed as given, including codes above 65535.
+        bool result = this.glyphMap.Remove(unicode);
     }
 
     /// <summary>
@@ -240,7 +239,7 @@ internal sealed class CmapSubtable : ComponentRecord2
             foreach (uint key in this.glyphMap.Keys)
             {
                 ushort unicode = (ushort)key;
-                ushort index = (ushort)this.glyphMap[unicode];
+                ushort index = (ushort)this.glyphMap[key];
                 writer.WriteUInt16(index);
             }
 
@@ -269,9 +268,9 @@ internal sealed class CmapSubtable : ComponentRecord2
         // directly.
         if (this.GetOwner().GetOwnsSource())
         {
-            if (this.glyphMap.ContainsKey((ushort)character))
+            if (this.glyphMap.ContainsKey(character))
             {
-                return (ushort)this.glyphMap[(ushort)character];
+                return (ushort)this.glyphMap[character];
             }
         }
         else
@@ -322,7 +321,7 @@ internal sealed class CmapSubtable : ComponentRecord2
         {
             foreach (uint character in this.glyphMap.Keys)
             {
-                ushort value = (ushort)character;
+                uint value = character;
                 characters.Add(value);
             }
 
@@ -371,6 +370,10 @@ internal sealed class CmapSubtable : ComponentRecord2
                     if (index >= 0 && index < this.glyphIds.Length)
                     {
                         index = this.glyphIds[index];
+                    }
+                    else
+                    {
+                        index = 0;
                     }
                 }
                 else

@@ -270,7 +270,10 @@ internal sealed class ImageCanvas : GdiCanvas {
         // The returned bitmap keeps the source dimensions, and the scaled image fills only its
         // top-left thumbWidth by thumbHeight area.
         System.Drawing.Bitmap thumbnail = new System.Drawing.Bitmap(sourceWidth, sourceHeight, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-        System.Drawing.Graphics.FromImage((System.Drawing.Image)thumbnail).DrawImage((System.Drawing.Image)full, 0, 0, thumbWidth, thumbHeight);
+        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage((System.Drawing.Image)thumbnail)) {
+            graphics.DrawImage((System.Drawing.Image)full, 0, 0, thumbWidth, thumbHeight);
+        }
+        full.Dispose();
         return thumbnail;
     }
     internal static void SaveImage(System.Drawing.Bitmap image, System.Drawing.Imaging.ImageFormat imageFormat, SettingsStore settings, System.IO.Stream output)

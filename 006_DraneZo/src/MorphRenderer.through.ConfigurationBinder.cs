@@ -28,6 +28,7 @@ internal sealed class MorphRenderer
 
     public MorphRenderer(System.Drawing.Bitmap source, System.Drawing.Bitmap displacementMap, LevelKind horizontalChannel, LevelKind verticalChannel, float scaleX, float scaleY)
     {
+        this.sourceImage = source;
         this.displacementMap = displacementMap;
         this.scaleX = scaleX;
         this.scaleY = scaleY;
@@ -51,6 +52,7 @@ internal sealed class MorphRenderer
 
     public int[] RenderTile(System.Drawing.Bitmap source, int column, int row, int size)
     {
+        bool ownsSource = (object)source == null;
         if ((object)source == null)
         {
             source = new System.Drawing.Bitmap(size, size);
@@ -74,9 +76,15 @@ internal sealed class MorphRenderer
         {
             BlendWarpAlternate(map, tile, columns.Starts, columns.Offsets, rows.Starts, rows.Offsets);
         }
-        // The pixels returned come from source, not from tile, so the warped result written into
-        // tile is not in this array.
-        return BitmapHelper.ToPixelArray(source);
+        // The pixels returned come from tile, so the warped result is in this array.
+        int[] pixels = BitmapHelper.ToPixelArray(tile);
+        tile.Dispose();
+        map.Dispose();
+        if (ownsSource)
+        {
+            source.Dispose();
+        }
+        return pixels;
     }
 
     public MorphRenderer.ScanlineTable FindColumnSpan(int column)
@@ -103,8 +111,8 @@ internal sealed class MorphRenderer
         int endY = startY + height;
         int displacementWidth = ((System.Drawing.Image)displacement).Width;
         int targetWidth = ((System.Drawing.Image)target).Width;
-        int targetRowSkip = displacementWidth - width;
-        int sourceRowSkip = targetWidth - width;
+        int targetRowSkip = targetWidth - width;
+        int sourceRowSkip = displacementWidth - width;
         int targetIndex = 0;
         int sourceIndex = 0;
         // Fixed point with 15 fractional bits: a byte value v becomes scale * (v - 127.5) / 255
@@ -244,10 +252,10 @@ internal sealed class MorphRenderer
         int startY = marginY;
         int endX = startX + width;
         int endY = startY + height;
-        // These row steps are minus the width, so each row rewinds the indices to the start of
-        // that row instead of moving them forward.
-        int targetRowStep = 0 - width;
-        int sourceRowStep = 0 - width;
+        // Each row step skips what is left of the row past width, so the indices move on to the
+        // next row.
+        int targetRowStep = ((System.Drawing.Image)target).Width - width;
+        int sourceRowStep = ((System.Drawing.Image)displacement).Width - width;
         int horizontalShift = horizontalChannel.GetCode() * 8;
         int verticalShift = verticalChannel.GetCode() * 8;
         int targetIndex = 0;

@@ -61,7 +61,7 @@ internal sealed class BitWriter3 : DisposableBase4
 		{
 			FlushWord();
 		}
-		bitBuffer |= (long)value << bitCount;
+		bitBuffer |= (long)(uint)value << bitCount;
 		bitCount += count;
 	}
 

@@ -93,9 +93,8 @@ internal sealed class DitherEffect : BoundedRecord
                     // + and -.
                     skipX = this.gridX + skipRow * this.vectorY + skipColumn * this.vectorX >> 8;
                     skipY = this.gridY + skipRow * this.vectorX - skipColumn * this.vectorY >> 8;
-                    // A cell is skipped when its pattern would lie wholly outside the range it is
-                    // compared against.
-                    if (skipX + patternWidth <= 0 || skipX >= patternWidth || skipY + patternHeight <= 0 || skipY >= patternHeight)
+                    // A cell is skipped when its pattern would lie wholly outside the region.
+                    if (skipX + patternWidth <= 0 || skipX >= this.GetLeft() || skipY + patternHeight <= 0 || skipY >= this.GetTop())
                     {
                         skip.SetBit(skipColumn, skipRow, true);
                     }

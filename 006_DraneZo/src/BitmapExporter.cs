@@ -42,9 +42,7 @@ internal sealed partial class BitmapExporter : ContextBase2
         widthValue.IsEnabled = true;
         resources.efxo(widthValue);
         SizeDirective heightSize = new SizeDirective();
-        // Height is scaled by GetScaleX, not GetScaleY, so both output dimensions follow the
-        // horizontal scale.
-        heightSize.SetSize(source.GetSize().Height * 10 * Math.Abs(transform.GetScaleX()) * rwidth);
+        heightSize.SetSize(source.GetSize().Height * 10 * Math.Abs(transform.GetScaleY()) * rwidth);
         heightSize.IsEnabled = true;
         resources.efxo(heightSize);
         WriteBitmapData(i, image);
@@ -199,7 +197,7 @@ internal sealed partial class BitmapExporter : ContextBase2
         int pixelSize = bmpStream.GetBytesPerRow();
         // Row length in bytes. pixelSize appears to be in bits, since it is divided by 8. For
         // example, 24 bits at width 10 gives 30 bytes.
-        int bitmapLineLength = bmpStream.GetWidth() * pixelSize / 8;
+        int bitmapLineLength = (bmpStream.GetWidth() * pixelSize + 7) / 8;
         int padding = 4;
         int padSize = 0;
         // BMP rows are padded to a multiple of 4 bytes. A 30-byte row gets 2 padding bytes, so the

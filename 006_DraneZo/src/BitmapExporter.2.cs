@@ -72,7 +72,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		{
 			throw new System.Exception("Invalid image data");
 		}
-		else if (bmpImg.RawFormat != ImageFormat.MemoryBmp && bmpImg.RawFormat != ImageFormat.Bmp)
+		else if (!bmpImg.RawFormat.Equals(ImageFormat.MemoryBmp) && !bmpImg.RawFormat.Equals(ImageFormat.Bmp))
 		{
 			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
 			try
@@ -95,14 +95,17 @@ internal sealed partial class BitmapExporter : RenderBase
 	{
 		try
 		{
-			Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format8bppIndexed);
-			Graphics graphic = Graphics.FromImage(bitmap);
-			Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
-			graphic.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Point);
-			graphic.Dispose();
-			System.IO.MemoryStream mstream = new System.IO.MemoryStream();
-			bitmap.Save(mstream, ImageFormat.Bmp);
-			return mstream.ToArray();
+			using (Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format8bppIndexed))
+			{
+				using (Graphics graphic = Graphics.FromImage(bitmap))
+				{
+					Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
+					graphic.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Point);
+				}
+				System.IO.MemoryStream mstream = new System.IO.MemoryStream();
+				bitmap.Save(mstream, ImageFormat.Bmp);
+				return mstream.ToArray();
+			}
 		}
 		catch (Exception exc)
 		{

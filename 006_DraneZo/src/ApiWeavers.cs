@@ -662,15 +662,15 @@ internal sealed class GrayToCmykConverter : PixelConverter
             for (int column = 0; column < width; column++)
             {
                 byte gray = source[column + rowStart];
-                // All three components start equal to gray/255, so black equals that value and the
-                // others drop to 0 after subtraction. For example, gray 128 gives black 0.502,
-                // which writes 128 in the fourth byte and 0 in the first three.
-                double yellow = gray / 255d;
-                double cyan = gray / 255d;
-                double magenta = gray / 255d;
+                // All three components start equal to 1 - gray/255, so black equals that value and
+                // the others drop to 0 after subtraction. For example, gray 128 gives black 0.498,
+                // which writes 128 in the fourth byte and 255 in the first three.
+                double yellow = 1d - gray / 255d;
+                double cyan = 1d - gray / 255d;
+                double magenta = 1d - gray / 255d;
                 double black = Math.Min(Math.Min(Math.Min(1d, cyan), magenta), yellow);
 
-                // When gray is 255, black is 1 and the division below would divide by zero. The
+                // When gray is 0, black is 1 and the division below would divide by zero. The
                 // tolerance of 0.001 catches that case.
                 if (Math.Abs(black - 1d) < 0.001)
                 {
@@ -685,10 +685,10 @@ internal sealed class GrayToCmykConverter : PixelConverter
                     yellow = (yellow - black) / (1d - black);
                 }
 
-                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * cyan));
-                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * magenta));
-                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * yellow));
-                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * black));
+                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * (1d - cyan)));
+                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * (1d - magenta)));
+                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * (1d - yellow)));
+                destination[target++] = (byte)Math.Max(0d, Math.Min(255d, 255d * (1d - black)));
             }
         }
     }

@@ -113,6 +113,7 @@ internal sealed class IndexedColorConverter : ColorConverterBase2
 		int resetShift = ResetShift;
 		for (row = 0; row < region.GetHeight(); row++)
 		{
+			position = row * destinationStride + destinationOffset;
 			shift = startShift;
 			for (column = region.GetLeft(); column < region.GetRight(); column++)
 			{

@@ -574,15 +574,15 @@ internal sealed class ComponentTransferElement : SvgElement, ISvgFilterPrimitive
 	}
 
 	/// <summary>
-	/// Default filter region is the bounding box grown by 10% on each side: starts at -10% and
-	/// spans 120%.
+	/// Missing x, y, width and height default to 0% and 100%, so the primitive subregion matches
+	/// the filter region.
 	/// </summary>
 	internal ComponentTransferElement(QualifiedName name, DomDocument document) : base(name, document)
 	{
-		_x = new AnimatedLength(this, "x", "-10%");
-		_y = new AnimatedLength(this, "y", "-10%");
-		_width = new AnimatedLength(this, "width", "120%");
-		_height = new AnimatedLength(this, "height", "120%");
+		_x = new AnimatedLength(this, "x", "0%");
+		_y = new AnimatedLength(this, "y", "0%");
+		_width = new AnimatedLength(this, "width", "100%");
+		_height = new AnimatedLength(this, "height", "100%");
 		_result = new AnimatedStringValue(this, "result");
 		_in1 = new AnimatedStringValue(this, "in1");
 	}

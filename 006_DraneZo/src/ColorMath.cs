@@ -200,8 +200,8 @@ internal sealed class ColorMath
 
     internal static void ClipLuminosity(ref int outputM_r, ref int outputM_g, ref int outputM_b, int Cr, int Cg, int Cb, int Cs_r, int Cs_g, int Cs_b)
     {
-        // Shift every channel by the luminosity difference, then scale toward l so that the
-        // largest or smallest channel lands at 255 or 0.
+        // Shift every channel by the luminosity difference, then, if a channel left 0..255, scale
+        // toward l so that the largest or smallest channel lands at 255 or 0.
         int d = (((Cs_r - Cr) * 77) + ((Cs_g - Cg) * 151) + ((Cs_b - Cb) * 28) + 128) >> 8;
         int r = Cr + d;
         int g = Cg + d;
@@ -211,14 +211,14 @@ internal sealed class ColorMath
         if (d > 0)
         {
             int max = Math.Max(r, Math.Max(g, b));
-            // When max equals l the scale stays at 1.0 (65536), which also avoids a divide by
-            // zero.
-            coef = max == l ? 65536 : ((255 - l) << 16) / (max - l);
+            // When max stays within 255 the scale stays at 1.0 (65536), which also avoids a
+            // divide by zero.
+            coef = max <= 255 ? 65536 : ((255 - l) << 16) / (max - l);
         }
         else
         {
             int min = Math.Min(r, Math.Min(g, b));
-            coef = min == l ? 65536 : (l << 16) / (l - min);
+            coef = min >= 0 ? 65536 : (l << 16) / (l - min);
         }
 
         r = l + (((r - l) * coef + 32768) >> 16);

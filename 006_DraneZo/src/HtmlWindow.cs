@@ -1053,7 +1053,7 @@ internal class HtmlWindow : ScriptEventTarget, IServiceProvider, IWindow2, IWind
 		}
 		// An empty string gives an empty result, because Convert.ToBase64String of a zero-length
 		// array returns an empty string.
-		return Convert.ToBase64String(Encoding.UTF8.GetBytes(data));
+		return Convert.ToBase64String(Encoding.GetEncoding(28591).GetBytes(data));
 	}
 
 	public string Atob(string data)
@@ -1073,9 +1073,9 @@ internal class HtmlWindow : ScriptEventTarget, IServiceProvider, IWindow2, IWind
 		// Convert.FromBase64String on bad length or characters cannot keep it out of the pool.
 		StringBuilderPool.awbp(stringBuilder);
 		byte[] bytes = Convert.FromBase64String(s);
-		// Decoded bytes are read as UTF-8, the same encoding Btoa writes, so the two methods pair
-		// up.
-		return Encoding.UTF8.GetString(bytes);
+		// Decoded bytes are read as Latin-1, one char per byte, the same encoding Btoa writes, so the
+		// two methods pair up.
+		return Encoding.GetEncoding(28591).GetString(bytes);
 	}
 
 	/// <summary>

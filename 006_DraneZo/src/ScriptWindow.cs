@@ -184,10 +184,9 @@ internal class ScriptWindow : EventListenerHost, System.IServiceProvider, IWindo
                 ErrorHelper.ThrowErrorCode5();
         }
 
-        // Characters 128 to 255 pass the check but are encoded as UTF-8, which takes two bytes
-        // each. For example, "é" (U+00E9) gives bytes C3 A9 and the result "w6k=". Plain ASCII
-        // gives one byte per character, so "Hi" becomes "SGk=".
-        return System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(data));
+        // Each character is encoded as one Latin-1 byte, so "é" (U+00E9) gives byte E9 and the
+        // result "6Q==". Plain ASCII gives the same bytes, so "Hi" becomes "SGk=".
+        return System.Convert.ToBase64String(System.Text.Encoding.GetEncoding(28591).GetBytes(data));
     }
 
     public string Atob(string data)
@@ -206,10 +205,10 @@ internal class ScriptWindow : EventListenerHost, System.IServiceProvider, IWindo
         var tmpString = tmp.ToString();
         StringBuilderPool.func(tmp);
         // FromBase64String throws FormatException on malformed input or a bad length. By then the
-        // builder is already back in the pool. The bytes are decoded as UTF-8, so Btoa output
-        // round-trips: "w6k=" gives back "é".
+        // builder is already back in the pool. Each byte is decoded as one Latin-1 character, so
+        // Btoa output round-trips: "6Q==" gives back "é".
         var bytes = System.Convert.FromBase64String(tmpString);
-        return System.Text.Encoding.UTF8.GetString(bytes);
+        return System.Text.Encoding.GetEncoding(28591).GetString(bytes);
     }
 
     public IMediaQuery MatchMedia(string id)

@@ -55,7 +55,7 @@ internal sealed class BrushConverter
     public static bool HasTransparentPixels(System.Drawing.Bitmap image)
     {
         Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
-        System.Drawing.Imaging.BitmapData bitmapData = image.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, image.PixelFormat);
+        System.Drawing.Imaging.BitmapData bitmapData = image.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
         try
         {
@@ -318,7 +318,7 @@ internal sealed class BrushConverter
         double width = Math.Ceiling(PdfUtilities.AreDoublesEqual(rect.Width, 0d) ? rect.Height : rect.Width);
         double height = Math.Ceiling(PdfUtilities.AreDoublesEqual(rect.Height, 0d) ? rect.Width : rect.Height);
 
-        DraneZo.Rectangle bounds = new DraneZo.Rectangle(left, top, width, height, true);
+        DraneZo.Rectangle bounds = new DraneZo.Rectangle(left, top, left + width, top + height, true);
         RasterCanvas bitmap = new RasterCanvas((int)bounds.Width, (int)bounds.Height);
         using (GraphicsScope g = new GraphicsScope(bitmap))
         {
@@ -377,8 +377,8 @@ internal sealed class BrushConverter
                     // bitmap there. Keep the two in step.
                     DraneZo.Rectangle rect = new DraneZo.Rectangle(Math.Floor(gradient.GetRectangle().X),
                       Math.Floor(gradient.GetRectangle().Y),
-                      Math.Ceiling(PdfUtilities.AreDoublesEqual(gradient.GetRectangle().Width, 0d) ? gradient.GetRectangle().Height : gradient.GetRectangle().Width),
-                      Math.Ceiling(PdfUtilities.AreDoublesEqual(gradient.GetRectangle().Height, 0d) ? gradient.GetRectangle().Width : gradient.GetRectangle().Height), true);
+                      Math.Floor(gradient.GetRectangle().X) + Math.Ceiling(PdfUtilities.AreDoublesEqual(gradient.GetRectangle().Width, 0d) ? gradient.GetRectangle().Height : gradient.GetRectangle().Width),
+                      Math.Floor(gradient.GetRectangle().Y) + Math.Ceiling(PdfUtilities.AreDoublesEqual(gradient.GetRectangle().Height, 0d) ? gradient.GetRectangle().Width : gradient.GetRectangle().Height), true);
                     if (PdfUtilities.AreDoublesEqual(rect.Width, 0d) || PdfUtilities.AreDoublesEqual(rect.Height, 0d))
                         return false;
                     return true;

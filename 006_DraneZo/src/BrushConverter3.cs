@@ -452,9 +452,8 @@ internal sealed class BrushConverter3
             return false;
         }
         IBoundedElement gradient = (IBoundedElement)(object)source;
-        // This uses ceiled Width and Height, while RasterizeGradient uses floor/ceil of the edges,
-        // so the two sizes can differ by one.
-        DraneZo.Rectangle rectangle = new DraneZo.Rectangle(Math.Floor(gradient.GetBounds().X), Math.Floor(gradient.GetBounds().Y), Math.Ceiling(gradient.GetBounds().Width), Math.Ceiling((gradient.GetBounds().Height == 0f) ? gradient.GetBounds().Width : gradient.GetBounds().Height), true);
+        // This uses floor/ceil of the edges, like RasterizeGradient, so both get the same size.
+        DraneZo.Rectangle rectangle = new DraneZo.Rectangle(Math.Floor(gradient.GetBounds().X), Math.Floor(gradient.GetBounds().Y), Math.Ceiling(gradient.GetBounds().X + gradient.GetBounds().Width), Math.Ceiling(gradient.GetBounds().Y + ((gradient.GetBounds().Height == 0f) ? gradient.GetBounds().Width : gradient.GetBounds().Height)), true);
         if (CommonHelpers.IsWithinEpsilon(rectangle.Width, 0.0) || CommonHelpers.IsWithinEpsilon(rectangle.Height, 0.0))
         {
             return false;

@@ -9,8 +9,8 @@ using System.Runtime.InteropServices;
 internal sealed class BrushConverter2
 {
     /// <summary>
-    /// Shared by every call and every document. It is reset only when a resources dictionary
-    /// without an ExtGState entry is met in ApplyFill.
+    /// Shared by every call and every document. It is reset when a resources dictionary
+    /// without an ExtGState entry, or other resources than the last ones, are met in ApplyFill.
     /// </summary>
     private static int gstateCounter;
 
@@ -24,6 +24,11 @@ internal sealed class BrushConverter2
     /// Same as gstateNames, for stroke alphas.
     /// </summary>
     private static Dictionary<float, string> strokeGstateNames = new Dictionary<float, string>();
+
+    /// <summary>
+    /// Resources that gstateNames, strokeGstateNames and gstateCounter currently belong to.
+    /// </summary>
+    private static object gstateResources;
 
     public sealed class BitmapTexture : TextureBrushSource, IDocumentSession2, ITypedObject, IDisposable
     {
@@ -613,6 +618,13 @@ internal sealed class BrushConverter2
                 // Starts the caller's state before the ExtGState name is applied to the content.
                 state.Start();
                 var resources = content.__n10233bd7c0f5e06ca6539c37();
+                if (!ReferenceEquals(gstateResources, resources))
+                {
+                    gstateNames.Clear();
+                    strokeGstateNames.Clear();
+                    gstateCounter = 0;
+                    gstateResources = resources;
+                }
                 var existing = ((INamedNodeCollection)resources)["ExtGState"];
                 INamedNodeCollection extGStates;
                 if (existing != null)
@@ -641,9 +653,13 @@ internal sealed class BrushConverter2
                 }
                 else
                 {
-                    gstateCounter++;
+                    do
+                    {
+                        gstateCounter++;
+                        name = "GS" + gstateCounter;
+                    }
+                    while (extGStates[name] != null);
                     var extGState = new PdfDictionary((INodeContainer)extGStates);
-                    name = "GS" + gstateCounter;
                     names[alpha] = name;
                     extGStates.Add(name, (PdfObject)extGState);
                     ((INamedNodeCollection)PdfObjectFactory.fpyn(extGState)).Set(stroke ? "CA" : "ca", new PdfNumber(alpha));

@@ -62,7 +62,7 @@ internal sealed class BrushConverter
     public static bool HasTransparency(Bitmap bitmap)
     {
         var area = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
-        BitmapData data = bitmap.LockBits(area, ImageLockMode.ReadWrite, bitmap.PixelFormat);
+        BitmapData data = bitmap.LockBits(area, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
         try
         {
             byte[] pixels = new byte[data.Height * data.Stride];
@@ -286,13 +286,13 @@ internal sealed class BrushConverter
                 if (flipX)
                 {
                     context.GetGraphics().FillRectangle(textureBrush, 0, 0, expanded.GetWidth() / 2, expanded.GetHeight());
-                    textureBrush.Transform.Multiply(rotation);
+                    textureBrush.MultiplyTransform(rotation);
                     context.GetGraphics().FillRectangle(textureBrush, expanded.GetWidth() / 2, 0, expanded.GetWidth(), expanded.GetHeight());
                 }
                 if (flipY)
                 {
                     context.GetGraphics().FillRectangle(textureBrush, 0, 0, expanded.GetWidth(), expanded.GetHeight() / 2);
-                    textureBrush.Transform.Multiply(rotation);
+                    textureBrush.MultiplyTransform(rotation);
                     context.GetGraphics().FillRectangle(textureBrush, 0, expanded.GetHeight(), expanded.GetWidth(), expanded.GetHeight());
                 }
                 return expanded;
@@ -315,9 +315,9 @@ internal sealed class BrushConverter
         // A zero-width rectangle borrows its height, and a zero-height rectangle borrows its
         // width, so the bitmap is never zero-sized in just one direction. For example, 0 x 10.3
         // becomes 11 x 11.
-        double right = Math.Ceiling(CommonHelpers.IsWithinEpsilon(area.Width, 0d) ? area.Height : area.Width);
-        double top = Math.Ceiling(!CommonHelpers.IsWithinEpsilon(area.Height, 0d) ? area.Height : area.Width);
-        var bounds = new DraneZo.Rectangle(left, bottom, right, top, true);
+        double width = Math.Ceiling(CommonHelpers.IsWithinEpsilon(area.Width, 0d) ? area.Height : area.Width);
+        double height = Math.Ceiling(!CommonHelpers.IsWithinEpsilon(area.Height, 0d) ? area.Height : area.Width);
+        var bounds = new DraneZo.Rectangle(left, bottom, left + width, bottom + height, true);
         var image = new ManagedImage((int)bounds.Width, (int)bounds.Height);
         using (var context = new GraphicsContext2(image))
         using (var gradientBrush = (LinearGradientBrush)BrushFactory.CreateGdiBrush(gradient, true))
@@ -373,8 +373,8 @@ internal sealed class BrushConverter
                 var bounds = new DraneZo.Rectangle(
                     Math.Floor(area.X),
                     Math.Floor(area.Y),
-                    Math.Ceiling(CommonHelpers.IsWithinEpsilon(area.Width, 0d) ? area.Height : area.Width),
-                    Math.Ceiling(CommonHelpers.IsWithinEpsilon(area.Height, 0d) ? area.Width : area.Height),
+                    Math.Floor(area.X) + Math.Ceiling(CommonHelpers.IsWithinEpsilon(area.Width, 0d) ? area.Height : area.Width),
+                    Math.Floor(area.Y) + Math.Ceiling(CommonHelpers.IsWithinEpsilon(area.Height, 0d) ? area.Width : area.Height),
                     true);
                 if (CommonHelpers.IsWithinEpsilon(bounds.Width, 0d) || CommonHelpers.IsWithinEpsilon(bounds.Height, 0d))
                 {
@@ -571,15 +571,15 @@ internal sealed class BrushConverter
     }
 
     /// <summary>
-    /// The tile step equals the rectangle's right and top edges, not its width and height. For
-    /// example, bounds at (10,10) sized 20 x 20 step by 30.
+    /// The tile step equals the rectangle's width and height. For example, bounds at (10,10) sized
+    /// 20 x 20 step by 20.
     /// </summary>
     private static void ApplyTilingBrush(TilingBrush brush, bool stroke, TransformMatrix4 matrix, INode2 content)
     {
         RectangleF bounds = brush.GetBounds();
         float right = bounds.X + bounds.Width;
         float top = bounds.Y + bounds.Height;
-        var pattern = new ShadingPattern(content.GetStyle(), PatternType.Tiling, new double[] { bounds.X, bounds.Y, right, top }, right, top);
+        var pattern = new ShadingPattern(content.GetStyle(), PatternType.Tiling, new double[] { bounds.X, bounds.Y, right, top }, bounds.Width, bounds.Height);
         SetPatternMatrix(matrix, brush.GetPalette(), content.GetStyle(), pattern.GetEvaluator().GetDictionary());
         var renderer = new PdfHtmlRenderer(pattern.GetEvaluator().GetContentStream());
         renderer.AcceptRenderable((Node5)brush.GetImage());

@@ -268,8 +268,8 @@ internal sealed class CodecLocator
 					result.Add(item);
 				}
 			}
-			// Reached only when some stop exists near 1. If every stop is at or below 0, both end
-			// colours are null and a null-coloured stop is added.
+			// If every stop is at or below 0, both end colours are null and the last stop's colour
+			// is copied to 1.
 			if (!hasEnd)
 			{
 				if (beforeEndColor != null && afterEndColor == null)
@@ -280,9 +280,13 @@ internal sealed class CodecLocator
 				{
 					result.Add(new LineStyle3(InterpolateColor(beforeEndColor, afterEndColor, GetRatio(1f, beforeEndPos, afterEndPos)), 1f));
 				}
-				else
+				else if (afterEndColor != null)
 				{
 					result.Add(new LineStyle3(afterEndColor, 1f));
+				}
+				else if (result.Count > 0)
+				{
+					result.Add(new LineStyle3(result[result.Count - 1].GetLineCap(), 1f));
 				}
 			}
 			return result.ToArray();

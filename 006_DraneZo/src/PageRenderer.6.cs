@@ -1275,8 +1275,10 @@ internal sealed class PageRenderer
             else
                 if (oMaxBelowOneColor != null)
                     imp.Add(new idb(InterpolateColor(oMaxBelowOneColor, oMinAboveOneColor, GetFraction(1, fMaxBelowOne, fMinAboveOne)), 1f));
-                else
+                else if (oMinAboveOneColor != null)
                     imp.Add(new idb(oMinAboveOneColor, 1f));
+                else if (imp.Count > 0)
+                    imp.Add(new idb(imp[imp.Count - 1].cbzr(), 1f));
         }
 
         return imp.ToArray();

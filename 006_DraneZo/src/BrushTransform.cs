@@ -58,10 +58,12 @@ internal sealed class BrushTransform : IRoutable
     {
         float dx;
         float dy;
-        // The target rectangle sits at the origin and is scaled only by scaleX/scaleY, so
-        // alignment compares the brush size after user scaling with the gesture size.
+        // The target rectangle sits at the origin and is scaled by the yzp.ggdt factors and
+        // scaleX/scaleY, as in ApplyScale, so alignment compares the brush size as drawn with the
+        // gesture size.
         var startRectangle = new RectangleF(0, 0, (float)target.cjhf(), (float)target.cjhg());
         GraphicsContext transformMatrix = new GraphicsContext();
+        transformMatrix.casd((float)yzp.ggdt(1, target.cjha()), (float)yzp.ggdt(1, target.cjhb()));
         transformMatrix.casd((float)this.scaleX.esye(), (float)this.scaleY.esye());
         startRectangle = transformMatrix.casc(startRectangle);
 

@@ -235,9 +235,11 @@ internal static class FillPainter
         RadialGradientFill gradient
     )
     {
-        System.Drawing.Drawing2D.PathGradientBrush brush = CreatePathGradientBrush(gradient.dhvj(), gradient.dhvl(),
-            gradient.dhvn(), gradient.dhvd(), gradient.dhvf(), gradient.cczd(), gradient.asnr());
-        return RenderPathGradient(brush, gradient.dhvp(), gradient.asnr(), gradient.dhvr());
+        using (System.Drawing.Drawing2D.PathGradientBrush brush = CreatePathGradientBrush(gradient.dhvj(), gradient.dhvl(),
+            gradient.dhvn(), gradient.dhvd(), gradient.dhvf(), gradient.cczd(), gradient.asnr()))
+        {
+            return RenderPathGradient(brush, gradient.dhvp(), gradient.asnr(), gradient.dhvr());
+        }
     }
 
     private static ImageAsset RenderPathGradient
@@ -279,8 +281,10 @@ internal static class FillPainter
                 // PathGradientBrush leaves pixels outside its ellipse unpainted, so the whole
                 // bitmap is first filled with Colors[0], the color at position 0, which is the
                 // path boundary.
-                graphics.FillRectangle(new System.Drawing.SolidBrush(brush.InterpolationColors.Colors[0]), 0, 0, bitmap.Width,
-                                   bitmap.Height);
+                using (System.Drawing.SolidBrush background = new System.Drawing.SolidBrush(brush.InterpolationColors.Colors[0]))
+                {
+                    graphics.FillRectangle(background, 0, 0, bitmap.Width, bitmap.Height);
+                }
                 graphics.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
                 ImageAsset image = new ImageAsset(bitmap);
                 image.elst(System.Drawing.Imaging.ImageFormat.Png);
@@ -311,10 +315,12 @@ internal static class FillPainter
             return null;
         }
 
-        System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-        path.AddEllipse(centerX - radius, centerY - radius, radius * 2, radius * 2);
-        System.Drawing.Drawing2D.PathGradientBrush brush =
-            new System.Drawing.Drawing2D.PathGradientBrush(path);
+        System.Drawing.Drawing2D.PathGradientBrush brush;
+        using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+        {
+            path.AddEllipse(centerX - radius, centerY - radius, radius * 2, radius * 2);
+            brush = new System.Drawing.Drawing2D.PathGradientBrush(path);
+        }
         // The focus becomes the brush's center point, which is where position 1 of the blend is
         // drawn.
         brush.CenterPoint = new System.Drawing.PointF(focusX, focusY);

@@ -746,9 +746,14 @@ internal static class BrushFactory
             offsets[i] = brush.GetRuns()[i].GetLineWidth();
         }
 
-        // check of offsets
+        // check of offsets; the ends are set to 0 and 1
         if (HasOffsetsOutOfRange(brush.GetRuns()))
             offsets = NormalizeOffsets(brush.GetRuns());
+        if (offsets.Length > 0)
+        {
+            offsets[0] = 0f;
+            offsets[offsets.Length - 1] = 1f;
+        }
 
         return new System.Drawing.Drawing2D.ColorBlend()
         {
@@ -776,11 +781,19 @@ internal static class BrushFactory
     private static float[] NormalizeOffsets(LineStyle3[] functions)
     {
         float[] offsets = new float[functions.Length];
+        float min = functions[0].GetLineWidth();
+        float max = min;
+        foreach (LineStyle3 function in functions)
+        {
+            min = Math.Min(min, function.GetLineWidth());
+            max = Math.Max(max, function.GetLineWidth());
+        }
+        float range = max - min;
         for (int i = 0; i < functions.Length; i++)
         {
-            // Each offset is divided by the run count and the last is forced to 1. For example,
-            // offsets 0, 2, 3 become 0, 0.667, 1.
-            offsets[i] = functions[i].GetLineWidth() / functions.Length;
+            // Each offset is mapped from the smallest-to-largest offset range onto 0 to 1, and the
+            // last is forced to 1. For example, offsets 0, 2, 3 become 0, 0.667, 1.
+            offsets[i] = range > 0f ? (functions[i].GetLineWidth() - min) / range : 0f;
             if (i == functions.Length - 1)
                 offsets[i] = 1f;
         }
@@ -821,6 +834,7 @@ internal static class BrushFactory
             Transform = transform,
             WrapMode = brush.GetWrapMode(),
         };
+        imgAttr.Dispose();
 
 
         return bitmapBrush;

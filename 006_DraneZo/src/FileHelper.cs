@@ -19,8 +19,15 @@ internal sealed class FileHelper : DynamicMemberBase
     {
         string content = null;
         FileStreamWrapper av = OpenRead(str, new OptionalValue<bool>(false, true));
-        string c = av.ReadAllData(default(OptionalValue<int>)).ToText();
-        av.Close();
+        string c;
+        try
+        {
+            c = av.ReadAllData(default(OptionalValue<int>)).ToText();
+        }
+        finally
+        {
+            av.Close();
+        }
 
 
         content = c;
@@ -34,8 +41,14 @@ internal sealed class FileHelper : DynamicMemberBase
     {
         String g = str;
         FileStreamNode o = OpenWrite(g, new OptionalValue<bool>(false, true));
-        o.WriteText(content, null);
-        o.Close();
+        try
+        {
+            o.WriteText(content, null);
+        }
+        finally
+        {
+            o.Close();
+        }
     }
 
     public static ByteBuffer ReadBinary(String str)
@@ -44,8 +57,14 @@ internal sealed class FileHelper : DynamicMemberBase
         // The isBinary flag is passed but OpenRead ignores it, so text and binary reads open the
         // file the same way.
         FileStreamWrapper objInputFile = OpenRead(str, new OptionalValue<bool>(true, true));
-        objOutputFileStream = objInputFile.ReadAllData(default(OptionalValue<int>));
-        objInputFile.Close();
+        try
+        {
+            objOutputFileStream = objInputFile.ReadAllData(default(OptionalValue<int>));
+        }
+        finally
+        {
+            objInputFile.Close();
+        }
         return objOutputFileStream;
 
     }
@@ -54,8 +73,14 @@ internal sealed class FileHelper : DynamicMemberBase
     {
         String g = str;
         FileStreamNode objOutputFile = OpenWrite(g, new OptionalValue<bool>(true, true));
-        objOutputFile.Write(objOutputFileStream, 0, objOutputFileStream.Length);
-        objOutputFile.Close();
+        try
+        {
+            objOutputFile.Write(objOutputFileStream, 0, objOutputFileStream.Length);
+        }
+        finally
+        {
+            objOutputFile.Close();
+        }
     }
 
     public static FileStreamWrapper OpenRead(String str, OptionalValue<bool> isBinary)

@@ -17,31 +17,53 @@ internal sealed class FileHelper : MemberAccessor
     public static string ReadAllText(string path)
     {
         InputStream stream1 = OpenRead(path, new Tolerance<bool>(false, true));
-        string text = stream1.ReadToEnd(default(Tolerance<int>)).ToUtf8String();
-        stream1.Close();
-        return text;
+        try
+        {
+            return stream1.ReadToEnd(default(Tolerance<int>)).ToUtf8String();
+        }
+        finally
+        {
+            stream1.Close();
+        }
     }
 
     public static void WriteAllText(string path, string text)
     {
         FileStreamHolder stream1 = OpenWrite(path, new Tolerance<bool>(false, true));
-        stream1.Write(text, null);
-        stream1.Close();
+        try
+        {
+            stream1.Write(text, null);
+        }
+        finally
+        {
+            stream1.Close();
+        }
     }
 
     public static ByteBuffer5 ReadAllBytes(string path)
     {
         InputStream stream1 = OpenRead(path, new Tolerance<bool>(true, true));
-        ByteBuffer5 data = stream1.ReadToEnd(default(Tolerance<int>));
-        stream1.Close();
-        return data;
+        try
+        {
+            return stream1.ReadToEnd(default(Tolerance<int>));
+        }
+        finally
+        {
+            stream1.Close();
+        }
     }
 
     public static void WriteAllBytes(string path, ByteBuffer5 data)
     {
         FileStreamHolder stream1 = OpenWrite(path, new Tolerance<bool>(true, true));
-        stream1.Write(data, 0, data.length);
-        stream1.Close();
+        try
+        {
+            stream1.Write(data, 0, data.length);
+        }
+        finally
+        {
+            stream1.Close();
+        }
     }
 
     public static InputStream OpenRead(string path, Tolerance<bool> flag)

@@ -40,6 +40,7 @@ internal sealed class ArraySegmentStream : SegmentStreamBase
 
 	public override int WriteTo(StreamWriter writer, int offset, int count)
 	{
+		writer.Flush();
 		Stream stream = writer.BaseStream;
 		stream.Write(buffer, offset, count);
 		return count;

@@ -550,6 +550,7 @@ internal sealed class ByteBufferStream2 : ByteBuffer7
 
 		public override int WriteTo3(StreamWriter writer, int offset, int count)
 		{
+			writer.Flush();
 			Stream stream = writer.BaseStream;
 			stream.Write(buffer, offset, count);
 			return count;

@@ -50,6 +50,7 @@ internal sealed class ByteBufferStream : ByteBufferBase
 
 		public override int WriteTo(StreamWriter writer, int offset, int count)
 	{
+		writer.Flush();
 		writer.BaseStream.Write(buffer, offset, count);
 		return count;
 	}

@@ -42,8 +42,8 @@ internal sealed class ByteArrayStore : ByteBuffer7
 
     public override int WriteTo2(global::System.IO.StreamWriter writer, int offset, int count)
     {
-        // Writes straight to the base stream, skipping any text the StreamWriter still holds in
-        // its buffer.
+        // The StreamWriter is flushed first, so text it still holds lands before these bytes.
+        writer.Flush();
         writer.BaseStream.Write(data, offset, count);
         return count;
     }

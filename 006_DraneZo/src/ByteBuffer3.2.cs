@@ -46,6 +46,7 @@ internal sealed class ByteBuffer3 : jeg
 
     public override int __ndffe8878afaed1db3724fd11(System.IO.StreamWriter writer, int offset, int count)
     {
+        writer.Flush();
         writer.BaseStream.Write(this.buffer, offset, count);
         return count;
     }

@@ -53,6 +53,7 @@ internal sealed class GrowableByteBuffer : jsx
 
 	public override int __necec618e418108d8b394319e(StreamWriter writer, int offset, int count)
 	{
+		writer.Flush();
 		writer.BaseStream.Write(buffer, offset, count);
 		return count;
 	}

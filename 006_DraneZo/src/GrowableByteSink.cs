@@ -45,6 +45,7 @@ internal sealed class GrowableByteSink : ByteSinkBase
 
     public override int __necec618e418108d8b394319e(StreamWriter a, int b, int c)
     {
+        a.Flush();
         a.BaseStream.Write(this.buffer, b, c);
         return c;
     }

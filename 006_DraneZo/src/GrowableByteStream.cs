@@ -45,6 +45,7 @@ internal sealed class GrowableByteStream : StreamBase {
 
     public override int WriteToStream(StreamWriter writer, int offset, int count)
     {
+        writer.Flush();
         writer.BaseStream.Write(buffer, offset, count);
         return count;
     }

@@ -126,10 +126,12 @@ internal abstract class ByteBufferBase
         while ((read = ReadAt(copied + sourceOffset, chunk, 0, toRead)) > 0)
         {
             // The target's WriteAt throws if the target offset is outside the target's capacity,
-            // and clips silently near its end.
-            target.WriteAt(copied + targetOffset, chunk, 0, read);
-            copied += read;
-            count -= read;
+            // and clips near its end, which ends the copy.
+            int written = target.WriteAt(copied + targetOffset, chunk, 0, read);
+            copied += written;
+            count -= written;
+            if (written < read)
+                break;
             toRead = System.Math.Min(chunk.Length, count); // Only the last chunk is likely to be shorter than the buffer
         }
 
@@ -143,6 +145,7 @@ internal abstract class ByteBufferBase
 
     public virtual int CopyTo(System.IO.StreamWriter writer, int offset, int count)
     {
+        writer.Flush();
         byte[] chunk = new byte[copyBufferSize];
         int read = 0;
         int copied = 0;
@@ -198,10 +201,11 @@ internal abstract class ByteBufferBase
 
     public string Dump(int start, int count)
     {
-        // A count of -1 means the whole current length; any count is then limited to the length.
+        // A count of -1 means the whole current length; any count is then limited to the bytes
+        // from start to the length.
         if (count == -1)
             count = GetLength();
-        count = System.Math.Min(count, GetLength());
+        count = System.Math.Min(count, GetLength() - start);
 
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         builder.Append(StringDecoder2.GetString(1580473203) + length.ToString() + StringDecoder2.GetString(1580473093) + GetCapacity().ToString() + StringDecoder2.GetString(1580709332));

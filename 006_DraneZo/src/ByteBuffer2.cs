@@ -121,14 +121,14 @@ internal sealed partial class ByteBuffer2 : ChecksummedBytes
     }
 
     /// <summary>
-    /// Writes through source directly at the given offset, without ToAbsolute or clamping; always
-    /// returns count.
+    /// Writes through source at the window-relative offset mapped with ToAbsolute, without
+    /// clamping; always returns count.
     /// </summary>
     public int FillBytes(int offset, int count, byte value)
     {
         for (int i = 0; i < count; i++)
         {
-            source.WriteAt(offset + i, value);
+            source.WriteAt(ToAbsolute(offset + i), value);
         }
 
         return count;
@@ -155,13 +155,13 @@ internal sealed partial class ByteBuffer2 : ChecksummedBytes
     }
 
     /// <summary>
-    /// Low byte first, written straight to source at offset without ToAbsolute: 0x1234 becomes
+    /// Low byte first, written to source at offset mapped with ToAbsolute: 0x1234 becomes
     /// 0x34, 0x12.
     /// </summary>
     public int WriteUInt16LittleEndian(int offset, int value)
     {
-        source.WriteAt(offset, (byte)value);
-        source.WriteAt(offset + 1, (byte)(value >> 8));
+        source.WriteAt(ToAbsolute(offset), (byte)value);
+        source.WriteAt(ToAbsolute(offset + 1), (byte)(value >> 8));
         return 2;
     }
 
@@ -195,14 +195,14 @@ internal sealed partial class ByteBuffer2 : ChecksummedBytes
     }
 
     /// <summary>
-    /// Low byte first, written straight to source at offset without ToAbsolute.
+    /// Low byte first, written to source at offset mapped with ToAbsolute.
     /// </summary>
     public int WriteUInt32LittleEndian(int offset, long value)
     {
-        source.WriteAt(offset, (byte)value);
-        source.WriteAt(offset + 1, (byte)(value >> 8));
-        source.WriteAt(offset + 2, (byte)(value >> 16));
-        source.WriteAt(offset + 3, (byte)(value >> 24));
+        source.WriteAt(ToAbsolute(offset), (byte)value);
+        source.WriteAt(ToAbsolute(offset + 1), (byte)(value >> 8));
+        source.WriteAt(ToAbsolute(offset + 2), (byte)(value >> 16));
+        source.WriteAt(ToAbsolute(offset + 3), (byte)(value >> 24));
         return 4;
     }
 

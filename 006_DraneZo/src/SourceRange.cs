@@ -102,7 +102,7 @@ internal partial struct SourceRange : IEquatable<SourceRange>
 		range = default(SourceRange);
 		// Text must open with '[' and contain ')' by at least index 3; any text after it must
 		// begin with ':' and forms the label.
-		if (text[0] != '[')
+		if (text.GetLength() == 0 || text[0] != '[')
 			return false;
 		int close = text.IndexOf(')');
 		if (close < 0)
@@ -158,6 +158,8 @@ internal partial struct SourceRange : IEquatable<SourceRange>
 			// A single number after ".." is an end column on the start line.
 			if (text.GetLength() == 0)
 			{
+				if (startColumn < 0)
+					return false;
 				endLine = startLine;
 				endColumn = value;
 			}

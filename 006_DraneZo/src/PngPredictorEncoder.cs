@@ -43,10 +43,10 @@ internal sealed class PngPredictorEncoder
         output = new MemoryStream((int)(input.Length + Math.Round((double)input.Length / (colors * columns))));
         input.Position = 0L;
         output.Position = 0L;
-        // Bits per component are rounded to whole bytes, e.g. 3 colours at 8 bits give 3 bytes per
-        // pixel.
-        bytesPerPixel = (int)(colors * Math.Round(((double)bitsPerComponent / 8.0)));
-        rowLength = bytesPerPixel * columns;
+        // Bytes per pixel rounds colours*bits/8 up, at least 1, e.g. 3 colours at 8 bits give 3
+        // bytes per pixel; the row length is rounded up to whole bytes.
+        bytesPerPixel = Math.Max(1, (colors * bitsPerComponent + 7) / 8);
+        rowLength = (colors * bitsPerComponent * columns + 7) / 8;
         currentRow = new byte[rowLength];
         previousRow = new byte[rowLength];
         // previousRow is newly allocated and already zero, so the first row is filtered against an
@@ -105,6 +105,7 @@ internal sealed class PngPredictorEncoder
         case FilterType.PngUp:
             result = 2;
             break;
+        case FilterType.Default:
         case FilterType.PngAverage:
             result = 3;
             break;

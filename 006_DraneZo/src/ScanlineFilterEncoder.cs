@@ -34,8 +34,8 @@ internal sealed class ScanlineFilterEncoder {
         memoryStream.Position = 0L;
         // At 8 bits per component a pixel is colors bytes wide, so 3 colors and 100 columns give a
         // 300-byte row.
-        bytesPerPixel = (int)((double)colors * System.Math.Round((double)bitsPerComponent / 8.0));
-        rowLength = bytesPerPixel * columns;
+        bytesPerPixel = System.Math.Max(1, (colors * bitsPerComponent + 7) / 8);
+        rowLength = (colors * bitsPerComponent * columns + 7) / 8;
         currentRow = new byte[rowLength];
         previousRow = new byte[rowLength];
         // The first row is filtered against a row of zeros above it.
@@ -92,6 +92,7 @@ internal sealed class ScanlineFilterEncoder {
             case CompressionLevel.PngUp:
                 return 2;
             case CompressionLevel.PngAverage:
+            case CompressionLevel.NoPrediction:
                 return 3;
             case CompressionLevel.PngPaeth:
                 return 4;

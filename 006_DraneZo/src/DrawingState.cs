@@ -187,7 +187,8 @@ internal sealed class DrawingState : ConformanceLevelBase
 
 	/// <summary>
 	/// Copies this state into target. Matrices, paths, dash array and lists get new copies. The
-	/// text style, pattern colour space and hyperlink are shared references.
+	/// text style, pattern colour space and hyperlink are shared references, and so is the brush
+	/// when a pattern is set.
 	/// </summary>
 	public void CopyTo(DrawingState target)
 	{
@@ -240,6 +241,10 @@ internal sealed class DrawingState : ConformanceLevelBase
 		}// end of if
 
 		target.patternColorSpace = patternColorSpace;
+		if (patternColorSpace != null)
+		{
+			target.brush = brush;
+		}
 	}
 
 	public override ProtocolMessage CloneMessage()
@@ -293,6 +298,7 @@ internal sealed class DrawingState : ConformanceLevelBase
 		copy.textOptions = new DefaultStyleMap();
 		textOptions.CopyFrom(copy.textOptions);
 		copy.patternColorSpace = patternColorSpace;
+		copy.brush = brush;
 		copy.fontFamily = fontFamily;
 		if (colorSpace != null)
 		{
@@ -533,11 +539,12 @@ internal sealed class DrawingState : ConformanceLevelBase
 			Matrix inverse = transform.Clone();
 			inverse.Invert();
 			target.Transform(inverse);
-			Pen pen = (Pen)GetSurface().GetOutlinePen().Clone();
+			Pen original = GetSurface().GetOutlinePen();
+			Pen pen = (Pen)original.Clone();
 			pen.Transform = transform;
 			GetSurface().SetOutlinePen(pen);
 			GetSurface().DrawOutline(target.GetPath());
-			GetSurface().SetOutlinePen(pen);
+			GetSurface().SetOutlinePen(original);
 		}
 		else
 		{
@@ -561,8 +568,7 @@ internal sealed class DrawingState : ConformanceLevelBase
 		path.Transform(inverse);
 		RectangleF bounds = path.GetBounds();
 
-		// This uses elements 1 and 2, where CreateTextureBrush uses 1 and 0.
-		float angle = (float)Math.Atan2(pendingTransform.Elements[1], pendingTransform.Elements[2]);
+		float angle = (float)Math.Atan2(pendingTransform.Elements[1], pendingTransform.Elements[0]);
 		float degrees = (float)Math.Round(((angle * 180.0) / Math.PI));
 		var rotation = new TransformMatrix4();
 		PointF center = new PointF(bounds.Left + (bounds.Width) / 2, bounds.Top + (bounds.Height) / 2);

@@ -50,14 +50,16 @@ internal sealed partial class CascadeCipher : SymmetricAlgorithm
 
     private sealed partial class CascadeTransform : IDisposable, ICryptoTransform
     {
+        private byte[] carriedChain;
+
         public CascadeTransform(SymmetricAlgorithm[] algorithms, byte[] key, byte[] iv, bool encrypt) {
             zsb = key;
             zsc = iv;
             zsd = algorithms;
             zsf = encrypt;
-            // The block size comes from the last algorithm in the array, so the caller has to
-            // order them to make that the one it needs.
-            zsg = algorithms[algorithms.Length - 1].BlockSize / 8;
+            // The block size comes from the first algorithm, the largest block, so streamed data
+            // is split between the algorithms as in one call.
+            zsg = algorithms[0].BlockSize / 8;
         }
         public int InputBlockSize {
             get {
@@ -119,6 +121,7 @@ internal sealed partial class CascadeCipher : SymmetricAlgorithm
         public byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount) {
             byte[] output = new byte[inputCount];
             TransformBlock(inputBuffer, inputOffset, inputCount, output, 0);
+            carriedChain = null;
             return output;
         }
         /// <summary>
@@ -145,8 +148,7 @@ internal sealed partial class CascadeCipher : SymmetricAlgorithm
         /// every block size is left as plaintext.
         /// </summary>
         private void EncryptBlocks(byte[] buffer, int offset, int count) {
-            byte[] chain = new byte[zsc.Length];
-            Buffer.BlockCopy(zsc, 0, chain, 0, chain.Length);
+            byte[] chain = carriedChain ??= (byte[])zsc.Clone();
             int done = 0;
             foreach (ICryptoTransform transform in zse)
             {
@@ -171,12 +173,11 @@ internal sealed partial class CascadeCipher : SymmetricAlgorithm
             }
         }
         /// <summary>
-        /// Decryption mirrors the split used for encryption, so it only restores the data when the
-        /// byte count is the same.
+        /// Decryption mirrors the split used for encryption, and the chain carries over between
+        /// calls as it does there.
         /// </summary>
         private void DecryptBlocks(byte[] buffer, int offset, int count) {
-            byte[] chain = new byte[zsc.Length];
-            Buffer.BlockCopy(zsc, 0, chain, 0, chain.Length);
+            byte[] chain = carriedChain ??= (byte[])zsc.Clone();
             byte[] saved = new byte[chain.Length];
             int done = 0;
             foreach (ICryptoTransform transform in zse)

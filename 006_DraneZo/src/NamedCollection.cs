@@ -38,12 +38,12 @@ internal sealed class NamedCollection : System.Collections.ICollection
 		}
 
 		/// <summary>
-		/// Matching compares only upper-case hash codes, so two different names with the same hash
-		/// count as equal.
+		/// Matching compares the upper-case names.
 		/// </summary>
 		public bool MatchesName(string name)
 		{
-			return GetHashCode() == name.ToUpper().GetHashCode();
+			string upperName = name.ToUpper();
+			return GetHashCode() == upperName.GetHashCode() && GetName().ToUpper() == upperName;
 		}
 
 		public override bool Equals(object obj)
@@ -57,7 +57,7 @@ internal sealed class NamedCollection : System.Collections.ICollection
 			{
 				return true;
 			}
-			return GetHashCode() == other.GetHashCode();
+			return GetHashCode() == other.GetHashCode() && GetName().ToUpper() == other.GetName().ToUpper();
 		}
 
 		public override int GetHashCode()

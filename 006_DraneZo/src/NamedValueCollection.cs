@@ -173,9 +173,10 @@ internal sealed class NamedValueCollection : global::System.Collections.ICollect
         /// <returns>Value indicating whether item name matches.</returns>
         public bool MatchesName(string otherName)
         {
-            // This compares hash codes of the upper-cased names. ToUpper follows the current
-            // culture, and a null name throws.
-            return GetHashCode() == otherName.ToUpper().GetHashCode();
+            // This compares the upper-cased names. ToUpper follows the current culture, and a
+            // null name throws.
+            string upperName = otherName.ToUpper();
+            return GetHashCode() == upperName.GetHashCode() && GetName().ToUpper() == upperName;
         }
 
         public override bool Equals(object obj)
@@ -189,8 +190,8 @@ internal sealed class NamedValueCollection : global::System.Collections.ICollect
             {
                 return true;
             }
-            // Equality looks only at the name hash; the values are ignored.
-            return GetHashCode() == other.GetHashCode();
+            // Equality looks only at the upper-cased name; the values are ignored.
+            return GetHashCode() == other.GetHashCode() && GetName().ToUpper() == other.GetName().ToUpper();
         }
 
         public override int GetHashCode()

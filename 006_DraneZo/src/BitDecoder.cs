@@ -262,7 +262,7 @@ internal sealed class BitDecoder
         this.width = width;
         this.bitmap = new BitGrid(width, height);
         this.Reset();
-        this.limit = mmr;
+        this.limit = mmr > 0 ? mmr : -1;
         // Two extra slots hold the width terminators that the scanning loops rely on to stop.
         this.referenceLine = new int[(width + 2)];
         this.codingLine = new int[(width + 2)];

@@ -34,6 +34,7 @@ internal sealed class StreamDecoder2 : IStreamFilter2, ByteCodec2
       {
         throw;
       }
+      throw;
     }
   }
   public System.IO.Stream TransformStream(System.IO.Stream source, int kind, params object[] parameters)

@@ -113,11 +113,14 @@ internal sealed class MergeNodeBuilder : IResources
 			mergeInfo.WriteTableProperties(cell, catalog, row, paragraphs, this);
 			RtfContainer content = new RtfContainer(StringDecoder2.GetString(1580672117));
 			cell.AddHost(content);
-			// For vertical text directions this dereferences the row-height chain without the null
-			// checks used above, so that chain must exist here.
+			// For vertical text directions the row height is written only when the row-height
+			// chain exists.
 			if (mergeInfo.GetTextDirection() != null && (mergeInfo.GetTextDirection().GetTextDirection() == TextDirectionHolder.WtextDirectionValue.BottomToTopLeftToRight || mergeInfo.GetTextDirection().GetTextDirection() == TextDirectionHolder.WtextDirectionValue.TopToBottomRightToLeft))
 			{
-				content.AddItem(new TextDefaults(StringDecoder2.GetString(1580724628), NumberText.FormatFloatTagged(paragraphs.bywe().einw().hatd().esmf())));
+				if (paragraphs.bywe() != null && paragraphs.bywe().einw() != null)
+				{
+					content.AddItem(new TextDefaults(StringDecoder2.GetString(1580724628), NumberText.FormatFloatTagged(paragraphs.bywe().einw().hatd().esmf())));
+				}
 				TextDefaults direction = new TextDefaults(StringDecoder2.GetString(1580663381));
 				if (mergeInfo.GetTextDirection().GetTextDirection() == TextDirectionHolder.WtextDirectionValue.BottomToTopLeftToRight)
 				{

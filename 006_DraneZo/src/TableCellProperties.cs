@@ -227,7 +227,7 @@ internal sealed class TableCellProperties : IResources
                     }
                     if ((sides & 8) == 8)
                     {
-                        margins.SetPreferredWidth(new TableWidthProperty(TableWidthProperty.WtableWidthPropertyType.Dxa, padding));
+                        margins.SetBottomCellMargin(new TableWidthProperty(TableWidthProperty.WtableWidthPropertyType.Dxa, padding));
                     }
                     break;
                 }
@@ -327,7 +327,7 @@ internal sealed class TableCellProperties : IResources
     private void SetShading(byte[] data, int index)
     {
         byte[] pattern = new byte[4];
-        if (index * 2 >= data.Length)
+        if ((index + 1) * pattern.Length > data.Length)
         {
             index = 0;
         }

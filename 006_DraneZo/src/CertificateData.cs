@@ -16,8 +16,8 @@ internal sealed class CertificateData
 	/// <summary>
 	/// Expects at least three children. With five or more, the fourth is kept as the optional node
 	/// and the fifth's octet string becomes the only extension. With exactly four, a fourth tagged
-	/// 0 is kept as the optional node, and any other fourth is read as one extension from its
-	/// nested identifier and value.
+	/// 0 is kept as the optional node, and any other fourth is read as its extensions, each from
+	/// its nested identifier and value.
 	/// </summary>
 	public CertificateData(Asn1Node node)
 	{
@@ -38,7 +38,10 @@ internal sealed class CertificateData
 				return;
 			}
 			_customExtensions = new X509ExtensionCollection();
-			_customExtensions.Add(new X509Extension(new AsnEncodedData(node[3][0][0][0].GetObjectIdentifier(), node[3][0][0][1].GetAsOctetString()), false));
+			for (int i = 0; i < node[3][0].GetSubVariantsCount(); i++)
+			{
+				_customExtensions.Add(new X509Extension(new AsnEncodedData(node[3][0][i][0].GetObjectIdentifier(), node[3][0][i][1].GetAsOctetString()), false));
+			}
 		}
 	}
 

@@ -102,7 +102,7 @@ internal sealed class CertificateInfo
             {
                   foreach (X509Extension item in GetExtensions())
                   {
-                        if (!allowedExtensions.Contains(item))
+                        if (!allowedExtensions.Any(a => a.Oid.Value == item.Oid.Value))
                         {
                               throw new ValidationException(StringTable.bjbg(391947747) + 8388608);
                         }

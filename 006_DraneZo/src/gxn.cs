@@ -443,6 +443,7 @@ internal sealed class CertificateBundle : Sequence {
       System.Security.Cryptography.X509Certificates.X509ChainElement element=enumerator.Current;
       certificates.Add((System.Security.Cryptography.X509Certificates.X509Certificate)element.Certificate);
     }}
+    chain.Dispose();
     if (certificate.HasPrivateKey) {
       privateKeys.Add(certificate.PrivateKey);
     }

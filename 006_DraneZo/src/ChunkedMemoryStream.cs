@@ -79,20 +79,19 @@ internal sealed class ChunkedMemoryStream : MemoryStream
             return;
         }
 
-        // Increasing size of 'MemoryStreamCapacitor'
-        int index = segments.Count;
-        MemoryStream seg = segments[index - 1];
-
-        // Unlikely, memory stream has enough space for reallocation.
-        if (segmentSize - seg.Length >= segDelta)
-            return;
-
-        // Allocating new memory streams...
-        long n = segDelta - (segmentSize - seg.Length);
-        while (n < segDelta)
+        // Increasing size of 'MemoryStreamCapacitor'; the new range reads as zeros. Segments are
+        // appended as needed, and each covered segment is cut to the old end and then extended.
+        long start = length - segDelta;
+        while (start < length)
         {
-            MoveToNextSegment();
-            n += segmentSize;
+            int index = (int)(start / segmentSize);
+            while (segments.Count <= index)
+                segments.Add(CreateSegment());
+            MemoryStream seg = segments[index];
+            int end = (int)Math.Min(segmentSize, length - (long)index * segmentSize);
+            seg.SetLength(start - (long)index * segmentSize);
+            seg.SetLength(end);
+            start = (long)index * segmentSize + end;
         }
     }
 

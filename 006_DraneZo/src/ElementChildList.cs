@@ -87,11 +87,11 @@ internal sealed class ElementChildList : ElementList
             }
             else
             {
-                // When the entry is a single reference, the new child is appended rather than
-                // inserted at the index.
+                // When the entry is a single reference, the new child is inserted at the index
+                // beside it.
                 JsonArrayNode array = new JsonArrayNode(element.GetDocument());
                 ((IMutableNodeList)array).Add(kids);
-                ((IMutableNodeList)array).Add(element.GetStructureElement().GetReference());
+                ((IMutableNodeList)array).Insert(element.GetStructureElement().GetReference(), index);
                 kids = array;
             }
             _parent.GetStructureElement().GetDictionary().AddOrUpdate(StringDecoder2.GetString(1580565954), kids);
@@ -110,11 +110,14 @@ internal sealed class ElementChildList : ElementList
         if (updateStructure)
         {
             IStreamObject kids = _parent.GetStructureElement().GetDictionary().ContainsKey(StringDecoder2.GetString(1580565954)) ? _parent.GetStructureElement().GetDictionary()[StringDecoder2.GetString(1580565954)] : null;
-            // When the entry is a bare single reference, it is not changed, so it still points at
-            // the removed child.
+            // A list entry loses the reference; a bare single reference is cleared.
             if (kids is IMutableNodeList)
             {
                 (kids as IMutableNodeList).Remove(element.GetStructureElement().GetReference());
+            }
+            else if (kids != null)
+            {
+                _parent.GetStructureElement().GetDictionary().AddOrUpdate(StringDecoder2.GetString(1580565954), null);
             }
         }
         return index;
@@ -130,6 +133,10 @@ internal sealed class ElementChildList : ElementList
             if (kids is IMutableNodeList)
             {
                 (kids as IMutableNodeList).RemoveAt(index);
+            }
+            else if (kids != null)
+            {
+                _parent.GetStructureElement().GetDictionary().AddOrUpdate(StringDecoder2.GetString(1580565954), null);
             }
         }
     }

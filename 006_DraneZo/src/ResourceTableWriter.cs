@@ -131,8 +131,8 @@ internal sealed class ResourceTableWriter
         // Size the unpacked font would take: a 12-byte offset header plus 16 bytes per table, plus
         // the table lengths each padded to four.
         num += writer.WriteUInt32BigEndian(num, UncompressedTablesSize(entries) + UncompressedHeaderSize(entries));
-        num += writer.WriteUInt16BigEndian(num, 1);
-        num += writer.WriteUInt16BigEndian(num, 1);
+        num += writer.WriteUInt16BigEndian(num, revisionHigh);
+        num += writer.WriteUInt16BigEndian(num, revisionLow);
         num += writer.WriteUInt32BigEndian(num, 0L);
         num += writer.WriteUInt32BigEndian(num, 0L);
         num += writer.WriteUInt32BigEndian(num, 0L);

@@ -113,7 +113,7 @@ sealed class CmapFormat2Subtable : CharEncoder
             if (key != 0)
             {
                 key += subHeader.IdDelta;
-                key %= 65536;
+                key &= 65535;
             }
             return key;
         }

@@ -131,7 +131,7 @@ internal sealed class GlyphIndexTable3 : CharacterCodeEntry
             {
                 glyph += segment.IdDelta;
                 // Keeps the result within sixteen bits.
-                glyph %= 65536;
+                glyph &= 65535;
             }
             return glyph;
         }

@@ -8,9 +8,9 @@ internal sealed class SignatureReader
     /// copied; the rest stay zero.
     /// </summary>
     internal int[] ReadSignature(uint a, uint b) {
-        // An empty buffer yields a zero-length array, so the write to slot 0 below throws.
+        // An empty buffer yields a zero-length array, so slot 0 is written only when it exists.
         var cint = new int[(int)buffer.GetInputBuffer().Length];
-        cint[0] = (int)(a + b);
+        if (cint.Length > 0) cint[0] = (int)(a + b);
         if (buffer.GetInputBuffer().Length > 0) {
             if (buffer.GetInputBuffer().CanRead) {
                 int olength = (int)buffer.GetInputBuffer().Length / 2 + 1;

@@ -14,7 +14,10 @@ internal sealed class StreamSignatureChecker
 	internal int[] ReadHeader(uint aesKeySizeBytes, uint initialVectorSizeBytes)
 	{
 		int[] array = new int[buffer.GetInputBuffer().Length];
-		array[0] = (int)(aesKeySizeBytes + initialVectorSizeBytes);
+		if (array.Length > 0)
+		{
+			array[0] = (int)(aesKeySizeBytes + initialVectorSizeBytes);
+		}
 		if (buffer.GetInputBuffer().Length > 0 && buffer.GetInputBuffer().CanRead)
 		{
 			// Only the first half plus one byte is compared and copied.

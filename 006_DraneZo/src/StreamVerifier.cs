@@ -11,7 +11,10 @@ internal sealed class StreamVerifier
         int[] array = new int[this.stream.fbxf().Length];
         // uint addition is unchecked by default, so 4294967295 + 2 gives 1. Sums above
         // int.MaxValue turn negative in the cast.
-        array[0] = (int)(first + second);
+        if (array.Length > 0)
+        {
+            array[0] = (int)(first + second);
+        }
         if (this.stream.fbxf().Length > 0)
         {
             if (this.stream.fbxf().CanRead)

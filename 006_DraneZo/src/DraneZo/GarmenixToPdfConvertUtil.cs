@@ -632,10 +632,10 @@ namespace DraneZo
             length = (long)((ulong)((uint)num));
         }
 
-        private void CompressPlane(byte[] plane, bool lossy, int quality, out byte[] data, out long length)
+        private void CompressPlane(byte[] plane, int filter, bool lossy, int quality, out byte[] data, out long length)
         {
             gnv output = new gnv();
-            this.WritePlane(plane, 0, lossy, quality, output);
+            this.WritePlane(plane, filter, lossy, quality, output);
             length = output.btoj();
             data = output.btoh();
         }
@@ -685,7 +685,7 @@ namespace DraneZo
             // Channel 3 is copied with a target stride equal to the width, which gives a tightly
             // packed plane of width times height bytes.
             this.CopyRows(source.clxq()[3], source.clxs()[3], plane, source.clxm(), source.clxm(), source.clxo());
-            this.CompressPlane(plane, lossy, quality, out data, out length);
+            this.CompressPlane(plane, mode, lossy, quality, out data, out length);
         }
 
         private void WritePlane(byte[] plane, int filter, bool lossy, int quality, gnv output)
@@ -698,13 +698,12 @@ namespace DraneZo
                     this.CompressLossless(new ByteBuffer4(plane), quality, writer);
                     writer.FlushBytes();
                     int length = writer.GetLength();
-                    if (length > size)
-                    {
-                        this.options.bdbn = false;
-                    }
+                    bool compressed = length <= size;
                     // Header byte layout: bit 0 is the compression flag, the filter starts at bit
                     // 2, and 16 marks lossy. Compressed with filter 0 and lossy gives 0x11.
-                    byte header = (byte)(Convert.ToByte(this.options.bdbn) | (filter << 2));
+                    // When compression comes out larger than the plane, the flag is off and the
+                    // plane itself is written.
+                    byte header = (byte)(Convert.ToByte(compressed) | (filter << 2));
                     if (lossy)
                     {
                         header |= 16;
@@ -713,7 +712,14 @@ namespace DraneZo
                     {
                         header
                     });
-                    output.btof(writer.GetByteBuffer(), 0, length);
+                    if (compressed)
+                    {
+                        output.btof(writer.GetByteBuffer(), 0, length);
+                    }
+                    else
+                    {
+                        output.btof(plane);
+                    }
                 }
             }
             else

@@ -39,8 +39,9 @@ internal sealed class GlyphTable : CharacterCodeEntry
     internal override KeyedRegistry BuildRegistry(SlotTable3 slots)
     {
         KeyedRegistry registry = new KeyedRegistry(((EntryTable7)GetOwner()).HasEntries());
-        for (char c = (char)_firstCode; c <= _firstCode + _codeCount; c = (char)(c + 1))
+        for (long code = _firstCode; code <= (long)_firstCode + _codeCount && code <= char.MaxValue; code++)
         {
+            char c = (char)code;
             int num = GetAdvance(c);
             if (num == 0)
             {

@@ -109,7 +109,6 @@ sealed class CmapFormat2Subtable : CharEncoder
                 return 0;
             }
             key = glyphIdArray[glyphIndex];
-            key -= 1;
             if (key != 0)
             {
                 key += subHeader.IdDelta;

@@ -124,9 +124,7 @@ internal sealed class GlyphIndexTable3 : CharacterCodeEntry
                 return 0;
             }
             int glyph = glyphIds[glyphIndex];
-            // The stored value is reduced by one before the delta is applied; after that step a
-            // value of 0 skips the delta.
-            glyph--;
+            // A stored value of 0 skips the delta.
             if (glyph != 0)
             {
                 glyph += segment.IdDelta;

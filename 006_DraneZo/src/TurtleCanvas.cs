@@ -236,7 +236,7 @@ internal partial class TurtleCanvas : ChartSeriesBase<StyledElement3, Node5>
         BottomLeft = new PointF(Location.X, Location.Y + Height);
         TopRight = new PointF(Location.X + Width, Location.Y);
         // With fewer than two channels the y axis points down from the top; otherwise the start is
-        // placed at the bottom and the view rectangle has zero height.
+        // placed at the bottom and the view rectangle spans the height from the flipped origin.
         if (ChannelCount < 2)
         {
             if (StartPoint == PointF.Empty)
@@ -259,7 +259,7 @@ internal partial class TurtleCanvas : ChartSeriesBase<StyledElement3, Node5>
             {
                 EndPoint = new PointF(Width, 0f);
             }
-            ViewBounds = new RectangleF(0f, Height / ScaleY, Width / ScaleX, 0f);
+            ViewBounds = new RectangleF(0f, Height / ScaleY, Width / ScaleX, -Height / ScaleY);
         }
     }
 

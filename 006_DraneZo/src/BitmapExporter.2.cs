@@ -41,7 +41,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		imageWidthSetting.Enabled = true;
 		this.Output.Add(imageWidthSetting);
 		FloatEntry imageHeightEntry = new FloatEntry();
-		imageHeightEntry.SetValue(image.GetSize().Height * 10f * Math.Abs(pageInfo.GetScaleX()) * conversionRatio);
+		imageHeightEntry.SetValue(image.GetSize().Height * 10f * Math.Abs(pageInfo.GetScaleY()) * conversionRatio);
 		imageHeightEntry.Enabled = true;
 		this.Output.Add(imageHeightEntry);
 		WritePixelRows(bitmapBytes, src);
@@ -72,7 +72,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		{
 			throw new System.Exception("Invalid image data");
 		}
-		else if (bmpImg.RawFormat != ImageFormat.MemoryBmp && bmpImg.RawFormat != ImageFormat.Bmp)
+		else if (!bmpImg.RawFormat.Equals(ImageFormat.MemoryBmp) && !bmpImg.RawFormat.Equals(ImageFormat.Bmp))
 		{
 			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
 			try
@@ -95,14 +95,17 @@ internal sealed partial class BitmapExporter : RenderBase
 	{
 		try
 		{
-			Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format8bppIndexed);
-			Graphics graphic = Graphics.FromImage(bitmap);
-			Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
-			graphic.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Point);
-			graphic.Dispose();
-			System.IO.MemoryStream mstream = new System.IO.MemoryStream();
-			bitmap.Save(mstream, ImageFormat.Bmp);
-			return mstream.ToArray();
+			using (Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format8bppIndexed))
+			{
+				using (Graphics graphic = Graphics.FromImage(bitmap))
+				{
+					Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
+					graphic.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Point);
+				}
+				System.IO.MemoryStream mstream = new System.IO.MemoryStream();
+				bitmap.Save(mstream, ImageFormat.Bmp);
+				return mstream.ToArray();
+			}
 		}
 		catch (Exception exc)
 		{
@@ -180,7 +183,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		// Row bytes before padding. For example, a width of 10 at 24 bpp gives 30 bytes. BMP pads
 		// every row to a multiple of 4, so the remainder here is 2 and each stored row takes 32
 		// bytes.
-		rowLength = decoder.GetWidth() * bitsPerPixel / 8;
+		rowLength = (decoder.GetWidth() * bitsPerPixel + 7) / 8;
 
 		int boundary = 4;
 		remainder = 0;
@@ -343,5 +346,7 @@ internal sealed partial class BitmapExporter : RenderBase
 		System.Console.Out.WriteLine("PhysicalDimension Width:" + bmp.PhysicalDimension.Width);
 		System.Console.Out.WriteLine("PhysicalDimension Height:" + bmp.PhysicalDimension.Height);
 		bmp.Save("new_from_index.bmp", ImageFormat.Bmp);
+		bmp.Dispose();
+		fs.Dispose();
 	}
 }

@@ -42,9 +42,7 @@ internal sealed partial class BitmapExporter : ContextBase2
         widthValue.IsEnabled = true;
         resources.efxo(widthValue);
         SizeDirective heightSize = new SizeDirective();
-        // Height is scaled by GetScaleX, not GetScaleY, so both output dimensions follow the
-        // horizontal scale.
-        heightSize.SetSize(source.GetSize().Height * 10 * Math.Abs(transform.GetScaleX()) * rwidth);
+        heightSize.SetSize(source.GetSize().Height * 10 * Math.Abs(transform.GetScaleY()) * rwidth);
         heightSize.IsEnabled = true;
         resources.efxo(heightSize);
         WriteBitmapData(i, image);
@@ -77,7 +75,7 @@ internal sealed partial class BitmapExporter : ContextBase2
         if (bitmap == null)
             throw new Exception("Encoding bitmap");
 
-        if (bitmap.RawFormat != ImageFormat.MemoryBmp && bitmap.RawFormat != ImageFormat.Bmp)
+        if (!bitmap.RawFormat.Equals(ImageFormat.MemoryBmp) && !bitmap.RawFormat.Equals(ImageFormat.Bmp))
         {
             var memoryStream = new MemoryStream();
             try
@@ -107,19 +105,20 @@ internal sealed partial class BitmapExporter : ContextBase2
     {
         try
         {
-            var bitmap =
-                new Bitmap(img.Width, img.Height, PixelFormat.Format24bppRgb);
+            using (var bitmap =
+                new Bitmap(img.Width, img.Height, PixelFormat.Format24bppRgb))
+            {
+                using (var g = Graphics.FromImage(bitmap))
+                {
+                    var o_rect = new System.Drawing.Rectangle(0, 0, img.Width, img.Height);
+                    g.DrawImage(img, o_rect, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel);
+                }
 
-            var g = Graphics.FromImage(bitmap);
+                var memoryStream = new MemoryStream();
+                bitmap.Save(memoryStream, ImageFormat.Bmp);
 
-            var o_rect = new System.Drawing.Rectangle(0, 0, img.Width, img.Height);
-            g.DrawImage(img, o_rect, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel);
-            g.Dispose();
-
-            var memoryStream = new MemoryStream();
-            bitmap.Save(memoryStream, ImageFormat.Bmp);
-
-            return memoryStream.ToArray();
+                return memoryStream.ToArray();
+            }
         }
         catch (Exception ex)
         {
@@ -198,7 +197,7 @@ internal sealed partial class BitmapExporter : ContextBase2
         int pixelSize = bmpStream.GetBytesPerRow();
         // Row length in bytes. pixelSize appears to be in bits, since it is divided by 8. For
         // example, 24 bits at width 10 gives 30 bytes.
-        int bitmapLineLength = bmpStream.GetWidth() * pixelSize / 8;
+        int bitmapLineLength = (bmpStream.GetWidth() * pixelSize + 7) / 8;
         int padding = 4;
         int padSize = 0;
         // BMP rows are padded to a multiple of 4 bytes. A 30-byte row gets 2 padding bytes, so the
@@ -399,9 +398,11 @@ internal sealed partial class BitmapExporter : ContextBase2
 
     public static void PrintBitmapInfo(string[] args)
     {
-        var image = (Bitmap)Image.FromStream(new FileStream(
+        using (var fileStream = new FileStream(
             "C:\\Web\\ProductDemos\\NetProductDemo\\Common\\Media\\Input\\Car.rf",
-            FileMode.Open, FileAccess.Read));
+            FileMode.Open, FileAccess.Read))
+        using (var image = (Bitmap)Image.FromStream(fileStream))
+        {
 
         ColorPalette palette = image.Palette;
         if (palette != null)
@@ -432,5 +433,6 @@ internal sealed partial class BitmapExporter : ContextBase2
                               image.PhysicalDimension.Height);
         image.Save("C:\\Web\\ProductDemos\\NetProductDemo\\Common\\Media\\Output\\car.bmp",
             ImageFormat.Bmp);
+        }
     }
 }

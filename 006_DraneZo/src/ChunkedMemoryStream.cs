@@ -61,7 +61,7 @@ internal sealed class ChunkedMemoryStream : MemoryStream
 
     public override void SetLength(long value)
     {
-        if (length < 0 || length > int.MaxValue)
+        if (value < 0 || value > int.MaxValue)
             throw new ArgumentOutOfRangeException("Position cannot be greater than Int32.MaxValue");
 
         // Number of 'segments' to be added.
@@ -79,20 +79,19 @@ internal sealed class ChunkedMemoryStream : MemoryStream
             return;
         }
 
-        // Increasing size of 'MemoryStreamCapacitor'
-        int index = segments.Count;
-        MemoryStream seg = segments[index - 1];
-
-        // Unlikely, memory stream has enough space for reallocation.
-        if (segmentSize - seg.Length >= segDelta)
-            return;
-
-        // Allocating new memory streams...
-        long n = segDelta - (segmentSize - seg.Length);
-        while (n < segDelta)
+        // Increasing size of 'MemoryStreamCapacitor'; the new range reads as zeros. Segments are
+        // appended as needed, and each covered segment is cut to the old end and then extended.
+        long start = length - segDelta;
+        while (start < length)
         {
-            MoveToNextSegment();
-            n += segmentSize;
+            int index = (int)(start / segmentSize);
+            while (segments.Count <= index)
+                segments.Add(CreateSegment());
+            MemoryStream seg = segments[index];
+            int end = (int)Math.Min(segmentSize, length - (long)index * segmentSize);
+            seg.SetLength(start - (long)index * segmentSize);
+            seg.SetLength(end);
+            start = (long)index * segmentSize + end;
         }
     }
 
@@ -129,6 +128,7 @@ internal sealed class ChunkedMemoryStream : MemoryStream
 
         if (position >= length)
             return 0;
+        count = (int)Math.Min(count, length - position);
 
         // The segment and its offset are recomputed from position on every call: with segmentSize
         // 1000, position 2500 lands at offset 500 of the third segment.
@@ -219,8 +219,11 @@ internal sealed class ChunkedMemoryStream : MemoryStream
 
         foreach (MemoryStream ms in segments)
         {
-            Array.Copy(ms.ToArray(), 0, res, i, ms.Length);
-            i += ms.Length;
+            if (i >= res.Length)
+                break;
+            long n = Math.Min(ms.Length, res.Length - i);
+            Array.Copy(ms.ToArray(), 0, res, i, n);
+            i += segmentSize;
         }
         Position = pos;
 

@@ -109,11 +109,10 @@ sealed class CmapFormat2Subtable : CharEncoder
                 return 0;
             }
             key = glyphIdArray[glyphIndex];
-            key -= 1;
             if (key != 0)
             {
                 key += subHeader.IdDelta;
-                key %= 65536;
+                key &= 65535;
             }
             return key;
         }

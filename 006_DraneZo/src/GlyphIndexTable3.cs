@@ -124,14 +124,12 @@ internal sealed class GlyphIndexTable3 : CharacterCodeEntry
                 return 0;
             }
             int glyph = glyphIds[glyphIndex];
-            // The stored value is reduced by one before the delta is applied; after that step a
-            // value of 0 skips the delta.
-            glyph--;
+            // A stored value of 0 skips the delta.
             if (glyph != 0)
             {
                 glyph += segment.IdDelta;
                 // Keeps the result within sixteen bits.
-                glyph %= 65536;
+                glyph &= 65535;
             }
             return glyph;
         }

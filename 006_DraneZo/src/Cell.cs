@@ -760,22 +760,7 @@ internal sealed class CompositeRecord : RecordBase
 internal sealed class Crc32Calculator
 {
     private uint crc;
-    private static uint[] crcTable = CreateTable();
-
-    private static uint[] CreateTable()
-    {
-        uint[] table = new uint[256];
-        for (uint n = 0; n < 256; n++)
-        {
-            uint c = n;
-            for (int k = 0; k < 8; k++)
-            {
-                c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-            }
-            table[n] = c;
-        }
-        return table;
-    }
+    private static uint[] crcTable = Crc323.Table;
 
     private static uint CalcOneByte(byte data, uint value)
     {

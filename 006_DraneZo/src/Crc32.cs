@@ -1,22 +1,7 @@
 internal sealed class Crc32
 {
     private uint crc;
-    private static uint[] table = CreateTable();
-
-    private static uint[] CreateTable()
-    {
-        uint[] result = new uint[256];
-        for (uint n = 0; n < 256; n++)
-        {
-            uint c = n;
-            for (int k = 0; k < 8; k++)
-            {
-                c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-            }
-            result[n] = c;
-        }
-        return result;
-    }
+    private static uint[] table = Crc323.Table;
 
     private static uint Update(byte value, uint current)
     {

@@ -8,7 +8,7 @@ using System.Text;
 /// </summary>
 internal sealed class Crc323
 {
-	private static readonly uint[] Table;
+	internal static readonly uint[] Table;
 
 	private uint _crc;
 

@@ -1,26 +1,11 @@
 /// <summary>
-/// Table-driven, reflected CRC-32; the static table is filled when the type is first used.
+/// Table-driven, reflected CRC-32 over the table of Crc323.
 /// </summary>
 internal sealed class Crc32Calculator
 {
     private uint crc;
 
-    private static uint[] table = BuildTable();
-
-    private static uint[] BuildTable()
-    {
-        uint[] result = new uint[256];
-        for (uint n = 0; n < 256; n++)
-        {
-            uint c = n;
-            for (int k = 0; k < 8; k++)
-            {
-                c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-            }
-            result[n] = c;
-        }
-        return result;
-    }
+    private static uint[] table = Crc323.Table;
 
     private static uint UpdateByte(byte value, uint current)
     {

@@ -6,7 +6,7 @@ using System;
 /// </summary>
 internal sealed class CmapTable4 : IHandleTable, IPageSource
 {
-	private NameSet nameSet;
+	private volatile NameSet nameSet;
 
 	private ActiveItem activeItem;
 
@@ -102,16 +102,17 @@ internal sealed class CmapTable4 : IHandleTable, IPageSource
 			{
 				if (nameSet == null)
 				{
-					nameSet = new NameSet();
+					NameSet set = new NameSet();
 					// Only codes 0–255 are scanned. When several codes share a name, the lowest
 					// code is kept.
 					for (int i = 0; i < 256; i++)
 					{
-						if (GetCodeMap().ContainsKey(i) && GetCodeMap()[i] != null && !nameSet.axpy(GetCodeMap()[i]))
+						if (GetCodeMap().ContainsKey(i) && GetCodeMap()[i] != null && !set.axpy(GetCodeMap()[i]))
 						{
-							nameSet.axpw(GetCodeMap()[i], (uint)i);
+							set.axpw(GetCodeMap()[i], (uint)i);
 						}
 					}
+					nameSet = set;
 				}
 			}
 		}

@@ -20,10 +20,20 @@ internal sealed class CmsSignatures
       Sequence sequence = new Sequence(signature);
       if (sequence.dwih() != 2L)
         throw new PdfException(StringTable.bjbg(391912462));
-      byte[] data = new byte[sequence[0].dwia().Length + sequence[1].dwia().Length];
-      sequence[0].dwia().CopyTo((Array) data, 0);
-      sequence[1].dwia().CopyTo((Array) data, sequence[0].dwia().Length);
+      int size = (ecdsa.KeySize + 7) / 8;
+      byte[] data = new byte[2 * size];
+      CopyInteger(sequence[0].dwia(), data, 0, size);
+      CopyInteger(sequence[1].dwia(), data, size, size);
       return ecdsa.VerifyHash(hash, data);
+    }
+
+    private static void CopyInteger(byte[] value, byte[] target, int offset, int size)
+    {
+      int start = 0;
+      while (start < value.Length && value[start] == (byte) 0)
+        ++start;
+      int length = value.Length - start;
+      Array.Copy((Array) value, start, (Array) target, offset + size - length, length);
     }
   }
 

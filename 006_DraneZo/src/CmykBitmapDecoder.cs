@@ -25,7 +25,7 @@ internal sealed class CmykBitmapDecoder : ImageDecoderBase
         int offset, 
         int length)
     {
-        if (profile.GetColorModel() == ColorModel.GetCmyk())
+        if (profile == null || profile.GetColorModel() == ColorModel.GetCmyk())
         {
             DecodedData = data;
         }
@@ -49,7 +49,7 @@ internal sealed class CmykBitmapDecoder : ImageDecoderBase
         byte[] backgroundColor)
     {
         int position = 0;
-        for (int index = 0; index < source.Length; index += 5)
+        for (int index = 0; index + 4 < source.Length; index += 5)
         {
             byte alpha = source[index + 4];
             double weight, rest;

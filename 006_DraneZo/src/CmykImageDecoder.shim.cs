@@ -17,7 +17,7 @@ internal sealed partial class CmykImageDecoder : ImageDecoderBase
 	{
 		// Plain CMYK passes through unchanged; CMYK with alpha is flattened to four bytes per
 		// pixel over the background.
-		if (colorSpace.GetColorModel() == ColorModel.Cmyk())
+		if (colorSpace == null || colorSpace.GetColorModel() == ColorModel.Cmyk())
 		{
 			outputBuffer = cacheBuffer;
 		}

@@ -61,7 +61,7 @@ internal sealed class CmykToRgbConverter2 : PixelTransform
 				// 1.402 times 128 is 179.456.
 				var red = luma + (1.402 * cr) - 179.456;
 				var green = luma - (0.34414 * cb) - (0.71414 * cr) + 135.45984;
-				var blue = luma + (1.7718 * cb) - 226.816;
+				var blue = luma + (1.772 * cb) - 226.816;
 				// The RGB result is turned back into CMY so it can go through the CMYK transform
 				// together with the black channel.
 				var cyan = 255.0 - red;

@@ -29,9 +29,9 @@ internal sealed class CmykToRgbDecoder : PixelConverter2
                 destination[target++] = (byte)Math.Max(0.0, Math.Min(255.0, 255.0 * (1.0 - yellow) * (1.0 - black)));
                 destination[target++] = (byte)Math.Max(0.0, Math.Min(255.0, 255.0 * (1.0 - magenta) * (1.0 - black)));
                 destination[target++] = (byte)Math.Max(0.0, Math.Min(255.0, 255.0 * (1.0 - cyan) * (1.0 - black)));
-                // This byte is read without advancing current, so the next pixel starts four bytes
-                // on.
-                destination[target++] = hasAlpha ? source[current] : (byte)255;
+                // When alpha is present this byte is read and current advances past it, so the next
+                // pixel starts five bytes on.
+                destination[target++] = hasAlpha ? source[current++] : (byte)255;
             }
         }
     }

@@ -14,8 +14,8 @@ using DraneZo;
 internal sealed class CodeMap2 : CacheBase, IUintConverter, IObjectIdPool
 {
 	/// <summary>
-	/// Each code maps to the list it was first given; later adds for the same code append to that
-	/// very list, so callers' lists can be modified in place.
+	/// Each code maps to its own copy of the units; later adds for the same code append to that
+	/// copy, never to a list that is also a key in UnitsToCode.
 	/// </summary>
 	internal readonly Dictionary<uint, List<int>> CodeToUnits = new Dictionary<uint, List<int>>();
 
@@ -179,7 +179,7 @@ internal sealed class CodeMap2 : CacheBase, IUintConverter, IObjectIdPool
 
 	/// <summary>
 	/// While suspended, codes the document handle does not match are dropped silently. The passed
-	/// list itself becomes the stored value and key.
+	/// list itself becomes the key; the stored value is a copy.
 	/// </summary>
 	public void Add5(uint code, List<int> gn)
 	{
@@ -190,12 +190,10 @@ internal sealed class CodeMap2 : CacheBase, IUintConverter, IObjectIdPool
 
 		if (!CodeToUnits.ContainsKey(code))
 		{
-			CodeToUnits[code] = gn;
+			CodeToUnits[code] = new List<int>(gn);
 		}
 		else
 		{
-			// Appending changes the stored list, which may also be a key in UnitsToCode, so that
-			// entry goes stale.
 			CodeToUnits[code].AddRange(gn);
 		}
 
@@ -220,7 +218,7 @@ internal sealed class CodeMap2 : CacheBase, IUintConverter, IObjectIdPool
 		List<int> item = new List<int>(gn);
 		if (!CodeToUnits.ContainsKey(code))
 		{
-			CodeToUnits[code] = item;
+			CodeToUnits[code] = new List<int>(gn);
 		}
 		else
 		{
@@ -247,7 +245,7 @@ internal sealed class CodeMap2 : CacheBase, IUintConverter, IObjectIdPool
 	/// </summary>
 	public void Set(uint code, List<int> gn)
 	{
-		CodeToUnits[code] = gn;
+		CodeToUnits[code] = new List<int>(gn);
 		if (!UnitsToCode.ContainsKey(gn))
 		{
 			UnitsToCode[gn] = new List<uint>();

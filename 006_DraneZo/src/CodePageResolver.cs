@@ -161,7 +161,7 @@ internal sealed class CodePageResolver
 
   public static bool IsTeluguBlock(int codePoint)
   {
-    if (codePoint < 3072 || codePoint > 3199)
+    if (codePoint < 3200 || codePoint > 3327)
       return false;
     return true;
   }

@@ -88,9 +88,8 @@ internal sealed class CodePointConverter
 
         foreach (var c in arr)
         {
-            // 0xFFFF itself does not take this branch; it falls to the pair path and produces the
-            // surrogate pair 0xD7FF, 0xDFFF.
-            if (c < 0xFFFF)
+            // 0xFFFF itself takes this branch and is appended as a single char.
+            if (c <= 0xFFFF)
             {
                 // Lone surrogate values are rejected instead of appended; negative values take
                 // this branch and are cast to char.

@@ -59,7 +59,7 @@ internal sealed class CodeSequence
 	{
 		if (Code == 2)
 		{
-			return "latin1";
+			return "latin2";
 		}
 		if (Code == 3)
 		{

@@ -41,7 +41,7 @@ internal sealed class CodeStreamWriter : FontCacheBase
                 TextLayoutBase g = null;
                 // The entry is marked dirty before it is written, so a later call never writes it
                 // a second time.
-                c.SetDirty(true);
+                c.SetDirty(a);
                 stream.Flush();
                 bool h = a;
                 if (h)

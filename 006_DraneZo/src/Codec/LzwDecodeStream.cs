@@ -37,6 +37,7 @@ namespace Codec {
             this.endOfData = false;
             this.offset = 0;
             this.table = new ArrayList();
+            this.ResetTable();
             this.codeWidth = 9;
             this.bitReader = new BitReader(this.baseStream);
             this.bitReader.Seek(0, SeekOrigin.Begin);
@@ -48,6 +49,10 @@ namespace Codec {
         /// </summary>
         public void Rewind() {
             this.baseStream.Seek(0, SeekOrigin.Begin);
+            this.bitReader = new BitReader(this.baseStream);
+            this.bitReader.Seek(0, SeekOrigin.Begin);
+            this.bufferLength = 0;
+            this.bufferPosition = 0;
             this.endOfData = false;
             this.offset = 0;
             this.ResetTable();
@@ -99,8 +104,11 @@ namespace Codec {
                     } else if (num < this.table.Count) {
                         this.currentEntry = (byte[]) this.table[num];
                         // A known code adds the previous string plus the first byte of this one;
-                        // e.g. previous "AB" and current "C" add "ABC".
-                        this.AddEntry(Append((byte[]) this.table[this.previousCode], this.currentEntry[0]));
+                        // e.g. previous "AB" and current "C" add "ABC". The first code of the
+                        // stream has no previous string and adds nothing.
+                        if (this.previousCode >= 0) {
+                            this.AddEntry(Append((byte[]) this.table[this.previousCode], this.currentEntry[0]));
+                        }
                     } else {
                         // A code not yet in the table can only be the one being defined now: the
                         // previous string plus its own first byte, so "AB" gives "ABA".
@@ -134,19 +142,21 @@ namespace Codec {
             this.table.Add("clear-table");
             this.table.Add("EOD");
             this.codeWidth = 9;
+            this.previousCode = -1;
         }
 
         private void AddEntry(byte[] entry) {
             this.table.Add(entry);
 
-            // Widths switch one code early. At count 511 the next code is 511, which still fits in
-            // 9 bits, yet 10-bit codes are read from then on. The same holds at 1023 and 2047.
-            var i = this.table.Count;
-            if (i == 0x7ff) {
+            // With early change 1, widths switch one code early. At count 511 the next code is 511,
+            // which still fits in 9 bits, yet 10-bit codes are read from then on. The same holds
+            // at 1023 and 2047.
+            var i = this.table.Count + this.earlyChange;
+            if (i == 0x800) {
                 this.codeWidth = 12;
-            } else if (i == 0x3ff) {
+            } else if (i == 0x400) {
                 this.codeWidth = 11;
-            } else if (i == 0x1ff) {
+            } else if (i == 0x200) {
                 this.codeWidth = 10;
             }
         }

@@ -361,12 +361,17 @@ internal sealed class CodedBlockDecoder : RecordReaderBase
                         int refinementDy = 0;
                         if (huffman)
                         {
-                            Reader.GetHuffmanDecoder().ReadBits(symbolIdBits);
+                            uint symbolId = (uint)Reader.GetHuffmanDecoder().ReadBits(symbolIdBits);
                             Reader.GetHuffmanDecoder().DecodeValue(HuffmanCodeTable.SignedStepTable, out refinementDx);
                             Reader.GetHuffmanDecoder().DecodeValue(HuffmanCodeTable.SignedStepTable, out refinementDy);
                             Reader.GetHuffmanDecoder().DecodeValue(HuffmanCodeTable.FixedBaseTable, out bitmapSize);
                             Reader.GetHuffmanDecoder().SkipToByteBoundary();
                             Reader.GetArithmeticDecoder().Initialize();
+                            if (symbolId >= (uint)blocks.Length)
+                            {
+                                throw new CorruptDataException("Invalid symbol dictionary.");
+                            }
+                            blocks[importedCount + decoded] = GenericRegionDecoder.DecodeGenericRegion(Reader, (int)width, (int)height, refinementTemplate, blocks[(int)symbolId], refinementDx, refinementDy, false, leftValues, rightValues);
                         }
                         else
                         {

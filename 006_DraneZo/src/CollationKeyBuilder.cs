@@ -72,7 +72,7 @@ internal sealed class CollationKeyBuilder
 		int currentPos = 0;
 		for (i = 0; i < str.Length; i++) {
 			int currentClass = UnicodeComposition.GetCombiningClass(str[i]);
-			if (i > 0 && (lastNonSpaceClass == 0 || lastNonSpaceClass != currentClass)) {
+			if (i > 0 && (lastNonSpaceClass == 0 || lastNonSpaceClass < currentClass)) {
 				char first = str[currentPos];
 				char second = str[i];
 				int composed = UnicodeComposition.ComposeJamo(first, second);

@@ -36,7 +36,8 @@ internal sealed class Collection2 : ArchiveBase, IStreamOpener, IDisposable
             stream = new MemoryEntryStream();
             streams.Add(name, stream);
         }
-        // An existing stream comes back rewound, not cleared.
+        // An existing stream comes back rewound and cleared.
+        stream.SetLength(0L);
         stream.Position = 0L;
         return new ArchiveEntry(stream, name);
     }

@@ -232,6 +232,7 @@ internal sealed class ColorAdaptationStage : IVectorOps {
                     blackPoint[1] = target[1];
                     blackPoint[2] = target[2];
                     LabPcsConverter.LabToPelviliaCore(blackPoint, transform.GetWhitePoint());
+                    return;
                 }
                 float[] inputs = new float[101];
                 float[] ratios = new float[101];

@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ColorAdjuster : rre
+internal sealed partial class ColorAdjuster : rre
 {
     public override Color32 __n8596d45b7ebf12ff8badf480(Color32 pounder)
     {

@@ -61,15 +61,14 @@ internal sealed class ColorBoundsBox
 		{
 			return true;
 		}
-		// Two boxes count as equal when their hash codes match, so distinct edge values that
-		// collide on the hash also compare equal.
-		return GetHashCode() == box.GetHashCode();
+		// Two boxes count as equal when all four edges match.
+		return object.Equals(top, box.top) && object.Equals(right, box.right) && object.Equals(bottom, box.bottom) && object.Equals(left, box.left);
 	}
 
 	public override int GetHashCode()
 	{
 		// Standard 17/37 hash combine over the four edges in top, right, bottom, left order;
-		// changing the order changes every hash and therefore Equals.
+		// changing the order changes every hash.
 		int hash = 17;
 		hash = 37 * hash + top.GetHashCode();
 		hash = 37 * hash + right.GetHashCode();

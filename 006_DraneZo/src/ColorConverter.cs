@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// Static lookup tables filled once in the static constructor: font size step to scale factor,
 /// numeric code to name, and name to code page.
 /// </summary>
-internal sealed class ColorConverter
+internal sealed partial class ColorConverter
 {
 	private static Dictionary<int, float> scaleTable;
 	
@@ -22,10 +22,10 @@ internal sealed class ColorConverter
 		encodingTable = new Dictionary<string, int>();
 		float halfa = 0.5f;
 		float face = 2.75f;
-		// Steps run from -7 to 7 and -5 is absent, so GetScale(-5) falls through to 0. Both ends
-		// are clamped: -7, -6, -4 and -3 share 0.5, and 5 to 7 share 2.75.
+		// Steps run from -7 to 7. Both ends are clamped: -7 to -3 share 0.5, and 5 to 7 share 2.75.
 		scaleTable.Add(-7, halfa);
 		scaleTable.Add(-6, halfa);
+		scaleTable.Add(-5, halfa);
 		scaleTable.Add(-4, halfa);
 		scaleTable.Add(-3, halfa);
 		scaleTable.Add(-2, 0.75f);

@@ -23,7 +23,7 @@ internal static class ColorConverter4 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
     private static float SrgbToLinear(float value) {
         // Below the threshold the curve is linear. 0.07739938 is 1/12.92.
-        if (value <= 0.003928) {
+        if (value <= 0.04045) {
             return value * 0.07739938f;
         }
         return (float)System.Math.Pow((double)((value + 0.055f) / 1.055f), 2.4000000953674316);

@@ -88,7 +88,10 @@ internal sealed class ColorImage : StreamReaderBase
 		else
 		{
 			c = GetChannels()[a].ByteCount() - b;
-			c = (GetChannels()[a].ByteCount() - GetContext().GetLevels()[a]) * 255 / b;
+			if (b != 0)
+			{
+				c = (GetChannels()[a].ByteCount() - GetContext().GetLevels()[a]) * 255 / b;
+			}
 		}
 
 		// The result is clamped, because samples outside the range give values beyond 0..255.

@@ -77,7 +77,7 @@ internal sealed class ColorLookupEncoder : FunctionBase {
             previous = -1;
             current = 0;
             for (step = 0; step < 256; step++) {
-                result[step][0] = step * spacing[0];
+                result[step][0] = domain[0] + step * spacing[0];
                 float lower;
                 float upper = table[current][0];
                 // Before the first row, the lower point is input 0 with output 0.

@@ -27,13 +27,13 @@ abstract class ColorModel2 : IPathBuilder
     {
     }
     /// <summary>
-    /// sRGB transfer curve to linear light. Values at or below 0.003928 use the linear segment, for
+    /// sRGB transfer curve to linear light. Values at or below 0.04045 use the linear segment, for
     /// example 0.002 gives about 0.000155. Above that the 2.4 power curve applies, for example 0.5
     /// gives about 0.214.
     /// </summary>
     public static float ToLinear(float a)
     {
-        if ((double)a <= 0.003928)
+        if ((double)a <= 0.04045)
         {
             return (a / 12.92F);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 internal sealed class ColorPalette7 : Palette2
 {
@@ -59,9 +60,9 @@ internal sealed class ColorPalette7 : Palette2
 			return false;
 		}
 		ColorPalette7 other = (ColorPalette7)obj;
-		// object.Equals on arrays compares references, so two palettes are equal only when they
-		// share the same colour array instance.
-		if (!object.Equals(this.colors, other.colors) || this.channelCount != other.channelCount)
+		// Colour arrays are compared element by element, so palettes holding the same colours
+		// in the same order are equal.
+		if (!(this.colors == other.colors || (this.colors != null && other.colors != null && this.colors.SequenceEqual(other.colors))) || this.channelCount != other.channelCount)
 		{
 			return false;
 		}

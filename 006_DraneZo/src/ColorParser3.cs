@@ -388,7 +388,7 @@ internal sealed class ColorParser3
 			switch (length)
 			{
 				case 5:
-					alphaHex = int.Parse(str_color.Substring(3), System.Globalization.NumberStyles.HexNumber);
+					alphaHex = int.Parse(str_color.Substring(4), System.Globalization.NumberStyles.HexNumber) * 17;
 					break;
 				case 9:
 					alphaHex = int.Parse(StringSlicer.Slice(str_color, 1, 3), System.Globalization.NumberStyles.HexNumber);

@@ -22,7 +22,7 @@ internal sealed class ColorPrefixHandler : ParserBase2
     public override CommandResult ParseCore(string line)
     {
         string text = FindPrefix(line);
-        string text2 = line.Substring(text.Length);
+        string text2 = line.TrimStart().Substring(text.Length);
         List<string> list = Source.__na2ac1703ff47798cdf3dcf89(ref text2, TextUtils.BracketPair.Braces);
         // Exactly one brace group must follow the prefix; none or several throws.
         if (list.Count != 1)

@@ -47,8 +47,8 @@ internal sealed class ColorRamp : ColorSpace4 {
         if (components == null)
             throw new System.Exception("Color shade is NULL");
         // Lazily sized to 256 so any valid index can be stored.
-        if (colors == null)
-            colors = new System.Nullable<System.Drawing.Color>[256];
+        if (colors == null || colors.Length < 256)
+            System.Array.Resize(ref colors, 256);
         if (tintProgram == null) {
             // The program holds a copy of every component plus a final descriptor, hence Count() +
             // 1.

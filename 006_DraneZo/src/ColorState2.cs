@@ -516,10 +516,11 @@ internal sealed class ColorState2
 
 	public object Clone()
 	{
-		// This constructor runs Initialize, so the copy's Emitter and Profile are replaced by the
-		// assignments below. Anchor is not reassigned here and stays default.
+		// This constructor runs Initialize, so the copy's Emitter, Anchor and Profile are replaced
+		// by the assignments below.
 		ColorState2 copy = new ColorState2(Visible, Index);
 		copy.Source = Source;
+		copy.Anchor = Anchor;
 		copy.Emitter = (ItemSequence4)Emitter.GetTag();
 		copy.MinX = MinX;
 		copy.MaxX = MaxX;
@@ -592,6 +593,10 @@ internal sealed class ColorState2
 
 	public override int GetHashCode()
 	{
+		if (Visible)
+		{
+			return 31 * Anchor.GetHashCode() + ((Emitter != null) ? Emitter.GetHashCode() : 0);
+		}
 		int result = 1;
 		int num = 31 * result + Step;
 		num = 31 * num + Phase;
@@ -641,8 +646,8 @@ internal sealed class ColorState2
 		{
 			return false;
 		}
-		// When both sides are visible only Anchor and Emitter decide equality, yet GetHashCode
-		// still mixes every field, so equal visible states can hash differently.
+		// When both sides are visible only Anchor and Emitter decide equality, and GetHashCode of a
+		// visible state mixes only those two fields.
 		if (Visible && obj2.Visible)
 		{
 			return true;
@@ -671,7 +676,7 @@ internal sealed class ColorState2
 		}
 		// Weight, Radius and Spread go through the same truncation as in GetHashCode, so 1.2 and
 		// 1.7 compare equal here while MaxX and the other range fields compare exactly.
-		if ((int)BitConverter.Int64BitsToDouble((long)Weight) != (int)BitConverter.Int64BitsToDouble((long)obj2.Weight))
+		if ((long)Weight != (long)obj2.Weight)
 		{
 			return false;
 		}
@@ -726,11 +731,11 @@ internal sealed class ColorState2
 		{
 			return false;
 		}
-		if ((int)BitConverter.Int64BitsToDouble((long)Radius) != (int)BitConverter.Int64BitsToDouble((long)obj2.Radius))
+		if ((long)Radius != (long)obj2.Radius)
 		{
 			return false;
 		}
-		if ((int)BitConverter.Int64BitsToDouble((long)Spread) != (int)BitConverter.Int64BitsToDouble((long)obj2.Spread))
+		if ((long)Spread != (long)obj2.Spread)
 		{
 			return false;
 		}

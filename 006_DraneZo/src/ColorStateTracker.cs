@@ -86,15 +86,17 @@ internal sealed class ColorStateTracker : ContextBase2
 				resources.Emit(patternSetCommand);
 				currentPattern = num;
 			}
+			dashStyle = (int)a.DashStyle();
+			dashPattern = a.DashPattern();
 		}
 		EmitLineWidth(width);
 	}
 
 	public float GetScaledWidth(float a)
 	{
-		// The scale is the absolute product of the horizontal and vertical scales, so a mirrored
-		// axis still gives a positive width.
-		float scale = System.Math.Abs(context.GetContentStream().GetHorizontalScale().ToSingle() * context.GetContentStream().GetVerticalScale().ToSingle());
+		// The scale is the square root of the absolute product of the horizontal and vertical
+		// scales, so a mirrored axis still gives a positive width.
+		float scale = (float)System.Math.Sqrt(System.Math.Abs(context.GetContentStream().GetHorizontalScale().ToSingle() * context.GetContentStream().GetVerticalScale().ToSingle()));
 		return PageGeometry.PointsToMillimeters(PageGeometry.ScaleByPointTwentyFour(a * scale / 0.75f));
 	}
 

@@ -79,7 +79,7 @@ internal abstract partial class ColorTransform3 : IBufferOperations
 
 	public virtual byte[] Multiply(byte[] source, byte[] target)
 	{
-		byte[] array = this.Add(source, target);
+		byte[] array = this.Add(source, this.byteBuffer3);
 		if (array[0] < 0.35 && array[1] < 0.35 && array[2] < 0.35)
 		{
 			target[0] = 0;

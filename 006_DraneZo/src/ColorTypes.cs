@@ -360,7 +360,7 @@ internal sealed class ColorTypes : IOutlineCollection
 
     internal Operator GetOperatorAt(int index)
     {
-        if (index >= 0 && index < Operators.Count)
+        if (index > 0 && index <= Operators.Count)
         {
             return Operators.GetOperatorAt(index);
         }
@@ -370,7 +370,7 @@ internal sealed class ColorTypes : IOutlineCollection
 
     internal Color2 WrapOperatorAt(int index)
     {
-        if (index > 0 && index < Operators.Count)
+        if (index > 0 && index <= Operators.Count)
         {
             return CreateRef(index, Operators.GetOperatorAt(index));
         }
@@ -585,11 +585,11 @@ internal sealed class ColorTypes : IOutlineCollection
                                 ColorTypes child = CreateChildHandler(contents, form, key, form.HasExtGState(), CreateRef(i, op));
 
                                 // A form whose contents resolve to this same collection would
-                                // recurse into itself, so walking stops; the break leaves the
-                                // switch-like chain, and the finally still restores the state.
+                                // recurse into itself, so this form is skipped; the continue
+                                // moves to the next operator, and the finally still restores the state.
                                 if (ReferenceEquals(Operators, child.Operators))
                                 {
-                                    break;
+                                    continue;
                                 }
 
                                 // Above roughly 1000 MB of managed heap, the child is walked only
@@ -787,10 +787,12 @@ internal sealed class ColorTypes : IOutlineCollection
         string aname = agst.Name;
         if (string.IsNullOrEmpty(aname))
         {
-            if (SourceResources.GetEngineDictionary().ContainsKey(StringDecoder2.GetString(1580250524)) == false)
-            {
-                return;
-            }
+            return;
+        }
+
+        if (SourceResources.GetEngineDictionary().ContainsKey(StringDecoder2.GetString(1580250524)) == false)
+        {
+            return;
         }
 
         // When a name is given, it is looked up under the ExtGState resource entry; only the
@@ -1138,7 +1140,21 @@ internal sealed class ColorTypes : IOutlineCollection
         state.GetTextMatrix().Multiply(state.GetCurrentMatrix()).TransformVector(0, -state.GetLeading(), out width, out height);
         OffsetTextPosition(width, height);
 
+        CheckFont(options.SubstituteFonts, op.GetCommandName());
+
         Color2 ase = new Color2(op, position, changes);
+
+        if (state.IsClipping())
+        {
+            Page pae = state.GetDashPattern() as Page;
+            if (pae != null)
+            {
+                DraneZo.Text.Position atPositionvl = new DraneZo.Text.Position(state.GetTextMatrix().GetE(), state.GetTextMatrix().GetF());
+                pae.AddWarning(string.Format(StringDecoder2.GetString(1581148803), op.ToString(), atPositionvl.ToString()));
+            }
+
+            return;
+        }
 
         AddTextShow(ase);
     }
@@ -1152,7 +1168,21 @@ internal sealed class ColorTypes : IOutlineCollection
         state.GetTextMatrix().Multiply(state.GetCurrentMatrix()).TransformVector(0, -state.GetLeading(), out width, out height);
         OffsetTextPosition(width, height);
 
+        CheckFont(options.SubstituteFonts, op.GetCommandName());
+
         Color2 ase = new Color2(op, position, changes);
+
+        if (state.IsClipping())
+        {
+            Page pae = state.GetDashPattern() as Page;
+            if (pae != null)
+            {
+                DraneZo.Text.Position atPositionvl = new DraneZo.Text.Position(state.GetTextMatrix().GetE(), state.GetTextMatrix().GetF());
+                pae.AddWarning(string.Format(StringDecoder2.GetString(1581148803), op.ToString(), atPositionvl.ToString()));
+            }
+
+            return;
+        }
 
         AddTextShow(ase);
     }

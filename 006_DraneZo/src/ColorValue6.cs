@@ -161,7 +161,7 @@ internal sealed class ColorValue6 {
         return other.Red == this.Red & other.Green == this.Green & other.Blue == this.Blue;
     }
     public override int GetHashCode() {
-        return base.GetHashCode();
+        return ((this.Red + 0d).GetHashCode() * 31 + (this.Green + 0d).GetHashCode()) * 31 + (this.Blue + 0d).GetHashCode();
     }
     /// <summary>
     /// Model 2 with equal red, green and blue writes a single value with the grey operator. Other
@@ -179,25 +179,25 @@ internal sealed class ColorValue6 {
             }
             if (alternate) {
                 if (isGray) {
-                    builder.Append(System.Convert.ToDouble(this.Red)).Append(StringDecoder2.GetString(1580633145));
+                    builder.Append(System.Convert.ToDouble(this.Red).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(StringDecoder2.GetString(1580633145));
                 } else {
-                    builder.Append(System.Convert.ToDouble(this.Red)).Append(' ').Append(System.Convert.ToDouble(this.Green)).Append(' ').Append(System.Convert.ToDouble(this.Blue)).Append(' ').Append(StringDecoder2.GetString(1580633139));
+                    builder.Append(System.Convert.ToDouble(this.Red).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Green).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Blue).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(StringDecoder2.GetString(1580633139));
                 }
             } else if (isGray) {
-                builder.Append(System.Convert.ToDouble(this.Red)).Append(StringDecoder2.GetString(1580633287));
+                builder.Append(System.Convert.ToDouble(this.Red).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(StringDecoder2.GetString(1580633287));
             } else {
-                builder.Append(System.Convert.ToDouble(this.Red)).Append(' ').Append(System.Convert.ToDouble(this.Green)).Append(' ').Append(System.Convert.ToDouble(this.Blue)).Append(' ').Append(StringDecoder2.GetString(1580633305));
+                builder.Append(System.Convert.ToDouble(this.Red).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Green).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Blue).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(StringDecoder2.GetString(1580633305));
             }
         } else if (this.ColorSpace.GetModelType() == 3) {
             if (alternate) {
-                builder.Append(System.Convert.ToDouble(this.Cyan)).Append(' ').Append(System.Convert.ToDouble(this.Magenta)).Append(' ').Append(System.Convert.ToDouble(this.Yellow)).Append(' ').Append(System.Convert.ToDouble(this.Key)).Append(StringDecoder2.GetString(1580633325));
+                builder.Append(System.Convert.ToDouble(this.Cyan).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Magenta).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Yellow).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Key).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(StringDecoder2.GetString(1580633325));
             } else {
-                builder.Append(System.Convert.ToDouble(this.Cyan)).Append(' ').Append(System.Convert.ToDouble(this.Magenta)).Append(' ').Append(System.Convert.ToDouble(this.Yellow)).Append(' ').Append(System.Convert.ToDouble(this.Key)).Append(StringDecoder2.GetString(1580633318));
+                builder.Append(System.Convert.ToDouble(this.Cyan).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Magenta).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Yellow).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(' ').Append(System.Convert.ToDouble(this.Key).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(StringDecoder2.GetString(1580633318));
             }
         } else if (alternate) {
-            builder.Append(System.Convert.ToDouble(this.Key)).Append(StringDecoder2.GetString(1580633339));
+            builder.Append(System.Convert.ToDouble(this.Key).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(StringDecoder2.GetString(1580633339));
         } else {
-            builder.Append(System.Convert.ToDouble(this.Key)).Append(StringDecoder2.GetString(1580633228));
+            builder.Append(System.Convert.ToDouble(this.Key).ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(StringDecoder2.GetString(1580633228));
         }
         return builder.ToString();
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class ColumnLayout : IResourceLists
+internal sealed partial class ColumnLayout : IResourceLists
 {
     private Counter counter;
     private TwipValue spacing;

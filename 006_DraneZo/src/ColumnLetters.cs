@@ -37,9 +37,9 @@ internal static class ColumnLetters
 			int position = coordinateSection.Length - i - 1;
 			char ch = coordinateSection[position];
 			int letter = char.ToUpper(ch) - 65;
-			// Only the leading letter of a multi-letter name gets one added, because there "A"
+			// Every letter but the last of a multi-letter name gets one added, because there "A"
 			// counts as one, not zero.
-			int offset = ((coordinateSection.Length != 1 && position <= 0) ? 1 : 0);
+			int offset = ((position < coordinateSection.Length - 1) ? 1 : 0);
 			result += (letter + offset) * weight;
 			weight *= 26;
 		}
@@ -60,14 +60,14 @@ internal static class ColumnLetters
 		{
 			do
 			{
-				// A quotient below 26 is the leading letter, which counts from one, hence one
-				// less.
-				int offset = ((column < 26) ? 1 : 0);
-				int value = column % 26 + 65 - offset;
+				// Every letter above the least significant counts from one, hence one
+				// less on the quotient.
+				int offset = 1;
+				int value = column % 26 + 65;
 				stringBuilder.Append((char)value);
-				column /= 26;
+				column = column / 26 - offset;
 			}
-			while (column > 0);
+			while (column >= 0);
 		}
 		// Letters are produced least significant first.
 		return Reverse(stringBuilder.ToString());

@@ -173,22 +173,22 @@ internal sealed class ColumnMapper : ArgumentListBase
 
         // Each check adds at most one token, which is enough because earlier layers were padded at
         // their separator. Empty input gives one default per column.
-        if (keywords.Count < layerCount)
+        if (keywords.Count < 2 * layerCount - 1)
         {
             keywords.Add(CreateDefaultToken());
         }
 
-        if (firstLengths.Count < layerCount)
+        if (firstLengths.Count < 2 * layerCount - 1)
         {
             firstLengths.Add(CreateDefaultToken());
         }
 
-        if (colors.Count < layerCount)
+        if (colors.Count < 2 * layerCount - 1)
         {
             colors.Add(CreateDefaultToken());
         }
 
-        if (secondLengths.Count < layerCount)
+        if (secondLengths.Count < 2 * layerCount - 1)
         {
             secondLengths.Add(CreateDefaultToken());
         }

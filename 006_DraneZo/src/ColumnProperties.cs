@@ -28,6 +28,10 @@ internal sealed class ColumnProperties : IResources
             // slots are recreated empty each time.
             _columnCount = new CounterValue2(BitConverter.ToInt16(entry.ToBytes(), 0) + 1);
             _columns = new ItemSource3[_columnCount.GetValue()];
+            for (int i = 0; i < _columns.Length; i++)
+            {
+                _columns[i] = new ItemSource3();
+            }
             break;
         case SprmOperation.sprmSDxaColumns:
             _spacing = new ScoreValue((uint)BitConverter.ToUInt16(entry.ToBytes(), 0));
@@ -89,9 +93,11 @@ internal sealed class ColumnProperties : IResources
         if (_columnCount != null)
         {
             container.AddItem(new TextDefaults(StringDecoder2.GetString(1580719152), _columnCount));
-            // Spacing is written only alongside the count, so a count set without a spacing record
-            // fails when the spacing is read.
-            container.AddItem(new TextDefaults(StringDecoder2.GetString(1580719325), NumberText.FormatFloatTagged(_spacing.GetScaledValue())));
+            // Spacing is written only alongside the count, and only when a spacing record was read.
+            if (_spacing != null)
+            {
+                container.AddItem(new TextDefaults(StringDecoder2.GetString(1580719325), NumberText.FormatFloatTagged(_spacing.GetScaledValue())));
+            }
         }
     }
 }

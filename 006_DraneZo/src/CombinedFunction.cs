@@ -12,11 +12,11 @@ internal sealed class CombinedFunction<T0, T1, T2> : ActionBase4
     }
     public override Value2 Evaluate(Value2 thisValue, Value2[] arguments)
     {
-        // At most one argument is ever converted. Extra arguments are ignored, and with none
-        // values[0] stays null.
-        int count = System.Math.Min(1, arguments.Length);
-        object[] values = new object[1];
+        // At most two arguments are ever converted. Extra arguments are ignored, and missing
+        // values stay null.
+        int count = System.Math.Min(2, arguments.Length);
+        object[] values = new object[2];
         for (int index = 0; index < count; index++) { values[index] = arguments[index].ToObject(); }
-        return (Value2)(object)function.Invoke((T0)values[0], (T1)values[0]);
+        return (Value2)(object)function.Invoke((T0)values[0], (T1)values[1]);
     }
 }

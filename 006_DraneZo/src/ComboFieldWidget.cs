@@ -115,7 +115,7 @@ internal sealed class ComboFieldWidget : FormFieldBinding2 {
             if (number != null) {
                 int index = number.IntValue();
                 // Each index must be in range of the option array, or this throws.
-                ITextCursor text = options[index].GetEpg();
+                ITextCursor text = options[index].HasSdl() ? options[index].GetSdl()[0].GetEpg() : options[index].GetEpg();
                 values.Add(new EncodedText2((DocumentContext)Owner, text.ReadToken()));
             }
         }

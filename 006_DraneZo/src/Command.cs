@@ -232,9 +232,9 @@ internal class Command : IntervalNode
             c++;
             if (((ArcSegment)a.Lines[c - 1 + b]).EndAngle < f.StartAngle)
             {
-                // The spacer's bounds come from a's line at c - 1, without the shift, while its
-                // position does include the shift.
-                InsertSpacerCells((ArcSegment)a.Lines[c - 1], c - 1, b);
+                // The spacer's bounds come from a's line at c - 1 + b, the line that was compared,
+                // and its position includes the shift as well.
+                InsertSpacerCells((ArcSegment)a.Lines[c - 1 + b], c - 1, b);
                 b++;
             }
         }
@@ -299,10 +299,10 @@ internal class Command : IntervalNode
         // The vertical shift is a.YMax - 20 - margin + width. For example, with YMax 500, margin
         // 30 and width 600, the shift is 1050.
         double k = a.YMax - 20 - j.Margin + j.GetWidth();
-        // Both sides end up pointing at a's last cell. a's last cell's NextGroup is assigned from
-        // the value that was just stored on the first cell.
+        // The boundary cells are linked to each other: this row's first cell points back to a's
+        // last cell, and a's last cell points forward to this row's first cell.
         GetFirstCell().PreviousGroup = a.GetLastCell();
-        a.GetLastCell().NextGroup = GetFirstCell().PreviousGroup;
+        a.GetLastCell().NextGroup = GetFirstCell();
         // This is a quadratic pairing. Each of a's last-cell stops separated from one of this
         // row's first-cell stops gets it as Partner, and the later match wins when more than one
         // applies.

@@ -1,4 +1,4 @@
-internal abstract class CommandBase
+internal abstract partial class CommandBase
 {
   public abstract void Execute(emb context);
 

@@ -19,9 +19,9 @@ internal sealed class CommandBase3 : ResourceScope4 {
         if (index >= 0) {
             parts = text.Substring(0, index).Replace(StringDecoder2.GetString(1580706615), string.Empty).Split(new char[]{'(', ')', ','});
             parts = LayoutUtils.RemoveEmptyStrings(parts);
-            // Offsets are read only when more than two numbers are present; otherwise the element
+            // Offsets are read only when more than three numbers are present; otherwise the element
             // starts at 0,0.
-            if (parts.Length > 2) {
+            if (parts.Length > 3) {
                 offsetX = float.Parse(parts[2]);
                 offsetY = float.Parse(parts[3]);
             }

@@ -86,10 +86,9 @@ internal sealed partial class CommandBinding : BaseFieldMapping {
 			{
 				global::System.Text.StringBuilder builder =
 					new global::System.Text.StringBuilder();
-				// The built string is wrapped but discarded; the operation always returns an empty
-				// result.
+				// The built string is wrapped and returned; without a source the result is empty.
 				ElementContainer.WriteTo((ProxyObject)source, builder);
-				Wrap(builder.ToString());
+				return Wrap(builder.ToString());
 			}
 
 			return WrapEmpty();

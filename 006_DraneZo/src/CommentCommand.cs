@@ -134,9 +134,9 @@ internal sealed class CommentCommand : ibr
 							if (HasSizeChanged(target, width, height, box[0], box[1]))
 							{
 								target.__n53d18e2158adf199bea55405(new System.Drawing.Size(width, height));
-								// The origin is stored as (box[1], box[0]) here, whereas the other
-								// box marker stores (box[0], box[1]).
-								abfa.__n3fbb53d12c01de03d6f26091(target.__ne268751afb4e5f5b712fe1df(), StringTable2.ezih(936634654), new pt(box[1], box[0], 0, 0));
+								// The origin is stored as (box[0], box[1]) here, as the other
+								// box marker stores it.
+								abfa.__n3fbb53d12c01de03d6f26091(target.__ne268751afb4e5f5b712fe1df(), StringTable2.ezih(936634654), new pt(box[0], box[1], 0, 0));
 								target.__nac821960f624ed74ac8c08af(false);
 								IInteractionState interaction = target as IInteractionState;
 								if (interaction != null)
@@ -282,7 +282,7 @@ internal sealed class CommentCommand : ibr
 			{
 				// The value starts two characters after the first colon, as in "key: value".
 				// Without a colon, IndexOf gives -1 and the substring starts at 1.
-				string value = text.Substring(text.IndexOf(':') + 2);
+				string value = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 				info.ghqm(value);
 			}
 		}
@@ -290,7 +290,7 @@ internal sealed class CommentCommand : ibr
 		{
 			if (info.ghqn() == null)
 			{
-				string value2 = text.Substring(text.IndexOf(':') + 2);
+				string value2 = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 				info.ghqo(value2);
 			}
 		}
@@ -298,7 +298,7 @@ internal sealed class CommentCommand : ibr
 		{
 			if (info.ghqp() == null)
 			{
-				string value3 = text.Substring(text.IndexOf(':') + 2);
+				string value3 = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 				info.ghqq(value3);
 			}
 		}
@@ -307,16 +307,19 @@ internal sealed class CommentCommand : ibr
 			if (text.Contains(StringTable2.ezih(936607858)))
 			{
 				// Only the first number is kept, with 0 meaning unset. Text that is not numeric
-				// throws FormatException, and nothing here catches it.
+				// is skipped.
 				if (info.ghqr() == 0)
 				{
-					int number = Convert.ToInt32(text.Substring(text.IndexOf(':') + 2));
-					info.ghqs(number);
+					int number;
+					if (int.TryParse(text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length)), out number))
+					{
+						info.ghqs(number);
+					}
 				}
 			}
 			else if (text.Contains(StringTable2.ezih(936607748)))
 			{
-				string value4 = text.Substring(text.IndexOf(':') + 2);
+				string value4 = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 				context.fbje().ghqw(value4);
 			}
 			else if (text.Contains(StringTable2.ezih(936607879)))
@@ -432,7 +435,7 @@ internal sealed class CommentCommand : ibr
 	{
 		try
 		{
-			string text = comment.Trim().Substring(comment.IndexOf(':') + 1).Trim();
+			string text = comment.Trim().Substring(comment.Trim().IndexOf(':') + 1).Trim();
 			return text;
 		}
 		catch (Exception)
@@ -452,7 +455,7 @@ internal sealed class CommentCommand : ibr
 		int[] result = new int[count];
 		try
 		{
-			string[] parts = comment.Trim().Substring(comment.IndexOf(':') + 1).Split(new char[]
+			string[] parts = comment.Trim().Substring(comment.Trim().IndexOf(':') + 1).Split(new char[]
 			{
 				' '
 			}, count, StringSplitOptions.RemoveEmptyEntries);
@@ -476,7 +479,7 @@ internal sealed class CommentCommand : ibr
 		float[] result = new float[count];
 		try
 		{
-			string[] parts = comment.Trim().Substring(comment.IndexOf(':') + 1).Split(new char[]
+			string[] parts = comment.Trim().Substring(comment.Trim().IndexOf(':') + 1).Split(new char[]
 			{
 				' '
 			}, count, StringSplitOptions.RemoveEmptyEntries);

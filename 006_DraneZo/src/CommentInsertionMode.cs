@@ -6,6 +6,7 @@ internal sealed class CommentInsertionMode : InsertionMode
 		if (token.aquw() == TokenKind7.Comment)
 		{
 			builder.ayra((Token.TreeToken)token);
+			return true;
 		}
 		else if (token.aquw() == TokenKind7.Doctype || (token.aquw() == TokenKind7.Character && ((Token.CharacterToken)token).aqwr()) || (token.aquw() == TokenKind7.StartTag && ((Token.TagToken)token).aqvy(builder.ayqp).Equals(AttributeNames.AttributeNameTable.diwq)))
 		{

@@ -350,7 +350,7 @@ internal static class CommonHelpers
 			IMutableNodeList entries = dictionary[StringDecoder2.GetString(1580230524)].GetSdl();
 			// Finds the first stored token that sorts after name, so the new key lands before it.
 			// If no such token exists, index ends at the count and the pair is appended.
-			for (index = 0; index < entries.GetCount(); index++)
+			for (index = 0; index < entries.GetCount(); index += 2)
 			{
 				if (index >= entries.GetCount() || (entries[index].GetEpg() != null && entries[index].GetEpg().ReadToken().CompareTo(name) > 0))
 				{
@@ -931,7 +931,7 @@ internal static class CommonHelpers
 		string[] array2 = array;
 		foreach (string text in array2)
 		{
-			if (!current.ContainsKey(text) || current[text].GetDictionary() != null)
+			if (!current.ContainsKey(text) || current[text].GetDictionary() == null)
 			{
 				current.AddChild(text, new LazyPdfObject((DocumentContext)root, cursor.GetStart(), 0, new DictionaryNode((DocumentContext)root)));
 			}
@@ -1261,7 +1261,7 @@ internal static class CommonHelpers
 		DraneZo.Point origin = points[start];
 		SwapByAngle(points, start + 1, start + 2, origin);
 		SwapByAngle(points, start + 2, start + 3, origin);
-		SwapByAngle(points, start + 1, start + 3, origin);
+		SwapByAngle(points, start + 1, start + 2, origin);
 	}
 
 	internal static void SortQuads(DraneZo.Point[] points)

@@ -153,8 +153,8 @@ internal sealed class ComparerFactory
 			{
 				return 0;
 			}
-			// Reversed sign: wider elements sort first, despite the name lacking "Descending".
-			return width < width2 ? 1 : -1;
+			// Plain ascending result: narrower elements sort first.
+			return width < width2 ? -1 : 1;
 		}
 	}
 
@@ -481,8 +481,8 @@ internal sealed class ComparerFactory
 			{
 				return 0;
 			}
-			// Plain ascending result: narrower elements sort first despite the class name.
-			return width < width2 ? -1 : 1;
+			// Reversed sign so wider elements sort first.
+			return width < width2 ? 1 : -1;
 		}
 	}
 
@@ -497,9 +497,9 @@ internal sealed class ComparerFactory
 			{
 				return 0;
 			}
-			// Although chosen for SortKey.Scale, this orders by GetOpacity, not GetScale.
-			float opacity = val.GetOpacity();
-			float opacity2 = val2.GetOpacity();
+			// Chosen for SortKey.Scale, this orders by GetScale, descending.
+			float opacity = val.GetScale();
+			float opacity2 = val2.GetScale();
 			if (LayoutMath.NearlyEqual(opacity, opacity2))
 			{
 				return 0;
@@ -540,9 +540,9 @@ internal sealed class ComparerFactory
 			{
 				return 0;
 			}
-			// Orders by GetOpacity for SortKey.Scale, ascending.
-			float opacity = val.GetOpacity();
-			float opacity2 = val2.GetOpacity();
+			// Orders by GetScale for SortKey.Scale, ascending.
+			float opacity = val.GetScale();
+			float opacity2 = val2.GetScale();
 			if (LayoutMath.NearlyEqual(opacity, opacity2))
 			{
 				return 0;

@@ -756,9 +756,9 @@ internal sealed class LineStyle2
     {
         int prime = 31;
         int result = 1;
-        result = prime * result + (int)System.BitConverter.Int64BitsToDouble((long)tileHeight);
+        result = prime * result + tileHeight.GetHashCode();
         result = prime * result + dashes.GetHashCode();
-        result = prime * result + (int)System.BitConverter.Int64BitsToDouble((long)tileWidth);
+        result = prime * result + tileWidth.GetHashCode();
         result = prime * result + cap.GetHashCode();
         return result;
     }
@@ -769,7 +769,7 @@ internal sealed class LineStyle2
             return false;
         }
         LineStyle2 other = (LineStyle2)obj;
-        if((int)System.BitConverter.Int64BitsToDouble((long)tileHeight) != (int)System.BitConverter.Int64BitsToDouble((long)other.tileHeight)) {
+        if(!tileHeight.Equals(other.tileHeight)) {
             return false;
         }
         // object.Equals on arrays compares references, so two styles with equal dash values in
@@ -777,7 +777,7 @@ internal sealed class LineStyle2
         if(!object.Equals(dashes,other.dashes)) {
             return false;
         }
-        if((int)System.BitConverter.Int64BitsToDouble((long)tileWidth) != (int)System.BitConverter.Int64BitsToDouble((long)other.tileWidth)) {
+        if(!tileWidth.Equals(other.tileWidth)) {
             return false;
         }
         if(cap != other.cap) {
@@ -985,7 +985,7 @@ internal abstract class PatternMatcher : ITokenReader
         {
             GlyphInfo actual = forward ? item.GetCurrentItem()[start + offset].egql() : item.GetCurrentItem()[start - offset].egql();
             GlyphInfo expected = new SymbolKey(glyphIds[offset]);
-            if(!ReferenceEquals(actual,expected))
+            if(!object.Equals(actual,expected))
             {
                 return false;
             }
@@ -1032,7 +1032,7 @@ internal abstract class PatternMatcher : ITokenReader
             }
             GlyphInfo actual = item.GetCurrentItem().gywl(position).egql();
             GlyphInfo expected = new SymbolKey(glyphIds[glyphIndex]);
-            if(!ReferenceEquals(actual,expected))
+            if(!object.Equals(actual,expected))
             {
                 return false;
             }

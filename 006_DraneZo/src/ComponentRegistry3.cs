@@ -439,8 +439,8 @@ internal sealed class ComponentRegistry3 {
         copy.timer = source.timer;
         copy.panel = source.panel;
         copy.journal = source.journal;
-        // These two setters run before tables is reassigned from the source, so their map writes
-        // go to the fresh dictionary and the wrappers are not in the shared map.
+        // These two setters run before tables is copied from the source, so their map entries are
+        // written again after the copy.
         copy.SetNavigator(new FontSubsetter5(source.GetNavigatorCopy()));
         copy.SetLogger(new LazyOffsets(source.GetNavigator()));
         copy.menu = source.menu;
@@ -461,9 +461,11 @@ internal sealed class ComponentRegistry3 {
         copy.keymap = source.keymap;
         copy.profile = source.profile;
         copy.storage = source.storage;
-        // The copy shares the source's dictionary, so setters on either instance afterwards change
-        // the map for both.
-        copy.tables = source.tables;
+        // The copy gets its own dictionary, so setters on either instance afterwards change only
+        // that instance's map.
+        copy.tables = new System.Collections.Generic.SortedDictionary<string, DataBlock7>(source.tables);
+        copy.tables[GlyphTableWriter.TableName()] = copy.navigator;
+        copy.tables[LocaTable.GetTableTag()] = copy.logger;
         return copy;
     }
 }

@@ -189,8 +189,8 @@ internal sealed partial class ComponentVector : DocumentNode
             if (char.IsWhiteSpace(GetText()[i]))
             {
                 // Each whitespace character closes the current token.
-                parsedDoubles[valueCount] = int.Parse(stringBuilder.ToString()) / 1000d;
-                ++valueCount;
+                if (stringBuilder.Length > 0 && valueCount < parsedDoubles.Length)
+                    parsedDoubles[valueCount++] = int.Parse(stringBuilder.ToString()) / 1000d;
                 stringBuilder = new StringBuilder();
 
                 continue;
@@ -200,7 +200,8 @@ internal sealed partial class ComponentVector : DocumentNode
         }
 
         // The last token has no trailing whitespace, so it is flushed after the loop.
-        parsedDoubles[valueCount] = int.Parse(stringBuilder.ToString()) / 1000d;
+        if (stringBuilder.Length > 0 && valueCount < parsedDoubles.Length)
+            parsedDoubles[valueCount] = int.Parse(stringBuilder.ToString()) / 1000d;
 
         SetComponent1(parsedDoubles[0]);
         SetComponent2(parsedDoubles[1]);

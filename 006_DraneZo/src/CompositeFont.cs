@@ -48,7 +48,7 @@ internal sealed class CompositeFont : FontBase
     {
         if (CharUtilities.FitsInOneByte(charCode))
             return false;
-        return BitConverter.GetBytes(charCode).Length == 2;
+        return charCode <= 0xFFFF;
     }
 
     public override bool MatchesBytes(byte[] charCode, int charIndex) => charIndex == 2;

@@ -301,6 +301,7 @@ internal sealed class CompositeGeometry : IGraphicsPathList
 		Matrix matrix = new Matrix();
 		matrix.Translate(offsetX, offsetY);
 		graphicsPath.Transform(matrix);
+		matrix.Dispose();
 		return graphicsPath;
 	}
 

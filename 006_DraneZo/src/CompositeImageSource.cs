@@ -11,8 +11,17 @@ internal sealed class CompositeImageSource : ImageSourceBase
 	{
 		// The file stream is opened here and handed to the wrapper. Initialize runs before the
 		// view is built because it reads the directory.
-		this.egwf(new BaseStream(new BinaryReader(File.OpenRead(path)).BaseStream));
-		this.Initialize();
+		FileStream fileStream = File.OpenRead(path);
+		try
+		{
+			this.egwf(new BaseStream(new BinaryReader(fileStream).BaseStream));
+			this.Initialize();
+		}
+		catch
+		{
+			fileStream.Dispose();
+			throw;
+		}
 		this.fddv(new BufferView(this, 0));
 	}
 

@@ -12,6 +12,6 @@ internal struct CompositeKey : System.IEquatable<CompositeKey> {
         return Primary.Equals(other.Primary) && Secondary.Equals(other.Secondary);
     }
     public override int GetHashCode() {
-        return Primary.GetHashCode() * 397 ^ Primary.GetHashCode();
+        return Primary.GetHashCode() * 397 ^ Secondary.GetHashCode();
     }
 }

@@ -85,8 +85,8 @@ internal sealed class CompositeNode : IBlendResult, IIndexedStorage
 
 	public override string ToString()
 	{
-		// Calls AsSelf on every child, so all three must be set.
-		return StringTable5.Lookup(-843832788) + GetFirst().AsSelf() + StringTable5.Lookup(-843832635) + GetSecond().AsSelf() + StringTable5.Lookup(-843832609) + GetThird().AsSelf() + StringTable5.Lookup(-844753667);
+		// Calls AsSelf on every child that is set; a missing child contributes nothing.
+		return StringTable5.Lookup(-843832788) + GetFirst()?.AsSelf() + StringTable5.Lookup(-843832635) + GetSecond()?.AsSelf() + StringTable5.Lookup(-843832609) + GetThird()?.AsSelf() + StringTable5.Lookup(-844753667);
 	}
 
 	/// <summary>

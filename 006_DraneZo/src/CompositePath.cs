@@ -255,8 +255,8 @@ internal sealed class CompositePath : IGlyphSource
     }
 
     /// <summary>
-    /// The first child's bounds are used as they are. Each later child widens them on both sides by
-    /// its own width and height through Inflate; it is not a union of the rectangles.
+    /// The first child's bounds are used as they are. Each later child's bounds are joined to them
+    /// as a union of the rectangles.
     /// </summary>
     public RectangleF ComputeBounds()
     {
@@ -270,7 +270,7 @@ internal sealed class CompositePath : IGlyphSource
             }
             else
             {
-                bounds.Inflate(childBounds.Width, childBounds.Height);
+                bounds = RectangleF.Union(bounds, childBounds);
             }
         }
         return bounds;
@@ -317,7 +317,7 @@ internal sealed class CompositePath : IGlyphSource
                     continue;
                 }
             }
-            bounds.Inflate(childBounds.Width, childBounds.Height);
+            bounds = RectangleF.Union(bounds, childBounds);
         }
         return bounds;
     }
@@ -334,7 +334,7 @@ internal sealed class CompositePath : IGlyphSource
             }
             else
             {
-                bounds.Inflate(childBounds.Width, childBounds.Height);
+                bounds = RectangleF.Union(bounds, childBounds);
             }
         }
         return bounds;

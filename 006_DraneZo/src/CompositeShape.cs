@@ -183,6 +183,7 @@ internal sealed class CompositeShape : Region2
                         else
                         {
                             composite[i] = source;
+                            source.SetParent(composite);
                         }
 
                         result = true;

@@ -35,7 +35,7 @@ internal sealed partial class CompositeSource : ImageSource, ICompositeImageSour
 
     public ImageSource Root
     {
-        get { return Root; }
+        get { return this; }
     }
 
     public SourceOwner GetOwner()

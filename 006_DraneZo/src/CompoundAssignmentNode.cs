@@ -38,6 +38,7 @@ internal sealed class CompoundAssignmentNode : NodeEvaluator {
         ScriptValue value = context.enbx.fvor(reference, false);
 
         bool reuseCompoundAssignValue = false;
+        ScriptValue rightValue = null;
         // When enca is set, the operator name is first offered to wqn.fwru. If it handles the
         // pair, its result replaces the built-in arithmetic. Exponentiation has no name here and
         // always takes the built-in path.
@@ -59,7 +60,7 @@ internal sealed class CompoundAssignmentNode : NodeEvaluator {
                 case AssignmentOperator.Assign: break;
             }
             if (compoundOperator != null) {
-                ScriptValue value2 = right.Evaluate(context);
+                ScriptValue value2 = rightValue = right.Evaluate(context);
                 object overloaded;
                 if (wqn.fwru(context, value, value2, compoundOperator, out overloaded)) {
                     value = ScriptValue.FromObject(context.enbx, overloaded);
@@ -71,7 +72,7 @@ internal sealed class CompoundAssignmentNode : NodeEvaluator {
             switch (operatorKind) {
                 // Both integer operands are widened to long before adding.
                 case AssignmentOperator.PlusAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     if (BothIntegers(value, value3))
                         value = (ScriptValue)((long)ValueChecks.edpz(value) + (long)ValueChecks.edpz(value3));
                     else {
@@ -85,7 +86,7 @@ internal sealed class CompoundAssignmentNode : NodeEvaluator {
                             if (stringBuffer == null)
                                 stringBuffer = new StringValue.MutableText(ValueConverter.crgc(primitive), 0);
                             value = stringBuffer.Append(primitive2);
-                        } else if (!BothIntegers(value, value3))
+                        } else if (!ValueChecks.edpn(primitive) && !ValueChecks.edpn(primitive2))
                             value = (ScriptValue)(ValueConverter.crff(primitive) + ValueConverter.crff(primitive2));
                         else
                             value = (ScriptValue)(ValueConverter.crft(primitive) + ValueConverter.crft(primitive2));
@@ -93,36 +94,36 @@ internal sealed class CompoundAssignmentNode : NodeEvaluator {
                     break;
                 }
                 case AssignmentOperator.MinusAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     if (BothIntegers(value, value3))
-                        value = NumberValue.chey(ValueChecks.edpz(value) - ValueChecks.edpz(value3));
-                    else if (!BothIntegers(value, value3))
+                        value = (ScriptValue)((long)ValueChecks.edpz(value) - (long)ValueChecks.edpz(value3));
+                    else if (!ValueChecks.edpn(value) && !ValueChecks.edpn(value3))
                         value = NumberValue.chey(ValueConverter.crff(value) - ValueConverter.crff(value3));
                     else
                         value = NumberValue.chey((ScriptValue)(ValueConverter.crft(value) - ValueConverter.crft(value3)));
                     break;
                 }
                 case AssignmentOperator.TimesAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     // If edpf holds for either operand the result is NoValue.dvhp, and
                     // ModuloAssign follows the same rule.
                     if (BothIntegers(value, value3))
                         value = (ScriptValue)((long)ValueChecks.edpz(value) * (long)ValueChecks.edpz(value3));
                     else if (ValueChecks.edpf(value) || ValueChecks.edpf(value3))
                         value = NoValue.dvhp;
-                    else if (!BothIntegers(value, value3))
+                    else if (!ValueChecks.edpn(value) && !ValueChecks.edpn(value3))
                         value = (ScriptValue)(ValueConverter.crff(value) * ValueConverter.crff(value3));
                     else
                         value = (ScriptValue)(ValueConverter.crft(value) * ValueConverter.crft(value3));
                     break;
                 }
                 case AssignmentOperator.DivideAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     value = Divide(context, value, value3);
                     break;
                 }
                 case AssignmentOperator.ModuloAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     if (ValueChecks.edpf(value) || ValueChecks.edpf(value3))
                         value = NoValue.dvhp;
                     else if (!BothIntegers(value, value3))
@@ -132,34 +133,34 @@ internal sealed class CompoundAssignmentNode : NodeEvaluator {
                     break;
                 }
                 case AssignmentOperator.BitwiseAndAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     value = (ScriptValue)(ValueConverter.crfl(value) & ValueConverter.crfl(value3));
                     break;
                 }
                 case AssignmentOperator.BitwiseOrAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     value = (ScriptValue)(ValueConverter.crfl(value) | ValueConverter.crfl(value3));
                     break;
                 }
                 case AssignmentOperator.BitwiseXorAssign: {
-                    ScriptValue value3 = right.Evaluate(context);
+                    ScriptValue value3 = rightValue ?? right.Evaluate(context);
                     value = (ScriptValue)(ValueConverter.crfl(value) ^ ValueConverter.crfl(value3));
                     break;
                 }
                 case AssignmentOperator.LeftShiftAssign: {
-                    ScriptValue by = right.Evaluate(context);
+                    ScriptValue by = rightValue ?? right.Evaluate(context);
                     // Only the low five bits of the count are used, so a count of 33 shifts by 1
                     // and a count of 32 shifts by 0.
                     value = (ScriptValue)(ValueConverter.crfl(value) << ((int)ValueConverter.crfm(by) & 31));
                     break;
                 }
                 case AssignmentOperator.RightShiftAssign: {
-                    ScriptValue by = right.Evaluate(context);
+                    ScriptValue by = rightValue ?? right.Evaluate(context);
                     value = (ScriptValue)(ValueConverter.crfl(value) >> ((int)ValueConverter.crfm(by) & 31));
                     break;
                 }
                 case AssignmentOperator.UnsignedRightShiftAssign: {
-                    ScriptValue by = right.Evaluate(context);
+                    ScriptValue by = rightValue ?? right.Evaluate(context);
                     // The left operand is reinterpreted as uint, so the vacated high bits fill
                     // with zeros instead of copies of the sign bit.
                     value = (ScriptValue)((uint)ValueConverter.crfl(value) >> ((int)ValueConverter.crfm(by) & 31));

@@ -38,8 +38,10 @@ internal sealed class CompoundFile
 
     public CompoundFile(string path)
     {
-        using (Stream input = File.OpenRead(path))
+        using (Stream file = File.OpenRead(path))
         {
+            MemoryStream input = new MemoryStream();
+            StreamCopier.Copy(file, input);
             Load(input);
             BuildTree();
         }

@@ -19,7 +19,9 @@ internal sealed class CompoundFile {
     }
     public CompoundFile(string path) {
         using (Stream input = File.OpenRead(path)) {
-            Load(input);
+            MemoryStream buffer = new MemoryStream();
+            input.CopyTo(buffer);
+            Load(buffer);
             LoadEntries();
         }
     }

@@ -66,6 +66,7 @@ internal sealed class SeparableBlurFilter
     void BuildKernel()
     {
         int sumarray, xx, u, value;
+        this.kernelSum = 0;
         // The kernel length is 2*radius+1. For example, radius 2 gives length 5 with weights
         // 1,4,9,4,1, so kernelSum is 19.
         int arrayLength = (int)(this.radius * 2 + 1);
@@ -531,11 +532,14 @@ internal static class StreamHelpers
     internal static byte[] ReadAllBytes(Stream stream)
     {
         // The stream must be seekable because reading always starts from position 0, whatever the
-        // current position. A single Read call may return fewer bytes than stream.Length, and the
-        // return value is not checked.
+        // current position. A single Read call may return fewer bytes than stream.Length, so Read
+        // is repeated until the buffer is full or the stream ends.
         stream.Seek(0L, SeekOrigin.Begin);
         byte[] buffer = new byte[stream.Length];
-        stream.Read(buffer, 0, buffer.Length);
+        int total = 0;
+        int read;
+        while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0)
+            total += read;
         return buffer;
     }
 
@@ -819,9 +823,8 @@ internal sealed class PayloadNode2 : ArrayNode
     public override bool Equals(object obj)
     {
         bool result;
-        // Byte comparison is used only when obj is not an ArrayNode and this node has a payload.
-        // In that case obj is cast to PayloadNode2.
-        if ((obj is ArrayNode) || (payload == null))
+        // Byte comparison is used only when obj is a PayloadNode2 and both nodes have a payload.
+        if (!(obj is PayloadNode2) || (payload == null) || (((PayloadNode2)obj).payload == null))
             result = base.Equals(obj);
         else
         {

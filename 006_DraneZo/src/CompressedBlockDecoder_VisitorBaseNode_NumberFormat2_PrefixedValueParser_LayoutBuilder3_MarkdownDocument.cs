@@ -608,9 +608,9 @@ internal sealed class PrefixedValueParser : LocalizedParser
     {
         string body = text.Substring(8);
         bool flag = false;
-        // The marker is searched anywhere in the text, not only at the start. When it is found,
-        // the prefix is taken as 9 characters and flag is passed on.
-        if (text.Contains(StringDecoder2.GetString(1580707054)))
+        // The marker counts only within the 9-character prefix, not in the value or the text after
+        // it. When it is found, the prefix is taken as 9 characters and flag is passed on.
+        if (text.IndexOf(StringDecoder2.GetString(1580707054), StringComparison.Ordinal) is >= 0 and < 9)
         {
             body = text.Substring(9);
             flag = true;

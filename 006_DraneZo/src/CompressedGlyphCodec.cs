@@ -1551,6 +1551,7 @@ internal abstract class CompressedGlyphCodec {
         int format = (head.Data[50] << 8) + head.Data[51];
         if (format == 0) {
             head.Data[51] = 1;
+            head.Checksum = DataBlock7.ComputeChecksum(head.Data);
         }
         state.indexFormat = 1;
         return newWriter;

@@ -180,20 +180,24 @@ internal sealed class CompressedStreamFilter : Command2
                                 if (str.Equals(StringTable5.Lookup(-845027584)))
                                 {
                                     stream = new FlateDecoder(stream);
+                                    memoryStream = new System.IO.MemoryStream();
                                     int value;
                                     while ((value = stream.ReadByte()) != -1)
                                         memoryStream.WriteByte((byte)value);
                                     // Each decoding step drains its output into memoryStream and
                                     // rewinds it so a later step reads from the start.
                                     memoryStream.Position = 0L;
+                                    stream = memoryStream;
                                 }
                                 else if (str.Equals(StringTable5.Lookup(-845027557)))
                                 {
                                     stream = new LzwDecoder(stream);
+                                    memoryStream = new System.IO.MemoryStream();
                                     int value;
                                     while ((value = stream.ReadByte()) != -1)
                                         memoryStream.WriteByte((byte)value);
                                     memoryStream.Position = 0L;
+                                    stream = memoryStream;
                                 }
                                 else if (str.Equals(StringTable5.Lookup(-845027385)))
                                 {

@@ -304,23 +304,25 @@ namespace Compression
             if (header == 0)
             {
                 compressedBlock = false;
+                bitBuffer >>= bitCount & 7;
+                bitCount -= bitCount & 7;
                 int value;
-                ok = (value = BaseStream.ReadByte()) != -1;
+                ok = (value = ReadBits(8)) != -1;
                 if (ok)
                 {
                     storedRemaining = (value & 255);
-                    ok = (value = BaseStream.ReadByte()) != -1;
+                    ok = (value = ReadBits(8)) != -1;
                 }
                 if (ok)
                 {
                     storedRemaining |= (value & 255) << 8;
-                    ok = (value = BaseStream.ReadByte()) != -1;
+                    ok = (value = ReadBits(8)) != -1;
                 }
                 int complement = 0;
                 if (ok)
                 {
                     complement = value & 255;
-                    ok = (value = BaseStream.ReadByte()) != -1;
+                    ok = (value = ReadBits(8)) != -1;
                 }
                 if (ok)
                 {

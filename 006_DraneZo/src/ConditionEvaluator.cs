@@ -74,7 +74,7 @@ internal sealed class ConditionEvaluator
         // single block.
         if (i.HasSdl())
         {
-            foreach (IStreamObject el in expression.GetSdl())
+            foreach (IStreamObject el in i.GetSdl())
             {
                 blocks.Add(NodeTraversal2.GetOwnerOrSelf(el).GetOsu());
             }

@@ -475,7 +475,7 @@ internal sealed class ConditionMatchers
 		if (string.IsNullOrEmpty(valueString)) return true;
 		try
 		{
-			Regex validator = new Regex(pattern);
+			Regex validator = new Regex("^(?:" + pattern + ")\\z", RegexOptions.None, TimeSpan.FromSeconds(1));
 			return validator.Match(valueString).Success;
 		}
 		catch
@@ -499,7 +499,7 @@ internal sealed class ConditionMatchers
 		if (string.IsNullOrEmpty(valueString)) return false;
 		try
 		{
-			Regex validator = new Regex(pattern);
+			Regex validator = new Regex("^(?:" + pattern + ")\\z", RegexOptions.None, TimeSpan.FromSeconds(1));
 			return !validator.Match(valueString).Success;
 		}
 		catch

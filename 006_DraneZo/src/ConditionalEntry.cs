@@ -22,6 +22,8 @@ internal class ConditionalEntry : ModelBase {
 	public override void Evaluate() {
 		if (UtilityHelpers.Contains(allowedNames, StringDecoder2.GetString(1580709144) + name + StringDecoder2.GetString(1580709144), true)) {
 			matchedName = name;
+		} else {
+			matchedName = key;
 		}
 	}
 }

@@ -95,7 +95,7 @@ internal abstract partial class ConfigNode : NodeBase, kxg, FontInfo, Host, IPdf
             throw new System.ArgumentException(StringTable.xlq(-320432204));
         // If an existing entry points to a different object than the current binder, the old
         // referenced object is passed to the document before the entry is replaced.
-        if (aofr().__n7a209ea4a09b862a89c98d92(StringTable.xlq(-320416784)) && !ReferenceEquals(axwm.auji(), aofr().__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-320416784)).__nbab1fd968c62684f2eb1351d()))
+        if (aofr().__n7a209ea4a09b862a89c98d92(StringTable.xlq(-320416784)) && (axwm == null || !ReferenceEquals(axwm.auji(), aofr().__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-320416784)).__nbab1fd968c62684f2eb1351d())))
         {
             ((gga)this).__ne14c8bd312677e034af94951().__n9f0ef6eaef19fe1c835b3380(aofr().__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-320416784)).__n293b4d82bc70e4fe618f481b());
         }

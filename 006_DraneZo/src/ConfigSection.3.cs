@@ -82,6 +82,7 @@ internal sealed class ConfigSection : NamespacedNodeBase, IElementCollection, IN
         System.Xml.XmlElement xmlElement2 = abqy.hahd().CreateElement(StringTable2.GetString2(-1499687813), StringTable2.GetString2(-1500197959), StringTable2.GetString2(-1500197961));
         System.Xml.XmlAttribute xmlAttribute = abqy.hahd().CreateAttribute(StringTable2.GetString2(-1499687813), StringTable2.GetString2(-1500198060), StringTable2.GetString2(-1500197961));
         xmlAttribute.Value = StringTable2.GetString2(-1500198080);
+        xmlElement2.Attributes.Append(xmlAttribute);
         xmlElement = abqy.hahd().CreateElement(Prefix(), StringTable2.GetString2(-1500198054), NamespaceUri());
         xmlElement2.AppendChild(xmlElement);
         num = 0;

@@ -61,6 +61,7 @@ internal abstract class ConfigurableNode : TreeNode17, IDocumentInfo, IParentNod
                 else if (GetOwnerDocument()[StringDecoder2.GetString(1580727373)].GetAbma() != null)
                 {
                     // A value present in that other form is rejected rather than ignored.
+                    metadata = null;
                     throw new NotSupportedException();
                 }
             }

@@ -167,7 +167,7 @@ internal sealed class ConnectorShape : IGlyphPath
             // Before positioning or initialization only the origin is recorded. After that, every
             // point 0..count is moved by the same delta, e.g. origin (10,5)→(13,9) shifts each
             // point by (3,4).
-            if (this.positioned || this.initialized)
+            if ((this.positioned || this.initialized) && this.Glyphs != null)
             {
                 float dx = point.X - this.OriginPoint.X;
                 float dy = point.Y - this.OriginPoint.Y;
@@ -359,6 +359,10 @@ internal sealed class ConnectorShape : IGlyphPath
                 if (glyphPath != null && path == null)
                 {
                     path = new GraphicsPath();
+                }
+                if (glyphPath != null)
+                {
+                    path.AddPath(glyphPath, false);
                 }
             }
             // Each segment advances the cursor into PointIndices by its own distance. The cursor
@@ -709,6 +713,7 @@ internal sealed class ConnectorShape : IGlyphPath
         }
         Matrix scaling = new Matrix();
         scaling.Scale(this.ScaleX, this.ScaleY);
+        bool scalingUsed = false;
         if (this.Glyphs != null)
         {
             int count = this.Glyphs.__nfde186bb3ac4082b16417af9();
@@ -736,12 +741,17 @@ internal sealed class ConnectorShape : IGlyphPath
                     else
                     {
                         this.Glyphs.__nc4bc8a026a03742d43b656a5(i, scaling);
+                        scalingUsed = true;
                     }
                 }
             }
             this.positioned = false;
             // The label offset is scaled with the points so it stays in the same coordinate space.
             this.LabelOffsetValue = new PointF(this.LabelOffsetValue.X * this.ScaleX, this.LabelOffsetValue.Y * this.ScaleY);
+        }
+        if (!scalingUsed)
+        {
+            scaling.Dispose();
         }
     }
 

@@ -110,9 +110,9 @@ internal class ConstantPool
 	{
 		output.Q9IWNXy9dXbtZT1uZU4(StringTable5.Lookup(-845086642));
 		ScopedLogger logger = new ScopedLogger(this, output);
-		// recordsByName excludes the index-0 record, so this count is one less than
-		// positions.Count before root is interned.
-		logger.Write(StringTable5.Lookup(-844739591), recordsByName.Count);
+		// positions includes the index-0 record, so this count matches the table's entry
+		// count before root is interned.
+		logger.Write(StringTable5.Lookup(-844739591), positions.Count);
 		logger.Write(StringTable5.Lookup(-845083264), Intern(root));
 		if (info != null)
 		{

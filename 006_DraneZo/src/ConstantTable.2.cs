@@ -251,31 +251,31 @@ internal sealed class ConstantTable : IExpressionVisitor, ITableLookup
     }
 
     /// <summary>
-    /// Codes above 65536, and codes from 55296 through 57344, which covers the UTF-16 surrogate
-    /// range, give 0 for either character. Every other value is narrowed to char and passed to the
+    /// Codes of 65536 or more, and codes from 55296 through 57343, the UTF-16 surrogate range,
+    /// give 0 for either character. Every other value is narrowed to char and passed to the
     /// char overload.
     /// </summary>
     public int GetKerningAdjustment(int a, int b)
     {
         int result;
-        bool flag = a > 65536;
+        bool flag = a >= 65536;
         if (flag)
         {
             result = 0;
         }
         else
         {
-            bool flag2 = a < 55296 || a > 57344;
+            bool flag2 = a < 55296 || a > 57343;
             if (flag2)
             {
-                bool flag3 = b > 65536;
+                bool flag3 = b >= 65536;
                 if (flag3)
                 {
                     result = 0;
                 }
                 else
                 {
-                    bool flag4 = b >= 55296 && b <= 57344;
+                    bool flag4 = b >= 55296 && b <= 57343;
                     if (flag4)
                     {
                         result = 0;

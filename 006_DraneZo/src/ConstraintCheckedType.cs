@@ -114,7 +114,7 @@ internal sealed class ConstraintCheckedType : ResultValue2, IPathCombiner, IFunc
         ResultValue2 checkedTarget = target;
         ScriptValue result;
         // BypassKey never reaches the trap and is read from the target directly.
-        if (key == (ScriptValue)BypassKey || !TryInvokeTrap(ResolveSymbolTrapName, new ScriptValue[] { checkedTarget, ValueConverter.crgd(key), this }, out result))
+        if (key == (ScriptValue)BypassKey || !TryInvokeTrap(ResolveSymbolTrapName, new ScriptValue[] { checkedTarget, ValueConverter.crgd(key), receiver }, out result))
         {
             return checkedTarget.GetPropertyWithReceiver(key, receiver);
         }

@@ -238,6 +238,9 @@ internal sealed class ConstraintSet : ICopyable2<ConstraintSet>, ICloneable
     public ConstraintSet Clone()
     {
         var copy = new ConstraintSet(this.GetInput(), this.GetLower(), this.GetUpper(), this.GetExtra());
+        copy.SetExtra(this.GetExtra());
+        copy.SetIdeal(this.GetIdeal());
+        copy.SetFallback(this.GetFallback());
         return copy;
     }
 

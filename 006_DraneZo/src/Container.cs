@@ -148,7 +148,8 @@ internal sealed class Container
 
 	public void Insert(long position, string code, bool unicode)
 	{
-		text = text.Insert((int)position, code);
+		text = text.Insert((int)position - baseOffset, code);
+		cacheValid = false;
 
 		// A miss returns the complement of the next larger index, so ~i - 1 is the run that
 		// contains the position. Example: offsets [0, 10, 20] and position 15 give i = 1.
@@ -234,6 +235,7 @@ internal sealed class Container
 	{
 		// The first call after construction replaces whatever the buffer holds and sets the
 		// closing offset directly. Later calls append and extend that offset.
+		cacheValid = false;
 		if (!IsPristine)
 		{
 			text.Append(resultStr);
@@ -293,8 +295,8 @@ internal sealed class Container
 			streamOffsets.Add(sequenceWriter.GetMetadataWriter().BaseStream.Position);
 
 			//запись текста в поток
-			long offset = textOffsets[i];
-			long length = textOffsets[i + 1] - textOffsets[i] - baseOffset;
+			long offset = textOffsets[i] - baseOffset;
+			long length = textOffsets[i + 1] - textOffsets[i];
 
 			string str = text.ToString().Substring((int)offset, (int)length);
 			if (singleByte[i])

@@ -154,6 +154,11 @@ internal abstract class Container3 : Element4
 
   public virtual void Clear()
   {
+    foreach (Element4 child in this.children)
+    {
+      if (child != null)
+        child.ctbl(null);
+    }
     this.children.Clear();
   }
 

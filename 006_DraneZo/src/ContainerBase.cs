@@ -460,10 +460,12 @@ internal sealed class XmpRuleList : ItemCollection10, cwk, IXmpMetadataField, IX
         }
         else
             if (xmlStruct.Attributes[NamespaceContext().GetParseType()] != null
-                && xmlStruct.Attributes[NamespaceContext().GetParseType()].Value == "rdf:parseType=Resource")
+                && xmlStruct.Attributes[NamespaceContext().GetParseType()].Value == "Resource")
             {
-                foreach (XmlElement xmlField in xmlStruct.ChildNodes)
+                foreach (XmlNode xmlField in xmlStruct.ChildNodes)
                 {
+                    if (xmlField.NodeType != XmlNodeType.Element)
+                        continue;
                     IXmpMetadataField field = XmpNode.CreateFieldFromNode(xmlField, NamespaceContext());
                     if (field != null)
                         Add(field);
@@ -492,7 +494,7 @@ internal sealed class XmpRuleList : ItemCollection10, cwk, IXmpMetadataField, IX
                         {
                             var temp = XmpNode.CreateFieldFromNode(xmlChildNode, NamespaceContext()) as XmpRuleList;
                             if (temp == null)
-                                return;
+                                continue;
                             itemField = temp;
                             // The nested field's name comes from the element itself, replacing
                             // whatever CreateFieldFromNode assigned.
@@ -559,7 +561,7 @@ internal sealed class XmpRuleList : ItemCollection10, cwk, IXmpMetadataField, IX
             return true;
         else if (node.NodeType == XmlNodeType.Element 
             && node.Attributes[NamespaceContext().GetParseType()] != null
-            && node.Attributes[NamespaceContext().GetParseType()].Value == "rdf:parseType=Resource")
+            && node.Attributes[NamespaceContext().GetParseType()].Value == "Resource")
             return true;
         else if (node.NodeType == XmlNodeType.Element && !node.HasChildNodes
             && node.Attributes.Count > 0 && node.Attributes[NamespaceContext().GetEncoding()] == null)

@@ -155,6 +155,7 @@ internal sealed class ContainerNode2 : ActionBase3
                 }
                 // Adds one empty cell for every cell of that kind in the widest row, including any
                 // past a stop marker.
+                if (widest != null)
                 foreach (ActionBase3 cell in widest.ChildNodes)
                 {
                     if (cell.GetKind().Equals(StringTable5.Lookup(-844717399)))

@@ -85,8 +85,8 @@ internal sealed partial class ContainerShape : wdj
 	}
 
 	/// <summary>
-	/// Only a ChangeNotice is told about the style change; base.ApplyStyle gets the cast result,
-	/// which is null for any other shape.
+	/// Only a ChangeNotice is told about the style change; base.ApplyStyle gets the given shape
+	/// whatever its type.
 	/// </summary>
 	internal override void ApplyStyle(rup otherShape)
 	{
@@ -97,7 +97,7 @@ internal sealed partial class ContainerShape : wdj
 			other.blcf(ChangeKind.Style);
 		}
 
-		base.ApplyStyle(other);
+		base.ApplyStyle(otherShape);
 	}
 
 	public ContainerShape CloneNode()

@@ -541,36 +541,42 @@ internal sealed class ContentBuilder : INode, IGraphicsFactory, IPathBuilder6, I
 
 	public IPathBuilder SetStrokeRgb(double r, double g, double b)
 	{
+		EnsureColorsAllowed();
 		operators.Add(new StrokeRgbOperator(r, g, b));
 		return this;
 	}
 
 	public IPathBuilder CubicRelativeTo(double r, double g, double b)
 	{
+		EnsureColorsAllowed();
 		operators.Add(new FillRgbOperator(r, g, b));
 		return this;
 	}
 
 	public IPathBuilder SetStrokeGray(double gray)
 	{
+		EnsureColorsAllowed();
 		operators.Add(new GrayStrokeOperand(gray));
 		return this;
 	}
 
 	public IPathBuilder SetGray(double gray)
 	{
+		EnsureColorsAllowed();
 		operators.Add(new GrayOperand(gray));
 		return this;
 	}
 
 	public IPathBuilder SetStrokeCmyk(double c, double m, double y, double k)
 	{
+		EnsureColorsAllowed();
 		operators.Add(new StrokeCmykOperator(c, m, y, k));
 		return this;
 	}
 
 	public IPathBuilder QuadRelativeTo(double c, double m, double y, double k)
 	{
+		EnsureColorsAllowed();
 		operators.Add(new FillCmykOperator(c, m, y, k));
 		return this;
 	}

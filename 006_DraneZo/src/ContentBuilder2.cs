@@ -36,8 +36,8 @@ internal sealed class ContentBuilder2 : PathRenderer2
     private Stack<ItemBatch> _batchStack = new Stack<ItemBatch>();
     private Stack<EntryCollection6> _entryStack = new Stack<EntryCollection6>();
     /// <summary>
-    /// Factor applied to every incoming coordinate. It stays 1 until a page exceeds the cap, and it
-    /// is never reset, so a later page keeps the factor set by an earlier oversized one.
+    /// Factor applied to every incoming coordinate. It is 1 unless the current page exceeds the cap,
+    /// and each new page sets it again.
     /// </summary>
     private float _scale = 1f;
 
@@ -64,6 +64,7 @@ internal sealed class ContentBuilder2 : PathRenderer2
     {
         if (height <= MaxPageSize && width <= MaxPageSize)
         {
+            _scale = 1f;
             return;
         }
 
@@ -575,7 +576,7 @@ internal sealed class ContentBuilder2 : PathRenderer2
         {
             items = new List<LineLayout2.PlacedItem>
             {
-                new LineLayout2.PlacedItem(root, new RectangleF(0f, 0f, _page.GetLeft(), _page.GetTop()))
+                new LineLayout2.PlacedItem(root, new RectangleF(0f, 0f, _page.GetLeft() / _scale, _page.GetTop() / _scale))
             };
         }
         else
@@ -618,7 +619,7 @@ internal sealed class ContentBuilder2 : PathRenderer2
                     graphics.Clear(Color.White);
                     graphics.CompositingQuality = CompositingQuality.HighQuality;
                     graphics.SmoothingMode = SmoothingMode.HighQuality;
-                    graphics.FillRectangle(new SolidBrush(Color.White), 0, 0, bitmap.Width, bitmap.Height);
+                    graphics.FillRectangle(Brushes.White, 0, 0, bitmap.Width, bitmap.Height);
                     // The transform scales drawing by 0.75 and moves the item's top-left corner to
                     // the bitmap origin.
                     graphics.Transform = new Matrix(0.75f, 0f, 0f, 0.75f, -bounds.X * 0.75f, -bounds.Y * 0.75f);

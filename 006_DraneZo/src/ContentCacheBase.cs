@@ -17,7 +17,7 @@ internal abstract class ContentCacheBase
 
 	private readonly Dictionary<int, CompiledResource> resources = new Dictionary<int, CompiledResource>();
 
-	private readonly Dictionary<int, byte[]> normalizedData = new Dictionary<int, byte[]>();
+	private readonly Dictionary<byte[], byte[]> normalizedData = new Dictionary<byte[], byte[]>();
 
 	private readonly OrderedMap2<CharacterMap4> characterMaps = new OrderedMap2<CharacterMap4>();
 
@@ -112,16 +112,15 @@ internal abstract class ContentCacheBase
 	}
 
 	/// <summary>
-	/// Keyed on the array's default hash code, which identifies the instance, not its contents.
+	/// Keyed on the array instance, not its contents.
 	/// </summary>
 	private byte[] GetNormalizedData(byte[] data)
 	{
-		int hashCode = data.GetHashCode();
 		byte[] array = null;
-		if (!normalizedData.TryGetValue(hashCode, out array))
+		if (!normalizedData.TryGetValue(data, out array))
 		{
 			array = BytesHasher.Process(data);
-			normalizedData[hashCode] = array;
+			normalizedData[data] = array;
 		}
 		return array;
 	}

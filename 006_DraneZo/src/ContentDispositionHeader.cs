@@ -93,9 +93,42 @@ internal sealed class ContentDispositionHeader
         {
             return false;
         }
-        // The type compares case-insensitively. Parameters compare through object.Equals on the
-        // lists.
-        return string.Equals(dispositionType, other.dispositionType, StringComparison.OrdinalIgnoreCase) && object.Equals(parameters, other.parameters);
+        // The type and parameter names compare case-insensitively, parameter values exactly;
+        // parameters match in any order.
+        return string.Equals(dispositionType, other.dispositionType, StringComparison.OrdinalIgnoreCase) && AreEqualParameters(parameters, other.parameters);
+    }
+
+    private static bool AreEqualParameters(List<NamedValueEntry> x, List<NamedValueEntry> y)
+    {
+        int xCount = x == null ? 0 : x.Count;
+        int yCount = y == null ? 0 : y.Count;
+        if (xCount != yCount)
+        {
+            return false;
+        }
+        if (xCount == 0)
+        {
+            return true;
+        }
+        bool[] matched = new bool[yCount];
+        foreach (NamedValueEntry item in x)
+        {
+            bool found = false;
+            for (int i = 0; i < yCount; i++)
+            {
+                if (!matched[i] && string.Equals(item.GetName(), y[i].GetName(), StringComparison.OrdinalIgnoreCase) && string.Equals(item.GetValue(), y[i].GetValue(), StringComparison.Ordinal))
+                {
+                    matched[i] = true;
+                    found = true;
+                    break;
+                }
+            }
+            if (!found)
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     private static int ReadToken(string input, int startIndex, out string token)

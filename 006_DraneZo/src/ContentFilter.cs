@@ -58,9 +58,9 @@ internal static class ContentFilter
 
     private static bool FindTag(Stream stream, Regex regexp, int symbol_count, bool ignoreSavedSpace)
     {
-        // Reads at most symbol_count bytes, and a single Read may return fewer; the cast of Length
+        // Reads at most symbol_count bytes, and a single Read may return fewer; reading Length
         // assumes the stream is seekable.
-        int count = Math.Min(symbol_count, (int)stream.Length);
+        int count = (int)Math.Min((long)symbol_count, stream.Length);
         byte[] data = new byte[count];
         stream.Read(data, 0, count);
 

@@ -700,7 +700,7 @@ abstract class ItemSequence4
 
         if (holder != null || this is Palette2)
         {
-            if (Equals(obj))
+            if (base.Equals(obj))
             {
                 return true;
             }

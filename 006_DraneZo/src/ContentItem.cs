@@ -99,7 +99,10 @@ internal sealed class ContentItem : ContentBase, IChildContainer
         }
         copy.aajj = aajj;
         copy.aajk = aajk;
-        copy.border = (Border2)((Mapper<Source, Link>)border).azxj();
+        if (border != null)
+        {
+            copy.border = (Border2)((Mapper<Source, Link>)border).azxj();
+        }
         if (children != null)
         {
             foreach (Child child in children)

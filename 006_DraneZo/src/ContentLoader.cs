@@ -61,7 +61,10 @@ internal sealed partial class ContentLoader : IStreamHolder2, IContentLoader
             // positioned, no bytes are skipped.
             while (stream.GetInput().Position < this.header.psOffset && !alreadyPositioned)
             {
-                stream.GetInput().ReadByte();
+                if (stream.GetInput().ReadByte() == -1)
+                {
+                    break;
+                }
             }
             stream.SetLevel(this.header.psOffset + this.header.psLength);
             stream.SetMark(this.header.psLength);

@@ -196,7 +196,9 @@ internal sealed partial class ContentLoader2 : IDrawingFactory
                 // original location after reopening.
                 using (ResponseWrapper response = session.Network.__n61547298c86b620522d4f125(RequestFactory2.Create(b.GetValue().DocumentElement.OuterHTML, new Url(b.GetValue().BaseURI))))
                 {
-                    return new ValueHolder8<Document8>((Document8)session.OpenDocument(response));
+                    Document8 reopened = (Document8)session.OpenDocument(response);
+                    b.GetValue().Dispose();
+                    return new ValueHolder8<Document8>(reopened);
                 }
             }
         }

@@ -226,9 +226,10 @@ internal abstract class ContentOperatorBase2 : ContentOperatorBase, IReadableStr
 	{
 		ExecutionState oldState = state;
 		state = newState;
-		if (stateChanged != null)
+		ErrorEventHandler handler = stateChanged;
+		if (handler != null)
 		{
-			stateChanged(this, new StateChangedArgs(oldState, newState));
+			handler(this, new StateChangedArgs(oldState, newState));
 		}
 	}
 
@@ -294,6 +295,7 @@ internal abstract class ContentOperatorBase2 : ContentOperatorBase, IReadableStr
 				OnInvokeCompleted(asyncResult);
 				return asyncResult;
 			}
+			SetState(ExecutionState.Completed);
 			return asyncResult;
 		}
 		catch (Exception)

@@ -261,7 +261,10 @@ internal sealed class ContentOperatorFilter : IOperatorSelector
 			// the block.
 			for (int l = num; l <= count; l++)
 			{
-				removals.Add(l);
+				if (!removals.Contains(l))
+				{
+					removals.Add(l);
+				}
 			}
 		}
 	}
@@ -434,7 +437,10 @@ internal sealed class ContentOperatorFilter : IOperatorSelector
 			string text = GetOwnerId();
 			string item = ((!(currentOperators.hbpv is Page)) ? null : ((Page)currentOperators.hbpv).Number.ToString());
 			sink.anft(StringTable.axlb(1486973824), sink.__n58f93ec899bbb356df144f35(), text, item, string.Format(StringTable.axlb(1487622842), zys.gphj), true, null);
-			removals.Add(index);
+			if (!removals.Contains(index))
+			{
+				removals.Add(index);
+			}
 		}
 		else
 		{

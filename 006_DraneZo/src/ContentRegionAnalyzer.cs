@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 
 internal sealed partial class ContentRegionAnalyzer
 {
@@ -40,7 +41,7 @@ internal sealed partial class ContentRegionAnalyzer
             TransformMatrix2 mat = new TransformMatrix2();
             if (kind == NodeKind.Group)
             {
-                ancestors = new Stack<GroupElement2[]>(matrixStack.ToArray());
+                ancestors = new Stack<GroupElement2[]>(matrixStack.Reverse());
                 matrixStack.Pop();
             }
             else
@@ -201,7 +202,7 @@ internal sealed partial class ContentRegionAnalyzer
 
         private void AddEntry(PathElement element, NodeKind kind)
         {
-            var ge = new LayoutNode(element, kind, new Stack<GroupElement2[]>(groupStack.ToArray()), (element.GetTransform() != null) ? element.GetTransform().Clone() : new TransformMatrix2(), ++counter, CollectAncestors(element));
+            var ge = new LayoutNode(element, kind, new Stack<GroupElement2[]>(groupStack.Reverse()), (element.GetTransform() != null) ? element.GetTransform().Clone() : new TransformMatrix2(), ++counter, CollectAncestors(element));
             var calculator = new BoundsCalculator3();
             element.Accept(calculator);
             ge.SetBounds(calculator.GetPath().GetBounds(MatrixConverter.ToMatrix(ge.GetTransform())));
@@ -242,7 +243,7 @@ internal sealed partial class ContentRegionAnalyzer
 
         public override void VisitImage(ImageElement5 image)
         {
-            var ge = new LayoutNode(image, NodeKind.Image, new Stack<GroupElement2[]>(groupStack.ToArray()), new TransformMatrix2(), ++counter, CollectAncestors(image));
+            var ge = new LayoutNode(image, NodeKind.Image, new Stack<GroupElement2[]>(groupStack.Reverse()), new TransformMatrix2(), ++counter, CollectAncestors(image));
             ge.SetBounds(ge.GetTransform().TransformRectangle(new RectangleF(image.GetLocation(), image.GetSize())));
             RectangleF bbox = ge.GetBounds4();
             if (!string.IsNullOrEmpty(image.GetId()))

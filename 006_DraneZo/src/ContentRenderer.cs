@@ -108,12 +108,12 @@ internal sealed class ContentRenderer : FontCacheBase
                             }
                         }
                     }
-                    // If the format matches neither name, layout stays null and the Initialize
-                    // call below throws.
+                    // If the format matches neither name, a plain descriptor is used instead.
                     if (layout == null)
                     {
                         if (format.Equals(StringDecoder2.GetString(1580665675))) { layout = new PathPainter(writer, entry.GetName(), callbacks, table); }
                         else if (format.Equals(StringDecoder2.GetString(1580665695))) { layout = PdfPageWriter2.Create(writer, entry.GetName(), callbacks); }
+                        else { layout = new ProcessorDescriptor(writer, entry.GetName(), callbacks); }
                     }
                 }
                 else { layout = new ProcessorDescriptor(writer, entry.GetName(), callbacks); }

@@ -182,7 +182,7 @@ internal abstract class ContentRenderer2
 	private void AddStockObjects()
 	{
 		AddFillRecord(ColorValue9.White);
-		AddFillRecord(ColorValue9.Black);
+		AddFillRecord(new ColorValue9(192, 192, 192));
 		AddFillRecord(ColorValue9.Gray);
 		AddFillRecord(new ColorValue9(64, 64, 64));
 		AddFillRecord(ColorValue9.Black);

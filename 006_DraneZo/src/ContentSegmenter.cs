@@ -51,14 +51,17 @@ internal sealed class ContentSegmenter
 		{
 			@operator = item;
 			// Saved states are copies, so later changes to the current state leave them untouched;
-			// a GRestore with nothing saved makes Stack.Pop throw.
+			// a GRestore with nothing saved leaves the current state as it is.
 			if (@operator is GSave)
 			{
 				states.Push(state.fger());
 			}
 			else if (@operator is GRestore)
 			{
-				state = states.Pop();
+				if (states.Count > 0)
+				{
+					state = states.Pop();
+				}
 			}
 			else if (@operator is BT)
 			{

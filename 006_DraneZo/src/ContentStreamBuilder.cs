@@ -315,9 +315,10 @@ internal sealed class ContentStreamBuilder : INode2, IPageFactory, IGraphicsBuil
             }
 
             // The list is cleared and the text flag reset after writing, so the same builder can
-            // record and flush a new batch. The cursor is not reset, so a later
-            // CollectTrailingOperators call starts counting from its old position.
+            // record and flush a new batch. The cursor is reset too, so a later
+            // CollectTrailingOperators call starts counting from the start of the new batch.
             operators.Clear();
+            cursor = -1;
             inText = false;
             return this;
         }
@@ -496,9 +497,12 @@ internal sealed class ContentStreamBuilder : INode2, IPageFactory, IGraphicsBuil
         for (int i = 0; i < tmp.Length; i++)
         {
             ITextCursor span;
-            // The return value of TryGetSpan is ignored. A line the font cannot encode leaves a
-            // null span in the array, and writing that span would fail.
-            ff.TryGetSpan(tmp[i], out span, null);
+            // A line the font cannot encode falls back to a plain text string, so no null span
+            // is left in the array.
+            if (!ff.TryGetSpan(tmp[i], out span, null) || span == null)
+            {
+                span = PdfObjectFactory.CreateStringObjectFromText(tmp[i], (DocumentContext)GetStyle());
+            }
             spans[i] = span;
         }
 
@@ -549,7 +553,10 @@ internal sealed class ContentStreamBuilder : INode2, IPageFactory, IGraphicsBuil
         for (int i = 0; i < tmp.Length; i++)
         {
             ITextCursor span;
-            ff.TryGetSpan(tmp[i], out span, null);
+            if (!ff.TryGetSpan(tmp[i], out span, null) || span == null)
+            {
+                span = PdfObjectFactory.CreateStringObjectFromText(tmp[i], (DocumentContext)GetStyle());
+            }
             spans[i] = span;
         }
 

@@ -416,11 +416,11 @@ internal class ContentStreamInterpreter : ExpressionParser4
         {
             return string.Empty;
         }
-        stream.Position = offset;
-        byte[] buffer = new byte[length];
-        int read = stream.Read(buffer, 0, length);
         try
         {
+            stream.Position = offset;
+            byte[] buffer = new byte[length];
+            int read = stream.Read(buffer, 0, length);
             return BitConverter.ToString(buffer, 0, read).Replace(StringTable5.Lookup(-844748075), string.Empty);
         }
         finally
@@ -876,6 +876,7 @@ internal class ContentStreamInterpreter : ExpressionParser4
         }
         catch (ArgumentException)
         {
+            RewindStream(ref stream);
         }
         try
         {
@@ -1368,6 +1369,7 @@ internal class ContentStreamInterpreter : ExpressionParser4
                 case 'e':
                     if (op == StringTable5.Lookup(-844162280))
                     {
+                        PadArguments(operands, 4);
                         Point corner = new Point((int)operands[0], -(int)operands[1]);
                         Size extent = new Size((int)operands[2], (int)operands[3]);
                         currentPath.MoveTo(new Point(corner.X, corner.Y - extent.Height));
@@ -1395,6 +1397,8 @@ internal class ContentStreamInterpreter : ExpressionParser4
     protected override ScriptParser CreateChild()
     {
         ContentStreamInterpreter child = new ContentStreamInterpreter(GetSourceProvider(), GetHostContext(), GetHost());
+        child.random = random;
+        child.randomSeed = randomSeed;
         child.GetScanner().GetWriter().SetIndentLevel(GetScanner().GetWriter().GetIndentLevel());
         child.WriteNode(BuildItem());
         return child;

@@ -254,7 +254,7 @@ internal class ContentStreamParser : nfl
     {
         TimeSpan elapsed = elapsedTimer.Elapsed;
         int seconds = (int) Math.Truncate(elapsed.TotalSeconds);
-        int clock = (int) (elapsed.Ticks / 10);
+        int clock = (int) (elapsed.Ticks / 10 - seconds * 1000000L);
         int value = seconds > 32767 ? int.MaxValue : seconds * 65536 + clock / 100 * 65536 / 10000;
         return value;
     }
@@ -1037,6 +1037,7 @@ internal class ContentStreamParser : nfl
             }
             else if (op == StringTable.gqox(-1696235142))
             {
+                PadParameters(parameters, 4);
                 Point origin = new Point((int) parameters[0], -(int) parameters[1]);
                 Size size = new Size((int) parameters[2], (int) parameters[3]);
                 currentPath.gfzs(new Point(origin.X, origin.Y - size.Height));
@@ -1198,6 +1199,7 @@ internal class ContentStreamParser : nfl
         }
         catch (ArgumentException)
         {
+            RewindStream(ref stream);
         }
 
         try
@@ -1467,6 +1469,8 @@ internal class ContentStreamParser : nfl
     protected override acf CloneParser()
     {
         ContentStreamParser clone = new ContentStreamParser(ahuu(), ahut(), dcuj());
+        clone.randomGenerator = randomGenerator;
+        clone.randomSeed = randomSeed;
         clone.dcuk().gipg().fsta(dcuk().gipg().fssz());
         clone.__ne9a3ac69fb62715f3db5a1fb(dcuf());
         return clone;

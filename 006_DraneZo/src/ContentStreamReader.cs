@@ -30,6 +30,7 @@ internal class ContentStreamReader
         contentBytes = content;
         contentLength = content.Length;
         totalLength = content.Length;
+        limitOffset = content.Length;
     }
 
     public byte this[int index]
@@ -573,7 +574,8 @@ internal class ContentStreamReader
                     && contentBytes[position + 3] == 'n'
                     && contentBytes[position + 4] == 'g'
                     && contentBytes[position + 5] == 't'
-                    && contentBytes[position + 6] == 'h')
+                    && contentBytes[position + 6] == 'h'
+                    && (position + 7 >= contentLength || ByteTextHelpers.IsDelimiter(contentBytes[position + 7])))
                 {
                     position += 7;
                     ObjectReference lengthReference;
@@ -608,7 +610,7 @@ internal class ContentStreamReader
     {
         int start = (int)(range.First - baseOffset);
         int end = (int)(range.Second - baseOffset);
-        if (start < baseOffset || start >= limitOffset || end > limitOffset)
+        if (start < 0 || start >= limitOffset || end > limitOffset)
         {
             length = 0;
             return false;

@@ -37,10 +37,9 @@ internal sealed class ContentStreamReader2 : WrapperBase<WhileStatementNode>
             if (!result.ggur.dpxc())
                 lastValue = result.ggur;
 
-            // Continue matches only when the current label equals this loop's label; an unlabelled
-            // continue on an unlabelled loop matches because both are null.
+            // Continue starts the next pass when it has no label or names this loop.
             if (result.mode == ResultKind2.Continue &&
-                string.Equals(context.efco, label, StringComparison.Ordinal))
+                (context.efco == null || string.Equals(context.efco, label, StringComparison.Ordinal)))
                 continue;
 
             // A break ends this loop normally when it has no label or names this loop.

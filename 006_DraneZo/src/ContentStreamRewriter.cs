@@ -291,7 +291,10 @@ internal sealed class ContentStreamRewriter : IOperatorSelector
 		}
 		for (int k = num; k <= num2; k++)
 		{
-			removedIndices.Add(k);
+			if (!removedIndices.Contains(k))
+			{
+				removedIndices.Add(k);
+			}
 		}
 	}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 
 /// <summary>
@@ -74,9 +75,9 @@ internal class ContentStreamWriter3 : GlyphRenderer2
         string[] array = new string[5];
 
         array[0] = StringDecoder2.GetString(1580666895);
-        array[1] = scale.ToString();
+        array[1] = scale.ToString(CultureInfo.InvariantCulture);
         array[2] = StringDecoder2.GetString(1580208846);
-        array[3] = (-scale).ToString();
+        array[3] = (-scale).ToString(CultureInfo.InvariantCulture);
         array[4] = StringDecoder2.GetString(1580208862);
         writer.WriteLine(string.Concat(array));
     }
@@ -97,8 +98,8 @@ internal class ContentStreamWriter3 : GlyphRenderer2
         // This offset is taken after the clear-text header, so it marks where the encrypted
         // section begins. The flush moves the header out before the encrypting writer wraps the
         // same output.
-        startOffset = countingStream.GetBytesWritten();
         output.Flush();
+        startOffset = countingStream.GetBytesWritten();
     }
 
     protected internal override void BeginRender()

@@ -171,8 +171,8 @@ internal class ContentStreamWriter4 : ItemBase
 		{
 			stream = filter.Filter(stream);
 		}
-		// Taken from the outermost wrapper, so this is its length before the content is written.
-		long position = stream.Length;
+		// Taken from the underlying output stream, so this is its length before the content is written.
+		long position = output.GetOutputStream().Length;
 		// GetBuffer can be longer than the data, so only Length bytes are copied.
 		stream.Write(contentStream.GetBuffer(), 0, (int)contentStream.Length);
 		stream.Flush();

@@ -93,7 +93,7 @@ internal partial class ContentWriter4 : ElementVisitor, IRepository2<ResizableBo
         return formsEnabled;
     }
     public virtual void SetFormsEnabled(bool value) {
-        formsEnabled = true;
+        formsEnabled = value;
     }
     public DraneZo.Document GetDocument() {
         return document;
@@ -177,6 +177,9 @@ internal partial class ContentWriter4 : ElementVisitor, IRepository2<ResizableBo
             FlushBookmarks();
             frameSink.OnCompleted();
             TraceLog.Write(StringTable5.Lookup(-844750478), this);
+            lock (runLock) {
+                activeRuns--;
+            }
         }
     }
     /// <summary>
@@ -292,6 +295,7 @@ internal partial class ContentWriter4 : ElementVisitor, IRepository2<ResizableBo
         for (int index = 0; index < bookmarks.Count; index++) {
             document.Outlines.Add(bookmarks[index].ToOutline(document));
         }
+        bookmarks.Clear();
     }
     /// <summary>
     /// Bookmarks are flushed first so their outlines are in the saved file.
@@ -1198,9 +1202,10 @@ internal partial class ContentWriter4 : ElementVisitor, IRepository2<ResizableBo
                 {
                     graphics.Clear(System.Drawing.Color.White);
                     graphics.DrawImageUnscaled((System.Drawing.Image)bitmap, 0, 0);
-                    using (System.IO.MemoryStream result = new System.IO.MemoryStream())
+                    System.IO.MemoryStream result = new System.IO.MemoryStream();
                     {
                         flattened.Save((System.IO.Stream)result, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        result.Position = 0;
                         return result;
                     }
                 }

@@ -42,8 +42,8 @@ internal sealed class ContextualMatcher : ITokenReader
     }
 
     /// <summary>
-    /// Applies each value record whose flag or kind is nonzero. Both are applied to the glyph at
-    /// the first position.
+    /// Applies each value record whose flag or kind is nonzero. The first is applied to the glyph
+    /// at the first position, the second to the second glyph.
     /// </summary>
     private bool Apply(LayoutItem5 a, ref int b, int c, int d, int e)
     {
@@ -58,7 +58,7 @@ internal sealed class ContextualMatcher : ITokenReader
 
         if (entry.GetKind() != 0)
         {
-            GlyphShaping.ApplyValueRecord(pair.GetSecond(), a.GetCurrentItem().gywl(b).egqm(), a);
+            GlyphShaping.ApplyValueRecord(pair.GetSecond(), a.GetCurrentItem().gywl(e).egqm(), a);
             if (!flag)
                 flag = true;
             // When the second record applies, the position moves past the second glyph so it is

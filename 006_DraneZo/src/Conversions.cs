@@ -286,11 +286,11 @@ internal static class Conversions
     }
     public static string FloatToClampedString(float val)
     {
-        // Both infinities become positive float.MaxValue, so negative infinity prints as a large
-        // positive number. NaN is not clamped.
+        // Infinities become float.MaxValue or float.MinValue, keeping their sign. NaN is not
+        // clamped.
         if (float.IsInfinity(val))
         {
-            val = float.MaxValue;
+            val = float.IsNegativeInfinity(val) ? float.MinValue : float.MaxValue;
         }
         string text = ((double)val).ToString(StringTable5.Lookup(-844999814), CultureInfo.InvariantCulture);
         if (!text.Equals(StringTable5.Lookup(-844207876)))
@@ -303,7 +303,7 @@ internal static class Conversions
     {
         if (float.IsInfinity(val))
         {
-            val = float.MaxValue;
+            val = float.IsNegativeInfinity(val) ? float.MinValue : float.MaxValue;
         }
         string text = ((double)val).ToString(StringTable5.Lookup(-845040315), CultureInfo.InvariantCulture);
         if (!text.Equals(StringTable5.Lookup(-844207876)))

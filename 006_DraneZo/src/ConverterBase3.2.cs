@@ -1463,7 +1463,7 @@ internal abstract class ConverterBase3 : IFormatConverter
 		{
 			if (entry == null || entry.GetKind() == AnnotationFlags2.PageCount)
 			{
-				return;
+				break;
 			}
 			if (CanModify())
 			{
@@ -1809,7 +1809,7 @@ internal abstract class ConverterBase3 : IFormatConverter
 
 	private void ConvertImageToCmyk(XImage image, Stream profile)
 	{
-		Bitmap bitmap = image.RenderBitmap(System.Drawing.Imaging.ImageFormat.Bmp, 150);
+		using Bitmap bitmap = image.RenderBitmap(System.Drawing.Imaging.ImageFormat.Bmp, 150);
 		IccColorTransform transform = new IccColorTransform(null, profile);
 		using (MemoryStream converted = ConvertToCmyk(bitmap, transform))
 		{

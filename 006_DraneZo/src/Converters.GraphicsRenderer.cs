@@ -234,6 +234,8 @@ internal sealed class PageRenderer4 : GraphicElement3, ITextPlacement, ISuspenda
         {
             main = m_mainStream;
         }
+        try
+        {
 
         // The source must be a PdfExportOptions2 here, otherwise the cast throws
         // InvalidCastException.
@@ -253,8 +255,12 @@ internal sealed class PageRenderer4 : GraphicElement3, ITextPlacement, ISuspenda
         {
             ((System.IDisposable)writer).Dispose();
         }
-        // Closes only a stream opened above; a caller's stream stays open.
-        if (ownsStream)
-            main.Dispose();
+        }
+        finally
+        {
+            // Closes only a stream opened above; a caller's stream stays open.
+            if (ownsStream)
+                main.Dispose();
+        }
     }
 }

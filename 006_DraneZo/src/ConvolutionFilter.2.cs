@@ -68,8 +68,14 @@ internal sealed class ConvolutionFilter : ImageFilterBase
 		scaleY = 1f / (context.GetTransform().Elements[3] * context.GetScaleY());
 		if (scaleX != 1f || scaleY != 1f)
 		{
-			source = source.Transform(new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f));
-			target = target.Transform(new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f));
+			using (Matrix sourceMatrix = new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f))
+			{
+				source = source.Transform(sourceMatrix);
+			}
+			using (Matrix targetMatrix = new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f))
+			{
+				target = target.Transform(targetMatrix);
+			}
 		}
 		return base.PrepareTransform(context, source, target);
 	}
@@ -102,7 +108,10 @@ internal sealed class ConvolutionFilter : ImageFilterBase
 		if (scaleX != 1f || scaleY != 1f)
 		{
 			source.Scale(1f / scaleX, 1f / scaleY, cancellationToken);
-			dimensions = dimensions.Transform(new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f));
+			using (Matrix matrix = new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f))
+			{
+				dimensions = dimensions.Transform(matrix);
+			}
 		}
 		source.AttachReader(reader);
 		state.sourceStride = reader.ReadCount();

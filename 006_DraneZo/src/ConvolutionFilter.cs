@@ -94,9 +94,9 @@ internal sealed class ConvolutionFilter : ColorSpace6
         int channel = this.sampler.GetFlags();
         bool useLinear = this.GetUseGamma();
         System.Drawing.Rectangle region = bounds.ToRectangle();
-        // The sampled area is the region grown by targetX and targetY on each side, so kernel taps
-        // near the border still read pixels. Edge handling comes from the sampler's flags.
-        var area = System.Drawing.Rectangle.Inflate(region, this.targetX, this.targetY);
+        // The sampled area is the region grown by the kernel extent around the target offset, so
+        // kernel taps near the border still read pixels. Edge handling comes from the sampler's flags.
+        var area = new System.Drawing.Rectangle(region.Left - this.targetX, region.Top - this.targetY, region.Width + this.kernelWidth - 1, region.Height + this.kernelHeight - 1);
         var pixels = new System.Numerics.Vector4[area.Width * area.Height];
         int[] lookup = workImage.GetPixels();
         var sourceBounds = new System.Drawing.Rectangle(workImage.GetLeft(), workImage.GetTop(), workImage.GetWidth(), workImage.GetHeight());

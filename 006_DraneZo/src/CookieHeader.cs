@@ -133,7 +133,38 @@ internal sealed class CookieHeader
 	{
 		var other = rhs as CookieHeader;
 		// The header value is compared without regard to case.
-		return other != null && string.Equals(this.headerValue, other.headerValue, StringComparison.OrdinalIgnoreCase) && object.Equals(this.parameters, other.parameters);
+		return other != null && string.Equals(this.headerValue, other.headerValue, StringComparison.OrdinalIgnoreCase) && CookieHeader.AreEqualEntries(this.parameters, other.parameters);
+	}
+
+	private static bool AreEqualEntries(List<ParameterEntry> x, List<ParameterEntry> y)
+	{
+		if (x == null || x.Count == 0)
+		{
+			return y == null || y.Count == 0;
+		}
+		if (y == null || x.Count != y.Count)
+		{
+			return false;
+		}
+		bool[] used = new bool[y.Count];
+		foreach (ParameterEntry entry in x)
+		{
+			bool found = false;
+			for (int i = 0; i < y.Count; i++)
+			{
+				if (!used[i] && object.Equals(entry, y[i]))
+				{
+					used[i] = true;
+					found = true;
+					break;
+				}
+			}
+			if (!found)
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
 	private static int GetTokenLength(string parameter, int index, out string value)

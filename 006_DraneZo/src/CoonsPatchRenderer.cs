@@ -511,6 +511,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[0];
                         brush.CenterColor = colorValue1;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[0], pointsInRow[2], pointsInRow[3]))
@@ -520,6 +521,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[3];
                         brush.CenterColor = colorValue2;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[3], pointsInRow[4], pointsInRow[6]))
@@ -529,6 +531,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[3];
                         brush.CenterColor = colorValue2;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[3], pointsInRow[5], pointsInRow[6]))
@@ -538,6 +541,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[6];
                         brush.CenterColor = colorValue3;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[6], pointsInRow[7], pointsInRow[9]))
@@ -547,6 +551,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[6];
                         brush.CenterColor = colorValue3;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[6], pointsInRow[8], pointsInRow[9]))
@@ -556,6 +561,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[9];
                         brush.CenterColor = colorValue4;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[9], pointsInRow[10], pointsInRow[0]))
@@ -565,6 +571,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[9];
                         brush.CenterColor = colorValue4;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     if (this.PointCheck(pointsInRow[9], pointsInRow[11], pointsInRow[0]))
@@ -574,6 +581,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
                         brush.CenterPoint = pointsInRow[0];
                         brush.CenterColor = colorValue1;
                         graphics.FillPath(brush, graphicsPath);
+                        brush.Dispose();
                     }
 
                     Brush outlineBrush;
@@ -596,7 +604,13 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
 
                     // Stroking the outline closes hairline gaps between neighbouring patches that
                     // antialiased fills leave behind.
-                    graphics.DrawPath(new Pen(outlineBrush), graphicsPath);
+                    using (Pen pen = new Pen(outlineBrush))
+                    {
+                        graphics.DrawPath(pen, graphicsPath);
+                    }
+
+                    outlineBrush.Dispose();
+                    graphicsPath.Dispose();
                 }
             }
 
@@ -705,6 +719,7 @@ internal sealed class CoonsPatchRenderer : PathEvaluator
             RectangleF pathBounds = graphicsPath.GetBounds();
 
             region = new Region(graphicsPath);
+            graphicsPath.Dispose();
 
             if (pathBounds.Width > canvasWidth && pathBounds.Height > canvasHeight)
             {

@@ -226,6 +226,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[0];
             pathGradientBrush.CenterColor = color1;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[0], pointFs[2], pointFs[3]))
           {
@@ -244,6 +245,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[3];
             pathGradientBrush.CenterColor = color2;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[3], pointFs[4], pointFs[6]))
           {
@@ -262,6 +264,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[3];
             pathGradientBrush.CenterColor = color2;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[3], pointFs[5], pointFs[6]))
           {
@@ -280,6 +283,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[6];
             pathGradientBrush.CenterColor = color3;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[6], pointFs[7], pointFs[9]))
           {
@@ -298,6 +302,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[6];
             pathGradientBrush.CenterColor = color3;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[6], pointFs[8], pointFs[9]))
           {
@@ -316,6 +321,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[9];
             pathGradientBrush.CenterColor = color4;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[9], pointFs[10], pointFs[0]))
           {
@@ -334,6 +340,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[9];
             pathGradientBrush.CenterColor = color4;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           if (this.IsNonDegenerate(pointFs[9], pointFs[11], pointFs[0]))
           {
@@ -352,6 +359,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             pathGradientBrush.CenterPoint = pointFs[0];
             pathGradientBrush.CenterColor = color1;
             graphics.FillPath((Brush) pathGradientBrush, path);
+            pathGradientBrush.Dispose();
           }
           Brush brush = (Brush) null;
           SolidBrush solidBrush = (SolidBrush) null;
@@ -385,7 +393,10 @@ internal sealed partial class CoonsPatchShading : ShadingBase
             brush = (Brush) solidBrush;
           }
           // Stroking the outline covers gaps left along the edges between fills.
-          graphics.DrawPath(new Pen(brush), path);
+          using (Pen pen = new Pen(brush))
+            graphics.DrawPath(pen, path);
+          brush.Dispose();
+          path.Dispose();
         }
       }
       using (MemoryStream memoryStream = new MemoryStream())
@@ -460,6 +471,7 @@ internal sealed partial class CoonsPatchShading : ShadingBase
       {
         xtq.fxdu(ex);
       }
+      path.Dispose();
       if (pathGradientBrush != null)
       {
         pathGradientBrush.CenterColor = color1;

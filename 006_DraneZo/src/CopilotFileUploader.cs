@@ -11,7 +11,8 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
     private readonly IOpenAIClient _opeanAIClient;
     /// <summary>
     /// A concurrent bag because the parallel Task.Run workers add to it at the same time. Entries
-    /// are never removed, so later calls upload and check everything queued before.
+    /// stay until FlushAsync removes them, so later calls check everything queued since and upload
+    /// only the entries not yet uploaded.
     /// </summary>
     private readonly ConcurrentBag<UploadRequest> _fileEntries;
     private readonly string _apiKey;
@@ -35,7 +36,7 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
     private List<string> FileIdsToDelete() => _fileIdsToDelete;
 
     /// <summary>
-    /// Runs three phases in order: queue the documents, upload every queued entry at once, then
+    /// Runs three phases in order: queue the documents, upload every pending entry at once, then
     /// check the results. If any upload failed, nothing is returned. Every uploaded file is deleted
     /// and one exception lists all the failures.
     /// </summary>
@@ -47,7 +48,7 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
 
         await ValidateUploadsAsync(cancellationToken == null ? CancellationToken.None : (CancellationToken)cancellationToken).ConfigureAwait(false);
 
-        return FileIdsToDelete();
+        return new List<string>(FileIdsToDelete());
     }
 
     public async Task DescribeImagesAsync(ConcurrentBag<ImageDescription> images, CancellationToken? cancellationToken)
@@ -61,7 +62,7 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
 
     /// <summary>
     /// Deletes every entry that has an upload response, including entries from earlier calls,
-    /// because the entry set is never cleared. Entries that were never uploaded are skipped.
+    /// then empties the entry set. Entries that were never uploaded are not deleted.
     /// </summary>
     public async Task FlushAsync(CancellationToken? cancellationToken)
     {
@@ -78,6 +79,10 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
         // The deletes run concurrently. If one of them throws, that exception surfaces here once
         // all of them have finished.
         await Task.WhenAll(tasks).ConfigureAwait(false);
+
+        while (_fileEntries.TryTake(out _))
+        {
+        }
     }
 
     private async Task AddImagesAsync(ConcurrentBag<ImageDescription> images, CancellationToken cancellationToken)
@@ -103,7 +108,12 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
 
         foreach (UploadRequest fileEntity in _fileEntries)
         {
-            // Starts every upload without waiting, so all of them run at the same time and there
+            if (fileEntity.IsUploaded())
+            {
+                continue;
+            }
+
+            // Starts every pending upload without waiting, so all of them run at the same time and there
             // is no limit on how many.
             tasks.Add(UploadFileAsync(fileEntity, cancellationToken));
         }
@@ -114,6 +124,7 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
     private async Task ValidateUploadsAsync(CancellationToken cancellationToken)
     {
         List<string> errors = new List<string>();
+        FileIdsToDelete().Clear();
 
         foreach (UploadRequest file in _fileEntries)
         {
@@ -126,8 +137,8 @@ internal sealed partial class CopilotFileUploader : IDocumentIndexer
             }
             else
             {
-                // Only entries with a successful response add their id here, and this list is what
-                // IndexDocumentsAsync returns.
+                // Only entries with a successful response add their id here, and IndexDocumentsAsync
+                // returns a copy of this list.
                 FileIdsToDelete().Add(file.GetResponse().Id);
             }
         }

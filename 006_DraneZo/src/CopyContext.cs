@@ -236,7 +236,8 @@ internal sealed class CopyContext : FilterTreeWalker.IFilterVisitor
     private static string ResolveId(IFlowNode node, string id, System.Collections.Generic.HashSet<string> usedIds)
     {
         INamedNodeCollection dictionary = node.AsDictionary();
-        if (!ElementFactory.ToText(dictionary[StringTable5.Lookup(-845035548)], null).Equals(id, System.StringComparison.OrdinalIgnoreCase))
+        string nodeId = ElementFactory.ToText(dictionary[StringTable5.Lookup(-845035548)], null);
+        if (nodeId == null || !nodeId.Equals(id, System.StringComparison.OrdinalIgnoreCase))
         {
             return null;
         }

@@ -36,8 +36,7 @@ internal static class ProfileSets
 		// created inline belong only to their one set.
 		ItemProvider4 itemProvider = new ItemProvider4();
 		ItemCollectionProvider2 itemCollectionProvider = new ItemCollectionProvider2();
-		// MainSet places a second, separate ItemCollectionProvider2 inline; only this one is
-		// shared, with FullSet.
+		// MainSet and FullSet hold this same ItemCollectionProvider2 instance.
 		TitleValidator titleValidator = new TitleValidator();
 		ContentLinkSource contentLinkSource = new ContentLinkSource();
 		ContentAnalyzer contentAnalyzer = new ContentAnalyzer();
@@ -54,7 +53,7 @@ internal static class ProfileSets
 		MainSet = new ProviderBase3[45]
 		{
 			itemProvider,
-			new ItemCollectionProvider2(),
+			itemCollectionProvider,
 			titleValidator,
 			new TextNodeProvider(),
 			contentLinkSource,

@@ -43,24 +43,28 @@ internal sealed class CountdownWaiter : MemberAccessor {
             }
         }
         if (!timeout.HasValue) {
-            // The signal is manual-reset and shared by all waiters, so waking does not mean this
-            // ticket was served. Released is checked again after each wake.
-            do {
-                Signal.WaitOne();
-            } while (ticket > Released);
+            // Waiters wait on the lock that Release pulses, so waking does not mean this ticket
+            // was served. Released is checked under the lock before each wait and after each wake.
+            lock (syncRoot) {
+                while (ticket > Released) {
+                    System.Threading.Monitor.Wait(syncRoot);
+                }
+            }
             return true;
         }
         // The timeout is in seconds: the deadline is in Unix seconds and the rest is turned into
         // milliseconds. For example, 1.5 gives a 1500 ms wait.
         double deadline = ProcessRunner.GetUnixTimeSeconds() + timeout.Value;
-        do {
-            remaining = deadline - ProcessRunner.GetUnixTimeSeconds();
-            // On timeout, Release runs before returning false, so Released still advances by one.
-            if (remaining <= 0d || !Signal.WaitOne((int)(remaining * 1000d))) {
-                Release();
-                return false;
+        lock (syncRoot) {
+            while (ticket > Released) {
+                remaining = deadline - ProcessRunner.GetUnixTimeSeconds();
+                // On timeout, Release runs before returning false, so Released still advances by one.
+                if (remaining <= 0d || !System.Threading.Monitor.Wait(syncRoot, (int)(remaining * 1000d))) {
+                    Release();
+                    return false;
+                }
             }
-        } while (ticket > Released);
+        }
         return true;
     }
     public void Release() {
@@ -70,6 +74,7 @@ internal sealed class CountdownWaiter : MemberAccessor {
             System.Threading.Monitor.Enter(syncRoot, ref lockTaken);
             Released++;
             Signal.Set();
+            System.Threading.Monitor.PulseAll(syncRoot);
         } finally {
             if (lockTaken) {
                 System.Threading.Monitor.Exit(syncRoot);

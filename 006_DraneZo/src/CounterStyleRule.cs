@@ -88,6 +88,11 @@ internal sealed class CounterStyleRule : IAnnotationWriter
 
             // Fallback uses the same keyword table as the type descriptor.
             CssValue val = CounterStyleRule.descriptorValues.guzd(contentItem.__nbdf3de18be5b39524ca52f8e());
+            if (val == null)
+            {
+                throw ParseErrors.fapb(contentItem.__nbdf3de18be5b39524ca52f8e());
+            }
+
             this._context.Fallback = ((PrimitiveValue)val).GetStringValue();
         }
         else

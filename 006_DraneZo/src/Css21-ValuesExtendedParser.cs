@@ -340,9 +340,19 @@ internal sealed class FunctionValueParser : NamedValueParser
                     throw PropertyHandlerBase.CreateString(cssValueName);
                 }
 
-                // Like fit-content, only the first argument is kept, so minmax stores a single
-                // value.
-                return new FunctionValue(cssValueName, new CssValue3[] { ColorParser.eknl(nextArg.GetLabel()) });
+                IMeasurement maxArg = nextArg.Floor();
+                while (maxArg != null && maxArg.Floor() != null)
+                {
+                    maxArg = maxArg.Floor();
+                }
+
+                if (maxArg == null)
+                {
+                    throw PropertyHandlerBase.CreateString(cssValueName);
+                }
+
+                // Unlike fit-content, minmax keeps both its minimum and its maximum argument.
+                return new FunctionValue(cssValueName, new CssValue3[] { ColorParser.eknl(nextArg.GetLabel()), ColorParser.eknl(maxArg.GetLabel()) });
             }
         }
 

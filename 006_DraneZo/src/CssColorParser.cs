@@ -702,16 +702,34 @@ internal abstract class CssColorParser : OperatorBase
 	private static CssValue ParseHsla(IAttributeValue value)
 	{
 		// Each value is reached by stepping over exactly one separator token with
-		// Previous().Previous(). Alpha is read as a plain number and passed to HslToColor as is,
-		// without division by 100.
+		// SkipHslaSeparator. Alpha is brought into 0..1 by ClampAlpha, dividing a percentage by 100.
+		if (value == null)
+		{
+			throw ErrorFactory2.ezct(StringTable.amnu(-293547068));
+		}
 		float hue = value.__n8552c86bfabaad30ace672a8() / 360f;
-		value = value.Previous().Previous();
+		value = SkipHslaSeparator(value);
 		float saturation = value.__n8552c86bfabaad30ace672a8() / 100f;
-		value = value.Previous().Previous();
+		value = SkipHslaSeparator(value);
 		float lightness = value.__n8552c86bfabaad30ace672a8() / 100f;
-		value = value.Previous().Previous();
-		float alpha = value.__n8552c86bfabaad30ace672a8();
+		value = SkipHslaSeparator(value);
+		float alpha = ClampAlpha(value.__n8552c86bfabaad30ace672a8(), value.GetShortValue() == 23);
 		return HslToColor(hue, saturation, lightness, alpha);
+	}
+
+	private static IAttributeValue SkipHslaSeparator(IAttributeValue value)
+	{
+		value = value.Previous();
+		if (value == null)
+		{
+			throw ErrorFactory2.ezct(StringTable.amnu(-293547068));
+		}
+		value = value.Previous();
+		if (value == null)
+		{
+			throw ErrorFactory2.ezct(StringTable.amnu(-293547068));
+		}
+		return value;
 	}
 
 	/// <summary>
@@ -725,6 +743,8 @@ internal abstract class CssColorParser : OperatorBase
 		// so q = 0.5 + 1 - 0.5 = 1 and p = 2 * 0.5 - 1 = 0. Red samples t = 2/3 and gets p = 0,
 		// green samples t = 1/3 and gets q = 1, giving 255. Blue samples t = 0 and gets 0, so the
 		// color is 0, 255, 0.
+		saturation = ClampAlpha(saturation, false);
+		lightness = ClampAlpha(lightness, false);
 		float num = ((lightness < 0.5f) ? (lightness * (1f + saturation)) : (lightness + saturation - saturation * lightness));
 		float num2 = lightness * 2f - num;
 		// The byte cast truncates, so a channel value of 0.5 becomes 127, not 128.

@@ -80,25 +80,25 @@ internal sealed partial class CssLength : StyleKey
             case 10:
                 return new CssLength(value.GetFloatValue(10), CssUnit2.Pc);
             case 11:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Deg);
+                return new CssLength(value.GetFloatValue(11), CssUnit2.Deg);
             case 12:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Rad);
+                return new CssLength(value.GetFloatValue(12), CssUnit2.Rad);
             case 13:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Grad);
+                return new CssLength(value.GetFloatValue(13), CssUnit2.Grad);
             case 14:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Ms);
+                return new CssLength(value.GetFloatValue(14), CssUnit2.Ms);
             case 15:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.S);
+                return new CssLength(value.GetFloatValue(15), CssUnit2.S);
             case 16:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Hz);
+                return new CssLength(value.GetFloatValue(16), CssUnit2.Hz);
             case 17:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Khz);
+                return new CssLength(value.GetFloatValue(17), CssUnit2.Khz);
             case 28:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Dpi);
+                return new CssLength(value.GetFloatValue(28), CssUnit2.Dpi);
             case 29:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Dpcm);
+                return new CssLength(value.GetFloatValue(29), CssUnit2.Dpcm);
             case 30:
-                return new CssLength(value.GetFloatValue(10), CssUnit2.Dppx);
+                return new CssLength(value.GetFloatValue(30), CssUnit2.Dppx);
             case 18:
             case 19:
             case 20:

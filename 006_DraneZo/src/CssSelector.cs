@@ -165,7 +165,7 @@ internal sealed class CssSelector : TokenSplitter
         if (GetChildren() != null && GetMatchState() != (veh)2)
         {
             fallback = GetChildren().ResolveTokens(handler, element, boundary, engine, propertyName, visited);
-            if ((int)GetChildren().GetScope() == 0)
+            if ((int)GetChildren().GetScope() == 2)
             {
                 SetMatchState(GetChildren().GetScope());
             }
@@ -178,8 +178,14 @@ internal sealed class CssSelector : TokenSplitter
         if (resolved != null && (int)GetMatchState() == 0)
             return resolved;
 
-        // This assumes a fallback exists; it is reached whenever the main value failed or was
-        // absent.
+        // This is reached whenever the main value failed or was absent; without a fallback
+        // there is nothing to return, which counts as a missing value (state 1).
+        if (GetChildren() == null)
+        {
+            SetMatchState((veh)1);
+            return null;
+        }
+
         SetMatchState(GetChildren().GetScope());
         return fallback;
     }

@@ -141,7 +141,7 @@ sealed class CssStyleAdapter : IDocumentInfo2
         {
             var adapter = this;
             if (!(adapter.source.Font == NodeKind8.Rl)) return null;
-            return (adapter.source as IStyleSettings).GetTitle();
+            return (adapter.source as IStyleSettings)?.GetTitle();
         }
     }
     public string ClassNames

@@ -364,9 +364,13 @@ internal sealed class CodecLocator
 
 	private int ComputeTextureKey(ImageFileElement texture)
 	{
-		// Hash of the content version, clip bounds, opacity, tile mode and transform; every input
-		// that changes the output must be mixed in here, or a stale cached brush is returned.
+		// Hash of the content version, bounds, clip bounds, opacity, tile mode and transform; every
+		// input that changes the output must be mixed in here, or a stale cached brush is returned.
 		long hash = texture.GetContent().GetVersion();
+		hash = hash * 31 + texture.GetBounds().X.GetHashCode();
+		hash = hash * 31 + texture.GetBounds().Y.GetHashCode();
+		hash = hash * 31 + texture.GetBounds().Width.GetHashCode();
+		hash = hash * 31 + texture.GetBounds().Height.GetHashCode();
 		hash = hash * 31 + texture.GetClipBounds().X.GetHashCode();
 		hash = hash * 31 + texture.GetClipBounds().Y.GetHashCode();
 		hash = hash * 31 + texture.GetClipBounds().Width.GetHashCode();

@@ -291,12 +291,16 @@ internal sealed class BrushFactory3
   }
 
   /// <summary>
-  /// Mixes the content hash with the viewport, opacity, tile mode and transform using factor 31,
-  /// then folds 64 bits to 32 by XOR-ing the halves.
+  /// Mixes the content hash with the viewbox, viewport, opacity, tile mode and transform using
+  /// factor 31, then folds 64 bits to 32 by XOR-ing the halves.
   /// </summary>
   private int GetBrushHashCode(ElementNodeA brush)
   {
     long hash = brush.GetImagePart().GetContentHash();
+    hash = hash * 31L + (long) brush.GetViewbox().X.GetHashCode();
+    hash = hash * 31L + (long) brush.GetViewbox().Y.GetHashCode();
+    hash = hash * 31L + (long) brush.GetViewbox().Width.GetHashCode();
+    hash = hash * 31L + (long) brush.GetViewbox().Height.GetHashCode();
     hash = hash * 31L + (long) brush.GetViewport().X.GetHashCode();
     hash = hash * 31L + (long) brush.GetViewport().Y.GetHashCode();
     hash = hash * 31L + (long) brush.GetViewport().Width.GetHashCode();

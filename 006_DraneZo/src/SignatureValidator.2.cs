@@ -133,10 +133,21 @@ internal sealed partial class SignatureValidator
 			{
 				throw new DraneZo.PdfException(ResourceStrings.GetString(-347153417));
 			}
-			byte[] combined = new byte[node[0].GetValue().Length + node[1].GetValue().Length];
-			node[0].GetValue().CopyTo(combined, 0);
-			node[1].GetValue().CopyTo(combined, node[0].GetValue().Length);
+			int size = (this.ecdsa.KeySize + 7) / 8;
+			byte[] combined = new byte[2 * size];
+			CopyInteger(node[0].GetValue(), combined, 0, size);
+			CopyInteger(node[1].GetValue(), combined, size, size);
 			return this.ecdsa.VerifyHash(hash, combined);
+		}
+		private static void CopyInteger(byte[] value, byte[] target, int offset, int size)
+		{
+			int start = 0;
+			while (start < value.Length && value[start] == 0)
+			{
+				start++;
+			}
+			int length = value.Length - start;
+			Array.Copy(value, start, target, offset + size - length, length);
 		}
 	}
 	internal sealed class CmsSignature : DerNode, ISignatureContainer

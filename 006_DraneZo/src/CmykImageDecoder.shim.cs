@@ -37,7 +37,7 @@ internal sealed partial class CmykImageDecoder : ImageDecoderBase
 	private static void BlendWithBaseColor(byte[] cmyk, byte[] rgb, byte[] k)
 	{
 		int index = 0;
-		for (int i = 0; i < cmyk.Length; i += 5)
+		for (int i = 0; i + 4 < cmyk.Length; i += 5)
 		{
 			byte alpha = cmyk[i + 4];
 			if (alpha <= 0)

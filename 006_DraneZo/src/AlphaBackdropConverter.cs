@@ -44,7 +44,7 @@ internal sealed class AlphaBackdropConverter : ImageConverterBase
     private static void BlendWithBackdrop(byte[] source, byte[] destination, byte[] backdropColor)
     {
         int index = 0;
-        for (int i = 0; i < source.Length; i += 5)
+        for (int i = 0; i + 4 < source.Length; i += 5)
         {
             byte alpha = source[i + 4];
             if (alpha == 0)

@@ -311,15 +311,15 @@ internal sealed partial class CmykImageDecoder : StreamDecoder
 
 {
     /// <summary>
-    /// Without a profile the decoder assumes four components; DecodeBytes still reads the profile,
-    /// so one must be supplied before decoding.
+    /// Without a profile the decoder assumes four components, and DecodeBytes passes the data
+    /// through as plain CMYK.
     /// </summary>
     public CmykImageDecoder(ImageInfo a, int b, int c, int d, ColorProfile e) : base(a, b, c, d, e != null ? e.GetColorSpace().GetComponentCount() : 4) { profile = e; backgroundCmyk = ToCmyk(a.GetBackgroundColor()); }
     protected override void DecodeBytes(byte[] a, int b, int c)
     { 
         // Any colour space other than plain CMYK or CMYK with alpha leaves decodedData as it was,
         // so the length below comes from the previous buffer or fails if there was none.
-        if (profile.GetColorSpace() == ColorSpace.DeviceCmyk()) 
+        if (profile == null || profile.GetColorSpace() == ColorSpace.DeviceCmyk()) 
         { 
             // Plain CMYK needs no conversion; the input array is kept by reference, not copied.
             decodedData = a; 
@@ -336,7 +336,7 @@ internal sealed partial class CmykImageDecoder : StreamDecoder
     private static void BlendWithBackground(byte[] a, byte[] b, byte[] c)
     { 
         int d = 0; 
-        for (int i = 0; i < a.Length; i += 5)
+        for (int i = 0; i + 4 < a.Length; i += 5)
         { 
             byte alpha = a[i + 4]; 
             // A fully transparent pixel takes the background unchanged, skipping the

@@ -12,7 +12,7 @@ internal sealed partial class PixelConverter : PixelProcessorBase {
 	protected override void ConvertPixels(byte[] data, int offset, int length) {
 		// Four-channel input is handed on as the same array without copying; offset and length are
 		// ignored and the whole buffer is processed.
-		if (this.colorSpace.GetMode() == ColorModes.GetCmyk())
+		if (this.colorSpace == null || this.colorSpace.GetMode() == ColorModes.GetCmyk())
 			this.OutputData = data;
 		else if (this.colorSpace.GetMode() == ColorModes.GetCmykAlpha()) {
 			// Five bytes per input pixel become four: a 10-byte buffer holding two pixels yields
@@ -25,7 +25,7 @@ internal sealed partial class PixelConverter : PixelProcessorBase {
 
 	private static void BlendWithBackground(byte[] source, byte[] target, byte[] background) {
 		int targetIndex = 0;
-		for (int sourceIndex = 0; sourceIndex < source.Length; sourceIndex += 5) {
+		for (int sourceIndex = 0; sourceIndex + 4 < source.Length; sourceIndex += 5) {
 			byte alpha = source[sourceIndex + 4];
 			double weight;
 			double inverseWeight;

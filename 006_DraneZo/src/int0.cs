@@ -213,8 +213,8 @@ internal sealed partial class ShapeRegistry : RegistrationBase {
 }
 internal sealed partial class CmykImageBrush : ImageBrushBase {
     /// <summary>
-    /// Without colour-space info the brush assumes 4 components, but SetPixelData reads colorInfo
-    /// directly and so needs it to be non-null.
+    /// Without colour-space info the brush assumes 4 components, and SetPixelData passes the data
+    /// through as plain CMYK.
     /// </summary>
     public CmykImageBrush(ImageSource source, int width, int height, int bitsPerComponent, ColorSpaceInfo colorInfo) : base(source, width, height, bitsPerComponent, colorInfo != null ? colorInfo.GetFormat().GetComponentCount() : 4) {
         this.colorInfo = colorInfo;
@@ -225,7 +225,7 @@ internal sealed partial class CmykImageBrush : ImageBrushBase {
     protected override void SetPixelData(byte[] data, int width, int height) {
         // Only plain CMYK and CMYK with alpha are handled here. For any other format pixelData
         // keeps its previous value, and if it was never set the length read below throws.
-        if (colorInfo.GetFormat() == PixelFormats.Cmyk()) {
+        if (colorInfo == null || colorInfo.GetFormat() == PixelFormats.Cmyk()) {
             pixelData = data;
         } else if (colorInfo.GetFormat() == PixelFormats.CmykAlpha()) {
             // The source packs 5 bytes per pixel (CMYK plus alpha) and the output packs 4. Any
@@ -237,7 +237,7 @@ internal sealed partial class CmykImageBrush : ImageBrushBase {
     }
     private static void BlendAlpha(byte[] source, byte[] target, byte[] background) {
         int offset = 0;
-        for (int index = 0; index < source.Length; index += 5) {
+        for (int index = 0; index + 4 < source.Length; index += 5) {
             byte alpha = source[index + 4];
             byte cyan = source[index];
             byte magenta = source[index + 1];

@@ -310,11 +310,11 @@ internal sealed class YccToRgbFilter : ByteTransformBase
 				byte alpha = source[position++];
 				// The constants fold in the 128 offset of the chroma channels: 179.456 is 1.402 ×
 				// 128, and 135.45984 is (0.34414 + 0.71414) × 128. Each channel is then subtracted
-				// from 255, which inverts the colour. For Y = Cb = Cr = 128, red and green both
-				// come to 255 − 128 = 127, and blue to about 127.03.
+				// from 255, which inverts the colour. For Y = Cb = Cr = 128, red, green and blue
+				// all come to 255 − 128 = 127.
 				double red = 255.0 - (y + cr * 1.402 - 179.456);
 				double green = 255.0 - (y - 0.34414 * cb - 0.71414 * cr + 135.45984);
-				double blue = 255.0 - (y + 1.7718 * cb - 226.816);
+				double blue = 255.0 - (y + 1.772 * cb - 226.816);
 				// Values are clamped to 0–255 before the cast, so out-of-range results saturate
 				// instead of wrapping. The cast then drops the fraction, turning 127.03 into 127.
 				destination[j++] = (byte)Math.Max(0.0, Math.Min(255.0, red));

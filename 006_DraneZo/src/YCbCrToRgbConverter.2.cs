@@ -20,7 +20,7 @@ internal sealed class YCbCrToRgbConverter : PixelConverter2
                 // result is subtracted from 255 to invert it.
                 double red = 255d - (luma + redDifference * 1.402 - 179.456);
                 double green = 255d - (luma - 0.34414 * blueDifference - 0.71414 * redDifference + 135.45984);
-                double blue = 255d - (luma + 1.7718 * blueDifference - 226.816);
+                double blue = 255d - (luma + 1.772 * blueDifference - 226.816);
                 // Values are clamped to 0..255 before the byte cast so that out-of-range results
                 // saturate instead of wrapping.
                 destination[destinationIndex++] = (byte)System.Math.Max(0d, System.Math.Min(255d, red));

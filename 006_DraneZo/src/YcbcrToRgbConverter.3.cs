@@ -35,7 +35,7 @@ internal sealed class YcbcrToRgbConverter : PixelConverterBase
                 double g = 255d - (Y - 0.34414 * Cb - 0.71414 * Cr + 135.45984);
 
                 // Color Value B = Y + 1.772 (Cb-128)
-                double b = 255d - (Y + 1.7718 * Cb - 226.816);
+                double b = 255d - (Y + 1.772 * Cb - 226.816);
 
                 // Clamping before the byte cast stops out-of-range values from wrapping around.
                 destination[j++] = (byte)Math.Max(0.0, Math.Min(255d, r));

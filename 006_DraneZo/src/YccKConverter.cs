@@ -17,7 +17,7 @@ internal sealed class YccKConverter : ala
                 // then inverted to 255 minus the value, giving CMY.
                 double red = 255d - (luma + chromaRed * 1.402 - 179.456);
                 double green = 255d - (luma - 0.34414 * chromaBlue - 0.71414 * chromaRed + 135.45984);
-                double blue = 255d - (luma + 1.7718 * chromaBlue - 226.816);
+                double blue = 255d - (luma + 1.772 * chromaBlue - 226.816);
                 destination[destinationIndex++] = (byte)System.Math.Max(0d, System.Math.Min(255d, red));
                 destination[destinationIndex++] = (byte)System.Math.Max(0d, System.Math.Min(255d, green));
                 destination[destinationIndex++] = (byte)System.Math.Max(0d, System.Math.Min(255d, blue));

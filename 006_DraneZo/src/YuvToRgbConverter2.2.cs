@@ -33,7 +33,7 @@ internal sealed class YuvToRgbConverter2 : PixelConverter
                     // 179.456, and the result is subtracted from 255.
                     var red = 255.0 - (y + cr * 1.402 - 179.456);
                     var green = 255.0 - (y - 0.34414 * cb - 0.71414 * cr + 135.45984);
-                    var blue = 255.0 - (y + cb * 1.7718 - 226.816);
+                    var blue = 255.0 - (y + cb * 1.772 - 226.816);
                     // Values are clamped to 0..255 before the byte cast so they cannot wrap.
                     targetArray[targetIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, red));
                     targetArray[targetIndex++] = (byte)System.Math.Max(0.0, System.Math.Min(255.0, green));

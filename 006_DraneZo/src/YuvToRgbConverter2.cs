@@ -22,7 +22,7 @@ internal sealed class YuvToRgbConverter2 : PixelConverterBase
                 // from 255.
                 double red = 255 - (luma + cr * 1.402 - 179.456);
                 double green = 255 - (luma - 0.34414 * cb - 0.71414 * cr + 135.45984);
-                double blue = 255 - (luma + 1.7718 * cb - 226.816);
+                double blue = 255 - (luma + 1.772 * cb - 226.816);
                 // The fourth byte scales the result, so 0 gives black and 255 keeps the colour
                 // unchanged.
                 double factor = black / 255d;

@@ -33,7 +33,7 @@ internal sealed class YcckToRgbConverter : ColorProfileTransform
                 // = 128.
                 double red = luma + 1.402 * cr - 179.456;
                 double green = luma - 0.34414 * cb - 0.71414 * cr + 135.45984;
-                double blue = luma + 1.7718 * cb - 226.816;
+                double blue = luma + 1.772 * cb - 226.816;
                 // Red, green and blue are converted to CMY fractions in 0..1, clamped first
                 // because the YCbCr math can leave the 0..255 range.
                 cmyk[0] = Clamp(255d - red, 0d, 255d) / 255d;

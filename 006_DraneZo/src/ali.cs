@@ -162,9 +162,8 @@ internal sealed class CmykToRgba : PixelConverterBase {
         destination[target++] = (byte)Math.Max(0.0, Math.Min(255.0, 255 * (1 - yellow) * (1 - black)));
         destination[target++] = (byte)Math.Max(0.0, Math.Min(255.0, 255 * (1 - magenta) * (1 - black)));
         destination[target++] = (byte)Math.Max(0.0, Math.Min(255.0, 255 * (1 - cyan) * (1 - black)));
-        // index is not advanced past the alpha byte, so the next pixel reads from it; the layout
-        // must suit that.
-        destination[target++] = (byte)(hasAlpha ? source[index] : 255);
+        // When alpha is present index advances past it, so the next pixel starts five bytes on.
+        destination[target++] = (byte)(hasAlpha ? source[index++] : 255);
       }
     }
   }

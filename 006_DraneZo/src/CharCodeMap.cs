@@ -114,7 +114,7 @@ internal sealed class CharCodeMap : sxy, IMapping, IUintSet
 
         if (!codesByKey.ContainsKey(a))
         {
-            codesByKey[a] = b;
+            codesByKey[a] = new List<int>(b);
         }
         else
         {
@@ -143,7 +143,7 @@ internal sealed class CharCodeMap : sxy, IMapping, IUintSet
 
         if (!codesByKey.ContainsKey(a))
         {
-            codesByKey[a] = c;
+            codesByKey[a] = new List<int>(b);
         }
         else
         {
@@ -170,7 +170,7 @@ internal sealed class CharCodeMap : sxy, IMapping, IUintSet
     /// </summary>
     public void AddValue(uint a, List<int> b)
     {
-        codesByKey[a] = b;
+        codesByKey[a] = new List<int>(b);
         if (!keysByCodes.ContainsKey(b))
         {
             keysByCodes[b] = new List<uint>();

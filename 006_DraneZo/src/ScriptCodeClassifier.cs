@@ -155,7 +155,7 @@ internal sealed class ScriptCodeClassifier
 
 	public static bool IsTeluguRange(int codePoint)
 	{
-		if (codePoint >= 3072 && codePoint <= 3199) return true;
+		if (codePoint >= 3200 && codePoint <= 3327) return true;
 		return false;
 	}
 
@@ -273,8 +273,6 @@ internal sealed class ScriptCodeClassifier
 		if (IsOriya(codePoint)) return AdjustCode(327);
 		if (IsTibetan(codePoint)) return 330;
 		if (IsTelugu(codePoint)) return AdjustCode(340);
-		// This range is the same one IsTelugu tests just above, so this branch is reached only if
-		// that earlier test changes.
 		if (IsTeluguRange(codePoint)) return AdjustCode(345);
 		if (IsTamil(codePoint)) return AdjustCode(346);
 		if (IsMalayalam(codePoint)) return AdjustCode(347);

@@ -468,17 +468,22 @@ internal sealed class LzwDecodeStream : Stream, ImageDecoder.IByteSource
 		this.earlyChange = earlyChange;
 		endOfData = false;
 		readCount = 0;
+		ResetTable();
 		bitReader = new BitReader3(baseStream);
 		bitReader.Seek(0L, SeekOrigin.Begin);
 	}
 
 	/// <summary>
-	/// This rewinds the source and rebuilds the table. Any bytes still held in the current entry
-	/// are not cleared here.
+	/// This rewinds the source and the bit reader, drops any bytes still held in the current entry
+	/// and rebuilds the table.
 	/// </summary>
 	public void Reset()
 	{
 		baseStream.Seek(0L, SeekOrigin.Begin);
+		bitReader = new BitReader3(baseStream);
+		bitReader.Seek(0L, SeekOrigin.Begin);
+		entryLength = 0;
+		entryPosition = 0;
 		endOfData = false;
 		readCount = 0;
 		ResetTable();
@@ -550,8 +555,11 @@ internal sealed class LzwDecodeStream : Stream, ImageDecoder.IByteSource
 				{
 					currentEntry = (byte[])table[code];
 					// Known code: the new entry is the previous string plus the first byte of this
-					// one.
-					AddEntry(Append((byte[])table[previousCode], currentEntry[0]));
+					// one. The first code of the stream has no previous string and adds nothing.
+					if (previousCode >= 0)
+					{
+						AddEntry(Append((byte[])table[previousCode], currentEntry[0]));
+					}
 				}
 				else
 				{
@@ -592,6 +600,7 @@ internal sealed class LzwDecodeStream : Stream, ImageDecoder.IByteSource
 		table.Add(StringDecoder2.GetString(1581220057));
 		table.Add(StringDecoder2.GetString(1581220075));
 		codeLength = 9;
+		previousCode = -1;
 	}
 
 	/// <summary>

@@ -58,12 +58,20 @@ internal sealed class LzwDecodeStream2 : StreamBase, PredictorDecoder.IByteSourc
 		earlyChange = earlyChangeValue;
 		endOfData = false;
 		readCount = 0;
+		ResetDictionary();
 	}
 
 	
 	public void Reset()
 	{
 		source.Seek(0L, SeekOrigin.Begin);
+		if (initialized)
+		{
+			bitReader = new BitReader4(source);
+			bitReader.Seek(0L, SeekOrigin.Begin);
+		}
+		entryIndex = 0;
+		entryLength = 0;
 		endOfData = false;
 		readCount = 0;
 		ResetDictionary();
@@ -158,7 +166,11 @@ internal sealed class LzwDecodeStream2 : StreamBase, PredictorDecoder.IByteSourc
 				else if (code < dictionary.Count)
 				{
 					currentEntry = (byte[])dictionary[code];
-					AddEntry(Append((byte[])dictionary[previousCode], currentEntry[0]));
+					// The first code of the stream has no previous string and adds nothing.
+					if (previousCode >= 0)
+					{
+						AddEntry(Append((byte[])dictionary[previousCode], currentEntry[0]));
+					}
 				}
 				else
 				{
@@ -194,6 +206,7 @@ internal sealed class LzwDecodeStream2 : StreamBase, PredictorDecoder.IByteSourc
 		dictionary.Add(StringDecoder2.GetString(1581220057));
 		dictionary.Add(StringDecoder2.GetString(1581220075));
 		codeLength = 9;
+		previousCode = -1;
 	}
 
 	private void AddEntry(byte[] entry)

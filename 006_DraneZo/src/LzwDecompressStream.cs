@@ -42,11 +42,20 @@ sealed class LzwDecompressStream : BufferedStreamBase, PredictorDecoder.ISource,
         earlyChange = rawFormat;
         endOfData = false;
         position = 0;
+        ResetTable();
     }
 
     public void Reset()
     {
         input.Seek(0, System.IO.SeekOrigin.Begin);
+        if (initialized)
+        {
+            bitReader = new BitReader(input);
+            bitReader.Seek(0, System.IO.SeekOrigin.Begin);
+        }
+
+        entryIndex = 0;
+        entryLength = 0;
         endOfData = false;
         position = 0;
         ResetTable();
@@ -158,7 +167,11 @@ sealed class LzwDecompressStream : BufferedStreamBase, PredictorDecoder.ISource,
                     else if (code < table.Count)
                     {
                         currentEntry = (byte[])table[code];
-                        AddEntry(Append((byte[])table[previousCode], currentEntry[0]));
+                        // The first code of the stream has no previous string and adds nothing.
+                        if (previousCode >= 0)
+                        {
+                            AddEntry(Append((byte[])table[previousCode], currentEntry[0]));
+                        }
                     }
                     else
                     {
@@ -200,6 +213,7 @@ sealed class LzwDecompressStream : BufferedStreamBase, PredictorDecoder.ISource,
         table.Add(StringTable5.Lookup(-844225441));
         table.Add(StringTable5.Lookup(-844225427));
         codeLength = 9;
+        previousCode = -1;
     }
 
     void AddEntry(byte[] value)

@@ -56,8 +56,8 @@ internal sealed class EdgeBox
             return true;
         }
 
-        // Equality means equal hash codes, so it depends on all four sides hashing consistently.
-        return GetHashCode() == other.GetHashCode();
+        // Two boxes are equal when all four sides match.
+        return object.Equals(top, other.top) && object.Equals(right, other.right) && object.Equals(bottom, other.bottom) && object.Equals(left, other.left);
     }
 
     public override int GetHashCode()

@@ -12,10 +12,10 @@ internal sealed class FormatTables {
         encodings = new System.Collections.Generic.Dictionary<string, int>();
         float smallScale = 0.5f;
         float largeScale = 2.75f;
-        // Keys run from -7 to 7 with -5 absent. GetScale returns 0 for any missing key, so
-        // GetScale(-5) is 0 and GetScale(2) is 2.
+        // Keys run from -7 to 7. GetScale returns 0 for any missing key, and GetScale(2) is 2.
         scales.Add(-7, smallScale);
         scales.Add(-6, smallScale);
+        scales.Add(-5, smallScale);
         scales.Add(-4, smallScale);
         scales.Add(-3, smallScale);
         scales.Add(-2, 0.75f);

@@ -24,7 +24,7 @@ internal static class GammaCodec
 
     private static float SrgbToLinear(float a)
     {
-        if (a <= 0.003928)
+        if (a <= 0.04045)
         {
             return a * 0.07739938f;
         }

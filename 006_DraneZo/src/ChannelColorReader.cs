@@ -82,7 +82,7 @@ internal sealed class ChannelColorReader : StreamContainer
     private int ScaleChannel(int index)
     {
         int range = GetContext().GetDecodeMax()[index] - GetContext().GetDecodeMin()[index];
-        int value = (GetChannels()[index].GetValue() - GetContext().GetDecodeMin()[index]) * 255 / range;
+        int value = range != 0 ? (GetChannels()[index].GetValue() - GetContext().GetDecodeMin()[index]) * 255 / range : GetChannels()[index].GetValue();
         if (value > 255)
         {
             value = 255;

@@ -97,9 +97,9 @@ internal sealed class LookupTableFunction : RangeTable5
             int row;
             for (row = 0; row < 256; row++)
             {
-                // Sample x values are row*step measured from 0, not from domain[0]. For example, a
-                // domain of 0..1 gives a step of 1/256, so row 128 has x = 0.5.
-                result[row][0] = row * steps[0];
+                // Sample x values are domain[0] + row*step. For example, a domain of 0..1 gives a
+                // step of 1/256, so row 128 has x = 0.5.
+                result[row][0] = domain[0] + row * steps[0];
                 float currentX = values[current][0];
                 // Before the first sample the implicit previous point is (0,0).
                 float previousX = ((previous >= 0) ? values[previous][0] : 0f);

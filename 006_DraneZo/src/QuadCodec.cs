@@ -35,9 +35,9 @@ internal sealed class QuadCodec : Palette2 {
             return false;
         }
         QuadCodec other = (QuadCodec)obj;
-        // object.Equals compares the colour arrays by reference here. Two instances holding equal
-        // but separate arrays therefore compare unequal.
-        if (!object.Equals((object)colors, (object)other.colors) || bitDepth != other.bitDepth) {
+        // Colour arrays are compared element by element, so instances holding the same colours
+        // in the same order are equal.
+        if (!(colors == other.colors || (colors != null && other.colors != null && System.Linq.Enumerable.SequenceEqual(colors, other.colors))) || bitDepth != other.bitDepth) {
             return false;
         }
         return true;

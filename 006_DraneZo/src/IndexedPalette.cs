@@ -52,9 +52,9 @@ internal sealed class IndexedPalette : Palette2
         if (obj == null || this.GetType() != obj.GetType())
             return false;
         IndexedPalette other = (IndexedPalette)obj;
-        // object.Equals on arrays compares references, so two palettes are equal only when they
-        // share the same colour table instance.
-        if (!object.Equals(this.colorTable, other.colorTable) ||
+        // Colour tables are compared element by element, so palettes holding the same colours in
+        // the same order are equal.
+        if (!(this.colorTable == other.colorTable || (this.colorTable != null && other.colorTable != null && System.Linq.Enumerable.SequenceEqual(this.colorTable, other.colorTable))) ||
             this.NumberOfComponents != other.NumberOfComponents)
             return false;
 

@@ -15,7 +15,7 @@ internal sealed partial class EmphasisTagHandler : LocalizedParser
 	{
 		string tag = FindTag(text);
 		// Assumes FindTag found a tag; Parse is only valid after CanParse returned true.
-		string rest = text.Substring(tag.Length);
+		string rest = text.TrimStart().Substring(tag.Length);
 		System.Collections.Generic.List<string> arguments = Source.ReadArguments(ref rest, LayoutUtils.DelimiterPair.Braces);
 		// Exactly one braced argument is required; none or several is a parse error.
 		if (arguments.Count != 1)

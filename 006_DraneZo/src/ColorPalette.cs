@@ -64,10 +64,10 @@ internal sealed class ColorPalette : cer
 		{
 			throw new Exception(StringTable.agcb(1671177129));
 		}
-		if (colors == null)
+		if (colors == null || colors.Length < 256)
 		{
-			// Allocated lazily with 256 slots, one per valid index.
-			colors = new Color?[256];
+			// Allocated lazily, or grown from a shorter palette, to 256 slots, one per valid index.
+			Array.Resize(ref colors, 256);
 		}
 		if (program == null)
 		{

@@ -459,10 +459,10 @@ namespace DraneZo
             {
                 throw new Exception(StringTable5.Lookup(-845025720));
             }
-            if (this.colors == null)
+            if (this.colors == null || this.colors.Length < 256)
             {
-                // Allocated lazily with one slot per possible index.
-                this.colors = new Color?[256];
+                // Allocated lazily, or grown from a shorter palette, with one slot per possible index.
+                Array.Resize(ref this.colors, 256);
             }
             // The procedure is built once and reused for every later index.
             if (this.procedure == null)

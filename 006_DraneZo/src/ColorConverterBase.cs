@@ -85,9 +85,7 @@ internal abstract class ColorConverterBase : IImageProcessor
 
     public virtual byte[] Multiply(byte[] input, byte[] output)
     {
-        // The byte conversion writes into output, which is then overwritten with the one-byte
-        // result.
-        var afterConvert = __n05f0079fdac83213de485c42(input, output);
+        var afterConvert = __n05f0079fdac83213de485c42(input, this.byteTripleBuffer);
         if (afterConvert[0] < 0.35 && (afterConvert[1] < 0.35 && afterConvert[2] < 0.35))
         {
             output[0] = 0x00;

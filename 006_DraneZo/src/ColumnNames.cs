@@ -37,9 +37,9 @@ internal static class ColumnNames
         {
             int num2 = text.Length - i - 1;
             int num3 = char.ToUpper(text[num2]) - 65;
-            // Only the leading letter of a name with several letters counts one higher, so in "AA"
-            // the first A is worth 1×26.
-            int num4 = (text.Length == 1 || num2 > 0) ? 0 : 1;
+            // Every letter but the last of a name with several letters counts one higher, so in
+            // "AA" the first A is worth 1×26.
+            int num4 = (num2 < text.Length - 1) ? 1 : 0;
             int num5 = num3 + num4;
             num += num5 * k;
             k *= 26;
@@ -63,14 +63,14 @@ internal static class ColumnNames
         {
             do
             {
-                // The highest digit (index below 26) is shifted by one. For 26 the loop first
-                // emits A (26%26), then index is 1 and it emits 1-1 = A.
-                int num = ((index < 26) ? 1 : 0);
-                int value = index % 26 + 65 - num;
+                // Every digit above the least significant counts from one, so the quotient is
+                // shifted by one. For 26 the loop first emits A (26%26), then index is 0 and it
+                // emits A.
+                int value = index % 26 + 65;
                 stringBuilder.Append((char)value);
-                index /= 26;
+                index = index / 26 - 1;
             }
-            while (index > 0);
+            while (index >= 0);
         }
 
         // Digits are produced least significant first, so they are reversed here.

@@ -33,6 +33,10 @@ internal sealed partial class ColumnLayout : IResourceLists
                 {
                     table = new ColumnTable(count);
                     columns = new ColumnNode[table.GetCount()];
+                    for (int i = 0; i < columns.Length; i++)
+                    {
+                        columns[i] = new ColumnNode();
+                    }
                 }
                 break;
             }
@@ -104,8 +108,8 @@ internal sealed partial class ColumnLayout : IResourceLists
     }
 
     /// <summary>
-    /// Writes nothing until a column count sprm has created the table. When a table exists, spacing
-    /// must already have been set by sprmSDxaColumns.
+    /// Writes nothing until a column count sprm has created the table. Spacing is written only when
+    /// sprmSDxaColumns has set it.
     /// </summary>
     internal void WriteColumnProperties(RecordWriter writer, WriterContext context)
     {
@@ -114,6 +118,9 @@ internal sealed partial class ColumnLayout : IResourceLists
             return;
         }
         writer.Write(new WriteEntry(StringTable.Get(-566613895), (ITextProvider)table));
-        writer.Write(new WriteEntry(StringTable.Get(-566613868), ValueFactory.Create(spacing.GetValue())));
+        if (spacing != null)
+        {
+            writer.Write(new WriteEntry(StringTable.Get(-566613868), ValueFactory.Create(spacing.GetValue())));
+        }
     }
 }

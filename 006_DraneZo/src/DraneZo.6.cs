@@ -189,14 +189,14 @@ internal sealed class FunctionAdapter<T0, T1, T2> : BindingResult2
 
     public override ScriptValue2 Evaluate(ScriptValue2 thisValue, ScriptValue2[] arguments)
     {
-        int count = System.Math.Min(1, arguments.Length);
-        object[] values = new object[1];
+        int count = System.Math.Min(2, arguments.Length);
+        object[] values = new object[2];
         for (int index = 0; index < count; index++)
         {
             values[index] = arguments[index].ToObject();
         }
 
-        return (ScriptValue2)(object)function.Invoke((T0)values[0], (T1)values[0]);
+        return (ScriptValue2)(object)function.Invoke((T0)values[0], (T1)values[1]);
     }
 }
 

@@ -159,13 +159,14 @@ internal sealed class RadioButtonWidget : cca
         acl selection = this.ajvl[StringTable.belq(-8406694)] as acl;
         acl options = flb.dwwa(this.ajvl);
         dkx values = new dkx(this.ajvl);
-        // Each selected index is turned into its option's label; the list is rebuilt from scratch.
+        // Each selected index is turned into its option's value, element 0 of a pair; the list is
+        // rebuilt from scratch.
         foreach (gzg current in selection)
         {
             if (current != null)
             {
                 int index = current.aehq();
-                klk option = options[index].aasw();
+                klk option = options[index].bapj() ? options[index].aasw()[0].aasw() : options[index].aasw();
                 values.abss(new kzl(this.ajvl, option.brjv()));
             }
         }

@@ -114,8 +114,8 @@ using System.Runtime.CompilerServices;
 			else if (text.Contains(StringTable5.Lookup(-845024214)) && stack.GetRenderer().GetCurrentElement().IsVisible())
 			{
 				// This branch acts only when the optional flag is true and processing is not
-				// suspended. It stores the origin as (bounds[1], bounds[0]), the reverse of the
-				// branch below.
+				// suspended. It stores the origin as (bounds[0], bounds[1]), as the branch below
+				// does.
 				if (stack.GetOptionalFlag().HasValue && stack.GetOptionalFlag().Value && !IsSuspended)
 				{
 					int[] bounds = ParseInts(this.CommandText, 4);
@@ -131,7 +131,7 @@ using System.Runtime.CompilerServices;
 							if (HasBoundsChanged(element, width, height, bounds[0], bounds[1]))
 							{
 								element.SetDimensions(new Size(width, height));
-								SettingsStore.StoreEdges(element.GetProperties(), StringTable5.Lookup(-845046351), new IntRect(bounds[1], bounds[0], 0, 0));
+								SettingsStore.StoreEdges(element.GetProperties(), StringTable5.Lookup(-845046351), new IntRect(bounds[0], bounds[1], 0, 0));
 								element.EndClip(false);
 								IBorderSettings border = (object)element as IBorderSettings;
 								if (border != null)
@@ -280,7 +280,7 @@ using System.Runtime.CompilerServices;
 					// This skips the colon and one following character, so "Name: Foo" gives
 					// "Foo". With no colon, IndexOf is -1 and the result starts at index 1. The
 					// first value seen is kept.
-					string name = text.Substring(text.IndexOf(':') + 2);
+					string name = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 					font.SetFontName(name);
 				}
 			}
@@ -288,7 +288,7 @@ using System.Runtime.CompilerServices;
 			{
 				if (font.GetFamilyName() == null)
 				{
-					string family = text.Substring(text.IndexOf(':') + 2);
+					string family = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 					font.SetFamilyName(family);
 				}
 			}
@@ -296,7 +296,7 @@ using System.Runtime.CompilerServices;
 			{
 				if (font.GetStyleName() == null)
 				{
-					string style = text.Substring(text.IndexOf(':') + 2);
+					string style = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 					font.SetStyleName(style);
 				}
 			}
@@ -306,17 +306,19 @@ using System.Runtime.CompilerServices;
 				{
 					if (font.GetWeight() == 0)
 					{
-						// A weight of 0 means unset. Convert.ToInt32 throws on non-numeric text,
-						// and nothing here catches it.
-						int weight = Convert.ToInt32(text.Substring(text.IndexOf(':') + 2));
-						font.SetWeight(weight);
+						// A weight of 0 means unset. Non-numeric text is skipped.
+						int weight;
+						if (int.TryParse(text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length)), out weight))
+						{
+							font.SetWeight(weight);
+						}
 					}
 				}
 				else if (text.Contains(StringTable5.Lookup(-845024073)))
 				{
 					// Unlike name, family and style, the charset is overwritten every time, so the
 					// last value wins.
-					string charset = text.Substring(text.IndexOf(':') + 2);
+					string charset = text.Substring(Math.Min(text.IndexOf(':') + 2, text.Length));
 					stack.GetBuffer().SetCharset(charset);
 				}
 				else if (text.Contains(StringTable5.Lookup(-845024214)))
@@ -426,7 +428,7 @@ using System.Runtime.CompilerServices;
 			try
 			{
 				// Any exception, including a null command, yields null.
-				string text = command.Trim().Substring(command.IndexOf(':') + 1).Trim();
+				string text = command.Trim().Substring(command.Trim().IndexOf(':') + 1).Trim();
 				result = text;
 				return result;
 			}
@@ -445,7 +447,7 @@ using System.Runtime.CompilerServices;
 				// Split with a count limit leaves the remainder in the last element. With count 4,
 				// "x: 1 2 3 4 5" gives a last token of "4 5". That token fails to convert, so the
 				// whole call returns null.
-				string[] array = command.Trim().Substring(command.IndexOf(':') + 1).Split(new char[1] { ' ' }, count, StringSplitOptions.RemoveEmptyEntries);
+				string[] array = command.Trim().Substring(command.Trim().IndexOf(':') + 1).Split(new char[1] { ' ' }, count, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < array.Length; i++)
 				{
 					list[i] = Convert.ToInt32(array[i]);
@@ -463,7 +465,7 @@ using System.Runtime.CompilerServices;
 			float[] list = new float[count];
 			try
 			{
-				string[] array = command.Trim().Substring(command.IndexOf(':') + 1).Split(new char[1] { ' ' }, count, StringSplitOptions.RemoveEmptyEntries);
+				string[] array = command.Trim().Substring(command.Trim().IndexOf(':') + 1).Split(new char[1] { ' ' }, count, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < array.Length; i++)
 				{
 					// A fixed format provider is used instead of the current culture, so the

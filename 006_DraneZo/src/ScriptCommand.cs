@@ -111,7 +111,7 @@ internal sealed class ScriptCommand : CloneableBase
                         {
                             graphics.SetPageSize(new Size(width, height));
                             LayeredDictionary.StoreQuad(graphics.Metadata(), StringDecoder2.GetString(1580218937),
-                                new IntQuad(bounds[1], bounds[0], 0, 0));
+                                new IntQuad(bounds[0], bounds[1], 0, 0));
                             graphics.ResetWithFlag(false);
                             IState state = graphics as IState;
                             if (state != null)
@@ -259,17 +259,17 @@ internal sealed class ScriptCommand : CloneableBase
             // The text after the first colon and the one character after it becomes the value. For
             // "k: v" that is "v". The first value found wins.
             if (settings.GetName() == null)
-                settings.SetName(s.Substring(s.IndexOf(':') + 2));
+                settings.SetName(s.Substring(Math.Min(s.IndexOf(':') + 2, s.Length)));
         }
         else if (s.Contains(StringDecoder2.GetString(1580225403)))
         {
             if (settings.GetLabel() == null)
-                settings.SetLabel(s.Substring(s.IndexOf(':') + 2));
+                settings.SetLabel(s.Substring(Math.Min(s.IndexOf(':') + 2, s.Length)));
         }
         else if (s.Contains(StringDecoder2.GetString(1580225286)))
         {
             if (settings.GetTitle() == null)
-                settings.SetTitle(s.Substring(s.IndexOf(':') + 2));
+                settings.SetTitle(s.Substring(Math.Min(s.IndexOf(':') + 2, s.Length)));
         }
         else if (s.Contains(StringDecoder2.GetString(1580224752)) || s.Contains(StringDecoder2.GetString(1580224668)))
         {
@@ -278,14 +278,15 @@ internal sealed class ScriptCommand : CloneableBase
         else if (s.Contains(StringDecoder2.GetString(1580225300)))
         {
             // An order of zero counts as unset, so a later nonzero value replaces it. A text that
-            // is not a number throws out of Process.
-            if (settings.GetOrder() == 0)
-                settings.SetOrder(Convert.ToInt32(s.Substring(s.IndexOf(':') + 2)));
+            // is not a number is skipped.
+            int order;
+            if (settings.GetOrder() == 0 && int.TryParse(s.Substring(Math.Min(s.IndexOf(':') + 2, s.Length)), out order))
+                settings.SetOrder(order);
         }
         else if (s.Contains(StringDecoder2.GetString(1580225314)))
         {
             // Unlike name, label and title, the tag is overwritten every time.
-            context.GetHostSource().SetTag(s.Substring(s.IndexOf(':') + 2));
+            context.GetHostSource().SetTag(s.Substring(Math.Min(s.IndexOf(':') + 2, s.Length)));
         }
         else if (s.Contains(StringDecoder2.GetString(1580224673)))
         {
@@ -388,14 +389,13 @@ internal sealed class ScriptCommand : CloneableBase
     }
 
     /// <summary>
-    /// Returns null instead of throwing. The colon index is taken on the untrimmed string, so
-    /// leading spaces shift the cut.
+    /// Returns null instead of throwing.
     /// </summary>
     private string ParseValue(string s)
     {
         try
         {
-            return s.Trim().Substring(s.IndexOf(':') + 1).Trim();
+            return s.Trim().Substring(s.Trim().IndexOf(':') + 1).Trim();
         } catch (Exception) {
             return null;
         }
@@ -411,7 +411,7 @@ internal sealed class ScriptCommand : CloneableBase
         int[] result = new int[amount];
         try
         {
-            string[] parts = s.Trim().Substring(s.IndexOf(':') + 1)
+            string[] parts = s.Trim().Substring(s.Trim().IndexOf(':') + 1)
                 .Split(new char[] { ' ' }, amount, StringSplitOptions.RemoveEmptyEntries);
             for (int index = 0; index < parts.Length; index++)
             {
@@ -428,7 +428,7 @@ internal sealed class ScriptCommand : CloneableBase
         float[] result = new float[amount];
         try
         {
-            string[] parts = s.Trim().Substring(s.IndexOf(':') + 1)
+            string[] parts = s.Trim().Substring(s.Trim().IndexOf(':') + 1)
                 .Split(new char[] { ' ' }, amount, StringSplitOptions.RemoveEmptyEntries);
             for (int index = 0; index < parts.Length; index++)
             {

@@ -1147,7 +1147,7 @@ internal static class PdfUtilities
 			DraneZo.Point origin = points[start];
 			SwapIfAngleGreater(points, start + 1, start + 2, origin);
 			SwapIfAngleGreater(points, start + 2, start + 3, origin);
-			SwapIfAngleGreater(points, start + 1, start + 3, origin);
+			SwapIfAngleGreater(points, start + 1, start + 2, origin);
 		}
 	}
 

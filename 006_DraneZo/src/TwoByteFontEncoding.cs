@@ -55,7 +55,7 @@ internal sealed class TwoByteFontEncoding : FontEncodingBase
         {
             return false;
         }
-        return BitConverter.GetBytes(code).Length == 2;
+        return code <= 0xFFFF;
     }
 
     public override bool IsTwoByte(byte[] bytes, int length)

@@ -286,6 +286,8 @@ internal sealed class TextPathLayout : IGlyphSource
 
         path.Transform(matrix);
 
+        matrix.Dispose();
+
         return path;
     }
 

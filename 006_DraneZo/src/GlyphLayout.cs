@@ -358,6 +358,7 @@ internal sealed class GlyphLayout : IGlyphSource
     // offsets.
     System.Drawing.Drawing2D.GraphicsPath graphicsPath = this.combinedPath;
     graphicsPath.Transform(matrix);
+    matrix.Dispose();
     return graphicsPath;
   }
 

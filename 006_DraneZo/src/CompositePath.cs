@@ -293,6 +293,7 @@ internal sealed class CompositePath : IGlyphSource
         Matrix translation = new Matrix();
         translation.Translate(dx, dy);
         path.Transform(translation);
+        translation.Dispose();
         return path;
     }
 

@@ -17,9 +17,19 @@ internal sealed class MultiFrameImage : LayerBase
     {
         // The file stream is kept open as the image source; the BinaryReader is used only to reach
         // its base stream.
-        SetSource(new ProfileReference(new BinaryReader(File.OpenRead(fileName)).BaseStream));
-        // Frames must be loaded before the cursor is created because the cursor starts at frame 0.
-        LoadFrames();
+        FileStream fileStream = File.OpenRead(fileName);
+        try
+        {
+            SetSource(new ProfileReference(new BinaryReader(fileStream).BaseStream));
+            // Frames must be loaded before the cursor is created because the cursor starts at
+            // frame 0.
+            LoadFrames();
+        }
+        catch
+        {
+            fileStream.Dispose();
+            throw;
+        }
         SetCursor(new FrameCursor(this, 0));
     }
     public MultiFrameImage(Stream inputStream)

@@ -9,8 +9,17 @@ internal sealed partial class FontCollection : FontSourceBase
     /// </summary>
     public FontCollection(string file)
     {
-        SetDataStream(new FontDataStream(new BinaryReader(File.OpenRead(file)).BaseStream));
-        Initialize();
+        FileStream fileStream = File.OpenRead(file);
+        try
+        {
+            SetDataStream(new FontDataStream(new BinaryReader(fileStream).BaseStream));
+            Initialize();
+        }
+        catch
+        {
+            fileStream.Dispose();
+            throw;
+        }
         SetLoader(new FaceLoader(this, 0));
     }
 

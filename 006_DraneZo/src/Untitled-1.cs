@@ -440,7 +440,7 @@ internal class Measure2 : IBlendResult, IIndexedStorage
 
 	public override string ToString()
 	{
-		return StringTable5.Lookup(-843832696) + GetLower(null).AsObject() + StringTable5.Lookup(-843832671) + GetUpper(null).AsObject() + StringTable5.Lookup(-843832652) + GetMiddle(null).AsObject() + StringTable5.Lookup(-844753667);
+		return StringTable5.Lookup(-843832696) + GetLower(null)?.AsObject() + StringTable5.Lookup(-843832671) + GetUpper(null)?.AsObject() + StringTable5.Lookup(-843832652) + GetMiddle(null)?.AsObject() + StringTable5.Lookup(-844753667);
 	}
 
 	public override Measure2 __n0e76c20a2beee54025997d8e()

@@ -928,7 +928,10 @@ internal static class ByteHelpers
         // and Length.
         stream.Seek(0L, SeekOrigin.Begin);
         byte[] buffer = new byte[stream.Length];
-        stream.Read(buffer, 0, buffer.Length);
+        int total = 0;
+        int read;
+        while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0)
+            total += read;
         return buffer;
     }
 

@@ -639,7 +639,10 @@ internal static class PdfUtilities
 	{
 		source.Seek(0L, SeekOrigin.Begin);
 		byte[] array = new byte[source.Length];
-		source.Read(array, 0, array.Length);
+		int total = 0;
+		int read;
+		while (total < array.Length && (read = source.Read(array, total, array.Length - total)) > 0)
+			total += read;
 		return array;
 	}
 

@@ -299,18 +299,20 @@ internal sealed partial class InflateStream : Stream, ScanlineDecoder.IByteSourc
         if (type == 0) // uncompressed
         {
             huffmanBlock = false;
-            // Stored blocks are byte-aligned: LEN and NLEN are read straight from the input, and
-            // the bit buffer is cleared afterwards. NLEN is read but never compared with LEN.
-            if ((a = InputStream.ReadByte()) == -1)
+            // Stored blocks are byte-aligned: the partial byte is dropped, LEN and NLEN are read
+            // through the bit buffer, which is cleared afterwards. NLEN is never compared with LEN.
+            this.bitBuffer >>= this.bitCount & 7;
+            this.bitCount -= this.bitCount & 7;
+            if ((a = ReadBits(8)) == -1)
                 return Fail();
             storedRemaining = (a & 0xff);
-            if ((a = InputStream.ReadByte()) == -1)
+            if ((a = ReadBits(8)) == -1)
                 return Fail();
             this.storedRemaining |= (a & 0xff) << 8;
-            if ((a = InputStream.ReadByte()) == -1)
+            if ((a = ReadBits(8)) == -1)
                 return Fail();
             int b = (a & 0xff);
-            if ((a = InputStream.ReadByte()) == -1)
+            if ((a = ReadBits(8)) == -1)
                 return Fail();
             b |= (a & 0xff) << 8;
             this.bitBuffer = 0;

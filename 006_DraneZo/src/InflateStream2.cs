@@ -418,27 +418,30 @@ internal sealed partial class InflateStream2 : Stream, DecoderChain.IDecoderStep
     bool ReadStoredLength()
     {
         int j;
-        if ((j = this.BaseStream.ReadByte()) == -1)
+        // Stored data starts on a byte boundary, so the partial byte's remaining bits are dropped;
+        // whole bytes still buffered are read first.
+        bitBuffer >>= bitCount & 7;
+        bitCount -= bitCount & 7;
+        if ((j = ReadBits(8)) == -1)
             return false;
 
         storedRemaining = (j & 0xFF);
 
-        if ((j = this.BaseStream.ReadByte()) == -1)
+        if ((j = ReadBits(8)) == -1)
             return false;
 
         storedRemaining |= ((j & 0xFF) << 8);
 
-        if ((j = this.BaseStream.ReadByte()) == -1)
+        if ((j = ReadBits(8)) == -1)
             return false;
 
         int b = (j & 0xFF);
 
-        if ((j = this.BaseStream.ReadByte()) == -1)
+        if ((j = ReadBits(8)) == -1)
             return false;
 
         b |= ((j & 0xFF) << 8);
 
-        // Stored data starts on a byte boundary, so the partial byte's remaining bits are dropped.
         bitBuffer = bitCount = 0; // clear input bits 
         return true;
     }

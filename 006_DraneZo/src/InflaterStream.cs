@@ -241,21 +241,24 @@ internal sealed partial class InflaterStream : System.IO.Stream, ImageDecoder.IB
 
     private bool ReadStoredLength() {
         int b;
-        if ((b = input.ReadByte()) == -1)
+        // Stored data starts on a byte boundary, so the partial byte's bits are dropped; whole
+        // bytes still buffered are read first.
+        bitBuffer >>= bitCount & 7;
+        bitCount -= bitCount & 7;
+        if ((b = ReadBits(8)) == -1)
             return false;
         // LEN is little-endian. NLEN is read so the input stays aligned, but it is not compared
         // with LEN.
         storedRemaining = b & 255;
-        if ((b = input.ReadByte()) == -1)
+        if ((b = ReadBits(8)) == -1)
             return false;
         storedRemaining |= (b & 255) << 8;
-        if ((b = input.ReadByte()) == -1)
+        if ((b = ReadBits(8)) == -1)
             return false;
         int complement = b & 255;
-        if ((b = input.ReadByte()) == -1)
+        if ((b = ReadBits(8)) == -1)
             return false;
         complement |= (b & 255) << 8;
-        // Stored data starts on a byte boundary, so the leftover buffered bits are dropped.
         bitBuffer = 0;
         bitCount = 0;
         return true;

@@ -19,11 +19,12 @@ internal sealed class AttributeValue : ModelBase
     }
 
     /// <summary>
-    /// Only a name that appears in pattern with the same delimiter on both sides is copied into
-    /// eqwe. Any other name leaves eqwe unchanged.
+    /// eqwe defaults to key; only a name that appears in pattern with the same delimiter on both
+    /// sides is copied into eqwe.
     /// </summary>
     public override void __nb8defe3c7382b964bf469f5e()
     {
+        this.eqwe = this.key;
         if (UtilityHelpers.Contains(this.pattern, StringDecoder2.GetString(1580709144) + this.eqwd + StringDecoder2.GetString(1580709144), true))
         {
             this.eqwe = this.eqwd;

@@ -190,24 +190,24 @@ internal sealed class GlyphMetrics : IStyleResolver, IGlyphSource2
 	}
 
 	/// <summary>
-	/// Values above 65536 or in the range 55296 to 57344 give 0 before the narrowing cast to char.
-	/// That range includes surrogates.
+	/// Values of 65536 or more, or in the surrogate range 55296 to 57343, give 0 before the narrowing
+	/// cast to char.
 	/// </summary>
 	public int GetKerning(int first, int second)
 	{
-		if (first > 65536)
+		if (first >= 65536)
 		{
 			return 0;
 		}
-		if (first >= 55296 && first <= 57344)
+		if (first >= 55296 && first <= 57343)
 		{
 			return 0;
 		}
-		if (second > 65536)
+		if (second >= 65536)
 		{
 			return 0;
 		}
-		if (second >= 55296 && second <= 57344)
+		if (second >= 55296 && second <= 57343)
 		{
 			return 0;
 		}

@@ -35,7 +35,7 @@ internal static class FileFormatChecker
 
 	private static bool MatchesHeader(Stream stream, Regex pattern, int maxBytes, bool stripPattern)
 	{
-		int count = Math.Min(maxBytes, (int)stream.Length);
+		int count = (int)Math.Min((long)maxBytes, stream.Length);
 		byte[] buffer = new byte[count];
 		stream.Read(buffer, 0, count);
 		string text = Encoding.UTF8.GetString(buffer);

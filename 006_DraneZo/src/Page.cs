@@ -518,7 +518,7 @@ internal sealed class RichTextRenderer : GraphicsRecorder
         if (options.GetRasterOptions().IsFullPage())
         {
             pages = new List<LayoutEngine.PlacedNode>();
-            pages.Add(new LayoutEngine.PlacedNode(textContainer, new RectangleF(0f, 0f, currentPage.GetWidth(), currentPage.GetHeight())));
+            pages.Add(new LayoutEngine.PlacedNode(textContainer, new RectangleF(0f, 0f, currentPage.GetWidth() / scaleFactor, currentPage.GetHeight() / scaleFactor)));
         }
         else
         {
@@ -560,7 +560,7 @@ internal sealed class RichTextRenderer : GraphicsRecorder
                     g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                     g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
-                    g.FillRectangle(new SolidBrush(Color.White), 0, 0, bmp.Width, bmp.Height);
+                    g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
                     // Scales by 0.75 and shifts by the same scaled offset, so the node's top-left
                     // corner lands on pixel (0,0). For example, X = 40 maps to 30 - 30 = 0.
                     g.Transform = new System.Drawing.Drawing2D.Matrix(0.75f, 0f, 0f,
@@ -647,12 +647,13 @@ internal sealed class RichTextRenderer : GraphicsRecorder
     /// Caps the longer side at 1584 and scales the other to keep the aspect ratio. scaleFactor
     /// becomes 1584 / longer side, and every later coordinate is multiplied by it. Example: 3168 x
     /// 1584 gives ratio 0.5, scaleFactor 0.5, result 1584 x 792. If both sides are within 1584,
-    /// scaleFactor is left as it was.
+    /// scaleFactor is reset to 1.
     /// </summary>
     private void FitToMaxSize(ref float width, ref float height)
     {
         if (height <= 1584 && width <= 1584)
         {
+            scaleFactor = 1;
             return;
         }
 

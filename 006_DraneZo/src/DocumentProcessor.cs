@@ -87,7 +87,10 @@ if ((header.rootLevel != 0))
 // after that point.
 while (oldParser.GetStream().Position < header.rootLevel && !forceLoad)
 {
-oldParser.GetStream().ReadByte();
+if (oldParser.GetStream().ReadByte() == -1)
+{
+break;
+}
 } // while
 oldParser.SetPriority(header.rootLevel + header.openGroups);
 oldParser.SetLimit(header.openGroups);

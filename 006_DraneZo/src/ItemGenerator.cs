@@ -121,7 +121,7 @@ internal sealed class ItemGenerator : FontEntryCache
 								}
 							}
 						}
-						// Only the two text values below produce a layout here.
+						// Any other text value gets a plain ConformanceLevelTask, as when embedding is off.
 						if (layout == null)
 						{
 							if (text.Equals(StringTable5.Lookup(-844715627)))
@@ -131,6 +131,10 @@ internal sealed class ItemGenerator : FontEntryCache
 							else if (text.Equals(StringTable5.Lookup(-844715623)))
 							{
 								layout = ProcessorFactory2.grgb(session, current.GetDisplayName(), sink);
+							}
+							else
+							{
+								layout = new ConformanceLevelTask(session, current.GetDisplayName(), sink);
 							}
 						}
 					}

@@ -62,8 +62,11 @@ internal sealed class BlockBuilder
             }
             else if (current is GRestore)
             {
-                // Pop throws InvalidOperationException when a restore has no matching save.
-                state = savedStates.Pop();
+                // A restore with no matching save leaves the current state as it is.
+                if (savedStates.Count > 0)
+                {
+                    state = savedStates.Pop();
+                }
             }
             else if (current is BT)
             {

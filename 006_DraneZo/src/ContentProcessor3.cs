@@ -437,11 +437,11 @@ internal class ContentProcessor3 : FormulaCompiler
         if (!TryOpenReader(out str))
             return string.Empty;
         
-        str.Position = offset;
-        byte[] bytes = new byte[length];
-        int read = str.Read(bytes, 0, length);
         try
         {
+            str.Position = offset;
+            byte[] bytes = new byte[length];
+            int read = str.Read(bytes, 0, length);
             return BitConverter.ToString(bytes, 0, read).Replace(StringDecoder2.GetString(1580698598), string.Empty);
         }
         finally
@@ -916,6 +916,7 @@ internal class ContentProcessor3 : FormulaCompiler
         }
         catch (ArgumentException)
         {
+            RewindStream(ref stream);
         }
 
         try
@@ -1439,6 +1440,8 @@ internal class ContentProcessor3 : FormulaCompiler
     protected override ExpressionParser4 CloneForNested()
     {
         ContentProcessor3 cln = new ContentProcessor3(GetSourceFile(), GetContext(), GetOptions());
+        cln.random = random;
+        cln.randomSeed = randomSeed;
         cln.GetScanner().GetWriter().SetIndentLevel(GetScanner().GetWriter().GetIndentLevel());
         cln.NotifyListeners(CreateToken());
 

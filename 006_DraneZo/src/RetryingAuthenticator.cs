@@ -35,10 +35,10 @@ internal sealed class RetryingAuthenticator : WrapperBase<OperandPair>
                 lastValue = state.ggur;
             }
 
-            // A result of kind eabh under the expected name falls through to the loop test instead
-            // of returning.
+            // A result of kind eabh with no current name or the expected name falls through to
+            // the loop test instead of returning.
             if (state.mode != ResultKind2.eabh
-                || !string.Equals(context.efco, expectedName,
+                || context.efco != null && !string.Equals(context.efco, expectedName,
                     System.StringComparison.Ordinal))
             {
                 if (state.mode

@@ -308,11 +308,15 @@ internal partial class PdfHtmlRenderer : NodeVisitor8, ICollectionHolder<SizedIt
         }
         finally
         {
-            // Bookmarks are added to the outlines on every exit path. SaveDocument calls this
-            // again, so both paths add the same bookmarks.
+            // Bookmarks are added to the outlines on every exit path and then cleared, so
+            // SaveDocument does not add them again.
             AddPendingBookmarks();
             entries.Close();
             TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
+            lock (renderLock)
+            {
+                activeRenders--;
+            }
         }
     }
 
@@ -341,8 +345,7 @@ internal partial class PdfHtmlRenderer : NodeVisitor8, ICollectionHolder<SizedIt
                         result = false;
                         break;
                     }
-                    // Nothing in this class decreases the count again, so after more than Order()
-                    // + 1 calls Refresh returns early.
+                    // Refresh decreases the count again when it ends.
                     activeRenders++;
                     result = true;
                     break;
@@ -443,6 +446,7 @@ internal partial class PdfHtmlRenderer : NodeVisitor8, ICollectionHolder<SizedIt
         {
             Document.Outlines.Add(bookmarks[i].ToOutlineItem(Document));
         }
+        bookmarks.Clear();
     }
 
     /// <summary>
@@ -1422,12 +1426,10 @@ internal partial class PdfHtmlRenderer : NodeVisitor8, ICollectionHolder<SizedIt
             {
                 graphics.Clear(Color.White);
                 graphics.DrawImageUnscaled(source, 0, 0);
-                // The stream is disposed on return, so the caller gets a closed stream.
-                using (MemoryStream result = new MemoryStream())
-                {
-                    flattened.Save(result, ImageFormat.Jpeg);
-                    return result;
-                }
+                MemoryStream result = new MemoryStream();
+                flattened.Save(result, ImageFormat.Jpeg);
+                result.Position = 0;
+                return result;
             }
         }
     }

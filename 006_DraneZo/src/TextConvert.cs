@@ -336,11 +336,11 @@ internal static class TextConvert
 
 	public static string FormatFloatClamped(float value)
 	{
-		// Both infinities become float.MaxValue, so negative infinity loses its sign. NaN passes
+		// Infinities become float.MaxValue or float.MinValue, keeping their sign. NaN passes
 		// through unchanged.
 		if (float.IsInfinity(value))
 		{
-			value = float.MaxValue;
+			value = float.IsNegativeInfinity(value) ? float.MinValue : float.MaxValue;
 		}
 		return ((double)value).ToString(StringTable5.Lookup(-844999814), CultureInfo.InvariantCulture);
 	}
@@ -349,7 +349,7 @@ internal static class TextConvert
 	{
 		if (float.IsInfinity(value))
 		{
-			value = float.MaxValue;
+			value = float.IsNegativeInfinity(value) ? float.MinValue : float.MaxValue;
 		}
 		return ((double)value).ToString(StringTable5.Lookup(-844746912), CultureInfo.InvariantCulture);
 	}

@@ -304,10 +304,10 @@ internal static class ValueConverter5
 
     public static String FormatFloatClamped(float value)
     {
-        // Infinity is clamped to float.MaxValue before formatting, so a finite number is always
-        // printed.
+        // Infinity is clamped to float.MaxValue or float.MinValue, keeping its sign, so a finite
+        // number is always printed.
         if(float.IsInfinity(value))
-            value = float.MaxValue;
+            value = float.IsNegativeInfinity(value) ? float.MinValue : float.MaxValue;
         String r = ((double) value).ToString(StringDecoder2.GetString(1580464598), CultureInfo.InvariantCulture);
         return !r.Equals(StringDecoder2.GetString(1581242234)) ? r : StringDecoder2.GetString(1580706923);
     }
@@ -315,7 +315,7 @@ internal static class ValueConverter5
     public static String FormatFloatRound(float value)
     {
         if(float.IsInfinity(value))
-            value = float.MaxValue;
+            value = float.IsNegativeInfinity(value) ? float.MinValue : float.MaxValue;
         String r = ((double) value).ToString(StringDecoder2.GetString(1580209100), CultureInfo.InvariantCulture);
         return !r.Equals(StringDecoder2.GetString(1581242234)) ? r : StringDecoder2.GetString(1580706923);
     }

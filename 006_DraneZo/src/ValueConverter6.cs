@@ -317,10 +317,11 @@ internal static class ValueConverter6
     }
     public static string FormatFloatTwo(float value)
     {
-        // Infinity is clamped to float.MaxValue before widening so the output is a finite number.
+        // Infinity is clamped to float.MaxValue or float.MinValue, keeping its sign, before
+        // widening so the output is a finite number.
         if (float.IsInfinity(value))
         {
-            value = float.MaxValue;
+            value = float.IsNegativeInfinity(value) ? float.MinValue : float.MaxValue;
         }
         return ((double)value).ToString(StringDecoder2.GetString(1580464598), CultureInfo.InvariantCulture);
     }
@@ -328,7 +329,7 @@ internal static class ValueConverter6
     {
         if (float.IsInfinity(value))
         {
-            value = float.MaxValue;
+            value = float.IsNegativeInfinity(value) ? float.MinValue : float.MaxValue;
         }
         return ((double)value).ToString(StringDecoder2.GetString(1580699149), CultureInfo.InvariantCulture);
     }

@@ -180,6 +180,8 @@ internal sealed class PdfGraphicsWriter2 : GraphicElement3, ITextPlacement, ISus
         {
             outFile = _stream;
         }
+        try
+        {
 
         var documentInfo = new DocumentInfo3();
         documentInfo.Producer = StringTable5.Lookup(-843644143);
@@ -200,12 +202,15 @@ internal sealed class PdfGraphicsWriter2 : GraphicElement3, ITextPlacement, ISus
             pdfRenderer.FlushRenderer();
             pdfRenderer.GetResources().SaveToStream(outFile);
         }
-
-        // Only the entry stream opened here is disposed. A caller-supplied stream is left open for
-        // the caller.
-        if (filePath)
+        }
+        finally
         {
-            outFile.Dispose();
+            // Only the entry stream opened here is disposed. A caller-supplied stream is left open
+            // for the caller.
+            if (filePath)
+            {
+                outFile.Dispose();
+            }
         }
     }
 }

@@ -117,9 +117,9 @@ internal sealed class ConvolutionFilter : ImageFilterBase
 		state.sourceStride = reader.ReadCount();
 		state.linear = UsesLinearColor();
 		Rectangle bounds = dimensions.GetBounds();
-		// Inflated by the offsets on every side so that kernel reads near the edges stay inside
-		// the sample buffer. Bounds of 100x50 with offsets 1,1 give 102x52 samples.
-		state.region = Rectangle.Inflate(bounds, offsetX, offsetY);
+		// Grown by the kernel size around the target offset so that kernel reads near the edges
+		// stay inside the sample buffer. Bounds of 100x50 with a 3x3 kernel give 102x52 samples.
+		state.region = new Rectangle(bounds.Left - offsetX, bounds.Top - offsetY, bounds.Width + kernelWidth - 1, bounds.Height + kernelHeight - 1);
 		state.samples = new Vector4[state.region.Width * state.region.Height];
 		state.sourcePixels = source.GetPixels();
 		state.sourceRect = new Rectangle(source.GetLeft(), source.GetTop(), source.GetWidth(), source.GetHeight());
@@ -174,8 +174,6 @@ internal sealed class ConvolutionFilter : ImageFilterBase
 				{
 					// The kernel is read flipped on both axes.
 					float weight = owner.kernel[owner.kernelHeight - row - 1][owner.kernelWidth - column - 1];
-					// Reads stay inside the buffer only while kernelWidth - 1 <= 2*offsetX, and
-					// likewise for the height. A column past the row's end lands in the next row.
 					Vector4 sample = samples[x - owner.offsetX + column + (y - owner.offsetY + row) * region.Width];
 					sum += sample * weight;
 					column++;

@@ -55,8 +55,14 @@ internal sealed class ConvolutionFilter : ColorSpace6
         this.scaleY = 1 / (context.GetTransform().Elements[3] * context.GetScaleY());
         if (this.scaleX != 1 || this.scaleY != 1)
         {
-            source = source.Transform(new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0));
-            result = result.Transform(new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0));
+            using (var sourceMatrix = new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0))
+            {
+                source = source.Transform(sourceMatrix);
+            }
+            using (var resultMatrix = new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0))
+            {
+                result = result.Transform(resultMatrix);
+            }
         }
 
         return base.BuildResult(context, source, result);
@@ -86,7 +92,10 @@ internal sealed class ConvolutionFilter : ColorSpace6
         if (this.scaleX != 1 || this.scaleY != 1)
         {
             workImage.Resize(1 / this.scaleX, 1 / this.scaleY, cancellationToken);
-            bounds = bounds.Transform(new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0));
+            using (var matrix = new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0))
+            {
+                bounds = bounds.Transform(matrix);
+            }
         }
 
         workImage.SetSampler(this.sampler);

@@ -98,8 +98,8 @@ internal sealed class PdfImageOptimizer
 
 	/// <summary>
 	/// Tracks the current matrix through the operators, with GSave and GRestore pairing as a stack;
-	/// a GRestore with nothing saved throws. Only the first Do of imageName counts, and the result
-	/// is null when the image is never drawn.
+	/// a GRestore with nothing saved leaves the matrix as it is. Only the first Do of imageName
+	/// counts, and the result is null when the image is never drawn.
 	/// </summary>
 	private Rectangle GetImageBounds(OperatorCollection operators, string imageName)
 	{
@@ -115,7 +115,7 @@ internal sealed class PdfImageOptimizer
 			{
 				states.Push(current);
 			}
-			if (item is GRestore)
+			if (item is GRestore && states.Count > 0)
 			{
 				current = states.Pop();
 			}

@@ -140,12 +140,11 @@ internal sealed class ImageOptimizer
             //// as per PDF specifications
             if (op is GSave)
             {
-                // Save and restore must pair up: a GRestore with no earlier GSave makes Pop throw
-                // on the empty stack.
+                // A GRestore with no earlier GSave leaves the CTM as it is.
                 stack.Push(ctm);
             }
 
-            if (op is GRestore)
+            if (op is GRestore && stack.Count > 0)
             {
                 ctm = stack.Pop();
             }

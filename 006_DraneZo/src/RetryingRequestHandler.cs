@@ -24,9 +24,9 @@ internal sealed class RetryingRequestHandler : WrapperBase2<DoWhileNode> {
                 value = completion.Kind;
             }
 
-            // A continue aimed at this loop's label goes on to the condition check; two null
-            // labels count as equal.
-            if (completion.Flags != CellFlags.Continue || !string.Equals(context.reference, this.label, System.StringComparison.Ordinal)) {
+            // An unlabelled continue, or one aimed at this loop's label, goes on to the condition
+            // check.
+            if (completion.Flags != CellFlags.Continue || context.reference != null && !string.Equals(context.reference, this.label, System.StringComparison.Ordinal)) {
                 if (completion.Flags == CellFlags.Break) {
                     // An unlabelled break, or one naming this loop, ends the loop normally and
                     // keeps the collected value.

@@ -283,6 +283,7 @@ internal sealed class MeshGradientPainter : PathEvaluator {
                     CommonHelpers.IgnoreException(ex);
                 }
             }
+            path.Dispose();
 
             if (b != null)
             {
@@ -415,9 +416,12 @@ internal sealed class MeshGradientPainter : PathEvaluator {
                         // pens in the corner colours.
                         if (b == null)
                         {
-                            g.DrawLine(new Pen(colors[i][0]), points[i][0], points[i][1]);
-                            g.DrawLine(new Pen(colors[i][1]), points[i][1], points[i][2]);
-                            g.DrawLine(new Pen(colors[i][2]), points[i][2], points[i][0]);
+                            using (Pen pen = new Pen(colors[i][0]))
+                                g.DrawLine(pen, points[i][0], points[i][1]);
+                            using (Pen pen = new Pen(colors[i][1]))
+                                g.DrawLine(pen, points[i][1], points[i][2]);
+                            using (Pen pen = new Pen(colors[i][2]))
+                                g.DrawLine(pen, points[i][2], points[i][0]);
                         }
                         else
                         {
@@ -429,8 +433,11 @@ internal sealed class MeshGradientPainter : PathEvaluator {
                             g.FillPath(b, path);
                             // The outline is stroked with the same brush to close hairline gaps
                             // between neighbouring triangles.
-                            g.DrawPath(new Pen(b), path);
+                            using (Pen pen = new Pen(b))
+                                g.DrawPath(pen, path);
+                            b.Dispose();
                         }
+                        path.Dispose();
                     }
                 }
 

@@ -222,6 +222,7 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 			{
 				ErrorLog.Write(ex);
 			}
+			path.Dispose();
 			if (brush != null)
 			{
 				brush.CenterColor = colors[0];
@@ -352,9 +353,12 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 					// in its vertex colours.
 					if (brush == null)
 					{
-						graphics.DrawLine(new Pen(colors[index][0]), triangles[index][0], triangles[index][1]);
-						graphics.DrawLine(new Pen(colors[index][1]), triangles[index][1], triangles[index][2]);
-						graphics.DrawLine(new Pen(colors[index][2]), triangles[index][2], triangles[index][0]);
+						using (Pen pen = new Pen(colors[index][0]))
+							graphics.DrawLine(pen, triangles[index][0], triangles[index][1]);
+						using (Pen pen = new Pen(colors[index][1]))
+							graphics.DrawLine(pen, triangles[index][1], triangles[index][2]);
+						using (Pen pen = new Pen(colors[index][2]))
+							graphics.DrawLine(pen, triangles[index][2], triangles[index][0]);
 					}
 					else
 					{
@@ -365,8 +369,11 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 						graphics.FillPath(brush, path);
 						// Stroking the outline as well as filling it covers the seams between
 						// neighbouring triangles.
-						graphics.DrawPath(new Pen(brush), path);
+						using (Pen pen = new Pen(brush))
+							graphics.DrawPath(pen, path);
+						brush.Dispose();
 					}
+					path.Dispose();
 				}
 			}
 			finally

@@ -209,33 +209,38 @@ public Boolean WaitTurn (OptionalValue<Double> a) {
         Signal.Reset();
     }
     if (!a.HasValue) {
-        // The event is shared by all waiters and each Release wakes them all. The loop re-checks
-        // the ticket so that only the caller whose turn has come leaves.
-        do {
-            Signal.WaitOne();
-        } while (ticket > ServedTicket);
+        // Waiters wait on the lock that each Release pulses, waking them all. The loop re-checks
+        // the ticket under the lock so that only the caller whose turn has come leaves.
+        lock (Gate) {
+            while (ticket > ServedTicket) {
+                System.Threading.Monitor.Wait(Gate);
+            }
+        }
         return true;
     }
     // The timeout is in seconds and is measured against a fixed deadline. Each wake-up that is not
     // this caller's turn only waits for the time that is left.
     Double deadline = PlatformHelper.GetUnixTimeSeconds() + a.Value;
-    do {
-        Double remaining = deadline - PlatformHelper.GetUnixTimeSeconds();
-        // The remaining seconds become milliseconds for WaitOne, so 1.5 s left waits 1500 ms. A
-        // deadline that has passed or a wait that times out both count as failure.
-        if (remaining <= 0d || !Signal.WaitOne((Int32)(remaining * 1000d))) {
-            // A caller that gives up still advances ServedTicket, as if its turn had been taken
-            // and ended. Without this, every later ticket would wait forever behind it.
-            Release();
-            return false;
+    lock (Gate) {
+        while (ticket > ServedTicket) {
+            Double remaining = deadline - PlatformHelper.GetUnixTimeSeconds();
+            // The remaining seconds become milliseconds for Wait, so 1.5 s left waits 1500 ms. A
+            // deadline that has passed or a wait that times out both count as failure.
+            if (remaining <= 0d || !System.Threading.Monitor.Wait(Gate, (Int32)(remaining * 1000d))) {
+                // A caller that gives up still advances ServedTicket, as if its turn had been taken
+                // and ended. Without this, every later ticket would wait forever behind it.
+                Release();
+                return false;
+            }
         }
-    } while (ticket > ServedTicket);
+    }
     return true;
 }
 public void Release () {
     lock (Gate) {
         ServedTicket++;
         Signal.Set();
+        System.Threading.Monitor.PulseAll(Gate);
     }
 }
     public override double GetDoubleWithFlag (String a, Int32 b, Double c, Boolean d) {

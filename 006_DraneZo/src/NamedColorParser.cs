@@ -671,20 +671,32 @@ internal abstract class NamedColorParser : NamedValueParser
 
     /// <summary>
     /// Expects hue, saturation, lightness and alpha with exactly one token between each. Each
-    /// Floor().Floor() step skips one separator and lands on the next number.
+    /// SkipHslaSeparator step skips one separator and lands on the next number.
     /// </summary>
     private static CssValue3 ParseHsla(IMeasurement token)
     {
+        if (token == null)
+            throw PropertyHandlerBase.CreateString(StringDecoder2.GetString(1580382053));
         float h = token.GetSingle() / 360.0f;
-        token = token.Floor().Floor();
+        token = SkipHslaSeparator(token);
         float s = token.GetSingle() / 100.0f;
-        token = token.Floor().Floor();
+        token = SkipHslaSeparator(token);
         float l = token.GetSingle() / 100.0f;
-        token = token.Floor().Floor();
-        // The alpha is read as a plain number and passed through as it is, without the percentage
-        // handling of GetAlpha.
-        float alpha = token.GetSingle();
+        token = SkipHslaSeparator(token);
+        // The alpha goes through GetAlpha, so a percentage is divided by 100 and clamped to 0..1.
+        float alpha = GetAlpha(token);
         return FromHsl(h, s, l, alpha);
+    }
+
+    private static IMeasurement SkipHslaSeparator(IMeasurement token)
+    {
+        token = token.Floor();
+        if (token == null)
+            throw PropertyHandlerBase.CreateString(StringDecoder2.GetString(1580382053));
+        token = token.Floor();
+        if (token == null)
+            throw PropertyHandlerBase.CreateString(StringDecoder2.GetString(1580382053));
+        return token;
     }
 
     /// <summary>
@@ -699,6 +711,8 @@ internal abstract class NamedColorParser : NamedValueParser
         byte b;
         // For L = 0.5 and s = 1, q = 0.5 * 2 = 1 and p = 0.5 * 2 - 1 = 0, so the channels span the
         // full range from 0 to 1.
+        s = ClampAlpha(s, false);
+        L = ClampAlpha(L, false);
         float q = L < 0.5f ? L * (1 + s) : L + s - s * L;
         float p = L * 2 - q;
         // Red samples the curve a third of a turn ahead of the hue. For h = 0 that is t = 1/3,

@@ -759,14 +759,17 @@ internal static class CommonHelpers
 	}
 
 	/// <summary>
-	/// A single Read call may return fewer bytes than Length, and the return value is not checked
-	/// here. The array is sized from Length, so the stream must be seekable.
+	/// A single Read call may return fewer bytes than Length, so Read is repeated until the array
+	/// is full or the stream ends. The array is sized from Length, so the stream must be seekable.
 	/// </summary>
 	internal static byte[] ReadAllBytesFromStart(Stream stream)
 	{
 		stream.Seek(0L, SeekOrigin.Begin);
 		byte[] array = new byte[stream.Length];
-		stream.Read(array, 0, array.Length);
+		int total = 0;
+		int read;
+		while (total < array.Length && (read = stream.Read(array, total, array.Length - total)) > 0)
+			total += read;
 		return array;
 	}
 

@@ -17,7 +17,7 @@ internal sealed partial class CmykImageDecoder : ImageDecoderBase
 	{
 		// Plain CMYK passes through unchanged; CMYK with alpha is flattened to four bytes per
 		// pixel over the background.
-		if (colorSpace.GetColorModel() == ColorModel.Cmyk())
+		if (colorSpace == null || colorSpace.GetColorModel() == ColorModel.Cmyk())
 		{
 			outputBuffer = cacheBuffer;
 		}
@@ -37,7 +37,7 @@ internal sealed partial class CmykImageDecoder : ImageDecoderBase
 	private static void BlendWithBaseColor(byte[] cmyk, byte[] rgb, byte[] k)
 	{
 		int index = 0;
-		for (int i = 0; i < cmyk.Length; i += 5)
+		for (int i = 0; i + 4 < cmyk.Length; i += 5)
 		{
 			byte alpha = cmyk[i + 4];
 			if (alpha <= 0)

@@ -350,7 +350,7 @@ internal static class CommonHelpers
 			IMutableNodeList entries = dictionary[StringDecoder2.GetString(1580230524)].GetSdl();
 			// Finds the first stored token that sorts after name, so the new key lands before it.
 			// If no such token exists, index ends at the count and the pair is appended.
-			for (index = 0; index < entries.GetCount(); index++)
+			for (index = 0; index < entries.GetCount(); index += 2)
 			{
 				if (index >= entries.GetCount() || (entries[index].GetEpg() != null && entries[index].GetEpg().ReadToken().CompareTo(name) > 0))
 				{
@@ -759,14 +759,17 @@ internal static class CommonHelpers
 	}
 
 	/// <summary>
-	/// A single Read call may return fewer bytes than Length, and the return value is not checked
-	/// here. The array is sized from Length, so the stream must be seekable.
+	/// A single Read call may return fewer bytes than Length, so Read is repeated until the array
+	/// is full or the stream ends. The array is sized from Length, so the stream must be seekable.
 	/// </summary>
 	internal static byte[] ReadAllBytesFromStart(Stream stream)
 	{
 		stream.Seek(0L, SeekOrigin.Begin);
 		byte[] array = new byte[stream.Length];
-		stream.Read(array, 0, array.Length);
+		int total = 0;
+		int read;
+		while (total < array.Length && (read = stream.Read(array, total, array.Length - total)) > 0)
+			total += read;
 		return array;
 	}
 
@@ -931,7 +934,7 @@ internal static class CommonHelpers
 		string[] array2 = array;
 		foreach (string text in array2)
 		{
-			if (!current.ContainsKey(text) || current[text].GetDictionary() != null)
+			if (!current.ContainsKey(text) || current[text].GetDictionary() == null)
 			{
 				current.AddChild(text, new LazyPdfObject((DocumentContext)root, cursor.GetStart(), 0, new DictionaryNode((DocumentContext)root)));
 			}
@@ -1261,7 +1264,7 @@ internal static class CommonHelpers
 		DraneZo.Point origin = points[start];
 		SwapByAngle(points, start + 1, start + 2, origin);
 		SwapByAngle(points, start + 2, start + 3, origin);
-		SwapByAngle(points, start + 1, start + 3, origin);
+		SwapByAngle(points, start + 1, start + 2, origin);
 	}
 
 	internal static void SortQuads(DraneZo.Point[] points)

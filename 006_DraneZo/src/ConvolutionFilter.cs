@@ -55,8 +55,14 @@ internal sealed class ConvolutionFilter : ColorSpace6
         this.scaleY = 1 / (context.GetTransform().Elements[3] * context.GetScaleY());
         if (this.scaleX != 1 || this.scaleY != 1)
         {
-            source = source.Transform(new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0));
-            result = result.Transform(new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0));
+            using (var sourceMatrix = new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0))
+            {
+                source = source.Transform(sourceMatrix);
+            }
+            using (var resultMatrix = new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0))
+            {
+                result = result.Transform(resultMatrix);
+            }
         }
 
         return base.BuildResult(context, source, result);
@@ -86,7 +92,10 @@ internal sealed class ConvolutionFilter : ColorSpace6
         if (this.scaleX != 1 || this.scaleY != 1)
         {
             workImage.Resize(1 / this.scaleX, 1 / this.scaleY, cancellationToken);
-            bounds = bounds.Transform(new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0));
+            using (var matrix = new System.Drawing.Drawing2D.Matrix(this.scaleX, 0, 0, this.scaleY, 0, 0))
+            {
+                bounds = bounds.Transform(matrix);
+            }
         }
 
         workImage.SetSampler(this.sampler);
@@ -94,9 +103,9 @@ internal sealed class ConvolutionFilter : ColorSpace6
         int channel = this.sampler.GetFlags();
         bool useLinear = this.GetUseGamma();
         System.Drawing.Rectangle region = bounds.ToRectangle();
-        // The sampled area is the region grown by targetX and targetY on each side, so kernel taps
-        // near the border still read pixels. Edge handling comes from the sampler's flags.
-        var area = System.Drawing.Rectangle.Inflate(region, this.targetX, this.targetY);
+        // The sampled area is the region grown by the kernel extent around the target offset, so
+        // kernel taps near the border still read pixels. Edge handling comes from the sampler's flags.
+        var area = new System.Drawing.Rectangle(region.Left - this.targetX, region.Top - this.targetY, region.Width + this.kernelWidth - 1, region.Height + this.kernelHeight - 1);
         var pixels = new System.Numerics.Vector4[area.Width * area.Height];
         int[] lookup = workImage.GetPixels();
         var sourceBounds = new System.Drawing.Rectangle(workImage.GetLeft(), workImage.GetTop(), workImage.GetWidth(), workImage.GetHeight());

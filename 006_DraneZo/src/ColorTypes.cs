@@ -1140,23 +1140,7 @@ internal sealed class ColorTypes : IOutlineCollection
         state.GetTextMatrix().Multiply(state.GetCurrentMatrix()).TransformVector(0, -state.GetLeading(), out width, out height);
         OffsetTextPosition(width, height);
 
-        CheckFont(options.SubstituteFonts, op.GetCommandName());
-
-        Color2 ase = new Color2(op, position, changes);
-
-        if (state.IsClipping())
-        {
-            Page pae = state.GetDashPattern() as Page;
-            if (pae != null)
-            {
-                DraneZo.Text.Position atPositionvl = new DraneZo.Text.Position(state.GetTextMatrix().GetE(), state.GetTextMatrix().GetF());
-                pae.AddWarning(string.Format(StringDecoder2.GetString(1581148803), op.ToString(), atPositionvl.ToString()));
-            }
-
-            return;
-        }
-
-        AddTextShow(ase);
+        ShowText(position, op);
     }
 
     private void MoveLineShowTextWithSpacing(int position, SetSpacingMoveToNextLineShowText op)
@@ -1168,23 +1152,7 @@ internal sealed class ColorTypes : IOutlineCollection
         state.GetTextMatrix().Multiply(state.GetCurrentMatrix()).TransformVector(0, -state.GetLeading(), out width, out height);
         OffsetTextPosition(width, height);
 
-        CheckFont(options.SubstituteFonts, op.GetCommandName());
-
-        Color2 ase = new Color2(op, position, changes);
-
-        if (state.IsClipping())
-        {
-            Page pae = state.GetDashPattern() as Page;
-            if (pae != null)
-            {
-                DraneZo.Text.Position atPositionvl = new DraneZo.Text.Position(state.GetTextMatrix().GetE(), state.GetTextMatrix().GetF());
-                pae.AddWarning(string.Format(StringDecoder2.GetString(1581148803), op.ToString(), atPositionvl.ToString()));
-            }
-
-            return;
-        }
-
-        AddTextShow(ase);
+        ShowText(position, op);
     }
 
     /// <summary>

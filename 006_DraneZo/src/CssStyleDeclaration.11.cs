@@ -121,7 +121,7 @@ internal class CssStyleDeclaration : CssNode, ICssStyleDeclaration, IEnumerable<
 	public bool IsImportant(int nameIndex)
 	{
 		PropertyEntry entry = FindEntry(nameIndex);
-		return entry != null && entry.IsSpecified();
+		return entry != null && entry.IsImportant();
 	}
 
 	public string GetPropertyValue(string propertyName)
@@ -181,7 +181,7 @@ internal class CssStyleDeclaration : CssNode, ICssStyleDeclaration, IEnumerable<
 		entries.Remove(entry.GetIndex());
 		order.Remove(entry.GetIndex());
 		notifier.Notify(this);
-		return value.CSSText;
+		return value == null ? string.Empty : value.CSSText;
 	}
 
 	public string GetPropertyPriority(string propertyName)

@@ -247,7 +247,7 @@ internal class CssStyleDeclaration : CssObject, ICssStyleDeclaration2, IEnumerab
         entries.Remove(attr.dfji());
         propertyOrder.Remove(attr.dfji());
         observers.__n5f85a238ebee0a1f6562c657(this);
-        return val.CSSText;
+        return val != null ? val.CSSText : string.Empty;
     }
 
     /// <summary>

@@ -248,7 +248,7 @@ internal class CssStyleDeclaration : CssObject, ICssStyleDeclaration, IEnumerabl
         // A name that finds no entry returns an empty string without notifying.
         _observers.OnNext(this);
 
-        return propertyValue.CSSText;
+        return propertyValue == null ? string.Empty : propertyValue.CSSText;
     }
 
     /// <summary>

@@ -190,7 +190,7 @@ internal class CssStyleDeclaration : CssNodeBase, ICssStyleDeclaration, IEnumera
         entries.Remove(property.GetId());
         propertyOrder.Remove(property.GetId());
         observers.OnNext(this);
-        return value.CSSText;
+        return value == null ? String.Empty : value.CSSText;
     }
 
     /// <summary>

@@ -144,7 +144,7 @@ internal class CssStyleDeclaration : CssNode, ComputedStyle, System.Collections.
         entries.Remove(entry.GetId());
         propertyOrder.Remove(entry.GetId());
         observers.OnNext(this);
-        return value.CSSText;
+        return value == null ? string.Empty : value.CSSText;
     }
     /// <summary>
     /// The priority string returned here is the same one SetPropertyWithPriority accepts.

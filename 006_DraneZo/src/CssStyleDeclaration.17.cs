@@ -930,7 +930,7 @@ internal class CssStyleDeclaration : ContextBase, ICssStyleDeclaration, IEnumera
 
         monitorsList.Notify(this);
 
-        return value.CSSText;
+        return value == null ? string.Empty : value.CSSText;
     }
 
     // CSSStyleDeclaration.getPropertyPriority, returns "important" if the !important modifier is

@@ -1948,7 +1948,7 @@ internal class CssStyleDeclaration : CssObjectBase, ICSSStyleDeclaration, IEnume
 	{
 		get
 		{
-			return GetPropertyValue("Z-index");
+			return GetPropertyValue("z-index");
 		}
 		set
 		{

@@ -35,6 +35,8 @@ internal sealed partial class CssStyleRealizerEasyVisitor : NodeVisitor3
             m_cancelationToken = cancelationToken;
 
             m_outputTree = new BoundsMeasurer(m_propertyMap, root.OwnerDocument);
+            m_parentCollections.Clear();
+            m_mode = null;
             VisitNode(root);
             return m_outputTree;
         }
@@ -58,6 +60,7 @@ internal sealed partial class CssStyleRealizerEasyVisitor : NodeVisitor3
             m_cancelationToken = cancelationToken;
 
             m_outputTree = new BoundsMeasurer(m_propertyMap, nodes[0].OwnerDocument);
+            m_parentCollections.Clear();
             for (int i = 0; i < nodes.Count; i++)
             {
                 var current = nodes[i];
@@ -87,6 +90,7 @@ internal sealed partial class CssStyleRealizerEasyVisitor : NodeVisitor3
     public FilterNode BuildSingle(SvgElement nodeToRealize, Canvas parent)
     {
         m_outputTree = new BoundsMeasurer(m_propertyMap, nodeToRealize.OwnerDocument);
+        m_parentCollections.Clear();
         m_mode = CreateCanvas(nodeToRealize, parent);
         base.VisitNode(nodeToRealize);
 

@@ -246,7 +246,7 @@ internal sealed class CssTokenizer : IDisposable
                     }
                     else
                     {
-                        builder.Append((char)ConsumeEscapedCodePoint());
+                        AppendCodePoint(builder, ConsumeEscapedCodePoint());
                     }
                 }
             }
@@ -572,19 +572,16 @@ internal sealed class CssTokenizer : IDisposable
                 {
                     break;
                 }
-                builder.Append((char)ConsumeEscapedCodePoint());
+                AppendCodePoint(builder, ConsumeEscapedCodePoint());
             }
         }
 
         // The escape-decoding loop ends on a character that is neither a name character nor a
         // valid escape. That character is pushed back unless input has ended.
-        if (codePoint == -1)
+        if (codePoint != -1)
         {
-            range = IntRange5.FromBounds(startIndex, buffer.GetPosition());
-            return source.GetRangeByKey(range);
+            buffer.Retreat();
         }
-
-        buffer.Retreat();
         string unescaped = stringTable.ResolveName(builder.ToString());
         StringBuilderPool.Return(builder);
         return ResolveText(unescaped).Substring();
@@ -869,7 +866,7 @@ internal sealed class CssTokenizer : IDisposable
             {
                 if (CharClass.IsValidEscape(codePoint, buffer.Peek()))
                 {
-                    builder.Append((char)ConsumeEscapedCodePoint());
+                    AppendCodePoint(builder, ConsumeEscapedCodePoint());
                     continue;
                 }
                 ConsumeBadUrl();
@@ -952,6 +949,18 @@ internal sealed class CssTokenizer : IDisposable
     private NullableText ResolveText(string text)
     {
         return stringTable.ResolveKind(text);
+    }
+
+    private static void AppendCodePoint(StringBuilder builder, int codePoint)
+    {
+        if (codePoint > 0xFFFF)
+        {
+            builder.Append(char.ConvertFromUtf32(codePoint));
+        }
+        else
+        {
+            builder.Append((char)codePoint);
+        }
     }
 
     public void Dispose()

@@ -443,7 +443,7 @@ internal partial struct CssValue : IEquatable<CssValue>, ICounter4, IComparable<
 	public int ComputeHash() {
 		int num = 17;
 		num = num * 23 + kind.GetHashCode();
-		num = num * 23 + number.GetHashCode();
+		num = num * 23 + GetFloatValue().GetHashCode();
 		if (reference != null) {
 			num = num * 23 + reference.GetHashCode();
 		}
@@ -534,6 +534,7 @@ internal partial struct CssValue : IEquatable<CssValue>, ICounter4, IComparable<
 					.WithInfinity().Set(OperatorTable.KeepRight))
 				.SelectSixthOperand(entry => entry.WithPercent().Set(OperatorTable.Greater)
 					.WithNumber().Set(OperatorTable.Greater)
+					.WithOther().Set(OperatorTable.Greater)
 					.WithInfinity().Set((left, right) => float.IsNegativeInfinity(right.number.fraction)
 						&& (!left.number.isPercentage || !float.IsNegativeInfinity(left.number.fraction))))
 				.SelectEighthOperand(entry => entry.WithPercent().Set(OperatorTable.GreaterOrEqual)
@@ -1152,15 +1153,15 @@ internal partial struct CssValue : IEquatable<CssValue>, ICounter4, IComparable<
 		}
 
 		/// <summary>
-		/// When only the other value is float-backed, this reads this.fraction over integer
-		/// storage, which reinterprets the int bits rather than converting them.
+		/// When only the other value is float-backed, this converts the integer to float before
+		/// comparing.
 		/// </summary>
 		public bool ApproximatelyEquals(NumericValue other) {
 			if (isPercentage) {
 				return Math.Abs(fraction - (other.isPercentage ? other.fraction : other.integer)) < 0.0001f;
 			}
 			if (other.isPercentage) {
-				return Math.Abs(fraction - other.fraction) < 0.0001f;
+				return Math.Abs(integer - other.fraction) < 0.0001f;
 			}
 			return integer == other.integer;
 		}

@@ -93,7 +93,7 @@ internal static class CssValueConverter
 
     private static ITextMetrics GetTextMetrics(Canvas canvas, string propertyName)
     {
-        if ((propertyName == StringDecoder2.GetString(1580726158)))
+        if ((propertyName == StringDecoder2.GetString(1580726158)) && canvas.GetParent() != null)
         {
             ITextMetrics metrics = ((ImageElement4)canvas.GetParent()).GetMetrics();
             return metrics;

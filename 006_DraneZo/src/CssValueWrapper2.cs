@@ -65,11 +65,11 @@ internal sealed class CssValueWrapper2 : OperatorHolderBase
             return new LengthValue3(-unaryResult.ComputeFontSize(), unaryResult.GetPrimitiveType());
         }
 
-        // When the result is itself a negation, the two cancel and the unevaluated inner value is
+        // When the result is itself a negation, the two cancel and the operand of that negation is
         // returned.
         if (evaluatedResult is CssValueWrapper2)
         {
-            return GetInner();
+            return ((CssValueWrapper2)evaluatedResult).GetInner();
         }
 
         // Any other result stays wrapped as a negation.

@@ -29,13 +29,13 @@ internal struct CubicBezierSegment
 
 	/// <summary>
 	/// Runs from (0, radius.Y) to (radius.X, 0); each control sits kappa times the matching radius
-	/// in from its corner.
+	/// from its endpoint toward the corner.
 	/// </summary>
 	public static CubicBezierSegment FromQuadrant(Vector2F radius)
 	{
 		float num = 0.5522848f * radius.X;
 		float num2 = 0.5522848f * radius.Y;
-		return new CubicBezierSegment(new Vector2F(0f, radius.Y), new Vector2F(radius.X - num, radius.Y), new Vector2F(radius.X, radius.Y - num2), new Vector2F(radius.X, 0f));
+		return new CubicBezierSegment(new Vector2F(0f, radius.Y), new Vector2F(num, radius.Y), new Vector2F(radius.X, num2), new Vector2F(radius.X, 0f));
 	}
 
 	public static CubicBezierSegment Transform(CubicBezierSegment segment, IMatrix matrix)

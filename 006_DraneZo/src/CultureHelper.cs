@@ -16,6 +16,8 @@ internal static class CultureHelper
     /// </summary>
     private static readonly System.Globalization.CultureInfo initialCulture = Thread.CurrentThread.CurrentCulture;
 
+    private static readonly System.Globalization.CultureInfo initialUICulture = Thread.CurrentThread.CurrentUICulture;
+
     private static readonly System.Globalization.CultureInfo fixedCulture = new System.Globalization.CultureInfo(StringDecoder2.GetString(1580464565));
 
     /// <summary>
@@ -84,14 +86,17 @@ internal static class CultureHelper
     {
         try
         {
-            // Path.Combine throws if the variable is unset, because a null argument is not handled
-            // here.
+            // Path.Combine throws if the variable is unset; that case is caught below.
             return Path.Combine(Environment.GetEnvironmentVariable(StringDecoder2.GetString(1580464235)), StringDecoder2.GetString(1580464254));
         }
         catch (SecurityException)
         {
-            // Only a security exception is turned into an empty path; any other exception
-            // propagates.
+            // A security exception or an unset variable is turned into an empty path; any other
+            // exception propagates.
+            return string.Empty;
+        }
+        catch (ArgumentNullException)
+        {
             return string.Empty;
         }
     }
@@ -138,7 +143,7 @@ internal static class CultureHelper
     public static void RestoreCulture()
     {
         Thread.CurrentThread.CurrentCulture = initialCulture;
-        Thread.CurrentThread.CurrentUICulture = initialCulture;
+        Thread.CurrentThread.CurrentUICulture = initialUICulture;
     }
 
     public static string ReadAllText(string filePath)

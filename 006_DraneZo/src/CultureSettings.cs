@@ -22,8 +22,8 @@ internal sealed class CultureSettings
         currentCulture = CultureInfo.CurrentCulture;
         currentUICulture = CultureInfo.CurrentUICulture;
         currentNumberInfo = NumberFormatInfo.CurrentInfo;
-        // This is a new culture-independent instance, not the format of the captured culture.
-        currentDateTimeInfo = new DateTimeFormatInfo();
+        // This is the date format of the current thread's culture.
+        currentDateTimeInfo = DateTimeFormatInfo.CurrentInfo;
         // Throws if the decoded region name is not recognised.
         currentRegionInfo = new RegionInfo(StringDecoder2.GetString(1579632239));
         currentStringInfo = new StringInfo();

@@ -140,12 +140,15 @@ internal abstract class CurveMath : GeometryBase
                 roots[rootCount++] = lowT;
                 continue;
             }
-            // The root sits at the right end of this piece, which is also the left end of the next
-            // piece. Skipping that piece stops the same root being reported twice.
+            // When the root sits at the right end of this piece, which is also the left end of the
+            // next piece, skipping that piece stops the same root being reported twice.
             if (high < -1.4210855E-14f * low)
             {
                 roots[rootCount++] = highT;
-                i++;
+                if (highT == positions[i + 1])
+                {
+                    i++;
+                }
                 continue;
             }
             float tolerance = 1.4210855E-14f * (high - low);

@@ -40,9 +40,9 @@ internal sealed partial class CurveShape : NodeCollectionBase<PathResult> {
 		string childName;
 		foreach (global::System.Xml.XmlNode node in children) {
 			child = node as global::System.Xml.XmlElement;
-			// Reading stops at the first non-element child, such as text or a comment, and later
-			// children are skipped.
-			if (child == null) return;
+			// Non-element children, such as text or a comment, are skipped and reading
+			// continues with later children.
+			if (child == null) continue;
 			childName = child.Name;
 			if (childName == StringTable.Get(619106581)) {
 				// Child constructors receive this shape and attach themselves to it.

@@ -65,8 +65,8 @@ internal sealed class CurveTrack {
     }
 
     /// <summary>
-    /// The first slot that accepts the frame takes the value; if none does, a new empty array slot
-    /// is appended for the frame and the value itself is not stored in it.
+    /// The first slot that accepts the frame takes the value; if none does, a new array slot
+    /// is appended for the frame and the value is stored in it.
     /// </summary>
     public void SetValue(int frame, Vector3D value) {
         for (int index = 0; index < slots.Count; index++) {
@@ -77,7 +77,9 @@ internal sealed class CurveTrack {
             }
         }
 
-        slots.Add(new ArraySlot(frame, PdfObjectFactory.CreateArray (context)));
+        ArraySlot added = new ArraySlot(frame, PdfObjectFactory.CreateArray (context));
+        added.SetSlot (frame, value);
+        slots.Add(added);
     }
 
     /// <summary>

@@ -35,17 +35,17 @@ internal sealed partial class CustomFormatter : System.ICustomFormatter, System.
       int tmpInt1 = value.Hours;
       // Folds hours above 12 into a 1–12 range, so 15 becomes 3 and 12 stays 12; midnight stays 0.
       int tmpInt2 = tmpInt1 > 12 ? (tmpInt1-12) : tmpInt1;
-      // The hour used is one less than the folded value, so 15:00 gives 2.
-      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580631438), System.String.Format(StringDecoder2.GetString(1581182879), (tmpInt2 - 1)), quotes);
+      // The hour used is the folded value, so 15:00 gives 3.
+      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580631438), System.String.Format(StringDecoder2.GetString(1581182879), tmpInt2), quotes);
       
       tmpInt1 = value.Hours;
       tmpInt2 = tmpInt1 > 12 ? (tmpInt1-12) : tmpInt1;
-      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580711327), System.String.Format(StringDecoder2.GetString(1581182920), tmpInt2 - 1), quotes);
+      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580711327), System.String.Format(StringDecoder2.GetString(1581182920), tmpInt2), quotes);
       
       tmpInt1 = value.Hours;
-      // Uses the 24-hour value minus one, so 15:00 gives 14.
-      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1581182892), System.String.Format(StringDecoder2.GetString(1581182879), tmpInt1 - 1), quotes);
-      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580565954), System.String.Format(StringDecoder2.GetString(1581182920), tmpInt1 - 1), quotes);
+      // Uses the 24-hour value, so 15:00 gives 15.
+      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1581182892), System.String.Format(StringDecoder2.GetString(1581182879), tmpInt1), quotes);
+      format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580565954), System.String.Format(StringDecoder2.GetString(1581182920), tmpInt1), quotes);
       format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580394843), StringDecoder2.GetString(1580723045), quotes);
       format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1580565970), StringDecoder2.GetString(1580711584), quotes);
       format = ReplaceOutsideQuotes(format, StringDecoder2.GetString(1581196872), StringDecoder2.GetString(1580630025), quotes);
@@ -114,8 +114,7 @@ internal sealed partial class CustomFormatter : System.ICustomFormatter, System.
       System.Collections.Generic.List<CustomFormatter.QuotedSpan> quotes = new System.Collections.Generic.List<CustomFormatter.QuotedSpan>();
       CustomFormatter.QuotedSpan tmpQuoteInfo;
       bool done = false;
-      // Ends only when no further opening quote exists, so after an unmatched quote the next
-      // search starts at index 0 again.
+      // Ends when no further opening quote exists or an opening quote has no closing quote.
       while (!done)
       {
          if (quotes.Count > 0)
@@ -123,7 +122,7 @@ internal sealed partial class CustomFormatter : System.ICustomFormatter, System.
          else
             tmpQuoteInfo = new CustomFormatter.QuotedSpan(format);
          
-         if (tmpQuoteInfo.StartIndex() < 0)
+         if (tmpQuoteInfo.StartIndex() < 0 || tmpQuoteInfo.EndIndex() < 0)
          {
             done = true;
          }
@@ -157,9 +156,9 @@ internal sealed partial class CustomFormatter : System.ICustomFormatter, System.
                continue;
             
             tmpQuoteInfo = t;
-            // Only the start is moved and EndIndex stays put, so a shifted span's end no longer
-            // follows its start.
+            // Start and end are moved together, so a shifted span keeps its length.
             tmpQuoteInfo.SetStartIndex(tmpQuoteInfo.StartIndex() + replacement.Length - pattern.Length);
+            tmpQuoteInfo.SetEndIndex(tmpQuoteInfo.EndIndex() + replacement.Length - pattern.Length);
          }
          
          text = text.Substring(0, tmpIdx) + replacement + text.Substring(tmpIdx + pattern.Length);
@@ -225,7 +224,7 @@ internal sealed partial class CustomFormatter : System.ICustomFormatter, System.
    
    internal sealed partial class QuotedSpan
    {
-      private readonly int endIndex;
+      private int endIndex;
       private readonly string text;
       private int startIndex;
       
@@ -283,6 +282,12 @@ internal sealed partial class CustomFormatter : System.ICustomFormatter, System.
       public void SetStartIndex(int value)
       {
          this.startIndex = value;
+      }
+      
+      
+      public void SetEndIndex(int value)
+      {
+         this.endIndex = value;
       }
       
    }

@@ -427,6 +427,8 @@ internal abstract class CyclicModuleRecord : ModuleRecord
 		{
 			ErrorReporter.ReportFailure(StringTable2.GetString2(2121093881), null);
 		}
+		module.asyncEvaluation = false;
+		module.SetStatus(ModuleStatus.Evaluated);
 		if (module.topLevelCapability.HasValue)
 		{
 			if (module.cycleRoot is null)
@@ -443,9 +445,12 @@ internal abstract class CyclicModuleRecord : ModuleRecord
 		for (int i = 0; i < list.Count; i++)
 		{
 			CyclicModuleRecord current = list[i];
-			if (current.GetStatus() == ModuleStatus.Evaluated && current.evaluationError == null)
+			if (current.GetStatus() == ModuleStatus.Evaluated)
 			{
-				ErrorReporter.ReportFailure(StringTable2.GetString2(2121093881), null);
+				if (current.evaluationError == null)
+				{
+					ErrorReporter.ReportFailure(StringTable2.GetString2(2121093881), null);
+				}
 			}
 			else if (current.hasTopLevelAwait)
 			{
@@ -464,6 +469,7 @@ internal abstract class CyclicModuleRecord : ModuleRecord
 				}
 				else
 				{
+					current.asyncEvaluation = false;
 					current.SetStatus(ModuleStatus.Evaluated);
 					if (current.topLevelCapability.HasValue)
 					{
@@ -486,7 +492,7 @@ internal abstract class CyclicModuleRecord : ModuleRecord
 	/// </summary>
 	private static ScriptValue OnAsyncModuleRejected(ScriptValue thisValue, ScriptValue[] arguments)
 	{
-		ComponentBuilder module = (ComponentBuilder)ValueArrayExtensions.GetOrDefault(arguments, 0);
+		CyclicModuleRecord module = (CyclicModuleRecord)ValueArrayExtensions.GetOrDefault(arguments, 0);
 		ScriptValue error = ValueArrayExtensions.GetOrDefault(arguments, 1);
 		if (module.GetStatus() == ModuleStatus.Evaluated)
 		{

@@ -47,6 +47,7 @@ internal sealed class DataUriRequestHandler : BindingHost
 		if (!match.Success)
 		{
 			RespondBadRequest(request);
+			Dispatch(request);
 			return;
 		}
 		string value = match.Groups[StringDecoder2.GetString(1580482888)].Value;

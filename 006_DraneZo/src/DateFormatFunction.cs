@@ -53,7 +53,16 @@ internal sealed partial class DateFormatFunction : ComponentBase
 
         // The cast truncates toward zero, so 1500.9 ms becomes 1500 and -0.5 ms becomes 0; NaN and
         // infinity were rejected above because they have no instant to convert.
-        DateTimeOffset offset = DateTimeOffset.FromUnixTimeMilliseconds((long)milliseconds);
+        DateTimeOffset offset;
+        try
+        {
+            offset = DateTimeOffset.FromUnixTimeMilliseconds((long)milliseconds);
+        }
+        catch (ArgumentOutOfRangeException)
+        {
+            // Instants outside the range .NET can represent are echoed back as the argument's own text.
+            return Descriptor.FromString(arguments[0].ToString());
+        }
         // The date is always formatted as UTC; no time zone option is applied.
         DateTime date = offset.UtcDateTime;
         options = ValueChecker.ToObject(thisValue);

@@ -194,6 +194,10 @@ internal sealed partial class DateFormatter : NumberFormatterBase2
             {
                 type = ParseStatus.InvalidDay;
             }
+            else
+            {
+                throw;
+            }
         }
 
         // On failure the text holds only the blocks formatted before the exception.
@@ -370,8 +374,8 @@ internal sealed partial class DateFormatter : NumberFormatterBase2
         }
         else if (part == StringDecoder2.GetString(1580394843))
         {
-            // The upper bound allows 60, so minute values run from 0 to 60 inclusive.
-            if (intVal < 0 || intVal > 60)
+            // Minute values run from 0 to 59 inclusive.
+            if (intVal < 0 || intVal > 59)
             {
                 throw new ArgumentException(StringDecoder2.GetString(1581206685));
             }
@@ -495,7 +499,7 @@ internal sealed partial class DateFormatter : NumberFormatterBase2
         {
             string subSt = value.Substring(startIndex, 2);
             short tmp = short.Parse(subSt);
-            if (tmp < 0 || tmp > 60)
+            if (tmp < 0 || tmp > 59)
             {
                 throw new ArgumentException(StringDecoder2.GetString(1581206685));
             }

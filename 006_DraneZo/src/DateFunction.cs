@@ -120,10 +120,10 @@ internal sealed class DateFunction : DescriptorBase {
             // overflow into later units.
             date = new System.DateTime(0L, System.DateTimeKind.Local);
             if (args.Length != 0) {
-                // One is subtracted because the base is already year 1; a result below 100 adds
+                // One is subtracted because the base is already year 1; a given year below 100 adds
                 // 1900, e.g. 99 gives year 1999, and 2024 gives 2023 years added.
                 year = (int)args[0].AsDouble() - 1;
-                if (year < 100) {
+                if ((int)args[0].AsDouble() < 100) {
                     year += 1900;
                 }
 

@@ -191,6 +191,6 @@ internal static class SequenceExtensions
         {
         }
 
-        return span.bzgy(0, j);
+        return span.bzgy(0, j + 1);
     }
 }

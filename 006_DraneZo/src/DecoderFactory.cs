@@ -22,9 +22,9 @@ internal static class DecoderFactory
     ContentProcessor2 decoder;
     if (entries != null)
     {
-      // A missing filter entry makes GetChild return null, and ToString then throws instead of
-      // raising NotSupportedException.
-      string str = entries.GetChild(StringDecoder2.GetString(1580232699)).ToString();
+      // A missing filter entry makes GetChild return null, which leaves str null and
+      // raises NotSupportedException.
+      string str = entries.GetChild(StringDecoder2.GetString(1580232699))?.ToString();
       if (str == "DCTDecode")
         decoder = new EncryptionConfigurator(settings);
       else if (str == StringDecoder2.GetString(1581245205))

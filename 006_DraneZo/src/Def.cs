@@ -60,6 +60,9 @@ value = converter(context, obj);
 } else {
 Array array = obj as Array;
 if (array != null) {
+if (array.Rank != 1) {
+return false;
+}
 // Copy-on-write: the copy gains an entry for this array type, so later arrays of the same type
 // take the fast table path.
 Dictionary<Type, Func<ExecutionContext, object, Value2>> updated = new Dictionary<Type, Func<ExecutionContext, object, Value2>>(current);
@@ -214,6 +217,9 @@ return value != null;
 /// </summary>
 private static ElementCollection3 ConvertArray(ExecutionContext context, object obj) {
 Array array = (Array)obj;
+if (array.Rank != 1) {
+return null;
+}
 uint length = (uint)array.Length;
 Value2[] items = new Value2[length];
 for (uint i = 0u; i < length; i++) {

@@ -21,10 +21,10 @@ internal sealed class DeferredValueBinder
     }
 
     /// <summary>
-    /// Static, so pending entries are shared by every binder instance, while each instance's marker
-    /// is distinct.
+    /// Per instance, so pending entries are not shared between binder instances, and each instance's
+    /// marker is distinct.
     /// </summary>
-    private static readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
+    private readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
 
     public void ResolveDeferredBinding(ParseResult result, string name)
     {

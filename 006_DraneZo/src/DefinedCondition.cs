@@ -17,9 +17,10 @@ internal sealed partial class DefinedCondition : TemplateEngine.ITemplateNode
     public bool IsDefined(
         Dictionary<string, object> dictionary)
     {
-        // The indexer throws KeyNotFoundException for a missing name. A name that is present with
+        // A missing name is not defined. A name that is present with
         // a null value counts as not defined.
-        object value = dictionary[name];
+        object value;
+        dictionary.TryGetValue(name, out value);
         return value != null;
     }
 

@@ -37,22 +37,20 @@ internal sealed class DelegateFunction<T0, T1> : ActionBase4
             Value2 result;
             Value2 result2;
             // Array and ExpandoObject arguments are converted first, and only the first value of
-            // an ExpandoObject is used. In both cases the delegate result is cast straight to
-            // Value2.
-            if (array[0] is Array && ValueResolver.amqs(bobv, array[0], default(Type), out result))
+            // an ExpandoObject is used. In both cases the converted value is passed on when it
+            // fits the parameter type, and the result is handled as below.
+            if (array[0] is Array && ValueResolver.amqs(bobv, array[0], default(Type), out result) && result is T0)
             {
                 object value2 = result;
-                obj = function((T0)value2);
-                return (Value2)obj;
+                array[0] = value2;
             }
             if (array[0] is ExpandoObject)
             {
                 object value3 = Enumerable.FirstOrDefault(((IDictionary<string, object>)array[0]).Values);
-                if (ValueResolver.amqs(bobv, value3, default(Type), out result2))
+                if (ValueResolver.amqs(bobv, value3, default(Type), out result2) && result2 is T0)
                 {
                     object value4 = result2;
-                    obj = function((T0)value4);
-                    return (Value2)obj;
+                    array[0] = value4;
                 }
             }
             T0 val = (T0)array[0];

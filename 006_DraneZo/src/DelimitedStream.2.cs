@@ -294,7 +294,13 @@ internal sealed class DelimitedStream : BufferedStreamBase, IFlagProvider
 
         for (int i = 0; i < count; i++)
         {
-            target[i + offset] = (byte)base.ReadByte();
+            int value = ReadByte();
+            if (value == -1)
+            {
+                return i;
+            }
+
+            target[i + offset] = (byte)value;
         }
 
         return count;

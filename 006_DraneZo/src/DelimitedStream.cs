@@ -319,7 +319,12 @@ internal sealed class DelimitedStream : StreamBase, IFlagHolder
 		}
 		for (int i = 0; i < count; i++)
 		{
-			target[i + offset] = (byte)base.ReadByte();
+			int value = ReadByte();
+			if (value == -1)
+			{
+				return i;
+			}
+			target[i + offset] = (byte)value;
 		}
 		return count;
 	}

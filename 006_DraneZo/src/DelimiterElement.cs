@@ -160,7 +160,7 @@ internal sealed class DelimiterElement : BaseRenderer {
     }
 
     private static bool NeedsTrailingWidth(string token) {
-        if (StringTable5.Lookup(-843786319).Equals(token) || StringTable5.Lookup(-844751364).Equals(token)) {
+        if (StringTable5.Lookup(-843786319).Equals(token) || StringTable5.Lookup(-844751364).Equals(token) || StringTable5.Lookup(-843788221).Equals(token)) {
             return false;
         }
         return !StringTable5.Lookup(-843788202).Equals(token);
@@ -299,6 +299,7 @@ internal sealed class DelimiterElement : BaseRenderer {
             // Removing the glyph first leaves position-1, the placeholder shape's wrapper added
             // before it, unchanged.
             items.RemoveAt(position - 1);
+            position--;
             float left = TextUtils.MeasureExtent(openingItem, Direction2.Left);
             string token = glyph.GetText();
             if (StringTable5.Lookup(-844758401).Equals(token) || StringTable5.Lookup(-843786442).Equals(token)) {

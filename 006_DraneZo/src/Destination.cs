@@ -358,7 +358,7 @@ internal abstract partial class Destination
         }
         foreach (var item in SingleRanges)
         {
-            if (item.Contains((byte)c))
+            if (item.Contains(c))
             {
                 return true;
             }
@@ -399,9 +399,14 @@ internal abstract partial class Destination
             }
             return false;
         }
-        // GetBytes on a uint always gives four bytes in platform byte order. On little-endian
-        // hardware 0x8140 becomes {0x40, 0x81, 0x00, 0x00}.
-        byte[] bytes = BitConverter.GetBytes(c);
+        // The code is split into bytes from the most significant one, with at least two bytes,
+        // so 0x8140 becomes {0x81, 0x40}.
+        int length = c > 0xFFFFFF ? 4 : (c > 0xFFFF ? 3 : 2);
+        byte[] bytes = new byte[length];
+        for (int i = 0; i < length; i++)
+        {
+            bytes[i] = (byte)(c >> (8 * (length - 1 - i)));
+        }
         return ContainsMultiByte(bytes, bytes.Length);
     }
 

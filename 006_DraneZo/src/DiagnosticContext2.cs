@@ -1991,7 +1991,7 @@ internal abstract partial class DiagnosticContext2 : PdfConverter2
             IDocumentNode3 metrics = font.GetMetrics();
             if (metrics == null)
             {
-                FontFile2 fontFile = FontResolver8.GetSubstitutionForFont(font).GetFontFile();
+                FontFile2 fontFile = FontResolver8.GetSubstitutionForFont(font)?.GetFontFile();
                 if (fontFile != null)
                 {
                     // A failure to load the default substitute is swallowed, and the code falls
@@ -2217,7 +2217,7 @@ internal abstract partial class DiagnosticContext2 : PdfConverter2
         // When the second-to-last character is not the separator, the label is cut to end one
         // character past the last separator. For "ab|cd", LastIndexOf gives 2 and the cut keeps
         // "ab|c".
-        if (text.Length > 2 && text[text.Length - 2] != separator)
+        if (CanModify() && text.Length > 2 && text[text.Length - 2] != separator)
         {
             trailer.SetLabel(text.Substring(0, text.LastIndexOf(separator) + 2));
         }
@@ -3286,10 +3286,17 @@ internal abstract partial class DiagnosticContext2 : PdfConverter2
             }
 
             string mapped = role;
+            HashSet<string> seen = new HashSet<string>();
             // The role is followed through the role map until a stop token is reached that is not
             // itself a default rule. An empty result means the role is unmapped and is reported.
             while (!string.IsNullOrEmpty(mapped) && (!TokenPredicates.IsStopToken(mapped) || GetDefaultRulesCached().Contains(mapped)))
             {
+                if (!seen.Add(mapped))
+                {
+                    mapped = null;
+                    break;
+                }
+
                 mapped = wrapper.GetResources().GetRoleMap()[mapped];
             }
 
@@ -3378,11 +3385,14 @@ internal abstract partial class DiagnosticContext2 : PdfConverter2
         {
             IMutableNodeList current = dictionary[StringDecoder2.GetString(1580234158)].GetSdl();
             // An order array of a different length is replaced with the collection's order array.
-            // This write does not check CanModify.
+            // This write happens only when modification is allowed.
             if (current == null || current.GetCount() != order.GetCount())
             {
                 WriteReportEntry(StringDecoder2.GetString(1580487510), OutputIntentName(), objectId, null, StringDecoder2.GetString(1581101661));
-                dictionary.AddChild(StringDecoder2.GetString(1580234158), (IStreamObject)PdfObjectFactory.CreateArrayFromEnumerable((DocumentContext)dictionary, (IEnumerable<IStreamObject>)order));
+                if (CanModify())
+                {
+                    dictionary.AddChild(StringDecoder2.GetString(1580234158), (IStreamObject)PdfObjectFactory.CreateArrayFromEnumerable((DocumentContext)dictionary, (IEnumerable<IStreamObject>)order));
+                }
             }
         }
     }
@@ -3425,8 +3435,11 @@ internal abstract partial class DiagnosticContext2 : PdfConverter2
         {
             WriteReportEntry(StringDecoder2.GetString(1580487510), NeedsAppearanceName(), form.FormObject.GetObjectId().ToString(), null, StringDecoder2.GetString(1581101763));
             // A form without its own resources is reported, and the parent resources are merged
-            // into it.
-            PdfObjectWriter.MergeInto(resources.GetPdfObject(), dictionary);
+            // into it when modification is allowed.
+            if (CanModify())
+            {
+                PdfObjectWriter.MergeInto(resources.GetPdfObject(), dictionary);
+            }
         }
 
         Resources formResources = form.GetResources();
@@ -3861,7 +3874,8 @@ internal abstract partial class DiagnosticContext2 : PdfConverter2
 
     private void CheckIndexed(IMutableNodeList array, string objectId, string pageNumber)
     {
-        // In an Indexed colour space, the base colour space is the element at index 2.
+        // In this family (name, alternate space, tint transform), the alternate colour space is
+        // the element at index 2.
         ReplaceColorSpaceAt(array, objectId, pageNumber, 2);
     }
 

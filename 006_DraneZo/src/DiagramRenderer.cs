@@ -1141,7 +1141,8 @@ internal sealed partial class DiagramRenderer
                 var h = Quantity.FromFloat(hratio).ToPixels();
                 // The image fills only the top-left w by h of the tile. The rest of the step stays
                 // transparent and forms the gap.
-                buffer.Clip = new Region(new RectangleF(0f, 0f, w, h));
+                using var clipRegion = new Region(new RectangleF(0f, 0f, w, h));
+                buffer.Clip = clipRegion;
 
                 background.Draw(this, buffer, w, h, borderValue);
             }
@@ -1907,9 +1908,12 @@ internal sealed partial class DiagramRenderer
             return true;
         }
 
-        // An invisible node is remembered by its tag and marked Closed. Later calls then return
-        // early, and UpdateAncestors counts the node as finished.
-        _initedTags.Add(node.GetStyle().GetTag());
+        // An invisible node is marked Closed, and remembered by its tag when it has one. Later
+        // calls for a tagged node then return early, and UpdateAncestors counts the node as finished.
+        if (node.GetStyle().GetTag() != null)
+        {
+            _initedTags.Add(node.GetStyle().GetTag());
+        }
         node.GetState().Set(NodeState.Flags.Closed);
         return false;
     }

@@ -214,8 +214,8 @@ internal sealed class DiffEngine : MemberAccessor
 	public CompareResult2 CompareEntries(DocumentModel3 first, DocumentModel3 second)
 	{
 		ElementList3<string> messages = new ElementList3<string>();
-		// The page count result recorded below is overwritten by the next comparison. The final
-		// flag therefore follows the later checks and the per-page and per-image loops.
+		// Each check below that fails records a message and clears the flag, so the final flag
+		// reflects every check and the per-page and per-image loops.
 		bool equal = IsSameValue(second.ReadMetadata(), first.ReadMetadata());
 		if (!equal)
 		{
@@ -226,23 +226,23 @@ internal sealed class DiffEngine : MemberAccessor
 			messages.Add(StringTable5.Lookup(-843741266));
 			equal = false;
 		}
-		equal = IsSameValue(second.Resources.ReadText(second), first.Resources.ReadText(first));
-		if (!equal)
+		if (!IsSameValue(second.Resources.ReadText(second), first.Resources.ReadText(first)))
 		{
 			messages.Add(StringTable5.Lookup(-843743160));
+			equal = false;
 		}
-		equal = IsSameValue(second.Layout2.__ne8ef572cd2276da7515ed662(), first.Layout2.__ne8ef572cd2276da7515ed662());
-		if (!equal)
+		bool layoutSame = IsSameValue(second.Layout2.__ne8ef572cd2276da7515ed662(), first.Layout2.__ne8ef572cd2276da7515ed662());
+		if (!layoutSame)
 		{
 			messages.Add(StringTable5.Lookup(-843743120));
+			equal = false;
 		}
-		// Pages and images are compared only when the layout text matched, because equal holds
-		// just that last result at this point.
-		if (equal)
+		// Pages and images are compared only when the layout text matched.
+		if (layoutSame)
 		{
 			int pageIndex = 0;
-			// Counts come from the second model, and the first is indexed at the same positions.
-			int pageCount = second.Pages.eviz;
+			// Only positions present in both models are compared.
+			int pageCount = second.Pages.eviz < first.Pages.eviz ? second.Pages.eviz : first.Pages.eviz;
 			while (pageIndex < pageCount)
 			{
 				int page = pageIndex++;

@@ -42,6 +42,7 @@ sealed class DirectoryLoader : Command2, IFileOperation
             ValueList3 proc = stack.PeekAsOperation();
 
             string path = stack.PeekAsArrayRef().GetString();
+            string template = path;
             // Paths with this prefix are refused with a message on standard error, and no entries
             // are listed.
             if (path.StartsWith(StringTable5.Lookup(-844751658), StringComparison.Ordinal))
@@ -65,7 +66,7 @@ sealed class DirectoryLoader : Command2, IFileOperation
             string[] found = null;
             if (Directory.Exists(path))
             {
-                found = Directory.GetFileSystemEntries(path, Pattern.bqng(path));
+                found = Directory.GetFileSystemEntries(path, Pattern.bqng(template));
             }
 
             // A missing directory or no match still queues a loader, with an empty list, so the

@@ -130,7 +130,8 @@ internal sealed class XmlExporter
         {
             // Text collected so far is written before the Image element, so Lines and Images keep
             // their drawing order.
-            this.FlushLine();
+            if (this.linePending)
+                this.FlushLine();
             this.owner.writer.WriteStartElement("Image");
             this.owner.writer.WriteAttributeString("left", FormatNumber(image.GetLocation().X));
             this.owner.writer.WriteAttributeString("top", FormatNumber(image.GetLocation().Y));
@@ -226,13 +227,13 @@ internal sealed class XmlExporter
                 switch (ch)
                 {
                     case '<':
-                        escaped.Append("&lt;");
+                        escaped.Append('<');
                         break;
                     case '>':
-                        escaped.Append("&gt;");
+                        escaped.Append('>');
                         break;
                     case '&':
-                        escaped.Append("&amp;");
+                        escaped.Append('&');
                         break;
                     default:
                         escaped.Append(ch);
@@ -332,7 +333,8 @@ internal sealed class XmlExporter
                     this.owner.writer.WriteAttributeString("Italic", "1");
                 if ((this.currentFont.Style() & System.Drawing.FontStyle.Bold) == System.Drawing.FontStyle.Bold)
                     this.owner.writer.WriteAttributeString("Bold", "1");
-                KeyedStream fontKey = new KeyedStream(this.currentFont.Font().GetSource().OpenStream(), this.currentFont.FontName());
+                System.IO.Stream keyStream = this.currentFont.Font().GetSource().OpenStream();
+                KeyedStream fontKey = new KeyedStream(keyStream, this.currentFont.FontName());
                 bool fontFound = false;
                 int fontIndex;
                 for (fontIndex = 0; fontIndex < this.owner.fontSources.Count; ++fontIndex)
@@ -356,6 +358,8 @@ internal sealed class XmlExporter
                     }
                     this.owner.fontSources.Add(fontKey);
                 }
+                else
+                    keyStream.Dispose();
                 this.owner.writer.WriteAttributeString("src", System.IO.Path.GetFileName(fontName));
                 this.paragraphOpen = true;
             }

@@ -27,7 +27,7 @@ internal sealed partial class Document6 : MarkerType, IDisposable
 
         file_name = file_path;
         // The file is opened for reading and is always closed, even when loading throws.
-        FileStream doc_stream = new FileStream(file_path, FileMode.Open);
+        FileStream doc_stream = new FileStream(file_path, FileMode.Open, FileAccess.Read);
         try
         {
             load_pdf(doc_stream, load_options);

@@ -318,10 +318,16 @@ internal sealed class DocumentContext4
         appl_info.XmlResolver = null;
 
         Stream tt = package.GetIndex()[sAttKey].GetStream();
-        // The shared stream may already have been read, so it is rewound before parsing.
-        tt.Seek(0, SeekOrigin.Begin);
-        appl_info.Load(tt);
-        tt.Dispose();
+        try
+        {
+            // The shared stream may already have been read, so it is rewound before parsing.
+            tt.Seek(0, SeekOrigin.Begin);
+            appl_info.Load(tt);
+        }
+        finally
+        {
+            tt.Dispose();
+        }
 
         xml_appl_info = appl_info[StringTable5.Lookup(-844206448)];
         if (xml_appl_info == null)
@@ -626,37 +632,49 @@ internal sealed class DocumentContext4
 
     internal KeyValuePair<int, PackageManifest2> GetCurrentScope()
     {
-        if (!currentScopes.TryGetValue(System.Threading.Thread.CurrentThread.ManagedThreadId, out var result))
+        lock (currentScopes)
         {
-            // A thread with no scope of its own takes the creator thread's scope and keeps it from
-            // then on. This throws KeyNotFoundException if the creator thread has no scope set
-            // yet.
-            result = currentScopes[creatorThreadId];
-            SetCurrentScope(result);
+            if (!currentScopes.TryGetValue(System.Threading.Thread.CurrentThread.ManagedThreadId, out var result))
+            {
+                // A thread with no scope of its own takes the creator thread's scope and keeps it from
+                // then on. This throws KeyNotFoundException if the creator thread has no scope set
+                // yet.
+                result = currentScopes[creatorThreadId];
+                SetCurrentScope(result);
+            }
+            return result;
         }
-        return result;
     }
 
     internal void SetCurrentScope(KeyValuePair<int, PackageManifest2> value)
     {
-        currentScopes[System.Threading.Thread.CurrentThread.ManagedThreadId] = value;
+        lock (currentScopes)
+        {
+            currentScopes[System.Threading.Thread.CurrentThread.ManagedThreadId] = value;
+        }
     }
 
     internal KeyValuePair<int, PageDocument2> GetCurrentState()
     {
-        if (!currentStates.TryGetValue(System.Threading.Thread.CurrentThread.ManagedThreadId, out var result))
+        lock (currentStates)
         {
-            // This follows the same rule as GetCurrentScope. The first read on a new thread copies
-            // the creator thread's state and pins it to that thread.
-            result = currentStates[creatorThreadId];
-            SetCurrentState(result);
+            if (!currentStates.TryGetValue(System.Threading.Thread.CurrentThread.ManagedThreadId, out var result))
+            {
+                // This follows the same rule as GetCurrentScope. The first read on a new thread copies
+                // the creator thread's state and pins it to that thread.
+                result = currentStates[creatorThreadId];
+                SetCurrentState(result);
+            }
+            return result;
         }
-        return result;
     }
 
     internal void SetCurrentState(KeyValuePair<int, PageDocument2> value)
     {
-        currentStates[System.Threading.Thread.CurrentThread.ManagedThreadId] = value;
+        lock (currentStates)
+        {
+            currentStates[System.Threading.Thread.CurrentThread.ManagedThreadId] = value;
+        }
     }
 
     /// <summary>
@@ -666,8 +684,10 @@ internal sealed class DocumentContext4
     {
         // Both dictionaries must already hold an entry for the current thread, or this throws
         // KeyNotFoundException.
-        currentScopes[creatorThreadId] = currentScopes[System.Threading.Thread.CurrentThread.ManagedThreadId];
-        currentStates[creatorThreadId] = currentStates[System.Threading.Thread.CurrentThread.ManagedThreadId];
+        lock (currentScopes)
+            currentScopes[creatorThreadId] = currentScopes[System.Threading.Thread.CurrentThread.ManagedThreadId];
+        lock (currentStates)
+            currentStates[creatorThreadId] = currentStates[System.Threading.Thread.CurrentThread.ManagedThreadId];
     }
 
     /// <summary>
@@ -675,8 +695,10 @@ internal sealed class DocumentContext4
     /// </summary>
     internal void ReleaseThreadState()
     {
-        currentScopes.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
-        currentStates.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
+        lock (currentScopes)
+            currentScopes.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
+        lock (currentStates)
+            currentStates.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
     }
 
     /// <summary>

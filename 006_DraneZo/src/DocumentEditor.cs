@@ -182,7 +182,7 @@ internal sealed class DocumentEditor : ITableModel, IGraphicsContext3
         // The space is appended to the open run only when the cursor still lies on the run's
         // bottom edge. Both the item's right edge and the cursor grow by the same space width.
         this.activeText.SetLabel(this.activeText.GetLabel() + StringDecoder2.GetString(1580706615));
-        this.activeItem.SetRight(this.activeItem.Right() + spaceWidth);
+        this.activeItem.SetRight(this.activeItem.Right() + spaceWidth * num);
         PageGeometry.ShiftItemByAmount(this.canvas, spaceWidth);
     }
 
@@ -344,16 +344,16 @@ internal sealed class DocumentEditor : ITableModel, IGraphicsContext3
 
     public void ApplyImageData()
     {
-        // FinishImage clears activeItem, so the checks below return early unless activeItem is set
-        // again in between.
+        // FinishImage clears activeItem, so the image item is taken before the call.
+        BoundsBase item = this.activeItem;
         this.FinishImage(false);
 
-        if (this.activeItem == null || !(this.activeItem is RenderState9))
+        if (item == null || !(item is RenderState9))
         {
             return;
         }
 
-        RenderState9 image = (RenderState9)this.activeItem;
+        RenderState9 image = (RenderState9)item;
 
         if (image.GetPayload() == null)
         {

@@ -223,7 +223,7 @@ internal sealed partial class DocumentEditor2 : ITableModel, IGraphicsContext3
 		{
 			// Does nothing unless the current node is a StyledElement3. Callers such as
 			// FinishImage and SetPrecision rely on this when no image is open.
-			if (this.currentNode != null && this.currentNode is StyledElement3)
+			if (this.currentNode != null && this.currentNode is StyledElement3 && this.imageState != null)
 			{
 				StyledElement3 element = (StyledElement3)this.currentNode;
 				if (useAlternate)
@@ -307,6 +307,7 @@ internal sealed partial class DocumentEditor2 : ITableModel, IGraphicsContext3
 		}
 		private void AddNode(StyledElement3 node)
 		{
+			this.imageState = null;
 			this.currentNode = node;
 			this.AppendCurrentNode();
 		}

@@ -102,15 +102,23 @@ internal sealed partial class DocumentExporter : MarkerType
     internal override void Render(DrawingElement physicalDevice,
     CanvasState options)
     {
-        // This replaces the process-wide Console.Error and never restores it. The writer current
-        // at the time becomes the inner writer, so each call wraps the previous one.
+        // This replaces the process-wide Console.Error for the duration of the call and restores it
+        // afterwards. The writer current at the time becomes the inner writer.
+        System.IO.TextWriter previousError = System.Console.Error;
         System.Console.SetError(new LogRedirectWriter(this, System.Console.Error, options.__n441ec752ff95dfbe5b559b0f()));
-        this.inputReader.grti(options);
-        physicalDevice.SetClip(options);
-        this.RegisterFontFolders(options);
-        this.PrepareDevice(options, physicalDevice);
-        this.CompleteDevice(options, physicalDevice);
-        this.CloseInput(options);
+        try
+        {
+            this.inputReader.grti(options);
+            physicalDevice.SetClip(options);
+            this.RegisterFontFolders(options);
+            this.PrepareDevice(options, physicalDevice);
+            this.CompleteDevice(options, physicalDevice);
+            this.CloseInput(options);
+        }
+        finally
+        {
+            System.Console.SetError(previousError);
+        }
     }
     private void CloseInput(CanvasState options)
     {
@@ -257,11 +265,12 @@ internal sealed partial class DocumentExporter : MarkerType
     public void Save(System.IO.Stream outputStream)
     {
         this.inputReader.grtv(outputStream, this.epsHeader);
+        long inputLength = this.inputReader.__n7459589e0b68beeb1227b0ca().Length;
         if (this.ownsInput)
         {
             this.CloseInput(null);
         }
-        UsageReporter2.ReportSize(this.inputReader.__n7459589e0b68beeb1227b0ca().Length);
+        UsageReporter2.ReportSize(inputLength);
     }
     public void Save()
     {
@@ -633,9 +642,15 @@ internal sealed partial class DocumentExporter : MarkerType
         this.inputReader.grti(options);
         var dev = new ReportGraphicsContext(new CountingStream2(this));
         dev.SetClip(options);
-        this.PrepareDevice(options, dev,
-        ContentLoader.LoadMode.OnlyTextExrtacting);
-        this.CloseInput(options);
+        try
+        {
+            this.PrepareDevice(options, dev,
+            ContentLoader.LoadMode.OnlyTextExrtacting);
+        }
+        finally
+        {
+            this.CloseInput(options);
+        }
         if (this.pendingRequests != null)
         {
             if (this.pendingRequests.Count > 0 &&
@@ -1519,7 +1534,7 @@ internal sealed partial class DocumentExporter : MarkerType
                         // checksum, 26 bytes in all, read in this fixed order. Reordering these
                         // reads would shift every later field.
                         this.epsHeader = default(DosEpsHeader);
-                        using (System.IO.BinaryReader br = new System.IO.BinaryReader(lexer.__n7459589e0b68beeb1227b0ca()))
+                        using (System.IO.BinaryReader br = new System.IO.BinaryReader(lexer.__n7459589e0b68beeb1227b0ca(), System.Text.Encoding.ASCII, true))
                         {
                             this.epsHeader.byza = br.ReadInt32();
                             this.epsHeader.psLength = br.ReadInt32();
@@ -1558,7 +1573,7 @@ internal sealed partial class DocumentExporter : MarkerType
             {
             }
 
-            while (lexer.GetVersion() != 37);
+            while (lexer.GetVersion() != 37 && lexer.__n7459589e0b68beeb1227b0ca().Position < lexer.__n7459589e0b68beeb1227b0ca().Length);
             lexer.__n7459589e0b68beeb1227b0ca().Position = lexer.__n7459589e0b68beeb1227b0ca().Position - 1;
             return false;
         }
@@ -1643,13 +1658,21 @@ internal sealed partial class DocumentExporter : MarkerType
             throw new MessageException("Destructor is worked only with text device.");
         }
 
+        System.IO.TextWriter previousError = System.Console.Error;
         System.Console.SetError(new LogRedirectWriter(this, System.Console.Error, options.__n441ec752ff95dfbe5b559b0f()));
-        this.inputReader.grti(options);
-        this.inputReader.grtm(true);
-        physicalDevice.SetClip(options);
-        this.RegisterFontFolders(options);
-        this.CollectInputs(extractPagesSet, options, physicalDevice);
-        this.RenderInputs(extractPagesSet, options, physicalDevice);
+        try
+        {
+            this.inputReader.grti(options);
+            this.inputReader.grtm(true);
+            physicalDevice.SetClip(options);
+            this.RegisterFontFolders(options);
+            this.CollectInputs(extractPagesSet, options, physicalDevice);
+            this.RenderInputs(extractPagesSet, options, physicalDevice);
+        }
+        finally
+        {
+            System.Console.SetError(previousError);
+        }
     }
     public void SaveFileList(string path, string[] extractPagesSet, CanvasState options)
     {

@@ -440,10 +440,10 @@ internal sealed class DocumentExporter : IDrawingContext
         resourceSource.SetSource(titleHolder);
         linkedItem.SetDetails(resourceSource);
         fieldSet.SetOwner(linkedItem);
-        // Crop is written only when both axes are cut by more than 1 percent. A crop on only one
-        // axis is dropped. The crop is in units of 1/100000. For example, a scale of 0.8 gives
+        // Crop is written when either axis is cut by more than 1 percent. The crop is in units of
+        // 1/100000. For example, a scale of 0.8 gives
         // 20000.
-        if (Math.Abs(scaleX - 1.0) > 0.0099999997764825821 && Math.Abs(scaleY - 1.0) > 0.0099999997764825821)
+        if (Math.Abs(scaleX - 1.0) > 0.0099999997764825821 || Math.Abs(scaleY - 1.0) > 0.0099999997764825821)
         {
             double cropX = (1.0 - scaleX) * 100000.0;
             double cropY = (1.0 - scaleY) * 100000.0;

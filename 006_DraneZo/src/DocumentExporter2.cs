@@ -35,7 +35,7 @@ internal sealed class DocumentExporter2 : ICollectionHolder<SizedItem>, IBufferP
         if (settings.GetFormat() == DocFormat.DocX && !string.IsNullOrEmpty(saveSettings.GetFileName()))
         {
             FileInfo fileInfo = new FileInfo(saveSettings.GetFileName());
-            settings.SetBaseUri((!string.IsNullOrEmpty(fileInfo.Name) ? fileInfo.Name : Path.Combine(fileInfo.DirectoryName, string.Format(StringDecoder2.GetString(1580666838), Environment.TickCount, Thread.CurrentThread.ManagedThreadId))));
+            settings.SetBaseUri((!string.IsNullOrEmpty(fileInfo.Name) ? fileInfo.FullName : Path.Combine(fileInfo.DirectoryName, string.Format(StringDecoder2.GetString(1580666838), Environment.TickCount, Thread.CurrentThread.ManagedThreadId))));
             settings.SetOutputStream(File.Open(settings.GetBaseUri(), FileMode.Create));
         }
         try
@@ -51,6 +51,7 @@ internal sealed class DocumentExporter2 : ICollectionHolder<SizedItem>, IBufferP
         catch (Exception)
         {
             CloseOutput();
+            throw;
         }
     }
 
@@ -139,16 +140,16 @@ internal sealed class DocumentExporter2 : ICollectionHolder<SizedItem>, IBufferP
         {
             try
             {
-                // The nested finally closes output even when writing the document throws; the
-                // releases after it run only if both succeed.
+                // The nested finally closes output and releases the loader thread and entries even
+                // when writing the document throws.
                 writer.WriteDocument();
             }
             finally
             {
                 CloseOutput();
+                loader.ReleaseThread();
+                entries.Close();
             }
-            loader.ReleaseThread();
-            entries.Close();
             TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
         }
     }

@@ -156,9 +156,9 @@ internal sealed class DocumentFontProcessor : IReleasable, IPageProcessor
             return;
         }
 
-        IFontHost? font = null;
         foreach (string item in fonts.Keys())
         {
+            IFontHost? font = null;
             IStreamObject entry = fonts[item];
             INamedValueMap dictionary = entry.__na9da9eac0c02df734c1add76();
             int id = 0;
@@ -208,8 +208,12 @@ internal sealed class DocumentFontProcessor : IReleasable, IPageProcessor
                     }
                 }
 
-                // When the entry has no usable reference, font keeps its value from the previous
-                // key. That earlier font may then be registered again under id 0.
+                // When the entry has no usable reference, no font is found and the key is skipped.
+                if (font == null)
+                {
+                    continue;
+                }
+
                 if (font is PdfFontWrapper wrapper)
                 {
                     RegisterWrappedFont(wrapper, id, pageNumber);
@@ -565,12 +569,13 @@ internal sealed class DocumentFontProcessor : IReleasable, IPageProcessor
             {
                 IDocumentNode3 fontNode = PdfObjectFactory.LoadFontFromCache(info.fontFile);
                 // The replacement is built against the first page that uses the font. If creation
-                // fails, the replacement stays null for this entry.
+                // fails, the entry is queued for removal.
                 info.replacement = layouter.__n635beaee965d11018b0c0eb9(fontNode, pages[info.pageNumbers[0]]);
                 (info.replacement.GetWrappedTarget() as FontFile)?.ClearEncodingMap();
             }
             catch (Exception)
             {
+                list.Add(id);
             }
         }
 

@@ -129,6 +129,10 @@ internal sealed class DocumentImageHelpers
             return;
         }
         KeyedPacket shape = FindNthLinkedShape(handler, index);
+        if (shape == null)
+        {
+            return;
+        }
         ReportBlock block = new ReportBlock();
         mbj header = new mbj();
         block.SetHeader(header);
@@ -213,7 +217,7 @@ internal sealed class DocumentImageHelpers
             return;
         }
         KeyedPacket shape = reader.GetChild() as KeyedPacket;
-        if (HasTextEffect(frame.GetSuffix().cqmm()))
+        if (shape == null || HasTextEffect(frame.GetSuffix().cqmm()))
         {
             return;
         }

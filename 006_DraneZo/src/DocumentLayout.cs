@@ -17,9 +17,10 @@ internal sealed partial class DocumentLayout
     internal static float DefaultMargin = 10f;
     private int orderCounter;
     /// <summary>
-    /// Kept static, so a scale worked out while laying out one document stays in place for the next
-    /// one. It is never reset to 1 here.
+    /// Kept per thread and reset to 1 at the start of each measurement, so a scale worked out for
+    /// one document does not carry over to the next one.
     /// </summary>
+    [ThreadStatic]
     private static double scaleFactor = 1d;
     /// <summary>
     /// Attribute names are matched against this pattern wrapped in the separator string, so a name
@@ -87,8 +88,8 @@ internal sealed partial class DocumentLayout
                 Response resource = this.resolver.GetResource(this.baseUri, node.Attributes[StringDecoder2.GetString(1580670134)], new RequestHeaderCollection());
                 if (resource.Exception != null)
                     throw resource.Exception;
-                // The stylesheet is decoded as ASCII, so any non-ASCII bytes come out as '?'.
-                this.styleText.SetSource(Encoding.ASCII.GetString(resource.Data));
+                // The stylesheet is decoded as UTF-8.
+                this.styleText.SetSource(Encoding.UTF8.GetString(resource.Data));
             }
         }
         else
@@ -160,7 +161,7 @@ internal sealed partial class DocumentLayout
                     int result;
                     if (int.TryParse(root.Attributes[StringDecoder2.GetString(1580724628)].ToString(), out result))
                         DocumentLayout.scaleFactor = constraint.Width / result;
-                    root.Attributes[StringDecoder2.GetString(1580724628)] = constraint.Width.ToString();
+                    root.Attributes[StringDecoder2.GetString(1580724628)] = constraint.Width.ToString(CultureInfo.InvariantCulture);
                 }
                 // Copies the possibly replaced width into a second attribute, which
                 // InheritAttribute always pushes to children.
@@ -172,11 +173,10 @@ internal sealed partial class DocumentLayout
                 {
                     int result;
                     // The height only sets the scale when the width has not already changed it.
-                    // The scale still divides the constraint width, not the height, by the
-                    // declared value.
+                    // The scale divides the constraint height by the declared value.
                     if (DocumentLayout.scaleFactor == 1.0 && int.TryParse(root.Attributes[StringDecoder2.GetString(1580725828)].ToString(), out result))
-                        DocumentLayout.scaleFactor = constraint.Width / result;
-                    root.Attributes[StringDecoder2.GetString(1580725828)] = constraint.Height.ToString();
+                        DocumentLayout.scaleFactor = constraint.Height / result;
+                    root.Attributes[StringDecoder2.GetString(1580725828)] = constraint.Height.ToString(CultureInfo.InvariantCulture);
                 }
                 root.Attributes[StringDecoder2.GetString(1580837295)] = root.Attributes[StringDecoder2.GetString(1580725828)].ToString();
             }
@@ -296,8 +296,9 @@ internal sealed partial class DocumentLayout
                     {
                         if (grandChild.dnac != StringDecoder2.GetString(1580319542))
                             continue;
-                        // This index is read before the ContainsKey check below, so a missing key
-                        // throws and ends the whole registration.
+                        // Children without the reference attribute are skipped.
+                        if (!grandChild.Attributes.ContainsKey(StringDecoder2.GetString(1580336679)))
+                            continue;
                         source = grandChild.Attributes[StringDecoder2.GetString(1580336679)].ToString();
                         if (source.StartsWith(StringDecoder2.GetString(1580711850)))
                             source = source.Remove(0, 1);
@@ -329,6 +330,7 @@ internal sealed partial class DocumentLayout
     /// </summary>
     public SizeF MeasureDocument(string url)
     {
+        DocumentLayout.scaleFactor = 1d;
         DefaultSettings2 document = XmlConfigParser.ParseXml(url);
         this.CollectLocaleData(document.Owner, false);
         StyledElement3 root = new StyledElement3();
@@ -503,7 +505,7 @@ internal sealed partial class DocumentLayout
 
     /// <summary>
     /// The first pass registers every named child so the second pass can resolve forward
-    /// references. A repeated name throws in Add.
+    /// references. A repeated name replaces the earlier entry.
     /// </summary>
     private void LayoutNamedGroup(TreeNode9 group, StyledElement3 parent, SizeF maxConstraints)
     {
@@ -520,7 +522,7 @@ internal sealed partial class DocumentLayout
                         StringDecoder2.GetString(1580724628),
                         StringDecoder2.GetString(1580725828)
                     });
-                this.namedNodes.Add(child.Attributes[StringDecoder2.GetString(1580435231)], child);
+                this.namedNodes[child.Attributes[StringDecoder2.GetString(1580435231)]] = child;
             }
         }
         for (int index = 0; index < group.GetChildren().Count; ++index)
@@ -536,10 +538,9 @@ internal sealed partial class DocumentLayout
         if (option.Attributes.ContainsKey(StringDecoder2.GetString(1580723035)) && this.namedNodes.ContainsKey(option.Attributes[StringDecoder2.GetString(1580723035)]))
         {
             TreeNode9 target = this.namedNodes[option.Attributes[StringDecoder2.GetString(1580723035)].ToString()];
-            // Add throws if the target already has this attribute, which happens when a target is
-            // reached twice.
+            // Each reference sets its own value on the target, also when a target is reached twice.
             if (option.Attributes.ContainsKey(StringDecoder2.GetString(1580437470)))
-                target.Attributes.Add(StringDecoder2.GetString(1580437470), option.Attributes[StringDecoder2.GetString(1580437470)].ToString());
+                target.Attributes[StringDecoder2.GetString(1580437470)] = option.Attributes[StringDecoder2.GetString(1580437470)].ToString();
             ++this.orderCounter;
             this.gomq(target, parent, maxConstraints);
         }
@@ -547,7 +548,7 @@ internal sealed partial class DocumentLayout
         {
             TreeNode9 target = this.namedNodes[option.Attributes[StringDecoder2.GetString(1580390038)].ToString()];
             if (option.Attributes.ContainsKey(StringDecoder2.GetString(1580437470)))
-                target.Attributes.Add(StringDecoder2.GetString(1580437470), option.Attributes[StringDecoder2.GetString(1580437470)].ToString());
+                target.Attributes[StringDecoder2.GetString(1580437470)] = option.Attributes[StringDecoder2.GetString(1580437470)].ToString();
             // Only the second target gets the order stamp. The counter rises once per target that
             // is laid out.
             target.dnam = this.orderCounter;

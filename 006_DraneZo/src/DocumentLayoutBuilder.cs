@@ -51,9 +51,11 @@ internal sealed class DocumentLayoutBuilder
 
     internal static float BaseLength = 10f;
     /// <summary>
-    /// Static, so shared by all instances and kept across documents. 1.0 means no ratio has been
-    /// taken yet, which gates the height branch in ApplyInheritedAttributes.
+    /// Kept per thread and reset to 1.0 by each entry point, so a ratio from one document does not
+    /// carry over. 1.0 means no ratio has been taken yet, which gates the height branch in
+    /// ApplyInheritedAttributes.
     /// </summary>
+    [ThreadStatic]
     private static double spanRatio = 1.0;
     private static string inheritedProperties = StringTable2.ezih(937007365);
 
@@ -107,7 +109,7 @@ internal sealed class DocumentLayoutBuilder
                 if (response.Exception != null)
                     throw response.Exception;
                 else
-                    textSink.ctox(System.Text.Encoding.ASCII.GetString(response.Data));
+                    textSink.ctox(System.Text.Encoding.UTF8.GetString(response.Data));
             }
         }
         else
@@ -186,7 +188,7 @@ internal sealed class DocumentLayoutBuilder
                     spanRatio = size.Width / num;
                 }
 
-                node.cqzx[StringTable2.ezih(936649812)] = size.Width.ToString();
+                node.cqzx[StringTable2.ezih(936649812)] = size.Width.ToString(CultureInfo.InvariantCulture);
             }
 
             // Always written, even when size.Width is 0, and after any override.
@@ -202,10 +204,10 @@ internal sealed class DocumentLayoutBuilder
                 // branch is kept.
                 if (spanRatio == 1.0 && Int32.TryParse(node.cqzx[StringTable2.ezih(936649220)].ToString(), out int num))
                 {
-                    spanRatio = size.Width / num;
+                    spanRatio = size.Height / num;
                 }
 
-                node.cqzx[StringTable2.ezih(936649220)] = size.Height.ToString();
+                node.cqzx[StringTable2.ezih(936649220)] = size.Height.ToString(CultureInfo.InvariantCulture);
             }
 
             node.cqzx[StringTable2.ezih(937006951)] = node.cqzx[StringTable2.ezih(936649220)].ToString();
@@ -402,6 +404,7 @@ internal sealed class DocumentLayoutBuilder
 
     public SizeF MeasureDocument(string tree)
     {
+        spanRatio = 1.0;
         ParsedDocument pelnelin = DocumentParser.evye(tree);
         CollectStyles(pelnelin.giot, false);
         var globalXGroup = new ElementGroup();
@@ -435,6 +438,7 @@ internal sealed class DocumentLayoutBuilder
     /// </summary>
     public ElementGroup BuildPlacedDocument(string tree, RectangleF box, float offset)
     {
+        spanRatio = 1.0;
         ParsedDocument pelnelin = DocumentParser.evye(tree);
         CollectStyles(pelnelin.giot, false);
         var globalXGroup = new ElementGroup();
@@ -461,6 +465,7 @@ internal sealed class DocumentLayoutBuilder
     /// </summary>
     public ChildItem RenderDocument(string tree, Uri baseUri)
     {
+        spanRatio = 1.0;
         documentUri = baseUri;
         contentBuilder = new ContentBuilder(handlers, lengthParser, geometryFactory, this.uriResolver, textSink, baseUri);
         ParsedDocument pelnelin = DocumentParser.evye(tree);
@@ -717,15 +722,15 @@ internal sealed class DocumentLayoutBuilder
                         float offsetY = 0f;
                         if (item.cqzx.ContainsKey(StringTable2.ezih(936643491)))
                         {
-                            // float.Parse uses the current culture and throws on a non-numeric
+                            // float.Parse uses the invariant culture and throws on a non-numeric
                             // value. The outer catch then abandons the rest of this walk.
-                            offsetX = float.Parse(item.cqzx[StringTable2.ezih(936643491)].ToString());
+                            offsetX = float.Parse(item.cqzx[StringTable2.ezih(936643491)].ToString(), CultureInfo.InvariantCulture);
                             item.cqzx.Remove(StringTable2.ezih(936643491));
                         }
 
                         if (item.cqzx.ContainsKey(StringTable2.ezih(936643510)))
                         {
-                            offsetY = float.Parse(item.cqzx[StringTable2.ezih(936643510)].ToString());
+                            offsetY = float.Parse(item.cqzx[StringTable2.ezih(936643510)].ToString(), CultureInfo.InvariantCulture);
                             item.cqzx.Remove(StringTable2.ezih(936643510));
                         }
 
@@ -863,7 +868,11 @@ internal sealed class DocumentLayoutBuilder
                             // drawn twice. group was not changed, so no restore is needed.
                             if (item.crad == StringTable2.ezih(936692964))
                             {
-                                BuildDeferredItem(item, parent);
+                                if (!item.cqzx.TryGetValue(StringTable2.ezih(936641215), out string label) || !deferredElements.ContainsKey(label))
+                                {
+                                    BuildDeferredItem(item, parent);
+                                }
+
                                 continue;
                             }
 
@@ -1117,7 +1126,7 @@ internal sealed class DocumentLayoutBuilder
 
     /// <summary>
     /// Two passes, so a reference can name a definition that appears later among the siblings.
-    /// definitions.Add throws on a duplicate name, abandoning the rest.
+    /// A repeated name replaces the earlier definition.
     /// </summary>
     private void ProcessDefinitions(DocumentNode3 node, ElementGroup parentXGroup, SizeF con)
     {
@@ -1139,7 +1148,7 @@ internal sealed class DocumentLayoutBuilder
                     });
                 }
 
-                definitions.Add(item.cqzx[StringTable2.ezih(936406141)], item);
+                definitions[item.cqzx[StringTable2.ezih(936406141)]] = item;
             }
         }
 
@@ -1154,9 +1163,9 @@ internal sealed class DocumentLayoutBuilder
     }
 
     /// <summary>
-    /// The two attributes are checked independently, so one node can draw two definitions. Add on
-    /// the shared definition node means a second use of the same definition carrying key 936400323
-    /// throws.
+    /// The two attributes are checked independently, so one node can draw two definitions. Key
+    /// 936400323 is written onto the shared definition node, so each use carrying it sets its own
+    /// value.
     /// </summary>
     private void RenderUse(DocumentNode3 node, ElementGroup group, SizeF size)
     {
@@ -1165,7 +1174,7 @@ internal sealed class DocumentLayoutBuilder
             DocumentNode3 item = definitions[node.cqzx[StringTable2.ezih(936656151)].ToString()];
             if (node.cqzx.ContainsKey(StringTable2.ezih(936400323)))
             {
-                item.cqzx.Add(StringTable2.ezih(936400323), node.cqzx[StringTable2.ezih(936400323)].ToString());
+                item.cqzx[StringTable2.ezih(936400323)] = node.cqzx[StringTable2.ezih(936400323)].ToString();
             }
 
             useCounter++;
@@ -1177,7 +1186,7 @@ internal sealed class DocumentLayoutBuilder
             DocumentNode3 item2 = definitions[node.cqzx[StringTable2.ezih(936451656)].ToString()];
             if (node.cqzx.ContainsKey(StringTable2.ezih(936400323)))
             {
-                item2.cqzx.Add(StringTable2.ezih(936400323), node.cqzx[StringTable2.ezih(936400323)].ToString());
+                item2.cqzx[StringTable2.ezih(936400323)] = node.cqzx[StringTable2.ezih(936400323)].ToString();
             }
 
             // Only this branch stamps the counter, taking the value before the increment.

@@ -54,9 +54,12 @@ internal sealed class DocumentLinker : DynamicMemberBase
                     }
                 }
             }
+        }
 
-            // This runs after each layout is processed, so layouts handled later still see columns
-            // that earlier ones removed.
+        // This runs after every layout has collected its columns, so overlaps are checked across
+        // all layouts.
+        foreach (GridLayout3 layout in state.GetLayers())
+        {
             foreach (GridLayout3 other in state.GetLayers())
             {
                 if (other != layout)

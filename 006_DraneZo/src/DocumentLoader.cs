@@ -41,7 +41,7 @@ internal sealed class DocumentLoader : PdfConversionHelper
     /// <param name="options">Loading operation options.</param>
     internal static void LoadXslFo(Document document, Stream input, XslFoLoadOptions options)
     {
-        string text = string.Empty;
+        string? text = null;
         // BasePath takes priority; otherwise the directory of a FileStream is used, and other
         // streams get no base directory from here.
         if (!string.IsNullOrEmpty(options.BasePath))

@@ -161,6 +161,8 @@ internal sealed class DocumentLoader2
             parents.Push(null);
             string prefix = StringTable5.Lookup(-844677313);
             string rootName = StringTable5.Lookup(-844677331);
+            try
+            {
             while (reader.Read())
             {
                 AttributeMap attributes = new AttributeMap();
@@ -247,6 +249,11 @@ internal sealed class DocumentLoader2
                         break;
                     }
                 }
+            }
+            }
+            finally
+            {
+                reader.Close();
             }
         }
         catch (Exception e)
@@ -903,13 +910,15 @@ internal sealed class DocumentLoader2
             {
                 return 0;
             }
-            Bitmap canvas = new Bitmap(text.Length * fontSize, fontSize * 2, PixelFormat.Format24bppRgb);
-            Graphics graphics = Graphics.FromImage(canvas);
+            using (Bitmap canvas = new Bitmap(text.Length * fontSize, fontSize * 2, PixelFormat.Format24bppRgb))
+            using (Graphics graphics = Graphics.FromImage(canvas))
+            {
             // The bitmap only supplies a Graphics to measure with. The measured width is scaled by
             // 1.2 and rounded, so 45.4 gives 54. A font size of 0 makes the bitmap constructor
             // throw, and the catch returns Length * 10.
             width = Convert.ToInt32(Math.Round((double)(graphics.MeasureString(text.Replace(StringTable5.Lookup(-844753847), string.Empty), font).Width * WidthFactor)));
             return width;
+            }
         }
         catch (Exception e)
         {
@@ -1081,7 +1090,11 @@ internal sealed class DocumentLoader2
                 }
                 if (node.bney.Count > 0)
                 {
-                    return FindAttributeValue(child, attribute);
+                    string found = FindAttributeValue(child, attribute);
+                    if (found != null && found.Length > 0)
+                    {
+                        return found;
+                    }
                 }
             }
             return string.Empty;
@@ -1625,7 +1638,7 @@ internal sealed class DocumentLoader2
         {
             // Finish runs on a parent before any of its children.
             node.Finish();
-            if (StreamCopier.beqi(node.Description) && !StreamCopier.beqi(node.Description))
+            if (!StreamCopier.beqi(node.Description))
             {
                 node.Description = GetContainerName(node);
             }
@@ -2046,9 +2059,8 @@ internal sealed class DocumentLoader2
         {
             foreach (System.Collections.DictionaryEntry entry in source)
             {
-                // Add throws on a key already in target. The catch then stops the copy, so the
-                // remaining entries are not copied.
-                target.Add(entry.Key, entry.Value);
+                // An entry whose key is already in target replaces the earlier value.
+                target[entry.Key] = entry.Value;
             }
         }
         catch (Exception e)
@@ -2095,10 +2107,10 @@ internal sealed class DocumentLoader2
                 {
                     (item as ControlItem).Description = (item as ControlItem).cqmi[StringTable5.Lookup(-844729603)] as string;
                 }
-                if ((item as ControlItem).Description != null)
+                if ((item as ControlItem).Description != null && !NamedItems.Contains((item as ControlItem).Description))
                 {
-                    // Hashtable.Add throws on a Description that is already present. The catch
-                    // then ends the loop, and later items are not registered.
+                    // The first item with a given Description is registered, and later items
+                    // with the same Description are skipped.
                     NamedItems.Add((item as ControlItem).Description, item as ItemRecord2);
                 }
             }

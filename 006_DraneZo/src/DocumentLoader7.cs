@@ -907,6 +907,7 @@ internal sealed class DocumentLoader7
 					continue;
 				}
 				int nameOffset = entry.Minor;
+				long directoryPosition = Reader.GetBaseStream().Position;
 				Reader.GetBaseStream().Position = nameOffset;
 				ParseNameTable(nameOffset);
 				foreach (string fullName in GetContext().GetOptions().GetAllStrings(NameRecordId.FullName))
@@ -925,6 +926,7 @@ internal sealed class DocumentLoader7
 				{
 					list.Add(names);
 				}
+				Reader.GetBaseStream().Position = directoryPosition;
 			}
 		}
 		return list.ToArray();

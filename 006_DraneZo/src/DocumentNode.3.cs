@@ -18,11 +18,12 @@ internal sealed partial class DocumentNode : DocumentBase, IDocument
             if (recordPosition)
                 localVar_num = writer.GetPosition();
 
-            ////// first append cm operator
-            writer.Write(("cm") + localVar_strcopy_nl);
-
-            ////// then, append points of matrix
+            ////// first append points of matrix
+            writer.Write(localVar_strcopy_nl);
             MatrixSerializer.GetInstance().Serialize(writer, localVar_node.GetMatrix());
+
+            ////// then, append cm operator
+            writer.Write(localVar_strcopy_nl + ("cm"));
 
             // The newline before "Q" keeps it apart from the last matrix token.
             writer.Write(localVar_strcopy_nl + ("Q"));

@@ -79,8 +79,7 @@ internal sealed partial class DocumentNode : ModelBase, IPropertyOwner, Host, IP
     }
 
     /// <summary>
-    /// The null check sits outside the lock, so two threads can each build a ScopeState and the
-    /// last assignment wins.
+    /// The null check is repeated inside the lock, so only one ScopeState is built and shared.
     /// </summary>
     public ScopeState Scope()
     {
@@ -88,7 +87,8 @@ internal sealed partial class DocumentNode : ModelBase, IPropertyOwner, Host, IP
         {
             lock (bqtp)
             {
-                bqto = new ScopeState(GetDictionary());
+                if (bqto == null)
+                    bqto = new ScopeState(GetDictionary());
             }
         }
         return bqto;
@@ -117,9 +117,9 @@ internal sealed partial class DocumentNode : ModelBase, IPropertyOwner, Host, IP
 
     public NamespaceRef ResolveNamespace()
     {
-        // Head may return null, so this call depends on the entry being present; the namespace is
+        // Head may return null, which yields null here; the namespace is
         // built only from its array form.
-        if (!Head().__nfdce04d3dd31e2d63219e2f8())
+        if (Head() == null || !Head().__nfdce04d3dd31e2d63219e2f8())
             return null;
         return CurveFactory.dvzj(Head().GetArray());
     }
@@ -354,7 +354,10 @@ internal sealed partial class DocumentNode : ModelBase, IPropertyOwner, Host, IP
             PdfDictionary parameters = new DictionaryValue((FormContext)tagSet);
             tagSet.__n5f19ae46124a9b5f3cf623d1().__n04ebc3ea4e197c9b4ab86c5c(filter, parameters, buffer);
         }
-        bqtj.__nc1d6208d51180600bbebe22f(StringTable.xlq(-320270955), (IPdfValue)((IPdfValue)tagSet).AsInterface());
+        if (bqtj.__n7a209ea4a09b862a89c98d92(StringTable.xlq(-320270955)))
+            bqtj.__neb61de4dcd04124125b0d052(StringTable.xlq(-320270955), (IPdfValue)((IPdfValue)tagSet).AsInterface());
+        else
+            bqtj.__nc1d6208d51180600bbebe22f(StringTable.xlq(-320270955), (IPdfValue)((IPdfValue)tagSet).AsInterface());
         ((PdfDictionary)tagSet).__neb61de4dcd04124125b0d052(StringTable.xlq(-319905397), (IPdfValue)new NameObject(StringTable.xlq(-320270955)));
         ((PdfDictionary)tagSet).__neb61de4dcd04124125b0d052(StringTable.xlq(-319944695), (IPdfValue)new NameObject(StringTable.xlq(-320410857)));
     }

@@ -88,13 +88,13 @@ internal sealed class DocumentNode : LazyPdfObject, IDocumentNode, IChannelState
 
     [System.Runtime.CompilerServices.SpecialName]
     public ManifestIndex GetManifest() {
-        // The null test is outside the lock, so two threads can both build an index; the last
-        // assignment wins.
+        // The null test is repeated inside the lock, so only one index is built and shared.
         if (manifest == null) {
 
             lock (syncRoot)
 
-                manifest = new ManifestIndex(GetDictionary());
+                if (manifest == null)
+                    manifest = new ManifestIndex(GetDictionary());
         }
 
         return manifest;
@@ -131,8 +131,8 @@ internal sealed class DocumentNode : LazyPdfObject, IDocumentNode, IChannelState
     }
 
     public ICollectionSource GetPendingItem() {
-        // GetValue() returns null when the entry is absent, so this call throws in that case.
-        if (!GetValue().HasSdl())
+        // GetValue() returns null when the entry is absent, which is reported as no pending item.
+        if (GetValue() == null || !GetValue().HasSdl())
 
             return null;
 

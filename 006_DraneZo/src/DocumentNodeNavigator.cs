@@ -252,7 +252,7 @@ internal sealed class DocumentNodeNavigator : XPathNavigator
 
 	public override bool MoveToId(string id)
 	{
-		Node4 node = this.current.cthe.QuerySelector(id);
+		Node4 node = this.current.cthe.QuerySelector("[id=\"" + id.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"]");
 		bool result;
 		if (node == null)
 		{
@@ -309,9 +309,9 @@ internal sealed class DocumentNodeNavigator : XPathNavigator
 		}
 		else
 		{
-			// Uses reference equality on nodes and also compares the attribute index and namespace
-			// mode, so two navigators on the same node can still differ.
-			result = (other.current == this.current && other.root == this.root && other.keepDefaultNamespace == this.keepDefaultNamespace && other.attributeIndex == this.attributeIndex);
+			// Uses reference equality on nodes and also compares the namespace mode, so two
+			// navigators on the same node can still differ.
+			result = (other.current == this.current && other.root == this.root && other.keepDefaultNamespace == this.keepDefaultNamespace);
 		}
 		return result;
 	}
@@ -371,7 +371,9 @@ internal sealed class DocumentNodeNavigator : XPathNavigator
 
 		public override XPathNodeIterator Clone()
 		{
-			return (XPathNodeIterator)base.MemberwiseClone();
+			DocumentNodeNavigator.ChildNodeIterator clone = (DocumentNodeNavigator.ChildNodeIterator)base.MemberwiseClone();
+			clone.navigator = (DocumentNodeNavigator)this.navigator.Clone();
+			return clone;
 		}
 
 		public override bool MoveNext()
@@ -411,7 +413,7 @@ internal sealed class DocumentNodeNavigator : XPathNavigator
 			}
 		}
 
-		private readonly DocumentNodeNavigator navigator;
+		private DocumentNodeNavigator navigator;
 
 		private int position;
 

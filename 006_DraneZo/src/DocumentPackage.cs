@@ -140,7 +140,7 @@ internal sealed class DocumentPackage
 						{
 							if (reader.GetLocalName() == StringDecoder2.GetString(1580669981))
 							{
-								PathNode target = FindPart(new Url(reader.GetValue(), CachedFileHandler.ProtocolInfo.Href));
+								PathNode target = FindPart(new Url(reader.GetValue().TrimStart(new char[] { '\\' }).TrimStart(new char[] { '/' }), CachedFileHandler.ProtocolInfo.Href));
 								if (target != null)
 								{
 									links.Add(new ElementItem(target, session));

@@ -605,7 +605,7 @@ abstract class DocumentPainter : RenderableNode
                     if (topBorder.chds == BorderEdge.chdo)
                     {
                         MoveTo(gapEnd, outer);
-                        LineTo(startX, outer);
+                        LineTo(endX, outer);
                     }
                     else
                         MoveTo(gapEnd, edge);
@@ -1014,7 +1014,7 @@ abstract class DocumentPainter : RenderableNode
             PaintBox(node);
 
         eaxv += node.ezof();
-        GeometryFactory2 offsetWH = new GeometryFactory2(eaxw, eaxu.gsne());
+        GeometryFactory2 offsetWH = new GeometryFactory2(eaxv, eaxu.gsne());
 
         newMatrix = offsetWH.fujt(newMatrix);
 

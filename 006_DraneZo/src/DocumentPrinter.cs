@@ -279,6 +279,7 @@ internal sealed class DocumentPrinter
 		{
 			output.GetWriter().Write(StringTable5.Lookup(-845068296));
 			output.GetWriter().Flush();
+			position = 0;
 			line = ReadInputLine(input.GetReader(), true);
 			if (line == null)
 			{

@@ -221,18 +221,19 @@ internal sealed class DocumentReader3
         return new NamedValue2(first, second);
     }
     /// <summary>
-    /// Keeps only the first matching entry and returns as soon as it is read.
+    /// Keeps only the first matching entry and skips the rest of the block.
     /// </summary>
     private IRenderVisitor ReadSingle()
     {
         SingleValueSet set = new SingleValueSet();
+        bool found = false;
         while (this.reader.ejnt(StringTable5.Lookup(-844993577)))
         {
             string name = this.reader.ejok();
-            if (name != null && name == StringTable5.Lookup(-844752525))
+            if (name != null && name == StringTable5.Lookup(-844752525) && !found)
             {
                 set.ebox(this.ReadNamedValue());
-                return set;
+                found = true;
             }
             else
                 this.reader.ejnv();

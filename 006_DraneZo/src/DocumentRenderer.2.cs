@@ -90,7 +90,7 @@ internal sealed class DocumentRenderer
 				{
 					throw resource.Exception;
 				}
-				fontSource.AddStyleSheet(Encoding.ASCII.GetString(resource.Data));
+				fontSource.AddStyleSheet(Encoding.UTF8.GetString(resource.Data));
 			}
 		}
 	}
@@ -147,7 +147,7 @@ internal sealed class DocumentRenderer
 				{
 					scaleFactor = (double)size.Width / (double)parsedWidth;
 				}
-				element.Attributes[StringTable5.Lookup(-844738425)] = size.Width.ToString();
+				element.Attributes[StringTable5.Lookup(-844738425)] = size.Width.ToString(CultureInfo.InvariantCulture);
 			}
 			element.Attributes[StringTable5.Lookup(-844372083)] = element.Attributes[StringTable5.Lookup(-844738425)].ToString();
 		}
@@ -157,9 +157,9 @@ internal sealed class DocumentRenderer
 			{
 				if (scaleFactor == 1.0 && int.TryParse(element.Attributes[StringTable5.Lookup(-844736841)].ToString(), out int parsedHeight))
 				{
-					scaleFactor = (double)size.Width / (double)parsedHeight;
+					scaleFactor = (double)size.Height / (double)parsedHeight;
 				}
-				element.Attributes[StringTable5.Lookup(-844736841)] = size.Height.ToString();
+				element.Attributes[StringTable5.Lookup(-844736841)] = size.Height.ToString(CultureInfo.InvariantCulture);
 			}
 			element.Attributes[StringTable5.Lookup(-844372060)] = element.Attributes[StringTable5.Lookup(-844736841)].ToString();
 		}
@@ -207,7 +207,7 @@ internal sealed class DocumentRenderer
 			value = attribute.Value.ToString();
 			if (attribute.Key.ToString() == StringTable5.Lookup(-844747323))
 			{
-				string styleText = string.Empty;
+				string styleText = value;
 				string[] styleDeclarations = styleText.Split(new string[1] { StringTable5.Lookup(-844749501) }, StringSplitOptions.RemoveEmptyEntries);
 				foreach (string declaration in styleDeclarations)
 				{
@@ -472,7 +472,7 @@ internal sealed class DocumentRenderer
 					}
 					else
 					{
-						size.Width = StyleOptions.DefaultHeight;
+						size.Width = StyleOptions.DefaultWidth;
 					}
 				}
 				if (element.Attributes.ContainsKey(StringTable5.Lookup(-844736841)) && lengthConverter.ConvertLength(element.Attributes[StringTable5.Lookup(-844736841)].ToString(), StringTable5.Lookup(-844736841), element) > size.Height)
@@ -493,7 +493,7 @@ internal sealed class DocumentRenderer
 					}
 					else
 					{
-						size.Height = StyleOptions.DefaultWidth;
+						size.Height = StyleOptions.DefaultHeight;
 					}
 				}
 				if (element.Attributes.ContainsKey(StringTable5.Lookup(-844923615)))
@@ -550,6 +550,10 @@ internal sealed class DocumentRenderer
 					foreach (string declaration in declarations)
 					{
 						string[] parts = declaration.Split(':');
+						if (parts.Length < 2)
+						{
+							continue;
+						}
 						if (!element.Styles.ContainsKey(parts[0].Trim()))
 						{
 							element.Styles.Add(parts[0].Trim(), parts[1].Trim());
@@ -653,7 +657,7 @@ internal sealed class DocumentRenderer
 				}
 				if (child.Name == StringTable5.Lookup(-845110208) && child.Attributes.ContainsKey(StringTable5.Lookup(-844916108)) && svgRenderer.GetStyleApplier().GetNamedElements().ContainsKey(child.Attributes[StringTable5.Lookup(-844916108)].ToString().Replace(StringTable5.Lookup(-844751025), string.Empty)))
 				{
-					return;
+					continue;
 				}
 				if (child.Name == StringTable5.Lookup(-844942433) || child.Name == StringTable5.Lookup(-844942433).ToLower())
 				{
@@ -964,7 +968,7 @@ internal sealed class DocumentRenderer
 					StringTable5.Lookup(-844736841)
 				});
 			}
-			imagesById.Add(child.Attributes[StringTable5.Lookup(-845014896)], child);
+			imagesById[child.Attributes[StringTable5.Lookup(-845014896)]] = child;
 		}
 		for (int j = 0; j < element.GetChildren().Count; j++)
 		{
@@ -983,7 +987,7 @@ internal sealed class DocumentRenderer
 			ElementNode7 firstImage = imagesById[element.Attributes[StringTable5.Lookup(-844740166)].ToString()];
 			if (element.Attributes.ContainsKey(StringTable5.Lookup(-845012626)))
 			{
-				firstImage.Attributes.Add(StringTable5.Lookup(-845012626), element.Attributes[StringTable5.Lookup(-845012626)].ToString());
+				firstImage.Attributes[StringTable5.Lookup(-845012626)] = element.Attributes[StringTable5.Lookup(-845012626)].ToString();
 			}
 			imageCounter++;
 			RenderImage(firstImage, target, size);
@@ -993,7 +997,7 @@ internal sealed class DocumentRenderer
 			ElementNode7 secondImage = imagesById[element.Attributes[StringTable5.Lookup(-844928285)].ToString()];
 			if (element.Attributes.ContainsKey(StringTable5.Lookup(-845012626)))
 			{
-				secondImage.Attributes.Add(StringTable5.Lookup(-845012626), element.Attributes[StringTable5.Lookup(-845012626)].ToString());
+				secondImage.Attributes[StringTable5.Lookup(-845012626)] = element.Attributes[StringTable5.Lookup(-845012626)].ToString();
 			}
 			secondImage.Order = imageCounter;
 			imageCounter++;

@@ -32,6 +32,8 @@ internal sealed partial class DocumentRenderer : TreeWalker
         try
         {
             cancellationToken = token;
+            containers.Clear();
+            context = null;
             root = new aaan(imageFactory, slot.OwnerDocument);
             Walk(slot);
             FlowLayouter layouter = new FlowLayouter(options.clcf());
@@ -56,6 +58,7 @@ internal sealed partial class DocumentRenderer : TreeWalker
 
     public ChildCopy ResolveFirstNode(ElementNode3 node, IRenderContext parentContext)
     {
+        containers.Clear();
         root = new aaan(imageFactory, node.OwnerDocument);
         context = CreateStyle(node, parentContext);
         base.Walk(node);
@@ -78,20 +81,22 @@ internal sealed partial class DocumentRenderer : TreeWalker
             return;
         }
 
-        // The first element of a walk takes its style from the options' font source; every later
-        // element derives from the current context.
+        // The first element of a walk takes its style from the options' font source; every nested
+        // element derives from its parent's context.
+        IRenderContext parentContext = context;
         context = context is null ? CreateStyle(node, ResolveStyleSource(options.clcf().aimh())) : CreateStyle(node, context);
         // An element whose computed value matches this default is skipped together with its whole
         // subtree.
         if (context.__nc397cc29a98e56dc8088b716().__n9f4f314b95bba0a8bc00c036() == (CssValue)Defaults2.rbu.elet)
         {
+            context = parentContext;
             return;
         }
 
         base.Walk(node);
         // Items created in the subtree keep the old instance, so replacing it with a clone stops
         // later changes such as SetVisible from reaching them.
-        context = context.Clone();
+        context = parentContext?.Clone();
     }
 
     private aaan RenderNodes(List<ElementNode3> nodes, Func<ElementNode3, IRenderContext> contextFactory, bool walkDirectly, CancellationToken token)
@@ -101,6 +106,7 @@ internal sealed partial class DocumentRenderer : TreeWalker
             cancellationToken = token;
             // The list must be non-empty; an empty list throws here before any walking starts.
             root = new aaan(imageFactory, nodes[0].OwnerDocument);
+            containers.Clear();
             foreach (ElementNode3 node in nodes)
             {
                 context = contextFactory(node);

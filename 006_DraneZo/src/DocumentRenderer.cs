@@ -36,9 +36,15 @@ internal sealed partial class DocumentRenderer : IOperatorBinder
 
     public Failure2 Render(ContentHandle handle, Serializer serializer, string fileName)
     {
-        // If Save throws, the document is not released.
-        handle.GetDocument().Save(fileName, serializer);
-        ReleaseIfOwned(handle);
+        // The document is released even if Save throws.
+        try
+        {
+            handle.GetDocument().Save(fileName, serializer);
+        }
+        finally
+        {
+            ReleaseIfOwned(handle);
+        }
         return Failure2.Empty;
     }
 
@@ -49,8 +55,14 @@ internal sealed partial class DocumentRenderer : IOperatorBinder
 
     public Failure2 Render(ContentHandle handle, HeaderBuilder2 headerBuilder, string fileName)
     {
-        handle.GetDocument().Save(fileName, headerBuilder);
-        ReleaseIfOwned(handle);
+        try
+        {
+            handle.GetDocument().Save(fileName, headerBuilder);
+        }
+        finally
+        {
+            ReleaseIfOwned(handle);
+        }
         return Failure2.Empty;
     }
 
@@ -93,8 +105,14 @@ internal sealed partial class DocumentRenderer : IOperatorBinder
     public Failure2 Render(ContentHandle handle, Toggle2 toggle, string fileName)
     {
         // Calls an overload taking the document itself, then releases the handle afterward.
-        Render(handle.GetDocument(), toggle, fileName);
-        ReleaseIfOwned(handle);
+        try
+        {
+            Render(handle.GetDocument(), toggle, fileName);
+        }
+        finally
+        {
+            ReleaseIfOwned(handle);
+        }
         return Failure2.Empty;
     }
 
@@ -122,11 +140,17 @@ internal sealed partial class DocumentRenderer : IOperatorBinder
     /// </summary>
     private Failure2 RenderWith(ContentHandle handle, IPrintSession session)
     {
-        using (var renderer = new CancellableRenderer())
+        try
         {
-            renderer.Render(session, handle.GetDocument());
+            using (var renderer = new CancellableRenderer())
+            {
+                renderer.Render(session, handle.GetDocument());
+            }
         }
-        ReleaseIfOwned(handle);
+        finally
+        {
+            ReleaseIfOwned(handle);
+        }
         return Failure2.Empty;
     }
 

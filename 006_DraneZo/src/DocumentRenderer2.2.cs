@@ -140,6 +140,7 @@ internal partial class DocumentRenderer2 : GraphicsRecorder
     /// </summary>
     private void FitPage(ref float w, ref float h)
     {
+        scale = 1f;
         if (h <= 1584f && w <= 1584f)
             return;
         float wh = 1f;
@@ -253,7 +254,7 @@ internal partial class DocumentRenderer2 : GraphicsRecorder
             attr.feui = (float)mapProp[PropertyKey.FirstLineHeight] * this.scale;
 
         if (mapProp.dtcd(PropertyKey.RightMargin))
-            attr.feuu((this.page.edyw() - (float)mapProp[PropertyKey.RightMargin] - 5.1f) * this.scale);
+            attr.feuu(this.page.edyw() - ((float)mapProp[PropertyKey.RightMargin] + 5.1f) * this.scale);
         if (mapProp.dtcd(PropertyKey.LeftMargin))
             attr.feuq((float)mapProp[PropertyKey.LeftMargin] * this.scale);
         if (mapProp.dtcd(PropertyKey.FirstLineLeftMargin))
@@ -261,7 +262,7 @@ internal partial class DocumentRenderer2 : GraphicsRecorder
         if (mapProp.dtcd(PropertyKey.TopMargin))
             attr.feuw((float)mapProp[PropertyKey.TopMargin] * this.scale);
         if (mapProp.dtcd(PropertyKey.BottomMargin))
-            attr.feuy((float)mapProp[PropertyKey.BottomMargin]);
+            attr.feuy((float)mapProp[PropertyKey.BottomMargin] * this.scale);
         if (mapProp.dtcd(PropertyKey.TabsPositions))
         {
             List<float[]> array = (List<float[]>)mapProp[PropertyKey.TabsPositions];
@@ -684,16 +685,18 @@ internal partial class DocumentRenderer2 : GraphicsRecorder
                     renderer.VisitPage(new ResizableBox(page.edyw(), page.edyy()));
                     // The background is filled with the block colour first because JPEG has no
                     // alpha channel, so transparent pixels would not survive the save.
-                    graphics.FillRectangle(new SolidBrush(desc.GetColor()), 0f, 0f,
-                        bitmap.Width + diag, bitmap.Height + diag1);
+                    using (SolidBrush brush = new SolidBrush(desc.GetColor()))
+                        graphics.FillRectangle(brush, 0f, 0f,
+                            bitmap.Width + diag, bitmap.Height + diag1);
                     // The translation moves the block's top-left corner to diag/2 inside the
                     // bitmap. The 0.75 factor applies to both scale and offset.
-                    graphics.Transform = new System.Drawing.Drawing2D.Matrix(
+                    using (System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix(
                         0.75f, 0f,
                         0f, 0.75f,
                         (-desc.GetBounds5().X + diag / 2f) * 0.75f,
                         (-desc.GetBounds5().Y + diag1 / 2f) * 0.75f
-                    );
+                    ))
+                        graphics.Transform = matrix;
 
                     renderer.Render(desc.GetElement(), graphics, bitmap);
 

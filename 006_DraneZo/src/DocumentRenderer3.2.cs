@@ -23,6 +23,7 @@ internal sealed class DocumentRenderer3 : ElementVisitor
     internal bool retryOnLowMemory = true;
     private readonly Stack<RectangleF> clipRects = new Stack<RectangleF>();
     private readonly Stack<LayoutNode2> nodes = new Stack<LayoutNode2>();
+    private readonly Stack<bool> tagNodes = new Stack<bool>();
     private readonly Stack<GroupElement2> groups = new Stack<GroupElement2>();
     private RectangleF pageRect = RectangleF.Empty;
 
@@ -134,7 +135,7 @@ internal sealed class DocumentRenderer3 : ElementVisitor
 
     public override void EndGroup(GroupElement2 source)
     {
-        if (source.GetClip() != null && clipRects.Count > 0)
+        if (groups.Peek().GetClip() != null && clipRects.Count > 0)
         {
             clipRects.Pop();
         }
@@ -190,9 +191,9 @@ internal sealed class DocumentRenderer3 : ElementVisitor
         // Do we need support vertical char extracting?
         if (options.GetMode() == OutputMode.Rearrange && !options.GetSplitRotatedText())
         {
-            // A vertical run (90 or 270 degrees, within 0.1) switches splitting on in the shared
+            // A vertical run (90 or -90 degrees, within 0.1) switches splitting on in the shared
             // options. Nothing here turns it off, so all later text is split too.
-            if (Math.Abs(angle - 90f) < 0.1 || Math.Abs(angle - 270f) < 0.1)
+            if (Math.Abs(angle - 90f) < 0.1 || Math.Abs(angle + 90f) < 0.1)
             {
                 options.SetSplitRotatedText(true);
             }
@@ -721,7 +722,9 @@ internal sealed class DocumentRenderer3 : ElementVisitor
             var kind = tag.GetAttributes()[StringTable5.Lookup(-844737472)].ToLower();
             if (kind == StringTable5.Lookup(-844748060))
             {
+                var nodeCount = nodes.Count;
                 SyncGroups(tag, 0);
+                tagNodes.Push(nodes.Count > nodeCount);
             }
 
             if (kind == StringTable5.Lookup(-844711913))
@@ -768,10 +771,13 @@ internal sealed class DocumentRenderer3 : ElementVisitor
             var kind = tag.GetAttributes()[StringTable5.Lookup(-844737472)].ToLower();
             if (kind == StringTable5.Lookup(-844748060))
             {
-                // This pops the node pushed by SyncGroups for this tag kind, and the parent
-                // becomes current again.
-                nodes.Pop();
-                currentNode = nodes.Peek();
+                // This pops the node pushed by SyncGroups for this tag kind, if one was pushed,
+                // and the parent becomes current again.
+                if (tagNodes.Pop())
+                {
+                    nodes.Pop();
+                    currentNode = nodes.Peek();
+                }
                 return;
             }
 
@@ -790,7 +796,8 @@ internal sealed class DocumentRenderer3 : ElementVisitor
         else
         {
             var top = containers.Peek();
-            if (top is AncestorNode)
+            var alignment = tag.GetAlignment();
+            if (alignment.HasValue && (alignment.Value == Alignment3.Left || alignment.Value == Alignment3.Center) && top is AncestorNode)
             {
                 containers.Pop();
             }
@@ -893,6 +900,8 @@ internal sealed class DocumentRenderer3 : ElementVisitor
             // origin.
             graphics.Transform = new Matrix(elements[0], elements[1], elements[2], elements[3], -minX * scale * correction.M11() * ratioX, -minY * scale * correction.M22() * ratioY);
             graphics.DrawImage(sourceImage, 0, 0);
+            graphics.Dispose();
+            sourceImage.Dispose();
 
             result = new ImageElement5(new PointF(ctm.OffsetX() - ctm.M12() + minX, pageHeight - ctm.OffsetY() - ctm.M22() + minY), new SizeF(width, height), bitmap);
             nodes.Peek().AddItem(result);
@@ -950,6 +959,7 @@ internal sealed class DocumentRenderer3 : ElementVisitor
         var bitmap = new Bitmap(source.Width, source.Height, (!rotated && source.PixelFormat == PixelFormat.Format24bppRgb) ? PixelFormat.Format24bppRgb : PixelFormat.Format32bppPArgb);
         var graphics = Graphics.FromImage(bitmap);
         graphics.DrawImage(source, 0, 0, source.Width, source.Height);
+        graphics.Dispose();
         return bitmap;
     }
 
@@ -1193,6 +1203,11 @@ internal sealed class DocumentRenderer3 : ElementVisitor
                 node.SetTagInfo(tag.GetTagInfo());
                 nodes.Push(layoutNode);
             }
+        }
+
+        if (copies.Count == 0)
+        {
+            return;
         }
 
         // The page root and any tag containers leave the container stack here. From now on,

@@ -166,6 +166,7 @@ internal abstract class DocumentRenderer5 : ExportTaskBase
             );
             // The outline path is stroked first, and then each side is drawn as a band of the
             // outline thickness. The sides go top, right, bottom, left, using side indices 0 to 3.
+            PushState();
             BeginPath();
             MoveTo(r.Left, r.Top);
             LineTo(r.Right, r.Top);
@@ -223,7 +224,7 @@ internal abstract class DocumentRenderer5 : ExportTaskBase
                 pBorderInfo.Color,
                 3
             );
-            // This pops a state, but there is no matching PushState in this method.
+            // This pops the state pushed before the outline path.
             PopState();
         }
     }
@@ -592,8 +593,8 @@ internal abstract class DocumentRenderer5 : ExportTaskBase
                 }
             }
 
-            // Matches the PushState at the top of the method, but only on the data-source path.
-            // The colour-only and picture-only paths return without popping.
+            // Matches the BeginPath of the data-source path. The colour-only and picture-only
+            // paths push nothing here.
             PopState();
         }
     }
@@ -819,7 +820,7 @@ internal abstract class DocumentRenderer5 : ExportTaskBase
                     if (pBorderSideInfo.Variant == TextStyleKey.KindRight)
                     {
                         MoveTo(ofstx2, x1);
-                        LineTo(mcx, x1);
+                        LineTo(mcy, x1);
                     }
                     else
                     {
@@ -1701,7 +1702,7 @@ internal abstract class DocumentRenderer5 : ExportTaskBase
                     x + wThis,
                     y + left,
                     width
-                        + m.GetDepth(),
+                        + m.GetDepth() / 1000f,
                     height
                 );
         }

@@ -67,13 +67,18 @@ internal sealed class DocumentSaver : IExpressionEvaluator2, IDisposable
                 throw new ArgumentException(StringDecoder2.GetString(1581224982), StringDecoder2.GetString(1581225011));
             }
 
-            document.SaveStreamWithSettings(target, saveOptions);
-
-            // Only streams opened here are disposed. Caller-supplied streams stay open for the
-            // caller.
-            if (options.Outputs()[i].StreamKind == NodeKind6.File)
+            try
             {
-                target.Dispose();
+                document.SaveStreamWithSettings(target, saveOptions);
+            }
+            finally
+            {
+                // Only streams opened here are disposed. Caller-supplied streams stay open for the
+                // caller.
+                if (options.Outputs()[i].StreamKind == NodeKind6.File)
+                {
+                    target.Dispose();
+                }
             }
         }
         return result;

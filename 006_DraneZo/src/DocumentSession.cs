@@ -306,6 +306,7 @@ internal sealed class DocumentSession
             bookmarkTable.GetIds().Add(stringTable.ckkf());
             bookmarkPositions.GetValues().Add(stringTable.ckkf());
         }
+        bookmarkIds.Clear();
     }
 
     /// <summary>

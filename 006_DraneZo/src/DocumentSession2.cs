@@ -607,7 +607,7 @@ internal sealed partial class DocumentSession2 : EventTarget, IDocumentSession, 
     
     private static class DictionaryPoolAccess
     {
-        private static readonly ValueHolder6<System.Collections.Generic.Dictionary<MutationObserver, string>>? pool;
+        private static readonly ValueHolder6<System.Collections.Generic.Dictionary<MutationObserver, string>>? pool = new ParallelismProvider().CreateQueue(new DictionaryPool());
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
         public static System.Collections.Generic.Dictionary<MutationObserver, string> Rent()

@@ -891,7 +891,7 @@ internal sealed class DocumentStream : Directive, IPartFactory, IStreamSource
                                                      mm.Elements[4], mm.Elements[5]);
 
         int cmLen = 29 + cmstr.Length + 27;
-        if (environment.goby() < 0)
+        if (environment.goby() >= 0)
             cmLen -= (int)(environment.goca() - environment.goby());
 
         environment.AddTotal(cmLen);
@@ -1303,7 +1303,7 @@ internal sealed class DocumentStream : Directive, IPartFactory, IStreamSource
             boxRefs[i] = environment.GetItems()[i];
             for (int j = 0; j < stringsToMatch.Length; j++)
             {
-                if (stringsToMatch[j].Contains(boxRefs[i].GetName()))
+                if (stringsToMatch[j] != null && stringsToMatch[j].Contains(boxRefs[i].GetName()))
                 {
                     boxRefs[i].SetLabel(stringsToMatch[j]);
                     break;

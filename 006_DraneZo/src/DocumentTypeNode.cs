@@ -65,6 +65,11 @@ sealed class DocumentTypeNode : Node4
 
         if (!string.IsNullOrEmpty(_systemId))
         {
+            if (string.IsNullOrEmpty(_publicId))
+            {
+                sb.Append(" SYSTEM");
+            }
+
             sb.AppendFormat(" \"{0}\"", _systemId);
         }
 

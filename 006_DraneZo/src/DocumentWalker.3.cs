@@ -104,6 +104,20 @@ internal abstract class DocumentWalker : NodeVisitor
             bProcessChildren = AllowStyle((Style)target);
         else if (NodeKindTable.Kinds.Media.Equals(kind))
             bProcessChildren = AllowMedia((Media)target);
+        else if (NodeKindTable.Kinds.Head.Equals(kind))
+            bProcessChildren = AllowHead((Head)target);
+        else if (NodeKindTable.Kinds.Title.Equals(kind))
+            bProcessChildren = AllowTitle((Title)target);
+        else if (NodeKindTable.Kinds.Meta.Equals(kind))
+            bProcessChildren = AllowMeta((Meta)target);
+        else if (NodeKindTable.Kinds.Canvas.Equals(kind))
+            bProcessChildren = AllowCanvas((Canvas)target);
+        else if (NodeKindTable.Kinds.Template.Equals(kind))
+            bProcessChildren = AllowTemplate((Template)target);
+        else if (NodeKindTable.Kinds.Output.Equals(kind))
+            bProcessChildren = AllowOutput((Output)target);
+        else if (NodeKindTable.Kinds.Progress.Equals(kind))
+            bProcessChildren = AllowProgress((Progress)target);
         else if (NodeKindTable.Kinds.Body.Equals(kind))
             bProcessChildren = AllowBody((Body)target);
         else if (NodeKindTable.Kinds.Division.Equals(kind))
@@ -271,6 +285,20 @@ internal abstract class DocumentWalker : NodeVisitor
             VisitStyle((Style)target);
         else if (NodeKindTable.Kinds.Media.Equals(kind))
             VisitMedia((Media)target);
+        else if (NodeKindTable.Kinds.Head.Equals(kind))
+            VisitHead((Head)target);
+        else if (NodeKindTable.Kinds.Title.Equals(kind))
+            VisitTitle((Title)target);
+        else if (NodeKindTable.Kinds.Meta.Equals(kind))
+            VisitMeta((Meta)target);
+        else if (NodeKindTable.Kinds.Canvas.Equals(kind))
+            VisitCanvas((Canvas)target);
+        else if (NodeKindTable.Kinds.Template.Equals(kind))
+            VisitTemplate((Template)target);
+        else if (NodeKindTable.Kinds.Output.Equals(kind))
+            VisitOutput((Output)target);
+        else if (NodeKindTable.Kinds.Progress.Equals(kind))
+            VisitProgress((Progress)target);
         else if (NodeKindTable.Kinds.Body.Equals(kind))
             VisitBody((Body)target);
         else if (NodeKindTable.Kinds.Division.Equals(kind))

@@ -215,7 +215,14 @@ internal abstract class DocumentWriter : IReportWriter
 
 		bool status = ExecuteBody();
 
-		WriteSuccessBlock();
+		if (status) 
+		{
+			WriteSuccessBlock();
+		}
+		else
+		{
+			WriteFailureBlock();
+		}
 
 		WriteFooter(); //footer
 
@@ -233,7 +240,7 @@ internal abstract class DocumentWriter : IReportWriter
 
 		bool status = ExecuteAlternate();
 
-		// Unlike the export path, the element written here follows the status returned by
+		// As in the export path, the element written here follows the status returned by
 		// ExecuteAlternate.
 		if (status) 
 		{

@@ -121,9 +121,9 @@ internal class DocumentWriter5 : PathRenderer2
     /// </summary>
     private void FitPageSize(ref float width, ref float height)
     {
-        // A page within the cap on both sides leaves scale unchanged. scale is a field and is
-        // never reset to 1 here, so an earlier oversized page's factor carries over to later
-        // pages.
+        // scale is reset to 1 for each page, so a page within the cap on both sides is not
+        // scaled.
+        scale = 1f;
         if (height <= 1584f && width <= 1584f)
         {
             return;
@@ -234,9 +234,9 @@ internal class DocumentWriter5 : PathRenderer2
         }
         if (style.ContainsKey(StyleKey.RightMargin))
         {
-            // The value is measured from the page width. The extra 5.1 is subtracted before
-            // scaling. Example: width 600, margin 50 and scale 1 give 544.9.
-            paragraph.SetOpacity((currentSection.GetWidth() - (float)style[StyleKey.RightMargin] - 5.1f) * scale);
+            // The value is measured from the page width, which is already scaled; the margin and
+            // the extra 5.1 are scaled. Example: width 600, margin 50 and scale 1 give 544.9.
+            paragraph.SetOpacity(currentSection.GetWidth() - ((float)style[StyleKey.RightMargin] + 5.1f) * scale);
         }
         if (style.ContainsKey(StyleKey.LeftMargin))
         {
@@ -252,8 +252,8 @@ internal class DocumentWriter5 : PathRenderer2
         }
         if (style.ContainsKey(StyleKey.BottomMargin))
         {
-            // Unlike the other margins, the bottom margin is stored unscaled.
-            paragraph.SetOffset((float)style[StyleKey.BottomMargin]);
+            // Like the other margins, the bottom margin is stored scaled.
+            paragraph.SetOffset((float)style[StyleKey.BottomMargin] * scale);
         }
         if (style.ContainsKey(StyleKey.TabsPositions))
         {
@@ -735,10 +735,16 @@ internal class DocumentWriter5 : PathRenderer2
                 using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
                 {
                     renderer.EnterEos(new SizedItem(currentSection.GetWidth(), currentSection.GetHeight()));
-                    graphics.FillRectangle(new System.Drawing.SolidBrush(shape.GetColor()), 0f, 0f, bitmap.Width + padX, bitmap.Height + padY);
+                    using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(shape.GetColor()))
+                    {
+                        graphics.FillRectangle(brush, 0f, 0f, bitmap.Width + padX, bitmap.Height + padY);
+                    }
                     // Draws at 0.75 scale and shifts the shape so that its bounds start half the
                     // padding inside the bitmap, matching the position given below.
-                    graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.75f, 0f, 0f, 0.75f, (-bounds.X + padX / 2f) * 0.75f, (-bounds.Y + padY / 2f) * 0.75f);
+                    using (System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix(0.75f, 0f, 0f, 0.75f, (-bounds.X + padX / 2f) * 0.75f, (-bounds.Y + padY / 2f) * 0.75f))
+                    {
+                        graphics.Transform = matrix;
+                    }
                     renderer.Render(shape.GetShape(), graphics, bitmap);
                     using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
                     {

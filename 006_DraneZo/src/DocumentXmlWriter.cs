@@ -213,10 +213,20 @@ internal sealed class DocumentXmlWriter
 		XmlNode xmlNode = a.OwnerDocument.CreateElement(StringDecoder2.GetString(1580706915));
 		a.AppendChild(xmlNode);
 		WriteDictionaryEntries(xmlNode, b.GetNamedValueMap());
-		// Reads from the stream's current position; a single Read may return fewer bytes than the
-		// length, leaving the rest of the buffer zero.
-		byte[] array = new byte[b.GetContent().GetStream().Length];
-		b.GetContent().GetStream().Read(array, 0, array.Length);
+		// Reads the whole stream from its start, repeating Read until the buffer is full.
+		Stream contentStream = b.GetContent().GetStream();
+		byte[] array = new byte[contentStream.Length];
+		contentStream.Position = 0;
+		int offset = 0;
+		while (offset < array.Length)
+		{
+			int count = contentStream.Read(array, offset, array.Length - offset);
+			if (count <= 0)
+			{
+				throw new EndOfStreamException();
+			}
+			offset += count;
+		}
 		// The raw bytes are base64 encoded so binary stream content stays valid XML text.
 		XmlText newChild = a.OwnerDocument.CreateTextNode(Convert.ToBase64String(array));
 		xmlNode.AppendChild(newChild);

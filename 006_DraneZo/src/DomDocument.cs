@@ -212,7 +212,7 @@ internal partial class DomDocument : Node4, IDomTreeFactory, IExpressionEvaluato
                 response.GetRequest().SetCancellation(cancellationToken);
             }
         }
-        return Pipeline.SendAsync(response.GetRequest(), response, cancellationToken);
+        return Pipeline.SendAsync(response != null ? response.GetRequest() : null, response, cancellationToken);
     }
 
     internal NameTable5 GetFactory()
@@ -609,8 +609,8 @@ internal partial class DomDocument : Node4, IDomTreeFactory, IExpressionEvaluato
     }
 
     /// <summary>
-    /// Document nodes and null are rejected. The copy always passes true for its deep-copy
-    /// argument.
+    /// Document nodes and null are rejected. The copy passes the caller's deep flag as its
+    /// deep-copy argument.
     /// </summary>
     [Tag("importNode")]
     public Node4 ImportNode(Node4 externalNode, Boolean deep)
@@ -619,7 +619,7 @@ internal partial class DomDocument : Node4, IDomTreeFactory, IExpressionEvaluato
         {
             ThrowHelper.ThrowError9();
         }
-        return Node4.CopyNode(externalNode, this, true);
+        return Node4.CopyNode(externalNode, this, deep);
     }
 
     [Tag("xmlEncoding")]

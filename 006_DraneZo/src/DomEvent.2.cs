@@ -178,8 +178,8 @@ internal partial class DomEvent : BrushBase4
 	[DomName("stopImmediatePropagation")]
 	public void StopImmediatePropagation()
 	{
-		// InvokeListeners and the phase loops check only StopPropagationFlag, so setting it here
-		// is what halts the remaining listeners.
+		// The phase loops check StopPropagationFlag and InvokeListeners checks StopImmediateFlag,
+		// so setting both is what halts the remaining listeners.
 		this.flags.SetFlag(DomEvent.EventFlags.StopPropagationFlag);
 		this.flags.SetFlag(DomEvent.EventFlags.StopImmediateFlag);
 	}
@@ -221,8 +221,10 @@ internal partial class DomEvent : BrushBase4
 				linkedListNode = linkedListNode.Previous;
 			}
 		}
-		// The stop and prevented flags stay set after dispatch. Only InitEvent clears them.
+		// The stop flags are cleared after dispatch. The prevented flag stays set until InitEvent.
 		this.flags.ClearFlag(DomEvent.EventFlags.DispatchingFlag);
+		this.flags.ClearFlag(DomEvent.EventFlags.StopPropagationFlag);
+		this.flags.ClearFlag(DomEvent.EventFlags.StopImmediateFlag);
 		this.EventPhase = 0;
 		this.CurrentTarget = null;
 		// Returns false when a listener called PreventDefault on a cancelable event.
@@ -265,7 +267,7 @@ internal partial class DomEvent : BrushBase4
 		this.CurrentTarget = target;
 		foreach (EventListener listener in list)
 		{
-			if (this.flags.HasFlag(DomEvent.EventFlags.StopPropagationFlag))
+			if (this.flags.HasFlag(DomEvent.EventFlags.StopImmediateFlag))
 			{
 				break;
 			}

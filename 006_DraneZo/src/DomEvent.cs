@@ -263,8 +263,8 @@ internal partial class DomEvent : ObservableModel
     [TagAttribute("stopImmediatePropagation")]
     public void StopImmediatePropagation()
     {
-        // Also sets PropagationStopped, so the check before each handler stops the remaining
-        // handlers on the current target.
+        // Also sets PropagationStopped, so no further targets are visited; ImmediateStopped stops
+        // the remaining handlers on the current target.
         flags.SetFlag(EventFlags.PropagationStopped);
         flags.SetFlag(EventFlags.ImmediateStopped);
     }
@@ -306,6 +306,8 @@ internal partial class DomEvent : ObservableModel
         // Resets the dispatch state afterwards so the event can be initialized again; the return
         // value is false only when the event was canceled.
         flags.ClearFlag(EventFlags.Dispatching);
+        flags.ClearFlag(EventFlags.PropagationStopped);
+        flags.ClearFlag(EventFlags.ImmediateStopped);
         EventPhase = 0;
         CurrentTarget = null;
         return !flags.HasFlag(EventFlags.Canceled);
@@ -347,7 +349,7 @@ internal partial class DomEvent : ObservableModel
         CurrentTarget = currentNode;
         foreach (EventBindingRegistry.HandlerEntry entry in handlers)
         {
-            if (flags.HasFlag(EventFlags.PropagationStopped))
+            if (flags.HasFlag(EventFlags.ImmediateStopped))
             {
                 return;
             }

@@ -74,7 +74,7 @@ internal sealed class DomainNameMapper : RequestSenderBase2 {
 
                     Maybe<string> labelAce = punycode.Encode(labels[i]);
 
-                    if (labelAce.IsPresent()) {
+                    if (!labelAce.IsPresent()) {
                         AddError("Punycode conversion failed");
                         break;
                     }
@@ -209,8 +209,8 @@ internal sealed class DomainNameMapper : RequestSenderBase2 {
 
             for (int i = 0; i < labels.Length; i++) {
                 if (labels[i].StartsWith("xn--")) {
-                    Maybe<string> converted = punycode.Encode(labels[i].Substring(4));
-                    if (converted.IsPresent()) {
+                    Maybe<string> converted = punycode.Decode(labels[i].Substring(4));
+                    if (!converted.IsPresent()) {
                         AddError("Punycode conversion error");
                     }
                     else {

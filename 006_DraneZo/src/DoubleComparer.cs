@@ -100,7 +100,7 @@ internal abstract class AsyncOperation : IAsyncResult, IDisposable {
                 System.Threading.ManualResetEvent handle = new System.Threading.ManualResetEvent(false);
                 if ((System.Threading.Interlocked.CompareExchange(ref this.waitHandle, handle, null) != null)) {
                     handle.Dispose();
-                } else if ((!wasCompleted && this.IsCompleted)) {
+                } else if ((wasCompleted || this.IsCompleted)) {
                     handle.Set();
                 }
             }

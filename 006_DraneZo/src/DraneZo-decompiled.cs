@@ -338,8 +338,8 @@ internal abstract class ReportElement : LayoutNode10
     }
 
     /// <summary>
-    /// Hashtable.Add throws ArgumentException when the same name is registered twice. The Contains
-    /// call before it does not prevent that.
+    /// A name that is already registered is skipped, so Hashtable.Add is not called twice for the
+    /// same name.
     /// </summary>
     public virtual void RegisterName(string name)
     {
@@ -350,8 +350,8 @@ internal abstract class ReportElement : LayoutNode10
         }
         else
         {
-            registeredNames.Contains(name);
-            registeredNames.Add(name, name);
+            if (!registeredNames.Contains(name))
+                registeredNames.Add(name, name);
         }
     }
 
@@ -421,8 +421,8 @@ internal abstract class ReportElement : LayoutNode10
         }
         else
         {
-            registeredNames.Contains(name);
-            registeredNames.Add(name, name);
+            if (!registeredNames.Contains(name))
+                registeredNames.Add(name, name);
         }
     }
 

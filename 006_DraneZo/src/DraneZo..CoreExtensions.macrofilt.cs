@@ -83,7 +83,7 @@ internal sealed class DiffEngine
 		// taken from the same characters.
 		if (prefix.Length != source.Length && prefix.Length != target.Length)
 		{
-			suffix = CommonAffix.bbes(source, target);
+			suffix = CommonAffix.bbes(source.Substring(prefix.Length), target.Substring(prefix.Length));
 		}
 		if (prefix.Length != 0 || suffix.Length != 0)
 		{

@@ -408,16 +408,21 @@ using System.Threading;
                 this.renderer.FlushRendering();
                 this.dispatcher.ReleaseThreadContext();
                 this.cache.fvip();
+                lock (this.syncRoot)
+                {
+                    this.activeCount--;
+                }
+
                 TraceLog.Write(StringTable5.Lookup(-844750478), (object)this);
             }
         }
 
         private bool TryEnter()
         {
-            // With GetCount returning 1, entry is granted while activeCount is 0 or 1 and refused
-            // once it reaches 2. This unlocked check is a fast rejection; the decision is repeated
+            // With GetCount returning 1, entry is granted while activeCount is 0 and refused
+            // once it reaches 1. This unlocked check is a fast rejection; the decision is repeated
             // under the lock.
-            if (this.activeCount > GetCount())
+            if (this.activeCount >= GetCount())
             {
                 return false;
             }
@@ -430,7 +435,7 @@ using System.Threading;
                     {
                         // Rechecked inside the lock because another thread may have incremented
                         // activeCount after the unlocked check.
-                        if (this.activeCount > GetCount())
+                        if (this.activeCount >= GetCount())
                         {
                             return false;
                         }

@@ -145,7 +145,7 @@ internal sealed class RegionGrouper
             while (index >= 0)
             {
                 GridCursor cell = cellsByColumn.Values[column].Values[index];
-                if (cell.GetCurrent().IsEmpty()) { if (--index >= 0) continue; }
+                if (cell.GetCurrent().IsEmpty()) { index--; continue; }
                 if (cell.GetCurrent().GetBounds2().Bottom <= bounds.Top) break;
                 found.Add(cell);
                 index--;

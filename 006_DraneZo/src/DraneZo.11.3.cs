@@ -331,7 +331,7 @@ internal abstract class NodeEvaluator
 		}
 		// An exact quotient stays an integer, so 6 / 3 gives 2. Otherwise the result is a double,
 		// so 7 / 2 gives 3.5.
-		if (dividend % divisor == 0)
+		if ((dividend != 0 || divisor > 0) && (dividend != int.MinValue || divisor != -1) && dividend % divisor == 0)
 		{
 			return dividend / divisor;
 		}
@@ -548,7 +548,7 @@ internal abstract class NodeEvaluator
 			return false;
 		}
 		// Strings are compared by UTF-16 code units, not by culture rules.
-		if (string.CompareOrdinal(ValueConverter.ToText(left), ValueConverter.ToText(right)) < 0)
+		if (string.CompareOrdinal(ValueConverter.ToText(leftPrimitive), ValueConverter.ToText(rightPrimitive)) < 0)
 		{
 			return true;
 		}

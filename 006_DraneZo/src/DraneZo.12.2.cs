@@ -209,6 +209,11 @@ internal sealed class BinaryDataReader2 : System.IDisposable
             while (flag)
             {
                 num=ReadUInt16BE(source);
+                if (num<0)
+                {
+                    break;
+                }
+
                 // In a chunk header, a set top bit means more chunks follow and the low 15 bits
                 // are the count. For example, 0x8003 gives 3 bytes plus a pad byte with more to
                 // come, and 0x0004 gives 4 bytes and ends the loop.
@@ -309,12 +314,12 @@ internal sealed class BinaryDataReader2 : System.IDisposable
             case 24:
                 num=ReadUInt16BE(stream)<<8;
                 num|=stream.ReadByte();
-                num=(short)num*GetSign(num&0x7FFFFF,24);
+                num=(num<<8>>8)*GetSign(num&0x7FFFFF,24);
                 break;
             case 32:
                 num=ReadUInt16BE(stream)<<16;
                 num|=ReadUInt16BE(stream);
-                num=(short)num*GetSign(num&0x7FFFFFFF,24);
+                num=num*GetSign(num&0x7FFFFFFF,32);
                 break;
         }
 
@@ -393,7 +398,7 @@ internal sealed class BinaryDataReader2 : System.IDisposable
         }
 
         int num4=((num3==0)?1:(-1));
-        double num5=ToFraction(num);
+        double num5=num/System.Math.Pow(2.0,(bits==32)?23:52);
         if (bits==32)
         {
             if (num2==255 && num!=0)

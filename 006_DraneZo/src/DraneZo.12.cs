@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -400,7 +401,7 @@ internal sealed class ItemListSerializer : List<StyleValues>
 
             if (num)
             {
-                stringBuilder.Append(StringDecoder2.GetString(1580589870) + item.GetLabel() + StringDecoder2.GetString(1580589872));
+                stringBuilder.Append(StringDecoder2.GetString(1580589870) + SecurityElement.Escape(item.GetLabel()) + StringDecoder2.GetString(1580589872));
             }
 
             stringBuilder.Append(StringDecoder2.GetString(1580590037) + XmlConvert.ToString(item.IsEnabled()) + StringDecoder2.GetString(1580590075));
@@ -409,7 +410,7 @@ internal sealed class ItemListSerializer : List<StyleValues>
 
             if (num2)
             {
-                stringBuilder.Append(StringDecoder2.GetString(1580589976) + item.GetTitle() + StringDecoder2.GetString(1580589999));
+                stringBuilder.Append(StringDecoder2.GetString(1580589976) + SecurityElement.Escape(item.GetTitle()) + StringDecoder2.GetString(1580589999));
             }
 
             stringBuilder.Append(StringDecoder2.GetString(1580590013) + XmlConvert.ToString(item.GetTotal()) + StringDecoder2.GetString(1580589643));
@@ -422,7 +423,7 @@ internal sealed class ItemListSerializer : List<StyleValues>
 
             if (num3)
             {
-                stringBuilder.Append(StringDecoder2.GetString(1580589602) + item.GetCode() + StringDecoder2.GetString(1580589773));
+                stringBuilder.Append(StringDecoder2.GetString(1580589602) + SecurityElement.Escape(item.GetCode()) + StringDecoder2.GetString(1580589773));
             }
 
             stringBuilder.Append(StringDecoder2.GetString(1580589791));

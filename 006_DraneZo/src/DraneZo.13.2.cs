@@ -657,7 +657,7 @@ internal sealed class LineCursor
         int slot = lineNumber - firstLineNumber;
         while (slot >= lines.Count)
         {
-            CreateLine(lineNumber, flag, isCaret, overflow);
+            CreateLine(firstLineNumber + lines.Count, flag, caretLine >= 0 && firstLineNumber + lines.Count == caretLine, overflow);
         }
 
         LayoutContainer line = lines[slot];

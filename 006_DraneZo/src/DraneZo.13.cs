@@ -20,7 +20,11 @@ internal sealed class ImageEncoder
         MemoryStream memoryStream = new MemoryStream();
         MemoryStream memoryStream2 = new MemoryStream();
         picture.Save(memoryStream2, ImageFormat.Bmp);
-        Bitmap bitmap = new Bitmap(Image.FromStream(memoryStream2));
+        Bitmap bitmap;
+        using (Image decoded = Image.FromStream(memoryStream2))
+        {
+            bitmap = new Bitmap(decoded);
+        }
         BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, bitmap.PixelFormat);
         try
         {
@@ -100,8 +104,8 @@ internal sealed class ImageEncoder
             JsonArrayNode colorSpace = new JsonArrayNode((DocumentContext)pdf);
             colorSpace.Add(new PathReference(StringDecoder2.GetString(1580292668)));
             colorSpace.Add(new PathReference(StringDecoder2.GetString(1580633129)));
-            // The palette entry count goes into the colour-space array next to the palette stream.
-            colorSpace.Add(new NumericValue4((double)dictionary2.Count));
+            // The highest palette index goes into the colour-space array next to the palette stream.
+            colorSpace.Add(new NumericValue4((double)(dictionary2.Count - 1)));
             colorSpace.Add((IStreamObject)val);
             IChannelState val2 = new LazyPdfObject((DocumentContext)pdf, pdf.__nbf4de1c10f1baece75e16c6f().GetStart(), 0, colorSpace);
             ((INamedValueMap)pdf).SetChild(StringDecoder2.GetString(1580231921), colorSpace);
@@ -111,6 +115,7 @@ internal sealed class ImageEncoder
         {
             // Runs on the early returns too, so the bits are always unlocked.
             bitmap.UnlockBits(bitmapData);
+            bitmap.Dispose();
         }
     }
 
@@ -122,7 +127,11 @@ internal sealed class ImageEncoder
         DraneZo.XImage xImage = new DraneZo.XImage(((INamedValueMap)picture.hmub)[StringDecoder2.GetString(1580228758)].GetAbma());
         MemoryStream memoryStream = new MemoryStream();
         xImage.Save(memoryStream, ImageFormat.Bmp);
-        Bitmap result = new Bitmap(Image.FromStream(memoryStream));
+        Bitmap result;
+        using (Image decoded = Image.FromStream(memoryStream))
+        {
+            result = new Bitmap(decoded);
+        }
         return result;
     }
 
@@ -169,12 +178,12 @@ internal sealed class ImageEncoder
         {
             for (int j = 0; j < bitmap.Width; j++)
             {
-                // Four bytes per source pixel. Three are copied in buffer order and the fourth is
-                // dropped, so each row becomes Width*3 bytes with no padding.
+                // Four bytes per source pixel. Three are copied as R, G and B (offsets +2, +1, +0)
+                // and the fourth is dropped, so each row becomes Width*3 bytes with no padding.
                 int num = i * bitmapData.Stride + j * 4;
-                memoryStream.WriteByte(array[num]);
-                memoryStream.WriteByte(array[num + 1]);
                 memoryStream.WriteByte(array[num + 2]);
+                memoryStream.WriteByte(array[num + 1]);
+                memoryStream.WriteByte(array[num]);
             }
         }
         // The two mask entries are captured before the stream is rewritten and added back
@@ -193,6 +202,8 @@ internal sealed class ImageEncoder
         // length.
         if (memoryStream.Length >= picture.hmub.Source().__na73b4bbc4fe4f8e12e7ab26c())
         {
+            bitmap.UnlockBits(bitmapData);
+            bitmap.Dispose();
             return;
         }
         WriteImageStream(picture.hmvb(), memoryStream.ToArray(), bitmap.Width, bitmap.Height, 8, StringDecoder2.GetString(1580633129), false);
@@ -205,6 +216,7 @@ internal sealed class ImageEncoder
             ((INamedValueMap)picture.hmub).AddChild(StringDecoder2.GetString(1580228758), softMask);
         }
         bitmap.UnlockBits(bitmapData);
+        bitmap.Dispose();
     }
 
     /// <summary>
@@ -299,6 +311,8 @@ internal sealed class ImageEncoder
         {
             bitmap.UnlockBits(bitmapData);
             image.UnlockBits(bitmapData2);
+            bitmap.Dispose();
+            image.Dispose();
         }
     }
 

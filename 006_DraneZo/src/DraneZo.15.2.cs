@@ -612,12 +612,12 @@ internal sealed class ElementTokenParser : ErrorFactory
 						case 36:
 							if (stringBuilder.Length != 0)
 							{
-								throw ParseErrors.UnexpectedToken(token.GetTokenType());
+								throw ParseErrors.UnexpectedToken(part.GetTokenType());
 							}
 							stringBuilder.Append(part.GetText());
 							break;
 						default:
-							throw ParseErrors.UnexpectedToken(token.GetTokenType());
+							throw ParseErrors.UnexpectedToken(part.GetTokenType());
 						}
 					}
 					if (token.GetNext() == null)

@@ -586,19 +586,22 @@ internal sealed class LookupTable4 : DataBlock7 {
         if (this.GetOwnsSource()) {
             using (System.IO.MemoryStream stream = new System.IO.MemoryStream()) {
                 using (FontWriter3 writer = new FontWriter3(stream, true)) {
-                    // SortedList.Add throws on a duplicate key, so this path expects at most one
-                    // entry per platform/encoding pair. The sorted keys fix the order in which
-                    // records are written.
-                    System.Collections.Generic.SortedList<string, LookupTable4.TableEntry> sorted = new System.Collections.Generic.SortedList<string, LookupTable4.TableEntry>();
+                    // Entries sharing a platform/encoding pair are grouped under one key. The
+                    // sorted keys fix the order in which records are written.
+                    System.Collections.Generic.SortedList<string, System.Collections.Generic.List<LookupTable4.TableEntry>> sorted = new System.Collections.Generic.SortedList<string, System.Collections.Generic.List<LookupTable4.TableEntry>>();
                     foreach (string key in this.entries.Keys) {
                         foreach (LookupTable4.TableEntry entry in this.entries[key]) {
-                            sorted.Add(key, entry);
+                            if (!sorted.ContainsKey(key)) {
+                                sorted.Add(key, new System.Collections.Generic.List<LookupTable4.TableEntry>());
+                            }
+
+                            sorted[key].Add(entry);
                         }
                     }
 
                     System.Collections.Generic.List<LookupTable4.TableEntry> ordered = new System.Collections.Generic.List<LookupTable4.TableEntry>();
                     foreach (string key in sorted.Keys) {
-                        ordered.Add(sorted[key]);
+                        ordered.AddRange(sorted[key]);
                     }
 
                     LookupTable4.TableEntry[] items = ordered.ToArray();
@@ -641,6 +644,7 @@ internal sealed class LookupTable4 : DataBlock7 {
     }
 
     internal bool RemoveEntry(ushort platformId, ushort encodingId) {
+        this.Load();
         string key = this.BuildKey(platformId, encodingId);
         if (!this.entries.ContainsKey(key)) {
             return false;

@@ -296,16 +296,16 @@ internal sealed partial class SvgImage2 : PointScaler
         {
             return this.resolvedRange;
         }
-        // Percentages are taken as they are. A length counts only when the parent's value is a
-        // percentage, in which case it is multiplied by it. Anything else counts as 0, meaning
+        // Lengths are taken as they are. A percentage counts only when the parent's value is a
+        // length, in which case it is multiplied by it. Anything else counts as 0, meaning
         // unknown.
         Func<CssValue, CssValue, float> measure = (value, reference) =>
         {
-            if (value.IsPercent())
+            if (value.IsLength())
             {
                 return (float) value;
             }
-            if (value.IsLength() && reference.IsPercent())
+            if (value.IsPercent() && reference.IsLength())
             {
                 return (float) (value * reference);
             }

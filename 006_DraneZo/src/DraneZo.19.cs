@@ -479,14 +479,14 @@ internal sealed class FontMetricsWriter : IMarker
         metrics.SetOwnsSource(true);
 
         // The first and last codes are found by scanning, so the list need not be sorted; each
-        // code is truncated to a char, so values above 0xFFFF wrap. With no codes, first stays at
+        // code above 0xFFFF is capped at 0xFFFF. With no codes, first stays at
         // 0xFFFF and last at 0.
         System.Collections.Generic.List<uint> codes = record.GetOffsets();
         char first = '\uffff';
         char last = '\x0000';
         foreach (uint code in codes)
         {
-            char current = (char) code;
+            char current = (char) Math.Min(code, 0xFFFFu);
             if (first > current)
             {
                 first = current;

@@ -158,7 +158,7 @@ internal sealed class RadialGradientBrush : FillResult
         gradient.asns(asnr());
         gradient.asnu(asnt());
         // Only evpm is scaled by opacityScale; the other values are copied unchanged.
-        gradient.evpn(gradient.evpm() * opacityScale);
+        gradient.evpn(evpm() * opacityScale);
         return gradient;
     }
 
@@ -239,8 +239,8 @@ internal sealed class RadialGradientBrush : FillResult
 
             // The ceiling is how many times the ellipse, scaled about the focal point, must grow
             // to reach the farthest corner. For 4.24 that is 5 rings.
-            int repeatCount = (int)Math.Ceiling(maxRatio);
-            if (repeatCount > 1)
+            int repeatCount = Math.Max(1, (int)Math.Ceiling(maxRatio));
+            if (repeatCount >= 1)
             {
                 // Rings go from largest to smallest. Each fill excludes the next smaller ellipse,
                 // so each ring paints only its band and the innermost paints its whole ellipse.
@@ -327,7 +327,10 @@ internal sealed class RadialGradientBrush : FillResult
                     // brush transform below must apply the same shift.
                     outer.gmjo().Transform(new Matrix(1f, 0f, 0f, 1f, -bounds.X, -bounds.Y));
                     scope.GetGraphics().SetClip(outer.gmjo(), CombineMode.Exclude);
-                    scope.GetGraphics().FillRectangle(new SolidBrush(cczd()[0].GetStyle().gpef()), 0f, 0f, bounds.Width, bounds.Height);
+                    using (SolidBrush padBrush = new SolidBrush(cczd()[0].GetStyle().gpef()))
+                    {
+                        scope.GetGraphics().FillRectangle(padBrush, 0f, 0f, bounds.Width, bounds.Height);
+                    }
                 }
 
                 for (int index = 0; index < shapes.Count; index++)

@@ -465,10 +465,6 @@ internal sealed partial class ArgumentBinder : SettingsStore
         {
             ErrorReporter.ThrowTypeError(source.Realm, StringTable2.GetString2(2121115245));
         }
-        if (!value.IsObject())
-        {
-            return;
-        }
         ResultValue2 target = ValueChecks.ToObject(value);
         // Used keys are tracked only when the last property is a rest element. They are stored as
         // strings so the rest object can leave them out.
@@ -979,7 +975,7 @@ internal sealed class NamespaceSelector : PropertyParser
             }
             else
             {
-                throw ParserErrors.UnexpectedToken(info.GetTokenType());
+                throw ParserErrors.UnexpectedToken(token.GetTokenType());
             }
             token = token.GetNext();
             index++;

@@ -588,9 +588,9 @@ internal sealed class LzDecoder
             // a 255 means yet another byte follows. For example, 31, 255, 10 gives a skip of 296.
             if (skip == 31)
             {
-                // Extension bytes are checked against the whole array, not against the clamped
-                // count.
-                if (offset + inPos > data.Length - 1)
+                // Extension bytes are checked against the clamped count, not against the whole
+                // array.
+                if (inPos > count - 1)
                 {
                     break;
                 }
@@ -599,7 +599,7 @@ internal sealed class LzDecoder
                 skip += extra;
                 while (extra == 255)
                 {
-                    if (offset + inPos > data.Length - 1)
+                    if (inPos > count - 1)
                     {
                         break;
                     }

@@ -81,10 +81,8 @@ internal abstract class RangeSequence : BaseBlock, IRecordSource2<int>
             return true;
         }
 
-        // The exact-type check means any derived instance is never equal to another object through
-        // this method, even one with the same target; subclasses that need equality must override
-        // it.
-        if (obj.GetType() != typeof(RangeSequence))
+        // Any subtable is accepted here, so equality is decided by IsSameRecord alone.
+        if (!(obj is RangeSequence))
         {
             return false;
         }

@@ -170,8 +170,8 @@ internal sealed class TextBuffer2 {
 	private string CollapseLineBreaks(string text, string newlineReplacement, string returnReplacement) {
 		bool afterBreak = false;
 		// Scans backward for the last non-space char to learn whether the buffer already ends in a
-		// line break; the loop stops at index 1, so the first character is never inspected.
-		for (int i = this.buffer.Length - 1; i > 0; i--) {
+		// line break; the loop runs down to index 0, so the first character is inspected too.
+		for (int i = this.buffer.Length - 1; i >= 0; i--) {
 			if (this.buffer[i] != ' ') {
 				if (this.buffer[i] == '\n' || this.buffer[i] == '\r') {
 					afterBreak = true;

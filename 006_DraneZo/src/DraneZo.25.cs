@@ -769,7 +769,7 @@ internal abstract class Transformer
             {
                 ChunkedWriter copy = secondary;
 
-                if (!primary.CopyFrom(copy))
+                if (!copy.CopyFrom(primary))
                 {
                     return null;
                 }
@@ -859,7 +859,7 @@ internal abstract class Transformer
                 }
             }
         }
-        while (flag & flag2);
+        while (flag | flag2);
         searched = 1;
         return true;
     }

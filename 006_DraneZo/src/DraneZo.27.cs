@@ -111,7 +111,7 @@ internal abstract class ReportingBase
         static TokenIds()
         {
             FlagSet5.FlagNameList list = new FlagSet5.FlagNameList();
-            ContentToken = list.AddName(StringDecoder2.GetString(1580366277));
+            OpeningToken = list.AddName(StringDecoder2.GetString(1580366277));
             ContentToken = list.AddName(StringDecoder2.GetString(1580366294));
             ClosingToken = list.AddName(StringDecoder2.GetString(1580366332));
             Interlocked.Exchange<FlagSet5.FlagNameList>(ref names, list);

@@ -90,9 +90,8 @@ internal sealed class RadialGradientBrush : LayoutBase2
         source.SetWidths(GetWidths());
         source.SetTransform(GetTransform());
         source.SetWrapMode(GetWrapMode());
-        // The shape's scale is multiplied by the caller's factor on top of whatever scale it
-        // starts with.
-        source.SetScale(source.GetScale() * factor);
+        // The shape gets this brush's scale multiplied by the caller's factor.
+        source.SetScale(GetScale() * factor);
         return source;
     }
 
@@ -162,10 +161,10 @@ internal sealed class RadialGradientBrush : LayoutBase2
                     }
                 }
             }
-            int size = (int)Math.Ceiling(max);
-            // A ratio of 1 or less means the base ellipse already covers the rectangle, so no
-            // shapes are added and nothing is filled.
-            if (size > 1)
+            int size = Math.Max(1, (int)Math.Ceiling(max));
+            // A ratio of 1 or less means the base ellipse already covers the rectangle, so only
+            // the base ellipse is added.
+            if (size >= 1)
             {
                 // Ellipses are built largest first so that each fill can exclude the next, smaller
                 // one; the list order is relied on by the drawing loop.
@@ -240,7 +239,10 @@ internal sealed class RadialGradientBrush : LayoutBase2
                 // pixels.
                 padPath.GetPath().Transform(new Matrix(1, 0, 0, 1, -rect.X, -rect.Y));
                 gr.GetGraphics().SetClip(padPath.GetPath(), CombineMode.Exclude);
-                gr.GetGraphics().FillRectangle(new SolidBrush(GetRuns()[0].GetLineCap().ToDrawingColor()), 0, 0, rect.Width, rect.Height);
+                using (var padBrush = new SolidBrush(GetRuns()[0].GetLineCap().ToDrawingColor()))
+                {
+                    gr.GetGraphics().FillRectangle(padBrush, 0, 0, rect.Width, rect.Height);
+                }
             }
             for (int i = 0; i < shapes.Count; i++)
             {

@@ -100,13 +100,13 @@ internal sealed class SlotData : NumberFormatterBase
         if (this.IsEnabled)
         {
             __result.Append(this.__lineWordsSpaces);
-            if (this.__widthGain > -1.0f)
+            if (this.__widthGain > -1.0f || this.__wordsSpaceGain > -32768f)
             {
                 __result.Append(',');
                 __result.Append(FormatNumber(this.__widthGain, null));
             }
-            // A width gain is omitted when absent, so a lone second value is read back as the
-            // width gain.
+            // A width gain is omitted only when absent and no word-space gain follows, so the
+            // values are read back in order.
             if (this.__wordsSpaceGain > -32768f)
             {
                 __result.Append(',');

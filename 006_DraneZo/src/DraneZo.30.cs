@@ -558,7 +558,7 @@ internal sealed partial class DeflateCore : System.IO.Stream {
             comment = ReadZeroTerminatedString();
         }
         if ((header[3] & 2) == 2) {
-            Read(singleByte, 0, 1);
+            baseStream.Read(header, 0, 2);
         }
         // The total counts the 10 fixed bytes and the extra field only, not the name or comment
         // strings.
@@ -657,7 +657,7 @@ internal sealed partial class DeflateCore : System.IO.Stream {
     }
     public override bool CanSeek {
         get {
-            return baseStream.CanSeek;
+            return false;
         }
     }
     public override bool CanWrite {

@@ -631,15 +631,18 @@ internal sealed class ScriptStreamReader : ResourceLoader9
     private void ReadLabel(int current, Stream stream)
     {
         StringBuilder text = new StringBuilder();
-        text.Append((char)current);
-        while (true)
+        if (current != separator.GetSeparator() && current != -1)
         {
-            current = stream.ReadByte();
-            if (current == separator.GetSeparator() || current == -1)
-            {
-                break;
-            }
             text.Append((char)current);
+            while (true)
+            {
+                current = stream.ReadByte();
+                if (current == separator.GetSeparator() || current == -1)
+                {
+                    break;
+                }
+                text.Append((char)current);
+            }
         }
         HandleCommand(StringDecoder2.GetString(1581196416) + text.ToString(), stream);
     }

@@ -105,9 +105,8 @@ internal sealed class DigestInfo {
     internal readonly AsnElement Algorithm;
     internal readonly byte[] Digest;
     internal DigestInfo(AsnElement sequence) {
-        // A sequence with one child passes this check, yet the digest read below still asks for a
-        // second child.
-        if (sequence.GetChildCount() < 1L || sequence.GetChildCount() > 2L) {
+        // The sequence must hold exactly two children, the algorithm and the digest read below.
+        if (sequence.GetChildCount() < 2L || sequence.GetChildCount() > 2L) {
             throw new ErrorCodeException(string.Format(StringDecoder2.GetString(1581078283), sequence.GetChildCount()));
         }
         Algorithm = sequence[0];
@@ -329,7 +328,7 @@ internal sealed class FontSubsetter6 : TextReader2 {
         glyphWriter.Append(ExtractGlyph(glyphData, 0));
         uint nextId = 1;
         for (int i = 0; i < glyphIds.Length; i++) {
-            if (glyphIds[i] == 0) continue;
+            if (glyphIds[i] == 0 || map.ContainsKey(glyphIds[i])) continue;
             // Valid ids run from 0 to segment count minus 1, so with 100 segments an id of 100 or
             // more is rejected.
             if (glyphIds[i] > glyphData.GetSegmentCount() - 1) {
@@ -337,8 +336,8 @@ internal sealed class FontSubsetter6 : TextReader2 {
                 throw new FontFormatException(message);
             }
             glyphWriter.Append(ExtractGlyph(glyphData, (int)glyphIds[i]));
-            // Dictionary.Add throws on a repeated key, so the same glyph id appearing twice among
-            // the observers fails here.
+            // An id already mapped is skipped above, so a glyph id appearing twice among the
+            // observers is copied and mapped only once.
             map.Add(glyphIds[i], nextId);
             nextId++;
         }

@@ -622,4 +622,9 @@ internal abstract class StoreHolder2 : IEquatableClone
 
         return true;
     }
+
+    public override int GetHashCode()
+    {
+        return Store == null ? 0 : Store.GetHashCode();
+    }
 }

@@ -342,11 +342,12 @@ internal sealed class PathBuilder16 {
         SelectorChain.SelectorStep head = CreateStep(node);
         current = head;
         // Walks the node list backward through Previous. The head step is made from the first
-        // node, and that node is visited again by the loop.
+        // node, and the loop visits that node again only for its combinator.
         for (; node != null; node = node.Previous) {
             switch (node.Modifiers) {
                 case Combinator.None:
                 case Combinator.Compound:
+                    if (node == writer.node) break;
                     current.Next = CreateStep(node);
                     current = current.Next;
                     break;

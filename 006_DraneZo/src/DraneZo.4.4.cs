@@ -191,14 +191,15 @@ internal sealed class FloatArrayValue2 : AttributeBase
     public override string ToString()
     {
         StringBuilder sb = new StringBuilder(StringTable2.GetString2(2121773374));
-        foreach (float o in GetValues())
+        foreach (float o in GetValues() ?? new float[0])
         {
             float f = (float)o;
             sb.Append(__n35d4dbb6768efd63bde1c18a( f, null));
             sb.Append(',');
         }
         // Drops the comma left after the last value.
-        sb.Remove(sb.Length - 1, 1);
+        if (sb[sb.Length - 1] == ',')
+            sb.Remove(sb.Length - 1, 1);
         sb.Append(';');
         return sb.ToString();
     }

@@ -240,7 +240,7 @@ internal sealed class PathEventForwarder : PathBuilderBase
 
     public override void CubicTo(double x1, double y1, double x2, double y2, double x3, double y3)
     {
-        writer.SetTextMatrix(x1, y1, x2, y2, x3, y3);
+        writer.CurveTo(x1, y1, x2, y2, x3, y3);
         base.CubicTo(x1, y1, x2, y2, x3, y3);
     }
 

@@ -455,13 +455,16 @@ internal sealed class ImageMarkupWriter
     public ImageMarkupWriter(System.Drawing.PointF position, System.Drawing.SizeF size, byte[] data, CropMargins crop)
     {
         // Image.FromStream needs its stream to stay open while the image is in use, so the memory
-        // stream is left unclosed here.
-        System.Drawing.Image image = System.Drawing.Image.FromStream((System.IO.Stream)new System.IO.MemoryStream(data));
-        builder = new System.Text.StringBuilder();
-        WriteHeader(image, crop, size, position);
-        WriteImageData(image);
-        builder.Append(StringDecoder2.GetString(1580497413));
-        builder.Append(StringDecoder2.GetString(1580497439));
+        // stream is closed only after the image has been written.
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
+        using (System.Drawing.Image image = System.Drawing.Image.FromStream((System.IO.Stream)stream))
+        {
+            builder = new System.Text.StringBuilder();
+            WriteHeader(image, crop, size, position);
+            WriteImageData(image);
+            builder.Append(StringDecoder2.GetString(1580497413));
+            builder.Append(StringDecoder2.GetString(1580497439));
+        }
     }
 
     private void WriteHeader(System.Drawing.Image image, CropMargins crop, System.Drawing.SizeF size, System.Drawing.PointF position)

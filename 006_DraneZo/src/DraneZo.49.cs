@@ -92,17 +92,20 @@ internal sealed partial class SequenceNode : SyntaxNode, System.Collections.IEnu
     }
 
     internal override System.Collections.Generic.IEnumerable<SyntaxNode> EnumerateChildren(DisplayOptions options) {
-        // Enter and Leave bracket the walk, but Leave only runs if the caller enumerates to the
-        // end; stopping early or an exception from a child skips it.
+        // Enter and Leave bracket the walk; Leave also runs when the caller stops early or a
+        // child throws.
         options.Enter();
-        // The node yields itself before its descendants, so the walk is pre-order and an empty
-        // sequence still yields exactly one node.
-        yield return this;
-        foreach (SyntaxNode item in items) {
-            foreach (SyntaxNode child in item.EnumerateChildren(options))
-                yield return child;
+        try {
+            // The node yields itself before its descendants, so the walk is pre-order and an empty
+            // sequence still yields exactly one node.
+            yield return this;
+            foreach (SyntaxNode item in items) {
+                foreach (SyntaxNode child in item.EnumerateChildren(options))
+                    yield return child;
+            }
+        } finally {
+            options.Leave();
         }
-        options.Leave();
     }
 
     internal override string Render(DisplayOptions options) {

@@ -193,7 +193,7 @@ internal sealed class ObjectStreamWriter : IDisposable
 		var attributes = new System.Text.StringBuilder();
 		if (!string.IsNullOrEmpty(author))
 		{
-			attributes.AppendLine(string.Format(StringDecoder2.GetString(1580725671), author));
+			attributes.Append(StringDecoder2.GetString(1580725249));
 			attributes.AppendFormat(StringDecoder2.GetString(1580725324), author);
 			// The separator depends on whether a later field follows.
 			attributes.Append(!string.IsNullOrEmpty(date) || !string.IsNullOrEmpty(initials) ? StringDecoder2.GetString(1580725262) : StringDecoder2.GetString(1580725367));

@@ -561,7 +561,7 @@ backdropHsl[index] = (byte)(255 - backdropHsl[index]);
 }
 }
 System.Span<byte> inverted = new System.Span<byte>(destinationHsl, Width);
-BlendPixels(Width, inverted, 0, layerHsl, hasBackdrop ? backdropHsl : null, 0, blendBuffer);
+BlendPixels(5, inverted, 0, layerHsl, hasBackdrop ? backdropHsl : null, 0, blendBuffer);
 // This inverts back the same four bytes before converting to BGRA.
 for (int index = 0; index < 4; index++)
 {

@@ -536,7 +536,10 @@ internal sealed class FloatArrayAttribute : CommandBase
             builder.Append(',');
         }
         // Drops the comma written after the last value before the closing semicolon.
-        builder.Remove(builder.Length - 1, 1);
+        if (values.Length > 0)
+        {
+            builder.Remove(builder.Length - 1, 1);
+        }
         builder.Append(';');
         return builder.ToString();
     }

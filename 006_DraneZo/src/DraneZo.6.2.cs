@@ -17,7 +17,11 @@ internal sealed class CertificateChainBuilder {
             System.Security.Cryptography.X509Certificates.X509Certificate2 current = certificate;
             string issuerName;
             System.Security.Cryptography.X509Certificates.X509Certificate2 issuer;
+            System.Collections.Generic.HashSet<System.Security.Cryptography.X509Certificates.X509Certificate2> visited = new System.Collections.Generic.HashSet<System.Security.Cryptography.X509Certificates.X509Certificate2>();
             for (; current != null; current = issuer) {
+                if (!visited.Add(current)) {
+                    return false;
+                }
                 // Added before the self-signed test, so the root ends the chain, and a lone
                 // self-signed certificate gives a one-element chain with true.
                 chain.Add(current);
@@ -53,7 +57,11 @@ internal sealed class CertificateChainBuilder {
             current = certificate;
             string issuerName;
             System.Security.Cryptography.X509Certificates.X509Certificate2 issuer;
+            System.Collections.Generic.HashSet<System.Security.Cryptography.X509Certificates.X509Certificate2> visited = new System.Collections.Generic.HashSet<System.Security.Cryptography.X509Certificates.X509Certificate2>();
             for (; current != null; current = issuer) {
+                if (!visited.Add(current)) {
+                    return false;
+                }
                 length++;
                 issuerName = current.Issuer;
                 if (IsSelfSigned(current)) {

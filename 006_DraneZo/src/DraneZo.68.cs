@@ -100,7 +100,9 @@ internal sealed partial class NamedNodeMap : Range, System.Collections.Generic.I
         }
         else
         {
-            ReferenceKey.clpm(attr, owner, qualifiedName);
+            var newAttr = new ReferenceKey(bf.wuj(localName, namespaceURI, value, owner.bnpw), owner.OwnerDocument);
+            ReferenceKey.clpm(owner, newAttr, qualifiedName);
+            ReplaceAttribute(attr, newAttr, owner);
         }
     }
     /// <summary>

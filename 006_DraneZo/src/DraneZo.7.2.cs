@@ -513,20 +513,14 @@ internal sealed class GeometryFactory
         }
 
         FontData2 theFont = null;
-        // The first lookup runs without the lock, so fonts already cached are returned without
-        // waiting.
-        if (fontFamilyDescToFamilyMap.TryGetValue(fileName, out theFont))
-        {
-            return new StyledFont(size, style, theFont);
-        }
 
         bool lockTaken = false;
         try
         {
             Monitor.Enter(syncRoot, ref lockTaken);
 
-            // Checked again under the lock, so that two threads missing at once load a given file
-            // only once.
+            // Looked up only under the lock, so the cache is never read while another thread adds
+            // to it, and two threads missing at once load a given file only once.
             if (fontFamilyDescToFamilyMap.TryGetValue(fileName, out theFont))
             {
                 return new StyledFont(size, style, theFont);
@@ -935,14 +929,18 @@ internal sealed class BitmapEncoder2 : RasterEncoder, IEventSink2
     {
         if (burl == RasterEncoding.JPEG)
         {
-            // Only the first event's buffer is copied in, with a reset. Both the write position
-            // and the buffered row count then advance by the whole queued line count.
+            // Only the first event's buffer is copied in, with a reset. Unless that buffer was kept
+            // as the full image, both the write position and the buffered row count then advance
+            // by the whole queued line count.
             if (events.Count > 0)
             {
                 ByteBufferState first = events[0];
                 WriteChunk(first.GetBuffer(), true);
-                burm += bure * lineCount;
-                bufferedRows += lineCount;
+                if (burr != first.GetBuffer())
+                {
+                    burm += bure * lineCount;
+                    bufferedRows += lineCount;
+                }
                 return;
             }
         }
@@ -1050,7 +1048,7 @@ internal sealed class BitmapEncoder2 : RasterEncoder, IEventSink2
         byte[] result = new byte[source.Length];
         int headerLength = 54;
         Array.Copy(source, 0, result, 0, headerLength);
-        for (int step = ColorSpaceHelper.dzij((BuilderKind)0), i = headerLength; i < source.Length - step; i += step)
+        for (int step = ColorSpaceHelper.dzij((BuilderKind)0), i = headerLength; i <= source.Length - step; i += step)
         {
             result[i] = source[i + 2];
             result[i + 1] = source[i + 1];

@@ -70,7 +70,10 @@ internal class BigEndianTable : ReadLimitTracker
         // threads may still both compute it, and both get the same value.
         if (!checksumComputed)
         {
-            ComputeChecksum();
+            lock (syncRoot)
+            {
+                ComputeChecksum();
+            }
         }
         return checksum;
     }
@@ -135,18 +138,21 @@ internal class BigEndianTable : ReadLimitTracker
     {
         // A null or empty array clears the table data, and the checksum then covers the whole
         // readable range. The array is copied so later changes by the caller have no effect here.
-        if (data != null && data.Length != 0)
+        lock (syncRoot)
         {
-            tableData = new int[data.Length];
-            System.Array.Copy(data, tableData, data.Length);
+            if (data != null && data.Length != 0)
+            {
+                tableData = new int[data.Length];
+                System.Array.Copy(data, tableData, data.Length);
+            }
+            else
+            {
+                tableData = null;
+            }
+            // Changing the table data makes any cached checksum stale, so the next GetChecksum
+            // recomputes it.
+            checksumComputed = false;
         }
-        else
-        {
-            tableData = null;
-        }
-        // Changing the table data makes any cached checksum stale, so the next GetChecksum
-        // recomputes it.
-        checksumComputed = false;
     }
 
     public int[] GetTableData()

@@ -164,18 +164,24 @@ internal sealed class IntegerParser : IFactory4<int> {
         if (!CharClassifier.IsDigit(ch)) {
             return OptionalValue<int>.Empty();
         }
-        int result = 0;
+        long result = 0;
         // 48 is the code of '0'. For "307" the steps are 3, then 30, then 307.
         do {
             result *= 10;
             result += ch - 48;
+            if (result > 2147483648L) {
+                return OptionalValue<int>.Empty();
+            }
             ch = reader.Read();
         } while (ch != -1 && CharClassifier.IsDigit(ch));
         // The sign is applied after accumulation, so "-0" gives 0.
         if (!positive) {
             result = 0 - result;
         }
-        return OptionalValue<int>.Of(result);
+        if (result > int.MaxValue) {
+            return OptionalValue<int>.Empty();
+        }
+        return OptionalValue<int>.Of((int)result);
     }
 }
 internal sealed class FlagSet : ColorKeywordBase {

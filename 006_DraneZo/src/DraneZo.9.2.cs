@@ -240,7 +240,7 @@ internal static class LogExtensions
 
     public static void LogPair(this IScheduler scheduler, System.Int32 first, System.Int32 second)
     {
-        scheduler.ccbp(LogCategories.cgiz, StringTable5.Lookup(-845072779), new System.Object[] { second });
+        scheduler.ccbp(LogCategories.cgiz, StringTable5.Lookup(-845072779), new System.Object[] { first, second });
     }
 
     public static void LogMetric(this IScheduler scheduler, System.Int32 value)

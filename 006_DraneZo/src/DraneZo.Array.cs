@@ -86,10 +86,9 @@ internal sealed class TypedArrayPrototype : ProxyBase2
             if (count == 0 && arguments.Length < 2)
                 ThrowHelper2.ThrowNotAllowed(target, null);
             int index = 0;
-            // The seed is taken from the array whenever the initial value is undefined, even when
-            // undefined was passed explicitly. The right-to-left variant below checks the argument
-            // count instead.
-            ScriptValue2 accumulator = BigNumberHelper.IsUndefined(initialValue)
+            // The seed is taken from the array only when no initial value was passed, like the
+            // right-to-left variant below, which also checks the argument count.
+            ScriptValue2 accumulator = arguments.Length < 2
                 ? array[index++]
                 : initialValue;
             // The pooled argument slots are accumulator, current value, index and the array
@@ -343,11 +342,11 @@ internal sealed class TypedArrayPrototype : ProxyBase2
         var view = ResultExtensions.ValidateTypedArray(thisObject, target, AccessMode.Ordered);
         var array = view.GetArray();
         uint count = view.GetElementCount();
-        // every on an empty array is true without evaluating the callback argument, so a
-        // non-callable argument is not rejected in that case.
+        var callback = GetCallable(MfnArrayExtensions.ElementAt(arguments, 0));
+        // every on an empty array is true, but the callback argument is resolved first, so a
+        // non-callable argument is rejected in that case too.
         if (0 == count)
             return CachedBoolean.True;
-        var callback = GetCallable(MfnArrayExtensions.ElementAt(arguments, 0));
         var thisArg = MfnArrayExtensions.ElementAt(arguments, 1);
         var callbackArgs = AppHost.ValuePool.Rent(3);
         callbackArgs[2] = array;
@@ -355,9 +354,12 @@ internal sealed class TypedArrayPrototype : ProxyBase2
         {
             callbackArgs[0] = array[index];
             callbackArgs[1] = (ScriptValue2)index;
-            // The method returns on the first falsy result without returning the pooled arguments.
+            // The method returns on the first falsy result after returning the pooled arguments.
             if (!Checks.ToBoolean(callback.Mix(thisArg, callbackArgs)))
+            {
+                AppHost.ValuePool.Return(callbackArgs);
                 return CachedBoolean.False;
+            }
         }
         AppHost.ValuePool.Return(callbackArgs);
         return CachedBoolean.True;
@@ -465,7 +467,10 @@ internal sealed class TypedArrayPrototype : ProxyBase2
                 callbackArgs[0] = value;
                 callbackArgs[1] = iFI;
                 if (Checks.ToBoolean(predicate.Mix(thisArg, callbackArgs)))
+                {
+                    AppHost.ValuePool.Return(callbackArgs);
                     return new(iFI, value);
+                }
             }
         else
             for (int i = (System.Int32)count - 1; i >= 0; --i)
@@ -475,8 +480,12 @@ internal sealed class TypedArrayPrototype : ProxyBase2
                 callbackArgs[0] = value;
                 callbackArgs[1] = iFI;
                 if (Checks.ToBoolean(predicate.Mix(thisArg, callbackArgs)))
+                {
+                    AppHost.ValuePool.Return(callbackArgs);
                     return new(iFI, value);
+                }
             }
+        AppHost.ValuePool.Return(callbackArgs);
         return new(CachedNumber.NegativeOne, ScriptValue2.Undefined);
     }
 
@@ -831,7 +840,10 @@ internal sealed class TypedArrayPrototype : ProxyBase2
             callbackArgs[0] = array[index];
             callbackArgs[1] = (ScriptValue2)index;
             if (Checks.ToBoolean(predicate.Mix(thisArg, callbackArgs)))
+            {
+                AppHost.ValuePool.Return(callbackArgs);
                 return CachedBoolean.True;
+            }
         }
         AppHost.ValuePool.Return(callbackArgs);
         return CachedBoolean.False;

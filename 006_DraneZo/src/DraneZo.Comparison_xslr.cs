@@ -30,13 +30,14 @@ static class FileHelpers
         {
             // A name already shaped like "base-N.ext" has its number bumped to N+1, so
             // "page-1.pdf" becomes "page-2.pdf" rather than "page-1-1.pdf".
-            var matcher = RegexManager.FindMatch(name, @"^(?<filename>[^-]+)-(?<index>\d+)\.(?<ext>.+)$");
+            var matcher = RegexManager.FindMatch(name, @"^(?<filename>.+)-(?<index>\d+)\.(?<ext>.+)$");
+            int parsed;
 
-            if (matcher.Success)
+            if (matcher.Success && int.TryParse(matcher.Groups["index"].Value, out parsed) && parsed < int.MaxValue)
             {
                 var filename = matcher.Groups["filename"].Value;
-                // int.Parse throws if the digit run is too long to fit in an int.
-                index = int.Parse(matcher.Groups["index"].Value) + 1;
+                // A digit run too large for an int is handled by the other branch.
+                index = parsed + 1;
                 var ext = matcher.Groups["ext"].Value;
                 name = string.Format("{0}-{1}.{2}", filename, index, ext);
             }

@@ -631,7 +631,7 @@ internal sealed class ResourcePack : PathResolver
                 baseFolder = baseFolder.Substring(0, baseFolder.LastIndexOf(StringTable5.Lookup(-844751364)));
             }
 
-            path = baseFolder + path;
+            path = baseFolder + StringTable5.Lookup(-844751364) + path;
         }
 
         // An exact match returns the part's own stream, not a copy, so its position is shared with

@@ -122,6 +122,10 @@ internal class TextRenderer : TextRendererBase
         {
             renderTarget.__n309d18e7c080d7281fa6e2ca().__n8656bb73c612a7dca1f51e8d().__nc119d824d8d7a7056184d191(transform);
         }
+        else
+        {
+            transform.Dispose();
+        }
     }
 
     public virtual void RenderText()

@@ -120,7 +120,7 @@ internal class CssStyleDeclaration : CssNodeBase, CssStyleDeclaration2, IEnumera
 
     public bool IsImportant(int id) {
         var entry = FindEntryById(id);
-        return entry != null && entry.IsSpecified();
+        return entry != null && entry.IsImportant();
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ internal class CssStyleDeclaration : CssNodeBase, CssStyleDeclaration2, IEnumera
         entries.Remove(entry.GetPropertyId());
         propertyOrder.Remove(entry.GetPropertyId());
         observers.OnNext(this);
-        return value.CSSText;
+        return value == null ? string.Empty : value.CSSText;
     }
 
     /// <summary>

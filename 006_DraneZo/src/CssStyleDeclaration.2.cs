@@ -115,12 +115,12 @@ internal class CssStyleDeclaration : BrushBase4, ICssStyleDeclaration, IEnumerab
     }
 
     /// <summary>
-    /// True only for an existing record marked specified.
+    /// True only for an existing record marked important.
     /// </summary>
     public bool IsImportant(int propertyId)
     {
         var entry = this.GetEntry(propertyId);
-        return entry != null && entry.IsSpecified();
+        return entry != null && entry.IsImportant();
     }
 
     public string GetPropertyValue(string propertyName)

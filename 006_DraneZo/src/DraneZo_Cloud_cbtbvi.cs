@@ -26,7 +26,7 @@ internal struct CubicBezier2
     {
         // Quarter ellipse in the first quadrant, running from (0, size.Y) to (size.X, 0) with its
         // corner at size.
-        float controlX = 0.5522848f * size.X; float controlY = 0.5522848f * size.Y; return new CubicBezier2(new Vector2(0.0f, size.Y), new Vector2(size.X - controlX, size.Y), new Vector2(size.X, size.Y - controlY), new Vector2(size.X, 0.0f));
+        float controlX = 0.5522848f * size.X; float controlY = 0.5522848f * size.Y; return new CubicBezier2(new Vector2(0.0f, size.Y), new Vector2(controlX, size.Y), new Vector2(size.X, controlY), new Vector2(size.X, 0.0f));
     }
     public static CubicBezier2 Transform(CubicBezier2 curve, IPathBuilder4 transform)
     {

@@ -6,6 +6,8 @@ internal sealed class Environment2
     /// </summary>
     private static readonly System.Globalization.CultureInfo OriginalCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
+    private static readonly System.Globalization.CultureInfo OriginalUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+
     private static readonly System.Globalization.CultureInfo FixedCulture = new System.Globalization.CultureInfo(StringDecoder2.GetString(1580464565));
 
     public static System.IO.Stream OpenResource(string name)
@@ -121,7 +123,7 @@ internal sealed class Environment2
     public static void RestoreOriginalCulture()
     {
         System.Threading.Thread.CurrentThread.CurrentCulture = OriginalCulture;
-        System.Threading.Thread.CurrentThread.CurrentUICulture = OriginalCulture;
+        System.Threading.Thread.CurrentThread.CurrentUICulture = OriginalUICulture;
     }
 
     public static string ReadTextFile(string path)

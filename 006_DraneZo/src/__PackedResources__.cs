@@ -91,6 +91,7 @@ internal sealed class ProbeBootstrap {
 }
 internal sealed class PlatformHelper {
   private static readonly System.Globalization.CultureInfo originalCulture = Thread.CurrentThread.CurrentCulture;
+  private static readonly System.Globalization.CultureInfo originalUICulture = Thread.CurrentThread.CurrentUICulture;
   private static readonly System.Globalization.CultureInfo fixedCulture = new System.Globalization.CultureInfo(StringTable5.Lookup(-844999715));
   public static System.IO.Stream OpenEmbeddedResource(string name) {
     return OpenEmbeddedResourceIn(name, string.Empty, typeof(PlatformHelper).Assembly);
@@ -200,7 +201,7 @@ internal sealed class PlatformHelper {
   /// </summary>
   public static void RestoreOriginalCulture() {
     Thread.CurrentThread.CurrentCulture = originalCulture;
-    Thread.CurrentThread.CurrentUICulture = originalCulture;
+    Thread.CurrentThread.CurrentUICulture = originalUICulture;
   }
   public static string ReadAllTextFile(string path) {
     return System.IO.File.ReadAllText(path);

@@ -257,7 +257,8 @@ abstract class CurveMath : ICurveFactory
                 highT = swap;
             }
             // An end value already within relative Epsilon of zero is taken as the root itself.
-            // When the upper value is the one at zero, the following interval is skipped.
+            // When the upper value is the one at zero and it lies at the right end, the following
+            // interval, which starts at that same point, is skipped.
             if (-low < Epsilon * high)
             {
                 roots[found++] = lowT;
@@ -265,7 +266,10 @@ abstract class CurveMath : ICurveFactory
             else if (high < -Epsilon * low)
             {
                 roots[found++] = highT;
-                i++;
+                if (highT == positions[i + 1])
+                {
+                    i++;
+                }
             }
             else
             {

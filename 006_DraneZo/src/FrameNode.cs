@@ -40,10 +40,10 @@ internal sealed partial class FrameNode : ElementContainer<DrawingElement>
         foreach (object node in element.ChildNodes)
         {
             System.Xml.XmlElement child = (node) as System.Xml.XmlElement;
-            // The first non-element child, such as a comment or text node, ends loading, and any
-            // later siblings are skipped.
+            // A non-element child, such as a comment or text node, is skipped and loading
+            // continues with later siblings.
             if (child == null)
-                return;
+                continue;
 
             string childName = child.Name;
             if ((childName) == LiteralResolver.Resolve(-1746092872))

@@ -61,11 +61,10 @@ internal sealed partial class PointElement : ContainerBase<ChildItem>
         foreach (System.Xml.XmlNode h in g)
         {
             b = h as System.Xml.XmlElement;
-            // The first non-element child node ends the whole loop, so any element after it is
-            // never loaded.
+            // A non-element child node is skipped, and later elements are still loaded.
             if (b == null)
             {
-                return;
+                continue;
             }
             string j = b.Name;
             c = j;

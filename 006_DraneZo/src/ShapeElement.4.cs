@@ -41,11 +41,11 @@ internal sealed partial class ShapeElement : ContainerBase<ChildNode>
         foreach (object node in element.ChildNodes)
         {
             XmlElement child = node as XmlElement;
-            // The first child node that is not an element, such as text or a comment, ends
-            // loading, so any elements after it are never read.
+            // A child node that is not an element, such as text or a comment, is skipped, and
+            // elements after it are still read.
             if (child == null)
             {
-                return;
+                continue;
             }
 
             string name = child.Name;

@@ -42,14 +42,14 @@ internal sealed class ShapeGroup : ElementList3<ColorTransformBase>
 		anchorPoint = SvgParser.GetPointAttribute(element, StringDecoder2.GetString(1580252807), true);
 		string visibility = SvgParser.GetStringAttribute(element, StringDecoder2.GetString(1581227279), false);
 		visible = string.IsNullOrEmpty(visibility) || visibility == StringDecoder2.GetString(1580669102);
-		// A non-element child node ends the whole load, so any elements after it are not read; an
-		// unknown element name throws.
+		// A non-element child node is skipped, and elements after it are still read; an unknown
+		// element name throws.
 		foreach (XmlNode node in element.ChildNodes)
 		{
 			XmlElement child = node as XmlElement;
 			if (child == null)
 			{
-				return;
+				continue;
 			}
 			string name = child.Name;
 			if (name == StringDecoder2.GetString(1581227292))

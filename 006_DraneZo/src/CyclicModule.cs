@@ -349,6 +349,8 @@ internal abstract class CyclicModule : ExpressionBase2
         }
         if (module.GetStatus() != LinkState.EvaluatingAsync || !module.asyncEvaluation || module.errorCompletion != null)
             ThrowHelper2.ThrowInvalidOperation(StringDecoder2.GetString(1579502969), null);
+        module.asyncEvaluation = false;
+        module.SetStatus(LinkState.Evaluated);
         if (module.topLevelCapability != null)
         {
             if (module.cycleRoot == null)
@@ -362,9 +364,10 @@ internal abstract class CyclicModule : ExpressionBase2
         for (int i = 0; i < list.Count; i++)
         {
             CyclicModule ancestor = list[i];
-            if (ancestor.GetStatus() == LinkState.Evaluated && ancestor.errorCompletion == null)
+            if (ancestor.GetStatus() == LinkState.Evaluated)
             {
-                ThrowHelper2.ThrowInvalidOperation(StringDecoder2.GetString(1579502969), null);
+                if (ancestor.errorCompletion == null)
+                    ThrowHelper2.ThrowInvalidOperation(StringDecoder2.GetString(1579502969), null);
             }
             else if (ancestor.hasTopLevelAwait)
             {
@@ -379,6 +382,7 @@ internal abstract class CyclicModule : ExpressionBase2
                 }
                 else
                 {
+                    ancestor.asyncEvaluation = false;
                     ancestor.SetStatus(LinkState.Evaluated);
                     if (ancestor.topLevelCapability != null)
                     {

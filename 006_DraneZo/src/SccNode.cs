@@ -451,6 +451,9 @@ internal abstract class SccNode : IWrappedAdapter
             Diagnostics2.dxgl(StringTable5.Lookup(-843794146), null);
         }
 
+        node.asyncEvaluation = false;
+        node.SetState(LinkState.Evaluated);
+
         if (node.capability != null)
         {
             if (node.cycleRoot == null)
@@ -472,9 +475,12 @@ internal abstract class SccNode : IWrappedAdapter
         {
             var item = list[i];
             // An item already Evaluated without error should never reach this list.
-            if (item.State() == LinkState.Evaluated && item.evaluationError == null)
+            if (item.State() == LinkState.Evaluated)
             {
-                Diagnostics2.dxgl(StringTable5.Lookup(-843794146), null);
+                if (item.evaluationError == null)
+                {
+                    Diagnostics2.dxgl(StringTable5.Lookup(-843794146), null);
+                }
             }
             else if (item.hasAsyncBody)
             {
@@ -491,6 +497,7 @@ internal abstract class SccNode : IWrappedAdapter
                 }
                 else
                 {
+                    item.asyncEvaluation = false;
                     item.SetState(LinkState.Evaluated);
 
 

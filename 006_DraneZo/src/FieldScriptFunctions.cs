@@ -37,7 +37,13 @@ internal sealed class FieldScriptFunctions : FunctionBase2 {
         if (double.IsNaN(milliseconds) || double.IsInfinity(milliseconds)) return InternedText.FromString(arguments[0].ToString());
         // The cast to long drops any fractional milliseconds, and the date is always formatted in
         // UTC, never local time.
-        System.DateTimeOffset offset = System.DateTimeOffset.FromUnixTimeMilliseconds((long)milliseconds);
+        System.DateTimeOffset offset;
+        try {
+            offset = System.DateTimeOffset.FromUnixTimeMilliseconds((long)milliseconds);
+        } catch (System.ArgumentOutOfRangeException) {
+            // Instants outside the range .NET can represent are echoed back as the argument's own text.
+            return InternedText.FromString(arguments[0].ToString());
+        }
         System.DateTime date = offset.UtcDateTime;
         ArrayObject formatOptions = BigNumberHelper.exar(thisValue);
         return InternedText.FromString(FormatDate(date, formatOptions));

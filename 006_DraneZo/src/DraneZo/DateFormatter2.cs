@@ -178,8 +178,8 @@ namespace DraneZo
 
 		/// <summary>
 		/// The caller ensures values has one entry per directive. An exception stops the loop, and
-		/// result keeps the text built so far. Only the two messages below set a status, so any
-		/// other ArgumentException leaves Success.
+		/// result keeps the text built so far. Only the two messages below set a status; any
+		/// other ArgumentException is rethrown.
 		/// </summary>
 		private static void TryFormat(string[] values, string[] tokens, out DateParseStatus status, out string result)
 		{
@@ -210,6 +210,10 @@ namespace DraneZo
 				else if (ex.Message == "Invalid unit for the DateTime format directive.")
 				{
 					status = DateParseStatus.InvalidUnit;
+				}
+				else
+				{
+					throw;
 				}
 			}
 			result = stringBuilder.ToString();
@@ -289,7 +293,7 @@ namespace DraneZo
 			case "yy":
 				// num % 100 keeps the last two digits, e.g. 2024 gives 24.
 				return string.Format(StringTable5.Lookup(-844183641), num % 100);
-			// Hours accept 0 to 24 and minutes 0 to 60, both inclusive.
+			// Hours accept 0 to 24 and minutes 0 to 59, both inclusive.
 			case "HH":
 				if (num < 0 || num > 24)
 				{
@@ -297,7 +301,7 @@ namespace DraneZo
 				}
 				return string.Format(StringTable5.Lookup(-844183641), num);
 			case "MM":
-				if (num < 0 || num > 60)
+				if (num < 0 || num > 59)
 				{
 					throw new ArgumentException(StringTable5.Lookup(-844185491));
 				}
@@ -406,7 +410,7 @@ namespace DraneZo
 			case "MM":
 				text = source.Substring(position, 2);
 				num = short.Parse(text);
-				if (num < 0 || num > 60)
+				if (num < 0 || num > 59)
 				{
 					throw new ArgumentException(StringTable5.Lookup(-844185491));
 				}

@@ -99,7 +99,7 @@ internal static class SequenceExtensions
 		for (index = value.ggnv() - 1; index >= 0 && char.IsWhiteSpace(value[index]); index--)
 		{
 		}
-		return value.ggnx(0, index);
+		return value.ggnx(0, index + 1);
 	}
 }
 

@@ -143,6 +143,11 @@ internal static class ValueConverter7
             System.Array array = value as System.Array;
             if (array != null)
             {
+                if (array.Rank != 1)
+                {
+                    return false;
+                }
+
                 // This is copy-on-write. The array type is added to a copy, which is published
                 // only if no other thread replaced the dictionary in between. A lost race drops
                 // just this entry, and the next call for the type adds it again.

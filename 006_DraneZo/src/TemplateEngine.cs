@@ -385,12 +385,13 @@ internal sealed class TemplateEngine
             TemplateEngine.WriteValue(param[key], str);
         }
         /// <summary>
-        /// The indexer throws KeyNotFoundException when the key is absent, so inside a section a
-        /// missing key is an error, not a skip.
+        /// A missing key counts like a null value, so inside a section it is a skip, not an error.
         /// </summary>
         public bool Applies(Dictionary<string, object> param)
         {
-            return param[key] != null;
+            object value;
+            param.TryGetValue(key, out value);
+            return value != null;
         }
         public string GetTagText()
         {

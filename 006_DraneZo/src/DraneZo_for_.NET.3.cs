@@ -10,11 +10,11 @@ sealed class CharValueReader : TemplateEngine.ITemplateNode
 public CharValueReader(string var) { this.var = var; }
      string var;
      /// <summary>
-     /// The indexer throws KeyNotFoundException for a missing key, unlike Render, which checks
-     /// first. A non-null value that is not a char throws from Format.
+     /// A missing key counts as no value. A non-null value that is not a char throws from Format.
      /// </summary>
      public bool HasValue(Dictionary<string, object> variables) {
-        object val = variables[this.var];
+        object val;
+        variables.TryGetValue(this.var, out val);
         return val != null && CharValueReader.Format(val).Length > 0;
     }
     public void Render(StringBuilder builder, Dictionary<string, object> variables) {

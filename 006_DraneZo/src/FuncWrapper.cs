@@ -36,22 +36,20 @@ internal sealed class FuncWrapper<T0, T1> : BindingResult2
         }
         else
         {
-            if (values[0] is System.Array && cku.bfbv(AppHost, values[0], null, out converted))
+            if (values[0] is System.Array && cku.bfbv(AppHost, values[0], null, out converted) && converted is T0)
             {
                 object  arrayValue = converted;
-                result = callback((T0)arrayValue);
-                return (ScriptValue2)result;
+                values[0] = arrayValue;
             }
 
             // For an expando object only its first property value is converted and passed on.
             if (values[0] is System.Dynamic.ExpandoObject)
             {
                 var  first = ((System.Collections.Generic.IDictionary<string, object>)values[0]).Values.FirstOrDefault();
-                if (cku.bfbv(AppHost, first, null, out converted))
+                if (cku.bfbv(AppHost, first, null, out converted) && converted is T0)
                 {
                     object  expandoValue = converted;
-                    result = callback((T0)expandoValue);
-                    return (ScriptValue2)result;
+                    values[0] = expandoValue;
                 }
             }
 

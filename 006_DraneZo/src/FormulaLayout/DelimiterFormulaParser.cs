@@ -334,6 +334,7 @@ namespace FormulaLayout
                 // marker box added together with it in ParseGroup. It assumes the marker directly
                 // precedes the symbol.
                 elements.RemoveAt(openingIndex - 1);
+                openingIndex--;
                 float left = BoxMeasure.smethod_15(opening, BoxMeasure.Alignment.const_2);
                 string delimiter = symbol.method_6();
 

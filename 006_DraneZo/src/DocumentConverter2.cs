@@ -845,7 +845,7 @@ internal abstract class DocumentConverter2
         protected void EnsureDirectoryExists(string path)
         {
             if (!Path.IsPathRooted(path))
-                path = @"c:\" + path;
+                path = Path.GetFullPath(path);
 
             string fullPathToDirectory = Path.GetFullPath(Path.GetDirectoryName(path));
             if (!Directory.Exists(fullPathToDirectory))
@@ -988,7 +988,7 @@ internal abstract class DocumentConverter2
 
             byte[] buffer = null;
 
-            using (FileStream fs = new FileStream(url.LocalPath.Replace("%5C", "\\").Replace("%20", "\\"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (FileStream fs = new FileStream(url.LocalPath.Replace("%5C", "\\").Replace("%20", " "), FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 buffer = new byte[fs.Length];
                 fs.Read(buffer, 0, (int)fs.Length);

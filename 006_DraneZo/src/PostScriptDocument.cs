@@ -105,13 +105,21 @@ internal sealed partial class PostScriptDocument : ActionBase
         // Order matters here. The resolver and context are set first, font paths are registered
         // before any processing, the scan pass (BeginRender) runs, then the render pass
         // (EndRender), and owned streams are closed last.
+        TextWriter previousError = Console.Error;
         Console.SetError(new FilteredTextWriter(this, Console.Error, b.GetContinueOnError()));
-        Session.SetResolver(b);
-        a.Context(b);
-        ApplyFontPaths(b);
-        BeginRender(b, a);
-        EndRender(b, a);
-        CloseStreams(b);
+        try
+        {
+            Session.SetResolver(b);
+            a.Context(b);
+            ApplyFontPaths(b);
+            BeginRender(b, a);
+            EndRender(b, a);
+            CloseStreams(b);
+        }
+        finally
+        {
+            Console.SetError(previousError);
+        }
     }
 
     private void CloseStreams(ConversionSettings a)
@@ -252,11 +260,12 @@ internal sealed partial class PostScriptDocument : ActionBase
     public void SaveToStream(Stream a)
     {
         Session.WriteDocument(a, Header);
+        long length = Session.GetStream().Length;
         if (ownsStream)
         {
             CloseStreams(null);
         }
-        SizeReporter.ReportSize(Session.GetStream().Length);
+        SizeReporter.ReportSize(length);
     }
 
     public void Flush()
@@ -568,8 +577,14 @@ internal sealed partial class PostScriptDocument : ActionBase
             Session.SetResolver(options);
             RecordingCanvas canvas = new RecordingCanvas(new PositionTrackingStream(this));
             canvas.Context(options);
-            BeginRender(options, canvas, DocumentProcessor.SaveMode.FontExtraction);
-            CloseStreams(options);
+            try
+            {
+                BeginRender(options, canvas, DocumentProcessor.SaveMode.FontExtraction);
+            }
+            finally
+            {
+                CloseStreams(options);
+            }
             // Only the first entry of the primary map is examined. Its font type must equal 3,
             // otherwise conversion throws.
             if (primaryMap != null && primaryMap.Count > 0 && secondaryMap != null)
@@ -1431,7 +1446,7 @@ internal sealed partial class PostScriptDocument : ActionBase
                 // integers and then one 16-bit integer. Reordering these reads would shift every
                 // field.
                 Header = default(FileHeader3);
-                using (BinaryReader reader = new BinaryReader(a.GetStream()))
+                using (BinaryReader reader = new BinaryReader(a.GetStream(), Encoding.ASCII, true))
                 {
                     Header.rootLevel = reader.ReadInt32();
                     Header.openGroups = reader.ReadInt32();
@@ -1464,7 +1479,7 @@ internal sealed partial class PostScriptDocument : ActionBase
         {
             // Read bytes until one equals 37, then step back one position so that byte is read
             // again by the processor as the first byte of the body.
-            while (!(a.GetLength() == 37))
+            while (!(a.GetLength() == 37) && a.GetStream().Position < a.GetStream().Length)
             {
             }
             a.GetStream().Position = a.GetStream().Position - 1L;
@@ -1544,13 +1559,21 @@ internal sealed partial class PostScriptDocument : ActionBase
         {
             throw new CanvasException(StringDecoder2.GetString(1581235557));
         }
+        TextWriter previousError = Console.Error;
         Console.SetError(new FilteredTextWriter(this, Console.Error, c.GetContinueOnError()));
-        Session.SetResolver(c);
-        Session.SetIsPrepared(true);
-        b.Context(c);
-        ApplyFontPaths(c);
-        ScanFiles(a, c, b);
-        RenderFiles(a, c, b);
+        try
+        {
+            Session.SetResolver(c);
+            Session.SetIsPrepared(true);
+            b.Context(c);
+            ApplyFontPaths(c);
+            ScanFiles(a, c, b);
+            RenderFiles(a, c, b);
+        }
+        finally
+        {
+            Console.SetError(previousError);
+        }
     }
 
     public void SaveFilesToFile(string a, string[] b, ConversionSettings c)

@@ -59,7 +59,7 @@ internal sealed class FileGlobExpander : ComponentRegistry6, ICustomSerializable
             string[] array = null;
             if (System.IO.Directory.Exists(directory))
             {
-                array = System.IO.Directory.GetFileSystemEntries(directory, RegexConverter.ToRegexPattern(directory));
+                array = System.IO.Directory.GetFileSystemEntries(directory, RegexConverter.ToRegexPattern(pattern.ToText()));
             }
 
             if (array == null || array.Length == 0)

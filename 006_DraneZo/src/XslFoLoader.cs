@@ -36,8 +36,8 @@ internal sealed class XslFoLoader : DocumentConverter2
     internal static void LoadXslFo(Document document, Stream source, XslFoLoadOptions options)
     {
         // The explicit BasePath option wins. Otherwise the directory of a FileStream source is
-        // used, and other stream types leave the base path empty.
-        string basePath = string.Empty;
+        // used, and other stream types leave no base path.
+        string basePath = null;
         if (!string.IsNullOrEmpty(options.BasePath)) {
             basePath = options.BasePath;
         } else {

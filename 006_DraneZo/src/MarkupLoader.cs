@@ -554,6 +554,8 @@ internal sealed class MarkupLoader
 			// The null at the bottom makes Peek valid for top-level nodes. Their parent then comes
 			// out as null.
 			stack.Push(null);
+			try
+			{
 			while (xmlTextReader.Read())
 			{
 				StringTable10 attributes = new StringTable10();
@@ -639,6 +641,11 @@ internal sealed class MarkupLoader
 				{
 					break;
 				}
+			}
+			}
+			finally
+			{
+				xmlTextReader.Close();
 			}
 		}
 		catch (Exception ex)
@@ -1273,9 +1280,8 @@ internal sealed class MarkupLoader
 					{
 						ReportElement item = (ReportElement)enumerator.Current;
 						// The same table collects the runs of every child, so each copy sends all
-						// entries gathered so far. Keys already in CollectedNodes make
-						// Hashtable.Add throw inside CopyEntries, which logs it and stops that
-						// copy.
+						// entries gathered so far. Keys already in CollectedNodes get the new
+						// value.
 						CollectTextRuns(hashtable, item);
 						if (hashtable.Count > 0)
 						{
@@ -1375,7 +1381,12 @@ internal sealed class MarkupLoader
 			}
 			// The bitmap exists only to obtain a Graphics object for measuring. Its size, text
 			// length times font size by twice the font size, is not used in the result.
-			SizeF size = Graphics.FromImage(new Bitmap(text.Length * fontSize, fontSize * 2, PixelFormat.Format24bppRgb)).MeasureString(text.Replace(StringDecoder2.GetString(1580706464), string.Empty), font);
+			SizeF size;
+			using (Bitmap bitmap = new Bitmap(text.Length * fontSize, fontSize * 2, PixelFormat.Format24bppRgb))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				size = graphics.MeasureString(text.Replace(StringDecoder2.GetString(1580706464), string.Empty), font);
+			}
 			// Scaled by 1.2 and rounded. A measured width of 50 gives 60.
 			int result = Convert.ToInt32(System.Math.Round((double)(size.Width * MeasureScale)));
 			return result;
@@ -1569,13 +1580,16 @@ internal sealed class MarkupLoader
 						string value = item.dvit[(object)attributeName] as string;
 						return value;
 					}
-					// This tests the outer element, not the item, so the search always returns
-					// from the first child that lacks the attribute.
+					// An empty result from one child's subtree goes on to the next child.
 					if (element.frox.Count <= 0)
 					{
 						continue;
 					}
-					return FindTextInChildren(item, attributeName);
+					string found = FindTextInChildren(item, attributeName);
+					if (UtilityHelpers.HasLength(found))
+					{
+						return found;
+					}
 				}
 			}
 			finally
@@ -2662,7 +2676,7 @@ internal sealed class MarkupLoader
 				while (enumerator.MoveNext())
 				{
 					DictionaryEntry dictionaryEntry = (DictionaryEntry)enumerator.Current;
-					target.Add(dictionaryEntry.Key, dictionaryEntry.Value);
+					target[dictionaryEntry.Key] = dictionaryEntry.Value;
 				}
 			}
 			finally
@@ -2727,10 +2741,10 @@ internal sealed class MarkupLoader
 				{
 					(ImageNodes[i] as LayoutElement).froy = (ImageNodes[i] as LayoutElement).dvit[(object)StringDecoder2.GetString(1580716958)] as string;
 				}
-				if ((ImageNodes[i] as LayoutElement).froy != null)
+				if ((ImageNodes[i] as LayoutElement).froy != null && !NodesByKey.Contains((ImageNodes[i] as LayoutElement).froy))
 				{
-					// A duplicate key throws. The catch then logs it, and the remaining images are
-					// not processed.
+					// The first image with a given key is registered; later ones with the same key
+					// are skipped.
 					NodesByKey.Add((ImageNodes[i] as LayoutElement).froy, ImageNodes[i] as IndexedNode);
 				}
 			}

@@ -555,6 +555,7 @@ internal sealed class TrueTypeFontReader
                 if (record.Signature == StringDecoder2.GetString(1580696750))
                 {
                     int tableOffset = record.SecondValue;
+                    long directoryPosition = _reader.GetBaseStream().Position;
                     _reader.GetBaseStream().Position = tableOffset;
                     ReadNameTable(tableOffset);
                     foreach (string name in _names.GetAllStrings(FieldKey.FullName))
@@ -566,6 +567,7 @@ internal sealed class TrueTypeFontReader
                     {
                         faces.AddRange(entries);
                     }
+                    _reader.GetBaseStream().Position = directoryPosition;
                 }
             }
         }

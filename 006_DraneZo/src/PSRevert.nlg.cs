@@ -439,10 +439,11 @@ internal sealed class DocumentNavigator : XPathNavigator
         DocumentNavigator navigator = other as DocumentNavigator;
         if (navigator != null)
         {
-            // Nodes are compared by reference, and the attribute index must also match.
+            // Nodes are compared by reference; the attribute index is not compared, since an
+            // attribute is itself the current node.
             if (ReferenceEquals(navigator.current, current) && ReferenceEquals(navigator.root, root) && navigator.preserveNamespaces == preserveNamespaces)
             {
-                return navigator.attributeIndex == attributeIndex;
+                return true;
             }
             return false;
         }
@@ -498,9 +499,9 @@ internal sealed class DocumentNavigator : XPathNavigator
     {
         /// <summary>
         /// Current always returns this same instance, moved by each MoveNext; a caller that keeps
-        /// it sees it move. Clone is shallow, so clones share it too.
+        /// it sees it move. Clone gives the copy its own navigator.
         /// </summary>
-        private readonly DocumentNavigator navigator;
+        private DocumentNavigator navigator;
         private int position;
         private readonly NodeListBase children;
         private int index;
@@ -513,7 +514,9 @@ internal sealed class DocumentNavigator : XPathNavigator
         }
         public override XPathNodeIterator Clone()
         {
-            return (XPathNodeIterator)MemberwiseClone();
+            ChildIterator clone = (ChildIterator)MemberwiseClone();
+            clone.navigator = (DocumentNavigator)navigator.Clone();
+            return clone;
         }
         public override bool MoveNext()
         {

@@ -107,9 +107,16 @@ internal sealed class ItemPump : ICollectionHolder<SizedItem>, IBufferPool<Sized
         }
         finally
         {
-            renderer.FinalizeDocument();
-            loader.ReleaseThread();
-            entries.Close();
+            // The loader thread and entries are released even when finalizing the document throws.
+            try
+            {
+                renderer.FinalizeDocument();
+            }
+            finally
+            {
+                loader.ReleaseThread();
+                entries.Close();
+            }
             TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
         }
     }

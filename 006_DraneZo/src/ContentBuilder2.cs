@@ -149,8 +149,8 @@ internal sealed class ContentBuilder2 : PathRenderer2
         Outline2 outline = new Outline2();
         if (style.ContainsKey(StyleKey.TabPosition))
         {
-            // Each style value is multiplied by _scale except BottomMargin and the CorrectionY
-            // offset, which are used unscaled.
+            // Each style value is multiplied by _scale except the CorrectionY offset, which is
+            // used unscaled.
             outline.SetSpacing((float)style[StyleKey.TabPosition] * _scale);
         }
 
@@ -186,7 +186,7 @@ internal sealed class ContentBuilder2 : PathRenderer2
 
         if (style.ContainsKey(StyleKey.BottomMargin))
         {
-            outline.SetBottom((float)style[StyleKey.BottomMargin]);
+            outline.SetBottom((float)style[StyleKey.BottomMargin] * _scale);
         }
 
         if (style.ContainsKey(StyleKey.TabsPositions))
@@ -622,7 +622,10 @@ internal sealed class ContentBuilder2 : PathRenderer2
                     graphics.FillRectangle(Brushes.White, 0, 0, bitmap.Width, bitmap.Height);
                     // The transform scales drawing by 0.75 and moves the item's top-left corner to
                     // the bitmap origin.
-                    graphics.Transform = new Matrix(0.75f, 0f, 0f, 0.75f, -bounds.X * 0.75f, -bounds.Y * 0.75f);
+                    using (Matrix matrix = new Matrix(0.75f, 0f, 0f, 0.75f, -bounds.X * 0.75f, -bounds.Y * 0.75f))
+                    {
+                        graphics.Transform = matrix;
+                    }
                     renderer.Render(item.Node(), graphics, null);
                     using (MemoryStream stream = new MemoryStream())
                     {

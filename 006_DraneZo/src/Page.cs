@@ -110,8 +110,7 @@ internal sealed class RichTextRenderer : GraphicsRecorder
 
         if (c.Contains(PropertyKey.BottomMargin))
         {
-            // This value is applied without scaleFactor, unlike the margins above.
-            para.SetHeight((float) c[PropertyKey.BottomMargin]);
+            para.SetHeight((float) c[PropertyKey.BottomMargin]*scaleFactor);
         }
 
         if (c.Contains(PropertyKey.TabsPositions))
@@ -563,9 +562,10 @@ internal sealed class RichTextRenderer : GraphicsRecorder
                     g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
                     // Scales by 0.75 and shifts by the same scaled offset, so the node's top-left
                     // corner lands on pixel (0,0). For example, X = 40 maps to 30 - 30 = 0.
-                    g.Transform = new System.Drawing.Drawing2D.Matrix(0.75f, 0f, 0f,
+                    using (System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix(0.75f, 0f, 0f,
                                                                       0.75f, -page.GetBounds7().X * 0.75f,
-                                                                      -page.GetBounds7().Y * 0.75f);
+                                                                      -page.GetBounds7().Y * 0.75f))
+                        g.Transform = matrix;
                         
                     renderer.Render(page.GetNode(), g, null);
 

@@ -440,13 +440,13 @@ internal partial class PendingOperation : IAsyncResult, IDisposable
 				bool wasCompleted = IsCompleted;
 				ManualResetEvent handle = new ManualResetEvent(false);
 				// Only one handle is published when threads race; a loser disposes its own. If
-				// completion happened between the check and publishing, SetWaitHandle may have
+				// completion happened before publishing, SetWaitHandle may have
 				// seen null, so the handle is set here to keep a waiter from blocking forever.
 				if (Interlocked.CompareExchange(ref waitHandle, handle, null) != null)
 				{
 					handle.Dispose();
 				}
-				else if (!wasCompleted && IsCompleted)
+				else if (wasCompleted || IsCompleted)
 				{
 					handle.Set();
 				}

@@ -105,6 +105,7 @@ internal sealed class ReaderStream : IDisposable
             while (more)
             {
                 length = ReadUInt16(source);
+                if (length < 0) break;
                 // The top bit of each chunk length means more chunks follow; for example 0x8005
                 // gives a 5-byte chunk and then another length word, while 0x0005 gives the last
                 // chunk.
@@ -259,13 +260,12 @@ internal sealed class ReaderStream : IDisposable
                 case 24:
                     result = ReadUInt16(stream) << 8;
                     result |= stream.ReadByte();
-                    result = (short) result * GetSign(result & 0x7FFFFF, 24);
+                    result = (result << 8 >> 8) * GetSign(result & 0x7FFFFF, 24);
                     break;
                 case 32:
                     result = ReadUInt16(stream) << 16;
                     result |= ReadUInt16(stream);
-                    // The (short) cast keeps only the low 16 bits of the 32-bit value read.
-                    result = (short) result * GetSign(result & 0x7FFFFFFF, 24);
+                    result = result * GetSign(result & 0x7FFFFFFF, 32);
                     break;
                 default:
                     break;
@@ -364,9 +364,7 @@ internal sealed class ReaderStream : IDisposable
         }
 
         int s = (sign == 0) ? 1 : -1;
-        // NormalizeMantissa scales by powers of ten until the value is at most 1; it does not
-        // divide by 2^23 or 2^52.
-        double m = NormalizeMantissa(mant);
+        double m = mant / Math.Pow(2, (sizeInBits == 32) ? 23 : 52);
 
         if (sizeInBits == 32)
         {

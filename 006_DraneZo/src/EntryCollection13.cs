@@ -18,15 +18,15 @@ internal sealed class EntryCollection13 : List<LedgerEntry>
 			bool hasLabel = current.GetLabel() != null;
 			if (hasLabel)
 			{
-				// Text values are appended without escaping, while the non-string values go
-				// through XmlConvert for invariant formatting.
-				stringBuilder.Append(StringDecoder2.GetString(1580589870) + current.GetLabel() + StringDecoder2.GetString(1580589872));
+				// Text values are XML-escaped, while the non-string values go through XmlConvert
+				// for invariant formatting.
+				stringBuilder.Append(StringDecoder2.GetString(1580589870) + System.Security.SecurityElement.Escape(current.GetLabel()) + StringDecoder2.GetString(1580589872));
 			}
 			stringBuilder.Append(StringDecoder2.GetString(1580590037) + XmlConvert.ToString(current.GetIsActive()) + StringDecoder2.GetString(1580590075));
 			bool hasDescription = current.GetDescription() != null;
 			if (hasDescription)
 			{
-				stringBuilder.Append(StringDecoder2.GetString(1580589976) + current.GetDescription() + StringDecoder2.GetString(1580589999));
+				stringBuilder.Append(StringDecoder2.GetString(1580589976) + System.Security.SecurityElement.Escape(current.GetDescription()) + StringDecoder2.GetString(1580589999));
 			}
 			stringBuilder.Append(StringDecoder2.GetString(1580590013) + XmlConvert.ToString(current.GetSecondId()) + StringDecoder2.GetString(1580589643));
 			stringBuilder.Append(StringDecoder2.GetString(1580589648) + XmlConvert.ToString(current.GetAmount()) + StringDecoder2.GetString(1580589667));
@@ -34,7 +34,7 @@ internal sealed class EntryCollection13 : List<LedgerEntry>
 			bool hasNote = current.GetNote() != null;
 			if (hasNote)
 			{
-				stringBuilder.Append(StringDecoder2.GetString(1580589602) + current.GetNote() + StringDecoder2.GetString(1580589773));
+				stringBuilder.Append(StringDecoder2.GetString(1580589602) + System.Security.SecurityElement.Escape(current.GetNote()) + StringDecoder2.GetString(1580589773));
 			}
 			stringBuilder.Append(StringDecoder2.GetString(1580589791));
 			stringBuilder.Append(StringDecoder2.GetString(1580589798));

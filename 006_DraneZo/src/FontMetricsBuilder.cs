@@ -21,7 +21,7 @@ internal sealed class FontMetricsBuilder : IInitializable {
 		char c = '\uffff';
 		char c2 = '\0';
 		foreach (uint item in A_2.GetIds()) {
-			char c3 = (char)item;
+			char c3 = (char)System.Math.Min(item, 0xFFFFu);
 			if (c > c3) {
 				c = c3;
 			}

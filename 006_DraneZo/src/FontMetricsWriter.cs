@@ -31,13 +31,13 @@ internal sealed class FontMetricsWriter : IDisposeHook
 		IStateValue glyph;
 		System.Collections.Generic.List<uint> charCodes = charMap.__nef72b0aaa350983891b06bc2();
 		// Both bounds start at the opposite extremes, so the first code replaces each of them.
-		// With no codes, first stays U+FFFF and last stays U+0000. The char cast keeps only the
-		// low 16 bits.
+		// With no codes, first stays U+FFFF and last stays U+0000. Codes above U+FFFF count as
+		// U+FFFF.
 		char firstChar = '\uffff';
 		char lastChar = '\0';
 		foreach (uint code in charCodes)
 		{
-			char current = (char)code;
+			char current = (char)System.Math.Min(code, 0xFFFFu);
 			if (firstChar > current)
 			{
 				firstChar = current;

@@ -46,7 +46,7 @@ internal sealed class BufferDecoder
             // Example: 31, 255, 4 gives a skip of 290.
             if (skip == 31)
             {
-                if (offset + decodedPosition > data.Length - 1)
+                if (decodedPosition > count - 1)
                 {
                     break;
                 }
@@ -58,7 +58,7 @@ internal sealed class BufferDecoder
                 {
                     while (extra == 255)
                     {
-                        if (offset + decodedPosition > data.Length - 1)
+                        if (decodedPosition > count - 1)
                         {
                             break;
                         }

@@ -5,7 +5,7 @@ internal sealed class DigestInfo
 
     internal DigestInfo(Asn1Node obj)
     {
-        if (obj.GetCount() < 1 || obj.GetCount() > 2)
+        if (obj.GetCount() < 2 || obj.GetCount() > 2)
         {
             throw new DerDecodeException(string.Format(StringTable5.Lookup(-844313675), obj.GetCount()));
         }

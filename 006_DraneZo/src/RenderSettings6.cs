@@ -334,4 +334,9 @@ sealed class RenderSettings6
         }
         return true;
     }
+
+    public override int GetHashCode()
+    {
+        return (label == null ? 0 : label.GetHashCode()) ^ count;
+    }
 }

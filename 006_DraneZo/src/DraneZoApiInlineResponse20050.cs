@@ -124,13 +124,14 @@ internal sealed class FloatArrayValue : NumberFormatterBase
     {
         StringBuilder sb = new StringBuilder(StringDecoder2.GetString(1581197138));
 
-        foreach (float value in GetValues())
+        foreach (float value in GetValues() ?? new float[0])
         {
             sb.Append(FormatNumber(value, null));
             sb.Append(',');
         }
         // remove last ','
-        sb.Remove(sb.Length - 1, 1);
+        if (sb[sb.Length - 1] == ',')
+            sb.Remove(sb.Length - 1, 1);
 
         sb.Append(';');
         return sb.ToString();

@@ -84,7 +84,7 @@ internal sealed class FloatArrayOperand : ValueBase3
     public override string ToString()
     {
         StringBuilder stringBuilder = new StringBuilder(StringTable5.Lookup(-844203810)); float num;
-        foreach (float num2 in GetValues())
+        foreach (float num2 in GetValues() ?? new float[0])
         {
             num = num2;
             stringBuilder.Append(__n7504658cfab83d4f65d4ef0a(num, null));
@@ -93,7 +93,8 @@ internal sealed class FloatArrayOperand : ValueBase3
 
         // The trailing comma is removed and a semicolon is added, so values 1 and 2 give the name,
         // the two formatted numbers with one comma between them, and ";".
-        stringBuilder.Remove(stringBuilder.Length - 1, 1);
+        if (stringBuilder[stringBuilder.Length - 1] == ',')
+            stringBuilder.Remove(stringBuilder.Length - 1, 1);
         stringBuilder.Append(';');
 
         return stringBuilder.ToString();

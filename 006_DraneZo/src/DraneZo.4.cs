@@ -204,8 +204,8 @@ public Boolean WaitTurn (OptionalValue<Double> a) {
         if (ticket <= ServedTicket) {
             return true;
         }
-        // The event is reset under the same lock that hands out the ticket. A Release that comes
-        // after this point always sets it again, so a waiter cannot miss the wake-up.
+        // The event is reset under the same lock that hands out the ticket. Waiters re-check their
+        // ticket and wait on that lock's monitor, which every Release pulses, so none can miss it.
         Signal.Reset();
     }
     if (!a.HasValue) {

@@ -69,7 +69,7 @@ internal abstract class PixelBlender
 				bottomPixel[i] = (byte)(255 - bottomPixel[i]);
 			}
 		}
-		this.BlendPixels(this.bufferSize, targetPixel, pixelOffset, topPixel, bottomPixel, maskOffset, this.blendBuffer);
+		this.BlendPixels(5, targetPixel, pixelOffset, topPixel, bottomPixel, maskOffset, this.blendBuffer);
 		for (int j = 0; j < 4; j++)
 		{
 			this.blendBuffer[j] = (byte)(255 - this.blendBuffer[j]);

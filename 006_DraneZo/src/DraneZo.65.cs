@@ -269,7 +269,7 @@ internal sealed partial class StrokeStyle : IElement, IStylable, IPathOwner, IVi
         }
          if (b.GetGeometry() != null) 
         { 
-            SetGeometry(b.GetGeometry().Clone()); 
+            SetGeometry((PathShape)b.GetGeometry().Copy(true, Document, null, -1)); 
         }
          if (b.GetMask() != null) 
         { 
@@ -277,7 +277,7 @@ internal sealed partial class StrokeStyle : IElement, IStylable, IPathOwner, IVi
         }
          if (b.GetOutline() != null) 
         { 
-            SetOutline(b.GetOutline().Clone()); 
+            SetOutline((PathShape)b.GetOutline().Copy(true, Document, null, -1)); 
         }
          if (b.GetStroke() != null) 
         { 

@@ -300,8 +300,11 @@ internal sealed class ImageBuffer3 : RasterEncoder2, IEventSink2
 			{
 				ByteBufferState first = buffers[0];
 				AppendData(first.GetBuffer(), true);
-				bytesWritten += rowBytes * lineCount;
-				rowsFilled += lineCount;
+				if (outputBytes != first.GetBuffer())
+				{
+					bytesWritten += rowBytes * lineCount;
+					rowsFilled += lineCount;
+				}
 			}
 			return;
 		}
@@ -415,7 +418,7 @@ internal sealed class ImageBuffer3 : RasterEncoder2, IEventSink2
 		int headerSize = 54;
 		Array.Copy(data, 0, array, 0, headerSize);
 		// Steps through the data in pixel-sized strides and exchanges bytes 0 and 2 of each pixel.
-		for (int i = ColorSpaceHelper.dzij((BuilderKind)0), position = headerSize; position < data.Length - i; position += i)
+		for (int i = ColorSpaceHelper.dzij((BuilderKind)0), position = headerSize; position <= data.Length - i; position += i)
 		{
 			array[position] = data[position + 2];
 			array[position + 1] = data[position + 1];

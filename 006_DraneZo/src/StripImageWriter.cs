@@ -277,10 +277,13 @@ internal sealed class StripImageWriter : ImageWriterBase, IElementHandler2
 			{
 				zhy first = strips[0];
 				AppendData(first.goca(), true);
-				// Only the first strip's bytes are appended, but the offset and the row count
-				// advance by the rows of all strips.
-				gyti += gyta * stripRowCount;
-				rowsWritten += stripRowCount;
+				// Only the first strip's bytes are appended, but unless they were kept as the full
+				// image, the offset and the row count advance by the rows of all strips.
+				if (gytn != first.goca())
+				{
+					gyti += gyta * stripRowCount;
+					rowsWritten += stripRowCount;
+				}
 			}
 			return;
 		}
@@ -389,7 +392,7 @@ internal sealed class StripImageWriter : ImageWriterBase, IElementHandler2
 		int headerLength = 54;
 		System.Array.Copy(source, 0, array, 0, headerLength);
 		int step = auz.artl(sts.Rgb24);
-		for (int i = headerLength; i < source.Length - step; i += step)
+		for (int i = headerLength; i <= source.Length - step; i += step)
 		{
 			array[i] = source[i + 2];
 			array[i + 1] = source[i + 1];

@@ -216,13 +216,15 @@ internal sealed class ImageRasterStream : RasterEncoder, IAcceptor2 {
         System.Collections.Generic.List<ParserState> i;
         byte[] j, k;
         if (Encoding == CompressionKind.JPEG) {
-            // Only the first queued state is written for JPEG, yet the counters advance by the
-            // total of all pending rows.
+            // Only the first queued state is written for JPEG; unless it was kept as the full
+            // image, the counters then advance by the total of all pending rows.
             if (pendingStates.Count > 0) {
                 ParserState l = pendingStates[0];
                 AppendData(l.GetData(), true);
-                BytesWritten += RowBytes * pendingRowCount;
-                filledRows += pendingRowCount;
+                if (Output != l.GetData()) {
+                    BytesWritten += RowBytes * pendingRowCount;
+                    filledRows += pendingRowCount;
+                }
                 return;
             }
         } else {

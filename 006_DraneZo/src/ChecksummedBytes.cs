@@ -65,7 +65,10 @@ internal class ChecksummedBytes : BoundedReader
     {
         if (!checksumValid)
         {
-            ComputeChecksum();
+            lock (syncRoot)
+            {
+                ComputeChecksum();
+            }
         }
         return checksumValue;
     }
@@ -113,16 +116,19 @@ internal class ChecksummedBytes : BoundedReader
     }
     public void SetRanges(int[] a)
     {
-        if (a != null && a.Length != 0)
+        lock (syncRoot)
         {
-            ranges = new int[a.Length];
-            System.Array.Copy(a, ranges, a.Length);
+            if (a != null && a.Length != 0)
+            {
+                ranges = new int[a.Length];
+                System.Array.Copy(a, ranges, a.Length);
+            }
+            else
+            {
+                ranges = null;
+            }
+            checksumValid = false;
         }
-        else
-        {
-            ranges = null;
-        }
-        checksumValid = false;
     }
     public int[] GetRanges()
     {

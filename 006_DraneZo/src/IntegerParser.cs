@@ -44,18 +44,26 @@ internal sealed class IntegerParser : CatalogBase<int>
         {
             return Optional2<int>.Empty();
         }
-        int value = 0;
+        long value = 0;
         do
         {
-            // Accumulation has no overflow check, so long digit runs wrap around.
+            // A digit run too long for an int gives an empty result instead of wrapping around.
             value *= 10;
             value += ch - '0';
+            if (value > 2147483648L)
+            {
+                return Optional2<int>.Empty();
+            }
             ch = cursor.Flags();
         } while (ch != -1 && CharClass.hakf(ch));
         if (!positive)
         {
             value = -value;
         }
-        return Optional2<int>.Of(value);
+        if (value > int.MaxValue)
+        {
+            return Optional2<int>.Empty();
+        }
+        return Optional2<int>.Of((int)value);
     }
 }

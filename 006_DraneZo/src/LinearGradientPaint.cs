@@ -106,7 +106,7 @@ internal sealed class LinearGradientPaint : LayoutBase2
 		source.SetWidths(this.GetWidths());
 		source.SetTransform(this.GetTransform());
 		source.SetWrapMode(this.GetWrapMode());
-		source.SetScale(source.GetScale() * diagonalScale);
+		source.SetScale(this.GetScale() * diagonalScale);
 		return source;
 	}
 

@@ -173,7 +173,7 @@ internal sealed class LinearGradientPaint : FillResult
         aB.cczi(this.cczh());
         aB.asns(this.asnr());
         aB.asnu(this.asnt());
-        aB.evpn(aB.evpm() * opacityFactor);
+        aB.evpn(this.evpm() * opacityFactor);
         return aB;
     }
 

@@ -10,11 +10,11 @@ sealed class CharValueReader : TemplateEngine.ITemplateNode
 public CharValueReader(string var) { this.var = var; }
      string var;
      /// <summary>
-     /// The indexer throws KeyNotFoundException for a missing key, unlike Render, which checks
-     /// first. A non-null value that is not a char throws from Format.
+     /// A missing key counts as no value. A non-null value that is not a char throws from Format.
      /// </summary>
      public bool HasValue(Dictionary<string, object> variables) {
-        object val = variables[this.var];
+        object val;
+        variables.TryGetValue(this.var, out val);
         return val != null && CharValueReader.Format(val).Length > 0;
     }
     public void Render(StringBuilder builder, Dictionary<string, object> variables) {
@@ -257,7 +257,8 @@ abstract class CurveMath : ICurveFactory
                 highT = swap;
             }
             // An end value already within relative Epsilon of zero is taken as the root itself.
-            // When the upper value is the one at zero, the following interval is skipped.
+            // When the upper value is the one at zero and it lies at the right end, the following
+            // interval, which starts at that same point, is skipped.
             if (-low < Epsilon * high)
             {
                 roots[found++] = lowT;
@@ -265,7 +266,10 @@ abstract class CurveMath : ICurveFactory
             else if (high < -Epsilon * low)
             {
                 roots[found++] = highT;
-                i++;
+                if (highT == positions[i + 1])
+                {
+                    i++;
+                }
             }
             else
             {

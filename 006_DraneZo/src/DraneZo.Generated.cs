@@ -729,8 +729,8 @@ internal abstract partial class TokenSplitter : IMeasurement
 
         public override string ToString()
         {
-            // This uses the current culture, while UnitNode formats with Resources2.Culture.
-            return GetSingle().ToString();
+            // This uses Resources2.Culture, the same culture UnitNode formats with.
+            return GetSingle().ToString(Resources2.Culture);
         }
     }
 

@@ -385,6 +385,13 @@ internal sealed class ApiClient2
             state.Body.Dispose();
             throw;
         }
+        finally
+        {
+            if (typeof(T) != typeof(HttpWebResponse))
+            {
+                state.Response.Close();
+            }
+        }
         return result;
     }
 

@@ -439,12 +439,13 @@ internal sealed class MatrixRestoreCommand : ThrowingNode
 			return true;
 		}
 		ValueList3 list = stack.PeekAsOperation();
+		System.Drawing.Drawing2D.Matrix transform = null;
 		if (list.Size() == 6)
 		{
 			try
 			{
 				float[] values = list.ToFloatArray();
-				new System.Drawing.Drawing2D.Matrix(values[0], values[1], values[2], values[3], values[4], values[5]);
+				transform = new System.Drawing.Drawing2D.Matrix(values[0], values[1], values[2], values[3], values[4], values[5]);
 				if (!stack.MatchesTypes(typeof(ValueList3)))
 				{
 					DocumentItem.ReportError(stack, new UnsupportedError());
@@ -464,7 +465,7 @@ internal sealed class MatrixRestoreCommand : ThrowingNode
 		// The restore command is pushed first and the copy after it, so the copy sits on top of
 		// the restore step.
 		stack.__nabea2c66d3e909f4f17241a1().__n6759cbaf1b2fc70a34d41d40();
-		((ObjectList)stack.__nabea2c66d3e909f4f17241a1()).Push(new MatrixRestoreCommand(true, savedMatrix));
+		((ObjectList)stack.__nabea2c66d3e909f4f17241a1()).Push(new MatrixRestoreCommand(true, transform));
 		((ObjectList)stack.__nabea2c66d3e909f4f17241a1()).Push(copy);
 		// Returning false here, where every other path returns true, follows the queuing of the
 		// copy and the restore step.

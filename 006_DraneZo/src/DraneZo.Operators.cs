@@ -32,9 +32,9 @@ internal sealed class IndexListElement : zgz
 
     internal override aboa Clone()
     {
-        // The copy shares the same list, so disposing either one clears the values seen by the
-        // other.
-        IndexListElement copy = new IndexListElement(gmqc(), values);
+        // The copy holds its own list, so disposing either one leaves the values seen by the
+        // other intact.
+        IndexListElement copy = new IndexListElement(gmqc(), new List<int>(values));
 
         return copy;
     }

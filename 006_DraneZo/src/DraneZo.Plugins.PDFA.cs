@@ -623,6 +623,10 @@ internal sealed class PdfaImageConverter : ReportSink2, IMeasuredItem, IGlyphMet
         finally
         {
             tempPage.Rotate = origRotation;
+            foreach (ImageEntry image in images)
+            {
+                image.GetBitmap()?.Dispose();
+            }
         }
     }
 
@@ -664,8 +668,12 @@ internal sealed class PdfaImageConverter : ReportSink2, IMeasuredItem, IGlyphMet
             using (var memStream = new MemoryStream())
             {
                 stampDetails.GetImage().Save(memStream, ImageFormat.Png);
+                memStream.Seek(0, SeekOrigin.Begin);
                 stampDetails.GetBitmap().Dispose();
-                stampDetails.SetBitmap(new Bitmap(memStream));
+                using (var decoded = new Bitmap(memStream))
+                {
+                    stampDetails.SetBitmap(new Bitmap(decoded));
+                }
                 stampDetails.SetBackground(Color.Black);
                 result = ComposeImage(backgroundImage, stampDetails);
             }
@@ -683,7 +691,11 @@ internal sealed class PdfaImageConverter : ReportSink2, IMeasuredItem, IGlyphMet
             // Bitmap reads from the current position.
             memStream.Seek(0, SeekOrigin.Begin);
 
-            var firstImg = new Bitmap(memStream);
+            Bitmap firstImg;
+            using (var decoded = new Bitmap(memStream))
+            {
+                firstImg = new Bitmap(decoded);
+            }
             var imgDetails = new ImageEntry();
             imgDetails.SetImage(imgPlacement.Image);
             imgDetails.SetBitmap(firstImg);
@@ -723,8 +735,11 @@ internal sealed class PdfaImageConverter : ReportSink2, IMeasuredItem, IGlyphMet
         var bitmap1 = imageDetails.GetBitmap();
         using (var original_graphics = Graphics.FromImage(tempBitmap))
         {
-            original_graphics.FillRectangle(new SolidBrush(imageDetails.GetBackground()),
+            using (var backgroundBrush = new SolidBrush(imageDetails.GetBackground()))
+            {
+                original_graphics.FillRectangle(backgroundBrush,
                         new System.Drawing.Rectangle(0, 0, bitmap1.Width, bitmap1.Height));
+            }
 
             width = bitmap1.Width;
             height = bitmap1.Height;
@@ -753,6 +768,7 @@ internal sealed class PdfaImageConverter : ReportSink2, IMeasuredItem, IGlyphMet
                         using (MemoryStream memoryStream1 = new MemoryStream())
                         {
                             imageDetails.GetImage().Save(memoryStream1, ImageFormat.Jpeg);
+                            memoryStream1.Seek(0, SeekOrigin.Begin);
                             using (Bitmap bitmap3 = new Bitmap(memoryStream1))
                             {
                                 var foundStamp = grayImage(bitmap3, imageDetails.GetBackground(), 235);

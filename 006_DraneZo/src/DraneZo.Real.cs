@@ -588,9 +588,12 @@ internal abstract class LookupCache<T0, T1>
     {
         if (LookupCache<T0, T1>.instance == null)
         {
-            if (LookupCache<T0, T1>.instance == null)
+            lock (syncRoot)
             {
-                LookupCache<T0, T1>.instance = new ThreadLocalCache<T0, T1>();
+                if (LookupCache<T0, T1>.instance == null)
+                {
+                    LookupCache<T0, T1>.instance = new ThreadLocalCache<T0, T1>();
+                }
             }
         }
         return LookupCache<T0, T1>.instance;

@@ -33,7 +33,7 @@ internal sealed class ImageResampler : jkw
                     // Coordinates left of the source wrap in from its right edge. With a start of
                     // 0, an end of 10 and gvyt 10, x = -3 reads column 7, and x = 12 reads column
                     // 2. A gvyt of 0 throws DivideByZeroException.
-                    sourceX = sourceBounds.gvyl() - (sourceBounds.gvyp() - x) % sourceBounds.gvyt();
+                    sourceX = sourceBounds.gvyl() - 1 - (sourceBounds.gvyp() - x - 1) % sourceBounds.gvyt();
                 }
                 else if (x >= sourceBounds.gvyl())
                 {
@@ -44,7 +44,7 @@ internal sealed class ImageResampler : jkw
 
                 if (y < sourceBounds.gvyq())
                 {
-                    sourceY = sourceBounds.gvym() - (sourceBounds.gvyq() - y) % sourceBounds.gvyv();
+                    sourceY = sourceBounds.gvym() - 1 - (sourceBounds.gvyq() - y - 1) % sourceBounds.gvyv();
                 }
                 else if (y >= sourceBounds.gvym())
                 {

@@ -19,11 +19,11 @@ internal sealed class XmpPacketWrapper : ItemCollection10, IElementMap, IItemLis
     /// Namespace URI and prefix of the RDF element. WriteNode overwrites both from the parsed
     /// packet, so a loaded packet keeps its own prefix.
     /// </summary>
-    private string _name = "http://www.w3.org/2001/03/xpacket/";
+    private string _name = "http://www.w3.org/1999/02/22-rdf-syntax-ns#";
     private readonly DefaultValueDictionary<string, string> staticNamespaces = new DefaultValueDictionary<string, string>();
     private DefaultValueDictionary<string, XmpPdfAExtensionSchema> _addedNamespaces = new DefaultValueDictionary<string, XmpPdfAExtensionSchema>();
 
-    private string _nsPrefix = "x";
+    private string _nsPrefix = "rdf";
 
     public XmpPacketWrapper(XmlNode node)
         : base(node, null, true) {
@@ -97,11 +97,9 @@ internal sealed class XmpPacketWrapper : ItemCollection10, IElementMap, IItemLis
         List<KeyValuePair<string, string>> keylst = new List<KeyValuePair<string, string>>();
         keylst.AddRange(this.staticNamespaces);
         foreach (KeyValuePair<string, string> pref in keylst) {
-            // The pdfaid mapping becomes an attribute on the RDF element rather than its own
-            // Description.
+            // The pdfaid mapping is also declared on the RDF element.
             if (pref.Key == "pdfaid") {
-                xmpMeta.SetAttribute("pdfaid", pref.Value);
-                continue;
+                xmpMeta.SetAttribute("xmlns:" + pref.Key, pref.Value);
             }
             packet = XmpNode.GetDocument().CreateElement(GetPrefix(), "Description", GetNamespaceUri());
             XmlAttribute att2 = XmpNode.GetDocument().CreateAttribute(GetPrefix(), "about", GetNamespaceUri());
@@ -124,8 +122,8 @@ internal sealed class XmpPacketWrapper : ItemCollection10, IElementMap, IItemLis
         if (_addedNamespaces.Count > 0) {
             XmlElement schemas = XmpPdfAExtensionSchema.hmzw(XmpNode.GetDocument());
             XmlElement schema = XmpNode.GetDocument().CreateElement("pdfaExtension:schemas", "http://www.aiim.org/pdfa/ns/extension/");
-            // The prefix is concatenated with no colon, unlike the Description elements above.
-            XmlElement desc = XmpNode.GetDocument().CreateElement(GetPrefix() + "Description", GetNamespaceUri());
+            // Built the same way as the Description elements above.
+            XmlElement desc = XmpNode.GetDocument().CreateElement(GetPrefix(), "Description", GetNamespaceUri());
 
             foreach (var pref in _addedNamespaces) {
                 var scheme = pref.Value;
@@ -375,7 +373,7 @@ internal sealed class XmpPacketWrapper : ItemCollection10, IElementMap, IItemLis
 
     }
     public string GetQualifiedName() {
-        string namespaceFound = string.Format(StringDecoder2.GetString(1580289442), GetPrefix(), "Seg");
+        string namespaceFound = string.Format(StringDecoder2.GetString(1580289442), GetPrefix(), "Seq");
         return namespaceFound;
     }
     public string GetBaseUri() {

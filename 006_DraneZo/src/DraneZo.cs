@@ -65,7 +65,7 @@ internal static partial class ThrowHelper
     }
     public static void ThrowError11(string format, object[] args)
     {
-        RaiseError((ushort)11, StringDecoder2.GetString(1580360177), string.Format(format, args), System.Array.Empty<object>());
+        RaiseError((ushort)11, StringDecoder2.GetString(1580360177), format, args);
     }
     public static void ThrowError11Default()
     {
@@ -105,7 +105,7 @@ internal static partial class ThrowHelper
     }
     public static void ThrowError19(string format, object[] args)
     {
-        RaiseError((ushort)19, StringDecoder2.GetString(1580363068), string.Format(format, args), System.Array.Empty<object>());
+        RaiseError((ushort)19, StringDecoder2.GetString(1580363068), format, args);
     }
     public static void ThrowError19Default()
     {
@@ -197,7 +197,7 @@ internal static partial class ThrowHelper
     }
     public static T RaiseError<T>(ushort code, string name, string format, object[] args)
     {
-        throw CreateError(code, name, string.Format(format, args), System.Array.Empty<object>());
+        throw CreateError(code, name, format, args);
     }
     public static T RaiseErrorWrapped<T>(ushort code, string name, string message, System.Exception inner)
     {

@@ -38,8 +38,8 @@ internal sealed class WordSpacingOperator : OperatorBase
     protected override void ExecuteCore(PageRenderer2 renderer)
     {
         ITextState textState = renderer.GetCanvas().GetTextState();
-        // This instance sets the text rise to the operand, not the word spacing.
-        textState.SetRise(GetValue());
+        // This instance sets the word spacing to the operand.
+        textState.SetWordSpacing(GetValue());
     }
 
     public override Operator GetOperator(int index) => new SetWordSpacing(index, this);
@@ -811,9 +811,9 @@ internal class CrossReferenceWriter
     {
         this.writer.WriteToken(StringDecoder2.GetString(1580248164));
         SectionWriter5 section = new SectionWriter5(this, this.writer);
-        // The count comes from the dictionary, which leaves out the reserved entry 0, so it is one
-        // less than the count written in the table header.
-        section.Write(StringDecoder2.GetString(1580722842), this.namesByKey.Count);
+        // The count comes from the offsets list, which includes the reserved entry 0, so it matches
+        // the count written in the table header.
+        section.Write(StringDecoder2.GetString(1580722842), this.offsets.Count);
         // GetOrAddEntry registers the name if it is not already known; a name first seen here gets
         // an index but no offset.
         section.Write(StringDecoder2.GetString(1580247978), this.GetOrAddEntry(name));

@@ -380,7 +380,7 @@ internal sealed class PageSelector
                     dictionary.Remove(num);
                 }
             }
-            else
+            else if (state != null)
             {
                 dictionary[state.GetObjectNumber()] = item;
             }

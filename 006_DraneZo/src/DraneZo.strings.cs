@@ -216,7 +216,7 @@ internal sealed class Ascii85DecodeStream : BaseStreamReader, IDecodeStream, IAc
 			{
 				if (i >= num)
 				{
-					encoded[i] = 33;
+					encoded[i] = 84;
 				}
 				else
 				{

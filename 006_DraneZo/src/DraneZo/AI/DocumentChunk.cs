@@ -91,7 +91,7 @@ namespace DraneZo.AI
             // vector property needs a positive length to match the embedding size.
             if (dimensions <= 0)
             {
-                throw new ArgumentOutOfRangeException("Dimensions must be greater than 0", dimensions, string.Empty);
+                throw new ArgumentOutOfRangeException(nameof(dimensions), dimensions, "Dimensions must be greater than 0");
             }
 
             // Property names here must match the DocumentChunk property names, because the store

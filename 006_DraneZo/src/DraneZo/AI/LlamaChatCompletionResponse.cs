@@ -78,7 +78,7 @@ namespace DraneZo.AI
         {
             // Only the first choice is rendered, so further choices, usage and ids are left out.
             // An empty Choices list gives an empty string rather than an exception.
-            if (Choices.Count == 0)
+            if (Choices == null || Choices.Count == 0)
             {
                 return string.Empty;
             }

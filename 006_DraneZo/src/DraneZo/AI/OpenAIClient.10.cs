@@ -198,12 +198,13 @@ public partial class OpenAIClient : AIClientBase, IOpenAIClient
         FileExtensionChecker.ValidateNotBlank(vectorStoreId, nameof(vectorStoreId));
         return await HandleRequestAsync<VectorStoreFileResponse>(async () =>
         {
-            // Unlike GetFromJsonAsync, PostAsJsonAsync does not throw on an error status, so an
-            // error body reaches the deserializer below.
-            HttpResponseMessage response = await _client.PostAsJsonAsync(
+            // Unlike GetFromJsonAsync, PostAsJsonAsync does not throw on an error status, so the
+            // status is checked before the body reaches the deserializer below.
+            using HttpResponseMessage response = await _client.PostAsJsonAsync(
                 $"{_vectorStoresUrl}/{vectorStoreId}/files",
                 request,
                 cancellationToken ?? default);
+            response.EnsureSuccessStatusCode();
             // The same token serves both the send and the body read, so one cancellation stops
             // either step.
             return await response.Content.ReadFromJsonAsync<VectorStoreFileResponse>(cancellationToken ?? default);

@@ -29,12 +29,10 @@ namespace DraneZo.AI
             string assistantId,
             CancellationToken? cancellationToken = null)
         {
-            // The status text from the delete response is passed through this rewrite before the
-            // result is returned.
             return await HandleRequestAsync(
                     () => executor.DeleteAsync<DeleteStatusResponse>(
                         GetUrl($"assistants/{assistantId}")), 
-                    (statusString) => statusString.Replace("assistant.deleted", "thread.deleted"),
+                    (statusString) => statusString,
                     cancellationToken)
                 .ConfigureAwait(false);
         }
@@ -73,10 +71,9 @@ namespace DraneZo.AI
         
         public async Task<RunListResponse> GetRunsAsync(string threadId, RunListQueryParameters queryParameters = null, CancellationToken? cancellationToken = null)
         {
-            // Each run's status text passes through this rewrite before it is deserialized.
             return await HandleRequestAsync(
                     () => executor.GetAsync<RunListResponse>(GetUrl($"threads/{threadId}/runs", queryParameters)),
-                    (statusString) => statusString.Replace("thread.run", "thread.step"),
+                    (statusString) => statusString,
                     cancellationToken)
                 .ConfigureAwait(false);
         }
@@ -171,10 +168,9 @@ namespace DraneZo.AI
             await ProcessMessageAnnotationsAsync(data[0], cancellationToken)
                 .ConfigureAwait(false);
             
-            // Re-reads the newest message while it exists and is not from the user. Each pass
-            // repeats the same query, so nothing in this loop changes the outcome, and it ends
-            // only if the newest message changes role or disappears.
-            while (data.Count == 1 && data[0].Role != ThreadMessageRoles.User)
+            // Re-reads the newest message while it exists and is still from the user. The loop
+            // ends once the newest message is not from the user or disappears.
+            while (data.Count == 1 && data[0].Role == ThreadMessageRoles.User)
             {
                 response = await GetThreadMessagesAsync(
                         threadId,new ThreadMessageListQueryParameters {Limit = 1}, cancellationToken)

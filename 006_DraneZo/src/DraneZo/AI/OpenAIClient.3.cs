@@ -124,7 +124,7 @@ namespace DraneZo.AI
                     // dictionary never goes out as an empty object.
                     var requestJson = new
                     {
-                        linksParams = request.Metadata is null || request.Metadata.Count == 0
+                        metadata = request.Metadata is null || request.Metadata.Count == 0
                             ? null
                             : metadataParams
                     }.ToJson();

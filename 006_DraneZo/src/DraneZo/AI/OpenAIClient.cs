@@ -354,10 +354,10 @@ namespace DraneZo.AI
         }
 
         /// <summary>
-        /// The Count check comes first, so an empty list returns false instead of indexing past the
-        /// end.
+        /// The null and Count checks come first, so a missing or empty list returns false instead of
+        /// indexing past the end.
         /// </summary>
-        private bool FirstMessageIsAssistant(List<ThreadMessageResponse> messages) => messages.Count > 0 && string.Equals(messages[0].Role, StringDecoder2.GetString(1581191572));
+        private bool FirstMessageIsAssistant(List<ThreadMessageResponse> messages) => messages != null && messages.Count > 0 && string.Equals(messages[0].Role, StringDecoder2.GetString(1581191572));
 
         /// <inheritdoc />
         public async Task<ThreadResponse> CreateThreadAsync(ThreadCreateRequest threadCreateRequest, CancellationToken? cancellationToken = null)

@@ -160,14 +160,24 @@ namespace DraneZo.Annotations
         /// <param name="index">One-based index of the annotation to delete.</param>
         public void Delete(int index)
         {
-            // The index is one-based, so index 1 removes the stored array's element 0. The range
-            // is checked against the stored array, and GetAnnotations checks it again against
-            // Count.
+            // The index is one-based and refers to the in-memory list; the stored node is found by
+            // object id. The range is checked against the stored array, and GetAnnotations checks
+            // it again against Count.
             INodeList annots = pageNode.GetContentBuilder().GetAnnots();
             if (index < 1 || index > annots.GetCount())
                 throw new System.ArgumentOutOfRangeException(nameof(index), "Index is out of range.");
-            GetAnnotations(index).Cleanup();
-            annots.RemoveAt(index - 1);
+            Annotation annotation = GetAnnotations(index);
+            annotation.Cleanup();
+            internalCollection.RemoveAt(index - 1);
+            for (int i = 0; i < annots.GetCount(); ++i)
+            {
+                if (annots[i].GetRootNode() != null
+                    && annots[i].GetRootNode().GetObjectId() == annotation.GetShapeNode().GetObjectId())
+                {
+                    annots.RemoveAt(i);
+                    break;
+                }
+            }
         }
 
         /// <summary>
@@ -175,16 +185,19 @@ namespace DraneZo.Annotations
         /// </summary>
         public void Delete()
         {
-            // Always works on the first item until the stored array is empty. When the page has no
+            // Cleans up each listed annotation, then empties the stored array. When the page has no
             // array, only the in-memory list is cleared.
             if (pageNode.GetContentBuilder().GetAnnots() != null)
-                while (pageNode.GetContentBuilder().GetAnnots().GetCount()>0)
+            {
+                for (int i = 1; i <= Count; i++)
                 {
-                    GetAnnotations(1).Cleanup();
-                    if(GetAnnotations(1) is PDF3DAnnotation)
-                        (GetAnnotations(1) as PDF3DAnnotation).ClearImagePreview();
-                    pageNode.GetContentBuilder().GetAnnots().RemoveAt(0);
+                    GetAnnotations(i).Cleanup();
+                    if(GetAnnotations(i) is PDF3DAnnotation)
+                        (GetAnnotations(i) as PDF3DAnnotation).ClearImagePreview();
                 }
+                while (pageNode.GetContentBuilder().GetAnnots().GetCount()>0)
+                    pageNode.GetContentBuilder().GetAnnots().RemoveAt(0);
+            }
 
             internalCollection.Clear();
         }

@@ -150,11 +150,13 @@ namespace DraneZo.Annotations
             // Index is 1-based and checked against the array's count; position index - 1 in the
             // array is removed after the annotation's own Delete has run.
             var e = this.pageContext.GetDocumentModel().GetAnchor();
-            if (index < 1 || index > e.GetCount())
+            if (e == null || index < 1 || index > e.GetCount())
                 throw new System.ArgumentOutOfRangeException(ResourceStrings.GetString(644358164), ResourceStrings.GetString(644358159));
 
-            this.GetAnnotation(index).Delete();
+            var deleted = this.GetAnnotation(index);
+            deleted.Delete();
             e.RemoveAt(index - 1);
+            this.m_annotList.RemoveAnnotation(deleted);
         }
 
 
@@ -169,17 +171,23 @@ namespace DraneZo.Annotations
                 // shrinks by one per pass and the loop ends.
                 while (pageContext.GetDocumentModel().GetAnchor().GetCount() > 0)
                 {
-                    this.GetAnnotation(1).Delete();
+                    if (this.Count > 0)
+                    {
+                        var first = this.GetAnnotation(1);
+                        first.Delete();
 
-                    if (this.GetAnnotation(1) is PDF3DAnnotation)
-                        (this.GetAnnotation(1) as PDF3DAnnotation).ClearImagePreview();
+                        if (first is PDF3DAnnotation)
+                            (first as PDF3DAnnotation).ClearImagePreview();
+
+                        m_annotList.RemoveAt(0);
+                    }
 
                     pageContext.GetDocumentModel().GetAnchor().RemoveAt(0);
                 }
             }
 
-            // The wrapper list is cleared in one step after the loop, and also when the page has
-            // no annotation array.
+            // Any wrappers left are cleared after the loop, and also when the page has no
+            // annotation array.
             m_annotList.Clear();
         }
 

@@ -319,14 +319,24 @@ namespace DraneZo.Annotations
 		public void Delete(int index)
 		{
 			IObjectList annots = pageDictionary.GetDocumentBuilder().GetCursor();
-			// The index is 1-based and checked against the page array count, not against Count.
-			if (index < 1 || index > annots.GetCount())
+			// The index is 1-based and checked against Count.
+			if (index < 1 || index > Count)
 			{
 				throw new ArgumentOutOfRangeException("index", "index of annotation to delete is not valid.");
 			}
 			// The annotation is disposed before its node leaves the array.
-			this[index].Dispose();
-			annots.RemoveAt(index - 1);
+			Annotation annotation = this[index];
+			var startIndex = annotation.GetAnnotationNode().GetStartIndex();
+			annotation.Dispose();
+			m_annotationsList.RemoveAt(index - 1);
+			for (int i = 0; i < annots.GetCount(); i++)
+			{
+				if (annots[i].GetDefaultColorSpace() != null && annots[i].GetDefaultColorSpace().GetStartIndex() == startIndex)
+				{
+					annots.RemoveAt(i);
+					break;
+				}
+			}
 		}
 
 		/// <summary>Deletes all annotations from collection </summary>
@@ -334,13 +344,17 @@ namespace DraneZo.Annotations
 		{
 			if (pageDictionary.GetDocumentBuilder().GetCursor() != null)
 			{
+				for (int i = 1; i <= Count; i++)
+				{
+					// Each listed annotation is disposed. 3D annotations also have their preview
+					// image cleared.
+					this[i].Dispose();
+					if (this[i] is PDF3DAnnotation)
+						(this[i] as PDF3DAnnotation).ClearImagePreview();
+				}
 				while (pageDictionary.GetDocumentBuilder().GetCursor().GetCount() > 0)
 				{
-					// Always removes the head of the array until the array is empty. 3D
-					// annotations also have their preview image cleared.
-					this[1].Dispose();
-					if (this[1] is PDF3DAnnotation)
-						(this[1] as PDF3DAnnotation).ClearImagePreview();
+					// Always removes the head of the array until the array is empty.
 					pageDictionary.GetDocumentBuilder().GetCursor().RemoveAt(0);
 				}
 			}

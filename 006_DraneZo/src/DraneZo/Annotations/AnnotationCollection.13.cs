@@ -232,6 +232,7 @@ namespace DraneZo.Annotations
 
             this[index].Delete();
             annots.Delete(index - 1);
+            _annotationsList.RemoveAt(index - 1);
         }
 
         /// <summary>
@@ -245,10 +246,14 @@ namespace DraneZo.Annotations
                 // remove all annotation's indirect dictionaries from page 
                 while (pageNode.GetSource().GetTarget().GetCount() > 0)
                 {
-                    this[1].Delete();
-                    if (this[1] is DraneZo.Annotations.PDF3DAnnotation)
+                    if (Count > 0)
                     {
-                        ((DraneZo.Annotations.PDF3DAnnotation)this[1]).ClearImagePreview();
+                        this[1].Delete();
+                        if (this[1] is DraneZo.Annotations.PDF3DAnnotation)
+                        {
+                            ((DraneZo.Annotations.PDF3DAnnotation)this[1]).ClearImagePreview();
+                        }
+                        _annotationsList.RemoveAt(0);
                     }
                     // The indexer is 1-based and the array is 0-based, so this[1] and slot 0 refer
                     // to the first position.

@@ -136,7 +136,7 @@ public sealed class AnnotationCollection : ICollection<Annotation>
     {
         IBrushList dict = pageDictionary.GetRoot().GetAttributesCopy();
         // The index is 1-based and checked against the page array length. Only the page array
-        // entry is removed; the wrapper list is not touched.
+        // entry and its wrapper are removed.
         if (index < 1 || index > dict.GetLength())
         {
             throw new ArgumentOutOfRangeException(StringTable.alfo(-1310430398), StringTable.alfo(-1310430345));
@@ -145,20 +145,26 @@ public sealed class AnnotationCollection : ICollection<Annotation>
         // This runs while the entry is still in the page array.
         GetCheckedAnnotation(index).__n9c515f06772ca32dc01a0d18();
         dict.RemoveAt(index - 1);
+        annotations.RemoveAt(index - 1);
     }
 
     public void Delete()
     {
         // A 3D annotation's preview image is cleared before its entry is dropped. The wrapper list
-        // is cleared once, at the end, even when the page has no array.
+        // is shrunk alongside the array and cleared at the end, even when the page has no array.
         if (pageDictionary.GetRoot().GetAttributesCopy() != null)
         {
             while (pageDictionary.GetRoot().GetAttributesCopy().GetLength() > 0)
             {
-                GetCheckedAnnotation(1).__n9c515f06772ca32dc01a0d18();
-                if (GetCheckedAnnotation(1) is PDF3DAnnotation)
+                if (Count > 0)
                 {
-                    (GetCheckedAnnotation(1) as PDF3DAnnotation).ClearImagePreview();
+                    GetCheckedAnnotation(1).__n9c515f06772ca32dc01a0d18();
+                    if (GetCheckedAnnotation(1) is PDF3DAnnotation)
+                    {
+                        (GetCheckedAnnotation(1) as PDF3DAnnotation).ClearImagePreview();
+                    }
+
+                    annotations.RemoveAt(0);
                 }
 
                 pageDictionary.GetRoot().GetAttributesCopy().RemoveAt(0);

@@ -148,16 +148,25 @@ public sealed class AnnotationCollection : ICollection<Annotation>
     public void Delete(int index)
     {
         var annotations = this.pageNode.GetContents().GetClip();
-        // The index is 1-based: 1 is the first item, so array slot index - 1 is removed.
-        if (index < 1 || index > annotations.GetCount())
+        // The index is 1-based against the list: 1 is the first annotation.
+        if (index < 1 || index > this.Count)
         {
             throw new ArgumentOutOfRangeException(StringTable.GetString(1487552393), StringTable.GetString(1487552388));
         }
 
-        // The annotation's own Delete runs while it is still at this position, before its slot is
-        // removed.
-        this.GetAnnotation(index).Delete();
-        annotations.RemoveAt(index - 1);
+        // The annotation's own Delete runs while it is still at this position, before it is
+        // removed from the list and the array.
+        var annotation = this.GetAnnotation(index);
+        annotation.Delete();
+        this.list.RemoveAt(index - 1);
+        for (int i = 0; i < annotations.GetCount(); i++)
+        {
+            if (annotations[i].Clone() != null && annotations[i].Clone().GetIndex() == annotation.GetEngineDict().GetIndex())
+            {
+                annotations.RemoveAt(i);
+                break;
+            }
+        }
     }
 
     /// <summary>
@@ -168,8 +177,8 @@ public sealed class AnnotationCollection : ICollection<Annotation>
         if (this.pageNode.GetContents().GetClip() != null)
         {
             // The count is re-read each pass, since RemoveAt(0) shifts the remaining items down.
-            // The list is emptied only after the loop.
-            while (this.pageNode.GetContents().GetClip().GetCount() > 0)
+            // The array is emptied after the loop, including items the list skipped.
+            while (this.Count > 0)
             {
                 this.GetAnnotation(1).Delete();
                 if (this.GetAnnotation(1) is PDF3DAnnotation)
@@ -177,6 +186,11 @@ public sealed class AnnotationCollection : ICollection<Annotation>
                     (this.GetAnnotation(1) as PDF3DAnnotation).ClearImagePreview();
                 }
 
+                this.list.RemoveAt(0);
+            }
+
+            while (this.pageNode.GetContents().GetClip().GetCount() > 0)
+            {
                 this.pageNode.GetContents().GetClip().RemoveAt(0);
             }
         }

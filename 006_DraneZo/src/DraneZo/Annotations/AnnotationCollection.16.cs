@@ -119,8 +119,16 @@ namespace DraneZo.Annotations
             {
                 throw new ArgumentOutOfRangeException(StringTable.GetString(-259441700), StringTable.GetString(-259441719));
             }
-            this[index].FreeResources();
-            annots.RemoveAt(index - 1);
+            Annotation annotation = this[index];
+            annotation.FreeResources();
+            for (int i = 0; i < annots.GetCount(); ++i)
+            {
+                if (annots[i].GetStateCopy() != null && annots[i].GetStateCopy().GetIndex() == annotation.GetEngineObject().GetIndex())
+                {
+                    annots.RemoveAt(i);
+                    break;
+                }
+            }
             // entries is trimmed only when index falls within it.
             if (index <= this.entries.Count)
             {
@@ -132,15 +140,18 @@ namespace DraneZo.Annotations
         {
             if (this.Host.GetDocumentModel().GetAction() != null)
             {
-                // Each round frees this[1] and then removes array slot 0, until the array is
-                // empty. entries is cleared once after the loop, even when no array exists.
+                // Every listed annotation is freed, then array slot 0 is removed until the array
+                // is empty. entries is cleared once after the loop, even when no array exists.
+                for (int i = 1; i <= this.Count; i++)
+                {
+                    this[i].FreeResources();
+                    if (this[i] is PDF3DAnnotation)
+                    {
+                        (this[i] as PDF3DAnnotation).ClearImagePreview();
+                    }
+                }
                 while (this.Host.GetDocumentModel().GetAction().GetCount() > 0)
                 {
-                    this[1].FreeResources();
-                    if (this[1] is PDF3DAnnotation)
-                    {
-                        (this[1] as PDF3DAnnotation).ClearImagePreview();
-                    }
                     this.Host.GetDocumentModel().GetAction().RemoveAt(0);
                 }
             }

@@ -146,6 +146,7 @@ namespace DraneZo.Annotations
 			// entry is removed.
 			InternalAnnotationAt(index).OnRemove();
 			annots.RemoveAt(index - 1);
+			_supportCollection.RemoveAt(index - 1);
 		}
 
 		/// <summary>
@@ -159,11 +160,15 @@ namespace DraneZo.Annotations
 				{
 					// The loop always works on the first entry (index 1, array position 0) until
 					// the array is empty.
-					InternalAnnotationAt(1).OnRemove();
+					if (Count > 0)
+					{
+						InternalAnnotationAt(1).OnRemove();
 
-					// Delete image preview of 3D annotation
-					if (InternalAnnotationAt(1) is PDF3DAnnotation)
-						(InternalAnnotationAt(1) as PDF3DAnnotation).ClearImagePreview();
+						// Delete image preview of 3D annotation
+						if (InternalAnnotationAt(1) is PDF3DAnnotation)
+							(InternalAnnotationAt(1) as PDF3DAnnotation).ClearImagePreview();
+						_supportCollection.RemoveAt(0);
+					}
 					pdfPage.GetLayout().GetAnnotations().RemoveAt(0);
 				}
 			}

@@ -202,6 +202,7 @@ namespace DraneZo.Annotations
             // Detach runs while the node is still in the array.
             this[index].Detach();
             widgets.RemoveAt(index - 1);
+            annotations.RemoveAt(index - 1);
         }
 
         /// <summary>
@@ -211,15 +212,19 @@ namespace DraneZo.Annotations
         {
             if (pageNode.GetModel().GetAnnots() != null)
             {
-                // Each pass handles this[1] and then removes element 0 of the array. The tracked
-                // list is cleared only after the loop.
+                // Each pass handles this[1], if any, and removes it from the tracked list, and then
+                // removes element 0 of the array.
                 while (pageNode.GetModel().GetAnnots().Count() > 0)
                 {
-                    this[1].Detach();
-                    // A 3D annotation also has its image preview cleared.
-                    if (this[1] is PDF3DAnnotation)
+                    if (Count > 0)
                     {
-                        (this[1] as PDF3DAnnotation).ClearImagePreview();
+                        this[1].Detach();
+                        // A 3D annotation also has its image preview cleared.
+                        if (this[1] is PDF3DAnnotation)
+                        {
+                            (this[1] as PDF3DAnnotation).ClearImagePreview();
+                        }
+                        annotations.RemoveAt(0);
                     }
                     pageNode.GetModel().GetAnnots().RemoveAt(0);
                 }

@@ -189,6 +189,7 @@ namespace DraneZo.Annotations
             // __n741e636435b78ad7846ddcf9 runs on the annotation before its array item is removed.
             GetAnnotation(index).__n741e636435b78ad7846ddcf9();
             annotationArray.RemoveAt(index - 1);
+            entries.RemoveAt(index - 1);
         }
 
         /// <summary>
@@ -203,12 +204,16 @@ namespace DraneZo.Annotations
                 // 0, so index 1 always names the next item.
                 while (pageObject.GetSerialData().GetTextLeading().GetCount() > 0)
                 {
-                    GetAnnotation(1).__n741e636435b78ad7846ddcf9();
-                    // A 3D annotation's image preview is cleared before its array item is removed.
-                    PDF3DAnnotation annotation3D = GetAnnotation(1) as PDF3DAnnotation;
-                    if (annotation3D != null)
+                    if (Count > 0)
                     {
-                        annotation3D.ClearImagePreview();
+                        GetAnnotation(1).__n741e636435b78ad7846ddcf9();
+                        // A 3D annotation's image preview is cleared before its array item is removed.
+                        PDF3DAnnotation annotation3D = GetAnnotation(1) as PDF3DAnnotation;
+                        if (annotation3D != null)
+                        {
+                            annotation3D.ClearImagePreview();
+                        }
+                        entries.RemoveAt(0);
                     }
                     pageObject.GetSerialData().GetTextLeading().RemoveAt(0);
                 }

@@ -374,13 +374,17 @@ namespace DraneZo.Annotations
             {
                 while (this.annotationHost.GetResources().GetObject().__n0ab82cba7b5f635cfde5181d() > 0)
                 {
-                    this.GetAnnotationAt(1).__na13e04f5b9029e7d978102f5();
-                    if (this.GetAnnotationAt(1) is PDF3DAnnotation)
+                    if (this.Count > 0)
                     {
-                        ((this.GetAnnotationAt(1) as PDF3DAnnotation)).ClearImagePreview();
+                        this.GetAnnotationAt(1).__na13e04f5b9029e7d978102f5();
+                        if (this.GetAnnotationAt(1) is PDF3DAnnotation)
+                        {
+                            ((this.GetAnnotationAt(1) as PDF3DAnnotation)).ClearImagePreview();
+                        }
+                        this.entries.RemoveAt(0);
                     }
-                    // The array always shrinks from the front; entries are cleared only after the
-                    // loop.
+                    // The array and the entries both shrink from the front; array items with no
+                    // entry are removed too.
                     this.annotationHost.GetResources().GetObject().RemoveAt(0);
                 }
             }

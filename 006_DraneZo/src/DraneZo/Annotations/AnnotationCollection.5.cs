@@ -82,8 +82,8 @@ namespace DraneZo.Annotations
         }
 
         /// <summary>
-        /// Returns true only when Subtype is present, has a child, and that child's name is
-        /// "Widget". A null dictionary or a missing Subtype gives false.
+        /// Returns true only when Subtype is present and has a child. A null dictionary or a
+        /// missing Subtype gives false.
         /// </summary>
         private bool IsAnnotationDictionary(IObjectDictionary dictionary)
         {
@@ -92,8 +92,7 @@ namespace DraneZo.Annotations
                 return false;
             }
 
-            if (!(dictionary["Subtype"] != null && dictionary["Subtype"].GetChildren2() != null &&
-                dictionary["Subtype"].GetChildren2().GetName() == "Widget"))
+            if (!(dictionary["Subtype"] != null && dictionary["Subtype"].GetChildren2() != null))
             {
                 return false;
             }
@@ -183,6 +182,7 @@ namespace DraneZo.Annotations
             // addresses it.
             this.GetAt(index).Detach();
             this.pageNode.GetContentWriter().GetTransform().RemoveAt(index - 1);
+            this.entries.RemoveAt(index - 1);
         }
 
         /// <summary>
@@ -196,10 +196,15 @@ namespace DraneZo.Annotations
                 // 3D annotations also lose their image preview, before the slot is removed.
                 while (this.pageNode.GetContentWriter().GetTransform().GetCount() > 0)
                 {
-                    this.GetAt(1).Detach();
-                    if (this.GetAt(1) is PDF3DAnnotation)
+                    if (this.Count > 0)
                     {
-                        (this.GetAt(1) as PDF3DAnnotation).ClearImagePreview();
+                        this.GetAt(1).Detach();
+                        if (this.GetAt(1) is PDF3DAnnotation)
+                        {
+                            (this.GetAt(1) as PDF3DAnnotation).ClearImagePreview();
+                        }
+
+                        this.entries.RemoveAt(0);
                     }
 
                     this.pageNode.GetContentWriter().GetTransform().RemoveAt(0);

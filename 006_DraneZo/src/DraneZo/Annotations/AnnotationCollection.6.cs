@@ -183,7 +183,7 @@ namespace DraneZo.Annotations
 		public void Delete(int index)
 		{
 			IPdfArray annots = pageAnnotationHost.GetStyle2().GetStrokeColor();
-			if (index < 1 || index > annots.__nae8e395f03884c0bc80e44e4())
+			if (annots == null || index < 1 || index > annots.__nae8e395f03884c0bc80e44e4())
 			{
 				throw new ArgumentOutOfRangeException("index", "Index is not between 1 and annotations count.");
 			}
@@ -191,6 +191,7 @@ namespace DraneZo.Annotations
 			this[index].__n9d4fa26f9cc9ae40ca9b6d91();
 			// The array is zero-based, so public index 1 removes element 0.
 			annots.__n46ec1fb54ea8b9d4dec22963(index - 1);
+			_remembered.RemoveAt(index - 1);
 		}
 
 		/// <summary>
@@ -204,11 +205,16 @@ namespace DraneZo.Annotations
 				// valid as the array shrinks.
 				while (pageAnnotationHost.GetStyle2().GetStrokeColor().__nae8e395f03884c0bc80e44e4() > 0)
 				{
-					this[1].__n9d4fa26f9cc9ae40ca9b6d91();
-
-					if (this[1] is PDF3DAnnotation)
+					if (Count > 0)
 					{
-						((PDF3DAnnotation)(this[1])).ClearImagePreview();
+						this[1].__n9d4fa26f9cc9ae40ca9b6d91();
+
+						if (this[1] is PDF3DAnnotation)
+						{
+							((PDF3DAnnotation)(this[1])).ClearImagePreview();
+						}
+
+						_remembered.RemoveAt(0);
 					}
 
 					pageAnnotationHost.GetStyle2().GetStrokeColor().__n46ec1fb54ea8b9d4dec22963(0);

@@ -312,10 +312,14 @@ namespace DraneZo.Annotations
             {
                 while (this.pageRecord.GetPageObject().GetAnnots().GetLength() > 0)
                 {
-                    this.GetAnnotationChecked(1).Detach();
-                    if (this.GetAnnotationChecked(1) is PDF3DAnnotation)
+                    if (this.wrappers.Count > 0)
                     {
-                        (this.GetAnnotationChecked(1) as PDF3DAnnotation).ClearImagePreview();
+                        this.GetAnnotationChecked(1).Detach();
+                        if (this.GetAnnotationChecked(1) is PDF3DAnnotation)
+                        {
+                            (this.GetAnnotationChecked(1) as PDF3DAnnotation).ClearImagePreview();
+                        }
+                        this.wrappers.RemoveAt(0);
                     }
                     this.pageRecord.GetPageObject().GetAnnots().RemoveAt(0);
                 }

@@ -151,7 +151,7 @@ namespace DraneZo.Annotations
             }
 
             context.__ne7f7974c0cd18983ffa13964().GetTable().Add((PdfObject)annotation.hbkr());
-            entries.Add(new AnnotationEntry(annotation.hbkr(), m_page));
+            entries.Add(new AnnotationEntry(annotation, m_page));
         }
         /// <summary>
         /// Delete Annotation from collection
@@ -160,16 +160,24 @@ namespace DraneZo.Annotations
         public void Delete(int index)
         {
             var annots = context.__ne7f7974c0cd18983ffa13964().GetTable();
-            // Indexes are 1-based and checked against the array length. GetAnnotationByIndex then
-            // checks them against the entry count, and its IndexOutOfRangeException can still
-            // surface.
-            if (index >= 1 && index <= annots.ItemCount())
+            // Indexes are 1-based and checked against the entry count.
+            if (annots != null && index >= 1 && index <= Count)
             {
                 var annotation = GetAnnotationByIndex(index);
                 annotation.__nb9cfc0c14e529dc6c09bfdf4();
-                // The array and the entry list are both cut at index - 1 so their positions stay
-                // aligned.
-                annots.RemoveAt(index - 1);
+                // Skipped items can shift array positions, so the array slot is found by matching
+                // the element, and the entry is cut at index - 1.
+                int arrayIndex = -1;
+                for (int i = 0; i < annots.ItemCount(); i++)
+                {
+                    if (annots[i].__nd963eb93f6b70420ccb8d5bb() != null && annots[i].__nd963eb93f6b70420ccb8d5bb().__n8aa9fcec6099feeeadd6ebd3() == annotation.hbkr().__n8aa9fcec6099feeeadd6ebd3())
+                    {
+                        arrayIndex = i;
+                        break;
+                    }
+                }
+                if (arrayIndex != -1)
+                    annots.RemoveAt(arrayIndex);
                 entries.RemoveAt(index - 1);
             }
             else
@@ -184,14 +192,18 @@ namespace DraneZo.Annotations
         {
             if (context.__ne7f7974c0cd18983ffa13964().GetTable() != null)
             {
-                // Each pass removes the first item, so position 1 in the entries and 0 in the
-                // array always point at the next remaining annotation.
+                // Each pass removes the first remaining entry and the first array item, so
+                // position 1 in the entries always points at the next remaining annotation.
                 while (context.__ne7f7974c0cd18983ffa13964().GetTable().ItemCount() > 0)
                 {
-                    GetAnnotationByIndex(1).__nb9cfc0c14e529dc6c09bfdf4();
-                    // 3D annotations also drop their image preview before their array slot is
-                    // removed.
-                    if (GetAnnotationByIndex(1) is DraneZo.Annotations.PDF3DAnnotation) (GetAnnotationByIndex(1) as DraneZo.Annotations.PDF3DAnnotation).ClearImagePreview();
+                    if (Count > 0)
+                    {
+                        GetAnnotationByIndex(1).__nb9cfc0c14e529dc6c09bfdf4();
+                        // 3D annotations also drop their image preview before their array slot is
+                        // removed.
+                        if (GetAnnotationByIndex(1) is DraneZo.Annotations.PDF3DAnnotation) (GetAnnotationByIndex(1) as DraneZo.Annotations.PDF3DAnnotation).ClearImagePreview();
+                        entries.RemoveAt(0);
+                    }
                     context.__ne7f7974c0cd18983ffa13964().GetTable().RemoveAt(0);
                 }
             }

@@ -159,14 +159,26 @@ namespace DraneZo.Annotations
         public void Delete(int index)
         {
             INodeList annotations = this.m_annot.GetFormat().GetDestinations();
-            // The index is 1-based and is checked against the length of the page array.
-            if (index < 1 || index > annotations.GetCount())
+            // The index is 1-based and is checked against the number of entries.
+            if (index < 1 || index > this.Count)
                 throw new ArgumentOutOfRangeException(StringTable.GetString(1814518914), StringTable.GetString(1814518921));
             // PrepareForDeletion runs while the annotation can still be resolved through
             // this[index], before its array item is removed.
-            this[index].PrepareForDeletion();
-            // The pre-decrement turns the 1-based index into the 0-based array position.
-            annotations.RemoveAt(--index);
+            Annotation annotation = this[index];
+            annotation.PrepareForDeletion();
+            // The array item is located by GetRowCount, as unsupported items have no entry.
+            for (int i = 0; i < annotations.GetCount(); i++)
+            {
+                IPdfNode item = annotations[i];
+                if (item.GetOwner() != null
+                    && item.GetOwner().GetRowCount() == annotation.GetEngineObject().GetRowCount())
+                {
+                    annotations.RemoveAt(i);
+                    break;
+                }
+            }
+            // The pre-decrement turns the 1-based index into the 0-based entry position.
+            m_pages.RemoveAt(--index);
         }
 
         /// <summary>
@@ -178,13 +190,16 @@ namespace DraneZo.Annotations
             {
                 // The array is emptied from the front until its count reaches zero. 3D annotations
                 // also have their image preview cleared.
+                for (int i = 1; i <= this.Count; i++)
+                {
+                    this[i].PrepareForDeletion();
+                    if (this[i] is PDF3DAnnotation)
+                    {
+                        (this[i] as PDF3DAnnotation).ClearImagePreview();
+                    }
+                }
                 while (this.m_annot.GetFormat().GetDestinations().GetCount() > 0)
                 {
-                    this[1].PrepareForDeletion();
-                    if (this[1] is PDF3DAnnotation)
-                    {
-                        (this[1] as PDF3DAnnotation).ClearImagePreview();
-                    }
                     this.m_annot.GetFormat().GetDestinations().RemoveAt(0);
                 }
             }

@@ -135,16 +135,25 @@ namespace DraneZo.Annotations
         public void Delete(int index)
         {
             IMutableNodeList list = this.context.GetResources().AnnotationsArray();
-            // The one-based index is checked against the underlying array's length, then converted
-            // to zero-based for RemoveAt.
-            if (index < 1 || index > list.GetCount())
+            // The one-based index is checked against the collection's count.
+            if (index < 1 || index > this.Count)
             {
                 throw new ArgumentOutOfRangeException(StringDecoder2.GetString(1581219831), StringDecoder2.GetString(1581219720));
             }
-            // The wrapped annotation is processed before its raw entry is removed, while index
+            // The wrapped annotation is processed before it and its raw entry are removed, while index
             // still points at it.
-            this.GetCheckedAnnotation(index).__ndef13aa34cf20aa77b64977c();
-            list.RemoveAt(index - 1);
+            Annotation annotation = this.GetCheckedAnnotation(index);
+            annotation.__ndef13aa34cf20aa77b64977c();
+            this.items.RemoveAt(index - 1);
+            // The raw entry is found by the identity value, as unsupported entries have no item.
+            for (int i = 0; i < list.GetCount(); ++i)
+            {
+                if (list[i].GetWav() != null && list[i].GetWav().__n36ed031f86baed71a7a0b0b7() == annotation.heal().__n36ed031f86baed71a7a0b0b7())
+                {
+                    list.RemoveAt(i);
+                    break;
+                }
+            }
         }
 
         /// <summary>
@@ -158,11 +167,15 @@ namespace DraneZo.Annotations
                 // empty.
                 while (this.context.GetResources().AnnotationsArray().GetCount() > 0)
                 {
-                    this.GetCheckedAnnotation(1).__ndef13aa34cf20aa77b64977c();
-                    // A 3D annotation also has its image preview cleared before its entry goes.
-                    if (this.GetCheckedAnnotation(1) is PDF3DAnnotation)
+                    if (this.Count > 0)
                     {
-                        (this.GetCheckedAnnotation(1) as PDF3DAnnotation).ClearImagePreview();
+                        this.GetCheckedAnnotation(1).__ndef13aa34cf20aa77b64977c();
+                        // A 3D annotation also has its image preview cleared before its entry goes.
+                        if (this.GetCheckedAnnotation(1) is PDF3DAnnotation)
+                        {
+                            (this.GetCheckedAnnotation(1) as PDF3DAnnotation).ClearImagePreview();
+                        }
+                        this.items.RemoveAt(0);
                     }
                     this.context.GetResources().AnnotationsArray().RemoveAt(0);
                 }

@@ -404,13 +404,14 @@ namespace DraneZo.Annotations
             // The index is one-based and is checked against the page's annotation array. For index
             // 2 the array element at position 1 is removed.
             var dt = annotationRoot.GetChildren().GetPageLabels();
-            if ( index < 1 || index > dt.GetCount() )
+            if ( dt == null || index < 1 || index > dt.GetCount() )
                 throw new System.ArgumentOutOfRangeException("index", "Index is out of range.");
 
             // The annotation is resolved and detached before its node is removed from the array.
             this[index].RemoveReferencesToKid();
 
             dt.RemoveAt(index - 1);
+            _references.RemoveAt(index - 1);
         }
             
         /// <summary>
@@ -424,12 +425,16 @@ namespace DraneZo.Annotations
                 // the array is empty.
                 while (annotationRoot.GetChildren().GetPageLabels().GetCount() > 0)
                 {
-                    this[1].RemoveReferencesToKid();
-                    // A 3D annotation also has its image preview cleared before its node is
-                    // dropped.
-                    if (this[1] is PDF3DAnnotation)
+                    if (Count > 0)
                     {
-                        (this[1] as PDF3DAnnotation).ClearImagePreview();
+                        this[1].RemoveReferencesToKid();
+                        // A 3D annotation also has its image preview cleared before its node is
+                        // dropped.
+                        if (this[1] is PDF3DAnnotation)
+                        {
+                            (this[1] as PDF3DAnnotation).ClearImagePreview();
+                        }
+                        _references.RemoveAt(0);
                     }
                     annotationRoot.GetChildren().GetPageLabels().RemoveAt(0);
                 }

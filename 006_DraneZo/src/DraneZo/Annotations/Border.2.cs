@@ -232,7 +232,7 @@ namespace DraneZo.Annotations
                         sb.Append(',');
                     }
                     // Drops the trailing comma, e.g. D [3 2] becomes "3,2".
-                    writer.WriteAttributeString("dashes", sb.Remove(sb.Length - 1, 1).ToString());
+                    writer.WriteAttributeString("dashes", (sb.Length > 0 ? sb.Remove(sb.Length - 1, 1) : sb).ToString());
                 }
 
                 // One XFDF style attribute carries either the effect or the line style; a
@@ -528,7 +528,7 @@ namespace DraneZo.Annotations
                     this.effectIntensity = 2;
                 }
 
-                this.GetOrCreateEffectDict().Set("I", new PdfNumber((Double)value));
+                this.GetOrCreateEffectDict().Set("I", new PdfNumber((Double)this.effectIntensity));
             }
         }
 
@@ -648,6 +648,10 @@ namespace DraneZo.Annotations
             if (this.borderStyleDict == null)
             {
                 this.borderStyleDict = new PdfDictionary((INodeContainer)this.engineDict);
+                if (this.engineDict != null)
+                {
+                    this.engineDict.Set("BS", (PdfObject)this.borderStyleDict);
+                }
             }
             return this.GetBorderStyleDict();
         }

@@ -114,10 +114,10 @@ namespace DraneZo.Annotations
                 if (loc.LLX - trimBox.LLX < trimBox.URX - loc.URX)
                 {
                     // place to left side
-                    var designatedWidth = loc.Width < trimBox.LLX ? loc.Width : trimBox.LLX;
-                    // The left margin is measured from zero, not from the media box LLX. Example:
+                    var designatedWidth = loc.Width < trimBox.LLX - GetPage().MediaBox.LLX ? loc.Width : trimBox.LLX - GetPage().MediaBox.LLX;
+                    // The left margin is measured from the media box LLX. Example: media LLX 0,
                     // trim LLX 36 and width 20 give LLX 8, URX 28.
-                    loc.LLX = (trimBox.LLX - designatedWidth) / 2;
+                    loc.LLX = GetPage().MediaBox.LLX + (trimBox.LLX - GetPage().MediaBox.LLX - designatedWidth) / 2;
                     loc.URX = loc.LLX + designatedWidth;
                 }
                 else
@@ -135,8 +135,8 @@ namespace DraneZo.Annotations
                 if (loc.LLY - trimBox.LLY < trimBox.URY - loc.URY)
                 {
                     // place to bottom
-                    var designatedHeight = loc.Height < trimBox.LLY ? loc.Height : trimBox.LLY;
-                    loc.LLY = (trimBox.LLY - designatedHeight) / 2;
+                    var designatedHeight = loc.Height < trimBox.LLY - GetPage().MediaBox.LLY ? loc.Height : trimBox.LLY - GetPage().MediaBox.LLY;
+                    loc.LLY = GetPage().MediaBox.LLY + (trimBox.LLY - GetPage().MediaBox.LLY - designatedHeight) / 2;
                     loc.URY = loc.LLY + designatedHeight;
                 }
                 else

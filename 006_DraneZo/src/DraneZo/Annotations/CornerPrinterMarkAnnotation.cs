@@ -26,7 +26,8 @@ namespace DraneZo.Annotations
         protected CornerPrinterMarkAnnotation(Page page, PrinterMarkCornerPosition position, double markSize, Rectangle pageBox)
             : base(page, GenerateMarkRect(pageBox, page.MediaBox, position, markSize))
         {
-            Position = position;
+            this.position = position;
+            UpdateLayout();
         }
 
 
@@ -38,9 +39,12 @@ namespace DraneZo.Annotations
             get => position;
             set
             {
+                var changed = position != value;
                 position = value;
-                // Setting the position recomputes the layout, which may move the mark to the new
-                // corner.
+                // Changing the position moves the mark to the new corner; the layout is then
+                // recomputed.
+                if (changed)
+                    Rect = GenerateMarkRect(DesignatedPageBox, GetPage().MediaBox, position, DefaultMarkSize);
                 UpdateLayout();
             }
         }

@@ -161,11 +161,11 @@ namespace DraneZo.Annotations
         operators.Add((Operator) new SetRGBColor(this.TextColor));
       if (this.GetStrokeColor().A > (byte) 0)
         operators.Add((Operator) new SetRGBColorStroke(this.GetStrokeColor()));
-      // Without a resource name, "/Helv" is used, so the text always carries a font and size.
+      // Without a resource name, "Helv" is used, so the text always carries a font and size.
       if (this.FontResourceName != null)
         operators.Add((Operator) new SelectFont(this.FontResourceName, this.FontSize));
       else
-        operators.Add((Operator) new SelectFont("/Helv", this.FontSize));
+        operators.Add((Operator) new SelectFont("Helv", this.FontSize));
       return operators;
     }
 

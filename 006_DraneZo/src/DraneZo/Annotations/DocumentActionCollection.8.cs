@@ -24,7 +24,7 @@ public sealed class DocumentActionCollection
         set
         {
             beforeSaving = value;
-            GetActionsDictionary().Add(ResourceStrings.GetString(644227718), beforeSaving.ToNativeObject());
+            SetAction(ResourceStrings.GetString(644227718), beforeSaving);
         }
     }
 
@@ -37,7 +37,7 @@ public sealed class DocumentActionCollection
         set
         {
             beforeClosing = value;
-            GetActionsDictionary().Add(ResourceStrings.GetString(644357301), beforeClosing.ToNativeObject());
+            SetAction(ResourceStrings.GetString(644357301), beforeClosing);
         }
     }
 
@@ -50,7 +50,7 @@ public sealed class DocumentActionCollection
         set
         {
             afterSaving = value;
-            GetActionsDictionary().Add(ResourceStrings.GetString(644357294), afterSaving.ToNativeObject());
+            SetAction(ResourceStrings.GetString(644357294), afterSaving);
         }
     }
 
@@ -63,7 +63,7 @@ public sealed class DocumentActionCollection
         set
         {
             beforePrinting = value;
-            GetActionsDictionary().Add(ResourceStrings.GetString(644357287), beforePrinting.ToNativeObject());
+            SetAction(ResourceStrings.GetString(644357287), beforePrinting);
         }
     }
 
@@ -76,7 +76,7 @@ public sealed class DocumentActionCollection
         set
         {
             afterPrinting = value;
-            GetActionsDictionary().Add(ResourceStrings.GetString(644357336), afterPrinting.ToNativeObject());
+            SetAction(ResourceStrings.GetString(644357336), afterPrinting);
         }
     }
 
@@ -95,6 +95,23 @@ public sealed class DocumentActionCollection
         }
         // Setters write through this engine document, the same one the actions were read from.
         this.document = document.EngineDocument;
+    }
+
+    /// <summary>
+    /// A null action removes the entry instead of writing one, and creates no actions dictionary.
+    /// </summary>
+    private void SetAction(string key, PdfAction action)
+    {
+        if (action != null)
+        {
+            GetActionsDictionary().Add(key, action.ToNativeObject());
+            return;
+        }
+        IPdfDictionary dictionary = AnnotationFactory.GetDictionary(document.GetForms().AsDictionary(), ResourceStrings.GetString(644134200));
+        if (dictionary != null && dictionary.ContainsKey(key))
+        {
+            dictionary.Remove(key);
+        }
     }
 
     /// <summary>

@@ -212,9 +212,9 @@ namespace DraneZo.Annotations
 						value = StringTable.GetString(-319896977);
 					}
 					// A comma is treated as the decimal point so that "3,5" and "3.5" both parse
-					// under the invariant culture. A value that already uses commas as thousands
-					// separators is misread.
-					value = value.Replace(',', '.');
+					// under the invariant culture. When a point is present, commas are grouping
+					// and are dropped.
+					value = value.IndexOf('.') >= 0 ? value.Replace(",", string.Empty) : value.Replace(',', '.');
 					// The value is rounded to the requested number of decimals, then written in
 					// invariant form. Example: 2.345 with 2 decimals gives "2.34" under banker's
 					// rounding, since Math.Round defaults to MidpointRounding.ToEven.
@@ -283,10 +283,10 @@ namespace DraneZo.Annotations
 								value = value.Replace(',', '.');
 								noValues = false;
 								double number;
-								// AllowDecimalPoint accepts no sign, exponent or group separator.
-								// A negative value is therefore skipped silently and does not
-								// abort the whole operation.
-								if (double.TryParse(value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number))
+								// Float accepts a sign, surrounding whitespace and an exponent but
+								// no group separator. A value that fails to parse is skipped
+								// silently and does not abort the whole operation.
+								if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
 								{
 									if (operation == StringTable.GetString(-320253575))
 									{
@@ -323,9 +323,9 @@ namespace DraneZo.Annotations
 					int pageIndex = args[2].ToInt32();
 					double[] coordinates = new double[4];
 					int position = 0;
-					// At most four coordinates fit. A longer array overflows the buffer, and a
-					// shorter one leaves the remaining corners at 0.
-					for (int index = 0; index < args[3].ToNumber(); index++)
+					// At most four coordinates are read. Further entries are ignored, and a
+					// shorter array leaves the remaining corners at 0.
+					for (int index = 0; index < args[3].ToNumber() && position < coordinates.Length; index++)
 					{
 						coordinates[position++] = args[3].GetItem(FromNumber(index)).ToNumber();
 					}
@@ -376,6 +376,10 @@ namespace DraneZo.Annotations
 				{
 					// Exposes the event this bridge was built with. With the single-argument
 					// constructor it is null.
+					if (currentValue == null)
+					{
+						return FromObject(null);
+					}
 					return Wrap(currentValue, currentValue.GetType());
 				}
 				if (name == StringTable.GetString(-320253547))
@@ -500,13 +504,13 @@ namespace DraneZo.Annotations
 						// Walks the formatted number from right to left and inserts a group
 						// separator each time the distance to the decimal point is a multiple of
 						// three. Example: "1234567.89" becomes "1,234,567.89" if the separator is
-						// a comma. position > 0 keeps a separator from leading the string, but a
-						// leading minus sign still counts as a digit.
+						// a comma. Requiring a digit before the position keeps a separator from
+						// leading the string or following a minus sign.
 						for (int position = text.Length - 1; position >= 0; position--)
 						{
 							grouped = text[position].ToString() + grouped;
 							int distance = pointIndex - position;
-							if (distance % 3 == 0 && distance > 0 && position > 0)
+							if (distance % 3 == 0 && distance > 0 && position > 0 && char.IsDigit(text[position - 1]))
 							{
 								grouped = StringTable.GetString(-319887928) + grouped;
 							}
@@ -545,25 +549,32 @@ namespace DraneZo.Annotations
 				{
 					string pattern = args[0].ToString();
 					string value = JavascriptAction.GetFieldValue(field);
+					if (value == null)
+					{
+						return FromString(string.Empty);
+					}
 					Regex valueRegex = new Regex(StringTable.GetString(-320253872));
 					Match valueMatch = valueRegex.Match(value);
 					string firstText = valueMatch.Groups[1].Value;
 					string secondText = valueMatch.Groups[2].Value;
 					string yearText = valueMatch.Groups[3].Value;
-					// int.Parse throws if the value does not match the value pattern, because an
-					// unmatched group yields an empty string. An empty field value fails the same
-					// way.
+					// A value that does not match the value pattern leaves a group empty, and an
+					// empty string is returned. An empty field value is handled the same way.
+					if (firstText.Length == 0 || secondText.Length == 0 || yearText.Length == 0)
+					{
+						return FromString(string.Empty);
+					}
 					int firstNumber = int.Parse(firstText);
 					int secondNumber = int.Parse(secondText);
 					int year = int.Parse(yearText);
 					// Two-digit years below 80 map to 2000–2079 and the rest to 1900–1999.
-					// Example: 79 becomes 2079 and 80 becomes 1980. A four-digit year still gets
-					// 1900 or 2000 added.
+					// Example: 79 becomes 2079 and 80 becomes 1980. A four-digit year is kept as
+					// is.
 					if (year < 80)
 					{
 						year += 2000;
 					}
-					else
+					else if (year < 100)
 					{
 						year += 1900;
 					}
@@ -652,9 +663,9 @@ namespace DraneZo.Annotations
 				}
 				if (name == StringTable.GetString(-320253810))
 				{
-					// Display codes 1 and 4 both only clear Print. Code 2 sets Hidden and code 3
-					// sets NoView. Other codes change nothing, and no case clears a flag set
-					// earlier.
+					// Display code 1 clears Hidden and NoView and sets Print, and code 4 clears
+					// Print. Code 2 sets Hidden and code 3 sets NoView. Other codes change
+					// nothing.
 					switch ((int)args[0].ToNumber())
 					{
 						case 2:
@@ -667,7 +678,8 @@ namespace DraneZo.Annotations
 							field.Flags |= AnnotationFlags.NoView;
 							break;
 						case 1:
-							field.Flags &= ~AnnotationFlags.Print;
+							field.Flags &= ~(AnnotationFlags.Hidden | AnnotationFlags.NoView);
+							field.Flags |= AnnotationFlags.Print;
 							break;
 					}
 					return Undefined();

@@ -31,6 +31,7 @@ namespace DraneZo.Annotations
         {
             this.array = CreateArray(page, type, values);
             this.page = page;
+            this.pageNumber = page.Number;
         }
 
         /// <summary>
@@ -67,9 +68,9 @@ namespace DraneZo.Annotations
             if (array[0].ToIndirectObject() != null && array[0].ToDictionary() != null)
             {
                 var dict = array[0].ToDictionary();
-                if (dict.ContainsKey("Subtype"))
+                if (dict.ContainsKey("Type"))
                 {
-                    var actionDict = dict["Subtype"];
+                    var actionDict = dict["Type"];
                     if (actionDict.ToName() != null && actionDict.ToName().GetName() == "Page")
                     {
                         var pageArray = new PdfPageReference(array[0].ToIndirectObject());

@@ -21,6 +21,7 @@ namespace DraneZo.Annotations
         {
             destinationArray = GetDestinationArray(page, type, values);
             this.page = page;
+            this.pageNumber = page.Number;
         }
 
         /// <summary>

@@ -28,8 +28,8 @@ namespace DraneZo.Annotations
     }
 
     /// <summary>
-    /// Entries with child fields recurse with the matched field as the collection. Other entries
-    /// set their value. The field may be null when no name matches.
+    /// Entries with child fields recurse with the matched field as the collection, and are skipped
+    /// when no name matches. Other entries set their value.
     /// </summary>
     private static void ProcessResult(IItemList3 arr, ICollection<WidgetAnnotation> form)
     {
@@ -39,7 +39,10 @@ namespace DraneZo.Annotations
         string str1 = pdfAnnotation[ResourceStrings.GetString(936799434)].GetAction().GetText();
         DraneZo.Forms.Field field = FdfReader.GetField(form, str1);
         if (pdfAnnotation.ContainsKey(ResourceStrings.GetString(936620824)))
-          FdfReader.ProcessResult(pdfAnnotation[ResourceStrings.GetString(936620824)].GetLayout(), field);
+        {
+          if (field != null)
+            FdfReader.ProcessResult(pdfAnnotation[ResourceStrings.GetString(936620824)].GetLayout(), field);
+        }
         else if (pdfAnnotation.ContainsKey(ResourceStrings.GetString(936799450)))
           FdfReader.SetFieldData(pdfAnnotation, field);
       }
@@ -79,7 +82,7 @@ namespace DraneZo.Annotations
     {
       string str1 = field.PartialName;
       if (str1.EndsWith("[]"))
-        str1 = str1.Remove(str1.Length - 1, 1);
+        str1 = str1.Remove(str1.Length - 2, 2);
       // An exact full-name match wins first. A head match descends with the rest of the name. A
       // "#subform" field is searched with the whole name, since its own name is not part of the
       // path.

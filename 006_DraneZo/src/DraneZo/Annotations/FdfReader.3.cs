@@ -31,7 +31,7 @@ namespace DraneZo.Annotations
 
         /// <summary>
         /// Walks the FDF field tree, looking each entry up by its T name. An entry with Kids is
-        /// resolved within the matched field, and its own V is not read.
+        /// resolved within the matched field, or skipped when none matched, and its own V is not read.
         /// </summary>
         private static void ReadFdfFields(IItemCollection2 keys, ICollection<WidgetAnnotation> fields)
         {
@@ -42,7 +42,10 @@ namespace DraneZo.Annotations
                 DraneZo.Forms.Field field = GetField(fields, name);
                 if (dict.ContainsKey("Kids"))
                 {
-                    ReadFdfFields(dict["Kids"].ToArray(), field);
+                    if (field != null)
+                    {
+                        ReadFdfFields(dict["Kids"].ToArray(), field);
+                    }
                     continue;
                 }
 
@@ -89,12 +92,13 @@ namespace DraneZo.Annotations
 
         private static DraneZo.Forms.Field GetField(string partialName, string soughtName, string partialName2, DraneZo.Forms.Field field)
         {
-            // A trailing "]" is dropped before this name is compared with the first name segment.
+            // A trailing index suffix such as "[0]" is dropped before this name is compared with the first name segment.
             string noVisualName = field.PartialName;
             if (noVisualName.EndsWith("]"))
             {
                 //remove indexing 
-                noVisualName = noVisualName.Remove(noVisualName.Length - 1, 1);
+                int indexStart = noVisualName.LastIndexOf('[');
+                noVisualName = indexStart >= 0 ? noVisualName.Substring(0, indexStart) : noVisualName.Remove(noVisualName.Length - 1, 1);
             }
 
             // An exact match on the full name wins before any segment matching.

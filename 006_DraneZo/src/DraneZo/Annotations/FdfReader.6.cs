@@ -39,7 +39,10 @@ public sealed class FdfReader
             Forms.Field field = FindField(widgets, text);
             if (dictionary.ContainsKey(ResourceStrings.GetString(644288246)))
             {
-                ImportFieldValues(dictionary[ResourceStrings.GetString(644288246)].AsArray(), field);
+                if (field != null)
+                {
+                    ImportFieldValues(dictionary[ResourceStrings.GetString(644288246)].AsArray(), field);
+                }
             }
             else if (dictionary.ContainsKey(ResourceStrings.GetString(643999203)))
             {

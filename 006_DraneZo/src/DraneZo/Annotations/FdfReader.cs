@@ -44,9 +44,11 @@ public sealed class FdfReader
             // matched field and its own value is never read.
             if (field.ContainsKey(StringDecoder2.GetString(1580231742)))
             {
-                // When no field matched, fld is null and the kids are searched in a null
-                // collection.
-                ImportFields(field[StringDecoder2.GetString(1580231742)].GetSdl(), fld);
+                // When no field matched, fld is null and the kids are skipped.
+                if (fld != null)
+                {
+                    ImportFields(field[StringDecoder2.GetString(1580231742)].GetSdl(), fld);
+                }
                 continue;
             }
 

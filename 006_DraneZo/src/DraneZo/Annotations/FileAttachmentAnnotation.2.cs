@@ -149,10 +149,10 @@ namespace DraneZo.Annotations
                 }
                 
                 // Disposing this reader also closes the File.Contents stream.
-                System.IO.StreamReader sr = new System.IO.StreamReader(this.File.Contents);
-                writer.WriteString(sr.ReadToEnd());
-                
-                sr.Dispose();
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(this.File.Contents))
+                {
+                    writer.WriteString(sr.ReadToEnd());
+                }
             }
             else
             {
@@ -274,8 +274,8 @@ namespace DraneZo.Annotations
                 else if (encoding == StringTable5.Lookup(-844185650) && filter == StringTable5.Lookup(-844726828))
                 {
                     // On the text path the byte array comes from the text itself, not from length.
-                    // ASCIIEncoding turns each non-ASCII character into '?'.
-                    base64String = new System.Text.ASCIIEncoding().GetBytes(str.ReadString());
+                    // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
+                    base64String = new System.Text.UTF8Encoding().GetBytes(str.ReadString());
                     encodeFilter = FilterKind.Null;
                 }
                 else
@@ -323,6 +323,7 @@ namespace DraneZo.Annotations
                 IFlowNode baseValue = PdfObjectFactory.CreateIndirect((INodeContainer)GetOwnerContainer(), GetOwnerContainer().GetStyle().NextObjectNumber(), 0, (PdfObject)dict);
 
                 GetAnnotationDictionary().Set(StringTable5.Lookup(-844185748), (PdfObject)baseValue);
+                this.file = null;
             }
             else
             {

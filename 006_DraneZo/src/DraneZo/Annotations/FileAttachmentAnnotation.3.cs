@@ -266,8 +266,8 @@ namespace DraneZo.Annotations
                     encryptionMode = EncryptionModeConverter.avyz(modeName);
                 }else if (contentEncoding == ResourceStrings.ezih(937216931) && contentMode == ResourceStrings.ezih(936643001))
                 {
-                    // ASCIIEncoding replaces every non-ASCII character with '?'.
-                    data = new ASCIIEncoding().GetBytes(contentReader.ReadString());
+                    // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
+                    data = new UTF8Encoding().GetBytes(contentReader.ReadString());
                     encryptionMode = 0;
                 }
                 else
@@ -306,9 +306,9 @@ namespace DraneZo.Annotations
                 fileSpecDictionary.__n015ae0946d4d309b01699e0f(ResourceStrings.ezih(937216842), embeddedFiles);
                 IContentStream2 fileSpecObject = PdfObjectFactory.gcsv(hckn(), hckn().GetStyle().__n10a886427af2c2060bc77da3(), 0, fileSpecDictionary);
                 // Replaces any existing file specification entry. The cached fileSpecification
-                // field is not touched, and File re-reads this entry only while that field is
-                // null.
+                // field is cleared so that File re-reads this entry on its next access.
                 this.hcko().__n0b2088b2941d5cfd5cadc479(ResourceStrings.ezih(937216961), fileSpecObject);
+                this.fileSpecification = null;
             }
             else
             {

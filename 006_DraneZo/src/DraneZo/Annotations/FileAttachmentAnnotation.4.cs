@@ -186,9 +186,9 @@ namespace DraneZo.Annotations
                 }
                 else if (subtype == StringTable.Get(516503023) && encoding == StringTable.Get(516027989))
                 {
-                    // The text path replaces the buffer with ASCII bytes; ASCIIEncoding turns
-                    // non-ASCII characters into '?'.
-                    value = new System.Text.ASCIIEncoding().GetBytes(reader.ReadString());
+                    // The text path replaces the buffer with UTF-8 bytes, matching how WriteXfdf
+                    // reads the contents.
+                    value = new System.Text.UTF8Encoding().GetBytes(reader.ReadString());
                     decoding = StreamFilter2.None;
                 }
                 else
@@ -215,6 +215,7 @@ namespace DraneZo.Annotations
                 IGraphicsNode fsDictBase = FontLoader.CreateIndirect(EngineObject(), EngineObject().GetStyle().NextObjectNumber(), 0, fileSpecDict);
                 // Set replaces any file specification entry already on the annotation.
                 EngineDict().Set(StringTable.Get(516502861), fsDictBase);
+                fileSpecification = null;
             }
             else
                 throw new PdfException(StringTable.Get(516502561));

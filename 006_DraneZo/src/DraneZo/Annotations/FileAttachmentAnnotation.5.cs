@@ -43,7 +43,7 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
     internal override void WriteXfdf(XmlWriter writer)
     {
         IKeyedCollection embeddedFile;
-        writer.WriteStartElement("text");
+        writer.WriteStartElement("fileattachment");
         WriteXfdfAttributes(writer);
         if (GetEngineDict().ContainsKey("Name"))
         {
@@ -131,7 +131,7 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
         }
         else
         {
-            writer.WriteAttributeString("filter", "FlateEncode");
+            writer.WriteAttributeString("filter", "FlateDecode");
         }
 
         if (isTextType)
@@ -249,8 +249,8 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
             }
             else if (raw == "no" && encoding == "text")
             {
-                // ASCII encoding turns every non-ASCII character into '?'.
-                data = new ASCIIEncoding().GetBytes(fileReader.ReadString());
+                // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
+                data = new UTF8Encoding().GetBytes(fileReader.ReadString());
                 e = EncodingFilter.None;
             }
             else
@@ -282,7 +282,7 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
             embeddedFilesCollection.AddItem("F", (INode3)embeddedFileReference);
 
             INodeCollection fileSpecElement = new PdfDictionary2((IElementContext)GetEngineObject());
-            fileSpecElement.AddItem("Type", new PdfName("FileSpecification"));
+            fileSpecElement.AddItem("Type", new PdfName("Filespec"));
             if (name != null)
             {
                 fileSpecElement.AddItem("F", new DateValue((IElementContext)GetEngineObject(), name));
@@ -294,6 +294,7 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
                 GetEngineObject().GetRegistrar().NextObjectNumber(), 0, (INode3)fileSpecElement);
 
             GetEngineDict().SetItem("FS", (INode3)fileSpecification);
+            _fileSpec = null;
         }
         else
         {

@@ -99,11 +99,11 @@ namespace DraneZo.Annotations
 		/// &lt;?xml version="1.0" encoding="UTF-8"?&gt;
 		/// &lt;xfdf xmlns="http://ns.adobe.com/xfdf/" xml:space="preserve"&gt;
 		/// &lt;annots&gt;
-		/// &lt;file-attachment modificationdate="D:20060512083001+05'30'" color="#FF0000" flags="print nozoom norotate noview"
+		/// &lt;fileattachment modificationdate="D:20060512083001+05'30'" color="#FF0000" flags="print nozoom norotate noview"
 		/// icon="Graph" inreplyto="5C84ACC9-BBFB-437E-B7F9-E53C54E78BB5" intent="FileAttachment" name="2C2E7A69-0D21-46E0-AF52-777C68C1DAE1" opacity="1" page="0" rect="554.876709,622.118896,587.000000,650.000000" replyType="R" subject="Test file icon" creationdate="D:20060512082938+05'30'"&gt;
 		/// &lt;contents&gt;Test file icon&lt;/contents&gt;
 		/// &lt;subject&gt;Test file icon&lt;/subject&gt;
-		/// &lt;/file-attachment&gt;
+		/// &lt;/fileattachment&gt;
 		/// &lt;/annots&gt;
 		/// &lt;/xfdf&gt;
 		/// </p>
@@ -115,7 +115,7 @@ namespace DraneZo.Annotations
 			// Every attribute, including icon, size, name and mime-type below, must be written
 			// before the data child starts, since XmlWriter accepts attributes only ahead of
 			// element content.
-			writer.WriteStartElement("file-attachment");
+			writer.WriteStartElement("fileattachment");
 			WriteXfdfAttributes(writer);
 
 			if (GetDictionary().ContainsKey("Name"))
@@ -216,7 +216,7 @@ namespace DraneZo.Annotations
 				} while (filestream.Position < filestream.Length);
 			}
 			// The data element is closed before the common child elements are written, then
-			// file-attachment itself is closed.
+			// fileattachment itself is closed.
 			writer.WriteEndElement();
 
 			WriteXfdfElements(writer);
@@ -232,11 +232,11 @@ namespace DraneZo.Annotations
 		/// &lt;?xml version="1.0" encoding="UTF-8"?&gt;
 		/// &lt;xfdf xmlns="http://ns.adobe.com/xfdf/" xml:space="preserve"&gt;
 		/// &lt;annots&gt;
-		/// &lt;file-attachment modificationdate="D:20060512083001+05'30'" color="#FF0000" flags="print nozoom norotate noview"
+		/// &lt;fileattachment modificationdate="D:20060512083001+05'30'" color="#FF0000" flags="print nozoom norotate noview"
 		/// icon="Graph" inreplyto="5C84ACC9-BBFB-437E-B7F9-E53C54E78BB5" intent="FileAttachment" name="2C2E7A69-0D21-46E0-AF52-777C68C1DAE1" opacity="1" page="0" rect="554.876709,622.118896,587.000000,650.000000" replyType="R" subject="Test file icon" creationdate="D:20060512082938+05'30'"&gt;
 		/// &lt;contents&gt;Test file icon&lt;/contents&gt;
 		/// &lt;subject&gt;Test file icon&lt;/subject&gt;
-		/// &lt;/file-attachment&gt;
+		/// &lt;/fileattachment&gt;
 		/// &lt;/annots&gt;
 		/// &lt;/xfdf&gt;
 		/// </p>
@@ -266,7 +266,7 @@ namespace DraneZo.Annotations
 			if (reader.MoveToAttribute("checksum"))
 				parameters.Add("CheckSum", new PdfStringObject(GetEngineDocument(), DictionaryHelper.GetBytes(reader.GetAttribute("checksum"))));
 
-			// These come from the file-attachment element; the data element carries its own size
+			// These come from the fileattachment element; the data element carries its own size
 			// and mime-type, read below.
 			string fileName = reader.GetAttribute("name");
 			string mimeType = reader.GetAttribute("mime-type");
@@ -308,9 +308,9 @@ namespace DraneZo.Annotations
 				}
 				else if ((encoding == "base64") && (links == "no"))
 				{
-					// The text is taken as ASCII bytes without decoding; each non-ASCII character
-					// becomes '?'.
-					bytes = new ASCIIEncoding().GetBytes(dataReader.ReadString());
+					// The text is taken as UTF-8 bytes without decoding, matching how export reads
+					// it.
+					bytes = new UTF8Encoding().GetBytes(dataReader.ReadString());
 					filter = PdfCompressionMode.None;
 				}
 				else
@@ -344,6 +344,7 @@ namespace DraneZo.Annotations
 				// Set replaces any FS entry already in the annotation dictionary.
 				IShapeNode indirectFS = ColorSpaceFactory.CreateIndirect(GetEngineDocument(), GetEngineDocument().GetOwner().NextObjectNumber(), 0, FS);
 				GetDictionary().Set("FS", indirectFS);
+				fileSpec = null;
 			}
 			else
 				throw new PdfException(StringTable2.GetString2(2121760255));

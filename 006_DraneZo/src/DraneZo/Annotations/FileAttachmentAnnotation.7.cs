@@ -85,10 +85,10 @@ namespace DraneZo.Annotations
         /// <param name="writer">Output stream.</param>
         internal override void WriteXfdf(XmlWriter writer)
         {
-            writer.WriteStartElement("file");
+            writer.WriteStartElement("fileattachment");
 
             // XmlWriter accepts attributes only before any child content, so every attribute of
-            // "file" must be written here, ahead of the "data" element.
+            // "fileattachment" must be written here, ahead of the "data" element.
             this.WriteXfdfAttributes(writer);
 
             if (this.Get().ContainsKey("Name"))
@@ -210,7 +210,7 @@ namespace DraneZo.Annotations
             }
             writer.WriteEndElement();
 
-            // Child elements follow the closed "data" element, still inside "file".
+            // Child elements follow the closed "data" element, still inside "fileattachment".
             this.WriteXfdfElements(writer);
 
             writer.WriteEndElement();
@@ -222,7 +222,7 @@ namespace DraneZo.Annotations
         /// <param name="reader">Input stream.</param>
         internal override void ReadXfdf(XmlReader reader)
         {
-            // Common attributes are read first, while the reader sits on the "file" element.
+            // Common attributes are read first, while the reader sits on the "fileattachment" element.
             this.ReadXfdfAttributes(reader);
             if (reader.MoveToAttribute("icon"))
             {
@@ -290,9 +290,9 @@ namespace DraneZo.Annotations
                 }
                 else if (encoding == "ascii" && format == "asci02")
                 {
-                    // ASCII encoding turns every non-ASCII character into '?', and this text is
-                    // stored unfiltered.
-                    rawBytes = new System.Text.ASCIIEncoding().GetBytes(objXmlTextReader.ReadString());
+                    // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it, and
+                    // this text is stored unfiltered.
+                    rawBytes = new System.Text.UTF8Encoding().GetBytes(objXmlTextReader.ReadString());
                     filterType = FilterKind.None;
                 }
                 else
@@ -320,7 +320,7 @@ namespace DraneZo.Annotations
                 efDict.Add("F", streamReference);
 
                 IPdfDictionary2 fileDict = new DictionaryObject(_doc);
-                fileDict.Add("Type", new NameValue("EmbeddedFile"));
+                fileDict.Add("Type", new NameValue("Filespec"));
 
                 // The F entry is written only when a filename was given.
                 if (filename != null)
@@ -332,6 +332,7 @@ namespace DraneZo.Annotations
                 IElementNode2 fileReference = ObjectFactory.CreateIndirectObject(_doc, _doc.GetCollection().retrieveNextObject(), 0, fileDict);
                 // Set replaces any FS entry already on the annotation.
                 this.Get().Set("FS", fileReference);
+                m_file = new FileSpecification(this.Get().Get("FS"));
             }
             else
             {

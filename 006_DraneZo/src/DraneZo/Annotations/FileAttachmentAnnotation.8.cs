@@ -253,8 +253,8 @@ namespace DraneZo.Annotations
                 }
                 else if (mimeType == m1(392078451) && encoding == m1(391543495))
                 {
-                    // Characters outside ASCII are each stored as '?'.
-                    content = new System.Text.ASCIIEncoding().GetBytes(read.ReadString());
+                    // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
+                    content = new System.Text.UTF8Encoding().GetBytes(read.ReadString());
                     coding = EncodingType.None;
                 }
                 else
@@ -286,6 +286,7 @@ namespace DraneZo.Annotations
 
                 // Replaces any existing entry under this key.
                 GetDictionary().Set(m1(392078353), toinsert);
+                file = new FileSpecification(toinsert);
 
             }
             else

@@ -12,7 +12,7 @@ public sealed class FitBExplicitDestination : ExplicitDestination
     /// <returns>Textual representation.</returns>
     public override string ToString()
     {
-        // Formats with _culture. Example: page 3 gives "/Fit 3".
-        return string.Format(_culture, "/Fit {0}", PageNumber);
+        // Formats with _culture. Example: page 3 gives "3 /FitB".
+        return string.Format(_culture, "{0} /FitB", PageNumber);
     }
 }

@@ -18,8 +18,8 @@ public sealed class FitVExplicitDestination : ExplicitDestination
     /// <returns>Textual representation.</returns>
     public override string ToString()
     {
-        // Left is array position 2, after page and name. Example: page 2, left 72 gives "/FitV 2
+        // Left is array position 2, after page and name. Example: page 2, left 72 gives "2 /FitV
         // 72", using _culture's number format.
-        return string.Format(_culture, "/FitV {0} {1}", PageNumber, Left);
+        return string.Format(_culture, "{0} /FitV {1}", PageNumber, Left);
     }
 }

@@ -500,6 +500,7 @@ namespace DraneZo.Annotations
             string gsName = ResourceStrings.GetString(937203197);
             extGStateDict.ReplaceKeepPosition(gsName, (IDocumentObject)gsDict);
             gsDict.ReplaceKeepPosition(PdfName.CA, new PdfNumber(this.Opacity)); // stroking opacity
+            gsDict.ReplaceKeepPosition("ca", new PdfNumber(this.Opacity)); // non-stroking opacity
             // Replaces the resources' whole ExtGState dictionary with one holding only this state.
             res.Store.ReplaceKeepPosition(PdfName.ExtGState, (IDocumentObject)extGStateDict);
             return gsName;

@@ -334,7 +334,7 @@ namespace DraneZo.Annotations
 			// XmlWriter requires all attributes to be written before the first child element. The
 			// defaultstyle element must therefore follow them.
 			this.WriteXfdfAttributes(xmlWriter);
-            if (base.hcko().__n2df2806579443dbb33beeca3("IRT"))
+            if (base.hcko().__n2df2806579443dbb33beeca3("BS"))
                 this.Border.hcnn(xmlWriter);
 
 			if (base.hcko().__n2df2806579443dbb33beeca3("Q"))
@@ -351,7 +351,7 @@ namespace DraneZo.Annotations
 			}
 			if (base.hcko().__n2df2806579443dbb33beeca3("RD"))
 			{
-				xmlWriter.WriteAttributeString("rect", this.JoinArray(base.hcko()["RD"].GetLayout()));
+				xmlWriter.WriteAttributeString("fringe", this.JoinArray(base.hcko()["RD"].GetLayout()));
 			}
 			if (base.hcko().__n2df2806579443dbb33beeca3("LE"))
 			{
@@ -450,9 +450,9 @@ namespace DraneZo.Annotations
 				IItemList3 callout = this.ParseNumberArray(base.hcko(), reader.GetAttribute("callout"));
                 base.hcko().__n0b2088b2941d5cfd5cadc479("CL", callout);
 			}
-			if (reader.MoveToAttribute("rect"))
+			if (reader.MoveToAttribute("fringe"))
 			{
-				IItemList3 rectDifferences = this.ParseNumberArray(base.hcko(), reader.GetAttribute("rect"));
+				IItemList3 rectDifferences = this.ParseNumberArray(base.hcko(), reader.GetAttribute("fringe"));
                 base.hcko().__n0b2088b2941d5cfd5cadc479("RD", rectDifferences);
 			}
 			if (reader.MoveToAttribute("head"))
@@ -784,8 +784,8 @@ namespace DraneZo.Annotations
 					if (style == BorderStyle.Underline)
 					{
 						// Underline draws a single line at half the width above the bottom.
-						list.Add(new MoveTo(0.0, num / 2.0));
-						list.Add(new DraneZo.Operators.LineTo(innerRect.Width, border.Width / 2.0));
+						list.Add(new MoveTo(innerRect.LLX, innerRect.LLY + num / 2.0));
+						list.Add(new DraneZo.Operators.LineTo(innerRect.LLX + innerRect.Width, innerRect.LLY + border.Width / 2.0));
 					}
 					else
 					{
@@ -825,6 +825,10 @@ namespace DraneZo.Annotations
 						list.Add(new DraneZo.Operators.LineTo(3 * border.Width / 2, 3 * border.Width / 2));
 						list.Add(new Stroke());
 					}
+				}
+				else if (this.HasCallout() && this.Callout != null)
+				{
+					list.Add(new Stroke());
 				}
 				list.Add(new GRestore());
 			}

@@ -539,7 +539,7 @@ namespace DraneZo.Annotations
 			Rectangle rectangle = InnerRect;
 			List<Operator> list = new List<Operator>();
 			list.Add(new BT());
-			string[] array = text.Split('\r', '\n');
+			string[] array = text.Replace("\r\n", "\n").Split('\r', '\n');
 			double fontSize = TextStyle.FontSize;
 			string text2 = GetFontName();
 			ITextBuffer textState = null;
@@ -771,9 +771,9 @@ namespace DraneZo.Annotations
 			IPropertyMap annotationDictionary = annotation.GetDictionary();
 			IPropertyMap graphicsState = new CosDictionaryValue(annotationDictionary);
 			graphicsState.Add("BM", new PdfName(ResourceStrings.Get(9390079)));
-			graphicsState.Add("CA", new PdfBoolean(false));
+			graphicsState.Add("CA", new PdfNumber(Opacity));
 			graphicsState.Add("ca", new PdfNumber(Opacity));
-			graphicsState.Add("AIS", new PdfNumber(Opacity));
+			graphicsState.Add("AIS", new PdfBoolean(false));
 			IPropertyMap graphicsStates = new CosDictionaryValue(annotationDictionary);
 			graphicsStates.Add("Gs", (PdfObject)graphicsState);
 			xForm.GetResources().GetEngineDictionary().Add(ResourceStrings.Get(9390079), (PdfObject)graphicsStates);
@@ -803,7 +803,7 @@ namespace DraneZo.Annotations
 				list.AddRange(BuildTextOperators(base.Contents, xForm));
 			}
 			// The resource state is applied as the very first operator, ahead of the GSave
-			// inserted at index 0 above. So the opacity from ca and AIS holds for the whole
+			// inserted at index 0 above. So the opacity from CA and ca holds for the whole
 			// stream.
 			list.Insert(0, new GS("Gs"));
 			list.Add(new GRestore());
@@ -933,8 +933,8 @@ namespace DraneZo.Annotations
 					{
 						// An underline border is a single line near the bottom edge, at half the
 						// line width.
-						list.Add(new MoveTo(0.0, num / 2.0));
-						list.Add(new LineTo(rectangle.Width, border.Width / 2.0));
+						list.Add(new MoveTo(rectangle.LLX, rectangle.LLY + num / 2.0));
+						list.Add(new LineTo(rectangle.LLX + rectangle.Width, rectangle.LLY + border.Width / 2.0));
 					}
 					else
 					{
@@ -973,6 +973,10 @@ namespace DraneZo.Annotations
 						list.Add(new LineTo((double)(3 * border.Width / 2), (double)(3 * border.Width / 2)));
 						list.Add(new Stroke());
 					}
+				}
+				else if (HasCallout() && Callout != null)
+				{
+					list.Add(new Stroke());
 				}
 				list.Add(new GRestore());
 			}

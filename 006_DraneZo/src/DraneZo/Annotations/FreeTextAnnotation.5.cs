@@ -616,7 +616,7 @@ namespace DraneZo.Annotations
             Rectangle clippingBox = InnerRect;
             List<Operator> operatorCollection = new List<Operator>();
             operatorCollection.Add(new BT());
-            string[] lines = text.Split(new char[]
+            string[] lines = text.Replace("\r\n", "\n").Split(new char[]
             {
                 '\r',
                 '\n'
@@ -1082,14 +1082,14 @@ namespace DraneZo.Annotations
                 list.Add(new GSave());
                 list.Add(new SetRGBColorStroke(color));
                 // The callout segments join the same path as the border, and the ClosePathStroke
-                // below paints them.
+                // below paints them, or a plain Stroke when no border is drawn.
                 list.AddRange(this.GetCalloutOperators());
                 if (width > 0)
                 {
                     if (style == BorderStyle.Underline)
                     {
-                        list.Add(new MoveTo(0, width / 2));
-                        list.Add(new LineTo(rectangle.Width, border.Width / 2.0));
+                        list.Add(new MoveTo(rectangle.LowerLeftX, rectangle.LowerLeftY + width / 2));
+                        list.Add(new LineTo(rectangle.LowerLeftX + rectangle.Width, rectangle.LowerLeftY + border.Width / 2.0));
                     }
                     else
                     {
@@ -1132,6 +1132,10 @@ namespace DraneZo.Annotations
                         list.Add(new LineTo((double)(3 * border.Width / 2), (double)(3 * border.Width / 2)));
                         list.Add(new Stroke());
                     }
+                }
+                else if (HasCallout() && Callout != null)
+                {
+                    list.Add(new Stroke());
                 }
                 list.Add(new GRestore());
             }

@@ -188,7 +188,7 @@ namespace DraneZo.Annotations
 
             if (GetEngineDict().ContainsKey("RD"))
             {
-                writer.WriteAttributeString("rect", ConvertArray(GetEngineDict()["RD"].GetRect()));
+                writer.WriteAttributeString("fringe", ConvertArray(GetEngineDict()["RD"].GetRect()));
             }
 
             if (GetEngineDict().ContainsKey("LE"))
@@ -311,9 +311,9 @@ namespace DraneZo.Annotations
                 GetEngineDict().SetItem("CL", callout);
             }
 
-            if (reader.MoveToAttribute("rect"))
+            if (reader.MoveToAttribute("fringe"))
             {
-                var rd = ConvertArrayList(GetEngineDict(), reader.GetAttribute("rect"));
+                var rd = ConvertArrayList(GetEngineDict(), reader.GetAttribute("fringe"));
                 GetEngineDict().SetItem("RD", rd);
             }
 
@@ -658,9 +658,8 @@ namespace DraneZo.Annotations
             Rectangle rect = InnerRect;
             List<Operator> operators = new List<Operator>();
             operators.Add(new DraneZo.Operators.BT());
-            // Each '\r' and each '\n' ends a line on its own. A "\r\n" pair therefore also yields
-            // an empty line between the two parts.
-            string[] lines = input.Split('\r', '\n');
+            // Each "\r\n" pair, '\r' and '\n' ends a line.
+            string[] lines = input.Replace("\r\n", "\n").Split('\r', '\n');
             double space = 2;
             double fontSize = TextStyle.FontSize;
             string fontName = getFontName();
@@ -1117,8 +1116,8 @@ namespace DraneZo.Annotations
                 {
                     if (style == BorderStyle.Underline)
                     {
-                        operators.Add(new DraneZo.Operators.MoveTo(0, lineWidth / 2));
-                        operators.Add(new DraneZo.Operators.LineTo(rect.Width, border.Width / 2d));
+                        operators.Add(new DraneZo.Operators.MoveTo(rect.LLX, rect.LLY + lineWidth / 2));
+                        operators.Add(new DraneZo.Operators.LineTo(rect.LLX + rect.Width, rect.LLY + border.Width / 2d));
                     }
                     else
                     {
@@ -1159,6 +1158,10 @@ namespace DraneZo.Annotations
                         operators.Add(new DraneZo.Operators.LineTo((3 * border.Width) / 2, (3 * border.Width) / 2));
                         operators.Add(new DraneZo.Operators.Stroke());
                     }
+                }
+                else if (hasMeaning() && Callout != null)
+                {
+                    operators.Add(new DraneZo.Operators.Stroke());
                 }
 
                 operators.Add(new DraneZo.Operators.GRestore());
@@ -1301,7 +1304,7 @@ namespace DraneZo.Annotations
             string oldText;
             if (content != null)
             {
-                var xmlDocument = new XmlDocument();
+                var xmlDocument = new SafeXmlDocument();
                 // Existing rich text markup is dropped and only its inner text is restyled.
                 // XmlDocument.LoadXml throws XmlException if RichText is not well-formed.
                 xmlDocument.LoadXml(content);

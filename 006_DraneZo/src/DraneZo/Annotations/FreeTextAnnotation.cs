@@ -765,8 +765,8 @@ namespace DraneZo.Annotations
                 {
                     if (style == BorderStyle.Underline)
                     {
-                        operators.Add(new MoveTo(0.0, width / 2.0));
-                        operators.Add(new LineTo(innerRect.Width, border.Width / 2.0));
+                        operators.Add(new MoveTo(innerRect.LLX, innerRect.LLY + width / 2.0));
+                        operators.Add(new LineTo(innerRect.LLX + innerRect.Width, innerRect.LLY + border.Width / 2.0));
                     }
                     else
                     {
@@ -805,6 +805,10 @@ namespace DraneZo.Annotations
 
 
                     }
+                }
+                else if (this.HasCallout() && this.Callout != null)
+                {
+                    operators.Add(new Stroke());
                 }
                 operators.Add(new GRestore());
             }
@@ -926,7 +930,7 @@ namespace DraneZo.Annotations
             string text = this.RichText;
             if (text != null)
             {
-                XmlDocument xmlDocument = new XmlDocument();
+                SafeXmlDocument xmlDocument = new SafeXmlDocument();
                 xmlDocument.LoadXml(text);
                 text = xmlDocument.InnerText;
             }

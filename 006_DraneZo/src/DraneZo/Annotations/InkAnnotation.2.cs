@@ -126,7 +126,10 @@ namespace DraneZo.Annotations
                     }
                     // Drops the trailing separator. For example, "1,2;3,4;" becomes "1,2;3,4",
                     // which is what ReadXfdf splits on.
-                    sb.Remove(sb.Length - 1, 1);
+                    if (sb.Length > 0)
+                    {
+                        sb.Remove(sb.Length - 1, 1);
+                    }
                     writer.WriteString(sb.ToString());
                     writer.WriteEndElement();
                 }
@@ -512,6 +515,11 @@ namespace DraneZo.Annotations
                         }
                     }
                 }
+                if (rect == null)
+                {
+                    return form;
+                }
+
                 if (this.Border != null)
                 {
                     rect = new Rectangle(rect.LowerLeftX - this.Border.Width, rect.LowerLeftY - this.Border.Width, rect.UpperRightX + this.Border.Width, rect.UpperRightY + this.Border.Width, true);

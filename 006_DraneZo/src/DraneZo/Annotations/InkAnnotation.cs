@@ -150,9 +150,11 @@ namespace DraneZo.Annotations
                         builder.AppendFormat(FormatProvider, MessageLookup.DecodeString(1581203655), p.X, p.Y);
                     }
                     // Removes the one trailing character left after the last point. A stroke with
-                    // no points leaves the builder empty, and Remove(-1, 1) throws
-                    // ArgumentOutOfRangeException.
-                    builder.Remove(builder.Length - 1, 1);
+                    // no points leaves the builder empty, and nothing is removed.
+                    if (builder.Length > 0)
+                    {
+                        builder.Remove(builder.Length - 1, 1);
+                    }
 
                     writer.WriteString(builder.ToString());
                     writer.WriteEndElement();
@@ -458,6 +460,11 @@ namespace DraneZo.Annotations
                             bbox.URY = m4;
                         }
                     }
+                }
+
+                if (bbox == null)
+                {
+                    return xForm;
                 }
 
                 if (Border != null)

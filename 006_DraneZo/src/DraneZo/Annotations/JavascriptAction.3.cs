@@ -195,7 +195,7 @@ namespace DraneZo.Annotations
                     // split into token/separator pairs. Each value group is matched to the next
                     // token and the separator that follows it, in order.
                     Regex valueRegex = new Regex(StringTable.Get(-211507303));
-                    Match valueMatch = valueRegex.Match(text);
+                    Match valueMatch = valueRegex.Match(text ?? string.Empty);
                     Regex patternRegex = new Regex(StringTable.Get(-211507249));
                     Match patternMatch = patternRegex.Match(pattern);
                     string result = text;
@@ -352,10 +352,9 @@ namespace DraneZo.Annotations
                 else if (name == StringTable.Get(-211507413))
                 {
                     int display = (int)args[0].ToNumber();
-                    // Display codes are mapped onto annotation flags. The flags are only added or
-                    // cleared, never reset, so switching back to a visible mode does not undo an
-                    // earlier Hidden or NoView. Codes 1 and 4 both clear Print, and any other code
-                    // leaves the flags unchanged.
+                    // Display codes are mapped onto annotation flags. Code 1 makes the field
+                    // visible again: it clears Hidden and NoView and sets Print. Code 4 clears
+                    // Print, and any other code leaves the flags unchanged.
                     switch (display)
                     {
                         case 2:
@@ -368,7 +367,8 @@ namespace DraneZo.Annotations
                             field.Flags |= AnnotationFlags.NoView;
                             break;
                         case 1:
-                            field.Flags &= ~AnnotationFlags.Print;
+                            field.Flags &= ~(AnnotationFlags.Hidden | AnnotationFlags.NoView);
+                            field.Flags |= AnnotationFlags.Print;
                             break;
                     }
                 }
@@ -464,7 +464,7 @@ namespace DraneZo.Annotations
                     {
                         text = StringTable.Get(-210983196);
                     }
-                    text = text.Replace(',', '.');
+                    text = text.IndexOf('.') >= 0 ? text.Replace(",", string.Empty) : text.Replace(',', '.');
                     // Unlike the field-level formatter, this one rounds without grouping digits or
                     // padding to a fixed number of decimals. For example, 2.5 with two decimals
                     // gives "2.5".
@@ -523,9 +523,9 @@ namespace DraneZo.Annotations
                                 text = text.Replace(',', '.');
                                 noValues = false;
                                 double number;
-                                // Only digits and a decimal point are accepted, so a sign or
+                                // Digits, a decimal point and a leading sign are accepted, so a
                                 // thousands separator makes a value unparsable and it is skipped.
-                                if (double.TryParse(text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number))
+                                if (double.TryParse(text, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
                                 {
                                     if (operation == StringTable.Get(-211502812))
                                     {
@@ -562,9 +562,8 @@ namespace DraneZo.Annotations
                     string fieldKind = args[1].ToString();
                     int pageIndex = args[2].ToInt32();
                     double[] coordinates = new double[4];
-                    // Up to four coordinates are read. A fifth entry would overflow the fixed
-                    // array.
-                    for (int r = 0; r < args[3].ToNumber(); r++)
+                    // Up to four coordinates are read; any further entries are ignored.
+                    for (int r = 0; r < args[3].ToNumber() && r < coordinates.Length; r++)
                     {
                         coordinates[r] = args[3].GetElement(WrapNumber(r)).ToNumber();
                     }
@@ -612,6 +611,10 @@ namespace DraneZo.Annotations
                 }
                 if (name == StringTable.Get(-211502846))
                 {
+                    if (actionState == null)
+                    {
+                        return WrapValue(null);
+                    }
                     return WrapObject(actionState, actionState.GetType());
                 }
                 if (name == StringTable.Get(-211502896))

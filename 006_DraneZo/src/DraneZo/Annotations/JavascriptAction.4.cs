@@ -241,8 +241,8 @@ namespace DraneZo.Annotations
                 else if (name == StringTable.ypf(1421989870))
                 {
                     // The script's numeric constant picks which annotation flag to change; numbers
-                    // outside 1 to 4 leave the flags as they are. Cases 1 and 4 do the same thing:
-                    // both clear Print.
+                    // outside 1 to 4 leave the flags as they are. Case 1 clears Hidden and NoView
+                    // and sets Print; case 4 clears Print.
                     switch ((int)arguments[0].apns())
                     {
                         case 2:
@@ -255,7 +255,8 @@ namespace DraneZo.Annotations
                             field.Flags |= AnnotationFlags.NoView;
                             break;
                         case 1:
-                            field.Flags &= ~AnnotationFlags.Print;
+                            field.Flags &= ~(AnnotationFlags.Hidden | AnnotationFlags.NoView);
+                            field.Flags |= AnnotationFlags.Print;
                             break;
                     }
                 }
@@ -364,17 +365,19 @@ namespace DraneZo.Annotations
                 if (string.IsNullOrEmpty(value))
                     return cqvo(string.Empty);
 
-                // The regex result is not checked for success. If the value does not match, the
-                // group values are empty and int.Parse throws.
+                // A value that does not match the date pattern yields an empty string.
                 Match dateMatch = new Regex(StringTable.ypf(1421989688)).Match(value);
+                if (!dateMatch.Success)
+                    return cqvo(string.Empty);
                 int first = int.Parse(dateMatch.Groups[1].Value);
                 int second = int.Parse(dateMatch.Groups[2].Value);
                 int year = int.Parse(dateMatch.Groups[3].Value);
                 // A two-digit year is mapped into a window: 0 to 79 becomes 2000 to 2079, and 80
-                // to 99 becomes 1980 to 1999. For example, 05 gives 2005 and 95 gives 1995.
+                // to 99 becomes 1980 to 1999. For example, 05 gives 2005 and 95 gives 1995. A
+                // four-digit year is kept as it is.
                 if (year < 80)
                     year += 2000;
-                else
+                else if (year < 100)
                     year += 1900;
 
                 // Maps each pattern token to its padded text, so the output order follows the
@@ -478,7 +481,7 @@ namespace DraneZo.Annotations
                     string value = gjhv.gjht().Value;
                     if (value == null || value.Length == 0)
                         value = StringTable.ypf(1422266931);
-                    value = value.Replace(',', '.');
+                    value = value.IndexOf('.') >= 0 ? value.Replace(",", string.Empty) : value.Replace(',', '.');
                     string result = Math.Round(Convert.ToDouble(value, CultureInfo.InvariantCulture.NumberFormat), decimals)
                         .ToString(CultureInfo.InvariantCulture.NumberFormat);
                     if (currency != string.Empty)
@@ -533,14 +536,14 @@ namespace DraneZo.Annotations
                             string value = gjhf(field);
                             // A field counts as present once its value is non-null, even if it
                             // fails to parse; text that does not parse is skipped without changing
-                            // the total. AllowDecimalPoint alone rejects a sign, so negative
-                            // values are skipped.
+                            // the total. A leading sign is allowed, so negative values are
+                            // counted.
                             if (value != null)
                             {
                                 value = value.Replace(',', '.');
                                 allEmpty = false;
                                 double number;
-                                if (double.TryParse(value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number))
+                                if (double.TryParse(value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
                                 {
                                     if (operation == StringTable.ypf(1421987937))
                                         total += number;
@@ -613,6 +616,8 @@ namespace DraneZo.Annotations
 
                 if (name == StringTable.ypf(1421987851))
                 {
+                    if (gjhv == null)
+                        return cqvp(null);
                     return cqvn(gjhv, gjhv.GetType());
                 }
 

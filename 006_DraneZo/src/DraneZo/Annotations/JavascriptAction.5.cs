@@ -69,9 +69,9 @@ namespace DraneZo.Annotations
 					if (value == null || value.Length == 0)
 						value = StringTable.zlf(-881136790);
 					// A comma is turned into a point so values such as "3,5" parse under the
-					// invariant culture. A value with both grouping commas and a point would then
-					// contain two points.
-					value = value.Replace(',', '.');
+					// invariant culture. When a point is present, commas are grouping and are
+					// dropped.
+					value = value.IndexOf('.') >= 0 ? value.Replace(",", string.Empty) : value.Replace(',', '.');
 					string result = Math.Round(Convert.ToDouble(value, CultureInfo.InvariantCulture.NumberFormat), decimals).ToString(CultureInfo.InvariantCulture.NumberFormat);
 					if (symbol != string.Empty) {
 						if (prepend == StringTable.zlf(-881192506))
@@ -117,10 +117,10 @@ namespace DraneZo.Annotations
 								fieldValue = fieldValue.Replace(',', '.');
 								noValues = false;
 								double number;
-								// Only a decimal point is allowed, with no sign or grouping. A
-								// negative or unparsable value still clears noValues but is
+								// A decimal point and a leading sign are allowed, with no
+								// grouping. An unparsable value still clears noValues but is
 								// skipped in the total.
-								if (double.TryParse(fieldValue, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number)) {
+								if (double.TryParse(fieldValue, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number)) {
 									if (operation == StringTable.zlf(-880989362))
 										total += number;
 									else if (operation == StringTable.zlf(-880989324))
@@ -182,6 +182,8 @@ namespace DraneZo.Annotations
 					return dhpc(this.document.Pages.Count);
 				}
 				else if (name == StringTable.zlf(-880989340)) {
+					if (this.action == null)
+						return dhpb(null);
 					return dhoz(this.action, this.action.GetType());
 				}
 				else if (name == StringTable.zlf(-880989486)) {
@@ -336,10 +338,12 @@ namespace DraneZo.Annotations
 				else if (name == StringTable.zlf(-880989888)) {
 					string pattern = args[0].ToString();
 					string text = JavascriptAction.fnib(field);
-					// The date text must match, otherwise int.Parse of an empty group throws. The
+					// A missing or unmatched date text yields an empty string. The
 					// first two groups are the day and month parts in input order.
 					Regex dateRegex = new Regex(StringTable.zlf(-880989575));
-					var dateMatch = dateRegex.Match(text);
+					var dateMatch = dateRegex.Match(text ?? string.Empty);
+					if (!dateMatch.Success)
+						return dhpa(string.Empty);
 					string firstText = dateMatch.Groups[1].Value;
 					string secondText = dateMatch.Groups[2].Value;
 					string yearText = dateMatch.Groups[3].Value;
@@ -347,10 +351,10 @@ namespace DraneZo.Annotations
 					int second = int.Parse(secondText);
 					int year = int.Parse(yearText);
 					// Two-digit years pivot at 80: 79 becomes 2079, 80 becomes 1980. A four-digit
-					// year is also offset, because the value is only added to.
+					// year is kept as it is.
 					if (year < 80)
 						year += 2000;
-					else
+					else if (year < 100)
 						year += 1900;
 					Dictionary<string, string> parts = new Dictionary<string, string>();
 					parts[StringTable.zlf(-881160245)] = string.Format(StringTable.zlf(-880989603), first);
@@ -409,8 +413,8 @@ namespace DraneZo.Annotations
 					field.ReadOnly = args[0].adni();
 				}
 				else if (name == StringTable.zlf(-880989781)) {
-					// Codes 1 and 4 both only clear Print. No case removes Hidden or NoView, so a
-					// field once hidden stays hidden through this member.
+					// Code 1 removes Hidden and NoView and sets Print, so it makes a hidden field
+					// visible again. Code 4 only clears Print.
 					switch ((int)args[0].adnk()) {
 						   case 2:
 							field.Flags |= AnnotationFlags.Hidden;
@@ -422,7 +426,8 @@ namespace DraneZo.Annotations
 							field.Flags |= AnnotationFlags.NoView;
 							break;
 						   case 1:
-							field.Flags &= ~AnnotationFlags.Print;
+							field.Flags &= ~(AnnotationFlags.Hidden | AnnotationFlags.NoView);
+							field.Flags |= AnnotationFlags.Print;
 							break;
 					}
 				}

@@ -51,8 +51,8 @@ namespace DraneZo.Annotations
                 }
                
 
-                // determine byte order by checking for leading null-byte
-                if (bytesString[0] == 0)
+                // determine byte order: little-endian only when the second byte alone is null
+                if (bytesString.Length < 2 || bytesString[0] == 0 || bytesString[1] != 0)
                 {
                     return Encoding.BigEndianUnicode.GetString(bytesString);
                 }

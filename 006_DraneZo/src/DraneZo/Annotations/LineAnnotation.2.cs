@@ -538,7 +538,7 @@ namespace DraneZo.Annotations
             Starting = new Point(Starting.X + num, Starting.Y + num2);
             Ending = new Point(Ending.X + num, Ending.Y + num2);
             double num3 = GetOutlineMargin();
-            Rect = new Rectangle(rect.LowerLeftX - num3, rect.LowerLeftY + num3, rect.UpperRightX - num3, rect.UpperRightY + num3, true);
+            Rect = new Rectangle(rect.LowerLeftX - num3, rect.LowerLeftY - num3, rect.UpperRightX + num3, rect.UpperRightY + num3, true);
         }
         internal override XForm CreateAppearanceForm(string resourceName, Annotation a)
         {

@@ -640,7 +640,7 @@ namespace DraneZo.Annotations
             Starting = new Point(Starting.X + offsetX, Starting.Y + offsetY);
             Ending = new Point(Ending.X + offsetX, Ending.Y + offsetY);
             var h = BorderWidthCorrection();
-            this.Rect = new Rectangle(tnRct.LLX - h, tnRct.LLY + h, tnRct.URX - h, tnRct.URY + h, true);
+            this.Rect = new Rectangle(tnRct.LLX - h, tnRct.LLY - h, tnRct.URX + h, tnRct.URY + h, true);
         }
 
         internal override XForm CreateAppearance(String fieldName, Annotation annotationStream)
@@ -729,7 +729,7 @@ namespace DraneZo.Annotations
                     break;
 
                 default:
-                    list.AddRange(BuildLineEndingOperators(into, from, EndingStyle));
+                    list.AddRange(BuildLineEndingOperators(from, into, StartingStyle));
                     break;
             }
 
@@ -744,7 +744,7 @@ namespace DraneZo.Annotations
                 case LineEnding.None:
                     break;
                 default:
-                    list.AddRange(BuildLineEndingOperators(from, into, StartingStyle));
+                    list.AddRange(BuildLineEndingOperators(into, from, EndingStyle));
                     break;
             }
 

@@ -67,10 +67,17 @@ namespace DraneZo.Annotations
             set
             {
                 hclf = value;
-                // Only explicit and named destinations are written to the dictionary; any other
-                // value, including null, changes the cached field but leaves the stored entry as
-                // it was.
-                if (hclf is ExplicitDestination)
+                // Only explicit and named destinations are written to the dictionary; null deletes
+                // the stored entry, and any other value changes the cached field but leaves the
+                // stored entry as it was.
+                if (hclf == null)
+                {
+                    if (hcei().Contains(StringTable5.Lookup(-845035848)))
+                    {
+                        hcei().Remove(StringTable5.Lookup(-845035848));
+                    }
+                }
+                else if (hclf is ExplicitDestination)
                 {
                     hcei().Add(StringTable5.Lookup(-845035848), ((ExplicitDestination)hclf).GetDestinationArray());
                 }

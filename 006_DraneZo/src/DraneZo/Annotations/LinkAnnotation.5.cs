@@ -25,7 +25,7 @@ namespace DraneZo.Annotations
 				// returned without rereading "A".
 				if (action == null && GetDictionary() != null && GetDictionary().Contains("A"))
 				{
-					action = PdfAction.Create(GetDictionary().Get("A").GetNumber());
+					action = PdfAction.Create(GetDictionary().Get("A").GetDictionary());
 				}
 				return action;
 			}
@@ -71,9 +71,16 @@ namespace DraneZo.Annotations
 			set
 			{
 				destination = value;
-				// Only explicit and named destinations are written to "Dest"; any other value is
-				// kept only in the cached field.
-				if (destination is ExplicitDestination)
+				// Only explicit and named destinations are written to "Dest"; null removes it, and
+				// any other value is kept only in the cached field.
+				if (value == null)
+				{
+					if (GetDictionary().Contains("Dest"))
+					{
+						GetDictionary().Remove("Dest");
+					}
+				}
+				else if (destination is ExplicitDestination)
 				{
 					GetDictionary().Set("Dest", ((ExplicitDestination)destination).ToPdfObject());
 				}

@@ -78,7 +78,7 @@ namespace DraneZo.Annotations
                 // The XML declaration is stripped because the text is embedded raw inside this
                 // element, and a declaration there would make the output malformed.
                 writer.WriteStartElement("bdy:richText");
-                writer.WriteRaw(DictionaryHelper.cdso(this.RichText).Replace("<?xml version=\"1.0\"?>", string.Empty).Replace("&apos;", string.Empty));
+                writer.WriteRaw(DictionaryHelper.cdso(this.RichText).Replace("<?xml version=\"1.0\"?>", string.Empty).Replace("&apos;", "'"));
                 writer.WriteEndElement();
             }
             else if (this.Contents != null)

@@ -157,7 +157,7 @@ namespace DraneZo.Annotations
                 // A fragment without a body element gets the XHTML body wrapper, so RichText
                 // always starts with a body tag.
                 if (!str_rtext.StartsWith("<body"))
-                    str_rtext = @"<body xmlns=""http://www.w3.org/1999/xhtml"" xfa:contentType=""text/html"" xfa:APIVersion=""Acrobat:21.3.20284.0"" >" + str_rtext;
+                    str_rtext = @"<body xmlns=""http://www.w3.org/1999/xhtml"" xmlns:xfa=""http://www.xfa.org/schema/xfa-data/1.0/"" xfa:contentType=""text/html"" xfa:APIVersion=""Acrobat:21.3.20284.0"" >" + str_rtext + "</body>";
 
                 RichText = str_rtext;
 

@@ -308,14 +308,24 @@ namespace DraneZo.Annotations
 
         internal void ReadXml(XmlReader reader)
         {
+            int depth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
             if (reader.MoveToAttribute(StringTable3.GetString(-1480422653)))
             {
                 ScaleRatio = reader.GetAttribute(StringTable3.GetString(-1480422653));
             }
             // Read moves off the attribute selected by MoveToAttribute and on to the following
             // nodes. Each recognised element replaces any list already stored under that key.
+            if (isEmpty)
+            {
+                return;
+            }
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+                {
+                    break;
+                }
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == StringTable3.GetString(-1480422603))
@@ -428,7 +438,7 @@ namespace DraneZo.Annotations
                     double ret = 1;
                     if(GetDictionary() != null)
                     {
-                        if (GetDictionary().ContainsKey("C"))
+                        if (GetDictionary().ContainsKey("C") && GetDictionary()["C"].GetNumber() != null)
                         {
                             ret = GetDictionary()["C"].GetNumber().ToDouble();
                         }
@@ -887,7 +897,7 @@ namespace DraneZo.Annotations
                     }
                     // Stops at the end of this list, so the caller's loop resumes with the next
                     // sibling element and its nodes are not consumed here.
-                    if(reader.NodeType == XmlNodeType.EndElement && reader.Name == "NumberFormatList")
+                    if((reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement) && reader.Name == "NumberFormatList")
                     {
                         break;
                     }

@@ -230,15 +230,15 @@ namespace DraneZo.Annotations
             get
             {
                 if (GetDictionary() != null)
-                    if (GetDictionary().ContainsKey("Y"))
-                        if (GetDictionary()["Y"].GetBinding() != null)
-                            return GetDictionary()["Y"].GetBinding().GetDoubleValue();
+                    if (GetDictionary().ContainsKey("CYX"))
+                        if (GetDictionary()["CYX"].GetBinding() != null)
+                            return GetDictionary()["CYX"].GetBinding().GetDoubleValue();
                 // Defaults to 1.0 when no numeric factor is stored.
                 return 1.0;
             }
             set
             {
-                GetDictionary().SetItem("Y", new PdfNumber(value));
+                GetDictionary().SetItem("CYX", new PdfNumber(value));
             }
         }
         internal void WriteXml(XmlWriter writer)
@@ -278,14 +278,24 @@ namespace DraneZo.Annotations
         }
         internal void ReadXml(XmlReader reader)
         {
+            int depth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
             // The reader must be positioned on the Measure element so that its ScaleRatio
             // attribute is visible before the loop moves past it.
             if (reader.MoveToAttribute("ScaleRatio"))
             {
                 ScaleRatio = reader.GetAttribute("ScaleRatio");
             }
+            if (isEmpty)
+            {
+                return;
+            }
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+                {
+                    break;
+                }
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "AreaFormat")
@@ -371,7 +381,7 @@ namespace DraneZo.Annotations
                     
                     if (GetDictionary() != null)
                     {
-                        if (GetDictionary().ContainsKey("C"))
+                        if (GetDictionary().ContainsKey("C") && GetDictionary()["C"].GetBinding() != null)
                         {
                            result = GetDictionary()["C"].GetBinding().GetDoubleValue();
                         }
@@ -517,13 +527,13 @@ namespace DraneZo.Annotations
             {
                 get
                 {
-                    // False when the F entry is absent or is not a boolean.
+                    // False when the FD entry is absent or is not a boolean.
                     bool result = false;
                     if (GetDictionary() != null)
                     {
-                        if (GetDictionary().ContainsKey("F"))
+                        if (GetDictionary().ContainsKey("FD"))
                         {
-                            IToggle data = GetDictionary()["F"].GetLayout();
+                            IToggle data = GetDictionary()["FD"].GetLayout();
                             if (data != null)
                             {
                                 result = data.IsEnabled();
@@ -535,7 +545,7 @@ namespace DraneZo.Annotations
                 }
                 set
                 {
-                    GetDictionary().SetItem("F", new PdfBoolean(value));
+                    GetDictionary().SetItem("FD", new PdfBoolean(value));
                 }
             }
 
@@ -796,7 +806,7 @@ namespace DraneZo.Annotations
                         nf.ReadXml(reader);
                         this.Add(nf);
                     }
-                    if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "list")
+                    if ((reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement) && reader.Name == "list")
                     {
                         break;
                     }

@@ -314,15 +314,21 @@ namespace DraneZo.Annotations
 
         internal void ReadXml(XmlReader reader)
         {
+            int depth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
             // MoveToAttribute is used only as a presence test; GetAttribute then reads the value
-            // by name. The loop below consumes the rest of the reader, and each recognized element
-            // hands control to NumberFormatList.ReadXml, which reads up to its closing
-            // NumberFormats element.
+            // by name. The loop below reads up to the measure's own end element, and each
+            // recognized element hands control to NumberFormatList.ReadXml, which reads up to its
+            // closing NumberFormats element.
             if (reader.MoveToAttribute(ResourceStrings.Get(8427522)))
                 ScaleRatio = reader.GetAttribute(ResourceStrings.Get(8427522));
 
+            if (isEmpty)
+                return;
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+                    break;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == ResourceStrings.Get(8427760))
@@ -430,7 +436,11 @@ namespace DraneZo.Annotations
                     {
                         if (GetStore().ContainsKey("C"))
                         {
-                            convFactor = GetStore()["C"].ToNumber().ToDouble();
+                            INumericValue convObject = GetStore()["C"].ToNumber();
+                            if (convObject != null)
+                            {
+                                convFactor = convObject.ToDouble();
+                            }
                         }
                     }
                     return convFactor;
@@ -893,7 +903,7 @@ namespace DraneZo.Annotations
                         }
                     }
 
-                    if (reader.NodeType == XmlNodeType.EndElement)
+                    if (reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement)
                     {
                         if (reader.Name == "NumberFormats")
                             break;

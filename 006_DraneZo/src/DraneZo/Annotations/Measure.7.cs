@@ -320,11 +320,18 @@ namespace DraneZo.Annotations
         /// <param name="a">XML reader.</param>
         internal void ReadXml(System.Xml.XmlReader a)
         {
+            int measureDepth = a.Depth;
+            bool isEmpty = a.IsEmptyElement;
             // MoveToAttribute leaves the reader on the attribute, so the element loop below starts
             // reading from that position.
             if (a.MoveToAttribute("ScaleRatio"))
             {
                 ScaleRatio = a.GetAttribute("ScaleRatio");
+            }
+            if (isEmpty)
+            {
+                a.MoveToElement();
+                return;
             }
             // Format elements are matched by name, so they may appear in any order. Elements with
             // other names are passed over.
@@ -357,6 +364,10 @@ namespace DraneZo.Annotations
                         YFormat = new NumberFormatList(this);
                         YFormat.ReadXml(a, this);
                     }
+                }
+                if (a.NodeType == System.Xml.XmlNodeType.EndElement && a.Depth <= measureDepth)
+                {
+                    break;
                 }
             }
         }
@@ -452,7 +463,7 @@ namespace DraneZo.Annotations
                     double result = 1;
                     if (GetData() != null)
                     {
-                        if (GetData().ContainsKey("C"))
+                        if (GetData().ContainsKey("C") && GetData()["C"].GetNumber() != null)
                         {
                             result = GetData()["C"].GetNumber().GetDoubleValue();
                         }
@@ -850,7 +861,7 @@ namespace DraneZo.Annotations
                             Add(nformat);
                         }
                     }
-                    if (a.NodeType == System.Xml.XmlNodeType.EndElement)
+                    if (a.NodeType == System.Xml.XmlNodeType.EndElement || a.IsEmptyElement)
                     {
                         if (a.Name == "NumberFormatList")
                         {

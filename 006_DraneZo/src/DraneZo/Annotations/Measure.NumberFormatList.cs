@@ -76,7 +76,8 @@ namespace DraneZo.Annotations
 			internal void ReadXml(System.Xml.XmlReader reader, Measure annotationMeasure)
 			{
 				// Format elements are appended in document order. The loop stops on the
-				// container's end element and leaves the reader positioned there for the caller.
+				// container's end element, or on the container itself when it is written empty,
+				// and leaves the reader positioned there for the caller.
 				while (reader.Read())
 				{
 					if (reader.NodeType == XmlNodeType.Element && reader.Name == StringTable2.GetString2(-1500248502))
@@ -86,7 +87,7 @@ namespace DraneZo.Annotations
 						Add(numberFormat);
 					}
 
-					if (reader.NodeType == XmlNodeType.EndElement && reader.Name == StringTable2.GetString2(-1500248409))
+					if ((reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement) && reader.Name == StringTable2.GetString2(-1500248409))
 						break;
 				}
 			}

@@ -226,7 +226,7 @@ namespace DraneZo.Annotations
                     cor.Append(new PdfNumber(value.AngleZ.Value));
                     annotationDictionary.Set(StringTable5.Lookup(-844883891), cor);
                 }
-                else if (!(value.AngleX.HasValue && value.AngleY.HasValue && value.AngleZ.HasValue))
+                else
                     throw new Exception(StringTable5.Lookup(-844183432));
             }
         }

@@ -134,6 +134,7 @@ namespace DraneZo.Annotations
                 // The new dictionary takes over the old object number, so the existing array
                 // reference now resolves to it.
                 var iref = GetCrossSections()[index - 1].objectNumber;
+                cs.objectNumber = iref;
                 GetCrossSections()[index - 1] = cs;
 
                 PdfObjectFactory.Replace(_actdoc, iref, 0, (PdfObject)cs.annotationDictionary);

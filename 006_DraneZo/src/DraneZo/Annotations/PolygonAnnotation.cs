@@ -71,6 +71,8 @@ namespace DraneZo.Annotations
             else
             {
                 // Standard polygon (no cloudy effect)
+                if (InteriorColor != null)
+                    ops.Add(new SetRGBColor(InteriorColor.ToRgb()));
                 var start = Vertices[0];
                 ops.Add(new MoveTo(start.X, start.Y));
 
@@ -83,10 +85,9 @@ namespace DraneZo.Annotations
 
                 if (InteriorColor != null)
                 {
-                    // The fill color is switched only after the path is built. The stroke color
+                    // The fill color is switched before the path is built. The stroke color
                     // stays Color, so the outline keeps the annotation color while the inside uses
                     // InteriorColor.
-                    ops.Add(new SetRGBColor(InteriorColor.ToRgb()));
                     ops.Add(new FillStroke());
                 }
                 else
@@ -95,6 +96,7 @@ namespace DraneZo.Annotations
                 }
             }
 
+            ops.Add(new GRestore());
             ops.Add(new GRestore());
             return ops;
         }

@@ -67,6 +67,7 @@ namespace DraneZo.Annotations
             ops.Add(new Stroke());
 
             ops.Add(new GRestore());
+            ops.Add(new GRestore());
             return ops;
         }
 

@@ -246,7 +246,7 @@ namespace DraneZo.Annotations
             as2.SetChild("ca", new NumericValue4(Opacity));
 
             as1.SetChild("GS0", as2);
-            form.GetResources().GetExternalGraphicStates().SetChild("BM", as1);
+            form.GetResources().GetExternalGraphicStates().SetChild("GS0", as2);
             return form;
         }
 

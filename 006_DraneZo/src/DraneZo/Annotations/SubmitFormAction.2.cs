@@ -169,7 +169,7 @@ namespace DraneZo.Annotations
                 // builds for this action dictionary.
                 url = value;
                 if (GetActionDictionary() != null)
-                    GetActionDictionary().GetItems().Set(StringTable5.Lookup(-844882035), value.ToAction(GetActionDictionary()));
+                    GetActionDictionary().GetItems().Set(StringTable5.Lookup(-844882035), value != null ? value.ToAction(GetActionDictionary()) : null);
             }
         }
     }

@@ -148,7 +148,14 @@ namespace DraneZo.Annotations
                 // The cache is assigned before the "F" entry is written, so the getter returns
                 // this same object.
                 url = value;
-                GetXAction()?.GetDictionary().AddChild("F", value.MakeFileSpecification(GetXAction()));
+                if (value != null)
+                {
+                    GetXAction()?.GetDictionary().AddChild("F", value.MakeFileSpecification(GetXAction()));
+                }
+                else
+                {
+                    GetXAction()?.GetDictionary().RemoveChild("F");
+                }
             }
         }
     }

@@ -140,6 +140,10 @@ namespace DraneZo.Annotations
         public override void ChangeAfterResize(Matrix transform)
         {
             Point[] pts = QuadPoints;
+            if (pts == null)
+            {
+                return;
+            }
             for (uint i = 0; i < pts.Length; i++)
             {
                 pts[i] = transform.Transform(pts[i]);
@@ -258,6 +262,12 @@ namespace DraneZo.Annotations
                                 }
                             }
 
+                            // When the quad starts inside the fragment and no letter crosses URX,
+                            // the marked text runs to the end of the fragment.
+                            if (startIndex > 0)
+                            {
+                                endIndex = count;
+                            }
                             for (int j = startIndex; j < count; j++)
                             {
                                 currLetterWidth = tf.Segments[1].GetTextInfo().GetLetterWidth(0, j, false);

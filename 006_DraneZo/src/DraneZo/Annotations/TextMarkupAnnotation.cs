@@ -162,6 +162,10 @@ namespace DraneZo.Annotations
             // The points are transformed in a copy and assigned once, so the appearance is rebuilt
             // a single time.
             var points = this.QuadPoints;
+            if (points == null)
+            {
+                return;
+            }
             for (uint i = 0; i < points.Length; i++)
             {
                 points[i] = transform.Transform(points[i]);
@@ -311,9 +315,9 @@ namespace DraneZo.Annotations
                             {
                                 markedTextFrags.Add(textFrag);
                             }
-                            else if (endIdx > beginIdx)
+                            else if (endIdx > beginIdx || endIdx == 0)
                             {
-                                var length = endIdx - beginIdx;
+                                var length = (endIdx == 0 ? numChars : endIdx) - beginIdx;
                                 // Only the characters from beginIdx up to, but not including,
                                 // endIdx are copied into a new fragment.
                                 var segments = textFrag.IsolateTextSegments(beginIdx, length);

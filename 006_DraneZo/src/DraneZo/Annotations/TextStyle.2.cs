@@ -54,8 +54,8 @@ namespace DraneZo.Annotations
                     }
                     else
                     {
-                        fontName = m.Groups[4].Value;
-                        FontSize = Convert.ToDouble(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture);
+                        fontName = m.Groups[6].Value;
+                        FontSize = Convert.ToDouble(m.Groups[4].Value, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     int i = fontName.IndexOf(',');
                     if (i != -1)
@@ -67,9 +67,9 @@ namespace DraneZo.Annotations
 
                 if (rg.Captures.Count > 0)
                 {
-                    var red = Convert.ToInt16(rg.Groups[2].Value, 16);
+                    var red = Convert.ToInt16(rg.Groups[1].Value, 16);
                     var green = Convert.ToInt16(rg.Groups[3].Value, 16);
-                    var blue = Convert.ToInt16(rg.Groups[4].Value, 16);
+                    var blue = Convert.ToInt16(rg.Groups[5].Value, 16);
                     Color = System.Drawing.Color.FromArgb(red, green, blue);
                 }
                 if (dq.Captures.Count > 0)
@@ -238,7 +238,7 @@ namespace DraneZo.Annotations
                 if (Rhex.Length < 2) Rhex = "0" + Rhex;
                 if (Ghex.Length < 2) Ghex = "0" + Ghex;
                 if (Bhex.Length < 2) Bhex = "0" + Bhex;
-                s += "|TextColor=" + Rhex + Ghex + Bhex;
+                s += "TextColor=" + Rhex + Ghex + Bhex;
             }
             if (this._hasHorizontalAlignment)
             {

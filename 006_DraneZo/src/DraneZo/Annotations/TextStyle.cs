@@ -193,7 +193,7 @@ namespace DraneZo.Annotations
                         break;
 
                     case TextAlignment.Right:
-                        align = HorizontalAlignment.Left;
+                        align = HorizontalAlignment.Right;
                         break;
 
                     default:

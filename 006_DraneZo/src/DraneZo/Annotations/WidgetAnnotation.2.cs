@@ -175,7 +175,7 @@ namespace DraneZo.Annotations
 						}
 						else if (GetEngineDictionary().Contains(StringTable5.Lookup(-845035902)))
 						{
-							PdfObject val = ((!GetEngineDictionary()[StringTable5.Lookup(-845035902)].IsReference()) ? GetEngineDictionary()[StringTable5.Lookup(-845035902)] : GetEngineDictionary()[StringTable5.Lookup(-845035902)].ToReference().GetParent());
+							PdfObject val = ((!GetEngineDictionary()[StringTable5.Lookup(-845035902)].IsReference()) ? GetEngineDictionary()[StringTable5.Lookup(-845035902)] : GetEngineDictionary()[StringTable5.Lookup(-845035902)].ToReference().GetNext());
 							if (val.IsDictionary())
 							{
 								INamedNodeCollection parentDictionary = val.ToDictionary();

@@ -335,8 +335,8 @@ namespace DraneZo
         {
             get
             {
-                // Returns null when the context matrix is absent. Otherwise Form must be present.
-                if (mAdditionalInfo.matrix == null)
+                // Returns null when the context matrix or the form is absent.
+                if (mAdditionalInfo.matrix == null || Form == null)
                     return null;
                 return mAdditionalInfo.matrix.Transform(GetTransformMatrix().Transform(Form.Rectangle));
             }
@@ -724,6 +724,9 @@ namespace DraneZo
         public void SetImage(Stream imageStream)
         {
             // The caller keeps ownership of this stream, so Dispose will not close it.
+            if (response && this.imageStream != null)
+                this.imageStream.Dispose();
+            mImageName = null;
             this.imageStream = imageStream;
             response = false;
             Update();
@@ -736,6 +739,8 @@ namespace DraneZo
         public void SetImage(string imageName)
         {
             mImageName = null;
+            if (response && imageStream != null)
+                imageStream.Dispose();
             // This artifact opens the file itself and closes it in Dispose.
             imageStream = new FileStream(imageName, 
                 FileMode.Open, FileAccess.Read);

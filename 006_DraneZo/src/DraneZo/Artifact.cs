@@ -460,7 +460,7 @@ namespace DraneZo
         {
             get
             {
-                if (this.appearanceState.matrix == null)
+                if (this.appearanceState.matrix == null || this.Form == null)
                 {
                     return null;
                 }
@@ -959,7 +959,14 @@ namespace DraneZo
         /// </summary>
         public void SetImage(System.IO.Stream imageStream)
         {
+            if (this.nInitImageStream == true && this.imageStream != null)
+            {
+                this.imageStream.Dispose();
+            }
+
+            this.formName = null;
             this.imageStream = imageStream;
+            this.nInitImageStream = false;
 
             this.UpdateContents();
         }
@@ -971,8 +978,14 @@ namespace DraneZo
         public void SetImage(string imageName)
         {
             this.formName = null;
+            if (this.nInitImageStream == true && this.imageStream != null)
+            {
+                this.imageStream.Dispose();
+            }
+
             // The file is opened read-only and the stream stays open, held by the artifact.
             this.imageStream = new System.IO.FileStream(imageName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            this.nInitImageStream = true;
 
             this.UpdateContents();
         }

@@ -328,7 +328,7 @@ namespace DraneZo
 
 		private void DeleteMarkedContent(int index)
 		{
-			if (GetPage().Contents[index] is DraneZo.Operators.BDC)
+			if (GetPage().Contents[index] is DraneZo.Operators.BDC || GetPage().Contents[index] is DraneZo.Operators.BMC)
 			{
 				int markCount = 0; // total depth of nested marked sections
 				Operator op;
@@ -447,6 +447,7 @@ namespace DraneZo
 			int index = GetArtifactIndex(artifact);
 
 			DeleteMarkedContent(index);
+			UpdateArtifacts();
 		}
 
 		public void Update(Artifact artifact)
@@ -466,7 +467,7 @@ namespace DraneZo
 			if (index < 1 || index > Count)
 				throw new ArgumentException($"Index of artifact. Value range from 1 to { Count }");
 
-			// Only page contents change here. The cached list is not rebuilt, so Count still
+			// The page contents change and the cached list is rebuilt, so Count no longer
 			// includes the deleted artifact.
 			Delete(this[index]);
 		}

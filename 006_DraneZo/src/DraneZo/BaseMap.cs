@@ -90,8 +90,14 @@ internal class BaseMap : IStringOps
   {
     if (this.isLocked)
       return;
-    if (this.valuesByCode.ContainsKey(code))
+    string oldName;
+    if (this.valuesByCode.TryGetValue(code, out oldName))
+    {
       this.valuesByCode.Remove(code);
+      int oldCode;
+      if (this.codesByName.TryGetValue(oldName, out oldCode) && oldCode == code)
+        this.codesByName.Remove(oldName);
+    }
     this.valuesByCode[code] = name;
     this.codesByName[name] = code;
   }

@@ -269,8 +269,8 @@ namespace DraneZo
             {
                 case PixelFormat.Rgb24:
                 {
-                    // The loop runs over dest.Length, so a dest larger than the pixel buffer would
-                    // read past its end.
+                    // The loop runs over the pixel buffer length, so bytes of dest beyond it are
+                    // left untouched.
                     CopyBuffer3(dest);
                     break;
                 }
@@ -301,7 +301,7 @@ namespace DraneZo
 
         private void CopyBuffer3(byte[] dest)
         {
-            for (var i = 0; i < dest.Length; ++i)
+            for (var i = 0; i < this.m_pixelBytes.Length; ++i)
             {
                 dest[i] = this.m_pixelBytes[i];
             }

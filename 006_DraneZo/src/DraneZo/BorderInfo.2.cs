@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace DraneZo
@@ -285,6 +286,7 @@ namespace DraneZo
         public object Clone()
         {
             BorderInfo info = new BorderInfo();
+            info.RoundedBorderRadius = this.RoundedBorderRadius;
             if (this.Left != null)
             {
                 info.Left = this.Left.Clone() as GraphInfo;
@@ -334,7 +336,7 @@ namespace DraneZo
             // is omitted.
             if (RoundedBorderRadius != 0)
             {
-                writer.WriteAttributeString(TAG_ROUNDED_BORDER, RoundedBorderRadius.ToString());
+                writer.WriteAttributeString(TAG_ROUNDED_BORDER, RoundedBorderRadius.ToString(CultureInfo.InvariantCulture));
             }
 
             // Uniform borders are written as a single element taken from Top. ReadXml expands it
@@ -356,20 +358,38 @@ namespace DraneZo
         {
             // The radius attribute is read from the current element before the reader moves into
             // its children.
+            int startDepth = reader.Depth;
             int c = reader.AttributeCount;
             for (int i = 0; i < c; ++i)
             {
                 reader.MoveToAttribute(i);
                 if (reader.Name == TAG_ROUNDED_BORDER)
                 {
-                    RoundedBorderRadius = Convert.ToDouble(reader.Value);
+                    double radius;
+                    RoundedBorderRadius = double.TryParse(reader.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out radius)
+                        ? radius
+                        : Convert.ToDouble(reader.Value);
                 }
             }
 
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
+
             // The first element with an unrecognized name ends reading and leaves the reader
-            // positioned on it.
+            // positioned on it. The end of this element ends reading with the reader on the node
+            // after it.
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth <= startDepth)
+                {
+                    reader.Read();
+                    return;
+                }
+
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     string name = reader.Name;

@@ -280,6 +280,7 @@ public sealed partial class BorderInfo : System.ICloneable
 		{
 			borderInfo.Bottom = Bottom.Clone() as GraphInfo;
 		}
+		borderInfo.RoundedBorderRadius = RoundedBorderRadius;
 		return borderInfo;
 	}
 
@@ -308,7 +309,7 @@ public sealed partial class BorderInfo : System.ICloneable
 		// the radius unchanged when the attribute is absent.
 		if (RoundedBorderRadius != 0.0)
 		{
-			writer.WriteAttributeString(ResourceStrings.GetString(937205423), RoundedBorderRadius.ToString());
+			writer.WriteAttributeString(ResourceStrings.GetString(937205423), RoundedBorderRadius.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 		if (HasUniformSides())
 		{
@@ -326,19 +327,34 @@ public sealed partial class BorderInfo : System.ICloneable
 	{
 		// Attributes are read on the current element before the reader moves on to the child
 		// elements.
+		int startDepth = reader.Depth;
 		int attributeCount = reader.AttributeCount;
 		for (int attributeNum = 0; attributeNum < attributeCount; attributeNum++)
 		{
 			reader.MoveToAttribute(attributeNum);
 			if (reader.Name == ResourceStrings.GetString(937205423))
 			{
-				RoundedBorderRadius = System.Convert.ToDouble(reader.Value);
+				double radius;
+				RoundedBorderRadius = double.TryParse(reader.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out radius)
+					? radius
+					: System.Convert.ToDouble(reader.Value);
 			}
+		}
+		reader.MoveToElement();
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return;
 		}
 		while (reader.Read())
 		{
-			// Text, whitespace and end tags are all skipped. Reading therefore goes on past the
-			// end of this element until it meets an unrecognised element or the end of input.
+			// Text, whitespace and inner end tags are skipped. The end of this element ends
+			// reading with the reader on the node after it.
+			if (reader.NodeType == System.Xml.XmlNodeType.EndElement && reader.Depth <= startDepth)
+			{
+				reader.Read();
+				return;
+			}
 			if (reader.NodeType != System.Xml.XmlNodeType.Element)
 			{
 				continue;

@@ -185,6 +185,7 @@ namespace DraneZo
         public object Clone()
         {
             BorderInfo clone = new BorderInfo();
+            clone.RoundedBorderRadius = this.RoundedBorderRadius;
             if (this.Left != null)
             {
                 clone.Left = this.Left.Clone() as GraphInfo;
@@ -229,7 +230,7 @@ namespace DraneZo
             // default.
             if (RoundedBorderRadius != 0)
             {
-                writer.WriteAttributeString(StringTable.bbaj(1814504339), RoundedBorderRadius.ToString());
+                writer.WriteAttributeString(StringTable.bbaj(1814504339), RoundedBorderRadius.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // Uniform sides are saved once, from Top. ReadXml copies that single element into all
@@ -252,18 +253,34 @@ namespace DraneZo
         /// </summary>
         internal void ReadXml(System.Xml.XmlReader reader)
         {
+            int startDepth = reader.Depth;
             int count = reader.AttributeCount;
             for (int i = 0; i < count; i++)
             {
                 reader.MoveToAttribute(i);
                 if (reader.Name == StringTable.bbaj(1814504339))
                 {
-                    RoundedBorderRadius = Convert.ToDouble(reader.Value);
+                    double radius;
+                    RoundedBorderRadius = double.TryParse(reader.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out radius)
+                        ? radius
+                        : Convert.ToDouble(reader.Value);
                 }
+            }
+
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
             }
 
             while (reader.Read())
             {
+                if (reader.NodeType == System.Xml.XmlNodeType.EndElement && reader.Depth <= startDepth)
+                {
+                    reader.Read();
+                    return;
+                }
                 if (reader.NodeType == System.Xml.XmlNodeType.Element)
                 {
                     string name = reader.Name;

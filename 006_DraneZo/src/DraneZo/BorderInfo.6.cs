@@ -113,7 +113,7 @@ namespace DraneZo
 			if ((BorderSide.Right & border) != 0)
 				this.Right = info.Clone() as GraphInfo;
 			if ((BorderSide.Bottom & border) != 0)
-				this.Bottom = info;
+				this.Bottom = info.Clone() as GraphInfo;
 		}
 
         /// <summary>
@@ -274,6 +274,8 @@ namespace DraneZo
                 copy.Bottom = this.Bottom.Clone() as GraphInfo;
             }
 
+            copy.RoundedBorderRadius = this.RoundedBorderRadius;
+
             return copy;
         }
 
@@ -291,7 +293,7 @@ namespace DraneZo
                 return;
             }
             writer.WriteStartElement(name);
-            if (!ginfo.IsPropertysPresent())
+            if (ginfo.IsPropertysPresent())
             {
                 ginfo.Save(writer);
             }
@@ -308,7 +310,7 @@ namespace DraneZo
             // zero radius is left out.
             if (this.RoundedBorderRadius != 0)
             {
-                writer.WriteAttributeString("RoundedBorderRadius", RoundedBorderRadius.ToString());
+                writer.WriteAttributeString("RoundedBorderRadius", RoundedBorderRadius.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // Uniform sides are stored once using Top's settings, and ReadXml expands All back
@@ -334,19 +336,35 @@ namespace DraneZo
         {
             // The reader is expected to sit on the border element, whose attributes are read
             // before moving into its children.
+            int startDepth = reader.Depth;
             int attrCount = reader.AttributeCount;
             for (int i = 0; i < attrCount; i++)
             {
                 reader.MoveToAttribute(i);
                 if (reader.Name == "RoundedBorderRadius")
                 {
-                    this.RoundedBorderRadius = System.Convert.ToDouble(reader.Value);
+                    double radius;
+                    this.RoundedBorderRadius = double.TryParse(reader.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out radius)
+                        ? radius
+                        : System.Convert.ToDouble(reader.Value);
                 }
             }
-            // Non-element nodes are skipped. A later side element replaces an earlier one, so All
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
+            // Other non-element nodes are skipped; the end of this element ends loading with the
+            // reader on the node after it. A later side element replaces an earlier one, so All
             // after Top overrides all four sides.
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth <= startDepth)
+                {
+                    reader.Read();
+                    return;
+                }
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     switch (reader.Name)

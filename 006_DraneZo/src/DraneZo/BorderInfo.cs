@@ -2,6 +2,7 @@ using DraneZo.Annotations;
 using System;
 using System.Buffers;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 
@@ -297,6 +298,7 @@ namespace DraneZo
                 borderInfo.Bottom = this.Bottom.Clone() as GraphInfo;
             }
 
+            borderInfo.RoundedBorderRadius = this.RoundedBorderRadius;
             return borderInfo;
         }
 
@@ -327,7 +329,7 @@ namespace DraneZo
             // ReadXml then leaves the radius unchanged.
             if (this.RoundedBorderRadius != 0.0)
             {
-                writer.WriteAttributeString(MessageLookup.GetString(1581167017), RoundedBorderRadius.ToString());
+                writer.WriteAttributeString(MessageLookup.GetString(1581167017), RoundedBorderRadius.ToString(CultureInfo.InvariantCulture));
             }
 
             // Uniform borders are written once, from Top, and ReadXml copies that element to all
@@ -349,6 +351,7 @@ namespace DraneZo
 
         internal void ReadXml(XmlReader reader)
         {
+            int startDepth = reader.Depth;
             // The radius is taken only when it is the first attribute, since the loop stops after
             // one pass.
             int i = 0;
@@ -357,16 +360,33 @@ namespace DraneZo
                 reader.MoveToAttribute(i);
                 if (reader.Name == MessageLookup.GetString(1581167017))
                 {
-                    this.RoundedBorderRadius = Convert.ToDouble(reader.Value);
+                    double radius;
+                    this.RoundedBorderRadius = double.TryParse(reader.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out radius)
+                        ? radius
+                        : Convert.ToDouble(reader.Value);
                 }
 
                 break;
             }
 
-            // Text, whitespace and end-element nodes are skipped. If a side appears twice, the
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
+
+            // Text, whitespace and inner end-element nodes are skipped; the end of this element
+            // ends reading with the reader on the node after it. If a side appears twice, the
             // later one wins because each match replaces the side with a fresh GraphInfo.
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth <= startDepth)
+                {
+                    reader.Read();
+                    return;
+                }
+
                 if (reader.NodeType != XmlNodeType.Element)
                 {
                     continue;

@@ -202,11 +202,22 @@ public class BoundsCheckableList<T> : System.Collections.Generic.IList<T>, Syste
 	/// <param name="containerHeight">Height of container in points.</param>
 	public void UpdateBoundsCheckMode(BoundsCheckMode boundsCheckMode, double containerWidth, double containerHeight)
 	{
-		// The new size is stored before validation. If it is rejected, the list still keeps the
-		// new size and mode.
+		// The new size is stored before validation. If it is rejected, the previous size is
+		// restored.
+		double previousWidth = this.containerWidth;
+		double previousHeight = this.containerHeight;
 		this.containerWidth = containerWidth;
 		this.containerHeight = containerHeight;
-		SetBoundsCheckMode(boundsCheckMode);
+		try
+		{
+			SetBoundsCheckMode(boundsCheckMode);
+		}
+		catch (System.ArgumentOutOfRangeException)
+		{
+			this.containerWidth = previousWidth;
+			this.containerHeight = previousHeight;
+			throw;
+		}
 	}
 
 	/// <summary>
@@ -220,10 +231,9 @@ public class BoundsCheckableList<T> : System.Collections.Generic.IList<T>, Syste
 
 	private void SetBoundsCheckMode(BoundsCheckMode mode)
 	{
-		// The mode is stored before the size is checked, so a rejected call still leaves the new
-		// mode set.
-		boundsCheckMode = mode;
-		if (boundsCheckMode != BoundsCheckMode.Default)
+		// The mode is stored only after the size is checked, so a rejected call leaves the
+		// previous mode set.
+		if (mode != BoundsCheckMode.Default)
 		{
 			// Zero or negative sizes are rejected for any checking mode. Default accepts any size.
 			if (containerWidth <= 0.0)
@@ -235,5 +245,6 @@ public class BoundsCheckableList<T> : System.Collections.Generic.IList<T>, Syste
 				throw new System.ArgumentOutOfRangeException(ResourceStrings.GetString(937205280), ResourceStrings.GetString(937205706));
 			}
 		}
+		boundsCheckMode = mode;
 	}
 }

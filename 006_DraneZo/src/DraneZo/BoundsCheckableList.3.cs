@@ -188,12 +188,23 @@ namespace DraneZo
 		/// <param name="containerHeight">Height of the container.</param>
 		public void UpdateBoundsCheckMode(BoundsCheckMode boundsCheckMode, double containerWidth, double containerHeight)
 		{
-			// The sizes are stored before validation. If validation throws, the new sizes and mode
-			// are kept anyway. Existing items are not rechecked; only later Add calls use the new
-			// values.
+			// The sizes are stored before validation. If validation throws, the previous sizes are
+			// put back and the mode is not changed. Existing items are not rechecked; only later Add
+			// calls use the new values.
+			double oldWidth = this.containerWidth;
+			double oldHeight = this.containerHeight;
 			this.containerWidth = containerWidth;
 			this.containerHeight = containerHeight;
-			SetBoundsCheckMode(boundsCheckMode);
+			try
+			{
+				SetBoundsCheckMode(boundsCheckMode);
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				this.containerWidth = oldWidth;
+				this.containerHeight = oldHeight;
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -209,11 +220,11 @@ namespace DraneZo
 
 		private void SetBoundsCheckMode(BoundsCheckMode mode)
 		{
-			// The mode is assigned before the size checks, so it stays in effect even when one of
-			// them throws.
-			boundsCheckMode = mode;
-			if (boundsCheckMode == BoundsCheckMode.None)
+			// The mode is assigned only after the size checks pass, so the previous mode stays in
+			// effect when one of them throws.
+			if (mode == BoundsCheckMode.None)
 			{
+				boundsCheckMode = mode;
 				return;
 			}
 
@@ -227,6 +238,8 @@ namespace DraneZo
 			{
 				throw new ArgumentOutOfRangeException(StringTable3.fnyf(-1480413656), StringTable3.fnyf(-1480413474));
 			}
+
+			boundsCheckMode = mode;
 		}
 	}
 }

@@ -187,9 +187,20 @@ namespace DraneZo
         public void UpdateBoundsCheckMode(BoundsCheckMode boundsCheckMode, double containerWidth, double containerHeight)
         {
             // Sizes are assigned first so the validation below sees the new values.
+            var oldWidth = this.containerWidth;
+            var oldHeight = this.containerHeight;
             this.containerWidth = containerWidth;
             this.containerHeight = containerHeight;
-            UpdateBoundsCheckModeInternal(boundsCheckMode);
+            try
+            {
+                UpdateBoundsCheckModeInternal(boundsCheckMode);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                this.containerWidth = oldWidth;
+                this.containerHeight = oldHeight;
+                throw;
+            }
         }
         
         /// <summary>
@@ -209,10 +220,9 @@ namespace DraneZo
         /// <param name="boundsCheckMode">The bounds check mode.</param>
         private void UpdateBoundsCheckModeInternal(BoundsCheckMode boundsCheckMode)
         {
-            // The mode is stored before the size check, so a throw leaves the new mode in place
-            // with the old sizes. Items already in the list are never rechecked.
-            this.boundsCheckMode = boundsCheckMode;
-            if (this.boundsCheckMode != BoundsCheckMode.None)
+            // The mode is stored after the size check, so a throw leaves the previous mode in
+            // place. Items already in the list are never rechecked.
+            if (boundsCheckMode != BoundsCheckMode.None)
             {
                 // Zero and negative sizes are rejected, e.g. width 0 with height 10 throws for
                 // containerWidth. NaN passes, since comparisons with NaN are false.
@@ -225,6 +235,7 @@ namespace DraneZo
                     throw new ArgumentOutOfRangeException("containerHeight", "containerHeight must be greater than zero");
                 }
             }
+            this.boundsCheckMode = boundsCheckMode;
         }
     }
 }

@@ -195,10 +195,21 @@ namespace DraneZo
         public void UpdateBoundsCheckMode(BoundsCheckMode boundsCheckMode, double containerWidth, double containerHeight)
         {
             // The size must be stored before the mode is validated against it.
+            var oldWidth = _containerWidth;
+            var oldHeight = _containerHeight;
             _containerWidth = containerWidth;
             _containerHeight = containerHeight;
 
-            _setCheckMode(boundsCheckMode);
+            try
+            {
+                _setCheckMode(boundsCheckMode);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                _containerWidth = oldWidth;
+                _containerHeight = oldHeight;
+                throw;
+            }
         }
 
         /// <summary>
@@ -213,11 +224,9 @@ namespace DraneZo
 
         private void _setCheckMode(BoundsCheckMode checkMode)
         {
-            // The mode is assigned before validation, so it stays in effect even when validation
-            // throws.
-            _boundsCheckMode = checkMode;
-
-            if (_boundsCheckMode != BoundsCheckMode.None)
+            // The mode is assigned only after validation, so the previous mode stays in effect
+            // when validation throws.
+            if (checkMode != BoundsCheckMode.None)
             {
                 // Zero or a negative value counts as unset. This is checked only when the mode is
                 // not None.
@@ -231,6 +240,8 @@ namespace DraneZo
                     throw new ArgumentOutOfRangeException("containerHeight", "Container height is not set.");
                 }
             }
+
+            _boundsCheckMode = checkMode;
         }
     }
 }

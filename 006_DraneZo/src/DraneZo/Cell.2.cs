@@ -448,13 +448,15 @@ namespace DraneZo
                 if (IsRigthCell)
                 {
                     rectangle = rectangle.Clone() as Rectangle;
-                    rectangle.UpperRightX += border.Right.LineWidth;
+                    if (border.Right != null)
+                        rectangle.UpperRightX += border.Right.LineWidth;
                     border.Right = null;
                 }
                 if (IsLeftCell)
                 {
                     rectangle = rectangle.Clone() as Rectangle;
-                    rectangle.LowerLeftX -= border.Left.LineWidth;
+                    if (border.Left != null)
+                        rectangle.LowerLeftX -= border.Left.LineWidth;
                     border.Left = null;
                 }
             }
@@ -506,10 +508,18 @@ namespace DraneZo
                 var imageSource = new ImageSource3();
                 imageSource.Load(img);
 
-                var imageCommands = pg.AddImage(imageSource, this.Rectangle, null,
-                    new CompositingParameters(BlendMode.Normal), true, null, false, 0);
+                try
+                {
+                    var imageCommands = pg.AddImage(imageSource, this.Rectangle, null,
+                        new CompositingParameters(BlendMode.Normal), true, null, false, 0);
 
-                result.AddRange(imageCommands);
+                    result.AddRange(imageCommands);
+                }
+                finally
+                {
+                    if (img != BackgroundImage.ImageStream)
+                        img.Dispose();
+                }
             }
 
             double positionCorrection = 0;
@@ -595,6 +605,9 @@ namespace DraneZo
             newCell.SetWidth(Width);
             newCell.IsNoBorderWasSet = IsNoBorderWasSet;
             newCell.IsSpanLayoutEnabled = IsSpanLayoutEnabled;
+            newCell.IsWordWrapped = IsWordWrapped;
+            newCell.IsOverrideByFragment = IsOverrideByFragment;
+            newCell.defaultCellTextState = this.defaultCellTextState;
             newCell.VerticalAlignment = VerticalAlignment;
             // The Alignment setter also sets HasAlignment to true, so HasAlignment must be copied
             // after it to keep an unset state.

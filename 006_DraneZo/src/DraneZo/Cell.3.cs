@@ -411,14 +411,14 @@ public sealed class Cell : ICloneable
 				continuesFromPreviousPage = HasMoreContent();
 				obj.Bottom = null;
 			}
-			if (SkipsRightBorder())
+			if (SkipsRightBorder() && obj.Right != null)
 			{
 				// The bounds are cloned before widening so the stored bounds stay unchanged.
 				rectangle = rectangle.Clone() as Rectangle;
 				rectangle.URX += obj.Right.LineWidth;
 				obj.Right = null;
 			}
-			if (SkipsLeftBorder())
+			if (SkipsLeftBorder() && obj.Left != null)
 			{
 				rectangle = rectangle.Clone() as Rectangle;
 				rectangle.LLX -= obj.Left.LineWidth;
@@ -467,8 +467,18 @@ public sealed class Cell : ICloneable
 			}
 			ImageResource imageResource = new ImageResource();
 			imageResource.cfzf(imageStream);
-			List<Operator> list2 = page.hhwx(imageResource, GetBounds(), null, new CompositingParameters(BlendMode.Normal), isBackgroundImage: true, null, isTemporaryShading: false, 0);
-			list.AddRange(list2);
+			try
+			{
+				List<Operator> list2 = page.hhwx(imageResource, GetBounds(), null, new CompositingParameters(BlendMode.Normal), isBackgroundImage: true, null, isTemporaryShading: false, 0);
+				list.AddRange(list2);
+			}
+			finally
+			{
+				if (imageStream != BackgroundImage.ImageStream)
+				{
+					imageStream.Dispose();
+				}
+			}
 		}
 		double num = 0.0;
 		// Centre offset example: top 100 and content height 40 give an offset of 30. A content
@@ -536,6 +546,9 @@ public sealed class Cell : ICloneable
 		cell.SetFirstInRow(IsFirstInRow());
 		cell.SetSpanning(IsSpanning());
 		cell.VerticalAlignment = VerticalAlignment;
+		cell.IsWordWrapped = IsWordWrapped;
+		cell.IsOverrideByFragment = IsOverrideByFragment;
+		cell.defaultCellTextState = defaultCellTextState;
 		cell.Alignment = Alignment;
 		// This must follow the Alignment assignment, which always sets the flag to true.
 		cell.SetAlignmentOverridden(IsAlignmentOverridden());

@@ -495,7 +495,7 @@ namespace DraneZo
 					topBorderHidden = IsOverflowing();
 					clonedBorder.Bottom = null;
 				}
-				if (IsRightEdge())
+				if (IsRightEdge() && clonedBorder.Right != null)
 				{
 					// The rectangle is cloned so widening for the edge border never changes the
 					// stored cell rectangle.
@@ -503,7 +503,7 @@ namespace DraneZo
 					rect.URX = rect.URX + clonedBorder.Right.LineWidth;
 					clonedBorder.Right = null;
 				}
-				if (IsLeftEdge())
+				if (IsLeftEdge() && clonedBorder.Left != null)
 				{
 					rect = rect.Clone() as Rectangle;
 					rect.LLX = rect.LLX - clonedBorder.Left.LineWidth;
@@ -555,8 +555,18 @@ namespace DraneZo
 				}
 				ImageExportSettings settings = new ImageExportSettings();
 				settings.SetOutputStream(imageStream);
-				List<Operator> imageOperators = page.CreateImageOperators(settings, GetRectangle(), null, new CompositingParameters(BlendMode.Normal), true, null, false, 0);
-				operators.AddRange(imageOperators);
+				try
+				{
+					List<Operator> imageOperators = page.CreateImageOperators(settings, GetRectangle(), null, new CompositingParameters(BlendMode.Normal), true, null, false, 0);
+					operators.AddRange(imageOperators);
+				}
+				finally
+				{
+					if (imageStream != BackgroundImage.ImageStream)
+					{
+						imageStream.Dispose();
+					}
+				}
 			}
 			double offset = 0;
 			VerticalAlignment layoutAlignment = VerticalAlignment.Top;
@@ -654,8 +664,7 @@ namespace DraneZo
 
 		/// <summary>
 		/// Paragraphs are cloned, TextFragments with their segments, while BackgroundImage is
-		/// shared by reference. Rectangle, layout state, corner flags, DefaultCellTextState and
-		/// IsWordWrapped are not copied; IsWordWrapped comes back as true from the constructor.
+		/// shared by reference. Rectangle, layout state and corner flags are not copied.
 		/// </summary>
 		public object Clone()
 		{
@@ -667,6 +676,9 @@ namespace DraneZo
 			cell.SetRepeated(IsRepeated());
 			cell.SetAnchored(IsAnchored());
 			cell.VerticalAlignment = VerticalAlignment;
+			cell.IsWordWrapped = IsWordWrapped;
+			cell.IsOverrideByFragment = IsOverrideByFragment;
+			cell.defaultCellTextState = defaultCellTextState;
 			cell.Alignment = Alignment;
 			cell.SetLayoutPending(IsLayoutPending());
 			cell.BackgroundImage = BackgroundImage;

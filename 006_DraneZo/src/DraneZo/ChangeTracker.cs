@@ -62,6 +62,10 @@ internal sealed class ChangeTracker
 		if (target == null)
 		{
 			target = (T)(object)CreateNode(xmlNode);
+			if (target == null)
+			{
+				return;
+			}
 		}
 		UpdateLink(node, holder = new NamedHolder<T>(name, target), true);
 	}

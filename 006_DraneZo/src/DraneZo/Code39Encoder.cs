@@ -28,8 +28,8 @@ namespace DraneZo
 			// Each character adds nine widths plus one gap except the last, so "*AB*" gives 4 * 10
 			// - 1 = 39 entries.
 			SampleBuffer result = new SampleBuffer(value.Length * 10 - 1);
-			result.SetLastValue(Math.Max(ratio, 2.2));
-			result.SetLastValue(Math.Min(ratio, 3.0));
+			ratio = Math.Min(Math.Max(ratio, 2.2), 3.0);
+			result.SetLastValue(ratio);
 			result.SetLabel(value);
 			result.SetCount(count);
 			for (int i = 0; i < value.Length; i++)

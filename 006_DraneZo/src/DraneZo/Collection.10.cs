@@ -23,7 +23,7 @@ namespace DraneZo
 					return m_schema;
 
                 // Read once and cached. A missing entry gives an empty schema rather than null.
-                if (GetCollectionItem().ContainsKey(ResourceStrings.GetString(644376328)))
+                if (GetCollectionItem() != null && GetCollectionItem().ContainsKey(ResourceStrings.GetString(644376328)))
 					m_schema = new CollectionSchema(GetCollectionItem()[ResourceStrings.GetString(644376328)].ToDictionary());
 				else
 					m_schema = new CollectionSchema();
@@ -38,7 +38,7 @@ namespace DraneZo
 				return m_c_item;
 
             // Cached like Schema. A missing entry yields an empty CollectionInfo.
-            if (GetCollectionItem().ContainsKey(ResourceStrings.GetString(644376381)))
+            if (GetCollectionItem() != null && GetCollectionItem().ContainsKey(ResourceStrings.GetString(644376381)))
 				m_c_item = new CollectionInfo(GetCollectionItem()[ResourceStrings.GetString(644376381)].ToDictionary());
 			else
 				m_c_item = new CollectionInfo();

@@ -30,7 +30,7 @@ namespace DraneZo
                 {
                     return schema;
                 }
-                if (GetCompatibility().ContainsKey(ResourceStrings.GetText(-924263608)))
+                if (GetCompatibility() != null && GetCompatibility().ContainsKey(ResourceStrings.GetText(-924263608)))
                 {
                     schema = new CollectionSchema(GetCompatibility()[ResourceStrings.GetText(-924263608)].GetCatalog());
                 }
@@ -53,7 +53,7 @@ namespace DraneZo
             {
                 return compressDictionary;
             }
-            if (GetCompatibility().ContainsKey(ResourceStrings.GetText(-924263611)))
+            if (GetCompatibility() != null && GetCompatibility().ContainsKey(ResourceStrings.GetText(-924263611)))
             {
                 compressDictionary = new CollectionView(GetCompatibility()[ResourceStrings.GetText(-924263611)].GetCatalog());
             }

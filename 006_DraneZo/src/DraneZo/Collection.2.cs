@@ -23,7 +23,7 @@ public class Collection : EmbeddedFileCollection
             {
                 return schema;
             }
-            if (PdfPrimitive().Contains(StringTable5.Lookup(-844172167)))
+            if (PdfPrimitive() != null && PdfPrimitive().Contains(StringTable5.Lookup(-844172167)))
             {
                 schema = new CollectionSchema(PdfPrimitive()[StringTable5.Lookup(-844172167)].ToDictionary());
             }
@@ -43,7 +43,7 @@ public class Collection : EmbeddedFileCollection
         {
             return sortOrder;
         }
-        if (PdfPrimitive().Contains(StringTable5.Lookup(-844172276)))
+        if (PdfPrimitive() != null && PdfPrimitive().Contains(StringTable5.Lookup(-844172276)))
         {
             sortOrder = new OptionArrayLoader(PdfPrimitive()[StringTable5.Lookup(-844172276)].ToDictionary());
         }

@@ -28,7 +28,7 @@ namespace DraneZo
                 }
 
                 // Falls back to an empty schema, so once Schema returns, the result is never null.
-                if (this.GetCollectionDictionary().__n2df2806579443dbb33beeca3(ResourceStrings.ezih(937197782)))
+                if (this.GetCollectionDictionary() != null && this.GetCollectionDictionary().__n2df2806579443dbb33beeca3(ResourceStrings.ezih(937197782)))
                 {
                     schema = new CollectionSchema(this.GetCollectionDictionary()[ResourceStrings.ezih(937197782)].__nce988007bbac7410c647fb11());
                 }
@@ -48,7 +48,7 @@ namespace DraneZo
 
             // The same fallback applies here, so GetSortedCollection always hands the comparer a
             // non-null sort info.
-            if (this.GetCollectionDictionary().__n2df2806579443dbb33beeca3(ResourceStrings.ezih(937197793)))
+            if (this.GetCollectionDictionary() != null && this.GetCollectionDictionary().__n2df2806579443dbb33beeca3(ResourceStrings.ezih(937197793)))
             {
                 sortInfo = new CollectionSortInfo(this.GetCollectionDictionary()[ResourceStrings.ezih(937197793)].__nce988007bbac7410c647fb11());
             }

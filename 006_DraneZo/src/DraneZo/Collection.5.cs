@@ -32,7 +32,7 @@ namespace DraneZo
             {
                 return this.fieldIndex;
             }
-            if (this.GetCollectionDictionary().Contains(StringTable.bcuv(516513965)))
+            if ((this.GetCollectionDictionary() != null) && this.GetCollectionDictionary().Contains(StringTable.bcuv(516513965)))
             {
                 this.fieldIndex = new FieldIndex(this.GetCollectionDictionary()[StringTable.bcuv(516513965)].GetOwner2());
             }
@@ -77,7 +77,7 @@ namespace DraneZo
                 {
                     return this.schema;
                 }
-                if (this.GetCollectionDictionary().Contains(StringTable.bcuv(516513882)))
+                if ((this.GetCollectionDictionary() != null) && this.GetCollectionDictionary().Contains(StringTable.bcuv(516513882)))
                 {
                     this.schema = new CollectionSchema(this.GetCollectionDictionary()[StringTable.bcuv(516513882)].GetOwner2());
                 }

@@ -25,7 +25,7 @@ namespace DraneZo
                 {
                     return schema;
                 }
-                if (GetCollection().ContainsKey(ResourceStrings.GetString(1336323429)))
+                if (GetCollection() != null && GetCollection().ContainsKey(ResourceStrings.GetString(1336323429)))
                 {
                     schema = new CollectionSchema(GetCollection()[ResourceStrings.GetString(1336323429)].ToDictionary());
                 }
@@ -50,7 +50,7 @@ namespace DraneZo
             {
                 return sort;
             }
-            if (GetCollection().ContainsKey(ResourceStrings.GetString(1336323350)))
+            if (GetCollection() != null && GetCollection().ContainsKey(ResourceStrings.GetString(1336323350)))
             {
                 sort = new NameTree(GetCollection()[ResourceStrings.GetString(1336323350)].ToDictionary());
             }

@@ -33,7 +33,7 @@ namespace DraneZo
 				{
 					return this.schema;
 				}
-				if (this.GetCollectionDictionary().ContainsKey(nameof(Schema)))
+				if ((this.GetCollectionDictionary() != null) && this.GetCollectionDictionary().ContainsKey(nameof(Schema)))
 				{
 					this.schema = new CollectionSchema(this.GetCollectionDictionary()[nameof(Schema)].ToDictionary());
 				}
@@ -55,7 +55,7 @@ namespace DraneZo
 				return this.sortInfo;
 			}
 			// This uses the same lazy caching as Schema; a missing entry yields default sort info.
-			if (this.GetCollectionDictionary().ContainsKey(ResourceStrings.GetString(8470909)))
+			if ((this.GetCollectionDictionary() != null) && this.GetCollectionDictionary().ContainsKey(ResourceStrings.GetString(8470909)))
 			{
 				this.sortInfo = new CollectionSortInfo(this.GetCollectionDictionary()[ResourceStrings.GetString(8470909)].ToDictionary());
 			}

@@ -27,7 +27,7 @@ namespace DraneZo
                     return this._schema;
                 }
 
-                if (this.GetDictionary().ContainsKey(StringTable2.GetString2(2121728148)))
+                if (this.GetDictionary() != null && this.GetDictionary().ContainsKey(StringTable2.GetString2(2121728148)))
                 {
                     _schema =
                         new CollectionSchema(
@@ -51,7 +51,7 @@ namespace DraneZo
                 return this._itemSchema;
             }
 
-            if (this.GetDictionary().ContainsKey(StringTable2.GetString2(2121728129)))
+            if (this.GetDictionary() != null && this.GetDictionary().ContainsKey(StringTable2.GetString2(2121728129)))
             {
                 this._itemSchema =
                     new CollectionItemSchema(

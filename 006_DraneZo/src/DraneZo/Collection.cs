@@ -30,7 +30,7 @@ public class Collection : EmbeddedFileCollection
             }
             // With no "S" entry an empty schema is returned, so callers always get a non-null
             // object.
-            if (GetCollectionDictionary().ContainsKey("S"))
+            if (GetCollectionDictionary() != null && GetCollectionDictionary().ContainsKey("S"))
             {
                 schema = new CollectionSchema(GetCollectionDictionary()["S"].__na9da9eac0c02df734c1add76());
             }
@@ -52,7 +52,7 @@ public class Collection : EmbeddedFileCollection
         if (sorting != null)
             return sorting;
 
-        if (GetCollectionDictionary().ContainsKey("Sort"))
+        if (GetCollectionDictionary() != null && GetCollectionDictionary().ContainsKey("Sort"))
         {
             sorting = new LabelFlagSet(GetCollectionDictionary()["Sort"].__na9da9eac0c02df734c1add76());
         }

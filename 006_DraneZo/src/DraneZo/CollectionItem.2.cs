@@ -80,7 +80,7 @@ namespace DraneZo
             }
             else if (valDict.IsArray())
             {
-                IDocumentNode daP = itemDictionary[key].GetAction();
+                IDocumentNode daP = valDict.GetAction();
                 System.DateTime dateVal;
                 // A date is tried first. Text that parses as a date is stored only as DateTime,
                 // and TryGetTextValue returns false for it.

@@ -62,7 +62,7 @@ namespace DraneZo
         {
             // Reads the schema dictionary, not fields. It can therefore return true for the
             // reserved key while GetCollectionField returns null for it.
-            return this.schemaDictionary.__n2df2806579443dbb33beeca3(name);
+            return this.schemaDictionary != null && this.schemaDictionary.__n2df2806579443dbb33beeca3(name);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace DraneZo
                 
                 // With no schema entry an empty schema is cached, so HasName returns false and
                 // AllFields is empty.
-                if (this.GetCollectionDictionary().ContainsKey(StringTable.GetString(-292736949)))
+                if (this.GetCollectionDictionary() != null && this.GetCollectionDictionary().ContainsKey(StringTable.GetString(-292736949)))
                 {
                     this.schema = new CollectionSchema(GetCollectionDictionary()[StringTable.GetString(-292736949)].GetCanvas());
                 }
@@ -39,7 +39,7 @@ namespace DraneZo
             if (items != null)
                 return items;
             // With no sort entry an empty sort order is cached and passed to the comparer.
-            if (GetCollectionDictionary().ContainsKey(StringTable.GetString(-292736936)))
+            if (GetCollectionDictionary() != null && GetCollectionDictionary().ContainsKey(StringTable.GetString(-292736936)))
             {
                 items = new CollectionSortOrder(GetCollectionDictionary()[StringTable.GetString(-292736936)].GetCanvas());
             }
@@ -300,7 +300,7 @@ namespace DraneZo
             }
             else if (val.IsHidden())
             {
-                var str = dictionary[fieldName].GetTarget();
+                var str = val.GetTarget();
                 DateTime date;
                 // Strings that parse as dates become Value<DateTime>. All others stay
                 // Value<string>.

@@ -172,14 +172,14 @@ namespace DraneZo.Comparison
                     if (colorDifference[currentIndex] != 0 || colorDifference[currentIndex + 1] != 0 ||
                         colorDifference[currentIndex + 2] != 0)
                     {
-                        resultImageBytes[currentIndex] = drawColor.G;
-                        resultImageBytes[currentIndex + 1] = drawColor.B;
+                        resultImageBytes[currentIndex] = drawColor.B;
+                        resultImageBytes[currentIndex + 1] = drawColor.G;
                         resultImageBytes[currentIndex + 2] = drawColor.R;
                     }
                     else
                     {
-                        resultImageBytes[currentIndex] = backgroundRGB.G;
-                        resultImageBytes[currentIndex + 1] = backgroundRGB.B;
+                        resultImageBytes[currentIndex] = backgroundRGB.B;
+                        resultImageBytes[currentIndex + 1] = backgroundRGB.G;
                         resultImageBytes[currentIndex + 2] = backgroundRGB.R;
                     }
                 }
@@ -304,7 +304,7 @@ namespace DraneZo.Comparison
         public MarkdownDiffOutputGenerator()
         {
             INSERT_TEXT_START = "<ins>";
-            INSERT_TEXT_END = "<ins>";
+            INSERT_TEXT_END = "</ins>";
             DELETE_TEXT_START = "<del>";
             DELETE_TEXT_END = "</del>";
             // A private copy of the separators, used to decide whether neighbouring pieces need a

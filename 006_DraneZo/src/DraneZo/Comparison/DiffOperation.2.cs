@@ -85,7 +85,7 @@ namespace DraneZo.Comparison
             var sb = new System.Text.StringBuilder(nameof(DiffOperation))
                 .Append(':').Append(' ')
                 .Append(Operation).Append(',').Append(' ')
-                .Append('"').Append(Text.Replace('\n', '¶')).Append('"');
+                .Append('"').Append(Text?.Replace('\n', '¶')).Append('"');
 
             return sb.ToString();
         }

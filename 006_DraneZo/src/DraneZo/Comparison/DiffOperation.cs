@@ -59,7 +59,7 @@ namespace DraneZo.Comparison
             sb.Append(':').Append(' ');
             sb.Append((object)this.Operation).Append(',').Append(' ').Append('"');
             // Newlines are shown as ¶ so the whole description stays on one line.
-            sb.Append(this.Text.Replace('\n', '¶')).Append('"');
+            sb.Append(this.Text != null ? this.Text.Replace('\n', '¶') : string.Empty).Append('"');
             return sb.ToString();
         }
 

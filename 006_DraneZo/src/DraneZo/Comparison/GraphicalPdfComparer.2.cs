@@ -56,7 +56,7 @@ namespace DraneZo.Comparison
         /// </summary>
         public double Threshold
         {
-            get { return threshold; }
+            get { return threshold*100; }
             // Stored as a fraction so it can be compared directly with GetNormalizedDistance,
             // which runs from 0 to 1. Setting 5 stores 0.05; 0 marks any pixel that differs at
             // all, and 100 marks none.
@@ -360,7 +360,7 @@ namespace DraneZo.Comparison
 
                         // Pixels exactly at the threshold are left unmarked, because only a
                         // distance strictly above it is highlighted.
-                        if (GetNormalizedDistance(x, y, z) <= Threshold)
+                        if (GetNormalizedDistance(x, y, z) <= threshold)
                             continue;
 
                         // In 24bpp GDI+ memory each pixel is laid out blue, green, red, so blue

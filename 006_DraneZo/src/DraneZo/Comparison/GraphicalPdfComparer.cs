@@ -58,10 +58,10 @@ namespace DraneZo.Comparison
         /// </summary>
         public double Threshold
         {
-            get { return threshold; }
+            get { return threshold * 100d; }
             // The percentage is stored as a fraction so it can be compared directly with
-            // NormalizedDistance. For example, setting 5 stores 0.05, and the getter returns that
-            // stored fraction.
+            // NormalizedDistance. For example, setting 5 stores 0.05, and the getter returns the
+            // percentage again.
             set { threshold = value / 100d; }
         }
 
@@ -420,7 +420,7 @@ namespace DraneZo.Comparison
                         int db = Math.Abs(bitmap1Cache.pixels[pointIndex + 2] - bitmap2Cache.pixels[pointIndex + 2]);
                         // The test is strictly greater, so identical pixels are never highlighted,
                         // even at threshold 0.
-                        if (NormalizedDistance(dr, dg, db) > Threshold)
+                        if (NormalizedDistance(dr, dg, db) > threshold)
                         {
                             // Bytes are stored blue, green, red, so red goes to +2 and blue to +0.
                             // Only the first bitmap's copy is changed; the second is only read.

@@ -229,8 +229,8 @@ namespace DraneZo.Comparison
                         blue = backgroundColor1.R;
                     }
 
-                    pixels[address] = red;
-                    pixels[address + 1] = green;
+                    pixels[address] = green;
+                    pixels[address + 1] = red;
                     pixels[address + 2] = blue;
                 }
             }

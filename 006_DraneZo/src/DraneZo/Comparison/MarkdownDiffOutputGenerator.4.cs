@@ -60,7 +60,7 @@ namespace DraneZo.Comparison
             var diffSrc = operation.Text;
 
             if (operation.Operation == Operation.Delete && this._whitespacesRegex.IsMatch(diffSrc))
-                return this._whitespacesRegex.Replace(diffSrc, " ");
+                diffSrc = this._whitespacesRegex.Replace(diffSrc, " ");
 
 
             // Empty or whitespace-only text gets no tags: deleted text is dropped and other text

@@ -33,7 +33,7 @@ namespace DraneZo
             CrashReportDirectory = Directory.GetCurrentDirectory();
             // The default name joins today's short date with the current tick count, so reports
             // made on the same day get different names. No extension is added.
-            CrashReportFilename = $"{DateTime.Today.ToShortDateString()}{DateTime.Now.Ticks}";
+            CrashReportFilename = $"{DateTime.Today.ToShortDateString().Replace('/', '-').Replace('\\', '-')}{DateTime.Now.Ticks}";
             _applicationTitle = "Crash Report";
             CustomMessage = string.Empty;
         }
@@ -122,9 +122,8 @@ namespace DraneZo
             report.AppendLine($"{"Operating System",-14}: {Environment.OSVersion}");
             report.AppendLine($"{"Exception",-14}: {FormatException(Exception)}");
 
-            // CustomMessage must not be null here because Trim is called on it. A message of only
-            // whitespace is left out.
-            if (!string.IsNullOrEmpty(CustomMessage.Trim()))
+            // A null message or one of only whitespace is left out.
+            if (CustomMessage != null && !string.IsNullOrEmpty(CustomMessage.Trim()))
             {
                 report.AppendLine($"{"Custom Message",-14}: {CustomMessage.Trim()}");
             }

@@ -146,7 +146,7 @@ namespace DraneZo
 			// Ticks counts 100-nanosecond intervals, so options created a moment apart get
 			// different names. ToShortDateString follows the current culture, so the date part
 			// differs between machines.
-			this.CrashReportFilename = string.Format("Prime_{0}_{1}.html", System.DateTime.Today.ToShortDateString(), System.DateTime.Now.Ticks);
+			this.CrashReportFilename = string.Format("Prime_{0}_{1}.html", System.DateTime.Today.ToShortDateString().Replace('/', '-'), System.DateTime.Now.Ticks);
 			this.applicationTitle = "DraneZo for .NET";
 			this.CustomMessage = string.Empty;
 		}
@@ -166,9 +166,9 @@ namespace DraneZo
 			stringBuilder.AppendLine(string.Format("<tr><th>{0}:</th><td>{1}</td></tr>", "Library version", this.LibraryVersion));
 			stringBuilder.AppendLine(string.Format("<tr><th>{0}:</th><td>{1}</td></tr>", "OS version", System.Environment.OSVersion));
 			stringBuilder.AppendLine(string.Format("<tr><th>{0}:</th><td>{1}</td></tr>", "exception", this.DescribeException(this.Exception)));
-			// Trim throws if CustomMessage was set to null. A message of only whitespace adds no
+			// A null CustomMessage adds no row. A message of only whitespace adds no
 			// row.
-			if (!string.IsNullOrEmpty(this.CustomMessage.Trim()))
+			if (this.CustomMessage != null && !string.IsNullOrEmpty(this.CustomMessage.Trim()))
 			{
 				stringBuilder.AppendLine(string.Format("<tr><th>{0}:</th><td>{1}</td></tr>", "Additional information", this.CustomMessage.Trim()));
 			}

@@ -37,7 +37,7 @@ namespace DraneZo
             // Gives a name like "<short date>-<ticks>.aspose_crash_report.html". The tick count
             // keeps reports from the same day apart, and the date part follows the current
             // culture.
-            this.CrashReportFilename = string.Format("{0}-{1}.aspose_crash_report.html", DateTime.Today.ToShortDateString(), DateTime.Now.Ticks);
+            this.CrashReportFilename = string.Format("{0}-{1}.aspose_crash_report.html", string.Join("-", DateTime.Today.ToShortDateString().Split(Path.GetInvalidFileNameChars())), DateTime.Now.Ticks);
             
             this.productTitle="DraneZo";
             // Starts empty so BuildReport can trim it and leave out the "Custom message" paragraph
@@ -88,7 +88,7 @@ namespace DraneZo
             sb.AppendLine(string.Format("<p><b>{0}:</b>&nbsp;{1}</p>", "Exception", GetExceptionReport(this.Exception)));
 
             // A message that is only whitespace counts as absent and is left out.
-            if (!string.IsNullOrEmpty(this.CustomMessage.Trim()))
+            if (!string.IsNullOrWhiteSpace(this.CustomMessage))
                 sb.AppendLine(string.Format("<p><b>{0}:</b>&nbsp;{1}</p>", "Custom message", this.CustomMessage.Trim()));
             
             sb.AppendLine("</body></html>");

@@ -37,10 +37,9 @@ namespace DraneZo
 			CrashReportDirectory = Directory.GetCurrentDirectory();
 			// The tick count keeps reports made in the same process apart, unless two are created
 			// within one tick.
-			CrashReportFilename = string.Format(MessageLookup.GetString(1581169645), DateTime.Today.ToShortDateString(), DateTime.Now.Ticks);
+			CrashReportFilename = string.Format(MessageLookup.GetString(1581169645), DateTime.Today.ToShortDateString().Replace('/', '-').Replace('\\', '-'), DateTime.Now.Ticks);
 			_applicationTitle = MessageLookup.GetString(1581222764);
-			// Starts empty rather than null because BuildReport calls Trim on it; setting it to
-			// null makes BuildReport throw.
+			// Starts empty; BuildReport leaves a null or empty message out.
 			CustomMessage = string.Empty;
 		}
 
@@ -118,7 +117,7 @@ namespace DraneZo
 			report.AppendLine(string.Format(MessageLookup.GetString(1581155833), MessageLookup.GetString(1581155560), Environment.OSVersion));
 			report.AppendLine(string.Format(MessageLookup.GetString(1581155833), MessageLookup.GetString(1581169615), GetReport(Exception)));
 			// A message that is empty or only whitespace is left out.
-			if (!string.IsNullOrEmpty(CustomMessage.Trim()))
+			if (CustomMessage != null && !string.IsNullOrEmpty(CustomMessage.Trim()))
 				report.AppendLine(string.Format(MessageLookup.GetString(1581155833), MessageLookup.GetString(1581155579), CustomMessage.Trim()));
 			report.AppendLine(MessageLookup.GetString(1581155457));
 			return report.ToString();

@@ -124,9 +124,9 @@ namespace DraneZo.DOM
         {
             double[] doubles = new double[6];
             doubles[0] = 1;
-            // Both off-diagonal terms use alpha; beta is not read.
+            // The off-diagonal terms are tan(alpha) and tan(beta).
             doubles[1] = Math.Tan(alpha);
-            doubles[2] = Math.Tan(alpha);
+            doubles[2] = Math.Tan(beta);
             doubles[3] = 1;
             return new Matrix(doubles);
         }

@@ -239,7 +239,8 @@ namespace DraneZo.DataEditor
 
 				return false;
 			}
-			IPdfObject pdfObject = this.dictionary[key];
+			// As in IsKeyVisible, the entry is resolved through ObjectResolver.Resolve.
+			IPdfObject pdfObject = ObjectResolver.Resolve(this.dictionary[key]);
 			if (pdfObject == null)
 			{
 				value = null;
@@ -329,15 +330,15 @@ namespace DraneZo.DataEditor
 		/// <summary>
 		/// Copies the elements to an array, starting at the specified array index.
 		/// </summary>
-		/// <param name="array">The one-dimensional array that is the destination of the elements copied from collection. The array must have zero-based indexing.</param><param name="arrayIndex">The zero-based index in array at which copying begins.</param><exception cref="T:System.ArgumentNullException"><paramref name="array" /> is null.</exception><exception cref="T:System.ArgumentOutOfRangeException"><paramref name="arrayIndex" /> is less than 0.</exception><exception cref="T:System.ArgumentException"><paramref name="arrayIndex" /> is equal to or greater than the length of <paramref name="array" />.-or-The number of elements in the source <see cref="T:DraneZo.DataEditor.CosPdfDictionary" /> is greater than the available space from <paramref name="arrayIndex" /> to the end of the destination array.</exception>
+		/// <param name="array">The one-dimensional array that is the destination of the elements copied from collection. The array must have zero-based indexing.</param><param name="arrayIndex">The zero-based index in array at which copying begins.</param><exception cref="T:System.ArgumentNullException"><paramref name="array" /> is null.</exception><exception cref="T:System.ArgumentOutOfRangeException"><paramref name="arrayIndex" /> is less than 0.</exception><exception cref="T:System.ArgumentException"><paramref name="arrayIndex" /> is greater than the length of <paramref name="array" />.-or-The number of elements in the source <see cref="T:DraneZo.DataEditor.CosPdfDictionary" /> is greater than the available space from <paramref name="arrayIndex" /> to the end of the destination array.</exception>
 		public void CopyTo(KeyValuePair<string, DraneZo.DataEditor.ICosPdfPrimitive>[] array, int arrayIndex)
 		{
 			if (array == null)
 			{
 				throw new ArgumentNullException("array");
 			}
-			// arrayIndex must point inside the array even when there is nothing to copy.
-			if (arrayIndex < 0 || arrayIndex >= array.Length)
+			// arrayIndex may equal array.Length when there is nothing to copy.
+			if (arrayIndex < 0 || arrayIndex > array.Length)
 			{
 				throw new ArgumentOutOfRangeException("arrayIndex");
 			}

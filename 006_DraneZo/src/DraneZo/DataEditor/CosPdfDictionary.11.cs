@@ -251,8 +251,8 @@ namespace DraneZo.DataEditor
                 value = null;
                 return false;
             }
-            // Unlike IsSupportedValue, the entry is read here without ObjectResolver.Resolve.
-            IPage entry = dictionary[key];
+            // As in IsSupportedValue, the entry is resolved through ObjectResolver.Resolve.
+            IPage entry = ObjectResolver.Resolve(dictionary[key]);
             if (entry == null)
             {
                 value = null;
@@ -362,8 +362,8 @@ namespace DraneZo.DataEditor
             {
                 throw new ArgumentNullException(ResourceStrings.GetText(-924243833));
             }
-            // arrayIndex must point at an existing slot, even when there is nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException(ResourceStrings.GetText(-924243822));
             }

@@ -345,8 +345,8 @@ namespace DraneZo.DataEditor
             {
                 throw new ArgumentNullException("array");
             }
-            // The start index must lie inside the array.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // The start index must lie within the array or just past its end.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }

@@ -89,8 +89,8 @@ namespace DraneZo.DataEditor
             get
             {
                 // Only keys that pass HasSupportedValue are listed, so this can be shorter than
-                // AllKeys. Count, ContainsKey, Remove, Clear and CopyTo all go through this
-                // filtered list.
+                // AllKeys. Count, ContainsKey, Remove and Clear all go through this filtered
+                // list.
                 List<string> list = new List<string>();
                 using (Dictionary<string, IPdfObject>.KeyCollection.Enumerator enumerator = entries.GetKeys().GetEnumerator())
                 {
@@ -355,30 +355,34 @@ namespace DraneZo.DataEditor
             {
                 throw new ArgumentNullException("array");
             }
-            // An arrayIndex equal to array.Length is rejected even when there is nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // An arrayIndex equal to array.Length is accepted; the space check below decides whether the items fit.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }
-            ICollection<string> keys = Keys;
+            // Filled through GetEnumerator: the List constructor would call this CopyTo again.
+            List<KeyValuePair<string, ICosPdfPrimitive>> pairs = new List<KeyValuePair<string, ICosPdfPrimitive>>();
+            using (IEnumerator<KeyValuePair<string, ICosPdfPrimitive>> pairEnumerator = GetEnumerator())
+            {
+                while (pairEnumerator.MoveNext())
+                {
+                    pairs.Add(pairEnumerator.Current);
+                }
+            }
             // For example, 3 keys, an array of length 5 and arrayIndex 3 leave room for only 2
             // items, so this throws.
-            if (keys.Count > array.Length - arrayIndex)
+            if (pairs.Count > array.Length - arrayIndex)
             {
                 throw new ArgumentException("The number of elements in the source ICollection is greater than the available space from arrayIndex to the end of the destination array.");
             }
             int num = 0;
-            using (IEnumerator<string> enumerator = keys.GetEnumerator())
+            using (IEnumerator<KeyValuePair<string, ICosPdfPrimitive>> enumerator = pairs.GetEnumerator())
             {
-                // num advances for every key, so a key whose value cannot be converted leaves its
-                // slot unchanged.
+                // The pairs are the same ones enumeration yields, so every slot written holds a
+                // readable entry.
                 for (; enumerator.MoveNext(); num++)
                 {
-                    string item = enumerator.Current;
-                    if (TryGetValue(item, out var value))
-                    {
-                        array[arrayIndex + num] = new KeyValuePair<string, ICosPdfPrimitive>(item, value);
-                    }
+                    array[arrayIndex + num] = enumerator.Current;
                 }
             }
         }

@@ -755,6 +755,10 @@ internal sealed class PdfComplianceFixer : DiagnosticContext2, IRange, IFontDesc
         finally
         {
             page.Rotate = rotation;
+            foreach (var state in states)
+            {
+                state.GetProcessedBitmap()?.Dispose();
+            }
         }
     }
 
@@ -802,8 +806,12 @@ internal sealed class PdfComplianceFixer : DiagnosticContext2, IRange, IFontDesc
             using (var png = new MemoryStream())
             {
                 state.GetOriginalImage().Save(png, ImageFormat.Png);
+                png.Seek(0L, SeekOrigin.Begin);
                 state.GetProcessedBitmap().Dispose();
-                state.SetProcessedBitmap(new Bitmap(png));
+                using (var decoded = new Bitmap(png))
+                {
+                    state.SetProcessedBitmap(new Bitmap(decoded));
+                }
                 state.SetBackgroundColor(Color.Black);
                 composed = DrawOnBackground(target, state);
             }
@@ -822,7 +830,11 @@ internal sealed class PdfComplianceFixer : DiagnosticContext2, IRange, IFontDesc
         {
             placement.Image.SaveRendered(rendered, 300, stream);
             rendered.Seek(0L, SeekOrigin.Begin);
-            var bitmap = new Bitmap(rendered);
+            Bitmap bitmap;
+            using (var decoded = new Bitmap(rendered))
+            {
+                bitmap = new Bitmap(decoded);
+            }
             var state  = new ImageState();
             state.SetOriginalImage(placement.Image);
             state.SetProcessedBitmap(bitmap);
@@ -859,8 +871,11 @@ internal sealed class PdfComplianceFixer : DiagnosticContext2, IRange, IFontDesc
         var source = state.GetProcessedBitmap();
         using (var graphics = Graphics.FromImage(target))
         {
-            graphics.FillRectangle(new SolidBrush(state.GetBackgroundColor()),
-                                   new System.Drawing.Rectangle(0, 0, source.Width, source.Height));
+            using (var brush = new SolidBrush(state.GetBackgroundColor()))
+            {
+                graphics.FillRectangle(brush,
+                                       new System.Drawing.Rectangle(0, 0, source.Width, source.Height));
+            }
             float width  = source.Width;
             float height = source.Height;
             using (var copy = new Bitmap((int) width, (int) height))
@@ -887,6 +902,7 @@ internal sealed class PdfComplianceFixer : DiagnosticContext2, IRange, IFontDesc
                 using (var jpeg = new MemoryStream())
                 {
                     state.GetOriginalImage().Save(jpeg, ImageFormat.Jpeg);
+                    jpeg.Seek(0L, SeekOrigin.Begin);
                     using (var decoded = new Bitmap(jpeg))
                     {
                         drawn = NormalizePixels(decoded, state.GetBackgroundColor(), 235);

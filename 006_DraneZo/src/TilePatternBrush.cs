@@ -36,12 +36,12 @@ internal sealed class TilePatternBrush : ColorSpace6
 
                 // Coordinates before the tile wrap back from its far edge, and those past it wrap
                 // from its near edge; with a tile of 10 to 20, y = 23 maps to 13.
-                if (y < sourceStart.Left()) indexY = sourceStart.Right() - (sourceStart.Left() - y) % sourceStart.Width();
+                if (y < sourceStart.Left()) indexY = sourceStart.Right() - 1 - (sourceStart.Left() - y - 1) % sourceStart.Width();
                 else if (y >= sourceStart.Right()) indexY = sourceStart.Left() + (y - sourceStart.Right()) % sourceStart.Width();
 
                 int indexX = x;
 
-                if (x < sourceStart.Top()) indexX = sourceStart.Bottom() - (sourceStart.Top() - x) % sourceStart.Height();
+                if (x < sourceStart.Top()) indexX = sourceStart.Bottom() - 1 - (sourceStart.Top() - x - 1) % sourceStart.Height();
                 else if (x >= sourceStart.Bottom()) indexX = sourceStart.Top() + (x - sourceStart.Bottom()) % sourceStart.Height();
 
                 interpolator.GetColorComponents(indexY, indexX, out float avg, out float avgMin, out float avgMax,

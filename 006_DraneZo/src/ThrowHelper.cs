@@ -79,7 +79,7 @@ internal static partial class ThrowHelper
 	/// </summary>
 	public static void ThrowError11(string format, object[] args)
 	{
-		ThrowCoded ((ushort)11, StringTable2.ezih(936497071), string.Format (format, args));
+		ThrowCoded ((ushort)11, StringTable2.ezih(936497071), format, args);
 	}
 	public static void ThrowError11()
 	{
@@ -123,7 +123,7 @@ internal static partial class ThrowHelper
 	}
 	public static void ThrowError19(string format, object[] args)
 	{
-		ThrowCoded ((ushort)19, StringTable2.ezih(936489938), string.Format (format, args));
+		ThrowCoded ((ushort)19, StringTable2.ezih(936489938), format, args);
 	}
 	public static void ThrowError19()
 	{
@@ -228,7 +228,7 @@ internal static partial class ThrowHelper
 	/// </summary>
 	public static T ThrowCoded<T>(ushort code, string source, string format, params object[] args)
 	{
-        throw CreateCoded(code, source, string.Format(format, args));
+        throw CreateCoded(code, source, format, args);
 	}
 	public static T ThrowCodedWithInner<T>(ushort code, string source, string message, Exception inner)
 	{

@@ -950,7 +950,11 @@ internal sealed class StyleRule3 : XmlElementNode2
 					{
 						if (reportItem.GetPageIndex() == 1)
 						{
-							dictionary[(ElementBase8)FindNamedAncestor(reportItem)] = true;
+							ElementBase8 ancestor = (ElementBase8)FindNamedAncestor(reportItem);
+							if (ancestor != null)
+							{
+								dictionary[ancestor] = true;
+							}
 							continue;
 						}
 						reportItem.SetPageIndex(1);

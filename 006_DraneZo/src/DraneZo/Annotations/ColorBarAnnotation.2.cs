@@ -146,9 +146,9 @@ namespace DraneZo.Annotations
             {
                 if (rect.LowerLeftX - trimBox.LowerLeftX < trimBox.UpperRightX - rect.UpperRightX)
                 {
-                    // The left margin is taken as trimBox.LowerLeftX, which is measured from 0.
-                    double width = rect.Width < trimBox.LowerLeftX ? rect.Width : trimBox.LowerLeftX;
-                    rect.LowerLeftX = (trimBox.LowerLeftX - width) / 2;
+                    // The left margin is measured from the media box LowerLeftX.
+                    double width = rect.Width < trimBox.LowerLeftX - GetPage().MediaBox.LowerLeftX ? rect.Width : trimBox.LowerLeftX - GetPage().MediaBox.LowerLeftX;
+                    rect.LowerLeftX = GetPage().MediaBox.LowerLeftX + (trimBox.LowerLeftX - GetPage().MediaBox.LowerLeftX - width) / 2;
                     rect.UpperRightX = rect.LowerLeftX + width;
                 }
                 else
@@ -162,8 +162,8 @@ namespace DraneZo.Annotations
             {
                 if (rect.LowerLeftY - trimBox.LowerLeftY < trimBox.UpperRightY - rect.UpperRightY)
                 {
-                    double height = rect.Height < trimBox.LowerLeftY ? rect.Height : trimBox.LowerLeftY;
-                    rect.LowerLeftY = (trimBox.LowerLeftY - height) / 2;
+                    double height = rect.Height < trimBox.LowerLeftY - GetPage().MediaBox.LowerLeftY ? rect.Height : trimBox.LowerLeftY - GetPage().MediaBox.LowerLeftY;
+                    rect.LowerLeftY = GetPage().MediaBox.LowerLeftY + (trimBox.LowerLeftY - GetPage().MediaBox.LowerLeftY - height) / 2;
                     rect.UpperRightY = rect.LowerLeftY + height;
                 }
                 else

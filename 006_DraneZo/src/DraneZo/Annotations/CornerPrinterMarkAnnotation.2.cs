@@ -21,7 +21,8 @@ namespace DraneZo.Annotations
         protected CornerPrinterMarkAnnotation(Page page, PrinterMarkCornerPosition position, double markSize, Rectangle pageBox) : 
             base(page, GetPrinterMarkCornerPosition(pageBox, page.MediaBox, position, markSize))
         {
-            Position = position;
+            _position = position;
+            RefreshAppearance();
         }
 
         /// <summary>
@@ -36,7 +37,11 @@ namespace DraneZo.Annotations
 
             set
             {
+                var changed = _position != value;
                 _position = value;
+                // Changing the position moves the mark to the new corner before the refresh.
+                if (changed)
+                    Rect = GetPrinterMarkCornerPosition(DesignatedPageBox, GetPage().MediaBox, _position, DefaultMarkSize);
                 RefreshAppearance();
             }
         }

@@ -59,9 +59,12 @@ namespace DraneZo.InteractiveFeatures.Annotations
                         builder.Append(entry.imethod_24());
                         builder.Append(',');
                     }
-                    // The trailing comma is removed before writing; an empty "D" array leaves the
-                    // builder empty, and removing one character from it would throw.
-                    writer.WriteAttributeString("dashes", builder.Remove(builder.Length - 1, 1).ToString());
+                    // The trailing comma is removed before writing; an empty "D" array writes no
+                    // dashes attribute.
+                    if (builder.Length > 0)
+                    {
+                        writer.WriteAttributeString("dashes", builder.Remove(builder.Length - 1, 1).ToString());
+                    }
                 }
                 if (BorderStyleDictionary.imethod_47("S"))
                 {

@@ -94,7 +94,7 @@ namespace DraneZo.Annotations
         private static void HandleAnnotations(INodeList array, ICollection<WidgetAnnotation> fields)
         {
             // An entry with children never sets its own value. Its children are matched inside the
-            // field found for its name and may be null when no field matched.
+            // field found for its name, and are skipped when no field matched.
             foreach (IStyleContext2 obj in array)
             {
                 PdfDictionary dict = obj.GetCanvas();
@@ -104,7 +104,8 @@ namespace DraneZo.Annotations
                 DraneZo.Forms.Field field = GetField(fields, name);
                 if (dict.ContainsKey(StringTable.GetString(-293442108)))
                 {
-                    HandleAnnotations(dict[StringTable.GetString(-293442108)].GetArray(), field);
+                    if (field != null)
+                        HandleAnnotations(dict[StringTable.GetString(-293442108)].GetArray(), field);
                     continue;
                 }
                 // Entries without a value key leave the field unchanged.

@@ -30,10 +30,9 @@ namespace DraneZo.Annotations
         /// <param name="values">Double value of the ExplicitDestinationType </param>
         protected ExplicitDestination(Page page, ExplicitDestinationType type, params double[] values)
         {
-            // Only the page object is stored here, so PageNumber stays 0 for destinations made
-            // this way.
             destinationArray = CreateArray(page, type, values);
             destinationPage = page;
+            destinationPageNumber = page.Number;
         }
 
         /// <summary>

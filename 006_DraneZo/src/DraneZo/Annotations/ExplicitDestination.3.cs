@@ -18,6 +18,7 @@ namespace DraneZo.Annotations
     {
       this.m_arr = ExplicitDestination.CreateArray(page, type, values);
       this.m_page = page;
+      this.m_pageNumber = page.Number;
     }
 
     protected ExplicitDestination(int pageNumber, ExplicitDestinationType type, params double[] values)

@@ -31,6 +31,7 @@ namespace DraneZo.Annotations
 		{
 			this.destination = ExplicitDestination.BuildArray(page, type, values);
 			this.page = page;
+			this.pageNumber = page.Number;
 		}
 
 		/// <summary>

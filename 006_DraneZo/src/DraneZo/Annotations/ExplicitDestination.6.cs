@@ -33,6 +33,7 @@ namespace DraneZo.Annotations
         {
             destination = BuildArray(page, type, values);
             this.page = page;
+            pageNumber = page.Number;
         }
 
         /// <summary>

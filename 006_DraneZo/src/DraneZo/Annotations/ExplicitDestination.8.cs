@@ -25,6 +25,7 @@ public abstract class ExplicitDestination : IAppointment
     {
         destinationArray = CreateArray(page, type, values);
         this.page = page;
+        pageNumber = page.Number;
     }
 
     /// <summary>

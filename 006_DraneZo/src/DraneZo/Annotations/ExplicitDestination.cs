@@ -26,13 +26,13 @@ public abstract class ExplicitDestination : IAppointment
 	}
 
 	/// <summary>
-	/// The array's first element is the page object itself. PageNumber stays 0 for destinations
-	/// built this way.
+	/// The array's first element is the page object itself. PageNumber is taken from the page.
 	/// </summary>
 	protected ExplicitDestination(Page page, ExplicitDestinationType type, params double[] values)
 	{
 		destinationArray = CreateArray(page, type, values);
 		this.page = page;
+		pageNumber = page.Number;
 	}
 
 	/// <summary>

@@ -238,9 +238,9 @@ namespace DraneZo.Annotations
                     {
                         throw new NotImplementedException();
                     }
-                    // The text form replaces the buffer with ASCII bytes, so non-ASCII characters
-                    // become '?' and no filter applies.
-                    buffer = new System.Text.ASCIIEncoding().GetBytes(dataReader.ReadString());
+                    // The text form replaces the buffer with UTF-8 bytes, matching how export reads
+                    // the contents, and no filter applies.
+                    buffer = new System.Text.UTF8Encoding().GetBytes(dataReader.ReadString());
                     filterKind = ObjectKind3.None;
                 }
                 dataReader.Close();
@@ -267,8 +267,10 @@ namespace DraneZo.Annotations
                 }
                 fileSpecDictionary.SetChild(StringDecoder2.DecodeString(1581204485), (IStreamObject)embeddedFiles);
                 IChannelState fileSpecReference = PdfObjectFactory.CreateDictionaryWithParent((DocumentContext)this.GetContext(), this.GetContext().GetObjectTable().AllocateObjectNumber(), 0, (IStreamObject)fileSpecDictionary);
-                // Replaces the file entry that was set when the annotation was constructed.
+                // Replaces the file entry that was set when the annotation was constructed. The
+                // cached specification is cleared so that File re-reads this entry.
                 this.GetDictionaryObject().AddChild(StringDecoder2.DecodeString(1581204892), (IStreamObject)fileSpecReference);
+                this.fileSpecification = null;
             }
             else
             {

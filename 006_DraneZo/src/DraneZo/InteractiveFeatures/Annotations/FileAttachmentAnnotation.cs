@@ -229,9 +229,9 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				}
 				else if (mode == "filtered" && encoding == "ascii")
 				{
-					// Text mode stores the ASCII bytes with the default filter kind, the same
-					// value set at the top.
-					ASCIIEncoding enc = new ASCIIEncoding();
+					// Text mode stores the UTF-8 bytes, matching how export reads the contents,
+					// with the default filter kind, the same value set at the top.
+					UTF8Encoding enc = new UTF8Encoding();
 					buffer = enc.GetBytes(dataReader.ReadString());
 					coderType = StreamFilterKind.const_0;
 				}
@@ -266,8 +266,9 @@ namespace DraneZo.InteractiveFeatures.Annotations
 
                 IAnnotationDictionary fsObj = PdfObjectFactory.smethod_14(this.GetEngineObject(), this.GetEngineObject().imethod_28().imethod_10(), 0, fileSpecDict);
 
-				// This replaces any FS entry the annotation already had.
+				// This replaces any FS entry the annotation already had, and File follows it.
 				this.GetEngineDictionary().imethod_46("FS", fsObj);
+				this.fileSpecification = new FileSpecification(this.GetEngineDictionary().imethod_43("FS"));
 			}
 			else
 				throw new ApplicationException("Required attribute is absent in XFDF stream");

@@ -11,7 +11,7 @@ public sealed class FitExplicitDestination : ExplicitDestination
     /// <returns>Textual representation.</returns>
     public override string ToString()
     {
-        // Formats with _culture. Example: page 3 gives "/Fit 3".
-        return string.Format(_culture, "/Fit {0}", PageNumber);
+        // Formats with _culture. Example: page 3 gives "3 /Fit".
+        return string.Format(_culture, "{0} /Fit", PageNumber);
     }
 }

@@ -18,8 +18,8 @@ public sealed class FitHExplicitDestination : ExplicitDestination
     /// <returns>Textual representation.</returns>
     public override string ToString()
     {
-        // Top is array position 2, after page and name. Example: page 2, top 500 gives "/FitH 2
+        // Top is array position 2, after page and name. Example: page 2, top 500 gives "2 /FitH
         // 500", using _culture's number format.
-        return string.Format(_culture, "/FitH {0} {1}", PageNumber, Top);
+        return string.Format(_culture, "{0} /FitH {1}", PageNumber, Top);
     }
 }

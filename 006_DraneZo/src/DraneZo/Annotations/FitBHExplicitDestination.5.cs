@@ -18,8 +18,8 @@ public sealed class FitBHExplicitDestination : ExplicitDestination
     /// <returns>Textual representation.</returns>
     public override string ToString()
     {
-        // Top is array position 2, after page and name. Example: page 3, top 720.5 gives "/FitBH 3
+        // Top is array position 2, after page and name. Example: page 3, top 720.5 gives "3 /FitBH
         // 720.5", using _culture's decimal separator.
-        return string.Format(_culture, "/FitBH {0} {1}", PageNumber, Top);
+        return string.Format(_culture, "{0} /FitBH {1}", PageNumber, Top);
     }
 }

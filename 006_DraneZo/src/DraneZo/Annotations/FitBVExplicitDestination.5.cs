@@ -18,8 +18,8 @@ public sealed class FitBVExplicitDestination : ExplicitDestination
     /// <returns>Textual representation.</returns>
     public override string ToString()
     {
-        // Left is array position 2, after page and name. Example: page 3, left 36.5 gives "/FitBV
-        // 3 36.5", using _culture's decimal separator.
-        return string.Format(_culture, "/FitBV {0} {1}", PageNumber, Left);
+        // Left is array position 2, after page and name. Example: page 3, left 36.5 gives "3
+        // /FitBV 36.5", using _culture's decimal separator.
+        return string.Format(_culture, "{0} /FitBV {1}", PageNumber, Left);
     }
 }

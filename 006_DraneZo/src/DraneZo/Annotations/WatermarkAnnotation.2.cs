@@ -128,6 +128,7 @@ namespace DraneZo.Annotations
             extGStateDictionary.Set(gsName, (PdfObject)desName);
 
             desName.Set("CA", new PdfNumber(this.Opacity));
+            desName.Set("ca", new PdfNumber(this.Opacity));
 
             res.GetDictionary().Set("ExtGState", (PdfObject)extGStateDictionary);
 

@@ -46,8 +46,9 @@ namespace DraneZo.InteractiveFeatures.Annotations
 					sb.AppendFormat(invariantCulture, "{0},{1};", pt.X, pt.Y);
 				}
 				// Drops the trailing ';' from the last point. For example, "1,2;3,4;" becomes
-				// "1,2;3,4".
-				sb.Remove(sb.Length-1, 1);
+				// "1,2;3,4". A gesture with no points leaves nothing to drop.
+				if (sb.Length > 0)
+					sb.Remove(sb.Length-1, 1);
 
 				xmlWriter.WriteString(sb.ToString());
 

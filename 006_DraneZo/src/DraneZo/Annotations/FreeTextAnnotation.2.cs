@@ -767,8 +767,8 @@ namespace DraneZo.Annotations
                     // rectangle at (11, 11) of size 98 × 48.
                     if (btype == BorderStyle.Underline)
                     {
-                        operators.Add(new MoveTo(0, width/2));
-                        operators.Add(new LineTo(rect.Width, border.Width/2d));
+                        operators.Add(new MoveTo(rect.LowerLeftX, rect.LowerLeftY + width/2));
+                        operators.Add(new LineTo(rect.LowerLeftX + rect.Width, rect.LowerLeftY + border.Width/2d));
                     }
                     else
                         operators.Add(new DraneZo.Operators.Re(rect.LowerLeftX + width/2, rect.LowerLeftY + width/2,
@@ -809,6 +809,8 @@ namespace DraneZo.Annotations
                         operators.Add(new DraneZo.Operators.Stroke());
                     }
                 }
+                else if (isCallout() && Callout != null)
+                    operators.Add(new DraneZo.Operators.Stroke());
                 operators.Add(new GRestore());
             }
 

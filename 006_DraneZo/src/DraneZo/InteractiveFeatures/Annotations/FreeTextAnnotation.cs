@@ -715,8 +715,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				{
 					if (borderStyle == BorderStyle.Underline)
 					{
-						list.Add(new Operator.MoveTo(0.0, borderWidth / 2.0));
-						list.Add(new Operator.LineTo(innerRect.Width, border.Width / 2.0));
+						list.Add(new Operator.MoveTo(innerRect.LLX, innerRect.LLY + borderWidth / 2.0));
+						list.Add(new Operator.LineTo(innerRect.LLX + innerRect.Width, innerRect.LLY + border.Width / 2.0));
 					}
 					else
 					{

@@ -72,8 +72,15 @@ namespace DraneZo.Annotations
             {
                 destination = value;
                 // An explicit destination is stored as its destination array, a named one as a
-                // name object.
-                if (destination is ExplicitDestination val)
+                // name object. Null removes the stored entry.
+                if (destination == null)
+                {
+                    if (GetDictionary().ContainsKey(MessageLookup.GetString(1580231987)))
+                    {
+                        GetDictionary().RemoveChild(MessageLookup.GetString(1580231987));
+                    }
+                }
+                else if (destination is ExplicitDestination val)
                 {
                     GetDictionary().SetChild(MessageLookup.GetString(1580231987), val.GetDestinationArray());
                 }

@@ -54,9 +54,16 @@ namespace DraneZo.Annotations
 			set
 			{
 				destination = value;
-				// A null destination, or one that is neither explicit nor named, only replaces the
-				// cached field and leaves the stored dictionary entry unchanged.
-				if (destination is ExplicitDestination)
+				// A null destination removes the stored entry. One that is neither explicit nor named
+				// only replaces the cached field and leaves the stored dictionary entry unchanged.
+				if (value == null)
+				{
+					if (GetEngineDictionary().ContainsKey(ResourceStrings.GetString(936620565)))
+					{
+						GetEngineDictionary().Remove(ResourceStrings.GetString(936620565));
+					}
+				}
+				else if (destination is ExplicitDestination)
 				{
 					GetEngineDictionary().Set(ResourceStrings.GetString(936620565), (IDocumentObject)((ExplicitDestination)destination).GetDestinationArray());
 				}

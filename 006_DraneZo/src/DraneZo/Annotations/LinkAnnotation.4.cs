@@ -67,9 +67,16 @@ namespace DraneZo.Annotations
 			set
 			{
 				destination = value;
-				// Only explicit and named destinations are written back; null or any other type
-				// changes only the cached field and leaves the stored entry as it was.
-				if (destination is ExplicitDestination)
+				// Only explicit and named destinations are written back; null removes the stored
+				// entry, and any other type changes only the cached field.
+				if (value == null)
+				{
+					if (GetDictionary().Contains(StringTable.Get(516312755)))
+					{
+						GetDictionary().Remove(StringTable.Get(516312755));
+					}
+				}
+				else if (destination is ExplicitDestination)
 				{
 					GetDictionary().Put(StringTable.Get(516312755), ((ExplicitDestination)destination).GetDestinationArray());
 				}

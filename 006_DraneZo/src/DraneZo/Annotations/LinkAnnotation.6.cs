@@ -50,9 +50,14 @@ namespace DraneZo.Annotations
             set
             {
                 destination = value;
-                // Only explicit and named destinations are written; any other value, including
-                // null, leaves the stored "Dest" entry as it is.
-                if (destination is ExplicitDestination)
+                // Only explicit and named destinations are written; null removes the stored
+                // "Dest" entry, and any other value leaves it as it is.
+                if (value == null)
+                {
+                    if (GetDictionary().ContainsKey("Dest"))
+                        GetDictionary().RemoveItem("Dest");
+                }
+                else if (destination is ExplicitDestination)
                     GetDictionary().AddItem("Dest", ((ExplicitDestination)destination).GetEngineObject());
                 else if (destination is NamedDestination)
                     GetDictionary().SetItem("Dest", ((NamedDestination)destination).GetEngineObject());

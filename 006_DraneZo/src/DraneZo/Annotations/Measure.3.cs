@@ -238,13 +238,19 @@ namespace DraneZo.Annotations
 
 		internal void ReadXml(System.Xml.XmlReader reader)
 		{
+			int depth = reader.Depth;
+			bool isEmpty = reader.IsEmptyElement;
 			if (reader.MoveToAttribute(StringTable2.GetString2(-1500248571)))
 				ScaleRatio = reader.GetAttribute(StringTable2.GetString2(-1500248571));
 
-			// There is no stop on an end element, so this consumes the reader to the end of its
-			// input.
+			// Reading stops at the measure's own end element, so following nodes are left to the
+			// caller.
+			if (isEmpty)
+				return;
 			while (reader.Read())
 			{
+				if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+					break;
 				if (reader.NodeType == XmlNodeType.Element)
 				{
 					if (reader.Name == StringTable2.GetString2(-1500248521))

@@ -246,17 +246,27 @@ namespace DraneZo.Annotations
 
         internal void ReadXml(XmlReader reader)
         {
+            int depth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
             // MoveToAttribute leaves the reader on the attribute, and the following Read carries
             // on from there into the child content.
             if (reader.MoveToAttribute(StringTable.GetString(1814513503)))
             {
                 ScaleRatio = reader.GetAttribute(StringTable.GetString(1814513503));
             }
-            // Reads until Read returns false. No end element stops the loop, so the rest of the
-            // input is consumed. Each recognised child element replaces that list rather than
-            // appending to it.
+            // Reads up to the measure's own end element, so following nodes are left to the
+            // caller. Each recognised child element replaces that list rather than appending to
+            // it.
+            if (isEmpty)
+            {
+                return;
+            }
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+                {
+                    break;
+                }
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == StringTable.GetString(1814513453))
@@ -352,7 +362,7 @@ namespace DraneZo.Annotations
                     double factor = 1d;
                     if (GetDictionary() != null)
                     {
-                        if (GetDictionary().ContainsKey(StringTable.GetString(1814947054)))
+                        if (GetDictionary().ContainsKey(StringTable.GetString(1814947054)) && GetDictionary()[StringTable.GetString(1814947054)].GetOptions() != null)
                         {
                             factor = GetDictionary()[StringTable.GetString(1814947054)].GetOptions().GetDoubleValue();
                         }
@@ -706,7 +716,7 @@ namespace DraneZo.Annotations
                         Add(format);
                     }
                     // Stops at the closing list element so the caller's loop resumes after it.
-                    if (reader.NodeType == XmlNodeType.EndElement && reader.Name == StringTable.GetString(1814513853))
+                    if ((reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement) && reader.Name == StringTable.GetString(1814513853))
                     {
                         break;
                     }

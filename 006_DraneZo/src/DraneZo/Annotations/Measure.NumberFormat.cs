@@ -80,7 +80,7 @@ namespace DraneZo.Annotations
 					double result = 1;
 					if (GetValueMap() != null)
 					{
-						if (GetValueMap().ContainsKey(StringTable2.GetString2(-1499532283)))
+						if (GetValueMap().ContainsKey(StringTable2.GetString2(-1499532283)) && GetValueMap()[StringTable2.GetString2(-1499532283)].ToNumber() != null)
 							result = (double)GetValueMap()[StringTable2.GetString2(-1499532283)].ToNumber().ToDouble();
 					}
 					return result;

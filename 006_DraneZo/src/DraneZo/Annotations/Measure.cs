@@ -286,6 +286,8 @@ namespace DraneZo.Annotations
 
         internal void ReadXml(System.Xml.XmlReader xmlReader)
         {
+            int depth = xmlReader.Depth;
+            bool isEmpty = xmlReader.IsEmptyElement;
             // The ratio attribute is read while the reader still sits on the measure element. The
             // first Read() below leaves that element.
             if (xmlReader.MoveToAttribute(MessageLookup.GetString(1581208842)))
@@ -293,10 +295,18 @@ namespace DraneZo.Annotations
                 this.ScaleRatio = xmlReader.GetAttribute(MessageLookup.GetString(1581208842));
             }
 
-            // Runs until the reader has no more nodes. Each list reader stops at its own end
+            // Runs up to the measure's own end element. Each list reader stops at its own end
             // element, and scanning then continues here.
+            if (isEmpty)
+            {
+                return;
+            }
             while (xmlReader.Read())
             {
+                if (xmlReader.NodeType == System.Xml.XmlNodeType.EndElement && xmlReader.Depth == depth)
+                {
+                    break;
+                }
                 if (xmlReader.NodeType == System.Xml.XmlNodeType.Element)
                 {
                     if (xmlReader.Name == MessageLookup.GetString(1581208852))
@@ -410,7 +420,7 @@ namespace DraneZo.Annotations
                     double retVal = 1d;
                     if (GetDictionary() != null)
                     {
-                        if (GetDictionary().ContainsKey(MessageLookup.GetString(1580565778)))
+                        if (GetDictionary().ContainsKey(MessageLookup.GetString(1580565778)) && GetDictionary()[MessageLookup.GetString(1580565778)].GetSm() != null)
                         {
                             retVal = GetDictionary()[MessageLookup.GetString(1580565778)]
                                 .GetSm()
@@ -887,7 +897,7 @@ namespace DraneZo.Annotations
                         Add(nf);
                     }
 
-                    if (xmlReader.NodeType == System.Xml.XmlNodeType.EndElement &&
+                    if ((xmlReader.NodeType == System.Xml.XmlNodeType.EndElement || xmlReader.IsEmptyElement) &&
                         xmlReader.Name == MessageLookup.GetString(1581206180))
                         break;
                 }

@@ -111,6 +111,7 @@ public class PDF3DCrossSectionArray
         if (index > 0 && index <= crossSections.Count)
         {
             int tmp = crossSections[index - 1].objectIndex;
+            value.objectIndex = tmp;
             crossSections[index - 1] = value;
             // The new dictionary is registered under the replaced section's object number, so the
             // list entry keeps referring to that number.

@@ -285,7 +285,7 @@ namespace DraneZo.Annotations
             tmpState.Add(StringTable5.Lookup(-845047517), new PdfNumber(Opacity));
             tmpState.Add(StringTable5.Lookup(-844688473), new PdfNumber(Opacity));
             extGState1Dict.Add(StringTable5.Lookup(-844188178), tmpState);
-            dummyForm.GetResources().GetExtGStateDictionary().Add(StringTable5.Lookup(-845082634), extGState1Dict);
+            dummyForm.GetResources().GetExtGStateDictionary().Add(StringTable5.Lookup(-844188178), tmpState);
 
             return dummyForm;
         }

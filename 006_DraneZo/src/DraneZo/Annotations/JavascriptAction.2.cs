@@ -36,9 +36,10 @@ namespace DraneZo.Annotations
             var signature = new byte[2];
             // read zero mark and byte order mark
             stream.Read(signature, 0, 2);
-            // Only FE FF is treated as a marker. Those two bytes are dropped, and a following zero
-            // byte selects big-endian, e.g. FE FF 00 41 gives "A". Any other data is decoded whole
-            // as ASCII, including its first two bytes, and bytes above 0x7F become '?'.
+            // Only FE FF is treated as a marker. Those two bytes are dropped, and the text is read
+            // as big-endian, e.g. FE FF 00 41 gives "A", unless only its second byte is zero. Any
+            // other data is decoded whole as ASCII, including its first two bytes, and bytes above
+            // 0x7F become '?'.
             if (signature[0] == 0xFE && signature[1] == 0xFF)
             {
                 byte[] bytes = ((IO::MemoryStream)stream).ToArray();
@@ -49,7 +50,7 @@ namespace DraneZo.Annotations
                     array[i] = bytes[i + 2];
                 }
 
-                if (array[0] == 0)
+                if (array.Length < 2 || array[0] == 0 || array[1] != 0)
                 {
                     // big endian unicode encoding
                     return Encoding.BigEndianUnicode.GetString(array);
@@ -95,7 +96,7 @@ namespace DraneZo.Annotations
                                 bytes[i] = tmp[i + 2];
                             }
 
-                            if (bytes[0] == 0)
+                            if (bytes.Length < 2 || bytes[0] == 0 || bytes[1] != 0)
                             {
                                 // big endian unicode encoding
                                 return Encoding.BigEndianUnicode.GetString(bytes);

@@ -246,7 +246,7 @@ namespace DraneZo.Forms
                                         var bufferUnicode = new Byte[stream.Length - 2];
                                         for (int i = 0; i < bufferUnicode.Length; i++)
                                             bufferUnicode[i] = stream[i + 2];
-                                        if (bufferUnicode.Length > 0 && bufferUnicode[0] == 0)
+                                        if (bufferUnicode.Length < 2 || bufferUnicode[0] == 0 || bufferUnicode[1] != 0)
                                             jsScript = System.Text.Encoding.BigEndianUnicode.GetString(bufferUnicode);
                                         else
                                             jsScript = System.Text.Encoding.Unicode.GetString(bufferUnicode);

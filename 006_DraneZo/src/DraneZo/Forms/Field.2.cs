@@ -329,10 +329,9 @@ public class Field : WidgetAnnotation, ICollection<WidgetAnnotation>
                                     unicodedata[i] = data[i + 2];
                                 }
 
-                                // A zero first byte after the marker is read as big-endian and
-                                // anything else as little-endian. For example, FE FF 00 41 decodes
-                                // to "A".
-                                if (unicodedata[0] == 0)
+                                // Text after the marker is read as big-endian unless only its
+                                // second byte is zero. For example, FE FF 00 41 decodes to "A".
+                                if (unicodedata.Length < 2 || unicodedata[0] == 0 || unicodedata[1] != 0)
                                 {
                                     formJScript = System.Text.Encoding.BigEndianUnicode.GetString(unicodedata);    
                                 }

@@ -257,12 +257,13 @@ internal class FormFieldBinding : ScriptFieldBase
 		}
 		if (memberName == StringTable.Get(63145576))
 		{
-			// Cases 1 and 4 both clear the print flag. No case clears Hidden or NoView, so these
-			// settings only ever add those flags. Other values do nothing.
+			// Case 1 removes Hidden and NoView and sets Print, so it makes a hidden field visible
+			// again. Case 4 only clears Print. Other values do nothing.
 			switch ((int)arguments[0].ToNumber())
 			{
 			case 1:
-				field.Flags &= ~AnnotationFlags.Print;
+				field.Flags &= ~(AnnotationFlags.Hidden | AnnotationFlags.NoView);
+				field.Flags |= AnnotationFlags.Print;
 				break;
 			case 2:
 				field.Flags |= AnnotationFlags.Hidden;

@@ -140,9 +140,8 @@ internal partial class FormFieldDescriptor : ResourceMetadataBase
         }
         else if (name == StringTable.bsud(408383732))
         {
-            // The display code is truncated to an int. Codes 1 and 4 both clear the print flag,
-            // while 2 and 3 set flags. No case removes an existing flag, so these changes build up
-            // over repeated calls.
+            // The display code is truncated to an int. Code 1 removes Hidden and NoView and sets
+            // Print, code 4 clears Print, while 2 and 3 set flags.
             int display = (int)args[0].__n902c74c67ad24f682daa1a5e();
             switch (display)
             {
@@ -156,7 +155,8 @@ internal partial class FormFieldDescriptor : ResourceMetadataBase
                     field.Flags |= AnnotationFlags.NoView;
                     break;
                 case 1:
-                    field.Flags &= ~AnnotationFlags.Print;
+                    field.Flags &= ~(AnnotationFlags.Hidden | AnnotationFlags.NoView);
+                    field.Flags |= AnnotationFlags.Print;
                     break;
             }
         }

@@ -95,9 +95,11 @@ namespace DraneZo.InteractiveFeatures
                 this.url = value;
                 if (this.method_0() != null)
                 {
-                    // A null value throws here when a dictionary is attached, because
-                    // value.method_4 is called on it.
-                    this.method_0().imethod_18().imethod_46("F", value.method_4(this.method_0()));
+                    // A null value removes the "F" entry.
+                    if (value != null)
+                        this.method_0().imethod_18().imethod_46("F", value.method_4(this.method_0()));
+                    else
+                        this.method_0().imethod_18().imethod_51("F");
                 }
             }
         }

@@ -142,6 +142,8 @@ namespace DraneZo.Annotations
             // The getter returns its own array, so it can be changed in place; reassigning it
             // writes the numbers back and refreshes the appearance.
             Point[] oldQuadPoints = this.QuadPoints;
+            if (oldQuadPoints == null)
+                return;
             for (uint i = 0; i < oldQuadPoints.Length; i++)
             {
                 oldQuadPoints[i] = transform.Transform(oldQuadPoints[i]);

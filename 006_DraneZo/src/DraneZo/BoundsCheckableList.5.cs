@@ -118,9 +118,20 @@ namespace DraneZo
         /// </summary>
         public void UpdateBoundsCheckMode(BoundsCheckMode boundsCheckMode, double containerWidth, double containerHeight)
         {
+            var oldWidth = _containerWidth;
+            var oldHeight = _containerHeight;
             _containerWidth = containerWidth;
             _containerHeight = containerHeight;
-            SetBoundsCheckMode(boundsCheckMode);
+            try
+            {
+                SetBoundsCheckMode(boundsCheckMode);
+            }
+            catch (System.ArgumentOutOfRangeException)
+            {
+                _containerWidth = oldWidth;
+                _containerHeight = oldHeight;
+                throw;
+            }
         }
 
         /// <summary>
@@ -137,8 +148,7 @@ namespace DraneZo
         /// </summary>
         private void SetBoundsCheckMode(BoundsCheckMode boundsCheckMode)
         {
-            _boundsCheckMode = boundsCheckMode;
-            if (_boundsCheckMode != BoundsCheckMode.None)
+            if (boundsCheckMode != BoundsCheckMode.None)
             {
                 if (_containerWidth <= 0)
                 {
@@ -152,6 +162,8 @@ namespace DraneZo
                         StringTable.bbaj(1814504180));
                 }
             }
+
+            _boundsCheckMode = boundsCheckMode;
         }
 
         private BoundsCheckMode _boundsCheckMode;

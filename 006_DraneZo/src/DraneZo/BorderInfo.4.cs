@@ -313,7 +313,7 @@ namespace DraneZo
             {
                 // The radius attribute is written before any side element starts, so it lands on
                 // the element the caller has open; a radius of 0 is left out entirely.
-                writer.WriteAttributeString(StringTable3.fnyf(-1480413277), RoundedBorderRadius.ToString());
+                writer.WriteAttributeString(StringTable3.fnyf(-1480413277), RoundedBorderRadius.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // Uniform sides are saved as one element that the reader expands to all four sides;
@@ -332,6 +332,7 @@ namespace DraneZo
 
         internal void ReadBorderXml(XmlReader reader)
         {
+            var startDepth = reader.Depth;
             var attributeCount = reader.AttributeCount;
             for (var i = 0; i < attributeCount; i++)
             {
@@ -339,16 +340,32 @@ namespace DraneZo
                 // Only this attribute is read; if it is absent, the current radius is kept.
                 if (reader.Name == StringTable3.fnyf(-1480413277))
                 {
-                    RoundedBorderRadius = Convert.ToDouble(reader.Value);
+                    double radius;
+                    RoundedBorderRadius = double.TryParse(reader.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out radius)
+                        ? radius
+                        : Convert.ToDouble(reader.Value);
                 }
             }
 
-            // Whitespace, text and end tags are skipped, so reading does not stop at the end of
-            // the border element. It returns at the first element name it does not know, leaving
-            // the reader on that element, or at the end of input. A later side element replaces
-            // one read earlier.
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
+
+            // Whitespace, text and inner end tags are skipped. Reading stops at the end of the
+            // border element, leaving the reader on the node after it, or at the first element
+            // name it does not know, leaving the reader on that element. A later side element
+            // replaces one read earlier.
             while (reader.Read())
             {
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth <= startDepth)
+                {
+                    reader.Read();
+                    return;
+                }
+
                 if (reader.NodeType != XmlNodeType.Element)
                 {
                     continue;

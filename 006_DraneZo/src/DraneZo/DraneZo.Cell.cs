@@ -447,13 +447,13 @@ namespace DraneZo
                 }
                 // A suppressed side is drawn without its line. The rectangle grows by that line's
                 // width so the neighbouring cell meets this one with no gap.
-                if (GetSuppressRight())
+                if (GetSuppressRight() && border.Right != null)
                 {
                     rectangle = rectangle.Clone() as Rectangle;
                     rectangle.URX += border.Right.LineWidth;
                     border.Right = null;
                 }
-                if (GetSuppressLeft())
+                if (GetSuppressLeft() && border.Left != null)
                 {
                     rectangle = rectangle.Clone() as Rectangle;
                     rectangle.LLX -= border.Left.LineWidth;
@@ -517,8 +517,18 @@ namespace DraneZo
                 Stream encodedImageStream = stream;
                 PageImage imageInfo = new PageImage();
                 imageInfo.djnw(encodedImageStream);
-                List<Operator> collection = page.hima(imageInfo, GetRectangle(), null, new CompositingParameters(BlendMode.Normal), true);
-                list.AddRange(collection);
+                try
+                {
+                    List<Operator> collection = page.hima(imageInfo, GetRectangle(), null, new CompositingParameters(BlendMode.Normal), true);
+                    list.AddRange(collection);
+                }
+                finally
+                {
+                    if (stream != BackgroundImage.ImageStream)
+                    {
+                        stream.Dispose();
+                    }
+                }
             }
             double num = 0.0;
             // Centre alignment shifts the content down by half the unused height. With 100 left on
@@ -588,6 +598,9 @@ namespace DraneZo
             cell.SetRepeatedRow(GetRepeatedRow());
             cell.SetMerged(IsMerged());
             cell.VerticalAlignment = VerticalAlignment;
+            cell.IsWordWrapped = IsWordWrapped;
+            cell.IsOverrideByFragment = IsOverrideByFragment;
+            cell.defaultCellTextState = defaultCellTextState;
             cell.Alignment = Alignment;
             // Setting Alignment always marks alignment as set. This line restores the source's
             // flag so a default alignment stays unmarked.

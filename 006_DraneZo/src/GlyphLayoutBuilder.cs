@@ -26,9 +26,8 @@ internal sealed partial class GlyphLayoutBuilder
 
         // Ten elements per character minus the final gap; e.g. 5 characters give 49.
         var pieces = new BarcodeSequence((valueString.Length * 10) - 1);
-        pieces.SetAverage(System.Math.Max(n, 2.2));
-        // The second call overwrites the first, so the stored average is min(n, 3).
-        pieces.SetAverage(System.Math.Min(n, 3));
+        n = System.Math.Min(System.Math.Max(n, 2.2), 3);
+        pieces.SetAverage(n);
         pieces.SetLabel(valueString);
         pieces.SetIndex(num4);
 

@@ -39,11 +39,10 @@ namespace DraneZo
             this.CrashReportDirectory = Directory.GetCurrentDirectory();
             // The name joins today's short date with the current tick count, so two reports on the
             // same day get different names. The date part follows the current culture's format.
-            this.CrashReportFilename = string.Format("{0}-{1}.html", DateTime.Today.ToShortDateString(),
+            this.CrashReportFilename = string.Format("{0}-{1}.html", DateTime.Today.ToShortDateString().Replace('/', '-'),
                                                      DateTime.Now.Ticks);
             this.applicationTitle = "DraneZo.NET";
-            // BuildReportText calls Trim on CustomMessage, so it must not be null by then. That is
-            // why the default is an empty string.
+            // The default is an empty string, so the report leaves the comment out.
             this.CustomMessage = string.Empty;
         }
 
@@ -118,7 +117,7 @@ namespace DraneZo
             sb.AppendLine(string.Format("<h2>{0} {1}</h2>", "Operating system", Environment.OSVersion));
             sb.AppendLine(string.Format("<h2>{0} {1}</h2>", "exception", this.GetException(this.Exception)));
             // A message made only of whitespace is left out of the report.
-            if(!string.IsNullOrEmpty(this.CustomMessage.Trim()))
+            if(this.CustomMessage != null && !string.IsNullOrEmpty(this.CustomMessage.Trim()))
                 sb.AppendLine(string.Format("<h2>{0} {1}</h2>", "Comment", this.CustomMessage.Trim()));
 
             sb.AppendLine("</html>");

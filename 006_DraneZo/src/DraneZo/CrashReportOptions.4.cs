@@ -41,7 +41,7 @@ public class CrashReportOptions
 		CrashReportDirectory = Directory.GetCurrentDirectory();
 		// Combines today's date with the current tick count, so two reports made on the same day
 		// get different names unless created within the same tick.
-		CrashReportFilename = string.Format(StringTable2.GetString2(2121743222), DateTime.Today.ToShortDateString(), DateTime.Now.Ticks);
+		CrashReportFilename = string.Format(StringTable2.GetString2(2121743222), DateTime.Today.ToShortDateString().Replace('/', '-'), DateTime.Now.Ticks);
 		applicationTitle = StringTable2.GetString2(2121779962);
 		// Starts empty rather than null, but the setter accepts null, so BuildReport still guards
 		// against it.

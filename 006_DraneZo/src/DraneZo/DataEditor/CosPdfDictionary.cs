@@ -259,8 +259,8 @@ namespace DraneZo.DataEditor
         {
             if (array == null)
                 throw new ArgumentNullException("array");
-            // An index equal to Length is rejected even when there are no entries to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
                 throw new ArgumentOutOfRangeException("arrayIndex");
             var keys = Keys;
             if (keys.Count > array.Length - arrayIndex)

@@ -280,7 +280,7 @@ namespace DraneZo.DataEditor
             }
 
             // A null result means the key is absent.
-            PdfObject pdfObject = this.m_glossaryDictionary[key];
+            PdfObject pdfObject = NodeWalker.UnwrapContainer(this.m_glossaryDictionary[key]);
             if (pdfObject == null)
             {
                 value = null;
@@ -402,8 +402,8 @@ namespace DraneZo.DataEditor
                 throw new ArgumentNullException("array");
             }
 
-            // An index equal to the array length is rejected even when there is nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }

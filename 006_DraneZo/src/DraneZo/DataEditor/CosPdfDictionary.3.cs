@@ -342,8 +342,8 @@ namespace DraneZo.DataEditor
 				throw new ArgumentNullException();
 			}
 			// Example: with array length 5, arrayIndex 2 allows at most 3 keys; arrayIndex 5
-			// throws here, even when there is nothing to copy.
-			if (arrayIndex < 0 || arrayIndex >= array.Length)
+			// is accepted when there is nothing to copy.
+			if (arrayIndex < 0 || arrayIndex > array.Length)
 			{
 				throw new ArgumentOutOfRangeException();
 			}

@@ -236,7 +236,7 @@ namespace DraneZo.DataEditor
 
             // Each call builds a new wrapper that holds a copy of the value. Nested dictionaries
             // are the exception: they wrap the same map.
-            var obj = this.entries[key];
+            var obj = CosObjectResolver.fwql(this.entries[key]);
             if (obj == null)
             {
                 value = null;
@@ -338,7 +338,7 @@ namespace DraneZo.DataEditor
                 throw new ArgumentNullException(nameof(array));
             }
 
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException(nameof(array));
             }
@@ -420,8 +420,8 @@ namespace DraneZo.DataEditor
 
         bool HasSupportedValue(string key)
         {
-            // The entry is resolved through CosObjectResolver.fwql before its type is tested.
-            // TryGetValue tests the raw entry instead.
+            // The entry is resolved through CosObjectResolver.fwql before its type is tested, as
+            // in TryGetValue.
             INode2 obj = CosObjectResolver.fwql(this.entries[key]);
             if (obj == null)
             {

@@ -237,7 +237,7 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
-            IDocumentNode2 pp = dictionaryObject[key];
+            IDocumentNode2 pp = PdfObjectUtil.Resolve(dictionaryObject[key]);
 
             if (pp == null)
             {
@@ -352,7 +352,7 @@ namespace DraneZo.DataEditor
                 throw new System.ArgumentNullException("array");
             }
 
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new System.ArgumentOutOfRangeException("arrayIndex");
             }

@@ -180,7 +180,7 @@ namespace DraneZo.DataEditor
             }
             // The kinds are tried in this order: number, string, name, boolean, dictionary. The
             // first match wins, and each call builds a new wrapper.
-            IStyleContext2 cosPdfObject = _cosDictionary[key];
+            IStyleContext2 cosPdfObject = ObjectResolver.Resolve(_cosDictionary[key]);
             if (cosPdfObject == null)
             {
                 value = null;
@@ -264,8 +264,8 @@ namespace DraneZo.DataEditor
         {
             if (array == null)
                 throw new ArgumentNullException("target");
-            // An arrayIndex equal to array.Length is rejected, even when there is nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
                 throw new ArgumentOutOfRangeException("arrayIndex");
             ICollection<string> allKeys = Keys;
             // Room is checked against the filtered key count. For example, 3 keys fit an array of

@@ -250,8 +250,8 @@ namespace DraneZo.DataEditor
                 throw new ArgumentNullException("array");
             }
 
-            // arrayIndex must point inside the array, even when there are no keys to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }

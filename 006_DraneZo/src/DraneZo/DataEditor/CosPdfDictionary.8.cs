@@ -220,7 +220,7 @@ namespace DraneZo.DataEditor
 			}
 			// The checks below run in a fixed order and the first non-null accessor decides the
 			// value's type.
-			IPdfNode node = _dictionary[key];
+			IPdfNode node = NativeObjectResolver.Resolve(_dictionary[key]);
 			if (node == null)
 			{
 				value = null;
@@ -324,8 +324,8 @@ namespace DraneZo.DataEditor
 			{
 				throw new ArgumentNullException("array");
 			}
-			// An index equal to array.Length is rejected, even when the dictionary is empty.
-			if (arrayIndex < 0 || arrayIndex >= array.Length)
+			// arrayIndex may equal array.Length when there is nothing to copy.
+			if (arrayIndex < 0 || arrayIndex > array.Length)
 			{
 				throw new ArgumentOutOfRangeException("arrayIndex");
 			}

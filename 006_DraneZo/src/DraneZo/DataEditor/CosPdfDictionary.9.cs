@@ -226,7 +226,7 @@ namespace DraneZo.DataEditor
                 value = null;
                 return false;
             }
-            IDomNode domNode = storage[key];
+            IDomNode domNode = CosObjectHelper.Resolve(storage[key]);
             if (domNode == null)
             {
                 value = null;
@@ -316,9 +316,8 @@ namespace DraneZo.DataEditor
             {
                 throw new ArgumentNullException(StringTable2.GetString2(2121744339));
             }
-            // arrayIndex must be a valid index, so an empty array is rejected even when there is
-            // nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException(StringTable2.GetString2(2121744350));
             }

@@ -164,7 +164,7 @@ namespace DraneZo.DataEditor
 			}
 			// The first non-null accessor decides the wrapper type, so the order of these checks
 			// matters.
-			IDomNode node = collection[key];
+			IDomNode node = CosObjectHelper.Resolve(collection[key]);
 			if (node == null)
 			{
 				value = null;
@@ -238,8 +238,8 @@ namespace DraneZo.DataEditor
 			{
 				throw new ArgumentNullException(StringTable.GetString(-701849482));
 			}
-			// arrayIndex must fall inside the array, even when there is nothing to copy.
-			if (arrayIndex < 0 || arrayIndex >= array.Length)
+			// arrayIndex may equal array.Length when there is nothing to copy.
+			if (arrayIndex < 0 || arrayIndex > array.Length)
 			{
 				throw new ArgumentOutOfRangeException(StringTable.GetString(-701849527));
 			}

@@ -157,7 +157,7 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
-            IPdfObject engine = this.dictionary[key];
+            IPdfObject engine = CosObjectUnwrapper.Unwrap(this.dictionary[key]);
             if (engine == null)
             {
                 value = null;
@@ -235,8 +235,8 @@ namespace DraneZo.DataEditor
             if (array == null)
                 throw new ArgumentNullException("Array can not be null.");
 
-            // An index equal to the array length is rejected, even when there is nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
                 throw new ArgumentOutOfRangeException("ArrayIndex is out of the bounds of the provided array.");
 
             ICollection<string> strings = this.Keys;

@@ -230,7 +230,7 @@ namespace DraneZo.DataEditor
             }
             // Branch order decides the wrapper type: the first accessor returning non-null wins.
             // An element matching none of them gives false.
-            IPdfElement keyInDictionary = resourceDictionary[key];
+            IPdfElement keyInDictionary = NativeValueHelper.Resolve(resourceDictionary[key]);
 
             if (keyInDictionary == null)
             {
@@ -343,9 +343,8 @@ namespace DraneZo.DataEditor
             {
                 throw new ArgumentNullException(nameof(array));
             }
-            // An index equal to array.Length is rejected, so an empty array throws even when there
-            // is nothing to copy.
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException(nameof(arrayIndex));
             }

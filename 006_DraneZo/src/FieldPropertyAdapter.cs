@@ -221,8 +221,7 @@ internal class FieldPropertyAdapter : RegistryComponent {
                 case 11:
                     if (name == StringDecoder2.DecodeString(1581207056)) {
                         // The argument is truncated to an integer; values other than 1 to 4 change
-                        // nothing. Only 1 clears the hidden flag, and it never restores print or
-                        // removes the no-view flag.
+                        // nothing. 1 clears the hidden and no-view flags and restores print.
                         switch ((int)args[0].AsDouble()) {
                             case 2:
                                 field.Flags |= DraneZo.Annotations.AnnotationFlags.Hidden;
@@ -234,7 +233,8 @@ internal class FieldPropertyAdapter : RegistryComponent {
                                 field.Flags |= DraneZo.Annotations.AnnotationFlags.NoView;
                                 break;
                             case 1:
-                                field.Flags &= ~DraneZo.Annotations.AnnotationFlags.Hidden;
+                                field.Flags &= ~(DraneZo.Annotations.AnnotationFlags.Hidden | DraneZo.Annotations.AnnotationFlags.NoView);
+                                field.Flags |= DraneZo.Annotations.AnnotationFlags.Print;
                                 break;
                             default: 
                                 break;

@@ -307,8 +307,8 @@ internal class FieldPropertyAccessor : BaseColorMap {
         }
         if (name == StringTable.GetString(619061361)) {
             // The number is truncated to int, so 2.9 acts as 2. Codes 2 and 3 set flags and 1 and
-            // 4 clear them; any other code changes nothing. Each case touches one flag only, so
-            // code 1 does not clear NoView set by code 3.
+            // 4 clear them; any other code changes nothing. Code 1 clears Hidden and NoView and
+            // sets Print.
             switch ((int)arguments[0].ToNumber()) {
             case 2:
                 field.Flags |= DraneZo.Annotations.AnnotationFlags.Hidden;
@@ -320,7 +320,8 @@ internal class FieldPropertyAccessor : BaseColorMap {
                 field.Flags |= DraneZo.Annotations.AnnotationFlags.NoView;
                 break;
             case 1:
-                field.Flags &= ~DraneZo.Annotations.AnnotationFlags.Hidden;
+                field.Flags &= ~(DraneZo.Annotations.AnnotationFlags.Hidden | DraneZo.Annotations.AnnotationFlags.NoView);
+                field.Flags |= DraneZo.Annotations.AnnotationFlags.Print;
                 break;
             }
             return CreateUndefined();

@@ -167,8 +167,9 @@ namespace DraneZo.DataEditor
                 value = null;
                 return false;
             }
-            // A missing key reads as null and yields false rather than throwing.
-            IStreamObject pdfValue = this.dictionary[key];
+            // A missing key reads as null and yields false rather than throwing. The entry is
+            // resolved through GetOwnerOrSelf, as in IsSupportedType.
+            IStreamObject pdfValue = NodeTraversal2.GetOwnerOrSelf(this.dictionary[key]);
             if (pdfValue == null)
             {
                 value = null;
@@ -325,7 +326,8 @@ namespace DraneZo.DataEditor
             var obj = NodeTraversal2.GetOwnerOrSelf(this.dictionary[key]);
             if (obj == null)
                 return false;
-            return obj.HasSm() || obj.HasEpg() || obj.HasYuv() || obj.HasFwk() || obj.HasOsu();
+            return obj.HasSm() || obj.HasEpg() || obj.HasYuv() || obj.HasFwk()
+                || (obj.HasOsu() && obj.GetAbma() == null);
         }
 
         ///////////////////////////////////////////////////////////////////////////////////////////////

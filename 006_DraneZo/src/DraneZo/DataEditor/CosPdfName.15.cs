@@ -15,7 +15,7 @@ namespace DraneZo.DataEditor
             // Guarding against empty values keeps Value, GetHashCode and ToString from ever seeing
             // null.
             if (string.IsNullOrEmpty(value))
-                throw new ArgumentOutOfRangeException("CosName can not be null or empty", "value");
+                throw new ArgumentOutOfRangeException("value", "CosName can not be null or empty");
 
             this.value = value;
         }

@@ -198,9 +198,9 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
-            // The raw entry is read without dereferencing, unlike IsSupportedValue. Null or empty
+            // The entry is dereferenced, as in IsSupportedValue. Null or empty
             // keys never reach it.
-            var primitive = items[key];
+            var primitive = ObjectHelper.Dereference(items[key]);
 
             if (primitive == null)
             {
@@ -291,7 +291,8 @@ namespace DraneZo.DataEditor
                 throw new ArgumentNullException("array");
             }
 
-            if (arrayIndex < 0 || arrayIndex >= array.Length)
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if (arrayIndex < 0 || arrayIndex > array.Length)
             {
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }
@@ -393,11 +394,13 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
+            // A dictionary is listed only when TryGetValue can read it; it turns one down when
+            // GetDictionary is set.
             return value.IsNumber()
                 || value.IsText()
                 || value.IsName()
                 || value.IsBoolean()
-                || value.IsModified();
+                || (value.IsModified() && TryGetValue(keyAsString, out _));
         }
 
         internal override IPdfObject CreateNativeObject(INodeInfo inputDocument)

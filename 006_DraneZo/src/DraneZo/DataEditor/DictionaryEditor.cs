@@ -179,8 +179,8 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
 
         set
         {
-            // The setter does not call EnsureKeyEditable, so assigning a protected key goes
-            // straight to the dictionary.
+            // The setter calls EnsureKeyEditable, so a protected key cannot be assigned.
+            EnsureKeyEditable(key);
             dictionary[key] = value;
         }
     }
@@ -205,7 +205,12 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
     /// </summary>
     public bool Remove(string key)
     {
-        // Passes straight through without the protected-key filter, unlike Add(string, value).
+        // A protected key reads as absent, so it is not removed.
+        if (protectedKeys.Contains(key))
+        {
+            return false;
+        }
+
         return dictionary.Remove(key);
     }
 
@@ -214,8 +219,13 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
     /// </summary>
     public bool TryGetValue(string key, out ICosPdfPrimitive value)
     {
-        // Reads through to the dictionary, so a protected key can be found here though the indexer
-        // rejects it.
+        // A protected key reads as absent, matching the indexer.
+        if (protectedKeys.Contains(key))
+        {
+            value = default(ICosPdfPrimitive);
+            return false;
+        }
+
         return dictionary.TryGetValue(key, out value);
     }
 
@@ -234,7 +244,8 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
     /// </summary>
     public void Add(KeyValuePair<string, ICosPdfPrimitive> item)
     {
-        // This overload calls the dictionary directly and skips EnsureKeyEditable.
+        // Like the other overload, a protected key is rejected before the add.
+        EnsureKeyEditable(item.Key);
         dictionary.Add(item.Key, item.Value);
     }
 
@@ -243,8 +254,11 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
     /// </summary>
     public void Clear()
     {
-        // Clears every entry, protected keys included.
-        dictionary.Clear();
+        // Clears editable entries only; protected keys stay.
+        foreach (string key in Keys)
+        {
+            dictionary.Remove(key);
+        }
     }
 
     /// <summary>
@@ -252,6 +266,11 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
     /// </summary>
     public bool Contains(KeyValuePair<string, ICosPdfPrimitive> item)
     {
+        if (protectedKeys.Contains(item.Key))
+        {
+            return false;
+        }
+
         return dictionary.Contains(item);
     }
 
@@ -267,8 +286,8 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
             throw new ArgumentNullException(StringDecoder2.GetString(1581154584));
         }
 
-        // An index equal to the array length is rejected even when there is nothing to copy.
-        if (arrayIndex < 0 || arrayIndex >= array.Length)
+        // An index equal to the array length is accepted when there is nothing to copy.
+        if (arrayIndex < 0 || arrayIndex > array.Length)
         {
             throw new ArgumentOutOfRangeException(StringDecoder2.GetString(1581154605));
         }
@@ -305,6 +324,11 @@ public class DictionaryEditor : IDictionary<string, ICosPdfPrimitive>
     /// </summary>
     public bool Remove(KeyValuePair<string, ICosPdfPrimitive> item)
     {
+        if (protectedKeys.Contains(item.Key))
+        {
+            return false;
+        }
+
         return dictionary.Remove(item);
     }
 

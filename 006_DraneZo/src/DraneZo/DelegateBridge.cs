@@ -39,7 +39,7 @@ internal sealed class DelegateBridge<T0> : BindingResult2
             return ScriptValue2.dpxi(fkmm(), null);
         }
 
-        action((T0)values[0]);
+        action(values[0] == null ? default(T0) : (T0)values[0]);
         return ScriptValue2.dpxi(fkmm(), null);
     }
 

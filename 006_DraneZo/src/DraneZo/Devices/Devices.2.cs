@@ -364,7 +364,7 @@ namespace DraneZo.Devices
         /// </summary>
         /// <param name="width">Width of device (pixels)</param>
         /// <param name="height">Height of device (pixels)</param>
-        public JpegDevice(int width, int height) : base(width, height)
+        public JpegDevice(int width, int height) : base(width, height, new Resolution(150))
         {
         }
 
@@ -372,7 +372,7 @@ namespace DraneZo.Devices
         /// Sets width and height of device, resolution of converted image is 150 dpi.
         /// </summary>
         /// <param name="pageSize"><see cref="PageSize">Size of device</see></param>
-        public JpegDevice(PageSize pageSize) : base(pageSize)
+        public JpegDevice(PageSize pageSize) : base(pageSize, new Resolution(150))
         {
         }
 
@@ -817,7 +817,11 @@ namespace DraneZo.Devices
 
                 // GetThumbnailImage takes an abort callback and callback data, passed here as null
                 // and IntPtr.Zero. Output is always PNG, whatever the file name.
-                img.GetThumbnailImage(thumbnailWidth, thumbnailHeight, null, IntPtr.Zero).Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                using (var thumbnail = img.GetThumbnailImage(thumbnailWidth, thumbnailHeight, null, IntPtr.Zero))
+                {
+                    thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                img.Dispose();
                 bitmapWrapper.ToImage().Dispose();
             }
         }
@@ -1136,10 +1140,14 @@ namespace DraneZo.Devices
                 throw new PdfException(DigitalSignatureAPIConsts.ThresholdMSG);
             }
 
-            // The image is read from the stream's current position. The result is null when the
-            // loaded image is not a raster image.
-            using (SelneNo.RasterImage image = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+            // The image is read from the stream's current position.
+            using (SelneNo.Image loaded = SelneNo.Image.Load(inputImageStream))
             {
+                SelneNo.RasterImage image = loaded as SelneNo.RasterImage;
+                if (image == null)
+                {
+                    throw new PdfException("Input image is not a raster image!");
+                }
                 BitmapHelper.CacheData(image);
                 image.BinarizeBradley(threshold);
                 image.Save(outputImageStream);
@@ -1170,6 +1178,12 @@ namespace DraneZo.Devices
             // RenderingOptions to true colour, and CreateRender then passes that on to the
             // renderer.
             TiffOptions2 options = CreateTiffOptions();
+            // The writer keeps the first frame it gets until it is finished and disposed, so that
+            // bitmap and the kept last page are released after the writer; every other bitmap is
+            // released once handled.
+            Bitmap firstFrame = null;
+            try
+            {
             using (TiffWriter writer = new TiffWriter(stream, options, resolution.X, resolution.Y, converter))
             {
                 try
@@ -1216,6 +1230,14 @@ namespace DraneZo.Devices
                                 if (!settings.SkipBlankPages || !metrics.GetBlankPageDetector().IsBlank(1e-05, bmp))
                                 {
                                     writer.Add(bmp, isLast);
+                                    if (firstFrame == null)
+                                    {
+                                        firstFrame = bmp;
+                                    }
+                                }
+                                if (bmp != firstFrame)
+                                {
+                                    bmp.Dispose();
                                 }
                             }
                         }
@@ -1226,6 +1248,19 @@ namespace DraneZo.Devices
                     // This runs even when rendering throws, so the writer can complete the frames
                     // already added.
                     writer.FinishProcess();
+                }
+            }
+            }
+            finally
+            {
+                if (firstFrame != null)
+                {
+                    firstFrame.Dispose();
+                }
+                if (lastPageBitmap != null)
+                {
+                    lastPageBitmap.Dispose();
+                    lastPageBitmap = null;
                 }
             }
         }
@@ -1326,12 +1361,15 @@ namespace DraneZo.Devices
             // time.
             TiffOptions2 render = CreateTiffOptions();
 
+            // The writer keeps the frame until it is finished and disposed, so the bitmap is
+            // released after the writer.
+            Bitmap bmp = null;
+            try
+            {
             using (var tbc = new TiffWriter(output, render, resolution.X, resolution.Y, converter))
             {
                 try
                 {
-                    Bitmap bmp = null;
-
                     RenderMetrics metrics;
                     using (RenderResult bitmap = this.CreateRender(page).Render(out metrics))
                     {
@@ -1344,6 +1382,14 @@ namespace DraneZo.Devices
                 {
                     // Runs even when rendering fails, before the writer is disposed.
                     tbc.FinishProcess();
+                }
+            }
+            }
+            finally
+            {
+                if (bmp != null)
+                {
+                    bmp.Dispose();
                 }
             }
         }
@@ -1365,6 +1411,8 @@ namespace DraneZo.Devices
                         lastPageBitmap = bmp;
                         return pageNumber;
                     }
+
+                    bmp.Dispose();
                 }
             }
 

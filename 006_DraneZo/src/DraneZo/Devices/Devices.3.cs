@@ -161,10 +161,10 @@ public JpegDevice(Resolution resolution, int quality) : base(resolution)
 {
 jpegQuality = quality;
 }
-public JpegDevice(int width, int height) : base(width, height)
+public JpegDevice(int width, int height) : base(width, height, new Resolution(150))
 {
 }
-public JpegDevice(PageSize pageSize) : base(pageSize)
+public JpegDevice(PageSize pageSize) : base(pageSize, new Resolution(150))
 {
 }
 public JpegDevice(int width, int height, Resolution resolution, int quality) : base(width, height, resolution)
@@ -401,12 +401,17 @@ public override void Process(Page page, Stream output)
 {
 using (RenderedImage image = Render(page))
 {
-Bitmap bitmap = image.GetImage().ToBitmap();
+using (Bitmap bitmap = image.GetImage().ToBitmap())
+{
 // Each side is capped on its own, so the aspect ratio is not kept. Smaller pages are not enlarged.
 // For example, 1240x1754 with the 200x200 default gives 200x200.
 int imageWidth = ((bitmap.Width > thumbnailWidth) ? thumbnailWidth : bitmap.Width);
 int imageHeight = ((bitmap.Height > thumbnailHeight) ? thumbnailHeight : bitmap.Height);
-bitmap.GetThumbnailImage(imageWidth, imageHeight, null, IntPtr.Zero).Save(output, System.Drawing.Imaging.ImageFormat.Png);
+using (System.Drawing.Image thumbnail = bitmap.GetThumbnailImage(imageWidth, imageHeight, null, IntPtr.Zero))
+{
+thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+}
+}
 image.GetImage().Dispose();
 }
 }
@@ -558,8 +563,13 @@ throw new PdfException("threshold should be between 0 and 1.");
 }
 // The stream must hold an image that SelneNo can load. The result is written to the output
 // in the format chosen by Save.
-using (SelneNo.RasterImage rasterImage = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+using (SelneNo.Image loadedImage = SelneNo.Image.Load(inputImageStream))
 {
+SelneNo.RasterImage rasterImage = loadedImage as SelneNo.RasterImage;
+if (rasterImage == null)
+{
+throw new PdfException("Input image is not a raster image!");
+}
 ImageDisposer.Register(rasterImage);
 rasterImage.BinarizeBradley(threshold);
 rasterImage.Save(outputImageStream);
@@ -579,6 +589,11 @@ internal void RenderPages(Document document, System.Collections.Generic.IList<in
 {
 // The writer gets the encoding options built from the current settings. An unknown compression
 // value throws before any bytes are written to the output.
+// The writer keeps the first frame it gets until it is finished and disposed, so that bitmap is
+// released after the writer; every other bitmap is released once handled.
+System.Drawing.Bitmap firstFrame = null;
+try
+{
 using (TiffFrameWriter compoundTiffStream = new TiffFrameWriter(output, CreateEncodingOptions(), outputResolution.X, outputResolution.Y, bitmapConverter))
 {
 try
@@ -602,6 +617,14 @@ bitmap = ((AlphaImage)image).GetImage().ToBitmap();
 if (!tiffSettings.SkipBlankPages || !pdfRenderingContext.GetAnalyzer().IsBlank(1E-05, bitmap))
 {
 compoundTiffStream.AddFrame(bitmap);
+if (firstFrame == null)
+{
+firstFrame = bitmap;
+}
+}
+if (bitmap != firstFrame)
+{
+bitmap.Dispose();
 }
 }
 }
@@ -611,6 +634,14 @@ finally
 // Finish runs in finally so the TIFF is closed out even when a page fails to render. Frames
 // already added stay in the output.
 compoundTiffStream.Finish();
+}
+}
+}
+finally
+{
+if (firstFrame != null)
+{
+firstFrame.Dispose();
 }
 }
 }
@@ -692,13 +723,16 @@ if (page == null)
 throw new System.NullReferenceException("page can't be null!");
 }
 // This writes one page as one frame. SkipBlankPages is not checked here, so even a blank page is
-// written.
+// written. The writer keeps the frame until it is finished and disposed, so the bitmap is released
+// after the writer.
+Bitmap bitmap = null;
+try
+{
 using (TiffFrameWriter tiffWriter = new TiffFrameWriter(output, CreateEncodingOptions(), outputResolution.X, outputResolution.Y, bitmapConverter))
 {
 try
 {
 RenderedImage image = null;
-Bitmap bitmap = null;
 using (image = CreateRenderer(page).Render(out ContextRef pdfRenderingContext))
 {
 bitmap = ((AlphaImage)image).GetImage().ToBitmap();
@@ -708,6 +742,14 @@ tiffWriter.AddFrame(bitmap);
 finally
 {
 tiffWriter.Finish();
+}
+}
+}
+finally
+{
+if (bitmap != null)
+{
+bitmap.Dispose();
 }
 }
 }

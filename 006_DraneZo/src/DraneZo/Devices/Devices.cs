@@ -273,7 +273,7 @@ namespace DraneZo.Devices
         /// </summary>
         /// <param name="width">Width of image page</param>
         /// <param name="height">Height of image page</param>
-        public JpegDevice(int width, int height) : base(width, height)
+        public JpegDevice(int width, int height) : base(width, height, new Resolution(150))
         {
         }
 
@@ -287,7 +287,7 @@ namespace DraneZo.Devices
         /// To get the more predictable results you can use
         /// Adjust method to adapt rendering results to available paper
         /// </param>
-        public JpegDevice(PageSize pageSize) : base(pageSize)
+        public JpegDevice(PageSize pageSize) : base(pageSize, new Resolution(150))
         {
         }
 
@@ -755,17 +755,22 @@ namespace DraneZo.Devices
         {
             using (var image = RenderPage(page))
             {
-                System.Drawing.Bitmap b = image.GetImage().ToBitmap();
+                using (System.Drawing.Bitmap b = image.GetImage().ToBitmap())
+                {
+                    // Each side is capped on its own and never enlarged, so the aspect ratio is not
+                    // kept. A 1275 x 1650 render with a 200 x 200 bound gives 200 x 200, while a 150 x
+                    // 100 render stays 150 x 100.
+                    int w = (b.Width > this.width) ? this.width : b.Width;
+                    int h = (b.Height > this.height) ? this.height : b.Height;
 
-                // Each side is capped on its own and never enlarged, so the aspect ratio is not
-                // kept. A 1275 x 1650 render with a 200 x 200 bound gives 200 x 200, while a 150 x
-                // 100 render stays 150 x 100.
-                int w = (b.Width > this.width) ? this.width : b.Width;
-                int h = (b.Height > this.height) ? this.height : b.Height;
+                    // No abort callback is used, so null and IntPtr.Zero fill the callback parameters
+                    // of GetThumbnailImage.
+                    using (System.Drawing.Image thumb = b.GetThumbnailImage(w, h, null, IntPtr.Zero))
+                    {
+                        thumb.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                    }
+                }
 
-                // No abort callback is used, so null and IntPtr.Zero fill the callback parameters
-                // of GetThumbnailImage.
-                b.GetThumbnailImage(w, h, null, IntPtr.Zero).Save(output, System.Drawing.Imaging.ImageFormat.Png);
                 image.GetImage().Dispose();
             }
         }
@@ -991,8 +996,13 @@ namespace DraneZo.Devices
 
             // SelneNo detects the format from the stream content. The loaded image is
             // disposed when the block ends, and both streams are left open.
-            using (var image = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+            using (var loaded = SelneNo.Image.Load(inputImageStream))
             {
+                var image = loaded as SelneNo.RasterImage;
+                if (image == null)
+                {
+                    throw new PdfException("Input image is not a raster image!");
+                }
                 RasterReleaser.Apply(image);
                 // Binarization changes the image in place. It must run before Save so that the
                 // binarized pixels are what gets written.
@@ -1029,6 +1039,11 @@ namespace DraneZo.Devices
 
             System.Drawing.Bitmap bitmap = null;
             IGraphicsContext6 image = null;
+            // The writer keeps the first frame it gets until it is finished and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            System.Drawing.Bitmap firstFrame = null;
+            try
+            {
             using (var tiffCreator = new TiffFrameWriter(output, imageOptions, this.resolution.X, this.resolution.Y, this.converter))
             {
                 try
@@ -1056,6 +1071,14 @@ namespace DraneZo.Devices
                             {
                                 // Frames are added in the order of pageNumbers.
                                 tiffCreator.AddFrame(bitmap);
+                                if (firstFrame == null)
+                                {
+                                    firstFrame = bitmap;
+                                }
+                            }
+                            if (bitmap != firstFrame)
+                            {
+                                bitmap.Dispose();
                             }
                         }
                     }
@@ -1065,6 +1088,14 @@ namespace DraneZo.Devices
                     // Finish runs even when a page fails, so frames already added are finalized.
                     // It runs before the using block disposes the writer.
                     tiffCreator.Finish();
+                }
+            }
+            }
+            finally
+            {
+                if (firstFrame != null)
+                {
+                    firstFrame.Dispose();
                 }
             }
         }
@@ -1211,6 +1242,9 @@ namespace DraneZo.Devices
                 finally
                 {
                     tiffCreator?.Dispose();
+                    // The writer keeps the frame until it is disposed, so the bitmap is released
+                    // after it.
+                    bitmap?.Dispose();
                 }
             }
         }

@@ -299,7 +299,7 @@ namespace DraneZo.Devices
         /// <param name="width">The width.</param>
         /// <param name="height">The height.</param>
         public JpegDevice(int width, int height)
-            : base(width, height)
+            : base(width, height, new Resolution(150))
         {
         }
 
@@ -308,7 +308,7 @@ namespace DraneZo.Devices
         /// </summary>
         /// <param name="pageSize">Page Size</param>
         public JpegDevice(PageSize pageSize)
-            : base(pageSize)
+            : base(pageSize, new Resolution(150))
         {
         }
 
@@ -738,14 +738,15 @@ namespace DraneZo.Devices
             // height 0, and only then shrunk.
             using (var drawing = CreateRenderer(page))
             {
-                Bitmap bitmap = drawing.GetRasterImage().ToBitmap();
+                using Bitmap bitmap = drawing.GetRasterImage().ToBitmap();
                 // Each side is clamped on its own, and the image is never enlarged and not kept in
                 // proportion. A 1275 × 1650 render with the default 200 × 200 limit becomes 200 ×
                 // 200, while a 150 × 100 render stays 150 × 100.
                 var width = bitmap.Width > this.thumbnailWidth ? this.thumbnailWidth : bitmap.Width;
                 var height = bitmap.Height > this.thumbnailHeight ? this.thumbnailHeight : bitmap.Height;
                 // Thumbnails are always written as PNG, whatever other settings the device has.
-                bitmap.GetThumbnailImage(width, height, null, IntPtr.Zero).Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                using (var thumbnail = bitmap.GetThumbnailImage(width, height, null, IntPtr.Zero))
+                    thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
                 drawing.GetRasterImage().Dispose();
             }
         }
@@ -1001,8 +1002,10 @@ namespace DraneZo.Devices
             // The using declaration disposes the loaded image when the method returns, after Save
             // has written to the output. Both streams are used from their current positions and
             // are neither rewound nor closed here.
-            using var image = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage;
-            var rasterImage = image;
+            using var image = SelneNo.Image.Load(inputImageStream);
+            var rasterImage = image as SelneNo.RasterImage;
+            if (rasterImage == null)
+                throw new PdfException("Input image is not a raster image!");
             BitmapHelper.CacheData(rasterImage);
             rasterImage.BinarizeBradley(threshold);
             rasterImage.Save(outputImageStream);
@@ -1027,6 +1030,11 @@ namespace DraneZo.Devices
             TiffEncoderOptions settings = this.CreateEncoderOptions();
             // The writer receives the horizontal and vertical resolution as separate ints, taken
             // from the current Resolution values.
+            // The writer keeps the first frame it gets until it is finished and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            Bitmap firstFrame = null;
+            try
+            {
             using (var extractionConverter = new TiffFrameWriter(output, settings, this.resolution.X, this.resolution.Y, this.converter))
             {
                 try
@@ -1045,9 +1053,16 @@ namespace DraneZo.Devices
                             // tolerance of 0.00001. A skipped page adds no frame, so frame
                             // positions can stop matching page numbers.
                             if (tiffSettings.SkipBlankPages && pagePsHints.GetBlankPageDetector().IsBlank(0.00001, bitmap))
+                            {
+                                bitmap.Dispose();
                                 continue;
+                            }
 
                             extractionConverter.AddFrame(bitmap);
+                            if (firstFrame == null)
+                                firstFrame = bitmap;
+                            else
+                                bitmap.Dispose();
                         }
                     }
                 }
@@ -1057,6 +1072,12 @@ namespace DraneZo.Devices
                     // using block disposes the writer. Any exception still propagates after that.
                     extractionConverter.Finish();
                 }
+            }
+            }
+            finally
+            {
+                if (firstFrame != null)
+                    firstFrame.Dispose();
             }
         }
 
@@ -1183,6 +1204,11 @@ namespace DraneZo.Devices
             // the writer wraps the output, and 24-bit depth turns on true-colour mode before the
             // page is rendered.
             var settings = this.CreateEncoderOptions();
+            // The writer keeps the frame until it is finished and disposed, so the bitmap is
+            // released after the writer.
+            Bitmap bitmap = null;
+            try
+            {
             using (var extractionConverter = new TiffFrameWriter(output, settings, this.resolution.X, this.resolution.Y, this.converter))
             {
                 try
@@ -1192,7 +1218,7 @@ namespace DraneZo.Devices
                     // the encoder options.
                     using (var tiff = CreatePageRenderer(page).Render(out var hints))
                     {
-                        Bitmap bitmap = tiff.GetRasterImage().ToBitmap();
+                        bitmap = tiff.GetRasterImage().ToBitmap();
                         extractionConverter.AddFrame(bitmap);
                     }
                 }
@@ -1200,6 +1226,12 @@ namespace DraneZo.Devices
                 {
                     extractionConverter.Finish();
                 }
+            }
+            }
+            finally
+            {
+                if (bitmap != null)
+                    bitmap.Dispose();
             }
         }
 

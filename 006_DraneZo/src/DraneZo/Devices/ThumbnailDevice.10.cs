@@ -66,11 +66,13 @@ namespace DraneZo.Devices
                     thumbnailHeight = _height;
 
                 // import as thumbnail image
-                System.Drawing.Image thumbnailImage = bitmap.GetThumbnailImage(thumbnailWidth, thumbnailHeight, null,
-                                                                IntPtr.Zero);
-
-                // save generated image to output stream in PNG format
-                thumbnailImage.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                using (System.Drawing.Image thumbnailImage = bitmap.GetThumbnailImage(thumbnailWidth, thumbnailHeight, null,
+                                                                IntPtr.Zero))
+                {
+                    // save generated image to output stream in PNG format
+                    thumbnailImage.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                bitmap.Dispose();
                 renderer.GetStrokePaint().Dispose();
             }
         }

@@ -52,17 +52,20 @@ namespace DraneZo.Devices
         {
             using (var image = CreatePageRenderer(page))
             {
-                System.Drawing.Bitmap bitmapSrc = image.GetTextObject().ToBitmap();
+                using (System.Drawing.Bitmap bitmapSrc = image.GetTextObject().ToBitmap())
+                {
+                    // Each axis is clamped on its own, so aspect ratio is not kept: a 1240 by 1754
+                    // page becomes 200 by 200 with default limits.
+                    int thumbWidth = (bitmapSrc.Width <= this._thumbnailWidth) ? bitmapSrc.Width : this._thumbnailWidth;
+                    int thumbHeight = (bitmapSrc.Height <= this._thumbnailHeight) ? bitmapSrc.Height : this._thumbnailHeight;
 
-                // Each axis is clamped on its own, so aspect ratio is not kept: a 1240 by 1754
-                // page becomes 200 by 200 with default limits.
-                int thumbWidth = (bitmapSrc.Width <= this._thumbnailWidth) ? bitmapSrc.Width : this._thumbnailWidth;
-                int thumbHeight = (bitmapSrc.Height <= this._thumbnailHeight) ? bitmapSrc.Height : this._thumbnailHeight;
-                
-                System.Drawing.Bitmap bitmapToSave = (System.Drawing.Bitmap)bitmapSrc.GetThumbnailImage(thumbWidth, thumbHeight, null, System.IntPtr.Zero);
-                // Thumbnails are saved as PNG in every case.
-                bitmapToSave.Save(output, System.Drawing.Imaging.ImageFormat.Png);
-                image.GetTextObject().Dispose();
+                    using (System.Drawing.Bitmap bitmapToSave = (System.Drawing.Bitmap)bitmapSrc.GetThumbnailImage(thumbWidth, thumbHeight, null, System.IntPtr.Zero))
+                    {
+                        // Thumbnails are saved as PNG in every case.
+                        bitmapToSave.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                    }
+                    image.GetTextObject().Dispose();
+                }
             }
         }
     }

@@ -50,7 +50,9 @@ namespace DraneZo.Devices
 				int j = (bitmap.Height > height) ? height : bitmap.Height;
 				// Output is always PNG; GetThumbnailImage requires an abort callback and callback
 				// data, passed here as null and zero.
-				bitmap.GetThumbnailImage(i, j, null, new System.IntPtr(0)).Save(output, System.Drawing.Imaging.ImageFormat.Png);
+				using (System.Drawing.Image thumbnail = bitmap.GetThumbnailImage(i, j, null, new System.IntPtr(0)))
+					thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+				bitmap.Dispose();
 				surface.GetBitmap().Dispose();
 			}
 		}

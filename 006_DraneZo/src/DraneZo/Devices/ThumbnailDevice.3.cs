@@ -67,8 +67,11 @@ namespace DraneZo.Devices
 					height = maxHeight;
 				}
 				// The thumbnail is always saved as PNG, whatever the page content.
-				DrawingSystem.Image interpolatedImage = bitmap.GetThumbnailImage(width, height, null, System.IntPtr.Zero);
-				interpolatedImage.Save(output, SystemDrawingImaging.ImageFormat.Png);
+				using (DrawingSystem.Image interpolatedImage = bitmap.GetThumbnailImage(width, height, null, System.IntPtr.Zero))
+				{
+					interpolatedImage.Save(output, SystemDrawingImaging.ImageFormat.Png);
+				}
+				bitmap.Dispose();
 				renderContext.GetBrush().Dispose();
 			}
 		}

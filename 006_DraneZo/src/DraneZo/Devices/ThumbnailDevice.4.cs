@@ -42,6 +42,8 @@ namespace DraneZo.Devices
 				System.Drawing.Image thumbnailImage = bitmap.GetThumbnailImage(thumbWidth, height, null, IntPtr.Zero);
 				// The output is PNG whatever the device settings.
 				thumbnailImage.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+				thumbnailImage.Dispose();
+				bitmap.Dispose();
 				image.GetCanvas().Dispose();
 			}
 		}

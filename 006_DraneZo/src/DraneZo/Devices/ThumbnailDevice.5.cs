@@ -52,13 +52,13 @@ public sealed class ThumbnailDevice : ImageDevice
     public override void Process(Page page, System.IO.Stream output)
     {
         using var image = CreateRenderResult(page);
-        var originImage = image.GetPathState().GetBitmap();
+        using var originImage = image.GetPathState().GetBitmap();
 
         // Each side is clamped on its own, so the aspect ratio can change. For example, a 1275 ×
         // 1650 render becomes 200 × 200, and a 150 × 300 render becomes 150 × 200.
         var width = (originImage.Width > _thumbnailWidth) ? _thumbnailWidth : originImage.Width;
         var height = (originImage.Height > _thumbnailHeight) ? _thumbnailHeight : originImage.Height;
-        var thumbnailImage = originImage.GetThumbnailImage(width, height, null, IntPtr.Zero);
+        using var thumbnailImage = originImage.GetThumbnailImage(width, height, null, IntPtr.Zero);
 
         // Output is always PNG, whatever the device name suggests.
         thumbnailImage.Save(output, ImageFormat.Png);

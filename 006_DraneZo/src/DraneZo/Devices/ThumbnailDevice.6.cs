@@ -35,7 +35,11 @@ namespace DraneZo.Devices
                 int thumbWidth = ((bitmap.Width <= width) ? bitmap.Width : width);
                 int thumbHeight = ((bitmap.Height <= height) ? bitmap.Height : height);
                 // The output is always PNG, whatever the stream is named.
-                bitmap.GetThumbnailImage(thumbWidth, thumbHeight, null, IntPtr.Zero).Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                using (System.Drawing.Image thumbnail = bitmap.GetThumbnailImage(thumbWidth, thumbHeight, null, IntPtr.Zero))
+                {
+                    thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                bitmap.Dispose();
                 result.GetImage().Dispose();
             }
         }

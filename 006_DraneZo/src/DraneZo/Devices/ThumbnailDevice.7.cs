@@ -50,9 +50,11 @@ public sealed class ThumbnailDevice : ImageDevice
         var width = bitmap.Width > _width ? _width : bitmap.Width;
         var height = bitmap.Height > _height ? _height : bitmap.Height;
         // The thumbnail is always saved as PNG, whatever the output stream is for.
-        bitmap
-            .GetThumbnailImage(width, height, null, System.IntPtr.Zero)
-            .Save(output, System.Drawing.Imaging.ImageFormat.Png);
+        using (var thumbnail = bitmap.GetThumbnailImage(width, height, null, System.IntPtr.Zero))
+        {
+            thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+        }
+        bitmap.Dispose();
         bitmapResult.GetBitmap().Dispose();
     }
 }

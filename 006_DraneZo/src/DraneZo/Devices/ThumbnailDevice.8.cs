@@ -52,10 +52,12 @@ namespace DraneZo.Devices
                 var height = destImage.Height > _height ? _height : destImage.Height;
 
                 // System.Drawing requires a null callback and IntPtr.Zero for this call.
-                var thumbnailBitmap = destImage.GetThumbnailImage(width, height, null, IntPtr.Zero) as Bitmap;
-
-                // Output is always PNG, whatever the source format.
-                thumbnailBitmap.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                using (var thumbnailBitmap = destImage.GetThumbnailImage(width, height, null, IntPtr.Zero) as Bitmap)
+                {
+                    // Output is always PNG, whatever the source format.
+                    thumbnailBitmap.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                destImage.Dispose();
                 renderedPage.CurrentFont().Dispose();
             }
         }

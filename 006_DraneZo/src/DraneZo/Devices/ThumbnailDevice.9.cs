@@ -29,10 +29,11 @@ namespace DraneZo.Devices
 		public override void Process(Page page, Stream output)
 		{
 			using IDocumentState state = RenderPage(page);
-			System.Drawing.Bitmap bitmap = state.GetTokens().__n2840b1267dc65240c5dd9b1f();
+			using System.Drawing.Bitmap bitmap = state.GetTokens().__n2840b1267dc65240c5dd9b1f();
 			int width = ((bitmap.Width <= maxWidth) ? bitmap.Width : maxWidth);
 			int height = ((bitmap.Height <= maxHeight) ? bitmap.Height : maxHeight);
-			bitmap.GetThumbnailImage(width, height, null, IntPtr.Zero).Save(output, System.Drawing.Imaging.ImageFormat.Png);
+			using System.Drawing.Image thumbnail = bitmap.GetThumbnailImage(width, height, null, IntPtr.Zero);
+			thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
 			// The tokens are disposed only after the thumbnail has been saved from their bitmap.
 			state.GetTokens().Dispose();
 		}

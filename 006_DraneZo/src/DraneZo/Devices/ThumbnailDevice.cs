@@ -23,15 +23,15 @@ public sealed class ThumbnailDevice : ImageDevice
 	public override void Process(Page page, Stream output)
 	{
 		using var renderer = CreatePaintingNode(page);
-		var unconsolidatedPaintingNode = renderer.CurrentImage().GetUnconsolidatedPaintingNode();
+		using var unconsolidatedPaintingNode = renderer.CurrentImage().GetUnconsolidatedPaintingNode();
 		// Each dimension is capped independently, so the thumbnail can be distorted: a 1000x500
 		// page with the 200x200 default becomes 200x200.
 		int width = unconsolidatedPaintingNode.Width > defaultWidth ? defaultWidth : unconsolidatedPaintingNode.Width;
 		int height = unconsolidatedPaintingNode.Height > defaultHeight ? defaultHeight : unconsolidatedPaintingNode.Height;
-		// Always saved as PNG whatever the source format; the thumbnail image itself is not
-		// disposed here.
-		unconsolidatedPaintingNode.GetThumbnailImage(width, height, null, IntPtr.Zero)
-			.Save(output, System.Drawing.Imaging.ImageFormat.Png);
+		// Always saved as PNG whatever the source format; the thumbnail image is disposed
+		// after saving.
+		using (var thumbnail = unconsolidatedPaintingNode.GetThumbnailImage(width, height, null, IntPtr.Zero))
+			thumbnail.Save(output, System.Drawing.Imaging.ImageFormat.Png);
 		renderer.CurrentImage().Dispose();
 	}
 }

@@ -299,8 +299,13 @@ namespace DraneZo.Devices
             }
 
             // The as cast yields null when the input loads as a non-raster image.
-            using (var image = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+            using (var loaded = SelneNo.Image.Load(inputImageStream))
             {
+                var image = loaded as SelneNo.RasterImage;
+                if (image == null)
+                {
+                    throw new PdfException("Input image is not a raster image!");
+                }
                 ImageResourceHelper.CacheData(image);
                 image.BinarizeBradley(threshold);
                 image.Save(outputImageStream);
@@ -335,6 +340,11 @@ namespace DraneZo.Devices
         {
             // Retrieve encoder based on supplied format
             var encoder = GetTiffEncoderParameters();
+            // The writer keeps the first frame it gets until it is closed and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            Bitmap firstFrame = null;
+            try
+            {
             // One writer per call, so every kept page becomes a frame of the same multi-page TIFF
             // at the device resolution.
             using (var ei = new TiffFrameWriter(output, encoder, this._resolution.X, this._resolution.Y, _indexBitmapConverter))
@@ -359,6 +369,14 @@ namespace DraneZo.Devices
                                 if (!this._tiffSettings.SkipBlankPages || !renderInfo.GetAnalyzer().IsBlank(0.00001, finBmp))
                                 {
                                     ei.AddBitmap(finBmp);
+                                    if (firstFrame == null)
+                                    {
+                                        firstFrame = finBmp;
+                                    }
+                                }
+                                if (finBmp != firstFrame)
+                                {
+                                    finBmp.Dispose();
                                 }
                             }
                         }
@@ -369,6 +387,14 @@ namespace DraneZo.Devices
                     // The writer is closed even when a page throws; the using block then disposes
                     // it.
                     ei.Close();
+                }
+            }
+            }
+            finally
+            {
+                if (firstFrame != null)
+                {
+                    firstFrame.Dispose();
                 }
             }
         }
@@ -484,13 +510,17 @@ namespace DraneZo.Devices
             // Retrieve encoder based on supplied format
             var encoder = GetTiffEncoderParameters();
 
+            // The writer keeps the frame until it is closed and disposed, so the bitmap is
+            // released after the writer.
+            Bitmap finBmp = null;
+            try
+            {
             // Encoder options are built before the writer opens, so a bad compression value fails
             // before anything is written.
             using (var ei = new TiffFrameWriter(output, encoder, this._resolution.X, this._resolution.Y, _indexBitmapConverter))
             {
                 try
                 {
-                    Bitmap finBmp = null;
                     PageRenderInfo renderInfo;
                     using (var image = DibPageRenderer(page).CreateRenderer(out renderInfo))
                     {
@@ -504,6 +534,14 @@ namespace DraneZo.Devices
                     // The writer is closed even if rendering throws; the using block then disposes
                     // it.
                     ei.Close();
+                }
+            }
+            }
+            finally
+            {
+                if (finBmp != null)
+                {
+                    finBmp.Dispose();
                 }
             }
         }

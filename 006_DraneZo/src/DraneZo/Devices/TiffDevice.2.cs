@@ -180,9 +180,14 @@ namespace DraneZo.Devices
             }
 
             // The image is loaded and saved inside the using block, so it is released even if
-            // binarization throws.
-            using (RasterImage image = SelneNo.Image.Load(inputImageStream) as RasterImage)
+            // binarization throws or the image is not a raster image.
+            using (SelneNo.Image loaded = SelneNo.Image.Load(inputImageStream))
             {
+                RasterImage image = loaded as RasterImage;
+                if (image == null)
+                {
+                    throw new PdfException("Input image is not a raster image!");
+                }
                 image.BinarizeBradley(threshold);
                 image.Save(outputImageStream);
             }
@@ -214,6 +219,11 @@ namespace DraneZo.Devices
             // Settings are built before the writer is created, so an unsupported compression
             // throws before any writer exists.
             ConversionSettings settings = GetSettings();
+            // The writer keeps the first page it gets until it is flushed and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            System.Drawing.Bitmap firstFrame = null;
+            try
+            {
             using (var handler = new TiffWriter(output, settings, resolution.X, resolution.Y, _colorTable))
 			{
                 try
@@ -236,6 +246,14 @@ namespace DraneZo.Devices
                                 if (!this.settings.SkipBlankPages || !state.GetAnalyzer().IsBlank(1.0E-5, bitmap))
                                 {
                                     handler.AddPage(bitmap);
+                                    if (firstFrame == null)
+                                    {
+                                        firstFrame = bitmap;
+                                    }
+                                }
+                                if (bitmap != firstFrame)
+                                {
+                                    bitmap.Dispose();
                                 }
                             }
                         }
@@ -248,6 +266,14 @@ namespace DraneZo.Devices
                     handler.Flush();
                 }
 			}
+            }
+            finally
+            {
+                if (firstFrame != null)
+                {
+                    firstFrame.Dispose();
+                }
+            }
 		}
 
 		/// <summary>
@@ -352,6 +378,11 @@ namespace DraneZo.Devices
             // Writes exactly one frame; unlike WriteFrames, SkipBlankPages is not checked on this
             // path.
             var settings = GetSettings();
+            // The writer keeps the page until it is flushed and disposed, so the bitmap is
+            // released after the writer.
+            System.Drawing.Bitmap bitmap = null;
+            try
+            {
             using (TiffWriter creator = new TiffWriter(output, settings, this.resolution.X, this.resolution.Y, _colorTable))
 			{
                 try
@@ -359,7 +390,7 @@ namespace DraneZo.Devices
                     GraphicsState4 state;
                     using (RenderedPage drawingSurface = GetDrawingSurface(page).Render(out state))
                     {
-                        System.Drawing.Bitmap bitmap = ((IPageBitmap)drawingSurface).GetBitmap().ToBitmap();
+                        bitmap = ((IPageBitmap)drawingSurface).GetBitmap().ToBitmap();
                         creator.AddPage(bitmap);
                     }
                 }
@@ -369,6 +400,14 @@ namespace DraneZo.Devices
                     creator.Flush();
                 }
 			}
+            }
+            finally
+            {
+                if (bitmap != null)
+                {
+                    bitmap.Dispose();
+                }
+            }
 		}
         /// <summary>
         /// Returns 0 unless a size or page-size constructor set it.

@@ -217,8 +217,9 @@ namespace DraneZo.Devices
 			}
 			// The as-cast yields null when the loaded image is not a raster image, and
 			// Guard.NotNull rejects that before binarizing.
-			using (var rasterImage = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+			using (SelneNo.Image loaded = SelneNo.Image.Load(inputImageStream))
 			{
+				var rasterImage = loaded as SelneNo.RasterImage;
 				Guard.NotNull(rasterImage);
 				rasterImage.BinarizeBradley(threshold);
 				rasterImage.Save(outputImageStream);
@@ -248,6 +249,11 @@ namespace DraneZo.Devices
 		{
 			TiffWriterOptions writerOptions = this.CreateWriterOptions();
 			IRenderContext renderContext = null;
+			// The writer keeps the first frame it gets until it is finished and disposed, so that
+			// bitmap is released after the writer; every other bitmap is released once handled.
+			System.Drawing.Bitmap firstFrame = null;
+			try
+			{
 			// A single writer receives all pages, so frames follow the order of pageNumbers in one
 			// TIFF stream.
 			using (TiffFrameWriter frameWriter = new TiffFrameWriter(output, writerOptions, resolution.X, resolution.Y, this.converter))
@@ -273,6 +279,14 @@ namespace DraneZo.Devices
 								if (!settings.SkipBlankPages || !renderInfo.GetImageAnalyzer().IsBlank(1E-05, bitmap))
 								{
 									frameWriter.WriteFrame(bitmap);
+									if (firstFrame == null)
+									{
+										firstFrame = bitmap;
+									}
+								}
+								if (bitmap != firstFrame)
+								{
+									bitmap.Dispose();
 								}
 							}
 						}
@@ -283,6 +297,14 @@ namespace DraneZo.Devices
 					// Finish runs in finally, so frames already written are closed out even when a
 					// page fails, and it runs before the writer is disposed.
 					frameWriter.Finish();
+				}
+			}
+			}
+			finally
+			{
+				if (firstFrame != null)
+				{
+					firstFrame.Dispose();
 				}
 			}
 		}
@@ -381,12 +403,16 @@ namespace DraneZo.Devices
 			// to WriteFrame.
 			TiffWriterOptions writerOptions = this.CreateWriterOptions();
 			IRenderContext renderContext = null;
+			// The writer keeps the frame until it is finished and disposed, so the bitmap is
+			// released after the writer.
+			System.Drawing.Bitmap bitmap = null;
+			try
+			{
 			using (TiffFrameWriter frameWriter =
 				new TiffFrameWriter(output, writerOptions, resolution.X, resolution.Y, this.converter))
 			{
 				try
 				{
-					System.Drawing.Bitmap bitmap = null;
 					PageRenderInfo renderInfo;
 					using (renderContext = this.CreateRenderer(page).Render(out renderInfo))
 					{
@@ -397,6 +423,14 @@ namespace DraneZo.Devices
 				finally
 				{
 					frameWriter.Finish();
+				}
+			}
+			}
+			finally
+			{
+				if (bitmap != null)
+				{
+					bitmap.Dispose();
 				}
 			}
 		}

@@ -182,10 +182,14 @@ namespace DraneZo.Devices
             if (threshold < 0 || threshold > 1)
                 throw new PdfException("Threshold must be in [0 .. 1] range");
 
-            SelneNo.RasterImage image = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage;
+            SelneNo.Image loadedImage = SelneNo.Image.Load(inputImageStream);
+            SelneNo.RasterImage image = loadedImage as SelneNo.RasterImage;
 
             try
             {
+                if (image == null)
+                    throw new PdfException("Image must be a raster image");
+
                 ImageDisposer.Register(image);
                 image.BinarizeBradley(threshold);
                 image.Save(outputImageStream);
@@ -193,8 +197,8 @@ namespace DraneZo.Devices
             finally
             {
                 // Runs whether binarizing or saving throws.
-                if(null != image)
-                    image.Dispose();
+                if(null != loadedImage)
+                    loadedImage.Dispose();
             }
         }
 
@@ -219,6 +223,11 @@ namespace DraneZo.Devices
             // colour space conversion for every page.
             TiffEncodingOptions saveOptions = GetTiffFrameSaveOptions();
 
+            // The writer keeps the first frame it gets until it is finished and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            System.Drawing.Bitmap firstFrame = null;
+            try
+            {
             using (TiffFrameWriter creator = new TiffFrameWriter(output, saveOptions, resolution.X, resolution.Y, converter))
             {
                 try
@@ -237,7 +246,13 @@ namespace DraneZo.Devices
                                 // bitmap compares equal, at tolerance 0.00001, to the object the
                                 // render metrics supply.
                                 if (!settings.SkipBlankPages || !metrics.GetRgb24Object().IsEquals(0.00001, bitmap))
+                                {
                                     creator.Write(bitmap);
+                                    if (firstFrame == null)
+                                        firstFrame = bitmap;
+                                }
+                                if (bitmap != firstFrame)
+                                    bitmap.Dispose();
                             }
                         }
                     }
@@ -248,6 +263,12 @@ namespace DraneZo.Devices
                     // always runs before the using block disposes the writer.
                     creator.Finish();
                 }
+            }
+            }
+            finally
+            {
+                if (firstFrame != null)
+                    firstFrame.Dispose();
             }
         }
 
@@ -348,6 +369,11 @@ namespace DraneZo.Devices
             }
 
             TiffEncodingOptions frameSaveOptions = GetTiffFrameSaveOptions();
+            // The writer keeps the frame until it is finished and disposed, so the bitmap is
+            // released after the writer.
+            System.Drawing.Bitmap bitmap = null;
+            try
+            {
             using (TiffFrameWriter tiffFrameWriter = new TiffFrameWriter(output, frameSaveOptions, resolution.X, resolution.Y, converter))
             {
                 try
@@ -355,7 +381,7 @@ namespace DraneZo.Devices
                     RenderMetrics metrics;
                     using (RenderResult result = GetPageConvertProcessor(page).Render(out metrics))
                     {
-                        System.Drawing.Bitmap bitmap = result.GetImage().ToBitmap();
+                        bitmap = result.GetImage().ToBitmap();
                         tiffFrameWriter.Write(bitmap);
                     }
                 }
@@ -363,6 +389,12 @@ namespace DraneZo.Devices
                 {
                     tiffFrameWriter.Finish();
                 }
+            }
+            }
+            finally
+            {
+                if (bitmap != null)
+                    bitmap.Dispose();
             }
         }
     }

@@ -155,7 +155,13 @@ namespace DraneZo.Devices
 			}
 			try
 			{
-				rasterImage = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage;
+				SelneNo.Image loadedImage = SelneNo.Image.Load(inputImageStream);
+				rasterImage = loadedImage as SelneNo.RasterImage;
+				if (rasterImage == null)
+				{
+					((IDisposable)loadedImage).Dispose();
+					throw new PdfException("The input stream does not contain a raster image.");
+				}
 				rasterImage.BinarizeBradley(threshold);
 				rasterImage.Save(outputImageStream);
 			}
@@ -185,6 +191,11 @@ namespace DraneZo.Devices
 		internal void WritePages(Document document, IList<int> pageNumbers, Stream output)
 		{
 			TiffEncoderOptions encoderOptions = CreateEncoderOptions();
+			// The writer keeps the first frame it gets until it is finished and disposed, so that
+			// bitmap is released after the writer; every other bitmap is released once handled.
+			Bitmap firstFrame = null;
+			try
+			{
 			// A single writer serves every page, so all kept pages become frames of the same TIFF
 			// at the device resolution.
 			using (TiffFrameWriter writer = new TiffFrameWriter(output, encoderOptions, deviceResolution.X, deviceResolution.Y, bitmapConverter))
@@ -210,6 +221,14 @@ namespace DraneZo.Devices
 							if (!tiffSettings.SkipBlankPages || !contentStream.cdeg().bory(1E-05, bitmap))
 							{
 								writer.fgbl(bitmap);
+								if (firstFrame == null)
+								{
+									firstFrame = bitmap;
+								}
+							}
+							if (bitmap != firstFrame)
+							{
+								bitmap.Dispose();
 							}
 						}
 					}
@@ -219,6 +238,14 @@ namespace DraneZo.Devices
 					// fgbm is in finally, so it runs even when a page throws, and before the
 					// writer is disposed.
 					writer.fgbm();
+				}
+			}
+			}
+			finally
+			{
+				if (firstFrame != null)
+				{
+					firstFrame.Dispose();
 				}
 			}
 		}
@@ -312,19 +339,32 @@ namespace DraneZo.Devices
 				throw new NullReferenceException("page");
 			}
 			TiffEncoderOptions encoderOptions = CreateEncoderOptions();
+			// The writer keeps the frame until it is finished and disposed, so the bitmap is
+			// released after the writer.
+			Bitmap bitmap = null;
+			try
+			{
 			using TiffFrameWriter writer = new TiffFrameWriter(output, encoderOptions, deviceResolution.X, deviceResolution.Y, bitmapConverter);
 			try
 			{
 				ContentStream contentStream;
 				using (IDocumentState state = CreatePageRenderer(page).emwd(out contentStream))
 				{
-					Bitmap bitmap = ((BitmapRenderedPage)state).GetTokens().__n2840b1267dc65240c5dd9b1f();
+					bitmap = ((BitmapRenderedPage)state).GetTokens().__n2840b1267dc65240c5dd9b1f();
 					writer.fgbl(bitmap);
 				}
 			}
 			finally
 			{
 				writer.fgbm();
+			}
+			}
+			finally
+			{
+				if (bitmap != null)
+				{
+					bitmap.Dispose();
+				}
 			}
 		}
 

@@ -19,7 +19,13 @@ public void BinarizeBradley(System.IO.Stream inputImageStream, System.IO.Stream 
     if (threshold < 0 || threshold > 1.0)
         throw new PdfException(ResourceStrings.GetString(1336324897));
 
-    var img = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage;
+    var loaded = SelneNo.Image.Load(inputImageStream);
+    var img = loaded as SelneNo.RasterImage;
+    if (img == null)
+    {
+        (loaded as System.IDisposable)?.Dispose();
+        throw new PdfException("Input image is not a raster image!");
+    }
     try
     {
         RasterDisposer.Track(img);

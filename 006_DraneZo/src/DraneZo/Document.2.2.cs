@@ -334,11 +334,20 @@ namespace DraneZo
             }
         }
 
+        private System.Threading.CancellationTokenRegistration saveCancellationRegistration;
+
         private void SaveToStream(System.IO.Stream output, SaveOptions options)
         {
             System.IO.Stream stream = PrepareSaveStream(output, options);
-            this.coreDocument.WriteTo(stream, options);
-            FinalizeSave(stream);
+            try
+            {
+                this.coreDocument.WriteTo(stream, options);
+                FinalizeSave(stream);
+            }
+            finally
+            {
+                saveCancellationRegistration.Dispose();
+            }
         }
 
         private System.IO.Stream PrepareSaveStream(System.IO.Stream output, SaveOptions options)
@@ -347,7 +356,9 @@ namespace DraneZo
             {
                 System.Threading.CancellationToken token =
                     DraneZo.Multithreading.InterruptMonitor.ThreadLocalInstance.CancellationToken;
-                token.Register(new Action(DraneZo.Multithreading.InterruptMonitor.CheckInterruption));
+                saveCancellationRegistration.Dispose();
+                saveCancellationRegistration =
+                    token.Register(new Action(DraneZo.Multithreading.InterruptMonitor.CheckInterruption));
             }
 
             if (taggedContent != null)

@@ -333,11 +333,21 @@ namespace DraneZo
                 }
             }
         }
+        private System.Threading.CancellationTokenRegistration saveInterruptRegistration;
+
         private void SaveToStream(Stream output, SaveOptions options)
         {
-            Stream stream = PrepareSaveStream(output, options);
-            this.coreDocument.Write(stream, options);
-            FinishSave(stream);
+            try
+            {
+                Stream stream = PrepareSaveStream(output, options);
+                this.coreDocument.Write(stream, options);
+                FinishSave(stream);
+            }
+            finally
+            {
+                this.saveInterruptRegistration.Dispose();
+                this.saveInterruptRegistration = default(System.Threading.CancellationTokenRegistration);
+            }
         }
 
         private Stream PrepareSaveStream(Stream output, SaveOptions options)
@@ -346,7 +356,7 @@ namespace DraneZo
             // stop the save.
             if (InterruptMonitor.ThreadLocalInstance != null)
             {
-                InterruptMonitor.ThreadLocalInstance.CancellationToken.Register(InterruptMonitor.ThrowIfNeeded);
+                this.saveInterruptRegistration = InterruptMonitor.ThreadLocalInstance.CancellationToken.Register(InterruptMonitor.ThrowIfNeeded);
             }
 
             if (this.taggedContent != null)

@@ -104,12 +104,17 @@ namespace DraneZo
         internal bool ConvertToXmlWriter(XmlTextWriter writer, PdfFormat format, bool createPackage, ConvertErrorAction actionOnErrors, ConvertTransparencyAction transparencyAction)
         {
             // PrepareForConversion must come before the converter is created and run.
-            // EndConversion clears the flag only when Convert returns normally.
+            // EndConversion clears the flag even when Convert throws.
             PrepareForConversion();
-            IFormatConverter formatModel = PdfObjectFactory.CreateFormatConverter(format, null);
-            bool result = formatModel.Convert(writer, format, this, createPackage, actionOnErrors);
-            EndConversion();
-            return result;
+            try
+            {
+                IFormatConverter formatModel = PdfObjectFactory.CreateFormatConverter(format, null);
+                return formatModel.Convert(writer, format, this, createPackage, actionOnErrors);
+            }
+            finally
+            {
+                EndConversion();
+            }
         }
 
         /// <summary>
@@ -122,13 +127,18 @@ namespace DraneZo
         /// <returns>true if successful, otherwise, false.</returns>
         internal bool ConvertToXmlWriter(XmlTextWriter writer, PdfFormat format, bool createPackage, ConvertErrorAction actionOnErrors)
         {
-            // Same sequence as the overload above: prepare, convert, then clear the flag on normal
-            // return.
+            // Same sequence as the overload above: prepare, convert, then clear the flag even
+            // when Convert throws.
             PrepareForConversion();
-            IFormatConverter formatModel = PdfObjectFactory.CreateFormatConverter(format, null);
-            bool result = formatModel.Convert(writer, format, this, createPackage, actionOnErrors);
-            EndConversion();
-            return result;
+            try
+            {
+                IFormatConverter formatModel = PdfObjectFactory.CreateFormatConverter(format, null);
+                return formatModel.Convert(writer, format, this, createPackage, actionOnErrors);
+            }
+            finally
+            {
+                EndConversion();
+            }
         }
 
 
@@ -144,13 +154,18 @@ namespace DraneZo
             // The mapping check runs before PrepareForConversion alters the document's resources.
             options.EnsureValidMappingsAndFormatCorrespondence(options.GetTargetFormat(), this, onlyValidation);
             PrepareForConversion();
-            IFormatConverter formatModel = PdfObjectFactory.CreateFormatConverter(options.Format, options.AutoTaggingSettings);
-            // Both fields are set before Convert runs.
-            lowMemoryMode = options.IsLowMemoryMode;
-            metadataSynced = options.IsTransferInfo;
-            bool result = formatModel.Convert(options);
-            EndConversion();
-            return result;
+            try
+            {
+                IFormatConverter formatModel = PdfObjectFactory.CreateFormatConverter(options.Format, options.AutoTaggingSettings);
+                // Both fields are set before Convert runs.
+                lowMemoryMode = options.IsLowMemoryMode;
+                metadataSynced = options.IsTransferInfo;
+                return formatModel.Convert(options);
+            }
+            finally
+            {
+                EndConversion();
+            }
         }
 
         /// <summary>
@@ -184,9 +199,11 @@ namespace DraneZo
         public bool Convert(Fixup fixup, string outputLog, bool onlyValidation = false, object[] parameters = null)
         {
             // XmlTextWriter creates the log file, or overwrites it if it already exists.
-            var xmlWriter = new XmlTextWriter(outputLog, null);
-            xmlWriter.Formatting = Formatting.Indented;
-            return ConvertFixup(fixup, xmlWriter, onlyValidation, parameters);
+            using (var xmlWriter = new XmlTextWriter(outputLog, null))
+            {
+                xmlWriter.Formatting = Formatting.Indented;
+                return ConvertFixup(fixup, xmlWriter, onlyValidation, parameters);
+            }
         }
 
         internal bool ConvertFixup(Fixup format, XmlTextWriter writer, bool onlyValidation, object[] parameters)

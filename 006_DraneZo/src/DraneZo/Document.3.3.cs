@@ -14,17 +14,27 @@ namespace DraneZo
         internal bool WriteXml(XmlTextWriter writer, PdfFormat format, bool validateOnly, ConvertErrorAction errorAction, ConvertTransparencyAction transparencyAction)
         {
             BeginConversion();
-            bool result = PdfObjectFactory.CreateConversionHandler(format, null).Convert(writer, format, this, validateOnly, errorAction);
-            this.EndConversion();
-            return result;
+            try
+            {
+                return PdfObjectFactory.CreateConversionHandler(format, null).Convert(writer, format, this, validateOnly, errorAction);
+            }
+            finally
+            {
+                this.EndConversion();
+            }
         }
 
         internal bool WriteXml(XmlTextWriter writer, PdfFormat format, bool validateOnly, ConvertErrorAction errorAction)
         {
             BeginConversion();
-            bool result = PdfObjectFactory.CreateConversionHandler(format, null).Convert(writer, format, this, validateOnly, errorAction);
-            this.EndConversion();
-            return result;
+            try
+            {
+                return PdfObjectFactory.CreateConversionHandler(format, null).Convert(writer, format, this, validateOnly, errorAction);
+            }
+            finally
+            {
+                this.EndConversion();
+            }
         }
 
         /// <summary>
@@ -36,12 +46,18 @@ namespace DraneZo
             ThrowIfDisposed();
             options.Prepare(options.GetLogOutput(), this, validateOnly);
             BeginConversion();
-            IConversionHandler handler = PdfObjectFactory.CreateConversionHandler(options.Format, options.AutoTaggingSettings);
-            isLowMemoryMode = options.IsLowMemoryMode;
-            syncMetadata = options.IsTransferInfo;
-            bool result = handler.Convert(options);
-            EndConversion();
-            return result;
+            try
+            {
+                IConversionHandler handler = PdfObjectFactory.CreateConversionHandler(options.Format, options.AutoTaggingSettings);
+                isLowMemoryMode = options.IsLowMemoryMode;
+                syncMetadata = options.IsTransferInfo;
+                bool result = handler.Convert(options);
+                return result;
+            }
+            finally
+            {
+                EndConversion();
+            }
         }
 
         /// <summary>
@@ -58,7 +74,14 @@ namespace DraneZo
         {
             XmlTextWriter writer = new XmlTextWriter(outputLog, null)
             {Formatting = Formatting.Indented};
-            return WriteXmlWithFixup(fixup, writer, onlyValidation, parameters);
+            try
+            {
+                return WriteXmlWithFixup(fixup, writer, onlyValidation, parameters);
+            }
+            finally
+            {
+                writer.Close();
+            }
         }
 
         /// <summary>

@@ -142,8 +142,15 @@ namespace DraneZo
                         // name in the embedded-files tree.
                         System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
                         PdfDocumentAccess document = new PdfDocumentAccess(item.Contents);
-                        document.Encrypt(userPassword, ownerPassword, (PdfPermission)permissions, cryptoAlgorithm, usePdf20, customHandler);
-                        document.Save(memoryStream, new PdfSaveOptions());
+                        try
+                        {
+                            document.Encrypt(userPassword, ownerPassword, (PdfPermission)permissions, cryptoAlgorithm, usePdf20, customHandler);
+                            document.Save(memoryStream, new PdfSaveOptions());
+                        }
+                        finally
+                        {
+                            document.Dispose();
+                        }
                         AnnotationFactory.ReplaceEmbeddedFile(coreDocument.GetTrailer().GetNames().GetEmbeddedFiles(), item.Name, memoryStream, coreDocument.GetTrailer());
                     }
                 }

@@ -219,7 +219,7 @@ namespace DraneZo
         public void SaveXml(string file)
         {
             file = SecureStringUtil.NormalizeFilePath(file);
-            XmlTextWriter w = new XmlTextWriter(file, Encoding.Default);
+            XmlTextWriter w = new XmlTextWriter(file, Encoding.UTF8);
             try
             {
                 w.WriteProcessingInstruction("xml", "version = \"1.0\" encoding=\"utf-8\" ");
@@ -905,7 +905,10 @@ namespace DraneZo
         /// </summary>
         public void GetXmpMetadata(Stream stream)
         {
-            Stream metadataStream = this.coreDocument.GetFile().GetMetadata().AsStream().GetContent();
+            Appearance metadata = this.coreDocument.GetFile().GetMetadata();
+            if (metadata == null)
+                return;
+            Stream metadataStream = metadata.AsStream().GetContent();
             metadataStream.Seek(0, SeekOrigin.Begin);
 
             byte[] buffer = new byte[1024];
@@ -1004,6 +1007,10 @@ namespace DraneZo
                         hasWrongProducer = true;
                     }
                 }
+            }
+            catch (XmlException ex)
+            {
+                throw new ArgumentException("XML is invalid.", ex);
             }
             catch (Exception)
             {

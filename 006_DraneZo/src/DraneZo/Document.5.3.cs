@@ -66,9 +66,9 @@ namespace DraneZo
         {
             file = Utils.BuildFileName(file);
 
-            // Encoding.Default is the system ANSI code page on .NET Framework. The finally block
-            // closes the writer even if writing fails, which can leave a partial file.
-            XmlTextWriter writer = new XmlTextWriter(file, Encoding.Default);
+            // Written as UTF-8; Encoding.Default would be the ANSI code page on .NET Framework. The
+            // finally block closes the writer even if writing fails, which can leave a partial file.
+            XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8);
             try
             {
                 // Xml description:
@@ -752,7 +752,11 @@ namespace DraneZo
         /// <param name="stream">stream to write xmp data</param>
         public void GetXmpMetadata(Stream stream)
         {
-            Stream st = this.coreDocument.GetDocumentNode().GetEnumerator2().GetItems2().GetRawStream();
+            // A document without a metadata object writes nothing.
+            ICompositeList meta = this.coreDocument.GetDocumentNode().GetEnumerator2();
+            if (meta == null)
+                return;
+            Stream st = meta.GetItems2().GetRawStream();
             // The raw stream is rewound first, so every call copies the whole metadata from its
             // start, in 1024-byte chunks.
             st.Seek(0, SeekOrigin.Begin);
@@ -842,6 +846,10 @@ namespace DraneZo
                     }
 
                 }
+            }
+            catch (XmlException ex)
+            {
+                throw new System.ArgumentException("XML is invalid.", ex);
             }
             catch
             { }

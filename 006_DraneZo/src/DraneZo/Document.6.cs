@@ -194,7 +194,13 @@ namespace DraneZo
         public void GetXmpMetadata(System.IO.Stream stream)
         {
 
-            var docStream = rawDocument.GetForms().GetLayout().Source().GetDecodedData();
+            PdfStream metadataSource = rawDocument.GetForms().GetLayout();
+            if (metadataSource == null)
+            {
+                return;
+            }
+
+            var docStream = metadataSource.Source().GetDecodedData();
 
             // The source is rewound so each call copies the full content. The caller's stream is
             // written from its current position.
@@ -242,8 +248,8 @@ namespace DraneZo
             bool invalidCreator = false;
             bool invalidContributor = false;
 
-            // Any exception while loading or checking, such as malformed XML, is swallowed here.
-            // Both flags then stay false and the content is stored unchecked.
+            // Malformed XML is reported as an ArgumentException. Any other exception while loading
+            // or checking is swallowed here. Both flags then stay false and the content is stored unchecked.
             try
             {
                 SafeXmlDocument xmlDocument = new SafeXmlDocument();
@@ -316,6 +322,10 @@ namespace DraneZo
                     break;
                 }
 
+            }
+            catch (XmlException ex)
+            {
+                throw new ArgumentException("XML is invalid.", ex);
             }
             catch
             {

@@ -45,24 +45,24 @@ namespace DraneZo
                     hasItalicFonts = true;
                     break;
                 }
+            }
 
-                // Fonts of the page's forms are checked too. For them the test requires embedding;
-                // a subset program alone does not qualify.
-                foreach (XForm form in page.Resources.Forms)
+            // Fonts of the page's forms are checked too. For them the test requires embedding;
+            // a subset program alone does not qualify.
+            foreach (XForm form in page.Resources.Forms)
+            {
+                if (form.Resources == null || form.Resources.Fonts == null)
                 {
-                    if (form.Resources == null || form.Resources.Fonts == null)
-                    {
-                        continue;
-                    }
+                    continue;
+                }
 
-                    foreach (Font formFont in form.Resources.Fonts)
+                foreach (Font formFont in form.Resources.Fonts)
+                {
+                    AnnotationItem formProgram = formFont.GetActiveProgram() as AnnotationItem;
+                    if (formProgram != null && formProgram.IsEmbedded() && formProgram.IsItalic() && !formProgram.HasItalicOutlines())
                     {
-                        AnnotationItem formProgram = formFont.GetActiveProgram() as AnnotationItem;
-                        if (formProgram.IsEmbedded() && formProgram.IsItalic() && !formProgram.HasItalicOutlines())
-                        {
-                            hasItalicFonts = true;
-                            break;
-                        }
+                        hasItalicFonts = true;
+                        break;
                     }
                 }
             }
@@ -982,14 +982,14 @@ namespace DraneZo
 
                 // These entries are written after each page's layers, attaching the shared lists
                 // to the page resources and the catalog.
-                page.Resources.ResourceDictionary.Add(StringTable5.Lookup(-844731622), (PdfObject)pageProperties);
-                ocProperties.Add(StringTable5.Lookup(-844169035), (PdfObject)ocGroups);
-                viewConfig.Add(StringTable5.Lookup(-845033693), (PdfObject)order);
-                viewConfig.Add(StringTable5.Lookup(-844188979), (PdfObject)onList);
-                viewConfig.Add(StringTable5.Lookup(-845108020), (PdfObject)offList);
-                viewConfig.Add(StringTable5.Lookup(-844169030), (PdfObject)orderList);
-                ocProperties.Add(StringTable5.Lookup(-844728932), (PdfObject)viewConfig);
-                catalog.AsDictionary().Add(StringTable5.Lookup(-844168896), (PdfObject)ocProperties);
+                page.Resources.ResourceDictionary.Set(StringTable5.Lookup(-844731622), (PdfObject)pageProperties);
+                ocProperties.Set(StringTable5.Lookup(-844169035), (PdfObject)ocGroups);
+                viewConfig.Set(StringTable5.Lookup(-845033693), (PdfObject)order);
+                viewConfig.Set(StringTable5.Lookup(-844188979), (PdfObject)onList);
+                viewConfig.Set(StringTable5.Lookup(-845108020), (PdfObject)offList);
+                viewConfig.Set(StringTable5.Lookup(-844169030), (PdfObject)orderList);
+                ocProperties.Set(StringTable5.Lookup(-844728932), (PdfObject)viewConfig);
+                catalog.AsDictionary().Set(StringTable5.Lookup(-844168896), (PdfObject)ocProperties);
             }
         }
 

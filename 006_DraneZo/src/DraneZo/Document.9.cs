@@ -30,6 +30,7 @@ namespace DraneZo
                         break;
                     }
                 }
+            }
                 foreach (XForm xform in page.Resources.Forms)
                 {
                     if (xform.Resources == null || xform.Resources.Fonts == null)
@@ -37,6 +38,8 @@ namespace DraneZo
                     foreach (DraneZo.Text.Font formFont in xform.Resources.Fonts)
                     {
                         EmbeddableFont formProgram = formFont.GetActiveProgram() as EmbeddableFont;
+                        if (formProgram == null)
+                            continue;
                         // Form XObject fonts are held to a narrower rule than page fonts: they
                         // must be fixed-pitch and italic with no italic outline. Serif alone does
                         // not qualify them.
@@ -47,7 +50,6 @@ namespace DraneZo
                         }
                     }
                 }
-            }
 
             if (!flag)
             {
@@ -947,12 +949,12 @@ namespace DraneZo
                 // The page properties, the OCG list, the order and the configuration are written
                 // back after each page with layers. Objects that were newly created by the helpers
                 // below are linked into the document only at this point.
-                pga.Resources.PropertyDictionary.AddByName(StringDecoder.Decode(-1297751074),
+                pga.Resources.PropertyDictionary.SetItem(StringDecoder.Decode(-1297751074),
                 properties);
-                ocProperties.AddByName(StringDecoder.Decode(-1297258927), ocgs);
-                defaultConfig.AddByName(StringDecoder.Decode(-1297991350), order);
-                ocProperties.AddByName(StringDecoder.Decode(-1297744552), defaultConfig);
-                doc.GetParent().AddByName(StringDecoder.Decode(-1297258916),
+                ocProperties.SetItem(StringDecoder.Decode(-1297258927), ocgs);
+                defaultConfig.SetItem(StringDecoder.Decode(-1297991350), order);
+                ocProperties.SetItem(StringDecoder.Decode(-1297744552), defaultConfig);
+                doc.GetParent().SetItem(StringDecoder.Decode(-1297258916),
                 ocProperties);
             }
         }

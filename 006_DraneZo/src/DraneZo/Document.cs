@@ -78,7 +78,7 @@ namespace DraneZo
                 FontResource currentResource = currentFont.GetFontResource() as FontResource;
                 // A page font counts when it is vertical or __n4af14cada2af18c4597b9268() is true,
                 // and it is also a subset whose license flag is false. The first such font ends
-                // the search.
+                // the page-font scan.
                 if (currentResource.IsVerticalLayout()
                     || currentResource.__n4af14cada2af18c4597b9268())
                 {
@@ -89,27 +89,28 @@ namespace DraneZo
                         break;
                     }
                 }
+            }
 
-                // Every form is scanned again for each page font that has a resource.
-                foreach (XForm innerForm in page.Resources.Forms)
+            // Every form is scanned once, whatever the page fonts are.
+            foreach (XForm innerForm in page.Resources.Forms)
+            {
+                if (innerForm.Resources == null || innerForm.Resources.Fonts == null)
                 {
-                    if (innerForm.Resources == null || innerForm.Resources.Fonts == null)
-                    {
-                        continue;
-                    }
+                    continue;
+                }
 
-                    foreach (Font innerFont in innerForm.Resources.Fonts)
+                foreach (Font innerFont in innerForm.Resources.Fonts)
+                {
+                    FontResource innerResource = innerFont.GetFontResource() as FontResource;
+                    // Inside forms, a font counts only if it is vertical, a subset and not
+                    // licensed. The break leaves the current form's font loop only.
+                    if (innerResource != null
+                        && innerResource.IsVerticalLayout()
+                        && innerResource.IsSubset()
+                        && !innerResource.GetLicenseAllowed())
                     {
-                        FontResource innerResource = innerFont.GetFontResource() as FontResource;
-                        // Inside forms, a font counts only if it is vertical, a subset and not
-                        // licensed. The break leaves the current form's font loop only.
-                        if (innerResource.IsVerticalLayout()
-                            && innerResource.IsSubset()
-                            && !innerResource.GetLicenseAllowed())
-                        {
-                            hasUnknownFonts = true;
-                            break;
-                        }
+                        hasUnknownFonts = true;
+                        break;
                     }
                 }
             }

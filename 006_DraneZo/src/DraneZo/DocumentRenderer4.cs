@@ -156,9 +156,9 @@ internal sealed class DocumentRenderer4
           StringBuilder stringBuilder = this.GetBuilder();
           stringBuilder.Append('<');
           stringBuilder.Append(cellTag);
-          // Cells are matched to alignments by position, so a row must not have more cells than
-          // alignments, or indexing runs past the array.
-          if (!string.IsNullOrEmpty(alignments[index]))
+          // Cells are matched to alignments by position; cells beyond the last alignment get no
+          // alignment attribute.
+          if (index < alignments.Length && !string.IsNullOrEmpty(alignments[index]))
             stringBuilder.Append(StringDecoder2.GetString(1580451156) + alignments[index] + StringDecoder2.GetString(1580700880));
           stringBuilder.Append('>');
           this.Open(cellTag, stringBuilder.ToString());
@@ -342,9 +342,13 @@ internal sealed class DocumentRenderer4
     public override void VisitAction(CompositeNode3 action)
     {
       string symbolName = TextExtensions3.ToPlainText((TreeNode18) action.GetEffectiveList());
-      // FindSymbol can return null when no section matches, and the lines below dereference the
-      // result without a check.
+      // FindSymbol can return null when no section matches; then only the content is written.
       DocumentSection2 section = this.FindSymbol(action.Owner(), symbolName);
+      if (section == null)
+      {
+        this.Visit((TreeNode18) action.GetPrimaryList());
+        return;
+      }
       StringBuilder stringBuilder = this.GetBuilder();
       string str = section.GetHeader().GetText();
       string target = TextExtensions3.ToUrlSafe(str);
@@ -386,6 +390,8 @@ internal sealed class DocumentRenderer4
     {
       string symbolName = TextExtensions3.ToPlainText(element.RenderToString());
       DocumentSection2 section = this.FindSymbol(element.Owner(), symbolName);
+      if (section == null)
+        return;
       StringBuilder stringBuilder = this.GetBuilder();
       stringBuilder.Append(StringDecoder2.GetString(1580451311) + section.GetHeader().GetText() + StringDecoder2.GetString(1580700880));
       stringBuilder.Append(StringDecoder2.GetString(1580451326) + element.RenderWithScope() + StringDecoder2.GetString(1580700880));

@@ -97,8 +97,11 @@ namespace DraneZo
         /// </summary>
         internal System.Drawing.Image GetBinarizedImage()
         {
-            System.Drawing.Image image = this.ToImage();
-            return this.Binarize(new System.Drawing.Bitmap(image));
+            using (System.Drawing.Image image = this.ToImage())
+            using (var bitmap = new System.Drawing.Bitmap(image))
+            {
+                return this.Binarize(bitmap);
+            }
         }
 
         /// <summary>
@@ -351,6 +354,7 @@ namespace DraneZo
         {
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
             this.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            memoryStream.Seek(0L, System.IO.SeekOrigin.Begin);
             return System.Drawing.Image.FromStream(memoryStream);
         }
 
@@ -402,7 +406,10 @@ namespace DraneZo
         /// </summary>
         public void Save(System.IO.Stream stream, System.Drawing.Imaging.ImageFormat format, int resolution)
         {
-            this.RenderBitmap(format, resolution).Save(stream, format);
+            using (System.Drawing.Bitmap bitmap = this.RenderBitmap(format, resolution))
+            {
+                bitmap.Save(stream, format);
+            }
         }
 
         internal System.Drawing.Bitmap RenderBitmap(System.Drawing.Imaging.ImageFormat format, int resolution)
@@ -485,7 +492,10 @@ namespace DraneZo
 
                         try
                         {
-                            rasterImage.__n9063bf6b5c339e122dc33acc(resolution, inputStream).Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            using (var encoded = rasterImage.__n9063bf6b5c339e122dc33acc(resolution, inputStream))
+                            {
+                                encoded.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            }
                         }
                         catch (System.Exception e)
                         {
@@ -553,6 +563,7 @@ namespace DraneZo
                     cachedImage.BinarizeOtsu();
                     var memoryStream2 = new System.IO.MemoryStream();
                     cachedImage.Save(memoryStream2);
+                    memoryStream2.Position = 0;
                     // The memory stream stays undisposed because a Bitmap built from a stream
                     // needs that stream for its lifetime.
                     return new System.Drawing.Bitmap(memoryStream2);
@@ -585,6 +596,7 @@ namespace DraneZo
             {
                 var ms = new System.IO.MemoryStream();
                 cachedImage.Save(ms);
+                ms.Position = 0;
                 return new System.Drawing.Bitmap(ms);
             }
         }
@@ -825,18 +837,22 @@ namespace DraneZo
             if (imageData.Width % 8 != 0)
             {
                 var width = bmp.Size.Width / 8;
-                if (imageBytes[width] >> 7 == 1)
+                for (int row = 0; row < bmp.Size.Height; row++)
                 {
-                    var bytes = new byte[] {
-                        0b_01111111,
-                        0b_00111111,
-                        0b_00011111,
-                        0b_00001111,
-                        0b_00000111,
-                        0b_00000011,
-                        0b_00000001
-                    };
-                    imageBytes[width] = (byte)(imageBytes[width] | bytes[(imageData.Width % 8) - 1]);
+                    var idx = row * imageData.Stride + width;
+                    if (imageBytes[idx] >> 7 == 1)
+                    {
+                        var bytes = new byte[] {
+                            0b_01111111,
+                            0b_00111111,
+                            0b_00011111,
+                            0b_00001111,
+                            0b_00000111,
+                            0b_00000011,
+                            0b_00000001
+                        };
+                        imageBytes[idx] = (byte)(imageBytes[idx] | bytes[(imageData.Width % 8) - 1]);
+                    }
                 }
             }
 

@@ -355,6 +355,7 @@ namespace DraneZo {
             int index = FindIndex(artifact);
             DeleteAt(index);
             artifact.DeleteForm();
+            Load();
         }
         public void Update(Artifact artifact) {
             // Update deletes the artifact and adds it again through Add, so ApplyTo decides where
@@ -451,7 +452,7 @@ namespace DraneZo {
             if (backgroundImage != null) {
                 ImageExportSettings settings = new ImageExportSettings();
                 settings.SetOutputStream(backgroundImage);
-                result = OwnerCollection.GetPage().CreateImageOperators(settings, new Rectangle(0d, 0d, OwnerCollection.GetPage().Rect.Width, OwnerCollection.GetPage().Rect.Height, true), (Rectangle)null, (CompositingParameters)null, false, (System.IO.Stream)null, false, 0);
+                result.AddRange(OwnerCollection.GetPage().CreateImageOperators(settings, new Rectangle(0d, 0d, OwnerCollection.GetPage().Rect.Width, OwnerCollection.GetPage().Rect.Height, true), (Rectangle)null, (CompositingParameters)null, false, (System.IO.Stream)null, false, 0));
             }
             return result;
         }

@@ -358,7 +358,13 @@ namespace DraneZo
                 LineWidth = this.LineWidth, 
                 IsDoubled = this.IsDoubled, 
                 DashArray = this.DashArray, 
-                DashPhase = this.DashPhase
+                DashPhase = this.DashPhase,
+                FillColor = this.FillColor,
+                SkewAngleX = this.SkewAngleX,
+                SkewAngleY = this.SkewAngleY,
+                ScalingRateX = this.ScalingRateX,
+                ScalingRateY = this.ScalingRateY,
+                RotationAngle = this.RotationAngle
             };
             return result;
         }

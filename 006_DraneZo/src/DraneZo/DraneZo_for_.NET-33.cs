@@ -785,7 +785,7 @@ namespace DraneZo
                     new Point(startPoint.X - left_decrement - left_add, startPoint.Y + top_add));
                 if (!borderInfo.Bottom.IsDoubled)
                 {
-                    Table.DrawLine(operators, borderInfo.Right,
+                    Table.DrawLine(operators, borderInfo.Bottom,
                         new Point(startPoint.X - left_decrement * 2, endPoint.Y - bottom_decrement),
                         new Point(startPoint.X - left_decrement * 2 - left_add, endPoint.Y - bottom_decrement));
                 }
@@ -1250,7 +1250,7 @@ namespace DraneZo
                         }
 
                         Table nestedTable = cell.GetNestedTable();
-                        if (nestedTable != null)
+                        if (nestedTable != null && j < inner_border_height.Length)
                         {
                             inner_border_height[j] += nestedTable.GetTotalBorderWidth();
                         }
@@ -1475,16 +1475,15 @@ namespace DraneZo
                         cell_clone.GetRectangle().LowerLeftY = cell.GetRectangle().UpperRightY;
                         operators.AddRange(cell_clone.Render(this, page, 0, false));
                         // Content that did not fit is carried into the cell for the next page.
-                        // Otherwise paragraphs in this column are cleared from index cell_count +
-                        // RepeatingRowsCount onward, up to and including the next cell with
-                        // RowSpan above 1.
+                        // Otherwise paragraphs in this column are cleared from this row onward,
+                        // up to and including the next cell with RowSpan above 1.
                         if (cell_clone.Paragraphs.Count > cell_clone.GetRenderedParagraphCount())
                         {
                             cell.Paragraphs = cell_clone.Paragraphs;
                         }
                         else
                         {
-                            i = cell_count + this.RepeatingRowsCount;
+                            i = rowIndex;
                             while (i < this.Rows.Count)
                             {
                                 this.Rows[i].Cells[cell_count].Paragraphs.Clear();
@@ -1650,6 +1649,10 @@ namespace DraneZo
             {
                 this.IsBroken = true;
                 this.Broken = TableBroken.None;
+                if (!string.IsNullOrEmpty(this.GetMarkedContentTag()) && this.GetMarkedContentId() > -1)
+                {
+                    innerOperators.Add(new DraneZo.Operators.RENRILIO());
+                }
                 return false;
             }
 
@@ -2315,7 +2318,7 @@ namespace DraneZo
             {
                 tab.Border = Border.Clone() as BorderInfo;
             }
-            if (tab.DefaultCellPadding != null)
+            if (DefaultCellPadding != null)
             {
                 tab.DefaultCellPadding = DefaultCellPadding.Clone() as MarginInfo;
             }

@@ -89,7 +89,7 @@ namespace DraneZo {
             builder.AppendLine(string.Format("<p><b>{0}</b>: {1}</p>", "exception", BuildExceptionReport(Exception)));
             // CustomMessage may be set to null, hence the check before Trim. A blank or
             // whitespace-only message leaves this section out.
-            if (CustomMessage != null && !string.IsNullOrEmpty(CustomMessage.Trim())) { builder.AppendLine(string.Format("<p><b>{0}</b>: {1}</p>", "User message", CustomMessage.Trim())); }
+            if (CustomMessage != null && !string.IsNullOrEmpty(CustomMessage.Trim())) { builder.AppendLine(string.Format("<p><b>{0}</b>: {1}</p>", "User message", System.Web.HttpUtility.HtmlEncode(CustomMessage.Trim()))); }
             builder.AppendLine("</html>");
             return builder.ToString(); }
         private string BuildExceptionReport(System.Exception exception) {
@@ -234,7 +234,8 @@ namespace DraneZo.DataEditor {
         /// <param name="value">A found object.</param>
         public bool TryGetValue(string key, out ICosPdfPrimitive value) {
             if (string.IsNullOrEmpty(key)) { value = null; return false; }
-            var node = _dictionary[key];
+            // The entry is resolved through PdfObjectHelper.cjvj, as in IsSupportedKey.
+            var node = PdfObjectHelper.cjvj(_dictionary[key]);
             if (node == null) { value = null; return false; }
             // The checks run in this order, and the first accessor that returns non-null decides
             // the wrapper type, so a node that answers more than one is always wrapped as the
@@ -275,9 +276,8 @@ namespace DraneZo.DataEditor {
         public void CopyTo(System.Collections.Generic.KeyValuePair<string, ICosPdfPrimitive>[] array, int arrayIndex) {
             int index;
             if (array == null) { throw new System.ArgumentNullException("array"); }
-            // An empty array, or an arrayIndex equal to its length, is rejected even when the
-            // dictionary has nothing to copy.
-            if ((arrayIndex < 0) || (arrayIndex >= array.Length)) { throw new System.ArgumentOutOfRangeException("arrayIndex"); }
+            // arrayIndex may equal array.Length when there is nothing to copy.
+            if ((arrayIndex < 0) || (arrayIndex > array.Length)) { throw new System.ArgumentOutOfRangeException("arrayIndex"); }
             var keys = Keys;
             // Capacity is checked against the supported keys only; for example, 3 keys at
             // arrayIndex 2 need an array of at least 5 elements.
@@ -325,6 +325,8 @@ namespace DraneZo.DataEditor {
         /// </summary>
         private bool IsSupportedKey(string key) { var node = PdfObjectHelper.cjvj(_dictionary[key]);
             if (node == null) { return false; }
+            // A dictionary that TryGetValue turns down (second accessor set) is not listed either.
+            if (node.__n2f260c82fa61d34b1d6cf5ae() != null && node.__n6565847617aacb78940afca8() != null) { return false; }
             return node.__ne95f83909af093f5b7a1a2b6() || node.__ncc5f1e206d9a6d815c441936() || node.__ncee44860ad39c87d9dfe8423() || node.__n14f5e59e30be4f70fa1830da() || node.__n4daed166ee8817f5b5671072(); }
         /// <summary>
         /// The collection argument is not used; the native object is built from this wrapper's own

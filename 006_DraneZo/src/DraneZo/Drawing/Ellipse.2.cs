@@ -69,6 +69,16 @@ namespace DraneZo.Drawing
             this.height = height;
         }
 
+        private static double ParseCoordinate(string value)
+        {
+            double result;
+            if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result))
+            {
+                return result;
+            }
+            return System.Convert.ToDouble(value);
+        }
+
         /// <summary>
         /// Only the four points where the ellipse touches the middle of each box side are tested.
         /// For an axis-aligned ellipse these are its extreme points.
@@ -118,22 +128,22 @@ namespace DraneZo.Drawing
             writer.WriteStartElement(StringTable.amnu(-292738280));
             if (this.Left != 0.0)
             {
-                writer.WriteAttributeString(StringTable.amnu(-292735298), this.Left.ToString());
+                writer.WriteAttributeString(StringTable.amnu(-292735298), this.Left.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Bottom != 0.0)
             {
-                writer.WriteAttributeString(StringTable.amnu(-292735883), this.Bottom.ToString());
+                writer.WriteAttributeString(StringTable.amnu(-292735883), this.Bottom.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Width != 0.0)
             {
-                writer.WriteAttributeString(StringTable.amnu(-293239802), this.Width.ToString());
+                writer.WriteAttributeString(StringTable.amnu(-293239802), this.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Height != 0.0)
             {
-                writer.WriteAttributeString(StringTable.amnu(-293233946), this.Height.ToString());
+                writer.WriteAttributeString(StringTable.amnu(-293233946), this.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // Shared shape settings go inside this element, after its own attributes.
@@ -153,25 +163,25 @@ namespace DraneZo.Drawing
                 string name = reader.Name;
                 if (name == StringTable.amnu(-292735298))
                 {
-                    this.Left = System.Convert.ToDouble(reader.Value);
+                    this.Left = ParseCoordinate(reader.Value);
                     continue;
                 }
 
                 if (name == StringTable.amnu(-292735883))
                 {
-                    this.Bottom = System.Convert.ToDouble(reader.Value);
+                    this.Bottom = ParseCoordinate(reader.Value);
                     continue;
                 }
 
                 if (name == StringTable.amnu(-293239802))
                 {
-                    this.Width = System.Convert.ToDouble(reader.Value);
+                    this.Width = ParseCoordinate(reader.Value);
                     continue;
                 }
 
                 if (name == StringTable.amnu(-293233946))
                 {
-                    this.Height = System.Convert.ToDouble(reader.Value);
+                    this.Height = ParseCoordinate(reader.Value);
                 }
             }
 

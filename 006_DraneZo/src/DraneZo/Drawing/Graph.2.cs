@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using DraneZo.Operators;
 using DraneZo.Text;
@@ -141,8 +142,8 @@ namespace DraneZo.Drawing
 
 
         /// <summary>
-        /// The shape list is assigned by reference, so the clone and this graph share one list.
-        /// Title, Border and GraphInfo are cloned.
+        /// The clone gets its own shape list holding the same shapes. Title, Border and GraphInfo
+        /// are cloned.
         /// </summary>
         public override object Clone()
         {
@@ -171,8 +172,12 @@ namespace DraneZo.Drawing
             graph.SetLeftAligned(this.IsLeftAligned());
             graph.SetTopAligned(this.IsTopAligned());
             graph.IsInLineParagraph = this.IsInLineParagraph;
+            graph.IsChangePosition = this.IsChangePosition;
             graph.Height = this.Height;
-            graph.Shapes = Shapes;
+            foreach (Shape shape in Shapes)
+            {
+                graph.Shapes.Add(shape);
+            }
             return graph;
         }
 
@@ -184,7 +189,9 @@ namespace DraneZo.Drawing
         /// </summary>
         internal bool Render(ref double tempX, ref double tempY, bool isEndMargin, List<Operator> operators, Page page)
         {
-            if ((tempY - this.Height) < page.PageInfo.Margin.Bottom && this.Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
+            // A box whose explicit Top places it above the bottom margin is never refused.
+            bool fitsAtTop = IsTopAligned() && page.Rect.Height - this.Top - page.PageInfo.Margin.Top - this.Height >= page.PageInfo.Margin.Bottom;
+            if (!fitsAtTop && (tempY - this.Height) < page.PageInfo.Margin.Bottom && this.Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
             {
                 return false;
             }
@@ -268,24 +275,24 @@ namespace DraneZo.Drawing
         internal override void WriteXml(XmlTextWriter writer)
         {
             writer.WriteStartElement("Graph");
-            if (Left != 0)
+            if (Left != 0 || IsLeftAligned())
             {
-                writer.WriteAttributeString("left", Left.ToString());
+                writer.WriteAttributeString("left", Left.ToString(CultureInfo.InvariantCulture));
             }
 
-            if (Top != 0)
+            if (Top != 0 || IsTopAligned())
             {
-                writer.WriteAttributeString("top", Top.ToString());
+                writer.WriteAttributeString("top", Top.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Width != 0)
             {
-                writer.WriteAttributeString("width", Width.ToString());
+                writer.WriteAttributeString("width", Width.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Height != 0)
             {
-                writer.WriteAttributeString("height", Height.ToString());
+                writer.WriteAttributeString("height", Height.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Border != null)
@@ -319,6 +326,16 @@ namespace DraneZo.Drawing
         }
 
         /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+        }
+
+        /// <summary>
         /// Reads attributes first, then child elements until the graph's end element. Attributes
         /// not handled here go to the base class.
         /// </summary>
@@ -331,25 +348,25 @@ namespace DraneZo.Drawing
                 {
                     case "left":
                     {
-                        this.Left = Convert.ToDouble(reader.Value);
+                        this.Left = ParseNumber(reader.Value);
                         break;
                     }
 
                     case "top":
                     {
-                        this.Top = Convert.ToDouble(reader.Value);
+                        this.Top = ParseNumber(reader.Value);
                         break;
                     }
 
                     case "width":
                     {
-                        this.Width = Convert.ToDouble(reader.Value);
+                        this.Width = ParseNumber(reader.Value);
                         break;
                     }
 
                     case "height":
                     {
-                        this.Height = Convert.ToDouble(reader.Value);
+                        this.Height = ParseNumber(reader.Value);
                         break;
                     }
 
@@ -359,6 +376,12 @@ namespace DraneZo.Drawing
                         break;
                     }
                 }
+            }
+
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                return;
             }
 
             // A child that read its own element leaves the reader on the next node, so the loop

@@ -195,6 +195,7 @@ namespace DraneZo.Drawing
 				graph.GraphInfo = GraphInfo.Clone() as GraphInfo;
 			}
 			graph.Width = Width;
+			graph.IsChangePosition = IsChangePosition;
 			// Setting Left and Top forces both alignment flags to true. The next two lines must
 			// follow them to restore the source's real flags.
 			graph.Left = Left;
@@ -203,9 +204,12 @@ namespace DraneZo.Drawing
 			graph.SetTopAligned(IsTopAligned());
 			graph.IsInLineParagraph = IsInLineParagraph;
 			graph.Height = Height;
-			// Title, Border and GraphInfo are cloned, but the shape list is the same instance, so
-			// shapes added to one graph show in both.
-			graph.Shapes = Shapes;
+			// Title, Border and GraphInfo are cloned, and the clone gets its own shape list
+			// holding the same shapes.
+			foreach (Shape shape in Shapes)
+			{
+				graph.Shapes.Add(shape);
+			}
 			return graph;
 		}
 
@@ -214,8 +218,10 @@ namespace DraneZo.Drawing
 			// Returns false with no output when the box would cross the bottom margin but is
 			// shorter than the page's usable height. Example: page 842, margins 72 and 72, Height
 			// 300, y 350: 350 − 300 = 50 < 72 and 300 < 698, so false. A graph taller than the
-			// usable height is always drawn.
-			if (y - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
+			// usable height is always drawn, and so is one whose explicit Top places it above the
+			// bottom margin.
+			bool fitsAtTop = IsTopAligned() && page.Rect.Height - Top - page.PageInfo.Margin.Top - Height >= page.PageInfo.Margin.Bottom;
+			if (!fitsAtTop && y - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
 			{
 				return false;
 			}
@@ -278,21 +284,21 @@ namespace DraneZo.Drawing
 		internal override void WriteXml(System.Xml.XmlTextWriter writer)
 		{
 			writer.WriteStartElement(StringTable.amnu(-292723684));
-			if (Left != 0.0)
+			if (Left != 0.0 || IsLeftAligned())
 			{
-				writer.WriteAttributeString(StringTable.amnu(-292735298), Left.ToString());
+				writer.WriteAttributeString(StringTable.amnu(-292735298), Left.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
-			if (Top != 0.0)
+			if (Top != 0.0 || IsTopAligned())
 			{
-				writer.WriteAttributeString(StringTable.amnu(-292718407), Top.ToString());
+				writer.WriteAttributeString(StringTable.amnu(-292718407), Top.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Width != 0.0)
 			{
-				writer.WriteAttributeString(StringTable.amnu(-293239802), Width.ToString());
+				writer.WriteAttributeString(StringTable.amnu(-293239802), Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Height != 0.0)
 			{
-				writer.WriteAttributeString(StringTable.amnu(-293233946), Height.ToString());
+				writer.WriteAttributeString(StringTable.amnu(-293233946), Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Border != null)
 			{
@@ -319,6 +325,16 @@ namespace DraneZo.Drawing
 			writer.WriteEndElement();
 		}
 
+		/// <summary>
+		/// Numbers are written with the invariant culture; a value that does not parse that way
+		/// was stored by an older version in the current culture.
+		/// </summary>
+		private static double ParseNumber(string value)
+		{
+			double result;
+			return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+		}
+
 		internal override void ReadXml(System.Xml.XmlReader reader)
 		{
 			int attributeCount = reader.AttributeCount;
@@ -331,26 +347,31 @@ namespace DraneZo.Drawing
 				{
 					if (name == StringTable.amnu(-292718407))
 					{
-						Top = Convert.ToDouble(reader.Value);
+						Top = ParseNumber(reader.Value);
 						continue;
 					}
 
 					if (name == StringTable.amnu(-293239802))
 					{
-						Width = Convert.ToDouble(reader.Value);
+						Width = ParseNumber(reader.Value);
 						continue;
 					}
 
 					if (name == StringTable.amnu(-293233946))
 					{
-						Height = Convert.ToDouble(reader.Value);
+						Height = ParseNumber(reader.Value);
 						continue;
 					}
 					// An unknown attribute goes to the base while the reader sits on it.
 					base.ReadXml(reader);
 					continue;
 				}
-				Left = Convert.ToDouble(reader.Value);
+				Left = ParseNumber(reader.Value);
+			}
+			reader.MoveToElement();
+			if (reader.IsEmptyElement)
+			{
+				return;
 			}
 			bool flag = false;
 			Shape shape;

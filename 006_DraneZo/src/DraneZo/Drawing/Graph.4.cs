@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Xml;
 using DraneZo.Annotations;
 using DraneZo.Operators;
@@ -30,7 +31,7 @@ public sealed class Graph : BaseParagraph
     private GraphInfo _graphInfo = new();
 
     /// <summary>
-    /// This does not register a bounds-check size. Clone relies on it and then replaces the shape
+    /// This does not register a bounds-check size. Clone relies on it and then fills the shape
     /// list.
     /// </summary>
     internal Graph()
@@ -201,9 +202,11 @@ public sealed class Graph : BaseParagraph
         dest.SetHasLeft(GetHasLeft());
         dest.SetHasTop(GetHasTop());
         dest.IsInLineParagraph = IsInLineParagraph;
+        dest.IsChangePosition = IsChangePosition;
         dest.Height = Height;
-        // The reference is assigned, so the clone and the source share one shape list.
-        dest.Shapes = Shapes;
+        // The shapes are copied into the clone's own list, so adding or removing one affects one graph only.
+        foreach (var shape in Shapes)
+            dest.Shapes.Add(shape);
         return dest;
     }
 
@@ -214,8 +217,10 @@ public sealed class Graph : BaseParagraph
     /// </summary>
     internal bool TryAppendOperators(ref double xInd, ref double yInd, bool multilined, List<Operator> ops, Page page)
     {
-        // Move text to a new page if it goes beyond current page limit
-        if ((yInd - Height) < page.PageInfo.Margin.Bottom &&
+        // Move text to a new page if it goes beyond current page limit, unless an explicit Top
+        // places the graph above the bottom margin.
+        bool fitsAtTop = GetHasTop() && page.Rect.Height - Top - page.PageInfo.Margin.Top - Height >= page.PageInfo.Margin.Bottom;
+        if (!fitsAtTop && (yInd - Height) < page.PageInfo.Margin.Bottom &&
             (Height < (page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)))
         {
             return false;
@@ -294,14 +299,14 @@ public sealed class Graph : BaseParagraph
     {
         writer.WriteStartElement("Graph");
 
-        if (this.Left != 0)
-            writer.WriteAttributeString("Left", this.Left.ToString());
-        if (this.Top != 0)
-            writer.WriteAttributeString("Top", this.Top.ToString());
+        if (this.Left != 0 || GetHasLeft())
+            writer.WriteAttributeString("Left", this.Left.ToString(CultureInfo.InvariantCulture));
+        if (this.Top != 0 || GetHasTop())
+            writer.WriteAttributeString("Top", this.Top.ToString(CultureInfo.InvariantCulture));
         if (this.Width != 0)
-            writer.WriteAttributeString("Width", this.Width.ToString());
+            writer.WriteAttributeString("Width", this.Width.ToString(CultureInfo.InvariantCulture));
         if (this.Height != 0)
-            writer.WriteAttributeString("Height", this.Height.ToString());
+            writer.WriteAttributeString("Height", this.Height.ToString(CultureInfo.InvariantCulture));
 
         // Border
         if (this.Border != null)
@@ -336,6 +341,15 @@ public sealed class Graph : BaseParagraph
         writer.WriteEndElement();
     }
 
+    /// <summary>
+    /// Numbers are written with the invariant culture; a value that does not parse that way was
+    /// stored by an older version in the current culture.
+    /// </summary>
+    private static double ParseNumber(string value)
+    {
+        return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double result) ? result : System.Convert.ToDouble(value);
+    }
+
     internal override void ReadXml(XmlReader reader)
     {
         // parse Graph properties
@@ -345,18 +359,17 @@ public sealed class Graph : BaseParagraph
             switch (reader.Name)
             {
                 case "Left":
-                    // Going through the property marks the position as explicit. A zero Left is
-                    // never written, so on load it stays flow-positioned.
-                    this.Left = System.Convert.ToDouble(reader.Value);
+                    // Going through the property marks the position as explicit.
+                    this.Left = ParseNumber(reader.Value);
                     break;
                 case "Top":
-                    Top = System.Convert.ToDouble(reader.Value);
+                    Top = ParseNumber(reader.Value);
                     break;
                 case "Width":
-                    this.Width = System.Convert.ToDouble(reader.Value);
+                    this.Width = ParseNumber(reader.Value);
                     break;
                 case "Height":
-                    this.Height = System.Convert.ToDouble(reader.Value);
+                    this.Height = ParseNumber(reader.Value);
                     break;
                 default:
                     // Attributes not handled here are passed to the base class.
@@ -364,6 +377,10 @@ public sealed class Graph : BaseParagraph
                     break;
             }
         }
+
+        reader.MoveToElement();
+        if (reader.IsEmptyElement)
+            return;
 
         // The child readers leave the reader on the following node. wasMoved skips the next Read
         // so that node is not lost. The shape branch does not set it, so a Read follows a shape.

@@ -206,7 +206,11 @@ namespace DraneZo.Drawing
             clone.SetTopSet(IsTopSet());
             clone.IsInLineParagraph = IsInLineParagraph;
             clone.Height = Height;
-            clone.Shapes = Shapes;
+            clone.IsChangePosition = IsChangePosition;
+            foreach (Shape shape in Shapes)
+            {
+                clone.Shapes.Add(shape);
+            }
             return clone;
         }
 
@@ -218,7 +222,9 @@ namespace DraneZo.Drawing
         /// </summary>
         internal bool AppendToPage(ref double xIndent, ref double yIndent, bool applyMargin, List<Operator> operators, Page page)
         {
-            if (yIndent - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
+            // A graph whose explicit Top places it above the bottom margin is never moved on.
+            bool fitsAtTop = IsTopSet() && page.Rect.Height - Top - page.PageInfo.Margin.Top - Height >= page.PageInfo.Margin.Bottom;
+            if (!fitsAtTop && yIndent - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
             {
                 return false;
             }
@@ -286,28 +292,29 @@ namespace DraneZo.Drawing
             return true;
         }
         /// <summary>
-        /// Zero coordinates are not written. GraphInfo is written only when it differs from its
-        /// defaults. Shapes are written last, after Border, GraphInfo and Title.
+        /// Zero coordinates are not written unless Left or Top was set explicitly. GraphInfo is
+        /// written only when it differs from its defaults. Shapes are written last, after Border,
+        /// GraphInfo and Title.
         /// </summary>
         internal override void WriteXml(XmlTextWriter writer)
         {
             writer.WriteStartElement(StringTable2.Get(734272840));
 
-            if (Left != 0)
+            if (Left != 0 || IsLeftSet())
             {
-                writer.WriteAttributeString(StringTable2.Get(734290674), Left.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734290674), Left.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
-            if (Top != 0)
+            if (Top != 0 || IsTopSet())
             {
-                writer.WriteAttributeString(StringTable2.Get(734273174), Top.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734273174), Top.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Width != 0)
             {
-                writer.WriteAttributeString(StringTable2.Get(734849716), Width.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734849716), Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Height != 0)
             {
-                writer.WriteAttributeString(StringTable2.Get(734852500), Height.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734852500), Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (Border != null)
@@ -334,6 +341,15 @@ namespace DraneZo.Drawing
             }
             writer.WriteEndElement();
         }
+        /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+        }
         internal override void ReadXml(XmlReader reader)
         {
             for (int i = 0; i < reader.AttributeCount; i++)
@@ -342,16 +358,16 @@ namespace DraneZo.Drawing
                 switch (reader.Name)
                 {
                     case string name when name == StringTable2.Get(734290674):
-                        Left = Convert.ToDouble(reader.Value);
+                        Left = ParseNumber(reader.Value);
                         break;
                     case string name when name == StringTable2.Get(734273174):
-                        Top = Convert.ToDouble(reader.Value);
+                        Top = ParseNumber(reader.Value);
                         break;
                     case string name when name == StringTable2.Get(734849716):
-                        Width = Convert.ToDouble(reader.Value);
+                        Width = ParseNumber(reader.Value);
                         break;
                     case string name when name == StringTable2.Get(734852500):
-                        Height = Convert.ToDouble(reader.Value);
+                        Height = ParseNumber(reader.Value);
                         break;
                     // Attributes not handled here go to the base paragraph one at a time, with the
                     // reader positioned on that attribute.
@@ -359,6 +375,11 @@ namespace DraneZo.Drawing
                         base.ReadXml(reader);
                         break;
                 }
+            }
+            reader.MoveToElement();
+            if (reader.IsEmptyElement)
+            {
+                return;
             }
             bool needRead = false;
             // With needRead set, the next pass looks at the node the reader is on now instead of

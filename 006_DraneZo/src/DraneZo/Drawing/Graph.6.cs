@@ -208,10 +208,10 @@ namespace DraneZo.Drawing
 			obj.SetLeftDirty(GetLeftDirty());
 			obj.SetTopDirty(GetTopDirty());
 			obj.IsInLineParagraph = IsInLineParagraph;
+			obj.IsChangePosition = IsChangePosition;
 			obj.Height = Height;
-			// The clone and the original share one Shapes list, so a change made through either
-			// shows in both.
-			obj.Shapes = Shapes;
+			// The clone gets its own Shapes list, which holds the same shape objects.
+			obj.Shapes = new List<Shape>(Shapes);
 			return obj;
 		}
 
@@ -220,8 +220,10 @@ namespace DraneZo.Drawing
 			// Returns false without emitting anything when the bottom would cross the bottom
 			// margin but the area would fit on a fresh page. For example, on a page 842 high with
 			// margins of 72, Height 100 and y 150: 50 < 72 and 100 < 698, so the result is false.
-			// An area taller than the page's content height is drawn anyway.
-			if (y - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
+			// An area taller than the page's content height is drawn anyway, and so is one whose
+			// explicit Top places it above the bottom margin.
+			bool fitsAtTop = GetTopDirty() && page.Rect.Height - Top - page.PageInfo.Margin.Top - Height >= page.PageInfo.Margin.Bottom;
+			if (!fitsAtTop && y - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
 			{
 				return false;
 			}
@@ -284,27 +286,28 @@ namespace DraneZo.Drawing
 		{
 			double value;
 			writer.WriteStartElement(StringLookup.bjbg(392078589));
-			// Zero values are left out. Reading leaves such fields at 0, so they survive a round
-			// trip. Numbers are written and parsed with the current culture.
-			if (Left != 0.0)
+			// Zero values are left out unless Left or Top was set explicitly. Reading leaves such
+			// fields at 0, so they survive a round trip. Numbers are written with the invariant
+			// culture.
+			if (Left != 0.0 || GetLeftDirty())
 			{
 				value = Left;
-				writer.WriteAttributeString(StringLookup.bjbg(392092539), value.ToString());
+				writer.WriteAttributeString(StringLookup.bjbg(392092539), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
-			if (Top != 0.0)
+			if (Top != 0.0 || GetTopDirty())
 			{
 				value = Top;
-				writer.WriteAttributeString(StringLookup.bjbg(392079279), value.ToString());
+				writer.WriteAttributeString(StringLookup.bjbg(392079279), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Width != 0.0)
 			{
 				value = Width;
-				writer.WriteAttributeString(StringLookup.bjbg(391533423), value.ToString());
+				writer.WriteAttributeString(StringLookup.bjbg(391533423), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Height != 0.0)
 			{
 				value = Height;
-				writer.WriteAttributeString(StringLookup.bjbg(391531599), value.ToString());
+				writer.WriteAttributeString(StringLookup.bjbg(391531599), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Border != null)
 			{
@@ -331,6 +334,16 @@ namespace DraneZo.Drawing
 			writer.WriteEndElement();
 		}
 
+		/// <summary>
+		/// A value that does not parse with the invariant culture was stored by an older version
+		/// in the current culture.
+		/// </summary>
+		private static double ParseNumber(string value)
+		{
+			double result;
+			return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+		}
+
 		internal override void __nd4ccce1fb5587f4662935d76(XmlReader reader)
 		{
 			// Each unrecognised attribute is passed to the base reader one at a time, with the
@@ -341,24 +354,29 @@ namespace DraneZo.Drawing
 				string name = reader.Name;
 				if (name == StringLookup.bjbg(392092539))
 				{
-					Left = Convert.ToDouble(reader.Value);
+					Left = ParseNumber(reader.Value);
 				}
 				else if (name == StringLookup.bjbg(392079279))
 				{
-					Top = Convert.ToDouble(reader.Value);
+					Top = ParseNumber(reader.Value);
 				}
 				else if (name == StringLookup.bjbg(391533423))
 				{
-					Width = Convert.ToDouble(reader.Value);
+					Width = ParseNumber(reader.Value);
 				}
 				else if (name == StringLookup.bjbg(391531599))
 				{
-					Height = Convert.ToDouble(reader.Value);
+					Height = ParseNumber(reader.Value);
 				}
 				else
 				{
 					base.__nd4ccce1fb5587f4662935d76(reader);
 				}
+			}
+			reader.MoveToElement();
+			if (reader.IsEmptyElement)
+			{
+				return;
 			}
 			bool flag = false;
 			// A set flag makes the loop handle the current node without reading first. It is set

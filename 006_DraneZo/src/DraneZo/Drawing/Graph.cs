@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Collections.Generic;
 using DraneZo.Text;
@@ -208,8 +209,12 @@ namespace DraneZo.Drawing
 			graph.SetLeftPositioned(IsLeftPositioned());
 			graph.SetTopPositioned(IsTopPositioned());
 			graph.IsInLineParagraph = IsInLineParagraph;
+			graph.IsChangePosition = IsChangePosition;
 			graph.Height = Height;
-			graph.Shapes = Shapes;
+			foreach (Shape shape in Shapes)
+			{
+				graph.Shapes.Add(shape);
+			}
 			return graph;
 		}
 
@@ -217,8 +222,10 @@ namespace DraneZo.Drawing
 		{
 			// Refuses the page only when the graph runs below the bottom margin yet would fit on
 			// an empty page; a graph taller than the usable height is drawn anyway. On an 842 page
-			// with margins of 72, height 100 at page_y 150 is refused (50 < 72, 100 < 698).
-			if (page_y - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
+			// with margins of 72, height 100 at page_y 150 is refused (50 < 72, 100 < 698). A
+			// graph whose explicit Top places it above the bottom margin is never refused.
+			bool fitsAtTop = IsTopPositioned() && page.Rect.Height - Top - page.PageInfo.Margin.Top - Height >= page.PageInfo.Margin.Bottom;
+			if (!fitsAtTop && page_y - Height < page.PageInfo.Margin.Bottom && Height < page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top)
 			{
 				return false;
 			}
@@ -280,25 +287,25 @@ namespace DraneZo.Drawing
 		{
 			double value = default(double);
 			documentWriter.WriteStartElement(StringTable5.Lookup(-844187584));
-			if (Left != 0.0)
+			if (Left != 0.0 || IsLeftPositioned())
 			{
 				value = Left;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844174610), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844174610), value.ToString(CultureInfo.InvariantCulture));
 			}
-			if (Top != 0.0)
+			if (Top != 0.0 || IsTopPositioned())
 			{
 				value = Top;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844186389), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844186389), value.ToString(CultureInfo.InvariantCulture));
 			}
 			if (Width != 0.0)
 			{
 				value = Width;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844737428), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844737428), value.ToString(CultureInfo.InvariantCulture));
 			}
 			if (Height != 0.0)
 			{
 				value = Height;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844739764), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844739764), value.ToString(CultureInfo.InvariantCulture));
 			}
 			if (Border != null)
 			{
@@ -325,6 +332,16 @@ namespace DraneZo.Drawing
 			documentWriter.WriteEndElement();
 		}
 
+		/// <summary>
+		/// Numbers are written with the invariant culture; a value that does not parse that way
+		/// was stored by an older version in the current culture.
+		/// </summary>
+		private static double ParseNumber(string value)
+		{
+			double result;
+			return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+		}
+
 		internal override void ReadXml(XmlReader reader)
 		{
 			int attributeCount = reader.AttributeCount;
@@ -334,19 +351,19 @@ namespace DraneZo.Drawing
 				string name = reader.Name;
 				if (name == StringTable5.Lookup(-844174610))
 				{
-					Left = Convert.ToDouble(reader.Value);
+					Left = ParseNumber(reader.Value);
 				}
 				else if (name == StringTable5.Lookup(-844186389))
 				{
-					Top = Convert.ToDouble(reader.Value);
+					Top = ParseNumber(reader.Value);
 				}
 				else if (name == StringTable5.Lookup(-844737428))
 				{
-					Width = Convert.ToDouble(reader.Value);
+					Width = ParseNumber(reader.Value);
 				}
 				else if (name == StringTable5.Lookup(-844739764))
 				{
-					Height = Convert.ToDouble(reader.Value);
+					Height = ParseNumber(reader.Value);
 				}
 				else
 				{
@@ -354,6 +371,11 @@ namespace DraneZo.Drawing
 					// positioned on that attribute.
 					base.ReadXml(reader);
 				}
+			}
+			reader.MoveToElement();
+			if (reader.IsEmptyElement)
+			{
+				return;
 			}
 			bool flag = false;
 			// When a child reader has already moved past its element, flag skips the next Read so

@@ -2,6 +2,7 @@ using DraneZo.Operators;
 using DraneZo.Text;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
@@ -173,6 +174,7 @@ namespace DraneZo.Drawing
             }
 
             clonedGraph.Width = Width;
+            clonedGraph.IsChangePosition = IsChangePosition;
             clonedGraph.Left = Left;
             clonedGraph.Top = Top;
             // The Left and Top setters always mark the position as set. Copying the flags after
@@ -181,8 +183,8 @@ namespace DraneZo.Drawing
             clonedGraph.SetTopPositioned(this.IsTopPositioned());
             clonedGraph.IsInLineParagraph = IsInLineParagraph;
             clonedGraph.Height = Height;
-            // Assigns the same list instance, so the clone and the source share their shapes.
-            clonedGraph.Shapes = Shapes;
+            // Copies the shapes into the clone's own list, so adding or removing shapes on one graph does not affect the other.
+            foreach (var shape in Shapes) clonedGraph.Shapes.Add(shape);
             return clonedGraph;
         }
 
@@ -200,8 +202,10 @@ namespace DraneZo.Drawing
 			// Refuses the graph when its bottom edge would cross the bottom margin, unless the
 			// graph is taller than the printable height and so could never fit. Example: page
 			// height 842 and margins 72 give 698; heightDelta 200 with Height 150 leaves 50, below
-			// 72, so this returns false.
-			if (heightDelta - Height < page.PageInfo.Margin.Bottom && (Height < ((page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top))))
+			// 72, so this returns false. A graph whose explicit Top places it above the bottom margin
+			// is never refused.
+			bool fitsAtTop = IsTopPositioned() && page.Rect.Height - Top - page.PageInfo.Margin.Top - Height >= page.PageInfo.Margin.Bottom;
+			if (!fitsAtTop && heightDelta - Height < page.PageInfo.Margin.Bottom && (Height < ((page.Rect.Height - page.PageInfo.Margin.Bottom - page.PageInfo.Margin.Top))))
 			{
 				return false;
 			}
@@ -288,12 +292,12 @@ namespace DraneZo.Drawing
 		{
 			string str;
 			writer.WriteStartElement(StringTable2.GetString2(-1500236645));
-            // Zero-valued attributes are left out; when they are absent on read, the properties
-            // keep their current values.
-            if (Left != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500126908), str = Left.ToString());
-            if (Top != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500235735), str = Top.ToString());
-            if (Width != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499676771), str = Width.ToString());
-            if (Height != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499684611), str = Height.ToString());
+            // Zero-valued attributes are left out unless Left or Top was set explicitly; when they
+            // are absent on read, the properties keep their current values.
+            if (Left != 0 || IsLeftPositioned()) writer.WriteAttributeString(StringTable2.GetString2(-1500126908), str = Left.ToString(CultureInfo.InvariantCulture));
+            if (Top != 0 || IsTopPositioned()) writer.WriteAttributeString(StringTable2.GetString2(-1500235735), str = Top.ToString(CultureInfo.InvariantCulture));
+            if (Width != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499676771), str = Width.ToString(CultureInfo.InvariantCulture));
+            if (Height != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499684611), str = Height.ToString(CultureInfo.InvariantCulture));
             if (Border != null)
             {
                 writer.WriteStartElement(StringTable2.GetString2(-1499684534));
@@ -324,6 +328,16 @@ namespace DraneZo.Drawing
         }
 
         /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+        }
+
+        /// <summary>
         /// Creates the graph object from the XML document.
         /// </summary>
         /// <param name="reader">XmlReader to read information.</param>
@@ -334,12 +348,15 @@ namespace DraneZo.Drawing
             {
                 reader.MoveToAttribute(i);
                 string name = reader.Name;
-                if (name == StringTable2.GetString2(-1500126908)) this.Left = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1500235735)) this.Top = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1499676771)) this.Width = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1499684611)) this.Height = Convert.ToDouble(reader.Value);
+                if (name == StringTable2.GetString2(-1500126908)) this.Left = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1500235735)) this.Top = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1499676771)) this.Width = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1499684611)) this.Height = ParseNumber(reader.Value);
                 else base.ReadXml(reader);
             }
+
+            reader.MoveToElement();
+            if (reader.IsEmptyElement) return;
 
             // After Title, Border or GraphInfo is read, the current node is handled without
             // another Read. Shape elements are followed by a normal Read.

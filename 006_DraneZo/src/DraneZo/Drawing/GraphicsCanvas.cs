@@ -60,6 +60,7 @@ namespace DraneZo.Drawing
             // The copy shares the same Graphics, so the translation and clip applied here also
             // change the drawing state of the source.
             GraphicsCanvas newRas = new GraphicsCanvas(this);
+            newRas.SetGraphics(graphics);
             newRas.Translate(x, y);
             newRas.SetClipRect(0, 0, w, h);
             return newRas;
@@ -86,8 +87,8 @@ namespace DraneZo.Drawing
 
         protected internal virtual bool DrawImage(Image iImage, int x, int y, Color color, Graphics.DrawImageAbort cb)
         {
-            // The whole surface, not just the image area, is cleared to the colour before drawing.
-            graphics.Clear(color);
+            // Only the image area is filled with the colour before drawing.
+            using (var brush = new SolidBrush(color)) graphics.FillRectangle(brush, x, y, iImage.Width, iImage.Height);
             graphics.DrawImage(iImage, x, y);
             return true; ;
         }
@@ -100,7 +101,7 @@ namespace DraneZo.Drawing
 
         protected internal virtual bool DrawImage(Image iImage, int x, int y, int width, int height, Color color, Graphics.DrawImageAbort cb)
         {
-            graphics.Clear(ToColorWrapper(color).Color);
+            using (var brush = new SolidBrush(ToColorWrapper(color).Color)) graphics.FillRectangle(brush, x, y, width, height);
             graphics.DrawImage(iImage, x, y, width, height);
             return true;
         }
@@ -113,17 +114,18 @@ namespace DraneZo.Drawing
 
         protected internal virtual bool DrawImage(Image iImage, int x, int y, int width, int height, int sx1, int sx2, int sx3, int sx4, Color color, Graphics.DrawImageAbort cb)
         {
-            graphics.Clear(ToColorWrapper(color).Color);
             // The destination and source rectangles are built from corner pairs, and Math.Abs
             // turns reversed corners into a positive size. For example, x=10 and width=4 give a
             // width of 6.
-            graphics.DrawImage(iImage, new Rectangle(x, y, Math.Abs(width - x), Math.Abs(height - y)), sx1, sx2, Math.Abs(sx3 - sx1), Math.Abs(sx4 - sx2), graphics.PageUnit);
+            Rectangle dest = new Rectangle(Math.Min(x, width), Math.Min(y, height), Math.Abs(width - x), Math.Abs(height - y));
+            using (var brush = new SolidBrush(ToColorWrapper(color).Color)) graphics.FillRectangle(brush, dest);
+            graphics.DrawImage(iImage, dest, sx1, sx2, Math.Abs(sx3 - sx1), Math.Abs(sx4 - sx2), graphics.PageUnit);
             return true;
         }
 
         protected internal virtual bool DrawImage(Image iImage, int x, int y, int width, int height, int sx1, int sx2, int sx3, int sx4, Graphics.DrawImageAbort cb)
         {
-            graphics.DrawImage(iImage, new Rectangle(x, y, Math.Abs(width - x), Math.Abs(height - y)), sx1, sx2, Math.Abs(sx3 - sx1), Math.Abs(sx4 - sx2), graphics.PageUnit, null);
+            graphics.DrawImage(iImage, new Rectangle(Math.Min(x, width), Math.Min(y, height), Math.Abs(width - x), Math.Abs(height - y)), sx1, sx2, Math.Abs(sx3 - sx1), Math.Abs(sx4 - sx2), graphics.PageUnit, null);
             return true;
         }
 
@@ -153,10 +155,12 @@ namespace DraneZo.Drawing
         {
             // Reading Transform returns a copy, so the multiplied matrix takes effect only when it
             // is assigned back.
+            Matrix savedMtr = graphics.Transform;
             Matrix unityMtr = graphics.Transform;
             unityMtr.Multiply(af);
             graphics.Transform = unityMtr;
             graphics.DrawImage(iImage, 0, 0);
+            graphics.Transform = savedMtr;
         }
 
         internal override void DrawString(string s, double x, double y)
@@ -192,18 +196,16 @@ namespace DraneZo.Drawing
 
         internal override void Rotate(double angle)
         {
-            // The angle arrives in radians and is rounded to whole degrees, so 0.01 rad (about
-            // 0.57 degrees) becomes 1 degree and 0.008 rad becomes 0.
-            float angle2 = (float)Math.Round(angle / (2.0d * Math.PI) * 360);
+            // The angle arrives in radians and is converted to degrees without rounding.
+            float angle2 = (float)(angle / (2.0d * Math.PI) * 360);
             graphics.RotateTransform(angle2);
         }
 
         internal override void Rotate(double angle, double x, double y)
         {
             Matrix matrix = graphics.Transform;
-            // Unlike the one-argument overload, this passes the angle to RotateAt unconverted and
-            // unrounded.
-            matrix.RotateAt((float)angle, new PointF((float)x, (float)y));
+            // As in the one-argument overload, the angle is converted from radians to degrees.
+            matrix.RotateAt((float)(angle / (2.0d * Math.PI) * 360), new PointF((float)x, (float)y));
             graphics.Transform = matrix;
         }
 

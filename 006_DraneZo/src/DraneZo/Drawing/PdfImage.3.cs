@@ -11,7 +11,7 @@ namespace DraneZo.Drawing
 
 		/// <summary>
 		/// Encoded as PNG on first access and then cached. A later SetImage doesn't refresh it, and
-		/// the stream is left positioned at its end.
+		/// the stream is positioned at its start after encoding.
 		/// </summary>
 		public Stream BitmapStream
 		{
@@ -21,6 +21,7 @@ namespace DraneZo.Drawing
 				{
 					bitmapStream = new MemoryStream();
 					GetImage().Save(bitmapStream, ImageFormat.Png);
+					bitmapStream.Position = 0;
 				}
 				return bitmapStream;
 			}

@@ -75,6 +75,7 @@ namespace DraneZo.Drawing
                     // Built on first read and cached, so a later SetImage does not change the PNG
                     // data already handed out.
                     GetImage().Save(bitmapStream, System.Drawing.Imaging.ImageFormat.Png);
+                    bitmapStream.Position = 0;
                 }
                 return bitmapStream;
             }

@@ -125,33 +125,42 @@ namespace DraneZo.Drawing
             if (Bottom != 0)
             {
                 d = Bottom;
-                writer.WriteAttributeString("Bottom", d.ToString());
+                writer.WriteAttributeString("Bottom", d.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Height != 0)
             {
                 d = Height;
-                writer.WriteAttributeString("Height", d.ToString());
+                writer.WriteAttributeString("Height", d.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Left != 0)
             {
                 d = Left;
-                writer.WriteAttributeString("Left", d.ToString());
+                writer.WriteAttributeString("Left", d.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Width != 0)
             {
                 d = Width;
-                writer.WriteAttributeString("Width", d.ToString());
+                writer.WriteAttributeString("Width", d.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (RoundedCornerRadius != 0)
             {
                 d = RoundedCornerRadius;
-                writer.WriteAttributeString("RoundedCornerRadius", d.ToString());
+                writer.WriteAttributeString("RoundedCornerRadius", d.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // The base class writes the Graph child element. That must come after every attribute,
             // because XmlTextWriter cannot add attributes once content has started.
             base.WriteXml(writer);
             writer.WriteEndElement();
+        }
+        /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : System.Convert.ToDouble(value);
         }
         /// <summary>Load rectangle information from XML representation</summary>
         internal override void Load(System.Xml.XmlReader reader)
@@ -165,19 +174,19 @@ namespace DraneZo.Drawing
                 switch (reader.Name)
                 {
                     case "Bottom":
-                        Bottom = System.Convert.ToDouble(reader.Value);
+                        Bottom = ParseNumber(reader.Value);
                         break;
                     case "Height":
-                        Height = System.Convert.ToDouble(reader.Value);
+                        Height = ParseNumber(reader.Value);
                         break;
                     case "Left":
-                        Left = System.Convert.ToDouble(reader.Value);
+                        Left = ParseNumber(reader.Value);
                         break;
                     case "Width":
-                        Width = System.Convert.ToDouble(reader.Value);
+                        Width = ParseNumber(reader.Value);
                         break;
                     case "RoundedCornerRadius":
-                        RoundedCornerRadius = System.Convert.ToDouble(reader.Value);
+                        RoundedCornerRadius = ParseNumber(reader.Value);
                         break;
                     default:
                         break;
@@ -200,11 +209,10 @@ namespace DraneZo.Drawing
 
         private static void DrawRoundRectangle(GraphInfo graphInfo, Point p1, Point p2, System.Collections.Generic.List<Operator> ops, double radius)
         {
-            // With no GraphInfo or a zero line width, nothing is emitted at all. The plain re path
-            // has no such check.
-            if (graphInfo == null || graphInfo.LineWidth == 0)
-                return;
-            ops.Add(new DraneZo.Operators.SetLineWidth(graphInfo.LineWidth));
+            // With no GraphInfo or a zero line width, only the line width operator is skipped.
+            // The path itself is always emitted, as with the plain re path.
+            if (graphInfo != null && graphInfo.LineWidth != 0)
+                ops.Add(new DraneZo.Operators.SetLineWidth(graphInfo.LineWidth));
             // The path runs clockwise from the top edge, and each corner curve ends one radius
             // past its corner. For example, at 0,0 with width 100, height 50 and radius 10, it
             // moves to (10,50) and then draws a line to (90,50).

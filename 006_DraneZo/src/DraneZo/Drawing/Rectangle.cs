@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using DraneZo.Operators;
 namespace DraneZo.Drawing;
@@ -136,7 +137,7 @@ public sealed class Rectangle : Shape
     internal override void AppendOperators(List<Operator> operators)
     {
         // A radius within epsilon of zero gives one plain rectangle path. Any other radius, even a
-        // tiny one, takes the curved path, which draws nothing when the line width is zero.
+        // tiny one, takes the curved path.
         if (CommonHelpers.IsWithinEpsilon(cornerRadius, 0.0))
         {
             operators.Add(new Re(left, bottom, width, height));
@@ -162,37 +163,46 @@ public sealed class Rectangle : Shape
         if (Bottom != 0.0)
         {
             double bottom = Bottom;
-            s = bottom.ToString();
+            s = bottom.ToString(CultureInfo.InvariantCulture);
             writer.WriteAttributeString(MessageLookup.GetString(1581168514), s);
         }
         if (Height != 0.0)
         {
             double height = Height;
-            s = height.ToString();
+            s = height.ToString(CultureInfo.InvariantCulture);
             writer.WriteAttributeString(MessageLookup.GetString(1580722793), s);
         }
         if (this.Left != 0.0)
         {
             double left = this.Left;
-            s = left.ToString();
+            s = left.ToString(CultureInfo.InvariantCulture);
             writer.WriteAttributeString(MessageLookup.GetString(1581166661), s);
         }
         if (Width != 0.0)
         {
             double width = Width;
-            s = width.ToString();
+            s = width.ToString(CultureInfo.InvariantCulture);
             writer.WriteAttributeString(MessageLookup.GetString(1580725513), s);
         }
         if (RoundedCornerRadius != 0.0)
         {
             double roundedCornerRadius = RoundedCornerRadius;
-            s = roundedCornerRadius.ToString();
+            s = roundedCornerRadius.ToString(CultureInfo.InvariantCulture);
             writer.WriteAttributeString(MessageLookup.GetString(1581159528), s);
         }
         // The base writes the graphic-style child element here, before WriteEndElement, so that
         // child is nested inside this element.
         base.WriteXml(writer);
         writer.WriteEndElement();
+    }
+    /// <summary>
+    /// Numbers are written with the invariant culture; a value that does not parse that way
+    /// was stored by an older version in the current culture.
+    /// </summary>
+    private static double ParseNumber(string value)
+    {
+        double result;
+        return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
     }
     internal override void ReadXml(XmlReader reader)
     {
@@ -203,23 +213,23 @@ public sealed class Rectangle : Shape
             string name = reader.Name;
             if (name == MessageLookup.GetString(1581168514))
             {
-                Bottom = Convert.ToDouble(reader.Value);
+                Bottom = ParseNumber(reader.Value);
             }
             else if (name == MessageLookup.GetString(1580722793))
             {
-                Height = Convert.ToDouble(reader.Value);
+                Height = ParseNumber(reader.Value);
             }
             else if (name == MessageLookup.GetString(1581166661))
             {
-                this.Left = Convert.ToDouble(reader.Value);
+                this.Left = ParseNumber(reader.Value);
             }
             else if (name == MessageLookup.GetString(1580725513))
             {
-                Width = Convert.ToDouble(reader.Value);
+                Width = ParseNumber(reader.Value);
             }
             else if (name == MessageLookup.GetString(1581159528))
             {
-                RoundedCornerRadius = Convert.ToDouble(reader.Value);
+                RoundedCornerRadius = ParseNumber(reader.Value);
             }
         }
     }
@@ -242,13 +252,12 @@ public sealed class Rectangle : Shape
     /// </summary>
     private static void DrawRoundedRectangle(GraphInfo graphInfo, Point lowerLeftCorner, Point upperRightCorner, List<Operator> operators, double radius)
     {
-        // With no graphic info or a zero line width, no path is added at all, so the caller then
-        // fills and strokes whatever else is in the list.
-        if (graphInfo == null || graphInfo.LineWidth == 0f)
+        // With no graphic info or a zero line width, only the line width operator is skipped;
+        // the path is always added, as with the plain re path.
+        if (graphInfo != null && graphInfo.LineWidth != 0f)
         {
-            return;
+            operators.Add(new SetLineWidth(graphInfo.LineWidth));
         }
-        operators.Add(new SetLineWidth(graphInfo.LineWidth));
         // The path runs clockwise from the top edge, and each corner is one CurveTo2 whose first
         // point is the corner itself. Example: left 0, bottom 0, width 100, height 50, radius 10
         // goes (10,50) to (90,50), curves to (100,40), then to (100,10), (90,0), (10,0), (0,10),

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Xml;
 using DraneZo.Operators;
 using DraneZo.Text;
@@ -122,8 +123,8 @@ namespace DraneZo.Drawing
             {
                 if (this.GraphInfo.FillColor != Color.Empty)
                 {
-                    operators.AddRange(graphElements);
                     this.GraphInfo.FillColor.hdfs(operators);
+                    operators.AddRange(graphElements);
                     operators.Add(new DraneZo.Operators.Fill());
                 }
             }
@@ -232,7 +233,7 @@ namespace DraneZo.Drawing
             string[] strVals = new string[array.Length];
             for (int i = 0; i < array.Length; i++)
             {
-                strVals[i] = array[i].ToString();
+                strVals[i] = array[i].ToString(CultureInfo.InvariantCulture);
             }
 
             return string.Join(Lookup(-844753871), strVals);
@@ -244,7 +245,7 @@ namespace DraneZo.Drawing
             float[] result = new float[strVals.Length];
             for (int i = 0; i < result.Length; i++)
             {
-                result[i] = System.Convert.ToSingle(strVals[i]);
+                result[i] = float.TryParse(strVals[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : System.Convert.ToSingle(strVals[i]);
             }
 
             return result;

@@ -109,8 +109,8 @@ namespace DraneZo.Drawing
 
             if (GraphInfo.FillColor.PatternColorSpace == null && GraphInfo.FillColor != Color.Empty)
             {
-                ops.AddRange(shapeOps);
                 this.GraphInfo.FillColor.WriteFillOperator(ops);
+                ops.AddRange(shapeOps);
                 ops.Add(new DraneZo.Operators.Fill());
             }
             else if (GraphInfo.FillColor.PatternColorSpace is GradientAxialShading) // Shading
@@ -198,7 +198,7 @@ namespace DraneZo.Drawing
         }
 
         /// <summary>
-        /// Uses a ", " separator and the current culture. Values must format without commas for
+        /// Uses a ", " separator and the invariant culture. Values must format without commas for
         /// SplitFloats to split them back.
         /// </summary>
         internal string JoinFloats(float[] array)
@@ -206,7 +206,7 @@ namespace DraneZo.Drawing
             var vs = new string[array.Length];
             for (int i = 0; i < array.Length; i++)
             {
-                vs[i] = array[i].ToString();
+                vs[i] = array[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             return string.Join(", ", vs);
         }
@@ -218,7 +218,7 @@ namespace DraneZo.Drawing
             var res = new float[vs.Length];
             for (int i = 0; i < res.Length; i++)
             {
-                res[i] = System.Convert.ToSingle(vs[i]);
+                res[i] = float.TryParse(vs[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float number) ? number : System.Convert.ToSingle(vs[i]);
             }
             return res;
         }

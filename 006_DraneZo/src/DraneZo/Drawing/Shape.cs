@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using DraneZo.Operators;
 using DraneZo.Text;
@@ -142,8 +143,8 @@ public abstract class Shape : IBoundsCheckableItem
         // A plain fill happens only when the fill colour has no pattern and is not Empty.
         if (this.GraphInfo.FillColor.PatternColorSpace == null && this.GraphInfo.FillColor != Color.Empty)
         {
-            operators.AddRange(list);
             this.GraphInfo.FillColor.AddFillColorOperators(operators);
+            operators.AddRange(list);
             operators.Add(new Fill());
         }
         else if (this.GraphInfo.FillColor.PatternColorSpace is GradientAxialShading gradientAxialShading)
@@ -250,7 +251,7 @@ public abstract class Shape : IBoundsCheckableItem
         string[] array = new string[value.Length];
         for (int num = 0; num < value.Length; num++)
         {
-            array[num] = value[num].ToString();
+            array[num] = value[num].ToString(CultureInfo.InvariantCulture);
         }
         return string.Join(MessageLookup.GetString(1580709144), array);
     }
@@ -262,7 +263,7 @@ public abstract class Shape : IBoundsCheckableItem
         float[] array2 = new float[array.Length];
         for (int i = 0; i < array2.Length; i++)
         {
-            array2[i] = Convert.ToSingle(array[i]);
+            array2[i] = float.TryParse(array[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : Convert.ToSingle(array[i]);
         }
         return array2;
     }

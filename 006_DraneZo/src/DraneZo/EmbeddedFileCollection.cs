@@ -325,9 +325,15 @@ namespace DraneZo
                 for (int i = pages.Length - 1; i >= 0; i--)
                 {
                     FieldSource page = pages[i];
-                    Host annotsNode = page.feyz().GetDictionary().__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-320251375)).GetDictionary().__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-319926097)).AsSelf();
-                    ((FormContext)annotsNode).ResolveObject().__n9f0ef6eaef19fe1c835b3380(annotsNode);
-                    page.feyz().GetDictionary().__n83a34801bd6c51ca9ead3c62(StringTable.xlq(-320251375));
+                    var pageDict = page.feyz().GetDictionary();
+                    if (pageDict == null || !pageDict.__n7a209ea4a09b862a89c98d92(StringTable.xlq(-320251375)))
+                        continue;
+                    var annots = pageDict.__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-320251375));
+                    Host annotsNode = (annots != null && annots.GetDictionary() != null && annots.GetDictionary().__n7a209ea4a09b862a89c98d92(StringTable.xlq(-319926097)))
+                        ? annots.GetDictionary().__ne4a67e562d01eaff93e03bc6(StringTable.xlq(-319926097)).AsSelf() : null;
+                    if (annotsNode != null)
+                        ((FormContext)annotsNode).ResolveObject().__n9f0ef6eaef19fe1c835b3380(annotsNode);
+                    pageDict.__n83a34801bd6c51ca9ead3c62(StringTable.xlq(-320251375));
                 }
             }
             // Child roots are visited recursively so pages under nested nodes are covered.
@@ -350,6 +356,8 @@ namespace DraneZo
             { 
                 DeleteFileAnnotations(context.__n7aaefff6d1a14e50643d1c43().__n5e303f3a059666f726ce87c1().__nf09e02f0765cd8ac3a2cadc1());
                 ((PdfDictionary)context.__n7aaefff6d1a14e50643d1c43().__n5e303f3a059666f726ce87c1()).__n83a34801bd6c51ca9ead3c62(StringTable.xlq(-320273895));
+                embeddedFilesTree = null;
+                fileSpecifications.Clear();
             }
         }
 

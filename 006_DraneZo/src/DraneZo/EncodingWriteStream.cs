@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace DraneZo;
@@ -29,6 +30,7 @@ internal sealed class EncodingWriteStream : ProcessingStream
         encoder.gdsn((CompressionMode2)1);
         encoder.gdsj(enableErrorConcealment: false);
         encoder.gdsl(useAnnexB: false);
-        encoder.gdqz(buffer, options, ratio, level, esae);
+        byte[] data = (offset == 0 && count == buffer.Length) ? buffer : buffer.AsSpan(offset, count).ToArray();
+        encoder.gdqz(data, options, ratio, level, esae);
     }
 }

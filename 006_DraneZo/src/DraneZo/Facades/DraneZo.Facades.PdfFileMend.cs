@@ -284,13 +284,12 @@ namespace DraneZo.Facades
         /// <param name="upperRightY">Specified rectangle in which to add add image. Upper Right Y.</param>
         public bool AddImage(string imageName, int pageNum, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY)
         {
-            // The stream overload catches its own failures and returns false, so the file is
-            // disposed on that path too. A missing or unreadable file throws from OpenRead before
-            // anything is stamped.
-            Stream imageStream = File.OpenRead(imageName);
-            bool result = AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-            imageStream.Dispose();
-            return result;
+            // The file is disposed also when the stream overload throws (no document bound). A
+            // missing or unreadable file throws from OpenRead before anything is stamped.
+            using (Stream imageStream = File.OpenRead(imageName))
+            {
+                return AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+            }
         }
 
         /// <summary>
@@ -304,10 +303,10 @@ namespace DraneZo.Facades
         /// <param name="upperRightY">Specified rectangle in which to add add image. Upper Right Y.</param>
         public bool AddImage(string imageName, int pageNum, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY, CompositingParameters compositingParameters)
         {
-            Stream imageStream = File.OpenRead(imageName);
-            bool result = AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
-            imageStream.Dispose();
-            return result;
+            using (Stream imageStream = File.OpenRead(imageName))
+            {
+                return AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
+            }
         }
 
         /// <summary>
@@ -321,10 +320,10 @@ namespace DraneZo.Facades
         /// <param name="upperRightY">Specified rectangle in which to add add image. Upper Right Y.</param>
         public bool AddImage(string imageName, int[] pageNums, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY)
         {
-            Stream imageStream = File.OpenRead(imageName);
-            bool result = AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-            imageStream.Dispose();
-            return result;
+            using (Stream imageStream = File.OpenRead(imageName))
+            {
+                return AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+            }
         }
 
         /// <summary>
@@ -338,10 +337,10 @@ namespace DraneZo.Facades
         /// <param name="upperRightY">Specified rectangle in which to add add image. Upper Right Y.</param>
         public bool AddImage(string imageName, int[] pageNums, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY, CompositingParameters compositingParameters)
         {
-            Stream imageStream = File.OpenRead(imageName);
-            bool result = AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
-            imageStream.Dispose();
-            return result;
+            using (Stream imageStream = File.OpenRead(imageName))
+            {
+                return AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
+            }
         }
 
         #endregion
@@ -452,10 +451,10 @@ namespace DraneZo.Facades
                         Rectangle rect1 = page.Rect;
                         rect1.Rotate(page.Rotate);
 
-                        // This maps (x, y) to (Y - x, X - y). The larger Y edge gives the
-                        // horizontal shift and the larger X edge the vertical one. With 800 and
-                        // 600, (100, 50) goes to (700, 550).
-                        matrix = new Matrix(-1, 0, 0, -1, Math.Max(rect1.LowerLeftY, rect1.UpperRightY), Math.Max(rect1.LowerLeftX, rect1.UpperRightX));
+                        // This maps (x, y) to (X - x, Y - y). The larger X edge gives the
+                        // horizontal shift and the larger Y edge the vertical one. With 600 and
+                        // 800, (100, 50) goes to (500, 750).
+                        matrix = new Matrix(-1, 0, 0, -1, Math.Max(rect1.LowerLeftX, rect1.UpperRightX), Math.Max(rect1.LowerLeftY, rect1.UpperRightY));
 
                         textParagraph.SetTransform(matrix);
                         break;

@@ -100,7 +100,7 @@ namespace DraneZo.Facades
         /// <param name="inputFile">The source file.</param>
         public override void BindPdf(string inputFile)
         {
-            BindPdf(new FileStream(inputFile, FileMode.Open, FileAccess.Read));
+            BindPdf(new MemoryStream(File.ReadAllBytes(inputFile)));
         }
 
         /// <summary>
@@ -112,6 +112,14 @@ namespace DraneZo.Facades
             this.inputStream = inputStream;
             if (this.inputStream.CanSeek)
                 this.inputStream.Position = 0;
+            else
+            {
+                // Buffered once, so Recover can read the input again.
+                var buffered = new MemoryStream();
+                inputStream.CopyTo(buffered);
+                buffered.Position = 0;
+                this.inputStream = buffered;
+            }
             // Binding copies the input into memory, so the steps below never write to the caller's
             // stream.
             this.outputStream = PdfUtilities.CopyStreamToMemory(this.inputStream);
@@ -228,7 +236,7 @@ namespace DraneZo.Facades
         static int KMPSearch(byte[] text, string searchString)
         {
             byte[] pattern = new byte[searchString.Length];
-            for (int k = 0; k < text.Length - searchString.Length; k++)
+            for (int k = 0; k <= text.Length - searchString.Length; k++)
             {
                 for (int i = 0; i < searchString.Length; i++)
                 {

@@ -266,6 +266,7 @@ namespace DraneZo.Facades
             // Page numbers are 1-based; 0 or a number past the page count throws.
             if (pageNumber < 1 || pageNumber > document.Pages.Count)
             {
+                document.Dispose();
                 throw new Exception(StringTable5.Lookup(-844302387));
             }
             page = document.Pages[pageNumber];

@@ -130,9 +130,9 @@ namespace DraneZo.Facades
         public Form(string srcFileName, string destFileName)
         {
             // Paths are compared as full paths and case-insensitively. When both point to the same
-            // file, one read/write stream serves as source and destination, and Save writes back
-            // into it.
-            if (Path.GetFullPath(srcFileName).ToLower() == Path.GetFullPath(destFileName).ToLower())
+            // file, or no destination is given, one read/write stream serves as source and
+            // destination, and Save writes back into it.
+            if (destFileName == null || Path.GetFullPath(srcFileName).ToLower() == Path.GetFullPath(destFileName).ToLower())
             {
                 // inplace mode
                 this.srcFileName = srcFileName;
@@ -551,6 +551,7 @@ namespace DraneZo.Facades
             }
 
             if (widgetAnnotation.Border != null)
+            {
                 field.BorderWidth = (float)widgetAnnotation.Border.Width;
             // Solid maps to 0, Dashed to 1, Beveled to 2, Inset to 3 and Underline to 4. Other
             // styles leave BorderStyle unchanged.
@@ -572,6 +573,7 @@ namespace DraneZo.Facades
                     field.BorderStyle = 4;
                      break;
             }
+            }
 
             // Left maps to 0, Center to 1 and Right to 2. Other alignments leave Alignment
             // unchanged.
@@ -589,7 +591,8 @@ namespace DraneZo.Facades
             }
 
             DefaultAppearance defaultAppearance = widgetAnnotation.DefaultAppearance;
-            field.FontSize = (float)defaultAppearance.FontSize;
+            if (defaultAppearance != null)
+                field.FontSize = (float)defaultAppearance.FontSize;
             DraneZo.Text.Font font = null;
             // The font is looked up first in the form's default resources, then in the normal
             // appearance resources. Lookup errors are swallowed, and FontSubtype stays unset.
@@ -627,10 +630,12 @@ namespace DraneZo.Facades
                 PdfUtilities.IgnoreError(ex);
             }
 
-            field.SetFontName(defaultAppearance.FontName);
+            if (defaultAppearance != null)
+                field.SetFontName(defaultAppearance.FontName);
 
             // The default appearance colour overwrites the annotation colour set above.
-            field.TextColor = defaultAppearance.TextColor;
+            if (defaultAppearance != null)
+                field.TextColor = defaultAppearance.TextColor;
 
             if (widgetAnnotation is DraneZo.Forms.ButtonField)
             {
@@ -1299,7 +1304,9 @@ namespace DraneZo.Facades
         private SchemaDictionary<string, string> GetXmlFields(XmlDocument doc)
         {
             SchemaDictionary<string, string> values = new SchemaDictionary<string, string>();
-            XmlNodeList subforms = doc.SelectNodes("/xdc:xfa/xdc:data/xdc:xfa-data/xdc:subform");
+            XmlNamespaceManager namespaceManager = new XmlNamespaceManager(doc.NameTable);
+            namespaceManager.AddNamespace("xdc", "http://www.xfa.org/schema/xfa-data/1.0/");
+            XmlNodeList subforms = doc.SelectNodes("/xdc:xfa/xdc:data/xdc:xfa-data/xdc:subform", namespaceManager);
             DeleteRedundantFields(null, subforms, values);
             return values;
         }
@@ -1846,6 +1853,8 @@ namespace DraneZo.Facades
         {
             PropertyFlag result = PropertyFlag.InvalidFlag;
             DraneZo.Forms.Field field = this.Document.Form.GetWidgetAnnotation(fieldName) as DraneZo.Forms.Field;
+            if (field == null)
+                throw new ArgumentException("Unknown field name");
 
             // Only one flag is reported, with priority ReadOnly, then Required, then NoExport.
             // None of them gives InvalidFlag.
@@ -2347,7 +2356,7 @@ namespace DraneZo.Facades
             {
                 // The base64 test is true when a setProperty targeting $data has its ref set to
                 // xfa:contentType.
-                XmlNode setproperty = node.SelectSingleNode("//setProperty[@target='$data']", this.Document.Form.XFA.NamespaceManager);
+                XmlNode setproperty = node.SelectSingleNode(".//setProperty[@target='$data']", this.Document.Form.XFA.NamespaceManager);
                 if (setproperty != null)
                 {
                     XmlAttribute relevant = setproperty.Attributes["ref"];
@@ -2510,7 +2519,7 @@ namespace DraneZo.Facades
                 {
                     string childName = field.PartialName;
                     if (childName.EndsWith("[0]"))
-                        childName = childName.Remove(childName.Length - 1, 1);
+                        childName = childName.Remove(childName.Length - 3, 3);
 
                     // Matching is tried in this order: an exact partial name, then the first path
                     // segment, then a child whose partial name begins with the whole name followed

@@ -163,11 +163,11 @@ namespace DraneZo.Facades
         public Form(string srcFileName, string destFileName)
         {
             // Both paths are expanded and compared without regard to case. When they name the same
-            // file, one read/write stream serves as both source and destination, and Save later
-            // writes in place because the two stream fields hold the same object. Opening the
-            // destination separately with FileMode.Create would truncate the file that is being
-            // read.
-            if (Path.GetFullPath(srcFileName).ToLower() == Path.GetFullPath(destFileName).ToLower())
+            // file, or no destination is given, one read/write stream serves as both source and
+            // destination, and Save later writes in place because the two stream fields hold the
+            // same object. Opening the destination separately with FileMode.Create would truncate
+            // the file that is being read.
+            if (destFileName == null || Path.GetFullPath(srcFileName).ToLower() == Path.GetFullPath(destFileName).ToLower())
             {
                 Stream stream = new FileStream(srcFileName, FileMode.Open, FileAccess.ReadWrite);
                 sourceFileName = srcFileName;
@@ -564,6 +564,7 @@ namespace DraneZo.Facades
 
             // Border style codes are: Solid 0, Dashed 1, Beveled 2, Inset 3, Underline 4. Any
             // other style leaves the facade value as it is.
+            if (widget.Border != null)
             switch (widget.Border.Style)
             {
                 case DraneZo.Annotations.BorderStyle.Beveled:
@@ -598,7 +599,8 @@ namespace DraneZo.Facades
             }
 
             DefaultAppearance appearance = widget.DefaultAppearance;
-            result.FontSize = (float)appearance.FontSize;
+            if (appearance != null)
+                result.FontSize = (float)appearance.FontSize;
 
             DraneZo.Text.Font font = null;
             try
@@ -639,10 +641,12 @@ namespace DraneZo.Facades
                 CommonHelpers.IgnoreException(ex);
             }
 
-            result.SetFontName(appearance.FontName);
+            if (appearance != null)
+                result.SetFontName(appearance.FontName);
             // This is assigned after widget.Color, so the default appearance color replaces the
             // value set earlier.
-            result.TextColor = appearance.TextColor;
+            if (appearance != null)
+                result.TextColor = appearance.TextColor;
 
             if (widget is ButtonField)
             {
@@ -832,7 +836,7 @@ namespace DraneZo.Facades
                 throw new ArgumentException("Field is not checkbox or radio button.");
             }
 
-            return "Yes</value><value>" + field.Value;
+            return field.Value;
         }
 
         /// <summary>
@@ -1342,13 +1346,17 @@ namespace DraneZo.Facades
                 {
                     colection[fieldName] = value.InnerText;
                 }
+                else
+                {
+                    CollectFieldValues(fieldName, node.ChildNodes, colection);
+                }
             }
         }
 
         private DefaultValueDictionary<string, string> ReadFieldValues(System.Xml.XmlDocument xmlDoc)
         {
             DefaultValueDictionary<string, string> result = new DefaultValueDictionary<string, string>();
-            XmlNodeList nodes = xmlDoc.SelectNodes("//field");
+            XmlNodeList nodes = xmlDoc.SelectNodes("//field[not(ancestor::field)]");
             CollectFieldValues(null, nodes, result);
             return result;
         }
@@ -1977,6 +1985,11 @@ namespace DraneZo.Facades
         public PropertyFlag GetFieldFlag(string fieldName)
         {
             DraneZo.Forms.Field field = this.Document.Form.FindWidget(fieldName) as DraneZo.Forms.Field;
+            if (field == null)
+            {
+                throw new ArgumentException("Field not found");
+            }
+
             PropertyFlag result = PropertyFlag.InvalidFlag;
             // Reports a single flag, with ReadOnly taking precedence over Required and Required
             // over NoExport. InvalidFlag means that none of the three is set.
@@ -2739,7 +2752,7 @@ namespace DraneZo.Facades
             if (n != -1)
             {
                 index = customFieldName.Substring(0, n);
-                subField = customFieldName.Substring(n + 1, customFieldName.Length - n - 1);
+                subField = customFieldName.Substring(n + 4, customFieldName.Length - n - 4);
             }
 
             DraneZo.Forms.Field result = null;
@@ -2750,7 +2763,7 @@ namespace DraneZo.Facades
                     string fieldName = field.PartialName;
                     if (fieldName.EndsWith("[0]"))
                     {
-                        fieldName = fieldName.Remove(fieldName.Length - 1, 1);
+                        fieldName = fieldName.Remove(fieldName.Length - 3, 3);
                     }
 
                     if (field.PartialName == customFieldName)

@@ -656,7 +656,10 @@ namespace DraneZo.Facades
             string names = ToString();
             command.CommandText = string.Format("SELECT {0} FROM {1}", names, Table.TableName);
 
-            IDataReader reader = command.ExecuteReader();
+            IDataReader reader = null;
+            try
+            {
+            reader = command.ExecuteReader();
 
             while (reader.Read())
             {
@@ -670,8 +673,13 @@ namespace DraneZo.Facades
                 Table.Rows.Add(tempRow);
             }
 
-            reader.Close();
-            command.Connection.Close();
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+                command.Connection.Close();
+            }
 
         }
 
@@ -735,6 +743,8 @@ namespace DraneZo.Facades
 
         private void ApplyImportCommand(IDbCommand command)
         {
+            try
+            {
             // If Reaplace Existing Table . It will clear old table.
             if (this.ReplaceExistingTable)
             {
@@ -802,7 +812,11 @@ namespace DraneZo.Facades
                 command.ExecuteNonQuery();
             }
 
-            command.Connection.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+            }
 
         }
 

@@ -72,12 +72,19 @@ namespace DraneZo.Facades
             }
         }
 
-        private void RemoveAnnotationsType(AnnotationType[] annotTypes)
+        private void RemoveAnnotationsType(int start, int end, AnnotationType[] annotTypes)
         {
-            // An all-zero baseline makes every annotation on every page a candidate, so this
-            // deletes all annotations of other types from the document itself, not only from a
-            // copy.
+            // A zero baseline makes every annotation on pages start to end a candidate, so this
+            // deletes the annotations of other types there from the document itself, not only
+            // from a copy. A baseline of int.MaxValue leaves the other pages untouched.
             int[] arrayAnnotType = new int[base.Document.Pages.Count];
+            for (int i = 0; i < arrayAnnotType.Length; i++)
+            {
+                if (i + 1 < start || i + 1 > end)
+                {
+                    arrayAnnotType[i] = int.MaxValue;
+                }
+            }
             this.RemoveAnnotationsType(arrayAnnotType, annotTypes);
         }
 
@@ -425,10 +432,11 @@ namespace DraneZo.Facades
         public void ExportAnnotationsXfdf(Stream xmlOutputStream, int start, int end, string[] annotTypes)
         {
             this.AssertDocument();
-            // The filter removes the other annotation types from this document before writing, so
-            // they are gone from the document afterwards as well as from the XFDF output.
-            this.RemoveAnnotationsType(GetAnnotTypeOfArray(annotTypes));
-            XfdfWriter.WriteAnnotations(xmlOutputStream, this.Document);
+            // The filter removes the other annotation types on pages start to end from this
+            // document before writing, so they are gone from the document afterwards as well as
+            // from the XFDF output. Pages outside the range are left as they are and not written.
+            this.RemoveAnnotationsType(start, end, GetAnnotTypeOfArray(annotTypes));
+            XfdfWriter.WriteAnnotations(xmlOutputStream, this.Document, start, end);
         }
 
         /// <summary>
@@ -441,8 +449,8 @@ namespace DraneZo.Facades
         public void ExportAnnotationsXfdf(Stream xmlOutputStream, int start, int end, AnnotationType[] annotTypes)
         {
             this.AssertDocument();
-            this.RemoveAnnotationsType(annotTypes);
-            XfdfWriter.WriteAnnotations(xmlOutputStream, this.Document);
+            this.RemoveAnnotationsType(start, end, annotTypes);
+            XfdfWriter.WriteAnnotations(xmlOutputStream, this.Document, start, end);
         }
 
         /// <summary>

@@ -45,11 +45,11 @@ namespace DraneZo.Facades
             for (; outlineItem != null; outlineItem = outlineItem.Next)
             {
                 writer.WriteStartElement("s");
-                // Indentation is off while the strong element is written, so no whitespace is
+                // Indentation is off while the link element is written, so no whitespace is
                 // added around it or its title. It is turned back on before a nested list and
                 // after each item.
                 writer.Formatting = Formatting.None;
-                writer.WriteStartElement("strong");
+                writer.WriteStartElement("a");
                 if (outlineItem.Destination != null)
                 {
                     ExportDestinationInfo(writer, outlineItem.Destination, fileName);
@@ -86,7 +86,7 @@ namespace DraneZo.Facades
                     writer.WriteAttributeString("style", style.ToString());
 
                 writer.WriteString(outlineItem.Title.Trim());
-                writer.WriteEndElement(); // strong
+                writer.WriteEndElement(); // a
                 if (outlineItem.First != null)
                 {
                     writer.Formatting = Formatting.Indented;
@@ -275,6 +275,7 @@ namespace DraneZo.Facades
                             // Boolean.Parse accepts both. Any other text throws FormatException.
                             item.Open = Boolean.Parse(reader.GetAttribute("open"));
                         }
+                        reader.MoveToElement();
                         if (reader.IsEmptyElement)
                         {
                             // A null container means the bookmark is top level.
@@ -630,13 +631,19 @@ namespace DraneZo.Facades
         public void ImportBookmarksWithXML(string xmlFile)
         {
             XmlTextReader reader = new XmlTextReader(System.IO.File.OpenRead(xmlFile));
-            reader.DtdProcessing = DtdProcessing.Prohibit;
+            try
+            {
+                reader.DtdProcessing = DtdProcessing.Ignore;
 
-            // Import relies on the title text being the very first node after the start tag, so
-            // indentation whitespace written by the exporter must not show up as nodes.
-            reader.WhitespaceHandling = WhitespaceHandling.None;
-            ImportOutlineItems(reader, this.Document, null);
-            reader.Close();
+                // Import relies on the title text being the very first node after the start tag, so
+                // indentation whitespace written by the exporter must not show up as nodes.
+                reader.WhitespaceHandling = WhitespaceHandling.None;
+                ImportOutlineItems(reader, this.Document, null);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
         /// <summary>
         /// Import a bookmarks with an Xml file and incorporate them to current pdf document.
@@ -646,7 +653,7 @@ namespace DraneZo.Facades
         public void ImportBookmarksWithXML(Stream stream)
         {
             XmlTextReader reader = new XmlTextReader(stream);
-            reader.DtdProcessing = DtdProcessing.Prohibit;
+            reader.DtdProcessing = DtdProcessing.Ignore;
 
             reader.WhitespaceHandling = WhitespaceHandling.None;
             ImportOutlineItems(reader, this.Document, null);
@@ -662,7 +669,7 @@ namespace DraneZo.Facades
         {
             // This static method loads its own copy of the PDF from the path instead of using the
             // bound document.
-            Document doc = new Document(inPdfFile);
+            using Document doc = new Document(inPdfFile);
             Encoding enc = Encoding.UTF8;
             XmlTextWriter writer = new XmlTextWriter(outHtmlFile, enc);
             writer.Formatting = Formatting.Indented;

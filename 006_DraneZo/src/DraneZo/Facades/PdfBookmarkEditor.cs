@@ -406,16 +406,17 @@ public sealed partial class PdfBookmarkEditor : SaveableFacade
 
     public void ImportBookmarksWithXML(string xmlFile)
     {
-        // DTDs are refused and insignificant whitespace is skipped, so the import sees only
-        // element and text nodes.
-        XmlTextReader reader = new XmlTextReader(File.OpenRead(xmlFile)) { DtdProcessing = DtdProcessing.Prohibit, WhitespaceHandling = WhitespaceHandling.None };
+        // A DTD is skipped, not processed, and insignificant whitespace is skipped, so the import
+        // sees only element and text nodes.
+        using FileStream fileStream = File.OpenRead(xmlFile);
+        using XmlTextReader reader = new XmlTextReader(fileStream) { DtdProcessing = DtdProcessing.Ignore, WhitespaceHandling = WhitespaceHandling.None };
         ImportOutlineItems(reader, this.Document, null);
         reader.Close();
     }
 
     public void ImportBookmarksWithXML(Stream stream)
     {
-        XmlTextReader reader = new XmlTextReader(stream) { DtdProcessing = DtdProcessing.Prohibit, WhitespaceHandling = WhitespaceHandling.None };
+        XmlTextReader reader = new XmlTextReader(stream) { DtdProcessing = DtdProcessing.Ignore, WhitespaceHandling = WhitespaceHandling.None };
         ImportOutlineItems(reader, this.Document, null);
         reader.Close();
     }
@@ -424,7 +425,7 @@ public sealed partial class PdfBookmarkEditor : SaveableFacade
     {
         // This method is static and loads its own document from the path, independent of any bound
         // document.
-        Document document = new Document(inPdfFile);
+        using Document document = new Document(inPdfFile);
         Encoding encoding = Encoding.UTF8;
         XmlTextWriter writer = new XmlTextWriter(outHtmlFile, encoding);
         writer.Formatting = Formatting.Indented;

@@ -260,9 +260,9 @@ namespace DraneZo.Facades
 
         public bool SplitFromFirst(string inputFile, int location, string outputFile)
         {
-            var document = OpenDocument(inputFile);
+            using var document = OpenDocument(inputFile);
 
-            var document2 = new Document();
+            using var document2 = new Document();
             var memoryStream = new MemoryStream();
             try
             {
@@ -322,8 +322,8 @@ namespace DraneZo.Facades
 
         public bool SplitToEnd(string inputFile, int location, string outputFile)
         {
-            var document = OpenDocument(inputFile);
-            var document2 = new Document();
+            using var document = OpenDocument(inputFile);
+            using var document2 = new Document();
             document2.OptimizeSize = this.optimizeSize;
             CopyPagesToEnd(document, document2, location);
             SaveDocument(document2, outputFile);
@@ -351,9 +351,9 @@ namespace DraneZo.Facades
 
         public bool MakeBooklet(string inputFile, string outputFile)
         {
-            var document = new Document();
+            using var document = new Document();
             document.OptimizeSize = this.optimizeSize;
-            var document2 = OpenDocument(inputFile);
+            using var document2 = OpenDocument(inputFile);
             var page = document2.Pages[1];
             // The two arrays hold the page numbers for the left and right halves of each sheet.
             // The sheet size is taken from page 1.
@@ -387,8 +387,8 @@ namespace DraneZo.Facades
 
         public bool MakeBooklet(string inputFile, string outputFile, PageSize pageSize)
         {
-            var document = new Document();
-            var document2 = OpenDocument(inputFile);
+            using var document = new Document();
+            using var document2 = OpenDocument(inputFile);
             var array = BuildRoundRobinPairs(document2.Pages.Count);
             ArrangeTwoUp(document2, document, array[0], array[1], pageSize.Width, pageSize.Height);
             SaveDocument(document, outputFile);
@@ -416,8 +416,8 @@ namespace DraneZo.Facades
 
         public bool MakeBooklet(string inputFile, string outputFile, int[] leftPages, int[] rightPages)
         {
-            var document = new Document();
-            var document2 = OpenDocument(inputFile);
+            using var document = new Document();
+            using var document2 = OpenDocument(inputFile);
             var page = document2.Pages[1];
             ArrangeTwoUp(document2, document, leftPages, rightPages, page.Rect.Height, page.Rect.Width);
             SaveDocument(document, outputFile);
@@ -446,8 +446,8 @@ namespace DraneZo.Facades
 
         public bool MakeBooklet(string inputFile, string outputFile, PageSize pageSize, int[] leftPages, int[] rightPages)
         {
-            var document = new Document();
-            var document2 = OpenDocument(inputFile);
+            using var document = new Document();
+            using var document2 = OpenDocument(inputFile);
             ArrangeTwoUp(document2, document, leftPages, rightPages, pageSize.Width, pageSize.Height);
             SaveDocument(document, outputFile);
             return true;
@@ -486,7 +486,7 @@ namespace DraneZo.Facades
             try
             {
                 var document = new Document();
-                document.OptimizeSize = false;
+                document.OptimizeSize = this.optimizeSize;
                 var document2 = OpenDocument(inputStream);
                 ArrangeGrid(document2, document, x, y, -1.0, -1.0);
                 SaveDocument(document, outputStream);

@@ -27,8 +27,8 @@ namespace DraneZo.Facades
 		/// <returns>True if the operation succeeded.</returns>
 		public bool Insert(string inputFile, int insertLocation, string portFile, int[] pageNumber, string outputFile)
 		{
-			Document input = OpenDocument(inputFile);
-			Document port = OpenDocument(portFile);
+			using Document input = OpenDocument(inputFile);
+			using Document port = OpenDocument(portFile);
 			InsertPages(input, insertLocation, port, pageNumber);
 			SaveDocument(input, outputFile);
 			return true;
@@ -346,8 +346,8 @@ namespace DraneZo.Facades
 		/// <returns>Returns true if operation completed successfuly.</returns>
 		public bool SplitFromFirst(string inputFile, int location, string outputFile)
 		{
-			Document input = OpenDocument(inputFile);
-			Document output = new Document();
+			using Document input = OpenDocument(inputFile);
+			using Document output = new Document();
 			// For PDF/A input, the still-empty output is converted to the input's format before
 			// pages are copied. The memory stream exists only for that call and is disposed right
 			// after it.
@@ -419,8 +419,8 @@ namespace DraneZo.Facades
 		/// <returns>Returns true if operation completed successfuly.</returns>
 		public bool SplitToEnd(string inputFile, int location, string outputFile)
 		{
-			Document input = OpenDocument(inputFile);
-			Document output = new Document();
+			using Document input = OpenDocument(inputFile);
+			using Document output = new Document();
 			output.OptimizeSize = heuk;
 
 			CopyTrailingPages(input, output, location);
@@ -488,10 +488,10 @@ namespace DraneZo.Facades
 		/// <returns>Returns true if operation completed successfuly.</returns>
 		public bool MakeBooklet(string inputFile, string outputFile)
 		{
-			Document output = new Document();
+			using Document output = new Document();
 			output.OptimizeSize = heuk;
 
-			Document input = OpenDocument(inputFile);
+			using Document input = OpenDocument(inputFile);
 
 			// The sheet size comes from page 1 alone, passed as height then width, so the input
 			// needs at least one page.
@@ -544,8 +544,8 @@ namespace DraneZo.Facades
 		/// <returns>Returns true if operation completed successfuly.</returns>
 		public bool MakeBooklet(string inputFile, string outputFile, PageSize pageSize)
 		{
-			Document output = new Document();
-			Document input = OpenDocument(inputFile);
+			using Document output = new Document();
+			using Document input = OpenDocument(inputFile);
 
 			int[][] pages = GetBookletOrder(input.Pages.Count);
 			// Here pageSize is passed as width then height, whereas the overloads that size from
@@ -592,8 +592,8 @@ namespace DraneZo.Facades
 		/// <returns>Returns true if operation completed successfuly.</returns>
 		public bool MakeBooklet(string inputFile, string outputFile, int[] leftPages, int[] rightPages)
 		{
-			Document output = new Document();
-			Document input = OpenDocument(inputFile);
+			using Document output = new Document();
+			using Document input = OpenDocument(inputFile);
 			Page page = input.Pages[1];
 			ImposePages(input, output, leftPages, rightPages, page.Rect.Height, page.Rect.Width);
 
@@ -638,8 +638,8 @@ namespace DraneZo.Facades
 		/// <returns>Returns true if operation completed successfuly.</returns>
 		public bool MakeBooklet(string inputFile, string outputFile, PageSize pageSize, int[] leftPages, int[] rightPages)
 		{
-			Document output = new Document();
-			Document input = OpenDocument(inputFile);
+			using Document output = new Document();
+			using Document input = OpenDocument(inputFile);
 			ImposePages(input, output, leftPages, rightPages, pageSize.Width, pageSize.Height);
 
 			SaveDocument(output, outputFile);
@@ -708,7 +708,7 @@ namespace DraneZo.Facades
 			try
 			{
 				Document output = new Document();
-				output.OptimizeSize = false;
+				output.OptimizeSize = heuk;
 
 				Document input = OpenDocument(inputStream);
 				ArrangePagesGrid(input, output, x, y, -1, -1);

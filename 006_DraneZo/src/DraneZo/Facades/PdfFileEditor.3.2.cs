@@ -802,6 +802,8 @@ namespace DraneZo.Facades
 					doc1.IgnoreCorruptedObjects = false;
 					doc1.Pages.Add(source.Pages);
 					source.Save(outStream);
+					doc1.Dispose();
+					source.Dispose();
 					source = new Document(filename);
 				}
 

@@ -288,6 +288,8 @@ namespace DraneZo.Facades
                     Page page1 = (Page)null;
                     if (doc.Pages.Count > 0)
                         page1 = doc.Pages[1];
+                    else
+                        continue;
                     if (!concatHorizontally)
                         y -= page1.Rect.Height;
                     this.DrawPageScaled(doc, result, dstPageNumber, dstPageNumber, new Rectangle(num5, y, num5 + page1.Rect.Width, y + page1.Rect.Height, true), cloneProviderList[index]);
@@ -676,6 +678,8 @@ namespace DraneZo.Facades
                     document1.IgnoreCorruptedObjects = false;
                     document1.Pages.Add((ICollection<Page>)document.Pages);
                     document.Save((Stream)countingStream);
+                    document1.Dispose();
+                    document.Dispose();
                     document = new Document(fileName);
                 }
                 doc = document;

@@ -159,6 +159,8 @@ public sealed partial class PdfFileEditor : IContextStore
 				document3.IgnoreCorruptedObjects = false;
 				document3.Pages.Add(document2.Pages);
 				document2.Save((Stream)scratchStream);
+				document3.Dispose();
+				document2.Dispose();
 				Document document4 = new Document(filePath);
 				document2 = document4;
 			}
@@ -304,9 +306,9 @@ public sealed partial class PdfFileEditor : IContextStore
 					copy = w.Copy((IStreamObject)group).GetWav();
 					copies[group.GetObjectNumber()] = copy;
 					srcGroups.Add((IStreamObject)copy);
-					// The group is copied a second time, so the entry kept in knownLayers is a
-					// different object from the one added to the groups array.
-					copy = w.Copy((IStreamObject)group).GetWav();
+					// The entry kept in knownLayers is the same object as the one added to the
+					// groups array.
+					copy = copies[group.GetObjectNumber()];
 					knownLayers[name] = new PageLayerEntry(group, copy);
 					// New layer copies start in the off list, and only those in the destination's
 					// auto-state list are moved out below.
@@ -469,7 +471,8 @@ public sealed partial class PdfFileEditor : IContextStore
 
 	private static void RemapPageReferences(Page srcPage, Page destPage, DefaultValueDictionary<int, PageLayerEntry> map, GraphCloner w)
 	{
-		if (destPage.Resources.GetResourceDictionary().ContainsKey(MessageLookup.GetString(1580714555)) && destPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580714555)].GetDictionary() != null)
+		if (srcPage.Resources.GetResourceDictionary().ContainsKey(MessageLookup.GetString(1580714555)) && srcPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580714555)].GetDictionary() != null &&
+			destPage.Resources.GetResourceDictionary().ContainsKey(MessageLookup.GetString(1580714555)) && destPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580714555)].GetDictionary() != null)
 		{
 			INamedValueMap srcProperties = srcPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580714555)].GetDictionary();
 			INamedValueMap destProperties = destPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580714555)].GetDictionary();
@@ -507,7 +510,7 @@ public sealed partial class PdfFileEditor : IContextStore
 		if (srcPage.Resources.GetResourceDictionary().ContainsKey(MessageLookup.GetString(1580250535)) && srcPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580250535)].GetDictionary() != null)
 		{
 			INamedValueMap srcObjects = srcPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580250535)].GetDictionary();
-			INamedValueMap objects = srcPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580250535)].GetDictionary();
+			INamedValueMap objects = destPage.Resources.GetResourceDictionary()[MessageLookup.GetString(1580250535)].GetDictionary();
 			foreach (string key2 in srcObjects.Keys())
 			{
 				INamedValueMap xObject = srcObjects[key2].GetDictionary();

@@ -42,7 +42,7 @@ namespace DraneZo.Facades
 			if (outline.hiaq().Contains(StringTable5.Lookup(-845035848)))
 			{
 				DraneZo.Annotations.NamedDestination destDictOutline = ActionFactory.epus(outline.hiaq()[StringTable5.Lookup(-845035848)]) as DraneZo.Annotations.NamedDestination;
-				if (destDictOutline != null && nameChanges.TryGetValue(destDictOutline.Name, out var value2))
+				if (destDictOutline != null && nameChanges != null && nameChanges.TryGetValue(destDictOutline.Name, out var value2))
 				{
 					if (destDictOutline.hcmx() is INamedValue)
 					{
@@ -370,6 +370,7 @@ namespace DraneZo.Facades
 				IItemList3 pageChildren = PdfObjectFactory.fpya(children);
 				pageChildren.Append(new PdfNumber(maxUY));
 				pageChildren.Append(new PdfNumber(minUY));
+				page.Add(StringTable5.Lookup(-844171846), pageChildren);
 			}
 		}
 
@@ -494,24 +495,24 @@ namespace DraneZo.Facades
 			// Either way the document is disposed and boss is null before the file is reopened.
 			if (outputFileStream == null)
 			{
-				boss.Save(GetOutputFilePath());
 				results.hetv.AddCalculationEvent();
 				if (results.hety.Count > 0)
 				{
 					RemapPageResources(boss, results.hety);
 				}
+				boss.Save(GetOutputFilePath());
 				boss.coreDocument.__ncbd6926d3dff3920e619abe1().GetStyle().__n991f3c82e2355e1099001d85();
 				boss.FreeMemory();
 				boss.Dispose();
 			}
 			else
 			{
-				boss.Save();
 				results.hetv.AddCalculationEvent();
 				if (results.hety.Count > 0)
 				{
 					RemapPageResources(boss, results.hety);
 				}
+				boss.Save();
 				boss.coreDocument.__ncbd6926d3dff3920e619abe1().GetStyle().__n991f3c82e2355e1099001d85();
 				boss.FreeMemory();
 				boss.Dispose();
@@ -943,12 +944,19 @@ namespace DraneZo.Facades
 			// A null pages argument means all pages, 1 through Count. The method either returns
 			// true or throws.
 			Document document = new Document(source);
-			if (pages == null)
+			try
 			{
-				pages = BuildPageRange(1, document.Pages.Count);
+				if (pages == null)
+				{
+					pages = BuildPageRange(1, document.Pages.Count);
+				}
+				ResizeContents(document, pages, parameters);
+				document.Save(destination);
 			}
-			ResizeContents(document, pages, parameters);
-			document.Save(destination);
+			finally
+			{
+				document.Dispose();
+			}
 			return true;
 		}
 	}

@@ -72,7 +72,7 @@ namespace DraneZo.Facades
                     pdfObjectDic[current_pdfObject] = outObj;
 
                     ocgs.Add(outObj);
-                    outObj = matter.Copy(pdfObject).GetDocument();
+                    outObj = pdfObjectDic[current_pdfObject];
                     elementIndexDic[layerName] = new ItemPair(pdfObject, outObj);
                     ocgONs.Add(outObj);
 
@@ -272,7 +272,8 @@ namespace DraneZo.Facades
             INamedObjectCollection sourcePageResources;
             INamedObjectCollection updatedPageResources;
 
-            if (targetPage.Resources.GetEngineDictionary().ContainsKey("Properties") && targetPage.Resources.GetEngineDictionary()["Properties"].AsDictionary() != null)
+            if (sourcePage.Resources.GetEngineDictionary().ContainsKey("Properties") && sourcePage.Resources.GetEngineDictionary()["Properties"].AsDictionary() != null &&
+                targetPage.Resources.GetEngineDictionary().ContainsKey("Properties") && targetPage.Resources.GetEngineDictionary()["Properties"].AsDictionary() != null)
             {
                 INamedObjectCollection sourcePageProperties = sourcePage.Resources.GetEngineDictionary()["Properties"].AsDictionary();
                 INamedObjectCollection targetPageProperties = targetPage.Resources.GetEngineDictionary()["Properties"].AsDictionary();
@@ -314,7 +315,7 @@ namespace DraneZo.Facades
             if (sourcePage.Resources.GetEngineDictionary().ContainsKey("XObject") && sourcePage.Resources.GetEngineDictionary()["XObject"].AsDictionary() != null)
             {
                 sourcePageResources = sourcePage.Resources.GetEngineDictionary()["XObject"].AsDictionary();
-                updatedPageResources = sourcePage.Resources.GetEngineDictionary()["XObject"].AsDictionary();
+                updatedPageResources = targetPage.Resources.GetEngineDictionary()["XObject"].AsDictionary();
                 foreach (string resource_key in sourcePageResources.GetKeys())
                 {
                     INamedObjectCollection sourceXObjectResDict = sourcePageResources[resource_key].AsDictionary();
@@ -811,7 +812,11 @@ namespace DraneZo.Facades
         /// </summary>
         private bool AreOutlinesEqual(OutlineItemCollection target, OutlineItemCollection source)
         {
-            return AreDictionariesEqual(target.EngineObject.AsDictionary()["A"].AsDictionary(), source.EngineObject.AsDictionary()["A"].AsDictionary());
+            IDocumentObject targetAction = target.EngineObject.AsDictionary()["A"];
+            IDocumentObject sourceAction = source.EngineObject.AsDictionary()["A"];
+            if (targetAction == null || sourceAction == null)
+                return false;
+            return AreDictionariesEqual(targetAction.AsDictionary(), sourceAction.AsDictionary());
         }
     }
 }

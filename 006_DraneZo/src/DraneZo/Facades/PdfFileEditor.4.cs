@@ -188,7 +188,19 @@ namespace DraneZo.Facades
                     IMutableNodeList targetNames = GetOrCreatePath(context, targetCatalog, new string[] { MessageLookup.GetString(1580230524), MessageLookup.GetString(1580230512),
                     MessageLookup.GetString(1580230524) }, typeof(IMutableNodeList), true).GetSdl();
 
-                    InsertSortedEntries(dests.GetMap(), targetNames, cloner);
+                    INamedValueMap destMap = dests.GetMap();
+                    if (renames != null)
+                    {
+                        INamedValueMap renamedMap = PdfObjectFactory.CreateStreamDictionary(ServiceContainer4.GetInstance(), null);
+                        foreach (string destName in destMap.Keys())
+                        {
+                            string renamed;
+                            renamedMap.AddChild(renames.TryGetValue(destName, out renamed) ? renamed : destName, destMap[destName]);
+                        }
+                        destMap = renamedMap;
+                    }
+
+                    InsertSortedEntries(destMap, targetNames, cloner);
                 }
             }
         }
@@ -313,8 +325,11 @@ namespace DraneZo.Facades
         /// </summary>
         static bool AreOutlinesEqual(OutlineItemCollection first, OutlineItemCollection second)
         {
-            return AreDictionariesEqual(first.engineObject.GetMap()[MessageLookup.GetString(1580727373)].GetMap(),
-                second.engineObject.GetMap()[MessageLookup.GetString(1580727373)].GetMap());
+            IStreamObject firstAction = first.engineObject.GetMap()[MessageLookup.GetString(1580727373)];
+            IStreamObject secondAction = second.engineObject.GetMap()[MessageLookup.GetString(1580727373)];
+            if (firstAction == null || secondAction == null)
+                return false;
+            return AreDictionariesEqual(firstAction.GetMap(), secondAction.GetMap());
         }
 
         /// <summary>
@@ -361,7 +376,7 @@ namespace DraneZo.Facades
                     DestinationConverter.ToAppointment(item.GetEngineDictionary()[MessageLookup.GetString(1580231987)])
                     as DraneZo.Annotations.NamedDestination;
                 string renamed;
-                if (destination != null && renames.TryGetValue(destination.Name, out renamed))
+                if (destination != null && renames != null && renames.TryGetValue(destination.Name, out renamed))
                 {
                     // Keeps the original form of the destination: a name object stays a name, and
                     // a string stays a string.
@@ -715,6 +730,7 @@ namespace DraneZo.Facades
                         IMutableNodeList limits = PdfObjectFactory.CreateArray(nums);
                         limits.Add(new NumericValue4(lowest));
                         limits.Add(new NumericValue4(highest));
+                        node.SetChild(MessageLookup.GetString(1581169937), limits);
                     }
                 }
             }
@@ -722,15 +738,14 @@ namespace DraneZo.Facades
             {
                 int index;
                 IMutableNodeList kids = node[MessageLookup.GetString(1580231742)].GetSdl();
+                if (node.ContainsKey(MessageLookup.GetString(1581169937)))
+                {
+                    IMutableNodeList limits = node[MessageLookup.GetString(1581169937)].GetSdl();
+                    limits[0] = new NumericValue4(limits[0].GetSm().IntValue() + offset);
+                    limits[1] = new NumericValue4(limits[1].GetSm().IntValue() + offset);
+                }
                 for (index = 0; index < kids.GetCount(); index++)
                 {
-                    if (node.ContainsKey(MessageLookup.GetString(1581169937)))
-                    {
-                        IMutableNodeList limits = node[MessageLookup.GetString(1581169937)].GetSdl();
-                        limits[0] = new NumericValue4(limits[0].GetSm().IntValue() + offset);
-                        limits[1] = new NumericValue4(limits[1].GetSm().IntValue() + offset);
-                    }
-
                     OffsetPageLabels(kids[index].GetMap(), offset);
                 }
             }
@@ -864,21 +879,22 @@ namespace DraneZo.Facades
         {
             if (diskStream == null)
             {
-                target.Save(GetDiskBufferPath());
                 state.FormSync.BindFormEvents();
                 if (state.LayerEntries.Count > 0)
                     RemapLayerReferences(target, state.LayerEntries);
+                target.Save(GetDiskBufferPath());
                 target.rawDocument.GetCatalog().GetRegistry().ClearCache();
                 target.FreeMemory();
                 target.Dispose();
             }
             else
             {
-                target.Save();
                 state.FormSync.BindFormEvents();
 
                 if (state.LayerEntries.Count > 0)
                     RemapLayerReferences(target, state.LayerEntries);
+
+                target.Save();
 
                 target.rawDocument.GetCatalog().GetRegistry().ClearCache();
                 target.FreeMemory();

@@ -39,7 +39,7 @@ namespace DraneZo.Facades {
 					= DestinationFactory.fwkw( item.hihe()[ StringTable.ezih( 936620565 ) ] )
 					as DraneZo.Annotations.NamedDestination;
 				string newName;
-				if ( destination != null && renamedDestinations.TryGetValue( destination.Name, out newName ) ) {
+				if ( destination != null && renamedDestinations != null && renamedDestinations.TryGetValue( destination.Name, out newName ) ) {
 					if ( destination.hctd() is ITextBlock ) {
 						item.hihe().__n0b2088b2941d5cfd5cadc479(
 							StringTable.ezih( 936620565 ),
@@ -470,6 +470,9 @@ namespace DraneZo.Facades {
 						new PdfNumber( (double)minIndex ) );
 					newLimits.__n015ae0946d4d309b01699e0f(
 						new PdfNumber( (double)maxIndex ) );
+					node.__n015ae0946d4d309b01699e0f(
+						StringTable.ezih( 937197847 ),
+						(IDocumentObject)newLimits );
 				}
 
 				return;
@@ -599,20 +602,20 @@ namespace DraneZo.Facades {
 		/// </summary>
 		private void FlushBufferToDisk( PdfFileEditor.ConcatenationState state, ref Document target ) {
 			if ( openedFileStream == null ) {
-				target.Save( LastOutputFile() );
 				state.Wrapper.bmrb();
 				if ( state.hfid.Count > 0 ) {
 					RemapLayerReferences( target, state.hfid );
 				}
+				target.Save( LastOutputFile() );
 				target.hdwj.__na55231e2764044c50b92bd17().__na1630f2ca6d71cb4a7c46710().__n976a91753741e5bc2efe6605();
 				target.FreeMemory();
 				target.Dispose();
 			} else {
-				target.Save();
 				state.Wrapper.bmrb();
 				if ( state.hfid.Count > 0 ) {
 					RemapLayerReferences( target, state.hfid );
 				}
+				target.Save();
 				target.hdwj.__na55231e2764044c50b92bd17().__na1630f2ca6d71cb4a7c46710().__n976a91753741e5bc2efe6605();
 				target.FreeMemory();
 				target.Dispose();
@@ -1092,13 +1095,14 @@ namespace DraneZo.Facades {
 		public bool ResizeContents(string source, string destination, int[] pages, PdfFileEditor.ContentsResizeParameters parameters) {
 			// Same rules as the stream overload: null pages means every page, and the result is
 			// always true.
-			Document document = new Document( source );
-			if ( pages == null ) {
-				pages = BuildPageRange( 1, document.Pages.Count );
+			using ( Document document = new Document( source ) ) {
+				if ( pages == null ) {
+					pages = BuildPageRange( 1, document.Pages.Count );
+				}
+				ResizeContents( document, pages, parameters );
+				document.Save( destination );
+				return true;
 			}
-			ResizeContents( document, pages, parameters );
-			document.Save( destination );
-			return true;
 		}
 	}
 }

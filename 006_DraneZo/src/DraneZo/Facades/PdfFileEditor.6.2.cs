@@ -766,6 +766,7 @@ namespace DraneZo.Facades
             private long position;
             public override void Write(byte[] buffer, int offset, int count)
             {
+                position += count;
             }
             public override int Read(byte[] buffer, int offset, int count)
             {

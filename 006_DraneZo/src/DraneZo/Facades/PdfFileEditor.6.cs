@@ -787,10 +787,11 @@ namespace DraneZo.Facades
                 else
                 {
                     // FileMode.Create truncates an existing output file.
-                    FileStream outputstream = new FileStream(outputFile, FileMode.Create);
-                    SaveDocument(transit, outputstream);
-                    transit.Dispose();
-                    outputstream.Dispose();
+                    using (FileStream outputstream = new FileStream(outputFile, FileMode.Create))
+                    {
+                        SaveDocument(transit, outputstream);
+                        transit.Dispose();
+                    }
                 }
                 return true;
             }
@@ -800,6 +801,8 @@ namespace DraneZo.Facades
 
                 if (transit != null)
                     transit.Dispose();
+                if (concatOutput != null)
+                    concatOutput.Dispose();
             }
         }
 
@@ -971,17 +974,32 @@ namespace DraneZo.Facades
 
             result.OptimizeSize = this.OptimizeSize;
 
-            //blank page to be source for inserting blank pages
-            Document blankDocument = new Document(blankPageFile);
+            Document blankDocument = null;
+            Document[] inputDocs = null;
+            try
+            {
+                //blank page to be source for inserting blank pages
+                blankDocument = new Document(blankPageFile);
 
-            Document[] inputDocs = new Document[] { OpenDocument(firstInputFile), OpenDocument(secInputFile) };
-            // Pages come from the two inputs, with blank pages taken from blankDocument, in the
-            // order MergePagesInterleaved sets.
-            MergePagesInterleaved(inputDocs, blankDocument, result);
+                inputDocs = new Document[] { OpenDocument(firstInputFile), OpenDocument(secInputFile) };
+                // Pages come from the two inputs, with blank pages taken from blankDocument, in the
+                // order MergePagesInterleaved sets.
+                MergePagesInterleaved(inputDocs, blankDocument, result);
 
-            SaveDocument(result, outputFile);
+                SaveDocument(result, outputFile);
 
-            return true;
+                return true;
+            }
+            finally
+            {
+                if (blankDocument != null)
+                    blankDocument.Dispose();
+                if (inputDocs != null)
+                    foreach (Document doc in inputDocs)
+                        if (doc != null)
+                            doc.Dispose();
+                result.Dispose();
+            }
         }
 
         /// <summary>

@@ -468,10 +468,11 @@ namespace DraneZo.Facades
                 }
                 else
                 {
-                    FileStream outputStream = new FileStream(outputFile, FileMode.Create);
-                    this.SaveDocument(outDoc, outputStream);
-                    outDoc.Dispose();
-                    outputStream.Dispose();
+                    using (FileStream outputStream = new FileStream(outputFile, FileMode.Create))
+                    {
+                        this.SaveDocument(outDoc, outputStream);
+                        outDoc.Dispose();
+                    }
                 }
                 result = true;
             }
@@ -480,6 +481,10 @@ namespace DraneZo.Facades
                 if (outDoc != null)
                 {
                     outDoc.Dispose();
+                }
+                if (fileStream != null)
+                {
+                    fileStream.Dispose();
                 }
             }
             return result;
@@ -629,11 +634,32 @@ namespace DraneZo.Facades
         public bool Concatenate(string firstInputFile, string secInputFile, string blankPageFile, string outputFile)
         {
             Document outDoc = new Document();
-            outDoc.OptimizeSize = heuk;
-            Document blankPageDocument = new Document(blankPageFile);
-            Document[] srcDocs = new Document[] { this.OpenDocument(firstInputFile), this.OpenDocument(secInputFile) };
-            this.InterleaveDocuments(srcDocs, blankPageDocument, outDoc);
-            this.SaveDocument(outDoc, outputFile);
+            Document blankPageDocument = null;
+            Document[] srcDocs = new Document[2];
+            try
+            {
+                outDoc.OptimizeSize = heuk;
+                blankPageDocument = new Document(blankPageFile);
+                srcDocs[0] = this.OpenDocument(firstInputFile);
+                srcDocs[1] = this.OpenDocument(secInputFile);
+                this.InterleaveDocuments(srcDocs, blankPageDocument, outDoc);
+                this.SaveDocument(outDoc, outputFile);
+            }
+            finally
+            {
+                outDoc.Dispose();
+                if (blankPageDocument != null)
+                {
+                    blankPageDocument.Dispose();
+                }
+                foreach (Document srcDoc in srcDocs)
+                {
+                    if (srcDoc != null)
+                    {
+                        srcDoc.Dispose();
+                    }
+                }
+            }
             return true;
         }
 

@@ -281,13 +281,15 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool Concatenate(string firstInputFile, string secInputFile, string blankPageFile, string outputFile)
     {
-      Document document = new Document();
+      using Document document = new Document();
       document.OptimizeSize = optimizeResources;
-      Document blankPageDocument = new Document(blankPageFile);
+      using Document blankPageDocument = new Document(blankPageFile);
+      using Document firstDocument = OpenDocument(firstInputFile);
+      using Document secondDocument = OpenDocument(secInputFile);
       Document[] array = new Document[2]
       {
-        OpenDocument(firstInputFile),
-        OpenDocument(secInputFile)
+        firstDocument,
+        secondDocument
       };
       Document[] sourceDocuments = array;
       // The pages of both sources are combined by InterleaveDocumentPages, which also receives the
@@ -445,10 +447,20 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool Append(string inputFile, string[] portFiles, int startPage, int endPage, string outputFile)
     {
-      Document document = OpenDocument(inputFile);
+      using Document document = OpenDocument(inputFile);
       Document[] array = OpenDocuments(portFiles);
-      AppendPages(document, array, startPage, endPage);
-      SaveDocument(document, outputFile);
+      try
+      {
+        AppendPages(document, array, startPage, endPage);
+        SaveDocument(document, outputFile);
+      }
+      finally
+      {
+        foreach (Document portDocument in array)
+        {
+          portDocument.Dispose();
+        }
+      }
       return true;
     }
 
@@ -511,8 +523,8 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool Insert(string inputFile, int insertLocation, string portFile, int[] pageNumber, string outputFile)
     {
-      Document document = OpenDocument(inputFile);
-      Document document2 = OpenDocument(portFile);
+      using Document document = OpenDocument(inputFile);
+      using Document document2 = OpenDocument(portFile);
       InsertPages(document, insertLocation, document2, pageNumber);
       SaveDocument(document, outputFile);
       return true;
@@ -825,8 +837,8 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool SplitFromFirst(string inputFile, int location, string outputFile)
     {
-      Document document = OpenDocument(inputFile);
-      Document document2 = new Document();
+      using Document document = OpenDocument(inputFile);
+      using Document document2 = new Document();
       using (MemoryStream memoryStream = new MemoryStream())
       {
         // For a PDF/A source, the empty target is converted to the same format before pages are
@@ -904,8 +916,8 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool SplitToEnd(string inputFile, int location, string outputFile)
     {
-      Document document = OpenDocument(inputFile);
-      Document document2 = new Document();
+      using Document document = OpenDocument(inputFile);
+      using Document document2 = new Document();
       document2.OptimizeSize = optimizeResources;
       SplitToEndPages(document, document2, location);
       SaveDocument(document2, outputFile);
@@ -951,9 +963,9 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool MakeBooklet(string inputFile, string outputFile)
     {
-      Document document = new Document();
+      using Document document = new Document();
       document.OptimizeSize = optimizeResources;
-      Document document2 = OpenDocument(inputFile);
+      using Document document2 = OpenDocument(inputFile);
       // The sheet size is taken from page 1, so the input needs at least one page.
       Page page = document2.Pages[1];
       // BuildNUpOrder returns the left-page order in [0] and the right-page order in [1], matching
@@ -1006,8 +1018,8 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool MakeBooklet(string inputFile, string outputFile, PageSize pageSize)
     {
-      Document document = new Document();
-      Document document2 = OpenDocument(inputFile);
+      using Document document = new Document();
+      using Document document2 = OpenDocument(inputFile);
       int[][] array = BuildNUpOrder(document2.Pages.Count);
       // The given page size is used as it is, with no swap, and unlike the overloads without a
       // size, OptimizeSize is left at its default.
@@ -1055,8 +1067,8 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool MakeBooklet(string inputFile, string outputFile, int[] leftPages, int[] rightPages)
     {
-      Document document = new Document();
-      Document document2 = OpenDocument(inputFile);
+      using Document document = new Document();
+      using Document document2 = OpenDocument(inputFile);
       Page page = document2.Pages[1];
       // The caller's orders are passed through unchanged; the sheet is still the first page turned
       // sideways.
@@ -1106,8 +1118,8 @@ public sealed partial class PdfFileEditor : IContextStore
     /// </returns>
     public bool MakeBooklet(string inputFile, string outputFile, PageSize pageSize, int[] leftPages, int[] rightPages)
     {
-      Document document = new Document();
-      Document document2 = OpenDocument(inputFile);
+      using Document document = new Document();
+      using Document document2 = OpenDocument(inputFile);
       LayoutTwoUp(document2, document, leftPages, rightPages, pageSize.Width, pageSize.Height);
       SaveDocument(document, outputFile);
       return true;
@@ -1178,8 +1190,8 @@ public sealed partial class PdfFileEditor : IContextStore
       try
       {
         Document document = new Document();
-        // This overload sets OptimizeSize to false instead of using optimizeResources.
-        document.OptimizeSize = false;
+        // This overload sets OptimizeSize from optimizeResources.
+        document.OptimizeSize = optimizeResources;
         Document document2 = OpenDocument(inputStream);
         LayoutGrid(document2, document, x, y, -1d, -1d);
         SaveDocument(document, outputStream);

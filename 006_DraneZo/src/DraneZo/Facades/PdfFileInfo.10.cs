@@ -83,6 +83,14 @@ namespace DraneZo.Facades
 		public PdfFileInfo(Document document) : base(document)
 		{
 			this.isValid = true;
+			this.headerInfo = new Dictionary<string, string>();
+			foreach (KeyValuePair<string, string> i in this.Document.Info)
+			{
+				if (!DocumentInfo.IsPredefinedKey(i.Key))
+				{
+					this.headerInfo.Add(i.Key, i.Value);
+				}
+			}
 		}
 
         /// <summary>
@@ -204,6 +212,7 @@ namespace DraneZo.Facades
 		{
 			this.AssertDocument();
 			this.isValid = true;
+			this.invalidPassword = false;
 
 			// Cache Header Information
 			this.headerInfo = new Dictionary<string, string>();
@@ -698,9 +707,14 @@ namespace DraneZo.Facades
 			// The file is created or truncated before the save runs, so a false result can leave
 			// an empty or partial file.
 			System.IO.Stream writer = System.IO.File.Create(outputFile);
-			bool result = this.SaveNewInfo(writer);
-			writer.Dispose();
-			return result;
+			try
+			{
+				return this.SaveNewInfo(writer);
+			}
+			finally
+			{
+				writer.Dispose();
+			}
 		}
 		
 		/// <summary>
@@ -834,6 +848,7 @@ namespace DraneZo.Facades
 				updatedDocument.Info.Add(item.Key, item.Value);
 			}
 			updatedDocument.Save(outputFileName);
+			metaData.Close();
 			// Failures here surface as exceptions, so a normal return is always true.
 			return true;
 		}
@@ -858,7 +873,7 @@ namespace DraneZo.Facades
 					return PasswordType.Inaccessible;
 				}
 
-				if (IsEncrypted == false || this.Document == null)
+				if (this.Document == null || IsEncrypted == false)
 				{
 					return PasswordType.None;
 				}
@@ -884,7 +899,7 @@ namespace DraneZo.Facades
 			get 
 			{
 				// security is null only when no document is bound. In that case PasswordType
-				// resolves to Inaccessible or throws before the branches that dereference it are
+				// resolves to Inaccessible or None, so the branches that dereference it are not
 				// reached.
 				IEncryptionSettings security = this.Document == null ? null : this.Document.EngineDoc.GetFile().GetEncryptionSettings();
 
@@ -967,7 +982,7 @@ namespace DraneZo.Facades
 			// processing left it at.
 			docStream.Seek(0, SeekOrigin.Begin);
 
-			using (StreamReader reader = new StreamReader(docStream))
+			using (StreamReader reader = new StreamReader(docStream, System.Text.Encoding.UTF8, true, 1024, true))
 			{
 				content = reader.ReadToEnd();
 			}

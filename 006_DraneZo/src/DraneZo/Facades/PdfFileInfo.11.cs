@@ -46,6 +46,12 @@ namespace DraneZo.Facades
         public PdfFileInfo(Document document) : base(document)
         {
             _isPdfFile = true;
+            _customInfo = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> kvp in Document.Info)
+            {
+                if (!DocumentInfo.IsPredefinedKey(kvp.Key))
+                    _customInfo.Add(kvp.Key, kvp.Value);
+            }
         }
 
         /// <summary>
@@ -139,6 +145,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             _isPdfFile = true;
+            _isPasswordInvalid = false;
 
             // pick out the extension data
             _customInfo = new Dictionary<string, string>();
@@ -532,9 +539,11 @@ namespace DraneZo.Facades
         public bool SaveNewInfo(string outputFile)
         {
             // File.Create truncates an existing file before the save is attempted.
-            Stream outputStream = File.Create(outputFile);
-            bool result = SaveNewInfo(outputStream);
-            outputStream.Dispose();
+            bool result;
+            using (Stream outputStream = File.Create(outputFile))
+            {
+                result = SaveNewInfo(outputStream);
+            }
 
             return result;
         }
@@ -614,7 +623,7 @@ namespace DraneZo.Facades
                 xmpDocument.Info.Title = Title;
                 meta["dc:title"] = new XmpValue(new[] { new XmpValue(Title, true) });
             }
-            meta["xmp:MetadataDate"] = new XmpValue("2004-10-26T21:32:52+02:00");
+            meta["xmp:MetadataDate"] = new XmpValue(ConvertToXMpDatePdfCompatible(DateTime.Now));
             if (CreationDate != null)
             {
                 // The DateTime form of the date is copied, not the raw string that the
@@ -649,6 +658,7 @@ namespace DraneZo.Facades
             }
 
             xmpDocument.Save(outputFileName);
+            meta.Close();
 
             return true;
         }
@@ -657,7 +667,7 @@ namespace DraneZo.Facades
         {
             // Produces "yyyy-MM-ddTHH:mm:ss" followed by the zzz offset, e.g. "+02:00" for a UTC+2
             // local offset.
-            return dt.ToString("yyyy-MM-ddTHH:mm:ss") + dt.ToString(@"zzz", DateTimeFormatInfo.InvariantInfo);
+            return dt.ToString("yyyy-MM-ddTHH:mm:ss", DateTimeFormatInfo.InvariantInfo) + dt.ToString(@"zzz", DateTimeFormatInfo.InvariantInfo);
         }
 
         public PasswordType PasswordType
@@ -671,7 +681,7 @@ namespace DraneZo.Facades
                     return PasswordType.Inaccessible;
                 }
 
-                if (!IsEncrypted || Document == null)
+                if (Document == null || !IsEncrypted)
                 {
                     return PasswordType.None;
                 }
@@ -773,7 +783,7 @@ namespace DraneZo.Facades
             Stream stream = Document.EngineDocument.GetSourceStream();
             // Rewinds so the whole source is read, whatever position earlier reads left.
             stream.Seek(0, SeekOrigin.Begin);
-            using (StreamReader reader = new StreamReader(stream))
+            using (StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8, true, 1024, true))
             {
                 value = reader.ReadToEnd();
             }

@@ -45,6 +45,11 @@ namespace DraneZo.Facades {
     /// </summary>
     public PdfFileInfo(Document document): base(document) {
       isValidPdf = true;
+      customHeaders = new Dictionary<string, string>();
+      foreach (KeyValuePair<string, string> kVP in Document.Info) {
+        if (!DocumentInfo.IsPredefinedKey(kVP.Key))
+          customHeaders.Add(kVP.Key, kVP.Value);
+      }
     }
 
     protected override void BindPdf(Stream srcStream, string password) {
@@ -112,6 +117,7 @@ namespace DraneZo.Facades {
     private void LoadCustomHeaders() {
       AssertDocument();
       isValidPdf = true;
+      isPasswordInvalid = false;
       customHeaders = new Dictionary<string, string>();
       foreach (KeyValuePair<string, string> kVP in Document.Info) {
         if (!DocumentInfo.IsPredefinedKey(kVP.Key))
@@ -391,10 +397,9 @@ namespace DraneZo.Facades {
     public bool SaveNewInfo(string outputFile) {
       // File.Create truncates any existing file. The stream is closed after saving, whatever the
       // result.
-      Stream stream = File.Create(outputFile);
-      bool result = SaveNewInfo(stream);
-      stream.Dispose();
-      return result;
+      using (Stream stream = File.Create(outputFile)) {
+        return SaveNewInfo(stream);
+      }
     }
 
     public override void Save(Stream destStream) {
@@ -453,7 +458,8 @@ namespace DraneZo.Facades {
         document.Info.Title = Title;
         pdfXmpMetadata["dc:title"] = new XmpValue(new XmpValue[] { new XmpValue(Title, isTrusted: true) });
       }
-      pdfXmpMetadata["xmp:CreatorTool"] = new XmpValue("DraneZo");
+      if (Creator == null)
+        pdfXmpMetadata["xmp:CreatorTool"] = new XmpValue("DraneZo");
       if (CreationDate != null) {
         document.Info.CreationDate = Document.Info.CreationDate;
         pdfXmpMetadata["xmp:CreateDate"] = new XmpValue(FormatXmpDate(Document.Info.CreationDate));
@@ -473,6 +479,7 @@ namespace DraneZo.Facades {
         document.Info.Add(item2.Key, item2.Value);
       }
       document.Save(outputFileName);
+      pdfXmpMetadata.Close();
       return true;
     }
 
@@ -487,7 +494,7 @@ namespace DraneZo.Facades {
           return PasswordType.Inaccessible;
         // Document is non-null in both the User and Owner branches. HasEditPassword relies on this
         // when it reads the trailer without a null check.
-        if (IsEncrypted && Document != null) {
+        if (Document != null && IsEncrypted) {
           IEncryptionInfo encryptionInfo = Document.coreDocument.GetTrailer().EncryptionInfo();
           // Reports User when the password the file was opened with allows editing, and Owner
           // otherwise.
@@ -558,7 +565,7 @@ namespace DraneZo.Facades {
       Stream stream = Document.coreDocument.GetStream();
       stream.Seek(0L, SeekOrigin.Begin);
       string data = string.Empty;
-      using (StreamReader streamReader = new StreamReader(stream)) {
+      using (StreamReader streamReader = new StreamReader(stream, System.Text.Encoding.UTF8, true, 1024, true)) {
         data = streamReader.ReadToEnd();
       }
       return CheckContent(data);

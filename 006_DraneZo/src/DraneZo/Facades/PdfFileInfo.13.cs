@@ -93,8 +93,17 @@ namespace DraneZo.Facades
         public PdfFileInfo(Document document)
             : base(document)
         {
-            // No bind runs here, so isPdfFile is set directly and InitInternalData is not called.
+            // No bind runs here, so isPdfFile is set directly and InitInternalData is not called;
+            // the header info is filled here instead.
             this.isPdfFile = true;
+            this.header = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> keyValue in this.Document.Info)
+            {
+                if (!DocumentInfo.IsPredefinedKey(keyValue.Key))
+                {
+                    this.header.Add(keyValue.Key, keyValue.Value);
+                }
+            }
         }
         #endregion
 
@@ -212,6 +221,7 @@ namespace DraneZo.Facades
 
             //at this point PDF file opened successfully
             this.isPdfFile = true;
+            this.isEncryptedWithEmptyString = false;
 
             //init header info
             this.header = new Dictionary<string, string>();
@@ -702,10 +712,10 @@ namespace DraneZo.Facades
         public bool SaveNewInfo(string outputFile)
         {
             // File.Create creates or truncates the output before any check runs.
-            Stream stream = File.Create(outputFile);
-            bool result = SaveNewInfo(stream);
-            stream.Dispose();
-            return result;
+            using (Stream stream = File.Create(outputFile))
+            {
+                return SaveNewInfo(stream);
+            }
         }
 
         #endregion
@@ -862,6 +872,7 @@ namespace DraneZo.Facades
 
             // Save the File.
             pdfDocument.Save(outputFileName);
+            pdfXmpMetadata.Close();
             // Always true on return. Failures from binding or saving propagate as exceptions
             // instead of producing false.
             return true;
@@ -875,9 +886,9 @@ namespace DraneZo.Facades
         private static string DateTimeConvert(DateTime dt)
         {
             // The result has the form yyyy-MM-ddTHH:mm:ss followed by the zzz offset, e.g. a
-            // +02:00 suffix. Only the offset part uses the invariant culture. For a DateTime, zzz
+            // +02:00 suffix. Both parts use the invariant culture. For a DateTime, zzz
             // gives the local zone's offset.
-            return dt.ToString("yyyy-MM-ddTHH:mm:ss") + dt.ToString("zzz", DateTimeFormatInfo.InvariantInfo);
+            return dt.ToString("yyyy-MM-ddTHH:mm:ss", DateTimeFormatInfo.InvariantInfo) + dt.ToString("zzz", DateTimeFormatInfo.InvariantInfo);
         }
         #endregion
 
@@ -895,7 +906,7 @@ namespace DraneZo.Facades
                 // because this case will result in an exception which will be thrown (that exception will be catched and displayed in message field).
                 if (this.isEncryptedWithEmptyString)
                     return PasswordType.Inaccessible;
-                if (IsEncrypted)
+                if (this.Document != null && IsEncrypted)
                 {
                     if (this.Document != null)
                     {
@@ -993,7 +1004,7 @@ namespace DraneZo.Facades
             Stream documentStream = this.Document.EngineDocument.GetStream();
             documentStream.Seek(0L, SeekOrigin.Begin);
             string docContent;
-            using (StreamReader reader = new StreamReader(documentStream))
+            using (StreamReader reader = new StreamReader(documentStream, System.Text.Encoding.UTF8, true, 1024, true))
             {
                 docContent = reader.ReadToEnd();
             }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using DraneZo.Facades;
 
 
@@ -49,6 +50,14 @@ namespace DraneZo.Facades
         public PdfFileInfo(Document document) : base(document)
         {
             isValidPdf = true;
+            customInfo = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> item in Document.Info)
+            {
+                if (!DocumentInfo.IsPredefinedKey(item.Key))
+                {
+                    customInfo.Add(item.Key, item.Value);
+                }
+            }
         }
 
         /// <summary>
@@ -147,6 +156,7 @@ namespace DraneZo.Facades
             // This is set before the page check on purpose. If that check throws, the catch in
             // BindPdf flips it back to false.
             isValidPdf = true;
+            isPasswordInvalid = false;
             customInfo = new Dictionary<string, string>();
             // Only keys outside the predefined set are copied. Predefined entries stay in
             // Document.Info and are reached through the typed properties.
@@ -546,10 +556,11 @@ namespace DraneZo.Facades
         {
             // The output file is created or truncated before saving, so it exists even when the
             // result is false.
-            FileStream fileStream = File.Create(outputFile);
-            bool result = SaveNewInfo(fileStream);
-            fileStream.Dispose();
-            return result;
+            using (FileStream fileStream = File.Create(outputFile))
+            {
+                bool result = SaveNewInfo(fileStream);
+                return result;
+            }
         }
 
         public override void Save(Stream destStream)
@@ -672,16 +683,16 @@ namespace DraneZo.Facades
             }
 
             metadataXmp.Save(outputFileName);
+            pdfXmpMetadata.Close();
             return true;
         }
 
         /// <summary>
-        /// Only the second pattern uses the invariant culture. The first follows the current
-        /// culture.
+        /// Both patterns use the invariant culture.
         /// </summary>
         private static string FormatXmpDate(DateTime d)
         {
-            return d.ToString(StringTable5.Lookup(-844304695)) + d.ToString(StringTable5.Lookup(-844168081), DateTimeFormatInfo.InvariantInfo);
+            return d.ToString(StringTable5.Lookup(-844304695), DateTimeFormatInfo.InvariantInfo) + d.ToString(StringTable5.Lookup(-844168081), DateTimeFormatInfo.InvariantInfo);
         }
 
         public PasswordType PasswordType
@@ -694,7 +705,7 @@ namespace DraneZo.Facades
                     return PasswordType.Inaccessible;
                 }
 
-                if (IsEncrypted && Document != null)
+                if (Document != null && IsEncrypted)
                 {
                     ISecurityOptions security = Document.coreDocument.GetRootNode().GetSecurity();
                     if (security.CheckOwnerPassword(security.GetOwnerPassword()))
@@ -781,7 +792,7 @@ namespace DraneZo.Facades
             string text = string.Empty;
             Stream stream = Document.coreDocument.GetStream();
             stream.Seek(0L, SeekOrigin.Begin);
-            using (StreamReader streamReader = new StreamReader(stream))
+            using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8, true, 1024, true))
             {
                 text = streamReader.ReadToEnd();
             }

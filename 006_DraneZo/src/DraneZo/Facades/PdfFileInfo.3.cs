@@ -87,6 +87,12 @@ namespace DraneZo.Facades
         public PdfFileInfo(Document document) : base(document)
         {
             _isOurPdfFile = true;
+            _header = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> pair in Document.Info)
+            {
+                if (!DocumentInfo.IsPredefinedKey(pair.Key))
+                    _header.Add(pair.Key, pair.Value);
+            }
         }
 
         /// <summary>
@@ -184,6 +190,7 @@ namespace DraneZo.Facades
         private void InitializeInfo()
         {
             AssertDocument();
+            _isInvalidPassowrd = false;
             // This flag is set before the first page is touched. If that access throws, the
             // general catch in the caller resets it to false.
             _isOurPdfFile = true;
@@ -294,7 +301,7 @@ namespace DraneZo.Facades
             Stream file = Document.EngineDoc.GetStream();
             file.Seek(0, SeekOrigin.Begin);
             string content = string.Empty;
-            using (StreamReader sr = new StreamReader(file))
+            using (StreamReader sr = new StreamReader(file, System.Text.Encoding.UTF8, true, 1024, true))
                 content = sr.ReadToEnd();
             return checkForWordRestriction(content);
         }
@@ -664,8 +671,15 @@ namespace DraneZo.Facades
             // The output file is created, or truncated if it exists, before saving is attempted.
             // It is left in place even when the save reports false.
             Stream fs = File.Create(outputFile);
-            bool result = SaveNewInfo(fs);
-            fs.Dispose();
+            bool result;
+            try
+            {
+                result = SaveNewInfo(fs);
+            }
+            finally
+            {
+                fs.Dispose();
+            }
             return result;
         }
 
@@ -749,6 +763,7 @@ namespace DraneZo.Facades
                 doc.Info.Add(pair.Key, pair.Value);
             // Success always returns true, and failures surface as exceptions instead of false.
             doc.Save(outputFileName);
+            metadata.Close();
             return true;
         }
 
@@ -818,7 +833,7 @@ namespace DraneZo.Facades
                 if (_isInvalidPassowrd)
                     return PasswordType.Inaccessible;
 
-                if (IsEncrypted == false)
+                if (Document == null || IsEncrypted == false)
                     return PasswordType.None;
 
                 if (Document != null)

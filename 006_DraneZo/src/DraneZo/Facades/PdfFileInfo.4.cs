@@ -73,6 +73,14 @@ public sealed class PdfFileInfo : SaveableFacade
 		: base(document)
 	{
 		isValidPdfFile = true;
+		headerDictionary = new Dictionary<string, string>();
+		foreach (KeyValuePair<string, string> item in base.Document.Info)
+		{
+			if (!DocumentInfo.IsPredefinedKey(item.Key))
+			{
+				headerDictionary.Add(item.Key, item.Value);
+			}
+		}
 	}
 
 	protected override void BindPdf(Stream srcStream, string password)
@@ -166,6 +174,7 @@ public sealed class PdfFileInfo : SaveableFacade
 	{
 		AssertDocument();
 		isValidPdfFile = true;
+		isPasswordExceptionFlag = false;
 		headerDictionary = new Dictionary<string, string>();
 		// Only custom keys go into headerDictionary; the predefined fields are always read live
 		// from Document.Info. Save writes this dictionary back, so it is the single source for
@@ -654,9 +663,8 @@ public sealed class PdfFileInfo : SaveableFacade
 	{
 		// File.Create creates or truncates the file before saving, so a failed save returns false
 		// and leaves an empty or partial file.
-		Stream stream = File.Create(outputFile);
+		using Stream stream = File.Create(outputFile);
 		bool result = SaveNewInfo(stream);
-		stream.Dispose();
 		return result;
 	}
 
@@ -783,7 +791,14 @@ public sealed class PdfFileInfo : SaveableFacade
 			document.Info.Add(keyValuePair2.Key, keyValuePair2.Value);
 		}
 		// This only returns true; any failure propagates as an exception.
-		document.Save(outputFileName);
+		try
+		{
+			document.Save(outputFileName);
+		}
+		finally
+		{
+			pdfXmpMetadata.Close();
+		}
 		return true;
 	}
 
@@ -791,7 +806,7 @@ public sealed class PdfFileInfo : SaveableFacade
 	{
 		// The "K" specifier gives "+02:00" for local times, "Z" for UTC and nothing for
 		// unspecified kind, so a time part reads like "14:05:09+02:00".
-		return pdfDateTime.ToString("yyyy-MM-ddT") + pdfDateTime.ToString("HH:mm:ssK", DateTimeFormatInfo.InvariantInfo);
+		return pdfDateTime.ToString("yyyy-MM-ddT", DateTimeFormatInfo.InvariantInfo) + pdfDateTime.ToString("HH:mm:ssK", DateTimeFormatInfo.InvariantInfo);
 	}
 
 	/// <summary>
@@ -807,7 +822,7 @@ public sealed class PdfFileInfo : SaveableFacade
 			{
 				return PasswordType.Inaccessible;
 			}
-			if (!IsEncrypted || base.Document == null)
+			if (base.Document == null || !IsEncrypted)
 			{
 				return PasswordType.None;
 			}
@@ -901,8 +916,8 @@ public sealed class PdfFileInfo : SaveableFacade
 		// is read.
 		stream.Seek(0L, SeekOrigin.Begin);
 		string result = string.Empty;
-		// Disposing the reader also closes the document's inner stream.
-		using (StreamReader streamReader = new StreamReader(stream))
+		// Disposing the reader leaves the document's inner stream open.
+		using (StreamReader streamReader = new StreamReader(stream, System.Text.Encoding.UTF8, true, 1024, true))
 		{
 			result = streamReader.ReadToEnd();
 		}

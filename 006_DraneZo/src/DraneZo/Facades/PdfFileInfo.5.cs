@@ -123,6 +123,14 @@ namespace DraneZo.Facades
             // An already opened Document is supplied, so it is marked as a PDF without any header
             // check.
             this.isPdfFile = true;
+            header = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> pair in Document.Info)
+            {
+                if (!DocumentInfo.IsPredefinedKey(pair.Key))
+                {
+                    header.Add(pair.Key, pair.Value);
+                }
+            }
         }
 		
 		/// <summary>
@@ -249,6 +257,8 @@ namespace DraneZo.Facades
         {
 			AssertDocument();
 
+			this.encrypted = false;
+			this.errorMessage = null;
             this.isPdfFile = true;
 
             //Fill documents 's header
@@ -796,9 +806,15 @@ namespace DraneZo.Facades
 			// an empty or partial file behind.
 			sysnio.Stream fs = sysnio.File.Create(outputFile);
 			
-			bool result = SaveNewInfo(fs);
-
-			fs.Dispose();
+			bool result;
+			try
+			{
+				result = SaveNewInfo(fs);
+			}
+			finally
+			{
+				fs.Dispose();
+			}
 
 			return result;
 		}
@@ -908,7 +924,8 @@ namespace DraneZo.Facades
 				metadata["DocumentAttributes.Title"] = new XmpValue(new XmpValue[] { new XmpValue(this.Title, true) });
 			}
 
-			metadata["CreatorTool"] = new XmpValue("http://www.pdftools.example");
+			if (this.Creator == null)
+				metadata["CreatorTool"] = new XmpValue("http://www.pdftools.example");
 		
 			if (this.CreationDate != null)
 			{
@@ -947,6 +964,7 @@ namespace DraneZo.Facades
 			// Failures while saving propagate to the caller, so true is the only value this method
 			// returns.
 			targetDocument.Save(outputFileName);
+			metadata.Close();
 
 			return true;
 		}
@@ -958,9 +976,9 @@ namespace DraneZo.Facades
 		/// <returns>ISO8601 formatted datetime String</returns>
 		private static string XmlConvertCustomToIso8601(DateTime d)
 		{
-			// The offset part uses "zzz" with invariant formatting, for example "+02:00", and is
-			// appended directly to the time.
-			return d.ToString("yyyy-MM-dd'T'hh:mm:ss.fff") + d.ToString("zzz", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+			// Both parts use invariant formatting. The offset part uses "zzz", for example
+			// "+02:00", and is appended directly to the time.
+			return d.ToString("yyyy-MM-dd'T'HH:mm:ss.fff", System.Globalization.DateTimeFormatInfo.InvariantInfo) + d.ToString("zzz", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 		}
 		
 		/// <summary>
@@ -975,7 +993,7 @@ namespace DraneZo.Facades
                 if (encrypted)
                     return PasswordType.Inaccessible;
 
-                if (!IsEncrypted || Document == null)
+                if (Document == null || !IsEncrypted)
                     return PasswordType.None;
 
                 // load pdf and trying to open document
@@ -1079,7 +1097,7 @@ namespace DraneZo.Facades
             // opened. The whole stream is read as text, not just its first line.
             inStream.Seek(0L, sysnio.SeekOrigin.Begin);
 
-            using (StreamReader reader = new StreamReader(inStream))
+            using (StreamReader reader = new StreamReader(inStream, System.Text.Encoding.UTF8, true, 1024, true))
             {
                 header = reader.ReadToEnd();
             }

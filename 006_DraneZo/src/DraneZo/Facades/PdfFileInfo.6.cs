@@ -54,9 +54,15 @@ namespace DraneZo.Facades
         public PdfFileInfo(Document document)
             : base(document)
         {
-            // _header is not filled on this path, so Header and the custom-entry methods depend on
-            // what the base constructor does with the document.
             _isPdfFile = true;
+            _header = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> kvp in Document.Info)
+            {
+                if (!DraneZo.DocumentInfo.IsPredefinedKey(kvp.Key))
+                {
+                    _header.Add(kvp.Key, kvp.Value);
+                }
+            }
         }
 
         /// <summary>
@@ -155,6 +161,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             _isPdfFile = true;
+            _isEncrypted = false;
             _header = new Dictionary<string, string>();
             foreach (KeyValuePair<string, string> kvp in Document.Info)
             {
@@ -588,11 +595,12 @@ namespace DraneZo.Facades
         {
             // The file is created or truncated before the save is tried, so a false result can
             // leave an empty or partial file.
-            Stream stream = File.Create(outputFile);
-            bool ret = SaveNewInfo(stream);
-            stream.Dispose();
+            using (Stream stream = File.Create(outputFile))
+            {
+                bool ret = SaveNewInfo(stream);
 
-            return ret;
+                return ret;
+            }
         }
 
         public override void Save(Stream destStream)
@@ -708,6 +716,7 @@ namespace DraneZo.Facades
             foreach (KeyValuePair<string, string> kvp in Header)
                 doc.Info.Add(kvp.Key, kvp.Value); 
             doc.Save(outputFileName); 
+            xmp.Close();
 
             // Never returns false; any failure throws.
             return true;
@@ -715,9 +724,9 @@ namespace DraneZo.Facades
 
         private static string toXmpDateString(DateTime date)
         {
-            // Gives yyyy-MM-ddTHH:mm:ss with no time zone offset. Only the time part uses the
+            // Gives yyyy-MM-ddTHH:mm:ss with no time zone offset. Both parts use the
             // invariant culture.
-            return date.ToString("yyyy-MM-dd") + date.ToString("THH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            return date.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo) + date.ToString("THH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
         }
 
         public PasswordType PasswordType
@@ -727,9 +736,9 @@ namespace DraneZo.Facades
                 // A wrong password at bind time reports Inaccessible before IsEncrypted is read.
                 if (_isEncrypted)
                     return PasswordType.Inaccessible;
-                if (IsEncrypted)
+                if (this.Document != null)
                 {
-                    if (this.Document != null)
+                    if (IsEncrypted)
                     {
                         var security = this.Document.FormsXObjectsHandler.GetTrailer().GetOwner();
                         // Reports User when the stored user password also passes the
@@ -812,7 +821,7 @@ namespace DraneZo.Facades
             Stream streamPDF = Document.FormsXObjectsHandler.GetBaseStream();
             streamPDF.Seek(0, SeekOrigin.Begin);
             string inputText = String.Empty;
-            using (var reader = new StreamReader(streamPDF))
+            using (var reader = new StreamReader(streamPDF, System.Text.Encoding.UTF8, true, 1024, true))
             {
                 inputText = reader.ReadToEnd();
             }

@@ -82,6 +82,10 @@ namespace DraneZo.Facades
         public PdfFileInfo(Document document) : base(document)
         {
             isPdfFile = true;
+            customProperties = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> keyAndValue in Document.Info)
+                if (!DocumentInfo.IsPredefinedKey(keyAndValue.Key))
+                    customProperties.Add(keyAndValue.Key, keyAndValue.Value);
         }
 
 
@@ -231,6 +235,7 @@ namespace DraneZo.Facades
             AssertDocument();
 
             isPdfFile = true;
+            isInaccessible = false;
 
             // Only keys that are not predefined are kept, so Header and the Get and Set meta info
             // methods never expose Author, Title and similar fields.
@@ -700,10 +705,10 @@ namespace DraneZo.Facades
 		{
 			// The file is created or truncated before saving is attempted, so a failed save leaves
 			// an empty or partial file.
-			var outputStream = File.Create(outputFile);
-			var result = SaveNewInfo(outputStream);
-			outputStream.Dispose();
-			return result;
+			using (var outputStream = File.Create(outputFile))
+			{
+				return SaveNewInfo(outputStream);
+			}
 		}
 
 
@@ -826,6 +831,7 @@ namespace DraneZo.Facades
             foreach (var keyAndValue in Header)
                 document.Info.Add(keyAndValue.Key, keyAndValue.Value);
             document.Save(outputFileName);
+            xmpMetadata.Close();
             return true;
         }
 
@@ -835,7 +841,7 @@ namespace DraneZo.Facades
         /// </summary>
         private static string ToXmpDateTimeString(DateTime dateTime)
         {
-            return dateTime.ToString("yyyy-MM-ddTHH:mm:ss") + dateTime.ToString("zzz", DateTimeFormatInfo.InvariantInfo);
+            return dateTime.ToString("yyyy-MM-ddTHH:mm:ss", DateTimeFormatInfo.InvariantInfo) + dateTime.ToString("zzz", DateTimeFormatInfo.InvariantInfo);
         }
 
         /// <summary>
@@ -849,8 +855,8 @@ namespace DraneZo.Facades
                 // Inaccessible is checked first because Document is null in that state.
                 if (mine.isInaccessible)
                     return PasswordType.Inaccessible;
-                if (IsEncrypted)
-                    if (Document != null)
+                if (Document != null)
+                    if (IsEncrypted)
                     {
                         IEncryptionSettings encryptionSettings = Document.EngineDocument.GetPdfFile().GetEncryptionSettings();
                         if (encryptionSettings.IsOwnerPassword(encryptionSettings.GetOwnerPassword()))
@@ -938,10 +944,8 @@ namespace DraneZo.Facades
 			var stream = Document.EngineDocument.GetInputStream();
             stream.Seek(0, SeekOrigin.Begin);
 			var content = string.Empty;
-			using (var reader = new StreamReader(stream))
-			{
-				content = reader.ReadToEnd();
-			}
+			var reader = new StreamReader(stream);
+			content = reader.ReadToEnd();
 
             return HasGarbageBeforeHeader(content);
 		}

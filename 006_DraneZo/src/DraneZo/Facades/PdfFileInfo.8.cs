@@ -43,6 +43,14 @@ namespace DraneZo.Facades
 			: base(document)
 		{
 			isPdfFile = true;
+			header = new Dictionary<string, string>();
+			foreach (KeyValuePair<string, string> item in Document.Info)
+			{
+				if (!DocumentInfo.IsPredefinedKey(item.Key))
+				{
+					header.Add(item.Key, item.Value);
+				}
+			}
 		}
 		protected override void BindPdf(Stream srcStream, string password)
 		{
@@ -131,6 +139,7 @@ namespace DraneZo.Facades
 			// This is set before the page access below, so a failure there is caught by the
 			// calling BindPdf, which sets it back to false.
 			isPdfFile = true;
+			isInaccessible = false;
 			header = new Dictionary<string, string>();
 			using (var enumerator = Document.Info.GetEnumerator())
 			{
@@ -460,10 +469,10 @@ namespace DraneZo.Facades
 		}
 		public bool SaveNewInfo(string outputFile)
 		{
-			Stream stream = File.Create(outputFile);
-			bool result = SaveNewInfo(stream);
-			stream.Dispose();
-			return result;
+			using (Stream stream = File.Create(outputFile))
+			{
+				return SaveNewInfo(stream);
+			}
 		}
 		public override void Save(Stream destStream)
 		{
@@ -581,11 +590,12 @@ namespace DraneZo.Facades
 				document.Info.Add(entry.Key, entry.Value);
 			}
 			document.Save(outputFileName);
+			pdfXmpMetadata.Close();
 			return true;
 		}
 		private static string FormatXmpDate(DateTime date)
 		{
-			return date.ToString(ResourceStrings.GetString(1336234486)) + date.ToString(ResourceStrings.GetString(1336327482), DateTimeFormatInfo.InvariantInfo);
+			return date.ToString(ResourceStrings.GetString(1336234486), DateTimeFormatInfo.InvariantInfo) + date.ToString(ResourceStrings.GetString(1336327482), DateTimeFormatInfo.InvariantInfo);
 		}
 		public PasswordType PasswordType
 		{
@@ -597,7 +607,7 @@ namespace DraneZo.Facades
 				}
 				// The owner password held in the encryption settings is checked as an owner
 				// password. If it passes, the result is User; otherwise it is Owner.
-				if (IsEncrypted && Document != null)
+				if (Document != null && IsEncrypted)
 				{
 					IEncryptionSettings settings = Document.EngineDocument.GetContext().GetEncryptionSettings();
 					if (settings.CheckOwnerPassword(settings.GetOwnerPassword()))
@@ -673,10 +683,9 @@ namespace DraneZo.Facades
 			// The whole file is read into memory as text, from the start.
 			stream.Seek(0L, SeekOrigin.Begin);
 			string text = string.Empty;
-			using (StreamReader streamReader = new StreamReader(stream))
-			{
-				text = streamReader.ReadToEnd();
-			}
+			// The reader is not disposed, so the document's stream stays open.
+			StreamReader streamReader = new StreamReader(stream);
+			text = streamReader.ReadToEnd();
 			return HasInvalidPrefix(text);
 		}
 		private bool HasInvalidPrefix(string text)

@@ -81,6 +81,12 @@ public sealed class PdfFileInfo : SaveableFacade
     // The given Document is taken as already loaded, so no page check runs before IsPdfFile
     // reports true.
     this.isPdfFile = true;
+    this.customInfo = new Dictionary<string, string>();
+    foreach (KeyValuePair<string, string> keyValuePair in this.Document.Info)
+    {
+      if (!DraneZo.DocumentInfo.IsPredefinedKey(keyValuePair.Key))
+        this.customInfo.Add(keyValuePair.Key, keyValuePair.Value);
+    }
   }
 
   /// <summary>Initializes the specified input file in the facade.</summary>
@@ -198,6 +204,7 @@ public sealed class PdfFileInfo : SaveableFacade
     // Set before the page check so that a failure at the page access is what turns it back to
     // false.
     this.isPdfFile = true;
+    this.isInaccessible = false;
     // Rebuilt on each load from the non-predefined Info entries, so custom edits made before a
     // rebind are lost.
     this.customInfo = new Dictionary<string, string>();
@@ -613,10 +620,8 @@ public sealed class PdfFileInfo : SaveableFacade
   {
     // File.Create truncates an existing file. If the save returns false, that file is left behind
     // with whatever was written.
-    Stream outputStream = (Stream) System.IO.File.Create(outputFile);
-    int num = this.SaveNewInfo(outputStream) ? 1 : 0;
-    outputStream.Dispose();
-    return num != 0;
+    using (Stream outputStream = (Stream) System.IO.File.Create(outputFile))
+      return this.SaveNewInfo(outputStream);
   }
 
   /// <summary>Saves the document's info data to a Stream instance.</summary>
@@ -726,6 +731,7 @@ public sealed class PdfFileInfo : SaveableFacade
     // Unlike SaveNewInfo, errors here are not caught, so when the method returns, the result is
     // always true.
     document.Save(outputFileName);
+    pdfXmpMetadata.Close();
     return true;
   }
 
@@ -733,7 +739,7 @@ public sealed class PdfFileInfo : SaveableFacade
   {
     // Seconds precision followed by the UTC offset in +hh:mm form, for example a suffix of
     // "+02:00".
-    return dateTime.ToString("yyyy-MM-ddTHH:mm:ss") + dateTime.ToString("zzz", (IFormatProvider) DateTimeFormatInfo.InvariantInfo);
+    return dateTime.ToString("yyyy-MM-ddTHH:mm:ss", (IFormatProvider) DateTimeFormatInfo.InvariantInfo) + dateTime.ToString("zzz", (IFormatProvider) DateTimeFormatInfo.InvariantInfo);
   }
 
   /// <summary>Gets the type of the permission specified.</summary>
@@ -745,7 +751,7 @@ public sealed class PdfFileInfo : SaveableFacade
       // As in IsEncrypted, the inaccessible state is answered before anything touches Document.
       if (this.isInaccessible)
         return DraneZo.PasswordType.Inaccessible;
-      if (this.IsEncrypted && this.Document != null)
+      if (this.Document != null && this.IsEncrypted)
       {
         IEncryptionHelper encryptionHelper = this.Document.EngineDocument.GetContext().GetIterator();
         if (encryptionHelper.CheckOwnerPassword(encryptionHelper.GetOwnerPassword()))
@@ -826,8 +832,8 @@ public sealed class PdfFileInfo : SaveableFacade
     // Loading may leave the stream at any position, so reading starts from the beginning to scan
     // the whole file.
     stream.Seek(0L, SeekOrigin.Begin);
-    using (StreamReader streamReader = new StreamReader(stream))
-      str1 = streamReader.ReadToEnd();
+    StreamReader streamReader = new StreamReader(stream);
+    str1 = streamReader.ReadToEnd();
     return this.HasInvalidContent(str1);
   }
 

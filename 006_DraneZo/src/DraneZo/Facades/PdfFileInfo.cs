@@ -50,6 +50,14 @@ namespace DraneZo.Facades
             : base(document)
         {
             isValidFile = true;
+            customInfo = new System.Collections.Generic.Dictionary<string, string>();
+            foreach (System.Collections.Generic.KeyValuePair<string, string> entry in Document.Info)
+            {
+                if (!DocumentInfo.IsPredefinedKey(entry.Key))
+                {
+                    customInfo.Add(entry.Key, entry.Value);
+                }
+            }
         }
 
         /// <summary>
@@ -151,6 +159,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             isValidFile = true;
+            isPasswordRejected = false;
             customInfo = new System.Collections.Generic.Dictionary<string, string>();
             foreach (System.Collections.Generic.KeyValuePair<string, string> entry in Document.Info)
             {
@@ -539,9 +548,15 @@ namespace DraneZo.Facades
             // File.Create truncates an existing file before the save is attempted. If saving
             // fails, the file can be left empty or partial.
             var stream = System.IO.File.Create(outputFile);
-            var result = SaveNewInfo(stream);
-            stream.Dispose();
-            return result;
+            try
+            {
+                var result = SaveNewInfo(stream);
+                return result;
+            }
+            finally
+            {
+                stream.Dispose();
+            }
         }
 
         /// <summary>
@@ -593,90 +608,96 @@ namespace DraneZo.Facades
         public bool SaveNewInfoWithXmp(string outputFileName)
         {
             var xmpMetadata = new PdfXmpMetadata();
-            xmpMetadata.BindPdf(sourceFile);
-            var targetDocument = xmpMetadata.Document;
-            Document.Metadata.RegisterNamespaceUri(StringDecoder2.GetString(1580374367), StringDecoder2.GetString(1581222951));
-            if (Author != null)
+            try
             {
-                targetDocument.Info.Author = Author;
-                xmpMetadata[StringDecoder2.GetString(1580465420)] = new XmpValue(
-                    new XmpValue[] { new XmpValue(Author, true), }
-                );
-            }
+                xmpMetadata.BindPdf(sourceFile);
+                var targetDocument = xmpMetadata.Document;
+                Document.Metadata.RegisterNamespaceUri(StringDecoder2.GetString(1580374367), StringDecoder2.GetString(1581222951));
+                if (Author != null)
+                {
+                    targetDocument.Info.Author = Author;
+                    xmpMetadata[StringDecoder2.GetString(1580465420)] = new XmpValue(
+                        new XmpValue[] { new XmpValue(Author, true), }
+                    );
+                }
 
-            if (Creator != null)
+                if (Creator != null)
+                {
+                    targetDocument.Info.Creator = Creator;
+                    xmpMetadata[StringDecoder2.GetString(1580247318)] = new XmpValue(Creator, true);
+                }
+
+                if (Keywords != null)
+                {
+                    targetDocument.Info.Keywords = Keywords;
+                    xmpMetadata[StringDecoder2.GetString(1580247053)] = new XmpValue(Keywords, true);
+                }
+
+                if (Subject != null)
+                {
+                    targetDocument.Info.Subject = Subject;
+                    xmpMetadata[StringDecoder2.GetString(1580465449)] = new XmpValue(
+                        new XmpValue[] { new XmpValue(Subject, true), }
+                    );
+                }
+
+                if (Title != null)
+                {
+                    targetDocument.Info.Title = Title;
+                    xmpMetadata[StringDecoder2.GetString(1580465516)] = new XmpValue(
+                        new XmpValue[] { new XmpValue(Title, true), }
+                    );
+                }
+
+                // This entry is written unconditionally, whatever metadata is set.
+                xmpMetadata[StringDecoder2.GetString(1580247070)] = new XmpValue(StringDecoder2.GetString(1581158335));
+                if (CreationDate != null)
+                {
+                    // Copies the parsed DateTime from this document rather than the raw string the
+                    // getter returned.
+                    targetDocument.Info.CreationDate = Document.Info.CreationDate;
+                    xmpMetadata[StringDecoder2.GetString(1580247420)] = new XmpValue(FormatXmpDate(Document.Info.CreationDate));
+                }
+
+                if (ModDate != null)
+                {
+                    targetDocument.Info.ModDate = Document.Info.ModDate;
+                    xmpMetadata[StringDecoder2.GetString(1580247307)] = new XmpValue(FormatXmpDate(Document.Info.ModDate));
+                }
+
+                foreach (System.Collections.Generic.KeyValuePair<string, string> entry in customInfo)
+                {
+                    xmpMetadata.RegisterNamespaceURI(StringDecoder2.GetString(1581035024), StringDecoder2.GetString(1581035045));
+                    xmpMetadata.Add(StringDecoder2.GetString(1581035201) + entry.Key, new XmpValue(entry.Value, true));
+                }
+
+                // Removes each Header key first, so that Add does not meet an entry already loaded
+                // from the file.
+                foreach (string key in Header.Keys)
+                {
+                    targetDocument.Info.Remove(key);
+                }
+
+                foreach (System.Collections.Generic.KeyValuePair<string, string> entry in Header)
+                {
+                    targetDocument.Info.Add(entry.Key, entry.Value);
+                }
+
+                targetDocument.Save(outputFileName);
+                return true;
+            }
+            finally
             {
-                targetDocument.Info.Creator = Creator;
-                xmpMetadata[StringDecoder2.GetString(1580247318)] = new XmpValue(Creator, true);
+                xmpMetadata.Close();
             }
-
-            if (Keywords != null)
-            {
-                targetDocument.Info.Keywords = Keywords;
-                xmpMetadata[StringDecoder2.GetString(1580247053)] = new XmpValue(Keywords, true);
-            }
-
-            if (Subject != null)
-            {
-                targetDocument.Info.Subject = Subject;
-                xmpMetadata[StringDecoder2.GetString(1580465449)] = new XmpValue(
-                    new XmpValue[] { new XmpValue(Subject, true), }
-                );
-            }
-
-            if (Title != null)
-            {
-                targetDocument.Info.Title = Title;
-                xmpMetadata[StringDecoder2.GetString(1580465516)] = new XmpValue(
-                    new XmpValue[] { new XmpValue(Title, true), }
-                );
-            }
-
-            // This entry is written unconditionally, whatever metadata is set.
-            xmpMetadata[StringDecoder2.GetString(1580247070)] = new XmpValue(StringDecoder2.GetString(1581158335));
-            if (CreationDate != null)
-            {
-                // Copies the parsed DateTime from this document rather than the raw string the
-                // getter returned.
-                targetDocument.Info.CreationDate = Document.Info.CreationDate;
-                xmpMetadata[StringDecoder2.GetString(1580247420)] = new XmpValue(FormatXmpDate(Document.Info.CreationDate));
-            }
-
-            if (ModDate != null)
-            {
-                targetDocument.Info.ModDate = Document.Info.ModDate;
-                xmpMetadata[StringDecoder2.GetString(1580247307)] = new XmpValue(FormatXmpDate(Document.Info.ModDate));
-            }
-
-            foreach (System.Collections.Generic.KeyValuePair<string, string> entry in customInfo)
-            {
-                xmpMetadata.RegisterNamespaceURI(StringDecoder2.GetString(1581035024), StringDecoder2.GetString(1581035045));
-                xmpMetadata.Add(StringDecoder2.GetString(1581035201) + entry.Key, new XmpValue(entry.Value, true));
-            }
-
-            // Removes each Header key first, so that Add does not meet an entry already loaded
-            // from the file.
-            foreach (string key in Header.Keys)
-            {
-                targetDocument.Info.Remove(key);
-            }
-
-            foreach (System.Collections.Generic.KeyValuePair<string, string> entry in Header)
-            {
-                targetDocument.Info.Add(entry.Key, entry.Value);
-            }
-
-            targetDocument.Save(outputFileName);
-            return true;
         }
 
         /// <summary>
-        /// Only the second part is formatted with the invariant culture. The first part follows the
-        /// current culture.
+        /// Both parts are formatted with the invariant culture.
         /// </summary>
         private static string FormatXmpDate(System.DateTime date)
         {
-            return date.ToString(StringDecoder2.GetString(1581035221)) +
+            return date.ToString(StringDecoder2.GetString(1581035221), System.Globalization.DateTimeFormatInfo.InvariantInfo) +
             (date.ToString(StringDecoder2.GetString(1581155226), System.Globalization.DateTimeFormatInfo.InvariantInfo));
         }
 
@@ -694,7 +715,7 @@ namespace DraneZo.Facades
                     return PasswordType.Inaccessible;
                 }
 
-                if (IsEncrypted && Document != null)
+                if (Document != null && IsEncrypted)
                 {
                     var securityHandler = Document.rawDocument.__n269fb76b3df4cc1da017bd42().__n0d151ce79dd53b92d7d52d31();
                     if (securityHandler.CanDecryptString(securityHandler.__nb22408591bd1f1f0b069bc39()))
@@ -780,14 +801,14 @@ namespace DraneZo.Facades
 
         /// <summary>
         /// Reads the whole underlying stream from offset 0 as text with StreamReader's default
-        /// encoding. Disposing the reader also disposes that stream.
+        /// encoding. The reader leaves that stream open.
         /// </summary>
         private bool HasDataBeforeHeader()
         {
             var content = default(string);
             var stream = Document.rawDocument.__n43ef9cc534f75860a3461ee9();
             stream.Seek(0L, System.IO.SeekOrigin.Begin);
-            using (var reader = new System.IO.StreamReader(stream))
+            using (var reader = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8, true, 1024, true))
             {
                 content = reader.ReadToEnd();
             }

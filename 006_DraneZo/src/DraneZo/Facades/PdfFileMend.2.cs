@@ -327,11 +327,10 @@ namespace DraneZo.Facades
 		{
 			// Opening the file is outside the try of the stream overload, so a missing file throws
 			// instead of returning false.
-			System.IO.Stream imageStream = System.IO.File.OpenRead(imageName);
-
-			bool result = AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-			imageStream.Dispose();
-			return result;
+			using (System.IO.Stream imageStream = System.IO.File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+			}
 		}
 
 		/// <summary>
@@ -347,11 +346,10 @@ namespace DraneZo.Facades
 		/// <returns>Function result.</returns>
 		public bool AddImage(string imageName, int pageNum, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY, CompositingParameters compositingParameters)
 		{
-			System.IO.Stream imageStream = System.IO.File.OpenRead(imageName);
-
-			bool result = AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
-			imageStream.Dispose();
-			return result;
+			using (System.IO.Stream imageStream = System.IO.File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
+			}
 		}
 
 		/// <summary>
@@ -366,11 +364,10 @@ namespace DraneZo.Facades
 		/// <returns>Function result.</returns>
 		public bool AddImage(string imageName, int[] pageNums, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY)
 		{
-			System.IO.Stream imageStream = System.IO.File.OpenRead(imageName);
-
-			bool result = AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-			imageStream.Dispose();
-			return result;
+			using (System.IO.Stream imageStream = System.IO.File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+			}
 		}
 
 		/// <summary>
@@ -386,11 +383,10 @@ namespace DraneZo.Facades
 		/// <returns>Function result.</returns>
 		public bool AddImage(string imageName, int[] pageNums, float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY, CompositingParameters compositingParameters)
 		{
-			System.IO.Stream imageStream = System.IO.File.OpenRead(imageName);
-
-			bool result = AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
-			imageStream.Dispose();
-			return result;
+			using (System.IO.Stream imageStream = System.IO.File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
+			}
 		}
 
 
@@ -496,9 +492,9 @@ namespace DraneZo.Facades
 					case 180:
 						var rect180 = page.Rect;
 						rect180.Rotate(page.Rotate);
-						// Sends (x, y) to (H - x, W - y), with H the larger Y edge and W the
+						// Sends (x, y) to (W - x, H - y), with H the larger Y edge and W the
 						// larger X edge of the rotated rectangle.
-						matrix = new Matrix(-1, 0, 0, -1, Math.Max(rect180.LLY, rect180.URY), Math.Max(rect180.LLX, rect180.URX));
+						matrix = new Matrix(-1, 0, 0, -1, Math.Max(rect180.LLX, rect180.URX), Math.Max(rect180.LLY, rect180.URY));
 						paragraph.CoordinateMatrix = matrix;
 						break;
 					case 270:

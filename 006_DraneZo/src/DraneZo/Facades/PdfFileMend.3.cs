@@ -373,8 +373,8 @@ namespace DraneZo.Facades
 						matrix = new Matrix(
 							-1, 0,
 							0, -1,
-							Math.Max(rect2.LLY, rect2.URY),
-							Math.Max(rect2.LLX, rect2.URX));
+							Math.Max(rect2.LLX, rect2.URX),
+							Math.Max(rect2.LLY, rect2.URY));
 						paragraph.SetTransformationMatrix(matrix);
 						break;
 					case 270:

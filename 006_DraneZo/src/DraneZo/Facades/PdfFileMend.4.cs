@@ -313,10 +313,10 @@ namespace DraneZo.Facades
                              float upperRightX, float upperRightY)
         {
             // The file is opened and closed here; the caller owns nothing.
-            Stream fileStream = File.OpenRead(imageName);
-            bool success = AddImage(fileStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-            fileStream.Dispose();
-            return success;
+            using (Stream fileStream = File.OpenRead(imageName))
+            {
+                return AddImage(fileStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+            }
         }
         /// <summary>
         /// Adds image to specified location on the PDF page 
@@ -332,11 +332,11 @@ namespace DraneZo.Facades
         public bool AddImage(string imageName, int pageNum, float lowerLeftX, float lowerLeftY,
                              float upperRightX, float upperRightY, CompositingParameters compositingParameters)
         {
-            Stream fileStream = File.OpenRead(imageName);
-            bool success = AddImage(fileStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY,
-                                    compositingParameters);
-            fileStream.Dispose();
-            return success;
+            using (Stream fileStream = File.OpenRead(imageName))
+            {
+                return AddImage(fileStream, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY,
+                                        compositingParameters);
+            }
         }
         /// <summary>
         /// Adds image to specified location on the PDF page(s) 
@@ -351,10 +351,10 @@ namespace DraneZo.Facades
         public bool AddImage(string imageName, int[] pageNums, float lowerLeftX, float lowerLeftY,
                              float upperRightX, float upperRightY)
         {
-            Stream fileStream = File.OpenRead(imageName);
-            bool success = AddImage(fileStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-            fileStream.Dispose();
-            return success;
+            using (Stream fileStream = File.OpenRead(imageName))
+            {
+                return AddImage(fileStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+            }
         }
         /// <summary>
         /// Adds image to specified location on the PDF page(s) 
@@ -370,11 +370,11 @@ namespace DraneZo.Facades
         public bool AddImage(string imageName, int[] pageNums, float lowerLeftX, float lowerLeftY,
                              float upperRightX, float upperRightY, CompositingParameters compositingParameters)
         {
-            Stream fileStream = File.OpenRead(imageName);
-            bool success = AddImage(fileStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY,
-                                    compositingParameters);
-            fileStream.Dispose();
-            return success;
+            using (Stream fileStream = File.OpenRead(imageName))
+            {
+                return AddImage(fileStream, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY,
+                                        compositingParameters);
+            }
         }
 
         #region Add Formatted Text in PDF Document
@@ -486,7 +486,7 @@ namespace DraneZo.Facades
                         rt1.Rotate(page.Rotate);
                         // A half turn mirrors both axes, so both offsets move the text back onto
                         // the page.
-                        matr = new Matrix(-1, 0, 0, -1, Math.Max(rt1.LLY, rt1.URY), Math.Max(rt1.LLX, rt1.URX));
+                        matr = new Matrix(-1, 0, 0, -1, Math.Max(rt1.LLX, rt1.URX), Math.Max(rt1.LLY, rt1.URY));
                         paragraph.Transformations(matr);
                         break;
                     case 270:

@@ -351,9 +351,14 @@ namespace DraneZo.Facades
             // The file is opened before the stream overload's try block. A missing or unreadable
             // file therefore throws instead of returning false.
             FileStream fs = System.IO.File.OpenRead(imageName);
-            bool res = AddImage(fs, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-            fs.Dispose();
-            return res;
+            try
+            {
+                return AddImage(fs, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+            }
+            finally
+            {
+                fs.Dispose();
+            }
         }
 
         /// <summary>
@@ -376,10 +381,10 @@ namespace DraneZo.Facades
                             Single upperRightY,
                             CompositingParameters compositingParameters)
         {
-            FileStream fs = System.IO.File.OpenRead(imageName);
-            bool res = AddImage(fs, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
-            fs.Dispose();
-            return res;
+            using (FileStream fs = System.IO.File.OpenRead(imageName))
+            {
+                return AddImage(fs, pageNum, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
+            }
         }
 
         /// <summary>
@@ -400,10 +405,10 @@ namespace DraneZo.Facades
                     Single upperRightX,
                     Single upperRightY)
         {
-            FileStream fs = System.IO.File.OpenRead(imageName);
-            bool res = AddImage(fs, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
-            fs.Dispose();
-            return res;
+            using (FileStream fs = System.IO.File.OpenRead(imageName))
+            {
+                return AddImage(fs, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY);
+            }
         }
 
         /// <summary>
@@ -426,10 +431,10 @@ namespace DraneZo.Facades
                     Single upperRightY,
                     CompositingParameters compositingParameters)
         {
-            FileStream fs = System.IO.File.OpenRead(imageName);
-            bool res = AddImage(fs, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
-            fs.Dispose();
-            return res;
+            using (FileStream fs = System.IO.File.OpenRead(imageName))
+            {
+                return AddImage(fs, pageNums, lowerLeftX, lowerLeftY, upperRightX, upperRightY, compositingParameters);
+            }
         }
 
         /// <summary>
@@ -552,7 +557,7 @@ namespace DraneZo.Facades
                         r90Down.Rotate(page.Rotate);
                         // A half turn needs both translations, taken as the far edges of the
                         // rotated rectangle.
-                        matrix = new Matrix(-1, 0, 0, -1, Math.Max(r90Down.LLY, r90Down.URY), Math.Max(r90Down.LLX, r90Down.URX));
+                        matrix = new Matrix(-1, 0, 0, -1, Math.Max(r90Down.LLX, r90Down.URX), Math.Max(r90Down.LLY, r90Down.URY));
 
                         paragraph.SetTransform(matrix);
                         break;

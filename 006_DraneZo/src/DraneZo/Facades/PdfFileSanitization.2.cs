@@ -38,6 +38,11 @@ namespace DraneZo.Facades
 		/// Working pdf stream.
 		/// </summary>
 		private Stream workStream = null;
+
+		/// <summary>
+		/// File stream opened by the facade when binding by path.
+		/// </summary>
+		private FileStream ownedInputStream = null;
 		
 		/// <summary>
 		/// Perform cleanup of content before header.
@@ -164,7 +169,9 @@ namespace DraneZo.Facades
         public override void BindPdf(string inputFile)
         {
             // The file stream stays referenced because Recover rereads it.
-            BindPdf(new FileStream(inputFile, FileMode.Open, FileAccess.Read));
+            FileStream file = new FileStream(inputFile, FileMode.Open, FileAccess.Read);
+            BindPdf(file);
+            ownedInputStream = file;
         }
 
         /// <summary>
@@ -173,10 +180,23 @@ namespace DraneZo.Facades
         /// <param name="inputStream">Input stream</param>
         public override void BindPdf(Stream inputStream)
         {
+            if (ownedInputStream != null)
+            {
+                ownedInputStream.Dispose();
+                ownedInputStream = null;
+            }
             this.inputStream = inputStream;
             // seek beginning of the stream
             if (this.inputStream.CanSeek)
                 this.inputStream.Position = 0;
+            else
+            {
+                // A stream that cannot seek is buffered once, so Recover can reread it.
+                var buffered = new MemoryStream();
+                inputStream.CopyTo(buffered);
+                buffered.Position = 0;
+                this.inputStream = buffered;
+            }
             // A working copy is made at bind time so Save works even without Recover.
             workStream = DictionaryHelper.CopyInputStream(this.inputStream);
         }
@@ -187,8 +207,7 @@ namespace DraneZo.Facades
         public void Recover()
         {
             // Each Recover restarts from the bound input, so repeated calls do not compound. Steps
-            // called directly before it are discarded. A non-seekable input is reread from
-            // wherever its position stands.
+            // called directly before it are discarded.
             if (inputStream.CanSeek)
                 inputStream.Position = 0;
             workStream = DictionaryHelper.CopyInputStream(inputStream);
@@ -281,7 +300,12 @@ namespace DraneZo.Facades
         /// </summary>
         public override void Close()
         {
-            // References are dropped without disposing the streams here.
+            // Caller-supplied streams are dropped without disposing them here.
+            if (ownedInputStream != null)
+            {
+                ownedInputStream.Dispose();
+                ownedInputStream = null;
+            }
             inputStream = null;
             workStream = null;
             base.Close();
@@ -295,11 +319,11 @@ namespace DraneZo.Facades
 		/// <returns>Index of begin of the string.</returns>
 		private static int PdfTextSearch(byte[] text, string textfragment)
 		{
-			// Compares byte windows decoded as ASCII. An input no longer than the fragment returns
+			// Compares byte windows decoded as ASCII. An input shorter than the fragment returns
 			// -1 at once.
 			byte[] str = new byte[textfragment.Length];
 			
-			for (int i = 0; i < text.Length - textfragment.Length; i++)
+			for (int i = 0; i <= text.Length - textfragment.Length; i++)
 			{
 				for (int j = 0; j < textfragment.Length; j++)
 					str[j] = text[i + j];

@@ -103,7 +103,7 @@ namespace DraneZo.Facades
         /// <param name="inputFile">Input file</param>
         public override void BindPdf(string inputFile)
         {
-            BindPdf(new FileStream(inputFile, FileMode.Open, FileAccess.Read));
+            BindPdf(new MemoryStream(File.ReadAllBytes(inputFile)));
         }
 
         /// <summary>
@@ -117,6 +117,13 @@ namespace DraneZo.Facades
             this.inputStream = inputStream;
             if (this.inputStream.CanSeek)
                 this.inputStream.Position = 0;
+            else
+            {
+                var buffered = new MemoryStream();
+                inputStream.CopyTo(buffered);
+                buffered.Position = 0;
+                this.inputStream = buffered;
+            }
             outputStream = StreamUtility.GetStreamCopy(this.inputStream);
         }
 
@@ -219,7 +226,7 @@ namespace DraneZo.Facades
         {
             var startBytesBuffer = new byte[start.Length];
             // Returns the first match. Input that is empty or shorter than the marker gives -1.
-            for (var i = 0; i < bytes.Length - start.Length; i++)
+            for (var i = 0; i <= bytes.Length - start.Length; i++)
             {
                 for (var j = 0; j < start.Length; j++)
                 {

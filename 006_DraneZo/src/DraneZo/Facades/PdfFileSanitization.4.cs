@@ -99,8 +99,8 @@ namespace DraneZo.Facades
         /// <param name="inputFile">input PDF file path</param>
         public override void BindPdf(string inputFile)
         {
-            // This facade never disposes the file stream it opens here.
-            BindPdf(new FileStream(inputFile, FileMode.Open, FileAccess.Read));
+            // The file is read into memory, so no file handle stays open.
+            BindPdf(new MemoryStream(File.ReadAllBytes(inputFile)));
         }
 
         /// <summary>
@@ -115,6 +115,8 @@ namespace DraneZo.Facades
             // Each bind makes a fresh in-memory copy, so Save works even when the input is not
             // seekable.
             _outputStrm = AnnotationFactory.ToMemoryStream(_inputStrm);
+            if (!_inputStrm.CanSeek)
+                _inputStrm = _outputStrm;
         }
 
         /// <summary>
@@ -218,7 +220,7 @@ namespace DraneZo.Facades
         private static int BufferedSearch(byte[] b, string s)
         {
             var s1 = new byte[s.Length];
-            for (int i = 0; i < b.Length-s.Length ; i++)
+            for (int i = 0; i <= b.Length-s.Length ; i++)
             {
                 for (int ii = 0; ii < s.Length; ii++)
                 {

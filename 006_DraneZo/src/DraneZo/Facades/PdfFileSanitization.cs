@@ -68,7 +68,7 @@ namespace DraneZo.Facades
 
         public override void BindPdf(string inputFile)
         {
-            BindPdf(new FileStream(inputFile, FileMode.Open, FileAccess.Read));
+            BindPdf(new MemoryStream(File.ReadAllBytes(inputFile)));
         }
 
         public override void BindPdf(Stream inputStream)
@@ -76,6 +76,14 @@ namespace DraneZo.Facades
             m_Src = inputStream;
             if (m_Src.CanSeek)
                 m_Src.Position = 0;
+            else
+            {
+                // Buffered once, so Recover can read the input again.
+                var buffered = new MemoryStream();
+                inputStream.CopyTo(buffered);
+                buffered.Position = 0;
+                m_Src = buffered;
+            }
             // The source is copied into memory so every trim and rebuild works on the copy and the
             // input stream is never written.
             m_Dst = CommonHelpers.CopyToMemory(m_Src);
@@ -184,7 +192,7 @@ namespace DraneZo.Facades
         static int FindText(byte[] data, String what)
         {
             byte[] whatB = new byte[what.Length];
-            for (int i = 0; i < data.Length - what.Length; i++)
+            for (int i = 0; i <= data.Length - what.Length; i++)
             {
                 for (int j = 0; j < what.Length; j++)
                 {

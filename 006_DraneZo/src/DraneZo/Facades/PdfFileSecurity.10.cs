@@ -36,7 +36,15 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 	public PdfFileSecurity(string inputFile, string outputFile)
 	{
 		inputStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-		outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+		try
+		{
+			outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+		}
+		catch
+		{
+			inputStream.Dispose();
+			throw;
+		}
 		ownsInput = true;
 		ownsOutput = true;
 		needsBind = true;
@@ -186,7 +194,12 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 	{
 		set
 		{
-			inputStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
+			Stream stream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
+			if (ownsInput && inputStream != null)
+			{
+				inputStream.Dispose();
+			}
+			inputStream = stream;
 			needsBind = true;
 			ownsInput = true;
 		}
@@ -209,7 +222,12 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 	{
 		set
 		{
-			outputStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+			Stream stream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+			if (ownsOutput && outputStream != null)
+			{
+				outputStream.Dispose();
+			}
+			outputStream = stream;
 			ownsOutput = true;
 		}
 	}
@@ -420,11 +438,12 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 
 	void IDisposable.Dispose()
 	{
-		if (inputStream != null)
+		base.Close();
+		if (ownsInput && inputStream != null)
 		{
 			inputStream.Dispose();
 		}
-		if (outputStream != null)
+		if (ownsOutput && outputStream != null)
 		{
 			outputStream.Dispose();
 		}

@@ -27,7 +27,12 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 	{
 		set
 		{
-			source = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
+			Stream stream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
+			if (ownsSource && source != null)
+			{
+				source.Dispose();
+			}
+			source = stream;
 			sourcePending = true;
 			ownsSource = true;
 		}
@@ -50,7 +55,12 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 		set
 		{
 			// FileMode.Create truncates an existing file as soon as the path is set.
-			destination = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+			Stream stream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+			if (ownsDestination && destination != null)
+			{
+				destination.Dispose();
+			}
+			destination = stream;
 			ownsDestination = true;
 		}
 	}
@@ -96,7 +106,15 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 	public PdfFileSecurity(string inputFile, string outputFile)
 	{
 		source = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-		destination = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+		try
+		{
+			destination = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+		}
+		catch
+		{
+			source.Dispose();
+			throw;
+		}
 		ownsSource = true;
 		ownsDestination = true;
 		sourcePending = true;
@@ -419,11 +437,12 @@ public sealed class PdfFileSecurity : SaveableFacade, IDisposable
 
 	void IDisposable.Dispose()
 	{
-		if (source != null)
+		base.Close();
+		if (ownsSource && source != null)
 		{
 			source.Dispose();
 		}
-		if (destination != null)
+		if (ownsDestination && destination != null)
 		{
 			destination.Dispose();
 		}

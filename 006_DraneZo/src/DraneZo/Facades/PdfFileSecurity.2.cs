@@ -75,7 +75,15 @@ namespace DraneZo.Facades
             // Both files are opened immediately, and the output is created or truncated at
             // construction time.
             this._inputStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-            this._outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            try
+            {
+                this._outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            }
+            catch
+            {
+                this._inputStream.Dispose();
+                throw;
+            }
             this._disposeIn = true;
             this._disposeOut = true;
             this._inputChanged = true;
@@ -291,6 +299,10 @@ namespace DraneZo.Facades
             {
                 // The file is opened at once with FileShare.Read, so other writers are locked out
                 // until the stream is closed.
+                if (this._disposeIn && this._inputStream != null)
+                {
+                    this._inputStream.Dispose();
+                }
                 this._inputStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
                 this._inputChanged = true;
                 // The facade opened this stream, so CloseStreams disposes it.
@@ -325,6 +337,10 @@ namespace DraneZo.Facades
             {
                 // FileMode.Create truncates or creates the file as soon as the path is set, before
                 // any encryption runs.
+                if (this._disposeOut && this._outputStream != null)
+                {
+                    this._outputStream.Dispose();
+                }
                 this._outputStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
                 // The facade owns this stream, so CloseStreams disposes it after the next
                 // operation.
@@ -729,17 +745,8 @@ namespace DraneZo.Facades
         /// </summary>
         void IDisposable.Dispose()
         {
-            // Unlike CloseStreams, this disposes both streams whatever the ownership flags say,
-            // including streams passed in by the caller. The fields are not cleared.
-            if (this._inputStream != null)
-            {
-                _inputStream.Dispose();
-            }
-
-            if (this._outputStream != null)
-            {
-                _outputStream.Dispose();
-            }
+            // Same as Close: the base facade is closed, then only the streams this facade opened.
+            this.Close();
         }
 
         #endregion

@@ -45,7 +45,15 @@ namespace DraneZo.Facades
             this.sourceStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             // FileMode.Create truncates an existing output file immediately, before any operation
             // runs.
-            this.destinationStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            try
+            {
+                this.destinationStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            }
+            catch
+            {
+                this.sourceStream.Dispose();
+                throw;
+            }
             // Both file streams were opened here, so this instance owns and disposes them.
             this.disposeSource = this.disposeDestination = this.sourcePending = true;
         }
@@ -208,6 +216,8 @@ namespace DraneZo.Facades
             {
                 // The file opens as soon as the property is set, and this instance owns it.
                 // Binding waits for the next operation.
+                if (this.disposeSource && this.sourceStream != null)
+                    this.sourceStream.Dispose();
                 this.sourceStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
                 this.sourcePending = true;
                 this.disposeSource = true;
@@ -233,7 +243,16 @@ namespace DraneZo.Facades
         /// When the Save method is called, the generated output will be saved into file defined by this property.
         /// </summary>
         [Obsolete("Use Save(outputFile) method for getting facade results.")]
-        public string OutputFile { set { this.destinationStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write); this.disposeDestination = true; } }
+        public string OutputFile
+        {
+            set
+            {
+                if (this.disposeDestination && this.destinationStream != null)
+                    this.destinationStream.Dispose();
+                this.destinationStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+                this.disposeDestination = true;
+            }
+        }
 
         /// <summary>
         /// When the Save method is called, the generated output will be saved into stream defined by this property.
@@ -548,13 +567,12 @@ namespace DraneZo.Facades
         }
 
         /// <summary>
-        /// Unlike Close, this disposes whichever streams are still held, including caller-supplied
-        /// ones, and does not call base.Close.
+        /// Same as Close: closes the base facade, then disposes only the streams this instance
+        /// opened; caller-supplied ones stay open.
         /// </summary>
         void IDisposable.Dispose()
         {
-            if (this.sourceStream != null) this.sourceStream.Dispose();
-            if (this.destinationStream != null) this.destinationStream.Dispose();
+            this.Close();
         }
 
         #endregion IDisposable Members

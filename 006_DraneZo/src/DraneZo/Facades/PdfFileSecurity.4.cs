@@ -22,7 +22,15 @@ namespace DraneZo.Facades
 		public PdfFileSecurity(string inputFile, string outputFile)
 		{
 			sourceStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-			targetStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+			try
+			{
+				targetStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+			}
+			catch
+			{
+				sourceStream.Dispose();
+				throw;
+			}
 			ownsSource = true;
 			ownsTarget = true;
 			needsBinding = true;
@@ -146,6 +154,10 @@ namespace DraneZo.Facades
 		{
 			set
 			{
+				if (ownsSource && sourceStream != null)
+				{
+					sourceStream.Dispose();
+				}
 				sourceStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
 				needsBinding = true;
 				ownsSource = true;
@@ -166,6 +178,10 @@ namespace DraneZo.Facades
 		{
 			set
 			{
+				if (ownsTarget && targetStream != null)
+				{
+					targetStream.Dispose();
+				}
 				targetStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
 				ownsTarget = true;
 			}
@@ -347,11 +363,12 @@ namespace DraneZo.Facades
 		}
 		void IDisposable.Dispose()
 		{
-			if (sourceStream != null)
+			base.Close();
+			if (ownsSource && sourceStream != null)
 			{
 				sourceStream.Dispose();
 			}
-			if (targetStream != null)
+			if (ownsTarget && targetStream != null)
 			{
 				targetStream.Dispose();
 			}

@@ -35,8 +35,16 @@ namespace DraneZo.Facades
         {
             this.source = new System.IO.FileStream(inputFile,
                 System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-            this.destination = new System.IO.FileStream(outputFile,
-                System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            try
+            {
+                this.destination = new System.IO.FileStream(outputFile,
+                    System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            }
+            catch
+            {
+                this.source.Dispose();
+                throw;
+            }
 
             closeSource = true;
             closeDestination = true;
@@ -207,8 +215,13 @@ namespace DraneZo.Facades
             {
                 // The file opens right away. A failure to open throws from this setter and is
                 // never stored in LastException.
-                this.source = new System.IO.FileStream(value, System.IO.FileMode.Open,
+                var opened = new System.IO.FileStream(value, System.IO.FileMode.Open,
                     System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                if (closeSource && this.source != null)
+                {
+                    this.source.Dispose();
+                }
+                this.source = opened;
 
                 sourcePending = true;
                 closeSource = true;
@@ -234,8 +247,13 @@ namespace DraneZo.Facades
             {
                 // FileMode.Create truncates an existing file at this point, before any operation
                 // runs, even if that operation later fails.
-                this.destination = new System.IO.FileStream(value, System.IO.FileMode.Create,
+                var created = new System.IO.FileStream(value, System.IO.FileMode.Create,
                     System.IO.FileAccess.Write, System.IO.FileShare.Write);
+                if (closeDestination && this.destination != null)
+                {
+                    this.destination.Dispose();
+                }
+                this.destination = created;
 
                 closeDestination = true;
             }
@@ -490,11 +508,13 @@ namespace DraneZo.Facades
 
         void System.IDisposable.Dispose()
         {
-            if (this.source != null)
+            base.Close();
+
+            if (closeSource && this.source != null)
             {
                 this.source.Dispose();
             }
-            if (this.destination != null)
+            if (closeDestination && this.destination != null)
             {
                 destination.Dispose();
             }

@@ -47,7 +47,15 @@ namespace DraneZo.Facades
         public PdfFileSecurity(string inputFile, string outputFile)
         {
             this.inputStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-            this.outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            try
+            {
+                this.outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            }
+            catch
+            {
+                this.inputStream.Dispose();
+                throw;
+            }
 
             this.pathInput = true;
             this.pathOutput = true;
@@ -209,6 +217,8 @@ namespace DraneZo.Facades
         {
             set
             {
+                if (this.pathInput && this.inputStream != null)
+                    this.inputStream.Dispose();
                 this.inputStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
                 this.bindInput = true;
                 this.pathInput = true;
@@ -237,6 +247,8 @@ namespace DraneZo.Facades
         {
             set
             {
+                if (this.pathOutput && this.outputStream != null)
+                    this.outputStream.Dispose();
                 this.outputStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
                 this.pathOutput = true;
             }
@@ -569,11 +581,7 @@ namespace DraneZo.Facades
 
         void IDisposable.Dispose()
         {
-            if (this.inputStream != null)
-                this.inputStream.Dispose();
-
-            if (this.outputStream != null)
-                this.outputStream.Dispose();
+            this.Close();
         }
 
         #endregion

@@ -55,7 +55,15 @@ namespace DraneZo.Facades
         {
             this._inputStream = new System.IO.FileStream(inputFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
             // The output file is created or truncated when the facade is constructed.
-            this._outputStream = new System.IO.FileStream(outputFile, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            try
+            {
+                this._outputStream = new System.IO.FileStream(outputFile, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            }
+            catch
+            {
+                this._inputStream.Dispose();
+                throw;
+            }
             this._closeInput = true;
             this._closeOutput = true;
             this._firstRun = true;
@@ -283,7 +291,12 @@ namespace DraneZo.Facades
             {
                 // The file is opened immediately with read sharing and is owned by this class.
                 // Setting _firstRun makes the next operation bind it.
+                System.IO.Stream previous = this._closeInput ? this._inputStream : null;
                 this._inputStream = new System.IO.FileStream(value, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                if (previous != null)
+                {
+                    previous.Dispose();
+                }
                 this._firstRun = true;
                 this._closeInput = true;
             }
@@ -314,7 +327,12 @@ namespace DraneZo.Facades
             {
                 // FileMode.Create truncates an existing file at this point, before any operation
                 // runs.
+                System.IO.Stream previous = this._closeOutput ? this._outputStream : null;
                 this._outputStream = new System.IO.FileStream(value, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+                if (previous != null)
+                {
+                    previous.Dispose();
+                }
                 this._closeOutput = true;
             }
         }
@@ -704,13 +722,8 @@ namespace DraneZo.Facades
 
         void System.IDisposable.Dispose()
         {
-            // This disposes both streams whether or not this class opened them.
-            if (_inputStream != null)
-            
-            { this._inputStream.Dispose(); }
-            if (_outputStream != null)
-            
-            { this._outputStream.Dispose(); }
+            // This releases the base facade and only the streams this class opened.
+            this.Close();
         }
 
         #endregion

@@ -87,7 +87,15 @@ namespace DraneZo.Facades
             // Both files are opened at construction. FileMode.Create empties the output file even
             // if no later operation succeeds.
             _input = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-            _output = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            try
+            {
+                _output = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            }
+            catch
+            {
+                _input.Dispose();
+                throw;
+            }
 
             _isInputFileOpen = true;
             _isOutputFileOpen = true;
@@ -292,6 +300,11 @@ namespace DraneZo.Facades
             {
                 // The facade opens the file now with read sharing and owns the stream, so
                 // DisposeIOStreams disposes it. Binding waits for the first operation.
+                if (_isInputFileOpen && _input != null)
+                {
+                    _input.Dispose();
+                }
+
                 _input = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
                 _needInitialize = true;
                 _isInputFileOpen = true;
@@ -324,6 +337,11 @@ namespace DraneZo.Facades
             {
                 // FileMode.Create creates or truncates the file immediately, before any operation
                 // runs.
+                if (_isOutputFileOpen && _output != null)
+                {
+                    _output.Dispose();
+                }
+
                 _output = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
                 _isOutputFileOpen = true;
             }
@@ -779,20 +797,11 @@ namespace DraneZo.Facades
         }
 
         /// <summary>
-        /// Unlike Close, this disposes the input and output whether or not the facade opened them.
-        /// It neither closes the document nor clears the stream references.
+        /// Same as Close: closes the document, then disposes only the streams the facade opened.
         /// </summary>
         void IDisposable.Dispose()
         {
-            if (_input != null)
-            {
-                _input.Dispose();
-            }
-
-            if (_output != null)
-            {
-                _output.Dispose();
-            }
+            Close();
         }
     }
 }

@@ -35,7 +35,16 @@ namespace DraneZo.Facades
         {
             inputStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             // The output file is created or truncated at construction, before any operation runs.
-            outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            try
+            {
+                outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+            }
+            catch
+            {
+                inputStream.Dispose();
+                throw;
+            }
+
             ownsInputStream = true;
             ownsOutputStream = true;
             inputPending = true;
@@ -197,7 +206,13 @@ namespace DraneZo.Facades
             // stream and closes it.
             set
             {
-                inputStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
+                Stream newStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
+                if (ownsInputStream && inputPending && inputStream != null)
+                {
+                    inputStream.Dispose();
+                }
+
+                inputStream = newStream;
                 inputPending = true;
                 ownsInputStream = true;
             }
@@ -222,7 +237,13 @@ namespace DraneZo.Facades
             // next operation.
             set
             {
-                outputStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+                Stream newStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
+                if (ownsOutputStream && outputStream != null)
+                {
+                    outputStream.Dispose();
+                }
+
+                outputStream = newStream;
                 ownsOutputStream = true;
             }
         }
@@ -466,12 +487,13 @@ namespace DraneZo.Facades
 
         void IDisposable.Dispose()
         {
-            if (inputStream != null)
+            base.Close();
+            if (ownsInputStream && inputStream != null)
             {
                 inputStream.Dispose();
             }
 
-            if (outputStream != null)
+            if (ownsOutputStream && outputStream != null)
             {
                 outputStream.Dispose();
             }

@@ -68,7 +68,7 @@ namespace DraneZo.Facades
 		/// <param name="outputFile">output path for signed document.</param>
 		[Obsolete("Use another constructor for instance initialization.")]
 		public PdfFileSignature(Document document, string outputFile)
-			: base(document)
+			: this(document)
 		{
 			outputFileName = outputFile;
 		}
@@ -315,9 +315,11 @@ namespace DraneZo.Facades
 					}
 					currentSignature.contentStream = appearanceStream;
 				}
-				if (signatureName != null)
+				try
 				{
-					if (document.Form[signatureName] is SignatureField signatureField)
+					// A field name with no signature field of that name in the document gets a new
+					// field of that name on signaturePage, as an unnamed signature does.
+					if (signatureName != null && document.Form[signatureName] is SignatureField signatureField)
 					{
 						// A visible signature with no rectangle keeps the field's existing Rect.
 						// An invisible one is always collapsed to Rectangle.Trivial.
@@ -334,20 +336,28 @@ namespace DraneZo.Facades
 						}
 						signatureField.Sign(currentSignature);
 					}
+					else
+					{
+						// A new field is created on signaturePage, with a default rectangle if none
+						// was given.
+						SignatureField signatureField2 = CreateSignatureField(document.Pages[signaturePage], signatureVisible, signatureRect);
+						string text = (signatureField2.PartialName = signatureName ?? GenerateUniqueFieldName());
+						document.Form.Add(signatureField2, signaturePage);
+						document.gwnc.__n5053aeaacf2b6ad029750008(false);
+						// The new field is saved and looked up again by name before signing, so Sign
+						// works on the stored field and not on the object that was just added.
+						document.Save();
+						signatureField2 = document.Form[text] as SignatureField;
+						signatureField2.Sign(currentSignature);
+					}
 				}
-				else
+				finally
 				{
-					// With no field name, a new field is created on signaturePage, with a default
-					// rectangle if none was given.
-					SignatureField signatureField2 = CreateSignatureField(document.Pages[signaturePage], signatureVisible, signatureRect);
-					string text = (signatureField2.PartialName = GenerateUniqueFieldName());
-					document.Form.Add(signatureField2, signaturePage);
-					document.gwnc.__n5053aeaacf2b6ad029750008(false);
-					// The new field is saved and looked up again by name before signing, so Sign
-					// works on the stored field and not on the object that was just added.
-					document.Save();
-					signatureField2 = document.Form[text] as SignatureField;
-					signatureField2.Sign(currentSignature);
+					// The appearance file opened above is closed even when signing throws.
+					if (appearanceFile != null && currentSignature.contentStream != null)
+					{
+						currentSignature.contentStream.Dispose();
+					}
 				}
 			}
 			else
@@ -406,6 +416,7 @@ namespace DraneZo.Facades
 		{
 			AssertCanSign(sig);
 			signaturePage = page;
+			signatureName = null;
 			currentSignature = sig;
 			currentSignature.Reason = SigReason;
 			currentSignature.ContactInfo = SigContact;
@@ -623,7 +634,7 @@ namespace DraneZo.Facades
 			foreach (Field item in Document.Form)
 			{
 				SignatureField signatureField = item as SignatureField;
-				if (signatureField != null && signatureField.Signature != null)
+				if (signatureField != null && signatureField.Signature != null && signatureField.Signature.GetCertificateInfos() != null)
 				{
 					// Usage rights count as present when either a signature carries the entry or
 					// the dictionary below has the same key.
@@ -723,7 +734,7 @@ namespace DraneZo.Facades
 			foreach (Field item in Document.Form)
 			{
 				SignatureField signatureField = item as SignatureField;
-				if (signatureField == null || signatureField.Signature == null)
+				if (signatureField == null || signatureField.Signature == null || signatureField.Signature.GetCertificateInfos() == null)
 				{
 					continue;
 				}

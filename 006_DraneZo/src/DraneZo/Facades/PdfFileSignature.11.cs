@@ -51,9 +51,8 @@ namespace DraneZo.Facades
         /// <exception cref="System.ArgumentNullException"><paramref name="document"/> is null.</exception>
         [Obsolete("Use another constructor for instance initialization.")]
         public PdfFileSignature(Document document, string outputFile)
-            : base(document)
+            : this(document)
         {
-            // No length is recorded on this path, so inputFileLength stays 0.
             this.outputFileName = outputFile;
         }
 
@@ -284,67 +283,66 @@ namespace DraneZo.Facades
         /// </summary>
         private void Save(Stream input, Stream output, string sigName)
         {
-            if (this.appliedSignature != null)
+            try
             {
-                // The time stamp server is copied onto every reopened Document; a fresh Document
-                // would not carry it otherwise.
-                KeyValueSlot timeStampServer = ((ISlotHolder)this.Document).GetTimeStampServer();
+                if (this.appliedSignature != null)
+                {
+                    // The time stamp server is copied onto every reopened Document; a fresh Document
+                    // would not carry it otherwise.
+                    KeyValueSlot timeStampServer = ((ISlotHolder)this.Document).GetTimeStampServer();
 
-                input = FillAnnotationsSignatures(input, sigName, timeStampServer);
-                PdfHelpers.CloneStream(input, output);
-                // Output is written first and then read back as the document to sign, so it is
-                // rewound when it can seek.
-                if (output.CanSeek)
-                {
-                    output.Seek(0, SeekOrigin.Begin);
-                }
-                Document doc;
-                if (sigName != null)
-                {
-                    doc = new Document(output, sigName, false);
-                }
-                else
-                {
-                    doc = new Document(output);
-                }
-                if (timeStampServer != null)
-                {
-                    ((ISlotHolder)doc).SetSlot(timeStampServer);
-                }
-                for (int i = 0; i < doc.pdf.GetCatalog().GetPages().GetSections().Length; ++i)
-                {
-                    IDocumentPages xrefs = doc.pdf.GetCatalog().GetPages();
-                    Pair pair = xrefs.GetSections()[i];
-                    IndirectReference collect = xrefs.GetPageOf(pair);
-                    xrefs.SetPageVisible(collect, false);
-                }
-                if (signatureAppearance != null)
-                {
-                    // This FileStream is opened for this save only and is disposed at the end of
-                    // Save. The template path takes precedence over SignatureAppearanceStream.
-                    this.appliedSignature.Stream = new FileStream(this.signatureAppearance, FileMode.Open, FileAccess.Read, FileShare.Read);
-                }
-                else if (this.signatureAppearanceStream != null)
-                {
-                    if (this.signatureAppearanceStream.CanSeek)
+                    input = FillAnnotationsSignatures(input, sigName, timeStampServer);
+                    PdfHelpers.CloneStream(input, output);
+                    // Output is written first and then read back as the document to sign, so it is
+                    // rewound when it can seek.
+                    if (output.CanSeek)
                     {
-                        this.signatureAppearanceStream.Seek(0, SeekOrigin.Begin);
+                        output.Seek(0, SeekOrigin.Begin);
+                    }
+                    Document doc;
+                    if (sigName != null)
+                    {
+                        doc = new Document(output, sigName, false);
+                    }
+                    else
+                    {
+                        doc = new Document(output);
+                    }
+                    if (timeStampServer != null)
+                    {
+                        ((ISlotHolder)doc).SetSlot(timeStampServer);
+                    }
+                    for (int i = 0; i < doc.pdf.GetCatalog().GetPages().GetSections().Length; ++i)
+                    {
+                        IDocumentPages xrefs = doc.pdf.GetCatalog().GetPages();
+                        Pair pair = xrefs.GetSections()[i];
+                        IndirectReference collect = xrefs.GetPageOf(pair);
+                        xrefs.SetPageVisible(collect, false);
+                    }
+                    if (signatureAppearance != null)
+                    {
+                        // This FileStream is opened for this save only and is disposed at the end of
+                        // Save. The template path takes precedence over SignatureAppearanceStream.
+                        this.appliedSignature.Stream = new FileStream(this.signatureAppearance, FileMode.Open, FileAccess.Read, FileShare.Read);
+                    }
+                    else if (this.signatureAppearanceStream != null)
+                    {
+                        if (this.signatureAppearanceStream.CanSeek)
+                        {
+                            this.signatureAppearanceStream.Seek(0, SeekOrigin.Begin);
+                        }
+
+                        // The caller's appearance stream is disposed at the end of this save, so the
+                        // same stream cannot serve a second save.
+                        this.appliedSignature.Stream = this.signatureAppearanceStream;
                     }
 
-                    // The caller's appearance stream is disposed at the end of this save, so the
-                    // same stream cannot serve a second save.
-                    this.appliedSignature.Stream = this.signatureAppearanceStream;
-                }
-
-                // Named path: a signature is applied only if the reopened document has a signature
-                // field with this name; otherwise nothing is signed. A hidden signature forces the
-                // trivial rectangle. A visible one without annotationRect keeps the field's own
-                // rectangle.
-                if (this.partialName != null)
-                {
-                    SignatureField field = (doc.Form[this.partialName] as SignatureField);
-                    if (field != null)
+                    // Named path: taken when the reopened document has a signature field with this
+                    // name. A hidden signature forces the trivial rectangle. A visible one without
+                    // annotationRect keeps the field's own rectangle.
+                    if (this.partialName != null && doc.Form[this.partialName] is SignatureField)
                     {
+                        SignatureField field = (doc.Form[this.partialName] as SignatureField);
                         if (!this.visible)
                         {
                             field.Rect = Pdf.Rectangle.Trivial;
@@ -355,36 +353,39 @@ namespace DraneZo.Facades
                         }
                         field.Sign(this.appliedSignature);
                     }
+                    else
+                    {
+                        // Otherwise a new field is added on pageNumber, under the given name if there
+                        // is one, and the document is saved before the field is looked up again by
+                        // its name and signed.
+                        SignatureField field = PdfFileSignature.CreateSignatureField(doc.Pages[this.pageNumber], this.visible, this.annotationRect);
+                        string partialName = this.partialName ?? this.GenerateFieldName();
+                        field.PartialName = partialName;
+                        doc.Form.Add(field, this.pageNumber);
+                        doc.pdf.CollectFields(false);
+                        doc.Save();
+                        field = (doc.Form[partialName] as SignatureField);
+                        field.Sign(this.appliedSignature);
+                    }
                 }
                 else
                 {
-                    // Unnamed path: a new field is added on pageNumber and the document is saved
-                    // before the field is looked up again by its name and signed.
-                    SignatureField field = PdfFileSignature.CreateSignatureField(doc.Pages[this.pageNumber], this.visible, this.annotationRect);
-                    string partialName = this.GenerateFieldName();
-                    field.PartialName = partialName;
-                    doc.Form.Add(field, this.pageNumber);
-                    doc.pdf.CollectFields(false);
-                    doc.Save();
-                    field = (doc.Form[partialName] as SignatureField);
-                    field.Sign(this.appliedSignature);
+                    this.Document.Save(output);
                 }
             }
-            else
+            finally
             {
-                this.Document.Save(output);
+                // Only the appearance stream and appliedSignature are reset here. Page, field name,
+                // visibility and rectangle stay until Close or until the next Sign call overwrites
+                // them.
+                if ((this.appliedSignature != null) && (this.appliedSignature.Stream != null))
+                {
+                    this.appliedSignature.Stream.Dispose();
+                }
+                // Clearing appliedSignature is what lets the next Sign or Certify call pass
+                // AssertNotAppliedAdobeSignatures.
+                this.appliedSignature = null;
             }
-            // Only the appearance stream and appliedSignature are reset here. Page, field name,
-            // visibility and rectangle stay until Close or until the next Sign call overwrites
-            // them. The page-only Sign overloads do not clear a field name left by an earlier
-            // named call.
-            if ((this.appliedSignature != null) && (this.appliedSignature.Stream != null))
-            {
-                this.appliedSignature.Stream.Dispose();
-            }
-            // Clearing appliedSignature is what lets the next Sign or Certify call pass
-            // AssertNotAppliedAdobeSignatures.
-            this.appliedSignature = null;
         }
 
 		/// <summary>
@@ -426,6 +427,7 @@ namespace DraneZo.Facades
             // Reason assignment below.
             this.AssertNotAppliedAdobeSignatures(sig);
             this.pageNumber = page;
+            this.partialName = null;
             this.appliedSignature = sig;
             this.appliedSignature.Reason = SigReason;
             this.appliedSignature.ContactInfo = SigContact;
@@ -493,8 +495,9 @@ namespace DraneZo.Facades
         /// <exception cref="ArgumentNullException"><paramref name="sig"/> is null.</exception>
         public void Sign(int page, string SigName, string SigReason, string SigContact, string SigLocation, bool visible, System.Drawing.Rectangle annotRect, Signature sig)
         {
-            // The field name is not checked here. During Save a signature is applied only if a
-            // signature field with this name exists, and in that case page is not used.
+            // The field name is not checked here. During Save an existing signature field with
+            // this name is signed and page is not used; otherwise a field of this name is added
+            // on page.
             this.AssertNotAppliedAdobeSignatures(sig);
             this.pageNumber = page;
             this.appliedSignature = sig;
@@ -742,7 +745,7 @@ namespace DraneZo.Facades
                 {
                     continue;
                 }
-                if (signature.Signature != null)
+                if (signature.Signature != null && signature.Signature.GetDictionary() != null)
                 {
                     foreach (PdfEntry entry in signature.Signature.GetDictionary())
                     {
@@ -847,7 +850,7 @@ namespace DraneZo.Facades
                 {
                     continue;
                 }
-                if (signature.Signature != null)
+                if (signature.Signature != null && signature.Signature.GetDictionary() != null)
                 {
                     foreach (PdfEntry entry in signature.Signature.GetDictionary())
                     {

@@ -51,7 +51,7 @@ namespace DraneZo.Facades
         }
 
         [Obsolete("Use another constructor for instance initialization.")]
-        public PdfFileSignature(Document document, string outputFile) : base(document)
+        public PdfFileSignature(Document document, string outputFile) : this(document)
         {
             this.outputFileName = outputFile;
         }
@@ -397,14 +397,16 @@ namespace DraneZo.Facades
                     this.pendingSignature.hges = this.appearanceStream;
                 }
 
-                // A field name stored by either named Sign overload selects this branch, and
-                // signaturePage is then not used.
-                if (this.signatureFieldName != null)
+                try
                 {
-                    // signs document by using existing signature field
-                    DraneZo.Forms.SignatureField sigField = doc.Form[this.signatureFieldName] as DraneZo.Forms.SignatureField;
+                    // A field name stored by either named Sign overload selects this branch when the
+                    // document has a signature field of that name, and signaturePage is then not
+                    // used. Otherwise a new field is created on signaturePage, under that name if
+                    // one was given.
+                    DraneZo.Forms.SignatureField sigField = this.signatureFieldName != null ? doc.Form[this.signatureFieldName] as DraneZo.Forms.SignatureField : null;
                     if (sigField != null)
                     {
+                        // signs document by using existing signature field
                         // An invisible signature collapses the existing field to
                         // Rectangle.Trivial. A visible one keeps the field's own Rect unless a
                         // rectangle was stored.
@@ -419,21 +421,27 @@ namespace DraneZo.Facades
 
                         sigField.Sign(this.pendingSignature);
                     }
+                    else
+                    {
+                        // signs document by using new signature field
+                        DraneZo.Forms.SignatureField f = CreateSignatureField(doc.Pages[this.signaturePage], this.signatureVisible, this.signatureRect);
+                        // The new field is named, added to signaturePage and saved into the output
+                        // before signing. It is then fetched again by that name from doc.Form and
+                        // signed.
+                        string signatureName = this.signatureFieldName ?? this.NextSignatureFieldName();
+                        f.PartialName = signatureName;
+                        doc.Form.Add(f, this.signaturePage);
+                        doc.coreDocument.__n12c5f05e44f9a33601f13984(false);
+                        doc.Save();
+                        f = doc.Form[signatureName] as DraneZo.Forms.SignatureField;
+                        f.Sign(this.pendingSignature);
+                    }
                 }
-                else
+                finally
                 {
-                    // signs document by using new signature field
-                    DraneZo.Forms.SignatureField f = CreateSignatureField(doc.Pages[this.signaturePage], this.signatureVisible, this.signatureRect);
-                    // The new field is named, added to signaturePage and saved into the output
-                    // before signing. It is then fetched again by that name from doc.Form and
-                    // signed.
-                    string signatureName = this.NextSignatureFieldName();
-                    f.PartialName = signatureName;
-                    doc.Form.Add(f, this.signaturePage);
-                    doc.coreDocument.__n12c5f05e44f9a33601f13984(false);
-                    doc.Save();
-                    f = doc.Form[signatureName] as DraneZo.Forms.SignatureField;
-                    f.Sign(this.pendingSignature);
+                    // The appearance file opened above is closed even when signing throws.
+                    if (this.appearanceFile != null && this.pendingSignature.hges != null)
+                        this.pendingSignature.hges.Dispose();
                 }
             }
             else
@@ -506,6 +514,7 @@ namespace DraneZo.Facades
         {
             this.AssertCanSign(sig);
             this.signaturePage = page;
+            this.signatureFieldName = null;
             this.pendingSignature = sig;
             // The given reason, contact and location overwrite those already set on sig, so the
             // caller's object is changed.
@@ -653,8 +662,8 @@ namespace DraneZo.Facades
         /// </example>
         public void Sign(int page, string SigName, string SigReason, string SigContact, string SigLocation, bool visible, System.Drawing.Rectangle annotRect, DraneZo.Forms.Signature sig)
         {
-            // The field name stored here decides the branch in SaveSigned, so page is stored but
-            // not used for the signed field.
+            // The field name stored here decides the branch in SaveSigned, so page is used only
+            // when the document has no signature field of that name.
             this.AssertCanSign(sig);
             this.signaturePage = page;
             this.pendingSignature = sig;
@@ -843,7 +852,7 @@ namespace DraneZo.Facades
                 if (curSf == null)
                     continue;
                 backSf = curSf;
-                if (backSf.Signature != null)
+                if (backSf.Signature != null && backSf.Signature.GetCertificateList() != null)
                 {
                     foreach (var item in backSf.Signature.GetCertificateList())
                     {

@@ -220,8 +220,12 @@ namespace DraneZo.Devices
 
             // The image is read from the input stream's current position. The result is saved at
             // the output stream's current position, and neither stream is closed.
-            using (RasterImage img = SelneNo.Image.Load(inputImageStream) as RasterImage)
+            using (SelneNo.Image loaded = SelneNo.Image.Load(inputImageStream))
             {
+                RasterImage img = loaded as RasterImage;
+                if (img == null)
+                    throw new PdfException("Input image is not a raster image!");
+
                 img.BinarizeBradley(threshold);
                 img.Save(outputImageStream);
             }
@@ -254,6 +258,9 @@ namespace DraneZo.Devices
             // Settings are built before the writer opens. An unsupported compression therefore
             // throws ArgumentOutOfRangeException before anything is written.
             var tiffImageExport = new TiffPageWriter(output, this.CreateSkSettings(), _resolution.X, _resolution.Y, _converter);
+            // The writer keeps the first page it gets until it is disposed, so that bitmap is
+            // released after the writer; every other bitmap is released once handled.
+            Bitmap firstPage = null;
             try
             {
                 // Finish runs even if rendering throws. The outer finally disposes the writer even
@@ -276,7 +283,13 @@ namespace DraneZo.Devices
                                 // The blank check runs only when SkipBlankPages is set, with a
                                 // tolerance of 1e-05. Skipped pages leave no frame in the output.
                                 if (!_settings.SkipBlankPages || !pageRenderer.GetResourceCache().IsBlank(1e-05, bitmap))
+                                {
                                     tiffImageExport.AddPage(bitmap);
+                                    if (firstPage == null)
+                                        firstPage = bitmap;
+                                }
+                                if (bitmap != firstPage)
+                                    bitmap.Dispose();
                             }
                         }
                     }
@@ -289,6 +302,8 @@ namespace DraneZo.Devices
             finally
             {
                 ((IDisposable)tiffImageExport).Dispose();
+                if (firstPage != null)
+                    firstPage.Dispose();
             }
         }
 
@@ -418,12 +433,13 @@ namespace DraneZo.Devices
 
             // Unlike WritePages, this path always adds the page, even when SkipBlankPages is set.
             var tiffImageExport = new TiffPageWriter(output, this.CreateSkSettings(), _resolution.X, _resolution.Y, _converter);
+            // The writer keeps the page until it is disposed, so the bitmap is released after the
+            // writer.
+            Bitmap bitmap = null;
             try
             {
                 try
                 {
-                    Bitmap bitmap = null;
-
                     PageRenderer2 pageRenderer;
                     using (IPageContext2 context = this.CreateSkCanvasRenderer(page).Render(out pageRenderer))
                     {
@@ -439,6 +455,8 @@ namespace DraneZo.Devices
             finally
             {
                 ((IDisposable)tiffImageExport).Dispose();
+                if (bitmap != null)
+                    bitmap.Dispose();
             }
         }
 

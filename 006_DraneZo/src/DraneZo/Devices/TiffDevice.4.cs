@@ -152,9 +152,14 @@ namespace DraneZo.Devices
 			{
 				throw new PdfException("threshold");
 			}
-			RasterImage rasterImage = SelneNo.Image.Load(inputImageStream) as RasterImage;
+			SelneNo.Image loadedImage = SelneNo.Image.Load(inputImageStream);
+			RasterImage rasterImage = loadedImage as RasterImage;
 			try
 			{
+				if (rasterImage == null)
+				{
+					throw new PdfException("Input image is not a raster image!");
+				}
 				ResourceReleaser.exzf(rasterImage);
 				rasterImage.BinarizeBradley(threshold);
 				rasterImage.Save(outputImageStream);
@@ -162,9 +167,9 @@ namespace DraneZo.Devices
 			finally
 			{
 				// Disposed in finally even when binarizing or saving throws.
-				if (rasterImage != null)
+				if (loadedImage != null)
 				{
-					((IDisposable)rasterImage).Dispose();
+					((IDisposable)loadedImage).Dispose();
 				}
 			}
 		}
@@ -189,6 +194,11 @@ namespace DraneZo.Devices
 			// through hijr(true), which the renderers then read.
 			TiffSaveOptions options = CreateSaveOptions();
 			ICanvasContext canvas = null;
+			// The writer keeps the first frame it gets until it is finished and disposed, so that
+			// bitmap is released after the writer; every other bitmap is released once handled.
+			System.Drawing.Bitmap firstFrame = null;
+			try
+			{
 			using (TiffFrameWriter writer = new TiffFrameWriter(output, options, deviceResolution.X, deviceResolution.Y, bitmapConverter))
 			{
 				try
@@ -209,6 +219,14 @@ namespace DraneZo.Devices
 								if (!tiffSettings.SkipBlankPages || !matrixBuilder.aqtz().cvjy(1E-05, bitmap))
 								{
 									writer.fwbd(bitmap);
+									if (firstFrame == null)
+									{
+										firstFrame = bitmap;
+									}
+								}
+								if (bitmap != firstFrame)
+								{
+									bitmap.Dispose();
 								}
 							}
 							finally
@@ -227,6 +245,14 @@ namespace DraneZo.Devices
 				{
 					// fwbe runs even when a page fails, and before the writer is disposed.
 					writer.fwbe();
+				}
+			}
+			}
+			finally
+			{
+				if (firstFrame != null)
+				{
+					firstFrame.Dispose();
 				}
 			}
 		}
@@ -323,11 +349,15 @@ namespace DraneZo.Devices
 			}
 			TiffSaveOptions options = CreateSaveOptions();
 			ICanvasContext canvas = null;
+			// The writer keeps the frame until it is finished and disposed, so the bitmap is
+			// released after the writer.
+			System.Drawing.Bitmap bitmap = null;
+			try
+			{
 			using (TiffFrameWriter writer = new TiffFrameWriter(output, options, deviceResolution.X, deviceResolution.Y, bitmapConverter))
 			{
 				try
 				{
-					System.Drawing.Bitmap bitmap = null;
 					ICanvasContext renderedCanvas = (canvas = CreateRenderer(page).einc(out var _));
 					try
 					{
@@ -345,6 +375,14 @@ namespace DraneZo.Devices
 				finally
 				{
 					writer.fwbe();
+				}
+			}
+			}
+			finally
+			{
+				if (bitmap != null)
+				{
+					bitmap.Dispose();
 				}
 			}
 		}

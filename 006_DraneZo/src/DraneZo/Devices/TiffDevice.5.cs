@@ -208,7 +208,10 @@ public sealed partial class TiffDevice : DocumentDevice
         if (threshold < 0 || threshold > 1)
             throw new PdfException(StringTable2.GetString2(-1500131921));
 
-        using var rasterImage = SelneNo.Image.Load(inputImageStream) as RasterImage;
+        using var loadedImage = SelneNo.Image.Load(inputImageStream);
+        var rasterImage = loadedImage as RasterImage;
+        if (rasterImage == null)
+            throw new PdfException("Input image is not a raster image!");
         {
             // Prepare runs before binarization, so the threshold applies to the prepared pixels.
             ImageCleanup.Prepare(rasterImage);
@@ -241,6 +244,12 @@ public sealed partial class TiffDevice : DocumentDevice
         // Options must be built before any page is rendered, because a 24bpp depth turns on
         // annotations in RenderingOptions, which PageRenderer reads.
         var imageOptions = CreateTiffOptions();
+        // The writer keeps the first frame it gets until it is disposed, so that bitmap and the
+        // kept last page are released after the writer; every other bitmap is released once
+        // handled.
+        System.Drawing.Bitmap firstFrame = null;
+        try
+        {
         using (var writer = new TiffBitmapWriter(output, imageOptions, this._resolution.X, this._resolution.Y, _converter))
         {
             try
@@ -280,7 +289,11 @@ public sealed partial class TiffDevice : DocumentDevice
                             if (!_settings.SkipBlankPages || !contentState.GetBlankChecker().IsBlank(1e-05, bitmap))
                             {
                                 writer.WriteFrame(bitmap, lastPage);
+                                if (firstFrame == null)
+                                    firstFrame = bitmap;
                             }
+                            if (bitmap != firstFrame)
+                                bitmap.Dispose();
                         }
                     }
                 }
@@ -290,6 +303,13 @@ public sealed partial class TiffDevice : DocumentDevice
                 // Runs even when rendering throws, so frames already written reach the output.
                 writer.Flush();
             }
+        }
+        }
+        finally
+        {
+            firstFrame?.Dispose();
+            _blankImage?.Dispose();
+            _blankImage = null;
         }
     }
 
@@ -392,13 +412,18 @@ public sealed partial class TiffDevice : DocumentDevice
         if (page == null)
             throw new NullReferenceException(StringTable2.GetString2(-1500131856));
         var imageOptions = CreateTiffOptions();
+        // The writer keeps the frame until it is disposed, so the bitmap is released after the
+        // writer.
+        System.Drawing.Bitmap bitmap = null;
+        try
+        {
         using (var writer = new TiffBitmapWriter(output, imageOptions, this._resolution.X, this._resolution.Y, _converter))
         {
             try
             {
                 using (var image = GetConverter(page).Render(out _))
                 {
-                    var bitmap = image.GetPathState().GetBitmap();
+                    bitmap = image.GetPathState().GetBitmap();
                     writer.WriteFrame(bitmap, true);
                 }
             }
@@ -406,6 +431,11 @@ public sealed partial class TiffDevice : DocumentDevice
             {
                 writer.Flush();
             }
+        }
+        }
+        finally
+        {
+            bitmap?.Dispose();
         }
     }
     
@@ -427,6 +457,7 @@ public sealed partial class TiffDevice : DocumentDevice
                         _blankImage = bitmap;
                         return pageIndex;
                     }
+                    bitmap.Dispose();
                 }
             }
         }

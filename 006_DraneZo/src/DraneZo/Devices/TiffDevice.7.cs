@@ -153,6 +153,11 @@ public sealed partial class TiffDevice : DocumentDevice
     internal void WriteFrames(Document doc, System.Collections.Generic.IList<int> indexes, System.IO.Stream output)
     {
         var targetParams = BuildTargetBitmapDataParams();
+        // The writer keeps the first frame it gets until it is flushed and disposed, so that
+        // bitmap is released after the writer; every other bitmap is released once handled.
+        Bitmap firstFrame = null;
+        try
+        {
         // One writer per call, so every page goes into one multi-page TIFF tagged with the device
         // resolution.
         using var tiff = new TiffFrameWriter(output, targetParams, resolution.X, resolution.Y, converter);
@@ -170,7 +175,13 @@ public sealed partial class TiffDevice : DocumentDevice
                 // With SkipBlankPages set, a page is left out when IsOneValue with tolerance 1e-5
                 // holds for its rendered image.
                 if(!settings.SkipBlankPages || !pageStats.GetGraphicsState().IsOneValue(1e-5d, image))
+                {
                     tiff.SaveAsNextPage(image);
+                    if (firstFrame == null)
+                        firstFrame = image;
+                }
+                if (image != firstFrame)
+                    image.Dispose();
             }
         }
         finally
@@ -178,6 +189,11 @@ public sealed partial class TiffDevice : DocumentDevice
             // Flush runs in finally, so frames already added are written even if a later page
             // throws. The using then disposes the writer after the flush.
             tiff.Flush();
+        }
+        }
+        finally
+        {
+            firstFrame?.Dispose();
         }
     }
 
@@ -286,10 +302,14 @@ public sealed partial class TiffDevice : DocumentDevice
             throw new System.NullReferenceException(ResourceStrings.GetString(1336324988));
 
         var targetParams = BuildTargetBitmapDataParams();
+        // The writer keeps the frame until it is flushed and disposed, so the bitmap is released
+        // after the writer.
+        Bitmap image = null;
+        try
+        {
         using var tiff = new TiffFrameWriter(output, targetParams, resolution.X, resolution.Y, converter);
         try
         {
-            Bitmap image = null;
             // The single-page Process ignores SkipBlankPages and always writes the page.
             using var bitmapResult = BuildFlow(page).Flow(out var pageStats);
             image = bitmapResult.GetBitmap().ToBitmap();
@@ -298,6 +318,11 @@ public sealed partial class TiffDevice : DocumentDevice
         finally
         {
             tiff.Flush();
+        }
+        }
+        finally
+        {
+            image?.Dispose();
         }
     }
 

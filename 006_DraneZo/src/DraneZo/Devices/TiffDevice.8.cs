@@ -227,8 +227,14 @@ namespace DraneZo.Devices
                 throw new PdfException(StringTable2.GetString2(2121741585));
             }
 
-            using (var imageToProcess = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+            using (var loadedImage = SelneNo.Image.Load(inputImageStream))
             {
+                var imageToProcess = loadedImage as SelneNo.RasterImage;
+                if (imageToProcess == null)
+                {
+                    throw new PdfException("Input image is not a raster image!");
+                }
+
                 RasterHelper.CacheData(imageToProcess);
                 imageToProcess.BinarizeBradley(threshold);
                 imageToProcess.Save(outputImageStream);
@@ -288,6 +294,11 @@ namespace DraneZo.Devices
             // switches RenderingOptions to true colour.
             var encoder = CreateCompressEncoder();
             IContentWriter3 renderedPage = null;
+            // The writer keeps the first image it gets until it is finished and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            System.Drawing.Bitmap firstImage = null;
+            try
+            {
             // The resolution written by the TIFF writer is read at this call. The converter may be
             // null.
             using (var tiffCreator = new TiffWriter(output, encoder, _resolution.X, _resolution.Y, _indexBitmapConverter))
@@ -316,6 +327,14 @@ namespace DraneZo.Devices
                                 if (!(_tiffSettings.SkipBlankPages && renderContext.GetBlankPageDetector().IsBlank(1E-05, destImage)))
                                 {
                                     tiffCreator.Save(destImage);
+                                    if (firstImage == null)
+                                    {
+                                        firstImage = destImage;
+                                    }
+                                }
+                                if (destImage != firstImage)
+                                {
+                                    destImage.Dispose();
                                 }
                             }
                         }
@@ -326,6 +345,14 @@ namespace DraneZo.Devices
                     // Finish runs in finally, so the writer completes even when a page fails to
                     // render. Pages saved before the failure stay in the output.
                     tiffCreator.Finish();
+                }
+            }
+            }
+            finally
+            {
+                if (firstImage != null)
+                {
+                    firstImage.Dispose();
                 }
             }
         }
@@ -462,12 +489,15 @@ namespace DraneZo.Devices
             // this page. SkipBlankPages is not checked on this path, so the page is always saved.
             var encoder = CreateCompressEncoder();
             IContentWriter3 renderedPage = null;
-
+            // The writer keeps the image until it is finished and disposed, so the bitmap is
+            // released after the writer.
+            System.Drawing.Bitmap destImage = null;
+            try
+            {
             using (var tiffCreator = new TiffWriter(output, encoder, _resolution.X, _resolution.Y, _indexBitmapConverter))
             {
                 try
                 {
-                    System.Drawing.Bitmap destImage = null;
                     RenderContext renderContext;
 
                     using (renderedPage = GetRenderingProperties(page).GetRenderedPage(out renderContext))
@@ -481,6 +511,14 @@ namespace DraneZo.Devices
                 {
                     // Finish runs in finally, so the writer completes even if rendering throws.
                     tiffCreator.Finish();
+                }
+            }
+            }
+            finally
+            {
+                if (destImage != null)
+                {
+                    destImage.Dispose();
                 }
             }
         }

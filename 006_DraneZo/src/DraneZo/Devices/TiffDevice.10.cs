@@ -221,8 +221,11 @@ namespace DraneZo.Devices
             // Both ends are allowed. Anything outside 0 to 1 is rejected before the input is read.
             if (threshold < 0 || threshold > 1)
                 throw new PdfException("Threshold must be between 0 and 1");
-            using (SelneNo.RasterImage rasterImage = SelneNo.Image.Load(inputImageStream) as SelneNo.RasterImage)
+            using (SelneNo.Image loadedImage = SelneNo.Image.Load(inputImageStream))
             {
+                SelneNo.RasterImage rasterImage = loadedImage as SelneNo.RasterImage;
+                if (rasterImage == null)
+                    throw new PdfException("Input image is not a raster image!");
                 ImagingUtil.Prepare(rasterImage);
                 rasterImage.BinarizeBradley(threshold);
                 rasterImage.Save(outputImageStream);
@@ -254,6 +257,11 @@ namespace DraneZo.Devices
             // CreateRenderer then passes to each page renderer. An unmapped compression also
             // throws here, before the writer touches the stream.
             TiffSaveOptions options = CreatePageHandler();
+            // The writer keeps the first bitmap it gets until it is closed and disposed, so that
+            // bitmap is released after the writer; every other bitmap is released once handled.
+            Bitmap firstBitmap = null;
+            try
+            {
             using (var tiffImage = new TiffWriter(str, options, _resolution.X,
                 _resolution.Y, _indexBitmapConverter))
             {
@@ -281,7 +289,11 @@ namespace DraneZo.Devices
                             if (!_outputSettings.SkipBlankPages || !visitor.GetContentAnalyzer().IsBlank(1E-05, bitmap))
                             {
                                 tiffImage.Save(bitmap);
+                                if (firstBitmap == null)
+                                    firstBitmap = bitmap;
                             }
+                            if (bitmap != firstBitmap)
+                                bitmap.Dispose();
                         }
                     }
                 }
@@ -290,6 +302,12 @@ namespace DraneZo.Devices
                     // Make sure to run any clean-up.
                     tiffImage.Close();
                 }
+            }
+            }
+            finally
+            {
+                if (firstBitmap != null)
+                    firstBitmap.Dispose();
             }
         }
 
@@ -406,6 +424,11 @@ namespace DraneZo.Devices
             if (page == null)
                 throw new System.NullReferenceException(XComment.kErrNullReferencePage);
             TiffSaveOptions options = CreatePageHandler();
+            // The writer keeps the bitmap until it is closed and disposed, so the bitmap is
+            // released after the writer.
+            Bitmap bitmap = null;
+            try
+            {
             using (var tiffImage = new TiffWriter(output, options, _resolution.X,
                 _resolution.Y, _indexBitmapConverter))
             {
@@ -415,7 +438,7 @@ namespace DraneZo.Devices
                     OperatorVisitor visitor;
                     using (IContentRenderer renderer = CreateRenderer(page).CreateRenderer(out visitor))
                     {
-                        Bitmap bitmap = ((RasterImageAdapter) renderer).GetStrokePaint().ToBitmap();
+                        bitmap = ((RasterImageAdapter) renderer).GetStrokePaint().ToBitmap();
 
                         // Start saving the bitmap.
                         tiffImage.Save(bitmap);
@@ -426,6 +449,12 @@ namespace DraneZo.Devices
                     // Make sure to run any clean-up.
                     tiffImage.Close();
                 }
+            }
+            }
+            finally
+            {
+                if (bitmap != null)
+                    bitmap.Dispose();
             }
         }
 

@@ -320,24 +320,43 @@ namespace DraneZo
             return Task.Run(() => Save(output), cancellationToken);
         }
 
+        // The interrupt check registered for the save in progress; released when the save ends.
+        private CancellationTokenRegistration saveInterruptRegistration;
+
         private void SaveInternal(Stream output, SaveOptions saveOptions)
         {
-            var stream = PrepareSaveStream(output, saveOptions);
-            rawDocument.SaveAs(stream, saveOptions);
-            FinishSave(stream);
+            try
+            {
+                var stream = PrepareSaveStream(output, saveOptions);
+                rawDocument.SaveAs(stream, saveOptions);
+                FinishSave(stream);
+            }
+            finally
+            {
+                saveInterruptRegistration.Dispose();
+                saveInterruptRegistration = default(CancellationTokenRegistration);
+            }
         }
 
         private async Task SaveInternalAsync(Stream output, SaveOptions saveOptions, CancellationToken cancellationToken)
         {
-            var stream = PrepareSaveStream(output, saveOptions);
-            await Task.Run(() => rawDocument.SaveAs(stream, saveOptions), cancellationToken);
-            FinishSave(stream);
+            try
+            {
+                var stream = PrepareSaveStream(output, saveOptions);
+                await Task.Run(() => rawDocument.SaveAs(stream, saveOptions), cancellationToken);
+                FinishSave(stream);
+            }
+            finally
+            {
+                saveInterruptRegistration.Dispose();
+                saveInterruptRegistration = default(CancellationTokenRegistration);
+            }
         }
 
         private Stream PrepareSaveStream(Stream output, SaveOptions saveOptions)
         {
             if (InterruptMonitor.ThreadLocalInstance != null)
-                InterruptMonitor.ThreadLocalInstance.CancellationToken.Register(InterruptMonitor.ThrowIfInterrupted);
+                saveInterruptRegistration = InterruptMonitor.ThreadLocalInstance.CancellationToken.Register(InterruptMonitor.ThrowIfInterrupted);
             if (taggedContent != null)
                 taggedContent.PreSave();
             // When the current output is already a TrackingStream, its logical length is carried

@@ -201,23 +201,29 @@ namespace DraneZo
         internal bool RunConversion(XmlTextWriter log, PdfFormat format, bool onlyValidation, ConvertErrorAction action, ConvertTransparencyAction transparencyAction)
         {
             PrepareForConversion();
-
-            // get a converter specific for the target format and let it do the conversion
-            bool result = PdfObjectFactory.CreateComplianceHandler(format, null).Initialize(log, format, this, onlyValidation, action);
-
-            FinishConversion();
-            return result;
+            try
+            {
+                // get a converter specific for the target format and let it do the conversion
+                return PdfObjectFactory.CreateComplianceHandler(format, null).Initialize(log, format, this, onlyValidation, action);
+            }
+            finally
+            {
+                FinishConversion();
+            }
         }
 
         internal bool RunConversion(XmlTextWriter log, PdfFormat format, bool onlyValidation, ConvertErrorAction action)
         {
             PrepareForConversion();
-
-            // get a converter specific for the target format and let it do the conversion
-            bool result = PdfObjectFactory.CreateComplianceHandler(format, null).Initialize(log, format, this, onlyValidation, action);
-
-            FinishConversion();
-            return result;
+            try
+            {
+                // get a converter specific for the target format and let it do the conversion
+                return PdfObjectFactory.CreateComplianceHandler(format, null).Initialize(log, format, this, onlyValidation, action);
+            }
+            finally
+            {
+                FinishConversion();
+            }
         }
 
         internal bool RunConversion(PdfFormatConversionOptions options, bool onlyValidation)
@@ -227,16 +233,20 @@ namespace DraneZo
             // normalization and before the handler is created.
             options.Attach(options.GetLogWriter(), this, onlyValidation);
             PrepareForConversion();
-            // get a converter specific for the target format and let it do the conversion
-            IFormatConverter converter = PdfObjectFactory.CreateComplianceHandler(options.Format, options.AutoTaggingSettings);
-            // Low-memory and info-transfer settings are copied onto the document before
-            // Initialize, which runs the conversion.
-            lowMemoryMode = options.IsLowMemoryMode;
-            isTransferInfo = options.IsTransferInfo;
-            bool result = converter.Initialize(options);
-
-            FinishConversion();
-            return result;
+            try
+            {
+                // get a converter specific for the target format and let it do the conversion
+                IFormatConverter converter = PdfObjectFactory.CreateComplianceHandler(options.Format, options.AutoTaggingSettings);
+                // Low-memory and info-transfer settings are copied onto the document before
+                // Initialize, which runs the conversion.
+                lowMemoryMode = options.IsLowMemoryMode;
+                isTransferInfo = options.IsTransferInfo;
+                return converter.Initialize(options);
+            }
+            finally
+            {
+                FinishConversion();
+            }
         }
 
         /// <summary>
@@ -265,8 +275,10 @@ namespace DraneZo
         /// <returns>Returns the conversion result.</returns>
         public bool Convert(Fixup fixup, string outputLog, bool onlyValidation = false, object[] parameters = null)
         {
-            XmlTextWriter writer = new XmlTextWriter(outputLog, null) { Formatting = System.Xml.Formatting.Indented };
-            return RunConversion(fixup, writer, onlyValidation, parameters);
+            using (XmlTextWriter writer = new XmlTextWriter(outputLog, null) { Formatting = System.Xml.Formatting.Indented })
+            {
+                return RunConversion(fixup, writer, onlyValidation, parameters);
+            }
         }
 
         internal bool RunConversion(Fixup fixup, XmlTextWriter writer, bool onlyValidation, object[] parameters)

@@ -400,7 +400,7 @@ namespace DraneZo
                     if (Path.GetExtension(emFile.Name) == MessageLookup.GetString(1580280408))
                     {
                         var memStream = new MemoryStream();
-                        var emDoc = new SecuredPdfDocument(emFile.Contents);
+                        using var emDoc = new SecuredPdfDocument(emFile.Contents);
                         if (publicCertificates != null)
                         {
                             emDoc.EncryptDocument(null, null, (EncryptionLevel) permissions, cryptoAlgorithm, usePdf20, null, publicCertificates);

@@ -399,8 +399,8 @@ namespace DraneZo
     public void SaveXml(string file)
     {
       file = SecureStrings.ValidatePath(file);
-      // On .NET Core and later, Encoding.Default is UTF-8.
-      XmlTextWriter writer = new XmlTextWriter(file, Encoding.Default);
+      // Written as UTF-8 on every runtime; on .NET Framework Encoding.Default is the ANSI code page.
+      XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8);
       try
       {
         writer.WriteProcessingInstruction(StringDecoder2.GetString(1580712225), StringDecoder2.GetString(1581156947));

@@ -92,8 +92,11 @@ namespace DraneZo
 
         internal System.Drawing.Image CloneAsBitmap()
         {
-            System.Drawing.Image sourceImage = ToImage();
-            return GetGrayImage(new Bitmap(sourceImage));
+            using (System.Drawing.Image sourceImage = ToImage())
+            using (Bitmap bitmap = new Bitmap(sourceImage))
+            {
+                return GetGrayImage(bitmap);
+            }
         }
 
         /// <summary>
@@ -335,6 +338,7 @@ namespace DraneZo
             // The stream is not disposed because System.Drawing needs the source stream to stay
             // alive as long as the Image made from it.
             Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            memoryStream.Seek(0, SeekOrigin.Begin);
             return System.Drawing.Image.FromStream(memoryStream);
         }
 
@@ -379,7 +383,10 @@ namespace DraneZo
         /// <param name="resolution">output resolution</param>
         public void Save(Stream stream, System.Drawing.Imaging.ImageFormat format, int resolution)
         {
-            RenderBitmap(format, resolution).Save(stream, format);
+            using (Bitmap bitmap = RenderBitmap(format, resolution))
+            {
+                bitmap.Save(stream, format);
+            }
         }
 
         internal Bitmap RenderBitmap(System.Drawing.Imaging.ImageFormat format, int resolution)
@@ -451,7 +458,10 @@ namespace DraneZo
                         {
                             // The output here is always JPEG, with no format argument. The retry
                             // rules are the same as in RenderBitmap.
-                            image.RenderStream(graphicsResolution, data).Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            using (Bitmap rendered = image.RenderStream(graphicsResolution, data))
+                            {
+                                rendered.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            }
                         }
                         catch (Exception e)
                         {
@@ -515,6 +525,7 @@ namespace DraneZo
                     image.BinarizeOtsu();
                     MemoryStream memoryImageStream = new MemoryStream();
                     image.Save(memoryImageStream);
+                    memoryImageStream.Position = 0;
                     return new Bitmap(memoryImageStream);
                 }
             }
@@ -545,6 +556,7 @@ namespace DraneZo
                 var memoryOutStream = new MemoryStream();
 
                 image.Save(memoryOutStream);
+                memoryOutStream.Position = 0;
                 return new Bitmap(memoryOutStream);
             }
         }
@@ -801,11 +813,14 @@ namespace DraneZo
             int extraX = bitmapDataBgr.Width % 8;
             if (extraX != 0)
             {
-                var lastInd = bmp.Size.Width / 8;
-                if (bmpData[lastInd] >> 7 != 0)
+                byte[] fillTable = new byte[7] { 0b01111111, 0b00111111, 0b00011111, 0b00001111, 0b00000111, 0b00000011, 0b00000001 };
+                for (int j = 0; j < bmp.Size.Height; j++)
                 {
-                    byte[] fillTable = new byte[7] { 0b01111111, 0b00111111, 0b00011111, 0b00001111, 0b00000111, 0b00000011, 0b00000001 };
-                    bmpData[lastInd] |= fillTable[extraX - 1];
+                    var lastInd = j * bitmapDataBgr.Stride + bmp.Size.Width / 8;
+                    if (bmpData[lastInd] >> 7 != 0)
+                    {
+                        bmpData[lastInd] |= fillTable[extraX - 1];
+                    }
                 }
             }
 

@@ -86,8 +86,11 @@ namespace DraneZo
         /// </summary>
         internal System.Drawing.Image ToBinarizedImage()
         {
-            System.Drawing.Image image = ToJpegImage();
-            return ApplyOtsuBinarization(new System.Drawing.Bitmap(image));
+            using (System.Drawing.Image image = ToJpegImage())
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image))
+            {
+                return ApplyOtsuBinarization(bitmap);
+            }
         }
 
         /// <summary>
@@ -318,6 +321,7 @@ namespace DraneZo
             // lifetime.
             MemoryStream stream = new MemoryStream();
             Save(stream, DraneZo.Drawing.ImageFormat.Jpeg);
+            stream.Seek(0L, SeekOrigin.Begin);
             return System.Drawing.Image.FromStream(stream);
         }
 
@@ -352,7 +356,10 @@ namespace DraneZo
 
         public void Save(Stream stream, DraneZo.Drawing.ImageFormat format, int resolution)
         {
-            RenderBitmap(format, resolution).Save(stream, DoubleComparer.ToSystemImageFormat(format));
+            using (System.Drawing.Bitmap bitmap = RenderBitmap(format, resolution))
+            {
+                bitmap.Save(stream, DoubleComparer.ToSystemImageFormat(format));
+            }
         }
 
         /// <summary>
@@ -425,7 +432,10 @@ namespace DraneZo
                         {
                             // This always encodes JPEG regardless of how the output is used, and a
                             // retry rewrites the image into the same output stream.
-                            image.RenderToImage(resolution, maskStream).Save(output, DoubleComparer.ToSystemImageFormat(DraneZo.Drawing.ImageFormat.Jpeg));
+                            using (System.Drawing.Bitmap rendered = image.RenderToImage(resolution, maskStream))
+                            {
+                                rendered.Save(output, DoubleComparer.ToSystemImageFormat(DraneZo.Drawing.ImageFormat.Jpeg));
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -489,6 +499,7 @@ namespace DraneZo
                     raster.BinarizeOtsu();
                     MemoryStream output = new MemoryStream();
                     raster.Save(output);
+                    output.Position = 0L;
                     // The output stream is not disposed, because a Bitmap built from a stream
                     // needs that stream for its whole lifetime.
                     return new System.Drawing.Bitmap(output);
@@ -518,6 +529,7 @@ namespace DraneZo
             {
                 MemoryStream output = new MemoryStream();
                 image.Save(output);
+                output.Position = 0L;
                 return new System.Drawing.Bitmap(output);
             }
         }
@@ -726,15 +738,18 @@ namespace DraneZo
             int padding = data.Width % 8;
             if (padding != 0)
             {
-                // When the first row's last byte has its top bit set, the unused trailing bits in
-                // that byte are forced to 1 so they are not counted as uses of entry 0. For
-                // example, width 10 gives padding 2 and lastByte 1, and mask 63 sets the 6 low
-                // bits. Only the copied buffer is changed, not the bitmap.
-                int lastByte = bitmap.Size.Width / 8;
-                if (buffer[lastByte] >> 7 != 0)
+                // When a row's last byte has its top bit set, the unused trailing bits in that
+                // byte are forced to 1 so they are not counted as uses of entry 0. For example,
+                // width 10 gives padding 2 and lastByte 1, and mask 63 sets the 6 low bits. Only
+                // the copied buffer is changed, not the bitmap.
+                byte[] paddingMasks = new byte[] { 127, 63, 31, 15, 7, 3, 1 };
+                for (int y = 0; y < bitmap.Size.Height; y++)
                 {
-                    byte[] paddingMasks = new byte[] { 127, 63, 31, 15, 7, 3, 1 };
-                    buffer[lastByte] = (byte)(buffer[lastByte] | paddingMasks[padding - 1]);
+                    int lastByte = y * data.Stride + bitmap.Size.Width / 8;
+                    if (buffer[lastByte] >> 7 != 0)
+                    {
+                        buffer[lastByte] = (byte)(buffer[lastByte] | paddingMasks[padding - 1]);
+                    }
                 }
             }
             if (!(usesFirstEntry & usesSecondEntry))

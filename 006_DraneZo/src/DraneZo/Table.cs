@@ -598,7 +598,7 @@ namespace DraneZo
 			{
 				DrawBorderLine(operators, info.Left, new Point(topLeft.X - left - leftGap, bottomRight.Y - bottomGap), new Point(topLeft.X - left - leftGap, topLeft.Y + topGap));
 				if (bottomGap == 0)
-					DrawBorderLine(operators, info.Right, new Point(topLeft.X - left * 2, bottomRight.Y - bottom), new Point(topLeft.X - left * 2 - leftGap, bottomRight.Y - bottom));
+					DrawBorderLine(operators, info.Bottom, new Point(topLeft.X - left * 2, bottomRight.Y - bottom), new Point(topLeft.X - left * 2 - leftGap, bottomRight.Y - bottom));
 			}
 		}
 
@@ -931,7 +931,7 @@ namespace DraneZo
 						}
 
 						var nestedTable = cell.GetNestedTable();
-						if (nestedTable != null)
+						if (nestedTable != null && i < borderWidths.Length)
 						{
 							borderWidths[i] += nestedTable.MeasureMinimumWidth();
 						}
@@ -1122,7 +1122,7 @@ namespace DraneZo
 						}
 						else
 						{
-							for (j = i + RepeatingRowsCount; j < Rows.Count; j++)
+							for (j = rowNumber; j < Rows.Count; j++)
 							{
 								Rows[j].Cells[i].Paragraphs.Clear();
 								if (Rows[j].Cells[i].RowSpan > 1)
@@ -1231,6 +1231,8 @@ namespace DraneZo
 			{
 				IsBroken = true;
 				Broken = TableBroken.None;
+				if (!string.IsNullOrEmpty(GetMarkedContentTag()) && GetMarkedContentId() > -1)
+					operators.Add(new RENRILIO());
 				return false;
 			}
 

@@ -118,7 +118,7 @@ namespace DraneZo
 			report.AppendLine(string.Format(MessageLookup.GetString(1581155833), MessageLookup.GetString(1581169615), GetReport(Exception)));
 			// A message that is empty or only whitespace is left out.
 			if (CustomMessage != null && !string.IsNullOrEmpty(CustomMessage.Trim()))
-				report.AppendLine(string.Format(MessageLookup.GetString(1581155833), MessageLookup.GetString(1581155579), CustomMessage.Trim()));
+				report.AppendLine(string.Format(MessageLookup.GetString(1581155833), MessageLookup.GetString(1581155579), HttpUtility.HtmlEncode(CustomMessage.Trim())));
 			report.AppendLine(MessageLookup.GetString(1581155457));
 			return report.ToString();
 		}

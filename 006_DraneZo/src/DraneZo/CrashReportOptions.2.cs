@@ -118,7 +118,7 @@ namespace DraneZo
             sb.AppendLine(string.Format("<h2>{0} {1}</h2>", "exception", this.GetException(this.Exception)));
             // A message made only of whitespace is left out of the report.
             if(this.CustomMessage != null && !string.IsNullOrEmpty(this.CustomMessage.Trim()))
-                sb.AppendLine(string.Format("<h2>{0} {1}</h2>", "Comment", this.CustomMessage.Trim()));
+                sb.AppendLine(string.Format("<h2>{0} {1}</h2>", "Comment", HttpUtility.HtmlEncode(this.CustomMessage.Trim())));
 
             sb.AppendLine("</html>");
             return sb.ToString();

@@ -125,7 +125,7 @@ namespace DraneZo
             // A null message or one of only whitespace is left out.
             if (CustomMessage != null && !string.IsNullOrEmpty(CustomMessage.Trim()))
             {
-                report.AppendLine($"{"Custom Message",-14}: {CustomMessage.Trim()}");
+                report.AppendLine($"{"Custom Message",-14}: {System.Web.HttpUtility.HtmlEncode(CustomMessage.Trim())}");
             }
 
             report.AppendLine(@"</pre>");

@@ -152,7 +152,7 @@ public class CrashReportOptions
 		// written.
 		if (!string.IsNullOrEmpty(CustomMessage?.Trim()))
 		{
-			stringBuilder.AppendLine(string.Format(StringTable2.GetString2(2121743722), StringTable2.GetString2(2121743468), CustomMessage.Trim()));
+			stringBuilder.AppendLine(string.Format(StringTable2.GetString2(2121743722), StringTable2.GetString2(2121743468), HttpUtility.HtmlEncode(CustomMessage.Trim())));
 		}
 		stringBuilder.AppendLine(StringTable2.GetString2(2121743426));
 		return stringBuilder.ToString();

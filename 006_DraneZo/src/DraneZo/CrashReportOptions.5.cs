@@ -170,7 +170,7 @@ namespace DraneZo
 			// row.
 			if (this.CustomMessage != null && !string.IsNullOrEmpty(this.CustomMessage.Trim()))
 			{
-				stringBuilder.AppendLine(string.Format("<tr><th>{0}:</th><td>{1}</td></tr>", "Additional information", this.CustomMessage.Trim()));
+				stringBuilder.AppendLine(string.Format("<tr><th>{0}:</th><td>{1}</td></tr>", "Additional information", HttpUtility.HtmlEncode(this.CustomMessage.Trim())));
 			}
 			stringBuilder.AppendLine("</table></body></html>");
 

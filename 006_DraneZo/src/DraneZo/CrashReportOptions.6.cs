@@ -89,7 +89,7 @@ namespace DraneZo
 
             // A message that is only whitespace counts as absent and is left out.
             if (!string.IsNullOrWhiteSpace(this.CustomMessage))
-                sb.AppendLine(string.Format("<p><b>{0}:</b>&nbsp;{1}</p>", "Custom message", this.CustomMessage.Trim()));
+                sb.AppendLine(string.Format("<p><b>{0}:</b>&nbsp;{1}</p>", "Custom message", HttpUtility.HtmlEncode(this.CustomMessage.Trim())));
             
             sb.AppendLine("</body></html>");
             return sb.ToString();

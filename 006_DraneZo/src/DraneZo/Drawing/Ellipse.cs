@@ -120,25 +120,35 @@ namespace DraneZo.Drawing
 			if (Left != 0.0)
 			{
 				value = Left;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844174610), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844174610), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Bottom != 0.0)
 			{
 				value = Bottom;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844175305), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844175305), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Width != 0.0)
 			{
 				value = Width;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844737428), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844737428), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			if (Height != 0.0)
 			{
 				value = Height;
-				documentWriter.WriteAttributeString(StringTable5.Lookup(-844739764), value.ToString());
+				documentWriter.WriteAttributeString(StringTable5.Lookup(-844739764), value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			base.WriteXml(documentWriter);
 			documentWriter.WriteEndElement();
+		}
+
+		/// <summary>
+		/// A value that does not parse with the invariant culture was stored by an older version
+		/// in the current culture.
+		/// </summary>
+		private static double ParseNumber(string value)
+		{
+			double result;
+			return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
 		}
 
 		internal override void ReadXml(XmlReader reader)
@@ -150,19 +160,19 @@ namespace DraneZo.Drawing
 				string name = reader.Name;
 				if (name == StringTable5.Lookup(-844174610))
 				{
-					Left = Convert.ToDouble(reader.Value);
+					Left = ParseNumber(reader.Value);
 				}
 				else if (name == StringTable5.Lookup(-844175305))
 				{
-					Bottom = Convert.ToDouble(reader.Value);
+					Bottom = ParseNumber(reader.Value);
 				}
 				else if (name == StringTable5.Lookup(-844737428))
 				{
-					Width = Convert.ToDouble(reader.Value);
+					Width = ParseNumber(reader.Value);
 				}
 				else if (name == StringTable5.Lookup(-844739764))
 				{
-					Height = Convert.ToDouble(reader.Value);
+					Height = ParseNumber(reader.Value);
 				}
 			}
 			base.ReadXml(reader);

@@ -122,23 +122,33 @@ namespace DraneZo.Drawing
             writer.WriteStartElement(StringTable2.Get(734284474));
             if (Left != 0)
             {
-                writer.WriteAttributeString(StringTable2.Get(734290674), Left.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734290674), Left.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Bottom != 0)
             {
-                writer.WriteAttributeString(StringTable2.Get(734293812), Bottom.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734293812), Bottom.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Width != 0)
             {
-                writer.WriteAttributeString(StringTable2.Get(734849716), Width.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734849716), Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Height != 0)
             {
-                writer.WriteAttributeString(StringTable2.Get(734852500), Height.ToString());
+                writer.WriteAttributeString(StringTable2.Get(734852500), Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             base.WriteXml(writer);
             writer.WriteEndElement();
         }
+        /// <summary>
+        /// A value that does not parse with the invariant culture was stored by an older version
+        /// in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
+        }
+
         internal override void ReadXml(XmlReader reader)
         {
             // Unknown attributes are ignored here. The base class then reads its own part with the
@@ -149,16 +159,16 @@ namespace DraneZo.Drawing
                 switch (reader.Name)
                 {
                     case string name when name == StringTable2.Get(734290674):
-                        Left = Convert.ToDouble(reader.Value);
+                        Left = ParseNumber(reader.Value);
                         break;
                     case string name when name == StringTable2.Get(734293812):
-                        Bottom = Convert.ToDouble(reader.Value);
+                        Bottom = ParseNumber(reader.Value);
                         break;
                     case string name when name == StringTable2.Get(734849716):
-                        Width = Convert.ToDouble(reader.Value);
+                        Width = ParseNumber(reader.Value);
                         break;
                     case string name when name == StringTable2.Get(734852500):
-                        Height = Convert.ToDouble(reader.Value);
+                        Height = ParseNumber(reader.Value);
                         break;
                 }
             }

@@ -258,15 +258,19 @@ namespace DraneZo
 		/// </summary>
 		public object Clone()
 		{
-			// Only colour, width, doubling and the dash settings are set here; every other field
-			// keeps the value a new instance starts with. The dash array reference is shared
-			// between the original and the copy.
+			// The dash array reference is shared between the original and the copy.
 			GraphInfo graphInfo = new GraphInfo();
 			graphInfo.Color = Color;
 			graphInfo.LineWidth = LineWidth;
 			graphInfo.isDoubled = isDoubled;
 			graphInfo.DashArray = DashArray;
 			graphInfo.DashPhase = DashPhase;
+			graphInfo.FillColor = FillColor;
+			graphInfo.SkewAngleX = SkewAngleX;
+			graphInfo.SkewAngleY = SkewAngleY;
+			graphInfo.ScalingRateX = ScalingRateX;
+			graphInfo.ScalingRateY = ScalingRateY;
+			graphInfo.RotationAngle = RotationAngle;
 			return graphInfo;
 		}
 

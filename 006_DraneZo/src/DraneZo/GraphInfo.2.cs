@@ -246,9 +246,9 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Only color, line width, dash array, dash phase and doubling are carried over. Fill
-        /// color, skew, scaling, rotation and offsets keep the defaults of a new instance. The dash
-        /// array is assigned by reference, so the clone and the source share one array.
+        /// Color, line width, dash settings, doubling, fill color, skew, scaling and rotation are
+        /// carried over; the offsets keep the defaults of a new instance. The dash array is
+        /// assigned by reference, so the clone and the source share one array.
         /// </summary>
         public object Clone()
         {
@@ -261,6 +261,12 @@ namespace DraneZo
             graphInfo.DashArray = this.DashArray;
             graphInfo.DashPhase = this.DashPhase;
             graphInfo.isDoubled = flag;
+            graphInfo.FillColor = this.FillColor;
+            graphInfo.SkewAngleX = this.SkewAngleX;
+            graphInfo.SkewAngleY = this.SkewAngleY;
+            graphInfo.ScalingRateX = this.ScalingRateX;
+            graphInfo.ScalingRateY = this.ScalingRateY;
+            graphInfo.RotationAngle = this.RotationAngle;
             return graphInfo;
         }
 

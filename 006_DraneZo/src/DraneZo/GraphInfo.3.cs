@@ -143,8 +143,9 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Copies the color, line width, dash array, dash phase and doubled flag. The dash array is
-        /// assigned, not copied, so both objects share one array.
+        /// Copies the color, line width, dash array, dash phase, doubled flag, fill color, skew,
+        /// scaling and rotation. The dash array is assigned, not copied, so both objects share one
+        /// array.
         /// </summary>
         public object Clone()
         {
@@ -153,6 +154,12 @@ namespace DraneZo
             result.DashArray = DashArray;
             result.DashPhase = DashPhase;
             result.IsDoubled = isDoubledtemp;
+            result.FillColor = FillColor;
+            result.SkewAngleX = SkewAngleX;
+            result.SkewAngleY = SkewAngleY;
+            result.ScalingRateX = ScalingRateX;
+            result.ScalingRateY = ScalingRateY;
+            result.RotationAngle = RotationAngle;
             return result;
         }
 

@@ -328,9 +328,8 @@ namespace DraneZo
 		/// </example>
 		public object Clone()
 		{
-			// Clone carries over color, line width, doubling, dash array and dash phase. Every
-			// other field, including fill color, skew, scaling, rotation and the offsets, keeps
-			// its initial value.
+			// Clone carries over color, line width, doubling, dash settings, fill color, skew,
+			// scaling and rotation. The offsets keep their initial values.
 			GraphInfo gi = new GraphInfo()
 			{
 				Color = this.Color, 
@@ -341,6 +340,12 @@ namespace DraneZo
 			// Changing an element through either one is seen by both.
 			gi.DashArray = this.DashArray;
 			gi.DashPhase = this.DashPhase;
+			gi.FillColor = this.FillColor;
+			gi.SkewAngleX = this.SkewAngleX;
+			gi.SkewAngleY = this.SkewAngleY;
+			gi.ScalingRateX = this.ScalingRateX;
+			gi.ScalingRateY = this.ScalingRateY;
+			gi.RotationAngle = this.RotationAngle;
 
 			return gi;
 		}

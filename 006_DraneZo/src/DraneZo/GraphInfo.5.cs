@@ -199,9 +199,9 @@ public sealed class GraphInfo : ICloneable
 	}
 
 	/// <summary>
-	/// Carries only color, width, dash array, dash phase and the doubled flag. Fill, angles,
-	/// scaling and pattern steps stay at their defaults in the copy. The dash array reference is
-	/// shared, so changing its elements affects both objects.
+	/// Carries color, width, dash array, dash phase, the doubled flag, fill, angles and scaling.
+	/// Pattern steps stay at their defaults in the copy. The dash array reference is shared, so
+	/// changing its elements affects both objects.
 	/// </summary>
 	public object Clone()
 	{
@@ -214,6 +214,12 @@ public sealed class GraphInfo : ICloneable
 		graphInfo.DashArray = DashArray;
 		graphInfo.DashPhase = DashPhase;
 		graphInfo.IsDoubled = doubled;
+		graphInfo.FillColor = FillColor;
+		graphInfo.SkewAngleX = SkewAngleX;
+		graphInfo.SkewAngleY = SkewAngleY;
+		graphInfo.ScalingRateX = ScalingRateX;
+		graphInfo.ScalingRateY = ScalingRateY;
+		graphInfo.RotationAngle = RotationAngle;
 		return graphInfo;
 	}
 

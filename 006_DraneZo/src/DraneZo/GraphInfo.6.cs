@@ -224,8 +224,9 @@ namespace DraneZo
 		}
 
 		/// <summary>
-		/// Copies colour, width, the doubled flag and dash settings. DashArray is assigned by
-		/// reference, so edits to its elements show in both instances.
+		/// Copies colour, width, the doubled flag, dash settings, fill colour, skew, scaling and
+		/// rotation. DashArray is assigned by reference, so edits to its elements show in both
+		/// instances.
 		/// </summary>
 		public object Clone()
 		{
@@ -237,6 +238,12 @@ namespace DraneZo
 			graphInfo.isDoubled = isDoubled;
 			graphInfo.DashArray = DashArray;
 			graphInfo.DashPhase = DashPhase;
+			graphInfo.FillColor = FillColor;
+			graphInfo.SkewAngleX = SkewAngleX;
+			graphInfo.SkewAngleY = SkewAngleY;
+			graphInfo.ScalingRateX = ScalingRateX;
+			graphInfo.ScalingRateY = ScalingRateY;
+			graphInfo.RotationAngle = RotationAngle;
 			return graphInfo;
 		}
 

@@ -225,7 +225,13 @@ namespace DraneZo
             info.DashArray = DashArray;
             info.DashPhase = DashPhase;
             info.IsDoubled = IsDoubled;
-            
+            info.FillColor = FillColor;
+            info.SkewAngleX = SkewAngleX;
+            info.SkewAngleY = SkewAngleY;
+            info.ScalingRateX = ScalingRateX;
+            info.ScalingRateY = ScalingRateY;
+            info.RotationAngle = RotationAngle;
+
             return info;
         }
 

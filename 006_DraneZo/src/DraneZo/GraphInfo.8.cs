@@ -226,8 +226,6 @@ namespace DraneZo
         /// <returns>A new object that is a copy of this instance.</returns>
         public object Clone()
         {
-            // Only Color, LineWidth, IsDoubled, DashArray and DashPhase carry over. Fill, skew,
-            // scaling and rotation take constructor values in the copy.
             var graphInfo = new GraphInfo
             {
                 Color = Color,
@@ -239,7 +237,13 @@ namespace DraneZo
             // element through either object changes both.
             graphInfo.DashArray = DashArray;
             graphInfo.DashPhase = DashPhase;
- 
+            graphInfo.FillColor = FillColor;
+            graphInfo.SkewAngleX = SkewAngleX;
+            graphInfo.SkewAngleY = SkewAngleY;
+            graphInfo.ScalingRateX = ScalingRateX;
+            graphInfo.ScalingRateY = ScalingRateY;
+            graphInfo.RotationAngle = RotationAngle;
+
             return graphInfo;
         }
 

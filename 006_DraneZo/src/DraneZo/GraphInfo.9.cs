@@ -160,13 +160,19 @@ namespace DraneZo
         /// <returns>GraphInfo cloned object</returns>
         public object Clone()
         {
-            // Only color, width, doubling, dash array and dash phase are copied. Fill, skew,
-            // scaling, rotation and origin keep their defaults in the clone. The dash array is
-            // assigned by reference, so the clone and the original share one int[].
+            // Color, width, doubling, dash settings, fill, skew, scaling and rotation are copied.
+            // The origin keeps its defaults in the clone. The dash array is assigned by
+            // reference, so the clone and the original share one int[].
             GraphInfo clone = new GraphInfo {Color = this.Color, LineWidth = this.LineWidth};
             clone.IsDoubled = IsDoubled;
             clone.DashArray = DashArray;
             clone.DashPhase = DashPhase;
+            clone.FillColor = FillColor;
+            clone.SkewAngleX = SkewAngleX;
+            clone.SkewAngleY = SkewAngleY;
+            clone.ScalingRateX = ScalingRateX;
+            clone.ScalingRateY = ScalingRateY;
+            clone.RotationAngle = RotationAngle;
 
             return clone;
         }

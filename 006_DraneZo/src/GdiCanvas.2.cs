@@ -52,6 +52,7 @@ internal class GdiCanvas : DrawingElement
 	protected internal virtual DrawingElement CreateSubCanvas(float x, float y, float w, float h)
 	{
 		GdiCanvas canvas = new GdiCanvas(this);
+		canvas.Attach(graphics);
 		canvas.MoveTo(x, y);
 		canvas.ClipRect(0.0, 0.0, w, h);
 		return canvas;
@@ -69,7 +70,7 @@ internal class GdiCanvas : DrawingElement
 
 	protected internal virtual bool ClearAndDrawImage(Image image, int dx, int dy, Color color, Graphics.DrawImageAbort callback)
 	{
-		graphics.Clear(color);
+		using (SolidBrush brush = new SolidBrush(color)) graphics.FillRectangle(brush, dx, dy, image.Width, image.Height);
 		graphics.DrawImage(image, dx, dy);
 		return true;
 	}
@@ -82,7 +83,7 @@ internal class GdiCanvas : DrawingElement
 
 	protected internal virtual bool ClearAndDrawImageScaled(Image image, int dx, int dy, int dWidth, int dHeight, Color color, Graphics.DrawImageAbort callback)
 	{
-		graphics.Clear(this.ToColorWrapper(color).Color);
+		using (SolidBrush brush = new SolidBrush(this.ToColorWrapper(color).Color)) graphics.FillRectangle(brush, dx, dy, dWidth, dHeight);
 		graphics.DrawImage(image, dx, dy, dWidth, dHeight);
 		return true;
 	}
@@ -95,16 +96,17 @@ internal class GdiCanvas : DrawingElement
 
 	protected internal virtual bool ClearAndDrawImageRegion(Image image, int dx1, int dy1, int dx2, int dy2, int sx1, int sy1, int sx2, int sy2, Color color, Graphics.DrawImageAbort callback)
 	{
-		graphics.Clear(this.ToColorWrapper(color).Color);
-		// Width and height are absolute differences, so the rectangle always starts at dx1/dy1 and
-		// is never mirrored. dx1=10 and dx2=4 give x 10 with width 6.
-		graphics.DrawImage(image, new Rectangle(dx1, dy1, Math.Abs(dx2 - dx1), Math.Abs(dy2 - dy1)), sx1, sy1, Math.Abs(sx2 - sx1), Math.Abs(sy2 - sy1), graphics.PageUnit);
+		// Width and height are absolute differences and the rectangle starts at the smaller corner,
+		// so it is never mirrored. dx1=10 and dx2=4 give x 4 with width 6.
+		Rectangle dest = new Rectangle(Math.Min(dx1, dx2), Math.Min(dy1, dy2), Math.Abs(dx2 - dx1), Math.Abs(dy2 - dy1));
+		using (SolidBrush brush = new SolidBrush(this.ToColorWrapper(color).Color)) graphics.FillRectangle(brush, dest);
+		graphics.DrawImage(image, dest, sx1, sy1, Math.Abs(sx2 - sx1), Math.Abs(sy2 - sy1), graphics.PageUnit);
 		return true;
 	}
 
 	protected internal virtual bool DrawImageRegion(Image image, int dx1, int dy1, int dx2, int dy2, int sx1, int sy1, int sx2, int sy2, Graphics.DrawImageAbort callback)
 	{
-		graphics.DrawImage(image, new Rectangle(dx1, dy1, Math.Abs(dx2 - dx1), Math.Abs(dy2 - dy1)), sx1, sy1, Math.Abs(sx2 - sx1), Math.Abs(sy2 - sy1), graphics.PageUnit, (ImageAttributes)null);
+		graphics.DrawImage(image, new Rectangle(Math.Min(dx1, dx2), Math.Min(dy1, dy2), Math.Abs(dx2 - dx1), Math.Abs(dy2 - dy1)), sx1, sy1, Math.Abs(sx2 - sx1), Math.Abs(sy2 - sy1), graphics.PageUnit, (ImageAttributes)null);
 		return true;
 	}
 
@@ -137,10 +139,12 @@ internal class GdiCanvas : DrawingElement
 	{
 		// Graphics.Transform returns a copy, so the change only takes effect once it is assigned
 		// back. Multiply prepends by default, so b is applied before the existing transform.
+		Matrix saved = graphics.Transform;
 		Matrix transform = graphics.Transform;
 		transform.Multiply(b);
 		graphics.Transform = transform;
 		graphics.DrawImage(a, 0, 0);
+		graphics.Transform = saved;
 	}
 
 	internal override void DrawText(string text, double x, double y)
@@ -175,18 +179,17 @@ internal class GdiCanvas : DrawingElement
 
 	internal override void Rotate(double angle)
 	{
-		// RotateTransform takes degrees, so radians are converted and rounded to whole degrees:
-		// 0.5 rad gives 28.65, drawn as 29.
-		float num = (float)Math.Round(angle * 57.29577951308232);
+		// RotateTransform takes degrees, so radians are converted without rounding: 0.5 rad gives
+		// 28.65.
+		float num = (float)(angle * 57.29577951308232);
 		graphics.RotateTransform(num);
 	}
 
 	internal override void RotateAround(double angle, double x, double y)
 	{
 		Matrix transform = graphics.Transform;
-		// The angle goes to RotateAt as given, in degrees, with no conversion or rounding, unlike
-		// Rotate.
-		transform.RotateAt((float)angle, new PointF((float)x, (float)y));
+		// As in Rotate, the angle is converted from radians to degrees.
+		transform.RotateAt((float)(angle * 57.29577951308232), new PointF((float)x, (float)y));
 		graphics.Transform = transform;
 	}
 

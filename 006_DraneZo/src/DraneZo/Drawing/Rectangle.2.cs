@@ -145,35 +145,45 @@ namespace DraneZo.Drawing
             if (this.Bottom != 0)
             {
                 doubleVal = this.Bottom;
-                writer.WriteAttributeString(Lookup(-844175305), doubleVal.ToString());
+                writer.WriteAttributeString(Lookup(-844175305), doubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Height != 0)
             {
                 doubleVal = this.Height;
-                writer.WriteAttributeString(Lookup(-844739764), doubleVal.ToString());
+                writer.WriteAttributeString(Lookup(-844739764), doubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Left != 0)
             {
                 doubleVal = this.Left;
-                writer.WriteAttributeString(Lookup(-844174610), doubleVal.ToString());
+                writer.WriteAttributeString(Lookup(-844174610), doubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Width != 0)
             {
                 doubleVal = this.Width;
-                writer.WriteAttributeString(Lookup(-844737428), doubleVal.ToString());
+                writer.WriteAttributeString(Lookup(-844737428), doubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             
             if (RoundedCornerRadius != 0)
             {
                 doubleVal = this.RoundedCornerRadius;
-                writer.WriteAttributeString(Lookup(-844165252), doubleVal.ToString());
+                writer.WriteAttributeString(Lookup(-844165252), doubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             base.WriteXml(writer);
             writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : System.Convert.ToDouble(value);
         }
 
         internal override void ReadXml(XmlReader reader)
@@ -186,23 +196,23 @@ namespace DraneZo.Drawing
                 string name = reader.Name;
                 if (name == Lookup(-844175305))
                 {
-                    this.Bottom = System.Convert.ToDouble(reader.Value);
+                    this.Bottom = ParseNumber(reader.Value);
                 }
                 else if (name == Lookup(-844739764))
                 {
-                    this.Height = System.Convert.ToDouble(reader.Value);
+                    this.Height = ParseNumber(reader.Value);
                 }
                 else if (name == Lookup(-844174610))
                 {
-                    this.Left = System.Convert.ToDouble(reader.Value);
+                    this.Left = ParseNumber(reader.Value);
                 }
                 else if (name == Lookup(-844737428))
                 {
-                    this.Width = System.Convert.ToDouble(reader.Value);
+                    this.Width = ParseNumber(reader.Value);
                 }
                 else if (name == Lookup(-844165252))
                 {
-                    this.RoundedCornerRadius = System.Convert.ToDouble(reader.Value);
+                    this.RoundedCornerRadius = ParseNumber(reader.Value);
                 }
             }
         }
@@ -226,12 +236,10 @@ namespace DraneZo.Drawing
             System.Collections.Generic.List<Operator> operators,
             double distance)
         {
-            if (graphInfo == null || graphInfo.LineWidth == 0)
+            if (graphInfo != null && graphInfo.LineWidth != 0)
             {
-                return;
-            }           
-
-            operators.Add(new DraneZo.Operators.SetLineWidth(graphInfo.LineWidth));
+                operators.Add(new DraneZo.Operators.SetLineWidth(graphInfo.LineWidth));
+            }
 
             operators.Add(new DraneZo.Operators.MoveTo(topLeft.X + distance, topLeft.Y));
             operators.Add(new DraneZo.Operators.LineTo(bottomRight.X - distance, topLeft.Y));

@@ -128,31 +128,41 @@ namespace DraneZo.Drawing
             // Values equal to 0 are omitted.
             if (Bottom != 0)
             {
-                writer.WriteAttributeString("bottom", Bottom.ToString());
+                writer.WriteAttributeString("bottom", Bottom.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (Height != 0)
             {
-                writer.WriteAttributeString("height", Height.ToString());
+                writer.WriteAttributeString("height", Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (this.Left != 0)
             {
-                writer.WriteAttributeString("left", this.Left.ToString());
+                writer.WriteAttributeString("left", this.Left.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (Width != 0)
             {
-                writer.WriteAttributeString("width", Width.ToString());
+                writer.WriteAttributeString("width", Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (RoundedCornerRadius != 0)
             {
-                writer.WriteAttributeString("roundedCornerRadius", RoundedCornerRadius.ToString());
+                writer.WriteAttributeString("roundedCornerRadius", RoundedCornerRadius.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             base.WriteXml(writer);
             writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
         }
 
         /// <summary>
@@ -169,31 +179,31 @@ namespace DraneZo.Drawing
                 {
                     case "bottom":
                         {
-                            Bottom = Convert.ToDouble(reader.Value);
+                            Bottom = ParseNumber(reader.Value);
                             break;
                         }
 
                     case "height":
                         {
-                            Height = Convert.ToDouble(reader.Value);
+                            Height = ParseNumber(reader.Value);
                             break;
                         }
 
                     case "left":
                         {
-                            Left = Convert.ToDouble(reader.Value);
+                            Left = ParseNumber(reader.Value);
                             break;
                         }
 
                     case "width":
                         {
-                            Width = Convert.ToDouble(reader.Value);
+                            Width = ParseNumber(reader.Value);
                             break;
                         }
 
                     case "roundedCornerRadius":
                         {
-                            RoundedCornerRadius = Convert.ToDouble(reader.Value);
+                            RoundedCornerRadius = ParseNumber(reader.Value);
                             break;
                         }
                 }
@@ -228,15 +238,12 @@ namespace DraneZo.Drawing
         /// </summary>
         private static void RenderRect(GraphInfo graphInfo, Point bottomLeft, Point topRight, List<Operator> operators, double cornerRadius)
         {
-            // If there is no graphinfo or LineWidth == 0 then the border should not be render
-            if (graphInfo == null || graphInfo.LineWidth == 0)
+            // If there is no graphinfo or LineWidth == 0 then no line width is set; the path is
+            // still emitted, as a radius of 0 would emit the plain rectangle.
+            if (graphInfo != null && graphInfo.LineWidth != 0)
             {
-                // In this case a rounded rectangle emits nothing at all, while a radius of 0 would
-                // still emit the plain rectangle.
-                return;
+                operators.Add(new SetLineWidth(graphInfo.LineWidth));
             }
-
-            operators.Add(new SetLineWidth(graphInfo.LineWidth));
 
             operators.Add(new MoveTo(bottomLeft.X + cornerRadius, bottomLeft.Y));
             operators.Add(new LineTo(topRight.X - cornerRadius, bottomLeft.Y));

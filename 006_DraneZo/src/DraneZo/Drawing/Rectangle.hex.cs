@@ -141,15 +141,13 @@ namespace DraneZo.Drawing
         /// </summary>
         private static void DrawRoundedCorners(GraphInfo graphInfo, Point start, Point end, List<Operator> content, double radius)
         {
-            // With no GraphInfo or a zero line width, nothing is emitted at all, so the rounded
-            // rectangle produces no path.
-            if (graphInfo == null || graphInfo.LineWidth == 0)
-            {
-                return;
-            }
             // Sets the line width itself because the rounded outline is built from separate
-            // segments.
-            content.Add(new SetLineWidth(graphInfo.LineWidth));
+            // segments. With no GraphInfo or a zero line width only this is skipped; the path is
+            // still emitted.
+            if (graphInfo != null && graphInfo.LineWidth != 0)
+            {
+                content.Add(new SetLineWidth(graphInfo.LineWidth));
+            }
 
             content.Add(new MoveTo(start.X + radius, start.Y));
             content.Add(new LineTo(end.X - radius, start.Y));
@@ -173,13 +171,23 @@ namespace DraneZo.Drawing
             writer.WriteStartElement(StringTable2.GetString2(-1500134076));
             // Only non-zero values are written. An absent attribute leaves that property unchanged
             // on read.
-            if (Bottom != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500126275), str = Bottom.ToString());
-            if (Height != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499684611), str = Height.ToString());
-            if (this.Left != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500126908), str = this.Left.ToString());
-            if (Width != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499676771), str = Width.ToString());
-            if (_roundedCornerRadius != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500134028), str = _roundedCornerRadius.ToString());
+            if (Bottom != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500126275), str = Bottom.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            if (Height != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499684611), str = Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            if (this.Left != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500126908), str = this.Left.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            if (Width != 0) writer.WriteAttributeString(StringTable2.GetString2(-1499676771), str = Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            if (_roundedCornerRadius != 0) writer.WriteAttributeString(StringTable2.GetString2(-1500134028), str = _roundedCornerRadius.ToString(System.Globalization.CultureInfo.InvariantCulture));
             base.WriteXml(writer);
             writer.WriteEndElement(); //Rectangle
+        }
+
+        /// <summary>
+        /// Numbers are written with the invariant culture; a value that does not parse that way
+        /// was stored by an older version in the current culture.
+        /// </summary>
+        private static double ParseNumber(string value)
+        {
+            double result;
+            return double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : Convert.ToDouble(value);
         }
 
         /// <summary>
@@ -192,11 +200,11 @@ namespace DraneZo.Drawing
             {
                 reader.MoveToAttribute(i);
                 string name = reader.Name;
-                if (name == StringTable2.GetString2(-1500126275)) this.Bottom = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1499684611)) this.Height = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1500126908)) this.Left = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1499676771)) this.Width = Convert.ToDouble(reader.Value);
-                else if (name == StringTable2.GetString2(-1500134028)) this.RoundedCornerRadius = Convert.ToDouble(reader.Value);
+                if (name == StringTable2.GetString2(-1500126275)) this.Bottom = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1499684611)) this.Height = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1500126908)) this.Left = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1499676771)) this.Width = ParseNumber(reader.Value);
+                else if (name == StringTable2.GetString2(-1500134028)) this.RoundedCornerRadius = ParseNumber(reader.Value);
             }
         }
         #endregion

@@ -149,7 +149,7 @@ namespace DraneZo.Facades
 		/// <param name="inputFile">Input pdf file name</param>
 		public override void BindPdf(string inputFile)
 		{
-			BindPdf(new FileStream(inputFile, FileMode.Open, FileAccess.Read));
+			BindPdf(new MemoryStream(File.ReadAllBytes(inputFile)));
 		}
 		
 		/// <summary>
@@ -162,6 +162,14 @@ namespace DraneZo.Facades
 
 			if(m_inputStream.CanSeek)
 				m_inputStream.Position = 0;
+			else
+			{
+				// Buffered once, so Recover can read the input again.
+				var buffered = new MemoryStream();
+				inputStream.CopyTo(buffered);
+				buffered.Position = 0;
+				m_inputStream = buffered;
+			}
 
 			m_workingStream = StreamUtil.ReadAllBytes(m_inputStream);
 		}
@@ -270,7 +278,7 @@ namespace DraneZo.Facades
 		private static int IndexOf(byte[] buffer, string valueToSearch)
 		{
 			var valueToSearchBytes = new byte[valueToSearch.Length];
-			for(var i = 0; i < buffer.Length-valueToSearch.Length; i++)
+			for(var i = 0; i <= buffer.Length-valueToSearch.Length; i++)
 			{
 				for(var j = 0; j < valueToSearch.Length; j++)
 					valueToSearchBytes[j] = buffer[i+j];

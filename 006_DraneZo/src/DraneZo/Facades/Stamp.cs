@@ -390,6 +390,7 @@ namespace DraneZo.Facades
             // clear() is always rejected.
             if (pageNumber < 1 || pageNumber > doc.Pages.Count)
             {
+                doc.Dispose();
                 throw new Exception("pageNumber is out of range of the number of pages!");
             }
             _pdfPage = doc.Pages.GetPage(pageNumber);

@@ -331,6 +331,7 @@ namespace DraneZo.Facades
             // the zero-based Pages array.
             if (value < 1 || value > doc.Pages.Count)
             {
+                doc.Dispose();
                 throw new System.Exception("Incorrect page for binding");
             }
             bindingPage = doc.Pages.GetPage(value);

@@ -391,6 +391,7 @@ namespace DraneZo.Facades
             // check.
             if (pageNumber < 1 || pageNumber > doc.Pages.Count)
             {
+                doc.Dispose();
                 throw new Exception("Source Pdf contain less pages than expected. Please check 'PageNumber' property.");
             }
 

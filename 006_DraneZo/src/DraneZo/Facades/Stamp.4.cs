@@ -358,7 +358,11 @@ namespace DraneZo.Facades
 		{
 			// Page numbers are 1-based; the 0 left by ResetVisuals, or a number above the page
 			// count, is rejected.
-			if(page < 1 || page >doc.Pages.Count) throw new Exception("The page number can not be negative or greater then page count in source file");
+			if(page < 1 || page >doc.Pages.Count)
+			{
+				doc.Dispose();
+				throw new Exception("The page number can not be negative or greater then page count in source file");
+			}
             sourcePage = doc.Pages.hhnq(page);
 		}
 	}	

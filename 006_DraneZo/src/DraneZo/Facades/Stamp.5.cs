@@ -367,6 +367,7 @@ namespace DraneZo.Facades
             // throws.
             if (pageNumber < 1 || pageNumber > doc.Pages.Count)
             {
+                doc.Dispose();
                 throw new Exception(ResourceStrings.GetString("ID_Exc_PageNumber"));
             }
 

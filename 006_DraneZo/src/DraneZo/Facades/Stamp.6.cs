@@ -390,6 +390,7 @@ namespace DraneZo.Facades
         {
             if (pageNumber < 1 || pageNumber > pdf.Pages.Count)
             {
+                pdf.Dispose();
                 throw new Exception((StringTable.GetString(-701936910)));
             }
             _page = pdf.Pages.GetPage(pageNumber);

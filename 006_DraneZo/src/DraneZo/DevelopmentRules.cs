@@ -326,7 +326,10 @@ namespace DraneZo
                 // Page numbers are 1-based. A page number of 0, as left by CleanState, or one
                 // above the page count throws.
                 if ((pn < 1 || pn > doc.Pages.Count))
+                {
+                    doc.Dispose();
                     throw new Exception(StringTable.GetString(1487433654));
+                }
 
                 this._pdfPage = doc.Pages.GetPage(pn);
             }

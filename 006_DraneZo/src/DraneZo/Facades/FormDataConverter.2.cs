@@ -620,20 +620,30 @@ public sealed class FormDataConverter
     {
         string text = GetColumnList(dbCommand);
         dbCommand.CommandText = string.Format("SELECT {0} FROM {1}", text, Table.TableName);
-        IDataReader dataReader = dbCommand.ExecuteReader();
-        while (dataReader.Read())
+        IDataReader dataReader = null;
+        try
         {
-            DataRow dataRow = Table.NewRow();
-            for (int i = 0; i < Table.Columns.Count; i++)
+            dataReader = dbCommand.ExecuteReader();
+            while (dataReader.Read())
             {
-                dataRow[i] = dataReader[i].ToString();
+                DataRow dataRow = Table.NewRow();
+                for (int i = 0; i < Table.Columns.Count; i++)
+                {
+                    dataRow[i] = dataReader[i].ToString();
+                }
+
+                Table.Rows.Add(dataRow);
+            }
+        }
+        finally
+        {
+            if (dataReader != null)
+            {
+                dataReader.Close();
             }
 
-            Table.Rows.Add(dataRow);
+            dbCommand.Connection.Close();
         }
-
-        dataReader.Close();
-        dbCommand.Connection.Close();
     }
 
     private string GetColumnList()
@@ -723,72 +733,77 @@ public sealed class FormDataConverter
 
     private void ImportIntoDataBase(IDbCommand dbCommand)
     {
-        // A failed DROP is ignored, so a table that is not there yet does not stop the import. It
-        // is then created below because ReplaceExistingTable is set.
-        if (ReplaceExistingTable)
+        try
         {
-            try
+            // A failed DROP is ignored, so a table that is not there yet does not stop the import. It
+            // is then created below because ReplaceExistingTable is set.
+            if (ReplaceExistingTable)
             {
-                dbCommand.CommandText = "DROP TABLE " + Table.TableName;
+                try
+                {
+                    dbCommand.CommandText = "DROP TABLE " + Table.TableName;
+                    dbCommand.ExecuteNonQuery();
+                }
+                catch (Exception ex)
+                {
+                    PdfUtilities.IgnoreError(ex);
+                }
+            }
+
+            // Every column is created as TEXT, because every inserted value is a string.
+            if (!TableExists(dbCommand, Table.TableName) && (CreateMissingTable || ReplaceExistingTable))
+            {
+                string text = string.Empty;
+                foreach (DataColumn column in Table.Columns)
+                {
+                    string columnName = QuoteIdentifier(dbCommand, column.ColumnName);
+                    if (text != string.Empty)
+                    {
+                        text += ", ";
+                    }
+
+                    text = text + columnName + " TEXT";
+                }
+
+                dbCommand.CommandText = "CREATE TABLE " + Table.TableName + " (" + text + ")";
                 dbCommand.ExecuteNonQuery();
             }
-            catch (Exception ex)
+
+            string text2 = GetColumnList(dbCommand);
+            foreach (DataRow row in Table.Rows)
             {
-                PdfUtilities.IgnoreError(ex);
+                string text3 = null;
+                // The command is reused for every row, so the previous row's parameters must be
+                // removed first.
+                dbCommand.Parameters.Clear();
+                foreach (DataColumn column2 in Table.Columns)
+                {
+                    IDbDataParameter parameter = dbCommand.CreateParameter();
+                    parameter.Value = row[column2.ColumnName].ToString();
+                    dbCommand.Parameters.Add(parameter);
+                    // The "?" placeholders are positional. Parameters are added in column order, the
+                    // same order as the column list in text2. For example, three columns give "?, ?,
+                    // ?".
+                    string text4 = "?";
+                    if (text3 == null)
+                    {
+                        text3 = text4;
+                    }
+                    else
+                    {
+                        text3 = text3 + ", " + text4;
+                    }
+                }
+
+                dbCommand.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", Table.TableName, text2, text3);
+                dbCommand.ExecuteNonQuery();
             }
         }
-
-        // Every column is created as TEXT, because every inserted value is a string.
-        if (!TableExists(dbCommand, Table.TableName) && (CreateMissingTable || ReplaceExistingTable))
+        finally
         {
-            string text = string.Empty;
-            foreach (DataColumn column in Table.Columns)
-            {
-                string columnName = QuoteIdentifier(dbCommand, column.ColumnName);
-                if (text != string.Empty)
-                {
-                    text += ", ";
-                }
-
-                text = text + columnName + " TEXT";
-            }
-
-            dbCommand.CommandText = "CREATE TABLE " + Table.TableName + " (" + text + ")";
-            dbCommand.ExecuteNonQuery();
+            // The connection is closed also when a statement throws.
+            dbCommand.Connection.Close();
         }
-
-        string text2 = GetColumnList(dbCommand);
-        foreach (DataRow row in Table.Rows)
-        {
-            string text3 = null;
-            // The command is reused for every row, so the previous row's parameters must be
-            // removed first.
-            dbCommand.Parameters.Clear();
-            foreach (DataColumn column2 in Table.Columns)
-            {
-                IDbDataParameter parameter = dbCommand.CreateParameter();
-                parameter.Value = row[column2.ColumnName].ToString();
-                dbCommand.Parameters.Add(parameter);
-                // The "?" placeholders are positional. Parameters are added in column order, the
-                // same order as the column list in text2. For example, three columns give "?, ?,
-                // ?".
-                string text4 = "?";
-                if (text3 == null)
-                {
-                    text3 = text4;
-                }
-                else
-                {
-                    text3 = text3 + ", " + text4;
-                }
-            }
-
-            dbCommand.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", Table.TableName, text2, text3);
-            dbCommand.ExecuteNonQuery();
-        }
-
-        // The connection is closed only after all rows are inserted.
-        dbCommand.Connection.Close();
     }
 
     /// <summary>

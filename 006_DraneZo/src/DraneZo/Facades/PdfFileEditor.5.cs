@@ -238,16 +238,18 @@ namespace DraneZo.Facades
 		{
 			// Open source PDF document, apply parameters and save the
 			// resultant PDF document to the destination file name
-			Document doc = new Document(source);
-			// If pages array is null - then user wants to make resizing operations for all document pages
-			if (pages == null)
+			using (Document doc = new Document(source))
 			{
-				pages = BuildPageNumberList(1, doc.Pages.Count);
-			}
+				// If pages array is null - then user wants to make resizing operations for all document pages
+				if (pages == null)
+				{
+					pages = BuildPageNumberList(1, doc.Pages.Count);
+				}
 
-			ResizeContents(doc, pages, parameters);
-			doc.Save(destination);
-			return true;
+				ResizeContents(doc, pages, parameters);
+				doc.Save(destination);
+				return true;
+			}
 		}
 
 		// Document-based (in-memory)

@@ -54,7 +54,6 @@ namespace DraneZo.Facades
                     // pass below uses it to find the copy of each source group.
                     copies[sourceGroup.GetDepth()] = groupCopy;
                     targetGroups.Append(groupCopy);
-                    groupCopy = copier.fazb(sourceGroup).__nbad25f458777881a9093bb20();
                     layers[groupName] = new PdfFileEditor.DestinationEntry(sourceGroup, groupCopy);
                     targetOrder.Append(groupCopy);
                 }
@@ -235,7 +234,8 @@ namespace DraneZo.Facades
             Annotation annotation;
             INamedNodeCollection sourceProperties;
             INamedNodeCollection xObject;
-            if (target.Resources.hitf().Contains(StringTable5.Lookup(-844731622)) && target.Resources.hitf()[StringTable5.Lookup(-844731622)].__n60ce7a6f460d0f6727ed136b() != null)
+            if (source.Resources.hitf().Contains(StringTable5.Lookup(-844731622)) && source.Resources.hitf()[StringTable5.Lookup(-844731622)].__n60ce7a6f460d0f6727ed136b() != null &&
+                target.Resources.hitf().Contains(StringTable5.Lookup(-844731622)) && target.Resources.hitf()[StringTable5.Lookup(-844731622)].__n60ce7a6f460d0f6727ed136b() != null)
             {
                 sourceProperties = source.Resources.hitf()[StringTable5.Lookup(-844731622)].__n60ce7a6f460d0f6727ed136b();
                 INamedNodeCollection targetProperties = target.Resources.hitf()[StringTable5.Lookup(-844731622)].__n60ce7a6f460d0f6727ed136b();
@@ -427,14 +427,19 @@ namespace DraneZo.Facades
         /// <summary>
         /// The insert index is carried over from one key to the next, so the search never restarts
         /// at 0. This assumes the keys arrive in ascending order. A key that sorts before an
-        /// earlier one is still placed no earlier than the last insertion point.
+        /// earlier one is still placed no earlier than the last insertion point. A key found in
+        /// renames is inserted under its new name.
         /// </summary>
-        private void InsertDictionaryEntries(INamedNodeCollection source, IItemList3 target, ObjectCopier copier)
+        private void InsertDictionaryEntries(INamedNodeCollection source, IItemList3 target, ObjectCopier copier, Dictionary<string, string> renames)
         {
             int index = 0;
-            foreach (string key in source.Keys())
+            foreach (string sourceKey in source.Keys())
             {
-                PdfObject copy = copier.fazb(source[key]);
+                string key = sourceKey;
+                string renamed;
+                if (renames != null && renames.TryGetValue(sourceKey, out renamed))
+                    key = renamed;
+                PdfObject copy = copier.fazb(source[sourceKey]);
                 // A copy that is not a reference is wrapped in a new IPropertyOwner owned by the
                 // target array.
                 if (copy.__nbad25f458777881a9093bb20() == null)
@@ -601,7 +606,7 @@ namespace DraneZo.Facades
                 if (destinations.__n60ce7a6f460d0f6727ed136b() != null)
                 {
                     IItemList3 targetNames = GetOrCreateChild(owner, targetRoot, new string[] { StringTable5.Lookup(-845039371), StringTable5.Lookup(-845039367), StringTable5.Lookup(-845039371) }, typeof(IItemList3), true).__n11a3872c28fcfe6b207b95d2();
-                    InsertDictionaryEntries(destinations.__n60ce7a6f460d0f6727ed136b(), targetNames, copier);
+                    InsertDictionaryEntries(destinations.__n60ce7a6f460d0f6727ed136b(), targetNames, copier, renames);
                 }
             }
         }
@@ -708,9 +713,11 @@ namespace DraneZo.Facades
         /// </summary>
         private bool OutlineItemsEqual(OutlineItemCollection first, OutlineItemCollection second)
         {
-            INamedNodeCollection firstAction = first.hiao.__n60ce7a6f460d0f6727ed136b()[StringTable5.Lookup(-844735328)].__n60ce7a6f460d0f6727ed136b();
-            INamedNodeCollection secondAction = second.hiao.__n60ce7a6f460d0f6727ed136b()[StringTable5.Lookup(-844735328)].__n60ce7a6f460d0f6727ed136b();
-            return DictionariesEqual(firstAction, secondAction);
+            PdfObject firstEntry = first.hiao.__n60ce7a6f460d0f6727ed136b()[StringTable5.Lookup(-844735328)];
+            PdfObject secondEntry = second.hiao.__n60ce7a6f460d0f6727ed136b()[StringTable5.Lookup(-844735328)];
+            if (firstEntry == null || secondEntry == null)
+                return false;
+            return DictionariesEqual(firstEntry.__n60ce7a6f460d0f6727ed136b(), secondEntry.__n60ce7a6f460d0f6727ed136b());
         }
     }
 }

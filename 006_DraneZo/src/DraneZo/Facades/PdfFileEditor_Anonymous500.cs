@@ -297,11 +297,11 @@ namespace DraneZo.Facades
             private long _length;
 
             /// <summary>
-            /// The bytes are dropped and the position is not advanced, so only Seek or the Position
-            /// setter ever moves it.
+            /// The bytes are dropped; the position advances by the count written.
             /// </summary>
             public override void Write(byte[] buffer, int offset, int count)
             {
+                this._length += count;
             }
 
             /// <summary>

@@ -351,12 +351,11 @@ namespace DraneZo.Facades
 		{
 			// The file is opened here and closed after the call; the stream overloads never close
 			// a caller's stream.
-			Stream imageStream = File.OpenRead(imageName);
-			bool result = AddImage(imageStream, pageNum, lowerLeftX,
-				lowerLeftY, upperRightX, upperRightY);
-			imageStream.Dispose();
-			
-			return result;
+			using (Stream imageStream = File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNum, lowerLeftX,
+					lowerLeftY, upperRightX, upperRightY);
+			}
 		}
 
 		/// <summary>
@@ -376,12 +375,11 @@ namespace DraneZo.Facades
 			float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY,
 			CompositingParameters compositingParameters)
 		{
-			Stream imageStream = File.OpenRead(imageName);
-			bool result = AddImage(imageStream, pageNum, lowerLeftX,
-				lowerLeftY, upperRightX, upperRightY, compositingParameters);
-			imageStream.Dispose();
-			
-			return result;
+			using (Stream imageStream = File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNum, lowerLeftX,
+					lowerLeftY, upperRightX, upperRightY, compositingParameters);
+			}
 		}
 			
 		/// <summary>
@@ -400,12 +398,11 @@ namespace DraneZo.Facades
 			float lowerLeftX, float lowerLeftY, 
 			float upperRightX, float upperRightY)
 		{
-			Stream imageStream = File.OpenRead(imageName);
-			bool result = AddImage(imageStream, pageNums, lowerLeftX,
-				lowerLeftY, upperRightX, upperRightY);
-			imageStream.Dispose();
-			
-			return result;
+			using (Stream imageStream = File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNums, lowerLeftX,
+					lowerLeftY, upperRightX, upperRightY);
+			}
 		}
 			
 		/// <summary>
@@ -425,12 +422,11 @@ namespace DraneZo.Facades
 			float lowerLeftX, float lowerLeftY, float upperRightX, float upperRightY,
 			CompositingParameters compositingParameters)
 		{
-			Stream imageStream = File.OpenRead(imageName);
-			bool result = AddImage(imageStream, pageNums, lowerLeftX,
-				lowerLeftY, upperRightX, upperRightY, compositingParameters);
-			imageStream.Dispose();
-			
-			return result;
+			using (Stream imageStream = File.OpenRead(imageName))
+			{
+				return AddImage(imageStream, pageNums, lowerLeftX,
+					lowerLeftY, upperRightX, upperRightY, compositingParameters);
+			}
 		}
 
 		/// <summary>
@@ -552,9 +548,9 @@ namespace DraneZo.Facades
                         Rectangle r2 = page.Rect;
                         //Correct for rotation
                         r2.Rotate(page.Rotate);
-                        // This maps (x, y) to (maxY - x, maxX - y), a half turn moved back into
+                        // This maps (x, y) to (maxX - x, maxY - y), a half turn moved back into
                         // the rotated page rectangle.
-                        matrix = new Matrix(-1, 0, 0, -1, Math.Max(r2.LLY, r2.URY), Math.Max(r2.LLX, r2.URX));
+                        matrix = new Matrix(-1, 0, 0, -1, Math.Max(r2.LLX, r2.URX), Math.Max(r2.LLY, r2.URY));
                         paragraph.SetTransformationMatrix(matrix);
                         break;
                     case 270:

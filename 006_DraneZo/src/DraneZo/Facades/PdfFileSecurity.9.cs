@@ -30,7 +30,15 @@ namespace DraneZo.Facades
 		{
 			inputStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 			// FileMode.Create truncates the output file immediately, before any operation runs.
-			outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+			try
+			{
+				outputStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write, FileShare.Write);
+			}
+			catch
+			{
+				inputStream.Dispose();
+				throw;
+			}
 			isInputFileSet = true;
 			isOutputFileSet = true;
 			isInputStreamSet = true;
@@ -171,6 +179,10 @@ namespace DraneZo.Facades
 		{
 			set
 			{
+				if (isInputFileSet && inputStream != null)
+				{
+					inputStream.Dispose();
+				}
 				inputStream = new FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read);
 				isInputStreamSet = true;
 				isInputFileSet = true;
@@ -194,6 +206,10 @@ namespace DraneZo.Facades
 		{
 			set
 			{
+				if (isOutputFileSet && outputStream != null)
+				{
+					outputStream.Dispose();
+				}
 				outputStream = new FileStream(value, FileMode.Create, FileAccess.Write, FileShare.Write);
 				isOutputFileSet = true;
 			}
@@ -415,15 +431,8 @@ namespace DraneZo.Facades
 
 		void IDisposable.Dispose()
 		{
-			// Disposes both streams whether or not this facade opened them.
-			if (inputStream != null)
-			{
-				inputStream.Dispose();
-			}
-			if (outputStream != null)
-			{
-				outputStream.Dispose();
-			}
+			// Same as Close: closes the base facade, then disposes only streams this facade opened.
+			Close();
 		}
 	}
 }

@@ -81,7 +81,7 @@ namespace DraneZo.Facades
         /// <param name="document">Document object.</param>
         /// <param name="outputFile">The path to output document.</param>
         [Obsolete("Use another constructor for instance initialization.")]
-        public PdfFileSignature(Document document, string outputFile) : base(document)
+        public PdfFileSignature(Document document, string outputFile) : this(document)
         {
             this.output = outputFile;
         }
@@ -433,11 +433,12 @@ namespace DraneZo.Facades
                     this.sig.signStream = imgStream;
                 }
 
-                // If the name does not resolve to a SignatureField in the clone, nothing is signed
-                // and the output is the unsigned copy.
-                if (sigName != null)
+                try
                 {
-                    SignatureField sigFieldToSign = clone.Form[sigName] as SignatureField;
+                    // A name that resolves to a SignatureField in the clone selects that field.
+                    // Otherwise a new field is added on the page, under that name if one was
+                    // given.
+                    SignatureField sigFieldToSign = sigName != null ? clone.Form[sigName] as SignatureField : null;
                     if (sigFieldToSign != null)
                     {
                         // An invisible signature gets a trivial rectangle. A visible one takes
@@ -453,25 +454,33 @@ namespace DraneZo.Facades
 
                         sigFieldToSign.Sign(sig);
                     }
+                    else
+                    {
+                        var signatureField = CreateSignatureField(clone.Pages[this.page], this.impl, this.annotRect);
+                        // Without a given name, returns the first free name in the sequence
+                        // Signature1, Signature2 and so on.
+                        var newSigName = sigName ?? FindUnusedFieldName();
+                        signatureField.PartialName = newSigName;
+                        clone.Form.Add(signatureField, this.page);
+                        clone.rawDocument.SetNeedAppearances(false);
+
+                        // The new field is written with a plain Save before signing, so Sign runs on a
+                        // document that already contains it.
+                        clone.Save();
+
+                        // Sign is called on the field looked up again by name after the save, not on
+                        // the instance that was added.
+                        signatureField = (clone.Form[newSigName] as SignatureField);
+                        signatureField.Sign(sig);
+                    }
                 }
-                else
+                finally
                 {
-                    var signatureField = CreateSignatureField(clone.Pages[this.page], this.impl, this.annotRect);
-                    // Returns the first free name in the sequence Signature1, Signature2 and so
-                    // on.
-                    var newSigName = FindUnusedFieldName();
-                    signatureField.PartialName = newSigName;
-                    clone.Form.Add(signatureField, this.page);
-                    clone.rawDocument.SetNeedAppearances(false);
-
-                    // The new field is written with a plain Save before signing, so Sign runs on a
-                    // document that already contains it.
-                    clone.Save();
-
-                    // Sign is called on the field looked up again by name after the save, not on
-                    // the instance that was added.
-                    signatureField = (clone.Form[newSigName] as SignatureField);
-                    signatureField.Sign(sig);
+                    // The image file opened above is closed even when signing throws.
+                    if (imgPath != null && sig.signStream != null)
+                    {
+                        sig.signStream.Dispose();
+                    }
                 }
             }
             else
@@ -530,6 +539,7 @@ namespace DraneZo.Facades
             EnsureCorrectSignatureType(sig);
 
             this.page = page;
+            this.sigName = null;
             this.sig = sig;
             this.sig.Reason = SigReason;
             this.sig.ContactInfo = SigContact;
@@ -770,7 +780,7 @@ namespace DraneZo.Facades
                 }
 
                 signatureField = sf;
-                if (signatureField.Signature != null)
+                if (signatureField.Signature != null && signatureField.Signature.GetCertificates() != null)
                 {
                     foreach (SignatureDictionary reference in signatureField.Signature.GetCertificates())
                     {

@@ -44,7 +44,7 @@ namespace DraneZo.Facades
         /// <param name="outputFile">output file.</param>
         [System.Obsolete("Use another constructor for instance initialization.")]
         public PdfFileSignature(DraneZo.Document document, string outputFile)
-          : base(document)
+          : this(document)
         {
             this.outputFile = outputFile;
         }
@@ -252,12 +252,11 @@ namespace DraneZo.Facades
                         this.sigImageStream.Seek(0, System.IO.SeekOrigin.Begin);
                     this.sigData.documentStream = this.sigImageStream;
                 }
-                // A named field is looked up in the reopened copy. If no signature field has that
-                // name, nothing is signed and the output keeps the copied bytes.
-                if (this.sigFieldName != null)
+                try
                 {
-                    //find sigField
-                    Forms.SignatureField sf = signedDoc.Form[this.sigFieldName] as Forms.SignatureField;
+                    // A named field is looked up in the reopened copy. If no signature field has that
+                    // name, a new field of that name is placed on pageNum as below.
+                    Forms.SignatureField sf = this.sigFieldName != null ? signedDoc.Form[this.sigFieldName] as Forms.SignatureField : null;
                     if (sf != null)
                     {
                         // An invisible signature always gets Rectangle.Trivial. The user rectangle
@@ -270,24 +269,30 @@ namespace DraneZo.Facades
                             sf.Rect = this.userRect;
                         sf.Sign(this.sigData);
                     }
-                }
-                else
-                {
-                    // With no field name, a new field is placed on pageNum using
-                    // CreateSignatureField's defaults. It gets the first free "SignatureN" name of
-                    // the bound document.
-                    Forms.SignatureField sf = PdfFileSignature.CreateSignatureField(signedDoc.Pages[this.pageNum], this.visible, this.userRect);
-                    string name = this.FindFreeFieldName();
-                    sf.PartialName = name;
-                    signedDoc.Form.Add(sf, this.pageNum);
-                    signedDoc.src.SetModified(false);
-                    // The new field is saved into the copy first. The signature is then applied to
-                    // the field read back from the copy by name, not to the instance created
-                    // above.
-                    signedDoc.Save();
+                    else
+                    {
+                        // Otherwise a new field is placed on pageNum using CreateSignatureField's
+                        // defaults. Without a field name it gets the first free "SignatureN" name of
+                        // the bound document.
+                        sf = PdfFileSignature.CreateSignatureField(signedDoc.Pages[this.pageNum], this.visible, this.userRect);
+                        string name = this.sigFieldName ?? this.FindFreeFieldName();
+                        sf.PartialName = name;
+                        signedDoc.Form.Add(sf, this.pageNum);
+                        signedDoc.src.SetModified(false);
+                        // The new field is saved into the copy first. The signature is then applied to
+                        // the field read back from the copy by name, not to the instance created
+                        // above.
+                        signedDoc.Save();
 
-                    sf = signedDoc.Form[name] as Forms.SignatureField;
-                    sf.Sign(this.sigData);
+                        sf = signedDoc.Form[name] as Forms.SignatureField;
+                        sf.Sign(this.sigData);
+                    }
+                }
+                finally
+                {
+                    // The appearance file opened above is closed even when signing throws.
+                    if (this.sigImageFile != null && this.sigData.documentStream != null)
+                        this.sigData.documentStream.Dispose();
                 }
             }
             else
@@ -373,7 +378,7 @@ namespace DraneZo.Facades
         public void Sign(int page, string SigName, string SigReason, string SigContact, string SigLocation, bool visible, System.Drawing.Rectangle annotRect, Forms.Signature sig)
         {
             // This overload does not reject a field that is already signed. Save signs the named
-            // field when it exists and skips it otherwise.
+            // field when it exists and otherwise adds a field of that name on page.
             this.AssertCanSign(sig);
             this.pageNum = page;
             this.sigData = sig;
@@ -524,6 +529,7 @@ namespace DraneZo.Facades
         {
             this.AssertCanSign(sig);
             this.pageNum = page;
+            this.sigFieldName = null;
             this.sigData = sig;
             this.sigData.Reason = SigReason;
             this.sigData.ContactInfo = SigContact;
@@ -694,7 +700,7 @@ namespace DraneZo.Facades
                 if (signatureField == null)
                     continue;
 
-                if (signatureField.Signature != null)
+                if (signatureField.Signature != null && signatureField.Signature.GetSignedDataInfos() != null)
                 {
                     foreach (var signRef in signatureField.Signature.GetSignedDataInfos())
                     {

@@ -70,7 +70,7 @@ namespace DraneZo.Facades
         /// <param name="document">Document object</param>
         /// <param name="outputFile">Path to signed PDF document</param>
         [Obsolete("Use another constructor for instance initialization.")]
-        public PdfFileSignature(Document document, string outputFile) : base(document)
+        public PdfFileSignature(Document document, string outputFile) : this(document)
         {
             m_outputFile = outputFile;
         }
@@ -373,12 +373,12 @@ namespace DraneZo.Facades
                     }
                     m_signature.dataStream = m_signAppearanceStream;
                 }
-                if (m_signFieldName != null)
+                try
                 {
                     //signer changed signature position and size
-                    SignatureField field = auxDoc.Form[m_signFieldName] as SignatureField;
-                    // Only an existing SignatureField with that name is signed. If there is none,
-                    // nothing is signed on this path.
+                    // An existing SignatureField with that name is signed. If there is none, a new
+                    // field of that name is added as below.
+                    SignatureField field = m_signFieldName != null ? auxDoc.Form[m_signFieldName] as SignatureField : null;
                     if (field != null)
                     {
                         // An invisible signature collapses the field to Rectangle.Trivial. A null
@@ -393,22 +393,30 @@ namespace DraneZo.Facades
                         }
                         field.Sign(m_signature);
                     }
-                }
-                else
-                {
-                    SignatureField field = CreateSignatureField(auxDoc.Pages[m_pageNumber], m_visible, m_rect);
-                    // The generated name is the key used to find the field again after
-                    // auxDoc.Save(). The name comes from the bound Document's form.
-                    string aux = GenerateSignatureName();
-                    field.PartialName = aux;
-                    auxDoc.Form.Add(field, m_pageNumber);
-                    auxDoc.PdfDocument.IsOptimized = false;
+                    else
+                    {
+                        field = CreateSignatureField(auxDoc.Pages[m_pageNumber], m_visible, m_rect);
+                        // The name is the key used to find the field again after auxDoc.Save().
+                        // Without a field name it is generated from the bound Document's form.
+                        string aux = m_signFieldName ?? GenerateSignatureName();
+                        field.PartialName = aux;
+                        auxDoc.Form.Add(field, m_pageNumber);
+                        auxDoc.PdfDocument.IsOptimized = false;
 
-                    // The new field is saved into the document first. The instance looked up by
-                    // name afterwards is the one that gets signed.
-                    auxDoc.Save();
-                    field = auxDoc.Form[aux] as SignatureField;
-                    field.Sign(m_signature);
+                        // The new field is saved into the document first. The instance looked up by
+                        // name afterwards is the one that gets signed.
+                        auxDoc.Save();
+                        field = auxDoc.Form[aux] as SignatureField;
+                        field.Sign(m_signature);
+                    }
+                }
+                finally
+                {
+                    // The appearance file opened above is closed even when signing throws.
+                    if (m_signAppearanceFile != null && m_signature.dataStream != null)
+                    {
+                        m_signature.dataStream.Dispose();
+                    }
                 }
             }
             else
@@ -470,6 +478,7 @@ namespace DraneZo.Facades
             AssertSignature(sig);
 
             m_pageNumber = page;
+            m_signFieldName = null;
             m_signature = sig;
             m_signature.Reason = SigReason;
             m_signature.ContactInfo = SigContact;
@@ -699,7 +708,7 @@ namespace DraneZo.Facades
                     continue;
                 }
 
-                if (sign.Signature != null)
+                if (sign.Signature != null && sign.Signature.GetSignatureEntries() != null)
                 {
                     foreach (PermissionEntry rParam in sign.Signature.GetSignatureEntries())
                     {

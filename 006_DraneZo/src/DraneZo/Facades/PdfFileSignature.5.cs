@@ -93,7 +93,7 @@ namespace DraneZo.Facades
 
         [Obsolete("Use another constructor for instance initialization.")]
         public PdfFileSignature(Document document, string outputFile)
-            : base(document)
+            : this(document)
         {
             this.outputFilePath = outputFile;
         }
@@ -495,12 +495,12 @@ namespace DraneZo.Facades
                     }
                 }
 
-                // A name set by a Sign overload that takes a name signs an existing field in the
-                // copy. If the name does not resolve to a SignatureField there, no signature is
-                // applied and the output holds only the copied bytes.
-                if (this.signatureName != null) 
+                try
                 {
-                    SignatureField sig = localDoc.Form[this.signatureName] as SignatureField;
+                    // A name set by a Sign overload that takes a name signs an existing field in the
+                    // copy. If the name does not resolve to a SignatureField there, a new field of
+                    // that name is created as below.
+                    SignatureField sig = this.signatureName != null ? localDoc.Form[this.signatureName] as SignatureField : null;
                     if (sig != null) 
                     {
                         // An invisible signature gets the trivial rectangle. A visible one keeps
@@ -515,24 +515,32 @@ namespace DraneZo.Facades
                         }
 
                         sig.Sign(this.signature);
-                    }
-                } 
-                else 
-                {
-                    // Without a name, a new field is created on the page passed to Sign. The page
-                    // number is not range-checked here.
-                    SignatureField field = PdfFileSignature.CreateSignatureField(localDoc.Pages[this.signaturePage], this.signatureVisible, this.signatureRectangle);
+                    } 
+                    else 
+                    {
+                        // Otherwise a new field is created on the page passed to Sign. The page
+                        // number is not range-checked here.
+                        SignatureField field = PdfFileSignature.CreateSignatureField(localDoc.Pages[this.signaturePage], this.signatureVisible, this.signatureRectangle);
 
-                    string name = this.GenerateUniqueSignatureName();
-                    field.PartialName = name;
-                    localDoc.Form.Add(field, this.signaturePage);
-                    // The new field is saved into the document before signing. It is then looked
-                    // up again by its generated name, so Sign runs on the field as the saved form
-                    // holds it.
-                    localDoc.pdfDocument.SetIncremental(false);
-                    localDoc.Save();
-                    field = localDoc.Form[name] as SignatureField;
-                    field.Sign(this.signature);
+                        string name = this.signatureName ?? this.GenerateUniqueSignatureName();
+                        field.PartialName = name;
+                        localDoc.Form.Add(field, this.signaturePage);
+                        // The new field is saved into the document before signing. It is then looked
+                        // up again by its name, so Sign runs on the field as the saved form
+                        // holds it.
+                        localDoc.pdfDocument.SetIncremental(false);
+                        localDoc.Save();
+                        field = localDoc.Form[name] as SignatureField;
+                        field.Sign(this.signature);
+                    }
+                }
+                finally
+                {
+                    // The appearance file opened above is closed even when signing throws.
+                    if (this.appearanceFile != null && this.signature.contentStream != null)
+                    {
+                        this.signature.contentStream.Dispose();
+                    }
                 }
                 
             } 
@@ -593,6 +601,7 @@ namespace DraneZo.Facades
             this.ValidateSignature(sig);
 
             this.signaturePage = page;
+            this.signatureName = null;
             this.signature = sig;
             this.signature.Reason = SigReason;
             this.signature.ContactInfo = SigContact;
@@ -837,7 +846,7 @@ namespace DraneZo.Facades
                     continue; 
                 }
 
-                if (sigField.Signature != null)
+                if (sigField.Signature != null && sigField.Signature.GetSignatureInfos() != null)
                 {
                     foreach (SignatureEntry transformParams in sigField.Signature.GetSignatureInfos())
                     {

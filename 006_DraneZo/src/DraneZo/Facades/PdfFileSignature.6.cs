@@ -70,7 +70,7 @@ namespace DraneZo.Facades
         /// <param name="outputFile">The output file.</param>
         [Obsolete("Use another constructor for instance initialization.")]
         public PdfFileSignature(Document document, string outputFile)
-            : base(document) => this.outputFile = outputFile;
+            : this(document) => this.outputFile = outputFile;
 
         /// <summary>
         /// Distinguishes a name with no field from a field that exists but holds no signature. Each
@@ -438,12 +438,11 @@ namespace DraneZo.Facades
                     signature.dataStream = signatureAppearanceStream;
                 }
 
-                // When a field name was given, only an existing signature field with that name is
-                // signed. If the name resolves to anything else, the copy has already been written
-                // unsigned.
-                if (signatureName != null)
+                try
                 {
-                    field = document.Form[signatureName] as SignatureField;
+                    // When a field name was given and an existing signature field has that name, that
+                    // field is signed.
+                    field = signatureName != null ? document.Form[signatureName] as SignatureField : null;
                     if (field != null)
                     {
                         // An invisible signature gets a trivial rectangle. A visible one keeps the
@@ -459,21 +458,29 @@ namespace DraneZo.Facades
 
                         field.Sign(signature);
                     }
+                    else
+                    {
+                        // Otherwise a new field is created on pageNumber, under the given field name or
+                        // a name unique in the bound document. It is saved non-incrementally, then
+                        // looked up again by that name so the signature goes onto the field as stored
+                        // after the save.
+                        field = CreateSignatureField(document.Pages[pageNumber], isVisible, signatureRect);
+                        string name = signatureName ?? GenerateSignatureFieldName();
+                        field.PartialName = name;
+                        document.Form.Add(field, pageNumber);
+                        document.Container.SetIncrementalUpdate(false);
+                        document.Save();
+                        field = document.Form[name] as SignatureField;
+                        field.Sign(signature);
+                    }
                 }
-                else
+                finally
                 {
-                    // Without a field name, a new field is created on pageNumber with a name
-                    // unique in the bound document. It is saved non-incrementally, then looked up
-                    // again by that name so the signature goes onto the field as stored after the
-                    // save.
-                    field = CreateSignatureField(document.Pages[pageNumber], isVisible, signatureRect);
-                    string name = GenerateSignatureFieldName();
-                    field.PartialName = name;
-                    document.Form.Add(field, pageNumber);
-                    document.Container.SetIncrementalUpdate(false);
-                    document.Save();
-                    field = document.Form[name] as SignatureField;
-                    field.Sign(signature);
+                    // The appearance file opened above is closed even when signing throws.
+                    if (signatureAppearance != null && signature.dataStream != null)
+                    {
+                        signature.dataStream.Dispose();
+                    }
                 }
             }
             else
@@ -516,6 +523,7 @@ namespace DraneZo.Facades
         {
             ValidateNewSignature(sig);
             pageNumber = page;
+            signatureName = null;
             signature = sig;
             signature.Reason = SigReason;
             signature.ContactInfo = SigContact;
@@ -714,7 +722,7 @@ namespace DraneZo.Facades
                     continue;
                 }
 
-                if (field.Signature != null)
+                if (field.Signature != null && field.Signature.GetCertificateEntries() != null)
                 {
                     foreach (CertificateEntry entry in field.Signature.GetCertificateEntries())
                     {

@@ -66,7 +66,7 @@ namespace DraneZo.Facades
         /// Creates an instance of empty PdfFileSignature instance.
         /// </summary>
         [Obsolete("Use another constructor for instance initialization.")]
-        public PdfFileSignature(Document document, string outputFile) : base(document)
+        public PdfFileSignature(Document document, string outputFile) : this(document)
         {
             outputFileName = outputFile;
         }
@@ -345,12 +345,12 @@ namespace DraneZo.Facades
                     pendingSignature.AppearanceImageStream = appearanceStream;
                 }
 
-                // A field name set by either named Sign overload selects an existing field in the
-                // copy. If the name does not resolve to a signature field there, no signature is
-                // applied on this path.
-                if (signatureFieldName != null)
+                try
                 {
-                    SignatureField sf = toSignDoc.Form[signatureFieldName] as SignatureField;
+                    // A field name set by either named Sign overload selects an existing field in the
+                    // copy. If the name does not resolve to a signature field there, a new field of
+                    // that name is added as below.
+                    SignatureField sf = signatureFieldName != null ? toSignDoc.Form[signatureFieldName] as SignatureField : null;
                     if (sf != null)
                     {
                         // A hidden signature gets Rectangle.Trivial. A visible one keeps the
@@ -365,20 +365,27 @@ namespace DraneZo.Facades
                         }
                         sf.Sign(pendingSignature);
                     }
+                    else
+                    {
+                        // A new field is given the field name, or else the first generated name still
+                        // free in the bound document. The copy is saved before signing, and the field
+                        // is then looked up again by that name so the signature is applied to the
+                        // field as stored.
+                        SignatureField signature = CreateSignatureField(toSignDoc.Pages[pageNumber], isVisible, signatureRect);
+                        string fieldName = signatureFieldName ?? GenerateSignatureName();
+                        signature.PartialName = fieldName;
+                        toSignDoc.Form.Add(signature, pageNumber);
+                        toSignDoc.InnerDocument.SetOptimizeFlag(false);
+                        toSignDoc.Save();
+                        signature = toSignDoc.Form[fieldName] as SignatureField;
+                        signature.Sign(pendingSignature);
+                    }
                 }
-                else
+                finally
                 {
-                    // A new field is given the first generated name still free in the bound
-                    // document. The copy is saved before signing, and the field is then looked up
-                    // again by that name so the signature is applied to the field as stored.
-                    SignatureField signature = CreateSignatureField(toSignDoc.Pages[pageNumber], isVisible, signatureRect);
-                    string fieldName = GenerateSignatureName();
-                    signature.PartialName = fieldName;
-                    toSignDoc.Form.Add(signature, pageNumber);
-                    toSignDoc.InnerDocument.SetOptimizeFlag(false);
-                    toSignDoc.Save();
-                    signature = toSignDoc.Form[fieldName] as SignatureField;
-                    signature.Sign(pendingSignature);
+                    // The appearance file opened above is closed even when signing throws.
+                    if (appearanceFile != null && pendingSignature.AppearanceImageStream != null)
+                        pendingSignature.AppearanceImageStream.Dispose();
                 }
             }
             else
@@ -494,6 +501,7 @@ namespace DraneZo.Facades
         {
             CheckCanSign(sig);
             pageNumber = page;
+            signatureFieldName = null;
             pendingSignature = sig;
             pendingSignature.Reason = SigReason;
             pendingSignature.ContactInfo = SigContact;
@@ -728,7 +736,7 @@ namespace DraneZo.Facades
             {
                 SignatureField sf = annot as SignatureField;
 
-                if (sf == null || sf.Signature == null)
+                if (sf == null || sf.Signature == null || sf.Signature.GetCertificates() == null)
                     continue;
 
                 foreach (SignatureEntry reference in sf.Signature.GetCertificates())

@@ -49,7 +49,7 @@ namespace DraneZo.Facades
 
         [Obsolete("Use another constructor for instance initialization.")]
         public PdfFileSignature(Document document, string outputFile)
-            : base(document)
+            : this(document)
         {
             // Save
             outputFileName = outputFile;
@@ -345,9 +345,11 @@ namespace DraneZo.Facades
                     pendingSignature.contentStream = appearanceStream;
                 }
                 
-                if (signatureFieldName != null)
+                try
                 {
-                    SignatureField signatureField = doc.Form[signatureFieldName] as SignatureField;
+                    // An existing signature field with the given name is signed. Otherwise a new
+                    // field is created as below.
+                    SignatureField signatureField = signatureFieldName != null ? doc.Form[signatureFieldName] as SignatureField : null;
                     if (signatureField != null)
                     {
                         // An invisible signature collapses the existing field to the trivial
@@ -359,23 +361,29 @@ namespace DraneZo.Facades
                             signatureField.Rect = signatureRect;
                         signatureField.Sign(pendingSignature);
                     }
-                }
-                else
-                {
-                    // No field name was given, so a new field is created on signaturePage with the
-                    // next free generated name.
-                    SignatureField sigField = CreateSignatureField(doc.Pages[signaturePage], isVisible, signatureRect);
-                    var newfld = GenerateFieldName();
-                    sigField.PartialName = newfld;
-                    doc.Form.Add(sigField, signaturePage);
-                    // The new field is written with a full, non-incremental save before signing.
-                    doc.InternalDocument.SetIncrementalUpdate(false);
-                    doc.Save();
-                    // The field is looked up again by its generated name after the save, and that
-                    // instance is the one signed.
-                    sigField = doc.Form[newfld] as SignatureField;
+                    else
+                    {
+                        // A new field is created on signaturePage with the given field name, or with
+                        // the next free generated name when none was given.
+                        SignatureField sigField = CreateSignatureField(doc.Pages[signaturePage], isVisible, signatureRect);
+                        var newfld = signatureFieldName ?? GenerateFieldName();
+                        sigField.PartialName = newfld;
+                        doc.Form.Add(sigField, signaturePage);
+                        // The new field is written with a full, non-incremental save before signing.
+                        doc.InternalDocument.SetIncrementalUpdate(false);
+                        doc.Save();
+                        // The field is looked up again by its name after the save, and that
+                        // instance is the one signed.
+                        sigField = doc.Form[newfld] as SignatureField;
 
-                    sigField.Sign(pendingSignature);
+                        sigField.Sign(pendingSignature);
+                    }
+                }
+                finally
+                {
+                    // The appearance file opened above is closed even when signing throws.
+                    if (appearanceFileName != null && pendingSignature.contentStream != null)
+                        pendingSignature.contentStream.Dispose();
                 }
             }
             else
@@ -424,6 +432,7 @@ namespace DraneZo.Facades
         {
             CheckCanSign(sig);
             signaturePage = page;
+            signatureFieldName = null;
             pendingSignature = sig;
             pendingSignature.Reason = SigReason;
             pendingSignature.ContactInfo = SigContact;
@@ -640,7 +649,7 @@ namespace DraneZo.Facades
                 if (signatureField == null)
                     continue;
                 // Check the signature
-                if (signatureField.Signature != null)
+                if (signatureField.Signature != null && signatureField.Signature.GetCertificates() != null)
                 {
                     foreach (var refNode in signatureField.Signature.GetCertificates())
                     {

@@ -102,7 +102,7 @@ namespace DraneZo.Facades
         /// <param name="document">Source DraneZo.Document object</param>
         /// <param name="outputFile">Representing output file path.</param>
         [Obsolete("Use another constructor for instance initialization.")]
-        public PdfFileSignature(Document document, string outputFile) : base(document)
+        public PdfFileSignature(Document document, string outputFile) : this(document)
         {
             _outputFile = outputFile;
         }
@@ -388,14 +388,13 @@ namespace DraneZo.Facades
                     _signature.contentStream = _signatureAppearanceStream;
                 }
 
-                // A field name is set by Sign(string, ...) and by Sign(int, string, ...). In both
-                // cases this branch is taken and the page number is not used.
-                if (_signatureFieldName != null) //Is existing signature field selected.
+                try
                 {
-                    var field = doc.Form[_signatureFieldName] as SignatureField;
-                    // If the name does not resolve to a signature field in the reopened document,
-                    // no signature is applied.
-                    if (field != null)
+                    // A field name is set by Sign(string, ...) and by Sign(int, string, ...). When it
+                    // resolves to a signature field in the reopened document, that field is signed
+                    // and the page number is not used.
+                    var field = _signatureFieldName != null ? doc.Form[_signatureFieldName] as SignatureField : null;
+                    if (field != null) //Is existing signature field selected.
                     {
                         // Reposition signature field.
                         if (_isSignatureVisible == false)
@@ -408,23 +407,30 @@ namespace DraneZo.Facades
                         }
                         field.Sign(_signature);
                     }
+                    else // Create new signature field and place it on needed position.
+                    {
+                        field = CreateSignatureField(doc.Pages[_signaturePage], _isSignatureVisible, _signatureVisibleRect);
+
+                        // The given field name is used when there is one.
+                        var fieldname = _signatureFieldName ?? GetFieldUniqueName();
+                        field.PartialName = fieldname;
+
+                        doc.Form.Add(field, _signaturePage);
+                        // A full, non-incremental save writes the new field into the output before
+                        // signing. The field is then fetched again by name so that Sign acts on the
+                        // field as stored in the saved document.
+                        doc.coreDocument.SetIncrementalSave(false);
+                        doc.Save();
+
+                        field = doc.Form[fieldname] as SignatureField;
+                        field.Sign(_signature);
+                    }
                 }
-                else // Create new signature field and place it on needed position.
+                finally
                 {
-                    var field = CreateSignatureField(doc.Pages[_signaturePage], _isSignatureVisible, _signatureVisibleRect);
-
-                    var fieldname = GetFieldUniqueName();
-                    field.PartialName = fieldname;
-
-                    doc.Form.Add(field, _signaturePage);
-                    // A full, non-incremental save writes the new field into the output before
-                    // signing. The field is then fetched again by name so that Sign acts on the
-                    // field as stored in the saved document.
-                    doc.coreDocument.SetIncrementalSave(false);
-                    doc.Save();
-
-                    field = doc.Form[fieldname] as SignatureField;
-                    field.Sign(_signature);
+                    // The appearance file opened above is closed even when signing throws.
+                    if (_signatureAppearance != null && _signature.contentStream != null)
+                        _signature.contentStream.Dispose();
                 }
             }
             else
@@ -476,6 +482,7 @@ namespace DraneZo.Facades
             AssertSignState(sig);
 
             _signaturePage = page;
+            _signatureFieldName = null;
             _signature = sig;
             _signature.Reason = SigReason;
             _signature.ContactInfo = SigContact;
@@ -678,7 +685,7 @@ namespace DraneZo.Facades
             foreach (var field in Document.Form)
             {
                 var sig = field as SignatureField;
-                if (sig == null || sig.Signature == null)
+                if (sig == null || sig.Signature == null || sig.Signature.GetCertificates() == null)
                 {
                     continue;
                 }

@@ -213,7 +213,7 @@ internal sealed class XfdfWriter
 		}
 	}
 
-	public static void WriteAnnotations(Stream stream, Document document)
+	public static void WriteAnnotations(Stream stream, Document document, int start = 1, int end = int.MaxValue)
 	{
 		if (stream == null)
 		{
@@ -245,6 +245,11 @@ internal sealed class XfdfWriter
 		xmlTextWriter.WriteStartElement(StringTable5.Lookup(-844176733));
 		foreach (Page page in document.Pages)
 		{
+			// Only pages start to end are written; by default that is every page.
+			if (page.Number < start || page.Number > end)
+			{
+				continue;
+			}
 			using (IEnumerator<Annotation> enumerator = page.Annotations.GetEnumerator())
 			{
 				while (enumerator.MoveNext())

@@ -7,7 +7,7 @@ using DraneZo.Annotations;
 /// </summary>
 internal sealed class FormXmlExporter
 {
-    public static void SaveAnnotations(System.IO.Stream output, DraneZo.Document pdfDocument)
+    public static void SaveAnnotations(System.IO.Stream output, DraneZo.Document pdfDocument, int start = 1, int end = int.MaxValue)
     {
         // Validate the parameters
         if (output == null)
@@ -42,6 +42,9 @@ internal sealed class FormXmlExporter
         // of the output.
         foreach (Page page in pdfDocument.Pages)
         {
+            // Only pages start to end are written; by default that is every page.
+            if (page.Number < start || page.Number > end)
+                continue;
             foreach (Annotation annot in page.Annotations)
             {
                 // Popup annotations are skipped and are not written on their own.

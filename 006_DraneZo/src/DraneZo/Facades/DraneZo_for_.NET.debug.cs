@@ -61,13 +61,21 @@ namespace DraneZo.Facades
         }
 
         /// <summary>
-        /// With an all-zero snapshot every annotation counts as added, so this deletes every
-        /// annotation in the document whose type is not listed. An empty types array deletes them
-        /// all.
+        /// With a zero snapshot every annotation on pages start to end counts as added, so this
+        /// deletes every annotation there whose type is not listed. An empty types array deletes
+        /// them all. A snapshot count of int.MaxValue leaves the other pages untouched.
         /// </summary>
-        private void DeleteAddedAnnotationsNotOfTypes(AnnotationType[] types)
+        private void DeleteAddedAnnotationsNotOfTypes(int start, int end, AnnotationType[] types)
         {
             int[] counts = new int[this.Document.Pages.Count];
+            for (int index = 0; index < counts.Length; index++)
+            {
+                if (index + 1 < start || index + 1 > end)
+                {
+                    counts[index] = int.MaxValue;
+                }
+            }
+
             DeleteAddedAnnotationsNotOfTypes(counts, types);
         }
 
@@ -417,35 +425,36 @@ namespace DraneZo.Facades
         }
 
         /// <summary>
-        /// Removes from the document all annotations not of the given types and exports the rest to XFDF.
+        /// Removes from pages start to end all annotations not of the given types and exports the rest of those pages to XFDF.
         /// </summary>
         /// <param name="xmlOutputStream">The stream, which will be supplied with exported XFDF.</param>
-        /// <param name="start">Not used.</param>
-        /// <param name="end">Not used.</param>
+        /// <param name="start">The first page to export.</param>
+        /// <param name="end">The last page to export.</param>
         /// <param name="annotTypes">The names of the annotation types to keep.</param>
         public void ExportAnnotationsXfdf(Stream xmlOutputStream, int start, int end, string[] annotTypes)
         {
             this.AssertDocument();
             // This deletes annotations from the loaded document itself, not only from the output,
-            // so the removal persists if the document is saved afterwards.
-            this.DeleteAddedAnnotationsNotOfTypes(ParseAnnotationTypes(annotTypes));
-            FormXmlExporter.SaveAnnotations(xmlOutputStream, this.Document);
+            // so the removal persists if the document is saved afterwards. Pages outside start to
+            // end are left as they are and not written.
+            this.DeleteAddedAnnotationsNotOfTypes(start, end, ParseAnnotationTypes(annotTypes));
+            FormXmlExporter.SaveAnnotations(xmlOutputStream, this.Document, start, end);
         }
 
         /// <summary>
-        /// Removes from the document all annotations not of the given types and exports the rest to XFDF.
+        /// Removes from pages start to end all annotations not of the given types and exports the rest of those pages to XFDF.
         /// </summary>
         /// <param name="xmlOutputStream">The stream, which will be supplied with exported XFDF.</param>
-        /// <param name="start">Not used.</param>
-        /// <param name="end">Not used.</param>
+        /// <param name="start">The first page to export.</param>
+        /// <param name="end">The last page to export.</param>
         /// <param name="annotTypes">The annotation types to keep.</param>
         public void ExportAnnotationsXfdf(Stream xmlOutputStream, int start, int end, AnnotationType[] annotTypes)
         {
             this.AssertDocument();
-            // As in the overload above, annotations of other types are removed from the document
-            // before exporting.
-            this.DeleteAddedAnnotationsNotOfTypes(annotTypes);
-            FormXmlExporter.SaveAnnotations(xmlOutputStream, this.Document);
+            // As in the overload above, annotations of other types on pages start to end are
+            // removed from the document before exporting.
+            this.DeleteAddedAnnotationsNotOfTypes(start, end, annotTypes);
+            FormXmlExporter.SaveAnnotations(xmlOutputStream, this.Document, start, end);
         }
 
         /// <summary>

@@ -446,6 +446,12 @@ namespace DraneZo.DataEditor
             {
                 return false;
             }
+
+            // A dictionary that TryGetValue turns down (GetColor set) is not listed either.
+            if (item.GetAttributes() != null && item.GetColor() != null)
+            {
+                return false;
+            }
             return item.IsExpanded() || item.IsDirty() || item.IsLocked() || item.IsSelected() || item.IsVisible();
         }
 

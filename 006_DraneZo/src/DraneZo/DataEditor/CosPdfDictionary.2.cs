@@ -533,6 +533,12 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
+            // A dictionary that TryGetValue turns down (GetObjRef set) is not listed either.
+            if (value.GetDictionaryObject() != null && value.GetObjRef() != null)
+            {
+                return false;
+            }
+
             return value.HasStringObject()
               || value.HasNumberObject()
               || value.HasNameObject()

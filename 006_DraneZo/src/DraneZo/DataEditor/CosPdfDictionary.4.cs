@@ -428,6 +428,12 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
+            // A dictionary that TryGetValue turns down (__n0cf844daa5772d10cf65ac94 set) is not listed either.
+            if (obj.__n1fc074184ec6d0c8d1fa7a2c() != null && obj.__n0cf844daa5772d10cf65ac94() != null)
+            {
+                return false;
+            }
+
             return obj.__nfa01648a0e21ba90201526d2()
                 || obj.__n352c3519b5edb39e83455e6b()
                 || obj.__ndb11116bee66b444c7437a0b()

@@ -459,6 +459,12 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
+            // A dictionary that TryGetValue turns down (GetAttributes set) is not listed either.
+            if (pp.GetCollection() != null && pp.GetAttributes() != null)
+            {
+                return false;
+            }
+
             if (pp.IsRequired() || pp.IsDirty() || pp.IsLocked() || pp.IsChecked() || pp.IsReadOnly())
             {
                 return true;

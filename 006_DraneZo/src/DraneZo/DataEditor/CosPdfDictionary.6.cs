@@ -348,6 +348,10 @@ namespace DraneZo.DataEditor
             if (cosObject == null)
                 return false;
 
+            // A dictionary that TryGetValue turns down (GetScope set) is not listed either.
+            if (cosObject.GetCanvas() != null && cosObject.GetScope() != null)
+                return false;
+
             return cosObject.IsReadOnly() || cosObject.IsHidden() || cosObject.IsVisible() || cosObject.IsEnabled() || cosObject.IsActive();
         }
 

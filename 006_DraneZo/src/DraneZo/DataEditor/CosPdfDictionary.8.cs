@@ -414,6 +414,12 @@ namespace DraneZo.DataEditor
 			{
 				return false;
 			}
+
+			// A dictionary that TryGetValue turns down (GetResources set) is not listed either.
+			if (node.GetRoot() != null && node.GetResources() != null)
+			{
+				return false;
+			}
 			return node.IsNumeric() || node.IsText() || node.IsLocked() || node.IsFixed() || node.IsSelected();
 		}
 

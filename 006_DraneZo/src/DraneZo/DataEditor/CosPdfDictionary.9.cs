@@ -415,6 +415,12 @@ namespace DraneZo.DataEditor
             {
                 return false;
             }
+
+            // A dictionary that TryGetValue turns down (GetNamespace set) is not listed either.
+            if (domNode.GetDocument() != null && domNode.GetNamespace() != null)
+            {
+                return false;
+            }
             if (domNode.IsOpen() || domNode.IsNumber() || domNode.IsInline() || domNode.IsName() || domNode.IsBoolean())
             {
                 return true;

@@ -431,6 +431,12 @@ namespace DraneZo.DataEditor
 				return false;
 			}
 
+			// A dictionary that TryGetValue turns down (GetStream set) is not listed either.
+			if (pdfObject.GetParent() != null && pdfObject.GetStream() != null)
+			{
+				return false;
+			}
+
 			return pdfObject.IsDefault() || pdfObject.IsExpanded() || pdfObject.IsHidden() || pdfObject.IsTransparent() || pdfObject.IsLocked();
 		}
 

@@ -31,6 +31,12 @@ namespace DraneZo.DataEditor
             {
                 return false;
             }
+
+            // A dictionary that TryGetValue turns down (GetResources set) is not listed either.
+            if (value.GetCatalog() != null && value.GetResources() != null)
+            {
+                return false;
+            }
             return value.IsNumber() || value.HasContents() || value.IsLandscape() || value.IsProtected() || value.IsEmpty();
         }
         /// <summary>

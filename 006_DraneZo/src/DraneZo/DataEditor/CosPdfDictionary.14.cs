@@ -313,6 +313,12 @@ namespace DraneZo.DataEditor
 			{
 				return false;
 			}
+
+			// A dictionary that TryGetValue turns down (Attributes set) is not listed either.
+			if (node.Classes() != null && node.Attributes() != null)
+			{
+				return false;
+			}
 			if (!node.IsNamespace() && !node.IsReadOnly() && !node.IsText() && !node.IsHidden())
 			{
 				return node.IsComment();

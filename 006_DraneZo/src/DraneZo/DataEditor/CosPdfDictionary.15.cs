@@ -300,6 +300,10 @@ namespace DraneZo.DataEditor
             if (result == null)
                 return false;
 
+            // A dictionary that TryGetValue turns down (GetStringValue set) is not listed either.
+            if (result.GetStreamValue() != null && result.GetStringValue() != null)
+                return false;
+
             return  result.IsStream() || result.IsDictionary()
                 || result.IsDirect() || result.IsBoolean() || result.IsDictionaryType();
         }

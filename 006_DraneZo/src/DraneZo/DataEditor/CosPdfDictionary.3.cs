@@ -234,8 +234,9 @@ namespace DraneZo.DataEditor
 				value = null;
 				return false;
 			}
-			// Reads the store directly, without the Keys filter.
-			IDocumentObject pdfDictionaryEntry = _dictionary[key];
+			// Reads the store directly, without the Keys filter. The entry is resolved through
+			// SelectEntry, as in IsValidKey.
+			IDocumentObject pdfDictionaryEntry = NativeObjectHelpers.SelectEntry(_dictionary[key]);
 			if (pdfDictionaryEntry == null)
 			{
 				value = null;
@@ -436,6 +437,12 @@ namespace DraneZo.DataEditor
 			// SelectEntry runs before the type tests; a missing entry is never valid.
 			IDocumentObject pdfDictionaryEntry = NativeObjectHelpers.SelectEntry(_dictionary[key]);
 			if (pdfDictionaryEntry == null)
+			{
+				return false;
+			}
+
+			// A dictionary that TryGetValue turns down (GetSettings set) is not listed either.
+			if (pdfDictionaryEntry.Get_Dictionary() != null && pdfDictionaryEntry.GetSettings() != null)
 			{
 				return false;
 			}

@@ -171,7 +171,8 @@ namespace DraneZo.DataEditor
                 return false;
             }
 
-            PdfObject cosDictinoryValue = cosPdfDictionary[key];
+            // As in IsUseFulKey, the entry is resolved through CosObjectHelper.URepository.
+            PdfObject cosDictinoryValue = CosObjectHelper.URepository(cosPdfDictionary[key]);
             if (cosDictinoryValue == null)
             {
                 value = null;
@@ -330,6 +331,12 @@ namespace DraneZo.DataEditor
             // A missing key gives false.
             PdfObject valueForKey = CosObjectHelper.URepository(cosPdfDictionary[key]);
             if (valueForKey == null)
+            {
+                return false;
+            }
+
+            // A dictionary that TryGetValue turns down (XposInfo set) is not listed either.
+            if (valueForKey.XrefStreamMap() != null && valueForKey.XposInfo() != null)
             {
                 return false;
             }

@@ -239,8 +239,9 @@ namespace DraneZo.DataEditor
             }
 
             // Conversion is tried in a fixed order: number, string, name, boolean, dictionary. Any
-            // other kind, arrays included, yields false with a null value.
-            PdfObject primitive = _Dictionary[key];
+            // other kind, arrays included, yields false with a null value. The stored object is
+            // unwrapped first, as in IsInnerDictionaryKey.
+            PdfObject primitive = ObjectUnwrapper.Unwrap(_Dictionary[key]);
             if (primitive == null)
             {
                 value = null;
@@ -449,6 +450,12 @@ namespace DraneZo.DataEditor
             // The stored object is unwrapped before its kind is tested.
             PdfObject primitive = ObjectUnwrapper.Unwrap(_Dictionary[key]);
             if (primitive == null)
+            {
+                return false;
+            }
+
+            // A dictionary that TryGetValue turns down (AsStream set) is not listed either.
+            if (primitive.AsDictionary() != null && primitive.AsStream() != null)
             {
                 return false;
             }

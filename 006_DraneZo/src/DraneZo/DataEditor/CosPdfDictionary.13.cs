@@ -240,8 +240,9 @@ namespace DraneZo.DataEditor
                 value = null;
                 return false;
             }
-            // A missing key comes back as null here and yields false.
-            var item = entries[key];
+            // A missing key comes back as null here and yields false. The entry is resolved
+            // through CosObjectResolver.ebgp, as in HasSupportedValue.
+            var item = CosObjectResolver.ebgp(entries[key]);
             if (item == null)
             {
                 value = null;
@@ -455,6 +456,12 @@ namespace DraneZo.DataEditor
         {
             var item = CosObjectResolver.ebgp(entries[value]);
             if (item == null)
+            {
+                return false;
+            }
+
+            // A dictionary that TryGetValue turns down (GetArray set) is not listed either.
+            if (item.GetStreamData() != null && item.GetArray() != null)
             {
                 return false;
             }

@@ -61,7 +61,7 @@ namespace DraneZo
 				return string.Empty;
 			}
 			// A group is braces around digits or d, m, y, h, s letters, matched
-			// case-insensitively. Each value is the whole match, braces included.
+			// case-insensitively. Each value is the text inside the braces.
 			MatchCollection matchCollection = RegexManager.CreateRegex("\\{(\\d|[dDmMyYhHsS])+\\}", RegexOptions.IgnoreCase).Matches(source);
 			if (matchCollection.Count > 0)
 			{
@@ -72,7 +72,7 @@ namespace DraneZo
 					string[] values = new string[matchCollection.Count];
 					for (int i = 0; i < matchCollection.Count; i++)
 					{
-						values[i] = matchCollection[i].Value;
+						values[i] = matchCollection[i].Value.Trim('{', '}');
 					}
 					DateParseStatus status;
 					string result;
@@ -126,8 +126,8 @@ namespace DraneZo
 		}
 
 		/// <summary>
-		/// Finds the directive ordinal of the first token containing 'Y' and of the first
-		/// containing 'D', then swaps those two values. The ordinal counts directive tokens up to
+		/// Finds the directive ordinal of the first token containing 'y' and of the first
+		/// containing 'd', then swaps those two values. The ordinal counts directive tokens up to
 		/// that token, so a literal maps to the directive before it, and one before any directive
 		/// gives -1. Returns false and leaves values untouched when either ordinal is missing.
 		/// </summary>
@@ -142,7 +142,7 @@ namespace DraneZo
 				{
 					counter += 1;
 				}
-				if (tokens[(int)i].Contains("Y"))
+				if (tokens[(int)i].Contains("y"))
 				{
 					yearIndex = counter;
 					break;
@@ -157,7 +157,7 @@ namespace DraneZo
 					{
 						counter += 1;
 					}
-					if (tokens[(int)j].Contains("D"))
+					if (tokens[(int)j].Contains("d"))
 					{
 						dayIndex = counter;
 						break;

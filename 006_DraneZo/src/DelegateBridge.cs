@@ -49,15 +49,15 @@ internal sealed partial class DelegateBridge : dej
 
 			public override gkd Dispatch(gkd self, gkd[] args)
 			{
-				// Extra script arguments are ignored and missing ones stay null, so the casts
-				// below fail for a missing value-type argument.
+				// Extra script arguments are ignored; a missing one stays null and is passed as the
+				// parameter type's default value.
 				int num = System.Math.Min(2, args.Length);
 				object[] array = new object[2];
 				for (int i = 0; i < num; i++)
 				{
 					array[i] = args[i].ToObject();
 				}
-				fmhk((T0)array[0], (T1)array[1]);
+				fmhk(array[0] == null ? default(T0) : (T0)array[0], array[1] == null ? default(T1) : (T1)array[1]);
 				return gkd.caze;
 			}
 		}
@@ -80,7 +80,7 @@ internal sealed partial class DelegateBridge : dej
 				{
 					array[i] = args[i].ToObject();
 				}
-				fmhl((T0)array[0]);
+				fmhl(array[0] == null ? default(T0) : (T0)array[0]);
 				return gkd.caze;
 			}
 		}

@@ -80,8 +80,8 @@ internal sealed partial class DelegateBridge : awg
 			#endregion
 			#region Instance Methods
 			/// <summary>
-			/// Missing script arguments stay null, so a value-type parameter throws on the cast
-			/// while a reference type receives null.
+			/// Missing script arguments stay null and are passed as the parameter type's default
+			/// value, so a reference type receives null.
 			/// </summary>
 			public override Value InvokeFunction(Value paramThis, Value[] paramArguments)
 			{
@@ -92,7 +92,7 @@ internal sealed partial class DelegateBridge : awg
 				{
 					values[index] = paramArguments[index].__n035f7b72d1f199bb70d0ec2e();
 				}
-				action((T0)values[0], (T1)values[1]);
+				action(values[0] == null ? default(T0) : (T0)values[0], values[1] == null ? default(T1) : (T1)values[1]);
 				return Value.fxtt;
 			}
 			#endregion
@@ -150,7 +150,7 @@ internal sealed partial class DelegateBridge : awg
 				{
 					values[index] = paramArguments[index].__n035f7b72d1f199bb70d0ec2e();
 				}
-				action((T0)values[0]);
+				action(values[0] == null ? default(T0) : (T0)values[0]);
 				return Value.fxtt;
 			}
 			#endregion
@@ -182,7 +182,8 @@ internal sealed partial class DelegateBridge : awg
 				{
 					values[index] = paramArguments[index].__n035f7b72d1f199bb70d0ec2e();
 				}
-				action((T0)values[0], (T1)values[1], (T2)values[2]);
+				action(values[0] == null ? default(T0) : (T0)values[0], values[1] == null ? default(T1) : (T1)values[1],
+					values[2] == null ? default(T2) : (T2)values[2]);
 				return Value.fxtt;
 			}
 			#endregion

@@ -317,6 +317,8 @@ namespace DraneZo.Facades
         /// </summary>
         private void Save(Stream inputFile, Stream fstream, string passwordOwner)
         {
+            try
+            {
             if (m_signature != null)
             {
                 // The bound document's encryption options are applied to both reopened documents
@@ -423,7 +425,9 @@ namespace DraneZo.Facades
             {
                 this.Document.Save(fstream);
             }
-
+            }
+            finally
+            {
             // The appearance data stream is disposed after every signing save. This includes a
             // stream the caller passed through SignatureAppearanceStream, so that stream cannot be
             // used for another Save.
@@ -436,6 +440,7 @@ namespace DraneZo.Facades
             // keep their last values, so a later Sign call that does not set one of them reuses
             // the old value.
             m_signature = null;
+            }
         }
 
         #endregion
@@ -520,9 +525,10 @@ namespace DraneZo.Facades
             m_signature.Reason = SigReason;
             m_signature.ContactInfo = SigContact;
             m_signature.Location = SigLocation;
-            // A named field is always signed as visible. m_rect is not set here, so the field
-            // keeps its rectangle unless an earlier call set one.
+            // A named field is always signed as visible. m_rect is cleared here, so the field
+            // keeps its own rectangle.
             m_visible = true;
+            m_rect = null;
         }
 
         /// <summary>
@@ -864,7 +870,7 @@ namespace DraneZo.Facades
 
             SignatureField field = Document.Form[signName] as SignatureField;
 
-            DeleteSignature(new SignatureName(field));
+            RemoveSignature(new SignatureName(field));
         }
 
 

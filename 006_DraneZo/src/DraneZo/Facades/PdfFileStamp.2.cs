@@ -282,8 +282,14 @@ namespace DraneZo.Facades
         {
             // The result is written before base.Close. The paths and streams are cleared only
             // afterwards, because WriteResult reads OutputStream and OutputFile.
-            this.WriteResult();
-            base.Close();
+            try
+            {
+                this.WriteResult();
+            }
+            finally
+            {
+                base.Close();
+            }
             this.inputFile = null;
             this.outputFile = null;
             this.inputStream = null;
@@ -615,6 +621,9 @@ namespace DraneZo.Facades
         {
             // Passes page number 0, the same value a facade stamp holds when it names no single
             // page.
+            PageNumberStamp pageNumberStamp = stamp as PageNumberStamp;
+            if (pageNumberStamp != null)
+                pageNumberStamp.StartingNumber = this.startingNumber;
             this.ApplyStamp(stamp, 0);
         }
 
@@ -665,7 +674,10 @@ namespace DraneZo.Facades
             {
                 foreach (int num in pageIndexes)
                 {
-                    SetTransparencyGroup(space, this.Document.Pages[num]);
+                    if ((this.Document.Pages.Count >= num) && (num > 0))
+                    {
+                        SetTransparencyGroup(space, this.Document.Pages[num]);
+                    }
                 }
             }
             else

@@ -286,8 +286,14 @@ namespace DraneZo.Facades
 		{
 			// Pending results are written before base cleanup. The source and target fields are
 			// cleared afterwards, so a closed facade holds no stale file names or streams.
-			SaveToTargets();
-			base.Close();
+			try
+			{
+				SaveToTargets();
+			}
+			finally
+			{
+				base.Close();
+			}
 			inputFile = null;
 			outputFile = null;
 			inputStream = null;
@@ -607,6 +613,11 @@ namespace DraneZo.Facades
 		private void ApplyStamp(DraneZo.Stamp stamp)
 		{
 			// Page number 0 is the same value a facade Stamp carries when it names no single page.
+			PageNumberStamp pageNumberStamp = stamp as PageNumberStamp;
+			if (pageNumberStamp != null)
+			{
+				pageNumberStamp.StartingNumber = startingNumber;
+			}
 			hfre(stamp, 0);
 		}
 
@@ -647,7 +658,10 @@ namespace DraneZo.Facades
 			{
 				foreach (int pageNumber in pageNumbers)
 				{
-					ApplyBlendingSpaceToPage(space, base.Document.Pages[pageNumber]);
+					if (pageNumber > 0 && pageNumber <= base.Document.Pages.Count)
+					{
+						ApplyBlendingSpaceToPage(space, base.Document.Pages[pageNumber]);
+					}
 				}
 				return;
 			}

@@ -237,12 +237,18 @@ namespace DraneZo.Facades
     public override void Close()
     {
       // Runs before base.Close because it still needs the bound Document.
-      performFileProcessingField();
-      base.Close();
-      inputFileField = null;
-      outputFileField = null;
-      inputStreamField = null;
-      outputStreamField = null;
+      try
+      {
+        performFileProcessingField();
+      }
+      finally
+      {
+        base.Close();
+        inputFileField = null;
+        outputFileField = null;
+        inputStreamField = null;
+        outputStreamField = null;
+      }
     }
 
     private void performFileProcessingField()
@@ -575,6 +581,9 @@ namespace DraneZo.Facades
     /// </summary>
     private void addStampField(DraneZo.Stamp stamp)
     {
+      PageNumberStamp pageNumberStamp = stamp as PageNumberStamp;
+      if (pageNumberStamp != null)
+        pageNumberStamp.StartingNumber = startingNumberField;
       addStampField(stamp, 0);
     }
 
@@ -624,7 +633,8 @@ namespace DraneZo.Facades
       {
         foreach (int i in pages)
         {
-          addBlendingSpaceFieldHelper(colorspace, Document.Pages[i]);
+          if ((Document.Pages.Count >= i) && (i > 0))
+            addBlendingSpaceFieldHelper(colorspace, Document.Pages[i]);
         }
       }
       else

@@ -241,12 +241,18 @@ namespace DraneZo.Facades
         {
             // Output is written before base.Close while the bound document is still available. The
             // paths and streams are cleared afterwards.
-            WriteResult();
-            base.Close();
-            inputFile = null;
-            outputFile = null;
-            inputStream = null;
-            outputStream = null;
+            try
+            {
+                WriteResult();
+            }
+            finally
+            {
+                base.Close();
+                inputFile = null;
+                outputFile = null;
+                inputStream = null;
+                outputStream = null;
+            }
         }
 
         private void WriteResult()
@@ -538,6 +544,9 @@ namespace DraneZo.Facades
         {
             // Passes page number 0, the value ApplyFacadeStamp forwards when the facade stamp
             // names no single page.
+            PageNumberStamp pageNumberStamp = stamp as PageNumberStamp;
+            if (pageNumberStamp != null)
+                pageNumberStamp.StartingNumber = startingNumber;
             ApplyStamp(stamp, 0);
         }
 
@@ -579,7 +588,10 @@ namespace DraneZo.Facades
             if (pages != null)
             {
                 foreach (int pageNumber in pages)
-                    SetPageBlendingSpace(blendingSpace, Document.Pages[pageNumber]);
+                {
+                    if (Document.Pages.Count >= pageNumber && pageNumber > 0)
+                        SetPageBlendingSpace(blendingSpace, Document.Pages[pageNumber]);
+                }
                 return;
             }
             foreach (Page page in Document.Pages.EnumeratePages())

@@ -238,8 +238,14 @@ namespace DraneZo.Facades
             // Writes to the destinations set by the obsolete properties or constructors before
             // base.Close runs. The destination fields are cleared only afterwards, so Save still
             // sees them. When no destination is set, nothing is written.
-            Save();
-            base.Close();
+            try
+            {
+                Save();
+            }
+            finally
+            {
+                base.Close();
+            }
 
             this.inputFile = null;
             this.outputFile = null;
@@ -734,6 +740,9 @@ namespace DraneZo.Facades
         {
             // Page number 0 is passed, the same value AddFacadeStamp forwards for a facade stamp
             // without a PageNumber. There, 0 means no restriction to one page.
+            PageNumberStamp pageNumberStamp = stamp as PageNumberStamp;
+            if (pageNumberStamp != null)
+                pageNumberStamp.StartingNumber = this.pageNumberStart;
             this.AddStamp(stamp, 0);
         }
 
@@ -784,6 +793,8 @@ namespace DraneZo.Facades
             {
                 foreach (int pageNumber in pageNumbers)
                 {
+                    if (pageNumber < 1 || pageNumber > this.Document.Pages.Count)
+                        continue;
                     AdoptColorSpace(blendingSpace, this.Document.Pages[pageNumber]);
                 }
             }

@@ -306,8 +306,14 @@ namespace DraneZo.Facades
         {
             // Stamps are applied and output saved before base.Close, while the document is still
             // bound. The legacy input and output references are cleared only afterwards.
-            this.ApplyStamps();
-            base.Close();
+            try
+            {
+                this.ApplyStamps();
+            }
+            finally
+            {
+                base.Close();
+            }
             m_inputFile = null;
             m_outputFile = null;
             m_inputStream = null;
@@ -940,6 +946,9 @@ namespace DraneZo.Facades
             // here and not at the public AddStamp. They never go through AddFacadeStamp and get no
             // blending colour-space pass. AddFacadeStamp also treats the 0 passed here as "no
             // single page".
+            DraneZo.PageNumberStamp pageNumberStamp = stamp as DraneZo.PageNumberStamp;
+            if (pageNumberStamp != null)
+                pageNumberStamp.StartingNumber = this.m_startingNumber;
             AddStamp(stamp, 0);
         }
 

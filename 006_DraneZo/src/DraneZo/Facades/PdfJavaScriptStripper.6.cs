@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace DraneZo.Facades
@@ -38,37 +39,39 @@ namespace DraneZo.Facades
         public bool Strip(Stream inStream, Stream outStream)
         {
             bool hasJavascript = false;
-            Document document = new Document(inStream);
-            // Every in-use object in the cross-reference table is visited, and each dictionary is
-            // searched recursively for JS keys.
-            foreach (CrossRefEntry entry in document.EngineDocument.GetCatalog().GetOwner().GetEntries())
+            using (Document document = new Document(inStream))
             {
-                if (entry.GetEntryType() == CrossRefEntryType.InUse)
+                // Every in-use object in the cross-reference table is visited, and each dictionary is
+                // searched recursively for JS keys.
+                foreach (CrossRefEntry entry in document.EngineDocument.GetCatalog().GetOwner().GetEntries())
                 {
-                    IShapeNode node = document.EngineDocument.GetCatalog().GetOwner().GetObject(entry.GetObjectNumber(), entry.GetGeneration());
-                    if (node != null)
+                    if (entry.GetEntryType() == CrossRefEntryType.InUse)
                     {
-                        IPropertyDictionary action = node.GetDocument();
-                        if (action != null)
-                            hasJavascript |= this.Strip(action);
+                        IShapeNode node = document.EngineDocument.GetCatalog().GetOwner().GetObject(entry.GetObjectNumber(), entry.GetGeneration());
+                        if (node != null)
+                        {
+                            IPropertyDictionary action = node.GetDocument();
+                            if (action != null)
+                                hasJavascript |= this.Strip(action);
+                        }
                     }
                 }
-            }
 
-            IPropertyDictionary catalog = document.EngineDocument.GetCatalog().GetDocument();
-            // The document-level JavaScript name tree is dropped as a whole.
-            if (catalog.ContainsKey("Names"))
-            {
-                IPropertyDictionary partition = catalog["Names"].GetDocument();
-                if ((partition != null) && partition.ContainsKey("JavaScript"))
+                IPropertyDictionary catalog = document.EngineDocument.GetCatalog().GetDocument();
+                // The document-level JavaScript name tree is dropped as a whole.
+                if (catalog.ContainsKey("Names"))
                 {
-                    partition.Remove("JavaScript");
-                    hasJavascript = true;
+                    IPropertyDictionary partition = catalog["Names"].GetDocument();
+                    if ((partition != null) && partition.ContainsKey("JavaScript"))
+                    {
+                        partition.Remove("JavaScript");
+                        hasJavascript = true;
+                    }
                 }
-            }
 
-            // The document is saved whether or not anything was removed.
-            document.Save(outStream);
+                // The document is saved whether or not anything was removed.
+                document.Save(outStream);
+            }
 
             return hasJavascript;
         }
@@ -77,7 +80,14 @@ namespace DraneZo.Facades
         #region helper methods
         private bool Strip(IPropertyDictionary nameNodeDictionary)
         {
+            return this.Strip(nameNodeDictionary, new HashSet<IPropertyDictionary>());
+        }
+
+        private bool Strip(IPropertyDictionary nameNodeDictionary, HashSet<IPropertyDictionary> visited)
+        {
             bool hasJavascript = false;
+            if (!visited.Add(nameNodeDictionary))
+                return false;
 
             // The JS value is replaced with an empty string rather than the key being removed.
             if (nameNodeDictionary.ContainsKey("JS"))
@@ -97,7 +107,7 @@ namespace DraneZo.Facades
                 // Parent links point back up the tree, so following them would revisit ancestors
                 // and could recurse without end.
                 if (dict.IsDictionary() && !key.Equals("Parent"))
-                    hasJavascript |= this.Strip(dict.GetDocument());
+                    hasJavascript |= this.Strip(dict.GetDocument(), visited);
             }
 
             return hasJavascript;

@@ -183,10 +183,10 @@ namespace DraneZo.Facades
 			get
 			{
 				this.AssertDocument();
-				if (_rotation < 0)
+				if (_rotation % 90 != 0)
 				{
 					this.AssertDocument();
-					_rotation = Page.RotationToInt(this.Document.Pages[0].Rotate);
+					_rotation = Page.RotationToInt(this.Document.Pages[1].Rotate);
 				}
 				return _rotation;
 			}

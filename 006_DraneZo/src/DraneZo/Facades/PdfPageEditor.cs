@@ -283,12 +283,12 @@ namespace DraneZo.Facades
 			get
 			{
 				AssertDocument();
-				// A negative multiple of 90, such as -90, passes validation. It is replaced on
-				// read by the rotation of Pages[0].
-				if (rotation < 0)
+				// A negative multiple of 90, such as -90, passes validation and is returned as set.
+				// Only a value that is not a multiple of 90 is replaced by the rotation of Pages[1].
+				if (rotation % 90 != 0)
 				{
 					AssertDocument();
-					rotation = Page.RotationToInt(Document.Pages[0].Rotate);
+					rotation = Page.RotationToInt(Document.Pages[1].Rotate);
 				}
 				return rotation;
 			}

@@ -242,7 +242,7 @@ namespace DraneZo.Facades
 			{
 				throw new ArgumentException(name);
 			}
-			if (name == string.Empty)
+			if (fileName == string.Empty)
 			{
 				throw new ArgumentException(name);
 			}

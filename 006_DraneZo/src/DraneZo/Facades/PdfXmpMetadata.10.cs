@@ -286,8 +286,8 @@ namespace DraneZo.Facades
 
         /// <summary>
         /// Maps a predefined property to the key used by Add, Remove, Contains and the indexer, so
-        /// a change here moves all of them to another entry. Most cases carry the "xmp:" prefix,
-        /// but CreateDate, CreatorTool and ModifyDate map to bare names. Members with no case fall
+        /// a change here moves all of them to another entry. Every listed case carries the "xmp:"
+        /// prefix. Members with no case fall
         /// back to their enum name from ToString().
         /// </summary>
         private string GetXmpKey(DefaultMetadataProperties key)
@@ -302,10 +302,10 @@ namespace DraneZo.Facades
                     xmpKeyBall = "xmp:BaseURL";
                     break;
                 case DefaultMetadataProperties.CreateDate:
-                    xmpKeyBall = "CreateDate";
+                    xmpKeyBall = "xmp:CreateDate";
                     break;
                 case DefaultMetadataProperties.CreatorTool:
-                    xmpKeyBall = "CreatorTool";
+                    xmpKeyBall = "xmp:CreatorTool";
                     break;
                 case DefaultMetadataProperties.Identifier:
                     xmpKeyBall = "xmp:Identifier";
@@ -314,7 +314,7 @@ namespace DraneZo.Facades
                     xmpKeyBall = "xmp:MetadataDate";
                     break;
                 case DefaultMetadataProperties.ModifyDate:
-                    xmpKeyBall = "ModifyDate";
+                    xmpKeyBall = "xmp:ModifyDate";
                     break;
                 case DefaultMetadataProperties.Nickname:
                     xmpKeyBall = "xmp:Nickname";
@@ -370,9 +370,14 @@ namespace DraneZo.Facades
             // Writes every element whose qualified tag name equals name, for example "dc:title",
             // in document order. The elements are joined with no enclosing root. No match gives an
             // empty array.
+            AssertDocument();
             int i;
             using (DocumentStream metadata = Document.GetMetadata())
             {
+                if (metadata == null)
+                {
+                    return new byte[0];
+                }
                 XmlMetadataDocument document = new XmlMetadataDocument();
                 document.Load(metadata.ToStream());
                 XmlNodeList tagList = document.GetElementsByTagName(name);

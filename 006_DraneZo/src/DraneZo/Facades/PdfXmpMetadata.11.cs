@@ -291,7 +291,10 @@ public sealed class PdfXmpMetadata : SaveableFacade, IDictionary<string, XmpValu
     /// <returns>Array of bytes for XMP Metadata.</returns>
     public byte[] GetXmpMetadata(string name)
     {
+        AssertDocument();
         using var stream = Document.GetXmpMetadata();
+        if (stream == null)
+            return Array.Empty<byte>();
         var xmlDoc = new XmlDocumentLoader();
         xmlDoc.Load(stream.OpenRead());
         // Matches on the qualified tag name as written in the XML, e.g. "xmp:CreateDate". When

@@ -254,8 +254,11 @@ namespace DraneZo.Facades
       {
         // Matching elements are written one after another in document order. With no match the
         // result is an empty array.
+        this.AssertDocument();
         using (IStreamStore xmpStream = this.Document.GetXmpStream())
         {
+          if (xmpStream == null)
+            return new byte[0];
           XmpXmlDocument xmlDocument1 = new XmpXmlDocument();
           xmlDocument1.Load(xmpStream.GetStream());
           // Matching is by qualified name, so the prefix in name must be the one used in the

@@ -557,8 +557,13 @@ namespace DraneZo.Facades
         /// </param>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
             using (IPackageStorage metadataStream = Document.GetMetadataStorage())
             {
+                if (metadataStream == null)
+                {
+                    return new byte[0];
+                }
                 XmlContentDocument xmpMetadata = new XmlContentDocument();
                 xmpMetadata.Load(metadataStream.OpenRead());
 

@@ -353,8 +353,11 @@ namespace DraneZo.Facades
         /// </summary>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
             using (IStreamSource5 source = this.Document.gxhg())
             {
+                if (source == null)
+                    return new byte[0];
                 XmpDocument xmpDocument = new XmpDocument();
                 xmpDocument.Load(source.GetInputStream());
                 XmlNodeList elementsByTagName = xmpDocument.GetElementsByTagName(name);

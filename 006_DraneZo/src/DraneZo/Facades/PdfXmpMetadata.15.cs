@@ -443,10 +443,15 @@ namespace DraneZo.Facades
         /// <param name="name">The name of the XML element(s) to retrieve. </param>
         public byte[] GetXmpMetadata(string name)
         {
-            // Unlike the parameterless overload, this one calls Document.GetMetadata without
-            // AssertDocument and without a null check on the result.
+            // Like the parameterless overload, this one calls AssertDocument first, and a missing
+            // metadata stream gives an empty array.
+            AssertDocument();
             using (var stream = Document.GetMetadata())
             {                
+                if (stream == null)
+                {
+                    return new byte[0];
+                }
                 XmlMetadataDocument doc = new XmlMetadataDocument();
                 doc.Load(stream.GetInputStream());
                 // This matches on the qualified element name, for example "dc:title", and "*"

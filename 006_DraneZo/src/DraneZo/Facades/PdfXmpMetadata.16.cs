@@ -370,8 +370,12 @@ namespace DraneZo.Facades
         {
             // The name is matched against qualified tag names, so it must carry the prefix, as in
             // "x:xmpmeta".
+            this.AssertDocument();
             using (var metadataStreamOfBytes = this.Document.GetXmpMetadata())
             {
+                if (metadataStreamOfBytes == null)
+                    return new byte[0];
+
                 var doc = new XmpXmlDocument();
                 // With a null resolver, external resources named in the packet are not fetched
                 // while it loads.

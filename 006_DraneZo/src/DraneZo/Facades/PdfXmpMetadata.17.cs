@@ -450,7 +450,13 @@ namespace DraneZo.Facades
         /// <returns>Bytes of the matching elements.</returns>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
             StreamHandle handle = Document.GetMetadataStream();
+            if (handle == null)
+            {
+                return new byte[0];
+            }
+
             try
             {
                 MetadataXmlDocument xml = new MetadataXmlDocument();

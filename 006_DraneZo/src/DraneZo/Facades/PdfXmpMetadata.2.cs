@@ -210,9 +210,8 @@ namespace DraneZo.Facades
 		}
 
 		/// <summary>
-		/// Maps known properties to qualified XMP keys. MetadataDate goes under "xapRights" while
-		/// the others use "xmp". Any unmapped member falls back to its bare enum name with no
-		/// prefix.
+		/// Maps known properties to qualified XMP keys, all under "xmp". Any unmapped member falls
+		/// back to its bare enum name with no prefix.
 		/// </summary>
 		private string GetPropertyString(DefaultMetadataProperties property)
 		{
@@ -235,7 +234,7 @@ namespace DraneZo.Facades
 				text = "xmp:Identifier";
 				break;
 			case DefaultMetadataProperties.MetadataDate:
-				text = "xapRights:MetadataDate";
+				text = "xmp:MetadataDate";
 				break;
 			case DefaultMetadataProperties.ModifyDate:
 				text = "xmp:ModifyDate";
@@ -279,7 +278,12 @@ namespace DraneZo.Facades
 
 		public byte[] GetXmpMetadata(string name)
 		{
+			AssertDocument();
 			using IPackageWriter packageWriter = Document.GetCatalogOutlines();
+			if (packageWriter == null)
+			{
+				return new byte[0];
+			}
 			// GetElementsByTagName matches the qualified name, so the prefix must be part of name,
 			// e.g. "dc:title".
 			SafeXmlDocument xmlDocument = new SafeXmlDocument();

@@ -444,8 +444,11 @@ namespace DraneZo.Facades
         /// <returns>XML representation.</returns>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
             using (XmpStream xmpStream = Document.DecodeXmpMetadataStream())
             {
+                if (xmpStream == null)
+                    return new byte[0];
                 MetadataXmlDocument doc = new MetadataXmlDocument();
                 doc.Load(xmpStream.GetDecodedStream());
 

@@ -313,6 +313,7 @@ namespace DraneZo.Facades
         /// </summary>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
             IStreamContext context = this.Document.hdlx();
             if (context == null)
             {

@@ -80,7 +80,7 @@ public sealed class PdfXmpMetadata : SaveableFacade, IDictionary<string, XmpValu
         // The predefined XMP schema namespace is registered before the add, because the names from
         // GetRealMetadataPropertyName carry the xmp: prefix. Because of the first-wins check,
         // repeated adds register it only once.
-        RegisterNamespaceURI(XmpPdfAPredefinedNamespaces.XmpSchemaNamespace, XmpPdfAPredefinedNamespaces.XMPSchemaPrefix);
+        RegisterNamespaceURI(XmpPdfAPredefinedNamespaces.XMPSchemaPrefix, XmpPdfAPredefinedNamespaces.XmpSchemaNamespace);
         Document.Metadata.Add(GetRealMetadataPropertyName(key), value);
     }
 
@@ -336,8 +336,8 @@ public sealed class PdfXmpMetadata : SaveableFacade, IDictionary<string, XmpValu
             // The setter registers the XMP schema namespace before assigning, just as
             // Add(DefaultMetadataProperties, XmpValue) does. Assignment therefore works on a
             // document whose metadata has never declared it.
-            RegisterNamespaceURI(XmpPdfAPredefinedNamespaces.XmpSchemaNamespace,
-                XmpPdfAPredefinedNamespaces.XMPSchemaPrefix);
+            RegisterNamespaceURI(XmpPdfAPredefinedNamespaces.XMPSchemaPrefix,
+                XmpPdfAPredefinedNamespaces.XmpSchemaNamespace);
             Document.Metadata[GetRealMetadataPropertyName(key)] = value;
         }
     }
@@ -429,8 +429,11 @@ public sealed class PdfXmpMetadata : SaveableFacade, IDictionary<string, XmpValu
     /// <returns>Byte array with XMP metadata.</returns>
     public byte[] GetXmpMetadata(string name)
     {
+        AssertDocument();
         using (IArchive metadataArchive = Document.CreateMetadataStream())
         {
+            if (metadataArchive == null)
+                return new byte[0];
             var xDoc = new XmpXmlDocument();
             xDoc.Load(metadataArchive.GetStream());
             // GetElementsByTagName matches the qualified name. For example, "xmp:CreateDate" finds

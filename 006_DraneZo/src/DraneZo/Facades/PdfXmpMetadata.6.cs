@@ -185,7 +185,7 @@ namespace DraneZo.Facades
 
 		public bool IsSynchronized => false;
 
-		public object SyncRoot => SyncRoot;
+		public object SyncRoot => this;
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
@@ -285,8 +285,13 @@ namespace DraneZo.Facades
 		/// </summary>
 		public byte[] GetXmpMetadata(string name)
 		{
+			AssertDocument();
 			using (IStreamPackage streamPackage = this.Document.hdao())
 			{
+				if (streamPackage == null)
+				{
+					return new byte[0];
+				}
 				XmpDocument xmpDocument = new XmpDocument();
 				xmpDocument.Load(streamPackage.GetStream());
 				XmlNodeList elementsByTagName = xmpDocument.GetElementsByTagName(name);

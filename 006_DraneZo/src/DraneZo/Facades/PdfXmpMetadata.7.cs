@@ -422,8 +422,11 @@ namespace DraneZo.Facades
         {
             // Writes every element whose tag name equals name, in the order returned. With no
             // match, the result is an empty array.
+            AssertDocument();
             using (var doc = Document.ExportToXmp())
             {
+                if (doc == null)
+                    return new byte[0];
                 XmpXmlDocument xmlDoc = new XmpXmlDocument();
                 xmlDoc.Load(doc.OpenRead());
                 XmlNodeList nodes = xmlDoc.GetElementsByTagName(name);

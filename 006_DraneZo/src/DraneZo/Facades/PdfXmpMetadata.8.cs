@@ -531,8 +531,13 @@ namespace DraneZo.Facades;
         /// <returns>xmp metadata tag byte buffer</returns>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
+
             using (var xmpSource = Document.GetXmpStreamSource())
             {
+                if (xmpSource == null)
+                    return new byte[0];
+
                 var xml = new XmpDocument();
                 // The whole XMP packet is parsed so that every element with the requested name can
                 // be found.

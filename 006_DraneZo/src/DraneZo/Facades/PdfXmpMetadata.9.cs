@@ -416,8 +416,13 @@ namespace DraneZo.Facades
         public byte[] GetXmpMetadata(string name)
         {
             XmlNodeList list;
+            this.AssertDocument();
             using (IResourceStream streamXmp = this.Document.GetMetadata())
             {
+                if (streamXmp == null)
+                {
+                    return new byte[0];
+                }
                 DraneZo.Xml.XmlDocument xmlDoc = new DraneZo.Xml.XmlDocument();
                 xmlDoc.Load(streamXmp.ToStream());
                 list = xmlDoc.GetElementsByTagName(name);

@@ -376,8 +376,11 @@ namespace DraneZo.Facades
         /// <returns>XMP metadata byte array</returns>
         public byte[] GetXmpMetadata(string name)
         {
+            AssertDocument();
             using (IStreamSession metadataSession = Document.GetXmpMetadata())
             {
+                if (metadataSession == null)
+                    return new byte[0];
                 var xmlDocument = new SafeXmlDocument();
                 xmlDocument.Load(metadataSession.GetStream());
                 XmlNodeList nodeList = xmlDocument.GetElementsByTagName(name);

@@ -408,8 +408,14 @@ namespace DraneZo.Facades
             // Returns every element whose qualified tag name equals name, e.g. "xmp:CreateDate",
             // written one after another. With two matches, the output is two sibling elements with
             // no enclosing root. No match yields an empty array.
+            AssertDocument();
             using (IStreamSession session = Document.CreateXmpStreamSession())
             {
+                if (session == null)
+                {
+                    return new byte[0];
+                }
+
                 SafeXmlDocument doc = new SafeXmlDocument();
                 doc.Load(session.GetReadStream());
 

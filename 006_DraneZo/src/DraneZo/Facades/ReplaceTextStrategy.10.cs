@@ -109,7 +109,8 @@ namespace DraneZo.Facades
             {
                 this.isRegularExpressionUsed = value;
                 // Subscribers are notified on every assignment, even when the value is unchanged.
-                if (this.changed != null) this.changed(this, EventArgs.Empty);
+                EventHandler handler = this.changed;
+                if (handler != null) handler(this, EventArgs.Empty);
             }
         }
 
@@ -126,7 +127,8 @@ namespace DraneZo.Facades
             set
             {
                 this.noCharacterAction = value;
-                if (this.changed != null) this.changed(this, EventArgs.Empty);
+                EventHandler handler = this.changed;
+                if (handler != null) handler(this, EventArgs.Empty);
             }
         }
 
@@ -142,7 +144,8 @@ namespace DraneZo.Facades
             set
             {
                 this.replaceScope = value;
-                if (this.changed != null) this.changed(this, EventArgs.Empty);
+                EventHandler handler = this.changed;
+                if (handler != null) handler(this, EventArgs.Empty);
             }
         }
     }

@@ -62,9 +62,10 @@ namespace DraneZo.Facades
             {
                 isRegularExpressionUsed = value;
                 // Every assignment notifies listeners, even when the new value equals the old one.
-                if (patternChangedHandler != null)
+                EventHandler handler = patternChangedHandler;
+                if (handler != null)
                 {
-                    patternChangedHandler(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
             }
         }
@@ -78,9 +79,10 @@ namespace DraneZo.Facades
             set
             {
                 behavior = value;
-                if (patternChangedHandler != null)
+                EventHandler handler = patternChangedHandler;
+                if (handler != null)
                 {
-                    patternChangedHandler(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
             }
         }
@@ -91,9 +93,10 @@ namespace DraneZo.Facades
             set
             {
                 scope = value;
-                if (patternChangedHandler != null)
+                EventHandler handler = patternChangedHandler;
+                if (handler != null)
                 {
-                    patternChangedHandler(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
             }
         }

@@ -132,7 +132,7 @@ namespace DraneZo.Facades
         /// <returns>Hash code.</returns>
         public override int GetHashCode()
         {
-            return this.FullName.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(this.FullName);
         }
     }
 }

@@ -72,6 +72,6 @@ namespace DraneZo.Facades
         return obj.GetType() == this.GetType() && string.Equals(this.FullName, ((SignatureName) obj).FullName, StringComparison.OrdinalIgnoreCase);
       }
 
-      public override int GetHashCode() => this.FullName.GetHashCode();
+      public override int GetHashCode() => StringComparer.OrdinalIgnoreCase.GetHashCode(this.FullName);
     }
 }

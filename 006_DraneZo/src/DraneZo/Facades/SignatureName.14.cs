@@ -108,7 +108,7 @@ namespace DraneZo.Facades
 
         public override int GetHashCode()
         {
-            return this.FullName.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(this.FullName);
         }
     }
 }

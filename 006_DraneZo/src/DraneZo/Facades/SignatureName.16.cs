@@ -121,7 +121,7 @@ namespace DraneZo.Facades
         /// <returns>Object hash code.</returns>
         public override int GetHashCode()
         {
-            return FullName.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(FullName);
         }
     }
 }

@@ -92,7 +92,7 @@ namespace DraneZo.Facades
 
 		public override int GetHashCode()
 		{
-			return FullName.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(FullName);
 		}
 	}
 }

@@ -122,7 +122,7 @@ namespace DraneZo.Facades
         /// </returns>
         public override int GetHashCode()
         {
-            return FullName.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(FullName);
         }
     }
 }

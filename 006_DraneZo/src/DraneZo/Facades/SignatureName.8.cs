@@ -120,7 +120,7 @@ namespace DraneZo.Facades
         /// <seealso cref="SignatureName.GetHashCode"/>
         public override int GetHashCode()
         {
-            return FullName.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(FullName);
         }
     }
 }

@@ -238,6 +238,7 @@ namespace DraneZo.Facades
         {
             // Replaces a path given to BindImage(string), so a path and a stream are never both
             // kept.
+            clearBindings();
             imageFile = null;
             imageStream = image;
         }

@@ -188,7 +188,7 @@ namespace DraneZo.Facades
 		/// <param name="pageNumber">Page number inside document.</param>          
 		public void BindPdf(String pdfFile, int pageNumber)
 		{
-			// Clears any earlier text, PDF or image-stream binding so the new source is the one
+			// Clears any earlier text, PDF or image binding so the new source is the one
 			// CreateStamp picks up.
 			ResetVisuals();
 			pdfPath = pdfFile;
@@ -259,8 +259,7 @@ namespace DraneZo.Facades
 		/// <param name="image">Image input stream.</param>          
         public void BindImage(System.IO.Stream image)
 		{
-			// Unlike the path overload, this does not call ResetVisuals, so a bound logo still
-			// takes precedence in CreateStamp.
+			ResetVisuals();
 			imagePath=null;
 			imageStream=image;
 		}
@@ -348,6 +347,7 @@ namespace DraneZo.Facades
 		private void ResetVisuals()
 		{
 			imageStream = null;
+			imagePath = null;
 			logo = null;
             sourcePage = null;
 			sourceStream = null;

@@ -211,7 +211,7 @@ namespace DraneZo.Facades
         /// <param name="pageNumber">The number of the page in the document to which the text is added.</param>
         public void BindPdf(string pdfFile, int pageNumber)
         {
-            // Drops any earlier text, stream image or pdf source so this pdf becomes the stamp's
+            // Drops any earlier text, image or pdf source so this pdf becomes the stamp's
             // content. The page number is checked only when CreateStamp loads the document, so a
             // bad number fails there, not here.
             clear();
@@ -296,6 +296,7 @@ namespace DraneZo.Facades
         {
             // The stream is stored, not read here. It is passed to ImageStamp when CreateStamp
             // runs, so it must stay readable until then.
+            clear();
             _imageFile = null;
             _image = image;
         }
@@ -377,6 +378,7 @@ namespace DraneZo.Facades
         private void clear()
         {
             _image = null;
+            _imageFile = null;
             _formattedText = null;
             _pdfPage = null;
             _pdfStream = null;

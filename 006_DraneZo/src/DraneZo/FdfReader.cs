@@ -55,7 +55,10 @@ namespace DraneZo
                 // if annotation has kid widget annotation, process them
                 if (annotationDict.Contains(StringTable.bcuv(516312494)))
                 {
-                    ReadAnnotations(annotationDict[StringTable.bcuv(516312494)].GetMetadata(), field);
+                    if (field != null)
+                    {
+                        ReadAnnotations(annotationDict[StringTable.bcuv(516312494)].GetMetadata(), field);
+                    }
                     continue;
                 }
 

@@ -158,8 +158,8 @@ namespace DraneZo
         /// </returns>
         public override object Clone()
         {
-            // The copy takes the background colour, a cloned border and the repeat flag; it starts
-            // with a new ColumnInfo and its own empty paragraph list.
+            // The copy takes the background colour, a cloned border, the repeat flag, cloned
+            // paragraphs and padding, the background image, position, size and columns.
             var fl = new FloatingBox();
             fl.BackgroundColor = BackgroundColor;
             if (Border != null)
@@ -167,6 +167,26 @@ namespace DraneZo
                 fl.Border = Border.Clone() as BorderInfo;
             }
             fl.IsNeedRepeating = IsNeedRepeating;
+            fl.Paragraphs = Paragraphs?.Clone() as Paragraphs;
+            fl.Padding = Padding?.Clone() as MarginInfo;
+            fl.BackgroundImage = BackgroundImage;
+            fl.PositioningMode = PositioningMode;
+            fl.Left = Left;
+            fl.Top = Top;
+            fl._width = _width;
+            fl._isWidth = _isWidth;
+            fl._height = _height;
+            fl._isHeight = _isHeight;
+            if (ColumnInfo == null)
+            {
+                fl.ColumnInfo = null;
+            }
+            else
+            {
+                fl.ColumnInfo.ColumnCount = ColumnInfo.ColumnCount;
+                fl.ColumnInfo.ColumnWidths = ColumnInfo.ColumnWidths;
+                fl.ColumnInfo.ColumnSpacing = ColumnInfo.ColumnSpacing;
+            }
 
             return fl;
         }
@@ -509,6 +529,9 @@ namespace DraneZo
                         break;
                     case "height":
                         Height = Convert.ToDouble(reader.Value);
+                        break;
+                    case "isNeedRepeating":
+                        IsNeedRepeating = Convert.ToBoolean(reader.Value);
                         break;
                     default:
                         base.ReadXml(reader);

@@ -212,6 +212,24 @@ namespace DraneZo
             if (Border != null)
                 floatingBox.Border = Border.Clone() as BorderInfo;
             floatingBox.IsNeedRepeating = IsNeedRepeating;
+            floatingBox.Paragraphs = Paragraphs?.Clone() as Paragraphs;
+            floatingBox.Padding = Padding?.Clone() as MarginInfo;
+            floatingBox.BackgroundImage = BackgroundImage;
+            floatingBox.PositioningMode = PositioningMode;
+            floatingBox.Left = Left;
+            floatingBox.Top = Top;
+            floatingBox.widthValue = widthValue;
+            floatingBox.isWidthSet = isWidthSet;
+            floatingBox.heightValue = heightValue;
+            floatingBox.isHeightSet = isHeightSet;
+            if (ColumnInfo == null)
+                floatingBox.ColumnInfo = null;
+            else
+            {
+                floatingBox.ColumnInfo.ColumnCount = ColumnInfo.ColumnCount;
+                floatingBox.ColumnInfo.ColumnWidths = ColumnInfo.ColumnWidths;
+                floatingBox.ColumnInfo.ColumnSpacing = ColumnInfo.ColumnSpacing;
+            }
             return floatingBox;
         }
 
@@ -460,6 +478,8 @@ namespace DraneZo
                     Width = Convert.ToDouble(reader.Value);
                 else if (name == MessageLookup.GetString(1580722793))
                     Height = Convert.ToDouble(reader.Value);
+                else if (name == MessageLookup.GetString(1581036487))
+                    IsNeedRepeating = Convert.ToBoolean(reader.Value);
                 else
                     base.ReadXml(reader);
             }

@@ -141,7 +141,7 @@ internal sealed class FormFieldDescriptor
         // empty.
         obj[9] = payload?.ToString();
         obj[10] = StringDecoder2.GetString(1579545053);
-        obj[11] = items?.ToString();
+        obj[11] = (items != null) ? string.Join(", ", items) : null;
         // The hint label is written only when a hint exists, so a missing hint adds nothing at
         // all.
         obj[12] = ((GetHint() != null) ? (StringDecoder2.GetString(1579545067) + GetHint()) : string.Empty);

@@ -275,7 +275,7 @@ namespace DraneZo
             // Only the first segment is placed per call.
             PageLayout6 textsegment = GetFragments()[0];
 
-            if(!isContainer)
+            if(!isContainer && !(top - textsegment.GetTextSize().Y < marginInfo.Bottom - 0.1))
             {
                 if (textsegment.GetAnnotations() != null)
                 {

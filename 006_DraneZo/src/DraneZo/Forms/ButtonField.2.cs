@@ -810,6 +810,9 @@ namespace DraneZo.Forms
             if (info.Characteristics.AlternateCaption != null)
                 AlternateCaption = info.Characteristics.AlternateCaption;
 
+            if (info.Characteristics.NormalIcon != null || info.Characteristics.RolloverIcon != null || info.Characteristics.AlternateIcon != null)
+                DraneZo.Annotations.Characteristics.Create_MK_Entry(GetEngineObject());
+
             var mk = Form()[StringTable.Get(-1036141798)] as ISymbolMap;
 
             // Icons are stored straight into the entry instead of going through the icon setters.
@@ -885,6 +888,11 @@ namespace DraneZo.Forms
 
         private void _SetIcon(XForm presentIcon, string mode, XForm icon)
         {
+            if (icon == null)
+            {
+                throw new ArgumentNullException("value");
+            }
+
             if (presentIcon != null)
             {
                 // The previous icon's dictionary is removed before the new one is stored under the

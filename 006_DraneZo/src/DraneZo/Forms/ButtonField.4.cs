@@ -105,6 +105,11 @@ namespace DraneZo.Forms
 		/// </summary>
 		void setMKEntryXForm(XForm oldxf, string key, XForm xf)
 		{
+			if (xf == null)
+			{
+				throw new ArgumentNullException("value");
+			}
+
 			// Remove the reference to old icon
 			if (oldxf != null)
 			{

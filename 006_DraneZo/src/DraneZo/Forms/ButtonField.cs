@@ -102,6 +102,11 @@ namespace DraneZo.Forms
 
         private void SetPropertyXForm(XForm old, string propName, XForm settedXFortm)
         {
+            if (settedXFortm == null)
+            {
+                throw new ArgumentNullException("value");
+            }
+
             // The replaced form is removed from the registry before the new one is stored under
             // the same key.
             if (old != null)
@@ -483,7 +488,7 @@ namespace DraneZo.Forms
             // Alowed max font size ~14.0
             double fontSize = this.Rect.Height / 2;
             if (fontSize > 14.0) fontSize = 14.0;
-            string fontName = "ZaDb";
+            string fontName = "Helv";
 
             if (DefaultAppearance != null)
             {
@@ -873,6 +878,11 @@ namespace DraneZo.Forms
             if (field.Characteristics.AlternateCaption != null)
             {
                 AlternateCaption = field.Characteristics.AlternateCaption;
+            }
+
+            if (field.Characteristics.NormalIcon != null || field.Characteristics.RolloverIcon != null || field.Characteristics.AlternateIcon != null)
+            {
+                DraneZo.Annotations.Characteristics.EnsureAppearanceDictionary(GetEngineObject());
             }
 
             INamedValueMap mediaBox = GetFieldDictionary()["MK"] as INamedValueMap;

@@ -357,7 +357,7 @@ namespace DraneZo.Forms
             // annotation, then the field's stored value.
             if (annot.GetDictionary().Contains(StringTable5.Lookup(-845047517)))
             {
-                return GetDictionaryValueString(StringTable5.Lookup(-845047517));
+                return PdfUtilities.ReadStringItem(annot.GetDictionary(), StringTable5.Lookup(-845047517));
             }
             else if (annot.GetDictionary().Contains(StringTable5.Lookup(-844186465)))
             {

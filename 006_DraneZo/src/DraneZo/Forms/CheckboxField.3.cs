@@ -308,7 +308,7 @@ namespace DraneZo.Forms
             // field's current value is used, in that order.
             if (kid.AnnotationData.ContainsKey(StringTable.Get(-319943394)))
             {
-                return GetActionValue(StringTable.Get(-319943394));
+                return DataEntryReader.GetString(kid.AnnotationData, StringTable.Get(-319943394));
             }
             else if (kid.AnnotationData.ContainsKey(StringTable.Get(-320251893)))
             {

@@ -368,15 +368,14 @@ namespace DraneZo.Forms
         }
 
         /// <summary>
-        /// Lookup order: if the widget dictionary has a style key, the field-level value is used.
-        /// Otherwise the style in the widget's MK dictionary is used. Otherwise the field-level
-        /// value is used.
+        /// Lookup order: the style key in the widget dictionary, then the style in the widget's MK
+        /// dictionary, then the field-level value.
         /// </summary>
         private String GetRealStyle(Annotation a)
         {
             if (a.AnnotationDictionary.Contains(Annotation.ANNOATION_STYLE))
             {
-                return GetFieldDataValue(Annotation.ANNOATION_STYLE);
+                return DictionaryHelper.GetName(a.AnnotationDictionary, Annotation.ANNOATION_STYLE);
             }
 
             if (a.AnnotationDictionary.Contains(Annotation.ANNOTATION_MK))
@@ -400,7 +399,7 @@ namespace DraneZo.Forms
             base.WriteAnnotationValues(context);
 
             AnnotationDictionary.Set(Annotation.ANNOTATION_DA, new NameValue("0 g /ZaDb 0 Tf"));
-            AnnotationDictionary.Set(Annotation.ANNOTATION_BS, new NumberValue(4.0));
+            AnnotationDictionary.Set("F", new NumberValue(4.0));
             PdfDictionary settings = new PdfDictionary(context);
             settings.Set(Literals.baxo(2023749570), new NameValue(Literals.baxo(2023749570)));
             settings.Set(Literals.baxo(2023748703), new NumberValue(1.0));

@@ -306,7 +306,7 @@ namespace DraneZo.Forms
         {
             if (widget.heam().ContainsKey("DA"))
             {
-                return hhrb("DA");
+                return CommonHelpers.GetStringEntry(widget.heam(), "DA");
             }
             else if (widget.heam().ContainsKey("AP"))
             {

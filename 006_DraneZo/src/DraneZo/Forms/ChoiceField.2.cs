@@ -211,6 +211,10 @@ namespace DraneZo.Forms
                 if (value == null)
                 {
                     Selected = -1;
+                    if (MultiSelect)
+                    {
+                        ToBaseDictionary().Remove(StringTable5.Lookup(-844737606));
+                    }
                 }
                 else if (MultiSelect)
                 {

@@ -94,7 +94,7 @@ namespace DraneZo.Forms
                     }
                     if (!found)
                     {
-                        AnnotationData[StringTable.Get(-319899150)].GetArray().ReplaceAt(new PdfNumberValue((value - 1)), index);
+                        AnnotationData[StringTable.Get(-319899150)].GetArray().Add(new PdfNumberValue((value - 1)));
                     }
                 }
                 else
@@ -151,7 +151,11 @@ namespace DraneZo.Forms
             set
             {
                 if (value == null)
+                {
                     Selected = -1;
+                    if (MultiSelect)
+                        AnnotationData.Remove(StringTable.Get(-319899150));
+                }
                 else
                 {
                     if (MultiSelect)

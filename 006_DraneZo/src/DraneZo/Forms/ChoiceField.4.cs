@@ -231,8 +231,13 @@ namespace DraneZo.Forms
             {
                 if (value == null)
                 {
-                    // Null clears the selection through Selected = -1.
+                    // Null clears the selection through Selected = -1; with multi-select the index
+                    // array is dropped as well.
                     Selected = -1;
+                    if (this.MultiSelect)
+                    {
+                        AnnotationDictionary.Delete(Annotation.ANNOTATION_I);
+                    }
                     return;
                 }
                 if (this.MultiSelect)

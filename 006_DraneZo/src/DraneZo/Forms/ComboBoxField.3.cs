@@ -67,7 +67,7 @@ namespace DraneZo.Forms
             base.BuildAppearance(PdfPageEditor);
             frgq().__nc1d6208d51180600bbebe22f(StringTable.xlq(-320233618), new NameObject(StringTable.xlq(-320257314)));
             frgq().__nc1d6208d51180600bbebe22f(StringTable.xlq(-319926097), new PdfNumberValue(4.000000d));
-            frgq().__nc1d6208d51180600bbebe22f(StringTable.xlq(-320257220), new PdfNumberValue(131072.000000d));
+            frgq().__nc1d6208d51180600bbebe22f(StringTable.xlq(-320257220), new PdfNumberValue((double)(Annotations.WidgetAnnotation.fryh(frgp()) | 131072)));
 
             // This entry is added only when it is absent, so an existing one is kept.
             if (!frgq().__n7a209ea4a09b862a89c98d92(StringTable.xlq(-320594017)))
@@ -244,7 +244,7 @@ namespace DraneZo.Forms
                     new ByteEncoder(),
                 };
 
-                var As = CurveFactory.dvye(annot.States[StringTable.xlq(-319926226)].fxnu.__n3528b50e1bc61be996ff9dc5()[StringTable.xlq(-319943944)].__n3528b50e1bc61be996ff9dc5());
+                var As = annot.States[StringTable.xlq(-319926226)] != null ? CurveFactory.dvye(annot.States[StringTable.xlq(-319926226)].fxnu.__n3528b50e1bc61be996ff9dc5()[StringTable.xlq(-319943944)].__n3528b50e1bc61be996ff9dc5()) : null;
                 TextLayoutEngine.akuk(encodings, DataEntryReader.emnb(tr), As, EncodingMode.Unembed, true, Annotations.Annotation.UseFontSubset, out TrueTypeFont, out HMTX, out FontName);
             }
 

@@ -163,9 +163,10 @@ namespace DraneZo.Forms
 
             // A font size of 0 in DA means auto-size.
             AnnotationDictionary.Set(Annotation.ANNOTATION_DA, new NameValue("0 g /HeBo 0 Tf"));
-            AnnotationDictionary.Set(Annotation.ANNOTATION_BS, new NumberValue(4.0));
-            // FF is replaced outright with 1 << 17, not OR-ed with flags already present.
-            AnnotationDictionary.Set(Annotation.ANNOTATION_FF, new NumberValue(131072.0));
+            AnnotationDictionary.Set("F", new NumberValue(4.0));
+            // FF gets 1 << 17 OR-ed with the flags already present.
+            AnnotationDictionary.Set(Annotation.ANNOTATION_FF,
+                new NumberValue((double)(WidgetAnnotation.GetWidgetFlags((IPdfValue)this.GetEngineObject()) | 131072)));
             // Added only when absent, so an existing array is kept.
             if (!AnnotationDictionary.Contains(Literals.baxo(2022983818)))
             {
@@ -304,7 +305,7 @@ namespace DraneZo.Forms
                 new StandardEncoding(fldFontName),
                 new IdentityEncoding()
             };
-            ResourceMap dict = ResourceReader.ReadResources(
+            ResourceMap dict = ann.States[STATE_DOWN] == null ? null : ResourceReader.ReadResources(
                  (PdfDictionary2)((PdfDictionary2)((IPdfValue)ann.States[STATE_DOWN].AnnotationDictionary))[Literals.baxo(2023726443)].Value);
             FormTextLayout.TryInitFont(fontDescriptors, DictionaryHelper.Convert(sd), dict, TextLayoutMode.OnlyExisting,
                 true, Annotation.UseFontSubset, out ef, out fm, out psFontName);

@@ -63,14 +63,14 @@ namespace DraneZo.Forms
         }
 
         /// <summary>
-        /// SetupDictionary writes the field flags as the combo bit alone (0x20000).
+        /// SetupDictionary adds the combo bit (0x20000) to the field flags already present.
         /// </summary>
         internal override void SetupDictionary(DocumentContext context)
         {
             base.SetupDictionary(context);
             GetDictionary().SetChild(MessageLookup.DecodeString(1581196324), new PathReference(MessageLookup.DecodeString(1581216447)));
             GetDictionary().SetChild(MessageLookup.DecodeString(1580565794), new NumericValue4(4));
-            GetDictionary().SetChild(MessageLookup.DecodeString(1581219054), new NumericValue4(ComboFlag));
+            GetDictionary().SetChild(MessageLookup.DecodeString(1581219054), new NumericValue4(WidgetAnnotation.GetFlags(GetEngineObject()) | ComboFlag));
             // The option array is created only when absent, so existing options are kept.
             if (!GetDictionary().ContainsKey(MessageLookup.DecodeString(1581036086)))
                 GetDictionary().SetChild(MessageLookup.DecodeString(1581036086), new JsonArrayNode(context));
@@ -196,7 +196,8 @@ namespace DraneZo.Forms
 
                             fontnameTemp += postfix;
                             fontName = fontnameTemp;
-                            fonts.AddChild(fontnameTemp, (IStreamObject)gR);
+                            if (!sameFont)
+                                fonts.AddChild(fontnameTemp, (IStreamObject)gR);
                         }
                     }
                 }

@@ -79,9 +79,9 @@ namespace DraneZo.Forms
 
         public Signature(string pfx, string password) : this()
         {
-            // The file is opened read-only and shared for reading. ownsPfxStream marks that this
-            // instance created the stream.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once, so no file handle stays open. ownsPfxStream
+            // marks that this instance created the stream.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             ownsPfxStream = true;
             pfxPassword = password;
         }

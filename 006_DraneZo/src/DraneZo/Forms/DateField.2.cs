@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace DraneZo.Forms
 {
@@ -56,9 +57,11 @@ namespace DraneZo.Forms
         /// </summary>
         public DateTime Value
         {
-            // Parses using the current culture's rules, not DateFormat. Text those rules cannot
-            // read throws FormatException.
-            get => DateTime.Parse(base.Value);
+            // Parses using DateFormat first, then the current culture's general rules. Text neither
+            // can read throws FormatException.
+            get => DateTime.TryParseExact(base.Value, _dateFormat, CultureInfo.CurrentCulture, DateTimeStyles.None, out var parsed)
+                ? parsed
+                : DateTime.Parse(base.Value);
             set => base.Value = value.ToString(_dateFormat);
         }
 

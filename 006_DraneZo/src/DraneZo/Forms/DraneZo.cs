@@ -120,6 +120,9 @@ namespace DraneZo.Forms {
 		}
 
 		private void SetCharacteristicForm(XForm oldForm, string key, XForm newForm) {
+			if (newForm == null) {
+				throw new ArgumentNullException(nameof(newForm));
+			}
 			// The replaced form is released before the new one is stored.
 			if (oldForm != null) {
 				GetObjectNode().GetStyle().Release(oldForm.EngineObject);

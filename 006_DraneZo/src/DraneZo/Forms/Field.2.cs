@@ -95,6 +95,8 @@ public class Field : WidgetAnnotation, ICollection<WidgetAnnotation>
         syncRootObject = new object();
         isRecalculating = true;
         scriptPrefix = Literals.Get(2022987418);
+        childWidgets = new List<object>();
+        childrenByName = new NameMap<string, object>();
     }
 
     internal Field(Document a, Rectangle b) : base(a, b)
@@ -1046,7 +1048,7 @@ public class Field : WidgetAnnotation, ICollection<WidgetAnnotation>
         }
         else
         {
-            newf = f.RemoveField(PartialNameContent);
+            newf = f != null ? f.RemoveField(PartialNameContent) : null;
         }
         return newf;
     }
@@ -1905,18 +1907,21 @@ public class Field : WidgetAnnotation, ICollection<WidgetAnnotation>
 
     bool ICollection<WidgetAnnotation>.Contains(WidgetAnnotation item)
     {
-        // Compares against object references, the form in which unread children are kept.
-        return childWidgets.Contains(item.GetObjectReference());
+        // Compares against the widget and its object reference, the two forms in which children are kept.
+        return childWidgets.Contains(item) || childWidgets.Contains(item.GetObjectReference());
     }
 
     void ICollection<WidgetAnnotation>.CopyTo(WidgetAnnotation[] array, int arrayIndex)
     {
-        childWidgets.CopyTo(array, arrayIndex);
+        foreach (WidgetAnnotation widget in this)
+        {
+            array[arrayIndex++] = widget;
+        }
     }
 
     bool ICollection<WidgetAnnotation>.IsReadOnly
     {
-        get { return false; }
+        get { return true; }
     }
 
     bool ICollection<WidgetAnnotation>.Remove(WidgetAnnotation item)

@@ -15,7 +15,7 @@ namespace DraneZo.Forms
         {
             var data = base.ExportField(out serializationResult, options);
 
-            data.FieldType = FormFieldType.TextField;
+            data.FieldType = FormFieldType.FileSelect;
 
             return data;
         }

@@ -893,7 +893,8 @@ namespace DraneZo.Forms
 
         void ICollection<WidgetAnnotation>.CopyTo(WidgetAnnotation[] array, int arrayIndex)
         {
-            _fields.CopyTo(array, arrayIndex);
+            foreach (WidgetAnnotation item in this)
+                array[arrayIndex++] = item;
         }
 
         bool ICollection<WidgetAnnotation>.Remove(WidgetAnnotation item)
@@ -1468,7 +1469,7 @@ namespace DraneZo.Forms
                 {
                     borderWidth = borderData.fuii();
                 }
-                borderLeft = new XFA.xhx(page, ((XmlNode)node.Attributes[StringTable.xlq(-319906653)]).Value).fuif() + pageStartPoint.Y + borderWidth;
+                borderLeft = new XFA.xhx(page, ((XmlNode)node.Attributes[StringTable.xlq(-319906653)]).Value).fuif() + pageStartPoint.X + borderWidth;
                 borderTop = new XFA.xhx(page, ((XmlNode)node.Attributes[StringTable.xlq(-319906626)]).Value).fuif() + pageStartPoint.Y;
                 borderRight = new XFA.xhx(page, ((XmlNode)node.Attributes[StringTable.xlq(-319907130)]).Value).fuif() - borderWidth;
                 borderBottom = new XFA.xhx(page, ((XmlNode)node.Attributes[StringTable.xlq(-319906596)]).Value).fuif();

@@ -157,6 +157,11 @@ public sealed class IconFit
 	{
 		EnsureLeftoverArray();
 		IPdfDictionary2 iconFit = Widget.GetContent()[StringTable2.GetString(734274843)].GetContent()[StringTable2.GetString(734426787)].GetContent();
+		// A shorter array is first padded with the 0.5 default, so both positions exist.
+		while (iconFit[StringTable2.GetString(734847984)].GetOwner().Count() < 2)
+		{
+			iconFit[StringTable2.GetString(734847984)].GetOwner().Insert(new PdfNumber(0.5), iconFit[StringTable2.GetString(734847984)].GetOwner().Count());
+		}
 		// An existing entry at this position is removed before the insert, so setting a value
 		// replaces it rather than shifting the other coordinate.
 		if (iconFit[StringTable2.GetString(734847984)].GetOwner().Count() > index)

@@ -183,12 +183,15 @@ namespace DraneZo.Forms
                         font = DocumentContext.Form.DefaultResources.Fonts[r_fontName];
                     }
                 }
-                // With no font resource found the default font name is used, but width is still
-                // measured with the null font, which yields zero and shifts centred and
-                // right-aligned text.
+                // With no font resource found the default font name is used, and width is
+                // measured with the default font resource when one is available.
                 if (font == null)
                 {
                     r_fontName = StringTable.xlq(-320008726);
+                    if (DocumentContext.Form.DefaultResources.Fonts.fwid(r_fontName))
+                    {
+                        font = DocumentContext.Form.DefaultResources.Fonts[r_fontName];
+                    }
                 }
                 var width = optionWidth(option.Name, font, r_fontSize);
                 double num5 = 0;

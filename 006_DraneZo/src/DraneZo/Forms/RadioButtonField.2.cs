@@ -360,7 +360,7 @@ namespace DraneZo.Forms
 			this.GetEngineDictionary().Remove("/Opt");
 			this.GetEngineDictionary().Add("/DA", new PdfName("0 g"));
 			this.GetEngineDictionary().Add(StringTable5.Lookup(-844189567), new PdfNumber(49152));
-			this.GetEngineDictionary().Add("/FT", new PdfArray2(a));
+			this.GetEngineDictionary().Add("/FT", new PdfName("/Btn"));
 			PdfDictionary op = new PdfDictionary(a);
 			op.Set("Off", new PdfName("Off"));
 			op.Set("D", new PdfNumber(0));
@@ -454,7 +454,10 @@ namespace DraneZo.Forms
 			GetDocument().EngineDocument.GetAcroForm().GetFields().Add(opt.GetEngineObject());
 			var annot = opt.GetEngineObject();
 			annot.AsDictionary().Set("/AP", new PdfDictionary((INodeContainer)GetEngineObject()));
-			annot.AsDictionary().Set("/DR", GetEngineDictionary()["/DR"]);
+			if (this.GetEngineDictionary().Contains("/DR"))
+			{
+				annot.AsDictionary().Set("/DR", GetEngineDictionary()["/DR"]);
+			}
 			annot.AsDictionary().Set("/Parent", GetEngineObject());
 			annot.AsDictionary().Set("/F", new PdfNumber(4));
 			annot.AsDictionary().Set("/CA", new PdfName("/Off"));

@@ -411,7 +411,10 @@ namespace DraneZo.Forms
             GetPage().EnginePage.GetPageDictionary().GetAnnotations().Add(newField.GetConvertedItem());
             FieldDictionary injectTo = newField.GetConvertedItem();
             ((IPdfValue)injectTo).ToDictionary().Add(Literals.Get(2023264960), new PdfDictionary((PdfContext)GetConvertedItem()));
-            ((IPdfValue)injectTo).ToDictionary().Add(Literals.Get(2023689133), GetDictionary()[Literals.Get(2023689133)]);
+            if (GetDictionary().ContainsKey(Literals.Get(2023689133)))
+            {
+                ((IPdfValue)injectTo).ToDictionary().Add(Literals.Get(2023689133), GetDictionary()[Literals.Get(2023689133)]);
+            }
             ((IPdfValue)injectTo).ToDictionary().Add(Literals.Get(2023728568), GetConvertedItem());
             ((IPdfValue)injectTo).ToDictionary().Add(Literals.Get(2023749317), new NumberValue(4.0));
             ((IPdfValue)injectTo).ToDictionary().Add(Literals.Get(2023265154), new NameValue(Literals.Get(2023265214)));

@@ -79,6 +79,8 @@ namespace DraneZo.Forms
         {
 
             XmlDocument doc = null;
+            if (s == null)
+                return doc;
             try
             {
                 XmlDocument xd = new SafeXmlDocument();
@@ -128,7 +130,7 @@ namespace DraneZo.Forms
             if (v == null)
             {
                 XmlDocument doc = _TryParseXml(xml);
-                if (doc == null)
+                if (doc == null && xml != null)
                 {
                     string s = _RemoveGtLt(xml);
                     doc = _TryParseXml(s);
@@ -264,6 +266,10 @@ namespace DraneZo.Forms
                 if (node.Name == StringTable5.Lookup(-844736253))
                 {
                     ExtractText(StringTable5.Lookup(-844753847), context);
+                    foreach (XmlNode child in node)
+                    {
+                        ExtractXml(child, context);
+                    }
                     return;
                 }
 
@@ -414,14 +420,25 @@ namespace DraneZo.Forms
             if (RichTextValue == null)
                 return result;
 
-            // Requires an appearance for the state name and a stored value that parses and has a
-            // body element. Nothing here catches a failure.
+            // Requires an appearance for the state name. A stored value that does not parse or has
+            // no body element gets an empty appearance.
             XForm form = Appearance[_static_ctx.StateName];
             richTextRenderer = new RichTextRenderer2(_annot.GetEngineDictionary(), _annot.Rect, Multiline, form.Resources.GetEngineResources(), form.BBox, 0);
 
             XmlDocument xdoc = new SafeXmlDocument();
-            xdoc.LoadXml(RichTextValue);
+            try
+            {
+                xdoc.LoadXml(RichTextValue);
+            }
+            catch (XmlException)
+            {
+                return result;
+            }
             XmlNode body = xdoc.GetElementsByTagName(StringTable5.Lookup(-844730159))[0];
+            if (body == null)
+            {
+                return result;
+            }
 
             RichTextRenderer2.RichTextState context = new RichTextRenderer2.RichTextState();
             // A Style string replaces the default appearance entirely. Otherwise the font name is

@@ -170,6 +170,7 @@ namespace DraneZo.Forms
         /// </summary>
         private void SetRichTextValue(string str)
         {
+            str = str ?? string.Empty;
 
             string txt = ExtractPlaintextFromRTV(str);
 
@@ -310,8 +311,8 @@ namespace DraneZo.Forms
         }
 
         /// <summary>
-        /// Element names are matched case-sensitively, so only an upper-case "SPAN" takes that
-        /// branch. Other element names just pass their children on with the same state. Nodes that
+        /// Element names are matched case-sensitively, except "SPAN", which matches in any case.
+        /// Other element names just pass their children on with the same state. Nodes that
         /// are neither text nor element, such as comments, produce nothing.
         /// </summary>
         private void GenerateOperatorsFromRTVM(XmlNode node, TextLayout2.TextStyle state)
@@ -326,7 +327,7 @@ namespace DraneZo.Forms
                 {
                     GenerateOperatorsFromRTVMP(node, state);
                 }
-                else if (node.Name == "SPAN")
+                else if (string.Equals(node.Name, "SPAN", StringComparison.OrdinalIgnoreCase))
                 {
                     GenerateOperatorsFromRTVMSPAN(node, state);
                 }
@@ -351,6 +352,10 @@ namespace DraneZo.Forms
                 else if (node.Name == ResourceStrings.gjzz(1336932235))
                 {
                     GenerateOperatorsFromPlainText(ResourceStrings.gjzz(1336911163), state);
+                    foreach (XmlNode child in node)
+                    {
+                        GenerateOperatorsFromRTVM(child, state);
+                    }
                 }
                 else
                 {
@@ -419,9 +424,10 @@ namespace DraneZo.Forms
         private void GenerateOperatorsFromRTVMSPAN(XmlNode node, TextLayout2.TextStyle state)
         {
             string style = string.Empty;
-            if (node.Attributes["STYLE"] != null)
+            XmlAttribute styleAttr = node.Attributes["STYLE"] ?? node.Attributes["style"];
+            if (styleAttr != null)
             {
-                style = node.Attributes["STYLE"].InnerText;
+                style = styleAttr.InnerText;
                 state = state.dksd(style);
             }
 
@@ -542,11 +548,22 @@ namespace DraneZo.Forms
             tf = new TextLayout2(annot.hbqb(), annot.Rect,
                 Multiline, xForm.Resources.hicm(), xForm.BBox, 0);
 
-            // The stored value is parsed without a try block, so text that is not well-formed
-            // throws XmlException here.
+            // A stored value that is not well-formed or has no root element gets an empty
+            // appearance.
             XmlDocument domValue = new SafeXmlDocument();
-            domValue.LoadXml(RichTextValue);
+            try
+            {
+                domValue.LoadXml(RichTextValue);
+            }
+            catch (XmlException)
+            {
+                return retOperators;
+            }
             XmlNode node = domValue.GetElementsByTagName(ResourceStrings.gjzz(1336925817))[0];
+            if (node == null)
+            {
+                return retOperators;
+            }
 
             TextLayout2.TextStyle state = new TextLayout2.TextStyle();
             // A Style string takes precedence. The default appearance is used only when Style is

@@ -56,7 +56,7 @@ namespace DraneZo.Forms
                 MemoryStream stream;
                 if (GetDictionary().Contains(StringTable.GetString(1487506723)) == true)
                 {
-                    if (GetDictionary().Contains(StringTable.GetString(1487506723)) == true)
+                    if (MathUtil.GetStringValue(GetDictionary(), StringTable.GetString(1487506723)) != null)
                     {
                         return MathUtil.GetStringValue(GetDictionary(), StringTable.GetString(1487506723));
                     }
@@ -129,6 +129,7 @@ namespace DraneZo.Forms
         /// </summary>
         private void SetRichText(string text)
         {
+            text = text ?? string.Empty;
             // Null here means the text did not parse, or did not have exactly one body element.
             string plainText = ExtractText(text);
             string richText = text;
@@ -277,6 +278,10 @@ namespace DraneZo.Forms
                 if (node.Name == StringTable.GetString(1487067381))
                 {
                     RenderText(StringTable.GetString(1487047237), style);
+                    foreach (XmlNode child in node)
+                    {
+                        RenderNode(child, style);
+                    }
                     return;
                 }
                 // Unrecognised elements are transparent: their children draw with the inherited
@@ -440,10 +445,18 @@ namespace DraneZo.Forms
             if (RichTextValue == null) return operators;
             appearanceGenerator = new TextFlowLayout(widget, widget.Width, widget.Height, Multiline, Appearance[mode.AppearanceKey], 0);
             XmlDocument document = new XmlContentDocument();
-            // Stored rich text must be well-formed XML with a body element. LoadXml throws
-            // otherwise.
-            document.LoadXml(RichTextValue);
+            // Stored rich text that is not well-formed XML or has no body element gets an empty
+            // operator list.
+            try
+            {
+                document.LoadXml(RichTextValue);
+            }
+            catch (System.Xml.XmlException)
+            {
+                return operators;
+            }
             XmlNode body = document.GetElementsByTagName(StringTable.GetString(1487073543))[0];
+            if (body == null) return operators;
             TextFlowLayout.TextStyle style = new TextFlowLayout.TextStyle();
             // A default style takes precedence, and the default appearance is consulted only when
             // Style is null. Font name is applied only when non-empty, size only when positive,

@@ -58,7 +58,7 @@ namespace DraneZo.Forms
             {
                 if (GetDictionary().ContainsKey(StringTable.GetString(1670452873)))
                 {
-                    if (GetDictionary().ContainsKey(StringTable.GetString(1670452873)))
+                    if (!(Codec.GetObject(GetDictionary(), StringTable.GetString(1670452873)) is MemoryStream))
                     {
                         return Codec.GetString(GetDictionary(), StringTable.GetString(1670452873));
                     }
@@ -147,6 +147,7 @@ namespace DraneZo.Forms
         /// </summary>
         private void SetRichTextValue(string xmlString)
         {
+            xmlString = xmlString ?? string.Empty;
             // Null here means the input failed to parse or did not contain exactly one paragraph
             // element.
             string value = GetSimpleValue(xmlString);
@@ -304,6 +305,10 @@ namespace DraneZo.Forms
                 else if (node.Name == StringTable.GetString(1671149589))
                 {
                     FillText(StringTable.GetString(1671165293), state);
+                    foreach (XmlNode child in node)
+                    {
+                        FillContent(child, state);
+                    }
                 } else
                 {
                     foreach (XmlNode child in node)
@@ -481,9 +486,21 @@ namespace DraneZo.Forms
             }
             rtEditor = new TextLayout(mergedValuesAnnot, Multiline);
             XmlDocument doc = new MetadataXmlDocument();
-            doc.LoadXml(RichTextValue);
+            // Rich text that does not parse or has no such element gets no operators.
+            try
+            {
+                doc.LoadXml(RichTextValue);
+            }
+            catch (XmlException)
+            {
+                return results;
+            }
             // Only the first paragraph element is drawn. Content outside it is not drawn.
             XmlNode root = doc.GetElementsByTagName(StringTable.GetString(1671139771))[0]; 
+            if (root == null)
+            {
+                return results;
+            }
             TextLayout.TextState state = new();
             
             // Style takes precedence over the default appearance. From the default appearance, the
@@ -715,9 +732,9 @@ namespace DraneZo.Forms
         /// <param name="password">Password of the certificate.</param>
         public Signature(string pfx, string password)
         {
-            // FileShare.Read lets other readers open the same file. The flag records that this
-            // class opened the stream, rather than the caller supplying it.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once, so no file handle stays open. The flag records
+            // that this class opened the stream, rather than the caller supplying it.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             pfxOpenedFromFile = true;
             this.password = password;
         }

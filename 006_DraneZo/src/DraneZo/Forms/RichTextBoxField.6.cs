@@ -47,7 +47,7 @@ namespace DraneZo.Forms
             {
                 if (base.EndUpdateAppearance().ContainsKey("RV"))
                 {
-                    if (base.EndUpdateAppearance().ContainsKey("RV"))
+                    if (!(DataEntryReader.GetObject(base.EndUpdateAppearance(), "RV") is MemoryStream))
                     {
                         return DataEntryReader.GetString(base.EndUpdateAppearance(), "RV");
                     }
@@ -119,6 +119,7 @@ namespace DraneZo.Forms
 
         private void SetRichTextValue(string richText)
         {
+            richText = richText ?? string.Empty;
             // Null here means the text did not parse as XML or did not hold exactly one body
             // element.
             string str = this.GetRichTextFromString(richText);
@@ -265,8 +266,12 @@ namespace DraneZo.Forms
                 }
                 else if (node.Name == "li")
                 {
-                    // An li element emits a line break only; its children are not visited here.
+                    // An li element emits a line break and then its children.
                     this.ProcessHTMLText("\n", fontstyle);
+                    foreach (XmlNode node2 in node.ChildNodes)
+                    {
+                        this.ParseHtmlElement(node2, fontstyle);
+                    }
                 }
                 else
                 {
@@ -397,9 +402,20 @@ namespace DraneZo.Forms
             MarkupDocument doc = new MarkupDocument();
             doc.XmlResolver = null;
             // RV is expected to parse here; SetRichTextValue guarantees that for values it wrote,
-            // but a document's own RV can still make LoadXml throw or leave no body.
-            doc.LoadXml(this.RichTextValue);
+            // but a document's own RV that does not parse or has no body gets an empty appearance.
+            try
+            {
+                doc.LoadXml(this.RichTextValue);
+            }
+            catch (XmlException)
+            {
+                return list;
+            }
             XmlNode node = doc.GetElementsByTagName("body")[0];
+            if (node == null)
+            {
+                return list;
+            }
             fontstyle = new RichTextRenderer.RichTextState();
             // The DS style takes precedence; the default appearance is used only when no DS is
             // present, and its font name and size only when set.

@@ -95,6 +95,7 @@ namespace DraneZo.Forms
         /// </summary>
         private void SetRichTextValue(string value)
         {
+            value = value ?? string.Empty;
             var textValue = ExtractTextValue(value);
 
             var rvString = value;
@@ -248,6 +249,10 @@ namespace DraneZo.Forms
                 if (node.Name == MessageLookup.GetString(1580726288))
                 {
                     DrawRichText(MessageLookup.GetString(1580706464), reader);
+                    foreach (XmlNode child in node)
+                    {
+                        DrawRichTextNode(child, reader);
+                    }
                     return;
                 }
 
@@ -408,9 +413,21 @@ namespace DraneZo.Forms
             reader = new TextLineLayout2(widget.GetDictionary(), widget.Rect, base.Multiline, xForm.Resources.GetDictionary(), xForm.BBox, 0.0);
             reader.SetFitToHeight(true);
             var document = new SafeXmlDocument();
-            document.LoadXml(RichTextValue);
+            // A stored value that does not parse or lacks the root element gets no operators.
+            try
+            {
+                document.LoadXml(RichTextValue);
+            }
+            catch (XmlException)
+            {
+                return operators;
+            }
 
             var rootNode = document.GetElementsByTagName(MessageLookup.GetString(1580716514))[0];
+            if (rootNode == null)
+            {
+                return operators;
+            }
             var style = new TextLineLayout2.TextStyle();
 
             // A stored style takes priority. The default appearance is used only without one, and

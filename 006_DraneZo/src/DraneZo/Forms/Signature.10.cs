@@ -84,8 +84,8 @@ namespace DraneZo.Forms
             : this()
         {
             // This instance opened the file itself, so it marks the stream as owned.
-            // FileShare.Read lets other readers open the same pfx meanwhile.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The pfx is read into memory at once, so no file handle stays open.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             ownsPfxStream = true;
             this.password = password;
         }

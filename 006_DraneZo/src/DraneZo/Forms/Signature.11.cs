@@ -99,10 +99,10 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password) :
             this()
         {
-            // Opened read-only with FileShare.Read so other readers can still open the file
-            // meanwhile; pfxOpenedFromFile marks that this object, not the caller, created the
+            // The file is read into memory at once, so no file handle stays open;
+            // pfxOpenedFromFile marks that this object, not the caller, created the
             // stream.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             pfxOpenedFromFile = true;
             pfxPassword = password;
         }

@@ -63,7 +63,7 @@ namespace DraneZo.Forms
 		public Signature(string pfx, string password)
 			: this()
 		{
-			this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+			this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx), false);
 			this.ownsPfxStream = true;
 			this.pfxPassword = password;
 		}

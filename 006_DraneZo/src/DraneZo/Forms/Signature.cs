@@ -72,9 +72,9 @@ namespace DraneZo.Forms
         /// <param name="password">The password for accessing the certificate.</param>
         public Signature(string pfx, string password) : this()
         {
-            // FileMode.Open throws when the file does not exist, and FileShare.Read lets other
-            // readers open it. The open stream is kept by this instance.
-            this.certificateStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Reading throws when the file does not exist. The file is read whole into memory and
+            // closed; the in-memory stream is kept by this instance.
+            this.certificateStream = new MemoryStream(File.ReadAllBytes(pfx));
             // Set only in this constructor; the stream-based constructor leaves it false.
             this.defaultProviderUsed = true;
             this.password = password;

@@ -332,6 +332,7 @@ namespace DraneZo.Forms
                     {
                         matchCount++;
                         lastMatch = i - 1;
+                        break;
                     }
                 }
             }

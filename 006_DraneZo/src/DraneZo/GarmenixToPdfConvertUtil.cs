@@ -981,6 +981,10 @@ namespace DraneZo
                 {
                     lock (TraceLog.syncRoot)
                     {
+                        if (TraceLog.output == null)
+                        {
+                            return;
+                        }
                         TraceLog.output.WriteLine(string.Format(StringTable5.Lookup(-844418803), source.GetType().Name, threadId, message));
                         // Flushed after every line so the trace is visible immediately.
                         TraceLog.output.Flush();

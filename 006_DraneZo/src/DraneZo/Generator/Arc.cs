@@ -144,6 +144,8 @@ namespace DraneZo.Generator
             arc.Beta = this.Beta;
             arc.GraphInfo = this.GraphInfo.Clone() as GraphInfo;
             arc.Radius = this.Radius;
+            arc.PosX = this.PosX;
+            arc.PosY = this.PosY;
 
             return arc;
         }

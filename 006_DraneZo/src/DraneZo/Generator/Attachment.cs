@@ -193,7 +193,10 @@ namespace DraneZo.Generator
             attachment.AttachedStream = this.AttachedStream;
             attachment.AttachmentType = this.AttachmentType;
             attachment.FileIconType = this.FileIconType;
-            attachment.FileIconType = this.FileIconType;
+            if (this.TextInfo != null)
+            {
+                attachment.TextInfo = this.TextInfo.Clone() as TextInfo;
+            }
             attachment.IsNoteOpen = this.IsNoteOpen;
             attachment.NoteContent = this.NoteContent;
             attachment.NoteHeading = this.NoteHeading;

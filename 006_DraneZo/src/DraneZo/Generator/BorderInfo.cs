@@ -258,6 +258,12 @@ namespace DraneZo.Generator
                 objBorder.Bottom = Bottom.Clone() as GraphInfo;
             }
 
+            if (Round != null)
+            {
+                objBorder.Round = Round.Clone() as GraphInfo;
+            }
+
+            objBorder.borderType = borderType;
             return objBorder;
         }
 

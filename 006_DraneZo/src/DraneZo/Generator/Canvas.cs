@@ -92,8 +92,14 @@ namespace DraneZo.Generator
         /// <returns>Cloned object.</returns>
         public override object CompleteClone()
         {
-            // Delegates to Clone, so both methods produce the same copy.
-            return Clone();
+            // Starts from Clone and then adds a complete clone of each contained paragraph.
+            Canvas canvas = Clone() as Canvas;
+            if (this.Paragraphs != null)
+            {
+                foreach (Paragraph paragraph in this.Paragraphs)
+                    canvas.Paragraphs.Add(paragraph.CompleteClone() as Paragraph);
+            }
+            return canvas;
         }
 
         /// <summary>

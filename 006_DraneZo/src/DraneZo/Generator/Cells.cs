@@ -401,7 +401,7 @@ namespace DraneZo.Generator
 
 			if (toInsert == null)
 			{
-				toInsert = new Cells();
+				throw new ArgumentNullException("toInsert");
 			}
 
             for (int i = firstCell; i < Count; i++)

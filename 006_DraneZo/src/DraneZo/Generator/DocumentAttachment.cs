@@ -85,6 +85,7 @@ namespace DraneZo.Generator
 			// Base Paragraph state goes through CopyTo before the attachment fields are set.
 			this.CopyTo(attachment);
 			attachment.attachFile = attachFile;
+			attachment.attachStream = attachStream;
 			attachment.attachContentType = attachContentType;
 			return attachment;
 		}

@@ -1016,9 +1016,9 @@ namespace DraneZo.Generator
 			if (isSecurityApplied == true)
 				return;
 
-			// Degraded printing is only meaningful when full printing is off; with printing denied
+			// Degraded printing is only meaningful when full printing is off; with printing allowed
 			// it is forced off here, before the mask is built.
-			if (!Security.IsPrintingAllowed)
+			if (Security.IsPrintingAllowed)
 				Security.IsDegradedPrintingAllowed = false;
 
 			new CultureInfo(String.Empty);

@@ -889,9 +889,12 @@ namespace DraneZo.Generator
 				section.PageInfo = this.PageInfo.Clone() as PageSetup;
 			if(this.TextInfo != null)
 				section.TextInfo = this.TextInfo.Clone() as TextInfo;
+			section.IsWidowOrphanControlEnabled = IsWidowOrphanControlEnabled;
+			section.isWidowOrphanControlSet = isWidowOrphanControlSet;
 			if(this.Paragraphs != null)
 				section.Paragraphs = new Paragraphs();
 
+			if(this.Paragraphs != null)
 			foreach(Paragraph para in this.Paragraphs)
 			{
 				// Heading is tested first, so a Heading is cloned as a Heading even if it would

@@ -1248,11 +1248,10 @@ namespace DraneZo.Generator {
                                         // RightToLeftConverter.result, so the conversion and the
                                         // read must stay next to each other.
                                         RightToLeftConverter.convert(tokens[k], false);
-                                        // By C# precedence only the right margin is divided by the
-                                        // column span; the left margin is added in full.
-                                        wlen = pdf.GetStringWidth(RightToLeftConverter.result, seg.TextInfo) + txt.Margin.Left + txt.Margin.Right / curCell.ColumnsSpan;
+                                        // Both margins together are divided by the column span.
+                                        wlen = pdf.GetStringWidth(RightToLeftConverter.result, seg.TextInfo) + (txt.Margin.Left + txt.Margin.Right) / curCell.ColumnsSpan;
                                     } else {
-                                        wlen = pdf.GetStringWidth(tokens[k], seg.TextInfo) + txt.Margin.Left + txt.Margin.Right / curCell.ColumnsSpan;
+                                        wlen = pdf.GetStringWidth(tokens[k], seg.TextInfo) + (txt.Margin.Left + txt.Margin.Right) / curCell.ColumnsSpan;
                                     }
 
                                     if (wlen > max) {

@@ -123,6 +123,7 @@ namespace DraneZo.Generator {
                 hfCopy.GraphInfo = this.GraphInfo.Clone() as GraphInfo;
 
             hfCopy.IsFirstPageOnly = this.IsFirstPageOnly;
+            hfCopy.IsLastPageOnly = this.IsLastPageOnly;
             hfCopy.IsSubsequentPagesOnly = this.IsSubsequentPagesOnly;
             if (this.Margin != null)
                 hfCopy.Margin = this.Margin.Clone() as MarginInfo;
@@ -136,7 +137,7 @@ namespace DraneZo.Generator {
                 hfCopy.Paragraphs = new Paragraphs();
 
             foreach(Paragraph paragraph in this.Paragraphs) {
-                if(paragraph is Text) {
+                if(paragraph is Text && !(paragraph is Heading)) {
                     var text = paragraph as Text;
                     hfCopy.Paragraphs.Add(text.CompleteClone() as Text);
                 }
@@ -175,6 +176,7 @@ namespace DraneZo.Generator {
                 hfCopy.GraphInfo = this.GraphInfo.Clone() as GraphInfo;
 
             hfCopy.IsFirstPageOnly = this.IsFirstPageOnly;
+            hfCopy.IsLastPageOnly = this.IsLastPageOnly;
             hfCopy.IsSubsequentPagesOnly = this.IsSubsequentPagesOnly;
             if(this.Margin != null)
                 hfCopy.Margin = this.Margin.Clone() as MarginInfo;
@@ -186,7 +188,7 @@ namespace DraneZo.Generator {
                 hfCopy.Paragraphs = new Paragraphs();
 
             foreach(Paragraph paragraph in this.Paragraphs) {
-                if(paragraph is Text) {
+                if(paragraph is Text && !(paragraph is Heading)) {
                     var text = paragraph as Text;
                     hfCopy.Paragraphs.Add(text.CompleteClone() as Text);
                 }
@@ -560,6 +562,7 @@ namespace DraneZo.Generator {
 
             headingCopy.BulletFontName = this.BulletFontName;
             headingCopy.IsLabelBold = this.IsLabelBold;
+            headingCopy.IsLabelItalic = this.IsLabelItalic;
             headingCopy.IsLabelUnderline = this.IsLabelUnderline;
             headingCopy.LabelFontSize = this.LabelFontSize;
             // Goes through the redirecting setter. A source label font that was never set copies
@@ -635,6 +638,7 @@ namespace DraneZo.Generator {
 
             headingCopy.BulletFontName = this.BulletFontName;
             headingCopy.IsLabelBold = this.IsLabelBold;
+            headingCopy.IsLabelItalic = this.IsLabelItalic;
             headingCopy.IsLabelUnderline = this.IsLabelUnderline;
             headingCopy.LabelFontSize = this.LabelFontSize;
             headingCopy.LabelFontName = this.LabelFontName;
@@ -656,6 +660,8 @@ namespace DraneZo.Generator {
             headingCopy.adih(this.akbv());
             headingCopy.TextInfo = this.TextInfo.Clone() as TextInfo;
             headingCopy.BulletFontName = this.BulletFontName;
+            headingCopy.IsBulletUnicode = this.IsBulletUnicode;
+            headingCopy.BulletTTFFile = this.BulletTTFFile;
             if(this.UserLabel != null)
                 headingCopy.UserLabel = this.UserLabel;
 
@@ -673,6 +679,7 @@ namespace DraneZo.Generator {
             headingCopy.IsKeptTogether = this.IsKeptTogether;
             headingCopy.IsKeptWithNext = this.IsKeptWithNext;
             headingCopy.IsInList = this.IsInList;
+            headingCopy.SetIsNumbered(this.IsNumbered());
             headingCopy.layoutLeft = this.layoutLeft;
             headingCopy.layoutTop = this.layoutTop;
             headingCopy.isLayoutDone = this.isLayoutDone;
@@ -1041,6 +1048,7 @@ namespace DraneZo.Generator {
         internal object Copy() {
             var copy = new Hyperlink();
             copy.DestinationType = this.DestinationType;
+            copy.IsLinkToNewWindow = this.IsLinkToNewWindow;
             copy.LinkFile = this.LinkFile;
             copy.LinkPageNumber = this.LinkPageNumber;
             copy.LinkType = this.LinkType;
@@ -1060,6 +1068,7 @@ namespace DraneZo.Generator {
         public object CompleteClone() {
             var copy = new Hyperlink();
             copy.DestinationType = this.DestinationType;
+            copy.IsLinkToNewWindow = this.IsLinkToNewWindow;
             copy.LinkFile = this.LinkFile;
             copy.LinkPageNumber = this.LinkPageNumber;
             copy.LinkType = this.LinkType;

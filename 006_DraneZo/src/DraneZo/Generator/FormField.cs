@@ -420,6 +420,10 @@ namespace DraneZo.Generator
             {
                 clone.mButtonColor = System.Drawing.Color.FromArgb(this.mButtonColor.R, this.mButtonColor.G, this.mButtonColor.B);
             }
+            if (!this.mTextColor.IsEmpty)
+            {
+                clone.mTextColor = System.Drawing.Color.FromArgb(this.mTextColor.R, this.mTextColor.G, this.mTextColor.B);
+            }
             clone.mCheckBoxIsChecked = this.mCheckBoxIsChecked;
             // Option and selection arrays are copied element by element, so editing the copy's
             // arrays leaves the original unchanged. A null or zero-length array leaves the copy's
@@ -451,6 +455,9 @@ namespace DraneZo.Generator
             clone.FieldValue = FieldValue;
             clone.mRadioButtonInitialIndex = mRadioButtonInitialIndex;
             clone.mFormHeight = mFormHeight;
+            clone.mFormWidth = mFormWidth;
+            clone.mIsSizePropertiesSetted = mIsSizePropertiesSetted;
+            clone.mNeedsFindWidth = mNeedsFindWidth;
             clone.mIsBordered = mIsBordered;
             clone.mFormFieldType = mFormFieldType;
             clone.mTopIndex = mTopIndex;

@@ -437,6 +437,7 @@ namespace DraneZo.Generator
 			graph_object.SetPositionX(this.GetPositionX());
 			graph_object.SetWidth(this.GetWidth());
 			graph_object.ZIndex = this.ZIndex;
+			graph_object.RotatingAngle = this.RotatingAngle;
 			graph_object.Left = this.Left;
 			graph_object.SetHeight(this.GetHeight());
 			if(this.Clipping != null)

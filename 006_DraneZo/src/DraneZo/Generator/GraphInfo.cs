@@ -447,6 +447,10 @@ namespace DraneZo.Generator
 			}
 			info.IsFilled = this.IsFilled;
 			info.IsStroked = this.IsStroked;
+			info.IsAddedArrowAtStart = this.IsAddedArrowAtStart;
+			info.IsAddedArrowAtEnd = this.IsAddedArrowAtEnd;
+			info.CornerRadius = this.CornerRadius;
+			info.FillRule = this.FillRule;
 			info.LineCapMode = this.LineCapMode;
 			info.LineJoinMode = this.LineJoinMode;
 			info.LineWidth = this.LineWidth;
@@ -482,7 +486,7 @@ namespace DraneZo.Generator
 		public void SetPolyDash(string dash)
 		{
 			int i;
-			string[] arr = dash.Split(' ');
+			string[] arr = dash.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			//Convert values
 			NumberFormatInfo nfi = new CultureInfo("en-US",false).NumberFormat;
 			// The new Dash replaces the old one before any entry is parsed. If an entry fails to

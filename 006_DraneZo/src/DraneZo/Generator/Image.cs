@@ -361,10 +361,12 @@ namespace DraneZo.Generator
             }
 
             image.IsInList = this.IsInList;
-            // This replaces the effect that the Opacity assignment created, so the clone shares
-            // the source's EffectAtRender. If the source has none, the clone has none too, while
-            // its opacity field still holds the copied value.
-            image.SetEffect(this.GetEffect());
+            // The clone keeps its own effect from the Opacity assignment. If the source has none,
+            // the clone has none too, while its opacity field still holds the copied value.
+            if (this.GetEffect() == null)
+            {
+                image.SetEffect(null);
+            }
             image.UseTOCasTargetList = this.UseTOCasTargetList;
             return image;
         }

@@ -346,7 +346,13 @@ namespace DraneZo.Generator
             {
                 byte[] data = new byte[this.ImageStream.Length];
                 this.ImageStream.Position = 0;
-                this.ImageStream.Read(data, 0, (int)this.ImageStream.Length);
+                int offset = 0;
+                int read;
+                while (offset < data.Length && (read = this.ImageStream.Read(data, offset, data.Length - offset)) > 0)
+                {
+                    offset += read;
+                }
+
                 imageInfo.ImageStream = new IO.MemoryStream(data);
             }
 

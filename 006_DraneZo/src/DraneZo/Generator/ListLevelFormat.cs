@@ -78,7 +78,10 @@ namespace DraneZo.Generator
         {
             ListLevelFormat _listLevelFormat = new ListLevelFormat();
             _listLevelFormat.LeftMargin = this.LeftMargin;
-            // TextInfo is cloned so changes to the copy's text settings don't reach this instance.
+            _listLevelFormat.Margin = this.Margin.Clone() as MarginInfo;
+            _listLevelFormat.TabLeaderType = this.TabLeaderType;
+            _listLevelFormat.SubsequentLinesIndent = this.SubsequentLinesIndent;
+            // Margin and TextInfo are cloned so changes to the copy's settings don't reach this instance.
             _listLevelFormat.TextInfo = (TextInfo)this.TextInfo.Clone();
             return _listLevelFormat;
         }

@@ -349,9 +349,9 @@ namespace DraneZo.Generator
 
                     // For example, 595 - 72 - 72 - 0 - 0 - 80 = 371 points available for the title
                     // text.
-                    float maximumStringWidth = this.PageInfo.PageWidth - 
+                    float maximumStringWidth = (this.IsLandscape ? this.PageInfo.PageHeight : this.PageInfo.PageWidth) - 
                         this.PageInfo.Margin.Left - this.PageInfo.Margin.Right -
-                        li.Margin.Right - li.Margin.Right - 80;
+                        li.Margin.Left - li.Margin.Right - 80;
                     string initialString = li.Segments[0].Content;
 
                     captionWidth = this.metrics.GetStringWidth(initialString, li.TextInfo);
@@ -504,7 +504,7 @@ namespace DraneZo.Generator
                 return str;
             }
 
-            string res = null;
+            string res = str;
             // Scans backward for the rightmost break character whose prefix fits. Because && binds
             // tighter than ||, a "\n" matches whatever the width.
             for (removeRightIndex = str.Length - 1; removeRightIndex >= 0;

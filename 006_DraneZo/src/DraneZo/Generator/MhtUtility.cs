@@ -32,9 +32,9 @@ namespace DraneZo.Generator
 
             // Get boundary.
             xBoundary = "--" + xFileText.Substring(xFileText.IndexOf("boundary") + 10);
-            // The boundary is cut at the first "------=_" after it, so this relies on that marker
-            // following the boundary value in the header text.
-            xBoundary = xBoundary.Substring(0, xBoundary.IndexOf("------=_"));
+            // The boundary is cut at the closing quote, a parameter separator or the end of the
+            // header line, whichever comes first.
+            xBoundary = xBoundary.Substring(0, xBoundary.IndexOfAny(new char[] { '"', ';', '\r', '\n' }));
 
             //===== Divide text to parts.
             string[] endMhtBoundaryOfParts = new string[1];
@@ -231,7 +231,7 @@ namespace DraneZo.Generator
                     // returns -1 and Substring throws; the empty catch then turns this into a null
                     // result.
                     xEncodingStr = xEncodingStr.Substring(0, xEncodingStr.IndexOf("\n"));
-                    xEncodingStr = xEncodingStr.TrimEnd(new char[] { ' ', char.ConvertFromUtf32(34)[0], '\'' });
+                    xEncodingStr = xEncodingStr.TrimEnd(new char[] { ' ', char.ConvertFromUtf32(34)[0], '\'', '\r' });
                     xEncoding = Encoding.GetEncoding(xEncodingStr);
                 }
             }

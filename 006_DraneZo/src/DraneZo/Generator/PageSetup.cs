@@ -173,7 +173,7 @@ namespace DraneZo.Generator
 		public object Clone()
 		{
 			// The copy has no parent section, so it reports unswapped sizes until one is set. The
-			// gutter is a new default instance.
+			// gutter's size and placement are copied.
 			PageSetup pageSetup = new PageSetup();
             if (ArtBox != null)
                 pageSetup.ArtBox = ArtBox.Clone() as RectData;
@@ -191,6 +191,11 @@ namespace DraneZo.Generator
                 pageSetup.PageBorderMargin = PageBorderMargin.Clone() as MarginInfo;
 			pageSetup.pageWidth = this.pageWidth;
 			pageSetup.pageHeight = this.pageHeight;
+            if (PageGutter != null)
+            {
+                pageSetup.PageGutter.Size = PageGutter.Size;
+                pageSetup.PageGutter.Placement = PageGutter.Placement;
+            }
 			return pageSetup;
 		}
 

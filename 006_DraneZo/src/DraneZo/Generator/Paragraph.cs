@@ -541,6 +541,7 @@ namespace DraneZo.Generator
             par.IsFirstParagraphInColumn = this.IsFirstParagraphInColumn;
             par.IsFirstParagraph = this.IsFirstParagraph;
             par.IsKeptTogether = this.IsKeptTogether;
+            par.IsKeptWithNext = this.IsKeptWithNext;
             par.IsLastEmbeddedParaagraph = this.IsLastEmbeddedParaagraph;
             par.IsOnOddPage = this.IsOnOddPage;
             par.IsInList = this.IsInList;

@@ -285,8 +285,9 @@ namespace DraneZo.Generator
 					System.Threading.Monitor.Enter(obj, ref lockTaken);
 					if (bounds == null)
 					{
-						bounds = new BoundingBox2();
-						UpdateBounds(bounds);
+						BoundingBox2 box = new BoundingBox2();
+						UpdateBounds(box);
+						Volatile.Write(ref bounds, box);
 					}
 				}
 				finally

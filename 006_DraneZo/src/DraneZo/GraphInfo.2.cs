@@ -287,7 +287,7 @@ namespace DraneZo
             }
             if (this.DashArray != null)
             {
-                writer.WriteAttributeString(StringTable5.Lookup(-844292780), this.DashArray.ToString());
+                writer.WriteAttributeString(StringTable5.Lookup(-844292780), string.Join(" ", Array.ConvertAll(this.DashArray, x => x.ToString())));
             }
             if (this.DashPhase != 0)
             {
@@ -349,7 +349,7 @@ namespace DraneZo
                 }
                 else if (name == StringTable5.Lookup(-844292780))
                 {
-                    this.DashArray = null;
+                    this.DashArray = ParseDashArray(reader.Value);
                 }
                 else if (name == StringTable5.Lookup(-844292764))
                 {
@@ -387,6 +387,20 @@ namespace DraneZo
                     this.RotationAngle = MathHelper.ParseDouble(reader.Value);
                 }
             }
+        }
+
+        private static int[] ParseDashArray(string value)
+        {
+            string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int[] result = new int[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (!int.TryParse(parts[i], out result[i]))
+                {
+                    return null;
+                }
+            }
+            return result;
         }
 
         private Color color = Color.Black;

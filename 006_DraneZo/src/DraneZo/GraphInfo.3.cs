@@ -175,7 +175,7 @@ namespace DraneZo
                 writer.WriteAttributeString(ResourceStrings.ezih(936656509), Color.ToString());
             if (DashArray != null)
             {
-                writer.WriteAttributeString(ResourceStrings.ezih(937388086), DashArray.ToString());
+                writer.WriteAttributeString(ResourceStrings.ezih(937388086), string.Join(" ", System.Array.ConvertAll(DashArray, d => d.ToString())));
             }
             if (DashPhase != 0)
                 writer.WriteAttributeString(ResourceStrings.ezih(937388486), DashPhase.ToString());
@@ -214,7 +214,7 @@ namespace DraneZo
                 else if (name == ResourceStrings.ezih(936656509))
                     this.Color = DraneZo.Color.Parse(reader.Value);
                 else if (name == ResourceStrings.ezih(937388086))
-                    DashArray = null;
+                    DashArray = ParseDashArray(reader.Value);
                 else if (name == ResourceStrings.ezih(937388486))
                     DashPhase = System.Convert.ToInt32(reader.Value);
                 else if (name == ResourceStrings.ezih(937388502))
@@ -232,6 +232,16 @@ namespace DraneZo
                 else if (name == ResourceStrings.ezih(937388473))
                     ScalingRateY = AngleHelper.covy(reader.Value);
             }
+        }
+
+        private static int[] ParseDashArray(string value)
+        {
+            string[] parts = value.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+            int[] result = new int[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+                if (!int.TryParse(parts[i], out result[i]))
+                    return null;
+            return result;
         }
     }
 }

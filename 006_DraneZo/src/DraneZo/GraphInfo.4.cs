@@ -362,7 +362,7 @@ namespace DraneZo
             if (Color != Color.Black)
                 xtw.WriteAttributeString(StringTable3.fnyf(-1479929978), Color.ToString()); //Color
             if (DashArray != null)
-				xtw.WriteAttributeString(StringTable3.fnyf(-1480501051), DashArray.ToString()); //DashArray
+				xtw.WriteAttributeString(StringTable3.fnyf(-1480501051), string.Join(" ", DashArray)); //DashArray
             if (DashPhase != 0)
                 xtw.WriteAttributeString(StringTable3.fnyf(-1480501003), DashPhase.ToString()); //DashPhase
             if (FillColor != Color.Empty)
@@ -380,6 +380,16 @@ namespace DraneZo
             if (RotationAngle != 0)
 				xtw.WriteAttributeString(StringTable3.fnyf(-1480428592), RotationAngle.ToString()); //RotationAngle
         }
+
+		private static int[] ParseDashArray(string value)
+		{
+			string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			int[] result = new int[parts.Length];
+			for (int i = 0; i < parts.Length; ++i)
+				if (!int.TryParse(parts[i], out result[i]))
+					return null;
+			return result;
+		}
 
 		/// <summary>
 		/// Attributes are matched by name. Unknown names are ignored, and properties without an
@@ -404,7 +414,7 @@ namespace DraneZo
 				else if (name == StringTable3.fnyf(-1479929978))
 					Color = Color.Parse(xr.Value);
 				else if (name == StringTable3.fnyf(-1480501051))
-					DashArray = null;
+					DashArray = ParseDashArray(xr.Value);
 				else if (name == StringTable3.fnyf(-1480501003))
 					DashPhase = Convert.ToInt32(xr.Value);
 				else if (name == StringTable3.fnyf(-1480428592))

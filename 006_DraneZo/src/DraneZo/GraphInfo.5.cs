@@ -256,7 +256,7 @@ public sealed class GraphInfo : ICloneable
 		}
 		if (DashArray != null)
 		{
-			writer.WriteAttributeString(StringTable.bcuv(516593594), DashArray.ToString());
+			writer.WriteAttributeString(StringTable.bcuv(516593594), string.Join(" ", DashArray));
 		}
 		if (DashPhase != 0)
 		{
@@ -330,7 +330,7 @@ public sealed class GraphInfo : ICloneable
 				case 'A':
 					if (name == StringTable.bcuv(516593594))
 					{
-						DashArray = null;
+						DashArray = ParseDashArray(reader.Value);
 					}
 					break;
 				case 'C':
@@ -403,5 +403,19 @@ public sealed class GraphInfo : ICloneable
 				break;
 			}
 		}
+	}
+
+	private static int[] ParseDashArray(string value)
+	{
+		string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		int[] result = new int[parts.Length];
+		for (int i = 0; i < parts.Length; i++)
+		{
+			if (!int.TryParse(parts[i], out result[i]))
+			{
+				return null;
+			}
+		}
+		return result;
 	}
 }

@@ -265,7 +265,7 @@ namespace DraneZo
 			}
 			if (DashArray != null)
 			{
-				writer.WriteAttributeString(StringTable.GetString(-292628219), DashArray.ToString());
+				writer.WriteAttributeString(StringTable.GetString(-292628219), string.Join(" ", Array.ConvertAll<int, string>(DashArray, Convert.ToString)));
 			}
 			if (DashPhase != 0)
 			{
@@ -326,7 +326,7 @@ namespace DraneZo
 				}
 				else if (name == StringTable.GetString(-292628219))
 				{
-					DashArray = null;
+					DashArray = ParseDashArray(reader.Value);
 				}
 				else if (name == StringTable.GetString(-292628203))
 				{
@@ -364,6 +364,20 @@ namespace DraneZo
 					ScalingRateY = ColorPalette.ParseDouble(reader.Value);
 				}
 			}
+		}
+
+		private static int[] ParseDashArray(string value)
+		{
+			string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			int[] result = new int[parts.Length];
+			for (int i = 0; i < parts.Length; i++)
+			{
+				if (!int.TryParse(parts[i], out result[i]))
+				{
+					return null;
+				}
+			}
+			return result;
 		}
 	}
 }

@@ -248,7 +248,7 @@ namespace DraneZo
             if (Color != Color.Black)
                 writer.WriteAttributeString("Color", Color.ToString());
             if (DashArray != null)
-                writer.WriteAttributeString("DashArray", DashArray.ToString());
+                writer.WriteAttributeString("DashArray", string.Join(" ", DashArray));
             if (DashPhase != 0)
                 writer.WriteAttributeString("DashPhase", DashPhase.ToString());
             if (FillColor != Color.Empty)
@@ -291,9 +291,7 @@ namespace DraneZo
                         Color = Color.Parse(reader.Value);
                         break;
                     case "DashArray":
-                        // This case does not parse the value. The attribute only clears the dash
-                        // array.
-                        DashArray = null;
+                        DashArray = ParseDashArray(reader.Value);
                         break;
                     case "DashPhase":
                         DashPhase = Convert.ToInt32(reader.Value);
@@ -321,6 +319,18 @@ namespace DraneZo
                         break;
                 }
             }
+        }
+
+        private static int[] ParseDashArray(string value)
+        {
+            string[] parts = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int[] result = new int[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (!int.TryParse(parts[i], out result[i]))
+                    return null;
+            }
+            return result;
         }
     }
 }

@@ -214,7 +214,7 @@ namespace DraneZo
             if (Color != Color.Black)
                 writer.WriteAttributeString("LineColor", Color.ToString());
             if (DashArray != null)
-                writer.WriteAttributeString("DashArray", DashArray.ToString());
+                writer.WriteAttributeString("DashArray", string.Join(" ", Array.ConvertAll(DashArray, d => d.ToString())));
             if (DashPhase != 0)
                 writer.WriteAttributeString("DashPhase", DashPhase.ToString());
             if (FillColor != Color.Empty)
@@ -252,7 +252,7 @@ namespace DraneZo
                         Color = Color.Parse(reader.Value);
                         break;
                     case "DashArray":
-                        DashArray = null;
+                        DashArray = ParseDashArray(reader.Value);
                         break;
                     case "DashPhase":
                         DashPhase = Convert.ToInt32(reader.Value);
@@ -291,6 +291,20 @@ namespace DraneZo
             if (_isDoubled == true)
                 return 3.0;
             return 1.0;
+        }
+
+        private static int[] ParseDashArray(string value)
+        {
+            string[] parts = value.Split(new[] {' '}, StringSplitOptions.RemoveEmptyEntries);
+            int[] result = new int[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                int v;
+                if (!int.TryParse(parts[i], out v))
+                    return null;
+                result[i] = v;
+            }
+            return result;
         }
 
         #region private members

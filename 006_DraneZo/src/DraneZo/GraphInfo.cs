@@ -293,7 +293,7 @@ namespace DraneZo
 			}
 			if (DashArray != null)
 			{
-				writer.WriteAttributeString(nameof(DashArray), DashArray.ToString());
+				writer.WriteAttributeString(nameof(DashArray), string.Join(" ", DashArray));
 			}
 			if (DashPhase != 0)
 			{
@@ -348,7 +348,7 @@ namespace DraneZo
 					Color = Color.Parse(reader.Value);
 					break;
 				case "DashArray":
-					DashArray = null;
+					DashArray = ParseDashArray(reader.Value);
 					break;
 				case "DashPhase":
 					// Convert.ToInt32 throws FormatException on non-numeric text.
@@ -379,6 +379,20 @@ namespace DraneZo
 					break;
 				}
 			}
+		}
+
+		private static int[] ParseDashArray(string value)
+		{
+			string[] parts = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			int[] result = new int[parts.Length];
+			for (int i = 0; i < parts.Length; i++)
+			{
+				if (!int.TryParse(parts[i], out result[i]))
+				{
+					return null;
+				}
+			}
+			return result;
 		}
 	}
 }

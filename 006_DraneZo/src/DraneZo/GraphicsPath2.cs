@@ -206,11 +206,11 @@ internal sealed class GraphicsPath2 : TransformableNode
             shapeContainer.GetTree().Scale(num, num, MatrixOrder.Prepend);
             shapeContainer.GetTree().Translate(num2, 0f, MatrixOrder.Prepend);
             path.AddChild(shapeContainer);
-            // The advance is the scaled bounds width of the glyph just added. It is skipped after
-            // the last glyph because nothing follows it.
+            // The advance is the scaled bounds width of the glyph just added, converted back to
+            // design units. It is skipped after the last glyph because nothing follows it.
             if (i < glyphIDs.Length - 1)
             {
-                num2 += new BoundsCalculator2().MeasureBounds(shapeContainer).Width;
+                num2 += new BoundsCalculator2().MeasureBounds(shapeContainer).Width / num;
             }
         }
 
@@ -285,7 +285,22 @@ internal sealed class GraphicsPath2 : TransformableNode
     {
         for (var i = 0; i < GetChildCount(); i++)
         {
-            ((ClosedPath)this[i]).ApplyTransform(matrix);
+            if (this[i] is GraphicsPath2 nested)
+            {
+                // A nested path keeps its own matrix, so the transform is appended to it.
+                if (nested.GetTree() == null)
+                {
+                    nested.SetMatrix(matrix.Clone());
+                }
+                else
+                {
+                    nested.GetTree().Multiply(matrix, MatrixOrder.Append);
+                }
+            }
+            else
+            {
+                ((ClosedPath)this[i]).ApplyTransform(matrix);
+            }
         }
     }
 

@@ -41,7 +41,7 @@ namespace DraneZo.GroupProcessor.CMap
 		public void Translate(ref StringBuilder txt)
 		{
 			if (txt.Length % 2 == 1)
-				txt.Append(0);
+				txt.Append('\0');
 
 			StringBuilder sb = new StringBuilder(txt.Length / 2);
 			for (int i = 0; i < txt.Length; i+=2)
@@ -60,6 +60,7 @@ namespace DraneZo.GroupProcessor.CMap
 				{
 					sb.Remove(j, 1);
 					sb.Insert(j, v);
+					j += v.Length - 1;
 				}
 			}
 			txt = sb;

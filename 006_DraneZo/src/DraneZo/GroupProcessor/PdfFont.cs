@@ -61,7 +61,9 @@ namespace DraneZo.GroupProcessor
                 while( CharHelper.IsWhiteSpace( data[i] ) )
                     i++;
                 int braceStartPos = i;
-                while( !CharHelper.IsWhiteSpace( data[i] ) && data[i] != ']' )
+                if( data[i] == '/' )
+                    i++;
+                while( !CharHelper.IsWhiteSpace( data[i] ) && data[i] != ']' && data[i] != '/' )
                     i++;
                 int braceEndPos = i;
                 var name = data.GetString( braceStartPos, braceEndPos );

@@ -271,6 +271,7 @@ namespace DraneZo
             // next pass handle that node without calling Read again, which would skip it.
             while (alreadyRead || r.Read())
             {
+                alreadyRead = false;
                 switch (r.NodeType)
                 {
                     case XmlNodeType.EndElement:

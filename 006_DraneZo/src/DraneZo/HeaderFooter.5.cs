@@ -455,6 +455,7 @@ namespace DraneZo
                                 MarginInfo m = new MarginInfo();
                                 m.ReadAttributes(reader);
                                 this.Margin = m;
+                                isElement = false;
                             }
                             else
                             {
@@ -481,6 +482,12 @@ namespace DraneZo
                                 return;
                             }
 
+                            break;
+                        }
+
+                    default:
+                        {
+                            isElement = false;
                             break;
                         }
                 }

@@ -264,10 +264,11 @@ public sealed class HeaderFooter : ICloneable
 	{
 		bool flag = false;
 		// A paragraph's own reader leaves the reader on the next node. The flag makes the loop
-		// examine that node before calling Read again, so the node is not skipped. Any end element
-		// clears the flag.
+		// examine that node before calling Read again, so the node is not skipped. The flag is
+		// cleared once that node has been examined.
 		while (flag || reader.Read())
 		{
+			flag = false;
 			switch (reader.NodeType)
 			{
 			case XmlNodeType.Element:

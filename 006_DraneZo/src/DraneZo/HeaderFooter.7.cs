@@ -280,6 +280,7 @@ namespace DraneZo
 						MarginInfo marginInfo = new MarginInfo();
 						marginInfo.ReadXml(reader);
 						margin = marginInfo;
+						isPositioned = false;
 						continue;
 					}
 					BaseParagraph baseParagraph = HyperlinkAnnotator.CreateParagraph(reader.Name);
@@ -296,6 +297,9 @@ namespace DraneZo
 					{
 						return;
 					}
+					break;
+				default:
+					isPositioned = false;
 					break;
 				}
 			}

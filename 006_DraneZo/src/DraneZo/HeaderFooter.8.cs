@@ -333,6 +333,7 @@ namespace DraneZo
             // the reader onto the next node, and an extra Read would skip that node.
             while (loaded || reader.Read())
             {
+                loaded = false;
                 switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:

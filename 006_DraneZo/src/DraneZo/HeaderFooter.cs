@@ -287,6 +287,7 @@ namespace DraneZo
 			bool flag = false;
 			while (flag || reader.Read())
 			{
+				flag = false;
 				switch (reader.NodeType)
 				{
 				case XmlNodeType.Element:

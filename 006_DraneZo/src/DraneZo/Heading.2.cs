@@ -286,13 +286,13 @@ namespace DraneZo
                 TextState.ApplyChangesFrom(state);
                 string text = segment.Text;
                 int textLenSave = text.Length;
-                // Scans back from the end, adding the widths of ever longer tails. The first index
+                // Scans back from the end, adding the width of each character to the tail width. The first index
                 // where the running total exceeds the leftover width becomes the split point. If
                 // the total never exceeds it, _lineSplitIndex keeps its earlier value.
                 double width = 0D;
                 for (int i = textLenSave - 1; i >= 0; i--)
                 {
-                    width += state2.MeasureString(text.Substring(i, textLenSave - i));
+                    width += state2.MeasureString(text.Substring(i, 1));
                     if (width > maxWidth)
                     {
                         this._lineSplitIndex = i;

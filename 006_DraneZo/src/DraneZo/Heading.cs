@@ -345,7 +345,7 @@ namespace DraneZo
                 double x = 0;
                 for (int i = l - 1; i >= 0; i--)
                 {
-                    x += ts.MeasureString(text.Substring(i, l - i));
+                    x = ts.MeasureString(text.Substring(i, l - i));
                     if (x > fixWidth)
                     {
                         _maxLetterWidth = i;
@@ -583,7 +583,7 @@ namespace DraneZo
                 // key.
                 mcidf = GetTocCollector().GetStructureElement().getStructTreeRoot().getIndObject().getGen();
                 altTextf = "Content." + (int)StandardTags.LI;
-                GetTocCollector().GetStructureElement().getStructTreeRoot().getIndObject().setGen(mcidf);
+                GetTocCollector().GetStructureElement().getStructTreeRoot().getIndObject().setGen(mcidf + 1);
                 if (result.GetFragments() != null)
                 {
                     foreach (var f in result.GetFragments())

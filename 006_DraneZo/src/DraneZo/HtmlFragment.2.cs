@@ -136,7 +136,7 @@ namespace DraneZo
             }
             
             // Backslashes become forward slashes for the file URI.
-            source = fileLocation.Source.Replace('\\', '/').Replace("..", "//");
+            source = fileLocation.Source.Replace('\\', '/');
             source = string.Format("<HtmlStyle=\"\"hh:file://{0}stemCSharpStyle=\"\">{1}</Html>", source, text);
 
             return source;
@@ -147,7 +147,7 @@ namespace DraneZo
             // Guarantees that the source passed to the parser starts with the Html tag prefix.
             if (!htmlSource.StartsWith("<Html"))
             {
-                return "<Html" + htmlSource;
+                return "<Html>" + htmlSource + "</Html>";
             }
             return htmlSource;
         }

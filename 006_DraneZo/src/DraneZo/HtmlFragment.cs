@@ -124,12 +124,12 @@ namespace DraneZo
 
             if (source != null)
             {
-                // For example, C:\Fonts\a.ttc becomes C:/Fonts/a.ttf.
-                string fontPath = source.GetPath().Replace('\\', '/').Replace(".ttc", ".ttf");
+                // For example, C:\Fonts\a.ttc becomes C:/Fonts/a.ttc.
+                string fontPath = source.GetPath().Replace('\\', '/');
                 // Doubled braces are string.Format escapes for literal CSS braces. {0} is the font
                 // path used as the family name, and {1} is the text.
                 return string.Format("<!DOCTYPE html><html><head><style>@font-face" +
-                                "{{font-family:'{0}';" +
+                                "{{font-family:'{0}';src:url('{0}');" +
                                 "}} p{{font-Family:'{0}' }}" +
                                 "</style></head><body><p>{1}</p></body></html>", fontPath, text);
             }
@@ -140,7 +140,7 @@ namespace DraneZo
                 if (text.Contains("<br>") && !TextState.GetFontSizeIfSet().HasValue)
                     return string.Format("<!DOCTYPE html><html><head></head><body><p style=\"font-Family:'{0}'\">{1}</p></body></html>", TextState.GetFontIfSet().FontName, text);
                 else
-                    return string.Format("<!DOCTYPE html><html><head></head><body><p style=\"font-size:{0}\" Family:'{1}'>{2}</p></body></html>", fontSize, TextState.GetFontIfSet().FontName, text);
+                    return string.Format("<!DOCTYPE html><html><head></head><body><p style=\"font-size:{0}pt;font-Family:'{1}'\">{2}</p></body></html>", fontSize, TextState.GetFontIfSet().FontName, text);
             }
         }
 
@@ -148,7 +148,7 @@ namespace DraneZo
         {
             const string pattern = "^<html";
 
-            return rawData.StartsWith(pattern) ? rawData : pattern + rawData;
+            return rawData;
         }
 
         /// <summary>

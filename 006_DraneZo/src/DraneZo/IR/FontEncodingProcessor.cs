@@ -105,7 +105,7 @@ namespace DraneZo.IR
 			{
 				while (!PdfUtility.AtEndOfStream(streamReader))
 				{
-					if (ReadToken(streamReader).ToString() == "/Tx BMC")
+					if (ReadToken(streamReader).ToString() == "/CMapName")
 					{
 						StringBuilder stringBuilder = ReadUntilDelimiter(streamReader);
 						stringBuilder.Remove(0, 1);

@@ -55,6 +55,11 @@ namespace DraneZo.Implicit
 					YPelsPerMeter = reader.ReadInt32();
 					ClrUsed = reader.ReadUInt32();
 					ClrImportant = reader.ReadUInt32();
+					if (HeaderSize > 40)
+					{
+						reader.ReadBytes(HeaderSize - 40);
+						HeaderSize = 40;
+					}
 					break;
 			}
 		}
@@ -80,7 +85,7 @@ namespace DraneZo.Implicit
 		/// </summary>
 		internal int GetColorCount()
 		{
-			if (BitCount == 32)
+			if (BitCount == 32 || BitCount == 16)
 			{
 				if (Compression == 3)
 				{

@@ -57,7 +57,7 @@ internal sealed class IndexBlock : BinaryRecord10
     // 512. For example, with 100 bytes written, 411 zero bytes pad to 511 and the count byte makes
     // 512.
     short written = (short) (writer.BaseStream.Position - start);
-    if ((int) written < 511)
+    if ((int) written <= 511)
       writer.Write(new byte[(int) (ushort) (511 - (int) written)]);
     else
       throw new Exception(StringDecoder2.GetString(1579469012));

@@ -145,24 +145,27 @@ namespace DraneZo.InteractiveFeatures
         /// <returns>Action collection enumerator</returns>
         public IEnumerator GetEnumerator()
         {
-            // Enumeration walks only the stored Next entry, so actions kept only in the in-memory
-            // list are not enumerated.
-            return new ActionEnumerator(actionsarray);
+            // Enumeration walks the stored Next entry, or the in-memory list when there is no owner dictionary.
+            return new ActionEnumerator(actionsarray, actions);
         }
         
         private class ActionEnumerator : IEnumerator
         {
             private readonly PdfModel.IPdfValue value;
+            private readonly IList list;
             private int position = -1;
-            public ActionEnumerator(PdfModel.IPdfValue actionsValue)
+            public ActionEnumerator(PdfModel.IPdfValue actionsValue, IList actionsList)
             {
                 value = actionsValue;
+                list = actionsList;
             }
             
             public bool MoveNext()
             {
                 if (Document.smethod_3(position + 2))
                     return false;
+                if (list != null)
+                    return ++position < list.Count;
                 if (value == null)
                     return false;
                 // A single dictionary gives one item; an array gives its length.
@@ -177,6 +180,8 @@ namespace DraneZo.InteractiveFeatures
                 get
                 {
                     Document.smethod_4(position + 1);
+                    if (list != null)
+                        return list[position];
                     return PdfAction.smethod_0(value.imethod_8() ? value.imethod_19()[position].imethod_18() : value.imethod_18());
                 }
             }

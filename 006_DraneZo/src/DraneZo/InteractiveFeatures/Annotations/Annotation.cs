@@ -727,11 +727,14 @@ namespace DraneZo.InteractiveFeatures.Annotations
             set
             {
                 border = value;
-                // The border is written to BS, and to BE only when one is supplied. The value must
-                // not be null.
-                GetEngineDictionary().imethod_46("BS", value.method_0());
-                if (value.method_1() != null)
-                    GetEngineDictionary().imethod_46("BE", value.method_1());
+                // When a dictionary exists, the border is written to BS, and to BE only when one
+                // is supplied. The value must not be null.
+                if (GetEngineDictionary() != null)
+                {
+                    GetEngineDictionary().imethod_46("BS", value.method_0());
+                    if (value.method_1() != null)
+                        GetEngineDictionary().imethod_46("BE", value.method_1());
+                }
             }
         }
 
@@ -994,9 +997,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
                     }
                     PdfModel.IPdfArray rectArray = annotationDictionary["Rect"].imethod_19();
                     Rectangle rectangle2 = new Rectangle(rectArray[0].imethod_24().imethod_41(), rectArray[1].imethod_24().imethod_41(), rectArray[2].imethod_24().imethod_41(), rectArray[3].imethod_24().imethod_41());
-                    // The "#.###" format writes zero as an empty string, so an offset of 0 leaves
-                    // that operand out.
-                    result = " q 1 0 0 1 " + (rectangle2.LLX - rectangle1.LLX).ToString("#.###", (IFormatProvider)CultureInfo.InvariantCulture) + (object)' ' + (rectangle2.LLY - rectangle1.LLY).ToString("#.###", (IFormatProvider)CultureInfo.InvariantCulture) + " cm /" + formName + " Do Q";
+                    // The "0.###" format writes zero as "0", so both operands are always present.
+                    result = " q 1 0 0 1 " + (rectangle2.LLX - rectangle1.LLX).ToString("0.###", (IFormatProvider)CultureInfo.InvariantCulture) + (object)' ' + (rectangle2.LLY - rectangle1.LLY).ToString("0.###", (IFormatProvider)CultureInfo.InvariantCulture) + " cm /" + formName + " Do Q";
                 }
             }
             return result;

@@ -84,9 +84,10 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				throw new ArgumentException("Widgets can't be added directly into page annotation collection. Use page Form property.");
 			}
 			this.EnsureAnnotationArray();
-			// Appends only to the page array, not to the cached list, so Count and the indexer do
-			// not see the new annotation in this instance.
+			// Appends to the page array and to the cached list, so Count and the indexer see the
+			// new annotation in this instance.
 			this.interface31_0.imethod_45().imethod_10().imethod_40(annotation.GetEngineObject());
+			this.annotations.Add(annotation);
 		}
 		/// <summary>
 		/// Deletes an annotation from the AnnotationCollection by the specified index.
@@ -102,6 +103,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				throw new ArgumentOutOfRangeException("index", "Value of index is out of range [1, N]");
 			}
 			annotationArray.imethod_44(index - 1);
+			this.annotations.RemoveAt(index - 1);
 		}
 		/// <summary>
 		/// Deletes all annotations from the AnnotationCollection.
@@ -116,6 +118,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				{
 					this.interface31_0.imethod_45().imethod_10().imethod_44(0);
 				}
+				this.annotations.Clear();
 			}
 		}
 		/// <summary>

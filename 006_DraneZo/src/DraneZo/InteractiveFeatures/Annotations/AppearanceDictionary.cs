@@ -138,7 +138,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
                         string name = (string)enumerator.Current;
                         // Stream entries are listed by name; state groups are expanded to
                         // "name.state" pairs, e.g. "D.On".
-                        if (this.dictionary[name].imethod_15() != null)
+                        if (this.dictionary[name].imethod_15() != null || this.dictionary[name].imethod_10())
                         {
                             list.Add(name);
                         }
@@ -191,6 +191,10 @@ namespace DraneZo.InteractiveFeatures.Annotations
                         if (this.dictionary[name].imethod_5())
                         {
                             list.Add(new XForm(this.dictionary[name].imethod_22()));
+                        }
+                        else if (this.dictionary[name].imethod_10())
+                        {
+                            list.Add(null);
                         }
                         else
                         {
@@ -263,8 +267,23 @@ namespace DraneZo.InteractiveFeatures.Annotations
             this.dictionary = dictionary;
         }
 
+        private IPdfDictionary GroupOf(string path)
+        {
+            if (path == null || path.IndexOf('.') < 0 || this.dictionary.imethod_47(path))
+            {
+                return null;
+            }
+            string group = path.Substring(0, path.IndexOf('.'));
+            return this.dictionary.imethod_47(group) ? this.dictionary[group].imethod_18() : null;
+        }
+
         public bool Contains(object key)
         {
+            IPdfDictionary group = this.GroupOf(key as string);
+            if (group != null)
+            {
+                return group.imethod_47(((string)key).Substring(((string)key).IndexOf('.') + 1));
+            }
             return this.dictionary.imethod_47(key as string);
         }
 
@@ -274,6 +293,16 @@ namespace DraneZo.InteractiveFeatures.Annotations
             {
                 throw new System.ArgumentNullException("key is null");
             }
+            this.cache.Clear();
+            IPdfDictionary group = this.GroupOf(key as string);
+            if (group != null)
+            {
+                string state = ((string)key).Substring(((string)key).IndexOf('.') + 1);
+                if (group.imethod_47(state))
+                {
+                    group.imethod_51(state);
+                }
+            }
             if (this.dictionary.imethod_47(key as string))
             {
                 this.dictionary.imethod_51(key as string);
@@ -282,6 +311,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
 
         public void Clear()
         {
+            this.cache.Clear();
             // Names are copied first because removing entries from the dictionary while
             // enumerating its keys would break the enumeration.
             System.Collections.IList list = new ArrayList();
@@ -333,9 +363,10 @@ namespace DraneZo.InteractiveFeatures.Annotations
             {
                 name = (key as IPdfDestinationName).imethod_39();
             }
-            // Add writes through imethod_50 and leaves the cache unchanged, so a key already read
-            // can keep returning the old XForm.
+            // Add writes through imethod_50 and empties the cache, so a key already read
+            // returns the new XForm.
             this.dictionary.imethod_50(name, (value as XForm).interface14_0);
+            this.cache.Clear();
         }
 
         public IDictionaryEnumerator GetEnumerator()
@@ -385,13 +416,16 @@ namespace DraneZo.InteractiveFeatures.Annotations
         {
             get
             {
-                // The cache is checked before the dictionary, so a form removed with Remove or
-                // Clear can still be returned here.
+                // The cache is checked before the dictionary; Remove and Clear empty it.
                 if (this.cache.ContainsKey(key))
                 {
                     return this.cache[key] as XForm;
                 }
                 string path = key as string;
+                if (path == null && key is IPdfDestinationName)
+                {
+                    path = (key as IPdfDestinationName).imethod_39();
+                }
                 if (path != null)
                 {
                     string[] parts = path.Split(new char[]

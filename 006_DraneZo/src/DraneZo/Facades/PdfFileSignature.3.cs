@@ -207,6 +207,8 @@ namespace DraneZo.Facades
         /// </summary>
         private void Save(System.IO.Stream src, System.IO.Stream outputStream, string userPassword)
         {
+            try
+            {
             if (this.sigData != null)
             {
                 ParseEvent passProvider = ((IStackFrame)this.Document).PeekFrame();
@@ -261,8 +263,8 @@ namespace DraneZo.Facades
                     {
                         // An invisible signature always gets Rectangle.Trivial. The user rectangle
                         // replaces the field's own rectangle only when visible and one was given.
-                        // The string-name Sign overloads leave userRect null, so there the
-                        // existing widget rectangle is kept.
+                        // The string-name Sign overloads clear userRect, so there the existing
+                        // widget rectangle is kept.
                         if (!this.visible)
                             sf.Rect = Rectangle.Trivial;
                         else if (this.userRect != null)
@@ -297,12 +299,16 @@ namespace DraneZo.Facades
             }
             else
                 this.Document.Save(outputStream);
+            }
+            finally
+            {
             //release object
             if (this.sigData != null && this.sigData.documentStream != null)
                 this.sigData.documentStream.Dispose();
-            // Cleared so the next Sign call passes AssertCanSign. Without this a second Sign would
-            // throw "Signature is already initialized."
+            // Cleared so the next Sign call passes AssertCanSign, also when signing throws.
+            // Without this a second Sign would throw "Signature is already initialized."
             sigData = null;
+            }
         }
 
         /// <summary>
@@ -359,9 +365,10 @@ namespace DraneZo.Facades
             this.sigData.Reason = SigReason;
             this.sigData.ContactInfo = SigContact;
             this.sigData.Location = SigLocation;
-            // Always visible. pageNum and userRect are not set here, so Save keeps the named
-            // field's existing rectangle.
+            // Always visible. pageNum is not set here and userRect is cleared, so Save keeps the
+            // named field's existing rectangle.
             this.visible = true;
+            this.userRect = null;
         }
 
         /// <summary>
@@ -848,7 +855,7 @@ namespace DraneZo.Facades
             this.AssertDocument();
             Forms.SignatureField signatureField = this.Document.Form[signName] as Forms.SignatureField;
 
-            this.DeleteSignatureField(new SignatureName(signatureField));
+            this.RemoveSignature(new SignatureName(signatureField));
         }
 
         /// <summary>

@@ -436,6 +436,8 @@ namespace DraneZo.Facades
         /// <param name="password">The document password.</param>
         private void SaveSigned(IO.Stream input, IO.Stream output, string password)
         {
+            try
+            {
             // A pending signature from a Sign or Certify call is applied to a copy of the bound
             // input, so the result is written on top of the original bytes. Without a pending
             // signature, the bound document is saved as it is.
@@ -548,7 +550,9 @@ namespace DraneZo.Facades
             {
                 this.Document.Save(output);
             }
-
+            }
+            finally
+            {
             // Both a file-opened appearance and a caller-supplied appearance stream end up
             // disposed here.
             if (this.signature != null && this.signature.contentStream != null)
@@ -557,8 +561,9 @@ namespace DraneZo.Facades
             }
 
             // Clearing the pending signature lets ValidateSignature accept the next Sign or
-            // Certify call. Until this runs, a second Sign call throws.
+            // Certify call, also when signing throws. Until this runs, a second Sign call throws.
             this.signature = null;
+            }
         }
 
         /// <summary>
@@ -649,6 +654,7 @@ namespace DraneZo.Facades
             this.signature.ContactInfo = SigContact;
             this.signature.Location = SigLocation;
             this.signatureVisible = true;
+            this.signatureRectangle = null;
         }
         
         /// <summary>
@@ -1007,7 +1013,7 @@ namespace DraneZo.Facades
         public void RemoveSignature(string signName)
         {
             this.AssertDocument();
-            this.DeleteSignature(new SignatureName(this.Document.Form[signName] as SignatureField));
+            this.RemoveSignature(new SignatureName(this.Document.Form[signName] as SignatureField));
         }
         /// <summary>
         /// Remove signature from document.

@@ -373,6 +373,8 @@ namespace DraneZo.Facades
         /// </summary>
         private void SaveWithSignature(Stream input, Stream output, string password)
         {
+            try
+            {
             if (signature != null)
             {
                 Document document;
@@ -487,7 +489,9 @@ namespace DraneZo.Facades
             {
                 Document.Save(output);
             }
-
+            }
+            finally
+            {
             // The appearance stream is disposed after signing, whether it was opened here from a
             // path or supplied by the caller. A caller's SignatureAppearanceStream cannot be used
             // again after Save.
@@ -496,9 +500,10 @@ namespace DraneZo.Facades
                 signature.dataStream.Dispose();
             }
 
-            // Clearing the pending signature allows one Sign or Certify call per Save.
-            // ValidateNewSignature rejects a second call until then.
+            // Clearing the pending signature allows one Sign or Certify call per Save, also when
+            // signing throws. ValidateNewSignature rejects a second call until then.
             signature = null;
+            }
         }
 
         /// <summary>
@@ -555,9 +560,10 @@ namespace DraneZo.Facades
             signature.Reason = SigReason;
             signature.ContactInfo = SigContact;
             signature.Location = SigLocation;
-            // Signing into an existing blank field is always visible. No rectangle is set here, so
-            // the field's own rectangle is used.
+            // Signing into an existing blank field is always visible. The rectangle is cleared
+            // here, so the field's own rectangle is used.
             isVisible = true;
+            signatureRect = null;
         }
 
         /// <summary>
@@ -861,7 +867,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             SignatureField field = Document.Form[signName] as SignatureField;
-            RemoveSignatureField(new SignatureName(field));
+            RemoveSignature(new SignatureName(field));
         }
 
         /// <summary>

@@ -297,6 +297,8 @@ namespace DraneZo.Facades
 
         private void SaveSigned(Stream sourceStream, Stream outputStream, string passwordToOpen)
         {
+            try
+            {
             if (pendingSignature != null)
             {
                 ComparisonContext externalCache = ((IStyleContext) Document).GetComparisonContext();
@@ -392,14 +394,17 @@ namespace DraneZo.Facades
             {
                 Document.Save(outputStream);
             }
-
-            // This runs only if signing finished without throwing. It disposes whatever stream was
+            }
+            finally
+            {
+            // This runs whether or not signing throws. It disposes whatever stream was
             // attached above, which can be the caller's SignatureAppearanceStream. Clearing
             // pendingSignature lets the next Sign call pass CheckCanSign, so each Sign backs
             // exactly one save.
             if (pendingSignature != null && pendingSignature.AppearanceImageStream != null)
                 pendingSignature.AppearanceImageStream.Dispose();
             pendingSignature = null;
+            }
         }
 
         /// <summary>
@@ -547,6 +552,7 @@ namespace DraneZo.Facades
             pendingSignature.ContactInfo = SigContact;
             pendingSignature.Location = SigLocation;
             isVisible = true;
+            signatureRect = null;
         }
 
         /// <summary>
@@ -893,7 +899,7 @@ namespace DraneZo.Facades
             if (signatureField != null)
                 sf = signatureField;
 
-            RemoveSignatureField(new SignatureName(sf));
+            RemoveSignature(new SignatureName(sf));
         }
 
         /// <summary>

@@ -290,6 +290,8 @@ namespace DraneZo.Facades
         /// </summary>
         private void SaveSigned(Stream inputStream, Stream outputStream, string password)
         {
+            try
+            {
             if (pendingSignature != null)
             {
                 ItemSlot handler = ((IStyleHolder) Document).GetBox();
@@ -388,14 +390,17 @@ namespace DraneZo.Facades
             }
             else
                 Document.Save(outputStream);
-
-            // This runs on both paths. Closing the content stream here releases the appearance
-            // file or the caller's stream.
+            }
+            finally
+            {
+            // This runs on both paths, also when signing throws. Closing the content stream here
+            // releases the appearance file or the caller's stream.
             if (pendingSignature != null && pendingSignature.contentStream != null)
                 pendingSignature.contentStream.Dispose();
             // Clearing the pending signature lets CheckCanSign accept a new Sign call after every
             // save, even one with nothing to sign.
             pendingSignature = null;
+            }
         }
 
         /// <summary>
@@ -473,8 +478,9 @@ namespace DraneZo.Facades
             pendingSignature.Reason = SigReason;
             pendingSignature.ContactInfo = SigContact;
             pendingSignature.Location = SigLocation;
-            // Signing an existing field is always visible.
+            // Signing an existing field is always visible, with the field's own rectangle.
             isVisible = true;
+            signatureRect = null;
         }
 
         /// <summary>
@@ -786,7 +792,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             SignatureField sigField = Document.Form[signName] as SignatureField;
-            DeleteSignature(new SignatureName(sigField));
+            RemoveSignature(new SignatureName(sigField));
         }
 
         /// <summary>

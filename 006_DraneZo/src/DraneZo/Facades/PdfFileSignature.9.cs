@@ -341,6 +341,8 @@ namespace DraneZo.Facades
         /// <param name="password">User password for correct reading encrypted PDF documents.</param>
         private void SaveOutput(Stream reader, Stream outputStream, String password = null)
         {
+            try
+            {
             if (_signature != null)
             {
                 Slot loadOptions = ((ISettingsHolder)Document).GetSettings();
@@ -437,14 +439,18 @@ namespace DraneZo.Facades
             {
                 Document.Save(outputStream);
             }
-
+            }
+            finally
+            {
             // The appearance stream is disposed after every signing, including a stream supplied
             // through SignatureAppearanceStream. That stream therefore cannot be reused for
             // another signature.
             if (_signature != null && _signature.contentStream != null)
                 _signature.contentStream.Dispose();
-            // Clearing the pending signature is what lets the next Sign call pass AssertSignState.
+            // Clearing the pending signature is what lets the next Sign call pass AssertSignState,
+            // also when signing throws.
             _signature = null;
+            }
         }
 
         /// <summary>
@@ -528,9 +534,10 @@ namespace DraneZo.Facades
             _signature.Reason = SigReason;
             _signature.ContactInfo = SigContact;
             _signature.Location = SigLocation;
-            // Signing by name always counts as visible. The field keeps its own rectangle unless a
-            // rectangle was set by an earlier Sign call on this instance.
+            // Signing by name always counts as visible. The rectangle is cleared, so the field
+            // keeps its own rectangle.
             _isSignatureVisible = true;
+            _signatureVisibleRect = null;
         }
 
         /// <summary>
@@ -821,7 +828,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             SignatureField field = this.Document.Form[signName] as SignatureField;
-            RemoveSignatureCore(new SignatureName(field));
+            RemoveSignature(new SignatureName(field));
         }
         
 

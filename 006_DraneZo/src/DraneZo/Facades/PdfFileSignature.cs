@@ -371,6 +371,8 @@ namespace DraneZo.Facades
 
         private void SaveInternal(Stream redactedStream, Stream outputStream, string password)
         {
+            try
+            {
             if (this.sig != null)
             {
                 var encryptionSettings = ((IContextStore)this.Document).GetContext();
@@ -487,7 +489,9 @@ namespace DraneZo.Facades
             {
                 Document.Save(outputStream);
             }
-
+            }
+            finally
+            {
             // When the image came from SignatureAppearanceStream, this disposes the caller's
             // stream too, so it cannot be reused for another save.
             if (sig != null && sig.signStream != null)
@@ -497,8 +501,10 @@ namespace DraneZo.Facades
             }
 
             // Clearing the pending signature lets a later Save without Sign write the document as
-            // is. It also lets EnsureCorrectSignatureType accept a new Sign call.
+            // is. It also lets EnsureCorrectSignatureType accept a new Sign call, also when signing
+            // throws.
             sig = null;
+            }
         }
 
         /// <summary>
@@ -585,9 +591,10 @@ namespace DraneZo.Facades
             this.sig.Reason = SigReason;
             this.sig.ContactInfo = SigContact;
             this.sig.Location = SigLocation;
-            // This path always marks the signature visible and leaves annotRect as it was, so
-            // SaveInternal keeps the field's rectangle unless an earlier call set one.
+            // This path always marks the signature visible and clears annotRect, so SaveInternal
+            // keeps the field's own rectangle.
             this.impl = true;
+            this.annotRect = null;
         }
 
         /// <summary>
@@ -932,7 +939,7 @@ namespace DraneZo.Facades
         {
             AssertDocument();
             SignatureField sf = Document.Form[signName] as SignatureField;
-            this.RemoveSignatureInternal(new SignatureName(sf));
+            this.RemoveSignature(new SignatureName(sf));
         }
 
         /// <summary>

@@ -338,6 +338,8 @@ namespace DraneZo.Facades
 
         private void SaveSigned(Stream inputStream, Stream outputStream, string password)
         {
+            try
+            {
             if (this.pendingSignature != null)
             {
                 // The settings of the bound document are applied both to the prepared source and
@@ -448,15 +450,18 @@ namespace DraneZo.Facades
             {
                 this.Document.Save(outputStream);
             }
-
+            }
+            finally
+            {
             // The appearance stream handed to the signature is disposed after every signed save.
             // This includes a stream supplied through SignatureAppearanceStream, so the caller
             // cannot reuse it for another save.
             if (this.pendingSignature != null && this.pendingSignature.hges != null)
                 this.pendingSignature.hges.Dispose();
-            // Clearing the pending signature ties each Sign call to a single Save. A second Save
-            // writes the document without signing again.
+            // Clearing the pending signature ties each Sign call to a single Save, also when
+            // signing throws. A second Save writes the document without signing again.
             this.pendingSignature = null;
+            }
         }
 
         /// <summary>
@@ -603,8 +608,9 @@ namespace DraneZo.Facades
             this.pendingSignature.ContactInfo = SigContact;
             this.pendingSignature.Location = SigLocation;
             // Visibility is forced on, so SaveSigned never collapses this field to
-            // Rectangle.Trivial.
+            // Rectangle.Trivial. The rectangle is cleared, so the field keeps its own.
             this.signatureVisible = true;
+            this.signatureRect = null;
         }
 
         /// <summary>
@@ -982,7 +988,7 @@ namespace DraneZo.Facades
         {
             this.AssertDocument();
             DraneZo.Forms.SignatureField field = this.Document.Form[signName] as DraneZo.Forms.SignatureField;
-            this.DeleteSignatureField(new SignatureName(field));
+            this.RemoveSignature(new SignatureName(field));
         }
 
         /// <summary>

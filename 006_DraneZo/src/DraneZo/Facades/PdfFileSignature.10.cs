@@ -268,6 +268,8 @@ namespace DraneZo.Facades
 
 		private void SaveSigned(Stream originalStream, Stream outputStream, string password)
 		{
+			try
+			{
 			if (currentSignature != null)
 			{
 				ScanState scanState = ((IResultSlot)Document).GetSlot();
@@ -365,14 +367,19 @@ namespace DraneZo.Facades
 				// With nothing pending, this is a plain save of the bound Document.
 				Document.Save(outputStream);
 			}
+			}
+			finally
+			{
 			// Whichever appearance source was used is disposed here, including a caller's
 			// SignatureAppearanceStream, so that stream cannot be reused for a later Save.
 			if (currentSignature != null && currentSignature.contentStream != null)
 			{
 				currentSignature.contentStream.Dispose();
 			}
-			// Clearing the pending signature lets AssertCanSign accept the next Sign call.
+			// Clearing the pending signature lets AssertCanSign accept the next Sign call, also
+			// when signing throws.
 			currentSignature = null;
+			}
 		}
 
 		/// <summary>
@@ -460,9 +467,10 @@ namespace DraneZo.Facades
 			currentSignature.Reason = SigReason;
 			currentSignature.ContactInfo = SigContact;
 			currentSignature.Location = SigLocation;
-			// A named field is always treated as visible, and SaveSigned keeps its existing
-			// rectangle unless an earlier call left signatureRect set.
+			// A named field is always treated as visible, and signatureRect is cleared so
+			// SaveSigned keeps its existing rectangle.
 			signatureVisible = true;
+			signatureRect = null;
 		}
 
 		/// <summary>

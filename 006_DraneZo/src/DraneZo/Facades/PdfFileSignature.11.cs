@@ -475,9 +475,10 @@ namespace DraneZo.Facades
             this.appliedSignature.Reason = SigReason;
             this.appliedSignature.ContactInfo = SigContact;
             this.appliedSignature.Location = SigLocation;
-            // Named signing always marks the signature visible. annotationRect is not set here, so
-            // the field keeps its own rectangle unless an earlier call left one.
+            // Named signing always marks the signature visible. annotationRect is cleared here, so
+            // the field keeps its own rectangle.
             this.visible = true;
+            this.annotationRect = null;
         }
 
         /// <summary>

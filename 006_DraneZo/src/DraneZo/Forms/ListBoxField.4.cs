@@ -208,11 +208,15 @@ namespace DraneZo.Forms
                         fontRef = OwnerDocument.Form.DefaultResources.Fonts[fontName];
                     }
                 }
-                // When no font is found, later options also use the fallback name. fontRef stays
-                // null, so the measured width comes out as 0.
+                // When no font is found, later options also use the fallback name, and width is
+                // measured with the default font resource of that name when one is available.
                 if (fontRef == null)
                 {
                     fontName = Literals.Get(2023529407);
+                    if (OwnerDocument.Form.DefaultResources.Fonts.Contains(fontName))
+                    {
+                        fontRef = OwnerDocument.Form.DefaultResources.Fonts[fontName];
+                    }
                 }
                 double textWidth = GetStringWidth(e.Name, fontRef, fontSize);
                 double xOffset = 0;

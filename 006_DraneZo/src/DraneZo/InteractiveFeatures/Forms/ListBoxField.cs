@@ -204,9 +204,13 @@ namespace DraneZo.InteractiveFeatures.Forms
                         f = ownerDocument.Form.DefaultResources.Fonts[fontName];
                 }
                 // If the font is found in neither resource set, "Helv" is named instead and the
-                // width is measured as 0.
+                // width is measured with the default "Helv" resource when one is available.
                 if (f == null)
+                {
                     fontName = "Helv";
+                    if (ownerDocument.Form.DefaultResources.Fonts.Contains(fontName))
+                        f = ownerDocument.Form.DefaultResources.Fonts[fontName];
+                }
 
                 double width = GetTextWidth(option.Name, f, fontSize) ;
 

@@ -263,7 +263,7 @@ namespace DraneZo
             if (Color != Color.Black)
                 writer.WriteAttributeString("Color", Color.ToString());
             if (DashArray != null)
-                writer.WriteAttributeString("DashArray", DashArray.ToString());
+                writer.WriteAttributeString("DashArray", string.Join(" ", DashArray));
             if (DashPhase != 0)
                 writer.WriteAttributeString("DashPhase", DashPhase.ToString());
             if (FillColor != Color.Empty)
@@ -301,7 +301,7 @@ namespace DraneZo
                         Color = Color.Parse(reader.Value);
                         break;
                     case "DashArray":
-                        DashArray = null;
+                        DashArray = ParseDashArray(reader.Value);
                         break;
                     case "DashPhase":
                         // Convert.ToInt32 throws FormatException or OverflowException on malformed
@@ -334,6 +334,16 @@ namespace DraneZo
                         break;
                 }
             }
+        }
+
+        private static int[] ParseDashArray(string value)
+        {
+            var parts = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var result = new int[parts.Length];
+            for (var i = 0; i < parts.Length; ++i)
+                if (!int.TryParse(parts[i], out result[i]))
+                    return null;
+            return result;
         }
     }
 }

@@ -392,7 +392,7 @@ namespace DraneZo
 
             if (this.DashArray != null)
             {
-                writer.WriteAttributeString("DashArray", this.DashArray.ToString());
+                writer.WriteAttributeString("DashArray", string.Join(" ", this.DashArray));
             }
 
             if (this.DashPhase != 0)
@@ -472,7 +472,7 @@ namespace DraneZo
 
                         case "DashArray":
                             {
-                                this.DashArray = null;
+                                this.DashArray = ParseDashArray(reader.Value);
                                 break;
                             }
 
@@ -536,6 +536,21 @@ namespace DraneZo
                     }
                 }
             }
+        }
+
+        private static int[] ParseDashArray(string value)
+        {
+            string[] parts = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int[] result = new int[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (!int.TryParse(parts[i], out result[i]))
+                {
+                    return null;
+                }
+            }
+
+            return result;
         }
     }
 

@@ -1080,7 +1080,7 @@ internal static class ImageCodec
         fileHeader.Read(reader);
         BitmapHeader header = new BitmapHeader();
         header.Read(reader);
-        input.Seek(-40L, SeekOrigin.Current);
+        input.Seek(14L, SeekOrigin.Begin);
         byte[] dib = new byte[data.Length - 14];
         input.Read(dib, 0, dib.Length);
         MemoryStream output = new MemoryStream();

@@ -40,8 +40,8 @@ internal sealed class BitmapInfoHeader
                 this.Planes = inStr.ReadUInt16();
                 this.BitCount = inStr.ReadUInt16();
                 return;
-            // Any other size is read with the 40-byte layout; bytes beyond the first 40 are left
-            // in the stream.
+            // Any other size is read with the 40-byte layout; bytes beyond the first 40 are
+            // skipped and Size becomes 40.
             case 40:
                 break;
         }
@@ -56,6 +56,11 @@ internal sealed class BitmapInfoHeader
         this.YPelsPerMeter = inStr.ReadInt32();
         this.ClrUsed = inStr.ReadUInt32();
         this.ClrImportant = inStr.ReadUInt32();
+        if (this.Size > 40)
+        {
+            inStr.ReadBytes(this.Size - 40);
+            this.Size = 40;
+        }
     }
 
     /// <summary>
@@ -85,7 +90,7 @@ internal sealed class BitmapInfoHeader
     /// <returns>Palette size.</returns>
     internal int GetPaletteSize()
     {
-        if (this.BitCount == 32)
+        if (this.BitCount == 32 || this.BitCount == 16)
         {
             // Compression 3 (bit fields) is followed by three 4-byte color masks, which gives 12.
             if (this.Compression == 3)

@@ -28,7 +28,8 @@ internal sealed class BitmapInfoHeader2
 
     /// <summary>
     /// The size field is read first and picks the layout. A 12-byte header has 16-bit width and
-    /// height and no fields after the bit count. Any other size is read as the 40-byte layout.
+    /// height and no fields after the bit count. Any other size is read as the 40-byte layout,
+    /// and bytes beyond the first 40 are skipped.
     /// </summary>
     internal void Read(System.IO.BinaryReader reader)
     {
@@ -47,6 +48,11 @@ internal sealed class BitmapInfoHeader2
                 yPixelsPerMeter = reader.ReadInt32();
                 colorsUsed = reader.ReadUInt32();
                 colorsImportant = reader.ReadUInt32();
+                if (headerSize > 40)
+                {
+                    reader.ReadBytes(headerSize - 40);
+                    headerSize = 40;
+                }
                 break;
             case 12:
                 // Reset to 40 because Write always emits the 40-byte layout, whatever size was
@@ -85,7 +91,7 @@ internal sealed class BitmapInfoHeader2
     /// </summary>
     internal int GetPaletteByteCount()
     {
-        if (bitCount == 32)
+        if (bitCount == 32 || bitCount == 16)
         {
             if (compression == 3)
             {

@@ -372,6 +372,10 @@ internal sealed class BitmapHeader2 {
         this.yPelsPerMeter = a.ReadInt32();
         this.clrUsed = a.ReadUInt32();
         this.clrImportant = a.ReadUInt32();
+        if (this.headerSize > 40) {
+            a.ReadBytes(this.headerSize - 40);
+            this.headerSize = 40;
+        }
     }
     internal void Write(System.IO.BinaryWriter a) {
         a.Write(this.headerSize);
@@ -389,7 +393,7 @@ internal sealed class BitmapHeader2 {
         a.Write((int)this.clrImportant);
     }
     internal int GetPaletteSize() {
-        if (this.bitCount == 32) {
+        if (this.bitCount == 32 || this.bitCount == 16) {
             // At 32 bits per pixel only compression 3 carries a colour table. That table is three
             // 4-byte masks, which gives 12 bytes.
             if (this.compression != 3) return 0;

@@ -978,9 +978,9 @@ internal static class ImageUtilities
             BitmapHeader2 infoHeader = new BitmapHeader2();
             infoHeader.Read(reader);
 
-            // Steps back over the 40-byte info header so the copy takes the whole DIB: header,
+            // Goes back to the start of the info header so the copy takes the whole DIB: header,
             // palette and pixels.
-            stream.Seek(-40, SeekOrigin.Current);
+            stream.Seek(14, SeekOrigin.Begin);
             // Only the 14-byte file header is left out.
             byte[] source = new byte[bitmap.Length - 14];
 

@@ -785,7 +785,7 @@ internal static class ImageCodec
 			fileHeader.Read(binaryReader);
 			BitmapInfoHeader2 infoHeader = new BitmapInfoHeader2();
 			infoHeader.Read(binaryReader);
-			memoryStream.Seek(-40L, SeekOrigin.Current);
+			memoryStream.Seek(14L, SeekOrigin.Begin);
 			byte[] array = new byte[data.Length - 14];
 			memoryStream.Read(array, 0, array.Length);
 			int recordSize = (array.Length + 26 + 1) / 2;

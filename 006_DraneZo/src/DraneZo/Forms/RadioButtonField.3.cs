@@ -424,7 +424,10 @@ namespace DraneZo.Forms {
 
             Host newWidget = newItem.GetHostObject();
             newWidget.ToDictionary().Set(StringTable.GetString(-320258026), new DictionaryValue((FormContext)GetHostObject()));
-            newWidget.ToDictionary().Set(StringTable.GetString(-319899239), GetDictionary()[StringTable.GetString(-319899239)]);
+            if (GetDictionary().ContainsKey(StringTable.GetString(-319899239)))
+            {
+                newWidget.ToDictionary().Set(StringTable.GetString(-319899239), GetDictionary()[StringTable.GetString(-319899239)]);
+            }
             newWidget.ToDictionary().Set(StringTable.GetString(-319946383), GetHostObject());
             newWidget.ToDictionary().Set(StringTable.GetString(-319926097), new PdfNumberValue(4d));
             newWidget.ToDictionary().Set(StringTable.GetString(-320257700), new NameObject(StringTable.GetString(-320257688)));

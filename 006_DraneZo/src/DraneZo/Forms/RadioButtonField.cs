@@ -464,7 +464,10 @@ namespace DraneZo.Forms
             // Synchronize properties from parent
             IChannelState widget = radioButtonOptionField.heal();
             widget.__na9da9eac0c02df734c1add76().AddChild(MessageLookup.GetString(1580665644), new DictionaryNode(heal()));
-            widget.__na9da9eac0c02df734c1add76().AddChild(MessageLookup.GetString(1580727666), heam()[MessageLookup.GetString(1580727666)]);
+            if (heam().ContainsKey(MessageLookup.GetString(1580727666)))
+            {
+                widget.__na9da9eac0c02df734c1add76().AddChild(MessageLookup.GetString(1580727666), heam()[MessageLookup.GetString(1580727666)]);
+            }
             widget.__na9da9eac0c02df734c1add76().AddChild(MessageLookup.GetString(1580231945), heal());
             widget.__na9da9eac0c02df734c1add76().AddChild(MessageLookup.GetString(1580565794), new NumericValue4(4d));
             widget.__na9da9eac0c02df734c1add76().AddChild(MessageLookup.GetString(1581216452), new PathReference(MessageLookup.GetString(1581164895)));

@@ -73,9 +73,9 @@ internal sealed class RecordBlock3 : RecordBase
             record.Write(writer);
         }
         short size = (short)(writer.BaseStream.Position - start);
-        // The table and records must fit in fewer than 511 bytes. For example, with a size of 400,
-        // 111 zero bytes are written before the count.
-        if (size < 511)
+        // The table and records must fit in 511 bytes. For example, with a size of 400, 111 zero
+        // bytes are written before the count.
+        if (size <= 511)
         {
             writer.Write(new byte[511 - size]);
         }

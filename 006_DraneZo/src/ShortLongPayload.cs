@@ -74,10 +74,10 @@ internal sealed class ShortLongPayload : RecordBase
         {
             BinaryHelper.dyuj(writer, entry);
         }
-        // Entry bytes must stay below 511 so that padding can bring the count to its fixed place.
-        // Reaching 511 throws.
+        // Entry bytes must not exceed 511 so that padding can bring the count to its fixed place.
+        // Going past 511 throws.
         written = (short)(writer.BaseStream.Position - start);
-        if (written < 511)
+        if (written <= 511)
         {
             writer.Write(new byte[511 - written]);
         }

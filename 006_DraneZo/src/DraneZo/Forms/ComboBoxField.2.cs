@@ -65,7 +65,7 @@ namespace DraneZo.Forms
             base.InitializeFieldDictionary(container);
             ToBaseDictionary().Add(StringTable5.Lookup(-844202076), new PdfName(StringTable5.Lookup(-844187822)));
             ToBaseDictionary().Add(StringTable5.Lookup(-844882035), new PdfNumber(4d));
-            ToBaseDictionary().Add(StringTable5.Lookup(-844189567), new PdfNumber(131072d));
+            ToBaseDictionary().Add(StringTable5.Lookup(-844189567), new PdfNumber((double)(DraneZo.Annotations.WidgetAnnotation.GetFieldFlags(GetEngineObject()) | 131072)));
             // An options array that is already there is kept.
             if (!ToBaseDictionary().Contains(StringTable5.Lookup(-844303784)))
             {

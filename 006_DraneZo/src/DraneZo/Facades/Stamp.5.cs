@@ -259,6 +259,7 @@ namespace DraneZo.Facades
         /// <param name="image">Stream that represents image.</param>
         public void BindImage(System.IO.Stream image)
         {
+            initValues();
             m_sfileImage = null;
             this.m_image = image;
         }

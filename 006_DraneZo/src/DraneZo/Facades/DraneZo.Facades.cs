@@ -7,8 +7,8 @@ namespace DraneZo.Facades
 {
     /// <summary>
     /// Collects stamp settings and turns them into one stamp in BuildStamp. Every Bind method
-    /// except BindTextState and BindImage(Stream) first clears all earlier sources, so the last
-    /// such call decides the stamp kind.
+    /// except BindTextState first clears all earlier sources, so the last such call decides the
+    /// stamp kind.
     /// </summary>
     public sealed class Stamp
     {
@@ -175,13 +175,9 @@ namespace DraneZo.Facades
             offsetY = height;
         }
 
-        /// <summary>
-        /// This overload does not call Reset, so an already bound logo still takes precedence over
-        /// this image in BuildStamp.
-        /// </summary>
         public void BindImage(Stream image)
         {
-
+            this.Reset();
             imageFile = null;
             this.image = image;
         }

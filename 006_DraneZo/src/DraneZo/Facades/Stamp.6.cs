@@ -285,8 +285,7 @@ namespace DraneZo.Facades
         /// <param name="image">Stream containing an image that should be used as a stamp.</param> 
         public void BindImage(Stream image)
         {
-            // This overload does not call Reset. A logo or PDF bound earlier stays bound, and in
-            // BuildStamp a logo still takes precedence over this image.
+            Reset();
             _imageFile = null;
             _imageStream = image;
         }

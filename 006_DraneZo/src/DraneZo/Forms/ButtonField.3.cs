@@ -371,6 +371,11 @@ namespace DraneZo.Forms
 
         private void SetParentIcon(XForm oldIcon, string key, XForm icon)
         {
+            if (icon == null)
+            {
+                throw new ArgumentNullException("value");
+            }
+
             // The caller passes the icon read before this call, so it is dropped from the registry
             // before MK is pointed at the new one.
             if (oldIcon != null)
@@ -381,7 +386,7 @@ namespace DraneZo.Forms
             PdfDictionary mk = GetFieldDictionary()["MK"] as PdfDictionary;
             if (mk != null)
             {
-                // The new icon must not be null; its HostObject is read here without a check.
+                // The new icon was checked for null above, so its HostObject can be read here.
                 mk.UpdateValue(key, icon.HostObject);
             }
             if (key == "N")

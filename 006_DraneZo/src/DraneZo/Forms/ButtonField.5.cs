@@ -90,6 +90,11 @@ namespace DraneZo.Forms
 		
 		private void SetIcon(DraneZo.Forms.XForm old, string NVKey, DraneZo.Forms.XForm value)
 		{
+			if (value == null)
+			{
+				throw new ArgumentNullException("value");
+			}
+
 			if (old != null)
 			{
 				((AnnotationContext)dokl()).adfj().ajjj(old.dsbf);

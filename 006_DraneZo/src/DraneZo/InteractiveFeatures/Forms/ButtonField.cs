@@ -159,6 +159,11 @@ namespace DraneZo.InteractiveFeatures.Forms
 
         private void SetMkIcon(XForm oldIcon, string key, XForm newIcon)
         {
+            if (newIcon == null)
+            {
+                throw new System.ArgumentNullException("value");
+            }
+
             if (oldIcon != null)
             {
                 base.GetEngineObject().imethod_28().imethod_3(oldIcon.interface14_0);

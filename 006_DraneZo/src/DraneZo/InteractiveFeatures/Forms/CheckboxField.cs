@@ -277,12 +277,11 @@ namespace DraneZo.InteractiveFeatures.Forms {
 
         /// <summary>
         /// Lookup order is a "CA" key on the annotation itself, then the annotation's MK/CA, then
-        /// the field's own MK/CA. The first branch reads the field's MK rather than the
-        /// annotation's.
+        /// the field's own MK/CA.
         /// </summary>
         private string GetCheckCharacterOf(DraneZo.InteractiveFeatures.Annotations.Annotation annotation) {
             if (annotation.GetEngineDictionary().imethod_47("CA")) {
-                return GetAppearanceCharacteristic("CA");
+                return PdfConversion.PdfDictionaryHelper.smethod_0(annotation.GetEngineDictionary(), "CA");
             } else if (annotation.GetEngineDictionary().imethod_47("MK")) {
                 PdfModel.IPdfDictionary characteristics = annotation.GetEngineDictionary()["MK"].imethod_18();
                 if (characteristics.imethod_47("CA")) {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace DraneZo.Forms
 {
@@ -40,6 +41,10 @@ namespace DraneZo.Forms
 		{
 			get
 			{
+				if (DateTime.TryParseExact(base.Value, dateFormat, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime parsed))
+				{
+					return parsed;
+				}
 				return DateTime.Parse(base.Value);
 			}
 			set

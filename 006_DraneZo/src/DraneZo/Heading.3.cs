@@ -355,11 +355,11 @@ namespace DraneZo
                     var withBlock = lastLine;
                     int length = withBlock.Length;
                     double summWidth = 0;
-                    // Adds the widths of ever longer suffixes until the sum passes remainWidth. If
-                    // it never does, _filling keeps its previous value.
+                    // Measures ever longer suffixes until one passes remainWidth. If none does,
+                    // _filling keeps its previous value.
                     for (i = length - 1; i >= 0; i += -1)
                     {
-                        summWidth += fillingState.MeasureString(withBlock.Substring(i, length - i));
+                        summWidth = fillingState.MeasureString(withBlock.Substring(i, length - i));
                         if (summWidth > remainWidth)
                         {
                             _filling = i;

@@ -187,6 +187,7 @@ namespace DraneZo.InteractiveFeatures.Forms
 		/// </summary>
 		private void SetRichValue( string value )
 		{
+			value = value ?? string.Empty;
 			string plainText;
 			plainText = ExtractBodyText(value);
 			string richValue;
@@ -452,12 +453,23 @@ namespace DraneZo.InteractiveFeatures.Forms
 			XmlDocument xmlDocument;
 			xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
-			// Loading assumes RValue is XML with a body element. SetRichValue produces this, but a
-			// raw RV from a file may not.
-			xmlDocument.LoadXml(this.RValue);
+			// SetRichValue produces XML with a body element, but a raw RV from a file may not; such
+			// an RV gets an empty appearance.
+			try
+			{
+				xmlDocument.LoadXml(this.RValue);
+			}
+			catch (XmlException)
+			{
+				return operators;
+			}
 
 			XmlNode body;
 			body = xmlDocument.GetElementsByTagName("body")[ 0 ];
+			if  (body == null)
+			{
+				return operators;
+			}
 
 			TextFlow.TextStyle style;
 			style = new TextFlow.TextStyle();

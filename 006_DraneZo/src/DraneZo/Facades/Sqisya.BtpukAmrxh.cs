@@ -205,7 +205,7 @@ namespace DraneZo.Facades
             IItemList3 targetOrder = GetOrCreateArray(targetDefault, StringTable5.Lookup(-845108020), true);
             IItemList3 targetOff = GetOrCreateArray(targetDefault, StringTable5.Lookup(-844169030), true);
             copies = new ResourceMap<int, PdfFileEditor.DestinationEntry>();
-            int offset = source.Pages.Count - source.Pages.Count;
+            int offset = target.Pages.Count - pageNumbers.Length;
             for (index = 0; index < pageNumbers.Length; index++)
             {
                 Page sourcePage = source.Pages[pageNumbers[index]];
@@ -416,9 +416,9 @@ namespace DraneZo.Facades
             for (index = start; index < array.Count(); index += 2)
             {
                 string key = GetKeyAt(array, index);
-                // string.CompareTo is culture-sensitive, so the order follows the current culture
-                // rather than raw character codes.
-                if (key == null || key.CompareTo(name) > 0)
+                // string.CompareOrdinal compares raw character codes, so the order does not
+                // depend on the current culture.
+                if (key == null || string.CompareOrdinal(key, name) > 0)
                     break;
             }
             return index;

@@ -245,9 +245,10 @@ namespace DraneZo.Facades
             IItemList3 targetOFF = GetOrCreateChildArray(targetOcProperties, "OFF", true);
             merge_rsrc_hashtable = new DefaultDictionary<int, ItemPair>();
 
-            // This expression is always zero, so source page pageNumbers[index] is paired with
-            // target page index + 1, with target pages counted from 1.
-            int targetPageStartNumber = source.Pages.Count - source.Pages.Count;
+            // The copied pages were appended at the end of the target, so source page
+            // pageNumbers[index] is paired with the target page at targetPageStartNumber + index + 1,
+            // with target pages counted from 1.
+            int targetPageStartNumber = target.Pages.Count - pageNumbers.Length;
             for (index = 0; index < pageNumbers.Length; index++)
             {
                 Page sourcePage = source.Pages[pageNumbers[index]];
@@ -461,8 +462,8 @@ namespace DraneZo.Facades
         /// Name-tree arrays alternate key and value, so only even offsets from start are read. The
         /// result is the first key that sorts after key, or a position at or past the end. For
         /// example, with ["a", x, "c", y] and key "b", the result is 2. A null entry stops the
-        /// scan. string.CompareTo uses the current culture, so order follows culture rules rather
-        /// than ordinal rules.
+        /// scan. string.CompareOrdinal compares raw character codes, so the order does not depend
+        /// on the current culture.
         /// </summary>
         private int FindInsertIndex(IItemList3 ocgs, string key, int start)
         {
@@ -474,7 +475,7 @@ namespace DraneZo.Facades
             {
                 string s = GetStringAt(ocgs, i);
 
-                if (s == null || s.CompareTo(key) > 0)
+                if (s == null || string.CompareOrdinal(s, key) > 0)
                 {
                     break;
                 }
@@ -541,7 +542,7 @@ namespace DraneZo.Facades
                     item_ = matter.Copy(sourceocgs[i + 1]);
                 }
 
-                // When key is null, CompareTo(null) is positive for every non-null string, so the
+                // When key is null, CompareOrdinal is positive for every non-null string, so the
                 // pair goes in at insert_pos.
                 insert_pos = FindInsertIndex(ocgs, key, insert_pos);
                 if (insert_pos > ocgs.GetCount())

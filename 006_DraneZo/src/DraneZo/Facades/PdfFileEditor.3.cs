@@ -453,10 +453,10 @@ public sealed partial class PdfFileEditor : IContextStore
 		IMutableNodeList frOff = GetArrayEntry(frObj2, MessageLookup.GetString(1580271869), true);
 		IMutableNodeList frAs = GetArrayEntry(frObj2, MessageLookup.GetString(1581156694), true);
 		DefaultValueDictionary<int, PageLayerEntry> map = new DefaultValueDictionary<int, PageLayerEntry>();
-		// offset is always zero here, so source page i+1 is paired with the destination page at
-		// insertPoints[i]; insertPoints must list one destination page per copied source page, in
+		// The copied pages were appended at the end of src, so the page at insertPoints[i] is
+		// paired with src page offset + i + 1; insertPoints must list one page per copied page, in
 		// order.
-		int offset = dest.Pages.Count - dest.Pages.Count;
+		int offset = src.Pages.Count - insertPoints.Length;
 		for (int i = 0; i < insertPoints.Length; i++)
 		{
 			Page srcPage = dest.Pages[insertPoints[i]];
@@ -630,7 +630,7 @@ public sealed partial class PdfFileEditor : IContextStore
 		for (i = px; i < found.GetCount(); i += 2)
 		{
 			string text = GetStringAt(found, i);
-			if (text == null || text.CompareTo(name) > 0)
+			if (text == null || string.CompareOrdinal(text, name) > 0)
 			{
 				break;
 			}

@@ -78,9 +78,8 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password)
             : this()
         {
-            // The file is opened read-only and other readers may still open it while this stream
-            // is held.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once, so no file handle stays open.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             // Records that this stream was opened here from a path rather than supplied by the
             // caller.
             this.isFileStream = true;

@@ -161,10 +161,9 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password)
             : this()
         {
-            // The file is opened here and held open. FileShare.Read still lets other readers open
-            // the same file meanwhile. A missing or unreadable path throws at construction, not at
-            // signing.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory here, so no file handle stays open. A missing or
+            // unreadable path throws at construction, not at signing.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             // Only this constructor sets suppress to true, and it is the one that opens the stream
             // itself. The stream constructor leaves suppress false.
             this.suppress = true;

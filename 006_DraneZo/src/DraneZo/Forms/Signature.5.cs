@@ -117,10 +117,9 @@ public abstract class Signature
     /// <param name="password">The password</param>
     public Signature(string pfx, string password) : this()
     {
-        // The file is opened at construction with FileShare.Read, so a missing or locked file
-        // fails here and other readers can still open the PFX. Only this constructor sets
-        // isPostponedSigning.
-        this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+        // The file is read into memory at construction, so a missing or locked file fails here
+        // and no file handle stays open. Only this constructor sets isPostponedSigning.
+        this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
         this.isPostponedSigning = true;
         this.pfxPassword = password;
     }

@@ -67,9 +67,9 @@ namespace DraneZo.Forms
 		public Signature(string pfx, string password)
 			: this()
 		{
-			// Opens the file read-only with FileShare.Read, so other readers may share it while it
-			// is open. A bad path throws at construction.
-			pfxInput = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+			// Reads the file into memory at once, so no file handle stays open. A bad path throws
+			// at construction.
+			pfxInput = new MemoryStream(File.ReadAllBytes(pfx));
 			// Only this constructor sets isPfxOwner, because the stream is opened here rather than
 			// handed in by the caller.
 			isPfxOwner = true;

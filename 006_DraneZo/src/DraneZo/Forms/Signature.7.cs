@@ -94,9 +94,9 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password)
             : this()
         {
-            // The file is opened for reading with read sharing and kept as pfxStream. Only this
-            // constructor sets _isCertificate.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once and kept as pfxStream, so no file handle stays
+            // open. Only this constructor sets _isCertificate.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             this._isCertificate = true;
             this.pfxPassword = password;
         }

@@ -72,9 +72,9 @@ namespace DraneZo.Forms
 
         public Signature(string pfx, string password) : this()
         {
-            // The file is opened for reading with FileShare.Read, so other readers can still open
-            // it. The stream was created here, so it is marked as owned by this instance.
-            this.certificateStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once, so no file handle stays open. The stream was
+            // created here, so it is marked as owned by this instance.
+            this.certificateStream = new MemoryStream(File.ReadAllBytes(pfx));
             this.ownsCertificateStream = true;
             this.certificatePassword = password;
         }

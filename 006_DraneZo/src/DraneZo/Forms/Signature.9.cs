@@ -82,10 +82,9 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password)
             : this()
         {   
-            // The file is opened read-only and shared for reading, so other readers can still open
-            // it. A missing path throws here. The stream stays open in pfxStream after the
-            // constructor returns.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once, so no file handle stays open. A missing path
+            // throws here.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             // local is set only by the path constructor. It marks a stream this class opened
             // itself, as opposed to one the caller supplied.
             this.local = true;

@@ -123,9 +123,8 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password)
             : this()
         {
-            // The file is opened read-only and shared for reading, so other readers can open the
-            // same certificate at the same time.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at once, so no file handle stays open.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             // Set only here, because this class opened the stream. A stream supplied by the caller
             // is not marked as owned.
             ownsPfxStream = true;

@@ -93,9 +93,8 @@ namespace DraneZo.Forms
         public Signature(string pfx, string password) :
             this()
         {
-            // Opened read-only, and other readers may share the file while it is held in
-            // _inputStream.
-            _inputStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Read into memory at once, so no file handle stays open.
+            _inputStream = new MemoryStream(File.ReadAllBytes(pfx));
             _externalSignature = true;
             certificatePassword = password;
         }

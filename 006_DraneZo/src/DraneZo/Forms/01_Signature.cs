@@ -75,9 +75,9 @@ namespace DraneZo.Forms
         /// <param name="password">Credential file password.</param>
         public Signature(string pfx, string password) : this()
         {
-            // The file is opened at construction, so a missing or locked file throws here rather
-            // than at signing. FileShare.Read lets other readers open it meanwhile.
-            certificateStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory at construction, so a missing or locked file throws here
+            // rather than at signing, and no file handle stays open.
+            certificateStream = new MemoryStream(File.ReadAllBytes(pfx));
             // Only this constructor sets IsAppSign.
             IsAppSign = true;
             certificatePassword = password;

@@ -140,7 +140,7 @@ namespace DraneZo.InteractiveFeatures.Forms
 		public Signature(string pfx, string password)
 		{
 			// The stream is opened here, so this object owns it and closes it in the finalizer.
-			pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+			pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
 			is_stream_need_close = true;
 			this.password = password;
 		}

@@ -205,9 +205,9 @@ namespace DraneZo.Facades
 		{
 			assertStream(m_workingStream);
 			var bytes = StreamUtil.ReadFully(m_workingStream);
-			// Only the exact text "%PDF-1.7" is matched; when it is absent the working stream is
+			// The text "%PDF-" of any version is matched; when it is absent the working stream is
 			// left as it was and only a log entry is added.
-			int index = IndexOf(bytes, "%PDF-1.7");
+			int index = IndexOf(bytes, "%PDF-");
 			if(index >= 0)
 			{
 				Log.Add("TrimTop applied.");
@@ -216,7 +216,7 @@ namespace DraneZo.Facades
 				m_workingStream = new MemoryStream(bytes, index, bytes.Length-index);
 			}
 			else
-				Log.Add("TrimTop applied but no '%PDF-1.7' value founded.");
+				Log.Add("TrimTop applied but no '%PDF-' value founded.");
 		}
 		
 		/// <summary>

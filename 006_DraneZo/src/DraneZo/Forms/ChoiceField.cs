@@ -186,10 +186,13 @@ namespace DraneZo.Forms
 
             set
             {
-                // Null clears the selection through Selected.
+                // Null clears the selection through Selected; with multi-select the index array is
+                // dropped as well.
                 if (value == null)
                 {
                     Selected = ValueNotSelected;
+                    if (MultiSelect)
+                        GetDictionary().RemoveChild(MessageLookup.DecodeString(1580727643));
                     return;
                 }
 

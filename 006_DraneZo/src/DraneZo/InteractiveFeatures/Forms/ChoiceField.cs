@@ -113,6 +113,9 @@ namespace DraneZo.InteractiveFeatures.Forms {
             set {
                 if (value == null) {
                     Selected = -1;
+                    if (MultiSelect) {
+                        GetEngineDictionary().imethod_51("I");
+                    }
                     return;
                 }
                 PdfModel.PdfArray indexes;

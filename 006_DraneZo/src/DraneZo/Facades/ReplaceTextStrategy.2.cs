@@ -76,10 +76,7 @@ namespace DraneZo.Facades
 			{
 				m_isRegularExpressionUsed = value;
 				// Handlers receive EventArgs.Empty and cannot tell which setting changed.
-				if (_replacementStrategyChanged != null)
-				{
-					_replacementStrategyChanged(this, EventArgs.Empty);
-				}
+				_replacementStrategyChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 
@@ -92,10 +89,7 @@ namespace DraneZo.Facades
 			set
 			{
 				m_NoCharacterBehavior = value;
-				if (_replacementStrategyChanged != null)
-				{
-					_replacementStrategyChanged(this, EventArgs.Empty);
-				}
+				_replacementStrategyChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 
@@ -108,10 +102,7 @@ namespace DraneZo.Facades
 			set
 			{
 				m_replaceScope = value;
-				if (_replacementStrategyChanged != null)
-				{
-					_replacementStrategyChanged(this, EventArgs.Empty);
-				}
+				_replacementStrategyChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 	}

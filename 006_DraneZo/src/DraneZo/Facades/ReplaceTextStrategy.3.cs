@@ -100,8 +100,7 @@ namespace DraneZo.Facades
             set { 
                 this.regularExpression = value;
                 // The change event fires on every set, even when the new value equals the old one.
-                if (onChanged != null)
-                    onChanged(this, EventArgs.Empty);
+                onChanged?.Invoke(this, EventArgs.Empty);
             }
         }
         
@@ -113,8 +112,7 @@ namespace DraneZo.Facades
             get { return this.behavior; }
             set { 
                 this.behavior = value;
-                if (onChanged != null)
-                    onChanged(this, EventArgs.Empty);
+                onChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -126,8 +124,7 @@ namespace DraneZo.Facades
             get { return scope; }
             set { 
                 this.scope = value;
-                if (onChanged != null)
-                    onChanged(this, EventArgs.Empty);
+                onChanged?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -62,10 +62,7 @@ namespace DraneZo.Facades
             set
             {
                 isRegularExpressionUsed = value;
-                if (changed != null)
-                {
-                    changed(this, EventArgs.Empty);
-                }
+                changed?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -75,10 +72,7 @@ namespace DraneZo.Facades
             set
             {
                 noCharacterBehavior = value;
-                if (changed != null)
-                {
-                    changed(this, EventArgs.Empty);
-                }
+                changed?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -88,10 +82,7 @@ namespace DraneZo.Facades
             set
             {
                 replaceScope = value;
-                if (changed != null)
-                {
-                    changed(this, EventArgs.Empty);
-                }
+                changed?.Invoke(this, EventArgs.Empty);
             }
         }
 

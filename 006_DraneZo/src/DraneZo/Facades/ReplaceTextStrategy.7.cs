@@ -75,8 +75,7 @@ namespace DraneZo.Facades
             {
                 // Every assignment notifies handlers, even when the new value equals the old one.
                 _regularExpressionsUsed = value;
-                if (_formPropertyChanged != null)
-                    _formPropertyChanged(this, EventArgs.Empty);
+                _formPropertyChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -91,8 +90,7 @@ namespace DraneZo.Facades
                 _noCharacterBehavior = value;
                 // The field is read without the lock. A handler removed concurrently may still
                 // receive this notification.
-                if (_formPropertyChanged != null)
-                    _formPropertyChanged(this, EventArgs.Empty);
+                _formPropertyChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -107,8 +105,7 @@ namespace DraneZo.Facades
                 // The new value is stored before handlers run, so handlers reading ReplaceScope
                 // see the updated scope.
                 _replaceScope = value;
-                if (_formPropertyChanged != null)
-                    _formPropertyChanged(this, EventArgs.Empty);
+                _formPropertyChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -110,8 +110,7 @@ namespace DraneZo.Facades
                 // old one.
                 _isRegularExpressionUsed = value;
 
-                if (handler != null)
-                    handler(this, System.EventArgs.Empty);
+                handler?.Invoke(this, System.EventArgs.Empty);
             }
         }
 
@@ -129,8 +128,7 @@ namespace DraneZo.Facades
                 // Same notify-on-every-set rule as IsRegularExpressionUsed.
                 _noCharacterAction = value;
 
-                if (handler != null)
-                    handler(this, System.EventArgs.Empty);
+                handler?.Invoke(this, System.EventArgs.Empty);
             }
         }
 
@@ -148,8 +146,7 @@ namespace DraneZo.Facades
                 // Same notify-on-every-set rule as IsRegularExpressionUsed.
                 replaceScope = value;
 
-                if (handler != null)
-                    handler(this, System.EventArgs.Empty);
+                handler?.Invoke(this, System.EventArgs.Empty);
             }
         }
     }

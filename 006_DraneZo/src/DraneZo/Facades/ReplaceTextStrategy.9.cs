@@ -82,8 +82,7 @@ namespace DraneZo.Facades
                 // Each setter stores the value first and then notifies, so listeners read the new
                 // value. Notification fires even when the value did not change.
                 this.isRegularExpressionUsed = value;
-                if (handler != null)
-                    handler(this, EventArgs.Empty);
+                handler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -99,8 +98,7 @@ namespace DraneZo.Facades
             set
             {
                 this.noCharacterBehavior = value;
-                if (handler != null)
-                    handler(this, EventArgs.Empty);
+                handler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -116,8 +114,7 @@ namespace DraneZo.Facades
             set
             {
                 this.scope = value;
-                if (handler != null)
-                    handler(this, EventArgs.Empty);
+                handler?.Invoke(this, EventArgs.Empty);
             }
         }
 

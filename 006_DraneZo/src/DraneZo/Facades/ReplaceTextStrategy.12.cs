@@ -66,10 +66,7 @@ namespace DraneZo.Facades
             {
                 this._isRegularExpressionUsed = value;
 
-                if (_changeHandler != null)
-                {
-                    _changeHandler(this, EventArgs.Empty);
-                }
+                _changeHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -85,10 +82,7 @@ namespace DraneZo.Facades
             {
                 this._noCharacter = value;
 
-                if (_changeHandler != null)
-                {
-                    _changeHandler(this, EventArgs.Empty);
-                }
+                _changeHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -99,10 +93,7 @@ namespace DraneZo.Facades
             set
             {
                 this._scope = value;
-                if (_changeHandler != null)
-                {
-                    _changeHandler(this, EventArgs.Empty);
-                }
+                _changeHandler?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -60,9 +60,7 @@ namespace DraneZo.Facades
         {
           this.isRegularExpressionUsed = value;
           // The handler fires on every assignment, even when the value does not change.
-          if (this.InternalChanged == null)
-            return;
-          this.InternalChanged((object) this, EventArgs.Empty);
+          this.InternalChanged?.Invoke((object) this, EventArgs.Empty);
         }
       }
 
@@ -75,9 +73,7 @@ namespace DraneZo.Facades
         set
         {
           this.noCharacterBehavior = value;
-          if (this.InternalChanged == null)
-            return;
-          this.InternalChanged((object) this, EventArgs.Empty);
+          this.InternalChanged?.Invoke((object) this, EventArgs.Empty);
         }
       }
 
@@ -87,9 +83,7 @@ namespace DraneZo.Facades
         set
         {
           this.replaceScope = value;
-          if (this.InternalChanged == null)
-            return;
-          this.InternalChanged((object) this, EventArgs.Empty);
+          this.InternalChanged?.Invoke((object) this, EventArgs.Empty);
         }
       }
 

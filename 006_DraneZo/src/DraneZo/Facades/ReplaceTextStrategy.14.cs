@@ -75,10 +75,7 @@ namespace DraneZo.Facades
                 // Listeners are notified on every set, even when the value is unchanged.
                 m_isRegexpUsed = value;
 
-                if (m_changedHandler != null)
-                {
-                    m_changedHandler(this, EventArgs.Empty);
-                }
+                m_changedHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -104,10 +101,7 @@ namespace DraneZo.Facades
                 // Same rule as IsRegularExpressionUsed: assign first, then notify on every set.
                 m_noCharacterAction = value;
 
-                if (m_changedHandler != null)
-                {
-                    m_changedHandler(this, EventArgs.Empty);
-                }
+                m_changedHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -133,10 +127,7 @@ namespace DraneZo.Facades
                 // Same rule as IsRegularExpressionUsed: assign first, then notify on every set.
                 m_scope = value;
 
-                if (m_changedHandler != null)
-                {
-                    m_changedHandler(this, EventArgs.Empty);
-                }
+                m_changedHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -98,8 +98,7 @@ namespace DraneZo.Facades
             {
                 _regularExpressionUsed = value;
                 // Handlers run on every set, even when the value does not change.
-                if (_strategyChangedHandler != null)
-                    _strategyChangedHandler(this, EventArgs.Empty);
+                _strategyChangedHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -112,8 +111,7 @@ namespace DraneZo.Facades
             set
             {
                 _noCharacterBehavior = value;
-                if (_strategyChangedHandler != null)
-                    _strategyChangedHandler(this, EventArgs.Empty);
+                _strategyChangedHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -126,8 +124,7 @@ namespace DraneZo.Facades
             set
             {
                 _replaceScope = value;
-                if (_strategyChangedHandler != null)
-                    _strategyChangedHandler(this, EventArgs.Empty);
+                _strategyChangedHandler?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -122,10 +122,7 @@ namespace DraneZo.Facades
                 this.isRegEx = value;
                 // Listeners are notified after the field is updated, so they see the new value.
                 // The event is raised on every set, even when the value is unchanged.
-                if (this.eventHandler != null)
-                {
-                    this.eventHandler(this, EventArgs.Empty);
-                }
+                this.eventHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -142,10 +139,7 @@ namespace DraneZo.Facades
             set
             {
                 this.noCharAction = value;
-                if (this.eventHandler != null)
-                {
-                    this.eventHandler(this, EventArgs.Empty);
-                }
+                this.eventHandler?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -162,10 +156,7 @@ namespace DraneZo.Facades
             set
             {
                 this.scope = value;
-                if (this.eventHandler != null)
-                {
-                    this.eventHandler(this, EventArgs.Empty);
-                }
+                this.eventHandler?.Invoke(this, EventArgs.Empty);
             }
         }
         #endregion //End Properties Section

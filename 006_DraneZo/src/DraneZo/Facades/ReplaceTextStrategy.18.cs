@@ -96,10 +96,7 @@ namespace DraneZo.Facades
                 isRegularExpressionUsed = value;
                 // Listeners are notified on every assignment, even when the new value equals the
                 // old one.
-                if (changed != null)
-                {
-                    changed(this, EventArgs.Empty);
-                }
+                changed?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -113,10 +110,7 @@ namespace DraneZo.Facades
             set
             {
                 noCharacterBehavior = value;
-                if (changed != null)
-                {
-                    changed(this, EventArgs.Empty);
-                }
+                changed?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -129,10 +123,7 @@ namespace DraneZo.Facades
             set
             {
                 replaceScope = value;
-                if (changed != null)
-                {
-                    changed(this, EventArgs.Empty);
-                }
+                changed?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -216,7 +216,7 @@ namespace DraneZo
             }
 
             var line = GetLines()[0];
-            if (!bSingleImagePage && line.GetAnnotations() != null)
+            if (!bSingleImagePage && line.GetAnnotations() != null && !(dLLY - line.GetOrigin().Y < margin.Bottom - 0.1))
                 for (var i = 1; i <= line.GetAnnotations().Count; i++)
                 {
                     var annotation     = line.GetAnnotations()[i];

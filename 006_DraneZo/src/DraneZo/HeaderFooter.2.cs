@@ -257,6 +257,7 @@ namespace DraneZo
             bool flag = false;
             while (flag || reader.Read())
             {
+                flag = false;
                 switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:

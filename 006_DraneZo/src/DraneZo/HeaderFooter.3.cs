@@ -172,6 +172,7 @@ namespace DraneZo
 
             while (read || reader.Read())
             {
+                read = false;
                 switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:

@@ -374,6 +374,7 @@ namespace DraneZo
 			// otherwise skip it.
 			while (skipRead || reader.Read())
 			{
+				skipRead = false;
 				switch (reader.NodeType)
 				{
 					case XmlNodeType.EndElement:

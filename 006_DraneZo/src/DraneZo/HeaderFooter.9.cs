@@ -281,6 +281,7 @@ namespace DraneZo
             bool foundElement = false;
             while (foundElement || reader.Read())
             {
+                foundElement = false;
                 switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:

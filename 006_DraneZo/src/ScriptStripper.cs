@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DraneZo;
 
 /// <summary>
@@ -53,7 +54,15 @@ internal static class ScriptStripper
     /// </summary>
     internal static bool StripNodeScripts(INamedValueMap node)
     {
+        return StripNodeScripts(node, new HashSet<INamedValueMap>());
+    }
+
+    private static bool StripNodeScripts(INamedValueMap node, HashSet<INamedValueMap> visited)
+    {
         var changed = false;
+        if (!visited.Add(node))
+            return false;
+
         if (node.ContainsKey(StringDecoder2.GetString(1581203682)))
         {
             var entry = node[StringDecoder2.GetString(1581203682)];
@@ -74,7 +83,7 @@ internal static class ScriptStripper
             // One key is excluded from recursion, so its subtree is left untouched.
             if (child.HasOsu() && !key.Equals(StringDecoder2.GetString(1580231945)))
             {
-                changed |= StripNodeScripts(child.__na9da9eac0c02df734c1add76());
+                changed |= StripNodeScripts(child.__na9da9eac0c02df734c1add76(), visited);
             }
         }
 

@@ -67,6 +67,8 @@ namespace DraneZo.Forms
             SyncLockObject = new object();
             RecalcReady = true;
             ScriptPrefix = StringTable.GetString(-320597607);
+            childWidgets = new List<object>();
+            partialNameCache = new FontLookup<string, object>();
         }
 
         internal Field(Document document, Rectangle rect) : base(document, rect)
@@ -724,18 +726,18 @@ namespace DraneZo.Forms
 
         bool ICollection<WidgetAnnotation>.Contains(WidgetAnnotation widget)
         {
-            return childWidgets.Contains(widget.GetEngineObject());
+            return childWidgets.Contains(widget) || childWidgets.Contains(widget.GetEngineObject());
         }
 
         void ICollection<WidgetAnnotation>.CopyTo(WidgetAnnotation[] widgets, int index)
         {
-            object[] objects = widgets;
-            childWidgets.CopyTo(objects, index);
+            foreach (WidgetAnnotation widget in this)
+                widgets[index++] = widget;
         }
 
         bool ICollection<WidgetAnnotation>.IsReadOnly
         {
-            get { return false; }
+            get { return true; }
         }
 
         void ICollection<WidgetAnnotation>.Add(WidgetAnnotation widget)

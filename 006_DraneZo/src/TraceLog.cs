@@ -55,6 +55,10 @@ internal sealed class TraceLog
 				try
 				{
 					Monitor.Enter(lockObject, ref flag);
+					if (writer == null)
+					{
+						return;
+					}
 					writer.WriteLine(string.Format("[{0}] THR_{1}: {2}", source.GetType().Name, threadId, message));
 					writer.Flush();
 					return;

@@ -60,14 +60,17 @@ namespace DraneZo.InteractiveFeatures.Forms
 		}
 
 		/// <summary>
-		/// Replaces the entry at index when present, otherwise inserts there; setting index 1 on an
-		/// empty array before index 0 depends on how the array inserts past its end.
+		/// Pads a shorter array with the 0.5 default, then replaces the entry at index.
 		/// </summary>
 		private void SetLeftover(int index, double value)
 		{
 			EnsureLeftoverArray();
 			IPdfDictionary dictionary = annotationDictionary.imethod_18()["MK"].imethod_18();
 			IPdfDictionary dictionary2 = dictionary["IF"].imethod_18();
+			while (dictionary2["A"].imethod_19().imethod_39() < 2)
+			{
+				dictionary2["A"].imethod_19().imethod_42(new PdfNumber(0.5), dictionary2["A"].imethod_19().imethod_39());
+			}
 			if (dictionary2["A"].imethod_19().imethod_39() > index)
 			{
 				dictionary2["A"].imethod_19().imethod_44(index);

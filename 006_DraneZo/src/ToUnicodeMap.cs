@@ -40,19 +40,20 @@ internal sealed class ToUnicodeMap
         // Input is treated as pairs of bytes. An odd length is padded first, so the last byte
         // still gets a partner.
         if (text.Length % 2 == 1) {
-            text.Append(0);
+            text.Append('\0');
         }
         StringBuilder decoded = new StringBuilder(text.Length / 2);
         for (int i = 0; i < text.Length; i += 2) {
             decoded.Append(PdfUtility.CombineBytesToChar((byte)text[i], (byte)text[i + 1]));
         }
-        // A mapped value can be longer than one character. Lookups continue from the next index,
-        // so inserted characters are also looked up.
+        // A mapped value can be longer than one character. Lookups continue after the inserted
+        // characters, so they are not looked up again.
         for (int i = 0; i < decoded.Length; i++) {
             string mapped;
             if (decoded[i] >= minCode && decoded[i] <= maxCode && codeMap.TryGetValue((ushort)decoded[i], out mapped)) {
                 decoded.Remove(i, 1);
                 decoded.Insert(i, mapped);
+                i += mapped.Length - 1;
             }
         }
         text = decoded;

@@ -264,6 +264,8 @@ namespace Aspose.Cells.Drawing.ActiveXControls
             m_MultiSelect = source.m_MultiSelect;
             m_Value = source.m_Value;
             m_GroupName = source.m_GroupName;
+            m_ColumnInfoPropMask = source.m_ColumnInfoPropMask;
+            m_ColumnWidth = source.m_ColumnWidth;
         }
     }
 }

@@ -86,6 +86,8 @@ namespace Aspose.Cells.Drawing {
                 // Extended frames store 24-bit little-endian canvas sizes.
                 w = (bytes[24] & 0xFF) | ((bytes[25] & 0xFF) << 8) | ((bytes[26] & 0xFF) << 16);
                 h = (bytes[27] & 0xFF) | ((bytes[28] & 0xFF) << 8) | ((bytes[29] & 0xFF) << 16);
+                w++;
+                h++;
             } else if ((bytes[15]) == 0x4C) // Simple File Format (Lossless)
             {
                 // Lossless frames pack 14-bit sizes minus one across bytes 21 to 24, hence the
@@ -409,6 +411,7 @@ namespace Aspose.Cells.Drawing {
                 // it as PNG.
                 if (imageType == ImageType.Unknown) {
                     //The image file's ext is not standard ext such as .jpeg, but it's content is jpeg
+                    stream.Position = 0;
                     buffer = GetUnknownImageProperties(stream, dpiX, dpiY, ret);
                     if (buffer != null)
                     {

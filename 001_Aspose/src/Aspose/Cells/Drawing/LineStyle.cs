@@ -365,7 +365,7 @@ namespace Aspose.Cells.Drawing
                 // -12582913 is ~0xC00000, which clears bits 22-23.
                 this.styleBits &= -12582913;
                 this.styleBits |= bits << 22;
-                this.MarkSet(dio.BeginArrowWidth);
+                this.MarkSet(dio.BeginArrowLength);
             }
         }
         public MsoArrowheadStyle EndArrowType
@@ -502,7 +502,7 @@ namespace Aspose.Cells.Drawing
                 // Long stores 2 << 30 = 0x80000000, the sign bit, which makes styleBits negative.
                 // The getter above still reads it back as Long.
                 this.styleBits |= bits << 30;
-                this.MarkSet(dio.EndArrowWidth);
+                this.MarkSet(dio.EndArrowLength);
             }
         }
         /// <summary>

@@ -151,6 +151,7 @@ internal sealed class DrawingRecord
     {
         visible = source.visible;
         enabled = source.enabled;
+        hidden = source.hidden;
         movable = source.movable;
         resizable = source.resizable;
         if (source.formulaData != null)

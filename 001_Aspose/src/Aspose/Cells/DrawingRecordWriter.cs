@@ -191,7 +191,7 @@ internal sealed class DrawingRecordWriter
                             // collection.
                             Array.Copy(BitConverter.GetBytes(shapes[connectionLine.firstShape].GetDrawingRecord().GetProperties().GetId()), 0, DrawingData, num3 + 4, 4);
                             Array.Copy(BitConverter.GetBytes(shapes[connectionLine.secondShape].GetDrawingRecord().GetProperties().GetId()), 0, DrawingData, num3 + 8, 4);
-                            Array.Copy(BitConverter.GetBytes(connectionLine.Top), 0, DrawingData, num3 + 16, 4);
+                            Array.Copy(BitConverter.GetBytes(connectionLine.firstSite), 0, DrawingData, num3 + 16, 4);
                             Array.Copy(BitConverter.GetBytes(connectionLine.secondSite), 0, DrawingData, num3 + 20, 4);
                         }
                         num3 += 24;

@@ -415,13 +415,14 @@ namespace Aspose.Cells.EPUB
                         break;
                 }
             }
+            string baseName = sheetName;
             int c = 2;
             while (book.Worksheets[sheetName] != null)
             {
-                sheetName = sheetName + "-" + c.ToString();
+                sheetName = baseName + "-" + c.ToString();
                 if (sheetName.Length > 31)
                 {
-                    sheetName = sheetName.Substring(0, 28 - PalFormatter.IntToStr(c).Length) + "..." + c;
+                    sheetName = baseName.Substring(0, 28 - PalFormatter.IntToStr(c).Length) + "..." + c;
                 }
                 c++;
             }

@@ -67,7 +67,7 @@ namespace Aspose.Cells.EPUB
             //write mime type
             ZipEntry entry = _zipOutputStream.PutNextEntry("mimetype");
             entry.DateTime = System.DateTime.Now;
-            TextWriter writer = new StreamWriter(_zipOutputStream, encoding);
+            TextWriter writer = new StreamWriter(_zipOutputStream, new UTF8Encoding(false));
             writer.Write("application/epub+zip");
             writer.Flush();
 

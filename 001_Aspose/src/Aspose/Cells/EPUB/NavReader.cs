@@ -14,6 +14,8 @@ namespace Aspose.Cells.EPUB
 			if (xtr == null)
 				return null;
 
+			try
+			{
 			xtr.MoveToContent();
 			// An empty root element yields null rather than an empty document.
 			if (xtr.IsEmptyElement)
@@ -22,7 +24,6 @@ namespace Aspose.Cells.EPUB
 				return null;
 			}
 			EpubNavDocument doc = new EpubNavDocument();
-			xtr.Read(); // <element ...>
             while (PalXmlUtil.MoveToNextElement(xtr))
             {
                 if (xtr.LocalName == "html") // html
@@ -86,8 +87,12 @@ namespace Aspose.Cells.EPUB
                 xtr.Skip();
             }
 
-			xtr.Close();
 			return doc;
+			}
+			finally
+			{
+				xtr.Close();
+			}
         }
     }
 }

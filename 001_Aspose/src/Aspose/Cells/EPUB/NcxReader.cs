@@ -11,6 +11,8 @@ namespace Aspose.Cells.EPUB
 			XmlTextReader xtr = PalXmlStreamUtil.CreateXmlReader(zipFile, ncxPath, true);
 			if (xtr == null)
 				return null;
+			try
+			{
 
 			xtr.MoveToContent();
 			if (xtr.IsEmptyElement)
@@ -64,8 +66,12 @@ namespace Aspose.Cells.EPUB
                         break;
                 }
             }
-            xtr.Close();
             return doc;
+			}
+			finally
+			{
+				xtr.Close();
+			}
         }
 
         /// <summary>

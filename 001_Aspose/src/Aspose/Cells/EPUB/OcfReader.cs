@@ -16,6 +16,7 @@ namespace Aspose.Cells.EPUB
 			if (xtr.IsEmptyElement)
 			{
 				xtr.Skip(); // <element .../>
+				xtr.Close();
 				return null;
 			}
 

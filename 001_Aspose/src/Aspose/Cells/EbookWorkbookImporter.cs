@@ -126,7 +126,7 @@ namespace Aspose.Cells
 					hashtable[num3] = true;
 					// Sheets skipped between two named ones take their names from index entries,
 					// relative to the last named entry's base name.
-					if (num5 > 0 && num5 < num3 - 1)
+					if (num5 >= 0 && num5 < num3 - 1)
 					{
 						text2 = reader.Index.btxf.osc.zal[num5].bknh;
 						text2 = text2.Substring(0, text2.LastIndexOf('.'));

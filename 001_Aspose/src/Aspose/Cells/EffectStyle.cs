@@ -87,7 +87,11 @@ internal abstract class EffectStyle : IDisposable
 		/// </summary>
 		internal bool IsEqualTo(EffectStyle other)
 		{
-			if (this.IsActive() == other.IsActive() && this.IsActive())
+			if (this.IsActive() != other.IsActive())
+			{
+				return false;
+			}
+			if (this.IsActive())
 			{
 				if (this.GetKind() != other.GetKind())
 				{

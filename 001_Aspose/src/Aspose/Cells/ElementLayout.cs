@@ -460,12 +460,12 @@ internal struct ElementLayout
                 }
                 else
                 {
-                    array2[0] = array[4];
-                    array2[1] = array[0];
-                    array2[2] = array[7];
-                    array2[3] = array[3];
-                    array2[4] = array[6];
-                    array2[5] = array[2];
+                    array2[0] = array[5];
+                    array2[1] = array[1];
+                    array2[2] = array[6];
+                    array2[3] = array[2];
+                    array2[4] = array[7];
+                    array2[5] = array[3];
                 }
                 DrawWallGridLines(point, chart.GetTitleAxis(), array2);
                 if (!chart.GetPrimaryAxis().bskq())

@@ -182,7 +182,7 @@ namespace Aspose.Cells
                 case "LightCyan":
                     return System.Drawing.Color.FromArgb(224, 255, 255);
                 case "LightGoldenrodYellow":
-                    return System.Drawing.Color.FromArgb(250, 250, 120);
+                    return System.Drawing.Color.FromArgb(250, 250, 210);
                 case "LightGray":
                     return System.Drawing.Color.FromArgb(211, 211, 211);
                 case "LightGreen":

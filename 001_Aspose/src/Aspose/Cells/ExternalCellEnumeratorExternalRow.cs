@@ -100,11 +100,11 @@ namespace Aspose.Cells
 			{
 				return false;
 			}
-			if (_data.Column > column)
+			if (_data.Column > column || _data.Column < 0)
 			{
 				Reset();
 			}
-			else if (_pos == _lengthOfBytes)
+			if (_pos == _lengthOfBytes)
 			{
 				return false;
 			}

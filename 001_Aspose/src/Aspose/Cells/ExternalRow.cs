@@ -494,7 +494,8 @@ namespace Aspose.Cells
 			}
 			else
 			{
-				EndColumn = columnIndex;
+				if (columnIndex > EndColumn)
+					EndColumn = columnIndex;
 
 			}
 			int newCellLength = CalCellLength(isContinous, type, value);

@@ -22,7 +22,7 @@ namespace Aspose.Cells
 				ExternalSheet eSheet = (ExternalSheet)InnerList[i];
 				if (eSheet.SupbookIndex == internalSupbook)
 				{
-					if (i - pos > 1)
+					if (i - pos > 0)
 					{
 						InnerList.RemoveAt(i);
 						InnerList.Insert(pos, eSheet);

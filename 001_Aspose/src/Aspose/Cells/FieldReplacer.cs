@@ -582,9 +582,9 @@ namespace Aspose.Cells
 			int startRow = cell.Row;
 			int startColumn = cell.Column;
 			// Rows are capped at 65535 and columns at 255 once the table would pass those indices.
-			// For example, startRow 10 with 65600 rows gives rowCount 65535.
-			int rowCount = ((insertTable.Rows.Count + startRow <= 65535) ? insertTable.Rows.Count : 65535);
-			int columnCount = ((insertTable.Columns.Count + startColumn <= 255) ? insertTable.Columns.Count : 255);
+			// For example, startRow 10 with 65600 rows gives rowCount 65525.
+			int rowCount = ((insertTable.Rows.Count + startRow <= 65535) ? insertTable.Rows.Count : (65535 - startRow));
+			int columnCount = ((insertTable.Columns.Count + startColumn <= 255) ? insertTable.Columns.Count : (255 - startColumn));
 			for (int i = 0; i < rowCount; i++)
 			{
 				System.Data.DataRow dataRow = insertTable.Rows[i];
@@ -633,7 +633,7 @@ namespace Aspose.Cells
 						}
 						break;
 					case TypeCode.Int64:
-						if ((long)result > 536870911)
+						if ((long)result > 536870911 || (long)result < int.MinValue)
 						{
 							target.PutValue((double)(long)result);
 						}

@@ -305,7 +305,7 @@ namespace Aspose.Cells
 			{
 				return lastIndex;
 			}
-			return (IsVertical() ? source.Columns() : source.Rows()) - firstIndex - 1;
+			return (IsVertical() ? source.Rows() : source.Columns()) - firstIndex - 1;
 		}
 
 		[SpecialName]
@@ -323,7 +323,7 @@ namespace Aspose.Cells
 			{
 				return firstIndex;
 			}
-			return (IsVertical() ? source.Columns() : source.Rows()) - lastIndex - 1;
+			return (IsVertical() ? source.Rows() : source.Columns()) - lastIndex - 1;
 		}
 
 		[SpecialName]
@@ -577,7 +577,7 @@ namespace Aspose.Cells
 			{
 				return this;
 			}
-			return new ArrayReference(GetElement(IsFlipped() ? (source.Rows() - row - 1) : row, 0), Layout(), Order(), source.IsContiguous());
+			return new ArrayReference(GetElement(row, 0), Layout(), Order(), source.IsContiguous());
 		}
 
 		public override Cursor2 Column(int column)
@@ -586,7 +586,7 @@ namespace Aspose.Cells
 			{
 				return this;
 			}
-			return new ArrayReference(GetElement(0, IsFlipped() ? (source.Columns() - column - 1) : column), Layout(), Order(), source.IsContiguous());
+			return new ArrayReference(GetElement(0, column), Layout(), Order(), source.IsContiguous());
 		}
 
 		/// <summary>

@@ -35,6 +35,10 @@ namespace Aspose.Cells.Format
         internal override FormattedInfo FormatNumber(FormatOptions options, double dv, NumberPatternType npt)
         {
             FormattedInfo formattedInfo = m_Formatter.FormatNumber(options, dv, npt);
+            if (m_AppendContent == null)
+            {
+                return formattedInfo;
+            }
             return FormatNumberStr(formattedInfo.Value, options, npt);
         }
 

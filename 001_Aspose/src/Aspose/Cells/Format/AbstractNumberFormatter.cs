@@ -69,15 +69,15 @@ namespace Aspose.Cells.Format
 					// pass below copies it back piece by piece.
 					cs = sb.ToString(oldLength, sb.Length - oldLength).ToCharArray();
 					sb.Length = oldLength;
+					start = 0;
+					end = cs.Length;
 				}
 				anyFixed = true;
 			}
 
-			// The scan now covers all of cs, which may be the rewritten copy rather than the
-			// caller's range.
-			start = 0;
-			end = cs.Length;
-			int toAppendPos = 0;
+			// The scan covers the caller's range, or all of cs when it is the rewritten copy.
+			int rangeBegin = start;
+			int toAppendPos = start;
 
 			while (start < end)
 			{
@@ -92,7 +92,7 @@ namespace Aspose.Cells.Format
 				}
 			}
 
-			if (toAppendPos > 0)
+			if (toAppendPos > rangeBegin)
 			{
 				if (toAppendPos < end)
 				{
@@ -103,7 +103,7 @@ namespace Aspose.Cells.Format
 
 			if (anyFixed)
 			{
-				sb.Append(cs);
+				sb.Append(cs, rangeBegin, end - rangeBegin);
 				return true;
 			}
 

@@ -76,7 +76,7 @@ namespace Aspose.Cells.Format {
         public object ParseObject(char[] cs, int start, int end) {
             _formatBuffer.Length = 0;
             _parsedInfo.Reset();
-            if (cs == null || cs.Length < 1 || cs[0] == ' ')
+            if (cs == null || cs.Length < 1 || start < end && cs[start] == ' ')
                 return null;
 
             _cs = cs;
@@ -164,8 +164,8 @@ namespace Aspose.Cells.Format {
                                     // A date separator with no typed suffix infers the field type
                                     // from the value. Over 100 needs four characters ("150/3"
                                     // fails, "2024/3" is a year), 32 to 100 is a two-digit year,
-                                    // 13 to 31 is a year only when a year slot was already seen,
-                                    // and 12 or less only when both year and day were already
+                                    // 13 to 31 is a day when a year slot was already seen, and
+                                    // 12 or less is a year only when both year and day were already
                                     // seen. Anything else is left for BuildDatePart.
                                     if (num > 100) {
                                         if (_pos - fieldStart < 4)
@@ -176,7 +176,7 @@ namespace Aspose.Cells.Format {
                                         pdtf.FieldType = DateTimeFieldType.Year;
                                     else if (num > 12) {
                                         if (_year > -1 && _year < _seqIndex)
-                                            pdtf.FieldType = DateTimeFieldType.Year;
+                                            pdtf.FieldType = DateTimeFieldType.Day;
                                         else
                                             pdtf.FieldType = DateTimeFieldType.None;
                                     }
@@ -922,12 +922,14 @@ namespace Aspose.Cells.Format {
                         }
                     }
                 }
-                // Out-of-range hours or a second of 60 are added to midnight so they roll over.
-                // For example, 1/1/2024 25:10 becomes 2 Jan 01:10.
-                if (_hour > 23 || _second > 59) {
-                    DateTime dt = new DateTime(_year, _month, _day > -1 ? _day : 1, 0, _minute > -1 ? _minute : 0, 0);
+                // Out-of-range hours or a minute or second of 60 are added to midnight so they roll
+                // over. For example, 1/1/2024 25:10 becomes 2 Jan 01:10.
+                if (_hour > 23 || _minute > 59 || _second > 59) {
+                    DateTime dt = new DateTime(_year, _month, _day > -1 ? _day : 1, 0, 0, 0);
                     if (_millsec > -1)
                         dt = dt.AddMilliseconds(_millsec);
+                    if (_minute > -1)
+                        dt = dt.AddMinutes(_minute);
                     if (_hour > -1)
                         dt = dt.AddHours(_hour);
                     if (_second > -1)
@@ -1421,6 +1423,9 @@ namespace Aspose.Cells.Format {
                         _month = -1;
                         return;
                 }
+                _month = _fieldVals[_month];
+                _day = _fieldVals[_day];
+                _year = GetYear();
             }
             else {
                 // Without strict order, a value over 31 marks the year. Once a year is known, a
@@ -1648,14 +1653,15 @@ namespace Aspose.Cells.Format {
                     }
                 }
                 else  {
-                    // Year first forces year, month, day, so "2024-3-5" gives "yyyy-m-d".
+                    // Year first gives year, month, day unless the day is known to be second,
+                    // so "2024-3-5" gives "yyyy-m-d".
                     if (_year == 0) {
                         if (!CheckYear()) {
                             _month = -1;
                             return;
                         }
-                        _month = 1;
-                        _day = 2;
+                        _month = _day == 1 ? 2 : 1;
+                        _day = 3 - _month;
                         if (!CheckMonth() || !CheckDay()) {
                             _month = -1;
                             return;
@@ -1953,7 +1959,7 @@ namespace Aspose.Cells.Format {
                                 }
                             }
                             else if (_day == 2) {
-                                if (_fieldVals[0] < 10 && _sepStart[1] - _fieldStart[0] == 1 || _localeNFConsts.YMDOrder == YMDOrder.myd)
+                                if (_fieldVals[0] < 10 && _sepStart[0] - _fieldStart[0] == 1 || _localeNFConsts.YMDOrder == YMDOrder.myd)
                                     _month = 0;
                                 else
                                     _month = 1;

@@ -273,7 +273,7 @@ namespace Aspose.Cells.Format
             if (font == null || m_CalcFontDefault.IsEquals(font.Name, font.Size, font.GetFontStyle()))
             {
                 m_CalcFontOfXF[index] = m_CalcFontDefault;
-                m_DigitWidthOfXF[index] = m_DefaultShrinkToFit ? -1 : m_AbsoluteWidth ? m_DigitWidthDefault : 1;
+                m_DigitWidthOfXF[index] = m_AbsoluteWidth ? m_DigitWidthDefault : 1;
                 return index;
             }
             // 与已存在的 contentFonts 比较, 如果相等则不在创建

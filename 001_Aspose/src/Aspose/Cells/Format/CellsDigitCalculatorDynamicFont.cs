@@ -89,7 +89,7 @@ namespace Aspose.Cells.Format
                 }
             }
             m_CurrentFont = new DigitCalculatorFont(m_CurrentFontName, m_CurrentFontSize, m_CurrentFontStyle,
-                m_DefaultFont.TTFont);
+                true, null);
             UpdateCurrentFont();
         }
 

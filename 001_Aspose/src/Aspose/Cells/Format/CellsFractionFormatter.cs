@@ -243,6 +243,7 @@ namespace Aspose.Cells.Format
 				if (appendPos > 0)
 				{
 					strBld1.Append(sb0.ToString());
+					sb0.Length = 0;
 					if (appendPos < sepIdx)
 					{
 						strBld1.Append(cs, appendPos, sepIdx - appendPos);

@@ -577,7 +577,7 @@ namespace Aspose.Cells.Format
                                     // whole number. Dividing by 10^length splits them back apart:
                                     // nTemp 123 with one numerator digit gives 12 and 3.
                                     long mask = (long)Math.Pow(10, numeratorLength);
-                                    if (nDecimalDigits <= 15)
+                                    if (expTemp < 1)
                                     {
                                         nGroupPos2 = (int)(nTemp % mask);
                                     }
@@ -589,7 +589,15 @@ namespace Aspose.Cells.Format
                                     }
 
                                     // move nTemp with whole_number part.
-                                    nTemp = nTemp / mask;
+                                    if (expTemp < numeratorLength)
+                                    {
+                                        nTemp = nTemp / (long)Math.Pow(10, numeratorLength - expTemp);
+                                        expTemp = 0;
+                                    }
+                                    else
+                                    {
+                                        expTemp -= numeratorLength;
+                                    }
 
 
                                     // denominator
@@ -613,7 +621,7 @@ namespace Aspose.Cells.Format
                                         
                                         if (c == '#') {
 
-                                            c = _formatBuffer[_formatBuffer.Length - 1];
+                                            c = _formatBuffer[_formatBuffer.Length - 2];
 
                                             if (c != '#' && c != '0') {
                                                 _formatBuffer.Length--;
@@ -704,11 +712,11 @@ namespace Aspose.Cells.Format
                     // Example: "12 3/4" gives 12 + 3/4 = 12.75. The plain string becomes the text
                     // of that double. A zero denominator skips this branch and is rejected by the
                     // next one.
-                    nPreValue = nTemp + ((double)nGroupPos2 / nFractionPos);
+                    nPreValue = nTemp * Math.Pow(10, expTemp) + ((double)nGroupPos2 / nFractionPos);
                     _plainBuffer.Length = 0;
                     _plainBuffer.Append(nPreValue);
                 }
-                else if (nGroupPos2 > -1 || (nGroupPos > -1 && pos - nGroupPos < 3))
+                else if (nGroupPos2 > -1 || (nGroupPos > -1 && pos - nGroupPos < 4))
                 {
                     // "."
                     return null;

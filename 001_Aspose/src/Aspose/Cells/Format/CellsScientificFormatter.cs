@@ -76,7 +76,7 @@ namespace Aspose.Cells.Format
 					tempDouble /= 10;
 					exp++;
 				}
-				else if (dv < 0)
+				if (dv < 0)
 				{
 					tempDouble = -tempDouble;
 				}
@@ -130,6 +130,10 @@ namespace Aspose.Cells.Format
 					{
 						// Recomputed from dv so the sign is kept.
 						tempDouble = dv / Math.Pow(10, exp);
+					}
+					else
+					{
+						tempDouble = dv;
 					}
 				}
 				else if (dv < 0)

@@ -612,7 +612,7 @@ namespace Aspose.Cells.Format
 				{
 					// Matches the five-character marker built from Constants.ChineseAm, '/' and
 					// Constants.ChinesePm.
-					if (pos + 5 < length && pattern[pos + 1] == Constants.ChineseAm[1] && pattern[pos + 2] == '/' && pattern[pos + 3] == Constants.ChinesePm[0] && pattern[pos + 4] == Constants.ChinesePm[1])
+					if (pos + 4 < length && pattern[pos + 1] == Constants.ChineseAm[1] && pattern[pos + 2] == '/' && pattern[pos + 3] == Constants.ChinesePm[0] && pattern[pos + 4] == Constants.ChinesePm[1])
 					{
 						if (start < pos)
 						{

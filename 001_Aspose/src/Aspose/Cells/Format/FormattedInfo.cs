@@ -606,7 +606,7 @@ namespace Aspose.Cells.Format
              Array.Copy(m_Value, 0, v, 0, m_Value.Length);
              appended.CopyValueTo(v, m_Value.Length);
 
-             return new FormattedInfoChars(v, m_Options);
+             return new FormattedInfoChars(v, NumberPatternType == t ? m_Options : (UpdateNumberPatternType(m_Options, t)));
          }
 
          internal override FormattedInfo Insert(FormattedInfo inserted, NumberPatternType t)
@@ -1087,7 +1087,7 @@ namespace Aspose.Cells.Format
                  }
                  else if (m_Value.Length < 1)
                  {
-                     return new FormattedInfoOnePlaceHolder(appended.Value, m_PlaceHolder, m_Options);
+                     return new FormattedInfoOnePlaceHolder(appended.Value, m_PlaceHolder, FormattedInfo.UpdateNumberPatternType(m_Options, t));
                  }
                  else
                  {
@@ -1123,7 +1123,7 @@ namespace Aspose.Cells.Format
                      }
                      if (idx < appendedPH.PlaceHolderCount - 1)
                      {
-                         appendedPH.CopyPlaceHolderTo(idx + 1, newPhvs, idx + 2, appended.PlaceHolderCount - idx - 1);
+                         appendedPH.CopyPlaceHolderTo(idx + 1, newPhvs, idx + 1, appended.PlaceHolderCount - idx - 1);
                      }
                      return BuildAppendMulti(newPhvs, 1, appended, t);
                  }
@@ -1148,7 +1148,7 @@ namespace Aspose.Cells.Format
                  {
                      // This side has no text, so the inserted text becomes the whole value. The
                      // placeholder is moved past it: position 0 with inserted "12" becomes 2.
-                     return new FormattedInfoOnePlaceHolder(inserted.Value, FormattedInfo.ShiftPosition(m_PlaceHolder, inserted.ValueLength), m_Options);
+                     return new FormattedInfoOnePlaceHolder(inserted.Value, FormattedInfo.ShiftPosition(m_PlaceHolder, inserted.ValueLength), FormattedInfo.UpdateNumberPatternType(m_Options, t));
                  }
                  else
                  {

@@ -268,7 +268,7 @@ namespace Aspose.Cells.Format
 					{
 						if (m_DecimalPos < 0)
 						{
-							m_DecimalPos = stringBuilder.Length;
+							m_DecimalPos = stringBuilder.Length - 1;
 						}
 						else
 						{
@@ -710,7 +710,6 @@ namespace Aspose.Cells.Format
 					pos++;
 					if (pos >= chars.Length)
 					{
-						stringBuilder.Append(chars[pos - 1]);
 						continue;
 					}
 					switch (chars[pos])
@@ -1023,7 +1022,7 @@ namespace Aspose.Cells.Format
 						m_Type = NumberPatternType.DateTime;
 						continue;
 					}
-					if (m_Type == NumberPatternType.DateTime && (chars[pos - 1] | 0x20) == 121)
+					if (m_Type == NumberPatternType.DateTime && (chars[pos - 2] | 0x20) == 121)
 					{
 						m_Simple = false;
 						stringBuilder.Append('e');

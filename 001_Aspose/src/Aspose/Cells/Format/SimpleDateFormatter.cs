@@ -166,7 +166,7 @@ namespace Aspose.Cells.Format
             SimpleDateFormatter sdf = new SimpleDateFormatter(m_Params);
             sdf.m_Culture = m_Culture;
             sdf.m_Fields = fields;
-            sdf.m_ProgPattern = this.Init(filteredPattern);
+            sdf.m_ProgPattern = sdf.Init(filteredPattern);
             return sdf;
         }
 

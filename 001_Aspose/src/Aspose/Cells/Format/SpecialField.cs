@@ -39,9 +39,9 @@ namespace Aspose.Cells.Format
         {
             m_Field = field;
             m_FullDigits = fullDigits;
-            if (src.FormatterParams.DBNum > 0 && (field != DateTimeFieldType.Year || !fullDigits))
+            if (formatterParams.DBNum > 0 && (field != DateTimeFieldType.Year || !fullDigits))
             {
-                m_DBNumGeneral = new DBNumGeneral(src.FormatterParams);
+                m_DBNumGeneral = new DBNumGeneral(formatterParams);
             }
             else
             {

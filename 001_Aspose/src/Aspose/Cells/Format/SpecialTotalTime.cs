@@ -1,5 +1,6 @@
 using Aspose.Cells.Internal.Porting;
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace Aspose.Cells.Format
@@ -64,17 +65,17 @@ namespace Aspose.Cells.Format
 
         protected override void FormatValue(FormatOptions options, System.DateTime dt, double dv, StringBuilder sb)
         {
-            int calc;
+            long calc;
             // Only the seconds base exceeds 72000. Seconds are rounded half away from zero.
             if (m_Base > 72000)
             {
                 if (dv < 0)
                 {
-                    calc = (int)((dv * m_Base) - 0.5);
+                    calc = (long)((dv * m_Base) - 0.5);
                 }
                 else
                 {
-                    calc = (int)((dv * m_Base) + 0.5);
+                    calc = (long)((dv * m_Base) + 0.5);
                 }
             }
             else
@@ -112,12 +113,12 @@ namespace Aspose.Cells.Format
                 }
                 if (calc > 0)
                 {
-                    m_DBNumGeneral.Transfer(calc, sb);
+                    m_DBNumGeneral.Transfer((int)calc, sb);
                 }
             }
             else
             {
-                string num1 = PalFormatter.IntToStr(calc);
+                string num1 = calc.ToString(CultureInfo.InvariantCulture);
                 for (int i = num1.Length; i < m_Length; i++)
                 {
                     sb.Append('0');

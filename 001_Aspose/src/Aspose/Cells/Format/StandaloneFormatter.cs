@@ -120,6 +120,10 @@ namespace Aspose.Cells.Format
                 m_DigitCal.SetWidth(width);
                 m_FmtOpts.DigitsCalculator = m_DigitCal;
             }
+            else
+            {
+                m_FmtOpts.DigitsCalculator = null;
+            }
             return m_CellsFormatter.Format(m_FmtOpts, value);
         }
     }

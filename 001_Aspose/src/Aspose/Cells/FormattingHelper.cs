@@ -484,7 +484,7 @@ namespace Aspose.Cells
                                         i++;
                                         continue;
                                     }
-                                    if (startIndex < i)
+                                    if (startIndex <= i)
                                     {
                                         decimalPointIndex = sb.Length + i - startIndex;
                                         cs[i] = toSeparator;
@@ -614,6 +614,10 @@ namespace Aspose.Cells
             }
 
             // Only in-place swaps happened. Without any, the original instance is returned.
+            if (isAllZero && decimalPointIndex > -1)
+            {
+                cs[startIndex + decimalPointIndex - sb.Length] = fromSeparator;
+            }
             if (changed)
             {
                 return new string(cs);

@@ -675,19 +675,20 @@ namespace Aspose.Cells
 					// A numeric cell is a tag byte plus a double, 9 bytes.
 					case 0:
 						extraDataPosition++;
-						formula.Append(BitConverter.ToDouble(data, extraDataPosition));
+						formula.Append(BitConverter.ToDouble(data, extraDataPosition).ToString(System.Globalization.CultureInfo.InvariantCulture));
 						extraDataPosition += 8;
 						break;
 					case 1:
 					{
 						extraDataPosition++;
 						// A string cell is a tag byte, a 16-bit character count and UTF-16 text.
-						// An empty string produces no quotes. The text is not quote-escaped.
+						// An empty string produces no quotes. Embedded quotes are doubled.
 						int length = BitConverter.ToUInt16(data, extraDataPosition);
 						if (length != 0)
 						{
 							formula.Append('"');
 							string text = Encoding.Unicode.GetString(data, extraDataPosition + 2, length * 2);
+							text = text.Replace("\"", "\"\"");
 							extraDataPosition += 2 + length * 2;
 							formula.Append(text);
 							formula.Append('"');
@@ -2847,6 +2848,13 @@ namespace Aspose.Cells
 				if (positions.Count < descriptor.bhdn)
 				{
 					return;
+				}
+				if (descriptor.bhdn == 0)
+				{
+					index = this.formula.Length;
+					this.formula.Append(descriptor.bhdl + "(");
+					positions.Add(index);
+					break;
 				}
 				for (int num34 = 1; num34 < descriptor.bhdn; num34++)
 				{

@@ -824,7 +824,7 @@ namespace Aspose.Cells
 
 						case 0x01:
 							endPosition = endPosition + 1;
-							this.formulaBuilder.Append(BitConverter.ToDouble(data,endPosition));
+							this.formulaBuilder.Append(BitConverter.ToDouble(data,endPosition).ToString(System.Globalization.CultureInfo.InvariantCulture));
 							endPosition = endPosition + 8;
 							if(col != cols-1)
 							this.formulaBuilder.Append(',');
@@ -922,7 +922,7 @@ namespace Aspose.Cells
 						int par_len = (int)stack[stack.Count-1];
 						// The SUM attribute wraps the top operand as SUM(...). The stack entry
 						// already points at the operand start, so it stays unchanged.
-						this.formulaBuilder.Insert(par_len,"SUM"); //condensed representation of sum;
+						this.formulaBuilder.Insert(par_len,"SUM("); //condensed representation of sum;
 						this.formulaBuilder.Append(')');
 						pos = pos + 3;
 						break;
@@ -2338,7 +2338,7 @@ namespace Aspose.Cells
 
 				case 221:
 				par_len = this.formulaBuilder.Length;
-					this.formulaBuilder.Append("DATEDIF(");
+					this.formulaBuilder.Append("TODAY(");
 					stack.Add(par_len);
 					break;
 

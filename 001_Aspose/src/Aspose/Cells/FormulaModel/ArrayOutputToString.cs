@@ -107,13 +107,13 @@ namespace Aspose.Cells.FormulaModel
 				return false;
 			}
 			// After a truncated row the text ends with "..." rather than a separator, so the
-			// column separator is appended. Otherwise the column separator left by the last item
+			// row separator is appended. Otherwise the column separator left by the last item
 			// is overwritten with the row separator.
 			if (_colCount > 0)
 			{
 				if (_colCount > _colLimit)
 				{
-					_sb.Append(_sepCol);
+					_sb.Append(_sepRow);
 				}
 				else
 				{
@@ -234,7 +234,7 @@ namespace Aspose.Cells.FormulaModel
 
 			// num is where the column limit cuts the range. A range reaching it is written only up
 			// to num, followed by "...".
-			int num = startCol - _colCount + _colLimit;
+			int num = startCol - _colCount + _colLimit + 1;
 			if (num < endCol)
 			{
 				for (; startCol < num; startCol++)
@@ -249,7 +249,7 @@ namespace Aspose.Cells.FormulaModel
 			}
 			else
 			{
-				_colCount += endCol - startCol;
+				_colCount += endCol - startCol - 1;
 				for (; startCol < endCol; startCol++)
 				{
 					_sb.Append(_dv);
@@ -276,7 +276,7 @@ namespace Aspose.Cells.FormulaModel
 			{
 				if (_colCount > _colLimit)
 				{
-					_sb.Append(_sepCol);
+					_sb.Append(_sepRow);
 				}
 				else
 				{
@@ -296,7 +296,15 @@ namespace Aspose.Cells.FormulaModel
 			{
 				int length = _sb.Length;
 				ProcessDefault(0, colCount);
-				_sb[_sb.Length - 1] = _sepRow;
+				if (_colCount > _colLimit)
+				{
+					_sb.Append(_sepRow);
+				}
+				else
+				{
+					_sb[_sb.Length - 1] = _sepRow;
+				}
+				_colCount = 0;
 				_dr = _sb.ToString(length, _sb.Length - length);
 			}
 			else
@@ -345,18 +353,20 @@ namespace Aspose.Cells.FormulaModel
 				return false;
 			}
 
-			int num = startRow - _rowCount + _rowLimit;
+			int num = startRow - _rowCount + _rowLimit + 1;
 			if (num < endRow)
 			{
 				for (; startRow < num; startRow++)
 				{
 					_sb.Append(_dr);
 				}
+				_rowCount = _rowLimit + 1;
 				_sb.Append("...");
 				return false;
 			}
 			else
 			{
+				_rowCount += endRow - startRow - 1;
 				for (; startRow < endRow; startRow++)
 				{
 					_sb.Append(_dr);
@@ -375,7 +385,14 @@ namespace Aspose.Cells.FormulaModel
 		{
 			// Replaces the last character with the closing brace. After a normal item that
 			// character is the trailing separator.
-			_sb[_sb.Length - 1] = '}';
+			if (_rowCount == 0 || _rowCount > _rowLimit || _colCount > _colLimit)
+			{
+				_sb.Append('}');
+			}
+			else
+			{
+				_sb[_sb.Length - 1] = '}';
+			}
 			return null;
 		}
 	}

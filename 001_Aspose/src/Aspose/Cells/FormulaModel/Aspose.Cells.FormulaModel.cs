@@ -528,7 +528,7 @@ namespace Aspose.Cells.FormulaModel
                                     // itself.
                                     if (regexFlag == REGEX_TILDE_SINGLEASNONE)
                                     {
-                                        if (bufIdx < 1)
+                                        if (buffer == null)
                                         {
                                             buffer = new char[chars.Length - 1];
                                             bufIdx = pos - 1;
@@ -585,7 +585,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         if (regexFlag == REGEX_TILDE_SINGLEASNONE)
                         {
-                            if (bufIdx < 1)
+                            if (buffer == null)
                             {
                                 if (hasFlag)
                                 {
@@ -697,6 +697,12 @@ namespace Aspose.Cells.FormulaModel
                             return CreateSimpleStringMatcher(key, caseSensitive, globalization);
                         }
 
+                        if (mapIdx > 0)
+                        {
+                            Array.Copy(chars, mapIdx, buffer, bufIdx, (chars.Length - 1 - mapIdx));
+                            bufIdx += (chars.Length - 1 - mapIdx);
+                        }
+
                         if (hasFlag)
                         {
                             // Two spare slots are needed for the "~~"; the buffer is reallocated
@@ -736,7 +742,7 @@ namespace Aspose.Cells.FormulaModel
                         return CreateSimpleStringMatcher(new string(buffer, 0, bufIdx), caseSensitive, globalization);
                     }
 
-                    if (bufIdx < 1)
+                    if (buffer == null)
                     {
                         if (hasFlag)
                         {
@@ -765,6 +771,12 @@ namespace Aspose.Cells.FormulaModel
                         }
 
                         return CreateSimpleStringMatcher(key, caseSensitive, globalization);
+                    }
+
+                    if (mapIdx > 0)
+                    {
+                        Array.Copy(chars, mapIdx, buffer, bufIdx, (chars.Length - mapIdx));
+                        bufIdx += (chars.Length - mapIdx);
                     }
 
                     if (hasFlag)

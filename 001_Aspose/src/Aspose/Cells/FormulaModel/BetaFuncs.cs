@@ -230,9 +230,9 @@ namespace Aspose.Cells.FormulaModel
                 dm = 1 / dm;
                 del = dm * c;
                 f *= del;
-                // The loop stops when the factor equals 1 in double, or when the absolute change
-                // f*|del-1| falls below the caller's epsabs.
-                if (Math.Abs(del - 1) < double.Epsilon)
+                // The loop stops when the factor is within relative accuracy of 1, or when the
+                // absolute change f*|del-1| falls below the caller's epsabs.
+                if (Math.Abs(del - 1) <= NumberUtil.RelativeAccuracy)
                 {
                     break;
                 }
@@ -295,8 +295,8 @@ namespace Aspose.Cells.FormulaModel
             // the swapped fraction on the right.
             if (x < (a + 1) / (a + b + 2))
             {
-                // When Y is 0 (the lower tail), epsabs is 0, so only del reaching exactly 1 or the
-                // iteration limit ends the fraction.
+                // When Y is 0 (the lower tail), epsabs is 0, so only del coming within relative
+                // accuracy of 1 or the iteration limit ends the fraction.
                 double epsabs = Math.Abs(Y / (A * sognj / a)) * double.Epsilon;
                 double cfbeta = BetaContFrac(a, b, x, epsabs);
                 return (A * ((sognj * cfbeta) / a)) + Y;

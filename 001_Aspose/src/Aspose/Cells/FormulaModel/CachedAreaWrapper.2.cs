@@ -211,7 +211,7 @@ namespace Aspose.Cells.FormulaModel
 					}
 				}
 				CachedAreaWrapper cachedAreaWrapper6 = cachedAreaWrapper.ExpandColumn(destArea.StartColumn - RangeArea.StartColumn, relInfo, outTable: false);
-				if (cachedAreaWrapper == null)
+				if (cachedAreaWrapper6 == null)
 				{
 					return null;
 				}
@@ -234,7 +234,7 @@ namespace Aspose.Cells.FormulaModel
 				if (destArea.EndColumn > RangeArea.EndColumn)
 				{
 					CachedAreaWrapper cachedAreaWrapper7 = cachedAreaWrapper.ExpandColumn(destArea.EndColumn - RangeArea.EndColumn, relInfo, outTable: false);
-					if (cachedAreaWrapper == null)
+					if (cachedAreaWrapper7 == null)
 					{
 						return null;
 					}
@@ -1217,7 +1217,7 @@ namespace Aspose.Cells.FormulaModel
 			{
 				if (fmlArrRows.ContainsTrue(offset, count))
 				{
-					if (offset == 0 && count == fmlArrRows.Length >> 1)
+					if (offset == 0 && count == fmlArrRows.Length)
 					{
 						return fmlArrRows;
 					}

@@ -54,8 +54,12 @@ namespace Aspose.Cells.FormulaModel
 				case 5:
 					_dataType = oldDataType;
 					_data = oldData;
+					_rowBase = oldRowBase;
+					_colBase = oldColBase;
 					return null;
 				case 6:
+					_rowBase = oldRowBase;
+					_colBase = oldColBase;
 					ExtendAreaWithEmpty(count, !isH);
 					_dataType = oldDataType;
 					_data = oldData;
@@ -1079,8 +1083,12 @@ namespace Aspose.Cells.FormulaModel
 					case 5:
 						_dataType = oldDataType;
 						_data = oldData;
+						_rowBase = oldRowBase;
+						_colBase = oldColBase;
 						return null;
 					case 6:
+						_rowBase = oldRowBase;
+						_colBase = oldColBase;
 						ExtendAreaWithEmpty(count, isV);
 						_dataType = oldDataType;
 						_data = oldData;
@@ -1190,7 +1198,7 @@ namespace Aspose.Cells.FormulaModel
 								}
 
 								// The old data is spliced into the slot after padding. If the slot
-								// is null or empty, it is left as it is.
+								// is null or empty, the old data takes it.
 								IFormulaArray1DWrapper tmp = oldValue[pos];
 								if (tmp != null && tmp.Length > 0)
 								{
@@ -1200,6 +1208,10 @@ namespace Aspose.Cells.FormulaModel
 										tmp = tmp.Splice(0, tmp.Length, _defaultValue, emptyCount, false);
 									}
 									oldValue[pos] = tmp.Splice(0, tmp.Length, oldData, 0, oldData.Length, false);
+								}
+								else
+								{
+									oldValue[pos] = oldData;
 								}
 
 								// 已有“变基”值
@@ -1448,11 +1460,11 @@ namespace Aspose.Cells.FormulaModel
 							oldValue = newValue;
 							bases = newBases;
 
-							if (isV)
+							if (isV && index == 0)
 							{
 								_colBase = oldColBase;
 							}
-							else
+							else if (!isV && index == 0)
 							{
 								_rowBase = oldRowBase;
 							}

@@ -478,11 +478,15 @@ namespace Aspose.Cells.FormulaModel
             {
                 _dataType = oldData;
                 _data = oldDatasObj;
+                _rowBase = rowBase;
+                _colBase = colBase;
                 return null;
             }
             // Type 6 is treated like an empty appended area, so only the range grows.
             if (_dataType == 6)
             {
+                _rowBase = rowBase;
+                _colBase = colBase;
                 ExtendAreaWithEmpty(count, !vertical);
                 _dataType = oldData;
                 _data = oldDatasObj;
@@ -809,10 +813,14 @@ namespace Aspose.Cells.FormulaModel
             {
                 _dataType = oldData;
                 _data = oldDatasObj;
+                _rowBase = rowBase;
+                _colBase = colBase;
                 return null;
             }
             if (_dataType == 6)
             {
+                _rowBase = rowBase;
+                _colBase = colBase;
                 ExtendAreaWithEmpty(count, vertical);
                 _dataType = oldData;
                 _data = oldDatasObj;
@@ -915,7 +923,7 @@ namespace Aspose.Cells.FormulaModel
 
             // Slot i of tmpW stands for cross-axis position minR + i. The same position is index i
             // + minR - minOri in the old arrays and i + minR - minNew in the appended ones.
-            IFormulaArray1DWrapper[] tmpW = new IFormulaArray1DWrapper[Math.Max(minOri + oldW.Length, minR + newW.Length) - minR];
+            IFormulaArray1DWrapper[] tmpW = new IFormulaArray1DWrapper[Math.Max(minOri + oldW.Length, minNew + newW.Length) - minR];
             BoolArray newFlags=null;
             // Flags take two bits per slot if either side is two-level, one bit if either side has
             // any flags, and otherwise there is no flag set.

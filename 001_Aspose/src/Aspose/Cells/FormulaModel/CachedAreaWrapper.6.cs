@@ -631,6 +631,7 @@ namespace Aspose.Cells.FormulaModel
                                 // Fills offsets 0 to rowIndex - 1. E.g. with rowIndex 3, entries
                                 // 0, 1 and 2 get colFirst, including rows that held no data.
                                 Array.Fill(colFirsts, colFirst, 0, rowIndex);
+                                colFirsts[rowIndex] = colEnd;
                             }
                         }
                         else
@@ -696,6 +697,11 @@ namespace Aspose.Cells.FormulaModel
                 rowdata[colEnd] = node;
             }
             //3.清理无数据项, 计算出实际的数组大小
+            if (rowEnd < 0)
+            {
+                _dataType = CachedAreaDataType.NoContent;
+                return;
+            }
             data[rowEnd] = FormulaNodeValueUtil.BuildArray(rowdata, sameStartRow ? colFirst : colFirsts[rowEnd], colEnd + 1, _defaultValue);
 
 
@@ -1301,7 +1307,7 @@ namespace Aspose.Cells.FormulaModel
                         case CachedAreaDataType.Horizontal2DBool:
                         case CachedAreaDataType.Horizontal2DValue:
                         case CachedAreaDataType.Horizontal2DValueList:
-                            return another.ReplaceableDD(this, ca.StartRow - another.RangeArea.StartRow - another._rowBase, ca.StartColumn - RangeArea.StartColumn - _colBase, ca);
+                            return !another.ReplaceableDD(this, ca.StartRow - another.RangeArea.StartRow - another._rowBase, ca.StartColumn - RangeArea.StartColumn - _colBase, ca);
                         default:
                             return true;
 

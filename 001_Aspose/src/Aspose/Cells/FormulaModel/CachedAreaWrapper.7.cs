@@ -601,11 +601,16 @@ namespace Aspose.Cells.FormulaModel
                                 {
                                     // The cached values conflict with the variable cells. A fresh
                                     // wrapper for the requested range goes to the table formula
-                                    // cache, and its _data is returned as is.
+                                    // cache. An uninitialized one returns its _data as is.
                                     var tableFormulaCachedAreaWrapper =
                                         new CachedAreaWrapper(wrapperArea, supbookIndex, sheetIndex, relInfo);
                                     relInfo.Cache.TableFormulaCache.RawAreaWrapperCache.Add(
                                         tableFormulaCachedAreaWrapper);
+                                    if (tableFormulaCachedAreaWrapper._dataType != 0)
+                                    {
+                                        return tableFormulaCachedAreaWrapper.GetWrapper(wrapperRange, relInfo, false);
+                                    }
+
                                     return (IRangeDataWrapperFormulaNode)tableFormulaCachedAreaWrapper._data;
                                 }
 

@@ -438,7 +438,7 @@ namespace Aspose.Cells.FormulaModel
 					if (relInfo.Cache.HasVariableCells && HasFormula)
 					{
 						var iwf = new CachedAreaWrapper(this, GetExtendedArea(rowCount, true));
-						iwf._rowBase += RangeArea.Height;
+						if (rowCount > 0) iwf._rowBase += RangeArea.Height;
 						_dataType = 6;
 						_data = null;
 						return iwf;
@@ -703,7 +703,7 @@ namespace Aspose.Cells.FormulaModel
 					if (relInfo.Cache.HasVariableCells && HasFormula)
 					{
 						var iwf = new CachedAreaWrapper(this, GetExtendedArea(colCount, false));
-						iwf._colBase += (short) RangeArea.Width;
+						if (colCount > 0) iwf._colBase += (short) RangeArea.Width;
 						_dataType = 6;
 						_data = null;
 						return iwf;
@@ -937,7 +937,7 @@ namespace Aspose.Cells.FormulaModel
 						var region = ExpandRow(rowCount, relInfo, false);
 						if (region != null)
 						{
-							return ExpandColumn(colCount, relInfo, false);
+							return region.ExpandColumn(colCount, relInfo, false);
 						}
 					}
 					else
@@ -945,7 +945,7 @@ namespace Aspose.Cells.FormulaModel
 						var region = ExpandColumn(colCount, relInfo, false);
 						if (region != null)
 						{
-							return ExpandRow(rowCount, relInfo, false);
+							return region.ExpandRow(rowCount, relInfo, false);
 						}
 					}
 
@@ -1040,7 +1040,7 @@ namespace Aspose.Cells.FormulaModel
 										return null;
 									}
 
-									return ExpandColumn(ca.EndColumn - RangeArea.EndColumn, relInfo, false);
+									return iterator.ExpandColumn(ca.EndColumn - RangeArea.EndColumn, relInfo, false);
 								}
 							}
 						}
@@ -1088,7 +1088,7 @@ namespace Aspose.Cells.FormulaModel
 											return null;
 										}
 
-										return iterator.ExpandColumn(ca.EndColumn - RangeArea.EndColumn, relInfo, false);
+										return iterator.ExpandColumn(ca.StartColumn - RangeArea.StartColumn, relInfo, false);
 									}
 								}
 							}
@@ -1122,7 +1122,7 @@ namespace Aspose.Cells.FormulaModel
 											return null;
 										}
 
-										return ExpandRow(ca.EndRow - RangeArea.EndRow, relInfo, false);
+										return iterator.ExpandRow(ca.EndRow - RangeArea.EndRow, relInfo, false);
 									}
 									default:
 									{
@@ -1266,6 +1266,7 @@ namespace Aspose.Cells.FormulaModel
 				}
 				else
 				{
+					if (ca.EndColumn < RangeArea.EndColumn) return null;
 					var itor = ExpandColumn(ca.StartColumn - RangeArea.StartColumn, relInfo, true);
 					if (itor == null) return null;
 					return itor.ExpandColumn(ca.EndColumn - RangeArea.EndColumn, relInfo, true);
@@ -1323,7 +1324,7 @@ namespace Aspose.Cells.FormulaModel
 								return null;
 							}
 
-							return ExpandRow(ca.EndRow - RangeArea.EndRow, relInfo, false);
+							return iterator.ExpandRow(ca.EndRow - RangeArea.EndRow, relInfo, false);
 						}
 						default:
 						{

@@ -151,7 +151,6 @@ namespace Aspose.Cells.FormulaModel
 				else
 				{
 					CalculateSingle(fc);
-					Remainder--;
 				}
 				//恢复原计算参数
 				mRelInfo = oldInfo;
@@ -166,8 +165,10 @@ namespace Aspose.Cells.FormulaModel
 				// and takes in the head row and head column.
 				tablearea.StartColumn -= 1;
 				tablearea.StartRow -= 1;
+				mInUsing = true;
 				mRelInfo.Cells.VisitCellByRow(tablearea, tablearea.StartRow,
 						tablearea.StartColumn, mVisitor, false, false);
+				mInUsing = false;
 
 				//恢复备份公式
 				WorksheetCollection wsc = cache.Worksheets;
@@ -186,7 +187,6 @@ namespace Aspose.Cells.FormulaModel
 				mInUsing = true;
 				CalculateSingle(fc);
 				mInUsing = false;
-				Remainder--;
 			}
 			//---------
 			if (cache.HasVariableCells)
@@ -252,7 +252,7 @@ namespace Aspose.Cells.FormulaModel
 				AbstractRow row = mRelInfo.Cells.Rows.CellsAccessor.GetRowData(fc.CellRow);
 				InitHeadCol(row);
 			}
-			else
+			else if (mTwoInput || mColInput)
 				mRelInfo.Cache.PushVariableCell(mInputKeyCol, mInputCacheCol.CalculatedValue);
 
 			DoCalculate(fc);

@@ -376,7 +376,7 @@ namespace Aspose.Cells.FormulaModel
 							}
 							else if (cellsFormatter2.NumberPatternType == NumberPatternType.Number)
 							{
-								GetNumberFormat(cellsFormatter.FormatterParams.Pattern, (AbstractNumberFormatter)cellsFormatter2, relInfo, stringBuilder);
+								GetNumberFormat(cellsFormatter2.FormatterParams.Pattern, (AbstractNumberFormatter)cellsFormatter2, relInfo, stringBuilder);
 							}
 							else
 							{
@@ -574,7 +574,6 @@ namespace Aspose.Cells.FormulaModel
 							{
 								if (array[i] == ']')
 								{
-									i++;
 									break;
 								}
 							}
@@ -596,7 +595,6 @@ namespace Aspose.Cells.FormulaModel
 							{
 								if (array[i] == c2)
 								{
-									i++;
 									break;
 								}
 								i++;

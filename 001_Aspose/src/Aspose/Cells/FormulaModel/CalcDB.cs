@@ -724,6 +724,7 @@ namespace Aspose.Cells.FormulaModel
                         }
                     }
                 }
+                rangeDataWrapper.IsIdle = true;
                 return algorithm.Result;
             }
             // Dense walk. When the field is the rightmost relevant column, the scan bound drops to

@@ -232,6 +232,16 @@ namespace Aspose.Cells.FormulaModel
                     {
                         monday = Constants.Date18991231;
                     }
+                    // The last days of December may already belong to week 1 of the next year.
+                    if (date1.Month == 12 && date1.Day > 28 && date1.Year < 9999)
+                    {
+                        DateTime nextStart = new DateTime(date1.Year + 1, 1, 1);
+                        nextStart = nextStart.AddDays(2 - ((int)(nextStart.DayOfWeek) + 2) % 7);
+                        if (date1.Date > nextStart)
+                        {
+                            monday = nextStart;
+                        }
+                    }
                     return new FormulaCalcNodeDouble(((int)(date1 - monday).TotalDays + 6) / 7);
             }
             return null;
@@ -548,9 +558,9 @@ namespace Aspose.Cells.FormulaModel
                         }
                     }
                     int dayOfWeek = (int)(time.DayOfWeek);
-                    // Serials below 59 get their weekday shifted back one day. This is the same
+                    // Serials below 60 get their weekday shifted back one day. This is the same
                     // shift WEEKDAY applies before 1 March 1900 for the fictitious 29 February.
-                    if (start < 59)
+                    if (start < 60)
                     {
                         if (dayOfWeek == 0)
                         {

@@ -194,7 +194,7 @@ namespace Aspose.Cells.FormulaModel
                         {
                             return FormulaNodeError.NumInstance;
                         }
-                        return PadForBaseConversion(Convert.ToString((long)arrValue[0], 16), (int)arrValue[1]);
+                        return PadForBaseConversion(Convert.ToString((long)arrValue[0], 16).ToUpper(), (int)arrValue[1]);
                     }
                 case FunctionIndex.DELTA:
                     // The second number defaults to 0, so DELTA(x) tests x for zero and GESTEP(x)
@@ -1942,7 +1942,11 @@ namespace Aspose.Cells.FormulaModel
 
                             ip = true;
                             node1 = ((FormulaCalcNodeOperatorUnary)node1).Child;
-                            continue;
+                            if (node1.IsOperatorNode)
+                            {
+                                continue;
+                            }
+                            break;
                     }
 
                     break;
@@ -2891,7 +2895,7 @@ namespace Aspose.Cells.FormulaModel
                     return new[] { text };
                 }
                 ArrayList list = new ArrayList(Math.Min(text.Length - sep.Length, 8));
-                list.Add(textToCompare.Substring(0, p));
+                list.Add(text.Substring(0, p));
                 while (true)
                 {
                     p += sep.Length;
@@ -3272,12 +3276,11 @@ namespace Aspose.Cells.FormulaModel
                             int n = vw.DataIndex;
                             if (p < n)
                             {
-                                sb.Append(sep, n - p + 1);
+                                sb.Append(sep, n - p);
                                 p = n + 1;
                             }
                             else
                             {
-                                sb.Append(sep);
                                 p++;
                             }
                             IFormulaCalcNode node0 = vw.Current.GetSingleValue(relInfo);
@@ -3291,6 +3294,7 @@ namespace Aspose.Cells.FormulaModel
                             {
                                 sb.Append(node0.ToStringValue(relInfo).StringValue);
                             }
+                            sb.Append(sep);
                         }
                         if (p < vw.DataCount)
                         {
@@ -3515,10 +3519,11 @@ namespace Aspose.Cells.FormulaModel
             {
                 return FormulaNodeValueUtil.ToFormulaNode((double)value);
             }
-            value = new Aspose.Cells.Format.CellsDateParser(po, lnfc).ParseObject(text);
+            Aspose.Cells.Format.CellsDateParser dateParser = new Aspose.Cells.Format.CellsDateParser(po, lnfc);
+            value = dateParser.ParseObject(text);
             if (value != null)
             {
-                Aspose.Cells.Format.ParsedDateTimeInfo pdti = fri.DateParser.GetParsedInfo();
+                Aspose.Cells.Format.ParsedDateTimeInfo pdti = dateParser.GetParsedInfo();
                 if (pdti.HasField(Aspose.Cells.Format.DateTimeFieldType.Date) && pdti.HasField(Aspose.Cells.Format.DateTimeFieldType.Time))
                 {
                     return FormulaNodeError.ValueInstance;

@@ -1332,7 +1332,8 @@ namespace Aspose.Cells.FormulaModel
 							flag = false;
 							num3 = ((FormulaCalcNodeDouble)singleValue3).DoubleValue;
 						}
-						PalArrayUtil.Fill(array, rangeDataWrapperFormulaNode.DataIndex, num2, num3);
+						PalArrayUtil.Fill(array, num2, rangeDataWrapperFormulaNode.DataIndex, num3);
+						num2 = rangeDataWrapperFormulaNode.DataIndex;
 					}
 					IFormulaCalcNode singleValue4 = rangeDataWrapperFormulaNode.Current.GetSingleValue(relInfo);
 					if (singleValue4.IsErrorNode)
@@ -1392,7 +1393,8 @@ namespace Aspose.Cells.FormulaModel
 							flag = false;
 							num3 = ((FormulaCalcNodeDouble)singleValue6).DoubleValue * num;
 						}
-						PalArrayUtil.Fill(array, rangeDataWrapperFormulaNode.DataIndex, num2, num3);
+						PalArrayUtil.Fill(array, num2, rangeDataWrapperFormulaNode.DataIndex, num3);
+						num2 = rangeDataWrapperFormulaNode.DataIndex;
 					}
 					IFormulaCalcNode singleValue7 = rangeDataWrapperFormulaNode.Current.GetSingleValue(relInfo);
 					if (singleValue7.IsErrorNode)
@@ -1890,7 +1892,7 @@ namespace Aspose.Cells.FormulaModel
 			if (rangeDataWrapperFormulaNode2 != null)
 			{
 				rangeDataWrapperFormulaNode3 = new RangeDataWrapperCombinedTwoSameDim(RefMode.Reference, FormulaNodeType.Reference, rangeDataWrapperFormulaNode2, rangeDataWrapperFormulaNode, new CombinedAlgorithmSUMIF(relInfo), relInfo);
-				IStatisticsAlgorithm statisticsAlgorithm = (func == FunctionIndex.SUMIF) ? ((IStatisticsAlgorithm)new StatisticsAlgorithmSum(containError: false)) : new StatisticsAlgorithmAverage(false, false);
+				IStatisticsAlgorithm statisticsAlgorithm = (func == FunctionIndex.SUMIF || func == FunctionIndex.SUMIFS) ? ((IStatisticsAlgorithm)new StatisticsAlgorithmSum(containError: false)) : new StatisticsAlgorithmAverage(false, false);
 				formulaCalcNode2 = RangeDataWrapperUtil.Process(rangeDataWrapperFormulaNode3, statisticsAlgorithm, relInfo, containsSingleRecursion: true, idleConsumed: true);
 				rangeDataWrapperFormulaNode3.IsIdle = true;
 				if (formulaCalcNode2 != null && formulaCalcNode2.IsErrorNode)
@@ -1961,7 +1963,16 @@ namespace Aspose.Cells.FormulaModel
 						}
 						else
 						{
-							if (!rangeDataWrapperFormulaNode.MoveTo(num3, num4))
+							if (flag2)
+							{
+								formulaCalcNode2 = rangeDataWrapperFormulaNode.Current.GetSingleValue(relInfo);
+								if (formulaCalcNode2.IsNumericNode)
+								{
+									num2++;
+									num += ((FormulaCalcNodeDouble)formulaCalcNode2).DoubleValue;
+								}
+							}
+							if (!(flag2 ? rangeDataWrapperFormulaNode.MoveNext() : rangeDataWrapperFormulaNode.MoveTo(num3, num4)))
 							{
 								rangeDataWrapperFormulaNode2.IsIdle = true;
 								rangeDataWrapperFormulaNode.IsIdle = true;
@@ -2855,7 +2866,7 @@ namespace Aspose.Cells.FormulaModel
 							{
 								boolArrayList.Add(value: false);
 							}
-							num3 = num;
+							num3 = num - 1;
 							array2 = new IFormulaCalcNode[array2.Length];
 							PalArrayUtil.Fill(array2, 0, array2.Length, singleValue);
 						}

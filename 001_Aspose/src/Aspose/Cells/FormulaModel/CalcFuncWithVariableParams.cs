@@ -81,11 +81,13 @@ namespace Aspose.Cells.FormulaModel
                 IRangeDataWrapperFormulaNode wrapper = RangeDataWrapperUtil.GetWrapperOfArrayRoot(fcn, relInfo);
                 if (wrapper.BaseType == FormulaNodeType.Error)
                 {
+                    wrapper.IsIdle = true;
                     return wrapper.GetValue(0, 0);
                 }
                 if (wrapper.Single)
                 {
                     fcn = wrapper.GetValue(0, 0).GetSingleValue(relInfo);
+                    wrapper.IsIdle = true;
                     if (fcn.IsNumericNode)
                     {
                         return fcn;
@@ -132,10 +134,12 @@ namespace Aspose.Cells.FormulaModel
                 fcn = arrParam[1];
                 if (fcn.IsErrorNode)
                 {
+                    wrapper0.IsIdle = true;
                     return fcn;
                 }
                 if (fcn.IsNullNode)
                 {
+                    wrapper0.IsIdle = true;
                     return FormulaNodeError.ValueInstance;
                 }
                 IRangeDataWrapperFormulaNode wrapper1 = RangeDataWrapperUtil.GetWrapperOfArrayRoot(fcn, relInfo);
@@ -396,7 +400,7 @@ namespace Aspose.Cells.FormulaModel
                 // When this argument's enumerable cells don't cover the grid, the uncovered cells
                 // hold DefaultValue. A non-zero numeric default keeps every position live, so the
                 // shared box is left unchanged.
-                if (rf > 0 || cf > 0 || rl < rowc - 1 || rl < colc - 1)
+                if (rf > 0 || cf > 0 || rl < rowc - 1 || cl < colc - 1)
                 {
                     fcn = wrapper.DefaultValue;
                     if (fcn.IsErrorNode)
@@ -450,12 +454,16 @@ namespace Aspose.Cells.FormulaModel
                         if (!wrappers[i].GetValue(0, 0).GetSingleValue(relInfo).IsNumericNode &&
                             wrappers[i].BaseType != FormulaNodeType.Null)
                         {
-                            for (i++; i < wrappers.Length; i++)
+                            for (i = 0; i < wrappers.Length; i++)
                             {
                                 wrappers[i].IsIdle = true;
                             }
                             return FormulaNodeError.ValueInstance;
                         }
+                    }
+                    foreach (IRangeDataWrapperFormulaNode w in wrappers)
+                    {
+                        w.IsIdle = true;
                     }
                     return FormulaCalcNodeDouble.VALUENODE_ZERO;
                 }
@@ -638,7 +646,7 @@ namespace Aspose.Cells.FormulaModel
                     fcn = RangeDataWrapperUtil.Process(wrappers[i], checker, relInfo, true, true);
                     if (fcn != null && fcn.IsErrorNode)
                     {
-                        for (; i < wrappers.Length; i++)
+                        for (i = 0; i < wrappers.Length; i++)
                         {
                             wrappers[i].IsIdle = true;
                         }
@@ -650,7 +658,7 @@ namespace Aspose.Cells.FormulaModel
                 switch (fcn.NodeType)
                 {
                     case FormulaNodeType.Error:
-                        for (; i < wrappers.Length; i++)
+                        for (i = 0; i < wrappers.Length; i++)
                         {
                             wrappers[i].IsIdle = true;
                         }
@@ -676,13 +684,17 @@ namespace Aspose.Cells.FormulaModel
                     fcn = RangeDataWrapperUtil.Process(wrappers[i], checker, relInfo, true, true);
                     if (fcn != null && fcn.IsErrorNode)
                     {
-                        for (; i < wrappers.Length; i++)
+                        for (i = 0; i < wrappers.Length; i++)
                         {
                             wrappers[i].IsIdle = true;
                         }
                         return fcn;
                     }
                 }
+            }
+            foreach (IRangeDataWrapperFormulaNode w in wrappers)
+            {
+                w.IsIdle = true;
             }
             if (hasZero)
             {
@@ -1196,6 +1208,7 @@ namespace Aspose.Cells.FormulaModel
             }
             if (arrayWrapper.BaseType == FormulaNodeType.Error)
             {
+                arrayWrapper.IsIdle = true;
                 return arrayWrapper.GetValue(0, 0);
             }
             double d = 0.0;
@@ -1203,6 +1216,7 @@ namespace Aspose.Cells.FormulaModel
             fcn = FormulaNodeValueUtil.GetParamValues(arrParam, relInfo, 3, temp, FormulaValueAcceptedType.SBN);
             if (fcn != null)
             {
+                arrayWrapper.IsIdle = true;
                 return fcn;
             }
             d = temp[0];
@@ -1240,6 +1254,7 @@ namespace Aspose.Cells.FormulaModel
                     fcn = FormulaNodeValueUtil.CalculateRecursively(arrParam[2], relInfo);
                     if (fcn.NodeType != FormulaNodeType.Null && fcn.NodeType != FormulaNodeType.Reference)
                     {
+                        arrayWrapper.IsIdle = true;
                         fcn = fcn.GetSingleValue(relInfo);
                         if (!fcn.IsNumericNode)
                         {

@@ -926,6 +926,7 @@ namespace Aspose.Cells.FormulaModel
                 IFormulaCalcNode searchValue = searchValueWrapper.GetValue(0, 0).GetSingleValue(relInfo);
                 searchValueWrapper.IsIdle = true;
                 int index = searchValue.IsNullNode ? seeker.SearchNull() : seeker.SearchItem(searchValue);
+                seeker.Dispose();
                 if (lookupWrapper != null)
                 { lookupWrapper.IsIdle = true; }
 
@@ -1474,9 +1475,8 @@ namespace Aspose.Cells.FormulaModel
 
             if (defaultValue.NodeType == keyType)
             {
-                bool checkDefault = true;
                 int defaultCompare = lookupKey.CompareByValue(defaultValue);
-                if (defaultCompare == 0 || (defaultCompare > 0) == larger)
+                bool checkDefault = defaultCompare == 0 || (defaultCompare > 0) == larger;
                 {
                     int count = dataWrapper.DataCount;
                     int nextIndex = 0;
@@ -1519,8 +1519,13 @@ namespace Aspose.Cells.FormulaModel
                         }
                     }
 
-                    if (nextIndex < count)
-                    { return nextIndex; }
+                    if (checkDefault && nextIndex < count)
+                    {
+                        if (defaultCompare == 0)
+                        { return nextIndex + 1; }
+                        if (bestIndex < 0 || (lookupKey.CompareValues(defaultValue, bestValue) < 0) == larger)
+                        { bestIndex = nextIndex; }
+                    }
                 }
             }
             else
@@ -1713,6 +1718,13 @@ namespace Aspose.Cells.FormulaModel
                 _currentValue = null;
             }
 
+            public override bool MoveNext()
+            {
+                _currentValue = null;
+
+                return _wrapper.MoveNext();
+            }
+
             public override IFormulaCalcNode Current
             {
                 get
@@ -1732,6 +1744,8 @@ namespace Aspose.Cells.FormulaModel
             protected readonly ICriteriaFactory _criteriaFactory;
 
             protected readonly int _matchMode;
+
+            protected bool _reversedSearch;
 
             protected abstract IRangeDataWrapperFormulaNode SearchRangeWrapper { get; }
 
@@ -1768,7 +1782,7 @@ namespace Aspose.Cells.FormulaModel
                         if (wrapper.DataIndex > c)
                         {
                             if (wrapper.DefaultValue.GetSingleValue(_relInfo).IsNullNode)
-                            { return c; }
+                            { return _reversedSearch ? wrapper.DataCount - c - 1 : c; }
                             next = false;
                         }
                         else
@@ -1776,12 +1790,12 @@ namespace Aspose.Cells.FormulaModel
                     }
 
                     if (wrapper.Current.GetSingleValue(_relInfo).IsNullNode)
-                    { return wrapper.DataIndex; }
+                    { return _reversedSearch ? wrapper.DataCount - wrapper.DataIndex - 1 : wrapper.DataIndex; }
                 }
 
                 // If no gap was seen, unstored positions can only come after the last entry.
                 if (next && c < wrapper.DataCount && wrapper.DefaultValue.GetSingleValue(_relInfo).IsNullNode)
-                { return c; }
+                { return _reversedSearch ? wrapper.DataCount - c - 1 : c; }
 
                 return -1;
             }
@@ -1800,6 +1814,7 @@ namespace Aspose.Cells.FormulaModel
                 // reversed until CalcXLookupMode maps them back.
                 _searchRangeWrapper = searchMode == -1 ? searchRangeWrapper.Reverse() : searchRangeWrapper;
                 _searchMode = searchMode;
+                _reversedSearch = searchMode == -1;
             }
 
             protected override IRangeDataWrapperFormulaNode SearchRangeWrapper
@@ -1834,6 +1849,7 @@ namespace Aspose.Cells.FormulaModel
             {
                 _searchRangeNode = searchRangeNode;
                 _reversed = reversed;
+                _reversedSearch = reversed;
 
                 // The cache options combine forceInit with exactly one bit for the match or search
                 // mode. The exact forward and reverse bits are the same values MatchByRangeCache
@@ -1901,7 +1917,10 @@ namespace Aspose.Cells.FormulaModel
                 if (cachedWrapper.MaxEnumerableDataIndex < 0)
                 {
                     if (cachedWrapper.DefaultValue.NodeType == criteria.KeyType)
-                    { return 0; }
+                    {
+                        cachedWrapper.IsIdle = true;
+                        return 0;
+                    }
 
                     cachedWrapper.IsIdle = true;
                     return -1;

@@ -69,6 +69,7 @@ namespace Aspose.Cells.FormulaModel
         if ((double) dv >= -0.9999999999999994)
           return false;
         iv = -iv;
+        dv = -dv;
       }
       else if ((double) dv <= 0.9999999999999994)
         return false;

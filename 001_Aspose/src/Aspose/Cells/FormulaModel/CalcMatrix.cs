@@ -417,7 +417,7 @@ namespace Aspose.Cells.FormulaModel
                         {
                             return value2;
                         }
-                        if (isOnNonNumeric || defaultNumeric2)
+                        if (isOnNonNumeric)
                         {
                             IFormulaCalcNode res = algorithm.Process(value2OnNonNumeric, defaultNumeric2 ? defaultValue2 : value2OnNonNumeric);
                             if (res != null && res.IsErrorNode)
@@ -1308,7 +1308,7 @@ namespace Aspose.Cells.FormulaModel
                     int index2 = x.Length - 1;
                     for (int i = varElimList.Count - 1; i > -1; i--)
                     {
-                        for (int j = varElimList[i]; j < index1; index1--)
+                        for (int j = varElimList[i]; j < index2; )
                         {
                             varLinkOrNull[index1--] = index2--;
                         }
@@ -1326,11 +1326,15 @@ namespace Aspose.Cells.FormulaModel
                     int index2 = varLinkOrNull.Length - 1;
                     for (int i = varElimList.Count - 1; i > -1; i--)
                     {
-                        for (int j = varElimList[i]; j < index1; index1--)
+                        for (int j = varElimList[i]; j < index2; )
                         {
                             varLink[index1--] = varLinkOrNull[index2--];
                         }
                         index2--;
+                    }
+                    for (; index1 > -1; index1--)
+                    {
+                        varLink[index1] = varLinkOrNull[index1];
                     }
                     varLinkOrNull = varLink;
                 }
@@ -1528,7 +1532,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         for (int i = 0; i < vR.Length; i++)
                         {
-                            resultArr1[k - i] = Math.Sqrt(vR[i][i] * ssResidXdf);
+                            resultArr1[k - varLinkOrNull[i]] = Math.Sqrt(vR[i][i] * ssResidXdf);
                         }
                     }
                 }
@@ -1549,7 +1553,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         for (int i = 0; i < vR.Length; i++)
                         {
-                            resultArr[k - i - 1] = new FormulaCalcNodeDouble(Math.Sqrt(vR[i][i] * ssResidXdf));
+                            resultArr[k - varLinkOrNull[i] - 1] = new FormulaCalcNodeDouble(Math.Sqrt(vR[i][i] * ssResidXdf));
                         }
                     }
                 }

@@ -394,6 +394,7 @@ namespace Aspose.Cells.FormulaModel
                                     return _res;
                                 }
                                 _currRow = _wrapper.RowIndex;
+                                _currIndex = _wrapper.ColumnIndex;
                             } else if (_nextIndex < _wrapper.ColumnIndex)
                             {
                                 if (CheckDefault())
@@ -894,7 +895,7 @@ namespace Aspose.Cells.FormulaModel
                                         }
                                         FillDefaultToCurrent();
                                         FillCurrent();
-                                        if (_currIndex > _maxOfArr)
+                                        if (_currIndex == _maxOfArr)
                                         {
                                             _inArr = false;
                                             _finishArr = true;

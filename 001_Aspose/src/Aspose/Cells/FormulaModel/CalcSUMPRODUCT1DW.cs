@@ -158,7 +158,6 @@ namespace Aspose.Cells.FormulaModel
         // 除此之外还缩减了maxOfArr
         protected bool FinishWrapper()
         {
-            _firstWrapper = false;
             if (_inArr)
             {
                 // The data ran out while cells were still expected inside the window, so the rest
@@ -167,7 +166,10 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return true;
                 }
-                FillDefaultToEnd();
+                if (FillDefaultToEnd())
+                {
+                    return true;
+                }
             }
             else if (!_finishArr)
             {
@@ -193,6 +195,7 @@ namespace Aspose.Cells.FormulaModel
                     return true;
                 }
             }
+            _firstWrapper = false;
             // The window is narrowed only when another wrapper follows. The final sum reads
             // _startOfArr and _maxOfArr as they stand.
             if (_wSN == _wrappers.Length - 1)

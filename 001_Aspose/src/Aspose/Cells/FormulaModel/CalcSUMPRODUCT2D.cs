@@ -56,8 +56,8 @@ namespace Aspose.Cells.FormulaModel
         protected override void ResetForWrapper()
         {
             base.ResetForWrapper();
-            _nextRowArr = 0;
-            _nextColArr = 0;
+            _nextRowArr = _startRowOfArr;
+            _nextColArr = _startColOfArr;
             _nextRowWrapper = 0;
             _nextColWrapper = 0;
             // Only the row start of the window decides whether cells count as inside it from the
@@ -228,6 +228,7 @@ namespace Aspose.Cells.FormulaModel
                 else
                 {
                     _rowData = _values[_nextRowArr];
+                    if (_rowData != null)
                     for (_nextColArr = _startColOfArr; _nextColArr < _endColOfArr; _nextColArr++)
                     {
                         _rowData[_nextColArr] *= _dvDefault;
@@ -355,7 +356,6 @@ namespace Aspose.Cells.FormulaModel
         // 除此之外还缩减了_maxRowOfArr, _startColOfArr和_endColOfArr
         private bool FinishWrapper()
         {
-            _firstWrapper = false;
             // The data ran out while cells were still expected inside the window, so the rest of
             // it is missing.
             if (_inArr)
@@ -364,7 +364,10 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return true;
                 }
-                FillDefaultToEnd();
+                if (FillDefaultToEnd())
+                {
+                    return true;
+                }
             }
             else if (!_finishArr)
             {
@@ -382,7 +385,7 @@ namespace Aspose.Cells.FormulaModel
                 _nextColArr = _startColOfArr;
                 FillDefaultToEnd();
             }
-            else if (_checkDefault && _nextRowArr < _rowCount)
+            else if (_checkDefault && _nextRowWrapper < _rowCount)
             {
                 // Fewer rows were seen than _rowCount, so trailing cells are missing.
                 if (CheckDefault())
@@ -390,6 +393,7 @@ namespace Aspose.Cells.FormulaModel
                     return true;
                 }
             }
+            _firstWrapper = false;
             // The window is narrowed only when another wrapper follows.
             if (_wSN == _wrappers.Length - 1)
             {
@@ -593,8 +597,8 @@ namespace Aspose.Cells.FormulaModel
                 }
                 _startRowOfArr = newTop;
                 _maxRowOfArr = newBottom;
-                _startColOfArr = newStart;
-                _endColOfArr = newEnd + 1;
+                _startColOfArr = newEnd;
+                _endColOfArr = newStart + 1;
             }
             // The data-index starts of the window follow the narrowed array bounds.
             _startRowOfWrapper = _startRowOfArr + _offsetRowATW;
@@ -713,7 +717,7 @@ namespace Aspose.Cells.FormulaModel
                                 else
                                 {
                                     ++_nextColWrapper;
-                                    if (_nextColWrapper == _endColOfArr)
+                                    if (_nextColWrapper == _colCount)
                                     {
                                         ++_nextRowWrapper;
                                         _nextColWrapper = 0;

@@ -300,7 +300,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     System.Text.RegularExpressions.Regex regex = (System.Text.RegularExpressions.Regex)regFind;
                     System.Text.RegularExpressions.Match m;
-                    m = regex.Match(source);
+                    m = regex.Match(source, start);
                     if (m.Success)
                     {
                         return new FormulaCalcNodeDouble(m.Index + 1);
@@ -359,7 +359,12 @@ namespace Aspose.Cells.FormulaModel
                 }
             }
             fLen++;
-            i = start - 1;
+            i = 0;
+            // start is a 1-based byte position, so chars are skipped until start - 1 bytes are passed.
+            for (int b = start - 1; b > 0 && i < sLen; i++)
+            {
+                b -= GetByteCount(cSource[i]);
+            }
             j = 0;
             while (i < sLen && j < fLen)
             {
@@ -542,6 +547,10 @@ namespace Aspose.Cells.FormulaModel
                 {
                     c = (char)(0x30E3 + ((c - 0xff6c) << 1));
                 }
+                else if (c == 0xff6f)
+                {
+                    c = (char)0x30C3;
+                }
                 else if (c == 0xff70)
                 {
                     c = (char)0x30FC;
@@ -688,7 +697,7 @@ namespace Aspose.Cells.FormulaModel
         }
 
         /// <summary>
-        /// Finds the first s in str[1..end) that has 0x3000 or 0xA0 just before or after it, and
+        /// Finds the first s in str[1..end) that has ' ', 0x3000 or 0xA0 just before or after it, and
         /// returns the index where that pair starts, or -1. end must stay below str.Length so
         /// str[idx + 1] is in range, and starting at 1 keeps str[idx - 1] in range.
         /// </summary>
@@ -701,12 +710,12 @@ namespace Aspose.Cells.FormulaModel
             }
             while (true)
             {
-                if (IsSpace(str[idx - 1]))
+                if (str[idx - 1] == ' ' || IsSpace(str[idx - 1]))
                 {
                     return idx - 1;
                 }
                 idx++;
-                if (IsSpace(str[idx]))
+                if (str[idx] == ' ' || IsSpace(str[idx]))
                 {
                     return idx - 1;
                 }

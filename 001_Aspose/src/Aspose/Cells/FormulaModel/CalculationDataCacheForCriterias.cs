@@ -217,6 +217,7 @@ namespace Aspose.Cells.FormulaModel
 				relInfo.SharedWrapperCacheType &= sharedWrapperCacheType2;
 				if (cachedWrapper != null)
 				{
+					relInfo.SharedWrapperCacheType = sharedWrapperCacheType;
 					_combinedWrappers[_index] = cachedWrapper;
 					return null;
 				}

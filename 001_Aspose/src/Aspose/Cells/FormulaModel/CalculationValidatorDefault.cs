@@ -40,9 +40,8 @@ namespace Aspose.Cells.FormulaModel
                         case RawCellValueType.Double:
                             return Fail(RKHelper.ToDouble((int) vOrig), (double) vNew);
                         case RawCellValueType.RK:
-                            // Two RK values are compared by their raw integers, so no rounding is
-                            // applied.
-                            return (int) vOrig != (int) vNew;
+                            // Two RK values are turned into doubles before the tolerance comparison.
+                            return Fail(RKHelper.ToDouble((int) vOrig), RKHelper.ToDouble((int) vNew));
                         case RawCellValueType.Null:
                             return FailZero(RKHelper.ToDouble((int) vOrig));
                     }

@@ -268,7 +268,7 @@ namespace Aspose.Cells.FormulaModel
                 if (ca.IsSingleRow)
                     return;
                 p = -p - 1;
-                if (p >= mCount)
+                if (p >= mCount || mRows[p] > ca.EndRow)
                     return;
             }
             else if (ca.IsSingleRow)
@@ -308,7 +308,7 @@ namespace Aspose.Cells.FormulaModel
                 if (ca.IsSingleRow)
                     return;
                 p = -p - 1;
-                if (p >= mCount)
+                if (p >= mCount || mRows[p] > ca.EndRow)
                     return;
             }
             else if (ca.IsSingleRow)

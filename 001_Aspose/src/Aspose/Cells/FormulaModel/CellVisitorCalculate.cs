@@ -37,7 +37,7 @@ namespace Aspose.Cells.FormulaModel
 			}
 			FormulaCell f = (FormulaCell)cellData.Value;
 			m_RelInfo.ProcessCalculation(f);
-			return true;
+			return false;
 		}
 	}
 }

@@ -477,6 +477,8 @@ namespace Aspose.Cells.FormulaModel
 				}
 				else
 				{
+					bool checkSelf2 = m_CheckSelf;
+					bool status3 = m_Status;
 					m_Status = false;
 					m_CheckSelf = false;
 					CellArea area = rr.ToCellArea();
@@ -550,6 +552,11 @@ namespace Aspose.Cells.FormulaModel
 							}
 						}
 						num2++;
+					}
+					m_CheckSelf = checkSelf2;
+					if (status3)
+					{
+						m_Status = true;
 					}
 				}
 			}

@@ -88,7 +88,10 @@ namespace Aspose.Cells.FormulaModel
 		{
 			foreach (long key in fcKeys)
 			{
-				m_DependentMap.Add(key, EMPTY);
+				if (!m_DependentMap.ContainsKey(key))
+				{
+					m_DependentMap.Add(key, EMPTY);
+				}
 			}
 		}
 

@@ -49,7 +49,7 @@ namespace Aspose.Cells.FormulaModel
                             break;
                         }
                     }
-                    if (re)
+                    if (re && _paramsOrig[i] != null)
                     {
                         _params[i] = _paramsOrig[i].GetSingleValue(relInfo);
                     }

@@ -127,9 +127,19 @@ namespace Aspose.Cells.FormulaModel
                         case FunctionIndex.RANDBETWEEN:
                         case FunctionIndex.RANDARRAY:
                             {
-                                // Random functions make the expression non-static; after the
-                                // break, the children are still walked below.
+                                // Random functions make the expression non-static; the
+                                // children are still walked.
                                 _staticNode = false;
+                                if (_checkStatic)
+                                {
+                                    node.ProcessChildren(this);
+                                    _staticNode = false;
+                                    if (node.ValuesCache != null)
+                                    {
+                                        node.ValuesCache.Clear();
+                                    }
+                                    return false;
+                                }
                                 break;
                             }
                         case FunctionIndex.LAMBDA:
@@ -145,6 +155,7 @@ namespace Aspose.Cells.FormulaModel
                                     NameCommonInfo ni = FormulaCalcNodeFunction.GetLambdaParam(lambdaParams[i]);
                                     if (ni == null)
                                     {
+                                        RestoreExcludeFlags(backup);
                                         _nodeHandlerResult = FormulaNodeError.ValueInstance;
                                         return true;
                                     }
@@ -183,6 +194,7 @@ namespace Aspose.Cells.FormulaModel
                                     NameCommonInfo ni = FormulaCalcNodeFunction.GetLambdaParam(letParams[i]);
                                     if (ni == null)
                                     {
+                                        RestoreExcludeFlags(backup);
                                         _nodeHandlerResult = FormulaNodeError.ValueInstance;
                                         return true;
                                     }

@@ -95,6 +95,7 @@ namespace Aspose.Cells.FormulaModel
                                 _relInfo.SharedWrapperCacheType = _relInfo.SharedWrapperCacheType & ~ShareableDimensionType.SharedHorizontally;
                         }
                         else _shiftType = wrapper.ShiftableColumnForRangeFormula ? ShareableDimensionType.SharedVertically : ShareableDimensionType.All;
+                        _initedShift = true;
                     }
                     _count1R++;
                     if (_count1R == 1)
@@ -129,6 +130,7 @@ namespace Aspose.Cells.FormulaModel
                                 _relInfo.SharedWrapperCacheType = _relInfo.SharedWrapperCacheType & ~ShareableDimensionType.SharedVertically;
                         }
                         else _shiftType = wrapper.ShiftableRowForRangeFormula ? ShareableDimensionType.SharedHorizontally : ShareableDimensionType.All;
+                        _initedShift = true;
                     }
                     _count1C++;
                     if (_count1C == 1)
@@ -169,6 +171,7 @@ namespace Aspose.Cells.FormulaModel
                             else if (wrapper.ShiftableColumnForRangeFormula) _shiftType = ShareableDimensionType.SharedVertically;
                             else _shiftType = ShareableDimensionType.All;
                         }
+                        _initedShift = true;
                     }
                     _count2D++;
                     if (_count2D == 1)
@@ -571,6 +574,7 @@ namespace Aspose.Cells.FormulaModel
                                                 combinedWrappers[_2d] = wrapper;
                                                 _2d++;
                                             }
+                                            else _2d++;
                                         }
                                         else if (wrapper.SingleColumn)
                                         {
@@ -657,6 +661,7 @@ namespace Aspose.Cells.FormulaModel
                                                 combinedWrappers[cIndex] = wrapper;
                                                 cIndex++;
                                             }
+                                            else cIndex++;
                                         }
                                     }
                                     else if (!hasNull)

@@ -280,7 +280,7 @@ namespace Aspose.Cells.FormulaModel
             int index1 = 0;
             int index2 = 0;
             int destinationIndex = 0;
-            for (int index3 = 1; index3 < indices.Length; ++index3)
+            for (int index3 = 0; index3 < indices.Length; ++index3)
             {
                 int index4 = indices[index3];
                 if (index4 > destinationIndex)
@@ -293,7 +293,7 @@ namespace Aspose.Cells.FormulaModel
                       this._pns, destinationIndex,
                       pns1, index1, num);
                     index1 += num;
-                    destinationIndex = num;
+                    destinationIndex = index4;
                 }
                 pns2[index2++] = this._pns[indices[index3]];
                 ++destinationIndex;

@@ -282,7 +282,7 @@ namespace Aspose.Cells.FormulaModel
 					// example, "3-i" gives 3-1i.
 					if (lastSepIndex == s.Length - 2)
 					{
-						return new ComplexNumber(double.Parse(s.Substring(0, lastSepIndex), CultureInfo.InvariantCulture), imMinus ? -1 : 1, s[s.Length - 1]);
+						return new ComplexNumber(double.Parse(s.Substring(0, lastSepIndex), CultureInfo.InvariantCulture), (imMinus || s[lastSepIndex] == '-') ? -1 : 1, s[s.Length - 1]);
 					}
 					if (!NumberHelper.IsInvariantCultureNumber(s, imStart, s.Length - 1))
 					{
@@ -331,11 +331,11 @@ namespace Aspose.Cells.FormulaModel
 				}
 				if (CalcMath.IsEqual(imaginary, -1)) // r = 0, i = -1 covered
 				{
-					return "-" + suffix.ToString();
+					return "-" + Suffix;
 				}
 				return
 					FormulaBuildRelInfo.DoubleToString(imaginary, decimalSeparator) +
-					suffix.ToString(); // r = 0, i is arbitrary
+					Suffix; // r = 0, i is arbitrary
 			}
 			else // r not 0
 			{
@@ -345,11 +345,11 @@ namespace Aspose.Cells.FormulaModel
 				}
 				if (CalcMath.IsEqual(imaginary, 1)) // r is arbitrary and i = 1 covered
 				{
-					return FormulaBuildRelInfo.DoubleToString(real, decimalSeparator) + "+" + suffix.ToString();
+					return FormulaBuildRelInfo.DoubleToString(real, decimalSeparator) + "+" + Suffix;
 				}
 				if (CalcMath.IsEqual(imaginary, -1)) // r is arbitrary and i = -1 covered
 				{
-					return FormulaBuildRelInfo.DoubleToString(real, decimalSeparator) + "-" + suffix.ToString();
+					return FormulaBuildRelInfo.DoubleToString(real, decimalSeparator) + "-" + Suffix;
 				}
 				if (imaginary > 0)
 				{
@@ -357,14 +357,14 @@ namespace Aspose.Cells.FormulaModel
 						FormulaBuildRelInfo.DoubleToString(real, decimalSeparator) +
 						"+" +
 						FormulaBuildRelInfo.DoubleToString(imaginary, decimalSeparator) +
-						suffix.ToString(); // r is arbitrary and i > 0 covered
+						Suffix; // r is arbitrary and i > 0 covered
 				}
 				// Negative imaginary part: no '+' is inserted, because the sign comes from the
 				// formatted imaginary value, for example "3-2i".
 				return
 					FormulaBuildRelInfo.DoubleToString(real, decimalSeparator) +
 					FormulaBuildRelInfo.DoubleToString(imaginary, decimalSeparator) +
-					suffix.ToString();
+					Suffix;
 			}
 		}
 

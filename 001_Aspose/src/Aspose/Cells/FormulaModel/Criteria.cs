@@ -61,10 +61,10 @@ namespace Aspose.Cells.FormulaModel
 		}
 		protected Criteria(byte oprToken, Criteria src)
 		{
-			_optValue = (((oprToken >= TOK_2007_OPERATOR_CRITERIA_LT)
+			_optValue = ((((oprToken >= TOK_2007_OPERATOR_CRITERIA_LT)
 				&& (oprToken <= TOK_2007_OPERATOR_CRITERIA_NE)) ?
 				(oprToken - TOK_2007_OPERATOR_CRITERIA) :
-				0x01
+				0x01)
 				| (src._optValue & (int.MaxValue - 7)));//2147483640
 		}
 

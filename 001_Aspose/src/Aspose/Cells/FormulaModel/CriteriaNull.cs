@@ -56,11 +56,11 @@ namespace Aspose.Cells.FormulaModel
         }
 
 		/// <summary>
-		/// All blanks are equal, so any same-type value matches and compares as 0.
+		/// All blanks are equal, so a same-type value matches as a blank does in Match and compares as 0.
 		/// </summary>
 		public override bool  MatchValue(IFormulaCalcNode sameTypeValue)
 		{
-			return true;
+			return Match(sameTypeValue);
 		}
 
 		public override int  CompareByValue(IFormulaCalcNode sameTypeValue)

@@ -500,7 +500,7 @@ namespace Aspose.Cells.FormulaModel
 						rawCache.Buildable = true;
                         // With variable cells, rangeWrapper was already fetched for this area and
                         // checked to hold no variable item, so it is reused.
-                        if (relInfo.Cache.HasVariableCells && wrapperRange.Equals(rawCache.RangeArea))
+                        if (relInfo.Cache.HasVariableCells && isSameArea && wrapperRange.Equals(rawCache.RangeArea))
                         {
                             rawCache.Wrapper = rangeWrapper;
                             rawRange = rawCache.Build(relInfo, strictType, caseSensitive);

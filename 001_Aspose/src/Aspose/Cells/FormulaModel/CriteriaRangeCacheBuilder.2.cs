@@ -62,11 +62,15 @@ namespace Aspose.Cells.FormulaModel
                             else
                             {
 
-                                // The cast truncates. Comparing with both newKi and newKi + 1 lets
+                                // newKi is k rounded down. Comparing with both newKi and newKi + 1 lets
                                 // a key that is a hair below an integer snap to it, for example
                                 // 2.9999999999 to 3. A snapped key is written back to k so the
                                 // double search below uses the same value.
                                 var newKi = (int)k;
+                                if (k < newKi && newKi > int.MinValue)
+                                {
+                                    newKi--;
+                                }
                                 if (CalcMath.IsEqual(k, newKi))
                                 {
                                     bestFound = true;
@@ -78,7 +82,7 @@ namespace Aspose.Cells.FormulaModel
                                     bestFound = true;
                                     k = newKi;
                                 }
-                                // For a non-integral key the truncated value is searched. On a hit
+                                // For a non-integral key the rounded-down value is searched. On a hit
                                 // the index is moved past it, so a larger search takes the next
                                 // int and a smaller search steps back onto the hit. For example,
                                 // with key 2.5 and 2 present, the candidates are 3 and 2.
@@ -602,6 +606,10 @@ namespace Aspose.Cells.FormulaModel
                 if (NumberHelper.InIntRange(kv))
                 {
                     intKv = (int)kv;
+                    if (kv < intKv && intKv > int.MinValue)
+                    {
+                        intKv--;
+                    }
                     if (CalcMath.IsEqual(kv, intKv))
                     {
                         isInt = true;
@@ -654,6 +662,10 @@ namespace Aspose.Cells.FormulaModel
                 if (NumberHelper.InIntRange(kv))
                 {
                     intKv = (int)kv;
+                    if (kv < intKv && intKv > int.MinValue)
+                    {
+                        intKv--;
+                    }
                     if (CalcMath.IsEqual(kv, intKv))
                     {
                         isInt = true;
@@ -777,7 +789,7 @@ namespace Aspose.Cells.FormulaModel
                                 else
                                 {
                                     index = Array.BinarySearch(mIntData, (int)kv);
-                                    index = index < 0 ? ~index : (index + 1);
+                                    index = index < 0 ? ~index : (kv < (int)kv ? index : index + 1);
                                 }
                                 if (index < mIntData.Length && SeekInt(seeker, index, mIntIndices.Length))
                                 {
@@ -908,7 +920,7 @@ namespace Aspose.Cells.FormulaModel
                                 else
                                 {
                                     index = Array.BinarySearch(mIntData, (int)kv);
-                                    index = index < 0 ? ~index : (index + 1);
+                                    index = index < 0 ? ~index : (kv < (int)kv ? index : index + 1);
                                 }
                                 if (index > 0 && SeekInt(seeker, 0, index))
                                 {
@@ -956,6 +968,10 @@ namespace Aspose.Cells.FormulaModel
                                 continue;
                             }
                             var intv = (int)iter;
+                            if (iter < intv && intv > int.MinValue)
+                            {
+                                intv--;
+                            }
                             if (!CalcMath.IsEqual(iter, intv))
                             {
                                 intv++;
@@ -1022,6 +1038,10 @@ namespace Aspose.Cells.FormulaModel
                         if (NumberHelper.InIntRange(iter))
                         {
                             var intv = (int)iter;
+                            if (iter < intv && intv > int.MinValue)
+                            {
+                                intv--;
+                            }
                             if (CalcMath.IsEqual(iter, intv) || CalcMath.IsEqual(iter, intv + 1))
                             {
                                 continue;

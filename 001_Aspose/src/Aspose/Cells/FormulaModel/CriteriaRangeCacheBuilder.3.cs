@@ -921,12 +921,16 @@ namespace Aspose.Cells.FormulaModel
 						{
 							bool flag2;
 							int num3 = 0;
-							// A denied value within tolerance of its truncation, or of the next
+							// A denied value within tolerance of its rounded-down value, or of the next
 							// integer up, is looked up among the integers. Any other value sets
 							// flag so that the double pass runs.
 							if (NumberHelper.InIntRange(dv2))
 							{
 								num3 = (int)dv2;
+								if (dv2 < num3 && num3 > int.MinValue)
+								{
+									num3--;
+								}
 								if (CalcMath.IsEqual(dv2, num3))
 								{
 									flag2 = true;
@@ -1010,9 +1014,17 @@ namespace Aspose.Cells.FormulaModel
 						}
 						if (!flag)
 						{
+							if ((mFlags & 0x800000) != 0)
+							{
+								collector.AddSortedData(mDoubleIndices);
+							}
 							return null;
 						}
 						intArrayList.Clear();
+					}
+					if ((mFlags & 0x800000) == 0)
+					{
+						return null;
 					}
 					// Values already handled as integers are skipped here.
 					foreach (double num8 in finiteMatchedNumeric)
@@ -1020,6 +1032,10 @@ namespace Aspose.Cells.FormulaModel
 						if (NumberHelper.InIntRange(num8))
 						{
 							int num9 = (int)num8;
+							if (num8 < num9 && num9 > int.MinValue)
+							{
+								num9--;
+							}
 							if (CalcMath.IsEqual(num8, num9) || CalcMath.IsEqual(num8, num9 + 1))
 							{
 								continue;

@@ -472,6 +472,12 @@ namespace Aspose.Cells.FormulaModel
                 int[] arrS = mConstsIndices[INDEX_DEFAULT_START];
                 if (arrS == null)
                 {
+                    if (count < indices.Length)
+                    {
+                        int[] arrT = new int[count];
+                        Array.Copy(indices, 0, arrT, 0, count);
+                        indices = arrT;
+                    }
                     return GetWrapperOfIndices(rowOffset, colOffset, rowCount, colCount, indices, value, defaultValue);
                 }
                 int[] arrE = mConstsIndices[INDEX_DEFAULT_END];

@@ -862,7 +862,7 @@ namespace Aspose.Cells.FormulaModel
                                         clips[clipCount++] = new RangeDataWrapperEmpty(emptyValue, RefMode.Value, FormulaNodeType.Function,
                                             emptyCount, colCount);
                                         emptyValueSignificant = false;
-                                        emptyCount = 0;
+                                        emptyCount = subCache.RowCount;
                                     }
                                     else
                                     {

@@ -497,7 +497,7 @@ namespace Aspose.Cells.FormulaModel
                         continue;
                     }
                     p = p % _srcColCount - _colOffset;
-                    if (p > -1 && p < _colCount)
+                    if (p > -1 && p < _colCount && dataIndices[i] >= _start && dataIndices[i] < _end)
                     {
                         continue;
                     }
@@ -1311,14 +1311,18 @@ namespace Aspose.Cells.FormulaModel
 
         class LastMatchedSeeker1DSub : MatchedSeeker
         {
+            private readonly bool _vertical;
+
             /// <summary>
             /// _initialIndex sits one below the first cell, so any hit beats it. The third argument
-            /// holds the last in-range index rather than a column count, and it is negated for a
-            /// horizontal slice so MatchedAddress can tell which axis the offset belongs to.
+            /// holds the last in-range index rather than a column count, and _vertical records the
+            /// orientation so MatchedAddress can tell which axis the offset belongs to.
             /// </summary>
             internal LastMatchedSeeker1DSub(int[][] shareValueIndices, int startDataIndex, int endDataIndex, bool vertical)
-                : base(shareValueIndices, startDataIndex - 1, vertical ? endDataIndex - 1 : 1 - endDataIndex)
-            { }
+                : base(shareValueIndices, startDataIndex - 1, endDataIndex - 1)
+            {
+                _vertical = vertical;
+            }
 
             internal override bool Stop { get { return _matchedIndex == _srcColCount; } }
 
@@ -1330,7 +1334,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         return 0;
                     }
-                    if (_srcColCount < 0)
+                    if (!_vertical)
                     {
                         return Cell.ToAddress(0, _matchedIndex - _initialIndex - 1, 1);
                     }

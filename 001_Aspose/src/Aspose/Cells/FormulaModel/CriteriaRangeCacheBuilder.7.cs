@@ -280,7 +280,7 @@ namespace Aspose.Cells.FormulaModel
                     return false;
                 }
 
-                ele = arrE[index] - 1;
+                ele = Math.Min(arrE[index] - 1, _last);
                 if (ele <= _matchedIndex)
                 {
                     return false;
@@ -923,7 +923,7 @@ namespace Aspose.Cells.FormulaModel
                 pos = _pos - pos;
                 if (pos > 1)
                 {
-                    _duplicates.Add(_pos);
+                    _duplicates.Add(_pos - pos);
                     _duplicates.Add(pos);
                 }
             }
@@ -937,7 +937,7 @@ namespace Aspose.Cells.FormulaModel
                 pos = _pos - pos;
                 if (pos > 1)
                 {
-                    _duplicates.Add(_pos);
+                    _duplicates.Add(_pos - pos);
                     _duplicates.Add(pos);
                 }
             }
@@ -960,7 +960,7 @@ namespace Aspose.Cells.FormulaModel
                 pos = _pos - pos;
                 if (pos > 1)
                 {
-                    _duplicates.Add(_pos);
+                    _duplicates.Add(_pos - pos);
                     _duplicates.Add(pos);
                 }
             }

@@ -366,7 +366,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         sortDataFilter =
                             new CriteriaRangeCacheBuilder.SortDataFilterWholeColumns(this.mShareValueIndices,
-                                sortedIndices, intArrayList, this.mColCount, colOffset, colOffset * colCount);
+                                sortedIndices, intArrayList, this.mColCount, colOffset, colOffset + colCount);
                     }
                     else
                     {
@@ -390,7 +390,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     sortDataFilter =
                         new CriteriaRangeCacheBuilder.SortDataFilterWholeColumns(this.mShareValueIndices, sortedIndices,
-                            intArrayList, this.mColCount, colOffset, colOffset * colCount);
+                            intArrayList, this.mColCount, colOffset, colOffset + colCount);
                 }
                 else
                 {
@@ -438,7 +438,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         defaultPending = true;
                         defaultValue = ((FormulaCalcNodeDouble)this.mDefault).DoubleValue;
-                        defaultIntValue = (int)defaultValue;
+                        defaultIntValue = (int)Math.Floor(defaultValue);
                     }
                     else
                     {
@@ -468,7 +468,7 @@ namespace Aspose.Cells.FormulaModel
                             {
                                 // The default cells are inserted once, just before the first value
                                 // greater than the default, so values equal to it come first.
-                                // Integers are compared with the truncated default: with default
+                                // Integers are compared with the floored default: with default
                                 // 2.5, defaultIntValue is 2, so an integer 2 goes before the
                                 // default cells and an integer 3 after them.
                                 if (defaultPending && intValue > defaultIntValue)
@@ -720,7 +720,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         defaultPending = true;
                         defaultValue = ((FormulaCalcNodeDouble)this.mDefault).DoubleValue;
-                        defaultIntValue = (int)defaultValue;
+                        defaultIntValue = (int)Math.Floor(defaultValue);
                     }
                     else
                     {
@@ -742,7 +742,7 @@ namespace Aspose.Cells.FormulaModel
                             if (intValue > doubleValue)
                             {
                                 // This mirrors the ascending case. The default goes before the
-                                // first integer at or below the truncated default, or before the
+                                // first integer at or below the floored default, or before the
                                 // first decimal below the default. With default 2.5, an integer 3
                                 // comes before the default cells and an integer 2 after them.
                                 if (defaultPending && intValue <= defaultIntValue)
@@ -928,8 +928,8 @@ namespace Aspose.Cells.FormulaModel
                             int pos = filter._pos;
                             filter.AddSegments(this.mConstsIndices[CriteriaRangeCache.INDEX_DEFAULT_START], this.mConstsIndices[CriteriaRangeCache.INDEX_DEFAULT_END]);
                             // The default counts as a further group only when it advanced the
-                            // position by two or more entries.
-                            if (filter._pos > pos + 1)
+                            // position.
+                            if (filter._pos > pos)
                             {
                                 groups++;
                             }

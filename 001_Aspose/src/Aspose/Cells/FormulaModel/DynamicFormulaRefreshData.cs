@@ -312,6 +312,11 @@ namespace Aspose.Cells.FormulaModel
                 return position == 0 ? m_SheetIndex1 : m_SheetIndex2;
             }
 
+            public override int GetPosition(int id)
+            {
+                return GetPosition(id, 0, 1);
+            }
+
             /// <summary>
             /// Insertion points are encoded as -(point) - 1, giving -1, -2 and -3 for points 0, 1
             /// and 2.
@@ -614,6 +619,7 @@ namespace Aspose.Cells.FormulaModel
 
                             this.InnerSheetsIndex[i] = refSheetIndex;
                             this.InnerSheetsReferences[i] = source.GetReferences(0);
+                            ++this.InnerCount;
                             return this;
                         }
                     }
@@ -624,6 +630,7 @@ namespace Aspose.Cells.FormulaModel
                     Array.Copy(this.InnerSheetsReferences, 0, this.InnerSheetsReferences, 1, this.InnerCount);
                     this.InnerSheetsIndex[0] = refSheetIndex;
                     this.InnerSheetsReferences[0] = source.GetReferences(0);
+                    ++this.InnerCount;
                     return this;
                 }
 
@@ -1149,7 +1156,7 @@ namespace Aspose.Cells.FormulaModel
                         }
 
                         DfSheetsReferences dfrefs = this.mDfReferences[pos];
-                        int tmpos = dfrefs.GetPosition(relInfo.SheetIndex);
+                        int tmpos = dfrefs.GetPosition(FormulaCell.GetSheetFromKey(fckey));
                         if (tmpos > -1)
                         {
                             tmpos = dfrefs.GetReferences(tmpos).GatherIntersection(cellArea, null);

@@ -47,7 +47,7 @@ namespace Aspose.Cells.FormulaModel
       FormulaParseRelInfo relInfo,
       FormulaBinaryBuffer buffer)
     {
-      return this.Parse(relInfo).ToBinary(relInfo, buffer);
+      return this.Parse(relInfo).ToSize(relInfo, buffer);
     }
 
     public virtual ExternRefPart ToBinary(

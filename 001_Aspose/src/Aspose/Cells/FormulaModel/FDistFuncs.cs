@@ -19,8 +19,8 @@ namespace Aspose.Cells.FormulaModel
 
             // part holds the whole powers (d1 x)^d1 d2^d2 / (d1 x + d2)^(d1+d2). Its square root
             // gives the half powers of the F density.
-            double part = Math.Pow((degrees_freedom1 * x), degrees_freedom1) * Math.Pow(degrees_freedom2, degrees_freedom2)
-                / Math.Pow((degrees_freedom1 * x) + degrees_freedom2, degrees_freedom1 + degrees_freedom2);
+            double part = Math.Exp(degrees_freedom1 * Math.Log(degrees_freedom1 * x) + degrees_freedom2 * Math.Log(degrees_freedom2)
+                - (degrees_freedom1 + degrees_freedom2) * Math.Log((degrees_freedom1 * x) + degrees_freedom2));
             return Math.Sqrt(part) / x / BetaFuncs.Beta(degrees_freedom1 / 2.0, degrees_freedom2 / 2.0);
         }
 

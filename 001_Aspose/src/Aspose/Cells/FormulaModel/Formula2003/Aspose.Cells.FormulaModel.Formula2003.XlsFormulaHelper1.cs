@@ -516,6 +516,8 @@ namespace Aspose.Cells.FormulaModel.Formula2003
 					if (b == 4)
 					{
 						ushort num8 = BitConverter.ToUInt16(data, num3 + 2);
+						System.Array.Copy(data, num3, array, num4, num8 * 2 + 6);
+						num4 += num8 * 2 + 6;
 						num3 += num8 * 2 + 6;
 					}
 					else
@@ -2291,7 +2293,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
 							}
 						}
 						num8 = data[num + 7];
-						if (num10)
+						if (num11)
 						{
 							if (num8 < 127)
 							{
@@ -5969,7 +5971,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
 				{
 					int num8 = BitConverter.ToUInt16(data, num + 1);
 					int num10 = data[num + 3];
-					if ((isVertical && num8 == row) || (!isVertical && num10 == column))
+					if (sameSheet && ((isVertical && num8 == row) || (!isVertical && num10 == column)))
 					{
 						// The 4 new bytes turn the 5-byte cell into a 9-byte area. num2 grows with
 						// them so the scan still reaches the real end.

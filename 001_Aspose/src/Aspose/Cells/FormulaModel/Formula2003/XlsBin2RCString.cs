@@ -773,7 +773,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                             break;
                         case 0x01:
                             m_ArrayPos++;
-                            m_Node.Append(BitConverter.ToDouble(data, m_ArrayPos));
+                            m_Node.Append(BitConverter.ToDouble(data, m_ArrayPos).ToString(System.Globalization.CultureInfo.InvariantCulture));
                             m_ArrayPos += 8;
                             if (i != cols - 1)
                                 m_Node.Append(',');
@@ -1201,7 +1201,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     cellArea.Append('R');
                     if (fr)
                     {
-                        cellArea.Append(PalFormatter.IntToStr(fromRow));
+                        cellArea.Append(PalFormatter.IntToStr(fromRow + 1));
                     }
                     else
                     {
@@ -1213,7 +1213,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     cellArea.Append('R');
                     if (tr)
                     {
-                        cellArea.Append(PalFormatter.IntToStr(toRow));
+                        cellArea.Append(PalFormatter.IntToStr(toRow + 1));
                     }
                     else
                     {
@@ -1234,7 +1234,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     cellArea.Append('C');
                     if (fc)
                     {
-                        cellArea.Append(PalFormatter.IntToStr(fromCol));
+                        cellArea.Append(PalFormatter.IntToStr(fromCol + 1));
                     }
                     else
                     {
@@ -1249,7 +1249,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     cellArea.Append('C');
                     if (tc)
                     {
-                        cellArea.Append(PalFormatter.IntToStr(toCol));
+                        cellArea.Append(PalFormatter.IntToStr(toCol + 1));
                     }
                     else
                     {
@@ -1792,7 +1792,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DCOUNT(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -1818,7 +1818,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DAVERAGE(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -1857,7 +1857,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DSTDEV(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -1870,7 +1870,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DVAR(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -1915,7 +1915,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "TIME(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -2124,7 +2124,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DPRODUCT(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -2142,7 +2142,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DSTDEVP(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -2156,7 +2156,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DVARP(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -2174,7 +2174,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DCOUNTA(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;
@@ -2249,7 +2249,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     }
                     index = (int)posList[posList.Count - 3];
                     m_Node.Insert(index, "DGET(");
-                    posList.RemoveRange(posList.Count - 3, 3);
+                    posList.RemoveRange(posList.Count - 2, 2);
                     if (posList.Count > 0)
                         posList[posList.Count - 1] = index;
                     break;

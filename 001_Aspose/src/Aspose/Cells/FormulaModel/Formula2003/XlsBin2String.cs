@@ -723,7 +723,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                                     // The sheet position found for this extern-sheet entry selects
                                     // the sheet name; a position outside SheetNamesList leaves the
                                     // name unknown.
-                                    int bookSheetIndex = m_Sheets.ExternSheets.FindSheet(xtiIndex, m_Sheets.InternalSupbook);
+                                    int bookSheetIndex = m_Sheets.ExternSheets.FindSheet(xtiIndex, supbookindex);
                                     if (bookSheetIndex >= 0 && bookSheetIndex < Supbook.SheetNamesList.Length)
                                     {
                                         tempSheetName = Supbook.SheetNamesList[bookSheetIndex];
@@ -1089,7 +1089,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                 case 0x1f:
                     temp1 = BitConverter.ToDouble(data, 1);
                     if (temp1 >= 1E21 || Math.Abs(temp1) <= (double)1E-21)
-                        formula.Append(temp1.ToString());
+                        formula.Append(PalFormatter.DoubleToStrG(temp1));
                     else
                         formula.Append(NumberHelper.DoubleToAllPoints(temp1));
 

@@ -15,9 +15,9 @@ namespace Aspose.Cells.FormulaModel.Formula2003
             }
             else
             {
-                // A relative row is a signed offset from startRow. Sums past 65535 wrap, so 65530
+                // A relative row is an offset from startRow. Sums past 65535 wrap, so 65530
                 // plus 10 gives 4.
-                int row = BitConverter.ToInt16(data, offset);
+                int row = BitConverter.ToUInt16(data, offset);
                 row += startRow;
                 if (65535 < row)
                 {

@@ -1056,7 +1056,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     retRefMode = CreateVarFunc(formulaTree, 0xB7, expectRefMode, formulaType);
                     break;
                 case "PROPER":
-                    if (formulaTree.Children != null && formulaTree.Children.Count != 1) throw new CellsException(ExceptionType.Formula, AbstractFormulaTree2Bin.errMsg);
+                    if (formulaTree.Children == null || formulaTree.Children.Count != 1) throw new CellsException(ExceptionType.Formula, AbstractFormulaTree2Bin.errMsg);
                     retRefMode = CreateFixFunc(formulaTree, 0x72, expectRefMode, formulaType);
                     break;
                 case "PV":
@@ -3660,6 +3660,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                 }
                 else col = cellName.Substring(1, pos - 1);
                 row = int.Parse(cellName.Substring(pos)) - 1;
+                if (row < 0) return false;
                 column = CellsHelper.ColumnNameToIndex(col);
                 if (column > 255)
                 {

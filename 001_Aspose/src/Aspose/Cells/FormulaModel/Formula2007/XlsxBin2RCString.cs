@@ -865,7 +865,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 						case 0x00:
 						{
 							m_ArrayPos++;
-							m_Node.Append(BitConverter.ToDouble(data, m_ArrayPos));
+							m_Node.Append(BitConverter.ToDouble(data, m_ArrayPos).ToString(System.Globalization.CultureInfo.InvariantCulture));
 							m_ArrayPos = m_ArrayPos + 8;
 
 							if (j != col - 1)
@@ -882,6 +882,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 							{
 								m_Node.Append("\"");
 								string str = Encoding.Unicode.GetString(data, m_ArrayPos + 2, length * 2);
+								str = str.Replace("\"", "\"\"");
 								m_ArrayPos = m_ArrayPos + 2 + length * 2;
 								m_Node.Append(str);
 								m_Node.Append("\"");
@@ -1334,7 +1335,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 				{
 					cellArea.Append('[');
 					cellArea.Append(
-						PalFormatter.IntToStr(BitConverter.ToInt16(data, pos + 2)));
+						PalFormatter.IntToStr(BitConverter.ToInt16(data, pos + 4)));
 					cellArea.Append(']');
 				}
 
@@ -1969,7 +1970,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DCOUNT(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2005,7 +2006,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DAVERAGE(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2059,7 +2060,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DSTDEV(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2077,7 +2078,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DVAR(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2134,7 +2135,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "TIME(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2425,7 +2426,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DPRODUCT(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2449,7 +2450,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DSTDEVP(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2467,7 +2468,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DVARP(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2491,7 +2492,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DCOUNTA(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;
@@ -2590,7 +2591,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 
 					loc = (int) (posList[posList.Count - 3]);
 					m_Node.Insert(loc, "DGET(");
-					posList.RemoveRange(posList.Count - 3, 3);
+					posList.RemoveRange(posList.Count - 2, 2);
 					if (posList.Count > 0)
 						posList[posList.Count - 1] = (int) (loc);
 					break;

@@ -635,7 +635,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                 case 0x4D:
                 case 0x6D:
                     {
-                        GetCellArea(formula, data, 1);
+                        GetRefCellArea(formula, data, 1, row, column);
                         break;
                     }
                 case 0x39: //name x
@@ -712,7 +712,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                                     {
                                         formula.Append('[');
                                     }
-                                    formula.Append(sup.URL);
+                                    formula.Append(sup.URL != null ? sup.URL.Replace("'", "''") : sup.URL);
                                     if (sheet != null)
                                     {
                                         formula.Append(']');

@@ -561,6 +561,8 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 					case 0x62:
 						oldCount = treeList.Count;
 						resultNotation = ParseVarFunction(data, pos, treeList, cell);
+						if (resultNotation == null)
+							return null;
 						resultNotation.Token = new byte[4];
 						System.Array.Copy(data, pos, resultNotation.Token, 0, 4);
 						// Same folding to 0x22. The token is: type byte, argument count, UInt16
@@ -793,18 +795,18 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 					resultNotation.Type = NodeType.Function;
 					resultNotation.Node = "CHOOSE";
 
-					// The jump table starts at pos + 4 and holds offsetCount UInt16 offsets. Each
+					// The jump table starts at pos + 4 and holds offsetCount + 1 UInt16 offsets. Each
 					// choice spans the bytes between two consecutive offsets, minus a trailing
 					// 4-byte token. For example, offsets 8 and 20 give a choice of 20 - 8 - 4 = 8
 					// bytes.
 					ushort offsetCount = BitConverter.ToUInt16(data,pos+2);
 					int[] arrayOffset = new int[offsetCount+1];
-					for(int i = 0; i < offsetCount; i++)
+					for(int i = 0; i <= offsetCount; i++)
 					{
 						int temp = pos + 4 + 2 * i;
 						arrayOffset[i] = BitConverter.ToUInt16(data,temp);
 					}
-					for(int i = 0; i < offsetCount - 1; i++)
+					for(int i = 0; i < offsetCount; i++)
 					{
 						int iStart = arrayOffset[i];
 						int iEnd = arrayOffset[i + 1];
@@ -812,12 +814,14 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 						byte[] tBytes = new byte[length];
 						System.Array.Copy(data,pos + 4 + iStart,tBytes,0,length);
 						// Each choice is parsed as its own stream from offset 0. The recursive
-						// call also resets ContainsCubeFunction.
+						// call resets ContainsCubeFunction, so a value already set is kept here.
+						bool containsCube = ContainsCubeFunction;
 						FormulaTree tree = ParseStaticFormula(cell, tBytes, 0);
+						ContainsCubeFunction = ContainsCubeFunction || containsCube;
 						resultNotation.Children.Add(tree);
 						tree.Parent = resultNotation;
 					}
-					// The UInt16 after the offsets is the length to skip past the whole CHOOSE
+					// The last UInt16 offset is the length to skip past the whole CHOOSE
 					// body, plus 8 bytes for this token and that length field.
 					int iTotalLength = BitConverter.ToUInt16(data,pos+4+2*offsetCount);
 					pos = pos + iTotalLength + 8;

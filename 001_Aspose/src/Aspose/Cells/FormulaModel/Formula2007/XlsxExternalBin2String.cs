@@ -38,6 +38,10 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                 case 0x3a:
                     UInt16 sheetCount1 = BitConverter.ToUInt16(data, p + 1);
                     UInt16 sheetCount2 = BitConverter.ToUInt16(data, p + 3);
+                    if (sheetCount1 == 65535 || sheetCount1 == 65534)
+                    {
+                        return "#REF!";
+                    }
                     sb.Append(sheets[sheetCount1]);
 
                     // Different first and last sheets give a span such as Sheet1:Sheet3!.

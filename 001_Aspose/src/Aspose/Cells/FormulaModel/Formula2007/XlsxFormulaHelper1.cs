@@ -512,6 +512,8 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                         {
                             case 0x04:
                                 ushort length = BitConverter.ToUInt16(data, pos + 2);
+                                Array.Copy(data, pos, newData, newPos, length * 2 + 6);
+                                newPos += length * 2 + 6;
                                 pos += length * 2 + 6;
                                 break;
 
@@ -582,6 +584,11 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                         break;
 
                     case 0x1F:
+                        Array.Copy(data, pos, newData, newPos, 9);
+                        newPos += 9;
+                        pos += 9;
+                        break;
+
                     case 0x25:
                     case 0x2B:
                     case 0x2D:
@@ -696,7 +703,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                             else if (newColumn > 16383)
                                 newColumn = 16383;
 
-                            XlsxFormulaHelper2007.SetColumn1(data, pos + 5, column, 0, true, false);
+                            XlsxFormulaHelper2007.SetColumn1(data, pos + 5, newColumn, 0, true, false);
                         }
                         pos += 7;
                         break;
@@ -1265,8 +1272,8 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                                 break;
 
                             case 0x04:
-                                ushort shift = BitConverter.ToUInt16(data, pos + 4);
-                                pos += shift + 4;
+                                ushort shift = BitConverter.ToUInt16(data, pos + 2);
+                                pos += shift * 2 + 6;
                                 break;
 
                             case 0x08:
@@ -2090,9 +2097,9 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                             if (col >= startCol)
                             {
                                 col += shiftCols;
-                                if (col > 1048575)
+                                if (col > 16383)
                                 {
-                                    col = 1048575;
+                                    col = 16383;
                                 }
 
                                 XlsxFormulaHelper2007.SetColumn1(data, pos + 5, col, 0, false, false);
@@ -2225,7 +2232,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                                 break;
 
                             case 0x1D:
-                                pos += 5;
+                                pos += 6;
                                 break;
 
                             default:
@@ -2246,8 +2253,8 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                                 break;
 
                             case 0x04:
-                                ushort shift = BitConverter.ToUInt16(data, pos + 4);
-                                pos += shift + 4;
+                                ushort shift = BitConverter.ToUInt16(data, pos + 2);
+                                pos += shift * 2 + 6;
                                 break;
 
                             case 0x08:
@@ -4872,7 +4879,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                             break;
                         }
                         row = BitConverter.ToInt32(data, pos + 3);
-                        endRow = BitConverter.ToUInt16(data, pos + 7);
+                        endRow = BitConverter.ToInt32(data, pos + 7);
                         if (area.StartRow <= row && area.EndRow >= endRow)
                         {
                             col = XlsxFormulaHelper2007.GetColumn(data, pos + 11);
@@ -5844,7 +5851,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                 {
                     case 0x01:
                     case 0x02:
-                        pos += 5;
+                        pos += 7;
                         break;
 
                     case 0x03:
@@ -5927,7 +5934,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                     case 0x20:
                     case 0x40:
                     case 0x60:
-                        pos += 8;
+                        pos += 15;
                         break;
 
                     case 0x1E:
@@ -6422,7 +6429,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                     case 0x64:
                         int r = XlsxFormulaHelper2007.GetRow(data, pos + 1);
                         int col1 = XlsxFormulaHelper2007.GetColumn(data, pos + 5);
-                        if ((isVertical && r == row) || (!isVertical && col1 == column))
+                        if (sameSheet && ((isVertical && r == row) || (!isVertical && col1 == column)))
                         {
                             // A 7-byte cell token becomes a 13-byte area token, so 6 bytes are
                             // opened right after it. For example, a cell on row 4, column 2 with
@@ -6493,7 +6500,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                             // 2 become rows 2..7.
                             if (isVertical)
                             {
-                                endRow = BitConverter.ToUInt16(data, pos + 5);
+                                endRow = BitConverter.ToInt32(data, pos + 5);
                                 if (endRow == row)
                                 {
                                     if (adding)
@@ -6639,7 +6646,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                         // +7 and its end column at +13.
                         if (isVertical)
                         {
-                            endRow = BitConverter.ToUInt16(data, pos + 7);
+                            endRow = BitConverter.ToInt32(data, pos + 7);
                             if (endRow == row)
                             {
                                 if (adding)

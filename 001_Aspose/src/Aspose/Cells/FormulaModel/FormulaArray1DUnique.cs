@@ -78,12 +78,12 @@ namespace Aspose.Cells.FormulaModel
                 {
                     if (append[i].IsNumericNode)
                     {
-                        // isInt starts from _value and is cleared by any later appended entry that
-                        // is not an integer.
+                        // isInt starts from _value and is cleared by the first differing entry or
+                        // any later appended entry that is not an integer.
                         var isInt = ((FormulaCalcNodeDouble)_value).IsInt;
                         bool appendAll = true;
                         // Reuses i. After a break, the outer loop also stops at the break below.
-                        for (i = i + 1; i < aEnd; i++)
+                        for (; i < aEnd; i++)
                         {
                             if (!append[i].IsNumericNode)
                             {
@@ -289,7 +289,7 @@ namespace Aspose.Cells.FormulaModel
             }
             // Hands the splice to the other array with this value repeated. The direction is
             // flipped because the roles of base and appended side swap.
-            return append.Splice(aStart, aEnd, _value, _length, !appendToTail);
+            return append.Splice(aStart, aEnd, _value, srcEnd - srcStart, !appendToTail);
         }
 
         public IFormulaArray1DWrapper Splice(int srcStart, int srcEnd, IFormulaCalcNode append, int count, bool appendToTail)
@@ -297,7 +297,7 @@ namespace Aspose.Cells.FormulaModel
             // The same value just extends the run, so no per-entry storage is created.
             if (_value.EqualsValue(append))
             {
-                return new FormulaArray1DUnique(_value, this._length + count);
+                return new FormulaArray1DUnique(_value, srcEnd - srcStart + count);
             }
             // srcEnd now holds the number of own entries kept.
             srcEnd -= srcStart;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 
 namespace Aspose.Cells.FormulaModel
@@ -81,8 +82,8 @@ namespace Aspose.Cells.FormulaModel
 
         public void ToString(int row, int col, StringBuilder sb, FormulaBuildRelInfo relInfo)
         {
-            // StringBuilder.Append(double) formats with the current culture.
-            sb.Append(_arr[row][col]);
+            // Formats with the invariant culture so the decimal mark is always a period.
+            sb.Append(_arr[row][col].ToString(CultureInfo.InvariantCulture));
         }
     }
 }

@@ -164,7 +164,11 @@ namespace Aspose.Cells.FormulaModel
 						PalDebugUtil.Debug("PreserveSpaces cannot be applied together with FormulaBuildIndent option");
 					}
 					else
+					{
 						_preserveSpaces = true;
+						if (_spacesBuffer == null)
+							_spacesBuffer = new char[1024];
+					}
 				}
 				else
 				{
@@ -2378,7 +2382,7 @@ namespace Aspose.Cells.FormulaModel
 							// The length test matches "SINGLE" on its own (6 chars) or after a
 							// prefix ending in '.'. Outside saving, "SINGLE(" is replaced with "@"
 							// and no ')' is written, so "SINGLE(A1)" is shown as "@A1".
-							if (((pos - prevPos == 6) || (pos - prevPos > 6 && buffer[pos - 6] == '.'))
+							if (((pos - prevPos == 6) || (pos - prevPos > 6 && buffer[pos - 7] == '.'))
 								&& PalString.EqualsIgnoreCase(Function.RemovePrefix(buffer, prevPos, pos - prevPos), "SINGLE"))
 							{
 								//导出时自动处理SINGLE函数的问题
@@ -2386,7 +2390,7 @@ namespace Aspose.Cells.FormulaModel
 								mVisitor.Jump(4);
 								return OK;
 							}
-							else if ((pos - prevPos == 11 || (pos - prevPos > 11 && buffer[pos - 11] == '.'))
+							else if ((pos - prevPos == 11 || (pos - prevPos > 11 && buffer[pos - 12] == '.'))
 									&& PalString.EqualsIgnoreCase(Function.RemovePrefix(buffer, prevPos, pos - prevPos), "ANCHORARRAY"))
 							{
 								//导出时自动处理ANCHORARRAY函数的问题

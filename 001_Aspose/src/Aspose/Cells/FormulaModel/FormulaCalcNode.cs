@@ -139,9 +139,13 @@ namespace Aspose.Cells.FormulaModel
                         rIndex = nr;
                     }
 
-                    cIndex = nc;
+                    cIndex = 0;
                 }
-                else if (cIndex < nc)
+                if (cIndex == 0 && !builder.InitRowProcess(nr, colCount))
+                {
+                    return builder.FinishProcess();
+                }
+                if (cIndex < nc)
                 {
                     // A false result from the builder ends this row. The iterator is moved to the
                     // row's last column so the next MoveNext skips the row's remaining entries. If
@@ -158,10 +162,6 @@ namespace Aspose.Cells.FormulaModel
                         continue;
                     }
                     cIndex = nc;
-                }
-                else if (cIndex == 0 && !builder.InitRowProcess(nr, colCount))
-                {
-                    return builder.FinishProcess();
                 }
                 // A false result from ProcessItem ends the row the same way as above. Otherwise
                 // the column advances and wraps to the next row after the last column.

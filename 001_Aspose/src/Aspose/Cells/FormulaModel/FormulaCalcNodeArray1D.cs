@@ -320,7 +320,7 @@ namespace Aspose.Cells.FormulaModel
         {
             // The top-left cell is default when the window starts before the source or the
             // populated line is not the first.
-            if (_offsetInArr < 0 || _indexD2 != 0)
+            if (_offsetInArr < 0 || _offsetInArr >= _arr.Length || _indexD2 != 0)
             {
                 return _defaultValue;
             }
@@ -341,7 +341,7 @@ namespace Aspose.Cells.FormulaModel
 
             // A grid with one line keeps the 1D wrapper. Wider grids need the 2D-from-1D wrapper,
             // which knows _indexD2 and _countD2.
-            if (_totalCount == 1 || _countD2 == 1)
+            if (_countD2 == 1)
             {
                 return new RangeDataWrapperArray1D(this.RefMode, BaseType, _arr, (_options & MASK_VERTICAL) != 0, _offsetInArr, _totalCount, _defaultValue, 0, false, false);
             }

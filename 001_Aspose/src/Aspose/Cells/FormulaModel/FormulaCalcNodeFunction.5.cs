@@ -99,6 +99,7 @@ namespace Aspose.Cells.FormulaModel
 					{
 						if (!_arrParams[k].IsSingle(relInfo, RangeDataWrapperUtil.UpdateWrapMode(options, RefMode.Array)))
 						{
+							relInfo.IsDynamicArray = true;
 							return false;
 						}
 					}
@@ -336,6 +337,7 @@ namespace Aspose.Cells.FormulaModel
 					{
 						if (!_arrParams[j].IsSingleRow(relInfo, RangeDataWrapperUtil.UpdateWrapMode(options, RefMode.Array)))
 						{
+							relInfo.IsDynamicArray = true;
 							return false;
 						}
 					}
@@ -549,6 +551,7 @@ namespace Aspose.Cells.FormulaModel
 					{
 						if (!_arrParams[j].IsSingleColumn(relInfo, RangeDataWrapperUtil.UpdateWrapMode(options, RefMode.Array)))
 						{
+							relInfo.IsDynamicArray = true;
 							return false;
 						}
 					}

@@ -970,7 +970,7 @@ namespace Aspose.Cells.FormulaModel
                     return this;
 
                 case FunctionIndex.CHOOSEROWS:
-                    if (RangeDataWrapperUtil.IsArrayWrapMode(options) || _arrParams.Length == 2 || _arrParams[0].IsSingleRow(relInfo, options))
+                    if (RangeDataWrapperUtil.IsArrayWrapMode(options) || (_arrParams.Length == 2 && _arrParams[0].IsSingleColumn(relInfo, options)))
                     {
                         rowInfo[0] = 1;
                         return this;

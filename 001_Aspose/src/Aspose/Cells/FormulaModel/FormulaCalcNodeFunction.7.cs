@@ -86,11 +86,11 @@ namespace Aspose.Cells.FormulaModel
 
 					bool isDynamicArray = relInfo.IsDynamicArray;
                     if (!isDynamicArray)
-                        return GetRowByDefault(columnInfo, relInfo, options);
+                        return GetColumnByDefault(columnInfo, relInfo, options);
                     // SUBTOTAL is resolved with IsDynamicArray switched off, and the caller's flag
                     // is put back afterwards so the change does not reach sibling nodes.
                     relInfo.IsDynamicArray = false;
-					IFormulaCalcNode result2 = GetRowByDefault(columnInfo, relInfo, options);
+					IFormulaCalcNode result2 = GetColumnByDefault(columnInfo, relInfo, options);
 					relInfo.IsDynamicArray = isDynamicArray;
 					return result2;
 				case FunctionIndex.SCAN:
@@ -242,7 +242,7 @@ namespace Aspose.Cells.FormulaModel
 		{
 			if(_arrParams.Length == 1)
 			{
-				IFormulaCalcNode node0 = _arrParams[0].GetRow(rangeInfo, relInfo, RangeDataWrapperUtil.UpdateWrapMode(options, _value.ParamProperties.GetParamWrapperMode(0)));
+				IFormulaCalcNode node0 = _arrParams[0].GetItem(rangeInfo, relInfo, RangeDataWrapperUtil.UpdateWrapMode(options, _value.ParamProperties.GetParamWrapperMode(0)));
 
 				if(node0 == _arrParams[0]) return this;
 

@@ -609,7 +609,8 @@ namespace Aspose.Cells.FormulaModel
                     ShareableDimensionType re = ShareableDimensionType.All;
                     ShareableDimensionType arg;
                     arg = _arrParams[_arrParams.Length - 1].GetShareableDimensionType(relInfo, false);
-                    // For LET, only the value arguments are combined: indices Length-2, Length-4
+                    re &= arg;
+                    // For LET, the last argument and the value arguments are combined: indices Length-2, Length-4
                     // and so on, down to 1. For five arguments, indices 3 and 1 are visited.
                     for (int i = _arrParams.Length - 2; i > 0; i -= 2)
                     {

@@ -141,7 +141,7 @@ namespace Aspose.Cells.FormulaModel
 			// Decodes the flag back to the sheet index: positive flag - 1, negative -flag - 1.
 			if (_externalSheetFlag > 0)
 			{
-				return ReferenceParser.CreateName(ExternRefPart.CreateInstance((short)_externalSheetFlag), _nameProps.Name);
+				return ReferenceParser.CreateName(ExternRefPart.CreateInstance((short)(_externalSheetFlag - 1)), _nameProps.Name);
 			}
 			if (_externalSheetFlag < 0)
 			{

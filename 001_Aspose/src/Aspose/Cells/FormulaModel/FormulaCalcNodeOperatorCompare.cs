@@ -899,7 +899,7 @@ namespace Aspose.Cells.FormulaModel
                 get
                 {
                     int flag = this._optValue & OPTION_LOTUS;
-                    return ((flag == 0) ? this.Check(-1) : this.Check(this.KeyValue ? -1 : 0));
+                    return ((flag == 0) && this.Check(-1));
                 }
             }
 
@@ -908,7 +908,7 @@ namespace Aspose.Cells.FormulaModel
                 get
                 {
                     int flag = this._optValue & OPTION_LOTUS;
-                    return ((flag == 0) ? !this.Check(-1) : !this.Check(this.KeyValue ? -1 : 0));
+                    return ((flag == 0) ? !this.Check(-1) : false);
                 }
             }
 

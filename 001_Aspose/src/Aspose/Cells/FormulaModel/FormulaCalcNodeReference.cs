@@ -1282,7 +1282,7 @@ namespace Aspose.Cells.FormulaModel
 
 		public override IFormulaCalcNode GetRow(int[] rowInfo, FormulaCalcRelInfo relInfo, int options)
 		{
-			if (RangeDataWrapperUtil.GetWrapMode(options) == RefMode.Reference || _value.IsSingleRow)
+			if (RangeDataWrapperUtil.IsArrayWrapMode(options) || _value.IsSingleRow)
 			{
 				rowInfo[0] = 1;
 				return this;
@@ -1560,6 +1560,10 @@ namespace Aspose.Cells.FormulaModel
 						{
 							inodes[idx] = FormulaNodeValueUtil.GetExternalCellNode(relInfo, es.SupbookIndex, es.FirstSheet + idx, this._value.StartRow, this._value.StartColumn, true);
 						}
+					}
+					if (relInfo.CacheForShare)
+					{
+						relInfo.RecoverShareableDimensionType(recoverShareType);
 					}
 					return new RangeDataWrapperArray1D(RefMode.Reference, FormulaNodeType.Reference, new FormulaArray1DCalcNode(inodes), true, 0, inodes.Length, FormulaCalcNodeNull.Instance, 0, false, varControlled);
 				}

@@ -209,6 +209,7 @@ namespace Aspose.Cells.FormulaModel
             if (Cache.BuildChain)
             {
                 SharedWrapperCacheType = ShareableDimensionType.None;
+                return;
             }
             // The checks run in order, so a single cell, which is both a single row and a single
             // column, becomes SharedHorizontally.
@@ -352,7 +353,7 @@ namespace Aspose.Cells.FormulaModel
         internal Worksheet GetSheet(int refIndex)
         {
             ExternalSheetCollection externSheets = Cache.Worksheets.ExternSheets;
-            if (refIndex > externSheets.Count)
+            if (refIndex >= externSheets.Count)
             {
                 return null;
             }

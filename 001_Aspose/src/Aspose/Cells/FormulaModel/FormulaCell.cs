@@ -786,6 +786,11 @@ namespace Aspose.Cells.FormulaModel
             if (visitor.HasToken == false)
             {
                 this.CalculationFlag = CALCULATION_FLAG_CALCULATED;
+                if (inTrace)
+                {
+                    debugOptions.InTrace = false;
+                    debugOptions.EndTrace();
+                }
                 return;
             }
 
@@ -890,7 +895,14 @@ namespace Aspose.Cells.FormulaModel
             {
                 #region Calc TableFormula
                 if (detectCircularFlag == CALCULATION_FLAG_CALCULATED)
+                {
+                    if (inTrace)
+                    {
+                        debugOptions.InTrace = false;
+                        debugOptions.EndTrace();
+                    }
                     return;//Already calculated in the situation of multi-calculating same result before circular state initialized.
+                }
 
                 RangeReference headerRef = visitor.ReadHeaderAddress();
 
@@ -899,6 +911,11 @@ namespace Aspose.Cells.FormulaModel
                 if (result != null)
                 {
                     //Do nothing as result calculated already.
+                    if (inTrace)
+                    {
+                        debugOptions.InTrace = false;
+                        debugOptions.EndTrace();
+                    }
                     return;
                 }
 

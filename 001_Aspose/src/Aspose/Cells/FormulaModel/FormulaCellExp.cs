@@ -544,7 +544,7 @@ namespace Aspose.Cells.FormulaModel
 							rowRange.EndColumn = cf.m_CellArea.EndColumn;
 					}
 
-					while (rowRange.EndColumn < rc.MaxRowIndex)
+					while (rowRange.EndColumn < rc.MaxColumnIndex)
 					{
 						PalInt p = r.GetPosition(rowRange.EndColumn + 1);
 						if (p < 0 || r.GetTypeByPosition(p) != RawCellValueType.Formula)

@@ -151,7 +151,8 @@ namespace Aspose.Cells.FormulaModel
             copy.RowOfColumn = this.RowOfColumn;
             copy.ColumnOfColumn = this.ColumnOfColumn;
                     
-            copy.BinaryFormula = FormulaCopy.Copy(BinaryFormula, -1, copyOption);
+            copy.BinaryFormula = FormulaParseRelInfo.CreateAreaFormulaBinary(rowIndex, columnIndex,
+                !destSheets[0].Workbook.Is2007Process, 2);
             copy.m_TableOption = this.m_TableOption;
             return copy;
         }

@@ -592,11 +592,10 @@ namespace Aspose.Cells.FormulaModel
 						case 2:
 						case 8:
 							num3 = BitConverter.ToUInt16(data, num4 + 2);
-							pos += 4;
 							array2 = new int[4];
 							array2[0] = num4;
 							array2[1] = num4 + num3;
-							array2[2] = num4 - 2;
+							array2[2] = num4 + 2;
 							arrayList.Add(array2);
 							break;
 						case 4:

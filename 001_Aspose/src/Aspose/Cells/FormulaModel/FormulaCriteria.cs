@@ -66,7 +66,7 @@ namespace Aspose.Cells.FormulaModel
 		}
 
 		/// <summary>
-		/// For a jagged array with isArray set, builds a grid as wide as the first row. Null rows
+		/// For a jagged array with isArray set, builds a grid as wide as the first non-null row. Null rows
 		/// are filled with one shared criteria made from null. Without isArray, only the top-left
 		/// element is used.
 		/// </summary>
@@ -78,7 +78,8 @@ namespace Aspose.Cells.FormulaModel
 				if (isArray)
 				{
 					object[][] array2 = new object[array.Length][];
-					int num = array[0].Length;
+					object[] firstRow = Array.Find(array, r => r != null);
+					int num = (firstRow != null) ? firstRow.Length : 0;
 					for (int i = 0; i < array.Length; i++)
 					{
 						array2[i] = new object[num];

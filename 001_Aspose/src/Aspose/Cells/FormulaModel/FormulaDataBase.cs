@@ -985,6 +985,7 @@ namespace Aspose.Cells.FormulaModel
 
 					return false;
 				}
+				return base.ProcessElf();
 			}
 			else
 			{
@@ -1108,7 +1109,10 @@ namespace Aspose.Cells.FormulaModel
 			BoolArray arrayArguments = BoolArray.CreateBoolArray(ps.Length);
 			foreach (int index in mode)
 			{
-				arrayArguments[index] = true;
+				if (index < ps.Length)
+				{
+					arrayArguments[index] = true;
+				}
 			}
 
 			for (int i = ps.Length - 1; i > -1; i--)

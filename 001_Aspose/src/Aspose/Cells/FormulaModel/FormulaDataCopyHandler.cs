@@ -908,12 +908,14 @@ namespace Aspose.Cells.FormulaModel
 				if (mRelInfo.Is2003)
 				{
 					byte[] bd = Aspose.Cells.FormulaModel.BiffStringHelper.GetStringData((string)strs[i]);
+					revisedData[i] = bd;
 					size += bd.Length + 3;
 				}
 				else
 				{
 					byte[] bd = System.Text.Encoding.Unicode.GetBytes((string)strs[i]);
-					size += bd.Length + 1;
+					revisedData[i] = bd;
+					size += bd.Length + 2;
 				}
 				size += jumps[(i << 1) + 1];
 			}

@@ -370,7 +370,14 @@ namespace Aspose.Cells.FormulaModel
             {
                 mVisitor.TokenPosition = dataPos;
                 if (rr.AbsoluteStartRow)
+                {
                     mVisitor.UpdateAddressA(rr.StartRow + mRowOffset, mColOffset != 0 && rr.AbsoluteStartColumn ? rr.StartColumn + mColOffset : -1);
+                    if (mColOffset != 0 && !rr.AbsoluteStartColumn)
+                    {
+                        mVisitor.TokenPosition = dataPos;
+                        mVisitor.ShiftAddressB(0, -mColOffset);
+                    }
+                }
                 else if (mColOffset != 0)
                 {
                     if (rr.AbsoluteStartColumn)

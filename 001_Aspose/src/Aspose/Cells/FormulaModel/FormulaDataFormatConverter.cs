@@ -933,7 +933,7 @@ namespace Aspose.Cells.FormulaModel
 				{
 					byte[] bytes = Encoding.Unicode.GetBytes((string)strs[i]);
 					array[i] = bytes;
-					num += bytes.Length + 1;
+					num += bytes.Length + 2;
 				}
 				num += jumps[(i << 1) + 1];
 			}

@@ -486,9 +486,9 @@ namespace Aspose.Cells.FormulaModel
 		{
 			bool flag = (data[0] & 4) != 0;
 			bool flag2 = (data[0] & 8) != 0;
-			// When the locale and book-index bits already match, the caller's info is returned as
-			// is, and the stored R1C1 bit is not applied.
-			if (relInfo.LocaleDependent == flag && flag2 == relInfo.UseSupbookIndex)
+			// When the locale, book-index and R1C1 bits already match, the caller's info is
+			// returned as is.
+			if (relInfo.LocaleDependent == flag && flag2 == relInfo.UseSupbookIndex && relInfo.IsRC == ((data[0] & 2) != 0))
 			{
 				return relInfo;
 			}

@@ -516,7 +516,7 @@ class FormulaParseRelInfo : FormulaExpressionRelInfo
                     {
                         if (oldKeys == null)
                         {
-                            oldKeys = new String[Math.Min(ExtRefs.Count, 8)];
+                            oldKeys = new String[Math.Min(ExtFileNames.Count, 8)];
                         }
                     }
                     else if (oldKeyLen == oldKeys.Length)
@@ -866,7 +866,7 @@ class FormulaParseRelInfo : FormulaExpressionRelInfo
                     {
                         AddInNameRefs = new Hashtable(8);
                     }
-                    AddInNameRefs.Add(rn, tn);
+                    AddInNameRefs[rn] = tn;
                     return tn;
                 }
             }
@@ -1023,6 +1023,10 @@ class FormulaParseRelInfo : FormulaExpressionRelInfo
 
 
         IFormulaTreeNode root = ParseNode();
+        if (root == null)
+        {
+            return null;
+        }
 
         StringBuilder sb = new StringBuilder();
         sb.Append('=');
@@ -1142,6 +1146,8 @@ class FormulaParseRelInfo : FormulaExpressionRelInfo
         NeedArrayWrapper = false;
 
         _treeNodeStack.Clear();
+        _lastSingle = -1;
+        _singlePosStack.Clear();
         _sbSV = null;
         _useSB = false;
         _cs = cs;
@@ -3412,7 +3418,7 @@ class FormulaParseRelInfo : FormulaExpressionRelInfo
                     return false;
                 }
                 string content = literal.GetContent(_cs);
-                if (start + content.Length >= _end && _cs[start] != content[0])
+                if (start + content.Length >= _end || _cs[start] != content[0])
                 {
                     OnFormulaError("Invalid '.'");
                     return false;
@@ -4537,7 +4543,7 @@ class FormulaParseRelInfo : FormulaExpressionRelInfo
         }
         for (int i = 1; i < ec.Length; i++)
         {
-            if (char.ToUpper(ec[i]) != _cs[_pos + i])
+            if (ec[i] != char.ToUpper(_cs[_pos + i]))
             {
                 return false;
             }

@@ -171,6 +171,7 @@ namespace Aspose.Cells.FormulaModel
             IFormulaCalcNode node = FormulaTokenBinToValue.Convert(rinfo, formula, pos, endPos);
             if (node == null)
             {
+                rinfo.Dispose();
                 return null;
             }
             // Unlike the reference helpers, this fully calculates the formula before checking for

@@ -485,7 +485,7 @@ namespace Aspose.Cells.FormulaModel
 				return null;
 			}
 
-			mCriteriaDataKeys.MoveToLast(v);
+			mCriteriaDataKeys.MoveToLast(key);
 			return (IRangeDataWrapperFormulaNode)v;
 		}
 
@@ -1502,7 +1502,7 @@ namespace Aspose.Cells.FormulaModel
 									allTraced = true;
 								}
 							}
-							if (!match || debug || trace)
+							if (match || debug || trace)
 							{
 								RawCellValueType formerValue = fc.RawType;
 								object forrerResult = fc.Value;
@@ -1704,8 +1704,8 @@ namespace Aspose.Cells.FormulaModel
 				strackPos --;
 			}
 
-			CellStackSize -= mTableFormulaStackPos - strackPos - 1;
 			Array.Copy(CellStack, mTableFormulaStackPos, CellStack, strackPos + 1, CellStackSize - mTableFormulaStackPos);
+			CellStackSize -= mTableFormulaStackPos - strackPos - 1;
 			mTableFormulaStackPos = strackPos;
 		}
 

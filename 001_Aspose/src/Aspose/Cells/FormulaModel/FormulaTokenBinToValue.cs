@@ -197,8 +197,7 @@ namespace Aspose.Cells.FormulaModel
 		public override bool ProcessOprLE()
 		{
 			mVisitor.ProcessOprLE();
-			CalcuateValueOperator(FormulaCalcNodeOperatorCompare.CreateInstanceLE());
-			return false;
+			return CalcuateValueOperator(FormulaCalcNodeOperatorCompare.CreateInstanceLE());
 		}
 
 		public override bool ProcessOprEQ()
@@ -246,8 +245,7 @@ namespace Aspose.Cells.FormulaModel
 		public override bool ProcessOprParen()
 		{
 			mVisitor.ProcessOprParen();
-			CalcuateValueOperatorUnary(FormulaCalcNodeOperatorUnary.CreateInstanceParen());
-			return false;
+			return CalcuateValueOperatorUnary(FormulaCalcNodeOperatorUnary.CreateInstanceParen());
 		}
 
 		public override bool ProcessOprUminus()
@@ -840,7 +838,7 @@ namespace Aspose.Cells.FormulaModel
 										// clone
 										lambdaFunc = (FormulaCalcNodeFunction)lambdaFunc.DeepClone(0);
 									}
-									_stack.Push(CalculateLambda(calcRelInfo, lambdaFunc, variables));
+									_stack.Push(CalculateLambda(calcRelInfo, lambdaFunc, variables ?? new IFormulaCalcNode[0]));
 									return true;
 								}
 							}
@@ -961,7 +959,7 @@ namespace Aspose.Cells.FormulaModel
 						FormulaCalcNodeFunction fncNode = (FormulaCalcNodeFunction)x;
 						if (fncNode.Function.Index == FunctionIndex.LAMBDA && _relInfo.InfoType == FormulaRelInfoType.Calculate)
 						{
-							_stack.Push(CalculateLambda((FormulaCalcRelInfo)_relInfo, fncNode, variables));
+							_stack.Push(CalculateLambda((FormulaCalcRelInfo)_relInfo, fncNode, variables ?? new IFormulaCalcNode[0]));
 							return true;
 						}
 						_stack.Push(FormulaNodeError.RefInstance);

@@ -336,6 +336,7 @@ namespace Aspose.Cells.FormulaModel
                         // A result that depends on the base cell is not cached. The index goes
                         // back to undefined, so the next cell evaluates it again.
                         mNames.Clear(index, index + 1);
+                        mHasRelative = true;
                         return detector.mHasDependent;
                     }
                     if (detector.mHasDependent)

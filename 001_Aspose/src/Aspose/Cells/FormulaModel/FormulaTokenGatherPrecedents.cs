@@ -127,6 +127,10 @@ namespace Aspose.Cells.FormulaModel
                     return;
                 }
             }
+            // Mark the name as in progress in the cache, so a nested walk that reaches it again
+            // returns immediately.
+            if (mCache)
+                mNameRefs[nameIndex] = EMPTY;
             name = mRelInfo.Cache.Worksheets.m_Names[nameIndex];
             if (name.Props.BinaryFormula != null)
             {
@@ -148,7 +152,7 @@ namespace Aspose.Cells.FormulaModel
                             areas[i] = area;
                             mList.Add(area);
                         }
-                        mNameRefs.Add(nameIndex, areas);
+                        mNameRefs[nameIndex] = areas;
                     }
                     else
                     {
@@ -163,7 +167,7 @@ namespace Aspose.Cells.FormulaModel
             // Names with no formula or no areas are cached as the shared empty array, so they are
             // not walked again.
             if (mCache)
-                mNameRefs.Add(nameIndex, EMPTY);
+                mNameRefs[nameIndex] = EMPTY;
         }
 
         public override bool ProcessRef()

@@ -712,7 +712,7 @@ internal class FormulaTokenShiftReference : AbstractSkipTokenHandler
                                 mMonitorBinaryChange = false;
                             }
                         }
-                        else
+                        else if (mColOffset != 0 && (rr.StartColumn != 0 || rr.EndColumn != mMaxColIndex))
                         {
                             // The row shift is skipped (zero offset or whole-column reference), so
                             // only columns move here.

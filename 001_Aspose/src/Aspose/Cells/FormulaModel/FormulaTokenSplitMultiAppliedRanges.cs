@@ -270,7 +270,7 @@ namespace Aspose.Cells.FormulaModel
                     // This is a dry run against the bounding edge. It only records whether some
                     // part would cut into it and leaves the areas unchanged.
                     if (sr <= mEdge.EndRow && er >= mEdge.StartRow && sc <= mEdge.EndColumn && ec >= mEdge.StartColumn
-                        && (!(sr <= mEdge.StartRow && (er >= mEdge.EndRow || sc <= mEdge.StartColumn)) || ec < mEdge.EndColumn))
+                        && !(sr <= mEdge.StartRow && er >= mEdge.EndRow && sc <= mEdge.StartColumn && ec >= mEdge.EndColumn))
                     {
                         mCheckSplit = true;
                     }

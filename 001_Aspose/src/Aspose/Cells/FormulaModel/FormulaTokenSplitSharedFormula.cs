@@ -71,6 +71,7 @@ namespace Aspose.Cells.FormulaModel
         internal static void Split(Cells cells, FormulaCellExp fcHeader, FormulaTokenVisitor visitor, CellArea splitBy)
         {
             CellAreaCollection splitAreas = new CellAreaCollection(ShareCountLimit);
+            splitAreas.Add(fcHeader.FormulaRange);
             splitAreas.SplitBy(splitBy.StartRow, splitBy.StartColumn, splitBy.EndRow, splitBy.EndColumn, null);
             FormulaTokenSplitSharedFormula.Split(cells, fcHeader, visitor, splitAreas, null);
         }
@@ -334,6 +335,12 @@ namespace Aspose.Cells.FormulaModel
                         // formulas.
                         if (updateHeaderFunc.Count >= ShareCountLimit)
                             continue;  //拆分为共享公式成功
+                        if (updateHeaderFunc.NewHeader != null)
+                        {
+                            mCells.VisitCellByRow(area, area.StartRow, area.StartColumn,
+                                new ToNormalFormula(mCells, mVisitor, mRefPositions, updateHeaderFunc.NewHeader), false, false);
+                            continue;
+                        }
                     }
                 }
                 //拆分为普通公式
@@ -856,6 +863,7 @@ namespace Aspose.Cells.FormulaModel
             private CellArea mArea;
             private bool mInitHeader = true;
             private int mCount = 0;
+            private FormulaCellExp mNewHeader;
 
             internal UpdateHeader(FormulaTokenVisitor visitor, Cells cells, FormulaCellExp fcHeader)
             {
@@ -875,11 +883,17 @@ namespace Aspose.Cells.FormulaModel
                 get { return mCount; }
             }
 
+            internal FormulaCellExp NewHeader
+            {
+                get { return mNewHeader; }
+            }
+
             internal void Reset(CellArea area)
             {
                 mInitHeader = true;
                 mCount = 0;
                 mArea = area;
+                mNewHeader = null;
             }
 
             public bool Visit(AbstractRow rowData, int position)
@@ -921,6 +935,7 @@ namespace Aspose.Cells.FormulaModel
                         // is unchanged.
                         FormulaCell fcNew = new FormulaCellExp(fc.CellRow, fc.CellColumn, mArea, data);
                         fcNew.Index = fc.Index;
+                        mNewHeader = (FormulaCellExp)fcNew;
                         fcNew.CopyOptions(mHeaderFormula);
                         fcNew.CopyCalculation(fc);
 
@@ -936,6 +951,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     fc = new FormulaCell(fc.CellRow, (int)fc.CellColumn);
                     fc.CopyCommon(mHeaderFormula);
+                    fc.Index = mHeaderFormula.Index;
                     // The demoted header shares the old header's array, and the copy below
                     // overwrites it. mRefBin was copied in the constructor, so later areas are
                     // unaffected.

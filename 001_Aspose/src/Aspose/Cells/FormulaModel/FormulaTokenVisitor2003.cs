@@ -63,11 +63,11 @@ namespace Aspose.Cells.FormulaModel
 			return result;
 		}
 		/// <summary>
-		/// Write 2 bytes after current pointed position, as a row reference.
+		/// Write 2 bytes at current pointed position, as a row reference.
 		/// </summary>
 		public override void WriteRow(int rowIndex)
 		{
-			_startPos += PalConvertUtil.ToBytes(_formula, _startPos + 1, (short)rowIndex);
+			_startPos += PalConvertUtil.ToBytes(_formula, _startPos, (short)rowIndex);
 		}
 		/// <summary>
 		/// Read a byte from current pointed position, treat as a column reference.

@@ -352,8 +352,8 @@ namespace Aspose.Cells.FormulaModel
 				this._formula[this._startPos + 9] = (byte)((int)(flags & 128) | (int)this._formula[this._startPos + 11] & 127);
 				this._formula[this._startPos + 10] = (byte)(largerCol & 255);
 				this._formula[this._startPos + 11] = (byte)((int)(flags & 64) | (int)this._formula[this._startPos + 11] & 128 | largerCol >> 8);
-				this._startPos += 12;
 			}
+			this._startPos += 12;
 		}
 		public override void ReverseForSmallerColumn(int smallerCol)
 		{
@@ -369,6 +369,7 @@ namespace Aspose.Cells.FormulaModel
 				else
 				{
 					this._formula[this._startPos + 8] = (byte)smallerCol;
+					this._formula[this._startPos + 9] = (byte)(flags & 192);
 				}
 			}
 			else
@@ -379,8 +380,8 @@ namespace Aspose.Cells.FormulaModel
 				// bit.
 				this._formula[this._startPos + 9] = (byte)((int)(flags & 128) | (int)this._formula[this._startPos + 11] & 64 | smallerCol >> 8);
 				this._formula[this._startPos + 11] = (byte)((int)(flags & 127) | (int)this._formula[this._startPos + 11] & 128);
-				this._startPos += 12;
 			}
+			this._startPos += 12;
 		}
 		public override void ReverseForLargerCorner(int largerRow, int largerCol)
 		{

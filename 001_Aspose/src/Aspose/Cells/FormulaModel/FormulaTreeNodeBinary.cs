@@ -492,12 +492,25 @@ namespace Aspose.Cells.FormulaModel
             /// </summary>
             public override IFormulaTreeNode ToSize(char[] cs, FormulaParseRelInfo relInfo, FormulaBinaryBuffer buffer)
             {
+                if (this._attrSpaceValue != 0)
+                {
+                    FormulaAttrSpace.ToSize(this._attrSpaceValue, buffer);
+                }
                 buffer.DataSize += mCount;
                 buffer.AdditionalSize += mAdditionalSize;
                 return this;
             }
             public override IFormulaTreeNode ToBinary(char[] cs, FormulaParseRelInfo relInfo, FormulaBinaryBuffer buffer)
             {
+                if (this._attrSpaceValue != 0)
+                {
+                    FormulaAttrSpace.ToBinary(this._attrSpaceValue, buffer, this._attrSpaceValue >> 24);
+                }
+                if (OverwriteTokenId)
+                {
+                    UpdateTokenId(relInfo);
+                    OverwriteTokenId = false;
+                }
                 System.Array.Copy(mData, mStart, buffer.Buffer, buffer.DataSize, mCount);
                 System.Array.Copy(mData, mAdditionalPos, buffer.Buffer, buffer.AdditionalSize, mAdditionalSize);
                 buffer.DataSize += mCount;

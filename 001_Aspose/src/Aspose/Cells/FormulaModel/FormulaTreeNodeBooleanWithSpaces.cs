@@ -105,7 +105,7 @@ namespace Aspose.Cells.FormulaModel
 		{
 			get
 			{
-				return _value;
+				return _value & ~0x1000000;
 			}
 		}
 

@@ -218,7 +218,12 @@ namespace Aspose.Cells.FormulaModel
 					}
 					return n;
 				}
-				return ReferenceParser.CreateNameOrTable(eref, ((FormulaTreeNodeLiteral)mBracketContent).GetContent(cs), relInfo);
+				IFormulaTreeNode nl = ReferenceParser.CreateNameOrTable(eref, ((FormulaTreeNodeLiteral)mBracketContent).GetContent(cs), relInfo);
+				if (this._attrSpaceValue != 0)
+				{
+					nl = nl.CombineAttrSpace(this._attrSpaceValue);
+				}
+				return nl;
 			}
 			// In R1C1 mode the address form is tried first. If it fails, the text is read as a
 			// table reference.
@@ -1106,11 +1111,11 @@ namespace Aspose.Cells.FormulaModel
 			}
 			res.Append('[');
 			res.Append(mBracketContent);
+			res.Append(']');
 			if (mRight != null)
 			{
 				mRight.ToString(res);
 			}
-			res.Append(']');
 		}
 
 		public override string ToString()

@@ -1747,7 +1747,7 @@ namespace Aspose.Cells.FormulaModel
                 base.SpacesToBinary(buffer);
                 if (tokenId != 0xff)
                 {
-                    buffer.Buffer[buffer.DataSize++] = (byte) (relInfo.TokenId & 0x60 | 2);
+                    buffer.Buffer[buffer.DataSize++] = (byte) (tokenId & 0x60 | 2);
                 }
                 else
                 {
@@ -2187,6 +2187,10 @@ namespace Aspose.Cells.FormulaModel
                 {
                     // Any other token is a name expression and must return Reference.
                     IFormulaTreeNode name = this._funcName.Parse(cs, relInfo);
+                    if (name == null)
+                    {
+                        return null;
+                    }
                     if (name.RetMode != RefMode.Reference)
                     {
                         StringBuilder builder3 = new StringBuilder();
@@ -2349,6 +2353,10 @@ namespace Aspose.Cells.FormulaModel
                     }
                 }
                 FormulaTreeNodeFunction function9 = FormulaTreeNodeFunction.CreateParsedInstance(function3, this._params, relInfo);
+                if (function9 == null)
+                {
+                    return null;
+                }
                 // The spaces carry over to the resolved node.
                 function9._attrSpaceValue = this._attrSpaceValue;
                 return function9;
@@ -2659,6 +2667,10 @@ namespace Aspose.Cells.FormulaModel
                     {
                         node = node.ToBinary(cs, relInfo, buffer);
                     }
+                    if (node == null)
+                    {
+                        return null;
+                    }
                     this._params[0] = node;
                     base.SpacesToBinary(buffer);
                     if (tokenId != 0xff)
@@ -2722,7 +2734,7 @@ namespace Aspose.Cells.FormulaModel
                 FormulaTreeNodeLiteral literal = (FormulaTreeNodeLiteral) node;
                 for (int i = this.mXlpmStart; i < this.mXlpmEnd; i += this.mXlpmStep)
                 {
-                    if (((FormulaTreeNodeLiteral) this.mPs[i]).EqualsContent(literal, this.mCs))
+                    if ((this.mPs[i].TokenId == 0xff) && ((FormulaTreeNodeLiteral) this.mPs[i]).EqualsContent(literal, this.mCs))
                     {
                         // Reuses the caller's StringBuilder and clears it first.
                         StringBuilder res = this.mSb;

@@ -215,7 +215,7 @@ namespace Aspose.Cells.FormulaModel
                     start++;
                 }
             }
-            int value = 0;
+            long value = 0;
             for (; start < end; start++)
             {
                 char c = cs[start];
@@ -225,7 +225,11 @@ namespace Aspose.Cells.FormulaModel
                 }
                 value = value * 10 + (c - '0');
             }
-            return FormulaTreeNodeDouble.CreateInstance(negative ? -value : value);
+            if (value > int.MaxValue)
+            {
+                return null;
+            }
+            return FormulaTreeNodeDouble.CreateInstance(negative ? -(int)value : (int)value);
         }
 
         private class FormulaTreeNodeRawLiteral : FormulaTreeNodeLiteral

@@ -89,7 +89,7 @@ namespace Aspose.Cells.FormulaModel {
 			}
 			int value = OpenAttrSpaceValue;
 			if(value != 0) {
-				FormulaAttrSpace.ToBinary(_attrSpaceValue, buffer, 2);
+				FormulaAttrSpace.ToBinary(value, buffer, 2);
 			}
 			value = CloseAttrSpaceValue;
 			if(value != 0) {
@@ -120,7 +120,7 @@ namespace Aspose.Cells.FormulaModel {
 		public override void ToString(StringBuilder res) {
 			int value = OpenAttrSpaceValue;
 			if(value != 0) {
-				FormulaAttrSpace.ToString(_attrSpaceValue, res);
+				FormulaAttrSpace.ToString(value, res);
 			}
 			res.Append('(');
 			if(_child != null) {

@@ -330,6 +330,11 @@ namespace Aspose.Cells.FormulaModel
                 {
                     relInfo.RefMode = RefMode.Value;
                     _left = _left.Parse(cs, relInfo);
+                    if (_left == null)
+                    {
+                        return null;
+                    }
+
                     if (_left.TokenId == 251 ||
                         _left.TokenId == 250)
                     {
@@ -343,6 +348,11 @@ namespace Aspose.Cells.FormulaModel
                     }
 
                     _right = _right.Parse(cs, relInfo);
+                    if (_right == null)
+                    {
+                        return null;
+                    }
+
                     relInfo.InRefModeR = !(_right.TokenId == 251 ||
                                            _right.TokenId == 250);
 
@@ -1152,6 +1162,11 @@ namespace Aspose.Cells.FormulaModel
                 // List.Parse can hand back a restructured tree; that tree is then written instead
                 // and this node emits nothing itself.
                 var parsed = Parse(cs, relInfo);
+                if (parsed == null)
+                {
+                    return null;
+                }
+
                 if (parsed != this)
                 {
                     return parsed.ToBinary(cs, relInfo, buffer);
@@ -1573,6 +1588,10 @@ namespace Aspose.Cells.FormulaModel
             public override IFormulaCalcNode ToFormulaCalcNode(char[] cs, FormulaParseRelInfo relInfo)
             {
                 var node = Parse(cs, relInfo);
+                if (node == null)
+                {
+                    return null;
+                }
 
                 if (node != this)
                 {
@@ -2818,6 +2837,11 @@ namespace Aspose.Cells.FormulaModel
             public override IFormulaCalcNode ToFormulaCalcNode(char[] cs, FormulaParseRelInfo relInfo)
             {
                 var node = Parse(cs, relInfo);
+                if (node == null)
+                {
+                    return null;
+                }
+
                 if (node != this)
                 {
                     return node.ToFormulaCalcNode(cs, relInfo);

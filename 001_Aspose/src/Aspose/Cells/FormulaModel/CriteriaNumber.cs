@@ -47,7 +47,7 @@ namespace Aspose.Cells.FormulaModel
         /// <summary>
         /// InIntRange guards the (int) cast. Truncation goes toward zero, so a key just below 3
         /// that IsEqual counts as 3 truncates to 2, fails the first test and gets INTUP.
-        /// IntKeyValue then returns 2 + 1 = 3.
+        /// IntKeyValue then returns 2 + 1 = 3; for a negative key the step is away from zero.
         /// </summary>
         internal static int GetIntFlag(double key)
         {
@@ -62,7 +62,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return KEY_FLAG_INTDOWN;
                 }
-                if (CalcMath.IsEqual(key, ++val))
+                if (CalcMath.IsEqual(key, key < 0 ? --val : ++val))
                 {
                     return KEY_FLAG_INTUP;
                 }
@@ -89,7 +89,7 @@ namespace Aspose.Cells.FormulaModel
         {
             get
             {
-                return ((_optValue & KEY_INTFLAG) == KEY_FLAG_INTUP) ? (int)_key + 1 : (int)_key;
+                return ((_optValue & KEY_INTFLAG) == KEY_FLAG_INTUP) ? (int)_key + (_key < 0 ? -1 : 1) : (int)_key;
             }
         }
 

@@ -660,7 +660,7 @@ namespace Aspose.Cells.FormulaModel
         }
         public void ToString(int index, StringBuilder sb, FormulaBuildRelInfo relInfo)
         {
-            sb.Append(_arr[index]);
+            sb.Append(_arr[index].ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         public void ToCalcNodeArray(int srcOffset, IFormulaCalcNode[] dest, int destOffset, int length)
         {

@@ -207,7 +207,7 @@ namespace Aspose.Cells.FormulaModel
                     }
                     continue;
                 }
-                if (!builder.InitRowProcess(rowIndex, _colCount))
+                if (!builder.InitRowProcess(rowIndex - _offsetRow, _colCount))
                 {
                     return builder.FinishProcess();
                 }

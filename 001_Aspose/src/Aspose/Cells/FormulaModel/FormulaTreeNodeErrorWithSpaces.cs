@@ -91,8 +91,8 @@ namespace Aspose.Cells.FormulaModel
         {
             get
             {
-                // Returns the whole packed value, sequence bits included.
-                return this._value;
+                // Returns the spacing bits only; the sequence bits are masked off.
+                return this._value & 0xFFFFFF;
             }
         }
 

@@ -640,7 +640,7 @@ internal sealed class DateFormatSection : CellRecord
 				}
 				case '上':
 				{
-					if (pos + 5 < len && pch[pos + 1] == WorkbookConstants.AmMarkers[1] && pch[pos + 2] == '/' && pch[pos + 3] == WorkbookConstants.PmMarkers[0] && pch[pos + 4] == WorkbookConstants.PmMarkers[1])
+					if (pos + 4 < len && pch[pos + 1] == WorkbookConstants.AmMarkers[1] && pch[pos + 2] == '/' && pch[pos + 3] == WorkbookConstants.PmMarkers[0] && pch[pos + 4] == WorkbookConstants.PmMarkers[1])
 					{
 						if (start < pos)
 						{

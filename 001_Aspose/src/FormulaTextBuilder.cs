@@ -973,10 +973,9 @@ internal sealed class FormulaTextBuilder
 				{
 					//number
 					System.Double result = BitConverter.ToDouble(ftoken, 1);
-					// Same size split as the stream form. Here, though, the extreme values use
-					// ToString, which follows the current culture.
+					// Same size split as the stream form.
 					if (result >= 1E+21 || Math.Abs(result) <= 1E-21)
-						str.Append(result.ToString());
+						str.Append(NumberFormatter.DoubleToString(result));
 					else
 						str.Append(DoubleFormatter.Format(result));
 

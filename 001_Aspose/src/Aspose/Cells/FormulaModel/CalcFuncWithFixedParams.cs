@@ -454,6 +454,7 @@ namespace Aspose.Cells.FormulaModel
 							{
 								return new FormulaCalcNodeDouble(-significance);
 							}
+							return new FormulaCalcNodeDouble(System.Math.Floor(number / significance) * significance);
 						}
 					}
 					else if (significance < 0)
@@ -748,10 +749,9 @@ namespace Aspose.Cells.FormulaModel
 				{
 					double dpp = 1 / p;
 					int idpp = (int)dpp;
-					// The 1e-15 tolerance absorbs rounding in 1/p. For negative p, dpp - idpp is
-					// zero or negative and passes, and -3 % 2 is -1, so odd negative roots are
-					// kept.
-					if (dpp - idpp > 1e-15 || idpp % 2 == 0)
+					// The 1e-15 tolerance absorbs rounding in 1/p. For negative p, -3 % 2 is -1,
+					// so odd negative roots are kept.
+					if (System.Math.Abs(dpp - idpp) > 1e-15 || idpp % 2 == 0)
 					{
                         return FormulaNodeError.NumInstance;
                     }
@@ -1161,10 +1161,20 @@ namespace Aspose.Cells.FormulaModel
 							leftIndex++;
 						}
 
-						charBuffer[0] = ch1;
 						// Each encoded character is written as its UTF-8 bytes in uppercase %XX
 						// form: space -> %20, 'é' -> %C3%A9.
-						byte[] utf8bytes = System.Text.Encoding.UTF8.GetBytes(charBuffer);
+						byte[] utf8bytes;
+						if (char.IsHighSurrogate(ch1) && i + 1 < url.Length && char.IsLowSurrogate(url[i + 1]))
+						{
+							utf8bytes = System.Text.Encoding.UTF8.GetBytes(url.Substring(i, 2));
+							i++;
+							leftIndex++;
+						}
+						else
+						{
+							charBuffer[0] = ch1;
+							utf8bytes = System.Text.Encoding.UTF8.GetBytes(charBuffer);
+						}
 						foreach (byte x in utf8bytes)
 						{
 							sb.Append('%');
@@ -1507,7 +1517,12 @@ namespace Aspose.Cells.FormulaModel
 				return FormulaNodeBoolean.FalseInstance;
 			}
 			RangeReference reference = ((FormulaCalcNodeReference)refNode).RangeReference;
-			Cell c = reference.ToRange(relInfo).GetCellOrNull(0, 0);
+			Range range = reference.ToRange(relInfo);
+			if (range == null)
+			{
+				return FormulaNodeBoolean.FalseInstance;
+			}
+			Cell c = range.GetCellOrNull(0, 0);
 			return (c != null && c.InternalCheckIsFormula) ?
 				FormulaNodeBoolean.TrueInstance : FormulaNodeBoolean.FalseInstance;
 		}
@@ -2112,7 +2127,7 @@ namespace Aspose.Cells.FormulaModel
 
 			public override IRangeDataWrapperFormulaNode Reverse()
 			{
-				return new RangeDataWrapperMakeArray1D(this, _options, _offset + _step * (_dataCount - 1), _dataCount, -_step);
+				return new RangeDataWrapperMakeArray1D(this, _options, _offset + _step * (_dataCount + 1), _dataCount, -_step);
 			}
 
 			public override IFormulaCalcNode GetValueBySequence(int dataIndex)

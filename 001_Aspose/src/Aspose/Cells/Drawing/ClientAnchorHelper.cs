@@ -144,7 +144,7 @@ namespace Aspose.Cells.Drawing
             // A height of 10.4 walks 11 pixels and the offset is lowered by 0.6.
             int roundedHeight = (int)Math.Ceiling(height);
             int[] downward = LocateRow(accessor, shape.IsExportShapeByRender, row, 0, roundedHeight);
-            if (downward[2] == 0)
+            if (downward[2] == 0 && height == roundedHeight)
             {
                 return new double[] { downward[0] + 1, 0d };
             }
@@ -219,7 +219,7 @@ namespace Aspose.Cells.Drawing
             accessor.GetRowByPixelHeight(pixels);
             arrRHD[0] = pixels[0];
             arrRHD[1] = pixels[1] - fraction;
-            arrRHD[2] = pixels[2];
+            arrRHD[2] = pixels[2] + fraction;
         }
 
         /// <summary>

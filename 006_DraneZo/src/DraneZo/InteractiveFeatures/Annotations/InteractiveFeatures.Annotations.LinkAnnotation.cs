@@ -51,17 +51,17 @@ namespace DraneZo.InteractiveFeatures.Annotations
             get { return action; }
             set	
             { 
-                // value must not be null. The field is assigned first, then value.method_0()
-                // throws and the dictionary keeps its old "A" entry.
-                action = value;
+                // value must not be null. A null value makes value.method_0() throw before the
+                // field is changed, and the dictionary keeps its old "A" entry.
                 if ( value.method_0() == null )
                 {
-                    GetEngineDictionary().imethod_50( "A", action.method_0() );
+                    GetEngineDictionary().imethod_50( "A", value.method_0() );
                 }
                 else
                 {
                     GetEngineDictionary().imethod_50( "A", value.method_0() );
                 }
+                action = value;
             }
         }
         /// <summary>
@@ -82,9 +82,9 @@ namespace DraneZo.InteractiveFeatures.Annotations
             set	
             {
                 // Only an ExplicitDestination can be written. Any other type, or null, makes the
-                // cast yield null and the call throw, after the field has already changed.
+                // cast yield null and the call throw, before the field is changed.
+                this.GetEngineDictionary().imethod_50( "Dest", (value as ExplicitDestination).GetDestinationArray() );
                 destination = value;
-                this.GetEngineDictionary().imethod_50( "Dest", (destination as ExplicitDestination).GetDestinationArray() );
             }
         }
 

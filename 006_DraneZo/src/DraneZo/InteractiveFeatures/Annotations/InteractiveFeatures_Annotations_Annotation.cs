@@ -167,9 +167,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				Regex regex = new Regex("font:\\s*([A-Z a-z , \\-]+)\\s(\\d+(\\.\\d*)?)pt");
 				// Matches six hex digits, e.g. "#FF8000" giving red 255, green 128, blue 0.
 				Regex regex2 = new Regex("color:\\s*#(([0-9 A-F a-f]{2})([0-9 A-F a-f]{2})([0-9 A-F a-f]{2}))");
-				// Needs one non-word character after the value, so "text-align:center" at the very
-				// end of the string does not match.
-				Regex regex3 = new Regex("text-align:\\s*(\\w+)\\W");
+				// The value may be followed by a non-word character or by the end of the string.
+				Regex regex3 = new Regex("text-align:\\s*(\\w+)(\\W|$)");
 				string defaultStyle = freeTextAnnotation.DefaultStyle;
 				// A note without DS keeps every property unset and reports only defaults.
 				if (defaultStyle == null)
@@ -398,8 +397,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 					// A new LE array is seeded with two placeholders so the other ending can be
 					// set later by index.
 					entries = new PdfArray(GetEngineDictionary());
-					entries.imethod_40(new PdfString(GetEngineDictionary(), "None"));
-					entries.imethod_40(new PdfString(GetEngineDictionary(), "None"));
+					entries.imethod_40(new PdfName("None"));
+					entries.imethod_40(new PdfName("None"));
 					GetEngineDictionary().imethod_46("LE", entries);
 				}
 				entries.imethod_44(0);
@@ -435,8 +434,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				else
 				{
 					entries = new PdfArray(GetEngineDictionary());
-					entries.imethod_40(new PdfString(GetEngineDictionary(), "None"));
-					entries.imethod_40(new PdfString(GetEngineDictionary(), "None"));
+					entries.imethod_40(new PdfName("None"));
+					entries.imethod_40(new PdfName("None"));
 					GetEngineDictionary().imethod_46("LE", entries);
 				}
 				entries.imethod_44(1);

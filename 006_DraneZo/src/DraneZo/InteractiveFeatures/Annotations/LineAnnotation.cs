@@ -244,8 +244,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 					// When LE is missing, both slots are created as "None", so the style not being
 					// set keeps that placeholder.
 					arr = new PdfArray(this.GetEngineDictionary());
-					arr.imethod_40(new PdfString(this.GetEngineDictionary(), "None"));
-					arr.imethod_40(new PdfString(this.GetEngineDictionary(), "None"));
+					arr.imethod_40(new PdfName("None"));
+					arr.imethod_40(new PdfName("None"));
 					this.GetEngineDictionary().imethod_46("LE", arr);
 				}
 				arr.imethod_44(0);
@@ -309,8 +309,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				else
 				{
 					arr = new PdfArray(this.GetEngineDictionary());
-					arr.imethod_40(new PdfString(this.GetEngineDictionary(), "None"));
-					arr.imethod_40(new PdfString(this.GetEngineDictionary(), "None"));
+					arr.imethod_40(new PdfName("None"));
+					arr.imethod_40(new PdfName("None"));
 					this.GetEngineDictionary().imethod_46("LE", arr);
 				}
 				arr.imethod_44(1);

@@ -88,8 +88,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 		}
 
 		/// <summary>
-		/// All of the rate, bits and channels attributes must be present, because each is parsed
-		/// with Int32.Parse. Only raw mode with hex encoding is supported.
+		/// The rate attribute must be present; bits and channels are set only when present.
+		/// Only raw mode with hex encoding is supported.
 		/// </summary>
 		internal override void ReadXml(XmlReader xmlReader)
 		{
@@ -101,8 +101,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 			}
 			
 			int rate=Int32.Parse(xmlReader.GetAttribute("rate"));
-			int bits=Int32.Parse(xmlReader.GetAttribute("bits"));
-			int channels=Int32.Parse(xmlReader.GetAttribute("channels"));
+			string bits=xmlReader.GetAttribute("bits");
+			string channels=xmlReader.GetAttribute("channels");
 			SoundEncoding encoding=SoundEncodingConverter.FromString(xmlReader.GetAttribute("encoding"));
 
 			Hashtable elements=XfdfReader.GetElements(xmlReader);
@@ -157,8 +157,10 @@ namespace DraneZo.InteractiveFeatures.Annotations
 			// encoding are set on it.
 			soundData=new SoundData(soundStream);
 			this.SoundData.Rate=rate;
-			this.SoundData.Bits=bits;
-			this.SoundData.Channels=channels;
+			if(bits!=null)
+				this.SoundData.Bits=Int32.Parse(bits);
+			if(channels!=null)
+				this.SoundData.Channels=Int32.Parse(channels);
 			this.SoundData.Encoding=encoding;
 			
 			ReadXfdfElements(elements);
@@ -200,7 +202,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
 			}
 			set
 			{
-				this.GetEngineDictionary()["Name"]=new PdfString((IPdfContext)this.GetEngineDictionary(), SoundIconConverter.ToPdfString(value));
+				this.GetEngineDictionary()["Name"]=new PdfName(SoundIconConverter.ToPdfString(value));
 			}
 		}
 

@@ -155,6 +155,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
 						new Operator.Do("Im0"),
 						new Operator.GRestore()
 						);
+					image.Dispose();
 
 					// This replaces the normal appearance with the image form.
 					this.States.Add("N", form);

@@ -52,8 +52,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 			{
 				throw new ApplicationException("Required attribute is absent in XFDF stream");
 			}
-			// Drops the trailing comma; with zero points the builder is empty and Remove throws.
-			writer.WriteAttributeString("coords", stringBuilder.Remove(stringBuilder.Length - 1, 1).ToString());
+			// Drops the trailing comma; with zero points the builder is empty and is written as is.
+			writer.WriteAttributeString("coords", stringBuilder.Length > 0 ? stringBuilder.Remove(stringBuilder.Length - 1, 1).ToString() : string.Empty);
 		}
 
 		protected internal override void ReadXfdfAttributes(XmlReader reader)

@@ -161,7 +161,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
                             IPdfValue parent;
                             if (this.GetEngineDictionary()["Parent"].imethod_11())
                             {
-                                parent = (this.GetEngineDictionary()["Parent"].imethod_22().imethod_39() as IPdfValue);
+                                parent = (this.GetEngineDictionary()["Parent"].imethod_22().imethod_0() as IPdfValue);
                             }
                             else
                             {

@@ -41,9 +41,8 @@ namespace DraneZo.InteractiveFeatures
         /// </summary>
         public PdfAction BeforeSaving 
         { get { return _beforeSaving; }
-            // Dereferences the value straight away, so assigning null throws before the catalog
-            // entry changes, even though the backing field has already been replaced.
-            set { _beforeSaving = value; AnnotationActions().Update("WS", _beforeSaving.GetDictionary()); } 
+            // Assigning null removes the entry from the catalog's additional-actions dictionary.
+            set { _beforeSaving = value; if (value == null) AnnotationActions().Remove("WS"); else AnnotationActions().Update("WS", _beforeSaving.GetDictionary()); } 
         }
 
         PdfAction _beforeClosing;
@@ -54,7 +53,7 @@ namespace DraneZo.InteractiveFeatures
         {
             get { return _beforeClosing; }
             set { _beforeClosing = value; 
-            AnnotationActions().Update("WC", _beforeClosing.GetDictionary()); 
+            if (value == null) AnnotationActions().Remove("WC"); else AnnotationActions().Update("WC", _beforeClosing.GetDictionary()); 
             }
         }
 
@@ -66,7 +65,7 @@ namespace DraneZo.InteractiveFeatures
         {
             get { return _afterSaving; }
             set { _afterSaving = value;
-            AnnotationActions().Update("DS", _afterSaving.GetDictionary()); 
+            if (value == null) AnnotationActions().Remove("DS"); else AnnotationActions().Update("DS", _afterSaving.GetDictionary()); 
             }
         }
 
@@ -78,7 +77,7 @@ namespace DraneZo.InteractiveFeatures
         {
             get { return _beforePrinting; }
             set { _beforePrinting = value;
-            AnnotationActions().Update("WP", _beforePrinting.GetDictionary()); 
+            if (value == null) AnnotationActions().Remove("WP"); else AnnotationActions().Update("WP", _beforePrinting.GetDictionary()); 
             }
         }
 
@@ -90,7 +89,7 @@ namespace DraneZo.InteractiveFeatures
         {
             get { return _afterPrinting; }
             set { _afterPrinting = value;
-            AnnotationActions().Update("DP", _afterPrinting.GetDictionary()); 
+            if (value == null) AnnotationActions().Remove("DP"); else AnnotationActions().Update("DP", _afterPrinting.GetDictionary()); 
             }
         }
 

@@ -58,7 +58,7 @@ namespace DraneZo.InteractiveFeatures.Forms {
                 }
                 // In multi-select mode value-1 is inserted before the first larger index, which
                 // keeps "I" sorted. Duplicates are not filtered.
-                if (MultiSelect) {
+                if (MultiSelect && value != -1) {
                     bool inserted = false;
                     int position = 0;
                     foreach (PdfModel.IPdfValue item in GetEngineDictionary()["I"].imethod_19()) {
@@ -153,7 +153,7 @@ namespace DraneZo.InteractiveFeatures.Forms {
         }
 
         public virtual void AddOption(string optionName) {
-            Options.Remove(optionName);
+            Options.Add(optionName, optionName);
             NotifyChanged();
         }
 
@@ -163,7 +163,8 @@ namespace DraneZo.InteractiveFeatures.Forms {
         }
 
         public virtual void DeleteOption(string optionName) {
-            Options.Select(optionName);
+            Options.Remove(optionName);
+            NotifyChanged();
         }
 
         /// <summary>

@@ -1109,10 +1109,10 @@ namespace DraneZo.InteractiveFeatures.Forms
 				{
 					num = caption.GetReserveValue();
 				}
-				// The x position adds the content origin's Y component. The caption's reserved
+				// The x position adds the content origin's X component. The caption's reserved
 				// width is added to x and subtracted from w, so the box starts to the right of the
 				// caption.
-				double num2 = new XFA.UnitValue(page, fieldTemplate.Attributes["x"].Value).ToPoints() + point.Y + num;
+				double num2 = new XFA.UnitValue(page, fieldTemplate.Attributes["x"].Value).ToPoints() + point.X + num;
 				double num3 = new XFA.UnitValue(page, fieldTemplate.Attributes["y"].Value).ToPoints() + point.Y;
 				double num4 = new XFA.UnitValue(page, fieldTemplate.Attributes["w"].Value).ToPoints() - num;
 				double num5 = new XFA.UnitValue(page, fieldTemplate.Attributes["h"].Value).ToPoints();

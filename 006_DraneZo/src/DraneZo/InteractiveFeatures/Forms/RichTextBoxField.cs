@@ -210,7 +210,7 @@ namespace DraneZo.InteractiveFeatures.Forms
 				}
 
 				string body = value;
-				if  (   (!this.IsWellFormedXml( value )))
+				if  (   (!this.IsWellFormedXml( value )) && !this.IsWellFormedXml( "<body>" + value + "</body>" ))
                 {
                     body = SecurityElement.Escape(value);
                 }

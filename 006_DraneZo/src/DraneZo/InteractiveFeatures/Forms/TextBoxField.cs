@@ -566,10 +566,10 @@ namespace DraneZo.InteractiveFeatures.Forms
                 textFlow.method_2(Value, textStyle);
 				
 				operators.AddRange(textFlow.method_4());
-				// RENRILIO comes before GRestore here, which is the reverse of the plain text path at
+				// RENRILIO comes after GRestore here, the same order as the plain text path at
 				// the end of this method.
-				operators.Add(new Operator.RENRILIO());
 				operators.Add(new Operator.GRestore());
+				operators.Add(new Operator.RENRILIO());
 
 				return operators;
 			}  
@@ -876,10 +876,12 @@ namespace DraneZo.InteractiveFeatures.Forms
 				cellCount = text.Length;
 			}
 
-			cellWidth = (annotation.Rect.Width - annotation.Border.Width * 2) / cellCount;
+			double annotationBorderWidth = annotation.Border != null ? annotation.Border.Width : 0;
+			cellWidth = (annotation.Rect.Width - annotationBorderWidth * 2) / cellCount;
 
-			double previousX = Border.Width;
-			operators.Add(new Operator.MoveTextPosition(Border.Width, 0));
+			double fieldBorderWidth = this.Border != null ? this.Border.Width : 0;
+			double previousX = fieldBorderWidth;
+			operators.Add(new Operator.MoveTextPosition(fieldBorderWidth, 0));
 			offset = 0;
 			for (int i = 0; i < cellCount; i++)
 			{

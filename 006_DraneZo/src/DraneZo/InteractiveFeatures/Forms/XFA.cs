@@ -489,8 +489,7 @@ namespace DraneZo.InteractiveFeatures.Forms
         }
 
         /// <summary>
-        /// The null check uses the resolved name, but the lookup itself takes the original field
-        /// name.
+        /// The null check and the lookup both use the resolved name.
         /// </summary>
         internal XmlNode GetFieldDataNode(string fieldName)
         {
@@ -499,7 +498,7 @@ namespace DraneZo.InteractiveFeatures.Forms
             {
                 return null;
             }
-            return this.package.method_21(fieldName);
+            return this.package.method_21(str);
         }
 
         public string[] FieldNames
@@ -537,12 +536,11 @@ namespace DraneZo.InteractiveFeatures.Forms
                 // Digits, an optional fraction, then letters. In "2.5mm", group 1 is "2.5" and
                 // group 3 is "mm". Text that does not match leaves the value at 0 and the unit
                 // null.
-                Match match = new Regex(@"(\d*(\.\d*)?)(\w+)").Match(text);
+                Match match = new Regex(@"(\d+(\.\d*)?|\.\d+)([a-zA-Z]*)").Match(text);
                 if (match.Captures.Count > 0)
                 {
                     // Invariant culture keeps "." as the decimal separator whatever the thread
-                    // locale. A unit with no number, such as "mm", gives an empty group here and
-                    // Convert throws.
+                    // locale. A unit with no number, such as "mm", does not match.
                     this.value = Convert.ToDouble(match.Groups[1].Value, CultureInfo.InvariantCulture);
                     this.unit = match.Groups[3].Value;
                 }

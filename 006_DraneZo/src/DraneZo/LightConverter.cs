@@ -33,7 +33,7 @@ namespace DraneZo
             if (spotLight != null)
             {
                 ResolvePosition(spotLight.X, spotLight.Y, spotLight.Z, out var x, out var y, out var z, primitiveUnits, bounds);
-                return new SpotLight(spotLight.X.AnimVal, spotLight.Y.AnimVal, spotLight.Z.AnimVal, spotLight.PointsAtX.AnimVal, spotLight.PointsAtY.AnimVal, spotLight.PointsAtZ.AnimVal, spotLight.SpecularExponent.AnimVal, spotLight.LimitingConeAngle.AnimVal, color);
+                return new SpotLight(x, y, z, spotLight.PointsAtX.AnimVal, spotLight.PointsAtY.AnimVal, spotLight.PointsAtZ.AnimVal, spotLight.SpecularExponent.AnimVal, spotLight.LimitingConeAngle.AnimVal, color);
             }
 
             return null;

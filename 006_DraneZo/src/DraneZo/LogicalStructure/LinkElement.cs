@@ -87,7 +87,13 @@ public sealed class LinkElement : AnnotationElement, ITextElement, IAdjustPositi
 
     private void CollectLinkedMcrElements(Element element)
 	{
-		foreach (Element child in (element == null ? ChildElements : element.ChildElements))
+		var children = element == null ? ChildElements : element.ChildElements;
+		if (children == null)
+		{
+			return;
+		}
+
+		foreach (Element child in children)
 		{
 			if (child is MCRElement)
 			{

@@ -139,7 +139,7 @@ namespace DraneZo.LogicalStructure
 			INamedNodeCollection atrributesDictionary = null;
 			// Any A value other than an array, including one passed to SetAttributeObject, is
 			// reported as an invalid structure.
-			IItemList3 array = this.GetAttributeObject().AsArray();
+			IItemList3 array = this.GetAttributeObject() != null ? this.GetAttributeObject().AsArray() : null;
 			if (array == null)
 			{
 				throw new DraneZo.Tagged.TaggedException(ErrorMessage.TaggedInvalidStructure);

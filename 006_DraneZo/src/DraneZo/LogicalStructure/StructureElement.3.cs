@@ -478,7 +478,7 @@ namespace DraneZo.LogicalStructure
       }
       else if (bdc.hhhk.owner is XForm form)
       {
-        structParentsIndex = !bdc.Properties.MCID.HasValue ? Math.Max(context.bzap(), ContentHelper.fojb(bdc.hhhk) + 1) : bdc.Properties.MCID.Value;
+        structParentsIndex = bdc.Properties == null || !bdc.Properties.MCID.HasValue ? Math.Max(context.bzap(), ContentHelper.fojb(bdc.hhhk) + 1) : bdc.Properties.MCID.Value;
         mcrElement = MarkedContentFactory.ghad(context, structParentsIndex, form);
         contents1 = form.Contents;
       }
@@ -488,7 +488,7 @@ namespace DraneZo.LogicalStructure
       {
         // The BDC operator is rewritten only when it had no MCID. An MCID that is already present
         // is reused unchanged.
-        if (!bdc.Properties.MCID.HasValue)
+        if (bdc.Properties == null || !bdc.Properties.MCID.HasValue)
           this.UpdateBdcOperator(contents1, bdc, structParentsIndex);
         this.AppendChild((Element) mcrElement, true);
       }

@@ -335,7 +335,7 @@ namespace DraneZo.LogicalStructure
                     contents = page.Contents;
                     break;
                 case XForm form:
-                    structureElementObjectReference = bdc.Properties.MCID ?? Math.Max(context.GetLastUsedMcid(), AlternateTextHelper.GetMaxMcid(bdc.OwnerCollection) + 1);
+                    structureElementObjectReference = bdc.Properties?.MCID ?? Math.Max(context.GetLastUsedMcid(), AlternateTextHelper.GetMaxMcid(bdc.OwnerCollection) + 1);
                     mcrElement = MarkedContentFactory.CreateMcrElement(context, structureElementObjectReference, form);
                     contents = form.Contents;
                     break;
@@ -343,7 +343,7 @@ namespace DraneZo.LogicalStructure
             
             if (mcrElement == null) return null;
             // Content is rewritten only when a new MCID was assigned.
-            if (bdc.Properties.MCID == null)
+            if (bdc.Properties?.MCID == null)
             {
                 ApplyMarkedContentId(contents, bdc, structureElementObjectReference);
             }

@@ -485,7 +485,7 @@ namespace DraneZo.LogicalStructure
 			if ((courxform = bdc.hgwh.hgxc as XForm) != null)
 			{
 				int num3;
-				if (!bdc.Properties.MCID.HasValue)
+				if (bdc.Properties == null || !bdc.Properties.MCID.HasValue)
 				{
 					num3 = Math.Max(page.bgbk(), cja.baxu(bdc.hgwh) + 1);
 				}
@@ -501,7 +501,7 @@ namespace DraneZo.LogicalStructure
 			// Null when the BDC lies neither on a Page nor in an XForm; nothing is appended then.
 			if (result != null)
 			{
-				if (!bdc.Properties.MCID.HasValue)
+				if (bdc.Properties == null || !bdc.Properties.MCID.HasValue)
 				{
 					SetMarkedContentId(operators, bdc, mcid);
 				}

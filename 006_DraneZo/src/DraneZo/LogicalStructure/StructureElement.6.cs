@@ -438,14 +438,14 @@ namespace DraneZo.LogicalStructure
             {
                 // Without an MCID, the form gets the larger of arvy() and one past ajwv's count.
                 // For example, 3 and 5 + 1 give 6.
-                mcid = ((!bdc.Properties.MCID.HasValue) ? Math.Max(document.arvy(), ContentCounter.ajwv(bdc.hfmb) + 1) : bdc.Properties.MCID.Value);
+                mcid = ((bdc.Properties == null || !bdc.Properties.MCID.HasValue) ? Math.Max(document.arvy(), ContentCounter.ajwv(bdc.hfmb) + 1) : bdc.Properties.MCID.Value);
                 mCRElement = StructureElementFactory.akjq(document, mcid, xForm);
                 operators = xForm.Contents;
             }
             if (mCRElement != null)
             {
                 // The content stream is rewritten only when the MCID was generated here.
-                if (!bdc.Properties.MCID.HasValue)
+                if (bdc.Properties == null || !bdc.Properties.MCID.HasValue)
                 {
                     this.UpdateMarkedContent(operators, bdc, mcid);
                 }
@@ -518,11 +518,11 @@ namespace DraneZo.LogicalStructure
             }
             IMutableNode reference = image.hiuq().hixm().hgpp();
             dictionary = image.hivm().GetRoot();
-            // "Pg" in the image dictionary is set only once and is never overwritten.
-            if (!dictionary.__nc9ebb106ebe4514a9d7a7d0c("Pg"))
+            // "StructParent" in the image dictionary is set only once and is never overwritten.
+            if (!dictionary.__nc9ebb106ebe4514a9d7a7d0c("StructParent"))
             {
                 int value = structTreeRootElement.heuw(image.hivm());
-                dictionary.__nc134a8f52edd09f0ef181f7a("Pg", (IPdfNode)new PdfNumber((double)value));
+                dictionary.__nc134a8f52edd09f0ef181f7a("StructParent", (IPdfNode)new PdfNumber((double)value));
             }
             oBJRElement = StructureElementFactory.akjr(document, null);
             oBJRElement.hetc().fldx().__nc134a8f52edd09f0ef181f7a("Obj", (IPdfNode)image.hivm());
@@ -562,7 +562,7 @@ namespace DraneZo.LogicalStructure
             Page page = annotation.habi();
             // The number comes from heuw() for this element's node, not for the annotation.
             int num = structTreeRootElement.heuw(this.hetc().fldw());
-            annotation.haba().__nc134a8f52edd09f0ef181f7a("Pg", (IPdfNode)new PdfNumber((double)num));
+            annotation.haba().__nc134a8f52edd09f0ef181f7a("StructParent", (IPdfNode)new PdfNumber((double)num));
             OBJRElement oBJRElement = StructureElementFactory.akjr(document, null);
             oBJRElement.hetc().fldx().__nc134a8f52edd09f0ef181f7a("Pg", (IPdfNode)page.hfzh);
             oBJRElement.hetc().fldx().__nc134a8f52edd09f0ef181f7a("Obj", (IPdfNode)annotation.haaz());

@@ -582,6 +582,8 @@ namespace DraneZo.LogicalStructure
             DocumentContext document = GetDictionary().GetContext();
             StructTreeRootElement structTreeRoot = document.GetStructTreeRoot();
             Page page = annotation.GetOwnerPage();
+            if (page == null)
+                return null;
             // A new StructParent is always assigned and written, replacing any value the
             // annotation already had.
             int structParent = structTreeRoot.GetNextAvailableStructParent(annotation.GetEngineObject());

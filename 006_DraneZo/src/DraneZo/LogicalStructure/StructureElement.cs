@@ -421,7 +421,7 @@ namespace DraneZo.LogicalStructure
             {
                 // In a form, a new MCID must exceed every MCID in the form contents. For example,
                 // next struct id 4 and highest MCID 7 give 8.
-                mcid = bdc.Properties.MCID ?? Math.Max(builder.GetNextStructId(), LogicalStructureHelpers.GetMaxMcid(bdc.ParentCollection) + 1);
+                mcid = bdc.Properties?.MCID ?? Math.Max(builder.GetNextStructId(), LogicalStructureHelpers.GetMaxMcid(bdc.ParentCollection) + 1);
                 mcr = TaggedContentAdapter.CreateMarkedContent(builder, mcid, form);
                 contents = form.Contents;
             }
@@ -429,7 +429,7 @@ namespace DraneZo.LogicalStructure
             if (mcr != null)
             {
                 // The MCID is written into the content stream only when it was generated here.
-                if (bdc.Properties.MCID == null)
+                if (bdc.Properties?.MCID == null)
                 {
                     SetMcidForBdc(contents, bdc, mcid);
                 }

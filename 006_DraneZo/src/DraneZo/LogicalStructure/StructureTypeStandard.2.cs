@@ -365,6 +365,11 @@ namespace DraneZo.LogicalStructure
             // Starts permissive: a pair that no rule below refuses is allowed.
             bool result = true;
 
+            // A Caption may be a child of a Table, a list or an illustration element.
+            if (structureType == StructureTypeStandard.Caption &&
+                (this.mcategory == StructureTypeCategory.IllustrationElements || this == StructureTypeStandard.Table || this == StructureTypeStandard.L))
+                return true;
+
             // Grouping elements accept every category. Only the type-specific rules below can
             // refuse their children.
             if (this.mcategory == StructureTypeCategory.GroupingElements)
@@ -388,12 +393,12 @@ namespace DraneZo.LogicalStructure
             }
             else if (this.mcategory == StructureTypeCategory.IllustrationElements)
             {
-                // Illustration elements accept only other illustration elements.
+                // Illustration elements accept only other illustration elements and a Caption.
                 if (structureType.mcategory != StructureTypeCategory.IllustrationElements)
                     return false;
             }
 
-            // L holds only LI, and LI holds only Lbl, LBody or Link. A Link is inline, which the
+            // L holds only LI (or a Caption), and LI holds only Lbl, LBody or Link. A Link is inline, which the
             // block-level gate above already allows under LI.
             if (this == StructureTypeStandard.L && structureType != StructureTypeStandard.LI)
                 return false;
@@ -410,7 +415,7 @@ namespace DraneZo.LogicalStructure
             if (this != StructureTypeStandard.Document && structureType == StructureTypeStandard.TOC)
                 return false;
 
-            // Table holds only THead, TBody, TFoot or TR; the three row groups hold only TR; TR
+            // Table holds only THead, TBody, TFoot, TR or a Caption; the three row groups hold only TR; TR
             // holds only TH or TD. Example: Table.CanContain(TR) is true and Table.CanContain(TD)
             // is false, so cells must sit in a TR.
             if (this == StructureTypeStandard.Table)

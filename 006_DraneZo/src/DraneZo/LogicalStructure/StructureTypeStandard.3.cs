@@ -486,6 +486,11 @@ namespace DraneZo.LogicalStructure
 
             var IsValid = true;
 
+            // A Caption under a Table, a list or an illustration is allowed before the other rules.
+            if (child == StructureTypeStandard.Caption
+                && (_category == IllustrationElements || this == StructureTypeStandard.Table || this == StructureTypeStandard.L))
+                return true;
+
             // Grouping parents skip the category rules and accept a child of any category, subject
             // to the tag rules below. A block-level parent rejects grouping children. An inline
             // parent accepts only inline or illustration children, and an illustration parent

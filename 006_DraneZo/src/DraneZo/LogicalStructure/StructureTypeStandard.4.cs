@@ -298,9 +298,15 @@ namespace DraneZo.LogicalStructure
         /// <param name="child"> nested class </param>
         internal bool CanContainChild(StructureTypeStandard child)
         {
-            // Category rules are checked first, then rules for specific types. A failing rule
+            // A Caption under a Table, a list or an illustration is allowed at once. Otherwise
+            // category rules are checked first, then rules for specific types. A failing rule
             // returns false at once.
             var result = true;
+
+            if (child == StructureTypeStandard.Caption && (this.category == StructureTypeCategory.IllustrationElements || this == StructureTypeStandard.Table || this == StructureTypeStandard.L))
+            {
+                return true;
+            }
 
             // A grouping parent has no category restriction. A block-level parent refuses grouping
             // children. An inline parent accepts only inline and illustration children. An

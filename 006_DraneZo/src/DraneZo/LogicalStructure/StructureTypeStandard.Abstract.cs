@@ -336,6 +336,9 @@ else throw new System.NotImplementedException(ResourceStrings.gjzz(1336096525) +
 internal bool CanContain(StructureTypeStandard other)
 {
 var res = true;
+// A caption is allowed in tables, lists and illustration elements, before the other rules.
+if (other == Caption && (structureCategory == StructureTypeCategory.IllustrationElements || this == Table || this == L))
+return true;
 // Grouping elements have no category limit on their children.
 if (structureCategory == StructureTypeCategory.GroupingElements) { }
 else if (structureCategory == StructureTypeCategory.BLSEs)

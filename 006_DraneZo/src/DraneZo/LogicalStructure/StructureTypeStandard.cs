@@ -217,14 +217,18 @@ namespace DraneZo.LogicalStructure
         }
 
         /// <summary>
-        /// Answers whether host may be nested directly inside this type. Category rules are checked
-        /// first, then per-tag rules, and the first rule that fails returns false. For example,
+        /// Answers whether host may be nested directly inside this type. A Caption in a table, list or
+        /// illustration is accepted at once; otherwise category rules are checked first, then per-tag
+        /// rules, and the first rule that fails returns false. For example,
         /// P.CanContain(Span) is true, but Span.CanContain(P) is false because inline elements hold
         /// no block-level ones.
         /// </summary>
         internal bool CanContain(StructureTypeStandard host)
         {
             bool relative = true;
+            if (host == Caption && (_category == StructureTypeCategory.IllustrationElements
+                || this == Table || this == L))
+                return true;
             // Grouping elements accept every category. Block-level types accept block-level,
             // inline and illustration types. Inline types accept inline and illustration types.
             // Illustration types accept only illustration types.
@@ -248,8 +252,8 @@ namespace DraneZo.LogicalStructure
                 }
             }
 
-            // A list holds only list items. The category check has already run, so a list can
-            // never hold a grouping element.
+            // A list holds only list items (a Caption was accepted above). The category check has
+            // already run, so a list can hold no other grouping element.
             if (this == L && host != LI)
                 return false;
 

@@ -317,10 +317,9 @@ namespace DraneZo.LogicalStructure
                         .GetBuilder()
                         .GetCurrentPosition());
 
-                // The structure element is converted from the parent element, not from this
-                // TableElement.
+                // The structure element is converted from this TableElement.
                 table.SetStructureElement(
-                    ValueConverter4.Convert(this.GetParentElement(), null));
+                    ValueConverter4.Convert(this, null));
 
                 // Moves the builder to the table's end, so the next element is placed after the
                 // table.

@@ -47,36 +47,42 @@ namespace DraneZo.LowCode
             
             // The document is loaded once and saved to every output in order. Empty Outputs give
             // an empty result.
-            foreach (IDataSource dataSource in settings.Outputs)
+            try
             {
-                // Data types other than File and Stream are skipped and add no result entry.
-                switch (dataSource.DataType)
+                foreach (IDataSource dataSource in settings.Outputs)
                 {
-                    case DataType.File:
-                        
-                        if (dataSource is FileDataSource fileDataSource)
-                        {
-                            targetPath = fileDataSource.Path;
-                        }
-                        document.Save(targetPath, settings.GetDocSaveOptions());
-                        operationResult = new FileResult((dataSource as FileDataSource).Path);
-                        result.ResultCollection.Add(operationResult);
-                        break;
-                    case DataType.Stream:
-                        
-                        if (dataSource is StreamDataSource streamDataSource)
-                        {
-                            source = streamDataSource.Data;
-                        }
-                        document.Save(source, settings.GetDocSaveOptions());
-                        // The result wraps the caller's stream, which is neither closed nor
-                        // rewound here.
-                        operationResult = new StreamResult(source);
-                        result.ResultCollection.Add(operationResult);
-                        break;
+                    // Data types other than File and Stream are skipped and add no result entry.
+                    switch (dataSource.DataType)
+                    {
+                        case DataType.File:
+                            
+                            if (dataSource is FileDataSource fileDataSource)
+                            {
+                                targetPath = fileDataSource.Path;
+                            }
+                            document.Save(targetPath, settings.GetDocSaveOptions());
+                            operationResult = new FileResult((dataSource as FileDataSource).Path);
+                            result.ResultCollection.Add(operationResult);
+                            break;
+                        case DataType.Stream:
+                            
+                            if (dataSource is StreamDataSource streamDataSource)
+                            {
+                                source = streamDataSource.Data;
+                            }
+                            document.Save(source, settings.GetDocSaveOptions());
+                            // The result wraps the caller's stream, which is neither closed nor
+                            // rewound here.
+                            operationResult = new StreamResult(source);
+                            result.ResultCollection.Add(operationResult);
+                            break;
+                    }
                 }
             }
-            document.Dispose();
+            finally
+            {
+                document.Dispose();
+            }
             return result;
         }
         

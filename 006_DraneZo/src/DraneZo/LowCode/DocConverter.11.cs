@@ -55,6 +55,8 @@ namespace DraneZo.LowCode
 
             // The same loaded document is saved once per output, and each save adds one result in
             // output order. Outputs of any other data type are skipped and add no result.
+            try
+            {
             foreach (var output in quavaLioptions.Outputs)
             {
                 switch (output.DataType)
@@ -75,8 +77,12 @@ namespace DraneZo.LowCode
                         break;
                 }
             }
-            // Disposed only after every output has been written.
-            pdfDocument.Dispose();
+            }
+            finally
+            {
+                // Disposed after every output has been written, or when a save fails.
+                pdfDocument.Dispose();
+            }
             return containerForResults;
         }
 

@@ -52,6 +52,8 @@ namespace DraneZo.LowCode
             Stream stream = null;
             // Outputs are written in order, with one result added per output. Data types other
             // than File and Stream are skipped and add no result.
+            try
+            {
             foreach (IDataSource output in options.Outputs)
             {
                 switch (output.DataType)
@@ -76,9 +78,13 @@ namespace DraneZo.LowCode
                     break;
                 }
             }
-            // Disposed only after all outputs are saved, because every save uses this same
-            // document.
-            document.Dispose();
+            }
+            finally
+            {
+                // Disposed only after all outputs are saved or a save fails, because every save uses this same
+                // document.
+                document.Dispose();
+            }
             return resultContainer;
         }
 

@@ -38,6 +38,8 @@ namespace DraneZo.LowCode
 			Stream stream = null;
 			string path = String.Empty;
 
+			try
+			{
 			// Outputs with any other data type are skipped and add no result.
 			foreach (var dataSource in pdfToDocOptions.Outputs)
             {
@@ -59,8 +61,12 @@ namespace DraneZo.LowCode
 						break;
 				}
             }
-			// The document is disposed only after all outputs have been written.
+			}
+			finally
+			{
+			// The document is disposed after all outputs have been written, or when a save fails.
 			document.Dispose();
+			}
 			return resultContainer;   
         }
 

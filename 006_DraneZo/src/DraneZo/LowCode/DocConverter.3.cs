@@ -57,6 +57,8 @@ namespace DraneZo.LowCode
 
             result = null;
 
+            try
+            {
             // The same loaded document is saved once per output, and results are added in output
             // order. Output types other than File and Stream are passed over without a result.
             foreach (IDataSource output in docOptions.Outputs)
@@ -85,9 +87,13 @@ namespace DraneZo.LowCode
                 }
             }
 
-            // Disposed only after every output has been written, because each Save reuses this
-            // document.
-            pdf.Dispose();
+            }
+            finally
+            {
+                // Disposed only after every output has been written or a save has failed, because
+                // each Save reuses this document.
+                pdf.Dispose();
+            }
             return container;
         }
 

@@ -79,6 +79,9 @@ namespace DraneZo.LowCode
 
             result = null;
 
+            try
+            {
+
             // The same loaded document is saved once per output, with one result per output in
             // output order. Outputs of other data types are skipped and add no result.
             foreach (IDataSource da in options.Outputs)
@@ -108,9 +111,13 @@ namespace DraneZo.LowCode
                 }
             }
 
-            // The document is disposed only after the last output is saved, since every save uses
-            // it.
-            doc.Dispose();
+            }
+            finally
+            {
+                // The document is disposed after the last output is saved or a save fails, since
+                // every save uses it.
+                doc.Dispose();
+            }
             return rc;
         }
 

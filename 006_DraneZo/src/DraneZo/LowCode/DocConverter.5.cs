@@ -45,6 +45,8 @@ public sealed class DocConverter : IPlugin, IDisposable
             IOperationResult result = null;
             // Each output gets its own Save of the same document and one result, in output order.
             // Outputs of any other data type are skipped without a result.
+            try
+            {
             foreach (IDataSource item in options.Outputs)
             {
                 switch (item.DataType)
@@ -69,8 +71,12 @@ public sealed class DocConverter : IPlugin, IDisposable
                         break;
                 }
             }
-            // Disposed only after every output has been written.
-            document.Dispose();
+            }
+            finally
+            {
+                // Disposed after every output has been written, or when a save fails.
+                document.Dispose();
+            }
             return resultContainer;
 	}
 

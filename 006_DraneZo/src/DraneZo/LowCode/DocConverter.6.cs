@@ -61,6 +61,8 @@ namespace DraneZo.LowCode
 
             // Each output gets its own Save call with the doc save options. Each also gets its own
             // result entry, in the same order as Outputs.
+            try
+            {
             foreach (IDataSource saveTarget in options.Outputs)
             {
                 // Outputs whose data type is neither File nor Stream match no case. They add no
@@ -90,9 +92,13 @@ namespace DraneZo.LowCode
                 }
             }
 
+            }
+            finally
+            {
             // Disposal waits until every output has been saved, because each Save uses this same
             // document.
             docDocument.Dispose();
+            }
 
             return result;
         }

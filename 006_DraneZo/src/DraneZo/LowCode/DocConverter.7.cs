@@ -46,6 +46,8 @@ namespace DraneZo.LowCode
                 return result;
 
             IOperationResult opResult = null;
+            try
+            {
             // The one loaded document is saved once per output, with save options fetched anew for
             // each.
             foreach (var output in options.Outputs)
@@ -75,9 +77,13 @@ namespace DraneZo.LowCode
                 }
             }
 
-            // Disposed only after every output is written; the results keep paths or the caller's
-            // streams, not the document.
-            resultDocument.Dispose();
+            }
+            finally
+            {
+                // Disposed after every output is written, or when a save throws; the results keep
+                // paths or the caller's streams, not the document.
+                resultDocument.Dispose();
+            }
             return result;
         }
 

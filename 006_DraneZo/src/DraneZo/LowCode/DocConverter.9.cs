@@ -63,6 +63,8 @@ namespace DraneZo.LowCode
 
             // The document is saved once per output, in list order, so results line up with
             // Outputs. Data types other than File and Stream add no result.
+            try
+            {
             for (int i = 0; i < options.Outputs.Count; i++)
             {
                 dataSource = options.Outputs[i];
@@ -90,8 +92,12 @@ namespace DraneZo.LowCode
                 }
             }
 
-            // Disposed only after every output has been written.
+            }
+            finally
+            {
+            // Disposed after every output has been written, or when a save fails.
             pdfDocument?.Dispose();
+            }
 
             return container;
         }

@@ -60,6 +60,9 @@ namespace DraneZo.LowCode
 
             converterResult = null;
 
+            try
+            {
+
             // The one loaded document is saved once per output, and results are added in output
             // order.
             foreach (var target in conversionOptions.Outputs)
@@ -96,8 +99,13 @@ namespace DraneZo.LowCode
 
             }
 
-            // Disposed only after every output is saved, because all saves share this document.
-            document.Dispose();
+            }
+            finally
+            {
+                // Disposed only after every output is saved or a save fails, because all saves share this document.
+                document.Dispose();
+            }
+
             return result;
         }
 

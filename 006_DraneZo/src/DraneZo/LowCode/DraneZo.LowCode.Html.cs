@@ -19,6 +19,8 @@ namespace DraneZo.LowCode
     /// </summary>
     public sealed class Html : IPlugin, System.IDisposable
     {
+        private static readonly object s_collectedHtmlStreamLock = new object();
+
         /// <summary>
         /// Processes the given options for conversions.
         /// </summary>
@@ -93,12 +95,15 @@ namespace DraneZo.LowCode
             var destFileName = GlobalLocalization.Resource.GetHTML;
 
             var output = pdfToHtmlOptions.Outputs[0];
-            // This is assigned only for a Stream output, and it must happen before Save below.
-            if (output.DataType == DataType.Stream)
-                PdfToHtmlOptions.collectedHtmlStream = (output as StreamDataSource).Data;
+            lock (s_collectedHtmlStreamLock)
+            {
+                // This must happen before Save below. Any output other than a Stream gets Stream.Null,
+                // so an earlier caller's stream is never written again.
+                PdfToHtmlOptions.collectedHtmlStream = output.DataType == DataType.Stream ? (output as StreamDataSource).Data : System.IO.Stream.Null;
 
-            using (document)
-                document.Save(destFileName, pdfToHtmlOptions.GetHtmlSaveOptions());
+                using (document)
+                    document.Save(destFileName, pdfToHtmlOptions.GetHtmlSaveOptions());
+            }
 
             result.ResultCollection.Add(new StreamResult(pdfToHtmlOptions.OpenOutputStream(0)));
 
@@ -134,8 +139,15 @@ namespace DraneZo.LowCode
             {
                 document.SetProcessingLevel(ProcessingLevel.Html);
                 outputStream = htmlToPdfOptions.OpenOutputStream(0);
-                document.Save(outputStream);
-                this.CloseStream(outputStream);
+                try
+                {
+                    document.Save(outputStream);
+                }
+                finally
+                {
+                    if (htmlToPdfOptions.Outputs[0].DataType != DataType.Stream)
+                        this.CloseStream(outputStream);
+                }
             }
 
             IOperationResult operationResult = null;

@@ -46,20 +46,26 @@ namespace DraneZo.LowCode
 
             System.IO.Stream[] streamCollection = null;
             System.IO.Stream streamResult = null;
+            Document[] documentCollection = null;
+            Document document = null;
             try
             {
                 // If an earlier step throws, streamCollection or streamResult is still null when
                 // the finally block passes it on.
                 streamCollection = organizerBaseOptionsBase.GetInputStreamCollection();
 
-                var documentCollection = organizerBaseOptionsBase.GetDocumentCollection(streamCollection, ProcessingLevel.Merge);
-                var document = this.CombineDocuments(documentCollection, organizerBaseOptionsBase);
+                documentCollection = organizerBaseOptionsBase.GetDocumentCollection(streamCollection, ProcessingLevel.Merge);
+                document = this.CombineDocuments(documentCollection, organizerBaseOptionsBase);
 
                 streamResult = organizerBaseOptionsBase.GetOutputStream(0);
                 document.Save(streamResult);
             }
             finally
             {
+                document?.Dispose();
+                if (documentCollection != null)
+                    foreach (var item in documentCollection)
+                        item?.Dispose();
                 if (organizerBaseOptionsBase.CloseInputStreams)
                     organizerBaseOptionsBase.CloseInputStreamCollection(streamCollection);
                 if (organizerBaseOptionsBase.CloseOutputStreams)

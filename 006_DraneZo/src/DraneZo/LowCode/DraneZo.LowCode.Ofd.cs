@@ -46,18 +46,33 @@ namespace DraneZo.LowCode
             var result = new ResultContainer();
 
             System.IO.Stream inputStream = ofdToPdfOptions.OpenInputStream(0);
-            System.IO.Stream outputStream = ofdToPdfOptions.OpenOutputStream(0);
-            using (var document = new Document())
+            System.IO.Stream outputStream = null;
+            try
             {
-                document.SetProcessingLevel(ProcessingLevel.Ofd);
-                // The reader is disposed right after Convert. The converted content is already in
-                // the document when Save runs.
-                using (var converter = new OfdReader(inputStream))
+                outputStream = ofdToPdfOptions.OpenOutputStream(0);
+                using (var document = new Document())
                 {
-                    converter.Convert(document);
-                }
+                    document.SetProcessingLevel(ProcessingLevel.Ofd);
+                    // The reader is disposed right after Convert. The converted content is already in
+                    // the document when Save runs.
+                    using (var converter = new OfdReader(inputStream))
+                    {
+                        converter.Convert(document);
+                    }
 
-                document.Save(outputStream);
+                    document.Save(outputStream);
+                }
+            }
+            catch
+            {
+                if (ofdToPdfOptions.Outputs[0].DataType == DataType.File)
+                    this.CloseStream(outputStream);
+                throw;
+            }
+            finally
+            {
+                if (ofdToPdfOptions.Inputs[0].DataType == DataType.File)
+                    this.CloseStream(inputStream);
             }
 
             IOperationResult operationResult = null;

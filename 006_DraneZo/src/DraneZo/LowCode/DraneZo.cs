@@ -642,11 +642,12 @@ namespace DraneZo.LowCode {
             {
                 Stream stream = null;
                 Stream documentStream = null;
+                Document document = null;
                 try
                 {
                     stream = options.hfox(options.Inputs[i]);
                     // The document is opened without a password before it is encrypted.
-                    Document document = options.hfot(stream, DocumentAction.Security, null);
+                    document = options.hfot(stream, DocumentAction.Security, null);
                     Encrypt(document, options);
                     documentStream = options.hfpa(i);
                     document.Save(documentStream);
@@ -654,6 +655,7 @@ namespace DraneZo.LowCode {
                 }
                 finally
                 {
+                    ((IDisposable)document)?.Dispose();
                     // Streams are closed only when the matching Close flag is set. Otherwise the
                     // caller keeps ownership of them.
                     if (options.CloseInputStreams)
@@ -685,12 +687,13 @@ namespace DraneZo.LowCode {
             {
                 Stream stream = null;
                 Stream documentStream = null;
+                Document document = null;
                 try
                 {
                     stream = options.hfox(options.Inputs[i]);
                     // The document is opened with the owner password before decryption, since
                     // opening a protected file needs it.
-                    Document document = options.hfot(stream, DocumentAction.Security, options.OwnerPassword);
+                    document = options.hfot(stream, DocumentAction.Security, options.OwnerPassword);
                     Decrypt(document);
                     documentStream = options.hfpa(i);
                     document.Save(documentStream);
@@ -698,6 +701,7 @@ namespace DraneZo.LowCode {
                 }
                 finally
                 {
+                    ((IDisposable)document)?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.hfow(stream);
@@ -876,9 +880,9 @@ namespace DraneZo.LowCode {
         /// </param>
         public SignOptions(string pfx, string password) : this()
         {
-            // The file is opened here, when the options are constructed, with read sharing. The
-            // stream stays open after construction.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read into memory here, when the options are constructed, so no file
+            // handle stays open.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             pfxPassword = password;
         }
 
@@ -923,6 +927,7 @@ namespace DraneZo.LowCode {
             {
                 Stream stream = null;
                 Stream documentStream = null;
+                Document document = null;
                 try
                 {
                     stream = options.hfox(options.Inputs[i]);
@@ -931,7 +936,7 @@ namespace DraneZo.LowCode {
                     // unchanged.
                     documentStream = options.hfpa(i);
                     StreamCopier.eiwj(stream, documentStream);
-                    Document document = options.hfot(documentStream, DocumentAction.Signature, null);
+                    document = options.hfot(documentStream, DocumentAction.Signature, null);
                     // A new signature object is built for each input from the same certificate
                     // stream and password.
                     DraneZo.Forms.PKCS7Detached signature = new DraneZo.Forms.PKCS7Detached(options.pfxStream, options.pfxPassword)
@@ -945,6 +950,7 @@ namespace DraneZo.LowCode {
                 }
                 finally
                 {
+                    ((IDisposable)document)?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.hfow(stream);
@@ -978,10 +984,10 @@ namespace DraneZo.LowCode {
                     }
                 }
             }
-            else
+            if (signatureField == null)
             {
-                // When no name is given, a new field is created on PageNumber using Visible and
-                // Rectangle.
+                // When no name is given, or no signature field has that name, a new field is
+                // created on PageNumber using Visible and Rectangle.
                 signatureField = AddSignatureField(document, options);
             }
             signatureField.Sign(signature);

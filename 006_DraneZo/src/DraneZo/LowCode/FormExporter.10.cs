@@ -66,7 +66,7 @@ namespace DraneZo.LowCode
                 dataPerDocument = new StringBuilder();
                 // Every input is cast to FileDataSource. An input of any other source kind throws
                 // InvalidCastException.
-                Document doc = new(((FileDataSource)input).Path);
+                using Document doc = new(((FileDataSource)input).Path);
                 doc.SetProcessingMode(DocumentProcessingMode.FormsExport);
                 SelectField selector = options.GetSelectField();
                 char delimeter = options.GetDelimiter();

@@ -42,7 +42,7 @@ namespace DraneZo.LowCode
         private ResultContainer ExtractValuesToCsv(FormExporterValuesToCsvOptions exporterOptions)
         {
             // Every input must be a file, since CreateCsv casts each one to FileDataSource.
-            if (!exporterOptions.AllInputsAreFiles())
+            if (!exporterOptions.AllInputsAreFiles() || exporterOptions.Outputs.Count == 0)
                 throw new ArgumentException(Exceptions.rejectedOutput);
             // Only the first output is used, and it must be a file.
             if (!(exporterOptions.Outputs[0] is FileDataSource outputSource))
@@ -66,22 +66,24 @@ namespace DraneZo.LowCode
                     // Each input document gives one line, with the selected values in field order.
                     StringBuilder line = new StringBuilder();
                     FileDataSource fileDataSource = (FileDataSource)dataSource;
-                    Document doc = new Document(fileDataSource.Path);
-                    doc.SetFormSaveMode(CacheEntry.ReadOnly);
-                    SelectField selectField = exporterOptions.GetSelectField();
-                    char delimeter = exporterOptions.GetDelimiter();
-                    var fieldsArr = doc.Form.Fields;
-                    for (int i = 0; i < fieldsArr.Length; i++)
+                    using (Document doc = new Document(fileDataSource.Path))
                     {
-                        var field = fieldsArr[i]; 
-                        // Values are written as they are, with no quoting or escaping.
-                        if (selectField(field))
-                            line.Append(field.Value + delimeter);
+                        doc.SetFormSaveMode(CacheEntry.ReadOnly);
+                        SelectField selectField = exporterOptions.GetSelectField();
+                        char delimeter = exporterOptions.GetDelimiter();
+                        var fieldsArr = doc.Form.Fields;
+                        for (int i = 0; i < fieldsArr.Length; i++)
+                        {
+                            var field = fieldsArr[i]; 
+                            // Values are written as they are, with no quoting or escaping.
+                            if (selectField(field))
+                                line.Append(field.Value + delimeter);
+                        }
+                        // This drops the trailing delimiter: values A and B build "A,B," and become
+                        // "A,B". If nothing is selected, an empty line is still written.
+                        if (line.Length > 0) line.Length -= 1;
+                        streamWriter.WriteLine(line); 
                     }
-                    // This drops the trailing delimiter: values A and B build "A,B," and become
-                    // "A,B". If nothing is selected, an empty line is still written.
-                    if (line.Length > 0) line.Length -= 1;
-                    streamWriter.WriteLine(line); 
                 }
             }
         }
@@ -107,7 +109,16 @@ namespace DraneZo.LowCode
                 // stays open and is returned as a StreamResult.
                 bool isFileStreamOpened = outputSource.DataType == DataType.File;
 
-                ExportFieldsToJson(exporterOptions, inputSource, outStream);
+                try
+                {
+                    ExportFieldsToJson(exporterOptions, inputSource, outStream);
+                }
+                catch
+                {
+                    if (isFileStreamOpened)
+                        outStream.Dispose();
+                    throw;
+                }
 
                 if (isFileStreamOpened)
                 {

@@ -34,7 +34,7 @@ namespace DraneZo.LowCode
         {
             // Every input must be a file. Only the first output is used as the CSV target; further
             // outputs are ignored.
-            if (options.AllInputsAreFiles())
+            if (options.AllInputsAreFiles() && options.Outputs.Count > 0)
             {
                 if (options.Outputs[0] is FileDataSource fds)
                 {
@@ -66,22 +66,24 @@ namespace DraneZo.LowCode
                 foreach (var input in options.Inputs)
                 {
                     var sb = new StringBuilder();
-                    var doc = new Document(((FileDataSource)input).Path);
-                    doc.CheckPdfFile(DocumentOption.ExportPdf);
-
-                    var selectField = options.GetSelectField();
-                    var delimeter = options.GetDelimiter();
-
-                    var fields = doc.Form.Fields;
-                    // Values follow the document's own field order, not the order of the
-                    // conditions in the selector.
-                    for (int i = 0; i < fields.Length; i++)
+                    using (var doc = new Document(((FileDataSource)input).Path))
                     {
-                        var field = fields[i];
-                        if (selectField(field))
+                        doc.CheckPdfFile(DocumentOption.ExportPdf);
+
+                        var selectField = options.GetSelectField();
+                        var delimeter = options.GetDelimiter();
+
+                        var fields = doc.Form.Fields;
+                        // Values follow the document's own field order, not the order of the
+                        // conditions in the selector.
+                        for (int i = 0; i < fields.Length; i++)
                         {
-                            // A null Value adds only the delimiter, which leaves an empty cell.
-                            sb.Append(field.Value + delimeter);
+                            var field = fields[i];
+                            if (selectField(field))
+                            {
+                                // A null Value adds only the delimiter, which leaves an empty cell.
+                                sb.Append(field.Value + delimeter);
+                            }
                         }
                     }
 

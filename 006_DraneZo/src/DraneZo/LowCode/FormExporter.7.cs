@@ -56,7 +56,7 @@ public sealed class FormExporter : IPlugin
         foreach (var dataSource in options.Inputs)
         {
             StringBuilder builder = new StringBuilder();
-            Document document = new Document((dataSource as FileDataSource).Path);
+            using Document document = new Document((dataSource as FileDataSource).Path);
             document.SetParserMode(DocumentAction.ParsingForExtraction);
             SelectField selectField = options.GetSelector();
             char delimeter = options.GetDelimiter();

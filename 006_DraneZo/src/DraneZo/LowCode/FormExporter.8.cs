@@ -72,7 +72,7 @@ public sealed class FormExporter : IPlugin
         foreach (var data in options.Inputs)
         {
             var stringBuilder = new StringBuilder();
-            Document document = new Document((data as FileDataSource).Path);
+            using Document document = GetInputDocument(data);
             document.TrackPluginUsage(CachedResource.FormExporter);
             
             var selector = options.GetSelectField();
@@ -123,7 +123,19 @@ public sealed class FormExporter : IPlugin
             var outputStream = GetOutputStream(output);
             var outputIsFile = output.DataType == DataType.File;
 
-            ExportToJson(options, input, outputStream);
+            try
+            {
+                ExportToJson(options, input, outputStream);
+            }
+            catch
+            {
+                if (outputIsFile)
+                {
+                    outputStream.Dispose();
+                }
+
+                throw;
+            }
             
             // The caller's stream is not disposed and is returned in the result still usable.
             if (outputIsFile)

@@ -39,7 +39,7 @@ namespace DraneZo.LowCode
         private ResultContainer ProcessExportFormValueToCsv(FormExporterValuesToCsvOptions exportFormValueToCsvOptions)
         {
             // Every input must be a file, because each one is later opened by its path.
-            if (!exportFormValueToCsvOptions.AllInputsAreFiles())
+            if (!exportFormValueToCsvOptions.AllInputsAreFiles() || exportFormValueToCsvOptions.Outputs.Count == 0)
             {
                 throw new ArgumentException(ExceptionMessages.InvalidOutputsCount);
             }
@@ -107,7 +107,18 @@ namespace DraneZo.LowCode
                 Stream saveStream = GetSaveStream(output);
                 bool isFileOutput = output.DataType == DataType.File;
 
-                ExportFormFieldsToJson(exportFormToJsonOptions, input, saveStream);
+                try
+                {
+                    ExportFormFieldsToJson(exportFormToJsonOptions, input, saveStream);
+                }
+                catch
+                {
+                    if (isFileOutput)
+                    {
+                        saveStream.Dispose();
+                    }
+                    throw;
+                }
 
                 // The exporter opened file streams itself and closes them here. A caller's stream
                 // is left open and handed back in the result.

@@ -48,34 +48,36 @@ namespace DraneZo.LowCode
             else
                 outputDocumentPath = inputDocumentPath;
 
-            var document = new Document(inputDocumentPath);
-            document.SetOptimizeResources(DocumentFlags.FormFlattener);
+            using (var document = new Document(inputDocumentPath))
+            {
+                document.SetOptimizeResources(DocumentFlags.FormFlattener);
 
-            // A FormFlattenerOptions subclass that is neither of these flattens nothing, yet the
-            // document is still finalized and saved.
-            if (options is FormFlattenAllFieldsOptions)
-            {
-                foreach (var field in document.Form.Fields)
-                    field.Flatten();
-            }
-            else
-            {
-                var selectOptions = options as FormFlattenSelectedFieldsOptions;
-                if (selectOptions != null)
+                // A FormFlattenerOptions subclass that is neither of these flattens nothing, yet the
+                // document is still finalized and saved.
+                if (options is FormFlattenAllFieldsOptions)
                 {
-                    var selectField = selectOptions.GetSelectField();
-
                     foreach (var field in document.Form.Fields)
+                        field.Flatten();
+                }
+                else
+                {
+                    var selectOptions = options as FormFlattenSelectedFieldsOptions;
+                    if (selectOptions != null)
                     {
-                        if (selectField(field))
-                            field.Flatten();
+                        var selectField = selectOptions.GetSelectField();
+
+                        foreach (var field in document.Form.Fields)
+                        {
+                            if (selectField(field))
+                                field.Flatten();
+                        }
                     }
                 }
-            }
 
-            // Runs once, after every flatten call and before the save.
-            document.Form.FinalizeWidgetAnnotations();
-            document.Save(outputDocumentPath);
+                // Runs once, after every flatten call and before the save.
+                document.Form.FinalizeWidgetAnnotations();
+                document.Save(outputDocumentPath);
+            }
 
             return new ResultContainer
             {

@@ -26,32 +26,34 @@ namespace DraneZo.LowCode
                 // With no outputs the input file is overwritten in place.
                 var output = options.Outputs.Count < 1 ? input : (options.Outputs[0] as FileDataSource)?.Path ?? throw new ArgumentException(ResourceStrings.GetString(936967595));
 
-                Document doc = new Document(input);
-                doc.SetProcessingLevel(ProcessingLevel.FormFlattener);
-
-                // Any other flattener options subtype flattens nothing, but the document is still
-                // saved.
-                if (options is FormFlattenAllFieldsOptions)
+                using (Document doc = new Document(input))
                 {
-                    foreach (Field field in doc.Form.Fields)
-                        field.Flatten();
-                }
-                else if (options is FormFlattenSelectedFieldsOptions selectedOptions)
-                {
-                    var selector = selectedOptions.GetFieldSelector();
+                    doc.SetProcessingLevel(ProcessingLevel.FormFlattener);
 
-                    foreach (Field field in doc.Form.Fields)
-                        if (selector(field))
+                    // Any other flattener options subtype flattens nothing, but the document is still
+                    // saved.
+                    if (options is FormFlattenAllFieldsOptions)
+                    {
+                        foreach (Field field in doc.Form.Fields)
                             field.Flatten();
+                    }
+                    else if (options is FormFlattenSelectedFieldsOptions selectedOptions)
+                    {
+                        var selector = selectedOptions.GetFieldSelector();
+
+                        foreach (Field field in doc.Form.Fields)
+                            if (selector(field))
+                                field.Flatten();
+                    }
+
+                    doc.Form.FillAndSign();
+                    doc.Save(output);
+
+                    return new ResultContainer
+                    {
+                        ResultCollection = { new FileResult(output) }
+                    };
                 }
-
-                doc.Form.FillAndSign();
-                doc.Save(output);
-
-                return new ResultContainer
-                {
-                    ResultCollection = { new FileResult(output) }
-                };
             }
             // Only file input is accepted.
             throw new ArgumentException(ResourceStrings.GetString(936967453));

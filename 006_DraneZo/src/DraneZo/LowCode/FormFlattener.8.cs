@@ -63,35 +63,37 @@ namespace DraneZo.LowCode
                 outputPath = fileDataSource.Path;
             }
 
-            Document document = new Document(inputPath);
-            document.TraceMessage(ConversionMode2.Information);
+            using (Document document = new Document(inputPath))
+            {
+                document.TraceMessage(ConversionMode2.Information);
 
-            // Any other FormFlattenerOptions type flattens nothing, but XFA is still removed and
-            // the file saved.
-            if (options is FormFlattenAllFieldsOptions)
-            {
-                foreach (Field field in document.Form.Fields)
+                // Any other FormFlattenerOptions type flattens nothing, but XFA is still removed and
+                // the file saved.
+                if (options is FormFlattenAllFieldsOptions)
                 {
-                    field.Flatten();
-                }
-            }
-            else if (options is FormFlattenSelectedFieldsOptions optionsWithPredicate)
-            {
-                var predicate = optionsWithPredicate.GetSelectField();
-                foreach (Field field in document.Form.Fields)
-                {
-                    if (predicate(field))
+                    foreach (Field field in document.Form.Fields)
+                    {
                         field.Flatten();
+                    }
                 }
+                else if (options is FormFlattenSelectedFieldsOptions optionsWithPredicate)
+                {
+                    var predicate = optionsWithPredicate.GetSelectField();
+                    foreach (Field field in document.Form.Fields)
+                    {
+                        if (predicate(field))
+                            field.Flatten();
+                    }
+                }
+
+                // Runs after flattening and before saving, for every option type.
+                document.Form.RemoveXFA();
+
+                document.Save(outputPath);
+
+                // Always exactly one path, equal to the input path when no output was given.
+                return new ResultContainer() { ResultCollection = { new FileResult(outputPath) } };
             }
-
-            // Runs after flattening and before saving, for every option type.
-            document.Form.RemoveXFA();
-
-            document.Save(outputPath);
-
-            // Always exactly one path, equal to the input path when no output was given.
-            return new ResultContainer() { ResultCollection = { new FileResult(outputPath) } };
         }
 
         #endregion Private supplementary logic

@@ -51,7 +51,7 @@ namespace DraneZo.LowCode
                     throw new ArgumentException(ResourceStrings.GetString(644664770));
                 }
 
-                Document doc = new(inputPath);
+                using Document doc = new(inputPath);
                 doc.SetProcessingMode(DocumentProcessingMode.Flattening);
                 // A flattener option of any other kind flattens nothing, but the file is still
                 // saved.

@@ -6,6 +6,8 @@ namespace DraneZo.LowCode
     ///<inheritdoc/>
     public sealed class Html : IPlugin, IDisposable
     {
+        private static readonly object PageOutputStreamLock = new object();
+
         /// <inheritdoc />
         public ResultContainer Process(IPluginOptions options)
         {
@@ -67,13 +69,15 @@ namespace DraneZo.LowCode
             var resultFileName = "document.html";
 
             var loadedResultDataSource = exportOptions.Outputs[0];
-            // Only a stream output assigns PageOutputStream; otherwise the value left by an
-            // earlier call stays in place.
-            if (loadedResultDataSource.DataType == DataType.Stream)
-                PdfToHtmlOptions.PageOutputStream = ((StreamDataSource)loadedResultDataSource).Data;
+            // PageOutputStream is set on every call and held under a lock until the save is done.
+            // Any other output gets Stream.Null, so an earlier caller's stream is never written again.
+            lock (PageOutputStreamLock)
+            {
+                PdfToHtmlOptions.PageOutputStream = loadedResultDataSource.DataType == DataType.Stream ? ((StreamDataSource)loadedResultDataSource).Data : Stream.Null;
 
-            using (resultDoc)
-                resultDoc.Save(resultFileName, exportOptions.GetHtmlSaveOptions());
+                using (resultDoc)
+                    resultDoc.Save(resultFileName, exportOptions.GetHtmlSaveOptions());
+            }
 
             result.ResultCollection.Add(new StreamResult(exportOptions.OpenOutputStream(0)));
 
@@ -110,8 +114,15 @@ namespace DraneZo.LowCode
             {
                 resultDoc.SetOptimizeResources(DocumentFlags.Html);
                 outputStream = converterOptions.OpenOutputStream(0);
-                resultDoc.Save(outputStream);
-                Clear(outputStream);
+                try
+                {
+                    resultDoc.Save(outputStream);
+                }
+                finally
+                {
+                    if (converterOptions.Outputs[0].DataType != DataType.Stream)
+                        Clear(outputStream);
+                }
             }
 
             IOperationResult operationResult = null;

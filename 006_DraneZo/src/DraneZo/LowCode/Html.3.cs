@@ -10,6 +10,8 @@ namespace DraneZo.LowCode
     /// </summary>
     public sealed class Html : IPlugin, IDisposable
     {
+        private static readonly object OutputStreamLock = new object();
+
         #region Plugin
 
         /// <inheritdoc />
@@ -87,16 +89,18 @@ namespace DraneZo.LowCode
             string fileName = StringDecryptor.GetString(-1480142488);
 
             var outputDataSource = options.Outputs[0];
-            if (outputDataSource.DataType == DataType.Stream)
+            // OutputStream is assigned through the type name, so one value is shared rather than
+            // held per options object. It is set on every call and held under a lock until the
+            // save is done; any other output gets Stream.Null, so an earlier caller's stream is
+            // never written again.
+            lock (OutputStreamLock)
             {
-                // OutputStream is assigned through the type name, so one value is shared rather
-                // than held per options object. It is set before Save runs.
-                PdfToHtmlOptions.OutputStream = ((StreamDataSource)outputDataSource).Data;
-            }
+                PdfToHtmlOptions.OutputStream = outputDataSource.DataType == DataType.Stream ? ((StreamDataSource)outputDataSource).Data : Stream.Null;
 
-            using (document)
-            {
-                document.Save(fileName, options.GetHtmlOptions());
+                using (document)
+                {
+                    document.Save(fileName, options.GetHtmlOptions());
+                }
             }
 
             resultContainer.ResultCollection.Add(new StreamResult(options.OpenOutputStream(0)));
@@ -134,10 +138,19 @@ namespace DraneZo.LowCode
                 {
                     document.FreeMemory(ProcessingFlags.Html);
                     outputStream = options.OpenOutputStream(0);
-                    document.Save(outputStream);
-                    // The output stream is disposed right after saving, for file and stream
-                    // outputs alike. The StreamResult below wraps this same instance.
-                    SafeDisposeStream(outputStream);
+                    try
+                    {
+                        document.Save(outputStream);
+                    }
+                    finally
+                    {
+                        // The output stream is disposed right after saving for file outputs. A stream
+                        // output stays open, because the StreamResult below wraps this same instance.
+                        if (options.Outputs[0].DataType != DataType.Stream)
+                        {
+                            SafeDisposeStream(outputStream);
+                        }
+                    }
                 }
 
                 IOperationResult result = null;

@@ -5,6 +5,8 @@ namespace DraneZo.LowCode
 {
     public sealed class Html : IPlugin, IDisposable
     {
+        private static readonly object htmlOutputStreamLock = new object();
+
         /// <summary>
         /// A null argument throws ArgumentException. Options of any other type throw
         /// InvalidOperationException.
@@ -75,16 +77,17 @@ namespace DraneZo.LowCode
             var fileName = "embedded_resources";
             
             var output = options.Outputs[0];
-            // The output stream is placed on PdfToHtmlOptions before Save, and only for stream
-            // outputs.
-            if (output.DataType == DataType.Stream)
+            // The output stream is placed on PdfToHtmlOptions before Save and held under a lock
+            // until the save is done. Any other output gets Stream.Null, so an earlier caller's
+            // stream is never written again.
+            lock (htmlOutputStreamLock)
             {
-                PdfToHtmlOptions.htmlOutputStream = (output as StreamDataSource).Data;
-            }
+                PdfToHtmlOptions.htmlOutputStream = output.DataType == DataType.Stream ? (output as StreamDataSource).Data : Stream.Null;
 
-            using (document)
-            {
-                document.Save(fileName, options.GetHtmlSaveOptions());
+                using (document)
+                {
+                    document.Save(fileName, options.GetHtmlSaveOptions());
+                }
             }
 
             resultContainer.ResultCollection.Add(new StreamResult(options.OpenOutputStream(0)));
@@ -122,9 +125,15 @@ namespace DraneZo.LowCode
                 
                 // The output is opened only after the document has loaded and passed the check.
                 outputStream = options.OpenOutputStream(0);
-                document.Save(outputStream);
-                
-                CloseStream(outputStream);
+                try
+                {
+                    document.Save(outputStream);
+                }
+                finally
+                {
+                    if (options.Outputs[0].DataType != DataType.Stream)
+                        CloseStream(outputStream);
+                }
             }
 
             IOperationResult result = null;

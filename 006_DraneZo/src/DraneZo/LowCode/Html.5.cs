@@ -82,16 +82,17 @@ namespace DraneZo.LowCode
             // CustomMarkupStream instead.
             string path = "output.html";
             var targetDataSource = options.Outputs[0];
-            if (targetDataSource.DataType == DataType.Stream)
+            // This is set on the type, not on this options object, so it is set on every call and
+            // held under a lock until the save is done. Any other output gets Stream.Null, so an
+            // earlier caller's stream is never written again.
+            lock (CustomMarkupStreamLock)
             {
-                // This is set on the type, not on this options object, so it affects every later
-                // conversion in the process.
-                PdfToHtmlOptions.CustomMarkupStream = (targetDataSource as StreamDataSource).Data;
-            }
+                PdfToHtmlOptions.CustomMarkupStream = targetDataSource.DataType == DataType.Stream ? (targetDataSource as StreamDataSource).Data : Stream.Null;
 
-            using (pdf)
-            {
-                pdf.Save(path, options.GetHtmlSaveOptions());
+                using (pdf)
+                {
+                    pdf.Save(path, options.GetHtmlSaveOptions());
+                }
             }
 
             // The result carries a stream from OpenOutputStream(0), obtained after saving.
@@ -99,6 +100,8 @@ namespace DraneZo.LowCode
 
             return resultContainer;
         }
+
+        private static readonly object CustomMarkupStreamLock = new object();
 
         /// <summary>
         /// Every loaded document is flagged Html before any save.
@@ -136,13 +139,22 @@ namespace DraneZo.LowCode
             loadOptions.PageInfo = options.PageInfo;
 
             outputStream = null;
-            // The output stream is disposed inside the using block, right after Save.
+            // A non-stream output's stream is disposed inside the using block, right after Save.
             using (pdf = new Document(options.OpenInputStream(0), loadOptions))
             {
                 pdf.SetOperationFlag(DocumentFlag.Html);
                 outputStream = options.OpenOutputStream(0);
-                pdf.Save(outputStream);
-                CloseStreamIfRequired(outputStream);
+                try
+                {
+                    pdf.Save(outputStream);
+                }
+                finally
+                {
+                    if (options.Outputs[0].DataType != DataType.Stream)
+                    {
+                        CloseStreamIfRequired(outputStream);
+                    }
+                }
             }
 
             IOperationResult operationResult = null;

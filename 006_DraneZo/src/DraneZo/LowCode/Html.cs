@@ -8,6 +8,8 @@ namespace DraneZo.LowCode
     /// </summary>
     public sealed class Html : IPlugin, IDisposable
     {
+        private static readonly object collectedOutputLock = new object();
+
         /// <summary>
         /// Dispatches on the runtime type of the options. PDF to HTML splits by output data type,
         /// and any other options type is rejected rather than ignored.
@@ -73,11 +75,15 @@ namespace DraneZo.LowCode
             // gathered through the stream placed in collectedOutput.
             string tempFile = "tmp.html";
             var output = pdfToHtmlOptions.Outputs[0];
-            if (output.DataType == DataType.Stream)
-                PdfToHtmlOptions.collectedOutput = ((StreamDataSource)output).Data;
-            using (pdf)
+            lock (collectedOutputLock)
             {
-                pdf.Save(tempFile, pdfToHtmlOptions.GetHtmlOptions());
+                // Set on every call: any other output gets Stream.Null, so an earlier caller's
+                // stream is never written again.
+                PdfToHtmlOptions.collectedOutput = output.DataType == DataType.Stream ? ((StreamDataSource)output).Data : Stream.Null;
+                using (pdf)
+                {
+                    pdf.Save(tempFile, pdfToHtmlOptions.GetHtmlOptions());
+                }
             }
 
             // The result wraps a stream opened after the save, not the collected stream itself.
@@ -114,10 +120,17 @@ namespace DraneZo.LowCode
             {
                 document.SetProcessingFlag(ProcessingFlags.Html);
                 resultStream = htmlToPdfOptions.OpenOutputStream(0);
-                document.Save(resultStream);
-                // The output is disposed straight after the save, so for stream outputs the
-                // returned StreamResult holds a disposed stream.
-                CloseStream(resultStream);
+                try
+                {
+                    document.Save(resultStream);
+                }
+                finally
+                {
+                    // The output is disposed straight after the save, except for stream outputs,
+                    // whose stream is handed back in the returned StreamResult.
+                    if (htmlToPdfOptions.Outputs[0].DataType != DataType.Stream)
+                        CloseStream(resultStream);
+                }
             }
             IOperationResult operationResult = null;
             var outputData = htmlToPdfOptions.Outputs[0];

@@ -175,7 +175,20 @@ namespace DraneZo.LowCode
 			var streams = new Stream[this.Inputs.Count];
 			for (var i = 0; i < this.Inputs.Count; i++)
 			{
-				streams[i] = GetInputStream(this.Inputs[i]);
+				try
+				{
+					streams[i] = GetInputStream(this.Inputs[i]);
+				}
+				catch
+				{
+					for (var j = 0; j < i; j++)
+					{
+						if (this.Inputs[j].DataType == DataType.File)
+							this.DisposeStream(streams[j]);
+					}
+
+					throw;
+				}
 			}
 
 			return streams;

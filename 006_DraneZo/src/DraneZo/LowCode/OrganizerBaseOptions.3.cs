@@ -173,7 +173,19 @@ namespace DraneZo.LowCode
         {
             Stream[] streams = new Stream[Inputs.Count];
             for (int i = 0; i < Inputs.Count; i++)
-                streams[i] = GetInputStream(Inputs[i]);
+            {
+                try
+                {
+                    streams[i] = GetInputStream(Inputs[i]);
+                }
+                catch
+                {
+                    for (int j = 0; j < i; j++)
+                        if (Inputs[j].DataType == DataType.File)
+                            CloseStream(streams[j]);
+                    throw;
+                }
+            }
 
             return streams;
         }

@@ -182,9 +182,21 @@ namespace DraneZo.LowCode
         internal Stream[] GetInputStreams()
         {
             var input = new Stream[Inputs.Count];
-            for (int i = 0; i < Inputs.Count; i++)
+            try
             {
-                input[i] = GetInputStream(Inputs[i]);
+                for (int i = 0; i < Inputs.Count; i++)
+                {
+                    input[i] = GetInputStream(Inputs[i]);
+                }
+            }
+            catch
+            {
+                for (int j = 0; j < Inputs.Count; j++)
+                {
+                    if (input[j] != null && Inputs[j].DataType == DataType.File)
+                        DisposeStream(input[j]);
+                }
+                throw;
             }
             return input;
         }

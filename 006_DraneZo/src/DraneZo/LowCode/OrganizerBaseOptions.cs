@@ -166,9 +166,22 @@ namespace DraneZo.LowCode
         internal System.IO.Stream[] OpenAllInputStreams()
         {
             System.IO.Stream[] inputStreams = new System.IO.Stream[Inputs.Count];
-            for (int i = 0; i < Inputs.Count; i++)
+            try
             {
-                inputStreams[i] = OpenInputStream(Inputs[i]);
+                for (int i = 0; i < Inputs.Count; i++)
+                {
+                    inputStreams[i] = OpenInputStream(Inputs[i]);
+                }
+            }
+            catch
+            {
+                for (int j = 0; j < inputStreams.Length; j++)
+                {
+                    if (Inputs[j].DataType == DataType.File)
+                        DisposeStream(inputStreams[j]);
+                }
+
+                throw;
             }
 
             return inputStreams;

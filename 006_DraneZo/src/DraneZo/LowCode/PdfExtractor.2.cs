@@ -136,9 +136,9 @@ namespace DraneZo.LowCode
 						foreach (ImagePlacement imagePlacement in imagePlacementAbsorber.ImagePlacements)
 						{
 							MemoryStream memoryStream = new MemoryStream();
-							using (memoryStream)
 							{
 								imagePlacement.Image.Save(memoryStream, ImageFormat.Png);
+								memoryStream.Position = 0;
 								resultContainer.ResultCollection.Add(new StreamResult(memoryStream));
 							}
 						}

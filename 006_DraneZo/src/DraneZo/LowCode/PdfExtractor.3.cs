@@ -147,11 +147,10 @@ namespace DraneZo.LowCode
                 {
                     foreach (var imagePlacement in images.ImagePlacements)
                     {
-                        using (var memoryStream = new MemoryStream())
-                        {
-                            imagePlacement.Image.Save(memoryStream, ImageFormat.Png);
-                            result.ResultCollection.Add(new StreamResult(memoryStream));
-                        }
+                        var memoryStream = new MemoryStream();
+                        imagePlacement.Image.Save(memoryStream, ImageFormat.Png);
+                        memoryStream.Position = 0;
+                        result.ResultCollection.Add(new StreamResult(memoryStream));
                     }
                 }
                 else

@@ -151,18 +151,19 @@ namespace DraneZo.LowCode
                 {
                     foreach (ImagePlacement ip in absorber.ImagePlacements)
                     {
-                        using (ms = new System.IO.MemoryStream())
+                        ms = new System.IO.MemoryStream();
                         {
                             ip.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                            ms.Position = 0;
                             container.ResultCollection.Add(new StreamResult(ms));
                         }
                     }
                     return;
                 }
 
-                // Folder path and file name are joined with no separator. The folder Path must end
-                // with a separator for the files to land inside it.
-                var baseName = ((FileDataSource)inputs[1]).Path + Path.GetFileNameWithoutExtension(document.FileName);
+                // Folder path and file name are joined with Path.Combine, so the folder Path may
+                // be given with or without a trailing separator.
+                var baseName = Path.Combine(((FileDataSource)inputs[1]).Path, Path.GetFileNameWithoutExtension(document.FileName) ?? string.Empty);
                 // One file per placement, numbered from 0 in placement order. An image placed more
                 // than once is saved once per placement.
                 int i = 0;

@@ -128,15 +128,18 @@ namespace DraneZo.LowCode
                     // results.
                     foreach (var imagePlacement in absorber.ImagePlacements)
                     {
-                        using var stream = new System.IO.MemoryStream();
+                        var stream = new System.IO.MemoryStream();
                         imagePlacement.Image.Save(stream, Drawing.ImageFormat.Png);
+                        stream.Position = 0;
                         container.ResultCollection.Add(new StreamResult(stream));
                     }
                     return;
                 }
-                // The folder path and file name are joined with no separator, so the folder path
-                // must end in a separator for the files to land inside it.
-                var path = (inputs[1] as FileDataSource).Path + System.IO.Path.GetFileNameWithoutExtension(inputDoc.FileName);
+                // A separator is added to the folder path when missing, so the files land inside it.
+                var folder = (inputs[1] as FileDataSource).Path;
+                if (!folder.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()) && !folder.EndsWith(System.IO.Path.AltDirectorySeparatorChar.ToString()))
+                    folder += System.IO.Path.DirectorySeparatorChar;
+                var path = folder + System.IO.Path.GetFileNameWithoutExtension(inputDoc.FileName);
                 var index = 0;
                 foreach (var imagePlacement in absorber.ImagePlacements)
                 {

@@ -121,7 +121,7 @@ namespace DraneZo.LowCode
             // memory.
             if (inputs.Count < 1 || inputs.Count > 2)
             {
-                throw new ArgumentException(nameof(inputs), $"{nameof(inputs)} must be length 1 or 2");
+                throw new ArgumentException($"{nameof(inputs)} must be length 1 or 2", nameof(inputs));
             }
 
             FileDataSource outputFolderPath = null;
@@ -173,8 +173,9 @@ namespace DraneZo.LowCode
                 {
                     foreach (ImagePlacement image in imageAbsorber.ImagePlacements)
                     {
-                        using var stream = new MemoryStream();
+                        var stream = new MemoryStream();
                         image.Image.Save(stream, ImageFormat.Png);
+                        stream.Position = 0;
                         resultContainer.ResultCollection.Add(new StreamResult(stream));
                     }
 

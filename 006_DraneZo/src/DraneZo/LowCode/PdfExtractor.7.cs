@@ -139,14 +139,15 @@ public abstract class PdfExtractor : IPlugin, IDisposable
                 {
                     foreach (var imagePlacement in absorber.ImagePlacements)
                     {
-                        using MemoryStream ms = new MemoryStream();
+                        MemoryStream ms = new MemoryStream();
                         imagePlacement.Image.Save(ms, ImageFormat.Png);
+                        ms.Position = 0;
                         result.ResultCollection.Add(new StreamResult(ms));
                     }
                 }
                 else
                 {
-                    string baseName = (inputs[1] as FileDataSource).Path + Path.GetFileNameWithoutExtension(document.FileName);
+                    string baseName = Path.Combine((inputs[1] as FileDataSource).Path, Path.GetFileNameWithoutExtension(document.FileName) ?? string.Empty);
                     // The index is zero based, so the first file ends in "_page_000.png". Existing
                     // files with the same name are overwritten.
                     int imageIndex = 0;

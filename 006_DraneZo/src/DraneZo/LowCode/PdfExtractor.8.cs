@@ -149,20 +149,18 @@ public abstract class PdfExtractor : IPlugin, System.IDisposable
                 {
                     foreach (var imagePlacement in imagePlacementAbsorber.ImagePlacements)
                     {
-                        using (var stream = new System.IO.MemoryStream())
-                        {
-                            imagePlacement.Image.Save(stream, DraneZo.Drawing.ImageFormat.Png);
-                            container.ResultCollection.Add(new StreamResult(stream));
-                        }
+                        var stream = new System.IO.MemoryStream();
+                        imagePlacement.Image.Save(stream, DraneZo.Drawing.ImageFormat.Png);
+                        stream.Position = 0;
+                        container.ResultCollection.Add(new StreamResult(stream));
                     }
                     return;
                 }
                 else
                 {
-                    // The folder path and the file name are joined without a separator, so the
-                    // folder path must end in one. For example, "out/" and "doc" give
-                    // "out/doc_000.png".
-                    var baseName = ((FileDataSource)dataSources[1]).Path + System.IO.Path.GetFileNameWithoutExtension(doc.FileName);
+                    // The folder path and the file name are joined as path components. For
+                    // example, "out" and "doc" give "out/doc_000.png".
+                    var baseName = System.IO.Path.Combine(((FileDataSource)dataSources[1]).Path, System.IO.Path.GetFileNameWithoutExtension(doc.FileName) ?? string.Empty);
                     // Numbering starts at 0, so the first image is "_000".
                     int imgInd = 0;
                     foreach (var imagePlacement in imagePlacementAbsorber.ImagePlacements)

@@ -130,20 +130,19 @@ namespace DraneZo.LowCode
                 {
                     foreach (ImagePlacement imagePlacement in absorber.ImagePlacements)
                     {
-                        using (MemoryStream imageStream = new MemoryStream())
-                        {
-                            // Every image is saved as PNG, whatever format it has inside the PDF.
-                            imagePlacement.Image.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
-                            container.ResultCollection.Add(new StreamResult(imageStream));
-                        }
+                        MemoryStream imageStream = new MemoryStream();
+                        // Every image is saved as PNG, whatever format it has inside the PDF.
+                        imagePlacement.Image.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+                        imageStream.Position = 0;
+                        container.ResultCollection.Add(new StreamResult(imageStream));
                     }
                 }
                 else
                 {
-                    // The document's base name is added straight onto the output path with no
-                    // separator. For example "out\" and "report.pdf" give "out\report", and the
+                    // The document's base name is joined onto the output path as a path component.
+                    // For example "out\" and "report.pdf" give "out\report", and the
                     // first image then becomes "out\report_000.png".
-                    string folder = (inputs[1] as FileDataSource).Path + Path.GetFileNameWithoutExtension(theDocument.FileName);
+                    string folder = Path.Combine((inputs[1] as FileDataSource).Path, Path.GetFileNameWithoutExtension(theDocument.FileName) ?? string.Empty);
 
                     int index = 0;
                     // The index counts images across the whole document, starting at 0 and not

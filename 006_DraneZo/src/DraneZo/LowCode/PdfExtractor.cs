@@ -132,19 +132,18 @@ namespace DraneZo.LowCode
                         {
                             // Each image is saved as PNG into its own memory stream, one result
                             // per image.
-                            using (var mem = new System.IO.MemoryStream())
-                            {
-                                imagePlacement.Image.Save(mem, System.Drawing.Imaging.ImageFormat.Png);
-                                result.ResultCollection.Add(new StreamResult(mem));
-                            }
+                            var mem = new System.IO.MemoryStream();
+                            imagePlacement.Image.Save(mem, System.Drawing.Imaging.ImageFormat.Png);
+                            mem.Position = 0;
+                            result.ResultCollection.Add(new StreamResult(mem));
                         }
 
                         return;
                     }
 
-                    // The folder path and file name are joined with no separator, so the folder
-                    // path needs its own trailing separator for the images to land inside it.
-                    string basePath = ((FileDataSource)inputs[1]).Path + System.IO.Path.GetFileNameWithoutExtension(document.FileName);
+                    // The folder path and file name are joined with a separator where needed, so the
+                    // images land inside the folder.
+                    string basePath = System.IO.Path.Combine(((FileDataSource)inputs[1]).Path, System.IO.Path.GetFileNameWithoutExtension(document.FileName) ?? string.Empty);
                     int index = 0;
                     foreach (var imagePlacement in imageAbsorber.ImagePlacements)
                     {

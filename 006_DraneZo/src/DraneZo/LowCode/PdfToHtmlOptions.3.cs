@@ -71,7 +71,7 @@ namespace DraneZo.LowCode
 
         public override string OperationName
         {
-            get { return "pdftopng"; }
+            get { return "pdftohtml"; }
         }
 
         public SaveDataType OutputDataType

@@ -52,7 +52,7 @@ namespace DraneZo.LowCode
         /// </summary>
         private static string ResultFilePath(string path, int pageNumber, string docExtension)
         {
-            return new StringBuilder(path).Append("_page_").Append((pageNumber < 10) ? "0" : (pageNumber < 100) ? "00" : string.Empty).Append(pageNumber).Append(docExtension).ToString();
+            return new StringBuilder(path).Append("_page_").Append((pageNumber < 10) ? "00" : (pageNumber < 100) ? "0" : string.Empty).Append(pageNumber).Append(docExtension).ToString();
         }
         /// <summary>
         /// Names one multi-page file after its first and last page, for example

@@ -35,9 +35,9 @@ namespace DraneZo.LowCode
         public SignOptions(string pfx, string password)
             : this()
         {
-            // The certificate file stays open with read sharing for the whole life of these
-            // options, and nothing here closes it.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The certificate file is read into memory at once, so no file handle stays open
+            // for the life of these options.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             this.pfxPassword = password;
         }
 

@@ -35,6 +35,7 @@ namespace DraneZo.LowCode
 				Stream inputStream = null;
 				Stream outputStream = null;
 				PKCS7Detached pkcs = null;
+				Document image = null;
 				try
 				{
 					inputStream = options.GetInputData(options.Inputs[i]);
@@ -43,7 +44,7 @@ namespace DraneZo.LowCode
 					// unchanged.
 					outputStream = options.SimulateSaveOption(i);
 					DictionaryHelper.CopyStream(inputStream, outputStream);
-					var image = options.CreateDocument(outputStream, DocumentFormat.Sign, null);
+					image = options.CreateDocument(outputStream, DocumentFormat.Sign, null);
 					// A new signer is built for each input from the same pfx stream and password.
 					pkcs = new PKCS7Detached(options.pfxStream, options.pfxPassword);
 					pkcs.Reason = options.Reason;
@@ -56,6 +57,7 @@ namespace DraneZo.LowCode
 				}
 				finally
 				{
+					image?.Dispose();
 					if (options.CloseInputStreams)
 						options.DisposeStream(inputStream);
 					if (options.CloseOutputStreams)
@@ -68,7 +70,7 @@ namespace DraneZo.LowCode
 
 		private void ExecuteInternal(Document document, SignOptions options, PKCS7Detached detachedCertificate)
 		{
-			DraneZo.Forms.SignatureField signatureField;
+			DraneZo.Forms.SignatureField signatureField = null;
 
 			if (options.Name != null)
 			{
@@ -83,7 +85,7 @@ namespace DraneZo.LowCode
 						signatureField.Rect = options.Rectangle;
 				}
 			}
-			else
+			if (signatureField == null)
 			{
 				signatureField = CreateSignField(document, options);
 			}

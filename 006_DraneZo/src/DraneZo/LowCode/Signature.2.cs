@@ -40,6 +40,7 @@ namespace DraneZo.LowCode
                 // opened.
                 Stream pdfInput = null;
                 Stream pdfOutput = null;
+                Document pdfDocument = null;
                 try
                 {
                     pdfInput = actualOptions.GetInputStream(actualOptions.Inputs[inputIndex]);
@@ -50,7 +51,7 @@ namespace DraneZo.LowCode
                     // left as it was.
                     PdfUtilities.CopyStream(pdfInput, pdfOutput);
 
-                    var pdfDocument = actualOptions.OpenDocument(pdfOutput, DocumentFlags.ModifyAnnotations, null);
+                    pdfDocument = actualOptions.OpenDocument(pdfOutput, DocumentFlags.ModifyAnnotations, null);
                     // A new signer is built for each input, all reading the same pfxStream.
                     var options = new Forms.PKCS7Detached(actualOptions.pfxStream, actualOptions.pfxPassword);
                     options.Reason = actualOptions.Reason;
@@ -62,6 +63,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    pdfDocument?.Dispose();
                     if (actualOptions.CloseInputStreams)
                     {
                         actualOptions.DisposeStream(pdfInput);
@@ -79,7 +81,7 @@ namespace DraneZo.LowCode
 
         private void PerformSignOptions(Document pdfDocument, SignOptions actualOptions, Forms.PKCS7Detached options)
         {
-            Forms.SignatureField fld;
+            Forms.SignatureField fld = null;
             // A non-null Name reuses the form field of that name instead of creating one.
             if (actualOptions.Name != null)
             {
@@ -93,7 +95,7 @@ namespace DraneZo.LowCode
                         : Rectangle.Trivial;
                 }
             }
-            else
+            if (fld == null)
             {
                 // here we explicit create new field and add it to document
                 fld = CreateSignatureField(pdfDocument, actualOptions);

@@ -28,6 +28,7 @@ namespace DraneZo.LowCode
                 Stream inputStream = null;
                 Stream outputStream = null;
 
+                Document document = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[index]);
@@ -37,7 +38,7 @@ namespace DraneZo.LowCode
                     // unchanged.
                     DictionaryHelper.CopyStream(inputStream, outputStream);
 
-                    Document document = options.GetDocument(outputStream, ProcessingLevel.Signing, null);
+                    document = options.GetDocument(outputStream, ProcessingLevel.Signing, null);
 
                     // prepare signature 
                     Forms.PKCS7Detached signature = new Forms.PKCS7Detached(options.pfxStream, options.pfxPassword);
@@ -50,6 +51,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams)
                         options.CloseStream(inputStream);
 
@@ -88,8 +90,8 @@ namespace DraneZo.LowCode
                     }
                 }
             }
-            // the signature field not specified, will be created
-            else
+            // the signature field not specified or not found, will be created
+            if (signatureField == null)
                 signatureField = CreateSignField(document, options);
 
             signatureField.Sign(signature);

@@ -38,6 +38,7 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document doc = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[inputIndex]);
@@ -47,7 +48,7 @@ namespace DraneZo.LowCode
                     outputStream = options.GetOutputStream(inputIndex);
                     DoubleComparer.CopyStream(inputStream, outputStream);
 
-                    var doc = options.GetDocument(outputStream, CachedResource.Signature, null);
+                    doc = options.GetDocument(outputStream, CachedResource.Signature, null);
                     // A new signature object is built for each input from the same certificate
                     // stream and password.
                     var signature = new PKCS7Detached(options.certificateStream, options.certificatePassword);
@@ -61,6 +62,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    doc?.Dispose();
 
                     if (options.CloseInputStreams)
                         options.CloseStream(inputStream);
@@ -100,7 +102,7 @@ namespace DraneZo.LowCode
                     }
                 }
             }
-            else
+            if (SignatureField == null)
                 SignatureField = CreateSign(doc, options);
             SignatureField.Sign(signature);
         }

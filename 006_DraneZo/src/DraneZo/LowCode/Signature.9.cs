@@ -45,6 +45,7 @@ namespace DraneZo.LowCode
                 Stream inputStream = null;
                 Stream outputStream = null;
 
+                Document document = null;
                 try
                 {
                     inputStream = options.getInputStreamDataSource(options.Inputs[i]);
@@ -55,7 +56,7 @@ namespace DraneZo.LowCode
 
                     AnnotationFactory.Copy(inputStream, outputStream);
 
-                    var document = options.getPdfDocument(outputStream, DocumentFlag.v_1_6, null);
+                    document = options.getPdfDocument(outputStream, DocumentFlag.v_1_6, null);
 
                     // A new PKCS7Detached is built for each input from the same PfxStream and
                     // password.
@@ -70,6 +71,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.closeStream(inputStream);
@@ -107,6 +109,10 @@ namespace DraneZo.LowCode
                     {
                         signatureField.Rect = options.Rectangle;
                     }
+                }
+                else
+                {
+                    signatureField = addNewSignatureField(document, options);
                 }
             }
             else

@@ -29,6 +29,7 @@ namespace DraneZo.LowCode
             {
                 Stream inputData = null;
                 Stream outputStream = null;
+                Document document = null;
                 try
                 {
                     inputData = signOptions.OpenInputStream(signOptions.Inputs[i]);
@@ -37,7 +38,7 @@ namespace DraneZo.LowCode
                     // on that copy, so signing works on the output bytes and the input is left
                     // unchanged.
                     CommonHelpers.CopyStream(inputData, outputStream);
-                    var document = signOptions.CreateDocument(outputStream, ProcessingFlags.Remove_OCG | ProcessingFlags.Remove_OC | ProcessingFlags.RenderTextObjects_RM, null);
+                    document = signOptions.CreateDocument(outputStream, ProcessingFlags.Remove_OCG | ProcessingFlags.Remove_OC | ProcessingFlags.RenderTextObjects_RM, null);
                     // The certificate stream is reused for every input, so later reads depend on
                     // its current position.
                     var signature = new PKCS7Detached(signOptions.pfxStream, signOptions.pfxPassword);
@@ -49,6 +50,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (signOptions.CloseInputStreams)
                         signOptions.DisposeStream(inputData);
                     if (signOptions.CloseOutputStreams)
@@ -60,9 +62,9 @@ namespace DraneZo.LowCode
 
         void Sign(Document document, SignOptions signOptions, PKCS7Detached signature)
         {
-            SignatureField field;
-            // If no field with the given Name exists, or it is not a signature field, field stays
-            // null and Sign throws NullReferenceException.
+            SignatureField field = null;
+            // If no field with the given Name exists, or it is not a signature field, a new
+            // field is created as without a Name.
             if (signOptions.Name != null)
             {
                 field = document.Form[signOptions.Name] as SignatureField;
@@ -82,7 +84,7 @@ namespace DraneZo.LowCode
                     }
                 }
             }
-            else
+            if (field == null)
             {
                 field = PdfFileSignature.CreateSignatureField(document.Pages[signOptions.PageNumber], signOptions.Visible, signOptions.Rectangle);
                 string fieldPartialName = PdfFileSignature.GetSignatureFieldName(document);

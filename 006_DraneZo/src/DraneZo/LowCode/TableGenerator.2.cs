@@ -98,7 +98,7 @@ namespace DraneZo.LowCode
 				// The range check uses the page count before any insertions.
 				if (j < 1 || j > document.Pages.Count)
 				{
-					throw new ArgumentException(string.Format("Inserted page number must be within range from 1 to {0}. It should not exceed the number of pages in the target document. Error occurred on page with number {1}.", j, document.Pages.Count));
+					throw new ArgumentException(string.Format("Inserted page number must be within range from 1 to {0}. It should not exceed the number of pages in the target document. Error occurred on page with number {1}.", document.Pages.Count, j));
 				}
 				TableBuilder current = tableBuilder;
 				for (int num = 0; num < sortedBuilders.Count; num++)

@@ -7,7 +7,7 @@ namespace DraneZo.LowCode
 	{
 		internal override string GetFileExtension()
 		{
-			return "TIFF conversion";
+			return ".tiff";
 		}
 
 		public Tiff()

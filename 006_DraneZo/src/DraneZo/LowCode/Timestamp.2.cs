@@ -29,12 +29,18 @@ namespace DraneZo.LowCode
             CheckStream(timestampOptions);
 
             ResultContainer rc = new ResultContainer();
-            for (int i = 0; i < timestampOptions.Inputs.Count; i++) {
-                ProcessSingle(timestampOptions, i, rc);
+            try
+            {
+                for (int i = 0; i < timestampOptions.Inputs.Count; i++) {
+                    ProcessSingle(timestampOptions, i, rc);
+                }
             }
-            // The PFX stream is shared by every input, so it is released only after the whole
-            // loop.
-            FinalProcess(timestampOptions);
+            finally
+            {
+                // The PFX stream is shared by every input, so it is released only after the whole
+                // loop.
+                FinalProcess(timestampOptions);
+            }
 
             return rc;
         }

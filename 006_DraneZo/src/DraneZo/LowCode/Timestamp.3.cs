@@ -36,15 +36,20 @@ namespace DraneZo.LowCode
             var result = new ResultContainer();
             // Input i is written to output i; ValidateInputs has already required both lists to
             // have the same length.
-            for (var i = 0; i < timestampOptions.Inputs.Count; i++)
+            try
             {
-                this.ApplyTimestamp(timestampOptions, i, result);
+                for (var i = 0; i < timestampOptions.Inputs.Count; i++)
+                {
+                    this.ApplyTimestamp(timestampOptions, i, result);
+                }
             }
-
-            // The certificate stream is shared by every input, so it can be closed only after the
-            // last one is signed. Only a stream this library opened from a pfx path is closed; a
-            // caller's stream stays open.
-            this.CloseStreams(timestampOptions);
+            finally
+            {
+                // The certificate stream is shared by every input, so it is closed only once the
+                // loop ends, whether or not every input was signed. Only a stream this library
+                // opened from a pfx path is closed; a caller's stream stays open.
+                this.CloseStreams(timestampOptions);
+            }
 
             return result;
         }

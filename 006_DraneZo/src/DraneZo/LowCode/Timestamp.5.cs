@@ -41,14 +41,19 @@ public sealed class Timestamp : IPlugin
 
         // Input i is always written to output i; the mapping check above guarantees Outputs has an
         // entry for every index.
-        for (int i = 0; i < timestampOptions.Inputs.Count; i++)
+        try
         {
-            this.ProcessApplyTimestampOperation(timestampOptions, i, result);
+            for (int i = 0; i < timestampOptions.Inputs.Count; i++)
+            {
+                this.ProcessApplyTimestampOperation(timestampOptions, i, result);
+            }
         }
-
-        // Disposes the PFX stream only when these options opened it from a path. A stream passed
-        // in by the caller stays open for the caller to reuse or close.
-        this.CleanupOptions(timestampOptions);
+        finally
+        {
+            // Disposes the PFX stream only when these options opened it from a path. A stream passed
+            // in by the caller stays open for the caller to reuse or close.
+            this.CleanupOptions(timestampOptions);
+        }
 
         return result;
     }

@@ -29,12 +29,17 @@ namespace DraneZo.LowCode
 
             var resultContainer = new ResultContainer();
 
-            for (var i = 0; i < timestampOptions.Inputs.Count; i++)
+            try
             {
-                this.ProcessDataSource(timestampOptions, i, resultContainer);
+                for (var i = 0; i < timestampOptions.Inputs.Count; i++)
+                {
+                    this.ProcessDataSource(timestampOptions, i, resultContainer);
+                }
             }
-
-            this.ReleaseResources(timestampOptions);
+            finally
+            {
+                this.ReleaseResources(timestampOptions);
+            }
 
             return resultContainer;
         }

@@ -29,15 +29,20 @@ namespace DraneZo.LowCode
             ValidateOptions(timestampOptions);
             
             var result = new ResultContainer();
-            for (int i = 0; i < timestampOptions.Inputs.Count; i++)
+            try
             {
-                SignDocument(timestampOptions, i, result);
+                for (int i = 0; i < timestampOptions.Inputs.Count; i++)
+                {
+                    SignDocument(timestampOptions, i, result);
+                }
             }
-
-            // This runs once, after all documents, because every signature reads the same
-            // certificate stream. It disposes the stream only when the options opened it from a
-            // path; a stream the caller passed in stays open.
-            CleanUpTimeStampFacilityStream(timestampOptions);
+            finally
+            {
+                // This runs once, after all documents, because every signature reads the same
+                // certificate stream. It disposes the stream only when the options opened it from a
+                // path; a stream the caller passed in stays open.
+                CleanUpTimeStampFacilityStream(timestampOptions);
+            }
             
             return result;
         }

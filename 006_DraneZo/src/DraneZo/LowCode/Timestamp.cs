@@ -39,14 +39,19 @@ namespace DraneZo.LowCode
             Validate(timestampOptions);
 
             var container = new ResultContainer();
-            for (var i = 0; i < timestampOptions.Inputs.Count; i++)
+            try
             {
-                ProcessSingleInput(timestampOptions, i, container);
+                for (var i = 0; i < timestampOptions.Inputs.Count; i++)
+                {
+                    ProcessSingleInput(timestampOptions, i, container);
+                }
             }
-
-            // Runs only after every input succeeds; if one input throws, the certificate stream
-            // stays open.
-            DisposeSignature(timestampOptions);
+            finally
+            {
+                // Runs whether or not every input succeeds, so the certificate stream is released
+                // even if one input throws.
+                DisposeSignature(timestampOptions);
+            }
             return container;
         }
 

@@ -48,7 +48,7 @@ namespace DraneZo.LowCode
             Dictionary<int, List<TextFragment>> dictionary;
             TextFragmentAbsorber absorber = new TextFragmentAbsorber();
 
-            for (int i = 1; i < sourceDoc.Pages.Count; i++)
+            for (int i = 1; i <= sourceDoc.Pages.Count; i++)
             {
                 Page page = sourceDoc.Pages[i];
                 absorber.Visit(page);
@@ -161,6 +161,8 @@ namespace DraneZo.LowCode
             }
             else
                 throw new ArgumentException("Single output should contain valid file path");
+            tocDoc.Dispose();
+            sourceDoc.Dispose();
             return new ResultContainer()
             {
                 ResultCollection = { new FileResult(doutput) }

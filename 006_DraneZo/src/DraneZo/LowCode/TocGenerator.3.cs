@@ -44,6 +44,9 @@ namespace DraneZo.LowCode
                 throw new ArgumentException(ExceptionMessages.TocOptionsShouldHaveOrNoInputsOrOnePfxInput);
             }
 
+            Document headingDocument = null;
+            try
+            {
             // Access the page paragraphs in this document
             doc.ConvertToPdf17IfRequired(ProcessingLevel.TocGeneration);
             TextFragmentAbsorber absorber = new TextFragmentAbsorber();
@@ -73,7 +76,7 @@ namespace DraneZo.LowCode
                 chapter[t.Page.Number].Add(t);
             }
 
-            Document headingDocument = new Document();
+            headingDocument = new Document();
             // The first page of this scratch document holds the TOC. Copies of the source pages
             // follow in the same order, carrying the headings that point to it.
             PdfPage page1 = headingDocument.Pages.Add();
@@ -177,6 +180,12 @@ namespace DraneZo.LowCode
             }
 
             return new ResultContainer() { ResultCollection = { new FileResult(outputPath) } };
+            }
+            finally
+            {
+                headingDocument?.Dispose();
+                doc.Dispose();
+            }
         }
 
         private string GetOutputPath(TocOptions tocOptions)

@@ -62,7 +62,7 @@ namespace DraneZo.LowCode
             TextFragmentAbsorber textFragmentAbsorber = new TextFragmentAbsorber();
 
             // Page indices are 1-based.
-            for (Int32 i = 1; i < doc.Pages.Count; i++)
+            for (Int32 i = 1; i <= doc.Pages.Count; i++)
             {
                 Page page = doc.Pages[i];
                 textFragmentAbsorber.Visit(page);
@@ -169,6 +169,9 @@ namespace DraneZo.LowCode
             {
                 throw new ArgumentException("Output data format is incompatible, need File");
             }
+
+            doc.Dispose();
+            documentNew.Dispose();
 
             ResultContainer result = new ResultContainer();
             result.ResultCollection.Add(new FileResult(outputFile));

@@ -57,7 +57,7 @@ namespace DraneZo.LowCode
             // Maps a page number to the heading candidates found on that page.
             Dictionary<int, List<TextFragment>> possibleChaptersList = new Dictionary<int, List<TextFragment>>();
             TextFragmentAbsorber absorber = new TextFragmentAbsorber();
-            for (int i = 1; i < document.Pages.Count; i++)
+            for (int i = 1; i <= document.Pages.Count; i++)
             {
                 Page page = document.Pages[i];
                 absorber.Visit(page);
@@ -185,6 +185,8 @@ namespace DraneZo.LowCode
             {
                 throw new ArgumentException(PluginMessages.CantRetrieveOutputFile);
             }
+            tocDoc.Dispose();
+            document.Dispose();
             ResultContainer result = new ResultContainer();
             result.ResultCollection.Add(new FileResult(outputFileName));
 

@@ -48,7 +48,7 @@ namespace DraneZo.LowCode
             pdfDocument.AddLowCodeUsageInfo(CachedResource.TocGenerator);
 
             TextFragmentAbsorber absorber = new TextFragmentAbsorber();
-            for (int i = 1; i < pdfDocument.Pages.Count; i++)
+            for (int i = 1; i <= pdfDocument.Pages.Count; i++)
             {
                 Page page = pdfDocument.Pages[i];
                 absorber.Visit(page);
@@ -160,6 +160,8 @@ namespace DraneZo.LowCode
                 throw new ArgumentException(ExceptionMessages.OutputMustBeFile);
             }
 
+            result.Dispose();
+            pdfDocument.Dispose();
             return new ResultContainer { ResultCollection = { new FileResult(resultPath) } };
         }
 

@@ -53,6 +53,9 @@ namespace DraneZo.LowCode
                 doc = new Document();
             else
                 throw new ArgumentException("Invalid input parameters");
+            Document tocDoc = null;
+            try
+            {
             // Used data is removed from the incremental updates before the text is scanned.
             doc.RemoveIncremental(ProcessingFlags.UsedData);
             Dictionary<int, List<TextFragment>> dicieFrag;
@@ -81,7 +84,7 @@ namespace DraneZo.LowCode
                 }
                 dicieFrag[fragment.Page.Number].Add(fragment);
             }
-            var tocDoc = new Document();
+            tocDoc = new Document();
             // A blank first page is reserved in the new document to hold the generated table of
             // contents.
             Page tocPage = tocDoc.Pages.Add();
@@ -170,6 +173,13 @@ namespace DraneZo.LowCode
             {
                 ResultCollection = { new FileResult(outputPath) }
             };
+            }
+            finally
+            {
+                if (tocDoc != null)
+                    tocDoc.Dispose();
+                doc.Dispose();
+            }
         }
 
         /// <summary>

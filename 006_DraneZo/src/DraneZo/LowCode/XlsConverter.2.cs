@@ -50,6 +50,8 @@ namespace DraneZo.LowCode
             for (int i = 0; i < xlsOptions.Inputs.Count; i++)
             {
                 streams[i] = xlsOptions.OpenInputStream(i);
+                if (xlsOptions.Inputs[i].DataType == DataType.File)
+                    streams[i].Dispose();
             }
 
             string ext = GetOutExtension(xlsOptions.Format);
@@ -62,7 +64,7 @@ namespace DraneZo.LowCode
                     // A file output whose path does not end in the format's extension gets
                     // ".temp." and that extension appended. With XLSX, "out.bin" becomes
                     // "out.bin.temp.xlsx".
-                    if (fds.Path.Substring(fds.Path.Length - ext.Length) != ext)
+                    if (!fds.Path.EndsWith("." + ext, StringComparison.OrdinalIgnoreCase))
                     {
                         string nameWithExt = fds.Path +".temp."+ ext;
                         // The replaced data source is the one reported later in FileResult.
@@ -92,7 +94,8 @@ namespace DraneZo.LowCode
                     using (doc)
                     {
                         doc.LicenseCheck(DocumentFlags.Krypton);
-                        using (Stream outputStream = xlsOptions.OpenOutputStream(i))
+                        Stream outputStream = xlsOptions.OpenOutputStream(i);
+                        using (xlsOptions.Outputs[i].DataType == DataType.Stream ? null : outputStream)
                         {
                             ExcelExporter.Export(doc, outputStream, saveOptions);
                             IOperationResult t = null;

@@ -51,6 +51,10 @@ namespace DraneZo.LowCode
             for (int i = 0; i < pdfToXlsOptions.Inputs.Count; i++)
             {
                 streams[i] = pdfToXlsOptions.OpenInputStream(i);
+                if (pdfToXlsOptions.Inputs[i].DataType == DataType.File)
+                {
+                    streams[i].Dispose();
+                }
             }
 
             var formatExtension = this.GetFormatExtension(pdfToXlsOptions.Format);
@@ -60,10 +64,9 @@ namespace DraneZo.LowCode
                 if (pdfToXlsOptions.Outputs[i].DataType == DataType.File)
                 {
                     FileDataSource outputDataSource = (FileDataSource)pdfToXlsOptions.Outputs[i];
-                    // The comparison is ordinal and does not check for a dot. "out.pdf" becomes
-                    // "out.pdf.xlsx", "REPORT.XLSX" becomes "REPORT.XLSX.xlsx", and "report.xlsx"
-                    // stays as it is.
-                    if (!outputDataSource.Path.EndsWith(formatExtension, StringComparison.Ordinal))
+                    // The comparison ignores case and includes the dot. "out.pdf" becomes
+                    // "out.pdf.xlsx", while "REPORT.XLSX" and "report.xlsx" stay as they are.
+                    if (!outputDataSource.Path.EndsWith("." + formatExtension, StringComparison.OrdinalIgnoreCase))
                     {
                         var outPath = outputDataSource.Path + "." + formatExtension;
                         // Replaces the entry in the caller's options, so the adjusted path is also
@@ -118,7 +121,10 @@ namespace DraneZo.LowCode
                         }
                         finally
                         {
-                            outputStream?.Dispose();
+                            if (pdfToXlsOptions.Outputs[i].DataType != DataType.Stream)
+                            {
+                                outputStream?.Dispose();
+                            }
                         }
                     }
                 }

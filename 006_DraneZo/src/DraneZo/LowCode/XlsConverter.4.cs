@@ -80,10 +80,9 @@ namespace DraneZo.LowCode
                 if (pdfToXlsOptions.Outputs[i].DataType == DataType.File)
                 {
                     var fds = (FileDataSource)pdfToXlsOptions.Outputs[i];
-                    // The extension is compared without its dot and is case-sensitive. For
-                    // example, with xlsx, "report" becomes "report.xlsx" and "report.XLSX" becomes
-                    // "report.XLSX.xlsx".
-                    if (fds.Path.Substring(fds.Path.Length - extension.Length) != extension)
+                    // The extension is compared with its dot and ignoring case. For example, with
+                    // xlsx, "report" becomes "report.xlsx" and "report.XLSX" stays as it is.
+                    if (!fds.Path.EndsWith("." + extension, StringComparison.OrdinalIgnoreCase))
                     {
                         var correctPath = fds.Path + "." + extension;
                         // The Outputs entry is replaced, so the later OpenOutputStream call and
@@ -115,7 +114,8 @@ namespace DraneZo.LowCode
                     {
                         document.PreprocessLicense(ProcessingFlags.XlsConverter);
 
-                        using (var output = pdfToXlsOptions.OpenOutputStream(i))
+                        var output = pdfToXlsOptions.OpenOutputStream(i);
+                        using (pdfToXlsOptions.Outputs[i].DataType == DataType.Stream ? null : output)
                         {
                             document.Save(output, saveOptions);
 

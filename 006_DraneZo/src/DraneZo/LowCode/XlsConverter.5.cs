@@ -73,6 +73,10 @@ namespace DraneZo.LowCode
             for (int i = 0; i < options.Inputs.Count; i++)
             {
                 inputStreams[i] = options.OpenInputStream(i);
+                if (options.Inputs[i].DataType == DataType.File)
+                {
+                    inputStreams[i].Dispose();
+                }
             }
 
             string newExtension = GetFileExtension(options.Format);
@@ -84,9 +88,8 @@ namespace DraneZo.LowCode
                 if (options.Outputs[i].DataType == DataType.File)
                 {
                     FileDataSource dataSource = (FileDataSource)options.Outputs[i];
-                    // The check is ordinal and case-sensitive, so "out.XLSX" does not match
-                    // ".xlsx" and gets a new path.
-                    if (!dataSource.Path.EndsWith(newExtension, StringComparison.Ordinal))
+                    // The check ignores case, so "out.XLSX" matches ".xlsx" and keeps its path.
+                    if (!dataSource.Path.EndsWith("." + newExtension, StringComparison.OrdinalIgnoreCase))
                     {
                         // A path without the expected extension is kept whole, with
                         // PluginMessages.TestingString and the extension appended after it.
@@ -119,7 +122,8 @@ namespace DraneZo.LowCode
                     using (doc)
                     {
                         doc.ExtendSDKUsage(CacheEntry.XlsConverter);
-                        using (Stream output = options.OpenOutputStream(i))
+                        Stream output = options.OpenOutputStream(i);
+                        try
                         {
                             // Export finishes before the result is created, so a failed export
                             // adds nothing for this item.
@@ -136,6 +140,13 @@ namespace DraneZo.LowCode
                             }
 
                             result.ResultCollection.Add(operationResult);
+                        }
+                        finally
+                        {
+                            if (options.Outputs[i].DataType != DataType.Stream)
+                            {
+                                output.Dispose();
+                            }
                         }
                     }
                 }

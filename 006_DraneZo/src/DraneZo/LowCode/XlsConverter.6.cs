@@ -44,6 +44,8 @@ namespace DraneZo.LowCode
             for (var i = 0; i < options.Inputs.Count; i++)
             {
                 inputs[i] = options.OpenInputStream(i);
+                if (options.Inputs[i].DataType == DataType.File)
+                    inputs[i].Dispose();
             }
 
             var expectedExtension = GetExpectedExtension(options.Format);
@@ -52,10 +54,9 @@ namespace DraneZo.LowCode
                 if (options.Outputs[i].DataType == DataType.File)
                 {
                     var ds = (FileDataSource)options.Outputs[i];
-                    // The comparison is case-sensitive, and the new path replaces the entry in the
-                    // caller's options. Example: "report.XLSX" with format XLSX becomes
-                    // "report.XLSX.xlsx".
-                    if (ds.Path.Substring(ds.Path.Length - expectedExtension.Length) != expectedExtension)
+                    // The comparison ignores case, and the new path replaces the entry in the
+                    // caller's options. Example: "report" with format XLSX becomes "report.xlsx".
+                    if (!ds.Path.EndsWith("." + expectedExtension, StringComparison.OrdinalIgnoreCase))
                     {
                         var path = ds.Path + "." + expectedExtension;
                         options.Outputs[i] = new FileDataSource(path);
@@ -87,7 +88,7 @@ namespace DraneZo.LowCode
                         doc.FixImages(DocumentOption.XlsConverter);
 
                         var outputStream = options.OpenOutputStream(i);
-                        using (outputStream)
+                        using (options.Outputs[i].DataType == DataType.Stream ? null : outputStream)
                         {
                             ExcelExporter.Export(doc, outputStream, excelSaveOptions);
 

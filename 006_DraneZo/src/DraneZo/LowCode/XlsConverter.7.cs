@@ -46,6 +46,8 @@ namespace DraneZo.LowCode
             for (int n = 0; n < options.Inputs.Count; n++)
             {
                 inputStreams[n] = options.OpenInputStream(n);
+                if (options.Inputs[n].DataType == DataType.File)
+                    inputStreams[n].Dispose();
             }
             var newExtention = GetFileExtensionFromFormat(options.Format);
             // Outputs must have at least as many entries as Inputs; each output is indexed by its
@@ -55,9 +57,9 @@ namespace DraneZo.LowCode
                 if (options.Outputs[i].DataType == DataType.File)
                 {
                     var currentFileDataSource = (FileDataSource)options.Outputs[i];
-                    // The comparison is case-sensitive and excludes the separator. A path ending
-                    // in "XLSX" therefore still gets PointSymbol and "xlsx" appended.
-                    if (currentFileDataSource.Path.Substring(currentFileDataSource.Path.Length - newExtention.Length) != newExtention)
+                    // The comparison ignores case and includes the dot, so a path ending in
+                    // ".XLSX" keeps its name.
+                    if (!currentFileDataSource.Path.EndsWith("." + newExtention, StringComparison.OrdinalIgnoreCase))
                     {
                         var newPath = currentFileDataSource.Path + ExceptionMessages.PointSymbol + newExtention;
                         // This replaces the entry in the caller's options, so both
@@ -90,9 +92,10 @@ namespace DraneZo.LowCode
                 using (currentDoc)
                 {
                     currentDoc.AddLowCodeUsageInfo(CachedResource.XlsConverter);
-                    // The output stream is disposed after saving, including for stream outputs
+                    // The output stream is disposed after saving, except for stream outputs
                     // that are handed back in a StreamResult.
-                    using (Stream output = options.OpenOutputStream(i))
+                    Stream output = options.OpenOutputStream(i);
+                    using (options.Outputs[i].DataType == DataType.Stream ? null : output)
                     {
                         ExcelExporter.Save(currentDoc, output, excelSaveOptions);
 

@@ -40,6 +40,10 @@ namespace DraneZo.LowCode
             for (int i = 0; i < options.Inputs.Count; i++)
             {
                 srcStream[i] = options.OpenInputStream(i);
+                if (options.Inputs[i].DataType == DataType.File)
+                {
+                    srcStream[i].Dispose();
+                }
             }
             string ext = GetExtension(options.Format);
             // Outputs are indexed by input position, so there must be at least as many outputs as
@@ -49,9 +53,9 @@ namespace DraneZo.LowCode
                 if (options.Outputs[iterator].DataType == DataType.File)
                 {
                     var destFds = (FileDataSource)options.Outputs[iterator];
-                    // The comparison is case-sensitive. With xlsx, "report" becomes "report.xlsx"
-                    // and "a.pdf" becomes "a.pdf.xlsx", while "b.xlsx" is left as it is.
-                    if (destFds.Path.Substring(destFds.Path.Length - ext.Length) != ext)
+                    // The comparison ignores case. With xlsx, "report" becomes "report.xlsx"
+                    // and "a.pdf" becomes "a.pdf.xlsx", while "b.XLSX" is left as it is.
+                    if (!destFds.Path.EndsWith("." + ext, StringComparison.OrdinalIgnoreCase))
                     {
                         var newPath = destFds.Path + '.' + ext;
                         // This replaces the entry in the caller's options, so the FileResult below
@@ -86,7 +90,8 @@ namespace DraneZo.LowCode
                 {
                     document.BindLicense(ConversionMode2.Xls);
                     
-                    using (var destStream = options.CreateOutputStream(iterator))
+                    var destStream = options.CreateOutputStream(iterator);
+                    try
                     {
                         document.Save(destStream, saveOptions);
 
@@ -101,6 +106,13 @@ namespace DraneZo.LowCode
                                 break;
                         }
                         resultCollection.ResultCollection.Add(operationResult);
+                    }
+                    finally
+                    {
+                        if (options.Outputs[iterator].DataType != DataType.Stream)
+                        {
+                            destStream.Dispose();
+                        }
                     }
                 }
             }

@@ -55,8 +55,10 @@ namespace DraneZo.LowCode
             System.IO.Stream[] streamArray = new System.IO.Stream[xlsOption.Inputs.Count];
             for (int count = 0; count < xlsOption.Inputs.Count; count++)
             {
-                // These streams are opened but never read or closed in this method.
+                // These streams are opened but never read in this method; file streams are closed at once.
                 streamArray[count] = xlsOption.OpenInputStream(count);
+                if (xlsOption.Inputs[count].DataType == DataType.File)
+                    streamArray[count].Dispose();
             }
             //Get extensions
             string extension = GetExtensioFromEnum(xlsOption.Format);
@@ -65,9 +67,8 @@ namespace DraneZo.LowCode
                 if (xlsOption.Outputs[i].DataType == DataType.File)
                 {
                     FileDataSource fileDataSource = (FileDataSource)xlsOption.Outputs[i];
-                    // The extension check is case-sensitive, so "out.XLSX" still gets ".xlsx"
-                    // appended.
-                    if (!fileDataSource.Path.EndsWith(extension, StringComparison.Ordinal))
+                    // The extension check ignores case, so "out.XLSX" keeps its name.
+                    if (!fileDataSource.Path.EndsWith("." + extension, StringComparison.OrdinalIgnoreCase))
                     {
                         string path = fileDataSource.Path + "." + extension;
                         // The output entry is replaced, so the returned FileResult reports the
@@ -96,9 +97,10 @@ namespace DraneZo.LowCode
                 {
                     using (doc) {
                         doc.RemoveIncremental(ProcessingFlags.UnusedObjects);
-                        // The output stream is disposed at the end of this block, even when it is
+                        // The output stream is disposed at the end of this block, unless it is
                         // returned inside a StreamResult.
-                        using (var outputStream = xlsOption.OpenOutputStream(i))
+                        var outputStream = xlsOption.OpenOutputStream(i);
+                        using (xlsOption.Outputs[i].DataType == DataType.Stream ? null : outputStream)
                         {
                             EnhancedFlowSaver.Save(doc, outputStream, savOpt);
                             IOperationResult result = null;

@@ -37,10 +37,11 @@ namespace DraneZo.LowLevel
                                         // without checking it.
                                         if (field == null)
                                             return NullResult();
-                                        // This reads .Value from a float?, so a field that holds
-                                        // no value throws InvalidOperationException here instead
-                                        // of returning null.
-                                        return NumberResult(field.GetValue().Value);
+                                        // A field that holds no value also gives a null result.
+                                        float? value = field.GetValue();
+                                        if (!value.HasValue)
+                                            return NullResult();
+                                        return NumberResult(value.Value);
                                     }
                                     break;
                                 }
@@ -116,7 +117,10 @@ namespace DraneZo.LowLevel
                                         // The text is formatted with InvariantCulture so that the
                                         // result does not depend on the host locale. For example,
                                         // 1.5 always prints as "1.5" and never as "1,5".
-                                        return StringResult(field.GetValue().Value.ToString(global::System.Globalization.CultureInfo.InvariantCulture));
+                                        float? value = field.GetValue();
+                                        if (!value.HasValue)
+                                            return NullResult();
+                                        return StringResult(value.Value.ToString(global::System.Globalization.CultureInfo.InvariantCulture));
                                     }
                                     break;
                                 }

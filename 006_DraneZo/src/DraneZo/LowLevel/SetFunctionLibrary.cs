@@ -36,7 +36,7 @@ namespace DraneZo.LowLevel
             SetProperties(table);
             AttributeList dictionary = new AttributeList(2);
             // The iterator symbol also maps to Values, so for-of over a set visits its elements.
-            dictionary[AttributeKeys.Iterator] = new CellValue(new NativeFunction(GetFunctionPrototype(), StringTable.Get(620530507), new System.Func<Value, Value[], Value>(Values), 1, BindingMode.Hidden), true, false, true);
+            dictionary[AttributeKeys.Iterator] = new CellValue(new NativeFunction(GetFunctionPrototype(), StringTable.Get(620530507), new System.Func<Value, Value[], Value>(Values), 0, BindingMode.Hidden), true, false, true);
             dictionary[AttributeKeys.ToStringTag] = new CellValue(StringTable.Get(618858083), false, false, true);
             SetSymbols(dictionary);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 
@@ -105,13 +106,13 @@ namespace DraneZo
             if (IsZero())
                 return;
             if (this.Left != 0)
-                writer.WriteAttributeString("left", Left.ToString());
+                writer.WriteAttributeString("left", Left.ToString(CultureInfo.InvariantCulture));
             if (this.Right != 0)
-                writer.WriteAttributeString("right", Right.ToString());
+                writer.WriteAttributeString("right", Right.ToString(CultureInfo.InvariantCulture));
             if (this.Top != 0)
-                writer.WriteAttributeString("top", Top.ToString());
+                writer.WriteAttributeString("top", Top.ToString(CultureInfo.InvariantCulture));
             if (this.Bottom != 0)
-                writer.WriteAttributeString("bottom", this.Bottom.ToString());
+                writer.WriteAttributeString("bottom", this.Bottom.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -119,10 +120,10 @@ namespace DraneZo
         /// </summary>
         internal void WriteAllXml(XmlTextWriter writer)
         {
-            writer.WriteAttributeString("left", Left.ToString());
-            writer.WriteAttributeString("right", Right.ToString());
-            writer.WriteAttributeString("top", Top.ToString());
-            writer.WriteAttributeString("bottom", Bottom.ToString());
+            writer.WriteAttributeString("left", Left.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("right", Right.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("top", Top.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("bottom", Bottom.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>

@@ -37,9 +37,9 @@ internal abstract class NodeFactory4 : IEntryCollection, IXmlNodeHolder
 	protected NodeFactory4(Address2 entry, IXmlNamespaceResolver2 resolver, bool allowNoResolver = false)
 		: this(resolver, allowNoResolver)
 	{
-		if (resolver.LookupNamespace(entry.GetCode()) == null)
+		if (Context.LookupNamespace(entry.GetCode()) == null)
 		{
-			resolver.AddNamespace3(entry.GetCode(), entry.GetLabel());
+			Context.AddNamespace3(entry.GetCode(), entry.GetLabel());
 		}
 		this.entry = entry;
 	}

@@ -241,11 +241,10 @@ namespace DraneZo
         internal void SetCachedBytes(byte[] b)
         {
             // Sets the byte cache so GetOperatorsByteBySelector writes these bytes instead of
-            // serializing the operator list. It is cleared afterwards so later updates serialize
+            // serializing the operator list. It is cleared once written so later updates serialize
             // the list again.
             contents = b;
             this.Update();
-            contents = null;
         }
 
         /// <summary>
@@ -400,14 +399,14 @@ namespace DraneZo
                         while (contentSize > 0)
                         {
                             IFlowNode block = contentsHolder[0].GetFlowNode();
+                            contentsHolder.RemoveAt(0);
                             if (block != null)
                             {
                                 var resources = (DocumentWriter)container.GetOwner()[StringTable5.Lookup(-844127199)];
-                                resources.GetReferenceCounter().Release(block.GetDepth());
-                                contentsHolder.RemoveAt(0);
+                                var remaining = resources.GetReferenceCounter().Release(block.GetDepth());
                                 // The block is removed from its owner and unregistered only when
                                 // the reference counter reports at most 1 after release.
-                                if (resources.GetReferenceCounter().Release(block.GetDepth()) <= 1) // 1 stands for the Content Stream Block.
+                                if (remaining <= 1) // 1 stands for the Content Stream Block.
                                 {
                                     block.GetStyle().Remove(block);
                                     resources.GetReferenceCounter().Unregister(block.GetDepth());
@@ -438,6 +437,7 @@ namespace DraneZo
                 finally
                 {
                     AddResourcesSubscriber(source);
+                    contents = null;
                 }
             }
         }
@@ -818,6 +818,8 @@ namespace DraneZo
             GetOperators()[index - 1] = op;
             op.collection = this;
             this.Update();
+            this.SetDirty(true);
+            this.isSavePaired = 0;
         }
 
         private Operator Get(int index)
@@ -838,7 +840,7 @@ namespace DraneZo
         /// <param name="op"></param>
         public override void Add(Operator op)
         {
-            op.Index = this.Count;
+            op.Index = this.Count + 1;
             this.PerformOperation(op, UpdateKind.Add);
         }
 
@@ -906,10 +908,10 @@ namespace DraneZo
         /// <param name="ops"></param>
         public void Add(Operator[] ops)
         {
-            int index = this.Count;
+            int index = this.Count + 1;
             foreach (var op in ops)
             {
-                // Indices are numbered consecutively from the current Count.
+                // Indices are numbered consecutively from the current Count + 1.
                 op.Index = index++;
             }
             this.PerformOperation(ops, UpdateKind.Add);

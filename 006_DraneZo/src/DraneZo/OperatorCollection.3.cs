@@ -170,8 +170,7 @@ namespace DraneZo
         /// <summary>
         /// While SetContent is running, data holds raw content bytes and they are returned as they
         /// are, without encoding the operators. If updates are suppressed at that moment, data is
-        /// cleared before the deferred update runs, so that later update encodes the operator list
-        /// instead.
+        /// kept until the deferred update writes it; each write clears it.
         /// </summary>
         private byte[] SerializeOperators()
         {
@@ -208,7 +207,6 @@ namespace DraneZo
         {
             this.data = bytes;
             this.OperatorsUpdate();
-            this.data = null;
         }
 
         /// <summary>
@@ -347,13 +345,18 @@ namespace DraneZo
                             if (link != null)
                             {
                                 IResourceEntry entry = (IResourceEntry)node.GetReader()[ResourceStrings.GetText(-924218968)];
-                                entry.__nfb7336f29570393745250469().dxkh(link.GetDepth());
+                                var remaining = entry.__nfb7336f29570393745250469().dxkh(link.GetDepth());
                                 pages.RemoveAt(0);
-                                if (entry.__nfb7336f29570393745250469().dxkh(link.GetDepth()) <= 1)
+                                if (remaining <= 1)
                                 {
                                     link.GetKind().__n6750772c1984da9d3c4b57ef(link);
                                     entry.__nfb7336f29570393745250469().dxkl(link.GetDepth());
                                 }
+                                count--;
+                            }
+                            else
+                            {
+                                pages.RemoveAt(0);
                                 count--;
                             }
                         }
@@ -376,6 +379,7 @@ namespace DraneZo
                 finally
                 {
                     RegisterAdapters(source);
+                    data = null;
                 }
             }
         }
@@ -653,6 +657,8 @@ namespace DraneZo
             GetOperators()[index - 1] = op;
             op.hbtd = this;
             OperatorsUpdate();
+            isDirty = true;
+            independentState = 0;
         }
 
         /// <summary>
@@ -676,7 +682,7 @@ namespace DraneZo
         // Add content operator
         public override void Add(Operator op)
         {
-            op.Index = this.Count;
+            op.Index = this.Count + 1;
             this.SetOperatorsArray(new List<Operator>(new Operator[] { op }), OperationKind.Add);
         }
 
@@ -740,7 +746,7 @@ namespace DraneZo
 
         public void Add(Operator[] ops)
         {
-            int k = Count;
+            int k = Count + 1;
             foreach (Operator op in ops)
             {
                 op.Index = k++;

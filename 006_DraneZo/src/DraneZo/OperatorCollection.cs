@@ -230,15 +230,14 @@ public partial class OperatorCollection : BaseOperatorCollection, IDisposable
     }
 
     /// <summary>
-    /// The bytes survive only this one Refresh, and later refreshes encode the operator list again.
-    /// If updates are suppressed, Refresh just counts and the bytes are dropped here. The later
-    /// write then encodes the list instead.
+    /// The bytes survive only until the next write, and later refreshes encode the operator list
+    /// again. If updates are suppressed, Refresh just counts and the bytes wait for the deferred
+    /// write.
     /// </summary>
     internal void SetSerializedData(byte[] data)
     {
         serializedData = data;
         Refresh();
-        serializedData = null;
     }
 
     /// <summary>
@@ -366,16 +365,15 @@ public partial class OperatorCollection : BaseOperatorCollection, IDisposable
                 PdfStream content = null;
                 if (source.HasSdl())
                 {
-                    // Each pass takes parts[0]. When it has a channel, the part is removed, and
-                    // the extra cleanup runs only if flem then reports 1 or less.
+                    // Each pass removes parts[0]. When it has a channel, flem runs once, and the
+                    // extra cleanup runs only if it reports 1 or less.
                     for (int num = parts.GetCount(); num > 0; num--)
                     {
                         IChannelState channel = parts[0].GetWav();
+                        parts.RemoveAt(0);
                         if (channel != null)
                         {
                             SecuredPdfDocument secured = (SecuredPdfDocument)context.GetResolvedSettings()[MessageLookup.GetString(1581146909)];
-                            secured.GetAttachments().flem(channel.__n36ed031f86baed71a7a0b0b7());
-                            parts.RemoveAt(0);
                             if (secured.GetAttachments().flem(channel.__n36ed031f86baed71a7a0b0b7()) <= 1)
                             {
                                 channel.__nbf4de1c10f1baece75e16c6f().__n1baf642a5d1548acdc6a6f73(channel);
@@ -404,6 +402,7 @@ public partial class OperatorCollection : BaseOperatorCollection, IDisposable
             finally
             {
                 Subscribe(source);
+                serializedData = null;
             }
         }
     }
@@ -768,6 +767,8 @@ public partial class OperatorCollection : BaseOperatorCollection, IDisposable
         GetOperatorList2()[index - 1] = op;
         op.hjkr = this;
         Refresh();
+        SetDirty(true);
+        balanceState = 0;
     }
 
     private Operator GetOperator(int index)
@@ -789,7 +790,7 @@ public partial class OperatorCollection : BaseOperatorCollection, IDisposable
     /// <param name="op">Operator to add.</param>
     public override void Add(Operator op)
     {
-        op.Index = Count;
+        op.Index = Count + 1;
         ApplyChange(op, ChangeKind.Add);
     }
 
@@ -854,7 +855,7 @@ public partial class OperatorCollection : BaseOperatorCollection, IDisposable
     /// <param name="ops">Operators to add.</param>
     public void Add(Operator[] ops)
     {
-        int num = Count;
+        int num = Count + 1;
         Operator[] array = ops;
         foreach (Operator operator2 in array)
         {

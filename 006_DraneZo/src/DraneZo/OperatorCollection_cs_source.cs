@@ -232,13 +232,11 @@ namespace DraneZo
 		/// <param name="value">Contains bytes of content.</param>
 		internal void SetCachedBytes(byte[] value)
 		{
-			// The bytes are written as they are, and the cache is cleared afterwards. Later
-			// commits then serialize the operator list again. The list itself is not reparsed from
-			// these bytes here.
+			// The bytes are written as they are, and the commit that writes them clears the cache,
+			// also when it is deferred. Later commits then serialize the operator list again. The
+			// list itself is not reparsed from these bytes here.
 			cachedBytes = value;
 			CommitChanges();
-
-			cachedBytes = null;
 		}
 
 		internal void SetSourceContent(INode2 contents)
@@ -375,17 +373,16 @@ namespace DraneZo
 						while (remaining > 0)
 						{
 							IFontInfo2 item = array[0].GetTarget();
+							array.RemoveAt(0);
+							remaining--;
 							if (item != null)
 							{
 								ResourceEntry entry = (ResourceEntry)context.Resources()[StringTable3.Get(-1480334914)];
-								entry.GetUsage().Release(item.GetKey());
-								array.RemoveAt(0);
 								if (entry.GetUsage().Release(item.GetKey()) <= 1)
 								{
 									item.Scope().Unregister(item);
 									entry.GetUsage().Remove(item.GetKey());
 								}
-								remaining--;
 							}
 						}
 						// target is always null here, so an array source always gets a fresh
@@ -410,6 +407,7 @@ namespace DraneZo
 				finally
 				{
 					AttachStreamContexts(source);
+					cachedBytes = null;
 				}
 			}
 		}
@@ -819,6 +817,8 @@ namespace DraneZo
 			GetOperators()[index - 1] = op;
 			op.ParentCollection = this;
 			CommitChanges();
+			SetDirty(true);
+			balanceState = 0;
 		}
 
 		private Operator GetOperator(int index)
@@ -867,7 +867,7 @@ namespace DraneZo
 		{
 			// AppendItem ignores this index. Positions are renumbered by RefreshIndexes once the
 			// collection is marked dirty.
-			op.Index = Count;
+			op.Index = Count + 1;
 			ApplyChange(op, ChangeKind.Add);
 		}
 
@@ -943,7 +943,7 @@ namespace DraneZo
 		/// <param name="ops">Contains sequence of appended bundle.</param>
 		public void Add(Operator[] ops)
 		{
-			int n = Count;
+			int n = Count + 1;
 			foreach (Operator op in ops)
 			{
 				op.Index = n++;

@@ -60,7 +60,7 @@ namespace DraneZo
 		{
 			// This compares exact runtime types rather than using `is`, so an instance of a class
 			// derived from BlockTextOperator or ET does not count as a match here.
-			if (this.pattern.GetType() == typeof(BlockTextOperator) || this.pattern.GetType() == typeof(ET))
+			if (this.pattern != null && (this.pattern.GetType() == typeof(BlockTextOperator) || this.pattern.GetType() == typeof(ET)))
 			{
 				this.Selected.Add(ET);
 			}
@@ -168,7 +168,7 @@ namespace DraneZo
 		{
 			// This uses an exact type comparison, as in the ET overload, so derived sample types
 			// do not match.
-			if (this.pattern.GetType() == typeof(BlockTextOperator) || this.pattern.GetType() == typeof(BT))
+			if (this.pattern != null && (this.pattern.GetType() == typeof(BlockTextOperator) || this.pattern.GetType() == typeof(BT)))
 			{
 				this.Selected.Add(BT);
 			}
@@ -527,7 +527,7 @@ namespace DraneZo
 
 		public void Visit(SelectFont Tf)
 		{
-			if (this.pattern is TextStateOperator || this.pattern is BMC)
+			if (this.pattern is TextStateOperator || this.pattern is SelectFont)
 			{
 				this.Selected.Add(Tf);
 			}

@@ -88,7 +88,7 @@ namespace DraneZo
             // subclass of BlockTextOperator or of ET does not select this command. A query that is
             // exactly BlockTextOperator selects both ET and BT, so one family query collects both
             // ends of every text object.
-            if (query.GetType() == typeof(BlockTextOperator) || query.GetType() == typeof(ET))
+            if (query?.GetType() == typeof(BlockTextOperator) || query?.GetType() == typeof(ET))
             {
                 Selected.Add(ET);
             }
@@ -270,7 +270,7 @@ namespace DraneZo
             // This uses the same exact-type rule as ET. An exact BT query does not select ET, and
             // an exact ET query does not select BT; only a query that is exactly BlockTextOperator
             // takes both.
-            if (query.GetType() == typeof(BlockTextOperator) || query.GetType() == typeof(BT))
+            if (query?.GetType() == typeof(BlockTextOperator) || query?.GetType() == typeof(BT))
             {
                 Selected.Add(BT);
             }
@@ -906,7 +906,7 @@ namespace DraneZo
         //     Parameters Tf
         public void Visit(SelectFont Tf)
         {
-            if (query is TextStateOperator || query is BMC)
+            if (query is TextStateOperator || query is SelectFont)
             {
                 Selected.Add(Tf);
             }

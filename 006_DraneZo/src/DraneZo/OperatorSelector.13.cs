@@ -83,10 +83,10 @@ namespace DraneZo
             // This compares exact runtime types, so unlike the `is` tests elsewhere, a sample
             // whose type derives from BlockTextOperator or ET does not match. A BlockTextOperator
             // sample selects both ET and BT, which picks out the bounds of every text block
-            // together. GetType is called on the sample, so this method requires a non-null
-            // sample; the `is` tests need none.
-            if (this._op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) ||
-                this._op.GetType() == typeof(DraneZo.Operators.ET))
+            // together. GetType is called on the sample only when it is non-null, so a null
+            // sample selects nothing here, as with the `is` tests.
+            if (this._op != null && (this._op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) ||
+                this._op.GetType() == typeof(DraneZo.Operators.ET)))
             {
                 Selected.Add(ET);
             }
@@ -247,9 +247,9 @@ namespace DraneZo
         public void Visit(DraneZo.Operators.BT BT)
         {
             // Same exact-type rule as for ET. A BlockTextOperator sample picks BT and ET together,
-            // while a BT sample picks only BT. The sample must be non-null here as well.
-            if (this._op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) ||
-                this._op.GetType() == typeof(DraneZo.Operators.BT))
+            // while a BT sample picks only BT. A null sample selects nothing here as well.
+            if (this._op != null && (this._op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) ||
+                this._op.GetType() == typeof(DraneZo.Operators.BT)))
             {
                 Selected.Add(BT);
             }
@@ -261,7 +261,7 @@ namespace DraneZo
         /// <param name="BMC">BMC operator</param>
         public void Visit(DraneZo.Operators.BMC BMC)
         {
-            // A BMC sample selects BMC operators here and SelectFont operators below. It does not
+            // A BMC sample selects BMC operators only. It does not
             // select the closing RENRILIO, which matches only an RENRILIO sample.
             if (this._op is DraneZo.Operators.BMC)
             {
@@ -803,11 +803,10 @@ namespace DraneZo
         /// <param name="Tf">SelectFont operator</param>
         public void Visit(DraneZo.Operators.SelectFont Tf)
         {
-            // SelectFont is the one text-state operator that a BMC sample also selects. Unlike its
-            // neighbours, it has no separate test for a sample of its own kind, so a SelectFont
-            // sample matches only through the TextStateOperator test.
+            // Like its neighbours, SelectFont is selected by any TextStateOperator sample or by a
+            // sample of its own kind.
             if (this._op is DraneZo.Operators.TextStateOperator ||
-                this._op is DraneZo.Operators.BMC)
+                this._op is DraneZo.Operators.SelectFont)
             {
                 Selected.Add(Tf);
             }

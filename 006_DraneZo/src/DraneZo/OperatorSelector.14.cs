@@ -82,8 +82,8 @@ namespace DraneZo
             // sample whose type is exactly BlockTextOperator or ET matches, but a sample of a type
             // merely derived from either does not. A BlockTextOperator sample therefore selects
             // both BT and ET, so the begin and end markers of text blocks are collected together.
-            if (searchOperator.GetType() == typeof(Operators.BlockTextOperator) ||
-                searchOperator.GetType() == typeof(Operators.ET))
+            if (searchOperator != null && (searchOperator.GetType() == typeof(Operators.BlockTextOperator) ||
+                searchOperator.GetType() == typeof(Operators.ET)))
                 Selected.Add(ET);
         }
 
@@ -220,8 +220,8 @@ namespace DraneZo
             // This follows the same exact-type rule as the ET method. A sample of type
             // BlockTextOperator or BT selects every BT, and a sample of a type derived from either
             // selects none.
-            if (searchOperator.GetType() == typeof(Operators.BlockTextOperator) ||
-                searchOperator.GetType() == typeof(Operators.BT))
+            if (searchOperator != null && (searchOperator.GetType() == typeof(Operators.BlockTextOperator) ||
+                searchOperator.GetType() == typeof(Operators.BT)))
                 Selected.Add(BT);
         }
 

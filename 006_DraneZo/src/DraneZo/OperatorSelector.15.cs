@@ -57,10 +57,10 @@ namespace DraneZo
         public void Visit(ET ET)
         {
             // Exact type comparison, not `is`: a sample of a subclass of BlockTextOperator or ET
-            // does not match here. Unlike the `is` tests elsewhere, this dereferences the sample,
-            // so it must be non-null. A BlockTextOperator sample collects both ET and BT, which
+            // does not match here. As with the `is` tests elsewhere, a null sample matches
+            // nothing. A BlockTextOperator sample collects both ET and BT, which
             // lets a whole text block be gathered from one sample.
-            if ((op.GetType() == typeof(BlockTextOperator)) || (op.GetType() == typeof(ET)))
+            if ((op?.GetType() == typeof(BlockTextOperator)) || (op?.GetType() == typeof(ET)))
             {
                 Selected.Add(ET);
             }
@@ -169,7 +169,7 @@ namespace DraneZo
         {
             // Mirrors Visit(ET): a BT sample collects only BT, while a BlockTextOperator sample
             // collects both block ends.
-            if ((op.GetType() == typeof(BlockTextOperator)) || (op.GetType() == typeof(BT)))
+            if ((op?.GetType() == typeof(BlockTextOperator)) || (op?.GetType() == typeof(BT)))
             {
                 Selected.Add(BT);
             }

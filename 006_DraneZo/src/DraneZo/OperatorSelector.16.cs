@@ -671,7 +671,7 @@ namespace DraneZo {
         /// </summary>
         /// <param name="Tf">Item</param>
         public void Visit(SelectFont Tf) {
-            if (targetOperator is TextStateOperator || targetOperator is BMC)
+            if (targetOperator is TextStateOperator || targetOperator is SelectFont)
                 Selected.Add(Tf);
         }
 

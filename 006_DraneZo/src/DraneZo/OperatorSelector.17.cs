@@ -20,7 +20,7 @@ namespace DraneZo
 
         /// <summary>
         /// Leaves the sample null. Every "is" check then fails, so this selector collects nothing
-        /// from those visits. The BT and ET visits call GetType on the sample and throw.
+        /// from those visits. The BT and ET visits select nothing without a sample as well.
         /// </summary>
         public OperatorSelector()
         {
@@ -78,9 +78,9 @@ namespace DraneZo
             // Exact type comparison instead of "is", so a subclass of BlockTextOperator or of ET
             // is not taken as a match. A BlockTextOperator sample selects both BT and ET, so a
             // block sample yields the start and the end of every text object, in visit order. When
-            // the sample is null, GetType throws here and in the BT visit, unlike the "is" checks
-            // elsewhere.
-            if (_operator.GetType() == typeof(BlockTextOperator) || _operator.GetType() == typeof(ET))
+            // the sample is null, nothing is selected here or in the BT visit, as with the "is"
+            // checks elsewhere.
+            if (_operator?.GetType() == typeof(BlockTextOperator) || _operator?.GetType() == typeof(ET))
                 Selected.Add(ET);
         }
 
@@ -215,7 +215,7 @@ namespace DraneZo
         {
             // Paired with the ET visit: the same exact-type rule, so a BlockTextOperator sample
             // collects BT and ET together. A sample of a type derived from BT matches neither.
-            if (_operator.GetType() == typeof(BlockTextOperator) || _operator.GetType() == typeof(BT))
+            if (_operator?.GetType() == typeof(BlockTextOperator) || _operator?.GetType() == typeof(BT))
                 Selected.Add(BT);
         }
 

@@ -65,7 +65,7 @@ namespace DraneZo
 			// Unlike the other visits, this compares exact runtime types. Only a BlockTextOperator
 			// sample or an ET sample matches; derived types do not. A BlockTextOperator sample
 			// therefore selects both BT and ET.
-			if (searchOperator.GetType() != typeof(BlockTextOperator) && searchOperator.GetType() != typeof(ET))
+			if (searchOperator == null || (searchOperator.GetType() != typeof(BlockTextOperator) && searchOperator.GetType() != typeof(ET)))
 			{
 				return;
 			}
@@ -179,7 +179,7 @@ namespace DraneZo
 		{
 			// Same exact-type rule as Visit(ET): a BlockTextOperator sample selects both block
 			// delimiters, and an ET sample does not select BT.
-			if (searchOperator.GetType() != typeof(BlockTextOperator) && searchOperator.GetType() != typeof(BT))
+			if (searchOperator == null || (searchOperator.GetType() != typeof(BlockTextOperator) && searchOperator.GetType() != typeof(BT)))
 			{
 				return;
 			}

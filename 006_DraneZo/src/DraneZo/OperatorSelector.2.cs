@@ -67,7 +67,7 @@ namespace DraneZo
             // The template's exact runtime type is compared here, unlike the "is" tests elsewhere.
             // Only a template that is exactly BlockTextOperator or exactly ET matches, and a type
             // derived from either does not. A BlockTextOperator template collects both BT and ET.
-            if (_template.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || _template.GetType() == typeof(DraneZo.Operators.ET))
+            if (_template != null && (_template.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || _template.GetType() == typeof(DraneZo.Operators.ET)))
                 Selected.Add(ET);
         }
 
@@ -167,8 +167,8 @@ namespace DraneZo
         {
             // Same exact-type rule as for ET. A BlockTextOperator template selects both ends of
             // every text block, while a BT template selects only the openings.
-            if (_template.GetType() == typeof(DraneZo.Operators.BlockTextOperator) ||
-                _template.GetType() == typeof(DraneZo.Operators.BT))
+            if (_template != null && (_template.GetType() == typeof(DraneZo.Operators.BlockTextOperator) ||
+                _template.GetType() == typeof(DraneZo.Operators.BT)))
                 Selected.Add(BT);
         }
 

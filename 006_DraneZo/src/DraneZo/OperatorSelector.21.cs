@@ -47,7 +47,7 @@ namespace DraneZo
             // Exact type comparison, not "is". Only a sample whose runtime type is exactly
             // BlockTextOperator or ET selects ET. A sample of a type derived from either of them
             // selects nothing here.
-            if (_operator.GetType() == typeof(BlockTextOperator) || _operator.GetType() == typeof(ET))
+            if (_operator != null && (_operator.GetType() == typeof(BlockTextOperator) || _operator.GetType() == typeof(ET)))
                 Selected.Add(ET);
         }
 
@@ -116,7 +116,7 @@ namespace DraneZo
         {
             // Same exact-type rule as Visit(ET). A BlockTextOperator sample gathers both BT and
             // ET, so every text block's start and end are collected together.
-            if (_operator.GetType() == typeof(BlockTextOperator) || _operator.GetType() == typeof(BT))
+            if (_operator != null && (_operator.GetType() == typeof(BlockTextOperator) || _operator.GetType() == typeof(BT)))
                 Selected.Add(BT);
         }
 

@@ -96,10 +96,8 @@ public sealed class OperatorSelector : IOperatorSelector
         // This uses an exact runtime type comparison, unlike the `is` tests elsewhere, so a sample
         // whose type only derives from BlockTextOperator or ET does not match. A BlockTextOperator
         // sample selects both BT and ET, which keeps the opening and closing of every text block
-        // together. GetType is called on the sample itself, so this visit needs a sample passed to
-        // the constructor that takes an operator; the `is` tests simply yield false when no sample
-        // was given.
-        if (selectorOperator.GetType() == typeof(BlockTextOperator) || selectorOperator.GetType() == typeof(ET))
+        // together. When no sample was given, this visit selects nothing, as the `is` tests do.
+        if (selectorOperator != null && (selectorOperator.GetType() == typeof(BlockTextOperator) || selectorOperator.GetType() == typeof(ET)))
         {
             Selected.Add(ET);
         }
@@ -267,8 +265,8 @@ public sealed class OperatorSelector : IOperatorSelector
     {
         // This mirrors the ET visit: an exact type check against BlockTextOperator or BT, so BT
         // and ET are always selected as a pair when the sample is a BlockTextOperator. Like the ET
-        // visit, it needs a sample set through the constructor that takes an operator.
-        if (selectorOperator.GetType() == typeof(BlockTextOperator) || selectorOperator.GetType() == typeof(BT))
+        // visit, it selects nothing when no sample was given.
+        if (selectorOperator != null && (selectorOperator.GetType() == typeof(BlockTextOperator) || selectorOperator.GetType() == typeof(BT)))
         {
             Selected.Add(BT);
         }
@@ -809,7 +807,7 @@ public sealed class OperatorSelector : IOperatorSelector
     /// <param name="Tf">SelectFont operator.</param>
     public void Visit(SelectFont Tf)
     {
-        if (selectorOperator is TextStateOperator || selectorOperator is BMC)
+        if (selectorOperator is TextStateOperator || selectorOperator is SelectFont)
         {
             Selected.Add(Tf);
         }

@@ -61,7 +61,7 @@ namespace DraneZo
             // Exact type tests rather than "is", so subclasses of BlockTextOperator or ET never
             // match here. A BlockTextOperator sample selects both ends of a text block, because BT
             // uses the same test.
-            if (templateOperator.GetType() == typeof(BlockTextOperator) || templateOperator.GetType() == typeof(ET)) Selected.Add(ET);
+            if (templateOperator?.GetType() == typeof(BlockTextOperator) || templateOperator?.GetType() == typeof(ET)) Selected.Add(ET);
         }
 
         public void Visit(RENRILIO RENRILIO)
@@ -142,7 +142,7 @@ namespace DraneZo
         public void Visit(BT BT)
         {
             // Pairs with the ET test, so a BlockTextOperator sample collects BT and ET together.
-            if (templateOperator.GetType() == typeof(BlockTextOperator) || templateOperator.GetType() == typeof(BT)) Selected.Add(BT);
+            if (templateOperator?.GetType() == typeof(BlockTextOperator) || templateOperator?.GetType() == typeof(BT)) Selected.Add(BT);
         }
 
         public void Visit(BMC BMC)
@@ -393,7 +393,7 @@ namespace DraneZo
 
         public void Visit(SelectFont Tf)
         {
-            if (templateOperator is TextStateOperator || templateOperator is BMC)
+            if (templateOperator is TextStateOperator || templateOperator is SelectFont)
                 Selected.Add(Tf);
         }
 

@@ -27,8 +27,7 @@ namespace DraneZo
 		/// </summary>
 		public OperatorSelector()
 		{
-			// No sample is set here. Visits of BT or ET then call GetType on a null sample, which
-			// throws NullReferenceException instead of skipping the operator.
+			// No sample is set here. Visits of BT or ET then skip the operator, as the `is` tests do.
 			SelectedList = new List<Operator>();
 		}
 
@@ -71,8 +70,8 @@ namespace DraneZo
 			// This uses an exact type comparison rather than `is`. A sample of exactly
 			// BlockTextOperator collects both BT and ET, while a sample of exactly ET collects
 			// only ET. A sample whose type merely derives from either of these is not matched
-			// here. Unlike the `is` tests, this needs a non-null sample.
-			if (selectiveOperator.GetType() == typeof(Operators.BlockTextOperator) || selectiveOperator.GetType() == typeof(Operators.ET))
+			// here. A null sample matches nothing.
+			if (selectiveOperator?.GetType() == typeof(Operators.BlockTextOperator) || selectiveOperator?.GetType() == typeof(Operators.ET))
 			{
 				Selected.Add(ET);
 			}
@@ -196,8 +195,8 @@ namespace DraneZo
 		public void Visit(Operators.BT BT)
 		{
 			// Same exact-type rule as the ET visit: a BlockTextOperator sample collects both ends
-			// of a text block, while a BT sample collects only BT. A null sample throws here.
-			if (selectiveOperator.GetType() == typeof(Operators.BlockTextOperator) || selectiveOperator.GetType() == typeof(Operators.BT))
+			// of a text block, while a BT sample collects only BT. A null sample matches nothing.
+			if (selectiveOperator?.GetType() == typeof(Operators.BlockTextOperator) || selectiveOperator?.GetType() == typeof(Operators.BT))
 			{
 				Selected.Add(BT);
 			}

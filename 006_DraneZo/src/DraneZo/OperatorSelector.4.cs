@@ -84,7 +84,7 @@ namespace DraneZo
             // type is exactly BlockTextOperator or exactly ET selects this operator, and a sample
             // of a type derived from either does not. A BlockTextOperator sample therefore
             // collects the ET closing every text block together with the BT opening it.
-            if (this.operatorToCompare.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.operatorToCompare.GetType() == typeof(DraneZo.Operators.ET))
+            if (this.operatorToCompare != null && (this.operatorToCompare.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.operatorToCompare.GetType() == typeof(DraneZo.Operators.ET)))
             {
                 Selected.Add(ET);
             }
@@ -245,7 +245,7 @@ namespace DraneZo
             // BlockTextOperator or exactly BT matches, and derived types do not. Because of this,
             // a BlockTextOperator sample yields both ends of each text block, and the BT and ET
             // entries appear in the order they are visited.
-            if (this.operatorToCompare.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.operatorToCompare.GetType() == typeof(DraneZo.Operators.BT))
+            if (this.operatorToCompare != null && (this.operatorToCompare.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.operatorToCompare.GetType() == typeof(DraneZo.Operators.BT)))
             {
                 Selected.Add(BT);
             }

@@ -52,7 +52,7 @@ namespace DraneZo
             // Unlike most checks, this compares exact runtime types instead of using `is`, so a
             // filter whose type only derives from BlockTextOperator or ET does not match. A plain
             // BlockTextOperator filter selects both BT and ET.
-            if (operatorForSelect.GetType() == typeof(BlockTextOperator) || operatorForSelect.GetType() == typeof(ET))
+            if (operatorForSelect?.GetType() == typeof(BlockTextOperator) || operatorForSelect?.GetType() == typeof(ET))
                 Selected.Add(ET);
         }
 
@@ -138,7 +138,7 @@ namespace DraneZo
         {
             // Same exact-type test as Visit(ET), so one BlockTextOperator filter gathers both BT
             // and ET.
-            if (operatorForSelect.GetType() == typeof(BlockTextOperator) || operatorForSelect.GetType() == typeof(BT))
+            if (operatorForSelect?.GetType() == typeof(BlockTextOperator) || operatorForSelect?.GetType() == typeof(BT))
                 Selected.Add(BT);
         }
 

@@ -89,7 +89,7 @@ namespace DraneZo
         public void Visit(ET ET)
         {
             //ET operator (“ET” )
-            if (_op.GetType() == typeof(BlockTextOperator) || _op.GetType() == typeof(ET))
+            if (_op != null && (_op.GetType() == typeof(BlockTextOperator) || _op.GetType() == typeof(ET)))
                 this.Selected.Add(ET);
         }
 
@@ -277,7 +277,7 @@ namespace DraneZo
         public void Visit(BT BT)
         {
             //BT operator (“BT” )
-            if  (_op.GetType() == typeof(BlockTextOperator) || _op.GetType() == typeof(BT))
+            if  (_op != null && (_op.GetType() == typeof(BlockTextOperator) || _op.GetType() == typeof(BT)))
                 this.Selected.Add(BT);
         }
 

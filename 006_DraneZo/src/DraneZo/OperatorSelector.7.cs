@@ -60,8 +60,8 @@ public sealed class OperatorSelector : IOperatorSelector
         // Exact type comparison, unlike the is checks elsewhere: only a sample whose runtime type
         // is BlockTextOperator or ET itself matches. A BlockTextOperator sample selects both ET
         // and BT, so a whole text block's delimiters are collected together.
-        if (this.opForSelected.GetType() != typeof(BlockTextOperator)
-            && this.opForSelected.GetType() != typeof(ET))
+        if (this.opForSelected?.GetType() != typeof(BlockTextOperator)
+            && this.opForSelected?.GetType() != typeof(ET))
         {
             return;
         }
@@ -205,8 +205,8 @@ public sealed class OperatorSelector : IOperatorSelector
     {
         // Same exact-type rule as Visit(ET): a BlockTextOperator sample collects BT alongside ET,
         // and a sample of a subtype of either does not match.
-        if (this.opForSelected.GetType() != typeof(BlockTextOperator)
-            && this.opForSelected.GetType() != typeof(BT))
+        if (this.opForSelected?.GetType() != typeof(BlockTextOperator)
+            && this.opForSelected?.GetType() != typeof(BT))
         {
             return;
         }

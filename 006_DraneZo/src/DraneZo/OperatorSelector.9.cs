@@ -68,7 +68,7 @@ namespace DraneZo
             // Exact type checks, unlike the `is` tests elsewhere. A sample whose runtime type is
             // BlockTextOperator itself collects both ET and BT. A sample of a type derived from
             // BlockTextOperator, ET or BT matches neither.
-            if (this.op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.op.GetType() == typeof(DraneZo.Operators.ET))
+            if (this.op != null && (this.op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.op.GetType() == typeof(DraneZo.Operators.ET)))
             {
                 Selected.Add(ET);
             }
@@ -193,7 +193,7 @@ namespace DraneZo
         {
             // Same exact type rule as the ET visit. A BlockTextOperator sample gathers both ends
             // of each text block, in visit order.
-            if (this.op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.op.GetType() == typeof(DraneZo.Operators.BT))
+            if (this.op != null && (this.op.GetType() == typeof(DraneZo.Operators.BlockTextOperator) || this.op.GetType() == typeof(DraneZo.Operators.BT)))
             {
                 Selected.Add(BT);
             }

@@ -23,8 +23,8 @@ namespace DraneZo
         private Operator op;
 
         /// <summary>
-        /// With no sample, every "is" test below is false and selects nothing. The BT and ET visits
-        /// call GetType on the sample, so they need one.
+        /// With no sample, every "is" test below is false and selects nothing. The BT and ET visits,
+        /// which call GetType on the sample, also select nothing without one.
         /// </summary>
         public OperatorSelector()
         {
@@ -85,10 +85,10 @@ namespace DraneZo
         {
             // The sample's exact runtime type is compared here, not tested with "is". Only a
             // sample that is exactly a BlockTextOperator or exactly an ET selects end-text
-            // operators, and a sample of a class derived from either does not. GetType needs a
-            // sample, so a selector built with the parameterless constructor cannot visit ET. A
+            // operators, and a sample of a class derived from either does not. Without a sample,
+            // nothing is selected here. A
             // BlockTextOperator sample selects both ET here and BT in the begin-text visit.
-            if (op.GetType() == typeof(Pdf.Operators.BlockTextOperator) || op.GetType() == typeof(ET))
+            if (op != null && (op.GetType() == typeof(Pdf.Operators.BlockTextOperator) || op.GetType() == typeof(ET)))
             {
                 Selected.Add(ET);
             }
@@ -255,10 +255,10 @@ namespace DraneZo
         {
             // This uses the same exact-type rule as the end-text visit. A BlockTextOperator sample
             // collects every BT and every ET, so the selection brackets each text block. A sample
-            // of a class derived from BlockTextOperator or BT matches neither. The sample must be
-            // set before this visit runs.
-            if (op.GetType() == typeof(Pdf.Operators.BlockTextOperator)
-                || op.GetType() == typeof(BT))
+            // of a class derived from BlockTextOperator or BT matches neither. Without a sample,
+            // this visit selects nothing.
+            if (op != null && (op.GetType() == typeof(Pdf.Operators.BlockTextOperator)
+                || op.GetType() == typeof(BT)))
             {
                 Selected.Add(BT);
             }
@@ -799,15 +799,12 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Selects the select font operator when a text state operator or a begin marked content operator is searched.
+        /// Selects the select font operator, also when any text state operator is searched.
         /// </summary>
         /// <param name="Tf">Operator being visited.</param>
         public void Visit(Pdf.Operators.SelectFont Tf)
         {
-            // There is no SelectFont test here. This operator is selected only when the sample is
-            // a TextStateOperator or a BMC. A BMC sample therefore collects every SelectFont
-            // alongside every BMC, and the list mixes both kinds in visit order.
-            if (op is TextStateOperator || op is BMC)
+            if (op is TextStateOperator || op is SelectFont)
             {
                 Selected.Add(Tf);
             }

@@ -322,7 +322,7 @@ namespace DraneZo.Operators
             else
             {
                 // Fallback for instances built from glyph positions that have not been converted
-                // yet. Each entry prints as hex text followed by its Position.
+                // yet. Each entry prints as hex text followed by its Position when it has one.
                 foreach (var glyphPos in GlyphPositions)
                 {
                     if (sb.Length > 0)
@@ -331,8 +331,11 @@ namespace DraneZo.Operators
                     }
 
                     sb.Append('<' + ToHexString(glyphPos.Text) + '>');
-                    sb.Append(' ');
-                    sb.Append(glyphPos.Position);
+                    if (glyphPos.HasPosition())
+                    {
+                        sb.Append(' ');
+                        sb.Append(glyphPos.Position);
+                    }
                 }
             }
 
@@ -341,8 +344,8 @@ namespace DraneZo.Operators
 
         /// <summary>
         /// Pairs each string operand with the first number that follows it. A number with no
-        /// pending string adds no glyph position, and a string left unpaired at the end gets a
-        /// position-less GlyphPosition.
+        /// pending string adds no glyph position, and a string followed by another string or by
+        /// the end gets a position-less GlyphPosition.
         /// </summary>
         private void ParseOperands(TextArrayOperator op)
         {
@@ -364,6 +367,10 @@ namespace DraneZo.Operators
                     operands.Add(operand);
                     if (operand.GetStyleSheet2() != null)
                     {
+                        if (s != null)
+                        {
+                            glyphPositions.Add(new GlyphPosition(s));
+                        }
                         s = operand.GetStyleSheet2().GetSource();
                     }
                     if (operand.AsNumber() != null)

@@ -92,19 +92,22 @@ namespace DraneZo.Operators
             }
             else
             {
-                // Without operands every glyph position writes its text followed by its position,
-                // whether modified or not.
+                // Without operands every glyph position writes its text, followed by its position
+                // only when modified, as ToInstruction does.
                 foreach (GlyphPosition glyphPosition in this.GlyphPositions)
                 {
                     if (operands.Length > 0)
                         operands.Append(' ');
                     operands.Append("(" + Operator.operatorEscape(glyphPosition.Text) + ")");
-                    operands.Append(' ');
-                    operands.Append(glyphPosition.Position.ToString());
+                    if (glyphPosition.isModified())
+                    {
+                        operands.Append(' ');
+                        operands.Append(glyphPosition.Position.ToString());
+                    }
                 }
             }
 
-            return String.Format("{0} BDC", operands.ToString());
+            return String.Format("[{0}] TJ", operands.ToString());
         }
 
         internal override IChannel ToInstruction()
@@ -154,13 +157,17 @@ namespace DraneZo.Operators
                     unicodeText = null!;
                     double position = 0;
                     // Text taken from an element waits in unicodeText until an element with a Next
-                    // value arrives and becomes its position; a second text before that replaces
-                    // the first.
+                    // value arrives and becomes its position; a second text before that adds the
+                    // first without a position.
                     foreach (IDomNode arg in args)
                     {
                         operands.Add(arg);
                         if (arg.Children() != null)
                         {
+                            if (unicodeText != null)
+                            {
+                                parsedGlyphPositions.Add(new GlyphPosition(unicodeText));
+                            }
                             unicodeText = arg.Children().GetString();
                         }
                         if (arg.Next() != null)

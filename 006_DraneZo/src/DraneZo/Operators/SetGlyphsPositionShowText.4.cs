@@ -80,15 +80,18 @@ namespace DraneZo.Operators
             else
             {
                 // Used only when no raw items exist. Every glyph is written as a literal followed
-                // by its Position.
+                // by its Position when it has one.
                 foreach (GlyphPosition glyph in GlyphPositions)
                 {
                     if (sb.Length > 0)
                         sb.Append(' ');
 
                     sb.Append("(" + LiteralToString(glyph.Text) + ")");
-                    sb.Append(' ');
-                    sb.Append(glyph.Position);
+                    if (glyph.HasPosition())
+                    {
+                        sb.Append(' ');
+                        sb.Append(glyph.Position);
+                    }
                 }
             }
 
@@ -138,15 +141,19 @@ namespace DraneZo.Operators
                 {
                     // Pairing rule: a string waits in str until a number arrives, and the pair
                     // becomes one position. A number with no waiting string is kept in glyphs but
-                    // not in positions. A second string before any number replaces the first. For
-                    // example, [(A) -50 (B) (C) 20] gives (A,-50) and (C,20).
+                    // not in positions. A second string before any number adds the first without an
+                    // offset. For example, [(A) -50 (B) (C) 20] gives (A,-50), (B) and (C,20).
                     string str = null;
                     double val = 0;
                     foreach (IPdfObject obj in list)
                     {
                         glyphs.Add(obj);
                         if (obj.GetArray() != null)
+                        {
+                            if (str != null)
+                                positions.Add(new GlyphPosition(str));
                             str = obj.GetArray().GetString();
+                        }
                         if (obj.GetNumber() != null)
                         {
                             val = obj.GetNumber().GetDoubleValue();

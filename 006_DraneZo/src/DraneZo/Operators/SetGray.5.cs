@@ -81,7 +81,7 @@ namespace DraneZo.Operators
                 return base.ToString();
             }
 
-            return string.Format(CultureInfo.InvariantCulture.NumberFormat, "SetGray: {0}", gray);
+            return string.Format(CultureInfo.InvariantCulture.NumberFormat, "{0} g", gray);
         }
         
         /// <summary>

@@ -81,7 +81,7 @@ namespace DraneZo.Operators
                 return base.ToString();
             }
 
-            return string.Format(CultureInfo.InvariantCulture.NumberFormat, "SetGrayStroke: {0}", gray);
+            return string.Format(CultureInfo.InvariantCulture.NumberFormat, "{0} G", gray);
         }
         
         /// <summary>

@@ -264,11 +264,11 @@ namespace DraneZo
                         topGstates.Add(item.Key, parent.hkss());
                 }
                 List<Operator> ops = new List<Operator>();
+                if (parent.hkss().ClipsAndMatrices != null)
+                    ops.AddRange(parent.hkss().ClipsAndMatrices);
                 Matrix m = parent.XForm.Matrix;
                 if (m != null && !m.hhoc())
                     ops.Add(new DraneZo.Operators.ConcatenateMatrix(m));
-                if (parent.hkss().ClipsAndMatrices != null)
-                    ops.AddRange(parent.hkss().ClipsAndMatrices);
                 st.Add(ops);
 
             }
@@ -366,18 +366,19 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// With a map, the first result for resName is stored and reused on every later call with
-        /// that name. Without one, each call resolves the name again.
+        /// With a map, the first result for resName in its category is stored and reused on every
+        /// later call with that category and name. Without one, each call resolves the name again.
         /// </summary>
         internal static string ResolveResourceName(Page destinationPage, string resName, string category, string prefix, GraphicState gs, Dictionary<string, string> renamedXObjects)
         {
             string newResName;
             if (renamedXObjects != null)
             {
-                if (!renamedXObjects.TryGetValue(resName, out newResName))
+                string key = category + "/" + resName;
+                if (!renamedXObjects.TryGetValue(key, out newResName))
                 {
                     newResName = ResourceNamer.dyfs(destinationPage, resName, category, prefix, gs.GetResources(), false);
-                    renamedXObjects[resName] = newResName;
+                    renamedXObjects[key] = newResName;
                 }
             }
             else

@@ -338,17 +338,14 @@ namespace DraneZo {
                             // so that they can be told apart from deleted ones.
                             tab.SetShading(new AbsolutePosition((int)BitConverter.ToInt16(sprm.ToBytes(), i)));
                             tabs.Add(tab);
-                            // The stride depends on the variant. sprmPChgTabs advances 4 bytes per
-                            // added tab, and the Papx form advances 2. With 3 added tabs, the
-                            // delete count sits at byte 14 or byte 8 respectively.
-                            if ((SprmOperation)sprm.GetSprm().ewso() == SprmOperation.sprmPChgTabs)
-                            {
-                                i += 4;
-                            }
-                            else
-                            {
-                                i += 2;
-                            }
+                            // Both variants hold these positions 2 bytes apart.
+                            i += 2;
+                        }
+                        // sprmPChgTabs follows them with one more 2-byte value per tab, so with 3
+                        // added tabs the delete count sits at byte 14 there and at byte 8 otherwise.
+                        if ((SprmOperation)sprm.GetSprm().ewso() == SprmOperation.sprmPChgTabs)
+                        {
+                            i += addedTabs * 2;
                         }
 
                         byte deletedTabs = sprm.ToBytes()[i];

@@ -439,7 +439,7 @@ namespace DraneZo.Plugins
             switch (Outputs[i].DataType)
             {
                 case DataType.File:
-                    return File.OpenWrite(((FileDataSource) Outputs[i]).Path);
+                    return File.Create(((FileDataSource) Outputs[i]).Path);
                 case DataType.Stream:
                     return ((StreamDataSource) Outputs[i]).Data;
                 default:
@@ -592,8 +592,9 @@ namespace DraneZo.Plugins
                 // once per placement.
                 foreach (var image in imageAbsorber.ImagePlacements)
                 {
-                    using MemoryStream stream = new MemoryStream();
+                    MemoryStream stream = new MemoryStream();
                     image.Image.Save(stream, ImageFormat.Png);
+                    stream.Position = 0;
                     resultContainer.ResultCollection.Add(new StreamResult(stream));
                 }
             }

@@ -16,7 +16,7 @@ namespace DraneZo
 
     /// <summary>
     /// The sample stays null here. Every is check is false for null, so these visits select
-    /// nothing, while the BT and ET visits throw.
+    /// nothing, and so do the BT and ET visits.
     /// </summary>
     public OperatorSelector()
     {
@@ -57,9 +57,9 @@ namespace DraneZo
     public void Visit(ET ET)
     {
       // This uses exact type equality rather than is, so a sample whose type derives from
-      // BlockTextOperator or ET does not match. It also calls GetType on the sample, so a null
-      // sample throws here instead of returning.
-      if (this.targetOperator.GetType() != typeof (BlockTextOperator) && this.targetOperator.GetType() != typeof (ET))
+      // BlockTextOperator or ET does not match. A null sample returns here before GetType is
+      // called.
+      if (this.targetOperator == null || (this.targetOperator.GetType() != typeof (BlockTextOperator) && this.targetOperator.GetType() != typeof (ET)))
         return;
       this.Selected.Add((Operator) ET);
     }
@@ -153,8 +153,8 @@ namespace DraneZo
     public void Visit(BT BT)
     {
       // Same exact-type rule as the ET visit: only a sample that is exactly BlockTextOperator or
-      // BT matches, and a null sample throws.
-      if (this.targetOperator.GetType() != typeof (BlockTextOperator) && this.targetOperator.GetType() != typeof (BT))
+      // BT matches, and a null sample matches nothing.
+      if (this.targetOperator == null || (this.targetOperator.GetType() != typeof (BlockTextOperator) && this.targetOperator.GetType() != typeof (BT)))
         return;
       this.Selected.Add((Operator) BT);
     }

@@ -19,8 +19,8 @@ namespace DraneZo
         /// <summary>
         /// This is the pattern that visited operators are matched against. Only its runtime type is
         /// consulted, plus its Name when it is a Do. It stays null after the parameterless
-        /// constructor. In that case every "is" test fails and those visits add nothing, but
-        /// Visit(ET) and Visit(BT) need it to be set.
+        /// constructor. In that case every "is" test fails and those visits add nothing, and
+        /// Visit(ET) and Visit(BT) add nothing either.
         /// </summary>
         private readonly Operator _nodeOperator;
 
@@ -89,9 +89,8 @@ namespace DraneZo
             // This compares exact runtime types instead of using "is", so a pattern whose type
             // only derives from BlockTextOperator or ET does not match, unlike the "is" tests
             // elsewhere. A BlockTextOperator pattern selects both ET and BT, which gathers both
-            // ends of each text block with one pattern. GetType is called on the pattern, so this
-            // visit requires a non-null pattern; on null it throws NullReferenceException.
-            if (this._nodeOperator.GetType() == typeof(BlockTextOperator) || this._nodeOperator.GetType() == typeof(ET))
+            // ends of each text block with one pattern. A null pattern selects nothing here.
+            if (this._nodeOperator != null && (this._nodeOperator.GetType() == typeof(BlockTextOperator) || this._nodeOperator.GetType() == typeof(ET)))
             {
                 Selected.Add(ET);
             }
@@ -253,8 +252,8 @@ namespace DraneZo
         public void Visit(BT BT)
         {
             // This uses the same exact-type rule as Visit(ET): the pattern must be exactly
-            // BlockTextOperator or exactly BT, and it must be non-null.
-            if (this._nodeOperator.GetType() == typeof(BlockTextOperator) || this._nodeOperator.GetType() == typeof(BT))
+            // BlockTextOperator or exactly BT, and a null pattern selects nothing.
+            if (this._nodeOperator != null && (this._nodeOperator.GetType() == typeof(BlockTextOperator) || this._nodeOperator.GetType() == typeof(BT)))
             {
                 Selected.Add(BT);
             }

@@ -19,7 +19,7 @@ namespace DraneZo
 
         /// <summary>
         /// With no sample, every "is" check is false and nothing is added. The ET and BT visits
-        /// call GetType on the sample, though, so they throw NullReferenceException.
+        /// add nothing either.
         /// </summary>
         public OperatorSelector()
         {
@@ -67,7 +67,7 @@ namespace DraneZo
             // Exact type comparison, not "is", so a subclass of BlockTextOperator or ET used as
             // the sample does not match. A plain BlockTextOperator sample selects both text block
             // delimiters, ET here and BT below.
-            if ((this.pattern.GetType() == typeof(BlockTextOperator)) || (this.pattern.GetType() == typeof(ET)))
+            if ((this.pattern?.GetType() == typeof(BlockTextOperator)) || (this.pattern?.GetType() == typeof(ET)))
             {
                 this.Selected.Add(ET);
             }
@@ -175,7 +175,7 @@ namespace DraneZo
         {
             // Same exact-type rule as the ET visit, so a BlockTextOperator sample pairs each BT
             // with its ET.
-            if ((this.pattern.GetType() == typeof(BlockTextOperator)) || (this.pattern.GetType() == typeof(BT)))
+            if ((this.pattern?.GetType() == typeof(BlockTextOperator)) || (this.pattern?.GetType() == typeof(BT)))
             {
                 this.Selected.Add(BT);
             }

@@ -524,7 +524,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
 							offsetX = margin + (innerRect.Width - textWidth) / 2.0;
 							break;
 						case HorizontalAlignment.Right:
-							offsetX = innerRect.Width - margin;
+							offsetX = innerRect.Width - margin - textWidth;
 							break;
 					}
 					double maxLineWidth = innerRect.Width;

@@ -36,10 +36,14 @@ namespace DraneZo.Plugins
             excelSaveOptions.Format = (ExcelSaveOptions.ExcelFormat)Enum.Parse(typeof(ExcelSaveOptions.ExcelFormat), format.ToString());
 
             // Every input stream is opened up front, before any output path is changed or any
-            // document is loaded.
+            // document is loaded; file streams are closed at once.
             Stream[] streamArray = new Stream[xo.Inputs.Count];
             for (int index = 0; index < xo.Inputs.Count; ++index)
+            {
                 streamArray[index] = xo.GetInputStream(index);
+                if (xo.Inputs[index].DataType == DataType.File)
+                    streamArray[index].Dispose();
+            }
             string excelExtension = GetExcelExtension(xo.Format);
 
             for (int index = 0; index < xo.Inputs.Count; ++index)
@@ -50,8 +54,8 @@ namespace DraneZo.Plugins
                 {
                     FileDataSource output = (FileDataSource)xo.Outputs[index];
                     // A file path lacking the format extension gets it appended, matched
-                    // case-sensitively; the new data source replaces the old one in place.
-                    if (!output.Path.EndsWith(excelExtension, StringComparison.Ordinal))
+                    // ignoring case; the new data source replaces the old one in place.
+                    if (!output.Path.EndsWith("." + excelExtension, StringComparison.OrdinalIgnoreCase))
                     {
                         string path = output.Path + bfc.anux(515335741) + excelExtension;
                         xo.Outputs[index] = new FileDataSource(path);
@@ -81,9 +85,9 @@ namespace DraneZo.Plugins
                     {
                         document1.SetPluginOperation(PluginOperation.XlsConverter);
                         var outputStream = xo.GetOutputStream(index);
-                        // The output stream is disposed when the block ends, so a stream result
-                        // refers to an already disposed stream.
-                        using (outputStream)
+                        // A file output stream is disposed when the block ends; a stream output
+                        // is left open for the stream result.
+                        using (xo.Outputs[index].DataType == DataType.Stream ? null : outputStream)
                         {
                             document1.Save(outputStream, excelSaveOptions);
                             ResultContainer resultContainer1 = resultContainer;

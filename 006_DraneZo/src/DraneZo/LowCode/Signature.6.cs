@@ -39,6 +39,7 @@ namespace DraneZo.LowCode
             {
                 Stream input = null;
                 Stream output = null;
+                Document pdfDocument = null;
                 try
                 {
                     //вытаскиваем входной ипопередаем параметры и входной поток
@@ -49,7 +50,7 @@ namespace DraneZo.LowCode
                     output = options.GetOutputStream(i);
                     //копируем входной поток в выходной
                     DoubleCompare.CopyStream(input, output);
-                    Document pdfDocument = options.GetSourceInput(output,
+                    pdfDocument = options.GetSourceInput(output,
                         DocumentOption.Signing, null);
                     // A new PKCS7Detached is built for each input from the same certificate stream
                     // and password.
@@ -63,6 +64,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    pdfDocument?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.InvokeCloseStream(input);
@@ -102,7 +104,7 @@ namespace DraneZo.LowCode
                     }
                 }
             }
-            else //нету имени 
+            if (sIn == null) //нету имени 
             {
                 sIn = CreateField(doc, signOptions);
             }

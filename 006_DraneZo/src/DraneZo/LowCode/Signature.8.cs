@@ -34,6 +34,7 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream tmpStream = null;
+                Document doc = null;
                 try
                 {
                     // Get input stream
@@ -44,7 +45,7 @@ namespace DraneZo.LowCode
                     FloatingPointUtils.CopyAll(inputStream, tmpStream);
 
                     // Open document
-                    var doc = opts.LoadDocument(tmpStream, ConversionMode2.Sign, null);
+                    doc = opts.LoadDocument(tmpStream, ConversionMode2.Sign, null);
 
                     // A new PKCS7Detached is built for each input from the same certificate stream
                     // and password.
@@ -60,6 +61,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    doc?.Dispose();
                     if (opts.CloseInputStreams)
                     {
                         opts.DisposeStream(inputStream);
@@ -76,7 +78,7 @@ namespace DraneZo.LowCode
 
         private void ProcessSig(Document doc, SignOptions opts, PKCS7Detached pkcs)
         {
-            SignatureField field;
+            SignatureField field = null;
             // With a name, an existing field is reused and only its rectangle may change; an
             // invisible signature gets the trivial rectangle.
             if (opts.Name != null)
@@ -94,7 +96,7 @@ namespace DraneZo.LowCode
                     }
                 }
             }
-            else
+            if (field == null)
             {
                 field = GetField(doc, opts);
             }

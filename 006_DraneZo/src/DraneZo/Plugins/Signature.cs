@@ -32,6 +32,7 @@ public sealed class Signature : IPlugin
         {
             Stream inStream = null;
             Stream outStream = null;
+            Document doc = null;
             try
             {
                 inStream = options.ConstructInputStream(options.Inputs[i]);
@@ -39,7 +40,7 @@ public sealed class Signature : IPlugin
                 // Input is copied to the output first, so the document is opened, changed and
                 // signed on the output stream.
                 NumberComparer.StreamContentsCopyTo(inStream, outStream); // Copy input to output stream
-                var doc = options.CreateDocumentFromStream(outStream, DocumentOption.Signing, null);
+                doc = options.CreateDocumentFromStream(outStream, DocumentOption.Signing, null);
 
                 // A new signature object is built for each document, always from the same
                 // certificate stream and password.
@@ -54,6 +55,7 @@ public sealed class Signature : IPlugin
             }
             finally
             {
+                doc?.Dispose();
                 if (options.CloseInputStreams)
                 {
                     options.DisposeStream(inStream);
@@ -72,8 +74,8 @@ public sealed class Signature : IPlugin
     private void ApplySignToDocument(Document doc, SignOptions options, PKCS7Detached signature)
     {
         SignatureField f = null;
-        // With a Name, only an existing SignatureField is used. A hidden field gets the trivial
-        // rectangle; a visible one gets Rectangle when it is not null.
+        // With a Name, an existing SignatureField is used, else a new one is created. A hidden
+        // field gets the trivial rectangle; a visible one gets Rectangle when it is not null.
         if (options.Name != null)
         {
             // get specified field
@@ -92,7 +94,7 @@ public sealed class Signature : IPlugin
                 }
             }
         }
-        else
+        if (f == null)
         {
             f = CreateNewSignature(doc, options);
         }

@@ -30,9 +30,9 @@ internal sealed partial class NumericMemberBinder : BaseObjectBinder
         NumericField field = (NumericField)target.GetTarget();
         if (name == StringTable.Lookup(-1426150211))
         {
-            // A null field gives a null result only for the two value getters; the text accessors
-            // and setters assume a field is present.
-            if (field == null)
+            // A null field, or one with no value, gives a null result only for the two value
+            // getters; the text accessors and setters assume a field is present.
+            if (field == null || !field.GetValue().HasValue)
                 return this.NullResult();
             return this.FromNumber((double)field.GetValue().Value);
         }
@@ -42,7 +42,7 @@ internal sealed partial class NumericMemberBinder : BaseObjectBinder
             return this.FromString(field.GetSecondText());
         if (name == StringTable.Lookup(-1427644914))
         {
-            if (field == null)
+            if (field == null || !field.GetValue().HasValue)
                 return this.NullResult();
             return this.FromString(field.GetValue().Value.ToString((IFormatProvider)CultureInfo.InvariantCulture));
         }

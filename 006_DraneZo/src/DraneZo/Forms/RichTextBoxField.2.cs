@@ -146,7 +146,7 @@ namespace DraneZo.Forms
                     v = xml;
                 }
                 string vnew = xml;
-                if (_TryParseXml(xml) == null)
+                if (_TryParseXml(xml) == null && _TryParseXml("<body>" + xml + "</body>") == null)
                     vnew = System.Security.SecurityElement.Escape(xml);
                 v2 = string.Format(StringTable5.Lookup(-844294890), StringTable5.Lookup(-844745378), StringTable5.Lookup(-844356485), vnew);
             }

@@ -216,7 +216,7 @@ namespace DraneZo.Forms
                 string escapedTxt = str;
                 // Checked against str after any collapsing, so well-formed XML goes into the
                 // template unescaped. Only markup that still fails to parse is escaped.
-                if (LoadXML(str) == null)
+                if (LoadXML(str) == null && LoadXML("<body>" + str + "</body>") == null)
                 {
                     escapedTxt = SecurityElement.Escape(str);
                 }

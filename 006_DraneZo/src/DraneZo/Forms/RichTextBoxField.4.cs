@@ -156,7 +156,7 @@ namespace DraneZo.Forms
                 string escaped = text;
                 // Escaping only unparsable text keeps well-formed markup as markup inside the
                 // wrapper. Anything else becomes character data.
-                if (TryLoadXml(text) == null)
+                if (TryLoadXml(text) == null && TryLoadXml("<body>" + text + "</body>") == null)
                 {
                     escaped = SecurityElement.Escape(text);
                 }

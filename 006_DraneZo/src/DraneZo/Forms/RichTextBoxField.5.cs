@@ -179,7 +179,7 @@ namespace DraneZo.Forms
                 // xmlString may already be the escaped form from the retry above. It is escaped
                 // with SecurityElement.Escape only if it still does not parse, so the wrapped
                 // result stays well-formed.
-                if (ParseXmlString(xmlString) == null)
+                if (ParseXmlString(xmlString) == null && ParseXmlString("<body>" + xmlString + "</body>") == null)
                 {
                     text = SecurityElement.Escape(xmlString);
                 }

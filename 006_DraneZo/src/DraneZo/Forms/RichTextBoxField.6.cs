@@ -151,7 +151,7 @@ namespace DraneZo.Forms
                 // The wrapper is built from text that failed to parse even after BOM removal, so
                 // it is escaped to keep the stored RV parseable; text that parses is kept as
                 // markup.
-                if (this.ParseRichTextInXML(richText) == null)
+                if (this.ParseRichTextInXML(richText) == null && this.ParseRichTextInXML("<body>" + richText + "</body>") == null)
                 {
                     str2 = SecurityElement.Escape(richText);
                 }

@@ -123,7 +123,7 @@ namespace DraneZo.Forms
                 var xmlValue = rvString;
                 // Text that still isn't XML is escaped so that wrapping it yields parseable
                 // markup. A value that parsed after entity conversion is wrapped unescaped.
-                if (TryParseXML(rvString) == null)
+                if (TryParseXML(rvString) == null && TryParseXML("<body>" + rvString + "</body>") == null)
                     xmlValue = System.Security.SecurityElement.Escape(rvString);
                 rvString = string.Format(MessageLookup.GetString(1581028960), MessageLookup.GetString(1580700799), MessageLookup.GetString(1581113956), xmlValue);
             }

@@ -196,7 +196,7 @@ namespace DraneZo.InteractiveFeatures.Annotations
         {
             get
             {
-                int result = 1;
+                int result = width;
                 PdfModel.IPdfValue entry = GetBorderStyleEntry(annotationDictionary, "W");
                 if ((entry != null) && (entry.imethod_24() != null))
                 {
@@ -420,7 +420,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 
         /// <summary>
         /// Always makes sure the annotation has a /BS, so BorderStyleDictionary is usable
-        /// afterwards; the effect dictionary starts new and is not loaded from an existing /BE.
+        /// afterwards; the effect dictionary starts new, while the effect and intensity are read
+        /// from an existing /BE.
         /// </summary>
         public Border(Annotation parent)
         {
@@ -435,6 +436,12 @@ namespace DraneZo.InteractiveFeatures.Annotations
                 this.annotationDictionary.imethod_46("BS", this.borderStyleValue);
             }
             this.effectDictionary = new PdfModel.PdfDictionary(this.annotationDictionary);
+            if (this.annotationDictionary.imethod_47("BE"))
+            {
+                PdfModel.IPdfDictionary effectEntry = this.annotationDictionary["BE"].imethod_18();
+                this.borderEffect = PdfConversion.BorderEffectMapper.smethod_2(PdfConversion.PdfDictionaryHelper.smethod_1(effectEntry, "S"));
+                this.effectIntensity = PdfConversion.PdfDictionaryHelper.smethod_6(effectEntry, "I", 0);
+            }
         }
 
         internal PdfModel.IPdfDictionary GetOrCreateBorderStyleDictionary()

@@ -202,6 +202,12 @@ namespace DraneZo.Annotations
             }
 
             this.effectDictionary = new DictionaryNode((DocumentContext)this.annotationDictionary);
+            if (this.annotationDictionary.ContainsKey(StringDecoder2.GetString(1581216461)))
+            {
+                INamedValueMap effectEntries = this.annotationDictionary.GetChild(StringDecoder2.GetString(1581216461)).GetDictionary();
+                this.borderEffect = BorderEffectNames.ParseBorderEffect(CommonHelpers.GetTextEntry(effectEntries, StringDecoder2.GetString(1580566002)));
+                this.borderEffectIntensity = CommonHelpers.GetIntEntry(effectEntries, StringDecoder2.GetString(1580727643), 0);
+            }
         }
 
         internal IMutableNodeList GetBorderArray()

@@ -186,9 +186,14 @@ namespace DraneZo.Annotations
                 borderStyleDict = new PdfDictionary((INodeContainer)engineDict);
                 engineDict.Set("BS", (PdfObject)borderStyleDict);
             }
-            // A fresh effect dictionary; this constructor does not read BE, so Effect and
-            // EffectIntensity start at their defaults.
+            // A fresh effect dictionary; Effect and EffectIntensity are read from an existing BE.
             effectDict = new PdfDictionary((INodeContainer)engineDict);
+            if (engineDict.Contains("BE"))
+            {
+                INamedNodeCollection effectDictionary = (engineDict.Get("BE")).AsDictionary();
+                effect = BorderEffectConverter.FromName(PdfUtilities.ReadTextItem(effectDictionary, "S"));
+                effectIntensity = PdfUtilities.ReadIntItem(effectDictionary, "I", 0);
+            }
         }
 
         internal IItemList3 GetBorderArray()

@@ -59,7 +59,7 @@ namespace DraneZo.LowCode
                     }
                 }
 
-                var document = new Document(inputFilePath);
+                using var document = new Document(inputFilePath);
                 document.FreeMemory(ProcessingFlags.Form);
                 // Any other FormFlattenerOptions subtype flattens no fields, yet the icon deletion
                 // and the save below still run.

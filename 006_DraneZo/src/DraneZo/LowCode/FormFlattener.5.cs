@@ -53,7 +53,7 @@ namespace DraneZo.LowCode
                 throw new ArgumentException($"Expected to get one {nameof(IDataSource)} with {nameof(DataType)} set to {DataType.File}.");
             }
 
-            var doc = new Document(inputFilePath);
+            using var doc = new Document(inputFilePath);
 
             doc.FreeMemory(CacheEntry.FormFlattener);
             switch (options)

@@ -57,7 +57,7 @@ namespace DraneZo.LowCode
                     output = fds.Path;
                 }
 
-                var doc = new Document(path);
+                using var doc = new Document(path);
                 // The document is checked before anything is flattened, so a rejected file never
                 // reaches Save.
                 doc.CheckPdfFile(DocumentOption.FlattenPdf);

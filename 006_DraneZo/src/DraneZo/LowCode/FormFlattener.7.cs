@@ -47,7 +47,7 @@ public sealed class FormFlattener : IPlugin
                 }
             }
 
-            Document document = new Document(inputFilePath);
+            using Document document = new Document(inputFilePath);
             // Uses the flatten-specific parser mode, not the plain modification mode used by the
             // editor.
             document.SetParserMode(DocumentAction.ParsingForModificationFlattenForm);

@@ -47,9 +47,8 @@ namespace DraneZo.LowCode
         /// <param name="password"> Password for certificate. </param>
         public SignOptions(string pfx, string password) : this()
         {
-            // Opened read-only with shared read access, so others can still read the certificate
-            // file while these options hold it open.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The certificate file is read into memory at once, so no file handle stays open.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             this.pfxPassword = password;
         }
 

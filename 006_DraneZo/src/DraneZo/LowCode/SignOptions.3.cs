@@ -46,8 +46,8 @@ namespace DraneZo.LowCode
         public SignOptions(string pfx, string password)
             : this()
         {
-            // Opens the certificate file for reading while letting other readers open it too.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Reads the certificate file into memory at once, so no file handle stays open.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             pfxPassword = password;
         }
 

@@ -53,9 +53,9 @@ namespace DraneZo.LowCode
         /// <param name="password">Password to PFX document containing the user certificate and private key</param>
         public SignOptions(string pfx, string password) : this()
         {
-            // Opened read-only with FileShare.Read so other readers can open the certificate too;
-            // a missing file throws here, at construction.
-            PfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Read into memory at once, so no file handle stays open; a missing file throws here,
+            // at construction.
+            PfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             this.PfxPassword = password;
         }
 

@@ -12,9 +12,8 @@ namespace DraneZo.LowCode
         /// <param name="password">password for pfx.</param>
         public SignOptions(string pfx, string password) : this()
         {
-            // Opens the file here and keeps it open in PfxStream. Read access with shared read
-            // lets other readers open the same pfx file.
-            this.PfxStream = new System.IO.FileStream(pfx, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+            // Reads the file into memory here, so no file handle stays open.
+            this.PfxStream = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(pfx));
             this.PfxPassword = password;
         }
 

@@ -51,9 +51,8 @@ namespace DraneZo.LowCode
         public SignOptions(string pfx, string password)
             : this()
         {
-            // Opened read-only with FileShare.Read, so other readers can open the certificate file
-            // at the same time.
-            this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Read into memory at once, so no file handle stays open.
+            this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             this.pfxPassword = password;
         }
 

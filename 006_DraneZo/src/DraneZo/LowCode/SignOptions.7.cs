@@ -50,9 +50,8 @@ namespace DraneZo.LowCode
         public SignOptions(string pfx, string password)
             : this()
         {
-            // The PFX file is opened read-only with FileShare.Read, so other readers can still
-            // open it. Nothing in this class closes it.
-            certificateStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The PFX file is read into memory at once, so no file handle stays open.
+            certificateStream = new MemoryStream(File.ReadAllBytes(pfx));
             certificatePassword = password;
         }
         /// <summary>

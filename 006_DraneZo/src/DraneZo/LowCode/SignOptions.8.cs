@@ -40,9 +40,9 @@ namespace DraneZo.LowCode
 
         public SignOptions(string pfx, string password)
         {
-            // Opens the certificate file for shared reading; this one stream is passed to every
-            // signature made from these options.
-            pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Reads the certificate file into memory, so no file handle stays open; this one stream
+            // is passed to every signature made from these options.
+            pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             pfxPassword = password;
         }
 

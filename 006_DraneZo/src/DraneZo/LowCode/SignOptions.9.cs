@@ -48,9 +48,9 @@ namespace DraneZo.LowCode
         public SignOptions(string pfx, string password)
             : this()
         {
-            // The file is opened here, so a missing file throws at construction. The stream stays
-            // open with read sharing after the constructor returns.
-            this.PfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // The file is read here, so a missing file throws at construction. No file handle stays
+            // open after the constructor returns.
+            this.PfxStream = new MemoryStream(File.ReadAllBytes(pfx));
             this.PfxPassword = password;
         }
 

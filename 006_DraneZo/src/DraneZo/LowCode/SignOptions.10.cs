@@ -8,7 +8,7 @@ namespace DraneZo.LowCode
 	public sealed class SignOptions : OrganizerBaseOptions
 	{
 		/// <summary>
-		/// The path constructor opens this stream itself with shared read access. The stream
+		/// The path constructor fills this stream with the file read into memory. The stream
 		/// constructor keeps the caller's stream as given.
 		/// </summary>
 		internal Stream pfxStream;
@@ -48,7 +48,7 @@ namespace DraneZo.LowCode
 		public SignOptions(string pfx, string password) : this()
 		{
 			// A missing or locked file throws here, at construction rather than during signing.
-			this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+			this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
 			this.pfxPassword = password;
 		}
 

@@ -101,10 +101,13 @@ namespace DraneZo.Operators
 
                     // Text.
                     vals.Append("(" + EscapeString(item.Text) + ")");
-                    vals.Append(' ');
 
-                    // Position.
-                    vals.Append(item.Position);
+                    // Position, only when the item has one.
+                    if (item.HasPosition())
+                    {
+                        vals.Append(' ');
+                        vals.Append(item.Position);
+                    }
                 }
             }
 
@@ -169,6 +172,11 @@ namespace DraneZo.Operators
 
                         if (item.GetStringParameter() != null)
                         {
+                            // A string still pending is kept, without a position.
+                            if (this.text != null)
+                            {
+                                ((List<GlyphPosition>)this.glyphPositions).Add(new GlyphPosition(this.text));
+                            }
                             this.text = item.GetStringParameter().GetStringValue();
                         }
 

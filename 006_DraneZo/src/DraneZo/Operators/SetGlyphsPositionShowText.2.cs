@@ -99,7 +99,7 @@ namespace DraneZo.Operators
             }
             else
             {
-                // Each entry is written as its encoded text followed by its Position.
+                // Each entry is written as its encoded text followed by its Position when it has one.
                 foreach (var pos in GlyphPositions)
                 {
                     if (sb.Length > 0)
@@ -108,8 +108,11 @@ namespace DraneZo.Operators
                     }
 
                     sb.Append(ResourceStrings.GetText(-924833420) + Operator.EncodeString(pos.Text) + ResourceStrings.GetText(-924833396));
-                    sb.Append(' ');
-                    sb.Append(pos.Position);
+                    if (pos.HasPosition())
+                    {
+                        sb.Append(' ');
+                        sb.Append(pos.Position);
+                    }
                 }
             }
 
@@ -132,8 +135,8 @@ namespace DraneZo.Operators
                 {
                     // A text is paired with the first number that follows it, and then the pending
                     // text is cleared. A number with no pending text is dropped. A second text
-                    // before any number replaces the first. Example: ("AB", -120, "C") gives
-                    // ("AB", -120) and ("C").
+                    // before any number adds the first without a position. Example: ("AB", -120,
+                    // "C") gives ("AB", -120) and ("C").
                     string text = null;
                     double pos = 0.0;
 
@@ -145,6 +148,10 @@ namespace DraneZo.Operators
                         if (o.GetAnnotations() != null)
                         {
                             //text
+                            if (text != null)
+                            {
+                                positions.Add(new GlyphPosition(text));
+                            }
                             text = o.GetAnnotations().GetLanguage();
                         }
                         if (o.GetSize() != null)

@@ -113,12 +113,15 @@ namespace DraneZo.Operators
                     }
 
                     sb.Append("(" + SimpleStringFilter(gp.Text) + ")");
-                    sb.Append(' ');
-                    sb.Append(gp.Position);
+                    if (gp.HasPosition())
+                    {
+                        sb.Append(' ');
+                        sb.Append(gp.Position);
+                    }
                 }
             }
 
-            return $"SetGlyphsPositionShowText: {sb}";
+            return $"[{sb}] TJ";
         }
 
 
@@ -174,14 +177,18 @@ namespace DraneZo.Operators
                     double position = 0;
                     
                     // Every item goes to glyphs as read. A string waits for the next number to
-                    // form a pair; a second string before any number replaces the first, and a
-                    // number with no waiting string only updates position. For example [(A) -50
-                    // (B) (C) 20 (D)] gives (A, -50), (C, 20) and (D).
+                    // form a pair; a second string before any number adds the first without a
+                    // position, and a number with no waiting string only updates position. For
+                    // example [(A) -50 (B) (C) 20 (D)] gives (A, -50), (B), (C, 20) and (D).
                     foreach (IDictionaryItem a in array)
                     {
                         glyphs.Add(a);                        
                         if (a.ToText() != null)
                         {
+                            if (glyphString != null)
+                            {
+                                res.Add(new GlyphPosition(glyphString));
+                            }
                             glyphString = a.ToText().GetDecodedString();
                         }
                         if (a.ToNumber() != null)

@@ -88,11 +88,14 @@ namespace DraneZo.Operators
                     {
                         arrayStr.Append(' ');
                     }
-                    // Each entry prints as its text in parentheses followed by its position, e.g.
-                    // text "ab" with position -120 gives "(ab) -120".
+                    // Each entry prints as its text in parentheses followed by its position when
+                    // gzlo() is true, e.g. text "ab" with position -120 gives "(ab) -120".
                     arrayStr.Append("(" + Operator.gzim(gp.Text) + ")");
-                    arrayStr.Append(' ');
-                    arrayStr.Append(gp.Position);
+                    if (gp.gzlo())
+                    {
+                        arrayStr.Append(' ');
+                        arrayStr.Append(gp.Position);
+                    }
                 }
             }
             return string.Format("[{0}] TJ", arrayStr.ToString());
@@ -137,8 +140,8 @@ namespace DraneZo.Operators
                 if (glyphsPositions != null)
                 {
                     // tmpStr holds a string until a number pairs with it. A number with no pending
-                    // string goes only into textItems. A string followed by another string is
-                    // overwritten without getting an entry of its own.
+                    // string goes only into textItems. A string followed by another string gets an
+                    // entry of its own without a position.
                     tmpStr = null;
                     double tmpD = 0;
                     foreach (IDomElement elem in glyphsPositions)
@@ -147,6 +150,10 @@ namespace DraneZo.Operators
 
                         if (elem.GetChildren() != null)
                         {
+                            if (tmpStr != null)
+                            {
+                                ((List<GlyphPosition>)glyphPositions).Add(new GlyphPosition(tmpStr));
+                            }
                             tmpStr = elem.GetChildren().__n4dec1ee1b213536942d87b88();
                         }
 

@@ -58,7 +58,7 @@ public sealed class FormFlattener : IPlugin
         }
 
         // load
-        var pdf = new Document(inputFilePath);
+        using var pdf = new Document(inputFilePath);
 
         // set correct lock
         pdf.Lock(DocumentLockMode.FormFields);

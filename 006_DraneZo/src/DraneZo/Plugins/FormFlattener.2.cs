@@ -53,7 +53,7 @@ namespace DraneZo.Plugins
                     }
                 }
 
-                Document documentForEditing = new Document(inputFilePath);
+                using Document documentForEditing = new Document(inputFilePath);
                 documentForEditing.SetFormatKind(DocumentFormatKind.Form);
 
                 if (options is FormFlattenAllFieldsOptions)

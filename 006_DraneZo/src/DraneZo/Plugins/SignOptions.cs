@@ -56,8 +56,9 @@ public sealed class SignOptions : OrganizerBaseOptions
     public SignOptions(string pfx, string password)
         : this()
     {
-        // The file is opened right away, so a missing or locked file throws at construction.
-        this.pfxStream = new FileStream(pfx, FileMode.Open, FileAccess.Read, FileShare.Read);
+        // The file is read into memory right away, so a missing or locked file throws at
+        // construction and no file handle stays open.
+        this.pfxStream = new MemoryStream(File.ReadAllBytes(pfx));
         pfxPassword = password;
     }
 

@@ -300,14 +300,18 @@ namespace DraneZo.Operators
                     double pos = 0;
                     // Each string operand becomes the pending glyph text and each number closes
                     // it, so ("Ab" -120 "c") yields ("Ab", -120) and ("c") with no position. A
-                    // string directly followed by another string is replaced and gets no
-                    // GlyphPosition entry, though it still counts toward Text.
+                    // string directly followed by another string gets a GlyphPosition entry with
+                    // no position.
                     foreach (PdfObject param in sourceParams)
                     {
                         _GlyphsAndPositions.Add(param);
 
                         if (param.PfaString() != null)
                         {
+                            if (text != null)
+                            {
+                                glyphPositions.Add(new GlyphPosition(text));
+                            }
                             text = param.PfaString().GetLocalName();
                         }
 
@@ -414,8 +418,11 @@ namespace DraneZo.Operators
                         sb.Append(' ');
                     }
                     sb.Append(@"""" + Operator.Wrap(glyphPosition.Text) + @"""");
-                    sb.Append(' ');
-                    sb.Append(glyphPosition.Position);
+                    if (glyphPosition.HasPosition)
+                    {
+                        sb.Append(' ');
+                        sb.Append(glyphPosition.Position);
+                    }
                 }
             }
 

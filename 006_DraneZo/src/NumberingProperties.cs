@@ -272,10 +272,14 @@ internal sealed class NumberingProperties : IStyleCatalog
                                 item.SetJustification(TabStopProperties.WtabJCValue.Clear);
                                 item.SetTarget(new ScaledValue(BitConverter.ToInt16(g.cide(), offset)));
                                 list.Add(item);
-                                // Each cleared position is a 16-bit value. For code 50709 the step
-                                // is 4 bytes, otherwise 2, so any bytes after each position are
-                                // passed over.
-                                offset = ((g.cidc().ezvn() == 50709) ? (offset + 4) : (offset + 2));
+                                // Each cleared position is a 16-bit value, 2 bytes after the last.
+                                offset += 2;
+                            }
+                            // For code 50709 another 16-bit value per cleared tab follows the
+                            // positions and is passed over.
+                            if (g.cidc().ezvn() == 50709)
+                            {
+                                offset += deletedCount * 2;
                             }
                             // Added stops are laid out as all their 16-bit positions first, then
                             // one type byte per stop. Example for a code other than 50709: one

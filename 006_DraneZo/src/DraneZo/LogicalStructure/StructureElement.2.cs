@@ -473,7 +473,7 @@ namespace DraneZo.LogicalStructure
 			{
 				// In a form the MCID must be above both the context counter and every MCID in the
 				// form. For example, counter 3 and form maximum 7 give 8.
-				mcid = (bdc.Properties.MCID == null)
+				mcid = (bdc.Properties?.MCID == null)
 					? Math.Max(context.GetNextMcid(), TaggedContentHelper.GetMaxMcid(bdc.ParentCollection) + 1)
 					: (int) bdc.Properties.MCID;
 				tagElement = TaggedContent.CreateXFormMcrElement(context, mcid, form);
@@ -483,7 +483,7 @@ namespace DraneZo.LogicalStructure
 			{
 				// Only operators that had no MCID are rewritten. An existing MCID already matches
 				// the reference.
-				if (bdc.Properties.MCID == null)
+				if (bdc.Properties?.MCID == null)
 				{
 					this.UpdateMarkedContent(content, bdc, mcid);
 				}

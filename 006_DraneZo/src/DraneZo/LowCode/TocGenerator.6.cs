@@ -200,6 +200,8 @@ namespace DraneZo.LowCode
                 throw new ArgumentException("Output is of incorrect type");
             }
 
+            toc.Dispose();
+            doc.Dispose();
             return new ResultContainer
             {
                 ResultCollection = { new FileResult(filePath) }

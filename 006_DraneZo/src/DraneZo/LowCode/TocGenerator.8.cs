@@ -67,7 +67,7 @@ namespace DraneZo.LowCode
             #region Get toc information and create TOC docment
             // Get TOC items and create structure for creating pdf document with links.
             var fragmentAbsorber = new TextFragmentAbsorber();
-            for (int j = 1; j < pdfDocument.Pages.Count; j++)
+            for (int j = 1; j <= pdfDocument.Pages.Count; j++)
             {
                 var page = pdfDocument.Pages[j];
                 fragmentAbsorber.Visit(page);
@@ -200,6 +200,8 @@ namespace DraneZo.LowCode
             }
 
             #endregion
+            tocDocument.Dispose();
+            pdfDocument.Dispose();
             var resultContainer = new ResultContainer();
             resultContainer.ResultCollection.Add(new FileResult(resultPath));
 

@@ -33,7 +33,7 @@ public sealed class FormExporter : IPlugin
     {
         // Every input must be a file, because each one is later read through its FileDataSource
         // path.
-        if (!options.AllInputsAreFiles())
+        if (!options.AllInputsAreFiles() || options.Outputs.Count == 0)
         {
             throw new ArgumentException(ExceptionMessage.OutputMissing);
         }
@@ -62,7 +62,7 @@ public sealed class FormExporter : IPlugin
         foreach (var dataSource in options.Inputs)
         {
             var str = new System.Text.StringBuilder();
-            Document document = new Document((dataSource as FileDataSource).Path);
+            using Document document = new Document((dataSource as FileDataSource).Path);
             document.OptimizeResources(DocumentFlags.PreserveContents);
             var selectField = options.GetSelectField();
             char delimeter = options.GetDelimiter();

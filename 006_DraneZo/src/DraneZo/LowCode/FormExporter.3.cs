@@ -21,10 +21,9 @@ namespace DraneZo.LowCode
 
         private ResultContainer ExportFormValueToCsv(FormExporterValuesToCsvOptions options)
         {
-            if (options.AllInputsAreFiles())
+            if (options.AllInputsAreFiles() && options.Outputs.Count > 0)
             {
-                // An output is required here, and only the first one is used. Outputs[0] must
-                // exist.
+                // Only the first output is used.
                 var output = (options.Outputs[0] as FileDataSource)?.Path ?? throw new ArgumentException(ResourceStrings.GetString(936967813));
                 AddFormValuesToCsv(options, output);
 
@@ -46,7 +45,7 @@ namespace DraneZo.LowCode
                 {
                     StringBuilder strBuilder = new StringBuilder();
 
-                    Document doc = new Document((input as FileDataSource).Path);
+                    using Document doc = new Document((input as FileDataSource).Path);
                     doc.SetProcessingLevel(ProcessingLevel.FormExporter);
 
                     var checkField = options.GetFieldSelector();

@@ -23,7 +23,7 @@ namespace DraneZo.LowCode
         private ResultContainer ExportValuesToCsv(FormExporterValuesToCsvOptions options)
         {
             // Every input must be a file, and only the first output is written.
-            if (options.AllInputsAreFiles())
+            if (options.AllInputsAreFiles() && options.Outputs.Count > 0)
             {
                 FileDataSource? output = options.Outputs[0] as FileDataSource;
                 if (output != null)
@@ -46,7 +46,7 @@ namespace DraneZo.LowCode
                 {
                     line = new StringBuilder();
 
-                    Document document = new Document((dataSource as FileDataSource).Path);
+                    using Document document = new Document((dataSource as FileDataSource).Path);
                     document.SetProcessingFlags(ProcessingFlags.FormExporter);
                     var select = options.GetFieldSelector();
                     char delim = options.GetDelimiter();

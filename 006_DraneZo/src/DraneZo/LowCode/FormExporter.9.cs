@@ -57,7 +57,7 @@ namespace DraneZo.LowCode
                 {
                     StringBuilder builder = new StringBuilder();
 
-                    var document = new Document((input as FileDataSource).Path);
+                    using var document = new Document((input as FileDataSource).Path);
                     document.TryActivateLicense(DocumentFormat.FormExporter);
 
                     var selectField = options.GetFieldSelector();

@@ -28,14 +28,13 @@ namespace DraneZo.Plugins
 
 		private ResultContainer ExecuteCreateFormValues(FormExporterValuesToCsvOptions options)
 		{
-			if (!options.AreInputsValid())
+			if (!options.AreInputsValid() || options.Outputs.Count == 0)
 			{
 				throw new ArgumentException("Source is invalid");
 			}
 
 			FileDataSource outputFile;
-			// Inputs are validated, but the outputs list must hold at least one entry. Only the
-			// first entry is used, and it must be a file.
+			// Only the first output is used, and it must be a file.
 			if ((outputFile = options.Outputs[0] as FileDataSource) != null)
 			{
 				var path = outputFile.Path;
@@ -56,7 +55,7 @@ namespace DraneZo.Plugins
 				{
 					var builder = new StringBuilder();
 					// Every input must be a FileDataSource, or the cast throws.
-					var doc = new Document(((FileDataSource) item).Path);
+					using var doc = new Document(((FileDataSource) item).Path);
 					doc.SetFlags(DocumentFlags.Full);
 					var fields = doc.Form.Fields;
 					var checker = options.GetSelectField();

@@ -62,7 +62,7 @@ namespace DraneZo.Annotations
                         point.X, point.Y);
                 }
                 writer.WriteAttributeString(StringDecoder2.GetString(1580461518),
-                    builder.Remove(builder.Length - 1, 1).ToString()
+                    builder.Length > 0 ? builder.Remove(builder.Length - 1, 1).ToString() : string.Empty
                 );
             }
             else

@@ -47,7 +47,7 @@ namespace DraneZo.Annotations
 
                 // Every pair ends with a comma, so the last character is dropped. Points
                 // (1,2),(3,4) give "1,2,3,4".
-                writer.WriteAttributeString("coords", pointsString.Remove(pointsString.Length - 1, 1).ToString());
+                writer.WriteAttributeString("coords", pointsString.Length > 0 ? pointsString.Remove(pointsString.Length - 1, 1).ToString() : string.Empty);
             }
             else
             {

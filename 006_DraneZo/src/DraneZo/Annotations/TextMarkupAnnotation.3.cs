@@ -55,9 +55,9 @@ namespace DraneZo.Annotations
             {
                 coords.AppendFormat(NumberFormat, ResourceStrings.GetString(937202888), point.X, point.Y);
             }
-            // Drops the one trailing character left after the last point, so at least one point
-            // must have been written.
-            writer.WriteAttributeString(ResourceStrings.GetString(936391219), coords.Remove(coords.Length - 1, 1).ToString());
+            // Drops the one trailing character left after the last point; with no points the
+            // value is written empty.
+            writer.WriteAttributeString(ResourceStrings.GetString(936391219), coords.Length > 0 ? coords.Remove(coords.Length - 1, 1).ToString() : string.Empty);
         }
 
         ///<inheritdoc/>

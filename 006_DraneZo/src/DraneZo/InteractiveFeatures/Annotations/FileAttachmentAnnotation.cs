@@ -234,6 +234,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 					UTF8Encoding enc = new UTF8Encoding();
 					buffer = enc.GetBytes(dataReader.ReadString());
 					coderType = StreamFilterKind.const_0;
+					length = buffer.Length;
+					filter = null;
 				}
 				else
 					throw new NotSupportedException("Unsupported data mode or encoding in XFDF stream");
@@ -246,7 +248,8 @@ namespace DraneZo.InteractiveFeatures.Annotations
 				if (mimeType != null)
 					fDict.imethod_50("Subtype", new PdfName(mimeType));
 				fDict.imethod_50("Length", new PdfNumber(length));
-				fDict.imethod_50("Filter", new PdfName(filter));
+				if (filter != null)
+					fDict.imethod_50("Filter", new PdfName(filter));
 				fDict.imethod_50("Params", params1);
 
 				IPdfStream streamToCrypt = new PdfStream(this.GetEngineObject(), new PdfStreamSource(decriptItem, fDict, new MemoryStream(buffer)));

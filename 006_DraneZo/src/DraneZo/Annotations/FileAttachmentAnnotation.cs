@@ -242,6 +242,8 @@ namespace DraneZo.Annotations
                     // the contents, and no filter applies.
                     buffer = new System.Text.UTF8Encoding().GetBytes(dataReader.ReadString());
                     filterKind = ObjectKind3.None;
+                    length = buffer.Length;
+                    filterName = null;
                 }
                 dataReader.Close();
                 ForwardingStream filterStream = new ForwardingStream(filterKind);
@@ -251,7 +253,10 @@ namespace DraneZo.Annotations
                     streamDictionary.SetChild(StringDecoder2.DecodeString(1580230355), new PathReference(mimeType));
                 }
                 streamDictionary.SetChild(StringDecoder2.DecodeString(1580350018), new NumericValue4((double) length));
-                streamDictionary.SetChild(StringDecoder2.DecodeString(1580232699), new PathReference(filterName));
+                if (filterName != null)
+                {
+                    streamDictionary.SetChild(StringDecoder2.DecodeString(1580232699), new PathReference(filterName));
+                }
                 streamDictionary.SetChild(StringDecoder2.DecodeString(1581204508), (IStreamObject)paramsDictionary);
                 PdfStream dataObject = new LayeredContent((DocumentContext)this.GetContext(), new CachedResourceStream(filterStream, streamDictionary, new MemoryStream(buffer)));
                 // The stream and the file specification each get a fresh object number with

@@ -277,6 +277,8 @@ namespace DraneZo.Annotations
                     // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
                     base64String = new System.Text.UTF8Encoding().GetBytes(str.ReadString());
                     encodeFilter = FilterKind.Null;
+                    length = base64String.Length;
+                    subtype = null;
                 }
                 else
                 {
@@ -293,9 +295,13 @@ namespace DraneZo.Annotations
                     fileSpec.Add(StringTable5.Lookup(-845039016), new PdfName(mimeType));
                 }
 
-                // The recorded length is the declared attribute value on both paths.
+                // The recorded length is the declared attribute value on the hex path and the
+                // byte count of the text on the text path, which has no filter.
                 fileSpec.Add(StringTable5.Lookup(-844915297), new PdfNumber((double)length));
-                fileSpec.Add(StringTable5.Lookup(-845037200), new PdfName(subtype));
+                if (subtype != null)
+                {
+                    fileSpec.Add(StringTable5.Lookup(-845037200), new PdfName(subtype));
+                }
                 fileSpec.Add(StringTable5.Lookup(-844185620), (PdfObject)params1);
 
                 Appearance embStream = new ItemWrapper((INodeContainer)GetOwnerContainer(), new FileStreamSource(streamDictionary, fileSpec, new System.IO.MemoryStream(base64String)));

@@ -269,6 +269,8 @@ namespace DraneZo.Annotations
                     // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
                     data = new UTF8Encoding().GetBytes(contentReader.ReadString());
                     encryptionMode = 0;
+                    length = data.Length;
+                    modeName = null;
                 }
                 else
                 {
@@ -285,9 +287,13 @@ namespace DraneZo.Annotations
                 {
                     streamDictionary.__n015ae0946d4d309b01699e0f(ResourceStrings.ezih(936627509), new PdfName(mimeType));
                 }
-                // The stored length is the value declared in the attribute.
+                // The stored length is the value declared in the attribute, or the byte count of
+                // plain-text content, which has no filter.
                 streamDictionary.__n015ae0946d4d309b01699e0f(ResourceStrings.ezih(936503676), new PdfNumber(length));
-                streamDictionary.__n015ae0946d4d309b01699e0f(ResourceStrings.ezih(936621533), new PdfName(modeName));
+                if (modeName != null)
+                {
+                    streamDictionary.__n015ae0946d4d309b01699e0f(ResourceStrings.ezih(936621533), new PdfName(modeName));
+                }
                 streamDictionary.__n015ae0946d4d309b01699e0f(ResourceStrings.ezih(937216833), fileParams);
                
                 IBranchNode embeddedFileStream = new EmbeddedFileStream(hckn(), new FileDataSource2(cipher, streamDictionary, new System.IO.MemoryStream(data)));

@@ -190,6 +190,8 @@ namespace DraneZo.Annotations
                     // reads the contents.
                     value = new System.Text.UTF8Encoding().GetBytes(reader.ReadString());
                     decoding = StreamFilter2.None;
+                    size = value.Length;
+                    sub = null;
                 }
                 else
                     throw new NotSupportedException();
@@ -199,7 +201,8 @@ namespace DraneZo.Annotations
                 if (mimeType != null)
                     dict.Put(StringTable.Get(516305811), new PdfName(mimeType));
                 dict.Put(StringTable.Get(516167191), new PdfNumber(size));
-                dict.Put(StringTable.Get(516312299), new PdfName(sub));
+                if (sub != null)
+                    dict.Put(StringTable.Get(516312299), new PdfName(sub));
                 dict.Put(StringTable.Get(516502989), fileParams);
                 IAttributeCollection strmDict = new PdfStream(EngineObject(), new StreamContent(par, dict, new System.IO.MemoryStream(value)));
                 // The stream becomes an indirect object with the next free object number and

@@ -252,6 +252,8 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
                 // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
                 data = new UTF8Encoding().GetBytes(fileReader.ReadString());
                 e = EncodingFilter.None;
+                length = data.Length;
+                filter = null;
             }
             else
             {
@@ -267,7 +269,8 @@ public sealed class FileAttachmentAnnotation : MarkupAnnotation
             if (mimeType != null)
                 embeddedFileDescription.AddItem("Subtype", new PdfName(mimeType));
             embeddedFileDescription.AddItem("Length", new PdfNumber(length));
-            embeddedFileDescription.AddItem("Filter", new PdfName(filter));
+            if (filter != null)
+                embeddedFileDescription.AddItem("Filter", new PdfName(filter));
             embeddedFileDescription.AddItem("Params", (INode3)fileParams);
 
             // Builds the chain WriteXfdf reads back: FS, then the file specification, then EF/F,

@@ -312,6 +312,8 @@ namespace DraneZo.Annotations
 					// it.
 					bytes = new UTF8Encoding().GetBytes(dataReader.ReadString());
 					filter = PdfCompressionMode.None;
+					size = bytes.Length;
+					dataMimeType = null;
 				}
 				else
 					throw new NotImplementedException();
@@ -322,9 +324,11 @@ namespace DraneZo.Annotations
 				if (mimeType != null)
 					fileDictionary.Add("Subtype", new PdfName(mimeType));
 
-				// Length is taken from the size attribute, not from the number of bytes read.
+				// Length is taken from the size attribute for hex data and from the number of bytes
+				// read for text, which has no filter.
 				fileDictionary.Add("Length", new PdfNumber((double)size));
-				fileDictionary.Add(StringTable2.GetString2(2121821084), new PdfName(dataMimeType));
+				if (dataMimeType != null)
+					fileDictionary.Add(StringTable2.GetString2(2121821084), new PdfName(dataMimeType));
 				fileDictionary.Add("Params", parameters);
 				IAttributeMap2 xformObject = new PdfDocumentWriter(GetEngineDocument(), new PdfFlateFilter(dictionaryStream, fileDictionary, new MemoryStream(bytes)));
 				// The embedded stream becomes an indirect object with the next object number and

@@ -294,6 +294,8 @@ namespace DraneZo.Annotations
                     // this text is stored unfiltered.
                     rawBytes = new System.Text.UTF8Encoding().GetBytes(objXmlTextReader.ReadString());
                     filterType = FilterKind.None;
+                    size = rawBytes.Length;
+                    filter = null;
                 }
                 else
                 {
@@ -309,7 +311,10 @@ namespace DraneZo.Annotations
                     streamDict.Add("Subtype", new NameValue(mime));
                 }
                 streamDict.Add("Length", new PdfNumber((double)size));
-                streamDict.Add("Filter", new NameValue(filter));
+                if (filter != null)
+                {
+                    streamDict.Add("Filter", new NameValue(filter));
+                }
                 streamDict.Add("Params", dict);
 
                 // The bytes are wrapped as an indirect stream object with the next free object

@@ -256,6 +256,8 @@ namespace DraneZo.Annotations
                     // The text is taken as UTF-8 bytes, matching how WriteXfdf reads it.
                     content = new System.Text.UTF8Encoding().GetBytes(read.ReadString());
                     coding = EncodingType.None;
+                    size = content.Length;
+                    checksum = null;
                 }
                 else
                 {
@@ -269,7 +271,8 @@ namespace DraneZo.Annotations
                 if (mime != null)
                     streamDictionary.Add(m1(391223803), new PdfName(mime));
                 streamDictionary.Add(m1(391353055), new PdfNumber(size));
-                streamDictionary.Add(m1(391225914), new PdfName(checksum));
+                if (checksum != null)
+                    streamDictionary.Add(m1(391225914), new PdfName(checksum));
                 streamDictionary.Add(m1(392078481), torep);
                 PdfStreamBase embeddedFile = new PdfStream(GetPdfDocument(), new EmbeddedFileSource(nw, streamDictionary, new System.IO.MemoryStream(content)));
                 // Each CreateIndirect takes a fresh number from the registry, so the stream and

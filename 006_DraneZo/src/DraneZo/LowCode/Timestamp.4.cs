@@ -60,14 +60,19 @@ namespace DraneZo.LowCode
 
             // Input i is always written to output i. ValidateDataSources has already made the
             // counts equal, so Outputs[i] exists for every i.
-            for (int i = 0; i < processOptions.Inputs.Count; ++i)
+            try
             {
-                ApplyTimestamp(processOptions, i, result);
+                for (int i = 0; i < processOptions.Inputs.Count; ++i)
+                {
+                    ApplyTimestamp(processOptions, i, result);
+                }
             }
-
-            // The PFX stream is shared by every input, so it is released only after the last
-            // document is signed.
-            DisposeResources(processOptions);
+            finally
+            {
+                // The PFX stream is shared by every input, so it is released only once the loop
+                // ends, whether or not every document was signed.
+                DisposeResources(processOptions);
+            }
 
             return result;
         }

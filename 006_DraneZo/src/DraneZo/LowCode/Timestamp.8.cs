@@ -23,14 +23,19 @@ namespace DraneZo.LowCode
             ValidateInputsOutputsCount(timestampOptions);
 
             var resultContainer = new ResultContainer();
-            for (int i = 0; i < timestampOptions.Inputs.Count; i++)
+            try
             {
-                ProcessSingleItem(timestampOptions, i, resultContainer);
+                for (int i = 0; i < timestampOptions.Inputs.Count; i++)
+                {
+                    ProcessSingleItem(timestampOptions, i, resultContainer);
+                }
             }
-
-            // Runs once, after every item has been processed, because each item reads the same
-            // certificate stream.
-            DisposeStreams(timestampOptions);
+            finally
+            {
+                // Runs once, after the loop ends or an item throws, because each item reads the
+                // same certificate stream.
+                DisposeStreams(timestampOptions);
+            }
 
             return resultContainer;
         }

@@ -384,6 +384,9 @@ namespace DraneZo.LogicalStructure
         internal bool CanContain(StructureTypeStandard containerType)
         {
             bool flag = true;
+            // A Caption is allowed in a Table, a list or an illustration element, before the other rules.
+            if (containerType == Caption && (internalCategory == StructureTypeCategory.IllustrationElements || this == Table || this == L))
+                return true;
             // Grouping elements have no category restriction. A BLSE rejects grouping elements, an
             // ILSE rejects both grouping elements and BLSEs, and an illustration element accepts
             // only other illustration elements.

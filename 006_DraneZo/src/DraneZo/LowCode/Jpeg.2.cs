@@ -7,8 +7,7 @@ namespace DraneZo.LowCode
     {
         internal override string GetFileExtension()
         {
-            // Returns a fixed tag rather than a dotted extension such as ".jpg".
-            return "PDF2JPG";
+            return ".jpg";
         }
 
         internal override void SetDocumentOptimizeOptions(Document document)

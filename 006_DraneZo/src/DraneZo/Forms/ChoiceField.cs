@@ -92,7 +92,7 @@ namespace DraneZo.Forms
                 // Multi-select keeps the 0-based indices in ascending order. The new one goes
                 // before the first larger entry. Example: [0, 3] with Selected = 3 inserts 2 at
                 // position 1, giving [0, 2, 3].
-                if (MultiSelect)
+                if (MultiSelect && value != -1)
                 {
                     bool added = false;
                     var pos = 0;

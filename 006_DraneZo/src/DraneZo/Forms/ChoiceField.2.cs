@@ -114,7 +114,7 @@ namespace DraneZo.Forms
                 // before the first larger entry. With [0,3] and value 3, 2 goes in at position 1,
                 // giving [0,2,3]. An index that is already present is inserted again after its
                 // equal.
-                if (MultiSelect)
+                if (MultiSelect && value != -1)
                 {
                     var flag = false;
                     var num = 0;

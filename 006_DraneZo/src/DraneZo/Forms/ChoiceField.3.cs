@@ -78,7 +78,7 @@ namespace DraneZo.Forms
                 // The index array stores zero-based positions, so selecting option 3 stores 2. In
                 // multi-select mode the first stored index above the new one is overwritten in
                 // place.
-                if (this.MultiSelect)
+                if (this.MultiSelect && value != -1)
                 {
                     bool found = false;
                     int index = 0;

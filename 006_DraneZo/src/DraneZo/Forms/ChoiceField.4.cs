@@ -136,7 +136,7 @@ namespace DraneZo.Forms
                 }
 
                 #region selecting multiple values
-                if (this.MultiSelect)
+                if (this.MultiSelect && value != -1)
                 {
                     bool isChanged = false;
 

@@ -215,7 +215,7 @@ namespace DraneZo.InteractiveFeatures.Forms {
                 string xfaValue = Value == "Off" ? "0" : Value;
                 // Only static forms carry XFA data that must track the field. The write is skipped
                 // when the value already matches.
-                if (ownerDocument.Form.Type == FormType.Static && ownerDocument.Form.XFA[FullName] != xfaValue) {
+                if (ownerDocument != null && ownerDocument.Form.Type == FormType.Static && ownerDocument.Form.XFA[FullName] != xfaValue) {
                     ownerDocument.Form.XFA[FullName] = xfaValue;
                 }
             }

@@ -506,11 +506,10 @@ namespace DraneZo.LowCode
 				{
 					foreach (ImagePlacement imagePlacement in imagePlacementAbsorber.ImagePlacements)
 					{
-						using (MemoryStream stream = new MemoryStream())
-						{
-							imagePlacement.Image.Save(stream, ImageFormat.Png);
-							results.ResultCollection.Add(new StreamResult(stream));
-						}
+						MemoryStream stream = new MemoryStream();
+						imagePlacement.Image.Save(stream, ImageFormat.Png);
+						stream.Position = 0;
+						results.ResultCollection.Add(new StreamResult(stream));
 					}
 				}
 				else

@@ -138,8 +138,9 @@ namespace DraneZo.Plugins
 				{
 					foreach (ImagePlacement imagePlacement in imagePlacementAbsorber.ImagePlacements)
 					{
-						using MemoryStream memoryStream = new MemoryStream();
+						MemoryStream memoryStream = new MemoryStream();
 						imagePlacement.Image.Save(memoryStream, ImageFormat.Png);
+						memoryStream.Position = 0;
 						resultContainer.ResultCollection.Add(new StreamResult(memoryStream));
 					}
 					return;
@@ -147,7 +148,7 @@ namespace DraneZo.Plugins
 			}
 			// Each file name starts with the output folder path followed by the document's file
 			// name without its extension.
-			string text = fileDataSource.Path + Path.GetFileNameWithoutExtension(document.FileName);
+			string text = Path.Combine(fileDataSource.Path, Path.GetFileNameWithoutExtension(document.FileName) ?? string.Empty);
 			// Numbering starts at 0 and follows placement order. An image placed twice is saved
 			// twice.
 			int num = 0;

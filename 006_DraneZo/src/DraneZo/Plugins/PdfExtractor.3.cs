@@ -121,11 +121,10 @@ namespace DraneZo.Plugins
                 {
                     foreach (var imagePlacement in absorber.ImagePlacements)
                     {
-                        using (var outputStream = new MemoryStream())
-                        {
-                            imagePlacement.Image.Save(outputStream, ImageFormat.Png);
-                            result.ResultCollection.Add(new StreamResult(outputStream));
-                        }
+                        var outputStream = new MemoryStream();
+                        imagePlacement.Image.Save(outputStream, ImageFormat.Png);
+                        outputStream.Position = 0;
+                        result.ResultCollection.Add(new StreamResult(outputStream));
                     }
                 }
                 else

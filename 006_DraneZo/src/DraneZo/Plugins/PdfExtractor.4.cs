@@ -140,14 +140,12 @@ namespace DraneZo.Plugins
                         // Use Stream output.
                         foreach (var p in absorber.ImagePlacements)
                         {
-                            // Each image is written as PNG into its own MemoryStream. The stream
-                            // is disposed at the end of each iteration, right after it is passed
-                            // to StreamResult.
-                            using (var ms = new MemoryStream())
-                            {
-                                p.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-                                results.ResultCollection.Add(new StreamResult(ms));
-                            }
+                            // Each image is written as PNG into its own MemoryStream, which is
+                            // rewound and left open for the caller in its StreamResult.
+                            var ms = new MemoryStream();
+                            p.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                            ms.Position = 0;
+                            results.ResultCollection.Add(new StreamResult(ms));
                         }
                     }
                     else

@@ -138,11 +138,10 @@ namespace DraneZo.Plugins
                     {
                         foreach (ImagePlacement aim in imageAbsorb.ImagePlacements)
                         {
-                            using (var s = new MemoryStream())
-                            {
-                                aim.Image.Save(s, ImageFormat.Png);
-                                resultContainer.ResultCollection.Add(new StreamResult(s));
-                            }
+                            var s = new MemoryStream();
+                            aim.Image.Save(s, ImageFormat.Png);
+                            s.Position = 0;
+                            resultContainer.ResultCollection.Add(new StreamResult(s));
                         }
                     }
                     else

@@ -140,11 +140,10 @@ namespace DraneZo.Plugins
                 {
                     foreach (ImagePlacement image in absorber.ImagePlacements)
                     {
-                        using (var outStream = new MemoryStream())
-                        {
-                            image.Image.Save(outStream, System.Drawing.Imaging.ImageFormat.Png);
-                            results.ResultCollection.Add(new StreamResult(outStream));
-                        }
+                        var outStream = new MemoryStream();
+                        image.Image.Save(outStream, System.Drawing.Imaging.ImageFormat.Png);
+                        outStream.Position = 0;
+                        results.ResultCollection.Add(new StreamResult(outStream));
                     }
                     return;
                 }

@@ -89,15 +89,15 @@ internal abstract class PdfExtractor : IPathBuilder5, System.IDisposable {
                 }
                 if (toStreams) {
                     foreach (DraneZo.ImagePlacement placement in absorber.ImagePlacements) {
-                        using System.IO.MemoryStream stream = new System.IO.MemoryStream();
+                        System.IO.MemoryStream stream = new System.IO.MemoryStream();
                         placement.Image.Save((System.IO.Stream)stream, DraneZo.Drawing.ImageFormat.Png);
+                        stream.Position = 0;
                         result.ebyp().Add((ContentSource)new fjr(stream));
                     }
                     return;
                 }
-                // The folder path is joined to the file name with no separator added, so it must
-                // end with one.
-                string prefix = (sources[1] as FileLogger).dhyq() + System.IO.Path.GetFileNameWithoutExtension(document.FileName);
+                // The folder path and the file name are joined as path components.
+                string prefix = System.IO.Path.Combine((sources[1] as FileLogger).dhyq(), System.IO.Path.GetFileNameWithoutExtension(document.FileName) ?? string.Empty);
                 int index = 0;
                 foreach (DraneZo.ImagePlacement placement in absorber.ImagePlacements) {
                     string path = BuildImagePath(prefix, index, StringTable.bjbg(391521952));

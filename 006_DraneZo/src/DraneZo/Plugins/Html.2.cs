@@ -11,6 +11,8 @@ namespace DraneZo.Plugins
 	/// </summary>
 	public sealed class Html : IPlugin, IDisposable
 	{
+		private static readonly object m_outputStreamLock = new object();
+
 		#region Implementation of IPlugin
 
 		public ResultContainer Process(IPluginOptions options)
@@ -85,14 +87,16 @@ namespace DraneZo.Plugins
                 string outputFilePath = "EmbeddedResourcesDocument.html";
 
 				IDataSource output = options.Outputs[0];
-				if (output.DataType == DataType.Stream)
+				lock (m_outputStreamLock)
 				{
 					// m_outputStream is set through the PdfToHtmlOptions type, so one stream is
-					// shared by all conversions in the process. It is set before Save runs.
-					PdfToHtmlOptions.m_outputStream = ((StreamDataSource)output).Data;
-				}
+					// shared by all conversions in the process. It is set before Save runs and held
+					// under a lock until Save is done; any other output gets Stream.Null, so an
+					// earlier caller's stream is never written again.
+					PdfToHtmlOptions.m_outputStream = output.DataType == DataType.Stream ? ((StreamDataSource)output).Data : Stream.Null;
 
-				resourceDocument.Save(outputFilePath, options.GetConversionOptions());
+					resourceDocument.Save(outputFilePath, options.GetConversionOptions());
+				}
 
 				resultContainer.ResultCollection.Add(new StreamResult(options.CreateOutputStream(0)));
 			}
@@ -126,10 +130,18 @@ namespace DraneZo.Plugins
 				document.SetFormatKind(DocumentFormatKind.Html);
 
 				// The output stream is created inside the document scope and disposed right after
-				// Save. All bytes are written before the result is built.
+				// Save, except for a stream output, which the result hands back. All bytes are
+				// written before the result is built.
 				outputStream = options.CreateOutputStream(0);
-				document.Save(outputStream);
-                Close(outputStream);
+				try
+				{
+					document.Save(outputStream);
+				}
+				finally
+				{
+					if (options.Outputs[0].DataType != DataType.Stream)
+						Close(outputStream);
+				}
 			}
 
 			IOperationResult operationResult = null;

@@ -9,6 +9,8 @@ namespace DraneZo.Plugins;
 /// </summary>
 public sealed class Html : IPlugin, IDisposable
 {
+    private static readonly object HtmlMemoryStreamLock = new object();
+
     public ResultContainer Process(IPluginOptions options)
     {
         if (options == null)
@@ -75,8 +77,8 @@ public sealed class Html : IPlugin, IDisposable
     }
 
     /// <summary>
-    /// Stream output is handed over through the static HtmlMemoryStream, so two conversions running
-    /// at once share it.
+    /// Stream output is handed over through the static HtmlMemoryStream, so it is set on every call
+    /// and held under a lock until the save is done.
     /// </summary>
     private ResultContainer ToHTMLStream(PdfToHtmlOptions optionsPdfToHtml)
     {
@@ -93,17 +95,17 @@ public sealed class Html : IPlugin, IDisposable
 
         // determine output path
         var output = optionsPdfToHtml.Outputs[0];
-        if (output.DataType == DataType.Stream)
+        lock (HtmlMemoryStreamLock)
         {
-            // Set before Save so the conversion can write into the caller's stream.
-            PdfToHtmlOptions.HtmlMemoryStream = (output as StreamDataSource).Data;
-        }
+            // Set before Save so the conversion can write into the caller's stream. Any other
+            // output gets Stream.Null, so an earlier caller's stream is never written again.
+            PdfToHtmlOptions.HtmlMemoryStream = output.DataType == DataType.Stream ? (output as StreamDataSource).Data : Stream.Null;
 
-
-        // convert and save
-        using (pdfDocument)
-        {
-            pdfDocument.Save(path, optionsPdfToHtml.ToSaveOptions());
+            // convert and save
+            using (pdfDocument)
+            {
+                pdfDocument.Save(path, optionsPdfToHtml.ToSaveOptions());
+            }
         }
 
         // add to result
@@ -145,10 +147,16 @@ public sealed class Html : IPlugin, IDisposable
             outputStream = optionsHtmlToPdf.GetOutputStream(0);
             // Writes the PDF straight into output 0, which may be a file stream or the caller's
             // stream.
-            htmlDocument.Save(outputStream);
-
-            // Disposes the output stream, so a stream result hands back a closed stream.
-            SafeFlushDataToStream(outputStream);
+            try
+            {
+                htmlDocument.Save(outputStream);
+            }
+            finally
+            {
+                // Disposes the output stream, except for a stream output, which the result hands back.
+                if (optionsHtmlToPdf.Outputs[0].DataType != DataType.Stream)
+                    SafeFlushDataToStream(outputStream);
+            }
         }
         
         IOperationResult opResult = null;

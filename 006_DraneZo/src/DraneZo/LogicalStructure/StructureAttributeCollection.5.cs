@@ -76,7 +76,7 @@ namespace DraneZo.LogicalStructure
 		private StructureAttributes FindAttributes(AttributeOwnerStandard ownerStandard, bool createOwnerIfNotExists)
 		{
 			INamedNodeCollection result = null;
-			IPdfArray attributeArray = GetAttributeDictionary().GetMetadata();
+			IPdfArray attributeArray = GetAttributeDictionary() != null ? GetAttributeDictionary().GetMetadata() : null;
 			if (attributeArray == null)
 			{
 				// Thrown when the stored attribute object is not an array.

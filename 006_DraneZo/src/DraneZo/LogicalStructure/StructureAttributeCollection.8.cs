@@ -96,7 +96,7 @@ namespace DraneZo.LogicalStructure
         private StructureAttributes getAttributes(AttributeOwnerStandard owner, bool createIfNotExist)
         {
             ISymbolMap attributesDict = null;
-            ArrayOperand attributesCollection = GetAttributeMap().GetReference();
+            ArrayOperand attributesCollection = GetAttributeMap() != null ? GetAttributeMap().GetReference() : null;
             if (attributesCollection == null)
                 throw new TaggedException(TaggedErrorMessage.AttributesArrayIsNull);
             foreach (IPdfObject item in attributesCollection)

@@ -61,7 +61,7 @@ namespace DraneZo.LogicalStructure
         private StructureAttributes FindAttributes(AttributeOwnerStandard ownerStandard, bool create)
         {
             INamedValueMap attributes = default;
-            IMutableNodeList list = GetAttributeObject().GetSdl();
+            IMutableNodeList list = GetAttributeObject() != null ? GetAttributeObject().GetSdl() : null;
             // Attribute objects not in list form cannot be searched, so this throws instead of
             // returning null.
             if (list == null)

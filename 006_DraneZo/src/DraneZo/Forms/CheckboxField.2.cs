@@ -307,14 +307,14 @@ namespace DraneZo.Forms
             set
             {
                 // Value is set before ActiveState so the on/off names are resolved against the
-                // current states. This setter needs Document and its Form to be set.
+                // current states.
                 Value = value ? GetOnStateName() : GetOffStateName();
                 ActiveState = value ? GetOnStateName() : GetOffStateName();
 
                 // The off-state name is mapped to a different string for XFA data. XFA is written
                 // only when it differs, to avoid needless updates.
                 var activeValue = Value == StringTable5.Lookup(-844176903) ? StringTable5.Lookup(-844755877) : Value;
-                if (Document.Form.Type == FormType.Static)
+                if (Document != null && Document.Form.Type == FormType.Static)
                 {
                     if (Document.Form.XFA[FullName] != activeValue)
                         Document.Form.XFA[FullName] = activeValue;

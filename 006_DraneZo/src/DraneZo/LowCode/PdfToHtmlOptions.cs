@@ -51,8 +51,8 @@ namespace DraneZo.LowCode
         }
 
         /// <summary>
-        /// This static buffer is shared by every instance and every conversion, and nothing shown
-        /// here resets it. Output from separate runs ends up in one stream.
+        /// This static buffer is shared by every instance and every conversion. The Html plugin
+        /// sets it, under a lock, before each save.
         /// </summary>
         internal static Stream collectedOutput = new MemoryStream();
 

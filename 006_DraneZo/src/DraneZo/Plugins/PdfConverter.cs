@@ -11,6 +11,8 @@ namespace DraneZo.Plugins
     /// </summary>
     public class PdfConverter : IPlugin
     {
+        private static readonly object resultStreamLock = new object();
+
         #region IPlugin Members
 
         /// <summary>
@@ -104,15 +106,16 @@ namespace DraneZo.Plugins
             // Save the result HTML
             string resultPath = "resultOutput";
             IDataSource saveTarget = options.SaveTargetsCollection[0];
-            if (saveTarget.DataType == DataType.Stream)
+            lock (resultStreamLock)
             {
-                // Setting a static field means every instance shares this stream. A second
-                // conversion running at the same time would write into the same stream.
-                PdfConverterToHtmlOptions.resultStream = ((StreamDataSource)saveTarget).Data;
-            }
+                // Setting a static field means every instance shares this stream, so it is set on
+                // every call and held under a lock until the save is done. Any other target gets
+                // Stream.Null, so an earlier caller's stream is never written again.
+                PdfConverterToHtmlOptions.resultStream = saveTarget.DataType == DataType.Stream ? ((StreamDataSource)saveTarget).Data : Stream.Null;
 
-            using (document)
-                document.Save(resultPath, options.GetHtmlSaveOptions());
+                using (document)
+                    document.Save(resultPath, options.GetHtmlSaveOptions());
+            }
             resultContainer.ResultCollection.Add(new StreamResult(options.GetResultDataStream(0)));
             return resultContainer;
         }
@@ -144,9 +147,10 @@ namespace DraneZo.Plugins
                 document.SetLoadMode(DocumentLoadMode.Conversion);
                 resultStream = options.GetResultDataStream(0);
                 document.Save(resultStream);
-                // The result stream is disposed right after saving. A StreamResult built from it
-                // later therefore wraps a stream that has already been disposed.
-                DisposeStream(resultStream);
+                // The result stream is disposed right after saving, except for a stream target,
+                // which the StreamResult built from it later hands back.
+                if (options.SaveTargetsCollection[0].DataType != DataType.Stream)
+                    DisposeStream(resultStream);
             }
 
             // If the target is neither a file nor a stream, result stays null and null is added to

@@ -109,8 +109,8 @@ namespace DraneZo.Plugins
         #endregion
 
         /// <summary>
-        /// One static stream is shared by every instance and conversion, and it is never reset, so
-        /// output builds up across conversions.
+        /// One static stream is shared by every instance and conversion. The converter sets it,
+        /// under a lock, before each save.
         /// </summary>
         internal static Stream resultStream = new MemoryStream();
         /// <summary>

@@ -35,17 +35,32 @@ namespace DraneZo.LowCode
             // Both streams are opened before the conversion, and the input stream is handed to the
             // reader.
             var inputStream = ofdToSvgOptions.OpenInputStream(0);
-            var resultStream = ofdToSvgOptions.OpenOutputStream(0);
-            using (var document = new Pdf.Document())
+            Stream resultStream = null;
+            try
             {
-                document.SetProcessingFlag(ProcessingFlags.Ofd);
-                // The reader is disposed before the save, so every page must already be loaded
-                // into the document.
-                using (var reader = new OfdReader(inputStream))
+                resultStream = ofdToSvgOptions.OpenOutputStream(0);
+                using (var document = new Pdf.Document())
                 {
-                    reader.LoadPages(document);
+                    document.SetProcessingFlag(ProcessingFlags.Ofd);
+                    // The reader is disposed before the save, so every page must already be loaded
+                    // into the document.
+                    using (var reader = new OfdReader(inputStream))
+                    {
+                        reader.LoadPages(document);
+                    }
+                    document.Save(resultStream);
                 }
-                document.Save(resultStream);
+            }
+            catch
+            {
+                if (ofdToSvgOptions.Outputs[0].DataType == DataType.File)
+                    CloseStream(resultStream);
+                throw;
+            }
+            finally
+            {
+                if (ofdToSvgOptions.Inputs[0].DataType == DataType.File)
+                    CloseStream(inputStream);
             }
 
             IOperationResult operationResult = null;

@@ -27,19 +27,33 @@ namespace DraneZo.LowCode
             // Only the first input and the first output are used, and both are opened before
             // conversion starts.
             var inputStream = exportOptions.OpenInputStream(0);
-            outputStream = exportOptions.OpenOutputStream(0);
-
-            using (var document = new Document())
+            try
             {
-                document.SetOptimizeResources(DocumentFlags.Ofd);
+                outputStream = exportOptions.OpenOutputStream(0);
 
-                // The source is disposed as soon as it has written into the document, before the
-                // document itself is saved.
-                using (var ofdDoc = new AnnotationSource(inputStream))
+                using (var document = new Document())
                 {
-                    ofdDoc.Save(document);
+                    document.SetOptimizeResources(DocumentFlags.Ofd);
+
+                    // The source is disposed as soon as it has written into the document, before the
+                    // document itself is saved.
+                    using (var ofdDoc = new AnnotationSource(inputStream))
+                    {
+                        ofdDoc.Save(document);
+                    }
+                    document.Save(outputStream);
                 }
-                document.Save(outputStream);
+            }
+            catch
+            {
+                if (exportOptions.Outputs[0].DataType == DataType.File)
+                    Clear(outputStream);
+                throw;
+            }
+            finally
+            {
+                if (exportOptions.Inputs[0].DataType == DataType.File)
+                    Clear(inputStream);
             }
 
             IOperationResult operationResult = null;

@@ -41,19 +41,34 @@ namespace DraneZo.LowCode
         {
             var resultContainer = new ResultContainer();
             var inputStream = options.OpenInputStream(0);
-            var outputStream = options.OpenOutputStream(0);
-            using (var document = new Document())
+            Stream outputStream = null;
+            try
             {
-                document.FreeMemory(ProcessingFlags.Ofd);
-
-                // The converter fills the empty document from the OFD stream and is disposed
-                // before the document is saved.
-                using (var converter = new OfdConverter(inputStream))
+                outputStream = options.OpenOutputStream(0);
+                using (var document = new Document())
                 {
-                    converter.Convert(document);    
-                }
+                    document.FreeMemory(ProcessingFlags.Ofd);
+
+                    // The converter fills the empty document from the OFD stream and is disposed
+                    // before the document is saved.
+                    using (var converter = new OfdConverter(inputStream))
+                    {
+                        converter.Convert(document);    
+                    }
             
-                document.Save(outputStream);
+                    document.Save(outputStream);
+                }
+            }
+            catch
+            {
+                if (options.Outputs[0].DataType == DataType.File)
+                    SafeDisposeStream(outputStream);
+                throw;
+            }
+            finally
+            {
+                if (options.Inputs[0].DataType == DataType.File)
+                    SafeDisposeStream(inputStream);
             }
             
             IOperationResult result = null;     

@@ -29,23 +29,37 @@ namespace DraneZo.LowCode
             ResultContainer resultContainer = new ResultContainer();
             
             Stream inputStream;
-            Stream outputStream;
+            Stream outputStream = null;
             
             inputStream = options.OpenInputStream(0);
-            outputStream = options.OpenOutputStream(0);
-
-            using (Document document = new Document())
+            try
             {
-                // The empty document is checked for the OFD-to-PDF operation before the reader
-                // fills it.
-                document.CheckLoadedWithEditor(DocumentOption.OfdToPdf);
-                
-                // The reader is disposed before Save, so the PDF is fully written into the
-                // document first.
-                using (OfdDocumentReader reader = new OfdDocumentReader(inputStream))
-                    reader.WritePdf(document);
+                outputStream = options.OpenOutputStream(0);
 
-                document.Save(outputStream);
+                using (Document document = new Document())
+                {
+                    // The empty document is checked for the OFD-to-PDF operation before the reader
+                    // fills it.
+                    document.CheckLoadedWithEditor(DocumentOption.OfdToPdf);
+                
+                    // The reader is disposed before Save, so the PDF is fully written into the
+                    // document first.
+                    using (OfdDocumentReader reader = new OfdDocumentReader(inputStream))
+                        reader.WritePdf(document);
+
+                    document.Save(outputStream);
+                }
+            }
+            catch
+            {
+                if (options.Outputs[0].DataType == DataType.File)
+                    CloseStream(outputStream);
+                throw;
+            }
+            finally
+            {
+                if (options.Inputs[0].DataType == DataType.File)
+                    CloseStream(inputStream);
             }
 
             IOperationResult result = null;

@@ -30,18 +30,33 @@ namespace DraneZo.LowCode
 
             var ofd = options.OpenInputStream(0);
             // Both streams are opened before the destination document is built.
-            var outputStream = options.OpenOutputStream(0);
-            Document dest = null;
-            using (dest = new Document())
+            Stream outputStream = null;
+            try
             {
-                dest.SetOperationFlag(DocumentFlag.Ofd);
-                // The converter is disposed as soon as it fills dest, before Save.
-                using (var converter = new OfdConverter(ofd))
+                outputStream = options.OpenOutputStream(0);
+                Document dest = null;
+                using (dest = new Document())
                 {
-                    converter.Convert(dest);
-                }
+                    dest.SetOperationFlag(DocumentFlag.Ofd);
+                    // The converter is disposed as soon as it fills dest, before Save.
+                    using (var converter = new OfdConverter(ofd))
+                    {
+                        converter.Convert(dest);
+                    }
 
-                dest.Save(outputStream);
+                    dest.Save(outputStream);
+                }
+            }
+            catch
+            {
+                if (options.Outputs[0].DataType == DataType.File)
+                    CloseStreamIfRequired(outputStream);
+                throw;
+            }
+            finally
+            {
+                if (options.Inputs[0].DataType == DataType.File)
+                    CloseStreamIfRequired(ofd);
             }
 
             IOperationResult operationResult = null;

@@ -31,15 +31,30 @@ namespace DraneZo.Plugins
 
             // Only index zero is read, so further inputs or outputs are left untouched.
             var inputStream = options.GetInputStream(0);
-            var outputStream = options.GetOutputStream(0);
-            using (var doc = new Document())
+            System.IO.Stream outputStream = null;
+            try
             {
-                doc.OpenSavingWithoutResources(DocumentOpenMode.Filling);
-                using (var ofdFacade = new OfdFacade(inputStream))
+                outputStream = options.GetOutputStream(0);
+                using (var doc = new Document())
                 {
-                    ofdFacade.ConvertToPdf(doc);
+                    doc.OpenSavingWithoutResources(DocumentOpenMode.Filling);
+                    using (var ofdFacade = new OfdFacade(inputStream))
+                    {
+                        ofdFacade.ConvertToPdf(doc);
+                    }
+                    doc.Save(outputStream);
                 }
-                doc.Save(outputStream);
+            }
+            catch
+            {
+                if (options.Outputs[0].DataType == DataType.File)
+                    CloseOutputStream(outputStream);
+                throw;
+            }
+            finally
+            {
+                if (options.Inputs[0].DataType == DataType.File)
+                    inputStream.Dispose();
             }
             IOperationResult operationResult = default;
             var output = options.Outputs[0];

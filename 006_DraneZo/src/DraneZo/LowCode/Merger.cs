@@ -33,13 +33,15 @@ namespace DraneZo.LowCode
             ResultContainer container = new ResultContainer();
             Stream[] inputStreams = null;
             Stream outputStream = null;
+            Document[] inputDocuments = null;
+            Document concateredDoc = null;
             try
             {
                 // Every input is opened before any document is built, so one failing input stops
                 // the merge before output is created.
                 inputStreams = pdfConcatenateOptions.OpenAllInputStreams();                
-                var inputDocuments = pdfConcatenateOptions.CreateDocuments(inputStreams, ProcessingFlags.Merger);
-                var concateredDoc = ConcateraDocumens(inputDocuments, pdfConcatenateOptions);                
+                inputDocuments = pdfConcatenateOptions.CreateDocuments(inputStreams, ProcessingFlags.Merger);
+                concateredDoc = ConcateraDocumens(inputDocuments, pdfConcatenateOptions);                
                 // The output stream is created only after the merge succeeds, so no output is left
                 // behind when concatenation fails.
                 outputStream = pdfConcatenateOptions.CreateOutputStream(0);
@@ -47,6 +49,10 @@ namespace DraneZo.LowCode
             }
             finally
             {
+                concateredDoc?.Dispose();
+                if (inputDocuments != null)
+                    foreach (var item in inputDocuments)
+                        item?.Dispose();
                 // Closing the streams is left to the options, so callers can keep their own
                 // streams open after the merge.
                 if (pdfConcatenateOptions.CloseInputStreams)

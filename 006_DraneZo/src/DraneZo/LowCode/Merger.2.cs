@@ -27,16 +27,22 @@ namespace DraneZo.LowCode
             var result = new ResultContainer();
             System.IO.Stream[] streams = null;
             System.IO.Stream? outputStream = null;
+            Document[] documentArray = null;
+            Document mergedDocument = null;
             try
             {
                 streams = options.GetAllInputStreams();
-                Document[] documentArray = options.OpenDocuments(streams, DocumentFlags.Merger);
-                Document mergedDocument = MergeDocument(documentArray, options);
+                documentArray = options.OpenDocuments(streams, DocumentFlags.Merger);
+                mergedDocument = MergeDocument(documentArray, options);
                 outputStream = options.CreateOutputStream(0);
                 mergedDocument.Save(outputStream);
             }
             finally
             {
+                mergedDocument?.Dispose();
+                if (documentArray != null)
+                    foreach (var item in documentArray)
+                        item?.Dispose();
                 // Closing is opt-in for each side; when a flag is false, the caller keeps
                 // ownership of those streams.
                 if (options.CloseInputStreams)

@@ -36,19 +36,25 @@ namespace DraneZo.LowCode
 
             Stream[] inputStreams = null;
             Stream outputStream = null;
+            Document[] documents = null;
+            Document document = null;
 
             try
             {
                 inputStreams = options.GetInputStreams();
-                Document[] documents = options.OpenDocuments(inputStreams, ProcessingFlags.Merger);
+                documents = options.OpenDocuments(inputStreams, ProcessingFlags.Merger);
 
-                Document document = Merge(documents, options);
+                document = Merge(documents, options);
 
                 outputStream = options.GetOutputStream(0);
                 document.Save(outputStream);
             }
             finally
             {
+                document?.Dispose();
+                if (documents != null)
+                    foreach (var item in documents)
+                        item?.Dispose();
                 // If GetInputStreams or GetOutputStream threw before assignment, null is passed to
                 // the close helpers here.
                 if (options.CloseInputStreams)

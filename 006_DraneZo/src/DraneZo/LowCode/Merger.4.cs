@@ -26,12 +26,14 @@ namespace DraneZo.LowCode
             
             Stream[] inputStreams = null;
             Stream outputStream = null;
+            Document[] documents = null;
+            Document resultDocument = null;
             try
             {
                 inputStreams = mergeOptions.GetInputStreamArray();
 
-                var documents = mergeOptions.GetDocumentsFromStreams(inputStreams, DocumentOption.Merge);
-                var resultDocument = MergePages(documents, mergeOptions);
+                documents = mergeOptions.GetDocumentsFromStreams(inputStreams, DocumentOption.Merge);
+                resultDocument = MergePages(documents, mergeOptions);
             
                 outputStream = mergeOptions.GetOutputStream(0);
                 
@@ -39,6 +41,10 @@ namespace DraneZo.LowCode
             }
             finally
             {
+                resultDocument?.Dispose();
+                if (documents != null)
+                    foreach (var item in documents)
+                        item?.Dispose();
                 if (mergeOptions.CloseInputStreams)
                     mergeOptions.CloseStreamArray(inputStreams);
 

@@ -30,16 +30,22 @@ namespace DraneZo.LowCode
 
             Stream[] streams = null;
             Stream stream = null;
+            Document[] documents = null;
+            Document pdf = null;
             try
             {
                 streams = options.GetInputStreams();
-                var documents = options.Load(streams, DocumentFlag.Merger);
-                var pdf = Merge(documents, options);
+                documents = options.Load(streams, DocumentFlag.Merger);
+                pdf = Merge(documents, options);
                 stream = options.GetOutputStream(0);
                 pdf.Save(stream);
             }
             finally
             {
+                pdf?.Dispose();
+                if (documents != null)
+                    foreach (var item in documents)
+                        item?.Dispose();
                 if (options.CloseInputStreams)
                 {
                     options.CloseStreams(streams);

@@ -28,11 +28,13 @@ namespace DraneZo.Plugins
             var res = new ResultContainer();
             System.IO.Stream[] inputs = null;
             System.IO.Stream output = null;
+            Document[] documents = null;
+            Document mergedDocument = null;
             try
             {
                 inputs = options.GetInputStreams();
-                var documents = options.GetDocuments(inputs, DocumentOpenMode.Streaming);
-                var mergedDocument = GetMergedDocument(documents, options);
+                documents = options.GetDocuments(inputs, DocumentOpenMode.Streaming);
+                mergedDocument = GetMergedDocument(documents, options);
                 // The output stream is opened only after merging succeeds, so a failed merge never
                 // creates the output file.
                 output = options.GetOutputStream(0);
@@ -40,6 +42,10 @@ namespace DraneZo.Plugins
             }
             finally
             {
+                mergedDocument?.Dispose();
+                if (documents != null)
+                    foreach (var item in documents)
+                        item?.Dispose();
                 // The finally block closes streams even when opening, merging or saving throws; a
                 // null input array is skipped.
                 if (options.CloseInputStreams)

@@ -38,11 +38,12 @@ namespace DraneZo.LowCode
 			{
 				Stream inputStream = null;
 				Stream outputStream = null;
+				Document image = null;
 				try
 				{
 					inputStream = options.GetInputData(options.Inputs[i]);
 					// The input is opened with a null password before being encrypted.
-					var image = options.CreateDocument(inputStream, DocumentFormat.Security, null);
+					image = options.CreateDocument(inputStream, DocumentFormat.Security, null);
 					ExecuteInternal(image, options);
 
 					// The output stream is requested only after encryption succeeds. An earlier
@@ -54,6 +55,7 @@ namespace DraneZo.LowCode
 				}
 				finally
 				{
+					image?.Dispose();
 					// Streams are closed only when the options ask for it, also on failure;
 					// otherwise the caller owns them.
 					if (options.CloseInputStreams)
@@ -84,12 +86,13 @@ namespace DraneZo.LowCode
 			{
 				Stream inputStream = null;
 				Stream outputStream = null;
+				Document image = null;
 				try
 				{
 					inputStream = options.GetInputData(options.Inputs[i]);
 					// The owner password opens the encrypted input. Decrypt then removes the
 					// encryption before saving.
-					var image = options.CreateDocument(inputStream, DocumentFormat.Security, options.OwnerPassword);
+					image = options.CreateDocument(inputStream, DocumentFormat.Security, options.OwnerPassword);
 					ExecuteInternal(image);
 
 					outputStream = options.SimulateSaveOption(i);
@@ -99,6 +102,7 @@ namespace DraneZo.LowCode
 				}
 				finally
 				{
+					image?.Dispose();
 					if (options.CloseInputStreams)
 						options.DisposeStream(inputStream);
 					if (options.CloseOutputStreams)

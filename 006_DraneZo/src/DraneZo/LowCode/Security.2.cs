@@ -47,6 +47,7 @@ namespace DraneZo.LowCode
                 // Declared outside the try so the finally block can release whichever streams were
                 // opened; either may still be null there.
                 Stream inputStream = null, outputStream = null;
+                Document pdfDocument = null;
                 // An exception on any input ends the whole call, and results from earlier inputs
                 // are not returned.
                 try
@@ -54,7 +55,7 @@ namespace DraneZo.LowCode
                     inputStream = actualOptions.GetInputStream(actualOptions.Inputs[inputIndex]);
                     // Opened with a null password, then encrypted in memory and saved to a new
                     // output for this input index.
-                    var pdfDocument = actualOptions.OpenDocument(inputStream, DocumentFlags.DocumentOpenPassword, null);
+                    pdfDocument = actualOptions.OpenDocument(inputStream, DocumentFlags.DocumentOpenPassword, null);
                     Encrypt(pdfDocument, actualOptions);
 
                     // The output is created only after encryption succeeds, so a failed open
@@ -66,6 +67,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    pdfDocument?.Dispose();
                     // Streams are disposed only when the matching Close flag is set. Otherwise the
                     // caller keeps ownership, and the output stays usable through the result.
                     if (actualOptions.CloseInputStreams)
@@ -96,12 +98,13 @@ namespace DraneZo.LowCode
             for (int inputIndex = 0; inputIndex < actualOptions.Inputs.Count; inputIndex++)
             {
                 Stream inputStream = null, outputStream = null;
+                Document pdfDocument = null;
                 try
                 {
                     inputStream = actualOptions.GetInputStream(actualOptions.Inputs[inputIndex]);
                     // Opened with the owner password so the protection can be removed before
                     // saving.
-                    var pdfDocument = actualOptions.OpenDocument(inputStream, DocumentFlags.DocumentOpenPassword, actualOptions.OwnerPassword);
+                    pdfDocument = actualOptions.OpenDocument(inputStream, DocumentFlags.DocumentOpenPassword, actualOptions.OwnerPassword);
                     Decrypt(pdfDocument);
 
                     outputStream = actualOptions.CreateOutputStream(inputIndex);
@@ -111,6 +114,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    pdfDocument?.Dispose();
                     if (actualOptions.CloseInputStreams)
                     {
                         actualOptions.DisposeStream(inputStream);

@@ -33,13 +33,14 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document document = null;
 
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[index]);
                     // The document is opened without a password before Encrypt applies both
                     // passwords.
-                    Document document = options.GetDocument(inputStream, ProcessingLevel.Security, null);
+                    document = options.GetDocument(inputStream, ProcessingLevel.Security, null);
 
                     //encrypt the file with user and owner password.
                     document.Encrypt(options.UserPassword, options.OwnerPassword, options.DocumentPrivilege, options.CryptoAlgorithm, true);
@@ -50,6 +51,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     // Streams are closed only when the options ask for it; otherwise the caller
                     // keeps ownership.
                     if (options.CloseInputStreams)
@@ -70,12 +72,13 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document document = null;
 
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[index]);
                     // Opened with OwnerPassword so that Decrypt can run on the encrypted document.
-                    Document document = options.GetDocument(inputStream, ProcessingLevel.Security, options.OwnerPassword);
+                    document = options.GetDocument(inputStream, ProcessingLevel.Security, options.OwnerPassword);
 
                     //decrypt the file
                     document.Decrypt();
@@ -86,6 +89,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams)
                         options.CloseStream(inputStream);
 

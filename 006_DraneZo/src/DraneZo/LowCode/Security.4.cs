@@ -43,11 +43,12 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream encStream = null;
+                Document document = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
                     // Opened without a password, so the input must be readable without one.
-                    var document = options.OpenDocument(inputStream, ProcessingFlags.Security, null);
+                    document = options.OpenDocument(inputStream, ProcessingFlags.Security, null);
                     this.PerfomEncryption(document, options);
                     encStream = options.GetOutputStream(i);
                     document.Save(encStream);
@@ -55,6 +56,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     // Streams are closed only when the matching flag is true; otherwise the caller
                     // keeps ownership of them.
                     if (options.CloseInputStreams==true)
@@ -80,12 +82,13 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream encStream = null;
+                Document document = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
                     // Opens with the owner password so the encrypted input can be read before it
                     // is decrypted.
-                    var document = options.OpenDocument(inputStream, ProcessingFlags.Security, options.OwnerPassword);
+                    document = options.OpenDocument(inputStream, ProcessingFlags.Security, options.OwnerPassword);
                     this.PerfomDecryption(document);
                     encStream = options.GetOutputStream(i);
                     // Saved after Decrypt, so the output carries no encryption.
@@ -94,6 +97,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams==true)
                         options.CloseStream(inputStream);
                     if (options.CloseOutputStreams==true)

@@ -48,12 +48,13 @@ public sealed class Security : IPlugin
                 // when loading or encryption throws. Either stream may still be null there.
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document document = null;
                 // An exception ends the loop, and the container is not returned, so results of
                 // earlier inputs are reached only through their streams.
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
-                    Document document = options.GetDocument(inputStream, CacheEntry.Security, null);
+                    document = options.GetDocument(inputStream, CacheEntry.Security, null);
                     Encrypt(document, options);
                     // The output stream is requested only after encryption succeeds.
                     outputStream = options.GetNewOutputStream(i);
@@ -62,6 +63,7 @@ public sealed class Security : IPlugin
                 }
                 finally
                 {
+                    document?.Dispose();
                     // When a flag is false the streams stay open and the caller owns them.
                     if (options.CloseInputStreams)
                         options.CloseDataFlows(inputStream);
@@ -99,12 +101,13 @@ public sealed class Security : IPlugin
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document document = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
                     // The document is opened with the owner password; the user password is not
                     // used for decryption.
-                    Document document = options.GetDocument(inputStream, CacheEntry.Security, options.OwnerPassword);
+                    document = options.GetDocument(inputStream, CacheEntry.Security, options.OwnerPassword);
                     Decrypt(document);
                     outputStream = options.GetNewOutputStream(i);
                     document.Save(outputStream);
@@ -113,6 +116,7 @@ public sealed class Security : IPlugin
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams)
                         options.CloseDataFlows(inputStream);
 

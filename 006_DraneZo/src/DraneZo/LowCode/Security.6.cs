@@ -48,12 +48,13 @@ namespace DraneZo.LowCode
             {
                 Stream stream = null;
                 Stream output = null;
+                Document pdfDocument = null;
                 // An exception stops the loop and propagates, so results gathered for earlier
                 // inputs are not returned.
                 try
                 {
                     stream = options.GetInputStream(options.Inputs[i]);
-                    Document pdfDocument = options.GetSourceInput(
+                    pdfDocument = options.GetSourceInput(
                         stream, DocumentOption.Security, null);
                     Encrypt(pdfDocument, options);
                     output = options.GetOutputStream(i);
@@ -62,6 +63,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    pdfDocument?.Dispose();
                     // Streams are closed only when these flags ask for it; otherwise the caller
                     // owns them. The finally block runs even when a step throws.
                     if (options.CloseInputStreams)
@@ -93,11 +95,12 @@ namespace DraneZo.LowCode
             {
                 Stream stream = null;
                 Stream output = null;
+                Document pdfDocument = null;
                 try
                 {
                     stream = options.GetInputStream(options.Inputs[i]);
                     // Decryption opens the source with the owner password from the options.
-                    Document pdfDocument = options.GetSourceInput(stream, DocumentOption.Security, options.OwnerPassword);
+                    pdfDocument = options.GetSourceInput(stream, DocumentOption.Security, options.OwnerPassword);
                     Decrypt(pdfDocument);
                     output = options.GetOutputStream(i);
                     pdfDocument.Save(output);
@@ -105,6 +108,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    pdfDocument?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.InvokeCloseStream(stream);

@@ -44,13 +44,14 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document doc = null;
                 // An exception in any input ends the loop and propagates. Outputs already written
                 // for earlier inputs remain, but no container is returned.
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[inputIndex]);
                     // No password is passed, so the input must open without one.
-                    var doc = options.GetDocument(inputStream, CachedResource.Security, null);
+                    doc = options.GetDocument(inputStream, CachedResource.Security, null);
 
                     // Encryption runs before the output stream is requested, so a failure here
                     // never opens an output.
@@ -62,6 +63,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    doc?.Dispose();
                     // Either stream may still be null here if obtaining it threw. They are closed
                     // only when the options ask for it.
                     if (options.CloseInputStreams)
@@ -90,11 +92,12 @@ namespace DraneZo.LowCode
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document doc = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[inputIndex]);
                     // The owner password opens the document so that decryption can run.
-                    var doc = options.GetDocument(inputStream, CachedResource.Security, options.OwnerPassword);
+                    doc = options.GetDocument(inputStream, CachedResource.Security, options.OwnerPassword);
 
                     DoDecryption(doc);
 
@@ -105,6 +108,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    doc?.Dispose();
                     if (options.CloseInputStreams)
                         options.CloseStream(inputStream);
                     if (options.CloseOutputStreams)

@@ -40,13 +40,14 @@ namespace DraneZo.LowCode
             {
                 System.IO.Stream inputStream = null;
                 System.IO.Stream outputStream = null;
+                Document doc = null;
                 try
                 {
                     // Get input stream
                     inputStream = opts.GetInputStream(opts.Inputs[i]);
 
                     // Open document
-                    var doc = opts.LoadDocument(inputStream, ConversionMode2.Security, null);
+                    doc = opts.LoadDocument(inputStream, ConversionMode2.Security, null);
 
                     // Process document
                     ProcessEncrypt(doc, opts);
@@ -60,6 +61,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    doc?.Dispose();
                     // Runs even when loading or saving throws; either stream may still be null
                     // here if the failure came before it was assigned.
                     if (opts.CloseInputStreams)
@@ -94,13 +96,14 @@ namespace DraneZo.LowCode
             {
                 System.IO.Stream inputStream = null;
                 System.IO.Stream outputStream = null;
+                Document doc = null;
                 try
                 {
                     // Get input stream
                     inputStream = opts.GetInputStream(opts.Inputs[i]);
 
                     // Open document
-                    var doc = opts.LoadDocument(inputStream, ConversionMode2.Security, opts.OwnerPassword);
+                    doc = opts.LoadDocument(inputStream, ConversionMode2.Security, opts.OwnerPassword);
 
                     // Process document
                     ProcessDecrypt(doc);
@@ -112,6 +115,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    doc?.Dispose();
                     if (opts.CloseInputStreams)
                     {
                         opts.DisposeStream(inputStream);

@@ -53,13 +53,14 @@ namespace DraneZo.LowCode
             {
                 System.IO.Stream inputStream = null;
                 System.IO.Stream outputStream = null;
+                Document document = null;
 
                 try
                 {
                     inputStream = options.getInputStreamDataSource(options.Inputs[i]);
 
                     // Opened without a password before being encrypted.
-                    var document = options.getPdfDocument(inputStream, DocumentFlag.v_1_7, null);
+                    document = options.getPdfDocument(inputStream, DocumentFlag.v_1_7, null);
 
                     encryptionOperation(document, options);
 
@@ -73,6 +74,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.closeStream(inputStream);
@@ -103,13 +105,14 @@ namespace DraneZo.LowCode
             {
                 System.IO.Stream inputStream = null;
                 System.IO.Stream outputStream = null;
+                Document document = null;
 
                 try
                 {
                     inputStream = options.getInputStreamDataSource(options.Inputs[i]);
 
                     // The input is opened with OwnerPassword before it is decrypted.
-                    var document = options.getPdfDocument(inputStream, DocumentFlag.v_1_7, options.OwnerPassword);
+                    document = options.getPdfDocument(inputStream, DocumentFlag.v_1_7, options.OwnerPassword);
 
                     decryptionOperation(document);
 
@@ -121,6 +124,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams)
                     {
                         options.closeStream(inputStream);

@@ -38,10 +38,11 @@ namespace DraneZo.LowCode
             {
                 System.IO.Stream inputData = null;
                 System.IO.Stream outputStream = null;
+                Document document = null;
                 try
                 {
                     inputData = encryptionOptions.OpenInputStream(encryptionOptions.Inputs[i]);
-                    var document = encryptionOptions.CreateDocument(inputData, ProcessingFlags.Remove_OF | ProcessingFlags.RenderTextObjects_RM, null);
+                    document = encryptionOptions.CreateDocument(inputData, ProcessingFlags.Remove_OF | ProcessingFlags.RenderTextObjects_RM, null);
                     Encrypt(document, encryptionOptions);
                     outputStream = encryptionOptions.CreateOutputStream(i);
                     document.Save(outputStream);
@@ -49,6 +50,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     // Input streams are disposed only when CloseInputStreams allows it. Otherwise
                     // the caller still owns them.
                     if (encryptionOptions.CloseInputStreams)
@@ -75,13 +77,14 @@ namespace DraneZo.LowCode
             {
                 System.IO.Stream inputData = null;
                 System.IO.Stream outputStream = null;
+                Document document = null;
 
                 try
                 {
                     inputData = decryptionOptions.OpenInputStream(decryptionOptions.Inputs[i]);
                     // The owner password is passed when the document is opened, which must succeed
                     // before Decrypt is called.
-                    var document = decryptionOptions.CreateDocument(inputData, ProcessingFlags.Remove_OF | ProcessingFlags.RenderTextObjects_RM, decryptionOptions.OwnerPassword);
+                    document = decryptionOptions.CreateDocument(inputData, ProcessingFlags.Remove_OF | ProcessingFlags.RenderTextObjects_RM, decryptionOptions.OwnerPassword);
                     Decrypt(document);
                     outputStream = decryptionOptions.CreateOutputStream(i);
                     document.Save(outputStream);
@@ -89,6 +92,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (decryptionOptions.CloseInputStreams)
                         decryptionOptions.DisposeStream(inputData);
                     if (decryptionOptions.CloseOutputStreams)

@@ -43,13 +43,14 @@ namespace DraneZo.LowCode
             for (int i = 0; i < options.Inputs.Count; i++)
             {
                 Stream inputStream =null, outputStream = null;
+                Document document = null;
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
                     outputStream = options.GetOutputStream(i);
                     // The copy must come before OpenDocument, which reads from outputStream.
                     StreamUtil.CopyStream(inputStream, outputStream);
-                    var document = options.OpenDocument(outputStream, ProcessingFlags.Signature, null);
+                    document = options.OpenDocument(outputStream, ProcessingFlags.Signature, null);
                     // Create PKCS7 object
                     PKCS7Detached pkcs = new PKCS7Detached(options.PfxStream, options.PfxPassword);
                     // A new PKCS7 object is built for every input, with the reason, contact and
@@ -62,6 +63,7 @@ namespace DraneZo.LowCode
                 }
                 finally
                 {
+                    document?.Dispose();
                     if (options.CloseInputStreams==true)
                         options.CloseStream(inputStream);
                     if (options.CloseOutputStreams==true)

@@ -42,6 +42,7 @@ public sealed class Signature : IPlugin
         for (i = 0; i < options.Inputs.Count; i++)
         {
             Stream inputStream = null, mediumStream = null;
+            Document document = null;
 
             try
             {
@@ -52,7 +53,7 @@ public sealed class Signature : IPlugin
                 mediumStream = options.GetNewOutputStream(i);
 
                 DoubleComparer.CopyStream(inputStream, mediumStream);
-                Document document = options.GetDocument(mediumStream, CacheEntry.Signature, null);
+                document = options.GetDocument(mediumStream, CacheEntry.Signature, null);
 
                 // Create pkcs7 object to sign document
                 PKCS7Detached pkcs = new PKCS7Detached(options.PfxStream, options.PfxPassword);
@@ -68,6 +69,7 @@ public sealed class Signature : IPlugin
             }
             finally
             {
+                document?.Dispose();
                 if (options.CloseInputStreams)
                     options.CloseDataFlows(inputStream);
 

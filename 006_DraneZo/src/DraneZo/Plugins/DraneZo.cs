@@ -835,11 +835,12 @@ namespace DraneZo.Plugins {
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document document = null;
                 try
                 {
                     inputStream = options.hddg(options.Inputs[index]);
 
-                    Document document = options.hddc(inputStream, (iqd)20, null);
+                    document = options.hddc(inputStream, (iqd)20, null);
 
                     Encrypt(document, options);
 
@@ -852,6 +853,7 @@ namespace DraneZo.Plugins {
                 }
                 finally
                 {
+                    document?.Dispose();
                     // Streams are closed only when the matching flag is set; otherwise the caller
                     // keeps ownership. Closing runs even when processing throws.
                     if (options.CloseInputStreams)
@@ -882,13 +884,14 @@ namespace DraneZo.Plugins {
             {
                 Stream inputStream = null;
                 Stream outputStream = null;
+                Document document = null;
                 try
                 {
                     inputStream = options.hddg(options.Inputs[index]);
 
                     // The document is opened with the owner password before Decrypt is called, and
                     // the user password is not used here.
-                    Document document = options.hddc(inputStream, (iqd)20, options.OwnerPassword);
+                    document = options.hddc(inputStream, (iqd)20, options.OwnerPassword);
                     Decrypt(document);
 
                     outputStream = options.hddj(index);
@@ -898,6 +901,7 @@ namespace DraneZo.Plugins {
                 }
                 finally
                 {
+                    document?.Dispose();
                     // As in Encrypt, the input and output streams are closed only when their flags
                     // request it, whether or not processing succeeded.
                     if (options.CloseInputStreams)

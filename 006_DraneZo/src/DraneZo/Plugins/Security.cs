@@ -39,11 +39,12 @@ public sealed class Security : IPlugin
         {
             Stream inStream = null;
             Stream outStream = null;
+            Document doc = null;
             try
             {
                 inStream = options.ConstructInputStream(options.Inputs[i]);
                 // No password is passed, so the input must open without one.
-                var doc = options.CreateDocumentFromStream(inStream, DocumentOption.Security, null);
+                doc = options.CreateDocumentFromStream(inStream, DocumentOption.Security, null);
                 ApplyEncryptionToDocument(doc, options);
                 outStream = options.ConstructOutputStream(i);
                 doc.Save(outStream);
@@ -51,6 +52,7 @@ public sealed class Security : IPlugin
             }
             finally
             {
+                doc?.Dispose();
                 // Runs on success and on failure. A stream is disposed only when its Close flag is
                 // set; otherwise the caller owns it. A stream may still be null if constructing it
                 // failed.
@@ -81,11 +83,12 @@ public sealed class Security : IPlugin
         {
             Stream inStream = null;
             Stream outStream = null;
+            Document doc = null;
             try
             {
                 inStream = options.ConstructInputStream(options.Inputs[i]);
                 // The owner password is used to open the encrypted input before decryption.
-                var doc = options.CreateDocumentFromStream(inStream, DocumentOption.Security, options.OwnerPassword);
+                doc = options.CreateDocumentFromStream(inStream, DocumentOption.Security, options.OwnerPassword);
                 ApplyDecryptionToDocument(doc);
                 outStream = options.ConstructOutputStream(i);
                 doc.Save(outStream);
@@ -93,6 +96,7 @@ public sealed class Security : IPlugin
             }
             finally
             {
+                doc?.Dispose();
                 if (options.CloseInputStreams)
                 {
                     options.DisposeStream(inStream);

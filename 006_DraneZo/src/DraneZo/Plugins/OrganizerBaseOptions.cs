@@ -135,14 +135,24 @@ namespace DraneZo.Plugins
             throw new System.ArgumentException(ExceptionMessages.NotSupportedDataSourceMessage);
         }
         /// <summary>
-        /// Opens every input up front; if one throws, the ones already opened are not returned for
-        /// closing.
+        /// Opens every input up front; if one throws, the file streams already opened are closed
+        /// before the exception propagates.
         /// </summary>
         internal System.IO.Stream[] GetInputStreams()
         {
             var streams = new System.IO.Stream[this.Inputs.Count];
-            for (int i = 0; i < this.Inputs.Count; i++)
-                streams[i] = this.GetInputStream(this.Inputs[i]);
+            try
+            {
+                for (int i = 0; i < this.Inputs.Count; i++)
+                    streams[i] = this.GetInputStream(this.Inputs[i]);
+            }
+            catch
+            {
+                for (int j = 0; j < streams.Length; j++)
+                    if (this.Inputs[j].DataType == DataType.File)
+                        this.CloseStream(streams[j]);
+                throw;
+            }
             return streams;
         }
 

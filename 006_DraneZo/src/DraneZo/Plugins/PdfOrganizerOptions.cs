@@ -109,16 +109,28 @@ namespace DraneZo.Plugins
 
         /// <summary>
         /// Opens every source in order, so index i matches DataCollection[i]; if one throws,
-        /// streams opened before it stay open.
+        /// the file streams opened before it are closed.
         /// </summary>
         internal Stream[] GetInputStreams()
         {
             Stream[] streams = new Stream[DataCollection.Count];
 
 
-            for (int i = 0; i < DataCollection.Count; i++)
+            try
             {
-                streams[i] = OpenInputStream(DataCollection[i]);
+                for (int i = 0; i < DataCollection.Count; i++)
+                {
+                    streams[i] = OpenInputStream(DataCollection[i]);
+                }
+            }
+            catch
+            {
+                for (int j = 0; j < streams.Length; j++)
+                {
+                    if (DataCollection[j].DataType == DataType.File)
+                        streams[j]?.Dispose();
+                }
+                throw;
             }
 
 

@@ -74,7 +74,7 @@ namespace DraneZo.Plugins
 			switch (Outputs[outputItem].DataType)
 			{
 				case DataType.File:
-					return File.OpenWrite((Outputs[outputItem] as FileDataSource).Path);
+					return File.Create((Outputs[outputItem] as FileDataSource).Path);
 				case DataType.Stream:
 					return (Outputs[outputItem] as StreamDataSource).Data;
 				default:

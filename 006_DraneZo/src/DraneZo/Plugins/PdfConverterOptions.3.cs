@@ -61,8 +61,8 @@ namespace DraneZo.Plugins
             switch (this.Outputs[i].DataType)
             {
                 case DataType.File:
-                    // File.OpenWrite opens or creates the file without truncating it.
-                    return File.OpenWrite((this.Outputs[i] as FileDataSource).Path);
+                    // File.Create creates the file or truncates an existing one.
+                    return File.Create((this.Outputs[i] as FileDataSource).Path);
 
                 case DataType.Stream:
                     return (this.Outputs[i] as StreamDataSource).Data;

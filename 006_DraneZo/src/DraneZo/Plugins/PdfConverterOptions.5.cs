@@ -78,7 +78,7 @@ namespace DraneZo.Plugins
             switch (Outputs[index].DataType)
             {
                 case DataType.File:
-                    return File.OpenWrite((Outputs[index] as FileDataSource).Path);
+                    return File.Create((Outputs[index] as FileDataSource).Path);
                 case DataType.Stream:
                     return (Outputs[index] as StreamDataSource).Data;
                 default:

@@ -47,11 +47,13 @@ namespace DraneZo.Plugins
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
-                    var document = options.GetDocument(inputStream, DocumentOpenMode.Editing);
-                    Optimize(document);
-                    output = options.GetOutputStream(i);
-                    document.Save(output);
-                    options.SetOutput(res, options, output, i);
+                    using (var document = options.GetDocument(inputStream, DocumentOpenMode.Editing))
+                    {
+                        Optimize(document);
+                        output = options.GetOutputStream(i);
+                        document.Save(output);
+                        options.SetOutput(res, options, output, i);
+                    }
                 }
                 finally
                 {
@@ -80,11 +82,13 @@ namespace DraneZo.Plugins
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
-                    var document = options.GetDocument(inputStream, DocumentOpenMode.Editing);
-                    Rotate(document, options);
-                    output = options.GetOutputStream(i);
-                    document.Save(output);
-                    options.SetOutput(res, options, output, i);
+                    using (var document = options.GetDocument(inputStream, DocumentOpenMode.Editing))
+                    {
+                        Rotate(document, options);
+                        output = options.GetOutputStream(i);
+                        document.Save(output);
+                        options.SetOutput(res, options, output, i);
+                    }
                 }
                 finally
                 {
@@ -120,11 +124,13 @@ namespace DraneZo.Plugins
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
-                    var document = options.GetDocument(inputStream, DocumentOpenMode.Editing);
-                    Resize(document, options);
-                    output = options.GetOutputStream(i);
-                    document.Save(output);
-                    options.SetOutput(res, options, output, i);
+                    using (var document = options.GetDocument(inputStream, DocumentOpenMode.Editing))
+                    {
+                        Resize(document, options);
+                        output = options.GetOutputStream(i);
+                        document.Save(output);
+                        options.SetOutput(res, options, output, i);
+                    }
                 }
                 finally
                 {
@@ -147,8 +153,9 @@ namespace DraneZo.Plugins
                 PageSize pageNewSize = new PageSize(options.PageSize.Width, options.PageSize.Height);
                 // Scale factors compare target and current media box; a 612 wide page resized to
                 // 306 gives 0.5.
-                double factoryX = pageNewSize.Width / page.MediaBox.Width;
-                double factoryY = pageNewSize.Height / page.MediaBox.Height;
+                bool swapped = page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90;
+                double factoryX = (swapped ? pageNewSize.Height : pageNewSize.Width) / page.MediaBox.Width;
+                double factoryY = (swapped ? pageNewSize.Width : pageNewSize.Height) / page.MediaBox.Height;
                 XForm xf = XForm.CreateNewForm(page, document);
                 // insert GSave operator at pos. index 1
                 xf.Contents.Insert(1, new DraneZo.Operators.GSave());
@@ -226,11 +233,13 @@ namespace DraneZo.Plugins
                 try
                 {
                     inputStream = options.GetInputStream(options.Inputs[i]);
-                    var document = options.GetDocument(inputStream, DocumentOpenMode.Editing);
-                    Compress(document);
-                    output = options.GetOutputStream(i);
-                    document.Save(output);
-                    options.SetOutput(res, options, output, i);
+                    using (var document = options.GetDocument(inputStream, DocumentOpenMode.Editing))
+                    {
+                        Compress(document);
+                        output = options.GetOutputStream(i);
+                        document.Save(output);
+                        options.SetOutput(res, options, output, i);
+                    }
                 }
                 finally
                 {

@@ -97,7 +97,8 @@ namespace DraneZo.Plugins
             // The web call comes first, so a failed call writes no output file.
             var chatCompletion = await new ChatGptClient(options.ApiKey, options.ApiUrl, request, this.httpClient, this.cancellationToken).GetChatCompletionAsync();
             // Null when no outputs are set; then only the object result is returned.
-            using (Stream output = options.GetOutputStream(0))
+            Stream output = options.GetOutputStream(0);
+            try
             {
                 if (output != null)
                 {
@@ -105,6 +106,13 @@ namespace DraneZo.Plugins
                     document.Save(output);
                     // Must follow Save so a stream result holds the written document.
                     PdfChatGpt.ProcessResult(result, options, output, 0);
+                }
+            }
+            finally
+            {
+                if (output != null && options.Outputs[0].DataType != DataType.Stream)
+                {
+                    output.Dispose();
                 }
             }
             // The raw reply is always added last, after any file or stream result.

@@ -64,6 +64,8 @@ namespace DraneZo.Plugins
                 return results;
             }
             IOperationResult result = null;
+            try
+            {
             // Every output gets the same document, saved with the same save options.
             foreach (IDataSource outDataSource in opt.Outputs)
             {
@@ -98,8 +100,12 @@ namespace DraneZo.Plugins
                         break; // case DataType.Stream
                 }
             }
-            // Skipped if a save throws, so the document stays open on that path.
-            document.Dispose();
+            }
+            finally
+            {
+                // Runs even if a save throws, so the document is always closed.
+                document.Dispose();
+            }
 
             return results;
         }

@@ -9,7 +9,7 @@ public sealed class PdfExcel : IPlugin, IDisposable
 	{
 		if (options == null)
 		{
-			throw new ArgumentException("options", "Please, provide options for plugin.");
+			throw new ArgumentException("Please, provide options for plugin.", "options");
 		}
 		PdfToExcelOptions pdfToExcelOptions = options as PdfToExcelOptions;
 		if (pdfToExcelOptions == null)
@@ -39,11 +39,16 @@ public sealed class PdfExcel : IPlugin, IDisposable
 		// in ExcelSaveOptions.ExcelFormat or Enum.Parse throws ArgumentException.
 		excelSaveOptions.Format = (ExcelSaveOptions.ExcelFormat)Enum.Parse(typeof(ExcelSaveOptions.ExcelFormat), options.Format.ToString());
 		// Every input stream is obtained before any conversion runs; the array is not read again
-		// afterwards.
+		// afterwards. Streams for file inputs are released at once, since those files are opened
+		// again by path.
 		Stream[] array = new Stream[options.Inputs.Count];
 		for (int i = 0; i < options.Inputs.Count; i++)
 		{
 			array[i] = options.GetInputStream(i);
+			if (options.Inputs[i].DataType == DataType.File)
+			{
+				array[i]?.Dispose();
+			}
 		}
 		string excelExtensionForSaveFormat = GetExcelExtension(options.Format);
 		for (int j = 0; j < options.Inputs.Count; j++)
@@ -51,11 +56,11 @@ public sealed class PdfExcel : IPlugin, IDisposable
 			if (options.Outputs[j].DataType == DataType.File)
 			{
 				FileDataSource fileDataSource = (FileDataSource)options.Outputs[j];
-				// A path shorter than the extension makes Substring throw. The test is a plain
-				// suffix match without a dot, so "report" with xlsx becomes "report_xlsx".
-				if (fileDataSource.Path.Substring(fileDataSource.Path.Length - excelExtensionForSaveFormat.Length) != excelExtensionForSaveFormat)
+				// A path that does not end with a dot and the extension gets them appended, so
+				// "report" with xlsx becomes "report.xlsx".
+				if (!fileDataSource.Path.EndsWith("." + excelExtensionForSaveFormat, StringComparison.Ordinal))
 				{
-					string path = fileDataSource.Path + "_" + excelExtensionForSaveFormat;
+					string path = fileDataSource.Path + "." + excelExtensionForSaveFormat;
 					// The replaced data source is what the result reports at the end, so
 					// FileResult carries the adjusted path.
 					options.Outputs[j] = new FileDataSource(path);
@@ -86,7 +91,8 @@ public sealed class PdfExcel : IPlugin, IDisposable
 				// The flag is set before export so the exporter sees the document as an Excel
 				// conversion.
 				document.SetFlags(DocumentFlags.ExcelConversion);
-				using Stream stream = options.GetOutputStream(k);
+				Stream stream = options.GetOutputStream(k);
+				using Stream ownedStream = options.Outputs[k].DataType == DataType.Stream ? null : stream;
 				ExcelExporter.Export(document, stream, excelSaveOptions);
 				IOperationResult iOperationResult = null;
 				switch (options.Outputs[k].DataType)
@@ -95,8 +101,8 @@ public sealed class PdfExcel : IPlugin, IDisposable
 					iOperationResult = new FileResult((options.Outputs[k] as FileDataSource).Path);
 					break;
 				case DataType.Stream:
-					// The output stream is disposed when this using block ends, so the
-					// StreamResult holds a stream that is already disposed.
+					// The caller's output stream is left open, so the StreamResult holds a
+					// usable stream.
 					iOperationResult = new StreamResult(stream);
 					break;
 				}

@@ -58,6 +58,8 @@ namespace DraneZo.Plugins
                     "StartingDocument or DataCollecton need to have one item");
             }
             #endregion
+            try
+            {
             doc.SetLoadMode(DocumentLoadMode.Generation);
             foreach (PdfGeneratorTableBuilder tableBuilder in options.GetBuilders())
             {
@@ -120,6 +122,11 @@ namespace DraneZo.Plugins
                 ResultCollection = { new FileResult(resultPath) }
             };
             return container;
+            }
+            finally
+            {
+                doc.Dispose();
+            }
         }
 
         /// <summary>
@@ -144,6 +151,9 @@ namespace DraneZo.Plugins
                     "StartingDocument or DataCollecton need to have one item");
             }
             #endregion
+            Document titlesDoc = null;
+            try
+            {
             sourceDoc.SetLoadMode(DocumentLoadMode.Generation);
             Page page2;
             TextFragmentAbsorber absorber = new TextFragmentAbsorber();
@@ -170,7 +180,7 @@ namespace DraneZo.Plugins
             }
             Heading heading;
 
-            Document titlesDoc = new Document();
+            titlesDoc = new Document();
             Page titlePage = titlesDoc.Pages.Add();
             titlePage.TocInfo = new TocInfo();
 
@@ -275,6 +285,13 @@ namespace DraneZo.Plugins
                 ResultCollection = { new FileResult(resultPath) }
             };
             return container;
+            }
+            finally
+            {
+                if (titlesDoc != null)
+                    titlesDoc.Dispose();
+                sourceDoc.Dispose();
+            }
 
 
 		}

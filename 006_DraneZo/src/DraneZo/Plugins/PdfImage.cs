@@ -141,8 +141,9 @@ public sealed class PdfImage : IPlugin
             {
                 foreach (var pageNumber in pageList)
                 {
-                    using MemoryStream outputImage = new MemoryStream();
+                    MemoryStream outputImage = new MemoryStream();
                     jpegDevice.Process(doc.Pages[pageNumber], outputImage);
+                    outputImage.Position = 0;
                     result.ResultCollection.Add(new StreamResult(outputImage));
                 }
             }

@@ -345,6 +345,12 @@ public sealed class PdfOrganizer : IPlugin
         foreach (Page page in doc.Pages)
         {
             var newPageSize = new PageSize(options.PageSize.Width, options.PageSize.Height);
+            // For pages turned 90 or 270 degrees the width and height are swapped, so the rotated
+            // page keeps the requested shape.
+            if (page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90)
+            {
+                newPageSize = new PageSize(newPageSize.Height, newPageSize.Width);
+            }
 
             // Scale factors per axis, for example a 612-wide page resized to 595 wide gives about
             // 0.972.
@@ -369,12 +375,6 @@ public sealed class PdfOrganizer : IPlugin
             // new media box.
             transformMatrix.E = -tranformedCropRectange.LLX;
             transformMatrix.F = -tranformedCropRectange.LLY;
-            // For pages turned 90 or 270 degrees the width and height are swapped, so the rotated
-            // page keeps the requested shape.
-            if (page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90)
-            {
-                newPageSize = new PageSize(newPageSize.Height, newPageSize.Width);
-            }
             page.MediaBox = new Rectangle(0, 0, newPageSize.Width, newPageSize.Height);
             // Only boxes already set on the page are reset; undefined boxes are left as they are.
             if (DraneZo.Facades.PdfPageEditor.SafeCheckIsDefined(page, "CropBox"))

@@ -9,7 +9,7 @@ public sealed class PdfWord : IPlugin, IDisposable
 	{
 		if (options == null)
 		{
-			throw new ArgumentException("options", "Please, provide options for plugin.");
+			throw new ArgumentException("Please, provide options for plugin.", "options");
 		}
 		PdfToWordOptions pdfToWordOptions = options as PdfToWordOptions;
 		if (pdfToWordOptions == null)
@@ -37,6 +37,8 @@ public sealed class PdfWord : IPlugin, IDisposable
 		{
 			return resultContainer;
 		}
+		try
+		{
 		foreach (IDataSource output in options.Outputs)
 		{
 			switch (output.DataType)
@@ -69,8 +71,12 @@ public sealed class PdfWord : IPlugin, IDisposable
 			}
 			}
 		}
-		// This is not reached if a Save throws, so the document is left undisposed in that case.
-		document.Dispose();
+		}
+		finally
+		{
+			// The document is disposed whether or not a Save throws.
+			document.Dispose();
+		}
 		return resultContainer;
 	}
 

@@ -44,6 +44,7 @@ namespace DraneZo.Plugins
                 document1 = new Document();
             }
 
+            using Document ownedDocument1 = document1;
             document1.SetPluginOperation(PluginOperation.TocGenerator);
             TextFragment textFragment = null;
             TextFragmentAbsorber fragmentAbsorber = new TextFragmentAbsorber();
@@ -66,7 +67,7 @@ namespace DraneZo.Plugins
                 dictionary[textFragment.Page.Number].Add(textFragment);
             }
 
-            var document3 = new Document();
+            using var document3 = new Document();
             Page page1 = document3.Pages.Add();
             // The first page of the scratch document holds the table of contents; headings point
             // to it through TocPage.

@@ -69,7 +69,7 @@ namespace DraneZo.Printing
         public static readonly PaperSize BPlus = new PaperSize(PaperKind.BPlus, @"BPlus", 1201, 1917);
         public static readonly PaperSize LetterPlus = new PaperSize(PaperKind.LetterPlus, @"LetterPlus", 850, 1269);
         public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, @"A4Plus", 827, 1299);
-        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, @"A5Transverse", 827, 583);
+        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, @"A5Transverse", 583, 827);
         public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, @"B5Transverse", 717, 1012);
         public static readonly PaperSize A3Extra = new PaperSize(PaperKind.A3Extra, @"A3Extra", 1268, 1752);
         public static readonly PaperSize A5Extra = new PaperSize(PaperKind.A5Extra, @"A5Extra", 685, 925);

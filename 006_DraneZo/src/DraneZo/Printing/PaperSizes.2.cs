@@ -250,7 +250,7 @@ namespace DraneZo.Printing
         /// <summary>
         /// Specifies an A5 transverse paper size of 148 x 210 millimeters.
         /// </summary>
-        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 827, 583);
+        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
 
         /// <summary>
         /// Specifies a FENDEVIA B5 transverse paper size of 182 x 257 millimeters.

@@ -357,7 +357,7 @@ namespace DraneZo.Printing
         /// Specifies a value representing 148 by 210 millimeters to be printed transverse mode (A5Transverse).
         /// </summary>
         /// <remarks>This field is a PaperSize created with PaperKind.A5Transverse.</remarks>
-        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, StringTable3.fnyf(-1480162891), 827, 583);
+        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, StringTable3.fnyf(-1480162891), 583, 827);
 
         /// <summary>
         /// Specifies a value representing 182 by 257 millimeters to be printed transverse mode (B5Transverse).

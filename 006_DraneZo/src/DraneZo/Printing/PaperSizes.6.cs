@@ -124,7 +124,7 @@ namespace DraneZo.Printing
 		// A4 plus paper (210 mm x 330 mm).
 		public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, StringDecoder.cnxq(-1297540934), 827, 1299);
 		// A5 transverse paper (148 mm x 210 mm).
-		public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, StringDecoder.cnxq(-1297540988), 827, 583);
+		public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, StringDecoder.cnxq(-1297540988), 583, 827);
 		// B5 transverse paper (182 mm x 257 mm).
 		public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, StringDecoder.cnxq(-1297540968), 717, 1012);
 		// A3 extra paper (322 mm x 445 mm).

@@ -172,7 +172,7 @@ public static class PaperSizes
 
 	public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, "A4 Plus", 827, 1299);
 
-	public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 827, 583);
+	public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
 
 	public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 (FENDEVIA) Transverse", 717, 1012);
 

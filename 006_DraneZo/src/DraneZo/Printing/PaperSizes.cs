@@ -111,7 +111,7 @@ namespace DraneZo.Printing
         public static readonly PaperSize BPlus = new PaperSize(PaperKind.BPlus, "SuperB/SuperB/A3", 1201, 1917);
         public static readonly PaperSize LetterPlus = new PaperSize(PaperKind.LetterPlus, "Letter Plus", 850, 1269);
         public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, "A4 Plus", 827, 1299);
-        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 827, 583);
+        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
         public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 (FENDEVIA) Transverse", 717, 1012);
         public static readonly PaperSize A3Extra = new PaperSize(PaperKind.A3Extra, "A3 Extra", 1268, 1752);
         public static readonly PaperSize A5Extra = new PaperSize(PaperKind.A5Extra, "A5 Extra", 685, 925);
@@ -179,6 +179,6 @@ namespace DraneZo.Printing
         public static readonly PaperSize PrcEnvelopeNumber7Rotated = new PaperSize(PaperKind.PrcEnvelopeNumber7Rotated, "PRC Envelope #7 Rotated", 906, 630);
         public static readonly PaperSize PrcEnvelopeNumber8Rotated = new PaperSize(PaperKind.PrcEnvelopeNumber8Rotated, "PRC Envelope #8 Rotated", 1217, 472);
         public static readonly PaperSize PrcEnvelopeNumber9Rotated = new PaperSize(PaperKind.PrcEnvelopeNumber9Rotated, "PRC Envelope #9 Rotated", 1276, 902);
-        public static readonly PaperSize PrcEnvelopeNumber10Rotated = new PaperSize(PaperKind.PrcEnvelopeNumber10, "PRC Envelope #10", 1803, 1276);
+        public static readonly PaperSize PrcEnvelopeNumber10Rotated = new PaperSize(PaperKind.PrcEnvelopeNumber10Rotated, "PRC Envelope #10 Rotated", 1803, 1276);
     }
 }

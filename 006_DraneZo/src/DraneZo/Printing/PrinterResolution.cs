@@ -145,7 +145,7 @@ namespace DraneZo.Printing
                 new System.Drawing.Printing.PrinterResolution();
             // Each call builds a new native object, so later changes to either object are not
             // reflected in the other.
-            nativePrinterResolution.Kind = printerResolution.Kind;
+            nativePrinterResolution.Kind = (System.Drawing.Printing.PrinterResolutionKind)printerResolution.Kind;
             nativePrinterResolution.X = printerResolution.X;
             nativePrinterResolution.Y = printerResolution.Y;
 
@@ -171,7 +171,7 @@ namespace DraneZo.Printing
             // The internal constructor is used so that the native kind bypasses the Kind setter's
             // check. A null argument throws NullReferenceException.
             PrinterResolution printerResolution = 
-                new PrinterResolution(nativeResolution.Kind, nativeResolution.X, nativeResolution.Y);
+                new PrinterResolution((PrinterResolutionKind)nativeResolution.Kind, nativeResolution.X, nativeResolution.Y);
 
             return printerResolution;
         }

@@ -9,7 +9,7 @@ public static class PrinterResolutionExtensions
 	{
 		return new System.Drawing.Printing.PrinterResolution
 		{
-			Kind = printerResolution.Kind,
+			Kind = (System.Drawing.Printing.PrinterResolutionKind)printerResolution.Kind,
 			X = printerResolution.X,
 			Y = printerResolution.Y
 		};
@@ -19,6 +19,6 @@ public static class PrinterResolutionExtensions
 	{
 		// Goes through the internal constructor, so the native kind is stored without the Kind
 		// setter's range check.
-		return new PrinterResolution(nativeResolution.Kind, nativeResolution.X, nativeResolution.Y);
+		return new PrinterResolution((PrinterResolutionKind)nativeResolution.Kind, nativeResolution.X, nativeResolution.Y);
 	}
 }

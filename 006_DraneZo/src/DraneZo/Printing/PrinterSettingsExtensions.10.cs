@@ -87,8 +87,8 @@ namespace DraneZo.Printing
                 printerSettings.Duplex = (global::DraneZo.Printing.Duplex)nativeSettings.Duplex;
             }
 
-            // Unlike the forward mapping, an empty file name is copied here too.
-            if (nativeSettings.PrintToFile)
+            // As in the forward mapping, the file name is only copied when it is non-empty.
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 printerSettings.PrintFileName = nativeSettings.PrintFileName;
             }

@@ -71,7 +71,7 @@ namespace DraneZo.Printing
                 result.Duplex = (Duplex)nativeSettings.Duplex;
 
             // The setter throws if the native file name is null or empty while PrintToFile is set.
-            if (nativeSettings.PrintToFile)
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
                 result.PrintFileName = nativeSettings.PrintFileName;
 
             return result;

@@ -35,7 +35,7 @@ namespace DraneZo.Printing
             nativeSettings.FromPage = printerSettings.FromPage;
             nativeSettings.MaximumPage = printerSettings.MaximumPage;
             nativeSettings.MinimumPage = printerSettings.MinimumPage;
-            nativeSettings.PrintRange = printerSettings.PrintRange;
+            nativeSettings.PrintRange = (System.Drawing.Printing.PrintRange)printerSettings.PrintRange;
             nativeSettings.PrintToFile = printerSettings.PrintToFile;
             nativeSettings.ToPage = printerSettings.ToPage;
             // When this check is true, PrinterName keeps the value the new native object started
@@ -79,7 +79,7 @@ namespace DraneZo.Printing
                 MaximumPage = nativeSettings.MaximumPage,
                 MinimumPage = nativeSettings.MinimumPage,
                 PrinterName = nativeSettings.PrinterName,
-                PrintRange = nativeSettings.PrintRange,
+                PrintRange = (PrintRange)nativeSettings.PrintRange,
                 PrintToFile = nativeSettings.PrintToFile,
                 ToPage = nativeSettings.ToPage
             };
@@ -96,7 +96,7 @@ namespace DraneZo.Printing
             }
 
             // The file name is read only when printing to file; otherwise it stays at its default.
-            if (nativeSettings.PrintToFile)
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 printerSettings.PrintFileName = nativeSettings.PrintFileName;
             }

@@ -34,7 +34,7 @@ namespace DraneZo.Printing
             nativeSettings.PrintToFile = printerSettings.PrintToFile;
             nativeSettings.ToPage = printerSettings.ToPage;
 
-            if (!printerSettings.HasPrinterName())
+            if (printerSettings.HasPrinterName())
                 nativeSettings.PrinterName = printerSettings.PrinterName;
 
             // A negative count is skipped and the native default is kept, because the native
@@ -82,7 +82,7 @@ namespace DraneZo.Printing
 
             // The file name is taken only when printing to file, even if the native settings hold
             // one otherwise.
-            if (nativeSettings.PrintToFile)
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
                 settings.PrintFileName = nativeSettings.PrintFileName;
 
 

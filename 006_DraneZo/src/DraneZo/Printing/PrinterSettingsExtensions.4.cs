@@ -37,7 +37,7 @@ internal static void ApplyNorneToettings(this System.Drawing.Printing.PrinterSet
                 outPrinterSettings.PrinterName = printerSettings.PrinterName;
             }
 
-            outPrinterSettings.PrintRange = printerSettings.PrintRange;
+            outPrinterSettings.PrintRange = (System.Drawing.Printing.PrintRange)printerSettings.PrintRange;
             outPrinterSettings.PrintToFile = printerSettings.PrintToFile;
             outPrinterSettings.ToPage = printerSettings.ToPage;
             // A negative count is treated as unset; the native Copies setter rejects negative
@@ -49,7 +49,7 @@ internal static void ApplyNorneToettings(this System.Drawing.Printing.PrinterSet
             // Default counts as unset and leaves the printer's own duplex mode.
             if (printerSettings.Duplex != Duplex.Default)
             {
-                outPrinterSettings.Duplex = printerSettings.Duplex;
+                outPrinterSettings.Duplex = (System.Drawing.Printing.Duplex)printerSettings.Duplex;
             }
             // The file name is carried over only when printing to a file and only when it is
             // non-empty.
@@ -69,22 +69,21 @@ internal static void ApplyNorneToettings(this System.Drawing.Printing.PrinterSet
                 MaximumPage = nativeSettings.MaximumPage,
                 MinimumPage = nativeSettings.MinimumPage,
                 PrinterName = nativeSettings.PrinterName,
-                PrintRange = nativeSettings.PrintRange,
+                PrintRange = (PrintRange)nativeSettings.PrintRange,
                 PrintToFile = nativeSettings.PrintToFile,
                 ToPage = nativeSettings.ToPage
             };
 
-            // The same rules apply in reverse, except that PrintFileName is copied even when it is
-            // empty.
+            // The same rules apply in reverse.
             if (nativeSettings.Copies >= 0)
             {
                 norneToettings.Copies = nativeSettings.Copies;
             }
             if (nativeSettings.Duplex != System.Drawing.Printing.Duplex.Default)
             {
-                norneToettings.Duplex = nativeSettings.Duplex;
+                norneToettings.Duplex = (Duplex)nativeSettings.Duplex;
             }
-            if (nativeSettings.PrintToFile)
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 norneToettings.PrintFileName = nativeSettings.PrintFileName;
             }

@@ -37,7 +37,7 @@ namespace DraneZo.Printing
             nativeSettings.PrintToFile = printerSettings.PrintToFile;
             nativeSettings.ToPage = printerSettings.ToPage;
 
-            if (!printerSettings.HasPrinter())
+            if (printerSettings.HasPrinter())
             {
                 nativeSettings.PrinterName = printerSettings.PrinterName;
             }
@@ -89,8 +89,8 @@ namespace DraneZo.Printing
                 printerSettings.Duplex = (Duplex)nativeSettings.Duplex;
             }
 
-            // Unlike the forward conversion, the name is copied even when it is empty.
-            if (nativeSettings.PrintToFile)
+            // As in the forward conversion, an empty name is not copied.
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 printerSettings.PrintFileName = nativeSettings.PrintFileName;
             }

@@ -564,7 +564,7 @@ namespace DraneZo
                 // Text matching none of the branches throws ArgumentOutOfRangeException.
                 string lower = text.ToLower();
 
-                if (lower == "glyphOrientationVertical")
+                if (lower == "glyphorientationvertical")
                 {
                     return 112;
                 }
@@ -572,11 +572,11 @@ namespace DraneZo
                 {
                     return 113;
                 }
-                else if (lower == "formatFlags")
+                else if (lower == "formatflags")
                 {
                     return 114;
                 }
-                else if (lower == "FlowMapName")
+                else if (lower == "flowmapname")
                 {
                     return 96;
                 }
@@ -650,11 +650,11 @@ namespace DraneZo
                     var part = parts[index];
                     if (part.StartsWith(@"id:"))
                     {
-                        parsedName = part.Substring(5);
+                        parsedName = part.Substring(3);
                     }
                     else if (part.StartsWith(@"isTagEmpty:"))
                     {
-                        parsedEnabled = bool.Parse(part.Substring(10));
+                        parsedEnabled = bool.Parse(part.Substring(11));
                     }
                     else
                     {

@@ -129,7 +129,7 @@ namespace DraneZo
 		{
 			// Top is taken as the lower y. A negative Width or Height makes the corners cross, and
 			// the constructor throws ArgumentException.
-			return new Rectangle(src.Left, src.Top, src.Left + src.Width, src.Top + src.Height, true);
+			return new Rectangle(src.Left, src.Top, src.Left + src.Width, src.Top + src.Height, false);
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace DraneZo
 		/// <returns>Rectangle</returns>
 		public static Rectangle FromRect(System.Drawing.RectangleF src)
 		{
-			return new Rectangle(src.Left, src.Top, src.Left + src.Width, src.Top + src.Height, true);
+			return new Rectangle(src.Left, src.Top, src.Left + src.Width, src.Top + src.Height, false);
 		}
 
         internal PdfArray ToPdfArray(IDomNode node)
@@ -178,7 +178,7 @@ namespace DraneZo
 				var lly_ = double.Parse(d[1], ci);
 				var urx_ = double.Parse(d[2], ci);
 				var ury_ = double.Parse(d[3], ci);
-				return new Rectangle(llx_, lly_, urx_, ury_, true);
+				return new Rectangle(llx_, lly_, urx_, ury_, false);
 			}
 			catch (Exception)
 			{
@@ -189,7 +189,7 @@ namespace DraneZo
 		/// <summary>
 		/// Gets a new instance of the trivial rectangle.
 		/// </summary>
-		public static Rectangle Trivial => new Rectangle(0, 0, 0, 0, true);
+		public static Rectangle Trivial => new Rectangle(0, 0, 0, 0, false);
 
 		/// <summary>
 		/// Gets a value indicates whether the rectangle is trivial, lower and upper x,y coordinates are 0.
@@ -256,7 +256,7 @@ namespace DraneZo
 				var innerURy = URY < otherRect.URY ? URY : otherRect.URY;
 				if (innerLLy <= innerURy)
 				{
-					return new Rectangle(innerLLx, innerLLy, innerURx, innerURy, true);
+					return new Rectangle(innerLLx, innerLLy, innerURx, innerURy, false);
 				}
 			}
 
@@ -279,7 +279,7 @@ namespace DraneZo
 			var ur_x = Math.Max(URX, otherRect.URX);
 			var ll_y = Math.Min(LLY, otherRect.LLY);
 			var ur_y = Math.Max(URY, otherRect.URY);
-			return new Rectangle(ll_x, ll_y, ur_x, ur_y, true);
+			return new Rectangle(ll_x, ll_y, ur_x, ur_y, false);
 		}
 
 		internal void AssignIntersection(Rectangle rect)
@@ -492,7 +492,7 @@ namespace DraneZo
 		{
 			// Uses the checking constructor, so a rectangle whose corners were crossed through the
 			// setters makes Clone throw.
-			return new Rectangle(LLX, LLY, URX, URY, true);
+			return new Rectangle(LLX, LLY, URX, URY, false);
 		}
 
 		/// <summary>
@@ -534,7 +534,7 @@ namespace DraneZo
 			var ur_y = box.__nfd6ae591bf0a6edea99b63e8();
 			// Min and Max put the corners in order whatever order the four values arrive in.
 			return new Rectangle(Math.Min(ll_x, ur_x), Math.Min(ll_y, ur_y), Math.Max(ll_x, ur_x), Math.Max(ll_y, ur_y),
-				true);
+				false);
 		}
 
 		internal static Rectangle FromPoints(Point[] points)
@@ -543,7 +543,7 @@ namespace DraneZo
 			if (points.Length == 0)
 				return Trivial;
 			// Starts as the first point and grows to cover the rest: (3,1) and (0,5) give 0,1,3,5.
-			Rectangle rectangle = new Rectangle(points[0].X, points[0].Y, points[0].X, points[0].Y, true);
+			Rectangle rectangle = new Rectangle(points[0].X, points[0].Y, points[0].X, points[0].Y, false);
 			for (int index = 1; index < points.Length; ++index)
 			{
 				if (points[index].X < rectangle.LLX)

@@ -31,9 +31,9 @@ namespace DraneZo
 
         private XFormCollection forms;
 
-        private bool formsInitialized;
+        private volatile bool formsInitialized;
 
-        private bool imagesInitialized;
+        private volatile bool imagesInitialized;
 
         private bool fontsInitialized;
         private object lockFormsObject = new object();
@@ -81,11 +81,11 @@ namespace DraneZo
             {
                 if (!this.formsInitialized)
                 {
-                    // The flag is set before the lock, so the block below runs once until
-                    // ResetForms clears it. Later calls return whatever the field holds.
-                    this.formsInitialized = true; 
+                    // The flag is set inside the lock once the collection is built, so the block
+                    // below runs until then and again after ResetForms clears it. Later calls return whatever the field holds.
                     lock (this.lockFormsObject)
                     {
+                        if (this.formsInitialized) return this.forms;
                         if (!this.GetDictionary().ContainsKey(StringLookup.GetString(391179508)))
                         {
                             this.GetDictionary().Add(StringLookup.GetString(391179508), (PdfObject)new OwnedDictionary((IObjectOwner)this.GetDictionary()));
@@ -97,6 +97,7 @@ namespace DraneZo
                             // dictionary, and reading either adds that entry when it is missing.
                             PdfDictionary xObjects = this.GetDictionary()[StringLookup.GetString(391179508)].GetClassList();
                             this.forms = new XFormCollection(this, xObjects);
+                            this.formsInitialized = true;
                         }                        
                     }
                 }
@@ -122,10 +123,9 @@ namespace DraneZo
             {
                 if (!this.imagesInitialized)
                 {
-                    this.imagesInitialized = true; 
-
                     lock (this.lockImagesObject)
                     {
+                        if (this.imagesInitialized) return this.images;
                         if (!this.GetDictionary().ContainsKey(StringLookup.GetString(391179508)))
                         {
                             this.GetDictionary().Add(StringLookup.GetString(391179508), (PdfObject)new OwnedDictionary((IObjectOwner)this.GetDictionary()));
@@ -135,6 +135,7 @@ namespace DraneZo
                         {
                             PdfDictionary xObjects = this.GetDictionary()[StringLookup.GetString(391179508)].GetClassList();
                             this.images = new XImageCollection(this, xObjects);
+                            this.imagesInitialized = true;
                         }                        
                     }
                 }
@@ -543,7 +544,7 @@ namespace DraneZo
         private static PdfObject SetupResources(XForm xform)
         {
             PdfObject pdfResources = new OwnedDictionary((IObjectOwner)xform.pdfDictionary);
-            ((PdfDictionary)xform.pdfDictionary.GetAttributes()).Add(StringLookup.GetString(391215247), pdfResources);
+            ((PdfDictionary)xform.pdfDictionary.GetAttributes()).Insert(StringLookup.GetString(391215247), pdfResources);
 
             OwnedDictionary dictImages = new OwnedDictionary((IObjectOwner)xform.pdfDictionary);
             OwnedDictionary dictFonts = new OwnedDictionary((IObjectOwner)xform.pdfDictionary);
@@ -956,8 +957,8 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Keys are copied to an array so the loop works on a snapshot. Each entry must hold the
-        /// nested resource and XObject dictionaries, which are followed in a single chain.
+        /// Keys are copied to an array so the loop works on a snapshot. Entries lacking the
+        /// nested resource or XObject dictionaries are skipped.
         /// </summary>
         static void QuavaLioperatorAttributes(PdfDictionary resources)
         {
@@ -968,7 +969,11 @@ namespace DraneZo
                 foreach (string attributeName in attributesArr)
                 {
                     PdfDictionary operatorResources =
-                        resources[attributeName].GetClassList().GetValue(StringLookup.GetString(391215247)).GetClassList().GetValue(StringLookup.GetString(391179508)).GetClassList();
+                        resources[attributeName]?.GetClassList()?.GetValue(StringLookup.GetString(391215247))?.GetClassList()?.GetValue(StringLookup.GetString(391179508))?.GetClassList();
+                    if (operatorResources == null)
+                    {
+                        continue;
+                    }
 
                     foreach (string key in operatorResources.GetKeys())
                     {

@@ -102,14 +102,13 @@
       {
           get
           {
-              // formsLoaded is set before the collection is built. Later calls return the cached
+              // formsLoaded is set once the collection is built. Later calls return the cached
               // field without taking the lock.
               if (formsLoaded) return forms;
               {
-                  formsLoaded = true;
-
                   lock (formsLock)
                   {
+                      if (formsLoaded) return forms;
                       // The sub-dictionary is created when absent, so the check below always
                       // passes. Forms and Images wrap the same sub-dictionary under the same key.
                       if (!GetDictionary().Contains(
@@ -124,6 +123,7 @@
                           var xobj = GetDictionary()[StringTable5.Lookup(-845082739)].AsDictionary();
                           forms = new XFormCollection(this, xobj);
                       }
+                      formsLoaded = true;
                   }
               }
 
@@ -138,13 +138,12 @@
       {
           get
           {
-              // Same pattern as Forms: the flag is set first, and later calls skip the lock.
+              // Same pattern as Forms: the flag is set once built, and later calls skip the lock.
               if (imagesLoaded) return images;
               {
-                  imagesLoaded = true;
-
                   lock (imagesLock)
                   {
+                      if (imagesLoaded) return images;
                       if (!GetDictionary().Contains(
                           StringTable5.Lookup(-845082739)))
                           GetDictionary().Add(
@@ -160,6 +159,7 @@
                               xobj
                           );
                       }
+                      imagesLoaded = true;
                   }
               }
 
@@ -263,8 +263,8 @@
       }
 
       private bool fontsLoaded;
-      private bool imagesLoaded;
-      private bool formsLoaded;
+      private volatile bool imagesLoaded;
+      private volatile bool formsLoaded;
       /// <summary>
       /// 0 means not yet computed, 1 shared, -1 not shared.
       /// </summary>
@@ -545,7 +545,7 @@
           // The dictionary is added to the stream before it is filled. It gets empty
           // sub-dictionaries under the same keys that Images/Forms and Fonts use.
           PdfObject resourceDict = new PdfDictionary((INodeContainer)xForm.FormObject);
-          ((INamedNodeCollection)xForm.FormObject.GetStreamDictionary()).Add(StringTable5.Lookup(-845047438), resourceDict);
+          ((INamedNodeCollection)xForm.FormObject.GetStreamDictionary()).Set(StringTable5.Lookup(-845047438), resourceDict);
 
           var xObjectDict = new PdfDictionary((INodeContainer)xForm.FormObject);
           var fontDict = new PdfDictionary((INodeContainer)xForm.FormObject);

@@ -203,9 +203,9 @@ namespace DraneZo
 					// is never left without it.
 					if (num4 > width - num5 && i == table.RepeatingColumnsCount)
 					{
-						table.GetColumnWidths()[num] = width - num5;
-						_cells[i].SetWidth(table.GetColumnWidths()[num]);
-						num2 += table.GetColumnWidths()[num];
+						table.GetColumnWidths()[num3] = width - num5;
+						_cells[i].SetWidth(table.GetColumnWidths()[num3]);
+						num2 += table.GetColumnWidths()[num3];
 						continue;
 					}
 					SetCellCount(i);
@@ -417,7 +417,7 @@ namespace DraneZo
 				if (BackgroundColor != Color.Empty && _cells.Count > 0)
 				{
 					Cell cell5 = _cells[0];
-					Cell cell6 = _cells[_cells.Count - 1];
+					Cell cell6 = _cells[GetCellCount() - 1];
 					Table.DrawBackground(new Point(cell5.GetRect().LowerLeftX, cell5.GetRect().UpperRightY), cell6.GetRect().UpperRightX - cell5.GetRect().LowerLeftX, cell5.GetRect().LowerLeftY - cell5.GetRect().UpperRightY, BackgroundColor, GetOperators(), default(FillMode3), 0.0);
 				}
 				GetOperators().AddRange(list);

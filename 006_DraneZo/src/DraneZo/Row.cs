@@ -160,9 +160,9 @@ namespace DraneZo
           // values, so later rows see it too.
           if (height1 > height - height2 && index1 == table.RepeatingColumnsCount)
           {
-            table.GetColumnWidthValues()[columnOffset] = height - height2;
-            this.Cells[index1].SetWidth(table.GetColumnWidthValues()[columnOffset]);
-            num2 += table.GetColumnWidthValues()[columnOffset];
+            table.GetColumnWidthValues()[index2] = height - height2;
+            this.Cells[index1].SetWidth(table.GetColumnWidthValues()[index2]);
+            num2 += table.GetColumnWidthValues()[index2];
           }
           else
           {
@@ -361,7 +361,7 @@ namespace DraneZo
         if (this.BackgroundColor != Color.Empty && this.Cells.Count > 0)
         {
           Cell firstCell = this.Cells[0];
-          Cell lastCell = this.Cells[this.Cells.Count - 1];
+          Cell lastCell = this.Cells[this.GetCellCount() - 1];
           Table.DrawBackground(new Point(firstCell.GetRectangle().LLX, firstCell.GetRectangle().URY), lastCell.GetRectangle().URX - firstCell.GetRectangle().LLX, firstCell.GetRectangle().LLY - firstCell.GetRectangle().URY, this.BackgroundColor, this.GetOperators(), CornerPosition.None, 0.0);
         }
         this.GetOperators().AddRange((IEnumerable<Operator>) rowOperators);

@@ -226,7 +226,7 @@ namespace DraneZo.Security
                 throw new CryptographicException(ExceptionMessages.UnableToFindCertificatePrivateKey);
             }
 
-            return publicCertificate.PrivateKey;
+            return (AsymmetricAlgorithm)publicCertificate.GetECDsaPrivateKey() ?? publicCertificate.PrivateKey;
         }
     }
 }

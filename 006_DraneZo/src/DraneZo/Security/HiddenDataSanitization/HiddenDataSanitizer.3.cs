@@ -434,7 +434,7 @@ namespace DraneZo.Security.HiddenDataSanitization
         /// <param name="processedForms">Forms that were already processed.</param>
         private void ProcessFormXObjects(Resources resources, HashSet<int> processedForms)
         {
-            if (resources == null)
+            if (resources == null || resources.Forms == null)
                 return;
 
             // Process XObjects
@@ -462,6 +462,8 @@ namespace DraneZo.Security.HiddenDataSanitization
         /// <param name="dict">Dictionary to clean.</param>
         private void ClearPlatformInDictionary(INamedObjectCollection dict)
         {
+            if (dict == null)
+                return;
             // Keys are copied first so entries can be removed without changing the collection
             // being enumerated.
             List<string> keys = new List<string>();

@@ -339,7 +339,7 @@ public sealed class HiddenDataSanitizer
 
     private void TraverseXFormObjects(Resources? resources, HashSet<int> traversedXFormObjects)
     {
-        if (resources == null)
+        if (resources?.Forms == null)
         {
             return;
         }
@@ -364,6 +364,11 @@ public sealed class HiddenDataSanitizer
 
     private void RemoveAdditionalMethodsForXFormObjects(INameValueMap mainDictionary)
     {
+        if (mainDictionary == null)
+        {
+            return;
+        }
+
         // Keys are collected first and removed afterwards, so the dictionary is not changed while
         // it is being enumerated.
         var methodsToRemove = new List<string>();

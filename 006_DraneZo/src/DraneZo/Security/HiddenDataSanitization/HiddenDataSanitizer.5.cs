@@ -378,7 +378,7 @@ namespace DraneZo.Security.HiddenDataSanitization
 
         private void CleanResources(Resources resources, System.Collections.Generic.HashSet<int> visited)
         {
-            if (resources == null)
+            if (resources == null || resources.Forms == null)
             {
                 return;
             }
@@ -405,6 +405,11 @@ namespace DraneZo.Security.HiddenDataSanitization
         /// </summary>
         private void StripDictionary(IObjectDictionary dictionary)
         {
+            if (dictionary == null)
+            {
+                return;
+            }
+
             System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
             foreach (string item in dictionary.__nc660705f6757e7b72dc9d102())
             {

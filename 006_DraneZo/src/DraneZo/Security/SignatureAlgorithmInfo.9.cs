@@ -63,7 +63,7 @@ namespace DraneZo.Security
             // Builds the shared prefix: the algorithm type, then the standard, then the digest.
             // Each entry is separated by a comma and a line break. Overrides call this first and
             // append their fields after it, so each level adds ", <newline>Name: value".
-            return new StringBuilder("Algorithm info:").Append(':').Append(' ').Append(this.AlgorithmType).Append(',').AppendLine().Append(nameof(this.CryptographicStandard)).Append(':').Append(' ').Append(this.CryptographicStandard).Append(',').AppendLine().Append(nameof(this.DigestHashAlgorithm)).Append(':').Append(' ').Append(this.DigestHashAlgorithm);
+            return new StringBuilder(nameof(this.AlgorithmType)).Append(':').Append(' ').Append(this.AlgorithmType).Append(',').AppendLine().Append(nameof(this.CryptographicStandard)).Append(':').Append(' ').Append(this.CryptographicStandard).Append(',').AppendLine().Append(nameof(this.DigestHashAlgorithm)).Append(':').Append(' ').Append(this.DigestHashAlgorithm);
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace DraneZo.Security
             bool isAbsorbed = false;
             IDocumentObject contents = page.EnginePage.GetDictionary()[ResourceStrings.GetString(936607271)];
 
-            if (contents.IsNull())
+            if (contents.IsArray())
             {
                 foreach (IDocumentObject item in (IItemList3)contents)
                 {
@@ -188,6 +188,7 @@ namespace DraneZo.Security
                     if (appearance != null && !this.IsXFormCovered(appearance))
                     {
                         this._content.Forms.Add(widget);
+                        break;
                     }
                 }
             }

@@ -8,7 +8,7 @@ namespace DraneZo.Security
 {
     /// <summary>
     /// Finds content not covered by every signature's range. Each range is four integers read from
-    /// the signature dictionary's DocMDP entry.
+    /// the signature dictionary's ByteRange entry.
     /// </summary>
     public sealed class UnsignedContentAbsorber
     {
@@ -255,9 +255,9 @@ namespace DraneZo.Security
 
             foreach (Page page in _Document.Pages)
             {
-                // Pages without an XObject canvas entry are skipped entirely, including their
+                // Pages without a Contents entry are skipped entirely, including their
                 // annotations.
-                if (page.EnginePage.GetCanvas().ContainsKey("XObject"))
+                if (page.EnginePage.GetCanvas().ContainsKey("Contents"))
                 {
                     // The page's content XForms are searched only when no unsigned appearance
                     // already listed the page.
@@ -283,7 +283,7 @@ namespace DraneZo.Security
         private bool SearchUnsignedAppearances(Page page, Result result)
         {
             bool isFounded = false;
-            IStyleContext2 found = page.EnginePage.GetCanvas()["XObject"];
+            IStyleContext2 found = page.EnginePage.GetCanvas()["Contents"];
             // A focused entry is iterated as a list. The page is added once, at the first element
             // outside the ranges.
             if (found.IsFocused())
@@ -505,7 +505,7 @@ namespace DraneZo.Security
         /// <returns>List of valid coordinates.</returns>
         private IList<ValidYandCoordinates> GetCoordinates(List<PdfDictionary> coordinates)
         {
-            // Each dictionary must hold a DocMDP array with at least four numbers. They are read
+            // Each dictionary must hold a ByteRange array with at least four numbers. They are read
             // in the order x, y, w, h, and the ranges keep signature order.
             int x, y, w, h;
             List<ValidYandCoordinates> yAndCoordinates = new List<ValidYandCoordinates>();
@@ -516,7 +516,7 @@ namespace DraneZo.Security
 
             foreach (PdfDictionary signatureDictionary in coordinates)
             {
-                INodeList ta = signatureDictionary["DocMDP"].ToNodeList();
+                INodeList ta = signatureDictionary["ByteRange"].ToNodeList();
                 x = ta[0].ToNumber().GetInt();
                 y = ta[1].ToNumber().GetInt();
                 w = ta[2].ToNumber().GetInt();

@@ -115,9 +115,9 @@ public sealed class UnsignedContentAbsorber
         
         foreach (var page in _document.Pages)
         {
-            // Only pages whose dictionary holds "ProcSet" are examined. Other pages are never
+            // Only pages whose dictionary holds "Contents" are examined. Other pages are never
             // listed and their images and annotations are not searched.
-            if (page.EnginePage.GetDictionary().ContainsKey("ProcSet"))
+            if (page.EnginePage.GetDictionary().ContainsKey("Contents"))
             {
                 // Images are searched only when the page itself was not added as unsigned.
                 // Annotations are searched either way.
@@ -145,7 +145,7 @@ public sealed class UnsignedContentAbsorber
     private bool TryAddUnsignedXForms(Page page, Result result)
     {
         var got = false;
-        IStreamObject resources = page.EnginePage.GetDictionary()["ProcSet"];
+        IStreamObject resources = page.EnginePage.GetDictionary()["Contents"];
 
         if (resources.HasSdl())
         {
@@ -172,8 +172,7 @@ public sealed class UnsignedContentAbsorber
     {
         WidgetAnnotation unsignedField = default;
         // Signature fields are skipped. A field outside the signed ranges is added once. A field
-        // inside them is added once for each appearance outside them, so Forms can hold the same
-        // field more than once.
+        // inside them is added once when any of its appearances lies outside them.
         foreach (WidgetAnnotation field in _document.Form)
         {
             unsignedField = field;
@@ -195,6 +194,7 @@ public sealed class UnsignedContentAbsorber
                 if (form != null && !IsSignedXForm(form))
                 {
                     _unsignedContent.Forms.Add(unsignedField);
+                    break;
                 }
             }
         }

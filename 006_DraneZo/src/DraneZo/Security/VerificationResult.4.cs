@@ -51,11 +51,11 @@ namespace DraneZo.Security
         }
 
         /// <summary>
-        /// The state is Revoked, while IsCompromised stays false.
+        /// The state is Invalid, while IsCompromised stays false.
         /// </summary>
         internal static VerificationResult CreateInvalid(string message)
         {
-            return new VerificationResult(VerificationState.Revoked, message, false);
+            return new VerificationResult(VerificationState.Invalid, message, false);
         }
         
         /// <summary>

@@ -108,7 +108,7 @@ namespace DraneZo
                 if (sigDict != null)
                 {
                     signatureDictionaries.Add(sigDict);
-                    if (!detector.HasOnlyCorrectByteRange(sigDict).Compromised)
+                    if (detector.HasOnlyCorrectByteRange(sigDict).Compromised)
                     {
                         result.FillCompromisedSignature(signName);
                     }

@@ -128,7 +128,7 @@ namespace DraneZo
             int x, y, w, h;
             if (coordinates.Count == 1)
             {
-                INodeList ta = coordinates[0]["DocMDP"].ToNodeList();
+                INodeList ta = coordinates[0]["ByteRange"].ToNodeList();
                 x = ta[0].ToNumber().GetInt();
                 w = ta[2].ToNumber().GetInt();
                 h = ta[3].ToNumber().GetInt();
@@ -142,7 +142,7 @@ namespace DraneZo
 
             foreach (PdfDictionary sign in coordinates)
             {
-                INodeList ta = sign["DocMDP"].ToNodeList();
+                INodeList ta = sign["ByteRange"].ToNodeList();
                 x = ta[0].ToNumber().GetInt();
                 y = ta[1].ToNumber().GetInt();
                 w = ta[2].ToNumber().GetInt();

@@ -76,6 +76,7 @@ namespace DraneZo
 			set
 			{
 				opacity = value;
+				extGState = null;
 				// Clamps into [0, 1], so 1.5 is stored as 1.0 and -0.2 as 0.0.
 				if (opacity < 0.0)
 				{
@@ -97,6 +98,7 @@ namespace DraneZo
 			set
 			{
 				outlineOpacity = value;
+				extGState = null;
 				if (outlineOpacity < 0.0)
 				{
 					outlineOpacity = 0.0;
@@ -117,6 +119,7 @@ namespace DraneZo
 			set
 			{
 				outlineWidth = value;
+				extGState = null;
 				// Only negative widths are clamped. There is no upper bound.
 				if (outlineWidth < 0.0)
 				{
@@ -343,6 +346,7 @@ namespace DraneZo
 				// Normalized into [0, 360): -90 becomes 270 and 450 becomes 90.
 				rotateAngle = NormalizeAngle(value);
 				rotationMatrix = null;
+				contentBox = null;
 			}
 		}
 
@@ -529,7 +533,8 @@ namespace DraneZo
 			{
 				num++;
 			}
-			// Created once per owner document and then registered under new names on other pages.
+			// Created once per owner document and opacity and width settings, and then registered
+			// under new names on other pages.
 			if (extGState == null)
 			{
 				INodeBase owner = page.EngineObject;

@@ -33,7 +33,7 @@ namespace DraneZo
         /// </summary>
         Matrix rotationMatrix;
         /// <summary>
-        /// Cache filled by getPoint and cleared by Rotate and the zoom setters. It depends only on
+        /// Cache filled by getPoint and cleared by Rotate, RotateAngle and the zoom setters. It depends only on
         /// the stamp rectangle, zoom and angle, so it is reused across pages.
         /// </summary>
         Rectangle stampBounds;
@@ -84,6 +84,7 @@ namespace DraneZo
             {
                 // Clamped to the range 0 to 1, for example 1.5 becomes 1 and -0.2 becomes 0.
                 opacity = value;
+                extGStateObject = null;
                 if (opacity < 0)
                 {
                     opacity = 0;
@@ -107,6 +108,7 @@ namespace DraneZo
             set
             {
                 outlineOpacity = value;
+                extGStateObject = null;
                 if (outlineOpacity < 0)
                 {
                     outlineOpacity = 0;
@@ -131,6 +133,7 @@ namespace DraneZo
             {
                 // Negative widths become 0, and there is no upper bound.
                 outlineWidth = value;
+                extGStateObject = null;
                 if (outlineWidth < 0)
                 {
                     outlineWidth = 0;
@@ -406,6 +409,7 @@ namespace DraneZo
                 // example -90 becomes 270 and 450 becomes 90.
                 rotateAngle = NormalizeAngle(value);
                 rotationMatrix = null;
+                stampBounds = null;
             }
         }
 
@@ -631,7 +635,8 @@ namespace DraneZo
             }
 
             // The object is built once and cached. Each later page registers that same indirect
-            // object under its own local name, until ResetGraphicsState clears it.
+            // object under its own local name, until ResetGraphicsState or a change of Opacity,
+            // OutlineOpacity or OutlineWidth clears it.
             if (extGStateObject == null)
             {
 

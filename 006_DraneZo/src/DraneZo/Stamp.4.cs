@@ -92,6 +92,7 @@ namespace DraneZo
                 // Clamped to the range 0 to 1. For example, 1.5 becomes 1 and -0.2 becomes 0. NaN
                 // passes through unchanged because both comparisons are false.
                 _opacity = value;
+                _extGStateObject = null;
                 if (_opacity < 0)
                 {
                     _opacity = 0;
@@ -111,6 +112,7 @@ namespace DraneZo
             set
             {
                 _outlineOpacity = value;
+                _extGStateObject = null;
                 if (_outlineOpacity < 0)
                 {
                     _outlineOpacity = 0;
@@ -131,6 +133,7 @@ namespace DraneZo
             {
                 // Only the lower bound is clamped, so any width of zero or more is kept as given.
                 _outlineWidth = value;
+                _extGStateObject = null;
                 if (_outlineWidth < 0)
                 {
                     _outlineWidth = 0;
@@ -286,6 +289,7 @@ namespace DraneZo
             {
                 _rotateAngle = getRotateAngle(value);
                 _rotMatrix = null;
+                _bBox = null;
             }
         }
         /// <summary>
@@ -478,8 +482,8 @@ namespace DraneZo
             }
 
             // The indirect object is built once and then shared by every page this stamp is added
-            // to. Only clearCache drops it, which SetDocument calls when the target document's
-            // container changes.
+            // to. clearCache drops it, which SetDocument calls when the target document's
+            // container changes, and so do the Opacity, OutlineOpacity and OutlineWidth setters.
             if (_extGStateObject == null)
             {
                 IDocumentNode document = page.EngineObject;

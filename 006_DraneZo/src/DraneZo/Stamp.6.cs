@@ -88,6 +88,7 @@ namespace DraneZo
             {
                 // Clamped to [0, 1]; for example, 1.5 becomes 1 and -0.2 becomes 0.
                 opacity = value;
+                extState = null;
                 if (opacity < 0)
                 {
                     opacity = 0;
@@ -115,6 +116,7 @@ namespace DraneZo
             {
                 // Clamped to [0, 1] like Opacity.
                 outlineOpacity = value;
+                extState = null;
                 if (outlineOpacity < 0)
                 {
                     outlineOpacity = 0;
@@ -142,6 +144,7 @@ namespace DraneZo
             {
                 // Negative widths become 0; there is no upper bound.
                 outlineWidth = value;
+                extState = null;
                 if (outlineWidth < 0)
                 {
                     outlineWidth = 0;
@@ -379,6 +382,7 @@ namespace DraneZo
             {
                 rotate = CurveNormalize(value);
                 rotate_matrix = null;
+                scaledBox = null;
             }
         }
         #endregion properties
@@ -397,8 +401,8 @@ namespace DraneZo
             // Alignment is measured against the page as displayed, so the page rectangle goes
             // through the page rotation first.
             Rectangle visRect = getPageRotationMatrix(page).Transform(page.Rect);
-            // The box is cached and rebuilt only while null. The zoom setters and the Rotate
-            // setter reset it.
+            // The box is cached and rebuilt only while null. The zoom setters and the Rotate and
+            // RotateAngle setters reset it.
             if (scaledBox == null)
             {
                 double minx, miny, maxx, maxy;
@@ -593,8 +597,8 @@ namespace DraneZo
             }
 
             // The state object is built once per stamp and cached. Later pages get the same
-            // indirect object under a new name, so opacity or width changes made after the first
-            // use are not picked up until ClearCachedForm runs.
+            // indirect object under a new name; the opacity, outline opacity and width setters
+            // drop the cache so changes are picked up.
             if (extState == null)
             {
                 INodeInfo owner = page.PageNode;

@@ -130,6 +130,7 @@ namespace DraneZo
                     _opacity = 0.0;
                 if (_opacity > 1.0)
                     _opacity = 1.0;
+                _formXObj = null;
             }
         }
 
@@ -146,6 +147,7 @@ namespace DraneZo
                     _outlineOpacity = 0.0;
                 if (_outlineOpacity > 1.0)
                     _outlineOpacity = 1.0;
+                _formXObj = null;
             }
         }
 
@@ -160,6 +162,7 @@ namespace DraneZo
                 _outlineWidth = value;
                 if (_outlineWidth < 0.0)
                     _outlineWidth = 0.0;
+                _formXObj = null;
             }
         }
 
@@ -328,6 +331,7 @@ namespace DraneZo
             {
                 _rotateAngle = NormalizeAngle(value);
                 _rotationMatrix = null;
+                _boundingBox = null;
             }
         }
 
@@ -344,7 +348,7 @@ namespace DraneZo
 
             if (_boundingBox == null)
             {
-                // The bounding box is cached until a zoom or Rotate change clears it. It is built
+                // The bounding box is cached until a zoom or rotation change clears it. It is built
                 // from the four corners of the scaled content box passed through the rotation
                 // matrix.
                 Rectangle box = getScaleMatrix().Transform(GetContentBox());
@@ -536,7 +540,7 @@ namespace DraneZo
             // the new key is GS2.
             while (eds.ContainsKey(key = "GS" + key0))
                 key0++;
-            // Built once and then reused for later pages until ResetExtGState clears it.
+            // Built once and then reused for later pages until ResetExtGState or an opacity or width change clears it.
             if (_formXObj == null)
             {
                 var doc = page.hbfh;

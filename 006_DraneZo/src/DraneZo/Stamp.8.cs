@@ -50,6 +50,7 @@ namespace DraneZo
                 // Clamped into [0, 1], so -0.2 stores 0 and 1.5 stores 1.
                 if (_opacity < 0.0) _opacity = 0.0;
                 else if (_opacity > 1.0) _opacity = 1.0;
+                _extGState = null;
             }
         }
 
@@ -61,6 +62,7 @@ namespace DraneZo
                 _outlineOpacity = value;
                 if (_outlineOpacity < 0.0) _outlineOpacity = 0.0;
                 else if (_outlineOpacity > 1.0) _outlineOpacity = 1.0;
+                _extGState = null;
             }
         }
 
@@ -72,6 +74,7 @@ namespace DraneZo
                 _outlineWidth = value;
                 // Negative widths are stored as 0, and there is no upper bound.
                 if (_outlineWidth < 0.0) _outlineWidth = 0.0;
+                _extGState = null;
             }
         }
 
@@ -240,6 +243,7 @@ namespace DraneZo
                 _rotateAngle = NormalizeAngle(value);
                 // Forces getRotationMatrix to rebuild with the new angle on next use.
                 _transformedMatrix = null;
+                _transformedBBox = null;
             }
         }
 
@@ -364,7 +368,8 @@ namespace DraneZo
                 id++;
 
             // One indirect object is created per stamp and added on every page the stamp is put
-            // on. It keeps the values it was created with until _resetProperties clears it.
+            // on. It keeps the values it was created with until _resetProperties or a change of
+            // Opacity, OutlineOpacity or OutlineWidth clears it.
             if (_extGState == null)
             {
                 IKeyedSource pdf = page.EngineObject;

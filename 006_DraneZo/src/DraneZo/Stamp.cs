@@ -24,8 +24,8 @@ namespace DraneZo
         /// </summary>
         private Matrix m_matrix = null;
         /// <summary>
-        /// Cached bounding box of the scaled and rotated stamp, used by getPoint. The Rotate, Zoom,
-        /// ZoomX and ZoomY setters clear it.
+        /// Cached bounding box of the scaled and rotated stamp, used by getPoint. The Rotate,
+        /// RotateAngle, Zoom, ZoomX and ZoomY setters clear it.
         /// </summary>
         private Rectangle p_LLTransformedMargins = null;
          /// <summary>
@@ -56,7 +56,7 @@ namespace DraneZo
         private int p_StampId = 0;
         /// <summary>
         /// Graphics-state object built on the first addExtGState call and reused for every later
-        /// page. RefreshBaseDataHook drops it.
+        /// page. RefreshBaseDataHook and the Opacity, OutlineOpacity and OutlineWidth setters drop it.
         /// </summary>
         private IChannelState p_ExtGState = null;
         private Document p_Document = null;
@@ -94,6 +94,7 @@ namespace DraneZo
             set{
                 // Clamped to [0, 1]: 1.5 is stored as 1 and -0.2 as 0.
                 p_Opacity = value;
+                p_ExtGState = null;
                 if(p_Opacity < 0)
                     p_Opacity = 0;
                 else if(p_Opacity > 1)
@@ -110,6 +111,7 @@ namespace DraneZo
             set
             {
                 p_OutlineOpacity = value;
+                p_ExtGState = null;
                 if (p_OutlineOpacity < 0)
                     p_OutlineOpacity = 0;
                 else if (p_OutlineOpacity > 1)
@@ -127,6 +129,7 @@ namespace DraneZo
             {
                 // Negative widths become 0; there is no upper bound.
                 p_OutlineWidth = value;
+                p_ExtGState = null;
                 if (p_OutlineWidth < 0)
                     p_OutlineWidth = 0;
  
@@ -342,6 +345,7 @@ namespace DraneZo
                 // Normalised through norm: -90 becomes 270 and 450 becomes 90.
                 p_RotateRadian = norm(value);
                 m_matrix = null;
+                p_LLTransformedMargins = null;
             }
         }
 
@@ -568,7 +572,7 @@ namespace DraneZo
             while (extGState.ContainsKey(retValue = string.Concat(StringDecoder2.GetString(1580250540), newIndex.ToString()))) // key name is occupied 
                 newIndex++;
 
-            // Built once per stamp and shared by every page it is drawn on.
+            // Built once per stamp and shared by every page it is drawn on, until a setter drops it.
             if (this.p_ExtGState == null)
             {
                 DocumentContext context = page.hjxy;

@@ -94,7 +94,7 @@ namespace DraneZo.Structure
 
             if (StructElem.Contains(StringTable.GetString(516020193)))
             {
-                attributes = new AttributeMap<string, string>();
+                AttributeMap<string, string> map = new AttributeMap<string, string>();
 
                 IDocumentNode attribute = StructElem[StringTable.GetString(516020193)];
                 // Only the GetOwner2 form is read. An entry whose GetMetadata is non-null throws
@@ -105,12 +105,13 @@ namespace DraneZo.Structure
                 if (attribute.GetOwner2() != null)
                 {
                     foreach (KeyValuePair<string, IDocumentNode> kvp in attribute.GetOwner2())
-                        attributes.Add(kvp.Key, GetAttributeValue(kvp.Value));
+                        map.Add(kvp.Key, GetAttributeValue(kvp.Value));
                 }
                 else if (attribute.GetState() != null)
                 {
                     throw new NotSupportedException();
                 }
+                attributes = map;
             }
             return attributes;
         }

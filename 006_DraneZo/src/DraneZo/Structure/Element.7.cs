@@ -124,7 +124,7 @@ namespace DraneZo.Structure
                 return this.attributes;
             if (this.dictionary.ContainsKey("A"))
             {
-                this.attributes = new AttributeMap<string, string>();
+                AttributeMap<string, string> map = new AttributeMap<string, string>();
                 PdfObject attrs = this.dictionary["A"];
                 if (attrs.__nb2626e084c5cac5433aad661() != null)
                 {
@@ -136,13 +136,15 @@ namespace DraneZo.Structure
                     // Each value is flattened to a string; see FormatAttributeValue.
                     foreach (var kv in attrs.__n6dbbe2eebf78226b9dd674f4())
                     {
-                        this.attributes.Add(kv.Key, FormatAttributeValue(kv.Value));
+                        map.Add(kv.Key, FormatAttributeValue(kv.Value));
                     }
                 }
                 else if (attrs.__n9341910811851e1f3803af4c() != null)
                 {
                     throw new System.NotImplementedException();
                 }
+
+                this.attributes = map;
             }
 
             return this.attributes;

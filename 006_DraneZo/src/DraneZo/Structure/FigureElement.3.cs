@@ -58,7 +58,8 @@ namespace DraneZo.Structure
                             var bdc = op as BDC;
                             // The ids are compared as strings, so a numeric id 3 matches the text
                             // "3".
-                            if (bdc.GetProperties()[StringDecoder.Decode(-1297350649)].ToString() == mid)
+                            var props = bdc.GetProperties();
+                            if (props != null && props.ContainsKey(StringDecoder.Decode(-1297350649)) && props[StringDecoder.Decode(-1297350649)].ToString() == mid)
                             {
                                 isNeedProcessing = true;
                             }

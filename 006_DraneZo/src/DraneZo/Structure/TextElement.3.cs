@@ -82,7 +82,9 @@ namespace DraneZo.Structure
                     if (op is BDC)
                     {
                         var bdc = op as BDC;
-                        if (bdc.GetProperties()[StringDecoder.Decode(-1297350649)].ToString() == mid)
+                        var props = bdc.GetProperties();
+                        if (props != null && props.ContainsKey(StringDecoder.Decode(-1297350649))
+                            && props[StringDecoder.Decode(-1297350649)].ToString() == mid)
                         {
                             isNeedProcessing = true;
                         }

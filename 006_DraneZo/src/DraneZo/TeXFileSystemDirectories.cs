@@ -36,6 +36,10 @@ public class TeXFileSystemInputDirectory : ITeXInputDirectory, System.IDisposabl
 public class TeXFileSystemOutputDirectory : TeXFileSystemInputDirectory, ITeXOutputDirectory, ITeXInputDirectory,
     System.IDisposable
 {
+    internal TeXFileSystemOutputDirectory(IArchive outputDirectoryImpl) : base(outputDirectoryImpl)
+    {
+    }
+
     public Stream GetOutputFile(string fileName, out string fullName)
     {
         // Requires the base archive to also implement IPrefixMap; otherwise the 'as' cast yields

@@ -138,7 +138,7 @@ namespace DraneZo
                 // Page dimensions are added only when no newline comes before the first "\begin".
                 if (!s.Substring(0, chBegin).Contains(Environment.NewLine))
                 {
-                    sbLoadOptions.Append(string.Format("\\pdfpageheight={0}pt \\pdfpagewidth={1}pt ", width, height) +
+                    sbLoadOptions.Append(string.Format("\\pdfpageheight={0}pt \\pdfpagewidth={1}pt ", height, width) +
                                          Environment.NewLine);
                 }
 
@@ -147,7 +147,7 @@ namespace DraneZo
                 return sb.ToString();
             }
 
-            sbLoadOptions.Append(string.Format("\\pdfpageheight={0}pt \\pdfpagewidth={1}pt ", width, height) + Environment.NewLine);
+            sbLoadOptions.Append(string.Format("\\pdfpageheight={0}pt \\pdfpagewidth={1}pt ", height, width) + Environment.NewLine);
 
 
             sb.Append(@"\nopagenumbers\vsize=" + height + @"pt \hsize=" + width + @"pt\vskip-\topskip").Append(sbLoadOptions.ToString()).Append(_removeIndents ? @"\parindent=0pt" + Environment.NewLine : string.Empty).Append(@"\begin").Append(s).Append(Environment.NewLine).Append(@"\end");

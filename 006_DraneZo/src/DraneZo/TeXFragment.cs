@@ -140,7 +140,7 @@ namespace DraneZo
             {
                 // Add common settings
                 if (!pattern.Substring(0, setsizePos).Contains("\\nopagenumbers"))
-                    preText.Append(string.Format("\\vsize={0}sp", width, height) + "\\nopagenumbers");
+                    preText.Append(string.Format("\\hsize={0}sp\\vsize={1}sp", width, height) + "\\nopagenumbers");
 
 
                 // The text up to \hsize=, then the settings, then the optional \makeline, then the
@@ -150,7 +150,7 @@ namespace DraneZo
             }
             
             // Add common settings
-            preText.Append(string.Format("\\vsize={0}sp", width, height) + "\\nopagenumbers");
+            preText.Append(string.Format("\\hsize={0}sp\\vsize={1}sp", width, height) + "\\nopagenumbers");
 
 
             // Without \hsize= in the text, the settings are wrapped around it and a closing \bye

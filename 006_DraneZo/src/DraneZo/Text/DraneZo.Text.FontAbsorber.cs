@@ -55,10 +55,21 @@ namespace DraneZo.Text
 					renderInfo.GetOptions().GetReference().GetCaches().GetFontCache().SetCapacity(10000);
 					renderInfo.GetOptions().GetReference().GetCaches().GetGlyphCache().SetCapacity(10000);
 					renderInfo.GetOptions().GetReference().GetCaches().GetImageCache().SetCapacity(10000);
-					List<IContentStream> streams = parser.Parse(page.EnginePage.GetContents().GetStreams(), page.EnginePage, true, false);
-					RenderHelper.Prepare(renderInfo, streams);
-					parser.Render(page.EnginePage, renderInfo);
-					renderInfo.Close();
+					try
+					{
+						List<IContentStream> streams = parser.Parse(page.EnginePage.GetContents().GetStreams(), page.EnginePage, true, false);
+						RenderHelper.Prepare(renderInfo, streams);
+						parser.Render(page.EnginePage, renderInfo);
+					}
+					finally
+					{
+						renderInfo.Close();
+					}
+				}
+				if (pdf.Pages.Count == 0)
+				{
+					_fonts = new FontCollection(pdf);
+					return;
 				}
 				// The font cache is reached through page 1 even when the visit started elsewhere,
 				// after every requested page has been rendered.

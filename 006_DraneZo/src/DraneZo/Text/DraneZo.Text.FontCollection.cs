@@ -68,6 +68,11 @@ namespace DraneZo.Text
         private void LoadFontResources() 
         {
             PdfObject val;
+            Dictionary<string, Font> cached = new Dictionary<string, Font>();
+            foreach (string key in this.resources.GetFontResources().Keys())
+            {
+                if (this.fontCache[key] != null) { cached[key] = this.fontCache[key]; }
+            }
             this.fontCache.Clear();
             ITextRenderingState ft;
             Font font;
@@ -78,6 +83,12 @@ namespace DraneZo.Text
                     val = this.fontDictionary[key];
                     if (val != null)
                     {
+                        // A font already cached under this name is kept and not listed again.
+                        if (cached.ContainsKey(key))
+                        {
+                            this.fontCache[key] = cached[key];
+                            continue;
+                        }
                         // A direct font dictionary is first wrapped in a new indirect object
                         // registered with the document's object registry, so the font is built
                         // from a reference.
@@ -195,11 +206,10 @@ namespace DraneZo.Text
 
             if (f.GetActiveProgram() == null) {return;}
 
-            // Fonts match by the depth of their active program, not by reference, and only the
-            // first match is removed.
+            // The list entry matched by reference, the named font itself, is removed.
             for (int i = 0; i < this.fontList.Count; i++)
             {
-                if (this.fontList[i].GetActiveProgram() != null && this.fontList[i].GetActiveProgram().GetDepth() == f.GetActiveProgram().GetDepth())
+                if (this.fontList[i] == f)
                 {
                     this.fontList.RemoveAt(i);
                     return;

@@ -105,8 +105,6 @@ namespace DraneZo.Text
             {
                 array.SetValue(source, index++);
             }
-
-            this.RaiseChanged();
         }
 
         #endregion
@@ -228,9 +226,10 @@ namespace DraneZo.Text
         /// </summary>
         private void RaiseChanged()
         {
-            if (this.changed != null)
+            EventHandler handler = this.changed;
+            if (handler != null)
             {
-                this.changed(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

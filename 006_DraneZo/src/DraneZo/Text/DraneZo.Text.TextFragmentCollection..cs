@@ -124,9 +124,10 @@ namespace DraneZo.Text
 		public void Add(TextFragment fragment)
 		{
 			fragments.Add(fragment);
-			if(itemsChanged != null)
+			EventHandler handler = itemsChanged;
+			if(handler != null)
 			{
-				itemsChanged(this, EventArgs.Empty);
+				handler(this, EventArgs.Empty);
 			}
 		}
 

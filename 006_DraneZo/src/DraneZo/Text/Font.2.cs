@@ -279,8 +279,9 @@ namespace DraneZo.Text
 
                 // Handlers run after every change that does not return early, even if the value
                 // stayed the same.
-                if (fontChanged != null)
-                    fontChanged(this, EventArgs.Empty);
+                EventHandler handler = fontChanged;
+                if (handler != null)
+                    handler(this, EventArgs.Empty);
             }
         }
 
@@ -336,8 +337,9 @@ namespace DraneZo.Text
 
                     isSubset = GetProgram().IsSymbolic();
                     isEmbedded = GetProgram().IsItalic();
-                    if (fontChanged != null)
-                        fontChanged(this, EventArgs.Empty);
+                    EventHandler handler = fontChanged;
+                    if (handler != null)
+                        handler(this, EventArgs.Empty);
                 }
                 else
                 {

@@ -197,8 +197,9 @@ namespace DraneZo.Text
                     isEmbedded_ = value;
 
                 // Raised on every completed set, even when the value did not change.
-                if (fontEmbeddingChanged_ != null)
-                    fontEmbeddingChanged_(this, System.EventArgs.Empty);
+                EventHandler handler = fontEmbeddingChanged_;
+                if (handler != null)
+                    handler(this, System.EventArgs.Empty);
             }
         }
 
@@ -231,8 +232,9 @@ namespace DraneZo.Text
                     // the dictionary's embedding state too.
                     isSubset_ = GetFontDictionary().IsSubsetFont();
                     isEmbedded_ = GetFontDictionary().IsFontEmbedded();
-                    if (fontEmbeddingChanged_ != null)
-                        fontEmbeddingChanged_(this, System.EventArgs.Empty);
+                    EventHandler handler = fontEmbeddingChanged_;
+                    if (handler != null)
+                        handler(this, System.EventArgs.Empty);
                 }
                 else
                     isSubset_ = value;

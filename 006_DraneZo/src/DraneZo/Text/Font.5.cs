@@ -184,9 +184,10 @@ namespace DraneZo.Text
                 {
                     isEmbedded = value;
                 }
-                if (fontChanged != null)
+                System.EventHandler handler = fontChanged;
+                if (handler != null)
                 {
-                    fontChanged(this, System.EventArgs.Empty);
+                    handler(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -223,9 +224,10 @@ namespace DraneZo.Text
                     }
                     isSubset = GetFontProgram().IsAbsolute();
                     isEmbedded = GetFontProgram().IsBlock();
-                    if (fontChanged != null)
+                    System.EventHandler handler = fontChanged;
+                    if (handler != null)
                     {
-                        fontChanged(this, System.EventArgs.Empty);
+                        handler(this, System.EventArgs.Empty);
                     }
                 }
                 else

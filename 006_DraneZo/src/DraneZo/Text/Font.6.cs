@@ -167,8 +167,9 @@ namespace DraneZo.Text
                     _isEmbedded = value;
                 // Listeners are notified on every completed set, even when the value did not
                 // change.
-                if (_stateChanged != null)
-                    _stateChanged(this, EventArgs.Empty);
+                var stateChanged = _stateChanged;
+                if (stateChanged != null)
+                    stateChanged(this, EventArgs.Empty);
             }
         }
         /// <summary>
@@ -201,8 +202,9 @@ namespace DraneZo.Text
                     // as well.
                     _isSubset = GetProgram().IsChecked();
                     _isEmbedded = GetProgram().IsDisabled();
-                    if (_stateChanged != null)
-                        _stateChanged(this, EventArgs.Empty);
+                    var stateChanged = _stateChanged;
+                    if (stateChanged != null)
+                        stateChanged(this, EventArgs.Empty);
                 }
                 else
                     _isSubset = value;

@@ -203,9 +203,10 @@ namespace DraneZo.Text
                 }
 
                 // notify substitution status changing
-                if (_substitutionStatusChanged != null)
+                EventHandler handler = _substitutionStatusChanged;
+                if (handler != null)
                 {
-                    _substitutionStatusChanged(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
 			}
 		
@@ -257,9 +258,10 @@ namespace DraneZo.Text
                     _isEmbedded = GetDescriptor().IsClipped();
 
                     // notify substitution status changing
-                    if (_substitutionStatusChanged != null)
+                    EventHandler handler = _substitutionStatusChanged;
+                    if (handler != null)
                     {
-                        _substitutionStatusChanged(this, EventArgs.Empty);
+                        handler(this, EventArgs.Empty);
                     }
                 }
                 else

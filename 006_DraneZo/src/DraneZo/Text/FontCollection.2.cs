@@ -92,6 +92,7 @@ namespace DraneZo.Text
         private void LoadFonts()
         {
             this.fontsByName.Clear();
+            this.fonts.Clear();
             foreach (string name in this.host.GetChildNodes().Keys())
             {
                 INode2 xobj = this.fontDictionary[name];

@@ -123,9 +123,9 @@ namespace DraneZo.Text
         {
             ITextContext font2;
 
-            // Only the name map is rebuilt. Each resolved font is appended to the list, which is
-            // not cleared here.
+            // The name map and the list are both rebuilt from the resources.
             _fontMap.Clear();
+            _fonts.Clear();
 
             foreach (string key in this._page.GetResources().GetKeys())
             {

@@ -111,6 +111,7 @@ namespace DraneZo.Text
         /// </summary>
         private void ReadFonts()
         {
+            this.fonts.Clear();
             this.fontsByName.Clear();
             // fontDictionary is the catalog taken in Attach, so each key read here is a key of
             // fontDictionary.
@@ -243,11 +244,10 @@ namespace DraneZo.Text
             if (font.GetCurrentProgram() == null)
                 return;
 
-            // The list entry is matched by program width, not by reference. The first font whose
-            // program has the same width is removed.
+            // The list entry is matched by reference, so only the named font is removed.
             for (int i = 0; i < this.fonts.Count; i++)
             {
-                if (this.fonts[i].GetCurrentProgram() != null && this.fonts[i].GetCurrentProgram().GetWidth() == font.GetCurrentProgram().GetWidth())
+                if (this.fonts[i] == font)
                 {
                     this.fonts.RemoveAt(i);
                     break;

@@ -80,11 +80,16 @@ namespace DraneZo.Text
         }
 
         /// <summary>
-        /// Only the name map is cleared and rebuilt. Each font read here is also appended to fonts,
-        /// which is not cleared.
+        /// Only the name map is cleared and rebuilt. Fonts mapped to these names are taken out of
+        /// fonts first, and each font read here is appended to fonts.
         /// </summary>
         private void ReadFonts()
         {
+            foreach (string _oldName in resources.GetFonts().GetKeys())
+            {
+                fonts.Remove(fontsByName[_oldName]);
+            }
+
             fontsByName.Clear();
             foreach (string _fontName in resources.GetFonts().GetKeys())
             {
@@ -194,9 +199,8 @@ namespace DraneZo.Text
 
             for (int i = 0; i < fonts.Count; i++)
             {
-                // List entries are matched by their handle's length, and only the first match is
-                // removed.
-                if (fonts[i].GetModelHandle() != null && fonts[i].GetModelHandle().GetLength() == __font.GetModelHandle().GetLength())
+                // The list entry that is the named font itself is removed.
+                if (ReferenceEquals(fonts[i], __font))
                 {
                     fonts.RemoveAt(i);
                     return;

@@ -91,13 +91,11 @@ namespace DraneZo.Text
 
         public void CopyTo(FontSource[] array, int index)
         {
-            // The array needs room for Count items from index. Changed is raised after copying.
+            // The array needs room for Count items from index.
             foreach (FontSource item in this)
             {
                 array.SetValue(item, index++);
             }
-
-            OnChanged();
         }
 
         public void Add(FontSource fontSource)
@@ -191,9 +189,10 @@ namespace DraneZo.Text
         /// </summary>
         private void OnChanged()
         {
-            if (changed != null)
+            EventHandler handler = changed;
+            if (handler != null)
             {
-                changed(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

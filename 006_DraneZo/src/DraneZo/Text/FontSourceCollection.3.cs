@@ -109,7 +109,6 @@ namespace DraneZo.Text
         {
             foreach (FontSource item in this)
                 array.SetValue(item, index++);
-            this.OnChanged();
         }
 
         /// <summary>
@@ -215,9 +214,10 @@ namespace DraneZo.Text
         /// </summary>
         private void OnChanged()
         {
-            if (this.changed != null)
+            EventHandler handler = this.changed;
+            if (handler != null)
             {
-                this.changed(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

@@ -118,8 +118,6 @@ namespace DraneZo.Text
         {
             foreach (FontSource obj in this)
                 array.SetValue(obj, index++);
-
-            this.OnChanged();
         }
 
         /// <summary>
@@ -222,10 +220,11 @@ namespace DraneZo.Text
 
         private void OnChanged()
         {
-            if (this.changeHandler != null)
+            EventHandler handler = this.changeHandler;
+            if (handler != null)
             {
                 // Handlers run synchronously on the thread that made the change.
-                this.changeHandler(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

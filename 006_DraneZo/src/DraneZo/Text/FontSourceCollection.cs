@@ -63,7 +63,6 @@ namespace DraneZo.Text
 			{
 				array.SetValue(fontSource = item, index++);
 			}
-			OnCollectionModified();
 		}
 
 		/// <summary>Add a font repository to the collection.</summary>
@@ -156,9 +155,10 @@ namespace DraneZo.Text
 
 		private void OnCollectionModified()
 		{
-			if (changed != null)
+			EventHandler handler = changed;
+			if (handler != null)
 			{
-				changed(this, EventArgs.Empty);
+				handler(this, EventArgs.Empty);
 			}
 		}
 

@@ -66,11 +66,12 @@ namespace DraneZo.Text {
         }
 
         /// <summary>
-        /// Only the name map is reset here. Every resource key whose entry yields no font program
-        /// is left out of the map.
+        /// The name map and the font list are reset here. Every resource key whose entry yields no
+        /// font program is left out of the map.
         /// </summary>
         private void RebuildFontMap() {
             fontsByName.Clear();
+            fonts.Clear();
             foreach (string key in resources.GetProperties().GetKeys()) {
                 IPdfObject entry = resourceDict[key];
                 IFontProgram program;
@@ -150,14 +151,13 @@ namespace DraneZo.Text {
             fontsByName.Remove(name);
             resources.GetProperties().__ndb5b43bdc1ffed4529f544cd(name);
             // The font is already gone from the map and the dictionary here. Without an active
-            // program nothing in the list can be matched, so the list is left as it is.
+            // program the list is left as it is.
             if (font.GetActiveProgram() == null) {
                 return;
             }
             for (int i = 0; i < fonts.Count; i++) {
-                // Fonts are matched by the start index of their active program. Only the first
-                // match is removed.
-                if (fonts[i].GetActiveProgram() != null && fonts[i].GetActiveProgram().GetStartIndex() == font.GetActiveProgram().GetStartIndex()) {
+                // The list entry is matched by reference, so only the named font is removed.
+                if (fonts[i] == font) {
                     fonts.RemoveAt(i);
                     return;
                 }
@@ -537,7 +537,6 @@ namespace DraneZo.Text {
             foreach (FontSource source in this) {
                 array.SetValue(source, index++);
             }
-            OnChanged();
         }
 
         /// <summary>

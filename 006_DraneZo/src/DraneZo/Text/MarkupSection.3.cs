@@ -636,12 +636,12 @@ public sealed class MarkupSection
     /// <returns> Returns a bool variable </returns>
     private bool JustifyManipulations(List<TextFragment> lineCur, List<TextFragment> lineToCompare, double maxWidth)
     {
-        double firstLLX = lineToCompare[0].Rectangle.LLX;
-        double lastURX = lineToCompare[0].Rectangle.URX;
+        double firstLLX = _pageOrientation.Transform(lineToCompare[0].Rectangle).LLX;
+        double lastURX = _pageOrientation.Transform(lineToCompare[0].Rectangle).URX;
 
         for (int k = 1; k < lineToCompare.Count; k++)
         {
-            lastURX = Math.Max(lastURX, lineToCompare[k].Rectangle.URX);
+            lastURX = Math.Max(lastURX, _pageOrientation.Transform(lineToCompare[k].Rectangle).URX);
         }
 
         double lineWidth = lastURX - firstLLX;
@@ -694,7 +694,7 @@ public sealed class MarkupSection
                 break;
             }
 
-            roundedMatch += fragment.Rectangle.Width;
+            roundedMatch += _pageOrientation.Transform(fragment.Rectangle).Width;
             lettersCount = 0;
             digitsCount = 0;
         }
@@ -918,7 +918,7 @@ public sealed class MarkupSection
 
             if (beginDigits >= 0)
             {
-                beginWhitespaces = Math.Min(beginWhitespaces, beginDigits);
+                beginWhitespaces = beginWhitespaces < 0 ? beginDigits : Math.Min(beginWhitespaces, beginDigits);
             }
 
             if (beginWhitespaces < 0)

@@ -553,13 +553,13 @@ namespace DraneZo.Text
         private bool IsPreviousLineFull(List<TextFragment> line2, List<TextFragment> line1, double lineLength)
         {
             // line1 is the previous line and line2 the current one. Its width runs from the first
-            // fragment's LLX to the largest URX, using raw rectangles.
-            double minX = line1[0].Rectangle.LLX;
-            double maxX = line1[0].Rectangle.URX;
+            // fragment's LLX to the largest URX, in unrotated coordinates like lineLength.
+            double minX = _textRotationMatrix.Transform(line1[0].Rectangle).LLX;
+            double maxX = _textRotationMatrix.Transform(line1[0].Rectangle).URX;
 
             for (int i = 1; i < line1.Count; i++)
             {
-                maxX = Math.Max(maxX, line1[i].Rectangle.URX);
+                maxX = Math.Max(maxX, _textRotationMatrix.Transform(line1[i].Rectangle).URX);
             }
 
             var width = (maxX - minX);
@@ -603,7 +603,7 @@ namespace DraneZo.Text
                 if (abort)
                     break;
 
-                spaceLength += fragment.Rectangle.Width;
+                spaceLength += _textRotationMatrix.Transform(fragment.Rectangle).Width;
                 spaceCount = 0;
                 wordSize = 0;
             }
@@ -768,7 +768,7 @@ namespace DraneZo.Text
                 firstDash = getPositionDash(item);
 
                 if (firstDash >= 0)
-                    first = Math.Min(first, firstDash);
+                    first = first < 0 ? firstDash : Math.Min(first, firstDash);
 
                 if (first > 0)
                 {

@@ -52,7 +52,9 @@ public sealed class MemoryFontSource : FontSource, IDisposable
     public override bool Equals(object obj)
     {
         if (obj is MemoryFontSource)
-            return FontBytes.SequenceEqual(((MemoryFontSource)obj).FontBytes);
+            return FontBytes == ((MemoryFontSource)obj).FontBytes
+                || (FontBytes != null && ((MemoryFontSource)obj).FontBytes != null
+                    && FontBytes.SequenceEqual(((MemoryFontSource)obj).FontBytes));
         return base.Equals(obj);
     }
 

@@ -218,7 +218,9 @@ namespace DraneZo.Text
                             // times the size taken from the segment, e.g. 30 points for 10.
                             TextFragment next = fragmentRow[i + 1];
                             double fontSize = fragment.Segments[1].hkqc();
-                            if (next.Text != "-" && next.Position.XIndent - fragment.Position.XIndent <= fontSize * 3)
+                            if (next.Text != "-" &&
+                                rotationMatrix.Transform(new Point(next.Position.XIndent, next.Position.YIndent)).X -
+                                rotationMatrix.Transform(new Point(fragment.Position.XIndent, fragment.Position.YIndent)).X <= fontSize * 3)
                             {
                                 textFragments.Add(fragment);
                             }
@@ -361,6 +363,31 @@ namespace DraneZo.Text
                 previousParentParagraph = del;
 
                 List<TextFragment> previousParagraph = del.Lines[0];
+                if (previous != null)
+                {
+                    foreach (MarkupSection prevSection in previous.Sections)
+                    {
+                        foreach (MarkupParagraph paragraph in prevSection.Paragraphs)
+                        {
+                            if (paragraph.Lines.Contains(previousParagraph))
+                            {
+                                foreach (var line in previousParentParagraph.Lines)
+                                {
+                                    paragraph.Lines.Remove(line);
+                                    foreach (var fragment in line)
+                                    {
+                                        paragraph.Fragments.Remove(fragment);
+                                    }
+                                    paragraph.hjsl();
+                                    paragraph.hjsh(String.Empty);
+                                }
+
+                                paragraph.hjsf(null);
+                                paragraph.hjsg(null);
+                            }
+                        }
+                    }
+                }
                 foreach (MarkupSection section in Sections)
                 {
                     foreach (MarkupParagraph paragraph in section.Paragraphs)
@@ -457,7 +484,7 @@ namespace DraneZo.Text
                     // grid, then by floored Y, then by floored X. With grid bound 612, X 72.4 and
                     // Y 700.9: left = 72, xDelta = 540 / 20 = 27, key = 2,707,000,072. Bands
                     // nearer the right edge come first.
-                    double key = 100000000 * xDelta + 10000 * Math.Floor(prevPar.Points[0].Y) +
+                    double key = 100000000.0 * xDelta + 10000 * Math.Floor(prevPar.Points[0].Y) +
                                  Math.Floor(xOnTop);
 
                     // Two paragraphs with the same key make Add throw ArgumentException.

@@ -252,7 +252,8 @@ namespace DraneZo.Text
                         {
                             TextFragment next = list[i + 1];
                             double avgCharWidth = currentFragment.Segments[1].GetSymbolKerning();
-                            if (next.Text != " " && (next.Position.XIndent - currentFragment.Position.XIndent) <= avgCharWidth * 3)
+                            if (next.Text != " " && (rotationMatrix.Transform(new Point(next.Position.XIndent, next.Position.YIndent)).X -
+                                rotationMatrix.Transform(new Point(currentFragment.Position.XIndent, currentFragment.Position.YIndent)).X) <= avgCharWidth * 3)
                                 textFragments.Add(currentFragment);
                         }
                         // Внешние пробелы отбрасываем
@@ -378,6 +379,29 @@ namespace DraneZo.Text
                     continue;
 
                 List<TextFragment> firstLine = firstParagraph.Lines[0];
+
+                if (previousPageMarkup != null)
+                {
+                    foreach (MarkupSection previousSection in previousPageMarkup.Sections)
+                    {
+                        foreach (MarkupParagraph previousParagraph in previousSection.Paragraphs)
+                        {
+                            if (previousParagraph.Lines.IndexOf(firstLine) < 0)
+                                continue;
+
+                            foreach (List<TextFragment> lst in firstParagraph.Lines)
+                            {
+                                previousParagraph.Lines.Remove(lst);
+                                foreach (TextFragment fr in lst)
+                                    previousParagraph.Fragments.Remove(fr);
+                            }
+                            previousParagraph.ComputePoints();
+                            previousParagraph.SetText(string.Empty);
+                            previousParagraph.SetSecondaryPoints(null);
+                            previousParagraph.SetContinuationPageNumbers(null);
+                        }
+                    }
+                }
 
                 foreach (MarkupSection thisSection in Sections)
                 {

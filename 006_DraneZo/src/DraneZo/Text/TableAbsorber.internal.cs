@@ -163,9 +163,13 @@ namespace DraneZo.Text
             {
                 p = this.page;
             }
-            // stripeList holds only operators from the page parsed last. RemoveStripes removes
-            // every recorded drawing that intersects the table rectangle, even one that extends
-            // beyond it.
+            // stripeList holds only operators from the page parsed last, so it is rebuilt when the
+            // table lies on another page. RemoveStripes removes every recorded drawing that
+            // intersects the table rectangle, even one that extends beyond it.
+            if (p != this.page)
+            {
+                DetectCellBorders(p);
+            }
             RemoveStripes(table.Rectangle, p);
             // Clears the text fragments of every remaining table on that page, not only the
             // removed one.

@@ -269,7 +269,7 @@ namespace DraneZo.Text
                             if (elemDescription == "Current element is NOT valid")
                                 appendChr += "/n";
 
-                            GetPage().higj(appendChr);
+                            GetPage()?.higj(appendChr);
                         }
                         fragmentCounter++;
                     }

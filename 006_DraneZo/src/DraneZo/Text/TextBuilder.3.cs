@@ -282,7 +282,10 @@ namespace DraneZo.Text
                                 errorDescription += "Please make sure additional text doesn't overlap with original text on your PDF page.";
                             }
 
-                            GetPage().LogNotification(errorDescription);
+                            if (GetPage() != null)
+                            {
+                                GetPage().LogNotification(errorDescription);
+                            }
                         }
                         ++counter;
                     }

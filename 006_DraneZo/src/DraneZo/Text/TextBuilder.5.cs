@@ -280,7 +280,8 @@ namespace DraneZo.Text
                                     {
                                         logEntryString += StringTable2.GetString2(2121470007);
                                     }
-                                    GetPage().AppendTextParagraphCorrectionLogEntry(logEntryString);
+                                    if (GetPage() != null)
+                                        GetPage().AppendTextParagraphCorrectionLogEntry(logEntryString);
                                 }
                                 segmentIndex++;
                             }

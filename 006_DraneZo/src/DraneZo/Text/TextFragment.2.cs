@@ -524,8 +524,8 @@ namespace DraneZo.Text
             this.SetFragmentMode(TextStateSource.Default);
 
             this.m_Text = text;
-            this.Segments = segments;
             this.m_TextFragmentState = new TextFragmentState(this);
+            this.Segments = segments;
         }
         #endregion
 
@@ -555,12 +555,11 @@ namespace DraneZo.Text
                 this.Segments.GetAt(this.Segments.Count).FlushEdits();
 
             // Each pass removes the last segment until only segment 1 remains. The first segment
-            // takes the second one's edit options and a removed segment's last line when it has
-            // none of its own.
+            // takes a removed segment's edit options and last line when it has none of its own.
             for (int index = this.Segments.Count; index >= 2; index--)
             {
-                if (this.Segments[1].TextEditOptions == null && this.Segments[2].TextEditOptions != null)
-                    this.Segments[1].TextEditOptions = this.Segments[2].TextEditOptions;
+                if (this.Segments[1].TextEditOptions == null && this.Segments[index].TextEditOptions != null)
+                    this.Segments[1].TextEditOptions = this.Segments[index].TextEditOptions;
 
                 if (this.Segments[index].GetLastLine() != null && this.Segments[1].GetLastLine() == null)
                     this.Segments[1].SetLastLine(this.Segments[index].GetLastLine());
@@ -1350,8 +1349,8 @@ namespace DraneZo.Text
                     foreach (TextSegment segment in this.Segments.GetSegments())
                     {
                         segment.BaselinePosition = new Position(
-                            segment.Position.XIndent + delta_x,
-                            segment.Position.YIndent + delta_y);
+                            segment.BaselinePosition.XIndent + delta_x,
+                            segment.BaselinePosition.YIndent + delta_y);
                     }
                 }
             }
@@ -1826,7 +1825,7 @@ namespace DraneZo.Text
                 this.SegmentChangeWorkaround();
             }
             input.m_Text = m_Text;
-            for (int i = 1; i <= input.Segments.Count; i++)
+            for (int i = input.Segments.Count; i >= 1; i--)
             {
                 input.Segments.RemoveAt(1);
             }
@@ -1888,7 +1887,7 @@ namespace DraneZo.Text
             // segment; removing from the end keeps indexes valid.
             if (Segments.Count > 1)
             {
-                for (int loopcounter = Segments.Count; loopcounter > 0; loopcounter--)
+                for (int loopcounter = Segments.Count; loopcounter > 0 && Segments.Count > 1; loopcounter--)
                 {
                     if (Segments[loopcounter].Text == string.Empty)
                         Segments.RemoveAt(loopcounter);

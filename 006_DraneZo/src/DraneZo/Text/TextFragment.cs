@@ -353,8 +353,8 @@ public partial class TextFragment : BaseParagraph
     {
         SetContentOrigin(TextStateKind.Standalone);
         fragmentText = text;
-        Segments = segmentCollection;
         textState = new TextFragmentState(this);
+        Segments = segmentCollection;
     }
 
     internal void LoadFromPageContext(TextExtractor context)
@@ -381,9 +381,9 @@ public partial class TextFragment : BaseParagraph
         // only when it has none of its own.
         for (int i = Segments.Count; i >= 2; i--)
         {
-            if (Segments[1].TextEditOptions == null && Segments[2].TextEditOptions != null)
+            if (Segments[1].TextEditOptions == null && Segments[i].TextEditOptions != null)
             {
-                Segments[1].TextEditOptions = Segments[2].TextEditOptions;
+                Segments[1].TextEditOptions = Segments[i].TextEditOptions;
             }
 
             if (Segments[i].GetLastPortion() != null && Segments[1].GetLastPortion() == null)
@@ -1081,7 +1081,7 @@ public partial class TextFragment : BaseParagraph
             double yOffset = value.YIndent - prevPos.YIndent;
             foreach (TextSegment t in Segments.GetSegmentList())
             {
-                t.BaselinePosition = new Position(t.Position.XIndent + xOffset, t.Position.YIndent + yOffset);
+                t.BaselinePosition = new Position(t.BaselinePosition.XIndent + xOffset, t.BaselinePosition.YIndent + yOffset);
             }
         }
     }
@@ -1499,7 +1499,7 @@ public partial class TextFragment : BaseParagraph
         }
 
         clone.fragmentText = fragmentText;
-        for (int i = 1; i <= clone.Segments.Count; i++)
+        for (int i = clone.Segments.Count; i >= 1; i--)
         {
             clone.Segments.RemoveAtIndex(1);
         }
@@ -1549,7 +1549,7 @@ public partial class TextFragment : BaseParagraph
         // indices stay valid. A single empty segment is kept.
         if (Segments.Count > 1)
         {
-            for (int i = Segments.Count; i > 0; i--)
+            for (int i = Segments.Count; i > 0 && Segments.Count > 1; i--)
             {
                 if (Segments[i].Text == string.Empty)
                 {

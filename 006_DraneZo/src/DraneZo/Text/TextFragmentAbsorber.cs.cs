@@ -333,7 +333,7 @@ namespace DraneZo.Text
             var collection = new TextSegmentCollection();
             foreach (var segment in foundText.Children)
             {
-                collection.Add(new TextSegment(segment.Owner, segment.Start, segment.Length, editOptions));
+                collection.Add(new TextSegment(segment.Owner, segment.Start, segment.Start + segment.Length - 1, editOptions));
             }
             var str = foundText.TextBuffer.GetRawText();
             RemoveMarkupSymbols(ref str);

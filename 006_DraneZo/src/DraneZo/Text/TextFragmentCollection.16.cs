@@ -110,10 +110,11 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             this.list.Add(fragment);
-            if (this.asyncHandler != null)
+            var handler = this.asyncHandler;
+            if (handler != null)
             {
                 // Runs after the list has changed, so handlers see the new contents.
-                this.asyncHandler(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

@@ -60,9 +60,10 @@ public sealed class TextFragmentCollection : ICollection<TextFragment>, IEnumera
 	{
 		fragments.Add(fragment);
 		// Listeners run after the list changes, so they see the new state.
-		if (this.changed != null)
+		EventHandler handler = this.changed;
+		if (handler != null)
 		{
-			this.changed(this, EventArgs.Empty);
+			handler(this, EventArgs.Empty);
 		}
 	}
 

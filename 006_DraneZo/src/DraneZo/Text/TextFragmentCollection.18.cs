@@ -78,10 +78,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             fragments.Add(fragment);
-            if (changed != null)
-            {
-                changed(this, EventArgs.Empty);
-            }
+            changed?.Invoke(this, EventArgs.Empty);
         }
 
         internal void AddRange(TextFragmentCollection fragments)
@@ -89,10 +86,7 @@ namespace DraneZo.Text
             // List.AddRange treats the argument as an ICollection<TextFragment>, so it takes Count
             // and fills itself through this type's CopyTo.
             this.fragments.AddRange(fragments);
-            if (changed != null)
-            {
-                changed(this, EventArgs.Empty);
-            }
+            changed?.Invoke(this, EventArgs.Empty);
         }
 
         internal void RemoveAt(int index)
@@ -100,10 +94,7 @@ namespace DraneZo.Text
             // Public positions start at one. Index 0 or anything above Count throws from
             // List.RemoveAt.
             fragments.RemoveAt(index - 1);
-            if (changed != null)
-            {
-                changed(this, EventArgs.Empty);
-            }
+            changed?.Invoke(this, EventArgs.Empty);
         }
 
         IEnumerator IEnumerable.GetEnumerator() => new FragmentEnumerator(fragments);
@@ -148,10 +139,7 @@ namespace DraneZo.Text
         public void Clear()
         {
             fragments.Clear();
-            if (changed != null)
-            {
-                changed(this, EventArgs.Empty);
-            }
+            changed?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -175,10 +163,7 @@ namespace DraneZo.Text
         {
             // The change event fires even when the item was absent and nothing was removed.
             bool result = fragments.Remove(item);
-            if (changed != null)
-            {
-                changed(this, EventArgs.Empty);
-            }
+            changed?.Invoke(this, EventArgs.Empty);
             return result;
         }
 

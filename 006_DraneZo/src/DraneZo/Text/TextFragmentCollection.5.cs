@@ -76,9 +76,10 @@ namespace DraneZo.Text
 		public void Add(TextFragment fragment)
 		{
 			this.fragments.Add(fragment);
-			if (this.changed != null)
+			EventHandler handler = this.changed;
+			if (handler != null)
 			{
-				this.changed(this, EventArgs.Empty);
+				handler(this, EventArgs.Empty);
 			}
 		}
 

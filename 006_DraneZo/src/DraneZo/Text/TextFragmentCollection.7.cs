@@ -116,9 +116,10 @@ namespace DraneZo.Text
 
             // Subscribers are notified only after the list has changed, so handlers see the new
             // contents.
-            if (null != this.collectionChanged)
+            EventHandler handler = this.collectionChanged;
+            if (null != handler)
             {
-                this.collectionChanged(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 

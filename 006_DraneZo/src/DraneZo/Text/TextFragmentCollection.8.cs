@@ -79,10 +79,7 @@ namespace DraneZo.Text
 		public void Add(TextFragment fragment)
 		{
 			_lines.Add(fragment);
-			if (_containerChanged != null)
-			{
-				_containerChanged(this, EventArgs.Empty);
-			}
+			_containerChanged?.Invoke(this, EventArgs.Empty);
 		}
 		internal void AddCollection(TextFragmentCollection a)
 		{

@@ -1199,10 +1199,10 @@ namespace DraneZo.Text
 							overflowFragment.Segments.RemoveAt(1);
 						}
 
-						for (var l = fragment.Segments.Count; l >= 1; l--)
+						while (fragment.Segments.Count > 0)
 						{
-							overflowFragment.Segments.Add(fragment.Segments[l]);
-							fragment.Segments.RemoveAt(l);
+							overflowFragment.Segments.Add(fragment.Segments[1]);
+							fragment.Segments.RemoveAt(1);
 						}
 
 						lines.RemoveAtIndex(i);
@@ -1283,7 +1283,7 @@ namespace DraneZo.Text
 			{
 				overflowFragment.Segments.RemoveAt(1);
 			}
-			for (var i = fragment.Segments.Count; i >= 1; i--)
+			for (var i = 1; i <= fragment.Segments.Count; i++)
 			{
 				overflowFragment.Segments.Add(fragment.Segments[i]);
 			}

@@ -796,8 +796,8 @@ namespace DraneZo.Text
 
                     for (k = fr.Segments.Count; k >= 1; k--)
                     {
-                        frTail.Segments.Add(fr.Segments[k]);
-                        fr.Segments.RemoveAtIndex(k);
+                        frTail.Segments.Add(fr.Segments[1]);
+                        fr.Segments.RemoveAtIndex(1);
                     }
 
                     // Index i still matches here: NoWrap layout drops no fragment before this
@@ -878,7 +878,7 @@ namespace DraneZo.Text
             if (tmpF.Segments.Count > 0)
                 tmpF.Segments.RemoveAtIndex(1);
 
-            for (int i = v.Segments.Count; i >= 1; i--)
+            for (int i = 1; i <= v.Segments.Count; i++)
             {
                 tmpF.Segments.Add(v.Segments[i]);
             }
@@ -2083,6 +2083,7 @@ namespace DraneZo.Text
                         FontSize = TextStamp.hmln
                     };
                     AppendWithFallbackFonts(line.Text, obj);
+                    break;
                 }
             }
 

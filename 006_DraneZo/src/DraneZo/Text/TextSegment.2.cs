@@ -295,7 +295,7 @@ namespace DraneZo.Text {
                                     // Check if next line exist
                                     if (nextLine != null) {
                                         args = new LineChangedEventArgs(tail, nextLine, length);
-                                        lineChanged(tail, args);
+                                        if (lineChanged != null) { lineChanged(tail, args); }
                                     }
                                 }
                             }
@@ -521,7 +521,7 @@ namespace DraneZo.Text {
         /// The font is restored before the text, so the detached missing-character check runs
         /// against the restored font.
         /// </summary>
-        internal void Restore(Font font, string value, uint[] codes) { textState.Font = font; Text = value; glyphCodes = codes; }
+        internal void Restore(Font font, string value, uint[] codes) { textState.Font = font; glyphCodes = codes; Text = value; }
 
         internal double MeasureText() { return TextState.MeasureString(Text); }
         /// <summary>
@@ -536,9 +536,9 @@ namespace DraneZo.Text {
                 } else {
                     double x = Position.XIndent;
                     double y = Position.YIndent;
-                    x += TextState.MeasureString(Text.Substring(0, index));
+                    x += TextState.MeasureString(Text.Substring(0, index - 1));
                     double width = TextState.MeasureString(Text.Substring(index - 1, 1));
-                    return new CharInfo(new Position(x, y), new Rectangle(x, y, x + width, TextState.FontSize, true));
+                    return new CharInfo(new Position(x, y), new Rectangle(x, y, x + width, y + TextState.FontSize, true));
                 }
             }
             throw new System.ArgumentOutOfRangeException(StringTable5.Lookup(-844433635), StringTable5.Lookup(-844433630));

@@ -387,7 +387,9 @@ namespace DraneZo.Text
                                     if ((pState2 != null))
                                     {
                                         args = new SegmentChangedEventArgs(ps, pState2, xLength);
-                                        segmentReplaced(ps, args);
+                                        EventHandler<SegmentChangedEventArgs> replacedHandler = segmentReplaced;
+                                        if (replacedHandler != null)
+                                            replacedHandler(ps, args);
                                     }
                                 }
                             }
@@ -762,13 +764,13 @@ namespace DraneZo.Text
 
         /// <summary>
         /// The font is set before the text, so a standalone check tests the new font. The codes are
-        /// assigned last, so an inline SetText in this call still sees the previous codes.
+        /// assigned before the text, so an inline SetText in this call sends the new codes.
         /// </summary>
         internal void ApplyGlyphs(Font font, string str, uint[] charSizes)
         {
             this.TextState.Font = font;
-            this.Text = str;
             this.glyphCodes = charSizes;
+            this.Text = str;
         }
 
         internal double MeasureText()
@@ -795,11 +797,11 @@ namespace DraneZo.Text
                 {
                     double xPos = this.Position.XIndent;
                     double yPos = this.Position.YIndent;
-                    // x is advanced by the width of the first i characters.
-                    xPos += this.TextState.MeasureString(this.Text.Substring(0, i));
+                    // x is advanced by the width of the characters before character i.
+                    xPos += this.TextState.MeasureString(this.Text.Substring(0, i - 1));
                     double charWidth = this.TextState.MeasureString(this.Text.Substring(i - 1, 1));
                     return new CharInfo(new Position(xPos, yPos),
-                    new Rectangle(xPos, yPos, xPos + charWidth, this.TextState.FontSize, true));
+                    new Rectangle(xPos, yPos, xPos + charWidth, yPos + this.TextState.FontSize, true));
                 }
             }
             throw new ArgumentOutOfRangeException("i");

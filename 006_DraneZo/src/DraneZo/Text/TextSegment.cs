@@ -689,8 +689,8 @@ namespace DraneZo.Text
         {
             // The font is set before Text so the setter's glyph check uses the new font.
             textState.Font = fontObj;
-            Text = newtext;
             glyphCodes = codes;
+            Text = newtext;
         }
 
         internal double MeasureText()
@@ -714,7 +714,7 @@ namespace DraneZo.Text
                 {
                     double xPos = Position.XIndent;
                     double yPos = Position.YIndent;
-                    xPos += TextState.MeasureString(Text.Substring(0, charPosition));
+                    xPos += TextState.MeasureString(Text.Substring(0, charPosition - 1));
                     double charWidth = TextState.MeasureString(Text.Substring(charPosition - 1, 1));
                     var ci = new CharInfo(new Position(xPos, yPos), new Rectangle(xPos,
                                                             yPos, xPos + charWidth, yPos + TextState.FontSize, true));

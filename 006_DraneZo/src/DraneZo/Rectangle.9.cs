@@ -171,7 +171,7 @@ namespace DraneZo
 				src.Top,
 				src.Left + src.Width,
 				src.Top + src.Height,
-				true);
+				false);
 		}
 
 		public static Rectangle FromRect(RectangleF src)
@@ -181,7 +181,7 @@ namespace DraneZo
 				(double)src.Top,
 				(double)(src.Left + src.Width),
 				(double)(src.Top + src.Height),
-				true);
+				false);
 		}
 
 		/// <summary>
@@ -240,7 +240,7 @@ namespace DraneZo
 				lly = double.Parse(list[1], ci);
 				urx = double.Parse(list[2], ci);
 				ury = double.Parse(list[3], ci);
-				return new Rectangle(llx, lly, urx, ury, true);
+				return new Rectangle(llx, lly, urx, ury, false);
 			}
 			catch (Exception)
 			{
@@ -260,7 +260,7 @@ namespace DraneZo
 		{
 			get
 			{
-				return new Rectangle(0, 0, 0, 0, true);
+				return new Rectangle(0, 0, 0, 0, false);
 			}
 		}
 
@@ -336,7 +336,7 @@ namespace DraneZo
 				double top = URY < otherRect.URY ? URY : otherRect.URY;
 				if (bottom <= top)
 				{
-					return new Rectangle(left, bottom, right, top, true);
+					return new Rectangle(left, bottom, right, top, false);
 				}
 			}
 			return null;
@@ -357,7 +357,7 @@ namespace DraneZo
 			double right = Math.Max(URX, otherRect.URX);
 			double bottom = Math.Min(LLY, otherRect.LLY);
 			double top = Math.Max(URY, otherRect.URY);
-			return new Rectangle(left, bottom, right, top, true);
+			return new Rectangle(left, bottom, right, top, false);
 		}
 
 		/// <summary>
@@ -547,7 +547,7 @@ namespace DraneZo
 		/// </summary>
 		public object Clone()
 		{
-			return new Rectangle(LLX, LLY, URX, URY, true);
+			return new Rectangle(LLX, LLY, URX, URY, false);
 		}
 
 		/// <summary>
@@ -592,7 +592,7 @@ namespace DraneZo
 				Math.Min(y1, y2),
 				Math.Max(x1, x2),
 				Math.Max(y1, y2),
-				true);
+				false);
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace DraneZo
                 return Trivial;
             }
 
-            Rectangle list = new Rectangle(a[0].X, a[0].Y, a[0].X, a[0].Y, true);
+            Rectangle list = new Rectangle(a[0].X, a[0].Y, a[0].X, a[0].Y, false);
             for (int i = 1; i < a.Length; i++)
             {
                 if (a[i].X < list.LLX)
@@ -687,7 +687,7 @@ namespace DraneZo
             AccumulateRotatedCorner(num / 2.0, 0.0 - num2 / 2.0, ref state);
             AccumulateRotatedCorner(num / 2.0, num2 / 2.0, ref state);
             AccumulateRotatedCorner(0.0 - num / 2.0, num2 / 2.0, ref state);
-            return new Rectangle(state.MinX, state.MinY, state.MaxX, state.MaxY, true);
+            return new Rectangle(state.MinX, state.MinY, state.MaxX, state.MaxY, false);
         }
 
         private static void AccumulateRotatedCorner(double A, double B, ref RotationState state)

@@ -101,7 +101,7 @@ namespace DraneZo.Structure
 
             if (dictionary.Contains(StructureAttributeOwner.Layout.ToString()))
             {
-                attributeCache = new LookupMap<string, string>();
+                LookupMap<string, string> map = new LookupMap<string, string>();
 
                 IPdfObject attributes = dictionary[StructureAttributeOwner.Layout.ToString()];
 
@@ -113,13 +113,15 @@ namespace DraneZo.Structure
                 {
                     foreach (KeyValuePair<string, IPdfObject> item in attributes.GetStreamData())
                     {
-                        attributeCache.Add(item.Key, ConvertToString(item.Value));
+                        map.Add(item.Key, ConvertToString(item.Value));
                     }
                 }
                 else if (attributes.GetArray() != null)
                 {
                     throw new NotSupportedException();
                 }
+
+                attributeCache = map;
             }
 
             return attributeCache;

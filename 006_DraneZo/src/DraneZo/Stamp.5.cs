@@ -83,6 +83,7 @@ namespace DraneZo
 			set
 			{
 				this.opacity = value;
+				this.extGState = null;
 				// Clamped to [0, 1]; for example, 1.5 is stored as 1.0 and -0.2 as 0.0.
 				if (this.opacity < 0.0)
 				{
@@ -104,6 +105,7 @@ namespace DraneZo
 			set
 			{
 				this.outlineOpacity = value;
+				this.extGState = null;
 				if (this.outlineOpacity < 0.0)
 				{
 					this.outlineOpacity = 0.0;
@@ -124,6 +126,7 @@ namespace DraneZo
 			set
 			{
 				this.outlineWidth = value;
+				this.extGState = null;
 				// Negative widths become 0; there is no upper bound.
 				if (this.outlineWidth < 0.0)
 				{
@@ -541,7 +544,7 @@ namespace DraneZo
 				index++;
 			}
 			// The state object is created once per stamp and keeps the values it was built with
-			// until ResetExtGState clears it.
+			// until ResetExtGState or the Opacity, OutlineOpacity or OutlineWidth setter clears it.
 			if (extGState == null)
 			{
 				IPropertyNode owner = page.PageObject;

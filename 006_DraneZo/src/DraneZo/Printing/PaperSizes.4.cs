@@ -148,8 +148,8 @@ public static class PaperSizes
 	public static readonly PaperSize A4Extra = new PaperSize(PaperKind.A4Extra, StringTable.bcuv(516771171), 927, 1269);
 
 	/// <summary>
-	/// LetterTransverse, A4Transverse, LetterExtraTransverse, B5Transverse and A3Transverse repeat
-	/// their base size's numbers in the same order. Only the kind tells them apart.
+	/// LetterTransverse, A4Transverse, LetterExtraTransverse, A5Transverse, B5Transverse and
+	/// A3Transverse repeat their base size's numbers in the same order. Only the kind tells them apart.
 	/// </summary>
 	public static readonly PaperSize LetterTransverse = new PaperSize(PaperKind.LetterTransverse, StringTable.bcuv(516771188), 850, 1100);
 
@@ -165,7 +165,7 @@ public static class PaperSizes
 
 	public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, StringTable.bcuv(516771308), 827, 1299);
 
-	public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, StringTable.bcuv(516771326), 827, 583);
+	public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, StringTable.bcuv(516771326), 583, 827);
 
 	public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, StringTable.bcuv(516771274), 717, 1012);
 

@@ -298,9 +298,9 @@ namespace DraneZo.Printing
         public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, "A4 Plus", 827, 1299);
 
         /// <summary>
-        /// A5 Transverse paper size (210 mm x 148 mm).
+        /// A5 Transverse paper size (148 mm x 210 mm).
         /// </summary>
-        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 827, 583);
+        public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
 
         /// <summary>
         /// B5 (FENDEVIA) Transverse paper size (182 mm x 257 mm).

@@ -114,8 +114,9 @@ namespace DraneZo.Text
         /// </summary>
         private void InitFonts()
         {
-            // Create new cache
+            // Create new cache and list
             this.fontCache.Clear();
+            this.fonts.Clear();
 
             FontInfo font;
 

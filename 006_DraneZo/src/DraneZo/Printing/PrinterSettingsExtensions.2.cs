@@ -88,9 +88,9 @@ namespace DraneZo.Printing
                 printerSettings.Duplex = (Duplex)nativeSettings.Duplex;
             }
 
-            // The name is taken even when empty. When not printing to file, it stays at its
-            // default.
-            if (nativeSettings.PrintToFile)
+            // An empty name is skipped, as in the forward conversion. When not printing to file, it
+            // stays at its default.
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 printerSettings.PrintFileName = nativeSettings.PrintFileName;
             }

@@ -78,7 +78,7 @@ namespace DraneZo.Printing
         asposePrinterSettings.Duplex = (Duplex) nativeSettings.Duplex;
       // PrintFileName is read only when PrintToFile is set. Otherwise the Aspose file name keeps
       // its default.
-      if (nativeSettings.PrintToFile)
+      if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
         asposePrinterSettings.PrintFileName = nativeSettings.PrintFileName;
       return asposePrinterSettings;
     }

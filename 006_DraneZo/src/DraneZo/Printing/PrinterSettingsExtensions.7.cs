@@ -33,7 +33,7 @@ namespace DraneZo.Printing
             native.FromPage = printerSettings.FromPage;
             native.MaximumPage = printerSettings.MaximumPage;
             native.MinimumPage = printerSettings.MinimumPage;
-            native.PrintRange = printerSettings.PrintRange;
+            native.PrintRange = (System.Drawing.Printing.PrintRange)printerSettings.PrintRange;
             native.PrintToFile = printerSettings.PrintToFile;
             native.ToPage = printerSettings.ToPage;
 
@@ -82,7 +82,7 @@ namespace DraneZo.Printing
                 MaximumPage = nativeSettings.MaximumPage,
                 MinimumPage = nativeSettings.MinimumPage,
                 PrinterName = nativeSettings.PrinterName,
-                PrintRange = nativeSettings.PrintRange,
+                PrintRange = (DraneZo.Printing.PrintRange)nativeSettings.PrintRange,
                 PrintToFile = nativeSettings.PrintToFile,
                 ToPage = nativeSettings.ToPage,
             };
@@ -98,7 +98,7 @@ namespace DraneZo.Printing
             }
 
             // The file name is read only when printing to file. Otherwise it is left unset.
-            if (nativeSettings.PrintToFile)
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 settings.PrintFileName = nativeSettings.PrintFileName;
             }

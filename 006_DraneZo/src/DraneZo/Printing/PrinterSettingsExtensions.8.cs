@@ -102,7 +102,7 @@ namespace DraneZo.Printing
             }
 
             // The file name is read only when printing to file, matching the forward conversion.
-            if (nativeSettings.PrintToFile)
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 printerSettings.PrintFileName = nativeSettings.PrintFileName;
             }

@@ -85,9 +85,8 @@ namespace DraneZo.Printing
             }
 
 
-            // The file name is copied only in print-to-file mode, and it is copied even when
-            // empty.
-            if (nativeSettings.PrintToFile)
+            // The file name is copied only in print-to-file mode, and only when it is non-empty.
+            if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
             {
                 norneToettings.PrintFileName = nativeSettings.PrintFileName;
             }

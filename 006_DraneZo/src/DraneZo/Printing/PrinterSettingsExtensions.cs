@@ -23,7 +23,7 @@ public static class PrinterSettingsExtensions
         nativeSettings.FromPage = settings.FromPage;
         nativeSettings.MaximumPage = settings.MaximumPage;
         nativeSettings.MinimumPage = settings.MinimumPage;
-        nativeSettings.PrintRange = settings.PrintRange;
+        nativeSettings.PrintRange = (System.Drawing.Printing.PrintRange)settings.PrintRange;
         nativeSettings.PrintToFile = settings.PrintToFile;
         nativeSettings.ToPage = settings.ToPage;
 
@@ -40,9 +40,9 @@ public static class PrinterSettingsExtensions
         }
 
         // Default means keep the printer's own duplex mode, so it is not pushed.
-        if (settings.Duplex != System.Drawing.Printing.Duplex.Default)
+        if (settings.Duplex != DraneZo.Printing.Duplex.Default)
         {
-            nativeSettings.Duplex = settings.Duplex;
+            nativeSettings.Duplex = (System.Drawing.Printing.Duplex)settings.Duplex;
         }
 
         // Applied only when printing to file with a non-empty name.
@@ -61,7 +61,7 @@ public static class PrinterSettingsExtensions
             MaximumPage = nativeSettings.MaximumPage,
             MinimumPage = nativeSettings.MinimumPage,
             PrinterName = nativeSettings.PrinterName,
-            PrintRange = nativeSettings.PrintRange,
+            PrintRange = (DraneZo.Printing.PrintRange)nativeSettings.PrintRange,
             PrintToFile = nativeSettings.PrintToFile,
             ToPage = nativeSettings.ToPage
         };
@@ -73,11 +73,11 @@ public static class PrinterSettingsExtensions
 
         if (nativeSettings.Duplex != System.Drawing.Printing.Duplex.Default)
         {
-            printerSettings.Duplex = nativeSettings.Duplex;
+            printerSettings.Duplex = (DraneZo.Printing.Duplex)nativeSettings.Duplex;
         }
 
-        // Unlike the forward copy, an empty name is copied back too.
-        if (nativeSettings.PrintToFile)
+        // As in the forward copy, an empty name is not copied back.
+        if (nativeSettings.PrintToFile && !string.IsNullOrEmpty(nativeSettings.PrintFileName))
         {
             printerSettings.PrintFileName = nativeSettings.PrintFileName;
         }

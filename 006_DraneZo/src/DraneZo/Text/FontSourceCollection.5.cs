@@ -128,8 +128,6 @@ namespace DraneZo.Text
             {
                 array.SetValue(item, index++);
             }
-            
-            this.OnCollectionChanged();
         }
 
         #region Public methods
@@ -213,8 +211,9 @@ namespace DraneZo.Text
 
         private void OnCollectionChanged()
         {
-            if (this.sourcesChanged != null)
-                this.sourcesChanged(this, EventArgs.Empty);
+            EventHandler handler = this.sourcesChanged;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
 
         #region Class FontSourceEnumerator

@@ -182,6 +182,11 @@ internal sealed class PdfProcessor : IPathBuilder5
             // This is rebuilt for every page because the rotation check below may swap it, and the
             // swap must not carry over to the next page.
             DraneZo.PageSize resultPageSize = new DraneZo.PageSize(par.GetPageSize().Width, par.GetPageSize().Height);
+            //rotated pages: change result page mediabox
+            if (page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90)
+            {
+                resultPageSize = new DraneZo.PageSize(resultPageSize.Height, resultPageSize.Width);
+            }
             // The scale is not uniform. For example, a 612x792 MediaBox with a 595x842 target
             // gives x ≈ 0.972 and y ≈ 1.063.
             double xResizeKoeff = resultPageSize.Width / page.MediaBox.Width;
@@ -210,11 +215,6 @@ internal sealed class PdfProcessor : IPathBuilder5
             cropBoxNewFinalCM = matrixCM.Transform(cropBoxOldCMInvert);
             matrixCM.E = -cropBoxNewFinalCM.LowerLeftX;
             matrixCM.F = -cropBoxNewFinalCM.LowerLeftY;
-            //rotated pages: change result page mediabox
-            if (page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90)
-            {
-                resultPageSize = new DraneZo.PageSize(resultPageSize.Height, resultPageSize.Width);
-            }
             //set 4 main boxes
             page.MediaBox = new DraneZo.Rectangle(0, 0, resultPageSize.Width, resultPageSize.Height);
             // Each box is reset to the new size only when DeleteBox returns true.

@@ -174,6 +174,6 @@ public class CertificateEncryptionOptions
 		{
 			throw new CryptographicException(StringTable5.Lookup(-844345518));
 		}
-		return certificate.PrivateKey;
+		return (AsymmetricAlgorithm)certificate.GetECDsaPrivateKey() ?? certificate.PrivateKey;
 	}
 }

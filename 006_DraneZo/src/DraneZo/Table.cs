@@ -804,7 +804,7 @@ namespace DraneZo
 					{
 						FormattedFragment formattedFragment = cell.Paragraphs[0] as FormattedFragment;
 						double restWidth = 0;
-						for (int j = 0; j < GetColumnWidthValues().Length - 1; j++)
+						for (int j = 0; j < GetColumnWidthValues().Length; j++)
 						{
 							if (i != j)
 							{
@@ -1479,7 +1479,7 @@ namespace DraneZo
 					}
 
 					SetColumnWidthValues(new double[maxCells]);
-					double defaultWidth = ParseLength(DefaultColumnWidth);
+					double defaultWidth = ParseColumnWidths(DefaultColumnWidth, width, false)[0];
 					for (int i = 0; i < maxCells; i++)
 					{
 						GetColumnWidthValues()[i] = defaultWidth;
@@ -1738,6 +1738,9 @@ namespace DraneZo
 
 			table.DefaultCellTextState = DefaultCellTextState;
 			table.HorizontalAlignment = HorizontalAlignment;
+			table.Alignment = Alignment;
+			table.IsBordersIncluded = IsBordersIncluded;
+			table.RepeatingColumnsCount = RepeatingColumnsCount;
 			table.Left = Left;
 			table.Top = Top;
 			table.IsBroken = IsBroken;
@@ -1844,6 +1847,9 @@ namespace DraneZo
 						break;
 					case "broken":
 						Broken = (TableBroken)Convert.ToInt32(reader.Value);
+						break;
+					case "alignment":
+						Alignment = (HorizontalAlignment)Enum.Parse(typeof(HorizontalAlignment), reader.Value);
 						break;
 					case "offsetY":
 						Top = Convert.ToSingle(reader.Value);

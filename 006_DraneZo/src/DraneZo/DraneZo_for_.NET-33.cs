@@ -1085,7 +1085,7 @@ namespace DraneZo
                     {
                         FormattedFragment formatted_fragment = cell.Paragraphs[0] as FormattedFragment;
                         full_width = 0;
-                        for (i = 0; i < this.GetColumnWidths().Length - 1; i++)
+                        for (i = 0; i < this.GetColumnWidths().Length; i++)
                         {
                             if (cell_count != i)
                             {
@@ -1093,7 +1093,7 @@ namespace DraneZo
                             }
                         }
                         // HTML is measured against maximumWidth minus the widths of the other
-                        // columns, counting those before the last one.
+                        // columns.
                         local_x = formatted_fragment.MeasureWidth(maximumWidth - full_width);
                     }
 
@@ -2298,9 +2298,8 @@ namespace DraneZo
                 Row row = this.Rows[cur_row];
                 tab.Rows.Add(row.Clone() as Row);
             }
-            // Rows are cloned one by one and Margin must be non-null. RepeatingColumnsCount,
-            // IsBordersIncluded, Alignment and the marked-content settings are not copied, so the
-            // new table keeps constructor defaults for them.
+            // Rows are cloned one by one and Margin must be non-null. The marked-content settings
+            // are not copied, so the new table keeps constructor defaults for them.
             tab.Margin = this.Margin.Clone() as MarginInfo;
             tab.CornerStyle = CornerStyle;
             tab.ColumnAdjustment = this.ColumnAdjustment;
@@ -2324,6 +2323,9 @@ namespace DraneZo
             }
             tab.DefaultCellTextState = DefaultCellTextState;
             tab.HorizontalAlignment = HorizontalAlignment;
+            tab.Alignment = Alignment;
+            tab.IsBordersIncluded = IsBordersIncluded;
+            tab.RepeatingColumnsCount = RepeatingColumnsCount;
             tab.Left = Left;
             tab.Top = Top;
             tab.IsBroken = IsBroken;
@@ -2488,6 +2490,10 @@ namespace DraneZo
                 else if (name == StringTable5.Lookup(-844440567))
                 {
                     this.Broken = (TableBroken)Convert.ToInt32(xTR.Value);
+                }
+                else if (name == StringTable5.Lookup(-844174534))
+                {
+                    this.Alignment = (DraneZo.HorizontalAlignment)Enum.Parse(typeof(DraneZo.HorizontalAlignment), xTR.Value);
                 }
                 else if (name == StringTable5.Lookup(-844186389))
                 {

@@ -214,6 +214,9 @@ namespace DraneZo.Plugins
             for (int i = 0; i < options.DataCollection.Count; i++)
             {
                 originalStreamsCollection.Add(i, options.GetDataStream(i));
+                // Files are opened again by path below, so their streams are closed at once.
+                if (options.DataCollection[i].DataType == DataType.File)
+                    DisposeStream(originalStreamsCollection[i]);
             }
 
             //Rename Paths - Add correct extension if needed
@@ -227,12 +230,11 @@ namespace DraneZo.Plugins
                 if (options.SaveTargetsCollection[i].DataType == DataType.File)
                 {
                     FileDataSource fileDataSource = (FileDataSource)options.SaveTargetsCollection[i];
-                    // The extension already includes its dot, so a path such as "out" (length 3)
-                    // becomes "out..xlsx". Substring throws if the path is shorter than the
-                    // extension.
-                    if (fileDataSource.Path.Substring(fileDataSource.Path.Length - extension.Length) != extension)
+                    // The extension already includes its dot, so a path such as "out" becomes
+                    // "out.xlsx".
+                    if (!fileDataSource.Path.EndsWith(extension, StringComparison.Ordinal))
                     {
-                        string newTargetPath = fileDataSource.Path + "." + extension;
+                        string newTargetPath = fileDataSource.Path + extension;
                         options.SaveTargetsCollection[i] = new FileDataSource(newTargetPath);
                     }
                 }
@@ -262,10 +264,10 @@ namespace DraneZo.Plugins
                     {
                         document.SetLoadMode(DocumentLoadMode.Conversion);
 
-                        // The output stream is disposed at the end of this block, even when it is
-                        // returned inside a StreamResult.
+                        // A file output stream is disposed at the end of this block; a stream
+                        // output is left open for the StreamResult.
                         Stream? originalStream = options.GetResultDataStream(i);
-                        using (originalStream)
+                        using (options.SaveTargetsCollection[i].DataType == DataType.Stream ? null : originalStream)
                         {
                             ExcelWriter.Save(document, originalStream, excelSaveOptions);
 
@@ -311,6 +313,7 @@ namespace DraneZo.Plugins
             }
 
             IOperationResult result = null;
+            using (document)
             foreach (IDataSource saveTarget in options.SaveTargetsCollection)
             {
                 switch (saveTarget.DataType)
@@ -339,9 +342,6 @@ namespace DraneZo.Plugins
                 }
             }
 
-            // The document is disposed only after all targets have been written. If a save throws,
-            // this line is not reached.
-            document.Dispose();
             return resultContainer;
         }
 

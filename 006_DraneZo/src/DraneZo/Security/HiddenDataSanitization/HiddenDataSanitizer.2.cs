@@ -360,7 +360,7 @@ namespace DraneZo.Security.HiddenDataSanitization
 
         private void CleanResources(Resources res, HashSet<int> cacheIds)
         {
-            if (res == null)
+            if (res == null || res.Forms == null)
                 return;
             foreach (XForm form in res.Forms)
             {
@@ -380,6 +380,8 @@ namespace DraneZo.Security.HiddenDataSanitization
 
         private void RemoveResourceEntries(INamedNodeCollection dict)
         {
+            if (dict == null)
+                return;
             // Keys are copied first so removal does not change the collection being enumerated.
             var names = new List<string>();
             foreach (var name in dict.Keys())

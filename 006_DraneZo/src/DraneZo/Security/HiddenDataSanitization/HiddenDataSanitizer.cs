@@ -453,7 +453,7 @@ namespace DraneZo.Security.HiddenDataSanitization
 
 		private void SanitizeResources(Resources res, HashSet<int> visited)
 		{
-			if (res == null) return;
+			if (res == null || res.Forms == null) return;
 
 			foreach (var form in res.Forms)
 			{
@@ -476,6 +476,7 @@ namespace DraneZo.Security.HiddenDataSanitization
 
 		private void RemoveJavaScriptFormFields(INamedValueMap acroForm)
 		{
+			if (acroForm == null) return;
 			// Collect keys first to avoid modifying while enumerating
 			var keys = new List<string>();
 			foreach (var key in acroForm.Keys())

@@ -102,10 +102,7 @@ namespace DraneZo.Text
 		public void Add(TextFragment fragment)
 		{
 			fragments.Add(fragment);
-			if (changed != null)
-			{
-				changed(this, EventArgs.Empty);
-			}
+			changed?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>

@@ -65,9 +65,7 @@ namespace DraneZo.Text
     public void Add(TextFragment fragment)
     {
       this.items.Add(fragment);
-      if (this.changed == null)
-        return;
-      this.changed((object) this, EventArgs.Empty);
+      this.changed?.Invoke((object) this, EventArgs.Empty);
     }
 
     /// <summary>

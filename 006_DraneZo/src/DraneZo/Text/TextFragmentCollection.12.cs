@@ -72,10 +72,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             fragments.Add(fragment);
-            if (monitorHandler != null)
-            {
-                monitorHandler(this, System.EventArgs.Empty);
-            }
+            monitorHandler?.Invoke(this, System.EventArgs.Empty);
         }
 
         /// <summary>

@@ -101,8 +101,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             _list_.Add(fragment);
-            if (_collectionChanged != null)
-                _collectionChanged(this, EventArgs.Empty);
+            _collectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
         internal void AppendCollection(TextFragmentCollection collection)

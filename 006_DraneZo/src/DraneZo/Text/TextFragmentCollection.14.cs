@@ -83,10 +83,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment) 
         {
             fragments.Add(fragment);
-            if (this.cacheInvalidationHandler != null)
-            {
-                this.cacheInvalidationHandler(this, EventArgs.Empty);
-            }
+            this.cacheInvalidationHandler?.Invoke(this, EventArgs.Empty);
         }
 
         internal void AppendCollection(TextFragmentCollection collection)

@@ -57,8 +57,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             this.fragments.Add(fragment);
-            if (changedHandler != null)
-                changedHandler.Invoke(this, System.EventArgs.Empty);
+            changedHandler?.Invoke(this, System.EventArgs.Empty);
         }
 
         /// <summary>

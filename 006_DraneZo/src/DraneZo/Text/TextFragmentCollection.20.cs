@@ -87,8 +87,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             this.list.Add(fragment);
-            if (this.handler != null)
-                this.handler( this, EventArgs.Empty );
+            this.handler?.Invoke( this, EventArgs.Empty );
         }
 
         internal void AppendCollection( TextFragmentCollection collection)

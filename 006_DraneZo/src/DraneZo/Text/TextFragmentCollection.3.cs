@@ -60,10 +60,7 @@ public sealed class TextFragmentCollection : ICollection<TextFragment>, IEnumera
 	public void Add(TextFragment fragment)
 	{
 		this.fragments.Add(fragment);
-		if (this.changed != null)
-		{
-			this.changed(this, EventArgs.Empty);
-		}
+		this.changed?.Invoke(this, EventArgs.Empty);
 	}
 
 	/// <summary>

@@ -85,8 +85,7 @@ namespace DraneZo.Text
         public void Add(TextFragment fragment)
         {
             collection.Add(fragment); 
-            if (CollectionChanged != null)
-                CollectionChanged(this, EventArgs.Empty);
+            CollectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>

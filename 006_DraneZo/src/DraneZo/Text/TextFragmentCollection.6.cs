@@ -82,10 +82,7 @@ namespace DraneZo.Text
             this.fragments.Add(fragment);
             // The notification is raised after the list is updated, so listeners see the new
             // contents.
-            if (this.changed != null)
-            {
-                this.changed(this, EventArgs.Empty);
-            }
+            this.changed?.Invoke(this, EventArgs.Empty);
         }
 
         internal void AddCollection(TextFragmentCollection collection)

@@ -81,10 +81,7 @@ namespace DraneZo.Text
 		public void Add(TextFragment fragment)
 		{
 			this.fragments.Add(fragment);
-			if (this.changed != null)
-			{
-				this.changed(this, EventArgs.Empty);
-			}
+			this.changed?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>

@@ -137,10 +137,7 @@ namespace DraneZo.Text
 		{
 			// Listeners run after the item is in the list, so they see the new Count.
 			fragments.Add(fragment);
-			if (changed != null)
-			{
-				changed(this, EventArgs.Empty);
-			}
+			changed?.Invoke(this, EventArgs.Empty);
 		}
 
 		internal void AddRange(TextFragmentCollection collection)

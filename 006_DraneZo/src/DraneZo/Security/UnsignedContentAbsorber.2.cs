@@ -335,8 +335,8 @@ namespace DraneZo.Security
 		}
 
 		/// <summary>
-		/// Signature fields are skipped. A field that is itself signed can still be added once for
-		/// each unsigned appearance stream, so Forms may hold the same field more than once.
+		/// Signature fields are skipped. A field that is itself signed is still added once when
+		/// any of its appearance streams is unsigned.
 		/// </summary>
 		private void CollectUnsignedForms()
 		{
@@ -361,6 +361,7 @@ namespace DraneZo.Security
 						if (current2 != null && !IsXFormSigned(current2))
 						{
 							unsignedContent.Forms.Add(form);
+							break;
 						}
 					}
 				}

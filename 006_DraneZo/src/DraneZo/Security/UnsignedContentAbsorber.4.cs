@@ -165,8 +165,7 @@ namespace DraneZo.Security
         private void GetFormsFromDocument()
         {
             // Signature fields are skipped. A widget outside the ranges is added once. Otherwise
-            // it is added once per appearance that fails IsUnsignedContent, so one widget can
-            // appear more than once.
+            // it is added once if any appearance fails IsUnsignedContent.
             foreach (WidgetAnnotation form in document.Form)
             {
                 if (form is SignatureField)
@@ -185,6 +184,7 @@ namespace DraneZo.Security
                     if (xForm != null && !IsUnsignedContent(xForm))
                     {
                         unsignedContent.Forms.Add(form);
+                        break;
                     }
                 }
             }

@@ -295,8 +295,8 @@ public sealed class UnsignedContentAbsorber
             {
                 continue;
             }
-            // A field whose rectangle is signed is still reported for each non-null appearance
-            // that is not signed, so the same field can appear more than once.
+            // A field whose rectangle is signed is still reported once when any non-null
+            // appearance is not signed.
             if (IsSigned(field.GetRectElement()))
             {
                 foreach (XForm current in field.Appearance.Values)
@@ -304,6 +304,7 @@ public sealed class UnsignedContentAbsorber
                     if (current != null && !IsXFormSigned(current))
                     {
                         unsignedContent.Forms.Add(field);
+                        break;
                     }
                 }
             }

@@ -48,7 +48,7 @@ namespace DraneZo.LowCode
                 try
                 {
                     inputStream = options.OpenInputStream(options.Inputs[i]);
-                    Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
+                    using Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
                     OptimizeDocument(document);
                     outputStream = options.CreateOutputStream(i);
                     document.Save(outputStream);
@@ -88,7 +88,7 @@ namespace DraneZo.LowCode
                 try
                 {
                     inputStream = options.OpenInputStream(options.Inputs[i]);
-                    Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
+                    using Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
                     RotateDocument(document, options);
                     outputStream = options.CreateOutputStream(i);
                     document.Save(outputStream);
@@ -133,7 +133,7 @@ namespace DraneZo.LowCode
                 try
                 {
                     inputStream = options.OpenInputStream(options.Inputs[i]);
-                    Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
+                    using Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
                     ResizeDocument(document, options);
                     outputStream = options.CreateOutputStream(i);
                     document.Save(outputStream);
@@ -169,8 +169,9 @@ namespace DraneZo.LowCode
                 PageSize pageSize = new PageSize(options.PageSize.Width, options.PageSize.Height);
                 // Scale factors per axis; an A4 page of 595 x 842 resized to 842 x 595 gives 1.415
                 // across and 0.707 down, so aspect ratio is not kept.
-                double scaleWidth = pageSize.Width / page.MediaBox.Width;
-                double scaleHeight = pageSize.Height / page.MediaBox.Height;
+                bool swapped = page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90;
+                double scaleWidth = (swapped ? pageSize.Height : pageSize.Width) / page.MediaBox.Width;
+                double scaleHeight = (swapped ? pageSize.Width : pageSize.Height) / page.MediaBox.Height;
                 XForm xForm = XForm.CreateNewForm(page, document);
                 // Inserted at index 1 because the content collection is 1-based, so save and
                 // restore bracket the old content and its graphics state cannot leak into the
@@ -248,7 +249,7 @@ namespace DraneZo.LowCode
                 try
                 {
                     inputStream = options.OpenInputStream(options.Inputs[i]);
-                    Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
+                    using Document document = options.CreateDocument(inputStream, ProcessingFlags.RemoveInvalidCharacters, null);
                     CompressDocument(document);
                     outputStream = options.CreateOutputStream(i);
                     document.Save(outputStream);

@@ -49,7 +49,7 @@ namespace DraneZo.LowCode
 				try
 				{
 					inputStream = options.GetInputStream(options.Inputs[i]);
-					var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
+					using var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
 					OptimizeDocument(doc);
 
 					outputStream = options.CreateOutputStream(i);
@@ -90,7 +90,7 @@ namespace DraneZo.LowCode
 				try
 				{
 					inputStream = options.GetInputStream(options.Inputs[i]);
-					var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
+					using var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
 					RotateDocument(doc, options);
 					outputStream = options.CreateOutputStream(i);
 
@@ -133,7 +133,7 @@ namespace DraneZo.LowCode
 				try
 				{
 					inputStream = options.GetInputStream(options.Inputs[i]);
-					var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
+					using var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
 					ResizeDocument(doc, options);
 
 					outputStream = options.CreateOutputStream(i);
@@ -160,8 +160,9 @@ namespace DraneZo.LowCode
 
 				// Scale is taken from the original MediaBox before it is replaced below; e.g. a
 				// 595x842 page resized to 842x1191 gives scaleX ≈ 1.415 and scaleY ≈ 1.414.
-				var scaleX = pageSize.Width / page.MediaBox.Width;
-				var scaleY = pageSize.Height / page.MediaBox.Height;
+				var swapped = page.Rotate == DraneZo.Rotation.on270 || page.Rotate == DraneZo.Rotation.on90;
+				var scaleX = (swapped ? pageSize.Height : pageSize.Width) / page.MediaBox.Width;
+				var scaleY = (swapped ? pageSize.Width : pageSize.Height) / page.MediaBox.Height;
 
 				// The existing page content is wrapped into a form so that it can be drawn once
 				// under a single scaling matrix.
@@ -255,7 +256,7 @@ namespace DraneZo.LowCode
 				try
 				{
 					inputStream = options.GetInputStream(options.Inputs[i]);
-					var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
+					using var doc = options.OpenDocument(inputStream, DocumentFlags.Fast);
 					CompressDocument(doc);
 
 					outputStream = options.CreateOutputStream(i);

@@ -50,7 +50,7 @@ namespace DraneZo.LowCode
                 {
                     input = options.GetInputStream(options.Inputs[i]);
 
-                    var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
+                    using var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
 
                     OptimizePdf(document);
 
@@ -91,7 +91,7 @@ namespace DraneZo.LowCode
                 {
                     input = options.GetInputStream(options.Inputs[i]);
 
-                    var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
+                    using var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
 
                     RotatePdf(document, options);
 
@@ -135,7 +135,7 @@ namespace DraneZo.LowCode
                 {
                     input = options.GetInputStream(options.Inputs[i]);
 
-                    var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
+                    using var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
 
                     ResizePdf(document, options);
 
@@ -167,8 +167,9 @@ namespace DraneZo.LowCode
                 // Each axis is scaled on its own, so the aspect ratio is not kept. For example,
                 // 612x792 to 595x842 gives scaleX ≈ 0.972 and scaleY ≈ 1.063. The MediaBox used
                 // here is the one before it is replaced below.
-                double scaleX = newSize.Width / page.MediaBox.Width;
-                double scaleY = newSize.Height / page.MediaBox.Height;
+                bool swapped = page.Rotate == Rotation.on270 || page.Rotate == Rotation.on90;
+                double scaleX = (swapped ? newSize.Height : newSize.Width) / page.MediaBox.Width;
+                double scaleY = (swapped ? newSize.Width : newSize.Height) / page.MediaBox.Height;
 
                 XForm xForm = DraneZo.XForm.CreateNewForm(page, document);
                 // GSave before the first operator and GRestore after the last keep any state
@@ -242,7 +243,7 @@ namespace DraneZo.LowCode
                 {
                     input = options.GetInputStream(options.Inputs[i]);
 
-                    var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
+                    using var document = options.OpenDocument(input, ProcessingFlags.Organizer, null);
 
                     CompressPdf(document);
 

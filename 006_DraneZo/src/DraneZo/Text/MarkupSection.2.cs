@@ -593,11 +593,11 @@ namespace DraneZo.Text
         {
             // Length of the previous line, from its first fragment's left edge to the rightmost
             // right edge.
-            double lineStart = prevLine[0].Rectangle.LLX;
-            double maxLineEnd = prevLine[0].Rectangle.URX;
+            double lineStart = orientation.Transform(prevLine[0].Rectangle).LLX;
+            double maxLineEnd = orientation.Transform(prevLine[0].Rectangle).URX;
             for (int fragIdx = 1; fragIdx < prevLine.Count; fragIdx++)
             {
-                maxLineEnd = Math.Max(maxLineEnd, prevLine[fragIdx].Rectangle.URX);
+                maxLineEnd = Math.Max(maxLineEnd, orientation.Transform(prevLine[fragIdx].Rectangle).URX);
             }
 
             double rLineLength = maxLineEnd - lineStart;
@@ -648,7 +648,7 @@ namespace DraneZo.Text
 
                 // The word runs past the fragment end, so the whole fragment width is added and
                 // scanning continues in the next fragment.
-                wordLength += lineFrag.Rectangle.Width;
+                wordLength += orientation.Transform(lineFrag.Rectangle).Width;
                 wordStart = 0;
                 wordEnd = 0;
             }
@@ -836,9 +836,8 @@ namespace DraneZo.Text
                 int spaceIdx = GetIndexOfEndSpaceChar(frag);
                 if (spaceIdx >= 0)
                 {
-                    // When no letter or '$' was found, charIdx stays -1 whatever the match gives,
-                    // and the next fragment is tried.
-                    charIdx = Math.Min(charIdx, spaceIdx);
+                    // When no letter or '$' was found, the match position is used.
+                    charIdx = charIdx < 0 ? spaceIdx : Math.Min(charIdx, spaceIdx);
                 }
 
                 if (charIdx > 0)

@@ -43,6 +43,10 @@ namespace DraneZo.Text {
                     initializer.RenderAnnotations(targetPage.rawPage, textState);
                     textState.EmbedTrueTypeFonts();
                 }
+                if (pdf.Pages.Count == 0) {
+                    this.fonts = new FontCollection(pdf);
+                    return;
+                }
                 // Fonts are read from page 1's context whatever startPage is.
                 ThresholdCollectionFilter resources = pdf.Pages[1].rawPage.GetContext().GetCaches().GetFontCache();
                 PdfObjectFactory.CreateStreamDictionary(pdf.Pages[1].rawPage, default(System.Nullable<bool>));

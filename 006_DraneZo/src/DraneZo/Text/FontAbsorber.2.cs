@@ -76,18 +76,29 @@ namespace DraneZo.Text
                     state.GetContainer().GetOwner().GetLimits().GetImageLimit().SetLimit(10000);
                     state.GetContainer().GetOwner().GetLimits().GetPatternLimit().SetMaximum(10000);
 
-                    List<IOperatorSink> operators =
-                        parser.Parse(page.EnginePage.GetContents().GetData(), (INodeContainer)page.EnginePage, true, false);
-                    // Operators are processed into the state before the parser executes the page;
-                    // Complete runs last for each page.
-                    ContentProcessor.Process(state, operators);
+                    try
+                    {
+                        List<IOperatorSink> operators =
+                            parser.Parse(page.EnginePage.GetContents().GetData(), (INodeContainer)page.EnginePage, true, false);
+                        // Operators are processed into the state before the parser executes the page;
+                        // Complete runs last for each page.
+                        ContentProcessor.Process(state, operators);
 
-                    parser.Execute(page.EnginePage, state);
-                    state.Complete();
+                        parser.Execute(page.EnginePage, state);
+                    }
+                    finally
+                    {
+                        state.Complete();
+                    }
                 }
 
+                if (pdf.Pages.Count == 0)
+                {
+                    fonts = new FontCollection(pdf);
+                    return;
+                }
                 // Collected fonts are read from the font policy reached through page 1 once every
-                // page is done, so page 1 must exist even when pageCount is 0.
+                // page is done; a document without pages gets an empty collection above.
                 CountThresholdPolicy fontPolicy = pdf.Pages[1].EnginePage.GetOwner().GetLimits().GetFontPolicy();
                 PdfObjectFactory.ResetFonts((INodeContainer)pdf.Pages[1].EnginePage, default(bool?));
 

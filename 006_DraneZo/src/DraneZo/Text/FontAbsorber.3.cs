@@ -48,10 +48,21 @@ namespace DraneZo.Text
 					op.aquh().__n307fa86bdb8bab7555e7a7f9().__n61bf4131ba3dcfd3dfd2ff61().chpt().gmdw(10000);
 					op.aquh().__n307fa86bdb8bab7555e7a7f9().__n61bf4131ba3dcfd3dfd2ff61().chpu().cthx(10000);
 					op.aquh().__n307fa86bdb8bab7555e7a7f9().__n61bf4131ba3dcfd3dfd2ff61().chps().fpxz(10000);
-					List<FontReference> pos = changeCollection.__nffc1bfbc8c2a599fe8e13a04(page.hhuq.__ne028874690910539c0cce68c().__nea7eea926d0747cc542ce915(), page.hhuq, true, false);
-					FontUsageStore.cupn(op, pos);
-					changeCollection.cuoj(page.hhuq, op);
-					op.aqvd();
+					try
+					{
+						List<FontReference> pos = changeCollection.__nffc1bfbc8c2a599fe8e13a04(page.hhuq.__ne028874690910539c0cce68c().__nea7eea926d0747cc542ce915(), page.hhuq, true, false);
+						FontUsageStore.cupn(op, pos);
+						changeCollection.cuoj(page.hhuq, op);
+					}
+					finally
+					{
+						op.aqvd();
+					}
+				}
+				if (pdf.Pages.Count == 0)
+				{
+					fonts = new FontCollection(pdf);
+					return;
 				}
 				// Fonts are read from page 1's resource table after every page in the range is
 				// processed, so page 1 is used even when the range starts later.

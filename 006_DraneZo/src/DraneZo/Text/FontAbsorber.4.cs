@@ -60,10 +60,21 @@ namespace DraneZo.Text
                     state.GetNode().GetSettings().GetResources().GetFonts().SetCacheLimit(10000);
                     state.GetNode().GetSettings().GetResources().GetXObjects().SetCacheLimit(10000);
                     state.GetNode().GetSettings().GetResources().GetImages().SetCacheLimit(10000);
-                    List<ContentToken> fonts = parser.Parse(p.EnginePage.GetContents().GetStreams(), (IDocumentNode)p.EnginePage, true, false);
-                    FontResourceWriter.Write(state, fonts);
-                    parser.Process(p.EnginePage, state);
-                    state.Close();
+                    try
+                    {
+                        List<ContentToken> fonts = parser.Parse(p.EnginePage.GetContents().GetStreams(), (IDocumentNode)p.EnginePage, true, false);
+                        FontResourceWriter.Write(state, fonts);
+                        parser.Process(p.EnginePage, state);
+                    }
+                    finally
+                    {
+                        state.Close();
+                    }
+                }
+                if (pdf.Pages.Count == 0)
+                {
+                    fontCollection = new FontCollection(pdf);
+                    return;
                 }
                 // The fonts are read from the resource font cache reached through page 1, after
                 // all pages have been processed.

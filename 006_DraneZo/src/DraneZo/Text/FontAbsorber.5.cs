@@ -51,10 +51,21 @@ namespace DraneZo.Text
                     processor.GetState().GetChildren().GetResources().GetFontCache().SetLimit(10000);
                     processor.GetState().GetChildren().GetResources().GetImageCache().SetLimit(10000);
                     processor.GetState().GetChildren().GetResources().GetFormCache().SetLimit(10000);
-                    List<IContentNode> operators = parser.Parse(page.EnginePage.GetContents().GetData(), page.EnginePage, true, false);
-                    OperatorExecutor.Execute(processor, operators);
-                    parser.ProcessPage(page.EnginePage, processor);
-                    processor.EndProcessing();
+                    try
+                    {
+                        List<IContentNode> operators = parser.Parse(page.EnginePage.GetContents().GetData(), page.EnginePage, true, false);
+                        OperatorExecutor.Execute(processor, operators);
+                        parser.ProcessPage(page.EnginePage, processor);
+                    }
+                    finally
+                    {
+                        processor.EndProcessing();
+                    }
+                }
+                if (pdf.Pages.Count == 0)
+                {
+                    fonts = new FontCollection(pdf);
+                    return;
                 }
                 // Fonts are read from page 1's cache whatever startPage is. Each cache key yields
                 // one Font per composite font it holds.

@@ -49,13 +49,24 @@ namespace DraneZo.Text
                     txtDevice.GetTarget().GetContext().GetCaches().GetFontCache().SetCapacity(10000);
                     txtDevice.GetTarget().GetContext().GetCaches().GetEncodingCache().SetCapacity(10000);
                     txtDevice.GetTarget().GetContext().GetCaches().GetGlyphCache().SetCapacity(10000);
-                    List<IContentStream> chunks = textAbsorber.GetContentStreams(page.EnginePage.GetContents().GetOperators(), (IDocumentNode)page.EnginePage, true, false);
+                    try
+                    {
+                        List<IContentStream> chunks = textAbsorber.GetContentStreams(page.EnginePage.GetContents().GetOperators(), (IDocumentNode)page.EnginePage, true, false);
 
-                    ChunkProcessor.Process(txtDevice, chunks);
-                    textAbsorber.Read(page.EnginePage, txtDevice);
-                    txtDevice.Finish();
+                        ChunkProcessor.Process(txtDevice, chunks);
+                        textAbsorber.Read(page.EnginePage, txtDevice);
+                    }
+                    finally
+                    {
+                        txtDevice.Finish();
+                    }
                 }
 
+                if (pdf.Pages.Count == 0)
+                {
+                    this._fonts = new FontCollection(pdf);
+                    return;
+                }
                 // return the fonts
                 FontCache fr = pdf.Pages[1].EnginePage.GetContext().GetCaches().GetFontCache();
 

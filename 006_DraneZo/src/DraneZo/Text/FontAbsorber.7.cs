@@ -67,13 +67,23 @@ namespace DraneZo.Text
                     visitor.cdeo().__nf4dd115b3da96813f2aba9b4().__n169ce646ba79f77eaa9bdb1f().emxx().bpdy(10000);
                     visitor.cdeo().__nf4dd115b3da96813f2aba9b4().__n169ce646ba79f77eaa9bdb1f().emxv().dbrn(10000);
 
-                    List<IContentOperator> fragments = textFragmentsHandler.__n73c96029fe46732b3f0d8db6(page.hcxv.__ndefea20e584aeee236a05dce().__nd3ee10b6239bbd1801c76f62(), (IChildCollection)page.hcxv, true, false);
-                    cpl.ayox(visitor, fragments);
-                    textFragmentsHandler.aynz(page.hcxv, visitor);
-
-					visitor.cdfk();
+					try
+					{
+                        List<IContentOperator> fragments = textFragmentsHandler.__n73c96029fe46732b3f0d8db6(page.hcxv.__ndefea20e584aeee236a05dce().__nd3ee10b6239bbd1801c76f62(), (IChildCollection)page.hcxv, true, false);
+                        cpl.ayox(visitor, fragments);
+                        textFragmentsHandler.aynz(page.hcxv, visitor);
+					}
+					finally
+					{
+						visitor.cdfk();
+					}
 				}
 
+				if (pdf.Pages.Count == 0)
+				{
+					_fonts = new FontCollection(pdf);
+					return;
+				}
 				// Fonts are collected only after all pages are processed, through the resources
 				// reached from page 1.
 				evj textResources = pdf.Pages[1].hcxv.__nf4dd115b3da96813f2aba9b4().__n169ce646ba79f77eaa9bdb1f().emxw();

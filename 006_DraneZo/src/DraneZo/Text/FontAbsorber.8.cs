@@ -54,13 +54,24 @@ namespace DraneZo.Text
                     td.GetContext().GetResources().GetFontTables().GetFontTable().SetCacheLimit(10000);
                     td.GetContext().GetResources().GetFontTables().GetAuxiliaryTable().SetCacheLimit(10000);
                     td.GetContext().GetResources().GetFontTables().GetStyleTable().SetCacheLimit(10000);
-                    var segments = textOutputDevice.CollectRuns(page.PageObject.GetTextAttributes().CloneDefaults(), (INodeInfo)page.PageObject, true, false);
-                    TextStateUpdater.Update(td, segments);
-                    textOutputDevice.Print(page.PageObject, td);
-                    td.Release();
+                    try
+                    {
+                        var segments = textOutputDevice.CollectRuns(page.PageObject.GetTextAttributes().CloneDefaults(), (INodeInfo)page.PageObject, true, false);
+                        TextStateUpdater.Update(td, segments);
+                        textOutputDevice.Print(page.PageObject, td);
+                    }
+                    finally
+                    {
+                        td.Release();
+                    }
                 }
-                // Fonts are read from page 1's font table after all pages have run, so the
-                // document needs at least one page, even when pageCount is 0.
+                if (pdf.Pages.Count == 0)
+                {
+                    this.fonts = new FontCollection(pdf);
+                    return;
+                }
+                // Fonts are read from page 1's font table after all pages have run; a document
+                // without pages gets an empty collection above.
                 var fontTable = pdf.Pages[1].PageObject.GetResources().GetFontTables().GetFontTable();
 
                 PdfObjectFactory.Prepare((INodeInfo)pdf.Pages[1].PageObject, null);

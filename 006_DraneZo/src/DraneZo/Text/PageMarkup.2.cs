@@ -201,7 +201,7 @@ namespace DraneZo.Text
 						{
 							TextFragment textFragment3 = value[i + 1];
 							double num6 = textFragment2.Segments[1].MaxWidth();
-							if (textFragment3.Text != StringTable5.Lookup(-844756260) && textFragment3.Position.XIndent - textFragment2.Position.XIndent <= num6 * 3.0)
+							if (textFragment3.Text != StringTable5.Lookup(-844756260) && transformationMatrix.Transform(new Point(textFragment3.Position.XIndent, textFragment3.Position.YIndent)).X - transformationMatrix.Transform(new Point(textFragment2.Position.XIndent, textFragment2.Position.YIndent)).X <= num6 * 3.0)
 							{
 								this.textFragmentsOnPage.Add(textFragment2);
 							}
@@ -304,6 +304,30 @@ namespace DraneZo.Text
 				if (movedParagraph.Fragments.Count != 0)
 				{
 					List<TextFragment> fragment = movedParagraph.Lines[0];
+					if (firstPageMarkup != null)
+					{
+						foreach (MarkupSection previousSection in firstPageMarkup.Sections)
+						{
+							foreach (MarkupParagraph previousParagraph in previousSection.Paragraphs)
+							{
+								if (previousParagraph.Lines.Contains(fragment))
+								{
+									foreach (List<TextFragment> list in movedParagraph.Lines)
+									{
+										previousParagraph.Lines.Remove(list);
+										foreach (TextFragment item in list)
+										{
+											previousParagraph.Fragments.Remove(item);
+										}
+										previousParagraph.ClearMbrExtension();
+										previousParagraph.SetOrderedText(string.Empty);
+									}
+									previousParagraph.SetSecondaryPoints(null);
+									previousParagraph.SetContinuationPageNumbers(null);
+								}
+							}
+						}
+					}
 					foreach (MarkupSection markupSection in this.Sections)
 					{
 						foreach (MarkupParagraph markupParagraph in markupSection.Paragraphs)

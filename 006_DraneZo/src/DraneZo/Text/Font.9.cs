@@ -188,9 +188,10 @@ namespace DraneZo.Text
                 }
 
                 // Handlers run on every set, even when the value does not change.
-                if (closeEvent != null)
+                EventHandler handler = closeEvent;
+                if (handler != null)
                 {
-                    closeEvent(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
             }
         }
@@ -225,9 +226,10 @@ namespace DraneZo.Text
 
                     isSubset = GetProgram().IsEmbedded();
                     isEmbedded = GetProgram().IsFontEmbedded();
-                    if (closeEvent != null)
+                    EventHandler handler = closeEvent;
+                    if (handler != null)
                     {
-                        closeEvent(this, EventArgs.Empty);
+                        handler(this, EventArgs.Empty);
                     }
                 }
                 else

@@ -131,8 +131,9 @@ namespace DraneZo.Text {
                 } else {
                     this.isEmbedded = value;
                 }
-                if (this.changed != null) {
-                    this.changed(this, System.EventArgs.Empty);
+                System.EventHandler handler = this.changed;
+                if (handler != null) {
+                    handler(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -161,8 +162,9 @@ namespace DraneZo.Text {
                     }
                     this.isSubset = this.GetResource().IsSymbolic();
                     this.isEmbedded = this.GetResource().IsSubset();
-                    if (this.changed != null) {
-                        this.changed(this, System.EventArgs.Empty);
+                    System.EventHandler handler = this.changed;
+                    if (handler != null) {
+                        handler(this, System.EventArgs.Empty);
                     }
                 } else {
                     this.isSubset = value;

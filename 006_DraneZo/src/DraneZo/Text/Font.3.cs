@@ -217,9 +217,10 @@ namespace DraneZo.Text
 				{
 					this.isEmbedded = value;
 				}
-				if (this.changed != null)
+				EventHandler handler = this.changed;
+				if (handler != null)
 				{
-					this.changed(this, EventArgs.Empty);
+					handler(this, EventArgs.Empty);
 				}
 			}
 		}
@@ -257,9 +258,10 @@ namespace DraneZo.Text
 					}
 					isSubset = this.GetDescriptor().IsItalic();
 					isEmbedded = this.GetDescriptor().IsClipped();
-					if (this.changed != null)
+					EventHandler handler = this.changed;
+					if (handler != null)
 					{
-						this.changed(this, EventArgs.Empty);
+						handler(this, EventArgs.Empty);
 					}
 				}
 				else

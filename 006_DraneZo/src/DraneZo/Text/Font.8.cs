@@ -200,9 +200,10 @@ namespace DraneZo.Text
                 }
 
                 // Raised even when the value did not change.
-                if (EmbeddedChanged != null)
+                EventHandler handler = this.EmbeddedChanged;
+                if (handler != null)
                 {
-                    this.EmbeddedChanged(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
             }
         }
@@ -243,9 +244,10 @@ namespace DraneZo.Text
                         this.GetProgram().Save();
                     this.isSubset = this.GetProgram().IsEmbedded();
                     this.isEmbedded = this.GetProgram().IsItalic();
-                    if (EmbeddedChanged != null)
+                    EventHandler handler = this.EmbeddedChanged;
+                    if (handler != null)
                     {
-                        this.EmbeddedChanged(this, EventArgs.Empty);
+                        handler(this, EventArgs.Empty);
                     }
                 }
                 else

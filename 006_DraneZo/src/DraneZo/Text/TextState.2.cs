@@ -1907,6 +1907,7 @@ namespace DraneZo.Text
 		{
 			SetWidthAdjustments(value);
 			SetHasAdjustments(GetWidthAdjustments() != null);
+			ClearMeasureCache();
 		}
 
 		/// <summary>
@@ -1940,13 +1941,12 @@ namespace DraneZo.Text
 				}
 
 				RefreshDecorations();
+				ClearMeasureCache();
 
 				if (layoutChanged != null)
 				{
 					layoutChanged(this, System.EventArgs.Empty);
 				}
-
-				ClearMeasureCache();
 			}
 		}
 
@@ -2040,7 +2040,7 @@ namespace DraneZo.Text
 						}
 					}
 
-					if ((object) value.ResolveSource() != curFontEditor.__nfdba9b1932336ea9e0d8addd())
+					if (curFontEditor != null && (object) value.ResolveSource() != curFontEditor.__nfdba9b1932336ea9e0d8addd())
 					{
 						// Reassigning the segment's own text runs its setter again with the new
 						// font in place.
@@ -2049,13 +2049,12 @@ namespace DraneZo.Text
 				}
 
 				RefreshDecorations();
+				ClearMeasureCache();
 
 				if (fontChanged != null)
 				{
 					fontChanged(this, System.EventArgs.Empty);
 				}
-
-				ClearMeasureCache();
 			}
 		}
 
@@ -2441,10 +2440,9 @@ namespace DraneZo.Text
 						return style;
 					}
 
-					// A mode containing every bit of FillThenStrokeText counts as synthetic bold,
-					// and the page is told the font was not recognised.
-					if (IsRenderingModeSet && (RenderingMode & TextRenderingMode.FillThenStrokeText) ==
-					    TextRenderingMode.FillThenStrokeText)
+					// The FillThenStrokeText mode counts as synthetic bold, and the page is told
+					// the font was not recognised.
+					if (IsRenderingModeSet && RenderingMode == TextRenderingMode.FillThenStrokeText)
 					{
 						AddStyle(FontStyles.Bold, ref style);
 						if (segment != null && segment.GetLine() != null)
@@ -2840,7 +2838,8 @@ namespace DraneZo.Text
 		{
 			// FontSize 0 counts as default as well as 10.
 			if ((Font == null || Font.FontName == "Times New Roman") && (FontSize == 10 || FontSize == 0) && CharacterSpacing == 0
-			    && ForegroundColor.hdfq(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && !IsFontStyleSet)
+			    && ForegroundColor.hdfq(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && !IsFontStyleSet
+			    && !IsUnderlineSet && !IsStrikeOutSet && (BackgroundColor == null || BackgroundColor.hdfq(Color.Empty)))
 			{
 				return true;
 			}
@@ -2851,7 +2850,8 @@ namespace DraneZo.Text
 		internal void WriteXml(XmlTextWriter writer, string textStateTag)
 		{
 			// A default style produces no element at all: Times New Roman or no font, size 10 or
-			// 0, black, zero spacings and no explicit style.
+			// 0, black, zero spacings, no background and no explicit style, underline or
+			// strike-out.
 			if (IsDefaultStyle())
 			{
 				return;
@@ -3096,6 +3096,7 @@ namespace DraneZo.Text
 
 			if (IsSubSuperscriptSet)
 			{
+				customState.widthScaleFactorFlag = widthScaleFactorFlag;
 				customState.Superscript = Superscript;
 				customState.Subscript = Subscript;
 			}

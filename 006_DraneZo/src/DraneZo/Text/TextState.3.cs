@@ -2677,6 +2677,7 @@ namespace DraneZo.Text
             SetExtraWidths(value);
             // The flag follows the map, so a null map clears it.
             SetCachedFlag(GetExtraWidths() != null);
+            ClearMeasurementCache();
         }
 
         /// <summary>
@@ -2710,12 +2711,11 @@ namespace DraneZo.Text
                 }
 
                 RefreshDecorations();
+                ClearMeasurementCache();
                 if (sizeChanged != null)
                 {
                     sizeChanged(this, EventArgs.Empty);
                 }
-
-                ClearMeasurementCache();
             }
         }
 
@@ -2812,7 +2812,7 @@ namespace DraneZo.Text
                         }
                     }
 
-                    if (!ReferenceEquals(value.GetEffectiveProgram(), fontMetrics.FillPattern()))
+                    if (fontMetrics != null && !ReferenceEquals(value.GetEffectiveProgram(), fontMetrics.FillPattern()))
                     {
                         // Assigning Text to itself runs the Text setter again, as OnFontChanged
                         // also does.
@@ -2821,11 +2821,11 @@ namespace DraneZo.Text
                 }
 
                 RefreshDecorations();
+                ClearMeasurementCache();
                 if (fontChanged != null)
                 {
                     fontChanged(this, EventArgs.Empty);
                 }
-                ClearMeasurementCache();
             }
         }
 
@@ -3258,15 +3258,13 @@ namespace DraneZo.Text
                         return fstyle;
                     }
 
-                    // The mask test matches every mode that has all the bits of
-                    // FillThenStrokeText.
-                    if (IsRenderingModeSet && (RenderingMode & TextRenderingMode.FillThenStrokeText)
-                        == TextRenderingMode.FillThenStrokeText)
+                    // Only the FillThenStrokeText mode counts as bold.
+                    if (IsRenderingModeSet && RenderingMode == TextRenderingMode.FillThenStrokeText)
                     {
                         AddStyle(FontStyles.Bold, ref fstyle);
                         // An inferred bold is reported to the page as a message holding the
-                        // segment text and position; segment must be non-null here.
-                        if (segment.hkpq() != null)
+                        // segment text and position, when a segment exists.
+                        if (segment != null && segment.hkpq() != null)
                         {
                             object obj2 = segment.hkpq().guya().gnro();
                             Page p = obj2 as Page;
@@ -3736,13 +3734,14 @@ namespace DraneZo.Text
         internal bool IsDefaultStyle()
         {
             // Default means no font or the font named by that resource string, size 10 or 0, zero
-            // spacings, black foreground and no explicit style.
+            // spacings, black foreground, no background and no explicit style, underline or
+            // strike-out.
             if (Font == null || Font.FontName == ResourceStrings.ezih(936387054))
             {
                 if (FontSize == 10 || FontSize == 0)
                 {
                     return CharacterSpacing == 0 && ForegroundColor.hdlw(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && 
-                        (!IsFontStyleSet);
+                        (!IsFontStyleSet) && !IsUnderlineSet && !IsStrikeOutSet && (BackgroundColor == null || BackgroundColor.hdlw(Color.Empty));
                 }
             }
 
@@ -4094,6 +4093,7 @@ namespace DraneZo.Text
             {
                 // Superscript is assigned before Subscript; with subscript on, the second call
                 // turns superscript off again.
+                value.fontResizedForScript = fontResizedForScript;
                 value.Superscript = Superscript;
                 value.Subscript = Subscript;
             }

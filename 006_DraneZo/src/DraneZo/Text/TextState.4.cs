@@ -1670,6 +1670,7 @@ namespace DraneZo.Text
         {
             SetCharacterWidths(a);
             SetHasCharacterWidths(GetCharacterWidths() != null);
+            ClearMeasureCache();
         }
         
         public virtual float FontSize
@@ -1697,9 +1698,9 @@ namespace DraneZo.Text
                     ApplyFontSize();
                 }
                 ReapplyDecorations();
+                ClearMeasureCache();
                 if (metricsChanged != null)
                     metricsChanged(this, System.EventArgs.Empty);
-                ClearMeasureCache();
             }
         }
         
@@ -1791,15 +1792,15 @@ namespace DraneZo.Text
                     }
                     // When the chosen descriptor belongs to another font model, assigning Text to
                     // itself runs the segment's text setter again with the new font in place.
-                    if (value.ResolveFontModel() != a.GetFont())
+                    if (a != null && value.ResolveFontModel() != a.GetFont())
                     {
                         segment.Text = segment.Text;
                     }
                 }
                 ReapplyDecorations();
+                ClearMeasureCache();
                 if (fontChanged != null)
                     fontChanged(this, System.EventArgs.Empty);
-                ClearMeasureCache();
             }
         }
         
@@ -2135,7 +2136,7 @@ namespace DraneZo.Text
                     if (b != DraneZo.Text.FontStyles.Regular)
                         return b;
                     
-                    if (IsRenderingModeSet && ((RenderingMode & DraneZo.Text.TextRenderingMode.FillThenStrokeText) == DraneZo.Text.TextRenderingMode.FillThenStrokeText))
+                    if (IsRenderingModeSet && RenderingMode == DraneZo.Text.TextRenderingMode.FillThenStrokeText)
                     {
                         // Fill-then-stroke text counts as bold, and a message with the segment's
                         // text and position is handed to the page through hhxu.
@@ -2338,7 +2339,7 @@ namespace DraneZo.Text
         /// Returns the width of a at the current size. When b is true the italic branch is skipped,
         /// and MeasureString always passes true. Results are cached by the string alone. So every
         /// setter that changes an input to this formula must call ClearMeasureCache: character
-        /// spacing, horizontal scaling, font size, font and sub/superscript.
+        /// spacing, horizontal scaling, font size, font, sub/superscript and character widths.
         /// </summary>
         private double MeasureWidth(string a, bool b)
         {
@@ -2532,12 +2533,14 @@ namespace DraneZo.Text
         internal bool IsDefault()
         {
             // True only when the font is absent or has the default name, the size is 10 or 0,
-            // character, line and word spacing are 0, the foreground is black and no style was set
-            // explicitly. Underline, strike-out, background and sub/superscript are not examined.
+            // character, line and word spacing are 0, the foreground is black, no style, underline
+            // or strike-out was set explicitly and no background is written. Sub/superscript is
+            // not examined.
             // Reading Font here can trigger the lazy default-font load.
             if ((Font == null || Font.FontName == StringDecryptor.fnyf(-1479667691)) && (FontSize == 10F || FontSize == 0F) && CharacterSpacing == 0F
                 && ForegroundColor.hcxc(DraneZo.Color.Black) && LineSpacing == 0F && WordSpacing == 0F
-                && !IsFontStyleSet)
+                && !IsFontStyleSet && !IsUnderlineSet && !IsStrikeOutSet
+                && (BackgroundColor == null || BackgroundColor.hcxc(DraneZo.Color.Empty)))
             {
                 return true;
             }
@@ -2731,6 +2734,7 @@ namespace DraneZo.Text
             
             if (IsSubSuperscriptSet)
             {
+                a.isFontSizeScaled = isFontSizeScaled;
                 a.Superscript = Superscript;
                 a.Subscript = Subscript;
             }

@@ -1858,6 +1858,7 @@ namespace DraneZo.Text
             this.SetKerningAdjustmentsValue(value);
             // The flag follows the table, so passing null turns kerning off.
             this.SetKerningAdjustmentsSet(flag: this.GetKerningAdjustmentsValue() != null);
+            this.ClearMeasureCache();
         }
 
         public virtual float FontSize
@@ -1883,9 +1884,9 @@ namespace DraneZo.Text
                 }
 
                 this.RefreshDecorations();
+                this.ClearMeasureCache();
                 EventHandler eventHandler = this.metricsChanged;
                 eventHandler?.Invoke(this, EventArgs.Empty);
-                this.ClearMeasureCache();
             }
         }
 
@@ -1963,16 +1964,16 @@ namespace DraneZo.Text
                     }
                     // Assigning Text to itself runs the segment's Text setter again, now with the
                     // new font.
-                    if (value.GetEffectiveFontObject() != descriptor.__nea6a70636a35a4adfcd4dbe5())
+                    if (descriptor != null && value.GetEffectiveFontObject() != descriptor.__nea6a70636a35a4adfcd4dbe5())
                     {
                         this.textSegment.Text = this.textSegment.Text;
                     }
                 }
                 this.RefreshDecorations();
+                this.ClearMeasureCache();
                 // fontChanged is raised after the decorations have been written again.
                 EventHandler eventHandler = this.fontChanged;
                 eventHandler?.Invoke(this, EventArgs.Empty);
-                this.ClearMeasureCache();
             }
         }
 
@@ -2321,13 +2322,12 @@ namespace DraneZo.Text
                         }
 
                         // Reached only when flags, dictionary and name all gave Regular. A
-                        // rendering mode that contains the FillThenStrokeText bits counts as Bold,
-                        // and a message holding the segment text and position is passed to
-                        // page.hhmr.
-                        if (this.IsRenderingModeSet && (this.RenderingMode & TextRenderingMode.FillThenStrokeText) == TextRenderingMode.FillThenStrokeText)
+                        // FillThenStrokeText rendering mode counts as Bold, and a message holding
+                        // the segment text and position is passed to page.hhmr.
+                        if (this.IsRenderingModeSet && this.RenderingMode == TextRenderingMode.FillThenStrokeText)
                         {
                             TextState.AddStyle(FontStyles.Bold, ref fontStyles);
-                            if (this.textSegment.hjpa() != null)
+                            if (this.textSegment != null && this.textSegment.hjpa() != null)
                             {
                                 if (this.textSegment.hjpa().axzp().emwp() is Page page)
                                 {
@@ -2679,11 +2679,12 @@ namespace DraneZo.Text
         internal bool IsDefaultStyle()
         {
             // && binds tighter than ||, so a null Font skips only the name test. Default means
-            // that font name, size 10 or 0, no character, word or line spacing, black text and no
-            // explicit style.
+            // that font name, size 10 or 0, no character, word or line spacing, black text, no
+            // background and no explicit style, underline or strike-out.
             if (this.Font != null && this.Font.FontName != StringTable.bcuv(516284385) || (this.FontSize != 10.0f && FontSize != 0.0f)
                 || CharacterSpacing != 0.0f || !ForegroundColor.hclt(Color.Black) || LineSpacing != 0.0f
-                || WordSpacing != 0.0f || IsFontStyleSet)
+                || WordSpacing != 0.0f || IsFontStyleSet || IsUnderlineSet || IsStrikeOutSet
+                || (BackgroundColor != null && !BackgroundColor.hclt(Color.Empty)))
             {
                 return false;
             }
@@ -2952,6 +2953,7 @@ namespace DraneZo.Text
             }
             if (this.IsSubSuperscriptSet)
             {
+                textState.fontSizeReduced = this.fontSizeReduced;
                 textState.Superscript = this.Superscript;
                 textState.Subscript = this.Subscript;
             }

@@ -1770,6 +1770,7 @@ namespace DraneZo.Text
         {
             SetKerningPairs(value);
             SetKerningFlag(GetKerningPairs() != null);
+            ClearMeasureCache();
         }
         #endregion
 
@@ -1800,10 +1801,10 @@ namespace DraneZo.Text
 
 
                 ReapplyDecorations();
+                ClearMeasureCache();
                 // A size change raises the horizontal-scaling event, not the font event.
                 if (this.horizontalScalingChanged != null)
                     horizontalScalingChanged(this, EventArgs.Empty);
-                ClearMeasureCache();
             }
         }
 
@@ -1882,7 +1883,7 @@ namespace DraneZo.Text
                             GetOrCreateFont().hhpo().GetStartIndex() != font.GetStartIndex())
                             GetOrCreateFont().hhpr(context.ayxu, font);
                     }
-                    if (value.hhpp() != font.GetKeys())
+                    if (font != null && value.hhpp() != font.GetKeys())
                     {
                         // Assigning the text to itself re-encodes the segment with the new font
                         // when the keys differ.
@@ -1890,10 +1891,9 @@ namespace DraneZo.Text
                     }
                 }
                 ReapplyDecorations();
+                ClearMeasureCache();
                 if (this.fontChanged != null)
                     this.fontChanged(this, EventArgs.Empty);
-
-                ClearMeasureCache();
             }
         }
 
@@ -2263,16 +2263,15 @@ namespace DraneZo.Text
                     }
 
 
-                    // This is a bitwise test, so any mode containing all of FillThenStrokeText's
-                    // bits counts as bold, and a note is passed to the page.
+                    // Only the FillThenStrokeText mode counts as bold, and a note is passed to the
+                    // page.
                     if (IsRenderingModeSet
-                        && ((this.RenderingMode) & TextRenderingMode.FillThenStrokeText) ==
-                        TextRenderingMode.FillThenStrokeText)
+                        && this.RenderingMode == TextRenderingMode.FillThenStrokeText)
                     {
                         AddStyle(FontStyles.Bold, ref testFStyles);
                         // segment is read here, so this path expects the state to have been
                         // created from a segment.
-                        if (segment.GetFragment() != null)
+                        if (segment != null && segment.GetFragment() != null)
                         {
                             var page = segment.GetFragment().ayzz().bnth() as Page;
                             if (page != null)
@@ -2628,10 +2627,11 @@ namespace DraneZo.Text
 
         internal bool IsDefaultStyle()
         {
-            // Default means the named font or no font, size 10 or 0, black text, zero spacings and
-            // no explicit font style.
+            // Default means the named font or no font, size 10 or 0, black text, zero spacings, no
+            // background and no explicit font style, underline or strike-out.
             return (Font == null || Font.FontName == StringTable.amnu(-293496739)) && (FontSize == 10 || FontSize == 0) && CharacterSpacing == 0
-                   && ForegroundColor.hbmz(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && !IsFontStyleSet;
+                   && ForegroundColor.hbmz(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && !IsFontStyleSet
+                   && !IsUnderlineSet && !IsStrikeOutSet && (BackgroundColor == null || BackgroundColor.hbmz(Color.Empty));
         }
 
         internal void WriteXml(XmlTextWriter writer, string elementName)
@@ -2854,6 +2854,7 @@ namespace DraneZo.Text
                 textState.HorizontalAlignment = horizontalAlignment;
             if (IsSubSuperscriptSet)
             {
+                textState.fontSizeScaled = fontSizeScaled;
                 textState.Superscript = this.Superscript;
                 textState.Subscript = this.Subscript;
             }

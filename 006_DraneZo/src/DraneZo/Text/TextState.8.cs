@@ -1610,6 +1610,7 @@ namespace DraneZo.Text
             SetKerningTable(value);
             // Storing null turns kerning off.
             SetKerningEnabled(GetKerningTable() != null);
+            ClearMeasures();
         }
 
         /// <summary>
@@ -1649,11 +1650,11 @@ namespace DraneZo.Text
                 // Decorations are re-run and metric listeners told on every size change. The width
                 // cache is dropped because every cached width depends on the size.
                 ReapplyDecorations();
+                ClearMeasures();
                 if (_metricsChanged != null)
                 {
                     _metricsChanged(this, EventArgs.Empty);
                 }
-                ClearMeasures();
             }
         }
 
@@ -1751,17 +1752,17 @@ namespace DraneZo.Text
                     // When the resolved font program is a different object from the one the new
                     // Font carries, the segment's Text is assigned to itself. This makes its
                     // setter run again under the new font.
-                    if (!ReferenceEquals(value.hisp(), pdfFont.__n325075a64140b2cd7801469d()))
+                    if (pdfFont != null && !ReferenceEquals(value.hisp(), pdfFont.__n325075a64140b2cd7801469d()))
                     {
                         _segment.Text = _segment.Text;
                     }
                 }
                 ReapplyDecorations();
+                ClearMeasures();
                 if (_fontChanged != null)
                 {
                     _fontChanged(this, EventArgs.Empty);
                 }
-                ClearMeasures();
             }
         }
 
@@ -2170,14 +2171,13 @@ namespace DraneZo.Text
                         return fs;
                     }
 
-                    // Text drawn with a mode containing the fill-then-stroke bits is reported as
-                    // bold. A diagnostic with the segment's text and position is logged on the
-                    // page.
-                    if (IsRenderingModeSet && (this.RenderingMode & TextRenderingMode.FillThenStrokeText) == TextRenderingMode.FillThenStrokeText)
+                    // Text drawn with the fill-then-stroke mode is reported as bold. A diagnostic
+                    // with the segment's text and position is logged on the page.
+                    if (IsRenderingModeSet && this.RenderingMode == TextRenderingMode.FillThenStrokeText)
                     {
                         AddStyle(FontStyles.Bold, ref fs);
 
-                        if (_segment.hjsj() != null)
+                        if (_segment != null && _segment.hjsj() != null)
                         {
                             Page page = _segment.hjsj().ciic().cdjm() as Page;
                             if (page != null)
@@ -2320,8 +2320,8 @@ namespace DraneZo.Text
         private double MeasureStringCore(string textOut, bool skipSkewCoeff)
         {
             // Widths are cached per exact string. ClearMeasures drops the cache when size, font,
-            // character spacing, scaling or sub/superscript change, and a cached width returns
-            // before any font is used.
+            // character spacing, scaling, sub/superscript or kerning change, and a cached width
+            // returns before any font is used.
             Dictionary<string, double> dictionary = GetMeasuresDictionary();
             double measure;
             if (dictionary.TryGetValue(textOut, out measure)) return measure;
@@ -2496,9 +2496,11 @@ namespace DraneZo.Text
 
         internal bool IsDefaultStyle()
         {
-            // A null font or the default name, size 10 or 0, no spacing, a black foreground and no
-            // explicit style count as default. WriteXml then writes no element at all.
-            return (Font == null || Font.FontName == ResourceStrings.gjzz(1336670982)) && (FontSize == 10 || FontSize == 0) && CharacterSpacing == 0 && ForegroundColor.hcrs(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && IsFontStyleSet == false;
+            // A null font or the default name, size 10 or 0, no spacing, a black foreground, no
+            // background and no explicit style, underline or strike-out count as default.
+            // WriteXml then writes no element at all.
+            return (Font == null || Font.FontName == ResourceStrings.gjzz(1336670982)) && (FontSize == 10 || FontSize == 0) && CharacterSpacing == 0 && ForegroundColor.hcrs(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && IsFontStyleSet == false
+                && !IsUnderlineSet && !IsStrikeOutSet && (BackgroundColor == null || BackgroundColor.hcrs(Color.Empty));
         }
         internal void WriteXml(XmlTextWriter writer, string attributeName)
         {
@@ -2735,6 +2737,7 @@ namespace DraneZo.Text
             }
             if (IsSubSuperscriptSet)
             {
+                result._isSup = _isSup;
                 result.Superscript = Superscript;
                 result.Subscript = Subscript;
             }

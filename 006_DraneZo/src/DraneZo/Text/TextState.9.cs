@@ -1627,6 +1627,7 @@ public partial class TextState
     {
         SetCharacterAdjustments(value);
         SetHasCharacterAdjustments(GetCharacterAdjustments() != null);
+        ClearMeasureCache();
     }
 
     public virtual float FontSize
@@ -1653,13 +1654,13 @@ public partial class TextState
                 SyncMetrics();
             }
             ReapplyDecorations();
+            ClearMeasureCache();
             // A font size change notifies horizontalScalingChanged subscribers, not fontChanged
             // subscribers.
             if (horizontalScalingChanged != null)
             {
                 horizontalScalingChanged(this, EventArgs.Empty);
             }
-            ClearMeasureCache();
         }
     }
 
@@ -1673,9 +1674,9 @@ public partial class TextState
             textBlock.GetTextState().GetTransform().Transform(x, textBlock.GetTextState().GetFont().Truncate(FontSize), out x, out descentY);
             double ascentY;
             textBlock.GetTextState().GetTransform().Transform(y, textBlock.GetTextState().GetFont().Absolute(FontSize), out y, out ascentY);
-            // When B and C of the transform are both within ±0.001, the transformed x outputs
+            // When A and D of the transform are both within ±0.001, the transformed x outputs
             // replace the y outputs before taking the difference.
-            if (textBlock.GetTextState().GetTransform().GetB() > -0.001 && textBlock.GetTextState().GetTransform().GetB() < 0.001 && textBlock.GetTextState().GetTransform().GetC() > -0.001 && textBlock.GetTextState().GetTransform().GetC() < 0.001)
+            if (textBlock.GetTextState().GetTransform().GetA() > -0.001 && textBlock.GetTextState().GetTransform().GetA() < 0.001 && textBlock.GetTextState().GetTransform().GetD() > -0.001 && textBlock.GetTextState().GetTransform().GetD() < 0.001)
             {
                 descentY = x;
                 ascentY = y;
@@ -1731,7 +1732,7 @@ public partial class TextState
                 {
                     GetFont().Rebind(textBlock.Owner, resolvedFont);
                 }
-                if (value.GetFontNode() != resolvedFont.GetSource())
+                if (resolvedFont != null && value.GetFontNode() != resolvedFont.GetSource())
                 {
                     // The text is reassigned to itself so it is encoded again under the font that
                     // was actually resolved.
@@ -1739,13 +1740,12 @@ public partial class TextState
                 }
             }
             ReapplyDecorations();
-            // Font change handlers run after decorations are redone, and before the cache is
-            // cleared.
+            // Font change handlers run after decorations are redone and the cache is cleared.
+            ClearMeasureCache();
             if (fontChanged != null)
             {
                 fontChanged(this, EventArgs.Empty);
             }
-            ClearMeasureCache();
         }
     }
 
@@ -2078,10 +2078,10 @@ public partial class TextState
                 {
                     return result;
                 }
-                // This is reached only when nothing else gave a style. A flagged rendering mode
-                // containing the FillThenStrokeText bits is reported as Bold, and when the segment
-                // has a page the issue is logged there.
-                if (HasRenderingModeFlag() && (RenderingMode & TextRenderingMode.FillThenStrokeText) == TextRenderingMode.FillThenStrokeText)
+                // This is reached only when nothing else gave a style. A flagged FillThenStrokeText
+                // rendering mode is reported as Bold, and when the segment has a page the issue is
+                // logged there.
+                if (HasRenderingModeFlag() && RenderingMode == TextRenderingMode.FillThenStrokeText)
                 {
                     AddStyle(FontStyles.Bold, ref result);
                     if (textSegment != null && textSegment.GetTextBlock() != null)
@@ -2348,9 +2348,9 @@ public partial class TextState
                 }
             }
         }
-        // The cache key is the string alone. The size, spacing, scaling and font setters clear the
-        // cache. Any other change that alters widths must also call ClearMeasureCache, or stale
-        // widths are returned.
+        // The cache key is the string alone. The size, spacing, scaling, font and character
+        // adjustment setters clear the cache. Any other change that alters widths must also call
+        // ClearMeasureCache, or stale widths are returned.
         hashMeasureString[str] = num6;
         return num6;
     }
@@ -2432,8 +2432,8 @@ public partial class TextState
     }
 
     /// <summary>
-    /// This is default only with the named font or no font, size 10 or 0, zero spacings, black text
-    /// and no explicit style.
+    /// This is default only with the named font or no font, size 10 or 0, zero spacings, black text,
+    /// no background and no explicit style, underline or strike-out.
     /// </summary>
     internal bool IsDefaultStyle()
     {
@@ -2447,7 +2447,7 @@ public partial class TextState
         }
         if (CharacterSpacing == 0f && ForegroundColor.IsSameColor(Color.Black) && LineSpacing == 0f && WordSpacing == 0f)
         {
-            return !HasFontStyleFlag();
+            return !HasFontStyleFlag() && !HasUnderlineFlag() && !HasStrikeOutFlag() && (BackgroundColor == null || BackgroundColor.IsSameColor(Color.Empty));
         }
         return false;
     }
@@ -2659,6 +2659,7 @@ public partial class TextState
         {
             // Script values are applied through setters, which run the font size scaling on the
             // copy as well.
+            textState.superscriptSubscriptChanged = superscriptSubscriptChanged;
             textState.Superscript = Superscript;
             textState.Subscript = Subscript;
         }

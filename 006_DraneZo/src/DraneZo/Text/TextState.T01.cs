@@ -1486,7 +1486,7 @@ namespace DraneZo.Text
         /// Kerning is enabled exactly when the table is non-null; null disables it.
         /// </summary>
         internal virtual void SetKerningTable(Dictionary<int, double> value)
-        { SetKerningPairs(value); SetHasKerning(GetKerningPairs() != null); }
+        { SetKerningPairs(value); SetHasKerning(GetKerningPairs() != null); ClearMeasureCache(); }
         #endregion
         
         /// <summary>
@@ -1520,9 +1520,9 @@ namespace DraneZo.Text
                 }
 
                 ReapplyDecorations();
+                ClearMeasureCache();
 
                 layoutChanged?.Invoke(this, EventArgs.Empty);
-                ClearMeasureCache();
             }
         }
 
@@ -1626,7 +1626,7 @@ namespace DraneZo.Text
                         }
                     }
 
-                    if (value.GetEffectiveProgram() != newFontType.__ne48a4028515ea3e35964c379())
+                    if (newFontType != null && value.GetEffectiveProgram() != newFontType.__ne48a4028515ea3e35964c379())
                     {
                         // The self-assignment runs the Text setter again with the new font in
                         // place.
@@ -1635,10 +1635,9 @@ namespace DraneZo.Text
                 }
 
                 ReapplyDecorations();
+                ClearMeasureCache();
 
                 fontChanged?.Invoke(this, EventArgs.Empty);
-
-                ClearMeasureCache();
             }
         }
 
@@ -1999,11 +1998,11 @@ namespace DraneZo.Text
                     }
 
                     // Bold formatting can be emulated using TextRenderingMode
-                    if (IsRenderingModeSet && (RenderingMode & TextRenderingMode.FillThenStrokeText) == TextRenderingMode.FillThenStrokeText)
+                    if (IsRenderingModeSet && RenderingMode == TextRenderingMode.FillThenStrokeText)
                     {
                         AddStyle(FontStyles.Bold, ref styles);
                         // The log message needs bound text on a Page; Bold is reported either way.
-                        if (segment.hkxs() != null)
+                        if (segment != null && segment.hkxs() != null)
                         {
                             var page = segment.hkxs().ecbx().bguw() as Page;
                             if (page != null)

@@ -1717,6 +1717,7 @@ namespace DraneZo.Text
             // The flag follows whether a map is present, so a null map always means no
             // adjustments.
             this.SetHasCharacterAdjustments(this.GetCharacterWidthAdjustments() != null);
+            this.ClearMeasureCache();
         }
 
         /// <summary>
@@ -1753,11 +1754,11 @@ namespace DraneZo.Text
                 // Decorations are redrawn after a size change because their geometry follows the
                 // size.
                 ReapplyDecorations();
+                this.ClearMeasureCache();
                 if (this.layoutChanged != null)
                 {
                     this.layoutChanged(this, EventArgs.Empty);
                 }
-                this.ClearMeasureCache();
             }
         }
 
@@ -1771,7 +1772,7 @@ namespace DraneZo.Text
                 double descentTrans;
                 this.operatorState.GetGraphicsState().GetCurrentMatrix().Transform(fontAscent, this.operatorState.GetGraphicsState().GetShading().ToUnits(this.FontSize), out fontAscent, out ascentTrans);
                 this.operatorState.GetGraphicsState().GetCurrentMatrix().Transform(fontDescent, this.operatorState.GetGraphicsState().GetShading().ToEms(this.FontSize), out fontDescent, out descentTrans);
-                if (this.operatorState.GetGraphicsState().GetCurrentMatrix().GetB() > -0.001 && this.operatorState.GetGraphicsState().GetCurrentMatrix().GetB() < 0.001 && this.operatorState.GetGraphicsState().GetCurrentMatrix().GetC() > -0.001 && this.operatorState.GetGraphicsState().GetCurrentMatrix().GetC() < 0.001)
+                if (this.operatorState.GetGraphicsState().GetCurrentMatrix().GetA() > -0.001 && this.operatorState.GetGraphicsState().GetCurrentMatrix().GetA() < 0.001 && this.operatorState.GetGraphicsState().GetCurrentMatrix().GetD() > -0.001 && this.operatorState.GetGraphicsState().GetCurrentMatrix().GetD() < 0.001)
                 {
                     ascentTrans = fontAscent;
                     descentTrans = fontDescent;
@@ -1843,7 +1844,7 @@ namespace DraneZo.Text
                             this.GetFontValue().Initialize(this.operatorState.Context, font);
                         }
                     }
-                    if (!object.ReferenceEquals(value.ResolveProgram(), font.GetMetrics()))
+                    if (font != null && !object.ReferenceEquals(value.ResolveProgram(), font.GetMetrics()))
                     {
                         // Assigning Text to itself re-runs the Text setter, so the text is
                         // re-encoded with the new metrics.
@@ -1852,13 +1853,13 @@ namespace DraneZo.Text
                 }
 
                 this.ReapplyDecorations();
+                this.ClearMeasureCache();
                 // Listeners are told after the page has been updated, so a handler sees the new
                 // font.
                 if (this.fontChanged != null)
                 {
                     this.fontChanged(this, EventArgs.Empty);
                 }
-                this.ClearMeasureCache();
             }
         }
 
@@ -2217,11 +2218,11 @@ namespace DraneZo.Text
 
                     // Reached only when nothing else gave a style. A fill-and-stroke rendering
                     // mode counts as bold, and a warning is added when the page can be reached.
-                    if (this.IsRenderingModeSet && (this.RenderingMode & TextRenderingMode.FillThenStrokeText) == TextRenderingMode.FillThenStrokeText)
+                    if (this.IsRenderingModeSet && this.RenderingMode == TextRenderingMode.FillThenStrokeText)
                     {
                         AddStyle(FontStyles.Bold, ref nCelemFontStyle);
 
-                        if (this.segment.GetPortion() != null && this.segment.GetPortion().GetGraphicsState().GetDashPattern() is Page page)
+                        if (this.segment != null && this.segment.GetPortion() != null && this.segment.GetPortion().GetGraphicsState().GetDashPattern() is Page page)
                         {
                             string str = string.Format("Font {0} at position {1} with text render mode \"Fill then stroke\" identified as \"Bold\"", this.segment.Text, this.segment.Position);
                             page.AddWarning(str);
@@ -2587,9 +2588,10 @@ namespace DraneZo.Text
 
         internal bool IsDefaultFormat()
         {
-            // Default means Helvetica or no font, size 10 or 0, black, no spacing of any kind, and
-            // no explicit style.
-            return (this.Font == null || this.Font.FontName == "Helvetica") && (this.FontSize == 10 || FontSize == 0) && CharacterSpacing == 0 && ForegroundColor.IsEqualTo(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && !this.IsFontStyleSet;
+            // Default means Helvetica or no font, size 10 or 0, black, no spacing of any kind, no
+            // background, and no explicit style, underline or strike-out.
+            return (this.Font == null || this.Font.FontName == "Helvetica") && (this.FontSize == 10 || FontSize == 0) && CharacterSpacing == 0 && ForegroundColor.IsEqualTo(Color.Black) && LineSpacing == 0 && WordSpacing == 0 && !this.IsFontStyleSet
+                && !this.IsUnderlineSet && !this.IsStrikeOutSet && (this.BackgroundColor == null || this.BackgroundColor.IsEqualTo(Color.Empty));
         }
 
         internal void WriteXml(System.Xml.XmlTextWriter writer, string name)
@@ -2775,6 +2777,7 @@ namespace DraneZo.Text
                 // Superscript is set first. The Subscript assignment that follows then cannot undo
                 // a superscript shrink, because the Subscript setter restores the size only when
                 // superscript is off.
+                ts.isScriptSizeApplied = this.isScriptSizeApplied;
                 ts.Superscript = this.Superscript;
                 ts.Subscript = this.Subscript;
             }

@@ -11,8 +11,9 @@ namespace DraneZo.Text
         /// <summary>
         /// Returns the width of text with the current font, size, character spacing, horizontal
         /// scaling and kerning table. Results are cached per string until a font, size, scaling,
-        /// spacing or sub/superscript change clears the cache. The italic branches index the last
-        /// character, so text must not be empty when a font style with Italic is set.
+        /// spacing, sub/superscript or kerning table change clears the cache. The italic branches
+        /// index the last character, so text must not be empty when a font style with Italic is
+        /// set.
         /// </summary>
         private double MeasureText(string text, bool allowReplacements)
         {
@@ -191,15 +192,15 @@ namespace DraneZo.Text
         internal bool IsDefaultState()
         {
             // Counts as default only when all of these hold: no font or the table font name; size
-            // 10 or 0; zero character, line and word spacing; black foreground; no explicit font
-            // style.
+            // 10 or 0; zero character, line and word spacing; black foreground; no background
+            // colour; no explicit font style, underline or strike-out.
             if (this.Font != null && this.Font.FontName != StringTable2.GetString2(-1499939102))
                 return false;
             if (FontSize != 10f && FontSize != 0f)
                 return false;
             if (CharacterSpacing == 0f && ForegroundColor.hdvl(Color.Black) && LineSpacing == 0f && WordSpacing == 0f)
             {
-                return !IsFontStyleSet;
+                return !IsFontStyleSet && !IsUnderlineSet && !IsStrikeOutSet && (BackgroundColor == null || BackgroundColor.hdvl(Color.Empty));
             }
             return false;
         }
@@ -428,6 +429,7 @@ namespace DraneZo.Text
 
             if (IsSubSuperscriptSet)
             {
+                ret.fontSizeScaled = fontSizeScaled;
                 ret.Superscript = Superscript;
                 ret.Subscript = Subscript;
             }

@@ -206,6 +206,7 @@ namespace DraneZo.Text
             set
             {
                 filePath = value;
+                fontFaces = null;
             }
         }
 

@@ -209,9 +209,9 @@ namespace DraneZo
       var part1 = ReadUInt32(input, isLittleEndian);
       var part2 = ReadUInt32(input, isLittleEndian);
 
-      // This is integer division, so a resolution of 300/1 gives 300, while 1/2 gives 0. A zero
+      // This is floating-point division, so a resolution of 300/1 gives 300, while 1/2 gives 0.5. A zero
       // denominator yields 0 instead of throwing.
-      return part2 != 0 ? (double)(part1 / part2) : 0d;
+      return part2 != 0 ? (double)part1 / part2 : 0d;
     }
 
     /// <summary>

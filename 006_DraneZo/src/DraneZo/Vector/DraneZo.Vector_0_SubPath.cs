@@ -43,7 +43,10 @@ namespace DraneZo.Vector
             {
                 // Bounds are taken after the captured matrix is applied. For example, a scale of 2
                 // turns a path spanning 0..10 into bounds spanning 0..20.
-                return Rectangle.FromRect(_path.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+                using (System.Drawing.Drawing2D.Matrix boundsMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                {
+                    return Rectangle.FromRect(_path.GetBounds(boundsMatrix));
+                }
             }
 
             GraphicsPathBuilder subPath;
@@ -179,7 +182,10 @@ namespace DraneZo.Vector
             // When no sub-path was ever committed, the cached path is empty and the bounds are
             // those of an empty path.
             _path = subPath2.flatten();
-            return Rectangle.FromRect(_path.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+            using (System.Drawing.Drawing2D.Matrix boundsMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+            {
+                return Rectangle.FromRect(_path.GetBounds(boundsMatrix));
+            }
         }
 
         /// <summary>

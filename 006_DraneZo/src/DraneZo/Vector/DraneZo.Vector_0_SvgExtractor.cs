@@ -152,7 +152,7 @@ namespace DraneZo.Vector
             {
                 if (predicate(element))
                 {
-                    list.Add(new IndexedElement(num, element));
+                    list.Add(new IndexedElement(num++, element));
                 }
             }
 

@@ -122,6 +122,7 @@ namespace DraneZo.Vector
             this.operatorCollections = new List<OperatorCollection>();
             this.stateStack = new Stack<GraphicState>();
             this.formsInProgress = new HashSet<int>();
+            this.currentPath = null;
         }
 
         /// <summary>
@@ -600,7 +601,7 @@ namespace DraneZo.Vector
             {
                 return;
             }
-            if (disposing)
+            if (disposing && this.elements != null)
             {
                 foreach (GraphicElement element in this.elements)
                 {

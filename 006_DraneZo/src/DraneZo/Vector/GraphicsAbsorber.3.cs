@@ -137,6 +137,7 @@ namespace DraneZo.Vector
             elements = new GraphicElementCollection();
             operatorCollections = new List<OperatorCollection>();
             stateStack = new Stack<GraphicState>();
+            currentPath = null;
         }
 
 
@@ -144,6 +145,7 @@ namespace DraneZo.Vector
             XFormPlacement placement)
         {
             int textblock = 0;
+            int baseDepth = stateStack.Count;
             bool isform = placement != null;
             // Operator collections are 1-based, so indices run from 1 to Count inclusive.
             for (int i = 1; i <= ops.Count; ++i)
@@ -254,13 +256,16 @@ namespace DraneZo.Vector
                     }
                     else if (cmd == "q")
                     {
-                        // q saves a snapshot and Q restores it. A Q with nothing saved makes
-                        // Stack.Pop throw InvalidOperationException.
+                        // q saves a snapshot and Q restores it. A Q with nothing saved in this
+                        // content stream is ignored.
                         stateStack.Push(gs.Clone2());
                     }
                     else if (cmd == "Q")
                     {
-                        gs = stateStack.Pop();
+                        if (stateStack.Count > baseDepth)
+                        {
+                            gs = stateStack.Pop();
+                        }
                     }
                     else if (cmd == StringTable3.GetString(-1479930025))
                     {

@@ -125,6 +125,7 @@ namespace DraneZo.Vector
             formPlacements = new Dictionary<int, XFormPlacement>();
             formsInProgress = new HashSet<int>();
             elements = new GraphicElementCollection();
+            currentPath = null;
             operatorCollections = new System.Collections.Generic.List<OperatorCollection>();
             stateStack = new System.Collections.Generic.Stack<GraphicState>();
         }
@@ -284,6 +285,7 @@ namespace DraneZo.Vector
                 }
                 CollectOperator(op, placement, isXForm);
             }
+            currentPath = null;
         }// HandleOperators
 
         /// <summary>
@@ -559,7 +561,7 @@ namespace DraneZo.Vector
             // A second call does nothing.
             if (this.disposed)
                 return;
-            if (disposing)
+            if (disposing && this.elements != null)
             {
                 // free managed resources
                 foreach (GraphicElement e in this.elements)

@@ -73,7 +73,8 @@ namespace DraneZo.Vector
         private Rectangle _GetRectangle()
         {
             if (_gpath != null)
-                return Rectangle.FromRect(_gpath.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+                using (var cachedMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                    return Rectangle.FromRect(_gpath.GetBounds(cachedMatrix));
 
             // For rectangle approximation we collect the segments of the outline and produce the GDI+ structure
             // <see cref="GraphicsPath"/>. After that, we request the bounding rectangle of the outline.
@@ -209,7 +210,8 @@ namespace DraneZo.Vector
             _gpath = gpl.Produce();
             // Bounds are taken after the matrix. With (2,0,0,2,10,20), an outline spanning x 0..5
             // reports x 10..20.
-            return Rectangle.FromRect(_gpath.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+            using (var boundsMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                return Rectangle.FromRect(_gpath.GetBounds(boundsMatrix));
         }
 
         /// <summary>

@@ -42,7 +42,8 @@ namespace DraneZo.Vector
         private Rectangle GetRectangle()
         {
             if (gdipPath != null)
-                return Rectangle.FromRect(gdipPath.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+                using (System.Drawing.Drawing2D.Matrix gdiMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                    return Rectangle.FromRect(gdipPath.GetBounds(gdiMatrix));
 
             PathBuilder graphicsPath = new PathBuilder();
             // Stays null until a moveto or rectangle; line and curve segments that arrive while it
@@ -128,7 +129,8 @@ namespace DraneZo.Vector
 
                     // Every other two-letter operator is skipped; only the listed ones go on to
                     // end the current figure like a painting operator.
-                    if (operation != "BI" && operation != "bi" && operation != StringTable3.GetString(-1479679328))
+                    if (operation != "BI" && operation != "bi" && operation != StringTable3.GetString(-1479679328)
+                        && operation != "f*" && operation != "B*" && operation != "b*")
                         continue;
                 }
                 else
@@ -141,7 +143,8 @@ namespace DraneZo.Vector
             }
             // Cache the path so later calls skip the operator walk.
             gdipPath = graphicsPath.GetPath();
-            return Rectangle.FromRect(gdipPath.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+            using (System.Drawing.Drawing2D.Matrix gdiMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                return Rectangle.FromRect(gdipPath.GetBounds(gdiMatrix));
         }
 
         /// <summary>

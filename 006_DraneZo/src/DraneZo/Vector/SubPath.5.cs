@@ -45,7 +45,8 @@ namespace DraneZo.Vector
         {
             if (_bullshit != null)
             {
-                return Rectangle.FromRect(_bullshit.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+                using (var matrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                    return Rectangle.FromRect(_bullshit.GetBounds(matrix));
             }
 
             var _bullshit2 = new GraphicsPathBuilder();
@@ -184,7 +185,8 @@ namespace DraneZo.Vector
 
             _bullshit = _bullshit2.ToGraphicsPath();
 
-            return Rectangle.FromRect(_bullshit.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+            using (var matrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                return Rectangle.FromRect(_bullshit.GetBounds(matrix));
         }
         #endregion
 

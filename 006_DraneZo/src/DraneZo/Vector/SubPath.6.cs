@@ -50,7 +50,8 @@ namespace DraneZo.Vector
         private Rectangle CalculateRectangle()
         {
             if (this.graphicsPath != null)
-                return Rectangle.FromRect(this.graphicsPath.GetBounds(new DrawingMatrix((float)this._matrix.A, (float)this._matrix.B, (float)this._matrix.C, (float)this._matrix.D, (float)this._matrix.E, (float)this._matrix.F)));
+                using (DrawingMatrix boundsMatrix = new DrawingMatrix((float)this._matrix.A, (float)this._matrix.B, (float)this._matrix.C, (float)this._matrix.D, (float)this._matrix.E, (float)this._matrix.F))
+                    return Rectangle.FromRect(this.graphicsPath.GetBounds(boundsMatrix));
             // fullPath collects finished subpaths. currentPath is the subpath opened by the latest
             // m and not yet closed or painted.
             PathBuilder fullPath = new PathBuilder();
@@ -162,7 +163,8 @@ namespace DraneZo.Vector
             }
             // A subpath still open when the operators run out is not part of the cached path.
             this.graphicsPath = fullPath.ToGraphicsPath();
-            return Rectangle.FromRect(this.graphicsPath.GetBounds(new DrawingMatrix((float)this._matrix.A, (float)this._matrix.B, (float)this._matrix.C, (float)this._matrix.D, (float)this._matrix.E, (float)this._matrix.F)));
+            using (DrawingMatrix boundsMatrix = new DrawingMatrix((float)this._matrix.A, (float)this._matrix.B, (float)this._matrix.C, (float)this._matrix.D, (float)this._matrix.E, (float)this._matrix.F))
+                return Rectangle.FromRect(this.graphicsPath.GetBounds(boundsMatrix));
         }
 
         /// <summary>

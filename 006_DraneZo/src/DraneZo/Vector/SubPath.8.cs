@@ -39,10 +39,10 @@ public sealed class SubPath : GraphicElement
         // With geometry cached, only the matrix transform is redone.
         if (_cachedBounds != null)
         {
-            return DraneZo.Rectangle.FromRect(
-                _cachedBounds.GetBounds(new Drawing2D.Matrix(
+            using var cachedMatrix = new Drawing2D.Matrix(
                     (float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D,
-                    (float)_matrix.E, (float)_matrix.F)));
+                    (float)_matrix.E, (float)_matrix.F);
+            return DraneZo.Rectangle.FromRect(_cachedBounds.GetBounds(cachedMatrix));
         }
 
         // fullPath collects finished subpaths. currentSubPath is the one being built and stays
@@ -169,7 +169,8 @@ public sealed class SubPath : GraphicElement
         // after the _matrix transform.
         _cachedBounds = fullPath.ToGraphicsPath();
 
-        return DraneZo.Rectangle.FromRect(_cachedBounds.GetBounds(new Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+        using var boundsMatrix = new Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F);
+        return DraneZo.Rectangle.FromRect(_cachedBounds.GetBounds(boundsMatrix));
     }
 
     /// <summary>

@@ -39,10 +39,11 @@ namespace DraneZo.Vector
             // The cached path holds untransformed coordinates, so the matrix is applied on every
             // read rather than baked into the path.
             if (_path != null)
-                return Rectangle.FromRect(_path.GetBounds(new System.Drawing.Drawing2D.Matrix(
+                using (var cachedMatrix = new System.Drawing.Drawing2D.Matrix(
                     (float)_matrix.A, (float)_matrix.B,
                     (float)_matrix.C, (float)_matrix.D,
-                    (float)_matrix.E, (float)_matrix.F)));
+                    (float)_matrix.E, (float)_matrix.F))
+                    return Rectangle.FromRect(_path.GetBounds(cachedMatrix));
 
             char c = new char();
             string opCode = null;
@@ -175,10 +176,11 @@ namespace DraneZo.Vector
             // When no figure was added, the produced path is empty and its bounds come from an
             // empty path.
             _path = path.Produce();
-            return Rectangle.FromRect(_path.GetBounds(new System.Drawing.Drawing2D.Matrix(
+            using (var firstMatrix = new System.Drawing.Drawing2D.Matrix(
                 (float)_matrix.A, (float)_matrix.B,
                 (float)_matrix.C, (float)_matrix.D,
-                (float)_matrix.E, (float)_matrix.F)));
+                (float)_matrix.E, (float)_matrix.F))
+                return Rectangle.FromRect(_path.GetBounds(firstMatrix));
         }
 
         /// <summary>

@@ -158,11 +158,12 @@ public sealed class SubPathCollection : ICollection<SubPath>
 
     void ItemUpdated() 
     {
-        // A handler removed on another thread between the check and the call can still be invoked
-        // once with this snapshot only if read once; here the field is read twice.
-        if (collectionModified != null)
+        // The field is read once, so a handler removed on another thread between the check and the
+        // call can still be invoked once with this snapshot.
+        var handler = collectionModified;
+        if (handler != null)
         {
-            collectionModified(this, EventArgs.Empty);
+            handler(this, EventArgs.Empty);
         }
     }
 
@@ -183,8 +184,8 @@ public sealed class SubPathCollection : ICollection<SubPath>
             if (index > 0)
             {
                 // Checks the element just passed using its one-based position; after one advance
-                // index is 1, so position 2 is checked.
-                enumerator.Current.CheckMemberAccessByIndexer(index + 1);
+                // index is 1, so position 1 is checked.
+                enumerator.Current.CheckMemberAccessByIndexer(index);
             }
             index++;
             return enumerator.MoveNext();
@@ -202,8 +203,8 @@ public sealed class SubPathCollection : ICollection<SubPath>
             {
                 SubPath result;
 
-                // Position passed is index + 1, matching the check in MoveNext.
-                enumerator.Current.CheckMemberAccessByIndexer(index + 1);
+                // Position passed is index, matching the check in MoveNext.
+                enumerator.Current.CheckMemberAccessByIndexer(index);
                 result = enumerator.Current;
                 
                 return result;

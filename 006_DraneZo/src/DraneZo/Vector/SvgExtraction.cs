@@ -317,7 +317,7 @@ namespace DraneZo.Vector
             foreach (GraphicElement element in absorber.Elements)
             {
                 if (filter(element))
-                    matchedGraphicElements.Add(new PositionedElement(virtualOrder, element));
+                    matchedGraphicElements.Add(new PositionedElement(virtualOrder++, element));
             }
 
             return new SubPathGroup(SubPathGrouper.GetBounds(matchedGraphicElements), matchedGraphicElements);

@@ -80,7 +80,7 @@ namespace DraneZo.Vector
             {
                 if (filter(graphicElement))
                 {
-                    elements.Add(new SubPathItem(index, graphicElement));
+                    elements.Add(new SubPathItem(index++, graphicElement));
                 }
             }
 

@@ -149,6 +149,7 @@ namespace DraneZo.Vector
                 if (filter == null || filter(subPath))
                     filteredSubPaths.Add(new IndexedElement(counter, subPath));
 
+                counter++;
             }
 
             // The group bounds cover only the elements that passed the filter.

@@ -152,7 +152,7 @@ namespace DraneZo.Vector
                 // there is an element.
                 if (filter(element)) 
                 {
-                    collection.Add(new SubPathGroup.ElementEntry(idx, element));
+                    collection.Add(new SubPathGroup.ElementEntry(idx++, element));
                 }
             }
 

@@ -145,6 +145,7 @@ namespace DraneZo.Vector
             {
                 if (predicate(graphicElement))
                     graphicElements.Add(new IndexedElement(num, graphicElement));
+                ++num;
             }
             // The group bounds are computed from the elements that passed the predicate.
             return new SubPathGroup(SubPathGrouper.CalculateBounds(graphicElements), graphicElements);

@@ -83,7 +83,7 @@ namespace DraneZo.Vector
             {
                 if (filter(element))
                 {
-                    subPathList.Add(new IndexedElement(num, element));
+                    subPathList.Add(new IndexedElement(num++, element));
                 }
             }
 

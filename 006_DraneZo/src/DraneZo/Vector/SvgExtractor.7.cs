@@ -238,7 +238,7 @@ public class SvgExtractor
         {
             if (filter(element))
             {
-                indexedPaths.Add(new IndexedElement(index, element));
+                indexedPaths.Add(new IndexedElement(index++, element));
             }
         }
 

@@ -61,10 +61,14 @@ public class VectorGraphicsAbsorber
                 }
             }
 
-            // With no rotation, Transform is left as it is and no rotation matrix is built.
+            // With no rotation, Transform is reset to the identity and no rotation matrix is built.
             if (num != 0)
             {
                 Transform = new Matrix(RotationMatrix.ffml(num, num2, num3));
+            }
+            else
+            {
+                Transform = new Matrix(1, 0, 0, 1, 0, 0);
             }
         }
 
@@ -86,6 +90,7 @@ public class VectorGraphicsAbsorber
         public void Visit(Page page)
         {
             CurrentPage = page;
+            xObjectsLoaded = false;
             InitTransform(page);
             // Every subpath state starts with this matrix, so extracted paths carry the page
             // rotation.
@@ -167,9 +172,12 @@ public class VectorGraphicsAbsorber
                     {
                         // Here the subpath is not stored. Its operators are folded into
                         // graphicsState, so later subpaths inherit them as state.
-                        foreach (Operator subPathOperator in currentSubPath.SubPathOperators)
+                        if (currentSubPath != null)
                         {
-                            graphicsState.dmzf().Add(subPathOperator);
+                            foreach (Operator subPathOperator in currentSubPath.SubPathOperators)
+                            {
+                                graphicsState.dmzf().Add(subPathOperator);
+                            }
                         }
                         AddOperator(collected, @operator, false);
                         currentSubPath = null;
@@ -183,7 +191,7 @@ public class VectorGraphicsAbsorber
 
     private void LoadXObjects()
         {
-            // Runs at most once per absorber, and later pages reuse the entries already loaded.
+            // Runs at most once per page visit.
             // When the resource is absent the flag stays false, so the lookup is tried again next
             // time.
             if (xObjectsLoaded)
@@ -202,9 +210,9 @@ public class VectorGraphicsAbsorber
             {
                 foreach (System.Collections.Generic.KeyValuePair<string, ResourceItem> item in dictionary)
                 {
-                    // Add throws on a duplicate key, and the flag above keeps this loop from
-                    // running twice.
-                    xObjects.Add(item.Key, item.Value);
+                    // The indexer replaces an entry of the same name loaded for an earlier
+                    // page.
+                    xObjects[item.Key] = item.Value;
                 }
             }
 
@@ -320,7 +328,7 @@ public class VectorGraphicsAbsorber
                 num++;
             }
 
-            if (!flag)
+            if (!flag || num2 < count / 2)
             {
                 // Closes every open level beyond the shared prefix. In the example, count / 2 = 2
                 // and num2 = 1, so one GRestore is written and q, w are dropped from list2 before

@@ -50,6 +50,7 @@ namespace DraneZo
             // The inner brush is cloned, so disposing either copy leaves the other's brush intact.
             WrappedBrush2 clone = new WrappedBrush2((Brush)this.innerBrush.Clone());
             clone.SetWrapMode(this.wrapMode);
+            clone.SetBounds(this.bounds);
             return clone;
         }
 

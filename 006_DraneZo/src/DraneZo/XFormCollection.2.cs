@@ -80,12 +80,12 @@ namespace DraneZo
             string name = null;
             index--;
 
-            // The name is found by reference, comparing the stored item with each value in
-            // m_Forms. Both maps must therefore hold the same object for a form, whether it is the
-            // raw node or its XForm wrapper.
+            // The name is found by comparing the node behind the stored item with the node
+            // behind each value in m_Forms, so a form wrapped in only one of the maps still
+            // matches.
             foreach (string key in m_Forms.Keys)
             {
-                if ((object)(m_Forms[key] as IFlowNode) == (object)(m_Items[index] as IFlowNode))
+                if (ResolveForm(m_Forms[key]) == ResolveForm(m_Items[index]))
                 {
                     name = key;
                     break;
@@ -98,10 +98,13 @@ namespace DraneZo
 
             // Every Do operator that draws this name is removed from the resources' operator
             // collection, so no command is left pointing at a missing resource.
-            var os = new OperatorSelector(new DraneZo.Operators.Do(name));
-            resources.GetOperatorCollection().Accept(os);
-            foreach (Operator oper in os.Selected)
-                resources.GetOperatorCollection().Delete(oper.Index);
+            if (resources.GetOperatorCollection() != null)
+            {
+                var os = new OperatorSelector(new DraneZo.Operators.Do(name));
+                resources.GetOperatorCollection().Accept(os);
+                foreach (Operator oper in os.Selected)
+                    resources.GetOperatorCollection().Delete(oper.Index);
+            }
 
             // The node is read and its references replaced while the entry still exists. Removing
             // it from m_dict first would leave nothing to look up.
@@ -125,6 +128,12 @@ namespace DraneZo
             }
         }
         
+        private static object ResolveForm(object value)
+        {
+            XForm xForm = value as XForm;
+            return xForm != null ? xForm.m_FormXObject : value;
+        }
+
         private XForm GetFormRef(int index)
         {
             XForm xForm = null;
@@ -269,14 +278,13 @@ namespace DraneZo
             {
                 get
                 {
-                    // The wrapper created here is written back into the shared list, so later
-                    // enumerations return the same object.
+                    // The wrapper is made by the collection's index lookup, which names it and
+                    // writes it back into both maps, so later enumerations return the same object.
                     XForm xForm = m_Items[m_CurrentIndex] as XForm;
                     
                     if (xForm == null)
                     {
-                        xForm = new XForm(m_Items[m_CurrentIndex] as IFlowNode);
-                        m_Items[m_CurrentIndex] = xForm;
+                        xForm = m_Collection[m_CurrentIndex + 1];
                     }
 
                     return xForm;
@@ -296,10 +304,10 @@ namespace DraneZo
         {            
             for (int i = 0; i < this.m_Items.Count; i++)
             {
-                // Items are matched by reference to the value stored under the name. If no item
-                // matches, only the name entry, its operators and the dictionary entry are
+                // Items are matched by the node behind the value stored under the name. If no
+                // item matches, only the name entry, its operators and the dictionary entry are
                 // removed.
-                if (this.m_Items[i] == this.m_Forms[name])
+                if (ResolveForm(this.m_Items[i]) == ResolveForm(this.m_Forms[name]))
                 {
                     this.m_Items.RemoveAt(i);
                     break;
@@ -366,7 +374,7 @@ namespace DraneZo
             {
                 PdfObject xsubtype = ((INamedNodeCollection) obj).Get("Subtype");
 
-                if (xsubtype != null)
+                if (xsubtype != null && xsubtype.AsNamedValue() != null)
                 {
                     if (xsubtype.AsNamedValue().GetName() == "Form")
                     {

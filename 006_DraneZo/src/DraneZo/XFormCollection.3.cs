@@ -43,8 +43,7 @@ public sealed class XFormCollection : ICollection<XForm>, IEnumerable<XForm>, IE
 				{
 					// Raw streams are wrapped on first access, and the wrapper is written back
 					// into the shared list so later index lookups return the same object.
-					result = new XForm(items[position] as IContentStream2);
-					items[position] = result;
+					result = collection[position + 1];
 				}
 				return result;
 			}
@@ -150,11 +149,14 @@ public sealed class XFormCollection : ICollection<XForm>, IEnumerable<XForm>, IE
 		}
 		// Every Do operator naming this form is removed from the page contents before the resource
 		// entry goes, so no drawing command is left pointing at a missing name.
-		OperatorSelector operatorSelector = new OperatorSelector(new Do(text));
-		resources.GetContents().Accept(operatorSelector);
-		foreach (Operator selected in operatorSelector.Selected)
+		if (resources.GetContents() != null)
 		{
-			resources.GetContents().Delete(selected.Index);
+			OperatorSelector operatorSelector = new OperatorSelector(new Do(text));
+			resources.GetContents().Accept(operatorSelector);
+			foreach (Operator selected in operatorSelector.Selected)
+			{
+				resources.GetContents().Delete(selected.Index);
+			}
 		}
 		IContentStream2 stream = forms[text] as IContentStream2;
 		forms.GetStyle().Remove(stream);
@@ -272,7 +274,7 @@ public sealed class XFormCollection : ICollection<XForm>, IEnumerable<XForm>, IE
 	{
 		for (int num = 0; num < formList.Count; num++)
 		{
-			if (formList[num] == formsByName[name])
+			if (ResolveStream(formList[num]) == ResolveStream(formsByName[name]))
 			{
 				formList.RemoveAt(num);
 				break;
@@ -321,7 +323,7 @@ public sealed class XFormCollection : ICollection<XForm>, IEnumerable<XForm>, IE
 		if (node != null)
 		{
 			IDocumentObject subtype = ((INamedObjectCollection)node).GetItem("Subtype");
-			if (subtype != null)
+			if (subtype != null && subtype.GetAttributes() != null)
 			{
 				// Only entries whose Subtype is Form are kept; other entries in the same resource
 				// group are skipped.

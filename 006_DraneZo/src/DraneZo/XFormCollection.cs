@@ -83,9 +83,9 @@ namespace DraneZo
             // find the name
             foreach (string key in nameTable.Keys)
             {
-                // The name is found by reference, so this depends on the list entry and the
-                // name-table value being the same object.
-                if ((nameTable[key] as IChannelState) == (forms[index] as IChannelState))
+                // Both sides are reduced to the resource object, so a form wrapped in only one
+                // of the two tables still matches, and two different wrappers never do.
+                if (ResolveForm(nameTable[key]) == ResolveForm(forms[index]))
                 {
                     name = key;
                     break;
@@ -99,6 +99,8 @@ namespace DraneZo
 			else
 			{
 				// Delete the references in content stream
+				if (resources.GetContent() != null)
+				{
                 OperatorSelector opSelector = new OperatorSelector(new Do(name));
 				// The Do operators that draw this name are removed from the content first, so the
 				// content no longer refers to a resource that is about to be deleted.
@@ -108,6 +110,7 @@ namespace DraneZo
                 {
                     resources.GetContent().Delete(op.Index);
                 }
+				}
 
 				// Delete resource item
 				IChannelState xForm = webContentFiles[name] as IChannelState;
@@ -134,6 +137,12 @@ namespace DraneZo
                 Delete(1);
             }
         }
+
+		private static object ResolveForm(object value)
+		{
+			XForm form = value as XForm;
+			return form != null ? form.xForm : value;
+		}
 
 		private XForm GetXFormByIndex(int index)
 		{
@@ -316,8 +325,7 @@ namespace DraneZo
 					XForm result = forms[position] as XForm;
 					if (result == null)
 					{
-						result = new XForm(forms[position] as IChannelState);
-						forms[position] = result;
+						result = collection.GetXFormByIndex(position + 1);
 					}
 					return result;
 				}
@@ -337,9 +345,9 @@ namespace DraneZo
         {
             for (int i = 0; i < forms.Count; i++)
             {
-                // The match is by reference against the object stored under this name. For an
-                // unknown name nothing is removed from the list.
-                if (forms[i] == nameTable[name])
+                // The match is on the resource object behind the entry stored under this name.
+                // For an unknown name nothing is removed from the list.
+                if (ResolveForm(forms[i]) == ResolveForm(nameTable[name]))
                 {
                     forms.RemoveAt(i);
                     break;
@@ -416,7 +424,7 @@ namespace DraneZo
                 // Only entries whose Subtype is the name "Form" are collected. Entries that are
                 // not streams or have no Subtype are skipped.
                 IStreamObject subTypeObject = ((INamedValueMap)resItem).GetChild("Subtype");
-                if (subTypeObject != null)
+                if (subTypeObject != null && subTypeObject.GetYuv() != null)
                 {
                     if (subTypeObject.GetYuv().GetValue() == "Form")
                     {

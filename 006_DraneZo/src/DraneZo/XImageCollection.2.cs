@@ -373,7 +373,7 @@ namespace DraneZo
         /// </summary>
         internal static Appearance CreateBitonalImage(Bitmap bitmap, INodeContainer container)
         {
-            ICodec2 codec = ArrayFactory.bopq(FilterKind.None);
+            ICodec2 codec = ArrayFactory.bopq(FilterKind.Flate);
             INamedNodeCollection parameters = new PdfDictionary(container);
             IBlockTransform flate = CipherFactory.bops(FilterKind.Flate);
             byte[] data = toByte1bpp(bitmap);
@@ -1104,6 +1104,7 @@ namespace DraneZo
             {
                 if (raster == null)
                 {
+                    loaded.Dispose();
                     return false;
                 }
 
@@ -1319,11 +1320,10 @@ namespace DraneZo
                     return result;
                 }
             }
-            else if (alpha != null || source.dfae())
+            else if (alpha != null && (!source.dfac() || source.dfae()))
             {
-                // With no image, WriteSoftMask reads the size back from the header entries. If
-                // alpha is null as well it returns without writing, so the flag alone adds no
-                // mask.
+                // With no image, WriteSoftMask reads the size back from the header entries. Raw
+                // image data gets its alpha as a mask only when the soft-mask flag is set.
                 WriteSoftMask(container, null, target, alpha);
             }
 
@@ -1575,16 +1575,22 @@ namespace DraneZo
                 if (ImageCodec.DetectFormat(stream) == ImageKind.Metafile)
                 {
                     stream.Seek(0, SeekOrigin.Begin);
-                    Metafile metafile = new Metafile(stream);
-                    Bitmap bitmap = new Bitmap(metafile.Width, metafile.Height, PixelFormat.Format24bppRgb);
-                    System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
-                    graphics.FillRectangle(new SolidBrush(System.Drawing.Color.White), new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height));
-                    System.Drawing.Rectangle sourceRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
-                    System.Drawing.Rectangle destRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
-                    graphics.DrawImage(metafile, destRect, sourceRect, GraphicsUnit.Pixel);
-                    source.dezr(bitmap);
-                    source.dezp(null);
-                    return true;
+                    using (Metafile metafile = new Metafile(stream))
+                    {
+                        Bitmap bitmap = new Bitmap(metafile.Width, metafile.Height, PixelFormat.Format24bppRgb);
+                        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                        using (SolidBrush brush = new SolidBrush(System.Drawing.Color.White))
+                        {
+                            graphics.FillRectangle(brush, new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height));
+                            System.Drawing.Rectangle sourceRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
+                            System.Drawing.Rectangle destRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
+                            graphics.DrawImage(metafile, destRect, sourceRect, GraphicsUnit.Pixel);
+                        }
+
+                        source.dezr(bitmap);
+                        source.dezp(null);
+                        return true;
+                    }
                 }
             }
             catch
@@ -2334,6 +2340,7 @@ namespace DraneZo
                     // lifetime.
                     MemoryStream png = new MemoryStream();
                     svg.Save(png, options);
+                    png.Seek(0, SeekOrigin.Begin);
                     return System.Drawing.Image.FromStream(png);
                 }
             }

@@ -1028,6 +1028,7 @@ namespace DraneZo
             {
                 if (rasterImage == null)
                 {
+                    image.Dispose();
                     return false;
                 }
 
@@ -1251,7 +1252,7 @@ namespace DraneZo
                     return result;
                 }
             }
-            else if (alpha != null || settings.IsStripMetadata())
+            else if (alpha != null && (!settings.IsGrayscale() || settings.IsStripMetadata()))
             {
                 EmbedImageData(context, null, imageStream, alpha);
             }
@@ -1490,20 +1491,25 @@ namespace DraneZo
                 if (ImageUtilities.DetectFormat(stream) == ImageKind2.Metafile)
                 {
                     stream.Seek(0, SeekOrigin.Begin);
-                    var metafile = new Metafile(stream);
-                    // The metafile is rendered onto a white 24bpp bitmap of its own size.
-                    // Transparent areas therefore become white.
-                    var bitmap = new System.Drawing.Bitmap(metafile.Width, metafile.Height, PixelFormat.Format24bppRgb);
-                    System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
-                    graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.White), new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height));
-                    var sourceRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
-                    var destRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
-                    graphics.DrawImage(metafile, destRect, sourceRect, System.Drawing.GraphicsUnit.Pixel);
-                    settings.SetSourceImage(bitmap);
-                    // Clearing the stream makes the later writers use the rendered bitmap through
-                    // GetSourceImage. This changes the caller's settings object.
-                    settings.SetOutputStream(null);
-                    return true;
+                    using (var metafile = new Metafile(stream))
+                    {
+                        // The metafile is rendered onto a white 24bpp bitmap of its own size.
+                        // Transparent areas therefore become white.
+                        var bitmap = new System.Drawing.Bitmap(metafile.Width, metafile.Height, PixelFormat.Format24bppRgb);
+                        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                        using (var brush = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+                        {
+                            graphics.FillRectangle(brush, new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height));
+                            var sourceRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
+                            var destRect = new System.Drawing.Rectangle(0, 0, metafile.Width, metafile.Height);
+                            graphics.DrawImage(metafile, destRect, sourceRect, System.Drawing.GraphicsUnit.Pixel);
+                        }
+                        settings.SetSourceImage(bitmap);
+                        // Clearing the stream makes the later writers use the rendered bitmap through
+                        // GetSourceImage. This changes the caller's settings object.
+                        settings.SetOutputStream(null);
+                        return true;
+                    }
                 }
             }
             catch
@@ -2222,6 +2228,7 @@ namespace DraneZo
                     pngOptions.VectorRasterizationOptions = rasterizationOptions;
                     var pngStream = new MemoryStream();
                     svgImage.Save(pngStream, pngOptions);
+                    pngStream.Seek(0, SeekOrigin.Begin);
                     image = System.Drawing.Image.FromStream(pngStream);
                 }
             }

@@ -17,7 +17,7 @@ namespace DraneZo
         /// Shared instance: setting Prefix, NamespaceUri or LocalName on it changes it for every
         /// caller.
         /// </summary>
-        private static readonly XmpField langField = new XmpField(Resource.PdfaIdNamespaceUri, Resource.PdfaIdLangPrefix, Resource.PdfaIdLang, new XmpValue(Resource.XmpValueLanguageTag));
+        private static readonly XmpField langField = new XmpField(Resource.PdfaIdLangPrefix, Resource.PdfaIdLang, Resource.PdfaIdNamespaceUri, new XmpValue(Resource.XmpValueLanguageTag));
 
         private string localName;
 

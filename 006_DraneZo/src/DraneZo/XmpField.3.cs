@@ -37,7 +37,7 @@ namespace DraneZo
 		/// <summary>
 		/// Gets an language XMP field.
 		/// </summary>
-		static readonly XmpField lang = new XmpField("xml", "http://www.w3.org/XML/1998/namespace", "lang", new XmpValue("NONE"));
+		static readonly XmpField lang = new XmpField("xml", "lang", "http://www.w3.org/XML/1998/namespace", new XmpValue("NONE"));
 		public static XmpField Lang
 		{
 			get { return lang; }

@@ -15,7 +15,7 @@ namespace DraneZo
         /// <summary>
         /// Represent language description structure. Should not be changed.
         /// </summary>
-        private static readonly XmpField s_langAltDefField = new XmpField("rdf", "http://www.w3.org/1999/02/22-rdf-syntax-ns#", "li", new XmpValue("x-default"));
+        private static readonly XmpField s_langAltDefField = new XmpField("rdf", "li", "http://www.w3.org/1999/02/22-rdf-syntax-ns#", new XmpValue("x-default"));
         /// <summary>
         /// Equality and hashing use only the prefix, namespace URI and local name; the value takes
         /// no part in them.

@@ -23,8 +23,8 @@ namespace DraneZo
         /// <summary>
         /// XMP lang field
         /// </summary>
-        private static readonly XmpField lang = new XmpField("xml", "http://www.w3.org/XML/1998/namespace",
-            "lang", new XmpValue("x-default"));
+        private static readonly XmpField lang = new XmpField("xml", "lang",
+            "http://www.w3.org/XML/1998/namespace", new XmpValue("x-default"));
 
         /// <summary>
         /// XMP lang field

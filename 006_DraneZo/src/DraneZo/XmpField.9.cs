@@ -13,11 +13,11 @@ namespace DraneZo
         private string localName;
         private XmpValue fieldValue;
 
-        internal XmpField(string namespacePrefix, string namespaceUri, string localName, XmpValue val)
+        internal XmpField(string namespacePrefix, string localName, string namespaceUri, XmpValue val)
         {
             SetPrefix(namespacePrefix);
-            SetLocalName(namespaceUri);
-            SetNamespaceUri(localName);
+            SetNamespaceUri(namespaceUri);
+            SetLocalName(localName);
             SetValue(val);
         }
 
@@ -27,7 +27,7 @@ namespace DraneZo
         /// as empty.
         /// </summary>
         private static readonly XmpField emptyField = new XmpField(string.Empty, string.Empty, string.Empty, null);
-        private static readonly XmpField langField = new XmpField("xml", "http://www.w3.org/XML/1998/namespace", "lang", new XmpValue("x-default"));
+        private static readonly XmpField langField = new XmpField("xml", "lang", "http://www.w3.org/XML/1998/namespace", new XmpValue("x-default"));
 
         public static XmpField Empty => emptyField;
         public static XmpField Lang => langField;

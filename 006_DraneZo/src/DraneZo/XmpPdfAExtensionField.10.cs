@@ -74,8 +74,8 @@ namespace DraneZo
 
             foreach (XmlNode childNode in node.ChildNodes)
             {
-                // List items whose local name is not Resource are skipped.
-                if (childNode.LocalName == "Resource")
+                // List items whose local name is not li are skipped.
+                if (childNode.LocalName == "li")
                 {
                     var xmpPdfAExtensionField = ReadField(childNode);
                     if (xmpPdfAExtensionField != null)

@@ -77,15 +77,15 @@ namespace DraneZo
             List<XmlElement> result = new List<XmlElement>();
             // The result always holds exactly one element. Name, value type and description become
             // its children in that order, and Value is not written.
-            XmlElement fieldElement = xmlDocument.CreateElement("rdf", XmpSchema.Rdf.Uri);
+            XmlElement fieldElement = xmlDocument.CreateElement("rdf", XmpSchema.LiNode, XmpSchema.Rdf.Uri);
             XmlAttribute fieldAttribute = xmlDocument.CreateAttribute("rdf", "parseType", XmpSchema.Rdf.Uri);
             fieldAttribute.InnerText = XmpSchema.ParseTypeResource;
             fieldElement.Attributes.Append(fieldAttribute);
             result.Add(fieldElement);
 
-            XmlElement nameElement = xmlDocument.CreateElement("pdfaField", "Schema/Property/ValueType/Field");
-            XmlElement typeElement = xmlDocument.CreateElement("pdfaField", "Schema/Property/ValueType/Field");
-            XmlElement descriptionElement = xmlDocument.CreateElement("pdfaField", "Schema/Property/ValueType/Field");
+            XmlElement nameElement = xmlDocument.CreateElement("pdfaField", XmpSchema.Name, "Schema/Property/ValueType/Field");
+            XmlElement typeElement = xmlDocument.CreateElement("pdfaField", XmpSchema.ValueType, "Schema/Property/ValueType/Field");
+            XmlElement descriptionElement = xmlDocument.CreateElement("pdfaField", XmpSchema.Description, "Schema/Property/ValueType/Field");
 
             nameElement.InnerText = this.name;
             fieldElement.AppendChild(nameElement);

@@ -62,20 +62,20 @@ namespace DraneZo
 
             List<XmlElement> elements = new List<XmlElement>();
             XmlElement element = xmlDocument.CreateElement(XmpConstants.PdfAField, XmpConstants.NamespaceUri);
-            XmlAttribute parseType = xmlDocument.CreateAttribute(XmpConstants.RdfPrefix, XmpConstants.NamespaceUri);
+            XmlAttribute parseType = xmlDocument.CreateAttribute(XmpConstants.RdfPrefix, "parseType", XmpConstants.NamespaceUri);
             parseType.InnerText = XmpConstants.Resource;
             element.Attributes.Append(parseType);
 
             // Children are appended in the order name, value type, description.
-            XmlElement nameElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement nameElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.Name, XmpConstants.PdfASchemaNamepsace);
             nameElement.InnerText = Name;
             element.AppendChild(nameElement);
 
-            XmlElement valueTypeElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement valueTypeElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.ValueType, XmpConstants.PdfASchemaNamepsace);
             valueTypeElement.InnerText = ValueType;
             element.AppendChild(valueTypeElement);
 
-            XmlElement descriptionElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement descriptionElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.Description, XmpConstants.PdfASchemaNamepsace);
             // This is never empty, because the constructor rejects an empty description.
             descriptionElement.InnerText = Description;
             element.AppendChild(descriptionElement);

@@ -182,22 +182,22 @@ namespace DraneZo
             List<XmlElement> result = new List<XmlElement>();
             // The result always holds exactly one element. Name, value type, category and
             // description are appended in that order, and Value is not written.
-            XmlElement propertyElement = xmlDocument.CreateElement("rdf", XmpSchema.Rdf.Uri);
+            XmlElement propertyElement = xmlDocument.CreateElement("rdf", XmpSchema.LiNode, XmpSchema.Rdf.Uri);
             XmlAttribute propertyAttribute = xmlDocument.CreateAttribute("rdf", "parseType", XmpSchema.Rdf.Uri);
             propertyAttribute.Value = XmpSchema.ParseTypeResource;
             propertyElement.Attributes.Append(propertyAttribute);
-            XmlElement nameElement = xmlDocument.CreateElement("pdfaProperty", "Schema/Property");
+            XmlElement nameElement = xmlDocument.CreateElement("pdfaProperty", XmpSchema.Name, "Schema/Property");
             nameElement.InnerText = Name;
             propertyElement.AppendChild(nameElement);
-            XmlElement typeElement = xmlDocument.CreateElement("pdfaProperty", "Schema/Property");
+            XmlElement typeElement = xmlDocument.CreateElement("pdfaProperty", XmpSchema.ValueType, "Schema/Property");
             typeElement.InnerText = ValueType;
             propertyElement.AppendChild(typeElement);
-            XmlElement categoryElement = xmlDocument.CreateElement("pdfaProperty", "Schema/Property");
+            XmlElement categoryElement = xmlDocument.CreateElement("pdfaProperty", XmpSchema.Category, "Schema/Property");
             // This is the inverse of the parse mapping, so a category survives a write and read
             // back unchanged.
             categoryElement.InnerText = this.category == XmpPdfAExtensionCategoryType.External ? XmpSchema.CategoryTypeExternal : XmpSchema.CategoryTypeInternal;
             propertyElement.AppendChild(categoryElement);
-            XmlElement descriptionElement = xmlDocument.CreateElement("pdfaProperty", "Schema/Property");
+            XmlElement descriptionElement = xmlDocument.CreateElement("pdfaProperty", XmpSchema.Description, "Schema/Property");
             descriptionElement.InnerText = Description;
             propertyElement.AppendChild(descriptionElement);
             result.Add(propertyElement);

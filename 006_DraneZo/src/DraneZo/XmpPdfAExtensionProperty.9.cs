@@ -143,25 +143,25 @@ namespace DraneZo
             List<XmlElement> elements = new List<XmlElement>();
             // Children are appended in the order name, value type, category, description.
             XmlElement element = xmlDocument.CreateElement(XmpConstants.PdfAProperty, XmpConstants.NamespaceUri);
-            XmlAttribute parseType = xmlDocument.CreateAttribute(XmpConstants.RdfPrefix, XmpConstants.NamespaceUri);
+            XmlAttribute parseType = xmlDocument.CreateAttribute(XmpConstants.RdfPrefix, "parseType", XmpConstants.NamespaceUri);
             parseType.Value = XmpConstants.Resource;
             element.Attributes.Append(parseType);
 
-            XmlElement nameElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement nameElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.Name, XmpConstants.PdfASchemaNamepsace);
             nameElement.InnerText = Name;
             element.AppendChild(nameElement);
 
-            XmlElement valueTypeElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement valueTypeElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.ValueType, XmpConstants.PdfASchemaNamepsace);
             valueTypeElement.InnerText = ValueType;
             element.AppendChild(valueTypeElement);
 
-            XmlElement categoryElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement categoryElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.Category, XmpConstants.PdfASchemaNamepsace);
             // The category is written as the External or Internal constant, which Init maps back
             // to the same category.
             categoryElement.InnerText = m_category == XmpPdfAExtensionCategoryType.External ? XmpConstants.External : XmpConstants.Internal;
             element.AppendChild(categoryElement);
             
-            XmlElement descriptionElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.PdfASchemaNamepsace);
+            XmlElement descriptionElement = xmlDocument.CreateElement(XmpConstants.PdfASchemaPrefix, XmpConstants.Description, XmpConstants.PdfASchemaNamepsace);
             descriptionElement.InnerText = Description;
             element.AppendChild(descriptionElement);
 

@@ -475,9 +475,9 @@ namespace DraneZo
                         schema.Add(item3);
                     }
 
-                    // Scanning stops after the value types element, so siblings after it are never
-                    // read, including a properties element.
-                    break;
+                    // Scanning continues after the value types element, so siblings after it,
+                    // including a properties element, are still read.
+                    continue;
                 }
 
                 // A nested element with this prefix and local name is read recursively into the

@@ -221,11 +221,7 @@ namespace DraneZo
 			switch (code)
 			{
 				// bytes that are undefined in code page 1251
-				case 0x81:
-				case 0x8D:
-				case 0x8F:
-				case 0x90:
-				case 0x9D:
+				case 0x98:
 					// A space keeps one output character for each input character.
 					return ' ';
 				default:

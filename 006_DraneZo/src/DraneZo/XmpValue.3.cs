@@ -1275,8 +1275,8 @@ namespace DraneZo
         {
 
             // Unlike ToString(), a double parsed from text is reformatted with the provider
-            // instead of keeping its original spelling. An empty array or named set throws
-            // IndexOutOfRangeException, because element 0 is read without a check.
+            // instead of keeping its original spelling. An empty array or named set gives an
+            // empty string.
             if (IsInteger)
 
             {
@@ -1331,7 +1331,7 @@ namespace DraneZo
 
             {
 
-                return ToNamedValues()[0].Value.ToString(formatProvider);
+                return ToNamedValues().Length > 0 ? ToNamedValues()[0].Value.ToString(formatProvider) : string.Empty;
 
             }
 
@@ -1341,7 +1341,7 @@ namespace DraneZo
 
             {
 
-                return ToArray()[0].ToString(formatProvider);
+                return ToArray().Length > 0 ? ToArray()[0].ToString(formatProvider) : string.Empty;
 
             }
 

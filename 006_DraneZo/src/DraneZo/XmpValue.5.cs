@@ -587,9 +587,9 @@ namespace DraneZo
             if (IsNamedValue)
                 return ToNamedValue().Value.ToString(formatProvider);
             if (IsNamedValues)
-                return ToNamedValues()[0].Value.ToString(formatProvider);
+                return ToNamedValues().Length == 0 ? string.Empty : ToNamedValues()[0].Value.ToString(formatProvider);
             if (IsArray)
-                return ToArray()[0].ToString(formatProvider);
+                return ToArray().Length == 0 ? string.Empty : ToArray()[0].ToString(formatProvider);
             if (IsString)
                 return Convert.ToString(svalue, formatProvider);
 

@@ -320,7 +320,7 @@ namespace DraneZo
                 default:
                     {
                         var bytes = new[] { byteValue };
-                        return Encoding.GetEncoding("Cp1252").GetString(bytes, 0, 1)[0];
+                        return Encoding.GetEncoding("windows-1252").GetString(bytes, 0, 1)[0];
                     }
             }
         }
@@ -584,7 +584,7 @@ namespace DraneZo
 
             if (IsDouble)
             {
-                return ValueDouble.ToString();
+                return ValueDouble.ToString(CultureInfo.InvariantCulture);
             }
 
             if (IsDateTime)

@@ -520,7 +520,7 @@ namespace DraneZo
             }
             else if (IsDouble)
             {
-                return _doubleValue.ToString();
+                return _doubleValue.ToString(CultureInfo.InvariantCulture);
             }
             else if (IsDateTime)
             {

@@ -417,8 +417,8 @@ namespace DraneZo
 
         static XmpValue()
         {
-            // Code page 437, used by Utf8ToAnsi, is not available on .NET without this provider,
-            // and Encoding.GetEncoding(437) would throw. The static constructor runs before any
+            // Code page 1252, used by Utf8ToAnsi, is not available on .NET without this provider,
+            // and Encoding.GetEncoding(1252) would throw. The static constructor runs before any
             // instance is built.
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         }
@@ -466,7 +466,7 @@ namespace DraneZo
             {
                 // Characters below 127 and above 255 pass through. Utf8ToAnsi returns 127
                 // unchanged, so only 128-255 change. Each of these is taken as a byte and decoded
-                // through code page 437.
+                // through code page 1252.
                 if (c < 127 || c > 255)
                 {
                     sb.Append(c);
@@ -492,7 +492,7 @@ namespace DraneZo
             else
             {
                 // These five byte values become a space instead of being looked up in code page
-                // 437.
+                // 1252.
                 switch (ch)
                 {
                     // still the same control symbols
@@ -505,7 +505,7 @@ namespace DraneZo
                     default:
                         // Decodes the single byte to one char, fetching the encoding on every
                         // call.
-                        return Encoding.GetEncoding(437).GetString(new byte[] { b}, 0, 1)[0];
+                        return Encoding.GetEncoding(1252).GetString(new byte[] { b}, 0, 1)[0];
                 }
             }
         }

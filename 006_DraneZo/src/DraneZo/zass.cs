@@ -85,7 +85,7 @@ namespace DraneZo
         protected override void RunCore(OperatorVisitor visitor)
         {
             IGraphicsSettings settings = visitor.GetGraphicsState().GetGraphicsSettings();
-            settings.SetLineWidth(GetMiterLimit().GetFloat());
+            settings.SetMiterLimit(GetMiterLimit().GetFloat());
         }
         public override Operator CreateOperator(int index)
         {
@@ -400,15 +400,21 @@ namespace DraneZo
                         // The form's resources are in scope only while its content is converted,
                         // and PopResources matches this push.
                         visitor.PushResources(form.GetResources());
-                        ((IRenderSettings)collector).SetIsNested(true);
-                        ((IRenderSettings)collector).Convert(visitor.GetContext(), (IPdfObject)form, form.GetResources(), visitor);
-                        // A soft mask set by the mask form's own content is dropped before the
-                        // state is restored.
-                        if (visitor.GetGraphicsState().GetGraphicsSettings().GetSoftMask() != null)
+                        try
                         {
-                            visitor.GetGraphicsState().GetGraphicsSettings().SetSoftMask(null);
+                            ((IRenderSettings)collector).SetIsNested(true);
+                            ((IRenderSettings)collector).Convert(visitor.GetContext(), (IPdfObject)form, form.GetResources(), visitor);
+                            // A soft mask set by the mask form's own content is dropped before the
+                            // state is restored.
+                            if (visitor.GetGraphicsState().GetGraphicsSettings().GetSoftMask() != null)
+                            {
+                                visitor.GetGraphicsState().GetGraphicsSettings().SetSoftMask(null);
+                            }
                         }
-                        visitor.PopResources();
+                        finally
+                        {
+                            visitor.PopResources();
+                        }
                     }
 
                     finally

@@ -20,7 +20,8 @@ internal sealed class ImageConverter2 {
         var memoryStream = new MemoryStream();
         var tempStream = new MemoryStream();
         xImage.Save(tempStream, ImageFormat.Bmp);
-        var bitmap = new Bitmap(Image.FromStream(tempStream));
+        using var tempImage = Image.FromStream(tempStream);
+        using var bitmap = new Bitmap(tempImage);
         var palette = new Dictionary<uint, int>();
         var dict = new Dictionary<int, Color>();
         BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, bitmap.PixelFormat);
@@ -99,7 +100,7 @@ internal sealed class ImageConverter2 {
             var colorSpace = new PdfArray2((INodeContainer)rootObject);
             colorSpace.Add(new PdfName(StringTable5.Lookup(-845087210)));
             colorSpace.Add(new PdfName(StringTable5.Lookup(-844685064)));
-            colorSpace.Add(new PdfNumber((double)dict.Count));
+            colorSpace.Add(new PdfNumber((double)(dict.Count - 1)));
             colorSpace.Add((PdfObject)owner);
             IFlowNode colorSpaceOwner = new IPropertyOwner((INodeContainer)rootObject, rootObject.GetStyle().__nef2440aa2bac8786f18bb920(), 0, colorSpace);
             ((INamedNodeCollection)rootObject).Add(StringTable5.Lookup(-845037446), colorSpace);
@@ -117,7 +118,8 @@ internal sealed class ImageConverter2 {
         var xImage = new XImage(((INamedNodeCollection)a.Source)[StringTable5.Lookup(-845036517)].__n2ac0737d8fb08834d040709b());
         var memoryStream = new MemoryStream();
         xImage.Save(memoryStream, ImageFormat.Bmp);
-        var bitmap = new Bitmap(Image.FromStream(memoryStream));
+        using var image = Image.FromStream(memoryStream);
+        var bitmap = new Bitmap(image);
         return bitmap;
     }
 
@@ -154,7 +156,7 @@ internal sealed class ImageConverter2 {
     /// bytes before compression.
     /// </summary>
     internal static void AddRawImageData(XImage xImage) {
-        Bitmap bitmap = new(xImage.ToImage());
+        using Bitmap bitmap = new(xImage.ToImage());
         BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, bitmap.PixelFormat);
         MemoryStream memoryStream = new MemoryStream();
         byte[] array = new byte[bitmapData.Stride * bitmap.Height];
@@ -196,6 +198,7 @@ internal sealed class ImageConverter2 {
         // the stream reports.
         if (memoryStream.Length >= xImage.Source.__nb86fcbca087e7fd5a0207988().__n11582f5092881c5d9987a6bb())
         {
+            bitmap.UnlockBits(bitmapData);
             return;
         }
         UpdateImageData(xImage.GetStreamObject(), memoryStream.ToArray(), bitmap.Width, bitmap.Height, 8, StringTable5.Lookup(-844685064), false);
@@ -219,8 +222,8 @@ internal sealed class ImageConverter2 {
         {
             return;
         }
-        Bitmap bitmap = LoadMaskBitmap(xImage);
-        Bitmap bitmap2 = new Bitmap(xImage.ToImage());
+        using Bitmap bitmap = LoadMaskBitmap(xImage);
+        using Bitmap bitmap2 = new Bitmap(xImage.ToImage());
         BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, bitmap.PixelFormat);
         BitmapData bitmapData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), ImageLockMode.ReadOnly, bitmap2.PixelFormat);
         MemoryStream memoryStream = new MemoryStream();
@@ -309,8 +312,8 @@ internal sealed class ImageConverter2 {
 
     internal static Bitmap LoadBitmapFromFile(string path)
     {
-        using FileStream fileStream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
-        return LoadBitmapFromStream(fileStream);
+        MemoryStream memoryStream = new MemoryStream(File.ReadAllBytes(path));
+        return LoadBitmapFromStream(memoryStream);
     }
 
     /// <summary>
@@ -325,7 +328,7 @@ internal sealed class ImageConverter2 {
             try {
                 stream.Seek(0L, SeekOrigin.Begin);
                 using SelneNo.Image image = SelneNo.Image.Load(stream);
-                using MemoryStream memoryStream = new MemoryStream();
+                MemoryStream memoryStream = new MemoryStream();
                 image.Save(memoryStream, new SelneNo.ImageOptions.PngOptions());
                 return new Bitmap(memoryStream);
             } catch {

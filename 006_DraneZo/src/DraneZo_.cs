@@ -481,6 +481,7 @@ internal sealed class SecureRandom {
         System.Security.Cryptography.RandomNumberGenerator randomNumberGenerator = System.Security.Cryptography.RandomNumberGenerator.Create();
         byte[] data = new byte[4];
         randomNumberGenerator.GetBytes(data);
+        randomNumberGenerator.Dispose();
         // Both 0 and 2 map to 1/4294967295 and 1 maps to 0, so num lies in [0, 1). For example
         // 2147483648 gives 2147483647/4294967295, about 0.5, and scale 10 then yields about 5.0.
         double num = Math.Abs(System.BitConverter.ToUInt32(data, 0) - 1d) / 4294967295d;
@@ -494,6 +495,7 @@ internal sealed class SecureRandom {
         System.Security.Cryptography.RandomNumberGenerator randomNumberGenerator = System.Security.Cryptography.RandomNumberGenerator.Create();
         byte[] data = new byte[4];
         randomNumberGenerator.GetBytes(data);
+        randomNumberGenerator.Dispose();
         // This is the same mapping as NextScaledDouble, so the offset stays below maximum -
         // minimum.
         double num = Math.Abs(System.BitConverter.ToUInt32(data, 0) - 1d) / 4294967295d;
@@ -522,6 +524,7 @@ internal sealed class SecureRandom {
         // array is created.
         byte[] array = new byte[count];
         randomNumberGenerator.GetBytes(array);
+        randomNumberGenerator.Dispose();
         return array;
     }
 }

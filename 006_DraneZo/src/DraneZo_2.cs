@@ -101,14 +101,14 @@ internal sealed class FontDescriptor7 : IResources
 			break;
 		}
 		parameters = new ParameterSet3();
-		// All six parameters are built from the same first four bytes of the header, so they
-		// always hold equal values.
+		// The six parameters are built from the six consecutive 32-bit words of the header, in
+		// order.
 		parameters.SetPrimary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 0)));
-		parameters.SetSecondary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 0)));
-		parameters.SetTertiary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 0)));
-		parameters.SetQuaternary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 0)));
-		parameters.SetQuinary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 0)));
-		parameters.SetSenary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 0)));
+		parameters.SetSecondary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 4)));
+		parameters.SetTertiary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 8)));
+		parameters.SetQuaternary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 12)));
+		parameters.SetQuinary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 16)));
+		parameters.SetSenary(new UintValue(BitConverter.ToUInt32(entry.GetHeaderBytes(), 20)));
 		altName = entry.GetPrimaryName();
 		// The alternate name is cut to its first 31 characters before it is used as the image key
 		// below. This means the key and the exported value always agree.

@@ -387,6 +387,10 @@ internal sealed partial class SectionTransformer
             }
             sb.Append(content[i]);
         }
+        if (sb.Length > 0)
+        {
+            SectionTransformer.AddBlock(result, sb, ref next_state);
+        }
         return result;
     }
 

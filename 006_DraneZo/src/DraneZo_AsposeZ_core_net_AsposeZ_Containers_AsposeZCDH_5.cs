@@ -341,7 +341,10 @@ internal sealed class CharCursor3 {
             comparison = (x, y) => x == y;
         }
         int length = value.Length;
-        // This needs a next unit to exist; at the last unit the list index is out of range.
+        // This needs a next unit to exist; at the last unit there is nothing to match.
+        if (position + 1 >= unitCount) {
+            return false;
+        }
         int offset = units[position + 1].Offset;
         if (length > text.Length - offset) {
             return false;

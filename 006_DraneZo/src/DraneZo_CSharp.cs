@@ -411,7 +411,7 @@ internal class TextStyle5 : IEquatable<TextStyle5> {
         brush = value;
     }
     public virtual TextStyle5 Clone() {
-        return new TextStyle5();
+        return Duplicate(this);
     }
     protected internal virtual LayoutRun CreateLayoutRun(ValueSink2 sink) {
         return new LayoutRun(sink, this);
@@ -532,16 +532,19 @@ internal sealed class ScriptRunner {
         // Execution may change PendingFlag, so the previous value is put back once the run
         // finishes.
         IStyleLink savedPending = document.PendingFlag;
-        switch (link.GetTarget().Code()) {
-        case 1:
-            ExecuteResult(link.GetTarget(), (DocumentSession2)element.OwnerDocument.Context);
-            break;
-        case 2:
-            throw new Exception(StringDecoder2.GetString(1580262729));
-        }
-        document.PendingFlag = savedPending;
-        if (countedDocument != null) {
-            countedDocument.ScriptNestingLevel--;
+        try {
+            switch (link.GetTarget().Code()) {
+            case 1:
+                ExecuteResult(link.GetTarget(), (DocumentSession2)element.OwnerDocument.Context);
+                break;
+            case 2:
+                throw new Exception(StringDecoder2.GetString(1580262729));
+            }
+        } finally {
+            document.PendingFlag = savedPending;
+            if (countedDocument != null) {
+                countedDocument.ScriptNestingLevel--;
+            }
         }
         // The completion event is sent to the element itself, not the document, and only for the
         // same cases that changed the nesting level.

@@ -818,6 +818,12 @@ internal sealed partial class NamedTargetGroup : DocumentItem {
             group.rangeKeys = new int[rangeKeys.Length];
             Array.Copy(rangeKeys, 0, group.rangeKeys, 0, rangeKeys.Length);
         }
+        else
+        {
+            group.rangeStarts = rangeStarts;
+            group.rangeEnds = rangeEnds;
+            group.rangeKeys = rangeKeys;
+        }
         if (subNodes != null && subNodes.Length != 0)
         {
             group.subNodes = new GlyphInfo3[subNodes.Length];
@@ -825,6 +831,10 @@ internal sealed partial class NamedTargetGroup : DocumentItem {
             {
                 group.subNodes[i] = subNodes[i].exti();
             }
+        }
+        else
+        {
+            group.subNodes = subNodes;
         }
         return group;
     }

@@ -740,7 +740,7 @@ internal sealed class PathDataFormatter : TypedSerializerBase<aasz>
 {
     public override string __nd8419cefb82214596d461213(aasz segment, FormatProvider provider)
     {
-        return string.Format("{0},{1}{2},{3}{4},{5}{6},{7}{8},{9}", new object[]
+        return string.Format("{2}{3}{0}{4} {5}{0}{6} {7}{0}{8}", new object[]
         {
             ',',
             "L",

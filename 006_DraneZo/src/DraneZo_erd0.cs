@@ -344,6 +344,7 @@ internal sealed class MatrixCommand : ItemProvider2
 			return true;
 		}
 		ArrayNode value = context.PeekAnb();
+		Matrix operandMatrix = null;
 		// A six-element array is first tried as a matrix operand; building the Matrix checks that
 		// the values convert. If the cast fails the exception is swallowed and the array is used
 		// as the procedure below.
@@ -352,7 +353,8 @@ internal sealed class MatrixCommand : ItemProvider2
 			try
 			{
 				float[] array = value.ToFloatArray();
-				new Matrix(array[0], array[1], array[2], array[3], array[4], array[5]);
+				operandMatrix = new Matrix(array[0], array[1], array[2], array[3], array[4], array[5]);
+				context.Pop();
 				// After a matrix operand the next stack entry must also be an array, which becomes
 				// the procedure that runs under the saved state.
 				if (!context.IsTopOfType(typeof(ArrayNode)))
@@ -375,7 +377,7 @@ internal sealed class MatrixCommand : ItemProvider2
 		ArrayNode procedure = (ArrayNode)value.CloneMessage();
 		procedure.Disable();
 		context.GetValueStackView().Pop();
-		((ObjectArrayList)context.GetValueStackView()).Append(new MatrixCommand(closing: true, matrix));
+		((ObjectArrayList)context.GetValueStackView()).Append(new MatrixCommand(closing: true, operandMatrix));
 		((ObjectArrayList)context.GetValueStackView()).Append(procedure);
 		// Returns false after scheduling the procedure and true when an error was reported or the
 		// closing step finished.
@@ -404,18 +406,14 @@ internal sealed class PlaceholderOperation : ReportElement
 }
 internal sealed class StructureElementFactory
 {
-	private static RootElement rootElement;
-
 	internal static Element CreateElement(INamedValueMap attributes, Element parent)
 	{
-		string kind = ResolveKind(attributes);
+		string kind = ResolveKind(attributes, parent);
 		if (kind == null)
 		{
-			// A missing kind means the root element. It is kept in a static field because
-			// ResolveKind reads its role map for every later element, so the root must be created
-			// before any child. The field is shared by all callers and threads.
-			rootElement = new RootElement(attributes, parent);
-			return rootElement;
+			// A missing kind means the root element. ResolveKind reads the role map of the root
+			// at the top of each later element's parent chain.
+			return new RootElement(attributes, parent);
 		}
 		if (IsTextKind(kind))
 		{
@@ -430,11 +428,10 @@ internal sealed class StructureElementFactory
 
 	internal static Element CreateElement(IChannelState localData, Element parent)
 	{
-		string kind = ResolveKind(localData.GetAttributes());
+		string kind = ResolveKind(localData.GetAttributes(), parent);
 		if (kind == null)
 		{
-			rootElement = new RootElement(localData, parent);
-			return rootElement;
+			return new RootElement(localData, parent);
 		}
 		if (IsTextKind(kind))
 		{
@@ -447,11 +444,16 @@ internal sealed class StructureElementFactory
 		return new StructElement(localData, parent);
 	}
 
-	private static string ResolveKind(INamedValueMap attributes)
+	private static string ResolveKind(INamedValueMap attributes, Element parent)
 	{
+		RootElement rootElement = null;
+		for (Element element = parent; element != null; element = element.GetParent())
+		{
+			rootElement = element as RootElement;
+		}
 		string text = (attributes.ContainsKey(StringDecoder2.GetString(1580566002)) ? attributes[StringDecoder2.GetString(1580566002)].ToString() : null);
 		// A role-map entry replaces the raw kind; a kind with no mapping is used unchanged.
-		string text2 = ((text != null && rootElement.GetRoleMap() != null) ? rootElement.GetRoleMap()[text] : null);
+		string text2 = ((text != null && rootElement != null && rootElement.GetRoleMap() != null) ? rootElement.GetRoleMap()[text] : null);
 		return (text2 != null) ? text2 : text;
 	}
 
@@ -583,13 +585,16 @@ internal sealed class FontCache2
 	internal static ItemSettings GetCached(string key)
 	{
 		ItemSettings result;
-		if (cache.ContainsKey(key))
+		lock (cache)
 		{
-			result = cache[key];
-		}
-		else
-		{
-			result = null;
+			if (cache.ContainsKey(key))
+			{
+				result = cache[key];
+			}
+			else
+			{
+				result = null;
+			}
 		}
 		return result;
 	}
@@ -598,16 +603,19 @@ internal sealed class FontCache2
 	{
 		// When the key is already present, the entry with more glyphs wins. For example, cached 40
 		// glyphs against new 120 glyphs keeps the 120. Equal counts keep the existing entry. The
-		// dictionary is static and not locked.
-		if (!cache.ContainsKey(key))
+		// dictionary is static and locked on each access.
+		lock (cache)
 		{
-			cache.Add(key, settings);
-			return;
-		}
-		ItemSettings existing = cache[key];
-		if (existing.GetGlyphs().GetCount() < settings.GetGlyphs().GetCount())
-		{
-			cache[key] = settings;
+			if (!cache.ContainsKey(key))
+			{
+				cache.Add(key, settings);
+				return;
+			}
+			ItemSettings existing = cache[key];
+			if (existing.GetGlyphs().GetCount() < settings.GetGlyphs().GetCount())
+			{
+				cache[key] = settings;
+			}
 		}
 	}
 

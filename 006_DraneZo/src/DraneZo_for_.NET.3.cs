@@ -96,7 +96,7 @@ sealed class RegexFunction : NamedListNode
     public BoundValue IsMatch(MatchObject obj, BoundValue[] args)
     {
         StyleBinding binding = composer.GetStyleBinding();
-        Style style = binding.CreateStyle(!ReferenceEquals(CollectMatches(obj, args), NullNode2.Instance));
+        Style style = binding.CreateStyle(Regex.IsMatch(args[0].ToString(), obj.GetPattern(), obj.GetOptions()));
         return style;
     }
     /// <summary>

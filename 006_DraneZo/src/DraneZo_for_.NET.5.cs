@@ -61,6 +61,7 @@ internal sealed class GaussianBlurEffect : cep {
         state.scratchBuffer = new fti[state.paddedBounds.aouk() * state.paddedBounds.aoum()];
         runner = new zyw();
         runner.gqcq(state.paddedBounds.aoux(), state.WritePixel, ct);
+        System.Array.Copy((System.Array)state.buffer, (System.Array)state.scratchBuffer, state.buffer.Length);
         // Rows and columns run in padded coordinates, so only the rows of pixelRect are blurred.
         rowEnd = pixelRect.aoum() + state.radiusY;
         state.endX = pixelRect.aouk() + state.radiusX;
@@ -310,6 +311,9 @@ internal class PdfString : ObjectBase, ICosObject, IBookmarkItem, IPdfObject {
     }
     public void ClearEncoding() {
         textEncoding = null;
+        decodedText = null;
+        decodedHexText = null;
+        source = null;
     }
     [System.Runtime.CompilerServices.SpecialName]
     public int ByteLength() {
@@ -424,7 +428,7 @@ internal class PdfString : ObjectBase, ICosObject, IBookmarkItem, IPdfObject {
                 // prefix. The check that follows runs on the converted characters.
                 if (c > '\u00ff') {
                     byte[] bytes = System.Text.Encoding.BigEndianUnicode.GetBytes(text);
-                    array = System.Text.Encoding.UTF7.GetChars(bytes);
+                    array = System.Array.ConvertAll(bytes, b => (char)b);
                     builder.Append(StringDecoder.cnxq(-1297342899));
                     break;
                 }

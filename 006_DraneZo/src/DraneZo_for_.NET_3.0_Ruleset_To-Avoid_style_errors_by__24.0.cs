@@ -41,10 +41,9 @@ internal sealed class InvertedStreamReader : System.IDisposable
 
         if (num != -1)
         {
-            // The last byte in the trailer is never returned: once reading it leaves the position
-            // at the end, -1 is returned instead, so a 3-byte trailer yields two values and then
-            // -1.
-            if (trailerStream.Position < trailerStream.Length)
+            // Every byte in the trailer is returned, the last one included, so a 3-byte trailer
+            // yields three values and then -1.
+            if (trailerStream.Position <= trailerStream.Length)
             {
                 // Each stored byte is kept bit-inverted; the mask keeps the result in 0..255 so it
                 // cannot be confused with the -1 end marker. For example, a stored 0x3C reads back

@@ -37,14 +37,14 @@ internal sealed class TextTable : INodeLink
 	}
 
 	/// <summary>
-	/// Returns the widest cell per column, in text elements. The list starts with one zero per row.
+	/// Returns the widest cell per column, in text elements. The list starts with one zero per cell of the first row.
 	/// It grows whenever a cell index reaches its length, so every column index seen gets an entry.
 	/// </summary>
 	public List<int> ComputeColumnMaxima()
 	{
 		int column;
 		List<int> list = new List<int>();
-		for (int i = 0; i < GetRows().Count; i++)
+		for (int i = 0; i < (GetRows().Count > 0 ? GetRows()[0].GetCells().Count : 0); i++)
 		{
 			list.Add(0);
 		}

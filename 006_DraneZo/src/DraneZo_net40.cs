@@ -144,7 +144,7 @@ internal sealed class ImageExporter : IObjectFactory, IDisposable
 			byte[][] array5 = buff;
 			foreach (byte[] buf in array5)
 			{
-				if ((int)input.__n787a132688705c38418558e9()[0].GetFontSource() == 0)
+				if ((int)input.__n787a132688705c38418558e9()[i].GetFontSource() == 0)
 				{
 					// The file number is one-based, so three buffers give files numbered 1, 2 and
 					// 3 beside the named file. File.Create overwrites any existing file.

@@ -91,7 +91,7 @@ internal class DrawCommandRenderer : RenderVisitorBase
 		}
 		case 12:
 		{
-			ShapeNode shapeNode = (ShapeNode)(object)parameter;
+			ShapeNode shapeNode = (ShapeNode)parameter.ajnw();
 			BoundsSize size = (BoundsSize)shapeNode.__ne8ae4091344203c5c8b05475();
 			// Each name is recorded once, in first-seen order, for the list written at the end.
 			bool flag2 = !usedNames.Contains(shapeNode.fbgs());
@@ -99,9 +99,9 @@ internal class DrawCommandRenderer : RenderVisitorBase
 			{
 				usedNames.Add(shapeNode.fbgs());
 			}
-			// The shape is anchored at the current position moved down by eyns; its height covers
+			// The shape is anchored at the current position moved up by eynr; its height covers
 			// eynr plus eyns.
-			PointF location = new PointF((float)((double)gmrj() * positionScale), (float)((double)(gmrl() + size.eyns) * positionScale));
+			PointF location = new PointF((float)((double)gmrj() * positionScale), (float)((double)(gmrl() - size.eynr) * positionScale));
 			SizeF extent = new SizeF((float)((double)size.eynq * positionScale), (float)((double)(size.eynr + size.eyns) * positionScale));
 			ShapeDefinitions.ShapeKind kind = shapeNode.fbgt().bwuz();
 			// Shape kinds other than Drawing and Image draw nothing.
@@ -363,7 +363,10 @@ internal class DrawCommandRenderer : RenderVisitorBase
 				bool flag = rectangle.Width <= 0 || rectangle.Height <= 0;
 				if (!flag)
 				{
-					gmrf().__n801646f4141e51355cda4a5e(new RectangleF((float)((double)rectangle.Left * positionScale), (float)((double)rectangle.Top * positionScale), (float)((double)rectangle.Width * positionScale), (float)((double)rectangle.Height * positionScale)), new Pen(group.cysx().azve(), (float)((double)group.cysz().djkv() * lineScale)), group.cytb().__n2292004c2718888d671d6ee3());
+					using (Pen pen = new Pen(group.cysx().azve(), (float)((double)group.cysz().djkv() * lineScale)))
+					{
+						gmrf().__n801646f4141e51355cda4a5e(new RectangleF((float)((double)rectangle.Left * positionScale), (float)((double)rectangle.Top * positionScale), (float)((double)rectangle.Width * positionScale), (float)((double)rectangle.Height * positionScale)), pen, group.cytb().__n2292004c2718888d671d6ee3());
+					}
 				}
 			}
 		}

@@ -256,7 +256,7 @@ internal abstract class DrawingElement
     /// </summary>
     internal void ClearProperties()
     {
-        attributeTable.PrintAll();
+        attributeTable.Clear();
     }
 
     internal string GetCaption()

@@ -877,7 +877,7 @@ internal class DrawingElement : IDisposable
 
             if (HasProperty(PropertyId.SecondaryLineJoin))
             {
-                pen.btej(GetLineJoin());
+                pen.btej((LineJoin)GetProperty(PropertyId.SecondaryLineJoin));
             }
         }
 

@@ -180,13 +180,20 @@ internal static class DrawingHelpers
 
 	/// <summary>
 	/// quarter selects which corner arc to draw: 0 for bottom-right, 1 for top-right, 2 for
-	/// top-left, 3 for bottom-left. If either radius is zero or negative, nothing is drawn, and the
-	/// preceding line alone forms a square corner.
+	/// top-left, 3 for bottom-left. If either radius is zero or negative, no arc is drawn; when the
+	/// other radius is positive, a straight line to the corner point forms a square corner.
 	/// </summary>
 	private static void WriteCorner(ContentWriter8 writer, float startX, float startY, float horizontalRadius, float verticalRadius, int quarter, float kappa)
 	{
 		if (horizontalRadius <= 0f || verticalRadius <= 0f)
 		{
+			if (horizontalRadius > 0f || verticalRadius > 0f)
+			{
+				float cornerX = quarter == 0 ? startX + horizontalRadius : (quarter == 2 ? startX - horizontalRadius : startX);
+				float cornerY = quarter == 1 ? startY + verticalRadius : (quarter == 3 ? startY - verticalRadius : startY);
+				writer.WriteRaw(StringDecoder2.GetString(1580250973), ContentWriter8.FormatNumber(cornerX), ContentWriter8.FormatNumber(cornerY));
+			}
+
 			return;
 		}
 

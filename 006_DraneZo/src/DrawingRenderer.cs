@@ -156,6 +156,7 @@ internal sealed class DrawingRenderer : RenderBase
 		binaryWriter.Write((short)bitmap.Width);
 		data[6] = buffer[1];
 		data[7] = buffer[0];
+		bitmap.Dispose();
 		Array.Copy(imageData, headerSize, data, 8, pixelSize);
 		dataRecord.__n99209c3c78d3b4da947c2b41(data);
 		dataRecord.bmmr = true;
@@ -361,22 +362,34 @@ internal sealed class DrawingRenderer : RenderBase
 		int[] bounds = this.GetCropBounds(image, bitmap.Width, bitmap.Height);
 		try
 		{
-			Bitmap cropped = new Bitmap(Math.Abs(bounds[2] - bounds[0]), Math.Abs(bounds[3] - bounds[1]), PixelFormat.Format32bppRgb);
-			Graphics graphics = Graphics.FromImage(cropped);
-			// The whole source image is scaled into the crop rectangle on a 32bpp canvas.
-			graphics.DrawImage(bitmap, new RectangleF(new PointF(bounds[0], bounds[1]), new SizeF(bounds[2] - bounds[0], bounds[3] - bounds[1])));
-			graphics.Dispose();
-			if (flip)
+			using (Bitmap cropped = new Bitmap(Math.Abs(bounds[2] - bounds[0]), Math.Abs(bounds[3] - bounds[1]), PixelFormat.Format32bppRgb))
 			{
-				cropped.RotateFlip(RotateFlipType.Rotate180FlipX);
+				Graphics graphics = Graphics.FromImage(cropped);
+				try
+				{
+					// The whole source image is scaled into the crop rectangle on a 32bpp canvas.
+					graphics.DrawImage(bitmap, new RectangleF(new PointF(bounds[0], bounds[1]), new SizeF(bounds[2] - bounds[0], bounds[3] - bounds[1])));
+				}
+				finally
+				{
+					graphics.Dispose();
+				}
+				if (flip)
+				{
+					cropped.RotateFlip(RotateFlipType.Rotate180FlipX);
+				}
+				MemoryStream memoryStream = new MemoryStream();
+				cropped.Save(memoryStream, ImageFormat.Bmp);
+				return this.QuantizeImage(memoryStream.ToArray());
 			}
-			MemoryStream memoryStream = new MemoryStream();
-			cropped.Save(memoryStream, ImageFormat.Bmp);
-			return this.QuantizeImage(memoryStream.ToArray());
 		}
 		catch (Exception ex)
 		{
 			throw new Exception(StringTable5.Lookup(-844205644) + bitmap.RawFormat.ToString() + StringTable5.Lookup(-844205485), ex);
+		}
+		finally
+		{
+			bitmap.Dispose();
 		}
 	}
 
@@ -389,6 +402,7 @@ internal sealed class DrawingRenderer : RenderBase
 	{
 		Bitmap bitmap = new RasterCanvas(data).fvpl();
 		OctreeQuantizer quantizer = new OctreeQuantizer(255, 8);
+		using (bitmap)
 		using (Bitmap quantized = quantizer.ezot(bitmap))
 		{
 			MemoryStream memoryStream = new MemoryStream();

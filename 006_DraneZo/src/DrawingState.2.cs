@@ -237,8 +237,8 @@ internal sealed class DrawingState
         newState.transparency = this.transparency;
         newState.strokingTransparency = this.strokingTransparency;
         newState.nonStrokingTransparency = this.nonStrokingTransparency;
-        // A font set to null through SetLabel makes this line throw NullReferenceException.
-        newState.textFont = new string(this.textFont.ToCharArray());
+        // A font set to null through SetLabel stays null in the copy.
+        newState.textFont = this.textFont == null ? null : new string(this.textFont.ToCharArray());
         return newState;
     }
 
@@ -250,6 +250,26 @@ internal sealed class DrawingState
     private static int ToBits(Single value)
     {
         return BitConverter.ToInt32(BitConverter.GetBytes(value), 0);
+    }
+
+    private static bool DashArraysEqual(Single[] a, Single[] b)
+    {
+        if (a == null || b == null)
+        {
+            return a == b;
+        }
+        if (a.Length != b.Length)
+        {
+            return false;
+        }
+        for (int i = 0; i < a.Length; i++)
+        {
+            if (ToBits(a[i]) != ToBits(b[i]))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     /// <summary>
@@ -282,7 +302,7 @@ internal sealed class DrawingState
         {
             return false;
         }
-        if (!object.Equals(this.dashArray, other.dashArray))
+        if (!DashArraysEqual(this.dashArray, other.dashArray))
         {
             return false;
         }

@@ -196,7 +196,7 @@ internal sealed class DrawingVisitor : ElementVisitor
                         path.SetPen(null);
                     }
 
-                    var brushType = pen.GetSource().GetBrushType();
+                    var brushType = pen.GetSource()?.GetBrushType();
                     if (brushType == BrushType.Solid)
                     {
                         var binding = (ContextBinding)pen.GetSource();
@@ -329,7 +329,7 @@ internal sealed class DrawingVisitor : ElementVisitor
                 return false;
             }
 
-            var brushType = pen.GetSource().GetBrushType();
+            var brushType = pen.GetSource()?.GetBrushType();
             if (brushType == BrushType.Solid)
             {
                 var binding = (ContextBinding)pen.GetSource();

@@ -129,11 +129,15 @@ internal struct Duration : IComparable, IComparable<TimeSpan>, IEquatable<TimeSp
 	}
 
 	/// <summary>
-	/// Hands the object to TimeSpan.CompareTo, which accepts null or a TimeSpan and throws for a
-	/// boxed Duration.
+	/// A boxed Duration is compared by its value; any other object goes to TimeSpan.CompareTo,
+	/// which accepts null or a TimeSpan.
 	/// </summary>
 	public int CompareTo(object T)
 	{
+		if (T is Duration)
+		{
+			return value.CompareTo(((Duration)T).value);
+		}
 		return value.CompareTo(T);
 	}
 

@@ -216,6 +216,7 @@ internal sealed class DviRenderer
 
     internal void MoveDown(int delta)
     {
+        FlushPendingText();
         state.eyto(state.eytn() + delta);
     }
 
@@ -328,7 +329,7 @@ internal sealed class DviRenderer
 
         // Each glyph's eazh is carried to the next glyph's eazi and its own eazi is zeroed; the
         // last glyph keeps its eazi. With three glyphs, eazh of 0 and 1 land in eazi of 1 and 2.
-        for (int index = 0; index < glyphs.Count - 1; index++)
+        for (int index = glyphs.Count - 2; index >= 0; index--)
         {
             glyphs[index + 1].eazi(
                 glyphs[index].eazh());

@@ -51,14 +51,14 @@ internal static class EdgeModeSampler
                 if (x >= right)
                 {
                     int offset = x - right;
-                    x = offset > width ? left + (offset % width) : left + offset;
+                    x = offset >= width ? left + (offset % width) : left + offset;
                 }
 
                 if (y >= bottom)
                 {
                     int height = bottom - top;
                     int offset = y - bottom;
-                    y = offset > height ? top + (offset % height) : top + offset;
+                    y = offset >= height ? top + (offset % height) : top + offset;
                 }
 
                 return pixels[(x - left) + ((y - top) * width)];

@@ -50,20 +50,21 @@ internal sealed class EditMapper
 			{
 				EditContainer editContainer2 = new EditContainer(indexMap[i], diffOperation, true);
 				double markX;
+				int markIndex = elementIndex;
 				// A mark placed after the last character sits at the right edge of the final
 				// element, since the cursor has run off the list.
 				if (elementIndex == elements.Count)
 				{
-					elementIndex--;
-					markX = elements[elementIndex].GetCharacterRectangle(elements[elementIndex].GetText().Length - 1).URX;
+					markIndex--;
+					markX = elements[markIndex].GetCharacterRectangle(elements[markIndex].GetText().Length - 1).URX;
 				}
 				else
 				{
-					markX = elements[elementIndex].GetCharacterRectangle(charOffset).LLX;
+					markX = elements[markIndex].GetCharacterRectangle(charOffset).LLX;
 				}
 				// A thin bar 0.4 wide centred on markX, running from the element's bottom to above
 				// its top.
-				Rectangle item = new Rectangle(markX - 0.2, elements[elementIndex].GetRectangle().LLY, markX + 0.2, GetMarkTop(elements, elementIndex), true);
+				Rectangle item = new Rectangle(markX - 0.2, elements[markIndex].GetRectangle().LLY, markX + 0.2, GetMarkTop(elements, markIndex), true);
 				editContainer2.Rects.Add(item);
 				list.Add(editContainer2);
 			}

@@ -40,7 +40,7 @@ internal sealed partial class EditableImage : Node5
         // constructor may already have swapped the stream out.
         if (rawImgStream == null)
             return;
-        rawImgStream.Position = 0L;
+        rawStream.Position = 0L;
         SetEncodingInfo(BitBltRopCode.SrcCopy);
     }
 
@@ -182,9 +182,8 @@ internal sealed partial class EditableImage : Node5
                    GetImageFormat() : CheckIsPng(myImage) ? ImageFormat.Png : ImageFormat.Jpeg;
                 MemoryStream memoryStream = new MemoryStream();
                 myImage.Save((Stream)memoryStream, imageFormat);
-                // GetBuffer returns the whole internal buffer, which can be longer than the data
-                // written, so the cached array may carry trailing bytes.
-                image = memoryStream.GetBuffer();
+                // ToArray returns only the data written.
+                image = memoryStream.ToArray();
                 if (imageFormat == ImageFormat.Tiff)
                     CheckIfHasPalette(image, myImage);
             }
@@ -567,6 +566,7 @@ internal sealed partial class EditableImage : Node5
         try
         {
             EditableImage result = new EditableImage(location, size, (Stream)outStreamleft);
+            result.SetBytes(result.GetBytes());
             return result;
         }
         finally
@@ -677,12 +677,14 @@ internal sealed partial class EditableImage : Node5
     }
 
     /// <summary>
-    /// The copy shares the stream and image references with this object until SetBytes replaces
-    /// them.
+    /// The copy shares the image references with this object until SetBytes replaces them; it
+    /// holds no stream.
     /// </summary>
     private EditableImage ShallowCopy()
     {
-        return (EditableImage)this.MemberwiseClone();
+        EditableImage copy = (EditableImage)this.MemberwiseClone();
+        copy.rawStream = null;
+        return copy;
     }
 
     public void Free()

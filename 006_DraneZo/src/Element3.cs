@@ -335,6 +335,7 @@ internal class Element3 : ChildNode, IElementParent, IElementTraversal, IChildNo
         AttributeEntry entry = attributes.bcsd(index);
         DetachAttributeNode(this, attr, entry.dpca());
         attributes.bcsm(index);
+        NotifyAttributeChange(this, entry, entry.dpca(), Atom.duau, sfp.varj);
         return attr;
     }
 
@@ -898,18 +899,22 @@ internal class Element3 : ChildNode, IElementParent, IElementTraversal, IChildNo
             AttachAttributeNode(element, attr);
             AttributeEntry added = AttributeEntry.dpbw(name, value, atom);
             element.GetWritableAttributeMap().bcsk(added);
+            NotifyAttributeChange(element, added, null, value, sfp.varj);
         }
         else
         {
             AttributeEntry entry = attributes.bcsd(index);
+            Atom oldValue = entry.dpca();
             // Replacing: the previous node, if any, keeps the old value when detached. The entry
             // keeps its stored name and takes the new node's value.
             if (existing != null)
             {
                 DetachAttributeNode(element, existing, entry.dpca());
             }
+            AttachAttributeNode(element, attr);
             entry = AttributeEntry.dpbw(entry.dpcb(), value, atom);
             attributes.bcsl(index, entry);
+            NotifyAttributeChange(element, entry, oldValue, value, sfp.varj);
         }
         return existing;
     }

@@ -381,6 +381,7 @@ internal class Element6 : Node4, INodeFactory2, IElementTraversal, IChildNode
         LookupKey2 entry = attributeList.GetItem(index);
         DetachAttributeNode(this, attr, entry.GetQualifier());
         attributeList.RemoveAt(index);
+        NotifyAttributeChange(this, entry, entry.GetQualifier(), NullableText.Null, ChangeContext.Attributes);
 
         return attr;
     }
@@ -1059,10 +1060,12 @@ internal class Element6 : Node4, INodeFactory2, IElementTraversal, IChildNode
             AttachAttributeNode(elt, recvMsg);
             LookupKey2 attr = LookupKey2.Create(qualifiedName, value, resolver);
             elt.GetWritableAttributeList().Add(attr);
+            NotifyAttributeChange(elt, attr, null, value, ChangeContext.Attributes);
         }
         else
         {
             LookupKey2 attr = collection.GetItem(index);
+            NullableText oldValue = attr.GetQualifier();
 
             if (oldAttribute != null)
             {
@@ -1071,8 +1074,10 @@ internal class Element6 : Node4, INodeFactory2, IElementTraversal, IChildNode
                 DetachAttributeNode(elt, oldAttribute, attr.GetQualifier());
             }
 
+            AttachAttributeNode(elt, recvMsg);
             attr = LookupKey2.Create(attr.GetScope(), value, resolver);
             collection.SetAt(index, attr);
+            NotifyAttributeChange(elt, attr, oldValue, value, ChangeContext.Attributes);
         }
 
         return oldAttribute;

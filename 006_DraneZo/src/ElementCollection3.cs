@@ -33,6 +33,12 @@ internal sealed class ElementCollection3 : CollectionBase
             this.collection = collection;
         }
 
+        [DebuggerBrowsable(DebuggerBrowsableState.RootHidden)]
+        public Value2[] Items
+        {
+            get { return this.ToArray(); }
+        }
+
         public Value2[] ToArray()
         {
             // The array is sized from the count. More items than the count throws

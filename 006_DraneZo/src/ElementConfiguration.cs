@@ -226,14 +226,14 @@ internal class ElementConfiguration : XmlConfig
             }
             else if (xmlAttribute.LocalName.Equals(StringDecoder2.GetString(1580950488), StringComparison.OrdinalIgnoreCase))
             {
-                if (double.TryParse(xmlAttribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var result6))
+                if (double.TryParse(xmlAttribute.Value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out var result6))
                 {
                     configuration.SetOffsetX(result6);
                 }
             }
             else if (xmlAttribute.LocalName.Equals(StringDecoder2.GetString(1581200229), StringComparison.OrdinalIgnoreCase))
             {
-                if (double.TryParse(xmlAttribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var result7))
+                if (double.TryParse(xmlAttribute.Value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out var result7))
                 {
                     configuration.SetOffsetY(result7);
                 }

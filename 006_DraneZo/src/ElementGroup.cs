@@ -433,8 +433,9 @@ internal class ElementGroup : PathNode2, ChainEnumerator
                 cursor.ClearCurrent();
             }
         }
-        // Only the base chain state is released here, so the cached metrics are not marked dirty
-        // by pruning.
+        // The base chain state is released here, and the cached metrics are marked dirty because
+        // pruning changes membership.
+        isDirty = true;
         base.ReleaseChain();
         return elements.RemoveDeadItems();
     }
@@ -551,9 +552,9 @@ internal class ElementGroup : PathNode2, ChainEnumerator
 
     private static ElementFlags2 ResolveMixed(ElementFlags2 value, ElementFlags2 flag)
     {
-        // The test always masks with Bold whatever flag is passed, so the three calls in
-        // ComputeMetrics all examine the Bold bit.
-        if ((value & ElementFlags2.Bold) == flag && (value ^ ElementFlags2.Bold) != flag)
+        // The test masks with the flag that is passed, so each of the three calls in
+        // ComputeMetrics examines its own bit.
+        if ((value & flag) == flag && (value ^ flag) != flag)
         {
             value = ElementFlags2.Mixed;
         }
@@ -973,7 +974,7 @@ internal class ElementGroup : PathNode2, ChainEnumerator
         float max = float.NegativeInfinity;
         for (int i = 0; i < RowCount(); i++)
         {
-            if (max < Math.Abs(this[i].GetMaxSkew()))
+            if (max == float.NegativeInfinity || Math.Abs(max) < Math.Abs(this[i].GetMaxSkew()))
             {
                 max = this[i].GetMaxSkew();
             }

@@ -40,8 +40,10 @@ internal sealed class ElementGroup2 : ValueDescriptor, IPairedNode
   public override string ToString()
   {
     string prefix = StringDecoder2.GetString(1580461411);
-    // Uses the name of the first child, so it fails on an empty collection. The prefix is also
-    // passed as a format string, so braces in it are read as format items.
+    // Uses the name of the first child, or the prefix alone when the collection is empty. The
+    // prefix is also passed as a format string, so braces in it are read as format items.
+    if (this.children.GetItemCount() == 0)
+      return string.Format(prefix);
     return string.Format(prefix + this.children[0].Name());
   }
 }

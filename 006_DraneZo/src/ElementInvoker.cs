@@ -131,13 +131,13 @@ internal sealed partial class ElementInvoker : ElementDescriptorBase
 		if (name == ResourceStrings.yfi(990252575))
 		{
 			btc content = element.flcu();
-			// When flcu returns null, nothing is written to a StringBuilder. In both cases the
+			// When flcu returns null, nothing is written to a StringBuilder. In that case the
 			// caller gets cqmo().
 			if (content != null)
 			{
 				StringBuilder builder = new StringBuilder();
 				ScriptObject4.eztr(content, builder);
-				cqmt(builder.ToString());
+				return cqmt(builder.ToString());
 			}
 			return cqmo();
 		}

@@ -38,9 +38,9 @@ internal sealed class ElementKind02 : SvgElement, ISvgPrimitiveAttributes
         type = new ColorMatrixAttribute(this);
     }
 
-    public LengthValue4 PositionX => x.GetAnimatedValue();
+    public LengthValue4 X => x.GetAnimatedValue();
 
-    public LengthValue4 PositionY => y.GetAnimatedValue();
+    public LengthValue4 Y => y.GetAnimatedValue();
 
     public LengthValue4 Width => width.GetAnimatedValue();
 

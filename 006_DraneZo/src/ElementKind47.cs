@@ -329,11 +329,11 @@ internal class SvgBoundsElement : BoundsNodeBase
     }
 
     /// <summary>
-    /// Same lookup as FindMaskTarget, but on "marker-start", and it accepts only a FilterElement.
+    /// Same lookup as FindMaskTarget, but on "filter", and it accepts only a FilterElement.
     /// </summary>
     private FilterElement FindFilter()
     {
-        PrimitiveValue primitive = (PrimitiveValue) hostElement.GetCssStyle().GetPropertyValue("marker-start");
+        PrimitiveValue primitive = (PrimitiveValue) hostElement.GetCssStyle().GetPropertyValue("filter");
         if (primitive.PrimitiveType == 22)
         {
             string value = primitive.GetStringValue();

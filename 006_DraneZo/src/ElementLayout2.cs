@@ -639,9 +639,9 @@ internal sealed class ElementLayout2
             if (node is ILayoutState _pa)
             {
                 var dv = _pa.GetMatrix().GetCachedValue();
-                // A null cached value also passes this test, because a null float compared with 0
-                // is not equal. The null case then gives a ratio size of 1.
-                if (dv != 0f)
+                // A null cached value fails this test, so only a set, non-zero value gives a
+                // ratio size.
+                if (dv != null && dv != 0f)
                 {
                     var parentSize = CssValue.Inherit;
                     var od = node.Front();
@@ -728,7 +728,7 @@ internal sealed class ElementLayout2
         if (node is ILayoutState _pa)
         {
             var dv = _pa.GetMatrix().GetCachedValue();
-            if (dv != 0f)
+            if (dv != null && dv != 0f)
             {
                 var parentSize = CssValue.Inherit;
                 minDim = node.Front();
@@ -864,8 +864,8 @@ internal sealed class ElementLayout2
                 var dummy1 = CssValue.Inherit;
                 var tobj = ((ILayoutState)GetContext()).GetMatrix();
                 var dv = tobj.GetCachedValue();
-                // A null cached value passes this test too, and then gives a size of 1.
-                if (dv != 0f)
+                // A null cached value fails this test, so the size falls back further down.
+                if (dv != null && dv != 0f)
                 {
                     if (!sizing.IsInherit())
                     {

@@ -1879,14 +1879,14 @@ internal abstract partial class ElementNode5 : IPropertySet, IDisposable
             {
                 return m_items[index];
             }
-            // Replacing an item attaches the new one but leaves the Target of the old one
-            // unchanged.
+            // Replacing an item detaches the old one and attaches the new one.
             set
             {
                 if (value == null)
                 {
                     throw new ArgumentException(StringDecoder2.GetString(1580289411));
                 }
+                m_items[index].Target(null);
                 value.Target(m_owner);
                 m_items[index] = value;
             }

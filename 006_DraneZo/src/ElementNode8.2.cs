@@ -154,9 +154,9 @@ internal sealed class ElementNode8 : StructElement, IStyleSheetList2, IConfigura
 							structure = XmlBinding.Create(xmlNode, Header) as ElementNode8;
 							if (structure == null)
 							{
-								// Returning here leaves later siblings unread and skips the
-								// renaming at the end of the method.
-								return;
+								// Elements that do not map to a nested structure are
+								// skipped, and later siblings are still read.
+								continue;
 							}
 							// The nested structure takes the name of the XML element it was read
 							// from.

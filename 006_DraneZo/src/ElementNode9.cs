@@ -61,8 +61,8 @@ internal sealed class ElementNode9 : NamedObject
 
     public override void EmitBegin(LayoutNode6 a)
     {
-        // Bindings are rebuilt whenever their count differs from the property count. Add throws on
-        // keys that already exist, so a partial set would fail here.
+        // Bindings are rebuilt whenever their count differs from the property count. A binding
+        // whose key already exists is replaced, so a partial set does not fail here.
         if (this.Properties.Count != this.Bindings.Count)
         {
             this.CreateBindings();
@@ -79,7 +79,7 @@ internal sealed class ElementNode9 : NamedObject
             string value = dictionaryEntry.Value as string;
             ModelBase binding = factory.CreateHandler(key, value, this);
             binding.Initialize();
-            this.Bindings.Add(key, binding);
+            this.Bindings[key] = binding;
         }
     }
 }

@@ -110,7 +110,7 @@ internal sealed class ElementScanner
 
 	public static int SumRange(System.Collections.Generic.List<IGraphicsState2> list, int start, int end)
 	{
-		IQueue<IGraphicsState2> cursor = new ListCursor3<IGraphicsState2>(list);
+		IQueue<IGraphicsState2> cursor = new ListCursor3<IGraphicsState2>(list, start);
 		int num = end - start + 1;
 		int num2 = 0;
 		while (cursor.MoveNext())
@@ -153,7 +153,7 @@ internal sealed class ElementScanner
 	/// </summary>
 	public static int SumRangeShallow(System.Collections.Generic.List<IGraphicsState2> list, int start, int end)
 	{
-		IQueue<IGraphicsState2> cursor = new ListCursor3<IGraphicsState2>(list);
+		IQueue<IGraphicsState2> cursor = new ListCursor3<IGraphicsState2>(list, start);
 		int num = end - start + 1;
 		int num2 = 0;
 		while (cursor.MoveNext())

@@ -50,6 +50,11 @@ internal sealed class ElementSizer
             {
                 width += borderSize.Width;
             }
+
+            if (!controlSize.IsEmpty)
+            {
+                width += controlSize.Width;
+            }
         }
 
         if (size.GetLineGap() == 0f)
@@ -62,6 +67,11 @@ internal sealed class ElementSizer
             if (!borderSize.IsEmpty)
             {
                 height += borderSize.Height;
+            }
+
+            if (!controlSize.IsEmpty)
+            {
+                height += controlSize.Height;
             }
         }
 
@@ -113,7 +123,7 @@ internal sealed class ElementSizer
 
         isMeasured = true;
         // Nodes under a paragraph layout get content and border sizes; text boxes fill only the
-        // control size, which ComputeSize does not read.
+        // control size, which ComputeSize adds like the other measured sizes.
         if (subscriber.FindRoot() is ParagraphLayout4 layout)
         {
             contentSize = layout.MeasureContent(subscriber, out var metrics);

@@ -283,7 +283,7 @@ internal class ElementState : ICloneable
 		ElementState copy = (ElementState)MemberwiseClone();
 
 		if (Content != null)
-			copy.Content = Content.Clone();
+			copy.content = Content.Clone();
 
 		// Options are cloned so edits on the copy do not reach the source's holder.
 		copy.SetOptions(Options.Clone());

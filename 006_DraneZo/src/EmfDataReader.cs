@@ -598,7 +598,7 @@ internal sealed class MetafilePlayer : ContentRenderer2
             throw new System.InvalidOperationException(StringDecoder2.GetString(1580866558));
         }
 
-        return new SizeF(size.Width * yDenominator / yNumerator, size.Height * xDenominator / xNumerator);
+        return new SizeF(size.Width * xDenominator / xNumerator, size.Height * yDenominator / yNumerator);
     }
 
     private void ReadExtTextOutARecord()
@@ -833,6 +833,8 @@ internal sealed class MetafilePlayer : ContentRenderer2
 
         while (i < count)
         {
+            int start = i;
+
             if ((types[i] & PathPointType.MoveTo) == PathPointType.MoveTo)
             {
                 this.SetLocation(points[i]);
@@ -877,6 +879,11 @@ internal sealed class MetafilePlayer : ContentRenderer2
                     break;
                 }
 
+                i++;
+            }
+
+            if (i == start)
+            {
                 i++;
             }
         }

@@ -2836,12 +2836,12 @@ internal sealed class Emitter3 : ExecutionState
 
         printer.AppendWithSpacing(StringTable5.Lookup(-845068296));
         // The first input line is echoed, minus a trailing end-line character.
-        LineState first = GetLineStates()[0];
+        LineState first = GetLineStates()[GetStackDepth()];
         ByteString entry = GetTokenEntry();
         if (first.GetLength() < entry.GetLength())
         {
             int last = first.GetLength();
-            if (entry.CharAt(GetLineLength()) == GetEndLineChar())
+            if (entry.CharAt(first.GetLength()) == GetEndLineChar())
             {
                 last--;
             }

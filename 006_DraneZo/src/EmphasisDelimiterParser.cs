@@ -137,18 +137,18 @@ internal sealed class EmphasisDelimiterParser : RenderNode, IParserHook, IRender
 
         bool isnextwhitespace = CharClass.halj(next);
 
-        // A run can open when it is not followed by punctuation, or when it is followed by
-        // whitespace while the character before it is punctuation or whitespace.
-        if (!isnextPunctuation)
+        // A run can open when it is not followed by whitespace, and either is not followed by
+        // punctuation or is followed by punctuation while the character before it is punctuation or whitespace.
+        if (!isnextwhitespace)
         {
-            if (!isnextwhitespace || (isnextwhitespace && (isBeforePunctuation || isBeforwhitespace)))
+            if (!isnextPunctuation || (isnextPunctuation && (isBeforePunctuation || isBeforwhitespace)))
                 canOpen = true;
         }
 
         // Closing mirrors opening, with the characters before and after swapped.
-        if (!isBeforePunctuation)
+        if (!isBeforwhitespace)
         {
-            if (!isBeforwhitespace || (isBeforwhitespace && (isnextPunctuation || isnextwhitespace)))
+            if (!isBeforePunctuation || (isBeforePunctuation && (isnextPunctuation || isnextwhitespace)))
                 canClose = true;
         }
 

@@ -21,7 +21,11 @@ internal sealed partial class EmptyMarker : Value2, IEquatable<EmptyMarker>
     }
     public static bool operator ==(EmptyMarker left, Value2 right)
     {
-        return true;
+        if ((object)left == null)
+        {
+            return (object)right == null;
+        }
+        return left.Equals((object)right);
     }
     public static bool operator !=(EmptyMarker left, Value2 right)
     {

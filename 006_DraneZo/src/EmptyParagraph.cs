@@ -207,8 +207,11 @@ internal sealed class EmptyParagraph : IAttachable, IDisposable
 		{
 			return;
 		}
-		// This list may be shared with copies, so clearing it empties theirs too.
-		this.points.Clear();
+		// This list may be shared with copies, so it is cleared only when none shares it.
+		if (this.parentTrack == null && this.useCount == 0)
+		{
+			this.points.Clear();
+		}
 		this.points = null;
 		foreach (IAttachable attachable in this.frames)
 		{

@@ -159,12 +159,14 @@ internal sealed class EncodedImage : KindOverride
         try
         {
             using (MemoryStream buffer = new MemoryStream())
-            using (Stream stream = filter.WrapStream(buffer))
             {
-                stream.Write(data, 0, data.Length);
-                // The length is read before the wrapping stream is disposed, so bytes held back in
-                // the filter until close are not counted.
-                return stream.Length;
+                using (Stream stream = filter.WrapStream(buffer))
+                {
+                    stream.Write(data, 0, data.Length);
+                }
+                // The length is read from the buffer after the wrapping stream is disposed, so bytes
+                // held back in the filter until close are counted.
+                return buffer.ToArray().LongLength;
             }
         }
         finally

@@ -43,11 +43,11 @@ internal static class EncodingHelper
 		string value = hex.Substring(4, 4);
 		int num = System.Convert.ToInt32(text, 16);
 		int num2 = System.Convert.ToInt32(value, 16);
-		if ((num & 0xD800) == 0)
+		if ((num & 0xFC00) != 0xD800)
 		{
 			return -1;
 		}
-		if ((num2 & 0xDC00) == 0)
+		if ((num2 & 0xFC00) != 0xDC00)
 		{
 			return -1;
 		}

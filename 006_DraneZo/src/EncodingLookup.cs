@@ -580,13 +580,15 @@ internal static class EncodingLookup
         // alone, and the flag stays false.
         d.Append(StringDecoder2.GetString(1580266192));
         // A null input throws NullReferenceException here.
-        foreach (char e in a)
+        for (int i = 0; i < a.Length; i++)
         {
+            char e = a[i];
             // Each non-ASCII char is turned into UTF-8 bytes and every byte is escaped. For
             // example, 'é' (U+00E9) gives the bytes C3 A9 and is written as "%C3%A9".
             if (e > 0x7F) // not ascii
             {
-                foreach (var f in System.Text.Encoding.UTF8.GetBytes(e.ToString()))
+                string g = (char.IsHighSurrogate(e) && i + 1 < a.Length && char.IsLowSurrogate(a[i + 1])) ? a.Substring(i++, 2) : e.ToString();
+                foreach (var f in System.Text.Encoding.UTF8.GetBytes(g))
                 {
                     AppendEscaped((char)f, d);
                     c = true;

@@ -112,7 +112,11 @@ internal sealed class EncodingSniffer {
         System.Text.StringBuilder value = StringBuilderPool.funb();
         try {
             byte state = 0;
-            while ((current = reader.__n492cbcc37c63970ac1131bc9()) != -1) {
+            while ((current = reader.__n86cd73b5ba38abcfc391d56a()) != -1) {
+                if (current == 62) {
+                    return new EncodingSniffer.HtmlAttribute(name.ToString(), string.Empty);
+                }
+                reader.__n492cbcc37c63970ac1131bc9();
                 switch (current) {
                 case 61:
                     // An '=' before any name character is dropped rather than starting a value.
@@ -159,7 +163,11 @@ internal sealed class EncodingSniffer {
             while ((current = reader.__n86cd73b5ba38abcfc391d56a()) != -1 && (current == 9 || current == 10 || current == 13 || current == 12 || current == 32 || current == 47)) {
                 reader.__n492cbcc37c63970ac1131bc9();
             }
-            while ((current = reader.__n492cbcc37c63970ac1131bc9()) != -1) {
+            while ((current = reader.__n86cd73b5ba38abcfc391d56a()) != -1) {
+                if (current == 62) {
+                    return new EncodingSniffer.HtmlAttribute(name.ToString(), value.ToString());
+                }
+                reader.__n492cbcc37c63970ac1131bc9();
                 switch (current) {
                 case 34:
                 case 39:
@@ -299,24 +307,24 @@ internal sealed class EncodingSniffer {
                 // 11110xxx needs three. For example, C3 A9 passes because A9 & C0 = 80.
                 if ((lead & 128) != 0) {
                     if ((lead & 224) == 192) {
-                        if (!IsContinuationByte(a[index++])) {
+                        if (index >= a.Length || !IsContinuationByte(a[index++])) {
                             return false;
                         }
                     } else if ((lead & 240) == 224) {
-                        if (!IsContinuationByte(a[index++])) {
+                        if (index >= a.Length || !IsContinuationByte(a[index++])) {
                             return false;
                         }
-                        if (!IsContinuationByte(a[index++])) {
+                        if (index >= a.Length || !IsContinuationByte(a[index++])) {
                             return false;
                         }
                     } else if ((lead & 248) == 240) {
-                        if (!IsContinuationByte(a[index++])) {
+                        if (index >= a.Length || !IsContinuationByte(a[index++])) {
                             return false;
                         }
-                        if (!IsContinuationByte(a[index++])) {
+                        if (index >= a.Length || !IsContinuationByte(a[index++])) {
                             return false;
                         }
-                        if (!IsContinuationByte(a[index++])) {
+                        if (index >= a.Length || !IsContinuationByte(a[index++])) {
                             return false;
                         }
                     }

@@ -31,7 +31,7 @@ internal sealed class EncodingTableReader
                 byte codeCount = reader.dhmm();
                 // Glyph 0 is skipped, so the n-th code read maps to glyph n. Codes whose glyph is
                 // not below glyphCount are still read, which keeps the stream aligned.
-                for (byte glyph = 1; glyph <= codeCount; glyph++)
+                for (ushort glyph = 1; glyph <= codeCount; glyph++)
                 {
                     byte code = reader.dhmm();
                     if (glyph < glyphCount)

@@ -111,6 +111,7 @@ internal sealed class EncryptionContext : DataBlock7
         // a result outside the field's range wraps instead of clamping.
         baseScale = (short)(baseScale * factor);
         baseOffset = (short)(baseOffset * factor);
+        baseAdvance = (short)(baseAdvance * factor);
         extraScale = (short)(extraScale * factor);
         scaledWidth = (ushort)(scaledWidth * factor);
         negatedOffset = (ushort)(negatedOffset * factor);

@@ -21,7 +21,7 @@ internal sealed partial class EnhancedFlowSaver : PdfConversionHelper {
     /// Renders the document, or only the given page when one is passed, and returns the renderer
     /// with its writer reset for further reading.
     /// </summary>
-    private static ExcelTextRenderer BuildRenderer(DraneZo.Page page, DraneZo.Document document, PageRenderer2 pageRenderer, DraneZo.ExcelSaveOptions options) {
+    private static ExcelTextRenderer BuildRenderer(DraneZo.Page page, DraneZo.Document document, ref PageRenderer2 pageRenderer, DraneZo.ExcelSaveOptions options) {
         ExcelSaveOptions2 saveOptions = new ExcelSaveOptions2();
         if (page != null) {
             saveOptions.ExplicitListOfSavedPages = new int[]{page.Number};
@@ -32,8 +32,8 @@ internal sealed partial class EnhancedFlowSaver : PdfConversionHelper {
         RecordMetadata metadata;
         SizedItem item;
         int pageCount = 0;
-        // pageRenderer is passed by reference, but the caller's variable receives no value back
-        // because BuildRenderer takes it by value.
+        // pageRenderer is passed by reference, so the caller's variable receives the renderer
+        // created here.
         queue = PdfConversionHelper.ProcessToQueue(document, ref pageRenderer, saveOptions, ref pageCount, false);
         metadata = PdfConversionHelper.CreateDocumentProperties(document);
         PdfConversionHelper.ApplyPageOptions(PdfConversionHelper.CollectItems(queue), saveOptions, true, (PageRangeOptions)null);
@@ -51,7 +51,7 @@ internal sealed partial class EnhancedFlowSaver : PdfConversionHelper {
     public static System.Collections.Generic.List<DraneZo.Text.AbsorbedTable> ExtractTables(DraneZo.Page page, DraneZo.Document document) {
         PageRenderer2 pageRenderer = null;
         try {
-            return BorderFactory.ExtractTables(BuildRenderer(page, document, pageRenderer, null).GetWriter());
+            return BorderFactory.ExtractTables(BuildRenderer(page, document, ref pageRenderer, null).GetWriter());
         } finally {
             if (pageRenderer != null && pageRenderer.IsMarked()) {
                 pageRenderer.SubstituteFonts();
@@ -75,7 +75,7 @@ internal sealed partial class EnhancedFlowSaver : PdfConversionHelper {
         PageRenderer2 pageRenderer = null;
         try {
             BlockConverter converter = new BlockConverter(visitor);
-            ExcelPageExporter exporter = BuildRenderer(page, document, pageRenderer, null).GetWriter();
+            ExcelPageExporter exporter = BuildRenderer(page, document, ref pageRenderer, null).GetWriter();
             converter.ConvertDocument(exporter);
         } finally {
             if (pageRenderer != null && pageRenderer.IsMarked()) {

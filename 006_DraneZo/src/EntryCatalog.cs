@@ -23,7 +23,7 @@ internal sealed class EntryCatalog : IAttributeSource
         fonts.Add(GetAttribute("Helvetica-Oblique", "Helvetica Oblique"));
         fonts.Add(GetAttribute("Helvetica-BoldOblique", "Helvetica Bold Oblique"));
         fonts.Add(GetAttribute("Times-Roman", "Standard Times-Roman"));
-        fonts.Add(GetAttribute("Times-Roman", "Standard Times-Italic"));
+        fonts.Add(GetAttribute("Times-Italic", "Standard Times-Italic"));
         fonts.Add(GetAttribute("Times-Bold", "Standard Times-Bold"));
         fonts.Add(GetAttribute("Times-BoldItalic", "Standard Times-BoldItalic"));
         fonts.Add(GetAttribute("Symbol", "Standard Symbol"));
@@ -32,8 +32,8 @@ internal sealed class EntryCatalog : IAttributeSource
         fonts.Add(GetAttribute("Arial,Italic", "Standard Arial,Italic"));
         fonts.Add(GetAttribute("Arial,Bold", "Standard Arial,Bold"));
         fonts.Add(GetAttribute("Arial,BoldItalic", "Standard Arial,BoldItalic"));
-        fonts.Add(GetAttribute("Symbol", "Standard CourierNew"));
-        fonts.Add(GetAttribute("Times-BoldItalic", "Standard CourierNew,Italic"));
+        fonts.Add(GetAttribute("CourierNew", "Standard CourierNew"));
+        fonts.Add(GetAttribute("CourierNew,Italic", "Standard CourierNew,Italic"));
         fonts.Add(GetAttribute("CourierNew,Bold", "Standard CourierNew,Bold"));
         fonts.Add(GetAttribute("CourierNew,BoldItalic", "Standard CourierNew,BoldItalic"));
         fonts.Add(GetAttribute("Verdana", "Standard Verdana"));

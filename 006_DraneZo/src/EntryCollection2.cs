@@ -214,11 +214,11 @@ internal abstract class EntryCollection2 : IEnumerable<string>, IEnumerable
     }
 
     /// <summary>
-    /// keysChanged is not set here, so a cached keyOrder can still hold removed keys and the
-    /// indexer then throws KeyNotFoundException.
+    /// keysChanged is set here, so the cached keyOrder is rebuilt on the next indexer call.
     /// </summary>
     internal void Clear()
     {
         entries.Clear();
+        keysChanged = true;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 /// <summary>
 /// Three parallel lists: offsets kept in ascending order, one entry index per offset, and the
@@ -56,10 +57,11 @@ internal sealed class EntryIndex2 : IOffsetSource
     {
         // Raised by the number of slots removed, so index minus baseIndex still points at the
         // right entry after the shift.
-        this.baseIndex += this.commitPoint;
         this.streamOffsets.RemoveRange(0, this.commitPoint);
         this.entryIndices.RemoveRange(0, this.commitPoint);
-        this.entries.RemoveRange(0, this.commitPoint);
+        int removed = this.entryIndices.Count > 0 ? this.entryIndices.Min() - this.baseIndex : 0;
+        this.baseIndex += removed;
+        this.entries.RemoveRange(0, removed);
     }
 
     internal List<long> GetTimestamps()
@@ -156,7 +158,7 @@ internal sealed class EntryIndex2 : IOffsetSource
 
         var result = new List<long>();
         // Unlike GetEntriesInRange, this loop includes endIndex.
-        for (long i = startIndex; i <= endIndex; i++)
+        for (long i = startIndex; i <= endIndex && i < this.streamOffsets.Count; i++)
         {
             result.Add(this.streamOffsets[(int)i]);
         }
@@ -168,6 +170,7 @@ internal sealed class EntryIndex2 : IOffsetSource
         this.streamOffsets.Clear();
         this.entryIndices.Clear();
         this.entries.Clear();
+        this.baseIndex = 0;
     }
     #endregion
 
@@ -186,8 +189,12 @@ internal sealed class EntryIndex2 : IOffsetSource
             return false;
         }
 
-        // Compares over this instance's lengths only, so a shorter other list throws rather than
-        // returning false.
+        // Lengths are compared first, so lists of different sizes return false.
+        if (this.streamOffsets.Count != other.streamOffsets.Count || this.entries.Count != other.entries.Count || this.entryIndices.Count != other.entryIndices.Count)
+        {
+            return false;
+        }
+
         for (int i = 0; i < this.streamOffsets.Count; i++)
         {
             if (!this.streamOffsets[i].Equals(other.streamOffsets[i]))
@@ -266,11 +273,11 @@ internal sealed class EntryIndex2 : IOffsetSource
         {
             index = ~index;
             this.streamOffsets.Insert(index, offset);
-            this.entryIndices.Insert(index, GetOrAddEntry(entry));
+            this.entryIndices.Insert(index, GetOrAddEntry(entry) + this.baseIndex);
         }
         else
         {
-            this.entryIndices[index] = GetOrAddEntry(entry);
+            this.entryIndices[index] = GetOrAddEntry(entry) + this.baseIndex;
         }
     }
 

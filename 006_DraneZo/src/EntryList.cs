@@ -152,7 +152,7 @@ internal sealed class EntryList : IEnumerable<NameFilter4>, IEnumerable
 
                 if (!para.GetKind().IsInherit() &&
                     para.GetKind() > (CssValue)0)
-                    left = (CssValue)(list.Last<NameFilter4>().GetLimit() + (num - list2.Count));
+                    left = (CssValue)((list.Count > 0 ? list.Last<NameFilter4>().GetLimit() : 0) + (num - list2.Count));
             }
             if (left.IsInherit())
             {

@@ -66,11 +66,11 @@ internal sealed class EntryTable15 : DataBlock6
 		long position = writer.BaseStream.Position;
 		((PageFrameRecord)value).WriteTo(writer);
 		long written = writer.BaseStream.Position - position;
-		// Short records are padded with as many zeros as were written, which brings a 11-byte
-		// record to 22.
-		if (written < 22L)
+		// Short records are padded with zeros up to the fixed record size, so a 11-byte
+		// record becomes 26.
+		if (written < GetExtraSize())
 		{
-			writer.Write(new byte[written]);
+			writer.Write(new byte[GetExtraSize() - written]);
 		}
 	}
 

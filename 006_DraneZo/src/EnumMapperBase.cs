@@ -15,7 +15,7 @@ internal abstract class EnumMapperBase
     /// <summary>
     /// Null until the first GetMapper call fills it, and never cleared or extended after that.
     /// </summary>
-    private static Dictionary<Type, EnumMapperBase> mappers;
+    private static volatile Dictionary<Type, EnumMapperBase> mappers;
 
     private static object mappersLock = new object();
 
@@ -42,20 +42,21 @@ internal abstract class EnumMapperBase
                 Monitor.Enter(obj, ref lockTaken);
                 if (mappers == null)
                 {
-                    mappers = new Dictionary<Type, EnumMapperBase>();
-                    mappers.Add(typeof(System.Drawing.FontStyle), new EnumConverter<System.Drawing.FontStyle>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.FillMode), new EnumConverter<System.Drawing.Drawing2D.FillMode>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.WrapMode), new EnumConverter<System.Drawing.Drawing2D.WrapMode>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.DashCap), new EnumConverter<System.Drawing.Drawing2D.DashCap>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.DashStyle), new EnumConverter<System.Drawing.Drawing2D.DashStyle>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.LineCap), new EnumConverter<System.Drawing.Drawing2D.LineCap>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.LineJoin), new EnumConverter<System.Drawing.Drawing2D.LineJoin>());
-                    mappers.Add(typeof(System.Drawing.Drawing2D.HatchStyle), new EnumConverter<System.Drawing.Drawing2D.HatchStyle>());
+                    Dictionary<Type, EnumMapperBase> table = new Dictionary<Type, EnumMapperBase>();
+                    table.Add(typeof(System.Drawing.FontStyle), new EnumConverter<System.Drawing.FontStyle>());
+                    table.Add(typeof(System.Drawing.Drawing2D.FillMode), new EnumConverter<System.Drawing.Drawing2D.FillMode>());
+                    table.Add(typeof(System.Drawing.Drawing2D.WrapMode), new EnumConverter<System.Drawing.Drawing2D.WrapMode>());
+                    table.Add(typeof(System.Drawing.Drawing2D.DashCap), new EnumConverter<System.Drawing.Drawing2D.DashCap>());
+                    table.Add(typeof(System.Drawing.Drawing2D.DashStyle), new EnumConverter<System.Drawing.Drawing2D.DashStyle>());
+                    table.Add(typeof(System.Drawing.Drawing2D.LineCap), new EnumConverter<System.Drawing.Drawing2D.LineCap>());
+                    table.Add(typeof(System.Drawing.Drawing2D.LineJoin), new EnumConverter<System.Drawing.Drawing2D.LineJoin>());
+                    table.Add(typeof(System.Drawing.Drawing2D.HatchStyle), new EnumConverter<System.Drawing.Drawing2D.HatchStyle>());
                     // These keys come from GetType on a member, so each key is that member's enum
                     // type, which is what FormatEnum passes in.
-                    mappers.Add(SlideJumpType.NoJump.GetType(), new JumpTargetConverter());
-                    mappers.Add(BoxAlignment.Center.GetType(), new AlignmentConverter());
-                    mappers.Add(FontVariant.Gray.GetType(), new LineSpacingConverter());
+                    table.Add(SlideJumpType.NoJump.GetType(), new JumpTargetConverter());
+                    table.Add(BoxAlignment.Center.GetType(), new AlignmentConverter());
+                    table.Add(FontVariant.Gray.GetType(), new LineSpacingConverter());
+                    mappers = table;
                 }
             }
             finally

@@ -275,12 +275,12 @@ internal static class EnumNameCodec
 
     /// <summary>
     /// Same table as TryParse, but the input is lowercased first. Matching only works because the
-    /// compared names are lowercase. ToLower uses the current culture.
+    /// compared names are lowercase. ToLowerInvariant does not depend on the current culture.
     /// </summary>
     public static bool TryParseIgnoreCase(string s, out NodeKind3 annotationType)
     {
-        string lower = s.ToLower();
-        // After ToLower the length is known, so the null-conditional never yields null here.
+        string lower = s?.ToLowerInvariant();
+        // A null s gives a null lower, which matches no case and falls through to the false result.
         switch (lower?.Length)
         {
             case 4:

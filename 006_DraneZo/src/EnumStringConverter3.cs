@@ -674,12 +674,12 @@ internal static class EnumStringConverter3 {
     }
 
     /// <summary>
-    /// Parses a name regardless of letter case. The input is lowered once, using the current
+    /// Parses a name regardless of letter case. The input is lowered once, using the invariant
     /// culture's ToLower rules, and then compared against decoded names. A null name stays null
     /// through the ?. operator and fails without throwing. The success and failure results follow
     /// the same rules as TryParse.
     /// </summary>
-    public static bool TryParseIgnoreCase(string name, out ExternalReference.AccessModifier result) {string lower=name?.ToLower();
+    public static bool TryParseIgnoreCase(string name, out ExternalReference.AccessModifier result) {string lower=name?.ToLowerInvariant();
         // The check is on the lowered copy. Because lowering keeps null as null, this single test
         // covers null input.
         if (lower != null)

@@ -21,6 +21,10 @@ internal abstract class EquatableBase<T> : OptionBaseRecord, IOptionComparer<T>,
             return true;
         }
 
+        if (obj != null && !(obj is T)) {
+            return false;
+        }
+
         return Equals((T)obj);
     }
 }

@@ -128,7 +128,8 @@ internal static class ErrorHelper
         RaiseError<object>(
             (ushort)11,
             StringTable5.Lookup(-844907582),
-            string.Format(format, @params));
+            format,
+            @params);
     }
 
     public static void ThrowErrorCode11()
@@ -212,7 +213,8 @@ internal static class ErrorHelper
         RaiseError<object>(
             (ushort)19,
             StringTable5.Lookup(-844904579),
-            string.Format(format, @params));
+            format,
+            @params);
     }
 
     public static void ThrowErrorCode19()
@@ -375,7 +377,7 @@ internal static class ErrorHelper
     /// </summary>
     public static T RaiseError<T>(ushort errorNumber, string shortMessage, string formatMessage, params object[] @params)
     {
-        throw CreateError(errorNumber, shortMessage, string.Format(formatMessage, @params));
+        throw CreateError(errorNumber, shortMessage, formatMessage, @params);
     }
 
     /// <summary>

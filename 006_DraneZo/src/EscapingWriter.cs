@@ -28,7 +28,7 @@ internal sealed class EscapingWriter : vi
                     // The whole input is converted, not just the part from the matching character
                     // onward.
                     byte[] bytes = System.Text.Encoding.BigEndianUnicode.GetBytes(input);
-                    charArray = System.Text.Encoding.UTF7.GetChars(bytes);
+                    charArray = Array.ConvertAll(bytes, b => (char)b);
                     sb.Append(clm.aull(-531080738));
                     break;
                 }

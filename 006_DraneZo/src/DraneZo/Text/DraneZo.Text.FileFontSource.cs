@@ -9,9 +9,8 @@ namespace DraneZo.Text
 		private FontDescriptor[] fonts;
 
 		/// <summary>
-		/// The file is loaded once, always as TrueType, and cached; later changes to FilePath do
-		/// not reload it. Any exception gives an empty array, which is not cached, so loading is
-		/// retried next call.
+		/// The file is loaded once, always as TrueType, and cached until FilePath changes. Any
+		/// exception gives an empty array, which is not cached, so loading is retried next call.
 		/// </summary>
 		internal override FontDescriptor[] VisitFonts()
 		{
@@ -62,6 +61,7 @@ namespace DraneZo.Text
 			set
 			{
 				filePath = value;
+				fonts = null;
 			}
 		}
 	}

@@ -33,6 +33,7 @@ public sealed class FileFontSource : FontSource
         set
         {
             filePath = value;
+            fonts = null;
         }
     }
 

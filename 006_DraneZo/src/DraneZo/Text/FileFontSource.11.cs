@@ -25,15 +25,15 @@ namespace DraneZo.Text
         public string FilePath
         {
             get { return _filePath; }
-            set { _filePath = value; }
+            set { _filePath = value; _fontPrograms = null; }
         }
 
         internal override FontProgram[] LoadFontPrograms()
         {
             try
             {
-                // The loaded programs are cached after the first success. The FilePath setter does
-                // not clear the cache, so changing the path later does not reload.
+                // The loaded programs are cached after the first success. The FilePath setter
+                // clears the cache, so a new path is loaded on the next call.
                 if (_fontPrograms == null)
                     _fontPrograms = new[] { FontProgram.FromFile(FilePath, FontProgramType.TTF) };
                 return _fontPrograms;

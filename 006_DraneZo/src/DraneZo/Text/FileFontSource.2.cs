@@ -25,8 +25,7 @@ namespace DraneZo.Text
     public sealed class FileFontSource : FontSource
     {
         /// <summary>
-        /// Filled once on the first successful load and kept; assigning FilePath later does not
-        /// clear it.
+        /// Filled once on the first successful load and kept until FilePath is assigned.
         /// </summary>
         private string filePath;
         private FontFile3[] fontSources;
@@ -69,6 +68,7 @@ namespace DraneZo.Text
             set
             {
                 filePath = value;
+                fontSources = null;
             }
         }
 

@@ -24,12 +24,12 @@ namespace DraneZo.Text
 		public string FilePath
 		{
 			get { return this.filePath;	}
-			set { this.filePath = value;	}
+			set { this.filePath = value; this.fontFiles = null;	}
 		}
 
 		/// <summary>
-		/// The file is always read as TTF. A successful load is cached and returned again, even if
-		/// FilePath changes later; a failure caches nothing, returns an empty array and is retried
+		/// The file is always read as TTF. A successful load is cached and returned again until
+		/// FilePath changes; a failure caches nothing, returns an empty array and is retried
 		/// on the next call.
 		/// </summary>
 		internal override FontProgram[] __nd796cf1ce24263a11bdcd28c()

@@ -19,6 +19,7 @@ public sealed class FileFontSource : FontSource
 		set
 		{
 			this._filePath = value;
+			this._fontData = null;
 		}
 	}
 

@@ -22,6 +22,7 @@ namespace DraneZo.Text
             set
             {
                 filePath = value;
+                fontInfos = null;
             }
         }
 

@@ -17,6 +17,7 @@ namespace DraneZo.Text
             set
             {
                 filePath = value;
+                fonts = null;
             }
         }
 
@@ -29,8 +30,7 @@ namespace DraneZo.Text
         {
             try
             {
-                // Loaded on the first call and reused after that. Changing FilePath later does not
-                // reload.
+                // Loaded on the first call and reused until FilePath changes.
                 if (fonts == null)
                 {
                     fonts = new ConvertedValue[] { ConvertedValue.agpj(FilePath, FontFormat.TTF) };

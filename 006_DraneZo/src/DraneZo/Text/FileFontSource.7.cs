@@ -23,7 +23,7 @@ namespace DraneZo.Text
         public string FilePath
         {
             get { return this._filePath; }
-            set { this._filePath = value; }
+            set { this._filePath = value; this._fileCache = null; }
         }
 
         private FontFileInfo[] _fileCache;

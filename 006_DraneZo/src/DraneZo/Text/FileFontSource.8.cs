@@ -25,7 +25,7 @@ namespace DraneZo.Text
         public String FilePath
         {
             get { return _filePath; }
-            set { _filePath = value; }
+            set { _filePath = value; _fontSources = null; }
         }
 
         internal override ypn[] GetFonts()

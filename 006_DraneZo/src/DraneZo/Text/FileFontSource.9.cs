@@ -31,7 +31,7 @@ namespace DraneZo.Text
         public string FilePath
         {
             get { return this.filePath; }
-            set { this.filePath = value; }
+            set { this.filePath = value; this.fontDefinitions = null; }
         }
 
         internal override FontFile2[] LoadFonts()
@@ -39,8 +39,7 @@ namespace DraneZo.Text
             FontFile2[] fonts;
             try
             {
-                // Loaded once and then reused. Changing FilePath afterwards does not reload,
-                // because nothing clears this cache.
+                // Loaded once and then reused until the FilePath setter clears this cache.
                 if (this.fontDefinitions == null)
                     this.fontDefinitions = new FontFile2[] { FontFile2.FromFile(this.FilePath, FontFormat.TrueType) };
                 fonts = this.fontDefinitions;

@@ -23,12 +23,12 @@ namespace DraneZo.Text
             set
             {
                 filePath = value;
+                bufferedFonts = null;
             }
         }
 
         /// <summary>
-        /// Filled on the first successful load and reused afterwards. Changing FilePath later does
-        /// not reset it.
+        /// Filled on the first successful load and reused until FilePath changes.
         /// </summary>
         private FontFile2[] bufferedFonts; // buffered fonts
 

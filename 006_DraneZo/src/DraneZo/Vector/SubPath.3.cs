@@ -44,14 +44,14 @@ namespace DraneZo.Vector
             {
                 // The cached path holds untransformed coordinates, so the matrix has to be applied
                 // on every read.
-                return Rectangle.FromRect(cachedPath.GetBounds(
-                    new System.Drawing.Drawing2D.Matrix(
+                using (var cachedMatrix = new System.Drawing.Drawing2D.Matrix(
                         (float)_matrix.A,
                         (float)_matrix.B,
                         (float)_matrix.C,
                         (float)_matrix.D,
                         (float)_matrix.E,
-                        (float)_matrix.F)));
+                        (float)_matrix.F))
+                    return Rectangle.FromRect(cachedPath.GetBounds(cachedMatrix));
             }
 
             char j;
@@ -190,7 +190,8 @@ namespace DraneZo.Vector
 
             // From here on the operators are never read again for this element.
             cachedPath = p.__n34d7899a928658727438d616();
-            return Rectangle.FromRect(cachedPath.GetBounds(new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F)));
+            using (var boundsMatrix = new System.Drawing.Drawing2D.Matrix((float)_matrix.A, (float)_matrix.B, (float)_matrix.C, (float)_matrix.D, (float)_matrix.E, (float)_matrix.F))
+                return Rectangle.FromRect(cachedPath.GetBounds(boundsMatrix));
         }
 
         /// <summary>

@@ -58,7 +58,10 @@ namespace DraneZo.Vector
         {
             if (_path != null)
             {
-                return Rectangle.FromRect(_path.GetBounds(new IMatrix((float) _matrix.A, (float) _matrix.B, (float) _matrix.C, (float) _matrix.D, (float) _matrix.E, (float) _matrix.F)));
+                using (IMatrix cachedMatrix = new IMatrix((float) _matrix.A, (float) _matrix.B, (float) _matrix.C, (float) _matrix.D, (float) _matrix.E, (float) _matrix.F))
+                {
+                    return Rectangle.FromRect(_path.GetBounds(cachedMatrix));
+                }
             }
 
             PathBuilder graphicsPath = new PathBuilder();
@@ -225,7 +228,10 @@ namespace DraneZo.Vector
 
             _path = graphicsPath.__n82a6ab0fa555d8335ad4f69a();
 
-            return Rectangle.FromRect(_path.GetBounds(new IMatrix((float) _matrix.A, (float) _matrix.B, (float) _matrix.C, (float) _matrix.D, (float) _matrix.E, (float) _matrix.F)));
+            using (IMatrix boundsMatrix = new IMatrix((float) _matrix.A, (float) _matrix.B, (float) _matrix.C, (float) _matrix.D, (float) _matrix.E, (float) _matrix.F))
+            {
+                return Rectangle.FromRect(_path.GetBounds(boundsMatrix));
+            }
         }
 
         /// <summary>

@@ -42,13 +42,13 @@ internal sealed class GradientBrushWrapper : Brush
         this.bounds = value;
     }
     /// <summary>
-    /// The clone owns its own copy of the inner brush and keeps the wrap mode. Its bounds start
-    /// empty.
+    /// The clone owns its own copy of the inner brush and keeps the wrap mode and the bounds.
     /// </summary>
     public override object Clone()
     {
         GradientBrushWrapper clone = new GradientBrushWrapper((Brush)this.innerBrush.Clone());
         clone.SetWrapMode(this.wrapMode);
+        clone.SetBounds(this.bounds);
         return clone;
     }
     /// <summary>

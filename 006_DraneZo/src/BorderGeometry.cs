@@ -112,7 +112,7 @@ internal static class BorderGeometry {
         float width = rectangle.Width;
         float height = rectangle.Height;
         // Each straight segment stops where the next corner's curve begins. A corner with a zero
-        // radius in either direction gets no curve, so the segments meet at a sharp corner.
+        // radius in either direction gets no curve; a line to the corner point keeps it sharp.
         writer.WriteOperator(StringTable5.Lookup(-845084520), GraphicsWriter.FormatNumber(x + topLeftX), GraphicsWriter.FormatNumber(y));
         writer.WriteOperator(StringTable5.Lookup(-845084489), GraphicsWriter.FormatNumber(x + width - topRightX), GraphicsWriter.FormatNumber(y));
         // The 0.5522848 factor sets the control points so each cubic approximates a quarter
@@ -130,6 +130,11 @@ internal static class BorderGeometry {
     private static void AppendCorner(GraphicsWriter writer, float x, float y, float radiusX, float radiusY, int corner, float kappa) {
         // Any corner index outside 0–3 also writes nothing.
         if (radiusX <= 0f || radiusY <= 0f) {
+            if (radiusX > 0f || radiusY > 0f) {
+                float cornerX = corner == 0 ? x + radiusX : (corner == 2 ? x - radiusX : x);
+                float cornerY = corner == 1 ? y + radiusY : (corner == 3 ? y - radiusY : y);
+                writer.WriteOperator(StringTable5.Lookup(-845084489), GraphicsWriter.FormatNumber(cornerX), GraphicsWriter.FormatNumber(cornerY));
+            }
             return;
         }
         switch (corner) {

@@ -151,7 +151,7 @@ internal sealed class XmpStructField : ItemCollection12, IElementCollection2, IX
 					structField = XmpNodeBase.CreateNode(child, GetValue()) as XmpStructField;
 					if (structField == null)
 					{
-						return;
+						continue;
 					}
 					structField.GetField().Prefix = child.Prefix;
 					structField.GetField().LocalName = child.LocalName;

@@ -179,10 +179,12 @@ internal sealed class ImageStreamEncoder : ValueKindProvider
         try
         {
             using (MemoryStream stream = new MemoryStream())
-            using (Stream compressedStream = compressor.Wrap(stream))
             {
-                compressedStream.Write(dataToCompress, 0, dataToCompress.Length);
-                return compressedStream.Length;
+                using (Stream compressedStream = compressor.Wrap(stream))
+                {
+                    compressedStream.Write(dataToCompress, 0, dataToCompress.Length);
+                }
+                return stream.ToArray().LongLength;
             }
         }
         finally

@@ -83,7 +83,7 @@ internal sealed class ResourceMapper : ProcessOptions
             resource = factory.CreateHandler(key, text, this);
             // Each handler gets this call before it is registered under its key.
             resource.__n4ca8cf9009f605ed4059d796();
-            cqmk.Add(key, resource);
+            cqmk[key] = resource;
         }
     }
 }

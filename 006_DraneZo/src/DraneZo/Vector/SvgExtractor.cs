@@ -136,8 +136,7 @@ namespace DraneZo.Vector
         }
 
         /// <summary>
-        /// Every element gets index 0 here, so their relative order after sorting depends only on
-        /// the sort.
+        /// Matching elements are numbered in absorber order, so sorting keeps that order.
         /// </summary>
         private SubPathGroup CreateGroupFromGraphicsAbsorber(GraphicsAbsorber absorber, Predicate<GraphicElement> filter)
         {
@@ -147,7 +146,7 @@ namespace DraneZo.Vector
             {
                 if (filter.Invoke(element))
                 {
-                    elements.Add(new OrderedElement(index, element));
+                    elements.Add(new OrderedElement(index++, element));
                 }
             }
 

@@ -13,10 +13,10 @@ internal sealed class RandomHelper
     public static double NextScaled(int a)
     {
         byte[] b = new byte[4];
-        // A new generator is created on every call and is never disposed.
         RandomNumberGenerator c = RandomNumberGenerator.Create();
 
         c.GetBytes(b);
+        c.Dispose();
         uint d = BitConverter.ToUInt32(b, 0);
 
         // d - 1d is computed in double, so d = 0 gives -1, which Abs turns into 1, not a
@@ -35,6 +35,7 @@ internal sealed class RandomHelper
         RandomNumberGenerator d = RandomNumberGenerator.Create();
 
         d.GetBytes(c);
+        d.Dispose();
         uint e = BitConverter.ToUInt32(c, 0);
 
         double fraction = Math.Abs(e - 1d) / uint.MaxValue;
@@ -63,6 +64,7 @@ internal sealed class RandomHelper
         RandomNumberGenerator c = RandomNumberGenerator.Create();
 
         c.GetBytes(b);
+        c.Dispose();
         return (b);
     }
 }

@@ -182,9 +182,9 @@ internal sealed class TiffHeaderReader
 	{
 		uint numerator = ReadUInt32(reader, bigEndian);
 		uint denominator = ReadUInt32(reader, bigEndian);
-		// Integer division truncates, e.g. 300/1 gives 300 but 7/2 gives 3; a zero denominator
+		// The fraction is kept, e.g. 300/1 gives 300 and 7/2 gives 3.5; a zero denominator
 		// yields 0.
-		return (uint)((denominator == 0) ? 0 : ((int)(numerator / denominator)));
+		return (denominator == 0) ? 0 : ((double)numerator / denominator);
 	}
 
 	internal int GetWidth()

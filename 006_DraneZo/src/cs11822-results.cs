@@ -242,7 +242,7 @@ internal sealed class TiffImageHeader {
         uint numerator = ReadUInt32(reader, isBigEndian);
         uint denominator = ReadUInt32(reader, isBigEndian);
         // A zero denominator gives 0 rather than a division error.
-        return denominator != 0u ? numerator / denominator : 0u;
+        return denominator != 0u ? (double)numerator / denominator : 0u;
     }
     public int GetWidth() {
         // Zero means the tag was absent or the header was rejected, and 100 is reported instead.

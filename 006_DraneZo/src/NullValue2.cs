@@ -26,11 +26,15 @@ internal sealed partial class NullValue2 : ScriptValue2, IEquatable<NullValue2>
 	}
 
 	/// <summary>
-	/// Always returns true, whatever the operands, including null.
+	/// Two nulls are equal; otherwise Equals decides.
 	/// </summary>
 	public static bool operator ==(NullValue2 d1, ScriptValue2 d2)
 	{
-		return true;
+		if ((object)d1 == null)
+		{
+			return (object)d2 == null;
+		}
+		return d1.Equals((object)d2);
 	}
 
 	public static bool operator !=(NullValue2 d1, ScriptValue2 d2)

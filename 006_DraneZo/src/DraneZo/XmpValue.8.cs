@@ -413,7 +413,7 @@ namespace DraneZo
             if (IsInteger)
                 return valueInteger.ToString();
             if (IsDouble)
-                return valueDouble.ToString();
+                return valueDouble.ToString(CultureInfo.InvariantCulture);
             if (IsDateTime)
                 return DoubleComparer.ToFormat(valueDateTimeOffset);
             if (IsStructure)

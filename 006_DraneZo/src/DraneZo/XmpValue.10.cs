@@ -578,7 +578,7 @@ namespace DraneZo
             if (this.IsInteger)
                 return this._intValue.ToString();
             else if (this.IsDouble)
-                return this._doubleValue.ToString();
+                return this._doubleValue.ToString(CultureInfo.InvariantCulture);
             else if (this.IsDateTime)
                 return AnnotationFactory.gvab(this._dateTimeOffsetValue);
             else if (this.IsStructure)

@@ -134,6 +134,7 @@ namespace DraneZo.Vector
             elements = new GraphicElementCollection();
             contents = new List<OperatorCollection>();
             states = new Stack<GraphicState>();
+            currentSubPath = null;
         }
         /// <summary>
         /// Indices are 1-based: j runs from 1 through Count. Null entries are skipped and are not
@@ -143,6 +144,7 @@ namespace DraneZo.Vector
                 Resources resources, Page page, XFormPlacement currentXFormPlacement)
         {
             var textOperatorLevel = 0;
+            var baseDepth = states.Count;
             // Only inside a form placement are operators copied, and then every non-null one is
             // copied, including BT, ET and text operators.
             var includeOperator = currentXFormPlacement != null;
@@ -168,7 +170,7 @@ namespace DraneZo.Vector
                 {
                     // gs is reassigned because Q replaces the current state object with the one
                     // popped from the stack.
-                    gs = VisitOperator(gs, op, j, resources, operators, currentXFormPlacement, page);
+                    gs = VisitOperator(gs, op, j, resources, operators, currentXFormPlacement, page, baseDepth);
                 }
 
                 IncludeOperator(op, currentXFormPlacement, includeOperator);
@@ -180,7 +182,7 @@ namespace DraneZo.Vector
         /// names are matched against StringTable entries. Any other name leaves gs unchanged.
         /// </summary>
         private GraphicState VisitOperator(GraphicState gs, Operator op, int j, Resources resources,
-            OperatorCollection operators, XFormPlacement currentXFormPlacement, Page page)
+            OperatorCollection operators, XFormPlacement currentXFormPlacement, Page page, int baseDepth)
         {
             Operator o = op;
             var name = o.__ndbca73ebb866669ab3b36962();
@@ -226,8 +228,11 @@ namespace DraneZo.Vector
                             break;
                         case 'Q':
                             // The state saved by the matching q replaces the current one, which is
-                            // discarded.
-                            gs = states.Pop();
+                            // discarded. A Q with nothing saved in this content stream is ignored.
+                            if (states.Count > baseDepth)
+                            {
+                                gs = states.Pop();
+                            }
                             break;
                         case 'W':
                             ClipSubPath(gs, o, operators, j);

@@ -824,7 +824,7 @@ internal partial class StyleNode : IDisposable
 
             if (HasProperty(PropertyId2.EdgeJoin))
             {
-                result.LineJoin(GetLineJoin());
+                result.LineJoin((LineJoin)GetProperty(PropertyId2.EdgeJoin));
             }
         }
 

@@ -282,7 +282,7 @@ internal abstract class GraphicsElement
 
     internal void ClearProperties()
     {
-        properties.PrintAll();
+        properties.Clear();
     }
 
     /// <summary>

@@ -1122,7 +1122,7 @@ namespace DraneZo
                     {
                         // Only structure entries of type Figure are read. Missing or empty
                         // alternative texts are skipped, and the result is never null.
-                        if (objDic.ContainsKey("Type") && objDic.GetChild("Type").ToString() == "Figure")
+                        if (objDic.ContainsKey("S") && objDic.GetChild("S").ToString() == "Figure")
                         {
                             if (objDic.ContainsKey(MessageLookup.GetString(1580722983)))
                             {

@@ -46,8 +46,12 @@ internal sealed partial class LayeredMatrix : ValueDescriptor, IPairedNode
 
     public override string ToString()
     {
-        // This reads the first element of the second node collection, so an empty collection makes
-        // ToString fail.
+        // This reads the first element of the second node collection, or gives the prefix alone
+        // when that collection is empty.
+        if (GetSecond().GetItemCount() == 0)
+        {
+            return string.Format(StringDecoder2.GetString(1580461411), System.Array.Empty<object>());
+        }
         return string.Format(StringDecoder2.GetString(1580461411) + GetSecond()[0].Name(), System.Array.Empty<object>());
     }
 

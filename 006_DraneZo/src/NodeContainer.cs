@@ -40,8 +40,12 @@ internal sealed class NodeContainer : ValueDescriptor, IPairedNode
 
 	public override string ToString()
 	{
-		// Reads nodes[0], so at least one node must have been added to the collection, which
-		// starts empty.
+		// Reads nodes[0], or gives the prefix alone while the collection, which starts empty, has
+		// no node.
+		if (nodes.GetItemCount() == 0)
+		{
+			return string.Format(StringDecoder2.GetString(1580461411), Array.Empty<object>());
+		}
 		return string.Format(StringDecoder2.GetString(1580461411) + nodes[0].__nc06104b4d979c3dfe87074fa(), Array.Empty<object>());
 	}
 }

@@ -151,8 +151,8 @@ internal sealed class ColumnGrid : ILinkedNode
 	}
 
 	/// <summary>
-	/// The list starts with one zero per row and grows while cells are read. Rows of lengths 3 and
-	/// 1 give three entries, each the widest cell in its column.
+	/// The list starts with one zero per cell of the first row and grows while cells are read.
+	/// Rows of lengths 3 and 1 give three entries, each the widest cell in its column.
 	/// </summary>
 	public List<int> GetColumnMaxWidths()
 	{
@@ -161,7 +161,7 @@ internal sealed class ColumnGrid : ILinkedNode
 		{
 			List<int> list = new List<int>();
 			int num2 = 0;
-			int num3 = GetRows().Count - 1;
+			int num3 = (GetRows().Count > 0 ? GetRows()[0].GetCells().Count : 0) - 1;
 			for (int i = num2; i <= num3; i++)
 			{
 				list.Add(0);

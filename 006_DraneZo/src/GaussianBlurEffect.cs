@@ -68,6 +68,7 @@ internal sealed class GaussianBlurEffect : ImageFilterBase
         ParallelRasterizer rasterizer = new ParallelRasterizer();
         // Samples every region pixel into Buffer, in linear space when LinearRgb is set.
         rasterizer.ForEachRegion(blur.Region.cats(), blur.ComputePixel, cancellationToken);
+        Array.Copy(blur.Buffer, blur.BackBuffer, blur.Buffer.Length);
         int num3 = bounds.cath() + blur.RadiusY;
         blur.EndX = bounds.catf() + blur.RadiusX;
         blur.WindowArea = blur.WindowWidth * blur.WindowHeight;

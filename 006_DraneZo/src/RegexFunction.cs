@@ -58,9 +58,8 @@ internal sealed class RegexFunction : PropertySpec
 
   public Operand TestNoMatch(PatternFilter2 pattern, Operand[] args)
   {
-    // Compares by reference against the NullSource singleton. Matches never returns that singleton
-    // here, so the flag is always true.
-    return this.runtime.GetStyleSheet().CreateSession((object) this.Matches(pattern, args) != (object) NullSource.Instance);
+    // True when the pattern matches the input text.
+    return this.runtime.GetStyleSheet().CreateSession(Regex.IsMatch(args[0].ToString(), pattern.GetPattern(), pattern.GetOptions()));
   }
 
   public override Operand Bind(CallInfo call, VariableScope scope, Operand[] args)

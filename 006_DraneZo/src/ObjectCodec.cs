@@ -995,7 +995,7 @@ internal sealed partial class ObjectCodec : IDocumentOperations
             {
                 var encodedBytes = System.Text.Encoding.BigEndianUnicode.GetBytes(stringText);
 
-                array = System.Text.Encoding.UTF7.GetChars(encodedBytes);
+                array = Array.ConvertAll(encodedBytes, b => (char)b);
                 text = new StringBuilder(array.Length + 2);
                 text.Append(StringTable5.Lookup(-844359014));
                 break;
@@ -1045,7 +1045,7 @@ internal sealed partial class ObjectCodec : IDocumentOperations
             {
                 var encodedBytes = System.Text.Encoding.BigEndianUnicode.GetBytes(value);
 
-                array = System.Text.Encoding.UTF7.GetChars(encodedBytes);
+                array = Array.ConvertAll(encodedBytes, b => (char)b);
                 text = new StringBuilder(array.Length + 2);
                 text.Append(StringTable5.Lookup(-844359014));
                 break;

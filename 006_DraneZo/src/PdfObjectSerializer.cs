@@ -1201,7 +1201,7 @@ internal sealed partial class PdfObjectSerializer : ConverterBase
             if (array2[i] > 'ÿ')
             {
                 byte[] bytes = Encoding.BigEndianUnicode.GetBytes(text);
-                array = Encoding.UTF7.GetChars(bytes);
+                array = Array.ConvertAll(bytes, b => (char)b);
                 stringBuilder = new StringBuilder(array.Length + 2);
                 stringBuilder.Append(StringDecoder2.GetString(1581113568));
                 break;
@@ -1249,7 +1249,7 @@ internal sealed partial class PdfObjectSerializer : ConverterBase
             if (array2[i] > 'ÿ')
             {
                 byte[] bytes = Encoding.BigEndianUnicode.GetBytes(text);
-                array = Encoding.UTF7.GetChars(bytes);
+                array = Array.ConvertAll(bytes, b => (char)b);
                 stringBuilder = new StringBuilder(array.Length + 2);
                 stringBuilder.Append(StringDecoder2.GetString(1581113568));
                 break;

@@ -22,7 +22,7 @@ internal sealed class Serializer : Serializable2
 				if (c > 'ÿ')
 				{
 					byte[] bytes = System.Text.Encoding.BigEndianUnicode.GetBytes(value);
-					chars = System.Text.Encoding.UTF7.GetChars(bytes);
+					chars = Array.ConvertAll(bytes, b => (char)b);
 					stringBuilder.Append(StringResolver.biuy(-1442530718));
 					break;
 				}

@@ -452,6 +452,12 @@ internal class EncodedText2
     void Rewind()
     {
         this.textEncoding = null;
+
+        this.tokenText = null;
+
+        this.restText = null;
+
+        this.segments = null;
     }
 
     public

@@ -173,6 +173,7 @@ internal sealed class GaussianBlurFilter : ColorSpace6
 		pass.Target = new Vector4[pass.Region.Width() * pass.Region.Height()];
 		ParallelRegionRunner runner = new ParallelRegionRunner();
 		runner.ForEachInRectangle(pass.Region.ToRectangle(), pass.ProcessPixel, cancellationToken);
+		Array.Copy(pass.Source, pass.Target, pass.Source.Length);
 		int limitY = region.Height() + pass.PaddingY;
 		pass.LimitX = region.Width() + pass.PaddingX;
 		pass.KernelArea = pass.KernelWidth * pass.KernelHeight;

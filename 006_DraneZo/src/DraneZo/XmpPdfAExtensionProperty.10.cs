@@ -33,7 +33,7 @@ namespace DraneZo
         internal static List<XmpPdfAExtensionProperty> ReadProperties(XmlNode node)
         {
             List<XmpPdfAExtensionProperty> list = new List<XmpPdfAExtensionProperty>();
-            // Same layout as ReadFields: only the Resource items under the last child are read,
+            // Same layout as ReadFields: only the li items under the last child are read,
             // and a node without children yields null.
             node = node.LastChild;
             if (node == null)
@@ -43,7 +43,7 @@ namespace DraneZo
 
             foreach (XmlNode childNode in node.ChildNodes)
             {
-                if (childNode.LocalName == "Resource")
+                if (childNode.LocalName == "li")
                 {
                     var xmpPdfAExtensionProperty = ReadProperty(childNode);
                     if (xmpPdfAExtensionProperty != null)

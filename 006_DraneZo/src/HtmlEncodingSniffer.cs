@@ -173,8 +173,13 @@ internal sealed class HtmlEncodingSniffer
         try
         {
             byte state = 0;
-            while ((current = scanner.Flags()) != -1)
+            while ((current = scanner.Index()) != -1)
             {
+                if (current == '>')
+                {
+                    return new HtmlAttribute(name.ToString(), string.Empty);
+                }
+                scanner.Flags();
                 switch (current)
                 {
                     case '=':
@@ -195,7 +200,7 @@ internal sealed class HtmlEncodingSniffer
                         break;
                     case '/':
                     case '>':
-                        // Slash or '>' ends a valueless attribute; the character is consumed.
+                        // Slash ends a valueless attribute and is consumed; '>' is caught above and left unread.
                         return new HtmlAttribute(name.ToString(), string.Empty);
                     default:
                         if (current >= 'A' && current <= 'Z')
@@ -234,8 +239,13 @@ internal sealed class HtmlEncodingSniffer
                 scanner.Flags();
             }
 
-            while ((current = scanner.Flags()) != -1)
+            while ((current = scanner.Index()) != -1)
             {
+                if (current == '>')
+                {
+                    return new HtmlAttribute(name.ToString(), value.ToString());
+                }
+                scanner.Flags();
                 switch (current)
                 {
                     case '"':
@@ -429,7 +439,7 @@ internal sealed class HtmlEncodingSniffer
 
         /// <summary>
         /// Checks lead and continuation bit patterns only; overlong forms and surrogates are not
-        /// rejected. A sequence cut off at the end of the array throws instead of returning false.
+        /// rejected. A sequence cut off at the end of the array returns false.
         /// </summary>
         public static bool IsValidUtf8(byte[] data)
         {
@@ -441,33 +451,33 @@ internal sealed class HtmlEncodingSniffer
                 {
                     if ((lead & 224) == 192)
                     {
-                        if (!IsContinuationByte(data[index++]))
+                        if (index >= data.Length || !IsContinuationByte(data[index++]))
                         {
                             return false;
                         }
                     }
                     else if ((lead & 240) == 224)
                     {
-                        if (!IsContinuationByte(data[index++]))
+                        if (index >= data.Length || !IsContinuationByte(data[index++]))
                         {
                             return false;
                         }
-                        if (!IsContinuationByte(data[index++]))
+                        if (index >= data.Length || !IsContinuationByte(data[index++]))
                         {
                             return false;
                         }
                     }
                     else if ((lead & 248) == 240)
                     {
-                        if (!IsContinuationByte(data[index++]))
+                        if (index >= data.Length || !IsContinuationByte(data[index++]))
                         {
                             return false;
                         }
-                        if (!IsContinuationByte(data[index++]))
+                        if (index >= data.Length || !IsContinuationByte(data[index++]))
                         {
                             return false;
                         }
-                        if (!IsContinuationByte(data[index++]))
+                        if (index >= data.Length || !IsContinuationByte(data[index++]))
                         {
                             return false;
                         }

@@ -52,7 +52,7 @@ internal static class EnumStringConverter2
     {
         // Lowercases only the input, so matching is case-insensitive only if the compared names
         // are lowercase; null input throws here.
-        string lowered = stemplateType.ToLower();
+        string lowered = stemplateType.ToLowerInvariant();
         if (lowered == StringDecoder2.GetString(1580457781))
         {
             typenum = emv.emw.Standard;

@@ -235,8 +235,8 @@ internal abstract class BoundElement : FontResource, INodeRange, IFontHost, ICha
             throw new ArgumentException(StringDecoder2.GetString(1581149309));
         }
         // A previously stored owner object is removed from the document only when it differs from
-        // the stream being replaced.
-        if (GetResourceDict().ContainsKey(StringDecoder2.GetString(1580228946)) && !object.ReferenceEquals(_owner.GetLayout(), GetResourceDict().GetChild(StringDecoder2.GetString(1580228946)).GetAbma()))
+        // the new owner's stream.
+        if (GetResourceDict().ContainsKey(StringDecoder2.GetString(1580228946)) && !object.ReferenceEquals(owner.GetLayout(), GetResourceDict().GetChild(StringDecoder2.GetString(1580228946)).GetAbma()))
         {
             GetDocument().RemoveObject(GetResourceDict().GetChild(StringDecoder2.GetString(1580228946)).GetWav());
         }

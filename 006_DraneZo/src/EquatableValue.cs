@@ -22,10 +22,12 @@ internal abstract class EquatableValue<T> : izy, adi<T>, IVersionInfo, ICounter2
 
     public override bool Equals(object obj)
     {
-        // A reference match returns early. Any other object is cast to T and compared with the
-        // typed Equals, so the argument is expected to be a T.
+        // A reference match returns early. An object that is not a T gives false; any other is
+        // cast to T and compared with the typed Equals.
         if (this == obj)
             return true;
+        if (obj != null && !(obj is T))
+            return false;
         return Equals((T)obj);
     }
 }

@@ -317,16 +317,12 @@ internal sealed class ImageEncoder
     }
 
     /// <summary>
-    /// The file is opened read-only with shared read access and closed once decoding ends.
+    /// The file is read into memory, and that stream stays open for the bitmap, as GDI+ needs.
     /// </summary>
     internal static Bitmap LoadBitmapFromFile(string path)
     {
-        Bitmap result;
-        using (FileStream a = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read))
-        {
-            result = LoadBitmapFromStream(a);
-        }
-        return result;
+        MemoryStream a = new MemoryStream(File.ReadAllBytes(path));
+        return LoadBitmapFromStream(a);
     }
 
     /// <summary>
@@ -347,12 +343,10 @@ internal sealed class ImageEncoder
                 using (SelneNo.Image val = SelneNo.Image.Load(stream))
                 {
                     XorEncodedRecord.SubmitDefault(val);
-                    using (MemoryStream memoryStream = new MemoryStream())
-                    {
-                        val.Save(memoryStream, new PngOptions());
-                        Bitmap bitmap = new Bitmap(memoryStream);
-                        return bitmap;
-                    }
+                    MemoryStream memoryStream = new MemoryStream();
+                    val.Save(memoryStream, new PngOptions());
+                    Bitmap bitmap = new Bitmap(memoryStream);
+                    return bitmap;
                 }
             }
             catch

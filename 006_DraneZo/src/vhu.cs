@@ -465,9 +465,9 @@ internal sealed class DiffuseLightingElement : SvgElement, ISvgPrimitiveAttribut
         this.kernelUnitLength = new KernelUnitLengthHelper(this);
     }
 
-    public LengthValue4 PositionX => this.x.GetAnimated();
+    public LengthValue4 X => this.x.GetAnimated();
 
-    public LengthValue4 PositionY => this.y.GetAnimated();
+    public LengthValue4 Y => this.y.GetAnimated();
 
     public LengthValue4 Width => this.width.GetAnimated();
 

@@ -33,7 +33,7 @@ internal sealed class SpecularLightingElement : SvgElement, ISvgPrimitiveAttribu
 	/// <summary>
 	/// Each property returns the base value of a field set once in the constructor.
 	/// </summary>
-	public LengthValue4 XPosition
+	public LengthValue4 X
 	{
 		get
 		{
@@ -41,7 +41,7 @@ internal sealed class SpecularLightingElement : SvgElement, ISvgPrimitiveAttribu
 		}
 	}
 
-	public LengthValue4 YPosition
+	public LengthValue4 Y
 	{
 		get
 		{

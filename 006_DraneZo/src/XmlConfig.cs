@@ -282,12 +282,12 @@ internal class XmlConfig
                 XmlConfig.ParseAlignment(config, attribute);
                 continue;
             }
-            // Offsets use the same rule as width, so negative offsets cannot be read from the
-            // attribute.
+            // Unlike width, offsets may carry a sign and surrounding white space, so negative
+            // offsets can be read from the attribute.
             if (attribute.LocalName.Equals(StringDecoder2.GetString(1580950488), global::System.StringComparison.OrdinalIgnoreCase))
             {
                 double offsetX;
-                if (!double.TryParse(attribute.Value, global::System.Globalization.NumberStyles.AllowDecimalPoint, global::System.Globalization.CultureInfo.InvariantCulture, out offsetX))
+                if (!double.TryParse(attribute.Value, global::System.Globalization.NumberStyles.AllowDecimalPoint | global::System.Globalization.NumberStyles.AllowLeadingSign | global::System.Globalization.NumberStyles.AllowLeadingWhite | global::System.Globalization.NumberStyles.AllowTrailingWhite, global::System.Globalization.CultureInfo.InvariantCulture, out offsetX))
                 {
                     continue;
                 }
@@ -297,7 +297,7 @@ internal class XmlConfig
             if (attribute.LocalName.Equals(StringDecoder2.GetString(1581200229), global::System.StringComparison.OrdinalIgnoreCase))
             {
                 double offsetY;
-                if (!double.TryParse(attribute.Value, global::System.Globalization.NumberStyles.AllowDecimalPoint, global::System.Globalization.CultureInfo.InvariantCulture, out offsetY))
+                if (!double.TryParse(attribute.Value, global::System.Globalization.NumberStyles.AllowDecimalPoint | global::System.Globalization.NumberStyles.AllowLeadingSign | global::System.Globalization.NumberStyles.AllowLeadingWhite | global::System.Globalization.NumberStyles.AllowTrailingWhite, global::System.Globalization.CultureInfo.InvariantCulture, out offsetY))
                 {
                     continue;
                 }

@@ -207,7 +207,7 @@ internal sealed class XmlElementModel : ElementConfiguration
             else if (attribute.LocalName.Equals(StringDecoder2.GetString(1580950488), StringComparison.OrdinalIgnoreCase))
             {
                 double offsetX;
-                if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out offsetX))
+                if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out offsetX))
                 {
                     model.SetOffsetX(offsetX);
                 }
@@ -215,7 +215,7 @@ internal sealed class XmlElementModel : ElementConfiguration
             else if (attribute.LocalName.Equals(StringDecoder2.GetString(1581200229), StringComparison.OrdinalIgnoreCase))
             {
                 double offsetY;
-                if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out offsetY))
+                if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out offsetY))
                 {
                     model.SetOffsetY(offsetY);
                 }

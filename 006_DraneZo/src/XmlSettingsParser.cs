@@ -177,7 +177,7 @@ internal sealed class XmlSettingsParser : TextStyle6
 				}
 				if (attribute.LocalName.Equals(StringDecoder2.GetString(1580950488), StringComparison.OrdinalIgnoreCase))
 				{
-					if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, (IFormatProvider)CultureInfo.InvariantCulture, out double offsetX))
+					if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, (IFormatProvider)CultureInfo.InvariantCulture, out double offsetX))
 					{
 						settings.SetOffsetX(offsetX);
 					}
@@ -185,7 +185,7 @@ internal sealed class XmlSettingsParser : TextStyle6
 				}
 				if (attribute.LocalName.Equals(StringDecoder2.GetString(1581200229), StringComparison.OrdinalIgnoreCase))
 				{
-					if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, (IFormatProvider)CultureInfo.InvariantCulture, out double offsetY))
+					if (double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, (IFormatProvider)CultureInfo.InvariantCulture, out double offsetY))
 					{
 						settings.SetOffsetY(offsetY);
 					}

@@ -342,11 +342,11 @@ internal sealed class ShapeXmlModel : ElementSettings5
 				ReadAlignment(model, attribute); }
 			else if (attribute.LocalName.Equals(StringDecoder2.GetString(1580950488), System.StringComparison.OrdinalIgnoreCase)) {
 				double offsetX;
-				if (double.TryParse(attribute.Value, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out offsetX) == true) {
+				if (double.TryParse(attribute.Value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, System.Globalization.CultureInfo.InvariantCulture, out offsetX) == true) {
 					model.SetOffsetX(offsetX); } }
 			else if (attribute.LocalName.Equals(StringDecoder2.GetString(1581200229), System.StringComparison.OrdinalIgnoreCase)) {
 				double offsetY;
-				if (double.TryParse(attribute.Value, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out offsetY) == true) {
+				if (double.TryParse(attribute.Value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, System.Globalization.CultureInfo.InvariantCulture, out offsetY) == true) {
 					model.SetOffsetY(offsetY); } }
 			else if (attribute.LocalName.Equals(StringDecoder2.GetString(1580950478), System.StringComparison.OrdinalIgnoreCase)) {
 				model.SetFormat(attribute.Value); }

@@ -543,7 +543,7 @@ internal class ElementSettings5 : XmlConfig
             else if (attr.LocalName.Equals(StringDecoder2.GetString(1580950488), StringComparison.OrdinalIgnoreCase))
             {
                 double result;
-                if (double.TryParse(attr.Value, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out result))
+                if (double.TryParse(attr.Value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, System.Globalization.CultureInfo.InvariantCulture, out result))
                 {
                     settings.SetOffsetX(result);
                 }
@@ -551,7 +551,7 @@ internal class ElementSettings5 : XmlConfig
             else if (attr.LocalName.Equals(StringDecoder2.GetString(1581200229), StringComparison.OrdinalIgnoreCase))
             {
                 double result;
-                if (double.TryParse(attr.Value, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out result))
+                if (double.TryParse(attr.Value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, System.Globalization.CultureInfo.InvariantCulture, out result))
                 {
                     settings.SetOffsetY(result);
                 }

@@ -31,14 +31,14 @@ internal sealed class ArgbSampler : ArgbSamplerBase
         if (x >= maxX)
         {
             int offset = x - maxX;
-            x = ((offset > width) ? (minX + offset % width) : (minX + offset));
+            x = ((offset >= width) ? (minX + offset % width) : (minX + offset));
         }
 
         if (y >= maxY)
         {
             int height = maxY - minY;
             int offset = y - maxY;
-            y = ((offset > height) ? (minY + offset % height) : (minY + offset));
+            y = ((offset >= height) ? (minY + offset % height) : (minY + offset));
         }
 
         int pixel = pixels[x - minX + (y - minY) * (maxX - minX)];
@@ -71,14 +71,14 @@ internal sealed class ArgbSampler : ArgbSamplerBase
         if (x >= maxX)
         {
             int offset = x - maxX;
-            x = ((offset > width) ? (minX + offset % width) : (minX + offset));
+            x = ((offset >= width) ? (minX + offset % width) : (minX + offset));
         }
 
         if (y >= maxY)
         {
             int height = maxY - minY;
             int offset = y - maxY;
-            y = ((offset > height) ? (minY + offset % height) : (minY + offset));
+            y = ((offset >= height) ? (minY + offset % height) : (minY + offset));
         }
 
         int pixel = pixels[x - minX + (y - minY) * (maxX - minX)];

@@ -20,12 +20,6 @@ internal sealed class ObjectSet : ScriptValueCollection
             this.set = set;
         }
 
-        [DebuggerBrowsable(DebuggerBrowsableState.RootHidden)]
-        public ScriptValue2[] Items
-        {
-            get { return this.ToArray(); }
-        }
-
         public ScriptValue2[] ToArray()
         {
             // Sized from GetLength, so the enumeration must yield exactly that many items.

@@ -56,7 +56,10 @@ internal sealed class EvalStack : ObjectStack
         // reach it again.
         if (restored != null && keepLast)
         {
-            this.GetNodeStack().CloneTyped(restored);
+            CanvasState2 saved = restored.CopyInstance();
+            saved.SetStamp(restored.GetStamp());
+            this.GetNodeStack().CloneTyped(saved);
+            this.nodeDepth += 1;
         }
     }
 
@@ -77,14 +80,24 @@ internal sealed class EvalStack : ObjectStack
 
     public void RemoveEntry(ModelSnapshot entry)
     {
-        ModelSnapshot found = FindEntry(entry.GetTicks());
+        long ticks = entry.GetTicks();
+        ModelSnapshot found = FindEntry(ticks);
         if (found != null)
         {
             entry.Apply(this, found);
         }
-        // Nodes are restored and the count reduced even when no matching entry was found.
-        RestoreNodes(false);
-        this.entryCount -= 1;
+        // Nodes are restored down to the matching stamp; the count drops only for a found entry.
+        int depth;
+        do
+        {
+            depth = this.nodeDepth;
+            RestoreNodes(false);
+        }
+        while (found != null && this.nodeDepth != depth && this.currentNode.GetStamp() != ticks);
+        if (found != null)
+        {
+            this.entryCount -= 1;
+        }
     }
 
     /// <summary>

@@ -315,7 +315,7 @@ internal sealed class MatrixTransform2 : ComponentRegistry
 	/// </summary>
 	public override bool Process(ExecutionContext context)
 	{
-		float[] array;
+		float[] array = null;
 		System.Drawing.Drawing2D.Matrix matrix;
 		System.Drawing.PointF[] array2;
 		float num;
@@ -353,12 +353,17 @@ internal sealed class MatrixTransform2 : ComponentRegistry
 				new System.Drawing.PointF(num2, num)
 			};
 			matrix2.TransformPoints(array2);
+			matrix2.Dispose();
 			context.Push((double)array2[0].X);
 			context.Push((double)array2[0].Y);
 		}
 		else
 		{
 			ProtocolMessage.SendError(context, new NamedTypeInfo2());
+		}
+		if (array != null)
+		{
+			matrix.Dispose();
 		}
 		result = true;
 		return result;

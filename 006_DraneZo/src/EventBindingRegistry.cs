@@ -47,7 +47,10 @@ internal sealed partial class EventBindingRegistry : RefCountedBase
         /// </summary>
         private void DetachHandler()
         {
-            owner.entm().RemoveHandler(entry);
+            if (entry != null)
+            {
+                owner.entm().RemoveHandler(entry);
+            }
             entry = null;
         }
 

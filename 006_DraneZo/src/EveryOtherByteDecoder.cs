@@ -8,15 +8,19 @@ using System;
 internal sealed class EveryOtherByteDecoder : PixelConverterBase
 {
 	/// <summary>
-	/// Keeps every even-indexed byte of the whole source, so the target must hold at least half of
-	/// the source length.
+	/// Keeps the first byte of each two-byte pixel in the given region, writing one byte per pixel
+	/// into the target region.
 	/// </summary>
 	protected override void DecodeEveryOtherByte(byte[] source, int sourceOffset, int sourceStride, int width, int height, byte[] target, int targetOffset, int targetStride)
 	{
-		int targetIndex = 0;
-		for (int i = 0; i < source.Length; i = i + 2)
+		for (int y = 0; y < height; y++)
 		{
-			target[targetIndex++] = source[i];
+			int sourceIndex = sourceOffset + y * RowStride;
+			int targetIndex = targetOffset + y * targetStride;
+			for (int x = 0; x < width; x++)
+			{
+				target[targetIndex + x] = source[sourceIndex + 2 * x];
+			}
 		}
 	}
 }

@@ -504,10 +504,10 @@ internal sealed class ParagraphListProperties : IStyleCatalog
         text = string.Empty;
         // This is the fallback indent when the level has no list tab stop and no left indentation.
         indent = 36f;
-        NumberingInstance overrideInstance = (NumberingInstance)context.GetObjects()[GetListOverrideId().GetValue()];
+        NumberingInstance overrideInstance = GetListOverrideId() != null && GetLevel() != null ? (NumberingInstance)context.GetObjects()[GetListOverrideId().GetValue()] : null;
         listLevel = null;
-        AbstractNumbering abstractNumbering = context.GetAbstractNumberings()[overrideInstance.GetAbstractId().GetValue()];
-        List<ListLevel> abstractLevels = abstractNumbering.GetLevels();
+        AbstractNumbering abstractNumbering = overrideInstance != null ? context.GetAbstractNumberings()[overrideInstance.GetAbstractId().GetValue()] : null;
+        List<ListLevel> abstractLevels = abstractNumbering != null ? abstractNumbering.GetLevels() : new List<ListLevel>();
         // Unlike the loop above, this one takes the first level whose index equals the level
         // value.
         foreach (ListLevel candidate in abstractLevels)
@@ -680,7 +680,7 @@ internal sealed class TableProperties2 : TableProperties, IStyleCatalog
             case TableWidthProperty.WtableWidthPropertyType.Dxa:
                 return NumberFormatting.FormatWithSpace(width / 20f);
             case TableWidthProperty.WtableWidthPropertyType.Pct:
-                return string.Concat(width / 50f, StringTable5.Lookup(-844751658));
+                return string.Concat((width / 50f).ToString(System.Globalization.CultureInfo.InvariantCulture), StringTable5.Lookup(-844751658));
             default:
                 return StringTable5.Lookup(-844740210);
         }

@@ -227,8 +227,14 @@ internal sealed class ExcelPageWriter
 		}
 
 		// Written to the output before the archive is disposed.
-		archive.gcaa(output);
-		archive.Dispose();
+		try
+		{
+			archive.gcaa(output);
+		}
+		finally
+		{
+			archive.Dispose();
+		}
 	}
 
 	private void SaveRaw(RenderOptions4 options, Stream output)

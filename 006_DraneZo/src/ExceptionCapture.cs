@@ -66,7 +66,7 @@ internal sealed class ExceptionCapture : MemberAccessor
             njm o = njm.didi(method.ReflectedType.ToString(), method.Name);
             string fileName = frame.GetFileName();
             int fileLineNumber = frame.GetFileLineNumber();
-            if (fileName != null || fileLineNumber >= 0)
+            if (fileName != null || fileLineNumber > 0)
             {
                 result.Add(njm.didh(o, fileName, fileLineNumber, default(Tolerance<int>)));
             }

@@ -83,11 +83,11 @@ internal sealed class ExecutionContext : ValueStack
             }
         }
 
-        // When isRemoveClipboard is set, the stamped state that stopped the unwind is pushed back,
+        // When isRemoveClipboard is set, a copy of the stamped state that stopped the unwind is pushed back,
         // so the boundary stays in place for a later release.
         if (resources != null && isRemoveClipboard)
         {
-            GetScopeStack().TransformNode(resources);
+            GSave(resources.GetStamp());
         }
     }
 
@@ -112,13 +112,23 @@ internal sealed class ExecutionContext : ValueStack
     /// </summary>
     public void PopEvent(SourceItem path)
     {
-        SourceItem sourceItem = FindPath(path.fcwb());
+        long resourcesPtr = path.fcwb();
+        SourceItem sourceItem = FindPath(resourcesPtr);
         if (sourceItem != null)
         {
             path.fcvv(this, sourceItem);
         }
-        ReleaseCurrent(isRemoveClipboard: false);
-        _eventCount--;
+        int depth;
+        do
+        {
+            depth = _saveDepth;
+            ReleaseCurrent(isRemoveClipboard: false);
+        }
+        while (sourceItem != null && _saveDepth != depth && _resources.GetStamp() != resourcesPtr);
+        if (sourceItem != null)
+        {
+            _eventCount--;
+        }
     }
 
     /// <summary>

@@ -728,10 +728,10 @@ internal partial class ExecutionState
 	}
 
 	/// <summary>
-	/// Fills every region with its starting value. Some regions share a single object: the glue
-	/// cells, the shape cells, and the cells from Key47 to Key50 - 1. The *Changed setters store a
-	/// fresh object, so they replace one cell only. The integer region gets a separate object per
-	/// cell because the defaults below are written in place through SetIntFromEnum.
+	/// Fills every region with its starting value. Some regions share a single object: the shape
+	/// cells, and the cells from Key47 to Key50 - 1. The *Changed setters store a fresh object, so
+	/// they replace one cell only. The glue and integer regions get a separate object per cell
+	/// because they can be written in place through SetValueAtRef and SetIntFromEnum.
 	/// </summary>
 	private void InitializeCells()
 	{
@@ -740,11 +740,10 @@ internal partial class ExecutionState
 		{
 			cells[i] = ControlReference.Undefined;
 		}
-		EdgeRecord zeroGlue = new EdgeRecord(TokenKind3.GlueRef, Spacing2.Zero, 1);
-		cells[ReadKey20()] = zeroGlue;
+		cells[ReadKey20()] = new EdgeRecord(TokenKind3.GlueRef, Spacing2.Zero, 1);
 		for (int j = ReadKey20() + 1; j <= ReadKey23() - 1; j++)
 		{
-			cells[j] = zeroGlue;
+			cells[j] = new EdgeRecord(TokenKind3.GlueRef, Spacing2.Zero, 1);
 		}
 		StateHolder emptyShape = new StateHolder(TokenKind3.ShapeRef, 1, null);
 		cells[ReadKey24()] = emptyShape;

@@ -29,6 +29,7 @@ internal sealed class ExpirationLimit : ScopeBase
     {
         // Each EndScope replaces the previous token, so the timeout restarts from the latest
         // EndScope.
+        _cancellation?.Dispose();
         _cancellation = new CancellationTokenSource(_timeout);
     }
 }

@@ -8,7 +8,7 @@ internal sealed partial class ExportOptions : IGlyphTables
 
     private CounterHolder secondaryCounter;
 
-    private ExportFormat format = ExportFormat.Default;
+    private ExportFormat format = default(ExportFormat);
 
     public ExportOptions()
     {

@@ -76,7 +76,7 @@ internal sealed class ExportVisitor : ElementVisitor
 			}
 			exporter.FillPath(clipPath);
 		}
-		float[] charWidths = null;
+		float[] charWidths = ComputeCharWidths(text);
 		// When there is no fill, or the fill's source is transparent, only an outline is drawn,
 		// and only if there is a stroke.
 		if (text.GetFill() == null || (text.GetFill() is ContextBinding && ((ContextBinding)(object)text.GetFill()).GetSource()
@@ -86,6 +86,7 @@ internal sealed class ExportVisitor : ElementVisitor
 			{
 				if (text.GetStroke().GetSource() == null)
 				{
+					EndElement(text);
 					return;
 				}
 				Pen pen = CreatePen(text.GetStroke());
@@ -493,7 +494,7 @@ internal sealed class ExportVisitor : ElementVisitor
 		}
 		// A zero-width stroke, or a solid stroke with zero alpha, is removed so that PaintPath
 		// skips it.
-		if (stroke.GetSource().GetBrushType() == BrushType.Solid && ((ContextBinding)(object)stroke.GetSource()).GetSource().GetAlpha() == 0)
+		if (stroke.GetSource() == null || (stroke.GetSource().GetBrushType() == BrushType.Solid && ((ContextBinding)(object)stroke.GetSource()).GetSource().GetAlpha() == 0))
 		{
 			path.SetStroke(null);
 		}

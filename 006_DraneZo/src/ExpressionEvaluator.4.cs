@@ -169,7 +169,7 @@ internal sealed class ExpressionEvaluator : NodeEvaluator {
                                     length = buffer.GetLength();
                                     // Copies elements index..length-1. For example, length 5 at
                                     // index 2 gives a 3-element array.
-                                    restArray = scope.GetRealm().GetIntrinsics().GetArrayFactory().CreateArray(length - index, null);
+                                    restArray = scope.GetRealm().GetIntrinsics().GetArrayFactory().CreateArray(index < length ? length - index : 0u, null);
                                     for (restIndex = index; restIndex < length; restIndex++) {
                                         ScriptValue restItem;
                                         buffer.TryGetElement(restIndex, out restItem);
@@ -211,6 +211,7 @@ internal sealed class ExpressionEvaluator : NodeEvaluator {
                                     } else {
                                         TryStep(cursor, out item, out done);
                                     }
+                                    bool usedDefault = false;
                                     if (ValueChecks.IsUndefined(item)) {
                                         // Only an Undefined element triggers the default. Null and
                                         // other falsy values are kept.
@@ -219,12 +220,13 @@ internal sealed class ExpressionEvaluator : NodeEvaluator {
                                             return defaultValue;
                                         }
                                         item = defaultValue;
+                                        usedDefault = true;
                                     }
                                     name = (object)withDefault.GetTarget() as IdentifierNode;
                                     if (name != null) {
                                         // An anonymous function used as a default takes the
                                         // target's name.
-                                        if (SyntaxHelpers.IsFunctionLike<Node2>(withDefault.GetDefault())) {
+                                        if (usedDefault && SyntaxHelpers.IsFunctionLike<Node2>(withDefault.GetDefault())) {
                                             ((FunctionBase)(object)item).SetFunctionName(new StringValue(name.GetName()), null, false);
                                         }
                                         AssignToName(scope, name.GetName(), item, environment, checkStrict);
@@ -301,12 +303,14 @@ internal sealed class ExpressionEvaluator : NodeEvaluator {
                 if (withDefault != null) {
                     ScriptValue item;
                     source.TryGetValue(key, out item);
+                    bool usedDefault = false;
                     if (ValueChecks.IsUndefined(item)) {
                         ScriptValue defaultValue = NodeEvaluator.Create(withDefault.GetDefault()).Evaluate(context);
                         if (context.IsAbrupt()) {
                             return defaultValue;
                         }
                         item = defaultValue;
+                        usedDefault = true;
                     }
                     ValueNode2 defaultTarget = (object)withDefault.GetTarget() as ValueNode2;
                     if (defaultTarget != null) {
@@ -316,7 +320,7 @@ internal sealed class ExpressionEvaluator : NodeEvaluator {
                     // In shorthand form without a separate target, the key's identifier is the
                     // binding name.
                     IdentifierNode defaultName = (object)withDefault.GetTarget() as IdentifierNode ?? keyName;
-                    if (SyntaxHelpers.IsFunctionLike<Node2>(withDefault.GetDefault())) {
+                    if (usedDefault && SyntaxHelpers.IsFunctionLike<Node2>(withDefault.GetDefault())) {
                         ((FunctionBase)(object)item).SetFunctionName((ScriptValue)defaultName.GetName(), null, false);
                     }
                     AssignToName(context.Context, defaultName.GetName(), item, environment, checkStrict);

@@ -39,8 +39,8 @@ internal sealed partial class ExpressionFunctions : FunctionTableBase
 
     protected override BindingTarget Evaluate(string name, BindingTarget target, BindingTarget[] arguments)
     {
-        // The target value may be null; only the first check is safe on null, and the later
-        // branches dereference it.
+        // The target value may be null; branches that dereference it return an empty result
+        // when it is null.
         ScriptValue value = (ScriptValue)target.GetValue();
         if ((name).Equals(LiteralResolver.Resolve(-1746590966)))
         {
@@ -61,14 +61,20 @@ internal sealed partial class ExpressionFunctions : FunctionTableBase
         }
         if ((name) == LiteralResolver.Resolve(-1746591306))
         {
+            if (value == null)
+                return Empty();
             return FromString(value.GetText());
         }
         if ((name) == LiteralResolver.Resolve(-1746591349))
         {
+            if (value == null)
+                return Empty();
             return FromBool(value.IsValid());
         }
         if ((name) == LiteralResolver.Resolve(-1746591339))
         {
+            if (value == null)
+                return Empty();
             ScriptValue parent = value.GetParent();
             // A value with no parent gives an empty result instead of null.
             if (parent == null)

@@ -1,6 +1,6 @@
 [System.Runtime.InteropServices.ComVisible(true)]
 [ComVisible(CompatibilityLevel.Standard)]
-internal sealed class ExpressionNode : ExpressionNodeBase
+internal sealed partial class ExpressionNode : ExpressionNodeBase
 {
     private readonly INode _inner;
 

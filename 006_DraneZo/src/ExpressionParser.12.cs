@@ -296,11 +296,12 @@ sealed partial class ExpressionParser : NodeBinding
       result.SetSecondaryValue(innerNode.__nac31369518414f91501dcc1c(-1));
       result.SetFormat(gwan.UnwrapNode(root));
       gwan.SetAttribute(result.GetFormat(), (IRankedItem)(result.GetPrimaryValue()), (IRankedItem)(result.GetSecondaryValue()));
-      // The outer scope list comes back only after the closing token has matched.
+      // The outer scope list comes back here once the closing token has matched, or in the catch below.
       pendingDeclarations = previousDeclarations;
     }
     catch (ResolutionException ex)
     {
+      pendingDeclarations = previousDeclarations;
       __n818ded93a1d9589ccb44e978(ex);
       __n1633cf00fcca09e111911360(innerNode, ex);
       result.SetFormat(gwan.CreateNodeFromParts(innerNode, (IRankedItem)(result.GetPrimaryValue()), innerNode.__nac31369518414f91501dcc1c(-1), ex));

@@ -47,7 +47,7 @@ internal abstract class ExpressionParser : ErrorFactory
       }
       else
       {
-        if (index < array.Length && array[index].__n8122039cc8f56f8135d1af73() == 41 && array[index].__ndae026eeb352502a43f712a8() == StringTable5.Lookup(-844703226))
+        if (index < array.Length && array[index].__n8122039cc8f56f8135d1af73() == 41 && array[index].__ndae026eeb352502a43f712a8().ToLowerInvariant() == StringTable5.Lookup(-844703226))
         {
           FunctionCall functionCall = this.CreateFunctionCall(array[index], b);
           if ((CssValue) functionCall != (CssValue) null)
@@ -87,8 +87,10 @@ internal abstract class ExpressionParser : ErrorFactory
       string lower = argument.__nbdf3de18be5b39524ca52f8e().ToLowerInvariant();
       first = ExpressionParser.keywordValues.guzd(lower);
       if (first == (CssValue) null)
-        throw ParseErrors.fapd(a.__n8122039cc8f56f8135d1af73());
+        throw ParseErrors.fapd(argument.__n8122039cc8f56f8135d1af73());
     }
+    else
+      throw ParseErrors.fapd(argument.__n8122039cc8f56f8135d1af73());
     CssValue second = this.Parse(next.__n9974b8eb284b77717ada0960(), b);
     CssValue[] operands = new CssValue[2]{ first, second };
     return operands != null ? new FunctionCall(key, operands) : (FunctionCall) null;

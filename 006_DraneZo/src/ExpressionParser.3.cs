@@ -164,17 +164,19 @@ internal sealed partial class ExpressionParser : NodeBinding
                 case '7':
                 case '8':
                 case '9':
-                    // A digit escape always takes exactly three characters after the backslash and
-                    // reads them as base 8. Digits 8 or 9, or fewer than three characters before
-                    // the end, make Convert or Substring throw.
-                    string octal = literal.Substring(index + 1, 3);
+                    // A digit escape takes one to three characters after the backslash, the later
+                    // ones only while they are digits 0 to 7 before the closing quote, and reads
+                    // them as base 8. A leading 8 or 9 makes Convert throw.
+                    int digits = 1;
+                    while (digits < 3 && index + 1 + digits < literal.Length - 1 && literal[index + 1 + digits] >= '0' && literal[index + 1 + digits] <= '7') digits++;
+                    string octal = literal.Substring(index + 1, digits);
                     // The byte goes through gwar's encoding, not straight to a char, so values
                     // above 127 depend on that encoding.
                     char octalChar = gwar.GetChars(new byte[] { Convert.ToByte(octal, 8) })[0];
                     builder.Append(octalChar);
-                    // Skips the backslash and three digits, so the next scan resumes just after
+                    // Skips the backslash and the digits, so the next scan resumes just after
                     // the escape.
-                    index += 4;
+                    index += 1 + digits;
                     break;
                 case 'x':
                     // A hex escape takes exactly two digits after 'x'. Example: \x41 appends the
@@ -244,9 +246,9 @@ internal sealed partial class ExpressionParser : NodeBinding
             }
             start = index;
         }
-        // The builder is empty only when there was no escape, or every escape added nothing and no
-        // text came before it. The whole inner span is then taken directly.
-        if (builder.Length == 0) return literal[1..^1];
+        // start is still 1 only when there was no escape. The whole inner span is then taken
+        // directly.
+        if (start == 1) return literal[1..^1];
         // Copies what follows the last escape, leaving out the closing quote.
         builder.Append(literal, start, literal.Length - start - 1);
         return builder.ToString();

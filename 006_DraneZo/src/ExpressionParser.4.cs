@@ -515,11 +515,10 @@ internal sealed partial class ExpressionParser : NodeBinding
                     // item.
                     if (int32_1 == 126)
                     {
-                        // The value of this lookahead call is discarded; the branch below only
-                        // inspects the token at offset 1, so a list whose next token is 126 opens
-                        // an item only when offset 1 is 28 or 126.
-                        innerNode.__ne0ac0facaf7ba6b9eff0ec27(2);
-                        if (innerNode.__ne0ac0facaf7ba6b9eff0ec27(1) == 28 || innerNode.__ne0ac0facaf7ba6b9eff0ec27(1) == 126)
+                        // The branch below inspects the token at offset 2, so a list whose next
+                        // token is 126 opens an item only when offset 2 is 28 or 126.
+                        int int32_3 = innerNode.__ne0ac0facaf7ba6b9eff0ec27(2);
+                        if (int32_3 == 28 || int32_3 == 126)
                         {
                             int32_2 = 1;
                         }

@@ -225,10 +225,9 @@ internal sealed partial class ExpressionParser : NodeBinding
             this.gwan.SetAttribute(result.GetFormat(), (IRankedItem)result.GetPrimaryValue(), (IRankedItem)result.GetSecondaryValue());
             // Only objects whose types are outside this list get their source span attached here.
             // StatementList and LinkedNode3 are in the list, so block and ParseFunction results
-            // are skipped here. ParseBlock2 sets its own span. If a branch leaves textSource null
-            // and its type is not in the list, this call throws NullReferenceException, which the
-            // ResolutionException handler does not catch.
-            if (!(result.textSource is QuadNode) && !(result.textSource is StatementList) && !(result.textSource is NodePair2) && !(result.textSource is VisitorPair) && !(result.textSource is GroupNode4) && !(result.textSource is ContainerNode4) && !(result.textSource is LinkedNode3))
+            // are skipped here. ParseBlock2 sets its own span. A branch that leaves textSource
+            // null is skipped as well.
+            if (result.textSource != null && !(result.textSource is QuadNode) && !(result.textSource is StatementList) && !(result.textSource is NodePair2) && !(result.textSource is VisitorPair) && !(result.textSource is GroupNode4) && !(result.textSource is ContainerNode4) && !(result.textSource is LinkedNode3))
             {
                 result.textSource.SetLinkedTarget(this.GetSourceSpan((TextSpan2)result.GetPrimaryValue(), (TextSpan2)result.GetSecondaryValue()));
             }

@@ -137,7 +137,7 @@ internal sealed partial class ExpressionParser2 : ProxyNode {
             ActiveBuffer.__n068ce42eb515c4377cb92e90(root, body.Syntax());
             // This relies on Link36 being assigned above. The body statement is attached to the
             // term node and is not stored in BinaryResult itself.
-            result.Link36.__n804ab28d56a350198602f710(body.Statement);
+            result.Link36?.__n804ab28d56a350198602f710(body.Statement);
             result.__n7529495bbddad5cc6e97b8c6(egac.__nc63089caef389b7f70d3717c(-1));
             result.SetValue(ActiveBuffer.__n9b4cbb65fb8e2cceb5411072(root));
             ActiveBuffer.__n209ae26108619df0ebc4bc14(result.GetValue(), (ILayoutSettings)result.First, (ILayoutSettings)result.Second);

@@ -295,6 +295,7 @@ internal sealed partial class ExpressionParser2 : ProxyNode
         }
         catch (ParseException ex)
         {
+            PendingDeclarations = savedDeclarations;
             Report(ex);
             Synchronize(Input, ex);
             result.SetSyntax(ActiveBuffer.CreateErrorNode(Input, (ILayoutSettings)result.First, Input.PeekToken(-1), ex));

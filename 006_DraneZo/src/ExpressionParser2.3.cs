@@ -174,17 +174,18 @@ internal sealed partial class ExpressionParser2 : ProxyNode
 			case '8':
 			case '9':
 			{
-				// Exactly three digits follow the backslash and are read as base 8, e.g. "\101"
-				// gives byte 65. Anything above octal 377 does not fit a byte and makes
-				// Convert.ToByte throw.
-				string octal = literal.Substring(index + 1, 3);
+				// One to three digits follow the backslash, the later ones only while they are 0 to
+				// 7 before the closing quote, and are read as base 8, e.g. "\101" gives byte 65.
+				// Anything above octal 377 does not fit a byte and makes Convert.ToByte throw.
+				int digits = 1;
+				while (digits < 3 && index + 1 + digits < literal.Length - 1 && literal[index + 1 + digits] >= '0' && literal[index + 1 + digits] <= '7') digits++;
+				string octal = literal.Substring(index + 1, digits);
 				byte[] bytes = new byte[1];
 				bytes[0] = Convert.ToByte(octal, 8);
 				char value = byteEncoding.GetChars(bytes)[0];
 				stringBuilder.Append(value);
-				// Skips the backslash and the three digits. The 'x' case also adds 4: backslash,
-				// 'x' and two hex digits.
-				index += 4;
+				// Skips the backslash and the digits.
+				index += 1 + digits;
 				continue;
 			}
 			case 'x':
@@ -258,9 +259,9 @@ internal sealed partial class ExpressionParser2 : ProxyNode
 			stringBuilder.Append(c);
 			index += 2;
 		}
-		// An empty builder means no backslash was found, so the text between the quotes is
+		// A start still at 1 means no backslash was found, so the text between the quotes is
 		// returned unchanged.
-		if (stringBuilder.Length == 0)
+		if (start == 1)
 		{
 			return literal.Substring(1, literal.Length - 2);
 		}

@@ -496,8 +496,8 @@ internal sealed partial class ExpressionParser2 : ProxyNode
 				alt = 1;
 				break;
 			case 126:
-				Input.ReadInt(2);
-				if (Input.ReadInt(1) == 28 || Input.ReadInt(1) == 126)
+				int secondKind = Input.ReadInt(2);
+				if (secondKind == 28 || secondKind == 126)
 				{
 					alt = 1;
 				}

@@ -57,6 +57,7 @@ internal sealed class ExpressionParser2
 					if (depth == 0)
 					{
 						list.Add(new TargetReference(new TransformFilter(block)));
+						block = string.Empty;
 					}
 				}
 				continue;
@@ -72,7 +73,7 @@ internal sealed class ExpressionParser2
 					if (depth == 0)
 					{
 						list.Add(new TargetReference(new TransformFilter(block)));
-						// The buffer is cleared only here, once the whole block has been emitted.
+						// The buffer is cleared once the whole block has been emitted.
 						block = string.Empty;
 					}
 				}

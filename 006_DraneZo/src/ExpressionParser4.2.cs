@@ -927,7 +927,7 @@ internal partial class ExpressionParser4 : HookBase
                 {
                     fpeg().BeginStatement(StringDecoder2.GetString(1579597960)).cgxi((TokenKind3)105, test, (System.Collections.Generic.List<int>)null);
                     fpeg().AddLine(StringDecoder2.GetString(1579597998), true);
-                    fpeg().FinishStatement();
+                    fpeg().PushValueLine(SourceReader.fpgv);
                     relation = '=';
                 }
                 if (test == 2)

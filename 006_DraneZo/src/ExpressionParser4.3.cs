@@ -415,10 +415,12 @@ internal partial class ExpressionParser4 : HookBase {
             CompileExpression();
             break;
         case 251:
-            if (HasActiveValue() && GetScanner().GetCurrentGroup() == GroupKind.MathShift) {
-                ResetStackTop();
-            } else {
-                WriteHeader();
+            if (HasActiveValue()) {
+                if (GetScanner().GetCurrentGroup() == GroupKind.MathShift) {
+                    ResetStackTop();
+                } else {
+                    WriteHeader();
+                }
             }
             break;
         case 204:
@@ -916,9 +918,7 @@ internal partial class ExpressionParser4 : HookBase {
                         break;
                     case 3:
                         LookaheadChar = (char)entry.GetFourthByte();
-                        wrapper = new ResourceWrapper(LookaheadChar);
-                        wrapper.Inner = NodeStack.Pop();
-                        NodeStack.Push(wrapper);
+                        NodeStack.Push(new ResourceWrapper(LookaheadChar));
                         break;
                     case 7:
                     case 11:
@@ -980,10 +980,8 @@ internal partial class ExpressionParser4 : HookBase {
         // At flags of 2000 or more, request slot 14 takes precedence over slot 13 when it is set.
         if (evnd.GetFlags() >= 2000 && !ReferenceEquals(GetScanner().GetRequestSlot14(), TextPlacement.Plain)) {
             evnd.Children.Add(new RepeatNode2(GetScanner().GetRequestSlot14(), TokenType.Option13.GetNumericCode()));
-        } else if (!ReferenceEquals(GetScanner().GetRequestSlot13(), TextPlacement.Plain)) {
-            evnd.Children.Add(new RepeatNode2(GetScanner().GetRequestSlot13()));
         } else {
-            TextPlacement placement = EnsureRecord();
+            TextPlacement placement = ReferenceEquals(GetScanner().GetRequestSlot13(), TextPlacement.Plain) ? EnsureRecord() : GetScanner().GetRequestSlot13();
             // The cached record is copied so that the scaling below never alters it.
             placement = new TextPlacement(placement.offset, placement.horizontal.Amount, placement.horizontal.Order, placement.vertical.Amount, placement.vertical.Order);
             if (evnd.GetFlags() >= 2000) {

@@ -578,7 +578,14 @@ internal partial class ExpressionParser4 : HookBase
         KeywordOperator item = new KeywordOperator(GetScanner().GetLimitSlot01());
         if (Math.Abs(evnd.Depth) == 102)
             evnd.SetFlags(1000);
-        evnd.Children.Add(item);
+        if (Math.Abs(evnd.Depth) == 203)
+        {
+            StateNode node = new StateNode();
+            node.SetFirstSlot(new DisposableHolder((StyledElement2)item));
+            evnd.Children.Add(node);
+        }
+        else
+            evnd.Children.Add(item);
     }
 
     private void HandleDelimiter()

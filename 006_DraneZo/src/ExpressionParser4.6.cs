@@ -69,6 +69,7 @@ internal partial class ExpressionParser4 : HookBase
             TextPair3 frameSource = GetScanner().GetFrameSource();
             bool frameEnabled = GetScanner().IsFrameEnabled();
             DataKind dataContext = GetScanner().GetContext();
+            string fileName = GetScanner().GetFileName();
 
             GetScanner().Phase = StoreMode.Inline;
             GetScanner().SetFrameSource(new StreamTextProvider(stream));
@@ -86,6 +87,7 @@ internal partial class ExpressionParser4 : HookBase
             {
                 GetScanner().SetContext(dataContext);
                 GetScanner().SetFrameSource(frameSource);
+                GetScanner().SetFileName(fileName);
                 // The phase is restored from the options when they set one. This mirrors the
                 // override in OnBeginDocument.
                 GetScanner().Phase = GetOptions().auym() == StoreMode.Unspecified ? phase : GetOptions().auym();
@@ -157,7 +159,7 @@ internal partial class ExpressionParser4 : HookBase
 
                     GetScanner().FinishAll(this, true);
                     // A recoverable abort resets the tables only partially.
-                    ResetTables(abort.IsRecoverable());
+                    ResetTables(!abort.IsRecoverable());
                 }
             }
             catch (Exception ex)

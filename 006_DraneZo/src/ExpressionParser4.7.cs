@@ -440,7 +440,7 @@ internal partial class ExpressionParser4 : ScriptParser
                         }
                         break;
                     case '\u0003':
-                        SetStateIndex(((int)node.fach() >= 13) ? 15 : ((int)node.fach() + 1));
+                        SetStateIndex(((int)node.fach() >= 14) ? 15 : ((int)node.fach() + 1));
                         break;
                     }
                 }
@@ -1302,7 +1302,7 @@ internal partial class ExpressionParser4 : ScriptParser
         if (first.fach() == (NodeKind4)10)
         {
             Spacing2 target2 = ((NestedLevel)first).Target;
-            NestedLevel nested = NestedLevel.CreateNestedFromParent(new Spacing2(gap - target2.eddl, -target2.eddm.ftxv, target2.eddm.ftxw, -target2.eddn.ftxv, target2.eddn.ftxw), Mode3.dhxa);
+            NestedLevel nested = NestedLevel.CreateNestedFromParent(new Spacing2(offset - target2.eddl, -target2.eddm.ftxv, target2.eddm.ftxw, -target2.eddn.ftxv, target2.eddn.ftxw), Mode3.dhxa);
             prefix.Add(first);
             prefix.Add(marker);
             prefix.Add(nested);
@@ -1481,7 +1481,7 @@ internal partial class ExpressionParser4 : ScriptParser
         }
         if (hasMarker)
         {
-            Context.Children.RemoveRange(index, 1);
+            Context.Children.RemoveRange(index - 1, 2);
         }
         return true;
     }

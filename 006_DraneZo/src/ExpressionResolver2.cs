@@ -27,7 +27,7 @@ internal sealed class ExpressionResolver2 : RequestSenderBase2
         // escapes rebuild one character.
         string text = EncodingLookup.Utf8NoBomEncoding().GetString(UriEscaper.PercentDecode(new List<byte>(EncodingLookup.Utf8NoBomEncoding().GetBytes(word))).ToArray());
         Maybe<string> val = new DomainNameMapper(GetConnection()).ToAscii(text);
-        if (val.IsPresent())
+        if (!val.IsPresent())
         {
             Send(StringDecoder2.GetString(1580254825));
             return new Maybe<IResourceProvider6>();
@@ -43,7 +43,7 @@ internal sealed class ExpressionResolver2 : RequestSenderBase2
             }
         }
         Maybe<IResourceProvider6> maybe = new IpAddressParser(GetConnection()).ParseAddress(val.GetValue());
-        if (maybe.IsPresent() || maybe.GetValue().GetReader() == ErrorCategory.IPv4)
+        if (!maybe.IsPresent() || maybe.GetValue().GetReader() == ErrorCategory.IPv4)
         {
             return maybe;
         }

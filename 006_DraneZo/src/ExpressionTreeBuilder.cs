@@ -95,13 +95,9 @@ internal sealed class ExpressionTreeBuilder : ErrorFactory
                 value = new LengthValue3(token.GetDimension(), 11);
                 break;
             case 41:
-                // Flushes the previous function before starting a new argument list. The inner
-                // call clears args when the children end, so later siblings collect into a fresh
-                // argument list still tied to this function token.
-                FlushFunction(list, function, args);
-                args = new List<CssValue>();
-                function = token;
-                BuildList(token.GetFirstChild(), list, function, args);
+                // The children collect into their own argument list tied to this function token,
+                // so later siblings keep collecting into the enclosing function's arguments.
+                BuildList(token.GetFirstChild(), list, token, new List<CssValue>());
                 break;
             case 48:
                 value = new LengthValue3(token.GetDimension(), 19);
@@ -114,8 +110,8 @@ internal sealed class ExpressionTreeBuilder : ErrorFactory
                 throw ParseErrors.UnexpectedToken(token.GetTokenType());
         }
 
-        // Values seen before any function token are kept in args but discarded when the first
-        // function starts, because no call is emitted without a function.
+        // Values seen outside any function token are kept in args but discarded, because no call
+        // is emitted without a function.
         if (value != null)
         {
             if (args == null)

@@ -208,6 +208,7 @@ internal sealed class ExpressionValue : NotSupportedWriter
     {
         string name = engine.GetPropertyName(index);
         CssValue3 primitive = null;
+        SetScope(default(ScopeState));
         IMeasurement property = null;
         List<IMeasurement> propertyList = ResolveTokens(handler, element, boundary, engine, name, new HashSet<string>());
 

@@ -260,7 +260,7 @@ internal sealed class Context6 : FieldCursor
 
 	public override Context6 Clone()
 	{
-		return this;
+		return (Context6)MemberwiseClone();
 	}
 
 	public override void BeginScope()

@@ -867,12 +867,10 @@ internal sealed class XmlReaderWrapper
         while (!IsEndElementNamed(localElement))
         {
             reader.Read();
-            if (reader.NodeType != XmlNodeType.Element)
+            while (reader.NodeType == XmlNodeType.Element)
             {
-                continue;
+                reader.Skip();
             }
-
-            reader.Skip();
         }
     }
 

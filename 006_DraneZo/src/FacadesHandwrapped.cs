@@ -34,8 +34,8 @@ sealed class ImageLinkParser : InlineParser, IInlineHandler, IComBridge
             return Reject(reader, start);
         }
 
-        if (finder.Opener.Value.GetLength() != 2 &&
-            finder.Opener.Value.GetText()[0] != '!' && finder.Opener.Value.GetText()[1] != '[')
+        if (finder.Opener.Value.GetLength() != 2 ||
+            finder.Opener.Value.GetText()[0] != '!' || finder.Opener.Value.GetText()[1] != '[')
         {
             return Reject(reader, start);
         }

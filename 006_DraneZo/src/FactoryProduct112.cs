@@ -2,7 +2,7 @@ using System;
 
 internal sealed class FactoryProduct112 : ResourceBase
 {
-    private static String Keywords = "FONT STYLE";
+    private static String Keywords = ":FONT:STYLE:";
 
     public FactoryProduct112(String value, ActionBase3 owner)
     {

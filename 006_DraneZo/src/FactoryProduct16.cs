@@ -31,9 +31,12 @@ internal sealed class FactoryProduct16 : ResourceBase
                 }
             }
         }
-        // ancq is wrapped in the same string on both sides and then checked against knownValues.
-        // If the check fails, the formatted base value is used.
-        ancr = ((!StreamCopier.bequ(knownValues, StringTable5.Lookup(-844753871) + ancq + StringTable5.Lookup(-844753871), true)) ? System.Convert.ToString(Formatter.cung(this)) : ancq);
+        else
+        {
+            // ancq is wrapped in the same string on both sides and then checked against knownValues.
+            // If the check fails, the formatted base value is used.
+            ancr = ((!StreamCopier.bequ(knownValues, StringTable5.Lookup(-844753871) + ancq + StringTable5.Lookup(-844753871), true)) ? System.Convert.ToString(Formatter.cung(this)) : ancq);
+        }
         // This is an ordinal, case-sensitive comparison. It runs last, so it overrides every
         // earlier assignment to ancr.
         if (ancq.Equals(StringTable5.Lookup(-844740205)))

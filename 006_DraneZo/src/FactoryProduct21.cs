@@ -22,7 +22,7 @@ internal sealed class FactoryProduct21 : ResourceBase
 		}
 		if (this.ancq.Equals(StringTable5.Lookup(-844740205)))
 		{
-			this.ancr = DocumentLoader2.GetStyleValue(this.anco, StringTable5.Lookup(-844702871));
+			this.ancr = DocumentLoader2.GetStyleValue(this.anco.bnfe, StringTable5.Lookup(-844702871));
 			return;
 		}
 		if (this.ancq.EndsWith(StringTable5.Lookup(-844751658)))

@@ -18,7 +18,7 @@ internal class FactoryProduct243 : EmbeddedBase
 
         if (fStyle != null)
         {
-            DocumentLoader2.GetStyleValue(fStyle.PropertyList, StringTable5.Lookup(-844736841));
+            styleName = DocumentLoader2.GetStyleValue(fStyle.PropertyList, StringTable5.Lookup(-844736841));
         }
 
         fStyleName = fStyleType;

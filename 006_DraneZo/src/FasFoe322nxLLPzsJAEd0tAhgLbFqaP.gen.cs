@@ -16,7 +16,7 @@ internal sealed class RatioInRangeRule : RuleBase2 {
         value = (PrimitiveValue)(object)cssValue;
         reference = (PrimitiveValue)(object)style.GetPropertyCssValue(StringTable5.Lookup(-844736787));
         amount = value.GetFloatValue(value.PrimitiveType);
-        double referenceAmount = reference.GetFloatValue(reference.PrimitiveType);
+        double referenceAmount = (object)reference == null ? 0d : reference.GetFloatValue(reference.PrimitiveType);
         // Primitive type 2 is used directly as the ratio and type 3 is multiplied by 100. Any
         // other type is divided by the reference property's value and scaled by 100. Example: 10
         // against 100 in the same unit gives 10 and passes.

@@ -106,7 +106,7 @@ internal sealed class FieldFlattener
                         fieldAnnots.Remove(itemNum);
                     }
                 }
-                else
+                else if (field != null)
                     fieldAnnots[field.GetDepth()] = annot;
             }
         }

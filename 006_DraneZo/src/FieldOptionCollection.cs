@@ -30,6 +30,10 @@ internal sealed class FieldOptionCollection : FieldCollectionBase
 	private FieldOption FindOption(string name)
 	{
 		FieldOption result = null;
+		if (!Entries.ContainsKey(ResourceKeys.Get(49334161)))
+		{
+			return result;
+		}
 		OptionList options = Entries[ResourceKeys.Get(49334161)].ToOptionList();
 		// Indices run from 1 to Count inclusive. Every value is checked before any text, so a
 		// value match wins over an earlier option's text match.

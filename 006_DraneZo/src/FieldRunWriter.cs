@@ -23,6 +23,9 @@ internal sealed class FieldRunWriter
 	/// <summary>STD for default para generation</summary>
 	private ItemListRecord2 fallbackContext;
 
+	/// <summary>Last position whose bookmarks were written</summary>
+	private int bookmarkEnd = -1;
+
 	/// <summary>Gets pipeline context</summary>
 	public ContentSink GetStyle() => sink;
 
@@ -53,10 +56,9 @@ internal sealed class FieldRunWriter
 		while (current < session.GetStringTable().ckka() && current < end)
 		{
 			char c = session.GetStringTable().ckjz(current);
-			// A paragraph mark (13), a cell mark (7), or a 12 whose preceding position is a
-			// recorded break position ends the scan step; && binds tighter than ||, so the break
-			// test applies only to 12.
-			if (c == 13 || c == 7 || c == 12 && HasBreakAt(current - 1))
+			// A paragraph mark (13), a cell mark (7), or a 12 at a recorded break position
+			// ends the scan step; && binds tighter than ||, so the break test applies only to 12.
+			if (c == 13 || c == 7 || c == 12 && HasBreakAt(current))
 			{
 				// A terminator does not end the range when the items on both sides of it compare
 				// equal (from cfer when not last, or from cfep followed by a 12); it is kept for
@@ -95,7 +97,7 @@ internal sealed class FieldRunWriter
 		FieldRunWriter.PendingState state = new FieldRunWriter.PendingState();
 		int current = pos;
 		// With no entries from cfej the fallback context set through SetFallbackContext is used.
-		// If that is also null, the per-paragraph loop dereferences it.
+		// If that is also null, the per-paragraph loop uses style index 0.
 		ItemListRecord2 context = session.GetBodyWriter().cfej().Count > 0 ? session.GetBodyWriter().cfep(current) : fallbackContext;
 		SizedItemList[] paras = session.GetTableWriter().dhqw(current, end);
 		long[] paraBoundaries = session.GetTableWriter().dhqy(current, end);
@@ -151,7 +153,7 @@ internal sealed class FieldRunWriter
 			// The same state instance is passed on, so WriteText sees begin/end flags already
 			// updated for this paragraph.
 			FieldRunWriter.PendingState tif = state;
-			current = this.WriteParagraph(doc, pch, paras[i], current, context.GetItemCount(), isLastInParentSection, tif);
+			current = this.WriteParagraph(doc, pch, paras[i], current, context != null ? context.GetItemCount() : 0, isLastInParentSection, tif);
 			if (state.IsEnded() && state.HasBegun())
 				state = new FieldRunWriter.PendingState();
 		}
@@ -199,8 +201,8 @@ internal sealed class FieldRunWriter
 		if (this.GetDocument().GetBookmarksById().Count == 0)
 			return;
 		// The upper bound is inclusive, so a bookmark keyed at the position just past the
-		// paragraph is written here. It may be written again by the next paragraph.
-		for (int key = start; key <= end; ++key)
+		// paragraph is written here; positions already written are not written again.
+		for (int key = Math.Max(start, bookmarkEnd + 1); key <= end; ++key)
 		{
 			List<BookmarkInfo> bookmarkList = null;
 			if (this.GetDocument().GetBookmarksById().TryGetValue((long) key, out bookmarkList))
@@ -226,6 +228,7 @@ internal sealed class FieldRunWriter
 				}
 			}
 		}
+		bookmarkEnd = end;
 	}
 
 	/// <summary>Writes para begin part</summary>

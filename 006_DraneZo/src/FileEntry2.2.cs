@@ -59,7 +59,7 @@ internal class FileEntry2 {
         set {
             byte[] truncated = new byte[10];
             if (value != null && value.Length > 10) {
-                System.Array.ConstrainedCopy(value, 0, truncated, 0, 9);
+                System.Array.ConstrainedCopy(value, 0, truncated, 0, 10);
                 header = truncated;
                 return;
             }

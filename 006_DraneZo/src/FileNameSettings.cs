@@ -101,14 +101,13 @@ internal sealed class FileNameSettings
         string code = BuildAnalyticsCode(text);
         // This reads the shared instance, not this object, so SetInstance must be called with a
         // template first. A trailing newline is always appended.
-        string result = GetInstance().GetTemplate().Replace("{analytics_code}", code) + "\n";
-        // The result always ends with the newline just added, so this comma check only trims when
-        // that newline is not the final character.
+        string result = GetInstance().GetTemplate().Replace("{analytics_code}", code);
+        // The comma check runs before the newline is added, so a trailing comma is trimmed.
         if (!result.EndsWith(",", StringComparison.Ordinal))
         {
-            return result;
+            return result + "\n";
         }
-        return result.Substring(0, result.Length - 1);
+        return result.Substring(0, result.Length - 1) + "\n";
     }
 
     private string BuildAnalyticsCode(string text)

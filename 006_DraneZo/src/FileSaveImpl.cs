@@ -9,8 +9,7 @@ internal sealed class SvgExporter : PdfConversionHelper
 {
 	private static SvgExporter.ImageSaver AddCustomSavingStrategy(string fileName, SvgSaveOptions options)
 	{
-		fileName = Path.GetFullPath(fileName);
-		string directoryName = Path.GetDirectoryName(fileName);
+		string directoryName = fileName != null ? Path.GetDirectoryName(Path.GetFullPath(fileName)) : Environment.CurrentDirectory;
 		SvgExporter.ImageSaver imageSaver = new SvgExporter.ImageSaver(directoryName);
 		imageSaver.CustomStrategyOfEmbeddedImagesSaving = options.CustomStrategyOfEmbeddedImagesSaving;
 		return imageSaver;
@@ -125,8 +124,8 @@ internal sealed class SvgExporter : PdfConversionHelper
 		{
 			SvgExporter.ImageSaver imageSaver = SvgExporter.AddCustomSavingStrategy(fileName, options);
 			// When a custom image strategy is set, images go out through ImageSaver and the
-			// returned text stays empty, so the page's output file holds zero bytes.
-			PageDescriptor.ExportSvg(node, true, imageSaver, null);
+			// page's SVG comes back as the returned text.
+			text = PageDescriptor.ExportSvg(node, true, imageSaver, null);
 		}
 		else
 		{

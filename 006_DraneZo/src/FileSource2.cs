@@ -43,7 +43,7 @@ internal sealed class FileSource2 : StreamSource
 			return cachedLength;
 		}
 		FileInfo fileInfo = new FileInfo(GetPath());
-		int fileLength = (int)fileInfo.Length;
+		int fileLength = (int)System.Math.Min(fileInfo.Length, int.MaxValue);
 		cachedLength = fileLength;
 		return fileLength;
 	}

@@ -86,7 +86,9 @@ internal sealed class FileStreamSource : IPackageWriter, System.IDisposable {
     public System.IO.Stream OpenDataStream() {
         lock (syncRoot) {
             // All callers share this one stream and its position.
-            dataStream.Seek(0L, System.IO.SeekOrigin.Begin);
+            if (dataStream.CanSeek) {
+                dataStream.Seek(0L, System.IO.SeekOrigin.Begin);
+            }
             return dataStream;
         }
     }
@@ -100,9 +102,9 @@ internal sealed class FileStreamSource : IPackageWriter, System.IDisposable {
             }
             codec = streamCodec;
             dataStream = stream;
-            // Only the decoded cache is dropped. The encoded cache survives a reset as long as it
-            // stays readable.
+            // Both the decoded and the encoded caches are dropped.
             decodedStream = null;
+            encodedStream = null;
             // Both entries are removed first, so the filter entry is rebuilt from the new codec
             // and the length entry from the new stream.
             info.Remove(StringTable5.Lookup(-844915297));

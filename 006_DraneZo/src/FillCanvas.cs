@@ -73,6 +73,7 @@ internal sealed class FillCanvas {
                 Brush e = this.regionFills[c].Second;
                 d.Intersect(b);
                 a.FillRegion(e, d);
+                d.Dispose();
             }
         }
         else
@@ -85,6 +86,7 @@ internal sealed class FillCanvas {
                 Region f = new Region(d);
                 f.Intersect(b);
                 a.FillRegion(e, f);
+                f.Dispose();
             }
         }
     }
@@ -125,7 +127,8 @@ internal sealed class FillCanvas {
     public Pen CreatePen(RectangleF a, float b)
     {
         Pen m;
-        using (TextureBrush e = new TextureBrush(CreateBitmap(a, b, out float f, out float g)))
+        using (Bitmap h = CreateBitmap(a, b, out float f, out float g))
+        using (TextureBrush e = new TextureBrush(h))
         {
             e.Transform = new Matrix(1, 0, 0, 1, f, g);
             m = new Pen(e);

@@ -42,7 +42,8 @@ internal sealed class SizeResolver
 		{
 			CssValue explicitWidth = width.HasValue ? (CssValue)width.GetValueOrDefault() : CssValue.Zero;
 			CssValue explicitHeight = height.HasValue ? (CssValue)height.GetValueOrDefault() : CssValue.Zero;
-			return SizeResolver.ResolveSize(width, height, ratio, explicitWidth, explicitHeight, ratioWidth, ratioHeight);
+			if (explicitWidth != CssValue.Zero || explicitHeight != CssValue.Zero)
+				return SizeResolver.ResolveSize(width, height, ratio, explicitWidth, explicitHeight, ratioWidth, ratioHeight);
 		}
 		// With nothing given at all, the box is fitted inside ratioWidth × ratioHeight.
 		return SizeResolver.ResolveAspectSize(ratioWidth, ratioHeight, ratio);

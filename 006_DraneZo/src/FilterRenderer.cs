@@ -35,11 +35,11 @@ internal sealed class FilterRenderer
         // The factor is the pixel size over 96. For example, 192 pixels wide gives scaleX = 2.
         float scaleX = width / 96f;
         float scaleY = height / 96f;
-        Matrix scale = new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f);
+        using Matrix scale = new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f);
         qhl contextTransform = context.awbm();
         // Only A and D of the context transform are kept, so rotation, skew and translation are
         // not applied to the raster.
-        Matrix transform = new Matrix(contextTransform.A, 0f, 0f, contextTransform.D, 0f, 0f);
+        using Matrix transform = new Matrix(contextTransform.A, 0f, 0f, contextTransform.D, 0f, 0f);
         RenderContext2 renderContext = new RenderContext2(page, session, context, width, height, filter.FilterUnits.AnimVal, filter.PrimitiveUnits.AnimVal, transform);
         // Primitive subregions default to the region before it is transformed, scaled and clamped.
         Bounds2 userRegion = region;
@@ -100,7 +100,8 @@ internal sealed class FilterRenderer
         }
         PointF point = bounds.bpii();
         // The translation to the bounds point, converted through shp.endf, is composed last.
-        transform.Multiply(new Matrix(1f, 0f, 0f, 1f, shp.endf(point.X), shp.endf(point.Y)));
+        using Matrix translation = new Matrix(1f, 0f, 0f, 1f, shp.endf(point.X), shp.endf(point.Y));
+        transform.Multiply(translation);
         return new tsa(memoryStream.ToArray(), bounds.bpih(), transform);
     }
 

@@ -673,6 +673,7 @@ internal sealed class ColorOperator : ElementSet
             // because connect is true.
             path.Reverse();
             context.GetCurrentScope().__necadd9279643f3ae1051e6f0().AddPath(path, true);
+            path.Dispose();
             result = true;
         }
         return result;

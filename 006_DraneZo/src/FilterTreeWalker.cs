@@ -234,6 +234,16 @@ sealed class FilterTreeWalker
         index = names.Count() - 2;
       return names[index];
     }
+    if (a.Contains(StringTable5.Lookup(-845039371)) && a[StringTable5.Lookup(-845039371)].__n11a3872c28fcfe6b207b95d2() != null)
+    {
+      IItemList3 names2 = a[StringTable5.Lookup(-845039371)].__n11a3872c28fcfe6b207b95d2();
+      int index2 = 0;
+      if (names2.Count() == 0)
+        return (PdfObject) null;
+      if (b)
+        index2 = names2.Count() - 2;
+      return names2[index2];
+    }
     if (!a.Contains(StringTable5.Lookup(-845035597)) || a[StringTable5.Lookup(-845035597)].__n11a3872c28fcfe6b207b95d2() == null)
       return (PdfObject) null;
     IItemList3 kids = a[StringTable5.Lookup(-845035597)].__n11a3872c28fcfe6b207b95d2();

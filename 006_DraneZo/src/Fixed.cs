@@ -284,7 +284,7 @@ internal sealed class RowGroupBuilder
         if (kind == 1)
         {
             rowGroups = new ListCursor3<List<List<ChannelBase2>>>(table.GetHeader().GetRowGroups());
-            totalCount = table.GetHeader().GetRowGroups().Count;
+            totalCount = table.GetHeader().GetRowGroups().Sum(g => g.Count);
             markFirst = true;
             // A header alone marks the last row only when the table has neither footer nor body
             // after it.
@@ -293,7 +293,7 @@ internal sealed class RowGroupBuilder
         else if (kind == 2)
         {
             rowGroups = new ListCursor3<List<List<ChannelBase2>>>(table.GetFooter().GetRowGroups());
-            totalCount = table.GetFooter().GetRowGroups().Count;
+            totalCount = table.GetFooter().GetRowGroups().Sum(g => g.Count);
             markLast = true;
             // A footer marks the first row only when no header or body comes before it.
             if (!table.HasHeader() && !table.HasBody()) markFirst = true;
@@ -309,7 +309,7 @@ internal sealed class RowGroupBuilder
                 var p = e3.GetCurrent();
                 if (p is ScopedElement) coll.AddRange(((ScopedElement)p).GetRowGroups());
             }
-            totalCount = coll.Count;
+            totalCount = coll.Sum(g => g.Count);
             rowGroups = new ListCursor3<List<List<ChannelBase2>>>(coll);
             if (!table.HasHeader()) markFirst = true;
             if (!table.HasFooter()) markLast = true;
@@ -335,8 +335,8 @@ internal sealed class RowGroupBuilder
             position = position + 1;
             // Position counts rows across every group returned so far, so the first and last flags
             // refer to the whole section and not to one group. The first row gets index 0 and the
-            // first flag; the last-row flag compares the running count with the number of row
-            // groups, not with the number of rows.
+            // first flag; the last-row flag compares the running count with the number of rows
+            // across all row groups.
             result[idx++] = new TagGroup(position - 1, sectionKind, enun.Next(), markLast && totalCount == position, markFirst && position == 1);
         }
         return result;

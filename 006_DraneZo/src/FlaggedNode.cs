@@ -89,7 +89,7 @@ internal sealed partial class FlaggedNode : ConfigSection
             return false;
         }
         FlaggedNode other = obj as FlaggedNode;
-        if (base.Equals(this) && other.isActive == isActive && other.isHidden == isHidden && other.isSealed == isSealed && other.isLocked == isLocked)
+        if (base.Equals(other) && other.isActive == isActive && other.isHidden == isHidden && other.isSealed == isSealed && other.isLocked == isLocked)
         {
             return true;
         }

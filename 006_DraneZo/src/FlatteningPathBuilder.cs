@@ -33,7 +33,7 @@ internal abstract class FlatteningPathBuilder : PathFlattener
 
     /// <summary>
     /// Intersects line a-b with line d-c, which are the two end tangents of the cubic. If both
-    /// lines are vertical, it returns the empty point.
+    /// lines are parallel, it returns the midpoint of b and c.
     /// </summary>
     public static PointF ComputeIntersection(PointF a, PointF b, PointF c, PointF d)
     {
@@ -42,7 +42,7 @@ internal abstract class FlatteningPathBuilder : PathFlattener
         float v2 = c.X - d.X;
         if (v1 == 0f && v2 == 0f)
         {
-            zf = PointF.Empty;
+            zf = Midpoint(b, c);
         }
         else
         {
@@ -55,6 +55,10 @@ internal abstract class FlatteningPathBuilder : PathFlattener
             else if (v2 == 0f)
             {
                 zf = new PointF(d.X, fc1 * (d.X - a.X) + a.Y);
+            }
+            else if (fc1 == fc2)
+            {
+                zf = Midpoint(b, c);
             }
             else
             {

@@ -296,7 +296,10 @@ internal sealed class FlatteningVisitor : PageRenderer5
                     element.Accept((ElementVisitor)calculator);
                     GraphicsPath graphicsPath = calculator.GetPath();
                     graphicsPath.Transform(textureMatrix);
-                    graphicsPath.Transform(new Matrix(scale, 0f, 0f, scale, 0f, 0f));
+                    using (Matrix scaleMatrix = new Matrix(scale, 0f, 0f, scale, 0f, 0f))
+                    {
+                        graphicsPath.Transform(scaleMatrix);
+                    }
                     TextureBrush textureBrush = (TextureBrush)BrushFactory.CreateBrush(element.GetFill(), true);
                     textureBrush.MultiplyTransform(textureMatrix);
                     textureBrush.ScaleTransform(scale, scale);
@@ -367,7 +370,10 @@ internal sealed class FlatteningVisitor : PageRenderer5
                             graphics2.ResetTransform();
                             // The path and the brush get the same extra scale, so they line up
                             // with the backdrop.
-                            graphicsPath.Transform(new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f));
+                            using (Matrix extraScale = new Matrix(scaleX, 0f, 0f, scaleY, 0f, 0f))
+                            {
+                                graphicsPath.Transform(extraScale);
+                            }
                             textureBrush.ScaleTransform(scaleX, scaleY, MatrixOrder.Append);
                             graphics2.FillPath(textureBrush, graphicsPath);
                             using (MemoryStream memoryStream = new MemoryStream())
@@ -382,6 +388,10 @@ internal sealed class FlatteningVisitor : PageRenderer5
                                 flattened.SetTransform(texture.GetTransform());
                                 flattened.SetPlacement(texture.GetPlacement());
                                 element.SetFill(flattened);
+                                textureBrush.Dispose();
+                                graphicsPath.Dispose();
+                                textureMatrix.Dispose();
+                                matrix.Dispose();
                             }
                         }
                     }

@@ -55,7 +55,8 @@ internal sealed class FloatArrayBlock : NumberFormatterBase
                 builder.Append(FormatNumber(value, null));
                 builder.Append(',');
             }
-            builder.Remove(builder.Length - 1, 1);
+            if (values.Length > 0)
+                builder.Remove(builder.Length - 1, 1);
         }
         builder.Append(';');
         return builder.ToString();

@@ -39,13 +39,13 @@ internal sealed class FloatArrayProperty : NumberFormatterBase
     public override string ToString()
     {
         System.Text.StringBuilder builder = new System.Text.StringBuilder(StringDecoder2.GetString(1580393611));
-        foreach (float value in values)
+        foreach (float value in values ?? new float[0])
         {
             builder.Append(FormatNumber(value, null));
             builder.Append(',');
         }
         // Drops the trailing comma. An empty array gives just the key followed by a semicolon.
-        if (values.Length > 0)
+        if (values != null && values.Length > 0)
         {
             builder.Remove(builder.Length - 1, 1);
         }

@@ -41,13 +41,13 @@ internal sealed class FloatArrayValue : AttributeBase {
 
     public override string ToString() {
         System.Text.StringBuilder builder = new System.Text.StringBuilder(StringTable2.GetString2(2121777115));
-        foreach (float value in values) {
+        foreach (float value in values ?? new float[0]) {
             builder.Append(__n35d4dbb6768efd63bde1c18a(value, (IFormatProvider)null));
             builder.Append(',');
         }
 
         // Drops the comma after the last number before ';' is appended.
-        builder.Remove(builder.Length - 1, 1);
+        if (values != null && values.Length > 0) builder.Remove(builder.Length - 1, 1);
         builder.Append(';');
         return builder.ToString();
     }

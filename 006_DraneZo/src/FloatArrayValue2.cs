@@ -47,12 +47,16 @@ internal sealed class FloatArrayValue2 : NumberFormatterBase
     public override String ToString()
     {
         StringBuilder buf = new StringBuilder(StringDecoder2.GetString(1581196483));
-        foreach (float point in GetValues())
+        if (GetValues() != null)
         {
-            buf.Append(FormatNumber(point, null));
-            buf.Append(',');
+            foreach (float point in GetValues())
+            {
+                buf.Append(FormatNumber(point, null));
+                buf.Append(',');
+            }
+            if (GetValues().Length > 0)
+                buf.Remove(buf.Length - 1, 1); //remove last ','
         }
-        buf.Remove(buf.Length - 1, 1); //remove last ','
         buf.Append(';');
         return buf.ToString();
     }

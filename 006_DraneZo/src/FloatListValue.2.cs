@@ -47,13 +47,17 @@ internal sealed class FloatListValue : SettingBase2
 	public override string ToString()
 	{
 		StringBuilder stringBuilder = new StringBuilder(StringTable2.ezih(937167660));
-		foreach (float num in GetValues())
+		float[] array = GetValues() ?? new float[0];
+		foreach (float num in array)
 		{
 			stringBuilder.Append(__n4ae2c90c3126bb9562d24a92(num, null));
 			stringBuilder.Append(',');
 		}
 		// Drops the comma appended after the last number.
-		stringBuilder.Remove(stringBuilder.Length - 1, 1);
+		if (array.Length > 0)
+		{
+			stringBuilder.Remove(stringBuilder.Length - 1, 1);
+		}
 		stringBuilder.Append(';');
 		return stringBuilder.ToString();
 	}

@@ -645,8 +645,8 @@ internal abstract partial class TextFontHandler : ContentOperatorBase
         public override void AppendGlyph(uint code, uint index)
         {
             base.AppendGlyph(code, index);
-            // lastText holds the text of the most recent multi-unit append; when the path went
-            // through AppendChar it can still hold an older value.
+            // lastText holds the text of the most recent append, whether it went through
+            // AppendUnit or AppendChar.
             charCodes.Add(new CharCode(code, lastText));
         }
 
@@ -799,6 +799,7 @@ internal abstract partial class TextFontHandler : ContentOperatorBase
 
         protected virtual void AppendChar(char character)
         {
+            lastText = character.ToString();
             output.Append(character);
         }
     }

@@ -133,12 +133,12 @@ internal sealed class FloatPairOperator : AttributeBase
 		StringBuilder sb = new StringBuilder(StringTable2.GetString2(2121777028));
 		if (xOffset >= -32769.0f)
 		{
-			sb.Append(xOffset);
+			sb.Append(xOffset.ToString(AttributeBase.FormatProvider));
 			sb.Append(',');
 		}
 		if (yOffset >= -32769.0f)
 		{
-			sb.Append(yOffset);
+			sb.Append(yOffset.ToString(AttributeBase.FormatProvider));
 		}
 		// A trailing comma remains when x is written and y is not. Example: x 1.5 with y unset
 		// yields the prefix, then "1.5;".

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -90,13 +91,13 @@ internal sealed class FloatPairSetting : NumberFormatterBase
         // present.
         if (firstValue >= -32769f)
         {
-            builder.Append(firstValue);
+            builder.Append(firstValue.ToString(CultureInfo.InvariantCulture));
             builder.Append(',');
         }
 
         if (secondValue >= -32769f)
         {
-            builder.Append(secondValue);
+            builder.Append(secondValue.ToString(CultureInfo.InvariantCulture));
         }
 
         if (builder[builder.Length - 1] == ',')

@@ -35,11 +35,11 @@ internal sealed class FloatParameter : ExtendedStringHandler
         // Strips two leading characters and one trailing one, so text needs at least 3 characters.
         // A 7-character text gives the 4 characters starting at index 2.
         string inner = text.Substring(2, text.Length - 1 - 2);
-        // When the inner text contains '+', its first character is skipped and the flag is left
+        // When the inner text contains '+', a leading '+' is skipped and the flag is left
         // unchanged. Otherwise a non-negative value sets the flag, and it is never cleared here.
         if (inner.IndexOf('+') > -1)
         {
-            value = float.Parse(inner.Substring(1), new CultureInfo(StringTable2.GetString2(2122315853)));
+            value = float.Parse(inner[0] == '+' ? inner.Substring(1) : inner, new CultureInfo(StringTable2.GetString2(2122315853)));
         }
         else
         {

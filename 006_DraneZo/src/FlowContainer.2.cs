@@ -74,7 +74,7 @@ internal sealed class FlowContainer : Container2, IStyleRenderer
                     }
                     else if (items[items.Count - 1] is Spacer)
                     {
-                        if (items[items.Count - 2] is Element3)
+                        if (items.Count > 1 && items[items.Count - 2] is Element3)
                         {
                             // [.., end, spacer] becomes [.., added, breaker, new end, spacer],
                             // keeping the spacer last.

@@ -233,14 +233,15 @@ internal sealed class FlowLayout
                 }
                 // When the unfrozen factors sum to less than 1, the initial free space is scaled
                 // by that sum. For example, a sum of 0.5 and an initial 80 give 40.
+                Length scaledFreeSpace = initialFreeSpace;
                 if (factorSum < 1f)
                 {
-                    initialFreeSpace *= (Length)factorSum;
+                    scaledFreeSpace = initialFreeSpace * (Length)factorSum;
                 }
                 // Zero becomes Epsilon so that Log10 below gets a positive, finite argument.
-                if (initialFreeSpace == Length.Empty)
+                if (scaledFreeSpace == Length.Empty)
                 {
-                    initialFreeSpace = Length.Epsilon;
+                    scaledFreeSpace = Length.Epsilon;
                 }
                 if (remainingFreeSpace == Length.Empty)
                 {
@@ -248,11 +249,11 @@ internal sealed class FlowLayout
                 }
                 // For two positive amounts, comparing their Log10 is the same as comparing the
                 // amounts, so the smaller one is distributed.
-                Length initialMagnitude = initialFreeSpace > (Length)0 ? (Length)(float)Math.Log10((float)initialFreeSpace) : Length.MinValue;
+                Length initialMagnitude = scaledFreeSpace > (Length)0 ? (Length)(float)Math.Log10((float)scaledFreeSpace) : Length.MinValue;
                 Length remainingMagnitude = remainingFreeSpace > (Length)0 ? (Length)(float)Math.Log10((float)remainingFreeSpace) : Length.Empty;
-                if (initialMagnitude < remainingMagnitude)
+                if (factorSum < 1f && initialMagnitude < remainingMagnitude)
                 {
-                    remainingFreeSpace = initialFreeSpace;
+                    remainingFreeSpace = scaledFreeSpace;
                 }
 
                 // This query is deferred and runs again on every foreach. No item freezes until
@@ -706,6 +707,17 @@ internal sealed class FlowLayout
             foreach (LayoutItem item in line.Where(DelegateCache.CachedFlaggedAny ?? (DelegateCache.CachedFlaggedAny = new Func<LayoutItem, bool>(DelegateCache.Instance.IsFlaggedElement))))
             {
                 ILayoutElement element = item.GetElement();
+                if (justify == Alignment.Stretch)
+                {
+                    if (mainIsWidth)
+                    {
+                        element.SetWidth(element.GetWidth() + freeSpace / (Length)line.Count);
+                    }
+                    else
+                    {
+                        element.SetHeight(element.GetHeight() + freeSpace / (Length)line.Count);
+                    }
+                }
                 Length size = mainIsWidth ? element.GetOuterWidth() : element.GetOuterHeight();
                 if (mainIsWidth)
                 {
@@ -737,17 +749,6 @@ internal sealed class FlowLayout
                 else if (justify == Alignment.SpaceBetween && line.Count > 1)
                 {
                     offset += freeSpace / (Length)(line.Count - 1);
-                }
-                if (justify == Alignment.Stretch)
-                {
-                    if (mainIsWidth)
-                    {
-                        element.SetWidth(element.GetWidth() + freeSpace / (Length)line.Count);
-                    }
-                    else
-                    {
-                        element.SetHeight(element.GetHeight() + freeSpace / (Length)line.Count);
-                    }
                 }
             }
         }
@@ -797,12 +798,16 @@ internal sealed class FlowLayout
                 if (crossIsHeight)
                 {
                     float? baseline = element.GetBaseline();
+                    if (!baseline.HasValue)
+                    {
+                        baseline = Measurer.Measure(element, new Metric[] { Metric.Baseline });
+                    }
                     float origin = (float)start;
                     // The stored baseline is shifted in place to be relative to the content start,
                     // so this step must run only once per layout.
                     element.SetBaseline(baseline.HasValue ? new float?(baseline.GetValueOrDefault() - origin) : null);
                     baseline = element.GetBaseline();
-                    line.SetExtent(Math.Max(line.GetExtent(), (float)baseline.Value));
+                    line.SetExtent(Math.Max(line.GetExtent(), (float)baseline.GetValueOrDefault()));
                 }
             }
 
@@ -903,7 +908,7 @@ internal sealed class FlowLayout
                         {
                             // Baseline items line up their baselines on the line's extent instead
                             // of using shift.
-                            Length baselinePosition = origin + (Length)line.GetExtent();
+                            Length baselinePosition = origin + lineOffset + (Length)line.GetExtent();
                             float? baseline = element.GetBaseline();
                             element.SetY(baselinePosition - (Length)baseline.GetValueOrDefault());
                         }
@@ -918,7 +923,7 @@ internal sealed class FlowLayout
                     }
                     else if (alignment == Alignment.Baseline)
                     {
-                        element.SetX(origin + (Length)line.GetExtent());
+                        element.SetX(origin + lineOffset + (Length)line.GetExtent());
                     }
                     else if (rightToLeft)
                     {
@@ -1352,7 +1357,7 @@ internal sealed class FlowLayout
             }
             else if (!element.GetStyle().GetMinHeight().IsAuto() && element.GetStyle().GetBoxSizing() == PositionMode.BorderBox)
             {
-                result = ((element.GetMinHeight() - element.GetPaddingTop()) + element.GetPaddingBottom()) + element.GetBorderTop() + element.GetBorderBottom();
+                result = ((element.GetMinHeight() - element.GetPaddingTop()) - element.GetPaddingBottom()) - element.GetBorderTop() - element.GetBorderBottom();
             }
             return Length.Max(element.GetMinHeight(), Length.Min(result, element.GetMaxHeight()));
         }
@@ -1504,9 +1509,9 @@ internal sealed class FlowLayout
             {
                 Measurement measurement = ((IResizable)element).GetMeasurement();
                 float? ratio = measurement.GetAspectRatio();
-                if ((ratio.GetValueOrDefault() != 0f) || !ratio.HasValue)
+                if (ratio.HasValue && ratio.GetValueOrDefault() != 0f)
                 {
-                    transferred = Length.Max(otherMaxSize, Length.Min(otherSize, otherMinSize));
+                    transferred = Length.Max(otherMinSize, Length.Min(otherSize, otherMaxSize));
                     aspect = transferred;
                     ratio = measurement.GetAspectRatio();
                     transferred = ratio.HasValue ? aspect / (Length)ratio.GetValueOrDefault() : (Length)1;

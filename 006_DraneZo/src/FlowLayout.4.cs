@@ -50,14 +50,15 @@ internal sealed class FlowLayout : iyf
             else
             {
                 this.ctux += this.ctuy;
-                this.ctuy = 0f;
-                this.ctuz = 0f;
-                x = 0f;
                 y += this.ctuy;
+                this.ctuy = size.Height;
+                this.ctuz = size.Width;
+                this.cfzo = Math.Max(this.ctuz, this.cfzo);
+                x = 0f;
             }
             this.Arrange(++index, x + size.Width, y);
             // x is mirrored against the container width, so rows fill from the right edge.
-            item.ecgr(new PointF(this.__n730366be6765811819b5cda1().Width - x - size.Width + this.cfzn.bagd(), y + this.cfzn.bagf()));
+            item.ecgr(new PointF(this.__n730366be6765811819b5cda1().Width - x - size.Width + (this.cfzn != null ? this.cfzn.bagd() : 0f), y + (this.cfzn != null ? this.cfzn.bagf() : 0f)));
         }
     }
 }

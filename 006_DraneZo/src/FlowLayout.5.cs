@@ -82,7 +82,7 @@ internal sealed class FlowLayout
         {
             // With both values set, the count is the smaller of the requested count and the number
             // of columns that fit.
-            columnCount = (Length)System.Math.Min((int)style.acmm(), (int)System.Math.Floor((double)((float)(available + style.acnd()) / (float)(style.acmk() + style.acnd()))));
+            columnCount = (Length)System.Math.Max(1, System.Math.Min((int)style.acmm(), (int)System.Math.Floor((double)((float)(available + style.acnd()) / (float)(style.acmk() + style.acnd())))));
             columnWidth = (Length)((float)(available + style.acnd()) / (float)columnCount) - style.acnd();
         }
 
@@ -192,7 +192,7 @@ internal sealed class FlowLayout
                 // rightmost.
                 if (style.acjd() == WritingMode.ayep)
                 {
-                    column.__n5aeb463e9090b3608600154e(column.__n768ccb2014cbfa9abffcb366() + (container.__ncfea4878f1139fc3d845b92a() - (Length)((index + 1) * (float)columnWidth) - (Length)index * style.acnd()));
+                    column.__nd80cd60a7f80bb895fd50d2e(column.__n3e73c8a9a3e8ccbdf9eb181a() + (container.__ncfea4878f1139fc3d845b92a() - (Length)((index + 1) * (float)columnWidth) - (Length)index * style.acnd()));
                 }
                 else
                 {

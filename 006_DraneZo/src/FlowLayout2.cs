@@ -330,7 +330,7 @@ internal sealed partial class FlowLayout2
       }
       // Only the last and first children lose the container's end and start insets; which inset
       // depends on direction, so in Rtl the last child loses the start inset.
-      bool isLast = index == remaining - 1;
+      bool isLast = index - firstIndex == remaining - 1;
       CssValue available = limit;
       List<Tuple<IPropertySet, TreeNode7>> pending = new List<Tuple<IPropertySet, TreeNode7>>();
       if (isLast)

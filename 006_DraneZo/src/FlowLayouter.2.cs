@@ -219,10 +219,10 @@ internal sealed class FlowLayouter
 				(FuncCache.TopSelector = new Func<RectangleF, float>(FuncCache.Instance.SelectTop))))
 			: 0f);
 		float num = ((list.Count != 0)
-			? Enumerable.Max(Enumerable.Where(Enumerable.Select(list,
+			? Enumerable.Max(Enumerable.DefaultIfEmpty(Enumerable.Where(Enumerable.Select(list,
 					FuncCache.BottomSelector ??
 					(FuncCache.BottomSelector = new Func<RectangleF, float>(FuncCache.Instance.SelectBottom))),
-				new Func<float, bool>(context.IsBeforeLimit)))
+				new Func<float, bool>(context.IsBeforeLimit)), 0f))
 			: 0f);
 		// Keys are copied first, because writing into the dictionary while enumerating it throws.
 		foreach (ChildCopy item in Enumerable.ToList(Enumerable.Select(context.Positions,
@@ -246,7 +246,7 @@ internal sealed class FlowLayouter
 		// The child must have an entry in positions. A child starting below the area goes wholly
 		// to the next page, and one ending within it stays whole.
 		RectangleF bq = positions[child];
-		if (bq.Top > area.Bottom)
+		if (bq.Top >= area.Bottom)
 		{
 			return Tuple.Create<ChildCopy, ChildCopy>(null, child);
 		}

@@ -48,10 +48,6 @@ internal partial class FlowLayouter : LayoutBase
 		{
 			EmitLine(value);
 		}
-		if (!IsSkippable(value.GetItems()))
-		{
-			EmitLine(value);
-		}
 		value = FinishLine(value, width, mode);
 		return value;
 	}

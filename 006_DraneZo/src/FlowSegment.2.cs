@@ -295,6 +295,7 @@ internal sealed class FlowSegment
         // cxap. Start 10 with the first item at 40 gives −30.
         this.TrimLeadingSpaces();
 
+        this.spaceCount = 0;
         double offset = 0.0;
         var count = this.GetItems().Count;
         if (count == 0)
@@ -351,10 +352,11 @@ internal sealed class FlowSegment
 
         var last = this.GetLastItem();
         double contentEnd = last.cxat();
+        int spaces = this.spaceCount;
         // A trailing space is neither counted nor stretched, and the content ends at its start.
         if (last.cxba())
         {
-            this.spaceCount--;
+            spaces--;
             contentEnd = last.cxap();
         }
 
@@ -365,7 +367,7 @@ internal sealed class FlowSegment
             return;
         }
 
-        double step = extra / this.spaceCount;
+        double step = extra / spaces;
         double shift = 0.0;
 
         // The first item never moves. Each item moves by the total of the steps for the spaces

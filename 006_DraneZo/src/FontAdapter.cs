@@ -178,6 +178,10 @@ internal sealed class FontAdapter : FontBase3
         // only in the description.
         TextFont newfd = new TextFont(newSize, description.GetStyle(), description.GetFont());
         FontAdapter newAdapter = new FontAdapter(newfd);
+        if (newAdapter.nativeFont != null)
+        {
+            newAdapter.nativeFont.Dispose();
+        }
         newAdapter.nativeFont = nativeFont;
         return newAdapter;
     }
@@ -229,7 +233,12 @@ internal sealed class FontAdapter : FontBase3
     	// The family comes from the static loader shared by every adapter. Size 1 matches the
     	// constructor's normal path.
     	System.Drawing.FontFamily cachedFontFamily = fontLoader.GetFontFamily(fd);
-        nativeFont = new Font(cachedFontFamily, 1, fd.GetStyle());
+        Font substitute = new Font(cachedFontFamily, 1, fd.GetStyle());
+        if (nativeFont != null)
+        {
+            nativeFont.Dispose();
+        }
+        nativeFont = substitute;
     }
 
     /// <summary>

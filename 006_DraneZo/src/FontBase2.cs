@@ -99,8 +99,8 @@ internal abstract class FontBase2 : IndexedItem6 {
     }
     protected virtual string BuildBaseFontName() {
         System.Text.StringBuilder a = new System.Text.StringBuilder();
-        // A prefix plus '+' is added only when the font is not marked as a subset.
-        if (!IsSubset()) {
+        // A prefix plus '+' is added only when the font is marked as a subset.
+        if (IsSubset()) {
             a.Append(cachedName);
             a.Append('+');
         }

@@ -17,12 +17,18 @@ internal sealed class FontCache
 
     private List<IStreamSource2> addedSources;
 
+    private Dictionary<PrivateFontCollection, List<IStreamSource2>> addedSourcesByCollection;
+
+    private List<GCHandle> pinnedBuffers;
+
     private bool disposed;
 
     public FontCache()
     {
         this.fontCollections = new Dictionary<FontStyle, PrivateFontCollection>();
         addedSources = new List<IStreamSource2>();
+        addedSourcesByCollection = new Dictionary<PrivateFontCollection, List<IStreamSource2>>();
+        pinnedBuffers = new List<GCHandle>();
     }
 
     public void Dispose()
@@ -32,7 +38,7 @@ internal sealed class FontCache
     }
 
     /// <summary>
-    /// A second call returns at once. After the first call both fields are null, so the cache
+    /// A second call returns at once. After the first call the fields are null, so the cache
     /// cannot be used again.
     /// </summary>
     protected void Dispose(bool disposing)
@@ -52,7 +58,18 @@ internal sealed class FontCache
             fontCollections = null;
         }
 
+        if (pinnedBuffers != null)
+        {
+            foreach (var pinnedBuffer in pinnedBuffers)
+            {
+                pinnedBuffer.Free();
+            }
+
+            pinnedBuffers = null;
+        }
+
         addedSources = null;
+        addedSourcesByCollection = null;
 
         disposed = true;
     }
@@ -101,13 +118,21 @@ internal sealed class FontCache
 
     private void AddFont(IPropertySet font, PrivateFontCollection privateFontCollection)
     {
-        // addedSources is shared by all styles. A payload already added under one style is skipped
-        // for every other style.
-        if (addedSources.Contains(font.GetPayload()))
+        // Added payloads are recorded per collection, so a payload is loaded once into each style's
+        // collection.
+        List<IStreamSource2> collectionSources;
+        if (!addedSourcesByCollection.TryGetValue(privateFontCollection, out collectionSources))
+        {
+            collectionSources = new List<IStreamSource2>();
+            addedSourcesByCollection.Add(privateFontCollection, collectionSources);
+        }
+
+        if (collectionSources.Contains(font.GetPayload()))
         {
             return;
         }
 
+        collectionSources.Add(font.GetPayload());
         addedSources.Add(font.GetPayload());
 
         // Payloads of any other format are recorded as added, but no font is loaded for them.
@@ -123,8 +148,8 @@ internal sealed class FontCache
 
     private void AddMemoryFont(byte[] buffer, PrivateFontCollection privateFontCollection, IPropertySet font)
     {
-        // The buffer is pinned so that its address stays fixed while the collection reads it. It
-        // is freed in finally after all attempts.
+        // The buffer is pinned so that its address stays fixed while the collection uses it. It
+        // stays pinned until the cache is disposed.
         GCHandle gcHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
         try
         {
@@ -145,7 +170,7 @@ internal sealed class FontCache
         }
         finally
         {
-            gcHandle.Free();
+            pinnedBuffers.Add(gcHandle);
         }
     }
 }

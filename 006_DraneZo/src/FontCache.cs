@@ -108,7 +108,7 @@ internal sealed class FontCache : FontCache5
 		if (entry.Glyph.GetFont().GetGlyphs().GetCount() < entry.Source.GetTextSource().GetBlocks().Count + 1)
 		{
 			ItemSettings fnt = this.BuildFont(entry.Name, entry.Source);
-			TextFont item = new TextFont(entry.Source.GetScaledSize(), (FontStyle)entry.Source.GetStyleFlags(), fnt);
+			TextFont item = new TextFont(Math.Abs(entry.Source.GetScaledSize()), (FontStyle)entry.Source.GetStyleFlags(), fnt);
 			entry.Glyph.CopyFrom(item);
 			return;
 		}

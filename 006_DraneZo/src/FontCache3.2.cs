@@ -119,7 +119,7 @@ internal sealed class FontCache3 : FontManager2
         if (fontItem.Font.Font().crxl().beyg() < fontItem.Metrics.GetFontHandle().cure().Count + 1)
         {
             FontData2 fFam = this.BuildFontData(fontItem.UniqueKey, fontItem.Metrics);
-            StyledFont resultFont = new StyledFont(fontItem.Metrics.__n0afea4d66d2f91bfd0bcec80(), (global::System.Drawing.FontStyle)fontItem.Metrics.GetStyleFlags(), fFam);
+            StyledFont resultFont = new StyledFont(Math.Abs(fontItem.Metrics.__n0afea4d66d2f91bfd0bcec80()), (global::System.Drawing.FontStyle)fontItem.Metrics.GetStyleFlags(), fFam);
             fontItem.Font.CopyFrom(resultFont);
         }
     }

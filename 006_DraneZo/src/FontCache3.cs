@@ -125,7 +125,9 @@ internal sealed class FontCache3
 	{
 		// Hashing reads the stream to its end. Rewinding afterwards lets AddStream read the font
 		// program from the start.
-		byte[] hash = MD5.Create().ComputeHash(stream);
+		byte[] hash;
+		using (MD5 md5 = MD5.Create())
+			hash = md5.ComputeHash(stream);
 		stream.Seek(0, SeekOrigin.Begin);
 		StringBuilder builder = new StringBuilder();
 		for (int i = 0; i < hash.Length; ++i)
@@ -314,13 +316,18 @@ internal sealed class FontCache3
 			// The hash is taken before AddStream consumes the stream. The style key is appended so
 			// that one program used with different styles gets separate entries.
 			string hashKey = ComputeHash(fontStream) + styleKey;
-			AddStream(fontStream);
+			bool stored = hashLocations.TryGetValue(hashKey, out location);
+			if (!stored)
+				AddStream(fontStream);
 			flags = combinedFlags;
 			// A freshly embedded font carries its own widths, so no space correction is applied.
 			offset = 0.0F;
-			location = font.GetFont().GetAuthor();
-			familyNames.Add(location);
-			hashLocations[hashKey] = location;
+			if (!stored)
+			{
+				location = font.GetFont().GetAuthor();
+				familyNames.Add(location);
+				hashLocations[hashKey] = location;
+			}
 			// Font is registered, can be re-used again
 			fontLocations[font.GetFont()] = location;
 			fontMap[font] = font.GetFont();

@@ -68,12 +68,15 @@ internal sealed class FontCache4
     {
         EnsureInitialized();
         int tag = ComputeKey(name, em, fontStyle);
-        if (!fontsByKey.TryGetValue(tag, out Dictionary<string, object> dict))
+        lock (syncRoot)
         {
-            return null;
-        }
+            if (!fontsByKey.TryGetValue(tag, out Dictionary<string, object> dict))
+            {
+                return null;
+            }
 
-        return (ElementBase5)dict[StringTable5.Lookup(-843612359)];
+            return (ElementBase5)dict[StringTable5.Lookup(-843612359)];
+        }
     }
 
     private static void LoadInstalledFamilies()
@@ -118,10 +121,11 @@ internal sealed class FontCache4
         List<string> result = new();
         try
         {
-            FontFamily[] ff = new InstalledFontCollection().Families;
+            using InstalledFontCollection fontCollection = new();
+            FontFamily[] ff = fontCollection.Families;
             for (int i = 0; i < ff.Length; i++)
             {
-                FontFamily family = ff[i];
+                using FontFamily family = ff[i];
                 result.Add(family.Name);
             }
         }
@@ -181,7 +185,7 @@ internal sealed class FontCache4
 
     private static void LoadSourceTable()
     {
-        Stream sourceTableStream = PlatformHelper.OpenEmbeddedResourceIn(sourceTableName, StringTable5.Lookup(-844749097), typeof(CharacterClassifier).Assembly);
+        using Stream sourceTableStream = PlatformHelper.OpenEmbeddedResourceIn(sourceTableName, StringTable5.Lookup(-844749097), typeof(CharacterClassifier).Assembly);
         XmlDocument document = new();
         // With no resolver, external entities and DTDs are not fetched while loading.
         document.XmlResolver = null;
@@ -273,7 +277,7 @@ internal sealed class FontCache4
         {
             if (name.StartsWith(nameTemplate))
             {
-                System.IO.Stream resourceStream = assembly.GetManifestResourceStream(name);
+                using System.IO.Stream resourceStream = assembly.GetManifestResourceStream(name);
                 // The search starts five characters from the end, past a three-letter extension,
                 // so the key is the last segment with its extension: "a.b.name.ttf" gives
                 // "name.ttf".
@@ -341,9 +345,13 @@ internal sealed class FontCache4
     {
         // Fallbacks are keyed at size 10 whatever em is, so there is one per name and style.
         int tag = ComputeKey(name, 10, fontStyle);
-        if (fallbackFonts.TryGetValue(tag, out ElementBase5 gyph))
+        ElementBase5 gyph;
+        lock (syncRoot)
         {
-            return gyph;
+            if (fallbackFonts.TryGetValue(tag, out gyph))
+            {
+                return gyph;
+            }
         }
 
         lock (syncRoot)
@@ -398,9 +406,13 @@ internal sealed class FontCache4
         // Unlike the earlier lookups, this parses the font again from its resource name instead of
         // returning the cached instance.
         int tag = ComputeKey(ResolveFamilyName(name, em, fontStyle), em, fontStyle);
-        if (!fontsByKey.TryGetValue(tag, out Dictionary<string, object> dict))
+        Dictionary<string, object> dict;
+        lock (syncRoot)
         {
-            return null;
+            if (!fontsByKey.TryGetValue(tag, out dict))
+            {
+                return null;
+            }
         }
 
         return LoadFontResource((string)dict[StringTable5.Lookup(-843614118)]);
@@ -410,12 +422,16 @@ internal sealed class FontCache4
     {
         // Tries the requested style at size 10, then regular at size 10.
         int tag = ComputeKey(name, 10, fontStyle);
-        if (!fontsByKey.TryGetValue(tag, out Dictionary<string, object> dict))
+        Dictionary<string, object> dict;
+        lock (syncRoot)
         {
-            tag = ComputeKey(name, 10, FontStyle.Regular);
             if (!fontsByKey.TryGetValue(tag, out dict))
             {
-                return null;
+                tag = ComputeKey(name, 10, FontStyle.Regular);
+                if (!fontsByKey.TryGetValue(tag, out dict))
+                {
+                    return null;
+                }
             }
         }
 

@@ -61,7 +61,8 @@ internal sealed class FontCache4
     FontCache4.EnsureInitialized();
     int key = FontCache4.ComputeHash(a, b, c);
     Dictionary<string, object> dictionary;
-    return !FontCache4.fontsByHash.TryGetValue(key, out dictionary) ? null : (PdfElement) dictionary[StringDecoder2.GetString(1579549644)];
+    lock (FontCache4.syncRoot)
+      return !FontCache4.fontsByHash.TryGetValue(key, out dictionary) ? null : (PdfElement) dictionary[StringDecoder2.GetString(1579549644)];
   }
 
   /// <summary>
@@ -105,8 +106,14 @@ internal sealed class FontCache4
     List<string> stringList = new List<string>();
     try
     {
-      foreach (System.Drawing.FontFamily family in new InstalledFontCollection().Families)
-        stringList.Add(family.Name);
+      using (InstalledFontCollection fontCollection = new InstalledFontCollection())
+      {
+        foreach (System.Drawing.FontFamily family in fontCollection.Families)
+        {
+          using (family)
+            stringList.Add(family.Name);
+        }
+      }
     }
     catch (Exception)
     {
@@ -163,8 +170,8 @@ internal sealed class FontCache4
   private static void LoadFontMap()
   {
     XmlDocument xmlDocument = new XmlDocument();
-    Stream manifestResourceStream = IntrospectionExtensions.GetTypeInfo(typeof (FontFactory3)).Assembly.GetManifestResourceStream(FontCache4.fontMapResourceName);
-    xmlDocument.Load(manifestResourceStream);
+    using (Stream manifestResourceStream = IntrospectionExtensions.GetTypeInfo(typeof (FontFactory3)).Assembly.GetManifestResourceStream(FontCache4.fontMapResourceName))
+      xmlDocument.Load(manifestResourceStream);
     if (xmlDocument.DocumentElement == null)
       return;
     foreach (XmlNode childNode in xmlDocument.DocumentElement.ChildNodes)
@@ -231,7 +238,7 @@ internal sealed class FontCache4
     {
       if (str1.StartsWith(str))
       {
-        executingAssembly.GetManifestResourceStream(str1);
+        executingAssembly.GetManifestResourceStream(str1)?.Dispose();
         // Skips the last five characters before searching for the dot, so the style key is the
         // segment between the last dot before them and the end.
         int index = str1.Length - 3 - 2;
@@ -284,13 +291,18 @@ internal sealed class FontCache4
     // Fallback fonts are cached under size 10 regardless of the requested size.
     int num = FontCache4.ComputeHash(a, 10, b);
     PdfElement font1;
-    if (FontCache4.fallbackFonts.TryGetValue(num, out font1))
-      return font1;
     lock (FontCache4.syncRoot)
     {
       if (FontCache4.fallbackFonts.TryGetValue(num, out font1))
         return font1;
-      PdfElement font2 = FontCache4.ReadFont(FontConfiguration.GetInstance().ResolveFont(a, b, string.Empty).GetSession().OpenStream());
+    }
+    lock (FontCache4.syncRoot)
+    {
+      if (FontCache4.fallbackFonts.TryGetValue(num, out font1))
+        return font1;
+      PdfElement font2;
+      using (Stream fontStream = FontConfiguration.GetInstance().ResolveFont(a, b, string.Empty).GetSession().OpenStream())
+        font2 = FontCache4.ReadFont(fontStream);
       FontCache4.fallbackFonts.Add(num, font2);
       return font2;
     }
@@ -325,18 +337,26 @@ internal sealed class FontCache4
   {
     int key = FontCache4.ComputeHash(FontCache4.FindFontFile(a, b, c), b, c);
     Dictionary<string, object> dictionary;
-    return !FontCache4.fontsByHash.TryGetValue(key, out dictionary) ? null : FontCache4.LoadFontFromResource((string) dictionary[StringDecoder2.GetString(1579549293)]);
+    lock (FontCache4.syncRoot)
+    {
+      if (!FontCache4.fontsByHash.TryGetValue(key, out dictionary))
+        return null;
+    }
+    return FontCache4.LoadFontFromResource((string) dictionary[StringDecoder2.GetString(1579549293)]);
   }
 
   private static PdfElement FindByDefaultSize(string a, int b, FontStyle c)
   {
     int key = FontCache4.ComputeHash(a, 10, c);
     Dictionary<string, object> dictionary;
-    if (!FontCache4.fontsByHash.TryGetValue(key, out dictionary))
+    lock (FontCache4.syncRoot)
     {
-      key = FontCache4.ComputeHash(a, 10, FontStyle.Regular);
       if (!FontCache4.fontsByHash.TryGetValue(key, out dictionary))
-        return null;
+      {
+        key = FontCache4.ComputeHash(a, 10, FontStyle.Regular);
+        if (!FontCache4.fontsByHash.TryGetValue(key, out dictionary))
+          return null;
+      }
     }
     return FontCache4.LoadFontFromResource((string) dictionary[StringDecoder2.GetString(1579549293)]);
   }

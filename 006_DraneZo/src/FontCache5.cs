@@ -126,9 +126,8 @@ internal class FontCache5 : IStyleSetter
             else
             {
                 updated = new TextRun2(this.CreateFont(current.GetName(), current.GetFontSize(), current.GetTextFont().GetStyle()));
-                // The alternate-metrics flag is copied from the text style, even on the stroke
-                // branch.
-                updated.SetAltMetrics(this.Owner.GetTextStyle().HasAltMetrics());
+                // The alternate-metrics flag is copied from the stroke style itself.
+                updated.SetAltMetrics(current.HasAltMetrics());
             }
             updated.SetSelected(selected);
             this.Owner.SetStrokeStyle(updated);

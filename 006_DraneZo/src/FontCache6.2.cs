@@ -200,10 +200,11 @@ internal sealed class FontCache6 : FontCacheBase2
     {
         try
         {
-            System.Drawing.FontFamily fontFamily;
-            fontFamily = new System.Drawing.FontFamily(familyName);
-            foundFamilyName = fontFamily.Name;
-            return true;
+            using (System.Drawing.FontFamily fontFamily = new System.Drawing.FontFamily(familyName))
+            {
+                foundFamilyName = fontFamily.Name;
+                return true;
+            }
         }
         catch (Exception)
         {
@@ -279,7 +280,14 @@ internal sealed class FontCache6 : FontCacheBase2
                 continue;
             }
             new FontParser();
-            font = this.gsxw(record.GetTarget(), record.GetValue());
+            try
+            {
+                font = this.gsxw(record.GetTarget(), record.GetValue());
+            }
+            catch (Exception)
+            {
+                continue;
+            }
             // Only fonts that accept familyName are added, so the entry may end up holding none.
             if (font.crzd(familyName))
             {

@@ -1,6 +1,6 @@
 /// <summary>
 /// Process-wide cache of fonts, glyph outlines, glyph widths, default widths and glyph-to-code
-/// maps, keyed by font setting. Writes take syncRoot; reads do not take the lock.
+/// maps, keyed by font setting. Reads and writes take syncRoot.
 /// </summary>
 internal sealed class FontCache6 {
     private static FontCache6 instance;
@@ -16,10 +16,10 @@ internal sealed class FontCache6 {
     private static object syncRoot = new object();
 
     /// <summary>
-    /// Lazily creates the shared instance without locking, so two threads racing here can each
-    /// build one and the last assignment wins.
+    /// Lazily creates the shared instance under syncRoot, so only one instance is ever built.
     /// </summary>
     internal static FontCache6 GetInstance() {
+        lock (syncRoot) {
         FontCache6 current = instance;
         if (current == null) {
             current = new FontCache6();
@@ -28,20 +28,29 @@ internal sealed class FontCache6 {
         }
 
         return current;
+        }
     }
 
     internal bool TryGetFont(ItemSettings settings, out PdfElement font) {
-        bool found = fonts.TryGetValue(settings, out font);
+        bool found;
+
+        lock (syncRoot) {
+            found = fonts.TryGetValue(settings, out font);
+        }
 
         return found;
     }
 
     /// <summary>
-    /// Checks once outside the lock and again inside it, so only the first font added for a setting
+    /// Checks once and again inside a second lock, so only the first font added for a setting
     /// is kept and later ones are dropped without an error.
     /// </summary>
     internal void AddFont(ItemSettings settings, PdfElement font) {
-        bool exists = fonts.ContainsKey(settings);
+        bool exists;
+
+        lock (syncRoot) {
+            exists = fonts.ContainsKey(settings);
+        }
 
         if (!exists) {
             lock (syncRoot) {
@@ -61,10 +70,12 @@ internal sealed class FontCache6 {
 
         bool found;
 
+        lock (syncRoot) {
         if (!glyphs.TryGetValue(font, out fontGlyphs)) {
             found = false;
         } else {
             found = fontGlyphs.TryGetValue(glyphId, out path);
+        }
         }
 
         return found;
@@ -117,6 +128,7 @@ internal sealed class FontCache6 {
 
         System.Collections.Generic.Dictionary<uint, FontCache6.WidthEntry> fontWidths;
 
+        lock (syncRoot) {
         if (!widths.TryGetValue(settings, out fontWidths)) {
             result = null;
         } else {
@@ -127,6 +139,7 @@ internal sealed class FontCache6 {
             } else {
                 result = entry;
             }
+        }
         }
 
         return result;
@@ -146,10 +159,12 @@ internal sealed class FontCache6 {
 
         uint result;
 
+        lock (syncRoot) {
         if (!defaultWidths.TryGetValue(settings, out width)) {
             result = 0u;
         } else {
             result = width;
+        }
         }
 
         return result;
@@ -163,6 +178,7 @@ internal sealed class FontCache6 {
     internal System.Collections.Generic.Dictionary<ItemSettings, ItemSettings> BuildDocuments() {
         System.Collections.Generic.Dictionary<ItemSettings, ItemSettings> result = new System.Collections.Generic.Dictionary<ItemSettings, ItemSettings>();
 
+        lock (syncRoot) {
         foreach (System.Collections.Generic.KeyValuePair<ItemSettings, System.Collections.Generic.Dictionary<uint, FontCache6.WidthEntry>> entry in widths) {
             PdfElement source = LoadFont(entry.Key);
 
@@ -242,14 +258,15 @@ internal sealed class FontCache6 {
         widths.Clear();
 
         defaultWidths.Clear();
+        }
 
         return result;
     }
 
     /// <summary>
     /// Opens the setting's font source the first time it is needed and caches it. The cache write
-    /// bypasses the lock, and fonts.Add throws if another thread added the same setting in the
-    /// meantime.
+    /// takes the lock, and if another thread added the same setting in the meantime, that font is
+    /// kept.
     /// </summary>
     private PdfElement LoadFont(ItemSettings settings) {
         PdfElement font;
@@ -264,7 +281,15 @@ internal sealed class FontCache6 {
                 // stream's current position.
                 font = PdfElement.FromSource(new FontFile2(FontFormat.TrueType, (StreamSource2)new ByteArrayStream2(new System.IO.BinaryReader(stream).ReadBytes((int)stream.Length))));
 
-                fonts.Add(settings, font);
+                lock (syncRoot) {
+                    PdfElement existing;
+
+                    if (fonts.TryGetValue(settings, out existing)) {
+                        font = existing;
+                    } else {
+                        fonts.Add(settings, font);
+                    }
+                }
 
                 result = font;
             }
@@ -292,6 +317,7 @@ internal sealed class FontCache6 {
 
         System.Collections.Generic.Dictionary<uint, System.Collections.Generic.List<uint>> codesByGlyph;
 
+        lock (syncRoot) {
         if (!glyphCodes.TryGetValue(settings, out codesByGlyph)) {
             glyphCodes.Add(settings, codesByGlyph = new System.Collections.Generic.Dictionary<uint, System.Collections.Generic.List<uint>>());
 
@@ -315,6 +341,7 @@ internal sealed class FontCache6 {
                 }
             }
         }
+        }
 
         System.Collections.Generic.List<uint> result;
 
@@ -336,9 +363,10 @@ internal sealed class FontCache6 {
     }
 
     /// <summary>
-    /// Drops every cached entry; shared reads taking place at the same time are not locked out.
+    /// Drops every cached entry under the lock, so reads and writes wait until it is done.
     /// </summary>
     internal void Clear() {
+        lock (syncRoot) {
         fonts.Clear();
 
         glyphs.Clear();
@@ -348,6 +376,7 @@ internal sealed class FontCache6 {
         defaultWidths.Clear();
 
         glyphCodes.Clear();
+        }
     }
 
     internal sealed class WidthEntry {

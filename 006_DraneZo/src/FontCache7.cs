@@ -192,9 +192,13 @@ internal sealed class FontCache7
 
     internal EncodedImage GetOrCreateBitmapSet(byte[][] data, CropMargins margins, ColorRange range, EditableImage editable)
     {
-        // Only the first frame goes into the key, so sets that share a first frame, margins and
-        // range share one entry.
+        // Every frame goes into the key, so only sets with equal frames, margins and range share
+        // one entry.
         int key = CropMargins.ComputeHashCode(data[0], margins, range);
+        for (int i = 1; i < data.Length; i++)
+        {
+            key = unchecked(key * 31 + CropMargins.ComputeHashCode(data[i], margins, range));
+        }
         KindOverride cached = null;
         context.GetCodeGen().images.TryGetValue(key, out cached);
         // The cast throws if the key already holds a different image type.

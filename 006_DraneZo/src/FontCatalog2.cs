@@ -3,7 +3,7 @@ internal sealed class FontCatalog2 : CatalogBase<ValueFlagPair>
     public Optional2<ValueFlagPair> ParseNonNegative(string a)
     {
         Optional2<ValueFlagPair> parsed = FormatterPresets.colorParser.ParseNonNegative(a);
-        if (parsed.HasValue())
+        if (!parsed.HasValue())
         {
             return parsed;
         }

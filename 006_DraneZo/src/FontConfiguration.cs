@@ -58,7 +58,10 @@ internal class FontConfiguration : FontResolverBase2
     }
     public void AddFontPath(string value)
     {
-        SetFontPaths(new[] { value }, false);
+        string[] paths = fontPaths ?? new string[0];
+        Array.Resize(ref paths, paths.Length + 1);
+        paths[paths.Length - 1] = value;
+        SetFontPaths(paths, recursive);
     }
     /// <summary>
     /// Any change of paths drops the cached collection and default font, so both are rebuilt lazily
@@ -150,7 +153,7 @@ internal class FontConfiguration : FontResolverBase2
                 // The default font is resolved against the provider's search paths, and the
                 // caller's paths and recursion flag are restored afterwards; restoring them clears
                 // the cache, so the result is reassigned.
-                Reload();
+                SetFontPaths(searchPathProvider.GetSearchPaths(), true);
 
                 defaultFont = FindDefaultFont(FontStyle.Regular);
                 if (defaultFont == null)

@@ -118,7 +118,9 @@ public FontConverter()
             font = (ElementNode2)context.__n03daf225f4984ea4697ab51d().__n1a926af7dad0c9ad40d81d50().__ned96528c0256a2dc46b7d0d1((FontSource2)fontName);
         }
         if (font == null) {
-            context.__n03daf225f4984ea4697ab51d().__nf68d71fd694665be6b2ad6d1().__ned96528c0256a2dc46b7d0d1((FontSource2)fontName);
+            font = (ElementNode2)context.__n03daf225f4984ea4697ab51d().__nf68d71fd694665be6b2ad6d1().__ned96528c0256a2dc46b7d0d1((FontSource2)fontName);
+        }
+        if (font == null) {
             string name = fontName.__nb2ad29ba93a5c32eaf47706f();
             string baseName = ScopeResolver.cfmx(name);
             // The type is passed as -1, the same value BuildTextObject uses when a font has no
@@ -274,7 +276,8 @@ public FontConverter()
         result.__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936625385), new xhh(ScopeResolver.cfnc(result)));
         // Descriptor values are scaled by the normalised scale pair only, so skew never reaches
         // them.
-        ScaleFontDescriptor(result, new float[] { scaleX, 0f, 0f, scaleY, 0f, 0f }, context.__n001d7226bf6c726a4207309e());
+        float sizeScale = matrix[3] != 0 ? scaleY : skewY;
+        ScaleFontDescriptor(result, new float[] { scaleX, 0f, 0f, sizeScale, 0f, 0f }, context.__n001d7226bf6c726a4207309e());
         fontType = font.__n2a5ea96a67587feb086709c5(StringTable2.ezih(936888099));
         // Only types 1 and 42 get the copy step and the size rescaling. Type 42 also copies the
         // font file and two further descriptor entries when they are present, leaving absent ones
@@ -309,9 +312,9 @@ public FontConverter()
             FontSource2 size = font.__ned96528c0256a2dc46b7d0d1(StringTable2.ezih(936789333));
             if (size != null) {
                 double value = ((uis)size).__nb2ad29ba93a5c32eaf47706f();
-                // Equivalent to scaleY * value / 1000. For example, value 500 with scaleY 12 gives
+                // Equivalent to sizeScale * value / 1000. For example, value 500 with sizeScale 12 gives
                 // 6. A value of 0 gives 1000 / 0 = infinity, and the result becomes 0.
-                value = scaleY / (1000 / value);
+                value = sizeScale / (1000 / value);
                 result.__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936789333), value);
             }
         }
@@ -404,6 +407,7 @@ public FontConverter()
             if (metrics.bjsn().ecwn() != style) {
                 metrics = metrics.bjsr(style);
             }
+            loaded.__n0b75fc09a6723d67c4fe4253(metrics);
         } else {
             // With a source wrapper, its transform is applied to the loaded metrics, and the
             // result is stored back on the loaded wrapper.
@@ -412,7 +416,7 @@ public FontConverter()
             loaded.__n0b75fc09a6723d67c4fe4253(metrics);
         }
         // Counts reloads for the whole process, not per font.
-        loadCount++;
+        Interlocked.Increment(ref loadCount);
     }
 
     /// <summary>
@@ -462,6 +466,11 @@ public FontConverter()
                 program.__n6882017dafb73d7f38053d17().__n04cfa633467327f6af19a4e2((ushort)glyphIndex, character);
             }
         }
+
+        MemoryStream stream = new MemoryStream();
+        program.__nd470dbf85372550578bfca2a(stream);
+        font.__ne507b82aa000a0568c1a6ee2(StringTable2.ezih(936789060)).__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936625578), new ufn(stream.ToArray(), font.__n448edc9fe855d725d92c45a2()));
+        stream.Dispose();
     }
 
     /// <summary>

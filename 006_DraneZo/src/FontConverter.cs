@@ -123,7 +123,12 @@ internal sealed class FontConverter
     internal static Stream ConvertStream(Stream a, string b)
     {
         byte[] array = new byte[a.Length];
-        a.Read(array, 0, array.Length);
+        int offset = 0;
+        int count;
+        while (offset < array.Length && (count = a.Read(array, offset, array.Length - offset)) > 0)
+        {
+            offset += count;
+        }
 
         FontFile2 c = new FontFile2(FontFormat.Type1, new ByteArrayStream2(array));
         Stream memoryStream = new MemoryStream();
@@ -227,7 +232,12 @@ internal sealed class FontConverter
     internal static Stream ProcessFontStream(Stream a)
     {
         byte[] array = new byte[a.Length];
-        a.Read(array, 0, array.Length);
+        int offset = 0;
+        int count;
+        while (offset < array.Length && (count = a.Read(array, offset, array.Length - offset)) > 0)
+        {
+            offset += count;
+        }
 
         FontFile2 b = new FontFile2(FontFormat.Type1, new ByteArrayStream2(array));
         MetadataProvider3 c = (MetadataProvider3)PdfElement.FromSource(b);

@@ -96,7 +96,7 @@ internal sealed class FontDescriptorObject : GlyphRun2, ILineIntersector
 		for (int i = 0; i < count; i++)
 		{
 			int code = scanner.PeekChar(i, false);
-			Glyph glyph = font.GetEncoding().GetGlyph((ushort)code);
+			Glyph glyph = font != null ? font.GetEncoding().GetGlyph((ushort)code) : null;
 			// A code whose glyph the encoding cannot find gets a fixed width of 700.
 			if ((object)glyph != null)
 				glyphs[i] = font.AsHost().GetGlyphMetrics(glyph).GetWidth() / font.GetFormat().GetUnitsPerEm() * 1000d;
@@ -225,7 +225,7 @@ internal sealed class FontDescriptorObject : GlyphRun2, ILineIntersector
 				}
 			}
 		}
-		else if (GetFontDescriptor() != null && ((FontFile2)GetFontDescriptor()).GetTables().GetCmap() != null)
+		else if (GetFontDescriptor() is FontFile2 && ((FontFile2)GetFontDescriptor()).GetTables().GetCmap() != null)
 		{
 			for (int k = start; k <= end; k++)
 			{
@@ -300,7 +300,7 @@ internal sealed class FontDescriptorObject : GlyphRun2, ILineIntersector
 			// Returning here keeps the font metrics from replacing the listed widths.
 			return;
 		}
-		if (font != null && ((FontFile2)font).GetTables().GetCmap() != null)
+		if (font is FontFile2 && ((FontFile2)font).GetTables().GetCmap() != null)
 		{
 			for (int l = 0; l < count; l++)
 			{

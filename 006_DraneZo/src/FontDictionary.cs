@@ -110,9 +110,8 @@ internal sealed partial class FontDictionary : ConfigTable, ISerializable
                     glyphName = StringDecoder2.GetString(1580668227);
                     ch = '□';
                 }
-                // This branch looks up the glyph by the raw code, while the branch below looks it
-                // up by the mapped character.
-                CodeRange range = font.GetFontSpec().GetFont().GetGlyphTable().Lookup((char)code);
+                // This branch, like the branch below, looks up the glyph by the mapped character.
+                CodeRange range = font.GetFontSpec().GetFont().GetGlyphTable().Lookup(ch);
                 TextItem glyph = new TransformedShape(range, font, glyphName, ch);
                 parameters.SetText(code, glyphName);
                 glyphStructure.SetEntry(glyphName, glyph);

@@ -95,7 +95,12 @@ internal sealed class FontEmbedder
 		// Reading always starts at position 0, whatever the current position is.
 		byte[] array = new byte[stream.Length];
 		stream.Seek(0L, SeekOrigin.Begin);
-		stream.Read(array, 0, array.Length);
+		int offset = 0;
+		int read;
+		while (offset < array.Length && (read = stream.Read(array, offset, array.Length - offset)) > 0)
+		{
+			offset += read;
+		}
 		return array;
 	}
 

@@ -114,7 +114,11 @@ new SerializableTypeFilter()
 
         if (g_Text_X == null)
         {
-            stack.GetSessionState().GetMissingFonts().GetEntry(fontName);
+            g_Text_X = (ConfigSection)stack.GetSessionState().GetMissingFonts().GetEntry(fontName);
+        }
+
+        if (g_Text_X == null)
+        {
             string name = fontName.Name();
             string resourceName = FontPatcher.NormalizeFamilyName(name);
             g_Text_X = new FontMap(FontManager.GetInstance().FindFont(name), resourceName, (ArrayNode)null, (ConfigSection)null, (ConfigSection)null, (string)null, -1, stack.IsBusy());
@@ -323,17 +327,14 @@ new SerializableTypeFilter()
             new ArrayNode(locadd, stack.IsBusy()));
         fontMap.SetEntryByName(StringTable5.Lookup(-844877500),
             fontEntry.GetEntryByName(StringTable5.Lookup(-844877500)));
-        // The hash is taken from fontMap after its entries are set, so it must stay after the
-        // SetEntryByName calls above.
-        fontMap.SetEntryByName(StringTable5.Lookup(-845041660),
-            new FontIdentity(FontPatcher.ComputeFontHash(fontMap)));
         // Only the scale factors reach the metrics, and skew and translation are left out.
+        float size_scale = ftxType[3] != 0.0f ? scale_y : offset_x;
         ScaleFontMetrics(fontMap, new float[]
         {
             scale_x,
             0.0f,
             0.0f,
-            scale_y,
+            size_scale,
             0.0f,
             0.0f
         }, stack.IsBusy());
@@ -373,17 +374,21 @@ new SerializableTypeFilter()
                 }
             }
 
-            // size' = scale_y × size / 1000, so a size of 500 at scale_y 12 gives 6. A size of 0
+            // size' = size_scale × size / 1000, so a size of 500 at size_scale 12 gives 6. A size of 0
             // makes 1000/0 infinite, and the result is 0.
             DocumentItem sizeEntry = fontEntry.GetEntryByName(StringTable5.Lookup(-844877320));
             if (sizeEntry != null)
             {
                 double g_Real_2 = ((DoubleValue)sizeEntry).GetValue();
-                g_Real_2 = scale_y / (1000.0 / g_Real_2);
+                g_Real_2 = size_scale / (1000.0 / g_Real_2);
                 fontMap.SetDouble(StringTable5.Lookup(-844877320), g_Real_2);
             }
         }
 
+        // The hash is taken from fontMap after all its entries are set, so it must stay after
+        // every edit above.
+        fontMap.SetEntryByName(StringTable5.Lookup(-845041660),
+            new FontIdentity(FontPatcher.ComputeFontHash(fontMap)));
         ConfigSection result = fontMap;
         return result;
     }
@@ -493,6 +498,8 @@ new SerializableTypeFilter()
             {
                 glyphs = glyphs.WithStyle(textFontStyle);
             }
+
+            g_PageForTransformation.SetFont(glyphs);
         }
         else
         {
@@ -504,7 +511,7 @@ new SerializableTypeFilter()
         }
 
         // Static, so it counts calls across all instances and threads.
-        styledFontCount++;
+        Interlocked.Increment(ref styledFontCount);
     }
 
     /// <summary>
@@ -658,6 +665,11 @@ new SerializableTypeFilter()
 
         ActionTypeBase width =
             (ActionTypeBase)widths.GetEntry(g_Key);
+        if (width == null)
+        {
+            return 0f;
+        }
+
         return width.GetWidth();
     }
 

@@ -71,14 +71,14 @@ internal sealed class FontEntry : ElementBase5 {
             break;
         }
         signature = new blz();
-        // BitConverter.ToUInt32 needs at least four bytes from offset 0, reads them in machine
+        // BitConverter.ToUInt32 needs at least four bytes from each offset, reads them in machine
         // byte order, and throws on a shorter array.
         signature.anpv(new heo(System.BitConverter.ToUInt32(record.bafn(), 0)));
-        signature.anpx(new heo(System.BitConverter.ToUInt32(record.bafn(), 0)));
-        signature.anpz(new heo(System.BitConverter.ToUInt32(record.bafn(), 0)));
-        signature.anqb(new heo(System.BitConverter.ToUInt32(record.bafn(), 0)));
-        signature.anqd(new heo(System.BitConverter.ToUInt32(record.bafn(), 0)));
-        signature.anqf(new heo(System.BitConverter.ToUInt32(record.bafn(), 0)));
+        signature.anpx(new heo(System.BitConverter.ToUInt32(record.bafn(), 4)));
+        signature.anpz(new heo(System.BitConverter.ToUInt32(record.bafn(), 8)));
+        signature.anqb(new heo(System.BitConverter.ToUInt32(record.bafn(), 12)));
+        signature.anqd(new heo(System.BitConverter.ToUInt32(record.bafn(), 16)));
+        signature.anqf(new heo(System.BitConverter.ToUInt32(record.bafn(), 20)));
         title = record.bafp();
         // Titles are cut to at most 31 characters. The record title must not be null.
         if (title.Length > 31) {

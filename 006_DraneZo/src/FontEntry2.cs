@@ -551,7 +551,7 @@ internal sealed class FontEntry2 : BinaryRecord10
                 bitmask[7] |= (1 << 6);
 
             if (uint16Value >= 64336 && uint16Value <= 65023)
-                bitmask[7] |= (1 << 6);
+                bitmask[7] |= (1 << 7);
 
             if (uint16Value >= 65056 && uint16Value <= 65071)
                 bitmask[8] |= (1 << 0);

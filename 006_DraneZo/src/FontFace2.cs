@@ -580,7 +580,7 @@ internal sealed class TextLayout
                         // match a character.
                         int charCode = (charCount != 1 || text == null || textIndex >= text.Length) ? 0 : text[textIndex];
                         uint glyph = MapGlyph((uint)charCode, glyphId, out width);
-                        AddGlyph(1, 1, -1, uniform, width, offsetX, offsetY, null, rightToLeft);
+                        AddGlyph(1, 1, -1, uniform, !uniform.Equals(-1f) ? -1f : width, offsetX, offsetY, null, rightToLeft);
                         // The appended text is the mapped code from MapGlyph, not the source
                         // character, so the run's text and its glyphs stay in step.
                         AddText(((char)glyph).ToString(), rightToLeft);
@@ -589,7 +589,8 @@ internal sealed class TextLayout
                         // addition to the outer increment after the cluster.
                         for (int extra = 1; extra < glyphCount; extra++)
                         {
-                            uniform = positions[position].GetUniform().Equals(-1f)
+                            position++;
+                            uniform = !positions.ContainsKey(position) || positions[position].GetUniform().Equals(-1f)
                                            ? -1f
                                            : ((positions[position].GetUniform() * styledFont.Size()) / 100f);
                             offsetX = positions.ContainsKey(position) ? ((positions[position].GetOffsetX() * styledFont.Size()) / 100f) : 0f;
@@ -599,7 +600,6 @@ internal sealed class TextLayout
                             glyph = MapGlyph((uint)charCode, glyphId, out width);
                             AddGlyph(1, 1, -1, uniform, !uniform.Equals(-1f) ? -1f : width, offsetX, offsetY, null, rightToLeft);
                             AddText(((char)glyph).ToString(), rightToLeft);
-                            position++;
                         }
                     }
                 }

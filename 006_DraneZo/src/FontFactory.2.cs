@@ -150,7 +150,7 @@ internal class FontFactory : FontResolver
 		{
 			Monitor.Enter(syncRoot, ref lockTaken);
 			// Names are compared in lower case, so "Arial" and "arial" are the same font and the
-			// first path registered wins. An existing font cache is not reset.
+			// first path registered wins. Adding a new font resets an existing font cache.
 			if (FindEntry(name) != null)
 			{
 				return;
@@ -160,6 +160,7 @@ internal class FontFactory : FontResolver
 			item.SetPath(path);
 			item.SetName(name.ToLower());
 			entries.Add(item);
+			fontCache = null;
 		}
 		finally
 		{

@@ -139,9 +139,10 @@ internal sealed class FontFamilyCache : GlyphProviderBase
     {
         try
         {
-            var font = new System.Drawing.FontFamily(requested);
-
-            result = font.Name;
+            using (var font = new System.Drawing.FontFamily(requested))
+            {
+                result = font.Name;
+            }
 
             return true;
         }

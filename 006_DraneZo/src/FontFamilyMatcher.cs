@@ -15,7 +15,10 @@ internal sealed class FontFamilyMatcher : ModelBase {
             // wins; installed order breaks ties.
             string[] names = this.sourceText.Split(new char[] {','});
             for (int i = 0; i < names.Length; i++) {
-                string name = names[i];
+                string name = names[i].Trim();
+                if (name.Length == 0) {
+                    continue;
+                }
                 for (int j = 0; j < System.Drawing.FontFamily.Families.Length; j++) {
                     System.Drawing.FontFamily family = System.Drawing.FontFamily.Families[j];
                     if (UtilityHelpers.Contains(family.Name, name, true)) {
@@ -42,7 +45,10 @@ internal sealed class FontFamilyMatcher : ModelBase {
     /// </summary>
     public static bool IsFontAvailable(string name) {
         {
-            string actualName = new System.Drawing.Font(name, (float) MarkupLoader.DefaultFontSize).Name;
+            string actualName;
+            using (System.Drawing.Font font = new System.Drawing.Font(name, (float) MarkupLoader.DefaultFontSize)) {
+                actualName = font.Name;
+            }
             // A case-sensitive substring test: a requested name that is part of the substituted
             // name also counts as available.
             if (actualName.IndexOf(name) > -1) {

@@ -203,8 +203,11 @@ internal sealed class FontField : TextContext
         // Entries must be applied before measuring, because the width reads the current FONT and
         // FONT_SIZE values; both must already exist, as EmitEnd ensures.
         ApplyEntries(this, Painter);
-        this.X = MarkupLoader.MeasureTextWidth(Tag, Convert.ToInt32((this.Entries["FONT_SIZE"] as FormulaField2).RawValue),
-            new Font((this.Entries["FONT"] as FontFamilyMatcher).RawValue, Convert.ToInt32((this.Entries["FONT_SIZE"] as FormulaField2).RawValue)));
+        using (Font measureFont = new Font((this.Entries["FONT"] as FontFamilyMatcher).RawValue, Convert.ToInt32((this.Entries["FONT_SIZE"] as FormulaField2).RawValue)))
+        {
+            this.X = MarkupLoader.MeasureTextWidth(Tag, Convert.ToInt32((this.Entries["FONT_SIZE"] as FormulaField2).RawValue),
+                measureFont);
+        }
         // The height is twice the font size, so size 12 gives 24.
         this.Y = Convert.ToInt32((this.Entries["FONT_SIZE"] as FormulaField2).RawValue) * 2;
     }

@@ -132,6 +132,11 @@ internal sealed class FontFile
         metrics.bhbu(reader.ReadUtf8String());
         this.firstCode = (ushort)reader.ReadUInt32();
         this.lastCode = (ushort)reader.ReadUInt32();
+        // ReadGlyphs keyed the glyphs from 0; they move up to start at firstCode.
+        var restored = new SortedDictionary<uint, CharInfo2>(this.glyphs);
+        this.glyphs.Clear();
+        foreach (var pair in restored)
+            this.glyphs.Add(this.firstCode + pair.Key, pair.Value);
         metrics.bhbw(reader.ReadPlacement());
         this.fallbackIndex = reader.ReadShort();
         this.defaultChar = (char)reader.ReadShort();
@@ -454,14 +459,14 @@ internal sealed class FontFile
         // is subtracted when the sign byte is 255.
         this.divisor = 256 / this.negativeOffset;
         this.negativeOffset *= this.scaledSize;
-        for (byte i = 0; i < this.leftClassCount; i++)
-            this.leftClassIndices[i] = this.ReadScaledValue();
-        for (byte i = 0; i < this.rightClassCount; i++)
-            this.rightClassIndices[i] = this.ReadScaledValue();
-        for (byte i = 0; i < this.mixClassCount; i++)
-            this.mixClassIndices[i] = this.ReadScaledValue();
-        for (byte i = 0; i < this.extraClassCount; i++)
-            this.extraClassIndices[i] = this.ReadScaledValue();
+        for (int i = 0; i < this.leftClassCount; i++)
+            this.leftClassIndices[(byte)i] = this.ReadScaledValue();
+        for (int i = 0; i < this.rightClassCount; i++)
+            this.rightClassIndices[(byte)i] = this.ReadScaledValue();
+        for (int i = 0; i < this.mixClassCount; i++)
+            this.mixClassIndices[(byte)i] = this.ReadScaledValue();
+        for (int i = 0; i < this.extraClassCount; i++)
+            this.extraClassIndices[(byte)i] = this.ReadScaledValue();
     }
 
     /// <summary>
@@ -540,12 +545,12 @@ internal sealed class FontFile
     /// </summary>
     private void ReadLigatureSetTable()
     {
-        for (byte i = 0; i < this.ligatureSetCount; i++)
+        for (int i = 0; i < this.ligatureSetCount; i++)
         {
             LigatureRecord record;
 
             record = new LigatureRecord();
-            this.ligatureSets[i] = record;
+            this.ligatureSets[(byte)i] = record;
             record.akky(this.fontReader.beej());
             if (record.akkx() != 0)
                 this.CheckDrawableChar(record.akkx());
@@ -567,7 +572,7 @@ internal sealed class FontFile
     /// </summary>
     private void ReadMetricTable()
     {
-        for (byte i = 1; i <= this.metricCount; i++)
+        for (int i = 1; i <= this.metricCount; i++)
         {
             if (i > 1)
                 this.metricValues[(int)i] = this.ReadScaledValue();
@@ -692,7 +697,7 @@ internal sealed class FontFile
     /// <returns>The advance width.</returns>
     internal int GetAdvanceWidth(SegmentFlags metric)
     {
-        return this.advanceWidths[(ushort)metric.GetFlagFour()];
+        return this.advanceWidths[(ushort)(256 * (metric.GetFlagThree() - 128) + metric.GetFlagFour())];
     }
 
     /// <summary>
@@ -828,8 +833,8 @@ internal sealed class FontFile
     {
         int count;
 
-        // Keys are rebuilt from 0 rather than from the first character code. After this read a
-        // glyph's key is its position in the table.
+        // Keys are rebuilt from 0, as the header with firstCode is read later; ReadHeader moves
+        // them up to the first character code.
         count = reader.ReadInt32();
         for (uint j = 0; j < count; j++)
             this.glyphs.Add(j, CharInfo2.byon(reader.ReadBytes(4)));

@@ -1012,7 +1012,7 @@ internal sealed class FontFile : FontResource, IContentNode, IFontHost, IChannel
 			}
 			if (positions != null)
 			{
-				positions[(int)index] = new CoordinatePair2(width, height, offsetX, offsetY);
+				positions[fromStart ? (long)index : (long)index - startIndex] = new CoordinatePair2(width, height, offsetX, offsetY);
 			}
 			// Vertical height accumulates into TotalHeight while TotalWidth stays unchanged in
 			// this path.
@@ -1021,7 +1021,7 @@ internal sealed class FontFile : FontResource, IContentNode, IFontHost, IChannel
 
 		protected virtual GlyphInfo GetGlyph(uint index)
 		{
-			int position = startIndex + (int)index;
+			int position = (int)index;
 			// An index past the end of the token is accepted only when the token is all spaces,
 			// and then the first character's glyph is used; otherwise null is returned and the
 			// outline is not measured.

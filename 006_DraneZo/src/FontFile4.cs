@@ -6,8 +6,8 @@ internal class FontFile4
 {
     #region Fields
     internal FontFileInfo Owner;
-    protected System.Collections.Generic.List<SoftFontEntry> Items;
-    protected System.Collections.Generic.Dictionary<int, SoftFontEntry> ItemsByKey;
+    protected System.Collections.Generic.List<SoftFontEntry> Items = new System.Collections.Generic.List<SoftFontEntry>();
+    protected System.Collections.Generic.Dictionary<int, SoftFontEntry> ItemsByKey = new System.Collections.Generic.Dictionary<int, SoftFontEntry>();
     private int id;
     private string name;
     private int index;

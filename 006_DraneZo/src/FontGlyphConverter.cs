@@ -73,7 +73,10 @@ internal class FontGlyphConverter : ContentOperator
         }
         if (font == null)
         {
-            context.GetResources().GetMissingFonts().Get(fontName);
+            font = (ObjectDictionary)context.GetResources().GetMissingFonts().Get(fontName);
+        }
+        if (font == null)
+        {
             string name = fontName.GetValue();
             string baseFont = FontConversionHelper.NormalizeFontName(name);
             FontHandle handle = FontRegistry.GetInstance().FindFont(name);
@@ -328,8 +331,9 @@ internal class FontGlyphConverter : ContentOperator
             {
                 handle = handle.Transform(style);
             }
+            font.Set(new PdfName(ResourceStrings.GetText(-924349891)), new FontObject(handle));
         }
-        convertedFontCount++;
+        System.Threading.Interlocked.Increment(ref convertedFontCount);
     }
 
     /// <summary>

@@ -352,6 +352,7 @@ internal sealed class FontLinkEntry : HtmlElement {
             AttributeAccessor.SetFlag(this, Node3.LoadState.HasUrl);
         } catch (InvalidUrlException) {
             url = null;
+            AttributeAccessor.ClearFlag(this, Node3.LoadState.HasUrl);
         }
     }
 }

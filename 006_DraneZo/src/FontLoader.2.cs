@@ -61,7 +61,7 @@ internal sealed class FontLoader
             otherSubroutines = new CodeList(option);
         }
 
-        lenIv = 0;
+        lenIv = 4;
         FontSource2 lenIvEntry = privateNode.__ned96528c0256a2dc46b7d0d1(StringTable2.ezih(936886919));
         new Identifier2(StringTable2.ezih(936886919));
         if (lenIvEntry != null)
@@ -69,7 +69,7 @@ internal sealed class FontLoader
             lenIv = ((IntValue)lenIvEntry).__nb2ad29ba93a5c32eaf47706f();
         }
 
-        skipBytes = lenIv == 0 ? 4 : lenIv;
+        skipBytes = lenIv;
     }
 
     public Glyph Interpret(FontResource resource, string name)
@@ -100,7 +100,7 @@ internal sealed class FontLoader
                 }
             }
         }
-        else if (startDepth < context.__n6d8eb855174ad229f9206304())
+        else if (startDepth > context.__n6d8eb855174ad229f9206304())
         {
             throw new System.Exception(StringTable2.ezih(936614935));
         }
@@ -633,8 +633,8 @@ internal sealed class FontLoader
         {
             Pop();
             Pop();
-            int sideBearing = Pop();
             Pop();
+            int sideBearing = Pop();
             StartAt(sideBearing);
             return;
         }
@@ -680,8 +680,8 @@ internal sealed class FontLoader
 
     private void SetCurrentPoint()
     {
-        moveX = Pop();
         moveY = Pop();
+        moveX = Pop();
         currentX = moveX;
         currentY = moveY;
     }
@@ -847,6 +847,7 @@ internal sealed class FontLoader
 
         if (baseName.Equals(StringTable2.ezih(936697714)))
         {
+            inAccent = false;
             return;
         }
 
@@ -905,6 +906,7 @@ internal sealed class FontLoader
 
         if (accentName.Equals(StringTable2.ezih(936697714)))
         {
+            inAccent = false;
             return;
         }
 

@@ -873,16 +873,16 @@ internal sealed partial class FontLoader : NodeBase, PageContent, FontInfo, Host
 			}
 			if (this.bounds != null)
 			{
-				this.bounds[(int)i] = new PageRect(left, right, rcLeftX, rcRightX);
+				this.bounds[this.allCodes ? (long)i : (long)i - this.firstIndex] = new PageRect(left, right, rcLeftX, rcRightX);
 			}
 			this.totalAdvance += right;
 		}
 		/// <summary>
-		/// Glyph i is looked up relative to the first index of the measured range.
+		/// Glyph i is looked up by its absolute position in the codes.
 		/// </summary>
 		protected virtual GlyphSource GetGlyph(uint i)
 		{
-			return this.fontFile.GetRenderer().GetGlyphSource(this.codes.GetCodes()[this.firstIndex + (int)i]);
+			return this.fontFile.GetRenderer().GetGlyphSource(this.codes.GetCodes()[(int)i]);
 		}
 	}
 	private sealed partial class ArrayWidthCalculator : GlyphWidthCalculator

@@ -44,6 +44,13 @@ internal sealed class FontLoader3 : IStreamOperation
         {
             ExceptionHelper.Throw(DiagnosticDescriptors.Diagnostic2503, exception);
         }
+        finally
+        {
+            if (stream != null)
+            {
+                stream.Dispose();
+            }
+        }
     }
 
     private XmlDocument LoadDocument(Stream stream)

@@ -114,7 +114,7 @@ internal class FontManager2 : ITextStyle
                 else
                 {
                     newFont = new FontMetrics(CreateFont(oldFont.GetFontName(), oldFont.GetSize(), oldFont.GetSource().Style()));
-                    newFont.SetItalic(Host.__n9eab1d15eb2e06d3b795d119().IsItalic());
+                    newFont.SetItalic(oldFont.IsItalic());
                 }
                 newFont.SetSynthetic(bold);
                 Host.__n4b4376eda614bf43bd7b136a(newFont);

@@ -124,7 +124,7 @@ internal sealed partial class FontMap : ConfigSection, ISerializable
                     glyphName = StringTable5.Lookup(-844715107);
                     mapped = '□';
                 }
-                glyph = font.GetDescriptor().GetFace().GetGlyphTable().GetGlyph((char)code);
+                glyph = font.GetDescriptor().GetFace().GetGlyphTable().GetGlyph(mapped);
                 TextSpan glyphCode = new GlyphCode(glyph, font, glyphName, mapped);
                 differences.Set(code, glyphName);
                 charProcs.SetEntryByName(glyphName, glyphCode);

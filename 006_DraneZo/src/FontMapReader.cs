@@ -50,8 +50,11 @@ internal sealed class FontMapReader
 
                     for (int k = 0; k < nLeft + 1; k++)
                     {
-                        tables.lowBytes[first + k] = glyph;
-                        tables.avur[first + k] = this.session.GetCurrentCell().awme().bkko()[glyph];
+                        if (glyph < glyphCount && first + k <= 255)
+                        {
+                            tables.lowBytes[first + k] = glyph;
+                            tables.avur[first + k] = this.session.GetCurrentCell().awme().bkko()[glyph];
+                        }
                         glyph++;
                     }
                 }

@@ -740,9 +740,9 @@ internal sealed partial class FontMatcher : BuilderBase, IElementFactory
         internal static OperatorBase2 Create(DocumentSession2 documentSession)
         {
             IFontCatalog2 catalog = (IFontCatalog2)documentSession.GetRenderState();
-            // The size is cast to an integer before it is multiplied, so fractional sizes are
-            // truncated. For example, 12.7 becomes 12000.
-            return new FontMatcher.TableFontRequest((CssValueList)catalog.GetKerning(ValueKind2.FontFamily), catalog.GetKerning(ValueKind2.FontStretch), catalog.GetKerning(ValueKind2.FontStyle), catalog.GetKerning(ValueKind2.FontWeight), (int)((CssPrimitiveValue)catalog.GetKerning(ValueKind2.FontSize)).GetFloatValue(9) * 1000, (CssValueList)catalog.GetKerning(ValueKind2.FontSynthesis), catalog.GetKerning(ValueKind2.FontVariant));
+            // The size is multiplied before it is cast to an integer, so fractional sizes keep
+            // their precision down to a thousandth.
+            return new FontMatcher.TableFontRequest((CssValueList)catalog.GetKerning(ValueKind2.FontFamily), catalog.GetKerning(ValueKind2.FontStretch), catalog.GetKerning(ValueKind2.FontStyle), catalog.GetKerning(ValueKind2.FontWeight), (int)(((CssPrimitiveValue)catalog.GetKerning(ValueKind2.FontSize)).GetFloatValue(9) * 1000), (CssValueList)catalog.GetKerning(ValueKind2.FontSynthesis), catalog.GetKerning(ValueKind2.FontVariant));
         }
     }
 
@@ -754,6 +754,8 @@ internal sealed partial class FontMatcher : BuilderBase, IElementFactory
     {
         private readonly byte[] fontData;
 
+        private int? hashCode;
+
         public FontDataKey(byte[] fontData)
         {
             this.fontData = fontData;
@@ -761,8 +763,14 @@ internal sealed partial class FontMatcher : BuilderBase, IElementFactory
 
         public override int GetHashCode()
         {
-            MD5 md5 = MD5.Create();
-            return HashCombiner2.GetSequenceHash<byte>(md5.ComputeHash(fontData));
+            if (!hashCode.HasValue)
+            {
+                using (MD5 md5 = MD5.Create())
+                {
+                    hashCode = HashCombiner2.GetSequenceHash<byte>(md5.ComputeHash(fontData));
+                }
+            }
+            return hashCode.Value;
         }
 
         public override bool Equals(object obj)

@@ -231,7 +231,7 @@ internal sealed class FontMeasure: ITextMetrics {
       return font.GetAdvance(text, start, length, fontSize);
     float total = 0.0f;
     // The text is split into runs. Uppercase or non-letter runs keep their width, and lowercase
-    // runs are upper-cased and scaled. Sums build up in thousandths and are divided back once at
+    // runs are upper-cased, and scaled in small caps. Sums build up in thousandths and are divided back once at
     // the end.
     TextRunEnumerator runs = new TextRunEnumerator(text.Substring(start, length));
     while (runs.MoveNext())
@@ -244,7 +244,8 @@ internal sealed class FontMeasure: ITextMetrics {
       {
         float width = font.GetAdvance(runs.Current.GetText().ToUpperInvariant(), fontSize);
         width *= 1000f;
-        width *= smallCapsScale;
+        if (capitalization == Capitalization.SmallCaps)
+          width *= smallCapsScale;
         total += width;
       }
     }

@@ -267,7 +267,7 @@ sealed class FontMetrics
       {
          copy = new FontMetrics(this.fontFile);
 
-         copy.size = this.size;
+         copy.size = Math.Abs(this.size);
 
          copy.scaledSize = this.scaledSize;
 
@@ -568,6 +568,11 @@ sealed class FontMetrics
       return this.styledFont;
    }
 
+   private static int FloatBits(float value)
+   {
+      return System.BitConverter.ToInt32(System.BitConverter.GetBytes(value), 0);
+   }
+
 
 
    /// <summary>
@@ -580,13 +585,13 @@ sealed class FontMetrics
 
       int hash = 1;
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.descent);
+      hash = prime * hash + FloatBits(this.descent);
 
       hash = prime * hash + (this.transformA == null ? 0 : this.transformA.GetHashCode());
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.leading);
+      hash = prime * hash + FloatBits(this.leading);
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.ascent);
+      hash = prime * hash + FloatBits(this.ascent);
 
       hash = prime * hash + (this.italic ? 1231 : 1237);
 
@@ -594,23 +599,23 @@ sealed class FontMetrics
 
       hash = prime * hash + (this.transformB == null ? 0 : this.transformB.GetHashCode());
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.skew);
+      hash = prime * hash + FloatBits(this.skew);
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.emSize);
+      hash = prime * hash + FloatBits(this.emSize);
 
       hash = prime * hash + this.extra.GetHashCode();
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.size);
+      hash = prime * hash + FloatBits(this.size);
 
       hash = prime * hash + (this.fromFontFile ? 1231 : 1237);
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.spaceWidth);
+      hash = prime * hash + FloatBits(this.spaceWidth);
 
       hash = prime * hash + this.styleFlags;
 
       hash = prime * hash + (this.synthetic ? 1231 : 1237);
 
-      hash = prime * hash + (int)System.BitConverter.Int64BitsToDouble((long)this.altSize);
+      hash = prime * hash + FloatBits(this.altSize);
 
       return hash;
    }
@@ -637,7 +642,7 @@ sealed class FontMetrics
 
       FontMetrics other = (FontMetrics)obj;
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.descent) != (int)System.BitConverter.Int64BitsToDouble((long)other.descent))
+      if (FloatBits(this.descent) != FloatBits(other.descent))
       {
          return false;
       }
@@ -654,12 +659,12 @@ sealed class FontMetrics
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.leading) != (int)System.BitConverter.Int64BitsToDouble((long)other.leading))
+      if (FloatBits(this.leading) != FloatBits(other.leading))
       {
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.ascent) != (int)System.BitConverter.Int64BitsToDouble((long)other.ascent))
+      if (FloatBits(this.ascent) != FloatBits(other.ascent))
       {
          return false;
       }
@@ -693,12 +698,12 @@ sealed class FontMetrics
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.skew) != (int)System.BitConverter.Int64BitsToDouble((long)other.skew))
+      if (FloatBits(this.skew) != FloatBits(other.skew))
       {
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.emSize) != (int)System.BitConverter.Int64BitsToDouble((long)other.emSize))
+      if (FloatBits(this.emSize) != FloatBits(other.emSize))
       {
          return false;
       }
@@ -708,7 +713,7 @@ sealed class FontMetrics
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.size) != (int)System.BitConverter.Int64BitsToDouble((long)other.size))
+      if (FloatBits(this.size) != FloatBits(other.size))
       {
          return false;
       }
@@ -718,7 +723,7 @@ sealed class FontMetrics
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.spaceWidth) != (int)System.BitConverter.Int64BitsToDouble((long)other.spaceWidth))
+      if (FloatBits(this.spaceWidth) != FloatBits(other.spaceWidth))
       {
          return false;
       }
@@ -733,7 +738,7 @@ sealed class FontMetrics
          return false;
       }
 
-      if ((int)System.BitConverter.Int64BitsToDouble((long)this.altSize) != (int)System.BitConverter.Int64BitsToDouble((long)other.altSize))
+      if (FloatBits(this.altSize) != FloatBits(other.altSize))
       {
          return false;
       }

@@ -55,13 +55,13 @@ internal sealed class FontMetrics5
     /// Check is the font has a bold style.
     /// </summary>
     /// <returns>Return True if bold, otherwise False.</returns>
-    public bool IsBold() { return fontStyle == FontStyle.Bold; }
+    public bool IsBold() { return (fontStyle & FontStyle.Bold) != 0; }
 
     /// <summary>
     /// Check is the font has an italic style.
     /// </summary>
     /// <returns>Return True if italic, otherwise False.</returns>
-    public bool IsItalic() { return fontStyle == FontStyle.Italic; }
+    public bool IsItalic() { return (fontStyle & FontStyle.Italic) != 0; }
 
     /// <summary>
     /// Get name of the font.

@@ -60,7 +60,8 @@ internal sealed class FontPatcher
 			{
 				if (!key.Name().Equals(StringTable5.Lookup(-844715107)))
 				{
-					formatter.Encode(key.Name());
+					char code = (char)formatter.Encode(key.Name());
+					entries.SetEntry(key, new GlyphIndexEntry(code, key));
 				}
 			}
 		}
@@ -280,7 +281,7 @@ internal sealed class FontPatcher
 		}
 		else if (fontSpec != null && fontSpec.Length > 0)
 		{
-			FontRegistry2.ComputeStyle(fontSpec, FontStyle.Regular);
+			style = FontRegistry2.ComputeStyle(fontSpec, FontStyle.Regular);
 		}
 		TransformedFont font = CreateFontFace(fontName, fileName, style, glyphs, differences, formatter, true, stack);
 		FontReference2 reference = null;
@@ -956,6 +957,10 @@ internal sealed class FontPatcher
 				if (key.Name().Equals(StringTable5.Lookup(-845041654)))
 				{
 					RemoveUnusedEntries(section.GetNode(key.Name()), ReferencedNames);
+				}
+				else if (!retained.Contains(key.Name()))
+				{
+					removed.Add(item);
 				}
 			}
 			else

@@ -28,7 +28,7 @@
 			case PropertyId.PR_FONT_SELECTION_STRATEGY:
 			case PropertyId.PR_FONT_SIZE_ADJUST:
 			case PropertyId.PR_FONT_STRETCH:
-				break;
+				return null;
 			}
 			IBlendResult result = property.GetList()[num];
 			return result;

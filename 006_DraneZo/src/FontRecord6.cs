@@ -95,11 +95,11 @@ sealed class FontRecord6 : IStyleCatalog
 
 		this.fontRanges = new FontRangeSet();
 		this.fontRanges.gexk(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 0)));
-		this.fontRanges.gexm(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 0)));
-		this.fontRanges.gexo(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 0)));
-		this.fontRanges.gexq(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 0)));
-		this.fontRanges.gexs(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 0)));
-		this.fontRanges.gexu(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 0)));
+		this.fontRanges.gexm(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 4)));
+		this.fontRanges.gexo(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 8)));
+		this.fontRanges.gexq(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 12)));
+		this.fontRanges.gexs(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 16)));
+		this.fontRanges.gexu(new ValueHolder3(BitConverter.ToUInt32(entry.bxda(), 20)));
 		this.familyName = entry.bxdc();
 		// Family names over 31 characters are cut to 31. entry.bxdc() must not return null here.
 		if (this.familyName.Length > 31)

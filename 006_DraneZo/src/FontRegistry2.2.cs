@@ -264,9 +264,9 @@ internal sealed class FontRegistry2 : FontRegistryBase
 			flag = true;
 		}
 		string item = fontName.Substring(0, num + 1);
-		// num + 2 skips exactly one separator character; a second separator stays at the front of
-		// the style part.
-		string text = fontName.Substring(num + 2).Replace(StringTable5.Lookup(-844756260), string.Empty);
+		// After a separator, num + 2 skips exactly one separator character; a second separator stays
+		// at the front of the style part.
+		string text = fontName.Substring(flag ? num + 2 : num + 1).Replace(StringTable5.Lookup(-844756260), string.Empty);
 		bool flag4 = text.EndsWith(StringTable5.Lookup(-845029009));
 		if (flag4)
 		{
@@ -513,7 +513,7 @@ internal sealed class FontRegistry2 : FontRegistryBase
 				}
 			}
 			// When no face matches by style name, the closer of the floor and ceiling keys is
-			// taken by positional match count, with ties going to the ceiling.
+			// taken by positional match count, with ties going to the ceiling when one exists.
 			face = this.FindFaceByStyle(family.entries, text);
 			bool flag13 = face == null;
 			if (flag13)
@@ -534,7 +534,7 @@ internal sealed class FontRegistry2 : FontRegistryBase
 				{
 					num2 = FontRegistry2.CommonPrefixLength(text, upperFace.key);
 				}
-				face = ((num2 < num) ? lowerFace : upperFace);
+				face = ((num2 < num || upperFace == null) ? lowerFace : upperFace);
 			}
 			result = face;
 		}
@@ -632,8 +632,8 @@ internal sealed class FontRegistry2 : FontRegistryBase
 				return null;
 			}
 		}
-		// Unlike FindFace, the enum text is used here without removing anything from it.
-		string text = fontStyle.ToString();
+		// As in FindFace, the separator is removed from the enum text.
+		string text = fontStyle.ToString().Replace(StringTable5.Lookup(-844758424), string.Empty);
 		bool flag4 = parts.Length > 1;
 		if (flag4)
 		{

@@ -604,9 +604,9 @@ internal sealed class FontRegistry3 {
                 return true;
             }
 
-            // Equality compares hash codes only. Example: (0,37) and (1,0) both hash to 23606, so
-            // they are treated as equal keys.
-            return other.GetHashCode().Equals(GetHashCode());
+            // Equality compares both ints, so (0,37) and (1,0) are distinct keys even though both
+            // hash to 23310.
+            return other.first == first && other.second == second;
         }
 
         public override int GetHashCode() {

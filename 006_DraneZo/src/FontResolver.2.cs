@@ -250,8 +250,7 @@ internal sealed class FontResolver : IKeyedStore {
             // Two patterns per directory: files2 entries are each read as one TTF face, files
             // entries are scanned for several faces. The first path seen for a full name wins,
             // following directory order and then files2 before files. Faces that fail to read are
-            // skipped. Scanner construction and GetShapes sit outside the try, so their exceptions
-            // propagate.
+            // skipped, as are files entries whose scanner construction or GetShapes fails.
             string[] files = Directory.GetFiles(directoryPath, (StringTable.bcuv(516457451)));
             string[] files2 = Directory.GetFiles(directoryPath, (StringTable.bcuv(516457471)));
             for (int i = 0; i < files2.Length; i++) {
@@ -264,8 +263,13 @@ internal sealed class FontResolver : IKeyedStore {
                 }
             }
             for (int j = 0; j < files.Length; j++) {
-                IShapeProvider scanner = new FontFileScanner(new FileContentSource(files[j]));
-                FontInfo[] array = scanner.GetShapes();
+                FontInfo[] array;
+                try {
+                    IShapeProvider scanner = new FontFileScanner(new FileContentSource(files[j]));
+                    array = scanner.GetShapes();
+                } catch (Exception) {
+                    continue;
+                }
                 for (int k = 0; k < array.Length; k++) {
                     try {
                         EventArgsA face2 = EventArgsA.fvpu(array[k]);

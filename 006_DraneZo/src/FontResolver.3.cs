@@ -28,7 +28,7 @@ internal sealed class FontResolver
 			}
 			if (((int)fontStorage.GetStyleFlags() & 8) != ((int)style & 8) && (style & FontStyle.Strikeout) != 0)
 			{
-				fontStyle |= FontStyle.Underline;
+				fontStyle |= FontStyle.Strikeout;
 			}
 			style = fontStyle;
 		}

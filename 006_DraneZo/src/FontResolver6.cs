@@ -59,8 +59,7 @@ internal sealed class FontResolver6 : LookupBase
                 {
                     kind |= ElementKind6.Italic;
                 }
-                // The metrics are checked for null here. The fallback variant below calls them
-                // without that check.
+                // The metrics are checked for null here, as in the fallback variant below.
                 if (this.source.GetMetrics() != null)
                 {
                     if (this.source.GetMetrics().Kind() != ElementKind6.None)
@@ -123,7 +122,7 @@ internal sealed class FontResolver6 : LookupBase
                 {
                     kind |= ElementKind6.Italic;
                 }
-                if (this.source.GetMetrics().Kind() != ElementKind6.None)
+                if (this.source.GetMetrics() != null && this.source.GetMetrics().Kind() != ElementKind6.None)
                 {
                     kind |= this.source.GetMetrics().Kind();
                 }

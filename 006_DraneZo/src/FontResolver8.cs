@@ -736,8 +736,8 @@ internal sealed class FontResolver8 {
         if (bound == null || bound.GetChildren() == null) {
             return true;
         }
-        // The child count is compared against start minus end plus 1, in that order.
-        if (bound.GetChildren().Count < bound.GetStartIndex() - bound.GetEndIndex() + 1) {
+        // The child count is compared against end minus start plus 1, the size of the char range.
+        if (bound.GetChildren().Count < bound.GetEndIndex() - bound.GetStartIndex() + 1) {
             return false;
         }
         string chars = text;

@@ -68,7 +68,7 @@ internal sealed partial class FontResource : ResourceBase
     internal override void Validate()
     {
         CheckFontName(FontName());
-        CheckFontProgram(FontProgram());
+        CheckFontProgram(fontProgram);
         base.Validate();
     }
  

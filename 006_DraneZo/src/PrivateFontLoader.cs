@@ -11,12 +11,16 @@ sealed class PrivateFontLoader
 {
     private Dictionary<FontStyle, PrivateFontCollection> collections;
     private List<IPayloadSource> loadedSources;
+    private Dictionary<PrivateFontCollection, List<IPayloadSource>> loadedSourcesByCollection;
+    private List<System.Runtime.InteropServices.GCHandle> pinnedBuffers;
     private bool disposed;
 
     public PrivateFontLoader()
     {
         collections = new Dictionary<FontStyle, PrivateFontCollection>();
         loadedSources = new List<IPayloadSource>();
+        loadedSourcesByCollection = new Dictionary<PrivateFontCollection, List<IPayloadSource>>();
+        pinnedBuffers = new List<System.Runtime.InteropServices.GCHandle>();
     }
 
     public void Dispose15()
@@ -46,7 +50,18 @@ sealed class PrivateFontLoader
             collections = null;
         }
 
+        if (pinnedBuffers != null)
+        {
+            foreach (System.Runtime.InteropServices.GCHandle pinnedBuffer in pinnedBuffers)
+            {
+                pinnedBuffer.Free();
+            }
+
+            pinnedBuffers = null;
+        }
+
         loadedSources = null;
+        loadedSourcesByCollection = null;
         disposed = true;
     }
 
@@ -88,13 +103,21 @@ sealed class PrivateFontLoader
 
     private void LoadFont(IFontMetrics font, PrivateFontCollection collection)
     {
-        // A source is loaded only once, even if a later request maps to a different style
+        // Loaded sources are recorded per collection, so a source is loaded once into each style's
         // collection.
-        if (loadedSources.Contains(font.GetFontFile()))
+        List<IPayloadSource> collectionSources;
+        if (!loadedSourcesByCollection.TryGetValue(collection, out collectionSources))
+        {
+            collectionSources = new List<IPayloadSource>();
+            loadedSourcesByCollection.Add(collection, collectionSources);
+        }
+
+        if (collectionSources.Contains(font.GetFontFile()))
         {
             return;
         }
 
+        collectionSources.Add(font.GetFontFile());
         loadedSources.Add(font.GetFontFile());
         // Payloads that are neither File nor Memory are marked as loaded but never added.
         if (font.GetFontFile().GetPayload() == ContentKind.File)
@@ -109,8 +132,8 @@ sealed class PrivateFontLoader
 
     private void LoadMemoryFont(byte[] data, PrivateFontCollection collection, IFontMetrics font)
     {
-        // The bytes stay pinned while AddMemoryFont reads them through the raw pointer, and they
-        // are freed in finally.
+        // The bytes stay pinned while the collection uses them through the raw pointer, until the
+        // loader is disposed.
         System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.Alloc(data, System.Runtime.InteropServices.GCHandleType.Pinned);
         try
         {
@@ -133,7 +156,7 @@ sealed class PrivateFontLoader
         }
         finally
         {
-            handle.Free();
+            pinnedBuffers.Add(handle);
         }
     }
 }

@@ -376,7 +376,9 @@ internal sealed class PdfStandardSecurity : IndexedItem6
 		{
 			padded = PadPassword(userPassword);
 		}
-		byte[] hash = MD5.Create().ComputeHash(padded);
+		byte[] hash;
+		using (MD5 ownerMd5 = MD5.Create())
+			hash = ownerMd5.ComputeHash(padded);
 		byte[] paddedUser = PadPassword(userPassword);
 		// Revision 2 uses a single RC4 pass with the first 5 bytes of the hash.
 		if (revision != 3 && revision != 4)

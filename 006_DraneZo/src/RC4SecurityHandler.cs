@@ -112,7 +112,8 @@ internal sealed class RC4SecurityHandler : TableEntry
         {
             keySource = PadPassword(ownerPassword);
         }
-        rgbKey = System.Security.Cryptography.MD5.Create().ComputeHash(keySource);
+        using (System.Security.Cryptography.MD5 keyMd5 = System.Security.Cryptography.MD5.Create())
+            rgbKey = keyMd5.ComputeHash(keySource);
         byte[] padded = PadPassword(ownerPassword);
         if ((revision == 3) || (revision == 4))
         {

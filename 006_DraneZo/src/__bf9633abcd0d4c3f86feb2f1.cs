@@ -481,7 +481,8 @@ internal sealed class PdfSigner
         string text = string.Format(StringDecoder2.GetString(1580248114), new object[] { documentInfo.GetVersion(), documentInfo.GetCopyright(), documentInfo.GetLicense(), documentInfo.GetName(), documentInfo.GetDescription(), documentInfo.GetAuthor(), ValueConverter5.FormatLongDate(documentInfo.GetModified()), ValueConverter5.FormatLongDate(documentInfo.GetAccessed()) });
         // The MD5 hash of the formatted document info gives a 16-byte ID. Document info changed
         // after the first call does not change it.
-        documentId = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(text));
+        using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            documentId = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(text));
         return documentId;
     }
     public System.IO.Stream GetOutputStream()

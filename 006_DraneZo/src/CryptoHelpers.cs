@@ -84,6 +84,7 @@ internal static class CryptoHelpers
             }
         }
         string value = stringBuilder.ToString();
-        return ToHex(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(value)));
+        using (SHA1 sha1 = SHA1.Create())
+            return ToHex(sha1.ComputeHash(Encoding.UTF8.GetBytes(value)));
     }
 }

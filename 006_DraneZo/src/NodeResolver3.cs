@@ -51,7 +51,10 @@ internal sealed class NodeResolver3 : ReferenceRewriter
   private void ToHashHex(byte[] data, System.Text.StringBuilder output)
   {
     // Each SHA-512 digest becomes 128 hex characters, two per byte, high nibble first.
-    foreach (byte value in System.Security.Cryptography.SHA512.Create().ComputeHash(data))
+    byte[] hash;
+    using (System.Security.Cryptography.SHA512 sha512 = System.Security.Cryptography.SHA512.Create())
+      hash = sha512.ComputeHash(data);
+    foreach (byte value in hash)
     {
       output.Append(ToHexDigit((byte)(value >> 4)));
       output.Append(ToHexDigit((byte)(value & 15)));

@@ -54,7 +54,9 @@ internal sealed class SerializedNodeCache : NormalizerBase
 	private string ComputeHash(byte[] data)
 	{
 		System.Text.StringBuilder builder;
-		byte[] hash = System.Security.Cryptography.SHA512.Create().ComputeHash(data);
+		byte[] hash;
+		using (System.Security.Cryptography.SHA512 sha512 = System.Security.Cryptography.SHA512.Create())
+			hash = sha512.ComputeHash(data);
 		System.Text.StringBuilder created = new System.Text.StringBuilder();
 		builder = created;
 		// Two uppercase hex characters per byte, so the 64-byte digest gives 128 characters; 0xAF

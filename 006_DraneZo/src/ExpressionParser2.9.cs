@@ -215,7 +215,7 @@ internal sealed partial class ExpressionParser2 : ProxyNode
             // Only nodes of none of these seven types get their source span here. BlockNode5
             // already gets its span at the end of ParseBlock, so a type added to this list must
             // get its owner elsewhere or go without one.
-            if (!(retval.Link33 is LiteralNode) && !(retval.Link33 is BlockNode5) && !(retval.Link33 is NodePair) && !(retval.Link33 is FromRange) && !(retval.Link33 is NameNode) && !(retval.Link33 is VisitorNode) && !(retval.Link33 is Definition2))
+            if (retval.Link33 != null && !(retval.Link33 is LiteralNode) && !(retval.Link33 is BlockNode5) && !(retval.Link33 is NodePair) && !(retval.Link33 is FromRange) && !(retval.Link33 is NameNode) && !(retval.Link33 is VisitorNode) && !(retval.Link33 is Definition2))
                 retval.Link33.SetOwner(ExtractSourceSpan((SourceLocation)retval.get_First(), (SourceLocation)retval.get_Second()));
         }
         catch (ParseException re)

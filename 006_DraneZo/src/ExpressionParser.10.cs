@@ -152,7 +152,7 @@ internal sealed partial class ExpressionParser : NodeBinding
             target = ParseAssignment();
             ParseDepthState.Depth--;
             treeAdaptor.AppendChild(root, target.GetFormat());
-            result.idSource.SetHoverStyle(target.textSource);
+            result.idSource?.SetHoverStyle(target.textSource);
             result.SetSecondaryValue(innerNode.LookAheadToken(-1));
             result.SetFormat(treeAdaptor.UnwrapNode(root));
             treeAdaptor.SetAttribute(result.GetFormat(), (IRankedItem)result.GetPrimaryValue(), (IRankedItem)result.GetSecondaryValue());

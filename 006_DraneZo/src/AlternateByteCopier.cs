@@ -4,12 +4,15 @@ internal sealed class AlternateByteCopier : PixelConverter2
     /// <exclude/>
     protected override void CopyAlternateBytes(byte[] source, int sourceOffset, int bitOffset, int width, int height, byte[] destination, int destinationOffset, int destinationStride)
     {
-        int count = 0;
-        // This walks the whole source array and ignores offsets and dimensions. The destination
-        // must hold at least half as many bytes as the source.
-        for (int i = 0; i < source.Length; i += 2)
+        // Keeps the first byte of each two-byte pixel in the given region, one byte per pixel.
+        for (int y = 0; y < height; y++)
         {
-            destination[count++] = source[i];
+            int sourceIndex = sourceOffset + y * SourceStride;
+            int count = destinationOffset + y * destinationStride;
+            for (int x = 0; x < width; x++)
+            {
+                destination[count + x] = source[sourceIndex + 2 * x];
+            }
         }
     }
 }

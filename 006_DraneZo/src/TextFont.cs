@@ -205,10 +205,11 @@ internal class TextFont
             }
             else
             {
-                // Whitespace pieces are uppercased and shrunk by the small caps scale.
+                // Whitespace pieces are uppercased, and shrunk by the small caps scale in small caps.
                 float spaceWidth = jFont.MeasureText(helper.Current.GetWords().ToUpperInvariant(), size);
                 spaceWidth *= 1000;
-                spaceWidth *= smallCapsScale;
+                if (textCaseModification == CapsMode.SmallCaps)
+                    spaceWidth *= smallCapsScale;
                 width += spaceWidth;
             }
         }

@@ -93,7 +93,7 @@ internal sealed class ContainerNode6 : ContentElement, ITagBinder
                 {
                     // When the list ends in an operator range, that range stays last. The
                     // separator before it is rebuilt the same way. This needs at least two items.
-                    if (target[target.Count - 2] is SeparatorNode)
+                    if (target.Count > 1 && target[target.Count - 2] is SeparatorNode)
                     {
                         target.InsertRange(target.Count - 2, additions);
                         target.RemoveAt(target.Count - 2);

@@ -75,7 +75,7 @@ internal sealed class DocumentBlock : ContainerBase2, IDrawingVisitor
                     {
                         // Same replacement, but the group stays last, so the separator and new
                         // item go just before it.
-                        if (target[target.Count - 2] is SpanEdit)
+                        if (target.Count > 1 && target[target.Count - 2] is SpanEdit)
                         {
                             target.InsertRange(target.Count - 2, source);
                             target.RemoveAt(target.Count - 2);

@@ -23,7 +23,7 @@ internal sealed class FileStreamSource2 : StreamSourceBase
     private byte existsState;
     /// <summary>
     /// -1 marks the length as not yet read. Once read it is cached, and a file larger than
-    /// int.MaxValue overflows in the cast.
+    /// int.MaxValue is capped at int.MaxValue.
     /// </summary>
     private int length = -1;
     public FileStreamSource2(string fileName)
@@ -50,7 +50,7 @@ internal sealed class FileStreamSource2 : StreamSourceBase
         {
             return this.length;
         }
-        return this.length = (int)new FileInfo(GetPath()).Length;
+        return this.length = (int)System.Math.Min(new FileInfo(GetPath()).Length, int.MaxValue);
     }
     [SkipPort(false)]
     public override bool Exists()

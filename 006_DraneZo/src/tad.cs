@@ -183,7 +183,7 @@ internal sealed class FileContentSource : IFilePathSource, IPayloadSource {
     /// </summary>
     public int GetPayloadSize() {
         if (Exists()) {
-            return (int)new FileInfo(FilePath()).Length;
+            return (int)System.Math.Min(new FileInfo(FilePath()).Length, int.MaxValue);
         }
         return 0;
     }

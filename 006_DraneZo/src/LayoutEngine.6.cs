@@ -539,7 +539,8 @@ internal sealed partial class LayoutEngine
                 // initial 50 (magnitude 1) against remaining 500 (magnitude 2) gives remaining 50.
                 Dimension initialMagnitude = initialFree > (Dimension)0 ? (Dimension)(int)Math.Log10((float)initialFree) : Dimension.Zero;
                 Dimension remainingMagnitude = remainingFree > (Dimension)0 ? (Dimension)(int)Math.Log10((float)remainingFree) : Dimension.Zero;
-                if (initialMagnitude < remainingMagnitude)
+                // Only a factor sum below 1 lets the scaled initial space replace the remaining space.
+                if (factorSum < 1 && initialMagnitude < remainingMagnitude)
                 {
                     remainingFree = initialFree;
                 }

@@ -698,7 +698,8 @@ internal sealed partial class LineLayout
                 var initialMagnitude = initialFree > (Length)0 ? (Length)(int)Math.Log10((float)initialFree) : Length.Lowest;
                 var remainingMagnitude = remaining > (Length)0 ? (Length)(int)Math.Log10((float)remaining) : Length.Lowest;
 
-                if (initialMagnitude < remainingMagnitude)
+                // Only a factor sum below 1 lets the scaled initial space replace the remaining space.
+                if (factorSum < 1 && initialMagnitude < remainingMagnitude)
                 {
                     remaining = initialFree;
                 }

@@ -92,8 +92,8 @@ internal sealed class ParagraphListFormat : IResources
     return result;
   }
   /// <summary>
-  /// Writes the paragraph's list label; it needs listOverride and listLevel to be set, because the
-  /// label block below reads them without null checks.
+  /// Writes the paragraph's list label; without listOverride and listLevel the label block writes
+  /// an empty label at the default indent.
   /// </summary>
   internal void WriteListLabel(RtfContainer container, StyleCatalog2 catalog, ParagraphProperties2 properties)
   {
@@ -160,8 +160,9 @@ internal sealed class ParagraphListFormat : IResources
     // 18.
     float indent = 36f;
     {
-      var overrideHandler = (ChainedHandler)catalog.GetTableFormats()[this.GetListOverride().GetValue()];
+      var overrideHandler = this.GetListOverride() != null && this.GetListLevel() != null ? (ChainedHandler)catalog.GetTableFormats()[this.GetListOverride().GetValue()] : null;
       ListLevelProperties levelProperties = null;
+      if (overrideHandler != null)
       foreach (var candidate in catalog.GetListInstances()[overrideHandler.GetIndexSource().GetValue()].GetLevels())
       {
         if (candidate.GetLevel().GetValue() == this.GetListLevel().GetValue())

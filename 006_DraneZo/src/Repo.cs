@@ -664,8 +664,8 @@ internal sealed class ListLevelFormat : PropertyBase
             styleFormatter.ApplyLevel(listText, context, levelNumber);
         }
 
-        // The lookups from here on use the list override and level directly, so both must be set
-        // even when the style branch above was taken.
+        // The lookups from here on use the list override and level directly; without both the
+        // label is empty and the default indent is used.
         listText.AddOption(new ShapeOption(StringTable.GetString(-702292566), StringTable.GetString(-702313637)));
 
         string text = string.Empty;
@@ -674,11 +674,12 @@ internal sealed class ListLevelFormat : PropertyBase
         // indent.
         float num = 36f;
 
-        LevelFormatter formatter = (LevelFormatter)(object)context.GetDefinitions()[GetListOverride().GetValue()];
+        LevelFormatter formatter = GetListOverride() != null && GetLevel() != null ? (LevelFormatter)(object)context.GetDefinitions()[GetListOverride().GetValue()] : null;
 
         ParagraphEntry levelEntry = null;
 
         // Unlike the style loop above, this takes the first entry with a matching level number.
+        if (formatter != null)
         foreach (ParagraphEntry candidate in context.GetLevelTables()[formatter.GetListId().GetValue()].GetEntries())
         {
             if (candidate.GetLevelNumber().GetValue() == GetLevel().GetValue())

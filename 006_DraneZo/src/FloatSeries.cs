@@ -26,8 +26,8 @@ sealed class FloatSeries : NumberFormatterBase
 
     public override int ParseOperands(string operands)
     {
-        // Operands of two characters or fewer leave values unchanged, so it may stay null and
-        // ToString would then throw.
+        // Operands of two characters or fewer leave values unchanged, so it may stay null; ToString
+        // then writes only the key and ';'.
         if (operands.Length > 2)
         {
             Tokenizer sr = new Tokenizer(operands.Substring(2), StringDecoder2.GetString(1581196675));
@@ -55,7 +55,7 @@ sealed class FloatSeries : NumberFormatterBase
     public override string ToString()
     {
         StringBuilder sb = new StringBuilder(StringDecoder2.GetString(1581196506));
-        foreach (var arg in GetValues())
+        foreach (var arg in GetValues() ?? new float[0])
         {
             sb.Append(FormatNumber(arg, null));
             sb.Append(',');
@@ -63,7 +63,7 @@ sealed class FloatSeries : NumberFormatterBase
 
         // Drops the trailing comma; with no values this removes the last character of the key
         // instead.
-        sb.Remove(sb.Length - 1, 1);
+        if (values != null) sb.Remove(sb.Length - 1, 1);
         sb.Append(';');
         return sb.ToString();
     }

@@ -98,13 +98,13 @@ internal sealed class SpacingSettings : SpacingBase
         // This check also admits -32769, which ApplyTo never applies.
         if (offsetX >= -32769f)
         {
-            result.Append(offsetX);
+            result.Append(offsetX.ToString(System.Globalization.CultureInfo.InvariantCulture));
             result.Append(',');
         }
 
         if (offsetY >= -32769f)
         {
-            result.Append(offsetY);
+            result.Append(offsetY.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         // Removes the comma left behind when X is written and Y is not. For example, X=5 with Y

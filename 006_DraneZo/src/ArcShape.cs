@@ -66,6 +66,7 @@ internal sealed class ArcShape : ElementSet
         graphicsPath.AddArc(rect, num, -(num - num2));
         graphicsPath.Reverse();
         op.GetCurrentScope().GetCurrentPath().AppendPath(graphicsPath, true);
+        graphicsPath.Dispose();
         return true;
     }
 }

@@ -61,6 +61,7 @@ internal sealed class ArcShape : ActionRegistry
         // true connects the arc to the open figure in the current path, so no separate move is
         // made.
         stack.GetGraphicsState().GetCurrentPath().AppendPath(path, true);
+        path.Dispose();
         return true;
     }
 }

@@ -53,6 +53,7 @@ internal sealed class ArcNegativeOperator : ActionRegistry
     path.AddArc(bounds, endAngle, -(endAngle - startAngle));
     path.Reverse();
     stack.__n9ceaa4ac80af10b144b7e2f3().__n35f86d5dd72b665fdfbbca49().bjxh(path, true);
+    path.Dispose();
     return true;
   }
 }

@@ -791,9 +791,9 @@ internal sealed class ExceptionTrace : DynamicMemberBase
                     entry = QueryFactory.FromPair(method.ReflectedType.ToString(), method.Name);
                     fileName = frame.GetFileName();
                     lineNumber = frame.GetFileLineNumber();
-                    // GetFileLineNumber returns 0 when line data is missing, so this test is true
-                    // for nearly all frames and the location is usually attached.
-                    if (fileName != null || lineNumber >= 0)
+                    // GetFileLineNumber returns 0 when line data is missing, so such frames get no
+                    // location.
+                    if (fileName != null || lineNumber > 0)
                     {
                         result.Add(QueryFactory.Wrap(entry, fileName, lineNumber, default(OptionalValue<int>)));
                     }

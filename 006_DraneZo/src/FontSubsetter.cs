@@ -113,7 +113,12 @@ internal sealed class FontSubsetter
     {
         Stream output = default(Stream);
         byte[] data = new byte[input.Length];
-        input.Read(data, 0, data.Length);
+        int offset = 0;
+        int count;
+        while (offset < data.Length && (count = input.Read(data, offset, data.Length - offset)) > 0)
+        {
+            offset += count;
+        }
         FontFile3 fontFile = new FontFile3(FontFormat2.Type1, new ByteArraySource2(data));
         MemoryStream stream = new MemoryStream();
         output = stream;
@@ -206,7 +211,12 @@ internal sealed class FontSubsetter
     {
         ActiveItem source;
         byte[] data = new byte[input.Length];
-        input.Read(data, 0, data.Length);
+        int offset = 0;
+        int count;
+        while (offset < data.Length && (count = input.Read(data, offset, data.Length - offset)) > 0)
+        {
+            offset += count;
+        }
         ByteArraySource2 bytes = new ByteArraySource2(data);
         FontFile3 fontFile = new FontFile3(FontFormat2.Type1, bytes);
         source = (ActiveItem)ElementBase5.Create(fontFile);

@@ -107,7 +107,12 @@ internal sealed class FontConverter
         // the current position.
         byte[] data = new byte[fileStream.Length];
         fileStream.Seek(0, SeekOrigin.Begin);
-        fileStream.Read(data, 0, data.Length);
+        int offset = 0;
+        int count;
+        while (offset < data.Length && (count = fileStream.Read(data, offset, data.Length - offset)) > 0)
+        {
+            offset += count;
+        }
         return data;
     }
 

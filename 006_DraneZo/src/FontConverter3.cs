@@ -96,12 +96,16 @@ internal sealed class FontConverter3
 
     private static byte[] CopyToArray(System.IO.Stream inputStream)
     {
-        // The whole stream is read into one array, so it must be seekable and report its Length. A
-        // single Read call may return fewer bytes than asked for, which would leave the rest of
-        // the array zero.
+        // The whole stream is read into one array, so it must be seekable and report its Length.
+        // Read is repeated because a single call may return fewer bytes than asked for.
         byte[] buffer = new byte[inputStream.Length];
         inputStream.Seek(0, System.IO.SeekOrigin.Begin);
-        inputStream.Read(buffer, 0, buffer.Length);
+        int offset = 0;
+        int count;
+        while (offset < buffer.Length && (count = inputStream.Read(buffer, offset, buffer.Length - offset)) > 0)
+        {
+            offset += count;
+        }
         return buffer;
     }
 

@@ -365,11 +365,10 @@ internal sealed class FontRegistry4 : GlyphProviderBase
             }
         }
 
-        // If no letter precedes a separator, index stays at start - 1, so the family is everything
-        // before the token minus its final character and the style begins one past the token
-        // start. Callers should pass names with a separator before the token.
+        // With no separator before the token, index stays at start - 1, so the family is
+        // everything before the token and the style begins at the token start.
         var rightAlias = alias.Substring(0, index + 1);
-        var style = alias.Substring(index + 2)
+        var style = alias.Substring(skipLetters ? index + 2 : index + 1)
             .Replace(StringDecoder2.GetString(1580706615), string.Empty);
 
         if (style.EndsWith(StringDecoder2.GetString(1580224490)))
@@ -836,7 +835,7 @@ internal sealed class FontRegistry4 : GlyphProviderBase
         else
         {
             // An explicit style in the alias overrides the requested enum style.
-            var styleKey = style.ToString();
+            var styleKey = style.ToString().Replace(StringDecoder2.GetString(1580704150), string.Empty);
             if (familyAndStyle.Length > 1)
             {
                 styleKey = familyAndStyle[1];

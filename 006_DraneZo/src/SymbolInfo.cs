@@ -94,9 +94,9 @@ internal sealed class SymbolInfo
         {
             return true;
         }
-        // Equality is decided by comparing hash codes, so two different keys whose hashes collide
-        // are treated as equal.
-        return GetHashCode().Equals(other.GetHashCode());
+        // Equality compares the keys themselves, so two different keys whose hashes collide stay
+        // distinct.
+        return BuildKey().Equals(other.BuildKey());
     }
 
     public override string ToString()

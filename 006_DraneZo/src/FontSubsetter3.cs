@@ -70,7 +70,8 @@ internal sealed class FontSubsetter3
 				StringLiteral name = (StringLiteral)key;
 				if (!name.GetText().Equals(StringDecoder2.GetString(1580668227)))
 				{
-					formatter.LookupCode(name.GetText());
+					char code = (char)formatter.LookupCode(name.GetText());
+					result.SetEntry(name, new GlyphEntry((int)code, name));
 				}
 			}
 		}
@@ -288,7 +289,7 @@ internal sealed class FontSubsetter3
 		}
 		else if (text != null && text.Length > 0)
 		{
-			FontRegistry4.ComputeStyleFlags(text, FontStyle.Regular);
+			style = FontRegistry4.ComputeStyleFlags(text, FontStyle.Regular);
 		}
 		FontReference fontReference = CreateFontSubset(familyName, styleName, style, glyphs, codes, formatter, true, context);
 		StateOperator stateOperator = null;

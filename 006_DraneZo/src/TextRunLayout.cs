@@ -278,19 +278,19 @@ internal sealed class TextRunLayout
                     int code = tmpHorizonRotateCount != 1 || _tsfContent == null || i >= _tsfContent.Length ? 0 : _tsfContent[i];
                     uint glyphIndex = GetGlyphIndex((uint)code, addTextItem, out dataText);
 
-                    ConvertCharacter(1, 1, -1, width, dataText, high, listNum, null, rightToLeft);
+                    ConvertCharacter(1, 1, -1, width, !width.Equals(-1f) ? -1f : dataText, high, listNum, null, rightToLeft);
                     ch = (char)glyphIndex;
                     ConvertCharacter(ch.ToString(), rightToLeft);
                     // The string advances by the entry's full char count, even though only one
                     // code was emitted for the first glyph.
                     i += tmpHorizonRotateCount;
 
-                    // Extra glyphs of a cluster reuse the same glyph id and entry values. They
-                    // consume following table keys by advancing index, which the outer loop also
-                    // increments.
+                    // Extra glyphs of a cluster reuse the same glyph id. Each reads the next table
+                    // key by advancing index first, which the outer loop also increments.
                     for (int j = 1; j < glyphCount; j++)
                     {
-                        width = _notOneKeys[index].GetScale().Equals(-1f) ? -1f : _notOneKeys[index].GetScale() * _pageManager.GetSize() / 100f;
+                        index++;
+                        width = !_notOneKeys.ContainsKey(index) || _notOneKeys[index].GetScale().Equals(-1f) ? -1f : _notOneKeys[index].GetScale() * _pageManager.GetSize() / 100f;
                         high = _notOneKeys.ContainsKey(index) ? _notOneKeys[index].GetOffsetX() * _pageManager.GetSize() / 100f : 0f;
                         listNum = _notOneKeys.ContainsKey(index) ? _notOneKeys[index].GetOffsetY() * _pageManager.GetSize() / 100f : 0f;
 
@@ -301,7 +301,6 @@ internal sealed class TextRunLayout
                         ConvertCharacter(1, 1, -1, width, !width.Equals(-1f) ? -1f : dataText, high, listNum, null, rightToLeft);
                         ch = (char)glyphIndex;
                         ConvertCharacter(ch.ToString(), rightToLeft);
-                        index++;
                     }
                 }
             }

@@ -514,6 +514,7 @@ internal sealed class FontAdapter : FontDescriptor2
     {
         // The size lives only in the new BrushPaint, and the 1-point font is shared as is.
         FontAdapter adapter = new FontAdapter(new BrushPaint(size, this.brush.dfoy(), this.brush.dfox()));
+        adapter.font?.Dispose();
         adapter.font = this.font;
         return adapter;
     }
@@ -542,6 +543,8 @@ internal sealed class FontAdapter : FontDescriptor2
     private void LoadFallbackFont(BrushPaint lideringFont)
     {
         System.Drawing.FontFamily fontFamily = FontAdapter.fontResolver.cour(lideringFont);
-        this.font = new System.Drawing.Font(fontFamily, 1f, lideringFont.dfoy());
+        System.Drawing.Font fallback = new System.Drawing.Font(fontFamily, 1f, lideringFont.dfoy());
+        this.font?.Dispose();
+        this.font = fallback;
     }
 }

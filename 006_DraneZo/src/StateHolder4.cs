@@ -504,7 +504,9 @@ internal sealed class FontReference : System.Runtime.Serialization.ISerializable
 	private void LoadFallbackFont(TextFont metrics)
 	{
 		var family = fontLoader.GetFontFamily(metrics);
-		font = new System.Drawing.Font(family, 1.0f, metrics.GetStyle());
+		var fallback = new System.Drawing.Font(family, 1.0f, metrics.GetStyle());
+		font?.Dispose();
+		font = fallback;
 	}
 
 	public TextFont GetFontSpec()
@@ -634,6 +636,7 @@ internal sealed class FontReference : System.Runtime.Serialization.ISerializable
 		var clone = new FontReference(metrics, substituted);
 
 		clone.SetTransform(transform.Clone());
+		clone.font?.Dispose();
 		clone.SetFont(font);
 
 		var result = clone;

@@ -115,7 +115,9 @@ internal sealed class TransformedFont : ISerializable
 	private void LoadFromFamily(StyledFont styledFont)
 	{
 		FontFamily family = fontLoader.GetFontFamily(styledFont);
-        this.font = new Font(family, 1f, styledFont.Style());
+        Font fallback = new Font(family, 1f, styledFont.Style());
+        this.font?.Dispose();
+        this.font = fallback;
 
 	}
 
@@ -222,6 +224,7 @@ internal sealed class TransformedFont : ISerializable
 		// instance's Font. The transform is cloned, so changes to it stay independent.
 		TransformedFont clone = new TransformedFont(new StyledFont(size, this.descriptor.Style(), this.descriptor.Font()), this.isEmbedded);
 		clone.SetTransform(this.transform.Clone());
+		clone.font?.Dispose();
 		clone.SetFont(this.font);
 		return clone;
 	}

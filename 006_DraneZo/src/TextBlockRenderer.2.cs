@@ -885,7 +885,7 @@ internal sealed class TextBlockRenderer
 			}
 			// GDI+ substitutes another family for unknown names, so the returned name is checked
 			// to contain the request.
-			Font systemFont = new Font(a, this.defaultFontSize);
+			using Font systemFont = new Font(a, this.defaultFontSize);
 			if (systemFont.Name.IndexOf(a, StringComparison.CurrentCultureIgnoreCase) > -1)
 			{
 				return systemFont.Name;

@@ -912,7 +912,7 @@ internal sealed class TextLayoutEngine2
 
 			// GDI+ substitutes a default family for unknown names, so the returned name is checked
 			// to contain the requested one.
-			Font testFont = new Font(name, defaultFontSize);
+			using Font testFont = new Font(name, defaultFontSize);
 			if (testFont.Name.IndexOf(name, StringComparison.CurrentCultureIgnoreCase) > -1)
 			{
 				_fontName = testFont.Name;

@@ -86,9 +86,8 @@ internal sealed class PageFlags : ConfigTable
 
         var typedSourceObject = obj as PageFlags;
 
-        // The base class is compared with this object itself, not with obj, so only the four flags
-        // decide equality here.
-        if (base.Equals(this) && // data
+        // The base class compares the data with obj, then the four flags must match too.
+        if (base.Equals(obj) && // data
             typedSourceObject.showHeader == showHeader &&
             typedSourceObject.isHidden == isHidden &&
             typedSourceObject.isLocked == isLocked &&

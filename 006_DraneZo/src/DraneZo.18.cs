@@ -886,7 +886,8 @@ internal sealed class NumericArrayValue : NumberFormatterBase
                 stringBuilder.Append(',');
             }
             // Drops the separator appended after the last number.
-            stringBuilder.Remove(stringBuilder.Length - 1, 1);
+            if (array.Length > 0)
+                stringBuilder.Remove(stringBuilder.Length - 1, 1);
         }
         stringBuilder.Append(';');
         return stringBuilder.ToString();

@@ -58,7 +58,8 @@ internal sealed class FloatArrayValue2 : ValueBase3
                 builder.Append(',');
             }
             // Removes the trailing comma.
-            builder.Remove(builder.Length - 1, 1);
+            if (values.Length > 0)
+                builder.Remove(builder.Length - 1, 1);
         }
         builder.Append(';');
         return builder.ToString();

@@ -263,7 +263,7 @@ sealed class Context6 : FieldCursor
 
     override public Context6 Clone()
     {
-        return this;
+        return (Context6)MemberwiseClone();
     }
 
     /// <summary>

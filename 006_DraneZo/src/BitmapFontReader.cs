@@ -525,7 +525,7 @@ internal sealed class BitmapFontReader
 
     private void LoadLevels()
     {
-        for (byte level = 1; level <= levelCount; level = (byte)(level + 1))
+        for (int level = 1; level <= levelCount; level++)
         {
             if (level > 1)
             {

@@ -398,13 +398,10 @@ internal sealed class ExpressionEmitter : PropertyHandlerBase
             // Kind 0 adds no argument but still advances to the next token.
             case 0:
                 break;
-            // A new function first flushes the pending one, then collects its own arguments from
-            // the inverted token before moving on.
+            // A function collects its own arguments from the inverted token, so later siblings
+            // keep collecting into the enclosing function's arguments.
             case 41:
-                FlushFunction(list, function, arguments);
-                arguments = new System.Collections.Generic.List<CssValue3>();
-                function = token;
-                AppendValues(token.Invert(), list, function, arguments);
+                AppendValues(token.Invert(), list, token, new System.Collections.Generic.List<CssValue3>());
                 break;
             case 48:
                 e = new CssLength3(token.GetSingle(), 19);

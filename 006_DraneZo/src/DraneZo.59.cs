@@ -530,13 +530,13 @@ internal sealed class FloatArrayAttribute : CommandBase
     public override string ToString()
     {
         StringBuilder builder = new StringBuilder(StringTable.Get(-259406925));
-        foreach (float value in values)
+        foreach (float value in values ?? new float[0])
         {
             builder.Append(FormatNumber(value, null));
             builder.Append(',');
         }
         // Drops the comma written after the last value before the closing semicolon.
-        if (values.Length > 0)
+        if (values != null && values.Length > 0)
         {
             builder.Remove(builder.Length - 1, 1);
         }

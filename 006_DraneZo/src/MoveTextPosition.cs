@@ -270,14 +270,17 @@ internal sealed class FloatArrayOperator2 : ValueBase3
 	{
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(StringTable5.Lookup(-844203946));
 		float[] array = GetValues();
-		foreach (float num in array)
+		foreach (float num in array ?? new float[0])
 		{
 			stringBuilder.Append(__n7504658cfab83d4f65d4ef0a(num, null));
 			stringBuilder.Append(',');
 		}
 		// Removes the comma left after the last number, so two values give the name, the first,
 		// ',', the second, then ';'.
-		stringBuilder.Remove(stringBuilder.Length - 1, 1);
+		if (array != null && array.Length > 0)
+		{
+			stringBuilder.Remove(stringBuilder.Length - 1, 1);
+		}
 		stringBuilder.Append(';');
 		return stringBuilder.ToString();
 	}

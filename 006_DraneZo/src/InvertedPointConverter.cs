@@ -35,7 +35,7 @@ sealed class InvertedPointConverter : ComponentRegistry
     {
         float y;
         float x;
-        Matrix matrix;
+        Matrix matrix, owned = null;
 
         if (context.__neda80eac4ea34327848de079(typeof(NumericValue3), typeof(NumericValue3)))
         {
@@ -50,7 +50,7 @@ sealed class InvertedPointConverter : ComponentRegistry
             float[] elements = context.PeekAnb().ToFloatArray();
             y = context.PeekDnh().ToSingle();
             x = context.PeekDnh().ToSingle();
-            matrix = new Matrix(elements[0], elements[1], elements[2], elements[3], elements[4], elements[5]);
+            matrix = owned = new Matrix(elements[0], elements[1], elements[2], elements[3], elements[4], elements[5]);
         }
         else
         {
@@ -70,6 +70,7 @@ sealed class InvertedPointConverter : ComponentRegistry
             // TransformVectors ignores the translation part, so only scale, rotation and shear are
             // undone; the point is treated as a distance, not a location.
             inverse.TransformVectors(points);
+            inverse.Dispose();
 
             context.__n72e6ed4ee229fc2652542484((double)points[0].X);
             context.__n72e6ed4ee229fc2652542484((double)points[0].Y);
@@ -78,6 +79,7 @@ sealed class InvertedPointConverter : ComponentRegistry
         {
             ProtocolMessage.SendError(context, new NamedTypeInfo2());
         }
+        owned?.Dispose();
 
         return true;
     }

@@ -7,7 +7,7 @@ internal sealed class IntegerLookup : CatalogBase<int>
   {
     // An empty result is returned as is; a negative value is mapped to empty.
     Optional2<int> result = FormatterPresets.intFormatter.ParseNonNegative(valueString);
-    if (result.HasValue())
+    if (!result.HasValue())
       return result;
     if (result.GetValue() < 0)
       return Optional2<int>.Empty();

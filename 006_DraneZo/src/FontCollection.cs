@@ -102,6 +102,7 @@ internal sealed partial class FontCollection : FontSourceBase
         foreach (ImageFrameSource item in faceArray)
         {
             item.Process(index + name, target);
+            index++;
         }
     }
 
@@ -210,8 +211,8 @@ internal sealed partial class FontCollection : FontSourceBase
         {
             // Adding 0.5 before the int cast rounds non-negative values to the nearest integer.
             // For example, 2.0 * 37 + 0.5 = 74.5, which becomes 74.
-            int scaledWidth = (int)(widthRatio * (double)face.Height() + 0.5);
-            int scaledHeight = (int)(heightRatio * (double)face.Width() + 0.5);
+            int scaledWidth = (int)(widthRatio * (double)face.Width() + 0.5);
+            int scaledHeight = (int)(heightRatio * (double)face.Height() + 0.5);
             face.SetSize(scaledWidth, scaledHeight, imageParams);
         }
     }

@@ -194,14 +194,14 @@ internal sealed class CompositeImageSource : ImageSourceBase
 
 	public void DrawChildrenScaled(int x, int y, Canvas2 canvas)
 	{
-		// The ratios are taken against the composite size, but they are applied with the child's
-		// height for x and the child's width for y, rounded half up.
+		// The ratios are taken against the composite size and applied to the child's width for x
+		// and the child's height for y, rounded half up.
 		double num = (double)x / (double)this.Width();
 		double num2 = (double)y / (double)this.Height();
 		foreach (ImageBufferAdapter child in this.GetChildren())
 		{
-			int num3 = (int)(num * (double)child.Height() + 0.5);
-			int num4 = (int)(num2 * (double)child.Width() + 0.5);
+			int num3 = (int)(num * (double)child.Width() + 0.5);
+			int num4 = (int)(num2 * (double)child.Height() + 0.5);
 			child.dxww(num3, num4, canvas);
 		}
 	}

@@ -478,7 +478,7 @@ internal sealed class PercentageEvaluator : ResourceBase
 
         if (ancq.Equals(StringTable5.Lookup(-844740205)))
         {
-            ancr = DocumentLoader2.GetStyleValue(anco, StringTable5.Lookup(-844702779));
+            ancr = DocumentLoader2.GetStyleValue(anco.bnfe, StringTable5.Lookup(-844702779));
         }
         else if (ancq.EndsWith(StringTable5.Lookup(-844751658)))
         {

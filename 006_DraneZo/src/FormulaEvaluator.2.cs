@@ -52,7 +52,7 @@ internal sealed class FormulaEvaluator : ResourceBase
         }
         else
         {
-            this.ancr = DocumentLoader2.GetStyleValue(this.anco, StringTable5.Lookup(-844704982));
+            this.ancr = DocumentLoader2.GetStyleValue(this.anco.bnfe, StringTable5.Lookup(-844704982));
             return;
         }
     }

@@ -101,7 +101,7 @@ internal sealed class MeasuredFont : ConfigNode, IPageSource
 		for (int k = 0; k < 256; k++)
 		{
 			int value = encoding.ToUnicode(k, false);
-			GlyphSource glyph = font.GetCharacterMap().GetGlyph((char)value);
+			GlyphSource glyph = font != null ? font.GetCharacterMap().GetGlyph((char)value) : null;
 			if (glyph != null)
 			{
 				double width = font.GetGlyphMetrics(glyph).GetAdvance() / font.GetMetrics().GetUnitsPerEm() * 1000.0;
@@ -236,7 +236,7 @@ internal sealed class MeasuredFont : ConfigNode, IPageSource
 				}
 			}
 		}
-		else if (this.GetFont() != null && ((TrueTypeFont)this.GetFont()).GetTables().GetCmap() != null)
+		else if (this.GetFont() is TrueTypeFont && ((TrueTypeFont)this.GetFont()).GetTables().GetCmap() != null)
 		{
 			for (int k = begin; k <= end; k++)
 			{
@@ -310,7 +310,7 @@ internal sealed class MeasuredFont : ConfigNode, IPageSource
 			}
 			return;
 		}
-		if (font != null && ((TrueTypeFont)font).GetTables().GetCmap() != null)
+		if (font is TrueTypeFont && ((TrueTypeFont)font).GetTables().GetCmap() != null)
 		{
 			for (int j = 0; j < count; j++)
 			{

@@ -508,6 +508,7 @@ internal sealed class FlowSegment
 	private void LayoutItems()
 	{
 		TrimLeadingSpaces();
+		spaceCount = 0;
 		double offset = 0.0;
 		if (GetItems().Count == 0)
 		{
@@ -561,9 +562,10 @@ internal sealed class FlowSegment
 			return;
 		}
 		double edge = GetTrailingEdge(GetTrailingItem());
+		int spaces = spaceCount;
 		if (GetTrailingItem().IsSpace())
 		{
-			spaceCount--;
+			spaces--;
 			edge = GetLeadingEdge(GetTrailingItem());
 		}
 		double freeSpace = GetDirection() * (limit - edge);
@@ -571,7 +573,7 @@ internal sealed class FlowSegment
 		{
 			return;
 		}
-		double share = freeSpace / (double)spaceCount;
+		double share = freeSpace / (double)spaces;
 		double shift = 0.0;
 		for (LinkedListNode<FlowItem> node = GetNextNode(GetLeadingNode()); node != null; node = GetNextNode(node))
 		{

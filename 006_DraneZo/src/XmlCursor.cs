@@ -110,7 +110,7 @@ internal class XmlCursor
         while (!this.IsEndElementNamed(nodeName))
         {
             this.reader.Read();
-            if (this.reader.NodeType == global::System.Xml.XmlNodeType.Element)
+            while (this.reader.NodeType == global::System.Xml.XmlNodeType.Element)
             {
                 this.reader.Skip();
             }

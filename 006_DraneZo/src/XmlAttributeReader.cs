@@ -70,7 +70,7 @@ internal sealed class XmlAttributeReader {
             string tagName = GetLocalName();
             while (!IsEndOfElement(tagName)) {
                 reader.Read();
-                if (reader.NodeType == System.Xml.XmlNodeType.Element) {
+                while (reader.NodeType == System.Xml.XmlNodeType.Element) {
                     reader.Skip();
                 }
             }

@@ -91,7 +91,7 @@ internal class XmlReaderWrapper
 		while (!IsAtEndOf(name))
 		{
 			reader.Read();
-			if (reader.NodeType == XmlNodeType.Element)
+			while (reader.NodeType == XmlNodeType.Element)
 			{
 				reader.Skip();
 			}

@@ -22,7 +22,7 @@ internal sealed class RatioRule : RuleBase
 		RuleOperand operand = (RuleOperand)value;
 		RuleOperand reference = (RuleOperand)style.GetPropertyCssValue(ResourceStrings.GetString(1336932373));
 		double amount = operand.GetFloatValue(operand.PrimitiveType);
-		double referenceAmount = reference.GetFloatValue(reference.PrimitiveType);
+		double referenceAmount = (object)reference == null ? 0d : reference.GetFloatValue(reference.PrimitiveType);
 		double percent;
 		// Type 2 is taken as a percent as is; type 3 is scaled, so 0.08 becomes 8.
 		if (operand.PrimitiveType == 2)

@@ -90,6 +90,10 @@ internal sealed class FontResourceRegistry
 		OpenTypeFont result = null;
 		foreach (KeyValuePair<string, GlyphEncoder> item in encodersByName)
 		{
+			if (item.Value == null)
+			{
+				continue;
+			}
 			Dictionary<GlyphInfo, int> dictionary = item.Value.GetCodeMap();
 			if (!dictionary.ContainsKey(a))
 			{

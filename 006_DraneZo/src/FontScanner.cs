@@ -66,7 +66,7 @@ internal sealed class FontScanner
         System.Collections.Generic.Stack<IExpressionEvaluator> stack = new System.Collections.Generic.Stack<IExpressionEvaluator>();
         stack.Push(null);
         IExpressionEvaluator currentFont = null;
-        for (int position = 1; position < operators.Count; position++)
+        for (int position = 1; position <= operators.Count; position++)
         {
             DraneZo.Operator op = operators[position];
             if (op is DraneZo.Operators.GSave)

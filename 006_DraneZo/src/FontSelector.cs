@@ -70,14 +70,14 @@ internal sealed class FontSelector : OperatorBase
                 fontModel = renderer.GetContent().__nbb4e4400fd47125570dfa427().__nae9f593968630850d909212d("Times_New_Roman");
             else
             {
-                // Otherwise the first resource whose FontDescriptor value equals the requested
+                // Otherwise the first resource whose BaseFont value equals the requested
                 // name is taken.
                 foreach (var pair in renderer.GetContent().__nbb4e4400fd47125570dfa427())
                 {
                     var fonts = pair.Value.__na9da9eac0c02df734c1add76();
                     if (fonts == null) continue;
 
-                    var descriptor = fonts.GetChild("FontDescriptor");
+                    var descriptor = fonts.GetChild("BaseFont");
                     if (descriptor == null || !descriptor.HasYuv() || !(descriptor.GetYuv().__ncb307a60288bfc4318d72642() == this.GetFontName()))
                         continue;
 

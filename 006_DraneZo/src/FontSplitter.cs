@@ -108,8 +108,8 @@ internal sealed class FontSplitter : AnalyzerBase
             }
         }
         this.chunks.Add(memoryStream.ToArray());
-        byte[] chunk = this.chunks[chunkIndex];
-        if (fieldPosition != 0L)
+        byte[] chunk = chunkIndex >= 0 ? this.chunks[chunkIndex] : null;
+        if (chunk != null && fieldPosition != 0L)
         {
             for (int i = 0; i < 4; i++)
             {

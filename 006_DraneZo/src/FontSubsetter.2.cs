@@ -78,6 +78,8 @@ internal sealed class FontSubsetter : IReleasable
         Operator current = null;
         operators.SuppressUpdate();
         SelectFont selectFont = null;
+        try
+        {
         // The index is 1-based. ReplaceTextOperator writes the replacement at index - 1.
         for (var i = 1; i <= operators.Count; i++)
         {
@@ -129,8 +131,12 @@ internal sealed class FontSubsetter : IReleasable
             }
         }
 
-        operators.ResumeUpdate();
-        operators.__n479f0a519ebf6010b599eba9();
+        }
+        finally
+        {
+            operators.ResumeUpdate();
+            operators.__n479f0a519ebf6010b599eba9();
+        }
     }
 
     /// <summary>
@@ -169,7 +175,12 @@ internal sealed class FontSubsetter : IReleasable
                 var operand = source.GetPages()[i];
                 if (operand.gvtk == OperandType.chak)
                 {
-                    ITextNode encoded = this.EncodeText(entry, ipq.clap(operand.gvub(), operators.GetParent()));
+                    var text = ipq.clap(operand.gvub(), operators.GetParent());
+                    if (text == null)
+                    {
+                        return;
+                    }
+                    ITextNode encoded = this.EncodeText(entry, text);
                     operands[i] = new OperatorOperand(new ymg(encoded.__nca1989a9802e67a4f488277c(), encoded.IsEnabled(), encoded.__nd71272e843555ad4c407e3f5(), encoded.GetAttributes()?.GetWidth(), encoded.GetAttributes()?.GetHeight()));
                 }
                 else

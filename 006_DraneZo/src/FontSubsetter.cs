@@ -291,6 +291,7 @@ internal sealed class FontSubsetter
         font.AddGlyph(notDef);
         names.Add(GlyphName.NotDef().GetName(), GlyphName.NotDef().GetName());
 
+        if ((codes != null))
         foreach (int code in codes.Keys)
         {
             var name = codes[code];
@@ -350,6 +351,10 @@ internal sealed class FontSubsetter
 
     private static GlyphMetrics FindNotDef(CodeMap codes, ElementBase5 source, FontFile2 font)
     {
+        if ((codes == null))
+        {
+            return null;
+        }
         foreach (int code in codes.Keys)
         {
             GlyphName name = default(GlyphName);

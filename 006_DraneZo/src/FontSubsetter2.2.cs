@@ -78,8 +78,10 @@ internal sealed class FontSubsetter2 : IRunnable
         contents = page.Contents;
         selectFont = null;
         // Updates stay suppressed while operators are swapped in place, and resume once after the
-        // loop.
+        // loop, even if a replacement throws.
         contents.SuppressUpdate();
+        try
+        {
         for (index = 1; index <= contents.Count; index++)
         {
             op = contents.GetAt(index);
@@ -128,8 +130,12 @@ internal sealed class FontSubsetter2 : IRunnable
             }
         }
 
-        contents.ResumeUpdate();
-        contents.__n4be72720cc09fd5fa2d1daba();
+        }
+        finally
+        {
+            contents.ResumeUpdate();
+            contents.__n4be72720cc09fd5fa2d1daba();
+        }
     }
 
     /// <summary>
@@ -182,7 +188,13 @@ internal sealed class FontSubsetter2 : IRunnable
                 OperandValue value = operands.Operands()[i];
                 if (value.eftv == DashElementKind.String)
                 {
-                    encoded = EncodeText(font, OperandFormatter.alvk(value.efum(), contents.GetResources()));
+                    ITextRange elementRange = OperandFormatter.alvk(value.efum(), contents.GetResources());
+                    if (elementRange == null)
+                    {
+                        return;
+                    }
+
+                    encoded = EncodeText(font, elementRange);
                     System.Nullable<int> depth = encoded.__n0381571341fd1b84c8c08ce7() == null
                         ? default(System.Nullable<int>)
                         : new System.Nullable<int>(encoded.__n0381571341fd1b84c8c08ce7().GetDepth());

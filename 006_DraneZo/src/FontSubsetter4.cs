@@ -340,6 +340,7 @@ internal class FontSubsetter4 : ArgumentHandler
 			{
 				reference = reference.Derive(style);
 			}
+			stateOperator.SetState(reference);
 		}
 		else
 		{
@@ -536,7 +537,7 @@ internal class FontSubsetter4 : ArgumentHandler
 		else
 		{
 			ProtocolMessage width = widths.GetEntry(glyphName);
-			result = ((NumericValue3)width).ToSingle();
+			result = width == null ? 0f : ((NumericValue3)width).ToSingle();
 		}
 
 		return result;
@@ -572,8 +573,8 @@ internal class FontSubsetter4 : ArgumentHandler
 		else
 		{
 			PayloadNode2 items = (PayloadNode2)entry;
-			target.SetItems(new ConfigTable[items.Length]);
-			for (int index = 0; index < items.Length; index++)
+			target.SetItems(new ConfigTable[items == null ? 0 : items.Length]);
+			for (int index = 0; items != null && index < items.Length; index++)
 			{
 				ProtocolMessage item = items.GetElement(index);
 				if (item != null && item.HasPayload())

@@ -106,7 +106,7 @@ internal sealed partial class FontTable2 : DataBlock7
 				byte[] entryBytes = GetEntryBytes(out offsets);
 				bo.WriteUInt16(majorVersion);
 				bo.WriteUInt16(minorVersion);
-				bo.WriteUInt16(recordSize);
+				bo.WriteUInt16((ushort)8);
 				bo.WriteUInt16((ushort)records.Count);
 				// Records start right after a fixed 20-byte header, so entries start at 20 plus
 				// the record block length, e.g. 3 records of 8 bytes put entries at 44.

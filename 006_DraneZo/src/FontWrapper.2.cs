@@ -417,6 +417,7 @@ internal sealed class FontWrapper : FontBase, IContentWriter
                     }
                     if (context == null || !context.AllowFallback())
                     {
+                        allFound = encodedSymbolic;
                         return encodedSymbolic;
                     }
                 }
@@ -851,13 +852,13 @@ internal sealed class FontWrapper : FontBase, IContentWriter
                 FontFactory.Instance().CopyMappings(source.GetCMap(), GetCMap());
             }
             // The CID-to-GID map is always rebuilt from the target CMap and replaces the old map.
-            // Each mapped value is read as a single UTF-16 unit. Codes whose glyph is not a
+            // Each mapped value is read as a full code point. Codes whose glyph is not a
             // DefaultGlyphProvider get no entry.
             CidToGidMap map = new CidToGidMap((CidFont)GetInnerFont());
             foreach (uint key in ((IHandleTable)GetCMap().GetMappingTable()).GetKeys())
             {
                 int code = (int)key;
-                char unicode = (char)GetCMap().GetMappingTable().GetMapping((uint)code);
+                uint unicode = (uint)GetCMap().GetMappingTable().GetMapping((uint)code);
                 Glyph2 glyph = targetFont.Owner.GetGlyphIndexTable().GetEntry(unicode);
                 if (glyph is DefaultGlyphProvider)
                 {

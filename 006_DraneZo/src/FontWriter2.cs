@@ -132,7 +132,7 @@ internal class FontWriter2 : ContentReader3, ICollectionEditor {
 
     #region directory reader
     protected SortedDictionary<string, TableEntry> BuildTables(OpenTypeFont font, PdfElement.SaveFlags saveFlags) {
-        SortedDictionary<string, TableEntry> tables = new SortedDictionary<string, TableEntry>();
+        SortedDictionary<string, TableEntry> tables = new SortedDictionary<string, TableEntry>(new OrdinalTagComparer());
 
         // These optional tables are loaded only when they report a length, and are added only if
         // their loaded data is non-empty.

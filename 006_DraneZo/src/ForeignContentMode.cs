@@ -106,9 +106,6 @@ internal sealed class ForeignContentMode : RuleBase
                 }
                 return IsPreferred(token, builder);
             case DomTokenKind.EndTag:
-                // Every end tag is reported as a parse error before it is handled.
-                builder.RaiseParseError(this);
-
                 var  endTag = (HtmlToken.EndTagToken)token;
                 if (Config2.ActionKeys.ActionKey105.Equals(endTag.bdrm(builder.nameTable)))
                 {

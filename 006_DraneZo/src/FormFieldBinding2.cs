@@ -53,7 +53,10 @@ internal abstract class FormFieldBinding2
 			list.Insert(new JsonArrayNode((DocumentContext)(list as IStreamSurface)), FieldIndex - 1);
 			flag = true;
 		}
-		list[FieldIndex - 1].GetSdl().RemoveAt(0);
+		if (!flag)
+		{
+			list[FieldIndex - 1].GetSdl().RemoveAt(0);
+		}
 		list[FieldIndex - 1].GetSdl().Insert(new EncodedText2((DocumentContext)list, value), 0);
 		// A freshly created array node gets the value twice, at positions zero and one.
 		if (flag)

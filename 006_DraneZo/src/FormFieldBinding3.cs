@@ -70,7 +70,7 @@ internal abstract class FormFieldBinding3
     }
 
     /// <summary>
-    /// Each queued entry holds {value, export}; a null second slot means a plain value, otherwise
+    /// Each queued entry holds {value, export[, flag]}; a null second slot means a plain value, otherwise
     /// it is replayed as a pair with its arguments swapped back.
     /// </summary>
     internal void ApplyPending()
@@ -79,11 +79,10 @@ internal abstract class FormFieldBinding3
         {
             foreach (string[] array in this.pendingEntries)
             {
-                // Replayed values take the single-argument overload, so the flag given on the
-                // original call is not kept.
+                // Replayed values take the flag kept in the third slot of the entry.
                 if (array[1] == null)
                 {
-                    this.AddValue(array[0]);
+                    this.AddValue(array[0], array.Length > 2 && array[2] != null);
                 }
                 else
                 {
@@ -105,7 +104,8 @@ internal abstract class FormFieldBinding3
             this.GetPendingEntries().Add(new string[]
             {
                 a,
-                null
+                null,
+                b ? "1" : null
             });
             return;
         }

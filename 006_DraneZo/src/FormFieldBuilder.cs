@@ -133,15 +133,20 @@ internal sealed class FormFieldBuilder : PdfHtmlRenderer
             });
             segment.SetSourceText(PdfObjectFactory.CreateStringObjectWithFlag(parts[i], (DocumentContext)measure.CurrentFont().hlef(), true));
             segment.ApplyStyleChange(measure.CurrentFont().hlef(), resourceName, false);
-            // Only an exact Bold or Italic style is applied; a combined bold-italic value matches
-            // neither check.
-            if (measure.GetStyle() == drawing::FontStyle.Bold)
+            // Bold and Italic are checked as flags and applied in one call, because each
+            // ApplyFontStyle call replaces the previous style; bold-italic thus applies both.
+            FontStyles styles = FontStyles.Regular;
+            if ((measure.GetStyle() & drawing::FontStyle.Bold) != 0)
             {
-                segment.ApplyFontStyle(FontStyles.Bold);
+                styles |= FontStyles.Bold;
             }
-            if (measure.GetStyle() == drawing::FontStyle.Italic)
+            if ((measure.GetStyle() & drawing::FontStyle.Italic) != 0)
             {
-                segment.ApplyFontStyle(FontStyles.Italic);
+                styles |= FontStyles.Italic;
+            }
+            if (styles != FontStyles.Regular)
+            {
+                segment.ApplyFontStyle(styles);
             }
             segment.SetFillColor(TextState.hmjq(color), 1.0);
             ResourceTracker.gxhk(CurrentPage.hjxy.CreateA() as ContentStreamBuilder);
@@ -318,8 +323,13 @@ internal sealed class FormFieldBuilder : PdfHtmlRenderer
                 continue;
             }
             IFontHost host = ((entry is PdfFontWrapper || entry is SpectrumChannel) ? (entry as FontResource) : PdfObjectFactory.ResolveFontDescriptor(entry.GetWav()));
-            // A null font map here would throw, because GetFontMap can return null.
-            string name = (fontNameCache[font.__n36ed031f86baed71a7a0b0b7()] = GetFontMap().FindByNode(host).GetName());
+            // GetFontMap can return null, in which case no name is resolved.
+            IDocumentNodeMap map = GetFontMap();
+            if (map == null)
+            {
+                return null;
+            }
+            string name = (fontNameCache[font.__n36ed031f86baed71a7a0b0b7()] = map.FindByNode(host).GetName());
             return name;
         }
         return null;

@@ -44,6 +44,10 @@ internal sealed class FormFieldCollection : FormFieldCollectionBase
     private FormField FindByName(string optionName)
     {
         FormField retVal = null;
+        if (!bvwt.ybq(ResourceStrings.bzhb(-1523031136)))
+        {
+            return retVal;
+        }
         var kids = bvwt[ResourceStrings.bzhb(-1523031136)].ybn();
         // Positions run from 1 to zfz() inclusive. With duplicate names, the lowest matching
         // position wins.

@@ -170,7 +170,7 @@ internal partial class FormFieldDescriptor : ResourceMetadataBase
             // Casting to int keeps the full 32-bit ARGB value, so colours with alpha 0x80 or
             // higher come through as negative ints. For example, opaque red is 0xFFFF0000, which
             // is -65536.
-            Color background = Color.FromArgb((int)args[0].__n902c74c67ad24f682daa1a5e());
+            Color background = Color.FromArgb(unchecked((int)(long)args[0].__n902c74c67ad24f682daa1a5e()));
             // Setting a fully transparent colour also hides the field, and later assigning an
             // opaque colour does not clear the hidden flag.
             if (background.A == 0)
@@ -188,7 +188,7 @@ internal partial class FormFieldDescriptor : ResourceMetadataBase
         }
         else if (name == StringTable.bsud(408383814))
         {
-            Color color = Color.FromArgb((int)args[0].__n902c74c67ad24f682daa1a5e());
+            Color color = Color.FromArgb(unchecked((int)(long)args[0].__n902c74c67ad24f682daa1a5e()));
             if (color.A == 0)
             {
                 field.Flags |= AnnotationFlags.Hidden;
@@ -214,10 +214,9 @@ internal partial class FormFieldDescriptor : ResourceMetadataBase
         {
             return dtbc(string.Empty);
         }
-        // Commas are turned into points before parsing, so "1,5" reads as 1.5. Text that already
-        // uses a comma as a thousands separator, such as "1,234.5", has two points after this step
-        // and fails to convert, which throws.
-        text = text.Replace(',', '.');
+        // Commas are turned into points before parsing, so "1,5" reads as 1.5. When a point is
+        // present, commas are grouping and are dropped, so "1,234.5" reads as 1234.5.
+        text = text.IndexOf('.') >= 0 ? text.Replace(",", string.Empty) : text.Replace(',', '.');
         double number = Convert.ToDouble(text, CultureInfo.InvariantCulture.NumberFormat);
         string format = string.Concat(StringTable.bsud(408383826), decimals.ToString(), StringTable.bsud(408896403));
         string result = string.Format(CultureInfo.InvariantCulture.NumberFormat, format, number);

@@ -305,7 +305,12 @@ internal sealed class FormFieldFactory : ContentWriter4
                 // Entries that are already font objects are used directly. Other entries are
                 // wrapped from their referenced object.
                 ITextRenderingState fontProgram = (entry is FontObject || entry is FontDescriptorObject) ? (ITextRenderingState)(entry as AnnotationItem) : PdfObjectFactory.CreateFontItem(entry.GetReferencedObject());
-                string name = GetFontMap().GetKey(fontProgram).GetName();
+                IDictionaryMap map = GetFontMap();
+                if (map == null)
+                {
+                    return null;
+                }
+                string name = map.GetKey(fontProgram).GetName();
                 fontNames[program.GetDepth()] = name;
                 return name;
             }

@@ -256,7 +256,8 @@ internal sealed class FormFieldMerger : TreeWalker2.IPairHandler
     private static string ReserveName(IChannelState field, string name, HashSet<string> names)
     {
         var obj = field.__na9da9eac0c02df734c1add76();
-        if (!ExpressionHelper.ToStringOrDefault(obj["Name"], null).Equals(name, StringComparison.OrdinalIgnoreCase))
+        var ownName = ExpressionHelper.ToStringOrDefault(obj["Name"], null);
+        if (ownName == null || !ownName.Equals(name, StringComparison.OrdinalIgnoreCase))
         {
             return null;
         }

@@ -193,10 +193,10 @@ internal sealed class FormFieldOperations : glg
 				text = text.Replace(',', '.');
 				noValues = false;
 				double number;
-				// Only plain decimals parse: signs, thousands separators and exponents are
-				// rejected and the field is skipped, though it still counts as a value for the
-				// null check.
-				if (double.TryParse(text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number))
+				// Only plain decimals with an optional leading sign parse: thousands separators
+				// and exponents are rejected and the field is skipped, though it still counts as
+				// a value for the null check.
+				if (double.TryParse(text, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
 				{
 					if (operation == StringTable.foup(619061671))
 					{

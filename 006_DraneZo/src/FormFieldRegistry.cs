@@ -53,11 +53,11 @@ internal sealed class FormFieldRegistry : TreeNodeBase
 		{
 			this.fields = new Dictionary<string, TextRecord>();
 		}
-		// A duplicate key is reported first, but the following Add still throws ArgumentException
-		// for it.
+		// A duplicate key is reported and the record is not added; the first registration is kept.
 		if (this.fields.ContainsKey(record.GetSecondaryText()))
 		{
 			this.ajws().__n1e1385c6305dc31fddb38d61(this, record.ajxd(), record.GetSecondaryText(), this.ajwk);
+			return;
 		}
 		this.fields.Add(record.GetSecondaryText(), record);
 	}

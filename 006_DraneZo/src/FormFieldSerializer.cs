@@ -100,7 +100,7 @@ internal static class FormFieldSerializer
             {
                 // On static forms, the XFA data value replaces the AcroForm value when they
                 // differ. The replacement is made only in full mode or for the target field.
-                if (pdfField.Widget.Form.Type == FormType.Static && aField.Value != pdfField.Widget.Form.XFA[pdfField.FullName])
+                if (pdfField.Widget != null && pdfField.Widget.Form != null && pdfField.Widget.Form.Type == FormType.Static && aField.Value != pdfField.Widget.Form.XFA[pdfField.FullName])
                 {
                     if (field == null || (object)pdfField == (object)field)
                     {
@@ -728,7 +728,7 @@ internal static class FormFieldSerializer
                 {
                     try
                     {
-                        aField = new PasswordBoxField(aField.GetEngineDict(), doc);
+                        ((TextBoxField)aField).Multiline = true;
                     }
                     catch (Exception ex)
                     {

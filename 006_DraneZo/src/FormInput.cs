@@ -401,7 +401,7 @@ internal sealed class FormInput : ValueHolder4<CheckBoxElement>
 		float number;
 		// The TryParse result is not checked. On failure the out value is 0, so an empty or
 		// unparsable value reads as 0.
-		float.TryParse(GetValue().Value, System.Globalization.NumberStyles.Any, CultureHolder2.Culture.NumberFormat, out number);
+		float.TryParse(GetValue().Value, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out number);
 		return number;
 	}
 
@@ -428,7 +428,7 @@ internal sealed class FormInput : ValueHolder4<CheckBoxElement>
 			// GetCaption returns the same Value that SetColor writes. FromArgb(int) takes alpha
 			// from bits 24 to 31 of the parsed integer. int.Parse throws FormatException on an
 			// empty value.
-			return System.Drawing.Color.FromArgb(int.Parse(this.GetCaption().Replace(StringTable5.Lookup(-844751025), StringTable5.Lookup(-844902049)), System.Globalization.NumberStyles.HexNumber));
+			return System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(int.Parse(this.GetCaption().Replace(StringTable5.Lookup(-844751025), StringTable5.Lookup(-844902049)), System.Globalization.NumberStyles.HexNumber)));
 		}
 	}
 
@@ -458,7 +458,7 @@ internal sealed class FormInput : ValueHolder4<CheckBoxElement>
 		if (!IsInputType(InputType.Radio))
 			throw new System.NotSupportedException(string.Format(StringTable5.Lookup(-844900459), this.GetInputType()));
 
-		// Each other element in the same group gets the opposite of this element's new state. This
+		// When this element becomes checked, each other element in the same group is unchecked. This
 		// applies to elements with the same type string that ToTypeString gives for Radio and the
 		// same non-null Name, compared ordinally and ignoring case.
 		GetValue().Checked = a;
@@ -470,8 +470,8 @@ internal sealed class FormInput : ValueHolder4<CheckBoxElement>
 				continue;
 			// Elements with a null Name are never changed. The Equals test keeps this element's
 			// own state from being flipped.
-			if (element.Name != null && string.Equals(element.Name, GetValue().Name, System.StringComparison.OrdinalIgnoreCase) && !GetValue().Equals(element))
-				element.Checked = !GetValue().Checked;
+			if (a && element.Name != null && string.Equals(element.Name, GetValue().Name, System.StringComparison.OrdinalIgnoreCase) && !GetValue().Equals(element))
+				element.Checked = false;
 		}
 	}
 

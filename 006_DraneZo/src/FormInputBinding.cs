@@ -317,10 +317,9 @@ internal sealed class FormInputBinding : ValueHolder11<HtmlInputElement>
         if (!IsActionAllowed(InputType.Number))
             throw new NotSupportedException(string.Format("Data type {0} is not supported type for GetNumber method", GetInputType()));
 
-        // The value is read with the culture from Resources2, which may differ from the invariant
-        // culture used by SetNumber. If parsing fails, the out value stays 0, so garbage reads as
-        // 0.
-        float.TryParse(GetValue3().Value, System.Globalization.NumberStyles.Any, Resources2.Culture.NumberFormat, out float number);
+        // The value is read with the invariant culture, as used by SetNumber. If parsing fails,
+        // the out value stays 0, so garbage reads as 0.
+        float.TryParse(GetValue3().Value, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out float number);
 
         return number;
     }
@@ -353,10 +352,10 @@ internal sealed class FormInputBinding : ValueHolder11<HtmlInputElement>
         if (!IsActionAllowed(InputType.Color))
             throw new NotSupportedException(string.Format("Data type {0} is not supported type for GetColor method", GetInputType()));
 
-        // "#FF8000" parses to 0x00FF8000. FromArgb(int) takes the top byte as alpha, so a
-        // six-digit value yields alpha 0. A non-hex value throws FormatException.
-        return Color.FromArgb(int.Parse(this.GetValue().Replace("#", string.Empty),
-            System.Globalization.NumberStyles.HexNumber));
+        // "#FF8000" parses to 0x00FF8000. Alpha is not stored, so the result is made fully
+        // opaque. A non-hex value throws FormatException.
+        return Color.FromArgb(255, Color.FromArgb(int.Parse(this.GetValue().Replace("#", string.Empty),
+            System.Globalization.NumberStyles.HexNumber)));
     }
 
     /// <summary>
@@ -397,7 +396,7 @@ internal sealed class FormInputBinding : ValueHolder11<HtmlInputElement>
         foreach (HtmlInputElement field in GetValue3().Form.Elements)
         {
             // Check if the element is a radio button
-            if (field.Type == "Radio")
+            if (isChecked && field.Type == "Radio")
             {
                 // Skip the current element and compare only other radio buttons with matching names
                 if (field.Name != null &&

@@ -277,7 +277,7 @@ internal sealed partial class FormSubmission : IDisposable
 			}
 			else if (!AttributeNames.AttributeNameTable.Object.Equals(elementType))
 			{
-				entries.Add(new Tuple<string, FormValue, string>(name, FormValue.FromString(((CheckBoxElement)item).Value), text));
+				entries.Add(new Tuple<string, FormValue, string>(name, FormValue.FromString(((HtmlButton)item).Value), text));
 			}
 		}
 		// Entries of the two excluded types keep their original name and value. Every other entry
@@ -295,7 +295,7 @@ internal sealed partial class FormSubmission : IDisposable
 	}
 
 	/// <summary>
-	/// Only the four listed tags are considered, and form order is preserved.
+	/// Only the five listed tags are considered, and form order is preserved.
 	/// </summary>
 	private List<HtmlElement> GetSubmittableElements(HtmlElement effectiveSubmit)
 	{
@@ -303,7 +303,7 @@ internal sealed partial class FormSubmission : IDisposable
 		foreach (Element6 element in form.Elements)
 		{
 			AttributeKey3 elementType = AttributeAccessor.Resolve(element).Tag;
-			if (!AttributeNames.AttributeNameTable.Input.Equals(elementType) && !AttributeNames.AttributeNameTable.Object.Equals(elementType) && !AttributeNames.AttributeNameTable.Select.Equals(elementType) && !AttributeNames.AttributeNameTable.TextArea.Equals(elementType))
+			if (!AttributeNames.AttributeNameTable.Input.Equals(elementType) && !AttributeNames.AttributeNameTable.Object.Equals(elementType) && !AttributeNames.AttributeNameTable.Select.Equals(elementType) && !AttributeNames.AttributeNameTable.TextArea.Equals(elementType) && !AttributeNames.AttributeNameTable.Button.Equals(elementType))
 			{
 				continue;
 			}
@@ -318,8 +318,8 @@ internal sealed partial class FormSubmission : IDisposable
 
 	/// <summary>
 	/// An element is excluded when its parent is a datalist or when it carries the attribute tested
-	/// below, whatever that attribute's value. A button counts only if it is the effective
-	/// submitter, so a null submitter excludes every button.
+	/// below, whatever that attribute's value. A button or submit input counts only if it is the
+	/// effective submitter, so a null submitter excludes every one of them. Unnamed buttons are dropped.
 	/// </summary>
 	private bool IsSubmittable(HtmlElement element, HtmlElement effectiveSubmit)
 	{
@@ -332,7 +332,7 @@ internal sealed partial class FormSubmission : IDisposable
 			return false;
 		}
 		AttributeKey3 elementType = AttributeAccessor.Resolve((Element6)element).Tag;
-		if (AttributeNames.AttributeNameTable.Button.Equals(elementType) && !element.Equals(effectiveSubmit))
+		if (AttributeNames.AttributeNameTable.Button.Equals(elementType) && (!element.Equals(effectiveSubmit) || string.IsNullOrEmpty(element.GetAttribute(StringTable5.Lookup(-844749392)))))
 		{
 			return false;
 		}
@@ -340,13 +340,16 @@ internal sealed partial class FormSubmission : IDisposable
 		{
 			CheckBoxElement field = (CheckBoxElement)element;
 			// The type is compared here after ToLower.
+			if (field.Type.ToLower() == StringTable5.Lookup(-844764203) && !element.Equals(effectiveSubmit))
+			{
+				return false;
+			}
 			if (field.Type.ToLower() == StringTable5.Lookup(-844764166) && !field.Checked)
 			{
 				return false;
 			}
-			// This type is dropped only when unchecked and its value is non-null and differs from
-			// the constant. An unchecked field with a null value is kept.
-			if (field.Type.ToLower() == StringTable5.Lookup(-845016893) && !field.Checked && field.Value != null && field.Value.ToLower() != StringTable5.Lookup(-844764277))
+			// This type is dropped whenever unchecked.
+			if (field.Type.ToLower() == StringTable5.Lookup(-845016893) && !field.Checked)
 			{
 				return false;
 			}

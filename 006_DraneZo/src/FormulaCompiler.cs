@@ -1141,15 +1141,20 @@ internal partial class FormulaCompiler : ExpressionParser4
 
 				break;
 			case (FormulaCompiler.FrameOp)4:
+				bool de;
 				if ((int)a.GetOperand() < 2)
 				{
-					a.SetIndex(FixedPointMath.DivideRounded(a.GetIndex(), b, out mathError));
+					a.SetIndex(FixedPointMath.DivideRounded(a.GetIndex(), b, out de));
+					mathError |= de;
 				}
 				else
 				{
-					a.GetSpan().offset = FixedPointMath.DivideRounded(a.GetSpan().offset, b, out mathError);
-					a.GetSpan().horizontal.amount = FixedPointMath.DivideRounded(a.GetSpan().horizontal.amount, b, out mathError);
-					a.GetSpan().vertical.amount = FixedPointMath.DivideRounded(a.GetSpan().vertical.amount, b, out mathError);
+					a.GetSpan().offset = FixedPointMath.DivideRounded(a.GetSpan().offset, b, out de);
+					mathError |= de;
+					a.GetSpan().horizontal.amount = FixedPointMath.DivideRounded(a.GetSpan().horizontal.amount, b, out de);
+					mathError |= de;
+					a.GetSpan().vertical.amount = FixedPointMath.DivideRounded(a.GetSpan().vertical.amount, b, out de);
+					mathError |= de;
 				}
 
 				break;
@@ -1626,7 +1631,7 @@ internal partial class FormulaCompiler : ExpressionParser4
 			if (br)
 			{
 				b = ((RepeatNode2)(object)t).operand;
-				RepeatNode2 bs = RepeatNode2.CreateWithoutCapture(new TextPlacement(m_pattern_label - b.offset, -b.horizontal.amount, b.horizontal.order, -b.vertical.amount, b.vertical.order), TokenType.Option7);
+				RepeatNode2 bs = RepeatNode2.CreateWithoutCapture(new TextPlacement(p - b.offset, -b.horizontal.amount, b.horizontal.order, -b.vertical.amount, b.vertical.order), TokenType.Option7);
 				l.Add(t);
 				l.Add(k);
 				l.Add(bs);

@@ -115,7 +115,7 @@ internal sealed partial class FormulaFunction : FunctionBase, IPathCombiner
          // options.
          if (this.EngineContext.GetEngine().GetOptions().GetRegexTimeout().Ticks > 0L)
          {
-            instance.SetRegex(new Regex(instance.GetRegex().ToString(), instance.GetRegex().Options));
+            instance.SetRegex(new Regex(instance.GetRegex().ToString(), instance.GetRegex().Options, this.EngineContext.GetEngine().GetOptions().GetRegexTimeout()));
          }
       }
       catch (Exception ex)
@@ -141,7 +141,7 @@ internal sealed partial class FormulaFunction : FunctionBase, IPathCombiner
       node.SetSource(source);
       if (this.EngineContext.GetEngine().GetOptions().GetRegexTimeout().Ticks > 0L)
       {
-         node.SetRegex(new Regex(finalRegex.ToString(), finalRegex.Options));
+         node.SetRegex(new Regex(finalRegex.ToString(), finalRegex.Options, this.EngineContext.GetEngine().GetOptions().GetRegexTimeout()));
       }
       else
       {

@@ -70,7 +70,7 @@ namespace FormulaLayout
 				}
 				if (j >= command.Length)
 				{
-					continue;
+					break;
 				}
 				command = command.Substring(j);
 				// A backslash means the next token is another command, not a script, so the pass

@@ -41,7 +41,8 @@ namespace FormulaLayout
                 {
                     throw new ArgumentException("Specified color model: <" + str3 + "> hasn't supported yet");
                 }
-                this.boxFactory.RegisterColor(key, FontKey.Gray);
+                int num5 = (int) (float.Parse(strArray[2], CultureInfo.InvariantCulture) * 255f);
+                this.boxFactory.RegisterColor(key, new FontKey(num5, num5, num5));
             }
             // Parsing ends after the third brace group: name, model and values.
             int num4 = BoxMeasure.IndexAfterGroups(str, BoxMeasure.DelimiterSet.Braces, 3);

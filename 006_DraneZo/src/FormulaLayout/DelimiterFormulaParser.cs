@@ -118,15 +118,15 @@ namespace FormulaLayout
 
             for (; ; )
             {
-                int nextRight = text.IndexOf(@"\right", searchFrom);
-                int nextLeft = text.IndexOf(@"\left", searchFrom);
+                int nextRight = IndexOfCommand(text, @"\right", searchFrom);
+                int nextLeft = IndexOfCommand(text, @"\left", searchFrom);
 
                 // When no further "\left" exists, or the next one lies at or after the next
                 // "\right", the nearer token is a closer and lowers the depth. Otherwise a nested
                 // "\left" raises it. If both are -1, the equality takes this branch too.
                 if (nextLeft >= nextRight || nextLeft == -1)
                 {
-                    searchFrom = text.IndexOf(@"\right", searchFrom);
+                    searchFrom = IndexOfCommand(text, @"\right", searchFrom);
 
                     if (searchFrom != -1)
                     {
@@ -174,6 +174,18 @@ namespace FormulaLayout
             }
 
             return -1;
+        }
+
+        private static int IndexOfCommand(string text, string command, int start)
+        {
+            int found = text.IndexOf(command, start);
+
+            while (found != -1 && found + command.Length < text.Length && char.IsLetter(text[found + command.Length]))
+            {
+                found = text.IndexOf(command, found + 1);
+            }
+
+            return found;
         }
 
         private static bool AdvancesPastDelimiter(string delimiter)

@@ -385,7 +385,7 @@ namespace FormulaLayout
 					float height = ns10.BoxMeasure.GetHeight(firstCell, true);
 					float bottom = ns10.BoxMeasure.GetBound(firstCell, ns10.BoxMeasure.Alignment.Bottom);
 					float x = (float)lefts[0];
-					for (int i = 0; i < ((MatrixFormula.CellInfo)columns[0]).verticalLineCount; i++)
+					for (int i = 0; columns.Count > 0 && i < ((MatrixFormula.CellInfo)columns[0]).verticalLineCount; i++)
 					{
 						float[] points = new float[4];
 						points[0] = x;

@@ -109,11 +109,18 @@ namespace FormulaLayout
 			string fontName = entry.FontName();
 			FontStyle style = entry.Style();
 			ParseContext styledContext = new ParseContext(fontName, style, context.GetFontSize());
-			// Styled mode is set only for this nested parse; an exception during Parse would leave
-			// it switched on.
+			// Styled mode is set only for this nested parse and is switched off again even if
+			// Parse throws.
 			boxFactory.SetStyledMode(true);
-			IList result = boxFactory.Parse(group.ToString(), styledContext, position);
-			boxFactory.SetStyledMode(false);
+			IList result;
+			try
+			{
+				result = boxFactory.Parse(group.ToString(), styledContext, position);
+			}
+			finally
+			{
+				boxFactory.SetStyledMode(false);
+			}
 			group.Remove(0, group.Length);
 			// ReadGroup returns the consumed length, so the minus one leaves index on the closing
 			// brace.

@@ -209,9 +209,14 @@ namespace FormulaLayout
 						// one-character denominator.
 						if (depth == 0 && inNumerator)
 						{
-							denominator = boxFactory.Parse("" + part[0], context, new BoxFactory.Position(x, y));
+							string rest = part.TrimStart();
+							if (rest.Length == 0)
+							{
+								continue;
+							}
+							denominator = boxFactory.Parse("" + rest[0], context, new BoxFactory.Position(x, y));
 							group.Remove(0, group.Length);
-							group.Append(part.Substring(1));
+							group.Append(rest.Substring(1));
 							break;
 						}
 						group.Append(part);

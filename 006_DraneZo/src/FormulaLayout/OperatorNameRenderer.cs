@@ -55,7 +55,7 @@ namespace FormulaLayout
 		{
 			foreach (string operatorName in operatorNames)
 			{
-				if (command.StartsWith(operatorName))
+				if (command.StartsWith(operatorName) && (command.Length == operatorName.Length || !char.IsLetter(command[operatorName.Length])))
 				{
 					// Drops the leading backslash so only the name is drawn.
 					string name = operatorName.Substring(1);

@@ -34,7 +34,7 @@ namespace FormulaLayout
 			{
 				position.X += 2f * context.GetFontSize();
 			}
-			index += command.Length;
+			index += command.Length - 1;
 			endIndex = index;
 			// Null signals that only the pen position changed.
 			return null;

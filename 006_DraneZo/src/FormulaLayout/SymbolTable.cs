@@ -37,16 +37,21 @@ namespace FormulaLayout
 			return true;
 		}
 		/// <summary>
-		/// Scans the table in array order and returns the first entry that matches, or null when
-		/// none does. The command is trimmed first, so surrounding spaces never stop a match.
+		/// Scans the table in array order and returns the first entry that matches, taking the
+		/// longest matching command in prefix mode, or null when none does. The command is
+		/// trimmed first, so surrounding spaces never stop a match.
 		/// </summary>
 		public static SymbolTable.SymbolEntry FindSymbol(string command, bool exact)
 		{
 			string text = command.Trim();
-			// Order matters in prefix mode. "\\leq" is listed before "\\le", so "\\leq" returns
-			// the ≤ entry for "\\leq" instead of stopping early at "\\le". A longer command must
-			// come before any shorter command that is its prefix, or the shorter one wins. When a
-			// name appears twice, only the first entry can ever be returned.
+			if (text == "\\" && command.Contains("\\ "))
+			{
+				text = "\\ ";
+			}
+			// In prefix mode the longest matching command wins, so "\\leq" returns the ≤ entry
+			// for "\\leq" instead of stopping early at "\\le". When a name appears twice, only
+			// the first entry can ever be returned.
+			SymbolTable.SymbolEntry best = null;
 			foreach (SymbolTable.SymbolEntry current in SymbolTable.class147_0)
 			{
 				if (exact)
@@ -60,13 +65,13 @@ namespace FormulaLayout
 				{
 					// Prefix mode accepts trailing text after the command, such as "\\alpha x".
 					// The entry found tells the caller how many characters the command used.
-					if (text.StartsWith(current.Latex()))
+					if (text.StartsWith(current.Latex()) && (best == null || current.Latex().Length > best.Latex().Length))
 					{
-						return current;
+						best = current;
 					}
 				}
 			}
-			return null;
+			return best;
 		}
 		/// <summary>
 		/// Reverse lookup from the drawn text back to a command. Several commands share one
@@ -131,8 +136,8 @@ namespace FormulaLayout
 		static SymbolTable()
 		{
 			// Table order is part of the lookup rules: the first match wins in both FindSymbol and
-			// FindSymbolByValue. Adding a short command ahead of a longer command it prefixes
-			// changes prefix-mode results. Placing a new entry before an existing one with the
+			// FindSymbolByValue. A name listed a second time is never returned by FindSymbol,
+			// since the earlier entry of the same length is kept. Placing a new entry before an existing one with the
 			// same character changes what the reverse lookup returns.
 			SymbolTable.class147_0 = new SymbolTable.SymbolEntry[]
 			{
@@ -272,11 +277,11 @@ namespace FormulaLayout
 				new SymbolTable.SymbolEntry("\\SS", "SS", true),
 				new SymbolTable.SymbolEntry("\\DJ", "Đ", true),
 				new SymbolTable.SymbolEntry("\\NG", "Ŋ", true),
-				new SymbolTable.SymbolEntry("\\TH", "Ƥ", true),
+				new SymbolTable.SymbolEntry("\\TH", "Þ", true),
 				new SymbolTable.SymbolEntry("\\AE", "Æ", true),
 				new SymbolTable.SymbolEntry("\\dj", "đ", true),
 				new SymbolTable.SymbolEntry("\\ng", "ŋ", true),
-				new SymbolTable.SymbolEntry("\\th", "ƥ", true),
+				new SymbolTable.SymbolEntry("\\th", "þ", true),
 				new SymbolTable.SymbolEntry("\\ae", "æ", true),
 				new SymbolTable.SymbolEntry("\\pounds", "£", false),
 				new SymbolTable.SymbolEntry("\\copyright", "©", false),
@@ -385,7 +390,7 @@ namespace FormulaLayout
 				new SymbolTable.SymbolEntry("\\imath", "ı", false),
 				new SymbolTable.SymbolEntry("\\nabla", "∇", false),
 				new SymbolTable.SymbolEntry("\\neg", "¬", false),
-				new SymbolTable.SymbolEntry("\\jmath", "효", false),
+				new SymbolTable.SymbolEntry("\\jmath", "ȷ", false),
 				new SymbolTable.SymbolEntry("\\surd", "√", false),
 				new SymbolTable.SymbolEntry("\\flat", "♭", false),
 				new SymbolTable.SymbolEntry("\\triangle", "△", false),
@@ -501,7 +506,7 @@ namespace FormulaLayout
 				new SymbolTable.SymbolEntry("\\wasypropto", "∝", false),
 				new SymbolTable.SymbolEntry("\\apprge", "≳", false),
 				new SymbolTable.SymbolEntry("\\i", "ı", false),
-				new SymbolTable.SymbolEntry("\\j", "\0", false)
+				new SymbolTable.SymbolEntry("\\j", "ȷ", false)
 			};
 		}
 	}

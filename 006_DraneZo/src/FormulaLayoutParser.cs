@@ -92,10 +92,10 @@ internal sealed class FormulaLayoutParser : ConverterBase
       // height 100 give 2 / 2 * 20 = 20, while height 10 gives 10.
       MoveUpBy = baseSymbolsHeight <= previousSymbolWidth ? previousSymbolWidth / 2f : (float)(System.Math.Log10(baseSymbolsHeight) / 2.0 * previousSymbolWidth);
 
-      // originalBaseline is a quarter of MoveUpBy: 20 gives 5.
+      // originalBaseline is half of MoveUpBy: 20 gives 10.
       originalBaseline = MoveUpBy / 2f;
 
-      // With originalBaseline 5 and xOffset 2, the base shifts by 7.5 + 1/3, about 7.83.
+      // With originalBaseline 10 and xOffset 2, the base shifts by 15 + 1/3, about 15.33.
       wnb.flfp((System.Collections.Generic.IList<aafx>)baseSymbols, (float)(originalBaseline * 1.5 + 1.0 / (1.5 * xOffset)));
 
       if (superscriptSymbols != null)

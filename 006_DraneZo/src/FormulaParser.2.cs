@@ -236,7 +236,7 @@ internal sealed partial class FormulaParser
                         AppendBar(text, inClr, inPosition, list, DecorationKind.Double);
                         // The earlier result is dropped so a following ^ or _ is not dispatched
                         // with it.
-                        list2.Clear();
+                        list2?.Clear();
                         // Skips the pipe that forms the double bar.
                         num++;
                         break;
@@ -304,7 +304,7 @@ internal sealed partial class FormulaParser
                 }
                 case '|':
                     AppendBar(text, inClr, inPosition, list, DecorationKind.Single);
-                    list2.Clear();
+                    list2?.Clear();
                     break;
                 case '{':
                 {
@@ -422,7 +422,7 @@ internal sealed partial class FormulaParser
     {
         var list = new List<string>();
         var num = TextScanner.ReadArguments(str, TextUtils.BracketPair.Braces, list);
-        if (list.Count == 0 && char.IsDigit(str[6]))
+        if (list.Count == 0 && str.Length > 6 && char.IsDigit(str[6]))
         {
             list.Add(str.Substring(6, 1));
             num = 7;

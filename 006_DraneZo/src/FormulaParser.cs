@@ -430,8 +430,9 @@ internal sealed class FormulaParser : Tokenizer5
                 // without overrunning the array.
                 if (paramCount < functionParamsCount)
                 {
-                    parameters[paramCount++] = parameter;
+                    parameters[paramCount] = parameter;
                 }
+                paramCount++;
 
                 if (base.TokenKind != TokenSeparator)
                 {

@@ -163,7 +163,7 @@ internal sealed class FormulaParser3 : BaseRenderer
 
             command = command.Substring(1);
 
-            if (command[0] == '{')
+            if (command.Length > 0 && command[0] == '{')
             {
                 // Fragments at nesting depth 1 are not appended, but nested ones are. The text of
                 // the first complete group becomes the preview.
@@ -215,7 +215,7 @@ internal sealed class FormulaParser3 : BaseRenderer
                     }
                 }
             }
-            else
+            else if (command.Length > 0)
             {
                 previewList = Parser.ParseSegments(command.Substring(0, 1), font,
                     new FormulaParser.PenPosition(x, y), true);

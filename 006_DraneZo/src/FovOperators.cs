@@ -33,8 +33,8 @@ internal sealed partial class FovOperators : BaseObjectBinder
 
     protected override CallResult DispatchCall(string a, CallResult b, CallResult[] c)
         {
-            // Getter names return right away; a setter falls through to the base call after it
-            // runs.
+            // Getter names return right away; a setter returns the assigned value, and any other
+            // name goes to the base call.
             FovTarget d = (FovTarget)b.GetValue();
             if (a == StringTable.Lookup(-1426150211) || a == StringTable.Lookup(-1427644914))
             {
@@ -62,11 +62,10 @@ internal sealed partial class FovOperators : BaseObjectBinder
             }
             else
             {
-                // An unknown member name throws here, so the base dispatch only runs after one of
-                // the three setters.
-                throw new EvaluationException(StringTable.Lookup(-1426150139));
+                // Any other member name goes to the base dispatch.
+                return base.DispatchCall(a, b, c);
             }
-            // This runs only after a successful set, so the base also sees the setter call.
-            return base.DispatchCall(a, b, c);
+            // A successful set yields the assigned value.
+            return c[0];
         }
     }

@@ -129,12 +129,15 @@ internal sealed class FrameElementWriter : SceneBuilder {
 	}
 
 	/// <summary>
-	/// While text is being collected, each new line after the first adds a newline. It also assumes
-	/// the current element is a TextBlock.
+	/// While text is being collected, each new line after the first adds a newline. It also highlights
+	/// the current element when it is a TextBlock.
 	/// </summary>
 	protected override void ProcessLine(Container3 line) {
 		if (collectingText && textBuffer.Length != 0) {
-			(currentElement as TextBlock).SetIsHighlighted(true);
+			TextBlock block = currentElement as TextBlock;
+			if (block != null) {
+				block.SetIsHighlighted(true);
+			}
 			textBuffer.Append('\n');
 		}
 		base.ProcessLine(line);

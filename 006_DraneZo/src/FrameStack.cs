@@ -140,16 +140,15 @@ internal sealed class FrameStack : IEnumerable<Element6>, IEnumerable
 	}
 
 	/// <summary>
-	/// Enumeration runs from index 0 upward, so this returns the earliest match, not the most
-	/// recent.
+	/// The search runs from the top of the stack downward, so this returns the most recent match.
 	/// </summary>
 	public Element6 FindLast(NullableText name)
 	{
-		foreach (Element6 element in this)
+		for (int i = this.items.Count - 1; i >= 0; i--)
 		{
-			if (element.IsLocalName(name))
+			if (this.items[i].IsLocalName(name))
 			{
-				return element;
+				return this.items[i];
 			}
 		}
 		return null;

@@ -18,7 +18,7 @@ internal sealed class FrameStateReader : StateReaderBase {
         for (int index = 0; index < count; ++index) {
             var item = target.__n8867a4a59869fd35b33d0bf7();
             frame.dhvl[count - 1 - index] = item;
-            if ((object) item is ReferenceItem) {
+            if ((object) item is ArrayMarker) {
                 ArrayMarker marker;
                 marker = (ArrayMarker) ((object) item);
                 frame.dhvl[count - 1 - index] = item;

@@ -29,7 +29,7 @@ internal abstract class FunctionBase : FunctionObject
 	/// </summary>
 	private static void ValidateRanges(float[] bounds, int count)
 	{
-		if (bounds.Length % count != 0)
+		if (bounds.Length % count != 0 || bounds.Length < count * 2)
 		{
 			throw new ArgumentException(StringTable5.Lookup(-845086873));
 		}

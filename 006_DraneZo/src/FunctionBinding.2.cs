@@ -117,7 +117,7 @@ internal sealed class FunctionBinding : ResultValue2 {
         if (result.GetLength() < newLength) {
             ErrorReporter.ThrowTypeError(cellReference, null);
         }
-        if (result.IsEmpty()) {
+        if (buffer.IsEmpty()) {
             ErrorReporter.ThrowTypeError(cellReference, null);
         }
         byte[] source = buffer.GetData();

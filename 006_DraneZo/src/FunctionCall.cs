@@ -96,8 +96,18 @@ internal sealed class FunctionCall : CssValue
 
         if ((object)this == (object)other)
             return true;
-        // Only the names take part, compared case-sensitively with string.Equals. The arguments
-        // are not compared.
-        return name.Equals(other.name);
+        // The names are compared case-sensitively with string.Equals, then the arguments pairwise.
+        if (!name.Equals(other.name))
+            return false;
+        if (arguments == null || other.arguments == null)
+            return arguments == other.arguments;
+        if (arguments.Length != other.arguments.Length)
+            return false;
+        for (int i = 0; i < arguments.Length; i++)
+        {
+            if (!Equals(arguments[i], other.arguments[i]))
+                return false;
+        }
+        return true;
     }
 }

@@ -149,12 +149,11 @@ internal sealed partial class FunctionTable : BaseBinding
     }
 
     /// <summary>
-    /// Reads arguments[0] directly, so calling it with no arguments throws instead of producing
-    /// undefined.
+    /// Reads the first argument, so calling it with no arguments checks the undefined key.
     /// </summary>
     private ScriptValue IsMemberEnumerable(ScriptValue thisObject, ScriptValue[] arguments)
     {
-        var key = KeyResolver.bxtx(arguments[0]);
+        var key = KeyResolver.bxtx(ArgumentHelper.happ(arguments, 0));
         var descriptor = KeyResolver.bxub(ehhl, thisObject).__nc0be736bf55cc37027f88da5(key);
         if (descriptor == Binding.ehwm)
         {
@@ -174,7 +173,7 @@ internal sealed partial class FunctionTable : BaseBinding
     /// </summary>
     private ScriptValue IsPrototypeOf(ScriptValue thisObject, ScriptValue[] arguments)
     {
-        var value = arguments[0];
+        var value = ArgumentHelper.happ(arguments, 0);
         if (!ValueChecker.fryh(value))
         {
             return Arguments.hban;
@@ -241,7 +240,7 @@ internal sealed partial class FunctionTable : BaseBinding
 
     private ScriptValue HasOwnMember(ScriptValue thisObject, ScriptValue[] arguments)
     {
-        var key = KeyResolver.bxtx(arguments[0]);
+        var key = KeyResolver.bxtx(ArgumentHelper.happ(arguments, 0));
         return KeyResolver.bxub(ehhl, thisObject).__nc0be736bf55cc37027f88da5(key) != Binding.ehwm;
     }
 

@@ -60,8 +60,18 @@ internal sealed class FunctionValue : CssValue3
         {
             return true;
         }
-        // Equality compares only the name, so calls with the same name and different arguments are
-        // equal.
-        return name.Equals(function.name);
+        // Equality compares the name and each argument in order.
+        if (!name.Equals(function.name) || arguments.Length != function.arguments.Length)
+        {
+            return false;
+        }
+        for (int i = 0; i < arguments.Length; i++)
+        {
+            if (!object.Equals(arguments[i], function.arguments[i]))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 }

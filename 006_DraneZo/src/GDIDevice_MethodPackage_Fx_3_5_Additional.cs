@@ -176,7 +176,7 @@ using System.Runtime.InteropServices;
         // A GraphicsPath has a single FillMode, so the last node with a path decides the mode for
         // the whole combined path.
         target.FillMode = node.FillRule() != FillRuleKind.NonZero ? FillMode.Alternate : FillMode.Winding;
-        GraphicsPath path = node.Path();
+        GraphicsPath path = (GraphicsPath)node.Path().Clone();
 
         if (node.Transforms != null)
           foreach (KeyValuePair<object, Matrix> kvp in node.Transforms)
@@ -188,6 +188,7 @@ using System.Runtime.InteropServices;
         
         // Passing false keeps each figure separate instead of joining it to the previous one.
         target.AddPath(path, false);
+        path.Dispose();
       }
       // The recursion lets nested nodes contribute even when their parent has no path.
       foreach (ElementNode7 n in node.GetChildNodes())

@@ -341,7 +341,7 @@ internal sealed partial class SectionWriter2 : CMapWriter
 			{
 				array[2] = true;
 			}
-			else if (BitUtil.hado(mapping.clop))
+			else
 			{
 				array[3] = true;
 			}

@@ -356,9 +356,13 @@ internal sealed partial class FormulaEvaluator : BaseNode
   private static bool IsWellFormedCurrencyCode(Value currency)
   {
     string text = currency.ToString();
-    // Only a length of exactly three letters passes; char.IsLetter accepts any Unicode letter, so
-    // case and script are not checked here.
-    return text.Length == 3 && char.IsLetter(text[0]) && char.IsLetter(text[1]) && char.IsLetter(text[2]);
+    // Only a length of exactly three ASCII letters passes; case is not checked here.
+    return text.Length == 3 && FormulaEvaluator.IsAsciiLetter(text[0]) && FormulaEvaluator.IsAsciiLetter(text[1]) && FormulaEvaluator.IsAsciiLetter(text[2]);
+  }
+
+  private static bool IsAsciiLetter(char c)
+  {
+    return (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z');
   }
 
   private dje_z4SETW3R4D56D8738M9JJRRDS5JYA_ejd CoerceOptions(Value options)

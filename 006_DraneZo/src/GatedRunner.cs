@@ -67,8 +67,14 @@ internal sealed class GatedRunner : JobRunner, IGenericProvider<ResizableBox>, I
             this.target.Fail(ex);
         }
 
-        this.GetSink().Flush();
-        this.target.Complete();
+        try {
+            this.GetSink().Flush();
+            this.target.Complete();
+        } finally {
+            lock (this.syncRoot) {
+                this.activeCount--;
+            }
+        }
         TraceLog.Write(StringTable5.Lookup(-844750478), this);
     }
 
@@ -83,7 +89,7 @@ internal sealed class GatedRunner : JobRunner, IGenericProvider<ResizableBox>, I
         while (true) {
             try {
                 lock (this.syncRoot) {
-                    if (this.activeCount <= this.GetCount()) {
+                    if (this.activeCount < this.GetCount()) {
                         this.activeCount++;
                         return true;
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using DraneZo;
 
 /// <summary>
@@ -55,8 +56,8 @@ internal sealed class GaussianBlurBinding : BindingBase<eup>
     private void SetStdDeviation(eup target, BindingValue[] args)
     {
         // Numeric strings and integers are both accepted through ChangeType to float.
-        var stdDeviationX = (float)Convert.ChangeType(args[0].abcg(), typeof(float));
-        var stdDeviationY = (float)Convert.ChangeType(args[1].abcg(), typeof(float));
+        var stdDeviationX = (float)Convert.ChangeType(args[0].abcg(), typeof(float), CultureInfo.InvariantCulture);
+        var stdDeviationY = (float)Convert.ChangeType(args[1].abcg(), typeof(float), CultureInfo.InvariantCulture);
         target.blby(stdDeviationX, stdDeviationY);
     }
 }

@@ -93,7 +93,8 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
 
     private bool IsVisibleOnOutline(GraphicsPath path, double x, double y)
     {
-        return path.IsOutlineVisible((float)x, (float)y, CreatePen());
+        using Pen pen = CreatePen();
+        return path.IsOutlineVisible((float)x, (float)y, pen);
     }
 
     /// <summary>Clears the current path</summary>
@@ -285,7 +286,8 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
     /// </summary>
     private Pen CreatePen()
     {
-        Pen pen = new Pen(GetBrush(CurrentState().EndPoint()));
+        using Brush brush = GetBrush(CurrentState().EndPoint());
+        Pen pen = new Pen(brush);
         pen.Width = CurrentState().Width();
         pen.StartCap = DrawingConverter.ToLineCap(CurrentState().Background());
         pen.EndCap = DrawingConverter.ToLineCap(CurrentState().Background());
@@ -380,6 +382,7 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
     /// <param name="fillRule">Fill mode</param>
     public void Fill(GraphicsPath path, FillRule3 fillRule)
     {
+        path.FillMode = DrawingConverter.ToFillMode(fillRule);
         RenderPath(path, false, true);
     }
 
@@ -391,7 +394,8 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
     {
         GraphicsPath path = currentPath.dneu();
         path.FillMode = DrawingConverter.ToFillMode(fillRule);
-        canvasGraphics.SetClip(new System.Drawing.Region(path), CombineMode.Intersect);
+        using var region = new System.Drawing.Region(path);
+        canvasGraphics.SetClip(region, CombineMode.Intersect);
     }
 
     /// <summary>
@@ -402,7 +406,8 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
     internal void Clip(GraphicsPath path, FillRule3 fillRule)
     {
         path.FillMode = DrawingConverter.ToFillMode(fillRule);
-        canvasGraphics.SetClip(new System.Drawing.Region(path), CombineMode.Intersect);
+        using var region = new System.Drawing.Region(path);
+        canvasGraphics.SetClip(region, CombineMode.Intersect);
     }
 
     /// <summary>Fills and outlines the current drawing path</summary>
@@ -515,7 +520,7 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
         Color color;
         if (NeedsCompositing())
         {
-            Bitmap bitmap = new Bitmap((int)destination.Width, (int)destination.Height);
+            using Bitmap bitmap = new Bitmap((int)destination.Width, (int)destination.Height);
             using Graphics graphics = Graphics.FromImage(bitmap);
             graphics.PageUnit = GraphicsUnit.Pixel;
             graphics.PageScale = 1f;
@@ -551,7 +556,7 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
             new PointF(destination.X, destination.Y + destination.Height)
         };
         System.Drawing.Drawing2D.InterpolationMode interpolationMode;
-        if (!((destination.Width / image.Width > 10f || destination.Height / image.Height > 10f) && IsUniformColor((Bitmap)image, out color)))
+        if (!((destination.Width / image.Width > 10f || destination.Height / image.Height > 10f) && image is Bitmap imageBitmap && IsUniformColor(imageBitmap, out color)))
         {
             interpolationMode = canvasGraphics.InterpolationMode;
             // The canvas interpolation mode is changed only for this draw and set back afterwards.
@@ -561,7 +566,8 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
         }
         else
         {
-            canvasGraphics.FillRectangle(new SolidBrush(color), destination);
+            using SolidBrush brush = new SolidBrush(color);
+            canvasGraphics.FillRectangle(brush, destination);
         }
     }
 
@@ -666,10 +672,11 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
         // ceiled.
         if (NeedsCompositing())
         {
-            System.Drawing.RectangleF rectangleF = GetClipBounds();
+            System.Drawing.RectangleF rectangleF = TransformBounds(InflateForStroke(path.GetBounds()));
             rectangleF.Inflate(1f, 1f);
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle((int)Math.Floor(rectangleF.X), (int)Math.Floor(rectangleF.Y), (int)Math.Ceiling(rectangleF.Width), (int)Math.Ceiling(rectangleF.Height));
-            CompositeBitmap(RenderPathToBitmap(path, stroke, fill, rect), rect.Location);
+            using Bitmap bitmap = RenderPathToBitmap(path, stroke, fill, rect);
+            CompositeBitmap(bitmap, rect.Location);
             return;
         }
 
@@ -745,7 +752,7 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
         int height = image.Item2;
         // The clip is moved into device space with the current transform so its bounds and
         // IsVisible tests match bitmap pixel coordinates.
-        Region clip = canvasGraphics.Clip;
+        using Region clip = canvasGraphics.Clip;
         clip.Transform(canvasGraphics.Transform);
         bool isInfinite = clip.IsInfinite(canvasGraphics);
         // An infinite clip is replaced by the whole bitmap; otherwise the rounded clip bounds are
@@ -977,6 +984,7 @@ internal sealed class GdiCanvas : IGraphicsContext2, System.IDisposable
             }
         }
 
+        graphics.Dispose();
         return bitmap;
     }
 

@@ -203,12 +203,12 @@ internal static class GdiConverters {
         return blend;
     }
     private static System.Drawing.Brush CreateTextureBrush(TextureBrushSource source) {
-        System.Drawing.Imaging.ImageAttributes attributes = new System.Drawing.Imaging.ImageAttributes();
+        using System.Drawing.Imaging.ImageAttributes attributes = new System.Drawing.Imaging.ImageAttributes();
         ApplyRemapTable(source, attributes);
         ApplyOpacity(source, attributes);
         // The MemoryStream is left open because GDI+ reads from the stream for as long as the
         // image lives.
-        System.Drawing.Image image = System.Drawing.Image.FromStream((System.IO.Stream)new System.IO.MemoryStream(source.__n83b8b90522446aa579b31c2f()));
+        using System.Drawing.Image image = System.Drawing.Image.FromStream((System.IO.Stream)new System.IO.MemoryStream(source.__n83b8b90522446aa579b31c2f()));
         System.Drawing.RectangleF sourceRectangle = GetSourceRectangle(source, image);
         return new System.Drawing.TextureBrush(image, sourceRectangle, attributes) { Transform = ConvertToMatrix(source.__n61539af336ddbed0f184c026()), WrapMode = ConvertToWrapMode(source.GetOptions()) };
     }

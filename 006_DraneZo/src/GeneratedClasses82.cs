@@ -490,7 +490,7 @@ internal ColorValue4 GetPageInfo()
 
 private IMeasurable PeekFrame()
 {
-    if (frames != null)
+    if (frames != null && frames.Count > 0)
     {
         IDataPipe frame = frames.Peek();
         if (frame != null)

@@ -221,7 +221,11 @@ internal sealed class GeometryBuilder {
         previous = SegmentKind.Start;
         for (index = 0; index < points.Length; index++) {
             if (kinds[index] == SegmentKind.Start) {
+                if (previous != SegmentKind.Start) {
+                    FlushSegment(builder, current, previous);
+                }
                 current = new System.Collections.Generic.List<System.Drawing.PointF>();
+                previous = SegmentKind.Start;
             }
             // On a change of kind, the finished run is flushed. The new run starts with the
             // previous point, so consecutive runs join.

@@ -198,7 +198,7 @@ sealed class GeometryFactory2
             }
             else
             {
-                double radians = degrees * 0.017444;
+                double radians = degrees * Math.PI / 180;
                 cos = Math.Cos(radians);
                 sin = Math.Sin(radians);
             }

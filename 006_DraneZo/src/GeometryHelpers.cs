@@ -251,8 +251,8 @@ internal static class GeometryHelpers
         if (!makeStraightLine)
         {
             // Moves the matrix origin from the chord midpoint to the ellipse centre, using the
-            // unit-circle centre offset mapped through the matrix.
-            matrix.CurveTo(matrix.GetX() * predefVx + matrix.GetWidth() * predefVy, matrix.GetY() * predefVx + matrix.GetHeight() * predefVy,
+            // unit-circle centre offset, which the prepended translation maps through the matrix.
+            matrix.CurveTo(predefVx, predefVy,
                 MatrixOrderKind.Prepend);
         }
 

@@ -26,13 +26,13 @@ internal sealed partial class GeometryReader2 : BinaryReader
 
       /// <summary>
       /// Always consumes count bytes but decodes only up to the first zero byte. If fewer than
-      /// count bytes remain, the loop can run past the end of the shorter array.
+      /// count bytes remain, the loop stops at the end of the shorter array.
       /// </summary>
       internal string ReadString(int count, Encoding encoding)
       {
          byte[] array = this.ReadBytes(count);
          int length = 0;
-         while (length < count && array[length] != 0)
+         while (length < array.Length && array[length] != 0)
          {
             length++;
          }

@@ -51,10 +51,10 @@ internal sealed class GeometrySimplifier
                 TraverseConnected(connected, outerLoop_textfragment, collection, scanningZone);
                 if (!connected.IsEmpty())
                 {
-                    List<PointF> oldLocations = CollectPoints(connected);
                     // The starting element goes first so that spacings and group order run from it
                     // downward.
                     connected.InsertFirst(outerLoop_textfragment);
+                    List<PointF> oldLocations = CollectPoints(connected);
                     bool grouped = GroupSegments(connected);
                     // Moved elements are collected apart and appended after the loop, so the
                     // collection is not changed while it is being enumerated.
@@ -168,7 +168,7 @@ internal sealed class GeometrySimplifier
                 {
                     PointF before_handling_pos = fragm_2.GetCurrent().GetLocation();
                     if (LayoutMath.IsSameLine(fragm_2.GetCurrent(), polygon))
-                        merged = MergeIntoPolygon(polygon, fragm_2);
+                        merged |= MergeIntoPolygon(polygon, fragm_2);
                     if (fragm_2.GetCurrent().GetLocation() != before_handling_pos)
                     {
                         temp_col.AddElement(fragm_2.GetCurrent());
@@ -377,6 +377,7 @@ internal sealed class GeometrySimplifier
                 {
                     current = enumerator.__n3c0e3aaa31a42b2d01359619();
                     spaces.Add(current.GetCurrent().GetLocation().Y - previous.GetCurrent().GetLocation().Y);
+                    previous = current;
                 }
             }
             return spaces;
@@ -392,9 +393,9 @@ internal sealed class GeometrySimplifier
                 return false;
             if (spaceCount >= 3)
                 return true;
-            if (numberOfSpace + 1 < spaces.Count)
+            if (numberOfSpace < spaces.Count)
             {
-                if (spaces[numberOfSpace + 1] > spaceSize)
+                if (spaces[numberOfSpace] > spaceSize)
                     return true;
                 return false;
             }

@@ -26,10 +26,10 @@
 		   int top = MathUtil2.RoundHalfAway(glyph.MarginTop * 11d * glyph.Width());
 		   text.Builder.Append(TextEscaper.DescribeValue(top));
 		   text.Builder.Append(StringDecoder2.GetString(1579549011));
-		   int bottom = MathUtil2.RoundHalfAway(glyph.MarginBottom * 28d * glyph.Height());
+		   int bottom = MathUtil2.RoundHalfAway(glyph.MarginBottom * 11d * glyph.Width());
 		   text.Builder.Append(TextEscaper.DescribeValue(bottom));
 		   text.Builder.Append(StringDecoder2.GetString(1579549011));
-		   int left = MathUtil2.RoundHalfAway(glyph.MarginLeft * 11d * glyph.Width());
+		   int left = MathUtil2.RoundHalfAway(glyph.MarginLeft * 28d * glyph.Height());
 		   text.Builder.Append(TextEscaper.DescribeValue(left));
 		   text.Builder.Append(StringDecoder2.GetString(1580710045));
 		   text.Builder.Append(StringDecoder2.GetString(1579407176));

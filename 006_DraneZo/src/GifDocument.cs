@@ -909,6 +909,7 @@ internal sealed class GifDocument : ImageContainerBase, IPixelSource, IRenderabl
     internal void CollectTransparentBlocks()
     {
         this.choz();
+        this.elementsCache = null;
         List<int> list = new List<int>();
         for (int i = 0; i < this.blocks.Count; i++)
         {
@@ -961,6 +962,7 @@ internal sealed class GifDocument : ImageContainerBase, IPixelSource, IRenderabl
     {
         this.choz();
         this.blocks.Clear();
+        this.elementsCache = null;
         this.parent = null;
     }
 
@@ -981,6 +983,7 @@ internal sealed class GifDocument : ImageContainerBase, IPixelSource, IRenderabl
             throw new ArgumentOutOfRangeException("item", "Specified XBaseImage has wrong parent.");
         }
         this.blocks.Insert(index, item);
+        this.elementsCache = null;
         if (element != null)
         {
             element.akus(this);
@@ -1000,6 +1003,7 @@ internal sealed class GifDocument : ImageContainerBase, IPixelSource, IRenderabl
             throw new ArgumentOutOfRangeException("item", "Specified XBaseImage has wrong parent.");
         }
         this.blocks.Add(item);
+        this.elementsCache = null;
         if (element != null)
         {
             element.akus(this);
@@ -1023,6 +1027,7 @@ internal sealed class GifDocument : ImageContainerBase, IPixelSource, IRenderabl
             throw new ArgumentOutOfRangeException("item", "Specified XBaseImage has wrong parent.");
         }
         this.blocks.Remove(item);
+        this.elementsCache = null;
         if (element != null)
         {
             element.akus(null);

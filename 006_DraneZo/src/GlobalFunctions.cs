@@ -9,8 +9,8 @@ internal sealed class GlobalFunctions : PropertySpec
 {
     private IRenderContext3 context;
     private CallInfo realm;
-    private static char[] encodeUriKeptChars;
-    private static char[] componentKeptChars;
+    private static char[] encodeUriKeptChars = { ';', '/', '?', ':', '@', '&', '=', '+', '$', ',', '#' };
+    private static char[] componentKeptChars = { '-', '_', '.', '!', '~', '*', '\'', '(', ')' };
 
     public GlobalFunctions(IRenderContext3 context, CallInfo realm, string name, ScriptValue prototype) : base(prototype)
     {
@@ -28,6 +28,11 @@ internal sealed class GlobalFunctions : PropertySpec
     {
         // Only a string argument is parsed and run; any other value is returned unchanged, as the
         // script eval function does.
+        if (args.Length < 1)
+        {
+            return EmptyValue.eldy;
+        }
+
         if (StringDecoder2.GetString(1581139911) != args[0].GetLabel())
         {
             return args[0];

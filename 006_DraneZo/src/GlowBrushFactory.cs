@@ -72,11 +72,11 @@ internal sealed class GlowBrushFactory : BrushFactoryBase {
 
         using Bitmap bmp = new Bitmap(size, size, PixelFormat.Format24bppRgb);
         // Unit coordinates times sz1, scaled by sz, fill the whole bitmap of side size.
-        Matrix matrix = new Matrix(sz, 0, 0, sz, 0, 0);
+        using Matrix matrix = new Matrix(sz, 0, 0, sz, 0, 0);
 
 
         inner2 = sz1;
-        var gGrp = Graphics.FromImage(bmp);
+        using var gGrp = Graphics.FromImage(bmp);
 
         gGrp.Transform = matrix;
 
@@ -106,7 +106,7 @@ internal sealed class GlowBrushFactory : BrushFactoryBase {
             float dim2 = radiusFF * 2;
             RectangleF eR = new RectangleF(xPos, yPos, dim1, dim2);
 
-            GraphicsPath path = new GraphicsPath();
+            using GraphicsPath path = new GraphicsPath();
             path.AddEllipse(eR);
 
             FillRegion(gGrp, vvt, t * fckg, path, someBoolean);
@@ -116,8 +116,8 @@ internal sealed class GlowBrushFactory : BrushFactoryBase {
         {
             float pos1 = inner2 * (cx1 + outer9 / 2f - outer8);
             float pos2 = inner2 * (cy1 + outer9 / 2f - outer8);
-            float size1 = 2f * outer8;
-            float size2 = 2f * outer8;
+            float size1 = inner2 * 2f * outer8;
+            float size2 = inner2 * 2f * outer8;
             RectangleF gR = new RectangleF(pos1, pos2, size1, size2);
             GraphicsPath path = new GraphicsPath();
             path.AddEllipse(gR);
@@ -152,6 +152,7 @@ internal sealed class GlowBrushFactory : BrushFactoryBase {
             c = Color.FromArgb((int)(gc[2] * 255), (int)(gc[1] * 255), (int)(gc[0] * 255));
         }
 
-        g.FillPath(new SolidBrush(c), path);
+        using SolidBrush brush = new SolidBrush(c);
+        g.FillPath(brush, path);
     }
 }

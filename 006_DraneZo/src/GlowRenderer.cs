@@ -30,8 +30,8 @@ internal static class GlowRenderer
          // example, 100x50 with border 2 and padding 10 gives 124x74.
          var srcRect = System.Drawing.Rectangle.Inflate(borderRect, blurPadding, blurPadding);
 
-         int xLoc = srcRect.X + x;
-         int yLoc = srcRect.Y + y;
+         int xLoc = srcRect.X;
+         int yLoc = srcRect.Y;
 
          width = srcRect.Width;
          height = srcRect.Height;
@@ -44,8 +44,8 @@ internal static class GlowRenderer
          data = new int[width * height];
 
          // Fill the border area with the alpha of the border colour
-         cx = borderRect.X + blurPadding;
-         cy = borderRect.Y + blurPadding;
+         cx = blurPadding;
+         cy = blurPadding;
 
          cx2 = cx + borderRect.Width;
          cy2 = cy + borderRect.Height;

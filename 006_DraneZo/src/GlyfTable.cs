@@ -40,6 +40,18 @@ internal sealed class GlyfTable : TimestampedRecord
             throw new ArgumentOutOfRangeException(nameof(glyphNumber));
         }
 
+        if (this.glyphs[glyphNumber] == null && glyphNumber + 1 < this.offsets.Length &&
+            this.offsets[glyphNumber] == this.offsets[glyphNumber + 1])
+        {
+            SimpleGlyph emptyGlyph = new SimpleGlyph(this, 0);
+            emptyGlyph.instructions = new int[0];
+            emptyGlyph.flags = new int[0];
+            emptyGlyph.xCoordinates = new int[0];
+            emptyGlyph.yCoordinates = new int[0];
+            emptyGlyph.onCurve = new bool[0];
+            this.glyphs[glyphNumber] = emptyGlyph;
+        }
+
         if (this.glyphs[glyphNumber] == null)
         {
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
@@ -345,7 +357,7 @@ internal sealed class GlyfTable : TimestampedRecord
                             aX = this.xCoordinates[p];
                             aY = this.yCoordinates[p];
 
-                            if (this.onCurve[index])
+                            if (this.onCurve[p])
                             {
                                 this.outline.PathData.Types[index] = 2;
                                 this.outline.PathData.Points[pointIndex] = new System.Drawing.PointF(curX, curY);
@@ -375,7 +387,7 @@ internal sealed class GlyfTable : TimestampedRecord
                                 this.outline.PathData.Types[index] = 3;
                                 this.outline.PathData.Points[pointIndex] = new System.Drawing.PointF(curX, curY);
                                 this.outline.PathData.Points[pointIndex + 1] = new System.Drawing.PointF(aX, aY);
-                                this.outline.PathData.Points[pointIndex + 1] = new System.Drawing.PointF(cX, cY);
+                                this.outline.PathData.Points[pointIndex + 2] = new System.Drawing.PointF(cX, cY);
                                 pointIndex += 3;
                                 if (!this.onCurve[index])
                                 {
@@ -570,6 +582,10 @@ internal sealed class GlyfTable : TimestampedRecord
                 else if (this.owner.ahus.__ne9d23ecc5440df33b04c334f(7))
                 {
                     System.Console.Error.WriteLine(StringDecoder2.GetString(1580210281));
+                    this.owner.ahus.chak();
+                    this.owner.ahus.chak();
+                    this.owner.ahus.chak();
+                    this.owner.ahus.chak();
                 }
 
                 // transform
@@ -577,6 +593,8 @@ internal sealed class GlyfTable : TimestampedRecord
                     (System.Drawing.Drawing2D.GraphicsPath)this.owner.GetGlyph(glyphIndex).Outline().Clone();
                 subPath.Transform(m);
                 this.path.AddPath(subPath, false);
+                subPath.Dispose();
+                m.Dispose();
             }
         }
 

@@ -108,7 +108,7 @@ internal sealed partial class GlyfTableReader
 
             try
             {
-                ReadCompositeGlyph(parser, table);
+                ReadCompositeGlyph(parser, table, xOffset, yOffset);
             }
             finally
             {
@@ -123,7 +123,7 @@ internal sealed partial class GlyfTableReader
         }
     }
 
-    private void ReadCompositeGlyph(ScaledPathRenderer result, VersionHeader glyfTable)
+    private void ReadCompositeGlyph(ScaledPathRenderer result, VersionHeader glyfTable, int baseXOffset, int baseYOffset)
     {
         // Skips the contour count and the four bounding-box values.
         reader.ReadInt16();
@@ -140,15 +140,14 @@ internal sealed partial class GlyfTableReader
             int yOffset;
             if ((flags & CompositeFlags.ArgsAreWords) != 0)
             {
-                // Offsets are read unsigned in both forms, so negative component offsets come out
-                // as large positive values.
-                xOffset = reader.ReadUInt16();
-                yOffset = reader.ReadUInt16();
+                // Offsets are read signed in both forms, so components may shift left or down.
+                xOffset = reader.ReadInt16();
+                yOffset = reader.ReadInt16();
             }
             else
             {
-                xOffset = reader.ReadByte();
-                yOffset = reader.ReadByte();
+                xOffset = (sbyte)reader.ReadByte();
+                yOffset = (sbyte)reader.ReadByte();
             }
 
             // Scale values are only read so that the stream advances past them; they are not
@@ -173,7 +172,7 @@ internal sealed partial class GlyfTableReader
             // Reading the child moves the shared stream, so the position is restored before the
             // next component record is read.
             long position = reader.GetBaseStream().Position;
-            ReadGlyphAt(glyphIndex, glyfTable, result, xOffset, yOffset);
+            ReadGlyphAt(glyphIndex, glyfTable, result, baseXOffset + xOffset, baseYOffset + yOffset);
             reader.GetBaseStream().Position = position;
         } while ((flags & CompositeFlags.MoreComponents) != 0);
         if ((flags & CompositeFlags.HasInstructions) != 0)

@@ -60,8 +60,8 @@ internal sealed class GlyphBitmapCache
 
     private static string BuildKey(HatchFill fill)
     {
-        // The values are concatenated without a separator, so different style and colour
-        // combinations could produce the same key.
-        return string.Format("{0}{1}{2}", fill.GetStyle(), fill.GetForeground().ToArgbInt(), fill.GetBackground().ToArgbInt());
+        // The values are joined with a separator, so different style and colour
+        // combinations produce different keys.
+        return string.Format("{0}|{1}|{2}", fill.GetStyle(), fill.GetForeground().ToArgbInt(), fill.GetBackground().ToArgbInt());
     }
 }

@@ -94,6 +94,8 @@ sealed class GlyphCache : IVector2
                matrix.Translate(-origin.X, -origin.Y);
 
                path.Transform(matrix);
+
+               matrix.Dispose();
             }
 
             glyph = new GlyphCache4.CachedGlyph(path, glyphBounds);

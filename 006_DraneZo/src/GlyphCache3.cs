@@ -79,9 +79,11 @@ internal sealed class GlyphCache3 : IMeasurable3
 				// the placement are not shifted.
 				if (TextPathLayout.IsDefaultFlagSet())
 				{
-					System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-					matrix.Translate(0f - origin.X, 0f - origin.Y);
-					graphicsPath.Transform(matrix);
+					using (System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix())
+					{
+						matrix.Translate(0f - origin.X, 0f - origin.Y);
+						graphicsPath.Transform(matrix);
+					}
 				}
 				entry = new GlyphCache.GlyphEntry(graphicsPath, bounds);
 				if (cache != null)

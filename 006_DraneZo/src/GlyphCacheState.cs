@@ -10,7 +10,11 @@ internal static class GlyphCacheState {
 	private static bool enabled = false;
 
 	public static void Clear() {
-		cache.Clear();
+		lock (syncRoot) {
+			if (cache != null) {
+				cache.Clear();
+			}
+		}
 	}
 
 	/// <summary>
@@ -50,18 +54,19 @@ internal static class GlyphCacheState {
 		object obj = syncRoot;
 		bool lockTaken = false;
 		System.Collections.Generic.Dictionary<uint, GlyphMetrics> value;
+		GlyphMetrics value2;
 		try {
 			System.Threading.Monitor.Enter(obj, ref lockTaken);
 			if (!cache.TryGetValue(A_0, out value)) {
 				value = (cache[A_0] = new System.Collections.Generic.Dictionary<uint, GlyphMetrics>());
 			}
+			value.TryGetValue(A_1, out value2);
 		}
 		finally {
 			if (lockTaken) {
 				System.Threading.Monitor.Exit(obj);
 			}
 		}
-		value.TryGetValue(A_1, out var value2);
 		return value2;
 	}
 

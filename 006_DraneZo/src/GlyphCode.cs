@@ -103,6 +103,8 @@ internal sealed class GlyphCode : TextSpan, ISerializable
         // copied by hand because that constructor leaves it at zero.
         GlyphCode copy = new GlyphCode(this.glyph, this.Text, this.Delimiter);
         copy.generation = this.generation;
+        copy.scaleX = this.scaleX;
+        copy.scaleY = this.scaleY;
         this.CopyTo(copy);
         return copy;
     }

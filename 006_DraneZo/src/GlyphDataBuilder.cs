@@ -44,6 +44,10 @@ internal sealed class GlyphDataBuilder
 
             offsetSize += (uint)(((glyphs[i].GetByteLength() + 4 - 1) & (~(4 - 1))));
         }
+        if (offsetSize / 2 > 65535)
+        {
+            bigOffset = true;
+        }
         return createGlyphInfo(glyphs, bigOffset, metrics);
     }
 
@@ -100,7 +104,7 @@ internal sealed class GlyphDataBuilder
             {
                 info.MaxInstructionLength = (ushort)glyph.Instructions.Length;
             }
-            if (glyph is CompositeGlyph)
+            if (glyph is CompositeGlyph && ((CompositeGlyph)glyph).ComponentCount > info.ComponentCount)
             {
                 info.ComponentCount = ((CompositeGlyph)glyph).ComponentCount;
             }
@@ -386,6 +390,10 @@ internal sealed class GlyphDataBuilder
         List<byte> code = new List<byte>(values.Length * 2);
         while (index < values.Length)
         {
+            if (index - start == 255)
+            {
+                break;
+            }
             if (!words)
             {
                 if (values[index] < 0 || values[index] > 255)

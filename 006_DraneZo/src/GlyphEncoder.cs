@@ -194,7 +194,7 @@ internal sealed class GlyphEncoder {
             }
 
             // Codes in Unicode's unassigned category are skipped as well.
-            while (IsUnusableCode(candidate, format, matchesCode) || IsUnassigned(candidate)) {
+            while (IsUnusableCode(candidate, format, matchesCode) || IsUnassigned(candidate) || glyphs.ContainsKey(candidate)) {
                 candidate = NextCode();
                 reassigned = true;
             }
@@ -220,6 +220,10 @@ internal sealed class GlyphEncoder {
         }
 
         code = NextCode();
+        while (glyphs.ContainsKey(code)) {
+            code = NextCode();
+        }
+
         assigned = true;
         codes[glyph] = code;
         glyphs[code] = glyph;

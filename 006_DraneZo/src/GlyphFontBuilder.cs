@@ -293,11 +293,13 @@ internal sealed class GlyphFontBuilder
 	private static void AddOutline(ShapeContainer shape, FontGlyph glyph, double scale)
 	{
         // Cloned so the scaling transform does not alter the glyph's stored outline.
-        GraphicsPath graphicsPath = (GraphicsPath)glyph.GetOutline().GetPath().Clone();
-
-		graphicsPath.Transform(new Matrix((float)scale, 0f, 0f, (float)scale, 0f, 0f));
+        using (GraphicsPath graphicsPath = (GraphicsPath)glyph.GetOutline().GetPath().Clone())
+        using (Matrix scaleMatrix = new Matrix((float)scale, 0f, 0f, (float)scale, 0f, 0f))
+        {
+		graphicsPath.Transform(scaleMatrix);
 		GeometryBuilder builder = new GeometryBuilder(shape);
 		builder.Flatten(graphicsPath);
+        }
 	}
 
 	private static TextFont CreateTextFont(OpenTypeFont font, string name)

@@ -47,8 +47,10 @@ internal sealed partial class GlyphIndexTable : RangeSequence
         }
 
         // A non-zero range offset is relative to its own slot in the range offset array, so the
-        // glyph id is read at slot address + offset + 2 * (code - start).
-        return gamf.ReadUInt16(glphFormat + GetRecordOffset(index) + 2 * (unicode - lastIndex));
+        // glyph id is read at slot address + offset + 2 * (code - start); a non-zero id is then
+        // shifted by the segment delta, wrapped to 16 bits.
+        int glyph = gamf.ReadUInt16(glphFormat + GetRecordOffset(index) + 2 * (unicode - lastIndex));
+        return glyph == 0 ? 0 : (glyph + this.GetValueBits(index)) & 0xFFFF;
     }
 
     public int GetEntryCount()

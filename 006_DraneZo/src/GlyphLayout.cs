@@ -20,7 +20,7 @@ internal sealed class GlyphLayout : IGlyphSource
     this.measurer = measurer;
     this.glyphs = glyphs;
     this.culture = culture;
-    this.combinedPath = new System.Drawing.Drawing2D.GraphicsPath();
+    this.combinedPath = null;
     this.layoutBounds = new System.Drawing.RectangleF();
     this.bounds = new System.Drawing.RectangleF();
     this.glyphPaths = new System.Drawing.Drawing2D.GraphicsPath[glyphs.Length];
@@ -150,9 +150,21 @@ internal sealed class GlyphLayout : IGlyphSource
       }
       else
       {
-        this.GetGlyphTransform(index);
+        System.Drawing.Drawing2D.Matrix glyphTransform = this.GetGlyphTransform(index);
         PlacementInfo box = this.GetGlyphBox(index);
         System.Drawing.RectangleF cell = new System.Drawing.RectangleF(0.0f, -ascent, box.GetAdvance(), ascent + descent);
+        System.Drawing.PointF origin = this.GetGlyphOrigin(index);
+        System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
+        matrix.Translate(origin.X, origin.Y);
+        if (glyphTransform != null)
+          matrix.Multiply(glyphTransform);
+        paths[index] = new System.Drawing.Drawing2D.GraphicsPath();
+        paths[index].AddRectangle(cell);
+        paths[index].Transform(matrix);
+        matrix.Dispose();
+        System.Drawing.RectangleF cellBounds = paths[index].GetBounds();
+        referenceWidth = System.Math.Max(referenceWidth, cellBounds.Width);
+        referenceHeight = System.Math.Max(referenceHeight, cellBounds.Height);
         // Consecutive cells starting at or before the origin inherit the joined flag of the
         // previous glyph. The first such glyph starts a joined run.
         if (cell.Y <= 0.0f && cell.X <= 0.0f)
@@ -197,6 +209,7 @@ internal sealed class GlyphLayout : IGlyphSource
                 width += half;
                 next.X = next.X - half;
                 next.Width = next.Width + half;
+                paths[index + 1].AddRectangle(next);
               }
             }
           }
@@ -225,6 +238,7 @@ internal sealed class GlyphLayout : IGlyphSource
                 height += half;
                 next.Y = next.Y - half;
                 next.Height = next.Height + half;
+                paths[index + 1].AddRectangle(next);
               }
             }
           }
@@ -318,6 +332,7 @@ internal sealed class GlyphLayout : IGlyphSource
       for (int index = 0; index < this.GetLength(); ++index)
         graphicsPath.AddPath(this.GetGlyphPath(index), false);
       this.bounds = graphicsPath.GetBounds();
+      graphicsPath.Dispose();
     }
     return this.bounds;
   }
@@ -356,7 +371,7 @@ internal sealed class GlyphLayout : IGlyphSource
     matrix.Translate(dx, dy);
     // This transforms the shared combined path in place, so successive calls accumulate their
     // offsets.
-    System.Drawing.Drawing2D.GraphicsPath graphicsPath = this.combinedPath;
+    System.Drawing.Drawing2D.GraphicsPath graphicsPath = this.GetCombinedPath();
     graphicsPath.Transform(matrix);
     matrix.Dispose();
     return graphicsPath;
@@ -367,7 +382,7 @@ internal sealed class GlyphLayout : IGlyphSource
     if (visible == this.glyphVisible[index])
       return;
     // Every cache that depends on visibility is reset before the flag changes.
-    this.combinedPath = new System.Drawing.Drawing2D.GraphicsPath();
+    this.combinedPath = null;
     this.layoutBounds = new System.Drawing.RectangleF();
     this.bounds = new System.Drawing.RectangleF();
     this.glyphVisible[index] = visible;
@@ -419,7 +434,7 @@ internal sealed class GlyphLayout : IGlyphSource
     }
     if (index < 0 || index > this.glyphs.Length - 1)
       return;
-    this.combinedPath = new System.Drawing.Drawing2D.GraphicsPath();
+    this.combinedPath = null;
     this.layoutBounds = new System.Drawing.RectangleF();
     this.glyphs[index].SetOffset(origin);
     this.glyphPaths[index] = (System.Drawing.Drawing2D.GraphicsPath) null;
@@ -430,7 +445,7 @@ internal sealed class GlyphLayout : IGlyphSource
   {
     if (index < 0 || index > this.glyphs.Length - 1)
       return;
-    this.combinedPath = new System.Drawing.Drawing2D.GraphicsPath();
+    this.combinedPath = null;
     this.layoutBounds = new System.Drawing.RectangleF();
     this.bounds = new System.Drawing.RectangleF();
     this.glyphs[index].Transform = transform;

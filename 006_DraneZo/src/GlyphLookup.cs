@@ -3,19 +3,22 @@ using System;
 internal sealed class GlyphLookup {
     private static string lastKey;
     private static char[] lastChars;
+    private static readonly object cacheLock = new object();
     private static readonly string[] keys;
     private static readonly char[][] values;
     private static readonly int[] upperStarts;
     private static readonly int[] lowerStarts;
 
     /// <summary>
-    /// Only the most recent hit is cached, in static fields that are not synchronised; a miss
+    /// Only the most recent hit is cached, in static fields guarded by a lock; a miss
     /// leaves the cache as it was. An empty key throws at key[0].
     /// </summary>
     public static bool TryGetChars(string key, out char[] chars) {
-        if (key.Equals(lastKey)) {
-            chars = lastChars;
-            return true;
+        lock (cacheLock) {
+            if (key.Equals(lastKey)) {
+                chars = lastChars;
+                return true;
+            }
         }
 
         char first = key[0];
@@ -25,8 +28,11 @@ internal sealed class GlyphLookup {
         // first char both bounds are 0, so only keys[0] is checked.
         int index = Array.BinarySearch(keys, start, end - start + 1, key, KeyComparer.Instance);
         if (index >= 0) {
-            lastChars = chars = values[index];
-            lastKey = key;
+            chars = values[index];
+            lock (cacheLock) {
+                lastChars = chars;
+                lastKey = key;
+            }
             return true;
         }
         chars = null;

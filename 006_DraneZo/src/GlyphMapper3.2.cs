@@ -17,7 +17,8 @@ internal sealed class GlyphMapper3 : IHandleTable
         Version2 version = glyph as Version2;
         if (version != null)
         {
-            CmapTable3 cmap = this.font.__n0b73f6506d65c31e0cda82bf().flzr().cgvz();
+            CmapSubtable subtable = this.font.__n0b73f6506d65c31e0cda82bf().flzr();
+            CmapTable3 cmap = subtable != null ? subtable.cgvz() : null;
             // With no cmap, or a cmap with ids 3 and 0, the code is found through the glyph's name
             // instead. The result is cut to 16 bits.
             if (cmap == null || (cmap.GetPrimaryId() == 3 && cmap.GetSecondaryId() == 0))
@@ -42,7 +43,7 @@ internal sealed class GlyphMapper3 : IHandleTable
                     foreach (uint code in codes)
                     {
                         uint glyphId = cmap.MapId((ushort)code);
-                        if (glyphId != 0)
+                        if (glyphId != 0 && glyphId < this.reverseMap.Length)
                         {
                             this.reverseMap[glyphId] = (ushort)code;
                         }
@@ -116,7 +117,10 @@ internal sealed class GlyphMapper3 : IHandleTable
         if (encoding != null)
         {
             CmapTable3[] tables = font.__n0b73f6506d65c31e0cda82bf().flzr().cgvy(encoding.bqrl(), encoding.bqrn());
-            result = new Version2(tables[0].MapId(code));
+            if (tables != null && tables.Length > 0)
+            {
+                result = new Version2(tables[0].MapId(code));
+            }
         }
         return result;
     }
@@ -127,16 +131,13 @@ internal sealed class GlyphMapper3 : IHandleTable
     private uint MapGlyph(CmapTable3 cmap, uint code)
     {
         uint glyphId = cmap.MapId(code);
+        // A miss for a code below 256 is retried at 61440 plus the code. For example, 65 is
+        // retried as 61505.
+        if (glyphId == 0 && code < 256)  // symbol encoding
+            glyphId = cmap.MapId(61440 + code);
         if (glyphId >= this.font.__nd9e3338f24ae04757f37b9fd())
         {
             glyphId = 0;
-        }
-        else
-        {
-            // A miss for a code below 256 is retried at 61440 plus the code. For example, 65 is
-            // retried as 61505.
-            if (glyphId == 0 && code < 256)  // symbol encoding
-                glyphId = cmap.MapId(61440 + code);
         }
         return glyphId;
     }

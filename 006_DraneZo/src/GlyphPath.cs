@@ -72,6 +72,10 @@ internal sealed class GlyphPath : TextSegment4, ISerializable {
                 fontMode = canvas.__nfdba9b1932336ea9e0d8addd().GetDefaultInt();
                 // Characters per width entry. For example, 12 characters with 4 widths give 3, and
                 // 3 characters with 5 widths give 0, which is raised to 1.
+                if (widths.Length == 0) {
+                    DocumentItem.ReportError(stack, new DisplayNameProvider());
+                    return true;
+                }
                 len = text.Length / widths.Length;
                 if (len == 0) {
                     if (text.Length < widths.Length) {
@@ -125,7 +129,7 @@ internal sealed class GlyphPath : TextSegment4, ISerializable {
         // scaleX, except for GlyphShape outlines. With charsPerAdvance 2, glyphs 0 and 1 both use
         // advances[0].
         if (ckli >= 0) {
-            if ((charsPerAdvance == 1) || ((charsPerAdvance > 1) && (Outline.Separator() != 0))) {
+            if ((charsPerAdvance == 1) || ((charsPerAdvance > 1) && (Outline != null) && (Outline.Separator() != 0))) {
                 if (Outline != null) {
                     if ((Outline.Start2 > 0F) || (Outline.Spacing > 0F) || (Outline is GlyphShape)) {
                         factor = (float)(1d / scaleX);
@@ -179,6 +183,9 @@ internal sealed class GlyphPath : TextSegment4, ISerializable {
                 cavanarray[i] = 0f;
                 occurtime++;
             } else {
+                if (i - occurtime >= xarray.Length) {
+                    return new object[] { false, cavanarray };
+                }
                 cavanarray[i] = xarray[i - occurtime];
             }
         }

@@ -45,7 +45,7 @@ internal sealed class GlyphReference : FlaggedTextBase
 
     public override string ToString()
     {
-        string value = NumberFormatterBase.DefaultLabel + "ftNPDL;t".Replace("t", glyphIndex.ToString());
+        string value = NumberFormatterBase.DefaultLabel + "ftNPDL;" + glyphIndex.ToString();
         return AppendFlag(value);
     }
 }

@@ -15,8 +15,8 @@ internal static class GlyphRemapper {
                 throw ExceptionHelper2.Create(typeof(InvalidSeriesException), ErrorInfo5.Create(ErrorCodes3.TruncatedData.GetCode(), ErrorCodes3.TruncatedData.GetMessage(), new object[] { code }));
             }
 
-            // Glyph 0 is reserved, so indices start at 1; the upper bound allows the count itself.
-            if (glyphIndex == 0 || glyphIndex > font.GetCurrentCell().GetGlyphs().GetCount()) {
+            // Glyph 0 is reserved, so indices start at 1; the upper bound is the count minus 1.
+            if (glyphIndex == 0 || glyphIndex >= font.GetCurrentCell().GetGlyphs().GetCount()) {
                 throw ExceptionHelper2.Create(typeof(InvalidSeriesException), ErrorInfo5.Create(ErrorCodes3.UnsupportedLayout.GetCode(), ErrorCodes3.UnsupportedLayout.GetMessage(), new object[] { 1, font.GetCurrentCell().GetGlyphs().GetCount() - 1 }));
             }
 
@@ -58,7 +58,7 @@ internal static class GlyphRemapper {
             throw ExceptionHelper2.Create(typeof(InvalidSeriesException), ErrorInfo5.Create(ErrorCodes3.TruncatedData.GetCode(), ErrorCodes3.TruncatedData.GetMessage(), new object[] { code }));
         }
 
-        if (glyphIndex == 0 || glyphIndex > source.GetCurrentCell().GetGlyphs().GetCount()) {
+        if (glyphIndex == 0 || glyphIndex >= source.GetCurrentCell().GetGlyphs().GetCount()) {
             throw ExceptionHelper2.Create(typeof(InvalidSeriesException), ErrorInfo5.Create(ErrorCodes3.UnsupportedLayout.GetCode(), ErrorCodes3.UnsupportedLayout.GetMessage(), new object[] { 1, source.GetCurrentCell().GetGlyphs().GetCount() - 1 }));
         }
 

@@ -28,6 +28,10 @@ internal sealed class GlyphReplacer : IPipelineStep
         // otherwise only the first character is used.
         if (unicodes.Count > 1 && MapAlternatives(unicodes, renderer))
           continue;
+        // Characters outside the Basic Multilingual Plane cannot be stored under a single char,
+        // unless the encoder assigns the code below.
+        if (unicodes[0] > char.MaxValue && !renderer.IsClipped())
+          continue;
         char character = (char) unicodes[0];
         GlyphInfo glyph = handler.GetSpan((int) code);
         ShapeContainer shape = font.GetMetrics().__n9fb6c0d7dbe8a663769fabd7().__nd04cf4932fefe935aafe3d7d(glyph);

@@ -361,7 +361,7 @@ internal class GlyphRun : FontConverter
                         {
                             // The first code of a pair is stored doubled. The second adds its high
                             // bit to get the index: 3 then 0x85 gives index 7 and code 5.
-                            if (subFont == null || !font.__n1942ca8c7eaf114259490b7d(StringTable2.ezih(936615985)))
+                            if (!font.__n1942ca8c7eaf114259490b7d(StringTable2.ezih(936615985)))
                             {
                                 font.__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936616427), code << 1);
                                 font.__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936615985), true);

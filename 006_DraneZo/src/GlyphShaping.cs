@@ -596,6 +596,7 @@ internal static class GlyphShaping
         if (glyph.linkTarget != null)
         {
             copy.linkTarget = new SpanInfo2 { Index = glyph.linkTarget.Index,
+                                              Kind = glyph.linkTarget.Kind,
                                               End = glyph.linkTarget.End,
                                               dldi = glyph.linkTarget.dldi,
                                               Start = glyph.linkTarget.Start };

@@ -108,6 +108,7 @@ internal sealed class GlyphSubset
 		// Glyph 0 is always kept at new id 0. It is read from fontFile rather than glyphSource,
 		// and collected id 0 is skipped below so it is not renumbered.
 		this.glyphs[0u] = this.fontFile.GetGlyph(0u);
+		newIds[0u] = 0u;
 		// New ids follow ascending old ids. For example, collected ids 0, 5 and 9 give 5→1 and
 		// 9→2.
 		uint nextId = 1u;

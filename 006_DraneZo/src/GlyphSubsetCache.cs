@@ -22,14 +22,17 @@ internal sealed class GlyphSubsetCache
 
 	internal static GlyphSubsetCache GetInstance()
 	{
-		// Takes no lock, so two first callers may each create an instance. The last write wins.
-		GlyphSubsetCache result = instance;
-		if (result == null)
+		// Creates the instance under syncRoot, so all callers share one.
+		lock (syncRoot)
 		{
-			result = new GlyphSubsetCache();
-			instance = result;
+			GlyphSubsetCache result = instance;
+			if (result == null)
+			{
+				result = new GlyphSubsetCache();
+				instance = result;
+			}
+			return result;
 		}
-		return result;
 	}
 
 	internal bool TryGetFont(FontData2 data, out ElementBase5 font)
@@ -142,6 +145,8 @@ internal sealed class GlyphSubsetCache
 	internal Dictionary<FontData2, FontData2> BuildSubsets()
 	{
 		Dictionary<FontData2, FontData2> result = new Dictionary<FontData2, FontData2>();
+		lock (syncRoot)
+		{
 		foreach (KeyValuePair<FontData2, Dictionary<uint, GlyphSubsetCache.GlyphMetric>> pair in metrics)
 		{
 			ElementBase5 source = LoadFont(pair.Key);
@@ -198,6 +203,7 @@ internal sealed class GlyphSubsetCache
 		// for later builds.
 		metrics.Clear();
 		revisions.Clear();
+		}
 		return result;
 	}
 
@@ -213,8 +219,8 @@ internal sealed class GlyphSubsetCache
 			// Reads the whole stream in one call, which relies on Length being known and under 2
 			// GB.
 			font = ElementBase5.Create(new FontFile3(FontFormat2.TTF, new ByteArraySource2(new BinaryReader(stream).ReadBytes((int)stream.Length))));
-			// Uses Add because TryGetFont has just reported the key absent.
-			fonts.Add(data, font);
+			// Stored through AddFont, which keeps the first font added for the key.
+			AddFont(data, font);
 			return font;
 		}
 	}
@@ -229,6 +235,8 @@ internal sealed class GlyphSubsetCache
 		}
 		Dictionary<uint, List<uint>> map;
 		// The glyph-to-codes map is built once per font and cached.
+		lock (syncRoot)
+		{
 		if (!glyphCodes.TryGetValue(data, out map))
 		{
 			map = new Dictionary<uint, List<uint>>();
@@ -251,6 +259,7 @@ internal sealed class GlyphSubsetCache
 					}
 				}
 			}
+		}
 		}
 		// Glyph ids at or beyond the font's glyph count give null.
 		if (glyph.GetValue() >= 0u && glyph.GetValue() < font.__n0b73f6506d65c31e0cda82bf().flzl().eolt())

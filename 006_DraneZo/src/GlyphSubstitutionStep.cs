@@ -157,8 +157,8 @@ internal class GlyphSubstitutionStep : IFlushable
 
         foreach (var missing in missingList)
         {
-            // Add throws if a missing code is already a key.
-            charCodes.Add(missing, missingCode);
+            // A missing code replaces any mapping already held for it.
+            charCodes[missing] = missingCode;
         }
 
         // The subtable is removed and re-added as format 4, then fetched again so the writes go to

@@ -25,6 +25,17 @@ internal sealed class GlyphTable : GlyphTableBase
             return glyphs[cid];
         }
 
+        if (cid + 1 < offsets.Length && offsets[cid] == offsets[cid + 1])
+        {
+            SimpleGlyph empty = new SimpleGlyph(this, 0);
+            empty.instructions = new int[0];
+            empty.flags = new int[0];
+            empty.xCoords = new int[0];
+            empty.yCoords = new int[0];
+            empty.onCurve = new bool[0];
+            return glyphs[cid] = empty;
+        }
+
         writer.PushPosition();
         writer.SetPosition(offsets[cid]);
         int count = writer.ReadShort();
@@ -125,10 +136,20 @@ internal sealed class GlyphTable : GlyphTableBase
                 else if (table.writer.IsFlagSet(7))
                 {
                     System.Console.Error.WriteLine(StringTable5.Lookup(-845040670));
+                    double a = table.writer.ReadF2Dot14();
+                    double b = table.writer.ReadF2Dot14();
+                    double c = table.writer.ReadF2Dot14();
+                    double d = table.writer.ReadF2Dot14();
+                    using (Matrix m = new Matrix((float)a, (float)b, (float)c, (float)d, 0, 0))
+                    {
+                        linkMatrix.Multiply(m);
+                    }
                 }
                 GraphicsPath p = (GraphicsPath)table.GetGlyph(linkCode).Outline().Clone();
                 p.Transform(linkMatrix);
                 outline.AddPath(p, false);
+                p.Dispose();
+                linkMatrix.Dispose();
             }
             while (oneMore);
         }
@@ -232,7 +253,7 @@ internal sealed class GlyphTable : GlyphTableBase
                 instructions[i] = table.writer.ReadByteValue();
             }
 
-            pointsCount = contourEnds[contourEnds.Length - 1] + 1;
+            pointsCount = contourEnds.Length > 0 ? contourEnds[contourEnds.Length - 1] + 1 : 0;
             flags = new int[pointsCount];
             xCoords = new int[pointsCount];
             yCoords = new int[pointsCount];
@@ -248,7 +269,7 @@ internal sealed class GlyphTable : GlyphTableBase
                 }
                 else
                 {
-                    flags[i] = table.writer.ReadInt32();
+                    flags[i] = table.writer.ReadByteValue();
                     if (BinaryReaderBase.TestBit(flags[i], 3))
                     {
                         n = table.writer.ReadByteValue();
@@ -338,6 +359,8 @@ internal sealed class GlyphTable : GlyphTableBase
                 return outline;
             }
             outline = new GraphicsPath(FillMode.Winding);
+            PointF[] pts = new PointF[xCoords.Length * 3];
+            byte[] types = new byte[xCoords.Length * 3];
             int j = 0;
             int posIndex = 0;
             int i;
@@ -352,8 +375,8 @@ internal sealed class GlyphTable : GlyphTableBase
                     py = yCoords[j];
                     if (first)
                     {
-                        outline.PathData.Types[j] = (byte)PathPointType.Start;
-                        outline.PathData.Points[posIndex] = new PointF(px, py);
+                        types[posIndex] = (byte)PathPointType.Start;
+                        pts[posIndex] = new PointF(px, py);
                         posIndex++;
                         if (!onCurve[j])
                         {
@@ -364,8 +387,8 @@ internal sealed class GlyphTable : GlyphTableBase
                     {
                         if (onCurve[j])
                         {
-                            outline.PathData.Types[j] = (byte)PathPointType.Line;
-                            outline.PathData.Points[posIndex] = new PointF(px, py);
+                            types[posIndex] = (byte)PathPointType.Line;
+                            pts[posIndex] = new PointF(px, py);
                             posIndex++;
                         }
                         else
@@ -388,12 +411,14 @@ internal sealed class GlyphTable : GlyphTableBase
                             }
                             int x2 = xCoords[i2];
                             int y2 = yCoords[i2];
-                            if (onCurve[j])
+                            if (onCurve[i2])
                             {
-                                outline.PathData.Types[j] = 2;
-                                outline.PathData.Points[posIndex] = new PointF(px, py);
-                                outline.PathData.Points[posIndex + 1] = new PointF(x2, y2);
-                                posIndex = posIndex + 2;
+                                PointF q0 = pts[posIndex - 1];
+                                types[posIndex] = types[posIndex + 1] = types[posIndex + 2] = (byte)PathPointType.Bezier;
+                                pts[posIndex] = new PointF(q0.X + (px - q0.X) * 2f / 3f, q0.Y + (py - q0.Y) * 2f / 3f);
+                                pts[posIndex + 1] = new PointF(x2 + (px - x2) * 2f / 3f, y2 + (py - y2) * 2f / 3f);
+                                pts[posIndex + 2] = new PointF(x2, y2);
+                                posIndex = posIndex + 3;
                             }
                             else
                             {
@@ -415,10 +440,10 @@ internal sealed class GlyphTable : GlyphTableBase
                                 }
                                 int x3 = xCoords[i2];
                                 int y3 = yCoords[i2];
-                                outline.PathData.Types[j] = (byte)PathPointType.Bezier3;
-                                outline.PathData.Points[posIndex] = new PointF(px, py);
-                                outline.PathData.Points[posIndex + 1] = new PointF(x2, y2);
-                                outline.PathData.Points[posIndex + 1] = new PointF(x3, y3);
+                                types[posIndex] = types[posIndex + 1] = types[posIndex + 2] = (byte)PathPointType.Bezier3;
+                                pts[posIndex] = new PointF(px, py);
+                                pts[posIndex + 1] = new PointF(x2, y2);
+                                pts[posIndex + 2] = new PointF(x3, y3);
                                 posIndex = posIndex + 3;
                                 if (!onCurve[j])
                                 {
@@ -430,7 +455,16 @@ internal sealed class GlyphTable : GlyphTableBase
                     first = false;
                 }
 
-                outline.PathData.Types[j] = 4;
+                types[posIndex - 1] |= (byte)PathPointType.CloseSubpath;
+            }
+            if (posIndex > 0)
+            {
+                System.Array.Resize(ref pts, posIndex);
+                System.Array.Resize(ref types, posIndex);
+                using (GraphicsPath built = new GraphicsPath(pts, types))
+                {
+                    outline.AddPath(built, false);
+                }
             }
             return outline;
         }

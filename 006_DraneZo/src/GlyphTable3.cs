@@ -14,7 +14,7 @@ internal sealed class GlyphTable3 : DataBlock7
     }
     public static string GetTableTag()
     {
-        return "format";
+        return "gasp";
     }
     public ushort GetFlags()
     {

@@ -51,8 +51,8 @@ internal sealed class GlyphTable4 : DataBlock2 {
             throw new System.IO.InvalidDataException("Composite glyph refers to itself: " + index.ToString());
         }
         try {
-            // A glyph's position is this table's position plus its offset in the location table.
-            GetSource().Reader.GetBaseStream().Position = (long)(GetPosition() + GetSource().GetContext().GetLocationTable().GetEntries().GetOffset(index));
+            // A glyph's position is this table's data offset plus its offset in the location table.
+            GetSource().Reader.GetBaseStream().Position = (long)(GetDataOffset() + GetSource().GetContext().GetLocationTable().GetEntries().GetOffset(index));
             short contourCount = GetSource().Reader.ReadInt16();
             // The reader peeks at the contour count and then steps back 2 bytes, because both
             // glyph readers read the count again as part of the header.

@@ -156,12 +156,12 @@ internal class GlyphTableBuilder : TtfFontBuilder
         ushort num;
         string text;
 
-        // Maps each nonzero encoding byte to its code; Add throws if two codes share one byte
-        // value.
+        // Maps each nonzero encoding byte to its code; if two codes share one byte value, the
+        // first code is kept.
         for (key = 0; key < cache.lowBytes.Length; key++)
         {
 
-            if (cache.lowBytes[key] != 0)
+            if (cache.lowBytes[key] != 0 && !dictionary2.ContainsKey((uint)cache.lowBytes[key]))
             {
                 dictionary2.Add((uint)cache.lowBytes[key], key);
             }
@@ -290,7 +290,7 @@ internal class GlyphTableBuilder : TtfFontBuilder
                     {
                         int num = System.Convert.ToInt32(value2);
                         int minor = System.Convert.ToInt32(value3);
-                        font.GetTables().GetHeadTable().SetFontRevision((float)num + ToFraction(minor));
+                        font.GetTables().GetHeadTable().SetFontRevision((float)num + (float)(minor / System.Math.Pow(10, value3.Length)));
                     }
                 }
             }

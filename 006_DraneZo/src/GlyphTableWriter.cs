@@ -48,8 +48,8 @@ internal partial class GlyphTableWriter : DataBlock7
 
 	public virtual ShapeContainer GetGlyph(uint glyphIndex)
 	{
-		// Here index == count is let through to ReadGlyph, unlike HasGlyph.
-		if ((int)GetContainer().GetEmptyValue() == 0 && glyphIndex > GetSource().GetJournal().GetFlags())
+		// Here index == count is rejected, as in HasGlyph.
+		if ((int)GetContainer().GetEmptyValue() == 0 && glyphIndex >= GetSource().GetJournal().GetFlags())
 		{
 			return null;
 		}
@@ -1004,7 +1004,7 @@ internal partial class GlyphTableWriter : DataBlock7
 					firstKey = firstKeys.Current;
 				}
 
-				while (secondKeys.Current < firstKey)
+				while (secondKeys.Current <= firstKey)
 				{
 					BuildGlyphBytes(second[secondKeys.Current], out data, out added);
 					AppendMetrics(second[secondKeys.Current], data);

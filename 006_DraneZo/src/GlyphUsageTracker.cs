@@ -44,7 +44,7 @@ internal sealed class GlyphUsageTracker
 
 	public uint[] GetUsedGlyphs()
 	{
-		return usedGlyphs.ToArray();
+		return usedGlyphs == null ? new uint[0] : usedGlyphs.ToArray();
 	}
 
 	/// <summary>
@@ -62,7 +62,10 @@ internal sealed class GlyphUsageTracker
 	public void Reset()
 	{
 		usedMask = null;
-		usedGlyphs.Clear();
+		if (usedGlyphs != null)
+		{
+			usedGlyphs.Clear();
+		}
 		usedGlyphs = null;
 	}
 

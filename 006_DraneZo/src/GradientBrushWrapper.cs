@@ -73,6 +73,13 @@ internal sealed class GradientBrushWrapper : IGradientBuilder, IMatrixBrush, ISh
     internal ColorBlend ToColorBlend()
     {
         ColorBlend cb = new ColorBlend();
+        // With no stops the blend is transparent at 0 and 1, because a brush needs two entries.
+        if (colorStops.Count == 0)
+        {
+            cb.Positions = new float[] { 0f, 1f };
+            cb.Colors = new Color[] { Color.Transparent, Color.Transparent };
+            return cb;
+        }
         int alt = colorStops.Count;
         // With exactly one stop a second one is always appended, so the blend has two entries.
         bool eds = colorStops.Count == 1;
@@ -102,7 +109,7 @@ internal sealed class GradientBrushWrapper : IGradientBuilder, IMatrixBrush, ISh
         {
             cb.Positions[alt - 1] = 1;
             // colorStops[alt - 2] is the last real stop. For example, with 2 stops, alt is 3 and
-            // index 1 is used. With no stops, alt is 1 and this index is -1, which throws.
+            // index 1 is used.
             cb.Colors[alt - 1] = colorStops[alt - 2].Item1;
         }
         return cb;

@@ -284,7 +284,12 @@ internal sealed partial class GrammarRule : ICloneable
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        ulong hash = 1234;
+        for (int i = words.Length - 1; i >= 0; i--)
+        {
+            hash ^= words[i] * (ulong)(i + 1);
+        }
+        return (int)((hash >> 32) ^ hash);
     }
 
     private static ulong BitFor(int bit)

@@ -82,16 +82,17 @@ internal sealed class GraphBuilder : ResultValue2
 		ScriptValue reviver = ValueArrayExtensions.GetOrDefault(arguments, 1);
 		JsonParser parser = new JsonParser(dora);
 		ScriptValue parsed = parser.Parse(text);
-		// The reviver runs only when it is a reference value; otherwise the parsed value is
+		IFunctionApplier applier = (object)reviver as IFunctionApplier;
+		// The reviver runs only when it is a callable reference value; otherwise the parsed value is
 		// returned untouched.
-		if (reviver.IsReferenceValue())
+		if (reviver.IsReferenceValue() && applier != null)
 		{
 			// The parsed value is wrapped in a new holder under rootKey, so the reviver's last
 			// call receives the whole result.
 			ResultValue2 root = cellReference.ezoz().feyp().avqy(ValueArrayExtensions.EmptyValues);
 			StringValue rootKey = StringValue.Empty;
 			root.dosh(rootKey, parsed);
-			return Revive(root, rootKey, (IFunctionApplier)(object)reviver);
+			return Revive(root, rootKey, applier);
 		}
 		return parsed;
 	}

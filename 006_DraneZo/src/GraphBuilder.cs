@@ -108,11 +108,12 @@ internal sealed class GraphBuilder : DynamicMemberBase
         {
             WordBox word = (WordBox)words[index];
             // The index is advanced before a marked word is removed. Removal shifts the next word
-            // into the current slot, so that word is skipped in this pass.
+            // into the current slot, so the index is moved back to that slot.
             int current = index++;
             if (word.IsMarked)
             {
                 layout.Templates.Remove(word);
+                index = current;
             }
             else if (!word.IsSynthetic && !word.IsIgnored && !word.ClampSize)
             {
@@ -249,9 +250,9 @@ internal sealed class GraphBuilder : DynamicMemberBase
     }
 
     /// <summary>
-    /// start is 0 minus the length difference, which is zero or negative. With "abc" and "bc",
-    /// start is -1 and offset is 1, so the loop also reads position -1. It relies on CharAtOptional
-    /// returning a value for indexes out of range.
+    /// start is 0 minus the length difference, which is zero or negative. The loop walks the longer
+    /// string from offset to its end and compares each character with the shorter string at
+    /// position minus offset.
     /// </summary>
     public static bool SuffixMatches(string first, string second)
     {
@@ -267,8 +268,8 @@ internal sealed class GraphBuilder : DynamicMemberBase
             offset = -offset;
         }
 
-        int end = start + longest;
-        for (int position = start; position < end; position++)
+        int end = longest;
+        for (int position = offset; position < end; position++)
         {
             if (StringFunctions.CharAtOptional(longer, position).Value != StringFunctions.CharAtOptional(shorter, position - offset).Value)
             {

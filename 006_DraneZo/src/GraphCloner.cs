@@ -748,11 +748,11 @@ internal sealed class GraphCloner
 			if (reference.GetOsu().ContainsKey(StringDecoder2.GetString(1580725613)))
 			{
 				string text = string.Empty;
-				if (reference.GetYuv() != null)
+				if (reference.GetOsu()[StringDecoder2.GetString(1580725613)].GetYuv() != null)
 				{
 					text = reference.GetOsu()[StringDecoder2.GetString(1580725613)].GetYuv().ToString();
 				}
-				else if (reference.GetEpg() != null)
+				else if (reference.GetOsu()[StringDecoder2.GetString(1580725613)].GetEpg() != null)
 				{
 					text = reference.GetOsu()[StringDecoder2.GetString(1580725613)].GetEpg().ReadToken();
 				}
@@ -851,6 +851,10 @@ internal sealed class GraphCloner
 					content = new ValueProvider2();
 					copy = PdfObjectFactory.CreateDictionaryWithParent(document, document.GetCursor().GetStart(), 0, content);
 					RegisterCopy(reference.GetCursor(), number, generation, copy);
+					if (pending != null)
+					{
+						RemovePending(pending);
+					}
 				}
 				else
 				{
@@ -1241,7 +1245,7 @@ internal sealed class GraphCloner
 
 	private static bool IsComparedKey(string key, INamedValueMap map)
 	{
-		if (key == StringDecoder2.GetString(1580722739) && map.ContainsKey(StringDecoder2.GetString(1580725613)) && map[StringDecoder2.GetString(1580725613)].GetYuv().ToString() == StringDecoder2.GetString(1580250535))
+		if (key == StringDecoder2.GetString(1580722739) && map.ContainsKey(StringDecoder2.GetString(1580725613)) && map[StringDecoder2.GetString(1580725613)].GetYuv() != null && map[StringDecoder2.GetString(1580725613)].GetYuv().ToString() == StringDecoder2.GetString(1580250535))
 		{
 			return false;
 		}

@@ -107,10 +107,9 @@ internal sealed class GraphDecoder : ResourceLoader9
     {
         try
         {
-            // BinaryReader.ReadByte throws at end of stream rather than returning -1, so the -1
-            // check never ends the loop in practice; end of input reaches the catch blocks only if
-            // it surfaces as one of the caught types.
-            Int32 opcode = istream.ReadByte();
+            // Operator codes are read from the base stream, which returns -1 at end of stream and
+            // ends the loop; the current object is then flushed as for code 27.
+            Int32 opcode = istream.BaseStream.ReadByte();
 
             while (opcode != -1)
             {
@@ -145,8 +144,10 @@ internal sealed class GraphDecoder : ResourceLoader9
                         break;
                 }
 
-                opcode = istream.ReadByte();
+                opcode = istream.BaseStream.ReadByte();
             }
+
+            HandleDone();
         }
         catch (IOException e)
         {
@@ -192,7 +193,10 @@ internal sealed class GraphDecoder : ResourceLoader9
             {
                 // Unregistered codes are recorded and the operator is dropped; its attributes are
                 // still discarded.
-                locker.Add(opcode);
+                lock (ResourceLoader9.syncRoot)
+                {
+                    locker.Add(opcode);
+                }
             }
 
             ElementStack.Clear();

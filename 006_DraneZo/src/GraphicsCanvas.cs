@@ -100,7 +100,8 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
 
     private bool IsOutlineVisible(GraphicsPath path, double x, double y)
     {
-        return path.IsOutlineVisible((float)x, (float)y, CreatePen());
+        using var pen = CreatePen();
+        return path.IsOutlineVisible((float)x, (float)y, pen);
     }
 
     public void Stroke()
@@ -273,7 +274,8 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
     {
         // Dash offset and dash lengths are divided by the line width because GDI+ measures them in
         // multiples of the pen width. For example, width 2 with dashes [6, 3] becomes [3, 1.5].
-        var p = new Pen(this.GetBrush(this.CurrentLayer().__n1fc509ff7a3f5f3ff2074699()))
+        using var brush = this.GetBrush(this.CurrentLayer().__n1fc509ff7a3f5f3ff2074699());
+        var p = new Pen(brush)
         {
             Width = this.CurrentLayer().__nf4bd7805485f642ca141a667(),
             StartCap = GdiConverters.ConvertToLineCap(this.CurrentLayer().__n0b3311febf2f880dfe20e2a3()),
@@ -282,6 +284,7 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
             MiterLimit = this.CurrentLayer().__n8d311e1b68d9ac5d41d0799d(),
             DashOffset = this.CurrentLayer().__n06783567d4e2c2fe8a9121ce() / this.CurrentLayer().__nf4bd7805485f642ca141a667()
         };
+        (brush as TextureBrush)?.Image.Dispose();
         // A null or empty dash array gives a solid line.
         if (this.CurrentLayer().__nfa237aa4633acc128605f78d() != null && this.CurrentLayer().__nfa237aa4633acc128605f78d().Length != 0)
         {
@@ -383,6 +386,7 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
     /// </summary>
     public void Fill(GraphicsPath path, DrawMode method)
     {
+        path.FillMode = GdiConverters.ConvertToFillMode(method);
         this.RenderPath(path, false, true);
     }
 
@@ -394,7 +398,8 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
     {
         var gpath = this.currentPath.apjy();
         gpath.FillMode = GdiConverters.ConvertToFillMode(method);
-        this.graphics.SetClip(new Region(gpath), CombineMode.Intersect);
+        using var region = new Region(gpath);
+        this.graphics.SetClip(region, CombineMode.Intersect);
     }
 
     /// <summary>
@@ -405,7 +410,8 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
     internal void ClipToPath(GraphicsPath path, DrawMode method)
     {
         path.FillMode = GdiConverters.ConvertToFillMode(method);
-        this.graphics.SetClip(new Region(path), CombineMode.Intersect);
+        using var region = new Region(path);
+        this.graphics.SetClip(region, CombineMode.Intersect);
     }
 
     /// <summary>
@@ -532,7 +538,7 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
                 Color c;
                 if (img is Bitmap source && this.IsUniformColor(source, out c))
                 {
-                    var br = new SolidBrush(c);
+                    using var br = new SolidBrush(c);
                     gr0.FillRectangle(br, 0, 0, loc.Width, loc.Height);
                 }
                 else
@@ -557,9 +563,9 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
             if (loc.Width / img.Width > 10 || loc.Height / img.Height > 10)
             {
                 Color c;
-                if (this.IsUniformColor((Bitmap)img, out c))
+                if (img is Bitmap source && this.IsUniformColor(source, out c))
                 {
-                    var br = new SolidBrush(c);
+                    using var br = new SolidBrush(c);
                     this.graphics.FillRectangle(br, loc);
                     return;
                 }
@@ -670,11 +676,12 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
             // is inflated by one pixel to keep anti-aliased edges. For example, (10.3, 5.7, 20.2,
             // 8.1) becomes (9.3, 4.7, 22.2, 10.1), and the floor/ceiling step turns that into (9,
             // 4, 23, 11).
-            var rect = this.GetClipBounds();
+            var rect = this.TransformBounds(this.InflateForStroke(path.GetBounds()));
             rect.Inflate(1F, 1F);
 
             var bounds = new Rectangle((int)Math.Floor(rect.X), (int)Math.Floor(rect.Y), (int)Math.Ceiling(rect.Width), (int)Math.Ceiling(rect.Height));
-            this.CompositeBitmap(this.RenderPathToBitmap(path, stroke, fill, bounds), bounds.Location);
+            using var bmp = this.RenderPathToBitmap(path, stroke, fill, bounds);
+            this.CompositeBitmap(bmp, bounds.Location);
         }
         else
         {
@@ -708,7 +715,7 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
         var blur = useBlur ? this.CreateShadow(bitmap, loc) : null;
         var bwidth = bitmap.Item1;
         var bheight = bitmap.Item2;
-        var clip = this.graphics.Clip;
+        using var clip = this.graphics.Clip;
         // The clip region is moved through the current transform so it lines up with the device
         // pixels that LockBits addresses.
         clip.Transform(this.graphics.Transform);
@@ -717,6 +724,7 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
         // When the clip is infinite, the whole surface is processed and the per-pixel clip test is
         // skipped.
         var pRect = inf ? new Rectangle(0, 0, this.surface.Width, this.surface.Height) : Rectangle.Round(clip.GetBounds(this.graphics));
+        pRect.Intersect(new Rectangle(0, 0, this.surface.Width, this.surface.Height));
         var bRect = new Rectangle(loc.X, loc.Y, bwidth, bheight);
         // Returns before LockBits when the clip is empty or does not overlap the image, so nothing
         // is locked or copied.
@@ -886,6 +894,7 @@ internal sealed class GraphicsCanvas : IGraphicsContext3, IDisposable
                 }
             }
         }
+        graph.Dispose();
         return bmp;
     }
 

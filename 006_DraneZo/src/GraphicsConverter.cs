@@ -198,7 +198,7 @@ internal sealed class GraphicsConverter
 	{
 		if (color != null)
 		{
-			return factory.CreateColor(color.GetGreenByte(), color.GetBlueByte(), color.GetAlphaByte());
+			return factory.CreateColor(color.GetRedByte(), color.GetGreenByte(), color.GetBlueByte());
 		}
 		return null;
 	}

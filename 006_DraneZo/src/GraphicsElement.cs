@@ -900,9 +900,14 @@ internal abstract class GraphicsElement
         // The current brush is kept so it can be restored. The restore goes through SetFillBrush,
         // so the device is told about the old brush again.
         System.Drawing.Brush previous = GetDefaultBrush();
-        SetFillBrush(new System.Drawing.SolidBrush(GetStrokeColor()));
+        System.Drawing.SolidBrush temporary = new System.Drawing.SolidBrush(GetStrokeColor());
+        SetFillBrush(temporary);
         FillRectangle(x, y, width, height);
         SetFillBrush(previous);
+        if (!object.ReferenceEquals(GetDefaultBrush(), temporary))
+        {
+            temporary.Dispose();
+        }
     }
 
     internal virtual void Save2()

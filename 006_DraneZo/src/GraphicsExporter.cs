@@ -251,6 +251,8 @@ internal sealed class GraphicsExporter : GraphicsElement2, IRectangleRegistry, I
       TrackState state = new TrackState();
       state.SetIsEnabled(false);
       // The writer is disposed before the scratch stream is closed below.
+      try
+      {
       using (ContentWriter6 writer = new ContentWriter6(metadata, state, true))
       {
          foreach (SizedItem item in recorder.GetPoints())
@@ -261,12 +263,15 @@ internal sealed class GraphicsExporter : GraphicsElement2, IRectangleRegistry, I
          writer.Flush();
          writer.GetContext().__n101fb28ee1131e2b06ae97b7(stream);
       }
-
+      }
+      finally
+      {
       // Only a stream this method opened is disposed; a caller-supplied stream stays open for the
       // caller.
       if (outputStream is null)
       {
          stream.Dispose();
+      }
       }
    }
 }

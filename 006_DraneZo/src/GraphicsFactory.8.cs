@@ -19,8 +19,10 @@ internal sealed partial class GraphicsFactory {
         FontHandle f = null;
         // The cache is keyed by file path only, so one loaded handle is shared across all sizes
         // and styles, and Font2 carries the size and style.
-        if (fontCache.TryGetValue(e, out f)) {
-            return new Font2(b, c, f);
+        lock (fontLock) {
+            if (fontCache.TryGetValue(e, out f)) {
+                return new Font2(b, c, f);
+            }
         }
         // The lookup is repeated under the lock so that two threads missing together load a given
         // path only once.

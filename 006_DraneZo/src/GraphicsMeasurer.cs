@@ -4,14 +4,14 @@ using System.Drawing.Drawing2D;
 
 internal sealed class GraphicsMeasurer : IDisposable
 {
-    public static GraphicsMeasurer Create(GraphicsUnit unit, PixelOffsetMode pixelOffsetMode, SmoothingMode smoothingMode)
+    public static GraphicsMeasurer Create(GraphicsUnit unit, PixelOffsetMode pixelOffsetMode, System.Drawing.Drawing2D.SmoothingMode smoothingMode)
     {
-        // The arguments are ignored; pixel unit and high quality modes are always applied.
+        // The requested unit and modes are applied.
         GraphicsMeasurer safeGraphics = Create();
 
-        safeGraphics.graphics.PageUnit = GraphicsUnit.Pixel;
-        safeGraphics.graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
-        safeGraphics.graphics.SmoothingMode = SmoothingMode.HighQuality;
+        safeGraphics.graphics.PageUnit = unit;
+        safeGraphics.graphics.PixelOffsetMode = pixelOffsetMode;
+        safeGraphics.graphics.SmoothingMode = smoothingMode;
 
         return safeGraphics;
     }
@@ -80,13 +80,14 @@ internal sealed class GraphicsMeasurer : IDisposable
     {
         if (this.graphics != null)
         {
-            // On Mono the font is measured a million times larger and scaled back; only name and
-            // size carry over, so the font's style is not used.
+            // On Mono the font is measured a million times larger and scaled back; name, style and
+            // unit carry over.
             if (Environment2.DetectPlatform() == RenderMode2.Mono)
             {
                 int scale = 1000000;
-                Font scaledFont = new Font(font.Name, font.Size * scale);
+                Font scaledFont = new Font(font.Name, font.Size * scale, font.Style, font.Unit);
                 SizeF textSize = this.graphics.MeasureString(text, scaledFont, layoutArea, format);
+                scaledFont.Dispose();
                 
                 // Example: width 12,000,000 at the large size gives 12.
                 return new SizeF(textSize.Width / scale, textSize.Height / scale);
@@ -142,7 +143,7 @@ internal sealed class GraphicsMeasurer : IDisposable
             }
             catch (Exception)
             {
-                failedAttempts++;
+                if (param == 0) failedAttempts = 1;
             }
         }
 

@@ -602,8 +602,7 @@ internal abstract class GraphicsObjectBase : NumberFormatterBase
     /// <summary>
     /// Expects {left, top, right, bottom} and builds a rectangle from them. Under a scaled state, a
     /// width or height that would render below 0.72 is raised to exactly 0.72 after scale and zoom.
-    /// Only one of the two is adjusted: the height is checked only when the width is already wide
-    /// enough.
+    /// Each of the two is checked and adjusted on its own.
     /// </summary>
     protected internal static RectangleF ClampRectangle(float[] values, IGraphicsState4 state)
     {
@@ -617,7 +616,7 @@ internal abstract class GraphicsObjectBase : NumberFormatterBase
             {
                 rect.Width = 0.72f / series.GetScaleX() / series.ZoomX;
             }
-            else if (rect.Height * series.GetScaleY() * series.ZoomY < 0.72f)
+            if (rect.Height * series.GetScaleY() * series.ZoomY < 0.72f)
             {
                 rect.Height = 0.72f / series.GetScaleY() / series.ZoomY;
             }

@@ -170,6 +170,8 @@ internal sealed class GraphicsPageRenderer : TimedRunner, IGenericStore<SizedIte
     this.anchorsByTag.Clear();
     this.referenceStack.Clear();
     this.argumentsByKind.Clear();
+    this.textCount = 0;
+    this.pageIndex = 0;
     // PreparePages runs over every page before any drawing, so link targets and names are known
     // before links are set.
     this.PreparePages();
@@ -753,7 +755,7 @@ internal sealed class GraphicsPageRenderer : TimedRunner, IGenericStore<SizedIte
       // The width is set before GetBounds so that brush bounds include the stroke. It stays zero
       // when there is no stroke.
       this.graphics.GetOutlinePen().Width = shape.GetStroke() == null ? 0f : shape.LineWidth();
-      RectangleF bounds = outline.GetBounds(builder.GetTransform(), this.graphics.GetOutlinePen());
+      RectangleF bounds = outline.GetBounds((Matrix) null, this.graphics.GetOutlinePen());
       this.graphics.SetAltFillBrush(shape.GetOpacityMask() == null ? null : this.brushFactory.CreateBrush(shape.GetOpacityMask(), bounds));
       if (shape.GetFill() != null)
       {
@@ -956,8 +958,8 @@ internal sealed class GraphicsPageRenderer : TimedRunner, IGenericStore<SizedIte
     // 3.9999, 1.0001.
     float capExtent = capStyle == LineCapStyle2.Flat ? 0.0f : 0.9999f;
     List<float> floatList = new List<float>();
-    // Values are read in dash/gap pairs. An odd-length array reads past its end on the last pair.
-    for (int index = 0; index < dashArray.Length; index += 2)
+    // Values are read in dash/gap pairs. An odd-length array leaves its last value unread.
+    for (int index = 0; index + 1 < dashArray.Length; index += 2)
     {
       // A pair with a zero dash or a zero gap is dropped. If every pair is dropped, the result is
       // null, which means solid.

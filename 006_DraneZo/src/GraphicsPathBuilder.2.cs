@@ -80,7 +80,7 @@ internal sealed class GraphicsPathBuilder : IPathContext, IProducer<System.Drawi
     /// <inheritdoc/>
     public void ClosePath()
     {
-        _path.CloseAllFigures();
+        _path.CloseFigure();
     }
 
     /// <inheritdoc/>

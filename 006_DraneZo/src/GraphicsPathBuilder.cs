@@ -251,6 +251,7 @@ internal sealed class GraphicsPathBuilder : ContentVisitorBase, IDisposable
             }
         }
 
+        fillEnd = bezierInfo.GetPoints()[bezierInfo.GetPoints().Length - 1];
         first = bezierInfo.GetEnabled();
     }
 
@@ -286,6 +287,10 @@ internal sealed class GraphicsPathBuilder : ContentVisitorBase, IDisposable
 
         if (!_isVisible && triangleBezierInfo.GetEnabled())
         {
+            if (!first)
+            {
+                closeFigureFillPath(fillEnd);
+            }
             for (int i = 0; i < triangleBezierInfo.GetPoints().Length; i += 2)
             {
                 var p = triangleBezierInfo.GetPoints()[i + 1];
@@ -304,6 +309,7 @@ internal sealed class GraphicsPathBuilder : ContentVisitorBase, IDisposable
             }
         }
 
+        fillEnd = triangleBezierInfo.GetPoints()[triangleBezierInfo.GetPoints().Length - 1];
         first = triangleBezierInfo.GetEnabled();
     }
 
@@ -519,6 +525,7 @@ internal sealed class GraphicsPathBuilder : ContentVisitorBase, IDisposable
 				new PointF(p1.X + sinphi, p1.Y + cosphi),
 				new PointF(p2.X - x2, p2.Y - y2) };
         mat.TransformPoints(pts);
+        mat.Dispose();
         points.AddRange(pts);
 
         // The exact target point is appended instead of the transformed one, so rounding does not

@@ -29,6 +29,8 @@ internal sealed class GraphicsPathBuilder2 : ElementVisitor {
                 // A nested group saves the enclosing path so EndGroup can resume adding to it.
                 pathStack.Push(currentPath);
             }
+        } else if (currentPath != null) {
+            currentPath.Dispose();
         }
         currentPath = new System.Drawing.Drawing2D.GraphicsPath(group.bulj());
     }
@@ -39,12 +41,14 @@ internal sealed class GraphicsPathBuilder2 : ElementVisitor {
                 // before it joins the result.
                 System.Drawing.Drawing2D.Matrix matrix = ToMatrix(group.__n62113db0f464700548065f01());
                 currentPath.Transform(matrix);
+                matrix.Dispose();
             }
             // Empty groups add nothing to the result.
             if (currentPath.PointCount > 0) {
                 resultPath.AddPath(currentPath, false);
             }
             if (pathStack.Count != 0) {
+                currentPath.Dispose();
                 currentPath = pathStack.Pop();
             }
         }
@@ -57,7 +61,7 @@ internal sealed class GraphicsPathBuilder2 : ElementVisitor {
         if (figure.ggpz()) {
             // An explicit closing line is added only when the end differs from the start, which
             // avoids a zero-length segment.
-            if (currentPoint.Value != figureStart.Value) {
+            if (currentPoint.HasValue && currentPoint.Value != figureStart.Value) {
                 currentPath.AddLine(currentPoint.Value, figureStart.Value);
             }
             currentPath.CloseFigure();

@@ -67,7 +67,7 @@ internal sealed class GraphicsPathBuilder2 : IPathBuilder7, IProducer<System.Dra
 
     public void CloseFigure()
     {
-        path.CloseAllFigures();
+        path.CloseFigure();
     }
 
     /// <summary>

@@ -56,15 +56,15 @@ internal sealed class GraphicsPathOperator : ActionRegistry
 		{
 			list.Add(new NamedKey("mcs", true));
 		}
-		// Clip bounds go out as left, top, right and bottom, followed by "re".
+		// Clip bounds go out as left, top, width and height, followed by "re".
 		RectangleF bounds = stack.GetGraphicsState().GetClipRegion().GetBounds();
 		list.Add(new DoubleValue((double)bounds.Left));
 		list.Add(new DoubleValue((double)bounds.Top));
-		list.Add(new DoubleValue((double)bounds.Right));
-		list.Add(new DoubleValue((double)bounds.Bottom));
+		list.Add(new DoubleValue((double)bounds.Width));
+		list.Add(new DoubleValue((double)bounds.Height));
 		list.Add(new NamedKey("re", true));
-		// Index into PathPoints: move and line entries consume one point each, and each type-3
-		// entry consumes three.
+		// Index into PathPoints: move and line entries consume one point each, and each Bezier
+		// segment of three type-3 entries consumes three.
 		int num = 0;
 		for (int i = 0; i < path.PathTypes.Length; i++)
 		{
@@ -92,13 +92,18 @@ internal sealed class GraphicsPathOperator : ActionRegistry
 				list.Add(new DoubleValue((double)path.PathPoints[num + 2].Y));
 				list.Add(new NamedKey("c", true));
 				num += 3;
+				i += 2;
 				break;
 			default:
-				// Type 129 is a line point with the close-subpath flag. It emits only "h" and does
-				// not advance the point index.
+				// Type 129 is a line point with the close-subpath flag. It emits the line, then "h",
+				// and advances the point index.
 				if (num2 == 129)
 				{
+					list.Add(new DoubleValue((double)path.PathPoints[num].X));
+					list.Add(new DoubleValue((double)path.PathPoints[num].Y));
+					list.Add(new NamedKey("l", true));
 					list.Add(new NamedKey("h", true));
+					num++;
 				}
 				else
 				{

@@ -85,10 +85,13 @@ internal sealed class GraphicsPathSurrogate : ActionRegistry, IFileOperation
                 ((ObjectList)stack.GetExecutionStack()).Push(curveTo);
                 index += 3;
                 return false;
-            // Only a line point flagged as closing is accepted here, and its coordinates are not
-            // pushed. Other flag combinations end with an error.
+            // Only a line point flagged as closing is accepted here; the line to it runs before the
+            // close procedure. Other flag combinations end with an error.
             case PathPointType.Line | PathPointType.CloseSubpath:
+                stack.Push(path.PathPoints[index].X);
+                stack.Push(path.PathPoints[index].Y);
                 ((ObjectList)stack.GetExecutionStack()).Push(closePath);
+                ((ObjectList)stack.GetExecutionStack()).Push(lineTo);
                 index++;
                 return false;
             default:

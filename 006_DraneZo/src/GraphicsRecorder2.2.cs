@@ -861,13 +861,17 @@ internal sealed class GraphicsRecorder2 : DrawingElement, IPlayable, IBorderSett
 		}
 		// Non-solid, non-texture brushes are rasterised over the path bounds, which are widened by
 		// the pen width when stroking. A zero width means the fill bounds are used.
-		System.Drawing.RectangleF bounds = path.GetBounds(new System.Drawing.Drawing2D.Matrix(),
-													  penWidth.Equals(0f)
+		System.Drawing.Pen boundsPen = penWidth.Equals(0f)
 														  ? null
-														  : new System.Drawing.Pen(System.Drawing.Color.Empty, penWidth));
+														  : new System.Drawing.Pen(System.Drawing.Color.Empty, penWidth);
+		System.Drawing.RectangleF bounds = path.GetBounds(new System.Drawing.Drawing2D.Matrix(), boundsPen);
+		if (boundsPen != null)
+		{
+			boundsPen.Dispose();
+		}
 		System.Drawing.Bitmap bitmap = new
-			   System.Drawing.Bitmap((int)bounds.Width,
-									 (int)bounds.Height);
+			   System.Drawing.Bitmap(System.Math.Max(1, (int)bounds.Width),
+									 System.Math.Max(1, (int)bounds.Height));
 		bitmap.SetResolution(96f, 96f);
 		using (System.Drawing.Graphics graphics =
 			   System.Drawing.Graphics.FromImage(bitmap))

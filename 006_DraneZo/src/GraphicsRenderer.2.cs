@@ -91,7 +91,7 @@ internal sealed class GraphicsRenderer : IShapeVisitor2
 				}
 				writer.SetStrokeBrush(new PathGeometry(graphicsPath));
 			}
-			float[] kerningArray = null;
+			float[] kerningArray = GetKerningWidths(textFragment);
 			// Text with no fill, or a fully transparent solid fill, is drawn as stroke only. With
 			// no stroke, nothing is drawn.
 			if (textFragment.GetFill() == null || textFragment.GetFill() is SolidFill solidFill && solidFill.GetColor().IsTransparent())
@@ -100,6 +100,7 @@ internal sealed class GraphicsRenderer : IShapeVisitor2
 				{
 					if (textFragment.GetStroke().GetFill() == null)
 					{
+						EndElement(textFragment);
 						return;
 					}
 					Pen brushPen = CreatePen(textFragment.GetStroke());
@@ -540,7 +541,11 @@ internal sealed class GraphicsRenderer : IShapeVisitor2
 			{
 				pathState.SetStroke(null);
 			}
-			if (stroke.GetFill().GetFillType() == FillType.Solid)
+			if (stroke.GetFill() == null)
+			{
+				pathState.SetStroke(null);
+			}
+			else if (stroke.GetFill().GetFillType() == FillType.Solid)
 			{
 				if (((SolidFill)stroke.GetFill()).GetColor().GetAlpha() == 0)
 				{

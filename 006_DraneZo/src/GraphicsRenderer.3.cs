@@ -934,7 +934,7 @@ internal partial class GraphicsRenderer : RendererBase
     protected override void __nb1034708c3f3cd23ccfbf1da(float left, float top, float right, float bottom, bool horizontal, bool lighten, int style, Color color, int side)
     {
         qhb[] pens = CreateBorderPens(RectangleF.FromLTRB(left, top, right, bottom), horizontal, lighten, style, color);
-        if (activeClipPath != null)
+        if (activeClipPath != null && pens.Length > 0)
         {
             borderPens[side] = pens;
         }
@@ -1329,7 +1329,7 @@ internal partial class GraphicsRenderer : RendererBase
         __n0f3d429d2585c1469b7608d9(line);
         float thickness = line.cedr() / 1000f;
         float startX = (agiz + line.auhb()) / 1000f;
-        float y = (agiy.buru() + line.cdpx() + thickness / 2f) / 1000f;
+        float y = (agiy.buru() + line.cdpx() + line.cedr() / 2f) / 1000f;
         float endX = (agiz + line.auhb() + line.augm()) / 1000f;
         Color color = (Color)line.auhr(vte.fefu);
         PointF start = new PointF(startX, y);
@@ -1388,7 +1388,7 @@ internal partial class GraphicsRenderer : RendererBase
         qel context = Host().bodg();
 
         ui vectorLoader = Host().boct().apic();
-        if (isImage || vectorLoader.acaq(text))
+        if (isImage || (vectorLoader != null && vectorLoader.acaq(text)))
         {
             if (vectorLoader == null)
             {

@@ -465,6 +465,7 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 				Opacity = State().FillAlpha()
 			};
 			compositor.FlushDirtyBlend(options);
+			masked?.Dispose();
 		}
 	}
 
@@ -483,8 +484,8 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 		bounds = outline.GetBounds();
 		int left = System.Math.Max((int)System.Math.Round(bounds.X), 0);
 		int top = System.Math.Max((int)System.Math.Round(bounds.Y), 0);
-		int height = System.Math.Min((int)System.Math.Round(bounds.Height), Height());
-		int width = System.Math.Min((int)System.Math.Round(bounds.Width), Width());
+		int height = System.Math.Min((int)System.Math.Round(bounds.Height), Height() - top);
+		int width = System.Math.Min((int)System.Math.Round(bounds.Width), Width() - left);
 		System.Drawing.Rectangle area = new System.Drawing.Rectangle(left, top, width, height);
 		System.Drawing.Bitmap background = new System.Drawing.Bitmap(Width(), Height(), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 		System.Drawing.Bitmap result = null;
@@ -562,8 +563,8 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 		finally
 		{
 			((System.IDisposable)graphics)?.Dispose();
+			background.Dispose();
 		}
-		background.Dispose();
 		return result;
 	}
 
@@ -840,10 +841,11 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 						do
 						{
 							result = ImageDownscaler.GcResult.Done;
+							System.Drawing.Bitmap bitmap = null;
 							try
 							{
 								downscaler.ComputeScale(compositor.GetSourceBitmap().Width, compositor.GetSourceBitmap().Height, 3, out var width, out var height, out var scale);
-								System.Drawing.Bitmap bitmap = ImageDownscaler.CreateBitmap(width, height, pixelFormat);
+								bitmap = ImageDownscaler.CreateBitmap(width, height, pixelFormat);
 								if (scale != 1f)
 								{
 									bitmap.SetResolution(compositor.GetSourceBitmap().HorizontalResolution * scale, compositor.GetSourceBitmap().VerticalResolution * scale);
@@ -852,7 +854,7 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 								{
 									bitmap.SetResolution(compositor.GetSourceBitmap().HorizontalResolution, compositor.GetSourceBitmap().VerticalResolution);
 								}
-								System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
+								using System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
 								graphics.FillRectangle(System.Drawing.Brushes.White, 0, 0, width, height);
 								graphics.SmoothingMode = Smoothing;
 								graphics.InterpolationMode = (lineStyle.IsSelected ? System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic : Interpolation);
@@ -862,6 +864,7 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 							}
 							catch (System.Exception exception) when (ImageDownscaler.IsMemoryError(exception))
 							{
+								bitmap?.Dispose();
 								result = downscaler.CollectGarbage();
 								if (result == ImageDownscaler.GcResult.GiveUp)
 								{
@@ -961,6 +964,10 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 			string text = item.GetComponentChar().ToString();
 			DrawGlyphString(text, position, font, metrics.Format().FontSet(), brush);
 			compositor.GetGraphics(GetBlendMode()).Transform = transform;
+		}
+		if (fontCache == null)
+		{
+			font.Dispose();
 		}
 	}
 
@@ -1442,7 +1449,7 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 
 	private LayerCompositor.ColorKind GetColorKind(IPaintEventArgs args)
 	{
-		if ((args as BitmapElement).GetSource() is CmykToRgbConverter)
+		if ((args as BitmapElement)?.GetSource() is CmykToRgbConverter)
 		{
 			return LayerCompositor.ColorKind.Cmyk;
 		}

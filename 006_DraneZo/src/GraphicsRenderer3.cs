@@ -286,7 +286,10 @@ internal sealed class GraphicsRenderer3 : RenderSession<SequenceSession.IStyleRu
             path.Transform(matrix);
         }
 
-        Graphics().SetClip(new Region(path), CombineMode.Intersect);
+        using (var clipRegion = new Region(path))
+        {
+            Graphics().SetClip(clipRegion, CombineMode.Intersect);
+        }
         pathBuilder.Clear();
     }
     public override void SetClip2(FillRule3 rule)
@@ -467,10 +470,12 @@ internal sealed class GraphicsRenderer3 : RenderSession<SequenceSession.IStyleRu
                 var destPoints = new PointF[] { destination.Location, new PointF(destination.X + destination.Width, destination.Y), new PointF(destination.X, destination.Y + destination.Height) };
                 // The corner points are moved into device space before DrawImage.
                 Graphics().Transform.TransformPoints(destPoints);
-                var imgAtts = new ImageAttributes();
-                var cm = new float[][] { new float[] { 1, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0 }, new float[] { 0, 0, 1, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } };
-                imgAtts.SetColorMatrix(new ColorMatrix(cm));
-                Graphics().DrawImage(image, destPoints, bounds, units, imgAtts);
+                using (var imgAtts = new ImageAttributes())
+                {
+                    var cm = new float[][] { new float[] { 1, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0 }, new float[] { 0, 0, 1, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } };
+                    imgAtts.SetColorMatrix(new ColorMatrix(cm));
+                    Graphics().DrawImage(image, destPoints, bounds, units, imgAtts);
+                }
                 return;
             }
 

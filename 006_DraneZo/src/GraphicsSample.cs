@@ -20,11 +20,17 @@ internal sealed class ScaledStreamWriter : qet
     /// </summary>
     public override void Write(byte[] buffer, int offset, int count)
     {
+      byte[] data = buffer;
+      if (offset != 0 || count != buffer.Length)
+      {
+        data = new byte[count];
+        System.Buffer.BlockCopy(buffer, offset, data, 0, count);
+      }
       abfs encoder = new abfs();
       encoder.gzhb((ued) 1);
       encoder.gzgx(false);
       encoder.gzgz(false);
-      encoder.gzfn(buffer, this.options, this.scale, this.quality, this.efcz);
+      encoder.gzfn(data, this.options, this.scale, this.quality, this.efcz);
     }
 }
 
@@ -253,9 +259,9 @@ internal sealed class ImageSizeConverter : ResourceBase
           // A percentage part is scaled by the box size first. The keyword checks below run
           // afterwards, so a keyword overrides it.
           if (StreamCopier.bequ(parts[0].Trim(), StringTable5.Lookup(-844751658), true))
-            horizontal = System.Convert.ToString(System.Convert.ToInt32(parts[0].Trim().Replace(StringTable5.Lookup(-844751658), string.Empty)) / 100 * a.bnfe.cqmt.gxtw);
+            horizontal = System.Convert.ToString(System.Convert.ToInt32(parts[0].Trim().Replace(StringTable5.Lookup(-844751658), string.Empty)) * a.bnfe.cqmt.gxtw / 100);
           if (StreamCopier.bequ(parts[1].Trim(), StringTable5.Lookup(-844751658), true))
-            vertical = System.Convert.ToString(System.Convert.ToInt32(parts[1].Trim().Replace(StringTable5.Lookup(-844751658), string.Empty)) / 100 * a.bnfe.cqmt.gxtv);
+            vertical = System.Convert.ToString(System.Convert.ToInt32(parts[1].Trim().Replace(StringTable5.Lookup(-844751658), string.Empty)) * a.bnfe.cqmt.gxtv / 100);
           string first = parts[0].Trim();
           if (first == StringTable5.Lookup(-844736838))
             horizontal = StringTable5.Lookup(-844755877);
@@ -277,14 +283,14 @@ internal sealed class ImageSizeConverter : ResourceBase
           if (System.Text.RegularExpressions.Regex.Match(parts[0].Trim(), StringTable5.Lookup(-844703272)).Success)
             horizontal = System.Convert.ToString(Formatter.cung(StringTable5.Lookup(-844703457), parts[0].Trim()));
           if (StreamCopier.bequ(parts[0].Trim(), StringTable5.Lookup(-844751658), true))
-            horizontal = System.Convert.ToString(System.Convert.ToInt32(parts[0].Trim().Replace(StringTable5.Lookup(-844751658), string.Empty)) / 100 * a.bnfe.cqmt.gxtw);
+            horizontal = System.Convert.ToString(System.Convert.ToInt32(parts[0].Trim().Replace(StringTable5.Lookup(-844751658), string.Empty)) * a.bnfe.cqmt.gxtw / 100);
           string single = parts[0].Trim();
           if (single == StringTable5.Lookup(-844736838))
             horizontal = StringTable5.Lookup(-844755877);
           else if (single == StringTable5.Lookup(-844727839))
-            horizontal = System.Convert.ToString(a.bnfe.cqmt.gxtv / 2);
+            horizontal = System.Convert.ToString(a.bnfe.cqmt.gxtw / 2);
           else if (single == StringTable5.Lookup(-844726658))
-            horizontal = System.Convert.ToString(a.bnfe.cqmt.gxtv);
+            horizontal = System.Convert.ToString(a.bnfe.cqmt.gxtw);
           vertical = System.Convert.ToString(a.bnfe.cqmt.gxtv / 2);
         }
         // Convert.ToInt32 throws FormatException if either part is not left as a numeric string.

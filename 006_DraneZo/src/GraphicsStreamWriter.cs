@@ -169,6 +169,10 @@ internal sealed class GraphicsStreamWriter : ElementVisitor
 			this.PlaceClip(text.GetClip(), text.GetTransform(), group);
 		}
 		group.Place(textId, matrix, string.Empty);
+		if (text.GetActions() != null)
+		{
+			this.context.GetDictionary().DefineSprite(group);
+		}
 	}
 
 	public override void VisitPath(PathElement path)
@@ -236,6 +240,10 @@ internal sealed class GraphicsStreamWriter : ElementVisitor
 		}
 		short shapeId = context.GetDictionary().DefineShape(path);
 		group.Place(shapeId, matrix, string.Empty);
+		if (image.GetMetadata() != null)
+		{
+			context.GetDictionary().DefineSprite(group);
+		}
 	}
 
 	private static ImageAsset CreateImageBrush(ImageElement5 image)
@@ -255,13 +263,12 @@ internal sealed class GraphicsStreamWriter : ElementVisitor
 
 	private GroupNode3 AttachActions(ActionReader actions, GroupNode3 parent)
 	{
-		// The new group is placed under a name built from its id and is defined as a sprite here.
-		// Callers place their content into the returned group.
+		// The new group is placed under a name built from its id.
+		// Callers place their content into the returned group and then define it as a sprite.
 		var group = new GroupNode3(context, context.NextCharacterId());
 		parent.Place(group.GetId(), new TransformMatrix2(), string.Format(StringTable5.Lookup(-844392321), group.GetId()));
 		context.GetDictionary().DefineActions(group.GetId(), actions);
 		parent = group;
-		context.GetDictionary().DefineSprite(group);
 		return parent;
 	}
 

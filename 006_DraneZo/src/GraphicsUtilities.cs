@@ -265,7 +265,7 @@ internal sealed partial class GraphicsUtilities
             catch (IOException ex)
             {
                 // A missing file is also an IOException, so it ends up here.
-                throw new InvalidOperationException(StringTable5.Lookup(-844749084) + fileName, ex.InnerException);
+                throw new InvalidOperationException(StringTable5.Lookup(-844749084) + fileName, ex);
             }
         }
         finally
@@ -317,8 +317,11 @@ internal sealed partial class GraphicsUtilities
     {
         try
         {
-            var format = GetRawFormat(System.Drawing.Image.FromStream(stream));
-            return format;
+            using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
+            {
+                var format = GetRawFormat(image);
+                return format;
+            }
         }
         catch (ArgumentException)
         {
@@ -394,7 +397,10 @@ internal sealed partial class GraphicsUtilities
 
         Stream resourceStream = PlatformHelper.OpenEmbeddedResourceIn(Guard3.ResourceFileName, StringTable5.Lookup(-844749097), Assembly.GetExecutingAssembly());
 
-        xmlDocument.Load(resourceStream);
+        using (resourceStream)
+        {
+            xmlDocument.Load(resourceStream);
+        }
         if (xmlDocument.DocumentElement == null)
         {
             return;

@@ -15,11 +15,11 @@ internal sealed class Gray8ToArgbConverter : PixelConverterBase
             {
                 int sourceIndex = j + rowStart;
                 byte gray = source[sourceIndex];
-                // Each gray byte fills all four target bytes, including the alpha byte.
+                // Each gray byte fills the three color bytes, and the alpha byte is fully opaque.
                 target[targetIndex++] = gray;
                 target[targetIndex++] = gray;
                 target[targetIndex++] = gray;
-                target[targetIndex++] = gray;
+                target[targetIndex++] = 255;
                 j++;
             }
             i++;

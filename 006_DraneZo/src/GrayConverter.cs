@@ -227,7 +227,7 @@ internal sealed class GrayConverter
     {
         if (!_processedObjectsId.Contains(form.GetDepth())) // Check for loop
         {
-            _colorSpaceCache.Clear();
+            ResetState();
             _processedObjectsId.Add(form.GetDepth());
             var msg = form.GetResources();
             // Content runs first with this form's resources; images, patterns and nested forms
@@ -287,7 +287,7 @@ internal sealed class GrayConverter
     {
         if (!_processedObjectsId.Contains(form.BaseObject.GetDepth())) // Check for loop
         {
-            _colorSpaceCache.Clear();
+            ResetState();
             _processedObjectsId.Add(form.BaseObject.GetDepth());
             TransformOperators(form.Contents, form.Resources.GetResourceHandle());
             TransformImagesColorSpaces(form.Resources.Images);
@@ -461,7 +461,7 @@ internal sealed class GrayConverter
         var nonStrockeAdvanced = operatorselection as SetAdvancedColorStroke;
         if (nonStrockeAdvanced != null)
         {
-            if (_colorSpaceStack.Count > 0 && nonStrockeAdvanced.Color.Length != 0)
+            if (_colorSpaceStack.Count > 0 && _colorSpaceStack.Peek() != null && nonStrockeAdvanced.Color.Length != 0)
             {
                 double newDoubleValueAdv = GetPixelValue(nonStrockeAdvanced.Color);
                 operators[nonStrockeAdvanced.Index] = new SetAdvancedColorStroke(newDoubleValueAdv, (string)null);
@@ -486,7 +486,13 @@ internal sealed class GrayConverter
             var colorSpaceName = (setColorSpace != null) ? setColorSpace.Name : setStrockedColorSpace.Name;
             var csResource = msg.GetColorSpaces();
             if (csResource == null || !csResource.Contains(colorSpaceName))
+            {
+                if (_colorSpaceStack.Count > 0 && _gsCount == _operatorCount)
+                    _colorSpaceStack.Pop();
+                _gsCount = _operatorCount;
+                _colorSpaceStack.Push(null);
                 return;
+            }
 
             // Once loaded, the resource entry is overwritten with a fixed name, so later uses of
             // the same name must come from this cache.
@@ -502,6 +508,8 @@ internal sealed class GrayConverter
                 }
             }
 
+            if (_colorSpaceStack.Count > 0 && _gsCount == _operatorCount)
+                _colorSpaceStack.Pop();
             _gsCount = _operatorCount;
             _colorSpaceStack.Push(colorSpaceBase);
             return;
@@ -510,7 +518,7 @@ internal sealed class GrayConverter
         var advancedColor = operatorselection as SetAdvancedColor;
         if (advancedColor != null)
         {
-            if (_colorSpaceStack.Count > 0 && advancedColor.Color.Length != 0)
+            if (_colorSpaceStack.Count > 0 && _colorSpaceStack.Peek() != null && advancedColor.Color.Length != 0)
             {
                 double newDoubleValue = GetPixelValue(advancedColor.Color);
                 operators[advancedColor.Index] = new SetAdvancedColor(newDoubleValue, (string)null);
@@ -549,7 +557,7 @@ internal sealed class GrayConverter
         var nonStrokeColor = operatorselection as SetColor;
         if (nonStrokeColor != null)
         {
-            if (_colorSpaceStack.Count > 0 && nonStrokeColor.Color.Length != 0)
+            if (_colorSpaceStack.Count > 0 && _colorSpaceStack.Peek() != null && nonStrokeColor.Color.Length != 0)
             {
                 double newDoubleValue = GetPixelValue(nonStrokeColor.Color);
                 operators[nonStrokeColor.Index] = new SetColor(newDoubleValue);
@@ -569,7 +577,7 @@ internal sealed class GrayConverter
         var colorStroke = operatorselection as SetColorStroke;
         if (colorStroke != null)
         {
-            if (_colorSpaceStack.Count > 0 && colorStroke.Color.Length != 0)
+            if (_colorSpaceStack.Count > 0 && _colorSpaceStack.Peek() != null && colorStroke.Color.Length != 0)
             {
                 double newDoubleValue = GetPixelValue(colorStroke.Color);
                 operators[colorStroke.Index] = new SetColorStroke(newDoubleValue);
@@ -593,7 +601,7 @@ internal sealed class GrayConverter
             if (colorValue != null)
             {
                 double[] data = colorValue.GetColorData().Data;
-                operators[colorCMYK.Index] = new SetCMYKColor(data[0], data[1], data[2], data[3]);
+                operators[colorCMYK.Index] = new SetCMYKColor(0, 0, 0, 1 - data[0]);
             }
         }
 
@@ -604,7 +612,7 @@ internal sealed class GrayConverter
             if (colorValue != null)
             {
                 double[] data = colorValue.GetColorData().Data;
-                operators[colorCMYKStroke.Index] = new SetCMYKColorStroke(data[0], data[1], data[2], data[3]);
+                operators[colorCMYKStroke.Index] = new SetCMYKColorStroke(0, 0, 0, 1 - data[0]);
             }
         }
     }

@@ -13,9 +13,9 @@ internal sealed class BgrLuminanceConverter : ala
                 byte second = source[sourceIndex++];
                 byte third = source[sourceIndex++];
                 sourceIndex++;
-                // Same weights as the RGB variant, but here the first byte is treated as red, so
+                // Same weights as the RGB variant, but here the first byte is blue, so
                 // the channel order is reversed.
-                byte[] luminance = System.BitConverter.GetBytes(0.2126f * first + 0.7152f * second + 0.0722f * third);
+                byte[] luminance = System.BitConverter.GetBytes(0.0722f * first + 0.7152f * second + 0.2126f * third);
                 System.Buffer.BlockCopy(luminance, 0, destination, destinationIndex, luminance.Length);
                 destinationIndex += luminance.Length;
             }

@@ -91,10 +91,12 @@ internal sealed class PathSerializer : ElementSet, ICustomSerializable
 				((ObjectArrayList)context.GetValueStackView()).Append(curveToProc);
 				pointIndex += 3;
 				break;
-			// A line point flagged CloseSubpath runs only the close procedure, and its coordinates
-			// are not pushed.
+			// A line point flagged CloseSubpath runs the line to it before the close procedure.
 			case (int)(PathPointType.Line | PathPointType.CloseSubpath):
+				context.Push((double)path.PathPoints[pointIndex].X);
+				context.Push((double)path.PathPoints[pointIndex].Y);
 				((ObjectArrayList)context.GetValueStackView()).Append(closePathProc);
+				((ObjectArrayList)context.GetValueStackView()).Append(lineToProc);
 				pointIndex++;
 				break;
 			default:

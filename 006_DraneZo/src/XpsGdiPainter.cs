@@ -820,7 +820,7 @@ internal sealed class XpsGdiPainter : RendererBase, IGenericProvider<ResizableBo
             // The width is zero when there is no stroke, so the brush bounds cover the fill area
             // only.
             canvas.GetOutlinePen().Width = shape.GetStroke() != null ? shape.GetStrokeThickness() : 0f;
-            RectangleF bounds = outline.GetBounds(builder.GetTransform(), canvas.GetOutlinePen());
+            RectangleF bounds = outline.GetBounds(null, canvas.GetOutlinePen());
             // Set or cleared on every path, so one shape's opacity mask never carries over to the
             // next.
             canvas.SetBackground(shape.GetOpacityMask() == null ? null : colorConverter.CreateBrush(shape.GetOpacityMask(), bounds));

@@ -684,7 +684,7 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
         // The pen width is set before GetBounds, so the bounds used for the brushes include the
         // stroke's width.
         this.currentTarget.GetPen().Width = shape.GetStroke() == null ? 0.0f : shape.GetScale();
-        RectangleF bounds = path.GetBounds(pathState.GetTransform(), this.currentTarget.GetPen());
+        RectangleF bounds = path.GetBounds((Matrix) null, this.currentTarget.GetPen());
         this.currentTarget.SetOpacityMask(shape.GetOpacityMask() == null ? null : this.geometryConverter.ConvertBrush(shape.GetOpacityMask(), bounds));
         if (shape.GetFill() != null)
         {
@@ -886,9 +886,8 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
       // This lets the cap's overhang be drawn inside the dash length.
       float num = cap == LineCapStyle.Flat ? 0.0f : 0.9999f;
       List<float> numList = new List<float>();
-      // Dashes are read in dash and gap pairs, so the array is expected to have an even length; an
-      // odd length would index past its end.
-      for (int index = 0; index < dashes.Length; index += 2)
+      // Dashes are read in dash and gap pairs; an odd length leaves its last value unread.
+      for (int index = 0; index + 1 < dashes.Length; index += 2)
       {
         // Pairs with a zero dash or a zero gap are dropped. If every pair is dropped the method
         // returns null and the pen is set back to solid.

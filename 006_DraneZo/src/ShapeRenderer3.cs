@@ -646,6 +646,7 @@ internal sealed partial class ShapeRenderer3 : TimedRunner, IGenericStore<SizedI
                 strokePoint = next;
             }
         }
+        strokePoint = a.GetPoints()[a.GetPoints().Length - 1];
         strokeOpen = a.GetEnabled();
     }
 
@@ -689,6 +690,7 @@ internal sealed partial class ShapeRenderer3 : TimedRunner, IGenericStore<SizedI
                 strokePoint = next;
             }
         }
+        strokePoint = a.GetPoints()[a.GetPoints().Length - 1];
         strokeOpen = a.GetEnabled();
     }
 
@@ -1382,7 +1384,7 @@ internal sealed partial class ShapeRenderer3 : TimedRunner, IGenericStore<SizedI
         var offset = (int)b == 0 ? 0.0f : 0.9999f;
 
         var dash = new List<float>();
-        for (int i = 0; i < a.Length; i += 2)
+        for (int i = 0; i + 1 < a.Length; i += 2)
         {
             if (a[i].Equals(0f) || a[i + 1].Equals(0f))
             {

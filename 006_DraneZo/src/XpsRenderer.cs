@@ -1067,9 +1067,8 @@ internal sealed class XpsRenderer : RenderContextBase, IRenderSink<RenderItem>, 
         float num = (b == XpsDashCap.Flat) ? 0f : 0.9999f;
 
         List<float> list = new List<float>();
-        // Reads a[i + 1] for every even i, so an odd-length array makes the last step index past
-        // the end.
-        for (int i = 0; i < a.Length; i += 2)
+        // Reads a[i + 1] for every even i, so an odd-length array leaves its last value unread.
+        for (int i = 0; i + 1 < a.Length; i += 2)
         {
             if (!a[i].Equals(0f) && !a[i + 1].Equals(0f))
             {

@@ -84,9 +84,7 @@ internal sealed class RenderVisitor : NodeVisitor8
 				}
 				document.PaintPath(clipPath);
 			}
-			// The array is always null here, so the overloads without per-character widths are
-			// used.
-			float[] array = null;
+			float[] array = GetCharacterWidths(textBlock);
 			// With no fill, or an empty solid fill, only an outline is drawn, and only when the
 			// text run has a brush.
 			if (textBlock.GetStyleSource() == null || (textBlock.GetStyleSource() is SolidFillBrush && ((SolidFillBrush)textBlock.GetStyleSource()).GetSource3().IsEmpty()))
@@ -95,7 +93,7 @@ internal sealed class RenderVisitor : NodeVisitor8
 				{
 					if (textBlock.GetTextRun().Brush() == null)
 					{
-						// Returning here leaves the element begun but not ended.
+						EndElement(textBlock);
 						return;
 					}
 					Pen outlinePen = CreatePen(textBlock.GetTextRun());

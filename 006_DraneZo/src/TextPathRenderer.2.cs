@@ -416,7 +416,7 @@ internal sealed class TextPathRenderer : RenderCommand
                             // A two-code sequence. The first code is stored doubled, and the
                             // second adds its high bit to choose the descendant and draws its low
                             // seven bits: 3 then 0x85 give descendant 7, code 5.
-                            if (currentFont == null || !gs.__n1942ca8c7eaf114259490b7d(StringTable2.ezih(936615985)))
+                            if (!gs.__n1942ca8c7eaf114259490b7d(StringTable2.ezih(936615985)))
                             {
                                 gs.__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936616427), character << 1);
                                 gs.__ne4d0487cedb352d52171fcd7(StringTable2.ezih(936615985), true);

@@ -268,7 +268,8 @@ internal sealed class PageRenderer3 : RendererBase<ImagingTypes.GraphicsRenderSt
         path.GetPath().FillMode = GdiConverters.ConvertToFillMode(mode);
         var clipPath = path.GetPath();
         // Clips intersect with the current clip, so they only narrow until a RestoreState.
-        GetGraphics().SetClip(new Region(clipPath), CombineMode.Intersect);
+        using var clipRegion = new Region(clipPath);
+        GetGraphics().SetClip(clipRegion, CombineMode.Intersect);
         path.NewPath();
     }
 

@@ -241,7 +241,8 @@ internal partial class PathRenderer : ContentRenderer<PathRenderer.TransformStat
         GraphicsPath p = this.pathBuilder.GetPath();
         // This narrows the clip instead of painting. The clip persists until the graphics state is
         // restored.
-        this.GetGraphics().SetClip(new Region(p), CombineMode.Intersect);
+        using var clipRegion = new Region(p);
+        this.GetGraphics().SetClip(clipRegion, CombineMode.Intersect);
         this.pathBuilder.Reset();
     }
 

@@ -631,9 +631,12 @@ internal sealed class FontSubsetter3
 		if (text != null)
 		{
 			text = new string(text.Reverse<char>().ToArray<char>());
-			byte[] array = new byte[text.Length];
+			byte[] array = new byte[Math.Max(2, text.Length)];
 			array[0] = (byte)text[0];
-			array[1] = (byte)text[1];
+			if (text.Length > 1)
+			{
+				array[1] = (byte)text[1];
+			}
 			char c = (char)BitConverter.ToUInt16(array, 0);
 			value = c;
 		}
@@ -999,8 +1002,8 @@ internal sealed class FontSubsetter3
 
 	public static void RemoveUnlistedNodes(ConfigTable table, List<string> retained)
 	{
-		// Non-string keys are collected and removed after the loop, so the key collection is not
-		// changed while it is being enumerated.
+		// Non-string keys and unlisted keys are collected and removed after the loop, so the key
+		// collection is not changed while it is being enumerated.
 		List<ProtocolMessage> list = new List<ProtocolMessage>();
 		foreach (ProtocolMessage current in table.GetKeys())
 		{
@@ -1013,7 +1016,7 @@ internal sealed class FontSubsetter3
 				}
 				else if (!retained.Contains(name.GetText()))
 				{
-					table.__n262aba43d16d80bf256e52cd(current);
+					list.Add(current);
 				}
 			}
 			else

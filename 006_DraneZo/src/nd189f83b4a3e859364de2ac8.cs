@@ -339,8 +339,7 @@ internal abstract class ResourceLoader9 : IStreamReader
     }
 
     /// <summary>
-    /// Locks syncRoot, but CreateHandler adds to the list under its own instance lock, so the two
-    /// locks do not exclude each other.
+    /// Locks syncRoot, which CreateHandler also takes when it adds to the list.
     /// </summary>
     public static void PrintMissing()
     {
@@ -365,7 +364,10 @@ internal abstract class ResourceLoader9 : IStreamReader
         {
             if (!typeRegistry.ContainsKey(name))
             {
-                missingNames.Add(name);
+                lock (syncRoot)
+                {
+                    missingNames.Add(name);
+                }
                 return null;
             }
             return (IBinaryData)Activator.CreateInstance(typeRegistry[name]);

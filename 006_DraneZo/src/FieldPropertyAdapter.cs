@@ -175,7 +175,7 @@ internal class FieldPropertyAdapter : RegistryComponent {
                                 return ResolveDouble(field.Characteristics.Background.ToArgb());
                             }
                             else if (name == StringDecoder2.DecodeString(1581207148)) {
-                                System.Drawing.Color background = System.Drawing.Color.FromArgb((int)args[0].AsDouble());
+                                System.Drawing.Color background = System.Drawing.Color.FromArgb(unchecked((int)(long)args[0].AsDouble()));
                                 // A fully transparent colour also hides the field, and the colour
                                 // is still stored afterwards, so setting an opaque colour later
                                 // does not clear the hidden flag.
@@ -195,7 +195,7 @@ internal class FieldPropertyAdapter : RegistryComponent {
                                 return ResolveDouble(field.Color.ToRgb().ToArgb());
                             }
                             else if (name == StringDecoder2.DecodeString(1581207044)) {
-                                System.Drawing.Color textColor = System.Drawing.Color.FromArgb((int)args[0].AsDouble());
+                                System.Drawing.Color textColor = System.Drawing.Color.FromArgb(unchecked((int)(long)args[0].AsDouble()));
                                 if (textColor.A == 0) {
                                     field.Flags |= DraneZo.Annotations.AnnotationFlags.Hidden;
                                 }

@@ -129,7 +129,7 @@ namespace DraneZo.Annotations
                     {
                         return WrapString(string.Empty);
                     }
-                    text = text.Replace(',', '.');
+                    text = text.IndexOf('.') >= 0 ? text.Replace(",", string.Empty) : text.Replace(',', '.');
                     // Parsing uses the invariant culture, so the result does not depend on the
                     // thread culture. Text that is not a number throws.
                     double number = Convert.ToDouble(text, CultureInfo.InvariantCulture.NumberFormat);
@@ -380,7 +380,7 @@ namespace DraneZo.Annotations
                 {
                     // The script passes a packed ARGB integer, such as the values returned by the
                     // colour constants handler.
-                    System.Drawing.Color color = System.Drawing.Color.FromArgb((int)args[0].ToNumber());
+                    System.Drawing.Color color = System.Drawing.Color.FromArgb(unchecked((int)(long)args[0].ToNumber()));
                     // A fully transparent colour also hides the field, because alpha 0 is used as
                     // the signal to hide it.
                     if (color.A == 0)

@@ -489,7 +489,7 @@ namespace DraneZo.Annotations
 					{
 						return FromString(string.Empty);
 					}
-					value = value.Replace(',', '.');
+					value = value.IndexOf('.') >= 0 ? value.Replace(",", string.Empty) : value.Replace(',', '.');
 					double number = Convert.ToDouble(value, CultureInfo.InvariantCulture.NumberFormat);
 					string format = StringTable.GetString(-320253884) + decimals + StringTable.GetString(-319881618);
 					string text = string.Format(CultureInfo.InvariantCulture.NumberFormat, format, number);
@@ -692,7 +692,7 @@ namespace DraneZo.Annotations
 				{
 					// The script colour is a packed ARGB integer. An alpha of 0, as with the
 					// transparent constant, hides the field as well as setting its colour.
-					System.Drawing.Color color = System.Drawing.Color.FromArgb((int)args[0].ToNumber());
+					System.Drawing.Color color = System.Drawing.Color.FromArgb(unchecked((int)(long)args[0].ToNumber()));
 					if (color.A == 0)
 					{
 						field.Flags |= AnnotationFlags.Hidden;

@@ -293,7 +293,7 @@ namespace DraneZo.Annotations
                 // parse.
                 if (value == null || value.Length == 0)
                     return cqvo(string.Empty);
-                value = value.Replace(',', '.');
+                value = value.IndexOf('.') >= 0 ? value.Replace(",", string.Empty) : value.Replace(',', '.');
                 double number = Convert.ToDouble(value, CultureInfo.InvariantCulture.NumberFormat);
 
                 // The format string is assembled at run time around the decimal count taken from

@@ -294,7 +294,7 @@ namespace DraneZo.Annotations
 					string value = JavascriptAction.fnib(field);
 					if (value == null || value.Length == 0)
 						return dhpa(string.Empty);
-					value = value.Replace(',', '.');
+					value = value.IndexOf('.') >= 0 ? value.Replace(",", string.Empty) : value.Replace(',', '.');
 					double number = Convert.ToDouble(value, CultureInfo.InvariantCulture.NumberFormat);
 					string format = StringTable.zlf(-880989803) + decimals + StringTable.zlf(-881139957);
 					string text = string.Format(CultureInfo.InvariantCulture.NumberFormat, format, number);
@@ -435,7 +435,7 @@ namespace DraneZo.Annotations
 					return dhpc(0d);
 				}
 				else if (name == StringTable.zlf(-880989823)) {
-					System.Drawing.Color argb = System.Drawing.Color.FromArgb((int)args[0].adnk());
+					System.Drawing.Color argb = System.Drawing.Color.FromArgb(unchecked((int)(long)args[0].adnk()));
 					// Alpha 0 also hides the field, besides setting the color. Transparent maps to
 					// A=0.
 					if (argb.A == 0)

@@ -37,6 +37,7 @@ internal class GdiCanvas : DrawingElement
 		height = a.height;
 		pixelFormat = a.pixelFormat;
 		isVisible = a.isVisible;
+		graphics = a.graphics;
 	}
 
 	protected internal GdiCanvas()
@@ -238,7 +239,7 @@ internal class GdiCanvas : DrawingElement
 
 	public override string ToString()
 	{
-		return StringTable5.Lookup(-845043324) + graphics.ToString() + StringTable5.Lookup(-844753667);
+		return StringTable5.Lookup(-845043324) + graphics?.ToString() + StringTable5.Lookup(-844753667);
 	}
 
 	internal static bool IsTraceEnabled()

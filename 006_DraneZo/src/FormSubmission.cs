@@ -349,7 +349,7 @@ internal sealed partial class FormSubmission : IDisposable
             }
             else if (!Config2.ActionKeys.Object.Equals(type))
             {
-                requestParameters.Add(new Tuple<string, EntryValue2, string>(currentName, EntryValue2.FromString(((HtmlInputElement)currentElement).Value), currentType));
+                requestParameters.Add(new Tuple<string, EntryValue2, string>(currentName, EntryValue2.FromString(((ButtonElement)currentElement).Value), currentType));
             }
         }
 
@@ -384,11 +384,10 @@ internal sealed partial class FormSubmission : IDisposable
             if (Config2.ActionKeys.Input.Equals(currentType) ||
                 Config2.ActionKeys.Object.Equals(currentType) ||
                 Config2.ActionKeys.Select.Equals(currentType) ||
-                Config2.ActionKeys.TextArea.Equals(currentType)
+                Config2.ActionKeys.TextArea.Equals(currentType) ||
+                Config2.ActionKeys.Button.Equals(currentType)
             )
             {
-                // Only input, object, select and textarea elements are gathered, so button
-                // elements never reach the button check in mustBeSubmitted.
                 if (mustBeSubmitted((DomElement)currentElement, submitElement))
                 {
                     subElements.Add((DomElement)currentElement);
@@ -423,9 +422,9 @@ internal sealed partial class FormSubmission : IDisposable
 
         if (Config2.ActionKeys.Button.Equals(type))
         {
-            if (!control.Equals(submitElement))
+            if (!control.Equals(submitElement) || string.IsNullOrEmpty(control.GetAttribute(StringDecoder2.GetString(1580696750))))
             {
-                // The control is a button but it isn't the one that triggers the submit.
+                // The control is a button but it isn't the one that triggers the submit, or it has no name.
                 return false;
             }
         }
@@ -437,13 +436,16 @@ internal sealed partial class FormSubmission : IDisposable
 
             // The type is lower-cased here but compared exactly in GetRequestParameters, so a
             // mixed-case type can pass this filter and then take the generic value branch.
+            if (inputControl.Type.ToLower() == StringDecoder2.GetString(1580486674) && !control.Equals(submitElement))
+            {
+                return false;
+            }
             if (inputControl.Type.ToLower() == StringDecoder2.GetString(1580486855) && !inputControl.Checked)
             {
                 return false;
             }
-            // An unchecked control of this type is still sent when its value is null or equals the
-            // compared string.
-            if (inputControl.Type.ToLower() == StringDecoder2.GetString(1580448946) && (!inputControl.Checked && inputControl.Value != null && inputControl.Value.ToLower() != StringDecoder2.GetString(1580486868)))
+            // An unchecked control of this type is never sent.
+            if (inputControl.Type.ToLower() == StringDecoder2.GetString(1580448946) && !inputControl.Checked)
             {
                 return false;
             }

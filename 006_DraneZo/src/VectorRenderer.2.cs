@@ -85,7 +85,8 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
 
     internal bool IsPointInStroke(GraphicsPath path, double x, double y)
     {
-        return path.IsOutlineVisible(new PointF((float)x, (float)y), CreatePen());
+        using var pen = CreatePen();
+        return path.IsOutlineVisible(new PointF((float)x, (float)y), pen);
     }
 
     public void ClosePath2()
@@ -255,7 +256,8 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
 
     private Pen CreatePen()
     {
-        var pen = new Pen(ToNativeBrush(PeekState().__nd62b5c7cfd1f767b71f4d3b9()));
+        using var brush = ToNativeBrush(PeekState().__nd62b5c7cfd1f767b71f4d3b9());
+        var pen = new Pen(brush);
 
         pen.Width = PeekState().__nfb36b6df14f0b7d375490528();
         // Both ends use the same cap value.
@@ -300,6 +302,7 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
 
     public void FillPath(GraphicsPath path, FillMode fillMode)
     {
+        path.FillMode = fillMode;
         RenderPath(path, false, true);
     }
 
@@ -308,13 +311,15 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
         pathBuilder.GetPath().FillMode = fillMode;
         // Intersect only narrows the existing clip. It is undone only by restoring an earlier
         // saved graphics state.
-        bpcw.SetClip(new Region(pathBuilder.GetPath()), CombineMode.Intersect);
+        using var region = new Region(pathBuilder.GetPath());
+        bpcw.SetClip(region, CombineMode.Intersect);
     }
 
     internal void ClipToFillPath(GraphicsPath path, FillMode fillMode)
     {
         path.FillMode = fillMode;
-        bpcw.SetClip(new Region(path), CombineMode.Intersect);
+        using var region = new Region(path);
+        bpcw.SetClip(region, CombineMode.Intersect);
     }
 
     public override void ClipWithMode(FillMode fillMode)
@@ -366,8 +371,8 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
                 if (NeedsCompositing())
                 {
                     // 1. Create a Bitmap from the image
-                    Bitmap converted = new Bitmap((int)bounds.Width, (int)bounds.Height);
-                    Graphics gr = Graphics.FromImage(converted);
+                    using Bitmap converted = new Bitmap((int)bounds.Width, (int)bounds.Height);
+                    using Graphics gr = Graphics.FromImage(converted);
                     gr.PageUnit = GraphicsUnit.Pixel;
                     gr.PageScale = 1F;
                     gr.InterpolationMode = PeekState().byix() ? bpcw.InterpolationMode : InterpolationMode.NearestNeighbor;
@@ -380,7 +385,8 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
                     // solid rectangle. A 2x2 image drawn at 40x40 has a factor of 20.
                     if (((bounds.Width / img.Width > 10) || (bounds.Height / img.Height > 10)) && img is Bitmap sourceBitmap && IsUniformColor(sourceBitmap, out Color color))
                     {
-                        gr.FillRectangle(new SolidBrush(color), new RectangleF(0, 0, bounds.Width, bounds.Height));
+                        using var brush = new SolidBrush(color);
+                        gr.FillRectangle(brush, new RectangleF(0, 0, bounds.Width, bounds.Height));
                     }
                     else
                     {
@@ -393,9 +399,10 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
                 {
                     PointF[] destinationPoints = { bounds.Location, new PointF(bounds.X + bounds.Width, bounds.Y), new PointF(bounds.X, bounds.Y + bounds.Height) };
 
-                    if (((bounds.Width / img.Width > 10) || (bounds.Height / img.Height > 10)) && IsUniformColor((Bitmap)img, out Color color))
+                    if (((bounds.Width / img.Width > 10) || (bounds.Height / img.Height > 10)) && img is Bitmap sourceBitmap && IsUniformColor(sourceBitmap, out Color color))
                     {
-                        bpcw.FillRectangle(new SolidBrush(color), bounds);
+                        using var brush = new SolidBrush(color);
+                        bpcw.FillRectangle(brush, bounds);
 
                         return;
                     }
@@ -536,12 +543,14 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
     {
         if (NeedsCompositing())
         {
-            Rectangle bounds = GetPathBounds();
+            RectangleF pathBounds = TransformBounds(InflateForStroke(path.GetBounds()));
+            Rectangle bounds = new Rectangle((int)Math.Floor(pathBounds.X), (int)Math.Floor(pathBounds.Y), (int)Math.Ceiling(pathBounds.Width), (int)Math.Ceiling(pathBounds.Height));
             // Adds one pixel on each side, so the width and height grow by 2. This leaves room for
             // anti-aliased edge pixels.
             bounds.Inflate(1, 1);
 
-            CompositeBitmap(RenderPathToBitmap(path, stroke, fill, bounds), bounds.Location);
+            using Bitmap bitmap = RenderPathToBitmap(path, stroke, fill, bounds);
+            CompositeBitmap(bitmap, bounds.Location);
             return;
         }
         if (fill)
@@ -581,13 +590,14 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
     {
         ImageData shadow = withShadow ? CreateShadow(source, location) : null;
 
-        Region innerClip = bpcw.Clip;
+        using Region innerClip = bpcw.Clip;
         // Transforming the clip by the graphics transform keeps the bounds and the IsVisible tests
         // below in the same pixel space as the locked bits.
         innerClip.Transform(bpcw.Transform);
 
         bool isInfinite = innerClip.IsInfinite(bpcw);
         Rectangle clipBounds = isInfinite ? new Rectangle(0, 0, bpcv.Width, bpcv.Height) : Rectangle.Round(innerClip.GetBounds(bpcw));
+        clipBounds.Intersect(new Rectangle(0, 0, bpcv.Width, bpcv.Height));
 
         int shapeWidth = (int)source.Width;
         int shapeHeight = (int)source.Height;
@@ -755,6 +765,7 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
             }
         }
 
+        graphics.Dispose();
         return bitmap;
     }
 }

@@ -815,10 +815,15 @@ internal sealed partial class RecordingGraphics : GraphicsElement, ICanvas, ISta
 
         // The bounds grow by the pen width when one is given, so a gradient under a stroke covers
         // its outer half-width as well. A zero width measures the bare geometry.
-        RectangleF bounds = path.GetBounds(new Matrix(), penWidth.Equals(0.0f) ? null : new Pen(Color.Empty, penWidth));
-        // The bounds are truncated to whole pixels. A path narrower than one unit in either
-        // direction gives a zero dimension, which Bitmap rejects.
-        Bitmap bitmap = new Bitmap((int)bounds.Width, (int)bounds.Height);
+        Pen boundsPen = penWidth.Equals(0.0f) ? null : new Pen(Color.Empty, penWidth);
+        RectangleF bounds = path.GetBounds(new Matrix(), boundsPen);
+        if (boundsPen != null)
+        {
+            boundsPen.Dispose();
+        }
+        // The bounds are truncated to whole pixels, but each dimension is at least one pixel,
+        // since Bitmap rejects zero.
+        Bitmap bitmap = new Bitmap(Math.Max(1, (int)bounds.Width), Math.Max(1, (int)bounds.Height));
         bitmap.SetResolution(96f, 96f);
         using (Graphics graphics = Graphics.FromImage(bitmap))
         {

@@ -16,7 +16,7 @@ internal sealed class TokenResolver : IIndexMap {
         if (indexKey == null) {
             return 0;
         }
-        CmapSubtable subtable = _document.GetFont().GetCmapTable().GetSubtable();
+        CmapSubtable subtable = _document.GetFont().GetCmapTable() != null ? _document.GetFont().GetCmapTable().GetSubtable() : null;
         // Any subtable except platform 3, encoding 0 is answered from a reverse table that is
         // built on the first call and reused afterwards.
         if (subtable != null && (subtable.GetPlatformId() != 3 || subtable.GetEncodingId() != 0)) {
@@ -29,7 +29,7 @@ internal sealed class TokenResolver : IIndexMap {
                     uint glyphIndex = subtable.GetGlyphIndex((ushort)code);
                     // Glyph 0 is skipped, so unmapped codes never fill its slot. When several
                     // codes share a glyph, the last one from GetCodes wins, cut to 16 bits.
-                    if (glyphIndex != 0) {
+                    if (glyphIndex != 0 && glyphIndex < _glyphCodes.Length) {
                         _glyphCodes[glyphIndex] = (ushort)code;
                     }
                 }
@@ -117,6 +117,9 @@ internal sealed class TokenResolver : IIndexMap {
             // 0xF041.
             if (glyphIndex == 0 && code < 256) {
                 glyphIndex = subtable.GetGlyphIndex((ushort)(61440 + code));
+                if (glyphIndex >= _document.GetGlyphCount()) {
+                    glyphIndex = 0;
+                }
             }
         } else {
             glyphIndex = 0;

@@ -800,7 +800,7 @@ internal sealed class GlyphMapper2 : IObjectTable
             return 0u;
         }
 
-        ComponentRecord2 c = font.GetTables().GetLookupTable().GetPrimaryEntry();
+        ComponentRecord2 c = font.GetTables().GetLookupTable() != null ? font.GetTables().GetLookupTable().GetPrimaryEntry() : null;
 
         // Only a lookup entry other than the kind-3, index-0 pair is used for the reverse table;
         // otherwise the name table is tried.
@@ -818,7 +818,7 @@ internal sealed class GlyphMapper2 : IObjectTable
                 {
                     uint f = c.Translate((ushort)e);
 
-                    if (f != 0u)
+                    if (f != 0u && f < glyphToCode.Length)
                     {
                         glyphToCode[f] = (ushort)e;
                     }
@@ -924,6 +924,11 @@ internal sealed class GlyphMapper2 : IObjectTable
             if (glyph == 0u && b < 256u)
             {
                 glyph = a.Translate((ushort)(61440u + b));
+
+                if ((long)glyph >= font.Depth())
+                {
+                    glyph = 0u;
+                }
             }
         }
         else

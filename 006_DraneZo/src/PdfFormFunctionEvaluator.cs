@@ -149,13 +149,13 @@ internal sealed class PdfFormFunctionEvaluator : ActionHolderBase
                         if (text5 != null)
                         {
                             // Commas become points so "1,5" parses as 1.5 under the invariant
-                            // culture; AllowDecimalPoint alone rejects signs, so "-2" is skipped.
+                            // culture; a leading sign is allowed, so "-2" counts as -2.
                             text5 = text5.Replace(',', '.');
                             // Cleared on any field with a non-null value, even one that fails to
                             // parse, so only a run with no readable field returns the null string.
                             flag2 = false;
                             double num4;
-                            if (double.TryParse(text5, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out num4))
+                            if (double.TryParse(text5, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out num4))
                             {
                                 if (!(text4 == StringDecoder2.GetString(1581205854)))
                                 {

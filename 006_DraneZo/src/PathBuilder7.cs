@@ -240,7 +240,12 @@ internal sealed class PathBuilder7
 		{
 			if (types[i] == PathPointType.Start)
 			{
+				if (b != PathPointType.Start)
+				{
+					AddSegmentPoints(path, list, b);
+				}
 				list = new List<PointF>();
+				b = PathPointType.Start;
 			}
 			if (b != PathPointType.Start && b != types[i])
 			{

@@ -34,7 +34,7 @@ internal abstract class RangeSpecBase : ColorTableWriter
     /// </summary>
     private static void ValidateRanges(float[] ranges, int count)
     {
-        if (ranges.Length % count != 0)
+        if (ranges.Length % count != 0 || ranges.Length < count * 2)
         {
             throw new System.ArgumentException(StringTable5.Lookup(-845086873));
         }

@@ -16,8 +16,7 @@ internal sealed class GrayStrokeColorOperator : ValueListBase
     public override void SetOperators(IList<PdfValue> components)
     {
         // Three nearly equal numeric components stand for a single gray level, so they are
-        // collapsed into one operand. The base call that follows still receives all three original
-        // components.
+        // collapsed into one operand, and only that operand reaches the base call.
         if (components.Count == 3)
         {
             var first = components[0];
@@ -30,6 +29,7 @@ internal sealed class GrayStrokeColorOperator : ValueListBase
                     && CommonHelpers.IsWithinEpsilon(second.GetDouble(), third.GetDouble()))
                 {
                     SetOperators(new PdfValue[] { first });
+                    return;
                 }
             }
         }

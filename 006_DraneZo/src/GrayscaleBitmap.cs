@@ -105,7 +105,7 @@ internal sealed class GrayscaleBitmap : BitmapBase
             byte[] converted = fumi(source, fuma, __n82ebfe51149e986c07e88cc6());
             for (int index = 0; index < __n82ebfe51149e986c07e88cc6(); index++)
             {
-                int offset = index * width;
+                int offset = index;
                 int maskIndex = Zoom == 1d ? index : System.Math.Min((int)(index * Zoom), SourceWidth - 1);
                 byte maskValue = mask[maskIndex];
                 fumj(converted, maskValue, offset);
@@ -135,7 +135,7 @@ internal sealed class GrayscaleBitmap : BitmapBase
 
     private void WriteConvertedPixel(int index, int width, byte[] source, byte[] buffer, byte[] target)
     {
-        System.Array.Copy(source, index, buffer, 0, width);
+        System.Array.Copy(source, index * width, buffer, 0, width);
         byte[] converted = fumh(buffer);
         SetPixel(index, converted[0], target);
     }

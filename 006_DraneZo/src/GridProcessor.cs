@@ -178,7 +178,10 @@ internal sealed class GridProcessor : ProcessorBase
         {
             throw new InvalidStateException2(StringTable5.Lookup(-843835371));
         }
-        SetFlagForAll(TrackNode.ColumnAxis, lastRow);
+        if (lastRow != null)
+        {
+            SetFlagForAll(TrackNode.ColumnAxis, lastRow);
+        }
         sink.Commit();
     }
 

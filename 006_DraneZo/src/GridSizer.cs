@@ -661,7 +661,8 @@ internal sealed class GridSizer
             computedParent.SetGradient(state);
             LayoutPass.dize(context, computedParent, styleEnv);
             MeasureResult measureResult = LayoutPass.diyl(context, computedParent, LayoutLength.efaq, null, styleEnv, true, new System.Collections.Generic.List<ContentItem2>(), new System.Collections.Generic.List<ContentItem2>(), new System.Collections.Generic.List<ContentItem2>(), new System.Collections.Generic.List<LayoutLength>());
-            LayoutLength maxHeight = (LayoutLength)(float)measureResult.biak().GetRuler();
+            ILayer measuredBox = measureResult.biak();
+            LayoutLength maxHeight = (measuredBox != null) ? (LayoutLength)(float)measuredBox.GetRuler() : LayoutLength.efao;
             if (measureResult.biaq().Count > 0)
             {
                 computedParent.__n59eb44afab0b6e3b72a81da9(computedParent.GetGlow() + LayoutPass.diza(measureResult.biaq()));

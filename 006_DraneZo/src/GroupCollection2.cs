@@ -56,9 +56,8 @@ internal partial class GroupCollection2 : RenderProcessorBase, IEnumerable<Rende
     {
         if (!(item is RenderProcessorBase))
         {
-            // This only creates the exception and does not throw it, so the item is not rejected
-            // here.
-            ExportException.CreateUnsupported();
+            // Items that are not render processors are rejected here.
+            throw ExportException.CreateUnsupported();
         }
     }
 

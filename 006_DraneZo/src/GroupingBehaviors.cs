@@ -318,7 +318,7 @@ internal sealed class ChainRules : MemberAccessor
         {
             if (TextScriptClassifier.IsDefaultValue(before.GetText()))
             {
-                if (current.CombinedSpanY(before) == current.CombinedSpanY(before) && TextScriptClassifier.IsDefaultValue(current.GetText()) && TextScriptClassifier.IsDefaultValue(after.GetText()))
+                if (current.CombinedSpanY(before) == current.CombinedSpanY(after) && TextScriptClassifier.IsDefaultValue(current.GetText()) && TextScriptClassifier.IsDefaultValue(after.GetText()))
                     return true;
             }
             else if (a < b.Items.Count - 2 && current.GetText() == StringTable5.Lookup(-844757322) && after.GetText() == StringTable5.Lookup(-844757322) && ((SegmentNode)b.Items[a + 2]).GetText() == StringTable5.Lookup(-844757322))

@@ -259,8 +259,8 @@ internal partial class GridLayout3 : Command
 		Command result = new Command(container);
 		result.XMax = segment.XMax;
 		result.YMin = segment.YMin;
-		// XMin is set from the segment's YMin, not from its XMin.
-		result.XMin = segment.YMin;
+		// XMin is set from the segment's XMin.
+		result.XMin = segment.XMin;
 		result.YMax = segment.GetMinimumTime();
 		result.Members.Add(segment);
 		return result;
@@ -279,10 +279,11 @@ internal partial class GridLayout3 : Command
 			if (first.IsAnchored && row.Members.Count > 1)
 			{
 				Command split = this.CreateRowFromSegment(this, first);
-				// Inserting at i shifts the current row to i + 1, while count was read before the
-				// loop, so the loop reaches the same row again and the last original rows are not
-				// visited. The now shorter row is checked again.
+				// Inserting at i shifts the current row to i + 1, and count grows with it, so the
+				// loop reaches the same row again and still visits the last original rows. The now
+				// shorter row is checked again.
 				this.Rows.Insert(i, split);
+				count++;
 				row.Members.Remove(first);
 				split.Previous = row.Previous;
 				split.Next = row;

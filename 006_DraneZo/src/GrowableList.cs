@@ -281,5 +281,11 @@ internal sealed partial class GrowableList<T0> : System.Collections.Generic.IRea
                 return value;
             }
         }
+
+        object System.Collections.IEnumerator.Current {
+            get {
+                return this.Current;
+            }
+        }
     }
 }

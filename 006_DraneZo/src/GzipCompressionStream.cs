@@ -295,10 +295,10 @@ internal sealed partial class GzipCompressionStream : System.IO.Stream, System.I
         }
         header[i++] = flag;
 
-        // An unset time is replaced with the current local time and kept in this field for later
+        // An unset time is replaced with the current UTC time and kept in this field for later
         // writes.
         if (this.ModificationTime == System.DateTime.MinValue)
-            this.ModificationTime = System.DateTime.Now;
+            this.ModificationTime = System.DateTime.UtcNow;
 
         // mtime
         System.TimeSpan delta = this.ModificationTime - UnixEpoch;

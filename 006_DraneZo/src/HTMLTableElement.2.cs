@@ -314,6 +314,10 @@ internal sealed partial class HTMLTableElement : HtmlElement
 		// Valid indices run from -1 to count minus one, and -1 selects the last row. With three
 		// rows, -1 and 2 both remove rows[2], while 3 or -2 raise the error.
 		bool flag = index < -1 || index >= rows.Length;
+		if (index == -1 && rows.Length == 0)
+		{
+			return;
+		}
 		if (flag)
 		{
 			ErrorHelper.ThrowErrorCode1();
@@ -443,9 +447,9 @@ internal sealed class HatchFill : BaseElement2
 	{
 		float diagonal = (float)Math.Sqrt(Math.Pow((double)size.Width, 2.0) + Math.Pow((double)size.Height, 2.0));
 		float cos = 0.7071f;
-		// Lines are 10 units apart starting at 5, and the loop stops once the step reaches the
-		// rectangle's diagonal length.
-		for (int i = 5; (float)i < diagonal; i += 10)
+		// Lines are 10 units apart starting at 5, and the loop stops once d reaches the width plus
+		// the height, so the last line reaches the far corner.
+		for (int i = 5; (float)i / cos < size.Width + size.Height; i += 10)
 		{
 			PathBuilder7 path = new PathBuilder7();
 			gstate.Add(path);
@@ -483,7 +487,7 @@ internal sealed class HatchFill : BaseElement2
 	{
 		float diagonal = (float)Math.Sqrt(Math.Pow((double)size.Width, 2.0) + Math.Pow((double)size.Height, 2.0));
 		float cos = 0.7071f;
-		for (int i = 5; (float)i < diagonal; i += 10)
+		for (int i = 5; (float)i / cos < size.Width + size.Height; i += 10)
 		{
 			PathBuilder7 path = new PathBuilder7();
 			gstate.Add(path);

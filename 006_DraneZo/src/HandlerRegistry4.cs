@@ -17,7 +17,7 @@ internal sealed class HandlerRegistry4
     {
         // Any failure surfaces as ArgumentException: an unknown type name, no public parameterless
         // constructor, or a type that is not an ItemSerializer.
-        try { System.Type type = System.Type.GetType(typeName); _ = (ItemSerializer)type.GetConstructor(System.Type.EmptyTypes).Invoke((object[])null); }
+        try { System.Type type = System.Type.GetType(typeName); Register((ItemSerializer)type.GetConstructor(System.Type.EmptyTypes).Invoke((object[])null)); }
         catch (Exception) { throw new System.ArgumentException(typeName + StringTable5.Lookup(-843826554) + typeof(ItemSerializer).FullName); }
     }
 

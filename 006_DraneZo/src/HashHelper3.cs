@@ -18,8 +18,10 @@ internal sealed class HashHelper3
         if (kind == HashAlgorithmKind.Sha256)
         {
             byte[] hash;
-            var sha = SHA256.Create();
-            hash = sha.ComputeHash(input);
+            using (var sha = SHA256.Create())
+            {
+                hash = sha.ComputeHash(input);
+            }
             return hash;
         }
 

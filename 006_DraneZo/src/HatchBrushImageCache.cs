@@ -44,7 +44,8 @@ internal sealed class HatchBrushImageCache
         try
         {
             Bitmap bitmap = new Bitmap(memoryStream);
-            result = bitmap;
+            result = new Bitmap(bitmap);
+            bitmap.Dispose();
         }
         finally
         {

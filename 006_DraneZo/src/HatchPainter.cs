@@ -80,10 +80,10 @@ internal sealed class HatchPainter : ContainerNode2
         float distance;
         System.Drawing.PointF start;
         // Lines are spaced 10 units apart measured perpendicular to the 45° stroke. Running the
-        // offset up to the rectangle's diagonal makes the last line reach the far corner.
+        // edge distance up to the width plus the height makes the last line reach the far corner.
         float diagonal = (float)System.Math.Sqrt(size.Width * size.Width + size.Height * size.Height);
         float cos45 = 0.7071f;
-        for (offset = 5; offset < diagonal; offset += 10)
+        for (offset = 5; offset / cos45 < size.Width + size.Height; offset += 10)
         {
             ClosedPath line = new ClosedPath();
             path.AddChild(line);
@@ -127,7 +127,7 @@ internal sealed class HatchPainter : ContainerNode2
         // overall extent and the same clamping onto the rectangle's edges.
         float diagonal = (float)System.Math.Sqrt(size.Width * size.Width + size.Height * size.Height);
         float cos45 = 0.7071f;
-        for (offset = 5; offset < diagonal; offset += 10)
+        for (offset = 5; offset / cos45 < size.Width + size.Height; offset += 10)
         {
             ClosedPath line = new ClosedPath();
             path.AddChild(line);
@@ -243,7 +243,7 @@ internal sealed class ClipPathState : ICloneable
         // n - ends path
         if (pdfOperator is Operators.EndPath)
         {
-            // The clip operator does not reset the path, because W and W* are followed by a
+            // The clip operator already starts a new path, because W and W* are followed by a
             // painting or n operator that ends it. Replacing the stream rather than clearing it
             // keeps the stream already stored in a clip region intact.
             if (this.currentPath.GetOperators().Count != 0)
@@ -266,6 +266,7 @@ internal sealed class ClipPathState : ICloneable
         // recorded.
         this.currentPath.SetMatrix(ctm);
         this.clipRegions.Add(new OptionEntry(this.currentPath, isEvenOdd));
+        this.currentPath = new ContentStream();
     }
 
     /// <summary>
@@ -440,7 +441,7 @@ internal sealed class CompositeGlyph : ProfileBlock
 
         if ((GetFlags(ind) & FlagWordArgs) == FlagWordArgs)
         {
-            return gamf.ReadUInt16(offset);
+            return (GetFlags(ind) & FlagXyValues) == FlagXyValues ? (short)gamf.ReadUInt16(offset) : gamf.ReadUInt16(offset);
         }
         else
         {
@@ -455,7 +456,7 @@ internal sealed class CompositeGlyph : ProfileBlock
 
         if ((GetFlags(ind) & FlagWordArgs) == FlagWordArgs)
         {
-            return gamf.ReadUInt16(offset + 2);
+            return (GetFlags(ind) & FlagXyValues) == FlagXyValues ? (short)gamf.ReadUInt16(offset + 2) : gamf.ReadUInt16(offset + 2);
         }
         else
         {

@@ -49,7 +49,7 @@ internal static class HeaderFooterArtifactProcessor
 			foreach (Artifact item2 in artifacts)
 			{
 				Artifact artifact = item2.Clone();
-				item2.BeginUpdates();
+				artifact.BeginUpdates();
 				pages[num].Artifacts.Add(artifact);
 			}
 		}

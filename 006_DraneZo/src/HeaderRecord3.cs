@@ -79,9 +79,8 @@ internal sealed class HeaderRecord3
         }
 
         int c;
-        // The tail is compared against length instead of offset + length, so a tail is only picked
-        // up correctly when offset is zero.
-        if (i >= length)
+        // The tail is compared against offset + length, the end of the range.
+        if (i >= offset + length)
         {
             c = 0;
         }
@@ -91,7 +90,7 @@ internal sealed class HeaderRecord3
         }
 
         int d;
-        if (i >= length)
+        if (i >= offset + length)
         {
             d = 0;
         }
@@ -101,7 +100,7 @@ internal sealed class HeaderRecord3
         }
 
         int e;
-        if (i >= length)
+        if (i >= offset + length)
         {
             e = 0;
         }

@@ -37,15 +37,19 @@ internal sealed partial class HexStreamDecoder : ICodec2 {
                 {
                     break;
                 }
-                // Characters for which MathHelper.apcn is true are skipped only in the high
-                // position; the low character is used exactly as read.
+                // Characters for which MathHelper.apcn is true are skipped in both the high
+                // and the low position.
                 if (MathHelper.apcn(high))
                 {
                     continue;
                 }
 
                 char low;
-                value = input.ReadByte();
+                do
+                {
+                    value = input.ReadByte();
+                }
+                while (value != -1 && MathHelper.apcn((char)value));
                 if (value != -1)
                 {
                     low = (char)value;

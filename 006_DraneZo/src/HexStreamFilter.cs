@@ -35,13 +35,17 @@ internal sealed class HexStreamFilter : IStreamFilter
 				{
 					break;
 				}
-				// Characters accepted by AngleMath.evdg are skipped only when a new pair is about
-				// to start.
+				// Characters accepted by AngleMath.evdg are skipped before each digit of a
+				// pair.
 				if (AngleMath.evdg(c2))
 				{
 					continue;
 				}
 				int num2 = src.ReadByte();
+				while (num2 != -1 && AngleMath.evdg((char)num2))
+				{
+					num2 = src.ReadByte();
+				}
 				char c;
 				if (num2 != -1)
 				{

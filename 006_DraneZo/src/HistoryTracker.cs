@@ -47,9 +47,10 @@ sealed partial class HistoryTracker : ContextBase2
             descriptor.SetParameterB(color.GetGreen());
             descriptor.SetParameterC(color.GetBlue());
 
+            recordIndex = recordedColors.Count;
             descriptor.SetIndexR(recordIndex);
             descriptor.SetIndexS(recordIndex);
-            recordIndex++;
+            recordedColors.Add(color);
         }
         descriptor.IsEnabled = true;
         resources.Append(descriptor);

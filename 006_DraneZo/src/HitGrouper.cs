@@ -378,7 +378,7 @@ internal sealed class HitGrouper : DynamicMemberBase
 		{
 			if (TextUtilities.IsSpecialToken(previous.GetText()))
 			{
-				if (current.CombinedHeight(previous) == current.CombinedHeight(previous) && TextUtilities.IsSpecialToken(current.GetText()) && TextUtilities.IsSpecialToken(next.GetText()))
+				if (current.CombinedHeight(previous) == current.CombinedHeight(next) && TextUtilities.IsSpecialToken(current.GetText()) && TextUtilities.IsSpecialToken(next.GetText()))
 				{
 					return true;
 				}

@@ -59,8 +59,10 @@ internal sealed class HitTestAction : ThrowingNode
 
         // True when any part of the saved path's extended bounds lies inside the current clip
         // region.
-        result = new Region(stack.GetGraphicsState().GetClipPath().GetPath())
-            .IsVisible(savedPath.GetExtendedBounds());
+        using (Region region = new Region(stack.GetGraphicsState().GetClipPath().GetPath()))
+        {
+            result = region.IsVisible(savedPath.GetExtendedBounds());
+        }
         stack.GetSessionState().Pop();
         ((ObjectList) stack.GetOperandStack()).Push(new BoolValue(result));
         return false;

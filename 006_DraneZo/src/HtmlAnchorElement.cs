@@ -211,7 +211,7 @@ internal sealed class HtmlAnchorElement : HtmlElementBase
         get
         {
           updateUrlInfo();
-          return urlInfo != null ? urlInfo.Host : string.Empty;
+          return urlInfo != null ? urlInfo.Hostname : string.Empty;
         }
         set
         {

@@ -143,7 +143,7 @@ internal static partial class HtmlConverter {
         if (pseudoStyle.ModifiedFlags[CssStyleDeclaration.CssFlags.Content])
         {
             box.Outline(pseudoStyle);
-            flag = new ConversionFlag(context);
+            flag ??= new ConversionFlag(context);
         }
         else
         {
@@ -161,7 +161,9 @@ internal static partial class HtmlConverter {
         }
         // Only element (1) and text (3) nodes are converted; comments and other node types are
         // skipped.
-        foreach (var node in ((IEnumerable<Node4>)Node4.NodeAccess.GetChildNodeList(element)).Where(n => n.NodeType == 1 || n.NodeType == 3))
+        var childNodes = ((IEnumerable<Node4>)Node4.NodeAccess.GetChildNodeList(element)).ToList();
+        var textIndex = -1;
+        foreach (var node in childNodes.Where(n => n.NodeType == 1 || n.NodeType == 3))
         {
             if (node.NodeType == 1)
             {
@@ -171,8 +173,13 @@ internal static partial class HtmlConverter {
                 }
                 continue;
             }
-            // Adjacent text nodes are merged into the previous text child, so one run holds the
-            // whole contiguous text.
+            // Adjacent text nodes share one whole text, so only the first of them is used. Text is
+            // merged into a previous text child, so one run holds the whole contiguous text.
+            textIndex = childNodes.IndexOf(node, textIndex + 1);
+            if (textIndex > 0 && childNodes[textIndex - 1].NodeType == 3)
+            {
+                continue;
+            }
             var wholeText = WhiteSpacesClearReg.Replace(((TextNode5)node).WholeText, string.Empty);
             if (!string.IsNullOrEmpty(wholeText))
             {
@@ -250,8 +257,8 @@ internal static partial class HtmlConverter {
             scope.ReleaseDefault();
         }
         // The flag is disposed only after WrapResult, so the pseudo-line or pseudo-letter state
-        // covers the whole subtree conversion. When both first-letter and first-line apply, only
-        // the second flag is disposed.
+        // covers the whole subtree conversion. When both first-letter and first-line apply, a
+        // single flag covers both and is disposed here.
         if (flag != null)
         {
             flag.Dispose();
@@ -375,6 +382,7 @@ internal static partial class HtmlConverter {
                 NodeInfo2 split = null;
                 IPropertySet head = null;
                 IPropertySet tail = null;
+                var splitStart = children.Count;
                 while (true)
                 {
                     var parts = SplitBlockAtAnchor((IRangeSettings)child, split, context);
@@ -396,7 +404,7 @@ internal static partial class HtmlConverter {
                     children.Add(wrapper);
                     children.Add(RewrapBlockChildren(tail, context));
                 }
-                if (children.Count > 0)
+                if (changed || children.Count > splitStart)
                 {
                     var lastChildren = new ElementNode5.ChildList();
                     lastChildren.Add(head);
@@ -412,13 +420,12 @@ internal static partial class HtmlConverter {
             {
                 replacement = RewrapBlockChildren(child, context);
             }
-            // Children that come back unchanged are not re-added; the list is installed only when
-            // some child changed.
+            // Every child is re-added; the list is installed only when some child changed.
             if (!ReferenceEquals(replacement, child))
             {
                 changed = true;
-                children.Add(replacement);
             }
+            children.Add(replacement);
         }
         if (changed)
         {

@@ -5,7 +5,7 @@ internal sealed class HtmlDocumentWriter
 {
 	internal static GraphicsRecorder CreateWriter(BaseElement element, string path, IStreamTextCodec codec)
 	{
-		return CreateWriter(element, path, element.bqdj(), new FileStorage(path));
+		return CreateWriter(element, path, element.bqdj(), codec);
 	}
 
 	internal static GraphicsRecorder CreateWriter(BaseElement element, string path, string prefix, IStreamTextCodec codec)

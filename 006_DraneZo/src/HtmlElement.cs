@@ -327,6 +327,10 @@ internal partial class HtmlElement : Element6, IStyledElement, IEventSource
 			return 0;
 		}
 		ushort primitiveType = value.PrimitiveType;
+		if (primitiveType == 3)
+		{
+			return (int)Math.Round(value.GetFloatValue(3) * HtmlElement.GetFontSizeInPixels(style));
+		}
 		if (primitiveType == 3 || primitiveType == 5 || primitiveType == 6 || primitiveType == 7 || primitiveType == 8 || primitiveType == 9)
 		{
 			return (int)Math.Round(value.GetFloatValue(5));
@@ -342,7 +346,7 @@ internal partial class HtmlElement : Element6, IStyledElement, IEventSource
 
 	internal void SetStyleValue(AttributeKey3 key, float value)
 	{
-		AttributeAccessor.SetAttribute((Element6)this, key, value.ToString());
+		AttributeAccessor.SetAttribute((Element6)this, key, value.ToString(CultureInfo.InvariantCulture));
 	}
 
 	internal void SetStyleValue(AttributeKey3 key, bool value)

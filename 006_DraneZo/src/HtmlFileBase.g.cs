@@ -50,7 +50,7 @@ internal sealed class PropertySetSerializer
         }
 
         foreach (Range3 item in list) {
-            long num6 = item.Begin & 0xFFFFFFFL;
+            long num6 = item.Begin & 0xFFFFFFFFL;
             if (num6 >= 2 && num6 <= 2147483647L) {
                 reader.BaseStream.Position = num + item.Length;
                 object? obj = ReadValue(reader, codePage);
@@ -198,7 +198,7 @@ internal sealed class PropertySetSerializer
             return ReadStringArray(reader, num2);
         }
         case System.Runtime.InteropServices.VarEnum.VT_LPWSTR | System.Runtime.InteropServices.VarEnum.VT_VECTOR:
-            return ReadStringArray(reader, codepage);
+            return ReadStringArray(reader, 1200);
         default:
             return null;
         }

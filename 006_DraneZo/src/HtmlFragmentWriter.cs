@@ -82,9 +82,9 @@ internal sealed class HtmlFragmentWriter : DynamicMemberBase
 			{
 				afterStyle = StringDecoder2.GetString(1579412419) + PixelMath.ToTwips(cluster.MarginAfter) + StringDecoder2.GetString(1580700880);
 			}
-			else if (cluster.Parent != null && !cluster.Parent.IsEmpty() && cluster.Provider == ProviderRegistry3.SecondProvider && !cluster.HasLabelledItem && layout.GetDepth() - layout.GetDepth() > 0.0)
+			else if (cluster.Parent != null && !cluster.Parent.IsEmpty() && cluster.Provider == ProviderRegistry3.SecondProvider && !cluster.HasLabelledItem && cluster.MarginAfter - layout.GetDepth() > 0.0)
 			{
-				afterStyle = StringDecoder2.GetString(1579412419) + PixelMath.ToTwips(layout.GetDepth() - layout.GetDepth()) + StringDecoder2.GetString(1580700880);
+				afterStyle = StringDecoder2.GetString(1579412419) + PixelMath.ToTwips(cluster.MarginAfter - layout.GetDepth()) + StringDecoder2.GetString(1580700880);
 			}
 		}
 		if (cluster.MarginBefore > 3.0)

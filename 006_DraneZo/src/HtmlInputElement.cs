@@ -70,6 +70,10 @@ internal sealed class HtmlInputElement : DomElement
 	[Exposed]
 	public FormElement2 Form
 	{
+		get
+		{
+			return this.m_Form;
+		}
 		set
 		{
 			this.m_Form = value;
@@ -265,7 +269,7 @@ internal sealed class HtmlInputElement : DomElement
             string value = base.GetAttribute(Config2.CatalogKeys.CatalogKey041, StringDecoder2.GetString(1580669769));
             if (EnumNameCodec.TryParseIgnoreCase(value, out _))
             {
-                return value;
+                return value.ToLowerInvariant();
             }
 
             return StringDecoder2.GetString(1580669769);
@@ -523,8 +527,8 @@ internal sealed class HtmlInputElement : DomElement
     }
 
     /// <summary>
-    /// Splits on 'T'. A valid date part is enough on its own; only when the date fails is a valid
-    /// time required in the second part.
+    /// Splits on 'T'. A valid date in the first part and a valid time in the second part are both
+    /// required.
     /// </summary>
     private bool CheckDateTimeLocalEntryLax(string text)
     {
@@ -534,12 +538,9 @@ internal sealed class HtmlInputElement : DomElement
             return false;
         }
 
-        if ((!this.CheckDateEntryLax(parts[0])))
+        if (parts.Length < 2 || !this.CheckDateEntryLax(parts[0]) || !this.CheckTimeEntryLax(parts[1]))
         {
-            if (parts.Length < 2 || !this.CheckTimeEntryLax(parts[1]))
-            {
-                return false;
-            }
+            return false;
         }
 
         return true;
@@ -773,16 +774,14 @@ internal sealed class HtmlInputElement : DomElement
     }
 
     /// <summary>
-    /// Returns the week number of 31 December, using the current culture's calendar, week rule and
-    /// first day of week. The result can therefore differ between cultures.
+    /// Returns the number of ISO 8601 weeks in the year, independent of the current culture.
     /// </summary>
     private int YearMaxWeekNumber(int year)
     {
-        System.Globalization.DateTimeFormatInfo t = System.Globalization.DateTimeFormatInfo.CurrentInfo;
-        System.Globalization.Calendar c = t.Calendar;
-        DateTime d = new(year, 12, 31);
+        // 28 December always lies in the last ISO week of its year.
+        DateTime d = new(year, 12, 28);
 
-        return c.GetWeekOfYear(d, t.CalendarWeekRule, t.FirstDayOfWeek);
+        return new System.Globalization.GregorianCalendar().GetWeekOfYear(d, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
     }
 
     private bool CheckMonthEntryLax(string text)

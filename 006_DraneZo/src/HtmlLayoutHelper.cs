@@ -119,6 +119,10 @@ internal sealed partial class HtmlLayoutHelper : PdfConversionHelper
     /// </summary>
     internal static IList<PointF> LayoutHtmlWithBasePath(Stream stream, Document document, HtmlLoadOptions options, string basePath)
     {
+        if (options.IsRenderToSinglePage && !stream.CanSeek)
+        {
+            ReadAndRewind(ref stream);
+        }
         LoadHtml(stream, document, options, basePath);
         if (options.IsRenderToSinglePage)
         {

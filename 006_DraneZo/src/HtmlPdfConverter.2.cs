@@ -40,10 +40,10 @@ internal sealed partial class HtmlPdfConverter : HtmlConverterBase
     string[]
     GetFontFolders(DraneZo.Text.FontSourceCollection fontSources)
     {
-        // Holds Count - 1 entries. Non-folder sources are skipped, and any slots they leave stay
+        // Holds Count entries. Non-folder sources are skipped, and any slots they leave stay
         // null at the end.
         string[] fontFolderSearchPath
-                 = new string[fontSources.Count - 1];
+                 = new string[fontSources.Count];
         int fontFolderSearchPathIndex = 0;
         // fill search path
         foreach (DraneZo.Text.FontSource fs in fontSources)
@@ -86,6 +86,8 @@ internal sealed partial class HtmlPdfConverter : HtmlConverterBase
           , DraneZo.HtmlLoadOptions htmlLoadOptions
           , string text)
     {
+        if (htmlLoadOptions.IsRenderToSinglePage && !input.CanSeek)
+            ReadSource(ref input);
         RenderHtml(input, pdfDocument, htmlLoadOptions, text);
         if (htmlLoadOptions.IsRenderToSinglePage)
         {

@@ -125,10 +125,14 @@ internal sealed partial class HtmlPdfConverter : DocumentConverter2
 
     internal static IList<PointF> ConvertHtml(Stream source, DraneZo.Document doc, HtmlLoadOptions options, string docKey)
     {
+        if (options.IsRenderToSinglePage && !source.CanSeek)
+        {
+            AutoDetectEncode(ref source);
+        }
         ConvDoc(source, doc, options, docKey);
         if (options.IsRenderToSinglePage)
         {
-            // The first pass consumed the stream, so it must be rewound or replaced before the
+            // The first pass consumed the stream, so it must be rewound before the
             // second pass.
             AutoDetectEncode(ref source);
             // The single page is as tall as all first-pass pages together: 3 pages with PureHeight

@@ -192,6 +192,11 @@ internal partial class HtmlSaveHelper : PdfConversionHelper
         ResourceSaveContext context = new ResourceSaveContext(stream, options.CustomStrategyOfCssUrlCreation, options.CustomCssSavingStrategy,
             options.CustomResourceSavingStrategy, options.CustomHtmlSavingStrategy, options.PartsEmbeddingMode, GetCssSplitMode(options));
         context.splitCssIntoPages = options.SplitCssIntoPages;
+        if (options.ExplicitListOfSavedPages != null)
+        {
+            context.explicitPages = (int[])options.ExplicitListOfSavedPages.Clone();
+        }
+
         RegisterProgressHandlers(options, context, batch);
         return context;
     }

@@ -124,6 +124,12 @@ internal sealed class HtmlTableCell : HtmlElementBase
     [DomName("colSpan")]
     public int ColSpan
     {
+        get
+        {
+            int span;
+            return int.TryParse(GetAttribute(FormatCatalog.Attributes.ColSpan, string.Empty), out span) ? span : 1;
+        }
+
         set
         {
             SetAttribute(FormatCatalog.Attributes.ColSpan, value);
@@ -194,6 +200,12 @@ internal sealed class HtmlTableCell : HtmlElementBase
     [DomName("rowSpan")]
     public int RowSpan
     {
+        get
+        {
+            int span;
+            return int.TryParse(GetAttribute(FormatCatalog.Attributes.RowSpan, string.Empty), out span) ? span : 1;
+        }
+
         set
         {
             SetAttribute(FormatCatalog.Attributes.RowSpan, value);

@@ -411,6 +411,11 @@ internal sealed partial class HtmlTableElement : HtmlElementBase
             ThrowHelper.ThrowError1();
         }
 
+        if (index == -1 && rows.Length == 0)
+        {
+            return;
+        }
+
         /* Remove the row. */
         HtmlElementBase row = (index != -1 ? rows[index] : rows[rows.Length - 1]) as HtmlElementBase; row.ParentElement.ansz(row);
     }

@@ -102,6 +102,8 @@ sealed partial class HtmlTableElement : ElementBase2 {
         var rows = Rows;
         // Valid indexes run from -1 to Length - 1, where -1 means the last row; other values go to
         // ebtw.
+        if (index == -1 && rows.Length == 0)
+            return;
         if (index < -1 || index >= rows.Length) {
             ReadOnlyErrors.ebtw();
         }

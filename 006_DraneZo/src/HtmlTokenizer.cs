@@ -44,7 +44,7 @@ internal sealed class HtmlTokenizer
 		// The tree builder acknowledges a self-closing start tag by calling EnableResume before
 		// asking for the next token. If that did not happen, it is reported once and the flag is
 		// cleared.
-		if (!selfClosingAcknowledged)
+		if (!selfClosingAcknowledged && !tokenReady)
 		{
 			ReportError(StringDecoder2.GetString(1580321273));
 			selfClosingAcknowledged = true;
@@ -284,6 +284,7 @@ internal sealed class HtmlTokenizer
 					cx = scanner.Flags();
 					if (cx == '/')
 					{
+						this.tempBuffer.Length = 0;
 						this.state = TokenizerState.RCDATAEndTagOpen;
 					}
 					else
@@ -372,6 +373,7 @@ internal sealed class HtmlTokenizer
 					cx = scanner.Flags();
 					if (cx == '/')
 					{
+						tempBuffer.Length = 0;
 						state = TokenizerState.RawtextEndTagOpen;
 					}
 					else
@@ -662,7 +664,7 @@ internal sealed class HtmlTokenizer
 					else if (CharClass.IsAsciiLetter(cx))
 					{
 						tempBuffer.Length = 0;
-						tempBuffer.Append((char)cx);
+						tempBuffer.Append(char.ToLower((char)cx));
 						EmitText(StringDecoder2.GetString(1580706448) + (char)cx + "");
 						state = TokenizerState.ScriptDataDoubleEscapeStart;
 					}
@@ -670,6 +672,7 @@ internal sealed class HtmlTokenizer
 					{
 						EmitCharacter('<');
 						state = TokenizerState.ScriptDataEscaped;
+						scanner.Clear();
 					}
 					break;
 				case TokenizerState.ScriptDataEscapedEndTagOpen:
@@ -869,6 +872,7 @@ internal sealed class HtmlTokenizer
 					cx = scanner.Flags();
 					if (cx == '/')
 					{
+						tempBuffer.Length = 0;
 						state = TokenizerState.ScriptDataDoubleEscapeEnd;
 						EmitCharacter('/');
 					}
@@ -1367,6 +1371,7 @@ internal sealed class HtmlTokenizer
 						default:
 							currentComment.Append('-');
 							currentComment.Append((char)cx);
+							state = TokenizerState.Comment;
 							break;
 					}
 					break;
@@ -2233,6 +2238,12 @@ internal sealed class HtmlTokenizer
 					break;
 				case TokenizerState.HexadecimalCharacterReferenceState:
 					cx = this.scanner.Flags();
+					// A value already past the Unicode range is held there, so more digits cannot
+					// overflow it.
+					if (charRefCode > 0x10FFFF)
+					{
+						charRefCode = 0x110000;
+					}
 					if (cx >= '0' && cx <= '9')
 					{
 						// Hex digits fold in as code*16 + digit. The offsets map the letters to
@@ -2270,8 +2281,11 @@ internal sealed class HtmlTokenizer
 					{
 						// Decimal digits fold in as code*10 + digit. For example, "&#169;" gives
 						// ((1*10)+6)*10+9 = 169.
-						charRefCode *= 10;
-						charRefCode += (cx - '0');
+						if (charRefCode <= 0x10FFFF)
+						{
+							charRefCode *= 10;
+							charRefCode += (cx - '0');
+						}
 					}
 					else if (cx == ';')
 					{

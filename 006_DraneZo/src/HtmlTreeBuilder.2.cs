@@ -226,9 +226,9 @@ internal sealed partial class HtmlTreeBuilder : syn
             return;
         }
         // A run of characters is appended to an existing trailing text node (type 3) rather than
-        // adding a sibling, so adjacent character tokens merge into one node. This only looks at
-        // the parent's last child, even when the insertion point is before a reference node.
-        if (location.fbkg().LastChild != null && location.fbkg().LastChild.NodeType == 3)
+        // adding a sibling, so adjacent character tokens merge into one node. This only applies
+        // when appending at the end, not when the insertion point is before a reference node.
+        if (location.fbkh() == null && location.fbkg().LastChild != null && location.fbkg().LastChild.NodeType == 3)
         {
             ((axx)(object)location.fbkg().LastChild).__n6f9a28f2bc252fa0ae672941(a.dexy());
             return;

@@ -86,27 +86,33 @@ internal sealed class HtmlTreeBuilder : ReportingBase
             ProcessToken(HtmlToken.bdqo(GetAtomTable(), Config2.ActionKeys.ActionKey024));
             GetTokenizer().SetState(TokenizerState.PlainText);
         }
-        while (running)
+        try
         {
-            // Cancellation is checked once per token, before the next token is read. Before the
-            // exception is thrown, the history queue is put into draining, the selection state is
-            // updated, and the queue is cleared and resumed, so the session is left usable. On
-            // this path LogEnd and ReleaseReader are never reached.
-            if (cancellationToken.IsCancellationRequested)
+            while (running)
             {
-                LoggerExtensions.LogReset(Context.dzpi());
-                WorkQueue2 queue = Context.GetHistoryManager();
-                queue.StartDraining();
-                Context.GetSelectionState().gmyb();
-                queue.ClearQueue();
-                queue.Resume();
-                cancellationToken.ThrowIfCancellationRequested();
+                // Cancellation is checked once per token, before the next token is read. Before the
+                // exception is thrown, the history queue is put into draining, the selection state is
+                // updated, and the queue is cleared and resumed, so the session is left usable. On
+                // this path LogEnd is never reached.
+                if (cancellationToken.IsCancellationRequested)
+                {
+                    LoggerExtensions.LogReset(Context.dzpi());
+                    WorkQueue2 queue = Context.GetHistoryManager();
+                    queue.StartDraining();
+                    Context.GetSelectionState().gmyb();
+                    queue.ClearQueue();
+                    queue.Resume();
+                    cancellationToken.ThrowIfCancellationRequested();
+                }
+                HtmlToken token = tokenizer.NextToken();
+                ProcessToken(token);
             }
-            HtmlToken token = tokenizer.NextToken();
-            ProcessToken(token);
+            LoggerExtensions.LogEnd(Context.dzpi());
         }
-        LoggerExtensions.LogEnd(Context.dzpi());
-        tokenizer.ReleaseReader();
+        finally
+        {
+            tokenizer.ReleaseReader();
+        }
         return feta;
     }
 
@@ -194,6 +200,7 @@ internal sealed class HtmlTreeBuilder : ReportingBase
             HtmlToken token = tokenizer.NextToken();
             ProcessToken(token);
         }
+        tokenizer.ReleaseReader();
         // With a context, the result is the synthetic root's children. Without one, it is the new
         // document's children. ToList copies them at this point.
         return Node4.NodeAccess.GetChildNodeList(context != null ? root : feta).ToList<Node4>();
@@ -266,9 +273,9 @@ internal sealed class HtmlTreeBuilder : ReportingBase
     }
 
     /// <summary>
-    /// Nothing is inserted when the location is the document node (nodeType 9). Text merges into
-    /// the parent's last child when that child is a text node (nodeType 3). Otherwise a new text
-    /// node is created.
+    /// Nothing is inserted when the location is the document node (nodeType 9). When appending at
+    /// the end, text merges into the parent's last child when that child is a text node (nodeType
+    /// 3). Otherwise a new text node is created.
     /// </summary>
     public void InsertComment(HtmlToken.CharacterToken token)
     {
@@ -277,7 +284,7 @@ internal sealed class HtmlTreeBuilder : ReportingBase
         {
             return;
         }
-        if (location.GetFirst().LastChild != null && location.GetFirst().LastChild.NodeType == 3)
+        if (location.GetSecond() == null && location.GetFirst().LastChild != null && location.GetFirst().LastChild.NodeType == 3)
         {
             ((TextNode5)location.GetFirst().LastChild).__n1d4f4ca3a95a71eedb6125e5(token.bdsd());
             return;

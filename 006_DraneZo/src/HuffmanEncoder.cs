@@ -17,9 +17,9 @@ internal sealed class HuffmanEncoder
     {
         this.writer = writer;
         this.symbolCount = symbolCount;
-        // For 257 to 511 symbols this is the bit count of the highest index above 256, e.g. 300
+        // For 258 to 511 symbols this is the bit count of the highest index above 256, e.g. 300
         // symbols gives BitLength(43) = 6.
-        if (symbolCount > 256 && symbolCount < 512)
+        if (symbolCount > 257 && symbolCount < 512)
         {
             extraBits = BitLength(symbolCount - 257);
         }

@@ -25,9 +25,9 @@ internal sealed class HuffmanTree
     public HuffmanTree(int count)
     {
         symbolCount = count;
-        // When count is between 257 and 511 the starting weights are skewed instead of uniform.
+        // When count is between 258 and 511 the starting weights are skewed instead of uniform.
         // For example, count 300 gives HighestBitIndex(43), which is 6.
-        int num = ((count > 256 && count < 512) ? HighestBitIndex(count - 257) : 0);
+        int num = ((count > 257 && count < 512) ? HighestBitIndex(count - 257) : 0);
         leaves = new short[count];
         int num2 = 2 * count;
         nodes = new HuffmanNode[num2];

@@ -61,6 +61,7 @@ internal sealed class HuffmanTreeCoder : IScanner
 
     protected override void LoadActiveRecord()
     {
+        isShiftActive = false;
         // A non-positive fqgm leaves the shift inactive.
         if (bopq().fqgm() <= 0)
         {

@@ -266,14 +266,13 @@ internal sealed class JsonFormatter
 		if (obj == null) return string.Empty;
 
 		Type type = obj.GetType();
-		// Any generic type is written as a JSON array of its items; the cast throws if that type
-		// is not enumerable.
-		if (type.IsGenericType)
+		// Any generic enumerable type is written as a JSON array of its items.
+		if (type.IsGenericType && obj is IEnumerable)
 		{
 			StringBuilder sb = new StringBuilder("[");
 			foreach (var item in (IEnumerable)obj)
 			{
-				sb.Append(Serialize(item));
+				sb.Append(GetFormattedJson(item));
 				sb.Append(endl);
 			}
 			// Only removes a trailing separator, so an empty sequence still yields "[]".
@@ -311,10 +310,10 @@ internal sealed class JsonFormatter
 		{
 			return value.ToString().ToLower();
 		}
-		// Numbers use ToString with the current culture.
+		// Numbers use ToString with the invariant culture.
 		if (value is int || value is long || value is float || value is double)
 		{
-			return value.ToString();
+			return ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		if (value is DateTime time)
 		{
@@ -333,8 +332,12 @@ internal sealed class JsonFormatter
 		StringBuilder sb = new StringBuilder(value.Length);
 		foreach (char c in value)
 		{
-			// Only quotes and backslashes are escaped; control characters pass through as they
-			// are.
+			// Quotes and backslashes are escaped; control characters are written as \u escapes.
+			if (c < ' ')
+			{
+				sb.Append("\\u").Append(((int)c).ToString("x4"));
+				continue;
+			}
 			if (c == '\"' || c == '\\')
 				sb.Append('\\');
 			sb.Append(c);

@@ -233,7 +233,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                     }
                     // With round or square caps, one pen width moves from the first gap to the
                     // first dash. The length of that dash-gap pair stays the same.
-                    if (lineCap != LineCap.Flat)
+                    if (lineCap != LineCap.Flat && dashes.Length > 1)
                     {
                         dashes[0] = dashes[0] + 1f;
                         dashes[1] = dashes[1] - 1f;
@@ -454,7 +454,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
     {
         bool ownsBitmap = false;
         var bitmap = ((BitmapSurface)surface).Capture();
-        System.Drawing.Bitmap composed;
+        System.Drawing.Bitmap composed = null;
         System.IO.MemoryStream stream = null;
         System.Drawing.Drawing2D.Matrix matrix = null;
         try
@@ -508,6 +508,10 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
         }
         finally
         {
+            if (composed != null)
+            {
+                composed.Dispose();
+            }
             if (ownsBitmap && bitmap != null)
             {
                 bitmap.Dispose();
@@ -551,6 +555,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                 paintMatrix.Multiply(new PathProvider(1.0F, 0.0F, 0.0F, -1.0F, 0.0F, (float)textureBrush.Image.Height));
                 textureBrush.Transform = ((PathProvider)paintMatrix).Produce();
                 pageGraphics.FillPath(textureBrush, outline);
+                textureBrush.Dispose();
             }
             else if (paint is PatternPaint)
             {
@@ -865,7 +870,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
             int? id = other.GetId();
             if (id.HasValue)
             {
-                this.IsSameGroup(current, id.Value);
+                return this.IsSameGroup(current, id.Value);
             }
         }
         return false;
@@ -920,6 +925,8 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                             // Reset on every pass, so the loop ends as soon as one attempt
                             // succeeds.
                             result = BitmapFactory.AttemptResult.Done;
+                            System.Drawing.Bitmap bitmap = null;
+                            System.Drawing.Graphics graphics = null;
                             try
                             {
                                 int width;
@@ -930,7 +937,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                                 // the resolution below is scaled the same way, so the physical
                                 // size stays the same.
                                 factory.FitSize(this.compositor.GetBaseBitmap().Width, this.compositor.GetBaseBitmap().Height, 3, out width, out height, out scale);
-                                System.Drawing.Bitmap bitmap = BitmapFactory.CreateBitmap(width, height, this.pixelFormat);
+                                bitmap = BitmapFactory.CreateBitmap(width, height, this.pixelFormat);
                                 if (scale != 1f)
                                 {
                                     bitmap.SetResolution(this.compositor.GetBaseBitmap().HorizontalResolution * scale, this.compositor.GetBaseBitmap().VerticalResolution * scale);
@@ -939,7 +946,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                                 {
                                     bitmap.SetResolution(this.compositor.GetBaseBitmap().HorizontalResolution, this.compositor.GetBaseBitmap().VerticalResolution);
                                 }
-                                System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
+                                graphics = System.Drawing.Graphics.FromImage(bitmap);
                                 // A white fill under the base bitmap turns the transparent page
                                 // areas white in the finished image.
                                 graphics.FillRectangle(System.Drawing.Brushes.White, 0, 0, width, height);
@@ -947,10 +954,19 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                                 graphics.InterpolationMode = imageOptions.HighQualityInterpolation ? InterpolationMode.HighQualityBicubic : interpolationMode;
                                 graphics.TextRenderingHint = textRenderingHint;
                                 graphics.DrawImage(this.compositor.GetBaseBitmap(), 0, 0, bitmap.Width, bitmap.Height);
+                                graphics.Dispose();
                                 this.displaySurface = new BitmapSurface(bitmap);
                             }
                             catch (System.Exception exception)
                             {
+                                if (graphics != null)
+                                {
+                                    graphics.Dispose();
+                                }
+                                if (bitmap != null)
+                                {
+                                    bitmap.Dispose();
+                                }
                                 // Only out-of-memory errors are retried, each time with the next
                                 // attempt from the factory. Once it reports Failed, or for any
                                 // other error, the exception is rethrown.
@@ -1066,6 +1082,10 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
                 this.DrawSystemString(text, position, font, node.GetFont().GetFormat(), brush);
                 this.compositor.GetGraphicsFor(this.GetBlendMode()).Transform = previousTransform;
             }
+        }
+        if (this.fontCache == null)
+        {
+            font.Dispose();
         }
     }
 
@@ -1607,7 +1627,7 @@ internal sealed class IPageBitmap : GraphicsRendererBase2, IContextHolder
 
     private LayerCompositor.PlacementKind GetPlacement(INullableFlags group)
     {
-        if ((group as TransparencyGroup).GetColorSpace() is CmykTransform)
+        if (group is TransparencyGroup && ((TransparencyGroup)group).GetColorSpace() is CmykTransform)
         {
             return LayerCompositor.PlacementKind.Cmyk;
         }

@@ -86,8 +86,9 @@ internal sealed class IccColorValue : ColorValue3
 			input[i] = ewls[i];
 		}
 
-		// Rewinds the profile stream because an earlier conversion may have read it.
+		// Rewinds the profile streams because an earlier conversion may have read them.
 		profileSource.cikj().Seek(0, SeekOrigin.Begin);
+		samplingProfile.Seek(0, SeekOrigin.Begin);
 		var transform = new ColorTransform();
 		transform.axra(profileSource.cikj());
 		// The colour's own profile is added first, then the shared embedded profile; the result

@@ -109,6 +109,7 @@ internal sealed class IdRemapper
         // Number 0 always holds the font's own object 0, whether or not any kept identifier refers
         // to it.
         objects[0u] = font.ResolveObject(0u);
+        newNumbers[0u] = 0u;
         uint number = 1u;
         // Collected keys are sorted, so new numbers follow the old order without gaps; with old
         // objects 0, 5 and 9, 5 becomes 1 and 9 becomes 2.
@@ -206,8 +207,7 @@ internal sealed class IdRemapper
         {
             ShapeContainer target = item.GetTarget();
             uint oldId = ((SymbolKey)target.GetStyle().GetPaint()).GetRawValue();
-            // Every referenced number was collected, so this lookup finds it, except for an object
-            // 0 that was never collected.
+            // Every referenced number was collected or is 0, so this lookup finds it.
             uint newId = newNumbers[oldId];
             target.GetStyle().SetPaint(new SymbolKey(newId));
             if (target is ItemCollection20 nested)

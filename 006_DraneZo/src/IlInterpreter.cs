@@ -169,7 +169,7 @@ internal sealed partial class IlInterpreter
 				Type underlying = Enum.GetUnderlyingType(b.__n2a51757236a89e5a5905a299().GetType());
 				if ((object)underlying == (object)typeof(long) || (object)underlying == (object)typeof(ulong))
 					return hkex(a, new Int64Item(Convert.ToInt64(b.__n2a51757236a89e5a5905a299())), unsigned);
-				return hkex(a, new Int32Item(Convert.ToInt32(b.__n2a51757236a89e5a5905a299())), unsigned);
+				return hkex(a, new Int64Item(Convert.ToInt64(b.__n2a51757236a89e5a5905a299())), unsigned);
 			}
 		}
 		// Doubles divide only with doubles; division by zero yields infinity or NaN, no exception.
@@ -254,10 +254,12 @@ internal sealed partial class IlInterpreter
 			case 13:
 				result = ((Int64Item)(object)value).adny();
 				break;
-			// Enum values go through UInt64 first, so with the overflow check a value above
-			// long.MaxValue throws OverflowException.
+			// Enum values with a UInt64 underlying type go through UInt64 first, so with the
+			// overflow check a value above long.MaxValue throws OverflowException.
 			case 19:
-				if (overflowCheck)
+				if (Convert.GetTypeCode(((EnumItem)(object)value).adck()) != TypeCode.UInt64)
+					result = Convert.ToInt64(((EnumItem)(object)value).adck());
+				else if (overflowCheck)
 					result = checked((long)Convert.ToUInt64(((EnumItem)(object)value).adck()));
 				else
 					result = (long)Convert.ToUInt64(((EnumItem)(object)value).adck());

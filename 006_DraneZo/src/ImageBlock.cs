@@ -8,6 +8,9 @@ internal class ImageBlock : CachedResource2
     private float imageHeight;
     private float? fitWidth;
     private float? fitHeight;
+    private float fitContainerWidth;
+    private float fitContainerHeight;
+    private dao fitType;
 
     private System.Lazy<byte[]> imageData;
     protected void InitializeImage(System.Lazy<byte[]> imageData, CodecKind imageFormat, SizeF imageSize, float horizontalResolution, float verticalResolution)
@@ -30,9 +33,9 @@ internal class ImageBlock : CachedResource2
 
     public override Tuple<float, float> ComputeFitSize(float containerWidth, float containerHeight, dao type)
     {
-        // Once any size is computed it is cached, and later calls return it whatever container or
-        // mode they pass.
-        if (fitHeight.HasValue && fitWidth.HasValue)
+        // Once a size is computed it is cached, and later calls with the same container and mode
+        // return it.
+        if (fitHeight.HasValue && fitWidth.HasValue && fitContainerWidth == containerWidth && fitContainerHeight == containerHeight && fitType == type)
             return new Tuple<float, float>(fitWidth.Value, fitHeight.Value);
 
         // This is container width over height: 300x100 gives 3. Under Scale with eisb() of 2, the
@@ -84,6 +87,9 @@ internal class ImageBlock : CachedResource2
         }
         fitWidth = w;
         fitHeight = h;
+        fitContainerWidth = containerWidth;
+        fitContainerHeight = containerHeight;
+        fitType = type;
         return new Tuple<float, float>(w, h);
     }
 

@@ -74,9 +74,9 @@ internal class ImageBuffer2 : IGraphicsState {
     }
     [System.Runtime.CompilerServices.SpecialName]
     public virtual void SetMatrix(jqx value) {
-        _mode = value;
         // Changing the mode replaces the current descriptor with one built for that mode.
         _font = GetFontByMatrix(value);
+        _mode = value;
     }
     /// <summary>
     /// The header counts as 8 bytes: a hint byte, three skipped bytes, then height and width. When
@@ -209,7 +209,9 @@ internal class ImageBuffer2 : IGraphicsState {
                     break;
                 case jqx.Format:
                     // Rebuilds from the stored _mode and keeps the result in _font as well.
-                    _font = GetFontByMatrix(_mode);
+                    if (!_mode.Equals(jqx.Format)) {
+                        _font = GetFontByMatrix(_mode);
+                    }
                     b = _font;
                     break;
                 default:

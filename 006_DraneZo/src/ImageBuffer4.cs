@@ -23,6 +23,7 @@ internal sealed class ImageBuffer4 : IDisposable
 	{
 		stream = new MemoryStream();
 		canvas.Save(stream, CodecKind.Png, 100);
+		stream.Seek(0L, SeekOrigin.Begin);
 	}
 
 	public ImageBuffer4(IImageData2 data, IGraphicsBackend backend)
@@ -93,8 +94,8 @@ internal sealed class ImageBuffer4 : IDisposable
 		int num = (int)Math.Ceiling(region.Width);
 		int num2 = (int)Math.Ceiling(region.Height);
 		IBitmapCanvas canvas = context.DrawLine(num, num2);
-		Rectangle destRect = new Rectangle((int)region.X, (int)region.Y, num, num2);
-		Rectangle sourceRect = new Rectangle(0, 0, canvas.GetWidth(), canvas.GetHeight());
+		Rectangle destRect = new Rectangle(0, 0, canvas.GetWidth(), canvas.GetHeight());
+		Rectangle sourceRect = new Rectangle((int)region.X, (int)region.Y, num, num2);
 		canvas.DrawImage(destRect, sourceRect, source);
 		return canvas;
 	}

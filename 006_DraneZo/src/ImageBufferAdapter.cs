@@ -16,10 +16,10 @@ internal sealed class ImageBufferAdapter : ImageEncoderBase
 	{
 		this.source = source;
 		this.channelIndex = channelIndex;
-		// Width is taken from the source's Height and height from its Width, so the adapter's
-		// dimensions are transposed relative to the source.
-		width = source.Height;
-		height = source.Width;
+		// Width and height are taken from the source's Width and Height, so the adapter's
+		// dimensions match the source.
+		width = source.Width;
+		height = source.Height;
 		InitializeBuffer(new BufferView(this.source, this.channelIndex));
 	}
 

@@ -29,10 +29,8 @@ internal sealed class ImageCache : IDisposable
             if (stream == null)
             {
                 byte[] array = Convert.FromBase64String(StringTable5.Lookup(-843595987));
-                using (MemoryStream stream2 = new MemoryStream(array))
-                {
-                    bitmap = new Bitmap(stream2);
-                }
+                MemoryStream stream2 = new MemoryStream(array);
+                bitmap = new Bitmap(stream2);
                 entry = new ImageCacheEntry(StringTable5.Lookup(-843595894), StringTable5.Lookup(-844738572));
             }
             else
@@ -49,6 +47,10 @@ internal sealed class ImageCache : IDisposable
         catch (Exception)
         {
             // Nothing is cached on failure, so a later call for the same path tries again.
+            if (stream != null)
+            {
+                stream.Dispose();
+            }
             entry = null;
         }
         return entry;

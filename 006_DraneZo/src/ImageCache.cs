@@ -81,8 +81,11 @@ internal class ImageCache : IDisplayState
 		// first.
 		set
 		{
-			source = value;
 			current = CreateSource(value);
+			if (!value.Equals(ElementRef.Previous))
+			{
+				source = value;
+			}
 		}
 	}
 
@@ -273,8 +276,9 @@ internal class ImageCache : IDisplayState
 
 	public virtual ColorValue8 ApplyStep(ColorValue8 a)
 	{
-		current.SetStyle(a);
-		return current.CreateStyle();
+		ImageTile tile = current ?? new DefaultColorSource();
+		tile.SetStyle(a);
+		return tile.CreateStyle();
 	}
 
 	/// <summary>

@@ -133,6 +133,10 @@ internal sealed class ImageCache2
                 {
                     string attribute = xmlReader.GetAttribute(StringDecoder2.GetString(1580724628));
                     string attribute2 = xmlReader.GetAttribute(StringDecoder2.GetString(1580725828));
+                    if (attribute == null || attribute2 == null)
+                    {
+                        return false;
+                    }
                     width = ParseSize(attribute);
                     height = ParseSize(attribute2);
                     // Only the first matching start element is read; the sizes of later ones are
@@ -146,8 +150,8 @@ internal sealed class ImageCache2
 
     private int ParseSize(string source)
     {
-        // int.Parse throws on null or on text left without digits, so a missing width or height
-        // attribute raises an exception rather than returning false.
+        // int.Parse throws on null or on text left without digits; callers check for a missing
+        // width or height attribute before calling.
         return int.Parse(DraneZo.Text.RegexManager.ReplaceMatches(source, StringDecoder2.GetString(1580942778), string.Empty, RegexOptions.Compiled));
     }
 
@@ -313,23 +317,35 @@ internal sealed class ImageCache2
     private MemoryStream GetFileContent(DraneZo.XImage image, int width, int height)
     {
         Bitmap bitmap2;
+        MemoryStream result = new MemoryStream();
         using (MemoryStream memoryStream = new MemoryStream())
         {
             image.Save(memoryStream, ImageFormat.Png);
-            Bitmap bitmap = (Bitmap)System.Drawing.Image.FromStream(memoryStream);
-            if (IsEnabled())
+            using (Bitmap bitmap = (Bitmap)System.Drawing.Image.FromStream(memoryStream))
             {
-                bitmap2 = bitmap;
-            }
-            else
-            {
-                // Scales the decoded bitmap to exactly width by height pixels before encoding it
-                // as PNG again.
-                bitmap2 = new Bitmap(bitmap, width, height);
+                if (IsEnabled())
+                {
+                    bitmap2 = bitmap;
+                }
+                else
+                {
+                    // Scales the decoded bitmap to exactly width by height pixels before encoding it
+                    // as PNG again.
+                    bitmap2 = new Bitmap(bitmap, width, height);
+                }
+                try
+                {
+                    bitmap2.Save(result, ImageFormat.Png);
+                }
+                finally
+                {
+                    if (bitmap2 != bitmap)
+                    {
+                        bitmap2.Dispose();
+                    }
+                }
             }
         }
-        MemoryStream result = new MemoryStream();
-        bitmap2.Save(result, ImageFormat.Png);
         return result;
     }
 

@@ -40,9 +40,9 @@ internal sealed class ImageCache3 : IDisposable
         var fs = filterManager.OpenStream(source);
 
         ImageCacheEntry pimage;
+        Bitmap img = null;
         try
         {
-            Bitmap img;
             if (fs != null)
             {
                 img = new Bitmap(fs);
@@ -50,10 +50,8 @@ internal sealed class ImageCache3 : IDisposable
             }
             else
             {
-                using (var ms = new MemoryStream(Convert.FromBase64String(StringDecoder2.GetString(1579565842))))
-                {
-                    img = new Bitmap(ms);
-                }
+                var ms = new MemoryStream(Convert.FromBase64String(StringDecoder2.GetString(1579565842)));
+                img = new Bitmap(ms);
 
                 // Every missing source produces an entry with this fixed name, but it is still
                 // cached under its own key.
@@ -74,6 +72,8 @@ internal sealed class ImageCache3 : IDisposable
         catch (Exception)
         {
             // Exceptions may occur if image could not be opened or image is of incorrect size
+            if (img != null) img.Dispose();
+            if (fs != null) fs.Dispose();
             return null;
         }
     }

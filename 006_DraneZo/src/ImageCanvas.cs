@@ -150,6 +150,10 @@ internal sealed class ImageCanvas : RenderContext7
 		finally
 		{
 			graphics.Dispose();
+			if (brush != null)
+			{
+				brush.Dispose();
+			}
 		}
 	}
 
@@ -170,16 +174,26 @@ internal sealed class ImageCanvas : RenderContext7
 	public override void DrawImage(SizeF size, PointF location, byte[] data, CropMargins margins, string name)
 	{
 		Image image = null;
+		MemoryStream stream = null;
 		Graphics graphics = Graphics.FromImage(surface);
 		try
 		{
-			Image image2 = Image.FromStream(new MemoryStream(data));
+			stream = new MemoryStream(data);
+			Image image2 = Image.FromStream(stream);
 			image = image2;
 			graphics.DrawImage(image, location.X, location.Y, image.Width, image.Height);
 		}
 		finally
 		{
 			graphics.Dispose();
+			if (image != null)
+			{
+				image.Dispose();
+			}
+			if (stream != null)
+			{
+				stream.Dispose();
+			}
 		}
 	}
 

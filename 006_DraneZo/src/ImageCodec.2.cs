@@ -499,7 +499,7 @@ internal static class ImageCodec
 		{
 			throw new InvalidOperationException(StringTable5.Lookup(-845051688));
 		}
-		int fileSize = 62 + imageData.Length * 2;
+		int fileSize = 62 + StreamCopier.AlignUp(stride, 4) * height;
 		byte[] array = new byte[fileSize];
 		using MemoryStream output = new MemoryStream(array);
 		BinaryWriter writer = new BinaryWriter(output);
@@ -640,7 +640,7 @@ internal static class ImageCodec
 	{
 		ushort length = reader.ReadUInt16();
 		reader.GetBaseStream().Seek(7L, SeekOrigin.Current);
-		short units = reader.ReadInt16();
+		short units = (short)reader.GetBaseStream().ReadByte();
 		ushort xDensity = reader.ReadUInt16();
 		ushort yDensity = reader.ReadUInt16();
 		switch (units)
@@ -860,8 +860,8 @@ internal static class ImageCodec
 		binaryWriter.Write((ushort)0);
 		binaryWriter.Write(5u);
 		binaryWriter.Write((ushort)524);
-		binaryWriter.Write((ushort)(width + 1));
 		binaryWriter.Write((ushort)(height + 1));
+		binaryWriter.Write((ushort)(width + 1));
 		binaryWriter.Write(3u);
 		binaryWriter.Write((ushort)0);
 		binaryWriter.Close();
@@ -1366,6 +1366,7 @@ internal static class ImageCodec
 		{
 			sizeF = new SizeF(96f, 96f);
 		}
+		stream.Position = 0L;
 		return RenderScaled(stream, sizeF);
 	}
 
@@ -1394,7 +1395,7 @@ internal static class ImageCodec
 			graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			graphics.DrawImage(image, 0, 0);
 		}
-		using TempFileStream output = new TempFileStream();
+		TempFileStream output = new TempFileStream();
 		bitmap.Save(output, ImageFormat.Png);
 		return output;
 	}

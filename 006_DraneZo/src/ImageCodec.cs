@@ -37,8 +37,8 @@ internal static class ImageCodec
             {
 
                 using (Graphics graphics = Graphics.FromImage(bitmap))
+                using (ImageAttributes attributes = new ImageAttributes())
                 {
-                    ImageAttributes attributes = new ImageAttributes();
                     ColorMatrix matrix = new ColorMatrix { Matrix33 = opacity };
                     attributes.SetColorMatrix(matrix);
                     graphics.DrawImage(image, new Rectangle(0, 0, bitmap.Width, bitmap.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
@@ -615,7 +615,7 @@ internal static class ImageCodec
         else
         {
             int offset;
-            int totalSize = 62 + pixels.Length * 2;
+            int totalSize = 62 + DataHelpers.AlignUp(rowLength, 4) * height;
             byte[] result = new byte[totalSize];
 
             using (MemoryStream stream = new MemoryStream(result))
@@ -767,7 +767,7 @@ internal static class ImageCodec
                         width = ((bits[0] | ((bits[1] & 63) << 8)) + 1);
                         int low = (bits[1] & 192) >> 6;
                         int middle = bits[2] << 2;
-                        int high = (bits[3] & 3) << 10;
+                        int high = (bits[3] & 15) << 10;
                         height = ((low | middle | high) + 1);
                     }
                 }
@@ -1158,8 +1158,8 @@ internal static class ImageCodec
         writer.Write((ushort)0);
         writer.Write((uint)5);
         writer.Write((ushort)524);
-        writer.Write((ushort)(width + 1));
         writer.Write((ushort)(height + 1));
+        writer.Write((ushort)(width + 1));
         writer.Write((uint)3);
         writer.Write((ushort)0);
         writer.Close();

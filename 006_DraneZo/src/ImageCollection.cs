@@ -672,13 +672,14 @@ internal sealed class ImageCollection : ImageBase2
     }
 
     /// <summary>
-    /// There is no BeginUpdate here, but EndUpdate still runs in finally, so the update calls are
-    /// unbalanced.
+    /// BeginUpdate and EndUpdate are paired in try/finally, so a failing frame still closes the
+    /// update.
     /// </summary>
     public override void PaintChildren(int width, Anchor anchor)
     {
         lock (SyncRoot)
         {
+            BeginUpdate();
             try
             {
                 VerifyNotDisposed();
@@ -695,12 +696,13 @@ internal sealed class ImageCollection : ImageBase2
     }
 
     /// <summary>
-    /// Same as PaintChildren: EndUpdate runs without a matching BeginUpdate.
+    /// Same as PaintChildren: BeginUpdate and EndUpdate are paired in try/finally.
     /// </summary>
     public override void PaintChildrenOutline(int height, Anchor anchor)
     {
         lock (SyncRoot)
         {
+            BeginUpdate();
             try
             {
                 VerifyNotDisposed();

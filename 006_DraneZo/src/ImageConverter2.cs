@@ -30,9 +30,8 @@ internal static class ImageConverter2
 
                 break;
         }
-        // GetBuffer can return trailing unused bytes past the stream length, so callers may
-        // receive a longer array.
-        return memoryStream.GetBuffer();
+        // ToArray returns only the bytes up to the stream length.
+        return memoryStream.ToArray();
     }
 
     /// <summary>
@@ -41,13 +40,13 @@ internal static class ImageConverter2
     /// </summary>
     internal static byte[] EnsureSupported(byte[] a)
     {
-        if (IsSupportedFormat(a))
-        {
-            return a;
-        }
-
         try
         {
+            if (IsSupportedFormat(a))
+            {
+                return a;
+            }
+
             using ManagedImage image = new ManagedImage(a);
             return EncodeImage(image);
         }

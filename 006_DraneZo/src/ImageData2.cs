@@ -293,22 +293,24 @@ internal sealed class ImageData2
                         {
                             bytes = GetBytes(text, encoding);
                         }
-                        int byteCount = CountBinary(text, bytes, position);
+                        int byteCount = CountBinary(text.Substring(position), GetBytes(text.Substring(position), encoding), 0);
                         if (byteCount == 0)
                         {
                             byteCount = 1;
                         }
+                        int byteStart = GetBytes(text.Substring(0, position), encoding).Length;
+                        int runLength = GetBytes(text.Substring(position, byteCount), encoding).Length;
                         // A single byte met while in text uses a shift, so the mode stays text.
-                        if (byteCount == 1 && current == CompactionMode.Text)
+                        if (runLength == 1 && current == CompactionMode.Text)
                         {
-                            EncodeBinary(bytes, position, 1, CompactionMode.Text, result);
+                            EncodeBinary(bytes, byteStart, 1, CompactionMode.Text, result);
                         }
                         else
                         {
                             // Byte offsets come from re-encoding the prefix and run, because
                             // multi-byte characters shift byte positions away from character
                             // positions.
-                            EncodeBinary(bytes, GetBytes(text.Substring(0, position), encoding).Length, GetBytes(text.Substring(position, byteCount), encoding).Length, current, result);
+                            EncodeBinary(bytes, byteStart, runLength, current, result);
                             current = CompactionMode.Byte;
                             subMode = TextSubMode.Alpha;
                         }
@@ -643,7 +645,7 @@ internal sealed class ImageData2
         }
 
         /// <summary>
-        /// Char.IsDigit is also true for non-ASCII Unicode decimal digits.
+        /// Counts only ASCII decimal digits.
         /// </summary>
         private static int CountDigits(string text, int start)
         {
@@ -653,7 +655,7 @@ internal sealed class ImageData2
             if (index < length)
             {
                 char ch = text[index];
-                while (Char.IsDigit(ch) && index < length)
+                while (ch >= '0' && ch <= '9' && index < length)
                 {
                     count++;
                     index++;
@@ -678,7 +680,7 @@ internal sealed class ImageData2
             for (index = start; index < length;)
             {
                 char ch = text[index];
-                for (digits = 0; (digits < 13) && Char.IsDigit(ch) && (index < length); digits++)
+                for (digits = 0; (digits < 13) && (ch >= '0' && ch <= '9') && (index < length); digits++)
                 {
                     index++;
                     if (index < length)

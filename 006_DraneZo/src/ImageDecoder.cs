@@ -171,13 +171,16 @@ internal sealed class ImageDecoder
 		{
 			if (bitsPerComponent == 1)
 			{
-				// For 1-bit samples the XOR is applied eight bytes at a time; this depends on the
-				// shown loop step.
+				// For 1-bit samples each bit is XORed with the decoded bit one pixel to the left,
+				// one bit at a time across every byte.
 				ulong bits = buffer[bytesPerPixel - 1];
-				for (int j = bytesPerPixel; j < bufferSize; j += 8)
+				for (int j = bytesPerPixel; j < bufferSize; j++)
 				{
-					bits = (bits << 8) | buffer[j];
-					buffer[j] = (byte)(buffer[j] ^ (bits >> colors));
+					for (int b = 7; b >= 0; b--)
+					{
+						bits = (bits << 1) | ((ulong)(buffer[j] >> b & 1) ^ (bits >> (colors - 1) & 1));
+					}
+					buffer[j] = (byte)bits;
 				}
 			}
 			else if (bitsPerComponent == 8)

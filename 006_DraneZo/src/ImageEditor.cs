@@ -162,6 +162,7 @@ internal sealed class ImageEditor : ActionBase3
 		graphics.DrawImage(CurrentImage, rectangle, 0f, 0f, rectangleF.Width, rectangleF.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
 		CurrentImage = bitmap;
 		graphics.Dispose();
+		imageAttributes.Dispose();
 		// The other side follows only when the proportion key holds the matching value and this
 		// call is not itself a linked one. The linked flag stops height and width from calling
 		// each other without end.
@@ -192,6 +193,7 @@ internal sealed class ImageEditor : ActionBase3
 		graphics.DrawImage(CurrentImage, rectangle, 0f, 0f, rectangleF.Width, rectangleF.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
 		CurrentImage = bitmap;
 		graphics.Dispose();
+		imageAttributes.Dispose();
 		if (!cqmk.ContainsKey(StringTable5.Lookup(-844677751)) || linked || !(cqmk[StringTable5.Lookup(-844677751)] as FactoryProduct226).ancr.Equals(StringTable5.Lookup(-844677733)))
 		{
 			return;
@@ -223,6 +225,7 @@ internal sealed class ImageEditor : ActionBase3
 		graphics.DrawImage(CurrentImage, rectangle, 0f, 0f, rectangleF.Width, rectangleF.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
 		CurrentImage = bitmap;
 		graphics.Dispose();
+		imageAttributes.Dispose();
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ internal sealed class ImageElement3 : AnnotationBase {
 
     [System.Runtime.CompilerServices.SpecialName]
     public override System.Drawing.SizeF GetBoundsSize() {
-        return new System.Drawing.SizeF(this.image.Size.Width + this.__n51784e81864992371bdb898e().Top + this.__n51784e81864992371bdb898e().Right, this.image.Size.Height + this.__n51784e81864992371bdb898e().Left + this.__n51784e81864992371bdb898e().Bottom);
+        return new System.Drawing.SizeF(this.image.Size.Width + this.__n51784e81864992371bdb898e().Left + this.__n51784e81864992371bdb898e().Right, this.image.Size.Height + this.__n51784e81864992371bdb898e().Top + this.__n51784e81864992371bdb898e().Bottom);
     }
 
     public override Element4[] GetParts() {
@@ -22,7 +22,7 @@ internal sealed class ImageElement3 : AnnotationBase {
         // The anchor is built on the first call and then cached, so later changes to position or
         // margins do not move it.
         if (this.anchor == null) {
-            this.anchor = new ImageElement5(new System.Drawing.PointF(this.__nd00b7dcdcb04c8b0f5e35774().X + this.__n51784e81864992371bdb898e().Top, this.__nd00b7dcdcb04c8b0f5e35774().Y + this.__n51784e81864992371bdb898e().Left), (System.Drawing.SizeF)this.image.Size, (System.Drawing.Image)this.image);
+            this.anchor = new ImageElement5(new System.Drawing.PointF(this.__nd00b7dcdcb04c8b0f5e35774().X + this.__n51784e81864992371bdb898e().Left, this.__nd00b7dcdcb04c8b0f5e35774().Y + this.__n51784e81864992371bdb898e().Top), (System.Drawing.SizeF)this.image.Size, (System.Drawing.Image)this.image);
         }
 
         return this.anchor;

@@ -475,9 +475,9 @@ internal sealed partial class ImageElement3 : LinkElement
             {
                 return;
             }
-            // An active entry already marked failed (state 3), or a missing entry, ends validation
+            // An entry already marked failed (state 3), or a missing entry, ends validation
             // without raising events.
-            if (owner.m_active_image.GetState() == 3 || entry == null)
+            if (entry == null || entry.GetState() == 3)
             {
                 return;
             }

@@ -319,7 +319,7 @@ internal sealed partial class ImageElement4 : Canvas, ISessionScope, IDisposable
     /// </summary>
     private int ReadExifOrientation(byte[] data)
     {
-        if (data == null || data.Length == 0)
+        if (data == null || data.Length < 10)
         {
             return 0;
         }
@@ -331,7 +331,7 @@ internal sealed partial class ImageElement4 : Canvas, ISessionScope, IDisposable
             {
                 if (data[7] == 120 && data[8] == 105 && data[9] == 102)
                 {
-                    for (int index = 10; index < length - 1; index++)
+                    for (int index = 10; index < length - 1 && index + 9 < data.Length; index++)
                     {
                         // Tag 0x0112 is the orientation tag, and it is matched here in big-endian
                         // byte order only; its value is read from the 16-bit field eight bytes

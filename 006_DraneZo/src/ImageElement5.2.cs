@@ -26,7 +26,8 @@ internal sealed class ImageElement5 : Element4
     {
         if (source == null)
             return; 
-        source.Position = 0L; 
+        if (this.stream != null)
+            this.stream.Position = 0L; 
         // Only this overload sets SourceCopy. The other constructors leave the blend mode at the
         // enum's default value.
         this.SetColor(BlendMode5.SourceCopy);
@@ -123,7 +124,7 @@ internal sealed class ImageElement5 : Element4
                 ImageFormat imageFormat = this.GetFormat() != null ? this.GetFormat() : (ImageElement5.HasTransparency(this.image) ? ImageFormat.Png : ImageFormat.Jpeg);
                 MemoryStream memoryStream = new MemoryStream();
                 this.image.Save((Stream) memoryStream, imageFormat);
-                this.bytes = memoryStream.GetBuffer();
+                this.bytes = memoryStream.ToArray();
                 if (imageFormat == ImageFormat.Tiff)
                     ImageElement5.FixTiffPhotometric(this.bytes, this.image);
             }
@@ -161,11 +162,14 @@ internal sealed class ImageElement5 : Element4
     }
 
     /// <summary>
-    /// Runs only for a white-at-0, black-at-1 palette or when there is no palette. It patches the
-    /// TIFF PhotometricInterpretation tag (262) in place to 0 (WhiteIsZero).
+    /// Runs only for a white-at-0, black-at-1 palette or when there is no palette; a palette with
+    /// fewer than two entries (a non-indexed image) is left unpatched. It patches the TIFF
+    /// PhotometricInterpretation tag (262) in place to 0 (WhiteIsZero).
     /// </summary>
     private static void FixTiffPhotometric(byte[] data, Image source)
     {
+        if (source.Palette != null && source.Palette.Entries.Length < 2)
+            return;
         if (source.Palette != null)
         {
             int argb1 = source.Palette.Entries[0].ToArgb();
@@ -255,6 +259,8 @@ internal sealed class ImageElement5 : Element4
     /// </summary>
     public static ImageElement5 CreateBlankCopy(ImageElement5 source) {
         ImageElement5 copy = source.CloneShallow();
+        copy.stream = (Stream) null;
+        copy.image = (Image) null;
         copy.SetBytes(StreamCopier.beqd());
         copy.SetResources((CompileContext) null);
         return copy;
@@ -413,7 +419,10 @@ internal sealed class ImageElement5 : Element4
     {
         try
         {
-            return new ImageElement5(location, size, (Stream) source);
+            ImageElement5 element = new ImageElement5(location, size, (Stream) source);
+            // The data is taken out first, so the element does not keep the stream closed below.
+            element.SetBytes(element.GetBytes());
+            return element;
         }
         finally
         {
@@ -507,6 +516,8 @@ internal sealed class ImageElement5 : Element4
         try
         {
             ImageElement5 copy = this.CloneShallow();
+            copy.stream = (Stream) null;
+            copy.image = (Image) null;
             // Any exception from the scaling yields null instead of propagating.
             copy.SetBytes(ImageCodec.ScaleToDefault(this.GetBytes()));
             return copy;

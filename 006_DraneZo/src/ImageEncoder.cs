@@ -7,11 +7,13 @@ using DraneZo;
 
 /// <summary>
 /// Loads an image and re-encodes it as JPEG or JPEG 2000 according to the filter type. Dispose
-/// releases only the re-encoded image.
+/// releases the re-encoded image and then the loaded source.
 /// </summary>
 internal sealed class ImageEncoder : IDisposable
 {
 	private RasterImage image;
+
+	private RasterImage loadedImage;
 
 	private readonly ImageFilterType filterType = ImageFilterType.Jpeg;
 
@@ -100,6 +102,7 @@ internal sealed class ImageEncoder : IDisposable
 					image = new Jpeg2000Image(rasterImage);
 				}
 				TraceReporter.SendSimpleRecord(image);
+				loadedImage = rasterImage;
 				return;
 			}
 			catch (Exception)
@@ -123,6 +126,10 @@ internal sealed class ImageEncoder : IDisposable
 		if (image != null)
 		{
 			image.Dispose();
+		}
+		if (loadedImage != null)
+		{
+			loadedImage.Dispose();
 		}
 	}
 }

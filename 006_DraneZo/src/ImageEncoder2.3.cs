@@ -1,10 +1,12 @@
 /// <summary>
 /// Holds a JPEG or JPEG 2000 copy of a loaded raster image, chosen by the filter type. Dispose
-/// releases that copy.
+/// releases that copy and then the loaded image.
 /// </summary>
 internal sealed class ImageEncoder2 : System.IDisposable
 {
     private SelneNo.RasterImage image;
+
+    private SelneNo.RasterImage loadedImage;
 
     private readonly DraneZo.Document document;
 
@@ -89,6 +91,7 @@ internal sealed class ImageEncoder2 : System.IDisposable
                     this.image = new SelneNo.FileFormats.Jpeg2000.Jpeg2000Image(rasterImage);
                 }
                 Guard.emil(this.image);
+                this.loadedImage = rasterImage;
                 return;
             }
             catch (System.Exception)
@@ -110,6 +113,10 @@ internal sealed class ImageEncoder2 : System.IDisposable
         if (this.image != null)
         {
             ((SelneNo.DisposableObject)this.image).Dispose();
+        }
+        if (this.loadedImage != null)
+        {
+            ((SelneNo.DisposableObject)this.loadedImage).Dispose();
         }
     }
 }

@@ -126,9 +126,11 @@ internal sealed class ImageEncoder2 : XObjectContentWriter
 		try
 		{
 			using MemoryStream memoryStream = new MemoryStream();
-			using Stream stream = filter.Filter(memoryStream);
-			stream.Write(data, 0, data.Length);
-			return stream.Length;
+			using (Stream stream = filter.Filter(memoryStream))
+			{
+				stream.Write(data, 0, data.Length);
+			}
+			return memoryStream.ToArray().Length;
 		}
 		finally
 		{

@@ -46,11 +46,13 @@ internal class ImageExportJob : IRefreshable2
         {
             throw new SystemException(StringDecoder2.GetString(1581242458), ioError);
         }
-        catch (InvalidOperationException)
+        catch (InvalidOperationException opError)
         {
+            throw new SystemException(StringDecoder2.GetString(1581242458), opError);
         }
-        catch (SEHException)
+        catch (SEHException nativeError)
         {
+            throw new SystemException(StringDecoder2.GetString(1581242458), nativeError);
         }
     }
     /// <summary>

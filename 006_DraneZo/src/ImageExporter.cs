@@ -65,6 +65,10 @@ sealed class ImageExporter : IExpressionEvaluator2, IDisposable
                 throw new ArgumentException(StringDecoder2.GetString(1581224982), StringDecoder2.GetString(1581225955));
             }
             idv.ExportToStream(target, converteroptions);
+            if (settings.GetItems()[i].get_StreamKind() != NodeKind6.Stream)
+            {
+                otptStream.Dispose();
+            }
             if (settings.Outputs()[i].get_StreamKind() == NodeKind6.File)
             {
                 target.Dispose();
@@ -105,6 +109,10 @@ sealed class ImageExporter : IExpressionEvaluator2, IDisposable
             }
             renderOptions.PageSize(settings.GetSize());
             byte[][][] pages = idv.RenderPages(renderOptions);
+            if (settings.GetItems()[i].get_StreamKind() != NodeKind6.Stream)
+            {
+                otptStream.Dispose();
+            }
             List<byte[]> images = new List<byte[]>();
             foreach (byte[][] page in pages)
             {

@@ -70,13 +70,9 @@ internal sealed class ImageFrameSource : IGenericProvider<ResizableBox>, IBounde
 						key = target.fvia();
 						if (key.GetFirst() > 1)
 						{
-							target.fvip();
-							TraceLog.Write(StringTable5.Lookup(-844750478), this);
 							return;
 						}
 						AddFrames(key, ParseContainer(fileStream, fileName), fileName);
-						target.fvip();
-						TraceLog.Write(StringTable5.Lookup(-844750478), this);
 						return;
 					}
 					ItemReader reader = new ItemReader(fileStream);

@@ -62,6 +62,7 @@ internal sealed class ImageLoader : ResourceBase
 			}
 			if (System.IO.File.Exists(Context.Document.BasePath + StringTable5.Lookup(-844751177) + text))
 			{
+				LoadedImage.Dispose();
 				LoadedImage = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(Context.Document.BasePath + StringTable5.Lookup(-844751177) + text);
 				return;
 			}
@@ -110,7 +111,10 @@ internal sealed class ImageLoader : ResourceBase
 		System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(array);
 		try
 		{
-			LoadedImage = new System.Drawing.Bitmap(memoryStream);
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(memoryStream))
+			{
+				LoadedImage = new System.Drawing.Bitmap(bitmap);
+			}
 		}
 		finally
 		{

@@ -63,10 +63,11 @@ internal sealed class ImageLogger : StyleApplier3
     private static string SaveImage(byte[] externalFileContent)
     {
         using (var ms = new MemoryStream(externalFileContent))
+        using (var decodedImage = Image.FromStream(new BufferedStream(ms)))
         {
             // Decoding the image only finds its format; the bytes are saved as given, not
             // re-encoded.
-            var imageType = ImageTools.DetectImageFormat(Image.FromStream(new BufferedStream(ms)));
+            var imageType = ImageTools.DetectImageFormat(decodedImage);
             var imageExt = ImageTools.GetFormatName(imageType);
             // The name comes from a hash of the content, so identical images share one file and
             // are written only once.

@@ -98,6 +98,10 @@ internal static class ImageNormalizer
 		ushort num = 0;
 		using MemoryStream memoryStream = new MemoryStream(bytesWithImage);
 		ReaderAdapter reader = new ReaderAdapter(memoryStream);
+		if (memoryStream.Length < 4)
+		{
+			return false;
+		}
 		reader.ReadBigEndianUInt16();
 		ushort num2 = reader.ReadBigEndianUInt16();
 		num = num2;
@@ -105,8 +109,16 @@ internal static class ImageNormalizer
 		{
 			if ((uint)(num - 65504) > 2u && (uint)(num - 65517) > 1u)
 			{
+				if (memoryStream.Position + 2 > memoryStream.Length)
+				{
+					return false;
+				}
 				ushort num4 = reader.ReadBigEndianUInt16();
 				memoryStream.Seek((int)num4 - 2, SeekOrigin.Current);
+				if (memoryStream.Position + 2 > memoryStream.Length)
+				{
+					return false;
+				}
 				num = reader.ReadBigEndianUInt16();
 				continue;
 			}

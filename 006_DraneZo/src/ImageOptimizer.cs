@@ -113,6 +113,7 @@ internal sealed class ImageOptimizer
         encoderParameters.Param[0] = parameter;
         MemoryStream ms = new MemoryStream();
         bitmap.Save(ms, codecInfo, encoderParameters);
+        bitmap.Dispose();
 
         return ms;
     }
@@ -277,6 +278,7 @@ internal sealed class ImageOptimizer
             xImage.Save(imageStream, ImageFormat.Bmp);
             // Reloading from the BMP stream shows the pixel format, which chooses between the
             // indexed and the compressed path.
+            imageStream.Position = 0;
             Bitmap resultBitmap = (Bitmap)System.Drawing.Image.FromStream(imageStream);
             if (resultBitmap.PixelFormat == PixelFormat.Format1bppIndexed)
             {
@@ -289,6 +291,7 @@ internal sealed class ImageOptimizer
                 settings.SetResolution(GetJpegQuality());
                 result = XImageCollection.CreateImage(settings, GetPDFResources());
             }
+            resultBitmap.Dispose();
         }
         //  returning resulted PdfImage instance
         return result;

@@ -6,8 +6,8 @@ internal sealed class ImagePartCache
     private ItemSource _itemSource;
     private System.Collections.Generic.Dictionary<int, CachedPart> _blobs = new System.Collections.Generic.Dictionary<int, CachedPart>();
     /// <summary>
-    /// Ids handed out here start at 1; ids from AddPartWithId share the same dictionary, and a
-    /// clash makes Add throw.
+    /// Ids handed out here start at 1 and skip ids already taken by AddPartWithId, which shares the
+    /// same dictionary.
     /// </summary>
     private int _blobsCounter = 1;
 
@@ -22,8 +22,8 @@ internal sealed class ImagePartCache
     }
 
     /// <summary>
-    /// Returns the existing id when a cached part has the same content hash; otherwise assigns the
-    /// next counter value.
+    /// Returns the existing id when a cached part has the same content; otherwise assigns the next
+    /// free counter value.
     /// </summary>
     public int GetOrAddPartId(byte[] blob)
     {
@@ -31,6 +31,11 @@ internal sealed class ImagePartCache
         if (TryFindBlob(blob, out blobData))
         {
             return blobData.GetId();
+        }
+
+        while (_blobs.ContainsKey(_blobsCounter))
+        {
+            _blobsCounter++;
         }
 
         blobData = new CachedPart(_blobsCounter, blob);
@@ -52,14 +57,14 @@ internal sealed class ImagePartCache
     }
 
     /// <summary>
-    /// Matches on the hash alone, so two different blobs with the same hash share one id.
+    /// Matches on the hash and then on the content, so only equal blobs share one id.
     /// </summary>
     private bool TryFindBlob(byte[] blob, out CachedPart blobData)
     {
         var hash = ComputeHash(blob);
         foreach (var value in _blobs.Values)
         {
-            if (value.GetHash() != hash)
+            if (value.GetHash() != hash || !ContentEquals(value.GetContent(), blob))
             {
                 continue;
             }
@@ -82,6 +87,16 @@ internal sealed class ImagePartCache
         blobData = null;
 
         return false;
+    }
+
+    private static bool ContentEquals(byte[] a, byte[] b)
+    {
+        if (a == null || b == null)
+        {
+            return a == b;
+        }
+
+        return System.Linq.Enumerable.SequenceEqual(a, b);
     }
 
     private static int ComputeHash(byte[] array)

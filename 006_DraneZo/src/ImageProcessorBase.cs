@@ -60,7 +60,10 @@ internal abstract class ImageProcessorBase
         // A missing or empty stream is an error. Length and Seek both need a seekable stream. The
         // rewind makes decoding start at byte 0 wherever the provider left the position.
         if (source == null || source.Length == 0)
+        {
+            source?.Dispose();
             throw new ArgumentException(string.Format(StringTable2.GetString(937165471), Path));
+        }
         source.Seek(0, SeekOrigin.Begin);
 
         imageSlot.Set(DecodeImage(Path, source));

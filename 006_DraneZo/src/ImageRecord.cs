@@ -54,6 +54,9 @@ internal sealed class ImageRecord : NameBase3 {
                         rowBytes = 0;
                     }
                 }
+                while (!reader.IsAtEnd()) {
+                    reader.ReadByte();
+                }
             } else if (record.GetCompression() == CompressionKind.Raw) {
                 int skip = 2 * record.GetHeight() * (1 + (record.GetBitsPerPixel() * record.GetWidth() - 1) / 16);
                 skip = (int)(skip - (reader.GetBuffer().Length - reader.GetBuffer().Position));

@@ -116,6 +116,9 @@ internal sealed class ImageRenderDevice : DrawingElement, IBorderSettings
             defaultOptions.SetColor(BackgroundKey, Color.White);
         }
         this.settings.ReplaceProperties(defaultOptions);
+        defaultOptions.SetBool(TransparentKey, true);
+        defaultOptions.SetBool(OpaqueKey, false);
+        defaultOptions.SetColor(BackgroundKey, Color.Gray);
     }
 
     internal override void Begin()
@@ -660,9 +663,9 @@ internal sealed class ImageRenderDevice : DrawingElement, IBorderSettings
         // The rounded page size is the default output size.
         int width = page.GetRoundedWidth();
         int height = page.GetRoundedHeight();
-        // A requested size replaces the page's rounded size only when it is set and both its width
-        // and height differ from the page's.
-        if (!this.size.IsEmpty && this.size.Width != page.GetWidth() && this.size.Height != page.GetHeight())
+        // A requested size replaces the page's rounded size only when it is set and its width or
+        // height differs from the page's.
+        if (!this.size.IsEmpty && (this.size.Width != page.GetWidth() || this.size.Height != page.GetHeight()))
         {
             width = this.size.Width;
             height = this.size.Height;

@@ -472,11 +472,13 @@ internal abstract class ImageResourceBase : BaseItemResolver, IPdfPageRenderer, 
 					float width = wrapper.GetBitmap().Width;
 					float height = wrapper.GetBitmap().Height;
 					System.Drawing.Bitmap canvas = ImageDownscaler.CreateBitmap((int)width, (int)height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-					System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(canvas);
+					using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(canvas))
+					{
 					graphics.FillRectangle(System.Drawing.Brushes.White, 0f, 0f, width, height);
 					graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 					graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 					graphics.DrawImage(wrapper.GetBitmap(), 0, 0, canvas.Width, canvas.Height);
+					}
 					result = canvas;
 				}
 				catch (Exception ex)

@@ -85,11 +85,26 @@ internal sealed class ImageSaver
                     bitmap.Save(stream, ImageFormat.Png);
                     return;
                 case DraneZo.Drawing.ImageFormat.Emf:
-                    using (Metafile metafile = new Metafile(stream, Graphics.FromImage(bitmap).GetHdc()))
-                    using (Graphics graphics = Graphics.FromImage(metafile))
                     {
-                        graphics.SmoothingMode = SmoothingMode.HighQuality;
-                        graphics.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height), 0, 0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel);
+                        Metafile metafile;
+                        using (Graphics reference = Graphics.FromImage(bitmap))
+                        {
+                            IntPtr hdc = reference.GetHdc();
+                            try
+                            {
+                                metafile = new Metafile(stream, hdc);
+                            }
+                            finally
+                            {
+                                reference.ReleaseHdc(hdc);
+                            }
+                        }
+                        using (metafile)
+                        using (Graphics graphics = Graphics.FromImage(metafile))
+                        {
+                            graphics.SmoothingMode = SmoothingMode.HighQuality;
+                            graphics.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height), 0, 0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel);
+                        }
                     }
                     return;
                 // TIFF and any unlisted format throw ArgumentOutOfRangeException, and the finally

@@ -86,7 +86,15 @@ internal sealed class ImageSaver {
 			case DraneZo.Drawing.ImageFormat.Emf:
 			// The metafile is created on the output stream from a device context of the bitmap,
 			// and the bitmap is drawn into it at pixel scale.
-			Metafile metafile = new Metafile(stream, Graphics.FromImage(bitmap).GetHdc());
+			Metafile metafile;
+			Graphics referenceGraphics = Graphics.FromImage(bitmap);
+			IntPtr hdc = referenceGraphics.GetHdc();
+			try {
+				metafile = new Metafile(stream, hdc);
+			} finally {
+				referenceGraphics.ReleaseHdc(hdc);
+				referenceGraphics.Dispose();
+			}
 			try {
 				graphics = Graphics.FromImage(metafile);
 				try {

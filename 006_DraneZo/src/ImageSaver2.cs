@@ -55,18 +55,29 @@ internal sealed class ImageSaver2 : IDisposable
 		outputImage = PrepareBitmap(srcBmp, compression);
 		ImageCodecInfo encoder = ImageCodecLookup.FindEncoder(ImageFormat.Tiff);
 		encoderParameters = CreateParameters(compression, isNew);
-		outputImage.Save(stream, encoder, encoderParameters);
-		// Set after Save, so if Save throws, ownership keeps its earlier value.
+		// Set before Save, so a binarized copy is still released by Dispose if Save throws.
 		ownsImage = outputImage != srcBmp;
+		outputImage.Save(stream, encoder, encoderParameters);
 	}
 
 	public void AppendFrame(ManagedImage image)
 	{
-		Bitmap bitmap = PrepareBitmap(image.GetBitmap(), currentCompression);
+		Bitmap source = image.GetBitmap();
+		Bitmap bitmap = PrepareBitmap(source, currentCompression);
 		// Slot 0 contains the save flag only when SaveImage ran with isNew true; with one
 		// parameter, slot 0 is the compression, and that setting gets replaced.
 		encoderParameters.Param[0] = new EncoderParameter(encoderParameters.Param[0].Encoder, (long)EncoderValue.FrameDimensionPage);
-		outputImage.SaveAdd(bitmap, encoderParameters);
+		try
+		{
+			outputImage.SaveAdd(bitmap, encoderParameters);
+		}
+		finally
+		{
+			if (bitmap != source)
+			{
+				bitmap.Dispose();
+			}
+		}
 	}
 
 	public void FinishMultiFrame()

@@ -155,8 +155,13 @@ internal sealed class ImageScaler : ReportElement
 		// image is resampled.
 		imageAttr.SetWrapMode(WrapMode.Clamp, Color.White);
 		graphics.DrawImage(ScaledImage, rectangle, 0f, 0f, srcRect.Width, srcRect.Height, GraphicsUnit.Pixel, imageAttr);
+		if (ScaledImage != OriginalImage)
+		{
+			ScaledImage.Dispose();
+		}
 		ScaledImage = bitmap;
 		graphics.Dispose();
+		imageAttr.Dispose();
 		if (Attributes.ContainsKey(StringDecoder2.GetString(1580636990)) && !A_1 && ((FunctionValueHandler)Attributes[StringDecoder2.GetString(1580636990)]).Text.Equals(StringDecoder2.GetString(1580637132)))
 		{
 			// Decimal keeps the ratio exact, e.g. 150 over 300 is 0.5, so a 400 px wide image
@@ -181,8 +186,13 @@ internal sealed class ImageScaler : ReportElement
 		ImageAttributes imageAttr = new ImageAttributes();
 		imageAttr.SetWrapMode(WrapMode.Clamp, Color.White);
 		graphics.DrawImage(ScaledImage, rectangle, 0f, 0f, srcRect.Width, srcRect.Height, GraphicsUnit.Pixel, imageAttr);
+		if (ScaledImage != OriginalImage)
+		{
+			ScaledImage.Dispose();
+		}
 		ScaledImage = bitmap;
 		graphics.Dispose();
+		imageAttr.Dispose();
 		if (Attributes.ContainsKey(StringDecoder2.GetString(1580636990)) && !A_1 && ((FunctionValueHandler)Attributes[StringDecoder2.GetString(1580636990)]).Text.Equals(StringDecoder2.GetString(1580637132)))
 		{
 			decimal d = (decimal)A_0 / (decimal)OriginalImage.Width;
@@ -210,8 +220,13 @@ internal sealed class ImageScaler : ReportElement
 		ImageAttributes imageAttr = new ImageAttributes();
 		imageAttr.SetWrapMode(WrapMode.Clamp, Color.White);
 		graphics.DrawImage(ScaledImage, rectangle, 0f, 0f, srcRect.Width, srcRect.Height, GraphicsUnit.Pixel, imageAttr);
+		if (ScaledImage != OriginalImage)
+		{
+			ScaledImage.Dispose();
+		}
 		ScaledImage = bitmap;
 		graphics.Dispose();
+		imageAttr.Dispose();
 	}
 
 	/// <summary>

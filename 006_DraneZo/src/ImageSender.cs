@@ -67,6 +67,7 @@ internal sealed class ImageSender : ContextBase2
 	/// </summary>
 	private void ApplyColor(ColorValue9 value, bool track)
 	{
+		color = value;
 		if (track)
 		{
 			context.GetActions().Track(value, true);
@@ -376,8 +377,8 @@ internal sealed class ImageSender : ContextBase2
 		int[] array = GetImageRegion(image, bitmap.Width, bitmap.Height);
 		try
 		{
-			Bitmap bitmap2 = new Bitmap(Math.Abs(array[2] - array[0]), Math.Abs(array[3] - array[1]), PixelFormat.Format32bppRgb);
-			Graphics graphics = Graphics.FromImage(bitmap2);
+			using Bitmap bitmap2 = new Bitmap(Math.Abs(array[2] - array[0]), Math.Abs(array[3] - array[1]), PixelFormat.Format32bppRgb);
+			using Graphics graphics = Graphics.FromImage(bitmap2);
 			graphics.DrawImage(bitmap, new RectangleF(new PointF(array[0], array[1]), new SizeF(array[2] - array[0], array[3] - array[1])));
 			graphics.Dispose();
 			// Non-indexed sources are flipped vertically before being saved.
@@ -392,6 +393,10 @@ internal sealed class ImageSender : ContextBase2
 		catch (Exception ex)
 		{
 			throw new Exception(StringDecoder2.GetString(1581243938) + bitmap.RawFormat.ToString() + StringDecoder2.GetString(1581244125), ex);
+		}
+		finally
+		{
+			bitmap.Dispose();
 		}
 	}
 

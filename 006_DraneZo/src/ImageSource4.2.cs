@@ -466,11 +466,13 @@ internal abstract partial class ImageSource4 : SourceDescriptorBase, PdfImage, I
 					// A 32bpp RGB target pre-filled with white turns transparent areas of the
 					// render white.
 					System.Drawing.Bitmap bitmap = BitmapFactory.CreateBitmap((int)num, (int)num2, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-					System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
-					graphics.FillRectangle(System.Drawing.Brushes.White, 0f, 0f, num, num2);
-					graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-					graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-					graphics.DrawImage(renderedImage.GetBitmap(), 0, 0, bitmap.Width, bitmap.Height);
+					using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+					{
+						graphics.FillRectangle(System.Drawing.Brushes.White, 0f, 0f, num, num2);
+						graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+						graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+						graphics.DrawImage(renderedImage.GetBitmap(), 0, 0, bitmap.Width, bitmap.Height);
+					}
 					result = bitmap;
 				}
 				catch (System.Exception exception)

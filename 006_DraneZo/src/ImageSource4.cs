@@ -5,7 +5,7 @@ using System.Drawing;
 /// Plain state holder with no validation. Unset colors stay at default(Color), the empty color, and
 /// the size stays at 0×0.
 /// </summary>
-internal sealed class ImageSource4
+internal partial class ImageSource4
 {
 	public Color GetFillColor()
 	{

@@ -123,12 +123,13 @@ internal class ImageStreamDecoder : IBufferStream2, IDisposable
 
 	public void SkipData()
 	{
+		int skipCount = (BitsPerComponent == 1 && Channels == 3) ? PaddedRowLength : (Channels * PaddedRowLength);
 		if (Reader.IsSeekable())
 		{
-			Reader.SkipBits(Channels * PaddedRowLength);
+			Reader.SkipBits(skipCount);
 			return;
 		}
-		for (int i = 0; i < Channels * PaddedRowLength; i++)
+		for (int i = 0; i < skipCount; i++)
 		{
 			Reader.ReadBit(ScratchBytes);
 		}

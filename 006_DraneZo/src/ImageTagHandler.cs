@@ -23,7 +23,7 @@ internal sealed class ImageTagHandler : LocalizedParser {
 			path = Source.GetBaseDirectory() + Path.AltDirectorySeparatorChar + path;
 		}
 
-		SizeF size = ParseSize(text);
+		SizeF size = ParseSize(text.Substring(0, open));
 		ParseResult result = null;
 		// NaN in both dimensions means no size bracket was given, so the image keeps its own size.
 		if (float.IsNaN(size.Width) && float.IsNaN(size.Height)) {

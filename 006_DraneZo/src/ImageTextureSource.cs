@@ -91,11 +91,14 @@ internal sealed class ImageTextureSource : ObservableModel, ICanvasTransform, IM
         // Unknown repeat types give no brush.
         return (System.Drawing.Brush) null;
       }
-      return (System.Drawing.Brush) new System.Drawing.TextureBrush((System.Drawing.Image) image)
+      using (image)
       {
-        Transform = DrawingConverter.ToMatrix(this.TransformMatrix),
-        WrapMode = DrawingConverter.ToWrapMode(wrapMode)
-      };
+        return (System.Drawing.Brush) new System.Drawing.TextureBrush((System.Drawing.Image) image)
+        {
+          Transform = DrawingConverter.ToMatrix(this.TransformMatrix),
+          WrapMode = DrawingConverter.ToWrapMode(wrapMode)
+        };
+      }
     }
   }
 }

@@ -134,5 +134,6 @@ internal sealed class ImageTiffWriter : RenderSurfaceBase
                         // Each page bitmap is disposed once it has been encoded. OnBeginPage then
                         // takes a new one.
                         this.pageBitmap.Dispose();
+                        this.pageBitmap = null;
                 }
 }

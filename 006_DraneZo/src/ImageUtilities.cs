@@ -577,8 +577,8 @@ internal static class ImageUtilities
         }
 
         // 62 is 14 file header bytes, 40 info header bytes and two 4-byte palette entries. The
-        // pixel area is sized at twice the input length to leave room for row padding.
-        int size = 62 + pixels.Length * 2;
+        // pixel area holds every row padded to 4 bytes.
+        int size = 62 + UtilityHelpers.RoundUpToMultiple(stride, 4) * height;
         byte[] result = new byte[size];
         using (MemoryStream stream = new MemoryStream(result)) {
             BinaryWriter writer = new BinaryWriter(stream);
@@ -1227,6 +1227,9 @@ internal static class ImageUtilities
             } else if (HasSignature24(stream)) {
                 kind = ImageKind2.Gif;
                 return kind;
+            } else if (HasSignature32(stream)) {
+                kind = ImageKind2.JpegXr;
+                return kind;
             } else if (IsJpeg(stream)) {
                 kind = ImageKind2.Tiff;
                 return kind;
@@ -1291,6 +1294,14 @@ internal static class ImageUtilities
 
         bool result = TiffMetadata.IsTiffHeader(stream);
         return result;
+    }
+
+    /// <summary>
+    /// Checks for the "II BC 01" signature.
+    /// </summary>
+    private static bool HasSignature32(Stream stream) {
+        stream.Position = 0;
+        return new BinaryReader(stream).ReadUInt32() == 0x01BC4949;
     }
 
     /// <summary>
@@ -1596,6 +1607,7 @@ internal static class ImageUtilities
             return LoadFromPageBox(stream);
 
         } else if (IsPlaceableMetafile(stream)) {
+            stream.Position = 0;
             BinaryReader reader = new BinaryReader(stream);
             MetricsHeader header = new MetricsHeader();
             header.ReadFrom(reader);
@@ -1643,6 +1655,7 @@ internal static class ImageUtilities
     /// Reads the PICT picture frame and returns image info
     /// </summary>
     public static ScaledBounds LoadBoundingBox(Stream stream) {
+        stream.Position = 0;
         BinaryReader reader = new BinaryReader(stream);
 
         reader.ReadUInt16(); // picture size
@@ -1678,6 +1691,7 @@ internal static class ImageUtilities
             size = new SizeF((float)96, 96);
         }
 
+        stream.Position = 0;
         return ScaleImage(stream, size);
     }
 

@@ -26,6 +26,7 @@ internal sealed class ImageWrapper : IDisposable
 	{
 		stream = new MemoryStream();
 		bitmap.Save(stream, ImageFormat3.Png, 100);
+		stream.Seek(0L, SeekOrigin.Begin);
 	}
 
 	public ImageWrapper(IImageData image, IGraphicsFactory factory)
@@ -84,6 +85,7 @@ internal sealed class ImageWrapper : IDisposable
 		{
 			return null;
 		}
+		stream.Seek(0L, SeekOrigin.Begin);
 		return graphics.LoadBitmap(stream);
 	}
 

@@ -570,7 +570,7 @@ internal sealed class ContrastAnalyzer
         if (foreground != null)
         {
             obj = foreground as CssPrimitiveValue;
-            if ((obj as CssPrimitiveValue).PrimitiveType == 27)
+            if (obj != null && (obj as CssPrimitiveValue).PrimitiveType == 27)
             {
                 RgbColor4 foregroundColor = (obj as CssPrimitiveValue).GetRGBColorValue();
                 if (foregroundColor != null)
@@ -582,9 +582,9 @@ internal sealed class ContrastAnalyzer
         if (background != null)
         {
             // A non-null background that is not a CssPrimitiveValue gives null here, so the
-            // PrimitiveType read below throws.
+            // white default is kept.
             CssPrimitiveValue primitive = background as CssPrimitiveValue;
-            if (primitive.PrimitiveType == 27)
+            if (primitive != null && primitive.PrimitiveType == 27)
             {
                 RgbColor4 backgroundColor = primitive.GetRGBColorValue();
                 if (backgroundColor != null)

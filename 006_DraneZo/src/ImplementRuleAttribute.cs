@@ -573,7 +573,7 @@ internal sealed partial class DelegateWrapperFactory : jkl
 				{
 					array[i] = parameters[i].__nbdc886d5da8eb1f94ddc4ad6();
 				}
-				action.Invoke((T0)array[0], (T1)array[1]);
+				action.Invoke((array[0] == null) ? default(T0) : (T0)array[0], (array[1] == null) ? default(T1) : (T1)array[1]);
 				return hje.cbzp;
 			}
 		}
@@ -599,7 +599,7 @@ internal sealed partial class DelegateWrapperFactory : jkl
 				{
 					array[i] = parameters[i].__nbdc886d5da8eb1f94ddc4ad6();
 				}
-				action.Invoke((T0)array[0]);
+				action.Invoke((array[0] == null) ? default(T0) : (T0)array[0]);
 				return hje.cbzp;
 			}
 		}

@@ -471,11 +471,10 @@ internal sealed class PathCommandWriter : PathBuilderBase
 
             string text = System.Convert.ToString(value, numberFormat);
             // When the separator string is found, the text is cut to end 7 characters after it,
-            // counting the separator itself. If it is not found, LastIndexOf returns -1, the cut
-            // point becomes 6, and a text longer than 6 characters loses its tail.
+            // counting the separator itself. If it is not found, the whole text is kept.
             int length = text.LastIndexOf(StringDecoder2.GetString(1580704052));
             // Min keeps the cut point within the string, so short values are left as they are.
-            length = System.Math.Min(length + 7, text.Length);
+            length = length < 0 ? text.Length : System.Math.Min(length + 7, text.Length);
             result = text.Substring(0, length);
         }
 

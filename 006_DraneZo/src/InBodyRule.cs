@@ -278,13 +278,14 @@ internal sealed class InBodyRule : RuleBase
                         if (Config2.ActionKeys.ActionKey036.Equals(tagName))
                         {
                             // An ActionKey036 that is still active is closed through the adoption
-                            // agency algorithm. Its entry is then removed from the active list in
-                            // case that algorithm left it there.
+                            // agency algorithm. It is then removed from the open-element stack and
+                            // the active list in case that algorithm left it there.
                             Element6 anchorElement = builder.FindActiveFormattingElement(Config2.ActionKeys.ActionKey036);
                             if (anchorElement != null)
                             {
                                 builder.RaiseParseError(this);
                                 builder.AdoptionAgencyAlgorithm(Config2.ActionKeys.ActionKey036);
+                                builder.OpenElements().Remove(anchorElement);
                                 builder.RemoveActiveFormattingElement(anchorElement);
                             }
                             builder.ReconstructActiveFormattingElements();

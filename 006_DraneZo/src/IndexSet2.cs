@@ -143,8 +143,8 @@ internal sealed partial class IndexSet2 : ParserBase, ICounter3
 
         /// <summary>
         /// Only ids in 0..65535 are accepted. A value not greater than the last kept one is dropped
-        /// without error, so duplicates and out-of-order ids are lost, and the array keeps its full
-        /// length with trailing zeros.
+        /// without error, so duplicates and out-of-order ids are lost, and the array is trimmed to
+        /// the ids kept.
         /// </summary>
         private void Load(List<object> items)
         {
@@ -178,6 +178,7 @@ internal sealed partial class IndexSet2 : ParserBase, ICounter3
                     throw new System.Exception(StringDecoder2.GetString(1579571178) + item);
                 }
             }
+            System.Array.Resize(ref result, count);
             values = result;
         }
 

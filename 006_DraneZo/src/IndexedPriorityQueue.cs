@@ -110,7 +110,7 @@ internal sealed class IndexedPriorityQueue
             index = minIndex;
         }
 
-        if (this.GetHeap()[offset + index].GetRow() >= 0)
+        if (index < this.GetCount() && this.GetHeap()[offset + index].GetRow() >= 0)
         {
             this.GetPositions()[(this.GetHeap()[offset + index].GetRow() * this.GetWidth()) + this.GetHeap()[offset + index].GetColumn()] = index;
         }

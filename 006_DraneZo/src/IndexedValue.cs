@@ -72,7 +72,7 @@ internal sealed class IndexedValue : NumberFormatterBase
     public override string ToString()
     {
         var resultString = DefaultLabel;
-        var N2String = "N2";
+        var N2String = "N2M";
         var N2S = N2String.Replace("M", index.ToString());
         resultString += N2S;
         return resultString;

@@ -335,11 +335,7 @@ sealed class InflateState2
 
 				case 13:
 				{
-					if (Sync(stream) != 0)
-					{
-						return -3;
-					}
-					break;
+					return -3;
 				}
 
 				default:

@@ -119,7 +119,7 @@ internal sealed partial class InflateStream3 : Stream, IScopeControl
             num = state.Inflate(flushMode);
             if (endOfInput && num == -5)
             {
-                return -1;
+                return count - state.AvailableOut;
             }
             // Any status other than 0 or 1 is a failure: it throws only when errorHandling is
             // Throw, otherwise the bytes produced so far are returned.

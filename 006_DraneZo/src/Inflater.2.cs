@@ -349,6 +349,7 @@ internal sealed class Inflater : MemberAccessor
                 case 17:
                     {
                         i += 3 + this.ReadBits(3);
+                        previous = 0;
                         if (i > count)
                         {
                             throw (Exception)ExceptionWrapper.Wrap(StringTable5.Lookup(-844160755));
@@ -359,6 +360,7 @@ internal sealed class Inflater : MemberAccessor
                 case 18:
                     {
                         i += 11 + this.ReadBits(7);
+                        previous = 0;
                         if (i > count)
                         {
                             throw (Exception)ExceptionWrapper.Wrap(StringTable5.Lookup(-844160755));

@@ -527,7 +527,7 @@ internal sealed class Inflater
 			int num = ((i == 0) ? (((ReadPos <= WritePos) ? WritePos : WindowSize) - ReadPos) : (WritePos - ReadPos));
 			if (num == 0)
 			{
-				if (r == -5)
+				if (r == -5 && i != 0)
 				{
 					r = 0;
 				}

@@ -120,7 +120,7 @@ internal sealed partial class InlineBoxLayout : IRecorder
 				canvas.GetState().__n75c958ce87f3a0126a221fba(foreground);
 				canvas.SetPen(startMode);
 			}
-			if (background != null || session.GetState() != szq.None)
+			if (background != null && session.GetState() != szq.None)
 			{
 				canvas.AddRect(rect);
 				canvas.GetState().__nb11232c8146c660990740f7f(background);
@@ -145,7 +145,7 @@ internal sealed partial class InlineBoxLayout : IRecorder
 				}
 				else if (cssText == StringTable5.Lookup(-844994138))
 				{
-					if (background != null || session.GetState() != szq.None)
+					if (background != null && session.GetState() != szq.None)
 					{
 						canvas.AddRect(rect);
 						canvas.GetState().__nb11232c8146c660990740f7f(background);

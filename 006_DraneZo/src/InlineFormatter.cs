@@ -17,6 +17,7 @@ internal sealed class InlineFormatter : ContentElement
     {
         this.Attach(pageHandler);
         this.itemLayout = itemLayout;
+        this.metadata = element.GetSource();
     }
 
     /// <summary>

@@ -250,12 +250,17 @@ internal sealed class InlineImageOperator : OperatorBase
     }
 
     /// <summary>
-    /// Replacing operands does not clear parsed entries, so GetEntries keeps the earlier result if
-    /// it already ran.
+    /// Replacing operands clears parsed entries, so GetEntries parses the new operands on its next
+    /// call.
     /// </summary>
     public override void SetOperators(IList<PdfValue> operators)
     {
-        SetOperandList(new List<PdfValue>(operators));
+        lock (entriesLock)
+        {
+            SetOperandList(new List<PdfValue>(operators));
+            entries = new DefaultValueDictionary<String, PdfValue?>();
+            entriesParsed = false;
+        }
     }
 
     public override void AppendTo(StringBuilder builder)

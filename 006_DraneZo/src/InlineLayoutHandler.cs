@@ -349,7 +349,8 @@ internal class InlineLayoutHandler : Binder
         int end;
         System.Collections.Generic.List<ResourceBase2> inner = LayoutRun(container, index + 1, new RangeCounter(compiler.GetFlippedFlag(), 0), position, scale, out end);
         children.AddRange(inner);
-        children.AddRange(container.GetChildren().GetRange(end + 1, container.GetChildren().Count - end - 1));
+        int after = System.Math.Min(end + 1, container.GetChildren().Count);
+        children.AddRange(container.GetChildren().GetRange(after, container.GetChildren().Count - after));
         container.SetChildren(children);
         // The range records the inner run's cursor so that Adjust can skip over it later.
         range.SetValue(GetCursor());

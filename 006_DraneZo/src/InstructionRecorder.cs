@@ -103,7 +103,7 @@ internal sealed partial class InstructionRecorder : uxk
             for (int index = 0; index < values.Length; index++)
                 values[index] = bcsb().aqoy();
             bcsb().aqoy();
-            for (int index = 0; index < values.Length; index++)
+            for (int index = values.Length - 1; index >= 0; index--)
                 bcsb().aqov(values[index]);
         }
 

@@ -28,15 +28,15 @@ internal sealed class IntListNode : MarkedItem
 
 	public override void Dispose()
 	{
-		// Clear empties the shared list, which also affects any clone that still holds it.
+		// Clear empties the shared list, which also affects the caller that passed it in.
 		items.Clear();
 		items = null;
 	}
 
 	internal override ResourceBase2 Clone()
 	{
-		// The clone gets the same list instance, so disposing either node empties the other's
-		// items too.
-		return new IntListNode(GetKind2(), items);
+		// The clone gets its own copy of the list, so disposing either node leaves the other's
+		// items intact.
+		return new IntListNode(GetKind2(), new List<int>(items));
 	}
 }

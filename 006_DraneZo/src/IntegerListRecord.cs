@@ -57,8 +57,8 @@ sealed class IntegerListRecord : MarkedItem
   /// </summary>
   public override void Dispose()
   {
-    // The list is cleared, not just released; Clone passes the same list, so a clone's values
-    // empty too when either one is disposed.
+    // The list is cleared, not just released; Clone passes a copy of the list, so a clone keeps
+    // its values when either one is disposed.
     resources.Clear();
     resources = null;
   }
@@ -69,7 +69,7 @@ sealed class IntegerListRecord : MarkedItem
   /// <returns>Clone instance.</returns>
   internal override ResourceBase2 Clone()
   {
-    // The clone shares the list instance rather than copying it.
-    return new IntegerListRecord((LayerKind)GetKind2(), resources);
+    // The clone gets its own copy of the list.
+    return new IntegerListRecord((LayerKind)GetKind2(), new Resources(resources));
   }
 }

@@ -13,6 +13,7 @@ internal sealed class InteractiveElement : ContainerElement
 
 	internal override void Detach()
 	{
+		GetDocument().GetPages().Remove(this);
 		base.Detach();
 		GetOwner().Unregister(this);
 	}

@@ -53,7 +53,7 @@ internal abstract class InternPool<
 
         // Masking a negative hash with a non-negative mask still gives a valid slot, so no abs()
         // is needed.
-        int hash = value.GetHashCode();
+        int hash = comparer.GetHashCode(value);
         Lock();
         for (
             Bucket bucket = buckets[
@@ -91,7 +91,7 @@ internal abstract class InternPool<
                     StringDecoder2.GetString(1580449741));
         }
 
-        int hash = value.GetHashCode();
+        int hash = comparer.GetHashCode(value);
         Lock();
         for (
             Bucket bucket = buckets[

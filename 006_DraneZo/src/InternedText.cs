@@ -383,8 +383,11 @@ internal partial class InternedText : ScriptValue2, IEquatable<InternedText>, IE
 
         internal override InternedText EnsureCapacity(int capacity)
         {
-            // Assumes the builder exists; an instance built with capacity 0 and never appended to
-            // has none.
+            // An instance built with capacity 0 and never appended to gets its builder here.
+            if (builder == null)
+            {
+                builder = new StringBuilder(text, capacity);
+            }
             builder.EnsureCapacity(capacity);
             return this;
         }

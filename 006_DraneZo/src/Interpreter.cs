@@ -609,7 +609,7 @@ internal sealed partial class Interpreter
     private void NPushWords()
     {
         byte count = program[position++];
-        for (byte remaining = count; remaining > 0 && position <= program.GetEndIndex() - 2; remaining--)
+        for (byte remaining = count; remaining > 0 && position <= program.GetEndIndex() - 1; remaining--)
         {
             int word = program[position++] << 8;
             word += program[position++];
@@ -781,8 +781,9 @@ internal sealed partial class Interpreter
         {
             if (mode != 1)
                 return;
-            dy = -dx;
-            dx = dy;
+            double previousDx = dx;
+            dx = -dy;
+            dy = previousDx;
         }
         State.matrixB.Set(dx, dy);
         State.DualVector.Set(dx, dy);
@@ -1099,6 +1100,7 @@ internal sealed partial class Interpreter
         double x = State.Stack.PopAsDouble();
         State.matrixB.Set(x, y);
         State.DualVector.Set(x, y);
+        State.curveA = new VectorForceModel(State.matrixB);
     }
 
     private static void InterpolateRange(int axis, OutlineData original, OutlineData current, int from, int to, int start, int end)

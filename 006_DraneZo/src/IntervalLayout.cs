@@ -47,7 +47,7 @@ internal sealed class IntervalLayout : MemberAccessor
     {
         // With range null, true when value lies between first.Value and second.Value inclusive, in
         // either order. For example, 5 against 8 and 3 gives true.
-        return range != null ? ((double)System.Math.Min(value, range.Left) - System.Math.Max(value, range.Right)) >= 0 : ((double)System.Math.Min(value, System.Math.Max(first.Value, second.Value)) - System.Math.Max(value, System.Math.Min(first.Value, second.Value))) >= 0;
+        return range != null ? ((double)System.Math.Min(value, range.Right) - System.Math.Max(value, range.Left)) >= 0 : ((double)System.Math.Min(value, System.Math.Max(first.Value, second.Value)) - System.Math.Max(value, System.Math.Min(first.Value, second.Value))) >= 0;
     }
 
     public static bool OverlapsVertical(double value, RangeNode3 range, Tolerance<double> first = default(Tolerance<double>), Tolerance<double> second = default(Tolerance<double>))
@@ -578,6 +578,8 @@ internal sealed class IntervalLayout : MemberAccessor
         while (outerStep < count)
         {
             ++outerStep;
+            if (outerIndex >= SecondaryItems.Count)
+                break;
             object outer = SecondaryItems[outerIndex];
             innerIndex = 0;
             int innerStep = 0;
@@ -601,8 +603,9 @@ internal sealed class IntervalLayout : MemberAccessor
                             // Removing inner shifts later elements down one slot. innerIndex steps
                             // back so the ++ below lands on the element that moved into the
                             // removed slot.
+                            if (innerIndex < outerIndex)
+                                --outerIndex;
                             --innerIndex;
-                            --outerIndex;
                         }
                         else
                         {
@@ -638,7 +641,7 @@ internal sealed class IntervalLayout : MemberAccessor
         while (outerStep < count)
         {
             ++outerStep;
-            object outer = PrimaryItems[outerIndex];
+            object outer = outerIndex < PrimaryItems.Count ? PrimaryItems[outerIndex] : null;
             innerIndex = 0;
             // Removals can leave fewer elements than the entry count, so the pass ends once
             // outerIndex reaches the current count.
@@ -733,6 +736,7 @@ internal sealed class IntervalLayout : MemberAccessor
                 {
                     ResolvePairY(current, previous);
                     PrimaryItems.Remove(current);
+                    --index;
                     // previous is not advanced, so the next element is compared with the same
                     // survivor.
                     continue;
@@ -769,6 +773,7 @@ internal sealed class IntervalLayout : MemberAccessor
                 {
                     ResolvePairX(current, previous);
                     SecondaryItems.Remove(current);
+                    --index;
                     continue;
                 }
 

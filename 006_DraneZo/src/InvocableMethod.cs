@@ -31,7 +31,7 @@ internal sealed class InvocableMethod
                 this.hasParamArray = true;
                 break;
             }
-            else if (param.DefaultValue != null)
+            else if (param.IsOptional)
             {
                 int prevOpt = this.GetOptionalCount();
                 this.optionalCount = prevOpt + 1;

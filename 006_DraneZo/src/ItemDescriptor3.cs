@@ -124,6 +124,10 @@ internal class ItemDescriptor3 : IRecordReader
     /// </summary>
     private sealed class EmptyItemDescriptor : ItemDescriptor3
     {
+        public EmptyItemDescriptor()
+            : base((short)0)
+        {
+        }
         public override string ToString()
         {
             return StringDecoder2.GetString(1580706460);

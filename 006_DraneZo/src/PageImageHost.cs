@@ -42,8 +42,10 @@ internal class PageImageHost : IDisplayState {
     public virtual ElementRef Source {
         get { return source; }
         set {
-            source = value;
             current = CreateSource(value);
+            if (value != ElementRef.Restore) {
+                source = value;
+            }
         }
     }
     public virtual void DecodeImage(byte[] data) {
@@ -195,10 +197,11 @@ internal class PageImageHost : IDisplayState {
         return tile;
     }
     /// <summary>
-    /// Throws if current is null, for example after ClearAll.
+    /// A null current, for example after ClearAll, falls back to a default colour source.
     /// </summary>
     public virtual ColorValue8 ApplyStep(ColorValue8 color) {
-        current.SetStyle(color);
-        return current.CreateStyle();
+        ImageTile tile = current ?? new DefaultColorSource();
+        tile.SetStyle(color);
+        return tile.CreateStyle();
     }
 }

@@ -38,11 +38,11 @@ internal sealed partial class InflateStream : Stream, ScanlineDecoder.IByteSourc
     /// Indexed by length symbol minus 257; first field is the count of extra bits, second the base.
     /// Symbol 265 (index 8) reads 1 extra bit onto 11, giving 11 or 12.
     /// </summary>
-    private static LengthEntry[] lengthEntries = { new LengthEntry(3, 0), new LengthEntry(4, 0), new LengthEntry(5, 0), new LengthEntry(6, 0), new LengthEntry(7, 0), new LengthEntry(8, 0), new LengthEntry(9, 0), new LengthEntry(10, 0), new LengthEntry(11, 1), new LengthEntry(13, 1), new LengthEntry(15, 1), new LengthEntry(17, 1), new LengthEntry(19, 2), new LengthEntry(23, 2), new LengthEntry(27, 2), new LengthEntry(31, 2), new LengthEntry(35, 3), new LengthEntry(43, 3), new LengthEntry(51, 3), new LengthEntry(59, 3), new LengthEntry(67, 4), new LengthEntry(83, 4), new LengthEntry(99, 4), new LengthEntry(115, 4), new LengthEntry(131, 5), new LengthEntry(163, 5), new LengthEntry(195, 5), new LengthEntry(227, 5), new LengthEntry(258, 0), new LengthEntry(0, 0) };
+    private static LengthEntry[] lengthEntries = { new LengthEntry(0, 3), new LengthEntry(0, 4), new LengthEntry(0, 5), new LengthEntry(0, 6), new LengthEntry(0, 7), new LengthEntry(0, 8), new LengthEntry(0, 9), new LengthEntry(0, 10), new LengthEntry(1, 11), new LengthEntry(1, 13), new LengthEntry(1, 15), new LengthEntry(1, 17), new LengthEntry(2, 19), new LengthEntry(2, 23), new LengthEntry(2, 27), new LengthEntry(2, 31), new LengthEntry(3, 35), new LengthEntry(3, 43), new LengthEntry(3, 51), new LengthEntry(3, 59), new LengthEntry(4, 67), new LengthEntry(4, 83), new LengthEntry(4, 99), new LengthEntry(4, 115), new LengthEntry(5, 131), new LengthEntry(5, 163), new LengthEntry(5, 195), new LengthEntry(5, 227), new LengthEntry(0, 258), new LengthEntry(0, 0) };
     /// <summary>
     /// Indexed by distance symbol. Symbol 6 reads 2 extra bits onto 9, giving distances 9 to 12.
     /// </summary>
-    private static LengthEntry[] distanceEntries = { new LengthEntry(1, 0), new LengthEntry(2, 0), new LengthEntry(3, 0), new LengthEntry(4, 0), new LengthEntry(5, 1), new LengthEntry(7, 1), new LengthEntry(9, 2), new LengthEntry(13, 2), new LengthEntry(17, 3), new LengthEntry(25, 3), new LengthEntry(33, 4), new LengthEntry(49, 4), new LengthEntry(65, 5), new LengthEntry(97, 5), new LengthEntry(129, 6), new LengthEntry(193, 6), new LengthEntry(257, 7), new LengthEntry(385, 7), new LengthEntry(513, 8), new LengthEntry(769, 8), new LengthEntry(1025, 9), new LengthEntry(1537, 9), new LengthEntry(2049, 10), new LengthEntry(3073, 10), new LengthEntry(4097, 11), new LengthEntry(6145, 11), new LengthEntry(8193, 12), new LengthEntry(12289, 12), new LengthEntry(16385, 13), new LengthEntry(24577, 13) };
+    private static LengthEntry[] distanceEntries = { new LengthEntry(0, 1), new LengthEntry(0, 2), new LengthEntry(0, 3), new LengthEntry(0, 4), new LengthEntry(1, 5), new LengthEntry(1, 7), new LengthEntry(2, 9), new LengthEntry(2, 13), new LengthEntry(3, 17), new LengthEntry(3, 25), new LengthEntry(4, 33), new LengthEntry(4, 49), new LengthEntry(5, 65), new LengthEntry(5, 97), new LengthEntry(6, 129), new LengthEntry(6, 193), new LengthEntry(7, 257), new LengthEntry(7, 385), new LengthEntry(8, 513), new LengthEntry(8, 769), new LengthEntry(9, 1025), new LengthEntry(9, 1537), new LengthEntry(10, 2049), new LengthEntry(10, 3073), new LengthEntry(11, 4097), new LengthEntry(11, 6145), new LengthEntry(12, 8193), new LengthEntry(12, 12289), new LengthEntry(13, 16385), new LengthEntry(13, 24577) };
     private static HuffmanCode[] fixedLiteralCodes = { new HuffmanCode(12, 8), new HuffmanCode(140, 8), new HuffmanCode(76, 8), new HuffmanCode(204, 8) };
     private static HuffmanCode[] fixedDistanceCodes = { new HuffmanCode(5, 5), new HuffmanCode(21, 5), new HuffmanCode(11, 5), new HuffmanCode(27, 5), new HuffmanCode(7, 5), new HuffmanCode(23, 5) };
     private static HuffmanTable fixedLiteralTable;
@@ -215,6 +215,12 @@ internal sealed partial class InflateStream : Stream, ScanlineDecoder.IByteSourc
             {
                 int len, dist;
                 code -= 257;
+                if (code >= 29)
+                {
+                    pendingBytes = 0;
+                    this.blockDone = lastBlock = true;
+                    return;
+                }
                 len = lengthEntries[code].ExtraBits;
                 if (len > 0 && (len = this.ReadBits(len)) == -1)
                 {

@@ -305,7 +305,7 @@ internal sealed partial class DecompressionStream : System.IO.Stream, IResettabl
     /// <summary>
     /// Reads go to the native inflater whenever one exists and Reset has not switched it off.
     /// Otherwise this uses the managed zstream loop, which returns 0 once input is exhausted with
-    /// nothing produced, and -1 when input has ended and the inflate step reports -5.
+    /// nothing produced, also when input has ended and the inflate step reports -5.
     /// </summary>
     public override int Read(byte[] a, int b, int c)
     {
@@ -334,7 +334,7 @@ internal sealed partial class DecompressionStream : System.IO.Stream, IResettabl
             }
             num = zstream.cjvu(flushMode);
             if (endOfInput && num == -5)
-                return -1;
+                return c - zstream.cjvl;
             // Any status other than 0 or 1 is an error. It throws only in the default
             // decompression mode. In other modes it returns the bytes produced so far, which may
             // be 0.

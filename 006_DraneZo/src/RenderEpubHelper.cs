@@ -55,7 +55,7 @@ internal sealed partial class RenderEpubHelper : nsi
     private static string[] GetFolderPaths(FontSourceCollection fontSources)
 	{
 		// Only FolderFontSource entries are copied, so slots that are not filled stay null.
-		string[] array = new string[fontSources.Count - 1];
+		string[] array = new string[fontSources.Count];
 		int num = 0;
 		foreach (FontSource item in fontSources)
 		{

@@ -333,7 +333,7 @@ internal sealed partial class IlInterpreter
 				if (underlyingType == typeof(long) || underlyingType == typeof(ulong)) {
 					return MultiplyValues(left, new Int64Item(Convert.ToInt64(right.GetValue())), checkOverflow, unsigned);
 				}
-				return MultiplyValues(left, new Int32Item(Convert.ToInt32(right.GetValue())), checkOverflow, unsigned);
+				return MultiplyValues(left, new Int64Item(Convert.ToInt64(right.GetValue())), checkOverflow, unsigned);
 			}
 		}
 		// Doubles multiply only with doubles; mixing with integers falls through to the exception.

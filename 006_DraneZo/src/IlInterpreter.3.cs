@@ -487,7 +487,11 @@ internal sealed partial class IlInterpreter
                 }
                 break;
             case 19:
-                if (checkOverflow)
+                if (Convert.GetTypeCode(((EnumItem)item).GetEnumValue()) != TypeCode.UInt64)
+                {
+                    result = checkOverflow ? checked((int)Convert.ToInt64(((EnumItem)item).GetEnumValue())) : (int)Convert.ToInt64(((EnumItem)item).GetEnumValue());
+                }
+                else if (checkOverflow)
                 {
                     result = checked((int)Convert.ToUInt64(((EnumItem)item).GetEnumValue()));
                 }

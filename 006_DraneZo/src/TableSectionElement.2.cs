@@ -87,11 +87,15 @@ internal sealed class TableSectionElement : HtmlElement
 	public void DeleteRow(int index)
 	{
 		CellList rows = Rows;
-		// Length itself is out of range here, and -1 removes the last row, so an empty section
-		// always throws.
+		// Length itself is out of range here, and -1 removes the last row; on an empty section -1
+		// does nothing.
 		if (index < -1 || index >= rows.Length)
 		{
 			ErrorHelper.ThrowErrorCode1();
+		}
+		if (index == -1 && rows.Length == 0)
+		{
+			return;
 		}
 		HtmlElement htmlElement = ((index != -1) ? rows[index] : rows[rows.Length - 1]) as HtmlElement;
 		htmlElement.ParentElement.RemoveChild(htmlElement);

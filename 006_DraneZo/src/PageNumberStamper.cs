@@ -47,7 +47,7 @@ static class PageNumberStamper
                 // objects and can hold different text.
                 Artifact artifact = p.Clone();
 
-                p.BeginUpdates();
+                artifact.BeginUpdates();
                 pages[page_number].Artifacts.Add(artifact);
             }
         }

@@ -59,7 +59,7 @@ internal static class PdfArtifactCleaner
                 artifact = enumerator2.Current;
                 DraneZo.Artifact artifact2;
                 artifact2 = artifact.__n001c53663032c88e4ac617cc();
-                artifact.BeginUpdates();
+                artifact2.BeginUpdates();
                 pages[i].Artifacts.Add(artifact2);
             }
         }

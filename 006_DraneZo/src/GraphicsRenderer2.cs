@@ -247,9 +247,9 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 					}
 					// Round and square caps extend each dash by half the width at each end, which
 					// adds one width per dash. One unit is added to the first entry and one taken
-					// from the second to balance this, and the step needs at least two entries,
-					// which the num > 1 check guarantees.
-					if (endCap != System.Drawing.Drawing2D.LineCap.Flat)
+					// from the second to balance this. The step needs at least two entries, so a
+					// single entry is left as it is.
+					if (endCap != System.Drawing.Drawing2D.LineCap.Flat && array.Length > 1)
 					{
 						array[0] = array[0] + 1f;
 						array[1] = array[1] - 1f;
@@ -500,6 +500,7 @@ internal sealed class GraphicsRenderer2 : VectorPainterBase, ILayoutFactory
 				brushMatrix.Multiply(new TransformMatrix5(1f, 0f, 0f, -1f, 0f, textureBrush.Image.Height));
 				textureBrush.Transform = (brushMatrix as TransformMatrix5).Produce();
 				graphics.FillPath(textureBrush, outline);
+				textureBrush.Dispose();
 			}
 			else if (fill is PathEvaluator)
 			{

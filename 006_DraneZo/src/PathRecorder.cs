@@ -148,7 +148,7 @@ internal sealed partial class PathRecorder : OpcodeInterpreter
 			
 			double num = base.GetNode().ehbt();
 			
-			for (int j = 0; j < array.Length; j++)
+			for (int j = array.Length - 1; j >= 0; j--)
 			{
 				base.GetNode().ehbq(array[j]);
 			}

@@ -119,7 +119,7 @@ internal sealed partial class SequenceRecorder : StreamRecorderBase
             }
 
             gqmr().foxb();
-            for (int i = 0; i < values.Length; i++)
+            for (int i = values.Length - 1; i >= 0; i--)
             {
                 gqmr().fowy(values[i]);
             }

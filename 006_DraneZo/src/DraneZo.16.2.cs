@@ -393,9 +393,9 @@ internal sealed class HuffmanCodeTree
         this.writer = writer;
         this.symbolCount = symbolCount;
         HighestBit(symbolCount - 1);
-        // Escape bits apply only for 257..511 symbols. For example, 300 symbols give
+        // Escape bits apply only for 258..511 symbols. For example, 300 symbols give
         // HighestBit(43) = 6.
-        if (symbolCount > 256 && symbolCount < 512)
+        if (symbolCount > 257 && symbolCount < 512)
         {
             escapeBits = HighestBit(symbolCount - 257);
         }

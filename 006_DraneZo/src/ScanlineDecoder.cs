@@ -178,11 +178,14 @@ internal sealed class ScanlineDecoder
             {
                 // This seeds the previous pixel with the pad byte, which is always zero.
                 ulong bits = buffer[bytesPerPixel - 1];
-                for (int i = bytesPerPixel; i < rowLength; i += 8)
+                for (int i = bytesPerPixel; i < rowLength; i++)
                 {
-                    bits = (bits << 8) | buffer[i];
-                    // The step of 8 handles only every eighth byte.
-                    buffer[i] = (byte)(buffer[i] ^ (bits >> colors));
+                    // Each bit is XORed with the decoded bit one pixel to the left.
+                    for (int b = 7; b >= 0; b--)
+                    {
+                        bits = (bits << 1) | ((ulong)(buffer[i] >> b & 1) ^ (bits >> (colors - 1) & 1));
+                    }
+                    buffer[i] = (byte)bits;
                 }
             }
             else if (bitsPerComponent == 8)

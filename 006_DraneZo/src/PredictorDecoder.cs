@@ -171,10 +171,13 @@ internal sealed class PredictorDecoder
             if (bitsPerComponent == 1)
             {
                 ulong bits = row[bytesPerPixel - 1];
-                for (i = bytesPerPixel; i < rowLength; i += 8)
+                for (i = bytesPerPixel; i < rowLength; i++)
                 {
-                    bits = bits << 8 | row[i];
-                    row[i] = (byte)(row[i] ^ bits >> colors);
+                    for (int b = 7; b >= 0; b--)
+                    {
+                        bits = bits << 1 | ((ulong)(row[i] >> b & 1) ^ (bits >> (colors - 1) & 1));
+                    }
+                    row[i] = (byte)bits;
                 }
             }
             else if (bitsPerComponent == 8)

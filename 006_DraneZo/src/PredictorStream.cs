@@ -161,10 +161,13 @@ internal sealed class PredictorStream
 				if (bitsPerComponent == 1)
 				{
 					num4 = row[bytesPerPixel - 1];
-					for (i = bytesPerPixel; i < rowLength; i += 8)
+					for (i = bytesPerPixel; i < rowLength; i++)
 					{
-						num4 = (num4 << 8) | row[i];
-						row[i] = (byte)(row[i] ^ (num4 >> colors));
+						for (int b = 7; b >= 0; b--)
+						{
+							num4 = (num4 << 1) | ((ulong)(row[i] >> b & 1) ^ (num4 >> (colors - 1) & 1));
+						}
+						row[i] = (byte)num4;
 					}
 				}
 				else if (bitsPerComponent == 8)

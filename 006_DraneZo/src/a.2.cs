@@ -559,9 +559,11 @@ internal sealed class PredictorDecoder2 {
             if (predictor == 2) {
                 if (bitsPerComponent == 1) {
                     ulong input = row[bytesPerPixel - 1];
-                    for (index = bytesPerPixel; index < rowLength; index += 8) {
-                        input = input << 8 | row[index];
-                        row[index] = (byte)(row[index] ^ input >> colors);
+                    for (index = bytesPerPixel; index < rowLength; index++) {
+                        for (int b = 7; b >= 0; b--) {
+                            input = input << 1 | ((ulong)(row[index] >> b & 1) ^ (input >> (colors - 1) & 1));
+                        }
+                        row[index] = (byte)input;
                     }
                 } else if (bitsPerComponent == 8) {
                     for (index = bytesPerPixel; index < rowLength; index++) {

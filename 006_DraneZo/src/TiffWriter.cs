@@ -47,18 +47,28 @@ internal sealed class TiffWriter : IDisposable
 		image = PrepareBitmap(bitmap, exportFormat);
 		ImageCodecInfo codec = CodecRegistry.FindCodec(ImageFormat.Tiff);
 		parameters = CreateEncoderParameters(exportFormat, multiPage);
-		image.Save(stream, codec, parameters);
-		// The passed bitmap stays the caller's; only a converted copy is disposed here.
+		// The passed bitmap stays the caller's; only a converted copy is disposed here. Set
+		// before Save, so the copy is still released by Dispose if Save throws.
 		ownsImage = image != bitmap;
+		image.Save(stream, codec, parameters);
 	}
 
 	public void AppendPage(ManagedBitmap page)
 	{
-		Bitmap frame = PrepareBitmap(page.GetBitmap(), format);
+		Bitmap source = page.GetBitmap();
+		Bitmap frame = PrepareBitmap(source, format);
 		// Later pages need the page frame flag in the save-flag slot, which exists only in
 		// multi-page mode.
 		parameters.Param[0] = new EncoderParameter(parameters.Param[0].Encoder, (long)EncoderValue.FrameDimensionPage);
-		image.SaveAdd(frame, parameters);
+		try
+		{
+			image.SaveAdd(frame, parameters);
+		}
+		finally
+		{
+			if (frame != source)
+				frame.Dispose();
+		}
 	}
 
 	public void FinishMultiPage()

@@ -49,9 +49,10 @@ internal sealed class TiffWriter2 : IDisposable {
 		image = ConvertForCompression(bitmap, compressionType);
 		var codec = CodecLocator.gggm(ImageFormat.Tiff);
 		encoderParameters = CreateEncoderParameters(compressionType, multiFrame);
-		image.Save(stream, codec, encoderParameters);
-		// Set after Save, by comparing references.
+		// Set before Save, by comparing references, so a converted copy is still released by
+		// Dispose if Save throws.
 		ownsImage = image != bitmap;
+		image.Save(stream, codec, encoderParameters);
 	}
 
 	/// <summary>
@@ -59,9 +60,14 @@ internal sealed class TiffWriter2 : IDisposable {
 	/// called with multiFrame; here only its value is replaced and its Encoder is kept.
 	/// </summary>
 	public void AppendFrame(IImageSource source) {
-		var frame = ConvertForCompression(source.cqcz(), compression);
+		var bitmap = source.cqcz();
+		var frame = ConvertForCompression(bitmap, compression);
 		encoderParameters.Param[0] = new EncoderParameter(encoderParameters.Param[0].Encoder, unchecked((long)0x00000017L));
-		image.SaveAdd(frame, encoderParameters);
+		try {
+			image.SaveAdd(frame, encoderParameters);
+		} finally {
+			if (frame != bitmap) frame.Dispose();
+		}
 	}
 
 	public void CommitFrames() {

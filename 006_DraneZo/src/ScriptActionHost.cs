@@ -44,7 +44,7 @@ internal sealed partial class ScriptActionHost : ScriptHostBase {
             }
 
             /// <summary>
-            /// Extra script arguments are ignored; a missing argument stays null before the cast to
+            /// Extra script arguments are ignored; a missing argument is passed as the default of
             /// T0.
             /// </summary>
             public override ScriptObject InvokeAction(ScriptObject thisObject, ScriptObject[] arguments) {
@@ -54,7 +54,7 @@ internal sealed partial class ScriptActionHost : ScriptHostBase {
                     values[i] = arguments[i].ToObject();
                 }
 
-                action.Invoke((T0)values[0]);
+                action.Invoke(values[0] == null ? default(T0) : (T0)values[0]);
                 return ScriptObject.Undefined;
             }
         }
@@ -66,7 +66,7 @@ internal sealed partial class ScriptActionHost : ScriptHostBase {
             }
 
             /// <summary>
-            /// Takes at most two arguments; missing ones stay null before the casts to T0 and T1.
+            /// Takes at most two arguments; missing ones are passed as the defaults of T0 and T1.
             /// </summary>
             public override ScriptObject InvokeAction(ScriptObject thisObject, ScriptObject[] arguments) {
                 int count = System.Math.Min(2, arguments.Length);
@@ -75,7 +75,7 @@ internal sealed partial class ScriptActionHost : ScriptHostBase {
                     values[i] = arguments[i].ToObject();
                 }
 
-                action.Invoke((T0)values[0], (T1)values[1]);
+                action.Invoke(values[0] == null ? default(T0) : (T0)values[0], values[1] == null ? default(T1) : (T1)values[1]);
                 return ScriptObject.Undefined;
             }
         }

@@ -87,10 +87,10 @@ internal sealed class PathCoordinateWriter : DrawingOperationsEx
         }
         string text = Convert.ToString(value, numberFormat);
         // Keeps at most six characters after the last match of the looked-up text. If there is no
-        // match, LastIndexOf gives -1 and the cut falls six characters from the start. A match at
-        // index 3 in a 15-character string keeps 10 characters.
+        // match, the whole text is kept. A match at index 3 in a 15-character string keeps 10
+        // characters.
         int num2 = text.LastIndexOf(StringTable5.Lookup(-844757322));
-        num2 = Math.Min(num2 + 7, text.Length);
+        num2 = num2 < 0 ? text.Length : Math.Min(num2 + 7, text.Length);
         return text.Substring(0, num2);
     }
 }

@@ -28,7 +28,7 @@ internal sealed class FontTagHandler : ParserBase2 {
             path = string.Concat(Source.__n6c1697e5cdcc8a9deeebc3d8(), global::System.IO.Path.AltDirectorySeparatorChar, path);
         }
 
-        SizeF size = ParseSize(text);
+        SizeF size = ParseSize(text.Substring(0, open));
         CommandResult result = null;
         // ParseSize returns NaN for both when no '[' is present, and that case takes the unsized
         // overload. Bracket content that fails the pattern yields 0 by 0 and still takes the sized

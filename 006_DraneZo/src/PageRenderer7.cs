@@ -122,14 +122,16 @@ internal sealed class PageRenderer7 : GraphicsElement, IState
 		// switches them to opaque with a white background before they reach the canvas.
 		if (!this.imageFormat.Equals(ImageFormat.Png))
 		{
-			// These writes go to the shared static DefaultOptions, not to this instance, so once
-			// any non-PNG renderer is built, later PNG renderers also receive the opaque white
-			// settings.
+			// These writes go to the shared static DefaultOptions, so they are undone once the
+			// canvas has its copy.
 			PageRenderer7.DefaultOptions.SetBool(PageRenderer7.OptionTransparent, false);
 			PageRenderer7.DefaultOptions.SetBool(PageRenderer7.OptionOpaque, true);
 			PageRenderer7.DefaultOptions.SetColor(PageRenderer7.OptionBackgroundColor, Color.White);
 		}
 		this.canvas.SetProperties(PageRenderer7.DefaultOptions);
+		PageRenderer7.DefaultOptions.SetBool(PageRenderer7.OptionTransparent, true);
+		PageRenderer7.DefaultOptions.SetBool(PageRenderer7.OptionOpaque, false);
+		PageRenderer7.DefaultOptions.SetColor(PageRenderer7.OptionBackgroundColor, Color.Gray);
 	}
 
 	internal override void Flush3()
@@ -657,10 +659,9 @@ internal sealed class PageRenderer7 : GraphicsElement, IState
 			}
 			int num2 = page.GetRoundedWidth();
 			int num3 = page.GetRoundedHeight();
-			// The target size replaces the page's rounded size only when it is set and differs
-			// from the page in both width and height. If only one dimension differs, the page's
-			// own size is kept.
-			if (!this.targetSize.IsEmpty && this.targetSize.Width != page.GetWidth() && this.targetSize.Height != page.GetHeight())
+			// The target size replaces the page's rounded size only when it is set and its width
+			// or height differs from the page's.
+			if (!this.targetSize.IsEmpty && (this.targetSize.Width != page.GetWidth() || this.targetSize.Height != page.GetHeight()))
 			{
 				num2 = this.targetSize.Width;
 				num3 = this.targetSize.Height;

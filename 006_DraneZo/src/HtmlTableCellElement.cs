@@ -29,7 +29,7 @@ internal sealed class HtmlTableCellElement : HtmlElement
     public string ChOff { get => GetStyleValue(AttributeNames.Html.ChOff, string.Empty); set => SetStyleValue(AttributeNames.Html.ChOff, value); }
 
     [DomName("colSpan")]
-    public int ColSpan { set => SetStyleValue(AttributeNames.Html.ColSpan, value); }
+    public int ColSpan { get => int.TryParse(GetStyleValue(AttributeNames.Html.ColSpan, string.Empty), out int span) ? span : 1; set => SetStyleValue(AttributeNames.Html.ColSpan, value); }
 
     [DomName("headers")]
     public string Headers { get => GetStyleValue(AttributeNames.Html.Headers, string.Empty); set => SetStyleValue(AttributeNames.Html.Headers, value); }
@@ -45,7 +45,7 @@ internal sealed class HtmlTableCellElement : HtmlElement
     public bool NoWrap { get => AttributeAccessor.GetFlag(this, AttributeNames.Html.NoWrap); set => AttributeAccessor.SetFlag(this, AttributeNames.Html.NoWrap, value); }
 
     [DomName("rowSpan")]
-    public int RowSpan { set => SetStyleValue(AttributeNames.Html.RowSpan, value); }
+    public int RowSpan { get => int.TryParse(GetStyleValue(AttributeNames.Html.RowSpan, string.Empty), out int span) ? span : 1; set => SetStyleValue(AttributeNames.Html.RowSpan, value); }
 
     [DomName("scope")]
     public string Scope { get => GetStyleValue(AttributeNames.Html.Scope, string.Empty); set => SetStyleValue(AttributeNames.Html.Scope, value); }

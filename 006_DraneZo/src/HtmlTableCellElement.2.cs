@@ -93,13 +93,14 @@ internal sealed class HtmlTableCellElement : ElementNode4
         }
     }
 
-    /// <summary>
-    /// Write-only. Scripts can set colSpan and the integer is stored through dqrs, but no getter is
-    /// defined.
-    /// </summary>
     [DomName("colSpan")]
     public int ColSpan
     {
+        get
+        {
+            int span;
+            return int.TryParse(this.dqrq(AttributeNames.fblh, string.Empty), out span) ? span : 1;
+        }
         set
         {
             this.dqrs(AttributeNames.fblh, value);
@@ -146,12 +147,14 @@ internal sealed class HtmlTableCellElement : ElementNode4
         }
     }
 
-    /// <summary>
-    /// Write-only, like ColSpan.
-    /// </summary>
     [DomName("rowSpan")]
     public int RowSpan
     {
+        get
+        {
+            int span;
+            return int.TryParse(this.dqrq(AttributeNames.fblk, string.Empty), out span) ? span : 1;
+        }
         set
         {
             this.dqrs(AttributeNames.fblk, value);

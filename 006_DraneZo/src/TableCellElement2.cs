@@ -80,13 +80,14 @@ internal sealed class TableCellElement2 : DomElement
             SetAttribute(Config2.CatalogKeys.CatalogKey089, value);
         }
     }
-    /// <summary>
-    /// ColSpan has only a setter. The value is stored through the attribute setter, and nothing
-    /// reads it back here.
-    /// </summary>
     [Tag("colSpan")]
     public int ColSpan
     {
+        get
+        {
+            int span;
+            return int.TryParse(GetAttribute(Config2.CatalogKeys.CatalogKey090, string.Empty), out span) ? span : 1;
+        }
         set
         {
             SetAttribute(Config2.CatalogKeys.CatalogKey090, value);
@@ -132,12 +133,14 @@ internal sealed class TableCellElement2 : DomElement
             Accessors.ApplyAttribute(this, Config2.CatalogKeys.CatalogKey092, value);
         }
     }
-    /// <summary>
-    /// RowSpan has only a setter, the same as ColSpan.
-    /// </summary>
     [Tag("rowSpan")]
     public int RowSpan
     {
+        get
+        {
+            int span;
+            return int.TryParse(GetAttribute(Config2.CatalogKeys.CatalogKey093, string.Empty), out span) ? span : 1;
+        }
         set
         {
             SetAttribute(Config2.CatalogKeys.CatalogKey093, value);

@@ -57,7 +57,7 @@ internal sealed class IndexedMinHeap
                 this.GetPositions()[this.GetNodes()[offset + num].GetFirst() * this.GetCapacity() + this.GetNodes()[offset + num].GetLast()] = num;
             num = index;
         }
-        if (this.GetNodes()[offset + num].GetFirst() >= 0)
+        if (num < this.GetCount() && this.GetNodes()[offset + num].GetFirst() >= 0)
             this.GetPositions()[this.GetNodes()[offset + num].GetFirst() * this.GetCapacity() + this.GetNodes()[offset + num].GetLast()] = num;
         int num2 = this.GetCount() - 1;
         this.SetCount(num2);

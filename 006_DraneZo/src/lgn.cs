@@ -274,7 +274,7 @@ class PriorityGrid {
                 GetPositions()[GetNodes()[a + b].GetRow() * GetWidth() + GetNodes()[a + b].GetColumn()] = b;
             }
         }
-        if (GetNodes()[a + b].GetRow() >= 0) {
+        if (b < GetCount() && GetNodes()[a + b].GetRow() >= 0) {
             GetPositions()[GetNodes()[a + b].GetRow() * GetWidth() + GetNodes()[a + b].GetColumn()] = b;
         }
         int d = GetCount() - 1;

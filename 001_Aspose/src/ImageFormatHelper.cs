@@ -550,7 +550,7 @@ internal sealed class ImageFormatHelper
 			throw new Aspose.Cells.CellsException(Aspose.Cells.ExceptionType.InvalidData, StringTable.GetString(-301249835));
 		}
 
-		int dibSize = 62 + colors.Length * 2;
+		int dibSize = 62 + BinaryHelpers.RoundUpToMultiple(rowBytes, 4) * height;
 		//14 - size of file header
 		//40 - size of DIB header
 		//8 - two palette entries

@@ -651,6 +651,7 @@ internal sealed class ItemGroup : ItemBase
 		{
 			try
 			{
+				dlom();
 				awdk();
 				foreach (GroupItem item in items)
 				{
@@ -670,6 +671,7 @@ internal sealed class ItemGroup : ItemBase
 		{
 			try
 			{
+				dlom();
 				awdk();
 				foreach (GroupItem item in items)
 				{

@@ -34,7 +34,7 @@ internal sealed class ItemListLayout : LayoutBase {
         // added to the item's offset, which centres the text. This is repeated on every call.
         CssValue left = (box.Host() - (CssValue)0.75f - (CssValue)0.75f - this.selectedItem.Host()) / (CssValue)2;
         IStyleSettings item = this.selectedItem;
-        item.Vertical(item.Vertical() + left);
+        item.Vertical((CssValue)0.75f + left);
         return (float)(box.Mass() + box.Skew() + box.Ratio() + (CssValue)0.75f +
             (CssValue)selectedItem.Opacity().Value + left);
     }

@@ -111,7 +111,7 @@ internal sealed class ItemPainter
         }
         else if (element is NamedEntity entity)
         {
-            entitySize = entity.dzql(element);
+            leadingSize = entitySize = entity.dzql(element);
         }
 
         return ComputeSize();

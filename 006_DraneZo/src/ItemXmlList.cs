@@ -23,19 +23,19 @@ internal sealed class ItemXmlList : System.Collections.Generic.List<NameEntry>
             stringBuilder.Append(StringTable5.Lookup(-844872206));
             if (current.GetKind() != null)
             {
-                stringBuilder.Append(StringTable5.Lookup(-844872311) + current.GetKind() + StringTable5.Lookup(-844872273));
+                stringBuilder.Append(StringTable5.Lookup(-844872311) + System.Security.SecurityElement.Escape(current.GetKind().ToString()) + StringTable5.Lookup(-844872273));
             }
             stringBuilder.Append(StringTable5.Lookup(-844872124) + XmlConvert.ToString(current.GetNumber()) + StringTable5.Lookup(-844872090));
             if (current.GetKey() != null)
             {
-                stringBuilder.Append(StringTable5.Lookup(-844872185) + current.GetKey() + StringTable5.Lookup(-844872182));
+                stringBuilder.Append(StringTable5.Lookup(-844872185) + System.Security.SecurityElement.Escape(current.GetKey().ToString()) + StringTable5.Lookup(-844872182));
             }
             stringBuilder.Append(StringTable5.Lookup(-844872164) + XmlConvert.ToString(current.GetStart()) + StringTable5.Lookup(-844872138));
             stringBuilder.Append(StringTable5.Lookup(-844871985) + XmlConvert.ToString(current.GetEnd()) + StringTable5.Lookup(-844871970));
             stringBuilder.Append(StringTable5.Lookup(-844871956) + XmlConvert.ToString(current.GetOffset()) + StringTable5.Lookup(-844872059));
             if (current.GetText() != null)
             {
-                stringBuilder.Append(StringTable5.Lookup(-844872035) + current.GetText() + StringTable5.Lookup(-844872020));
+                stringBuilder.Append(StringTable5.Lookup(-844872035) + System.Security.SecurityElement.Escape(current.GetText().ToString()) + StringTable5.Lookup(-844872020));
             }
             stringBuilder.Append(StringTable5.Lookup(-844872006));
             stringBuilder.Append(StringTable5.Lookup(-844871855));

@@ -51,9 +51,13 @@ internal sealed partial class DecimalMemberBinder : DynamicMemberBase
             {
                 return CreateUndefined();
             }
-            // Reading Value on an empty nullable throws InvalidOperationException, so this branch
-            // needs the cell to hold a value.
+            // Reading Value on an empty nullable throws InvalidOperationException, so an empty
+            // cell returns undefined.
             decimal? number = cell.GetValue();
+            if (!number.HasValue)
+            {
+                return CreateUndefined();
+            }
             // Converting to double can lose digits beyond about 15 to 17 significant places. For
             // example, 0.1m comes back as the nearest double, not exactly one tenth.
             return CreateNumber((double)number.Value);
@@ -88,6 +92,10 @@ internal sealed partial class DecimalMemberBinder : DynamicMemberBase
                 return CreateUndefined();
             }
             decimal? number = cell.GetValue();
+            if (!number.HasValue)
+            {
+                return CreateUndefined();
+            }
             decimal value = number.Value;
             // Invariant formatting always uses '.' and adds no group separators, so 1234.5m
             // becomes "1234.5" whatever the host culture is. This keeps the text round-trippable

@@ -467,7 +467,7 @@ internal sealed class PdfTableReader {
             TextSearchOptions = new TextSearchOptions(cell.Rectangle),
             ExtractionOptions = new TextExtractionOptions(TextExtractionOptions.TextFormattingMode.Pure)
         };
-        absorber.Visit(document.Pages[table.PageNum]);
+        absorber.Visit(document.Pages[pageNumber]);
         TextFragmentCollection fragments = absorber.TextFragments;
         if (fragments.Count == 0) {
             TextRun emptyRun = new TextRun();

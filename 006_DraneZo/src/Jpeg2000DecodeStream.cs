@@ -182,7 +182,7 @@ internal sealed class Jpeg2000DecodeStream : Stream
                 if (Read4Bytes(ref value) && Read4Bytes(ref value) && ReadTypeUint16(ref value) && ReadTypeUint(ref bitDepth) &&
                     ReadTypeUint(ref value) && ReadTypeUint(ref value) && ReadTypeUint(ref value))
                 {
-                    bitsPerComponent = (int)bitDepth + 1;
+                    bitsPerComponent = ((int)bitDepth & 127) + 1;
                     headerFound = true;
                 }
             }
@@ -251,7 +251,7 @@ internal sealed class Jpeg2000DecodeStream : Stream
             uint x = ((sampleX - codestream.dduy) % codestream.Hash4 + component.Counter2 - 1) / component.Counter2;
             uint y = ((sampleY - codestream.Hash7) % codestream.Hash5 + component.Counter3 - 1) / component.Counter3;
             int depth = (int)component.Counter1;
-            int bytesPerSample = depth / 8;
+            int bytesPerSample = (depth + 7) / 8;
 
             if (++sampleComponent == codestream.ddva)
             {
@@ -271,9 +271,10 @@ internal sealed class Jpeg2000DecodeStream : Stream
             else
             {
                 long index = (long)(y * (component.Counter14 - component.Counter12) + x) * bytesPerSample;
-                int high = component.Bytes[index];
-                int low = component.Bytes[index + 1];
-                sampleBuffer = (uint)(low | high << depth - 8);
+                uint value = 0;
+                for (int b = 0; b < bytesPerSample; b++)
+                    value = value << 8 | component.Bytes[index + b];
+                sampleBuffer = sampleBuffer << depth | value;
             }
 
             sampleBits += (uint)depth;
@@ -316,7 +317,8 @@ internal sealed class Jpeg2000DecodeStream : Stream
 
         if (inbuffchar() == 0xff)
         {
-            ReadCodestream(0);
+            if (!ReadCodestream(0))
+                return false;
             componentCount = codestream.ddva;
             bitDepths = new uint[(int)componentCount];
             for (i = 0; i < componentCount; i++)
@@ -940,6 +942,11 @@ internal sealed class Jpeg2000DecodeStream : Stream
         }
 
         entry.PartOffsets.Add(start);
+        if (partLength == 0)
+        {
+            inbuf.Seek(-2, SeekOrigin.End);
+            return true;
+        }
         partLength -= 12;
         inbuf.Seek(partLength, SeekOrigin.Current);
         return true;
@@ -2215,7 +2222,7 @@ internal sealed class Jpeg2000DecodeStream : Stream
         for (uint p = 0; p < codestream.ddva; p++)
         {
             component = tile.Items[p];
-            int bytesPerSample = (int)Math.Max(component.Counter1 / 8d, 1d);
+            int bytesPerSample = (int)Math.Max(Math.Ceiling(component.Counter1 / 8d), 1d);
             component.Bytes = new byte[component.Indices.Length * bytesPerSample];
 
             if (component.ddve)

@@ -245,6 +245,8 @@
                 }
                 // The memory scope covers the encoder calls only and is disposed before the
                 // component buffers are released.
+                try
+                {
                 using (MemoryScope scope = source.GetMemoryOptions().CreateMemoryScope())
                 {
                     // Lossy writes a bare J2K codestream, while Lossless wraps the same J2K
@@ -268,11 +270,15 @@
                             break;
                     }
                 }
-                // Component sample buffers are released once encoding finishes. This cleanup does
-                // not run if the encoder throws.
+                }
+                finally
+                {
+                // Component sample buffers are released once encoding finishes. This cleanup also
+                // runs if the encoder throws.
                 ImageComponent[] components = image.GetComponents();
                 for (int i = 0; i < components.Length; i++)
                     components[i].GetData().Dispose();
+                }
 
                 // Extra parameters are appended after the codestream, and only for lossy output.
                 if (metadata.GetParameters() != null && metadata.GetCompression() == CompressionKind.Lossy)
@@ -367,7 +373,11 @@
                         // Cancellation is checked once per row, so a long encode can stop between
                         // rows without waiting for the whole image.
                         if (monitor != null && monitor.IsInterrupted())
+                        {
+                            foreach (ImageComponent component in image.GetComponents())
+                                component.GetData().Dispose();
                             throw new OperationInterruptedException(StringTable.GetString(1422853437));
+                        }
 
                         int pixelIndex = destIndex + rect.GetX();
                         for (int j = 0; j < rect.GetWidth(); j++)

@@ -622,7 +622,7 @@ internal sealed class JpegDecodeStream : Stream
 					}
 					if (bit != 0)
 					{
-						block[position] += 1 << this.scan.Rank;
+						block[position] += (block[position] > 0) ? (1 << this.scan.Rank) : -(1 << this.scan.Rank);
 					}
 				}
 			}
@@ -659,7 +659,7 @@ internal sealed class JpegDecodeStream : Stream
 						}
 						if (bit != 0)
 						{
-							block[position] += 1 << this.scan.Rank;
+							block[position] += (block[position] > 0) ? (1 << this.scan.Rank) : -(1 << this.scan.Rank);
 						}
 					}
 				}
@@ -692,7 +692,7 @@ internal sealed class JpegDecodeStream : Stream
 							}
 							if (bit != 0)
 							{
-								block[position] += 1 << this.scan.Rank;
+								block[position] += (block[position] > 0) ? (1 << this.scan.Rank) : -(1 << this.scan.Rank);
 							}
 						}
 					}
@@ -724,7 +724,7 @@ internal sealed class JpegDecodeStream : Stream
 						}
 						if (bit != 0)
 						{
-							block[target] += 1 << this.scan.Rank;
+							block[target] += (block[target] > 0) ? (1 << this.scan.Rank) : -(1 << this.scan.Rank);
 						}
 						if (k > 63)
 						{

@@ -161,7 +161,7 @@ internal sealed partial class JpegImage : ImageBase
 			{
 				// The Exif object being replaced keeps a disposable it owns; it is queued here so
 				// ReleaseResources disposes it later rather than leaking it.
-				if (bzie.ggri() != null && bzie.ggri().bgbu() != null) bzij.Add((ErrorReporter)bzie.ggri().bgbu());
+				if (bzie.ggri() != null && bzie.ggri() != exif && bzie.ggri().bgbu() != null) bzij.Add((ErrorReporter)bzie.ggri().bgbu());
 			}
 
 			if (bzie != null)
@@ -530,8 +530,8 @@ internal sealed partial class JpegImage : ImageBase
 		var bytes = exif.bgci();
 		// The payload plus the 8 bytes counted in the length field (2 for the length itself, 6 for
 		// the Exif identifier) must fit the 16-bit segment length; 65528 + 8 = 65536 is the first
-		// size that would not, so larger data is rejected rather than truncated.
-		if (bytes.Length > 65528) throw new kqm(StringTable.ypf(1422911262));
+		// size that would not, so data of that size or larger is rejected rather than truncated.
+		if (bytes.Length > 65527) throw new kqm(StringTable.ypf(1422911262));
 
 		using (ImageData ms = new ImageData(new MemoryStream(), true))
 		{
@@ -1066,12 +1066,13 @@ internal sealed partial class JpegImage : ImageBase
 
 		byte[] com;
 		byte[] text = System.Text.Encoding.UTF8.GetBytes(comment);
+		if (text.Length > 65533) throw new kqm("The comment is too long to be stored in a JPEG comment segment.");
 		using (ImageData ms = new ImageData(new MemoryStream(), true))
 		{
 			mhe wr = new mhe(ms);
 			wr.eyxt(new byte[] { 0xFF, 0xFE }); //COM Marker
-			// The length field counts its own 2 bytes plus the UTF-8 text, not the marker; text
-			// over 65533 bytes wraps the ushort and yields a wrong length.
+			// The length field counts its own 2 bytes plus the UTF-8 text, not the marker; longer
+			// text is refused above, as it would wrap the ushort.
 			wr.eyyl((ushort)(text.Length + 2));
 			wr.eyxt(text);
 			com = ms.ftes();

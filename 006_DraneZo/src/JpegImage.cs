@@ -594,9 +594,9 @@ internal sealed partial class JpegImage : ImageBase
         byte[] data = metadata.evvb();
 
         // 0xFFF8 bytes of payload plus the 2-byte length field and the 6-byte signature gives
-        // 0x10000, which would overflow the 16-bit segment length, so larger payloads are
-        // rejected.
-        if (data.Length > 0xfff8)
+        // 0x10000, which would overflow the 16-bit segment length, so payloads of that size or
+        // larger are rejected.
+        if (data.Length > 0xfff7)
         {
             throw new ban(MapKeyResolver.abnc(1271290758));
         }
@@ -1447,6 +1447,11 @@ internal sealed partial class JpegImage : ImageBase
 
         byte[] commentBytes
             = System.Text.Encoding.UTF8.GetBytes(comment);
+
+        if (commentBytes.Length > 0xfffd)
+        {
+            throw new ban("The comment is too long to be stored in a JPEG comment segment.");
+        }
 
         byte[] segmentData;
         using (GifWriter writer = new GifWriter(new System.IO.MemoryStream(), true)

@@ -158,7 +158,7 @@ internal struct JsTime
 
     internal DoubleNumber ToTimeSpan()
     {
-        if (IsNaN() || GetMilliseconds() < -8640000000000000L || GetMilliseconds() > 8640000000000000L)
+        if (!IsFinite() || GetMilliseconds() < -8640000000000000L || GetMilliseconds() > 8640000000000000L)
         {
             return DoubleNumber.ggan;
         }

@@ -125,8 +125,9 @@ internal class JsonArrayNode : NodeBase3, ISignatureVerifier2, IMutableNodeList,
         // store's SetItems.
         if (value == null)
             throw new ArgumentException();
+        List<IStreamObject> items = new List<IStreamObject>(value);
         _value.Clear();
-        _value.AddRange(value);
+        _value.AddRange(items);
 
         // Items are copied into the existing list rather than adopted, so later changes to the
         // caller's list are not seen.

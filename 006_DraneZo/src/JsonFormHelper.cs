@@ -47,9 +47,16 @@ internal sealed class JsonFormHelper
     {
         // The buffer is sized from Length, so the stream must support seeking; the bytes are
         // decoded as UTF-8.
-        var bytes = new byte[stream.Length];
-        stream.Read(bytes, 0, bytes.Length);
-        return System.Text.Encoding.UTF8.GetString(bytes);
+        var bytes = new byte[stream.Length - stream.Position];
+        int total = 0;
+        while (total < bytes.Length)
+        {
+            int read = stream.Read(bytes, total, bytes.Length - total);
+            if (read == 0)
+                break;
+            total += read;
+        }
+        return System.Text.Encoding.UTF8.GetString(bytes, 0, total);
     }
 
     /// <summary>

@@ -73,7 +73,7 @@ internal sealed class JsonNodeCodec : IValueSerializer {
     try {  List < ContentArgument > items = new List < ContentArgument > ( ) ; storage . Rewind ( reader ) ; reader . SkipWhitespace ( ) ; bool closed = false ;
      while ( ! closed ) {
       // Items that deserialize to null are dropped. The loop ends only after ']' has been read.
-      PdfTokenType tokenType = reader . GetInfo ( ) . __n94f691c2f3057eea9a27d886 ( ) ; if ( tokenType != PdfTokenType . None ) { ContentArgument? item = Deserialize ( reader ) ; if ( item . HasValue )  items . Add ( item . Value ) ; } reader . SkipWhitespace ( ) ; closed = reader . ReadCharacter ( ) == ']' ; if ( tokenType == PdfTokenType . None && ! closed )  reader . PeekChar ( ) ; }
+      PdfTokenType tokenType = reader . GetInfo ( ) . __n94f691c2f3057eea9a27d886 ( ) ; if ( tokenType != PdfTokenType . None ) { ContentArgument? item = Deserialize ( reader ) ; if ( item . HasValue )  items . Add ( item . Value ) ; } reader . SkipWhitespace ( ) ; closed = reader . PeekChar ( ) == ']' ; if ( tokenType == PdfTokenType . None && ! closed )  reader . ReadCharacter ( ) ; }
      return new ContentArgument ( items . ToArray ( ) ) ;
     } finally {  storage . Reset ( reader ) ; } }
    case PdfTokenType . Dictionary : {

@@ -21,7 +21,7 @@ internal sealed class JsonSerializer
 			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(StringTable5.Lookup(-844752421));
 			foreach (object item in (System.Collections.IEnumerable)value)
 			{
-				stringBuilder.Append(Serialize(item));
+				stringBuilder.Append(FormatValue(item));
 				stringBuilder.Append(Separator);
 			}
 			// Drops the trailing separator. For an empty sequence the last character comes from
@@ -68,7 +68,7 @@ internal sealed class JsonSerializer
 		}
 		if (value is int || value is long || value is float || value is double)
 		{
-			return value.ToString();
+			return System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		if (value is System.DateTime)
 		{

@@ -37,10 +37,10 @@ internal sealed class KernPairTable : DataBlock7
     for (var tableIndex = 0; tableIndex < (int) tableCount; ++tableIndex)
     {
       reader.ReadUInt16();
-      reader.ReadUInt16();
+      ushort subtableLength = reader.ReadUInt16();
       ushort coverage = reader.ReadUInt16();
-      // Pairs are read only when the high byte of coverage is 0; for other subtables just the
-      // header is read, and the reader is not moved past their pair data.
+      // Pairs are read only when the high byte of coverage is 0; other subtables are skipped
+      // using the length given in their header.
       if (((int) coverage & 65280 /*0xFF00*/) >> 8 == 0)
       {
         // The pair count is followed by three more fields that are skipped before the pairs.
@@ -56,6 +56,11 @@ internal sealed class KernPairTable : DataBlock7
           short value = reader.ReadShort();
           this.kerningPairs.SetPairValue(new SymbolKey((int) left), new SymbolKey((int) right), (int) value);
         }
+      }
+      else
+      {
+        for (var skipIndex = 0; skipIndex < ((int) subtableLength - 6) / 2; ++skipIndex)
+          reader.ReadUInt16();
       }
     }
   }

@@ -185,7 +185,10 @@ internal sealed class KernelSettings
 		public object Clone()
 		{
 				// The copy shares the same curve array rather than a copy of it.
-				KernelSettings copy = new KernelSettings(this.kind, this.strength, this.isSmooth);
+				KernelSettings copy = new KernelSettings();
+				copy.kind = this.kind;
+				copy.strength = this.strength;
+				copy.isSmooth = this.isSmooth;
 				copy.SetCurve(this.curve);
 				return copy;
 		}

@@ -100,7 +100,7 @@ internal class KeyBlob
         {
             for (int j = 0; j < 4 && j + i < Payload.Length; j++)
             {
-                num |= Payload[j] << j * 8;
+                num |= Payload[i + j] << j * 8;
             }
         }
         return num;

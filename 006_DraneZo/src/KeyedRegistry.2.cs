@@ -113,7 +113,7 @@ internal sealed class KeyedRegistry {
             // different key.
             int descriptorHash = a.elsq().GetHashCode();
             int contentHash = 137;
-            MD5 md5 = MD5.Create();
+            using MD5 md5 = MD5.Create();
             // The content is reduced to its 16-byte MD5 digest, so this loop always runs 16 times
             // whatever the image size.
             foreach (byte value in md5.ComputeHash(a.elsl())) {

@@ -68,15 +68,19 @@ internal sealed class KeyedSettings
             {
                 return false;
             }
-            // Only this map's entries are checked against the other. Extra keys in the other map
-            // are not checked here and rely on the hash having differed.
+            if (this.entries.Count != other.entries.Count)
+            {
+                return false;
+            }
+            // Only this map's entries are checked against the other. With equal counts, every
+            // key of the other map is then covered as well.
             foreach (System.Collections.Generic.KeyValuePair<AttributeKey2, string> entry in this.entries)
             {
                 if (!other.entries.ContainsKey(entry.Key))
                 {
                     return false;
                 }
-                else if (!entry.Value.Equals(other.entries[entry.Key]))
+                else if (!string.Equals(entry.Value, other.entries[entry.Key]))
                 {
                     return false;
                 }
@@ -95,9 +99,8 @@ internal sealed class KeyedSettings
                 int hash = 0;
                 foreach (System.Collections.Generic.KeyValuePair<AttributeKey2, string> entry in this.entries)
                 {
-                    // A null value throws here, so any map holding a null value cannot be hashed
-                    // or compared.
-                    hash ^= entry.Key.GetHashCode() ^ entry.Value.GetHashCode();
+                    // A null value contributes zero to the hash.
+                    hash ^= entry.Key.GetHashCode() ^ (entry.Value == null ? 0 : entry.Value.GetHashCode());
                 }
                 this.cachedHash = hash;
                 this.hashDirty = false;

@@ -22,7 +22,7 @@ internal sealed class KeyedStream : StreamFingerprint
 		}
 		// Equality needs both the base fingerprint and the key to match, and the key comparison is
 		// ordinal and case-sensitive.
-		return EqualsFingerprint(A_0) && key.Equals(A_0.key);
+		return EqualsFingerprint(A_0) && string.Equals(key, A_0.key);
 	}
 
 	public override bool Equals(object obj)

@@ -24,7 +24,7 @@ internal sealed class KeywordHandler : ParserBase2
 	{
 		// Requires CanParse to be true first; otherwise b is null and Substring throws.
 		string b = FindKeyword(a);
-		SetCurrentName(a.Substring(b.Length).Trim());
+		SetCurrentName(a.Trim().Substring(b.Length).Trim());
 		return null;
 	}
 
@@ -32,7 +32,7 @@ internal sealed class KeywordHandler : ParserBase2
 	{
 		foreach (string d in Keywords)
 		{
-			if (a.Trim().Equals(d))
+			if (a.Trim().Equals(d) || (a.Trim().StartsWith(d, StringComparison.Ordinal) && char.IsWhiteSpace(a.Trim()[d.Length])))
 			{
 				return d;
 			}

@@ -71,9 +71,9 @@ internal sealed class KeywordLine : NodeBase3, IWeighted, IStreamObject, ISignat
     {
         try
         {
-            // Takes the three characters starting at index 4 as the number; for example "%XYZ-1.7"
+            // Takes the three characters starting at index 5 as the number; for example "%XYZ-1.7"
             // gives 1.7.
-            double r = double.Parse(text.Substring(4, 3), CultureInfo.InvariantCulture);
+            double r = double.Parse(text.Substring(5, 3), CultureInfo.InvariantCulture);
             return r;
         }
         catch (Exception)

@@ -21,9 +21,8 @@ internal sealed class KeywordRule : LocalizedParser
     public override ParseResult Parse(string line)
     {
         string result = FindParameterWordInLine(line);
-        // For a matched line only whitespace is left to pass on, unless the line had leading
-        // whitespace, in which case the characters kept are offset.
-        __n323eae652a9aad5cdad4f7da(line.Substring(result.Length).Trim());
+        // For a matched line only whitespace is left to pass on.
+        __n323eae652a9aad5cdad4f7da(line.TrimStart().Substring(result.Length).Trim());
         return null;
     }
 

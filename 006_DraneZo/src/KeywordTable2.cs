@@ -45,19 +45,20 @@ internal static class KeywordTable2
 				Monitor.Enter(lockObject, ref lockTaken);
 				if (KeywordTable2.normalizedKeywords == null)
 				{
-					KeywordTable2.normalizedKeywords = new HashSet<string>();
+					HashSet<string> set = new HashSet<string>();
 					// Both are lowercased because the lookup keys are lowercase.
 					string search = StringDecoder2.GetString(1580467904).ToLowerInvariant();
 					string replacement = StringDecoder2.GetString(1580665426).ToLowerInvariant();
 					foreach (string key in KeywordTable2.keywordLookup.Keys)
 					{
 						string normalized = KeywordTable2.NormalizeName(key);
-						KeywordTable2.normalizedKeywords.Add(normalized);
+						set.Add(normalized);
 						if (normalized.Contains(search))
 						{
-							KeywordTable2.normalizedKeywords.Add(normalized.Replace(search, replacement));
+							set.Add(normalized.Replace(search, replacement));
 						}
 					}
+					KeywordTable2.normalizedKeywords = set;
 				}
 			}
 			finally
@@ -84,11 +85,12 @@ internal static class KeywordTable2
 			Monitor.Enter(lockObject, ref lockTaken);
 			if (KeywordTable2.aliases == null)
 			{
-				KeywordTable2.aliases = new Dictionary<string, string>();
-				KeywordTable2.aliases.Add(StringDecoder2.GetString(1581149935), StringDecoder2.GetString(1581149947));
+				Dictionary<string, string> map = new Dictionary<string, string>();
+				map.Add(StringDecoder2.GetString(1581149935), StringDecoder2.GetString(1581149947));
 				// This entry is keyed by the unit name itself, so it follows any change to
 				// UnitName.
-				KeywordTable2.aliases.Add(KeywordTable2.UnitName(FontDescriptor4.yxwd), StringDecoder2.GetString(1580728209));
+				map.Add(KeywordTable2.UnitName(FontDescriptor4.yxwd), StringDecoder2.GetString(1580728209));
+				KeywordTable2.aliases = map;
 			}
 		}
 		finally
@@ -114,18 +116,19 @@ internal static class KeywordTable2
 			Monitor.Enter(lockObject, ref lockTaken);
 			if (KeywordTable2.fallbacks == null)
 			{
-				KeywordTable2.fallbacks = new Dictionary<string, string>();
-				KeywordTable2.fallbacks.Add(StringDecoder2.GetString(1581149833), StringDecoder2.GetString(1580379404));
-				KeywordTable2.fallbacks.Add(StringDecoder2.GetString(1581149849), StringDecoder2.GetString(1581179436));
-				KeywordTable2.fallbacks.Add(StringDecoder2.GetString(1581149871), StringDecoder2.GetString(1581179436));
+				Dictionary<string, string> map = new Dictionary<string, string>();
+				map.Add(StringDecoder2.GetString(1581149833), StringDecoder2.GetString(1580379404));
+				map.Add(StringDecoder2.GetString(1581149849), StringDecoder2.GetString(1581179436));
+				map.Add(StringDecoder2.GetString(1581149871), StringDecoder2.GetString(1581179436));
 				// The catalog is checked once; after the first call the chosen name stays cached.
 				string fontName = StringDecoder2.GetString(1581149858);
 				if (FontCatalog.aldb().aldj(fontName) == null)
 				{
 					fontName = StringDecoder2.GetString(1581149392);
 				}
-				KeywordTable2.fallbacks.Add(StringDecoder2.GetString(1581149875), fontName);
-				KeywordTable2.fallbacks.Add(StringDecoder2.GetString(1581148480), StringDecoder2.GetString(1581149376));
+				map.Add(StringDecoder2.GetString(1581149875), fontName);
+				map.Add(StringDecoder2.GetString(1581148480), StringDecoder2.GetString(1581149376));
+				KeywordTable2.fallbacks = map;
 			}
 		}
 		finally

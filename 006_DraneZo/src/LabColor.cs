@@ -3,7 +3,7 @@ using DraneZo.Text;
 
 internal sealed class LabColor : RangedSampleSet
 {
-    private static double[] ranges = new double[6]
+    private double[] ranges = new double[6]
     {
         0,
         -100,

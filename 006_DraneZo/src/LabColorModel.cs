@@ -33,7 +33,7 @@ internal sealed partial class LabColorModel : ColorSpaceBase
         if (values[1] < czlf()[0] || values[1] > czlf()[1]) {
             return false;
         }
-        if (values[2] < czlf()[1] || values[2] > czlf()[1]) {
+        if (values[2] < czlf()[2] || values[2] > czlf()[3]) {
             return false;
         }
         return true;

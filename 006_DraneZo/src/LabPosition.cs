@@ -6,10 +6,9 @@ using System;
 internal sealed class LabPosition : ValueMapBase
 {
     /// <summary>
-    /// Static, so the last LabPosition built with an alternate color space sets the limits seen by
-    /// every instance, including ones made later with the plain constructors.
+    /// Limits of this instance, set only when it is built with an alternate color space.
     /// </summary>
-    private static double[] decodeLimits;
+    private double[] decodeLimits;
     /// <summary>
     /// Create a new instance of this class.
     /// </summary>
@@ -122,7 +121,7 @@ internal sealed class LabPosition : ValueMapBase
     }
 
     /// <summary>
-    /// Returns null until some instance has been built with an alternate color space.
+    /// Returns null unless this instance was built with an alternate color space.
     /// </summary>
     protected override double[] GetLimits()
     {

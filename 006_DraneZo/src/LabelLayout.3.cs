@@ -52,6 +52,7 @@ internal sealed class LabelLayout : LayoutBase
 					if (TryResolveCluster(line))
 					{
 						MoveToPending(section.gsgl, group, line, pending);
+						lineIndex--;
 						changed = true;
 						continue;
 					}

@@ -173,13 +173,14 @@ internal sealed class LabelPlacer : DynamicMemberBase
                     }
 
                     StringOps.ahhg(StringOps.ahgi(candidate, StringDecoder2.GetString(1579435041), 1716636610, true));
+                    fromIndex = -1;
                     break;
                 }
             }
         }
 
-        // After a match in the open-run branch fromIndex is returned unchanged, so the run stays
-        // open for the next word.
+        // After a match in the open-run branch -1 is returned, so the run closes before the
+        // next word.
         return fromIndex;
     }
 

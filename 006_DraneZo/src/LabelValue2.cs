@@ -73,8 +73,8 @@ internal sealed class LabelValue2: GlyphInfo
 	/// <returns>int. Hashcode</returns>
 	public override int GetHashCode()
 	{
-		// Throws when the text is null, even though Equals accepts null.
-		return text.GetHashCode();
+		// A null text hashes to zero, consistent with Equals accepting null.
+		return text == null ? 0 : text.GetHashCode();
 	}
 
 	/// <summary>

@@ -276,7 +276,7 @@ internal sealed class LaneLayout : LayoutBase
             cell.depk = item.depl + 10f;
             segment.__nb9bfc437180f7185445541d4(cell);
             lane.fkmq.dtzz(new Span(item.depl, 10.0, canvas.cweh.depn, canvas.__n2f233a4d4b587cd6c0e94f13()));
-            CreateMarker(cell, Cell2.bgtq());
+            cell.bgsf.dtzz(CreateMarker(cell, Cell2.bgtq()));
             item.fewa.dtzz(lane);
         }
     }
@@ -466,7 +466,7 @@ internal sealed class LaneLayout : LayoutBase
         {
             return false;
         }
-        if (previous.aeus.__ne50e848d1b00784a9f079f02() && (((item.depl - previous.depk) > (spacing + 10.0)) || (previous.__n4a67ea199cc5ebeae717967a() < (item.__n4a67ea199cc5ebeae717967a() / ((double) (2 * lane.fkmv))))))
+        if (previous.aeus.__ne50e848d1b00784a9f079f02() && (((item.depk - previous.depk) > (spacing + 10.0)) || (previous.__n4a67ea199cc5ebeae717967a() < (item.__n4a67ea199cc5ebeae717967a() / ((double) (2 * lane.fkmv))))))
         {
             return false;
         }

@@ -80,7 +80,7 @@ sealed class LanguageTagValidator
         }
         // Compares the raw strings case-sensitively, so "en-US" and "en-us" are reported as
         // different even though both parse alike.
-        if (!element.Lang.Equals(langAttribute) && !string.IsNullOrEmpty(langAttribute) && !string.IsNullOrEmpty(element.Lang))
+        if (!string.IsNullOrEmpty(langAttribute) && !string.IsNullOrEmpty(element.Lang) && !element.Lang.Equals(langAttribute))
         {
             errors.Add(StringTable5.Lookup(-844764791));
         }

@@ -94,9 +94,9 @@ internal sealed class LanguageTagValidator
             }
         }
 
-        // Lang must not be null here, because Equals is called on it before the emptiness checks
-        // run.
-        if (!document.Lang.Equals(catLang) 
+        // Lang may be null here, so the static string comparison is used before the emptiness
+        // checks run.
+        if (!string.Equals(document.Lang, catLang) 
             && ! string.IsNullOrEmpty(catLang) 
             && !string.IsNullOrEmpty(document.Lang))
         {

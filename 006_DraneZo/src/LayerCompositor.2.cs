@@ -274,6 +274,18 @@ internal sealed partial class LayerCompositor : IDisposable
     /// </summary>
     public void Dispose()
     {
+        if (pendingFrame != null && pendingFrame.graphics != null)
+        {
+            pendingFrame.graphics.Dispose();
+        }
+        foreach (Bitmap pooled in bitmapPool)
+        {
+            pooled.Dispose();
+        }
+        foreach (Bitmap pooled in pendingBitmapPool)
+        {
+            pooled.Dispose();
+        }
         if (blendGraphics != null)
         {
             blendGraphics.Dispose();
@@ -380,10 +392,19 @@ internal sealed partial class LayerCompositor : IDisposable
                 bounds = clipRegion.GetBounds(currentFrame.graphics);
                 graphics = currentFrame.graphics;
             }
-            // Bounds over 1e7 in either direction are treated as no clip. The region is marked
-            // applied without being set on any Graphics.
+            // Bounds over 1e7 in either direction are treated as no clip. The clip is reset on
+            // every Graphics and the region is marked applied.
             if (bounds.Width > 1e+07f || bounds.Height > 1e+07f)
             {
+                baseGraphics.ResetClip();
+                if (blendGraphics != null)
+                {
+                    blendGraphics.ResetClip();
+                }
+                foreach (LayerFrame layerFrame in frames)
+                {
+                    layerFrame.graphics.ResetClip();
+                }
                 clipApplied = true;
                 return;
             }
@@ -762,6 +783,10 @@ internal sealed partial class LayerCompositor : IDisposable
                 // set, the frame is returned instead and its bitmap is not pooled.
                 if (frame != null)
                 {
+                    if (frame.graphics != null)
+                    {
+                        frame.graphics.Dispose();
+                    }
                     ReturnBitmap(frame.bitmap);
                 }
             }

@@ -605,6 +605,29 @@ internal sealed partial class LayerCompositor : IDisposable
 		{
 			spareGraphics.Dispose();
 		}
+		for (int index = 1; index < layers.Count; index++)
+		{
+			if (layers[index].graphics != null)
+			{
+				layers[index].graphics.Dispose();
+			}
+			if (layers[index].bitmap != null)
+			{
+				layers[index].bitmap.Dispose();
+			}
+		}
+		if (pendingLayer != null && pendingLayer.graphics != null)
+		{
+			pendingLayer.graphics.Dispose();
+		}
+		foreach (Bitmap pooled in bitmapPool)
+		{
+			pooled.Dispose();
+		}
+		foreach (Bitmap pooled in pendingBitmapPool)
+		{
+			pooled.Dispose();
+		}
 	}
 
 	public void SetPendingLayerFrom(IBlendGroup group, bool commit)
@@ -692,10 +715,19 @@ internal sealed partial class LayerCompositor : IDisposable
 			bounds = clipRegion.GetBounds(topLayer.graphics);
 			graphics = topLayer.graphics;
 		}
-		// Huge bounds mean an effectively unbounded region, so it is marked applied without being
-		// set on any graphics.
+		// Huge bounds mean an effectively unbounded region, so the clip is reset on every graphics
+		// and the region is marked applied.
 		if (bounds.Width > 1E+07f || bounds.Height > 1E+07f)
 		{
+			baseGraphics.ResetClip();
+			if (workGraphics != null)
+			{
+				workGraphics.ResetClip();
+			}
+			foreach (Layer2 item in layers)
+			{
+				item.graphics.ResetClip();
+			}
 			clipApplied = true;
 			return;
 		}
@@ -1067,6 +1099,10 @@ internal sealed partial class LayerCompositor : IDisposable
 				// lose it.
 				if (layer != null)
 				{
+					if (layer.graphics != null)
+					{
+						layer.graphics.Dispose();
+					}
 					ReturnBitmap(layer.bitmap);
 				}
 			}

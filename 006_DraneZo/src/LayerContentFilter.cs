@@ -21,6 +21,8 @@ internal sealed class LayerContentFilter
 
     public LayerContentFilter(Page page)
     {
+        this.markedContentIds = new Stack<string>();
+        this.nestedMarkedContentIds = new List<string>();
         this.page = page;
     }
 
@@ -55,8 +57,8 @@ internal sealed class LayerContentFilter
     internal void ReplaceContentText(string uniqueIdentifierString)
     {
         byte[] originalBytes = GetContentBytes(this.page);
-        string str = DraneZo.Text.RegexManager.ReplaceMatches(System.Text.Encoding.UTF8.GetString(originalBytes), StringDecoder2.GetString(1580926945), this.FormatReplacement(uniqueIdentifierString));
-        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(str);
+        string str = DraneZo.Text.RegexManager.ReplaceMatches(System.Text.Encoding.GetEncoding(28591).GetString(originalBytes), StringDecoder2.GetString(1580926945), this.FormatReplacement(uniqueIdentifierString));
+        byte[] bytes = System.Text.Encoding.GetEncoding(28591).GetBytes(str);
         this.page.Contents.hjmc(bytes);
     }
 
@@ -439,12 +441,12 @@ internal sealed class LayerContentFilter
             return;
         if (this.IsInsideNestedDeletedContent())
             this.nestedMarkedContentIds.Remove(this.markedContentIds.Peek());
-        if (this.markedContentIds.Peek().Equals(this.layer.Id))
+        if (this.markedContentIds.Peek().Equals(this.layer?.Id))
             this.remainingLayerSections--;
         this.markedContentIds.Pop();
         // Once the last layer section closes, unmatched q operators collected so far are closed
         // with Q. For example, three GSave and one GRestore add two GRestore.
-        if (this.remainingLayerSections != 0)
+        if (this.remainingLayerSections != 0 || this.layer == null)
             return;
         this.BalanceGraphicsState();
     }
@@ -476,7 +478,7 @@ internal sealed class LayerContentFilter
     private bool IsInsideLayerContent()
     {
         // Only the innermost open section is compared with the layer id.
-        return this.markedContentIds.Count != 0 && this.markedContentIds.Peek().Equals(this.layer.Id);
+        return this.markedContentIds.Count != 0 && this.markedContentIds.Peek().Equals(this.layer?.Id);
     }
 
     /// <summary>

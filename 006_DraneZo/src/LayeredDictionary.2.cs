@@ -84,7 +84,7 @@ internal sealed class LayeredDictionary : System.Collections.Generic.Dictionary<
         while (enumerator.MoveNext())
         {
             string key = enumerator.Current;
-            Set(key, source[key].ToString());
+            Set(key, source[key]);
         }
     }
 

@@ -252,10 +252,10 @@ internal static partial class LayoutArranger2
                 var m = a.Extent()[l];
                 if (!(m is SpriteDecorator) && m.Style().GetPosition() == DisplayKind.Relative)
                 {
-                    var n = a.Style().GetTop();
+                    var n = m.Style().GetTop();
                     if (n.IsInherit())
                     {
-                        n = a.Style().GetBottom();
+                        n = m.Style().GetBottom();
                     }
                     
                     if (!n.IsInherit())
@@ -455,11 +455,13 @@ internal static partial class LayoutArranger2
                         
                         h = new TreeNode7(u + 1);
                         int z = a.IndexOf(g);
+                        var y = f;
                         f = a.Slice(0, z);
-                        f.Add(f[f.Count - 1]);
+                        f.Add(((IContentWriter)g).Open(y));
                         h = new TreeNode7(g.Index(), new TreeNode7[] { h });
                         e = z + 1;
-                        k = false;                        
+                        k = false;
+                        break;
                     }                    
                 }                
             }            

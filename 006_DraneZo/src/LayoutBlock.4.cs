@@ -113,7 +113,7 @@ internal sealed class LayoutBlock : LayoutBase
         {
             Segment current;
             int offset = 0;
-            foreach (Segment segment in segments)
+            foreach (Segment segment in GetSegments())
             {
                 current = segment;
                 offset += current.ApplyCursor((LayoutCursor)cursor.Offset(offset));

@@ -351,7 +351,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
                         }
                         if (current == '\t')
                         {
-                            this.spaceWidth = unitWidth;
+                            this.spaceWidth = 8 * unitWidth;
                         }
                     }
                 }
@@ -525,7 +525,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
                 LayoutBox box = new LayoutBox(this.position, 0, item.__n59cd414fc7ff799bf5d07da6(), base.aimj.cvix);
                 listener.__n1c030648cc5c241d846f75a0(box, this, item);
             }
-            this.__n068ce42eb515c4377cb92e90(item);
+            this.__n068ce42eb515c4377cb92e90((LayoutNode4)this.pending[index]);
         }
         this.position += this.pendingWidth;
         this.pendingWidth = 0;

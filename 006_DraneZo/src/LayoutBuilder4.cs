@@ -75,7 +75,7 @@ internal sealed partial class LayoutBuilder4 : Argument2 {
     /// <summary>
     /// Records one single-column cell's measured width on its column entry. Spanned cells are
     /// queued and return false. Returns true only when a cached width exists and the new preferred
-    /// width equals it.
+    /// width differs from it.
     /// </summary>
     private bool ApplyCellWidth(GridLayout2 cell) {
         if (cell.GetOwner().GetSpan() != 1) {
@@ -142,7 +142,7 @@ internal sealed partial class LayoutBuilder4 : Argument2 {
                 cachedWidths[entry] = preferred;
                 entry.measuredWidth = preferred;
                 entry.widthsByDepth[cell.GetDepth()] = preferred;
-                return (int)cached == preferred;
+                return (int)cached != preferred;
             }
             if (cached == null) {
                 entry.measuredWidth = total;
@@ -280,10 +280,11 @@ internal sealed partial class LayoutBuilder4 : Argument2 {
                 int[] minimums = new int[] { scope.GetX(), scope.GetY(), scope.GetZ() };
                 bool spreadReduced = false;
                 for (int axis = 0; axis < 3; axis++) {
+                    DistributionMode mode = modes[axis];
                     if (excludeFlexible && target.isFlexible) {
-                        modes[axis] = DistributionMode.Keep;
+                        mode = DistributionMode.Keep;
                     }
-                    switch (modes[axis]) {
+                    switch (mode) {
                     case DistributionMode.Uniform:
                         // A column whose minimum exceeds the even share takes its minimum; the
                         // share is reworked from what remains.
@@ -475,6 +476,7 @@ internal sealed partial class LayoutBuilder4 : Argument2 {
     /// </summary>
     private System.Collections.Generic.List<IGraphicsState2> BuildSection(RowGroupBuilder builder, RenderOptions6 options, int width, int section) {
         System.Collections.Generic.List<IGraphicsState2> items = new System.Collections.Generic.List<IGraphicsState2>();
+        groupSizes.Clear();
         TagGroup[] groups = builder.BuildBlocks();
         options.ResetStyles();
         options.SetSpacing(9);

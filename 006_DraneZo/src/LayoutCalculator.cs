@@ -563,6 +563,8 @@ internal sealed partial class LayoutCalculator
                 if (firstRowOnly)
                     break;
             }
+            if (firstRowOnly && row > 0)
+                break;
         }
         // A cell whose start position was not counted in the first pass would index outside the
         // grid. Both passes must walk the cells in the same way.
@@ -584,6 +586,8 @@ internal sealed partial class LayoutCalculator
                 if (firstRowOnly)
                     break;
             }
+            if (firstRowOnly && row > 0)
+                break;
         }
         return grid;
     }
@@ -723,7 +727,7 @@ internal sealed partial class LayoutCalculator
         if (width.IsFourInteger() || width.IsInherit())
             result = LayoutEngine2.MeasureTable((ITableData)CreateSizingProxy(node), AnchorFlags.Width, engine,
                 new Func<TextLayoutEngine3, IPropertySet, bool, float>(MeasureMinWidth));
-        CssValue floor = !node.Style().GetMinWidth().IsInherit() && !node.Limit().IsFourInteger()
+        CssValue floor = !node.Style().GetMinWidth().IsInherit() && !node.Style().GetMinWidth().IsFourInteger()
             ? node.Style().GetMinWidth() : (CssValue)0;
         // If there is no measured result, a non-zero min-width is used instead.
         if (!result.IsNumericOrPercent() && !floor.IsZeroNumber())

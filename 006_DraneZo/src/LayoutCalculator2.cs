@@ -104,7 +104,7 @@ internal sealed class LayoutCalculator2 : ReportElement
             leadingSpan = entry3 / 2 + table.ReadPackedAt3(false);
             totalWidth = leadingSpan + entry1 / 2 + table.ReadPackedAt1(false);
             auxSpan = entry0 / 2 + table.ReadPackedAt0(false);
-            halfGap = (entry0 + entry2) / 2;
+            halfGap = entry0 / 2 + entry2 / 2;
         }
     }
 

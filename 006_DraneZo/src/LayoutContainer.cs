@@ -142,15 +142,15 @@ internal abstract class LayoutContainer : NodeList5
 
 	public override DrawableElement InsertChild(int index, DrawableElement elem)
 	{
-		// Rebuilds the whole stack so locations are recomputed. The new element always goes first
-		// whatever index is given.
+		// Rebuilds the whole stack so locations are recomputed. The new element goes at the given
+		// index.
 		List<DrawableElement> list = new List<DrawableElement>();
 		foreach (DrawableElement item in this)
 		{
 			list.Add(item);
 		}
+		list.Insert(index, elem);
 		ClearChildren();
-		AddChild(elem);
 		foreach (DrawableElement item2 in list)
 		{
 			AddChild(item2);

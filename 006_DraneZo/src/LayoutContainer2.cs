@@ -209,9 +209,9 @@ internal abstract class LayoutContainer2 : LayoutBox9
                         container.GetAreaSettings().GetDefaultValue() == EnumNameParser.PageRegion.PageArea &&
                         container.GetAreaSettings().IsVisible())
                     {
-                        // Joined with ||, this test passes unless both comparisons are equal, so
-                        // in practice it nearly always holds.
-                        if (container.GetAreaSettings().GetDescription() != StringDecoder2.GetString(1580711850) + descriptor.GetName5() ||
+                        // The header is carried visible only when its description matches neither
+                        // name.
+                        if (container.GetAreaSettings().GetDescription() != StringDecoder2.GetString(1580711850) + descriptor.GetName5() &&
                             container.GetAreaSettings().GetDescription() != descriptor.GetName5())
                         {
                             if (!isAligned)

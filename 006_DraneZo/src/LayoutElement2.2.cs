@@ -223,7 +223,7 @@ internal abstract class LayoutElement2 : LayoutElement3
                 {
                     if (!string.IsNullOrEmpty(child.GetPageInfo().GetSecondaryString()) && child.GetPageInfo().GetBuzOption() == ValueParser.PageAreaMode.PageArea && child.GetPageInfo().GetFlag())
                     {
-                        if (child.GetPageInfo().GetSecondaryString() != StringTable5.Lookup(-844751025) + widowRule.GetName() || child.GetPageInfo().GetSecondaryString() != widowRule.GetName())
+                        if (child.GetPageInfo().GetSecondaryString() != StringTable5.Lookup(-844751025) + widowRule.GetName() && child.GetPageInfo().GetSecondaryString() != widowRule.GetName())
                         {
                             // While overflowing, the cut stays at the requested position, but the
                             // break info is still recorded.
@@ -276,7 +276,7 @@ internal abstract class LayoutElement2 : LayoutElement3
                     {
                         // The nested split works in the child's own coordinates. For example, a
                         // child at Y=40 with a head height of 25 moves the cut to 65.
-                        LayoutElement3[] parts = item.Split(cut - item.GetPosition().Y, widowRule, ++depth);
+                        LayoutElement3[] parts = item.Split(cut - item.GetPosition().Y, widowRule, depth + 1);
                         if (parts != null)
                         {
                             splits[i] = parts;
@@ -385,7 +385,7 @@ internal abstract class LayoutElement2 : LayoutElement3
             }
         }
         // An empty tail starts at 0. Otherwise the tail starts at the top margin.
-        tail.SetPosition(new PointF(GetPosition().X, tail.Children.Count == 0 ? 0f : Margins.GetTop()));
+        tail.SetPosition(new PointF(GetPosition().X, tail.Children.Count == 0 ? 0f : (Margins != null ? Margins.GetTop() : 0f)));
         // For example, an original height of 300 and a head height of 120 give a tail of 180,
         // unless the children sum higher.
         tail.SetSize(new SizeF(GetSize().Width, Math.Max(GetSize().Height, tailHeight) - headHeight));

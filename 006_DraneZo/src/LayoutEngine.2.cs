@@ -290,7 +290,7 @@ internal sealed partial class LayoutEngine
                         }
                         else
                         {
-                            groups.Insert(i, CopyStates(groups[i], groups[i].Count - 1));
+                            groups.Insert(i, CopyStates(groups[i - 1], groups[i - 1].Count - 1));
                         }
 
                         groups[i].AddRange(branch);

@@ -761,7 +761,7 @@ internal sealed partial class LayoutEngine
 				}
 				size = remaining - (layer.GetStrikeLine().efbb() ? ((LayoutLength)0) : layer.GetStrikeLine()) - (layer.GetGlow().efbb() ? ((LayoutLength)0) : layer.GetGlow()) - layer.__nbc6e7a86a9ca9021fbed5e73() - layer.GetKerning() - layer.GetRightMargin() - layer.GetBorder();
 			}
-			ClampToBounds(layer, kind, size);
+			size = ClampToBounds(layer, kind, size);
 			return size;
 		}
 
@@ -1425,7 +1425,7 @@ internal sealed partial class LayoutEngine
 			}
 			else
 			{
-				float rest = free - flexSum;
+				float rest = free * flexSum;
 				foreach (LayoutItem2 cell in flexCells)
 				{
 					LayoutLength factor = cell.eirs().auah();
@@ -1435,7 +1435,7 @@ internal sealed partial class LayoutEngine
 				foreach (LayoutItem2 cell in flexCells)
 				{
 					brw sizing = cell.eirs();
-					sizing.auad(sizing.auac() + (LayoutLength)(rest / (float)Enumerable.Count<LayoutItem2>(flexCells)));
+					sizing.auad(sizing.auac() + (LayoutLength)((free - rest) / (float)Enumerable.Count<LayoutItem2>(flexCells)));
 				}
 			}
 			foreach (LayoutItem2 cell in flexCells)
@@ -2143,6 +2143,7 @@ internal sealed partial class LayoutEngine
 			LayoutLength fraction = free / factorSum;
 			bool changed = false;
 			List<LayoutItem2> next = new List<LayoutItem2>();
+			next.AddRange(Enumerable.Where<LayoutItem2>(tracks, (LayoutItem2 p) => !p.eirs().auag()));
 			foreach (LayoutItem2 track in Enumerable.Where<LayoutItem2>(tracks, (LayoutItem2 p) => p.eirs().auag()))
 			{
 				if (fraction * track.eirs().auah() < track.eirs().auac())
@@ -3712,7 +3713,7 @@ internal sealed partial class LayoutEngine
 				int column = 1;
 				while (true)
 				{
-					if (!IsOccupied(sizer, row, column) && row + sizer.GetPrimaryMetrics().eeus() <= _engine.GetRowCount())
+					if (!IsOccupied(sizer, row, column) && row + sizer.GetPrimaryMetrics().eeus() - 1 <= _engine.GetRowCount())
 					{
 						sizer.GetPrimaryMetrics().eeuv(row);
 						sizer.GetSecondaryMetrics().eeuv(column);
@@ -3777,7 +3778,7 @@ internal sealed partial class LayoutEngine
 			{
 				first = lines.gzky();
 				last = lines.gzkx();
-				for (int maxSpan = Enumerable.Max<GridSizer>(autoItems, new Func<GridSizer, int>(axis.GetSpanLength)); last - first + 1 < maxSpan; last++)
+				for (int maxSpan = Enumerable.Max<GridSizer>(autoItems, new Func<GridSizer, int>(axis.GetSpanLength)); last - first < maxSpan; last++)
 				{
 					_engine.GetTrackBuilder().AddTrack(axis.Direction);
 				}

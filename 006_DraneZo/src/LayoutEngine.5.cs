@@ -430,7 +430,7 @@ internal sealed class LayoutEngine
 			copy.__n481f2fb5bbd8dbaad4b4818e(margins);
 			GroupLayout.gbsj(context, copy, host);
 			LayoutResult result = GroupLayout.gbrr(context, copy, LayoutLength.bpqt, null, host, true, new System.Collections.Generic.List<PendingEntry>(), new System.Collections.Generic.List<PendingEntry>(), new System.Collections.Generic.List<PendingEntry>(), new System.Collections.Generic.List<LayoutLength>());
-			LayoutLength measured = (LayoutLength)(float)result.cwrf().Clip();
+			LayoutLength measured = ((result.cwrf() != null) ? ((LayoutLength)(float)result.cwrf().Clip()) : LayoutLength.bpqr);
 			if (result.cwrl().Count > 0)
 			{
 				copy.Image(copy.Image() + GroupLayout.gbsf(result.cwrl()));
@@ -544,7 +544,8 @@ internal sealed class LayoutEngine
 			}
 		}
 		// Width reads the secondary items and height reads the primary items.
-		LayoutLength largest = System.Linq.Enumerable.Max(System.Linq.Enumerable.Where((dimension == BoundsSpecified.Width) ? secondaryItems : primaryItems, (TrackItem item) => !item.fvvf().gzaz().bpre()), (TrackItem item) => item.fvvf().gzaz());
+		System.Collections.Generic.IEnumerable<TrackItem> setItems = System.Linq.Enumerable.Where((dimension == BoundsSpecified.Width) ? secondaryItems : primaryItems, (TrackItem item) => !item.fvvf().gzaz().bpre());
+		LayoutLength largest = (System.Linq.Enumerable.Any(setItems) ? System.Linq.Enumerable.Max(setItems, (TrackItem item) => item.fvvf().gzaz()) : LayoutLength.bpqs);
 		if (!largest.bpre())
 		{
 			size = LayoutLength.bprc(size, largest);

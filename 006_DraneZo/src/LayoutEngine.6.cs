@@ -559,7 +559,7 @@ internal sealed partial class LayoutEngine
                 else
                 {
                     float shrinkSum = 0f;
-                    int growSum = 0;
+                    float growSum = 0f;
                     foreach (Tuple<int, ByteStream> entry in line)
                     {
                         ByteStream item = entry.Item2;
@@ -571,7 +571,7 @@ internal sealed partial class LayoutEngine
                             Dimension innerBase = item.FlexBaseSize() - item.BorderLeft() - item.BorderRight() - item.PaddingRight() - item.PaddingLeft();
                             item.SetScaledShrinkFactor((float)(innerBase * item.Style().FlexShrink()));
                             shrinkSum += item.ScaledShrinkFactor();
-                            growSum += (int)item.Style().FlexGrow();
+                            growSum += (float)item.Style().FlexGrow();
                         }
                     }
 
@@ -855,7 +855,7 @@ internal sealed partial class LayoutEngine
             Dimension maxCross = crossAxis == PositionFlags.Width ? box.MaxWidthLimit() : box.MaxHeightLimit();
             if (maxCross.IsAuto())
             {
-                maxCross = Dimension.Zero;
+                maxCross = Dimension.Infinity;
             }
             onlyLine.SetCrossSize(Dimension.Max(minCross, Dimension.Min(onlyLine.CrossSize(), maxCross)));
         }

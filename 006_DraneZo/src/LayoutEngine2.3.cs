@@ -707,10 +707,10 @@ internal sealed partial class LayoutEngine2
                     case AlignMode.SelfEnd:
                     case AlignMode.FlexEnd:
                     case AlignMode.Right:
-                        owner.Step(left + free);
+                        owner.Step(reversed ? left - free : left + free);
                         break;
                     case AlignMode.Center:
-                        owner.Step(left + free / (LayoutLength)2);
+                        owner.Step(reversed ? left - free / (LayoutLength)2 : left + free / (LayoutLength)2);
                         break;
                     default:
                         owner.Step(left);
@@ -1027,7 +1027,7 @@ internal sealed partial class LayoutEngine2
             }
             else
             {
-                float rest = free - totalFactor;
+                float rest = free * totalFactor;
                 foreach (TrackItem track in flexibleTracks)
                 {
                     LayoutLength factor = track.fvvf().gzbi();
@@ -1037,7 +1037,7 @@ internal sealed partial class LayoutEngine2
                 foreach (TrackItem track in flexibleTracks)
                 {
                     abjz sizing = track.fvvf();
-                    sizing.gzbe(sizing.gzbd() + (LayoutLength)(rest / flexibleTracks.Count()));
+                    sizing.gzbe(sizing.gzbd() + (LayoutLength)((free - rest) / flexibleTracks.Count()));
                 }
             }
             // No track ends above its limit.
@@ -1689,6 +1689,7 @@ internal sealed partial class LayoutEngine2
             LayoutLength fraction = free / factors;
             bool changed = false;
             List<TrackItem> adjusted = new List<TrackItem>();
+            adjusted.AddRange(tracks.Where(track => !track.fvvf().gzbh()));
             foreach (TrackItem track in tracks.Where(track => track.fvvf().gzbh()))
             {
                 // A track whose share would fall below its base cannot shrink. It is rebuilt from
@@ -2884,9 +2885,9 @@ internal sealed partial class LayoutEngine2
                 // tracks.
                 first = LayoutEngine2.GetFirstLineIndex(tracks);
                 last = LayoutEngine2.GetLastLineIndex(tracks);
-                // Tracks are added until last - first + 1 is at least the largest span among auto
+                // Tracks are added until last - first is at least the largest span among auto
                 // items.
-                for (int maxSpan = autoItems.Max(item => direction == 0 ? item.GetWidthBounds().ayte() : item.GetHeightBounds().ayte()); last - first + 1 < maxSpan; last++)
+                for (int maxSpan = autoItems.Max(item => direction == 0 ? item.GetWidthBounds().ayte() : item.GetHeightBounds().ayte()); last - first < maxSpan; last++)
                 {
                     engine.GetTrackBuilder().AddTrack(direction);
                 }

@@ -601,7 +601,7 @@ internal sealed partial class LayoutEngine2
 			{
 				size = CssValue.PositiveInfinity;
 			}
-			ClampToBounds(node, axis, size);
+			size = ClampToBounds(node, axis, size);
 			return size;
 		}
 
@@ -965,7 +965,7 @@ internal sealed partial class LayoutEngine2
 			}
 			else
 			{
-				float remaining = free - totalFactor;
+				float remaining = free * totalFactor;
 				foreach (StyledRun entry in flexible)
 				{
 					CssValue factor = entry.GetFormat().Resolve();
@@ -975,7 +975,7 @@ internal sealed partial class LayoutEngine2
 				foreach (StyledRun entry in flexible)
 				{
 					ConstraintSet format = entry.GetFormat();
-					format.SetIdeal(format.GetIdeal() + (CssValue)(remaining / flexible.Count()));
+					format.SetIdeal(format.GetIdeal() + (CssValue)((free - remaining) / flexible.Count()));
 				}
 			}
 			foreach (StyledRun entry in flexible)
@@ -1529,7 +1529,7 @@ internal sealed partial class LayoutEngine2
 				{
 					size = CssValue.Max(content, parentSize);
 				}
-				else
+				else if (size.IsInherit())
 				{
 					size = content;
 				}
@@ -1603,7 +1603,7 @@ internal sealed partial class LayoutEngine2
 			}
 			CssValue fraction = leftover / factorTotal;
 			bool adjusted = false;
-			List<StyledRun> next = new List<StyledRun>();
+			List<StyledRun> next = tracks.Where(candidate => !candidate.GetFormat().HasFixed()).ToList();
 			foreach (StyledRun track in tracks.Where(candidate => candidate.GetFormat().HasFixed()))
 			{
 				if (fraction * track.GetFormat().Resolve() < track.GetFormat().GetIdeal())
@@ -2172,7 +2172,7 @@ internal sealed partial class LayoutEngine2
 			{
 				first = lines.GetFirstEnabledValue();
 				last = lines.GetLastEnabledValue();
-				for (int maxSpan = unplaced.Max(item => kind == 0 ? item.GetHeightSpec().ComputeStep() : item.GetWidthSpec().ComputeStep()); last - first + 1 < maxSpan; last++)
+				for (int maxSpan = unplaced.Max(item => kind == 0 ? item.GetHeightSpec().ComputeStep() : item.GetWidthSpec().ComputeStep()); last - first < maxSpan; last++)
 				{
 					owner.GetTrackBuilder().CreateTrack(kind);
 				}

@@ -590,6 +590,10 @@ internal sealed class LayoutHelper2
                     item.SetCurrent(nested);
                 }
             }
+            else if (!overlap.IsEmpty)
+            {
+                absorbed = true;
+            }
         }
 
         return absorbed;

@@ -258,6 +258,10 @@ internal sealed class LayoutHelpers : DynamicMemberBase
 				// The row only advances when a word box was actually added.
 				row++;
 			}
+			else if (i >= glyphs.Count || (object)glyphs[i] != (object)glyph)
+			{
+				i--;
+			}
 		}
 		Profiler2.StopProfile();
 	}

@@ -42,10 +42,10 @@ internal sealed partial class LayoutHelpers2
 			}
 		}
 
-		// When at least one part is set explicitly, one margin is forced back to auto so there is
+		// When every part is set explicitly, one margin is forced back to auto so there is
 		// always a part left to absorb the remaining space; e selects the start margin, otherwise
 		// the end margin.
-		if (!(node.GetStart().IsInherit() && node.GetEnd().IsInherit() && node.GetSize().IsInherit()))
+		if (!node.GetStart().IsInherit() && !node.GetEnd().IsInherit() && !node.GetSize().IsInherit())
 		{
 			if (e)
 			{
@@ -506,7 +506,10 @@ internal sealed partial class LayoutHelpers2
 				CssValue3[] margins = new CssValue3[] { declaration.GetValueById(marginIds[0]), declaration.GetValueById(marginIds[1]), declaration.GetValueById(marginIds[2]), declaration.GetValueById(marginIds[3]) };
 				// Layout margins are applied only to the sides whose declared value matches the
 				// compared text. This keeps margins that the rule sets itself.
-				binding.ApplyMargins(layout, margins);
+				if (layout != null)
+				{
+					binding.ApplyMargins(layout, margins);
+				}
 			}
 		}
 
@@ -1313,7 +1316,7 @@ internal sealed partial class LayoutHelpers2
 					// A page is rebuilt when nothing is cached or when its flags ask for it.
 					// Otherwise the cached page is returned, and the next style is taken from the
 					// next result entry.
-					if (Pages.Count == 0 || flags.IsTraceEnabled() || flags.IsMetricsEnabled())
+					if (Pages.Count == 0 || index >= Pages.Count || flags.IsTraceEnabled() || flags.IsMetricsEnabled())
 					{
 						flags.SetTraceEnabled(false);
 						flags.SetMetricsEnabled(false);

@@ -318,7 +318,7 @@ internal sealed class LayoutMath
 				state.SetOpacity(state.GetDashPhase() + state.GetCompositeMode() * GetLineSpacing(state.GetScale()));
 				break;
 			case 270:
-				state.SetOpacity(state.GetLeftMargin() + state.GetLineJoin() * GetLineSpacing(state.GetScale()));
+				state.SetOpacity(state.GetLeftMargin() + state.GetLineJoin() * GetCharWidthFactor(state.GetAlpha()));
 				break;
 		}
 	}

@@ -214,20 +214,20 @@ internal abstract class LayoutNode2 : CachedNodeSource, IListOperations, ILayout
 				}
 				else if (cursor.MoveNext())
 				{
-					changed = current.UpdateItems(items.GetRange(start, cursor.GetIndex()), depth) | changed;
+					changed = current.UpdateItems(items.GetRange(start, cursor.GetIndex() - start), depth) | changed;
 					current = owner;
 					start = cursor.GetIndex();
 				}
 				else if (owner == current)
 				{
-					changed = (current != null && current.UpdateItems(items.GetRange(start, items.Count), depth)) | changed;
+					changed = (current != null && current.UpdateItems(items.GetRange(start, items.Count - start), depth)) | changed;
 				}
 				else
 				{
-					changed = current.UpdateItems(items.GetRange(start, cursor.GetIndex()), depth) | changed;
+					changed = current.UpdateItems(items.GetRange(start, cursor.GetIndex() - start), depth) | changed;
 					if (owner != null)
 					{
-						changed = owner.UpdateItems(items.GetRange(cursor.GetIndex(), items.Count), depth) | changed;
+						changed = owner.UpdateItems(items.GetRange(cursor.GetIndex(), items.Count - cursor.GetIndex()), depth) | changed;
 					}
 				}
 			}
@@ -279,14 +279,14 @@ internal abstract class LayoutNode2 : CachedNodeSource, IListOperations, ILayout
 				}
 				else if (owner == current)
 				{
-					ListExtensions2.AppendAll<IGraphicsState2>(grouped, current.RegroupItems(items.GetRange(start, items.Count - start + 1), mode, depth));
+					ListExtensions2.AppendAll<IGraphicsState2>(grouped, current.RegroupItems(items.GetRange(start, items.Count - start), mode, depth));
 				}
 				else
 				{
 					ListExtensions2.AppendAll<IGraphicsState2>(grouped, current.RegroupItems(items.GetRange(start, cursor.GetIndex() - start + 1), mode, depth));
 					if (owner != null)
 					{
-						ListExtensions2.AppendAll<IGraphicsState2>(grouped, owner.RegroupItems(items.GetRange(cursor.GetIndex(), items.Count - cursor.GetIndex() + 1), mode, depth));
+						ListExtensions2.AppendAll<IGraphicsState2>(grouped, owner.RegroupItems(items.GetRange(cursor.GetIndex(), items.Count - cursor.GetIndex()), mode, depth));
 					}
 				}
 			}

@@ -42,7 +42,7 @@ internal class LayoutNode6: LinkedNode {
         Height6 = height;
     }
     /// <summary>
-    /// This constructor sets only the base bounds; Children stays null and the other fields keep
+    /// This constructor sets only the base bounds and an empty Children list; the other fields keep
     /// their defaults.
     /// </summary>
     public LayoutNode6(int x, int y, int width, int height) {
@@ -50,6 +50,7 @@ internal class LayoutNode6: LinkedNode {
         Y = y;
         Width = width;
         Height = height;
+        Children = new System.Collections.ArrayList();
     }
     public virtual void SetHeight(int value) {Height6 = value;}
     public virtual void SetStyle(ChildContainer value) {Style = value;}

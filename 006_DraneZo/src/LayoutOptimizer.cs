@@ -420,7 +420,7 @@ internal sealed class LayoutOptimizer
 				// Mixed pairs are skipped.
 				if (item.GetItem() is GroupLayout && neighbor.GetItem() is GroupLayout)
 				{
-					result = TryMergeGrids(item, neighbor, layout);
+					result |= TryMergeGrids(item, neighbor, layout);
 				}
 				else if (!(item.GetItem() is GroupLayout) && !(neighbor.GetItem() is GroupLayout) && !layout.GetIsVertical())
 				{
@@ -428,7 +428,7 @@ internal sealed class LayoutOptimizer
 				}
 				if (mergeable)
 				{
-					result = MergePair(item, neighbor);
+					result |= MergePair(item, neighbor);
 				}
 			}
 		}

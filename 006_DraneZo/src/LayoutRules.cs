@@ -154,7 +154,7 @@ internal sealed class LayoutRules : MemberAccessor
         // passes.
         if (next == null)
           prev.Bottom = toFind.Bottom;
-        next = LayoutRules.CreateSegment(ts.Right, current.Bottom, ts.Left, current.Top);
+        next = LayoutRules.CreateSegment(ts.Right, toFind.Bottom, ts.Left, current.Top);
         next.IsSuppressed = true;
         currPage.GetPlot().AddSegment(next);
       }
@@ -216,6 +216,8 @@ internal sealed class LayoutRules : MemberAccessor
       // The column id advances only when a node is emitted.
       if (LayoutRules.PlaceNode(page, current, isOverflowMode, columnId))
         ++columnId;
+      else if (index >= events.Count || events[index] != (object) current)
+        --index;
     }
     ProfilerScope.End();
   }

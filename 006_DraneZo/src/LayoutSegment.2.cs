@@ -340,7 +340,7 @@ internal partial class LayoutSegment : Staff
         Staff c = new Staff(a);
         c.Top = b.Top;
         c.Right = b.Right;
-        c.Left = b.Right;
+        c.Left = b.Left;
         c.Bottom = b.GetBottom();
         c.Voices.Add(b);
         return c;

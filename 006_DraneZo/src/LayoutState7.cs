@@ -79,7 +79,7 @@ internal sealed class LayoutState7
     {
         // Every material's czvd is nulled before Layers is dropped, so anything still holding a
         // material no longer keeps that czvd reachable.
-        foreach (raf layer in Layers)
+        foreach (raf layer in Layers ?? new raf[0])
         {
             foreach (aawm group in layer.ejmi)
             {

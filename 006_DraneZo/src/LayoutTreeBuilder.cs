@@ -111,8 +111,8 @@ internal sealed partial class LayoutTreeBuilder : NodeVisitor8
             // children land on a copy that is never attached.
             if (!markedNodes.ContainsKey(path))
             {
-                copy.SetMatrix(copy.GetTree());
-                copy.SetNode(copy.GetNode());
+                copy.SetMatrix(path.GetTree());
+                copy.SetNode(path.GetNode());
                 copy.SetStrokePaint(path.GetStrokePaint());
                 copy.SetFillRule(path.GetFillRule());
                 stack.Peek().AddChild(copy);

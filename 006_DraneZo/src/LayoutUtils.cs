@@ -243,7 +243,7 @@ internal sealed class LayoutUtils
         xs[0] = 1.0;
         ys[0] = 0.0;
         xs[1] = 1.0;
-        ys[1] = Math.Sqrt(2.0) - 1.0;
+        ys[1] = Math.Tan(3.1415926535897931 / 256.0);
         // Index 0 is the seed pair, so the loop starts at 1. Slot 2i receives the seed point
         // rotated by i*pi/128, and slot 2i+1 receives the seed control point rotated by the same
         // angle.
@@ -573,6 +573,7 @@ internal sealed class LayoutUtils
                     if (curLine2.ChildCount() == 0)
                     {
                         items.RemoveAt(index - 1);
+                        index--;
                     }
                 }
             }
@@ -635,7 +636,7 @@ internal sealed class LayoutUtils
         }
         if (item is LayoutBlock block)
         {
-            block.SetSource(new FloatPoint2(block.GetSource().X, bottom));
+            block.SetSource(new FloatPoint2(block.GetSource().X, block.GetSource().Y + (bottom - LayoutUtils.GetBottom(item, true))));
         }
         if (item is BaseOffset)
         {
@@ -1613,8 +1614,10 @@ internal sealed class LayoutUtils
     private static void LoadTranslations()
     {
         XmlDocument xmlDocument = new XmlDocument();
-        System.IO.Stream xmlStream = Environment2.OpenResource(ValidationHelpers.FirstLabel, StringDecoder2.GetString(1580697188), typeof(LayoutUtils).Assembly);
-        xmlDocument.Load(xmlStream);
+        using (System.IO.Stream xmlStream = Environment2.OpenResource(ValidationHelpers.FirstLabel, StringDecoder2.GetString(1580697188), typeof(LayoutUtils).Assembly))
+        {
+            xmlDocument.Load(xmlStream);
+        }
         if (xmlDocument.DocumentElement != null)
         {
             foreach (XmlNode curXmlNode in xmlDocument.DocumentElement.ChildNodes)

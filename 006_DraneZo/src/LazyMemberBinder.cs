@@ -125,8 +125,8 @@ internal sealed class LazyMemberBinder : Evaluator
 				if (!property.IsReady() && literal != null)
 				{
 					name = literal.gnhq();
-					isSimple &= !string.Equals(name, StringTable5.Lookup(-843609510), StringComparison.Ordinal);
 				}
+				isSimple &= !string.Equals(name, StringTable5.Lookup(-843609510), StringComparison.Ordinal);
 				slots[i] = new MemberSlot(name, property);
 				if (property.GetSettings() == MemberKind.Init)
 				{

@@ -1,5 +1,6 @@
 #nullable disable
 using System;
+using System.Threading;
 
 /// <summary>
 /// A loca-style offsets table rebuilt lazily from a source table so that glyphs excluded by the
@@ -9,6 +10,7 @@ internal sealed class LazyOffsets : LocaTable, IEventSink, IValueSink, IEventSin
 {
     private object syncRoot = new object();
     private bool dirty = true;
+    private int version;
     private TrackedDocument document;
     private LocaTable.OffsetsList offsets;
     private LocaTable source;
@@ -56,6 +58,7 @@ internal sealed class LazyOffsets : LocaTable, IEventSink, IValueSink, IEventSin
         {
             if (!this.dirty)
                 return;
+            int seen = Interlocked.CompareExchange(ref this.version, 0, 0);
             uint num1 = 0;
             // Reading index + 1 means the source must hold at least one more entry than this
             // table. For an excluded glyph the offset stays at the running total, giving zero
@@ -74,12 +77,20 @@ internal sealed class LazyOffsets : LocaTable, IEventSink, IValueSink, IEventSin
             // Cleared only after every offset is written, so a reader never sees a half-built
             // table once dirty is false.
             this.dirty = false;
+            if (Interlocked.CompareExchange(ref this.version, 0, 0) != seen)
+                this.dirty = true;
         }
     }
 
-    void IEventSink4.OnChanged(object a, DataEventArgs b) => this.dirty = true;
+    private void MarkDirty()
+    {
+        Interlocked.Increment(ref this.version);
+        this.dirty = true;
+    }
 
-    void IValueSink.Accept(object a) => this.dirty = true;
+    void IEventSink4.OnChanged(object a, DataEventArgs b) => this.MarkDirty();
 
-    void IEventSink.OnEvent(object a, DataEventArgs b) => this.dirty = true;
+    void IValueSink.Accept(object a) => this.MarkDirty();
+
+    void IEventSink.OnEvent(object a, DataEventArgs b) => this.MarkDirty();
 }

@@ -72,7 +72,7 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
         {
             return true;
         }
-        return _cosDocBaseObj.IsAlive();
+        return _cosDocBaseObj != null && _cosDocBaseObj.IsAlive();
     }
 
     internal static ISignatureVerifier2 GetDefaultResolver()
@@ -282,13 +282,13 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
         genNum = -1;
         bool parseOk = false;
         char c;
-        do
-        {
-            c = source.ReadChar();
-        }
-        while (char.IsWhiteSpace(c));
         try
         {
+            do
+            {
+                c = source.ReadChar();
+            }
+            while (char.IsWhiteSpace(c));
             if (!PdfUtility.IsDecimalDigit(c))
             {
                 return false;
@@ -467,8 +467,7 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
         {
             return false;
         }
-        // Equality uses only object number and generation, while GetHashCode uses the resolved
-        // target, so two equal references with different targets can have different hash codes.
+        // Equality and GetHashCode both use only object number and generation.
         if (ObjectNumber() == reference.ObjectNumber())
         {
             return Generation() == reference.Generation();
@@ -481,12 +480,7 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
     /// </summary>
     public override int GetHashCode()
     {
-        IStreamObject baseObject = Resolve();
-        if (baseObject != null)
-        {
-            return baseObject.GetHashCode();
-        }
-        return base.GetHashCode();
+        return (ObjectNumber() * 31) + Generation();
     }
 
     public override IAsyncWriter GetSignerInfo()
@@ -530,9 +524,10 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
                 IChannelState parent = GetCursor().Slice(entry.GetQuaternary(), 0);
                 ((object)parent as LazyPdfObject).ResolveObject();
                 IStreamSession session = parent.GetAbma().OpenSession();
+                IStreamReader2 objectReader = null;
                 try
                 {
-                    IStreamReader2 objectReader = PdfObjectFactory.OpenDocumentStream(session.GetReadStream());
+                    objectReader = PdfObjectFactory.OpenDocumentStream(session.GetReadStream());
                     objectReader.Seek(entry.GetExtra(), System.IO.SeekOrigin.Begin);
                     IStreamObject loaded = PdfObjectFactory.CreateFromToken(objectReader.Owner().TokenKind(), this);
                     serializer.Transfer(objectReader, ref loaded);
@@ -540,6 +535,10 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
                 }
                 finally
                 {
+                    if (objectReader != null)
+                    {
+                        objectReader.Dispose();
+                    }
                     if (session != null)
                     {
                         session.Dispose();
@@ -553,8 +552,14 @@ internal class LazyPdfObject : NodeBase3, ISignatureVerifier2, IChannelState, IS
                 long position = reader.Position();
                 reader.Seek(entry.GetFileOffset(), System.IO.SeekOrigin.Begin);
                 IStreamObject reference = this;
-                serializer.Transfer(reader, ref reference);
-                reader.Seek(position, System.IO.SeekOrigin.Begin);
+                try
+                {
+                    serializer.Transfer(reader, ref reference);
+                }
+                finally
+                {
+                    reader.Seek(position, System.IO.SeekOrigin.Begin);
+                }
             }
             // After more than ten loads the holder is switched to a non-weak hold, so an object
             // that keeps getting collected and reparsed stays in memory from then on.

@@ -44,9 +44,9 @@ internal sealed class LengthConverter2
 
     internal float ConvertLength(string value, string propertyName, ElementNode7 element, SizeF referenceSize, bool relative)
     {
-        // The cache is keyed by the text alone, so a hit returns the same number whatever the
-        // property, element, reference size or relative flag.
-        if (cache.ContainsKey(value))
+        // The cache is keyed by the text alone and is only consulted for non-relative conversions;
+        // values that depend on the element are never stored.
+        if (!relative && cache.ContainsKey(value))
         {
             return cache[value];
         }
@@ -118,6 +118,7 @@ internal sealed class LengthConverter2
                             break;
                         case 3:
                             {
+                                cacheable = false;
                                 float fontSize = 1f;
                                 // Skipping this when converting the same property itself stops the
                                 // lookup from recursing forever; with no element or no such entry

@@ -28,7 +28,7 @@ internal sealed class LengthSpec : Placeholder
 
     /// <summary>
     /// A value containing '+' is relative: the sign is dropped and the number is parsed with the
-    /// current culture. An unsigned value of zero or more is marked absolute. A negative value
+    /// invariant format. An unsigned value of zero or more is marked absolute. A negative value
     /// stays relative.
     /// </summary>
     public override int Parse (string value)
@@ -36,7 +36,7 @@ internal sealed class LengthSpec : Placeholder
         string str = value.Substring(2, value.Length - 1 - 2);
         if (str.IndexOf('+') > -1)
         {
-            amount = System.Single.Parse(str.Substring(1));
+            amount = System.Single.Parse(str.Substring(1), NumberFormatterBase.InvariantFormat);
         }
         else
         {

@@ -112,6 +112,7 @@ internal sealed class LightingFilter
 				// stride and width both come from bitmap.Width, so padding is zero.
 				index += padding;
 			}
+			WritePixels(bitmap, pixels, width, height);
 			return;
 		}
 		if (lightSource is vgp)
@@ -150,6 +151,7 @@ internal sealed class LightingFilter
 				}
 				index += padding;
 			}
+			WritePixels(bitmap, pixels, width, height);
 			return;
 		}
 		float[] lightVector = new float[3];
@@ -179,6 +181,18 @@ internal sealed class LightingFilter
 				pixels[index++] = (alpha << 24 | color);
 			}
 			index += padding;
+		}
+		WritePixels(bitmap, pixels, width, height);
+	}
+
+	private static void WritePixels(Bitmap bitmap, int[] pixels, int width, int height)
+	{
+		for (int i = 0; i < height; i++)
+		{
+			for (int j = 0; j < width; j++)
+			{
+				bitmap.SetPixel(j, i, Color.FromArgb(pixels[i * width + j]));
+			}
 		}
 	}
 }

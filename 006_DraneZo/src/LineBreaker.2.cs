@@ -272,9 +272,9 @@ internal sealed partial class LineBreaker
                 if (line2 == null && wrappedFirstLine != null && wrappedFirstLine.Any())
                 {
                     // For example, a 12-char first part plus a 4-char word gives 16 chars and a
-                    // continuation index of 17. It becomes null when the text is no longer than
-                    // that.
-                    linkText = allModifiedLine1.Count+1;
+                    // continuation index of 17, or 16 when the word had no space. It becomes null
+                    // when the text is no longer than that.
+                    linkText = allModifiedLine1.Count + (bSpaceDeleted ? 1 : 0);
                     return BuildResult(line, parameters, linkText.Value < text.Count ? linkText : null);
                 }
 

@@ -335,7 +335,7 @@ internal sealed partial class LineBreaker4 : LayoutNode6
 								ItemArgs args = new ItemArgs(usedWidth, 0, item.GetInitialX(), Layout.baseSize);
 								track.AddItem(args, this, item);
 							}
-							AddChild(item);
+							AddChild((LinkedNode)pending[l]);
 						}
 						usedWidth += pendingWidth;
 						pendingWidth = 0;
@@ -351,7 +351,7 @@ internal sealed partial class LineBreaker4 : LayoutNode6
 						state = 1;
 						carryWidth = 0;
 						// After a word, one unit of space is pending by default. In mode 36 a tab
-						// replaces it with one unit.
+						// replaces it with eight units.
 						pendingSpace = style.retryCount;
 						if (ch == '\u2028' || (wrapMode == 36 && ch == '\n'))
 						{
@@ -359,7 +359,7 @@ internal sealed partial class LineBreaker4 : LayoutNode6
 						}
 						if (wrapMode == 36 && ch == '\t')
 						{
-							pendingSpace = unit;
+							pendingSpace = 8 * unit;
 						}
 					}
 					else if (wrapMode == 36)
@@ -434,7 +434,7 @@ internal sealed partial class LineBreaker4 : LayoutNode6
 								ItemArgs args2 = new ItemArgs(usedWidth, 0, item2.GetInitialX(), Layout.baseSize);
 								track.AddItem(args2, this, item2);
 							}
-							AddChild(item2);
+							AddChild((LinkedNode)pending[m]);
 						}
 						usedWidth += pendingWidth;
 						pendingWidth = 0;
@@ -478,7 +478,7 @@ internal sealed partial class LineBreaker4 : LayoutNode6
 					if (breakIndex == wordStart && wordStart == start && usedWidth == 0)
 					{
 						AppendWord(new string(chars).Substring(wordStart, wordLength - 1), track, carryWidth, pendingSpace, flags, false);
-						usedWidth += wordWidth;
+						usedWidth += wordWidth - charWidth;
 						wordWidth = 0;
 						breakIndex = index;
 					}

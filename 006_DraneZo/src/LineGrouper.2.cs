@@ -472,7 +472,10 @@ internal sealed class LineGrouper
                 (allEqualObj[d].GetText() == StringTable2.GetString2(2122307402) && allEqualObj[d] is IRunItem && GeometryUtil.IsSpaceCode(((IRunItem)allEqualObj[d]).GetCharCode()))
                 || allEqualObj[d].GetText() == StringTable2.GetString2(2122307293)
                 )
+                {
                     allEqualObj.RemoveAt(d);
+                    res = true;
+                }
             }
             // Rows emptied by the removal are dropped so no empty row remains.
             if (allEqualObj.Count == 0)

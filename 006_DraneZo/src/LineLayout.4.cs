@@ -718,7 +718,7 @@ internal sealed partial class LineLayout
                 else
                 {
                     var shrinkSum = 0.0f;
-                    var growSum = 0;
+                    var growSum = 0.0f;
                     foreach (var member in line)
                     {
                         var node = member.Item2;
@@ -732,7 +732,7 @@ internal sealed partial class LineLayout
                             node.SetScaledShrinkFactor(
                                 (float)(inner * node.GetStyle().GetFlexShrink()));
                             shrinkSum += node.GetScaledShrinkFactor();
-                            growSum += (int)node.GetStyle().GetFlexGrow();
+                            growSum += node.GetStyle().GetFlexGrow().ToFloat();
                         }
                     }
 
@@ -744,7 +744,7 @@ internal sealed partial class LineLayout
                             var measure = node.GetMeasure();
                             if (mode == StringTable.Get(1670042997))
                             {
-                                // Grow shares are flex-grow over the whole-number sum of the
+                                // Grow shares are flex-grow over the sum of the
                                 // unfrozen grow values. For example, grow 1 and 3 with remaining
                                 // 80 add 20 and 60 to the base sizes.
                                 var ratio = node.GetStyle().GetFlexGrow()
@@ -873,23 +873,23 @@ internal sealed partial class LineLayout
                 else
                 {
                     node.SetHeight((Length)node.GetTargetMainSize()
-                    - node.GetPaddingLeft()
-                    - node.GetPaddingRight()
-                    - node.GetBorderLeft()
-                    - node.GetBorderRight());
+                    - node.GetPaddingTop()
+                    - node.GetPaddingBottom()
+                    - node.GetBorderTop()
+                    - node.GetBorderBottom());
 
-                    if (!node.GetMarginLeft().IsAuto())
+                    if (!node.GetMarginTop().IsAuto())
                     {
                         node.SetHeight(
                             node.GetHeight()
-                            - node.GetMarginLeft());
+                            - node.GetMarginTop());
                     }
 
-                    if (!node.GetMarginRight().IsAuto())
+                    if (!node.GetMarginBottom().IsAuto())
                     {
                         node.SetHeight(
                             node.GetHeight()
-                            - node.GetMarginRight());
+                            - node.GetMarginBottom());
                     }
                 }
             }
@@ -1089,7 +1089,7 @@ internal sealed partial class LineLayout
                 : container.GetMaxHeight();
             if (maxCross.IsAuto())
             {
-                maxCross = Length.Lowest;
+                maxCross = Length.Infinity;
             }
 
             onlyLine.SetCrossSize(

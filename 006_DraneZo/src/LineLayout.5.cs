@@ -27,7 +27,7 @@ internal sealed class LineLayout
             // When break characters change the line, the changed line is laid out again from its
             // start with fresh float lists, so floats from the first pass are not counted twice.
             if (BreakCharacters.Apply((BlockBox)line, characters))
-                line = LayoutLineBoxes(context, (BlockBox)line, y, bottom, null, container, options, new List<Annotation>(), floatsRight, new List<Annotation>(), firstLetter, isFirstLine).Item1;
+                line = LayoutLineBoxes(context, (BlockBox)line, y, bottom, null, container, options, new List<Annotation>(), new List<Annotation>(), new List<Annotation>(), firstLetter, isFirstLine).Item1;
 
             BreakToken nextBreak = result.Item2;
             if (line == null)
@@ -211,7 +211,7 @@ internal sealed class LineLayout
         }
 
         BreakToken nextBreak = breaks.Count == 0 ? null : new BreakToken(path == null ? 0 : path.Index, breaks);
-        return new LayoutResult2(line, nextBreak, hasOverflow, (char?)firstCharacter, (char?)previousCharacter, offsets);
+        return new LayoutResult2(line, nextBreak, hasOverflow, (char?)firstCharacter, previousCharacter is bool ? ((bool)previousCharacter ? ' ' : '\u00A0') : (char?)previousCharacter, offsets);
 
         // Returns true to go on with the next child and false to end the line; breaks holds where
         // the next line resumes.
@@ -293,7 +293,7 @@ internal sealed class LineLayout
                 return true;
             }
 
-            bool isLast = childIndex == lastIndex - 1;
+            bool isLast = childIndex - skip == lastIndex - 1;
             Length available = limit;
             var childDeferred = new List<Tuple<LayoutBox, BreakToken>>();
 
@@ -421,7 +421,7 @@ internal sealed class LineLayout
 
                                 // If the rest still does not fit, the line ends here and the next
                                 // line starts at the next child.
-                                if (retried.X + laid.MarginBoxWidth > limit)
+                                if (retried != null && retried.X + laid.MarginBoxWidth > limit)
                                 {
                                     if (container.Children.Count > childIndex + 1)
                                         breaks.Add(new BreakToken(childIndex + 1, (IEnumerable<BreakToken>)null));
@@ -1047,7 +1047,10 @@ internal sealed class LineLayout
         {
             LayoutBox item = deferred[i];
             if (item.IsFloating)
+            {
                 measured.Add(new Tuple<LayoutBox, float?, float?>(item, null, null));
+                continue;
+            }
             Tuple<float?, float?> itemEdges = MeasureEdges(item, deferred, 0f);
             measured.Add(new Tuple<LayoutBox, float?, float?>(item, itemEdges.Item1, itemEdges.Item2));
         }
@@ -1160,7 +1163,7 @@ internal sealed class LineLayout
             Length lineLimit = lineX + lineWidth;
             // The text indent shifts only the start x; the limit was taken before it, so the
             // indent narrows the line.
-            lineX += (Length)block.TextIndent;
+            Length lineStart = lineX + (Length)block.TextIndent;
 
             outOfFlow = new List<LayoutBox>();
             lineFloats = new List<Annotation>();
@@ -1169,7 +1172,7 @@ internal sealed class LineLayout
             lineDeferred = new List<Tuple<LayoutBox, BreakToken>>();
             lineEntries = new List<LayoutEntry2>();
 
-            LayoutResult2 result = LayoutBlockContent(context, block, lineX, lineLimit, bottom - (Length)overflowShift, breakToken, container, options, lineFloats, lineFloatsRight, lineFloatsOther, outOfFlow, lineDeferred, lineEntries, flag, lineX);
+            LayoutResult2 result = LayoutBlockContent(context, block, lineStart, lineLimit, bottom - (Length)overflowShift, breakToken, container, options, lineFloats, lineFloatsRight, lineFloatsOther, outOfFlow, lineDeferred, lineEntries, flag, lineStart);
             line = result.Box;
             nextBreak = result.Break;
             bool hasOverflow = result.HasOverflow;

@@ -759,6 +759,7 @@ internal static partial class LineLayout {
                 // If the leading item can neither be placed nor split, an empty result with a
                 // level-0 break is returned.
                 if (head == null && placed.Item2 == null) {
+                    Context.Session.SetDirection(state);
                     return Tuple.Create<Tuple<IPropertySet, IPropertySet>, List<IPropertySet>, CssValue, TreeNode7>(new Tuple<IPropertySet, IPropertySet>(head, (IPropertySet)null), new List<IPropertySet>(), (CssValue)Offset, new TreeNode7(0, (IEnumerable<TreeNode7>)null));
                 }
                 breakNode = placed.Item2;
@@ -769,6 +770,7 @@ internal static partial class LineLayout {
                     if (breakNode != null) {
                         breakNode.CopyFrom(Context.PendingBreak);
                         float next = Offset + headExtent;
+                        Context.Session.SetDirection(state);
                         return Tuple.Create<Tuple<IPropertySet, IPropertySet>, List<IPropertySet>, CssValue, TreeNode7>(Tuple.Create<IPropertySet, IPropertySet>(head, (IPropertySet)null), new List<IPropertySet>(), (CssValue)next, breakNode);
                     }
                 }
@@ -807,9 +809,9 @@ internal static partial class LineLayout {
                 List<IPropertySet> rows = both.Item1;
                 breakNode = both.Item2;
                 CssValue end = both.Item3;
-                // If splitting is allowed and the body produced no row list, the trailing item is
+                // If splitting is allowed and the body produced no rows, the trailing item is
                 // dropped and placement retries without it.
-                if (rows != null || !Context.AllowSplit) {
+                if (rows.Count != 0 || !Context.AllowSplit) {
                     tail.Translate(0f, (float)(end - tail.Position()));
                     end += (CssValue)tailExtent;
                     return Tuple.Create<Tuple<IPropertySet, IPropertySet>, List<IPropertySet>, CssValue, TreeNode7>(Tuple.Create<IPropertySet, IPropertySet>(head, tail), rows, end, breakNode);

@@ -391,7 +391,7 @@ internal sealed class LineLayout2 : ContainerBase2, IDrawingVisitor
                         {
                             if (bounds.GetX() > preferred)
                             {
-                                preferred = bounds.GetY();
+                                preferred = bounds.GetX();
                             }
 
                             // The maximum is never below the preferred width.
@@ -790,7 +790,7 @@ internal sealed class LineLayout2 : ContainerBase2, IDrawingVisitor
         {
             y = ((INumericValue2)Context().efjo().awmh).Offset(verticalBase);
         }
-        else if (Context().efjo().awmj.Count() != 9)
+        else if (Context().efjo().awmj.Count() != 9 && structure != null)
         {
             y = structure.GetInfo().arwg - ((INumericValue2)Context().efjo().awmj).Offset(verticalBase) - canvas.__n0a773f2aafa6813bb3dbea3d();
         }

@@ -245,7 +245,7 @@ internal sealed partial class LineLayout2
                         }
                         else
                         {
-                            groups.Insert(i, CloneLine(groups[i], groups[i].Count - 1));
+                            groups.Insert(i, CloneLine(groups[i - 1], groups[i - 1].Count - 1));
                         }
                         groups[i].AddRange(curLn);
                     }

@@ -192,9 +192,9 @@ internal sealed class LineLayouter
 
     private PageLayout2 GetEvenPageLayout()
     {
-        // Whether the even layout is used depends on the odd layout being set, not on the even
-        // one. If only the odd layout is set, the even value is returned even when it is null.
-        if (surface.GetFooter().GetOdd() != null)
+        // The even layout is used only when both the odd and the even layout are set. Otherwise
+        // the default layout is returned.
+        if (surface.GetFooter().GetOdd() != null && surface.GetFooter().GetEven() != null)
             return surface.GetFooter().GetEven();
         return surface.GetFooter().GetDefault();
     }

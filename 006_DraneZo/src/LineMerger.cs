@@ -112,7 +112,11 @@ internal sealed class LineMerger : MemberAccessor
             if (canJoin)
             {
                 MergeLineSegments(block, current, previous, targetIndex);
-                // The merged node was inserted at targetIndex, so the next segment is compared
+                block.eool.SetRange(targetIndex + 1, 1);
+                block.eool.SetRange(targetIndex - 1, 1);
+                targetIndex--;
+                position--;
+                // The merged node replaces both originals, so the next segment is compared
                 // with the merged result, not with the original previous.
                 previous = (SegmentNode)block.eool[targetIndex];
             }

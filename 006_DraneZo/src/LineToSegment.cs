@@ -71,7 +71,7 @@ internal sealed partial class LineToSegment : ContentOperatorHandler
 			throw new InvalidOperationException();
 		}
 		float x = (float)GetX();
-		path.MoveTo(x, (float)GetY());
+		path.LineTo(x, (float)GetY());
 	}
 
 	public override DraneZo.Operator CreateOperator(int index)

@@ -155,9 +155,9 @@ internal sealed class LinearGradientPaint : LayoutBase2
 		float num6 = (float)(-pointF.X * Math.Sin((double)num4) + pointF.Y * Math.Cos((double)num4));
 		float num7 = (float)(pointF2.X * Math.Cos((double)num4) + pointF2.Y * Math.Sin((double)num4));
 		ImageFill2 result = null;
-		// Any spread mode other than None draws exactly one period of the gradient and lets the
+		// Any spread mode other than Pad draws exactly one period of the gradient and lets the
 		// fill tile it.
-		bool flag2 = this.GetSpreadMode() != SpreadMode.None;
+		bool flag2 = this.GetSpreadMode() != SpreadMode.Pad;
 		if (flag2)
 		{
 			rectangleF = RectangleF.FromLTRB(0f, 0f, num7 - num5, 1f);
@@ -190,8 +190,14 @@ internal sealed class LinearGradientPaint : LayoutBase2
 						linearGradientBrush.GammaCorrection = this.GetGammaCorrection();
 						// These narrow solid strips at both ends cover the brush's own
 						// wrap-around, so the edge pixels keep the end stop colors.
-						context.GetGraphics().FillRectangle(new SolidBrush(linearGradientBrush.InterpolationColors.Colors[0]), -1f, 0f, 1f, rectangleF.Height);
-						context.GetGraphics().FillRectangle(new SolidBrush(linearGradientBrush.InterpolationColors.Colors[linearGradientBrush.InterpolationColors.Colors.Length - 1]), (float)Math.Abs(rectangleF.Width), 0f, 1f, rectangleF.Height);
+						using (SolidBrush startBrush = new SolidBrush(linearGradientBrush.InterpolationColors.Colors[0]))
+						{
+							context.GetGraphics().FillRectangle(startBrush, -1f, 0f, 1f, rectangleF.Height);
+						}
+						using (SolidBrush endBrush = new SolidBrush(linearGradientBrush.InterpolationColors.Colors[linearGradientBrush.InterpolationColors.Colors.Length - 1]))
+						{
+							context.GetGraphics().FillRectangle(endBrush, (float)Math.Abs(rectangleF.Width), 0f, 1f, rectangleF.Height);
+						}
 						context.GetGraphics().FillRectangle(linearGradientBrush, 0f, 0f, (float)Math.Abs(rectangleF.Width), rectangleF.Height);
 						result = new ImageFill2(image.GetBitmap());
 						result.SetImageFormat(ImageFormat.Png);
@@ -204,7 +210,7 @@ internal sealed class LinearGradientPaint : LayoutBase2
 						bool flag3 = this.GetSpreadMode() == SpreadMode.Reflect;
 						if (flag3)
 						{
-							// Reflect mirrors every other copy of the tile. Repeat and Pad both
+							// Reflect mirrors every other copy of the tile. Other modes
 							// tile plainly here.
 							result.SetWrapMode(WrapMode.TileFlipX);
 						}
@@ -335,8 +341,14 @@ internal sealed class LinearGradientPaint : LayoutBase2
 						context2.GetGraphics().FillRectangle(linearGradientBrush2, Math.Min(num5 * num22, num7 * num22), 0f, Math.Max(num5 * num22, num7 * num22) - Math.Min(num5 * num22, num7 * num22), rectangleF.Height);
 						// Pad mode itself: the first stop color fills everything before the
 						// gradient, and the last stop color fills everything after it.
-						context2.GetGraphics().FillRectangle(new SolidBrush(colorBlend2.Colors[0]), 0f, 0f, Math.Min(num5 * num22, num7 * num22), rectangleF.Height);
-						context2.GetGraphics().FillRectangle(new SolidBrush(colorBlend2.Colors[colorBlend2.Colors.Length - 1]), Math.Max(num5 * num22, num7 * num22), 0f, rectangleF.Width - Math.Max(num5 * num22, num7 * num22), rectangleF.Height);
+						using (SolidBrush padStartBrush = new SolidBrush(colorBlend2.Colors[0]))
+						{
+							context2.GetGraphics().FillRectangle(padStartBrush, 0f, 0f, Math.Min(num5 * num22, num7 * num22), rectangleF.Height);
+						}
+						using (SolidBrush padEndBrush = new SolidBrush(colorBlend2.Colors[colorBlend2.Colors.Length - 1]))
+						{
+							context2.GetGraphics().FillRectangle(padEndBrush, Math.Max(num5 * num22, num7 * num22), 0f, rectangleF.Width - Math.Max(num5 * num22, num7 * num22), rectangleF.Height);
+						}
 						result = new ImageFill2(image2.GetBitmap());
 						result.SetImageFormat(ImageFormat.Png);
 						// The half-pixel offset and the scale on the next line undo num22 and

@@ -43,6 +43,7 @@ internal sealed class LinearGradientShader : IMatrixBrush, IShaderSupport, IPain
         // (50,50) with radius 10 gives a box from (40,40) with size 20.
         path.AddEllipse(circleX - radius, circleY - radius, radius * 2f, radius * 2f);
         brush = new System.Drawing.Drawing2D.PathGradientBrush(path);
+        path.Dispose();
         brush.CenterPoint = new System.Drawing.PointF(centerX, centerY);
         // Clamp keeps the gradient from tiling outside the ellipse.
         brush.WrapMode = System.Drawing.Drawing2D.WrapMode.Clamp;

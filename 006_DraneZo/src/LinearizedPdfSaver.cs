@@ -2092,9 +2092,9 @@ internal sealed partial class LinearizedPdfSaver : EncryptionHandler
         // stream number in the same field. Example: a maximum offset of 70000 plus a 500-byte hint
         // needs 3 bytes.
         int offsetWidth = Math.Max(ByteWidth(maxOffset + hintLength), ByteWidth(maxObjectNumber));
-        // The index field is sized from the value 1, which gives one byte, so at most 256 members
-        // can be indexed per object stream.
-        int indexWidth = ByteWidth(1L);
+        // The index field is sized from the largest member index of any object stream, and is at
+        // least one byte wide.
+        int indexWidth = Math.Max(ByteWidth(1L), ByteWidth(maxStreamMembers));
         // The stream's own location is recorded first, so its entry exists when the entries are
         // built. BuildXrefStreamHeader later records it again at the same position through
         // BeginObject.
@@ -2167,7 +2167,7 @@ internal sealed partial class LinearizedPdfSaver : EncryptionHandler
     {
         long result = GetPosition() - 1L;
         int offsetWidth = Math.Max(ByteWidth(maxOffset + hintLength), ByteWidth(maxObjectNumber));
-        int indexWidth = ByteWidth(1L);
+        int indexWidth = Math.Max(ByteWidth(1L), ByteWidth(maxStreamMembers));
         objectLocations[objectNumber] = new ObjectLocation(1, GetPosition(), 0);
         MemoryStream entries = new MemoryStream();
         BeginBufferedWrite(entries);
@@ -2250,6 +2250,8 @@ internal sealed partial class LinearizedPdfSaver : EncryptionHandler
         // this time with the linearization dictionary, the hint stream and both cross-reference
         // sections filled in from those numbers. Any change that alters the byte length of a
         // section between passes makes the offsets recorded in pass 1 wrong.
+        try
+        {
         for (pass = 1; pass <= 2; pass++)
         {
             OpenPass(pass, output, ref tempPath);
@@ -2257,7 +2259,7 @@ internal sealed partial class LinearizedPdfSaver : EncryptionHandler
             WriteDocument(mainWriter);
             sectionStart = GetPosition();
             BeginObject(linearizationNumber);
-            WriteText(BuildLinearizationDictionary(pass, linearizationNumber, fileLength, hintLength, hintStreamNumber, lastFirstPageObject, mainXrefOffset));
+            WriteText(BuildLinearizationDictionary(pass, linearizationNumber, fileLength, hintLength, hintStreamNumber, (int)firstPageEnd, mainXrefOffset));
             EndObject(linearizationNumber);
             // The linearization dictionary is padded to a fixed 150 bytes from its start. In pass
             // 1 it carries no values, and in pass 2 it carries numbers. The fixed width keeps
@@ -2420,13 +2422,17 @@ internal sealed partial class LinearizedPdfSaver : EncryptionHandler
                 objectLocations[hintStreamNumber] = new ObjectLocation(1, hintStreamOffset, 0);
             }
         }
-        // The temporary file exists only when a temporary directory was configured. It is closed
-        // and deleted after both passes. In the synchronous path, an exception thrown earlier
-        // skips this cleanup. The async path does the same cleanup in a finally block.
-        if (tempPath != null)
+        }
+        finally
         {
-            tempStream.Close();
-            File.Delete(tempPath);
+            // The temporary file exists only when a temporary directory was configured. It is
+            // closed and deleted after both passes. Both the synchronous and the async path do
+            // this cleanup in a finally block.
+            if (tempPath != null)
+            {
+                tempStream.Close();
+                File.Delete(tempPath);
+            }
         }
     }
 
@@ -2572,7 +2578,7 @@ internal sealed partial class LinearizedPdfSaver : EncryptionHandler
                 await WriteDocumentAsync(mainWriter).ConfigureAwait(false);
                 long sectionStart = GetPosition();
                 BeginObject(linearizationNumber);
-                await WriteTextAsync(BuildLinearizationDictionary(pass, linearizationNumber, fileLength, hintLength, hintStreamNumber, lastFirstPageObject, mainXrefOffset)).ConfigureAwait(false);
+                await WriteTextAsync(BuildLinearizationDictionary(pass, linearizationNumber, fileLength, hintLength, hintStreamNumber, (int)firstPageEnd, mainXrefOffset)).ConfigureAwait(false);
                 EndObject(linearizationNumber);
                 long fill = sectionStart + 150L - GetPosition();
                 WritePadding(fill);

@@ -81,7 +81,14 @@ using System.Text;
         {
             // Substring throws ArgumentOutOfRangeException when fewer than prefix.Length
             // characters remain after the position.
-            return context.GetImageSource().GetText().Substring(context.GetImageSource().GetPosition(), prefix.Length).StartsWith(prefix, StringComparison.InvariantCultureIgnoreCase);
+            try
+            {
+                return context.GetImageSource().GetText().Substring(context.GetImageSource().GetPosition(), prefix.Length).StartsWith(prefix, StringComparison.InvariantCultureIgnoreCase);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return false;
+            }
         }
 
         #endregion
@@ -148,7 +155,7 @@ using System.Text;
                             // digit and steps back one before the link is emitted.
                             if (nextChar == ' ' || nextChar == '\r' || nextChar == '\n')
                             {
-                                while (!char.IsLetterOrDigit(nextChar))
+                                while (!char.IsLetterOrDigit(nextChar) && nextChar != Encoding.ASCII.GetChars(new byte[] { 0x0 })[0])
                                 {
                                     scanner.Advance();
                                     nextChar = scanner.Peek();
@@ -166,7 +173,7 @@ using System.Text;
                                 var nextCharAfterDot = scanner.ReadNext();
                                 if (char.IsLetterOrDigit(nextCharAfterDot) || nextCharAfterDot == ' ' || nextCharAfterDot == '\r' || nextCharAfterDot == '\n')
                                 {
-                                    scanner.Advance();
+                                    scanner.StepBack();
                                 }
                                 else
                                 {
@@ -223,7 +230,7 @@ using System.Text;
                             {
                                 // Any other symbol ends the link. Punctuation up to the next
                                 // letter, digit or ')' is skipped, then one step back.
-                                while (!char.IsLetterOrDigit(nextChar) && nextChar != ')')
+                                while (!char.IsLetterOrDigit(nextChar) && nextChar != ')' && nextChar != Encoding.ASCII.GetChars(new byte[] { 0x0 })[0])
                                 {
                                     scanner.Advance();
                                     nextChar = scanner.Peek();
@@ -296,7 +303,7 @@ using System.Text;
                             if (!CharClassifier.IsQueryStringChar(nextChar))
                             {
                                 // trailing punctuation found; exclude it from result
-                                while (!char.IsLetterOrDigit(nextChar) && nextChar != ')')
+                                while (!char.IsLetterOrDigit(nextChar) && nextChar != ')' && nextChar != Encoding.ASCII.GetChars(new byte[] { 0x0 })[0])
                                 {
                                     scanner.Advance();
                                     nextChar = scanner.Peek();

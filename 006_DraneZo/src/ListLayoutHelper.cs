@@ -67,6 +67,7 @@ internal sealed class ListLayoutHelper : DynamicMemberBase
     public static void Arrange(ComponentState state)
     {
         GridLayout3 nextLine = null;
+        int nextIndex = 0;
         int i = 0;
         while (i < state.GetLayers().Count)
         {
@@ -80,7 +81,7 @@ internal sealed class ListLayoutHelper : DynamicMemberBase
             {
                 // The first layer has no predecessor, so merging is only tried from index one
                 // onward.
-                if (i != 0 && TryMerge(nextLine, currLine))
+                if (i != 0 && nextLine != null && TryMerge(nextLine, currLine))
                 {
                     nextLine.GetOwner().IsEnabled = false;
                     nextLine.GetOwner().Box.Bottom = nextLine.MaxSubscript;
@@ -92,7 +93,7 @@ internal sealed class ListLayoutHelper : DynamicMemberBase
                         MergeRun(state, nextLine, currLine);
                         currLine = nextLine;
                         // The merged line was removed, step back to the line it was merged into.
-                        i--;
+                        i = nextIndex;
                     }
                 }
 
@@ -110,6 +111,7 @@ internal sealed class ListLayoutHelper : DynamicMemberBase
                     atom.RelativeTop = atom.Top - currLine.GetOwner().GetHeight();
                 }
 
+                nextIndex = i;
                 i++;
                 nextLine = currLine;
             }

@@ -365,7 +365,10 @@ internal class ListLayoutProcessor : PageRenderer8
         int num2;
         System.Collections.Generic.List<Node2> collection = LayoutRun(c, b + 1, new WrapItem(parser.ComputeStateDelta(), 0), d, e, out num2);
         list.AddRange(collection);
-        list.AddRange(c.agby().GetRange(num2 + 1, c.agby().Count - num2 - 1));
+        if (num2 < c.agby().Count)
+        {
+            list.AddRange(c.agby().GetRange(num2 + 1, c.agby().Count - num2 - 1));
+        }
         c.agbz(list);
         // The wrap item takes the cursor at the run's end, and the state is recomputed again on
         // leaving the run.

@@ -22,18 +22,18 @@ internal sealed class ListSnapshot : ResourceHolder4
 
     public override void Dispose()
     {
-        // Dispose clears the list, and Clone shares that list, so disposing one copy empties the
-        // other. A second Dispose throws because the list is null.
+        // Dispose clears the list; Clone copies the elements into a new list, so other copies keep
+        // their values. A second Dispose throws because the list is null.
         values.Clear();
         values = null;
     }
 
     /// <summary>
-    /// The copy points at the same list instead of copying its elements.
+    /// The copy holds its own list with the same elements.
     /// </summary>
     internal override ResourceBase2 Clone()
     {
-        ListSnapshot copy = new ListSnapshot(values);
+        ListSnapshot copy = new ListSnapshot(new List<int>(values));
         ResourceBase2 result = copy;
         return result;
     }

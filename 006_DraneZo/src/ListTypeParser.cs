@@ -80,7 +80,12 @@ internal sealed class ListTypeParser : PropertyHandlerBase
 			{
 				throw PropertyHandlerBase.CreateShort(measurement.GetInt16());
 			}
+			IMeasurement separator = measurement;
 			measurement = measurement.Floor();
+			if (measurement == null)
+			{
+				throw PropertyHandlerBase.CreateShort(separator.GetInt16());
+			}
 		}
 		return new CssValueList(true, list);
 	}

@@ -130,7 +130,7 @@ internal sealed class LiteralNode2 : NumericValueBase
     /// <returns>String.</returns>
     public override string ToString()
     {
-        return _text.ToString();
+        return _text ?? string.Empty;
     }
 
     /// <summary>
@@ -155,6 +155,6 @@ internal sealed class LiteralNode2 : NumericValueBase
     public override int GetHashCode()
     {
         // Nodes with equal text have equal hash codes.
-        return _text.GetHashCode();
+        return _text?.GetHashCode() ?? 0;
     }
 }

@@ -6,8 +6,8 @@ internal sealed class LiteralToken : Node2
 {
 #region 成员变量
 /// <summary>
-/// GetBooleanValue compares by reference, so boolean literals must hold one of these exact boxes. A
-/// separately boxed true reads as false.
+/// GetBooleanValue compares by value, so boolean literals need not hold one of these exact boxes. A
+/// separately boxed true reads as true.
 /// </summary>
 static readonly object BoxedTrue = true;
 static readonly object BoxedFalse = false;
@@ -79,7 +79,7 @@ public bool? GetBooleanValue() {
     if (GetKind() != TokenType2.BooleanLiteral) {
         return null;
     }
-    return GetValue() == BoxedTrue;
+    return BoxedTrue.Equals(GetValue());
 }
 
 /// <summary>

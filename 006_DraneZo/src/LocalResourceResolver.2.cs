@@ -111,8 +111,8 @@ internal sealed class LocalResourceResolver : IAttributeFactory
             ErrorReporter.bvpt(string.Format(StringTable2.GetString2(2121091375), (object)request.fqgh(), (object)request.fqgk()), null);
         }
 
-        // AbsolutePath is unescaped before the existence check, so "%20" becomes a space.
-        string path = Uri.UnescapeDataString(request.fqgj().AbsolutePath);
+        // LocalPath is unescaped before the existence check, so "%20" becomes a space.
+        string path = request.fqgj().LocalPath;
         if (!File.Exists(path))
         {
             ErrorReporter.bvph(StringTable2.GetString2(2121091429), request.fqgh());

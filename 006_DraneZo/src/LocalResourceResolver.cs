@@ -108,7 +108,7 @@ internal sealed class LocalResourceResolver : GuardedOperation2
 
         // The path is unescaped so names containing encoded characters such as %20 match the file
         // on disk.
-        string text2 = System.Uri.UnescapeDataString(key.GetUri().AbsolutePath);
+        string text2 = key.GetUri().LocalPath;
         if (!File.Exists(text2)) { ThrowHelper2.ThrowXxk(StringDecoder2.GetString(1579501885), text, null, text2);
         }
 

@@ -40,22 +40,19 @@ internal sealed class LoggerSink : LogSinkBase
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     private static Microsoft.Extensions.Logging.EventId ToEventId(IntOrText id)
     {
-        // The unlocked check skips the lock for ids already cached. The check is repeated under
-        // the lock so two threads cannot both Add the same key.
-        if (!LoggerSink.eventIds.ContainsKey(id))
+        // The lookup and the Add both run under the lock, so no thread reads the dictionary
+        // while another is adding to it.
+        lock (LoggerSink.eventIds)
         {
-            lock (LoggerSink.eventIds)
+            Microsoft.Extensions.Logging.EventId eventId;
+            if (!LoggerSink.eventIds.TryGetValue(id, out eventId))
             {
-                if (!LoggerSink.eventIds.ContainsKey(id))
-                {
-                    // Both the numeric value and the text of the id are carried into the EventId.
-                    Microsoft.Extensions.Logging.EventId eventId = new Microsoft.Extensions.Logging.EventId(id.GetValue(), id.GetText());
-                    LoggerSink.eventIds.Add(id, eventId);
-                    return eventId;
-                }
+                // Both the numeric value and the text of the id are carried into the EventId.
+                eventId = new Microsoft.Extensions.Logging.EventId(id.GetValue(), id.GetText());
+                LoggerSink.eventIds.Add(id, eventId);
             }
+            return eventId;
         }
-        return LoggerSink.eventIds[id];
     }
 
     public override void Log(LogContext level, IntOrText id, Exception exception, string message, params object[] args)

@@ -217,12 +217,12 @@ internal static class LogicalStructureCopier
                 }
             }
 
-            if (!string.IsNullOrEmpty(nodeLimits[0]) && nodeLimits[0].CompareTo(limits[0]) > 0)
+            if (!string.IsNullOrEmpty(nodeLimits[0]) && (string.IsNullOrEmpty(limits[0]) || nodeLimits[0].CompareTo(limits[0]) < 0))
             {
                 limits[0] = nodeLimits[0];
             }
 
-            if (!string.IsNullOrEmpty(nodeLimits[1]) && nodeLimits[1].CompareTo(limits[1]) < 0)
+            if (!string.IsNullOrEmpty(nodeLimits[1]) && (string.IsNullOrEmpty(limits[1]) || nodeLimits[1].CompareTo(limits[1]) > 0))
             {
                 limits[1] = nodeLimits[1];
             }
@@ -700,7 +700,7 @@ internal static class LogicalStructureCopier
 
             clone = CloneElementChain(targetPage, element, nodeMap);
 
-            if (clone != null)
+            if (clone != null && !result.ContainsKey(clone))
             {
                 result.Add(clone, targetAnnotation);
             }

@@ -99,7 +99,7 @@ internal static class LogicalStructureHelpers
 	{
 		Element structure_element = element_.ParentElement;
 		StructureElement validated_element = structure_element as T;
-		while (validated_element == null)
+		while (validated_element == null && structure_element != null)
 		{
 			structure_element = structure_element.ParentElement;
 			validated_element = (structure_element as T);

@@ -5,7 +5,7 @@ internal sealed class LookupDecoder : dtl
 {
 	protected override void Transform(byte[] src, int w, int h, int srcStep, int dstStep, byte[] dst, int dstOffset, int lightPower)
 	{
-		int num = 0;
+		int num = dstOffset;
 		int offset = AffinityTable.getAffinity();
 		byte[] table = AffinityTable.getTable();
 		int[] array = dtl.aylr;
@@ -34,7 +34,7 @@ internal sealed class LookupDecoder : dtl
 
 	protected override void Transform(cpp rgcY, byte[][] YrdcScan, int YrdcScanOffset, int Yrdc0Offs, int Yrdc1Offs, int Yrdc2Offs, byte[] dst, int dstOffset, int lightPower, int dstStep)
 	{
-		int num = 0;
+		int num = dstOffset;
 		int num3 = dstStep - rgcY.asqj();
 		int num4 = YrdcScanOffset + rgcY.asqn() + rgcY.asqp() * dstStep;
 		int offset = AffinityTable.getAffinity();

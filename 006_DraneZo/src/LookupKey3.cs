@@ -64,8 +64,7 @@ internal readonly struct LookupKey3 : IEquatable<LookupKey3>
 	public static LookupKey3 Create(string name)
 	{
 		// Static initializers run in textual order, so the map is created lazily here. _counter
-		// has not run its initializer yet when the first key is made, but it is already zero by
-		// default.
+		// has no initializer and is zero by default when the first key is made.
 		if (LookupKey3._stringMap == null)
 		{
 			LookupKey3._stringMap = new Dictionary<LookupKey3, string>();
@@ -95,7 +94,7 @@ internal readonly struct LookupKey3 : IEquatable<LookupKey3>
 
 	public static readonly LookupKey3 GUID = LookupKey3.Create("guid");
 
-	private static int _counter = 0;
+	private static int _counter;
 
 	private readonly int _value;
 

@@ -164,13 +164,12 @@ internal sealed class LookupSet : SerializerBase
 	}
 
 	/// <summary>
-	/// When a primary subtable exists it must be a CmapFormat4Table, because it is cast to one;
-	/// otherwise a new 3/1 table is added.
+	/// A primary CmapFormat4Table is loaded in place; otherwise a new 3/1 table is added.
 	/// </summary>
 	internal void Populate(SortedList<int, int> charToSize)
 	{
 		CharEncoder primary = FindPrimary();
-		if (primary != null)
+		if (primary is CmapFormat4Table)
 		{
 			((CmapFormat4Table)primary).LoadFromSortedList(charToSize);
 			return;

@@ -129,6 +129,13 @@ internal class LookupTableBase : IStringTransform2
         {
             if (this.ContainsCode(index))
             {
+                int oldCode;
+                string oldName = this.intStringMap[index];
+                if (this.stringIntMap.TryGetValue(oldName, out oldCode) && oldCode == index)
+                {
+                    this.stringIntMap.Remove(oldName);
+                }
+
                 this.intStringMap.Remove(index);
             }
 

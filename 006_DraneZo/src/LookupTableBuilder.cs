@@ -178,7 +178,7 @@ internal sealed partial class LookupTableBuilder
         key = records.acpr;
         dictionary.Add(key.abys(), new TableEntry(records.acpr, new Resolver(hcft)));
         key = records.acnh;
-        dictionary.Add(key.abys(), new TableEntry(records.ackc, new Resolver(hcfv)));
+        dictionary.Add(key.abys(), new TableEntry(records.acnh, new Resolver(hcfv)));
         key = records.acow;
         dictionary.Add(key.abys(), new TableEntry(records.acow, new Resolver(hbwg)));
         key = records.acjb;

@@ -215,7 +215,7 @@ internal sealed class LosslessDecoder
                     offset = m * frame.GetStrides()[3] + 1;
                     for (int column = 1; column < frame.GetWidth(); column++)
                     {
-                        frame.GetPlanes()[3][offset] += frame.GetPlanes()[3][offset - frame.GetWidth()];
+                        frame.GetPlanes()[3][offset] += frame.GetPlanes()[3][offset - frame.GetStrides()[3]];
                         offset++;
                     }
                 }

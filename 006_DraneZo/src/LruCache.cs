@@ -40,7 +40,12 @@ internal sealed class LruCache<T0, T1> {
         int count = nodes.Count;
         // Eviction runs only once the dictionary already holds more than capacity, since the new
         // node is added to it before Insert.
-        if (count > 2) {
+        if (count == 2 && count > capacity) {
+            // With a capacity of one the single existing node is replaced by the new one.
+            nodes.Remove(last.Key);
+            last = null;
+            hand = null;
+        } else if (count > 2) {
             if (count > capacity) {
                 Evict();
             }

@@ -465,12 +465,12 @@ internal sealed class LutCodec
         int n = (int) System.Math.Round(System.Math.Pow(numColors, 1.0 / 3.0)) - 1;
         int rIncr = numColors / n, gIncr = numColors / n;
         int bIncr = numColors / n;
-        for (float r = redMin; r <= (numColors - 1) * redIncrement && index < numColors; r += rIncr * redIncrement)
+        for (float r = redMin; r <= redMax && index < numColors; r += rIncr * redIncrement)
         {
-            for (float g = greenMin; g <= (numColors - 1) * greenIncrement && index < numColors;
+            for (float g = greenMin; g <= greenMax && index < numColors;
                  g += gIncr * greenIncrement)
             {
-                for (float b = blueMin; b <= (numColors - 1) * blueIncrement && index < numColors;
+                for (float b = blueMin; b <= blueMax && index < numColors;
                      b += bIncr * blueIncrement)
                 {
                     {
@@ -505,7 +505,7 @@ internal sealed class LutCodec
         ColorValue[] colors = new ColorValue[numColors];
         int index = 0;
         int incr = 256 / numColors;
-        for (int i = 0; i < numColors; i += incr)
+        for (int i = 0; i < 256; i += incr)
         {
             colors[index++] = new ColorValue(i, i, i);
         }

@@ -76,7 +76,7 @@ internal sealed partial class LutTextWriter : CMapWriter
             for (var item = 0; item < count; item++)
             {
                 var mapping = mappings[position++];
-                writer.WriteLine(string.Format("{0} {1} {2} CS SCN", mapping.Code.ToString(this.GetNumberFormat(mapping.Code)), mapping.Text));
+                writer.WriteLine(string.Format("{0} {1} CS SCN", mapping.Code.ToString(this.GetNumberFormat(mapping.Code)), mapping.Text));
             }
             writer.WriteLine("rf\r\n");
         }
@@ -110,7 +110,7 @@ internal sealed partial class LutTextWriter : CMapWriter
             {
                 widths[2] = true;
             }
-            else if (CharUtilities.FitsInThreeBytes(token.LowWord))
+            else
             {
                 widths[3] = true;
             }

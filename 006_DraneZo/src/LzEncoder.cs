@@ -418,13 +418,10 @@ internal sealed class LzEncoder : Transformer
 						cache.Add(context.Source[position + j]);
 					}
 				}
-				else
+				int end = (length < context.Area - 1 - position) ? length : (context.Area - 1 - position);
+				for (int j = 0; j < end; j++)
 				{
-					int end = (length < context.Area - 1 - position) ? length : (context.Area - 1 - position);
-					for (int j = 0; j < end; j++)
-					{
-						context.Context.InsertAt(context.Source, position + j);
-					}
+					context.Context.InsertAt(context.Source, position + j);
 				}
 				position += length;
 			}

@@ -308,7 +308,7 @@ internal sealed class LzmaEncoder {
     /// </summary>
     private static int GetDistanceDigits(int distance) {
         int bits = Bits.BitLength(distance - 1);
-        int digits = (bits + 3 - 1) / 3;
+        int digits = bits == 0 ? 1 : (bits + 3 - 1) / 3;
         return digits;
     }
     /// <summary>

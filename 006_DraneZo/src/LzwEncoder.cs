@@ -121,10 +121,13 @@ internal sealed class LzwEncoder : WriteOnlyStream
                 }
                 else
                 {
+                    WriteCode(prefix);
                     nextCode = 258;
                     ClearTable();
                     WriteCode(256);
                     codeWidth = 9;
+                    prefix = current;
+                    continue;
                 }
             }
             // A hit means the current string extends a known one, so the prefix becomes that code

@@ -506,14 +506,13 @@ internal sealed partial class ManagedBitmap : IBitmapContext, IDisposable
 			{
 				// A pHYs chunk holds 9 bytes: pixels per metre in X and Y, then a unit byte where
 				// 1 means metre. For example, 96 dpi / 0.0254 gives 3780.
+				var x = Convert.ToUInt32(Math.Round(dpiX / 0.0254));
+				var y = Convert.ToUInt32(Math.Round(dpiY / 0.0254));
+				var physChunk = new byte[] { 112, 72, 89, 115, (byte)(x >> 24), (byte)(x >> 16), (byte)(x >> 8), (byte)x, (byte)(y >> 24), (byte)(y >> 16), (byte)(y >> 8), (byte)y, 1 }; // pHYs
 				writer.WriteUInt32(9u);
-				writer.WriteBytes(new byte[] { 112, 72, 89, 115 }, 0, 4); // pHYs
-				writer.WriteUInt32(Convert.ToUInt32(Math.Round(dpiX / 0.0254)));
-				writer.WriteUInt32(Convert.ToUInt32(Math.Round(dpiY / 0.0254)));
-                writer.WriteByte(1);
-				// This zero is written in the CRC position and is not computed from the chunk
-				// bytes.
-				writer.WriteUInt32(0u);
+				writer.WriteBytes(physChunk, 0, physChunk.Length);
+				// The CRC is computed over the chunk type and data bytes.
+				writer.WriteUInt32(Crc323.ComputeHash(physChunk));
 				hasPhys = true;
 			}
 			writer.WriteUInt32(length);
@@ -568,7 +567,7 @@ internal sealed partial class ManagedBitmap : IBitmapContext, IDisposable
 	private static Bitmap ScaleAlpha(Bitmap source, float opacity)
 	{
 		// Images that are not 32bpp ARGB are redrawn into a new ARGB bitmap. The original object
-		// is then replaced without being disposed.
+		// is then disposed and replaced.
 		if (source.PixelFormat != PixelFormat.Format32bppArgb)
 		{
 			var converted = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb);
@@ -576,6 +575,7 @@ internal sealed partial class ManagedBitmap : IBitmapContext, IDisposable
 			{
 				graphics.DrawImage(source, new Rectangle(0, 0, source.Width, source.Height));
 			}
+			source.Dispose();
 			source = converted;
 		}
 		var rect = new Rectangle(0, 0, source.Width, source.Height);
@@ -613,7 +613,7 @@ internal sealed partial class ManagedBitmap : IBitmapContext, IDisposable
 		BitmapData bitmapData = null;
 		try
 		{
-			bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
+			bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, GetLockFormat(bitmap.PixelFormat));
 			if (GetColorSpace(bitmap.PixelFormat) != HeaderInfo2.RGB)
 			{
 				return;

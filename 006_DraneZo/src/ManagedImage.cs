@@ -653,8 +653,9 @@ internal sealed partial class ManagedImage : System.IDisposable
     }
 
     /// <summary>
-    /// Metafiles are re-recorded. JPEG sources are saved as JPEG, and all others as PNG. The
-    /// temporary wrapper's bitmap is cleared, so the caller's image is never disposed here.
+    /// Metafiles are re-recorded. JPEG sources are saved as JPEG, and all others as PNG. A CMYK
+    /// JPEG is saved from a copy and the other wrappers' bitmaps are cleared, so the caller's image
+    /// is never disposed here.
     /// </summary>
     public static void WriteImage(System.Drawing.Image image, System.IO.Stream stream)
     {
@@ -668,6 +669,15 @@ internal sealed partial class ManagedImage : System.IDisposable
         }
         case ImageKind2.Jpeg:
         {
+            if ((int)image.PixelFormat == 8207)
+            {
+                using (ManagedImage copy = new ManagedImage(new System.Drawing.Bitmap(image)))
+                {
+                    copy.currentBitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                    copy.SaveJpeg(stream, 80);
+                }
+                return;
+            }
             ManagedImage jpegImage = new ManagedImage(image as System.Drawing.Bitmap);
             jpegImage.SaveJpeg(stream, 80);
             jpegImage.currentBitmap = null;
@@ -863,16 +873,20 @@ internal sealed partial class ManagedImage : System.IDisposable
             return source;
         case EffectMode.Bitonal:
         {
-            System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
-            imageAttributes.SetColorMatrix(GetGrayscaleMatrix());
-            imageAttributes.SetThreshold(0.5f);
-            return ManagedImage.Redraw(source, imageAttributes);
+            using (System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes())
+            {
+                imageAttributes.SetColorMatrix(GetGrayscaleMatrix());
+                imageAttributes.SetThreshold(0.5f);
+                return ManagedImage.Redraw(source, imageAttributes);
+            }
         }
         case EffectMode.Grayscale:
         {
-            System.Drawing.Imaging.ImageAttributes imageAttributes2 = new System.Drawing.Imaging.ImageAttributes();
-            imageAttributes2.SetColorMatrix(GetGrayscaleMatrix());
-            return ManagedImage.Redraw(source, imageAttributes2);
+            using (System.Drawing.Imaging.ImageAttributes imageAttributes2 = new System.Drawing.Imaging.ImageAttributes())
+            {
+                imageAttributes2.SetColorMatrix(GetGrayscaleMatrix());
+                return ManagedImage.Redraw(source, imageAttributes2);
+            }
         }
         default:
             throw new System.InvalidOperationException(StringDecoder2.GetString(1580217550));
@@ -889,9 +903,11 @@ internal sealed partial class ManagedImage : System.IDisposable
         {
             return source;
         }
-        System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
-        imageAttributes.SetColorMatrix(ManagedImage.CreateLevelsMatrix(contrast, brightness));
-        return ManagedImage.Redraw(source, imageAttributes);
+        using (System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes())
+        {
+            imageAttributes.SetColorMatrix(ManagedImage.CreateLevelsMatrix(contrast, brightness));
+            return ManagedImage.Redraw(source, imageAttributes);
+        }
     }
 
     /// <summary>

@@ -19,7 +19,8 @@ internal sealed class ManifestDocument
 
   public ManifestDocument(ManifestSource source, CreationContext context)
   {
-    this.baseLink = new Hyperlink2(source.eidj(), Constants.avkm.Href);
+    if (source != null)
+      this.baseLink = new Hyperlink2(source.eidj(), Constants.avkm.Href);
     this.source = source;
     // A null gsnk() stream leaves every list empty and the metadata at its default values.
     if (this.source == null || this.source.gsnk() == null)
@@ -357,8 +358,8 @@ internal sealed class ManifestDocument
     if (this.metadata.dkrk() != null)
     {
       xmlTextWriter.WriteStartElement("xfa", "new-line-symbol", "http://www.pdfa.org/schemas/pdfa-xfa/2006/application/sets");
-      xmlTextWriter.WriteAttributeString("xmlns", "value", "http://www.pdfa.org/schemas/pdfa-xfa/2006/application/data", this.metadata.dkrk().GetName());
-      xmlTextWriter.WriteAttributeString("xmlns", "is-switch-on", "http://www.pdfa.org/schemas/pdfa-xfa/2006/application/data", this.metadata.dkrk().GetDescription());
+      xmlTextWriter.WriteAttributeString("is-switch-on", this.metadata.dkrk().GetName());
+      xmlTextWriter.WriteAttributeString("new-line-symbol", this.metadata.dkrk().GetDescription());
       xmlTextWriter.WriteString(this.metadata.dkrk().GetUri());
       xmlTextWriter.WriteEndElement();
     }
@@ -366,8 +367,8 @@ internal sealed class ManifestDocument
     foreach (ItemInfo info in this.metadata.dkrs())
     {
       xmlTextWriter.WriteStartElement("xfa", "new-line-symbol", "http://www.pdfa.org/schemas/pdfa-xfa/2006/application/sets");
-      xmlTextWriter.WriteAttributeString("xmlns", "value", "http://www.pdfa.org/schemas/pdfa-xfa/2006/application/data", info.GetName());
-      xmlTextWriter.WriteAttributeString("xmlns", "is-switch-on", "http://www.pdfa.org/schemas/pdfa-xfa/2006/application/data", info.GetDescription());
+      xmlTextWriter.WriteAttributeString("is-switch-on", info.GetName());
+      xmlTextWriter.WriteAttributeString("new-line-symbol", info.GetDescription());
       xmlTextWriter.WriteString(info.GetUri());
       xmlTextWriter.WriteEndElement();
     }
@@ -377,12 +378,12 @@ internal sealed class ManifestDocument
     foreach (ManifestDocument.ManifestItem item in this.GetItems())
     {
       xmlTextWriter.WriteStartElement("attachment");
-      xmlTextWriter.WriteAttributeString("name", item.GetName());
+      xmlTextWriter.WriteAttributeString("id", item.GetName());
       xmlTextWriter.WriteAttributeString("path", item.GetHref().Href);
       xmlTextWriter.WriteAttributeString("description", item.GetCategory());
       // The role is the only attachment attribute that is left out when null.
       if (item.GetRole() != null)
-        xmlTextWriter.WriteAttributeString("value", item.GetRole());
+        xmlTextWriter.WriteAttributeString("name", item.GetRole());
       xmlTextWriter.WriteEndElement();
     }
     xmlTextWriter.WriteEndElement();
@@ -391,7 +392,7 @@ internal sealed class ManifestDocument
     foreach (string name in this.GetNames())
     {
       xmlTextWriter.WriteStartElement("resource");
-      xmlTextWriter.WriteAttributeString("name", name);
+      xmlTextWriter.WriteAttributeString("xfdf-full", name);
       xmlTextWriter.WriteEndElement();
     }
     xmlTextWriter.WriteEndElement();

@@ -149,10 +149,13 @@ internal sealed class LzwCompressingStream : ForwardOnlyStream
                 }
                 else
                 {
+                    WriteCode(prefix);
                     code = 0x102;
                     ClearTable();
                     WriteCode(0x100);
                     codeLength = 9;
+                    prefix = next;
+                    continue;
                 }
             }
 

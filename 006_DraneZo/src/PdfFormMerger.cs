@@ -624,7 +624,7 @@ internal static class PdfFormMerger
                         if (element != null)
                         {
                             IChannelState clone = CloneElementForPage(destPage, element, mapped);
-                            if (clone != null)
+                            if (clone != null && !result.ContainsKey(clone))
                             {
                                 result.Add(clone, destAnnotation);
                             }

@@ -51,7 +51,11 @@ internal sealed class PairListParser : PropertyHandlerBase {
 			if (value.GetInt16() != 0) {
 				throw PropertyHandlerBase.CreateShort(value.GetInt16());
 			}
+			IMeasurement separator = value;
 			value = value.Floor();
+			if (value == null) {
+				throw PropertyHandlerBase.CreateShort(separator.GetInt16());
+			}
 		}
 		return new CssValueList(true, list);
 	}

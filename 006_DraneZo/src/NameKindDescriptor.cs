@@ -63,7 +63,12 @@ internal sealed class NameKindDescriptor : NamedValueParser
                 {
                     throw PropertyHandlerBase.CreateShort(token.GetInt16());
                 }
+                IMeasurement separator = token;
                 token = token.Floor();
+                if (token == null)
+                {
+                    throw PropertyHandlerBase.CreateShort(separator.GetInt16());
+                }
             }
             else
             {

@@ -257,6 +257,7 @@ internal sealed class LinearGradientPaint : FillResult
                     // Columns -1 and width get the end colors, just outside the gradient fill that
                     // follows.
                     g1.GetGraphics().FillRectangle(aB1, -1, 0, 1, aBounds.Height); g1.GetGraphics().FillRectangle(aB2, System.Math.Abs(aBounds.Width), 0, 1, aBounds.Height);
+                    aB1.Dispose(); aB2.Dispose();
                     g1.GetGraphics().FillRectangle(aRealBrush, 0, 0, System.Math.Abs(aBounds.Width), aBounds.Height);
                     aImage = new ImageAsset(aBmp.fvpl());
                     aImage.elst(ImageFormat.Png);
@@ -365,8 +366,8 @@ internal sealed class LinearGradientPaint : FillResult
                                 System.Math.Max(aStartX * k, aEndX * k) - System.Math.Min(aStartX * k, aEndX * k), aBounds.Height);
 
                     System.Drawing.Brush aB;
-                    aB = new System.Drawing.SolidBrush(aColorBlend.Colors[0]); g.GetGraphics().FillRectangle(aB, 0.0f, 0, System.Math.Min(aStartX * k, aEndX * k), aBounds.Height);
-                    aB = new System.Drawing.SolidBrush(aColorBlend.Colors[aColorBlend.Colors.Length - 1]); g.GetGraphics().FillRectangle(aB, System.Math.Max(aStartX * k, aEndX * k), 0, aBounds.Width - System.Math.Max(aStartX * k, aEndX * k), aBounds.Height);
+                    aB = new System.Drawing.SolidBrush(aColorBlend.Colors[0]); g.GetGraphics().FillRectangle(aB, 0.0f, 0, System.Math.Min(aStartX * k, aEndX * k), aBounds.Height); aB.Dispose();
+                    aB = new System.Drawing.SolidBrush(aColorBlend.Colors[aColorBlend.Colors.Length - 1]); g.GetGraphics().FillRectangle(aB, System.Math.Max(aStartX * k, aEndX * k), 0, aBounds.Width - System.Math.Max(aStartX * k, aEndX * k), aBounds.Height); aB.Dispose();
                     aImage = new ImageAsset(aBmp.fvpl());
                     aImage.elst(ImageFormat.Png);
                     aImage.asns(new TransformMatrix2((float)System.Math.Cos(aAngle), (float)System.Math.Sin(aAngle), -(float)System.Math.Sin(aAngle), (float)System.Math.Cos(aAngle), aRect.X - 0.5f / k, aRect.Y));

@@ -98,7 +98,7 @@ internal sealed class TextUtils
 
     /// <summary>
     /// Builds a closed outline from 256 three-point paths. Even indices are points on the unit
-    /// circle at angle j·π/128. Odd indices are the companion point (1, √2−1) turned by the same
+    /// circle at angle j·π/128. Odd indices are the companion point (1, tan(π/256)) turned by the same
     /// angle. Points are then scaled by the radii, turned by rotation and moved to the centre. Each
     /// path takes points i, i+1 and i+2, and the last index wraps through % 512, so path 255 ends
     /// on point 0 and the outline closes.
@@ -111,7 +111,7 @@ internal sealed class TextUtils
         xs[0] = 1d;
         ys[0] = 0d;
         xs[1] = 1d;
-        ys[1] = Math.Sqrt(2d) - 1d;
+        ys[1] = Math.Tan(Math.PI / 256d);
         for (int j = 1; j < 256; j++)
         {
             double angle = j * Math.PI / 128d;
@@ -557,7 +557,7 @@ internal sealed class TextUtils
         if (item is FontRecord3)
         {
             FontRecord3 record = (FontRecord3)item;
-            record.SetLayout(new PointCoord(record.GetLayout().X, y));
+            record.SetLayout(new PointCoord(record.GetLayout().X, record.GetLayout().Y + (y - GetBottom(item, true))));
         }
         // Groups are rejected only after the type checks above. Move a group with ShiftY, which
         // reaches its leaves.

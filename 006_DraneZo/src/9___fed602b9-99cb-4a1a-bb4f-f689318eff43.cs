@@ -118,7 +118,7 @@ internal sealed class JsonSerializer2
             builder = new System.Text.StringBuilder(StringDecoder2.GetString(1580709942));
             foreach (object item in (IEnumerable)value)
             {
-                builder.Append(Serialize(item));
+                builder.Append(SerializeValue(item));
                 builder.Append(Separator.ToString());
             }
             // Removes the separator left after the last item. If the sequence is empty, the last
@@ -166,7 +166,7 @@ internal sealed class JsonSerializer2
         // Serialize and are written as objects.
         if (value is int || value is long || value is float || value is double)
         {
-            return value.ToString();
+            return System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         if (value is DateTime)
         {

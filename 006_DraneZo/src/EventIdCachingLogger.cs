@@ -32,24 +32,19 @@ internal sealed class EventIdCachingLogger : LoggerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
     private static Microsoft.Extensions.Logging.EventId ToEventId(EventKey key)
     {
-        if (!eventIds.ContainsKey(key))
+        lock (eventIds)
         {
-            lock (eventIds)
+            // Checked only under the lock, so no thread reads the dictionary while another
+            // adds to it, and Add never meets a duplicate key.
+            if (eventIds.ContainsKey(key))
             {
-                // Checked again under the lock because another thread may have added the key
-                // meanwhile, and Add throws on a duplicate key.
-                if (eventIds.ContainsKey(key))
-                {
-                    return eventIds[key];
-                }
-
-                Microsoft.Extensions.Logging.EventId eventId = new Microsoft.Extensions.Logging.EventId(key.gexb(), key.gexc());
-                eventIds.Add(key, eventId);
-                return eventId;
+                return eventIds[key];
             }
-        }
 
-        return eventIds[key];
+            Microsoft.Extensions.Logging.EventId eventId = new Microsoft.Extensions.Logging.EventId(key.gexb(), key.gexc());
+            eventIds.Add(key, eventId);
+            return eventId;
+        }
     }
 
     public override void Log(SourceLogLevel level, EventKey eventKey, System.Exception exception, string message, params object[] args)

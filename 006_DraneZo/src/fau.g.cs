@@ -27,32 +27,28 @@ internal sealed partial class LoggerAdapter : Logger2
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)] private static Microsoft.Extensions.Logging.EventId ToEventId(EventKey eventKey)
 	{
-		if (false == foub.ContainsKey(eventKey))
+		var cache = foub;
+		bool lockTaken = false;
+		try
 		{
-			var cache = foub;
-			bool lockTaken = false;
-			try
+			System.Threading.Monitor.Enter(cache, ref lockTaken);
 			{
-				System.Threading.Monitor.Enter(cache, ref lockTaken);
+				if (false == foub.ContainsKey(eventKey))
 				{
-					if (false == foub.ContainsKey(eventKey))
-					{
-						var eventId = new Microsoft.Extensions.Logging.EventId(eventKey.dsva(), eventKey.dsvb());
-						foub.Add(eventKey, eventId);
-						return eventId;
-					}
+					var eventId = new Microsoft.Extensions.Logging.EventId(eventKey.dsva(), eventKey.dsvb());
+					foub.Add(eventKey, eventId);
+					return eventId;
 				}
-			}
-			finally
-			{
-				if (lockTaken)
-				{
-					System.Threading.Monitor.Exit(cache);
-				}
+				return foub[eventKey];
 			}
 		}
-
-		return foub[eventKey];
+		finally
+		{
+			if (lockTaken)
+			{
+				System.Threading.Monitor.Exit(cache);
+			}
+		}
 	}
 
 	public override void Log(LogContext logLevel, EventKey eventKey, System.Exception exception, string message, params object[] args)

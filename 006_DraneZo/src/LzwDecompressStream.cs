@@ -261,8 +261,12 @@ sealed class LzwDecompressStream : BufferedStreamBase, PredictorDecoder.ISource,
             ReadByte();
         }
 
-        input.Close();
-        input = bufferedStream;
+        if (input != bufferedStream)
+        {
+            input.Close();
+            input = bufferedStream;
+        }
+
         if (input is IFlagProvider)
         {
             input.Flush();
@@ -272,6 +276,11 @@ sealed class LzwDecompressStream : BufferedStreamBase, PredictorDecoder.ISource,
     public override int Read(byte[] buffer, int offset, int count)
     {
         int bytesRead = 0;
+        if (!initialized)
+        {
+            Initialize();
+        }
+
         if (!closed)
         {
             for (int i = 0; i < count; i++)

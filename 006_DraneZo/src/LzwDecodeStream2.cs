@@ -248,8 +248,11 @@ internal sealed class LzwDecodeStream2 : StreamBase, PredictorDecoder.IByteSourc
 		{
 			ReadByte();
 		}
-		source.Close();
-		source = backupStream;
+		if (source != backupStream)
+		{
+			source.Close();
+			source = backupStream;
+		}
 		if (source is IFlagHolder)
 		{
 			source.Flush();
@@ -259,6 +262,10 @@ internal sealed class LzwDecodeStream2 : StreamBase, PredictorDecoder.IByteSourc
 	public override int Read(byte[] buffer, int offset, int count)
 	{
 		int num = 0;
+		if (!initialized)
+		{
+			Initialize();
+		}
 		if (!isClosed)
 		{
 			int num2 = 0;

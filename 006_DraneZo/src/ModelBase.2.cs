@@ -530,8 +530,14 @@ internal class ModelBase : PdfObjectBase, IValueDetector, Host, IPdfValue, FormC
                 long position = ((IStreamCursor)reader).GetPosition();
                 ((IStreamCursor)reader).Seek(entry.GetOffset(), SeekOrigin.Begin);
                 IPdfValue self = this;
-                serializer.Read(reader, ref self);
-                ((IStreamCursor)reader).Seek(position, SeekOrigin.Begin);
+                try
+                {
+                    serializer.Read(reader, ref self);
+                }
+                finally
+                {
+                    ((IStreamCursor)reader).Seek(position, SeekOrigin.Begin);
+                }
             }
 
             // Once nested loads go deeper than 10, the cell is marked not loaded so the value is

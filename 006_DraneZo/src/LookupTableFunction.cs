@@ -100,6 +100,11 @@ internal sealed class LookupTableFunction : RangeTable5
                 // Sample x values are domain[0] + row*step. For example, a domain of 0..1 gives a
                 // step of 1/256, so row 128 has x = 0.5.
                 result[row][0] = domain[0] + row * steps[0];
+                while (current < count[0] - 1 && result[row][0] > values[current][0])
+                {
+                    current++;
+                    previous++;
+                }
                 float currentX = values[current][0];
                 // Before the first sample the implicit previous point is (0,0).
                 float previousX = ((previous >= 0) ? values[previous][0] : 0f);
@@ -126,11 +131,6 @@ internal sealed class LookupTableFunction : RangeTable5
                     {
                         result[row][l] = currentY;
                     }
-                }
-                if (result[row][0] >= values[current][0])
-                {
-                    current++;
-                    previous++;
                 }
             }
             count[0] = 256;

@@ -78,6 +78,10 @@ internal sealed class ColorLookupEncoder : FunctionBase {
             current = 0;
             for (step = 0; step < 256; step++) {
                 result[step][0] = domain[0] + step * spacing[0];
+                while (current < countHolder[0] - 1 && result[step][0] > table[current][0]) {
+                    current++;
+                    previous++;
+                }
                 float lower;
                 float upper = table[current][0];
                 // Before the first row, the lower point is input 0 with output 0.
@@ -102,12 +106,6 @@ internal sealed class ColorLookupEncoder : FunctionBase {
                         // Equal inputs would divide by zero, so the upper row's value is used.
                         result[step][component] = upperValue;
                     }
-                }
-                // Moves to the next row once the sample reaches the current row's input, at most
-                // one row per step.
-                if (result[step][0] >= table[current][0]) {
-                    current++;
-                    previous++;
                 }
             }
             countHolder[0] = 256;

@@ -118,13 +118,13 @@ internal sealed class ManifestDocument2 : ResourceLoader10
             item.CopyFrom(this);
             // With no source path the image name comes from the counter. For example num 3 gives
             // "Images/ReportCase003_01.jpg". The format pads only with "00", so num 12 gives
-            // "ReportCase0012". With a source path this is its directory with forward slashes and
-            // a trailing "/".
-            string text2 = (string.IsNullOrEmpty(item.GetSourcePath()) ? $"Images/ReportCase00{num}_01.jpg" : (Path.GetDirectoryName(item.GetSourcePath()).Replace('\\', '/') + "/"));
+            // "ReportCase0012". With a source path this is that path with forward slashes and
+            // any trailing ".xml" removed.
+            string text2 = (string.IsNullOrEmpty(item.GetSourcePath()) ? $"Images/ReportCase00{num}_01.jpg" : Regex.Replace(item.GetSourcePath().Replace('\\', '/'), "\\.xml$", "", RegexOptions.IgnoreCase));
             if (string.IsNullOrEmpty(item.GetSourcePath()))
             {
                 // The generated name is stored with ".xml" appended, so the next save takes the
-                // directory branch for this item.
+                // source path branch for this item.
                 item.SetSourcePath((text2 = $"Images/ReportCase00{num}_01.jpg") + ".xml");
             }
             XmlElement xmlElement = xmlDocument.CreateElement("YkkImagePage", "YkkDocument/YkkDocument.xsd");

@@ -213,11 +213,11 @@ internal static class MapBuilder
                 continue;
             }
 
-            // Kids are read through the same pairs entry that the number map uses, not the entry
-            // BuildStringMap reads at the top level.
-            if (dictionary[StringDecoder2.GetString(1581180141)] is not null)
+            // Kids are read through the same pairs entry that BuildStringMap reads at the top
+            // level, not the entry the number map uses.
+            if (dictionary[StringDecoder2.GetString(1580230524)] is not null)
             {
-                AddFromNamePairs<T>(result, dictionary[StringDecoder2.GetString(1581180141)].GetSdl(), factory);
+                AddFromNamePairs<T>(result, dictionary[StringDecoder2.GetString(1580230524)].GetSdl(), factory);
                 continue;
             }
 

@@ -12,11 +12,11 @@ internal sealed class MapProvider : ISortedTableProvider
     }
 
     /// <summary>
-    /// Each call returns a new, empty map with ordinal string-key ordering by default comparer.
+    /// Each call returns a new, empty map with ordinal string-key ordering.
     /// </summary>
     public SortedDictionary<string, FontWriter2.TableEntry> CreateSortedMap()
     {
-        return new SortedDictionary<string, FontWriter2.TableEntry>();
+        return new SortedDictionary<string, FontWriter2.TableEntry>(System.StringComparer.Ordinal);
     }
 
     /// <summary>

@@ -761,6 +761,7 @@ internal sealed class MarkdownParser
 
         public void Dispose()
         {
+            GetCursor().Dispose();
         }
 
         public TextBuffer GetInput()

@@ -114,7 +114,7 @@ internal abstract class MarkerRenderer2
             if (marker.eggj.ContainsKey(StringTable5.Lookup(-844726237)))
             {
                 parsedAngle = 0f;
-                if (float.TryParse(marker.eggj[StringTable5.Lookup(-844726237)], out parsedAngle))
+                if (float.TryParse(marker.eggj[StringTable5.Lookup(-844726237)], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parsedAngle))
                 {
                     angle = new System.Nullable<float>(parsedAngle);
                 }

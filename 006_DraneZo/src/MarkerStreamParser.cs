@@ -63,7 +63,7 @@ internal sealed class MarkerStreamParser : ResourceLoader9
                 }
 
                 level = input.ReadByte();
-                if (level != '\n')
+                if (level != '\n' && level != -1)
                 {
                     // A CR not followed by LF is stepped back over, so both CRLF and single CR or
                     // LF endings are consumed cleanly.
@@ -119,9 +119,9 @@ internal sealed class MarkerStreamParser : ResourceLoader9
         string s_name = name.Substring(0, name.IndexOf(' '));
         if (StringDecoder2.GetString(1581202262).Equals(s_name))
         {
-            // For this keyword the name is cut up to the '=' using offsets taken from the full
-            // tag, so it depends on the prefix length.
-            name = name.Substring(tag.IndexOf(' '), name.IndexOf('=') - tag.IndexOf(' ')).Trim();
+            // For this keyword the name is cut from the keyword up to the '=', or to the end when
+            // there is no '='.
+            name = name.Substring(name.IndexOf(' '), (name.IndexOf('=', name.IndexOf(' ')) < 0 ? name.Length : name.IndexOf('=', name.IndexOf(' '))) - name.IndexOf(' ')).Trim();
         }
         else
         {

@@ -69,8 +69,8 @@ internal sealed partial class MarkupBuilder : MemberAccessor
 			builder.Append(StringTable5.Lookup(-843962389));
 		}
 
-		// This swaps the caller's group in place. Each call on a bounded group flips Minimum2 and
-		// Maximum2 again, so a repeated call sees them in the original order.
+		// This swaps the caller's group in place for the rest of the call. The original order of
+		// Minimum2 and Maximum2 is restored before returning.
 		if (group.HasBoundary)
 		{
 			double swap = group.Minimum2;
@@ -188,6 +188,14 @@ internal sealed partial class MarkupBuilder : MemberAccessor
 		}
 
 		builder.Append(StringTable5.Lookup(-843715907));
+
+		if (group.HasBoundary)
+		{
+			double restore = group.Minimum2;
+			group.Minimum2 = group.Maximum2;
+			group.Maximum2 = restore;
+		}
+
 		return builder.ToString();
 	}
 

@@ -802,9 +802,9 @@ internal sealed class MarkupExporter
 					if (frame != null)
 					{
 						if (frame.GetKind().Equals(StringTable5.Lookup(-844703969)) || frame.GetKind().Equals(StringTable5.Lookup(-844703956)))
-							RenderSpecialFrame(frame, state, node, first, depth);
+							result += RenderSpecialFrame(frame, state, node, first, depth);
 						else
-							RenderFrame(node, frame, state, first, depth);
+							result += RenderFrame(node, frame, state, first, depth);
 					}
 				}
 			}
@@ -871,8 +871,6 @@ internal sealed class MarkupExporter
 		bool positioned = atStart || atEnd || inMiddle;
 		if (!firstPages && !otherPages)
 		{
-			frameStyle += GetBlockStyle(frameState, frame, depth);
-			result += RenderChildren(node, frameState, depth);
 			frameStyle += GetBlockStyle(frameState, frame, depth);
 			result += RenderChildren(node, frameState, depth);
 			return result;
@@ -1024,19 +1022,22 @@ internal sealed class MarkupExporter
 								if (page != null)
 								{
 									ActionBase3 frame = DocumentLoader2.FindNodeByAttribute(page, StringTable5.Lookup(-844730083), StringTable5.Lookup(-844729913), frameKey);
-									RenderState frameState = new RenderState();
-									frameState.Context = state.Context;
-									frameState.Parent = state;
-									Rectangle bounds = default(Rectangle);
-									frame.Attributes.ContainsKey(StringTable5.Lookup(-844736721));
-									// The key is the table's current count, so entries are keyed
-									// 0, 1, 2 and so on within a section. Export replaces the
-									// table per section.
-									MergeCellPosition.Add(MergeCellPosition.Count, bounds);
-									CheckRegions(MergeCellPosition);
-									frameState.Output = null;
-									result += RenderChildren(node, frameState, depth);
-									return result;
+									if (frame != null)
+									{
+										RenderState frameState = new RenderState();
+										frameState.Context = state.Context;
+										frameState.Parent = state;
+										Rectangle bounds = default(Rectangle);
+										frame.Attributes.ContainsKey(StringTable5.Lookup(-844736721));
+										// The key is the table's current count, so entries are keyed
+										// 0, 1, 2 and so on within a section. Export replaces the
+										// table per section.
+										MergeCellPosition.Add(MergeCellPosition.Count, bounds);
+										CheckRegions(MergeCellPosition);
+										frameState.Output = null;
+										result += RenderChildren(node, frameState, depth);
+										return result;
+									}
 								}
 							}
 						}
@@ -1165,7 +1166,10 @@ internal sealed class MarkupExporter
 				|| (node.GetKind().Equals(StringTable5.Lookup(-844725929)) && !node.GetParentNode().GetKind().Equals(StringTable5.Lookup(-844748546)));
 			if (styledParagraph || blockElement)
 			{
-				RenderState blockState = null;
+				RenderState blockState = new RenderState();
+				if (state != null)
+					blockState.Context = state.Context;
+				blockState.Parent = state;
 				// Only kinds other than the table and image kinds get a wrapper here. Those two
 				// fall through to their own branches below.
 				if (!node.GetKind().Equals(StringTable5.Lookup(-844725929)) && !node.GetKind().Equals(StringTable5.Lookup(-844724878)) && !node.GetKind().Equals(StringTable5.Lookup(-844725929)))
@@ -1579,8 +1583,8 @@ internal sealed class MarkupExporter
 	/// <summary>
 	/// Decodes numeric character references in two passes: first the decimal prefix, then the hex
 	/// prefix, whose values are rewritten into the decimal form. Each loop is capped at 8001 passes
-	/// by the guard, because a reference that is written back unchanged leaves the search position
-	/// where it was. On an exception the text is returned as far as it had been rewritten.
+	/// by the guard; a reference that is written back unchanged or is too long moves the search
+	/// position past its terminator. On an exception the text is returned as far as it had been rewritten.
 	/// </summary>
 	private static string DecodeNumericEntities(string text)
 	{
@@ -1595,10 +1599,10 @@ internal sealed class MarkupExporter
 			{
 				if (guard++ > 8000)
 					break;
-				start = text.IndexOf(StringTable5.Lookup(-844702248), end);
+				start = text.IndexOf(StringTable5.Lookup(-844702248), start);
 				if (start == -1)
 					break;
-				end = text.IndexOf(StringTable5.Lookup(-844749501), end);
+				end = text.IndexOf(StringTable5.Lookup(-844749501), start);
 				if (end - start < 1)
 					break;
 				if (end - start <= 8)
@@ -1611,14 +1615,17 @@ internal sealed class MarkupExporter
 					if (CharEntityMap.IsEntity(code))
 					{
 						text = text.Remove(start, end - start + 1);
-						text = text.Insert(start, CharEntityMap.ToEntity(entity));
+						text = text.Insert(start, CharEntityMap.ToEntity(code));
 					}
 					else
 					{
 						text = text.Remove(start, end - start + 1);
 						text = text.Insert(start, StringTable5.Lookup(-844702248) + code + StringTable5.Lookup(-844749501));
+						start = end;
 					}
 				}
+				else
+					start = end;
 			}
 
 			start = 0;
@@ -1630,10 +1637,10 @@ internal sealed class MarkupExporter
 			{
 				if (guard++ > 8000)
 					break;
-				start = text.IndexOf(StringTable5.Lookup(-844702225), end);
+				start = text.IndexOf(StringTable5.Lookup(-844702225), start);
 				if (start == -1)
 					break;
-				end = text.IndexOf(StringTable5.Lookup(-844749501), end);
+				end = text.IndexOf(StringTable5.Lookup(-844749501), start);
 				if (end - start < 1)
 					break;
 				if (end - start <= 8)
@@ -1644,7 +1651,7 @@ internal sealed class MarkupExporter
 					if (CharEntityMap.IsEntity(code))
 					{
 						text = text.Remove(start, end - start + 1);
-						text = text.Insert(start, CharEntityMap.ToEntity(entity));
+						text = text.Insert(start, CharEntityMap.ToEntity(code));
 					}
 					else
 					{
@@ -1656,6 +1663,8 @@ internal sealed class MarkupExporter
 						text = text.Insert(start, StringTable5.Lookup(-844702248) + value.ToString() + StringTable5.Lookup(-844749501));
 					}
 				}
+				else
+					start = end;
 			}
 			return text;
 		}
@@ -1693,7 +1702,11 @@ internal sealed class MarkupExporter
 						text = text.Remove(start, end - start + 1);
 						text = text.Insert(start, CharEntityMap.ToEntity(name));
 					}
+					else
+						start = end;
 				}
+				else
+					start = end;
 			}
 			return text;
 		}
@@ -1852,6 +1865,7 @@ internal sealed class MarkupExporter
 				if (node.Attributes.ContainsKey(StringTable5.Lookup(-844727177)) && (node.Attributes[StringTable5.Lookup(-844727177)] as FactoryProduct148).RawValue.Equals(StringTable5.Lookup(-844727294)))
 				{
 					BorderSet rule = new BorderSet();
+					rule.Bottom = new BorderSide2();
 					if (node.Attributes.ContainsKey(StringTable5.Lookup(-844727273)))
 						rule.Bottom.Style = (node.Attributes[StringTable5.Lookup(-844727273)] as ParseIntTask).Value;
 					if (node.Attributes.ContainsKey(StringTable5.Lookup(-844749415)))

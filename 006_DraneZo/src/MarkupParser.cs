@@ -110,6 +110,7 @@ internal static class MarkupParser
                             // A quote here starts a new attribute that has a value but no name.
                             // Its name-end and equals spans stay null.
                             current = reader.GetPosition() - 1;
+                            attribute.SetNameSpan(IndexRange.FromStartEnd(start, current));
                             attribute.SetValueQuoteSpan(IndexRange.FromStartLength(current, 1));
                             start = reader.GetPosition();
                             state = 6;
@@ -117,6 +118,7 @@ internal static class MarkupParser
                         case '"':
                             attribute = attributes.AddAttribute();
                             current = reader.GetPosition() - 1;
+                            attribute.SetNameSpan(IndexRange.FromStartEnd(start, current));
                             attribute.SetValueQuoteSpan(IndexRange.FromStartLength(current, 1));
                             start = reader.GetPosition();
                             state = 7;
@@ -228,10 +230,9 @@ internal static class MarkupParser
                         case '=':
                             current = reader.GetPosition() - 1;
                             attribute.SetEqualsSpan(IndexRange.FromStartLength(current, 1));
-                            // Here start is set to the '=' itself, not past it. An unquoted value
-                            // reset in state 4 is unaffected, but a terminator right after would
-                            // put '=' inside the closing span.
-                            start = current;
+                            // Here start is set past the '=', so a terminator right after keeps
+                            // '=' out of the closing span.
+                            start = reader.GetPosition();
                             state = 4;
                             break;
                         default:

@@ -385,10 +385,10 @@ internal sealed partial class MarkupParser2 : Compiler2
 					isDecimal = isDecimal && !isHex;
 					continue;
 			}
-			// Every later character must fit the chosen base. The hex branch accepts any name
-			// character here, and the parse below is what finally rejects non-hex input.
+			// Every later character must fit the chosen base. The hex branch accepts only hex
+			// digits here, so the parse below only sees valid hex input.
 			valid = valid && (!isDecimal || CharClassifier2.IsDecimalDigit(current));
-			valid = valid && (!isHex || CharClassifier2.IsNameChar(current));
+			valid = valid && (!isHex || System.Uri.IsHexDigit(current));
 		}
 		// A replacement happens only for a reference that stayed valid, was closed by ';' and
 		// holds more than just its first character and ';'. Otherwise the consumed characters are
@@ -463,10 +463,10 @@ internal sealed partial class MarkupParser2 : Compiler2
 		}
 		if (first == '.')
 		{
-			// Reads two characters ahead without a bounds check, so it relies on the buffer having
-			// at least two characters after a '.'.
-			char second = bocm.fvxb[bocm.fvxd + 1];
-			char third = bocm.fvxb[bocm.fvxd + 2];
+			// Reads two characters ahead. A position past the end of the buffer reads as '\0', so
+			// a '.' near the end forms a single-dot token.
+			char second = bocm.fvxd + 1 < bocm.fvxb.Length ? bocm.fvxb[bocm.fvxd + 1] : '\0';
+			char third = bocm.fvxd + 2 < bocm.fvxb.Length ? bocm.fvxb[bocm.fvxd + 2] : '\0';
 			string text = second == '.' && third == '.' ? StringDecoder2.GetString(1581071795) : StringDecoder2.GetString(1580704052);
 			int start = bocm.fvxd;
 			// Advances by the length of the token text, so three dots and a single dot each
@@ -554,9 +554,9 @@ internal sealed partial class MarkupParser2 : Compiler2
 			if (CharClassifier2.IsNewLine(current))
 			{
 				bocm.fvxe++;
-				// A CR LF pair counts as one line break. This indexes one past the CR, so it
-				// relies on the buffer having a character after a trailing CR.
-				if (current == '\r' && bocm.fvxb[bocm.fvxd] == '\n')
+				// A CR LF pair counts as one line break. The character after the CR is read only
+				// when input remains.
+				if (current == '\r' && !bocm.fvxu() && bocm.fvxb[bocm.fvxd] == '\n')
 				{
 					bocm.fvxd++;
 				}

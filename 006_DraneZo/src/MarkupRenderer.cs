@@ -107,12 +107,12 @@ sealed partial class MarkupRenderer : MemberAccessor {
 			spaceString = StringTable5.Lookup(-843716916);
 		}
 		TextBuilderWrapper target2 = output;
-		// Example: a Weight of 612 gives (613 * 20) - 2 = 12258.
-		string text3 = ValueConverter2.Concat(StringTable5.Lookup(-843716896), ValueConverter2.ToText(Equality.Round(((dimensions.Weight + 1) * 20) - 2)));
+		// Example: a Weight of 612 gives 612 * 20 = 12240.
+		string text3 = ValueConverter2.Concat(StringTable5.Lookup(-843716896), ValueConverter2.ToText(Equality.Round(dimensions.Weight * 20)));
 		target2.Builder.Append(ObjectFormatter.Format(text3));
 		TextBuilderWrapper target3 = output;
-		// Example: an Offset of 792 gives 792 * 20 + 6 = 15846.
-		string text4 = ValueConverter2.Concat(ValueConverter2.Concat(ValueConverter2.Concat(ValueConverter2.Concat(StringTable5.Lookup(-843716868), ValueConverter2.ToText(Equality.Round((dimensions.Offset * 20) + 6))), StringTable5.Lookup(-844745277)), spaceString), StringTable5.Lookup(-844706391));
+		// Example: an Offset of 792 gives 792 * 20 = 15840.
+		string text4 = ValueConverter2.Concat(ValueConverter2.Concat(ValueConverter2.Concat(ValueConverter2.Concat(StringTable5.Lookup(-843716868), ValueConverter2.ToText(Equality.Round(dimensions.Offset * 20))), StringTable5.Lookup(-844745277)), spaceString), StringTable5.Lookup(-844706391));
 		target3.Builder.Append(ObjectFormatter.Format(text4));
 		TextBuilderWrapper target4 = output;
 		string text5 = ValueConverter2.Concat(StringTable5.Lookup(-843716978), ValueConverter2.ToText(Equality.Round(dimensions.GetTop() * 20)));

@@ -81,8 +81,8 @@ internal sealed class MaskRenderer
                 .GetPropertyCssValue(StringDecoder2.GetString(1580376227)).Equals(ValueCatalog.Palette.agqd);
             PixelBuffer maskBuffer = new PixelBuffer(bounds, new Bounds4(0, 0, image.Width, image.Height), image, false);
             maskBuffer.SetSrgbCurve(linearToSrgb);
-            // Masked content is rendered with dpiX for both axes.
-            PixelBuffer contentBuffer = BitmapHelpers.RenderImage(bounds, canvas, session, dpiX, dpiX, false, elementMatrix, cancellationToken);
+            // Masked content is rendered with dpiX and dpiY for the two axes.
+            PixelBuffer contentBuffer = BitmapHelpers.RenderImage(bounds, canvas, session, dpiX, dpiY, false, elementMatrix, cancellationToken);
             PixelBuffer resultBuffer = new PixelBuffer(bounds);
             float[][] luminanceMatrix = FilterPrimitiveFactory.coud(null, 4);
             float[] components = new float[5];

@@ -42,8 +42,8 @@ internal sealed class Matcher2 : IntSetBase, IIntCalculator
 
     /// <summary>
     /// The strategy is chosen by the element type shared by every item. A null or empty list is
-    /// caught first because the type checks return false on empty. A mixed list leaves inner null,
-    /// so every later call throws NullReferenceException.
+    /// caught first because the type checks return false on empty. A mixed list is rejected with
+    /// ArgumentException.
     /// </summary>
     public static Matcher2 Create(List<object> values)
     {
@@ -66,7 +66,7 @@ internal sealed class Matcher2 : IntSetBase, IIntCalculator
         }
         else
         {
-            calculator = null;
+            throw new ArgumentException("All items must share one element type.", "values");
         }
         return new Matcher2(calculator);
     }

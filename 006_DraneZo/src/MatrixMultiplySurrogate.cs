@@ -41,11 +41,14 @@ internal sealed class MatrixMultiplySurrogate : ComponentRegistry
 		Matrix matrix = new Matrix(values[0], values[1], values[2], values[3], values[4], values[5]);
 		values = second.ToFloatArray();
 	    // Matrix.Multiply defaults to prepend order, so the product is second × first.
-	    matrix.Multiply(new Matrix(
+	    Matrix other = new Matrix(
                 values[0], values[1], values[2], 
-		    values[3], values[4], values[5]));
+		    values[3], values[4], values[5]);
+	    matrix.Multiply(other);
+	    other.Dispose();
 		// The six product elements are written into the result operand, which is pushed back.
 		result.SetFloats(matrix.Elements);
+		matrix.Dispose();
 		context.Push(result);
 		return true;
 	}

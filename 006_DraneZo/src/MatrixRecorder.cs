@@ -70,7 +70,8 @@ internal sealed class MatrixRecorder
 		}
 		else if (primaryRemaining > 0)
 		{
-			primary[primary.Length - primaryRemaining][column] = Math.Abs(num);
+			Array.Resize(ref primary[primary.Length - primaryRemaining], column + 1);
+			primary[primary.Length - primaryRemaining][column++] = Math.Abs(num);
 			if (num < 0.0)
 			{
 				primaryRemaining--;
@@ -89,7 +90,8 @@ internal sealed class MatrixRecorder
 			{
 				return;
 			}
-			secondary[secondary.Length - secondaryRemaining][column] = Math.Abs(num);
+			Array.Resize(ref secondary[secondary.Length - secondaryRemaining], column + 1);
+			secondary[secondary.Length - secondaryRemaining][column++] = Math.Abs(num);
 			if (num < 0.0)
 			{
 				secondaryRemaining--;

@@ -42,8 +42,11 @@ internal sealed class MatrixTransformFormatter : CommandBase4
 		array = second.ToFloatArray();
 		// The default Prepend order applies second before first. A first of (1,0,0,1,10,0) and a
 		// second of (2,0,0,2,0,0) give (2,0,0,2,10,0).
-		matrix.Multiply(new Matrix(array[0], array[1], array[2], array[3], array[4], array[5]));
+		Matrix other = new Matrix(array[0], array[1], array[2], array[3], array[4], array[5]);
+		matrix.Multiply(other);
+		other.Dispose();
 		result.Set(matrix.Elements);
+		matrix.Dispose();
 		a.Push(result);
 		return true;
 	}

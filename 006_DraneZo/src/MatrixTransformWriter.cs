@@ -44,6 +44,7 @@ internal sealed class MatrixTransformWriter : CommandBase4
 			Matrix inverse = matrix.Clone();
 			inverse.Invert();
 			target.Set(inverse.Elements);
+			inverse.Dispose();
 			stack.Push(target);
 		}
 		else
@@ -51,6 +52,7 @@ internal sealed class MatrixTransformWriter : CommandBase4
 			DocumentItem.ReportError(stack, new FormatError());
 		}
 
+		matrix.Dispose();
 		return true;
 	}
 }

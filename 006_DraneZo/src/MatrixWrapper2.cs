@@ -249,9 +249,10 @@ internal sealed class MatrixWrapper2 : MarshalByRefObject, IDisposable
     /// </summary>
 	public override bool Equals(object obj)
 	{
-		// Compares the wrapped matrix with the argument itself, so another wrapper is never equal,
-		// even with identical elements.
-		return inner.Equals(obj);
+		// Compares the wrapped matrix with the matrix wrapped by the argument, so another wrapper
+		// with identical elements is equal.
+		MatrixWrapper2 other = obj as MatrixWrapper2;
+		return other != null && inner.Equals(other.inner);
 	}
 
     /// <summary>

@@ -138,8 +138,10 @@ internal sealed class MatrixWrapper3 : IPathBuilder4
         matrixInstance.Shear(0, tanY);
 
         //third step
+        r.Reset();
         r.RotateAt(-skewY, new PointF(0, 0));
         matrixInstance.Multiply(r);
+        r.Dispose();
     }
 
     public void Rotate(float angle, MatrixOrderKind order)

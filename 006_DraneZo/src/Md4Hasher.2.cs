@@ -70,7 +70,7 @@ internal sealed class Md4Hasher
       this.Transform(this.state, this.buffer, 0);
       index = partLength;
       for (; index + 63 < length; index += 64)
-        this.Transform(this.state, input, index);
+        this.Transform(this.state, input, offset + index);
       sourceIndex = 0;
     }
     Array.Copy((Array) input, offset + index, (Array) this.buffer, sourceIndex, length - index);

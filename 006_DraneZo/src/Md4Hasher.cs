@@ -88,7 +88,7 @@ internal void Update(byte[] data, int offset, int length) {
         position = i;
         // True while at least 64 unread bytes remain after position.
         while (position + 64 - 1 < length) {
-            Transform(this.state, data, position);
+            Transform(this.state, data, offset + position);
             position += 64;
         }
         index = 0;

@@ -25,12 +25,12 @@ internal sealed class MeasureTextHandler : HandlerBase
 			string[] parts = cleaned.Split('(', ')', ',');
 			parts = TextUtils.RemoveEmptyStrings(parts);
 			// Parts 2 and 3 give the point. Parts 0 and 1 give the size, clamped to at least zero.
-			if (parts.Length > 2)
+			if (parts.Length > 3)
 			{
 				width = float.Parse(parts[2]);
 				height = float.Parse(parts[3]);
 			}
-			if (parts.Length > 0)
+			if (parts.Length > 1)
 			{
 				width2 = System.Math.Max(float.Parse(parts[0]), 0f);
 				height2 = System.Math.Max(float.Parse(parts[1]), 0f);

@@ -320,7 +320,7 @@ internal abstract class MeasureValue
 	{
 		int decimalsValue = this.GetDecimals();
 		long ticksValue = this.GetTicks();
-		int hash = (decimalsValue.GetHashCode() * 397 ^ ticksValue.GetHashCode()) * 397 ^ (int)this.GetBaseUnit();
+		int hash = (decimalsValue.GetHashCode() * 397 ^ ticksValue.GetHashCode()) * 397 ^ (int)this.GetKind();
 		return hash;
 	}
 

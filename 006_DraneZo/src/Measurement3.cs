@@ -352,10 +352,10 @@ internal abstract class Measurement3
 
     public override int GetHashCode()
     {
-        // 397 is an odd multiplier that spreads the fields. The unit is hashed although Equals
-        // ignores it, so two objects can be equal yet have different hashes.
+        // 397 is an odd multiplier that spreads the fields. The unit is not hashed because Equals
+        // ignores it, so equal objects always have equal hashes.
         int hash = (GetPrecision().GetHashCode() * 397) ^ GetMagnitude().GetHashCode();
-        return (hash * 397) ^ (int)GetUnit();
+        return (hash * 397) ^ (int)Kind();
     }
 
     public override string ToString()

@@ -41,7 +41,7 @@ internal sealed class MediaRecord : BinaryRecord10 {
     protected override void WriteContent(System.IO.BinaryWriter writer) {
         BinaryHelper.WriteInt32(writer, this.GetTimestamp());
         BinaryHelper.WriteInt16(writer, this.GetFlags());
-        short value = (short)((this.IsHidden() ? 0 : 1) | (this.IsLocked() ? 0 : 2));
+        short value = (short)((this.IsHidden() ? 1 : 0) | (this.IsLocked() ? 2 : 0));
         writer.Write(value);
         BinaryHelper.WriteInt32(writer, this.GetLength());
     }

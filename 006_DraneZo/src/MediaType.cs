@@ -74,7 +74,12 @@ internal sealed class MediaType : IEquatable<MediaType>
                             continue;
                         }
                         state = 3;
-                        continue;
+                        // A blank right after ';' is skipped; any other character starts the key.
+                        if (char.IsWhiteSpace((char)reader.Peek()))
+                        {
+                            continue;
+                        }
+                        goto case 3;
                     case 3:
                         // Resets the variable so the inner loop starts out reading a key.
                         state = 1;

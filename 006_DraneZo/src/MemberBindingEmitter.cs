@@ -38,6 +38,7 @@ internal sealed class MemberBindingEmitter : NodeEvaluator
                 if (literal != null)
                 {
                     name = SyntaxHelpers.FormatLiteral(literal);
+                    isSimple &= name != StringTable2.GetString2(2121181158);
                 }
                 // A literal key is named even when computed, but a computed identifier names a
                 // variable, not the key, so its name stays null.
@@ -106,7 +107,12 @@ internal sealed class MemberBindingEmitter : NodeEvaluator
         for (int i = 0; i < bindings.Length; i++)
         {
             MemberBinding binding = bindings[i];
-            ScriptValue value = valueEvaluators[i].Evaluate(context).CloneIfNeeded();
+            ScriptValue evaluated = valueEvaluators[i].Evaluate(context);
+            if (context.IsAbrupt())
+            {
+                return evaluated;
+            }
+            ScriptValue value = evaluated.CloneIfNeeded();
             if (binding != null && binding.memberName != null)
             {
                 table[(SymbolKey)binding.memberName] = new ValueWrapper2(value, ValueKind2.DataProperty);
@@ -130,7 +136,12 @@ internal sealed class MemberBindingEmitter : NodeEvaluator
             if (binding == null)
             {
                 // Only a ResultValue2 is copied; any other result adds nothing.
-                ResultValue2 source = valueEvaluators[i].Evaluate(context) as ResultValue2;
+                ScriptValue spread = valueEvaluators[i].Evaluate(context);
+                if (context.IsAbrupt())
+                {
+                    return spread;
+                }
+                ResultValue2 source = spread as ResultValue2;
                 if (source == null)
                 {
                     continue;

@@ -162,7 +162,7 @@ internal sealed class MemberBindingSet : uiu {
         return view;
     }
     internal sealed class EmptyBindingSet : uiu {
-        public static EmptyBindingSet Instance;
+        public static EmptyBindingSet Instance = new EmptyBindingSet();
         protected override object EvaluateEmpty(azn context) {
             return new yxw(context.anls);
         }

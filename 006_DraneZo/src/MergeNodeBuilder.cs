@@ -81,9 +81,9 @@ internal sealed class MergeNodeBuilder : IResources
 	internal void WriteMergeTags(RtfContainer container, StyleCatalog2 catalog, BreakElement row, ParagraphCollection paragraphs, StyleDefinition style)
 	{
 		ParagraphWriter paragraphWriter = null;
-		// Nothing is written unless neither direction is Restart. A cell with only a continue or
+		// Nothing is written unless neither direction is Continue. A cell with only a restart or
 		// no merge still gets written.
-		if (mergeInfo.GetHorizontalMerge() != TableCellProperties.WMergeType.Restart && mergeInfo.GetVerticalMerge() != TableCellProperties.WMergeType.Restart)
+		if (mergeInfo.GetHorizontalMerge() != TableCellProperties.WMergeType.Continue && mergeInfo.GetVerticalMerge() != TableCellProperties.WMergeType.Continue)
 		{
 			RtfContainer cell = new RtfContainer(StringDecoder2.GetString(1580663370));
 			container.AddHost(cell);

@@ -398,25 +398,34 @@ internal partial class MeshData : ICloneable
         {
             int channelCount = 0;
             int removableCount = 0;
+            int weightPosition = 0;
             for (int i = 0; i < data.flags.Length; i++)
             {
                 if ((data.flags[i] & 8) != 8)
                 {
                     channelCount++;
-                    if (data.flags[i] == 0 || data.flags[i] == 1 && i < data.weights.Length && data.weights[i].Equals(0f))
+                    if (data.flags[i] == 0 || data.flags[i] == 1 && weightPosition < data.weights.Length && data.weights[weightPosition].Equals(0f))
                     {
                         removableCount++;
                     }
+                }
+
+                if ((data.flags[i] & 1) == 1)
+                {
+                    weightPosition++;
                 }
             }
 
             if (channelCount > maxChannels)
             {
                 int index = 0;
+                int weightIndex = 0;
+                List<float> keptWeights = new List<float>();
                 byte[] trimmed = new byte[data.flags.Length - removableCount];
                 for (int i = 0; i < data.flags.Length; i++)
                 {
-                    if (data.flags[i] == 0 || data.flags[i] == 1 && i < data.weights.Length && data.weights[i].Equals(0f))
+                    bool hasWeight = (data.flags[i] & 1) == 1;
+                    if (data.flags[i] == 0 || data.flags[i] == 1 && weightIndex < data.weights.Length && data.weights[weightIndex].Equals(0f))
                     {
                         // A removed item's original index is also taken out of droppedIndices.
                         if (droppedIndices != null && droppedIndices.Contains(i))
@@ -428,10 +437,20 @@ internal partial class MeshData : ICloneable
                     {
                         trimmed[index] = data.flags[i];
                         index++;
+                        if (hasWeight)
+                        {
+                            keptWeights.Add(data.weights[weightIndex]);
+                        }
+                    }
+
+                    if (hasWeight)
+                    {
+                        weightIndex++;
                     }
                 }
 
                 data.flags = trimmed;
+                data.weights = keptWeights.ToArray();
             }
         }
 

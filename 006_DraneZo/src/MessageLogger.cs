@@ -9,7 +9,7 @@ internal sealed class MessageLogger : BrushBase4, IConsole {
             return;
         }
         foreach (object message in messages) {
-            output.WriteInfo(message.ToString(), new object[0]);
+            output.WriteInfo((message != null ? message.ToString() : null) ?? StringTable5.Lookup(-844753787), new object[0]);
         }
     }
     public void Warn(params object[] messages) {

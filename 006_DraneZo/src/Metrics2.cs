@@ -327,7 +327,9 @@ static class Metrics2 {
     }
     public static double ComputeRunCostFromArray(long[] values, int offset, int length)
     {
-        var stats = BuildRunStats(values, length);
+        var window = new long[length];
+        Array.Copy(values, offset, window, 0, length);
+        var stats = BuildRunStats(window, length);
         var cost = ComputeRunStatsCost(stats);
         return cost;
     }
@@ -345,16 +347,26 @@ static class Metrics2 {
         for (int i = 0; i < length; i++)
         {
             long combined = first[i] + second[i];
-            ++runLength;
             if (combined != previous)
             {
-                int nonZero = Convert.ToInt32(combined != 0);
-                int isLong = Convert.ToInt32(runLength > 3);
-                stats.fcjt()[nonZero] += isLong;
-                stats.fcjv()[nonZero][isLong] += runLength;
+                if (runLength > 0)
+                {
+                    int nonZero = Convert.ToInt32(previous != 0);
+                    int isLong = Convert.ToInt32(runLength > 3);
+                    stats.fcjt()[nonZero] += isLong;
+                    stats.fcjv()[nonZero][isLong] += runLength;
+                }
                 runLength = 0;
                 previous = combined;
             }
+            ++runLength;
+        }
+        if (runLength > 0)
+        {
+            int nonZero = Convert.ToInt32(previous != 0);
+            int isLong = Convert.ToInt32(runLength > 3);
+            stats.fcjt()[nonZero] += isLong;
+            stats.fcjv()[nonZero][isLong] += runLength;
         }
 
         return stats;

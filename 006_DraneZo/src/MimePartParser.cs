@@ -164,9 +164,9 @@ internal abstract class MimePartParser
             dataLines[i] = encoding.GetString(split[i]);
         }
 
-        // Pieces after the header are rejoined with the primary separator. This starts at index 1,
+        // Pieces after the header are rejoined with the separator used to split them. This starts at index 1,
         // so the header text is left out.
-        string htmlReuslt = string.Join(StringDecoder2.GetString(1580291592), dataLines, 1, dataLines.Length - 1);
+        string htmlReuslt = string.Join(CodePagesEncodingProvider.Instance.GetEncoding(1252).GetString(separator), dataLines, 1, dataLines.Length - 1);
         if (isCompressed)
         {
             this.contents = encoding.GetBytes(htmlReuslt);
@@ -196,7 +196,7 @@ internal abstract class MimePartParser
             {
                 if (i != 1)
                 {
-                    output.AddRange(lineBreak);
+                    output.AddRange(separator);
                 }
 
                 output.AddRange(split[i]);
@@ -246,6 +246,7 @@ internal abstract class MimePartParser
                     {
                         try
                         {
+                            if (HexCharToInt((char)nextByte[0]) < 0 || HexCharToInt((char)nextByte[1]) < 0) throw new FormatException();
                             ms.Write(HexStringToBytes(nextByte), 0, 1);
                         }
                         catch

@@ -161,7 +161,7 @@ internal sealed class MinMaxFilter
 				}
 				for (i = 0; i < width; i++)
 				{
-					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)(bestA << 24), (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 				}
 			}
 			return;
@@ -224,7 +224,7 @@ internal sealed class MinMaxFilter
 				}
 			}
 			// The first pixel of the row sees only the right half of the window.
-			BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+			BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 			// The window grows to the right while pixels remain.
 			for (i = 1; i <= width - horizRadius - 1; i++)
 			{
@@ -261,7 +261,7 @@ internal sealed class MinMaxFilter
 					bestB = altB;
 					bIdx = i + horizRadius;
 				}
-				BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+				BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 			}
 			// Pixels whose window spans the whole row repeat the previous result.
 			for (i = width - horizRadius; i <= horizRadius; i++)
@@ -315,7 +315,7 @@ internal sealed class MinMaxFilter
 				}
 				// c advances after the rescan so the next step drops the following column.
 				c++;
-				BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+				BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 			}
 		}
 	}
@@ -387,7 +387,7 @@ internal sealed class MinMaxFilter
 				}
 				for (i = 0; i < height; i++)
 				{
-					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 					dstIndex += dst.Width;
 				}
 			}
@@ -451,7 +451,7 @@ internal sealed class MinMaxFilter
 				}
 			}
 			// The top pixel of the column sees rows 0..vertRadius only.
-			BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+			BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 			dstIndex += stride;
 			// The window grows downward; no row leaves it while the top edge is clipped at 0.
 			for (i = 1; i <= height - vertRadius - 1; i++)
@@ -490,7 +490,7 @@ internal sealed class MinMaxFilter
 					bestB = altB;
 					bIdx = i + vertRadius;
 				}
-				BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+				BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 				dstIndex += stride;
 			}
 			// Centres whose window spans the whole column repeat the pixel directly above.
@@ -544,7 +544,7 @@ internal sealed class MinMaxFilter
 					bestB = bArr[bIdx];
 				}
 				c++;
-				BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+				BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 				dstIndex += dst.Width;
 			}
 		}
@@ -580,15 +580,14 @@ internal sealed class MinMaxFilter
 		int next;
 		int i;
 		int t;
-		// An unconfigured filter falls back to a window as wide or tall as the image, while the
-		// radii stay 0.
+		// An unconfigured filter falls back to a one-pixel window, since the radii stay 0.
 		if (diameterX == 0)
 		{
-			diameterX = src.Width;
+			diameterX = 2 * horizRadius + 1;
 		}
 		if (diameterY == 0)
 		{
-			diameterY = src.Height;
+			diameterY = 2 * vertRadius + 1;
 		}
 		int altA = 0;
 		int altR = 0;
@@ -660,9 +659,9 @@ internal sealed class MinMaxFilter
 						bIdx = i;
 					}
 				}
-				if (bestA <= 255 && bestR <= 255 && bestG <= 255 && bestB <= 255)
+				if (bestA <= 255 && bestR <= 0xff0000 && bestG <= 0xff00 && bestB <= 255)
 				{
-					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb(bestA, bestR, bestG, bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb(bestA, bestR >> 16, bestG >> 8, bestB));
 				}
 				// The window grows until it is fully engaged.
 				for (i = 1; i <= horizRadius; i++)
@@ -700,7 +699,7 @@ internal sealed class MinMaxFilter
 						bestB = altB;
 						bIdx = i + horizRadius;
 					}
-					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 				}
 				// Steady state: the window slides along the row through a ring buffer.
 				for (i = horizRadius + 1; i <= width - 1 - horizRadius; i++)
@@ -812,7 +811,7 @@ internal sealed class MinMaxFilter
 							bIdx = c;
 						}
 					}
-					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 					// c moves to the slot that is now the oldest.
 					c = (c + 1) % diameterX;
 				}
@@ -852,7 +851,7 @@ internal sealed class MinMaxFilter
 						int start4 = next;
 						Search_For_Best(remaining, ref altB, ref bArr, ref start4, ref bestB, ref bIdx, diameterX);
 					}
-					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex++, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 					c = (c + 1) % diameterX;
 					// For example with diameterX 5 the rescans cover 4, then 3 live slots for the
 					// last two pixels when radius is 2.
@@ -924,9 +923,9 @@ internal sealed class MinMaxFilter
 						bIdx = i;
 					}
 				}
-				if (bestA <= 255 && bestR <= 255 && bestG <= 255 && bestB <= 255)
+				if (bestA <= 255 && bestR <= 0xff0000 && bestG <= 0xff00 && bestB <= 255)
 				{
-					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb(bestA, bestR, bestG, bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb(bestA, bestR >> 16, bestG >> 8, bestB));
 				}
 				dstIndex += dst.Width;
 				// Fills slots vertRadius+1..2*vertRadius so the ring buffer is full before
@@ -968,7 +967,7 @@ internal sealed class MinMaxFilter
 						bestB = altB;
 						bIdx = slot;
 					}
-					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 					dstIndex += dstStride;
 				}
 				// Centres whose full vertical window lies inside the column.
@@ -1077,7 +1076,7 @@ internal sealed class MinMaxFilter
 							bIdx = c;
 						}
 					}
-					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 					dstIndex += dstStride;
 					c = (c + 1) % diameterY;
 				}
@@ -1112,7 +1111,7 @@ internal sealed class MinMaxFilter
 						int start4 = next;
 						Search_For_Best(remaining, ref altB, ref bArr2, ref start4, ref bestB, ref bIdx, diameterY);
 					}
-					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)bestR, (byte)bestG, (byte)bestB));
+					BitmapHelper.SetPixelAt(ref dst, dstIndex, Color.FromArgb((byte)bestA, (byte)(bestR >> 16), (byte)(bestG >> 8), (byte)bestB));
 					dstIndex += dstStride;
 					c = (c + 1) % diameterY;
 					remaining--;

@@ -89,8 +89,8 @@ internal sealed class PromiseConstructor : FunctionBase2
 		ScriptObjectMap result = ArrayObject.fknt(AppHost, AppHost.fiuc().GetConfig().CoreContextGetter()
 			.bglp());
 		result.fknr((ScriptValue2)StringDecoder2.GetString(1579508639), capability.GetFirst());
-		result.fknr((ScriptValue2)StringDecoder2.GetString(1579507898), capability.GetFifth());
-		result.fknr((ScriptValue2)StringDecoder2.GetString(1579507879), capability.GetFourth());
+		result.fknr((ScriptValue2)StringDecoder2.GetString(1579507898), capability.GetFourth());
+		result.fknr((ScriptValue2)StringDecoder2.GetString(1579507879), capability.GetFifth());
 		return result;
 	}
 
@@ -418,6 +418,7 @@ internal sealed class PromiseConstructor : FunctionBase2
 						throw;
 					}
 					errors.Add(ex.GetRecord());
+					index++;
 					continue;
 				}
 				// A null placeholder means the item is still pending. rejectIfDone waits until
@@ -825,11 +826,11 @@ internal sealed partial class GradientStop : TreeNode4
 	{
 		EnsureValid();
 		GradientStop copy = new GradientStop(registry);
+		copy.AddChild(this);
 		if (deep)
 		{
 			copy.OnChildRemoved(this);
 		}
-		copy.AddChild(this);
 		return copy;
 	}
 

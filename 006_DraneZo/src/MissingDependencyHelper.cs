@@ -12,7 +12,7 @@ internal static class MissingDependencyHelper
 			throw new ArgumentNullException("exception");
 		}
 
-		StringBuilder stringBuilder = new StringBuilder("One or more required optional libraries are not available to the application (last exception: ");
+		StringBuilder stringBuilder = new StringBuilder("One or more required optional libraries are not available to the application (last exception: " + exception.Message + ")");
 		stringBuilder.AppendLine();
 		stringBuilder.AppendLine("If you are using a Nuget package, use of an optional library can be enabled by referencing the relevant Nuget package");
 		stringBuilder.AppendLine(string.Format("or referencing a third party library that includes the Nuget package as a dependency ({0}).", "DraneZo.Drawing"));

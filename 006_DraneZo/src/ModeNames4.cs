@@ -97,14 +97,14 @@ internal static class ModeNames4
     }
 
     /// <summary>
-    /// Matches without regard to case by lowering the input first. The null check comes after
-    /// ToLower, so a null input throws NullReferenceException instead of returning false.
+    /// Matches without regard to case by lowering the input first. A null input returns false,
+    /// with Option0 as the output value.
     /// </summary>
     public static bool TryParseModeIgnoreCase(string src, out ValueSource.ExportMode value)
     {
         // ToLower uses the current culture, so the result for some letters depends on the culture
         // setting.
-        string text = src.ToLower();
+        string text = src != null ? src.ToLower() : null;
         if (text != null)
         {
             char c;

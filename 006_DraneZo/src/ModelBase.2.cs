@@ -450,11 +450,8 @@ internal class ModelBase : PdfObjectBase, IValueDetector, Host, IPdfValue, FormC
     /// <returns>Returns the object hash code</returns>
     public override int GetHashCode()
     {
-        // The hash comes from the resolved value while Equals uses the numbers, so two equal
-        // references with different values hash differently.
-        return ResolvedValue() != null ?
-            ResolvedValue().GetHashCode()
-            : base.GetHashCode();
+        // The hash comes from object number and generation, matching Equals.
+        return ObjectNumber().GetHashCode() ^ Generation().GetHashCode();
     }
 
     /// <summary>
@@ -753,6 +750,7 @@ internal class ModelBase : PdfObjectBase, IValueDetector, Host, IPdfValue, FormC
                         {
                             reader.SkipWhitespace();
                             IPdfValue nullObject = new NullValue();
+                            serializer.Read(reader, ref nullObject);
                             nullObject.SetParent(model);
                             model.valueCell = new ValueCell(nullObject);
                         }

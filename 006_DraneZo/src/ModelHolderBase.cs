@@ -40,4 +40,7 @@ internal abstract class ModelHolderBase : IValueHolder2 {
         }
         return true;
     }
+    public override int GetHashCode() {
+        return model == null ? 0 : model.GetHashCode();
+    }
 }

@@ -49,6 +49,7 @@ internal sealed class ModelVisitor : IVisitor5, IShapeBrush
     public void Visit(AttributeSource a)
     {
         AttributeKind kind = a.dlut();
+        SetForeColor(null);
         // For the Default kind, dlur() is visited first. An ExpressionNode2 there sets current
         // through SetForeColor, which the checks below read.
         if (kind == AttributeKind.Default)

@@ -187,10 +187,10 @@ internal sealed class ModelWriter : ArchiveWriter3
                 throw new DataFormatException(StringDecoder2.GetString(1580492125));
             }
         }
-        BoundingBox2 bounds = geometry.GetBounds();
+        BoundingBox2 bounds = glyph.GetBounds();
         // Bounds are stored only when they differ from what the geometry yields, and the bitmap
         // bit tells the reader which glyphs carry them.
-        if (!bounds.IsSameAs(glyph.GetBounds()))
+        if (!bounds.IsSameAs(geometry.GetBounds()))
         {
             streams.VisibilityFlags[(int)index] = true;
             streams.BoundsStream.WriteInt16((short)bounds.GetMinX());
@@ -314,9 +314,9 @@ internal sealed class ModelWriter : ArchiveWriter3
     {
         CheckpointRecord record = block as CheckpointRecord;
         ushort level = record.GetLevel();
-        // Bit 4096 is set only for the serialized copy, and the original level is restored
+        // Bit 2048 is set only for the serialized copy, and the original level is restored
         // afterwards so the source record stays unchanged.
-        record.SetLevel((ushort)(record.GetLevel() | 4096));
+        record.SetLevel((ushort)(record.GetLevel() | 2048));
         GeometryEncoder.RecordHeader header = new GeometryEncoder.RecordHeader();
         block.Serialize(out byte[] data, out uint length, out uint paddedLength);
         // The length actually written follows the serialized byte count.

@@ -128,7 +128,7 @@ internal sealed class ModifierStack : ColorTransform2
             {
                 ApplyCurves(values, firstCurves, style.GetFirstCount());
                 ApplyLut(values, style.GetPadding());
-                ApplyCurves(values, secondCurves, style.GetFirstCount());
+                ApplyCurves(values, secondCurves, style.GetSecondCount());
                 if (style.GetSecondCount() == 3 || secondCurves.Length == 3)
                 {
                     ApplyMatrix(values, style.GetTabStops());

@@ -12,6 +12,7 @@ internal sealed class MonochromeConverter
     private bool invert;
     public byte[] GetBitmapBytes(System.Drawing.Bitmap source)
     {
+        invert = false;
         BitmapSnapshot snapshot = Snapshot(source);
         // Rows round up to whole bytes: width 10 gives 2 bytes.
         int stride = snapshot.GetWidth() / 8 + ((snapshot.GetWidth() % 8 > 0) ? 1 : 0);
@@ -19,8 +20,8 @@ internal sealed class MonochromeConverter
     }
     public Bitmap ThresholdBitmap(System.Drawing.Bitmap source)
     {
-        // Sets the shared flag permanently, so later GetBitmapBytes calls on this instance also
-        // use the inverted test.
+        // Sets the shared flag; GetBitmapBytes clears it again before packing, so only this
+        // call uses the inverted test.
         invert = true;
         BitmapSnapshot snapshot = Snapshot(source);
         Bitmap result = new Bitmap(source.Width, source.Height, PixelFormat.Format1bppIndexed);
@@ -50,8 +51,8 @@ internal sealed class MonochromeConverter
         int column = 0;
         while (column < snapshot.GetWidth())
         {
-            // Sums the bytes at offsets 1 to 3 of each 4-byte pixel.
-            var sum = snapshot.GetPixels()[offset + 1] + snapshot.GetPixels()[offset + 2] + snapshot.GetPixels()[offset + 3];
+            // Sums the bytes at offsets 0 to 2 of each 4-byte pixel.
+            var sum = snapshot.GetPixels()[offset + 0] + snapshot.GetPixels()[offset + 1] + snapshot.GetPixels()[offset + 2];
             if ((invert && sum > 500) || (!invert && sum < 500))
             {
                 writer.AccumulateMask();

@@ -29,16 +29,16 @@ internal sealed class MorphologyFilter : ImageFilterBase
 		MorphologyFilter.MorphologyState state = new MorphologyFilter.MorphologyState();
 		state.owner = this;
 		// The radii are rounded to whole pixels. For example, radius 2 at a combined factor of 1.5
-		// becomes 3, giving a kernel 6 wide. The kernel spans 2 × radius pixels, not 2 × radius +
-		// 1.
+		// becomes 3, giving a kernel 6 wide. The kernel spans 2 × radius pixels (at least one), not
+		// 2 × radius + 1.
 		state.scaledRadiusX = (int)Math.Round((double)(this.radiusX * context.fser().Elements[0] * context.fses()));
 		state.scaledRadiusY = (int)Math.Round((double)(this.radiusY * context.fser().Elements[3] * context.fset()));
 		ImageSurface source = context.fsew(this.cubn(), size, this.inputName, token);
 		source.cuav(new ImageOption());
 		state.alphaStride = source.cuau().__n44aac2bf7e6dbafc294206ad();
 		state.isGray = this.cubl();
-		state.kernelWidth = state.scaledRadiusX * 2;
-		state.kernelHeight = state.scaledRadiusY * 2;
+		state.kernelWidth = Math.Max(1, state.scaledRadiusX * 2);
+		state.kernelHeight = Math.Max(1, state.scaledRadiusY * 2);
 		state.alphaValues = source.cuaq();
 		state.sourceBounds = new Rectangle(source.cuak(), source.cual(), source.cuao(), source.cuap());
 		state.sourceRect = size.cats();

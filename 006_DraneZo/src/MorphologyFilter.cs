@@ -24,10 +24,10 @@ internal sealed class MorphologyFilter : ColorSpace6 {
         source.SetSampler(new ColorSampler());
         state.SamplerFlags = source.GetSampler().GetFlags();
         state.UseGamma = GetUseGamma();
-        // The kernel spans twice the radius. With radius 3, that is 6 samples, and a zero radius
-        // means an empty window.
-        state.KernelWidth = state.RadiusX * 2;
-        state.KernelHeight = state.RadiusY * 2;
+        // The kernel spans twice the radius, at least one sample. With radius 3, that is 6 samples,
+        // and a zero radius means a single sample.
+        state.KernelWidth = System.Math.Max(1, state.RadiusX * 2);
+        state.KernelHeight = System.Math.Max(1, state.RadiusY * 2);
         state.SourcePixels = source.GetPixels();
         state.SourceRect = new System.Drawing.Rectangle(source.GetLeft(), source.GetTop(), source.GetWidth(), source.GetHeight());
         state.OutputRect = bounds.ToRectangle();

@@ -400,7 +400,7 @@ internal sealed class MultilinearLookupTable : RangedCurve
         // The value from ReadOutputCount is used as the number of bits in each sample.
         int bits = ReadOutputCount();
         // Scales raw samples to 0..1. Example: 8 bits gives 1/255, so 255 maps to 1.0.
-        double unit = 1.0 / ((1 << bits) - 1);
+        double unit = 1.0 / ((1L << bits) - 1);
         IPackageWriter writer = __n2ac0737d8fb08834d040709b().__nb86fcbca087e7fd5a0207988();
         try
         {

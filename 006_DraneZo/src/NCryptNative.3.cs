@@ -36,6 +36,10 @@ internal static class NCryptNative
     [SecurityCritical]
     public sealed class SafeKeyHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
+        public SafeKeyHandle() : base(true)
+        {
+        }
+
         protected override bool ReleaseHandle()
         {
             // A nonzero status from NCryptFreeObject makes this release report failure. Handles
@@ -47,6 +51,10 @@ internal static class NCryptNative
     [SecurityCritical]
     public sealed class SafeProviderHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
+        public SafeProviderHandle() : base(true)
+        {
+        }
+
         protected override bool ReleaseHandle()
         {
             return NCryptNative.NCryptFreeObject(base.handle) == 0U;

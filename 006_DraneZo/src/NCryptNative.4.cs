@@ -11,6 +11,11 @@ internal static class NCryptNative
     [SecurityCritical]
     public sealed class SafeNCryptHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
+        public SafeNCryptHandle() : base(true)
+        {
+        }
+
+
         /// <summary>
         /// Only zero is treated as invalid here, though the base class would also reject minus one.
         /// </summary>
@@ -34,6 +39,11 @@ internal static class NCryptNative
     [SecurityCritical]
     public sealed class SafeNCryptKeyHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
+        public SafeNCryptKeyHandle() : base(true)
+        {
+        }
+
+
         public override bool IsInvalid
         {
             get

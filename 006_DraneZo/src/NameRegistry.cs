@@ -8,11 +8,11 @@ internal sealed class NameRegistry {
         // A name may map to several fonts; the same font is never added twice under a name.
         if (fontsByName.TryGetValue (name, out System.Collections.Generic.List<IFontHost> fonts)) {
 
-            if (fonts.Contains (font)) {
-                return;
-            }
-
             lock (fontsByName) {
+                if (fonts.Contains (font)) {
+                    return;
+                }
+
                 fonts.Add (font);
                 return;
             }
@@ -41,10 +41,12 @@ internal sealed class NameRegistry {
         }
 
         // If no name matches, the PostScript names of all fonts are searched, with O(n) cost.
-        foreach (System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<IFontHost>> entry in fontsByName.GetEntries ()) {
-            foreach (IFontHost font in entry.Value) {
-                if (font.GetPostScriptName () == name) {
-                    return font;
+        lock (fontsByName) {
+            foreach (System.Collections.Generic.KeyValuePair<string, System.Collections.Generic.List<IFontHost>> entry in fontsByName.GetEntries ()) {
+                foreach (IFontHost font in entry.Value) {
+                    if (font.GetPostScriptName () == name) {
+                        return font;
+                    }
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Glyph-name table. GetName, GetIndex and GetIndices first call Load(). The header pair read by
@@ -635,7 +636,7 @@ internal sealed class NameTable3 : SerializableBlock
     /// </summary>
     private void WriteNames(BinaryStreamWriter writer)
     {
-        int count = nameByIndex.Count;
+        int count = nameByIndex.Count == 0 ? 0 : (int)(nameByIndex.Keys.Max() + 1);
         writer.WriteUInt16((ushort)count);
         var list = new List<byte>();
         ushort nextId = 258;
@@ -738,6 +739,10 @@ internal sealed class NameTable3 : SerializableBlock
         if (nameByIndex != null)
         {
             nameByIndex.Clear();
+        }
+        if (duplicateIndices != null)
+        {
+            duplicateIndices.Clear();
         }
         // Names are copied only for headers (2, 0), (2, 20480) and (4, 0); the others resolve
         // names without the maps.

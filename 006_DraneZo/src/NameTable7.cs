@@ -117,7 +117,7 @@ GetLongIndexMap().Set(name,glyphIndex);
 // A new name first lowers the record level and then gets an index from the string table before the
 // maps are extended. Add throws if the name is already in the code or long map under a different
 // path, so these maps must stay in step with the all-index map.
-session.BeginUpdate();return;}session.GetRecord().SetLevel(Level.None);nameIndex=(ushort)PdfUtils.FindNameIndex(session,name);GetAllIndexMap().Add(name,nameIndex);
+session.BeginUpdate();return;}session.GetRecord().SetLevel(Level.None);nameIndex=(ushort)PdfUtils.FindNameIndex(session,name);session.GetCurrentCell().GetCharset().GetNameToGlyph()[nameIndex]=glyphIndex;session.GetCurrentCell().GetCharset().GetGlyphToName()[glyphIndex]=nameIndex;session.GetCurrentCell().GetEncoding().CodeToName[(int)code]=nameIndex;GetAllIndexMap().Add(name,nameIndex);
 GetLongIndexMap().Add(name,glyphIndex);
 // BeginUpdate runs last on both paths so the session sees the arrays and maps already changed.
 GetCodeIndexMap().Add(name,(int)code);session.BeginUpdate();}

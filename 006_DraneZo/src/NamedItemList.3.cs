@@ -82,7 +82,6 @@ internal class NamedItemList<T0> : IItemFinder, IEnumerable<INamedItem>, IEnumer
 	{
 		T0 val = RemoveAt(index);
 		InsertAt(index, item);
-		OnItemAdded(item);
 		return val;
 	}
 

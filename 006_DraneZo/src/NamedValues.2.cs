@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class NamedValues
+internal sealed partial class NamedValues
 {
     public string Name;
 

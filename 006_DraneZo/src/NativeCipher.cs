@@ -27,10 +27,18 @@ internal sealed partial class NativeCipher : IBlockTransform, IDisposable
         this.blockSize = GetByteLength(num);
         SetInputBlockSize(GetInputSize(num, publicOnly));
         SetOutputBlockSize(GetOutputSize(num, publicOnly));
-        NCrypt.ThrowOnError(NCrypt.NCryptOpenStorageProvider(out this.contextHandle, StringDecoder2.GetString(1580707292), 0u));
-        string blobType;
-        byte[] array = CreateKeyBlob(parameters, out blobType);
-        NCrypt.ThrowOnError(NCrypt.NCryptImportKey(contextHandle, IntPtr.Zero, blobType, IntPtr.Zero, out this.keyHandle, array, array.Length, 64u));
+        try
+        {
+            NCrypt.ThrowOnError(NCrypt.NCryptOpenStorageProvider(out this.contextHandle, StringDecoder2.GetString(1580707292), 0u));
+            string blobType;
+            byte[] array = CreateKeyBlob(parameters, out blobType);
+            NCrypt.ThrowOnError(NCrypt.NCryptImportKey(contextHandle, IntPtr.Zero, blobType, IntPtr.Zero, out this.keyHandle, array, array.Length, 64u));
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     private static bool nativeAvailable = true;

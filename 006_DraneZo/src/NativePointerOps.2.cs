@@ -17,7 +17,7 @@ internal static partial class NativePointerOps {
             else
             {
                 ulong num3 = (ulong)a;
-                num = (nuint)(num3 & (uint)b);
+                num = (nuint)(num3 & (ulong)b);
             }
 
             return new NativePointerOps.NativePointer((void*)num);
@@ -108,7 +108,7 @@ internal static partial class NativePointerOps {
             else
             {
                 ulong num3 = (ulong)a;
-                num = (nuint)(num3 | (uint)b);
+                num = (nuint)(num3 | (ulong)b);
             }
 
             return new NativePointerOps.NativePointer((void*)num);

@@ -139,7 +139,7 @@ internal static partial class NativePointerOps
             if (!NativePointerOps.hoag)
                 return new NativePointer((void*)((uint)a % (uint)b));
 
-            return new NativePointer((void*)(nuint)((ulong)a % (ulong)b));
+            return new NativePointer((void*)(nuint)((ulong)a % (uint)b));
         }
 
         public static NativePointer operator %(NativePointer a, uint b)

@@ -108,15 +108,15 @@ internal sealed class NodeBuffer
             seed += iteration;
             for (trial = 0; trial < limit; trial++)
             {
-                first = NextRandom(seed) % remaining;
+                first = NextRandom(seed++) % remaining;
                 // Short steps 1 or 2 pair near neighbours; other steps pick a random offset across
                 // the live range.
                 step = (trial & 7) + 1;
-                long offset = step < 3 ? step : NextRandom(seed) % (remaining - 1);
+                long offset = step < 3 ? step : NextRandom(seed++) % (remaining - 1);
                 second = (first + offset + 1L) % remaining;
                 if (first != second)
                 {
-                    gain = GetNodes()[first].TryMerge(GetNodes()[second], scratch, bestGain);
+                    gain = scratch.TryMerge(GetNodes()[first], GetNodes()[second], bestGain);
                     if (gain < bestGain)
                     {
                         // The winning merge result is kept in spare and the old spare becomes the

@@ -79,18 +79,14 @@ internal sealed class NodeBuilder2
         if (variant == null)
             return FontConfiguration.GetInstance().CreateFormat(font.Subject(), size, style);
         ItemSettings settings = null;
-        // Unlocked read as a fast path; a miss falls through to the locked re-check.
-        if (fontCache.TryGetValue(variant, out settings))
-            return new TextFont(size, style, settings);
         lock (fontCacheLock)
         {
-            // Checked again under the lock so that two threads missing together load the file only
-            // once.
+            // Checked under the lock so that two threads missing together load the file only once.
             if (fontCache.TryGetValue(variant, out settings))
                 return new TextFont(size, style, settings);
             settings = FontFactory3.LoadFontFile(variant);
-            // Written only while holding the lock; the fast path above reads without it, so the
-            // dictionary must not be changed anywhere else unlocked.
+            // Read and written only while holding the lock, so the dictionary must not be touched
+            // anywhere else unlocked.
             fontCache[variant] = settings;
         }
         return new TextFont(size, style, settings);

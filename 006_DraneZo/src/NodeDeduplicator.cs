@@ -53,8 +53,11 @@ internal sealed partial class NodeDeduplicator : ghn
     /// </summary>
     private string HashBytes(byte[] data)
     {
-        SHA512 sha512 = SHA512.Create();
-        byte[] hash = sha512.ComputeHash(data);
+        byte[] hash;
+        using (SHA512 sha512 = SHA512.Create())
+        {
+            hash = sha512.ComputeHash(data);
+        }
         StringBuilder builder = new StringBuilder();
         foreach (byte value in hash)
         {

@@ -207,9 +207,8 @@ internal sealed class NodeDefinition : NamedElement2
             return false;
         }
 
-        // Equality compares only the type-name hashes, so two different type names with the same
-        // hash count as equal.
-        return hashCode.Equals(other.hashCode);
+        // Equality compares the type-name hashes and then the type names themselves.
+        return hashCode.Equals(other.hashCode) && string.Equals(GetTypeName(), other.GetTypeName());
     }
 
     public object ConvertValue(object value)

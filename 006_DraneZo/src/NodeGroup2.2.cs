@@ -161,7 +161,7 @@ internal sealed class NodeGroup2 : IStyleCatalog
 		node = new ContentWriter(StringTable5.Lookup(-844714582));
 		node.AddAttribute(new XmlAttribute2(StringTable5.Lookup(-844714563), StringTable5.Lookup(-844729939)));
 		root.AddChild(node);
-		ApplyWeightingNodes(node, context, StringTable5.Lookup(-844726190), HeaderFooter.WTypeValue.First);
+		ApplyWeightingNodes(node, context, StringTable5.Lookup(-844726171), HeaderFooter.WTypeValue.First);
 		node = new ContentWriter(StringTable5.Lookup(-844714582));
 		node.AddAttribute(new XmlAttribute2(StringTable5.Lookup(-844714563), StringTable5.Lookup(-844729755)));
 		root.AddChild(node);

@@ -67,8 +67,8 @@ internal abstract class NodeList5 : DrawableElement, System.Collections.Generic.
         position++;
         if (position >= children.Count)
         {
-            // Position resets only when the end is reached. A loop that breaks early leaves the
-            // next foreach starting mid-list.
+            // Position resets when the end is reached, and also in Dispose, which foreach calls
+            // when a loop breaks early or throws.
             Reset();
             return false;
         }
@@ -98,6 +98,7 @@ internal abstract class NodeList5 : DrawableElement, System.Collections.Generic.
 
     public void Dispose()
     {
+        Reset();
     }
 
     public override Node5[] GetChildren()

@@ -26,7 +26,7 @@ internal sealed partial class NodeList6 : CellCollection, IOptionList, IEnumerab
 
 	public Element6 GetNamedItem(string name)
 	{
-		return this.GetNamedItem(name);
+		return this[name];
 	}
 
 	int IOptionList.Length

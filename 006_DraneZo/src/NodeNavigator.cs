@@ -143,7 +143,7 @@ internal abstract class NodeNavigator : CachedNodeSource, IStateMachine
 					break;
 				}
 				slot--;
-				if (slot < 0 && searchBack && fragment > 1)
+				while (slot < 0 && searchBack && fragment > 1)
 				{
 					fragment--;
 					slot = sequence.GetLength(fragment) - 1;

@@ -5077,7 +5077,7 @@ internal sealed partial class NodeOptions : IDisposable
                 {
                     CssValue3[] arguments = function.GetArguments();
                     PaintValue inner = ResolvePaintValue(store, arguments[1]);
-                    if (inner.Count > 0)
+                    if (inner != null && inner.Count > 0)
                     {
                         Binding2 binding = new Binding2();
                         binding.SetDeclaration(inner);

@@ -171,11 +171,11 @@ internal sealed class NodeReference : IItem2
         PdfArray2 values = new PdfArray2((INodeContainer)fieldDictionary);
         foreach (PdfObject item in a)
         {
-            INumericValue number = (INumericValue)(object)item;
+            INumericValue number = (object)item as INumericValue;
             if (number != null)
             {
                 int num = number.GetInt();
-                ITextRange text = k[num].AsString();
+                ITextRange text = k[num].IsArray() ? k[num].ToArray()[1].AsString() : k[num].AsString();
                 values.Append(new PdfString((INodeContainer)fieldDictionary, text.GetFont()));
             }
         }

@@ -42,6 +42,10 @@ internal abstract class NodeWalker : WalkerBase
         {
             needToVisitChildren = this.Visit((SvgAnimateMotionElement)entity);
         }
+        else if (SvgNames.Elements.AnimateTransform.Equals(nodeType))
+        {
+            needToVisitChildren = this.Visit((SvgAnimateTransformElement)entity);
+        }
         else if (SvgNames.Elements.Circle.Equals(nodeType))
         {
             needToVisitChildren = this.Visit((SvgCircleElement)entity);
@@ -350,6 +354,10 @@ internal abstract class NodeWalker : WalkerBase
         else if (SvgNames.Elements.AnimateMotion.Equals(nodeType))
         {
             this.After((SvgAnimateMotionElement)entity);
+        }
+        else if (SvgNames.Elements.AnimateTransform.Equals(nodeType))
+        {
+            this.After((SvgAnimateTransformElement)entity);
         }
         else if (SvgNames.Elements.Circle.Equals(nodeType))
         {

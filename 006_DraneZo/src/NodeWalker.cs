@@ -53,22 +53,34 @@ internal struct NodeWalker
 
     public TreeNode18 FindForward()
     {
-        return Scan(this, true);
+        TreeNode18 found = Scan(this, true);
+        if (found != null)
+            cursor = found;
+        return found;
     }
 
     public TreeNode18 FindBackward()
     {
-        return Scan(this, false);
+        TreeNode18 found = Scan(this, false);
+        if (found != null)
+            cursor = found;
+        return found;
     }
 
     public TreeNode18 FindPreviousDeep()
     {
-        return Traverse(this, false);
+        TreeNode18 found = Traverse(this, false);
+        if (found != null)
+            cursor = found;
+        return found;
     }
 
     public TreeNode18 FindNextDeep()
     {
-        return Traverse(this, true);
+        TreeNode18 found = Traverse(this, true);
+        if (found != null)
+            cursor = found;
+        return found;
     }
 
     /// <summary>

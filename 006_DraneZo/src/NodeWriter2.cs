@@ -127,8 +127,8 @@ internal abstract class NodeWriter2 : TextWriter
                     }
                     break;
                 case ObjectKind5.StyleSheet:
-                    // A null title would throw at the length check below.
-                    text = ((StyleSheet)node.GetWrappedObject()).Title;
+                    // A null title is treated as empty text.
+                    text = ((StyleSheet)node.GetWrappedObject()).Title ?? string.Empty;
                     break;
                 case ObjectKind5.Element:
                     string html = ((DomElement)node.GetWrappedObject()).OuterHTML;

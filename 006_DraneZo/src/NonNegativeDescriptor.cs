@@ -27,7 +27,7 @@ internal sealed class NonNegativeDescriptor : ValueParserBase
 
     public override CssValue3 ComputeValue(IMeasurement value, StyleEngine engine)
     {
-        bool flag = value.GetInt16() == 13 && value.GetInt16() == 14;
+        bool flag = value.GetInt16() == 13 || value.GetInt16() == 14;
         if (flag)
         {
             throw PropertyHandlerBase.CreateFromToken(value.ToString());

@@ -112,7 +112,12 @@ internal abstract partial class NotifyingCache<T0> : FallbackNamedNode<T0>
 
 	protected virtual void __n5fedb73cb170a0acb1d745e0(T0 value)
 	{
+		if (subscribed)
+		{
+			Subscribe(false);
+		}
 		cachedValue = value;
+		Subscribe(true);
 	}
 
 	protected virtual INotifyPropertyChanged[] GetNotifiers(object? value)

@@ -45,7 +45,7 @@ internal sealed class NullMarker : ScriptValue2, IEquatable<NullMarker>
 
     public override int GetHashCode()
     {
-        // The hash is identity-based, so equal instances can hash differently.
-        return RuntimeHelpers.GetHashCode(this);
+        // The hash is the same for every instance, matching Equals.
+        return typeof(NullMarker).GetHashCode();
     }
 }

@@ -3,6 +3,7 @@ using System.Text;
 
 internal sealed class NullTransform : ResourceScope4
 {
+    private int openCount;
     /// <summary>
     /// Output is suppressed and the writer is flushed before the depth rises, so text already
     /// pending is still written.
@@ -12,14 +13,21 @@ internal sealed class NullTransform : ResourceScope4
         this.GetDepthTracker().SetSuppressed(true);
         this.GetWriter().Flush();
         this.GetDepthTracker().Increment();
+        this.openCount++;
         return content;
     }
     internal override string EndElement(string elementName)
     {
-        // Suppression is lifted unconditionally, so nesting two of these elements ends suppression
-        // at the first close.
+        // Suppression is lifted only when the outermost of these elements closes.
         this.GetDepthTracker().Decrement();
-        this.GetDepthTracker().SetSuppressed(false);
+        if (this.openCount > 0)
+        {
+            this.openCount--;
+        }
+        if (this.openCount == 0)
+        {
+            this.GetDepthTracker().SetSuppressed(false);
+        }
         return null;
     }
     internal override void RegisterHandlers(System.Collections.Generic.Dictionary<string, ResourceScope4> handlers)

@@ -198,8 +198,8 @@ internal sealed class NullableText : IEquatable<NullableText>
 	}
 
 	/// <summary>
-	/// CharEquals folds only this text's char, so "abc" matches "abc" but not "ABC", while a text
-	/// holding "ABC" matches the argument "abc".
+	/// CharEquals folds both chars, so "abc" matches both "abc" and "ABC", and a text holding
+	/// "ABC" matches the argument "abc".
 	/// </summary>
 	public bool EqualsOrdinal(string value)
 	{
@@ -241,7 +241,7 @@ internal sealed class NullableText : IEquatable<NullableText>
 
 	public static bool CharEquals(int a, int b)
 	{
-		return NullableText.ToLowerAscii(a) == b;
+		return NullableText.ToLowerAscii(a) == NullableText.ToLowerAscii(b);
 	}
 
 	public override bool Equals(object value)
@@ -255,11 +255,10 @@ internal sealed class NullableText : IEquatable<NullableText>
 			return true;
 		}
 		NullableText other = value as NullableText;
-		// Comparing with a non-NullableText object throws rather than returning false, so
-		// mixed-type collections can fail here.
+		// A non-NullableText object is never equal.
 		if (other == null)
 		{
-			throw new InvalidOperationException();
+			return false;
 		}
 		return this.Equals(other);
 	}

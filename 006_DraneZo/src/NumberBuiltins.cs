@@ -142,9 +142,9 @@ internal sealed class NumberBuiltins : FunctionBase2
             ScriptValue2 value = Checks.ToNumeric(arguments[0]);
             if (BigNumberHelper.IsBigInt(value))
             {
-                // A big integer is cast to long before becoming a number, so values outside the
-                // long range do not keep their exact magnitude.
-                result = CachedNumber.Create((long)((BigIntValues)value).Value);
+                // A big integer is converted straight to the nearest double, so values outside
+                // the long range keep their magnitude.
+                result = CachedNumber.Create((double)((BigIntValues)value).Value);
             }
             else
             {

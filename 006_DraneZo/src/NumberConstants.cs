@@ -97,10 +97,10 @@ internal sealed partial class NumberConstants : BaseNode
         if (a.Length > 0)
         {
             Value u = NumberMath.asfu(a[0]);
-            // A big-integer result is narrowed to a long before wrapping, so values outside the
-            // long range do not survive unchanged.
+            // A big-integer result is converted to the nearest double before wrapping, so large
+            // values may lose precision.
             if (Comparer.csws(u))
-                result = ValueFactory.erfg((long)((BigIntegerObject)u).biwj);
+                result = (ValueFactory)(Value)(double)((BigIntegerObject)u).biwj;
             else
                 result = (ValueFactory)u;
         }

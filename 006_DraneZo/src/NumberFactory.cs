@@ -22,11 +22,12 @@ internal sealed class NumberFactory : Value2, ITimingValues
 
 	private NumberFactory(double value)
 	{
-		// A double with no fraction is stored as an int, or as a long from int.MaxValue up; for
+		// A double with no fraction is stored as an int, or as a long from int.MaxValue up or below
+		// int.MinValue; for
 		// example 3.0 is kept as int 3 and 3.5 stays a double.
 		if (value == Math.Floor(value))
 		{
-			if (value < 2147483647.0)
+			if (value >= -2147483648.0 && value < 2147483647.0)
 			{
 				number = (int)value;
 			}

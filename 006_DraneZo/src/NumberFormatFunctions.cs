@@ -71,7 +71,7 @@ internal sealed partial class NumberFormatFunctions : NumericHelpers
             return (ScriptValue)StringTable2.GetString2(2121420603);
         }
         // At 1e21 and above the general number text is used instead of fixed notation.
-        if (value >= 1e+21)
+        if (Math.Abs(value) >= 1e+21)
         {
             return (ScriptValue)FormatNumber(value);
         }

@@ -79,7 +79,7 @@ string value)
 
         var formattedResult = string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, format, doubleValue);
 
-        if (isValueNegative)
+        if (isValueNegative && formattedResult.StartsWith("-", StringComparison.Ordinal))
         {
             // drop the leading minus sign
             resultHolder = new StringBuilder(formattedResult, 1, formattedResult.Length - 1,

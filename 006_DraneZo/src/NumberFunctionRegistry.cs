@@ -105,8 +105,8 @@ internal sealed class NumberFunctionRegistry : FunctionBase, IPathCombiner {
         return ToNumber(arguments);
     }
     /// <summary>
-    /// With no arguments the result is NumberValue.chet. A BigInt is narrowed to long before
-    /// becoming a number. Any other converted value is cast directly and throws
+    /// With no arguments the result is NumberValue.chet. A BigInt becomes the nearest double
+    /// value. Any other converted value is cast directly and throws
     /// InvalidCastException if it is not a NumberValue.
     /// </summary>
     private static NumberValue ToNumber(ScriptValue[] arguments) {
@@ -114,7 +114,7 @@ internal sealed class NumberFunctionRegistry : FunctionBase, IPathCombiner {
         if (arguments.Length != 0) {
             ScriptValue value = ValueConverter.crfe(arguments[0]);
             if (ValueChecks.edpn(value)) {
-                result = NumberValue.chey((long)((BigIntValue)value).gupz);
+                result = NumberValue.chey((double)((BigIntValue)value).gupz);
             } else {
                 result = (NumberValue)value;
             }

@@ -59,21 +59,21 @@ internal sealed class NumberPictureFormatter : FormatterBase {
         string pattern = picture;
         int patternLength = picture.Length;
         bool suppressed = false;
-        // Zeros are trimmed before the sign is removed, so "-007" keeps its zeros and becomes
-        // "007". An input that is all zeros, or that starts at the point, gets a fixed prefix
-        // before number[0] is read.
-        string number = input.TrimStart('0');
+        // The sign is removed before zeros are trimmed, so "-007" becomes "7". An input that is
+        // all zeros, or that starts at the point, gets a fixed prefix before number[0] is read.
+        string number = input;
+        bool isNegative = false;
+        if (number[0] == '-') {
+            isNegative = true;
+            number = number.Remove(0, 1);
+        }
+        number = number.TrimStart('0');
         if (string.IsNullOrEmpty(number) || number[0] == '.') {
             number = StringTable2.GetString2(-1499666689) + number;
         }
         int exponent = 0;
         CountFractionDigits(ref picture, pointIndex, ref suppressed);
         string numberGroupSeparator = invariantCulture.NumberFormat.NumberGroupSeparator;
-        bool isNegative = false;
-        if (number[0] == '-') {
-            isNegative = true;
-            number = number.Remove(0, 1);
-        }
         bool signWritten = false;
         string digits = number;
         int numberLength = number.Length;
@@ -293,7 +293,7 @@ internal sealed class NumberPictureFormatter : FormatterBase {
         } else if (pattern[pointIndex] == '.') {
             if (numberPointIndex < numberLength) {
                 output.Append(numberDecimalSeparator);
-            } else if (pattern[pointIndex + 1] == '9' || pattern[pointIndex + 1] == 'Z') {
+            } else if (pointIndex + 1 < patternLength && (pattern[pointIndex + 1] == '9' || pattern[pointIndex + 1] == 'Z')) {
                 output.Append(numberDecimalSeparator);
             }
         }
@@ -360,6 +360,7 @@ internal sealed class NumberPictureFormatter : FormatterBase {
                     }
                     if (isNegative) {
                         output.Append(StringTable2.GetString2(-1500211851));
+                        signWritten = true;
                     }
 
                     pos += 2;
@@ -370,6 +371,7 @@ internal sealed class NumberPictureFormatter : FormatterBase {
                         continue;
                     }
                     output.Append(isNegative ? StringTable2.GetString2(-1500211851) : StringTable2.GetString2(-1499709267));
+                    signWritten = true;
                     pos += 2;
                     continue;
                 case 'd':
@@ -379,6 +381,7 @@ internal sealed class NumberPictureFormatter : FormatterBase {
                     }
                     if (isNegative) {
                         output.Append(StringTable2.GetString2(-1500140689));
+                        signWritten = true;
                     }
 
                     pos += 2;
@@ -389,6 +392,7 @@ internal sealed class NumberPictureFormatter : FormatterBase {
                         continue;
                     }
                     output.Append(isNegative ? StringTable2.GetString2(-1500140698) : StringTable2.GetString2(-1499709267));
+                    signWritten = true;
                     pos += 2;
                     continue;
                 case '%':
@@ -413,6 +417,7 @@ internal sealed class NumberPictureFormatter : FormatterBase {
                     continue;
                 case '(':
                     output.Append(isNegative ? '(' : ' ');
+                    signWritten = true;
                     pos++;
                     continue;
                 case ')':
@@ -425,6 +430,10 @@ internal sealed class NumberPictureFormatter : FormatterBase {
                     pos++;
                     continue;
             }
+        }
+
+        if (!signWritten & isNegative) {
+            output.Insert(0, '-');
         }
 
         return true;

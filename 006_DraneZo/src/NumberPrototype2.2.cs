@@ -16,8 +16,8 @@ internal sealed class NumberPrototype2 : ControlBase
         // The constructor slot is read-only, hidden from enumeration and cannot be deleted.
         Put(NamedListNode.PrototypeName, (BoundValue)context.GetObjectFactory().CreateConstructor(this), ParameterKind.ReadOnly | ParameterKind.DontEnum | ParameterKind.DontDelete);
         Put(StringTable5.Lookup(-844375293), CreateNumber(double.MaxValue));
-        // double.MinValue is the most negative finite double, not the smallest positive one.
-        Put(StringTable5.Lookup(-844375277), CreateNumber(double.MinValue));
+        // double.Epsilon is the smallest positive double.
+        Put(StringTable5.Lookup(-844375277), CreateNumber(double.Epsilon));
         Put(StringTable5.Lookup(-844951379), CreateNumber(double.NaN));
         Put(StringTable5.Lookup(-844386260), CreateNumber(double.NegativeInfinity));
         Put(StringTable5.Lookup(-844386108), CreateNumber(double.PositiveInfinity));
@@ -81,19 +81,19 @@ internal sealed class NumberPrototype2 : ControlBase
 
     public BoundValue ToStringRadix(BoundValue thisValue, BoundValue[] arguments)
     {
-        // NaN and the infinities are matched against the constants stored on this object before
-        // any radix is parsed.
-        if (thisValue == this[StringTable5.Lookup(-844951379)])
+        // NaN and the infinities are matched against the constants stored on this object, or by
+        // value, before any radix is parsed.
+        if (thisValue == this[StringTable5.Lookup(-844951379)] || double.IsNaN(thisValue.GetNumber()))
         {
             return GetSource().GetLiterals().CreateLiteral(StringTable5.Lookup(-844951379));
         }
 
-        if (thisValue == this[StringTable5.Lookup(-844386260)])
+        if (thisValue == this[StringTable5.Lookup(-844386260)] || double.IsNegativeInfinity(thisValue.GetNumber()))
         {
             return GetSource().GetLiterals().CreateLiteral(StringTable5.Lookup(-844375073));
         }
 
-        if (thisValue == this[StringTable5.Lookup(-844386108)])
+        if (thisValue == this[StringTable5.Lookup(-844386108)] || double.IsPositiveInfinity(thisValue.GetNumber()))
         {
             return GetSource().GetLiterals().CreateLiteral(StringTable5.Lookup(-844126000));
         }
@@ -219,16 +219,16 @@ internal sealed class NumberPrototype2 : ControlBase
             precision = Convert.ToInt32(arguments[0].GetNumber());
         }
 
-        // A precision outside 1 to 21 raises a type error, not a range error like the other
+        // A precision outside 1 to 21 raises a range error, like the other
         // checks.
         if (precision < 1 || precision > 21)
         {
-            throw new ScriptException(GetSource().GetTypeErrors().Create(StringTable5.Lookup(-844372908)));
+            throw new ScriptException(GetSource().GetRangeErrors().Create(StringTable5.Lookup(-844372908)));
         }
 
-        string text = thisValue.GetNumber().ToString(StringTable5.Lookup(-844372869), CultureInfo.InvariantCulture);
+        string text = Math.Abs(thisValue.GetNumber()).ToString(StringTable5.Lookup(-844372869), CultureInfo.InvariantCulture);
         // The integer part's length is the position of the first '.' or 'e', or the whole text if
-        // neither occurs. A leading minus sign is counted.
+        // neither occurs. The sign is left out.
         int integerDigits = text.IndexOfAny(new char[2]
         {
             '.',

@@ -41,6 +41,8 @@ internal sealed class NumberPrototype2 : PropertySpec
             // An explicitly empty first argument keeps the default radix of 10.
             if (arg[0] != EmptyValue.eldy)
                 radix = (int)arg[0].AsDouble();
+            if (radix < 2 || radix > 36)
+                throw new ErrorInfoException(this.context.GetNextSibling().eaby("radix must be between 2 and 36"));
         };
 
         // Radix 10 keeps the fractional part; other radices print only the integer part.
@@ -53,18 +55,18 @@ internal sealed class NumberPrototype2 : PropertySpec
         };
         // The fraction is truncated toward zero and the sign is handled separately; for example
         // -255.7 in radix 16 gives "-ff".
-        ulong number = (ulong)System.Math.Abs((long)e.AsDouble());
+        System.Numerics.BigInteger number = new System.Numerics.BigInteger(System.Math.Truncate(System.Math.Abs(e.AsDouble())));
         int index = 0;
-        char[] buffer = new char[63];
+        char[] buffer = new char[1025];
         index = 0;
         // Digits are written from the right end of the buffer, so no reversal is needed
         // afterwards.
-        for (int i = 0; i <= 64; i++)
+        for (int i = 0; i < buffer.Length; i++)
         {
             if (number == 0)
                 break;
-            buffer[buffer.Length - index - 1] = radixDigits[(int)(number % (ulong)radix)];
-            number /= (uint)radix;
+            buffer[buffer.Length - index - 1] = radixDigits[(int)(number % radix)];
+            number /= radix;
             index++;
         };
         // A zero value yields no digits in the loop, so a single '0' is written here.
@@ -74,7 +76,7 @@ internal sealed class NumberPrototype2 : PropertySpec
             index = 1;
         };
         // To designate negative numbers.
-        if ((long)e.AsDouble() < 0)
+        if (e.AsDouble() <= -1)
         {
             buffer[buffer.Length - index - 1] = '-';
             index++;
@@ -140,7 +142,7 @@ internal sealed class NumberPrototype2 : PropertySpec
         if (digits < 1 || digits > 21)
             throw new ErrorInfoException(this.context.GetParentNode().eaby(StringDecoder2.GetString(1580837983)));
         double val = e.AsDouble();
-        string buffer = val.ToString(StringDecoder2.GetString(1580838006), CultureInfo.InvariantCulture);
+        string buffer = System.Math.Abs(val).ToString(StringDecoder2.GetString(1580838006), CultureInfo.InvariantCulture);
         // The integer-part length is the position of the first '.' or 'e', or the whole length
         // when neither appears.
         int decimalPointIndex = buffer.IndexOfAny(new char[] { '.', 'e' });

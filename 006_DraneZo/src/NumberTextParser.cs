@@ -29,7 +29,10 @@ internal sealed class NumberTextParser
 	public static double ParseInvariantDouble(string text)
 	{
 		double result = double.MinValue;
-		double.TryParse(NormalizeDecimalSeparators(text.ToString()), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result);
+		if (!double.TryParse(NormalizeDecimalSeparators(text.ToString()), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result))
+		{
+			result = double.MinValue;
+		}
 		return result;
 	}
 

@@ -30,7 +30,7 @@ internal sealed class NumberWordBuilder
                     builder.Append(StringTable.gsek(-702347785));
                     break;
                 case 2:
-                    if (value > 0){builder.Append(StringTable.gsek(-701320654));}
+                    if (value < 0){builder.Append(StringTable.gsek(-701320654));}
                     builder.Append(StringTable.gsek(-702115859));
                     break;
                 // Magnitudes of 300 or more land here regardless of sign.

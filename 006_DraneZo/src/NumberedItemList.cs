@@ -73,7 +73,7 @@ internal sealed class NumberedItemList : IEnumerable<ssv>, IEnumerable
                 // With too few matches for a positive count, the result extends past the last
                 // item: last number 7, count 3 and one match give 9.
                 if (!request.chad().bclz() && request.chad() > (ComparableValue) 0)
-                    result = (ComparableValue) (source.Last<ssv>().eydn() + (num1 - list.Count));
+                    result = (ComparableValue) ((source.LastOrDefault<ssv>()?.eydn() ?? 0) + (num1 - list.Count));
             }
             if (!result.bclz())
                 return result;

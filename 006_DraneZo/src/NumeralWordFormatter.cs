@@ -32,10 +32,10 @@ internal sealed class NumeralWordFormatter : RenderBase2
         int remaining = value;
         // Greedy pass from the largest weight down. For example, with weights 10, 5 and 1, the
         // value 17 gives 10, 5, 1, 1. A weight of 0 reached while remaining is still positive
-        // would divide by zero.
+        // contributes no symbols.
         while (remaining > 0 && options.MoveNext())
         {
-            int count = remaining / options.Current.GetIndex();
+            int count = options.Current.GetIndex() == 0 ? 0 : remaining / options.Current.GetIndex();
             // More than three repeats of a single symbol counts as unsuitable, so the fallback is
             // used instead. For example, with weights 5 and 1, the value 4 gives four 1s and falls
             // back.
@@ -49,7 +49,11 @@ internal sealed class NumeralWordFormatter : RenderBase2
                 remaining -= options.Current.GetIndex();
             }
         }
-        // If options run out before remaining reaches 0, the partial sequence is still returned.
+        // If options run out before remaining reaches 0, the fallback is used instead.
+        if (remaining > 0)
+        {
+            return GetSource().ResolveDescriptor().GetMessage(value);
+        }
         if (!string.IsNullOrEmpty(GetSource().GetLabel()))
         {
             // appendLabel puts the label after the symbols, otherwise in front of them.

@@ -60,6 +60,10 @@ internal sealed class NumericValue5 : NumericValue3, ISerializable
     {
         // Convert.ToInt64 rounds to the nearest whole number and throws on NaN or out-of-range
         // values, so 1.4 and 0.6 both hash to 1. Equal values still get equal hashes.
+        if (double.IsNaN(this.value) || this.value >= long.MaxValue || this.value < long.MinValue)
+        {
+            return this.value.GetHashCode();
+        }
         long x = Convert.ToInt64(this.value);
         return (int)(x ^ (x >> 32));
     }

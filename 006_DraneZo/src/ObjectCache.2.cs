@@ -53,6 +53,7 @@ internal sealed class ObjectCache : IFontLoader
 		}
 		foreach (string item2 in list)
 		{
+			cachedElements.Remove(elementsByKey[item2]);
 			elementsByKey.Remove(item2);
 		}
 	}

@@ -36,7 +36,7 @@ internal sealed class ObjectCache
             result
                 .Append(kv.Key.ToString())
                 .Append('=')
-                .Append(kv.Value.ToString())
+                .Append(kv.Value?.ToString())
                 .Append(' ');
         // Entries are written as key=value joined by single spaces, and the trailing space is
         // trimmed.

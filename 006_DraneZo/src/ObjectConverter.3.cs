@@ -251,7 +251,7 @@ internal sealed class ObjectConverter : IFormatProvider2
 
         NewArrayExpression arguments = Expression.NewArrayInit(
             HandleBaseType, methodCallExpressions);
-        MethodCallExpression callExpression = Expression.Call(Expression.Constant(
+        MethodCallExpression callExpression = Expression.Call(func.Target == null ? null : Expression.Constant(
             func.Target), func.Method, Expression.Constant(
             HandleBase.ddja, HandleBaseType), arguments);
         // For a non-void signature, the handle result goes through the looked-up HandleBase
@@ -335,7 +335,7 @@ internal sealed class ObjectConverter : IFormatProvider2
     {
         bool __retVal;
         var key = new TypePair(value?.GetType() ?? typeof(void), targetType);
-        if (value is string || ConversionSupportCache.GetOrAdd(key, this.IsConversionSupported(value, targetType, provider)))
+        if (value is string || ConversionSupportCache.GetOrAdd(key, pair => this.IsConversionSupported(value, targetType, provider)))
         {
             try
             {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 
 internal static class ObjectFactory4
 {
@@ -30,20 +31,24 @@ internal static class ObjectFactory4
         {
             // Lazy creation is unlocked, so concurrent first calls may each build an array. The
             // contents are equal either way.
-            if (symbolEncodings == null)
+            KeyValuePair<ushort, ushort>[] encodings = Volatile.Read(ref symbolEncodings);
+            if (encodings == null)
             {
-                symbolEncodings = new KeyValuePair<ushort, ushort>[2];
-                symbolEncodings[0] = new KeyValuePair<ushort, ushort>(3, 0);
-                symbolEncodings[1] = new KeyValuePair<ushort, ushort>(1, 0);
+                encodings = new KeyValuePair<ushort, ushort>[2];
+                encodings[0] = new KeyValuePair<ushort, ushort>(3, 0);
+                encodings[1] = new KeyValuePair<ushort, ushort>(1, 0);
+                Volatile.Write(ref symbolEncodings, encodings);
             }
-            return new SymbolFontHandler(descriptor, link, index, name, symbolEncodings);
+            return new SymbolFontHandler(descriptor, link, index, name, encodings);
         }
-        if (unicodeEncodings == null)
+        KeyValuePair<ushort, ushort>[] pairs = Volatile.Read(ref unicodeEncodings);
+        if (pairs == null)
         {
-            unicodeEncodings = new KeyValuePair<ushort, ushort>[2];
-            unicodeEncodings[0] = new KeyValuePair<ushort, ushort>(3, 1);
-            unicodeEncodings[1] = new KeyValuePair<ushort, ushort>(1, 0);
+            pairs = new KeyValuePair<ushort, ushort>[2];
+            pairs[0] = new KeyValuePair<ushort, ushort>(3, 1);
+            pairs[1] = new KeyValuePair<ushort, ushort>(1, 0);
+            Volatile.Write(ref unicodeEncodings, pairs);
         }
-        return new UnicodeFontHandler(descriptor, link, index, name, unicodeEncodings);
+        return new UnicodeFontHandler(descriptor, link, index, name, pairs);
     }
 }

@@ -131,7 +131,15 @@ internal sealed class ObjectFormatter
             return default(Tolerance<int>);
         // Convert.ToInt32 throws when the digits do not fit; in base 16, eight digits are read as
         // two's complement, so 0xFFFFFFFF gives -1 before the sign is applied.
-        int value = Convert.ToInt32(TextHelper.Slice(str, index, new Tolerance<int>(end, true)), isHex ? 16 : 10);
+        int value;
+        try
+        {
+            value = Convert.ToInt32(TextHelper.Slice(str, index, new Tolerance<int>(end, true)), isHex ? 16 : 10);
+        }
+        catch (OverflowException)
+        {
+            return default(Tolerance<int>);
+        }
         return new Tolerance<int>(negative ? -value : value, true);
     }
 

@@ -580,9 +580,9 @@ internal partial class ObjectList
         {
             get
             {
-                if (Index < list.Size)
+                if (Index > 0 && Index <= list.Size)
                 {
-                    return (T)list.Elements[Index++];
+                    return (T)list.Elements[Index - 1];
                 }
                 throw new IndexOutOfRangeException("No more nodes");
             }

@@ -377,10 +377,8 @@ internal partial class ObjectList2 {
         }
         public T0 Current {
             get {
-                if (position < list.Count) {
-                    int current = position;
-                    position = current + 1;
-                    return (T0)list.Items[current];
+                if (position <= list.Count) {
+                    return (T0)list.Items[position - 1];
                 }
                 throw new System.IndexOutOfRangeException(StringTable2.GetString2(2121782567));
             }

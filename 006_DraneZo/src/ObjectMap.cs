@@ -59,9 +59,9 @@ internal sealed class ObjectMap
         StringBuilder builder = new StringBuilder();
         foreach (KeyValuePair<StyleKey, object> item in entries)
         {
-            // A null value would throw here. Entries are joined with single spaces, and the
+            // A null value is written as empty text. Entries are joined with single spaces, and the
             // trailing space is trimmed.
-            builder.Append(item.Key.ToString()).Append('=').Append(item.Value.ToString())
+            builder.Append(item.Key.ToString()).Append('=').Append(item.Value?.ToString())
                 .Append(' ');
         }
         return builder.ToString().TrimEnd(' ');

@@ -129,14 +129,14 @@ sealed class ObjectNode : DescriptorBase
             return GetSource().GetStyleSheet().GetPrimary();
         }
 
-        // The loop keeps going until scope equals this or becomes null, and both exits return the
-        // secondary value; IsDescendantOf's result is thrown away.
+        // The loop keeps going until scope equals this or becomes null; reaching null returns the
+        // primary value and reaching this returns the secondary value; IsDescendantOf's result is thrown away.
         do
         {
             IsDescendantOf(scope);
             if (scope == null)
             {
-                return GetSource().GetStyleSheet().GetSecondary();
+                return GetSource().GetStyleSheet().GetPrimary();
             }
         } while (scope != this);
 

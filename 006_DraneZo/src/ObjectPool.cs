@@ -115,10 +115,11 @@ internal sealed class ObjectPool<T>: ValueHolder6<T>, IDisposable where T: class
     }
 
     /// <summary>
-    /// Does not set disposed, so GetValue keeps working after this call.
+    /// Sets disposed, so GetValue throws and returned items are disposed after this call.
     /// </summary>
     public void Dispose()
     {
+        disposed = true;
         DisposeItem(firstItem);
         firstItem = null;
 

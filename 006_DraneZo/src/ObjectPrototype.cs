@@ -63,8 +63,8 @@ internal sealed class ObjectPrototype : ProxyBase2
 	}
 
 	/// <summary>
-	/// Installs an accessor that has only a getter and is enumerable and configurable; it replaces
-	/// any existing own property. A non-callable getter throws.
+	/// Installs an accessor that has only a getter and is enumerable and configurable; it is merged
+	/// with any existing own property, and a refused define throws. A non-callable getter throws.
 	/// </summary>
 	private ScriptValue2 DefineGetter(ScriptValue2 thisValue, ScriptValue2[] args)
 	{
@@ -75,11 +75,10 @@ internal sealed class ObjectPrototype : ProxyBase2
 		{
 			ThrowHelper2.ThrowNotAllowed(target, StringDecoder2.GetString(1579507806));
 		}
-		// A null setter here leaves the property without a setter, so assignments to it will not
-		// call anything.
+		// A null setter here is treated as absent, so an existing setter on the property is kept.
 		LinkedShape descriptor = new LinkedShape(getter, null, true, true);
 		ScriptValue2 key = Checks.ToPropertyKey(property);
-		obj.SetOwnProperty(key, descriptor);
+		obj.DefinePropertyOrThrow(key, descriptor);
 		return ScriptValue2.Undefined;
 	}
 
@@ -94,7 +93,7 @@ internal sealed class ObjectPrototype : ProxyBase2
 		}
 		LinkedShape descriptor = new LinkedShape(null, setter, true, true);
 		ScriptValue2 key = Checks.ToPropertyKey(property);
-		obj.SetOwnProperty(key, descriptor);
+		obj.DefinePropertyOrThrow(key, descriptor);
 		return ScriptValue2.Undefined;
 	}
 

@@ -44,8 +44,7 @@ sealed partial class ObjectPrototype2 : AccessorBase
     override protected Attribute
     InvokeMember (string name, Attribute target, Attribute[] args)
     {
-        // The null check for a missing target only happens in the first branch. Every later branch
-        // dereferences source directly.
+        // Each branch that dereferences source first checks whether the wrapped target is missing.
         ProxyObject source = (ProxyObject)target.GetTarget();
         if (name.Equals(StringTable.Get(620728235)))
         {
@@ -71,17 +70,20 @@ sealed partial class ObjectPrototype2 : AccessorBase
 
         if (name == StringTable.Get(620727363))
         {
+            if (source == null) return Undefined();
             return FromString(source.GetTypeName());
         }
 
         if (name == StringTable.Get(620727376))
         {
+            if (source == null) return Undefined();
             return FromBoolean(source.IsHidden());
         }
 
         if (name == StringTable.Get(620727334))
         {
             // Without a parent this returns undefined rather than a null object.
+            if (source == null) return Undefined();
             ProxyObject parent = source.GetParent();
             if (parent == null) return Undefined();
             return FromObject(parent, parent.GetType());

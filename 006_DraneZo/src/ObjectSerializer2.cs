@@ -35,7 +35,7 @@ internal sealed class ObjectSerializer2 : IAsyncWriter, IEnableState
         try
         {
             ISignatureVerifier2 doc = obj as ISignatureVerifier2;
-            if (obj == null)
+            if (doc == null)
             {
                 throw new ConversionException2();
             }
@@ -59,7 +59,7 @@ internal sealed class ObjectSerializer2 : IAsyncWriter, IEnableState
         try
         {
             ISignatureVerifier2 doc = (obj as ISignatureVerifier2);
-            if (obj == null)
+            if (doc == null)
             {
                 throw new ConversionException2();
             }
@@ -102,6 +102,7 @@ internal sealed class ObjectSerializer2 : IAsyncWriter, IEnableState
         ObjectSerializer2.depth++;
         if (ObjectSerializer2.depth == 250)
         {
+            ObjectSerializer2.depth--;
             throw new ConversionException2();
         }
         try

@@ -84,9 +84,13 @@ internal sealed class ObjectSlots
                     {
                         return;
                     }
-                    // Resize leaves the new slots null; the holder is created below only for idx,
-                    // so other new slots stay null.
+                    // Resize leaves the new slots null, so each new slot gets its holder here.
+                    int oldLength = sectOrNonSectArr.Length;
                     Array.Resize<ObjectHolder>(ref sectOrNonSectArr, idx + 1);
+                    for (int i = oldLength; i < sectOrNonSectArr.Length; i++)
+                    {
+                        sectOrNonSectArr[i] = new ObjectHolder();
+                    }
                     realObjectOrObjectArray = sectOrNonSectArr;
                 }
             }

@@ -73,7 +73,7 @@ internal class ObjectStack : ObjectList
 	public override int IndexOf(object value)
 	{
 		int result = -1;
-		for (int i = 0; i < Items.Length; i++)
+		for (int i = 0; i < Size; i++)
 		{
 			if (Items[i].Equals(value))
 			{

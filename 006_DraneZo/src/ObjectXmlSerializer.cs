@@ -307,8 +307,8 @@ internal static class ObjectXmlSerializer
 				WriteElement(value, itemKey, writer);
 			}
 			writer.WriteStartElement(StringDecoder2.GetString(1581165573));
-			// A null result means the data holds control bytes and cannot be written as text, so
-			// it is written as hex instead.
+			// A null result means the data holds control or non-ASCII bytes and cannot be written
+			// as text, so it is written as hex instead.
 			Stream stream = EscapeMarkup(pdfStream.Source().GetReadStream());
 			if (stream == null)
 			{
@@ -419,8 +419,8 @@ internal static class ObjectXmlSerializer
 	}
 
 	/// <summary>
-	/// Returns null at the first byte below 32 other than LF or CR. Only the angle brackets are
-	/// replaced.
+	/// Returns null at the first byte below 32 other than LF or CR, or of 128 or above. Only the
+	/// angle brackets and the ampersand are replaced.
 	/// </summary>
 	private static Stream EscapeMarkup(Stream source)
 	{
@@ -431,7 +431,7 @@ internal static class ObjectXmlSerializer
 		int num;
 		while ((num = source.ReadByte()) != -1)
 		{
-			if (num < 32 && num != 10 && num != 13)
+			if ((num < 32 && num != 10 && num != 13) || num >= 128)
 			{
 				return null;
 			}
@@ -442,6 +442,9 @@ internal static class ObjectXmlSerializer
 				break;
 			case '>':
 				streamWriter.Write(StringDecoder2.GetString(1580669172));
+				break;
+			case '&':
+				streamWriter.Write("&amp;");
 				break;
 			default:
 				streamWriter.Write((char)num);

@@ -97,9 +97,8 @@ internal static partial class ObservableMaps
 
                     foreach (var item in this)
                     {
-                        // Skipping uses reference identity, while ContainsKey above uses the
-                        // dictionary's key comparer.
-                        if (ReferenceEquals(key, item.Key))
+                        // Skipping uses the dictionary's key comparer, as ContainsKey above does.
+                        if (Comparer.Equals(key, item.Key))
                         {
                             continue;
                         }

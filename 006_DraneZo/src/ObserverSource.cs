@@ -120,10 +120,6 @@ internal sealed partial class MutationObserver : ObservableModel
         {
             foreach (ListenerCollection.Listener listener in ownListeners)
             {
-                foreach (Node4 observedNode in observedNodes)
-                {
-                    listeners.RemoveListener((ListenerCollection.Listener)(listener));
-                }
                 // A repeated Observe call on the same node replaces the options of the existing
                 // listener.
                 listener.target = options;

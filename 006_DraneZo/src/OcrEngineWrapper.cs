@@ -114,9 +114,9 @@ internal sealed class OcrEngineWrapper : IOcrEngine, IDisposable
         Encoding encoding = Encoding.UTF8;
         if (encodingStart >= 0)
         {
-            // Skips 10 characters: the 8 in "charset=" plus 2 more. The value is taken up to the
+            // Skips the 8 characters in "charset=". The value is taken up to the
             // next double quote.
-            encodingStart += 10;
+            encodingStart += 8;
             int encodingEnd = header.IndexOf('\"', encodingStart);
             if (encodingEnd > encodingStart)
             {

@@ -75,7 +75,8 @@ internal sealed partial class OcspClient
             request.Accept = accept;
             // RequestTimeout is in milliseconds and covers both sending the request and waiting
             // for the response.
-            request.Timeout = this.settings.RequestTimeout;
+            if (this.settings != null)
+                request.Timeout = this.settings.RequestTimeout;
 
             using (var requestStream = request.GetRequestStream())
                 requestStream.Write(data, 0, data.Length);
@@ -657,7 +658,7 @@ internal sealed class RelativeLengthConverter : Measurement3
                             return value;
                     case CssUnit2.Vh:
                         if (this.GetSecondaryUnit() != CssUnit2.Vh)
-                            return value / this.ratio;
+                            return value * this.ratio;
                         else
                             return value;
                     case CssUnit2.Vmin:

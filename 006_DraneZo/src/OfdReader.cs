@@ -194,7 +194,8 @@ internal sealed class OfdReader : IDisposable
 			return value;
 		}
 		// Unknown ids return null and are not cached.
-		if (!GetFontResource(item).GetEventsById().TryGetValue(id, out var metadata))
+		Manifest manifest = GetFontResource(item);
+		if (manifest == null || !manifest.GetEventsById().TryGetValue(id, out var metadata))
 		{
 			return null;
 		}

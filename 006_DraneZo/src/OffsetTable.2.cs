@@ -71,6 +71,7 @@ internal class OffsetTable : TrueTypeFontImpl
         if (!IsInitialized())
         {
             base.WriteTo(out glyfTableBytes, out offset, out originalOffset);
+            return;
         }
 
         using (var glyphOffsetsStream = new MemoryStream())

@@ -37,6 +37,10 @@ internal sealed class OffsetTrackingWriter {
 	public NoteRecord Build()
 	{
 		var record = new NoteRecord(block);
+		if (offsets.Count == 0)
+		{
+			offsets.Add(1);
+		}
 		stream.Close();
 		record.fagp(stream.ToArray());
 		// The leading start offset is not counted. Example: chunks of 3 and 2 bytes give offsets

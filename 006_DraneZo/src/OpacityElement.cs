@@ -43,7 +43,7 @@ internal abstract class OpacityElement : DocumentNode2
     {
         if (value < 0f || value > 1f)
         {
-            throw new ArgumentException(string.Format(StringTable5.Lookup(-844206769), StringTable5.Lookup(-844220802), GetOpacity()));
+            throw new ArgumentException(string.Format(StringTable5.Lookup(-844206769), StringTable5.Lookup(-844220802), value));
         }
     }
 

@@ -689,7 +689,7 @@ internal abstract class OpcodeInterpreter : ReaderBase
             shift %= count;
             int size = this.LoadHistory();
             long start = (size - 1) - count;
-            for (long i = 0; i < start; i++)
+            for (long i = 0; i <= start; i++)
             {
                 this.GetNode().Push(this.history[(int)i]);
             }
@@ -708,12 +708,12 @@ internal abstract class OpcodeInterpreter : ReaderBase
             }
             else
             {
-                for (long i = size - 1 - shift; i < size; i++)
+                for (long i = size - shift; i < size; i++)
                 {
                     this.GetNode().Push(this.history[(int)i]);
                 }
 
-                for (long i = start + 1; i < (size - 1) - shift; i++)
+                for (long i = start + 1; i < size - shift; i++)
                 {
                     this.GetNode().Push(this.history[(int)i]);
                 }

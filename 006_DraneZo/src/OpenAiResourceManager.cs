@@ -204,7 +204,7 @@ internal sealed partial class OpenAiResourceManager : IOpenAiClient
 
             if (!response.IsSuccessful)
             {
-                throw new AICopilotException($"The vector store creation failed. FileIds: {m_openAIContext.FileIds}. Reason: {response.ErrorMessage}");
+                throw new AICopilotException($"The vector store creation failed. FileIds: {(m_openAIContext.FileIds == null ? string.Empty : string.Join(",", m_openAIContext.FileIds))}. Reason: {response.ErrorMessage}");
             }
 
             // The context now holds the new store id before the assistant is relinked. If the

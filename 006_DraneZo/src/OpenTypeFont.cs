@@ -772,6 +772,9 @@ internal class OpenTypeFont : PdfElement {
                 }
             }
         } catch (Table2) {
+            if (RuntimeConfig.GetInstance().GetMode() != RuntimeConfig.LookupMode.Lenient) {
+                throw;
+            }
         }
     }
 

@@ -301,8 +301,14 @@ internal sealed class OperationRunner
 		{
 			argsTrigger = PauseReason.None;
 		}
-		RaiseEvent(argsTrigger, expression, expressionRange, returnValue, breakpoint);
-		handling = false;
+		try
+		{
+			RaiseEvent(argsTrigger, expression, expressionRange, returnValue, breakpoint);
+		}
+		finally
+		{
+			handling = false;
+		}
 	}
 
 	private void RaiseEvent(PauseReason argsTrigger, Expression4 expression, CallSite range, Value2 returnValue, Breakpoint conditionalBreakpoint)

@@ -185,8 +185,11 @@ internal sealed class OperatorFilter : IOperatorSelector
 	public void Visit(GRestore op)
 	{
 		depth--;
-		strokeColorSpaces.Pop();
-		fillColorSpaces.Pop();
+		if (strokeColorSpaces.Count > 1)
+		{
+			strokeColorSpaces.Pop();
+			fillColorSpaces.Pop();
+		}
 	}
 
 	public void Visit(Re op)
@@ -338,7 +341,10 @@ internal sealed class OperatorFilter : IOperatorSelector
 		// The whole block, BT and ET included, is queued for deletion.
 		for (int index = start; index <= end; index++)
 		{
-			deletedIndices.Add(index);
+			if (!deletedIndices.Contains(index))
+			{
+				deletedIndices.Add(index);
+			}
 		}
 	}
 

@@ -435,13 +435,13 @@ internal sealed class OperatorParser
         else if (opCode != string.Empty && !m_Stream.CanSeek())
         {
             string candidate = string.Empty;
-            // Grows a prefix one character at a time and takes the shortest known name. Given "ab"
-            // where "a" is known, "a" matches first and then "b" is tried on its own. So a known
-            // one-character prefix always splits off before any longer name it begins.
-            foreach (char ch in opCode)
+            // Grows a prefix one character at a time and takes the longest known name. Given "ab"
+            // where "a" and "ab" are both known, "ab" is taken as one operator. A known prefix
+            // splits off only when no longer known name continues it.
+            for (int i = 0; i < opCode.Length; i++)
             {
-                candidate += ch.ToString();
-                if (IsKnownOperator(candidate))
+                candidate += opCode[i].ToString();
+                if (IsKnownOperator(candidate) && !HasLongerOperator(opCode, i + 1, candidate))
                 {
                     sink = this[candidate];
                     sink.PushAll(operands.ToArray());
@@ -465,6 +465,17 @@ internal sealed class OperatorParser
             result.Data = null;
         }
         return result;
+    }
+
+    private static bool HasLongerOperator(string token, int next, string prefix)
+    {
+        for (int i = next; i < token.Length && i < next + 2; i++)
+        {
+            prefix += token[i].ToString();
+            if (IsKnownOperator(prefix))
+                return true;
+        }
+        return false;
     }
 
     public ITextReader GetReader()

@@ -107,7 +107,7 @@ internal sealed class OperatorRange : NodeBase5
         result.Append(ValueRecord.FormatSigned(index));
 
         if (IsSelectable())
-            result.Append(" orphan(").Append(FormatNumber(code)).Append(')');
+            result.Append(" orphan").Append(code != -1 ? "(" + FormatNumber(code) + ")" : string.Empty);
         else if ((index >= 0) && (code != -1))
             result.Append(" laid down on page(").Append(FormatNumber(code)).Append(')');
 

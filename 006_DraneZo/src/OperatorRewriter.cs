@@ -204,8 +204,8 @@ internal sealed class OperatorRewriter : ItemProvider2
                             count = 1;
                             break;
                         default:
-                            // Codes 12 to 32 and above 255 are rejected here, while CountOperands
-                            // stops counting at them instead.
+                            // Codes 12 to 32 and above 255 are rejected here, and CountOperands
+                            // already makes the length check fail for them.
                             if (code <= 32 || code > 255)
                                 throw new System.NotImplementedException();
                             count = code - 32;
@@ -266,7 +266,7 @@ internal sealed class OperatorRewriter : ItemProvider2
                 case 11: count = 1; break;
                 default:
                     if (code <= 32 || code > 255)
-                        return total;
+                        return long.MaxValue;
                     count = code - 32;
                     break;
             }

@@ -77,8 +77,14 @@ internal sealed class OperatorRewriter2 : IOperatorSelector
             {
                 return y - x;
             });
+            int previous = -1;
             foreach (int item in indicesToRemove)
             {
+                if (item == previous)
+                {
+                    continue;
+                }
+                previous = item;
                 operators.RemoveAt(item);
             }
         }

@@ -64,6 +64,7 @@ internal class OperatorSet : ArgumentHandler
         }
         catch (NullReferenceException)
         {
+            throw;
         }
     }
     protected internal void SetCmyk(ExecutionContext context)

@@ -86,7 +86,7 @@ internal sealed class OptionItem : FormFieldBinding2
             {
                 text = owner[optionsKey].GetSdl()[index - 1].GetEpg().GetText();
             }
-            else if (owner[optionsKey].GetSdl()[index - 1].HasSdl() && owner[optionsKey].GetSdl()[index - 1].GetSdl()[0].HasEpg())
+            else if (owner[optionsKey].HasSdl() && owner[optionsKey].GetSdl()[index - 1].HasSdl() && owner[optionsKey].GetSdl()[index - 1].GetSdl()[0].HasEpg())
             {
                 text = owner[optionsKey].GetSdl()[index - 1].GetSdl()[0].GetEpg().GetText();
             }

@@ -79,9 +79,6 @@ internal sealed class NodeResolver3 : ReferenceRewriter
     System.Text.StringBuilder builder = new System.Text.StringBuilder();
     ToHashHex(data, builder);
     data = null;
-    // The stream content is disposed after hashing, so it cannot be read again through this
-    // object.
-    stream.GetContent().Dispose();
     // Mode 1 hashes only the bytes; mode 2 also hashes the stream dictionary one level shallower;
     // any other mode throws.
     if (mode == 1)

@@ -60,7 +60,8 @@ internal sealed class SampleBuffer
         {
             // rowsA.Length - remainingA is the index of the current row. With 3 rows and 2
             // remaining, that is row 1.
-            rowsA[rowsA.Length - remainingA][column] = Math.Abs(b);
+            Array.Resize(ref rowsA[rowsA.Length - remainingA], column + 1);
+            rowsA[rowsA.Length - remainingA][column++] = Math.Abs(b);
             if (b < 0d)
             {
                 remainingA--;
@@ -78,7 +79,8 @@ internal sealed class SampleBuffer
             }
             if (remainingB > 0)
             {
-                rowsB[rowsB.Length - remainingB][column] = Math.Abs(b);
+                Array.Resize(ref rowsB[rowsB.Length - remainingB], column + 1);
+                rowsB[rowsB.Length - remainingB][column++] = Math.Abs(b);
                 if (b < 0d)
                 {
                     remainingB--;

@@ -83,8 +83,8 @@ internal sealed class CellRun : IStyleCatalog
 	internal void Apply(ContentWriter writer, DocumentContext3 context, RowRange range, TableRow2 row, ExportItem item)
 	{
 		// Output is written only when both the horizontal and the vertical merge are other than
-		// Restart. A cell restarting either merge writes nothing here.
-		bool flag = this.mergeType.HorizontalMerge() != CellSpan.WMergeType.Restart && this.mergeType.VerticalMerge() != CellSpan.WMergeType.Restart;
+		// Continue. A cell continuing either merge writes nothing here.
+		bool flag = this.mergeType.HorizontalMerge() != CellSpan.WMergeType.Continue && this.mergeType.VerticalMerge() != CellSpan.WMergeType.Continue;
 		if (flag)
 		{
 			ContentWriter cellWriter = new ContentWriter(StringTable5.Lookup(-844717399));

@@ -81,9 +81,7 @@ internal class ValueStack : ObjectArrayList
     {
 
         int findIndex = -1;
-        // The search runs over the whole backing array, not just the live count, so entries past
-        // Size can match.
-        for (int i = 0; i < Items.Length; i++)
+        for (int i = 0; i < Size; i++)
         {
             if (Items[i].Equals(item))
             {

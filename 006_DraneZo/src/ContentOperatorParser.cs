@@ -345,10 +345,10 @@ internal sealed class ContentOperatorParser
         else if (token != string.Empty && !reader.EndOfStream())
         {
             string pending = string.Empty;
-            foreach (char symbol in token)
+            for (int i = 0; i < token.Length; i++)
             {
-                pending = string.Concat(pending, symbol.ToString());
-                if (IsKnownOperator(pending))
+                pending = string.Concat(pending, token[i].ToString());
+                if (IsKnownOperator(pending) && !HasLongerOperator(token, i + 1, pending))
                 {
                     contentOperator = this[pending];
                     contentOperator.SetOperators(operands.ToArray());
@@ -372,6 +372,19 @@ internal sealed class ContentOperatorParser
             result.hjkr = null;
         }
         return result;
+    }
+
+    private static bool HasLongerOperator(string token, int next, string prefix)
+    {
+        for (int i = next; i < token.Length && i < next + 2; i++)
+        {
+            prefix += token[i].ToString();
+            if (IsKnownOperator(prefix))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public IStreamReader2 GetReader()

@@ -174,10 +174,10 @@ internal sealed class OperatorParser
         else if (text != string.Empty && !this.contentStream.__n05f8d02db34ccad7981a9122())
         {
             string text2 = string.Empty;
-            foreach (char c in text)
+            for (int i = 0; i < text.Length; i++)
             {
-                text2 += c.ToString();
-                if (OperatorParser.IsOperatorName(text2))
+                text2 += text[i].ToString();
+                if (OperatorParser.IsOperatorName(text2) && !HasLongerOperator(text, i + 1, text2))
                 {
                     processor = this[text2];
                     processor.Write(list.ToArray());
@@ -202,6 +202,19 @@ internal sealed class OperatorParser
         }
 
         return result;
+    }
+
+    private static bool HasLongerOperator(string text, int next, string prefix)
+    {
+        for (int i = next; i < text.Length && i < next + 2; i++)
+        {
+            prefix += text[i].ToString();
+            if (OperatorParser.IsOperatorName(prefix))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public IStreamReader GetContentStream()

@@ -1612,10 +1612,9 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
             }
             return true;
         }
-        // The token was not recognised as a whole operator, so it is split greedily: characters
-        // are added one at a time and an operator is emitted as soon as the prefix is known. For
-        // example, the shortest known prefix of a run of two operators written with no space
-        // between them matches first. Every split operator shares the same operand list.
+        // The token was not recognised as a whole operator, so it is split: characters are added
+        // one at a time and an operator is emitted once the prefix is known and no longer known
+        // name continues it. Every split operator shares the same operand list.
         if (token != string.Empty && !reader.EndOfStream())
         {
             StringBuilder pending = new StringBuilder();
@@ -1625,7 +1624,7 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
                 char symbol = text[index];
                 pending.Append(symbol);
                 string candidate = pending.ToString();
-                isOperator = IsOperator(candidate);
+                isOperator = IsOperator(candidate) && !HasLongerOperator(text, index + 1, candidate);
                 if (isOperator)
                 {
                     IContentWriter2 op = this[candidate];
@@ -1642,6 +1641,19 @@ internal abstract class AnnotationRendererBase : IPageRenderer3
             }
         }
         return isOperator;
+    }
+
+    private bool HasLongerOperator(string text, int next, string prefix)
+    {
+        for (int i = next; i < text.Length && i < next + 2; i++)
+        {
+            prefix += text[i].ToString();
+            if (IsOperator(prefix))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

@@ -819,7 +819,7 @@ internal sealed partial class ObjectCodec : IDocumentOperations
                             }
                             else
                             {
-                                cha = Encoding.UTF8.GetString(new byte[] { nextByte, tempChar })[0];
+                                cha = Encoding.UTF8.GetString(new byte[] { tempChar, nextByte })[0];
                             }
 
                             handled = true;

@@ -1000,8 +1000,8 @@ internal sealed partial class PdfObjectSerializer : ConverterBase
             {
                 byte current = reader.ReadRawByte();
                 char c = (char)current;
-                // A byte above '~' is paired with the byte after it and decoded as UTF-8, with the
-                // second byte placed first. When the following byte is '/', the name ends there.
+                // A byte above '~' is paired with the byte after it and decoded as UTF-8, in the
+                // order read. When the following byte is '/', the name ends there.
                 // Whitespace, NUL or a delimiter also ends the name, and the terminating byte is
                 // pushed back.
                 if (!PdfUtility.NeedsNameEscape(c) || c == '\\' || c == '#')
@@ -1019,7 +1019,7 @@ internal sealed partial class PdfObjectSerializer : ConverterBase
                             }
                             else
                             {
-                                c = Encoding.UTF8.GetString(new byte[] { next, current })[0];
+                                c = Encoding.UTF8.GetString(new byte[] { current, next })[0];
                             }
                             decided = true;
                         }

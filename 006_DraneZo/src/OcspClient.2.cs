@@ -80,7 +80,8 @@ internal sealed partial class OcspClient
             request.ContentType = contentType;
             request.ContentLength = requestContent.Length;
             request.Accept = accept;
-            request.Timeout = this._params.RequestTimeout;
+            if (this._params != null)
+                request.Timeout = this._params.RequestTimeout;
 
             using (Stream requestStream = request.GetRequestStream())
             {

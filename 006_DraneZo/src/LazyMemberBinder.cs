@@ -170,14 +170,19 @@ internal sealed class LazyMemberBinder : Evaluator
 		return (!isSimple) ? EvaluateGeneral(context) : EvaluateSimple(context);
 	}
 
-	private fbt EvaluateSimple(PageContext2 context)
+	private object EvaluateSimple(PageContext2 context)
 	{
 		fbt result = new fbt(context.document);
 		AttributeList2 attributes = new AttributeList2(slots.Length, true);
 		for (int i = 0; i < slots.Length; i++)
 		{
 			MemberSlot slot = slots[i];
-			Value2 value = valueEvaluators[i].Bind(context).dhcl();
+			Value2 evaluated = valueEvaluators[i].Bind(context);
+			if (context.IsEnabled())
+			{
+				return evaluated;
+			}
+			Value2 value = evaluated.dhcl();
 			// Every value is stored as configurable, enumerable and writable.
 			attributes[(AttributeName2)slot.Name] = new FlaggedValue(value, Mode5.ConfigurableEnumerableWritable);
 		}
@@ -195,6 +200,10 @@ internal sealed class LazyMemberBinder : Evaluator
 			if (slot == null)
 			{
 				Value2 spread = valueEvaluators[i].Bind(context);
+				if (context.IsEnabled())
+				{
+					return spread;
+				}
 				// Only ArgumentNode values are copied into the target; other spread values are
 				// ignored.
 				if (spread is ArgumentNode)

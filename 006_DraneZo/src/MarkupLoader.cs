@@ -266,11 +266,16 @@ internal sealed class MarkupLoader
 					}
 				}
 				// If no end tag with this name exists, the span falls back to the next
-				// self-closing sequence. When even that is missing, TagEnd becomes 0.
+				// self-closing sequence. When even that is missing, TagEnd stays -1 and no
+				// further children are taken.
 				TagEnd = Text.IndexOf(StringDecoder2.GetString(1580636924) + TagName + StringDecoder2.GetString(1580706472), TagStart);
 				if (TagEnd == -1)
 				{
-					TagEnd = Text.IndexOf(StringDecoder2.GetString(1580690398), TagStart) + 1;
+					TagEnd = Text.IndexOf(StringDecoder2.GetString(1580690398), TagStart);
+					if (TagEnd != -1)
+					{
+						TagEnd++;
+					}
 					return;
 				}
 				// Handles nested tags of the same name. While more opening tags than closing tags
@@ -323,17 +328,20 @@ internal sealed class MarkupLoader
 					int num3 = -1;
 					if (num != -1)
 					{
-						stringBuilder.ToString().IndexOf(StringDecoder2.GetString(1580690398), num);
+						num3 = stringBuilder.ToString().IndexOf(StringDecoder2.GetString(1580690398), num);
 					}
 					int num4 = -1;
 					if (num != -1)
 					{
-						stringBuilder.ToString().IndexOf(StringDecoder2.GetString(1580706472), num);
+						num4 = stringBuilder.ToString().IndexOf(StringDecoder2.GetString(1580706472), num);
 					}
-					// num3 and num4 stay -1, so every match of the pattern is counted.
+					// A match is counted unless its tag closes itself.
 					if (num != -1 && (num4 == -1 || num3 == -1 || num4 < num3))
 					{
 						num2++;
+					}
+					if (num != -1)
+					{
 						num++;
 					}
 					// The 80000 cap bounds the loop on very large inputs.
@@ -2073,8 +2081,12 @@ internal sealed class MarkupLoader
 			ReportElement found = FindFirstWithKey(element, key);
 			if (found != null)
 			{
-				// This cast assumes the property is a ValueCalculator. Any other type leaves null
-				// here, and the call throws.
+				// A FloatProperty is read as such. Any type other than it or a ValueCalculator
+				// leaves null here, and the call throws.
+				if (found.dviv[(object)key] is FloatProperty)
+				{
+					return Convert.ToInt32((found.dviv[(object)key] as FloatProperty).eqwe);
+				}
 				return Convert.ToInt32((found.dviv[(object)key] as ValueCalculator).eqwe);
 			}
 		}

@@ -2429,7 +2429,11 @@ internal sealed class DocumentLoader2
                 tagEnd = Content.IndexOf(closeTag, tagStart);
                 if (tagEnd == -1)
                 {
-                    tagEnd = Content.IndexOf(StringTable5.Lookup(-844706391), tagStart) + 1;
+                    tagEnd = Content.IndexOf(StringTable5.Lookup(-844706391), tagStart);
+                    if (tagEnd != -1)
+                    {
+                        tagEnd++;
+                    }
                     return;
                 }
                 // Opening tags are counted over [tagStart, tagEnd), which includes the outer tag.

@@ -22,7 +22,7 @@ internal static partial class NativeHandleOps
         public static NativePointer operator &(NativePointer a, uint b) => new NativePointer((void*)(nuint)((uint)a & b));
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        public static NativePointer operator &(NativePointer a, long b) => new NativePointer((void*)(nuint)((Is64Bit ? (ulong)a : (uint)a) & (uint)b));
+        public static NativePointer operator &(NativePointer a, long b) => new NativePointer((void*)(nuint)((Is64Bit ? (ulong)a : (uint)a) & (ulong)b));
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static NativePointer operator &(NativePointer a, ulong b) => new NativePointer((void*)(nuint)((ulong)(Is64Bit ? (ulong)a : (uint)a) & b));
@@ -34,7 +34,7 @@ internal static partial class NativeHandleOps
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static NativePointer operator |(NativePointer a, uint b) => new NativePointer((void*)(nuint)((Is64Bit ? (ulong)a : (uint)a) | b));
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        public static NativePointer operator |(NativePointer a, long b) => new NativePointer((void*)(nuint)((Is64Bit ? (ulong)a : (uint)a) | (uint)b));
+        public static NativePointer operator |(NativePointer a, long b) => new NativePointer((void*)(nuint)((Is64Bit ? (ulong)a : (uint)a) | (ulong)b));
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static NativePointer operator |(NativePointer a, ulong b) => new NativePointer((void*)(nuint)((Is64Bit ? (ulong)a : (uint)a) | b));
 

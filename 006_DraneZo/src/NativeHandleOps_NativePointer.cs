@@ -137,7 +137,7 @@ internal static partial class NativeHandleOps
         {
             return new NativePointer
             {
-                address = (void*)(Is64BitProcess ? (nuint)((ulong)a % (ulong)(long)b) : (uint)a % (uint)b)
+                address = (void*)(Is64BitProcess ? (nuint)((ulong)a % (uint)b) : (uint)a % (uint)b)
             };
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

@@ -145,7 +145,7 @@ internal abstract class ScopeBase : ScopeCore, ILifecycle
                     break;
                 }
                 index--;
-                if (index < 0 && searchPrevious && section > 1)
+                while (index < 0 && searchPrevious && section > 1)
                 {
                     section--;
                     index = segments.GetSectionLength(section) - 1;

@@ -152,7 +152,7 @@ internal abstract class FieldCursor : DecorationPainter, IFieldScope
 					break;
 				}
 				position--;
-				if (position < 0 && searchOuterLevels && level > 1)
+				while (position < 0 && searchOuterLevels && level > 1)
 				{
 					level--;
 					position = host.GetHandlerCount(level) - 1;

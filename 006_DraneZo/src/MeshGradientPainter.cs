@@ -86,7 +86,8 @@ internal sealed class MeshGradientPainter : PathEvaluator {
     }
     /// <summary>
     /// The decode array is read as xmin, xmax, ymin, ymax, cmin, cmax, so it must hold at least six
-    /// entries. Each value is rounded to an integer here.
+    /// entries. These getters round each value to an integer, so the reads below use the entries
+    /// themselves.
     /// </summary>
     private System.Int32 GetDecodeXMin()
     {
@@ -142,7 +143,7 @@ internal sealed class MeshGradientPainter : PathEvaluator {
         {
             bool[] bits = new bool[bitsPerComponent];
             reader.Zksf6pnabZps7IGks6yL53(bits);
-            float val = Interpolate(BitsToUInt32(bits), GetDecodeComponentMin(), GetDecodeComponentMax(), GetMaxComponentValue());
+            float val = Interpolate(BitsToUInt32(bits), (float)decode[4], (float)decode[5], GetMaxComponentValue());
             ColorValue5 col = eosh.Invoke(val, 0d, arguments, context) as ColorValue5;
             return Color.FromArgb(alpha,
                 (int)col.GetRed(),
@@ -159,9 +160,9 @@ internal sealed class MeshGradientPainter : PathEvaluator {
                 bool[] bits = new bool[bitsPerComponent];
                 reader.Zksf6pnabZps7IGks6yL53(bits);
                 cs[i] = BitsToUInt32(bits);
-                // Divides by 255 whatever bitsPerComponent is, so only 8-bit components map onto
+                // Divides by the largest value bitsPerComponent allows, so components map onto
                 // 0..1.
-                cs[i] = cs[i] / 255;
+                cs[i] = cs[i] / GetMaxComponentValue();
             }
 
             IDataSource2 toUse = PdfObjectFactory.CreateColorWithCache(cs, colorSpace, false);
@@ -186,9 +187,9 @@ internal sealed class MeshGradientPainter : PathEvaluator {
         bool[] bits = new bool[bitsPerCoordinate];
         var toReturn = new System.Drawing.PointF();
         reader.Zksf6pnabZps7IGks6yL53(bits);
-        toReturn.X = Interpolate(BitsToUInt32(bits), GetDecodeXMin(), GetDecodeXMax(), GetMaxCoordinateValue());
+        toReturn.X = Interpolate(BitsToUInt32(bits), (float)decode[0], (float)decode[1], GetMaxCoordinateValue());
         reader.Zksf6pnabZps7IGks6yL53(bits);
-        toReturn.Y = Interpolate(BitsToUInt32(bits), GetDecodeYMin(), GetDecodeYMax(), GetMaxCoordinateValue());
+        toReturn.Y = Interpolate(BitsToUInt32(bits), (float)decode[2], (float)decode[3], GetMaxCoordinateValue());
         return toReturn;
     }
     public override ITransaction Evaluate(
@@ -252,10 +253,10 @@ internal sealed class MeshGradientPainter : PathEvaluator {
 
             System.Drawing.Drawing2D.GraphicsPath path = new GraphicsPath();
             path.AddLines(points);
-            // The centre colour is the plain average of the three corner colours, and it is fully
-            // opaque.
+            // The centre colour is the plain average of the three corner colours, with the same
+            // opacity as the corners.
             Color color =
-                System.Drawing.Color.FromArgb(
+                System.Drawing.Color.FromArgb(alpha,
                     (colors[0].R + colors[1].R + colors[2].R) / 3,
                     (colors[0].G + colors[1].G + colors[2].G) / 3,
                     (colors[0].B + colors[1].B + colors[2].B) / 3);
@@ -356,6 +357,8 @@ internal sealed class MeshGradientPainter : PathEvaluator {
                         colors[colors.Count - 1][2] = ReadColor(alpha);
                         break;
                     case verticesSpecified + 1:
+                        points[points.Count - 1][0] = points[points.Count - 2][0];
+                        colors[colors.Count - 1][0] = colors[colors.Count - 2][0];
                         points[points.Count - 1][1] = points[points.Count - 2][2];
                         colors[colors.Count - 1][1] = colors[colors.Count - 2][2];
                         points[points.Count - 1][2] = ReadPoint();
@@ -376,9 +379,11 @@ internal sealed class MeshGradientPainter : PathEvaluator {
             }
 
             // The bounds are clipped to the canvas, which limits the bitmap size. An empty
-            // intersection would give a zero-sized bitmap.
+            // intersection leaves nothing to draw.
             bounds.Intersect(new System.Drawing.RectangleF(0, 0, (float)canvas.Width(),
                 (float)canvas.Height()));
+            if (bounds.Width <= 0 || bounds.Height <= 0)
+                return texturePatternCanvas;
             ImageFill2 _texturePattern = null;
             // Device coordinates are shifted so the bounds start at the origin, then scaled up by
             // the 5x factor.
@@ -425,7 +430,7 @@ internal sealed class MeshGradientPainter : PathEvaluator {
                         }
                         else
                         {
-                            b.CenterColor = Color.FromArgb(
+                            b.CenterColor = Color.FromArgb(alpha,
                                 (colors[i][0].R + colors[i][1].R + colors[i][2].R) / 3,
                                 (colors[i][0].G + colors[i][1].G + colors[i][2].G) / 3,
                                 (colors[i][0].B + colors[i][1].B + colors[i][2].B) / 3);

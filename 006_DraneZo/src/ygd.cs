@@ -332,8 +332,10 @@ internal sealed class TransformMatrix3 : IMatrix
         this.gdiMatrix.Multiply(matrix);
         this.gdiMatrix.Shear(a, 0);
         this.gdiMatrix.Shear(0, b);
+        matrix.Reset();
         matrix.RotateAt(-dy, new PointF(0, 0));
         this.gdiMatrix.Multiply(matrix);
+        matrix.Dispose();
     }
 
     /// <summary>

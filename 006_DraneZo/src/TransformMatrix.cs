@@ -258,10 +258,11 @@ internal sealed class TransformMatrix : IPathBuilder4
 		matrix.Multiply(rotation);
 		matrix.Shear(num, 0f);
 		matrix.Shear(0f, num2);
-		// RotateAt here is applied to the same rotation matrix, which already holds +angleY, so
-		// the second multiply uses the rotation by angleY followed by -angleY.
+		// The rotation matrix is reset first, so the second multiply rotates back by -angleY.
+		rotation.Reset();
 		rotation.RotateAt(0f - angleY, new PointF(0f, 0f));
 		matrix.Multiply(rotation);
+		rotation.Dispose();
 	}
 
 	public void Rotate(float angle, MatrixOrderKind order)

@@ -61,7 +61,7 @@ internal sealed class RuleDeduplicator : AnchorResolver
 	private void ComputeHash(byte[] bytes, StringBuilder sb)
 	{
 		// SHA-512 yields 64 bytes, appended as 128 uppercase hex characters.
-		SHA512 cryptoService = SHA512.Create();
+		using SHA512 cryptoService = SHA512.Create();
 		byte[] array = cryptoService.ComputeHash(bytes);
 		byte[] array2 = array;
 		foreach (byte b in array2)

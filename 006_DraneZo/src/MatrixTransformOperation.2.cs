@@ -41,12 +41,14 @@ internal sealed class MatrixTransformOperation : OperationBase
 			Matrix inverse = matrix.Clone();
 			inverse.Invert();
 			target.__n348a88a3c908ae23c22682ea(inverse.Elements);
+			inverse.Dispose();
 			container.__n5584a52501c5e8b4cd83ff9a(target);
 		}
 		else
 		{
 			Item.ajqe(container, new SingularMatrixFallback());
 		}
+		matrix.Dispose();
 		// Returns true on both paths, so a singular matrix is not reported as a failure.
 		return true;
 	}

@@ -455,13 +455,8 @@ internal class PdfIndirectReference : ObjectBase, ICosObject, IListNode, IPdfObj
 
   public override int GetHashCode()
   {
-    // The hash comes from the resolved target, so computing it may trigger a load.
-    IPdfObject target = GetPrevious();
-    if (target != null)
-    {
-      return target.GetHashCode();
-    }
-    return base.GetHashCode();
+    // The hash comes from mapped number and generation, matching Equals.
+    return GetStartIndex().GetHashCode() ^ GetEndIndex().GetHashCode();
   }
 
   public override ISerializer2 GetMetadata()
@@ -696,7 +691,8 @@ internal class PdfIndirectReference : ObjectBase, ICosObject, IListNode, IPdfObj
             if (tokenType == PdfTokenType.Null)
             {
               reader.Skip();
-              PdfNull nullObject = new PdfNull();
+              IPdfObject nullObject = new PdfNull();
+              serializer.Deserialize(reader, ref nullObject);
               nullObject.SetColorSpace(reference);
               reference.holder = new ObjectHolder(nullObject);
             }

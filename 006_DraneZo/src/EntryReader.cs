@@ -19,7 +19,7 @@ internal sealed class EntryReader : CompressedGlyphCodec, ISortedTableProvider
     /// </summary>
     public SortedDictionary<string, FontWriter2.TableEntry> CreateSortedMap()
     {
-        SortedDictionary<string, FontWriter2.TableEntry> sortedDictionary = new SortedDictionary<string, FontWriter2.TableEntry>();
+        SortedDictionary<string, FontWriter2.TableEntry> sortedDictionary = new SortedDictionary<string, FontWriter2.TableEntry>(System.StringComparer.Ordinal);
         CompressedGlyphCodec.TableEntry[] array = new CompressedGlyphCodec.TableEntry[(int)_header.GetDataSize()];
         for (int i = 0; i < _header.GetDataSize(); i++)
         {

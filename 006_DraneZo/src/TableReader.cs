@@ -13,7 +13,7 @@ internal sealed class TableReader : StreamTableParser, ISortedTableProvider
   /// </summary>
   public System.Collections.Generic.SortedDictionary<string, FontWriter2.TableEntry> CreateSortedMap()
   {
-    System.Collections.Generic.SortedDictionary<string, FontWriter2.TableEntry> sortedDictionary = new System.Collections.Generic.SortedDictionary<string, FontWriter2.TableEntry>();
+    System.Collections.Generic.SortedDictionary<string, FontWriter2.TableEntry> sortedDictionary = new System.Collections.Generic.SortedDictionary<string, FontWriter2.TableEntry>(System.StringComparer.Ordinal);
     // The header is rebuilt on every call and kept so GetHost returns the last one read.
     header = new ImageHeader3();
     header.SetBaseAddress(baseAddress);

@@ -258,7 +258,7 @@ internal sealed class FontSubsetWriter : FontWriter2
     /// </summary>
     protected SortedDictionary<string, FontWriter2.TableEntry> CollectTables(OpenTypeFont fontWithTables)
     {
-        SortedDictionary<string, FontWriter2.TableEntry> tables = new SortedDictionary<string, FontWriter2.TableEntry>();
+        SortedDictionary<string, FontWriter2.TableEntry> tables = new SortedDictionary<string, FontWriter2.TableEntry>(System.StringComparer.Ordinal);
 
         if (fontWithTables.GetTables().GetShortTable() != null)
         {

@@ -35,8 +35,11 @@ internal sealed class NumberPrototype : NamedListNode
             {
                 value = (int)args[0].GetNumber();
             }
+            if(value < 2 || value > 36)
+            {
+                throw new ScriptException(context.GetRangeErrorFactory().CreateError("radix must be between 2 and 36"));
+            }
         }
-        var large = (long)number.GetNumber();
         if(value == 10)
         {
             return context.GetLiteralFactory().CreateLiteral(number.GetNumber()
@@ -45,19 +48,19 @@ internal sealed class NumberPrototype : NamedListNode
         
         else
         {
-            var set = System.Math.Abs(large);
+            var set = new System.Numerics.BigInteger(System.Math.Truncate(System.Math.Abs(number.GetNumber())));
             int digits;
-            var chars = new char[63];
-            for(digits = 0; digits <= 64; digits++)
+            var chars = new char[1025];
+            for(digits = 0; digits < chars.Length; digits++)
             {
                 if(set == 0)
                 {
                     break;
                 }
-                chars[chars.Length - digits - 1] = radixDigits[set % value];
+                chars[chars.Length - digits - 1] = radixDigits[(int)(set % value)];
                 set /= value;
             }
-            if(large < 0)
+            if(number.GetNumber() <= -1)
             {
                 chars[chars.Length - digits++ - 1] = '-';
             }
@@ -158,7 +161,7 @@ internal sealed class NumberPrototype : NamedListNode
                 StringTable5.Lookup(-844372908)));
         }
         
-        var text = number.GetNumber()
+        var text = System.Math.Abs(number.GetNumber())
             .ToString(StringTable5.Lookup(-844372869), System.Globalization.CultureInfo.InvariantCulture);
         
         var num = text.IndexOfAny(new char[] { '.', 'e' });

@@ -614,17 +614,23 @@ internal partial class ChannelData : System.ICloneable
         {
             int count = 0;
             int emptyCount = 0;
+            int firstPosition = 0;
             for (int i = 0; i < _data._flags.Length; i++)
             {
                 if ((_data._flags[i] & 8) != 8)
                 {
                     count++;
-                    // The zero test uses the element position as an index into the first values,
-                    // which line up only while every earlier element had bit 1.
-                    if (_data._flags[i] == 0 || _data._flags[i] == 1 && i < _data._firstValues.Length && _data._firstValues[i].Equals(0f))
+                    // The zero test reads the element's own slot in the first values, counted over
+                    // the earlier elements with bit 1.
+                    if (_data._flags[i] == 0 || _data._flags[i] == 1 && firstPosition < _data._firstValues.Length && _data._firstValues[firstPosition].Equals(0f))
                     {
                         emptyCount++;
                     }
+                }
+
+                if ((_data._flags[i] & 1) == 1)
+                {
+                    firstPosition++;
                 }
             }
 
@@ -633,17 +639,30 @@ internal partial class ChannelData : System.ICloneable
             if (count > aLimit)
             {
                 int position = 0;
+                firstPosition = 0;
+                System.Collections.Generic.List<float> keptFirstValues = new System.Collections.Generic.List<float>();
                 byte[] compactedFlags = new byte[_data._flags.Length - emptyCount];
                 for (int i = 0; i < _data._flags.Length; i++)
                 {
+                    bool hasFirst = (_data._flags[i] & 1) == 1;
                     if (_data._flags[i] != 0)
                     {
-                        if (_data._flags[i] != 1 || i >= _data._firstValues.Length || !_data._firstValues[i].Equals(0f))
+                        if (_data._flags[i] != 1 || firstPosition >= _data._firstValues.Length || !_data._firstValues[firstPosition].Equals(0f))
                         {
                             compactedFlags[position] = _data._flags[i];
                             position++;
+                            if (hasFirst)
+                            {
+                                keptFirstValues.Add(_data._firstValues[firstPosition]);
+                                firstPosition++;
+                            }
                             continue;
                         }
+                    }
+
+                    if (hasFirst)
+                    {
+                        firstPosition++;
                     }
 
                     // Positions of dropped elements are taken out of the caller's list, which is
@@ -655,6 +674,7 @@ internal partial class ChannelData : System.ICloneable
                 }
 
                 _data._flags = compactedFlags;
+                _data._firstValues = keptFirstValues.ToArray();
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 /// <summary>
@@ -445,7 +446,7 @@ internal sealed class StringTable6 : DataBlock7
     /// </summary>
     private void WriteNames(FontWriter3 writer)
     {
-        int count = nameByIndex.Count;
+        int count = nameByIndex.Count == 0 ? 0 : (int)(nameByIndex.Keys.Max() + 1);
         writer.WriteUInt16((ushort)count);
         List<byte> list = new List<byte>();
         ushort num = 258;
@@ -543,6 +544,11 @@ internal sealed class StringTable6 : DataBlock7
         if (nameByIndex != null)
         {
             nameByIndex.Clear();
+        }
+
+        if (duplicateIndices != null)
+        {
+            duplicateIndices.Clear();
         }
 
         // Names are copied only for versions 2.0, 2.0 with fraction 20480, and 4.0. For other

@@ -148,7 +148,7 @@ internal sealed class ChildContainer3 : IResources
         row = new RtfContainer(StringDecoder2.GetString(1580666699));
         row.AddItem(new TextDefaults(StringDecoder2.GetString(1580666718), StringDecoder2.GetString(1580716878)));
         block.AddHost(row);
-        ApplyTypeValue(row, styles, StringDecoder2.GetString(1580671331), ValueSelector.WTypeValue.First);
+        ApplyTypeValue(row, styles, StringDecoder2.GetString(1580671350), ValueSelector.WTypeValue.First);
         row = new RtfContainer(StringDecoder2.GetString(1580666699));
         row.AddItem(new TextDefaults(StringDecoder2.GetString(1580666718), StringDecoder2.GetString(1580716918)));
         block.AddHost(row);

@@ -96,6 +96,7 @@ internal abstract class NodeCollection3 : AnnotationBase, IEnumerable<Annotation
 
 	public void Dispose()
 	{
+		this.Reset();
 	}
 
 	/// <summary>

@@ -88,7 +88,7 @@ internal sealed class RadioButtonField : cca
 			{
 				result = form[StringTable.belq(-9110956)].aasw()[index - 1].aasw().brju();
 			}
-			else if (form[StringTable.belq(-9110956)].aasw()[index - 1].bapj() && form[StringTable.belq(-9110956)].aasw()[index - 1].aasw()[0].bapk())
+			else if (form[StringTable.belq(-9110956)].bapj() && form[StringTable.belq(-9110956)].aasw()[index - 1].bapj() && form[StringTable.belq(-9110956)].aasw()[index - 1].aasw()[0].bapk())
 			{
 				result = form[StringTable.belq(-9110956)].aasw()[index - 1].aasw()[0].aasw().brju();
 			}

@@ -86,7 +86,7 @@ internal sealed class TableItem : IItem2
             PdfObject options = nodes[StringTable5.Lookup(-844303784)];
             if (options.__n5a785295b18b9d9dc573f12f() && options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n7b8784d28dc028de0dd76309())
                 result = options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n2bc0fb4f47299868cbbc5282().__n6fd85fb603d67f9d864a4735();
-            else if (options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n5a785295b18b9d9dc573f12f() && options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n11a3872c28fcfe6b207b95d2()[0].__n7b8784d28dc028de0dd76309())
+            else if (options.__n5a785295b18b9d9dc573f12f() && options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n5a785295b18b9d9dc573f12f() && options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n11a3872c28fcfe6b207b95d2()[0].__n7b8784d28dc028de0dd76309())
                 result = options.__n11a3872c28fcfe6b207b95d2()[index - 1].__n11a3872c28fcfe6b207b95d2()[0].__n2bc0fb4f47299868cbbc5282().__n6fd85fb603d67f9d864a4735();
         }
 

@@ -58,7 +58,7 @@ internal sealed class WorksheetCellAdapter : jwb
         {
             if (dictionary[StringTable.xlq(-320594017)].__nfdce04d3dd31e2d63219e2f8() && dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__n56c79f5e72a1baeb48aab041())
                 result = dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__n3e4720b808afe0dccc5c3320().__nc5b42f8ed7b609d9208739a4();
-            else if (dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__nfdce04d3dd31e2d63219e2f8() && dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__n20358d2791b6c8e9ca6f3fbb()[0].__n56c79f5e72a1baeb48aab041())
+            else if (dictionary[StringTable.xlq(-320594017)].__nfdce04d3dd31e2d63219e2f8() && dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__nfdce04d3dd31e2d63219e2f8() && dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__n20358d2791b6c8e9ca6f3fbb()[0].__n56c79f5e72a1baeb48aab041())
                 result = dictionary[StringTable.xlq(-320594017)].__n20358d2791b6c8e9ca6f3fbb()[index - 1].__n20358d2791b6c8e9ca6f3fbb()[0].__n3e4720b808afe0dccc5c3320().__nc5b42f8ed7b609d9208739a4();
         }
 

@@ -74,7 +74,7 @@ sealed partial class NumberPrototype2 : NumberWrapper
         // NaN is checked before the magnitude test because NaN compares false with everything.
         if (double.IsNaN(number)) return (Value)StringTable.Get(618870643);
         // At 1e21 and above, the shortest decimal form is used in place of fixed notation.
-        if (number >= 1e+21) return (Value)NumberToString(number);
+        if (System.Math.Abs(number) >= 1e+21) return (Value)NumberToString(number);
         // Values with no fractional part are formatted through long. For example, 5 with 2 digits
         // gives "5.00".
         if (System.Math.Abs(number - (long)number) < 4.94e-322)

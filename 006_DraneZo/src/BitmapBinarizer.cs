@@ -8,6 +8,7 @@ internal sealed class BitmapBinarizer
 
 	public byte[] ToPackedBytes(Bitmap source)
 	{
+		invert = false;
 		RasterData raster = ReadRaster(source);
 		// Rounds the width up to whole bytes. A width of 10 gives 2 bytes per row.
 		int rowBytes = raster.GetWidth() / 8 + ((raster.GetWidth() % 8 > 0) ? 1 : 0);
@@ -17,7 +18,7 @@ internal sealed class BitmapBinarizer
 
 	public Bitmap ConvertTo1Bpp(Bitmap source)
 	{
-		// The flag stays set for later calls on this instance, including ToPackedBytes.
+		// Sets the flag; ToPackedBytes clears it again, so only this call uses the inverted test.
 		invert = true;
 		RasterData raster = ReadRaster(source);
 		Bitmap bitmap = new Bitmap(source.Width, source.Height, PixelFormat.Format1bppIndexed);
@@ -83,10 +84,6 @@ internal sealed class BitmapBinarizer
 	private void PackRow(RasterData raster, BitWriter writer, int offset)
 	{
 		int bytesPerPixel = raster.GetStride() / raster.GetWidth();
-		if (bytesPerPixel == 4)
-		{
-			offset++;
-		}
 		for (int i = 0; i < raster.GetWidth(); i++)
 		{
 			// The sum of three bytes ranges from 0 to 765, and 500 is the cut-off.

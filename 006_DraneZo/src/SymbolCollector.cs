@@ -45,13 +45,14 @@ internal sealed class SymbolCollector : IElementVisitor, CallInfo
 
 	public void VisitMethod(BinaryNode node)
 	{
+		CurrentSymbol = null;
 		// Only kind 0 visits the right side, which is where VisitExtern can set CurrentSymbol.
 		if ((int)node.GetKind() == 0)
 		{
 			node.GetRight().__n8434553e4cedd6c23429b2a2(this);
 		}
-		// Nothing in this class clears CurrentSymbol, so a symbol set during an earlier visit is
-		// still seen here.
+		// CurrentSymbol is cleared on entry, so a symbol set during an earlier visit is not seen
+		// here.
 		if (CurrentSymbol == null)
 		{
 			return;

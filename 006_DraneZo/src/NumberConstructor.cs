@@ -132,7 +132,7 @@ internal sealed class NumberConstructor : lle, IFontMapper
 			zvu value = sed.evoz(args[0]);
 			if (vfg.fmtt(value))
 			{
-				result = sqb.eyri((long)((otq)(object)value).dvol);
+				result = (sqb)(object)(zvu)(double)((otq)(object)value).dvol;
 			}
 			else
 			{

@@ -33,8 +33,7 @@ internal sealed class Sentinel : ScriptValue2, System.IEquatable<Sentinel>
 	}
 
 	/// <summary>
-	/// Any two non-null Sentinel instances are equal. The hash uses object identity, so equal
-	/// instances may hash differently.
+	/// Any two non-null Sentinel instances are equal, and they all share one hash.
 	/// </summary>
 	public bool Equals(Sentinel other)
 	{
@@ -43,6 +42,6 @@ internal sealed class Sentinel : ScriptValue2, System.IEquatable<Sentinel>
 
 	public override int GetHashCode()
 	{
-		return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+		return typeof(Sentinel).GetHashCode();
 	}
 }

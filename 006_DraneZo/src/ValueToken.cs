@@ -42,7 +42,7 @@ internal sealed class ValueToken : Value2, IEquatable<ValueToken>
 
     public override int GetHashCode()
     {
-        return RuntimeHelpers.GetHashCode(this);
+        return typeof(ValueToken).GetHashCode();
     }
 
     #endregion

@@ -39,6 +39,10 @@ internal sealed class ChecksumWriter
 	public SegmentedBuffer Build()
 	{
 		SegmentedBuffer segmentedBuffer = new SegmentedBuffer(this.session);
+		if (this.offsets.Count == 0)
+		{
+			this.offsets.Add(1);
+		}
 		// ToArray still works after Close, but any later AppendChunk writes to a closed stream.
 		this.buffer.Close();
 		segmentedBuffer.SetData(this.buffer.ToArray());

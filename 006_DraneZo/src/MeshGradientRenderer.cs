@@ -104,8 +104,8 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 	}
 
 	/// <summary>
-	/// Reads one colorBits-wide value per component of the interpolation space and divides it by
-	/// 255 whatever colorBits is, so only 8-bit components land in 0..1.
+	/// Reads one colorBits-wide value per component of the interpolation space and maps it onto
+	/// that component's decode range, which follows the four coordinate entries.
 	/// </summary>
 	private Color ReadColor()
 	{
@@ -119,7 +119,7 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 		{
 			bitReader.ReadBits(bits);
 			components[index] = BitsToUInt(bits);
-			components[index] = components[index] / 255d;
+			components[index] = controlValues[4 + 2 * index] + components[index] * (controlValues[5 + 2 * index] - controlValues[4 + 2 * index]) / (Math.Pow(2d, (double)colorBits) - 1d);
 		}
 		ColorValue value = ColorValueFactory.Create(components, interpolationSpace);
 		rgb = (RgbColor)meshSolver.ConvertToRgb(value, interpolationSpace);
@@ -127,12 +127,12 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 	}
 
 	/// <summary>
-	/// Maps a raw coordinate linearly onto min..max; with 8 bits, value 128 on 0..100 gives
-	/// 100*128/256 = 50.
+	/// Maps a raw coordinate linearly onto min..max; with 8 bits, value 255 on 0..100 gives
+	/// 100*255/255 = 100.
 	/// </summary>
 	private float Interpolate(uint value, float min, float max)
 	{
-		return min + value * (max - min) / GetMaxCoordinate();
+		return min + value * (max - min) / (GetMaxCoordinate() - 1L);
 	}
 
 	/// <summary>
@@ -144,9 +144,9 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 		bool[] bits = new bool[coordinateBits];
 		PointF point = default(PointF);
 		bitReader.ReadBits(bits);
-		point.X = Interpolate(BitsToUInt(bits), GetXMin(), GetXMax());
+		point.X = Interpolate(BitsToUInt(bits), (float)controlValues[0], (float)controlValues[1]);
 		bitReader.ReadBits(bits);
-		point.Y = Interpolate(BitsToUInt(bits), GetYMin(), GetYMax());
+		point.Y = Interpolate(BitsToUInt(bits), (float)controlValues[2], (float)controlValues[3]);
 		return point;
 	}
 
@@ -191,6 +191,15 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 				points[1] = ReadPoint();
 				colors[1] = ReadColor();
 				bitReader.ReadBits(flagValue);
+				points[2] = ReadPoint();
+				colors[2] = ReadColor();
+			}
+			else if (edgeFlag == 1u)
+			{
+				points[0] = points[1];
+				colors[0] = colors[1];
+				points[1] = points[2];
+				colors[1] = colors[2];
 				points[2] = ReadPoint();
 				colors[2] = ReadColor();
 			}
@@ -324,6 +333,10 @@ internal sealed partial class MeshGradientRenderer : ShadingBase
 		// The bitmap covers only the part of the mesh that falls inside the context; with a 10x20
 		// area the bitmap is 50x100.
 		area.Intersect(new RectangleF(0f, 0f, (float)context.Width(), (float)context.Height()));
+		if (area.Width <= 0f || area.Height <= 0f)
+		{
+			return ShadingBase.sharedResult;
+		}
 		imageBrush = null;
 		// Translating before scaling puts the area's top-left at the bitmap origin.
 		matrix.Translate(-area.Left, -area.Top, MatrixOrder.Append);

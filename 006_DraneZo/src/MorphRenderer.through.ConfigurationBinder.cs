@@ -57,9 +57,9 @@ internal sealed class MorphRenderer
         {
             source = new System.Drawing.Bitmap(size, size);
         }
-        // The clone rectangle uses column for both its x and y origin and shrinks by that amount
-        // from size.
-        System.Drawing.Bitmap tile = source.Clone(new System.Drawing.Rectangle(column, column, size - column, size - column), ((System.Drawing.Image)source).PixelFormat);
+        // The clone rectangle uses column for its x origin and row for its y origin and shrinks
+        // by those amounts from size.
+        System.Drawing.Bitmap tile = source.Clone(new System.Drawing.Rectangle(column, row, size - column, size - row), ((System.Drawing.Image)source).PixelFormat);
         System.Drawing.Rectangle tileBounds = new System.Drawing.Rectangle(0, 0, ((System.Drawing.Image)tile).Width, ((System.Drawing.Image)tile).Height);
         System.Drawing.Bitmap map = displacementMap.Clone(new System.Drawing.Rectangle(0, 0, ((System.Drawing.Image)displacementMap).Width, ((System.Drawing.Image)displacementMap).Height), ((System.Drawing.Image)displacementMap).PixelFormat);
         // FindColumnSpan and FindRowSpan always return null here, so columns and rows are null

@@ -61,7 +61,7 @@ internal sealed class BitmapWarper
         bool ownsImage = image == null;
         if (image == null)
             image = new Bitmap(size, size);
-        Bitmap img = image.Clone(new Rectangle(column, column, size - column, size - column), image.PixelFormat);
+        Bitmap img = image.Clone(new Rectangle(column, row, size - column, size - row), image.PixelFormat);
 
         Bitmap im2 = this.im2.Clone(new Rectangle(0, 0, this.im2.Width, this.im2.Height), this.im2.PixelFormat);
         ScanlineEdge item = GetLeftEdge(column);

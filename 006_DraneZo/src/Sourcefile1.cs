@@ -72,8 +72,14 @@ internal sealed class ColorOperatorRewriter : DraneZo.IOperatorSelector
             // indices still waiting to be removed. Indices are small positive numbers, so y - x
             // cannot overflow.
             this.indicesToRemove.Sort((int x, int y) => { return y - x; });
+            int previous = -1;
             foreach (int current in this.indicesToRemove)
             {
+                if (current == previous)
+                {
+                    continue;
+                }
+                previous = current;
                 this.operators.__ne7e0a5c7f74a9a5dfa386005(current);
             }
         }

@@ -8,6 +8,10 @@ internal static partial class CngNativeMethods
     [SecurityCritical]
     public sealed partial class SafeProviderHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
+        public SafeProviderHandle() : base(true)
+        {
+        }
+
         /// <summary>
         /// Only zero counts as invalid here, so a handle value of -1 is still released.
         /// </summary>
@@ -30,6 +34,10 @@ internal static partial class CngNativeMethods
     [SecurityCritical]
     public sealed partial class SafeKeyHandle : SafeHandleZeroOrMinusOneIsInvalid
     {
+        public SafeKeyHandle() : base(true)
+        {
+        }
+
         /// <summary>
         /// Same rule as the provider handle: only zero is invalid.
         /// </summary>

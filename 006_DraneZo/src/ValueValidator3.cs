@@ -25,7 +25,7 @@ internal sealed class ValueValidator3 : ColorValueBase
     
     public override CssValue ParseValue(Token4 token, ParseContext context)
     {
-        if (token.GetTokenType() == 13 && token.GetTokenType() == 14)
+        if (token.GetTokenType() == 13 || token.GetTokenType() == 14)
         {
             throw ErrorFactory.InvalidValue(token.ToString());
         }

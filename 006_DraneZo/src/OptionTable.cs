@@ -77,17 +77,17 @@ internal sealed class OptionTable
 					// "-password" wins over "-p" only because it comes earlier.
 					list.Add(new OptionSpec(PropertyResult.File, "-f", StringDecoder2.GetString(1580380232)));
 					list.Add(new OptionSpec(PropertyResult.Password, "-password"));
-					list.Add(new OptionSpec(PropertyResult.OutputFile, "-o", "-output-file"));
+					list.Add(new OptionSpec(PropertyResult.OutputFile, "-output-file", "-o"));
+					list.Add(new OptionSpec(PropertyResult.Debug, "-debug"));
 					list.Add(new OptionSpec(PropertyResult.Directory, "-d"));
 					list.Add(new OptionSpec(PropertyResult.Mode, "-m"));
+					list.Add(new OptionSpec(PropertyResult.Hocr, "-hocr"));
 					list.Add(new OptionSpec(PropertyResult.Help, "-h"));
 					list.Add(new OptionSpec(PropertyResult.Encoding, "-encoding"));
 					list.Add(new OptionSpec(PropertyResult.Id, "-id"));
 					list.Add(new OptionSpec(PropertyResult.Pages, "-p"));
 					list.Add(new OptionSpec(PropertyResult.Resolution, "-r"));
 					list.Add(new OptionSpec(PropertyResult.Extension, "-e"));
-					list.Add(new OptionSpec(PropertyResult.Hocr, "-hocr"));
-					list.Add(new OptionSpec(PropertyResult.Debug, "-debug"));
 					options = list;
 				}
 			}

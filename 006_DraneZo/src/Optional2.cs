@@ -39,14 +39,15 @@ internal sealed class Optional2<T>
 
     private Optional2()
     {
-        SetHasValue(true);
+        SetHasValue(false);
     }
 
     /// <summary>
-    /// Only the item is stored here; hasValue keeps whatever the field initializer leaves.
+    /// The item is stored here and hasValue is set to true.
     /// </summary>
     private Optional2(T item)
     {
         SetValue(item);
+        SetHasValue(true);
     }
 }

@@ -70,7 +70,21 @@ sealed class OrderedDictionary2<T0, T1> : IOrderedMap<T0, T1>, IDictionary<T0, T
     public KeyValuePair<T0, T1> this[int index]
     {
         get { return entries[index]; }
-        set { entries[index] = value; }
+        set
+        {
+            KeyValuePair<T0, T1> old = entries[index];
+            bool sameKey = dictionary.Comparer.Equals(old.Key, value.Key);
+            if (sameKey)
+            {
+                dictionary.Remove(old.Key);
+            }
+            dictionary.Add(value.Key, value.Value);
+            if (!sameKey)
+            {
+                dictionary.Remove(old.Key);
+            }
+            entries[index] = value;
+        }
     }
 
     public void Add(T0 key, T1 value)

@@ -75,6 +75,11 @@ internal sealed class OrderedDictionary3<TKey, TValue> : IOrderedMap<TKey, TValu
         }
         set
         {
+            KeyValuePair<TKey, TValue> old = this.list[index];
+            bool sameKey = this.dictionary.Comparer.Equals(old.Key, value.Key);
+            if (sameKey) this.dictionary.Remove(old.Key);
+            this.dictionary.Add(value.Key, value.Value);
+            if (!sameKey) this.dictionary.Remove(old.Key);
             this.list[index] = value;
         }
     }

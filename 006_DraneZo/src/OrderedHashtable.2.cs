@@ -248,8 +248,13 @@ internal sealed partial class OrderedHashtable : IDictionary, ICollection, IEnum
 
         public override int GetHashCode()
         {
-            // The hash comes from the key list instance, so views of the same table hash alike.
-            return owner.keyList.GetHashCode();
+            // The hash comes from the keys in order, so views that compare equal hash alike.
+            int hash = 0;
+            for (int i = 0; i < owner.keyList.Count; i++)
+            {
+                hash = unchecked(hash * 31 + owner.keyList[i].GetHashCode());
+            }
+            return hash;
         }
 
         public bool IsSynchronized

@@ -97,9 +97,8 @@ internal sealed class OrderedHashtable: IDictionary {
   /// for Count entries.
   /// </summary>
   public void CopyTo(Array array, Int32 index) {
-    foreach(DictionaryEntry entry in new OrderedEnumerator(this,
-        OrderedEnumerator.EnumerationMode.Both)) {
-      array.SetValue(entry, index ++);
+    foreach(object key in key_list) {
+      array.SetValue(new DictionaryEntry(key, h[key]), index ++);
     }
   }
 
@@ -168,8 +167,10 @@ internal sealed class OrderedHashtable: IDictionary {
     }
 
     public override int GetHashCode() {
-      // This hash is the list's identity hash, not one derived from the keys.
-      return d.key_list.GetHashCode();
+      // This hash is derived from the keys in order, matching Equals.
+      int hash = 17;
+      foreach (object k in d.key_list) hash = unchecked(hash * 31 + k.GetHashCode());
+      return hash;
     }
 
     public bool IsSynchronized {

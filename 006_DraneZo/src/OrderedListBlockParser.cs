@@ -33,7 +33,7 @@ internal sealed class OrderedListBlockParser : ProcessorBase3
             }
 
             var afterNumber = line.PeekChar();
-            return afterNumber == '\0' || afterNumber == ' ' || afterNumber == '\r' || afterNumber == '\n';
+            return afterNumber == '\0' || afterNumber == ' ' || afterNumber == '\t' || afterNumber == '\r' || afterNumber == '\n';
         }
     }
 

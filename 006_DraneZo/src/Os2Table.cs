@@ -96,6 +96,12 @@ sealed class Os2Table : ContentWriter
                 defaultChar = reader.ReadUInt16();
                 breakChar = reader.ReadUInt16();
                 maxContext = reader.ReadUInt16();
+                // Version 5 adds two more 16-bit fields, giving 100 bytes; they are read past here.
+                if (GetVersion() > 4)
+                {
+                    reader.ReadUInt16();
+                    reader.ReadUInt16();
+                }
             }
         }
         // Any bytes left over or missing after the fields for this version make the table invalid,

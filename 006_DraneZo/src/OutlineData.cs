@@ -172,12 +172,13 @@ internal sealed class OutlineData : DefaultFactory, ICloneable
                                 y = YCoordinates[next];
                                 path.GetItems().Add(new Transform2D((XCoordinates[previous] + 2 * XCoordinates[anchor + 1]) / 3, (YCoordinates[previous] + 2 * YCoordinates[anchor + 1]) / 3, (2 * XCoordinates[anchor + 1] + XCoordinates[next]) / 3, (2 * YCoordinates[anchor + 1] + YCoordinates[next]) / 3, x, y));
                                 break;
-                                // Two controls are treated as a cubic whose implied quadratic
-                                // controls are recovered with the factors 4/3 and -1/3.
+                                // An implied on-curve midpoint splits the run into two quadratic
+                                // pieces, each written as a cubic.
                                 case 2:
+                                path.GetItems().Add(new Transform2D((XCoordinates[previous] + 2 * XCoordinates[anchor + 1]) / 3, (YCoordinates[previous] + 2 * YCoordinates[anchor + 1]) / 3, (5 * XCoordinates[anchor + 1] + XCoordinates[anchor + 2]) / 6, (5 * YCoordinates[anchor + 1] + YCoordinates[anchor + 2]) / 6, (XCoordinates[anchor + 1] + XCoordinates[anchor + 2]) / 2, (YCoordinates[anchor + 1] + YCoordinates[anchor + 2]) / 2));
                                 x = XCoordinates[next];
                                 y = YCoordinates[next];
-                                path.GetItems().Add(new Transform2D((-XCoordinates[previous] + 4 * XCoordinates[anchor + 1]) / 3, (-YCoordinates[previous] + 4 * YCoordinates[anchor + 1]) / 3, (4 * XCoordinates[anchor + 2] - XCoordinates[next]) / 3, (4 * YCoordinates[anchor + 2] - YCoordinates[next]) / 3, XCoordinates[next], YCoordinates[next]));
+                                path.GetItems().Add(new Transform2D((XCoordinates[anchor + 1] + 5 * XCoordinates[anchor + 2]) / 6, (YCoordinates[anchor + 1] + 5 * YCoordinates[anchor + 2]) / 6, (2 * XCoordinates[anchor + 2] + XCoordinates[next]) / 3, (2 * YCoordinates[anchor + 2] + YCoordinates[next]) / 3, x, y));
                                 break;
                                 // Implied on-curve midpoints split the run into three quadratic
                                 // pieces, each written as a cubic.

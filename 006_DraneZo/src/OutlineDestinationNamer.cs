@@ -185,7 +185,7 @@ internal sealed class OutlineDestinationNamer
             {
                 flag = true;
             }
-            if (flag && !dictionary.ContainsKey(entry.GetWav().GetObjectNumber()))
+            if (flag && entry.HasWav() && !dictionary.ContainsKey(entry.GetWav().GetObjectNumber()))
             {
                 dictionary.Add(entry.GetWav().GetObjectNumber(), word);
             }

@@ -63,9 +63,10 @@ internal sealed class OutputFilter: ContentNodeBase, IListOperations, ILayoutNod
 		return parentNode;
 	}
 	public override bool IsDirty() {
-		return false;
+		return dirty;
 	}
 	public override void SetDirty(bool value) {
+		dirty = value;
 	}
 	public override bool HasChild(int index) {
 		return false;
@@ -187,4 +188,5 @@ internal sealed class OutputFilter: ContentNodeBase, IListOperations, ILayoutNod
 	private int totalWeight;
 	private ILayoutNode2 parentNode;
 	private IListOperations child;
+	private bool dirty;
 }

@@ -52,7 +52,7 @@ internal sealed class OutputPathResolver : TextEncoderBase
         if (matchIndex == minSize
             && parentUnits.Count == childUnits.Count)
         {
-            return appliance ? string.Empty : childUnits[childUnits.Count - 1].ToString();
+            return appliance || childUnits.Count == 0 ? string.Empty : childUnits[childUnits.Count - 1].ToString();
         }
         // The parent's last unit gets no step string.
         for (index = matchIndex; index < parentUnits.Count - 1; index++)
@@ -64,7 +64,7 @@ internal sealed class OutputPathResolver : TextEncoderBase
             modification.Append(childUnits[childIndex]?.ToString() + StringTable2.GetString(734831458));
         }
         // Drops the final character, the separator appended after the last child unit.
-        var returnValue = modification.ToString(0, modification.Length - 1);
+        var returnValue = modification.Length > 0 ? modification.ToString(0, modification.Length - 1) : string.Empty;
         StringBuilderPool.Release(modification);
         return returnValue;
     }

@@ -33,11 +33,11 @@ internal sealed class OutputWriter : IRepository2<ResizableBox>, IBoundedCounter
         if (format == Aspose.Doc.wordcore.DocFormat.DocX && !string.IsNullOrEmpty(doc.afwp()))
         {
             var fileInfo = new FileInfo(doc.afwp());
-            doc_.afws(!string.IsNullOrEmpty(fileInfo.Name) ? fileInfo.Name : Path.Combine(fileInfo.DirectoryName, string.Format(StringTable5.Lookup(-844714464), Environment.TickCount, System.Threading.Thread.CurrentThread.ManagedThreadId)));
+            doc_.afws(!string.IsNullOrEmpty(fileInfo.Name) ? fileInfo.FullName : Path.Combine(fileInfo.DirectoryName, string.Format(StringTable5.Lookup(-844714464), Environment.TickCount, System.Threading.Thread.CurrentThread.ManagedThreadId)));
             doc_.afwu(File.Open(doc_.afwr(), FileMode.Create));
         }
 
-        // If setup throws, the temporary file is removed and the constructor still returns.
+        // If setup throws, the temporary file is removed and the exception is rethrown.
         try
         {
             doc.afwg().bsdy(doc_.afwg().bsdo());
@@ -55,6 +55,7 @@ internal sealed class OutputWriter : IRepository2<ResizableBox>, IBoundedCounter
         catch (Exception)
         {
             DeleteTempFile();
+            throw;
         }
     }
 
@@ -151,11 +152,11 @@ internal sealed class OutputWriter : IRepository2<ResizableBox>, IBoundedCounter
     /// <summary>
     /// The check outside the lock is a fast path. The check is repeated inside because another
     /// thread may have incremented activeCount in between. With a limit of 1, acquisition succeeds
-    /// while activeCount is 0 or 1.
+    /// only while activeCount is 0.
     /// </summary>
     private bool TryAcquire()
     {
-        if (activeCount > GetCount())
+        if (activeCount >= GetCount())
         {
             return false;
         }
@@ -167,7 +168,7 @@ internal sealed class OutputWriter : IRepository2<ResizableBox>, IBoundedCounter
                 var monitor = syncRoot;
                 lock (monitor)
                 {
-                    if (activeCount > GetCount())
+                    if (activeCount >= GetCount())
                     {
                         return false;
                     }
@@ -209,6 +210,7 @@ internal sealed class OutputWriter : IRepository2<ResizableBox>, IBoundedCounter
         renderer.__n2f0d4051e7efebab999f3a15();
         renderer.Dispose();
         dispatcher.ReleaseThreadContext();
+        DeleteTempFile();
 
         disposed = true;
     }

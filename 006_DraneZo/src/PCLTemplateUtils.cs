@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using Aspose.Pcl.Creader.Attr;
@@ -67,9 +68,9 @@ internal sealed class FontTagHandler : ParserBase2 {
         if (match.Success) {
             string width = match.Groups[1].Value;
             string height = match.Groups[2].Value;
-            // Group 1 is the width and group 2 the height. float.Parse uses the current culture,
-            // so the decimal separator follows the thread culture.
-            return new SizeF(float.Parse(width), float.Parse(height));
+            // Group 1 is the width and group 2 the height. float.Parse uses the invariant culture,
+            // so the decimal separator does not depend on the thread culture.
+            return new SizeF(float.Parse(width, CultureInfo.InvariantCulture), float.Parse(height, CultureInfo.InvariantCulture));
         }
 
         return new SizeF(0.0f, 0.0f);

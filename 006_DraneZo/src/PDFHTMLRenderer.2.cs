@@ -666,7 +666,7 @@ internal sealed class PageRenderer8
 
         if (yGreater && xGreater)
         {
-            if (xf > 0.2 && yf < 0.3)
+            if (xf > 0.2 && xf <= 0.5 && yf < 0.3)
             {
                 pic.SetPixel((int)x2, (int)y2);
             }

@@ -326,7 +326,7 @@ internal sealed class MaskRenderer
             var convert = context.GetLayout().__n284e8decb7265d19e9efcd8f(maskElement).GetPropertyCssValue(StringTable5.Lookup(-844954384)).Equals(Registry6.Defaults.eobo);
             var maskSurface = new ImageSurface(bounds, new Dimensions2(0, 0, bitmap.Width, bitmap.Height), bitmap, false);
             maskSurface.cuas(convert);
-            var content = BitmapHelper.RenderPage(bounds, context, session, width, width, false, ctm, cancellationToken);
+            var content = BitmapHelper.RenderPage(bounds, context, session, width, height, false, ctm, cancellationToken);
             var result = new ImageSurface(bounds);
             var colorMatrix = dmo.bcjw(null, 4);
             // The fifth entry stays 1 for every pixel. Only the first four are overwritten per
@@ -454,9 +454,9 @@ internal sealed class CertificateCollection
     internal CertificateCollection(System.IO.Stream stream, string password)
         : this(password)
     {
-        // Rewinding lets a stream that was already read from still be loaded whole, since the byte
-        // count below is taken from Length. A non-seekable stream is read from its current
-        // position.
+        // Rewinding lets a stream that was already read from still be loaded whole, since the bytes
+        // below are read from the current position to the end. A non-seekable stream is read from
+        // its current position.
         if (stream.CanSeek)
             stream.Seek(0L, System.IO.SeekOrigin.Begin);
         var certificate = LoadCertificate(stream, password);
@@ -620,9 +620,9 @@ internal sealed class CertificateCollection
 
     private System.Security.Cryptography.X509Certificates.X509Certificate2 LoadCertificate(System.IO.Stream stream, string password)
     {
-        var length = (int)stream.Length;
-        var array = new byte[length];
-        stream.Read(array, 0, length);
+        using var memory = new System.IO.MemoryStream();
+        stream.CopyTo(memory);
+        var array = memory.ToArray();
         return this.LoadCertificate(array, password);
     }
 

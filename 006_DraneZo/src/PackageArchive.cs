@@ -104,7 +104,7 @@ internal sealed class PackageArchive : FileTree {
 
             // The prefix is only stripped when at least one character of name would remain after
             // it.
-            if ((i > 0) && (i < filePath.Length - 1)){
+            if ((i > 0) && (i < filePath.Length)){
                 fileName = filePath.Substring(i);
             }
             else{

@@ -68,7 +68,11 @@ internal abstract class PackageBuilderBase
             // seekable and must report its length.
             data = new byte[source.GetStream().Length];
             source.GetStream().Seek(0L, SeekOrigin.Begin);
-            source.GetStream().Read(data, 0, data.Length);
+            int total = 0, count;
+            while (total < data.Length && (count = source.GetStream().Read(data, total, data.Length - total)) > 0)
+            {
+                total += count;
+            }
             // Normalization runs before naming, so the generated extension matches the normalized
             // bytes rather than the input bytes.
             data = NormalizeImageBytes(data);

@@ -90,7 +90,6 @@ internal sealed class PackageDocument : rhe
     {
         var writer = new ytf(outputStream, true);
         writer.gdxi().WriteStartDocument(true);
-        writer.gdxi().WriteProcessingInstruction("xml", "version=\"1.0\"");
         writer.gdxl("FONTSMAP");
         writer.gdxt("xmlns:foo", "FOO");
         foreach (edm font in ehsc())

@@ -59,10 +59,16 @@ internal sealed partial class PackageDocument : ReportBuilder
 		if (inputString != null)
 		{
 			FileStreamWrapper input = FileHelper.OpenRead(inputString, default(OptionalValue<bool>));
-			entries = ZipArchiveReader.Parse(input);
-			// The file stream is released right after parsing, so entries must not depend on
-			// reading from it later.
-			input.__n76f86f6dfd3c3732cdecb2c3();
+			try
+			{
+				entries = ZipArchiveReader.Parse(input);
+			}
+			finally
+			{
+				// The file stream is released right after parsing, so entries must not depend on
+				// reading from it later.
+				input.__n76f86f6dfd3c3732cdecb2c3();
+			}
 		}
 		else if (toUnicode != null)
 		{
@@ -206,7 +212,11 @@ internal sealed partial class PackageDocument : ReportBuilder
 			case 1236534218:
 				// Missing trailing arguments are passed as null, so a call with no arguments loads
 				// nothing.
-				LoadFrom(StringOps.ahhb(args.Length != 0 ? args[0] : null), (ByteBuffer)(args.Length > 1 ? args[1] : null), (ItemCollection22)(args.Length > 2 ? args[2] : null));
+				string loadPath = StringOps.ahhb(args.Length != 0 ? args[0] : null);
+				ByteBuffer loadBuffer = (ByteBuffer)(args.Length > 1 ? args[1] : null);
+				ItemCollection22 loadItems = (ItemCollection22)(args.Length > 2 ? args[2] : null);
+				if (loadPath != null || loadBuffer != null || loadItems != null)
+					LoadFrom(loadPath, loadBuffer, loadItems);
 				return null;
 
 			case 1238895540:

@@ -328,7 +328,7 @@ internal sealed class PackageWriter
 		XmlTextWriter props_writer = new XmlTextWriter(doc_props_core.bjon(), System.Text.Encoding.UTF8);
 		props_writer.Formatting = Formatting.None;
 		props_writer.WriteStartDocument();
-		props_writer.WriteStartElement("cp", "coreProperties");
+		props_writer.WriteStartElement("cp", "coreProperties", "coreProperties");
 		props_writer.WriteStartElement("dc", "creator", "coreProperties");
 		props_writer.WriteString(Environment.UserName);
 		props_writer.WriteEndElement();
@@ -339,7 +339,7 @@ internal sealed class PackageWriter
 		props_writer.WriteString("1");
 		props_writer.WriteEndElement();
 		// Read once, so created and modified always carry the same value.
-		DateTime date_now = DateTime.Now;
+		DateTime date_now = DateTime.UtcNow;
 		props_writer.WriteStartElement("dcterms", "created", "coreProperties");
 		props_writer.WriteAttributeString("xsi", "type", "http://www.w3.org/2001/XMLSchema-instance", "dcterms:W3CDTF");
 		props_writer.WriteString(date_now.ToString("yyyy-MM-ddTHH:mm:ssZ"));

@@ -30,12 +30,13 @@ internal sealed partial class PackedBitsConverter : IndexedBitUnpacker
             srcIndex = srcOffset + cqqa * row;
             destIndex = row * dstStride + dstOffset;
             slot = destXOffset;
+            bhdi = 0;
             for (column = 0; column < destX; column++)
             {
                 value = src[srcIndex++];
                 var shifted = (byte)(crbe[(int)value] >> shift * slot);
-                // bhdi is a field, so a partial byte not flushed at row end carries over into the
-                // next row.
+                // bhdi is a field, so it is cleared at the start of each row to keep a partial
+                // byte from carrying over into the next row.
                 bhdi |= shifted;
                 slot++;
                 if (slot == srcInc)

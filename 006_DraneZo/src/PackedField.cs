@@ -50,8 +50,8 @@ internal sealed class PackedField : PackedBase
 	protected override int ToInt()
 	{
 		// Packs high above the low seven bits and shifts left once so bit 0 is always clear; low
-		// 5, high 2 gives (0x205) << 1 = 0x40A.
-		return (this.high << 8 | this.GetLow()) << 1;
+		// 5, high 2 gives (0x105) << 1 = 0x20A.
+		return (this.high << 7 | this.GetLow()) << 1;
 	}
 
 	/// <summary>

@@ -41,9 +41,9 @@ internal sealed class PaddingBox
         // Padding is applied to content, not to the margin box, so outer is the larger of the two
         // expansions rather than their sum.
         outer = RectangleF.Union(RectangleF.Union(content, padded), rectPD);
-        if ("padding-box".Equals(inside)) { selected = content; }
+        if ("padding-box".Equals(inside)) { selected = rectPD; }
         else if ("border".Equals(inside)) { selected = padded; }
-        else if ("content".Equals(inside) || string.IsNullOrEmpty(inside)) { selected = outer; }
+        else if ("content".Equals(inside) || string.IsNullOrEmpty(inside)) { selected = content; }
         else { throw new ArgumentException(string.Format("Bad inside property: \"{0}\"", inside)); }
     }
     

@@ -44,6 +44,7 @@ internal sealed class Page2 : CommonSharedDictionaryObject<LinkedDictionary, Rec
     }
     public override void ApplyItems()
     {
+        if (_dictionary == null) return;
         _array.get().Add((LinkedDictionary)_dictionary.Clone());
     }
 

@@ -565,8 +565,8 @@ internal sealed class PageBoxes : PageBoxBase
 	}
 
 	/// <summary>
-	/// Creates the entry when none exists. For an array it passes Count - 1; for a single value it
-	/// passes index 0.
+	/// Creates the entry when none exists. For an array it passes Count - 1 (at least 0); for a
+	/// single value it passes index 0.
 	/// </summary>
 	public void AddContentsEntry(IChannelState entry)
 	{
@@ -576,7 +576,7 @@ internal sealed class PageBoxes : PageBoxBase
 		}
 		else if (Contents().HasSdl())
 		{
-			InsertContentsEntry(Contents().GetSdl().GetCount() - 1, entry);
+			InsertContentsEntry(System.Math.Max(0, Contents().GetSdl().GetCount() - 1), entry);
 		}
 		else
 		{
@@ -612,7 +612,10 @@ internal sealed class PageBoxes : PageBoxBase
 		{
 			IChannelState existing = GetPageDictionary().GetChild(StringDecoder2.GetString(1580249440)).GetWav();
 			GetPageDictionary().GetContext().Register(existing);
-			GetPageDictionary().AddChild(StringDecoder2.GetString(1580249440), (IStreamObject)entry);
+			IMutableNodeList list = PdfObjectFactory.CreateArray((DocumentContext)GetPageDictionary());
+			list.Add((IStreamObject)existing);
+			list.Add((IStreamObject)entry);
+			GetPageDictionary().AddChild(StringDecoder2.GetString(1580249440), (IStreamObject)list);
 		}
 		else
 		{

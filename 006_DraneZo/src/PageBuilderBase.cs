@@ -75,7 +75,7 @@ internal abstract class PageBuilderBase : IndexedItem6
 	protected string FormatLabel(TextFont font, ColorValue9 color)
 	{
 		FontBase2 fontObject = context.GetFontManager().GetFont(font);
-		return string.Format("{0}\n{1}", PdfWriter2.ColorToString(color), fontObject.GetName(), PdfWriter2.FloatToString(font.GetSize()));
+		return string.Format("{0}\n/{1} {2} Tf", PdfWriter2.ColorToString(color), fontObject.GetName(), PdfWriter2.FloatToString(font.GetSize()));
 	}
 
 	/// <summary>
@@ -169,18 +169,18 @@ internal abstract class PageBuilderBase : IndexedItem6
 
 	protected static void WriteNamedRef(PdfWriter2 writer, string text, SubsetFontObject font)
 	{
-		writer.WriteRaw(" <");
+		writer.WriteRaw(" (");
 		font.WriteCharCodes(text, writer);
-		writer.WriteRaw(">Tj");
+		writer.WriteRaw(")Tj");
 	}
 
 	protected static void WriteNamedGroup(PdfWriter2 writer, string text, FilteredTextWriter font)
 	{
-		writer.WriteRaw(" <");
+		writer.WriteRaw(" (");
 		// The text is recorded with the font before it is written out.
 		font.Include(text);
-		writer.WriteRaw(text);
-		writer.WriteRaw(">Tj");
+		writer.WriteEscapedString(text);
+		writer.WriteRaw(")Tj");
 	}
 
 	private bool HasFlags()

@@ -185,8 +185,7 @@ internal sealed partial class PageCache : ModelBase, IStoreEntries, Host, IPdfVa
     }
 
     /// <summary>
-    /// Outside Type3 the entry is treated as required, and GetEntry would return null on a missing
-    /// entry.
+    /// Outside Type3 a missing entry also yields null, through the resolved value.
     /// </summary>
     public IContentValue Spacing() {
         if (context.Parent().GetResolvedName() == @"Type3") {
@@ -196,7 +195,12 @@ internal sealed partial class PageCache : ModelBase, IStoreEntries, Host, IPdfVa
                 return null;
             }
         }
-        return GetEntry(@"T*Ts").GetBaseValue();
+        IPdfValue res = GetEntry(@"T*Ts");
+
+        if (res == null) {
+            return null;
+        }
+        return res.GetBaseValue();
     }
 
     public IContentValue Preview() {

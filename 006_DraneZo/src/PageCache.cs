@@ -86,9 +86,8 @@ internal sealed class PageCache
 
     internal void Clear()
     {
-        if (entries == null)
-            return;
-        entries.Clear();
+        if (entries != null)
+            entries.Clear();
         currentEntry = null;
     }
 
@@ -130,7 +129,7 @@ internal sealed class PageCache
         if (entries != null && entries.ContainsKey(id))
             entries[id].SetEnabled(enabled);
         else if (selectedId == id && currentEntry != null)
-            currentEntry.SetEnabled(false);
+            currentEntry.SetEnabled(enabled);
     }
 
     private sealed class Entry

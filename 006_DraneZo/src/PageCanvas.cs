@@ -286,7 +286,7 @@ internal sealed class PageCanvas : DrawingElement, IBorderSettings
 		offset = GetResource(StringTable5.Lookup(-845046351));
 		if ((offset.Y != 0 || offset.X != 0))
 		{
-			offset = ColorConverter2.FitOffset(GetResource(StringTable5.Lookup(-845046351)), stretch);
+			offset = ColorConverter2.FitOffset(GetResource(StringTable5.Lookup(-845046351)), GetString(PageFormatKey));
 			defaultWidth = offset.Y;
 			defaultHeight = offset.X;
 		}
@@ -443,7 +443,7 @@ internal sealed class PageCanvas : DrawingElement, IBorderSettings
 	/// </summary>
 	internal void PopGroup()
 	{
-		if (groupDepth <= 0)
+		if (groupStack.Count <= 0)
 		{
 			Console.Error.WriteLine(StringTable5.Lookup(-845046030));
 			return;
@@ -507,7 +507,9 @@ internal sealed class PageCanvas : DrawingElement, IBorderSettings
 
 	internal override void DrawImage2(Bitmap img, Matrix matrix, Color fillColor) {
 		ImageElement5 oat = CreateImage(img);
-		DrawImage(oat, matrix);
+		if (oat != null) {
+			DrawImage(oat, matrix);
+		}
 	}
 
 	private ImageElement5 CreateImage(Bitmap img) {
@@ -544,11 +546,12 @@ internal sealed class PageCanvas : DrawingElement, IBorderSettings
 			throw new IOException(typeof (PageCanvas).ToString() + StringTable5.Lookup(-845046109) + format.ToString() + StringTable5.Lookup(-845045948));
 		}
 		
-		EncoderParameters eps = new EncoderParameters(1);
-		// Quality is the only encoder parameter passed, whatever the format.
-		EncoderParameter ep0 = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 100L);
-		eps.Param[0] = ep0;
-		image.Save(stream, cInfo, eps);
+		using (EncoderParameters eps = new EncoderParameters(1)) {
+			// Quality is the only encoder parameter passed, whatever the format.
+			EncoderParameter ep0 = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 100L);
+			eps.Param[0] = ep0;
+			image.Save(stream, cInfo, eps);
+		}
 	}
 
 	/// <summary>
@@ -1209,7 +1212,7 @@ internal sealed class PageCanvas : DrawingElement, IBorderSettings
 	/// <summary>
 	/// Container indent
 	/// </summary>
-	private static int groupDepth;
+	private int groupDepth;
 	
 	/// <summary>
 	///  Cached image encoders

@@ -19,6 +19,8 @@ private int graphicsStateDepth;
 
 private int colorSpaceDepth;
 
+private Stack<int> colorSpaceDepths = new Stack<int>();
+
 private ColorResolver2 colorResolver = new ColorResolver2();
 
 private Dictionary<string, IImageProcessor> colorSpaceCache = new Dictionary<string, IImageProcessor>();
@@ -32,6 +34,7 @@ public PageColorNormalizer()
 private void Reset()
 {
 colorSpaces.Clear();
+colorSpaceDepths.Clear();
 graphicsStateDepth = 0;
 colorSpaceDepth = 0;
 colorResolver = new ColorResolver2();
@@ -272,7 +275,7 @@ return;
 }
 // Same per-resource-dictionary cache rule as for content resources; nested forms recurse with
 // their own guard against repeats and cycles.
-colorSpaceCache.Clear();
+Reset();
 processedObjects.Add(form.hmso.__n36ed031f86baed71a7a0b0b7());
 NormalizeOperators(form.Contents, form.Resources.hknx());
 NormalizeImages(form.Resources.Images);
@@ -404,13 +407,13 @@ graphicsStateDepth++;
 else if (item is DraneZo.Operators.GRestore)
 {
 graphicsStateDepth--;
-// A restore that pops below the level where a color space was set drops that space. Only one pop
-// happens, and depth resets to 0.
-if (colorSpaceDepth > graphicsStateDepth)
+// A restore drops every color space that was set above the restored level.
+while (colorSpaces.Count > 0 && colorSpaceDepths.Peek() > graphicsStateDepth)
 {
-colorSpaceDepth = 0;
 colorSpaces.Pop();
+colorSpaceDepths.Pop();
 }
+colorSpaceDepth = colorSpaceDepths.Count > 0 ? colorSpaceDepths.Peek() : 0;
 }
 if (PageColorAnalyzer.IsColorSettingOperator(item))
 {
@@ -426,7 +429,7 @@ if (op is DraneZo.Operators.SetAdvancedColorStroke setAdvancedColorStroke)
 {
 // With a tracked color space the components are resolved through it to one gray value; otherwise
 // they are classified directly and only RGB or gray inputs are rewritten.
-if (colorSpaces.Count > 0 && setAdvancedColorStroke.Color.Length != 0)
+if (colorSpaces.Count > 0 && colorSpaces.Peek() != null && setAdvancedColorStroke.Color.Length != 0)
 {
 double num = ConvertToGray(setAdvancedColorStroke.Color);
 operators[setAdvancedColorStroke.Index] = new DraneZo.Operators.SetAdvancedColorStroke(num, null);
@@ -445,10 +448,13 @@ if (setColorSpace != null || setColorSpaceStroke != null)
 {
 string text = ((setColorSpace == null) ? setColorSpaceStroke.Name : setColorSpace.Name);
 INamedValueMap colorSpaceMap = resources.GetBaseTarget();
-// Names absent from the resource color-space map are ignored and push nothing, so later color
+// Names absent from the resource color-space map push no resolved space (null), so later color
 // operators fall back to direct classification.
 if (colorSpaceMap == null || !colorSpaceMap.ContainsKey(text))
 {
+colorSpaceDepth = graphicsStateDepth;
+colorSpaceDepths.Push(graphicsStateDepth);
+colorSpaces.Push(null);
 return;
 }
 IImageProcessor colorSpace;
@@ -470,12 +476,13 @@ colorSpaceMap.AddChild(text, (IStreamObject)name);
 }
 }
 colorSpaceDepth = graphicsStateDepth;
-// A null space can be pushed when resolution fails; ConvertToGray would then receive null.
+colorSpaceDepths.Push(graphicsStateDepth);
+// A null space can be pushed when resolution fails; later color operators then fall back to direct classification.
 colorSpaces.Push(colorSpace);
 }
 else if (op is DraneZo.Operators.SetAdvancedColor setAdvancedColor)
 {
-if (colorSpaces.Count > 0 && setAdvancedColor.Color.Length != 0)
+if (colorSpaces.Count > 0 && colorSpaces.Peek() != null && setAdvancedColor.Color.Length != 0)
 {
 double num3 = ConvertToGray(setAdvancedColor.Color);
 operators[setAdvancedColor.Index] = new DraneZo.Operators.SetAdvancedColor(num3, null);
@@ -507,7 +514,7 @@ operators[((DraneZo.Operators.SetRGBColor)op).Index] = new DraneZo.Operators.Set
 }
 else if (op is DraneZo.Operators.SetColor setColor)
 {
-if (colorSpaces.Count > 0 && setColor.Color.Length != 0)
+if (colorSpaces.Count > 0 && colorSpaces.Peek() != null && setColor.Color.Length != 0)
 {
 double num5 = ConvertToGray(setColor.Color);
 operators[setColor.Index] = new DraneZo.Operators.SetColor(num5);
@@ -521,7 +528,7 @@ operators[setColor.Index] = new DraneZo.Operators.SetColor(num6.Value, num6.Valu
 }
 else if (op is DraneZo.Operators.SetColorStroke setColorStroke)
 {
-if (colorSpaces.Count > 0 && setColorStroke.Color.Length != 0)
+if (colorSpaces.Count > 0 && colorSpaces.Peek() != null && setColorStroke.Color.Length != 0)
 {
 double num7 = ConvertToGray(setColorStroke.Color);
 operators[setColorStroke.Index] = new DraneZo.Operators.SetColorStroke(num7);

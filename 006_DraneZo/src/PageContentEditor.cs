@@ -200,11 +200,14 @@ internal sealed class PageContentEditor
 		    if (data != null)
 			    cStream.Write(data, 0, data.Length);
 
-		    Stream stream = contents.GetAbma().Source().GetReadStream();
-		    byte[] buf = new byte[1024];
-		    int read = 0;
-		    while ((read = stream.Read(buf, 0, buf.Length)) > 0)
-			    cStream.Write(buf, 0, read);
+		    using (IStreamSession session = contents.GetAbma().Source())
+		    using (Stream stream = session.GetReadStream())
+		    {
+			    byte[] buf = new byte[1024];
+			    int read = 0;
+			    while ((read = stream.Read(buf, 0, buf.Length)) > 0)
+				    cStream.Write(buf, 0, read);
+		    }
 
 		    data = GetFooterCommonOpsData();
 		    if (data != null)
@@ -331,6 +334,7 @@ internal sealed class PageContentEditor
 		byte[] encoded = codec.Encode(resStream.ToArray(), null);
 		MemoryStream output = new MemoryStream();
 		output.Write(encoded, 0, encoded.Length);
+		output.Seek(0, SeekOrigin.Begin);
 		target.Source().Write(filter, parameters, output);
 
 		parts.Clear();

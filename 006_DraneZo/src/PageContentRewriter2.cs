@@ -297,7 +297,10 @@ internal sealed partial class PageContentRewriter2
         public override void Visit(ClosePathStroke op)
         {
             HandleStroke();
-            VisitPaint();
+            if (GetCurrentState().GetFillOpacity() >= owner.opacityThreshold)
+            {
+                VisitPaint();
+            }
         }
 
         public override void Visit(SelectFont op)
@@ -558,20 +561,17 @@ internal sealed partial class PageContentRewriter2
                 SetCurrentRect(null);
                 return;
             }
-            // State is saved only when the form has a matrix. Without one, the form's contents run
-            // on, and may change, the current state directly.
+            // State is saved around every form, so the form's contents cannot change the state
+            // seen after it.
+            owner.stateStack.Push(GetCurrentState().Clone());
             if (form.Matrix != null)
             {
-                owner.stateStack.Push(GetCurrentState().Clone());
                 GetCurrentState().ConcatMatrix(form.Matrix);
             }
             // The form itself is passed as the context, so operator positions marked inside it
             // refer to the form's own content stream.
             owner.ProcessContents(form.Contents, form.GetResources(), GetCurrentState().GetStrokeOpacity(), form);
-            if (form.Matrix != null)
-            {
-                SetCurrentState(owner.stateStack.Pop());
-            }
+            SetCurrentState(owner.stateStack.Pop());
         }
 
         public override void Visit(ConcatenateMatrix op)
@@ -2110,7 +2110,10 @@ internal sealed partial class PageContentRewriter2
         {
             operatorsToRemove[context] = new List<int>();
         }
-        operatorsToRemove[context].Add(index);
+        if (!operatorsToRemove[context].Contains(index))
+        {
+            operatorsToRemove[context].Add(index);
+        }
     }
 
     /// <summary>

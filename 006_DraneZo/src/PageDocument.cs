@@ -28,7 +28,7 @@ internal sealed partial class PageDocument : XpsModelBaseContainer, IDisposable
     public PageDocument(string path, LoadOptions options)
     {
         bindings = new Dictionary<LocalizedLayoutItem, FieldNode>();
-        using (FileStream inputStream = new FileStream(path, FileMode.Open))
+        using (FileStream inputStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
         {
             Init(inputStream, options);
         }
@@ -377,6 +377,7 @@ internal sealed partial class PageDocument : XpsModelBaseContainer, IDisposable
                 RemoveItem(1);
                 pageCount++;
             }
+            doc.Dispose();
         }
 
         new XpsRenderer(this, target, source).Execute();
@@ -406,6 +407,7 @@ internal sealed partial class PageDocument : XpsModelBaseContainer, IDisposable
                 }
                 RemoveItem(1);
             }
+            doc.Dispose();
         }
         SaveToStream(outputStream);
     }

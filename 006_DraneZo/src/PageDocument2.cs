@@ -65,7 +65,7 @@ internal sealed partial class PageDocument2 : AppearanceProvider
 
         if (this.stream == null || this.stream.Length == 0)
         {
-            new ArgumentException($"Can't find the file with path {this.resolvedPath}");
+            throw new ArgumentException($"Can't find the file with path {this.resolvedPath}");
         }
 
         // A backslash is looked for first, then a slash. For example "/Documents/1/Pages/1.fpage"
@@ -124,7 +124,7 @@ internal sealed partial class PageDocument2 : AppearanceProvider
             }
         }
 
-        resolvedPath = Path.GetDirectoryName(currentFile).Replace('\\', '/') + resolvedPath;
+        resolvedPath = Path.GetDirectoryName(currentFile).Replace('\\', '/') + XpsParsingHelpers.ResolvePartName(sourcePath);
         stream = defaultDoc.OpenResourceStream(resolvedPath, null);
 
     }

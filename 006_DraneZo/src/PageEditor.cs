@@ -501,7 +501,7 @@ internal sealed class PageEditor : IGraphicsContext3
             pointF = this.shape.GetSize();
             float x2 = pointF.X;
             this.shape.Close();
-            this.FillGap(x, x2, absolute);
+            this.FillGap(x, x2, true);
         }
         else if (absolute)
         {
@@ -540,7 +540,7 @@ internal sealed class PageEditor : IGraphicsContext3
 
     public void ClosePath()
     {
-        if (this.currentStyle == null)
+        if (this.currentStyle == null || this.currentItem == null)
         {
             PageGeometry.OffsetItemByCount(this.shape, 1);
             return;
@@ -1020,7 +1020,7 @@ internal sealed class PageEditor : IGraphicsContext3
 
     public void SetMarginTop(int key)
     {
-        this.stateMap.Add(key, this.colorState);
+        this.stateMap[key] = this.colorState;
     }
 
     public void PushState()

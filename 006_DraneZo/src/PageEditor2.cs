@@ -192,6 +192,7 @@ internal sealed class PageEditor2 : RenderSession<DataSession.EditorStateBase, D
             if (clip != null)
             {
                 exporter.GetPageRenderer().WriteBookmark(clip.Item1, PeekFrame(), clip.Item2);
+                clipStack.Push(clip);
             }
         }
     }

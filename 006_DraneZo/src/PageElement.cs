@@ -153,7 +153,7 @@ internal sealed class PageElement : DrawingSurfaceWrapper<PageElement.ElementSta
             }
             else
             {
-                GetContext().SetClipRect(_dirtyTracker.GetDirtyRegion());
+                GetContext().SetClipRect(clipRect);
             }
 
         }

@@ -26,6 +26,7 @@ internal sealed class PageExporter : GraphicElement3, ITextPlacement, ISuspendab
   protected internal PageExporter(PageExporter other) : base(other)
   {
     renderer = new PageRenderer2(other.renderer);
+    lastPageOnly = other.lastPageOnly;
   }
 
   internal Stream GetOutputStream()

@@ -53,7 +53,7 @@ internal sealed class PageFontTracker
     Stack<FontProgram> fontStack = new Stack<FontProgram>();
     fontStack.Push((FontProgram) null);
     FontProgram currentFont = (FontProgram) null;
-    for (int index = 1; index < contents.Count; ++index)
+    for (int index = 1; index <= contents.Count; ++index)
     {
       Operator operator1 = contents[index];
       if (operator1 is GSave)
@@ -88,8 +88,10 @@ internal sealed class PageFontTracker
     IAnnotationCollection source = FontLookup.ajhd(font, out mapping);
     if (source == null || source.GetFirstAnnotation() == null)
       return;
-    // The count goes up once per registration, so one font listed in several resource sets is
-    // counted each time.
+    if (this._fontFileByFont.ContainsKey(font.GetStartIndex()))
+      return;
+    // The count goes up once per font, so one font listed in several resource sets is
+    // counted only once.
     if (this._fontFileCounts.ContainsKey(source.GetFirstAnnotation().GetStartIndex()))
       this._fontFileCounts[source.GetFirstAnnotation().GetStartIndex()] = this._fontFileCounts[source.GetFirstAnnotation().GetStartIndex()] + 1;
     else

@@ -332,7 +332,7 @@ internal sealed class PageGeometry
                 shape.SetOpacity(shape.GetRotation() + shape.GetIndex() * LineSpacingFactor(shape.GetHeight()));
                 break;
             case 270:
-                shape.SetOpacity(shape.GetScale() + shape.GetLayer() * LineSpacingFactor(shape.GetHeight()));
+                shape.SetOpacity(shape.GetScale() + shape.GetLayer() * TextHeightFactor(shape.GetWidth()));
                 break;
         }
     }
@@ -747,13 +747,12 @@ internal sealed class PageGeometry
         float scaleX = canvas.GetOpacity2() * styleSheet.GetLayout().GetScaleX();
         float scaleY = canvas.GetOpacity2() * styleSheet.GetLayout().GetScaleY();
         float y = start.Y + ScaleByCosine(angle + 90f, dx * scaleX) + ScaleBySine(angle + 90f, dy * scaleY);
-        float x = start.X + ScaleBySine(angle + 90f, dx * scaleX) + ScaleByCosine(angle + 90f, dy * scaleY);
+        float x = start.X + ScaleBySine(angle + 90f, dx * scaleX) - ScaleByCosine(angle + 90f, dy * scaleY);
         return new PointF(x, y);
     }
 
     /// <summary>
-    /// Same as ComputeRotatedPoint, except dy is negated only inside the Y sum. The X sum still
-    /// adds dy unnegated.
+    /// Same as ComputeRotatedPoint with dy negated.
     /// </summary>
     public static PointF ComputeRotatedPointNegated(Canvas4 canvas, IStyleSheet styleSheet, float dx, float dy)
     {
@@ -860,7 +859,7 @@ internal sealed class PageGeometry
                 break;
             case 90:
                 zone.X = point.X;
-                zone.Y = point.Y - area.Width + tolerance;
+                zone.Y = point.Y - area.Width - tolerance;
                 zone.Width = length;
                 zone.Height = 2f * tolerance;
                 break;
@@ -899,7 +898,7 @@ internal sealed class PageGeometry
                 break;
             case 90:
                 zone.X = point.X;
-                zone.Y = point.Y - area.Width + tolerance;
+                zone.Y = point.Y - area.Width - tolerance;
                 zone.Width = length;
                 zone.Height = 2f * tolerance;
                 break;

@@ -127,9 +127,9 @@ sealed class PageGraphicsState : PathValue {
             base.SetTransform(matrix);
             return;
         }
-        // Otherwise work happens only when a current transform exists that reports identity and
-        // not invertible; in every other case the call changes nothing.
-        if (base.__nefe1c7809f357e67b0839da3() != null && !base.__nefe1c7809f357e67b0839da3().IsInvertible() && base.__nefe1c7809f357e67b0839da3().IsIdentity()) {
+        // Otherwise work happens only when a current transform exists that is not identity and is
+        // invertible; in every other case the call changes nothing.
+        if (base.__nefe1c7809f357e67b0839da3() != null && !base.__nefe1c7809f357e67b0839da3().IsIdentity() && base.__nefe1c7809f357e67b0839da3().IsInvertible()) {
             base.__nefe1c7809f357e67b0839da3().Invert();
             // The inverse of the current transform is written before the flip.
             var values = base.__nefe1c7809f357e67b0839da3().__nbbab0e82345cd3328f7d1545();

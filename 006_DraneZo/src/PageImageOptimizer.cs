@@ -96,9 +96,15 @@ internal sealed class PageImageOptimizer
         Graphics gr = Graphics.FromImage(newImage);
         gr.InterpolationMode = InterpolationMode.Bicubic;
         gr.DrawImage(image, 0f, 0f, (float)width, (float)height);
+        gr.Dispose();
 
         if (image.PixelFormat == PixelFormat.Format1bppIndexed)
-            newImage = ImageEncoder.ToBinaryBitmap(newImage);
+        {
+            Bitmap binaryImage = ImageEncoder.ToBinaryBitmap(newImage);
+            if (!ReferenceEquals(binaryImage, newImage))
+                newImage.Dispose();
+            newImage = binaryImage;
+        }
 
         return newImage;
     }
@@ -251,6 +257,8 @@ internal sealed class PageImageOptimizer
                     parameters.SetSourceImage(bmap);
                     xImageNew = XImageCollection.CreateXImage(parameters, resources.GetObject());
                 }
+
+                bmap.Dispose();
             }
             else
             {
@@ -312,6 +320,10 @@ internal sealed class PageImageOptimizer
                 {
                     xImageNew = XImageCollection.CreateXImage(parameters, resources.GetObject());
                 }
+
+                if (!ReferenceEquals(bmap2, bmap))
+                    bmap2.Dispose();
+                bmap.Dispose();
             }
 
             // A replacement is kept only when it is strictly shorter; the same length or longer is

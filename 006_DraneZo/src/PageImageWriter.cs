@@ -115,19 +115,25 @@ sealed internal partial class PageImageWriter : PageRenderer5, IRepository2<Resi
                     if (data.Key != -1 && data.Value != null)
                         image = SaveFirstFrame(data.Value, memoryStream);
 
-                    while ((data = _in.Take()).Key != -1 && data.Value != null)
+                    while (image != null && (data = _in.Take()).Key != -1 && data.Value != null)
                         AddFrame(data.Value, image);
 
                     // Flush must happen before ToArray, or the stream lacks the finished
                     // multi-page data.
-                    CloseFrames(image);
-                    _files.Add(new List<byte[]>());
-                    _files[_files.Count - 1].Add(memoryStream.ToArray());
+                    if (image != null)
+                    {
+                        CloseFrames(image);
+                        image.Dispose();
+                        _files.Add(new List<byte[]>());
+                        _files[_files.Count - 1].Add(memoryStream.ToArray());
+                        _length += memoryStream.Length;
+                    }
                 }
             }
             else
             {
                 string lastGroup = string.Empty;
+                bool firstPage = true;
                 while ((data = _in.Take()).Key != -1 && data.Value != null)
                 {
                     ResizableBox page = data.Value;
@@ -136,13 +142,14 @@ sealed internal partial class PageImageWriter : PageRenderer5, IRepository2<Resi
                     // group opens a new one.
                     string group = page.GetProperties()[StringTable5.Lookup(-844223748)];
                     page.GetProperties().Remove(StringTable5.Lookup(-844223748));
-                    if (lastGroup != group)
+                    if (firstPage || lastGroup != group)
                         _files.Add(new List<byte[]>());
 
                     byte[] bytes = ToBytes(page);
                     _files[_files.Count - 1].Add(bytes);
                     _length += bytes.Length;
                     lastGroup = group;
+                    firstPage = false;
                     TraceLog.Write(string.Format(StringTable5.Lookup(-844221118), data.Key), this);
                 }
             }
@@ -223,6 +230,10 @@ sealed internal partial class PageImageWriter : PageRenderer5, IRepository2<Resi
             if (pen != null)
                 DrawGraphicsPath(pen, calculator.GetGraphicsPath());
         }
+        if (pen != null)
+            pen.Dispose();
+        if (brush != null)
+            brush.Dispose();
         PopState(text);
     }
 

@@ -107,10 +107,10 @@ internal sealed class PageLayer
             }
         }
 
-        // Orders by descending priority; the comparer never returns 0, so the order of equal
+        // Orders by descending priority; the sort is not stable, so the order of equal
         // priorities is not defined.
         structure_children.Sort(
-            (x, y) => x.GetPriority() > y.GetPriority() ? -1 : 1
+            (x, y) => x.GetPriority() > y.GetPriority() ? -1 : (x.GetPriority() < y.GetPriority() ? 1 : 0)
         );
 
         var list = new List<PageLayer>();

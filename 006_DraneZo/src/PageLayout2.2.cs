@@ -118,7 +118,7 @@ internal sealed class PageLayout2 : ShapeGroup2
                         scriptBlock = AddToScriptBlock( scriptBlock, current, ref regionIndex, 0.55f );
                         // With line grouping on, the open block is flushed when the last item is
                         // reached.
-                        if ( items.IndexOf( current ) + 1 == items.Count && scriptBlock != null ) FlushScriptBlock( scriptBlock );
+                        if ( items.IndexOf( current ) + 1 == items.Count && scriptBlock != null ) { FlushScriptBlock( scriptBlock ); scriptBlock = null; }
                         }
                     }
                 // Mode On groups with a looser overlap threshold (0.48) than grouped mode Off
@@ -129,7 +129,7 @@ internal sealed class PageLayout2 : ShapeGroup2
                 if ( string.IsNullOrEmpty( current.GetLabel() ) ) lineTracker.RemoveItem( current );
                 }
             }
-        if ( mode == BooleanFlag.On && scriptBlock != null ) FlushScriptBlock( scriptBlock );
+        if ( ( mode == BooleanFlag.On || mode == BooleanFlag.Off && options.GroupLines() ) && scriptBlock != null ) FlushScriptBlock( scriptBlock );
         }
 
     internal bool AreDuplicates(BlockWrapper first,BlockWrapper second){return LineLayoutTracker.HaveSameStyle(first.GetFont(),second.GetFont())&&LineLayoutTracker.ContainsWithPadding(first.GetBounds2(),second.GetBounds2(),first.GetFont());}

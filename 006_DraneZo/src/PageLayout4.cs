@@ -16,8 +16,8 @@ internal sealed class PageLayout4 {
     public PageLayout4(int width, int height, double hRes, double vRes, float dpi) {
         SetPixelSize(width, height);
         SetPaperSize(hRes, vRes);
-        // Truncated to int; at 96 dpi the factor is 750, so 100 pixels scale to 75000 and 75
-        // inches follow from dividing by 1000.
+        // Truncated to int; at 96 dpi the factor is 750, so 100 pixels scale to 75000 and about
+        // 1.04 inches follow from dividing by 72000.
         scale = (int)(72000f / dpi);
     }
 
@@ -27,11 +27,11 @@ internal sealed class PageLayout4 {
     }
 
     /// <summary>
-    /// Converts to pixel size by dividing by 72 and then 1000; the result is truncated toward zero.
+    /// Converts to pixel size by dividing by the scale factor; the result is truncated toward zero.
     /// </summary>
     public void SetPointSize(int hRes, int vRes) {
-        pixelWidth = (int)ScaleDown(hRes);
-        pixelHeight = (int)ScaleDown(vRes);
+        pixelWidth = hRes / scale;
+        pixelHeight = vRes / scale;
     }
 
     public void SetPaperSize(double hRes, double vRes) {
@@ -81,7 +81,7 @@ internal sealed class PageLayout4 {
     }
 
     public SizeF GetScaledSizeInches() {
-        return new SizeF(GetScaledWidth() / 1000f, GetScaledHeight() / 1000f);
+        return new SizeF(GetScaledWidth() / 72000f, GetScaledHeight() / 72000f);
     }
 
     public Size GetPixelSize() {
@@ -93,7 +93,7 @@ internal sealed class PageLayout4 {
     }
 
     public override string ToString() {
-        StringBuilder sb = new StringBuilder("<Resolution ");
+        StringBuilder sb = new StringBuilder("(<Resolution ");
         sb.Append(GetScaledWidth()).Append('x');
         sb.Append(GetScaledHeight()).Append(">");
         sb.Append("<PixelSize ");

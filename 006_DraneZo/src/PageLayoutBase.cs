@@ -427,6 +427,7 @@ internal abstract partial class PageLayoutBase
 	private LineBox JustifyBoxes(LineBox blockList, Document2 algorithm, int availableLength)
 	{
 		algorithm.SetConstantLineWidth(availableLength);
+		algorithm.FindBreakingPoints(blockList, 1d, true, DefaultFlags.All);
 		OperandBase element = null;
 		IQueue<IGraphicsState2> elementCursor = new ListCursor3<IGraphicsState2>(blockList);
 		IQueue<AreaSpec> breakCursor = new ListCursor3<AreaSpec>(algorithm.GetPageBreaks());

@@ -107,7 +107,7 @@ internal abstract class PageLayoutBase3 : PageLayoutBase
     public virtual int GetRemainingSpace()
     {
         // Can be negative when the extent already passes the limit.
-        return this.layoutBuilder.gyja - this.layoutBuilder.gyjc - this.layoutBuilder.__nb979c98efa1fc9b3518ee140();
+        return this.layoutBuilder.__nb979c98efa1fc9b3518ee140() - (this.layoutBuilder.gyja - this.layoutBuilder.gyjc);
     }
 
     public virtual int GetStartOffset()

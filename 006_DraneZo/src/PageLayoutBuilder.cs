@@ -17,6 +17,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
     private readonly Stack<TransformMatrix4> transformStack = new Stack<TransformMatrix4>();
     internal bool allowImageDownscale = true;
     private readonly Stack<RectangleF> clipStack = new Stack<RectangleF>();
+    private readonly Stack<bool> clipPushedStack = new Stack<bool>();
     private readonly Stack<ContainerNode8> containerStack = new Stack<ContainerNode8>();
     private readonly Stack<StyledElement3> styledElementStack = new Stack<StyledElement3>();
     private ContainerNode8 currentContainer;
@@ -101,7 +102,9 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
 
     public override void EnterRwd(StyledElement3 a)
     {
+        int clipCount = clipStack.Count;
         StyledElement3 element = CopyStyledElement(a);
+        clipPushedStack.Push(clipStack.Count > clipCount);
         nodeStack.Peek().AddChild(element);
         styledElementStack.Push(element);
         nodeStack.Push(element);
@@ -110,8 +113,8 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
     public override void LeaveRwd(StyledElement3 a)
     {
         // A clip is popped only when one was pushed for this element; FilterClipPath pushes
-        // nothing for empty bounds, so the count check guards against popping a parent's clip.
-        if (a.GetClipPath() != null && clipStack.Count > 0)
+        // nothing for empty bounds, so the recorded flag guards against popping a parent's clip.
+        if (clipPushedStack.Pop())
         {
             clipStack.Pop();
         }
@@ -121,7 +124,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
         StyledElement3 element = styledElementStack.Pop();
         if (options.IsEditable())
         {
-            element.SetName(nameCounter.ToString());
+            element.SetName((++nameCounter).ToString());
         }
 
         nodeStack.Pop();
@@ -165,7 +168,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
         {
             // Text near 90 or 270 degrees switches the options to interactive for the rest of the
             // layout, since the flag is set on the shared options object.
-            if (Math.Abs(angle - 90f) < 0.1 || Math.Abs(angle - 270f) < 0.1)
+            if (Math.Abs(angle - 90f) < 0.1 || Math.Abs(angle + 90f) < 0.1)
             {
                 options.SetInteractive(true);
             }
@@ -258,7 +261,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
                 if (options.GetAlignment() == DisplayMode4.Flat &&
                     ReferenceEquals(font.GetFont().GetGlyphTable().GetGlyph(character), font.GetFont().GetGlyphTable().GetNotDefGlyph()))
                 {
-                    offset += advance;
+                    offset += advance.Equals(-1f) ? glyphWidth : advance;
                     continue;
                 }
 
@@ -319,7 +322,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
                 {
                     // A space wider than the font's own space is still emitted so the gap it
                     // stands for is not lost.
-                    if (character != ' ' || !LayoutMath.HasSpaceGlyph(font) || size.Width < font.GetCharWidth(' ') || options.GetVisible() ||
+                    if (character != ' ' || !LayoutMath.HasSpaceGlyph(font) || size.Width > font.GetCharWidth(' ') || options.GetVisible() ||
                         options.GetAlignment() == DisplayMode4.Normal)
                     {
                         TextBlock2 glyph = new TextBlock2(font, a.GetTransform(), a.GetOutline(), position, character.ToString(), size, a.GetTolerance());
@@ -645,7 +648,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
                 nodeStack.Pop();
             } 
         } 
-        else if (nodeStack.Peek() is ElementNode6)
+        else if (a.GetSpacing().HasValue && (a.GetSpacing().Value == NodeKind.Block || a.GetSpacing().Value == NodeKind.Inline))
         {
             nodeStack.Pop();
         }
@@ -732,6 +735,7 @@ internal sealed partial class PageLayoutBuilder : NodeVisitor8
                     graphics.Transform = new Matrix(elements[0], elements[1], elements[2], elements[3], (0f - minX) * scale * transformation.GetM11() * roundX,
                         (0f - minY) * scale * transformation.GetM22() * roundY);
                     graphics.DrawImage(image, 0, 0);
+                    image.Dispose();
                     var placedImage = new EditableImage(
                         new PointF(globalTransform.GetOffsetX() - globalTransform.GetM12() + minX, this.pageHeight - globalTransform.GetOffsetY() - globalTransform.GetM22() + minY),
                         new SizeF(width, height),

@@ -65,7 +65,10 @@ internal sealed class PageLoader : PageBase, IPageLoader
             {
                 // Bytes are skipped one at a time, and only when readAllValues is false; with true
                 // the stream position is left where it is.
-                dataSource.__nfb0d469fcc9dc7dc1bdbd097().ReadByte();
+                if (dataSource.__nfb0d469fcc9dc7dc1bdbd097().ReadByte() == -1)
+                {
+                    break;
+                }
             }
 
             dataSource.__nefa3715cf9d4d033b470ef28(section.angg + section.angh);

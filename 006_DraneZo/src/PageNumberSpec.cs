@@ -53,7 +53,9 @@ internal sealed class PageNumberSpec : ValueBase3
             if (match.Groups.Count > 2)
             {
                 value = match.Groups[2].Value;
+                int start = number;
                 endNumber = ParseNumber(value);
+                number = start;
             }
         }
         else

@@ -37,19 +37,28 @@ internal sealed class PageProcessor : CommandBase3
                 var lCode = encodingTo8.GetLastChar();
                 if (fCode == int.MinValue || lCode == int.MinValue)
                 {
-                    fCode = 0;
-                    lCode = 255;
+                    fCode = 255;
+                    lCode = 0;
                     foreach (var gly in Context.FontUsage.GetUsedChars())
                     {
-                        if (gly.GetCode() > fCode)
+                        if (gly.GetCode() < fCode)
                             fCode = (int)gly.GetCode();
-                        if (gly.GetCode() < lCode)
+                        if (gly.GetCode() > lCode)
                             lCode = (int)gly.GetCode();
+                    }
+                    // With no used codes the full 0..255 range is kept.
+                    if (fCode > lCode)
+                    {
+                        fCode = 0;
+                        lCode = 255;
                     }
                 }
                 encodingTo8.SetCharRange(encodingTo8.GetDictionary(), fCode, lCode);
             }
         }
+
+        if (encoding.GetWidths() == null)
+            return;
 
         var deleteEncoding = false;
         var differences = Context.FontUsage.GetDifferences();

@@ -212,6 +212,7 @@ internal sealed class PageRedactor
         global::System.Drawing.Bitmap bitmap = new global::DraneZo.XImage(mask.__n9341910811851e1f3803af4c()).hegh();
         if (!IsSupportedMaskFormat(bitmap))
         {
+            bitmap.Dispose();
             throw new global::System.NotSupportedException(global::StringTable.aeqn(-567113115));
         }
 
@@ -264,13 +265,22 @@ internal sealed class PageRedactor
         }
 
         bitmap.UnlockBits(bitmapData);
-        // Samples are flattened to one byte per pixel, taken from the byte that holds each pixel.
+        // Samples are flattened to one byte per pixel, each pixel's value widened to 8 bits.
         byte[] samples = new byte[bitmap.Width * bitmap.Height];
         for (int l = 0; l < bitmap.Height; l++)
         {
             for (int m = 0; m < bitmap.Width; m++)
             {
-                samples[l * bitmap.Width + m] = pixels[l * stride + (m * bitsPerPixel >> 3)];
+                int sample = pixels[l * stride + (m * bitsPerPixel >> 3)];
+                if (bitsPerPixel == 1)
+                {
+                    sample = ((sample >> (7 - (m & 7))) & 1) * 255;
+                }
+                else if (bitsPerPixel == 4)
+                {
+                    sample = ((m % 2 == 0) ? (sample >> 4) : (sample & 15)) * 17;
+                }
+                samples[l * bitmap.Width + m] = (byte)sample;
             }
         }
 
@@ -288,6 +298,7 @@ internal sealed class PageRedactor
         mask.__n6dbbe2eebf78226b9dd674f4().__nbabc70586068ea2e0cc5be28(global::StringTable.aeqn(-566616544), new global::NumberObject(bitmap.Height));
         mask.__n6dbbe2eebf78226b9dd674f4().__nbabc70586068ea2e0cc5be28(global::StringTable.aeqn(-566370057), new global::NameObject(global::StringTable.aeqn(-566527930)));
         mask.__n6dbbe2eebf78226b9dd674f4().__nbabc70586068ea2e0cc5be28(global::StringTable.aeqn(-566368402), new global::NumberObject(8.0));
+        bitmap.Dispose();
     }
 
     private static void ClearMaskRegion(global::IContentNode mask, DraneZo.Rectangle area, DraneZo.Rectangle bounds)
@@ -458,9 +469,11 @@ internal sealed class PageRedactor
                 }
                 else
                 {
-                    global::System.Drawing.Graphics g = global::System.Drawing.Graphics.FromImage(bitmap);
-                    var brush = new global::System.Drawing.SolidBrush(color);
-                    g.FillRectangle(brush, fillRectangle);
+                    using (global::System.Drawing.Graphics g = global::System.Drawing.Graphics.FromImage(bitmap))
+                    using (var brush = new global::System.Drawing.SolidBrush(color))
+                    {
+                        g.FillRectangle(brush, fillRectangle);
+                    }
                 }
 
                 bitmap.Save(imageStream, global::System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -490,9 +503,12 @@ internal sealed class PageRedactor
             {
                 case global::System.Drawing.Imaging.PixelFormat.Format1bppIndexed:
                     // For an image mask in 1-bit form the entry is removed rather than set.
-                    if (isImageMask && container.ContainsKey(global::StringTable.aeqn(-566370057)))
+                    if (isImageMask)
                     {
-                        container.Remove(global::StringTable.aeqn(-566370057));
+                        if (container.ContainsKey(global::StringTable.aeqn(-566370057)))
+                        {
+                            container.Remove(global::StringTable.aeqn(-566370057));
+                        }
                     }
                     else
                     {

@@ -186,6 +186,7 @@ internal sealed class PageRedactor
 		Bitmap bitmap = maskImage.ToBitmap();
 		if (!IsIndexedOrGray(bitmap))
 		{
+			bitmap.Dispose();
 			throw new NotSupportedException(StringTable5.Lookup(-844180975));
 		}
 		double scaleX = (double)bitmap.Width / imageRectangle.Width;
@@ -233,14 +234,23 @@ internal sealed class PageRedactor
 		// Edited bytes are never written back to the bitmap; only pixels feeds the new mask
 		// stream.
 		bitmap.UnlockBits(bitmapData);
-		// One byte per pixel, the byte holding that pixel, matching the 8 bits per component
-		// declared below.
+		// One byte per pixel, the pixel's value widened to 8 bits, matching the 8 bits per
+		// component declared below.
 		byte[] samples = new byte[bitmap.Width * bitmap.Height];
 		for (int row = 0; row < bitmap.Height; row++)
 		{
 			for (int column = 0; column < bitmap.Width; column++)
 			{
-				samples[row * bitmap.Width + column] = pixels[row * stride + (column * pixelFormatSize >> 3)];
+				int sample = pixels[row * stride + (column * pixelFormatSize >> 3)];
+				if (pixelFormatSize == 1)
+				{
+					sample = ((sample >> (7 - (column & 7))) & 1) * 255;
+				}
+				else if (pixelFormatSize == 4)
+				{
+					sample = ((column % 2 == 0) ? (sample >> 4) : (sample & 15)) * 17;
+				}
+				samples[row * bitmap.Width + column] = (byte)sample;
 			}
 		}
 		MemoryStream stream = new MemoryStream(samples);
@@ -255,6 +265,7 @@ internal sealed class PageRedactor
 		mask.GetDictionary().Add(StringTable5.Lookup(-844739764), new PdfNumber((double)bitmap.Height));
 		mask.GetDictionary().Add(StringTable5.Lookup(-845037446), new PdfName(StringTable5.Lookup(-844685079)));
 		mask.GetDictionary().Add(StringTable5.Lookup(-845034253), new PdfNumber(8.0));
+		bitmap.Dispose();
 	}
 
 	private static void ClearBitMaskRegion(IFlowNode mask, Rectangle region, Rectangle imageRectangle)
@@ -409,6 +420,8 @@ internal sealed class PageRedactor
 							Graphics graphics = Graphics.FromImage(bitmap);
 							SolidBrush brush = new SolidBrush(color);
 							graphics.FillRectangle(brush, rect);
+							brush.Dispose();
+							graphics.Dispose();
 						}
 						else
 						{
@@ -441,9 +454,12 @@ internal sealed class PageRedactor
 					switch (bitmap.PixelFormat)
 					{
 					case PixelFormat.Format1bppIndexed:
-						if (blackIsOne && imageDictionary.Contains(StringTable5.Lookup(-845037446)))
+						if (blackIsOne)
 						{
-							imageDictionary.Remove(StringTable5.Lookup(-845037446));
+							if (imageDictionary.Contains(StringTable5.Lookup(-845037446)))
+							{
+								imageDictionary.Remove(StringTable5.Lookup(-845037446));
+							}
 						}
 						else
 						{

@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 
 internal sealed class PageReference
@@ -21,7 +22,11 @@ internal sealed class PageReference
         {
             // basePath ends one character before the last occurrence of the page number wrapped in
             // the two lookup strings.
-            basePath = source.Substring(0, source.LastIndexOf(StringTable5.Lookup(-844752421) + pageNumber.ToString() + StringTable5.Lookup(-844753667)) - 1);
+            int markerIndex = source.LastIndexOf(StringTable5.Lookup(-844752421) + match.Groups[StringTable5.Lookup(-844727039)].Captures[0].Value + StringTable5.Lookup(-844753667), StringComparison.OrdinalIgnoreCase);
+            if (markerIndex >= 0)
+            {
+                basePath = source.Substring(0, Math.Max(0, markerIndex - 1));
+            }
             hasMarker = source.ToLowerInvariant().Contains(StringTable5.Lookup(-845048258));
         }
     }

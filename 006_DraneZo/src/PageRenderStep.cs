@@ -34,10 +34,16 @@ internal sealed class PageRenderStep : RenderableBase2
         // the right size.
         session.SetPageSize(new System.Drawing.SizeF((float)lockedPage.Weight(), (float)lockedPage.Velocity2()));
 
-        pageRenderer.RenderPage(lockedPage, passwords, false, device);
-        session.Flush();
-        // The page is disposed only after the session has been flushed, and only on success; an
-        // exception leaves it undisposed.
-        lockedPage.Dispose();
+        try
+        {
+            pageRenderer.RenderPage(lockedPage, passwords, false, device);
+            session.Flush();
+        }
+        finally
+        {
+            // The page is disposed after the session has been flushed, and also when rendering or
+            // flushing throws.
+            lockedPage.Dispose();
+        }
     }
 }

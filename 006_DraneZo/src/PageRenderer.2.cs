@@ -134,6 +134,10 @@ internal sealed class PageRenderer : ElementVisitor, IRepository2<ResizableBox>,
             this.graphics.Flush();
             this.resources.WriteTo(this.output);
             this.cache.Complete();
+            lock (this.syncRoot) {
+                this.activeCount--;
+            }
+
             TraceLog.Write(StringTable5.Lookup(-844750478), this);
         }
     }
@@ -200,6 +204,7 @@ internal sealed class PageRenderer : ElementVisitor, IRepository2<ResizableBox>,
                     figure.Add(new BitmapElement(new System.Drawing.PointF(bounds.X + bounds.Width, bounds.Y), new System.Drawing.PointF(bounds.X + bounds.Width, bounds.Y + bounds.Height)));
                     figure.Add(new BitmapElement(new System.Drawing.PointF(bounds.X + bounds.Width, bounds.Y + bounds.Height), new System.Drawing.PointF(bounds.X, bounds.Y + bounds.Height)));
                     this.RenderGroup(outline);
+                    this.FinishGroup(outline);
                 }
             }
         }
@@ -246,6 +251,7 @@ internal sealed class PageRenderer : ElementVisitor, IRepository2<ResizableBox>,
         if (text.GetBrush() == null || text.GetBrush().GetKind() == BrushKind.Solid) {
             if (text.GetPen() == null || text.GetPen().GetSource() == null || text.GetPen().GetSource().GetKind() == BrushKind.Solid) {
                 if (!text.HasEffects()) {
+                    this.BeginPending(text);
                     this.graphics.GetCanvas().DrawText(text, !this.graphics.GetLayoutState().GetIsVisible(), false);
                     this.EndPending(text);
                     return;
@@ -254,6 +260,7 @@ internal sealed class PageRenderer : ElementVisitor, IRepository2<ResizableBox>,
         }
 
         PenSettings savedPen = text.GetPen();
+        float savedWidth = savedPen != null ? savedPen.GetWidth() : 0f;
         try {
             // Bold text gets a thicker stroke. A new pen is 0.4 plus 1% of the font size wide
             // (size 12 gives 0.52). An existing pen is widened by 1% of the size.
@@ -285,6 +292,9 @@ internal sealed class PageRenderer : ElementVisitor, IRepository2<ResizableBox>,
         } finally {
             // The text's own pen is changed above, so it is put back even if drawing throws.
             text.SetPen(savedPen);
+            if (savedPen != null) {
+                savedPen.SetWidth(savedWidth);
+            }
         }
 
         // A transparent copy with the same text, spacing, scale, rise, clip and transform is drawn

@@ -180,6 +180,10 @@ internal sealed class PageRenderer : vyx
 			DrawAnnotation(image.__n79c8ff6d56298b23b1d94f04(), image.__n2250ec97ee43820c4891ca41(), aacq);
 		}
 		aacq.gspz(img, matrix, string.Empty);
+		if (image.cgma() != null)
+		{
+			document.eqmc().gafz(aacq);
+		}
 	}
 
 	public override void VisitShape(GlyphKey shape)
@@ -243,6 +247,10 @@ internal sealed class PageRenderer : vyx
 		}
 		short img = document.eqmc().gafw(shape);
 		aacq.gspz(img, matrix, string.Empty);
+		if (part.gawg() != null)
+		{
+			document.eqmc().gafz(aacq);
+		}
 	}
 
 	private static LayoutContext CreateFill(xgc part)
@@ -271,8 +279,8 @@ internal sealed class PageRenderer : vyx
 		content.gspz(aacq.gsqb(), new Matrix2(), string.Format(StringTable3.fnyf(-1480073752), aacq.gsqb()));
 		document.eqmc().gaga(aacq.gsqb(), page);
 		content = aacq;
-		// Handed to the document at once rather than pushed, so no matching Pop is needed.
-		document.eqmc().gafz(aacq);
+		// Not pushed; the caller hands it to the document after drawing into it, so no matching
+		// Pop is needed.
 		return content;
 	}
 

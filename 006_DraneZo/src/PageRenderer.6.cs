@@ -140,6 +140,10 @@ internal sealed class PageRenderer
             }
 
             string name = rDef.arum() != null ? rDef.arum().eeua : aylb().brqd(rDef.aruo());
+            if (name == null)
+            {
+                continue;
+            }
 
             List<vry> annotsList = null;
             if (!elementsByName.TryGetValue(name, out annotsList))
@@ -434,6 +438,7 @@ internal sealed class PageRenderer
         // A separate stroke shape is added after the fill, so it draws on top.
         if (oStrokeShape != oShapes[0])
         {
+            oStrokeShape.__n59a7a0d111b385c284272cd8(oTransform);
             AddToCurrent(oStrokeShape);
         }
 
@@ -501,6 +506,7 @@ internal sealed class PageRenderer
             IList<TextLine> lines = layout.GetLines();
             if (lines.Count == 0)
             {
+                containerStack.Push(new iok());
                 return;
             }
 
@@ -642,6 +648,7 @@ internal sealed class PageRenderer
             }
 
             AddToCurrent(oText);
+            containerStack.Push(new iok());
         }
     }
 
@@ -1454,7 +1461,7 @@ internal sealed class PageRenderer
         if (oPattern.bjsi() == null)
             throw new ArgumentException(KeyLookup.bznf(179129945));
 
-        cwm nestedGraphics = ConvertNested(oPattern.bjsi(), fUserUnit);
+        cwm nestedGraphics = ConvertNested(oPattern.bjsi(), oPattern.etgo());
 
         tim oResult2;
 
@@ -1689,12 +1696,14 @@ internal sealed class PageRenderer
             if (IsKnownTarget(oTarget))
             {
                 Dictionary<string, int> oIdxs = null;
-                if (!nameIndexes.TryGetValue(aylb().brpo().Value, out oIdxs))
+                int nIdx;
+                if (!nameIndexes.TryGetValue(aylb().brpo().Value, out oIdxs)
+                    || !oIdxs.TryGetValue(oTarget.arum() != null ? oTarget.arum().eeua : aylb().brqd(oTarget.aruo()), out nIdx))
                 {
                     return null;
                 }
 
-                return new nqy(pageLocator.bqdn(oConcrete), oIdxs[oTarget.arum() != null ? oTarget.arum().eeua : aylb().brqd(oTarget.aruo())]);
+                return new nqy(pageLocator.bqdn(oConcrete), nIdx);
             }
         }
 

@@ -563,12 +563,9 @@ internal partial class PageRenderer : stw
         foreach (PageRenderer.LayerNode node in nodes)
         {
             htt container = (htt) node.GetElement ();
-            // Only containers with no children are re-added directly; their descendants come from
-            // the recursion below. Every element must be an htt, or the cast throws.
-            if (container == null || container.eqml () == 0)
-            {
-                page.eqmf (node.GetElement ());
-            }
+            // Every container is re-added directly, with its drawn content; nested layer nodes come
+            // from the recursion below. Every element must be an htt, or the cast throws.
+            page.eqmf (node.GetElement ());
             if (node.GetChildren ().Count != 0)
             {
                 PageRenderer.FlattenTree (node.GetChildren (), page);
@@ -1383,7 +1380,7 @@ internal partial class PageRenderer : stw
         float startX = (this.originX + rule.exwl ()) / 1000f;
         // The line's y is moved down by half the thickness, so a stroke centred on it fills the
         // rule's box.
-        y = (this.metrics.dsqs () + rule.bhxn () + thickness / 2) / 1000f;
+        y = (this.metrics.dsqs () + rule.bhxn () + rule.feco () / 2f) / 1000f;
         float endX = (this.originX + rule.exwl () + rule.exvz ()) / 1000f;
         System.Drawing.Color color = (System.Drawing.Color) rule.exwy (ttt.etbt);
         System.Drawing.PointF start = new System.Drawing.PointF (startX, y);

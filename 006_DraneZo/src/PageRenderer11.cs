@@ -215,7 +215,7 @@ internal sealed class PageRenderer11
 				// Only the Production mode sets this flag to true.
 				target.SetAttribute(OptionKey.PresentationMode, new FlagOperand(presentationMode == FormPresentationMode.Production));
 				// Opaque output uses 24-bit RGB, otherwise 32-bit ARGB with an alpha channel.
-				target.SetAttribute(OptionKey.PixelFormat, new PixelFormatHolder(renderingOptions.IsOpaque() ? System.Drawing.Imaging.PixelFormat.Format24bppRgb : System.Drawing.Imaging.PixelFormat.Format32bppArgb));
+				target.SetAttribute(OptionKey.PixelFormat, new PixelFormatHolder((renderingOptions?.IsOpaque() == true) ? System.Drawing.Imaging.PixelFormat.Format24bppRgb : System.Drawing.Imaging.PixelFormat.Format32bppArgb));
 				// Renders that share a document are serialized on that document object.
 				lock (page.OwnerDocument)
 				{

@@ -377,7 +377,7 @@ internal sealed class PageRenderer2
 
         // The clip is only drawn on a PdfGraphicsRenderer whose store is enabled. The cast yields
         // null for other store types.
-        if (this.GetCanvas() is PdfGraphicsRenderer && (g as EntryCollection10).IsEnabled())
+        if (this.GetCanvas() is PdfGraphicsRenderer && (g as EntryCollection10)?.IsEnabled() == true)
         {
             this.GetCanvas().SetOrigin((float)rectangle2.GetLeft(), (float)rectangle2.GetTop());
             this.GetCanvas().CurrentSegment().AddPath(pdfAnnotationBorder);
@@ -883,6 +883,7 @@ internal sealed class PageRenderer2
             {
                 // On any failure the key's fonts are processed again without the embedding step,
                 // and the result is still registered under the same key.
+                pdfFont = null;
                 var key2 = ttfFontItem.Key;
                 var pdfFontData2 = ttfFontItem.Value;
                 var ttfFonts = pdfFontData2.GetResources();
@@ -892,7 +893,7 @@ internal sealed class PageRenderer2
                     var ttfFont2 = ttfFonts[i];
                     using (var stream2 = new MemoryStream())
                     {
-                        ttfFont2 = (OpenTypeFont)PdfElement.FromIdWithOptions(FontFormat.TrueType, new ByteArrayStream2(stream2.ToArray()));
+                        ttfFont2 = ttfFonts[i];
                     }
 
                     if (pdfFont == null)

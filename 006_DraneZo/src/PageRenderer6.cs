@@ -815,7 +815,7 @@ internal sealed partial class PageRenderer6 : RendererBase, IGenericProvider<Res
     /// </summary>
     internal override void EndFigure(MoveSegment figure)
     {
-        if (figure.IsClosed() && this.strokePath != null && this.strokePoint != figure.GetStartPoint())
+        if (figure.IsClosed() && this.strokeStarted && this.strokePath != null && this.strokePoint != figure.GetStartPoint())
         {
             PathBuilder7 builder = (PathBuilder7)this.strokePath[this.strokePath.Count() - 1];
             builder.AddLines(new PointF[] {
@@ -939,6 +939,10 @@ internal sealed partial class PageRenderer6 : RendererBase, IGenericProvider<Res
                 }
             }
         }
+        else
+        {
+            this.strokePoint = segment.GetPoints()[segment.GetPoints().Length - 1];
+        }
         this.strokeStarted = segment.IsStroked();
     }
     internal override void QuadraticTo(QuadraticSegment segment)
@@ -988,6 +992,10 @@ internal sealed partial class PageRenderer6 : RendererBase, IGenericProvider<Res
                     this.strokePoint = end;
                 }
             }
+        }
+        else
+        {
+            this.strokePoint = segment.GetPoints()[segment.GetPoints().Length - 1];
         }
         this.strokeStarted = segment.IsStroked();
     }
@@ -1662,8 +1670,8 @@ internal sealed partial class PageRenderer6 : RendererBase, IGenericProvider<Res
     /// <summary>
     /// Texture brushes are passed through as images. Other brushes are painted into a bitmap the
     /// size of rect at 96 dpi, shifted so rect's top-left corner is pixel (0, 0). The image is then
-    /// placed back at rect's position. rect must be at least one unit wide and high, since the size
-    /// is truncated to int and Bitmap rejects zero.
+    /// placed back at rect's position. The size is truncated to int and kept at least 1, since
+    /// Bitmap rejects zero.
     /// </summary>
     private BrushBase3 CreateImageBrush(Brush brush, float brushOpacity, RectangleF rect)
     {
@@ -1671,7 +1679,7 @@ internal sealed partial class PageRenderer6 : RendererBase, IGenericProvider<Res
         {
             return this.CreateTextureBrush((TextureBrush)brush, this.opacities.Peek() * brushOpacity);
         }
-        Bitmap bitmap = new Bitmap((int)rect.Width, (int)rect.Height);
+        Bitmap bitmap = new Bitmap(Math.Max(1, (int)rect.Width), Math.Max(1, (int)rect.Height));
         bitmap.SetResolution(96f, 96f);
         using (Graphics graphics = Graphics.FromImage(bitmap))
         {
@@ -1679,6 +1687,7 @@ internal sealed partial class PageRenderer6 : RendererBase, IGenericProvider<Res
             graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
             graphics.Transform = new Matrix(1f, 0f, 0f, 1f, -rect.Left, -rect.Top);
             graphics.FillRectangle(brush, rect);
+            brush.Dispose();
             ImageAsset image = new ImageAsset(bitmap);
             image.SetFormat(ImageFormat.Png);
             image.SetTransform(new TransformMatrix2(1f, 0f, 0f, 1f, rect.Left, rect.Top));

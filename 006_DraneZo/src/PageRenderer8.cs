@@ -496,6 +496,7 @@ internal class PageRenderer8 : DrawingHookBase
 					int childWidth = child.agbt;
 					if (childWidth <= 0 || width <= 0)
 					{
+						action = 1;
 						break;
 					}
 					// Ten units of slack let a last copy fit despite rounding. RewindCursor later
@@ -805,6 +806,7 @@ internal class PageRenderer8 : DrawingHookBase
 				int childHeight = child.agbu + child.agbv;
 				if (childHeight <= 0 || height <= 0)
 				{
+					action = 1;
 					break;
 				}
 				height += 10;

@@ -56,7 +56,7 @@ internal sealed class PageRenderer9 : DrawingElement, IPlayable, IBorderSettings
 
     internal override void SetDimensions(Size size)
     {
-        this.graphicsState.SetDimensions(this.Dimensions);
+        this.graphicsState.SetDimensions(size);
     }
 
     internal override Color GetTint()
@@ -409,7 +409,8 @@ internal sealed class PageRenderer9 : DrawingElement, IPlayable, IBorderSettings
         {
             // This bitmap owns the TIFF stream, and every later frame is appended through it. It
             // must stay alive until the LastFrame flush below.
-            using (Bitmap tiffImage = RenderPage(imagesToDraw[0][0], saveFormat, canvasSize).ToBitmap())
+            using (RasterCanvas firstPage = RenderPage(imagesToDraw[0][0], saveFormat, canvasSize))
+            using (Bitmap tiffImage = firstPage.ToBitmap())
             {
                 tiffCodec = BrushFactory3.FindImageCodec(ImageFormat.Tiff);
 

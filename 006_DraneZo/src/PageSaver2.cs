@@ -259,19 +259,22 @@ internal sealed class PageSaver2 : IGenericProvider<ResizableBox>, IBoundedCount
         {
             if (currContentArray[index].__ne46e31c5267ef20703722685() == FontNames.feks)
             {
-                ++index;
+                if (++index >= currContentArray.Count)
+                    break;
                 if (currContentArray[index].__ne46e31c5267ef20703722685() != FontNames.fekl)
                     continue;
                 prd concatenateMatrix = (prd)currContentArray[index].__n2ae68a22d5b42505489e5029();
                 if (!(PdfUtilities.AreDoublesEqual(concatenateMatrix.ebtg(), 1.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix.ebti(), 0.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix.ebtk(), 0.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix.ebtm(), 1.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix.ebto(), 0.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix.ebtq(), 0.0)))
                     continue;
-                ++index;
+                if (++index >= currContentArray.Count)
+                    break;
                 if (currContentArray[index].__ne46e31c5267ef20703722685() != FontNames.fekl)
                     continue;
                 prd concatenateMatrix1 = (prd)currContentArray[index].__n2ae68a22d5b42505489e5029();
                 if (!(PdfUtilities.AreDoublesEqual(concatenateMatrix1.ebtg(), page.MediaBox.UpperRightX) && PdfUtilities.AreDoublesEqual(concatenateMatrix1.ebti(), 0.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix1.ebtk(), 0.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix1.ebtm(), page.MediaBox.UpperRightY) && PdfUtilities.AreDoublesEqual(concatenateMatrix1.ebto(), 0.0) && PdfUtilities.AreDoublesEqual(concatenateMatrix1.ebtq(), 0.0)))
                     continue;
-                ++index;
+                if (++index >= currContentArray.Count)
+                    break;
                 if (currContentArray[index].__ne46e31c5267ef20703722685() != FontNames.femp)
                     continue;
                 string name = ((DraneZo.Operators.Do)currContentArray[index]).Name;
@@ -1014,6 +1017,7 @@ internal sealed class PageSaver2 : IGenericProvider<ResizableBox>, IBoundedCount
     {
         if (this.disposed)
             return;
+        this.disposed = true;
         // The last graphics state is released only when its ebvn() flag is set.
         if (this.graphicsState != null && this.graphicsState.ebvn())
             this.graphicsState.ebwe();

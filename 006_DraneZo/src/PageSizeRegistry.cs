@@ -132,16 +132,16 @@ internal sealed partial class PageSizeRegistry : GroupNode3, IRenderable3, IRend
         public static PaperSize EnvelopeYou4 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239435), 105000, 235000).Seal();
         public static PaperSize Size10x11 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240686), 254000, 279400).Seal();
         public static PaperSize Size10x14 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580237800), 254000, 355600).Seal();
-        public static PaperSize Size11x17 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580237597), 2794000, 431800).Seal();
-        public static PaperSize Size9x11 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240483), 2286000, 279400).Seal();
-        public static PaperSize ArchA = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240538), 2286000, 304800).Seal();
-        public static PaperSize ArchB = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239341), 3048000, 457200).Seal();
-        public static PaperSize ArchC = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239236), 4572000, 609600).Seal();
-        public static PaperSize ArchD = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240604), 6096000, 914400).Seal();
-        public static PaperSize ArchE = (PaperSize)new PaperSize(StringDecoder2.GetString(1580238934), 9144000, 1219200).Seal();
+        public static PaperSize Size11x17 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580237597), 279400, 431800).Seal();
+        public static PaperSize Size9x11 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240483), 228600, 279400).Seal();
+        public static PaperSize ArchA = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240538), 228600, 304800).Seal();
+        public static PaperSize ArchB = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239341), 304800, 457200).Seal();
+        public static PaperSize ArchC = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239236), 457200, 609600).Seal();
+        public static PaperSize ArchD = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240604), 609600, 914400).Seal();
+        public static PaperSize ArchE = (PaperSize)new PaperSize(StringDecoder2.GetString(1580238934), 914400, 1219200).Seal();
         public static PaperSize AnsiC = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240476), 431800, 558800).Seal();
-        public static PaperSize AnsiD = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240008), 5588000, 863600).Seal();
-        public static PaperSize AnsiE = (PaperSize)new PaperSize(StringDecoder2.GetString(1580238857), 8636000, 1117600).Seal();
+        public static PaperSize AnsiD = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240008), 558800, 863600).Seal();
+        public static PaperSize AnsiE = (PaperSize)new PaperSize(StringDecoder2.GetString(1580238857), 863600, 1117600).Seal();
         public static PaperSize Executive = (PaperSize)new PaperSize(StringDecoder2.GetString(1580237656), 184150, 266700).Seal();
         public static PaperSize Folio = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239295), 215900, 330200).Seal();
         public static PaperSize StandardFanfold = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240424), 215900, 304800).Seal();
@@ -154,7 +154,7 @@ internal sealed partial class PageSizeRegistry : GroupNode3, IRenderable3, IRend
         public static PaperSize UsLetter = (PaperSize)new PaperSize(StringDecoder2.GetString(1580237765), 215900, 279400).Seal();
         public static PaperSize UsLetterLandscape = (PaperSize)new PaperSize(StringDecoder2.GetString(1581250913), 279400, 215900).Seal();
         public static PaperSize LetterExtra = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240110), 241300, 304800).Seal();
-        public static PaperSize LetterPlus = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239108), 215900, 32232600).Seal();
+        public static PaperSize LetterPlus = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239108), 215900, 322326).Seal();
         public static PaperSize Size98x178 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240752), 98425, 177800).Seal();
         /// <summary>
         /// Identical to UsLetter, so a measurement lookup returns only one of the two.
@@ -162,7 +162,7 @@ internal sealed partial class PageSizeRegistry : GroupNode3, IRenderable3, IRend
         public static PaperSize LetterSmall = (PaperSize)new PaperSize(StringDecoder2.GetString(1581250845), 215900, 279400).Seal();
         public static PaperSize Envelope10 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240782), 104775, 241300).Seal();
         public static PaperSize Envelope10Landscape = (PaperSize)new PaperSize(StringDecoder2.GetString(1581250854), 241300, 104775).Seal();
-        public static PaperSize Envelope9 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239181), 98452, 225425).Seal();
+        public static PaperSize Envelope9 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239181), 98425, 225425).Seal();
         public static PaperSize Envelope11 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240807), 114300, 263525).Seal();
         public static PaperSize Envelope12 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580240047), 120650, 279400).Seal();
         public static PaperSize Envelope14 = (PaperSize)new PaperSize(StringDecoder2.GetString(1580239890), 127000, 292100).Seal();
@@ -211,7 +211,7 @@ internal sealed partial class PageSizeRegistry : GroupNode3, IRenderable3, IRend
         /// length is given.
         /// </summary>
         public static PaperSize Roll6In = (PaperSize)new PaperSize(StringDecoder2.GetString(1581251342), 152400).Seal();
-        public static PaperSize Roll8In = (PaperSize)new PaperSize(StringDecoder2.GetString(1581251349), 202300).Seal();
+        public static PaperSize Roll8In = (PaperSize)new PaperSize(StringDecoder2.GetString(1581251349), 203200).Seal();
         public static PaperSize Roll12In = (PaperSize)new PaperSize(StringDecoder2.GetString(1581251360), 304800).Seal();
         public static PaperSize Roll15In = (PaperSize)new PaperSize(StringDecoder2.GetString(1581251535), 381000).Seal();
         public static PaperSize Roll18In = (PaperSize)new PaperSize(StringDecoder2.GetString(1581251546), 457200).Seal();

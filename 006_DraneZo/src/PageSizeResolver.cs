@@ -96,8 +96,9 @@ internal sealed class PageSizeResolver
         return result;
     }
     /// <summary>
-    /// Applies only margins marked important. Every key, including 1, is read with the dictionary
-    /// indexer, so the node map must hold all three keys or a KeyNotFoundException is thrown.
+    /// Applies only margins marked important. Key 1 is skipped when the node map lacks it; keys 2
+    /// and 4 are read with the dictionary indexer, so the node map must hold them or a
+    /// KeyNotFoundException is thrown.
     /// </summary>
     private static ActionResult ApplyMargins(ActionResult source, DocumentContext context)
     {
@@ -118,6 +119,11 @@ internal sealed class PageSizeResolver
         IDomKey[] keys = pageKeys;
         foreach (IDomKey key in keys)
         {
+            if (key == (IDomKey)1 && !declarations.ContainsKey(key))
+            {
+                continue;
+            }
+
             ValueKind3[] kinds = marginKinds;
             foreach (ValueKind3 kind in kinds)
             {

@@ -161,8 +161,8 @@ internal sealed class PageSlotTree : ReportElement
                         }
                     }
                     // Only a strictly larger count replaces the chosen row, so on a tie the first
-                    // row found is kept. If no row counts above zero, tableRow stays null and the
-                    // loop below throws.
+                    // row found is kept. If no row counts above zero, tableRow stays null and no
+                    // placeholder slots are added.
                     if (maxTableCellCount > maxCells)
                     {
                         maxCells = maxTableCellCount;
@@ -170,7 +170,7 @@ internal sealed class PageSlotTree : ReportElement
                     }
                 }
                 maxTableCellCount = maxCells;
-                foreach (ReportElement cell in tableRow.Children)
+                if (tableRow != null) foreach (ReportElement cell in tableRow.Children)
                 {
                     if (cell.ElementName().Equals("cell"))
                         Entries.Add(Entries.Count, (object)new IndexedEntry4(this, new StringTable10(), string.Empty));

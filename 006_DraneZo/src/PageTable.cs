@@ -218,8 +218,8 @@ internal sealed class PositionCommandHandler : ParserBase2
         {
             throw new ParseException4(StringTable5.Lookup(-843777140));
         }
-        float x = float.Parse(parts[0].Trim());
-        float y = float.Parse(parts[1].Trim());
+        float x = float.Parse(parts[0].Trim(), CultureInfo.InvariantCulture);
+        float y = float.Parse(parts[1].Trim(), CultureInfo.InvariantCulture);
         List<string> opCodes = Source.__na2ac1703ff47798cdf3dcf89(ref input, TextUtils.BracketPair.Braces);
         // At least one braced op-code group is required.
         if (opCodes.Count == 0)
@@ -395,7 +395,7 @@ internal sealed class ShapeGroupMerger
             {
                 return MergeResult.Unchanged;
             }
-            if (childGroup.__n64eb089132e564ee1e3fe61e() > 1)
+            if (childGroup.__n64eb089132e564ee1e3fe61e() != 1)
             {
                 return MergeResult.Unchanged;
             }

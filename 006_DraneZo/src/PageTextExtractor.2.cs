@@ -180,7 +180,7 @@ internal sealed class PageTextExtractor : TextPageBase
 			array[num] = new ItemBuffer();
 			TextBuffer buffer = new TextBuffer();
 			buffer.Append(phrase);
-			CharInfo2 info = characters[positions[num]];
+			CharInfo2 info = GetCharacterAt(positions[num]);
 			ItemBuffer[] target = array;
 			int targetIndex = num;
 			ItemBuffer item = new ItemBuffer();
@@ -218,7 +218,7 @@ internal sealed class PageTextExtractor : TextPageBase
 			Match match = regex.Matches(pageText.GetString())[num];
 			TextBuffer buffer = new TextBuffer();
 			buffer.Append(match.Value);
-			CharInfo2 info = characters[match.Index];
+			CharInfo2 info = GetCharacterAt(match.Index);
 			ItemBuffer[] target = results;
 			int targetIndex = num;
 			ItemBuffer item = new ItemBuffer();
@@ -230,6 +230,12 @@ internal sealed class PageTextExtractor : TextPageBase
 		return results;
 	}
 
+	private CharInfo2 GetCharacterAt(int index)
+	{
+		// An added space has no entry; the character it precedes follows it directly.
+		return characters.ContainsKey(index) ? characters[index] : characters[index + 1];
+	}
+
 	private TextDrawingHelper[] GetFragmentsInRange(int start, int end)
 	{
 		List<int> blockIndexes = new List<int>();
@@ -237,7 +243,7 @@ internal sealed class PageTextExtractor : TextPageBase
 		{
 			// Skips the gaps left by added spaces, and lists each fragment once, in order of first
 			// appearance.
-			if (characters.ContainsKey(num) && !blockIndexes.Contains(characters[num].GetBlockIndex()))
+			if (characters.ContainsKey(num) && characters[num].GetBlockIndex() >= 0 && !blockIndexes.Contains(characters[num].GetBlockIndex()))
 			{
 				blockIndexes.Add(characters[num].GetBlockIndex());
 			}
@@ -335,12 +341,14 @@ internal sealed class PageTextExtractor : TextPageBase
 			int returnIndex = i;
 			CharInfo2 carriageReturn = new CharInfo2();
 			carriageReturn.SetCharacter('\r');
+			carriageReturn.SetBlockIndex(-1);
 			returnTarget.Add(returnIndex, carriageReturn);
 			i++;
 			SortedList<int, CharInfo2> feedTarget = characters;
 			int feedIndex = i;
 			CharInfo2 lineFeed = new CharInfo2();
 			lineFeed.SetCharacter('\n');
+			lineFeed.SetBlockIndex(-1);
 			feedTarget.Add(feedIndex, lineFeed);
 			i++;
 		}

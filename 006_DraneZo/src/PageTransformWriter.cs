@@ -43,21 +43,20 @@ internal sealed class PageTransformWriter : ContextBase2 {
     }
 
     /// <summary>
-    /// Dropping the shape transform leaves it null until ApplyTransformEdit or CommitTransform sets
-    /// it again. WriteTransform dereferences it, so a shape must be applied before the next write.
+    /// Dropping the shape transform resets it to identity until ApplyTransformEdit or CommitTransform
+    /// sets it again, so the next write places content by the base transform alone.
     /// </summary>
     public void ResetTransform(StyledElement3 element, TransformInfo transform) {
         baseTransform = transform;
-        shapeTransform = null;
+        shapeTransform = new TransformInfo();
         if (isReady) {
             Reset();
         }
     }
 
     public void ApplyTransformEdit(GraphicsPath2 path) {
-        // A path with no tree keeps the previous shape transform. Setting clip bounds on it then
-        // also needs that transform to be non-null, which is not the case right after
-        // ResetTransform.
+        // A path with no tree keeps the previous shape transform. Clip bounds are then set on that
+        // kept transform.
         if (path.GetTree() != null) {
             shapeTransform = new TransformInfo(path.GetTree());
         }
@@ -417,14 +416,10 @@ internal sealed class PageTransformWriter : ContextBase2 {
     }
 
     private System.Drawing.PointF RotatePoint(float x, float y, float angle) {
-        // The point is converted to polar form and rotated by angle degrees. Atan loses the
-        // quadrant, and x == 0 is treated as angle 0, so points on the Y axis rotate as if they
-        // lay on X.
+        // The point is converted to polar form and rotated by angle degrees. Atan2 keeps the
+        // quadrant, including for points on the Y axis.
         double radius = System.Math.Sqrt(System.Math.Pow(x, 2d) + System.Math.Pow(y, 2d));
-        double current = 0d;
-        if (x != 0f) {
-            current = System.Math.Atan(y / x);
-        }
+        double current = System.Math.Atan2(y, x);
         double rotated = System.Math.PI / 2d - (current + angle * System.Math.PI / 180d);
         float newX = (float)(System.Math.Sin(rotated) * radius);
         float newY = (float)(System.Math.Cos(rotated) * radius);

@@ -65,9 +65,10 @@ internal sealed partial class PageTreeNode : ModelBase, IPageNode, Host, IPdfVal
             }
             if (this.GetDictionary().ContainsKey(StringTable.GetString(-319905397)) || this.GetDictionary().ContainsKey(StringTable.GetString(-319899155)))
             {
-                // This reads the type entry even when only the second key matched, so a dictionary
-                // with that key but no type entry may fail here.
-                string type = this.GetDictionary().Get(StringTable.GetString(-319905397)).GetFont().GetText();
+                // The type entry may be absent when only the second key matched; the fallback below
+                // then classifies the node.
+                IPdfValue typeEntry = this.GetDictionary().Get(StringTable.GetString(-319905397));
+                string type = typeEntry == null ? null : typeEntry.GetFont().GetText();
                 if (type == StringTable.GetString(-319943348) || type == StringTable.GetString(-319899155))
                 {
                     this.nodeKind = NodeKind.Leaf;
@@ -261,11 +262,11 @@ internal sealed partial class PageTreeNode : ModelBase, IPageNode, Host, IPdfVal
     }
 
     /// <summary>
-    /// This accepts 0..Count. Index 0 is not rejected and goes to FindInsertionNode as is.
+    /// This accepts 1..Count. Any other index returns false.
     /// </summary>
     public bool RemovePage(int index)
     {
-        if (index > this.PageCount().ToInt32() || index < 0)
+        if (index > this.PageCount().ToInt32() || index < 1)
         {
             return false;
         }

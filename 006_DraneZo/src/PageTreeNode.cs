@@ -110,8 +110,9 @@ internal sealed class PageTreeNode : LazyPdfObject, IElementNode, IPageContext, 
             if (dict.ContainsKey(StringDecoder2.GetString(1580725613)) || dict.ContainsKey(StringDecoder2.GetString(1580727622)))
             {
                 // This branch is also entered when only the second key is present; the type lookup
-                // still reads the first key.
-                string type = dict.GetChild(StringDecoder2.GetString(1580725613)).GetYuv().GetName();
+                // then finds no type and the fallback below decides.
+                IStreamObject typeEntry = dict.GetChild(StringDecoder2.GetString(1580725613));
+                string type = typeEntry == null ? null : typeEntry.GetYuv().GetName();
                 if (type == StringDecoder2.GetString(1580483708) || type == StringDecoder2.GetString(1580727622))
                 {
                     state = ContentBlock2.Page;
@@ -355,8 +356,8 @@ internal sealed class PageTreeNode : LazyPdfObject, IElementNode, IPageContext, 
     /// <returns>true if the page was removed.</returns>
     public bool HasChild(int index)
     {
-        // Zero passes this check and is handed to the search as it is.
-        if (index > GetValue().IntValue() || index < 0)
+        // Numbers outside 1..count are rejected.
+        if (index > GetValue().IntValue() || index < 1)
         {
             return false;
         }
@@ -627,9 +628,16 @@ internal sealed class PageTreeNode : LazyPdfObject, IElementNode, IPageContext, 
         int length = GetDictionary()[StringDecoder2.GetString(1580219903)].GetSm().IntValue();
         child.GetDictionary().AddChild(StringDecoder2.GetString(1580231945), (IStreamObject)this);
         GetDictionary()[StringDecoder2.GetString(1580231742)].GetSdl().Add((IStreamObject)child);
-        // The new count is the old one plus the pages below the attached child, while the
-        // ancestors' counts stay unchanged.
+        // The new count is the old one plus the pages below the attached child, and the
+        // ancestors' counts are raised by the same amount.
         GetDictionary().AddChild(StringDecoder2.GetString(1580219903), (IStreamObject)new NumericValue4((double)(length + child.GetValue().IntValue())));
+        int added = child.GetValue().IntValue();
+        PageTreeNode ancestor = (PageTreeNode)GetParentElement();
+        while (ancestor != null)
+        {
+            ancestor.SetCount(PdfObjectFactory.CreateNumber(ancestor.GetValue().IntValue() + added));
+            ancestor = (PageTreeNode)ancestor.GetParentElement();
+        }
         childArray = null;
         if (children == null)
         {

@@ -82,6 +82,7 @@ internal sealed class PageVisualizer
                 }
         }
 
+        linePen.Dispose();
         linePen = new Pen(Color.Black);
         foreach (var paragraph in paragraphs)
         {
@@ -89,6 +90,7 @@ internal sealed class PageVisualizer
             graph.DrawPolygon(linePen, pointArray2);
         }
 
+        linePen.Dispose();
         linePen = new Pen(Color.Green);
         foreach (var f2 in objects)
         {
@@ -97,6 +99,7 @@ internal sealed class PageVisualizer
                     (int)f2.GetBounds().Height));
         }
 
+        linePen.Dispose();
         linePen = new Pen(Color.Blue);
         foreach (var f2 in links)
         {
@@ -104,6 +107,7 @@ internal sealed class PageVisualizer
                 new Rectangle((int)f2.GetBounds().LLX, (int)f2.GetBounds().LLY, (int)f2.GetBounds().Width, (int)f2.GetBounds().Height));
         }
 
+        linePen.Dispose();
         linePen = new Pen(Color.Fuchsia);
 
         foreach (var table in tables)
@@ -131,6 +135,9 @@ internal sealed class PageVisualizer
         // Files are named by page number, so a second render into the same folder replaces the
         // earlier image.
         fullImg.Save(Path.Combine(folder, "page" + page.Number + ".png"));
+        linePen.Dispose();
+        graph.Dispose();
+        fullImg.Dispose();
     }
 
     private static PointF[] ToPointFArray(DraneZo.Point[] points)

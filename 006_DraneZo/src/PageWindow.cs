@@ -143,7 +143,7 @@ internal sealed class PageWindow
         LabelBinding2 page = GetPage(false, pageIndex, ModeWindow);
         // Returns the running slot index at which the page containing the slot began, or 0 while
         // still on the first page.
-        for (; index < slot; index++)
+        for (; index <= slot; index++)
         {
             if (position >= page.GetLayout().GetSlots().GetCount())
             {
@@ -182,7 +182,7 @@ internal sealed class PageWindow
         // gives a negative index, which the list indexer rejects.
         while (index >= pages.Count)
         {
-            CreatePage(page, draft, pinned, compact);
+            CreatePage(firstPage + pages.Count, draft, pinned && pages.Count == index, compact);
         }
         LabelBinding2 binding = pages[index];
         bool rebuild = false;

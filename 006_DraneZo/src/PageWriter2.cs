@@ -187,9 +187,9 @@ internal sealed class PageWriter2
 		writer.WriteNameInteger(StringDecoder2.GetString(1580246814), writer.GetEntryCount());
 		writer.WriteNameValue(StringDecoder2.GetString(1580245921), metadataWriter.GetIdentifier());
 		writer.WriteNameValue(StringDecoder2.GetString(1580248186), documentRoot.GetIdentifier());
-		// Assumes WriteEncryption ran for a first page; with no page, encryptionHandler is null
-		// here.
-		if (context.GetHost().HasTarget())
+		// WriteEncryption runs on the first page; with no page, encryptionHandler is null and the
+		// entry is skipped.
+		if (context.GetHost().HasTarget() && encryptionHandler != null)
 		{
 			writer.WriteNameValue(StringDecoder2.GetString(1580248078), encryptionHandler.GetIdentifier());
 		}

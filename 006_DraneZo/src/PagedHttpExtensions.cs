@@ -15,7 +15,7 @@ internal static class PagedHttpExtensions
         try
         {
             // Null options use the default System.Text.Json settings.
-            result = await response.Content.ReadFromJsonAsync<TResponse>((JsonSerializerOptions)null, cancelToken).ConfigureAwait(false);
+            result = await response.Content.ReadFromJsonAsync<TResponse>((JsonSerializerOptions)null, cancelToken).ConfigureAwait(false) ?? new TResponse();
         }
         catch
         {

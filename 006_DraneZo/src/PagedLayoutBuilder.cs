@@ -17,6 +17,7 @@ internal sealed partial class PagedLayoutBuilder : ElementVisitor
     private Dictionary<Element4, bool> markedElements;
     private List<PagedLayoutBuilder.PageItem> pendingItems;
     private RectangleF pageBounds;
+    private float cutShift;
     /// <summary>
     /// Mirrors the groups that enclose the element being visited, with the page root at the bottom.
     /// BuildContainerChain rebuilds that nesting around each queued item.
@@ -236,6 +237,7 @@ internal sealed partial class PagedLayoutBuilder : ElementVisitor
             index = 0;
             pendingItems.Clear();
             float cut = pageBounds.Bottom - shift;
+            cutShift = shift;
             foreach (var copied in copies)
             {
                 
@@ -271,13 +273,13 @@ internal sealed partial class PagedLayoutBuilder : ElementVisitor
         }
     }
     /// <summary>
-    /// The clip spans the page's full width and pageBounds' vertical range, so pageBounds' X and
-    /// Width have no effect.
+    /// The clip spans the page's full width and pageBounds' vertical range down to the current cut,
+    /// so pageBounds' X and Width have no effect.
     /// </summary>
     private void AddClippedGroup(GroupElement2 group)
     {
         PathBuilder7 builder = new PathBuilder7();
-        builder.ggqh(new RectangleF(0f, pageBounds.Y, currentPage.GetWidth(), pageBounds.Height));
+        builder.ggqh(new RectangleF(0f, pageBounds.Y, currentPage.GetWidth(), pageBounds.Height - cutShift));
         
         GroupElement2 clipped = new GroupElement2();
         PathElement clip = new PathElement();
@@ -393,10 +395,10 @@ internal sealed partial class PagedLayoutBuilder : ElementVisitor
                 // Prepend applies the child's transform before the group's own, so its children
                 // keep their on-page position once lifted.
                 group.__n62113db0f464700548065f01().ceyc(flattened.__n62113db0f464700548065f01(), System.Drawing.Drawing2D.MatrixOrder.Prepend);
-                for (int pj = 0; pj < flattened.__n64eb089132e564ee1e3fe61e(); pj++)
-                {
-                    group.__n0e5adb02bc38ca699b6bf8d1(flattened[pj]);
-                }
+            }
+            for (int pj = 0; pj < flattened.__n64eb089132e564ee1e3fe61e(); pj++)
+            {
+                group.__n0e5adb02bc38ca699b6bf8d1(flattened[pj]);
             }
         }
         else

@@ -94,8 +94,7 @@ internal abstract class Paint
         }
         else
         {
-            // If the 8-digit value fails to parse, the exception is swallowed and Color.Blue is
-            // used, so this branch still reports success.
+            // If the 8-digit value fails to parse, the text is not treated as hex.
             Color argb = Color.Blue;
             try
             {
@@ -103,6 +102,7 @@ internal abstract class Paint
             }
             catch (Exception)
             {
+                return false;
             }
 
             result = new ColorValue4((int)argb.A, (int)argb.R, (int)argb.G, (int)argb.B);

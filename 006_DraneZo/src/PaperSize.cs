@@ -172,19 +172,19 @@ internal sealed partial class PaperSizes : ModelBase, IPaperCatalog, ISizeProvid
         public static PaperSize Paper254000x279400 = new PaperSize(StringLookup.GetString(-1127415662), 254000, 279400).Freeze();
         public static PaperSize Paper254000x355600 = new PaperSize(StringLookup.GetString(-1127413936), 254000, 355600).Freeze();
         /// <summary>
-        /// Here the first value is far larger than the second, 2794 x 431.8 mm, so these entries
-        /// are long sheets measured along their length.
+        /// These entries are inch-based sheets, width then height, for example 279.4 x 431.8 mm,
+        /// which is 11 x 17 in.
         /// </summary>
-        public static PaperSize Paper2794000x431800 = new PaperSize(StringLookup.GetString(-1127414553), 2794000, 431800).Freeze();
-        public static PaperSize Paper2286000x279400 = new PaperSize(StringLookup.GetString(-1127414839), 2286000, 279400).Freeze();
-        public static PaperSize Paper2286000x304800 = new PaperSize(StringLookup.GetString(-1127415266), 2286000, 304800).Freeze();
-        public static PaperSize Paper3048000x457200 = new PaperSize(StringLookup.GetString(-1127412393), 3048000, 457200).Freeze();
-        public static PaperSize Paper4572000x609600 = new PaperSize(StringLookup.GetString(-1127412372), 4572000, 609600).Freeze();
-        public static PaperSize Paper6096000x914400 = new PaperSize(StringLookup.GetString(-1127414876), 6096000, 914400).Freeze();
-        public static PaperSize Paper9144000x1219200 = new PaperSize(StringLookup.GetString(-1127412262), 9144000, 1219200).Freeze();
+        public static PaperSize Paper2794000x431800 = new PaperSize(StringLookup.GetString(-1127414553), 279400, 431800).Freeze();
+        public static PaperSize Paper2286000x279400 = new PaperSize(StringLookup.GetString(-1127414839), 228600, 279400).Freeze();
+        public static PaperSize Paper2286000x304800 = new PaperSize(StringLookup.GetString(-1127415266), 228600, 304800).Freeze();
+        public static PaperSize Paper3048000x457200 = new PaperSize(StringLookup.GetString(-1127412393), 304800, 457200).Freeze();
+        public static PaperSize Paper4572000x609600 = new PaperSize(StringLookup.GetString(-1127412372), 457200, 609600).Freeze();
+        public static PaperSize Paper6096000x914400 = new PaperSize(StringLookup.GetString(-1127414876), 609600, 914400).Freeze();
+        public static PaperSize Paper9144000x1219200 = new PaperSize(StringLookup.GetString(-1127412262), 914400, 1219200).Freeze();
         public static PaperSize Paper431800x558800 = new PaperSize(StringLookup.GetString(-1127415004), 431800, 558800).Freeze();
-        public static PaperSize Paper5588000x863600 = new PaperSize(StringLookup.GetString(-1127415696), 5588000, 863600).Freeze();
-        public static PaperSize Paper8636000x1117600 = new PaperSize(StringLookup.GetString(-1127412237), 8636000, 1117600).Freeze();
+        public static PaperSize Paper5588000x863600 = new PaperSize(StringLookup.GetString(-1127415696), 558800, 863600).Freeze();
+        public static PaperSize Paper8636000x1117600 = new PaperSize(StringLookup.GetString(-1127412237), 863600, 1117600).Freeze();
         /// <summary>
         /// From here many sizes are whole inches at 25400 micrometres per inch. Letter, 215900 x
         /// 279400, is 8.5 x 11 in, and Legal, 215900 x 355600, is 8.5 x 14 in.
@@ -197,11 +197,7 @@ internal sealed partial class PaperSizes : ModelBase, IPaperCatalog, ISizeProvid
         public static PaperSize Letter = new PaperSize(StringLookup.GetString(-1127414609), 215900, 279400).Freeze();
         public static PaperSize LetterLandscape = new PaperSize(StringLookup.GetString(-1128114476), 279400, 215900).Freeze();
         public static PaperSize Paper241300x304800 = new PaperSize(StringLookup.GetString(-1127415726), 241300, 304800).Freeze();
-        /// <summary>
-        /// The height of 32232600 micrometres, about 32.2 m, is far longer than any cut sheet in
-        /// this list.
-        /// </summary>
-        public static PaperSize Paper215900x32232600 = new PaperSize(StringLookup.GetString(-1127415060), 215900, 32232600).Freeze();
+        public static PaperSize Paper215900x32232600 = new PaperSize(StringLookup.GetString(-1127415060), 215900, 322326).Freeze();
         public static PaperSize Paper98425x177800 = new PaperSize(StringLookup.GetString(-1127415560), 98425, 177800).Freeze();
         /// <summary>
         /// Same dimensions as Letter under a different name.
@@ -210,10 +206,9 @@ internal sealed partial class PaperSizes : ModelBase, IPaperCatalog, ISizeProvid
         public static PaperSize Paper104775x241300 = new PaperSize(StringLookup.GetString(-1127414926), 104775, 241300).Freeze();
         public static PaperSize Paper241300x104775 = new PaperSize(StringLookup.GetString(-1128114537), 241300, 104775).Freeze();
         /// <summary>
-        /// 98452 differs from the 98425 width two entries above. Both values are kept exactly as
-        /// given here.
+        /// Shares the 98425 width, 3.875 in, of the entry two above.
         /// </summary>
-        public static PaperSize Paper98452x225425 = new PaperSize(StringLookup.GetString(-1127415241), 98452, 225425).Freeze();
+        public static PaperSize Paper98452x225425 = new PaperSize(StringLookup.GetString(-1127415241), 98425, 225425).Freeze();
         public static PaperSize Paper114300x263525 = new PaperSize(StringLookup.GetString(-1127415027), 114300, 263525).Freeze();
         public static PaperSize Paper120650x279400 = new PaperSize(StringLookup.GetString(-1127415787), 120650, 279400).Freeze();
         public static PaperSize Paper127000x292100 = new PaperSize(StringLookup.GetString(-1127415402), 127000, 292100).Freeze();
@@ -266,7 +261,7 @@ internal sealed partial class PaperSizes : ModelBase, IPaperCatalog, ISizeProvid
         /// micrometres per inch, and 1371600 is 54 in.
         /// </summary>
         public static PaperSize Paper152400 = new PaperSize(StringLookup.GetString(-1128115969), 152400).Freeze();
-        public static PaperSize Paper202300 = new PaperSize(StringLookup.GetString(-1128115992), 202300).Freeze();
+        public static PaperSize Paper202300 = new PaperSize(StringLookup.GetString(-1128115992), 203200).Freeze();
         public static PaperSize Paper304800 = new PaperSize(StringLookup.GetString(-1128116075), 304800).Freeze();
         public static PaperSize Paper381000 = new PaperSize(StringLookup.GetString(-1128116034), 381000).Freeze();
         public static PaperSize Paper457200 = new PaperSize(StringLookup.GetString(-1128116053), 457200).Freeze();

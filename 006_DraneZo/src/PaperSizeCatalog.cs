@@ -200,32 +200,32 @@ internal sealed partial class PaperSizeCatalog : IDescriptor, IBindable, IIdenti
         public static PaperSize Standard10x14 = (PaperSize)new PaperSize(StringResolver.cndg(105426802), 254000, 355600).eivj();
 
         /// <summary>
-        /// The width 2794000 is ten times the 279400 that an 11 inch side takes in this unit (11 ×
+        /// The width 279400 is what an 11 inch side takes in this unit (11 ×
         /// 25400), while the height 431800 is 17 × 25400; Standard9x11, 9x12, 12x18, 18x24, 24x36,
-        /// 36x48, 22x34 and 34x44 carry the same tenfold width.
+        /// 36x48, 22x34 and 34x44 follow the same rule.
         /// </summary>
-        public static PaperSize Standard11x17 = (PaperSize)new PaperSize(StringResolver.cndg(105426725), 2794000, 431800).eivj();
+        public static PaperSize Standard11x17 = (PaperSize)new PaperSize(StringResolver.cndg(105426725), 279400, 431800).eivj();
 
-        public static PaperSize Standard9x11 = (PaperSize)new PaperSize(StringResolver.cndg(105468923), 2286000, 279400).eivj();
+        public static PaperSize Standard9x11 = (PaperSize)new PaperSize(StringResolver.cndg(105468923), 228600, 279400).eivj();
 
-        public static PaperSize Standard9x12 = (PaperSize)new PaperSize(StringResolver.cndg(105468588), 2286000, 304800).eivj();
+        public static PaperSize Standard9x12 = (PaperSize)new PaperSize(StringResolver.cndg(105468588), 228600, 304800).eivj();
 
-        public static PaperSize Standard12x18 = (PaperSize)new PaperSize(StringResolver.cndg(105469301), 3048000, 457200).eivj();
+        public static PaperSize Standard12x18 = (PaperSize)new PaperSize(StringResolver.cndg(105469301), 304800, 457200).eivj();
 
-        public static PaperSize Standard18x24 = (PaperSize)new PaperSize(StringResolver.cndg(105469278), 4572000, 609600).eivj();
+        public static PaperSize Standard18x24 = (PaperSize)new PaperSize(StringResolver.cndg(105469278), 457200, 609600).eivj();
 
-        public static PaperSize Standard24x36 = (PaperSize)new PaperSize(StringResolver.cndg(105468518), 6096000, 914400).eivj();
+        public static PaperSize Standard24x36 = (PaperSize)new PaperSize(StringResolver.cndg(105468518), 609600, 914400).eivj();
 
-        public static PaperSize Standard36x48 = (PaperSize)new PaperSize(StringResolver.cndg(105469416), 9144000, 1219200).eivj();
+        public static PaperSize Standard36x48 = (PaperSize)new PaperSize(StringResolver.cndg(105469416), 914400, 1219200).eivj();
 
         /// <summary>
         /// Here both sides follow 25400 per inch: 17 × 25400 = 431800 and 22 × 25400 = 558800.
         /// </summary>
         public static PaperSize Standard17x22 = (PaperSize)new PaperSize(StringResolver.cndg(105468902), 431800, 558800).eivj();
 
-        public static PaperSize Standard22x34 = (PaperSize)new PaperSize(StringResolver.cndg(105467986), 5588000, 863600).eivj();
+        public static PaperSize Standard22x34 = (PaperSize)new PaperSize(StringResolver.cndg(105467986), 558800, 863600).eivj();
 
-        public static PaperSize Standard34x44 = (PaperSize)new PaperSize(StringResolver.cndg(105469393), 8636000, 1117600).eivj();
+        public static PaperSize Standard34x44 = (PaperSize)new PaperSize(StringResolver.cndg(105469393), 863600, 1117600).eivj();
 
         public static PaperSize Executive = (PaperSize)new PaperSize(StringResolver.cndg(105426146), 184150, 266700).eivj();
 
@@ -244,9 +244,9 @@ internal sealed partial class PaperSizeCatalog : IDescriptor, IBindable, IIdenti
         public static PaperSize LetterExtra = (PaperSize)new PaperSize(StringResolver.cndg(105468016), 241300, 304800).eivj();
 
         /// <summary>
-        /// The height 32232600 is far beyond every other sheet height in this list.
+        /// The height 322326 is 12.69 × 25400.
         /// </summary>
-        public static PaperSize LetterPlus = (PaperSize)new PaperSize(StringResolver.cndg(105468638), 215900, 32232600).eivj();
+        public static PaperSize LetterPlus = (PaperSize)new PaperSize(StringResolver.cndg(105468638), 215900, 322326).eivj();
 
         public static PaperSize MonarchEnvelope = (PaperSize)new PaperSize(StringResolver.cndg(105468106), 98425, 177800).eivj();
 
@@ -257,9 +257,9 @@ internal sealed partial class PaperSizeCatalog : IDescriptor, IBindable, IIdenti
         public static PaperSize Number10EnvelopeLandscape = (PaperSize)new PaperSize(StringResolver.cndg(105270844), 241300, 104775).eivj();
 
         /// <summary>
-        /// The width 98452 differs from MonarchEnvelope's 98425 by transposed digits.
+        /// The width 98425 is the same as MonarchEnvelope's 98425.
         /// </summary>
-        public static PaperSize Number9Envelope = (PaperSize)new PaperSize(StringResolver.cndg(105468565), 98452, 225425).eivj();
+        public static PaperSize Number9Envelope = (PaperSize)new PaperSize(StringResolver.cndg(105468565), 98425, 225425).eivj();
 
         public static PaperSize Number11Envelope = (PaperSize)new PaperSize(StringResolver.cndg(105468863), 114300, 263525).eivj();
 
@@ -357,9 +357,9 @@ internal sealed partial class PaperSizeCatalog : IDescriptor, IBindable, IIdenti
         public static PaperSize Roll6 = (PaperSize)new PaperSize(StringResolver.cndg(105279956), 152400).eivj();
 
         /// <summary>
-        /// 202300 is not 8 × 25400, which would be 203200.
+        /// 203200 is 8 × 25400.
         /// </summary>
-        public static PaperSize Roll8 = (PaperSize)new PaperSize(StringResolver.cndg(105279521), 202300).eivj();
+        public static PaperSize Roll8 = (PaperSize)new PaperSize(StringResolver.cndg(105279521), 203200).eivj();
 
         public static PaperSize Roll12 = (PaperSize)new PaperSize(StringResolver.cndg(105279550), 304800).eivj();
 

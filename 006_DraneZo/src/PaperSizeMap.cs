@@ -92,8 +92,8 @@ internal static class PaperSizeMap
 		{
 			return null;
 		}
-		// The explicit form needs a second item; one length alone makes the index fail.
-		Amount height = ConvertLength((CssPrimitiveValue)(object)list[1]);
+		// One length alone gives a square page; otherwise the second item is the height.
+		Amount height = list.Length > 1 ? ConvertLength((CssPrimitiveValue)(object)list[1]) : width;
 		if (height == null)
 		{
 			return null;

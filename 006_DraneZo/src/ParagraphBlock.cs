@@ -97,7 +97,7 @@ internal sealed partial class ParagraphBlock : ContentNode
                         // is only ever lowered.
                         if (defHeight > spacing && dxvy().dtcd(PropertyKey.FirstLineHeight))
                         {
-                            var oldMargin = (float)dxvy()[PropertyKey.TopMargin];
+                            var oldMargin = dxvy().dtcd(PropertyKey.TopMargin) ? (float)dxvy()[PropertyKey.TopMargin] : 0.0F;
                             var newMargin = defHeight - spacing + (float)dxvy()[PropertyKey.FirstLineHeight];
                             if (newMargin < oldMargin)
                             {

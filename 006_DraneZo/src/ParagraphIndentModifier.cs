@@ -146,7 +146,7 @@ internal sealed class ParagraphIndentModifier : IResources
 
         if (_hangingIndent != null)
         {
-            container.AddItem(new TextDefaults(StringDecoder2.GetString(1580718091), NumberText.FormatFloatTagged(_hangingIndent.Pt())));
+            container.AddItem(new TextDefaults(StringDecoder2.GetString(1580718091), NumberText.FormatFloatTagged(-_hangingIndent.Pt())));
         }
 
         if (_hangingIndentInChars != null)

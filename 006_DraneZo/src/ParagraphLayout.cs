@@ -209,6 +209,18 @@ internal sealed class ParagraphLayout : PageLayoutBase2
                     else
                     {
                         ScriptedAtom atom = element as ScriptedAtom;
+                        if (atom == null)
+                        {
+                            if (element is ShapeSequence)
+                            {
+                                bands.Add((ShapeSequence)element);
+                            }
+                            else
+                            {
+                                elements.Add(element);
+                            }
+                            continue;
+                        }
                         for (int atomIndex = 0; atomIndex < atom.GetCount(); atomIndex++)
                         {
                             elements.Add(atom[atomIndex]);

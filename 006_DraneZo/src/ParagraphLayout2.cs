@@ -450,7 +450,7 @@ internal sealed class ParagraphLayout2 : ICloneable
 	{
 		PageLabelCollection pageLabels = pageClass.hjxx.PageLabels;
 		int[] pages = pageLabels.GetPages();
-		if (pages.Length != 0)
+		if (pages.Length != 0 && FindLabelIndex(pageClass, pages) >= 0)
 		{
 			int num = FindLabelIndex(pageClass, pages);
 			int num2 = pages[num];

@@ -631,7 +631,7 @@ internal class ParagraphLayout5 : LayoutRuleBase
                                 if (available > columnLimit - columnStates[stateIndex].GetBufferLength()) { available = columnLimit - columnStates[stateIndex].GetBufferLength(); }
 
                                 breakIndex = FindBreak(column.GetChildren(), available, column.GetOffsetY());
-                                breakItem = breakIndex == -1 ? null : column.GetChildren()[breakIndex];
+                                breakItem = breakIndex == -1 || breakIndex >= column.GetChildren().Count ? null : column.GetChildren()[breakIndex];
 
                                 ParseState2 target = columnStates[stateIndex];
                                 target.SetBufferLength(target.GetBufferLength() + bestOffset);
@@ -1035,6 +1035,8 @@ internal class ParagraphLayout5 : LayoutRuleBase
         // The clone shares the field values but gets new renlevextors. Initialize then resets its
         // state and points sourceItems at the new context's frame values.
         var copy = (ParagraphLayout5)MemberwiseClone();
+        copy.columnStates = new List<ParseState2>();
+        copy.measureState = new TaggedValueStore();
         copy.Initialize(context, decompiler, adjuster, binder);
         return copy;
     }

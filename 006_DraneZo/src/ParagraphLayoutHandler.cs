@@ -566,6 +566,7 @@ internal sealed class ParagraphLayoutHandler : ItemMatcher
 			: layoutBottomRight;
 		// The layout's aligned bottom is saved so the next paragraph's top offset is measured from
 		// it.
+		float previousBottom = DocumentState.GetFontSize();
 		DocumentState.SetFontSize(bottomRight.Y);
 
 		ScriptedAtom firstAtom = layout.ElementAt(0, 0).GetCurrent() as ScriptedAtom;
@@ -593,11 +594,11 @@ internal sealed class ParagraphLayoutHandler : ItemMatcher
 			float lift = 0f;
 			if (settings.GetMode() != 0)
 			{
-				float overlap = DocumentState.GetFontSize() - atomBounds.Top;
+				float overlap = previousBottom - atomBounds.Top;
 				// In non-zero modes a small overlap with the previous bottom, under the layout's
 				// rotation value, lifts the baseline by that overlap.
 				if (overlap > 0f && overlap < layout.GetRotation())
-					lift = DocumentState.GetFontSize() - atomBounds.Top;
+					lift = previousBottom - atomBounds.Top;
 			}
 
 			style.Store(StyleKey.Y, atomBounds.Y + lift - ascent - shift);

@@ -687,6 +687,7 @@ internal sealed class ParagraphLayouter : LayoutVisitor
 		LayoutState state = LayoutContextHost;
 		state.SetOffsetX(state.GetOffsetX() + (a.GetBounds2().Height - a.GetBounds2().Height / y));
 		System.Drawing.PointF rg = a.GetOwner() == null ? new System.Drawing.PointF(a.GetBounds2().Right, a.GetBounds2().Bottom) : a.GetOwner().GetAnchoredPoint(new System.Drawing.PointF(a.GetBounds2().Right, a.GetBounds2().Bottom), LayoutContextHost.GetOffsetY());
+		float t = LayoutContextHost.GetScale();
 		LayoutContextHost.SetScale(rg.Y);
 		z = a.ElementAt(0, 0).GetItem();
 		f = z as ScriptTextBlock;
@@ -719,10 +720,10 @@ internal sealed class ParagraphLayouter : LayoutVisitor
 			{
 				// When the previous bottom lies inside this block by less than one font size, Y
 				// moves down by that overlap.
-				s = LayoutContextHost.GetScale() - @as.Top;
+				s = t - @as.Top;
 				if (s > 0f && s < a.GetFontSize())
 				{
-					r = LayoutContextHost.GetScale() - @as.Top;
+					r = t - @as.Top;
 				}
 			}
 			// l is subtracted so Y matches the negative ShiftY applied when the interval exceeds

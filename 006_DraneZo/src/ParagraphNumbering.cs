@@ -81,7 +81,7 @@ internal sealed class ParagraphNumbering : IStyleCatalog
 	{
 		if (myRef.fnad() != null && myRef.fnad().gxhr() != null && myRef.fnad().gxhr().fqff() != null)
 		{
-			int cellNum = table.gxhr().fqff().fsqn();
+			int cellNum = myRef.fnad().gxhr().fqff().fsqn();
 			return new string[2]
 			{
 				cellNum.ToString(),
@@ -206,9 +206,13 @@ internal sealed class ParagraphNumbering : IStyleCatalog
 			}
 			else
 			{
-				ExportItem listItem = state.cpgk()[numbering.gxib().bzdf()];
-				string[] label = ResolveListLabel(listItem, numbering, state);
-				string fontName = label[1];
+				string fontName = string.Empty;
+				if (numbering.gxib() != null)
+				{
+					ExportItem listItem = state.cpgk()[numbering.gxib().bzdf()];
+					string[] label = ResolveListLabel(listItem, numbering, state);
+					fontName = label[1];
+				}
 				int levelIndex = 0;
 				int indent = 0;
 				if (numbering.gxhr() != null && numbering.gxhr().fqff() != null)

@@ -71,8 +71,11 @@ internal sealed class ParagraphRunIndex : ListenerBase
 			return false;
 		}
 		int i;
-		// Only this object's counts are walked, so a longer other list still compares equal and a
-		// shorter one throws.
+		// Lists of different lengths are unequal; otherwise the elements are compared in order.
+		if (offsets.Count != other.offsets.Count || propertySets.Count != other.propertySets.Count || propertyIndices.Count != other.propertyIndices.Count)
+		{
+			return false;
+		}
 		for (i = 0; i < offsets.Count; i++)
 		{
 			if (!offsets[i].Equals(other.offsets[i]))
@@ -147,9 +150,9 @@ internal sealed class ParagraphRunIndex : ListenerBase
 		}
 		else
 		{
-			// A negative BinarySearch result is the complement of the insertion point; subtracting
-			// one places the new offset before the first larger key.
-			index = ~index - 1;
+			// A negative BinarySearch result is the complement of the insertion point, which
+			// places the new offset before the first larger key.
+			index = ~index;
 			offsets.Insert(index, cp);
 			propertyIndices.Insert(index, FindOrAddProperty(properties));
 		}
@@ -373,11 +376,11 @@ internal sealed class ParagraphRunIndex : ListenerBase
 		int index = (forceNew ? (-1) : IndexOfProperty(properties));
 		if (index == -1)
 		{
-			// New sets are stored with indexBase added to match AppendEntry.
-			index = propertySets.Count + indexBase;
+			// Indices are stored with indexBase added to match AppendEntry.
+			index = propertySets.Count;
 			propertySets.Add(properties);
 		}
-		propertyIndices[propertyIndices.Count - 1] = index;
+		propertyIndices[propertyIndices.Count - 1] = index + indexBase;
 	}
 
 	public void ReadPages(DocumentSaver2 saver)

@@ -329,9 +329,9 @@ internal sealed class ParagraphWriter : IStyleCatalog
 			}
 			if (runStyle.GetFontSize() != null)
 			{
-				// Integer division truncates, e.g. 23 becomes 11. The complex size below uses
-				// float division, so 23 gives 11.5.
-				writer.bmmb(new XmlAttribute2(StringTable5.Lookup(-844725610), (runStyle.GetFontSize().bczv() / 2).ToString()));
+				// Float division keeps the half point, e.g. 23 gives 11.5, as for the complex
+				// size below.
+				writer.bmmb(new XmlAttribute2(StringTable5.Lookup(-844725610), NumberFormatting.FormatFloat(runStyle.GetFontSize().bczv() / 2f)));
 			}
 			if (runStyle.GetComplexFontSize() != null)
 			{

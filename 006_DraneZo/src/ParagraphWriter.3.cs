@@ -372,8 +372,7 @@ internal sealed class ParagraphWriter : IResourceCollections
 	/// </summary>
 	internal static int NextId()
 	{
-		int id = nextId;
-		nextId = id + 1;
+		int id = System.Threading.Interlocked.Increment(ref nextId) - 1;
 		return id;
 	}
 

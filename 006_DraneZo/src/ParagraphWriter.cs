@@ -48,12 +48,11 @@ internal sealed class ParagraphWriter : IResources
     /// </summary>
     internal static string[] ResolveFontNames(StyleDefinition listFormatting, ParagraphProperties2 paragraphProperties, StyleCatalog2 wdParser)
     {
-        // The returned id is read from paragraphProperties, not from listFormatting, so it assumes
-        // the paragraph has the same frame id.
+        // The returned id is read from listFormatting, the style whose table frame id was found.
         if (listFormatting.GetTable() != null && listFormatting.GetTable().GetFrame() != null && listFormatting.GetTable().GetFrame().cdcy() != null)
             return new string[2]
             {
-                paragraphProperties.GetFrame().cdcy().gbwt().ToString(),
+                listFormatting.GetTable().GetFrame().cdcy().gbwt().ToString(),
                 listFormatting.GetDisplayName()
             };
         return listFormatting.GetBasedOnStyle() != null ? ResolveFontNames(wdParser.GetStylesByName()[listFormatting.GetBasedOnStyle().fzmm()], paragraphProperties, wdParser) : new string[2]

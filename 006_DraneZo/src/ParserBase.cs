@@ -350,7 +350,7 @@ internal abstract class ParserBase
     public static IList<string> GetStackFrames(Exception exception, string className)
     {
         IList<string> names = new List<string>();
-        StackTrace trace = new StackTrace(exception);
+        StackTrace trace = exception.StackTrace == null ? new StackTrace() : new StackTrace(exception);
         for (int i = trace.FrameCount - 1; i >= 0; i--)
         {
             StackFrame frame = trace.GetFrame(i);

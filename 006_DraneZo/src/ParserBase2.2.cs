@@ -8,9 +8,7 @@ internal abstract class ParserBase2 {
     public abstract bool CanParse(string expression);
     public abstract CommandResult ParseCore(string expression);
     protected ParserBase2(HostView source, IDocumentView resolver) {
-        // Sets the calling thread's culture for as long as the thread lives, not only for this
-        // parser.
-        System.Threading.Thread.CurrentThread.CurrentCulture = FixedCulture;
+        // The fixed culture is applied by Parse only while ParseCore runs.
         Guard3.NotNull(source, StringTable5.Lookup(-845062681));
         Guard3.NotNull(resolver, StringTable5.Lookup(-844726724));
         Source = source;
@@ -32,7 +30,13 @@ internal abstract class ParserBase2 {
         if (!CanParse(expression)) {
             throw new System.ArgumentException(StringTable5.Lookup(-843774464) + expression);
         }
-        return ParseCore(expression);
+        System.Globalization.CultureInfo previousCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = FixedCulture;
+        try {
+            return ParseCore(expression);
+        } finally {
+            System.Threading.Thread.CurrentThread.CurrentCulture = previousCulture;
+        }
     }
     /// <summary>
     /// Empty by default, so overriding is optional.

@@ -26,6 +26,7 @@ internal sealed class PathBrushFill : IGraphicsPainter, IDisposable
 			region.Intersect(clipPath);
 		}
 		graphics.FillRegion(brush, region);
+		region.Dispose();
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ internal sealed class PathBuilder
 
     public PathBuilder(SerializationInfo a, StreamingContext b)
     {
-        currentPoint = new PointF?((PointF)a.GetValue(StringTable5.Lookup(-845028744), typeof(PointF)));
+        currentPoint = (PointF?)a.GetValue(StringTable5.Lookup(-845028744), typeof(PointF));
         PointF[] c = (PointF[])a.GetValue(StringTable5.Lookup(-845028846), typeof(PointF[]));
         byte[] d = (byte[])a.GetValue(StringTable5.Lookup(-845028831), typeof(byte[]));
         FillMode e = (FillMode)a.GetValue(StringTable5.Lookup(-845028815), typeof(FillMode));
@@ -59,6 +59,7 @@ internal sealed class PathBuilder
     {
         PathBuilder self = this;
         self.path.AddArc(a, b, c);
+        self.currentPoint = new PointF?(self.path.GetLastPoint());
     }
 
     public void AppendPath(GraphicsPath a, bool b)
@@ -135,6 +136,7 @@ internal sealed class PathBuilder
             if (e.X < b)
             {
                 e = currentPoint.Value;
+                d1 += bounds.X - e.X;
                 b = e.X;
             }
 
@@ -149,6 +151,7 @@ internal sealed class PathBuilder
             if (e.Y < c)
             {
                 e = currentPoint.Value;
+                e1 += bounds.Y - e.Y;
                 c = e.Y;
             }
 
@@ -236,6 +239,7 @@ internal sealed class PathBuilder
         PathBuilder result = new PathBuilder();
         result.path = (GraphicsPath)path.Clone();
         result.currentPoint = currentPoint;
+        result.figureStart = figureStart;
         return result;
     }
 

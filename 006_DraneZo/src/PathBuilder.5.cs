@@ -173,8 +173,8 @@ internal sealed class PathBuilder : PathCanvas, kuy
 				glyphLayout.apxu(strokeWidth);
 				// In vertical mode the x and y arguments are swapped, so the advance runs along y.
 				PointF pointF = ((currentState.arrr() == lob.Vertical) ? glyphLayout.apxl(y, x, verticalAdvances[i] * scaleY, 0f) : glyphLayout.apxl(x, y, horizontalAdvances[i] * scaleX, 0f));
-				x = pointF.X;
-				y = pointF.Y;
+				x = ((currentState.arrr() == lob.Vertical) ? pointF.Y : pointF.X);
+				y = ((currentState.arrr() == lob.Vertical) ? pointF.X : pointF.Y);
 				glyphLayout.apxu(num2);
 			}
 			currentPoint.X = x;

@@ -94,7 +94,7 @@ internal sealed class PathBuilder10 : IGraphicsState3
 		// figure begun there.
 		if (anticlockwise && !this.IsPathEmpty())
 		{
-			PointF point = new PointF((float)((double)centerX + (double)radiusX * Math.Cos((double)startAngle)), (float)((double)centerY + (double)radiusY * Math.Sin((double)startAngle)));
+			PointF point = this.GetRotatedEllipsePoint(centerX, centerY, radiusX, radiusY, rotation, startAngle);
 			this.LineTo(point);
 			this.StartFigureAt(point);
 		}
@@ -115,22 +115,35 @@ internal sealed class PathBuilder10 : IGraphicsState3
 			this.AddEllipticalArc(arcX, arcY, radiusX, radiusY, startAngle, endAngle, anticlockwise);
 			if (rotation != 0f)
 			{
-				Matrix matrix = new Matrix();
-				matrix.Rotate(rotation * 57.29578f);
-				this.path.Transform(matrix);
-				this.path.Transform(new Matrix(1f, 0f, 0f, 1f, centerX, centerY));
+				using (Matrix matrix = new Matrix())
+				{
+					matrix.Rotate(rotation * 57.29578f);
+					this.path.Transform(matrix);
+				}
+				using (Matrix translation = new Matrix(1f, 0f, 0f, 1f, centerX, centerY))
+				{
+					this.path.Transform(translation);
+				}
 				previousPath.AddPath(this.path, false);
+				if (this.path.PointCount != 0)
+				{
+					this.currentPoint = new PointF?(this.path.GetLastPoint());
+				}
 			}
 		}
 		finally
 		{
 			// The original path is restored even if building the arc throws.
+			if (this.path != previousPath)
+			{
+				this.path.Dispose();
+			}
 			this.path = previousPath;
 			if (anticlockwise)
 			{
 				// For anticlockwise arcs the current point is set to the computed end point.
 				// LineTo to the same point then adds a 0.001-unit segment.
-				PointF endPoint = new PointF((float)((double)centerX + (double)radiusX * Math.Cos((double)endAngle)), (float)((double)centerY + (double)radiusY * Math.Sin((double)endAngle)));
+				PointF endPoint = this.GetRotatedEllipsePoint(centerX, centerY, radiusX, radiusY, rotation, endAngle);
 				this.StartFigureAt(endPoint);
 				this.LineTo(endPoint);
 			}
@@ -316,6 +329,7 @@ internal sealed class PathBuilder10 : IGraphicsState3
 		}
 		PointF lastPoint = graphicsPath.GetLastPoint();
 		this.path.AddPath(graphicsPath, false);
+		graphicsPath.Dispose();
 		this.StartFigureAt(lastPoint);
 	}
 
@@ -356,6 +370,15 @@ internal sealed class PathBuilder10 : IGraphicsState3
 	public void AddArcRotated(float centerX, float centerY, float radiusX, float radiusY, float rotation, float startAngle, float endAngle)
 	{
 		this.AddArcRotated(centerX, centerY, radiusX, radiusY, rotation, startAngle, endAngle, false);
+	}
+
+	private PointF GetRotatedEllipsePoint(float centerX, float centerY, float radiusX, float radiusY, float rotation, float angle)
+	{
+		double x = (double)radiusX * Math.Cos((double)angle);
+		double y = (double)radiusY * Math.Sin((double)angle);
+		double cos = Math.Cos((double)rotation);
+		double sin = Math.Sin((double)rotation);
+		return new PointF((float)((double)centerX + x * cos - y * sin), (float)((double)centerY + x * sin + y * cos));
 	}
 
 	private void AddEllipticalArc(float centerX, float centerY, float radius, float startAngle, float endAngle, bool anticlockwise)

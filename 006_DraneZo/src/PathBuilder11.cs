@@ -82,6 +82,10 @@ internal sealed class PathBuilder11 : NodeVisitor8
 				pathStack.Push(path);
 			}
 		}
+		else if (path != null)
+		{
+			path.Dispose();
+		}
 		// Every entry replaces the live path, so in single-path mode only the last one entered is
 		// returned.
 		path = new GraphicsPath(node.GetFillRule());
@@ -98,8 +102,10 @@ internal sealed class PathBuilder11 : NodeVisitor8
 			// The transform is applied to this path alone, before it joins the combined path.
 			if (node.GetTree() != null)
 			{
-				Matrix matrix = ToMatrix(node.GetTree());
-				path.Transform(matrix);
+				using (Matrix matrix = ToMatrix(node.GetTree()))
+				{
+					path.Transform(matrix);
+				}
 			}
 			// Empty paths are not added, so they add no figures to the combined result.
 			if (path.PointCount > 0)
@@ -109,6 +115,7 @@ internal sealed class PathBuilder11 : NodeVisitor8
 			// When the stack is empty the live path stays as it is.
 			if (pathStack.Count != 0)
 			{
+				path.Dispose();
 				path = pathStack.Pop();
 			}
 		}
@@ -134,7 +141,7 @@ internal sealed class PathBuilder11 : NodeVisitor8
 		{
 			// A closing line is added only when the figure does not already end at its first
 			// point, so no zero-length edge appears.
-			if (currentPoint.Value != firstPoint.Value)
+			if (currentPoint.HasValue && firstPoint.HasValue && currentPoint.Value != firstPoint.Value)
 			{
 				path.AddLine(currentPoint.Value, firstPoint.Value);
 			}

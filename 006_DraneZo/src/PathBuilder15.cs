@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 /// Encapsulates a path of lines and curves that you can fill using the FillPath method. 
 /// </summary>
 [Serializable]
-internal sealed class PathBuilder15
+internal sealed class PathBuilder15 : System.Runtime.Serialization.ISerializable
 {
     /// <summary>
     /// The path is not serialized directly; GetObjectData writes its points, types and fill mode,
@@ -46,7 +46,7 @@ internal sealed class PathBuilder15
     {
         // Deserialization assumes LastPoint was stored; when both arrays are missing, internalPath
         // stays null and later calls will throw.
-        this.lastPoint = (System.Drawing.PointF)info.GetValue("LastPoint", typeof(System.Drawing.PointF));
+        this.lastPoint = (System.Drawing.PointF?)info.GetValue("LastPoint", typeof(System.Drawing.PointF));
 
         var pointArray = (System.Drawing.PointF[])info.GetValue("PathPoints", typeof(System.Drawing.PointF[]));
         var pathTypes = (byte[])info.GetValue("PathTypes", typeof(byte[]));

@@ -48,6 +48,7 @@ internal sealed class PathBuilder3 : IPathContext, IProducer<PathElement>
 	public void SetPath(PathElement path)
 	{
 		elements = path;
+		currentFigure = null;
 	}
 
 	public void ApplyTransform(IMatrixTransform paintOutlines)

@@ -91,17 +91,30 @@ internal sealed class PathBuilder3 : System.ICloneable
 			AddArcSegment(centerX, centerY, hDist, vDist, startAngle, endAngle, isBoundary);
 			if (rotation != 0f)
 			{
-				Matrix matrix = new Matrix();
-				matrix.Rotate((float)((double)rotation * 57.29577951308232));
-				path.Transform(matrix);
-				path.Transform(new Matrix(1f, 0f, 0f, 1f, left, top));
+				using (Matrix matrix = new Matrix())
+				{
+					matrix.Rotate((float)((double)rotation * 57.29577951308232));
+					path.Transform(matrix);
+				}
+				using (Matrix translation = new Matrix(1f, 0f, 0f, 1f, left, top))
+				{
+					path.Transform(translation);
+				}
 				savedPath.AddPath(path, connect: false);
+				if (path.PointCount != 0)
+				{
+					currentPoint = path.GetLastPoint();
+				}
 			}
 		}
 		finally
 		{
 			// The finally block restores the outer path even if drawing throws. A boundary arc
 			// then leaves a new subpath with a tiny segment at its end point.
+			if (path != savedPath)
+			{
+				path.Dispose();
+			}
 			path = savedPath;
 			if (isBoundary)
 			{

@@ -593,7 +593,7 @@ internal sealed class PathBuilder8 : DynamicMemberBase
         // group, which closes the outline.
         if (layer.IsEnabled)
         {
-            emitted += EmitFirstSegment(page, previous, layer, name, startIndex + emitted, node.Level);
+            emitted += EmitFirstSegment(page, previous, layer, name, startIndex + emitted + 1, node.Level);
         }
 
         return emitted;

@@ -66,15 +66,7 @@ internal sealed class PathBuilder9 : IPathSink
 	public void MoveTo(PointF point)
 	{
 		point = Offset(point);
-		// MoveTo also records a span from the previous point, so it behaves like LineTo here.
-		if (currentPoint.HasValue)
-		{
-			FloatPoint span = ComputeSpan(new PointF[2] { currentPoint.Value, point });
-			if (span != null)
-			{
-				segments.Add(span);
-			}
-		}
+		// MoveTo only sets the start of a new subpath; no span is recorded for the jump.
 		currentPoint = point;
 	}
 
@@ -96,10 +88,10 @@ internal sealed class PathBuilder9 : IPathSink
 				minX = end.X;
 				maxX = startX;
 			}
-			// Both ends use Min, so the right end is capped at the curve's larger x; e.g. span
-			// 2..9 with ends 3 and 7 gives 2..7.
+			// The left end uses Min and the right end uses Max, so the span covers both
+			// endpoints; e.g. span 2..9 with ends 3 and 7 gives 2..9.
 			float left = Math.Min(span.GetX(), minX);
-			float right = Math.Min(span.GetY(), maxX);
+			float right = Math.Max(span.GetY(), maxX);
 			segments.Add(new FloatPoint(left, right));
 		}
 		currentPoint = end;

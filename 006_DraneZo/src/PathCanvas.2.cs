@@ -540,8 +540,8 @@ internal partial class PathCanvas : CanvasBase<ShapeLayer, ShapeItem>
         {
             return;
         }
-        // The transformed result is discarded here, so the curve uses the points as passed.
-        this.acsl(points);
+        // Points are passed through the canvas transform, so the curve and the pen use transformed units.
+        points = this.acsl(points);
         // Every six values are one cubic segment (two controls and an end); leftover values are
         // ignored.
         int count = points.Length / 6;

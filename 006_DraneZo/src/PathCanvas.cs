@@ -162,9 +162,9 @@ internal sealed partial class PathCanvas : TurtleCanvas, IGraphicsCanvas
             {
                 TextBlockBuilder2 _glyph;
                 _glyph = ((GlyphLayout3)Layout).LayoutChar(glyphCodes[glyphIndex], pointX, pointY, madft);
-                _glyph.__na596d71ff866a4968b089572(-(Rotation + layer.GetScale()));
                 if (_glyph != null)
                 {
+                    _glyph.__na596d71ff866a4968b089572(-(Rotation + layer.GetScale()));
                     if (isHaveToClip == true)
                     {
                         TextBlock2 clp = _glyph.Build(this, true);
@@ -264,8 +264,8 @@ internal sealed partial class PathCanvas : TurtleCanvas, IGraphicsCanvas
                 throw new ArgumentException(StringDecoder2.GetString(1581192871));
             float start = PageGeometry.ComputeAngleOffset(center.X, center.Y, sp.X, sp.Y);
             float end = PageGeometry.ComputeAngleOffset(center.X, center.Y, ep.X, ep.Y);
-            // Counter-clockwise input is turned half way around; the sweep is then the absolute
-            // difference, e.g. start 30, end 120 gives a 90 degree sweep.
+            // Counter-clockwise input is turned half way around; the sweep is then the difference
+            // from start to end, taken positive, e.g. start 30, end 120 gives a 90 degree sweep.
             if (!clockwise)
             {
                 start += 180f;
@@ -273,7 +273,9 @@ internal sealed partial class PathCanvas : TurtleCanvas, IGraphicsCanvas
             }
             if (start < 0)
                 start += 360f;
-            end = System.Math.Abs(end - start);
+            end = end - start;
+            if (end < 0)
+                end += 360f;
             arc = new ArcPathBuilder(rect, (double)start, (double)end);
         }
 

@@ -27,6 +27,7 @@ internal sealed class PathCollection
         try
         {
             ContentWriterBase writer = (ContentWriterBase)System.Type.GetType(typeName).GetConstructor(System.Type.EmptyTypes).Invoke(null);
+            this.Register(writer);
         }
         catch (System.Exception)
         {

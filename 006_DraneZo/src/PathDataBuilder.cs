@@ -14,7 +14,7 @@ internal sealed class PathDataBuilder : IPathSink {
         lastPoint = null;
     }
     public void MoveTo(System.Drawing.PointF point) {
-        pathData.Append('M');
+        pathData.Append((!lastPoint.HasValue) ? 'M' : 'm');
         AppendPoint(point);
         lastPoint = point;
     }

@@ -78,7 +78,10 @@ internal sealed class PathDataCodec
 						x = b.ReadInt32();
 						y = b.ReadInt32();
 						pointF = new System.Drawing.PointF(x, y);
-						figure = NewFigure();
+						if (figure == null || figure.GetChildCount() > 0)
+						{
+							figure = NewFigure();
+						}
 						break;
 					}
 				case 1: // Draw line
@@ -251,10 +254,10 @@ internal sealed class PathDataCodec
 			}
 		}
 
-		// Seeks back to patch the count, then leaves the stream one byte before its end.
+		// Seeks back to patch the count, then returns to the end of the stream.
 		writer.BaseStream.Seek(pos1, SeekOrigin.Begin);
 		writer.Write(count);
-		writer.BaseStream.Seek(-1, SeekOrigin.End);
+		writer.BaseStream.Seek(0, SeekOrigin.End);
 	}
 }
 

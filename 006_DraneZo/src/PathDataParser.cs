@@ -377,7 +377,7 @@ internal sealed class PathDataParser : ResourceLoader9
         if (char.ToLower(letters[0]) == char.ToLower(letters[1]))
         {
             StringBuilder sb = new StringBuilder(word.Substring(0, 2));
-            int firstDodIndex = word.LastIndexOf(letters[0]);
+            int firstDodIndex = word.LastIndexOf(letters[0], word.Length - 2);
             int count = word.Length - 2;
             // Takes the text between the last matching letter and the final character, then
             // appends the third letter as the new terminator.

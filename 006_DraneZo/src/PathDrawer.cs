@@ -479,6 +479,7 @@ internal sealed class PathDrawer
                             figure.AddChild(pathComposer.BuildValues(node, currentValues, false));
                             figure.SetClosed(true);
                             result.AddChild((figure = new ClosedPath()));
+                            currentValues = new Dictionary<int, float>();
                         }
 
                         // The subpath start is appended so the current point returns to it. With
@@ -543,7 +544,7 @@ internal sealed class PathDrawer
                     y = fontSizeResolver.ToPoints(node.Attributes[StringDecoder2.GetString(1580719866)].ToString(), StringDecoder2.GetString(1580719866), node);
                 }
 
-                translation = StringDecoder2.GetString(1580836895) + x + StringDecoder2.GetString(1580704150) + y + StringDecoder2.GetString(1580704161);
+                translation = StringDecoder2.GetString(1580836895) + x.ToString(CultureInfo.InvariantCulture) + StringDecoder2.GetString(1580704150) + y.ToString(CultureInfo.InvariantCulture) + StringDecoder2.GetString(1580704161);
                 if (node.Attributes.ContainsKey(StringDecoder2.GetString(1580706934)))
                 {
                     node.Attributes[StringDecoder2.GetString(1580706934)] = node.Attributes[StringDecoder2.GetString(1580706934)] + translation;
@@ -659,6 +660,7 @@ internal sealed class PathDrawer
                 {
                     SolidBrush solidBrush = (SolidBrush)BrushFactory.CreateBrush(solidFill, true);
                     solidBrush.Color = Color.FromArgb(1, solidBrush.Color.R, solidBrush.Color.G, solidBrush.Color.B);
+                    brush.Dispose();
                     brush = solidBrush;
                 }
                 else
@@ -677,6 +679,7 @@ internal sealed class PathDrawer
                             stop.SetLineCap(ColorValue9.FromArgb(0, stop.GetLineCap().GetRed(), stop.GetLineCap().GetGreen(), stop.GetLineCap().GetBlue()));
                         }
 
+                        brush.Dispose();
                         brush = (LinearGradientBrush)BrushFactory.CreateBrush(gradient, true);
                         for (int j = 0; j < gradient.GetStops().Length; j++)
                         {
@@ -687,6 +690,7 @@ internal sealed class PathDrawer
                 }
 
                 graphics.FillRectangle(brush, new RectangleF(0f, 0f, bitmap.Width, bitmap.Height));
+                brush.Dispose();
                 // Maps region coordinates into the bitmap at a scale of 0.75, with the region's
                 // top-left corner at the origin.
                 graphics.Transform = new Matrix(0.75f, 0f, 0f, 0.75f, (0f - region.X) * 0.75f, (0f - region.Y) * 0.75f);
@@ -1080,10 +1084,11 @@ internal sealed class PathDrawer
                 result.SetFillRule(FillMode.Winding);
                 foreach (TreeNode9 child in clipNode.GetChildren())
                 {
+                    Dictionary<string, string> originalAttributes = child.Attributes;
                     if (boundingBoxUnits && scalableTags.Contains(child.TagName))
                     {
-                        // This rewrites the definition's child attributes in place, so the scaled
-                        // values stay in the stored definition after this call.
+                        // This replaces the definition's child attributes with scaled values, and
+                        // the originals are put back once the child has been built.
                         ScaleToBounds(child, bounds);
                     }
 
@@ -1110,6 +1115,8 @@ internal sealed class PathDrawer
                     {
                         result.AddChild(GetElementBuilder().BuildArcPath(child, viewport));
                     }
+
+                    child.Attributes = originalAttributes;
                 }
             }
         }
@@ -1124,7 +1131,7 @@ internal sealed class PathDrawer
 
     /// <summary>
     /// Scales fractional coordinates by the bounds. 0.5 on a horizontal key with a width of 200
-    /// becomes 100. Only the listed keys survive. All other attributes of the node are discarded.
+    /// becomes 100. Only the listed keys are scaled. All other attributes of the node are kept.
     /// </summary>
     private void ScaleToBounds(TreeNode9 node, RectangleF bounds)
     {
@@ -1141,7 +1148,7 @@ internal sealed class PathDrawer
             StringDecoder2.GetString(1580630770),
             StringDecoder2.GetString(1580725828)
         };
-        Dictionary<string, string> scaled = new Dictionary<string, string>();
+        Dictionary<string, string> scaled = new Dictionary<string, string>(node.Attributes);
         foreach (KeyValuePair<string, string> item in node.Attributes)
         {
             if (horizontalKeys.Contains(item.Key.ToString()) || verticalKeys.Contains(item.Key.ToString()))
@@ -1159,7 +1166,7 @@ internal sealed class PathDrawer
                     value *= bounds.Height;
                 }
 
-                scaled.Add(item.Key.ToString(), value + StringDecoder2.GetString(1580709982));
+                scaled[item.Key.ToString()] = value.ToString(CultureInfo.InvariantCulture) + StringDecoder2.GetString(1580709982);
             }
         }
 

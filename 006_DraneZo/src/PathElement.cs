@@ -132,7 +132,7 @@ internal sealed partial class PathElement : FigureList<PathFigure>, IPathContain
             XpsFillRule result = ParseFigures(xmlElement2, document, list);
             // Attributes are read from the matched child, not from the wrapper node.
             ReadXml(xmlElement2);
-            return result;
+            return fillRule;
         }
 
         return XmlHelper.atpw(document, (XmlAttribute)xmlNode, list);

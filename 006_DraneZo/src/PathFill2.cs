@@ -19,7 +19,7 @@ internal sealed class PathFill2 : IGraphicsPainter, IDisposable
 
 	public void PaintPath(Graphics g, GraphicsPath clipPath = null)
 	{
-		// The region is never disposed here. With no clip path the whole path is filled.
+		// The region is disposed once filled. With no clip path the whole path is filled.
 		Region region = new Region(fillRegionDataPath);
 		if (clipPath != null)
 		{
@@ -27,6 +27,7 @@ internal sealed class PathFill2 : IGraphicsPainter, IDisposable
 		}
 
 		g.FillRegion(fillRegionDataBrush, region);
+		region.Dispose();
 	}
 
 	public void Dispose()

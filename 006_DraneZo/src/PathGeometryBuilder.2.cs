@@ -253,6 +253,7 @@ internal sealed class PathGeometryBuilder : IVisitor, IDisposable
                 }
             }
         }
+        m_StartOutlinePoint = bezier.fowh()[bezier.fowh().Length - 1];
         m_IsAddStartFigure = bezier.elbf();
     }
 
@@ -285,6 +286,10 @@ internal sealed class PathGeometryBuilder : IVisitor, IDisposable
 
         if (!m_IsAddStartPoint && bezier.elbf())
         {
+            if (!m_IsAddStartFigure)
+            {
+                StartFigureInOutlinePath(m_StartOutlinePoint);
+            }
             for (int i = 0; i < bezier.fowh().Length; i += 2)
             {
                 PointF p = bezier.fowh()[i + 1];
@@ -301,6 +306,7 @@ internal sealed class PathGeometryBuilder : IVisitor, IDisposable
                 }
             }
         }
+        m_StartOutlinePoint = bezier.fowh()[bezier.fowh().Length - 1];
         m_IsAddStartFigure = bezier.elbf();
     }
 
@@ -500,6 +506,7 @@ internal sealed class PathGeometryBuilder : IVisitor, IDisposable
         // The final point is the caller's end point itself rather than a transformed one, so
         // rounding cannot shift where the arc finishes.
         pointList.Add(new PointF(xEnd, yEnd));
+        transform.Dispose();
         return pointList;
     }
 

@@ -30,7 +30,7 @@ internal sealed class PathHandler : CommandBase4 {
             } else {
                 var path = new ExpressionResolver2().ParseOrLookup(parser.GetBufferText(), parser.GetRootToken().IsInstructionEmpty());
 
-                if (path.IsPresent()) {
+                if (!path.IsPresent()) {
                     parser.InitializeTokens();
                     return;
                 } else {

@@ -19,7 +19,7 @@ internal static class PathHelper
 		{
 			Path.DirectorySeparatorChar,
 			Path.AltDirectorySeparatorChar
-		}).Equals(path) && string.IsNullOrEmpty(path) && path.IndexOfAny(Path.GetInvalidFileNameChars()) > -1)
+		}).Replace('\\', '/').Equals(path) || string.IsNullOrEmpty(path) || path.IndexOfAny(Path.GetInvalidPathChars()) > -1)
 		{
 			throw new FileNotFoundException("Invalid path for attached file.");
 		}

@@ -128,7 +128,7 @@ internal sealed class PathLayout : IPathGeometry
     	{
     		// Origins are shifted only when glyphs were already placed, either loaded or shifted.
     		// Otherwise only Center is updated.
-    		if (isShifted || isLoaded)
+    		if ((isShifted || isLoaded) && Glyphs != null)
     		{
     			float shiftX = center.X - Center.X;
     			float shiftY = center.Y - Center.Y;
@@ -704,7 +704,9 @@ internal sealed class PathLayout : IPathGeometry
     	if (Glyphs != null)
     	{
     		System.Drawing.RectangleF bounds = Glyphs.ComputeVisualBounds();
-    		System.Drawing.RectangleF pathBounds = GetPath(1).GetBounds();
+    		System.Drawing.Drawing2D.GraphicsPath path = GetPath(1);
+    		System.Drawing.RectangleF pathBounds = path.GetBounds();
+    		path.Dispose();
     		bounds.Inflate(pathBounds.Width, pathBounds.Height);
 
     		return bounds;

@@ -223,6 +223,7 @@ internal sealed class PathMeasurer : SvgPathWalker
                 // The reversed segments replace the forward ones, so a later call with c=true
                 // replays them in reverse order.
                 segments = list2;
+                return GetPointAtLength(a, b, c);
             }
         }
 
@@ -280,7 +281,8 @@ internal sealed class PathMeasurer : SvgPathWalker
         traversedLength += num;
         if (reversed)
         {
-            commands.Add('z');
+            commands.Add('l');
+            points.Add(subpathStart);
         }
 
         InterpolateLine(currentPoint, subpathStart, num);

@@ -12,6 +12,9 @@ internal sealed partial class PathParser
 	double oldPointX;
 	double oldPointY;
 
+	double subpathStartX;
+	double subpathStartY;
+
 	NumberFormatInfo nfi = new NumberFormatInfo();
 
 	public PathParser(string svgPath , ShapeContainer newSvgPath)
@@ -45,9 +48,9 @@ internal sealed partial class PathParser
 			{
 				//get next svg path char
 				c = path[currentIndex];
-				// Signs, digits, dots, commas and whitespace all go into the pending argument
+				// Signs, digits, dots, commas, exponent letters and whitespace all go into the pending argument
 				// text. Splitting them into numbers happens later, in the handler.
-				if ((c == '+') || (c == '-') || char.IsDigit(c) || c == '.' || c == ',' || char.IsWhiteSpace(c))
+				if ((c == '+') || (c == '-') || char.IsDigit(c) || c == '.' || c == ',' || c == 'e' || c == 'E' || char.IsWhiteSpace(c))
 				{
 					// Any number text clears the CommandRead state, so a command letter followed
 					// by arguments passes the check in SegmentScopeChecking.
@@ -257,6 +260,8 @@ internal sealed partial class PathParser
 
 		oldPointX = GetDouble(strArray[0]);
 		oldPointY = GetDouble(strArray[1]);
+		subpathStartX = oldPointX;
+		subpathStartY = oldPointY;
 		graphicsPath.GetGeometry().fmga().Add(new Point2D3(oldPointX, oldPointY));
 
 		if (strArray.Length > 2)
@@ -273,6 +278,8 @@ internal sealed partial class PathParser
 		// (0,0), because the fields start at zero.
 		oldPointX += movetoX;
 		oldPointY += movetoY;
+		subpathStartX = oldPointX;
+		subpathStartY = oldPointY;
 
 		graphicsPath.GetGeometry().fmga().Add(new Point2D3(oldPointX, oldPointY));
 
@@ -282,9 +289,11 @@ internal sealed partial class PathParser
 
 	private void WriteZScope(string str, PathSegment segmentType)
 	{
-		// Closing adds a point at the current position. The current point does not return to the
+		// Closing adds a point at the current position. The current point then returns to the
 		// start of the subpath.
 		graphicsPath.GetGeometry().fmga().Add(new Point2D(oldPointX, oldPointY));
+		oldPointX = subpathStartX;
+		oldPointY = subpathStartY;
 	}
 
 	private void WriteLineToScope(string str, PathSegment segmentType)
@@ -477,18 +486,18 @@ internal sealed partial class PathParser
 		ExecuteSupportPoint(oldPointX, oldPointY, segmentType, oldPointX, oldPointY, IsCurveCommand, out control1X, out control1Y);
 		for (i = 0; i < strArray.Length; i += 4)
 		{
+			// For the second and later groups of an S run, control1 is the reflection of the
+			// previous group's control2 about the current point.
+			if (i > 3)
+			{
+				control1X = 2 * oldPointX - control2X;
+				control1Y = 2 * oldPointY - control2Y;
+			}
+
 			control2X = GetDouble(strArray[i]);
 			control2Y = GetDouble(strArray[i + 1]);
 			endX = GetDouble(strArray[i + 2]);
 			endY = GetDouble(strArray[i + 3]);
-
-			// For the second and later groups of an S run, control1 is the current point rather
-			// than a reflection of the previous group's control2.
-			if (i > 3)
-			{
-				control1X = oldPointX;
-				control1Y = oldPointY;
-			}
 
 			graphicsPath.GetGeometry().fmga().Add(new Transform2D(
 								control1X, control1Y,
@@ -518,16 +527,16 @@ internal sealed partial class PathParser
 		{
 			startX = oldPointX;
 			startY = oldPointY;
+			if (i > 3)
+			{
+				control1X = 2 * oldPointX - control2X;
+				control1Y = 2 * oldPointY - control2Y;
+			}
+
 			control2X = startX + GetDouble(strArray[i]);
 			control2Y = startY + GetDouble(strArray[i + 1]);
 			endX = startX + GetDouble(strArray[i + 2]);
 			endY = startY + GetDouble(strArray[i + 3]);
-
-			if (i > 3)
-			{
-				control1X = oldPointX;
-				control1Y = oldPointY;
-			}
 
 			graphicsPath.GetGeometry().fmga().Add(new Transform2D(
 											control1X,
@@ -590,12 +599,11 @@ internal sealed partial class PathParser
 			double cur_x = GetDouble(strArray[i]);
 			double cur_y = GetDouble(strArray[i + 1]);
 
-			// Later pairs in a T run use the current point as their control point, so they draw
-			// straight segments.
+			// Later pairs in a T run reflect the previous control point about the current point.
 			if(i > 1)
 			{
-				endx = oldPointX;
-				endy = oldPointY;
+				endx = 2 * oldPointX - endx;
+				endy = 2 * oldPointY - endy;
 			}
 
 			SetQuadToSegment(oldPointX,
@@ -633,8 +641,8 @@ internal sealed partial class PathParser
 
 			if (i > 1)
 			{
-				endx = oldPointX;
-				endy = oldPointY;
+				endx = 2 * oldPointX - endx;
+				endy = 2 * oldPointY - endy;
 			}
 
 			SetQuadToSegment(oldPointX, oldPointY, endx, endy, x_point, y_point);

@@ -210,15 +210,15 @@ internal sealed class PathRecorder2 : PathFlattener
                 if (width < height)
                 {
                     var growX = (MinSize - width) / 2;
-                    // Inflate grows both sides by growX, so the width becomes 0.25 + 0.4 = 0.65,
-                    // and minX moves left by 0.2; the Offset then moves it left by another 0.2.
-                    bounds.Inflate(growX, 0);
+                    // The width grows by twice growX, so it becomes 0.25 + 0.4 = 0.65, and the
+                    // Offset then moves minX left by 0.2, keeping the shape centered.
+                    bounds.Width += 2 * growX;
                     bounds.Offset(-growX, 0);
                 }
                 else
                 {
                     var growY = (MinSize - height) / 2;
-                    bounds.Inflate(0, growY);
+                    bounds.Height += 2 * growY;
                     bounds.Offset(0, -growY);
                 }
 

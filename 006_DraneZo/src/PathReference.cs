@@ -189,11 +189,21 @@ internal sealed class PathReference : NodeBase3, ISignatureVerifier2, INamedValu
                 {
                     builder.Append(c);
                 }
+                else if (c > 255)
+                {
+                    // Characters above 255 are written as their UTF-8 bytes, each escaped with
+                    // two hex digits.
+                    int count = char.IsHighSurrogate(c) && i + 1 < text.Length && char.IsLowSurrogate(text[i + 1]) ? 2 : 1;
+                    foreach (byte b in Encoding.UTF8.GetBytes(text.ToCharArray(i, count)))
+                    {
+                        builder.Append('#');
+                        builder.Append(PdfUtility.FormatHexChars((int)b, 2));
+                    }
+                    i += count - 1;
+                }
                 else
                 {
                     builder.Append('#');
-                    // Characters above 255 need more than two hex digits, so the output can be
-                    // longer than two digits per escape.
                     builder.Append(PdfUtility.FormatHexChars((int)c, 2));
                 }
             }

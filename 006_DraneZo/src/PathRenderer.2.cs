@@ -114,7 +114,7 @@ internal sealed class PathRenderer : ShapeTool, IDrawContext
 		{
 			return;
 		}
-		foreach (PathElement path in this.state.GetPaths())
+		foreach (PathElement path in this.state.GetPaths() ?? new List<PathElement>())
 		{
 			this.ApplyStyle(path);
 			if (this.currentGroup.GetParent() != null)

@@ -88,6 +88,10 @@ internal sealed class PathSerializer : ElementSet, ICustomSerializable
 				context.Push((double)path.PathPoints[pointIndex + 1].Y);
 				context.Push((double)path.PathPoints[pointIndex + 2].X);
 				context.Push((double)path.PathPoints[pointIndex + 2].Y);
+				if ((path.PathTypes[pointIndex + 2] & (byte)PathPointType.CloseSubpath) != 0)
+				{
+					((ObjectArrayList)context.GetValueStackView()).Append(closePathProc);
+				}
 				((ObjectArrayList)context.GetValueStackView()).Append(curveToProc);
 				pointIndex += 3;
 				break;

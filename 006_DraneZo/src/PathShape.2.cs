@@ -143,10 +143,11 @@ internal sealed partial class PathShape : IElement, IPathContainer, IPathOwner {
         return GetLastPoint().InsertChild(index, segment);
     }
     public PathSegment2 RemoveSegment(PathSegment2 segment) {
-        return GetLastPoint().IndexOf(segment);
+        return GetLastPoint().GetChildren().Remove(segment);
     }
     public PathSegment2 RemoveSegmentAt(int index) {
-        return GetLastPoint().GetChildAt(index);
+        PositionedElement point = GetLastPoint();
+        return point.GetChildren().Remove(point.GetChildAt(index));
     }
     private PositionedElement GetLastPoint() {
         GetPoints().GetCount();

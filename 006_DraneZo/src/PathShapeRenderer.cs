@@ -87,7 +87,7 @@ internal sealed class PathShapeRenderer : GuardedOperation
         openBezierPoints.Add(endFigure);
         PointF[] openPoints = new PointF[openBezierPoints.Count];
         openBezierPoints.CopyTo(openPoints);
-        GraphicsPath2 finalPath = GraphicsPath2.FromPoints(openPoints, true);
+        GraphicsPath2 finalPath = GraphicsPath2.FromPoints(openPoints, false);
         finalPath.SetStrokePaint(GetState().bcrd());
         GetState().__n58e73a33f98dd035696287e7(finalPath);
     }

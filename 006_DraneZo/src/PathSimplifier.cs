@@ -86,7 +86,7 @@ internal sealed class PathSimplifier
             if (!(elementLower.IsFlagged()))
             {
                 if (elementLower.GetLocation() == verticesCpy[i])
-                    return;
+                    continue;
 
                 subset.AddElement(elementLower);
                 element.MarkRemoved();
@@ -179,7 +179,7 @@ internal sealed class PathSimplifier
                     PointF coordCpy2 = element.GetElement().GetLocation();
                     if (TextBlockGeometry.IsSignificantOverlap(element.GetElement(), (LayoutItem3)mainLine))
                     {
-                        anyStrictOverlap = PathSimplifier.AbsorbMatch(mainLine, element);
+                        anyStrictOverlap |= PathSimplifier.AbsorbMatch(mainLine, element);
                     }
                     if (element.GetElement().GetLocation() != coordCpy2)
                     {

@@ -43,8 +43,8 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
     }
 
     /// <summary>
-    /// Together with the busy check, this allows two calls to be busy at once, since only a count
-    /// greater than one is refused. No call ever decreases the count.
+    /// Together with the busy check, this allows one call to be busy at once, since a count of one
+    /// or more is refused. Each call decreases the count when it ends.
     /// </summary>
     [SpecialName]
     public int MaxBusyCount() => 1;
@@ -127,6 +127,8 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
           }
           this.output.Complete();
           Logger.Debug(StringTable.Get(619631495), (object) this);
+          lock (this.syncRoot)
+            --this.busyCount;
         }
       }
     }
@@ -135,7 +137,7 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
     {
       // Checked first without the lock so a busy renderer returns at once. It is checked again
       // under the lock, because another thread may enter between the two checks.
-      if (this.busyCount > this.MaxBusyCount())
+      if (this.busyCount >= this.MaxBusyCount())
         return false;
       object obj;
       // If the thread is interrupted while waiting for the lock, the attempt is simply tried
@@ -149,7 +151,7 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
           try
           {
             Monitor.Enter(obj, ref lockTaken);
-            if (this.busyCount > this.MaxBusyCount())
+            if (this.busyCount >= this.MaxBusyCount())
               return false;
             ++this.busyCount;
             return true;
@@ -183,6 +185,8 @@ internal sealed partial class PageRenderer2 : RenderContextBase, IPageSource<Ele
       this.pageMap.Clear();
       this.blockMap.Clear();
       this.elementStack.Clear();
+      this.pageIndex = 0;
+      this.blockIndex = 0;
       this.linkMap.Clear();
       this.PreparePages();
       this.currentTarget.BeginDocument();

@@ -212,7 +212,10 @@ internal sealed class PageRenderer3 : RendererBase<ImagingTypes.GraphicsRenderSt
     }
 
     private Pen CreatePen()  {
-        var pen = new Pen(brushFactory(GetState().GetStrokeColor()));
+        Pen pen;
+        using (var strokeBrush = brushFactory(GetState().GetStrokeColor())) {
+            pen = new Pen(strokeBrush);
+        }
         pen.Width = GetState().GetLineWidth();
         pen.StartCap = GdiConverters.ConvertToLineCap(GetState().GetLineCap());
         pen.EndCap = GdiConverters.ConvertToLineCap(GetState().GetLineCap());
@@ -451,6 +454,11 @@ internal sealed class PageRenderer3 : RendererBase<ImagingTypes.GraphicsRenderSt
                 fontBinder.Release();
                 fontBinder = null;
             }
+
+            if (stringFormat != null) {
+                stringFormat.Dispose();
+                stringFormat = null;
+            }
         }
 
         base.Dispose5(disposing);
@@ -459,7 +467,7 @@ internal sealed class PageRenderer3 : RendererBase<ImagingTypes.GraphicsRenderSt
     #endregion
 
     private float AdjustDashForCap(float a, int i) {
-        return i % 2 == 0 ? a + GetState().GetLineWidth() : a - GetState().GetLineWidth();
+        return i % 2 == 0 ? a + GetState().GetLineWidth() : Math.Max(0f, a - GetState().GetLineWidth());
     }
 
     private float NormalizeDash(float a)

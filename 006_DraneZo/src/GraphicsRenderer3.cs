@@ -170,7 +170,11 @@ internal sealed class GraphicsRenderer3 : RenderSession<SequenceSession.IStyleRu
     /// </summary>
     private Pen CreatePen()
     {
-        var pen = new Pen(brushFactory(PeekFrame().EndPoint()));
+        Pen pen;
+        using (var strokeBrush = brushFactory(PeekFrame().EndPoint()))
+        {
+            pen = new Pen(strokeBrush);
+        }
         pen.Width = CultureHelper.GetPlatform() == ParseFlag.Unix ?
         PeekFrame().Width() / 0.75f * resolutionScale :
         PeekFrame().Width();
@@ -540,6 +544,12 @@ internal sealed class GraphicsRenderer3 : RenderSession<SequenceSession.IStyleRu
                 fontLoader.Dispose15();
                 fontLoader = null;
             }
+
+            if (textFormat != null)
+            {
+                textFormat.Dispose();
+                textFormat = null;
+            }
         }
 
         base.DisposeManaged(disposing);
@@ -547,7 +557,7 @@ internal sealed class GraphicsRenderer3 : RenderSession<SequenceSession.IStyleRu
 
     /// <summary>
     /// Even positions are dashes and grow by the pen width; odd positions are gaps and shrink by
-    /// it. A gap shorter than the width becomes negative.
+    /// it, but not below zero.
     /// </summary>
     private float AdjustDashForCap(float length, int index)
     {
@@ -556,7 +566,7 @@ internal sealed class GraphicsRenderer3 : RenderSession<SequenceSession.IStyleRu
             return length + PeekFrame().Width();
         }
 
-        return length - PeekFrame().Width();
+        return Math.Max(0f, length - PeekFrame().Width());
     }
 
     /// <summary>

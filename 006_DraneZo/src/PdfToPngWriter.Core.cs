@@ -128,6 +128,10 @@ internal sealed class ContentWriter6 : NodeVisitor8, ICollectionHolder<SizedItem
             _builder.Finish();
             _package.Save(_outputStream);
             _entries.Close();
+            lock (_syncRoot)
+            {
+                _runCount--;
+            }
             TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
         }
     }
@@ -202,6 +206,7 @@ internal sealed class ContentWriter6 : NodeVisitor8, ICollectionHolder<SizedItem
             figure.AddChild(new PointPath(new PointF(bounds.X + bounds.Width, bounds.Y), new PointF(bounds.X + bounds.Width, bounds.Y + bounds.Height)));
             figure.AddChild(new PointPath(new PointF(bounds.X + bounds.Width, bounds.Y + bounds.Height), new PointF(bounds.X, bounds.Y + bounds.Height)));
             EnterAajf(clip);
+            LeaveAajf(clip);
         }
         // Collects clip paths found by ShouldVisitUrh inside this section. They are written in
         // LeaveRwd before the section ends.
@@ -247,11 +252,13 @@ internal sealed class ContentWriter6 : NodeVisitor8, ICollectionHolder<SizedItem
             && (text.GetTextRun() == null || text.GetTextRun().Brush == null || text.GetTextRun().Brush.GetSource() == default)
             && !text.HasResource())
         {
+            MarkSectionOwner(text);
             _builder.GetRenderer().WriteText(text, !_builder.GetOptions().GetIsEnabled(), false);
             CloseOwnedSection(text);
             return;
         }
         StrokeStyle5 originalRun = text.GetTextRun();
+        float originalWidth = originalRun != null ? originalRun.Width() : 0f;
         try
         {
             // Style bit 1 thickens the stroke in proportion to the font size. At size 12, a new
@@ -292,6 +299,10 @@ internal sealed class ContentWriter6 : NodeVisitor8, ICollectionHolder<SizedItem
         {
             // The text's original run is put back even if drawing the frame throws.
             text.SetTextRun(originalRun);
+            if (originalRun != null)
+            {
+                originalRun.Width(originalWidth);
+            }
         }
         MarkSectionOwner(text);
         _builder.GetRenderer().WriteText(text, false, true);

@@ -132,6 +132,10 @@ internal sealed class FileExporter : IRepository2<ResizableBox>, IBoundedCounter
             this.cache.fvij(ex);
         } finally {
             this.cache.fvip();
+            lock (this.syncRoot) {
+                this.activeCount--;
+            }
+
             TraceLog.Write(StringTable5.Lookup(-844750478), this);
         }
     }

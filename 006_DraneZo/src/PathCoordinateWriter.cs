@@ -86,6 +86,11 @@ internal sealed class PathCoordinateWriter : DrawingOperationsEx
             value = 0.0;
         }
         string text = Convert.ToString(value, numberFormat);
+        // Exponent form, as for 1E-06, is rewritten with plain decimals before the cut.
+        if (text.IndexOf('E') >= 0)
+        {
+            text = value.ToString("0.##############", numberFormat);
+        }
         // Keeps at most six characters after the last match of the looked-up text. If there is no
         // match, the whole text is kept. A match at index 3 in a 15-character string keeps 10
         // characters.

@@ -470,6 +470,11 @@ internal sealed class PathCommandWriter : PathBuilderBase
             }
 
             string text = System.Convert.ToString(value, numberFormat);
+            // Exponent form, as for 1E-06, is rewritten with plain decimals before the cut.
+            if (text.IndexOf('E') >= 0)
+            {
+                text = value.ToString("0.##############", numberFormat);
+            }
             // When the separator string is found, the text is cut to end 7 characters after it,
             // counting the separator itself. If it is not found, the whole text is kept.
             int length = text.LastIndexOf(StringDecoder2.GetString(1580704052));

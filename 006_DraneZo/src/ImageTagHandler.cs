@@ -58,7 +58,7 @@ internal sealed class ImageTagHandler : LocalizedParser {
 		if (match.Success) {
 			string width = match.Groups[1].Value;
 			string height = match.Groups[2].Value;
-			return new SizeF(float.Parse(width), float.Parse(height));
+			return new SizeF(float.Parse(width, System.Globalization.CultureInfo.InvariantCulture), float.Parse(height, System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		return new SizeF(0f, 0f);

@@ -349,7 +349,7 @@ sealed class OutputPathBuilder : IStringTransform2
         // same: c selects an empty result, otherwise the last segment of b alone is returned.
         if (i == min && left.Count == right.Count)
         {
-            if (c)
+            if (c || right.Count == 0)
                 return string.Empty;
 
             return right[right.Count - 1].ToString();
@@ -365,9 +365,9 @@ sealed class OutputPathBuilder : IStringTransform2
             result.Append(right[j]?.ToString() + StringDecoder2.GetString(1580711127));
 
         // Each appended segment ends with one separator, so the last character is always that
-        // separator and is cut off here; with no segments appended the builder is empty and the
-        // length passed is -1.
-        string path = result.ToString(0, result.Length - 1);
+        // separator and is cut off here; with no segments appended the builder is empty and so is
+        // the result.
+        string path = result.Length > 0 ? result.ToString(0, result.Length - 1) : string.Empty;
         StringBuilderPool.Return(result);
 
         return path;

@@ -682,7 +682,7 @@ internal sealed partial class LayoutHelpers2
 			return null;
 		}
 
-		Amount height = ToAmount((CssPrimitiveValue)list[1]);
+		Amount height = list.Length > 1 ? ToAmount((CssPrimitiveValue)list[1]) : width;
 		if (height == null)
 		{
 			return null;

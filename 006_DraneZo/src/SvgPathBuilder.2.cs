@@ -26,7 +26,7 @@ internal sealed class SvgPathBuilder : IPathWriter2
 
     public void StartFigure(PointF point)
     {
-        this.builder.Append('M');
+        this.builder.Append(!this.lastPoint.HasValue ? 'M' : 'm');
         this.AppendPoint(point);
         this.lastPoint = point;
     }

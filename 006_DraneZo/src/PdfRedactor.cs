@@ -165,6 +165,7 @@ internal sealed class PdfRedactor
 		System.Drawing.Bitmap bitmap = image.hmul();
 		if (!IsSupportedMaskFormat(bitmap))
 		{
+			bitmap.Dispose();
 			throw new NotSupportedException(StringDecoder2.GetString(1581210087));
 		}
 		double scaleX = (double)bitmap.Width / placement.Width;
@@ -240,6 +241,7 @@ internal sealed class PdfRedactor
 		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580722793), new NumericValue4((double)bitmap.Height));
 		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580231921), new PathReference(StringDecoder2.GetString(1580633118)));
 		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580231550), new NumericValue4(8d));
+		bitmap.Dispose();
 	}
 
 	private static void ClearMaskRegion(IChannelState mask, Rectangle area, Rectangle placement)
@@ -379,6 +381,8 @@ internal sealed class PdfRedactor
 					System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
 					System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color);
 					graphics.FillRectangle(brush, region);
+					brush.Dispose();
+					graphics.Dispose();
 				}
 				bitmap.Save(memoryStream, ImageFormat.Jpeg);
 				memoryStream.Seek(0L, SeekOrigin.Begin);
@@ -402,9 +406,12 @@ internal sealed class PdfRedactor
 			switch (bitmap.PixelFormat)
 			{
 			case PixelFormat.Format1bppIndexed:
-				if (isMask && ((INamedValueMap)stream).ContainsKey(StringDecoder2.GetString(1580231921)))
+				if (isMask)
 				{
-					((INamedValueMap)stream).RemoveChild(StringDecoder2.GetString(1580231921));
+					if (((INamedValueMap)stream).ContainsKey(StringDecoder2.GetString(1580231921)))
+					{
+						((INamedValueMap)stream).RemoveChild(StringDecoder2.GetString(1580231921));
+					}
 				}
 				else
 				{

@@ -400,7 +400,11 @@ internal sealed class SampleIndex : ListenerBase
         {
             return false;
         }
-        // Only this index's lengths drive the loops; if other is shorter, indexing it throws.
+        // Lists of different lengths are unequal; otherwise the elements are compared in order.
+        if (timestamps.Count != other.timestamps.Count || entries.Count != other.entries.Count || entryIds.Count != other.entryIds.Count)
+        {
+            return false;
+        }
         for (int i = 0; i < timestamps.Count; i++)
         {
             if (!timestamps[i].Equals(other.timestamps[i]))

@@ -28,7 +28,7 @@ internal sealed partial class PresentationDocument : ActionBase, IDisposable
 
         // The file is opened only for loading and closed right after, so the document does not
         // hold the file open.
-        using (FileStream stream = new FileStream(path, FileMode.Open))
+        using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
         {
             LoadFrom(stream, resolver);
         }

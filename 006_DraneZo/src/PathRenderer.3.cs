@@ -184,7 +184,9 @@ internal partial class PathRenderer : ContentRenderer<PathRenderer.TransformStat
     {
         // The brush comes from GetEndCap and the width from GetMiterLimit, as the state provides
         // them.
-        Pen p = new Pen(this.brushFactory.Invoke(this.PeekState().GetEndCap()));
+        Brush br = this.brushFactory.Invoke(this.PeekState().GetEndCap());
+        Pen p = new Pen(br);
+        br.Dispose();
 
         p.Width = this.PeekState().GetMiterLimit();
         p.StartCap = this.PeekState().__nacbac3b8e5cdc2a11f47a6e6();

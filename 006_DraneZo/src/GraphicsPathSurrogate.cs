@@ -82,6 +82,10 @@ internal sealed class GraphicsPathSurrogate : ActionRegistry, IFileOperation
                 stack.Push(path.PathPoints[index + 1].Y);
                 stack.Push(path.PathPoints[index + 2].X);
                 stack.Push(path.PathPoints[index + 2].Y);
+                if ((path.PathTypes[index + 2] & (byte)PathPointType.CloseSubpath) != 0)
+                {
+                    ((ObjectList)stack.GetExecutionStack()).Push(closePath);
+                }
                 ((ObjectList)stack.GetExecutionStack()).Push(curveTo);
                 index += 3;
                 return false;

@@ -105,16 +105,16 @@ internal sealed partial class PaperSizes : ChainBase, IColorScheme, ConfigItemBa
         public static PaperSize2 PaperSize105000x235000 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845074916), 105000, 235000).Seal();
         public static PaperSize2 PaperSize254000x279400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078017), 254000, 279400).Seal();
         public static PaperSize2 PaperSize254000x355600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077059), 254000, 355600).Seal();
-        public static PaperSize2 PaperSize2794000x431800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077022), 2794000, 431800).Seal();
-        public static PaperSize2 PaperSize2286000x279400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077820), 2286000, 279400).Seal();
-        public static PaperSize2 PaperSize2286000x304800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077653), 2286000, 304800).Seal();
-        public static PaperSize2 PaperSize3048000x457200 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077582), 3048000, 457200).Seal();
-        public static PaperSize2 PaperSize4572000x609600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075367), 4572000, 609600).Seal();
-        public static PaperSize2 PaperSize6096000x914400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077855), 6096000, 914400).Seal();
-        public static PaperSize2 PaperSize9144000x1219200 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075401), 9144000, 1219200).Seal();
+        public static PaperSize2 PaperSize2794000x431800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077022), 279400, 431800).Seal();
+        public static PaperSize2 PaperSize2286000x279400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077820), 228600, 279400).Seal();
+        public static PaperSize2 PaperSize2286000x304800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077653), 228600, 304800).Seal();
+        public static PaperSize2 PaperSize3048000x457200 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077582), 304800, 457200).Seal();
+        public static PaperSize2 PaperSize4572000x609600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075367), 457200, 609600).Seal();
+        public static PaperSize2 PaperSize6096000x914400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077855), 609600, 914400).Seal();
+        public static PaperSize2 PaperSize9144000x1219200 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075401), 914400, 1219200).Seal();
         public static PaperSize2 PaperSize431800x558800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077983), 431800, 558800).Seal();
-        public static PaperSize2 PaperSize5588000x863600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078179), 5588000, 863600).Seal();
-        public static PaperSize2 PaperSize8636000x1117600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075234), 8636000, 1117600).Seal();
+        public static PaperSize2 PaperSize5588000x863600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078179), 558800, 863600).Seal();
+        public static PaperSize2 PaperSize8636000x1117600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075234), 863600, 1117600).Seal();
         public static PaperSize2 PaperSize184150x266700 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077203), 184150, 266700).Seal();
         public static PaperSize2 PaperSize215900x330200 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845075456), 215900, 330200).Seal();
         public static PaperSize2 PaperSize215900x304800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077763), 215900, 304800).Seal();
@@ -123,16 +123,12 @@ internal sealed partial class PaperSizes : ChainBase, IColorScheme, ConfigItemBa
         public static PaperSize2 PaperSize215900x279400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077094), 215900, 279400).Seal();
         public static PaperSize2 PaperSize279400x215900 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844213513), 279400, 215900).Seal();
         public static PaperSize2 PaperSize241300x304800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078337), 241300, 304800).Seal();
-        /// <summary>
-        /// The values fit easily in an int, since the largest here is 32232600 against a limit of
-        /// about 2.1 billion.
-        /// </summary>
-        public static PaperSize2 PaperSize215900x32232600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077543), 215900, 32232600).Seal();
+        public static PaperSize2 PaperSize215900x32232600 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077543), 215900, 322326).Seal();
         public static PaperSize2 PaperSize98425x177800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078059), 98425, 177800).Seal();
         public static PaperSize2 PaperSize215900x279400Alt = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844213613), 215900, 279400).Seal();
         public static PaperSize2 PaperSize104775x241300 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077921), 104775, 241300).Seal();
         public static PaperSize2 PaperSize241300x104775 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844213592), 241300, 104775).Seal();
-        public static PaperSize2 PaperSize98452x225425 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077742), 98452, 225425).Seal();
+        public static PaperSize2 PaperSize98452x225425 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077742), 98425, 225425).Seal();
         public static PaperSize2 PaperSize114300x263525 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845077896), 114300, 263525).Seal();
         public static PaperSize2 PaperSize120650x279400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078160), 120650, 279400).Seal();
         public static PaperSize2 PaperSize127000x292100 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-845078285), 127000, 292100).Seal();
@@ -177,7 +173,7 @@ internal sealed partial class PaperSizes : ChainBase, IColorScheme, ConfigItemBa
         /// Roll formats are built with a single dimension. For example, 152400 is 152.4 mm.
         /// </summary>
         public static PaperSize2 PaperSize152400 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844211072), 152400).Seal();
-        public static PaperSize2 PaperSize202300 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844211045), 202300).Seal();
+        public static PaperSize2 PaperSize202300 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844211045), 203200).Seal();
         public static PaperSize2 PaperSize304800 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844211018), 304800).Seal();
         public static PaperSize2 PaperSize381000 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844210879), 381000).Seal();
         public static PaperSize2 PaperSize457200 = (PaperSize2)new PaperSize2(StringTable5.Lookup(-844210852), 457200).Seal();

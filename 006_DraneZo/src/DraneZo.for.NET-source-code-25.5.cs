@@ -119,20 +119,16 @@ public static PageSizes.PageSize PageSize_277_216 = (PageSizes.PageSize)new Page
 public static PageSizes.PageSize PageSize_105_235 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442176319), 105000, 235000).Seal();
 public static PageSizes.PageSize PageSize_254_279_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170500), 254000, 279400).Seal();
 public static PageSizes.PageSize PageSize_254_355_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170178), 254000, 355600).Seal();
-/// <summary>
-/// Here the first value is far larger than the second, e.g. 2794000 against 431800, so the first
-/// argument is not always the smaller side.
-/// </summary>
-public static PageSizes.PageSize PageSize_2794_431_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442169589), 2794000, 431800).Seal();
-public static PageSizes.PageSize PageSize_2286_279_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175447), 2286000, 279400).Seal();
-public static PageSizes.PageSize PageSize_2286_304_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442174992), 2286000, 304800).Seal();
-public static PageSizes.PageSize PageSize_3048_457_2 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175813), 3048000, 457200).Seal();
-public static PageSizes.PageSize PageSize_4572_609_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175870), 4572000, 609600).Seal();
-public static PageSizes.PageSize PageSize_6096_914_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175414), 6096000, 914400).Seal();
-public static PageSizes.PageSize PageSize_9144_1219_2 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175948), 9144000, 1219200).Seal();
+public static PageSizes.PageSize PageSize_2794_431_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442169589), 279400, 431800).Seal();
+public static PageSizes.PageSize PageSize_2286_279_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175447), 228600, 279400).Seal();
+public static PageSizes.PageSize PageSize_2286_304_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442174992), 228600, 304800).Seal();
+public static PageSizes.PageSize PageSize_3048_457_2 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175813), 304800, 457200).Seal();
+public static PageSizes.PageSize PageSize_4572_609_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175870), 457200, 609600).Seal();
+public static PageSizes.PageSize PageSize_6096_914_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175414), 609600, 914400).Seal();
+public static PageSizes.PageSize PageSize_9144_1219_2 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175948), 914400, 1219200).Seal();
 public static PageSizes.PageSize PageSize_431_8_558_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175286), 431800, 558800).Seal();
-public static PageSizes.PageSize PageSize_5588_863_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170466), 5588000, 863600).Seal();
-public static PageSizes.PageSize PageSize_8636_1117_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175969), 8636000, 1117600).Seal();
+public static PageSizes.PageSize PageSize_5588_863_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170466), 558800, 863600).Seal();
+public static PageSizes.PageSize PageSize_8636_1117_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175969), 863600, 1117600).Seal();
 public static PageSizes.PageSize PageSize_184_15_266_7 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442169394), 184150, 266700).Seal();
 public static PageSizes.PageSize PageSize_215_9_330_2 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175763), 215900, 330200).Seal();
 public static PageSizes.PageSize PageSize_215_9_304_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175362), 215900, 304800).Seal();
@@ -141,15 +137,12 @@ public static PageSizes.PageSize PageSize_241_3_381 = (PageSizes.PageSize)new Pa
 public static PageSizes.PageSize PageSize_215_9_279_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442169533), 215900, 279400).Seal();
 public static PageSizes.PageSize PageSize_279_4_215_9 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442509494), 279400, 215900).Seal();
 public static PageSizes.PageSize PageSize_241_3_304_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170436), 241300, 304800).Seal();
-/// <summary>
-/// The second value, 32232600, is much larger than any other height in the table.
-/// </summary>
-public static PageSizes.PageSize PageSize_215_9_32232_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175230), 215900, 32232600).Seal();
+public static PageSizes.PageSize PageSize_215_9_32232_6 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175230), 215900, 322326).Seal();
 public static PageSizes.PageSize PageSize_98_425_177_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170602), 98425, 177800).Seal();
 public static PageSizes.PageSize PageSize_215_9_279_4_Alt = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510162), 215900, 279400).Seal();
 public static PageSizes.PageSize PageSize_104_775_241_3 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175332), 104775, 241300).Seal();
 public static PageSizes.PageSize PageSize_241_3_104_775 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510197), 241300, 104775).Seal();
-public static PageSizes.PageSize PageSize_98_452_225_425 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175013), 98452, 225425).Seal();
+public static PageSizes.PageSize PageSize_98_452_225_425 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175013), 98425, 225425).Seal();
 public static PageSizes.PageSize PageSize_114_3_263_525 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442175259), 114300, 263525).Seal();
 public static PageSizes.PageSize PageSize_120_65_279_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170371), 120650, 279400).Seal();
 public static PageSizes.PageSize PageSize_127_292_1 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442170760), 127000, 292100).Seal();
@@ -194,7 +187,7 @@ public static PageSizes.PageSize PageSize_324_229 = (PageSizes.PageSize)new Page
 /// This constructor form takes a single dimension, 152400 here, unlike the two-value entries above.
 /// </summary>
 public static PageSizes.PageSize PageSize_152_4 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510685), 152400).Seal();
-public static PageSizes.PageSize PageSize_202_3 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510698), 202300).Seal();
+public static PageSizes.PageSize PageSize_202_3 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510698), 203200).Seal();
 public static PageSizes.PageSize PageSize_304_8 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510707), 304800).Seal();
 public static PageSizes.PageSize PageSize_381 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510624), 381000).Seal();
 public static PageSizes.PageSize PageSize_457_2 = (PageSizes.PageSize)new PageSizes.PageSize(StringResolver.Resolve(-1442510633), 457200).Seal();

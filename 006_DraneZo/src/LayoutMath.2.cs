@@ -789,7 +789,7 @@ internal sealed class LayoutMath
 		// unit scales this gives (loc.X + x, loc.Y + y), because the exact-zero helpers drop the
 		// cross terms.
 		float resultY = point.Y + ScaleByCos(angle + 90f, x * num) + ScaleBySin(angle + 90f, y * num2);
-		float resultX = point.X + ScaleBySin(angle + 90f, x * num) + ScaleByCos(angle + 90f, y * num2);
+		float resultX = point.X + ScaleBySin(angle + 90f, x * num) - ScaleByCos(angle + 90f, y * num2);
 		return new PointF(resultX, resultY);
 	}
 
@@ -799,7 +799,7 @@ internal sealed class LayoutMath
 		float angle = textState.GetBlendMode().GetAngle();
 		float num = viewport.GetZoom() * textState.GetBlendMode().GetScaleX();
 		float num2 = viewport.GetZoom() * textState.GetBlendMode().GetScaleY();
-		// Only the y term of the Y coordinate is negated; X is computed as in ComputeRotatedPoint.
+		// Same as ComputeRotatedPoint with y negated.
 		// At angle 0 and unit scales, (x, y) maps to (loc.X + x, loc.Y - y).
 		float resultY = point.Y + ScaleByCos(angle + 90f, x * num) + ScaleBySin(angle + 90f, 0f - y * num2);
 		float resultX = point.X + ScaleBySin(angle + 90f, x * num) + ScaleByCos(angle + 90f, y * num2);
@@ -915,7 +915,7 @@ internal sealed class LayoutMath
 				break;
 			case 90:
 				rect.X = position.X;
-				rect.Y = position.Y - bounds.Width + num;
+				rect.Y = position.Y - bounds.Width - num;
 				rect.Width = length;
 				rect.Height = 2f * num;
 				break;
@@ -960,7 +960,7 @@ internal sealed class LayoutMath
 			case 90:
 			{
 				rect.X = position.X;
-				rect.Y = position.Y - bounds.Width + charWidth;
+				rect.Y = position.Y - bounds.Width - charWidth;
 				rect.Width = length;
 				rect.Height = 2f * charWidth;
 				break;

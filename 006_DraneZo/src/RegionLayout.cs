@@ -379,6 +379,7 @@ internal sealed class RegionLayout : ElementGroup
 						if (shapes.IndexOf((PathNode2)element) + 1 == shapes.Count && line != null)
 						{
 							CommitLine(line);
+							line = null;
 						}
 					}
 				}
@@ -392,7 +393,7 @@ internal sealed class RegionLayout : ElementGroup
 				}
 			}
 		}
-		if (mode == AlignMode2.Lines && line != null)
+		if ((mode == AlignMode2.Lines || mode == AlignMode2.Single && settings.GetLocked()) && line != null)
 		{
 			CommitLine(line);
 		}

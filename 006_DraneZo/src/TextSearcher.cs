@@ -95,7 +95,7 @@ internal sealed class TextSearcher : PageRegion
     {
       TextEditState state = new TextEditState();
       state.SetPrimaryText(text);
-      TextSearcher.CharacterInfo first = this.characters[positions[index]];
+      TextSearcher.CharacterInfo first = this.characters.ContainsKey(positions[index]) ? this.characters[positions[index]] : this.characters[positions[index] + 1];
       TextSegment3[] segments;
       ContentSpan[] spans = this.GetSpans(positions[index], positions[index] + text.Length, out segments);
       results[index] = new QueryState();
@@ -134,9 +134,8 @@ internal sealed class TextSearcher : PageRegion
       Match match = matches[i];
       TextEditState state = new TextEditState();
       state.SetPrimaryText(match.Value);
-      // Assumes every match starts on a recorded character; the indexer throws if the position has
-      // no entry.
-      TextSearcher.CharacterInfo first = this.characters[match.Index];
+      // A match starting at an inserted space, which has no entry, takes the character after it.
+      TextSearcher.CharacterInfo first = this.characters.ContainsKey(match.Index) ? this.characters[match.Index] : this.characters[match.Index + 1];
       TextSegment3[] segments;
       ContentSpan[] spans = this.GetSpans(match.Index, match.Index + match.Length, out segments);
       results[i] = new QueryState();

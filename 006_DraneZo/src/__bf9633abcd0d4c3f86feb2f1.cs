@@ -451,10 +451,10 @@ internal sealed class PdfSigner
         writer.WriteNamedInt(StringDecoder2.GetString(1580246814), writer.GetEntryCount());
         writer.WriteNamedString(StringDecoder2.GetString(1580245921), summaryWriter.FormatIndex());
         writer.WriteNamedString(StringDecoder2.GetString(1580248186), reportPart.FormatIndex());
-        if (context.GetSettings().HasGeometry())
+        if (context.GetSettings().HasGeometry() && security != null)
         {
-            // This relies on WriteSecurity having created security on the first page. If no page
-            // was begun, security is still null here.
+            // WriteSecurity creates security on the first page; with no page, the entry is
+            // skipped.
             writer.WriteNamedString(StringDecoder2.GetString(1580248078), security.FormatIndex());
         }
 

@@ -354,9 +354,7 @@ internal sealed class DocumentBodyWriter : IStyleCatalog
 
 	internal static int NextId()
 	{
-		int result = nextId;
-		int following = result + 1;
-		nextId = following;
+		int result = System.Threading.Interlocked.Increment(ref nextId) - 1;
 		return result;
 	}
 

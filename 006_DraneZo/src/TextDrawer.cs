@@ -8,6 +8,7 @@ internal sealed class TextDrawer : PageRenderer5
 			PushState(textAttributes);
 			System.Drawing.Brush brush = null;
 			System.Drawing.Pen pen = null;
+			bool ownsPen = false;
 			if (HasVisibleFill(textAttributes.GetFill()))
 			{
 				brush = BrushFactory.CreateBrush(textAttributes.GetFill(), true);
@@ -26,6 +27,7 @@ internal sealed class TextDrawer : PageRenderer5
 					if (pen == null && brush != null)
 					{
 						pen = new System.Drawing.Pen(brush, 0.4f + 0.01f * textAttributes.GetFont().Size());
+						ownsPen = true;
 					}
 					else
 					{
@@ -54,6 +56,10 @@ internal sealed class TextDrawer : PageRenderer5
 			finally
 			{
 				((System.IDisposable)gd).Dispose();
+				if (ownsPen)
+				{
+					pen.Dispose();
+				}
 			}
 			PopState(textAttributes);
 		}

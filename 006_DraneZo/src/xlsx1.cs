@@ -233,6 +233,7 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 	{
 		Pen pen;
 		Brush brush;
+		bool ownsPen = false;
 		// Text smaller than 0.1 is skipped entirely.
 		if (textBlock.GetFont().GetSize() < 0.1f)
 		{
@@ -249,6 +250,7 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 			if (pen == null && brush != null)
 			{
 				pen = ((brush != null) ? new Pen(brush, 0.4f + 0.01f * textBlock.GetFont().GetSize()) : null);
+				ownsPen = pen != null;
 			}
 			else if (pen != null)
 			{
@@ -272,6 +274,10 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 		finally
 		{
 			((IDisposable)recorder).Dispose();
+			if (ownsPen)
+			{
+				pen.Dispose();
+			}
 		}
 		EndElement(textBlock);
 	}

@@ -115,9 +115,10 @@ internal sealed class OrderedMap3 : IDictionary<object, object>, ICollection<Key
 
 		public override int GetHashCode()
 		{
-			// Hashes the list reference, not its contents, so two equal key views from different
-			// maps give different hash codes.
-			return owner.orderedKeys.GetHashCode();
+			// Hashes the keys in order, so key views that compare equal hash alike.
+			int hash = 0;
+			foreach (object key in owner.orderedKeys) hash = unchecked(hash * 31 + key.GetHashCode());
+			return hash;
 		}
 	}
 

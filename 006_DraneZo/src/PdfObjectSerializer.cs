@@ -977,11 +977,25 @@ internal sealed partial class PdfObjectSerializer : ConverterBase
     private static char[] EncodeName(string name)
     {
         List<char> list = new List<char>(name.Length + 1) { '/' };
-        foreach (char c in name)
+        for (int i = 0; i < name.Length; i++)
         {
+            char c = name[i];
             if (PathReference.IsSafeChar(c) && c <= '\u007f')
             {
                 list.Add(c);
+                continue;
+            }
+            if (c > 255)
+            {
+                // Characters above 255 are written as their UTF-8 bytes, each escaped with two
+                // hex digits.
+                int count = char.IsHighSurrogate(c) && i + 1 < name.Length && char.IsLowSurrogate(name[i + 1]) ? 2 : 1;
+                foreach (byte b in Encoding.UTF8.GetBytes(name.ToCharArray(i, count)))
+                {
+                    list.Add('#');
+                    list.AddRange(PdfUtility.FormatHexChars(b, 2));
+                }
+                i += count - 1;
                 continue;
             }
             list.Add('#');

@@ -522,7 +522,10 @@ internal sealed partial class PageRenderer10
             removedOperators[owner] = new List<int>();
         }
 
-        removedOperators[owner].Add(index);
+        if (!removedOperators[owner].Contains(index))
+        {
+            removedOperators[owner].Add(index);
+        }
     }
 
     private void RegisterObjectIds(XImage image)
@@ -1823,7 +1826,10 @@ internal sealed partial class PageRenderer10
         public override void Visit(ClosePathStroke op)
         {
             HandleStroke();
-            OnPathPainted();
+            if (GetState().GetFillAlpha() >= renderer.alphaThreshold)
+            {
+                OnPathPainted();
+            }
         }
 
         public override void Visit(SelectFont op)
@@ -2113,16 +2119,16 @@ internal sealed partial class PageRenderer10
             }
 
             Matrix matrix = form.Matrix;
+            renderer.stateStack.Push(GetState().Clone());
 
             if (matrix != null)
             {
-                renderer.stateStack.Push(GetState().Clone());
                 GetState().MultiplyCtm(matrix);
             }
 
             renderer.ScanOperators(form.Contents, form.GetResources(), GetState().GetStrokeAlpha(), form);
 
-            if (matrix != null && renderer.stateStack.TryPop(out GraphicsState2 restored))
+            if (renderer.stateStack.TryPop(out GraphicsState2 restored))
             {
                 SetState(restored);
             }

@@ -67,7 +67,10 @@ internal sealed class PatternFill : ColorSpaceBase
 		// This is assigned before SetActivePattern, which reads it through GetPatternDefinition
 		// and throws when it is null.
 		underlyingSpace = patternSpace.GetUnderlyingSpace();
-		SetActivePattern(GetPatternDefinition().GetMatte());
+		if (underlyingSpace != null)
+		{
+			SetActivePattern(GetPatternDefinition().GetMatte());
+		}
 	}
 
 	/// <summary>

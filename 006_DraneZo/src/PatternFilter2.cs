@@ -76,7 +76,7 @@ internal sealed class PatternFilter2 : ScriptValue
     {
         // The output is the delimited pattern followed by flag letters, in a fixed order. For
         // example, ignore-case plus multiline gives the pattern, then "i", then "m".
-        return StringDecoder2.GetString(1580711127) + patternText.ToString() + StringDecoder2.GetString(1580711127) + (IsEmpty() ? "|" : string.Empty) + (HasIgnoreCase() ? "i" : string.Empty) + (HasMultiline() ? "m" : string.Empty);
+        return StringDecoder2.GetString(1580711127) + patternText.ToString() + StringDecoder2.GetString(1580711127) + (IsEmpty() ? "g" : string.Empty) + (HasIgnoreCase() ? "i" : string.Empty) + (HasMultiline() ? "m" : string.Empty);
     }
 
     private string patternText;

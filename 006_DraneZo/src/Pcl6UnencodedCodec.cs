@@ -47,7 +47,7 @@ internal sealed class Pcl6UnencodedCodec : GlobalCounters
             // Each pass copies one row of GetSize() bytes and skips the tail padding after it, so
             // the source is read in strides of GetSize() + tail and the padding is dropped from
             // newArr.
-            for (var i = 0; i < source.Length; i += state.GetSize())
+            for (var i = sourcePos; j < newArr.Length && i + state.GetSize() <= sourcePos + count; i += state.GetSize())
             {
                 Array.Copy(source, i, newArr, j, state.GetSize());
                 j += state.GetSize();

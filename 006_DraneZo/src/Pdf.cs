@@ -848,7 +848,7 @@ internal sealed class IndentProperty : ModelBase {
         eqwe = StringDecoder2.GetString(1580708995);
         if (ValueConverter5.ParseIntegerRounded(eqwd) != int.MinValue) {
             eqwe = System.Convert.ToString(
-                System.Convert.ToInt32(eqwd));
+                ValueConverter5.ParseIntegerRounded(eqwd));
         }
 
         string attributeValue = string.Empty;
@@ -857,7 +857,7 @@ internal sealed class IndentProperty : ModelBase {
         }
 
         if (UtilityHelpers.HasLength(attributeValue) && ValueConverter5.ParseIntegerRounded(attributeValue) != int.MinValue) {
-            eqwe = System.Convert.ToString(System.Convert.ToInt32(attributeValue));
+            eqwe = System.Convert.ToString(ValueConverter5.ParseIntegerRounded(attributeValue));
         }
     }
 

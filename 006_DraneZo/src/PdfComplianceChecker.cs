@@ -838,7 +838,7 @@ internal sealed class PdfComplianceChecker : ConverterBase3
         }
         foreach (IPageDescriptor item2 in root.GetObjectList())
         {
-            int num2 = item2.GetParent().__nbad25f458777881a9093bb20().GetDepth();
+            int num2 = ((item2.GetParent().__nbad25f458777881a9093bb20() != null) ? item2.GetParent().__nbad25f458777881a9093bb20().GetDepth() : (-1));
             int num3 = ((item2.GetLastChild() != null) ? item2.GetLastChild().GetDepth() : (-1));
             string text8 = ((item2 != null) ? item2.GetAuthor() : null);
             if (TagNameResolver.fyhu(text8) && !checkedIds.Contains(num2) && (text8 == StringTable5.gnaq(-844364748) || text8 == StringTable5.gnaq(-844364601)))
@@ -945,7 +945,7 @@ internal sealed class PdfComplianceChecker : ConverterBase3
         List<int> list = new List<int>();
         foreach (IPageDescriptor item in root.GetObjectList())
         {
-            item.GetParent().__nbad25f458777881a9093bb20().GetDepth();
+            item.GetParent().__nbad25f458777881a9093bb20()?.GetDepth();
             int? num3 = GetHeadingLevel(item);
             if (!num3.HasValue)
             {
@@ -2472,9 +2472,9 @@ internal sealed class PdfComplianceChecker : ConverterBase3
                     // Render mode 3 is invisible text in the PDF text rendering modes. Such text
                     // never takes the repair path here. On first sight it takes the else branch,
                     // where mode 3 also skips FixFont for the Error kind.
-                    if (emss().ContainsKey(fontId) && renderMode != 3)
+                    if (emss().ContainsKey(fontId))
                     {
-                        if (emss()[fontId].habb() != FontKind.None)
+                        if (renderMode != 3 && emss()[fontId].habb() != FontKind.None)
                         {
                             // When an earlier element already produced a replacement (haan), the
                             // element is switched to it. No fix runs again for each occurrence of
@@ -3295,7 +3295,7 @@ internal sealed class PdfComplianceChecker : ConverterBase3
             }
             string value = (glyphRun.GetTextSettings() as EncodingData).happ().__nc0b0830f3fa02875b15451d3((int)entry.getz());
             entry.geud(CharUtil.ayvn(value));
-            return entry.geub() == '\0';
+            return entry.geub() != '\0';
         }
     }
 
@@ -3355,7 +3355,7 @@ internal sealed class PdfComplianceChecker : ConverterBase3
                     entry.geud((char)holder.furk().__n12174e3cf82f8b81abfd1eb1((uint)code));
                 }
             }
-            return entry.geub() == '\0';
+            return entry.geub() != '\0';
         }
     }
 

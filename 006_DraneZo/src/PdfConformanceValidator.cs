@@ -384,7 +384,11 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
                 }
                 catch
                 {
-                    GetResourceStore().__n1baf642a5d1548acdc6a6f73(header);
+                    WriteReportEntry("Document", null, null, null, "Object cannot be loaded", true, null);
+                    if (!InspectOnly)
+                    {
+                        GetResourceStore().__n1baf642a5d1548acdc6a6f73(header);
+                    }
                     continue;
                 }
                 if (state != null)
@@ -706,7 +710,7 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
         INamedValueMap dictionary = entry.__na9da9eac0c02df734c1add76();
         if (dictionary == null)
             return;
-        string objectId = dictionary.__nc60cc3f67e48acf5ebd0111e().__n36ed031f86baed71a7a0b0b7().ToString();
+        string objectId = dictionary.__nc60cc3f67e48acf5ebd0111e() != null ? dictionary.__nc60cc3f67e48acf5ebd0111e().__n36ed031f86baed71a7a0b0b7().ToString() : null;
         // A missing entry or any value other than NeedsRendering is reported and set to
         // NeedsRendering when allowed.
         if (!dictionary.ContainsKey(StringDecoder2.GetString(1581073003)) || dictionary[StringDecoder2.GetString(1581073003)].GetYuv().GetValue() != "NeedsRendering")
@@ -755,6 +759,7 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
                 IChannelState reference = entry.GetWav();
                 string objectId = reference != null ? reference.__n36ed031f86baed71a7a0b0b7().ToString() : null;
                 INamedValueMap entryDictionary = entry.__na9da9eac0c02df734c1add76();
+                List<string> removedKeys = new List<string>();
                 foreach (string key in entryDictionary.Keys())
                 {
                     if (key == StringDecoder2.GetString(1580449318))
@@ -762,7 +767,7 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
                         WriteReportEntry("Document", StringDecoder2.GetString(1581092381), objectId, null, string.Format(StringDecoder2.GetString(1581101315), name), InspectOnly || ShouldDeleteInvalid(), null);
                         if (ShouldDeleteInvalid())
                         {
-                            entryDictionary.RemoveChild(key);
+                            removedKeys.Add(key);
                         }
                     }
                     else if (key == StringDecoder2.GetString(1581159009))
@@ -790,6 +795,10 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
                             }
                         }
                     }
+                }
+                foreach (string key in removedKeys)
+                {
+                    entryDictionary.RemoveChild(key);
                 }
             }
         }
@@ -857,7 +866,6 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
         }
         RegisterFonts(page.Resources.Fonts, pageNumber);
         this.ProcessOperators(page, page.Contents, page.Resources, pageNumber, log);
-        ProcessAnnotationForms(page, pageNumber, log);
     }
     private void RegisterFonts(DraneZo.Text.FontCollection fonts, int pageNumber)
     {
@@ -924,12 +932,12 @@ internal sealed partial class PdfConformanceValidator : PdfConverter2, IFontDesc
         opChanged.blxa(fe, true, true, opChanged.GetCharacters().fvdt(), FontFlags3.Embedded, font, null);
         substEntry2 = opChanged.GetGraphicsState().gdtx();
         // Only a non-null result is cached. If the substitution produced no font, each later
-        // segment retries and may return null to the caller.
+        // segment retries and the original font is returned to the caller.
         if (substEntry2 != null)
         {
             substitutedFonts.Add(font.__n36ed031f86baed71a7a0b0b7(), substEntry2);
         }
-        return substEntry2;
+        return substEntry2 ?? font;
 
     }
 

@@ -133,6 +133,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
                 else
                 {
                     Console.Error.WriteLine("Bad filtername: " + filters[i]);
+                    os[i] = os[i + 1];
                 }
             }
         }
@@ -402,7 +403,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
 
     public void CloseFillAndStrokeEvenOdd()
     {
-        PrintLine("b");
+        PrintLine("b*");
     }
 
     public void EndPath()
@@ -527,7 +528,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
         if (!m_fontDefined) Console.Error.WriteLine("no pdf-font in use");
         if (!m_inMarkedContent) Console.Error.WriteLine("not in MarkedContent-mode");
 
-        PrintLine("(" + PdfSerializer.EscapeString(str) + ") Tj");
+        PrintLine("(" + PdfSerializer.EscapeString(str) + ") '");
     }
 
 
@@ -536,7 +537,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
         if (!m_fontDefined) Console.Error.WriteLine("no pdf-font in use");
         if (!m_inMarkedContent) Console.Error.WriteLine("not in MarkedContent-mode");
 
-        PrintLine(PdfSerializer.FormatNumber(x) + " " + PdfSerializer.FormatNumber(y) + " (" + PdfSerializer.EscapeString(str) + ") Tj");
+        PrintLine(PdfSerializer.FormatNumber(x) + " " + PdfSerializer.FormatNumber(y) + " (" + PdfSerializer.EscapeString(str) + ") \"");
     }
 
     public void ShowText(object[] objects) // only strings and numbers in array usable ...
@@ -579,10 +580,13 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
             Print(" (");
             // Each glyph becomes a two-byte string, high byte first. 0x0141 gives bytes 0x01 and
             // 0x41.
-            PdfSerializer.WriteEscapedByte((byte) (ca[i] >> 8), this);
-            // The test holds only for the whole value 13. A low byte of 13 under a nonzero high
-            // byte goes through WriteEscapedByte.
-            if (ca[i] >> 8 == 0 && ca[i] == 13)
+            // A byte of 13, high or low, is written as an octal escape instead of a raw carriage
+            // return.
+            if ((ca[i] >> 8 & 0xFF) == 13)
+                Print("\\015");
+            else
+                PdfSerializer.WriteEscapedByte((byte) (ca[i] >> 8), this);
+            if ((ca[i] & 0xFF) == 13)
                 Print("\\015"); // octal, protecting carriage return, which disturbs parsing operators
             else
             {
@@ -595,7 +599,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
 
     public void ConcatenateMatrix(double x, double y)
     {
-        PrintLine(PdfSerializer.FormatNumber(x) + " " + PdfSerializer.FormatNumber(y) + " cm");
+        PrintLine("1 0 0 1 " + PdfSerializer.FormatNumber(x) + " " + PdfSerializer.FormatNumber(y) + " cm");
     }
 
     public void ConcatenateMatrix(double a, double b, double c, double d, double e, double f)
@@ -605,12 +609,12 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
 
     public void SetFillColor(AttributeValue name)
     {
-        PrintLine(name + " Do");
+        PrintLine(name + " cs");
     }
 
     public void SetStrokeColor(AttributeValue name)
     {
-        PrintLine(name + " Do");
+        PrintLine(name + " CS");
     }
 
     public void SetFillColor(double[] colorArray)
@@ -620,7 +624,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
             Print(" " + colorArray[i].ToString(CultureInfo.InvariantCulture));
         }
 
-        PrintLine(" cs");
+        PrintLine(" sc");
     }
 
     public void SetStrokeColor(double[] colorArray)
@@ -630,7 +634,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
             Print(" " + colorArray[i].ToString(CultureInfo.InvariantCulture));
         }
 
-        PrintLine(" CS");
+        PrintLine(" SC");
     }
 
     /**
@@ -646,7 +650,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
                 Print(PdfSerializer.FormatNumber(colorArray[i]) + " ");
             }
 
-        PrintLine(pattern + " cs");
+        PrintLine(pattern + " scn");
     }
 
     public void SetStrokeColor(double[] colorArray, AttributeValue pattern)
@@ -657,7 +661,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
                 Print(PdfSerializer.FormatNumber(colorArray[i]) + " ");
             }
 
-        PrintLine(pattern + " CS");
+        PrintLine(pattern + " SCN");
     }
 
     public void SetFillColor(double gray)

@@ -492,9 +492,13 @@ internal sealed class PdfContentWriter : SectionWriter5, Builder2 {
             WriteRaw(StringDecoder2.GetString(1580210666));
             // Each glyph is written as two bytes, high byte first. For example, 0x0141 gives the
             // bytes 0x01 and 0x41.
-            TextFormatter2.WriteEscapedByte((byte)(arrayPDF[i] >> 8), this);
-            // A code of 13 gets its own sequence instead of a raw carriage-return byte.
-            if (arrayPDF[i] >> 8 == 0 && arrayPDF[i] == 13) {
+            // A byte of 13 gets its own sequence instead of a raw carriage-return byte.
+            if (((arrayPDF[i] >> 8) & 0xFF) == 13) {
+                WriteRaw(StringDecoder2.GetString(1580250675));
+            } else {
+                TextFormatter2.WriteEscapedByte((byte)(arrayPDF[i] >> 8), this);
+            }
+            if ((arrayPDF[i] & 0xFF) == 13) {
                 WriteRaw(StringDecoder2.GetString(1580250675));
             } else {
                 TextFormatter2.WriteEscapedByte((byte)arrayPDF[i], this);

@@ -20,6 +20,7 @@ internal sealed class AnnotationPageWriter : IListContainer<Canvas>, IResetable<
     private RenderContext renderContext;
     private int outputNumber = 1;
     private ResultHandler<Canvas> resultHandler;
+    [ThreadStatic]
     private static bool linkAttached;
     #endregion
 
@@ -615,8 +616,9 @@ internal sealed class AnnotationPageWriter : IListContainer<Canvas>, IResetable<
                     if (!linkAttached)
                     {
                         PointF[] points = new PointF[2];
-                        points[0] = new PointF(currentLinkRectangle.Left, currentLinkRectangle.Top);
-                        points[1] = new PointF(currentLinkRectangle.Right, currentLinkRectangle.Bottom);
+                        RectangleF pageLinkRectangle = linkAnn.Rect.ToRectangleF();
+                        points[0] = new PointF(pageLinkRectangle.Left, pageLinkRectangle.Top);
+                        points[1] = new PointF(pageLinkRectangle.Right, pageLinkRectangle.Bottom);
                         // No text or image took the link in crop-box space, so the corners are
                         // passed through the transform from the render context and read back from
                         // points. Min and Abs rebuild a positive-size rectangle if the transform
@@ -1002,6 +1004,8 @@ internal sealed class AnnotationPageWriter : IListContainer<Canvas>, IResetable<
         {
             renderContext.afee();
         }
+
+        disposed = true;
     }
 
 

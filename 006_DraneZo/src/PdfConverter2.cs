@@ -1372,7 +1372,7 @@ internal abstract class PdfConverter2 : IFormatConverter
 			// are neither attached nor reported.
 			if (entry == null || entry.GetValueKind() == CertificateStatus.XDash)
 			{
-				return;
+				break;
 			}
 			if (CanModify())
 			{
@@ -1753,7 +1753,7 @@ internal abstract class PdfConverter2 : IFormatConverter
 	{
 		// Rasterised at 150 before conversion, so the replaced image takes the bitmap's pixel
 		// data.
-		Bitmap bitmap = image.ToBitmap(System.Drawing.Imaging.ImageFormat.Bmp, 150);
+		using Bitmap bitmap = image.ToBitmap(System.Drawing.Imaging.ImageFormat.Bmp, 150);
 		MetricsSource converter = new MetricsSource(null, iccProfile);
 		using MemoryStream memoryStream = ConvertToCmyk(bitmap, converter);
 		ReplaceImageData(image, memoryStream, converter);

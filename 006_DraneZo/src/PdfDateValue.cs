@@ -87,11 +87,11 @@ internal sealed class PdfDateValue : ITimestamped, IDisposable
         stringBuilder.Append(string.Format(StringDecoder2.GetString(1581206731), time.Hour));
         stringBuilder.Append(string.Format(StringDecoder2.GetString(1581206731), time.Minute));
         stringBuilder.Append(string.Format(StringDecoder2.GetString(1581206731), time.Second));
-        // The sign is chosen from whole hours only. An offset of -0:30 is written as 'Z' followed
+        // The sign is chosen from the whole offset. An offset of -0:30 is written as '-' followed
         // by 00 and 30.
-        if (this.GetOffset().Hours > 0)
+        if (this.GetOffset() > TimeSpan.Zero)
             stringBuilder.Append('+');
-        else if (this.GetOffset().Hours < 0)
+        else if (this.GetOffset() < TimeSpan.Zero)
             stringBuilder.Append('-');
         else
             stringBuilder.Append('Z');
@@ -116,7 +116,7 @@ internal sealed class PdfDateValue : ITimestamped, IDisposable
             if (num2 > 0)
             {
                 int num3 = int.Parse(text.Substring(num2 + 1, 2));
-                int num4 = int.Parse(text.Substring(num2 + 4, 2));
+                int num4 = text.Length >= num2 + 6 ? int.Parse(text.Substring(num2 + 4, 2)) : 0;
                 timeSpan = new TimeSpan(num3, num4, 0);
                 if (text[num2] == '-')
                     timeSpan = timeSpan.Negate();

@@ -133,9 +133,9 @@ internal sealed class PdfDocument2 : IDataStreamSource, DocumentContext, System.
 		long read = reader.ReadBuffer(buffer, 0, buffer.Length);
 		byte[] marker = System.Text.Encoding.ASCII.GetBytes(StringDecoder2.GetString(1580231395));
 		bool found = false;
-		// Scans only the first 1024 bytes; a marker starting later, or ending exactly at the last
-		// byte read, is not found and the stream is rejected.
-		for (int i = 0; (long)i < read - marker.Length; i++)
+		// Scans only the first 1024 bytes; a marker starting later is not found and the stream is
+		// rejected.
+		for (int i = 0; (long)i <= read - marker.Length; i++)
 		{
 			found = true;
 			for (int j = 0; j < marker.Length; j++)
@@ -217,8 +217,8 @@ internal sealed class PdfDocument2 : IDataStreamSource, DocumentContext, System.
 			stream.Seek(-System.Math.Min((long)buffer.Length, stream.Position), System.IO.SeekOrigin.Current);
 			int read = stream.Read(buffer, 0, buffer.Length);
 			stream.Seek(-read, System.IO.SeekOrigin.Current);
-			// The extra -1 skips a match that would end exactly at the window's last byte.
-			for (int start = read - token.Length - 1; start >= 0; start--)
+			// The scan starts at the last offset where a whole token still fits in the window.
+			for (int start = read - token.Length; start >= 0; start--)
 			{
 				bool match = true;
 				for (int i = 0; i < token.Length; i++)

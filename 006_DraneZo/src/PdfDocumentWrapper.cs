@@ -124,7 +124,7 @@ internal sealed class PdfDocumentWrapper : IDocumentSession, IDisposable
 	public void Save(SaveOptions options)
 	{
 		Stream stream = GetReader().__n73fb38874b2eebee44c10674();
-		IDocumentSaver saver = PdfObjectFactory.fpzh(stream, writer);
+		using IDocumentSaver saver = PdfObjectFactory.fpzh(stream, writer);
 		saver.SaveToStream(options);
 	}
 

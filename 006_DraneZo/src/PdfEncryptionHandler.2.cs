@@ -182,6 +182,10 @@ internal sealed partial class PdfEncryptionHandler : ModuleHandler
 	{
 		IItemList3 recipients = PdfEncryptionHandler.GetRecipients(encryptDictionary);
 		byte[] seed = PdfEncryptionHandler.FindSeed(options, recipients);
+		if (seed == null)
+		{
+			throw new PdfException("No recipient in the document matches the certificate.");
+		}
 		// The permissions are the last four bytes of the seed.
 		int permissions = PdfEncryptionHandler.ReadPermissions(seed);
 		this.btnl().aknf(permissions);
@@ -206,6 +210,10 @@ internal sealed partial class PdfEncryptionHandler : ModuleHandler
 	/// </summary>
 	private static byte[] FindSeed(CertificateEncryptionOptions options, IItemList3 recipients)
 	{
+		if (recipients == null)
+		{
+			return null;
+		}
 		foreach (PdfObject recipientObject in recipients)
 		{
 			Asn1Node contentInfo = new Asn1Node(MathHelper.apbu(recipientObject.__n2bc0fb4f47299868cbbc5282().__n239081240f4a52041fe794af()));

@@ -148,7 +148,13 @@ internal sealed partial class PdfEncryptionHandler : ContentProcessor2 {
 	
 	private byte[] ComputeKey(INamedValueMap entries, DraneZo.Security.CertificateEncryptionOptions options, bool encryptMetadata, DraneZo.DigestHashAlgorithm digest) {
 		IMutableNodeList recipients = GetRecipients(entries);
+		if(recipients == null) {
+			throw new DraneZo.PdfException("The encryption dictionary has no recipients.");
+		}
 		byte[] seed = FindSeed(options, recipients);
+		if(seed == null) {
+			throw new DraneZo.PdfException("No recipient matches the configured certificate.");
+		}
 		// Permissions come from the last four bytes of the seed, read big-endian. They are stored
 		// before the key is derived.
 		int permissions = ReadPermissions(seed);

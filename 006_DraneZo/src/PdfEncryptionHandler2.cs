@@ -245,7 +245,7 @@ internal class PdfEncryptionHandler2 : ISecurityHandler
 			// seekable and have a known Length.
 			source.Seek(0L, SeekOrigin.Begin);
 			byte[] array = new byte[source.Length];
-			source.Read(array, 0, array.Length);
+			for (int offset = 0, read; offset < array.Length && (read = source.Read(array, offset, array.Length - offset)) > 0; offset += read) { }
 			MemoryStream memoryStream = new MemoryStream(DecryptBytes(array, parent.GetPdfValue().Number, parent.GetPdfValue().Generation));
 			// Rewound so callers read the decrypted bytes from the start.
 			memoryStream.Seek(0L, SeekOrigin.Begin);
@@ -298,7 +298,7 @@ internal class PdfEncryptionHandler2 : ISecurityHandler
 			// as NotImplementedException.
 			source.Seek(0L, SeekOrigin.Begin);
 			byte[] array = new byte[source.Length];
-			source.Read(array, 0, array.Length);
+			for (int offset = 0, read; offset < array.Length && (read = source.Read(array, offset, array.Length - offset)) > 0; offset += read) { }
 			MemoryStream memoryStream = new MemoryStream(EncryptBytes(array, parent));
 			memoryStream.Seek(0L, SeekOrigin.Begin);
 			return memoryStream;

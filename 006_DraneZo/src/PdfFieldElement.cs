@@ -85,7 +85,7 @@ internal sealed class PdfFieldElement : ElementNode2, IDocumentNode, ILayoutInfo
     {
         PdfFieldElement clone = (PdfFieldElement)base.Clone();
         clone.layout = new ElementLayout(clone);
-        SetEntryIndex(0);
+        clone.SetEntryIndex(0);
         return clone;
     }
 

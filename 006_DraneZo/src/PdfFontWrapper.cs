@@ -132,9 +132,10 @@ internal sealed class PdfFontWrapper : BoundElement, IGlyphLayout
 			if (this.GetParent().HasAbma() ||
 				(this.GetParent().HasWav() && this.GetParent().GetWav().Resolve().HasAbma()))
 			{
-				using (this.GetParent().GetAbma().Source())
+				var cmapStream = this.GetParent().HasAbma() ? this.GetParent().GetAbma() : this.GetParent().GetWav().Resolve().GetAbma();
+				using (cmapStream.Source())
 				{
-					this.fontProgram = (FontBase)CMapFactory.Create(RuleSetBase.Builder2.Font, this.GetParent().GetAbma().Source().GetStream());
+					this.fontProgram = (FontBase)CMapFactory.Create(RuleSetBase.Builder2.Font, cmapStream.Source().GetStream());
 				}
 			}
 			else if (this.GetParent().HasYuv())
@@ -473,12 +474,13 @@ internal sealed class PdfFontWrapper : BoundElement, IGlyphLayout
 					{
 						if (codePoint >= 0xD800 && codePoint <= 0xDBFF)
 						{
-							if (index < buffer.Key.Length - 1)
+							if (index < buffer.Key.Length - 1 && buffer.Key[index + 1] >= '\xDC00' && buffer.Key[index + 1] <= '\xDFFF')
 							{
 								index++;
 							}
 
-							// When the high surrogate is the last unit, index is not advanced and
+							// When the high surrogate is the last unit or is not followed by a low
+							// surrogate, index is not advanced and
 							// the high surrogate is re-read here; it fails the low-surrogate range
 							// test and is dropped, as is a high surrogate followed by a non-low
 							// unit.

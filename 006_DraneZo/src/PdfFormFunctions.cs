@@ -128,9 +128,9 @@ internal sealed class PdfFormFunctions : HostFunctionSet
                 // number result instead of null.
                 noValues = false;
                 double value;
-                // AllowDecimalPoint alone rejects signs, thousands separators and exponents, so
-                // "-3" is skipped.
-                if (!double.TryParse(text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out value))
+                // Float accepts surrounding whitespace, a leading sign, a decimal point and an
+                // exponent, but rejects thousands separators.
+                if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                 {
                     continue;
                 }
@@ -168,9 +168,9 @@ internal sealed class PdfFormFunctions : HostFunctionSet
             int pageIndex = arguments[2].ToInt32();
             double[] coordinates = new double[4];
             int filled = 0;
-            // Takes as many coordinates as the fourth argument's numeric length; more than four
-            // overflows the array, and fewer leaves the rest at zero.
-            for (int index = 0; index < arguments[3].ToNumber(); index++)
+            // Takes as many coordinates as the fourth argument's numeric length, at most four;
+            // fewer leaves the rest at zero.
+            for (int index = 0; index < arguments[3].ToNumber() && filled < coordinates.Length; index++)
             {
                 coordinates[filled++] = arguments[3].GetItem(CreateNumber(index)).ToNumber();
             }

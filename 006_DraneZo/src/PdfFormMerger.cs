@@ -178,12 +178,17 @@ internal static class PdfFormMerger
             return;
         }
 
+        // Each node collects its own limits and then widens the caller's limits, so parent nodes
+        // end up covering the range of all their kids.
+        var nodeLimits = new string[2];
+        nodeLimits[0] = string.Empty;
+        nodeLimits[1] = string.Empty;
         if (source.ContainsKey(StringDecoder2.GetString(1580231742)))
         {
             IMutableNodeList sourceKids = source[StringDecoder2.GetString(1580231742)].GetSdl();
             if (sourceKids != null)
             {
-                IMutableNodeList kids = CopyNameTreeKids(sourceKids, fields, limits, target);
+                IMutableNodeList kids = CopyNameTreeKids(sourceKids, fields, nodeLimits, target);
                 if (kids.GetCount() > 0)
                 {
                     target.SetChild(StringDecoder2.GetString(1580231742), (IStreamObject)kids);
@@ -191,14 +196,8 @@ internal static class PdfFormMerger
             }
         }
 
-        // A node with its own names array collects its own limits and then widens the caller's
-        // limits, so parent nodes end up covering the range of all their kids.
-        string[] nodeLimits = limits;
         if (source.ContainsKey(StringDecoder2.GetString(1580230524)))
         {
-            nodeLimits = new string[2];
-            nodeLimits[0] = string.Empty;
-            nodeLimits[1] = string.Empty;
             IMutableNodeList sourceNames = source[StringDecoder2.GetString(1580230524)].GetSdl();
             if (sourceNames != null)
             {
@@ -208,18 +207,18 @@ internal static class PdfFormMerger
                     target.SetChild(StringDecoder2.GetString(1580230524), (IStreamObject)names);
                 }
             }
+        }
 
-            // Ordinal culture-sensitive CompareTo is used for the bounds, so the order follows
-            // string.CompareTo rather than byte order.
-            if (!string.IsNullOrEmpty(nodeLimits[0]) && (string.IsNullOrEmpty(limits[0]) || nodeLimits[0].CompareTo(limits[0]) < 0))
-            {
-                limits[0] = nodeLimits[0];
-            }
+        // Ordinal culture-sensitive CompareTo is used for the bounds, so the order follows
+        // string.CompareTo rather than byte order.
+        if (!string.IsNullOrEmpty(nodeLimits[0]) && (string.IsNullOrEmpty(limits[0]) || nodeLimits[0].CompareTo(limits[0]) < 0))
+        {
+            limits[0] = nodeLimits[0];
+        }
 
-            if (!string.IsNullOrEmpty(nodeLimits[1]) && (string.IsNullOrEmpty(limits[1]) || nodeLimits[1].CompareTo(limits[1]) > 0))
-            {
-                limits[1] = nodeLimits[1];
-            }
+        if (!string.IsNullOrEmpty(nodeLimits[1]) && (string.IsNullOrEmpty(limits[1]) || nodeLimits[1].CompareTo(limits[1]) > 0))
+        {
+            limits[1] = nodeLimits[1];
         }
 
         // Limits are written only when the source node had them and at least one name matched.
@@ -673,13 +672,14 @@ internal static class PdfFormMerger
             else
             {
                 IChannelState reference = element.GetWav();
-                if (reference != null)
+                IChannelState clone = reference != null ? CloneElementForPage(destPage, reference, mapped) : null;
+                if (clone != null)
                 {
-                    IChannelState clone = CloneElementForPage(destPage, reference, mapped);
-                    if (clone != null)
-                    {
-                        result.Add((IStreamObject)clone);
-                    }
+                    result.Add((IStreamObject)clone);
+                }
+                else
+                {
+                    result.Add(PdfObjectFactory.CreateNull());
                 }
             }
         }
@@ -823,7 +823,14 @@ internal static class PdfFormMerger
             IChannelState mappedKid;
             if (mapped.TryGetValue(kid.GetObjectNumber(), out mappedKid))
             {
-                targetDictionary.SetChild(StringDecoder2.GetString(1580565954), (IStreamObject)mappedKid);
+                if (targetDictionary.ContainsKey(StringDecoder2.GetString(1580565954)) && targetDictionary[StringDecoder2.GetString(1580565954)].GetSdl() != null)
+                {
+                    targetDictionary[StringDecoder2.GetString(1580565954)].GetSdl().Add((IStreamObject)mappedKid);
+                }
+                else
+                {
+                    targetDictionary.SetChild(StringDecoder2.GetString(1580565954), (IStreamObject)mappedKid);
+                }
                 MergeElementKids(mapped, kid, mappedKid, context, cloner);
             }
         }
@@ -851,8 +858,8 @@ internal static class PdfFormMerger
 
     /// <summary>
     /// References are kept only when mapped, dictionary items only when their page is mapped, and
-    /// integer kids only when the source element's page is mapped; the integer check reads the page
-    /// entry although it tests for the parent entry.
+    /// integer kids only when the page of the source element, or of its nearest ancestor that has
+    /// one, is mapped.
     /// </summary>
     private static List<IStreamObject> CollectMappedKids(INamedValueMap source, Dictionary<int, IChannelState> mapped, DocumentContext context, GraphCloner cloner)
     {
@@ -870,9 +877,9 @@ internal static class PdfFormMerger
             {
                 AddMappedContentItem(mapped, context, cloner, result, kid);
             }
-            else if (kid.HasSm() && source.ContainsKey(StringDecoder2.GetString(1580727666)))
+            else if (kid.HasSm())
             {
-                IChannelState page = source[StringDecoder2.GetString(1581033136)].GetWav();
+                IChannelState page = FindElementPage(source);
                 if (page != null && mapped.ContainsKey(page.GetObjectNumber()))
                 {
                     result.Add(kid);
@@ -881,6 +888,27 @@ internal static class PdfFormMerger
         }
 
         return result;
+    }
+
+    private static IChannelState FindElementPage(INamedValueMap element)
+    {
+        var visited = new HashSet<INamedValueMap>();
+        while (element != null && visited.Add(element))
+        {
+            if (element.ContainsKey(StringDecoder2.GetString(1581033136)) && element[StringDecoder2.GetString(1581033136)].GetWav() != null)
+            {
+                return element[StringDecoder2.GetString(1581033136)].GetWav();
+            }
+
+            if (!element.ContainsKey(StringDecoder2.GetString(1580727666)) || element[StringDecoder2.GetString(1580727666)].GetWav() == null)
+            {
+                return null;
+            }
+
+            element = element[StringDecoder2.GetString(1580727666)].GetWav().GetOsu();
+        }
+
+        return null;
     }
 
     private static void AddMappedReference(Dictionary<int, IChannelState> mapped, DocumentContext context, GraphCloner cloner, List<IStreamObject> result, IStreamObject kid)

@@ -635,7 +635,7 @@ internal sealed class PdfFormat2Handler : PdfConverter2
 						{
 							s = text2;
 						}
-						else if (!string.IsNullOrEmpty(s))
+						else
 						{
 							s = text2;
 						}
@@ -793,8 +793,9 @@ internal sealed class PdfFormat2Handler : PdfConverter2
 		}
 		foreach (IDocumentInfo item3 in source.Elements())
 		{
-			// This assumes every structure element has a target.
-			int num2 = item3.GetValue().GetWav().GetObjectId();
+			// Structure elements without a target get -1.
+			IChannelState target2 = item3.GetValue().GetWav();
+			int num2 = (target2 != null) ? target2.GetObjectId() : (-1);
 			int arg = ((item3.GetFirstSelection() != null) ? item3.GetFirstSelection().GetObjectId() : (-1));
 			string text6 = ((item3 != null) ? item3.Author() : null);
 			// Figures already checked through page content (by target id) are skipped here, so
@@ -906,7 +907,7 @@ internal sealed class PdfFormat2Handler : PdfConverter2
 		List<int> list = new List<int>();
 		foreach (IDocumentInfo item in source.Elements())
 		{
-			item.GetValue().GetWav().GetObjectId();
+			item.GetValue().GetWav()?.GetObjectId();
 			int? num3 = GetHeadingLevel(item);
 			if (num3.HasValue)
 			{
@@ -2052,6 +2053,10 @@ internal sealed class PdfFormat2Handler : PdfConverter2
 						break;
 					}
 				}
+				if (flag)
+				{
+					break;
+				}
 			}
 		}
 		if (flag)
@@ -2580,7 +2585,7 @@ internal sealed class PdfFormat2Handler : PdfConverter2
 				}
 				// TryRepair returns true when the symbol is still zero after the attempt, so true
 				// means the repair failed and an error is recorded.
-				if (!repairer.TryRepair(val3))
+				if (repairer.TryRepair(val3) || val3.GetSymbol() == 0)
 				{
 					AddError(StringDecoder2.GetString(1581145595), element.GetObjectId(), a.GetCodeList()[0], StringDecoder2.GetString(1581145387), true);
 					// In inspect mode the loop stops after the first unrepaired glyph, so each

@@ -721,7 +721,10 @@ internal sealed partial class PdfFormatConversionWorker : ConverterBase3, IGlyph
                         WriteReportEntry(StringTable5.Lookup(-844762103), StringTable5.Lookup(-844465034), node.GetDepth().ToString(), null, string.Format(StringTable5.Lookup(-844107835), (object)intent.GetName()), true, null);
                         // An intent outside the accepted list is replaced by the first accepted
                         // intent.
-                        dictionary.Set(StringTable5.Lookup(-844164339), PdfObjectFactory.fpxp(StringTable5.Lookup(-845031096)));
+                        if (CanModify())
+                        {
+                            dictionary.Set(StringTable5.Lookup(-844164339), PdfObjectFactory.fpxp(StringTable5.Lookup(-845031096)));
+                        }
                     }
                 }
             }
@@ -888,7 +891,7 @@ internal sealed partial class PdfFormatConversionWorker : ConverterBase3, IGlyph
             return;
         }
 
-        string objectNumber = dictionary.__n0381571341fd1b84c8c08ce7().__n4c2daf9430f5dc9c029f6472().ToString();
+        string objectNumber = dictionary.__n0381571341fd1b84c8c08ce7() != null ? dictionary.__n0381571341fd1b84c8c08ce7().__n4c2daf9430f5dc9c029f6472().ToString() : null;
         // The type entry must exist and hold the expected name. It is set to that name when
         // changes are allowed.
         if (!dictionary.Contains(StringTable5.Lookup(-844316463)) || dictionary[StringTable5.Lookup(-844316463)].__n487f7410cdcd3a7db89440b4().GetName() != StringTable5.Lookup(-844316489))

@@ -511,7 +511,7 @@ internal sealed class PdfGraphics : GraphicsElement, IState, IStreamHolder
                     writer.WriteIndented(StringDecoder2.GetString(1580709942));
                     foreach (float value in values)
                     {
-                        writer.WriteIndented(value.ToString() + StringDecoder2.GetString(1580706615));
+                        writer.WriteIndented(value.ToString(numberFormat) + StringDecoder2.GetString(1580706615));
                     }
                     writer.WriteIndented(StringDecoder2.GetString(1580709332));
                 }
@@ -1621,6 +1621,11 @@ internal sealed class PdfGraphics : GraphicsElement, IState, IStreamHolder
         float radius = (float)bounds.Width / 2f;
         Color[] colors = brush.InterpolationColors.Colors;
         float[] positions = brush.InterpolationColors.Positions;
+        if (colors.Length < 2)
+        {
+            colors = new Color[] { brush.SurroundColors[0], brush.CenterColor };
+            positions = new float[] { 0f, 1f };
+        }
         Color[] ramp = InterpolateColors(positions, colors, gradientSteps);
         byte[] rampData = EncodeColors(ramp);
         float[] elements = brush.Transform.Elements;
@@ -1731,17 +1736,17 @@ internal sealed class PdfGraphics : GraphicsElement, IState, IStreamHolder
         writer.WriteLine(StringDecoder2.GetString(1580296266));
         writer.WriteLine(StringDecoder2.GetString(1580207946));
         // With a negative scale the image is mirrored, so the origin shifts by the scaled size to
-        // keep the mirrored tile inside its cell. Example: scaledWidth -40 gives a translation of
-        // 40.
+        // keep the mirrored tile inside its cell. Example: scaledWidth -40 adds 40 to the
+        // translation.
         float translateX = offsetX;
         if (scaledWidth < 0f)
         {
-            translateX = -scaledWidth;
+            translateX = offsetX - scaledWidth;
         }
         float translateY = offsetY;
         if (scaledHeight < 0f)
         {
-            translateY = -scaledHeight;
+            translateY = offsetY - scaledHeight;
         }
         writer.WriteLine(FormatNumber(translateX) + StringDecoder2.GetString(1580706615) + FormatNumber(translateY) + StringDecoder2.GetString(1580667118));
         writer.WriteLine(FormatNumber(scaledWidth) + StringDecoder2.GetString(1580706615) + FormatNumber(scaledHeight) + StringDecoder2.GetString(1580207084));
@@ -1767,9 +1772,11 @@ internal sealed class PdfGraphics : GraphicsElement, IState, IStreamHolder
             using (MemoryStream patternStream = new MemoryStream(pattern))
             using (Bitmap bitmap = new Bitmap(patternStream))
             {
-                TextureBrush texture = new TextureBrush(bitmap, WrapMode.Tile);
-                texture.Transform = new Matrix(1f, 0f, 0f, 1f, 0f, 0f);
-                SetBrush(texture);
+                using (TextureBrush texture = new TextureBrush(bitmap, WrapMode.Tile))
+                {
+                    texture.Transform = new Matrix(1f, 0f, 0f, 1f, 0f, 0f);
+                    SetBrush(texture);
+                }
             }
         }
         catch (Exception e)
@@ -2001,15 +2008,17 @@ internal sealed class PdfGraphics : GraphicsElement, IState, IStreamHolder
             ((FontWrapper)font).AddCodePoints(text);
             WriteFontSelection(font);
             string[] parts = SplitNonAscii(text);
+            int offset = 0;
             foreach (string part in parts)
             {
                 writer.WriteIndented(StringDecoder2.GetString(1580704169));
                 WriteEncodedText(part);
                 writer.WriteIndented(StringDecoder2.GetString(1580209937));
-                foreach (float advance in advances)
+                for (int i = offset; i < offset + part.Length; i++)
                 {
-                    writer.WriteIndented(string.Concat(FormatNumber(advance), StringDecoder2.GetString(1580706615)));
+                    writer.WriteIndented(string.Concat(FormatNumber(advances[i]), StringDecoder2.GetString(1580706615)));
                 }
+                offset += part.Length;
                 writer.WriteLine(StringDecoder2.GetString(1580209963));
             }
             if (underlined)

@@ -227,8 +227,8 @@ internal sealed class PdfGraphicsRenderer : VectorPainterBase
             this.ApplyElementStyle(node, a, color);
             StyledElement3 wrapper = new StyledElement3();
             wrapper.AddChild(node);
-            // Inside a clip, both the wrapper and the artifact node are pushed, which gives two
-            // entries for the pops that follow.
+            // Inside a clip, the wrapper is attached and only the artifact node is pushed, which
+            // gives one entry for the pop in OnPaint.
             if (this.clipStack.Count > 0)
             {
                 CompositeNode4 parent = this.clipStack.Peek();
@@ -236,7 +236,6 @@ internal sealed class PdfGraphicsRenderer : VectorPainterBase
                 {
                     parent.AddChild(wrapper);
                 }
-                this.clipStack.Push(wrapper);
                 this.clipStack.Push(node);
                 return;
             }
@@ -343,10 +342,13 @@ internal sealed class PdfGraphicsRenderer : VectorPainterBase
     public override void AppendCurve(float a, float b, float c, float d, float e, float f)
     {
         IMatrix current = this.GraphicsState().CurrentTransform();
-        Matrix matrix = new Matrix(current.GetM11(), current.GetM12(), current.GetM21(), current.GetM22(), current.GetOffsetX(), current.GetOffsetY());
-        matrix.Multiply(new Matrix(a, b, c, d, e, f));
-        float[] elements = matrix.Elements;
-        this.GraphicsState().CurrentTransform().SetElements(elements[0], elements[1], elements[2], elements[3], elements[4], elements[5]);
+        using (Matrix matrix = new Matrix(current.GetM11(), current.GetM12(), current.GetM21(), current.GetM22(), current.GetOffsetX(), current.GetOffsetY()))
+        using (Matrix other = new Matrix(a, b, c, d, e, f))
+        {
+            matrix.Multiply(other);
+            float[] elements = matrix.Elements;
+            this.GraphicsState().CurrentTransform().SetElements(elements[0], elements[1], elements[2], elements[3], elements[4], elements[5]);
+        }
     }
 
     private void DrawEvaluationMark()
@@ -944,7 +946,7 @@ internal sealed class PdfGraphicsRenderer : VectorPainterBase
                 IDoubleSeries function = transfer.HasOsu() ? PdfObjectFactory.CreateFunctionFromType(transfer.GetValueMap()) : PdfObjectFactory.CreateFunctionFromType(transfer.GetWav());
                 double[] array = function.Evaluate(new double[]
                 {
-                    d
+                    d / 255.0
                 });
                 if (array.Length != 0)
                 {

@@ -66,7 +66,7 @@ internal class PdfGraphicsWriter : ListLayoutProcessor
     /// </summary>
     internal void ResetWithColor(System.Drawing.Color color)
     {
-        backgroundProgramText = string.Format(StringTable5.Lookup(-843644500), string.Format(StringTable5.Lookup(-844740112), color.R / 255f, color.G / 255f, color.B / 255f), 1, 10, 1);
+        backgroundProgramText = string.Format(System.Globalization.CultureInfo.InvariantCulture, StringTable5.Lookup(-843644500), string.Format(System.Globalization.CultureInfo.InvariantCulture, StringTable5.Lookup(-844740112), color.R / 255f, color.G / 255f, color.B / 255f), 1, 10, 1);
         backgroundProgram = BuildProgram(backgroundProgramText);
         StackedLevels levels = new StackedLevels(ColorSpaceKind3.Relative, true);
         levels.Push(backgroundProgram);
@@ -749,18 +749,18 @@ internal class PdfGraphicsWriter : ListLayoutProcessor
     {
         System.Drawing.Drawing2D.GraphicsPath graphicsPath = ScalePath(command);
         // With no paint mode the path only joins the current path. Stroke and Fill are independent
-        // flags, and when both are set the stroke is issued first.
+        // flags, and when both are set the fill is issued first.
         if (command.GetPaintMode() == PathPaintMode.None)
         {
             GetCell().AddPath(graphicsPath);
         }
-        if ((command.GetPaintMode() & PathPaintMode.Stroke) == PathPaintMode.Stroke)
-        {
-            GetCell().DrawPath(graphicsPath);
-        }
         if ((command.GetPaintMode() & PathPaintMode.Fill) == PathPaintMode.Fill)
         {
             GetCell().FillPath(graphicsPath);
+        }
+        if ((command.GetPaintMode() & PathPaintMode.Stroke) == PathPaintMode.Stroke)
+        {
+            GetCell().DrawPath(graphicsPath);
         }
     }
 }

@@ -164,9 +164,8 @@ internal sealed class PdfHelpers
             {
                 int repeat = int.Parse(parts[i + 1]);
                 double repeated = ParseDouble(parts[i + 2]);
-                // The count is capped at the array length, but index is not, so several repeats or
-                // extra plain values can run past the end and throw.
-                for (int j = 0; j < repeat && j < count; j++)
+                // Writing stops at the array length, so values beyond count are ignored.
+                for (int j = 0; j < repeat && index < count; j++)
                 {
                     values[index] = repeated;
                     index++;
@@ -174,7 +173,7 @@ internal sealed class PdfHelpers
                 // Skips the count and value tokens already used.
                 i += 2;
             }
-            else
+            else if (index < count)
             {
                 values[index] = ParseDouble(part);
                 index++;

@@ -86,12 +86,19 @@ internal sealed class PdfImageOptimizer
 	private Bitmap ResizeBitmap(Bitmap source, int width, int height)
 	{
 		Bitmap result = new Bitmap(width, height);
-		Graphics graphics = Graphics.FromImage(result);
-		graphics.InterpolationMode = InterpolationMode.Bicubic;
-		graphics.DrawImage(source, 0f, 0f, width, height);
+		using (Graphics graphics = Graphics.FromImage(result))
+		{
+			graphics.InterpolationMode = InterpolationMode.Bicubic;
+			graphics.DrawImage(source, 0f, 0f, width, height);
+		}
 		if (source.PixelFormat == PixelFormat.Format1bppIndexed)
 		{
-			result = BitmapConverter.egvg(result);
+			Bitmap converted = BitmapConverter.egvg(result);
+			if (converted != result)
+			{
+				result.Dispose();
+			}
+			result = converted;
 		}
 		return result;
 	}

@@ -39,12 +39,12 @@ internal sealed partial class JsonWriter : ValueSink2
 
   public override void WriteStartArray()
   {
-    this.PushContainer(JsonWriter.JsonContainerKind.Object);
+    this.PushContainer(JsonWriter.JsonContainerKind.Array);
   }
 
   public override void WriteEndArray() => this.PopContainer();
 
-  public override void WriteStartObject() => this.PushContainer(JsonWriter.JsonContainerKind.Array);
+  public override void WriteStartObject() => this.PushContainer(JsonWriter.JsonContainerKind.Object);
 
   public override void WriteEndObject() => this.PopContainer();
 
@@ -167,7 +167,7 @@ internal sealed partial class JsonWriter : ValueSink2
   /// </summary>
   private void WriteToken(string text, JsonWriter.JsonValueKind2 kind)
   {
-    if (this.Depth() == 0 && kind == JsonWriter.JsonValueKind2.ValueOrNull)
+    if (this.Depth() == 0 && kind != JsonWriter.JsonValueKind2.Raw)
       throw new InvalidOperationException("Cannot write values without a matching push.");
     TextWriter writer = this._writer;
     if (this.Depth() > 0)

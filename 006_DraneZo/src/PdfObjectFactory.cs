@@ -20,11 +20,12 @@ internal sealed partial class PdfObjectFactory
     private static object syncRoot = new object();
     private static DefaultValueDictionary<FontDescriptor4, TextMetrics2> fontMetricsCache = new DefaultValueDictionary<FontDescriptor4, TextMetrics2>();
     /// <summary>
-    /// Maps a key built by ComputeColorKey to a colour object. The key depends only on the
-    /// component values, not on the colour space. It is filled only when CreateWithCache is called
+    /// Maps a key built from ComputeColorKey and the colour-space kind to a colour object. It is
+    /// filled only when CreateWithCache is called
     /// with useCache set.
     /// </summary>
     public static DefaultValueDictionary<long, IDataSource2> colorSpaceCache = new DefaultValueDictionary<long, IDataSource2>();
+    private static readonly object colorCacheLock = new object();
 
     /// <summary>
     /// Builds an empty object of the given token kind. Any failure, including the explicit one for
@@ -1715,7 +1716,7 @@ internal sealed partial class PdfObjectFactory
         int index = 0;
         while (index < components.Length)
         {
-            key += (byte)(components[index] * 255.0) << index * 8;
+            key += (long)(byte)(components[index] * 255.0) << index * 8;
             index++;
         }
         return key;
@@ -1726,12 +1727,15 @@ internal sealed partial class PdfObjectFactory
         long key = 0;
         if (useCache)
         {
-            key = ComputeColorKey(components);
+            key = (ComputeColorKey(components) << 13) + (long)colorSpace.GetFilter();
             // A hit returns the shared instance from the cache, so callers receive the same object
             // for equal component values.
-            if (colorSpaceCache.ContainsKey(key))
+            lock (colorCacheLock)
             {
-                return colorSpaceCache[key];
+                if (colorSpaceCache.ContainsKey(key))
+                {
+                    return colorSpaceCache[key];
+                }
             }
         }
         IDataSource2 color = null;
@@ -1774,9 +1778,16 @@ internal sealed partial class PdfObjectFactory
         }
         if (useCache)
         {
-            // Add is reached only after a miss on the same key above. No lock is taken around the
-            // check and the add.
-            colorSpaceCache.Add(key, color);
+            // Another caller may have added the same key since the check above; its instance is
+            // then returned.
+            lock (colorCacheLock)
+            {
+                if (colorSpaceCache.ContainsKey(key))
+                {
+                    return colorSpaceCache[key];
+                }
+                colorSpaceCache.Add(key, color);
+            }
         }
         return color;
     }
@@ -2252,8 +2263,8 @@ internal sealed partial class PdfObjectFactory
                     kind = ColorSpaceKind.DeviceRGB;
                     break;
                 case 1497588338:
-                    componentCount = 4;
-                    kind = ColorSpaceKind.DeviceCMYK;
+                    componentCount = 3;
+                    kind = ColorSpaceKind.DeviceRGB;
                     break;
                 case 1501067552:
                     componentCount = 3;
@@ -2559,9 +2570,9 @@ internal sealed partial class PdfObjectFactory
         PdfStream stream = CreateStreamFromBytes(context, ObjectKind3.FlateDecode, data);
         IChannelState reference = CreateDictionaryWithParent(context, context.GetXref().GetStart(), 0, (IStreamObject)stream);
         // Checked after the stream is registered, so a mismatch still leaves a numbered object
-        // behind. The rule enforced is that size has twice as many values as domain; a domain of 2
-        // values needs 4.
-        if (domain.Length * 2 != size.Length)
+        // behind. The rule enforced is that domain has twice as many values as size; a size of 1
+        // value needs a domain of 2.
+        if (size.Length * 2 != domain.Length)
         {
             throw new System.ArgumentException(StringDecoder2.GetString(1581138444));
         }
@@ -2658,7 +2669,7 @@ internal sealed partial class PdfObjectFactory
 
     /// <summary>
     /// domain needs exactly 2 values. With k non-null functions, bounds needs k - 1 values and
-    /// encode needs k. For example, 3 functions need 2 bounds and 3 encode values.
+    /// encode needs 2k. For example, 3 functions need 2 bounds and 6 encode values.
     /// </summary>
     public static IDoubleSeries CreateStitchingFunction(DocumentContext context, double[] domain, IDoubleSeries[] functions, double[] bounds, double[] encode)
     {
@@ -2674,7 +2685,7 @@ internal sealed partial class PdfObjectFactory
             throw new System.ArgumentException(StringDecoder2.GetString(1581141337));
         }
         IMutableNodeList boundsArray = CreateNumberArray(context, bounds);
-        if (encode == null || encode.Length != functionArray.GetCount())
+        if (encode == null || encode.Length != functionArray.GetCount() * 2)
         {
             throw new System.ArgumentException(StringDecoder2.GetString(1581141356));
         }

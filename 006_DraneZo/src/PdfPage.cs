@@ -53,7 +53,7 @@ internal sealed class StackPushOperation : OperationBase
     public override bool Execute(Container container)
     {
         TransformTarget target = container.GetTarget();
-        if (container.GetStack().GetCount() > target.GetMaxDepth())
+        if (container.GetStack().GetCount() >= target.GetMaxDepth())
         {
             Item.RaiseError(container, new StackLimitError());
         }

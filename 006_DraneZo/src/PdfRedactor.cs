@@ -163,85 +163,97 @@ internal sealed class PdfRedactor
 	{
 		XImage image = new XImage(mask.GetAbma());
 		System.Drawing.Bitmap bitmap = image.hmul();
-		if (!IsSupportedMaskFormat(bitmap))
+		try
+		{
+			if (!IsSupportedMaskFormat(bitmap))
+			{
+				throw new NotSupportedException(StringDecoder2.GetString(1581210087));
+			}
+			double scaleX = (double)bitmap.Width / placement.Width;
+			double scaleY = (double)bitmap.Height / placement.Height;
+			System.Drawing.Rectangle bounds = new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height);
+			System.Drawing.Rectangle region = new System.Drawing.Rectangle((int)(area.LLX * scaleX), (int)((placement.Height - area.URY) * scaleY), (int)(area.Width * scaleX), (int)(area.Height * scaleY));
+			BitmapData bitmapData = bitmap.LockBits(bounds, ImageLockMode.ReadOnly, bitmap.PixelFormat);
+			byte[] output;
+			try
+			{
+				int stride = bitmapData.Stride;
+				int rowLength = ((stride >= 0) ? stride : (-stride));
+				IntPtr scan = bitmapData.Scan0;
+				int bitsPerPixel = System.Drawing.Image.GetPixelFormatSize(bitmap.PixelFormat);
+				bool isNonIndexedBit = true;
+				if (bitsPerPixel == 1 && bitmap.Palette != null && bitmap.Palette.Entries.Length >= 2)
+				{
+					System.Drawing.Color color = bitmap.Palette.Entries[0];
+					System.Drawing.Color color2 = bitmap.Palette.Entries[1];
+					int firstSum = color.R + color.G + color.B;
+					isNonIndexedBit = (color2.R + color2.G + color2.B >= firstSum);
+				}
+				output = new byte[bitmap.Width * bitmap.Height];
+				byte[] row = new byte[rowLength];
+				for (int y = 0; y < bitmap.Height; y++)
+				{
+					System.Runtime.InteropServices.Marshal.Copy(scan + y * stride, row, 0, rowLength);
+					bool isInMaskRow = y >= region.Top && y < region.Bottom;
+					int rowBase = y * bitmap.Width;
+					for (int x = 0; x < bitmap.Width; x++)
+					{
+						byte value;
+						if (isInMaskRow && x >= region.Left && x < region.Right)
+						{
+							value = 0;
+						}
+						else
+						{
+							switch (bitsPerPixel)
+							{
+							case 1:
+							{
+								int bit = (row[x >> 3] >> 7 - (x & 7)) & 1;
+								value = (byte)((isNonIndexedBit ? (bit == 1) : (bit == 0)) ? 255 : 0);
+								break;
+							}
+							case 4:
+							{
+								int packed = row[x >> 1];
+								value = (byte)(((x % 2 == 0) ? ((packed >> 4) & 0xF) : (packed & 0xF)) * 17);
+								break;
+							}
+							case 8:
+								value = row[x];
+								break;
+							case 16:
+								value = row[x * 2];
+								break;
+							default:
+								value = 0;
+								break;
+							}
+						}
+						output[rowBase + x] = value;
+					}
+				}
+			}
+			finally
+			{
+				bitmap.UnlockBits(bitmapData);
+			}
+			IStreamFilter2 filter = ResultFactory3.CreateByKind(ObjectKind3.FlateDecode);
+			ByteCodec2 codec = ObjectFactory8.Create(ObjectKind3.FlateDecode);
+			INamedValueMap parameters = new DictionaryNode((DocumentContext)mask);
+			byte[] buffer = codec.__n05e90b80aeaa85553735c909(output, new object[] { parameters });
+			mask.GetAbma().__n4f75e3a1f49340b3f262d0dc().__nf3c2f16d2017e273fd2cbc9a(filter, parameters, new MemoryStream(buffer));
+			mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580725613), new PathReference(StringDecoder2.GetString(1580250535)));
+			mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580230355), new PathReference(StringDecoder2.GetString(1580461630)));
+			mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580725513), new NumericValue4((double)bitmap.Width));
+			mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580722793), new NumericValue4((double)bitmap.Height));
+			mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580231921), new PathReference(StringDecoder2.GetString(1580633118)));
+			mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580231550), new NumericValue4(8d));
+		}
+		finally
 		{
 			bitmap.Dispose();
-			throw new NotSupportedException(StringDecoder2.GetString(1581210087));
 		}
-		double scaleX = (double)bitmap.Width / placement.Width;
-		double scaleY = (double)bitmap.Height / placement.Height;
-		System.Drawing.Rectangle bounds = new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height);
-		System.Drawing.Rectangle region = new System.Drawing.Rectangle((int)(area.LLX * scaleX), (int)((placement.Height - area.URY) * scaleY), (int)(area.Width * scaleX), (int)(area.Height * scaleY));
-		BitmapData bitmapData = bitmap.LockBits(bounds, ImageLockMode.ReadOnly, bitmap.PixelFormat);
-		int stride = bitmapData.Stride;
-		int rowLength = ((stride >= 0) ? stride : (-stride));
-		IntPtr scan = bitmapData.Scan0;
-		int bitsPerPixel = System.Drawing.Image.GetPixelFormatSize(bitmap.PixelFormat);
-		bool isNonIndexedBit = true;
-		if (bitsPerPixel == 1 && bitmap.Palette != null && bitmap.Palette.Entries.Length >= 2)
-		{
-			System.Drawing.Color color = bitmap.Palette.Entries[0];
-			System.Drawing.Color color2 = bitmap.Palette.Entries[1];
-			int firstSum = color.R + color.G + color.B;
-			isNonIndexedBit = (color2.R + color2.G + color2.B >= firstSum);
-		}
-		byte[] output = new byte[bitmap.Width * bitmap.Height];
-		byte[] row = new byte[rowLength];
-		for (int y = 0; y < bitmap.Height; y++)
-		{
-			System.Runtime.InteropServices.Marshal.Copy(scan + y * stride, row, 0, rowLength);
-			bool isInMaskRow = y >= region.Top && y < region.Bottom;
-			int rowBase = y * bitmap.Width;
-			for (int x = 0; x < bitmap.Width; x++)
-			{
-				byte value;
-				if (isInMaskRow && x >= region.Left && x < region.Right)
-				{
-					value = 0;
-				}
-				else
-				{
-					switch (bitsPerPixel)
-					{
-					case 1:
-					{
-						int bit = (row[x >> 3] >> 7 - (x & 7)) & 1;
-						value = (byte)((isNonIndexedBit ? (bit == 1) : (bit == 0)) ? 255 : 0);
-						break;
-					}
-					case 4:
-					{
-						int packed = row[x >> 1];
-						value = (byte)(((x % 2 == 0) ? ((packed >> 4) & 0xF) : (packed & 0xF)) * 17);
-						break;
-					}
-					case 8:
-						value = row[x];
-						break;
-					case 16:
-						value = row[x * 2];
-						break;
-					default:
-						value = 0;
-						break;
-					}
-				}
-				output[rowBase + x] = value;
-			}
-		}
-		bitmap.UnlockBits(bitmapData);
-		IStreamFilter2 filter = ResultFactory3.CreateByKind(ObjectKind3.FlateDecode);
-		ByteCodec2 codec = ObjectFactory8.Create(ObjectKind3.FlateDecode);
-		INamedValueMap parameters = new DictionaryNode((DocumentContext)mask);
-		byte[] buffer = codec.__n05e90b80aeaa85553735c909(output, new object[] { parameters });
-		mask.GetAbma().__n4f75e3a1f49340b3f262d0dc().__nf3c2f16d2017e273fd2cbc9a(filter, parameters, new MemoryStream(buffer));
-		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580725613), new PathReference(StringDecoder2.GetString(1580250535)));
-		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580230355), new PathReference(StringDecoder2.GetString(1580461630)));
-		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580725513), new NumericValue4((double)bitmap.Width));
-		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580722793), new NumericValue4((double)bitmap.Height));
-		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580231921), new PathReference(StringDecoder2.GetString(1580633118)));
-		mask.__na9da9eac0c02df734c1add76().SetChild(StringDecoder2.GetString(1580231550), new NumericValue4(8d));
-		bitmap.Dispose();
 	}
 
 	private static void ClearMaskRegion(IChannelState mask, Rectangle area, Rectangle placement)
@@ -266,6 +278,7 @@ internal sealed class PdfRedactor
 		bitmap.UnlockBits(bitmapData);
 		MemoryStream output = new MemoryStream();
 		bitmap.Save(output, ImageFormat.Jpeg);
+		bitmap.Dispose();
 		XImageCollection.hmws(output, mask, new XImageCollection.acgb(), mask.GetAbma());
 	}
 
@@ -378,11 +391,11 @@ internal sealed class PdfRedactor
 				}
 				else
 				{
-					System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
-					System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color);
-					graphics.FillRectangle(brush, region);
-					brush.Dispose();
-					graphics.Dispose();
+					using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+					using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color))
+					{
+						graphics.FillRectangle(brush, region);
+					}
 				}
 				bitmap.Save(memoryStream, ImageFormat.Jpeg);
 				memoryStream.Seek(0L, SeekOrigin.Begin);

@@ -273,10 +273,11 @@ internal sealed class PdfTextExtractor : IPdfTypeExtractor, IDocumentTextExtract
                 FontMapping[] resourceValues = resources.GetValues();
                 for (int index = 0; index < resources.Count; index++)
                 {
-                    if (!page.Options.ContainsKey(resourceKeys[index]))
+                    if (page.Options.ContainsKey(resourceKeys[index]))
                     {
-                        page.Options.Add(resourceKeys[index], resourceValues[index]);
+                        page.Options.Remove(resourceKeys[index]);
                     }
+                    page.Options.Add(resourceKeys[index], resourceValues[index]);
                 }
                 page.Completed = true;
             }
@@ -378,12 +379,12 @@ internal sealed class PdfTextExtractor : IPdfTypeExtractor, IDocumentTextExtract
                     int depth = 1;
                     while (position < range.Second)
                     {
-                        if (this.reader[position] == 41 && this.reader[position - 1] != 92)   // escape \)
+                        if (this.reader[position] == 41 && !this.IsEscaped(position, textStart))   // escape \)
                         {
                             if (--depth == 0)
                                 break;
                         }
-                        else if (this.reader[position] == 40 && this.reader[position - 1] != 92)
+                        else if (this.reader[position] == 40 && !this.IsEscaped(position, textStart))
                         {
                             depth++;
                         }
@@ -425,12 +426,12 @@ internal sealed class PdfTextExtractor : IPdfTypeExtractor, IDocumentTextExtract
                 int depth = 1;
                 while (position < range.Second)
                 {
-                    if (this.reader[position] == 41 && this.reader[position - 1] != 92)   // escape \)
+                    if (this.reader[position] == 41 && !this.IsEscaped(position, textStart))   // escape \)
                     {
                         if (--depth == 0)
                             break;
                     }
-                    else if (this.reader[position] == 40 && this.reader[position - 1] != 92)
+                    else if (this.reader[position] == 40 && !this.IsEscaped(position, textStart))
                     {
                         depth++;
                     }
@@ -444,6 +445,14 @@ internal sealed class PdfTextExtractor : IPdfTypeExtractor, IDocumentTextExtract
             }
         }
         return position;
+    }
+
+    private bool IsEscaped(long position, long start)
+    {
+        int count = 0;
+        while (position - 1 - count >= start && this.reader[position - 1 - count] == 92)
+            count++;
+        return (count & 1) == 1;
     }
 
     private string ReadVersion()
@@ -691,7 +700,9 @@ internal sealed class PdfTextExtractor : IPdfTypeExtractor, IDocumentTextExtract
 
             texts = ExtractPageTextsWithAbsorber();
         }
+        pageCount = document.Pages.Count;
         document.Dispose();
+        document = null;
         return texts;
     }
 

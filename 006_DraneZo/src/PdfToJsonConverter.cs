@@ -67,6 +67,8 @@ internal sealed class FontRewriter : IUpdatable
         }
         catch
         {
+            document.FontUsage.Clear();
+            throw;
         }
         // Tracking is cleared on every path, so a second Update starts from nothing.
         document.FontUsage.Clear();
@@ -196,6 +198,8 @@ internal sealed class FontRewriter : IUpdatable
                 if (x.Kind == ValueKind.String)
                 {
                     ITextCursor content = NodeConversion.ToFieldTarget(x.GetReference(), coll.GetHandler());
+                    if (content == null)
+                        return;
 
                     fontBuilder = NewFontEncoding(fontMapper, content);
 
@@ -615,7 +619,7 @@ internal sealed class LabColorConverter : ColorConverter3
             {
                 return false;
             }
-            else if (a[2] < this.GetRange()[1] || a[2] > this.GetRange()[1])
+            else if (a[2] < this.GetRange()[2] || a[2] > this.GetRange()[3])
             {
                 return false;
             }

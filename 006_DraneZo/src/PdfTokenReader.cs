@@ -138,14 +138,14 @@ internal sealed partial class PdfTokenReader : BinaryStreamReader2, IStreamReade
                 while (!done)
                 {
                     ch = this.ReadChar();
-                    if (ch == '\\')
+                    if (ch == '\\' && !inEscape)
                     {
                         // A backslash followed by a line break is a line continuation. The
                         // backslash and the break are both dropped, and a CR LF pair counts as a
                         // single break.
                         string lineEnding = this.PeekString(2);
                         bool firstIsLineBreak = lineEnding[0] == '\r' || lineEnding[0] == '\n';
-                        bool secondIsLineBreak = lineEnding[1] == '\r' || lineEnding[1] == '\n';
+                        bool secondIsLineBreak = lineEnding[0] == '\r' && lineEnding[1] == '\n';
 
                         if (firstIsLineBreak)
                         {

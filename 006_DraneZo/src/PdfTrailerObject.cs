@@ -47,9 +47,10 @@ internal sealed class PdfTrailerObject : PdfArrayElement, ICodec3
 	}
 	protected override PdfObject CloneValue()
 	{
-		// Passing this as the container gives the copy a new dictionary, not this object's trailer
-		// entries.
+		// Passing this as the container gives the copy a new dictionary, which is then replaced by
+		// this object's trailer entries.
 		PdfTrailerObject result = new PdfTrailerObject(this);
+		result.SetTrailer(trailer);
 		return result;
 	}
 	public override IResolver3 CreateSerializer()

@@ -214,21 +214,31 @@ internal static class PdfUtils
         {
             streamWrapper.WriteUInt8(255);
             num = Convert.ToInt32(Math.Truncate(number));
-            // Truncation rounds toward zero, so this step never fires. A negative number keeps its
-            // truncated integer part.
+            // Truncation rounds toward zero, so this step fires for a negative number with a
+            // fraction and floors its integer part; the negative low word then wraps to match.
             if (num > number)
             {
                 num--;
             }
-            PdfUtils.WriteBigEndianShort(num, streamWrapper);
             // The fraction keeps the sign of the number, so negative inputs give a negative low
             // word.
             double num2 = number - Math.Truncate(number);
             num2 *= 65536.0;
             // Convert.ToInt32 rounds to the nearest value, so a fraction of about 0.99999 becomes
-            // 65536 and is written as 0.
-            num = Convert.ToInt32(num2);
+            // 65536, which carries into the integer part and is written as 0.
+            int frac = Convert.ToInt32(num2);
+            if (frac == 65536)
+            {
+                num++;
+                frac = 0;
+            }
+            else if (frac == 0 && num < Math.Truncate(number))
+            {
+                // A floored negative number whose fraction rounds to 0 carries the same way.
+                num++;
+            }
             PdfUtils.WriteBigEndianShort(num, streamWrapper);
+            PdfUtils.WriteBigEndianShort(frac, streamWrapper);
         }
         return memoryStream.ToArray();
     }

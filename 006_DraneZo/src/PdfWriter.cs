@@ -20,6 +20,7 @@ internal sealed class PdfWriter : GraphicsElement2, IRectangleRegistry, IBlockSc
     /// </summary>
     protected internal PdfWriter(PdfWriter other) : base(other) {
         recorder = new GraphicsRecorder2(other.recorder);
+        writeLastPageToStream = other.writeLastPageToStream;
     }
     internal System.IO.Stream GetOutputStream() {
         return outputStream;

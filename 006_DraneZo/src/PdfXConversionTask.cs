@@ -121,6 +121,7 @@ internal sealed class PdfXConversionTask : ConverterBase3
             {
             }
         }
+        WritePendingIssues(report);
         ReportWriter.WriteEndElement();
     }
 
@@ -373,7 +374,7 @@ internal sealed class PdfXConversionTask : ConverterBase3
         }
         if (SourceDocument.coreDocument.GetCatalog().AsDictionary().Contains(StringTable5.Lookup(-845039273)))
         {
-            WriteReportEntry(StringTable5.Lookup(-844360293), StringTable5.Lookup(-844360189), null, null, string.Format(StringTable5.Lookup(-844360184), StringTable5.Lookup(-845039177)), true, null);
+            WriteReportEntry(StringTable5.Lookup(-844762103), StringTable5.Lookup(-844360189), null, null, string.Format(StringTable5.Lookup(-844360184), StringTable5.Lookup(-845039273)), true, null);
             if (CanModify())
             {
                 SourceDocument.coreDocument.GetCatalog().AsDictionary().Remove(StringTable5.Lookup(-845039273));
@@ -381,7 +382,7 @@ internal sealed class PdfXConversionTask : ConverterBase3
         }
         if (SourceDocument.coreDocument.GetCatalog().AsDictionary().Contains(StringTable5.Lookup(-845015808)))
         {
-            WriteReportEntry(StringTable5.Lookup(-844360293), StringTable5.Lookup(-844360189), null, null, string.Format(StringTable5.Lookup(-844360184), StringTable5.Lookup(-845039177)), true, null);
+            WriteReportEntry(StringTable5.Lookup(-844762103), StringTable5.Lookup(-844360189), null, null, string.Format(StringTable5.Lookup(-844360184), StringTable5.Lookup(-845015808)), true, null);
             if (CanModify())
             {
                 SourceDocument.coreDocument.GetCatalog().AsDictionary().Remove(StringTable5.Lookup(-845015808));
@@ -525,7 +526,7 @@ internal sealed class PdfXConversionTask : ConverterBase3
         {
             // An existing intent profile is overwritten only when the caller supplied a profile
             // file, not with the built-in fallback.
-            if (!string.IsNullOrEmpty(ConversionOptions.IccProfileFileName))
+            if (iccProfileStream != null)
             {
                 EmbedIccProfile(OutputIntentDictionary, profileStream, 4);
             }

@@ -329,8 +329,8 @@ internal sealed class PdfaConversionRules : ReportSink2
 			return TargetFlavor == ReportSink2.PdfaFlavor.Pdfa4E;
 		}
 		// A file attachment passes only for Pdfa4F, and any other type the base rejected and no
-		// earlier test matched is accepted.
-		return !(a is FileAttachmentAnnotation) || TargetFlavor == ReportSink2.PdfaFlavor.Pdfa4F;
+		// earlier test matched is rejected.
+		return a is FileAttachmentAnnotation && TargetFlavor == ReportSink2.PdfaFlavor.Pdfa4F;
 	}
 
 	/// <summary>

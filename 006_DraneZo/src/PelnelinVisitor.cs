@@ -291,6 +291,34 @@ internal abstract class PelnelinVisitor : WalkerBase
         {
             go_to_the_children = VisitHyperlinkInlines((XamlHyperlinkInlines)nodeXaml);
         }
+        else if (CssDefaults.XamlElement.ListBox.Equals(elem))
+        {
+            go_to_the_children = VisitListBox((XamlListBox)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Polygon.Equals(elem))
+        {
+            go_to_the_children = VisitPolygon((XamlPolygon)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Polyline.Equals(elem))
+        {
+            go_to_the_children = VisitPolyline((XamlPolyline)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Glyphs.Equals(elem))
+        {
+            go_to_the_children = VisitGlyphs((XamlGlyphs)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.TextBox.Equals(elem))
+        {
+            go_to_the_children = VisitTextBox((XamlTextBox)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.LineBreak.Equals(elem))
+        {
+            go_to_the_children = VisitLineBreak((XamlLineBreak)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Label.Equals(elem))
+        {
+            go_to_the_children = VisitLabel((XamlLabel)nodeXaml);
+        }
 
         if (go_to_the_children)
         {
@@ -585,6 +613,34 @@ internal abstract class PelnelinVisitor : WalkerBase
         else if (CssDefaults.XamlElement.Hyperlink_Inlines.Equals(elem))
         {
             VisitHyperlinkInlinesC((XamlHyperlinkInlines)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.ListBox.Equals(elem))
+        {
+            VisitListBoxC((XamlListBox)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Polygon.Equals(elem))
+        {
+            VisitPolygonC((XamlPolygon)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Polyline.Equals(elem))
+        {
+            VisitPolylineC((XamlPolyline)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Glyphs.Equals(elem))
+        {
+            VisitGlyphsC((XamlGlyphs)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.TextBox.Equals(elem))
+        {
+            VisitTextBoxC((XamlTextBox)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.LineBreak.Equals(elem))
+        {
+            VisitLineBreakC((XamlLineBreak)nodeXaml);
+        }
+        else if (CssDefaults.XamlElement.Label.Equals(elem))
+        {
+            VisitLabelC((XamlLabel)nodeXaml);
         }
     }
 

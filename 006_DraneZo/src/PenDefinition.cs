@@ -197,6 +197,8 @@ internal sealed partial class PenDefinition : IPageIndex
   /// </summary>
   internal void SetPenFlags(PenFlags value)
   {
+    if (this.kind == PenDefinition.PenKind.None)
+      this.kind = this.imageData != null ? PenDefinition.PenKind.Texture : PenDefinition.PenKind.Solid;
     this.flags = value;
     this.UpdateKind();
   }

@@ -235,15 +235,22 @@ internal sealed class PenRenderer
         float scale = System.Math.Max(pen.GetWidth(), 1f);
         for (int i = 0; i < pattern.Length; i++)
         {
-            // Even entries are dashes and odd entries are gaps. With rounded ends a dash gains one
-            // unit and a gap loses one, and gaps under 0.001 become 0. Dash {3, 1} at width 2
-            // gives {8, 0} with rounded ends, or {6, 2} without.
+            // Even entries are dashes and odd entries are gaps. With rounded ends a dash loses one
+            // unit and a gap gains one, and dashes under 0.001 become 0. Dash {3, 1} at width 2
+            // gives {4, 4} with rounded ends, or {6, 2} without.
             if (StreamCopier.IsEven(i))
             {
                 float dash = pattern[i];
                 if (roundedEnds)
                 {
-                    dash += 1f;
+                    if (dash - 1f < 0.001f)
+                    {
+                        dash = 0f;
+                    }
+                    else
+                    {
+                        dash -= 1f;
+                    }
                 }
                 pattern[i] = dash * scale;
             }
@@ -252,14 +259,7 @@ internal sealed class PenRenderer
                 float gap = pattern[i];
                 if (roundedEnds)
                 {
-                    if (gap - 0.001f < 0f)
-                    {
-                        gap = 0f;
-                    }
-                    else
-                    {
-                        gap -= 1f;
-                    }
+                    gap += 1f;
                 }
                 pattern[i] = gap * scale;
             }

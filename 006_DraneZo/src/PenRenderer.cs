@@ -249,7 +249,7 @@ internal sealed class PenRenderer
                     if (dash - 0.001f < 0)
                         dash = 0;
                     else
-                        dash -= 1;
+                        dash = Math.Max(dash - 1, 0);
                 dashPattern[i] = dash * scale;
             }
         }

@@ -22,7 +22,7 @@ internal class PercentageCalculatedField : AutoNumberedName
 
         if (target != null)
         {
-            MarkupLoader.GetPropertyText(target.context, "/LIST-NUMBERING");
+            baseValue = MarkupLoader.GetPropertyText(target.context, "/LIST-NUMBERING");
         }
 
         // The key is the result unless a later branch overwrites it.

@@ -18,6 +18,7 @@ internal sealed class PercentageField : ModelBase
 	{
 		// default value
 		this.result = this.key;
+		bool percentApplied = false;
 		if( UtilityHelpers.Contains( expression, StringDecoder2.GetString( 1580711229 ), true ) )
 		{
 			string percentValue = expression.Replace( StringDecoder2.GetString( 1580711229 ), string.Empty ).Trim();
@@ -34,17 +35,18 @@ internal sealed class PercentageField : ModelBase
 						// Computes round(total × percent / 100) in decimal; total 250 at 40 gives
 						// 100.
 						result = System.Convert.ToString( System.Math.Round( System.Convert.ToDecimal( totalCount ) * (System.Convert.ToDecimal( System.Convert.ToInt32( percentValue ) ) / System.Convert.ToDecimal( 100 )) ) );
+						percentApplied = true;
 					}
 				}
 			}
 		}
 
-		// This branch always overwrites result, replacing any percentage computed above.
-		if( UtilityHelpers.Contains( pattern, StringDecoder2.GetString( 1580709144 ) + expression + StringDecoder2.GetString( 1580709144 ), true ) )
+		// This branch sets result only when no percentage was computed above.
+		if( !percentApplied && UtilityHelpers.Contains( pattern, StringDecoder2.GetString( 1580709144 ) + expression + StringDecoder2.GetString( 1580709144 ), true ) )
 		{
 			result = expression;
 		}
-		else
+		else if( !percentApplied )
 		{
 			result = System.Convert.ToString( UnitParser.ParseLength( this ) );
 		}

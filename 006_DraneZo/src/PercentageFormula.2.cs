@@ -17,6 +17,7 @@ internal sealed class PercentageFormula : NamedStepBase
     public override void Resolve()
     {
         Value = DefaultValue;
+        bool isPercent = false;
         if (StringMatcher.Contains(Script, StringTable2.GetString2(2122301760), true))
         {
             string strArgument = Script.Replace(StringTable2.GetString2(2122301760), string.Empty).Trim();
@@ -34,18 +35,19 @@ internal sealed class PercentageFormula : NamedStepBase
                         // Math.Round on a decimal rounds halves to even: 5 fields at 50 gives 2.5,
                         // stored as "2".
                         Value = Convert.ToString(Math.Round(Convert.ToDecimal(total) * (Convert.ToDecimal(Convert.ToInt32(strArgument)) / 100)));
+                        isPercent = true;
                     }
                 }
             }
         }
 
         // Script counts only when found in m_calcScript with the delimiter string on both sides;
-        // otherwise Value becomes the plain field count.
-        if (StringMatcher.Contains(m_calcScript, StringTable2.GetString2(2122303845) + Script + StringTable2.GetString2(2122303845), true))
+        // otherwise, unless a percentage was computed, Value becomes the plain field count.
+        if (!isPercent && StringMatcher.Contains(m_calcScript, StringTable2.GetString2(2122303845) + Script + StringTable2.GetString2(2122303845), true))
         {
             Value = Script;
         }
-        else
+        else if (!isPercent)
         {
             Value = Convert.ToString(ValueAccessor2.CountFields(this));
         }

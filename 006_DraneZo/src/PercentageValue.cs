@@ -41,6 +41,7 @@ internal sealed class PercentageValue : ResourceBase
             // that is only part of a listed name does not match.
             if (StreamCopier.bequ(reservedNames, StringTable5.Lookup(-844753871) + ancq + StringTable5.Lookup(-844753871), true))
             {
+                this.ancr = ancq;
                 return;
             }
 

@@ -30,7 +30,8 @@ internal sealed class PercentageValueRule : ValueParserBase
 
 	public override CssValue3 ComputeValue(IMeasurement measurement, StyleEngine engine)
 	{
-		NotSupportedWriter value = base.ComputeValue(measurement, engine) as NotSupportedWriter;
+		CssValue3 result = base.ComputeValue(measurement, engine);
+		NotSupportedWriter value = result as NotSupportedWriter;
 		if (value != null)
 		{
 			// Rejects values whose primitive type is not 1, and those outside 0 to 100 inclusive;
@@ -47,6 +48,6 @@ internal sealed class PercentageValueRule : ValueParserBase
 			return value;
 		}
 		// Results of any other kind, including null, are returned unchanged.
-		return value;
+		return result;
 	}
 }

@@ -54,9 +54,8 @@ internal sealed class PerlinNoise {
 			}
 		}
 
-		// Index is 256 here, so the shuffle starts one past the permuted range and swaps down to
-		// slot 0.
-		for(; index >= 0; index--) {
+		// The shuffle starts at the last slot of the permuted range and swaps down to slot 1.
+		for(index = BSize - 1; index > 0; index--) {
 			channel = Lattice[index];
 			Lattice[index] = Lattice[(component = ((seed = NextSeed(seed)) % BSize))];
 			Lattice[component] = channel;

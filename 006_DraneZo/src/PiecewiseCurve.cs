@@ -82,7 +82,7 @@ internal sealed class PiecewiseCurve : NumericTable
                 }
             }
             // When a piece ends at 1, its last range value is rounded to absorb float drift.
-            if (k == 1f) {
+            if (k == 1f && __range.Count > 0) {
                 __range[__range.Count - 1] = (float)System.Math.Round(__range[__range.Count - 1]);
             }
         }

@@ -28,7 +28,7 @@ sealed class PixelDataChunk : ChunkBase
         writer.bpha("Subtype", "Image");
         writer.bpha("Width", m_width);
         writer.bpha("Height", m_height);
-        writer.bpha("ColorSpace", "RGB");
+        writer.bpha("ColorSpace", "DeviceRGB");
         writer.bpha("BitsPerComponent", 8);
     }
 

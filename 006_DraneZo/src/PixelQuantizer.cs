@@ -62,7 +62,7 @@ internal static class PixelQuantizer
 
     private static int QuantizePixel(int pixel, int shift)
     {
-        return ((PixelQuantizer.QuantizeChannel(pixel >> 24, shift) << 24) | (PixelQuantizer.QuantizeChannel(pixel >> 16 & 255, shift) << 16)) | (PixelQuantizer.QuantizeChannel(pixel >> 8 & 255, shift) << 8) | PixelQuantizer.QuantizeChannel(pixel & 255, shift);
+        return ((PixelQuantizer.QuantizeChannel(pixel >> 24 & 255, shift) << 24) | (PixelQuantizer.QuantizeChannel(pixel >> 16 & 255, shift) << 16)) | (PixelQuantizer.QuantizeChannel(pixel >> 8 & 255, shift) << 8) | PixelQuantizer.QuantizeChannel(pixel & 255, shift);
     }
 
     /// <summary>

@@ -352,7 +352,7 @@ internal sealed class Pkcs7DetachedWrapper : ISignatureOptions
             }
             else if (signerInformation.SignedAttributes != null && signerInformation.SignedAttributes.GetChildCount() > 0)
             {
-                retVal = VerifyWithSignedAttributes(hash.Hasher, verifier, rawData, signerInformation.EncryptedDigest);
+                retVal = verifier != null && VerifyWithSignedAttributes(hash.Hasher, verifier, rawData, signerInformation.EncryptedDigest);
             }
             else
             {
@@ -815,7 +815,7 @@ internal sealed class Pkcs7DetachedWrapper : ISignatureOptions
                     digestAlgorithm,
                     DigestAlgorithms.ParseDigestAlgorithm(stampSignatureValue));
             }
-            else if (oid.GetAlgorithm() == SignatureAlgorithmType.Ecdsa)
+            else if (oid != null && oid.GetAlgorithm() == SignatureAlgorithmType.Ecdsa)
             {
                 info = new EcdsaAlgorithmInfo(
                     CryptographicStandard.Pkcs7,
@@ -823,14 +823,14 @@ internal sealed class Pkcs7DetachedWrapper : ISignatureOptions
                     oid.GetKeySize(),
                     ((EcdsaVerifier)oid).GetCurveName());
             }
-            else if (oid.GetAlgorithm() == SignatureAlgorithmType.Rsa)
+            else if (oid != null && oid.GetAlgorithm() == SignatureAlgorithmType.Rsa)
             {
                 info = new RsaAlgorithmInfo(
                     CryptographicStandard.Pkcs7,
                     digestAlgorithm,
                     oid.GetKeySize());
             }
-            else if (oid.GetAlgorithm() == SignatureAlgorithmType.Dsa)
+            else if (oid != null && oid.GetAlgorithm() == SignatureAlgorithmType.Dsa)
             {
                 info = new DsaAlgorithmInfo(
                     CryptographicStandard.Pkcs7,

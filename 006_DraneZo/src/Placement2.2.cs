@@ -64,7 +64,7 @@ internal sealed class Placement2 : ContentItem
 		{
 				return false;
 		}
-		return location != null;
+		return !location.IsEmpty;
   }
 
   public override bool Equals(ContentItem other)

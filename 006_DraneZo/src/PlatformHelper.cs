@@ -50,6 +50,8 @@ internal sealed class PlatformHelper : ObjectBase
 	public static int RunProcess(string A_0, jdb<string> A_1)
 	{
 		Process process = dqr.bfag(A_0, A_1);
+		try
+		{
 		// The output handler is created once and reused by every later call.
 		ttu outputHandler = ttu.eyei;
 		if (outputHandler == null)
@@ -66,8 +68,12 @@ internal sealed class PlatformHelper : ObjectBase
 		process.BeginErrorReadLine();
 		process.WaitForExit();
 		int exitCode = process.ExitCode;
-		process.Dispose();
 		return exitCode;
+		}
+		finally
+		{
+			process.Dispose();
+		}
 	}
 
 	public static double GetUnixTimeSeconds()

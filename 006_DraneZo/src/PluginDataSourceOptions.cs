@@ -60,7 +60,19 @@ class PluginDataSourceOptions : IPluginOptions, IDataSourceHolder, IOutputCollec
         Stream[] inputStreams = new Stream[Inputs.Count];
 
         for (int i = 0; i < Inputs.Count; i++)
-            inputStreams[i] = OpenStream(Inputs[i]);
+        {
+            try
+            {
+                inputStreams[i] = OpenStream(Inputs[i]);
+            }
+            catch
+            {
+                for (int j = 0; j < i; j++)
+                    if (Inputs[j].DataType == DataType.File)
+                        inputStreams[j].Dispose();
+                throw;
+            }
+        }
 
         return inputStreams;
     }

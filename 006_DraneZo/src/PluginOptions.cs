@@ -55,7 +55,22 @@ internal class PluginOptions : IPluginOptions, IInputCollector, IOutputCollector
         Stream[] array = new Stream[Inputs.Count];
         for (int i = 0; i < Inputs.Count; i++)
         {
-            array[i] = ResolveStream(Inputs[i]);
+            try
+            {
+                array[i] = ResolveStream(Inputs[i]);
+            }
+            catch
+            {
+                for (int j = 0; j < i; j++)
+                {
+                    if (Inputs[j].DataType == DataType.File)
+                    {
+                        array[j]?.Dispose();
+                    }
+                }
+
+                throw;
+            }
         }
 
         return array;

@@ -100,6 +100,7 @@ internal sealed class PngImage : IDisposable
 		{
 			return null;
 		}
+		imageStream.Position = 0;
 		return (Bitmap)Image.FromStream(imageStream);
 	}
 
@@ -161,6 +162,7 @@ internal sealed class PngImage : IDisposable
 	{
 		if (imageStream != null && sizePending)
 		{
+			imageStream.Position = 0;
 			Image image = Image.FromStream(imageStream);
 			try
 			{

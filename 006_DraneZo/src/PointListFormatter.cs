@@ -62,7 +62,7 @@ internal sealed partial class PointListFormatter : ValueTable.RowFormatter
                 var tintY = GetTintY(index);
                 // A missing cyan still emits a comma when a later tint follows, keeping later
                 // tints in their positions.
-                if (tintC >= 0)
+                if (!tintC.Equals(0))
                 {
                     builder.Append(StringTable.GetString(243319873) + FormatPercent(tintC, total));
                 }

@@ -92,6 +92,8 @@ internal sealed class PointSeriesFitter : DynamicMemberBase
                             b.Store.ShowSeries = false;
                             break;
                         }
+                        i = d;
+                        d = c;
                     }
                 }
             }

@@ -183,14 +183,15 @@ internal sealed class CounterCollection : IEnumerable<IPageInfo>, IEnumerable
             // label is checked again before adding; Dictionary.Add would throw on a second entry
             // with the same label.
             StringTable3 entry = _source.fzxc(name);
-            if (_counters.ContainsKey(entry.GetLabel()))
+            if (_counters.ContainsKey(entry.GetLabel().ToLower()))
             {
-                return _counters[entry.GetLabel()];
+                return _counters[entry.GetLabel().ToLower()];
             }
             entry.SetResolver(this);
-            // The entry is stored under its own label, so a lookup by a name that differs from
-            // that label goes back to the source every time.
-            _counters.Add(entry.GetLabel(), entry);
+            // The entry is stored under its lower-cased label, so names that resolve to the same
+            // counter share one entry and Register finds it; a lookup by an alias still goes back
+            // to the source.
+            _counters.Add(entry.GetLabel().ToLower(), entry);
             return entry;
         }
     }

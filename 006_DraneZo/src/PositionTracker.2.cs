@@ -27,8 +27,8 @@ internal sealed class PositionTracker : api
     {
         if (alwv != null)
         {
-            // Adds twice alwz: alwz=4, value=10 gives 18. Without alwv the call does nothing.
-            alwv.__n40b7c8a96f192a442276da13(value + 2*alwz);
+            // Adds alwz: alwz=4, value=10 gives 14. Without alwv the call does nothing.
+            alwv.__n40b7c8a96f192a442276da13(value + alwz);
         }
     }
 

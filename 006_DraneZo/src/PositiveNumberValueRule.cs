@@ -28,7 +28,8 @@ internal sealed class PositiveNumberValueRule : ValueParserBase
     /// </summary>
     public override CssValue3 ComputeValue(IMeasurement measurement, StyleEngine engine)
     {
-        NotSupportedWriter value = base.ComputeValue(measurement, engine) as NotSupportedWriter;
+        CssValue3 computed = base.ComputeValue(measurement, engine);
+        NotSupportedWriter value = computed as NotSupportedWriter;
         if (value != null)
         {
             // Only primitive type 1 is accepted, and its value must be at least 1; otherwise the
@@ -42,6 +43,6 @@ internal sealed class PositiveNumberValueRule : ValueParserBase
                 throw CharUtils.DuplicateName(value.CSSText);
             }
         }
-        return value;
+        return computed;
     }
 }

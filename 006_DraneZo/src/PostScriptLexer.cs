@@ -28,6 +28,10 @@ internal sealed class PostScriptLexer {
         } else {
             stream = new PushbackBufferStream(source, length, true);
         }
+        // MatchesMarker pushes back the matched part of the marker and the mismatching byte, so
+        // the pushback buffer must hold more than the single byte the constructor gives it.
+        stream.buffer = new byte[StringTable5.Lookup(-844232892).Length + 1];
+        stream.position = stream.buffer.Length;
         buffer = new CharBuffer(80);
         lineNumber = 1;
         procedureDepth = 0;
@@ -44,7 +48,7 @@ internal sealed class PostScriptLexer {
     /// </summary>
     public DocumentItem ReadObject(bool executable, ITransformer3 transformer) {
         DocumentItem item = ReadToken(executable, transformer);
-        for (; procedureDepth > 0 && !(item is ImageCommand); item = ReadToken(executable, transformer)) {
+        for (; item != null && procedureDepth > 0 && !(item is ImageCommand); item = ReadToken(executable, transformer)) {
             ((ObjectList)stack).Push(item);
         }
         return item;
@@ -294,6 +298,15 @@ internal sealed class PostScriptLexer {
             buffer.Append(c);
             c = stream.ReadBufferedByte();
         }
+        if (c == 13) {
+            c = stream.ReadBufferedByte();
+            if (c != 10 && c > 0) {
+                stream.UnreadByte(c);
+            }
+            lineNumber++;
+        } else if (c == 10) {
+            lineNumber++;
+        }
         string text = buffer.ToText();
         if (text.StartsWith(StringTable5.Lookup(-844232986))) {
             inDataBlock = true;
@@ -342,10 +355,20 @@ internal sealed class PostScriptLexer {
             case 0:
             case 8:
             case 9:
-            case 10:
             case 12:
-            case 13:
             case 32:
+                done = true;
+                break;
+            case 10:
+                lineNumber++;
+                done = true;
+                break;
+            case 13:
+                c = stream.ReadBufferedByte();
+                if (c != 10 && c > 0) {
+                    stream.UnreadByte(c);
+                }
+                lineNumber++;
                 done = true;
                 break;
             case 41:
@@ -447,6 +470,9 @@ internal sealed class PostScriptLexer {
             c = stream.ReadBufferedByte();
             if (c != marker[i]) {
                 stream.UnreadByte(c);
+                for (int j = i - 1; j >= 0; j--) {
+                    stream.UnreadByte(marker[j]);
+                }
                 return false;
             }
         }

@@ -89,7 +89,7 @@ internal sealed partial class PostTable : RecordWriter2
 
 	/// <summary>
 	/// Returns 0 when the name is not among the custom names, so standard Macintosh names never
-	/// resolve here. A hit maps the name's list position through GlyphNameIndex.
+	/// resolve here. A hit returns the glyph whose GlyphNameIndex entry points to the name.
 	/// </summary>
 	public int GetGlyphIndex(string name)
 	{
@@ -97,11 +97,12 @@ internal sealed partial class PostTable : RecordWriter2
 		{
 			TargetName = name
 		};
-		if (!GlyphNames.Contains(matcher.TargetName))
+		if (GlyphNames == null || !GlyphNames.Contains(matcher.TargetName))
 		{
 			return 0;
 		}
-		return GlyphNameIndex[GlyphNames.FindIndex(matcher.Matches)];
+		int glyphId = Array.IndexOf(GlyphNameIndex, GlyphNames.FindIndex(matcher.Matches) + 258);
+		return (glyphId >= 0) ? glyphId : 0;
 	}
 
 	/// <summary>

@@ -23,10 +23,10 @@ internal static class PrefixValidator
         {
             return null;
         }
-        // ToLower uses the current culture, so the pair compared below is the culture's lower-case
-        // form. For example, "AbCdef" becomes "ab". Input in any letter case reaches the same
+        // ToLowerInvariant ignores the current culture, so the pair compared below is the invariant
+        // lower-case form. For example, "AbCdef" becomes "ab". Input in any letter case reaches the same
         // comparison.
-        string text = value.Substring(0, 2).ToLower();
+        string text = value.Substring(0, 2).ToLowerInvariant();
         // String == is an ordinal, case-sensitive comparison. A table entry matches only if it
         // equals the lower-cased pair exactly. The checks run in order and stop at the first
         // match.

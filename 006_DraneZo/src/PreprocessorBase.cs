@@ -326,9 +326,9 @@ internal abstract partial class PreprocessorBase
                 else
                 {
                     scanner.SetPendingLine(0, StringDecoder2.GetString(1579611263));
-                    state.tokenValue = ControlSequenceTokenFlag + scanner.GetFrozenFi();
-                    scanner.PushValueSpecial(currentState.tokenValue);
                 }
+                state.tokenValue = ControlSequenceTokenFlag + scanner.GetFrozenFi();
+                scanner.PushValueSpecial(currentState.tokenValue);
             }
         }
         finally
@@ -983,7 +983,7 @@ internal abstract partial class PreprocessorBase
 
         if (scanner.GetCurrentLineData() != null && scanner.GetCurrentLineData().GetLength() > 0)
         {
-            scanner.GetWriter().Print(scanner.GetCurrentLineData().Substring(0, scanner.GetFrameEnd() - 1).ToString());
+            scanner.GetWriter().Print(scanner.GetCurrentLineData().Substring(0, scanner.GetFrameEnd()).ToString());
         }
 
         ByteString buffer = scanner.GetWriter().PromptLine(StringDecoder2.GetString(1579612028));
@@ -1118,7 +1118,7 @@ internal abstract partial class PreprocessorBase
                 index++;
             }
 
-            currentFile = new FilePath(scanner.GetCurrentLineData().Substring(scanner.GetFrameLimit(), index - 1).ToString(), true);
+            currentFile = new FilePath(scanner.GetCurrentLineData().Substring(scanner.GetFrameLimit(), index - scanner.GetFrameLimit()).ToString(), true);
 
             if (CanOpenDirectly(currentFile) && (stream = scanner.GetWriter().OpenStream(currentFile)) != null)
             {

@@ -219,7 +219,7 @@ internal sealed partial class PriceBand : NodeBase3
     {
         int index = 0;
 
-        for (ElementList3<object> items = CollectFlaggedItems(); index < items.eviz; ++index)
+        for (ElementList3<object> items = CollectFlaggedItems(); items != null && index < items.eviz; ++index)
         {
             ChangeEvent item = (ChangeEvent) items[index];
             if (item.calk)
@@ -235,7 +235,7 @@ internal sealed partial class PriceBand : NodeBase3
     {
         int index = 0;
 
-        for (ElementList3<object> items = CollectFlaggedItems(); index < items.eviz; ++index)
+        for (ElementList3<object> items = CollectFlaggedItems(); items != null && index < items.eviz; ++index)
         {
             ChangeEvent item = (ChangeEvent) items[index];
             if (item.call)
@@ -620,8 +620,8 @@ internal sealed partial class PriceBand : NodeBase3
     }
 
     /// <summary>
-    /// This returns null, not an empty list, when the band is not header-only. ComputeSpan,
-    /// HasActiveSample and HasCallSample all depend on a non-null result.
+    /// This returns null, not an empty list, when the band is not header-only. ComputeSpan
+    /// depends on a non-null result.
     /// </summary>
     public ElementList3<object> CollectFlaggedItems()
     {

@@ -9,7 +9,7 @@ internal sealed class PrimitiveBindingRule : StyleRuleCollector
 		CssValue3 value = declaration.GetPropertyCssValue("/DA");
 		if (value != null)
 		{
-			return (value as CssPrimitiveValue).PrimitiveType == 2;
+			return value is CssPrimitiveValue && ((CssPrimitiveValue)value).PrimitiveType == 2;
 		}
 		return true;
 	}

@@ -190,7 +190,7 @@ internal sealed class FloatVectorValue : AttributeRule
 		{
 			// Each element is converted on its own. The array is replaced before any element is
 			// parsed.
-			string[] elements = input.Split(' ');
+			string[] elements = input.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			SetTag(new float[elements.Length]);
 			for (int index = 0; index < elements.Length; index++)
 			{

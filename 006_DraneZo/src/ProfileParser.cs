@@ -377,10 +377,9 @@ internal sealed class ProfileParser
         ColorValue8[] colors = null;
         if (format == PixelFormat3.Rgb)
         {
-            // RGB takes three bytes per colour; a length that is not a multiple of three overruns
-            // data.
+            // RGB takes three bytes per colour; trailing bytes short of a whole colour are ignored.
             colors = new ColorValue8[data.Length / LookupTables4.MapForward(PixelFormat3.Rgb)];
-            for (int i = 0; i < data.Length; i = i + 3)
+            for (int i = 0; i + 2 < data.Length; i = i + 3)
             {
                 ColorValue8 c = new ColorValue8(data[i] & 255, data[i + 1] & 255, data[i + 2] & 255);
                 colors[i / 3] = c;
@@ -431,13 +430,13 @@ internal sealed class ProfileParser
 
         i = 0;
         x = minX;
-        while (x <= (m - 1) * stepX && i < m)
+        while (x <= maxX && i < m)
         {
             y = minY;
-            while (y <= (m - 1) * stepY && i < m)
+            while (y <= maxY && i < m)
             {
                 z = minZ;
-                while (z <= (m - 1) * stepZ && i < m)
+                while (z <= maxZ && i < m)
                 {
                     colors[i++] = new ColorValue8(x, y, z);
                     z += strideZ * stepZ;
@@ -476,7 +475,7 @@ internal sealed class ProfileParser
         int step = 256 / n;
         j = 0;
         i = 0;
-        while (i < n)
+        while (i < 256 && j < n)
         {
             color[j++] = new ColorValue8(i, i, i);
             i += step;

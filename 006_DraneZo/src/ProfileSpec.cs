@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 internal sealed class ProfileSpec : ValueBase3
@@ -103,16 +104,21 @@ internal sealed class ProfileSpec : ValueBase3
 
         if (c == 'C' || c == 'c')
         {
-            mode = int.Parse(numberBuilder.ToString());
+            mode = ParseNumber(numberBuilder.ToString());
         }
         else if (c == 'I' || c == 'i')
         { 
-            scale = int.Parse(numberBuilder.ToString());
+            scale = ParseNumber(numberBuilder.ToString());
         }
         else if (c == 'S' || c == 's')
         {
-            sampleRate = int.Parse(numberBuilder.ToString());
+            sampleRate = ParseNumber(numberBuilder.ToString());
         }
+    }
+
+    private static int ParseNumber(string number)
+    {
+        return checked((int)double.Parse(number, NumberStyles.Float, CultureInfo.InvariantCulture));
     }
     
     /// <summary>

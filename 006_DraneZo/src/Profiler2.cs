@@ -51,7 +51,20 @@ internal sealed class Profiler2 : DynamicMemberBase
     {
         if (SlideShowHost.isCompact)
         {
-            PlatformHelper.GetUnixTimeSeconds();
+            var now = PlatformHelper.GetUnixTimeSeconds();
+            if (ActiveStart != -1)
+            {
+                var index = 0;
+                while (index < Labels.Count && Labels[index] != ActiveLabel)
+                {
+                    index++;
+                }
+                if (index == Labels.Count)
+                {
+                    SetLabel(index, ActiveLabel);
+                }
+                ElapsedTimes[index] += now - ActiveStart;
+            }
             ActiveStart = -1;
         }
     }

@@ -189,6 +189,7 @@ internal sealed class PdfGraphics : DrawingElement, IBorderSettings, IStreamHold
         pageIndex = other.pageIndex;
         pendingState = other.pendingState;
         pageCount = other.pageCount;
+        stateStack = other.stateStack;
     }
 
     /// <summary>
@@ -465,6 +466,7 @@ internal sealed class PdfGraphics : DrawingElement, IBorderSettings, IStreamHold
         writer.Flush();
         writer.WriteLine(StringTable5.Lookup(-845044002));
         writer.WriteLine(StringTable5.Lookup(-845084802));
+        writer.Flush();
     }
 
     internal void CloseStreams()
@@ -531,7 +533,7 @@ internal sealed class PdfGraphics : DrawingElement, IBorderSettings, IStreamHold
                     for (int i = 0; i < values.Length; i++)
                     {
                         float value = values[i];
-                        writer.Write(value.ToString() + StringTable5.Lookup(-844756260));
+                        writer.Write(value.ToString(NumberFormat) + StringTable5.Lookup(-844756260));
                     }
                     writer.Write(StringTable5.Lookup(-844753667));
                 }
@@ -1727,9 +1729,11 @@ internal sealed class PdfGraphics : DrawingElement, IBorderSettings, IStreamHold
             {
                 using (Bitmap bitmap = new Bitmap(buffer))
                 {
-                    TextureBrush texture = new TextureBrush(bitmap, WrapMode.Tile);
-                    texture.Transform = new Matrix(1f, 0f, 0f, 1f, 0f, 0f);
-                    ApplyBrush(texture);
+                    using (TextureBrush texture = new TextureBrush(bitmap, WrapMode.Tile))
+                    {
+                        texture.Transform = new Matrix(1f, 0f, 0f, 1f, 0f, 0f);
+                        ApplyBrush(texture);
+                    }
                 }
             }
         }
@@ -1967,15 +1971,17 @@ internal sealed class PdfGraphics : DrawingElement, IBorderSettings, IStreamHold
         }
         ((FontInstance)font).AddCharacters(text);
         WriteFontSelection(font);
+        int offset = 0;
         foreach (string run in SplitTextRuns(text))
         {
             writer.Write(StringTable5.Lookup(-844758401));
             WriteTextChunk(run);
             writer.Write(StringTable5.Lookup(-845043558));
-            foreach (float width in widths)
+            for (int k = 0; k < run.Length; k++)
             {
-                writer.Write(string.Concat(FormatNumber(width), StringTable5.Lookup(-844756260)));
+                writer.Write(string.Concat(FormatNumber(widths[offset + k]), StringTable5.Lookup(-844756260)));
             }
+            offset += run.Length;
             writer.WriteLine(StringTable5.Lookup(-845043552));
         }
         if (stroking)

@@ -127,7 +127,8 @@ internal sealed class ProgressReporter : DocumentOwner
 
     private void Notify(jbk type, int value, int maxValue)
     {
-        if (_progressEvent != null)
+        var progressEvent = _progressEvent;
+        if (progressEvent != null)
         {
             if (type == jbk.event_progress)
             {
@@ -145,15 +146,16 @@ internal sealed class ProgressReporter : DocumentOwner
             event_args.bowo = value;
             event_args.bowp = maxValue;
 
-            _progressEvent(event_args);
+            progressEvent(event_args);
         }
 
         // The page callback runs on phase start even when no progress handler is set, and gets the
         // phase number.
-        if (type == jbk.event_start && _progressPageEvent != null)
+        var progressPageEvent = _progressPageEvent;
+        if (type == jbk.event_start && progressPageEvent != null)
         {
             var val = value;
-            _progressPageEvent(val);
+            progressPageEvent(val);
         }
     }
 

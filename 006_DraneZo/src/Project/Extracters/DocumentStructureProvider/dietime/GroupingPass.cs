@@ -510,9 +510,8 @@ namespace Project.Extracters.DocumentStructureProvider.dietime
                     if (cursor.GetCurrent() is LayoutRow
                         && neighbour.GetCurrent() is LayoutRow)
                     {
-                        // merged keeps only the result of the last attempt, so an earlier success
-                        // can be overwritten by a later failure.
-                        merged = TryMergeContainers(cursor, neighbour, row);
+                        // merged records whether any attempt in this pass succeeded.
+                        merged |= TryMergeContainers(cursor, neighbour, row);
                     }
                     else if (!(cursor.GetCurrent() is LayoutRow)
                         && !(neighbour.GetCurrent() is LayoutRow))
@@ -525,7 +524,7 @@ namespace Project.Extracters.DocumentStructureProvider.dietime
                     }
                     if (joinAsLine)
                     {
-                        merged = MergeIntoLine(cursor, neighbour);
+                        merged |= MergeIntoLine(cursor, neighbour);
                     }
                 }
             }

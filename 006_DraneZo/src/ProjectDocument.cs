@@ -155,6 +155,10 @@ internal sealed class ProjectDocument
                     {
                         wPlace.SetTarget(oXmlReader.GetValue());
                     }
+                    else if (name == StringDecoder2.GetString(1580670795))
+                    {
+                        wPlace.SetNote(oXmlReader.GetValue());
+                    }
                 }
 
                 this._dcpWorkplaces.Add(wPlace);
@@ -394,8 +398,8 @@ internal sealed class ProjectDocument
         writer.WriteStartElement(StringDecoder2.GetString(1580670177));
 
         // Null fields are left out. The fields are written in this fixed order: title, location,
-        // comment, author, subject, header, note, owner, then repeated entries. Keywords, footer,
-        // category, department, status and reference are not written here.
+        // comment, author, subject, header, keywords, footer, category, department, status, note,
+        // owner, then repeated entries. Reference is not written here.
         if (this._dcpGeneralInformation.GetTitle() != null)
         {
             writer.WriteElementString(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580717654), StringDecoder2.GetString(1580714233), this._dcpGeneralInformation.GetTitle());
@@ -435,6 +439,31 @@ internal sealed class ProjectDocument
             writer.WriteStartElement(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580670740), StringDecoder2.GetString(1580714233));
             writer.WriteString(this._dcpGeneralInformation.GetHeader());
             writer.WriteEndElement();
+        }
+
+        if (this._dcpGeneralInformation.GetKeywords() != null)
+        {
+            writer.WriteElementString(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580670724), StringDecoder2.GetString(1580714233), this._dcpGeneralInformation.GetKeywords());
+        }
+
+        if (this._dcpGeneralInformation.GetFooter() != null)
+        {
+            writer.WriteElementString(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580698809), StringDecoder2.GetString(1580714233), this._dcpGeneralInformation.GetFooter());
+        }
+
+        if (this._dcpGeneralInformation.GetCategory() != null)
+        {
+            writer.WriteElementString(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580716602), StringDecoder2.GetString(1580714233), this._dcpGeneralInformation.GetCategory());
+        }
+
+        if (this._dcpGeneralInformation.GetDepartment() != null)
+        {
+            writer.WriteElementString(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580670927), StringDecoder2.GetString(1580714233), this._dcpGeneralInformation.GetDepartment());
+        }
+
+        if (this._dcpGeneralInformation.GetStatus() != null)
+        {
+            writer.WriteElementString(StringDecoder2.GetString(1580714192), StringDecoder2.GetString(1580670940), StringDecoder2.GetString(1580714233), this._dcpGeneralInformation.GetStatus());
         }
 
         if (this._dcpGeneralInformation.GetNote() != null)

@@ -88,7 +88,7 @@ internal sealed class ProjectManifest
     #region Nested classes
         #region LinkEntry
         /// <summary>
-        /// The reader never sets Owner; Save writes it only when it is non-null.
+        /// Owner is optional: the reader sets it only when present; Save writes it only when it is non-null.
         /// </summary>
         internal sealed class LinkEntry
         {
@@ -193,6 +193,8 @@ internal sealed class ProjectManifest
                     entry.SetValue(reader.GetValue());
                 else if (attributeName == StringTable5.Lookup(-844710652))
                     entry.SetKind(reader.GetValue());
+                else if (attributeName == StringTable5.Lookup(-844710507))
+                    entry.SetOwner(reader.GetValue());
             }
             entries.Add(entry);
         }
@@ -476,6 +478,31 @@ internal sealed class ProjectManifest
               StringTable5.Lookup(-844731940));
             xmlTextWriter.WriteString(document.Date());
             xmlTextWriter.WriteEndElement();
+        }
+        if (document.Publisher() != null)
+        {
+            xmlTextWriter.WriteElementString(StringTable5.Lookup(-844731965), StringTable5.Lookup(-844710318),
+              StringTable5.Lookup(-844731940), document.Publisher());
+        }
+        if (document.Type() != null)
+        {
+            xmlTextWriter.WriteElementString(StringTable5.Lookup(-844731965), StringTable5.Lookup(-844747364),
+              StringTable5.Lookup(-844731940), document.Type());
+        }
+        if (document.Format() != null)
+        {
+            xmlTextWriter.WriteElementString(StringTable5.Lookup(-844731965), StringTable5.Lookup(-844729575),
+              StringTable5.Lookup(-844731940), document.Format());
+        }
+        if (document.Language() != null)
+        {
+            xmlTextWriter.WriteElementString(StringTable5.Lookup(-844731965), StringTable5.Lookup(-844710391),
+              StringTable5.Lookup(-844731940), document.Language());
+        }
+        if (document.Relation() != null)
+        {
+            xmlTextWriter.WriteElementString(StringTable5.Lookup(-844731965), StringTable5.Lookup(-844710374),
+              StringTable5.Lookup(-844731940), document.Relation());
         }
         if (document.Rights() != null)
         {

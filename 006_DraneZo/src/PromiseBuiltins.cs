@@ -75,8 +75,8 @@ internal sealed partial class PromiseBuiltins : BaseNode {
             HostBrush result = dje_z4SETW3R4D56D8738M9JJRRDS5JYA_ejd.hkyv(Globals,
                                                                 hkxk.bdxq().bppq().dwje().bmmo());
             result.hkyt((Value)StringTable.foup(620515699), capability.ergc());
-            result.hkyt((Value)StringTable.foup(620515368), capability.ergk());
-            result.hkyt((Value)StringTable.foup(620515419), capability.ergi());
+            result.hkyt((Value)StringTable.foup(620515368), capability.ergi());
+            result.hkyt((Value)StringTable.foup(620515419), capability.ergk());
             return result;
         } ), 0, BindingMode.Configurable), BindingMode.Configurable | BindingMode.Writable));
         hkxx(properties);
@@ -115,8 +115,8 @@ internal sealed partial class PromiseBuiltins : BaseNode {
         soq capability = NewCapability(Globals, thisObject);
         HostBrush result = dje_z4SETW3R4D56D8738M9JJRRDS5JYA_ejd.hkyv(Globals, Globals.bdxq().bppq().dwje().bmmo());
         result.hkyt((Value)StringTable.foup(620515699), capability.ergc());
-        result.hkyt((Value)StringTable.foup(620515368), capability.ergk());
-        result.hkyt((Value)StringTable.foup(620515419), capability.ergi());
+        result.hkyt((Value)StringTable.foup(620515368), capability.ergi());
+        result.hkyt((Value)StringTable.foup(620515419), capability.ergk());
         return result;
     }
     /// <summary>
@@ -350,14 +350,10 @@ internal sealed partial class PromiseBuiltins : BaseNode {
                     }
                     next = item.fxug((Value)rsg.ejdc);
                 } catch (rpg error) {
-                    // A failure while stepping is rethrown when the item reports a done value that
-                    // counts as set; otherwise the error is stored as that slot's reason and
-                    // iteration continues.
-                    if ((Value)item != (Value)null && item.fxug((Value)StringTable.foup(620714509)) !=
-                                               (Value)null &&
-                        !Comparer.csxd(item.fxug((Value)StringTable.foup(620714509)))) throw;
-                    aggregator.adzy.Add(error.eibs());
-                    continue;
+                    // A failure while stepping rejects the result at once.
+                    aggregator.aeab.ergg().__ndd525d1c6d43bbd78662f74f(Value.fxtt,
+                                                              new Value[] {error.eibs()});
+                    return aggregator.aeab.ergc();
                 }
                 aggregator.adzy.Add((Value)null);
                 promise = resolve.__ndd525d1c6d43bbd78662f74f(thisObject, new Value[] {next});

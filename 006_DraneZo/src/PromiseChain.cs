@@ -116,7 +116,7 @@ internal static class PromiseChain
                     {
                         this.value
                     });
-                    responder.GetResolve().Call(Value2.Undefined, new Value2[]
+                    responder?.GetResolve().Call(Value2.Undefined, new Value2[]
                     {
                         result
                     });
@@ -124,7 +124,7 @@ internal static class PromiseChain
                 }
                 catch (IHandlerResult exception)
                 {
-                    responder.GetReject().Call(Value2.Undefined, new Value2[]
+                    responder?.GetReject().Call(Value2.Undefined, new Value2[]
                     {
                         exception.GetValue()
                     });
@@ -134,13 +134,13 @@ internal static class PromiseChain
             switch (this.continuation.GetOutcome())
             {
             case Outcome.Fulfilled:
-                responder.GetResolve().Call(Value2.Undefined, new Value2[]
+                responder?.GetResolve().Call(Value2.Undefined, new Value2[]
                 {
                     this.value
                 });
                 return;
             case Outcome.Rejected:
-                responder.GetReject().Call(Value2.Undefined, new Value2[]
+                responder?.GetReject().Call(Value2.Undefined, new Value2[]
                 {
                     this.value
                 });

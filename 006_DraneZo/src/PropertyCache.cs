@@ -22,13 +22,12 @@ sealed class PropertyCache
     /// </summary>
     public void Register(String name, String[] values)
     {
-        if (!mFlowMap.ContainsKey(name))
+        lock (mLockObject)
         {
-            lock (mLockObject)
+            if (!mFlowMap.ContainsKey(name))
             {
                 // Checked again inside the lock, so two callers racing on the same name add it
-                // only once. Without this second check, Dictionary.Add would throw on the second
-                // caller.
+                // only once. Dictionary.Add would throw on a name that is already present.
                 if (!mFlowMap.ContainsKey(name))
                 {
                     OctalKeyTable table = new OctalKeyTable();
@@ -47,9 +46,12 @@ sealed class PropertyCache
     /// </summary>
     internal OctalKeyTable Find(String name)
     {
-        if (mFlowMap.ContainsKey(name))
+        lock (mLockObject)
         {
-            return mFlowMap[name];
+            if (mFlowMap.ContainsKey(name))
+            {
+                return mFlowMap[name];
+            }
         }
         return null;
     }

@@ -31,12 +31,12 @@ internal sealed class ChartSeriesAdapter : SeriesModel
     internal double MeasureCharWidth(char chr)
     {
         // A null character and a font without the chosen cmap record both give a width of 0.
-        if (this.cmapRecord != null && chr != 0)
+        if (this.cmapRecord != null && chr != 0 && this.tables.GetClipboard() != null)
         {
             int index = (int)this.cmapRecord.Translate(chr);
             // The glyph advance is divided by the font's unit width, so a 500-unit advance in a
             // 1000-unit font gives 0.5.
-            return (double)this.tables.GetClipboard().GetRanges().GetItem(index).GetAdvance() / (double)this.tables.GetTimer().GetWidth();
+            return (double)this.tables.GetClipboard().GetRanges().GetItem(index).GetAdvance() / (double)this.GetZOrder();
         }
         return 0d;
     }

@@ -231,9 +231,9 @@ internal sealed class PropertyDictionary : IDictionary<string, SettingValue>
                 index = 0;
             }
 
-            if (index > items.Length)
+            if (index >= items.Length)
             {
-                index = items.Length;
+                index = items.Length - 1;
             }
 
             items[index] = value;

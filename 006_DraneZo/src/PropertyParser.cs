@@ -39,7 +39,7 @@ internal sealed class PropertyParser : LocalizedParser
 		{
 			throw new ParseException3(StringDecoder2.GetString(1579454291));
 		}
-		string option = list[0];
+		string option = list.Count > 0 ? list[0] : string.Empty;
 		if (!(string.IsNullOrEmpty(option) || option.Equals(StringDecoder2.GetString(1580719090)) || option.Equals(StringDecoder2.GetString(1580665441)) || option.Equals(StringDecoder2.GetString(1580717644)) || option.Equals(StringDecoder2.GetString(1580711592))))
 		{
 			throw new ParseException3(StringDecoder2.GetString(1579454291));

@@ -250,7 +250,7 @@ internal sealed class PropertySetStream
 			return ReadStringVector(reader, vectorCodePage);
 		}
 		case VarEnum.VT_VECTOR | VarEnum.VT_LPWSTR:
-			return ReadStringVector(reader, codePage);
+			return ReadStringVector(reader, 1200);
 		case VarEnum.VT_VECTOR | VarEnum.VT_VARIANT:
 		{
 			int length = ReadLength(reader, 4);

@@ -37,7 +37,7 @@ internal abstract class ProviderBase3 : IStreamReader
     private void Setup()
     {
         handlerTypes = new Dictionary<string, Type>();
-        Names = new List<string>();
+        lock (SyncLock) Names = Names ?? new List<string>();
         Initialize();
     }
 
@@ -60,7 +60,7 @@ internal abstract class ProviderBase3 : IStreamReader
     /// </summary>
     internal virtual IByteBuffer GetOrCreateHandler(string fontType)
     {
-        lock (this)
+        lock (SyncLock)
         {
             if (!handlerTypes.ContainsKey(fontType))
             {
@@ -103,7 +103,16 @@ internal abstract class ProviderBase3 : IStreamReader
     internal virtual void ReadBytes(Stream sourceStream, int length)
     {
         byte[] array = new byte[length];
-        sourceStream.Read(array, 0, length);
+        int total = 0;
+        while (total < length)
+        {
+            int n = sourceStream.Read(array, total, length - total);
+            if (n <= 0)
+            {
+                break;
+            }
+            total += n;
+        }
         byte[] array2 = new byte[array.Length];
         Array.Copy(array, array2, array.Length);
         pendingBuffer.SetData(array2);

@@ -28,15 +28,15 @@ internal sealed class PunycodeCodec
     {
         int result;
         // Digits 0 to 9 map to 26 to 35, and letters of either case map to 0 to 25.
-        if (codePoint - 48 < 10)
+        if ((uint)(codePoint - 48) < 10)
         {
             result = codePoint - 22;
         }
-        else if (codePoint - 65 < 26)
+        else if ((uint)(codePoint - 65) < 26)
         {
             result = codePoint - 65;
         }
-        else if (codePoint - 97 < 26)
+        else if ((uint)(codePoint - 97) < 26)
         {
             result = codePoint - 97;
         }
@@ -53,6 +53,32 @@ internal sealed class PunycodeCodec
     {
         // 0 to 25 become 'a' to 'z', and 26 to 35 become '0' to '9'.
         return (char)((digit >= 26) ? (digit + 22) : (digit + 97));
+    }
+
+    private static int CodePointCount(StringBuilder sb)
+    {
+        var count = sb.Length;
+        for (var j = 0; j < sb.Length; j++)
+        {
+            if (char.IsLowSurrogate(sb[j]))
+            {
+                count--;
+            }
+        }
+
+        return count;
+    }
+
+    private static int CodeUnitIndex(StringBuilder sb, int codePointIndex)
+    {
+        var index = 0;
+        while (codePointIndex > 0 && index < sb.Length)
+        {
+            index += char.IsHighSurrogate(sb[index]) ? 2 : 1;
+            codePointIndex--;
+        }
+
+        return index;
     }
 
     public Maybe<string> Encode(string input)
@@ -245,9 +271,10 @@ internal sealed class PunycodeCodec
                 k += 36;
             }
 
-            bias = Adapt(i - oldI, stringBuilder.Length + 1, oldI == 0);
+            var count = CodePointCount(stringBuilder);
+            bias = Adapt(i - oldI, count + 1, oldI == 0);
             // Checked before adding, so n cannot overflow.
-            if (i / (stringBuilder.Length + 1) > int.MaxValue - n)
+            if (i / (count + 1) > int.MaxValue - n)
             {
                 StringBuilderPool.Return(stringBuilder);
                 return new Maybe<string>();
@@ -255,9 +282,15 @@ internal sealed class PunycodeCodec
 
             // i encodes both the code point step and the insert slot; for example, i = 7 with 3
             // characters present means n rises by 2 and the character goes at index 1.
-            n += i / (stringBuilder.Length + 1);
-            i %= stringBuilder.Length + 1;
-            stringBuilder.Insert(i, (char)n);
+            n += i / (count + 1);
+            i %= count + 1;
+            if (n > 0x10FFFF || (n >= 0xD800 && n <= 0xDFFF))
+            {
+                StringBuilderPool.Return(stringBuilder);
+                return new Maybe<string>();
+            }
+
+            stringBuilder.Insert(CodeUnitIndex(stringBuilder, i), char.ConvertFromUtf32(n));
             i++;
         }
 

@@ -131,8 +131,7 @@ internal sealed class QirHashSet : ICollection<RecordHeader6>
 
   public bool Remove(RecordHeader6 item)
   {
-    // Returns true whenever the index lies within the bucket list, even if no matching record was
-    // found there.
+    // Returns true only when a matching record was found and removed.
     List<RecordHeader6> list = null;
     int index = item.GetSequence();
     if (index < buckets.Count)
@@ -149,15 +148,18 @@ internal sealed class QirHashSet : ICollection<RecordHeader6>
             // single-or-list form.
             if (list.Count == 1)
               buckets[index] = list[0];
-            break;
+            return true;
           }
         }
       }
       else if (buckets[index] != null && comparer.Compare((RecordHeader6) buckets[index], item) == 0)
+      {
         buckets[index] = null;
-      // The bucket list never shrinks, so a removed slot stays as null and later sequence numbers
-      // keep their positions.
-      return true;
+        // The bucket list never shrinks, so a removed slot stays as null and later sequence numbers
+        // keep their positions.
+        return true;
+      }
+      return false;
     }
     return false;
   }

@@ -246,13 +246,21 @@ internal sealed partial class QuadraticBezier : CurveSegment2
 		half.ControlPoint.Y = midY - dy;
 		half.EndPoint.X = midX;
 		half.EndPoint.Y = midY;
+		float length = half.EstimateLength(Distance(half.StartPoint, half.ControlPoint), Distance(half.ControlPoint, half.EndPoint), tolerance * 0.5f);
 		half.StartPoint.X = midX;
 		half.StartPoint.Y = midY;
 		half.ControlPoint.X = midX + dx;
 		half.ControlPoint.Y = midY + dy;
 		half.EndPoint.X = EndPoint.X;
 		half.EndPoint.Y = EndPoint.Y;
-		return 0f;
+		return length + half.EstimateLength(Distance(half.StartPoint, half.ControlPoint), Distance(half.ControlPoint, half.EndPoint), tolerance * 0.5f);
+	}
+
+	private static float Distance(PointF a, PointF b)
+	{
+		float x = b.X - a.X;
+		float y = b.Y - a.Y;
+		return (float)Math.Sqrt(x * x + y * y);
 	}
 
 	public float GetLength()

@@ -102,8 +102,8 @@ internal struct QuadraticBezier
         var step = 0.001f / chord.Length();
         var length = 0f;
         var t = step;
-        // The loop stops once t reaches 1, so the last partial step before End may be left out of
-        // the sum.
+        // The loop stops once t reaches 1, and the last partial step before End is added after
+        // it.
         while (t < 1.0)
         {
             var segment = Evaluate(t - step) - Evaluate(t);
@@ -111,6 +111,7 @@ internal struct QuadraticBezier
             t += step;
         }
 
+        length += (Evaluate(t - step) - End).Length();
         return length;
     }
 

@@ -70,6 +70,7 @@ internal struct QuadraticBezier2
       num3 += (this.Evaluate(num4 - num2) - this.Evaluate(num4)).egie();
       num4 += num2;
     }
+    num3 += (this.Evaluate(num4 - num2) - this.Evaluate(1f)).egie();
     return num3;
   }
 

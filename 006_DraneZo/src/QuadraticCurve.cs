@@ -211,13 +211,23 @@ internal sealed partial class QuadraticCurve : CurveMath
     curve.ControlPoint.Y = num7 - num9;
     curve.EndPoint.X = num6;
     curve.EndPoint.Y = num7;
+    float num10 = curve.MeasureWithin(length);
     curve.StartPoint.X = num6;
     curve.StartPoint.Y = num7;
     curve.ControlPoint.X = num6 + num8;
     curve.ControlPoint.Y = num7 + num9;
     curve.EndPoint.X = this.EndPoint.X;
     curve.EndPoint.Y = this.EndPoint.Y;
-    return 0.0f;
+    return num10 + curve.MeasureWithin(length);
+  }
+
+  private float MeasureWithin(float length)
+  {
+    float num1 = this.ControlPoint.X - this.StartPoint.X;
+    float num2 = this.ControlPoint.Y - this.StartPoint.Y;
+    float num3 = this.EndPoint.X - this.ControlPoint.X;
+    float num4 = this.EndPoint.Y - this.ControlPoint.Y;
+    return this.ApproximateLength((float) Math.Sqrt((double) (num1 * num1 + num2 * num2)), (float) Math.Sqrt((double) (num3 * num3 + num4 * num4)), length);
   }
 
   public float GetLength()

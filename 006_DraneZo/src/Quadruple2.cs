@@ -87,13 +87,14 @@ internal struct Quadruple2<T0> : IRectangleEnumerable<T0>, IEnumerable<T0>, IEnu
 	/// </summary>
 	public bool Equals(Quadruple2<T0> other)
 	{
-		if (GetFirst().Equals(other.GetFirst()))
+		EqualityComparer<T0> comparer = EqualityComparer<T0>.Default;
+		if (comparer.Equals(GetFirst(), other.GetFirst()))
 		{
-			if (GetSecond().Equals(other.GetSecond()))
+			if (comparer.Equals(GetSecond(), other.GetSecond()))
 			{
-				if (GetThird().Equals(other.GetThird()))
+				if (comparer.Equals(GetThird(), other.GetThird()))
 				{
-					return GetFourth().Equals(other.GetFourth());
+					return comparer.Equals(GetFourth(), other.GetFourth());
 				}
 			}
 		}
@@ -125,7 +126,8 @@ internal struct Quadruple2<T0> : IRectangleEnumerable<T0>, IEnumerable<T0>, IEnu
 	/// </summary>
 	public override int GetHashCode()
 	{
-		return (((391 + first.GetHashCode()) * 23 + second.GetHashCode()) * 23 + third.GetHashCode()) * 23 + fourth.GetHashCode();
+		EqualityComparer<T0> comparer = EqualityComparer<T0>.Default;
+		return (((391 + comparer.GetHashCode(first)) * 23 + comparer.GetHashCode(second)) * 23 + comparer.GetHashCode(third)) * 23 + comparer.GetHashCode(fourth);
 	}
 
 	public override string ToString()

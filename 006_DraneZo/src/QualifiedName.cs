@@ -191,8 +191,8 @@ internal sealed class QualifiedName : IEquatable<QualifiedName>
         QualifiedName other = obj as QualifiedName;
         if (other == null)
         {
-            // Comparing with an object of another type throws instead of returning false.
-            throw new InvalidOperationException();
+            // Comparing with an object of another type returns false.
+            return false;
         }
 
         return Equals(other);

@@ -28,19 +28,19 @@ internal sealed partial class Quantity5 : Quantity2 {
     }
 
     /// <summary>
-    /// Unlike addition, the difference is truncated to int before construction. For example, 2.7 −
-    /// 1.0 = 1.7 gives 1, and −0.5 gives 0, because truncation goes toward zero.
+    /// Like addition, the difference keeps its full double value. For example, 2.7 −
+    /// 1.0 gives 1.7, and −0.5 stays −0.5.
     /// </summary>
     public static Quantity5 operator -(Quantity5 a, Quantity5 b) {
         double result = Quantity2.QuantityOps.Subtract(a, b);
         result = matcher.Combine(result, a.Token().GetParent(), a.Token());
-        return new Quantity5((int)result);
+        return new Quantity5(result);
     }
 
     public static Quantity5 operator -(Quantity5 a, Dimension b) {
         double result = Quantity2.QuantityOps.Subtract(a, b);
         result = matcher.Combine(result, a.Token().GetParent(), a.Token());
-        return new Quantity5((int)result);
+        return new Quantity5(result);
     }
 
     /// <summary>

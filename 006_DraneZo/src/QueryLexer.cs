@@ -524,7 +524,7 @@ internal sealed class QueryLexer : lnj
 				{
 					state.inDoubleQuote = false;
 					state.inSingleQuote = false;
-					bxbd.bdrc = new tul(13, state, bxbd.bdrd, bxbd.bdrd + 1);
+					bxbd.bdrc = new tul(13, state, bxbd.bdrd, bxbd.bdrd);
 					bxbd.bdrc.axwv(caow.awtf(bxbd.bdrd, bxbd.bdrd));
 					((aeq)caow).acph(bxbd.bdrd + 1);
 					return;

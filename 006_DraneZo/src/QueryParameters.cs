@@ -147,9 +147,9 @@ internal sealed class QueryParameters : ObservableModel, UrlSearchParams, IEnume
 
     public void Sort()
     {
-        // Tuple ordering compares the name first, then the value, so pairs with equal names are
-        // ordered by value.
-        this.entries.Sort();
+        // Pairs are ordered by name only, with a stable sort, so pairs with equal names keep
+        // their insertion order.
+        this.entries = this.entries.OrderBy(t => t.Item1).ToList();
         UpdateOwner();
     }
 

@@ -50,7 +50,7 @@ internal sealed class QueueWorker<T> : BoundedCache<T> where T : class
                             TraceLog.WriteEntry(StringDecoder2.GetString(1580923784), (object)this);
                             // After asking the flusher to drain, the writer sleeps until another
                             // thread interrupts it; the interrupt is the only wake-up.
-                            Thread.Sleep(System.Threading.Timeout.Infinite);
+                            Monitor.Wait(this._syncRoot, System.Threading.Timeout.Infinite);
                         }
                         catch (ThreadInterruptedException)
                         {

@@ -744,9 +744,9 @@ internal sealed class ColumnLabelFormatter : FormatterBase2
 		}
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 		int count = eyue().dgaz().Count;
-		// Choosing the symbol with number % count means a multiple of count uses slot 0. With
-		// count 26, number 26 takes index 0 once, and number 27 takes index 1 twice.
-		int index = number % count;
+		// Choosing the symbol with (number - 1) % count means a multiple of count uses the last
+		// slot. With count 26, number 26 takes index 25 once, and number 27 takes index 0 twice.
+		int index = (number - 1) % count;
 		// The symbol is repeated (number - 1) / count + 1 times. A zero count throws
 		// DivideByZeroException here.
 		int num = (number - 1) / count;

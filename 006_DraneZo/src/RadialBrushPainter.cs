@@ -67,7 +67,7 @@ internal sealed class RadialBrushPainter : BrushSourceBase
         float s, resolution, resultd, distance;
 
         float[] mesh;
-        Graphics graphics;
+        Graphics graphics = null;
         float mult;
         int i;
 
@@ -194,8 +194,8 @@ internal sealed class RadialBrushPainter : BrushSourceBase
                 // rings where they overlap.
                 float inner_x = resolution * (x0 + resultd / 2f - distance);
                 float inner_y = resolution * (y0 + resultd / 2f - distance);
-                float inner_width = 2f * distance;
-                float inner_height = 2f * distance;
+                float inner_width = 2f * resolution * distance;
+                float inner_height = 2f * resolution * distance;
                 var inner_circle_rect2 = new RectangleF(inner_x, inner_y, inner_width, inner_height);
 
                 inner_circle2 = new GraphicsPath();
@@ -223,6 +223,8 @@ internal sealed class RadialBrushPainter : BrushSourceBase
         {
             // The bitmap is disposed on every path, including after the brush has been built from
             // it.
+            if (graphics != null)
+                graphics.Dispose();
             bmp2.Dispose();
         }
     }
@@ -250,6 +252,7 @@ internal sealed class RadialBrushPainter : BrushSourceBase
         // When the flag is false, the first and third channels trade places.
         if (!reconversion_rgb_to_cmyk)
         {
+            brush.Dispose();
             brush = new SolidBrush(Color.FromArgb(
                 (int)(colorComp[2] * 255.0f),
                 (int)(colorComp[1] * 255.0f),
@@ -258,6 +261,8 @@ internal sealed class RadialBrushPainter : BrushSourceBase
         }
 
         a.FillPath(brush, path);
+        brush.Dispose();
+        path.Dispose();
     }
     #endregion
 }

@@ -113,12 +113,11 @@ internal sealed class RadialShading : PathEvaluator
       float step = (domainEnd - domainStart) / (float) steps;
       for (int index = 0; index <= steps; ++index)
       {
-        // Positions are offsets from zero, not from domainStart, and are used directly as blend
-        // positions.
-        float position = (float) index * step;
+        // Positions are offsets from domainStart; blend positions are normalized to 0..1.
+        float position = domainStart + (float) index * step;
         ColorValue5 stepValue = (ColorValue5) this.EvaluateAt(position, 0.0);
         blend.Colors[index] = Color.FromArgb(alpha, (int) stepValue.GetRed(), (int) stepValue.GetGreen(), (int) stepValue.GetBlue());
-        blend.Positions[index] = position;
+        blend.Positions[index] = (float) index / (float) steps;
       }
       // Inserting at index 0 places the gradient beneath anything the plotters added.
       brush.InterpolationColors = blend;
@@ -129,12 +128,13 @@ internal sealed class RadialShading : PathEvaluator
       LinearGradientSource gradient = new LinearGradientSource(new PointF(startX, startY), new PointF(endX, endY), ColorValue9.FromDrawingColor(startColor), ColorValue9.FromDrawingColor(endColor));
       LineStyle3[] stops = new LineStyle3[steps + 1];
       gradient.SetRectangle(brush.Rectangle);
+      brush.Dispose();
       float stepSize = (domainEnd - domainStart) / (float) steps;
       for (int index = 0; index <= steps; ++index)
       {
-        float position = (float) index * stepSize;
+        float position = domainStart + (float) index * stepSize;
         ColorValue5 stepValue = (ColorValue5) this.EvaluateAt(position, 0.0);
-        stops[index] = new LineStyle3(ColorValue9.FromArgb(alpha, (int) stepValue.GetRed(), (int) stepValue.GetGreen(), (int) stepValue.GetBlue()), position);
+        stops[index] = new LineStyle3(ColorValue9.FromArgb(alpha, (int) stepValue.GetRed(), (int) stepValue.GetGreen(), (int) stepValue.GetBlue()), (float) index / (float) steps);
       }
       gradient.SetStops(stops);
       (result as ShapeGroup3).InsertItem(new ContentPainter((clip as PathShape2).Produce(), gradient), 0);

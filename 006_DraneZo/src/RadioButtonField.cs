@@ -37,8 +37,16 @@ internal sealed class RadioButtonField : cca
 		}
 		set
 		{
-			// Any assignment calls ToggleSelection, whether the value is true or false.
-			ToggleSelection();
+			// True calls ToggleSelection; false turns the selected kid and the field value off.
+			if (value)
+			{
+				ToggleSelection();
+			}
+			else if (IsSelected())
+			{
+				ajvl[StringTable.belq(-8449991)].aasw()[ajvm - 1].aasw().aata(StringTable.belq(-8904356), new rjg(StringTable.belq(-8904352)));
+				ajvl.aata(StringTable.belq(-8436087), new rjg(StringTable.belq(-8904352)));
+			}
 		}
 	}
 

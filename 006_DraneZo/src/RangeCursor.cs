@@ -159,6 +159,7 @@ internal sealed class RangeCursor : NodeWalker2, INodeIterator, ITreeWalker2, ID
                     if ( next != null )
                     {
                         cursor.ReferenceNode = next;
+                        cursor.PointerBeforeReferenceNode = true;
                         continue;
                     }
                     cursor.PointerBeforeReferenceNode = false;

@@ -30,13 +30,11 @@ internal sealed class RangeEditor {
         }
 
         IMutableNodeList limits = null;
-        // A node without limits gets a fresh pair starting at 0 and 0, so the first key is only
-        // recorded on the side it exceeds; a positive first key such as 5 leaves the limits at 0
-        // and 5.
+        // A node without limits gets a fresh pair set to the first key on both sides.
         if (!node.ContainsKey(StringDecoder2.GetString(1581169937))) {
             limits = new JsonArrayNode((DocumentContext)root);
-            limits.Add(new NumericValue4(0d));
-            limits.Add(new NumericValue4(0d));
+            limits.Add(new NumericValue4((double)key));
+            limits.Add(new NumericValue4((double)key));
             node.AddChild(StringDecoder2.GetString(1581169937), (IStreamObject)limits);
         } else {
             limits = node[StringDecoder2.GetString(1581169937)].GetSdl();
@@ -142,15 +140,15 @@ internal sealed class RangeEditor {
                 node[StringDecoder2.GetString(1581180141)].GetSdl() != null) {
                 IMutableNodeList entries = node[StringDecoder2.GetString(1581180141)].GetSdl();
                 // Takes the first and the second-to-last entry as the lowest and highest key,
-                // which relies on the entry list staying sorted and paired; an emptied leaf fails
-                // here because its entries list has no first element.
-                if (entries[0] != null) {
+                // which relies on the entry list staying sorted and paired; an emptied leaf keeps
+                // its previous limits.
+                if (entries.GetCount() >= 2 && entries[0] != null) {
                     if (entries[0].GetSm() != null) {
                         limits[0] = new NumericValue4((double)entries[0].GetSm().IntValue());
                     }
                 }
                 int lastKeyIndex = entries.GetCount() - 2;
-                if (entries[lastKeyIndex] != null && entries[lastKeyIndex].GetSm() != null) {
+                if (lastKeyIndex >= 0 && entries[lastKeyIndex] != null && entries[lastKeyIndex].GetSm() != null) {
                     limits[1] = new NumericValue4((double)entries[lastKeyIndex].GetSm().IntValue());
                     return;
                 }
@@ -180,8 +178,8 @@ internal sealed class RangeEditor {
     }
 
     /// <summary>
-    /// Walks children in order and returns the first whose range contains the key; a key above a
-    /// child's upper limit stops the scan at that child's index, and a new child is inserted there
+    /// Walks children in order and returns the first whose range contains the key; a key below a
+    /// child's lower limit stops the scan at that child's index, and a new child is inserted there
     /// when creation is asked for.
     /// </summary>
     private INamedValueMap FindChild(INamedValueMap node, int key, bool createIfMissing) {
@@ -194,16 +192,17 @@ internal sealed class RangeEditor {
             int startKey = limits[0];
             int endKey = limits[1];
 
-            if (key > endKey) {
+            if (key < startKey) {
                 break;
             }
-            if (key >= startKey) {
+            if (key <= endKey) {
                 return child;
             }
         }
 
         if (createIfMissing) {
             addition = new DictionaryNode((DocumentContext)root);
+            addition.AddChild(StringDecoder2.GetString(1581180141), (IStreamObject)new JsonArrayNode((DocumentContext)root));
             if (index >= children.GetCount()) {
                 children.Add((IStreamObject)addition);
             } else {
@@ -251,13 +250,13 @@ internal sealed class RangeEditor {
     }
 
     /// <summary>
-    /// Descends only one level, so keys in deeper branches are not found and null is returned.
+    /// Descends through branches to the leaf covering the key; null is returned when none does.
     /// </summary>
     public IStreamObject GetValue(int key) {
         IStreamObject result = null;
         INamedValueMap node = root;
-        if (!IsLeaf(node)) {
-            node = FindChild(root, key, false);
+        while (node != null && !IsLeaf(node)) {
+            node = FindChild(node, key, false);
         }
 
         if (node != null) {

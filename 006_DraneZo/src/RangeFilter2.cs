@@ -57,9 +57,9 @@ internal class RangeFilter2 {
         }
 
         int c = b.FindIndex(MinValue, MaxValue, LowerBound, UpperBound);
-        // The index comes from the resolved target but is read from the original context, which
-        // differs when IsEnabled picks the parent.
-        Value2 d = a.GetValueAt(c);
+        // The index comes from the resolved target and is read from that same target, which
+        // differs from the original context when IsEnabled picks the parent.
+        Value2 d = b.GetValueAt(c);
         if (d != null) {
             TreeNodeBase e = a.GetTreeNode();
             d = Resolver.ApplyResult(d, a, e);

@@ -3,7 +3,7 @@
  * alternating number and value entries sorted ascending, inner nodes hold an ordered child array,
  * and every node can carry a two-element bounds array. Add and Remove descend from the root
  * through FindKid to one leaf, edit it with SetInLeaf or RemoveFromLeaf, and then adjust bounds on
- * each node as the recursion unwinds. Lookup examines the root and at most one child level, and
+ * each node as the recursion unwinds. Lookup descends from the root to the leaf covering the number, and
  * GetKeys collects every stored number depth-first. Every new array, dictionary and indirect
  * object is created against the root passed to the constructor.
  */
@@ -55,14 +55,13 @@ internal sealed class RangeIndex
         }
 
         IItemList3 limits = null;
-        // A node without bounds gets a new [0, 0] pair, which is then widened below; adding 7
-        // therefore gives [0, 7], because the lower value only moves when the page is smaller than
-        // the stored value.
+        // A node without bounds gets a new pair holding the page number at both ends, which is
+        // then widened by later adds; adding 7 therefore gives [7, 7].
         if (!node.Contains(StringTable5.Lookup(-844171846)))
         {
             limits = new PdfArray2((INodeContainer)root);
-            limits.Append(new PdfNumber(0d));
-            limits.Append(new PdfNumber(0d));
+            limits.Append(new PdfNumber(pageNumber));
+            limits.Append(new PdfNumber(pageNumber));
             node.Set(StringTable5.Lookup(-844171846), (PdfObject)limits);
         }
         else
@@ -225,7 +224,7 @@ internal sealed class RangeIndex
                 // For a leaf, bounds come from the first number and the last number of the sorted
                 // array, at position 0 and Count - 2. For example, [2, a, 5, b, 9, c] has a count
                 // of 6 and a last index of 4, giving bounds [2, 9].
-                if (nums[0] != null)
+                if (nums.Count() > 0 && nums[0] != null)
                 {
                     //Поиск минимального значения на начале страницы
                     if (nums[0].AsNumber() != null)
@@ -234,7 +233,7 @@ internal sealed class RangeIndex
                     }
                 }
                 int last = nums.Count() - 2;
-                if (nums[last] != null && nums[last].AsNumber() != null)
+                if (last >= 0 && nums[last] != null && nums[last].AsNumber() != null)
                 {
                     //Поиск максимального значения на конце страницы
                     limits[1] = new PdfNumber(nums[last].AsNumber().ToInt());
@@ -335,7 +334,16 @@ internal sealed class RangeIndex
     private void SetInLeaf(INamedNodeCollection node, int pageNumber, PdfObject value)
     {
         //Ищем номер страницы в ключе Nums
-        IItemList3 nums = node[StringTable5.Lookup(-844161039)].AsArray();
+        IItemList3 nums = null;
+        if (node.Contains(StringTable5.Lookup(-844161039)) && node[StringTable5.Lookup(-844161039)] != null)
+        {
+            nums = node[StringTable5.Lookup(-844161039)].AsArray();
+        }
+        if (nums == null)
+        {
+            nums = new PdfArray2((INodeContainer)root);
+            node.Set(StringTable5.Lookup(-844161039), (PdfObject)nums);
+        }
         int index;
         // A value without a reference is wrapped as a new indirect object that takes the root's
         // next object id and generation 0.
@@ -384,14 +392,14 @@ internal sealed class RangeIndex
         PdfObject result = null;
         //1. Если является конечным узлом - используем его, а если нет - ищем диапазон, содержащий  pageNumber
         INamedNodeCollection node = this.root;
-        // Uses the root when it is a leaf; otherwise it uses the child that FindKid selects,
-        // without creating one.
-        if (!IsLeaf(node))
+        // Uses the root when it is a leaf; otherwise it descends through the children that FindKid
+        // selects, without creating any, until it reaches a leaf.
+        while (node != null && !IsLeaf(node))
         {
-            node = FindKid(this.root, pageNumber, false);
+            node = FindKid(node, pageNumber, false);
         }
         // When no child covers the number, the result stays null.
-        if (node != null)
+        if (node != null && node.Contains(StringTable5.Lookup(-844161039)) && node[StringTable5.Lookup(-844161039)] != null && node[StringTable5.Lookup(-844161039)].AsArray() != null)
         {
             //2. В выбранном диапазоне ищем элемент, содержащий число pageNumber
             IItemList3 nums = node[StringTable5.Lookup(-844161039)].AsArray();

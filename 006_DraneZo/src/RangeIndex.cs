@@ -67,7 +67,11 @@ internal sealed class RangeIndex
     }
 
     public void RemoveValue(int flags) {
-        this.values.Add(flags);
+        int position = this.values.BinarySearch(flags);
+        if (position >= 0)
+        {
+            this.values.RemoveAt(position);
+        }
     }
 
     /// <summary>

@@ -42,6 +42,6 @@ internal sealed class RangeSetting : NumberFormatterBase
 	public override string ToString()
 	{
 		string text = FormatNumber(value, NumberFormatterBase.FourDigitFormat);
-		return NumberFormatterBase.DefaultLabel + "yloc".Replace("{0}", text);
+		return NumberFormatterBase.DefaultLabel + "yloc{0}".Replace("{0}", text);
 	}
 }

@@ -173,7 +173,7 @@ internal sealed class RangeTable2 : CharacterCodeEntry
                     int j = idRangeOffsets[i]/2 + (code - startCodes[i]) - (rangeCount - i);
                     if (j < glyphIds.Length)
                     {
-                        return glyphIds[j];
+                        return glyphIds[j] == 0 ? 0 : (glyphIds[j] + idDeltas[i])%65536;
                     }
                 }
                 else

@@ -118,9 +118,9 @@ internal abstract class RangeTable3 : ParserBase
 				{
 					throw new Exception("Start must be less than finish. Occurred values :"+start.ToString()+", "+finish.ToString()+" .");
 				}
-				// A start equal to the previous finish is accepted, so two ranges may share one
+				// A start must lie after the previous finish, so no two ranges share a
 				// boundary position.
-				if(start < previousFinish)
+				if(start <= previousFinish)
 				{
 					throw new Exception("Ranges can't intersect. Occurred values :"+start.ToString()+", "+finish.ToString()+" .");
 				}
@@ -168,7 +168,8 @@ internal abstract class RangeTable3 : ParserBase
 			}
 			sb.Append('[');
 			sb.Append(startPositions[i].ToString());
-			// Start and finish are written with no separator between them.
+			// Start and finish are separated by a hyphen.
+			sb.Append('-');
 			sb.Append(finishPositions[i].ToString());
 			sb.Append("]:=");
 			sb.Append(replaceLengths[i].ToString());

@@ -82,6 +82,7 @@ internal class RasterEncoder : IImageData
         if ((double)(value * scale) > (double)(Owner.GetClip().GetBottom() - position.Y))
         {
             value = (int)((Owner.GetClip().GetBottom() - position.Y) / scale);
+            rasterHeight = value;
         }
     }
 
@@ -249,9 +250,9 @@ internal class RasterEncoder : IImageData
                 break;
             case RasterEncoding.JPEG:
             default:
-                // Data in this form is counted as consumed but not drawn; the pixel row is only
+                // Data in this form is neither drawn nor counted; the pixel row is only
                 // cleared.
-                written = source.Length - offset;
+                written = 0;
                 ResetPixels();
                 break;
             }
@@ -354,8 +355,8 @@ internal class RasterEncoder : IImageData
         {
             try
             {
-                FlushScanRows();
-                SeekToRow(bytesPerRow);
+                int flushed = FlushScanRows();
+                SeekToRow(flushed / bytesPerRow);
             }
             catch (IOException ex)
             {
@@ -395,7 +396,7 @@ internal class RasterEncoder : IImageData
         bytesPerRow = bitsPerPixel * rasterWidth / 8;
         if (bytesPerRow * 8 / bitsPerPixel < rasterWidth)
         {
-            bytesPerRow += bitsPerPixel;
+            bytesPerRow += 1;
         }
 
         rasterWidth = bytesPerRow * 8 / bitsPerPixel;
@@ -439,9 +440,8 @@ internal class RasterEncoder : IImageData
         if (settings.GetColorTable() != null)
         {
             bitmap.SetColorTable(settings.GetColorTable());
+            bitmap.SetColorsUsed(settings.GetColorTable().GetColorCount());
         }
-
-        bitmap.SetColorsUsed(settings.GetColorTable().GetColorCount());
         // Planar data gets one plane per bit, RGB gets three, and anything else gets one.
         if (GetColorMode().Equals(ColorMode.Planar))
         {

@@ -85,11 +85,11 @@ internal class RasterEncoder : IStreamState
         {
             b = Device.GetSize();
         }
-        // Clamps only the local copy against the space left below the origin; the stored Rows
-        // keeps the requested value.
+        // Clamps Rows against the space left below the origin.
         if ((a * Scale) > (Device.GetPath().GetPageHeight() - b.Y))
         {
             a = (int)((Device.GetPath().GetPageHeight() - b.Y) / Scale);
+            Rows = a;
         }
     }
 
@@ -301,9 +301,9 @@ internal class RasterEncoder : IStreamState
                     RowDecoder.DecodeRows(this, a, c, OutputStream, e);
                     break;
                 default:
-                    // Unknown compression kinds count the remaining input as consumed and clear
-                    // the seed row without writing anything.
-                    val = a.Length - b;
+                    // Unknown compression kinds write and count nothing; the seed row is only
+                    // cleared.
+                    val = 0;
                     ResetRowBuffer();
                     break;
             }
@@ -398,17 +398,17 @@ internal class RasterEncoder : IStreamState
     public virtual byte[] Finish(bool a, bool b)
     {
         // The first argument is ignored; the row buffer is always released.
-        return Finish(true, b);
+        return Finish(true);
     }
     public virtual byte[] Finish(bool a)
     {
         // Queued planes are flushed only when fewer than the full plane set have arrived.
-        if (PendingRows != null && PendingRows.Count < Codec.GetPlanes())
+        if (PendingRows != null && Codec != null && PendingRows.Count < Codec.GetPlanes())
         {
             try
             {
-                FlushPendingRows();
-                SetCapacity(RowBytes);
+                int val = FlushPendingRows();
+                SetCapacity(val / RowBytes);
             }
             catch (System.IO.IOException exc)
             {
@@ -444,7 +444,7 @@ internal class RasterEncoder : IStreamState
         RowBytes = ((pixelstepBytes * Columns / 8));
         if ((RowBytes * 8 / pixelstepBytes) < Columns)
         {
-            RowBytes += pixelstepBytes;
+            RowBytes += 1;
         }
         Columns = (RowBytes * 8 / pixelstepBytes);
     }
@@ -498,10 +498,8 @@ internal class RasterEncoder : IStreamState
         if (ImageSettings.GetEmitter() != null)
         {
             Codec.SetColorTable(ImageSettings.GetEmitter());
+            Codec.SetBytesPerRow(ImageSettings.GetEmitter().GetBytesPerRow());
         }
-        // Calls the emitter without the null check used just above, so an emitter must be set
-        // before a codec is created.
-        Codec.SetBytesPerRow(ImageSettings.GetEmitter().GetBytesPerRow());
         if (GetColorMode().Equals(ColorType2.RGB))
         {
             Codec.SetPlanes(GetBitsPerSample());
@@ -587,7 +585,7 @@ internal class RasterEncoder : IStreamState
     private void CompactOutput()
     {
         // Only the header was written, so the image is reported as empty.
-        if (BytesWritten == Codec.GetColorCount())
+        if (Codec == null || BytesWritten == Codec.GetColorCount())
         {
             Columns = 0;
             Rows = 0;

@@ -133,7 +133,7 @@ internal class RasterEncoder2 : IImageData
         this.rowBytes = num * this.imageHeight / 8;
         if (this.rowBytes * 8 / num < this.imageHeight)
         {
-            this.rowBytes = this.rowBytes + num;
+            this.rowBytes = this.rowBytes + 1;
         }
         // imageHeight is widened to whatever the byte-aligned row actually holds, so later
         // per-pixel loops never read past rowBytes.
@@ -159,6 +159,7 @@ internal class RasterEncoder2 : IImageData
         {
             i = (int)((this.pageContext.GetClip().GetBottom() - point.Y) / this.pixelSize);
         }
+        this.imageWidth = i;
     }
 
     public virtual float get_ScaleX()
@@ -400,10 +401,9 @@ internal class RasterEncoder2 : IImageData
                         num = Pcl6RunLengthCodec.Decode(this, bytes, encodingHint, outputWriter, bFlush); break;
                     case RasterEncoding.PCL6_DELTA_ROW:
                         RowDecoder.DecodeRows(this, bytes, encodingHint, outputWriter, bFlush); break;
-                    // Unknown encodings consume the rest of the input and leave a blank current
-                    // row.
+                    // Unknown encodings write and count nothing and leave a blank current row.
                     default:
-                        num = bytes.Length - offset;
+                        num = 0;
                         ClearRowBuffer();
                         break;
                 }
@@ -508,7 +508,7 @@ internal class RasterEncoder2 : IImageData
             try
             {
                 this.FlushPendingRows();
-                this.SeekToRow(this.rowBytes);
+                this.SeekToRow(1);
             }
             catch (IOException ex)
             {
@@ -548,7 +548,7 @@ internal class RasterEncoder2 : IImageData
         this.rowBytes = num * this.imageHeight / 8;
         if (this.rowBytes * 8 / num < this.imageHeight)
         {
-            this.rowBytes = this.rowBytes + num;
+            this.rowBytes = this.rowBytes + 1;
         }
         this.imageHeight = this.rowBytes * 8 / num;
     }
@@ -606,8 +606,8 @@ internal class RasterEncoder2 : IImageData
         if (this.settings.GetColorSpace() != null)
         {
             this.layout.SetColorSpace(this.settings.GetColorSpace());
+            this.layout.SetColorTable(this.settings.GetColorSpace().GetColorTable());
         }
-        this.layout.SetColorTable(this.settings.GetColorSpace().GetColorTable());
         if (this.GetColorMode().Equals(ColorMode.Monochrome))
         {
             this.layout.SetBitsPerPixel(this.GetSampleBits());

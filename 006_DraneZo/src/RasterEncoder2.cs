@@ -74,7 +74,7 @@ internal class RasterEncoder2 : IStreamState {
 		}
 		RowBytes = bitsPerPixel * PixelColumns / 8;
 		if (RowBytes * 8 / bitsPerPixel < PixelColumns) {
-			RowBytes += bitsPerPixel;
+			RowBytes += 1;
 		}
 		PixelColumns = RowBytes * 8 / bitsPerPixel;
 	}
@@ -250,7 +250,7 @@ internal class RasterEncoder2 : IStreamState {
 					RowDecoder.DecodeRows(this, data, count, OutputWriter, flush);
 					break;
 				default:
-					written = data.Length - offset;
+					written = 0;
 					ClearRow();
 					break;
 			}
@@ -321,7 +321,7 @@ internal class RasterEncoder2 : IStreamState {
 			// A partially filled plane set is flushed at finish, so the last row is not lost.
 			if (PendingRows.Count > 0 && PendingRows.Count < (int)ParamSet.GetPlanes()) {
 				FlushPendingRows();
-				SetCapacity(RowBytes);
+				SetCapacity(1);
 			}
 		} catch (IOException e) {
 			throw new SystemException(e.Message, e);
@@ -348,11 +348,11 @@ internal class RasterEncoder2 : IStreamState {
 			bitsPerPixel = GetBitsPerPixel();
 		}
 		// Rounds the row up to whole bytes. For example, 10 columns at 1 bpp gives 1 byte, which
-		// is then bumped to 2, and the columns are re-derived as 16. The bump adds bitsPerPixel
-		// bytes, not a single byte.
+		// is then bumped to 2, and the columns are re-derived as 16. The bump adds a single
+		// byte.
 		RowBytes = bitsPerPixel * PixelColumns / 8;
 		if (RowBytes * 8 / bitsPerPixel < PixelColumns) {
-			RowBytes += bitsPerPixel;
+			RowBytes += 1;
 		}
 		PixelColumns = RowBytes * 8 / bitsPerPixel;
 	}
@@ -392,9 +392,9 @@ internal class RasterEncoder2 : IStreamState {
 		ParamSet.SetYPixelsPerMeter(Resolution);
 		if (ColorState.GetEmitter() != null) {
 			ParamSet.SetColorTable(ColorState.GetEmitter());
+			// Bytes per row also come from the emitter, when one is set.
+			ParamSet.SetBytesPerRow(ColorState.GetEmitter().GetBytesPerRow());
 		}
-		// GetEmitter is dereferenced here even though the line above checks it for null.
-		ParamSet.SetBytesPerRow(ColorState.GetEmitter().GetBytesPerRow());
 		if (ResolveColorType().Equals(ColorType2.IndexedByPlane))
 			ParamSet.SetPlanes(GetBitsPerPixel());
 		else if (ResolveColorType().Equals(ColorType2.DirectByPlane))

@@ -70,9 +70,7 @@ internal static class ImageFilter3
     }
     private static int QuantizePixel(int argb, int shift)
     {
-        // The alpha channel is taken from the sign-extended shift without masking. For an alpha of
-        // 128 or more, the value passed here is negative.
-        int alpha = QuantizeChannel(argb >> 24, shift) << 24;
+        int alpha = QuantizeChannel(argb >> 24 & 255, shift) << 24;
         return alpha | QuantizeChannel(argb >> 16 & 255, shift) << 16 | QuantizeChannel(argb >> 8 & 255, shift) << 8 | QuantizeChannel(argb & 255, shift);
     }
     private static int QuantizeChannel(int value, int shift)

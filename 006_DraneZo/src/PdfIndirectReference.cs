@@ -499,10 +499,20 @@ internal class PdfIndirectReference : ObjectBase, ICosObject, IListNode, IPdfObj
         using (IStreamArchive archive = container.GetComposite().GetItems2())
         {
           ITextReader streamReader = PdfObjectFactory.CreateReader(archive.OpenRead());
-          streamReader.Seek(entry.GetStreamOffset(), SeekOrigin.Begin);
-          IPdfObject loaded = PdfObjectFactory.CreateObject(streamReader.GetLexer().PeekType(), this);
-          serializer.Deserialize(streamReader, ref loaded);
-          SetPrevious(loaded);
+          try
+          {
+            streamReader.Seek(entry.GetStreamOffset(), SeekOrigin.Begin);
+            IPdfObject loaded = PdfObjectFactory.CreateObject(streamReader.GetLexer().PeekType(), this);
+            serializer.Deserialize(streamReader, ref loaded);
+            SetPrevious(loaded);
+          }
+          finally
+          {
+            if (streamReader != null)
+            {
+              streamReader.Dispose();
+            }
+          }
         }
       }
       else
@@ -510,10 +520,16 @@ internal class PdfIndirectReference : ObjectBase, ICosObject, IListNode, IPdfObj
         // An uncompressed entry is deserialized into this reference at its file offset. The shared
         // reader is then restored to where it was.
         long position = reader.GetPosition();
-        reader.Seek(entry.GetOffset(), SeekOrigin.Begin);
-        IPdfObject self = this;
-        serializer.Deserialize(reader, ref self);
-        reader.Seek(position, SeekOrigin.Begin);
+        try
+        {
+          reader.Seek(entry.GetOffset(), SeekOrigin.Begin);
+          IPdfObject self = this;
+          serializer.Deserialize(reader, ref self);
+        }
+        finally
+        {
+          reader.Seek(position, SeekOrigin.Begin);
+        }
       }
       // After more than ten loads the flag is cleared. needsReload is cleared only when the load
       // finishes without throwing.

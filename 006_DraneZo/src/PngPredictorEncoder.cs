@@ -215,7 +215,7 @@ internal sealed class PngPredictorEncoder
         num = (num + previousRow[index]) / 2;
         // The byte cast keeps the low 8 bits, so negative differences wrap as PNG needs, e.g. 3
         // minus 7 becomes 252.
-        byte result = (byte)(Math.Floor((double)(value - num)) % 256.0);
+        byte result = (byte)((value - num) % 256);
         return result;
     }
 

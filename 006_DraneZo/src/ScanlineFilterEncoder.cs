@@ -208,7 +208,7 @@ internal sealed class ScanlineFilterEncoder {
         int average = leftValue;
         // Integer division rounds down: left 3 and up 4 average to 3.
         average = (average + previousRow[index]) / 2;
-        return (byte)(System.Math.Floor((double)(value - average)) % 256.0);
+        return (byte)((value - average) % 256);
     }
 
     private byte FilterPaeth(int value, int index)

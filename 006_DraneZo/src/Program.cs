@@ -293,7 +293,7 @@ internal sealed class BrushConverter
                 {
                     context.GetGraphics().FillRectangle(textureBrush, 0, 0, expanded.GetWidth(), expanded.GetHeight() / 2);
                     textureBrush.MultiplyTransform(rotation);
-                    context.GetGraphics().FillRectangle(textureBrush, 0, expanded.GetHeight(), expanded.GetWidth(), expanded.GetHeight());
+                    context.GetGraphics().FillRectangle(textureBrush, 0, expanded.GetHeight() / 2, expanded.GetWidth(), expanded.GetHeight());
                 }
                 return expanded;
             }

@@ -253,7 +253,7 @@ internal sealed partial class PresentationDocument : ActionBase, IDisposable
         EnsureNotRemoved();
         // The backup sits next to the target with "_bk" before the extension, e.g. "out/doc.xps"
         // becomes "out/doc_bk.xps". An older backup of that name is replaced.
-        string backupPath = Path.GetDirectoryName(path) + "/" + Path.GetFileNameWithoutExtension(path) + "_bk" + Path.GetExtension(path);
+        string backupPath = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + "_bk" + Path.GetExtension(path));
         bool backedUp = TryBackupFile(path, backupPath);
         // If writing fails, the backup is moved back over the partly written file before the
         // exception propagates. The backup is removed only after a successful save.
@@ -406,7 +406,7 @@ internal sealed partial class PresentationDocument : ActionBase, IDisposable
                 // Images are numbered from 1 across all pages, not per page. Two pages of two
                 // images each give name_1 to name_4. Only the base name of name is used, and
                 // existing files are overwritten.
-                var output = File.Open(string.Format(@"{0}/{1}_{2}.{3}", directory, Path.GetFileNameWithoutExtension(name), (count + 1), suffix), FileMode.Create);
+                var output = File.Open(Path.Combine(directory, string.Format(@"{0}_{1}.{2}", Path.GetFileNameWithoutExtension(name), (count + 1), suffix)), FileMode.Create);
                 try
                 {
                     output.Write(image, 0, image.Length);

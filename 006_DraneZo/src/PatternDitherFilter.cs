@@ -93,9 +93,9 @@ internal sealed class PatternDitherFilter : DitherBase {
         byte[] lumaPlane = planes[0];
         byte[] cbPlane = planes[1];
         byte[] crPlane = planes[2];
-        // Output starts at 0 regardless of targetOffset, and carries on from the pending byte left
+        // Each row starts at targetOffset plus row * targetStride, and carries on from the pending byte left
         // by an earlier call.
-        targetIndex = 0;
+        targetIndex = targetOffset;
         int limit = maxIndex;
         int fallback = FallbackIndex;
         int bitsPerPixel = BitsPerPixel;
@@ -103,6 +103,7 @@ internal sealed class PatternDitherFilter : DitherBase {
         int resetShift = startShift;
         for (row = 0; row < tile.GetHeight(); row++) {
             shift = initialShift;
+            targetIndex = row * targetStride + targetOffset;
             for (column = tile.GetLeft(); column < tile.GetRight(); column++) {
                 byte luma = lumaPlane[sourceIndex];
                 cb = cbPlane[sourceIndex];

@@ -123,9 +123,8 @@ sealed partial class BitPackedIndexEncoder : ColorLookupBase
         byte[] secondPlane = planes[1];
         byte[] thirdPlane = planes[2];
 
-        // Output always starts at index 0 and rows run on without destinationStride, so
-        // destinationOffset is unused here.
-        destinationIndex = 0;
+        // Each row starts at destinationOffset plus row * destinationStride.
+        destinationIndex = destinationOffset;
 
         int maxIndex = bfpa;
         int fallbackIndex = aymd;
@@ -140,6 +139,7 @@ sealed partial class BitPackedIndexEncoder : ColorLookupBase
         for (row = 0; row < bounds.chyd(); row++)
         {
             shift = firstShift;
+            destinationIndex = row * destinationStride + destinationOffset;
 
             for (column = bounds.chyf(); column < bounds.chyj(); column++)
             {

@@ -406,7 +406,7 @@ internal sealed class LutCodec
     }
 
     /// <summary>
-    /// Basic reads three bytes per colour, so the buffer length must be a multiple of three. Gray
+    /// Basic reads three bytes per colour; trailing bytes short of a whole colour are ignored. Gray
     /// repeats one byte into all three channels. Other kinds throw NotSupportedException.
     /// </summary>
     public static ItemSlice CreateFromBytes(int size, BuilderKind colorSpace, byte[] buffer)
@@ -415,7 +415,7 @@ internal sealed class LutCodec
         if (colorSpace == BuilderKind.Basic)
         {
             colors = new ColorValue[buffer.Length / ColorSpaceHelper.dzij(BuilderKind.Basic)];
-            for (int i = 0; i < buffer.Length; i += 3)
+            for (int i = 0; i + 2 < buffer.Length; i += 3)
             {
                 ColorValue color = new ColorValue(buffer[i] & 0xFF, buffer[i + 1] & 0xFF, buffer[i + 2] & 0xFF);
                 colors[i / 3] = color;

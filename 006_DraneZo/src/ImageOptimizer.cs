@@ -231,12 +231,16 @@ internal sealed class ImageOptimizer
 
         // draw new image
         graphImage.DrawImage(bitmap, 0, 0, newWidth, newHeight);
+        graphImage.Dispose();
 
         // Drawing always yields a 32bpp bitmap, so 1bpp sources are converted back to keep their
         // format.
         if (bitmap.PixelFormat == PixelFormat.Format1bppIndexed)
         {
-            newBitmap = ConvertTo1BPP(newBitmap);
+            Bitmap converted = ConvertTo1BPP(newBitmap);
+            if (!ReferenceEquals(converted, newBitmap))
+                newBitmap.Dispose();
+            newBitmap = converted;
         }
 
         return newBitmap;

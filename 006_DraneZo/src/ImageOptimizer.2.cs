@@ -98,9 +98,13 @@ internal sealed class ImageOptimizer
 		Graphics graphics = Graphics.FromImage(bitmap);
 		graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Bicubic;
 		graphics.DrawImage(source, 0f, 0f, width, height);
+		graphics.Dispose();
 		if (source.PixelFormat == PixelFormat.Format1bppIndexed)
 		{
-			bitmap = ImageConverter2.ToMonochrome(bitmap);
+			Bitmap converted = ImageConverter2.ToMonochrome(bitmap);
+			if (!ReferenceEquals(converted, bitmap))
+				bitmap.Dispose();
+			bitmap = converted;
 		}
 
 		return bitmap;

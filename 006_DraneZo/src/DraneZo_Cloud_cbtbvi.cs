@@ -76,11 +76,16 @@ internal struct CubicBezier2
         float step = 0.05f / (End - Start).Length();
         float length = 0.0f;
         float t = step;
-        // Because of the strict bound, the last segment up to t = 1 is usually left out.
+        // Because of the strict bound, the loop stops before t = 1; the last segment up to t = 1
+        // is added after it.
         while (t < 1.0)
         {
             length += (PointAt(t - step) - PointAt(t)).Length();
             t += step;
+        }
+        if (t - step < 1.0f)
+        {
+            length += (PointAt(t - step) - End).Length();
         }
         return length;
     }

@@ -104,9 +104,16 @@ internal struct CubicBezierSegment
 		// chord makes the step infinite, the loop is skipped and the result is 0.
 		float step = 0.05f / delta.Length();
 		float length = 0f;
-		for (float t = step; t < 1f; t += step)
+		float t;
+		for (t = step; t < 1f; t += step)
 		{
 			delta = this.PointAt(t - step) - this.PointAt(t);
+			length += delta.Length();
+		}
+		// The loop stops before t = 1, so the last segment up to End is added here.
+		if (t - step < 1f)
+		{
+			delta = this.PointAt(t - step) - this.End;
 			length += delta.Length();
 		}
 		return (double)length;

@@ -270,11 +270,18 @@ internal static class TextMeasurer
             {
                 num--;
             }
-            WriteInt16(num, writer);
             double fraction = value - Math.Truncate(value);
             fraction *= 65536.0;
-            num = Convert.ToInt32(fraction);
+            int frac = Convert.ToInt32(fraction);
+            // A fraction that rounds to a whole unit (65536, or 0 after a floor) carries into the
+            // integer part.
+            if (frac == 65536 || (frac == 0 && num < Math.Truncate(value)))
+            {
+                num++;
+                frac = 0;
+            }
             WriteInt16(num, writer);
+            WriteInt16(frac, writer);
         }
         finally
         {

@@ -500,9 +500,9 @@ internal partial class PendingOperation : IAsyncResult, IDisposable
 	}
 	public bool Wait(TimeSpan timeout)
 	{
-		// TimeSpan.Milliseconds is only the 0–999 millisecond part, not the total. A 2.5 s timeout
-		// passes 500.
-		return Wait(timeout.Milliseconds, CancellationToken.None);
+		// TimeSpan.TotalMilliseconds is the whole timeout in milliseconds. A 2.5 s timeout
+		// passes 2500.
+		return Wait((int)timeout.TotalMilliseconds, CancellationToken.None);
 	}
 	public bool Wait(int timeout)
 	{
@@ -514,7 +514,7 @@ internal partial class PendingOperation : IAsyncResult, IDisposable
 	}
 	public bool Wait(TimeSpan timeout, CancellationToken token)
 	{
-		return Wait(timeout.Milliseconds, token);
+		return Wait((int)timeout.TotalMilliseconds, token);
 	}
 
 	public bool Wait(int timeout, CancellationToken token)
@@ -852,10 +852,10 @@ internal partial class PendingOperation : IAsyncResult, IDisposable
 		ContinuationList list = current as ContinuationList;
 		if (list == null)
 		{
-			// Clears the single stored continuation. If it was the one to remove, nothing more is
+			// Clears the slot only if it holds the continuation to remove. If so, nothing more is
 			// needed; otherwise another thread may have turned the slot into a list in the
 			// meantime, so it is read again.
-			if (Interlocked.CompareExchange(ref continuationObject, null, continuationObject) == (object)continuation)
+			if (Interlocked.CompareExchange(ref continuationObject, null, continuation) == (object)continuation)
 				return;
 			list = continuationObject as ContinuationList;
 		}

@@ -125,6 +125,7 @@ internal sealed class PdfxConverter : PdfConverter2
             }
         }
 
+        WriteEntries(entries);
         ReportWriter.WriteEndElement();
     }
 
@@ -496,11 +497,11 @@ internal sealed class PdfxConverter : PdfConverter2
         if (SourceDocument.rawDocument.GetMetadata().AsDictionary().ContainsKey(StringDecoder2.GetString(1580230594)))
         {
             WriteReportEntry(
-                StringDecoder2.GetString(1581096212),
+                StringDecoder2.GetString(1580487510),
                 StringDecoder2.GetString(1581096332),
                 null,
                 null,
-                string.Format(StringDecoder2.GetString(1581096321), createDateKey),
+                string.Format(StringDecoder2.GetString(1581096321), StringDecoder2.GetString(1580230594)),
                 true,
                 null);
 
@@ -511,11 +512,11 @@ internal sealed class PdfxConverter : PdfConverter2
         if (SourceDocument.rawDocument.GetMetadata().AsDictionary().ContainsKey(StringDecoder2.GetString(1580446593)))
         {
             WriteReportEntry(
-                StringDecoder2.GetString(1581096212),
+                StringDecoder2.GetString(1580487510),
                 StringDecoder2.GetString(1581096332),
                 null,
                 null,
-                string.Format(StringDecoder2.GetString(1581096321), createDateKey),
+                string.Format(StringDecoder2.GetString(1581096321), StringDecoder2.GetString(1580446593)),
                 true,
                 null);
 
@@ -727,7 +728,7 @@ internal sealed class PdfxConverter : PdfConverter2
         {
             // A profile from the options file replaces the embedded one in the existing intent;
             // the default profile is never embedded into an existing intent.
-            if (!string.IsNullOrEmpty(ConversionOptions.IccProfileFileName))
+            if (iccStream != null)
                 EmbedIccProfile(OutputIntentDict, profile, 4);
 
             if (ConversionOptions.OutputIntent != null)

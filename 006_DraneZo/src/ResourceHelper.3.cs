@@ -162,14 +162,14 @@ internal sealed class ResourceHelper
 			{
 				int repeat = int.Parse(parts[i + 1]);
 				double value = ParseDouble(parts[i + 2]);
-				for (int j = 0; j < repeat && j < count; j++)
+				for (int j = 0; j < repeat && index < count; j++)
 				{
 					values[index] = value;
 					index++;
 				}
 				i += 2;
 			}
-			else
+			else if (index < count)
 			{
 				values[index] = ParseDouble(part);
 				index++;

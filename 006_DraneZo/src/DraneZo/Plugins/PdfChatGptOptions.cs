@@ -87,7 +87,17 @@ namespace DraneZo.Plugins
             Stream[] inputsStreams = new Stream[this.Inputs.Count];
             for (int i = 0; i < this.Inputs.Count; i++)
             {
-                inputsStreams[i] = this.GetInputStream(this.Inputs[i]);
+                try
+                {
+                    inputsStreams[i] = this.GetInputStream(this.Inputs[i]);
+                }
+                catch
+                {
+                    for (int j = 0; j < i; j++)
+                        if (this.Inputs[j].DataType == DataType.File)
+                            inputsStreams[j].Dispose();
+                    throw;
+                }
             }
 
             return inputsStreams;

@@ -946,13 +946,13 @@ internal sealed partial class PdfObjectSerializer : ConverterBase
 
     /// <summary>
     /// Decides whether a separator must come between two items. There is none after a closing
-    /// array, closing dictionary, name or string, and none before a closer (None). Otherwise one is
+    /// array, closing dictionary or string, and none before a closer (None). Otherwise one is
     /// needed before booleans, nulls, numbers and names, and before objects only when the depth is
     /// greater than 0.
     /// </summary>
     public bool RequiresSeparator(PdfObjectKind previous, PdfObjectKind next, int depth)
     {
-        if (previous == PdfObjectKind.Array || previous == PdfObjectKind.Dictionary || previous == PdfObjectKind.Name)
+        if (previous == PdfObjectKind.Array || previous == PdfObjectKind.Dictionary)
         {
             return false;
         }

@@ -252,6 +252,7 @@ internal sealed partial class BezierCurve2 : CurveMath
         half.Control.Y = midY - dy;
         half.End.X = midX;
         half.End.Y = midY;
+        float length = half.MeasureWithin(tolerance);
         half.Start.X = midX;
         half.Start.Y = midY;
         half.Control.X = midX + dx;
@@ -259,7 +260,16 @@ internal sealed partial class BezierCurve2 : CurveMath
         half.End.X = End.X;
         half.End.Y = End.Y;
 
-        return 0f;
+        return length + half.MeasureWithin(tolerance);
+    }
+
+    private float MeasureWithin(float tolerance)
+    {
+        float firstX = Control.X - Start.X;
+        float firstY = Control.Y - Start.Y;
+        float secondX = End.X - Control.X;
+        float secondY = End.Y - Control.Y;
+        return ArcLengthRecursive((float)Math.Sqrt(firstX * firstX + firstY * firstY), (float)Math.Sqrt(secondX * secondX + secondY * secondY), tolerance);
     }
 
     public float Length()

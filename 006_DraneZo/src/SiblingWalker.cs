@@ -114,6 +114,7 @@ internal sealed class SiblingWalker : TreeWalkerBase, INodeIterator2, INodeItera
                     }
                     if (next != null) {
                         iterator.ReferenceNode = next;
+                        iterator.PointerBeforeReferenceNode = true;
                         continue;
                     }
                     iterator.PointerBeforeReferenceNode = false;

@@ -17,7 +17,6 @@ internal sealed class PrimitiveTypeFilter : StyleRuleCollector
         if (pdfStatus == null)
             return true;
 
-        // Throws if the value is not a CssPrimitiveValue.
-        return (pdfStatus as CssPrimitiveValue).PrimitiveType == 3;
+        return pdfStatus is CssPrimitiveValue && ((CssPrimitiveValue)pdfStatus).PrimitiveType == 3;
     }
 }

@@ -255,9 +255,9 @@ internal sealed class PdfaFormatConverter : PdfaConverterBase
 			// 3D and rich-media annotations return true only in Pdf_A4E mode.
 			return ghsj == ConversionMode.Pdf_A4E;
 		}
-		// Any other annotation returns true. A file attachment returns false, except in Pdf_A4F
-		// mode.
-		return !(annotation is FileAttachmentAnnotation) || ghsj == ConversionMode.Pdf_A4F;
+		// A file attachment returns true only in Pdf_A4F mode, and any other annotation returns
+		// false.
+		return annotation is FileAttachmentAnnotation && ghsj == ConversionMode.Pdf_A4F;
 	}
 
 	protected override void EmbedAttachedFile(FileAttachmentAnnotation annotation)

@@ -1844,9 +1844,8 @@ internal partial class PdfHtmlRenderer : NodeVisitor8, ICollectionHolder<SizedIt
         else
         {
             radioField = CreateRadioField(rect, element);
-            // The key for the first group on a page is the label, not GetRadioGroupName, so
-            // overrides of that method apply only from the second element on.
-            var tempDictionary = new Dictionary<string, DraneZo.Forms.RadioButtonField> { { element.GetLabel(), radioField } };
+            // The key for the first group on a page is also taken from GetRadioGroupName.
+            var tempDictionary = new Dictionary<string, DraneZo.Forms.RadioButtonField> { { GetRadioGroupName(element), radioField } };
             radioGroups.Add(CurrentPage.Number, tempDictionary);
         }
 

@@ -168,7 +168,7 @@ internal sealed class CmapFormat4Table : CharEncoder
                     int glyphIndex = idRangeOffsets[segment] / 2 + (code - startCodes[segment]) - (segmentCount - segment);
                     if (glyphIndex >= 0 && glyphIndex < glyphIds.Length)
                     {
-                        return glyphIds[glyphIndex];
+                        return glyphIds[glyphIndex] == 0 ? 0 : (glyphIds[glyphIndex] + idDeltas[segment]) % 65536;
                     }
                 }
                 else
@@ -191,7 +191,7 @@ internal sealed class CmapFormat4Table : CharEncoder
             {
                 return 0;
             }
-            return glyphIds[glyphIndex];
+            return glyphIds[glyphIndex] == 0 ? 0 : glyphIds[glyphIndex] + idDeltas[segment] & 65535;
         }
         // Masking with 65535 gives the same wraparound as the modulo in the public overload.
         return idDeltas[segment] + code & 65535;

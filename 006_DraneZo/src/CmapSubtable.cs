@@ -287,7 +287,7 @@ internal sealed class CmapSubtable : ComponentRecord2
                         int position = (int)((this.idRangeOffsets[i] / 2) + (character - this.startCodes[i]) - (this.segmentCount - i));
                         if (position >= 0 && position < this.glyphIds.Length)
                         {
-                            return this.glyphIds[position];
+                            return this.glyphIds[position] == 0 ? 0u : (uint)((this.glyphIds[position] + this.idDeltas[i]) % 65536);
                         }
                     }
                     else
@@ -369,7 +369,7 @@ internal sealed class CmapSubtable : ComponentRecord2
                     index = (this.idRangeOffsets[i] / 2) + (ch - this.startCodes[i]) - (this.segmentCount - i);
                     if (index >= 0 && index < this.glyphIds.Length)
                     {
-                        index = this.glyphIds[index];
+                        index = this.glyphIds[index] == 0 ? 0 : (this.glyphIds[index] + this.idDeltas[i]) % 65536;
                     }
                     else
                     {

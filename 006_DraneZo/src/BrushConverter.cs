@@ -978,9 +978,9 @@ internal sealed class BrushConverter
 
     /// <summary>
     /// Scales the dash pattern from pen-width units to absolute lengths, with a minimum scale of 1.
-    /// Even entries are dashes and odd ones gaps. When measureInPixels is set, each dash grows by 1
-    /// and each gap shrinks by 1 before scaling, and negative results become 0. Width 2 with
-    /// measureInPixels turns 3 1 into 8 0; width 0.5 without it keeps 3 1.
+    /// Even entries are dashes and odd ones gaps. When measureInPixels is set, each dash shrinks by 1
+    /// and each gap grows by 1 before scaling, and negative results become 0. Width 2 with
+    /// measureInPixels turns 3 1 into 4 4; width 0.5 without it keeps 3 1.
     /// </summary>
     static private void boostPens(PenSettings psa, double[] dash, bool measureInPixels)
     {
@@ -992,7 +992,7 @@ internal sealed class BrushConverter
             {
                 double value = dash[i];
                 if (measureInPixels)
-                    value += 1.0;
+                    value -= 1.0;
                 value *= scale;
                 dash[i] = value < 0 ? 0d : value;
             }
@@ -1000,7 +1000,7 @@ internal sealed class BrushConverter
             {
                 double value = dash[i];
                 if (measureInPixels)
-                    value -= 1.0;
+                    value += 1.0;
                 value *= scale;
                 dash[i] = value < 0 ? 0d : value;
             }
@@ -1063,7 +1063,7 @@ internal sealed class BrushConverter
             resources.GetPathBuilder().MoveTo(psa.GetMiterLimit());
 
         // PDF uses one cap for both line ends and dashes, so the dash cap is applied only when the
-        // line cap is butt. Dashes are lengthened whenever the effective cap is not butt.
+        // line cap is butt. Dashes are shortened whenever the effective cap is not butt.
         if (psa.GetDashStyle() != DashStyle.Solid)
         {
             LineCap3 dashCap = LineCap3.Butt;

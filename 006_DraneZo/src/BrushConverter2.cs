@@ -755,11 +755,11 @@ internal sealed class BrushConverter2
             if (StreamCopier.beps(i))
             {
                 var dash = pattern[i];
-                // With adjustCaps, dashes grow by one unit and gaps shrink by one. Example: width
-                // 2 turns dash 3 into 8 and gap 1 into 0.
+                // With adjustCaps, dashes shrink by one unit and gaps grow by one. Example: width
+                // 2 turns dash 3 into 4 and gap 1 into 4.
                 if (adjustCaps)
                 {
-                    dash += 1.0;
+                    dash -= 1.0;
                 }
 
                 dash *= scale;
@@ -771,7 +771,7 @@ internal sealed class BrushConverter2
                 var gap = pattern[i];
                 if (adjustCaps)
                 {
-                    gap -= 1.0;
+                    gap += 1.0;
                 }
 
                 gap *= scale;

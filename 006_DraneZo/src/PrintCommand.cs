@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 internal sealed class PrintCommand : ValueBase3
@@ -67,8 +68,8 @@ internal sealed class PrintCommand : ValueBase3
 			}
 			else if (char.IsDigit(c) || c == '.')
 			{
-				// Other characters are skipped. A '.' is collected, so "1.5w" reaches int.Parse
-				// and throws FormatException.
+				// Other characters are skipped. A '.' is collected, so "1.5w" is read as 1.5 and
+				// the fraction dropped.
 				stringBuilder.Append(c);
 			}
 		}
@@ -121,17 +122,22 @@ internal sealed class PrintCommand : ValueBase3
 		{
 			if (letter == 'Q' || letter == 'q')
 			{
-				quality = int.Parse(digits.ToString());
+				quality = ParseNumber(digits.ToString());
 			}
 			else if (letter == 'G' || letter == 'g')
 			{
-				gain = int.Parse(digits.ToString());
+				gain = ParseNumber(digits.ToString());
 			}
 			else if (letter == 'W' || letter == 'w')
 			{
-				width = int.Parse(digits.ToString());
+				width = ParseNumber(digits.ToString());
 			}
 		}
+	}
+
+	private static int ParseNumber(string number)
+	{
+		return checked((int)double.Parse(number, NumberStyles.Float, CultureInfo.InvariantCulture));
 	}
 
 	public override string ToString()

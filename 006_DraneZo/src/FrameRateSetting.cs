@@ -49,6 +49,6 @@ internal sealed class FrameRateSetting : NumberFormatterBase
 	public override string ToString()
 	{
 		string text = FormatNumber(code, NumberFormatterBase.TwoDigitFormat);
-		return NumberFormatterBase.DefaultLabel + "xyn".Replace("{0}", text);
+		return NumberFormatterBase.DefaultLabel + "xyn{0}".Replace("{0}", text);
 	}
 }

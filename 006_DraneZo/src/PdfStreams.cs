@@ -151,11 +151,11 @@ internal sealed class FontWriter3 : IDisposable
     /// <returns></returns>
     public int WriteFixed(float n)
     {
-        // The integer part is cast toward zero and the fraction is scaled by 65536; 1.5 writes
-        // 0x0001 then 0x8000. Negative fractions produce a negative low half rather than a borrow
-        // from the integer part.
-        WriteInt16((short)n);
-        WriteInt16((short)((n - (short)n) * 0x10000));//as 65 536
+        // The integer part is rounded down and the fraction is scaled by 65536; 1.5 writes
+        // 0x0001 then 0x8000. Negative values borrow from the integer part, so -1.5 writes
+        // 0xFFFE then 0x8000.
+        WriteInt16((short)Math.Floor(n));
+        WriteUInt16((ushort)((n - Math.Floor(n)) * 0x10000));//as 65 536
         // Returns the four bytes written.
         return 0x4;
     }
@@ -170,8 +170,8 @@ internal sealed class FontWriter3 : IDisposable
         // Scales by 16384 and rounds; 1.5 becomes 24576 (0x6000). Values outside the short range
         // wrap on the cast.
         WriteInt16((short)Math.Round(n * (1 << 14)));
-        // Returns 1 although two bytes are written.
-        return 1;
+        // Returns 2, the number of bytes written.
+        return 2;
     }
     /// <summary>
     /// F26DOT6 (signed 26-bit integer + 6-bit fraction) 
@@ -180,9 +180,9 @@ internal sealed class FontWriter3 : IDisposable
     /// <returns></returns>
     public int WriteF26Dot6(double n)
     {
-        // Scales by 64 and rounds; 2.25 becomes 144. Returns 1 although four bytes are written.
+        // Scales by 64 and rounds; 2.25 becomes 144. Returns 4, the number of bytes written.
         WriteInt32((int)Math.Round(n * (1 << 6)));
-        return 1;
+        return 4;
     }
     /// <summary>
     /// Number of seconds since 12:00 midnight, January 1, 1904. 

@@ -146,8 +146,8 @@ internal sealed class BinaryStreamWriter : IDisposable
     {
         // 16.16 value: the integer part, then the fraction times 65536. Example: 1.5 gives 0x0001
         // then 0x8000.
-        WriteInt16((short)value);
-        WriteInt16((short)((value - (short)value) * 65536f));
+        WriteInt16((short)Math.Floor(value));
+        WriteUInt16((ushort)((value - Math.Floor(value)) * 65536d));
         return 4;
     }
 
@@ -155,14 +155,14 @@ internal sealed class BinaryStreamWriter : IDisposable
     {
         // 2.14 value: 1.0 becomes 16384 (0x4000). Math.Round rounds halves to even.
         WriteInt16((short)Math.Round(value * 16384d));
-        return 1;
+        return 2;
     }
 
     public int WriteF26Dot6(double value)
     {
         // 26.6 value: 2.5 becomes 160.
         WriteInt32((int)Math.Round(value * 64d));
-        return 1;
+        return 4;
     }
 
     internal int WriteMacDate(DateTime value)

@@ -60,8 +60,8 @@ internal sealed class BinaryPrimitiveWriter
 	/// </summary>
 	public int WriteFixed(float value)
 	{
-		WriteInt16((short)value);
-		WriteInt16((short)((value - (short)value) * 65536f));
+		WriteInt16((short)Math.Floor(value));
+		WriteInt16((int)((value - Math.Floor(value)) * 65536d));
 		return 4;
 	}
 

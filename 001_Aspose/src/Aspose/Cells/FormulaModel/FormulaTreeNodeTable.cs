@@ -699,7 +699,10 @@ namespace Aspose.Cells.FormulaModel
 
 				if (mFirstCol != null)
 				{
-					mFirstCol.ToString(cs, relInfo, res);
+					if (cs != null && (mRowType & 16) != 0 && cs[mFirstCol.StartIndex] == '@')
+						res.Append(mFirstCol.GetContent(cs, 1));
+					else
+						mFirstCol.ToString(cs, relInfo, res);
 					if (mLastCol != null)
 					{
 						res.Append("]:[");

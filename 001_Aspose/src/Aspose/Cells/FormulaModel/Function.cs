@@ -360,9 +360,9 @@ namespace Aspose.Cells.FormulaModel
                 // instance as a lookup of its index.
                 return GetFunction((int)(FunctionIndex)obj);
             }
-            // ToUpper follows the current culture's casing rules, while the registered keys are
-            // plain capitals, digits and dots.
-            string nameUpper = RemovePrefix(name).ToUpper();
+            // ToUpperInvariant ignores the current culture's casing rules, matching the registered
+            // keys, which are plain capitals, digits and dots.
+            string nameUpper = RemovePrefix(name).ToUpperInvariant();
             // If stripping and upper-casing change nothing, this key has already missed, so the
             // second lookup is skipped.
             if (nameUpper != name)
@@ -1428,7 +1428,7 @@ namespace Aspose.Cells.FormulaModel
                 case FunctionIndex.CUSTOM_UNDO:
                     return new Function("CUSTOM.UNDO", "0-255-V-V-V");
                 case FunctionIndex.CUSTOM_REPEAT:
-                    return new Function("CUSTOM.REPREAT", "0-255-V-V-V");
+                    return new Function("CUSTOM.REPEAT", "0-255-V-V-V");
                 case FunctionIndex.FORMULA_CONVERT:
                     return new Function("FORMULA.CONVERT", "2-255-V-V-V");
                 case FunctionIndex.GET_LINK_INFO:

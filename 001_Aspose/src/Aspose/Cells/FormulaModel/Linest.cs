@@ -17,7 +17,7 @@ namespace Aspose.Cells.FormulaModel
 		{
 			if (X.Length > Y.Length)
 			{
-                Linest selected = new Linest(Y, X);
+                Linest selected = new LinestSelector(Y, X).Select();
                 return selected;
 			}
 			else
@@ -75,13 +75,13 @@ namespace Aspose.Cells.FormulaModel
 			// row order of X.
 			double[][] x_mat = CalcMatrix.MMult(CalcMatrix.MInverse(QR.GetR()),QR.GetTransposeQ());
 			// calc x_mat * y_mat
-			m_Coef = new double[x_mat.Length];
 			if (x_mat == null)
 			{
 				m_Err = Double.MaxValue;
 			}
 			else
 			{
+				m_Coef = new double[x_mat.Length];
 				for (int i = 0; i < x_mat.Length; i++) 
 				{
 					double[] x1 = x_mat[i];

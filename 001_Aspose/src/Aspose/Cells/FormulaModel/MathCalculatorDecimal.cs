@@ -130,7 +130,7 @@ namespace Aspose.Cells.FormulaModel
             if (v1 > POSITIVE_MIN && v1 < POSITIVE_MAX && v2 > POSITIVE_MIN && v2 < POSITIVE_MAX)
             {
                 double v = v1 * v2;
-                if (v < POSITIVE_MAX && v > NEGATIVE_MIN)
+                if (v < POSITIVE_MAX && v > POSITIVE_MIN)
                 {
                     return (double)((decimal)v1 * (decimal)v2);
                 }
@@ -148,7 +148,7 @@ namespace Aspose.Cells.FormulaModel
             if (v1 > POSITIVE_MIN && v1 < POSITIVE_MAX && v2 > POSITIVE_MIN && v2 < POSITIVE_MAX)
             {
                 double v = v1 / v2;
-                if (v < POSITIVE_MAX && v > NEGATIVE_MIN)
+                if (v < POSITIVE_MAX && v > POSITIVE_MIN)
                 {
                     return (double)((decimal)v1 / (decimal)v2);
                 }

@@ -228,7 +228,7 @@ namespace Aspose.Cells.FormulaModel
 				}
 			}
 			this._result = xOld;
-			return nMaxIt > k;
+			return flag != 0;
 		}
 		public bool GetRootPq(double x, double eps)
 		{
@@ -310,12 +310,13 @@ namespace Aspose.Cells.FormulaModel
 					{
 						iter = 10;
 						iN = 0;
+						iflag = 1;
 					}
 				}
 				xx = arg;
 			}
 			this._result = arg;
-			return 10 > i;
+			return iflag != 0;
 		}
 		public double RootChord(double x, double x0, double x1, int nMaxIt, double eps)
 		{
@@ -434,7 +435,7 @@ namespace Aspose.Cells.FormulaModel
 			{
 				return false;
 			}
-			for (int i = 0; i < nNumRoots; i++)
+			for (int i = 0; i < numRoots; i++)
 			{
 				// Each root is refined by the secant method between points 0.5 either side,
 				// clamped to the search range.

@@ -460,7 +460,7 @@ namespace Aspose.Cells.FormulaModel
 			gamma = Math.Pow(x + 5.5, x + .5) * gamma / Math.Exp(x + 5.5);
 
 			if (bReflect)
-				gamma = Math.PI * x / Math.Sin(Math.PI * x);
+				gamma = Math.PI * x / (gamma * Math.Sin(Math.PI * x));
 
 			return gamma;
 		}

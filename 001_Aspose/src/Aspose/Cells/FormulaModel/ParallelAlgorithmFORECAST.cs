@@ -62,9 +62,9 @@ namespace Aspose.Cells.FormulaModel
 	        value1 *= count;
 		    _sumy += value1;
 		    _xy += value1 * value2;
+			_x2 += value2 * value2 * count;
 		    value2 *= count;
 			_sumx += value2;
-			_x2 += value2 * value2;
 			return null;
 		}
 

@@ -784,13 +784,13 @@ internal class RangeDataWrapperArray1D : RangeDataWrapperAbstract
 			{
 				if (_arr.ToCalcNode(i).GetSingleValue(relInfo).IsErrorNode)
 				{
-					return i;
+					return i - _offsetInArr;
 				}
 			}
 		}
 		else if (_arr.DataType == FormulaArrayDataType.Unique && _arr.ToCalcNode(0).GetSingleValue(relInfo).IsErrorNode)
 		{
-			return _minEnumerableIndex;
+			return _minEnumerableIndex - _offsetInArr;
 		}
 		// Trailing defaults start right after the last stored item.
 		if (flag && _maxEnumerableIndex - _offsetInArr + 1 < _totalCount && _defaultValue.GetSingleValue(relInfo).IsErrorNode)
@@ -847,6 +847,7 @@ internal class RangeDataWrapperArray1D : RangeDataWrapperAbstract
 		// The window lies wholly outside the array: it starts past the end or ends before index 0.
 		if (_offsetInArr >= _arr.Length || _offsetInArr <= -_totalCount)
 		{
+			_value = _defaultValue;
 			InitEmptyEdge();
 			return;
 		}

@@ -434,10 +434,11 @@ namespace Aspose.Cells.FormulaModel
                 return new RangeDataWrapperEmpty(this._defaultValue, refMode, baseType, 1, colCount);
             }
 
-            // The copy shares _arr and _subBases and keeps the source's bounds, which are absolute
-            // _arr rows; only the offset and the count change.
+            // The copy shares _arr and _subBases; its bounds, which are absolute _arr rows, are
+            // recomputed for the new offset and count.
             RangeDataWrapperArray1DFrom2D copy = new RangeDataWrapperArray1DFrom2D(this, this._options, colCount);
             copy._offsetInArrRow = colOffset;
+            copy.InitForOffset();
             copy.Update(refMode, baseType);
             return copy;
         }
@@ -483,6 +484,7 @@ namespace Aspose.Cells.FormulaModel
                 }
                 RangeDataWrapperArray1DFrom2D copy = new RangeDataWrapperArray1DFrom2D(this, this._options, rowCount);
                 copy._offsetInArrRow = rowOffset;
+                copy.InitForOffset();
                 copy.Update(refMode, baseType);
                 return copy;
             }
@@ -534,6 +536,7 @@ namespace Aspose.Cells.FormulaModel
             // The copy may switch orientation; the data order stays the same.
             copy.SetFlag(RangeDataWrapperArray1DFrom2D.MASK_VERTICAL, vertical);
             copy._offsetInArrRow = dataOffset;
+            copy.InitForOffset();
             copy.Update(refMode, baseType);
             return copy;
         }
@@ -1106,6 +1109,7 @@ namespace Aspose.Cells.FormulaModel
             this._options |= RangeDataWrapperArray1DFrom2D.MASK_EMPTY | RangeDataWrapperArray1DFrom2D.MASK_EDGEINITED;
             this._minEnumerableIndex = -1;
             this._maxEnumerableIndex = -1;
+            this._value = this._defaultValue;
         }
 
         /// <summary>

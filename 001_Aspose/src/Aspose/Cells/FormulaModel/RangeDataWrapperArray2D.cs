@@ -764,12 +764,13 @@ namespace Aspose.Cells.FormulaModel
                 return new RangeDataWrapperEmpty(this._defaultValue, refMode, baseType, rowCount, colCount);
             }
 
-            // The copy keeps this wrapper's enumerable bounds and iterator state. Only the two
-            // offsets are replaced.
+            // The copy takes the two new offsets, and its enumerable bounds and iterator state are
+            // then rebuilt for them.
             RangeDataWrapperArray2D result = new RangeDataWrapperArray2D(this, this._options, rowCount, colCount);
             result.Update(refMode, baseType);
             result._offsetInArrRow = rowOffset;
             result._offsetInArrCol = colOffset;
+            result.InitForOffset();
             return result;
         }
 
@@ -1464,7 +1465,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         if ((this._defaultValue.GetSingleValue(relInfo)).IsErrorNode)
                         {
-                            return (j - this._offsetInArrRow) * this._rowCount;
+                            return (j - this._offsetInArrRow) * this._colCount;
                         }
 
                         defaultChecked = false;
@@ -1546,7 +1547,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         if ((this._defaultValue.GetSingleValue(relInfo)).IsErrorNode)
                         {
-                            return (j - this._offsetInArrRow) * this._rowCount;
+                            return (j - this._offsetInArrRow) * this._colCount + System.Math.Max(0, lenRow - offset);
                         }
 
                         defaultChecked = false;
@@ -1557,7 +1558,7 @@ namespace Aspose.Cells.FormulaModel
             if (defaultChecked && this._maxEnumerableRow - this._offsetInArrRow + 1 < this._rowCount &&
                 this._defaultValue.GetSingleValue(relInfo).IsErrorNode)
             {
-                return (this._maxEnumerableRow - this._offsetInArrRow) * this._colCount;
+                return (this._maxEnumerableRow - this._offsetInArrRow + 1) * this._colCount;
             }
 
             return -1;
@@ -1608,6 +1609,7 @@ namespace Aspose.Cells.FormulaModel
                         break;
                     }
 
+                    ++this._startOfRow;
                     ++this._minEnumerableCol;
                     if (this._minEnumerableCol > this._maxEnumerableCol)
                     {
@@ -1747,6 +1749,7 @@ namespace Aspose.Cells.FormulaModel
                         if (j == i)
                         {
                             edge[1] = colMin;
+                            edge[2] = edge[0];
                             edge[3] = colMax;
                             return true;
                         }

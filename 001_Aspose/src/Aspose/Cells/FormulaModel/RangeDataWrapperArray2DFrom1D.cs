@@ -478,6 +478,7 @@ namespace Aspose.Cells.FormulaModel
                 // The data column is re-expressed relative to the sub-range's first column. The
                 // check above keeps it inside the sub-range.
                 rdw._indexD2 = _indexD2 - colOffset;
+                rdw.InitForOffset();
                 rdw.Update(refMode, baseType);
                 return rdw;
             }
@@ -497,6 +498,7 @@ namespace Aspose.Cells.FormulaModel
             rdw = new RangeDataWrapperArray2DFrom1D(this, _options, colCount, rowCount);
             rdw._offsetInArr = colOffset;
             rdw._indexD2 = _indexD2 - rowOffset;
+            rdw.InitForOffset();
             rdw.Update(refMode, baseType);
             return rdw;        
         }
@@ -930,7 +932,7 @@ namespace Aspose.Cells.FormulaModel
                 // end.
                 if (this._indexD2 < this._countD2 - 1 || this._arr.Length - this._offsetInArr < this._totalCount)
                 {
-                    int endIndex = fillIndex + (this._countD2 - this._indexD2) * this._totalCount - this._arr.Length + this._offsetInArr;
+                    int endIndex = this._countD2 * this._totalCount;
                     PalArrayUtil.Fill(arrValue, fillIndex, endIndex, defaultDouble);
                     return new FormulaCalcNodeDouble(endIndex);
                 }
@@ -1057,10 +1059,13 @@ namespace Aspose.Cells.FormulaModel
             }
             // ShrinkArray is turned off so the data row keeps its column positions. It is restored
             // afterwards because opts belongs to the caller.
+            RangeDataWrapperArray2DFrom1D rowData = new RangeDataWrapperArray2DFrom1D(this, _options, _totalCount, 1);
+            rowData._indexD2 = 0;
+            rowData.InitForOffset();
             if (opts.ShrinkArray)
             {
                 opts.ShrinkArray = false;
-                IFormulaCalcNode re = ToDoubleArray(arrValue[_indexD2], relInfo, opts);
+                IFormulaCalcNode re = rowData.ToDoubleArray(arrValue[_indexD2], relInfo, opts);
                 opts.ShrinkArray = true;
                 if (re.IsErrorNode)
                 {
@@ -1069,7 +1074,7 @@ namespace Aspose.Cells.FormulaModel
             }
             else
             {
-                IFormulaCalcNode re = ToDoubleArray(arrValue[_indexD2], relInfo, opts);
+                IFormulaCalcNode re = rowData.ToDoubleArray(arrValue[_indexD2], relInfo, opts);
                 if (re.IsErrorNode)
                 {
                     return (FormulaNodeError)re;
@@ -1175,10 +1180,14 @@ namespace Aspose.Cells.FormulaModel
                 }
                 return null;
             }
+            RangeDataWrapperArray2DFrom1D rowData = new RangeDataWrapperArray2DFrom1D(this, _options, _totalCount, 1);
+            rowData._indexD2 = 0;
+            rowData.InitForOffset();
+            rowData.ResetIterator();
             if (opts.ShrinkArray)
             {
                 opts.ShrinkArray = false;
-                IFormulaCalcNode re1 = ToDoubleArray(arrValue[_indexD2], relInfo, opts);
+                IFormulaCalcNode re1 = rowData.ToDoubleArray(arrValue[_indexD2], relInfo, opts);
                 opts.ShrinkArray = true;
                 if (re1.IsErrorNode)
                 {
@@ -1187,7 +1196,7 @@ namespace Aspose.Cells.FormulaModel
             }
             else
             {
-                IFormulaCalcNode re1 = ToDoubleArray(arrValue[_indexD2], relInfo, opts);
+                IFormulaCalcNode re1 = rowData.ToDoubleArray(arrValue[_indexD2], relInfo, opts);
                 if (re1.IsErrorNode)
                 {
                     return (FormulaNodeError)re1;
@@ -1266,8 +1275,9 @@ namespace Aspose.Cells.FormulaModel
         private void InitForOffset()
         {                   
             _cursor = _offsetInArr - 1;
-            if (_indexD2 < 0 || _indexD2 >= _countD2 || _offsetInArr >= _totalCount || _offsetInArr <= -_totalCount)//越界空行列
+            if (_indexD2 < 0 || _indexD2 >= _countD2 || _offsetInArr >= _arr.Length || _offsetInArr <= -_totalCount)//越界空行列
             {
+                this._value = _defaultValue;
                 InitEmptyEdge();
                 return;
             }                       

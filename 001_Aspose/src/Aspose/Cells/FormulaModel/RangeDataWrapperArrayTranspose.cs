@@ -68,6 +68,7 @@ namespace Aspose.Cells.FormulaModel
             _minEnumerableRow = source._minEnumerableRow;
             _maxEnumerableRow = source._maxEnumerableRow;
             _columnIndex = source._columnIndex;
+            _arrColBase = source._arrColBase;
             _value = source._value;
         }
 
@@ -315,7 +316,7 @@ namespace Aspose.Cells.FormulaModel
             {
                 return false;
             }
-            return MoveTo(dataIndex % _colCount, dataIndex / _colCount);
+            return MoveTo(dataIndex / _colCount, dataIndex % _colCount);
         }
 
         /// <summary>
@@ -671,14 +672,14 @@ namespace Aspose.Cells.FormulaModel
                 var arr = _arr[_minEnumerableCol];
                 for (; _minEnumerableRow <= _maxEnumerableRow; _minEnumerableRow++)
                 {
-                    if (!arr.EqualsValue(_minEnumerableRow, _defaultValue))
+                    if (!arr.EqualsValue(_minEnumerableRow + _arrColBase, _defaultValue))
                     {
                         _options |= MASK_EDGEINITED;
                         if (_minEnumerableRow < _maxEnumerableRow)
                         {
                             for (; _maxEnumerableRow >= _minEnumerableRow; _maxEnumerableRow--)
                             {
-                                if (!arr.EqualsValue(_maxEnumerableRow, _defaultValue))
+                                if (!arr.EqualsValue(_maxEnumerableRow + _arrColBase, _defaultValue))
                                 {
                                     return;
                                 }
@@ -921,7 +922,7 @@ namespace Aspose.Cells.FormulaModel
                             Math.Min(offseted + _rowCount, (skipEnumerableCount > col ? enumerableCount + 1 : enumerableCount) + offseted) > offseted &&
                             arr.ToCalcNode(0).GetSingleValue(relInfo).IsErrorNode)
                         {
-                            enumerableCount = -offseted;
+                            enumerableCount = 0;
                             skipEnumerableCount = col;
                         }
                     }
@@ -951,7 +952,7 @@ namespace Aspose.Cells.FormulaModel
                             Math.Min(arr.Length, (skipEnumerableCount > col ? enumerableCount + 1 : enumerableCount) + offseted) > offseted &&
                             arr.ToCalcNode(0).GetSingleValue(relInfo).IsErrorNode)
                         {
-                            enumerableCount = -offseted;
+                            enumerableCount = 0;
                             skipEnumerableCount = col;
                         }
                     }
@@ -983,7 +984,7 @@ namespace Aspose.Cells.FormulaModel
             }
 
             // enumerableCount is left at _rowCount when no error was found, which yields -1.
-            return enumerableCount < _rowCount ? enumerableCount * _colCount + skipEnumerableCount : -1;
+            return enumerableCount < _rowCount ? enumerableCount * _colCount + skipEnumerableCount - _offsetInArrRow : -1;
         }
         
         #endregion

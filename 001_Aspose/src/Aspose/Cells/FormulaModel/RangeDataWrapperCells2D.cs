@@ -23,10 +23,11 @@ namespace Aspose.Cells.FormulaModel
     IPositionEnumerator _enumCell;
     AbstractRow _rowData;
     /// <summary>
-    /// This one buffer is handed to every ToCellData call made by this instance. Reads do not
-    /// allocate a new one.
+    /// This one buffer is handed to every ToCellData call made by this instance except GetValue,
+    /// which uses _valueBuffer. Reads do not allocate a new one.
     /// </summary>
     readonly CellData _dataBuffer = new CellData();
+    readonly CellData _valueBuffer = new CellData();
     /// <summary>
     /// All four edges are -1 until computed. Once computed they are relative to the start. An empty
     /// range leaves all four at -1.
@@ -136,7 +137,7 @@ namespace Aspose.Cells.FormulaModel
       return _accessor.ToCellData(_startRow + row, _dataBuffer, 4);
     }
     /// <summary>
-    /// Reads through the buffer but leaves the cursor's _data and _value alone. Missing cells and
+    /// Reads through its own buffer and leaves the cursor's _data and _value alone. Missing cells and
     /// cells outside the edges give the Null node.
     /// </summary>
     public override IFormulaCalcNode GetValue(int row, int column)
@@ -148,8 +149,8 @@ namespace Aspose.Cells.FormulaModel
           return FormulaCalcNodeNull.Instance;
         }
       }
-      _dataBuffer.Column = (short)(_startColumn + column);
-      CellData data = _accessor.ToCellData(_startRow + row, _dataBuffer, 4);
+      _valueBuffer.Column = (short)(_startColumn + column);
+      CellData data = _accessor.ToCellData(_startRow + row, _valueBuffer, 4);
       if (data == null)
       {
         return FormulaCalcNodeNull.Instance;
@@ -265,6 +266,10 @@ namespace Aspose.Cells.FormulaModel
           return false;
         }
         _rowData = _enumRow.CurrentRowData;
+        if (_rowData.RowIndex != row + _startRow)
+        {
+          col = (_options & MASK_EDGEINITED) != 0 ? _minEnumerableCol + _startColumn : _startColumn;
+        }
         // Column scan runs from the target column to the right edge, or to the end column when
         // edges are unknown.
         _enumCell = _rowData.GetPositionEnumeratorBetweenId(col, (_options & MASK_EDGEINITED) != 0 ? _maxEnumerableCol + _startColumn : _endColumn, false);
@@ -587,6 +592,10 @@ namespace Aspose.Cells.FormulaModel
       int[] rangeResult = new int[2]{-1, -1};
       int rawPos;
       RowEnumerator rowEnum = _accessor.GetRowEnumerator(_startRow, _endRow, false);
+      if (rowEnum == null)
+      {
+        return;
+      }
       IPositionEnumerator cellEnum = null;
       // Starts one past the end column, so the first non-null cell found always lowers it.
       _minEnumerableCol = _endColumn + 1;

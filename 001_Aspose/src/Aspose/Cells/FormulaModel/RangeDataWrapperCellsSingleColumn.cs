@@ -119,9 +119,17 @@ namespace Aspose.Cells.FormulaModel
             _accessor = source._accessor;
             _dataBuffer.Column = source._dataBuffer.Column;
             _rowIndex = source._rowIndex;
-            // Edges are carried over only when the flags mark them as measured. Otherwise they
-            // stay -1, and InitEdge measures them on first use.
-            if ((options & MASK_EDGEINITED) != 0)
+            // Edges are carried over only when the flags mark them as measured and the filled span
+            // lies within the new range. Otherwise they stay -1, and InitEdge measures them on
+            // first use.
+            if ((options & MASK_EDGEINITED) != 0 && source._maxEnumerableRow > -1
+                && (startRow > source._minEnumerableRow || source._maxEnumerableRow > endRow))
+            {
+                _options &= ~MASK_EDGEINITED;
+                _data = null;
+                _value = null;
+            }
+            if ((_options & MASK_EDGEINITED) != 0)
             {
                 _minEnumerableRow = source._minEnumerableRow;
                 _maxEnumerableRow = source._maxEnumerableRow;
@@ -203,7 +211,7 @@ namespace Aspose.Cells.FormulaModel
         /// </summary>
         public override int DataCount
         {
-            get { return RowCount; }
+            get { return _endRow - _startRow + 1; }
         }
 
         /// <summary>
@@ -359,7 +367,9 @@ namespace Aspose.Cells.FormulaModel
             if ((_options & MASK_EDGEINITED) != 0)
             {
                 // 性能优化
-                if (dataIndex > _maxEnumerableRow)
+                if ((_options & MASK_REVERSED) != 0
+                        ? dataIndex < _minEnumerableRow || _maxEnumerableRow < 0
+                        : dataIndex > _maxEnumerableRow)
                 {
                     return false;
                 }
@@ -370,10 +380,14 @@ namespace Aspose.Cells.FormulaModel
                     _rowIndex = -1;
                     return true;
                 }
-                else if (dataIndex < _minEnumerableRow)
+                else if ((_options & MASK_REVERSED) != 0 ? dataIndex > _maxEnumerableRow : dataIndex < _minEnumerableRow)
                 {
                     // A target before the first filled row starts at the first filled row instead.
-                    dataIndex = _minEnumerableRow;
+                    dataIndex = (_options & MASK_REVERSED) != 0 ? _maxEnumerableRow : _minEnumerableRow;
+                }
+                if (_enumRow == null)
+                {
+                    _enumRow = _accessor.GetRowEnumerator(_minEnumerableRow, _maxEnumerableRow, (_options & MASK_REVERSED) != 0);
                 }
             }
             else if (_enumRow == null)
@@ -632,7 +646,7 @@ namespace Aspose.Cells.FormulaModel
             if (_maxEnumerableRow < 0)
             {
                 // 整个区域是空的
-                return new RangeDataWrapperEmpty(FormulaCalcNodeNull.Instance, RefMode, BaseType, RowCount, 1);
+                return new RangeDataWrapperEmpty(FormulaCalcNodeNull.Instance, RefMode, BaseType, RowCount, ColumnCount);
             }
 
             bool containsFormula = false;
@@ -876,6 +890,10 @@ namespace Aspose.Cells.FormulaModel
             {
                 enumRow = _enumRow;
                 enumRow.Reset();
+            }
+            if (enumRow == null)
+            {
+                return;
             }
             while (enumRow.MoveNext())
             {

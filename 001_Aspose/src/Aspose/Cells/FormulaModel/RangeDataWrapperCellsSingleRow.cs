@@ -121,14 +121,18 @@ namespace Aspose.Cells.FormulaModel
 						{
 							IPositionEnumerator positionEnumeratorBetween2 = rowData.GetPositionEnumeratorBetween(num, _rawPos, _endColumn, pos[1], alwaysJumpEmpty: true);
 							positionEnumeratorBetween2.MoveNext();
+							num2 = num;
 							while (true)
 							{
 								_rawPos = positionEnumeratorBetween2.MoveNext();
+								if (_rawPos < 0)
+								{
+									break;
+								}
 								if (rowData.GetTypeByPosition(_rawPos) != 0)
 								{
 									num2 = rowData.GetIdByPosition(_rawPos);
 									pos[1] = _rawPos;
-									break;
 								}
 							}
 							// _rawPos is set back to the first defined cell because later lookups

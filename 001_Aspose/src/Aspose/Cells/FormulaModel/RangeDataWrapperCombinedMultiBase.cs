@@ -375,6 +375,10 @@ namespace Aspose.Cells.FormulaModel
 				{
 					edge[3] = num4;
 				}
+				num = edge[0];
+				num2 = edge[1];
+				num3 = edge[2];
+				num4 = edge[3];
 			}
 			return true;
 		}
@@ -395,6 +399,8 @@ namespace Aspose.Cells.FormulaModel
 				{
 					edge[1] = num2;
 				}
+				num = edge[0];
+				num2 = edge[1];
 			}
 			return true;
 		}
@@ -439,7 +445,7 @@ namespace Aspose.Cells.FormulaModel
 						return false;
 					}
 				}
-				return false;
+				return true;
 			}
 			set
 			{

@@ -149,7 +149,7 @@ namespace Aspose.Cells.FormulaModel
                     _rowCount, _colCount, this.ContainsVariableItem);
             }
             RangeDataWrapperCombinedMultiDiffDim copy = new RangeDataWrapperCombinedMultiDiffDim(
-                this, GetClonedWrappers(this._relInfo), _rowCount, _colCount, _endOf2D, _endOf1R);
+                this, GetClonedWrappers(relInfo), _rowCount, _colCount, _endOf2D, _endOf1R);
             // Known edges are handed over so the copy need not scan its sources again. When they
             // are not yet known, the copy computes them on first use of an edge property.
             if ((_options & MASK_EDGEINITED) != 0)
@@ -349,7 +349,7 @@ namespace Aspose.Cells.FormulaModel
             // from the target column onward. Because single rows repeat on every row, the next row
             // is taken instead. Candidates further down lose their matches, and ReCheckSingleRow
             // finds the first column on that row from the single rows.
-            if ((_rowIndex > row) && (_endOf1R > _endOf2D))
+            if ((_rowIndex > row) && (row + 1 < _rowCount) && (_endOf1R > _endOf2D))
             {
                 // Candidates that already sit on row + 1 keep their match flags. Anything further
                 // down is cleared and the column starts again from the sentinel.
@@ -779,7 +779,7 @@ namespace Aspose.Cells.FormulaModel
             }
             // Same fallback as in MoveTo: with single rows present, the next row always gives a
             // position.
-            if ((this._rowIndex > rowIndex) && (this._endOf1R > this._endOf2D))
+            if ((this._rowIndex > rowIndex) && (rowIndex + 1 < this._rowCount) && (this._endOf1R > this._endOf2D))
             {
                 if (this._rowIndex > rowIndex + 1)
                 {

@@ -520,7 +520,14 @@ namespace Aspose.Cells.FormulaModel
         /// </summary>
         public override int MinEnumerableDataIndex
         {
-            get { return _minEnumerableIndex; }
+            get
+            {
+                if ((_options & MASK_EDGEINITED) == 0)
+                {
+                    this.InitEdge();
+                }
+                return _minEnumerableIndex;
+            }
         }
 
         /// <summary>
@@ -528,7 +535,14 @@ namespace Aspose.Cells.FormulaModel
         /// </summary>
         public override int MaxEnumerableDataIndex
         {
-            get { return _maxEnumerableIndex; }
+            get
+            {
+                if ((_options & MASK_EDGEINITED) == 0)
+                {
+                    this.InitEdge();
+                }
+                return _maxEnumerableIndex;
+            }
         }
         #endregion
 

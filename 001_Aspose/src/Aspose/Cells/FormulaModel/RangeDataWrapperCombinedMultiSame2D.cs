@@ -243,12 +243,20 @@ namespace Aspose.Cells.FormulaModel
                     {
                         _next[i] = false;
                         _match[i] = false;
+                        if (_firstMatched == i)
+                        {
+                            _firstMatched++;
+                        }
                         continue;
                     }
                 }
                 else if (!_next[i])
                 {
                     _match[i] = false;
+                    if (_firstMatched == i)
+                    {
+                        _firstMatched++;
+                    }
                     continue;
                 }
                 int diff = wrapper.RowIndex - minRow;
@@ -257,6 +265,7 @@ namespace Aspose.Cells.FormulaModel
                     diff = wrapper.ColumnIndex - minCol;
                     if (diff == 0)
                     {
+                        _match[i] = true;
                         continue;
                     }
                 }
@@ -266,6 +275,7 @@ namespace Aspose.Cells.FormulaModel
                 }
                 else
                 {
+                    _match[i] = true;
                     minRow = wrapper.RowIndex;
                     minCol = wrapper.ColumnIndex;
                     if (_firstMatched < i)

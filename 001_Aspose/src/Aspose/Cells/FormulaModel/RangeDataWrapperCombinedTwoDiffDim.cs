@@ -772,7 +772,7 @@ namespace Aspose.Cells.FormulaModel
 				RangeDataWrapperFilterSingleColumn rangeDataWrapperFilterSingleColumn = new RangeDataWrapperFilterSingleColumn(refMode, baseType, this, column);
 				return rangeDataWrapperFilterSingleColumn.To1D(rowOffset, rowCount, true, refMode, baseType);
 			}
-			return new RangeDataWrapperCombinedTwoSameDim(base.RefMode, base.BaseType, this._wrapper1.GetSingleColumn(column, rowOffset, rowCount), this._wrapper2.GetSingleColumn(column, rowOffset, rowCount), this._algorithm, this._relInfo);
+			return new RangeDataWrapperCombinedTwoSameDim(refMode, baseType, this._wrapper1.GetSingleColumn(column, rowOffset, rowCount), this._wrapper2.GetSingleColumn(column, rowOffset, rowCount), this._algorithm, this._relInfo);
 		}
 
 		public override IRangeDataWrapperFormulaNode GetCachedWrapper(FormulaCalcRelInfo relInfo)
@@ -977,7 +977,7 @@ namespace Aspose.Cells.FormulaModel
 				{
 					if (this._wrapper1.MaxEnumerableRowIndex < 0)
 					{
-						return this._wrapper2.MinEnumerableColumnIndex;
+						return this._wrapper2.MaxEnumerableColumnIndex;
 					}
 					return this._colCount - 1;
 				}
@@ -987,7 +987,7 @@ namespace Aspose.Cells.FormulaModel
 					{
 						if (this._wrapper2.MaxEnumerableRowIndex < 0)
 						{
-							return this._wrapper1.MinEnumerableColumnIndex;
+							return this._wrapper1.MaxEnumerableColumnIndex;
 						}
 						return this._colCount - 1;
 					}

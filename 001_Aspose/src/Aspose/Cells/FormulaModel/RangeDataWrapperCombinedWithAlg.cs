@@ -299,7 +299,7 @@ namespace Aspose.Cells.FormulaModel
         public override void Shift(FormulaCalcRelInfo relInfo)
         {
             base.Shift(relInfo);
-            _algorithm.Shift(_relInfo);
+            _algorithm.Shift(relInfo);
         }
 
         public override bool CacheItemPreference

@@ -51,8 +51,8 @@ namespace Aspose.Cells.FormulaModel
             _rowCount = wrappers[0].RowCount;
 
             // _colEnds holds the exclusive end column of each block in the combined layout. For
-            // example, widths 3, 2 and 4 give {3, 5, 9} and 9 columns. It is written only here and
-            // is shared by copies.
+            // example, widths 3, 2 and 4 give {3, 5, 9} and 9 columns. It is written only in the
+            // constructors and is shared by copies that keep the same blocks.
             _colEnds = new int[wrappers.Length];
             int col = 0;
             for (int i = 0; i < wrappers.Length; i++)
@@ -78,7 +78,8 @@ namespace Aspose.Cells.FormulaModel
 
             // When the blocks are copies of the source's blocks, the cursor state is kept
             // alongside them. Otherwise the blocks have new shapes: the row count is re-read, the
-            // edge cache and the mode flag are cleared, and the caller must call ResetIterator.
+            // column ends are rebuilt, the edge cache and the mode flag are cleared, and the
+            // caller must call ResetIterator.
             if (copiedWrapper)
             {
                 _rowCount = source._rowCount;
@@ -93,6 +94,13 @@ namespace Aspose.Cells.FormulaModel
             else
             {
                 _rowCount = wrappers[0].RowCount;
+                _colEnds = new int[wrappers.Length];
+                int col = 0;
+                for (int i = 0; i < wrappers.Length; i++)
+                {
+                    col += wrappers[i].ColumnCount;
+                    _colEnds[i] = col;
+                }
                 _options &= ~(MASK_EDGEINITED | MASK_SKIPDEFAULT);
             }
         }
@@ -227,10 +235,11 @@ namespace Aspose.Cells.FormulaModel
         }
 
         /// <summary>
-        /// This only forces a restart on the next MoveNext. The block index is left unchanged.
+        /// This only forces a restart on the next MoveNext.
         /// </summary>
         public override void ResetIterator()
         {
+            _wrapperIndex = 0;
             _segColIndex = -1;
         }
 
@@ -263,7 +272,7 @@ namespace Aspose.Cells.FormulaModel
             // block's iterator is advanced only when the walk leaves the column it sits on.
             if ((_options & MASK_SKIPDEFAULT) == 0)
             {
-                if (!_wrappersEnd[_wrapperIndex] && _segColIndex == wrapper.ColumnIndex && !wrapper.MoveNext())
+                if (!_wrappersEnd[_wrapperIndex] && _segColIndex == wrapper.ColumnIndex && _segRowIndex == wrapper.RowIndex && !wrapper.MoveNext())
                 {
                     _wrappersEnd[_wrapperIndex] = true;
                 }
@@ -394,6 +403,7 @@ namespace Aspose.Cells.FormulaModel
             // reached.
             if (wpEnds[wrapperIndex] || wrapper.RowIndex != row)
             {
+                _segRowIndex = row;
                 return MoveToNextSeg();
             }
 
@@ -550,20 +560,16 @@ namespace Aspose.Cells.FormulaModel
                 return _wrappers[wStart].GetSingleRow(row, colOffset, colCount, refMode, baseType);
             }
 
-            int wEnd = Array.BinarySearch(_colEnds, wStart + 1, _colEnds.Length - wStart - 1, colOffset + colCount);
+            int wEnd = Array.BinarySearch(_colEnds, wStart + 1, _colEnds.Length - wStart - 1, (wStart == 0 ? colOffset : colOffset + _colEnds[wStart - 1]) + colCount);
             if (wEnd < 0)
             {
-                wEnd = -wEnd - 2;
-            }
-            else
-            {
-                wEnd--;
+                wEnd = -wEnd - 1;
             }
 
             // A slice spanning several blocks is built from a partial first piece, a partial last
             // piece and whole blocks in between.
             IRangeDataWrapperFormulaNode[] wrappers = new IRangeDataWrapperFormulaNode[wEnd - wStart + 1];
-            wrappers[0] = _wrappers[wStart].GetSingleRow(row, colOffset, colCount, refMode, baseType);
+            wrappers[0] = _wrappers[wStart].GetSingleRow(row, colOffset, _wrappers[wStart].ColumnCount - colOffset, refMode, baseType);
             wrappers[wrappers.Length - 1] = _wrappers[wEnd].GetSingleRow(row, 0, (wStart == 0 ? colOffset : colOffset + _colEnds[wStart - 1]) + colCount - _colEnds[wEnd - 1], refMode, baseType);
             if (wStart + 1 < wEnd)
             {
@@ -676,10 +682,10 @@ namespace Aspose.Cells.FormulaModel
                 {
                     if (_wrappers[i] != null && !_wrappers[i].ShiftableRowForRangeFormula)
                     {
-                        return true;
+                        return false;
                     }
                 }
-                return false;
+                return true;
             }
         }
 
@@ -691,10 +697,10 @@ namespace Aspose.Cells.FormulaModel
                 {
                     if (_wrappers[i] != null && !_wrappers[i].ShiftableColumnForRangeFormula)
                     {
-                        return true;
+                        return false;
                     }
                 }
-                return false;
+                return true;
             }
         }
 

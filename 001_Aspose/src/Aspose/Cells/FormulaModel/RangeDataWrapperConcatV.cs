@@ -541,17 +541,13 @@ namespace Aspose.Cells.FormulaModel
 				{
 					return this._wrappers[num].GetSingleColumn(column, rowOffset, rowCount, refMode, baseType);
 				}
-				int num2 = Array.BinarySearch<int>(this._rowEnds, num + 1, this._rowEnds.Length - num, rowOffset + rowCount);
+				int num2 = Array.BinarySearch<int>(this._rowEnds, num + 1, this._rowEnds.Length - num - 1, ((num == 0) ? rowOffset : (rowOffset + this._rowEnds[num - 1])) + rowCount);
 				if (num2 < 0)
 				{
-					num2 = -num2 - 2;
-				}
-				else
-				{
-					num2--;
+					num2 = -num2 - 1;
 				}
 				IRangeDataWrapperFormulaNode[] array = new IRangeDataWrapperFormulaNode[num2 - num + 1];
-				array[0] = this._wrappers[num].GetSingleColumn(column, rowOffset, rowCount, refMode, baseType);
+				array[0] = this._wrappers[num].GetSingleColumn(column, rowOffset, this._wrappers[num].RowCount - rowOffset, refMode, baseType);
 				array[array.Length - 1] = this._wrappers[num2].GetSingleColumn(column, 0, ((num == 0) ? rowOffset : (rowOffset + this._rowEnds[num - 1])) + rowCount - this._rowEnds[num2 - 1], refMode, baseType);
 				if (num + 1 < num2)
 				{
@@ -637,10 +633,10 @@ namespace Aspose.Cells.FormulaModel
                     IRangeDataWrapperFormulaNode rangeDataWrapperFormulaNode = this._wrappers[i];
 					if (rangeDataWrapperFormulaNode != null && !rangeDataWrapperFormulaNode.ShiftableRowForRangeFormula)
 					{
-						return true;
+						return false;
 					}
 				}
-				return false;
+				return true;
 			}
 		}
 
@@ -653,10 +649,10 @@ namespace Aspose.Cells.FormulaModel
                     IRangeDataWrapperFormulaNode rangeDataWrapperFormulaNode = this._wrappers[i];
 					if (rangeDataWrapperFormulaNode != null && !rangeDataWrapperFormulaNode.ShiftableColumnForRangeFormula)
 					{
-						return true;
+						return false;
 					}
 				}
-				return false;
+				return true;
 			}
 		}
 

@@ -578,7 +578,7 @@ namespace Aspose.Cells.FormulaModel
 					}
 				}
 			}
-			if (dataIndices[num2] >= num)
+			if (num2 >= dataIndices.Length || dataIndices[num2] >= num)
 			{
 				initData[0] = num2;
 				initData[1] = num2;

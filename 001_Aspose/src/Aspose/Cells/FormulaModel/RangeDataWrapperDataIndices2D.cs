@@ -357,7 +357,9 @@ namespace Aspose.Cells.FormulaModel
                 copy.Update(refMode, baseType);
                 return copy;
             }
-            return SubWrapper(row, colOffset, 1, colCount);
+            RangeDataWrapperDataIndices2D rowWrapper = SubWrapper(row, colOffset, 1, colCount);
+            rowWrapper.Update(refMode, baseType);
+            return rowWrapper;
         }
 
         public override IRangeDataWrapperFormulaNode GetSingleColumn(int column)
@@ -392,7 +394,9 @@ namespace Aspose.Cells.FormulaModel
                 copy.Update(refMode, baseType);
                 return copy;
             }
-            return SubWrapper(rowOffset, col, rowCount, 1);
+            RangeDataWrapperDataIndices2D colWrapper = SubWrapper(rowOffset, col, rowCount, 1);
+            colWrapper.Update(refMode, baseType);
+            return colWrapper;
         }
 
         public override bool ShiftableRowForRangeFormula => _baseCellRow > -1;
@@ -498,7 +502,7 @@ namespace Aspose.Cells.FormulaModel
                 maxCol = 0;
                 pos++;
             }
-            int lastCol = -1;
+            int lastCol = maxCol;
             while (pos < dataIndices.Length)
             {
                 int dataIndex = dataIndices[pos];

@@ -338,7 +338,9 @@ namespace Aspose.Cells.FormulaModel
                 if (_wrapper.DataIndex < _dataIndex && !_wrapper.MoveNext()) // must >= _dataCount
                 {
                     _options |= MASK_END;
-                    return true;
+                    if ((_options & MASK_CHECKED) != 0)
+                        return true;
+                    return CheckDefault();
                 }
                 // The inner wrapper has skipped past this position, so the position is blank and
                 // the default must be resolved.
@@ -494,7 +496,8 @@ namespace Aspose.Cells.FormulaModel
             {
                 get
                 {
-                    return _rowIndex < -1 || (_options & MASK_END) == 0 && _rowIndex == _wrapper.DataIndex
+                    return _rowIndex < -1 || (_options & MASK_END) == 0 && _rowIndex == _wrapper.RowIndex
+                        && _colIndex == _wrapper.ColumnIndex
                         ? _wrapper.Current : _defaultValue;
                 }
             }
@@ -540,7 +543,9 @@ namespace Aspose.Cells.FormulaModel
                     if (!_wrapper.MoveNext())
                     {
                         _options |= MASK_END;
-                        return true;
+                        if ((_options & MASK_CHECKED) != 0)
+                            return true;
+                        return CheckDefault();
                     }
                 }
                 // The inner wrapper lies past this cell in row-major order, so the cell is blank.
@@ -1097,8 +1102,8 @@ namespace Aspose.Cells.FormulaModel
 
             public override FormulaNodeError ToDoubleArray(double[][] arrValue, FormulaCalcRelInfo relInfo, FormulaValueOptions opts)
             {
-                IFormulaCalcNode result = SingleToDoubleArray(arrValue[0], _defaultValue, relInfo, opts, 1);
-                return result.IsErrorNode ? (FormulaNodeError)result : null;
+                return RangeDataWrapperEmpty.SingleToDoubleArray(_defaultValue, RowCount, ColumnCount,
+                    arrValue, relInfo, opts);
             }
 
             public override int ToFirstError(FormulaCalcRelInfo relInfo, bool resetIterator)
@@ -1191,12 +1196,18 @@ namespace Aspose.Cells.FormulaModel
             public override void ResetIterator()
             {
                 _rowIndex = -1;
+                _colIndex = _colCount - 1;
             }
             public override bool MoveNext()
             {
                 if (_rowIndex >= _rowCount)
                     return false;
-                _rowIndex++;
+                _colIndex++;
+                if (_colIndex >= _colCount)
+                {
+                    _colIndex = 0;
+                    _rowIndex++;
+                }
                 return _rowIndex != _rowCount;
             }
             public override bool MoveTo(int row, int col)

@@ -101,7 +101,8 @@ namespace Aspose.Cells.FormulaModel
             }
 
             return cd.RawType == RawCellValueType.Error
-                   && (byte)cd.Value == 23;
+                   && (byte)cd.Value == 23
+                   && ReferenceEquals(_defaultValue, FormulaNodeError.RefInstance);
         }
 
         protected IFormulaCalcNode GetValue(ExternalRow rowData, int column)

@@ -216,6 +216,7 @@ namespace Aspose.Cells.FormulaModel
             
             if (_minRow == _maxRow)
             {
+                _row = _minRow;
                 // A single known cell is served from the cached _value. A _pos of -1 makes the
                 // next MoveNext report it once and park past the end.
                 if ((_options & MASK_EDGEINITED) != 0 && _minEnumerableCol == _maxEnumerableCol)
@@ -317,6 +318,33 @@ namespace Aspose.Cells.FormulaModel
                 if (_pos < 0)
                 {
                     _pos = -_pos - 1;
+                    if (_pos > _maxPos)
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    ExternalRow rowData = _extSheetData.GetRowByPosition(_pos);
+                    _enumCell = rowData.GetEnumerator(_minEnumerableCol, _maxEnumerableCol);
+                    if (_enumCell.MoveTo(col + _startColumn))
+                    {
+                        _data = _enumCell.CurrentCellData;
+                        if (!IsDefaultValue(_data))
+                        {
+                            _row = rowData.Index - _startRow;
+                            _column = _data.Column - _startColumn;
+                            _value = null;
+                            return true;
+                        }
+                    }
+                    if (MoveRow())
+                    {
+                        _row = rowData.Index - _startRow;
+                        return true;
+                    }
+
+                    _pos++;
                     if (_pos > _maxPos)
                     {
                         return false;

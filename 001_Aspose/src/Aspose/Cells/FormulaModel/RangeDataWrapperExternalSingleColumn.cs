@@ -103,7 +103,7 @@ namespace Aspose.Cells.FormulaModel
         }
         /// <summary>
         /// Shares the sheet data and keeps the edges and current row. _pos is not copied and starts
-        /// at 0.
+        /// as after ResetIterator.
         /// </summary>
         private RangeDataWrapperExternalSingleColumn(RangeDataWrapperExternalSingleColumn src, FormulaCalcRelInfo relInfo)
             : base(src, relInfo)
@@ -121,6 +121,8 @@ namespace Aspose.Cells.FormulaModel
             this._maxRow = src._maxRow;
 
             this._value = src._value;
+
+            this._pos = (_minPos > -1 && _minRow != _maxRow) ? _minPos - 1 : 0;
         }
 
         public override IRangeDataWrapperFormulaNode GetCopy()
@@ -353,14 +355,14 @@ namespace Aspose.Cells.FormulaModel
         }
         public override IRangeDataWrapperFormulaNode GetSingleColumn(int column, int rowOffset, int rowCount, RefMode refMode, FormulaNodeType baseType)
         {
-            // The whole column is returned as is in the same mode, or as a copy in another.
+            // The whole column is returned as is in the same mode, or as a new view in another.
             if (rowOffset == 0 && rowCount == this.RowCount)
             {
                 if (IsOf(refMode, baseType))
                 {
                     return this;
                 }
-                else return GetCopy();
+                else return new RangeDataWrapperExternalSingleColumn(refMode, baseType, _relInfo, _extSheetData, _column, _startRow, _endRow);
             }
             else
             {

@@ -198,7 +198,7 @@ namespace Aspose.Cells.FormulaModel
                 }
             }
 
-            if (this._column == col)
+            if (this._column == col - this._startColumn)
             {
                 return true;
             }
@@ -326,7 +326,12 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return this;
                 }
-                else return new RangeDataWrapperExternalSingleRow(this, _relInfo);
+                else
+                {
+                    RangeDataWrapperExternalSingleRow copy = new RangeDataWrapperExternalSingleRow(this, _relInfo);
+                    copy.Update(refMode, baseType);
+                    return copy;
+                }
             }
             else if (colCount == 1)
             {
@@ -443,8 +448,8 @@ namespace Aspose.Cells.FormulaModel
 
             _dataBuffer.Column = this._startColumn;
             int pos = _rowData.GetPosition(_dataBuffer, -1, -1, true, false);
-            // No stored cell was found from _startColumn on.
-            if (pos < 0)
+            // No stored cell was found from _startColumn to _endColumn.
+            if (pos < 0 || _dataBuffer.Column > _endColumn)
             {
                 _minEnumerableCol = -1;
                 _maxEnumerableCol = -1;

@@ -166,6 +166,7 @@ namespace Aspose.Cells.FormulaModel
             {
                 for (; dataIndex < _end; dataIndex++)
                 {
+                    sourcePos = _indices[dataIndex] + _indexOffset;
                     if (_wrapper.MoveToSequence(sourcePos) && _wrapper.DataIndex == sourcePos)
                     {
                         this._pos = dataIndex;
@@ -279,7 +280,7 @@ namespace Aspose.Cells.FormulaModel
             if ((_options & MASK_VERTICAL) != 0)
             {
                 // Vertical view: one row is one slot, returned as a single value.
-                return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + row]), this.RefMode, BaseType, this.ContainsVariableItem);
+                return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + row] + _indexOffset), this.RefMode, BaseType, this.ContainsVariableItem);
             }
             else return this;
         }
@@ -287,7 +288,7 @@ namespace Aspose.Cells.FormulaModel
         {
             if ((_options & MASK_VERTICAL) != 0)
             {
-                return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + row]), refMode, baseType, ContainsVariableItem);
+                return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + row] + _indexOffset), refMode, baseType, ContainsVariableItem);
             }
             else return this;
         }
@@ -298,7 +299,7 @@ namespace Aspose.Cells.FormulaModel
             {
                 return this;
             }
-            else return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + column]), this.RefMode, BaseType, this.ContainsVariableItem);
+            else return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + column] + _indexOffset), this.RefMode, BaseType, this.ContainsVariableItem);
         }
         public override IRangeDataWrapperFormulaNode GetSingleColumn(int column, int rowOffset, int rowCount, RefMode refMode, FormulaNodeType baseType)
         {
@@ -316,7 +317,7 @@ namespace Aspose.Cells.FormulaModel
                     return result;
                 }
             }
-            else return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + column]), refMode, baseType, this.ContainsVariableItem);
+            else return new RangeDataWrapperSingle(_wrapper.GetValueBySequence(_indices[_offset + column] + _indexOffset), refMode, baseType, this.ContainsVariableItem);
         }
 
         void CheckEmpty()

@@ -425,9 +425,9 @@ namespace Aspose.Cells.FormulaModel
             this._minEnumerableRow = -1;
             wrapper.ResetIterator();
 
-            // When the lengths match, distinct indices overwrite every slot, so the -1 fill is
-            // skipped.
-            if (wrapperCols.Length > this._indices.Length)
+            // Every slot starts at -1, since repeated indices can leave columns unselected even
+            // when the lengths match.
+            if (wrapperCols.Length > 0)
             {
                 Aspose.Cells.Internal.Porting.PalArrayUtil.Fill(wrapperCols, 0, wrapperCols.Length, -1);
             }

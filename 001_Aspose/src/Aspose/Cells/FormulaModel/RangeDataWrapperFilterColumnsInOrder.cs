@@ -86,6 +86,7 @@ namespace Aspose.Cells.FormulaModel
                             this.ResetColOfMoveRow();
                         }
                         this._pos = 0;
+                        return this.MoveOrder(row, -2);
                     }
                     else if (wrapperCol == 0)
                     {

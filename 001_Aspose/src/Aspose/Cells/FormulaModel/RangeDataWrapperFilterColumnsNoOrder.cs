@@ -97,7 +97,7 @@ namespace Aspose.Cells.FormulaModel
                             this._wrapperMoveRow = row;
                             this.ResetColOfMoveRow();
                         }
-                        return this.MoveDisOrder(row, 0, this._wrapper.ColumnIndex);
+                        return this.MoveDisOrder(row, wrapperCol, this._wrapper.ColumnIndex);
                     }
                 }
                 else // 直接行推至某行的第一个单元格

@@ -159,11 +159,13 @@ namespace Aspose.Cells.FormulaModel
             }
             else
             {
+                b = _wrapper.MoveNext();
+                if (b && _wrapper.RowIndex == _indices[_pos])
+                    return true;
                 _pos++;
                 if (_pos == _indices.Length)
                     return false;
                 tempRow = _indices[_pos];
-                b = _wrapper.MoveNext();
             }
 
             if (b)

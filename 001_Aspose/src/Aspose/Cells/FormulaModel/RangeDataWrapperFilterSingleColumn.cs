@@ -124,7 +124,7 @@ namespace Aspose.Cells.FormulaModel
         public override bool MoveToSequence(int dataIndex)
         {
             // Already there. Otherwise start one step before, so MoveNext tries dataIndex itself.
-            if (dataIndex == _rowIndex)
+            if (dataIndex == _rowIndex && _wrapper.RowIndex == _rowIndex && _wrapper.ColumnIndex == _column)
             {
                 return true;
             }
@@ -158,7 +158,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return true;
                 }
-                if (_rowIndex == _maxRow)
+                if (_rowIndex == _maxRow && _wrapper.ColumnIndex > _column)
                 {
                     return false;
                 }
@@ -181,7 +181,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         return true;
                     }
-                    if (_rowIndex == _maxRow)
+                    if (_rowIndex == _maxRow && _wrapper.ColumnIndex > _column)
                     {
                         return false;
                     }

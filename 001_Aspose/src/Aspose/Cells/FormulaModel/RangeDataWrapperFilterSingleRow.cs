@@ -155,7 +155,7 @@ namespace Aspose.Cells.FormulaModel
         {
             // Full width keeps this view. Otherwise narrow the source row and filter it again.
             return (colOffset == 0 && colCount == _wrapper.ColumnCount)
-                ? this : new RangeDataWrapperFilterSingleRow(RefMode, BaseType, _wrapper.GetSingleRow(row, colOffset, colCount), _row);
+                ? this : new RangeDataWrapperFilterSingleRow(RefMode, BaseType, _wrapper.GetSingleRow(_row, colOffset, colCount), 0);
         }
 
         public override IRangeDataWrapperFormulaNode GetSingleColumn(int column)

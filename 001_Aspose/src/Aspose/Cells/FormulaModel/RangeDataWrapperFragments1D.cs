@@ -187,7 +187,7 @@ namespace Aspose.Cells.FormulaModel
                 return false;
             }
             _dataIndex = _dataIndices[_pos] - _dataIndexOffset;
-            _endOfCurrentFragment = _endIndices[_pos] - _dataIndexOffset;
+            _endOfCurrentFragment = Math.Min(_endIndices[_pos] - _dataIndexOffset, _maxEnumData + 1);
             return true;
         }
 

@@ -279,7 +279,7 @@ namespace Aspose.Cells.FormulaModel
             // The last span is bounded by max rather than by its own end.
             if (_pos + 1 == _endPos)
             {
-                _endOfCurrentFragment = _maxEnumData;
+                _endOfCurrentFragment = _maxEnumData + 1;
                 return true;
             }
 
@@ -404,6 +404,8 @@ namespace Aspose.Cells.FormulaModel
                         _endOfCurrentFragment = _endIndices[_pos] - _dataOffsetOfWholeRow;
                         return true;
                     }
+                    // Kept as an insertion point so the clipped search below starts at this span.
+                    _pos = -_pos - 1;
                 }
                 else
                 {
@@ -439,12 +441,6 @@ namespace Aspose.Cells.FormulaModel
                 if(_pos<0)
                 {
                     _pos=-_pos-1;
-                    // The insertion point is past the last span, so no filled cell lies at or
-                    // after the target.
-                    if(_pos>=_endPos)
-                    {
-                        return false;
-                    }
                     if(_pos>_startPos)
                     {
                         _endOfCurrentFragment=_endIndices[(_pos-1)] - _dataOffsetOfWholeRow;
@@ -454,6 +450,12 @@ namespace Aspose.Cells.FormulaModel
                             _pos--;
                             return true;
                         }
+                    }
+                    // The insertion point is past the last span, so no filled cell lies at or
+                    // after the target.
+                    if(_pos>=_endPos)
+                    {
+                        return false;
                     }
                 }
                 
@@ -470,7 +472,7 @@ namespace Aspose.Cells.FormulaModel
 
                 if (_pos + 1 == _endPos)
                 {
-                    _endOfCurrentFragment = _maxEnumData;
+                    _endOfCurrentFragment = _maxEnumData + 1;
                     return true;
                 }
 

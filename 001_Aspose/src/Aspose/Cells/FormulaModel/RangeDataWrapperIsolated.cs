@@ -397,7 +397,7 @@ namespace Aspose.Cells.FormulaModel
                 {
                     return (_rowCount < 2 && _colCount < 2) ? FormulaCalcNodeDouble.VALUENODE_ONE : new FormulaCalcNodeDouble(_rowCount * _colCount);
                 }
-                return SingleToDoubleArray(arrValue, _defaultValue, relInfo, opts, _rowCount * _colCount);
+                return SingleToDoubleArray(arrValue, (_options & MASK_EMPTY) != 0 ? _defaultValue : _value, relInfo, opts, _rowCount * _colCount);
             }
 
             // An error value ends the call only when FailOnError is set. Otherwise it falls

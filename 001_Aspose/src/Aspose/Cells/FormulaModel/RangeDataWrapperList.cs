@@ -98,6 +98,7 @@ namespace Aspose.Cells.FormulaModel
             _maxEnumerableIndex = source._maxEnumerableIndex;
             _minEnumerableIndex = source._minEnumerableIndex;
             _index = source._index;
+            _cur = _index >= 0 ? _list[_index] : null;
         }
 
         public override IRangeDataWrapperFormulaNode GetCopy()
@@ -183,7 +184,7 @@ namespace Aspose.Cells.FormulaModel
 		}
 		public override bool MoveTo(int row, int col)
 		{
-			if(col > 0) row++;
+			if ((_options & MASK_VERTICAL) == 0) row += col; else if (col > 0) row++;
 			return MoveToSequence(row);
 		}
 		/// <summary>
@@ -195,6 +196,7 @@ namespace Aspose.Cells.FormulaModel
             bool alwaysMoved;
 			if (dataIndex < _listCount[0])
 			{
+				_index = 0;
 				_cur = _list[0];
 				_cur.ResetIterator();
 				if (_cur.MoveToSequence(dataIndex))
@@ -212,6 +214,7 @@ namespace Aspose.Cells.FormulaModel
 			{
 				if (alwaysMoved)
 				{
+					_index = i;
 					_cur = _list[i];
 					_cur.ResetIterator();
 					if (_cur.MoveNext())
@@ -221,6 +224,7 @@ namespace Aspose.Cells.FormulaModel
                 }
                 else if (dataIndex < _listCount[i])
                 {
+                    _index = i;
                     _cur = _list[i];
                     _cur.ResetIterator();
                     if (_cur.MoveToSequence(dataIndex - _listCount[i - 1]))

@@ -119,6 +119,7 @@ namespace Aspose.Cells.FormulaModel
 			_maxEnumerableRow = source._maxEnumerableRow;
 			_minEnumerableCol = source._minEnumerableCol;
 			_maxEnumerableCol = source._maxEnumerableCol;
+			_sheetIndex = _wrapperSheets.Length;
 		}
 		public override IRangeDataWrapperFormulaNode GetCopy()
 		{
@@ -449,10 +450,10 @@ namespace Aspose.Cells.FormulaModel
 				{
 					if (_wrapperSheets[wrapperInc] != null && !_wrapperSheets[wrapperInc].ShiftableRowForRangeFormula)
 					{
-						return true;
+						return false;
 					}
 				}
-				return false;
+				return true;
 			}
 		}
 		public override bool ShiftableColumnForRangeFormula
@@ -463,10 +464,10 @@ namespace Aspose.Cells.FormulaModel
 				{
 					if (_wrapperSheets[wrapperInc] != null && !_wrapperSheets[wrapperInc].ShiftableColumnForRangeFormula)
 					{
-						return true;
+						return false;
 					}
 				}
-				return false;
+				return true;
 			}
 		}
 		public override bool EnumerableEdgeInited

@@ -319,8 +319,8 @@ namespace Aspose.Cells.FormulaModel
 		{
 			get
 			{
-				// Example: a 3x4 wrapped part ends at index 11.
-				return _wrapperRowCount*_wrapperColCount-1;
+				// Example: a 3x4 wrapped part in 6 total columns ends at index 15.
+				return (_wrapperRowCount-1)*_totalColCount+_wrapperColCount-1;
 			}
 		}
 	}

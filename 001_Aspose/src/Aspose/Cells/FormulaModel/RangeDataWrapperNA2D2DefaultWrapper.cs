@@ -271,7 +271,7 @@ namespace Aspose.Cells.FormulaModel
 		{
 			get {
 				int index = _wrapper.MinEnumerableDataIndex;
-				return (index < 0) ? _wrapperColCount : index;
+				return (index < 0 || index > _wrapperColCount) ? _wrapperColCount : index;
 			}
 		}
 		

@@ -66,8 +66,8 @@ namespace Aspose.Cells.FormulaModel
 
 		public override bool MoveToSequence(int dataIndex)
 		{
-			int colCount = _wrapper.ColumnCount;
-			// The split uses the inner wrapper's column count. Example: with 3 columns, index 7
+			int colCount = _dimNATotal;
+			// The split uses the padded column count, matching DataIndex. Example: with 3 columns, index 7
 			// becomes (2,1).
 			return MoveTo(dataIndex / colCount, dataIndex % colCount);
 		}

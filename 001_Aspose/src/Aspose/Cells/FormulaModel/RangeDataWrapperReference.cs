@@ -93,6 +93,8 @@ namespace Aspose.Cells.FormulaModel
             _heightPerSheet = source._heightPerSheet;
 
             _externalSheet = source._externalSheet;
+            if (_firstSheet < _lastSheet)
+                _externalSheet = new ExternalSheet(_externalSheet.SupbookIndex, (ushort)_externalSheet.FirstSheet, (ushort)_externalSheet.LastSheet);
 
             _sheetIndex = source._sheetIndex;
             _rowIndex = source._rowIndex;
@@ -247,6 +249,9 @@ namespace Aspose.Cells.FormulaModel
                 _colIndex = _startColumn;
             }
 
+            if (_firstSheet < _lastSheet)
+                _externalSheet.FirstSheet = _externalSheet.LastSheet = (ushort)_sheetIndex;
+
             return true;
         }
 
@@ -351,7 +356,7 @@ namespace Aspose.Cells.FormulaModel
         public override IRangeDataWrapperFormulaNode GetSingleRow(int row)
         {
             // This covers only one row on one sheet. The row argument is not used here.
-            if (_startRow == _endRow)
+            if (_startRow == _endRow && _firstSheet == _lastSheet)
                 return this;
 
             return this.GetSingleRow(row, 0, _endColumn - _startColumn + 1, this.RefMode, this.BaseType);
@@ -361,7 +366,7 @@ namespace Aspose.Cells.FormulaModel
         {
             // If the range is already this exact row, it is reused. A copy is made only when the
             // mode or node type differs.
-            if (_startRow == _endRow && colOffset == 0 && colCount == this.ColumnCount)
+            if (_startRow == _endRow && _firstSheet == _lastSheet && colOffset == 0 && colCount == this.ColumnCount)
             {
                 if (IsOf(refMode, baseType))
                     return this;

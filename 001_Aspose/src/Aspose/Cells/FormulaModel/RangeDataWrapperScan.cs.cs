@@ -86,6 +86,12 @@ namespace Aspose.Cells.FormulaModel
                     next0 = alg.BuildItem().GetSingleValue(relInfo);
                 }
                 shared._fillCount = 1;
+                // A first cell at (0,0) has been consumed, so the source moves on to the next one.
+                if ((wrapper.RowIndex == 0) && (wrapper.ColumnIndex == 0) && !wrapper.MoveNext())
+                {
+                    shared._endWrapper = true;
+                    alg.SetParam2(wrapper.DefaultValue);
+                }
             }
             else
             {
@@ -157,7 +163,7 @@ namespace Aspose.Cells.FormulaModel
                     step = 4;
                     double p = (double)(int.MaxValue) / wrapper.ColumnCount;
 
-                    while ((int)(p * step) > wrapper.RowCount)
+                    while ((int)(p * step) < wrapper.RowCount)
                         step++;
                     // Prefers a step among the next eight values that divides ColumnCount. If none
                     // does, step is kept.
@@ -172,7 +178,7 @@ namespace Aspose.Cells.FormulaModel
                 }
                 // One slot per block head, plus _step - 1 spare slots that hold the prefilled
                 // leading values before the block constructor compacts them.
-                array = new IFormulaCalcNode[(wrapper.RowCount * wrapper.ColumnCount + step - 1) / step + step - 1];
+                array = new IFormulaCalcNode[(int)(((long)wrapper.RowCount * wrapper.ColumnCount + step - 1) / step) + step - 1];
             }
             array[0] = next0;
             if (shared._fillCount > 2)
@@ -561,7 +567,7 @@ namespace Aspose.Cells.FormulaModel
                     {
                         _cachedCount = _shared._fillCount - 1;
                         _shared._fillCount = 1;
-                        Array.Copy(result, 1, _cache, 0, _shared._fillCount - 1);
+                        Array.Copy(result, 1, _cache, 0, _cachedCount);
                     }
                 }
                 _rowIndex = 0;
@@ -646,7 +652,10 @@ namespace Aspose.Cells.FormulaModel
                     if (cachePos == 0)
                         return _result[pos];
                     if (this._cachedPos != pos)
+                    {
                         _cachedCount = 0;
+                        _cachedPos = pos;
+                    }
                     else if (cachePos <= _cachedCount)
                         return _cache[cachePos - 1];
                     return CacheTo(pos, cachePos - 1);
@@ -678,8 +687,8 @@ namespace Aspose.Cells.FormulaModel
                     }
                     else
                     {
-                        i = (int)(index1 / _wrapper.ColumnCount);
-                        j = (int)(index1 % _wrapper.ColumnCount);
+                        i = (int)((index1 + 1) / _wrapper.ColumnCount);
+                        j = (int)((index1 + 1) % _wrapper.ColumnCount);
                     }
 
                     for (index1++; index1 <= index; index1++)
@@ -741,6 +750,8 @@ namespace Aspose.Cells.FormulaModel
                     }
                     if (cachePos == 0)
                         return tmp0;
+                    _cachedCount = 0;
+                    _cachedPos = pos;
                     return CacheTo(pos, cachePos - 1);
                 }
 
@@ -751,13 +762,14 @@ namespace Aspose.Cells.FormulaModel
                     _cachedCount = 0;
 
                 if (_cachedCount < _step - 1)
-                    tmp = CacheTo(pos - 1, _step - 1);
+                    tmp = CacheTo(pos - 1, _step - 2);
                 else
-                    tmp = _cache[_step - 1];
+                    tmp = _cache[_step - 2];
 
                 // The new head starts another block, so the cache is emptied and CacheTo restarts
                 // from _result[pos].
                 _cachedCount = 0;
+                _cachedPos = pos;
                 if (_shared._endWrapper)
                 {
                     if (_calcAll)
@@ -863,7 +875,7 @@ namespace Aspose.Cells.FormulaModel
                         IFormulaCalcNode rs = _alg.BuildItem().GetSingleValue(_relInfo);
                         if (rs.EqualsValue(tmp))
                         {
-                            _shared._endIndex = ((long)pos * _step) + (_cachedCount - 1);
+                            _shared._endIndex = ((long)pos * _step) + _cachedCount;
                             _shared._defaultValue = rs;
                         }
                         else
@@ -960,11 +972,11 @@ namespace Aspose.Cells.FormulaModel
                     IFormulaCalcNode next = _alg.BuildItem().GetSingleValue(_relInfo);
                     if (next.EqualsValue(tmp))
                     {
-                        _shared._endIndex = (long)pos * _step + j - 1;
+                        _shared._endIndex = (long)pos * _step + j;
                         _shared._defaultValue = tmp;
                         return tmp;
                     }
-                    _result[j] = next;
+                    _cache[j] = next;
                     tmp = next;
                 }
                 _cachedCount = cachePos + 1;

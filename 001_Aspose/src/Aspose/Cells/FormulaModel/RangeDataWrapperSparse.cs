@@ -348,7 +348,7 @@ namespace Aspose.Cells.FormulaModel
 		{
 			if ((_options & 0x200) != 0)
 			{
-				return new RangeDataWrapperSingle((Array.BinarySearch(_indices, _startOfArr + colOffset, Math.Min(colCount, _sizeOfArr + _startOfArr - colOffset), row + _startOfData) <= -1) ? _defaultValue : _value, refMode, baseType, ContainsVariableItem);
+				return new RangeDataWrapperSingle((Array.BinarySearch(_indices, _startOfArr, _sizeOfArr, row + _startOfData) <= -1) ? _defaultValue : _value, refMode, baseType, ContainsVariableItem);
 			}
 			// A full-width request keeps the same data; only a different reference mode or base
 			// type needs a re-typed copy.
@@ -386,7 +386,7 @@ namespace Aspose.Cells.FormulaModel
 				}
 				return new RangeDataWrapperSparse(this, _options, _startOfData + rowOffset, rowCount);
 			}
-			return new RangeDataWrapperSingle((Array.BinarySearch(_indices, _startOfArr + rowOffset, rowCount, col + _startOfData) <= -1) ? _defaultValue : _value, refMode, baseType, ContainsVariableItem);
+			return new RangeDataWrapperSingle((Array.BinarySearch(_indices, _startOfArr, _sizeOfArr, col + _startOfData) <= -1) ? _defaultValue : _value, refMode, baseType, ContainsVariableItem);
 		}
 
 		public override IFormulaCalcNode DefaultValue

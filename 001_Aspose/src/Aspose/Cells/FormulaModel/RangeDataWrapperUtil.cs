@@ -328,7 +328,7 @@ namespace Aspose.Cells.FormulaModel
 				//different shape
 				relInfo.SharedWrapperCacheType &= ~ShareableDimensionType.SharedColumn;
 				if (commonColumnCount > w2.ColumnCount)
-					w2 = GetWrapperForNAVOf2D(refMode, baseType, w2, commonColumnCount);
+					w2 = GetWrapperForNAHOf2D(refMode, baseType, w2, commonColumnCount);
 				else
 				{
 					commonColumnCount = w2.ColumnCount;
@@ -350,7 +350,7 @@ namespace Aspose.Cells.FormulaModel
 				//different shape
 				relInfo.SharedWrapperCacheType &= ~ShareableDimensionType.SharedColumn;
 				if (commonColumnCount > w1.ColumnCount)
-					w1 = GetWrapperForNAVOf2D(refMode, baseType, w1, commonColumnCount);
+					w1 = GetWrapperForNAHOf2D(refMode, baseType, w1, commonColumnCount);
 				else
 				{
 					commonColumnCount = w1.ColumnCount;
@@ -1609,7 +1609,7 @@ namespace Aspose.Cells.FormulaModel
 					arr = new SortedItem[vLength];
 					for (int k = 0; k < arr.Length; k++)
 						arr[k] = new SortedItem(indices[k + start]);
-					SortedValueComparer myComparer = new SortedValueComparer(arr, descend, relInfo, true, asNumber, null);
+					SortedValueComparer myComparer = new SortedValueComparer(arr, descend, relInfo, ignoreCase, asNumber, null);
 
 					bool doSort = false;
 					IFormulaCalcNode defaultValue = null;

@@ -366,7 +366,7 @@ namespace Aspose.Cells.FormulaModel
 					case 0x24:
 					case 0x44:
 					case 0x64:
-						CreateInstance(start, end);
+						return CreateInstance(start, end);
 						break;
 					case 0x3A:
 					case 0x5A:
@@ -375,7 +375,9 @@ namespace Aspose.Cells.FormulaModel
 						FormulaTreeNodeRefAddress rEnd = (FormulaTreeNodeRefAddress)end;
 						if(rStart.ExternRefPart.ExternRefIndex == rEnd.ExternRefPart.ExternRefIndex)
 						{
-							CreateInstance(start, end);
+							IFormulaTreeNode area = CreateInstance(start, end);
+							if(area != null)
+								return CreateInstance(rStart.ExternRefPart, area);
 						}
 						break;
 				}
@@ -820,7 +822,7 @@ namespace Aspose.Cells.FormulaModel
 				{
 					if(start + 1 != end)
 						return INVALID_ADDRESS;
-					return BuildAddress(value, relativeRow, baseCol, false);
+					return BuildAddress(value, relativeRow, baseCol, true);
 				}
 			}
 			if(c >= '0' && c <= '9')
@@ -3083,8 +3085,8 @@ namespace Aspose.Cells.FormulaModel
 			/// </summary>
 			private byte[] CreateRevisionNameX(FormulaParseRelInfo relInfo)
 			{
-				string name = (string)mName;
-				if(relInfo.LocaleDependent)
+				string name = mName as string;
+				if(name != null && relInfo.LocaleDependent)
 					name = relInfo.Workbook.Settings.GlobalizationSettings.GetStandardBuiltInName(name);
 
 				if(mExternRef.GetRefType(relInfo) == SupbookType.Internal)
@@ -3795,7 +3797,10 @@ namespace Aspose.Cells.FormulaModel
 				// The buffer holds exactly the 6 bytes counted by ToSize.
 				byte[] tmp = new byte[6];
 				FormulaBinaryBuffer fbb = new FormulaBinaryBuffer(tmp);
+				int attrSpace = _attrSpaceValue;
+				_attrSpaceValue = 0;
 				ToBinary(cs, relInfo, fbb);
+				_attrSpaceValue = attrSpace;
 				return new FormulaCalcNodeSxName(fbb.Buffer, 0);
 			}
 

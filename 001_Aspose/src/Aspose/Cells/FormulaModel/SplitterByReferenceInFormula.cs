@@ -639,7 +639,7 @@ namespace Aspose.Cells.FormulaModel
         {
             if (shiftFrom == 0)
             {
-                Split(0, splitStartRow, frStartColumn, splitEndRow, frEndColumn);
+                Split(rowSplitFlag, splitStartRow, frStartColumn, splitEndRow, frEndColumn);
                 return;
             }
             int base2 = addressColumn - ColumnBase;

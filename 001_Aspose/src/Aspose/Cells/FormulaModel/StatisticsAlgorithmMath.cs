@@ -240,7 +240,7 @@ namespace Aspose.Cells.FormulaModel
                             return FormulaNodeError.ValueInstance;
                         }
 
-                        return ProcessValue(d.DoubleValue, isRef);
+                        return ProcessValue(d.DoubleValue, count);
                     }
                     else
                     {
@@ -258,7 +258,7 @@ namespace Aspose.Cells.FormulaModel
                             return FormulaNodeError.ValueInstance;
                         }
 
-                        return ProcessValue(d.DoubleValue, isRef);
+                        return ProcessValue(d.DoubleValue, count);
                     }
             }
         }

@@ -40,9 +40,9 @@ namespace Aspose.Cells.FormulaModel
         {
             get
             {
-                // Probabilities must total exactly 1, otherwise #NUM!. Lower 2 and upper 4 with
+                // Probabilities must total 1 to 15 digits, otherwise #NUM!. Lower 2 and upper 4 with
                 // pairs (1, 0.2), (3, 0.5), (5, 0.3) give 0.5.
-                if (_sumTotal != 1)
+                if (System.Math.Round(_sumTotal, 15) != 1)
                 {
                     return FormulaNodeError.NumInstance;
                 }
@@ -105,7 +105,7 @@ namespace Aspose.Cells.FormulaModel
                 return FormulaNodeError.NumInstance;
             }
             _sumTotal += prob;
-            if (_sumTotal > 1)
+            if (System.Math.Round(_sumTotal, 15) > 1)
             {
                 return FormulaNodeError.NumInstance;
             }

@@ -100,9 +100,9 @@ namespace Aspose.Cells.FormulaModel
             {
                 if (!(j < chs2.Length))
                 {
-                    // An exhausted value still matches only when the current pattern character is
-                    // a '*' that ends the pattern, e.g. "ab*" against "ab".
-                    if (this._charsWithWildcard[i] == '*' && i + 1 == this._charsWithWildcard.Length)
+                    // An exhausted value still matches only when the rest of the pattern is made
+                    // of '*' alone, e.g. "ab*" or "ab**" against "ab".
+                    if (new String(this._charsWithWildcard, i, this._charsWithWildcard.Length - i).TrimEnd('*').Length == 0)
                         return 0;
 
                     return 1;

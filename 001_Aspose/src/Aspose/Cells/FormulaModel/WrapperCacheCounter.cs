@@ -56,6 +56,7 @@ namespace Aspose.Cells.FormulaModel
             else if (value.IsNumericNode && ((FormulaCalcNodeDouble)value).IsZero)
             {
                 this._defaultCounter = _zeroCounter;
+                this._defaultCount = -1;
                 return FormulaCalcNodeDouble.VALUENODE_ZERO;
             }
             return value;

@@ -553,6 +553,7 @@ namespace Aspose.Cells.FormulaModel
         {
             _arr = arr;
             _wrapper = wrapper;
+            _counter = counter;
             if (defaultValue != null)
             {
                 InitDefault(defaultValue);
@@ -564,6 +565,7 @@ namespace Aspose.Cells.FormulaModel
 
             _offsetInArrRow = offsetInArrRow;
             _offsetInArrCol = offsetInArrCol;
+            _colIndex = _offsetInArrCol;
             _rowCount = rowCount;
             _rowDataLength = rowDataLength;
 
@@ -838,7 +840,7 @@ namespace Aspose.Cells.FormulaModel
                         // Subtracting start from the row offset keeps data indexes on the same
                         // cells of the trimmed array.
                         return new RangeDataWrapperArray1D(refMode, baseType,
-                            FormulaNodeValueUtil.BuildArray(subArray, 0, subArray.Length, null, commonType, checkInt), true,
+                            checkConsistency ? FormulaNodeValueUtil.BuildArray(subArray, 0, subArray.Length, null, commonType, checkInt) : FormulaNodeValueUtil.BuildArray(subArray, 0, subArray.Length, null), true,
                             _offsetInArrRow - start, _rowCount, _defaultValue, _baseRow, _shiftRow, false);
                     }
                 }
@@ -853,6 +855,10 @@ namespace Aspose.Cells.FormulaModel
             if (row < _rowStart || row >= _rowEnd)
             {
                 return new WrapperValueCacheEmpty(_defaultValue, 1, 1);
+            }
+            if (_arr[row] == null)
+            {
+                _arr[row] = new IFormulaCalcNode[_rowDataLength];
             }
             return new WrapperValueCache1D(_arr[row], _wrapper, _defaultValue, _offsetInArrCol, 1, _baseCol, false, _shiftCol, _counter);
         }
@@ -880,6 +886,7 @@ namespace Aspose.Cells.FormulaModel
             if (_shiftCol && relInfo.BaseColumn != _baseCol)
             {
                 _offsetInArrCol += relInfo.BaseColumn - _baseCol;
+                _colIndex = _offsetInArrCol;
                 if (_offsetInArrCol < 0 || _offsetInArrCol >= _rowDataLength)
                 {
                     _rowEnd = _rowStart;

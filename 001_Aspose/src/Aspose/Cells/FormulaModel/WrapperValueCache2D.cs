@@ -82,6 +82,7 @@ namespace Aspose.Cells.FormulaModel
         {
             _arr = arr;
             _wrapper = wrapper;
+            _counter = new WrapperCacheCounter(_arr.Length * rowDataLength);
             if (defaultValue != null)
             {
                 InitDefault(defaultValue);
@@ -95,7 +96,6 @@ namespace Aspose.Cells.FormulaModel
             _colCount = colCount;
 
             _rowDataLength = rowDataLength;
-            _counter = new WrapperCacheCounter(_arr.Length * _rowDataLength);
 
             _offsetInArrRow = offsetInArrRow;
             _offsetInArrCol = offsetInArrCol;
@@ -297,6 +297,11 @@ namespace Aspose.Cells.FormulaModel
                 {
                     row += 1;
                     col = _offsetInArrCol;
+                    if (row >= _rowEnd)
+                    {
+                        _colIndex = _colEnd;
+                        return false;
+                    }
                 }
             }
             if (col < _colStart)
@@ -320,6 +325,7 @@ namespace Aspose.Cells.FormulaModel
                 if (_currentRow == null)
                 {
                     _currentRow = new IFormulaCalcNode[_rowDataLength];
+                    _arr[row] = _currentRow;
                     _currentItem = null;
                     return true;
                 }
@@ -613,7 +619,7 @@ namespace Aspose.Cells.FormulaModel
         public IWrapperValueCache GetSingleColumn(int column)
         {
             column += _offsetInArrCol;
-            if (column < _colStart || !(column < _colStart))
+            if (column < _colStart || !(column < _colEnd))
             {
                 return new WrapperValueCacheEmpty(_defaultValue, _rowCount, 1);
             }
@@ -872,7 +878,7 @@ namespace Aspose.Cells.FormulaModel
                 return _defaultValue;
             }
             column += _offsetInArrCol;
-            if (column < _colStart || column > _colEnd)
+            if (column < _colStart || column >= _colEnd)
             {
                 if (_initDefault)
                 {

@@ -452,7 +452,6 @@ namespace Aspose.Cells.FormulaModel
                         _offsetInArr += relInfo.BaseRow - _baseRow;
                         _baseRow = relInfo.BaseRow;
                         _start = Math.Max(0, _offsetInArr);
-                        _end = Math.Min(_arr.Length, _offsetInArr + _totalCount);
                     }
                 }
                 if (_shiftCol)
@@ -473,7 +472,6 @@ namespace Aspose.Cells.FormulaModel
                     _offsetInArr += relInfo.BaseColumn - _baseCol;
                     _baseCol = relInfo.BaseColumn;
                     _start = Math.Max(0, _offsetInArr);
-                    _end = Math.Min(_arr.Length, _offsetInArr + _totalCount);
                 }
                 if (_shiftRow)
                 {
@@ -484,6 +482,9 @@ namespace Aspose.Cells.FormulaModel
                     }
                 }
             }
+            _end = _indexD2 < 0 || _indexD2 >= _countD2
+                       ? _start
+                       : Math.Min(_arr.Length, _offsetInArr + _totalCount);
         }
 
         /// <summary>

@@ -1163,7 +1163,7 @@ namespace Aspose.Cells.FormulaModel
                         }
                     case FunctionIndex.STEYX:
                         {
-                            if (v1 == 0)
+                            if (v1 == 0 || v2 == 0)
                             {
                                 return FormulaNodeError.DivInstance;
                             }

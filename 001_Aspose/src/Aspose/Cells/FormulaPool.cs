@@ -593,7 +593,7 @@ namespace Aspose.Cells
 					Aspose.Cells.FormulaModel.FormulaCellRangeHeader formulaCellRangeHeader = (Aspose.Cells.FormulaModel.FormulaCellRangeHeader)formulaCell;
 					CellArea formulaRange = formulaCellRangeHeader.FormulaRange;
 					AreaIntersectType intersectType = deleteRange.GetIntersectType(formulaRange);
-					if (!(intersectType != AreaIntersectType.BeSurrounded) || intersectType == AreaIntersectType.PartlyIntersected || (!shiftRange.IsEmpty && (intersectType = shiftRange.GetIntersectType(formulaRange), intersectType == AreaIntersectType.BeSurrounded || intersectType == AreaIntersectType.PartlyIntersected)))
+					if (!(intersectType != AreaIntersectType.BeSurrounded) || intersectType == AreaIntersectType.PartlyIntersected || (!shiftRange.IsEmpty && ((intersectType = shiftRange.GetIntersectType(formulaRange)) == AreaIntersectType.BeSurrounded || intersectType == AreaIntersectType.PartlyIntersected)))
 					{
 						if (formulaCell.IsArrayFormulaHeader)
 						{
@@ -725,7 +725,7 @@ namespace Aspose.Cells
 								}
 								cellData.Column = formulaCell.CellColumn;
 								cellData3 = cells.Rows.CellsAccessor.ToCellData(formulaCell.CellRow, cellData, 4);
-								if (cellData3 == null || cellData3.RawType == Aspose.Cells.CellsSs.RawCellValueType.Formula)
+								if (cellData3 == null || cellData3.RawType != Aspose.Cells.CellsSs.RawCellValueType.Formula)
 								{
 									continue;
 								}

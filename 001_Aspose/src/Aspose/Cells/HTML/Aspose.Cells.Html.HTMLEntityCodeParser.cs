@@ -94,17 +94,25 @@ namespace Aspose.Cells.HTML
                 if (entityCode[1] == '#')
                 {
                     char n = entityCode[2];
+                    string code = entityCode.ToString().TrimEnd(';');
+                    int value;
                     if (n == 'x' || n == 'X')
                     {
-                        // The -4 drops "&#x" and the ';'. For "&#x41;" that is Substring(3, 6 - 4)
-                        // = "41", hex 0x41, giving 'A'.
-                        result.Append((char)Convert.ToInt32(entityCode.ToString().Substring(3, entityCode.Length - 4), 16));
+                        // Drops "&#x" and any ';'. For "&#x41;" that is "41", hex 0x41, giving 'A'.
+                        value = Convert.ToInt32(code.Substring(3), 16);
                     }
                     else
                     {
-                        // The -3 drops "&#" and the ';'. For "&#65;" that is Substring(2, 5 - 3) =
-                        // "65", giving 'A'.
-                        result.Append((char)int.Parse(entityCode.ToString().Substring(2, entityCode.Length - 3)));
+                        // Drops "&#" and any ';'. For "&#65;" that is "65", giving 'A'.
+                        value = int.Parse(code.Substring(2));
+                    }
+                    if (value > 0xFFFF)
+                    {
+                        result.Append(char.ConvertFromUtf32(value));
+                    }
+                    else
+                    {
+                        result.Append((char)value);
                     }
                 }
                 else

@@ -220,7 +220,7 @@ namespace Aspose.Cells.HTML
             HyperlinkCollectionsFromFormula = new HyperlinkCollection[sheets.Count];
 
             // Main file name and folders
-            if (filePath != null)
+            if (!string.IsNullOrEmpty(filePath))
             {
                 string fileName = Path.GetFileNameWithoutExtension(filePath);
                 string extension = ".htm";
@@ -271,7 +271,7 @@ namespace Aspose.Cells.HTML
                     _attachFilesDirName = GetBookAttachedFilesDirName();
                 }
             }
-            else if (filePath == null)
+            else if (string.IsNullOrEmpty(filePath))
             {
                 if (this.HtmlSaveOptions.StreamProvider == null && this.HtmlSaveOptions.IsExpImageToTempDir)
                 {

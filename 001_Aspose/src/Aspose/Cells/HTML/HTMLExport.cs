@@ -125,6 +125,8 @@ namespace Aspose.Cells.HTML
                     _expHelper.Workbook.Settings._significantDigits = originSig;
                 }
             }
+
+            _expHelper.Workbook.Settings._significantDigits = originSig;
         }
 
         private void WriteMainFile(System.IO.Stream stream)

@@ -400,6 +400,7 @@ namespace Aspose.Cells.HTML
                 IsIconSet = true;
                 m_IconSet = ic as IconSetStyle;
                 showValue |= ic.IsShowValue();
+                HiddenValueByCond = !showValue;
                 AddCondIcon(boundBox, ic, -1);
             }
 
@@ -898,7 +899,7 @@ namespace Aspose.Cells.HTML
                     {
                         // Centred text shifts left by half its overflow, less 10px. Example: 200px
                         // text in a 100px td gives ShiftLeft 40.
-                        HTMLHelperTd td = index > 1 ? (HTMLHelperTd)_rowHelper.TdList[index - 1] : null;
+                        HTMLHelperTd td = index > 0 ? (HTMLHelperTd)_rowHelper.TdList[index - 1] : null;
                         if (td != null && !td.ContainsValues)
                         {
                             ShiftLeft = (OrgValWidthPx - TdWidthPx) / 2 - 10;
@@ -1160,7 +1161,7 @@ namespace Aspose.Cells.HTML
                     HiddenRunList = new ArrayList();
                     if (prev > 0)
                     {
-                        string[] strs = metrics.Split(Style.GetInternalFont(), run.Text, prev, Style.HorizontalAlignment);
+                        string[] strs = metrics.Split(Style.GetInternalFont(), run.Text, w - prev, Style.HorizontalAlignment);
                         string lstr = run.Text;
                         string rstr = null;
                         if (strs != null)

@@ -248,7 +248,7 @@ namespace Aspose.Cells.HTML
 				return;
 			}
 
-			string[] result = str.Split(' ');
+			string[] result = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			string borderStyle;
 			string borderWidth;
 			string borderColor;

@@ -155,7 +155,7 @@ namespace Aspose.Cells.HTML {
 				HTMLImpCssElement element = new HTMLImpCssElement(elementName);
 
 				string attrName = ParseAttributeName();
-				for (string attrValue = ParseAttributeValue(); attrName != null && attrValue != null; attrValue = ParseAttributeValue()) {
+				for (string attrValue = attrName == null ? null : ParseAttributeValue(); attrName != null && attrValue != null; attrValue = ParseAttributeValue()) {
 					// A value that still holds ';' carries further declarations.
 					// "red;font-size:10pt" under "color" yields color=red and font-size=10pt.
 					// mso-number-format values are never split, because number formats may contain

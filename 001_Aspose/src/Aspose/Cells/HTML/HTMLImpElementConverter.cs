@@ -161,8 +161,8 @@ namespace Aspose.Cells.HTML
 						// 大小随单元格改变
 						// Move
 						case "SizeWithCells":
-						// SizeWithCells never downgrades a placement already set to MoveAndSize.
-						if (pic.Placement != PlacementType.MoveAndSize)
+						// SizeWithCells never changes a placement already set to MoveAndSize or FreeFloating.
+						if (pic.Placement != PlacementType.MoveAndSize && pic.Placement != PlacementType.FreeFloating)
 							pic.Placement = PlacementType.Move;
 
 						break;

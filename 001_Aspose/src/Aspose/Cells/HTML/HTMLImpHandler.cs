@@ -658,7 +658,7 @@ class HTMLImpHandler
             }
             foreach (HtmlTableLoadOption option in LoadOptions.TableLoadOptions)
             {
-                if (option.OriginalSheetIndex > 0 || option.OriginalSheetIndex != _htmlEleReader.Sheet.Index) continue;
+                if (option.OriginalSheetIndex >= 0 && option.OriginalSheetIndex != _htmlEleReader.Sheet.Index) continue;
                 if (!string.IsNullOrEmpty(option.Id))
                 {
                     if (nodeData._id != option.Id) continue;
@@ -2368,7 +2368,7 @@ class HTMLImpHandler
                     break;
             }
         }
-        return width + ";" + height;
+        return (width.Length == 0 && height.Length == 0) ? "" : width + ";" + height;
     }
 
     public string GetPath()
@@ -2468,7 +2468,7 @@ class HTMLImpHandler
             }
         }
 
-        if (this._stylesheets[path] != null)
+        if (path != href && this._stylesheets[path] != null)
         {
             return;//Temp阻止再次的解析重复的href files
         }

@@ -80,7 +80,7 @@ namespace Aspose.Cells.HTML
 						}
 						break;
 					case "background-image":
-						if (ab.Value != "none" || ab.Value == "initial")
+						if (ab.Value != "none" && ab.Value != "initial")
 						{
 							bgImage = ab.Value;
 						}
@@ -272,7 +272,7 @@ namespace Aspose.Cells.HTML
 						hasColorVar = styleVar != null;
 						// Several space-separated colors are reduced to one, because a single
 						// border color is applied to all sides.
-						if (!hasStyleVar) borderColor = HTMLUtil.AnalyzeMultiBorderColors(borderColor); //多颜色转一个颜色。
+						if (!hasColorVar) borderColor = HTMLUtil.AnalyzeMultiBorderColors(borderColor); //多颜色转一个颜色。
 						if ((borderWidth != null && borderStyle != null) || hasNoneStyle)
 						{
 							if (hasWidthVar || hasColorVar || hasStyleVar)

@@ -45,7 +45,7 @@ namespace Aspose.Cells.HTML
                     return TextAlignmentType.Bottom;
 
                 default:
-                    return TextAlignmentType.Right;
+                    return TextAlignmentType.General;
             }
         }
     }

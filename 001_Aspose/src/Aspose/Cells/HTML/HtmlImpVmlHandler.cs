@@ -121,7 +121,7 @@ namespace Aspose.Cells.HTML
 		/// </summary>
 		private String ParseSpecialSign4Vml(String strXml)
 		{
-			return strXml.Replace("<=", "&lt;")
+			return strXml.Replace("<=", "&lt;=")
 				.Replace("<br>", "\n")
 				.Replace("<br/>", "\n")
 				.Replace("<![if excel]>", "<SkipEle>")//add for skip other element

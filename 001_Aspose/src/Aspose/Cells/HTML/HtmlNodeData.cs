@@ -301,8 +301,8 @@ namespace Aspose.Cells.HTML
         }
 
         /// <summary>
-        /// A null value writes nothing. Otherwise the value goes inside single quotes exactly as
-        /// given, followed by a space.
+        /// A null value writes nothing. Otherwise the value goes inside single quotes, with any
+        /// single quote written as &amp;#39;, followed by a space.
         /// </summary>
         private void AppendHtmlAttr(StringBuilder svgBegin, string name, string value)
         {
@@ -310,7 +310,7 @@ namespace Aspose.Cells.HTML
             {
                 svgBegin.Append(name);
                 svgBegin.Append("='");
-                svgBegin.Append(value);
+                svgBegin.Append(value.Replace("'", "&#39;"));
                 svgBegin.Append("' ");
             }
         }

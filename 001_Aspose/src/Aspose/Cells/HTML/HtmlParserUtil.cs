@@ -38,9 +38,9 @@ namespace Aspose.Cells.HTML
                 if (!IsSpace(sb[start]))
                     break;
             }
-            // Everything from start to the end of the builder is whitespace, so the result is
+            // Everything from start to end is whitespace, so the result is
             // empty.
-            if (start == sb.Length)
+            if (start == sb.Length || start > end)
                 return "";
             // This cannot pass below start, because sb[start] is known to be non-whitespace here.
             for (; end >= start; end--)
@@ -84,7 +84,7 @@ namespace Aspose.Cells.HTML
                     break;
 
             }
-            if (sb.Length > 6)
+            if (sb.Length > 6 && End - Start >= 3)
             {
                 if (sb[Start] == '<' && sb[Start + 1] == '!' && sb[Start + 2] == '-' && sb[Start + 3] == '-')
                 {
@@ -117,7 +117,7 @@ namespace Aspose.Cells.HTML
                 case "aside":return HtmlTagType.Aside;
                 case "audio":return HtmlTagType.Audio;
                 case "b":return HtmlTagType.B;
-                case "baseNode":return HtmlTagType.BaseNode;
+                case "base":return HtmlTagType.BaseNode;
                 case "basefont":return HtmlTagType.Basefont;
                 case "bdi":return HtmlTagType.Bdi;
                 case "bdo":return HtmlTagType.Bdo;
@@ -187,7 +187,7 @@ namespace Aspose.Cells.HTML
                 case "nav":return HtmlTagType.Nav;
                 case "noframes":return HtmlTagType.Noframes;
                 case "noscript":return HtmlTagType.Noscript;
-                case "objectNode":return HtmlTagType.ObjectNode;
+                case "object":return HtmlTagType.ObjectNode;
                 case "ol":return HtmlTagType.Ol;
                 case "optgroup":return HtmlTagType.Optgroup;
                 case "option":return HtmlTagType.Option;

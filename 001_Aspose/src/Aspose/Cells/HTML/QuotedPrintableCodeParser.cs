@@ -152,7 +152,12 @@ namespace Aspose.Cells.HTML
 
             // The loop stops while the last character is still held in ch0, so it is written here.
             if (temp0 != -1)
-                sWriter.Write(ch0);
+            {
+                if ((ch0 < 33 || ch0 == 127 || ch0 == EQUALS) && ch0 != CR && ch0 != LF)
+                    sWriter.Write("=" + Convert.ToString((int)ch0, 16).PadLeft(2, '0'));
+                else
+                    sWriter.Write(ch0);
+            }
 
             sWriter.Flush();
 
@@ -190,9 +195,10 @@ namespace Aspose.Cells.HTML
                                 writer.Write(UnHex(strLength.ToString(), encode.WebName));
                                 i--;
                             }
-                            else
+                            else if (i < strchar.Length - 1)
                             {
-                                // An '=' that is not followed by two hex digits is copied as is.
+                                // An '=' that is not followed by two hex digits is copied as is,
+                                // unless it ends the line as a soft break.
                                 writer.Write(charTemp);
                             }
                             break;
@@ -326,20 +332,22 @@ namespace Aspose.Cells.HTML
             StringBuilder strBlder = new StringBuilder();
             strBlder.Append(ch2);
             strBlder.Append(ch3);
-            ch1 = (char)sReader.Read();
+            int next = sReader.Read();
+            ch1 = (char)next;
             // Soft breaks inside a run are skipped, so a character split across lines still joins
             // up.
             while (ch1 == '=')
             {
                 ch2 = (char)sReader.Read();
-                ch3 = (char)sReader.Read();
+                ch3 = ch2 == '\n' ? ch2 : (char)sReader.Read();
                 // Skip a soft line break.
-                if (!(ch2 == '\r' && ch3 == '\n'))
+                if (!(ch2 == '\r' && ch3 == '\n') && ch2 != '\n')
                 {
                     strBlder.Append(ch2);
                     strBlder.Append(ch3);
                 }
-                ch1 = (char)sReader.Read();
+                next = sReader.Read();
+                ch1 = (char)next;
             }
             if (strBlder.Length > 0)
             {
@@ -347,7 +355,8 @@ namespace Aspose.Cells.HTML
             }
             // The character that ended the run has already been read, so it is passed on instead
             // of being lost.
-            WriteNotEquation(ch1, sReader, sWriter, encode);
+            if (next != -1)
+                WriteNotEquation(ch1, sReader, sWriter, encode);
             return false;
         }
 
@@ -355,7 +364,7 @@ namespace Aspose.Cells.HTML
         StreamWriter sWriter, Encoding encode)
         {
             // A bare LF or CRLF is a line break. Breaks are always written out as CRLF.
-            if ((ch1 == CR && (char)sReader.Read() == LF) || ch1 == LF)
+            if ((ch1 == CR && sReader.Peek() == LF && sReader.Read() == LF) || ch1 == LF)
             {
                 // Line break
                 int ch2 = sReader.Read();
@@ -384,7 +393,7 @@ namespace Aspose.Cells.HTML
                         {
                             WriteEquation('=', sReader, sWriter, encode);
                         }
-                        else
+                        else if (ch3 != -1)
                         {
                             sWriter.Write((char)ch3);
                         }
@@ -397,6 +406,10 @@ namespace Aspose.Cells.HTML
                     if (ch2 == '=')
                     {
                         WriteEquation('=', sReader, sWriter, encode);
+                    }
+                    else if (ch2 == CR || ch2 == LF)
+                    {
+                        WriteNotEquation((char)ch2, sReader, sWriter, encode);
                     }
                     else
                     {

@@ -52,7 +52,7 @@ namespace Aspose.Cells.Helper
                         }
                         else
                         {
-                            break;
+                            continue;
                         }
                     }
                 }
@@ -66,8 +66,8 @@ namespace Aspose.Cells.Helper
         internal static string[] Split(string str, char ch)
         {
             // Without a quote this is plain String.Split, so "a,,b" gives three parts and an empty
-            // string gives one empty part. A string containing a quote comes back as a one-element
-            // array holding the input.
+            // string gives one empty part. A string containing a quote is split only outside quoted
+            // sections; the quotes are dropped and a doubled quote inside them is kept as one.
             if (str.IndexOf('\"') != -1)
             {
                 var chs = str.ToCharArray();
@@ -99,14 +99,14 @@ namespace Aspose.Cells.Helper
                             }
                             else
                             {
-                                break;
+                                sb.Append(chs[i]);
                             }
                         }
                     }
                     else sb.Append(chs[i]);
                 }
-
-                return new String[] { str };
+                alist.Add(sb.ToString());
+                return (string[])alist.ToArray(typeof(string));
             }
             return str.Split(ch);
         }
@@ -204,11 +204,11 @@ namespace Aspose.Cells.Helper
             // j.
             for (; i < m; i++, j++)
             {
-                // The text is used up: only a single trailing '*' still matches; otherwise the
+                // The text is used up: only a trailing run of '*' still matches; otherwise the
                 // shorter text sorts lower, so 1.
                 if (j >= n)
                 {
-                    if (chs[i] == '*' && (i + 1) == m)
+                    if (new String(chs, i, m - i).TrimEnd('*').Length == 0)
                     {
                         return 0;
                     }
@@ -287,7 +287,7 @@ namespace Aspose.Cells.Helper
             {
                 if (j >= n)
                 {
-                    if (chs[i] == '*' && (i + 1) == m)
+                    if (new String(chs, i, m - i).TrimEnd('*').Length == 0)
                     {
                         return true;
                     }
@@ -466,11 +466,19 @@ namespace Aspose.Cells.Helper
                     {
                         case '*':
                             // A run of stars collapses to a single .*, so "a**b" becomes a.*b.
-                            if (i == 0 || chs[i - 1] != '*')
+                            if (sb.Length < 2 || sb[sb.Length - 1] != '*' || sb[sb.Length - 2] != '.')
                             {
                                 sb.Append('.');
                                 sb.Append(chs[i]);
                             }
+                            break;
+                        case '~':
+                            if (i + 1 < chs.Length && (chs[i + 1] == '*' || chs[i + 1] == '?'))
+                            {
+                                i++;
+                                sb.Append('\\');
+                            }
+                            sb.Append(chs[i]);
                             break;
                         case '?':
                             sb.Append('.');
@@ -497,7 +505,7 @@ namespace Aspose.Cells.Helper
                             break;
                     }
                 }
-                if (constrainHeadTail && chs[chs.Length - 1] != '*')
+                if (constrainHeadTail && (sb[sb.Length - 1] != '*' || sb[sb.Length - 2] != '.'))
                 {
                     sb.Append('$');
                 }

@@ -183,7 +183,7 @@ namespace Aspose.Cells
 							this.mTargetSheet.Cells[(row + startRow) + m, col].PutValue(valueList[m]);
 						}
 					}
-					else
+					else if (valueList.Count == 1)
 					{
 						// A single value is repeated on every one of the count data rows.
 						for (int n = 0; n < count; n++)
@@ -618,7 +618,7 @@ namespace Aspose.Cells
 								}
 							}
 						}
-						int dataRow = table.StartRow + 1;
+						int dataRow = table.StartRow + (table.ShowHeaderRow?1:0);
 						int dataCol = table.StartColumn;
 						int groupRow = 0;
 						int prevGroupRow = groupRow;
@@ -824,14 +824,16 @@ namespace Aspose.Cells
 				{
 					foreach (ListObject listObj in sheet.m_ListObjects)
 					{
-						bool matched = true;
+						bool matched = false;
 						foreach (ListColumn column in listObj.ListColumns)
 						{
-							if (column.Property.MapId != map.Id)
+							if (column.Property != null && column.Property.MapId != map.Id)
 							{
 								matched = false;
 								break;
 							}
+							if (column.Property != null)
+								matched = true;
 						}
 
 						if (!matched)

@@ -630,7 +630,7 @@ namespace Aspose.Cells
 					{
 						if (totalsFirst)
 						{
-							position = IndexingOps.SplitRowWithHeader(totals, headerWidth, header, labels, labelCount, output, offset);
+							position = IndexingOps.SplitRowWithHeader(totals, headerWidth, header, labels, labelCount, output, position);
 						}
 						else if (totals != null)
 						{

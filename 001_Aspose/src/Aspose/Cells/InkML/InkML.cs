@@ -170,6 +170,12 @@ namespace Aspose.Cells.InkML
                 InkBrush baseBrush = (InkBrush)inkPredefinedData[GetRefName(_brushRef)];
                 baseBrush.Parse();
                 fullContext.Brush.OverrideInfo(baseBrush.GetResolvedContext().Brush);
+                foreach (InkBrushProperty prop in inkBrushPropertyMap.Values)
+                {
+                    InkBrushProperty property = new InkBrushProperty();
+                    property.OverrideInfo(prop);
+                    fullContext.Brush.inkBrushPropertyMap[property._name] = property;
+                }
             }
             else
             {

@@ -481,22 +481,19 @@ namespace Aspose.Cells.InkML
                 }
                 rdr.MoveToElement();
             }
-            // A self-closing view is neither parsed nor registered, even with an id.
+            // A view is parsed and registered whether or not it is self-closing.
             if (rdr.IsEmptyElement)
             {
                 rdr.Skip();
             }
-            else
+            // Registration follows Parse, so a lookup by id returns the parsed view.
+            inkTraceView.Parse();
+            if (inkTraceView._id != "")
             {
-                // Registration follows Parse, so a lookup by id returns the parsed view.
-                inkTraceView.Parse();
-                if (inkTraceView._id != "")
-                {
-                    InkPredefinedData inkpredefinedData = BaseInk.inkPredefinedData;
+                InkPredefinedData inkpredefinedData = BaseInk.inkPredefinedData;
 
-                    string id = inkTraceView._id;
-                    inkpredefinedData[id] = inkTraceView;
-                }
+                string id = inkTraceView._id;
+                inkpredefinedData[id] = inkTraceView;
             }
         }
 
@@ -522,6 +519,10 @@ namespace Aspose.Cells.InkML
                 rdr.MoveToElement();
             }
             if (rdr.IsEmptyElement)
+            {
+                rdr.Skip();
+            }
+            else
             {
                 rdr.Skip();
             }
@@ -681,12 +682,14 @@ namespace Aspose.Cells.InkML
                             ReadSampleRate(rdr, inkSource.SampleRate);
                             break;
                         case "latency":
+                            rdr.Skip();
                             break;
                         case "activeArea":
                             inkSource.ActiveArea = new InkActiveArea();
                             ReadActiveArea(rdr, inkSource.ActiveArea);
                             break;
                         case "sourceProperty":
+                            rdr.Skip();
                             break;
                         case "channelProperties":
                             // Channel properties are appended to the source's existing list rather
@@ -1082,6 +1085,7 @@ namespace Aspose.Cells.InkML
                             ReadAffine(rdr, inkMapping.Affine);
                             break;
                         case "math":
+                            rdr.Skip();
                             break;
                         case "mapping":
                             InkMapping inkMapping1 = new InkMapping();
@@ -1168,6 +1172,10 @@ namespace Aspose.Cells.InkML
             {
                 rdr.Skip();
             }
+            else
+            {
+                rdr.Skip();
+            }
         }
 
         /// <summary>
@@ -1226,21 +1234,18 @@ namespace Aspose.Cells.InkML
                 }
                 rdr.MoveToElement();
             }
-            // A self-closing timestamp is neither parsed nor registered, even with an id.
+            // A timestamp is parsed and registered whether or not it is self-closing.
             if (rdr.IsEmptyElement)
             {
                 rdr.Skip();
             }
-            else
+            // Registration follows Parse, so a lookup by id returns the parsed timestamp.
+            inkTimestamp.Parse();
+            if (inkTimestamp._id != "")
             {
-                // Registration follows Parse, so a lookup by id returns the parsed timestamp.
-                inkTimestamp.Parse();
-                if (inkTimestamp._id != "")
-                {
-                    InkPredefinedData inkpredefinedData = BaseInk.inkPredefinedData;
-                    string id = inkTimestamp._id;
-                    inkpredefinedData[id] = inkTimestamp;
-                }
+                InkPredefinedData inkpredefinedData = BaseInk.inkPredefinedData;
+                string id = inkTimestamp._id;
+                inkpredefinedData[id] = inkTimestamp;
             }
         }
 

@@ -31,9 +31,9 @@ namespace Aspose.Cells.Internal.Rendering.Emf.Plus
 				ems.writeDWORD(unit);
 				ems.writeFloat(width);
 				int penAlignment = style&0x0007;
-				// A dash array or alignment 1, 3 or 4 counts as dashed. Such pens get a dash cap
+				// A dash array or alignment 1, 2, 3 or 4 counts as dashed. Such pens get a dash cap
 				// instead of start and end caps.
-				bool hasDahedDashStyle = (dashData!=null && dashData.Length > 0) || penAlignment==1 || penAlignment==3 || penAlignment==4;
+				bool hasDahedDashStyle = (dashData!=null && dashData.Length > 0) || penAlignment==1 || penAlignment==2 || penAlignment==3 || penAlignment==4;
 				// start and end caps for pens without dashes
 				if (!hasDahedDashStyle)
 				{

@@ -49,7 +49,7 @@ namespace Aspose.Cells.Internal.Rendering
 		public override object Clone()
 		{
 			// The clone is built from the same GraphicsPath instances, not from copies of them.
-			GarmenixCustomLineCap clone = new GarmenixCustomLineCap(mFillPath, mStrokePath, this.BaseCap);
+			GarmenixCustomLineCap clone = new GarmenixCustomLineCap(mFillPath, mStrokePath, this.BaseCap, this.BaseInset);
 
 			clone.StrokeJoin = this.StrokeJoin;
 			LineCap startCap;
@@ -57,7 +57,7 @@ namespace Aspose.Cells.Internal.Rendering
 			
 			this.GetStrokeCaps(out startCap, out endCap);
 
-			clone.SetStrokeCaps(endCap, startCap);
+			clone.SetStrokeCaps(startCap, endCap);
 
 			return clone;
 		}

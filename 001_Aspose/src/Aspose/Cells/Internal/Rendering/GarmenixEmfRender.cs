@@ -30,7 +30,10 @@ namespace Aspose.Cells.Internal.Rendering
 			// The clip is set to the page bounds with Replace before anything is drawn, so drawing
 			// outside the page is dropped.
 			g.SetClip(new RectangleF(renderBounds.X, renderBounds.Y, renderBounds.Width, renderBounds.Height), System.Drawing.Drawing2D.CombineMode.Replace);
-			g.FillRectangle(new SolidBrush(Color.Empty), renderBounds);
+			using (SolidBrush brush = new SolidBrush(Color.Empty))
+			{
+				g.FillRectangle(brush, renderBounds);
+			}
 			Render(page, g);
 			// The image is written only after the whole page has been rendered into it.
 			image.save(stream);

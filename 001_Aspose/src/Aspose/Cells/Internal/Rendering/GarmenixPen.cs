@@ -263,6 +263,7 @@ namespace Aspose.Cells.Internal.Rendering
 
 			// The native pen is cloned, so the clone and the original never share a Pen.
 			clonedPen.mPen = (Pen) mPen.Clone();
+			clonedPen.m_OriginalBrush = m_OriginalBrush;
 
 			if (mCustomStartCap != null)
 			{

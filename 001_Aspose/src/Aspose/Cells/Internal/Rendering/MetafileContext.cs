@@ -161,7 +161,7 @@ namespace Aspose.Cells.Internal.Rendering
         private void CreateGdiStockObjects()
         {
             AddStockBrush(Color.White);
-            AddStockBrush(Color.Black);
+            AddStockBrush(Color.FromArgb(192, 192, 192));
             AddStockBrush(Color.FromArgb(128, 128, 128));
             AddStockBrush(Color.FromArgb(64, 64, 64));
             AddStockBrush(Color.Black);

@@ -82,6 +82,12 @@ namespace Aspose.Cells.Internal.Rendering
 				ushort recordFlag = RecordReader.ReadUInt16();
 				uint recordSize = RecordReader.ReadUInt32();
 
+				if (recordSize == 0)
+				{
+					RecordReader.BaseStream.Position = endFlag;
+					break;
+				}
+
 				RecordReader.BaseStream.Position = RecordReader.BaseStream.Position - 6;
 
 				mIsTerminatedByGetDC = false;
@@ -378,6 +384,7 @@ namespace Aspose.Cells.Internal.Rendering
 
 			bool isCompress = (pathPointFlags & 0x800) >> 11 > 0;
 			bool isInt16 = (pathPointFlags & 0x4000) >> 14 > 0;
+			bool isRLE = (pathPointFlags & 0x1000) >> 12 > 0;
 
 			PointF[] points = RecordReader.ReadPlusPointsData(isCompress, isInt16, pathPointCount);
 
@@ -385,7 +392,7 @@ namespace Aspose.Cells.Internal.Rendering
         
 			for (int i = 0; i < pathPointCount; i ++)
 			{
-				if (isCompress)
+				if (isRLE)
 					pathPointTypes[i] = (byte) EmfPlusPathPointTypeRLE();
 				else
 					pathPointTypes[i] = (byte) EmfPlusPathPointType();
@@ -938,6 +945,10 @@ namespace Aspose.Cells.Internal.Rendering
             GarmenixPathGradientBrush brush = new GarmenixPathGradientBrush(path, GarmenixPathGradientBrushType.Path);
 			brush.CenterColor    = centerColor;
 			brush.SurroundColors = colorArrtmp;
+			if (transformationMatrix != null)
+			{
+				brush.Transform = transformationMatrix;
+			}
 			if (presetColors != null)
 			{
                 brush.InterpolationColors = presetColors;
@@ -1129,9 +1140,10 @@ namespace Aspose.Cells.Internal.Rendering
 					rect.Width * 72 / mContext.Metafile.HorizontalResolution,
 					rect.Height * 72 / mContext.Metafile.VerticalResolution);
 
-				Brush brush = new SolidBrush(color);
-				
-				mGraphics.FillRectangle(brush, emfPlusClearRect);
+				using (Brush brush = new SolidBrush(color))
+				{
+					mGraphics.FillRectangle(brush, emfPlusClearRect);
+				}
 			}
 			catch(Exception ex)
 			{

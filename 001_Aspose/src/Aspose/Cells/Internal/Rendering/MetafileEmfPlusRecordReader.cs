@@ -106,18 +106,18 @@ namespace Aspose.Cells.Internal.Rendering
 			System.Console.WriteLine( "ReadPlusInteger7Or15" );
             
 			// The top bit of the first byte selects the two-byte form. For example, 05 gives 5,
-			// and 81 02 gives (1 << 8) + 2 = 258. The result ranges over 0..127 in one byte and
-			// 0..32767 in two.
+			// and 81 02 gives (1 << 8) + 2 = 258. Values are signed, so the result ranges over
+			// -64..63 in one byte and -16384..16383 in two.
 			byte a = ReadByte();
 			bool b = ((a&0x80) >> 7) > 0;
 			if( b )
 			{
 				byte c = ReadByte();
-				return (int)( ((a&0x7F) << 8)+(c&0xFF) );
+				return (int)( (((a&0x7F) << 8)+(c&0xFF)) << 17 >> 17 );
 			}
 			else
 			{
-				return (int)(a&0x7F);
+				return (int)((a&0x7F) << 25 >> 25);
 			}
 		
 		}

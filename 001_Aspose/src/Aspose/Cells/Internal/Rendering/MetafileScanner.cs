@@ -88,8 +88,9 @@ namespace Aspose.Cells.Internal.Rendering
 
         internal override void Pie(RectangleF bounds, PointF start, PointF end)
         {
-            // Pies and chords are measured with the same rule as arcs.
+            // Pies and chords are measured with the same rule as arcs; a pie also reaches the center.
             RegisterArc(bounds, start, end);
+            mBounds.RegisterPoint(new PointF(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2), GetScopeByPenWidth());
         }
 
         internal override void Chord(RectangleF bounds, PointF start, PointF end)

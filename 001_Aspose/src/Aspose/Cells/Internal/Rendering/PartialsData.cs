@@ -56,8 +56,17 @@ namespace Aspose.Cells.Internal.Rendering
 			{
 				throw new ArgumentOutOfRangeException("partialSize");
 			}
-			reader.Read( this.buffer, this.index, partialSize );
-			this.index += partialSize;
+			int total = 0;
+			while (total < partialSize)
+			{
+				int count = reader.Read( this.buffer, this.index + total, partialSize - total );
+				if (count <= 0)
+				{
+					break;
+				}
+				total += count;
+			}
+			this.index += total;
 
 			return index == this.buffer.Length;
 		}

@@ -688,9 +688,9 @@ namespace Aspose.Cells.Internal.Rendering
 
                 currentIndex = offset + i;
                 // prevent exception at start time
+                currentByte = buffer[currentIndex];
                 if (state != RleState.Undefined)
                 {
-                    currentByte = buffer[currentIndex];
                     prevByte = buffer[currentIndex - 1];
                 }
 
@@ -747,7 +747,7 @@ namespace Aspose.Cells.Internal.Rendering
                             if (++runBufferIndex == MaxLength)
                             {
                                 WriteRepeatByteRun(currentByte, runBufferIndex);
-                                state = RleState.DetectRunType;
+                                state = RleState.Undefined;
                             }
                         }
                         break;
@@ -758,15 +758,21 @@ namespace Aspose.Cells.Internal.Rendering
 
             }
             // The byte at the last index has not been committed yet. A literal run gets it
-            // appended, and a repeat run counts it as one more.
+            // appended, and a repeat run already counts it.
             switch (state)
             {
+                case RleState.Undefined:
+                    break;
+                case RleState.DetectRunType:
+                    runBuffer[0] = currentByte;
+                    WriteLiteralCopyRun(runBuffer, 1);
+                    break;
                 case RleState.LiteralCopy:
                     runBuffer[runBufferIndex] = currentByte;
                     WriteLiteralCopyRun(runBuffer, runBufferIndex + 1);
                     break;
                 case RleState.RepeatByte:
-                    WriteRepeatByteRun(currentByte, runBufferIndex + 1);
+                    WriteRepeatByteRun(currentByte, runBufferIndex);
                     break;
                 default:
                     throw new InvalidOperationException("Unknown RLE state.");
@@ -1163,6 +1169,10 @@ namespace Aspose.Cells.Internal.Rendering
                 if (stride < 0)
                 {
                     sourceLatPadding -= mWidth * 3 * 2;
+                }
+                else
+                {
+                    sourceLatPadding = (i + 1) * stride;
                 }
             }
         }

@@ -74,8 +74,8 @@ namespace Aspose.Cells.Internal.Rendering
             int lineJoin = (int)PclGraphicWriter.GetLineJoinStyle(pen);
             mGraphicStateWriter.WriteLineJoin(lineJoin);
 
-            // The miter limit is written only for MiterClipped joins.
-            if (pen.LineJoin == LineJoin.MiterClipped)
+            // The miter limit is written only for Miter joins.
+            if (pen.LineJoin == LineJoin.Miter)
             {
                 mGraphicStateWriter.WriteMiterLimit(pen.MiterLimit);
             }

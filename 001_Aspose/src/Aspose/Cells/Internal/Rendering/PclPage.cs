@@ -229,7 +229,7 @@ namespace Aspose.Cells.Internal.Rendering
                 pclOperators.Add(new PclLinePathOperator(transformedMapPoints[3]));
                 pclOperators.Add(new PclOperator(PclOperatorType.CloseSubPath, null));
 
-                PclOperator pclOperator9 = new PclOperator(PclOperatorType.SetClipReplace, new List<PclAttribute>());
+                PclOperator pclOperator9 = new PclOperator(PclOperatorType.SetClipIntersect, new List<PclAttribute>());
                 pclOperator9.AddAttribute(new PclAttribute(PclAttributeType.ClipRegion, PclClipRegionAttrValueType.Interior));
                 pclOperators.Add(pclOperator9);
 

@@ -91,9 +91,9 @@ namespace Aspose.Cells.Internal.Rendering
         /// <returns>The image key</returns>
         private string GenerateImageKey(string picID, float destWidth, float destHeight)
         {
-            // Sizes are truncated and appended with no separator: "pic" at 120.7 x 80.2 gives
-            // "pic12080".
-            return picID + PalFormatter.IntToStr((int)destWidth) + PalFormatter.IntToStr((int)destHeight);
+            // Sizes are truncated and appended with separators: "pic" at 120.7 x 80.2 gives
+            // "pic_120x80".
+            return picID + "_" + PalFormatter.IntToStr((int)destWidth) + "x" + PalFormatter.IntToStr((int)destHeight);
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Aspose.Cells.Internal.Rendering
 				// sorted.
 				foreach (string name in _names.Keys)
 				{
-					builder.Append("(" + name + ")");
+					builder.Append("(" + name.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ")");
 					builder.Append(" ");
 					builder.Append(((PdfIndirectObject)_names[name]).IndirectReference);
 					builder.Append(" ");

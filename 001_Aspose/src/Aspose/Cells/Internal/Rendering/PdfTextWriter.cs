@@ -75,7 +75,7 @@ namespace Aspose.Cells.Internal.Rendering
             // 除去连字符和逗号。
 
             String name = fontName.Replace("-", "");
-            name = fontName.Replace(",", "");
+            name = name.Replace(",", "");
 
             foreach (string item in Type1Font)
             {

@@ -148,6 +148,8 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
 			byte[] bytes = new byte[2];
 			bytes[0] = (byte)((charCode >> 8) & 0xff);
 			bytes[1] = (byte)(charCode & 0xff);
+			if (bytes[0] == 0)
+				bytes = new byte[] { bytes[1] };
 			Encoding big5Encoding = Encoding.GetEncoding("Big5");
 			string str = big5Encoding.GetString(bytes);
 

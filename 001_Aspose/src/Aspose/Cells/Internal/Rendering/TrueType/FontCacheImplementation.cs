@@ -3,6 +3,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Text;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using Aspose.Cells.Internal.Porting;
@@ -45,7 +46,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
         /// </summary>
         protected readonly Hashtable mTTFontCache = PalCollectionUtil.CreateCaseInsensitiveHashtable();
         /// <summary>
-        /// Keyed by the integer from GetFontHash, not by the name.
+        /// Keyed by the family name, size and style together.
         /// </summary>
         private readonly Hashtable mGlyphsFontCache = PalCollectionUtil.CreateCaseInsensitiveHashtable();
         /// <summary>
@@ -284,26 +285,37 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
             {
                 lock (mFamiliesConstantCache)
                 {
-                    try
+                    if (mFamiliesConstantCache.Count == 0)
                     {
-                        TTFontFamily tff = ReadFamily("SimSun");
-                        mFamiliesConstantCache["SimSun"] = tff;
-                        tff = ReadFamily("BIZ UDGothic");
-                        mFamiliesConstantCache["BIZ UDGothic"] = tff;
-                        tff = ReadFamily("MingliU");
-                        mFamiliesConstantCache["MingliU"] = tff;
-                        tff = ReadFamily("Dotum");
-                        mFamiliesConstantCache["Dotum"] = tff;
-                        tff = ReadFamily("STFangsong");
-                        mFamiliesConstantCache["STFangsong"] = tff;
-                        tff = ReadFamily("Segoe UI Light");
-                        mFamiliesConstantCache["Segoe UI Light"] = tff;
-                        tff = ReadFamily("Segoe UI Symbol");
-                        mFamiliesConstantCache["Segoe UI Symbol"] = tff;
-                    }
-                    catch (Exception)
-                    {
-                        return null;
+                        SortedList constantCache = PalCollectionUtil.CreateCaseInsensitiveSortedList();
+                        try
+                        {
+                            TTFontFamily tff = ReadFamily("SimSun");
+                            constantCache["SimSun"] = tff;
+                            tff = ReadFamily("BIZ UDGothic");
+                            constantCache["BIZ UDGothic"] = tff;
+                            tff = ReadFamily("MingliU");
+                            constantCache["MingliU"] = tff;
+                            tff = ReadFamily("Dotum");
+                            constantCache["Dotum"] = tff;
+                            tff = ReadFamily("STFangsong");
+                            constantCache["STFangsong"] = tff;
+                            tff = ReadFamily("Segoe UI Light");
+                            constantCache["Segoe UI Light"] = tff;
+                            tff = ReadFamily("Segoe UI Symbol");
+                            constantCache["Segoe UI Symbol"] = tff;
+                        }
+                        catch (Exception)
+                        {
+                            return null;
+                        }
+                        finally
+                        {
+                            if (constantCache.Count > 0)
+                            {
+                                mFamiliesConstantCache = constantCache;
+                            }
+                        }
                     }
                 }
             }
@@ -483,7 +495,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                 }
             }
             
-            int hash = GetFontHash(realFontName, sizeInPoints, style);
+            string hash = realFontName + "|" + sizeInPoints.ToString("R", CultureInfo.InvariantCulture) + "|" + PalFormatter.IntToStr((int)style);
             GlyphsFont gf = (GlyphsFont) mGlyphsFontCache[hash];
             if (gf == null)
             {
@@ -530,9 +542,20 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                         // AddMemoryFont takes a pointer to unmanaged memory, so the bytes are
                         // copied into a CoTaskMem block first.
                         IntPtr pFont = Marshal.AllocCoTaskMem(gcharr.Length);
-                        Marshal.Copy(gcharr, 0, pFont, gcharr.Length);
-                        result.AddMemoryFont(pFont, gcharr.Length);
-                        Marshal.FreeCoTaskMem(pFont);
+                        try
+                        {
+                            Marshal.Copy(gcharr, 0, pFont, gcharr.Length);
+                            result.AddMemoryFont(pFont, gcharr.Length);
+                        }
+                        catch
+                        {
+                            result.Dispose();
+                            throw;
+                        }
+                        finally
+                        {
+                            Marshal.FreeCoTaskMem(pFont);
+                        }
                     }
                     mPrivateFontCollections[data] = result;
                 }

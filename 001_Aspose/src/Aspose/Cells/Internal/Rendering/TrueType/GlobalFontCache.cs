@@ -63,17 +63,20 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
         {
             get
             {
-                if (mFontCacheImp == null)
+                FontCacheImplementation cache = mFontCacheImp;
+                if (cache == null)
                 {
                     lock (mSyncRoot)
                     {
-                        if (mFontCacheImp == null)
+                        cache = mFontCacheImp;
+                        if (cache == null)
                         {
-                            mFontCacheImp = CreateFontCache();
+                            cache = CreateFontCache();
+                            mFontCacheImp = cache;
                         }
                     }
                 }
-                return mFontCacheImp;
+                return cache;
             }
         }
 
@@ -123,6 +126,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                     this.mExternalFontDatas = fontDatas;
                     if (isExclusive)
                     {
+                        this.mUseSystemFonts = false;
                         this.mHasExclusiveSources = true;
                     }
                     this.mFontCacheImp = null;

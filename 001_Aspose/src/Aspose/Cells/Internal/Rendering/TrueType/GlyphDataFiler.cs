@@ -81,7 +81,8 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
         private void ReadGlyphData(int oldGlyphIndex, TableDirEntry oldGlyf, TTGlyphData glyphData)
         {
             RuntimeHelpers.EnsureSufficientExecutionStack();
-            if (oldGlyphIndex < 0 || oldGlyphIndex >= mOldLocations.Length)
+            if (oldGlyphIndex < 0 || oldGlyphIndex >= mOldLocations.Length - 1
+                || mOldLocations[oldGlyphIndex + 1] <= mOldLocations[oldGlyphIndex])
                 return;
             mReader.BaseStream.Position = oldGlyf.Offset + mOldLocations[oldGlyphIndex];
             short numberOfContours = mReader.ReadInt16();
@@ -155,7 +156,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
         {
             short flags = mReader.ReadInt16();
             int intPart = flags >> 14;
-            float floatPart = (flags & 0x3fff) / 0x3fff;
+            float floatPart = (flags & 0x3fff) / (float)0x4000;
             return (float)(intPart + floatPart);
         }
 
@@ -353,7 +354,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                 if (bytesLeft > 0)
                 {
                     short numberOfContours = mReader.ReadInt16();
-                    if (numberOfContours > 0)
+                    if (numberOfContours >= 0)
                     {
                         mReader.BaseStream.Position -= 2;
                         byte[] bytes = mReader.ReadBytes(originalLength);

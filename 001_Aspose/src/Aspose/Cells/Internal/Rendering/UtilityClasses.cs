@@ -741,7 +741,7 @@ namespace Aspose.Cells.Internal.Rendering
             WriteAttribute("stroke", pen.Color, itemValue);
             // Opacity is written only when the colour is not opaque; alpha 128 gives about 0.502.
             if (pen.Color.A != 255)
-                WriteAttribute("stroke-opacity", (float)pen.Color.A / (float)255, itemValue);
+                WriteAttribute("stroke-opacity", mXpsConvertUtil.DoubleToString((float)pen.Color.A / (float)255), itemValue);
 
             WriteAttribute("stroke-width", pen.Width, itemValue);
             // Solid single lines get no cap or join; dashed pens always get the dash cap and the

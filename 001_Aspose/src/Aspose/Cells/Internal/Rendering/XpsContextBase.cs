@@ -101,14 +101,13 @@ namespace Aspose.Cells.Internal.Rendering
 
         byte[] GetWpfImageBytes(byte[] imageBytes)
         {
-            // The cache is keyed by the incoming array's hash code, so converting the same array
+            // The cache is keyed by the incoming array itself, so converting the same array
             // again reuses the stored result.
-            int hashCode = imageBytes.GetHashCode();
-            byte[] bytes = (byte[])mImageBytesConvertedToWpf[hashCode];
+            byte[] bytes = (byte[])mImageBytesConvertedToWpf[imageBytes];
             if (bytes == null)
             {
                 bytes = XpsImageHelper.GetXpsImageBytes(imageBytes);
-                mImageBytesConvertedToWpf[hashCode] = bytes;
+                mImageBytesConvertedToWpf[imageBytes] = bytes;
             }
             return bytes;
         }

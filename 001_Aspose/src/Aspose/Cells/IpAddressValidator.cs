@@ -212,8 +212,9 @@ namespace Aspose.Cells
 		{
 			// Or-ing 0x20 lowercases letters. Digits map to 0 to 9 and 'a' to 'f' to 10 to 15.
 			uint digit = (uint)(text[index] | 0x20);
-			digit -= ((digit < 97) ? 48u : 87u);
-			if (digit > 16)
+			bool isLetter = digit >= 97;
+			digit = isLetter ? digit - 87u : text[index] - 48u;
+			if (digit > (isLetter ? 15u : 9u))
 			{
 				return -1;
 			}

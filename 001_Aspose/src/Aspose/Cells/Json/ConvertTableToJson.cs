@@ -60,13 +60,18 @@ namespace Aspose.Cells.Json
                         }
                     }
                 }
+                else
+                {
+                    for (int i = c; i <= ec; i++)
+                        fieldNames[i - c] = indent2 + "\"Column" + PalFormatter.IntToStr(i + 1) + "\": ";
+                }
                 // The header row is consumed here, so data rows start one below it.
                 r++;
                 // The range holds only the header row. Each key is written with null, and the
                 // method returns before any watermark entry is added.
                 if (r > er)
                 {
-                    writer.Write('[');
+                    writer.Write("[{");
                     if (isFormatted)
                     {
                         writer.WriteLine();
@@ -81,7 +86,7 @@ namespace Aspose.Cells.Json
                             writer.WriteLine();
                         }
                     }
-                    writer.Write(']');
+                    writer.Write("}]");
                     writer.Flush();
                     return;
                 }
@@ -92,6 +97,16 @@ namespace Aspose.Cells.Json
                 // "[...]".
                 for (int i = 0; i < fieldNames.Length; i++)
                     fieldNames[i] = "";
+            }
+            int lastRow = er;
+            if (_options.SkipEmptyRows)
+            {
+                while (lastRow > r)
+                {
+                    Row last = cells.Rows.GetRow(lastRow, true, false, false);
+                    if (last != null && !last.IsBlank) break;
+                    lastRow--;
+                }
             }
             writer.Write('[');
             if (isFormatted)
@@ -222,10 +237,10 @@ namespace Aspose.Cells.Json
                         writer.WriteLine();
                     }
                     // The closing bracket mirrors the opener chosen at the start of the row. A
-                    // comma follows every row except the last row of the range.
+                    // comma follows every row except the last row written.
                     string comma = (_options._HasHeaderRow) ? "}" : "]";
 
-                    if (r != er)
+                    if (r != lastRow)
                         comma += ",";
                     writer.WriteLine(_options._Indent + comma);
                 }

@@ -147,7 +147,7 @@ namespace Aspose.Cells.Json
 			{
 				return;
 			}
-			rowNodeName = "Row ";
+			rowNodeName = "Row";
 			if (saveOptions._sheetNameAsElementName)
 			{
 				rowNodeName = ToNodeName(_workbook.Worksheets[sheetIndex].Name);
@@ -329,17 +329,27 @@ namespace Aspose.Cells.Json
 				return;
 			}
 			WriteEndHeader(header.Parent, writer, level - 1);
+			nodeStack[level].IsInWriting = false;
 			writer.WriteEndElement();
 		}
 
 		/// <summary>
-		/// Closes one element per nodeStack slot, one for each header level, after each data row.
+		/// Closes the header elements still open after each data row and clears the open-node stack.
 		/// </summary>
 		private void WriteFullEndHeader(XmlTextWriter writer)
 		{
 			for (int i = nodeStack.Length - 1; i >= 0; i--)
 			{
-				writer.WriteEndElement();
+				NodeHeaderName node = nodeStack[i];
+				if (node != null)
+				{
+					if (node.IsInWriting && i < nodeStack.Length - 1)
+					{
+						writer.WriteEndElement();
+					}
+					node.IsInWriting = false;
+				}
+				nodeStack[i] = null;
 			}
 		}
 

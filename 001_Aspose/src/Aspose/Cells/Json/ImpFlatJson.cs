@@ -124,10 +124,11 @@ namespace Aspose.Cells.Json
                     column++;
                 }
             }
-            if (fromArray)
+            if (fromArray || options._HV)
             {
                 row--;
             }
+            res[0] = row;
             return res;
         }
         /// <summary>

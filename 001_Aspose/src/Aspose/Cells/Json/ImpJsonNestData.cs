@@ -186,11 +186,11 @@ namespace Aspose.Cells.Json
                                 newLevelKey.LevelKey = key;
                                 newLevelKey.Current = value;
                                 newLevelKey.CurrentLevel = parentLevelKey.CurrentLevel + 1;
-                                // headerMaxRow tracks the deepest level reached; it becomes a row
-                                // index only after the whole tree is built.
-                                if (newLevelKey.CurrentLevel > this.headerMaxRow)
+                                // headerMaxRow tracks startRow plus the deepest level reached; it
+                                // becomes the last header row only after the whole tree is built.
+                                if (this.startRow + newLevelKey.CurrentLevel > this.headerMaxRow)
                                 {
-                                    this.headerMaxRow = newLevelKey.CurrentLevel;
+                                    this.headerMaxRow = this.startRow + newLevelKey.CurrentLevel;
                                 }
                                 // add jsonkey to parent levelkey
                                 parentLevelKey.AddKey(key);
@@ -224,9 +224,9 @@ namespace Aspose.Cells.Json
                                 newLevelKey.LevelKey = key;
                                 newLevelKey.Current = value;
                                 newLevelKey.CurrentLevel = parentLevelKey.CurrentLevel + 1;
-                                if (newLevelKey.CurrentLevel > this.headerMaxRow)
+                                if (this.startRow + newLevelKey.CurrentLevel > this.headerMaxRow)
                                 {
-                                    this.headerMaxRow = newLevelKey.CurrentLevel;
+                                    this.headerMaxRow = this.startRow + newLevelKey.CurrentLevel;
                                 }
                                 // add jsonkey to parent levelkey
                                 parentLevelKey.AddKey(key);
@@ -262,9 +262,9 @@ namespace Aspose.Cells.Json
                                 newLevelKey.Current = value;
                                 newLevelKey.CurrentLevel = parentLevelKey.CurrentLevel + 1;
 
-                                if (newLevelKey.CurrentLevel > this.headerMaxRow)
+                                if (this.startRow + newLevelKey.CurrentLevel > this.headerMaxRow)
                                 {
-                                    this.headerMaxRow = newLevelKey.CurrentLevel;
+                                    this.headerMaxRow = this.startRow + newLevelKey.CurrentLevel;
                                 }
                                 // add value to current level key node value
                                 newLevelKey.AddNodeValue(value);
@@ -312,6 +312,9 @@ namespace Aspose.Cells.Json
                 {
                     if (jsonLevelKey.Type == JsonLevelType.StructureNode)
                     {
+                        // Structures past the last worksheet column are skipped.
+                        if (this.currCol > 16383)
+                            continue;
                         int startCol = this.currCol;
                         this.WriteJsonLevelKeyStructureNode(jsonLevelKey);
                         // Writing a structure node leaves currRow one row below its title, and

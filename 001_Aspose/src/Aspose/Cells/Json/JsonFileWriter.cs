@@ -320,6 +320,7 @@ namespace Aspose.Cells.Json
 					default:
 						if (saveOptions._ExportHyperlinkType != JsonExportHyperlinkType.None)
 						{
+							stringValue = cell.StringValue;
 							Hyperlink hyperlink = cell.GetHyperlink();
 							if (hyperlink != null)
 							{
@@ -400,6 +401,10 @@ namespace Aspose.Cells.Json
 			}
 			for (int i = preRow + 1; i < rowIndex; i++)
 			{
+				if (i > preRow + 1)
+				{
+					writer.Write(",");
+				}
 				if (isFormatted)
 				{
 					writer.WriteLine();
@@ -462,8 +467,13 @@ namespace Aspose.Cells.Json
 			for (int i = 0; i < header.Attributes.Count; i++)
 			{
 				JsonHeaderLabel jsonHeaderLabel = header.Attributes[i];
+				if (i > 0)
+				{
+					writer.Write(",");
+				}
 				if (jsonHeaderLabel.Attributes != null)
 				{
+					writer.Write(text + jsonHeaderLabel.Name + ":");
 					WriteEmptyTable(jsonHeaderLabel, writer, text);
 					continue;
 				}

@@ -28,8 +28,12 @@ namespace Aspose.Cells
                     break;
                 case JsonValueType.IsArray:
                     list = ((JsonArray)jsonValue)._Value;
-                    // Columns come from the first element only; an empty array throws
-                    // ArgumentOutOfRangeException.
+                    // Columns come from the first element only; an empty array gives an empty table.
+                    if (list.Count == 0)
+                    {
+                        m_Columns = new string[0];
+                        break;
+                    }
                     JsonValue jv = list[0];
                     if(jv.Type == JsonValueType.IsObject)
                     {
@@ -80,8 +84,8 @@ namespace Aspose.Cells
         {
             get
             {
-                // Each row is cast to JsonObject, so reading by name needs object rows.
-                JsonValue jo = (JsonObject)list[_pos];
+                // Object rows are read by attribute name; scalar rows yield their plain value.
+                JsonValue jo = list[_pos];
                 return ToSimpleValue(jo, columnName, 0);
             }
         }

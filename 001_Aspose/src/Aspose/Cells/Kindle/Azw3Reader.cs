@@ -113,15 +113,15 @@ namespace Aspose.Cells.Kindle
                     FragmentItem fragment = azw3.FragItems[entry.FId];
                     state = fragment.xhtml + e_c_off;
 
-                    if (last_section > 0 && (last_section < state - 1))
+                    if (azw3.RescSec != null && last_section > 0 && (last_section < state - 1))
                     {  // 没有nav信息，处理gap中间的sheet
                         string cut = azw3.RescSec.Opf.Spine.ItemRefs[last_section].IdRef;
-                        cut = cut.Substring(0 , cut.LastIndexOf('.'));
+                        cut = cut.Substring(0 , ExtIndex(cut));
                         for (int j = last_section + 1; j < state && j < azw3.RescSec.Opf.Spine.ItemRefs.Count;j++)
 						{
 							string s = azw3.RescSec.Opf.Spine.ItemRefs[j].IdRef;
                             int cut_index = s.IndexOf(cut);
-                            string name = cut_index > -1 ? (last_name + s.Substring(cut_index + cut.Length , s.LastIndexOf('.') - cut_index - cut.Length)) : (s.Substring(0 , s.LastIndexOf('.')));
+                            string name = cut_index > -1 ? (last_name + s.Substring(cut_index + cut.Length , ExtIndex(s) - cut_index - cut.Length)) : (s.Substring(0 , ExtIndex(s)));
                             name = EpubReader.HandleSheetName(_book , name);
 
 							names[j] = name;
@@ -151,6 +151,7 @@ namespace Aspose.Cells.Kindle
                     }
                     
                 }
+            bool removeFirst = !extraCoverDocAdded && (azw3.IndexInfoItems == null || azw3.IndexInfoItems.Count == 0);
             for (int i = 0; i < names.Length; i++)
             {
                 if (names[i] == null)
@@ -167,11 +168,11 @@ namespace Aspose.Cells.Kindle
                         {
                             names[i] += "(1)";
                         }
-                        _book.Worksheets.Add(names[i]);
+                        _book.Worksheets.Insert(i + (removeFirst ? 1 : 0), SheetType.Worksheet, names[i]);
                     }
                 }
             }
-            if (!extraCoverDocAdded)
+            if (removeFirst)
             {
                 _book.Worksheets.RemoveAt(0);
             }
@@ -293,6 +294,11 @@ namespace Aspose.Cells.Kindle
         private string ImageName(int resid, string suffix, ImageSection section)
         {
             return "embed" + AzwUtil.Number(resid) + suffix + section.Ext;
+        }
+        private static int ExtIndex(string s)
+        {
+            int dot = s.LastIndexOf('.');
+            return dot < 0 ? s.Length : dot;
         }
         internal string ProcEmbed(String uri)
         {

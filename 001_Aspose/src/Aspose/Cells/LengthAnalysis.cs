@@ -20,10 +20,10 @@ namespace Aspose.Cells
                 case OpCode.Divide:
                     result = MergeLength(left, right);
                     break;
-                case OpCode.UnaryPlus:
+                case OpCode.Add:
                     result = MergeLengthMin(left, right);
                     break;
-                case OpCode.UnaryMinus:
+                case OpCode.Subtract:
                     result = MergeLengthConst(left, right);
                     break;
             }

@@ -220,9 +220,9 @@ namespace Aspose.Cells
 					// RichTextGather.Equals.
 					if (value.Equals((RichTextGather)obj))
 					{
-						if (value.Index == this._alExtraString.Count - 1)
+						if (value.Index == this._staticStringPoolSize + this._alExtraString.Count - 1)
 						{
-							this._alExtraString.RemoveAt(value.Index);
+							this._alExtraString.RemoveAt(value.Index - this._staticStringPoolSize);
 						}
 						value.Index = ((RichTextGather)obj).Index;
 						break;
@@ -448,9 +448,9 @@ namespace Aspose.Cells
 			{
 				if (value != obj && value.Equals((RichTextGather)obj))
 				{
-					if (value.Index == this._alExtraString.Count - 1)
+					if (value.Index == this._staticStringPoolSize + this._alExtraString.Count - 1)
 					{
-						this._alExtraString.RemoveAt(value.Index);
+						this._alExtraString.RemoveAt(value.Index - this._staticStringPoolSize);
 					}
 					value.Index = ((RichTextGather)obj).Index;
 					break;

@@ -67,7 +67,11 @@ namespace Aspose.Cells
 		/// </summary>
 		public void Interrupt()
 		{
-			mCache.Interrupt();
+			mInterrupted = true;
+			if (mCache != null)
+			{
+				mCache.Interrupt();
+			}
 		}
 
 		/// <summary>
@@ -171,17 +175,17 @@ namespace Aspose.Cells
 		/// </returns>
 		public bool Process(Stream loadStream, LoadOptions loadOptions, Stream saveStream, SaveOptions saveOptions)
 		{
-			SaveFormat sf = saveOptions.SaveFormat;
-			if (loadOptions.LoadFormat== LoadFormat.Auto)
+			SaveFormat sf = saveOptions == null ? SaveFormat.Auto : saveOptions.SaveFormat;
+			if (loadOptions == null || loadOptions.LoadFormat== LoadFormat.Auto)
 			{
-				FileFormatType fft = string.IsNullOrEmpty(loadOptions.Password) 
+				FileFormatType fft = loadOptions == null || string.IsNullOrEmpty(loadOptions.Password) 
 					? FileFormatUtil.DetectFileFormat(loadStream).FileFormatType
 					: FileFormatUtil.DetectFileFormat(loadStream, loadOptions.Password).FileFormatType;
 				if (!SupportLightCellsLoadFf(fft))
 				{
 					return false;
 				}
-				else if (saveOptions.SaveFormat == SaveFormat.Auto)
+				else if (sf == SaveFormat.Auto)
 				{
 					// A stream has no extension, so the output keeps the detected input format.
 					sf = FileFormatUtil.FileFormatToSaveFormat(fft);
@@ -193,7 +197,7 @@ namespace Aspose.Cells
 				{
 					return false;
 				}
-				else if (saveOptions.SaveFormat == SaveFormat.Auto)
+				else if (sf == SaveFormat.Auto)
 				{
 					sf = FileFormatUtil.LoadFormatToSaveFormat(loadOptions.LoadFormat);
 				}
@@ -206,7 +210,7 @@ namespace Aspose.Cells
 			else
 			{
 				// build handler
-				loadOptions = (LoadOptions)loadOptions.GetCopy();
+				loadOptions = loadOptions == null ? new LoadOptions() : (LoadOptions)loadOptions.GetCopy();
 				loadOptions.LightCellsDataHandler = new KeepSpecialHandler(loadOptions.LightCellsDataHandler);
 
 				// load workbook
@@ -215,7 +219,7 @@ namespace Aspose.Cells
 				loadStream.Position = pos;
 
 				// save options
-				saveOptions = (SaveOptions)saveOptions.GetCopy();
+				saveOptions = saveOptions == null ? new SaveOptions() : (SaveOptions)saveOptions.GetCopy();
 				if (sf != saveOptions.SaveFormat)
 				{
 					saveOptions.SetSaveFormat(sf);
@@ -293,6 +297,7 @@ namespace Aspose.Cells
 		private void Convert(ReadThread rt, SaveThread st)
 		{
 			// reset
+			mInterrupted = false;
 			mProcessSheet = false;
 			mSheetReady = false;
 			mNextExistingRow = -1;
@@ -318,8 +323,8 @@ namespace Aspose.Cells
 			saveThread.Start();
 			try
 			{
-				// Returns as soon as either thread has ended, checking once per second.
-				while (readThread.IsAlive && saveThread.IsAlive)
+				// Returns once both threads have ended, checking once per second.
+				while (readThread.IsAlive || saveThread.IsAlive)
 				{
 					Thread.Sleep(1000);
 					Trace("Check lock...");
@@ -369,7 +374,7 @@ namespace Aspose.Cells
 						order[count++] = index;
 						if (mExistInTemplate != null)
 						{
-							mExistInTemplate[index] = true;
+							mExistInTemplate[sheet.Index] = true;
 						}
 					}
 					else if (mExistInTemplate == null)
@@ -414,6 +419,11 @@ namespace Aspose.Cells
 				// Every template sheet is accounted for, so any remaining sheets are new.
 				if (count == templateSheets.Length)
 				{
+					if (mExistInTemplate == null)
+					{
+						mExistInTemplate = BoolArray.CreateBoolArray(wb.Worksheets.Count);
+						mExistInTemplate.Fill(0, sheet.Index + 1, true);
+					}
 					break;
 				}
 			}
@@ -451,7 +461,10 @@ namespace Aspose.Cells
 
 		private static void Trace(string msg)
 		{
-			Console.WriteLine(msg);
+			if (TRACE)
+			{
+				Console.WriteLine(msg);
+			}
 		}
 
 
@@ -666,6 +679,7 @@ namespace Aspose.Cells
 					// save row data
 					RowProperties rp = row.RowData.ToRowProperties(mRowPropBuffer, 15);
 					mConverter.mCache.CacheRow(rp);
+					mCurrentRow = mConverter.mCache.mRows[mConverter.mCache.mNext == 0 ? mConverter.mCache.mRows.Length - 1 : mConverter.mCache.mNext - 1];
 					return !mConverter.mInterrupted && !mConverter.mSheetReady;
 				}
 			}
@@ -705,6 +719,8 @@ namespace Aspose.Cells
 
 			private int mRowIndexSave;
 			private int mColIndexSave;
+			private int mRowIndexUser;
+			private bool mUserRowPending;
 			internal SaveDataProvider(LightCellsDocumentConverter converter, LightCellsDataProvider userProvider)
 			{
 				mConverter = converter;
@@ -756,6 +772,7 @@ namespace Aspose.Cells
 					}
 					mCellsInWb = new CellsDataWrapperSheet(mConverter.mWb.Worksheets[sheetIndex]);
 					mRowIndexSave = -1;
+					mUserRowPending = false;
 					return !mConverter.mInterrupted;
 				}
 			}
@@ -778,6 +795,11 @@ namespace Aspose.Cells
 							mConverter.mNextExistingRow = -1;
 							// Once the workbook rows are used up, the remaining rows come from the
 							// user provider, or -1 if there is none.
+							if (mUserRowPending)
+							{
+								mUserRowPending = false;
+								return mRowIndexUser;
+							}
 							return mHasUserProvider ? mUserProvider.NextRow() : -1;
 						}
 						mRowIndexInWb = mRowDataInWb.RowIndex;
@@ -792,27 +814,19 @@ namespace Aspose.Cells
 						return mRowIndexInWb;
 					}
 					// merge the rows of the user with the rows in the workbook
-					mRowIndexSave = mUserProvider.NextRow();
-					if (mRowIndexSave <= mRowIndexInWb)
+					if (!mUserRowPending)
 					{
+						mRowIndexUser = mUserProvider.NextRow();
+						mUserRowPending = true;
+					}
+					if (mRowIndexUser < 0 || mRowIndexInWb < mRowIndexUser)
+					{
+						mRowIndexSave = mRowIndexInWb;
 						return mRowIndexSave;
 					}
-					while (true)
-					{
-						mRowDataInWb = mCellsInWb.NextRow();
-						if (mRowDataInWb == null)
-						{
-							mRowIndexInWb = -1;
-							mConverter.mNextExistingRow = -1;
-							return mRowIndexSave;
-						}
-						if (mRowDataInWb.RowIndex >= mRowIndexSave)
-						{
-							mRowIndexInWb = mRowDataInWb.RowIndex;
-							mConverter.mNextExistingRow = mRowIndexInWb;
-							return mRowIndexSave;
-						}
-					}
+					mUserRowPending = false;
+					mRowIndexSave = mRowIndexUser;
+					return mRowIndexSave;
 				}
 				else
 				{
@@ -1496,6 +1510,8 @@ namespace Aspose.Cells
 					}
 					// push the row
 					mRows[mNext].mProps.Copy(props);
+					mRows[mNext].mEmpty = true;
+					mRows[mNext].mPushFinished = false;
 					// This advances mNext around the ring; mNext equal to mFirst means the ring is
 					// full. Example with 16 slots: mNext 15 and mFirst 3 wrap mNext to 0, and the
 					// next push blocks until mFirst moves past 0.

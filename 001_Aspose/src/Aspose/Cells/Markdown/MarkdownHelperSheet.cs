@@ -166,6 +166,7 @@ internal class MarkdownHelperSheet
 					}
 					catch
 					{
+						text = null;
 						switch (shape.MsoDrawingType)
 						{
 						case MsoDrawingType.Picture:
@@ -268,8 +269,14 @@ internal class MarkdownHelperSheet
 			streamProviderOptions.IsImage = true;
 			streamProviderOptions.defaultPath = defaultAttachedFilePath;
 			_writer._expProvider.InitStream(streamProviderOptions);
-			shape.ToImage(streamProviderOptions.ResultStream, _saveOptions.ImageOptions);
-			_writer._expProvider.CloseStream(streamProviderOptions);
+			try
+			{
+				shape.ToImage(streamProviderOptions.ResultStream, _saveOptions.ImageOptions);
+			}
+			finally
+			{
+				_writer._expProvider.CloseStream(streamProviderOptions);
+			}
 			return _writer.GetCustomPath(streamProviderOptions);
 		}
 		return defaultAttachedFilePath;

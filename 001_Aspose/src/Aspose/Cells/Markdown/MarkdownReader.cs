@@ -59,12 +59,18 @@ namespace Aspose.Cells.Markdown
             while (pos < markdown.Length)
             {
                 //判断行类型
-                string line = ReadLine(ref pos, markdown);
-                line = line.Trim();
+                string rawLine = ReadLine(ref pos, markdown);
+                string line = rawLine.Trim();
 
                 string content = null;
                 _IndentLevel = 0;
                 listData = null;
+
+                if (inCodeBlock && !line.StartsWith("```"))
+                {
+                    sb.Append(rawLine).Append('\n');
+                    continue;
+                }
 
                 //处理表格
                 if (MarkdownUtil.IsTableRow(line))
@@ -77,7 +83,7 @@ namespace Aspose.Cells.Markdown
                 {
                     ResetTable();
                     //处理列表
-                    if (IsListItem(line))
+                    if (IsListItem(rawLine))
                     {
                         _IndentLevel = listData.IndentLevel;
                         content = listData.Content;
@@ -336,7 +342,7 @@ namespace Aspose.Cells.Markdown
             while (i < line.Length && line[i] == ' ') i++;
             indentLevel = (i / 2) + 1;
 
-            if (i < line.Length && (line[i] == '-' || line[i] == '*' || line[i] == '+'))
+            if (i < line.Length && (line[i] == '-' || line[i] == '*' || line[i] == '+') && i + 1 < line.Length && char.IsWhiteSpace(line[i + 1]))
             {
                 content = line.Substring(i + 1).Trim();
                 // 默认无序列表类型
@@ -390,7 +396,7 @@ namespace Aspose.Cells.Markdown
 
         private void ProcessHeading(string line)
         {
-            int headingLevel = line.StartsWith("#") ? MarkdownUtil.CountLeadingChars(line, '#') : 1;
+            int headingLevel = line.StartsWith("#") ? MarkdownUtil.CountLeadingChars(line, '#') : (line[0] == '=' ? 1 : 2);
 
             double fontSize = 24;
             switch (headingLevel)
@@ -414,13 +420,23 @@ namespace Aspose.Cells.Markdown
                     fontSize = 7.5;
                     break;
             }
+            if (!line.StartsWith("#") && currentRow > 0)
+            {
+                currentRow--;
+                var headingCell = CurrentCell;
+                var headingStyle = headingCell.GetStyle();
+                headingStyle.Font.IsBold = true;
+                headingStyle.Font.DoubleSize = fontSize;
+                headingCell.SetStyle(headingStyle);
+                return;
+            }
             string lineText = line.TrimStart('#').Trim();
             var cell = CurrentCell;
             //判断富文本
             FontSetting[] formattings = ParseRichText(ref lineText, fontSize);
             if (formattings.Length == 0)
             {
-                cell.PutValue(lineText);
+                WriteRichTextCell(lineText, formattings);
                 var style = cell.GetStyle();
                 style.Font.IsBold = true;
                 style.Font.DoubleSize = fontSize;
@@ -516,7 +532,6 @@ namespace Aspose.Cells.Markdown
                         strikeOutStack.Push(i);
                     }
                     text = text.Substring(2);
-                    i += 2;
                     continue;
                 }
 
@@ -556,13 +571,13 @@ namespace Aspose.Cells.Markdown
                     int idx3 = MarkdownUtil.IndexOf(text, ")", idx2);
 
                     //图片
-                    bool isPic = idx > 0 && text[0] == '!';
+                    bool isPic = idx == 2 && text[0] == '!' && idx < idx1 && idx1 == idx2 - 2 && idx2 < idx3;
                     if (isPic)
                     {
                         i++;
                     }
 
-                    if (idx < idx1 && idx1 == idx2 - 2 && idx2 < idx3)
+                    if ((isPic || idx == 1) && idx < idx1 && idx1 == idx2 - 2 && idx2 < idx3)
                     {
                         string href = text.Substring(idx2, idx3 - idx2);
                         string title = string.Empty;
@@ -576,9 +591,9 @@ namespace Aspose.Cells.Markdown
                         if (text.Contains("\""))
                         {
                             //处理特定的格式
-                            int idxa = MarkdownUtil.IndexOf(text, '\"');
+                            int idxa = MarkdownUtil.IndexOf(text, '\"', idx2);
                             int idxb = MarkdownUtil.IndexOf(text, '\"', idxa + 1);
-                            if (idxb > idxa)
+                            if (idxa > -1 && idxb > idxa && idxb < idx3)
                             {
                                 href = text.Substring(idx2, idxa - idx2).Trim();
                                 title = text.Substring(idxa + 1, idxb - idxa - 1).Trim();
@@ -588,7 +603,7 @@ namespace Aspose.Cells.Markdown
 
 
                         text = text.Substring(idx3 + 1);
-                        i = idx1 - 1;
+                        i = builder.Length;
 
                         if (!isPic || linkText.Length > 0)
                         {
@@ -720,6 +735,7 @@ namespace Aspose.Cells.Markdown
                     string level = (line[0] == '=') ? "h1" : "h2";
                     output.AppendFormat("<{0}>{1}</{0}>\n", level, lastLine.Trim());
                     lastLine = null;
+                    continue;
                 }
 
                 if (lastLine != null)
@@ -727,6 +743,9 @@ namespace Aspose.Cells.Markdown
 
                 lastLine = line;
             }
+
+            if (lastLine != null)
+                output.Append(lastLine + '\n');
 
             return output.ToString();
         }
@@ -832,7 +851,7 @@ namespace Aspose.Cells.Markdown
 
                     if (IsHorizontalRule(trimmedLine))
                     {
-                        result.Append("<hr" + EmptyElementSuffix + ">\n");
+                        result.Append("<hr" + EmptyElementSuffix + "\n");
                     }
                     else if (!string.IsNullOrEmpty(trimmedLine))
                     {
@@ -890,17 +909,22 @@ namespace Aspose.Cells.Markdown
                 stream = HTMLImpElementsReader.GetGZipStream(stream);
 
 
-                result = _sheet.InitPictures().Add(currentRow, currentCol, stream);
-
-                if (!(provider is StreamProviderZip))
+                try
                 {
-                    if (options != null)
+                    result = _sheet.InitPictures().Add(currentRow, currentCol, stream);
+                }
+                finally
+                {
+                    if (!(provider is StreamProviderZip))
                     {
-                        provider.CloseStream(options);
-                    }
-                    if (stream != null)
-                    {
-                        stream.Close();
+                        if (options != null)
+                        {
+                            provider.CloseStream(options);
+                        }
+                        if (stream != null)
+                        {
+                            stream.Close();
+                        }
                     }
                 }
                 return result;

@@ -20,7 +20,7 @@ namespace Aspose.Cells.Markdown
         {
             StringBuilder sb = new StringBuilder();
             bool escaped = false;
-            while (index < markdown.Length && markdown[index] != stopChar && markdown[index] != '\n')
+            while (index < markdown.Length && markdown[index] != '\n')
             {
                 char c = markdown[index];
                 // 处理转义字符的逻辑
@@ -38,6 +38,16 @@ namespace Aspose.Cells.Markdown
                     }
                     escaped = false;
                     index++;
+                    continue;
+                }
+
+                // An escaped character never stops reading; the pair is kept as it is, because
+                // ParseRichText removes the backslash later.
+                if (c == '\\' && index + 1 < markdown.Length && markdown[index + 1] != '\n')
+                {
+                    sb.Append(c);
+                    sb.Append(markdown[index + 1]);
+                    index += 2;
                     continue;
                 }
 
@@ -233,6 +243,11 @@ namespace Aspose.Cells.Markdown
                 else if (c == '>')
                 {
                     isHtmlTag = false;
+                    if (!isTagOpened)
+                    {
+                        leftoverBuffer.Append(c);
+                        continue;
+                    }
                     // 结束当前标签
                     tagBuffer.Append(c);
                     string tagContent = tagBuffer.ToString();
@@ -286,6 +301,10 @@ namespace Aspose.Cells.Markdown
             }
 
             // 添加最后残留的内容
+            if (tagBuffer.Length > 0)
+            {
+                htmlParts.Add(tagBuffer.ToString());
+            }
             if (leftoverBuffer.Length > 0)
             {
                 htmlParts.Add(leftoverBuffer.ToString());

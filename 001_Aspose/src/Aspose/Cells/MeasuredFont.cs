@@ -221,14 +221,18 @@ namespace Aspose.Cells
 								if (FontCatalog.Instance().NormalizeName(fontFamily.Name).Equals(normalizedName))
 								{
 									found = true;
-									font = new Font(fontFamily, size, fontStyle, GraphicsUnit.Point, 128, gdiVerticalFont: true);
+									Font substituted = new Font(fontFamily, size, fontStyle, GraphicsUnit.Point, 128, gdiVerticalFont: true);
+									font.Dispose();
+									font = substituted;
 									break;
 								}
 							}
 						}
 						if (!found && collection.Families.Length != 0)
 						{
-							font = new Font(collection.Families[0], size, fontStyle, GraphicsUnit.Point, 128, gdiVerticalFont: true);
+							Font substituted = new Font(collection.Families[0], size, fontStyle, GraphicsUnit.Point, 128, gdiVerticalFont: true);
+							font.Dispose();
+							font = substituted;
 						}
 					}
 					catch

@@ -164,7 +164,15 @@ namespace Aspose.Cells
 
             System.GC.Collect();
             System.GC.WaitForPendingFinalizers();
-            CopyCellsToCachedFile(files, ms, destFile, offsetToWriteBOFAbsPos);
+            try
+            {
+                CopyCellsToCachedFile(files, ms, destFile, offsetToWriteBOFAbsPos);
+            }
+            catch
+            {
+                ms.Close();
+                throw;
+            }
 
             if (hasWatermark)
             {
@@ -907,7 +915,8 @@ namespace Aspose.Cells
         internal void ClearCache()
         {
             Option &= ~(NameCommonInfo.OPTION_MASK_CELLS_VOLATILE | NameCommonInfo.OPTION_MASK_CELLS_STABLEINSCOPE
-                | NameCommonInfo.OPTION_MASK_CELLS_SHAREABLERANGEDEFINED | NameCommonInfo.OPTION_MASK_CELLS_SHAREABLERANGETYPE);
+                | NameCommonInfo.OPTION_MASK_CELLS_SHAREABLERANGEDEFINED | NameCommonInfo.OPTION_MASK_CELLS_SHAREABLERANGETYPE
+                | NameCommonInfo.OPTION_MASK_CELLS_SHAREABLESINGLEDEFINED | NameCommonInfo.OPTION_MASK_CELLS_SHAREABLESINGLETYPE);
             CachedResult = null;
         }
     }

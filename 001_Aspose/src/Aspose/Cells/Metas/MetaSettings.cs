@@ -373,13 +373,13 @@ namespace Aspose.Cells.Metas
         /// </summary>
         internal CellRichValue AddRichValue(CellRichValue metadata, WorksheetCollection sheets)
         {
-            int i = sheets.RichData.AddValue(metadata, sheets);
-            int vm = AddRichValueMetadata(i, sheets);
-
             if (this._cacheRichValues == null)
             {
                 this.InitRichValuesCache(sheets);
             }
+            int i = sheets.RichData.AddValue(metadata, sheets);
+            int vm = AddRichValueMetadata(i, sheets);
+
             return _cacheRichValues[vm - 1];
         }
 
@@ -432,6 +432,7 @@ namespace Aspose.Cells.Metas
        /// </summary>
        internal int AddRichValueMetadata(int rvb,WorksheetCollection sheets)
        {
+           InitRichValuesCache(sheets);
            int index = this.GetMetaTypeIndexByName("XLRICHVALUE", true);
          
 
@@ -657,7 +658,7 @@ namespace Aspose.Cells.Metas
         internal void InitXLRICHVALUE()
         {
             name = "XLRICHVALUE";
-            _Type = MetaType.XLDAPR;
+            _Type = MetaType.XLRICHVALUE;
             minSupportedVersion = 120000;
 
             IsCopy = true;

@@ -562,11 +562,11 @@ namespace Aspose.Cells.MsoDrawing
                     break;
                 case 0x7A8:
                 case 0x7A9:
-                    BlipType = (byte)MsoBlipType_.Png_2;
+                    BlipType = (byte)MsoBlipType_.Pict;
                     break;
                 case 0x542:
                 case 0x543:
-                    BlipType = (byte)MsoBlipType_.Png_2;
+                    BlipType = (byte)MsoBlipType_.Png;
                     break;
                 case 0x3D4:
                 case 0x3D5:

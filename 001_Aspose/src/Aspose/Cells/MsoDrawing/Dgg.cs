@@ -79,7 +79,7 @@ namespace Aspose.Cells.MsoDrawing
         /// </summary>
         internal void RemoveDg(int dgId)
         {
-            int maxDgId = -1;
+            int maxDgId = 0;
             for (int j = m_FIDCLs.Count - 1; j >= 0; j--)
             {
                 FIDCL fidcl = (FIDCL)m_FIDCLs[j];

@@ -124,6 +124,7 @@ namespace Aspose.Cells
 					{
 						return false;
 					}
+					flag2 = true;
 					char c = text[from + 1];
 					// A sign right after the exponent marker is consumed here, so the default case
 					// does not reject it.
@@ -138,7 +139,7 @@ namespace Aspose.Cells
 				}
 				from++;
 			}
-			if (num > -1 && text.Length - num != 4)
+			if (num > -1 && text.IndexOf('.', num, to - num) < 0 && to - num != 4)
 			{
 				return false;
 			}

@@ -29,7 +29,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			// Any y pair, M or d counts as a date. The symbol written is then always "yyyy/M/d",
 			// whatever order the source uses.
-			Match dateMatch = Regex.Match(custom, CustomFormatInfo.DatePattern, RegexOptions.IgnoreCase);
+			Match dateMatch = Regex.Match(Regex.Replace(custom, "\\[[^\\]]*\\]", ""), CustomFormatInfo.DatePattern, RegexOptions.IgnoreCase);
 			if (dateMatch.Success)
 			{
 				customFormatInfo.DateSymbol = "yyyy/M/d";
@@ -174,7 +174,7 @@ namespace Aspose.Cells.Numbers13
 			// that same case.
 			if (customInfo.CurrencySymbol != null)
 			{
-				standardFieldInfo = ImpProtos.CreateField((DefMessageField)standardMessage.defMsg.Fields[3], new ProtobufTag(3, WireType.Varint), customInfo.CountryCurrency);
+				standardFieldInfo = ImpProtos.CreateField((DefMessageField)standardMessage.defMsg.Fields[3], new ProtobufTag(3, WireType.LengthDelimited), customInfo.CountryCurrency);
 				standardMessage.fields.Add(standardFieldInfo);
 			}
 			// Field 4 carries 1 when a negative section exists and 0 otherwise.

@@ -1543,13 +1543,13 @@ namespace Aspose.Cells.Numbers13
                 messageNode.fields.Insert(i + 1 + i, fi);
             }
 
-            // Assumes the column runs now hold MaxDataColumn + 1 entries, as they do after the
-            // loop above has grown them. Row UUID messages follow the column UUID messages.
-            int colMsgOffset = cells.MaxDataColumn + 1; //Offset of row messages, 0 based
+            // The column runs now hold the larger of init_column_count and MaxDataColumn + 1
+            // entries. Row UUID messages follow the column UUID messages.
+            int colMsgOffset = Math.Max((int)init_column_count, cells.MaxDataColumn + 1); //Offset of row messages, 0 based
 
-            // Two column runs (fields 2 and 3) of MaxDataColumn + 1 entries each come before the
+            // Two column runs (fields 2 and 3) of colMsgOffset entries each come before the
             // row runs. For example, MaxDataColumn 8 gives 9 + 9 = 18.
-            int rowIndexOffset = cells.MaxDataColumn * 2 + 2;
+            int rowIndexOffset = colMsgOffset * 2;
 
             for (int i = (int)init_row_count; i <= cells.MaxDataRow; i++)
             {
@@ -2348,7 +2348,7 @@ namespace Aspose.Cells.Numbers13
                             if (cell.Row == (long)(uint)((StandardFieldInfo)((StandardMessage)TSTStrokeLayerArchiveNode._value).fields[0]).value)
                             {
 
-                                StandardMessage newStrokeRunArchiveMsg = Create_TST_StrokeLayerArchive_StrokeRunArchive_Msg(cell, borders.borderList[5], sheetIdx, true);
+                                StandardMessage newStrokeRunArchiveMsg = Create_TST_StrokeLayerArchive_StrokeRunArchive_Msg(cell, borders.borderList[5], sheetIdx, false);
                                 TSTStrokeLayerArchiveNode._value.mesgs.Add(newStrokeRunArchiveMsg);
                                 left_had_processed = true;
                             }
@@ -2362,7 +2362,7 @@ namespace Aspose.Cells.Numbers13
                             if (cell.Row == (long)(uint)((StandardFieldInfo)((StandardMessage)TSTStrokeLayerArchiveNode._value).fields[0]).value)
                             {
 
-                                StandardMessage newStrokeRunArchiveMsg = Create_TST_StrokeLayerArchive_StrokeRunArchive_Msg(cell, borders.borderList[0], sheetIdx, true);
+                                StandardMessage newStrokeRunArchiveMsg = Create_TST_StrokeLayerArchive_StrokeRunArchive_Msg(cell, borders.borderList[0], sheetIdx, false);
                                 TSTStrokeLayerArchiveNode._value.mesgs.Add(newStrokeRunArchiveMsg);
                                 right_had_processed = true;
                             }

@@ -140,7 +140,7 @@ namespace Aspose.Cells.Numbers13
             //field 1
             string sheet_name =GetSheetNameByLocal(locale_identifier) + " " + PalFormatter.IntToStr(sheetIdx + 1);
             StandardFieldInfo sfi = ImpProtos.CreateField((DefMessageField)mesg.defMsg.Fields[1], 
-                new ProtobufTag(1, WireType.Varint), sheet_name);
+                new ProtobufTag(1, WireType.LengthDelimited), sheet_name);
             mesg.fields.Add(sfi);
 
             //field 3

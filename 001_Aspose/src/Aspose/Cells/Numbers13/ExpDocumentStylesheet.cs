@@ -279,6 +279,7 @@ namespace Aspose.Cells.Numbers13
 			standardMessage4.tag.FieldIndex = 11;
 			standardMessage4.size = (standardMessage4.GetSize());
 			standardMessage.mesgs.Add(standardMessage4);
+			standardMessage.size = (standardMessage.GetSize());
 			return standardMessage;
 
 		}

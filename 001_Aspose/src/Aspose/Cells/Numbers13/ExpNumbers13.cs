@@ -493,7 +493,10 @@ namespace Aspose.Cells.Numbers13
             //Stream which is read from "numbertTemplate"
             Stream inputFileStream = PalSystem.FetchResourceStream("Aspose.Cells.Converter.Numbers13.numberTemplate.zip");
 
-            ZipFile inputFile = ZipFile.Read(inputFileStream);
+            ZipFile inputFile = null;
+            try
+            {
+            inputFile = ZipFile.Read(inputFileStream);
             PreExportEntries(inputFile, _zipOutputStream);
 
             IEnumerator _enumerator = inputFile.GetEnumerator();
@@ -550,7 +553,15 @@ namespace Aspose.Cells.Numbers13
                 ExptoZip((MessageTreeNode)(_enumerator2.Value), (string)(_enumerator2.Key), _roots);
             }
 
-            inputFileStream.Close();
+            }
+            finally
+            {
+                if (inputFile != null)
+                {
+                    inputFile.Dispose();
+                }
+                inputFileStream.Close();
+            }
             // Completes the archive; no entry may be added after this call.
             _zipOutputStream.Finish();
         }

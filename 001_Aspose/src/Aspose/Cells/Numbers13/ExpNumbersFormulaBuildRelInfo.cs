@@ -82,15 +82,19 @@ namespace Aspose.Cells.Numbers13
 		}
 
 		/// <summary>
-		/// Returns the second-to-last piece when the text is split on '"', which is the last quoted
-		/// literal. A"abc" splits into A, abc and an empty piece and gives abc. Text without quotes
+		/// Returns the last quoted literal, with each doubled quote inside it read as one quote.
+		/// A"abc" gives abc. Text without quotes
 		/// yields one piece and returns an empty string.
 		/// </summary>
 		private static string ExtractQuotedString(string input)
 		{
 			var tokens = input.Split('"');
 			if (tokens.Length > 1) {
-				return tokens[tokens.Length - 2];
+				int end = input.LastIndexOf('"');
+				int start = end - 1;
+				while (start >= 0 && (input[start] != '"' || (start > 0 && input[start - 1] == '"')))
+					start -= input[start] == '"' ? 2 : 1;
+				return input.Substring(start + 1, end - start - 1).Replace("\"\"", "\"");
 			}
 			else
 				return string.Empty;
@@ -255,6 +259,12 @@ namespace Aspose.Cells.Numbers13
 
 			PELNELIN_node_array.mesgs.Add(arrayNode);
 			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+
+			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
+			tmp0.size = tmp0.GetSize();
+			StandardMessage tmp1 = (StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1];
+			tmp1.size = tmp1.GetSize();
+			MessageTreeNode.ReCalculateSize(formulaNode);
 		}
 
 
@@ -322,6 +332,12 @@ namespace Aspose.Cells.Numbers13
 
 			PELNELIN_node_array.mesgs.Add(arrayNode);
 			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+
+			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
+			tmp0.size = tmp0.GetSize();
+			StandardMessage tmp1 = (StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1];
+			tmp1.size = tmp1.GetSize();
+			MessageTreeNode.ReCalculateSize(formulaNode);
 		}
 
 		public override bool ProcessArea()
@@ -1101,7 +1117,8 @@ namespace Aspose.Cells.Numbers13
 		}
 
 		/// <summary>
-		/// Postfix order: a reference to this worksheet's table, the number, then the comparison
+		/// Postfix order: a reference to this worksheet's table, the number's magnitude (followed by
+		/// a NEGATION_NODE when negative), then the comparison
 		/// node that MessageMgr.GetPELNELINNodeType gives for formatCondition.Operator.
 		/// </summary>
 		internal void Add_Double_formula(StandardMessage formula, int formulaIndex, double value)
@@ -1132,6 +1149,17 @@ namespace Aspose.Cells.Numbers13
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
 			pelnelinArray.mesgs.Add(refNode);
+
+			if (value < 0)
+			{
+				refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+				refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
+				                                 (int)PELNELINNodeType.NEGATION_NODE);
+				refNode.fields.Add(refField);
+				refNode.tag.FieldIndex = 1;
+				refNode.size = refNode.GetSize();
+				pelnelinArray.mesgs.Add(refNode);
+			}
 
 			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
 
@@ -1339,6 +1367,9 @@ namespace Aspose.Cells.Numbers13
 
 		public void Add_PELNELIN_negation_nodes()
 		{
+			if (isConditionalFormat)
+				return;
+
 			PELNELIN_node_array =
 				(StandardMessage)
 				((StandardMessage)
@@ -1597,11 +1628,14 @@ namespace Aspose.Cells.Numbers13
 		}
 
 		/// <summary>
-		/// Recognizes only &gt;=, &lt;= and &lt;&gt;. Unlike the one-character overload, it writes
-		/// to formulaNode without a conditional-format check.
+		/// Recognizes only &gt;=, &lt;= and &lt;&gt;. Like the one-character overload, it adds no
+		/// node in conditional-format mode.
 		/// </summary>
 		public void Add_PELNELIN_Operator_nodes(char c1, char c2)
 		{
+			if (isConditionalFormat)
+				return;
+
 			PELNELIN_node_array =
 				(StandardMessage)
 				((StandardMessage)

@@ -117,6 +117,7 @@ namespace Aspose.Cells.Numbers13
                 Stream indexStream = _zipOrgFile.GetInputStream(indexEntry);
                 MemoryStream ms = new MemoryStream();
                 Aspose.Cells.Internal.Porting.PalStreamUtil.CopyStream(indexStream, ms);
+                indexStream.Close();
                 ms.Seek(0, SeekOrigin.Begin);
                 Aspose.Cells.Zip.ZipFile zipFile = Aspose.Cells.Zip.ZipFile.Read(ms);
                 _IndexedZipFile = zipFile;
@@ -148,7 +149,7 @@ namespace Aspose.Cells.Numbers13
             }
             foreach (TSPReference reference in _calEngineArchive.dependency_tracker.formula_owner_dependencies_list)
             {
-                Aspose.Cells.Protobufs.ImpProtobuf imp = CreateProtobuf(NumbersMessageType.TSCEFormulaOwnerDependenciesArchive, true);
+                Aspose.Cells.Protobufs.ImpProtobuf imp = CreateProtobuf(reference.identifier, NumbersMessageType.TSCEFormulaOwnerDependenciesArchive, _curComponentInfo, false);
                 if (imp != null)
                 {
                     TSCEFormulaOwnerDependenciesArchive archive2 = TSCEFormulaOwnerDependenciesArchive.Read(this, imp);

@@ -219,9 +219,10 @@ namespace Aspose.Cells.Numbers13
                     nodes.Push(FormulaTreeNodeMiss.Instance);
                     return;
                 case 67:
+                    int countBeforeTract = nodes.Count;
                     this.OperatorCOLONTRACT(nodes, tableModelArchive);
-                    // The join pops two nodes, so it is skipped when the stack is empty.
-                    if (nodes.Count != 0)
+                    // The join pops two nodes, so it runs only when the tract pushed both corners.
+                    if (nodes.Count >= countBeforeTract + 2)
                     {
                         this.OperatorCOLON(nodes, relInfo);
                     }
@@ -417,7 +418,7 @@ namespace Aspose.Cells.Numbers13
                 nodes.Push(formulaTreeNode);
                 // Row already holds the shifted begin here. When the end is unset, that value is
                 // kept as it is rather than having FirstRow added a second time.
-                this.Row = (int)(this.absolute_row.range_end == 1048576u ? ((long)this.Row) : ((long)((ulong)this.absolute_row.range_end + (ulong)tableModelArchive.FirstRow)));
+                this.Row = (int)(this.absolute_row.range_end == 1048576u ? ((long)this.Row) : ((long)this.absolute_row.range_end + ((long)this.Row - (long)this.absolute_row.range_begin)));
                 this.Column = (int)((this.absolute_column.range_end == 1048576u) ? ((uint)this.Column) : this.absolute_column.range_end);
                 formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, false, this.Column, false);
                 nodes.Push(formulaTreeNode);
@@ -443,7 +444,7 @@ namespace Aspose.Cells.Numbers13
                 this.Column = this.relative_column.range_begin;
                 IFormulaTreeNode formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, false, this.Column, true);
                 nodes.Push(formulaTreeNode);
-                this.Row = (int)((this.absolute_row.range_end == 1048576u) ? ((long)this.Row) : ((long)((ulong)this.absolute_row.range_end + (ulong)tableModelArchive.FirstRow)));
+                this.Row = (int)((this.absolute_row.range_end == 1048576u) ? ((long)this.Row) : ((long)this.absolute_row.range_end + ((long)this.Row - (long)this.absolute_row.range_begin)));
                 this.Column = ((this.relative_column.range_end == 1048576) ? this.Column : this.relative_column.range_end);
                 formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, false, this.Column, true);
                 nodes.Push(formulaTreeNode);
@@ -452,11 +453,11 @@ namespace Aspose.Cells.Numbers13
             {
                 this.Row = this.relative_row.range_begin;
                 this.Column = (int)this.absolute_column.range_begin;
-                IFormulaTreeNode formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, true, this.Column, true);
+                IFormulaTreeNode formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, true, this.Column, false);
                 nodes.Push(formulaTreeNode);
-                this.Row = ((this.relative_row.range_end == 1048576) ? this.Row : (this.relative_row.range_end + tableModelArchive.FirstRow));
+                this.Row = ((this.relative_row.range_end == 1048576) ? this.Row : this.relative_row.range_end);
                 this.Column = (int)((this.absolute_column.range_end == 1048576u) ? ((uint)this.Column) : this.absolute_column.range_end);
-                formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, false, this.Column, false);
+                formulaTreeNode = new FormulaTreeNodeRelative(externRefPart, this.Row, true, this.Column, false);
                 nodes.Push(formulaTreeNode);
             }
         }
@@ -492,7 +493,7 @@ namespace Aspose.Cells.Numbers13
                     num2--;
                 }
             }
-            if (isUnionRanges)
+            if (isUnionRanges && numArgs > 1)
             {
                 IFormulaTreeNode formulaTreeNode2 = nodes.Pop();
             }

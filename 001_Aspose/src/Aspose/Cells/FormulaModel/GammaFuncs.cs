@@ -589,13 +589,13 @@ namespace Aspose.Cells.FormulaModel
         /// <returns></returns>
         public static double GammaDist(double x, double alpha, double beta, bool cumulative)
         {
-            if (x <= 0 || alpha <= 0 || beta <= 0)
+            if (x < 0 || alpha <= 0 || beta <= 0)
             {
                 return double.NaN;
             }
             if (!cumulative)
             {
-                return GammaDistPdf(x, alpha, beta);
+                return x == 0 ? WqRanGammaPdf(x, alpha, beta) : GammaDistPdf(x, alpha, beta);
             }
             try
             {

@@ -160,17 +160,16 @@ namespace Aspose.Cells.FormulaModel
             }
             else
             {
+                b = _wrapper.MoveNext();
+                if (b && _wrapper.RowIndex == _indices[_pos])
+                    return true;
                 _pos++;
                 if (_pos == _indices.Length)
                     return false;
                 tempRow = _indices[_pos];
-                // When the next selected row directly follows the previous one, a plain step is
-                // tried instead of a jump.
-                if (tempRow == _indices[_pos - 1] + 1)
-                {
-                    b = _wrapper.MoveNext();
-                }
-                else
+                // When the next selected row directly follows the previous one, the plain step
+                // above already reached it; otherwise a jump is made.
+                if (tempRow != _indices[_pos - 1] + 1)
                 {
                     b = _wrapper.MoveTo(tempRow, 0);
                 }

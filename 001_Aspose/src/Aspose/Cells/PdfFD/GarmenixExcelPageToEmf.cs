@@ -33,7 +33,10 @@ namespace Aspose.Cells.PdfFD
 			// output leaves the background unpainted.
 			if (!imageOrPrintOptions.Transparent)
 			{
-				g.FillRectangle(new SolidBrush(Color.White), renderBounds);
+				using (SolidBrush brush = new SolidBrush(Color.White))
+				{
+					g.FillRectangle(brush, renderBounds);
+				}
 			}
 
             // The visitor draws in units of the system DPI in gDpi. At 192 dpi and a gDpi of 96,
@@ -77,7 +80,10 @@ namespace Aspose.Cells.PdfFD
             g.TextRenderingHint = options.TextRenderingHint;
             // Fills with Color.Empty whatever options.Transparent says, so this overload never
             // paints a white background.
-            g.FillRectangle(new SolidBrush(Color.Empty), renderBounds);
+            using (SolidBrush brush = new SolidBrush(Color.Empty))
+            {
+                g.FillRectangle(brush, renderBounds);
+            }
 
             g.ScaleTransform(scaleX, scaleY);
             TextHandler textHandler = new CellsTextHandler();

@@ -450,9 +450,9 @@ internal sealed class FontCatalog2
 				}
 			}
 		}
-		// Sized fonts are keyed by this int alone. The resolved name, the size and the final style
-		// (including any added Bold or Italic) all feed into it.
-		int key = GetMeasuredKey(text2, e, g);
+		// Sized fonts are keyed by the resolved name, the size and the final style (including any
+		// added Bold or Italic) together.
+		string key = GetMeasuredKey(text2, e, g);
 		MeasuredFont measured = (MeasuredFont)measuredFonts[key];
 		if (measured == null)
 		{
@@ -480,12 +480,12 @@ internal sealed class FontCatalog2
 	}
 
 	/// <summary>
-	/// XOR of the name hash, the size hash and the style bits. For example, Bold (1) only flips the
-	/// lowest bit of the combined hash.
+	/// The name, the exact size and the style bits joined, so different combinations never share a
+	/// key.
 	/// </summary>
-	private static int GetMeasuredKey(string c, float e, FontStyle g)
+	private static string GetMeasuredKey(string c, float e, FontStyle g)
 	{
-		return c.GetHashCode() ^ e.GetHashCode() ^ (int)g;
+		return c + "|" + e.ToString("R", System.Globalization.CultureInfo.InvariantCulture) + "|" + NumberFormatter.FormatInt((int)g);
 	}
 
 	/// <summary>
@@ -507,9 +507,20 @@ internal sealed class FontCatalog2
 					byte[] array = new byte[stream.Length];
 					stream.Read(array, 0, array.Length);
 					IntPtr intPtr = Marshal.AllocCoTaskMem(array.Length);
-					Marshal.Copy(array, 0, intPtr, array.Length);
-					privateFontCollection.AddMemoryFont(intPtr, array.Length);
-					Marshal.FreeCoTaskMem(intPtr);
+					try
+					{
+						Marshal.Copy(array, 0, intPtr, array.Length);
+						privateFontCollection.AddMemoryFont(intPtr, array.Length);
+					}
+					catch
+					{
+						privateFontCollection.Dispose();
+						throw;
+					}
+					finally
+					{
+						Marshal.FreeCoTaskMem(intPtr);
+					}
 				}
 				privateCollections[c] = privateFontCollection;
 			}

@@ -150,7 +150,7 @@ internal sealed class StringUtilities {
         int num3 = 0;
         for (; i < num; i++, num3++) {
             if (num3 >= num2) {
-                if (array[i] == '*' && i + 1 == num) {
+                if (new string(array, i, num - i).TrimEnd('*').Length == 0) {
                     return 0;
                 }
                 return 1;
@@ -224,7 +224,7 @@ internal sealed class StringUtilities {
         int num3 = 0;
         for (; i < num; i++, num3++) {
             if (num3 >= num2) {
-                if (array[i] == '*' && i + 1 == num) {
+                if (new string(array, i, num - i).TrimEnd('*').Length == 0) {
                     return true;
                 }
                 return false;

@@ -956,10 +956,10 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
                 {
                     byte flag = flags[j];
                     int repeat = mReader.ReadByte();
-                    while (repeat > 0 && j <= n)
+                    while (repeat > 0 && j < n)
                     {
-                        flags[j] = flag;
                         j++;
+                        flags[j] = flag;
                         repeat--;
                     }
                 }

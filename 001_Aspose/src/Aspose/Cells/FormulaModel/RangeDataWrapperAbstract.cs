@@ -1240,12 +1240,20 @@ namespace Aspose.Cells.FormulaModel
 
             public override int MinEnumerableDataIndex
             {
-                get { return _minEnumerableIndex; }
+                get
+                {
+                    if ((_options & MASK_EDGEINITED) == 0) InitEdge();
+                    return _minEnumerableIndex;
+                }
             }
 
             public override int MaxEnumerableDataIndex
             {
-                get { return _maxEnumerableIndex; }
+                get
+                {
+                    if ((_options & MASK_EDGEINITED) == 0) InitEdge();
+                    return _maxEnumerableIndex;
+                }
             }
 
             public override int ToFirstError(FormulaCalcRelInfo relInfo, bool resetIterator)

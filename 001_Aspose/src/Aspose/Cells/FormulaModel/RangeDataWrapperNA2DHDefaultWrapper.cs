@@ -246,7 +246,7 @@ namespace Aspose.Cells.FormulaModel
 		{
 			get {
 				int index = _wrapper.MinEnumerableDataIndex;
-				return (index < 0) ? _dimNAWrapper : index;
+				return (index < 0 || index > _dimNAWrapper) ? _dimNAWrapper : index;
 			}
 		}
 		

@@ -380,7 +380,9 @@ namespace Aspose.Cells.EPUB
             ZipEntry entry = this._zipFile.GetEntry(path);
             if (entry == null) return null;
             MemoryStream ms = new MemoryStream();
-            PalStreamUtil.CopyStream(this._zipFile.GetInputStream(entry), ms);
+            Stream input = this._zipFile.GetInputStream(entry);
+            PalStreamUtil.CopyStream(input, ms);
+            input.Close();
             ms.Seek(0, SeekOrigin.Begin);
             return ms;
         }

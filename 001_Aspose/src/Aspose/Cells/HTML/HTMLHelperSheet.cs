@@ -277,15 +277,16 @@ namespace Aspose.Cells.HTML
 
 
         /// <summary>
-        /// True when every existing column object within the pivot table's columns is hidden.
-        /// Columns with no object are not checked, so a range with none counts as hidden. The break
-        /// assumes columns are ordered by index.
+        /// True when every column within the pivot table's columns has a column object and it is
+        /// hidden. Columns with no object count as visible. The break assumes columns are ordered
+        /// by index.
         /// </summary>
         private bool IsNeedDeletePivotTableViaColumns(Aspose.Cells.Pivot.PivotTable pt)
         {
             CellArea area = pt.TableRange2;
             ColumnCollection cols = Sheet.Cells.Columns;
             int countC = cols.Count;
+            int hiddenCount = 0;
             for (int i = 0; i < countC; i++)
             {
                 Column col = cols.GetColumnByIndex(i);
@@ -297,8 +298,9 @@ namespace Aspose.Cells.HTML
                 }
                 if (col.IsHidden == false)
                     return false;
+                hiddenCount++;
             }
-            return true;
+            return hiddenCount == area.EndColumn - area.StartColumn + 1;
         }
 
         private void DeleteRowsAndColumnsViaPivot(HtmlSaveOptions saveOption)

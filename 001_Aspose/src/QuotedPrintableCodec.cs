@@ -134,7 +134,11 @@ internal sealed class QuotedPrintableCodec
 							writer.Write(QuotedPrintableCodec.HexToString(stringBuilder.ToString(), encoding.WebName));
 							stringBuilder.Length = 0;
 						}
-						writer.Write(array[i]);
+						// An '=' that ends the line is a soft break and is dropped.
+						if (i < array.Length - 1 || array[i] != '=')
+						{
+							writer.Write(array[i]);
+						}
 						break;
 					}
 				}

@@ -348,14 +348,15 @@ internal sealed class SheetHtmlExporter : IDisposable
     }
 
     /// <summary>
-    /// True when every stored column entry inside the table's range is hidden. Columns with no
-    /// entry are not checked.
+    /// True when every column inside the table's range has a stored entry and it is hidden.
+    /// Columns with no entry count as visible.
     /// </summary>
     private bool IsPivotTableHidden(Aspose.Cells.Pivot.PivotTable pivotTable)
     {
         ColumnCollection columns = GetWorksheet().Cells.Columns;
         int count = columns.Count;
         CellArea tableRange = pivotTable.TableRange2;
+        int hiddenCount = 0;
         for (int i = 0; i < count; i++)
         {
             Column columnByIndex = columns.GetColumnByIndex(i);
@@ -371,8 +372,9 @@ internal sealed class SheetHtmlExporter : IDisposable
             {
                 return false;
             }
+            hiddenCount++;
         }
-        return true;
+        return hiddenCount == tableRange.EndColumn - tableRange.StartColumn + 1;
     }
 
     private void RemoveHiddenPivotTables(HtmlSaveOptions options)

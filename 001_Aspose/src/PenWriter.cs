@@ -68,9 +68,9 @@ internal sealed class PenWriter
         output.bcnf(num);
         int num2 = (int)GetLineJoin(p);
         output.bcng(num2);
-        // The extra value is written only for MiterClipped, while any join GetLineJoin does not
-        // recognise also maps to MiterClipped.
-        if (p.bgdx() == System.Drawing.Drawing2D.LineJoin.MiterClipped)
+        // The extra value (the miter limit) is written for Miter and MiterClipped, while any join
+        // GetLineJoin does not recognise also maps to MiterClipped.
+        if (p.bgdx() == System.Drawing.Drawing2D.LineJoin.Miter || p.bgdx() == System.Drawing.Drawing2D.LineJoin.MiterClipped)
         {
             output.bcng(p.bgdz());
         }

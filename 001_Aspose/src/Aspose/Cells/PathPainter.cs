@@ -84,8 +84,8 @@ internal sealed class PathPainter
         graphicsWriter.WriteLineJoin(lineCap, canvas);
         int lineJoin = GetLineJoin(pen);
         graphicsWriter.WriteRenderingIntent(lineJoin, canvas);
-        // The dash phase is written only for the miter-clipped join.
-        if (pen.bgdx() == LineJoin.MiterClipped)
+        // The miter limit is written for both miter joins.
+        if (pen.bgdx() == LineJoin.Miter || pen.bgdx() == LineJoin.MiterClipped)
         {
             graphicsWriter.WriteDashPhase(pen.bgdz(), canvas);
         }

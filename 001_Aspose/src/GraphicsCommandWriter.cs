@@ -184,7 +184,7 @@ internal sealed class GraphicsCommandWriter
             clipPath.Add(new PointRecord(corners[2]));
             clipPath.Add(new PointRecord(corners[3]));
             clipPath.Add(new DeferredItems(CommandKind.ClosePath, null));
-            DeferredItems clip = new DeferredItems(CommandKind.Clip, new List<CommandArgument>());
+            DeferredItems clip = new DeferredItems(CommandKind.du, new List<CommandArgument>());
             clip.AddItem(new CommandArgument(ArgumentKind.ClipRegion, ClipMode.Interior));
             clipPath.Add(clip);
             clipPath.Add(new DeferredItems(CommandKind.NewPath, null));

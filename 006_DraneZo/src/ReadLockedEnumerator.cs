@@ -32,11 +32,18 @@ internal sealed class ReadLockedEnumerator<T> : IEnumerator<T>, IEnumerator, IDi
         // because the lock is no longer held.
         if (!disposed)
         {
-            // ExitReadLock must run on the thread that entered the lock, because
-            // ReaderWriterLockSlim has thread affinity.
-            readLock.ExitReadLock();
+            try
+            {
+                inner.Dispose();
+            }
+            finally
+            {
+                // ExitReadLock must run on the thread that entered the lock, because
+                // ReaderWriterLockSlim has thread affinity.
+                readLock.ExitReadLock();
 
-            disposed = true;
+                disposed = true;
+            }
         }
     }
 

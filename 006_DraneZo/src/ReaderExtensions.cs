@@ -103,10 +103,9 @@ internal static class ReaderExtensions
         int startPosition = source.GetPosition() + startIndex;
         TextBuffer buffer = source.GetSource();
 
-        // The plus one lets the text reach one place past the buffer length, so a match ending on
-        // the last index is allowed; a 3-character search from position 8 in a 10-long buffer
-        // passes this check.
-        if (buffer.Length() - startPosition + 1 < searchStr.Length)
+        // The text must end on or before the last index of the buffer; a 3-character search from
+        // position 8 in a 10-long buffer fails this check.
+        if (buffer.Length() - startPosition < searchStr.Length)
         {
             return false;
         }

@@ -53,7 +53,7 @@ internal class RecordBase3 : StreamRecord
 			base.SetThirdBlock(reader.ReadBytes(16));
 		}
 		this.SetCode(BinaryHelper.dyug(reader));
-		base.SetFirstBlock(reader.ReadBytes((int)base.GetOwner().GetPayload()));
+		base.SetFirstBlock(reader.ReadBytes((int)(base.GetOwner().GetPayload() - (long)this.GetHeaderSize())));
 	}
 
 	/// <summary>

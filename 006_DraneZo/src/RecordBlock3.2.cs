@@ -37,7 +37,7 @@ internal sealed class RecordBlock3 : RecordBase
         // The count sits after a 511-byte area, so it is read first to bound both loops.
         reader.BaseStream.Position += 511L;
         SetCount(BinaryHelper.ReadInt16(reader));
-        reader.BaseStream.Position -= 512L;
+        reader.BaseStream.Position -= 513L;
         // There is one more offset than there are records, hence <=.
         for (short i = 0; i <= GetCount(); i++)
         {

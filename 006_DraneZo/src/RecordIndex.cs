@@ -271,10 +271,10 @@ internal sealed class RecordIndex : IIndexedCollection2
         IByteWriter headerWriter = PdfObjectFactory.CreateStreamReader(headerStream);
         IAsyncWriter headerSerializer = PdfObjectFactory.CreateDefaultFontSet();
         IAsyncWriter bodySerializer = PdfObjectFactory.CreateDefaultFontSet();
+        int position = 0;
         try
         {
             headerWriter.Context().SetRawMode(true);
-            int position = 0;
             List<int> missing = new List<int>();
             // Numbers without a cross-reference entry are collected first and removed afterwards,
             // because the list cannot change while it is enumerated.
@@ -328,9 +328,8 @@ internal sealed class RecordIndex : IIndexedCollection2
         bodyStream.Read(data, (int)headerStream.Length, (int)bodyStream.Length);
         INamedValueMap dictionary = this.streamObject.GetDictionary();
         dictionary.AddChild(StringDecoder2.GetString(1580725613), PdfObjectFactory.CreateName(StringDecoder2.GetString(1581158882)));
-        // The count written is the list length, which can exceed the number of pairs if an entry
-        // resolved to no object.
-        dictionary.AddChild(StringDecoder2.GetString(1580565994), PdfObjectFactory.CreateNumber(GetCount()));
+        // The count written is the number of pairs actually written to the header.
+        dictionary.AddChild(StringDecoder2.GetString(1580565994), PdfObjectFactory.CreateNumber(position));
         dictionary.AddChild(StringDecoder2.GetString(1580231978), PdfObjectFactory.CreateLongNumber(headerStream.Length));
         this.streamObject.GetAbma().GetSession().Write(filter, dictionary, new MemoryStream(codec.Encode(data, Array.Empty<object>())));
     }

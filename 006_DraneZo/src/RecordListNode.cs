@@ -38,6 +38,7 @@ internal sealed class RecordListNode : RecordBase
         }
         catch (Exception)
         {
+            throw;
         }
     }
 

@@ -94,14 +94,10 @@ internal sealed class RecordLoader : IGenericStore<SizedItem>, IBufferPool<Sized
 					// so the listener is closed without writing again.
 					if (document.GetColumn() > 1)
 					{
-						listener.Close(); //close the document
-						TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
 						return;
 					}
 
 					ProcessPdfFileContainer(document, GetPdfFileContainer(fileStream, sourcePath), sourcePath);
-					listener.Close(); //close the document
-					TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
 					return;
 				}
 
@@ -380,9 +376,8 @@ internal sealed class RecordLoader : IGenericStore<SizedItem>, IBufferPool<Sized
 	private static List<SizedItem> GetResultDocument(string path, MemoryStream stream)
 	{
 		var pdfService = new StreamSerializer();
-		// Unlike GetPdfFileContainer, a lone item is not wrapped here and is rejected as
-		// unreadable.
-		var result = pdfService.Read(stream) as ElementNode6;
+		// As in GetPdfFileContainer, a lone item is wrapped in a one-child container.
+		var result = GetPdfFileContainer(stream, path);
 		if (result == null)
 			throw new ArgumentException($"The file '{path}' could not be read as a valid PDF or HTML file.");
 		List<SizedItem> docsResult = new();

@@ -129,8 +129,11 @@ internal sealed class RecordReader : IStreamReader2
             case (int)cfc.Operator:
                 return ReadOperator(stream, coding, length);
         }
-        // For an unknown class the result holds only the class and id. No BinaryDataReader2 is
-        // created, so no part of the body is read here.
+        // For an unknown class the result holds only the class and id. The body is skipped
+        // through a BinaryDataReader2 so the next header starts after it.
+        BinaryDataReader2 reader = new BinaryDataReader2(this, stream, length, true);
+        reader.Pad();
+        reader.Dispose();
         return new NameBase3(type, coding);
     }
     /// <summary>

@@ -77,7 +77,7 @@ internal sealed class RecordReader : IStreamReader3
     
     /// <summary>
     /// Groups 0-5 and 8 switch on the kind. Groups 6, 7 and 9 decode only one or two kinds. An
-    /// unknown group returns a bare Pair6 without reading its body.
+    /// unknown group returns a bare Pair6 and passes over its body without decoding it.
     /// </summary>
     internal Pair6 DispatchRecord(Stream stream, int group, int kind, int lengthCode)
     {
@@ -104,7 +104,12 @@ internal sealed class RecordReader : IStreamReader3
             case 9:
                 return ReadKeyRecord(stream, kind, lengthCode);
             default:
+            {
+                ReaderStream reader = new ReaderStream(this, stream, lengthCode, true);
+                reader.ClearState();
+                reader.Dispose();
                 return new Pair6(group, kind);
+            }
         }
     }
     

@@ -169,7 +169,10 @@ internal sealed class RecordSerializer : BitstreamDecoder
         {
             num = 8 * (num / 8) + 8;
         }
-        dt.SetData(new byte[num / 8 * dt.GetScale()]);
+        if (dt.GetLength() == 0)
+        {
+            dt.SetData(new byte[num / 8 * dt.GetScale()]);
+        }
         // Reads from the current slot length to the end of the stream. Bytes beyond the buffer
         // size are not read.
         int num2 = fr.ReadInto(dt.GetData(), dt.GetLength(), (int)(fr.GetBaseStream().Length - fr.GetBaseStream().Position));
@@ -203,7 +206,7 @@ internal sealed class RecordSerializer : BitstreamDecoder
         {
             num = 8 * (num / 8) + 8;
         }
-        byte[] array = new byte[num / 8 * dt.GetScale()];
+        byte[] array = dt.GetLength() == 0 ? new byte[num / 8 * dt.GetScale()] : dt.GetData();
         while (dt.GetLength() + num11 < array.Length && fr.GetBaseStream().Position + 1 < fr.GetBaseStream().Length)
         {
             int num6 = fr.ReadByte() & 0xFF;

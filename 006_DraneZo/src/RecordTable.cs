@@ -63,13 +63,14 @@ sealed class RecordTable : RecordBase
 		{
 			item.Save(writer);
 		}
-		if (offsets == null && count > 0)
+		if ((offsets == null || offsets.Length < count) && count > 0)
 		{
+			uint[] old = offsets;
 			offsets = new uint[count];
 			for (int i = 0; i < count; i++)
 			{
-				// Missing offsets are written as uint.MaxValue for every record.
-				offsets[i] = uint.MaxValue;
+				// Missing offsets are written as uint.MaxValue for each record that lacks one.
+				offsets[i] = (old != null && i < old.Length) ? old[i] : uint.MaxValue;
 			}
 		}
 		for (int j = 0; j < count; j++)

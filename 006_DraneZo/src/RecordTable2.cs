@@ -76,9 +76,12 @@ internal sealed class RecordTable2 : RangeSequence
 		public RecordEnumerator(RecordTable2 table)
 		{
 			this.table = table;
-			current = this.table.GetRangeStart(rangeIndex);
-			rangeEnd = this.table.GetRangeEnd(rangeIndex);
-			hasPending = true;
+			if (this.table.rangeCount > 0)
+			{
+				current = this.table.GetRangeStart(rangeIndex);
+				rangeEnd = this.table.GetRangeEnd(rangeIndex);
+				hasPending = true;
+			}
 		}
 
 		public bool MoveNext()

@@ -142,11 +142,11 @@ internal sealed partial class RecordView : ElementBase6 {
         }
 
         /// <summary>
-        /// From offset 18 onward, this accessor uses the signed 16-bit form for both reads and
-        /// writes.
+        /// From offset 18 onward, this accessor uses the signed 16-bit form for writes; reads
+        /// match the view's form for each field.
         /// </summary>
         public int ReadAt18() {
-            return GetReader().ReadInt16(18);
+            return GetReader().ReadUInt16(18);
         }
 
         public void WriteAt18(int value) {
@@ -154,7 +154,7 @@ internal sealed partial class RecordView : ElementBase6 {
         }
 
         public int ReadAt20() {
-            return GetReader().ReadInt16(20);
+            return GetReader().ReadUInt16(20);
         }
 
         public void WriteAt20(int value) {
@@ -162,7 +162,7 @@ internal sealed partial class RecordView : ElementBase6 {
         }
 
         public int ReadAt22() {
-            return GetReader().ReadInt16(22);
+            return GetReader().ReadUInt16(22);
         }
 
         public void WriteAt22(int value) {
@@ -170,7 +170,7 @@ internal sealed partial class RecordView : ElementBase6 {
         }
 
         public int ReadAt32() {
-            return GetReader().ReadInt16(32);
+            return GetReader().ReadUInt16(32);
         }
 
         public void WriteAt32(int value) {

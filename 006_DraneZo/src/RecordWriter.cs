@@ -22,10 +22,9 @@ internal sealed class RecordWriter : IRefreshable2
         {
             stream.WriteByte((byte)0x1b); // ESC
             stream.WriteByte((byte)0x45); // for E
-            // Blocks until the first item arrives; that item is written even if it is an end
-            // marker.
+            // Blocks until the first item arrives; an end marker is never written as data.
             item = this.source.Receive();
-            do
+            while (!item.IsEnd())
             {
                 var data = System.Text.Encoding.ASCII.GetBytes(item.ToString());
                 stream.Write(data, 0, data.Length);
@@ -35,7 +34,7 @@ internal sealed class RecordWriter : IRefreshable2
                 }
                 next = this.source.Receive();
                 item = next;
-            } while (!next.IsEnd());
+            }
             stream.WriteByte((byte)0x1b); // ESC
             stream.WriteByte((byte)0x45); // for E
         }

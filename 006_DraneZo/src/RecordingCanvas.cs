@@ -264,26 +264,31 @@ internal sealed class RecordingCanvas : CanvasBase, IDocumentSink, IScopeHandler
             output = _stream;
         }
 
-        // The document must be an ExportDocument, or the cast throws InvalidCastException.
-        DocumentInfo info = ((ExportDocument)GetDocument()).GetDocumentInfo();
-        // The writer is told the command count before any command is written.
-        PdfDocumentWriter writer = new PdfDocumentWriter(output, info, _canvas.GetCommands().Count);
-        writer.GetInfo().SetProducer(StringTable2.GetString(735841519));
-        // Creation date is the local time at writing.
-        writer.GetInfo().SetCreationDate(DateTime.Now);
-        using (PdfContentWriter contentWriter = new PdfContentWriter(writer))
+        try
         {
-            foreach (DrawCommand command in _canvas.GetCommands())
+            // The document must be an ExportDocument, or the cast throws InvalidCastException.
+            DocumentInfo info = ((ExportDocument)GetDocument()).GetDocumentInfo();
+            // The writer is told the command count before any command is written.
+            PdfDocumentWriter writer = new PdfDocumentWriter(output, info, _canvas.GetCommands().Count);
+            writer.GetInfo().SetProducer(StringTable2.GetString(735841519));
+            // Creation date is the local time at writing.
+            writer.GetInfo().SetCreationDate(DateTime.Now);
+            using (PdfContentWriter contentWriter = new PdfContentWriter(writer))
             {
-                contentWriter.Write(command);
+                foreach (DrawCommand command in _canvas.GetCommands())
+                {
+                    contentWriter.Write(command);
+                }
+                contentWriter.Close();
             }
-            contentWriter.Close();
         }
-
-        // A caller-supplied stream is left open.
-        if (ownsStream)
+        finally
         {
-            output.Dispose();
+            // A caller-supplied stream is left open.
+            if (ownsStream)
+            {
+                output.Dispose();
+            }
         }
     }
 }

@@ -251,30 +251,35 @@ internal sealed class RecordingGraphics2 : GraphicsElement2, IRectangleRegistry,
 
         // The container must be a PdfExportSettings; any other container type makes this cast
         // throw.
-        PdfExportSettings settings = ((PdfExportSettings)(GetContainer()));
-        // One recorded point item is counted as one page, so the signer is sized from this count
-        // before any item is dispatched.
-        int pageCount = recorder.GetPoints().Count;
-        PdfSigner signer = new PdfSigner(stream, settings.BuildOptions(), pageCount);
-        signer.GetDocumentInfo().SetProducer("Aspose");
-        signer.GetDocumentInfo().SetCreationDate(System.DateTime.Now);
-        using (ForwardingRenderer renderer = new ForwardingRenderer(signer))
+        try
         {
-            foreach (SizedItem item in recorder.GetPoints())
+            PdfExportSettings settings = ((PdfExportSettings)(GetContainer()));
+            // One recorded point item is counted as one page, so the signer is sized from this count
+            // before any item is dispatched.
+            int pageCount = recorder.GetPoints().Count;
+            PdfSigner signer = new PdfSigner(stream, settings.BuildOptions(), pageCount);
+            signer.GetDocumentInfo().SetProducer("Aspose");
+            signer.GetDocumentInfo().SetCreationDate(System.DateTime.Now);
+            using (ForwardingRenderer renderer = new ForwardingRenderer(signer))
             {
-                renderer.Dispatch(item);
+                foreach (SizedItem item in recorder.GetPoints())
+                {
+                    renderer.Dispatch(item);
+                }
+
+                // Flush runs inside the using block, so buffered output reaches the signer before the
+                // renderer is disposed.
+                renderer.Flush();
             }
-
-            // Flush runs inside the using block, so buffered output reaches the signer before the
-            // renderer is disposed.
-            renderer.Flush();
         }
-
-        // A caller-supplied stream is left open for the caller; only the stream created here is
-        // disposed.
-        if ((output == null))
+        finally
         {
-            stream.Dispose();
+            // A caller-supplied stream is left open for the caller; only the stream created here is
+            // disposed.
+            if ((output == null))
+            {
+                stream.Dispose();
+            }
         }
     }
 

@@ -113,11 +113,17 @@ internal sealed partial class RectangleOperation : OperatorBase
 		// covers the whole canvas.
 		if (isTargetDevice && left < -100000f && top < -100000f && width > 100000f && height > 100000f)
 		{
-			GraphicsPath graphicsPath = new GraphicsPath();
-			graphicsPath.AddRectangle(new RectangleF(left, top, width, height));
-			IMatrix matrix = a.GetCanvas().GetGraphicsState().GetTransform();
-			graphicsPath.Transform(new Matrix(matrix.GetM11(), matrix.GetM12(), matrix.GetM21(), matrix.GetM22(), matrix.GetOffsetX(), matrix.GetOffsetY()));
-			RectangleF bounds = graphicsPath.GetBounds();
+			RectangleF bounds;
+			using (GraphicsPath graphicsPath = new GraphicsPath())
+			{
+				graphicsPath.AddRectangle(new RectangleF(left, top, width, height));
+				IMatrix matrix = a.GetCanvas().GetGraphicsState().GetTransform();
+				using (Matrix transform = new Matrix(matrix.GetM11(), matrix.GetM12(), matrix.GetM21(), matrix.GetM22(), matrix.GetOffsetX(), matrix.GetOffsetY()))
+				{
+					graphicsPath.Transform(transform);
+				}
+				bounds = graphicsPath.GetBounds();
+			}
 			RectangleF rect = new RectangleF(0f, 0f, (float)a.GetCanvas().GetWidth(), (float)a.GetCanvas().GetHeight());
 			bounds.Intersect(rect);
 			// Intersecting with the canvas gives back the canvas itself only when the transformed

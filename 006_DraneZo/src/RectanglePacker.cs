@@ -173,8 +173,8 @@ internal sealed class RectanglePacker
                 // Skip the merged items
                 if (candidate.GetItem().IsFlagged())
                 {
-                    if (--index >= 0)
-                        continue;
+                    index--;
+                    continue;
                 }
                 // If this item is above the area, no further search would be helpful
                 if (candidate.GetItem().GetBounds2().Bottom <= area.Top)

@@ -283,9 +283,10 @@ internal abstract class DecoratorBase : hre, IStyleObserver, ICloneable, IDispos
 
 	protected void RaiseChanged(string data)
 	{
-		if (messageCallback != null)
+		MessageCallback callback = messageCallback;
+		if (callback != null)
 		{
-			messageCallback(data);
+			callback(data);
 		}
 	}
 

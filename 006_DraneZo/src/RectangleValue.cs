@@ -70,9 +70,8 @@ sealed class RectangleValue : NumberFormatterBase
 		strBuilder.Append(',');
 		strBuilder.Append(FormatNumber(posY, null));
 		strBuilder.Append(',');
-		// Thickness is appended raw with the current culture, unlike the other fields that go
-		// through FormatNumber.
-		strBuilder.Append(thickness);
+		// Thickness goes through FormatNumber like the other fields.
+		strBuilder.Append(FormatNumber(thickness, null));
 		// Intensity is printed only when above -1, so setting it to -1 or lower drops the fourth
 		// value.
 		if (intensity > -1)

@@ -264,7 +264,7 @@ internal abstract class ReferenceCacheBase
     private bool IsNameUsed(string name)
     {
         // A false result also adds the name, in lower case, to usedNames.
-        if (usedNames.Contains(name))
+        if (usedNames.Contains(name.ToLowerInvariant()))
         {
             return true;
         }

@@ -30,6 +30,7 @@ internal sealed class ReferenceCounter
     internal int GetRefCount(int id)
     {
         // Build the reference counts on first use
+        lock (this.syncRoot)
         if (!this.initialized)
         {
             int h = document.GetOutlines().__ncb23ac2ea1a944ea435979dd().__n7796159589c0445f16baeadc();

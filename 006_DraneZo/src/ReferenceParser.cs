@@ -55,8 +55,8 @@ internal class ReferenceParser : NamedValueParser
 
     public override CssValue3 ComputeValue(IMeasurement token, StyleEngine engine)
     {
-        // A lone none or normal is returned as itself, not in a list; other keywords fall through
-        // to list parsing.
+        // A lone none or normal is returned as itself, not in a list, and is an error when more
+        // tokens follow; other keywords fall through to list parsing.
         if (token.GetInt16() == 35)
         {
             CssValue3 keyword = GetKeywords().Find(token.GetLabel().ToLowerInvariant());
@@ -64,6 +64,10 @@ internal class ReferenceParser : NamedValueParser
             {
                 if (keyword == Palette.None || keyword == Palette.Normal)
                 {
+                    if (token.Floor() != null)
+                    {
+                        throw PropertyHandlerBase.CreateIdent(token.GetLabel());
+                    }
                     return keyword;
                 }
             }
@@ -143,7 +147,7 @@ internal class ReferenceParser : NamedValueParser
                                 throw PropertyHandlerBase.CreateString(token.GetTitle());
                             }
                             argument = argument.Floor();
-                            if (argument.GetInt16() != 35)
+                            if (argument == null || argument.GetInt16() != 35)
                             {
                                 throw PropertyHandlerBase.CreateString(token.GetTitle());
                             }
@@ -202,7 +206,7 @@ internal class ReferenceParser : NamedValueParser
                                 throw PropertyHandlerBase.CreateString(token.GetTitle());
                             }
                             argument = argument.Floor();
-                            if (argument.GetInt16() != 35)
+                            if (argument == null || argument.GetInt16() != 35)
                             {
                                 throw PropertyHandlerBase.CreateString(token.GetTitle());
                             }

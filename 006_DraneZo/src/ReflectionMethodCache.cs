@@ -45,6 +45,9 @@ internal sealed class ReflectionMethodCache
         if (_exactOrSuper.TryGetValue(type, out var methods))
             acc.AddRange(methods);
 
+        if (type.IsConstructedGenericType && _exactOrSuper.TryGetValue(type.GetGenericTypeDefinition(), out var openMethods))
+            acc.AddRange(openMethods);
+
         foreach (var iface in GetAllInterfaceTypes(type))
         {
             if (_exactOrSuper.TryGetValue(iface, out var more))

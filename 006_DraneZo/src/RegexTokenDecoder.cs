@@ -87,7 +87,7 @@ internal sealed class RegexTokenDecoder : ProviderBase3
                 {
                     //Read characters until next operator comes
                     number = input.ReadByte();
-                    operatorString.Append((char)number);
+                    if (number != -1) operatorString.Append((char)number);
                     // A byte from '@' to '^' ends the code and is kept as its last character.
                     if (number > '?' && number < '_')
                     {
@@ -378,7 +378,7 @@ internal sealed class RegexTokenDecoder : ProviderBase3
                     int restLenth = s.Length - 2;
                     // The substring ends just before the final character, so the original
                     // terminator is dropped.
-                    string lastpart = s.Substring(beginPos + 1, restLenth - beginPos);
+                    string lastpart = s.Substring(beginPos + 1, Math.Max(0, restLenth - beginPos));
                     sb.Append(lastpart);
                     sb.Append(maxCharacter[1]);
                     return sb.ToString();

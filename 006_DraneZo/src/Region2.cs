@@ -97,7 +97,9 @@ internal class Region2: PointMarker
     }
     public override int GetHashCode()
     {
-        return bounds.GetHashCode() ^ outlineColor.GetHashCode() ^ fillColor.GetHashCode();
+        // Equals compares edges within a tolerance, so no bounds value can give a hash that
+        // agrees with it; every instance shares one hash and Equals decides.
+        return 0;
     }
     public static bool operator == (Region2 left, Region2 right)
     {

@@ -97,9 +97,9 @@ internal sealed class RegionFactory : RegionProviderBase
         int c = height;
         if (trimTop)
         {
-            // Trimming the top moves the region up and shortens it by the same inset. Example: y
-            // 10, height 50, top inset 5 gives y 5, height 45.
-            b -= topInset;
+            // Trimming the top moves the top edge down and shortens the region by the same inset.
+            // Example: y 10, height 50, top inset 5 gives y 15, height 45.
+            b += topInset;
             c -= topInset;
         }
 

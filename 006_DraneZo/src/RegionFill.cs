@@ -19,13 +19,15 @@ internal sealed class RegionFill : IGraphicsPainter, System.IDisposable
     {
         // Works on a clone so the intersection does not shrink the stored region across repeated
         // paints.
-        System.Drawing.Region clip = region.Clone();
+        using (System.Drawing.Region clip = region.Clone())
+        {
         if (b != null)
         {
             clip.Intersect(b);
         }
 
         a.FillRegion(brush, clip);
+        }
     }
 
     public void Dispose()

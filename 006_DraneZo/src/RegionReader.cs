@@ -21,14 +21,16 @@ internal static class RegionReader
         // The bounds rectangle is read only so the reader moves past it to the rectangle list.
         ReadRectangle(reader); // Bounds rectangle
 
-        GraphicsPath path = new GraphicsPath();
-        // Each rectangle is added as its own figure; the region then covers their union.
-        for (int i = 0; i < count; i++)
+        using (GraphicsPath path = new GraphicsPath())
         {
-            path.AddRectangle(ReadRectangle(reader));
-        }
+            // Each rectangle is added as its own figure; the region then covers their union.
+            for (int i = 0; i < count; i++)
+            {
+                path.AddRectangle(ReadRectangle(reader));
+            }
 
-        return new Region(path);
+            return new Region(path);
+        }
     }
 
     private static RectangleF ReadRectangle(BinaryReader reader)

@@ -4,7 +4,7 @@ using System.Drawing;
 
 /// <summary>
 /// Recursive cut of a binary image: each rectangle splits at its widest interior blank gap, and
-/// nodes are indexed like a heap, children of i at 2i+1 and 2i+2.
+/// nodes are indexed in creation order, each pair of children taking the next two indices.
 /// </summary>
 internal sealed class RegionSplitter
 {
@@ -199,10 +199,10 @@ internal sealed class RegionSplitter
 
 	private void AddChildren(int index, List<Rectangle> rectangles, Rectangle partitionVert, Rectangle partitionHorz)
 	{
-		// Index 3 gives children 7 and 8, so the list grows to at least 9 entries; padding
-		// rectangles have negative edges and Partition skips them.
-		int num = index * 2 + 1;
-		int num2 = index * 2 + 2;
+		// Children take the next two indices after the existing entries, so the list grows by two;
+		// padding rectangles have negative edges and Partition skips them.
+		int num = rectangles.Count;
+		int num2 = num + 1;
 		while (num2 + 1 > rectangles.Count)
 		{
 			rectangles.Add(Rectangle.FromLTRB(-1, -1, -1, -1));

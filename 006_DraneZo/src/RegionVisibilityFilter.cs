@@ -30,7 +30,7 @@ internal sealed class RegionVisibilityFilter : ItemProvider2
 				// The pops come in stack order, so the value named width is the last one pushed.
 				float width = context.PeekDnh().ToSingle();
 				float height = context.PeekDnh().ToSingle();
-				PointF pointF = new PointF(width, height);
+				PointF pointF = new PointF(height, width);
 				// A point counts as visible when it lies inside the fill or on the stroked
 				// outline.
 				if (context.GetCurrentScope().GetCurrentPath().GetPath()
@@ -52,13 +52,14 @@ internal sealed class RegionVisibilityFilter : ItemProvider2
 			{
 				// Saves the current path and pushes a copy of the binding frame, so the procedure
 				// can build a new path.
-				_region = (PathBuilder15)context.GetCurrentScope().GetCurrentPath().Clone();
+				RegionVisibilityFilter filter = new RegionVisibilityFilter();
+				filter._region = (PathBuilder15)context.GetCurrentScope().GetCurrentPath().Clone();
 				ArrayNode procedure = context.PeekAnb();
 				context.GetBindingTable().Append(context.GetBindingTable().Peek());
 				ArrayNode procedureCopy = (ArrayNode)procedure.CloneMessage();
 				procedureCopy.Disable();
 				context.GetValueStackView().Pop();
-				((ObjectArrayList)context.GetValueStackView()).Append(new RegionVisibilityFilter());
+				((ObjectArrayList)context.GetValueStackView()).Append(filter);
 				((ObjectArrayList)context.GetValueStackView()).Append(procedureCopy);
 				return false;
 			}
@@ -66,13 +67,16 @@ internal sealed class RegionVisibilityFilter : ItemProvider2
 		}
 		// Tests the saved region's bounds against the path the procedure built, then removes the
 		// pushed binding frame.
-		if (new Region(context.GetCurrentScope().GetCurrentPath().GetPath()).IsVisible(_region.GetBounds()))
+		using (Region region = new Region(context.GetCurrentScope().GetCurrentPath().GetPath()))
 		{
-			_visible = true;
-		}
-		else
-		{
-			_visible = false;
+			if (region.IsVisible(_region.GetBounds()))
+			{
+				_visible = true;
+			}
+			else
+			{
+				_visible = false;
+			}
 		}
 		context.GetBindingTable().Pop();
 		((ObjectArrayList)context.GetValueStackView()).Append(new SerializableFlag(_visible));

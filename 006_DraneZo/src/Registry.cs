@@ -527,11 +527,11 @@ internal partial class Registry
             }
             if (this.m_bHasLeaf)
             {
-                return this.m_aRefListMap.ToArray();
+                return this.m_aRefListMap.ConvertAll(x => (NamedMatcher)x).ToArray();
             }
             if (this.m_bHasBranch)
             {
-                return this.m_aRefListMap.ToArray();
+                return this.m_aRefListMap.ConvertAll(x => (PatternElement)x).ToArray();
             }
             return null;
         }
@@ -540,7 +540,7 @@ internal partial class Registry
         /// Inserts the item so the list stays sorted by CompareOrder. When the new item sorts
         /// before the current one, it takes that position and the current item is inserted back
         /// through the cursor. An item that compares equal to an existing one is dropped (a set to
-        /// null), and false is returned unless an earlier insertion already set the flag.
+        /// null), and false is returned.
         /// </summary>
         public bool AddItem(Descriptor4 a)
         {
@@ -560,11 +560,13 @@ internal partial class Registry
                     cursor.Replace(a);
                     cursor.Insert(current);
                     b = true;
+                    break;
                 }
                 else if (num == 0)
                 {
                     b = false;
                     a = null;
+                    break;
                 }
             }
             // Only reached as an append when no earlier position was found, so an item larger than

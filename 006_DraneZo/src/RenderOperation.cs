@@ -22,7 +22,7 @@ internal sealed class RenderOperation : WrapperBase<BlockNode2> {
         Context6 c = a.efcm;
         KeyedRegistry2 d;
         // Declarations are bound in a new scope for the evaluation, and the previous scope is put
-        // back afterwards. The scope is not put back if evaluation throws.
+        // back afterwards, also when evaluation throws.
         if (declarations != null) {
             b = c.fiub().fhll;
             d = BinderFactory.dpkp(c, c.fiub().fhll, false);
@@ -30,13 +30,16 @@ internal sealed class RenderOperation : WrapperBase<BlockNode2> {
             c.fivu(d);
         }
         GraphicsState6 e = new GraphicsState6();
-        if (handler != null) {
-            e = EvaluateSingle(a);
-        } else if (sequence != null) {
-            e = sequence.EvaluateNext(a);
-        }
-        if ((ScriptValue2)b != (ScriptValue2)null) {
-            c.fivu(b);
+        try {
+            if (handler != null) {
+                e = EvaluateSingle(a);
+            } else if (sequence != null) {
+                e = sequence.EvaluateNext(a);
+            }
+        } finally {
+            if ((ScriptValue2)b != (ScriptValue2)null) {
+                c.fivu(b);
+            }
         }
         return e;
     }

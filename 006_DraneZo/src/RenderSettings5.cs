@@ -319,7 +319,7 @@ internal sealed class LineSegmentMerger
 		for (int i = row; i < layout.RowCount(); i++)
 		{
 			PathSegmentList segments = layout[i];
-			for (int j = column; j < segments.CountElements(); j++)
+			for (int j = (i == row) ? column : 0; j < segments.CountElements(); j++)
 			{
 				if (segments[j] is TextLineLayout3 result)
 				{
@@ -416,6 +416,7 @@ internal sealed class LineSegmentMerger
 						next.PruneEmptyGroups();
 						line.RemoveElement(atom);
 						layout.PruneEmptyGroups();
+						break;
 					}
 					nextColumn++;
 				}
@@ -488,8 +489,8 @@ internal sealed class LineSegmentMerger
 					if (!span.Contains(layout.ElementAt(i, j)))
 					{
 						span.ClearAll();
-						ready = false;
 					}
+					ready = true;
 					if (j != 1)
 					{
 						// Bitwise & evaluates FilterSpanCandidates even when ready is already
@@ -509,6 +510,7 @@ internal sealed class LineSegmentMerger
 				if (ready && !span.IsEmpty())
 				{
 					MoveToGroup(span, collected, layout);
+					span.ClearAll();
 				}
 			}
 		}

@@ -203,7 +203,7 @@ sealed class RenderSettings6
 
     /// <summary>
     /// The samples array is copied twice, once by Clone and once by Array.Copy, and both give a
-    /// separate array of equal length. A null label throws here.
+    /// separate array of equal length. A null label stays null in the copy.
     /// </summary>
     public object Clone()
     {
@@ -223,7 +223,7 @@ sealed class RenderSettings6
             depth = depth,
             scaleX = scaleX,
             scaleY = scaleY,
-            label = new string(label.ToCharArray())
+            label = (label == null) ? null : new string(label.ToCharArray())
         };
         if (samples != null)
         {
@@ -259,9 +259,8 @@ sealed class RenderSettings6
         {
             return false;
         }
-        // Compares the arrays by reference, so two clones with equal samples are unequal unless
-        // both are null.
-        if (!object.Equals(samples, other.samples))
+        // Compares the arrays element by element, by bit pattern, so clones with equal samples are equal.
+        if (!SamplesEqual(samples, other.samples))
         {
             return false;
         }
@@ -338,5 +337,25 @@ sealed class RenderSettings6
     public override int GetHashCode()
     {
         return (label == null ? 0 : label.GetHashCode()) ^ count;
+    }
+
+    private static bool SamplesEqual(float[] a, float[] b)
+    {
+        if (a == b)
+        {
+            return true;
+        }
+        if (a == null || b == null || a.Length != b.Length)
+        {
+            return false;
+        }
+        for (int i = 0; i < a.Length; i++)
+        {
+            if (BitConverter.SingleToInt32Bits(a[i]) != BitConverter.SingleToInt32Bits(b[i]))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 }

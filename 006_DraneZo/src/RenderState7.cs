@@ -66,6 +66,7 @@ internal sealed class RenderState7
 		RenderState7 result = new();
 		result.SetVisible(IsVisible());
 		result.SetClipBounds(GetClipBounds());
+		result.SetPaint(GetPaint());
 		return result;
 	}
 }

@@ -111,7 +111,7 @@ internal class RenderTreeWalker : MemberAccessor
 				{
 					PriceBand active = item.GetActiveBand();
 					if (active != null) {
-						if (((PriceBand)item.GetBands()[bandIndex]).FilterIndex < cache.GetFilters().Count) {
+						if (active.FilterIndex < cache.GetFilters().Count) {
 							Target.VisitItem(active, cache.GetProperties()[(int)ValueConverter2.ConvertToNumber(cache.GetFilters()[active.FilterIndex], StringTable5.Lookup(-843735887), 197336739, true)], cache.GetReady());
 						} else
 						{

@@ -56,6 +56,7 @@ internal abstract class RenderableElement : System.IDisposable
         // The identity returns the rectangle unchanged, fractions included. Any other matrix snaps
         // the result to whole numbers.
         if (matrix.IsIdentity) {
+            matrix.Dispose();
             return r;
         }
 
@@ -67,6 +68,7 @@ internal abstract class RenderableElement : System.IDisposable
   };
 
         matrix.TransformPoints(pts);
+        matrix.Dispose();
 
         // Floor of the minimum and ceiling of the extent, so the box only grows: x from 1.2 to 3.5
         // gives X 1 and Width 3.

@@ -72,6 +72,10 @@ internal sealed class RenderableEnumerator : IDisposable
         {
             if (this.sources.Current != null)
             {
+                if (this.current != null)
+                {
+                    this.current.Dispose();
+                }
                 this.current = this.sources.Current.EnumerateItems(this.session).GetEnumerator();
                 return this.MoveNextCore();
             }

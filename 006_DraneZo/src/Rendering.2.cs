@@ -125,7 +125,9 @@ internal sealed class Rendering
 			{
 				copy.ckmz(glyphRun.__ne1fab3b2edc9eaa36e3ded42().dcgg());
 				copy.__ne1fab3b2edc9eaa36e3ded42().cvpp(copy);
+				elements.Push(copy);
 				copy.__ne1fab3b2edc9eaa36e3ded42().__nae346963ff5f4ef159e35dc6(this);
+				elements.Pop();
 			}
 		}
 
@@ -153,10 +155,11 @@ internal sealed class Rendering
 			{
 				copy.__n1fdfcf6b192cf980a12165b9().cntz(ScaleWidth(copy.__n1fdfcf6b192cf980a12165b9().cnty()));
 			}
-			Group parent = (Group)(object)elements.Peek();
+			Group parent = (object)elements.Peek() as Group;
 			// A layer that is the parent's clip is not added as a child, since the clip was
-			// already attached in BeginGroup.
-			if (parent.__ne1fab3b2edc9eaa36e3ded42() != layer)
+			// already attached in BeginGroup; nor is a glyph run's clip, visited with the glyph
+			// run on top in VisitGlyphRun.
+			if (parent != null && parent.__ne1fab3b2edc9eaa36e3ded42() != layer)
 			{
 				parent.__n4428491c5c138d42c862c60a(copy);
 			}
@@ -245,6 +248,7 @@ internal sealed class Rendering
 				float scaleY = Math.Abs(pageMatrix.dzcq());
 				size = image.agfz();
 				item = new ImageElement(location, new SizeF(width, scaleY * size.Height), ToPngBytes(bitmap));
+				bitmap.Dispose();
 			}
 			else
 			{
@@ -288,7 +292,11 @@ internal sealed class Rendering
 				// The offset moves the minimum corner to the bitmap origin, so no rotated pixel
 				// falls at a negative coordinate.
 				graphics.Transform = new Matrix(values[0], values[1], values[2], values[3], (0f - minX) * scale * bitmapTransform.dzcn(), (0f - minY) * scale * bitmapTransform.dzcq());
-				graphics.DrawImage(ToArgbImage(image.aggc()), 0, 0);
+				using (Image argbImage = ToArgbImage(image.aggc()))
+				{
+					graphics.DrawImage(argbImage, 0, 0);
+				}
+				graphics.Dispose();
 				Matrix2D pageMatrix = transform.dzcl();
 				pageMatrix.dzby(pageTransform, MatrixOrder.Append);
 				// The flip test is the reverse of the unrotated branch because the drawing matrix
@@ -304,6 +312,7 @@ internal sealed class Rendering
 				PointF origin = pageMatrix.dzbu(new PointF(image.agfx().X, image.agfx().Y));
 				PointF location = new PointF(origin.X + minX, origin.Y + minY);
 				item = new ImageElement(location, new SizeF(width, height), ToPngBytes(bitmap));
+				bitmap.Dispose();
 			}
 			((IContainer)(object)elements.Peek()).__n4428491c5c138d42c862c60a(item);
 		}
@@ -326,6 +335,8 @@ internal sealed class Rendering
 			Image result = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
 			Graphics graphics = Graphics.FromImage(result);
 			graphics.DrawImage(image, 0, 0, image.Width, image.Height);
+			graphics.Dispose();
+			image.Dispose();
 			return result;
 		}
 

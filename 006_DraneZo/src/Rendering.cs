@@ -177,6 +177,10 @@ internal sealed class TextWarpRun : TextRun5, ISerializable
                 array[i] = 0f;
                 num2++;
             }
+            else if (i - num2 >= deltas.Length)
+            {
+                return new object[2] { false, array };
+            }
             else
             {
                 array[i] = deltas[i - num2];

@@ -42,7 +42,7 @@ internal sealed class RepeatGroupRewriter : ItemBase
             int position = index + 1;
             // Glyphs flagged for skipping stay in the run. Removing at position shifts the next
             // candidate into that slot, so position advances only past skipped glyphs.
-            for (int taken = 1; taken < group.GetLength() - 1; taken++)
+            for (int taken = 1; taken < group.GetLength(); taken++)
             {
                 while (ElementMatcher.ShouldSkip(run.GetGlyph(position).GetCode(), ((IStyleProperties) run.GetContext().GetStyle()).GetFont().GetCharacters(),
                            _comparer, _comparer.GetSkipFlags()))

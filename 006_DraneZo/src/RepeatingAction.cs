@@ -12,10 +12,10 @@ internal sealed class RepeatingAction : NotifierBase {
 
     public override void Process(StreamContext context) {
         ResourceContext3 state = context.GetScope().GetState();
-        // A max count of -1 means no limit; past the limit the flow stops before counting or
+        // A max count of -1 means no limit; at or past the limit the flow stops before counting or
         // dispatch.
         if (state.GetMetadata().GetMaxCount() != -1) {
-            if (state.GetItemCount() > state.GetMetadata().GetMaxCount()) {
+            if (state.GetItemCount() >= state.GetMetadata().GetMaxCount()) {
                 context.GetContext().GetFlow().Stop();
                 return;
             }

@@ -6,8 +6,8 @@ internal sealed class RepeatingFormatter : RenderBase2
 {
 
     /// <summary>
-    /// Zero or negative numbers go to another formatter. Otherwise symbol index is pageNumber %
-    /// count and it repeats (pageNumber-1)/count + 1 times: with 26 symbols, 28 yields index 2
+    /// Zero or negative numbers go to another formatter. Otherwise symbol index is (pageNumber-1) %
+    /// count and it repeats (pageNumber-1)/count + 1 times: with 26 symbols, 28 yields index 1
     /// repeated twice.
     /// </summary>
     public override string GetMessage(int pageNumber, bool prefix)
@@ -26,7 +26,7 @@ internal sealed class RepeatingFormatter : RenderBase2
 
         int count = GetSource().bynx().Count;
 
-        int num = pageNumber % count;
+        int num = (pageNumber - 1) % count;
 
         int num2 = (pageNumber - 1) / count;
 

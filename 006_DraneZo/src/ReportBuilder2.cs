@@ -53,6 +53,7 @@ internal sealed class ReportBuilder2 : ProviderBase3, TextItem2, IHtmlRule
             // Clearing TypeChanged restores the element's flags, so later anchors and later passes
             // see it unchanged.
             Accessors.ClearFlag(element, Node4.NodeMutationEvents.TypeChanged);
+            Accessors.GetState(element).Invalidate();
 
             // A false result from IsLowContrast in any of the three states adds a single result
             // per element, not one per failing state.

@@ -378,10 +378,12 @@ internal sealed class ReportBuilder3 : ContentStreamInterpreter
 
     protected override void OnParseEnd()
     {
-        if (this.edits.Count > 0)
+        EditBase header = this.GetHeaderEdit();
+
+        if (this.edits.Count > 0 && header != null)
         {
             // When any edit exists, the header edit's text is handed back to the scanner.
-            GetScanner().BeginSplitInput(this.GetHeaderEdit().GetText(), 0);
+            GetScanner().BeginSplitInput(header.GetText(), 0);
         }
 
         if (mode == 3)

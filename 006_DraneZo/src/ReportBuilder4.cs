@@ -821,25 +821,27 @@ internal sealed partial class ReportBuilder4 {
 								ReportElement section = MarkupLoader.FindNodeByAttribute(obj.Context.RootNode, StringDecoder2.GetString(1580716155), StringDecoder2.GetString(1580716034), sectionName);
 								if (section != null) {
 									ReportElement target = MarkupLoader.FindNodeByAttribute(section, StringDecoder2.GetString(1580716094), StringDecoder2.GetString(1580716244), styleName);
-									ReportBuilder4.RenderContext bindingContext = new ReportBuilder4.RenderContext();
-									bindingContext.sharedState = logger.sharedState;
-									bindingContext.parentContext = logger;
-									System.Drawing.Rectangle rectangle = default(System.Drawing.Rectangle);
-									target.Attributes.ContainsKey(StringDecoder2.GetString(1580725964));
-									if (target.Attributes.ContainsKey(StringDecoder2.GetString(1580725982))) {
+									if (target != null) {
+										ReportBuilder4.RenderContext bindingContext = new ReportBuilder4.RenderContext();
+										bindingContext.sharedState = logger.sharedState;
+										bindingContext.parentContext = logger;
+										System.Drawing.Rectangle rectangle = default(System.Drawing.Rectangle);
 										target.Attributes.ContainsKey(StringDecoder2.GetString(1580725964));
+										if (target.Attributes.ContainsKey(StringDecoder2.GetString(1580725982))) {
+											target.Attributes.ContainsKey(StringDecoder2.GetString(1580725964));
+										}
+										target.Attributes.ContainsKey(StringDecoder2.GetString(1580725995));
+										if (target.Attributes.ContainsKey(StringDecoder2.GetString(1580725995))) {
+											target.Attributes.ContainsKey(StringDecoder2.GetString(1580725792));
+										}
+										// The region key is the current count, so keys run 0, 1, 2 and
+										// so on within a section. Each added entry is an empty
+										// rectangle.
+										this.regions.Add(this.regions.Count, rectangle);
+										bindingContext.pendingSection = null;
+										text += this.RenderChildren(obj, bindingContext, lev);
+										return text;
 									}
-									target.Attributes.ContainsKey(StringDecoder2.GetString(1580725995));
-									if (target.Attributes.ContainsKey(StringDecoder2.GetString(1580725995))) {
-										target.Attributes.ContainsKey(StringDecoder2.GetString(1580725792));
-									}
-									// The region key is the current count, so keys run 0, 1, 2 and
-									// so on within a section. Each added entry is an empty
-									// rectangle.
-									this.regions.Add(this.regions.Count, rectangle);
-									bindingContext.pendingSection = null;
-									text += this.RenderChildren(obj, bindingContext, lev);
-									return text;
 								}
 							}
 						}
@@ -1398,7 +1400,7 @@ internal sealed partial class ReportBuilder4 {
 					code = text.Substring(start + 2, end - start + 2 - 4);
 					if (StringTable2.HasEntry(code)) {
 						text = text.Remove(start, end - start + 1);
-						text = text.Insert(start, StringTable2.Lookup(entity));
+						text = text.Insert(start, StringTable2.Lookup(code));
 					}
 					else {
 						text = text.Remove(start, end - start + 1);
@@ -1429,7 +1431,7 @@ internal sealed partial class ReportBuilder4 {
 					code = text.Substring(start + 3, end - start + 3 - 6);
 					if (StringTable2.HasEntry(code)) {
 						text = text.Remove(start, end - start + 1);
-						text = text.Insert(start, StringTable2.Lookup(entity));
+						text = text.Insert(start, StringTable2.Lookup(code));
 					}
 					else {
 						// Hex digits that do not parse throw FormatException. The catch then

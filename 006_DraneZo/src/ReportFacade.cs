@@ -248,7 +248,12 @@ static class ReportFacade
 	public static void SendMessage(Url url,Serializer serializer,string outputPath)
 	{
 		Document8 document=new Document8(url);
-		EnsureSuccess(renderer.Render(document,serializer,outputPath));
+		try{
+			Failure2 result=renderer.Render(document,serializer,outputPath);
+			EnsureSuccess(result);
+		}finally{
+			((IDisposable)document).Dispose();
+		}
 	}
 	[Scope(ElementKind.Method)]
 	public static void SendMessage(Url url,ServiceHost host,Serializer serializer,string outputPath)

@@ -44,7 +44,7 @@ internal abstract class ReportGenerator
         // When no HeaderNode exists the title set here is null.
         options.bsyh(BuildTitle(FindHeader(document.ctjv())));
         // The extra count is 94 plus the prefix length. For example, prefix "ab" gives 96.
-        UpdateByteLength(renderer, 94 + options.bsxw().Length);
+        UpdateByteLength(renderer, 94 + (options.bsxw() ?? string.Empty).Length);
         return result;
     }
 

@@ -507,20 +507,20 @@ internal sealed class ReportGraphicsContext : DrawingElement, IBorderSettings, I
     }
 
     /// <summary>
-    /// The page is counted before it is named, so a default name uses the new number. A name
-    /// already in the list is not added again.
+    /// The page is counted before it is named, so a default name uses the new number. Every
+    /// started page adds its name, even one already in the list.
     /// </summary>
     public bool StartRun(string name)
     {
-        StartRun((float)Dimensions.Width, (float)Dimensions.Height);
+        if (!StartRun((float)Dimensions.Width, (float)Dimensions.Height))
+        {
+            return false;
+        }
         if (name == null)
         {
             name = StringTable5.Lookup(-845047410) + pageCount.ToString() + StringTable5.Lookup(-845047406);
         }
-        if (!pageNames.Contains(name))
-        {
-            pageNames.Add(name);
-        }
+        pageNames.Add(name);
         return true;
     }
 
@@ -765,12 +765,12 @@ internal sealed class ReportGraphicsContext : DrawingElement, IBorderSettings, I
     }
 
     /// <summary>
-    /// At a shared depth of zero or below, a pop only writes a message to standard error. Neither
+    /// With the shared node stack empty, a pop only writes a message to standard error. Neither
     /// the node stack nor the page content changes.
     /// </summary>
     internal void PopState()
     {
-        if (stateDepth <= 0)
+        if (nodeStack.Count <= 0)
         {
             Console.Error.WriteLine(StringTable5.Lookup(-845047247));
             return;
@@ -940,11 +940,11 @@ internal sealed class ReportGraphicsContext : DrawingElement, IBorderSettings, I
         pageContent.BeginText();
         pageContent.MoveText(x, 0d);
         Matrix fontMatrix = GetCurrentFont().TransformMatrix();
-        // Stroke and FillStroke both use rendering mode 1 with the line width taken from Rotation;
-        // everything else uses mode 0.
+        // Stroke uses rendering mode 1 and FillStroke mode 2, both with the line width taken from
+        // Rotation; everything else uses mode 0.
         if (Blend == BlendMode6.Stroke || Blend == BlendMode6.FillStroke)
         {
-            pageContent.SetTextRenderingMode(1);
+            pageContent.SetTextRenderingMode(Blend == BlendMode6.FillStroke ? 2 : 1);
             pageContent.SetLineWidth(Rotation);
         }
         else
@@ -1243,6 +1243,7 @@ internal sealed class ReportGraphicsContext : DrawingElement, IBorderSettings, I
         }
         else
         {
+            nextAlphaIndex = alphaStates.Count + 1;
             name = StringTable5.Lookup(-844868219) + nextAlphaIndex.ToString();
             nextAlphaIndex++;
             alphaStates[alpha] = name;

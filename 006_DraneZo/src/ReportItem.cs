@@ -51,8 +51,8 @@ internal sealed class ReportItem : ContainerNode2, IDrawableSurface, IGlyphMetri
         // replaced below.
         ReportItem clone = (ReportItem)base.Clone();
         clone.sizer = new ElementSizer(clone);
-        // This resets the page index of the instance being cloned, not of the clone.
-        SetPageIndex(0);
+        // This resets the page index of the clone, not of the instance being cloned.
+        clone.SetPageIndex(0);
         return clone;
     }
 

@@ -625,7 +625,6 @@ internal abstract class ReportPageRenderer : GraphicsRecorder
             // A uniform border is written as one width. Otherwise each side is written on its own.
             if (border.Equals(top) && border.Equals(bottom) && border.Equals(left) && border.Equals(right))
             {
-                style.GetBorderWidth().ScaleDown(12f);
                 mWriter.WriteParameter(ItemKey.BorderStyle, mBorderStyle).WriteParameter(ItemKey.BorderWidth, border.ToString());
                 borderClass = mWriter.ReadText(out exists);
                 mWriter.WriteComment(string.Format(StringTable5.Lookup(-844758426), mOptions.GetCssClassPrefix().GetText().TrimStart(' ', '.'), borderClass));
@@ -1125,39 +1124,42 @@ internal abstract class ReportPageRenderer : GraphicsRecorder
         }
         string fileName = Path.GetFileName(font.Font().GetFilePath());
         string directory = Path.GetDirectoryName(fileName);
-        Stream stream = font.Font().GetSource().OpenStream();
-        if (mOptions.GetFontFormats() != BaseElement.FontFormat2.None)
+        using (Stream source = font.Font().GetSource().OpenStream())
         {
-            WriteFontFormats(font.FontName(), fileName, stream);
-            return;
-        }
-        if (string.IsNullOrEmpty(directory) && mOptions.ConvertFonts())
-        {
-            fileName = fileName.Replace(StringTable5.Lookup(-844748759), StringTable5.Lookup(-844748738));
-        }
-        if (mBlockWriter.ContainsFile(font.FontName(), fileName))
-        {
-            return;
-        }
-        // The cache key is the content hash plus the byte length, with the extension added for the
-        // codec lookup. The same font bytes are then stored only once, even under different names.
-        string key = string.Format(StringTable5.Lookup(-844750345), ComputeHashHex(stream), stream.Length);
-        if (!mCodec.TryLookup(string.Format(StringTable5.Lookup(-844750345), key, Path.GetExtension(fileName)), ref fileName))
-        {
+            Stream stream = source;
+            if (mOptions.GetFontFormats() != BaseElement.FontFormat2.None)
+            {
+                WriteFontFormats(font.FontName(), fileName, stream);
+                return;
+            }
             if (string.IsNullOrEmpty(directory) && mOptions.ConvertFonts())
             {
-                stream.Seek(0L, SeekOrigin.Begin);
-                MemoryStream converted = new MemoryStream();
-                FontConverter.Convert(stream, converted);
-                stream = converted;
-                stream.Seek(0L, SeekOrigin.Begin);
+                fileName = fileName.Replace(StringTable5.Lookup(-844748759), StringTable5.Lookup(-844748738));
             }
-            fileName = mCodec.ReadText(stream, fileName);
-            mCodec.AddLookup(string.Format(StringTable5.Lookup(-844750345), key, Path.GetExtension(fileName)), fileName);
+            if (mBlockWriter.ContainsFile(font.FontName(), fileName))
+            {
+                return;
+            }
+            // The cache key is the content hash plus the byte length, with the extension added for the
+            // codec lookup. The same font bytes are then stored only once, even under different names.
+            string key = string.Format(StringTable5.Lookup(-844750345), ComputeHashHex(stream), stream.Length);
+            if (!mCodec.TryLookup(string.Format(StringTable5.Lookup(-844750345), key, Path.GetExtension(fileName)), ref fileName))
+            {
+                if (string.IsNullOrEmpty(directory) && mOptions.ConvertFonts())
+                {
+                    stream.Seek(0L, SeekOrigin.Begin);
+                    MemoryStream converted = new MemoryStream();
+                    FontConverter.Convert(stream, converted);
+                    stream = converted;
+                    stream.Seek(0L, SeekOrigin.Begin);
+                }
+                fileName = mCodec.ReadText(stream, fileName);
+                mCodec.AddLookup(string.Format(StringTable5.Lookup(-844750345), key, Path.GetExtension(fileName)), fileName);
+            }
+            // The font is registered under its name, and the ContainsFile check above skips it the
+            // next time.
+            mBlockWriter.RegisterFile(font.FontName(), fileName);
         }
-        // The font is registered under its name, and the ContainsFile check above skips it the
-        // next time.
-        mBlockWriter.RegisterFile(font.FontName(), fileName);
     }
 
     /// <summary>

@@ -93,13 +93,15 @@ internal sealed class ReportPageWriter
             this.writer.StartElement("lines");
             this.writer.StartElement("rectangle");
             this.writer.WriteMatrix("width", state.Content());
-            // With the alternate fill rule halign is written twice, "char" first, then the
-            // alignment.
+            // With the alternate fill rule halign is "char", otherwise the alignment.
             if (fillRule == FillRule3.Alternate)
             {
                 this.writer.WriteAttribute("halign", "char");
             }
-            this.writer.WriteAttribute("halign", alignment);
+            else
+            {
+                this.writer.WriteAttribute("halign", alignment);
+            }
             this.writer.EndElement();
             this.writer.EndElement();
         }
@@ -211,9 +213,8 @@ internal sealed class ReportPageWriter
                         list[index].Item2
                     });
                 }
-                // Starts at 1 and drops one character, so the result skips the first character and
-                // ends one short of the trailing space.
-                this.writer.WriteAttribute("intersections", builder.ToString(1, builder.Length - 1));
+                // Starts at 0 and drops one character, so the result omits the trailing space.
+                this.writer.WriteAttribute("intersections", builder.ToString(0, builder.Length - 1));
                 // The builder goes back to the pool only after its text is copied out.
                 StringBuilderPool.Return(builder);
             }

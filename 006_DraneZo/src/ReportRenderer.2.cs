@@ -2,7 +2,7 @@
 /// Renders content sources of various kinds into the stream of a
 /// <see cref="StreamHandle"/>.
 /// </summary>
-internal sealed class ReportRenderer : IBindingFactory
+internal sealed partial class ReportRenderer : IBindingFactory
 {
     /// <summary>
     /// Renders a content source using the provided text.

@@ -365,7 +365,7 @@ internal abstract class ReportRenderer : PathRenderer2
             // null check at 203.
             CloseStyleWriter();
         }
-        else if (style.GetMetrics().fwvd() && style.GetIsExpanded())
+        else if (style.GetMetrics().fwvd())
         {
             WriteStyleSheet();
         }
@@ -963,7 +963,7 @@ internal abstract class ReportRenderer : PathRenderer2
 
     /// <summary>
     /// Each pending text gets back the anchor that was current when it arrived, so links survive
-    /// the delay. The current anchor is always null after the flush.
+    /// the delay. The current anchor is restored after the flush.
     /// </summary>
     private void FlushPendingText()
     {
@@ -983,11 +983,12 @@ internal abstract class ReportRenderer : PathRenderer2
         // The element's offset is the baseline divided by the scale factor. For example, a
         // baseline of 6 at the default factor of 12 becomes 0.5.
         writer.SetAttribute(AttributeKind2.Style, StringDecoder2.GetString(1580697916) + (pendingBaseline / writer.GetScaleFactor()).ToString(StringDecoder2.GetString(1580699149), ColorFormatting.GetCulture()) + StringDecoder2.GetString(1580697904));
+        AnchorEntry savedAnchor = currentAnchor;
         for (int i = 0; i < pendingTexts.Count; i++)
         {
             currentAnchor = pendingAnchors[i];
             WriteText(pendingTexts[i], pendingStyles[i]);
-            currentAnchor = null;
+            currentAnchor = savedAnchor;
         }
         writer.EndElement();
         pendingTexts.Clear();

@@ -7,7 +7,7 @@ using System.Xml;
 /// ignoring case, so a namespace prefix or a change of case still matches. Names that are not
 /// recognised are skipped without error.
 /// </summary>
-internal class ReportSettings : XmlSettings
+internal partial class ReportSettings : XmlSettings
 {
 	private BorderParser primaryItem;
 

@@ -104,6 +104,7 @@ internal sealed class ReportWriter3
         StringBuilder sb = new StringBuilder(StringDecoder2.GetString(1580706464) + Get_TAB(level) + StringDecoder2.GetString(1580690252));
 
         RectangleF rect = new RectangleF();
+        bool hasRect = false;
 
         for (int i = 0; i < xpath.GetChildCount(); i++)
         {
@@ -124,15 +125,20 @@ internal sealed class ReportWriter3
                         newRect = Get_Bounds(path[j] as PointPath, xpath);
                     }
 
-                    // A zero value in X or Y is treated as unset, so a path that truly starts at 0
-                    // can have its origin replaced by a later shape's smaller coordinate.
+                    // An unset box takes the first shape's origin, and later shapes only move it
+                    // to a smaller coordinate.
                     if (newRect != RectangleF.Empty)
                     {
-                        if (rect.X == 0)
+                        float right = hasRect ? Math.Max(rect.Right, newRect.Right) : newRect.Right;
+                        float bottom = hasRect ? Math.Max(rect.Bottom, newRect.Bottom) : newRect.Bottom;
+
+                        if (!hasRect)
                             rect.X = newRect.X;
 
-                        if (rect.Y == 0)
+                        if (!hasRect)
                             rect.Y = newRect.Y;
+
+                        hasRect = true;
 
                         if (rect.X > newRect.X)
                         {
@@ -144,16 +150,15 @@ internal sealed class ReportWriter3
                             rect.Y = newRect.Y;
                         }
 
-                        // Width and height keep the largest single shape's extent rather than the
-                        // union. Shapes at (0,0) 10x10 and (50,0) 10x10 give a 10-wide box, not
-                        // 60.
-                        if (rect.Width < newRect.Width)
+                        // Width and height cover the union of all shapes. Shapes at (0,0) 10x10 and
+                        // (50,0) 10x10 give a 60-wide box.
+                        if (rect.Width < right - rect.X)
                         {
-                            rect.Width = newRect.Width;
+                            rect.Width = right - rect.X;
                         }
-                        if (rect.Height < newRect.Height)
+                        if (rect.Height < bottom - rect.Y)
                         {
-                            rect.Height = newRect.Height;
+                            rect.Height = bottom - rect.Y;
                         }
                     }
                 }
@@ -181,13 +186,14 @@ internal sealed class ReportWriter3
             xpath.SetMatrix(new TransformMatrix4(1.0f, 0.0f, 0.0f, 1.0f, -rect.X, -rect.Y));
             ElementRenderer4 path_renderer = new ElementRenderer4(null);
             // The size is truncated to int, and Bitmap rejects a zero or negative size. A box
-            // under one pixel wide therefore makes this constructor throw.
-            bitBitmap = new Bitmap((int)(path_width), (int)(path_height));
+            // under one pixel wide is therefore given one pixel.
+            bitBitmap = new Bitmap(Math.Max(1, (int)(path_width)), Math.Max(1, (int)(path_height)));
             Graphics grBmp = Graphics.FromImage(bitBitmap);
             // The white fill gives the PNG an opaque background instead of the transparent one a
             // new bitmap starts with.
             grBmp.FillRectangle(Brushes.White, 0, 0, bitBitmap.Width, bitBitmap.Height);
             path_renderer.eqon(xpath, grBmp, null);
+            grBmp.Dispose();
             
 
             var path_memoryStream = new MemoryStream();
@@ -202,6 +208,7 @@ internal sealed class ReportWriter3
         // bitBitmap is read after the using block ends. It was created inside that block but is
         // not disposed by it, so its size is still readable here.
         sb.Append(StringDecoder2.GetString(1580690238) + bitBitmap.Width.ToString() + StringDecoder2.GetString(1580690383) + bitBitmap.Height.ToString() + StringDecoder2.GetString(1580700880));
+        bitBitmap.Dispose();
         
         sb.Append(StringDecoder2.GetString(1580690398));
         
@@ -351,12 +358,14 @@ internal sealed class ReportWriter3
 
             var memoryStream = new MemoryStream();
             cropBitmap.Save(memoryStream, ImageFormat.Png);
+            cropBitmap.Dispose();
             imgB64 = Convert.ToBase64String(memoryStream.ToArray());
         }
         else
         {
             imgB64 = Convert.ToBase64String(ximg.GetBytes());
         }
+        bmp.Dispose();
 
         sb.Append(StringDecoder2.GetString(1580697593));
         sb.Append(StringDecoder2.GetString(1580690217));
@@ -380,9 +389,9 @@ internal sealed class ReportWriter3
         sb.Append(StringDecoder2.GetString(1580690304));
 
         sb.Append(StringDecoder2.GetString(1580690321) + GetColor(xt.GetTransform()) + StringDecoder2.GetString(1580697006));
-        // The outline colour is written only when all three channels are non-zero. A colour such
-        // as pure red has green and blue at zero, so it takes the else branch.
-        if (xt.GetOutline().GetRed() != 0 && xt.GetOutline().GetGreen() != 0 && xt.GetOutline().GetBlue() != 0)
+        // The outline colour is written when any channel is non-zero. Only a colour with all
+        // three channels at zero takes the else branch.
+        if (xt.GetOutline().GetRed() != 0 || xt.GetOutline().GetGreen() != 0 || xt.GetOutline().GetBlue() != 0)
             sb.Append(StringDecoder2.GetString(1580690341) + GetColor(xt.GetOutline()) + StringDecoder2.GetString(1580697006));
         else
             sb.Append(StringDecoder2.GetString(1580690363));

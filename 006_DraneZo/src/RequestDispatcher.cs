@@ -277,10 +277,15 @@ internal sealed class RequestDispatcher
         {
             route = DispatchRoute.Normal;
         }
-        this.RaiseOutcome(route, a, b, c, breakpoint);
-        // Cleared only on normal return. If a handler throws, the flag stays set and later events
-        // are ignored.
-        this.dispatching = false;
+        try
+        {
+            this.RaiseOutcome(route, a, b, c, breakpoint);
+        }
+        finally
+        {
+            // Cleared on every exit, including when a handler throws.
+            this.dispatching = false;
+        }
     }
 
     private void RaiseOutcome(DispatchRoute a, ElementBase b, SourceRange c, ScriptValue2 d, FontRequest2 e)

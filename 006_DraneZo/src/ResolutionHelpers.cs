@@ -563,7 +563,7 @@ internal static class ResolutionHelpers
         }
 
         /// <summary>
-        /// Swaps in this body's declared names for the walk and restores the previous set
+        /// Swaps in this body's declared names, plus those of enclosing bodies, for the walk and restores the previous set
         /// afterwards. Lookups use NameComparer equality.
         /// </summary>
         protected internal override object VisitClassBody(ClassBodyNode body)
@@ -571,6 +571,8 @@ internal static class ResolutionHelpers
             var outer = declaredNames;
             declaredNames = new HashSet<PrivateNameNode>((IEqualityComparer<PrivateNameNode>)NameComparer.Instance);
             ResolutionHelpers.CollectPrivateNames(body, declaredNames);
+            if (outer != null)
+                declaredNames.UnionWith(outer);
             base.VisitClassBody(body);
             declaredNames = outer;
             return body;

@@ -39,7 +39,9 @@ internal sealed class OutlineRenderer : ILifecycleHooks {
         float offsetX, offsetY;
         // The texture is shifted by the same offset as in Rasterize, so the pattern lines up with
         // the outline's page position.
-        System.Drawing.TextureBrush brush = new System.Drawing.TextureBrush(RenderBitmap(bounds, margin, out offsetX, out offsetY)){Transform = new System.Drawing.Drawing2D.Matrix(1f, 0f, 0f, 1f, offsetX, offsetY)};
+        System.Drawing.Bitmap bitmap = RenderBitmap(bounds, margin, out offsetX, out offsetY);
+        System.Drawing.TextureBrush brush = new System.Drawing.TextureBrush(bitmap){Transform = new System.Drawing.Drawing2D.Matrix(1f, 0f, 0f, 1f, offsetX, offsetY)};
+        bitmap.Dispose();
         System.Drawing.Pen pen = new System.Drawing.Pen(brush);
         brush.Dispose();
         return pen;
@@ -138,6 +140,9 @@ internal sealed class GlyphCache4 {
     public GlyphCache4.CachedGlyph AddGlyph(char character, GlyphCache4.CachedGlyph glyph) {
         if (glyphs.ContainsKey(character)) {
             glyphs[character] = glyph;
+        } else {
+            glyphs.Add(character, glyph);
+            count++;
         }
         return null;
     }

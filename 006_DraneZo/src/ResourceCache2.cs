@@ -5,7 +5,7 @@ using System.Threading;
 
 internal sealed partial class ResourceCache2 : IDisposable
 {
-    private Dictionary<string, PointScaler> cache;
+    private Dictionary<string, PointScaler> cache = new Dictionary<string, PointScaler>();
     private DomDocument document;
     public int dpi;
     private readonly IGraphicsContext graphicsContext;
@@ -35,6 +35,10 @@ internal sealed partial class ResourceCache2 : IDisposable
                     try
                     {
                         return new DpiImage(stream.GetContent().bfbn(cancellationToken), dpi, graphicsContext);
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        throw;
                     }
                     catch (Exception)
                     {

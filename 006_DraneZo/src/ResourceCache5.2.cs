@@ -7,7 +7,7 @@ internal sealed partial class ResourceCache5 : IDisposable
     /// <summary>
     /// Keyed by resource name. Dispose disposes every stored resource.
     /// </summary>
-    private Dictionary<string, CachedResource2> cache;
+    private Dictionary<string, CachedResource2> cache = new Dictionary<string, CachedResource2>();
     private DocumentContext document;
     public int Dpi;
     private readonly IGraphicsContext2 graphics;
@@ -116,8 +116,12 @@ internal sealed partial class ResourceCache5 : IDisposable
                     try
                     {
                         // The content is read in full under the cancellation token. Cancellation
-                        // is caught with any other exception and yields null.
+                        // is passed on; any other exception yields null.
                         return new BinaryResource(stream.GetContent().ReadAll(this.owner.cancellationToken), this.owner.Dpi, this.owner.graphics);
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        throw;
                     }
                     catch (Exception)
                     {

@@ -74,12 +74,12 @@ internal abstract class ResourceCacheBase
 		{
 			return text;
 		}
-		// The format string has no placeholder, so every new prefix gets the same text and the
-		// counter affects nothing.
+		// The format string has no placeholder, so the counter is appended after it to keep each
+		// new prefix's name distinct.
 		string text2 = "_T1_C2";
 		int index = indexedNameCounter;
 		indexedNameCounter = index + 1;
-		text = string.Format(text2, index);
+		text = string.Format("{0}{1}", text2, index);
 		indexedNames[prefix] = text;
 		return text;
 	}
@@ -104,14 +104,13 @@ internal abstract class ResourceCacheBase
 
 	private byte[] TranscodeCached(byte[] img)
 	{
-		// Array GetHashCode is based on identity, not content, so only the same array instance
-		// hits this cache.
-		int hashCode = img.GetHashCode();
-		byte[] array = (byte[])transcodedCache[hashCode];
+		// Entries are keyed on the array instance itself, so only the same array instance hits
+		// this cache.
+		byte[] array = (byte[])transcodedCache[img];
 		if (array == null)
 		{
 			array = ImageTranscoder.TranscodeOrOriginal(GetContext(), img);
-			transcodedCache[hashCode] = array;
+			transcodedCache[img] = array;
 		}
 		return array;
 	}

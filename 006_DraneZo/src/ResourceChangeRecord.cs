@@ -126,6 +126,8 @@ internal sealed class ResourceChangeRecord : PdfDictionary, IDictionaryMap, INam
                 var sync = _syncRoot;
                 lock (sync)
                 {
+                    if (_loaded)
+                        return _snapshot;
                     if (Contains(StringTable5.Lookup(-844731622)))
                     {
                         returns = Get(StringTable5.Lookup(-844731622)).AsDictionary();

@@ -329,21 +329,21 @@ internal sealed class FlagsRecord : BinaryRecord10
 		header.ReadFrom(reader);
 		uint bits = reader.ReadUInt16();
 		flag0 = BitHelper.IsBitSet(bits, 0);
-		flag1 = BitHelper.IsBitSet(bits, 0);
-		flag2 = BitHelper.IsBitSet(bits, 0);
-		flag3 = BitHelper.IsBitSet(bits, 0);
-		flag4 = BitHelper.IsBitSet(bits, 0);
-		flag5 = BitHelper.IsBitSet(bits, 0);
-		flag6 = BitHelper.IsBitSet(bits, 0);
-		flag7 = BitHelper.IsBitSet(bits, 0);
-		flag8 = BitHelper.IsBitSet(bits, 0);
-		flag9 = BitHelper.IsBitSet(bits, 0);
-		flag10 = BitHelper.IsBitSet(bits, 0);
-		flag11 = BitHelper.IsBitSet(bits, 0);
-		flag12 = BitHelper.IsBitSet(bits, 0);
-		flag13 = BitHelper.IsBitSet(bits, 0);
-		flag14 = BitHelper.IsBitSet(bits, 0);
-		flag15 = BitHelper.IsBitSet(bits, 0);
+		flag1 = BitHelper.IsBitSet(bits, 1);
+		flag2 = BitHelper.IsBitSet(bits, 2);
+		flag3 = BitHelper.IsBitSet(bits, 3);
+		flag4 = BitHelper.IsBitSet(bits, 4);
+		flag5 = BitHelper.IsBitSet(bits, 5);
+		flag6 = BitHelper.IsBitSet(bits, 6);
+		flag7 = BitHelper.IsBitSet(bits, 7);
+		flag8 = BitHelper.IsBitSet(bits, 8);
+		flag9 = BitHelper.IsBitSet(bits, 9);
+		flag10 = BitHelper.IsBitSet(bits, 10);
+		flag11 = BitHelper.IsBitSet(bits, 11);
+		flag12 = BitHelper.IsBitSet(bits, 12);
+		flag13 = BitHelper.IsBitSet(bits, 13);
+		flag14 = BitHelper.IsBitSet(bits, 14);
+		flag15 = BitHelper.IsBitSet(bits, 15);
 	}
 }
 

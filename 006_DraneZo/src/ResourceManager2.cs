@@ -287,9 +287,8 @@ internal sealed class ResourceManager2
             {
                 return false;
             }
-            // Font files are compared only by hash code, so two distinct files with equal hashes
-            // count as the same key.
-            return this.fontFile.GetHashCode() == other.fontFile.GetHashCode() && 
+            // Font files are compared with Equals, so two distinct files never count as the same key.
+            return this.fontFile.Equals(other.fontFile) && 
                    this.fontFamily == other.fontFamily && 
                    this.fontKind == other.fontKind;
         }

@@ -591,8 +591,8 @@ internal sealed class ResourceMap2 : IDocumentModel
     }
     
     /// <summary>
-    /// With no contents entry, the stream becomes the entry directly. With an array, index Count -
-    /// 1 is passed, so an empty array gives -1, which InsertContent rejects.
+    /// With no contents entry, the stream becomes the entry directly. With an array, index Count
+    /// is passed, so the stream is appended and no existing stream is detached.
     /// </summary>
     public void AddContent(IFlowNode content)
     {
@@ -604,11 +604,11 @@ internal sealed class ResourceMap2 : IDocumentModel
         
         if (ContentsEntry().IsItemList())
         {
-            InsertContent(ContentsEntry().AsItemList().Count() - 1, content);
+            InsertContent(ContentsEntry().AsItemList().Count(), content);
             return;
         }
         
-        InsertContent(0, content);
+        InsertContent(1, content);
     }
     
     /// <summary>

@@ -119,13 +119,17 @@ internal sealed class ResourceNameSet
 	}
 
 	/// <summary>
-	/// Adds with no duplicate check, and casts every item as a label.
+	/// Adds with no duplicate check, and skips items that are not labels.
 	/// </summary>
 	public void AddItems(GlyphInfo[] items)
 	{
 		foreach (GlyphInfo item in items)
 		{
 			LabelValue2 label = item as LabelValue2;
+			if (label == null)
+			{
+				continue;
+			}
 			this.names.Add(label.GetText(), label.GetText());
 		}
 	}

@@ -50,13 +50,13 @@ EnsurePathNotEmpty(path);
 eaaf = path;
 }
 /// <summary>
-/// Calls evom and dfqr on every read, so each caller gets the content only after those two steps
-/// have run.
+/// Calls evom and, when content is present, dfqr on every read, so each caller gets the content only
+/// after those steps have run.
 /// </summary>
 public rhf GetContent()
 {
 evom();
-eaae.dfqr();
+if(eaae != null) eaae.dfqr();
 return eaae;
 }
 /// <summary>

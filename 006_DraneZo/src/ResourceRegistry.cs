@@ -41,8 +41,8 @@ internal sealed class ResourceRegistry
     }
 
     /// <summary>
-    /// Only the check-and-add runs under the lock, which keeps two threads from both adding the
-    /// same kind. The lookup after the lock reads the dictionary unlocked, and so does every other
+    /// The check-and-add runs under the lock, which keeps two threads from both adding the
+    /// same kind. The lookup runs under the same lock, as it does in every other
     /// getter.
     /// </summary>
     public ListCache GetParsedContents() 
@@ -53,8 +53,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.ParsedContents, new ListCache(this));
             }
+            return (ListCache)caches[ResourceCacheKind.ParsedContents];
         }
-        return (ListCache)caches[ResourceCacheKind.ParsedContents];
     }
 
     public CacheStore GetCaches() 
@@ -65,8 +65,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.Caches, new CacheStore());
             }
+            return (CacheStore)caches[ResourceCacheKind.Caches];
         }
-        return (CacheStore)caches[ResourceCacheKind.Caches];
     }
 
     public XObjectCache GetXObjects() 
@@ -77,8 +77,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.XObject, new XObjectCache(this));
             }
+            return (XObjectCache)caches[ResourceCacheKind.XObject];
         }
-        return (XObjectCache)caches[ResourceCacheKind.XObject];
     }
 
     public EncodingCache GetEncodings() 
@@ -89,8 +89,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.Encoding, new EncodingCache());
             }
+            return (EncodingCache)caches[ResourceCacheKind.Encoding];
         }
-        return (EncodingCache)caches[ResourceCacheKind.Encoding];
     }
 
     public PredefinedCMapCache GetPredefinedCMaps()
@@ -101,8 +101,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.PredefinedCMaps, new PredefinedCMapCache());
             }
+            return (PredefinedCMapCache)caches[ResourceCacheKind.PredefinedCMaps];
         }
-        return (PredefinedCMapCache)caches[ResourceCacheKind.PredefinedCMaps];
     }
 
     public CountThresholdFilter GetNewTtfFonts()
@@ -113,8 +113,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.NewTtfFonts, new CountThresholdFilter(this));
             }
+            return (CountThresholdFilter)caches[ResourceCacheKind.NewTtfFonts];
         }
-        return (CountThresholdFilter)caches[ResourceCacheKind.NewTtfFonts];
     }
     public ThresholdCollectionFilter GetSavedNewTtfFonts()
     {
@@ -124,8 +124,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.SavedNewTtfFonts, new ThresholdCollectionFilter(this));
             }
+            return (ThresholdCollectionFilter)caches[ResourceCacheKind.SavedNewTtfFonts];
         }
-        return (ThresholdCollectionFilter)caches[ResourceCacheKind.SavedNewTtfFonts];
     }
     public LimitedCache GetPreSavedNewTtfFonts()
     {
@@ -135,8 +135,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.PreSavedNewTtfFonts, new LimitedCache());
             }
+            return (LimitedCache)caches[ResourceCacheKind.PreSavedNewTtfFonts];
         }
-        return (LimitedCache)caches[ResourceCacheKind.PreSavedNewTtfFonts];
     }
 
     public CachedLookup GetColorSpaces()
@@ -147,8 +147,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.ColorSpaces, new CachedLookup(this));
             }
+            return (CachedLookup)caches[ResourceCacheKind.ColorSpaces];
         }
-        return (CachedLookup)caches[ResourceCacheKind.ColorSpaces];
     }
 
     public StringKeyedCollection GetFontEncodedStreams()
@@ -159,8 +159,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.FontEncodedStreams, new StringKeyedCollection());
             }
+            return (StringKeyedCollection)caches[ResourceCacheKind.FontEncodedStreams];
         }
-        return (StringKeyedCollection)caches[ResourceCacheKind.FontEncodedStreams];
     }
 
     public BatchLimit GetIfonts()
@@ -171,8 +171,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.Ifonts, new BatchLimit());
             }
+            return (BatchLimit)caches[ResourceCacheKind.Ifonts];
         }
-        return (BatchLimit)caches[ResourceCacheKind.Ifonts];
     }
 
     public StandardFontCache GetStandardIFont()
@@ -183,8 +183,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.StandardIFont, new StandardFontCache());
             }
+            return (StandardFontCache)caches[ResourceCacheKind.StandardIFont];
         }
-        return (StandardFontCache)caches[ResourceCacheKind.StandardIFont];
     }
 
     public ChartState GetIpdfFonts()
@@ -195,8 +195,8 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.Ipdffonts, new ChartState(this));
             }
+            return (ChartState)caches[ResourceCacheKind.Ipdffonts];
         }
-        return (ChartState)caches[ResourceCacheKind.Ipdffonts];
     }
     public UnresolvedTtfFontCache GetNotResolvedNewTtfFonts()
     {
@@ -206,16 +206,19 @@ internal sealed class ResourceRegistry
             {
                 caches.Add(ResourceCacheKind.NotResolvedNewTtfFonts, new UnresolvedTtfFontCache());
             }
+            return (UnresolvedTtfFontCache)caches[ResourceCacheKind.NotResolvedNewTtfFonts];
         }
-        return (UnresolvedTtfFontCache)caches[ResourceCacheKind.NotResolvedNewTtfFonts];
     }
     /// <summary>
-    /// Drops every cache without taking syncRoot. Caches already handed out keep working but are no
+    /// Drops every cache under syncRoot. Caches already handed out keep working but are no
     /// longer reachable through this registry, and the next getter call builds a fresh one.
     /// </summary>
     internal void Clear()
     {
-        caches.Clear();
+        lock (syncRoot)
+        {
+            caches.Clear();
+        }
     }
     /// <summary>
     /// Debug output to the console: the count of cache kinds, then each kind followed by its own
@@ -223,13 +226,16 @@ internal sealed class ResourceRegistry
     /// </summary>
     internal void DumpAll()
     {
-        Console.Out.WriteLine(String.Format("CachePriority.Default"));
-        Console.Out.WriteLine(String.Format("Cached items count = {0}", caches.Count));
-        foreach (ResourceCacheKind kind in caches.Keys)
+        lock (syncRoot)
         {
-            ICacheEntry entry = caches[kind];
-            Console.Out.WriteLine(String.Format("{0}:", kind));
-            entry.Dump();
+            Console.Out.WriteLine(String.Format("CachePriority.Default"));
+            Console.Out.WriteLine(String.Format("Cached items count = {0}", caches.Count));
+            foreach (ResourceCacheKind kind in caches.Keys)
+            {
+                ICacheEntry entry = caches[kind];
+                Console.Out.WriteLine(String.Format("{0}:", kind));
+                entry.Dump();
+            }
         }
     }
     /// <summary>

@@ -80,8 +80,8 @@ internal sealed class ResourceRegistry3 : TreeNodeBase
         }
     }
     /// <summary>
-    /// A duplicate font family is reported, but Dictionary.Add still throws when the name is
-    /// already in the items map. A name that is only taken by a group is added without an
+    /// A duplicate font family is reported, and the first font registered under a name already
+    /// in the items map is kept. A name that is only taken by a group is added without an
     /// exception.
     /// </summary>
     internal void RegisterItem(GlyphTable2 a)
@@ -91,7 +91,10 @@ internal sealed class ResourceRegistry3 : TreeNodeBase
         {
             GetErrorHandler().ReportDuplicate(this, GetQualifiedName(), b, a.GetLocation());
         }
-        items.Add(b, a);
+        if (!items.ContainsKey(b))
+        {
+            items.Add(b, a);
+        }
     }
     private bool IsNameTaken(string a)
     {
@@ -103,7 +106,7 @@ internal sealed class ResourceRegistry3 : TreeNodeBase
     }
     /// <summary>
     /// Groups are checked against fonts too. As with RegisterItem, a name repeated inside the
-    /// groups map makes Add throw after the report.
+    /// groups map keeps the first group after the report.
     /// </summary>
     internal void RegisterGroup(string a, ResourceResolver5 b)
     {
@@ -111,7 +114,10 @@ internal sealed class ResourceRegistry3 : TreeNodeBase
         {
             GetErrorHandler().ReportDuplicate(this, GetQualifiedName(), a, b.GetLocation());
         }
-        groups.Add(a, b);
+        if (!groups.ContainsKey(a))
+        {
+            groups.Add(a, b);
+        }
     }
     public ResourceResolver5 FindGroup(string a)
     {

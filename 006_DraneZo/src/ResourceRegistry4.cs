@@ -290,15 +290,25 @@ internal sealed partial class ResourceRegistry4
 
                         System.IO.Stream stream;
 
-                        stream = source.GetItems()[path].OpenStream();
+                        ResourceEntry5 scopeItem = source.GetItems()[path];
 
-                        // Rewinds the stream before parsing, because it may not be at position 0
-                        // when it comes back from the package.
-                        stream.Seek(0L, System.IO.SeekOrigin.Begin);
+                        if (scopeItem == null)
+                            return false;
 
-                        document.Load(stream);
+                        stream = scopeItem.OpenStream();
 
-                        stream.Dispose();
+                        try
+                        {
+                            // Rewinds the stream before parsing, because it may not be at position 0
+                            // when it comes back from the package.
+                            stream.Seek(0L, System.IO.SeekOrigin.Begin);
+
+                            document.Load(stream);
+                        }
+                        finally
+                        {
+                            stream.Dispose();
+                        }
 
                         scopeElement = document[StringDecoder2.GetString(1581241630)];
 

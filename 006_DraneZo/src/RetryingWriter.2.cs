@@ -50,9 +50,9 @@ internal sealed class RetryingWriter<TItem> : IFrameSink<TItem> where TItem : cl
                         try
                         {
                             TraceLog.Write(StringTable5.Lookup(-844418453), this);
-                            // Sleep(-1) waits forever while still holding the lock, so only
-                            // Thread.Interrupt can end it, and that ends the retry loop.
-                            System.Threading.Thread.Sleep(-1);
+                            // Wait releases the lock while waiting, so other writers can proceed;
+                            // Thread.Interrupt ends the wait, and that ends the retry loop.
+                            System.Threading.Monitor.Wait(currentLock);
                         }
                         catch (System.Threading.ThreadInterruptedException)
                         {

@@ -22,13 +22,14 @@ internal sealed class RevisionHistory
     public RevisionHistory Clone()
     {
         // The new instance already holds the default 0 and an empty path. revisionIds is replaced
-        // outright, but paths are appended after that default entry.
+        // outright, and the default path is cleared before the paths are appended.
         RevisionHistory copy = new RevisionHistory();
         copy.revisionIds = new List<int>(revisionIds);
         foreach (KeyValuePair<string, List<int>> entry in namedRevisions)
         {
             copy.namedRevisions[entry.Key] = new List<int>(entry.Value);
         }
+        copy.pathHistory.Clear();
         foreach (List<string> path in pathHistory)
         {
             copy.pathHistory.Add(new List<string>(path));

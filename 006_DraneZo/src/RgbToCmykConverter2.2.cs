@@ -28,12 +28,12 @@ internal sealed class RgbToCmykConverter2 : ImageConverter
                 int sourcePosition = column + sourceIndex;
 
                 byte Value = source[sourcePosition];
-                k = (double)Value / DoubleScale;
-                c = (double)Value / DoubleScale;
-                m = (double)Value / DoubleScale;
-                // All three channels hold the same value, so y2 equals that value over 255.
+                k = 1 - (double)Value / DoubleScale;
+                c = 1 - (double)Value / DoubleScale;
+                m = 1 - (double)Value / DoubleScale;
+                // All three channels hold the same value, so y2 equals one minus that value over 255.
                 y2 = Math.Min(Math.Min(Math.Min(1, m), k), c);
-                // A source byte of 255 gives y2 of 1, which would divide by zero below.
+                // A source byte of 0 gives y2 of 1, which would divide by zero below.
                 if (Math.Abs(y2 - 1) < 0.001)
                 {
                     const double Coef = 0;

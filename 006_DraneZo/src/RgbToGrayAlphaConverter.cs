@@ -7,12 +7,16 @@ internal sealed class RgbToGrayAlphaConverter : PixelConverterBase {
 	}
 
 	protected override void aear(byte[] source, int sourceOffset, int sourceLength, int width, int height, byte[] target, int targetOffset, int targetStride) {
-		int targetIndex = 0;
-		// Walks the whole source array and ignores offset, stride and dimensions.
-		for (int sourceIndex = 0; sourceIndex < source.Length; sourceIndex += 3) {
-			target[targetIndex] = source[sourceIndex];
-			target[targetIndex + 1] = 255;
-			targetIndex += 2;
+		// Walks each row of the image using the given offsets, strides and dimensions.
+		for (int y = 0; y < height; y++) {
+			int sourceIndex = sourceOffset + esqg * y;
+			int targetIndex = targetOffset + y * targetStride;
+			for (int x = 0; x < width; x++) {
+				target[targetIndex] = source[sourceIndex];
+				target[targetIndex + 1] = 255;
+				sourceIndex += 3;
+				targetIndex += 2;
+			}
 		}
 	}
 }

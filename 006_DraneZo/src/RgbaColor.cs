@@ -89,14 +89,15 @@ internal sealed partial class RgbaColor
     }
 
     /// <summary>
-    /// Built from alpha, blue and green only, matching the fields that Equals compares.
+    /// Built from alpha, blue, green and red, matching the fields that Equals compares.
     /// </summary>
     public override int GetHashCode()
     {
         int num = 1;
         num = 31 * num + alpha;
         num = 31 * num + blue;
-        return 31 * num + green;
+        num = 31 * num + green;
+        return 31 * num + red;
     }
 
     public override bool Equals(object obj)
@@ -128,6 +129,11 @@ internal sealed partial class RgbaColor
         }
 
         if (green != other.green)
+        {
+            return false;
+        }
+
+        if (red != other.red)
         {
             return false;
         }

@@ -657,7 +657,7 @@ internal sealed class RgbaColor2
         HslColor hsl = new HslColor(new float[] { GetRed(), GetGreen(), GetBlue() }, GetAlpha());
         HwbColor hwb = new HwbColor(new float[] { GetRed(), GetGreen(), GetBlue() }, hsl.GetHue(), GetAlpha());
         string hueText = DescribeHue(hsl.GetHue(), decimals);
-        return string.Format(Resources2.Culture, StringDecoder2.GetString(1580338244), hueText, Math.Round(hwb.GetComponents()[1] * 100f, decimals), Math.Round(hwb.GetComponents()[2] * 100f));
+        return string.Format(Resources2.Culture, StringDecoder2.GetString(1580338244), hueText, Math.Round(hwb.GetComponents()[1] * 100f, decimals), Math.Round(hwb.GetComponents()[2] * 100f, decimals));
     }
 
     /// <summary>
@@ -753,14 +753,12 @@ internal sealed class RgbaColor2
     }
 
     /// <summary>
-    /// Hashes the exact float parts, mixing each one with 397.
+    /// Equals uses a tolerance, so colours it treats as equal must share a hash; every colour
+    /// returns the same value.
     /// </summary>
     public override int GetHashCode()
     {
-        int hash = GetRed().GetHashCode() * 397;
-        hash = (hash ^ GetGreen().GetHashCode()) * 397;
-        hash = (hash ^ GetBlue().GetHashCode()) * 397;
-        return hash ^ GetAlpha().GetHashCode();
+        return 0;
     }
 
     /// <summary>
@@ -857,9 +855,9 @@ internal sealed class RgbaColor2
     public RgbaColor2 Complement()
     {
         HslColor hsl = new HslColor(new float[] { GetRed(), GetGreen(), GetBlue() }, GetAlpha());
-        // Adds half a turn to the hue and wraps it. For example, 0.25 becomes 0.75 and 0.75
-        // becomes 0.25.
-        return new HslColor((hsl.GetHue() + 0.5f) % 1f, hsl.GetComponents()[1], hsl.GetComponents()[2], GetAlpha()).GetColorSpace();
+        // Adds half a turn to the hue and wraps it. For example, 90 becomes 270 and 270
+        // becomes 90.
+        return new HslColor((hsl.GetHue() + 180f) % 360f, hsl.GetComponents()[1], hsl.GetComponents()[2], GetAlpha()).GetColorSpace();
     }
 
     private static string ToHexByte(float value)

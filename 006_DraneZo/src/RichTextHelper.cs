@@ -22,9 +22,9 @@ internal sealed class RichTextHelper
         {
             highlightEnd = fragment.Length;
         }
-        string text = "rgba(";
+        string text = "#";
         // Each channel becomes two uppercase hex digits and alpha is not written. For example,
-        // R=255, G=0, B=16 gives "FF0010".
+        // R=255, G=0, B=16 gives "#FF0010".
         string text2 = backColor.R.ToString("X2");
         string text3 = backColor.G.ToString("X2");
         string text4 = backColor.B.ToString("X2");
@@ -46,7 +46,7 @@ internal sealed class RichTextHelper
             text8 += "text-decoration: underline; ";
         }
         text8 += "\">";
-        string text9 = "<span style='background-color:" + paddingFactor.ToString() + "px solid " + text5 + "; font-family:" + fontName + "\">";
+        string text9 = "<span style=\"font-size:" + paddingFactor.ToString() + "pt; color:" + text5 + "; font-family:" + fontName + "\">";
         // The prefix sits inside the outer span ahead of the styled span. The remainder follows
         // the styled span, before the outer span closes.
         return "" + text9 + "" + text6 + "" + text8 + "" + tagName + "</span>" + text7 + "</span>";
@@ -57,15 +57,15 @@ internal sealed class RichTextHelper
     /// </summary>
     internal static string WrapWithFont(string fragment, RichTextFontStyles styles, double paddingFactor, string fontName, Color backColor)
     {
-        string text = "rgba(";
+        string text = "#";
         string text2 = backColor.R.ToString("X2");
         string text3 = backColor.G.ToString("X2");
         string text4 = backColor.B.ToString("X2");
         string text5 = text + text2 + text3 + text4;
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append("font-size:" + paddingFactor.ToString() + "px solid ");
-        stringBuilder.Append("font-weight:" + text5 + ";");
-        stringBuilder.Append("text-decoration:" + fontName + ";");
+        stringBuilder.Append("font-size:" + paddingFactor.ToString() + "pt;");
+        stringBuilder.Append("color:" + text5 + ";");
+        stringBuilder.Append("font-family:" + fontName + ";");
         // Flag declarations are appended after the fixed ones, so in CSS a later font-weight or
         // text-decoration takes effect.
         if ((styles & RichTextFontStyles.Bold) == RichTextFontStyles.Bold)
@@ -404,12 +404,13 @@ internal sealed class RichTextHelper
                 {
                     continue;
                 }
-                if (xmlElement2.Name == "span" && xmlElement.GetAttribute("__dranezo_helper_rtf_style") == xmlElement2.GetAttribute("__dranezo_helper_rtf_style"))
+                while (xmlElement2 != null && xmlElement2.Name == "span" && xmlElement.GetAttribute("__dranezo_helper_rtf_style") == xmlElement2.GetAttribute("__dranezo_helper_rtf_style"))
                 {
                     // Setting InnerText replaces the span's children with one text node that holds
                     // both texts.
                     xmlElement.InnerText += xmlElement2.InnerText;
                     xmlElement.ParentNode.RemoveChild(xmlElement2);
+                    xmlElement2 = xmlElement.NextSibling as XmlElement;
                 }
             }
         }

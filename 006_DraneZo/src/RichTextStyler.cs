@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Globalization;
 using System.Text;
@@ -233,7 +234,7 @@ int nonIncludedEnd)
     {
         // The first div/span style serves as the fallback for spans that have no style of their
         // own. The method returns null when no such span exists.
-        if (doc.SelectSingleNode("//xfa:div/xfa:span") is XmlElement span)
+        if (doc.SelectSingleNode("//xfa:div/xfa:span", CreateNamespaceManager(doc)) is XmlElement span)
         {
             return span.GetAttribute("style");
         }
@@ -269,20 +270,25 @@ RichTextFontStyles richTextStyle, string defaultNodeStyle)
         string middle = text.Substring(startInNode, endInNode - startInNode);
         string after = text.Substring(endInNode);
 
-        // This assumes the text node's parent is an element (the span) and that its parent is an
-        // element too (the paragraph). Otherwise the casts throw InvalidCastException, which is
-        // not caught by ApplyStyleToXml.
+        // This assumes the text node's parent is an element and, when it is a span holding only
+        // this node, that the span's parent is an element too (the paragraph). Otherwise the casts
+        // throw InvalidCastException, which is not caught by ApplyStyleToXml.
         XmlElement originalSpan =
         (XmlElement)textNode.ParentNode;
-        XmlElement paragraph =
-            (XmlElement)originalSpan.ParentNode;
-        // The next sibling is captured before the span is removed so the new spans are inserted at
-        // the span's old position. When it is null, InsertBefore appends the spans at the end of
-        // the paragraph.
-        XmlNode originalNext = originalSpan.NextSibling;
+        // When the text node is the only child of a span, the span is replaced. Otherwise the new
+        // spans replace the text node alone inside its parent.
+        bool ownSpan = originalSpan.LocalName == "span" && originalSpan.ChildNodes.Count == 1;
+        XmlElement paragraph = ownSpan
+            ? (XmlElement)originalSpan.ParentNode
+            : originalSpan;
+        // The next sibling is captured before the span or text node is removed so the new spans
+        // are inserted at its old position. When it is null, InsertBefore appends the spans at
+        // the end of the parent.
+        XmlNode originalNext = ownSpan ? originalSpan.NextSibling : textNode.NextSibling;
 
-        string spanStyle =
-            originalSpan.GetAttribute("style");
+        string spanStyle = originalSpan.LocalName == "span"
+            ? originalSpan.GetAttribute("style")
+            : null;
 
         // если span без style → берём стиль абзаца
         if (string.IsNullOrEmpty(spanStyle))
@@ -302,14 +308,15 @@ RichTextFontStyles richTextStyle, string defaultNodeStyle)
 
         // remove original text node
         originalSpan.RemoveChild(textNode);
-        paragraph.RemoveChild(originalSpan);
+        if (ownSpan)
+            paragraph.RemoveChild(originalSpan);
 
         // Create new spans for each part
 
         // Part before format
         if (!string.IsNullOrEmpty(before))
         {
-            var beforeNode = doc.CreateElement("span");
+            var beforeNode = doc.CreateElement("span", paragraph.NamespaceURI);
             beforeNode.SetAttribute("style", spanStyle);
             beforeNode.InnerText = before;
             paragraph.InsertBefore(beforeNode, originalNext);
@@ -318,7 +325,7 @@ RichTextFontStyles richTextStyle, string defaultNodeStyle)
         // Format part
         if (!string.IsNullOrEmpty(middle))
         {
-            var middleNode = doc.CreateElement("span");
+            var middleNode = doc.CreateElement("span", paragraph.NamespaceURI);
 
             string style;
             // ClearExisting keeps only the weight, style, decoration and family declarations of
@@ -349,7 +356,7 @@ RichTextFontStyles richTextStyle, string defaultNodeStyle)
         // After part
         if (!string.IsNullOrEmpty(after))
         {
-            var afterNode = doc.CreateElement("span");
+            var afterNode = doc.CreateElement("span", paragraph.NamespaceURI);
             afterNode.SetAttribute("style", spanStyle);
             afterNode.InnerText = after;
             paragraph.InsertBefore(afterNode, originalNext);
@@ -452,9 +459,13 @@ RichTextFontStyles richTextStyle, string defaultNodeStyle)
     {
         XmlElement span;
         XmlElement nextSibling;
-        foreach (XmlElement current in doc.SelectNodes("//xfa:div/xfa:span"))
+        foreach (XmlElement current in doc.SelectNodes("//xfa:div/xfa:span", CreateNamespaceManager(doc)).Cast<XmlElement>().ToList())
         {
             span = current;
+            if (span.ParentNode == null)
+            {
+                continue;
+            }
             // Spans left with no text are dropped. Continue skips the merge check for the removed
             // node.
             if (string.IsNullOrEmpty(span.InnerText))
@@ -498,6 +509,13 @@ RichTextFontStyles richTextStyle, string defaultNodeStyle)
             return string.Join(";", parts);
 
         return string.Empty;
+    }
+
+    private static XmlNamespaceManager CreateNamespaceManager(XmlDocument doc)
+    {
+        var manager = new XmlNamespaceManager(doc.NameTable);
+        manager.AddNamespace("xfa", "http://www.w3.org/1999/xhtml");
+        return manager;
     }
 
     private static string RemovexmlnsXfa(string xmlWithXfaAttr)

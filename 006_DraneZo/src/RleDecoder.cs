@@ -67,7 +67,13 @@ internal sealed class RleDecoder : GlobalCounters
 					num6 += num9 * array2.Length;
 					num8 -= num9 * array2.Length;
 					array2 = new byte[array2.Length];
-					if (num5 > 0)
+					if (num8 > 0 && num < num3)
+					{
+						Array.Copy(A_1, num6, array2, 0, num8);
+						num4 = num8;
+						num6 += num8;
+					}
+					else if (num5 > 0)
 					{
 						num6 += num5;
 					}
@@ -96,7 +102,7 @@ internal sealed class RleDecoder : GlobalCounters
 			}
 			else
 			{
-				num6++;
+				// The index has already moved past the no-op byte.
 			}
 			if (num4 == A_0.GetSize())
 			{
@@ -107,7 +113,7 @@ internal sealed class RleDecoder : GlobalCounters
 				num += A_0.GetSize();
 				if (num5 > 0)
 				{
-					num6 += 2;
+					num6 += num5;
 				}
 			}
 		}

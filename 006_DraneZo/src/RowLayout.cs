@@ -39,10 +39,10 @@ internal sealed class RowLayout : FlowLayoutBlock2 {
 		// gets a line of its own.
 		if (cursor + size.Width > RemainingWidth() && CursorX != 0f) {
 			LineY += LineHeight;
+			offsetY += LineHeight;
 			LineHeight = 0f;
 			CursorX = 0f;
 			offsetX = 0f;
-			offsetY += LineHeight;
 		} else {
 			CursorX = CursorX + child.GetEffectiveSize().Width;
 			accumulatedWidth = Math.Max(CursorX, accumulatedWidth);
@@ -51,7 +51,7 @@ internal sealed class RowLayout : FlowLayoutBlock2 {
 		int next = index + 1;
 		LayoutChildren(next, offsetX + child.GetEffectiveSize().Width, offsetY);
 		float right = ComputeSize().Width - offsetX;
-		// This uses spacing without the null check that ApplyLayout makes.
-		child.SetPosition(new PointF(right - child.GetEffectiveSize().Width + spacing.bgyy(), offsetY + spacing.bgza()));
+		// This checks spacing for null just as ApplyLayout does.
+		child.SetPosition(new PointF(right - child.GetEffectiveSize().Width + (spacing != null ? spacing.bgyy() : 0f), offsetY + (spacing != null ? spacing.bgza() : 0f)));
 	}
 }

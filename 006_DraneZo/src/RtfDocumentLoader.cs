@@ -50,6 +50,7 @@ internal sealed class RtfDocumentLoader : PdfHtmlRenderer
             pages.Add(page);
             page = new SizedItem(defaultWidth, defaultHeight);
             currentY = defaultHeight - marginTop;
+            image = RtfDocumentLoader.CreateImage(docInput.GetStyles(), new PointF(marginLeft, currentY), contentSize, section, picture);
             page.AddChild(image);
             currentY -= image.GetSize().Height;
           }
@@ -69,7 +70,7 @@ internal sealed class RtfDocumentLoader : PdfHtmlRenderer
   {
     float fontSize = 0.0f;
     PointF location = new PointF(position.X + TwipConverter.TwipsToPoints(section1.GetWidth()), position.Y - TwipConverter.TwipsToPoints(section1.GetPadding()));
-    TextFont font = RtfDocumentLoader.GetFont(text.GetTiles(), null);
+    TextFont font = null;
     CharFormat run = paragraph1.GetPayload();
     ServerEntry metaRow = text.GetTiles()[0];
     int? fontMetricsIndex = run.GetFontIndex();
@@ -94,6 +95,8 @@ internal sealed class RtfDocumentLoader : PdfHtmlRenderer
       if (!string.IsNullOrEmpty(familyName))
         font = FontConfiguration.GetInstance().CreateFormat(metaRow.GetHost(), (float) run.GetFontSize(), RtfDocumentLoader.GetFontStyle(run));
     }
+    if (font == null)
+      font = RtfDocumentLoader.GetFont(text.GetTiles(), null);
     if (run.GetFontSize() > fontSize)
       fontSize = run.GetFontSize();
     ColorValue9 cfColor = RtfDocumentLoader.GetColor(text.GetPalette(), run);
@@ -105,7 +108,7 @@ internal sealed class RtfDocumentLoader : PdfHtmlRenderer
       float num = ((float) System.Math.Round(width / fsizes.Width, 0) + 1f) / 2f;
       size = new SizeF(fsizes.Width, fontSize * 1.2f * num);
       location = new PointF(position.X + TwipConverter.TwipsToPoints(section1.GetWidth()),
-        position.Y - num - size.Height);
+        position.Y - TwipConverter.TwipsToPoints(section1.GetPadding()) - size.Height);
     }
 
     TextBlock tt = new TextBlock(location, StringDecoder2.GetString(1580947156), size, true);

@@ -43,6 +43,7 @@ internal sealed class RtfImporter : ContentWriter4
 					list.Add(page);
 					page = new ResizableBox(pageWidth, pageHeight);
 					currentY = pageHeight - marginTop;
+					textElement = CreateTextElement(document.GetStyleContext(), new PointF(marginLeft, currentY), size, section, item);
 				}
 				page.AddElement(textElement);
 				currentY -= textElement.GetSize().Height;
@@ -59,6 +60,7 @@ internal sealed class RtfImporter : ContentWriter4
 						list.Add(page);
 						page = new ResizableBox(pageWidth, pageHeight);
 						currentY = pageHeight - marginTop;
+						imageElement = CreateImageElement(document.GetStyleContext(), new PointF(marginLeft, currentY), size, section, picture);
 					}
 					page.AddElement(imageElement);
 					currentY -= imageElement.GetSize().Height;
@@ -81,9 +83,7 @@ internal sealed class RtfImporter : ContentWriter4
 		float top = Units.TwipsToPoints(section.get_Offset());
 		PointF location = new PointF(origin.X + left, origin.Y - top);
 		float fontSize = 0f;
-		// With null options this uses fonts[0] at size 12, regular, so the font table must contain
-		// key 0.
-		StyledFont font = CreateFont(styleContext.GetFonts(), null);
+		StyledFont font = null;
 		RenderOptions2 options = paragraph.GetProfile();
 		FontEntry3 fontEntry = styleContext.GetFonts()[0];
 		// The seed picks a font only when it is below the table count and present as a key;
@@ -95,6 +95,12 @@ internal sealed class RtfImporter : ContentWriter4
 		if (font == null && !string.IsNullOrEmpty(fontEntry.GetFamilyName()))
 		{
 			font = FontFactory.GetDefault().CreateFont(fontEntry.GetFontName(), options.GetPrecision(), GetFontStyle(options));
+		}
+		if (font == null)
+		{
+			// With null options this uses fonts[0] at size 12, regular, so the font table must contain
+			// key 0.
+			font = CreateFont(styleContext.GetFonts(), null);
 		}
 		// The size starts at 0, so a non-positive precision leaves it at 0.
 		if ((float)options.GetPrecision() > fontSize)
@@ -114,7 +120,7 @@ internal sealed class RtfImporter : ContentWriter4
 			// lines.
 			float lines = ((float)Math.Round(width / available.Width) + 1f) / 2f;
 			elementSize = new SizeF(available.Width, fontSize * 1.2f * lines);
-			location = new PointF(origin.X + left, origin.Y - lines - elementSize.Height);
+			location = new PointF(origin.X + left, origin.Y - top - elementSize.Height);
 		}
 		AnnotationElement element = new AnnotationElement(location, StringTable5.Lookup(-844445667), elementSize, true);
 		element.SetContents(paragraph.GetFilePath());

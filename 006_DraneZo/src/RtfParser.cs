@@ -242,7 +242,7 @@ internal sealed class RtfParser
 		string restOfString = structuredArg.Substring(commandName.Length);
 		// The delimiter is the first character after the command that is neither letter nor white
 		// space, so the open-character test below confirms the group directly follows it.
-		LayoutUtils.DelimiterPair delimiter = FindDelimiter(structuredArg, -1);
+		LayoutUtils.DelimiterPair delimiter = FindDelimiter(restOfString, -1);
 		if (delimiter != null)
 		{
 			if (!string.IsNullOrWhiteSpace(restOfString) && restOfString.Trim()[0] == delimiter.GetOpenChar())
@@ -286,7 +286,7 @@ internal sealed class RtfParser
 						//short-circuit if this isn't a mix at all
 						if (structureType != GroupMode.Mix || i + 1 > restOfString.Length)
 						{
-							continue;
+							break;
 						}
 						//look for non-whitespace text, which would indicate a mix
 						matchLevel = 0;

@@ -177,6 +177,7 @@ internal abstract class RtfParserBase
       {
          if (PdfUtility.AtEndOfStream(streamReader))
             throw new EndOfStreamException(StringDecoder2.GetString(1581184691), ex);
+         throw;
       }
       finally
       {

@@ -63,9 +63,10 @@ internal sealed class RtfReader {
                     destinationHandler = null;
                 }
             }
-            // A GroupEnd falls through to the normal switch so the format pushed for the
-            // destination's group is popped as well. Every other token is consumed by the handler.
-            if (token.GetKind() != ObjectKind.GroupEnd)
+            // The GroupEnd that closes the destination falls through to the normal switch so the
+            // format pushed for the destination's group is popped as well. Every other token,
+            // including nested braces, is consumed by the handler.
+            if (token.GetKind() != ObjectKind.GroupEnd || destinationHandler != null)
             {
                 return;
             }
@@ -98,10 +99,9 @@ internal sealed class RtfReader {
             System.Collections.Generic.List<NamedPayload> runs = paragraph.GetBlocks();
             NamedPayload run = new NamedPayload();
             run.SetName(token.GetText());
-            // The run holds a reference to the live format object and not a snapshot. A later
-            // control word in the same group that changes this format also changes runs already
-            // added.
-            run.SetPayload(CurrentFormat());
+            // The run holds a snapshot of the current format, so a later control word in the
+            // same group does not change runs already added.
+            run.SetPayload(CurrentFormat().Clone());
             runs.Add(run);
             return;
         }
@@ -184,6 +184,7 @@ internal sealed class RtfReader {
         case 2:
             if (word == StringDecoder2.GetString(1580630472))
             {
+                paragraph = EnsureParagraph(paragraph);
                 if (paragraph != null)
                 {
                     paragraph.SetGap(token.GetIndex() ?? 0);
@@ -195,6 +196,7 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1580945763))
             {
+                paragraph = EnsureParagraph(paragraph);
                 if (paragraph != null)
                 {
                     paragraph.SetPadding(token.GetIndex() ?? 0);
@@ -210,7 +212,7 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1580945735))
             {
-                paragraph?.SetContext(ParagraphAlignment.Center);
+                EnsureParagraph(paragraph).SetContext(ParagraphAlignment.Center);
             }
             else if (word == StringDecoder2.GetString(1580945768))
             {
@@ -218,6 +220,7 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1580631168))
             {
+                paragraph = EnsureParagraph(paragraph);
                 if (paragraph != null)
                 {
                     paragraph.SetWidth(token.GetIndex() ?? 0);
@@ -225,6 +228,7 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1581178979))
             {
+                paragraph = EnsureParagraph(paragraph);
                 if (paragraph != null)
                 {
                     paragraph.SetHeight(token.GetIndex() ?? 0);
@@ -232,6 +236,7 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1580711544))
             {
+                paragraph = EnsureParagraph(paragraph);
                 if (paragraph != null)
                 {
                     paragraph.SetMargin(token.GetIndex() ?? 0);
@@ -239,7 +244,7 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1580945677))
             {
-                paragraph?.SetContext(ParagraphAlignment.Justify);
+                EnsureParagraph(paragraph).SetContext(ParagraphAlignment.Justify);
             }
             else if (word == StringDecoder2.GetString(1580493855))
             {
@@ -247,18 +252,18 @@ internal sealed class RtfReader {
             }
             else if (word == StringDecoder2.GetString(1580945758))
             {
-                paragraph?.SetContext(ParagraphAlignment.Left);
+                EnsureParagraph(paragraph).SetContext(ParagraphAlignment.Left);
             }
             else if (word == StringDecoder2.GetString(1580945786))
             {
-                paragraph?.SetContext(ParagraphAlignment.Right);
+                EnsureParagraph(paragraph).SetContext(ParagraphAlignment.Right);
             }
             else if (word == StringDecoder2.GetString(1580945745))
             {
                 format.SetFontSize(token.GetIndex() ?? 24);
             }
-            // Paragraph words are ignored when no paragraph exists yet. They apply to the last
-            // paragraph, not to one that is still to come.
+            // Paragraph words start a paragraph when none exists yet. Otherwise they apply to the
+            // last paragraph.
             return;
         case 3:
             if (word == StringDecoder2.GetString(1580947084))
@@ -361,10 +366,9 @@ internal sealed class RtfReader {
         case 8:
             if (word == StringDecoder2.GetString(1580945726))
             {
-                // Entry 0 is preset to black. The table text then adds one entry per separator, so
+                // The palette starts empty. The table text then adds one entry per separator, so
                 // indices from later color words line up with the palette.
                 section.GetStyles().GetPalette().Clear();
-                section.GetStyles().GetPalette().Add(System.Drawing.Color.Black);
                 currentColor = System.Drawing.Color.FromArgb(0, 0, 0);
                 destinationHandler = ReadColorTableToken;
                 groupDepth = 1;
@@ -402,8 +406,18 @@ internal sealed class RtfReader {
         System.Collections.Generic.List<NamedPayload> runs = paragraph.GetBlocks();
         NamedPayload run = new NamedPayload();
         run.SetName(text);
-        run.SetPayload(CurrentFormat());
+        run.SetPayload(CurrentFormat().Clone());
         runs.Add(run);
+    }
+
+    private RenderState EnsureParagraph(RenderState paragraph)
+    {
+        if (paragraph == null)
+        {
+            paragraph = new RenderState();
+            section.GetItems().Add(paragraph);
+        }
+        return paragraph;
     }
 
     private void ReadFontTableToken(ObjectDescriptor token)

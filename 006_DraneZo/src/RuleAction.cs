@@ -26,13 +26,14 @@ internal sealed class RuleAction : ContainerBase2
     }
 
     /// <summary>
-    /// Constructor for DIMENSION/LEADER blocks. Only lineBox is set, and the block-name checks
-    /// below pick it instead of fragment.
+    /// Constructor for DIMENSION/LEADER blocks. Only lineBox and outline are set, and the block-name checks
+    /// below pick lineBox instead of fragment.
     /// </summary>
     public RuleAction(Context6 a, ResourceItem2 b, LineBox c) : base(b)
     {
         SetContext(a);
         lineBox = c;
+        outline = b.GetOwner();
     }
 
     /// <summary>
@@ -111,9 +112,9 @@ internal sealed class RuleAction : ContainerBase2
         SetResultCode(dimLineWeight);
         FlowPass flowTempObj = new FlowPass(this, dimLineColor, arrowladeColor);
         flowTempObj.Run(dimLineWeight, lineWeightRelatedParamIsInvalid, a);
-        // Adjusts only when the pass recorded a break and the weight was usable. It reads extent,
-        // which only the first constructor sets.
-        if (flowTempObj.HasBreak() && !lineWeightRelatedParamIsInvalid)
+        // Adjusts only when the pass recorded a break, the weight was usable and extent is set.
+        // It reads extent, which only the first constructor sets.
+        if (flowTempObj.HasBreak() && !lineWeightRelatedParamIsInvalid && extent != null)
         {
             string imaga3 = GetStyle().GetFont().GetFamily().GetName();
             ItemAdjuster hackedBlock = ServiceResolver2.ResolveService(GetOwnerContext().GetDocument().GetServiceProvider());

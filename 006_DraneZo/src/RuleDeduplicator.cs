@@ -197,8 +197,8 @@ internal sealed class RuleDeduplicator : AnchorResolver
 
 	private string GetHash(IFlowNode layoutGroup, byte level)
 	{
-		// Results are cached per GetDepth() value.
-		if (hashCache.ContainsKey(layoutGroup.GetDepth()))
+		// Level 1 results are cached per GetDepth() value.
+		if (level == 1 && hashCache.ContainsKey(layoutGroup.GetDepth()))
 		{
 			return hashCache[layoutGroup.GetDepth()];
 		}
@@ -208,7 +208,10 @@ internal sealed class RuleDeduplicator : AnchorResolver
 		// content about ten levels down adds nothing.
 		AppendValue(layoutGroup, 10, stringBuilder, level);
 		result = stringBuilder.ToString();
-		hashCache[layoutGroup.GetDepth()] = result;
+		if (level == 1)
+		{
+			hashCache[layoutGroup.GetDepth()] = result;
+		}
 		return result;
 	}
 

@@ -56,12 +56,16 @@ internal sealed class RuleMatcher : ITokenReader
             }
         }
 
-        // Marks after the last part run to the end of the list and are handled separately.
+        // Marks directly after the last part, up to the next non-mark glyph, are handled separately.
         for (int position = positions[count - 1] + 1; position < item.GetCurrentItem().GetCount(); position++)
         {
             if (GlyphShaping.IsMarkAt(item, position))
             {
                 AttachTrailingMark(item, position, id, count, target);
+            }
+            else
+            {
+                break;
             }
         }
 
@@ -148,7 +152,7 @@ internal sealed class RuleMatcher : ITokenReader
                 }
 
                 GlyphInfo expected = new SymbolKey(rule.GetValues()[k]);
-                if (!ReferenceEquals(item.GetCurrentItem().GetItem(position).GetOwner(), expected))
+                if (!Equals(item.GetCurrentItem().GetItem(position).GetOwner(), expected))
                 {
                     success = false;
                     break;
@@ -172,7 +176,7 @@ internal sealed class RuleMatcher : ITokenReader
 
     private int GetMinimumNesting(LayoutItem5 item, List<int> positions)
     {
-        IEnumerable<ElementState3> states = item.GetCurrentItem().GetItems();
+        IEnumerable<ElementState3> states = positions.Select(p => item.GetCurrentItem()[p]);
         return states.Min(state => state.nestingLevel);
     }
 }

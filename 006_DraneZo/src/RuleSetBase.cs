@@ -167,11 +167,11 @@ internal abstract partial class RuleSetBase
 		{
 			// Only the first min(length, ReadInt()) bytes are checked, so a partial code of one
 			// byte passes when that byte is in range, and length 0 always returns true. In
-			// subclasses ReadInt grows but the pair bounds stay two wide.
+			// subclasses ReadInt grows and their own wider bounds are used.
 			int count = length > ReadInt() ? ReadInt() : length;
 			for (int i = 0; i < count; i++)
 			{
-				if (bytes[i] < GetLowerBound()[i] || bytes[i] > GetUpperBound()[i])
+				if (bytes[i] < LowAt(i) || bytes[i] > HighAt(i))
 				{
 					return false;
 				}
@@ -221,8 +221,8 @@ internal abstract partial class RuleSetBase
 			int count = ReadInt();
 			for (int i = 0; i < count; i++)
 			{
-				lower[i] = GetLowerBound()[i];
-				upper[i] = GetUpperBound()[i];
+				lower[i] = LowAt(i);
+				upper[i] = HighAt(i);
 			}
 		}
 
@@ -230,7 +230,37 @@ internal abstract partial class RuleSetBase
 		public byte ReadByte()
 		{
 			// Only the low first byte is returned, used as the range's representative start.
-			return GetLowerBound()[0];
+			return LowAt(0);
+		}
+
+		private byte LowAt(int i)
+		{
+			RuleSetBase.ThreeByteRange three = this as RuleSetBase.ThreeByteRange;
+			if (three != null)
+			{
+				return (byte)three.GetLowRange()[i];
+			}
+			RuleSetBase.FourByteRange four = this as RuleSetBase.FourByteRange;
+			if (four != null)
+			{
+				return (byte)four.GetLowRange()[i];
+			}
+			return GetLowerBound()[i];
+		}
+
+		private byte HighAt(int i)
+		{
+			RuleSetBase.ThreeByteRange three = this as RuleSetBase.ThreeByteRange;
+			if (three != null)
+			{
+				return (byte)three.GetHighRange()[i];
+			}
+			RuleSetBase.FourByteRange four = this as RuleSetBase.FourByteRange;
+			if (four != null)
+			{
+				return (byte)four.GetHighRange()[i];
+			}
+			return GetUpperBound()[i];
 		}
 	}
 

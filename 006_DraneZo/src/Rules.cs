@@ -69,7 +69,7 @@ internal sealed class PiecewiseFunction : INumericConverter, IPiecewiseSegment
 
         foreach (TypedItemList subpath in outputSegments)
         {
-            foreach (LinearSegment segment in subpath)
+            foreach (CurveSegment4 segment in subpath)
             {
                 if (segment.HitTest(mmX))
                     return true;
@@ -96,7 +96,7 @@ internal sealed class PiecewiseFunction : INumericConverter, IPiecewiseSegment
 
         foreach (TypedItemList subpath in outputSegments)
         {
-            foreach (LinearSegment segment in subpath)
+            foreach (CurveSegment4 segment in subpath)
             {
                 if (segment.HitTest(mmX))
                     return segment.Evaluate(mmX);

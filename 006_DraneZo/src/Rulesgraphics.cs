@@ -155,9 +155,9 @@ internal static class KindNames
 
     public static bool TryParseKindIgnoreCase(string s, out Border.LineStyle lineStyle)
     {
-        // ToLower uses the current culture. A null s throws NullReferenceException before any
+        // ToLowerInvariant ignores the current culture. A null s throws NullReferenceException before any
         // comparison.
-        var lowerString = s.ToLower();
+        var lowerString = s.ToLowerInvariant();
         if (lowerString == StringTable5.Lookup(-844906573))
         {
             lineStyle = Border.LineStyle.Solid;

@@ -246,7 +246,7 @@ internal sealed class RunLayoutSolver : DynamicMemberBase {
 			node.Bottom -= node.GetFirstEntry().Floor;
 			double layoutBottom = System.Math.Min(node.GetLayout().Bottom, node.Bottom);
 			node.GetLayout().Bottom = layoutBottom;
-			double commandBottom = System.Math.Min(node.GetLayout().Bottom, node.Bottom);
+			double commandBottom = System.Math.Min(node.GetCommand().Bottom, node.Bottom);
 			node.GetCommand().Bottom = commandBottom;
 		} else if (!isLast) {
 			node.GetFirstEntry().Floor = ComputeNextFloor(node, groupIndex);

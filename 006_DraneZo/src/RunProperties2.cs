@@ -56,10 +56,11 @@ internal sealed class RunProperties2 : IResources
     /// </summary>
     private ushort styleIndex = 65535;
     /// <summary>
-    /// Built lazily by the first toggle entry that needs inheritance, then reused for every later
-    /// toggle on this run.
+    /// Built lazily by a toggle entry that needs inheritance, then reused by later toggles that
+    /// resolve from the same style index.
     /// </summary>
     private List<List<SprmEntry>> styleChain;
+    private int styleChainIndex = -1;
 
     public RunProperties2()
     {
@@ -372,11 +373,11 @@ internal sealed class RunProperties2 : IResources
         {
             index = session.GetHeaderPart().GetItems()[index].fzgh().cqgi().csit().beoj();
         }
-        // The chain is built once for the first index computed; later toggles reuse it even if the
-        // style index has since changed.
-        if (styleChain == null)
+        // The chain is rebuilt whenever the computed index differs from the one it was built for.
+        if (styleChain == null || styleChainIndex != index)
         {
             styleChain = BuildStyleChain(session.GetHeaderPart(), index);
+            styleChainIndex = index;
         }
         bool inherited = ResolveFromStyleChain(entry);
         return new BoolFlagValue(b == 128 ? inherited : !inherited);
@@ -395,7 +396,7 @@ internal sealed class RunProperties2 : IResources
         foreach (SprmEntry item in sprms)
         {
             // A toggle that needs inheritance depends on styleIndex, so an sprmCIstd entry affects
-            // only toggles that follow it in the list and come before the chain is first built.
+            // only toggles that follow it in the list.
             entry = item;
             if (revisionMark.TryApplyFontSprm(session, entry))
             {

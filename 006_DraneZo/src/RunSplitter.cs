@@ -40,6 +40,7 @@ internal sealed class RunSplitter : DynamicMemberBase
                 {
                     CreateGroup(layout, previous, index);
                     index++;
+                    position++;
                     merging = false;
                 }
 
@@ -52,6 +53,7 @@ internal sealed class RunSplitter : DynamicMemberBase
             {
                 CreateGroup(layout, previous, index);
                 index++;
+                position++;
             }
 
             command.SegmentCount = command.Segments.Count;
@@ -64,7 +66,10 @@ internal sealed class RunSplitter : DynamicMemberBase
             index++;
         }
         // The column count comes from the last non-blank command seen.
-        layout.ColumnCount = previous.SegmentCount;
+        if (previous != null)
+        {
+            layout.ColumnCount = previous.SegmentCount;
+        }
         Profiler2.StopProfile();
     }
 

@@ -171,7 +171,7 @@ internal abstract class RunWriter : CommandBase3
     protected void StoreAdjustment(uint code, Dictionary<uint, double> adjustments, IAnnotationNode node, IFontDescriptor descriptor, FontObject font)
     {
         Version2 glyph = new Version2(node.__n894cf9bd7ec55d5e8677d325() == null || node.__n894cf9bd7ec55d5e8677d325().bkkg() ? code : ((uint)node.__n894cf9bd7ec55d5e8677d325().bkjy((int)code)));
-        if ((object)glyph == Version2.GetZero())
+        if (glyph.Equals(Version2.GetZero()))
         {
             return;
         }

@@ -310,7 +310,7 @@ internal sealed class SafeIntMath
         if (right != 0)
         {
             part = left / divisor;
-            if (part > (limit - 1) / right)
+            if (part > (limit - result) / right)
             {
                 overflow = true;
                 return 0;

@@ -43,7 +43,7 @@ internal sealed class SaveStrategy : EncryptionHandler
         writer.Write(stream, document.Trailer());
         ICollection<RecordHeader6> entries = PrepareEntries(stream, document);
         var discarded = new List<RecordHeader6>();
-        foreach (var entry in entries)
+        foreach (var entry in new List<RecordHeader6>(entries))
         {
             // Only entries that the object table still resolves are written. Entries it no longer
             // knows are passed over without being discarded.
@@ -86,7 +86,7 @@ internal sealed class SaveStrategy : EncryptionHandler
         await writer.WriteAsync(stream, document.Trailer()).ConfigureAwait(false);
         ICollection<RecordHeader6> entries = PrepareEntries(stream, document);
         var discarded = new List<RecordHeader6>();
-        foreach (var entry in entries)
+        foreach (var entry in new List<RecordHeader6>(entries))
         {
             cancellationToken.ThrowIfCancellationRequested();
             if (document.Objects().GetNode(entry.GetSequence(), entry.GetSecondary()) != null)

@@ -10,6 +10,7 @@ internal sealed class ScaleSetting : ValueBase3
     public ScaleSetting()
     {
         this.scaleX = 1.0f;
+        this.scaleY = 1.0f;
     }
 
     [SpecialName]

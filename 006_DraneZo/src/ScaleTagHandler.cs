@@ -26,7 +26,7 @@ internal sealed class ScaleTagHandler : RouteHandlerBase
 		// the restored size.
 		GetState().RestoreFont();
 		GetState().SetScaled(false);
-		GetOutput().AppendStyle(string.Format(StringTable.GetString(244378913), 0.7 * GetState().GetFontSize()), string.Empty);
+		GetOutput().AppendStyle(string.Format(StringTable.GetString(244378913), GetState().GetFontSize()), string.Empty);
 		return tag;
 	}
 

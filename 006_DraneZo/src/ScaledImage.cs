@@ -71,7 +71,7 @@ internal partial class ScaledImage : ElementBase3
 					break;
 				case ImageKind.Jpeg:
 				case ImageKind.Jpeg2000:
-					imageType = ImageFormat2.Png;
+					imageType = ImageFormat2.Jpeg;
 					break;
 				case ImageKind.Tiff:
 					imageType = ImageFormat2.Tiff;

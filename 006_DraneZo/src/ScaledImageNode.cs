@@ -135,7 +135,7 @@ internal sealed class ScaledImageNode : DrawableBase
     {
         // Re-encodes through ManagedImage, keeping JPEG as JPEG and writing everything else as
         // PNG.
-        if (GetContext().GetSettings().GetReplaceTransparency() || GetContext().GetSettings().GetTransparentColor() == null)
+        if (GetContext().GetSettings().GetReplaceTransparency() && GetContext().GetSettings().GetTransparentColor() != null)
         {
             using ManagedImage image = new ManagedImage(data);
             image.ReplaceTransparentColor(GetContext().GetSettings().GetTransparentColor());

@@ -19,6 +19,8 @@ internal sealed class ScaledStream : WriteOnlyStream
         d.SetBlockType(BlockType.Fixed);
         d.SetFinished(false);
         d.SetStrictAlignment(false);
-        d.Encode(a, this.mode, this.quality, level, bvjm);
+        byte[] e = new byte[c];
+        System.Array.Copy(a, b, e, 0, c);
+        d.Encode(e, this.mode, this.quality, level, bvjm);
     }
 }

@@ -195,7 +195,7 @@ internal sealed class ScanlineImageWriter : RasterEncoder2, IAcceptor2
     /// <returns></returns>
     protected internal override int GetBitsPerPixel()
     {
-        if (ResolveColorType() == ColorType2.NATIVE_1_BIT)
+        if (ResolveColorType() == ColorType2.NATIVE_1_BIT && styleSheet.GetRotation() != null)
         {
             return styleSheet.GetRotation().GetCount();
         }
@@ -394,9 +394,9 @@ internal sealed class ScanlineImageWriter : RasterEncoder2, IAcceptor2
                 }
                 else
                 {
-                    // On this path chunks are still taken in reverse order, but the rows inside
-                    // each chunk run top-down and get no padding.
-                    for (int k = chunks.Count - 1; k > -1; k--)
+                    // On this path chunks are taken in order, the rows inside each chunk run
+                    // top-down and get no padding.
+                    for (int k = 0; k < chunks.Count; k++)
                     {
                         int chunkRows = compChunks[k].GetData().Length / edlm;
                         byte[] bits = compChunks[k].GetData();
@@ -439,9 +439,9 @@ internal sealed class ScanlineImageWriter : RasterEncoder2, IAcceptor2
         Array.Copy(source, 0, data, 0, offset);
         int rounding = LookupTables4.MapForward(0);
         // Bytes 0 and 2 of each pixel are exchanged and byte 1 stays in place, so a triple B,G,R
-        // becomes R,G,B. The loop stops one step before the end so that i + 2 never runs past the
+        // becomes R,G,B. The loop stops at the last whole triple so that i + 2 never runs past the
         // array.
-        for (int i = offset; i < (source.Length - rounding); i += rounding)
+        for (int i = offset; i <= (source.Length - rounding); i += rounding)
         {
             data[i] = source[i + 2];
             data[i + 1] = source[i + 1];

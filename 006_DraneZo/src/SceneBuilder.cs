@@ -127,7 +127,7 @@ internal partial class SceneBuilder : DocumentRenderer5 {
         }
         finished = true;
         if (elementCount == 0) {
-            new LocatedException(StringDecoder2.GetString(1579535545));
+            throw new LocatedException(StringDecoder2.GetString(1579535545));
         }
     }
     public bool IsFinished() {
@@ -508,7 +508,7 @@ internal partial class SceneBuilder : DocumentRenderer5 {
     }
     protected override void DrawSegment(float a, float b, float c, float d, bool e, bool f, int g, System.Drawing.Color h, int i) {
         StrokeStyle5[] j = DrawSegment(System.Drawing.RectangleF.FromLTRB(a, b, c, d), e, f, g, h);
-        if (cornerRanges != null) {
+        if (cornerRanges != null && j.Length > 0) {
             edgeStrokes[i] = j;
         }
     }

@@ -48,6 +48,10 @@ internal sealed class SceneLayer : DynamicMemberBase
 			{
 				bounds = shape.Bounds;
 			}
+			else if (shape.Bounds != null && bounds == null)
+			{
+				bounds = shape.Bounds;
+			}
 			else if (shape.Bounds != null)
 			{
 				// Top and XMin grow with Math.Max while Bottom and Left shrink with Math.Min. So

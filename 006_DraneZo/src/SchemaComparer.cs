@@ -104,13 +104,13 @@ internal sealed class SchemaComparer : FileHelperBase {
 			messages.Add(StringTable2.GetString2(2121042161));
 			result = false;
 		}
-		result = StringsMatch(target.TextInfo.ToXml(target), source.TextInfo.ToXml(source));
-		if (!result) {
+		if (!StringsMatch(target.TextInfo.ToXml(target), source.TextInfo.ToXml(source))) {
 			messages.Add(StringTable2.GetString2(2121042135));
+			result = false;
 		}
-		result = StringsMatch(target.Annotations.ToXmlString(), source.Annotations.ToXmlString());
-		if (!result) {
+		if (!StringsMatch(target.Annotations.ToXmlString(), source.Annotations.ToXmlString())) {
 			messages.Add(StringTable2.GetString2(2121042751));
+			result = false;
 		}
 		result = result && target.Fragments.Count == source.Fragments.Count;
 		if (result) {

@@ -111,12 +111,12 @@ internal sealed class SchemaSet
 		case NodeKind7.PseudoClass:
 			switch (text.GetPseudoClass())
 			{
-			// :not adds only its heaviest argument; :is and :has add 256 on top of it.
+			// :not, :is and :has add only their heaviest argument.
 			case NodeTestKind.Not:
 				return GetMaxWeight(text.Context);
 			case NodeTestKind.Is:
 			case NodeTestKind.Has:
-				return 256 + GetMaxWeight(text.Context);
+				return GetMaxWeight(text.Context);
 			default:
 				return 256;
 			}

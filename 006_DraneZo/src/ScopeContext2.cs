@@ -93,11 +93,11 @@ internal sealed class ScopeContext2
 
     /// <summary>
     /// Reads the field saved by SaveState, which is written only on the root, so on a child this
-    /// returns the child's own field.
+    /// returns the root's field.
     /// </summary>
-    public ValueKind5 GetLastLabel() => this.lastLabel;
+    public ValueKind5 GetLastLabel() => this.root.lastLabel;
 
-    public bool GetSavedFlag() => this.savedFlag;
+    public bool GetSavedFlag() => this.root.savedFlag;
 
     public AccessLevel[] GetSavedScopes() => this.root.savedScopes;
 

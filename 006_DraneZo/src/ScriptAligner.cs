@@ -111,7 +111,7 @@ internal sealed class ScriptAligner {
             // Direction 0 looks at earlier rows, so the entry lies below the candidate block and
             // is attached as a subscript. Direction 1 looks at later rows and attaches it as a
             // superscript.
-            for (int direction = 0; direction <= 1; direction++) {
+            for (int direction = 0; direction <= 1 && !found; direction++) {
                 ElementCollection4 candidates = direction == 0 ? layout.FindPreviousAll(entry, 1f, 1f) : layout.FindNextAll(entry, 1f, 1f);
                 foreach (PositionedItem candidate in candidates) {
                     block = candidate.GetItem() as ScriptTextBlock;
@@ -470,6 +470,7 @@ internal sealed class ScriptAligner {
         ScriptTextBlock aboveBlock;
         ElementCollection4 belowItems;
         ScriptTextBlock belowBlock;
+        bool merged = false;
         // Entries are visited in rows ordered widest first.
         foreach (PositionedItem entry in OrderByRowWidth(layout)) {
             ElementCollection4 aboveItems = layout.FindPreviousAll(entry, 0.75f, 0.75f);
@@ -490,6 +491,7 @@ internal sealed class ScriptAligner {
                         entry.SetItem(CombineNodes(entry.GetItem(), above.GetItem(), true));
                     }
                     above.Remove();
+                    merged = true;
                 }
             }
             belowItems = layout.FindNextAll(entry, 0.75f, 0.75f);
@@ -509,10 +511,11 @@ internal sealed class ScriptAligner {
                         entry.SetItem(CombineNodes(entry.GetItem(), below.GetItem(), false));
                     }
                     below.Remove();
+                    merged = true;
                 }
             }
         }
-        return false;
+        return merged;
     }
     private static bool IsOnNarrowerLine(PositionedItem first, PositionedItem second) {
         System.Drawing.RectangleF firstBounds = first.GetLine().GetBounds2();

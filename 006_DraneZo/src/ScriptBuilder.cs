@@ -28,8 +28,8 @@ internal class ScriptBuilder : MemberAccessor
         // A pair already added is not written again. It gets back its position in Registered plus
         // one, which equals its original number only while NextIndex has not been set through the
         // field setters.
-        if (Registered.evju(ValueConverter2.cqab(key, value)))
-            return Registered.evjh(ValueConverter2.cqab(key, value), default(Tolerance<int>)) + 1;
+        if (Registered.evju(EntryKey(key, value)))
+            return Registered.evjh(EntryKey(key, value), default(Tolerance<int>)) + 1;
         string str = ValueConverter2.cqab(
             ValueConverter2.cqab(
                 ValueConverter2.cqab(
@@ -47,11 +47,17 @@ internal class ScriptBuilder : MemberAccessor
         string text = ValueConverter2.cqab(str, StringTable5.Lookup(-844706391));
         Output.Builder.Append(ObjectFormatter.ggpu(text));
         // The pair is recorded after it is written, so a repeat call takes the early return above.
-        Registered.Add(ValueConverter2.cqab(key, value));
+        Registered.Add(EntryKey(key, value));
         NextIndex++;
         // Returns the number just used; for example, the third new pair returns 3 and leaves
         // NextIndex at 4.
         return NextIndex - 1;
+    }
+
+    private static string EntryKey(string key, string value)
+    {
+        string k = ValueConverter2.cqab(key, "");
+        return ValueConverter2.cqab(ValueConverter2.cqab(ValueConverter2.cpzx((object)k.Length), ":"), ValueConverter2.cqab(k, value));
     }
 
     public virtual string BuildScript()

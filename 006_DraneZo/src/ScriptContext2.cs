@@ -71,7 +71,7 @@ internal sealed class ScriptContext2
 		catch (System.Exception x)
 		{
 			error = x.Message;
-			bool flag = true;
+			bool flag = false;
 			result = flag;
 		}
 		return result;

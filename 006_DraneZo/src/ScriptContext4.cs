@@ -217,14 +217,21 @@ internal sealed class ScriptContext4 : ReportBuilder
         // Load replaces tables but appends to entries and sections, so loading twice on one
         // instance accumulates them.
         tables = new DynamicArray<object>();
+        int firstSection = sections.Count;
 
         ListenerRegistry<object> registry;
         if (path != null)
         {
             FileStreamWrapper stream = FileHelper.OpenRead(path, default(OptionalValue<bool>));
-            registry = ZipArchiveReader.Parse(stream);
-            // The stream is closed only after parsing succeeds; if Parse throws, it stays open.
-            stream.Close();
+            try
+            {
+                registry = ZipArchiveReader.Parse(stream);
+            }
+            finally
+            {
+                // The stream is closed whether or not parsing succeeds.
+                stream.Close();
+            }
         }
         else if (data != null)
         {
@@ -280,10 +287,10 @@ internal sealed class ScriptContext4 : ReportBuilder
 
         // Sections and tables are paired by position. This assumes the archive lists them in
         // matching order with at least as many tables as sections; otherwise the indexer throws.
-        for (int i = 0; i < sections.Count; i++)
+        for (int i = firstSection; i < sections.Count; i++)
         {
             TrackReport section = (TrackReport)sections[i];
-            section.Settings.ConvertToString(((TableState)tables[i]).GetValue(null));
+            section.Settings.ConvertToString(((TableState)tables[i - firstSection]).GetValue(null));
         }
     }
 

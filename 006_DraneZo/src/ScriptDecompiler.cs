@@ -1554,13 +1554,16 @@ internal sealed class ScriptDecompiler : DecompilerBase
                                 // 10 + 50 - 528 = 12.
                                 count = count * 10 + next - 528;
                             }
+                            else
+                            {
+                                count -= 48;
+                            }
                         }
                         else
                         {
                             // This is the one-digit form: subtracting the code of '0' leaves the
-                            // digit value. If the second character is not a digit, neither branch
-                            // runs, so count stays at the raw character code (48 or more). That
-                            // many tokens are then read.
+                            // digit value. A second character that is not a digit is handled the
+                            // same way above, so only the typed digit counts.
                             count -= 48;
                         }
                         while (count > 0)
@@ -2763,14 +2766,13 @@ internal sealed class ScriptDecompiler : DecompilerBase
         }
         this.writer.WriteToken(StringDecoder2.GetString(1580264560));
         List<DecodeFrame> list = this.GetFrameList();
-        DecodeFrame first = list[0];
+        DecodeFrame first = list[list.Count - 1];
         ByteString line = this.GetLineZero();
         if (first.GetEnd() < line.GetLength())
         {
             int num = first.GetEnd();
-            // The terminator test uses the current frame's end, while the length check uses the
-            // first frame's end.
-            if (line.CharAt(this.GetFrameEnd()) == this.GetCounterSlot52())
+            // The terminator test and the length check both use the root frame's end.
+            if (line.CharAt(first.GetEnd()) == this.GetCounterSlot52())
             {
                 num--;
             }
@@ -2972,7 +2974,7 @@ internal sealed class ScriptDecompiler : DecompilerBase
                 case Opcode.Op10:
                 case Opcode.Op13:
                     this.writer.WriteWord((this.GetOpcode() == Opcode.Op10) ? StringDecoder2.GetString(1579635244) : StringDecoder2.GetString(1579595448));
-                    for (int i = 1; i < 3; i++)
+                    for (int i = 1; i <= 3; i++)
                     {
                         if (i <= this.StackValue(-2))
                         {

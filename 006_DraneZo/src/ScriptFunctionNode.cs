@@ -40,10 +40,11 @@ internal sealed class ScriptFunctionNode : ScriptNodeBase
     public ScriptValue SetCount(ScriptValue thisObj, ScriptValue[] parameters)
     {
         // Only the first parameter is read. A negative count throws jlj before anything is stored.
-        int val = (int)parameters[0].__n8f297f5fa2d1e791edbcdfbd();
+        double num = parameters[0].__n8f297f5fa2d1e791edbcdfbd();
+        int val = (int)num;
 
         //'Handle negative values, also handle NAN, +INFINITY, -INFINITY
-        if ((val < 0) || double.IsNaN(val) || double.IsInfinity(val))
+        if ((val < 0) || double.IsNaN(num) || double.IsInfinity(num))
             throw new jlj((ScriptValue)awoy().CreateTop().cpaa(ResourceStrings.gjzz(1336041632)));
 
         ((ScriptArgument)(object)thisObj).__n440ecf2bad9daf0d0e8a2754(val);

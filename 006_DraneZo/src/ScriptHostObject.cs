@@ -36,13 +36,14 @@ internal sealed class ScriptHostObject : DescriptorBase
 
     public Operand SetLength(Operand target, Operand[] args)
     {
-        // The argument is truncated to int before checking, so only negative values are rejected;
-        // an int is never NaN or infinite.
-        int length = (int)args[0].AsDouble();
-        if (length < 0 || double.IsNaN(length) || double.IsInfinity(length))
+        // The argument is checked as a double before it is converted to int, so negative, fractional,
+        // NaN, infinite and too-large values are rejected.
+        double requested = args[0].AsDouble();
+        if (requested < 0 || double.IsNaN(requested) || double.IsInfinity(requested) || requested > int.MaxValue || requested != Math.Floor(requested))
         {
             throw new ErrorInfoException((Operand)this.GetSource().GetParentNode().eaby(StringDecoder2.GetString(1580890625)));
         }
+        int length = (int)requested;
         ((VariableScope)(object)target).SetEntryCount(length);
         return args[0];
     }

@@ -135,7 +135,7 @@ internal sealed class ScriptLinker
             PathNode2 f = i.GetCurrent();
             float g = 1f;
             int d;
-            for (d = 0; d < 2; d++)
+            for (d = 0; d < 2 && !e; d++)
             {
                 foreach (GridCursor h in d == 0 ? a.FindPreviousRowAll(i, g, g) : a.FindNextRowAll(i, g, g))
                 {
@@ -527,7 +527,7 @@ internal sealed class ScriptLinker
 
     /// <summary>
     /// This is the Standard-mode pass. It merges stacked elements into whichever is in the wider
-    /// row. The result e is never set, so this method always returns false.
+    /// row. The result e is set when anything is merged.
     /// </summary>
     private static bool MergeStackedRows(RegionLayout a)
     {
@@ -554,6 +554,7 @@ internal sealed class ScriptLinker
                         f.SetCurrent(CombineElements(f.GetCurrent(), h.GetCurrent(), true));
                     }
                     h.ClearCurrent();
+                    e = true;
                 }
             }
             foreach (GridCursor i in a.FindNextRowAll(f, 0.75f, 0.75f))
@@ -573,6 +574,7 @@ internal sealed class ScriptLinker
                         f.SetCurrent(CombineElements(f.GetCurrent(), i.GetCurrent(), false));
                     }
                     i.ClearCurrent();
+                    e = true;
                 }
             }
             b |= e;

@@ -379,12 +379,12 @@ internal partial class ScriptParser : PathVisitorBase
 
     private void WriteScope(int position, CellNode scope)
     {
-        GetScanner().GetWriter().AppendWithSpacing(StringTable5.Lookup(-843635403)).AppendCode(scope.Id).AppendText(StringTable5.Lookup(-843652211)).AppendInt(scope.Level);
+        GetScanner().GetWriter().AppendWithSpacing(StringTable5.Lookup(-843635403)).AppendCode(scope.Id).AppendText(StringTable5.Lookup(-843652211)).AppendInt(Math.Abs(scope.Level));
         if (scope.Id == 102 && scope.Tag != 8585216)
         {
-            // Worked example: Tag 327685 prints 5, then 1, then 5. The one value 8585216 skips
+            // Worked example: Tag 327685 prints 5, then 0, then 5. The one value 8585216 skips
             // this part.
-            GetScanner().GetWriter().AppendText(StringTable5.Lookup(-843633073)).AppendInt(scope.Tag % 65536).AppendText(StringTable5.Lookup(-843633058)).AppendInt(scope.Tag / 262144).AppendChar(',').AppendInt((scope.Tag / 65536) % 64).AppendChar(')');
+            GetScanner().GetWriter().AppendText(StringTable5.Lookup(-843633073)).AppendInt(scope.Tag % 65536).AppendText(StringTable5.Lookup(-843633058)).AppendInt(scope.Tag / 4194304).AppendChar(',').AppendInt((scope.Tag / 65536) % 64).AppendChar(')');
         }
         if (scope.Level < 0)
         {

@@ -6,7 +6,7 @@ using System.Text;
 internal sealed class ScriptParser : ITextProcessor
 {
     public List<string> ProcessedCommands;
-    private static readonly IKeyValueStore2[] dispatchers = new IKeyValueStore2[2];
+    private readonly IKeyValueStore2[] dispatchers = new IKeyValueStore2[2];
     private readonly HandlerRegistry handlerRegistry;
 
     private StringCursor2 lineBuffer = new StringCursor2();
@@ -373,6 +373,7 @@ internal sealed class ScriptParser : ITextProcessor
     {
         System.Collections.Generic.List<string> c = new System.Collections.Generic.List<string>();
         string d = b, f = null, g;
+        b = null;
         int e, h = -1;
         for (e = 0; ; e++)
         {
@@ -418,15 +419,14 @@ internal sealed class ScriptParser : ITextProcessor
             }
             if (d.StartsWith(StringDecoder2.GetString(1580696881)))
             {
-                h = e;
+                h = c.Count;
             }
             if (!string.IsNullOrEmpty(d))
             {
                 if (i && c.Count > 0)
                 {
-                    // e is decremented together with the append so that index values stay in step
-                    // with the list, which has not grown.
-                    c[e = e-1] += d;
+                    // The text is appended to the last line in the list, which does not grow.
+                    c[c.Count - 1] += d;
                 }
                 else
                 {

@@ -311,11 +311,11 @@ internal sealed class RecordingGraphics : CanvasBase, IDocumentSink, IScopeHandl
 		{
 			// The writer is disposed even if adding or saving fails.
 			writer.Dispose();
-		}
-		// A caller-supplied stream stays open for the caller.
-		if (ownsStream)
-		{
-			stream.Dispose();
+			// A caller-supplied stream stays open for the caller.
+			if (ownsStream)
+			{
+				stream.Dispose();
+			}
 		}
 	}
 }

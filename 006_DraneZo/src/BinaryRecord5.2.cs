@@ -43,7 +43,7 @@ internal class BinaryRecord5 : StreamRecord
 		if (ReadHeader())
 			SetThirdBlock(reader.ReadBytes(16));
 		GetSubRecord().Read(reader);
-		SetFirstBlock(reader.ReadBytes((int)GetOwner().GetPayload()));
+		SetFirstBlock(reader.ReadBytes((int)(GetOwner().GetPayload() - GetHeaderSize())));
 	}
 
 	protected override void WriteContent(BinaryWriter writer)

@@ -3067,9 +3067,9 @@ internal sealed class Emitter3 : ExecutionState
                 case (Frame)10:
                 case (Frame)13:
                     printer.AppendPrefixed((GetCurrentFrame() == (Frame)10) ? StringTable5.Lookup(-843658806) : StringTable5.Lookup(-843649434));
-                    // The string is appended once for each of 1 and 2 that does not exceed the
-                    // journal value, so at most twice.
-                    for (int j = 1; j < 3; j++)
+                    // The string is appended once for each of 1, 2 and 3 that does not exceed the
+                    // journal value, so at most three times.
+                    for (int j = 1; j <= 3; j++)
                     {
                         if (j <= GetJournalValue(-2))
                         {

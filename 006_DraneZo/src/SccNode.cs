@@ -347,15 +347,15 @@ internal abstract class SccNode : IWrappedAdapter
             this.asyncEvaluation = true;
             this.asyncEvaluationOrder = traversal++;
 
-            // The body starts now only when nothing is pending; otherwise the hook is called
-            // without a capability, and execution waits for GatherAvailableAncestors.
+            // The body starts now only when nothing is pending; otherwise execution waits for
+            // GatherAvailableAncestors.
             if (pendingAsyncDependencies == 0)
             {
                 result = ExecuteAsync();
             }
             else
             {
-                result = __n5452f302b434656fdad49189(null);
+                result = new ValueBinding2(CellFlags.Normal, index, null);
             }
 
         }
@@ -438,7 +438,7 @@ internal abstract class SccNode : IWrappedAdapter
         var node = (SccNode)PropertyKeys.ffff(args, 0);
         if (node.State() == LinkState.Evaluated)
         {
-            if (node.evaluationError != null)
+            if (node.evaluationError == null)
             {
                 Diagnostics2.dxgl(StringTable5.Lookup(-843794146), null);
             }

@@ -337,7 +337,7 @@ internal abstract class CyclicModuleRecord : ModuleRecord
 			// 0.
 			asyncEvaluationOrder = asyncOrder;
 			asyncOrder++;
-			completion = ((pendingAsyncDependencies != 0) ? ExecuteModule(null) : ExecuteAsyncModule());
+			completion = ((pendingAsyncDependencies != 0) ? new EncodedResult(EncodingKind.Normal, (ScriptValue)index, (ResourceStore)null) : ExecuteAsyncModule());
 		}
 		else
 		{
@@ -417,7 +417,7 @@ internal abstract class CyclicModuleRecord : ModuleRecord
 		CyclicModuleRecord module = (CyclicModuleRecord)ValueArrayExtensions.GetOrDefault(arguments, 0);
 		if (module.GetStatus() == ModuleStatus.Evaluated)
 		{
-			if (module.evaluationError != null)
+			if (module.evaluationError == null)
 			{
 				ErrorReporter.ReportFailure(StringTable2.GetString2(2121093881), null);
 			}

@@ -281,7 +281,7 @@ internal abstract class CyclicModule : ExpressionBase2
             // A module with pending dependencies runs nothing yet; it is started later, once
             // GatherAvailableAncestors releases it. Only a top-level-await module with no pending
             // dependencies starts now.
-            node2 = (pendingAsyncDependencies == 0) ? ExecuteAsyncModule() : ExecuteModule(null);
+            node2 = (pendingAsyncDependencies == 0) ? ExecuteAsyncModule() : new GraphicsState6(ResultKind2.Normal, (ScriptValue2)index, (PropertyBagBase)null);
         }
         else
             node2 = ExecuteModule(null);
@@ -343,7 +343,7 @@ internal abstract class CyclicModule : ExpressionBase2
         CyclicModule module = (CyclicModule)MfnArrayExtensions.ElementAt(arguments, 0);
         if (module.GetStatus() == LinkState.Evaluated)
         {
-            if (module.errorCompletion != null)
+            if (module.errorCompletion == null)
                 ThrowHelper2.ThrowInvalidOperation(StringDecoder2.GetString(1579502969), null);
             return ScriptValue2.dpwy;
         }

@@ -23,9 +23,9 @@ internal sealed class HitTestAction : ThrowingNode
         {
             if (stack.MatchesTypes(typeof(ActionTypeBase), typeof(ActionTypeBase)))
             {
-                // The first value read becomes x and the second becomes y.
-                float x = stack.PeekAsStringValue().GetFloat();
+                // The first value read is the top operand, y, and the second is x.
                 float y = stack.PeekAsStringValue().GetFloat();
+                float x = stack.PeekAsStringValue().GetFloat();
                 PointF point = new PointF(x, y);
                 // A point on the outline, measured with the current pen, counts as a hit even when
                 // it is outside the fill.
@@ -41,7 +41,8 @@ internal sealed class HitTestAction : ThrowingNode
             {
                 // Cloned before the operation runs, so the later test compares against the clip as
                 // it is now.
-                savedPath = (PathBuilder) stack.GetGraphicsState().GetClipPath().Clone();
+                HitTestAction action = new HitTestAction();
+                action.savedPath = (PathBuilder) stack.GetGraphicsState().GetClipPath().Clone();
                 ValueList3 operation = stack.PeekAsOperation();
                 // Duplicates the top session state so the Pop in the second phase throws away
                 // whatever the operation changed.
@@ -49,7 +50,7 @@ internal sealed class HitTestAction : ThrowingNode
                 ValueList3 copy = (ValueList3) operation.DeepClone();
                 copy.Disable();
                 stack.GetOperandStack().Pop();
-                ((ObjectList) stack.GetOperandStack()).Push(new HitTestAction());
+                ((ObjectList) stack.GetOperandStack()).Push(action);
                 ((ObjectList) stack.GetOperandStack()).Push(copy);
                 return false;
             }

@@ -28,7 +28,7 @@ internal sealed class ResourceHelper
 			builder.Append(Path.GetDirectoryName(folder));
 			builder.Append('/');
 		}
-		builder.Append(path);
+		builder.Append(trimmed);
 		// On .NET Framework, GetDirectoryName returns backslashes, so they are normalized to '/'.
 		string combined = builder.ToString().Replace('\\', '/');
 		return FindByName(archive, combined);

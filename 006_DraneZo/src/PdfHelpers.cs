@@ -31,9 +31,8 @@ internal sealed class PdfHelpers
             builder.Append(Path.GetDirectoryName(basePath));
             builder.Append('/');
         }
-        // The untrimmed path is appended here, so a leading slash on it gives a doubled separator
-        // in the combined name.
-        builder.Append(path);
+        // The trimmed path is appended, so a leading slash does not double the separator.
+        builder.Append(trimmed);
 
         // Backslashes from Path.GetDirectoryName are turned into forward slashes to match package
         // entry names.

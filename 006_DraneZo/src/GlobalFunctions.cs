@@ -279,16 +279,15 @@ internal sealed class GlobalFunctions : PropertySpec
 
     public Operand SetArrayLength(Operand target, Operand[] args)
     {
-        // Negative, NaN or infinite lengths are rejected before the cast, since casting them to
-        // int gives no meaningful count.
+        // Negative, fractional, NaN, infinite or too-large lengths are rejected before the cast,
+        // since casting them to int gives no meaningful count.
         double requested = args[0].AsDouble();
-        if (requested < 0 || double.IsNaN(requested) || double.IsInfinity(requested))
+        if (requested < 0 || double.IsNaN(requested) || double.IsInfinity(requested) || requested > int.MaxValue || requested != Math.Floor(requested))
         {
             throw new ScopeException(context.GetParentNode().eaby(StringDecoder2.GetString(1580890625)).ToString());
         }
 
-        // The cast truncates, so 3.7 sets a length of 3, while the original argument is returned
-        // unchanged.
+        // The original argument is returned unchanged.
         int length = (int)requested;
         ((VariableScope)(object)target).SetEntryCount(length);
         return args[0];

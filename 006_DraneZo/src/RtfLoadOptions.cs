@@ -42,6 +42,7 @@ internal sealed partial class ChunkWriter : IDisposable
             flag = options.__n39d3756f9f9dc43927169138(ResourceStrings.dsku(8408039));
         }
         WriteHeader(outputStream, dataLength);
+        offset = offset + dataLength;
         int n;
         byte[] buffer = new byte[32768];
         // The copy is capped at dataLength bytes; a short input is padded from the buffer.
@@ -89,9 +90,9 @@ internal sealed partial class ChunkWriter : IDisposable
         byte[] data = System.BitConverter.GetBytes(entryCount);
         target.WriteByte(data[0]);
         target.WriteByte(data[1]);
-        // The two count bytes move the directory base from 8 to 10. Since offset and valueStream
-        // only grow, one instance serves one WriteArchive call; a second call on it computes
-        // offsets from the leftover state.
+        // The two count bytes move the directory base two further (8 to 10 with no data). Since
+        // offset and valueStream only grow, one instance serves one WriteArchive call; a second
+        // call on it computes offsets from the leftover state.
         offset = offset + 2;
     }
     private void WriteWidth(System.IO.Stream target, int width)
@@ -263,10 +264,10 @@ internal sealed partial class ChunkWriter : IDisposable
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
         target.WriteByte(((byte) (0)));
-        // Value offsets assume the header, the two-byte count, exactly entryCount 12-byte entries
-        // and the four-byte next-directory offset come before the value area. With offset 10 and
-        // 15 entries the area starts at 10 + 180 + 4 = 194, so this first value goes at 194 and
-        // the vertical resolution at 202.
+        // Value offsets assume the header, the image data, the two-byte count, exactly entryCount
+        // 12-byte entries and the four-byte next-directory offset come before the value area. With
+        // no data, offset 10 and 15 entries the area starts at 10 + 180 + 4 = 194, so this first
+        // value goes at 194 and the vertical resolution at 202.
         int valueOffset = offset + 12 * entryCount + 4 + (int) valueStream.Length;
         byte[] data = System.BitConverter.GetBytes(valueOffset);
         target.Write(data, 0, data.Length);
@@ -728,13 +729,15 @@ internal static class RegionReader
         // The bounds rectangle is read only to move past it; the region is rebuilt from the
         // rectangles that follow.
         ReadRectangle(reader);
-        System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-        // A count of zero yields a region built from an empty path.
-        for (int i = 0; i < count; i++)
+        using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
         {
-            path.AddRectangle(ReadRectangle(reader));
+            // A count of zero yields a region built from an empty path.
+            for (int i = 0; i < count; i++)
+            {
+                path.AddRectangle(ReadRectangle(reader));
+            }
+            return new System.Drawing.Region(path);
         }
-        return new System.Drawing.Region(path);
     }
     /// <param name="reader">The reader.</param>
     /// <returns>The rectangle.</returns>

@@ -45,6 +45,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 		// Strip data goes straight after the 8-byte file header. This is why the strip offset
 		// entry below is the constant 8.
 		WriteFileHeader(destStream, imageDataSize);
+		headerSize += imageDataSize;
 		Stream currStream = origStream;
 		int remainToCopy = imageDataSize;
 		byte[] bytes = new byte[32768];
@@ -92,7 +93,7 @@ internal sealed partial class ArchiveWriter : IDisposable
 	/// <summary>
 	/// Writes the 2-byte entry count. It must equal the number of entries written in Write (15),
 	/// because offsets for out-of-line data are computed from it. headerSize grows by these 2
-	/// bytes, giving 10.
+	/// bytes, giving 10 when there is no image data.
 	/// </summary>
 	private void WriteHeader(Stream imageStream)
 	{
@@ -297,8 +298,9 @@ internal sealed partial class ArchiveWriter : IDisposable
 		imageStream.WriteByte(0);
 		imageStream.WriteByte(0);
 		imageStream.WriteByte(0);
-		// Offset = header plus count (10) + 15 entries × 12 bytes (180) + next-directory offset (4)
-		// + data already queued. For the first rational this is 10 + 180 + 4 + 0 = 194.
+		// Offset = header, image data and count (10 with no data) + 15 entries × 12 bytes (180) +
+		// next-directory offset (4) + data already queued. With no image data the first rational
+		// is at 10 + 180 + 4 + 0 = 194.
 		int tempPosition = headerSize + 12 * HeaderEntrySize + 4 + (int)imageData.Length;
 		byte[] bytes = BitConverter.GetBytes(tempPosition);
 		imageStream.Write(bytes, 0, bytes.Length);

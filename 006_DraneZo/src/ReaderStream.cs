@@ -241,9 +241,9 @@ internal sealed class ReaderStream : IDisposable
             {
                 case 8:
                     result = stream.ReadByte();
-                    // The (short) cast keeps the low 16 bits as signed, and GetSign is called with
+                    // The (sbyte) cast keeps the low 8 bits as signed, and GetSign is called with
                     // the sign bit masked out, so the result rests on the cast.
-                    result = (short) result * GetSign(result & 0x7F, 8);
+                    result = (sbyte) result * GetSign(result & 0x7F, 8);
                     break;
                 case 16:
                     result = ReadUInt16(stream);
@@ -326,7 +326,7 @@ internal sealed class ReaderStream : IDisposable
         }
 
         // With an unsupported width nothing is read and the result is 0.
-        return(high + low / Math.Pow(2, shift));
+        return(high + (low & 0xFFFFFFFFL) / Math.Pow(2, shift));
     }
 
     // <summary>

@@ -305,7 +305,7 @@ internal sealed class BinaryDataReader2 : System.IDisposable
         {
             case 8:
                 num=stream.ReadByte();
-                num=(short)num*GetSign(num&0x7F,8);
+                num=(sbyte)num*GetSign(num&0x7F,8);
                 break;
             case 16:
                 num=ReadUInt16BE(stream);
@@ -364,7 +364,7 @@ internal sealed class BinaryDataReader2 : System.IDisposable
                 break;
         }
 
-        return num+(double)num2/System.Math.Pow(2.0,num3);
+        return num+(double)(num2&0xFFFFFFFFL)/System.Math.Pow(2.0,num3);
     }
     /// <summary>
     /// Splits an IEEE-754-style layout into sign, exponent and mantissa. At 32 bits these are 1, 8

@@ -123,6 +123,8 @@ internal sealed class StreamDecoder : IDisposable
 				// For example, 0x8004 is 4 bytes with more to follow, and 0x0004 is a final 4-byte
 				// chunk.
 				length = ReadUInt16BE(input);
+				if (length < 0)
+					break;
 				// a set high bit means another chunk follows
 				if (length >> 15 == 0)
 				{
@@ -213,7 +215,7 @@ internal sealed class StreamDecoder : IDisposable
 		{
 			case 8:
 				value = stream.ReadByte();
-				value = (short)value * ExtractSign(value & 0x7F, 8);
+				value = (sbyte)value * ExtractSign(value & 0x7F, 8);
 				break;
 			case 16:
 				value = ReadUInt16BE(stream);
@@ -222,12 +224,12 @@ internal sealed class StreamDecoder : IDisposable
 			case 24:
 				value = ReadUInt16BE(stream) << 8;
 				value |= stream.ReadByte();
-				value = (short)value * ExtractSign(value & 0x7FFFFF, 24);
+				value = (value << 8 >> 8) * ExtractSign(value & 0x7FFFFF, 24);
 				break;
 			case 32:
 				value = ReadUInt16BE(stream) << 16;
 				value |= ReadUInt16BE(stream);
-				value = (short)value * ExtractSign(value & 0x7FFFFFFF, 24);
+				value = value * ExtractSign(value & 0x7FFFFFFF, 32);
 				break;
 		}
 
@@ -272,7 +274,7 @@ internal sealed class StreamDecoder : IDisposable
 				power = 32;
 				break;
 		}
-		return blackLongInt + whiteLongInt / Math.Pow(2, power);
+		return blackLongInt + (whiteLongInt & 0xFFFFFFFFL) / Math.Pow(2, power);
 	}
 
 	public static double ReadFloat(Stream stream, int numBits)
@@ -305,7 +307,7 @@ internal sealed class StreamDecoder : IDisposable
 		}
 
 		var sign2 = sign == 0 ? 1 : -1;
-		var fraction2 = CorrectFraction(fraction);
+		var fraction2 = fraction / Math.Pow(2, (numBits == 32) ? 23 : 52);
 		if (numBits == 32)
 		{
 			if ((significantBits == 0xFF) && (fraction != 0L))

@@ -61,12 +61,13 @@ internal sealed class BinaryTable : RecordBase
 		{
 			item.__nb1df53e9ec9c7f113e06fdf1(writer);
 		}
-		if (indices == null && count > 0)
+		if ((indices == null || indices.Length < count) && count > 0)
 		{
+			uint[] old = indices;
 			indices = new uint[count];
 			for (num2 = 0; num2 < count; num2++)
 			{
-				indices[num2] = uint.MaxValue;
+				indices[num2] = (old != null && num2 < old.Length) ? old[num2] : uint.MaxValue;
 			}
 		}
 		for (num = 0; num < count; num++)

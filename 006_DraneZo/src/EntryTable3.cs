@@ -90,17 +90,16 @@ internal sealed class EntryTable3 : BinaryRecord10
         {
             header.WriteTo(writer);
         }
-        // Without offsets, every header is written with uint.MaxValue as its offset.
-        if (offsets == null && count > 0u)
+        // Every header without an offset is written with uint.MaxValue as its offset.
+        if ((offsets == null || offsets.Length < count) && count > 0u)
         {
+            uint[] old = offsets;
             offsets = new uint[(int)count];
             for (int i = 0; i < count; i++)
             {
-                offsets[i] = uint.MaxValue;
+                offsets[i] = (old != null && i < old.Length) ? old[i] : uint.MaxValue;
             }
         }
-        // An offsets array shorter than the entries fails here, so the two lists must stay the
-        // same length.
         for (int i = 0; i < count; i++)
         {
             writer.Write(offsets[i]);

@@ -508,9 +508,12 @@ internal sealed class RecordTable8 : RangeSequence
         public RecordEnumerator(RecordTable8 owner)
         {
             table = owner;
-            current = table.GetRangeStart(rangeIndex);
-            rangeEnd = table.GetRangeEnd(rangeIndex);
-            hasPending = true;
+            if (table.rangeCount > 0)
+            {
+                current = table.GetRangeStart(rangeIndex);
+                rangeEnd = table.GetRangeEnd(rangeIndex);
+                hasPending = true;
+            }
         }
 
         public bool MoveNext()

@@ -7,14 +7,17 @@ internal sealed class AlphaPairToRgbConverter : PixelConverterBase {
 	}
 
 	protected override void aear(byte[] source, int sourceOffset, int sourceLength, int width, int height, byte[] target, int targetOffset, int targetStride) {
-		int targetIndex = 0;
-		// Loops over the whole source array, ignoring offset, width, height and stride, so the
-		// target must hold 3 bytes for every 2 source bytes.
-		for (int sourceIndex = 0; sourceIndex < source.Length; sourceIndex += 2) {
-			target[targetIndex] = source[sourceIndex];
-			target[targetIndex + 1] = 128;
-			target[targetIndex + 2] = 128;
-			targetIndex += 3;
+		// Walks each row of the image using the given offsets, strides and dimensions.
+		for (int y = 0; y < height; y++) {
+			int sourceIndex = sourceOffset + esqg * y;
+			int targetIndex = targetOffset + y * targetStride;
+			for (int x = 0; x < width; x++) {
+				target[targetIndex] = source[sourceIndex];
+				target[targetIndex + 1] = 128;
+				target[targetIndex + 2] = 128;
+				sourceIndex += 2;
+				targetIndex += 3;
+			}
 		}
 	}
 }

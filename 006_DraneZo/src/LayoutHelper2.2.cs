@@ -86,7 +86,7 @@ internal sealed class LayoutHelper2
     for (int index1 = paragraphIndex; index1 < paragraphs.GetCount(); ++index1)
     {
       TextLineGroup line = paragraphs[index1];
-      for (int index2 = lineIndex; index2 < line.CountElements(); ++index2)
+      for (int index2 = index1 == paragraphIndex ? lineIndex : 0; index2 < line.CountElements(); ++index2)
       {
         if (line[index2] is ShapeGroup shapeGroup)
         {
@@ -177,6 +177,7 @@ internal sealed class LayoutHelper2
                 nextGroup.Compact();
                 paragraph.RemoveElement(textBlock);
                 paragraphs.Compact();
+                break;
               }
             }
             // Advancing past the found item keeps the next search from returning it again.
@@ -248,8 +249,8 @@ internal sealed class LayoutHelper2
           if (!edges.Accepts(layout.ElementAt(blockIndex, index)))
           {
             edges.Clear();
-            ready = false;
           }
+          ready = true;
           if (index != 1)
             ready &= LayoutHelper2.TrimUnalignedItems(index, blockIndex, edges, layout, true);
           ready &= LayoutHelper2.TrimUnalignedItems(index, blockIndex, edges, layout, false);
@@ -259,7 +260,10 @@ internal sealed class LayoutHelper2
             edges.Add(layout.ElementAt(blockIndex, index));
         }
         if (ready && !edges.IsEmpty())
+        {
           LayoutHelper2.FlushSelection(edges, selected, layout);
+          edges.Clear();
+        }
       }
     }
     layout.AppendFrom(selected);

@@ -128,7 +128,7 @@ internal sealed class ImageRasterStream : RasterEncoder, IAcceptor2 {
         return styleSheet.GetClip();
     }
     protected internal override int GetBitsPerSample() {
-        if (GetColorMode() == ColorType2.Indexed) {
+        if (GetColorMode() == ColorType2.Indexed && styleSheet.GetRotation() != null) {
             return styleSheet.GetRotation().GetCount();
         }
         // Bits per pixel is the effect lookup times the samples per pixel. For example, 8 × 3 =

@@ -57,6 +57,10 @@ internal sealed class ChainedEnumerator : ScopedIterator<RenderableBase2>
                 // Null sources are skipped without opening anything.
                 if (this.sources.Current != null)
                 {
+                    if (this.current != null)
+                    {
+                        this.current.Dispose();
+                    }
                     this.current = this.sources.Current.EnumerateItems(this.session).GetEnumerator();
                     // Recursing checks that the new source has at least one item. An empty source
                     // falls through to the next one, so many empty sources in a row make the

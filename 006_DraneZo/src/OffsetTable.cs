@@ -64,8 +64,8 @@ internal sealed partial class OffsetTable : TypedElement
         }
 
         /// <summary>
-        /// Offsets 10, 18, 20, 22, 32 and 34 are read unsigned and written big-endian, while the
-        /// others are read signed and written with WriteUInt16.
+        /// Offsets 10 and 34 are read unsigned, and 18, 20, 22 and 32 signed as the view reads them.
+        /// All six are written big-endian; the others are read signed and written with WriteUInt16.
         /// </summary>
         public int ReadAdvance()
         {
@@ -113,7 +113,7 @@ internal sealed partial class OffsetTable : TypedElement
 
         public int ReadExtent()
         {
-            return gamt().ReadUInt16(18);
+            return gamt().ReadInt16(18);
         }
 
         public void SetExtent(int value)
@@ -124,7 +124,7 @@ internal sealed partial class OffsetTable : TypedElement
 
         public int ReadSpan()
         {
-            return gamt().ReadUInt16(20);
+            return gamt().ReadInt16(20);
         }
 
         public void SetSpan(int value)
@@ -135,7 +135,7 @@ internal sealed partial class OffsetTable : TypedElement
 
         public int ReadStep()
         {
-            return gamt().ReadUInt16(22);
+            return gamt().ReadInt16(22);
         }
 
         public void SetStep(int value)
@@ -146,7 +146,7 @@ internal sealed partial class OffsetTable : TypedElement
 
         public int ReadRange()
         {
-            return gamt().ReadUInt16(32);
+            return gamt().ReadInt16(32);
         }
 
         public void SetRange(int value)

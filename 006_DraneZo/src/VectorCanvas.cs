@@ -33,7 +33,7 @@ internal sealed partial class VectorCanvas : GraphicsElement, IState
     private Stack<StyledElement3> layerStack;
     /// <summary>
     /// Static, so the depth is shared by every canvas in the process, while each canvas has its own
-    /// layer stack; PopLayer checks this shared count, not the stack it pops from.
+    /// layer stack; PopLayer checks the stack it pops from, not this shared count.
     /// </summary>
     private static int layerDepth;
     private static readonly Dictionary<Guid, ImageCodecInfo> encoders;
@@ -342,9 +342,9 @@ internal sealed partial class VectorCanvas : GraphicsElement, IState
 
     internal void PopLayer()
     {
-        // Popping below zero only writes a message to the error stream and leaves the current
-        // layer unchanged, so an unbalanced pop is ignored.
-        if (layerDepth <= 0)
+        // Popping an empty layer stack only writes a message to the error stream and leaves the
+        // current layer unchanged, so an unbalanced pop is ignored.
+        if (layerStack.Count <= 0)
         {
             Console.Error.WriteLine(StringDecoder2.DecodeString(1580205438));
         }

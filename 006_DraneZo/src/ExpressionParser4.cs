@@ -475,10 +475,10 @@ internal partial class ExpressionParser4 : HookBase
                 .cgwb(StringDecoder2.GetString(1579608326))
                 .cgww(frame.Depth)
                 .cgvz(StringDecoder2.GetString(1579594963))
-                .cgwf(frame.End);
+                .cgwf(System.Math.Abs(frame.End));
 
         // Start is split into fields. For example, 8650753 gives 8650753 % 65536 = 1, 8650753 /
-        // 262144 = 33 and 8650753 / 65536 % 64 = 4.
+        // 4194304 = 2 and 8650753 / 65536 % 64 = 4.
         if ((frame.Depth == 102) &&
             (frame.Start != 8585216))
         {
@@ -486,7 +486,7 @@ internal partial class ExpressionParser4 : HookBase
                     .cgvz(StringDecoder2.GetString(1579610540))
                     .cgwf(frame.Start % 65536)
                     .cgvz(StringDecoder2.GetString(1579610559))
-                    .cgwf(frame.Start / 262144)
+                    .cgwf(frame.Start / 4194304)
                     .cgvy(',')
                     .cgwf(frame.Start / 65536 % 64)
                     .cgvy(')');

@@ -663,15 +663,15 @@ internal partial class ScriptParser : PathVisitorBase
 				this.GetScanner().AddHelpLine(StringTable5.Lookup(-843627727), true);
 				if (this.Token.Modifier == 11)
 				{
-					this.GetScanner().AddHelpLine(StringTable5.Lookup(-843624858), false);
+					this.GetScanner().AddHelpLine(StringTable5.Lookup(-843624858), false).EmitStatement();
 					return;
 				}
 				if (this.Token.Modifier != '\n')
 				{
-					this.GetScanner().AddHelpLine(StringTable5.Lookup(-843624960), false);
+					this.GetScanner().AddHelpLine(StringTable5.Lookup(-843624960), false).EmitStatement();
 					return;
 				}
-				this.GetScanner().AddHelpLine(StringTable5.Lookup(-843624901), false);
+				this.GetScanner().AddHelpLine(StringTable5.Lookup(-843624901), false).EmitStatement();
 			}
 			return;
 		}
@@ -892,6 +892,7 @@ internal partial class ScriptParser : PathVisitorBase
 		if (this.GetScanner().GetCurrentFrame() != Frame.AlignGroup)
 		{
 			this.EmitGroupStart();
+			return;
 		}
 		this.Flush4();
 		if (this.FinishColumn())

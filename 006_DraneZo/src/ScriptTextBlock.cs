@@ -944,8 +944,9 @@ internal sealed class ScriptTextBlock : TextLineGroup
                         }
 
                         prevTli.SetText(kub.ToString());
+                        prevTli.GetKerning().AddRange(totalKern);
 
-                        if (prevTli.GetScriptLevel() != ScriptLevel.Regular)
+                        if (prevTli.GetScriptLevel() != ScriptLevel.Regular && cureTli != null)
                         {
                             prevTli.SetScriptOffset(cureTli.GetScriptOffset());
                         }
@@ -1169,7 +1170,7 @@ internal sealed class ScriptTextBlock : TextLineGroup
 
             // True when prev has a nonzero weight and a block whose right edge is less than 1 unit
             // short of cur's left edge, or past it. The flag is passed as faux to CloneSegment.
-            bool mFraction = (prevTli.GetStyledFont().GetWeight() != 0) && (prevTli.GetBlock() != null) && (prevTli.GetBlock().GetBounds3().Right - curTli.GetRect().Left <= 1);
+            bool mFraction = (prevTli.GetStyledFont().GetWeight() != 0) && (prevTli.GetBlock() != null) && (curTli.GetRect().Left - prevTli.GetBlock().GetBounds3().Right <= 1);
 
             /** Case of arbitrary dynamic spacing before and after a particular symbol **/
             if (BidiUtil.ContainsRtl(prevTli.GetText()) && BidiUtil.ContainsRtl(curTli.GetText()))

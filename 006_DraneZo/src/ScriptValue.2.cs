@@ -93,7 +93,7 @@ internal class ScriptValue : ConfigContext
     public override Boolean ToBoolean()
     {
         // Any non-null value that is not IConvertible is true. A null value reaches the default
-        // branch and is also true.
+        // branch and is false.
         if (GetValue() != null && !IsConvertible())
         {
             return true;
@@ -124,7 +124,7 @@ internal class ScriptValue : ConfigContext
                 return Convert.ToBoolean(GetValue());
             case TypeCode.DBNull:
             default:
-                return true;
+                return false;
         }
     }
 

@@ -102,7 +102,7 @@ internal class ScriptValue : VariableScope
 		{
 			return true;
 		}
-		// A null value reaches the default branch and is treated as true, not false.
+		// A null value reaches the default branch and is treated as false.
 		switch (Convert.GetTypeCode(GetValue()))
 		{
 		default:
@@ -130,7 +130,7 @@ internal class ScriptValue : VariableScope
 		case System.TypeCode.Object:
 			return Convert.ToBoolean(GetValue());
 		case System.TypeCode.DBNull:
-			return true;
+			return false;
 		}
 	}
 

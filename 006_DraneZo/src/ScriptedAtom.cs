@@ -661,7 +661,8 @@ internal sealed class ScriptedAtom : PathSegmentList
 
     /// <summary>
     /// Rebuilds this line as an ordered list of text pieces and shape sequences. Lines with several
-    /// items under primary alignment, and all lines under alignment 0, use their own builders.
+    /// items and no shape sequence under primary alignment, and all lines under alignment 0, use
+    /// their own builders.
     /// Otherwise neighbouring pieces are merged while they match, and inferred spaces are inserted
     /// as text or as separate space pieces.
     /// </summary>
@@ -678,7 +679,7 @@ internal sealed class ScriptedAtom : PathSegmentList
         System.Collections.Generic.List<object> items = CollectSegments();
         if (items.Count > 1)
         {
-            if (TextMeasureContext.GetCurrent().GetLayoutEngine().IsPrimaryAligned()) return BuildSpacedSegments(items);
+            if (TextMeasureContext.GetCurrent().GetLayoutEngine().IsPrimaryAligned() && !items.Exists(item => item is ShapeSequence)) return BuildSpacedSegments(items);
         }
         if ((int)TextMeasureContext.GetCurrent().GetLayoutEngine().GetAlignment() == 0) return BuildAlignedSegments(items, left);
         System.Collections.Generic.List<object> result = new System.Collections.Generic.List<object>();
@@ -773,7 +774,8 @@ internal sealed class ScriptedAtom : PathSegmentList
                             text.Append(padding.ToString());
                         }
                         previous.SetText(text.ToString());
-                        if (previous.GetOwner() != TextPosition.Regular) previous.SetFontSize(current.GetFontSize());
+                        previous.GetBreakpoints().AddRange(breakpoints);
+                        if (current != null && previous.GetOwner() != TextPosition.Regular) previous.SetFontSize(current.GetFontSize());
                         breakpoints.Clear();
                         result.Add(previous);
                     }
@@ -845,8 +847,8 @@ internal sealed class ScriptedAtom : PathSegmentList
         wideAverage = 0f;
         float minWidthGap;
         bool nearJump;
-        // Every item here is treated as a TextSegment4; a shape sequence among them would fail on
-        // the casts below.
+        // Every item here is a TextSegment4; BuildSegments does not send lines with a shape
+        // sequence here.
         for (position = 0; position < items.Count - 1; position++)
         {
             // A gap of at least 0.6 of a space width counts as a word space; certain

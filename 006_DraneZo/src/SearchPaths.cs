@@ -11,7 +11,7 @@ static class SearchPaths
     {
         "/usr/share/fonts", "/usr/share/AdobeFonts", "/usr/local/share/fonts", "~/.fonts/", "~/Library/Fonts/"
     };
-    private static readonly string[] windowsFolders = new string[4] { "%windir%\\fonts", "%LOCALAPPDATA%\\Microsoft\\Windows\\Fonts", "~/Library/Fonts/", "/Library/Fonts" };
+    private static readonly string[] windowsFolders = new string[4] { Environment.ExpandEnvironmentVariables("%windir%\\fonts"), Environment.ExpandEnvironmentVariables("%LOCALAPPDATA%\\Microsoft\\Windows\\Fonts"), "~/Library/Fonts/", "/Library/Fonts" };
     /// <summary>
     /// macOS returns its two paths unchecked, while Windows and Linux return only folders that
     /// exist, so those arrays may be empty. Any other platform throws.

@@ -241,13 +241,13 @@ internal sealed class ScalarConverter : ITypeResolver2 {
             return System.Convert.ToByte(text, 16);
         }
         internal object ParseHexInt16() {
-            return System.Convert.ToInt16(text, 16);
+            return checked((short)System.Convert.ToUInt16(text, 16));
         }
         internal object ParseHexInt32() {
-            return System.Convert.ToInt32(text, 16);
+            return checked((int)System.Convert.ToUInt32(text, 16));
         }
         internal object ParseHexInt64() {
-            return System.Convert.ToInt64(text, 16);
+            return checked((long)System.Convert.ToUInt64(text, 16));
         }
         internal object ParseHexUInt64() {
             return System.Convert.ToUInt64(text, 16);

@@ -399,7 +399,8 @@ internal sealed partial class SectionHeader : TypedElement
 
     internal sealed class AttributeFlagCodec
     {
-        private static SectionHeader.AttributeFlag[] m_types;
+        private static SectionHeader.AttributeFlag[] m_types =
+            (SectionHeader.AttributeFlag[])System.Enum.GetValues(typeof(SectionHeader.AttributeFlag));
 
         public static int ToBitValue(SectionHeader.AttributeFlag value)
         {
@@ -451,7 +452,8 @@ internal sealed partial class SectionHeader : TypedElement
 
     internal sealed class CharacteristicFlagCodec
     {
-        private static SectionHeader.CharacteristicFlag[] m_values;
+        private static SectionHeader.CharacteristicFlag[] m_values =
+            (SectionHeader.CharacteristicFlag[])System.Enum.GetValues(typeof(SectionHeader.CharacteristicFlag));
 
         public static int ToBitValue(SectionHeader.CharacteristicFlag value)
         {

@@ -121,8 +121,8 @@ internal sealed class SectionHeading : HeadingBase
             heading.SetTitle(builder.ToString());
         }
 
-        // Regex.Replace removes every match, not only the one parsed.
-        text = pattern.Replace(text, string.Empty);
+        // Only the parsed match is removed from the text.
+        text = text.Remove(match.Index, match.Length);
         heading.dcks(heading.GetTitle().Replace(StringTable.bjbg(391536252), heading.GetPosition().ToString()));
         return heading;
     }

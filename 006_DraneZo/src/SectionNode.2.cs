@@ -9,11 +9,11 @@ sealed class SectionNode : ValueValidator2
         int value = (int)stack.Pop();
         if (shift > 0)
         {
-            stack.Push((VariantValue)(value >> shift));
+            stack.Push((VariantValue)(value << shift));
         }
         else
         {
-            stack.Push((VariantValue)(value << shift));
+            stack.Push((VariantValue)(value >> -shift));
         }
     }
 }

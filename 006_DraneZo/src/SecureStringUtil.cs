@@ -76,7 +76,7 @@ internal static class SecureStringUtil
 		filePath = filePath.Replace(StringTable5.Lookup(-844715376), StringTable5.Lookup(-845124656));
 		// Decodes percent escapes after the replacement, so "%20" becomes a space.
 		filePath = Uri.UnescapeDataString(filePath);
-		if (!Path.GetFullPath(new Uri(filePath).LocalPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Equals(filePath) && string.IsNullOrEmpty(filePath) && filePath.IndexOfAny(Path.GetInvalidFileNameChars()) > -1)
+		if (!Path.GetFullPath(new Uri(filePath).LocalPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Equals(filePath) || string.IsNullOrEmpty(filePath) || Path.GetFileName(filePath).IndexOfAny(Path.GetInvalidFileNameChars()) > -1)
 		{
 			throw new FileNotFoundException(StringTable5.Lookup(-845124634));
 		}

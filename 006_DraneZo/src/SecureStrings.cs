@@ -62,8 +62,8 @@ internal static class SecureStrings
         }
 
         byte[] randNum = new byte[4];
-        RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
-        rng.GetBytes(randNum);
+        using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
+            rng.GetBytes(randNum);
         double nextNum = (double)BitConverter.ToUInt32(randNum, 0) / UInt32.MaxValue;
         int value = from + (int)(nextNum * (to - from));
         return value;
@@ -110,7 +110,7 @@ internal static class SecureStrings
         if (Path.GetFullPath((new Uri(path)).LocalPath)
                 .TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) != path)
         {
-            if (string.IsNullOrEmpty(path) && path.IndexOfAny(Path.GetInvalidFileNameChars()) > -1)
+            if (Array.IndexOf(path.Split(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar), "..") > -1)
                 throw new FileNotFoundException("The given path isn't correct.");
         }
 

@@ -235,11 +235,12 @@ internal sealed class SecuredPdfDocument : IPdfDocument, IDisposable
         stream.Seek(start, SeekOrigin.Begin);
         byte[] buffer = new byte[1024];
         StringBuilder stringBuilder = new StringBuilder();
-        while (stream.Read(buffer, 0, buffer.Length) > 0)
+        int read;
+        while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
         {
-            // The whole buffer is appended even when the last read filled only part of it, so
-            // stale bytes from an earlier block can trail the text.
-            stringBuilder.Append(Encoding.ASCII.GetString(buffer));
+            // Only the bytes filled by this read are appended, so a short final read adds no
+            // bytes from an earlier block.
+            stringBuilder.Append(Encoding.ASCII.GetString(buffer, 0, read));
             int index = stringBuilder.ToString().IndexOf(pattern);
             if (index > 0)
             {

@@ -315,11 +315,11 @@ dirty=true;
 point =line2.GetStart();
 float x2=point.X;
 point =line1.GetStart();
-// Here segmentDistance is already halved, so the new width adds half the gap, whereas the other
-// branch adds the full gap.
-segmentDistance = (x2 - point.X)/2;
+// The merged line lies midway between the two, and as in the other branch the new width adds the
+// full gap.
+segmentDistance = x2 - point.X;
 point =line1.GetStart();
-float joinedX=point.X + segmentDistance;
+float joinedX=point.X + segmentDistance/2;
 float leg=joinedX;
 point =line2.GetTopEnd();
 float y1=point.Y;
@@ -392,7 +392,9 @@ this[i].Draw(g, offset);
 float x=this[i].GetLeftEnd().X - offset.X;
 float y=this[i].GetTopEnd().Y - offset.Y;
 // A new font and brush are created on every label drawn.
-g.DrawString(i.ToString(), new System.Drawing.Font(StringDecoder2.GetString(1580728209),3), new System.Drawing.SolidBrush(System.Drawing.Color.Black), x, y);
+using(System.Drawing.Font font=new System.Drawing.Font(StringDecoder2.GetString(1580728209),3))
+using(System.Drawing.SolidBrush brush=new System.Drawing.SolidBrush(System.Drawing.Color.Black))
+g.DrawString(i.ToString(), font, brush, x, y);
 }
 }
 /// <summary>

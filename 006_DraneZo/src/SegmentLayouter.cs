@@ -38,6 +38,7 @@ internal sealed class SegmentLayouter : MemberAccessor
 				{
 					CreateSegment(block, previous, insertIndex);
 					insertIndex++;
+					position = checked(position + 1);
 					merging = false;
 				}
 				previous = staff;
@@ -48,6 +49,7 @@ internal sealed class SegmentLayouter : MemberAccessor
 			{
 				CreateSegment(block, previous, insertIndex);
 				insertIndex++;
+				position = checked(position + 1);
 			}
 			staff.PointCount = staff.Points.Count;
 			// The gap between the first point's right edge and the second point's left edge; e.g.
@@ -135,7 +137,7 @@ internal sealed class SegmentLayouter : MemberAccessor
 			{
 				first = false;
 			}
-			else if (!CanMergeInto(staff, point, previousPoint))
+			else if (!CanMergeInto(staff, previousPoint, point))
 			{
 				return false;
 			}

@@ -195,6 +195,10 @@ internal sealed class SegmentList : PointMarker
     internal float ComputeSpacing(bool horizontal, LineSegment first, LineSegment second, SegmentList crossing)
     {
         float spacing = 0f;
+        if (crossing == null)
+        {
+            return first.GetTolerance() + second.GetTolerance();
+        }
         if (horizontal)
         {
             for (int i = 0; i < crossing.GetCount(); i++)
@@ -212,7 +216,7 @@ internal sealed class SegmentList : PointMarker
             for (int i = 0; i < crossing.GetCount(); i++)
             {
                 LineSegment segment = crossing[i];
-                if (segment.GetStart().Y <= first.GetBottomPoint().Y + segment.GetTolerance() && segment.GetStart().Y >= second.GetTopPoint().Y - segment.GetTolerance())
+                if (segment.GetStart().Y <= second.GetTopPoint().Y + segment.GetTolerance() && segment.GetStart().Y >= first.GetBottomPoint().Y - segment.GetTolerance())
                 {
                     spacing = segment.GetTolerance();
                     break;
@@ -271,8 +275,8 @@ internal sealed class SegmentList : PointMarker
                         if (current.GetStart().X - previous.GetStart().X <= tolerance / 2f)
                         {
                             merge = true;
-                            offset = (current.GetStart().X - previous.GetStart().X) / 2f;
-                            float x = previous.GetStart().X + offset;
+                            offset = current.GetStart().X - previous.GetStart().X;
+                            float x = previous.GetStart().X + offset / 2f;
                             merged = new LineSegment(new PointF(x, Math.Min(current.GetTopPoint().Y, previous.GetTopPoint().Y)), new PointF(x, Math.Max(current.GetBottomPoint().Y, previous.GetBottomPoint().Y)));
                         }
                     }
@@ -332,7 +336,11 @@ internal sealed class SegmentList : PointMarker
         while (num < this.GetCount())
         {
             this[num].Draw(graphics, location);
-            graphics.DrawString(num.ToString(), new Font(StringTable5.Lookup(-844734844), 3f), new SolidBrush(Color.Black), this[num].GetLeftPoint().X - location.X, this[num].GetTopPoint().Y - location.Y);
+            using (Font font = new Font(StringTable5.Lookup(-844734844), 3f))
+            using (SolidBrush brush = new SolidBrush(Color.Black))
+            {
+                graphics.DrawString(num.ToString(), font, brush, this[num].GetLeftPoint().X - location.X, this[num].GetTopPoint().Y - location.Y);
+            }
             num++;
         }
     }

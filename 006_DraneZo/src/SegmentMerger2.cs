@@ -704,8 +704,8 @@ internal sealed class SegmentMerger2
     public static void MarkBoundaries(System.Collections.Generic.List<IGraphicsState2> items, int first, int last, int previous)
     {
         OperandBase operand = null;
-        // Index 0 is never treated as a previous item.
-        if (previous > 0)
+        // A negative index means there is no previous item.
+        if (previous >= 0)
         {
             operand = (OperandBase)(object)items[previous].GetHolder();
         }

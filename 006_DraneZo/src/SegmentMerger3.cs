@@ -50,7 +50,7 @@ internal sealed class SegmentMerger3 : DynamicMemberBase
                     return true;
                 }
             }
-            else if (line.Child.IsMergeable() && CanMergeInto(line, line.Child))
+            else if (line.Child != null && line.Child.IsMergeable() && CanMergeInto(line, line.Child))
             {
                 line.SetWeight(line.GetWeight() + line.Child.GetWeight());
                 line.MergeInto(line.Child, default(OptionalValue<bool>));
@@ -98,7 +98,7 @@ internal sealed class SegmentMerger3 : DynamicMemberBase
                 // bounds checks guard against stops being removed during merging.
                 for (int_count = 0; int_count < stopCount; int_count++)
                 {
-                    ChartNode current_line = (ChartNode)current_group.GetStops()[int_count];
+                    ChartNode current_line = int_count < current_group.GetStops().Count ? (ChartNode)current_group.GetStops()[int_count] : null;
                     // A previous line with weight w absorbs up to w-1 following group heads. If a
                     // non-head stops it early, its weight is cut to the number absorbed plus one;
                     // with w = 4 and a non-head second, the weight becomes 2.
@@ -118,6 +118,7 @@ internal sealed class SegmentMerger3 : DynamicMemberBase
                     }
                     if (int_count < current_group.GetStops().Count)
                     {
+                        current_line = (ChartNode)current_group.GetStops()[int_count];
                         int_temp = current_line.GetWeight() - 1;
                         line = current_line;
                     }

@@ -198,12 +198,18 @@ internal sealed class SegmentNavigator
             }
             // Whole lines are taken while they fit. With offsets 3, 8, 10, from.Index 0 and limit
             // 9, this takes lines 0 and 1 for a width of 8.
-            while (offsets[line] - from.Index <= limit)
+            while (line < lines.Count && offsets[line] - from.Index <= limit)
             {
                 width = offsets[line] - from.Index;
                 started = true;
                 line++;
                 item = 0;
+            }
+            if (line == lines.Count)
+            {
+                // Every remaining line fits, so the result is the end of the last line.
+                MoveToEnd();
+                return width;
             }
         }
         items = new ListCursor3<IGraphicsState2>(lines[line], item);
@@ -312,7 +318,13 @@ internal sealed class SegmentNavigator
         Document2.DocumentSpan next;
         while (cursor.Index < TotalCount())
         {
-            if (offsets[cursor.Start] - cursor.Index <= remaining)
+            if (cursor.Index == offsets[cursor.Start])
+            {
+                // At the end of its line, the cursor moves to just before the first item of the next line.
+                cursor.Start++;
+                cursor.End = -1;
+            }
+            else if (offsets[cursor.Start] - cursor.Index <= remaining)
             {
                 remaining -= offsets[cursor.Start] - cursor.Index;
                 cursor.Index = offsets[cursor.Start];

@@ -74,7 +74,7 @@ internal sealed class SegmentTable : DocumentItem
 	{
 		int start = 0;
 		BinaryReader binaryReader = new BinaryReader(stream.ToStream());
-		for (int i = 0; i < (this.listArray.Length / 2) - 1; i++)
+		for (int i = 0; i < this.listArray.Length - 1; i++)
 		{
             int readShort = binaryReader.ReadInt16();
 			this.listArray[i] = new IndexRange(start, start + readShort - 1, i);
@@ -90,7 +90,7 @@ internal sealed class SegmentTable : DocumentItem
 	{
 		int start = 0;
 		BinaryReader binaryReader = new BinaryReader(stream.ToStream());
-		for (int i = 0; i < (this.listArray.Length / 4) - 1; i++)
+		for (int i = 0; i < this.listArray.Length - 1; i++)
 		{
             int readInt = binaryReader.ReadInt32();
 			this.listArray[i] = new IndexRange(start, start + readInt - 1, i);

@@ -69,8 +69,8 @@ internal sealed partial class SegmentedBuffer
     private long endTicks;
     
     /// <summary>
-    /// When archive is null, session is the owner notified of changes; one of the two must be set
-    /// or MarkModified fails.
+    /// When archive is null, session is the owner notified of changes; if neither is set, no
+    /// owner is notified.
     /// </summary>
     private ArchiveModel archive;
     private ScriptSession session;
@@ -440,7 +440,7 @@ internal sealed partial class SegmentedBuffer
         {
             // Used only when no archive was given; a buffer built from flags alone has neither
             // owner.
-            this.session.BeginUpdate();
+            this.session?.BeginUpdate();
         }
     }
 }

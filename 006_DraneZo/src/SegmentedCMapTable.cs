@@ -32,7 +32,7 @@ internal sealed class SegmentedCMapTable : OpenTypeTable
             for (uint code = ranges[i].First; code <= ranges[i].Last; code++)
             {
                 int glyphIndex = GetGlyphIndex(code, ranges[i].First, ranges[i].StartGlyph);
-                if (glyphIndex != 0)
+                if (glyphIndex != 0 && code <= char.MaxValue)
                 {
                     GlyphMetrics metrics = source.GetMetrics(glyphIndex);
                     GlyphInfo glyph = new GlyphInfo((char)code, glyphIndex, metrics.Width, metrics.Height);

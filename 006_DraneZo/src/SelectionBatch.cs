@@ -44,7 +44,7 @@ internal sealed class SelectionBatch
         bool flag2 = this.batchDepth == 0;
         if (flag2)
         {
-            // The list is not cleared here, so a later batch exits these streams again.
+            // The list is cleared after the loop, so a later batch does not exit these streams again.
             foreach (IDocumentNode3 text in this.batchItems)
             {
                 var oms = (text.Context().GetSources()[0].GetStream() as ThreadStreamWrapper);
@@ -54,6 +54,7 @@ internal sealed class SelectionBatch
                     oms.Exit();
                 }
             }
+            this.batchItems.Clear();
         }
     }
 

@@ -18,11 +18,11 @@ internal sealed class SelectorList : IStringList, System.Collections.Generic.IEn
 			return string.Empty;
 		}
 		System.Text.StringBuilder a = new System.Text.StringBuilder();
-		a.Append(filters[0].GetLabel());
+		a.Append(filters[0] != null ? filters[0].GetLabel() : names[0]);
 		for (int i = 1; i < GetLength(); i++)
 		{
 			a.Append(StringTable5.Lookup(-844758424));
-			a.Append(filters[i].GetLabel());
+			a.Append(filters[i] != null ? filters[i].GetLabel() : names[i]);
 		}
 		return a.ToString();
 	}
@@ -80,6 +80,7 @@ internal sealed class SelectorList : IStringList, System.Collections.Generic.IEn
 		if (names.IndexOf(name) == -1)
 		{
 			names.Add(name);
+			filters.Add(null);
 		}
 	}
 
@@ -94,14 +95,14 @@ internal sealed class SelectorList : IStringList, System.Collections.Generic.IEn
 
 	public bool MatchesAny(IDocumentOptions options)
 	{
-		// An empty list matches every options set.
-		if (filters.Count == 0)
+		// A list without filters matches every options set; names added alone have no filter.
+		if (filters.TrueForAll(item => item == null))
 		{
 			return true;
 		}
 		foreach (INamedFilter filter in filters)
 		{
-			if (filter.Matches(options))
+			if (filter != null && filter.Matches(options))
 			{
 				return true;
 			}

@@ -170,12 +170,18 @@ internal sealed partial class SelectorParser
         SelectorNode tokHead = null;
         // Check for type selector
         ValueHolder26<QualifiedName> dependentDeclaration = new ValueHolder26<QualifiedName>();
+        Token3 typeStart = sl.Peek();
 
         if (TryParseTypeSelector(sl, dependentDeclaration, arg1))
         {
             tokHead = new SelectorNode();
             tokHead.SetTarget(dependentDeclaration.Value);
             tokHead.SetKind(NodeKind7.Simple);
+        }
+        else if (!ReferenceEquals(sl.Peek(), typeStart))
+        {
+            // Type selector consumed input and failed, reject the compound selector
+            return null;
         }
         // Subclass selectors are chained after the type selector; a failure rejects the compound
         // selector, and an empty result ends it.

@@ -21,16 +21,23 @@ internal sealed class ChunkedWriter {
     private void SetFirstNode(ChunkNode value) { this.firstNode = value; }
 
     /// <summary>
-    /// Copies chunk by chunk, keeping the source's per-chunk fill counts. This always returns true.
+    /// Copies chunk by chunk, keeping the source's per-chunk fill counts where they fit this chunk
+    /// size; a fuller source chunk is split across several chunks. This always returns true.
     /// </summary>
     public bool CopyFrom(ChunkedWriter other) {
         var source = other.GetFirstNode();
         this.Reset();
         while (source != null) {
-            var target = this.AllocateNode();
-            // Copies only the used part of the source chunk.
-            ChunkNode.exkp(source.exkl(), 0, target.exkl(), 0, source.exkn());
-            target.exko(source.exkn());
+            var offset = 0;
+            do {
+                var target = this.AllocateNode();
+                var length = source.exkn() - offset;
+                if (length > this.GetChunkSize()) { length = this.GetChunkSize(); }
+                // Copies only the used part of the source chunk.
+                ChunkNode.exkp(source.exkl(), offset, target.exkl(), 0, length);
+                target.exko(length);
+                offset += length;
+            } while (offset < source.exkn());
             source = source.exkj();
         }
         return true;

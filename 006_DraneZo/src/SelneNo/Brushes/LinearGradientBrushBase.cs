@@ -32,10 +32,10 @@ namespace SelneNo.Brushes
                 throw new ArgumentException("Start point and end point must not be the same.");
             }
 
-            // FromLTRB takes point2 as the right-bottom corner, so if point2 lies left of or above
-            // point1 the width or height comes out negative. For example, (10,10) to (0,0) gives
-            // width -10.
-            Rectangle rec = Rectangle.FromLTRB(point1.X, point1.Y, point2.X, point2.Y);
+            // The rectangle is built from the smaller and larger coordinates, so its width and
+            // height are never negative and point1 keeps its corner. For example, (10,10) to (0,0)
+            // gives width 10 with point1 at the bottom-right corner.
+            Rectangle rec = Rectangle.FromLTRB(Math.Min(point1.X, point2.X), Math.Min(point1.Y, point2.Y), Math.Max(point1.X, point2.X), Math.Max(point1.Y, point2.Y));
             this.gradientRectangle = rec;
             this.angle = GetAngleFromPointAndRect(rec, point1);
         }
@@ -47,7 +47,7 @@ namespace SelneNo.Brushes
                 throw new ArgumentException("Start point and end point must not be the same.");
             }
 
-            this.gradientRectangle = RectangleF.FromLTRB(point1.X, point1.Y, point2.X, point2.Y);
+            this.gradientRectangle = RectangleF.FromLTRB(Math.Min(point1.X, point2.X), Math.Min(point1.Y, point2.Y), Math.Max(point1.X, point2.X), Math.Max(point1.Y, point2.Y));
             this.angle = GetAngleFromPointAndRect(this.gradientRectangle, point1);
         }
 

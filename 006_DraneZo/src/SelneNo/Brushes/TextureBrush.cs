@@ -80,8 +80,8 @@ namespace SelneNo.Brushes
             this.image = image;
             imageRectangle = srcRect;
             this.imageAttributes = imageAttributes;
-            // WrapMode belongs to the base brush, so it is set through its property.
-            this.WrapMode = wrapMode;
+            // WrapMode belongs to the base brush, so it is set through its setter method.
+            this.SetWrapMode(wrapMode);
         }
         public Image GetImage()
         {

@@ -122,7 +122,7 @@ namespace SelneNo
             // Both limits are inclusive, so 0 and 255 are accepted.
             if (value < 0 || value > 255)
             {
-                throw new ArgumentOutOfRangeException("Value should be between 0 and 255");
+                throw new ArgumentOutOfRangeException(paramName, value, "Value should be between 0 and 255");
             }
         }
         /// <summary>

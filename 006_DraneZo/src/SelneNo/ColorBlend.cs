@@ -102,7 +102,19 @@ namespace SelneNo
         
         public override int GetHashCode()
         {
-            return this.colors.GetHashCode() ^ this.positions.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                foreach (var color in this.colors)
+                {
+                    hash = hash * 31 + (ReferenceEquals(color, null) ? 0 : color.GetHashCode());
+                }
+                foreach (var position in this.positions)
+                {
+                    hash = hash * 31 + position.GetHashCode();
+                }
+                return hash;
+            }
         } 
         #endregion
     }

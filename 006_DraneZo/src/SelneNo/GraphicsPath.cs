@@ -250,7 +250,7 @@ namespace SelneNo
             }
             if (addingPath.figures.Count > 0)
             {
-                List<Figure>.Enumerator enumerator = addingPath.figures.GetEnumerator();
+                List<Figure>.Enumerator enumerator = new List<Figure>(addingPath.figures).GetEnumerator();
                 if (connect && figures.Count > 0)
                 {
                     var firstFigure = addingPath.figures[0];

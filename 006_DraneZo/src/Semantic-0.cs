@@ -518,7 +518,7 @@ internal sealed class TextFlowBuilder {
 
             if (rL != null) {
                 // End a current line when there if a trailing whitspace left.
-                if (((ElementInfo2)result[i + 1]).HasEndFlag() || ((ElementInfo2)result[i + 1]).HasStartFlag()) {
+                if (((ElementInfo2)result[i]).HasEndFlag() || ((ElementInfo2)result[i + 1]).HasStartFlag()) {
                     rL = null;
                 }
             }

@@ -6,7 +6,7 @@ internal sealed partial class SentinelValue : Value2
 	/// </summary>
 	public override int GetHashCode() => 0;
 
-	public override bool Equals(object obj) => true;
+	public override bool Equals(object obj) => obj is SentinelValue;
 
 	/// <summary>Sentinel value factory</summary>
 	internal sealed class Reducer : ResolverNode

@@ -14,11 +14,13 @@ abstract class SequenceConverter<T0, T1>
     {
         Collector r_dest = new Collector();
 
-        var r_en = fil_source.GetEnumerator();
-        //イテレータを回す
-        while (r_en.MoveNext())
+        using (var r_en = fil_source.GetEnumerator())
         {
-            r_dest.ecui(this.Resolve(r_en.Current));
+            //イテレータを回す
+            while (r_en.MoveNext())
+            {
+                r_dest.ecui(this.Resolve(r_en.Current));
+            }
         }
 
         return this.Finish(r_dest);

@@ -54,6 +54,6 @@ internal static class SequenceExtensions
             { break; }
         }
 
-        return sequence.dviw(0, index);
+        return sequence.dviw(0, index + 1);
     }
 }

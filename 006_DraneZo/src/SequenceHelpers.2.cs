@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-internal static class SequenceHelpers
+internal static partial class SequenceHelpers
 {
     /// <summary>
     /// Appends input from startIndex to its end; startIndex must lie between 0 and input.Length,

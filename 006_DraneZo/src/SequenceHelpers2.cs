@@ -112,6 +112,10 @@ internal sealed class SequenceHelpers2
 	{
 		T[] result = new T[Count(source)];
 		int index = 0;
+		if (source == null)
+		{
+			return result;
+		}
 		foreach (T item in source)
 		{
 			result[index++] = item;
@@ -142,11 +146,12 @@ internal sealed class SequenceHelpers2
 			System.Threading.ThreadPool.QueueUserWorkItem(new global::System.Threading.WaitCallback(workItem.Execute), index);
 			signals.Add(workItem.Signal);
 		}
-		// If an action throws on a pool thread, its Set is never reached and this wait never
-		// returns. The events are not disposed.
+		// Every work item sets its event even when its action throws on a pool thread. Each event
+		// is closed once it has signalled.
 		foreach (global::System.Threading.ManualResetEvent signal in signals)
 		{
 			signal.WaitOne();
+			signal.Close();
 		}
 	}
 
@@ -421,8 +426,14 @@ internal sealed class SequenceHelpers2
 
 		internal void Execute(object state)
 		{
-			this.Holder.Action((int)state);
-			this.Signal.Set();
+			try
+			{
+				this.Holder.Action((int)state);
+			}
+			finally
+			{
+				this.Signal.Set();
+			}
 		}
 	}
 

@@ -61,11 +61,12 @@ internal sealed class SerializedFrame : BinaryRecord10
 		GetPrefix().__nc8fb41e595cffe61f801d7f9(writer);
 		if (GetPrefix().GetHeader().druq() == 102)
 		{
-			// Non-ASCII characters become '?', and text longer than 255 bytes breaks the one-byte
+			// Non-ASCII characters become '?', and text longer than 255 bytes is cut to fit the one-byte
 			// length.
 			byte[] bytes = Encoding.ASCII.GetBytes(GetText());
-			BinaryHelper.WriteByte(writer, (short)bytes.Length);
-			writer.Write(bytes);
+			int length = System.Math.Min(bytes.Length, 255);
+			BinaryHelper.WriteByte(writer, (short)length);
+			writer.Write(bytes, 0, length);
 		}
 		GetSuffix().__nc8fb41e595cffe61f801d7f9(writer);
 	}

@@ -50,12 +50,13 @@ internal sealed class SerializedIndexList : ResourceBase2
     }
 
     /// <summary>
-    /// The clone shares the same index list instead of copying it, and it does not copy the level.
+    /// The clone shares the same index list instead of copying it, and it copies the level.
     /// </summary>
     internal override ResourceBase2 Clone()
     {
         SerializedIndexList copy = new SerializedIndexList();
         copy.indexes = indexes;
+        copy.level = level;
         ResourceBase2 result = copy;
         return result;
     }

@@ -179,11 +179,13 @@ internal sealed class SeriesRenderer : SeriesRendererBase
         Color color = Color.FromArgb(alpha, (int) rgbColor.GetRed(), (int) rgbColor.GetGreen(), (int) rgbColor.GetBlue());
         GraphicsPath path = new GraphicsPath();
         path.AddEllipse(centerX - radius, centerY - radius, radius * 2f, radius * 2f);
+        path.AddEllipse(previousX - previousRadius, previousY - previousRadius, previousRadius * 2f, previousRadius * 2f);
         SolidBrush solidBrush = new SolidBrush(color);
         path.Transform(matrix);
         // Each disc is clipped to the context's clip path before filling.
         Region region = new Region(this.GetClipPath(context).ToNative());
         region.Intersect(path);
+        path.Dispose();
         this.RenderTarget.Fill(region, (Brush) solidBrush);
     }
 
@@ -203,6 +205,7 @@ internal sealed class SeriesRenderer : SeriesRendererBase
         path.Transform(matrix);
         Region region = new Region(this.GetClipPath(context).ToNative());
         region.Intersect(path);
+        path.Dispose();
         this.RenderTarget.Fill(region, (Brush) solidBrush);
     }
 

@@ -49,7 +49,7 @@ internal sealed class SeriesSortedList : System.Collections.Generic.SortedList<d
 
     public TextElement2 GetFirstPoint()
     {
-        ItemList8 series = GetSeriesByIndex(0);
+        ItemList8 series = Count > 0 ? GetSeriesByIndex(0) : null;
         if (series != null)
         {
             if (series.Count > 0)

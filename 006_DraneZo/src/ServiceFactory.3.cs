@@ -9,6 +9,11 @@ internal abstract partial class ServiceFactory
     {
         private readonly Func<System.IServiceProvider, object> factory;
 
+        public DelegateServiceFactory(Func<System.IServiceProvider, object> factory)
+        {
+            this.factory = factory;
+        }
+
         /// <summary>
         /// Creates the service through the stored delegate.
         /// </summary>

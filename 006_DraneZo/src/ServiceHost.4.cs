@@ -202,7 +202,7 @@ internal sealed class ServiceHost
 				{
 					assembly = System.Reflection.Assembly.Load(innerText);
 				}
-				ILayoutSink module = (ILayoutSink)Array.CreateInstance(assembly.GetType(typeAttrName), 1).GetValue(0);
+				ILayoutSink module = (ILayoutSink)Activator.CreateInstance(assembly.GetType(typeAttrName));
 				modules.Add(module);
 			}
 			base.Initialize(modules);

@@ -85,14 +85,17 @@ internal sealed class ServiceRegistry2 : Host
     public NodeDefinition GetOrCreateBindingWithAction<T>(Action<NodeDefinition.Builder2> executionDelegate)
     {
         Type key = typeof(T);
-        // Type lookups are not behind the lock; concurrent first calls for a new type could race
-        // on the dictionary.
-        if ((!this.definitionsByType.ContainsKey(key)))
+        // Type lookups take the same lock as initialisation, so first calls for a new type are
+        // serialised on the dictionary.
+        lock (lockObject)
         {
-            this.definitionsByType.Add(key, new NodeDefinition(executionDelegate));
-        }
+            if ((!this.definitionsByType.ContainsKey(key)))
+            {
+                this.definitionsByType.Add(key, new NodeDefinition(executionDelegate));
+            }
 
-        return this.definitionsByType[key];
+            return this.definitionsByType[key];
+        }
     }
     
     public NodeDefinition GetBindingByType(Type commandTypeName)

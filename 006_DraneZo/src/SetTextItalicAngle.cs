@@ -393,7 +393,7 @@ internal sealed class TextShowOperator2 : ElementSet
                             // Map type 5: the first byte is stored doubled. The second byte's high
                             // bit is added to pick the font, and its low seven bits are the
                             // character. For example, 3 then 0x85 selects font 7 and shows code 5.
-                            if (currentFont == null || !font.__nbbe76312151fb08e0bfe753f(StringDecoder2.GetString(1580233687)))
+                            if (!font.__nbbe76312151fb08e0bfe753f(StringDecoder2.GetString(1580233687)))
                             {
                                 font.SetEntry(StringDecoder2.GetString(1580233613), code << 1);
                                 font.SetEntry(StringDecoder2.GetString(1580233687), true);
@@ -721,7 +721,7 @@ internal sealed class TextShowOperator2 : ElementSet
         {
             if (fontIndex == null || ((IntegerValue6)fontIndex).GetIntValue() != num)
             {
-                calcContext = SwitchFont(font, 0, codes, fonts, state);
+                calcContext = SwitchFont(font, num, codes, fonts, state);
             }
             StringLiteral key = null;
             int mappedCode = -1;

@@ -76,10 +76,13 @@ internal abstract class SettingsBase : NumberFormatterBase
         if (mode == 1) {
             flag = false;
         }
-        // Any mask above 4 goes to SetAll, even when only one of bits 1 and 2 is set alongside the
-        // color.
-        if (num > 4) {
+        // Masks 5 and 7 go to SetAll, since both carry a usable limit alongside the color.
+        if (num == 5 || num == 7) {
             context.GetWriter().GetTextFormat().SetAll(ColorConverter.GetString(priority), wide, bold, (int)limit, flag, IsAntialias());
+        }
+        else if (num == 6) {
+            context.GetWriter().GetTextFormat().SetColor(ColorConverter.GetString(priority), IsAntialias());
+            context.GetWriter().GetTextFormat().SetStyle(bold, wide, IsAntialias());
         }
         else if (num == 4) {
             context.GetWriter().GetTextFormat().SetColor(ColorConverter.GetString(priority), IsAntialias());

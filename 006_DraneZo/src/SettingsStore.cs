@@ -76,7 +76,7 @@ internal sealed class SettingsStore : Dictionary<string, object>
     while (((IEnumerator) enumerator).MoveNext())
     {
       string current = enumerator.Current;
-      Console.WriteLine(current + StringTable5.Lookup(-844765738) + this[current].ToString());
+      Console.WriteLine(current + StringTable5.Lookup(-844765738) + this[current]?.ToString());
     }
   }
 

@@ -181,6 +181,8 @@ internal sealed class ShadedMarkerRenderer : PathEvaluator
         System.Drawing.Color fillColor = System.Drawing.Color.FromArgb(alpha, (int) color.GetRed(), (int) color.GetGreen(), (int) color.GetBlue());
         System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
         path.AddEllipse(x - radius, y - radius, radius * 2, radius * 2);
+        if (innerRadius != 0)
+            path.AddEllipse(innerX - innerRadius, innerY - innerRadius, innerRadius * 2, innerRadius * 2);
         System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(fillColor);
         path.Transform(matrix);
         // The ellipse is intersected with the region built from MakeFloatPoint(context), so each

@@ -128,8 +128,8 @@ internal partial class ShadingImage : ThrowingNode
 
       if (this.bitsPerPixel < byteBits)//less than byte
       {
-        this.rowStride = this.width / 8;
-        if (this.width % 8 > 0)
+        this.rowStride = (this.width * this.bitsPerPixel) / 8;
+        if ((this.width * this.bitsPerPixel) % 8 > 0)
           rowStride++;
         if (!image_packed)
         {
@@ -356,6 +356,7 @@ internal partial class ShadingImage : ThrowingNode
         if (!stack.MatchesTypes(typeof(TextSegment6)))
         {
           DocumentItem.ReportError(stack, new UnsupportedError());
+          return true;
         }
         TextSegment6 segment = stack.PeekAsArrayRef();
         if (segment.GetCount() <= 0)

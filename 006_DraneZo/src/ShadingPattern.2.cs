@@ -110,7 +110,7 @@ internal sealed class ShadingPattern : IStyleCatalog
     static ShadingPattern()
     {
         PatternMap = new Dictionary<tyz, WshdValues>();
-        PatternMap.Add(tyz.Clear, WshdValues.Nil);
+        PatternMap.Add(tyz.Clear, WshdValues.Clear);
         PatternMap.Add(tyz.Solid, WshdValues.Solid);
         PatternMap.Add(tyz.Percent5, WshdValues.Pct_5);
         PatternMap.Add(tyz.Percent10, WshdValues.Pct_10);

@@ -66,9 +66,11 @@ sealed class ShadingPattern : ValueMapBase
         }
 
         patternSource = combiner.GetLookup();
-        // This runs even when the lookup is null, and then SetTransform throws, so this
-        // constructor needs a combiner with a lookup.
-        SetTransform(GetPatternSource().GetDecodeParms());
+        // Without a lookup both patternSource and transform stay null.
+        if (patternSource != null)
+        {
+            SetTransform(GetPatternSource().GetDecodeParms());
+        }
     }
 
     /// <summary>

@@ -38,7 +38,7 @@ internal sealed class ShadowPainter : ShapeRenderer
                 painter.gvxc().CreatePen(System.Drawing.Color.Black));
 
             painter.gvyv(margin);
-            context.SetPen(DrawMode.Default);
+            context.SetFill(DrawMode.Default);
         }
     }
 }

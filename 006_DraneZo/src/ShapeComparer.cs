@@ -207,7 +207,7 @@ internal static partial class ShapeComparer
 		ElementKind7 kind = MathHelper.ParseEncodingKind(name);
 		ElementKind7 kind2 = MathHelper.ParseEncodingKind(name2);
 		// Comparing the encoding kind is enough only when neither side has differences. Otherwise
-		// the glyphs for codes 0 to 254 are compared one by one.
+		// the glyphs for codes 0 to 255 are compared one by one.
 		if (differences == null)
 		{
 			if (differences2 == null)
@@ -215,7 +215,7 @@ internal static partial class ShapeComparer
 				return kind == kind2;
 			}
 		}
-		for (int i = 0; i < 255; i++)
+		for (int i = 0; i < 256; i++)
 		{
 			if (!ShapeComparer.AreGlyphsEqual(a.GetTextSettings().GetGlyph(i), b.GetTextSettings().GetGlyph(i)))
 			{

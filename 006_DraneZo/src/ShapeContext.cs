@@ -392,6 +392,7 @@ internal sealed class ShapeContext
     {
         this.fillColor = color;
         this.InvalidateLayout();
+        this.pen = null;
     }
     
     
@@ -405,6 +406,7 @@ internal sealed class ShapeContext
     {
         this.mode = value;
         this.InvalidateLayout();
+        this.pen = null;
     }
     
     

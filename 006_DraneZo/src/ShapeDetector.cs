@@ -575,7 +575,9 @@ internal sealed partial class ShapeDetector
 
 		private void AddPath(GraphicsPath2 path, ShapeDetector.ElementKind kind)
 		{
-			Stack<StyledElement3[]> stack = new Stack<StyledElement3[]>(this.ancestors.ToArray());
+			StyledElement3[][] frames = this.ancestors.ToArray();
+			Array.Reverse(frames);
+			Stack<StyledElement3[]> stack = new Stack<StyledElement3[]>(frames);
 			// Without a tree the identity transform is used.
 			TransformMatrix4 transform = path.GetTree() != null ? path.GetTree().ffsu() : new TransformMatrix4();
 			ShapeDetector.DetectedItem item = new ShapeDetector.DetectedItem(path, kind, stack, transform, ++this.counter, ShapeDetector.ElementCollector.CollectAttributes(path));

@@ -32,7 +32,7 @@ internal sealed partial class ShapeElement2 : ContainerBase<PointElement>, IShap
             }
             else
             {
-                ReadPaths(a, b, GetItems());
+                fillRule = ReadPaths(a, b, GetItems());
             }
         }
 
@@ -65,8 +65,14 @@ internal sealed partial class ShapeElement2 : ContainerBase<PointElement>, IShap
             // The parse runs between BeginUpdate and EndUpdate so that item changes are grouped as
             // one update.
             OwnerDocument.BeginUpdate();
-            fillRule = XmlHelper.ParsePathData(OwnerDocument, GetPendingData(), GetItems());
-            OwnerDocument.EndUpdate();
+            try
+            {
+                fillRule = XmlHelper.ParsePathData(OwnerDocument, GetPendingData(), GetItems());
+            }
+            finally
+            {
+                OwnerDocument.EndUpdate();
+            }
             SetPendingData(null);
         }
 

@@ -151,8 +151,9 @@ internal sealed class ShapeElement3 : PathNode2
 
     private void UpdateFlags()
     {
-        // Flags are reset only when the style is regular. Otherwise the bold and italic bits are
-        // OR-ed onto the existing flags, so old bits can remain after SetModel.
+        // Flags are reset first, then the bold and italic bits are OR-ed onto them, so no old bits
+        // remain after SetModel.
+        flags = ElementFlags2.Regular;
         if ((int)model.GetFont().GetStyle() == 0)
         {
             flags = ElementFlags2.Regular;

@@ -499,11 +499,14 @@ internal sealed class CharCursor : CharacterBase
 		// A memberwise copy shares the iterator with the original. The copy therefore gets its own
 		// iterator at the current node, and GetValue is called once so it stands where the
 		// original's does after Advance.
-		copy.iterator = context.GetIterator(copy.current);
-		copy.iterator.GetValue();
-		// The character source is cloned so that reads through the copy do not move the original's
-		// position.
-		copy.characters = (CharacterBase)characters.Clone();
+		if (copy.current != null)
+		{
+			copy.iterator = context.GetIterator(copy.current);
+			copy.iterator.GetValue();
+			// The character source is cloned so that reads through the copy do not move the original's
+			// position.
+			copy.characters = characters != null ? (CharacterBase)characters.Clone() : null;
+		}
 		return copy;
 	}
 

@@ -64,7 +64,7 @@ using System;
                 Interop.apws(StringTable.cpps(-1037631985), StringTable.cpps(-1037633033)),
                 Interop.apwo((int)Math.Floor((double)graphic.egav))),
                 StringTable.cpps(-1037631790)),
-                Interop.apwo((int)Math.Floor((double)graphic.egax))),
+                Interop.apwo((int)Math.Floor((double)graphic.egaw))),
                 StringTable.cpps(-1037631769)),
                 Interop.apwo((int)Math.Floor((double)graphic.__n94d6fc5580c3a0fdff64cf5e()))),
                 StringTable.cpps(-1037631753)),

@@ -255,7 +255,7 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
         // taller than 2 units.
         ElementCollection4 selection = SelectWithin(rect, 2f, false);
         PageLayout2 result = new PageLayout2();
-        foreach (PositionedItem item in selection)
+        foreach (PositionedItem item in selection ?? new ElementCollection4())
         {
             result.AddElement(item.GetItem());
             // Each item moves into the new layout and leaves this group. Compact then drops the
@@ -304,7 +304,7 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
     {
         ElementCollection4 result = new ElementCollection4();
         ElementCollection4 selection = SelectWithin(rect, threshold);
-        foreach (PositionedItem item in selection)
+        foreach (PositionedItem item in selection ?? new ElementCollection4())
         {
             ShapeGroup2 group = item.GetItem() as ShapeGroup2;
             if (group != null)
@@ -679,8 +679,8 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
     #region Structure
 
     /// <summary>
-    /// Compacts nested groups depth first and removes those left with no elements. Only the base
-    /// Invalidate is called, so kind and needsUpdate are not reset here.
+    /// Compacts nested groups depth first and removes those left with no elements. Invalidate is
+    /// called afterwards, so cached metrics are recalculated on the next getter.
     /// </summary>
     internal virtual bool Compact()
     {
@@ -694,7 +694,7 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
             if (group.CountElements() == 0)
                 item.Remove();
         }
-        base.Invalidate();
+        Invalidate();
         return rows.RemoveEmptyGroups();
     }
 
@@ -818,7 +818,7 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
 
     private static ElementKind2 ReduceKind(ElementKind2 kind, ElementKind2 part)
     {
-        if ((kind & ElementKind2.Text) == part && (kind ^ ElementKind2.Text) != part)
+        if ((kind & part) == part && kind != part)
             kind = ElementKind2.Mixed;
         return kind;
     }
@@ -894,14 +894,14 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
 
     private void UpdatePosition()
     {
-        // Position comes from the first item of the first row. A group whose first row is empty
-        // throws here even when later rows hold items.
-        if (rows.GroupCount() == 0 || rows[0].Count == 0)
+        // Position comes from the first item of the first row that holds items. A group with no
+        // items throws here.
+        if (IsEmptyLayout())
         {
             throw new InvalidOperationException(StringTable5.Lookup(-844708581));
         }
 
-        position = rows[0][0].GetPosition();
+        position = ToList()[0].GetPosition();
     }
 
     #endregion
@@ -1042,7 +1042,7 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
 
         for (int i = 0; i < this.GetCount(); i++)
         {
-            if (maxPointWidth < Math.Abs(this[i].GetMeasure()))
+            if (maxPointWidth < this[i].GetMeasure())
                 maxPointWidth = this[i].GetMeasure();
         }
 
@@ -1061,7 +1061,7 @@ internal class ShapeGroup2 : LayoutItem3, IStateMachine
         string fName = string.Empty;
         if (!this.IsEmptyLayout())
         {
-            fName = this[0][0].GetText();
+            fName = ToList()[0].GetText();
             foreach (PositionedItem ment in this)
             {
                 string curName = ment.GetItem().GetText();

@@ -159,6 +159,7 @@ internal sealed class ShapeGroup5 : QuadShape2
 							else
 							{
 								group[i] = shape;
+								shape.SetGroup(group);
 							}
 							flag = true;
 						}

@@ -62,6 +62,8 @@ internal sealed class ShapeNode : global::BoundsBase, global::IValueHolder
 
         result.left = left;
         result.top = top;
+        result.width = width;
+        result.height = height;
         result.style = style != null ? (global::ClipPath)style.GetValue() : null;
         if (items != null)
         {

@@ -423,7 +423,7 @@ internal sealed partial class ShapeRenderer3 : TimedRunner, IGenericStore<SizedI
             c.SetStrokePaint(visualObject);
         }
 
-        if (newVisualObject != null && a.LineWidth() > 0)
+        if (d != null && newVisualObject != null && a.LineWidth() > 0)
         {
             d.SetFillPaint(new StrokeStyle5(ColorValue9.Transparent));
             d.GetStroke().StartCap((LineCap)Enum.Parse(typeof(LineCap), a.InnerPaint().ToString()));
@@ -1303,9 +1303,11 @@ internal sealed partial class ShapeRenderer3 : TimedRunner, IGenericStore<SizedI
         {
             a.GetPath().Accept(callback);
             GraphicsPath path = callback.GetSecondaryPath() != null ? callback.GetSecondaryPath() : callback.GetPrimaryPath();
-            var brush = new SolidBrush(Color.Empty);
-            var pen = new Pen(brush, a.GetStrokeBrush() != null ? a.LineWidth() : 0);
-            boundingBox = path.GetBounds(callback.GetTransform(), pen);
+            using (var brush = new SolidBrush(Color.Empty))
+            using (var pen = new Pen(brush, a.GetStrokeBrush() != null ? a.LineWidth() : 0))
+            {
+                boundingBox = path.GetBounds(callback.GetTransform(), pen);
+            }
         }
         return boundingBox;
     }
@@ -1790,7 +1792,7 @@ internal sealed partial class ShapeRenderer3 : TimedRunner, IGenericStore<SizedI
         bool isLarge = r * r > d * minim;
         if (isLarge && r < 0.0f)
         {
-            r = 0;
+            r = -r;
         }
         return isLarge;
     }

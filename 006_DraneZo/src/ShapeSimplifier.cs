@@ -417,11 +417,13 @@ internal sealed class ShapeSimplifier {
                 ShapeGroup2 gus = (ShapeGroup2) uws.czxu();
                 ElementCollection4 smaller = gus.SelectWithin(int1);
 
-                Result = HasVisibleOverlap(grp, smaller);
-                if (Result) {
+                if (HasVisibleOverlap(grp, smaller)) {
+                    Result = true;
                     gus.Compact();
                     uws.czxv(gus);
                 }
+            } else if (!int1.IsEmpty) {
+                Result = true;
             }
         }
 

@@ -58,6 +58,10 @@ internal class ShapeSketchTool : ChartSeriesBase<ShapeNode, StoreHolder2>
 
 		// Coordinates are read in x,y pairs, so an odd trailing value must not be indexed.
 		a = EvenLength(a);
+		if (a.Length == 0)
+		{
+			return;
+		}
 
 		float[] b;
 
@@ -153,7 +157,7 @@ internal class ShapeSketchTool : ChartSeriesBase<ShapeNode, StoreHolder2>
 			{
 				// Point coordinates are in user units and are scaled to page units for text
 				// layout.
-				TextBlockBuilder2 g = Layout.LayoutText(d, a[e] * ScaleX * ZoomX, a[e + 1] * ScaleY * ZoomY, f)[0];
+				TextBlockBuilder2 g = Layout.LayoutText(d, b[b.Length - a.Length + e] * ScaleX * ZoomX, b[b.Length - a.Length + e + 1] * ScaleY * ZoomY, f)[0];
 				Source.GetAttachments().Add(g);
 			}
 		}

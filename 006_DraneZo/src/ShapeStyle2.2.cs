@@ -475,7 +475,7 @@ internal class ShapeStyle2 : System.IDisposable
         }
 
         // Without a family list, the fixed fallback name is used.
-        if (FontFamilies() != null)
+        if (FontFamilies() != null && FontIndex() >= 0 && FontIndex() < FontFamilies().Length)
         {
             return FontFamilies()[FontIndex()];
         }
@@ -878,7 +878,7 @@ internal class ShapeStyle2 : System.IDisposable
 
             if (HasValue(PropertyId2.PatternLineJoin))
             {
-                pen.SetLineJoin(LineJoin());
+                pen.SetLineJoin((System.Drawing.Drawing2D.LineJoin)GetValue(PropertyId2.PatternLineJoin));
             }
         }
 

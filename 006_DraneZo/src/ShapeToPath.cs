@@ -35,7 +35,14 @@ internal static class ShapeToPath
     public static PathData CreateRoundedRectPath(Single x, Single y, Single normalWidth, Single normalHeight,
         Single arcX, Single arcY)
     {
+        arcX = Math.Min(arcX, normalWidth / 2f);
+        arcY = Math.Min(arcY, normalHeight / 2f);
         var hasPerimeterRadius = arcX > 0 && arcY > 0;
+        if (!hasPerimeterRadius)
+        {
+            arcX = 0f;
+            arcY = 0f;
+        }
 
         var parsedPoints = new List<PathSegment>();
 

@@ -55,7 +55,7 @@ internal sealed class ShapeTool2 : RenderBase
 	public void ResetTransform(GroupElement2 drawingContainer, IPageInfo2 matrix)
 	{
 		baseTransform = matrix;
-		pendingTransform = null;
+		pendingTransform = new IPageInfo2();
 		if (initialized)
 		{
 			ResetState();
@@ -352,7 +352,7 @@ internal sealed class ShapeTool2 : RenderBase
 			}
 			fill.IsSet = true;
 		}
-		else if (!text.GetStrokeColor().IsEmpty())
+		else if (text.GetStrokeColor() != null && !text.GetStrokeColor().IsEmpty())
 		{
 			int n2 = Context.GetColorState().RegisterColor(text.GetStrokeColor(), true);
 			fill.SetMode(1);

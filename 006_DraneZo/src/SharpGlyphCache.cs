@@ -294,17 +294,17 @@ internal sealed class PaletteEncoder : DisposableBase4
         {
             if (!CodingCostEstimator.SelectBestEncoding(GetWidth(), GetHeight(), image.GetPixels(), usePalette, out PaletteKind kind, out int transformCost))
             {
-                // When selection fails, the flags keep their earlier values and the model and
-                // tables are not created here.
-                return;
+                // When selection fails, the flags keep their earlier values.
             }
-
-            usePalette = kind == PaletteKind.Palette;
-            useSubtractGreen = kind == PaletteKind.SubtractGreen || kind == PaletteKind.SpatialSubtractGreen;
-            useSpatial = kind == PaletteKind.Spatial || kind == PaletteKind.SpatialSubtractGreen;
-            // Cross-colour is enabled only together with the spatial predictor, and only when the
-            // reported transform cost is zero.
-            useCrossColor = transformCost == 0 && useSpatial;
+            else
+            {
+                usePalette = kind == PaletteKind.Palette;
+                useSubtractGreen = kind == PaletteKind.SubtractGreen || kind == PaletteKind.SpatialSubtractGreen;
+                useSpatial = kind == PaletteKind.Spatial || kind == PaletteKind.SpatialSubtractGreen;
+                // Cross-colour is enabled only together with the spatial predictor, and only when the
+                // reported transform cost is zero.
+                useCrossColor = transformCost == 0 && useSpatial;
+            }
         }
 
         SetModel(new ContextModel(pixelCount));
@@ -607,9 +607,9 @@ internal sealed class PaletteEncoder : DisposableBase4
         for (int i = 0; i < count; i++)
         {
             int best = i;
-            // Starts at -1 and is replaced only by a lower cost, so when WeightedCost results are
-            // non-negative no swap target is chosen and best stays i.
-            int bestCost = -1;
+            // Starts at the largest int and is replaced only by a lower cost, so the cheapest
+            // remaining entry is chosen as the swap target.
+            int bestCost = int.MaxValue;
             for (int j = i; j < count; j++)
             {
                 int cost = CodingCostEstimator.WeightedCost(colors[j], previous);

@@ -11,11 +11,11 @@ internal sealed class ShiftInstruction : ValidatedArgumentBase
         int value = (int)a.Pop();
         if (shift > 0)
         {
-            a.Push((StackValue)(value >> shift));
+            a.Push((StackValue)(value << shift));
         }
         else
         {
-            a.Push((StackValue)(value << shift));
+            a.Push((StackValue)(value >> -shift));
         }
     }
 }

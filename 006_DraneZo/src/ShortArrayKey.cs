@@ -25,9 +25,12 @@ internal sealed class ShortArrayKey : ValueHolder9<ushort[]>
         {
             return true;
         }
-        // Arrays of different lengths are unequal; when the other value is null the length check
-        // is skipped.
-        if (other.GetValue() != null && other.GetValue().Length != GetValue().Length)
+        // Arrays of different lengths are unequal; a null array equals only another null array.
+        if (GetValue() == null || other.GetValue() == null)
+        {
+            return GetValue() == other.GetValue();
+        }
+        if (other.GetValue().Length != GetValue().Length)
         {
             return false;
         }

@@ -40,7 +40,7 @@ internal sealed class ShortLongPayload : RecordBase
         // back to read the entries.
         reader.BaseStream.Position += 511L;
         SetEntryCount(BinaryHelper.dyug(reader));
-        reader.BaseStream.Position -= 512L;
+        reader.BaseStream.Position -= 513L;
         // The <= makes this read one more long than the count.
         for (short i = 0; i <= GetEntryCount(); i++)
         {

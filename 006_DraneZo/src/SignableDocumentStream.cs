@@ -840,10 +840,10 @@ internal sealed class SignableDocumentStream : RecordBase2, IPageFactory2, IStre
         // The transform text is wrapped in two fixed fragments of 29 and 27 bytes. These must
         // match the strings written further down.
         num = 29 + text3.Length + 27;
-        if (this.timerState.GetTickO() < 0)
+        if (this.timerState.GetTickO() >= 0 && this.timerState.GetTickP() > -1)
         {
-            // The old span from TickO to TickP is subtracted only when TickO is negative. With
-            // that sign, P minus O measures more than the old span alone.
+            // The old span from TickO to TickP is subtracted when both ticks are recorded, because
+            // those bytes are replaced by the new transform.
             num -= (int)(this.timerState.GetTickP() - this.timerState.GetTickO());
         }
         this.timerState.AddDepth(num);
@@ -1175,7 +1175,7 @@ internal sealed class SignableDocumentStream : RecordBase2, IPageFactory2, IStre
 
     /// <summary>
     /// Only the first three handlers fit in the result array, and a fourth would overflow it. A
-    /// null entry in contents throws on Contains. The first string that contains the identifier
+    /// null entry in contents is skipped. The first string that contains the identifier
     /// wins.
     /// </summary>
     private SegmentInfo[] MatchSegments(string[] contents)
@@ -1186,7 +1186,7 @@ internal sealed class SignableDocumentStream : RecordBase2, IPageFactory2, IStre
             array[i] = this.timerState.GetHandlers()[i];
             for (int j = 0; j < contents.Length; j++)
             {
-                if (contents[j].Contains(array[i].GetIdentifier()))
+                if (contents[j] != null && contents[j].Contains(array[i].GetIdentifier()))
                 {
                     array[i].SetDescription(contents[j]);
                     break;
@@ -1198,14 +1198,17 @@ internal sealed class SignableDocumentStream : RecordBase2, IPageFactory2, IStre
 
     public void Open()
     {
-        // Reads until the holder reports itself enabled, and never returns if that does not happen
-        // before the end.
+        // Reads until the holder reports itself enabled, and stops at the end of the stream if
+        // that does not happen first.
         if (isHidden && BaseStream is IFlagHolder)
         {
             IFlagHolder flagHolder = (IFlagHolder)BaseStream;
             while (!flagHolder.IsEnabled())
             {
-                BaseStream.ReadByte();
+                if (BaseStream.ReadByte() == -1)
+                {
+                    break;
+                }
             }
         }
     }

@@ -194,10 +194,10 @@ internal sealed partial class SignatureDictionary
         dictionary.SetChild("T", filter);
         dictionary.SetChild("R", contents);
         var num = contents.ToString();
-        var std = subFilter.ToString();
+        var std = subFilter?.ToString();
         // Contents equal to the third key get no "Length" entry, so reference may be null for
         // them.
-        if (num != LayoutKeys.ThirdKey)
+        if (num != LayoutKeys.ThirdKey && reference != null)
         {
             dictionary.SetChild("Length", reference.ToDictionary(a, null));
         }
@@ -274,18 +274,20 @@ internal sealed partial class SignatureDictionary
     /// </summary>
     public string ComputeDigest(IMutableNodeList items)
     {
-        var messageDigest = CreateDigest(subFilter.ToString());
-        byte[] array = new byte[0];
-        foreach (IStreamObject item in items)
+        using (var messageDigest = CreateDigest(subFilter?.ToString()))
         {
-            var bytes = Encoding.ASCII.GetBytes(item.ToString());
-            if (bytes.Length != 0)
+            byte[] array = new byte[0];
+            foreach (IStreamObject item in items)
             {
-                array = messageDigest.ComputeHash(bytes);
+                var bytes = Encoding.ASCII.GetBytes(item.ToString());
+                if (bytes.Length != 0)
+                {
+                    array = messageDigest.ComputeHash(bytes);
+                }
             }
-        }
 
-        return ToHexString(array);
+            return ToHexString(array);
+        }
     }
 
     /// <summary>
@@ -294,26 +296,28 @@ internal sealed partial class SignatureDictionary
     /// </summary>
     public string ComputeDigest(byte[] data)
     {
-        var messageDigest = CreateDigest(subFilter.ToString());
-        DocMdpSignature docMdp = reference as DocMdpSignature;
-        byte[] array = new byte[0];
-        if (docMdp != null)
+        using (var messageDigest = CreateDigest(subFilter?.ToString()))
         {
-            switch ((DraneZo.Forms.DocMDPAccessPermissions)docMdp.GetPermissions().GetCode())
+            DocMdpSignature docMdp = reference as DocMdpSignature;
+            byte[] array = new byte[0];
+            if (docMdp != null)
             {
-                case DraneZo.Forms.DocMDPAccessPermissions.NoChanges:
-                    array = messageDigest.ComputeHash(data);
-                    break;
-                case DraneZo.Forms.DocMDPAccessPermissions.FillingInForms:
-                    array = messageDigest.ComputeHash(data);
-                    break;
-                case DraneZo.Forms.DocMDPAccessPermissions.AnnotationModification:
-                    array = messageDigest.ComputeHash(data);
-                    break;
+                switch ((DraneZo.Forms.DocMDPAccessPermissions)docMdp.GetPermissions().GetCode())
+                {
+                    case DraneZo.Forms.DocMDPAccessPermissions.NoChanges:
+                        array = messageDigest.ComputeHash(data);
+                        break;
+                    case DraneZo.Forms.DocMDPAccessPermissions.FillingInForms:
+                        array = messageDigest.ComputeHash(data);
+                        break;
+                    case DraneZo.Forms.DocMDPAccessPermissions.AnnotationModification:
+                        array = messageDigest.ComputeHash(data);
+                        break;
+                }
             }
-        }
 
-        return ToHexString(array);
+            return ToHexString(array);
+        }
     }
 
     /// <summary>
@@ -322,7 +326,7 @@ internal sealed partial class SignatureDictionary
     public int GetSignatureLength()
     {
         int result;
-        if (subFilter.ToString() == ConfigKeys.FirstKey)
+        if (subFilter?.ToString() == ConfigKeys.FirstKey)
         {
             result = 34;
         }

@@ -135,6 +135,7 @@ internal sealed partial class SignatureHandler
                         hash = hashAlgorithm.ComputeHash(this.contentInfo.gghr()[0].asxc());
                         if (this.SubFilterName() == ResourceLookup.etmo(487797830))
                         {
+                            flag1 = !embx(this.contentInfo.gghr()[0].asxc(), hashAlgorithm.ComputeHash(data));
                             if (this.signerInfos != null && this.signerInfos[0] != null && this.signerInfos[0].emdh() != null)
                             {
                                 DerNode attributes = this.signerInfos[0].emdh();
@@ -144,7 +145,7 @@ internal sealed partial class SignatureHandler
                                     {
                                         byte[] attributeBytes = attributes.asxg();
                                         attributeBytes[0] = (byte) 49;
-                                        return verifier.__n4bcd31cc799026321b8d320e(hashAlgorithm.ComputeHash(attributeBytes), signerInfo.emdj());
+                                        return !flag1 && verifier.__n4bcd31cc799026321b8d320e(hashAlgorithm.ComputeHash(attributeBytes), signerInfo.emdj());
                                     }
                                 }
                             }
@@ -653,9 +654,12 @@ internal sealed partial class SignatureHandler
                 if (this.signatureAlgorithm.gghp() == ResourceLookup.etmo(487647590))
                 {
                     DerNode dsaSignature = new DerNode(this[ResourceLookup.etmo(487648886)].asxc());
-                    byte[] destinationArray = new byte[dsaSignature[0].asxc().Length + dsaSignature[1].asxc().Length];
-                    Array.Copy(dsaSignature[0].asxc(), 0, destinationArray, 0, dsaSignature[0].asxc().Length);
-                    Array.Copy(dsaSignature[1].asxc(), 0, destinationArray, dsaSignature[0].asxc().Length, dsaSignature[1].asxc().Length);
+                    byte[] r = StripLeadingZeros(dsaSignature[0].asxc());
+                    byte[] s = StripLeadingZeros(dsaSignature[1].asxc());
+                    int size = Math.Max(r.Length, s.Length);
+                    byte[] destinationArray = new byte[2 * size];
+                    Array.Copy(r, 0, destinationArray, size - r.Length, r.Length);
+                    Array.Copy(s, 0, destinationArray, 2 * size - s.Length, s.Length);
                     this.signatureValue = destinationArray;
                 }
                 else
@@ -700,6 +704,16 @@ internal sealed partial class SignatureHandler
                 this.asyj(new DerNode(Asn1Tag.OctetString, signature));
             else
                 this.asyj(new DerNode(Asn1Tag.OctetString, signature));
+        }
+
+        private static byte[] StripLeadingZeros(byte[] value)
+        {
+            int start = 0;
+            while (start < value.Length - 1 && value[start] == 0)
+                ++start;
+            byte[] result = new byte[value.Length - start];
+            Array.Copy(value, start, result, 0, result.Length);
+            return result;
         }
 
         private bool IsEcdsaAlgorithm(string oid)

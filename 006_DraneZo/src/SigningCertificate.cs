@@ -88,7 +88,7 @@ internal sealed class SigningCertificate
             ObjectValue keyInfo = new CertificateReader(new Asn1Node(certificate.GetRawCertData())).ReadSubjectKey();
             KeyDecoder decoder = new KeyDecoder();
             byte[] array = decoder.Decode(keyInfo.GetEncoded());
-            SignatureAlgorithm signatureAlgorithm = new SignatureAlgorithm(new TaggedNode(StringTable5.Lookup(-844351200), new Asn1Node(Asn1Tag.Null, new byte[1])), new PublicKeyEncoder(certificate.GetPublicKey()));
+            SignatureAlgorithm signatureAlgorithm = new SignatureAlgorithm(new TaggedNode(StringTable5.Lookup(-844351200), new Asn1Node(Asn1Tag.Null, new byte[0])), new PublicKeyEncoder(certificate.GetPublicKey()));
             byte[] array2 = decoder.Decode(signatureAlgorithm.ToNode().GetContentBytes());
             return new ShapeQuad(algorithm, new Asn1Node(Asn1Tag.OctetString, array), new Asn1Node(Asn1Tag.OctetString, array2), secret);
         }

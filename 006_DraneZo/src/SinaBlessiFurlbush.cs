@@ -266,7 +266,7 @@ internal sealed class CounterSet : DynamicMemberBase {
         text = StringOps.ahhf(StringOps.ahhf(text, StringOps.ahhb((object)Gamma)), StringDecoder2.GetString(1579449351));
         text = StringOps.ahhf(StringOps.ahhf(text, StringOps.ahhb((object)Delta)), StringDecoder2.GetString(1579449388));
         text = StringOps.ahhf(StringOps.ahhf(text, StringOps.ahhb((object)Epsilon)), StringDecoder2.GetString(1579449388));
-        text = StringOps.ahhf(StringOps.ahhf(text, StringOps.ahhb((object)Epsilon)), StringDecoder2.GetString(1579449398));
+        text = StringOps.ahhf(StringOps.ahhf(text, StringOps.ahhb((object)Zeta)), StringDecoder2.GetString(1579449398));
         text = StringOps.ahhf(StringOps.ahhf(text, StringOps.ahhb((object)Eta)), StringDecoder2.GetString(1579449566));
         return StringOps.ahhf(text, StringOps.ahhb((object)Theta));
     }

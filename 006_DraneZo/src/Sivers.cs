@@ -134,7 +134,7 @@ internal sealed class BoundedReader
 		if (espiral && (conejo.BaseStream.Position >= area))
 			return -1;
 			
-		Byte byteMancha = (Byte)GetReader().BaseStream.ReadByte();
+		Int32 byteMancha = GetReader().BaseStream.ReadByte();
 
         return byteMancha;
 	}
@@ -664,10 +664,10 @@ internal abstract class XmlGroupNode : bqs
     #region Atributos - Estaticos
 
 	/// <summary>
-	/// This static set is shared by all instances and keyed by node instance. Each element node
-	/// becomes a child at most once across every load. The stored value is not used.
+	/// This set belongs to each instance and is keyed by node instance. Each element node
+	/// becomes a child of this instance at most once across its loads. The stored value is not used.
 	/// </summary>
-	private static ConcurrentDictionary<XmlNode, int> srcKnowDic = new ConcurrentDictionary<XmlNode, int>();
+	private ConcurrentDictionary<XmlNode, int> srcKnowDic = new ConcurrentDictionary<XmlNode, int>();
 	#endregion
 
     #region Atributos - Privados

@@ -49,9 +49,19 @@ internal sealed class SizedRecord : BinaryRecord10
 
 	protected override void WriteContent(BinaryWriter w)
 	{
-		// Always writes the one-byte form. For example, a 5-byte payload is written as 3.
-		SetPrimaryValue((short)(Payload.GetByteLength() / 2 + 1));
-		BinaryHelper.WriteByte(w, GetPrimaryValue());
+		// Writes the one-byte form for odd lengths and the zero-byte form for even lengths. For example, a 5-byte payload is written as 3.
+		if (Payload.GetByteLength() % 2 != 0)
+		{
+			SetPrimaryValue((short)(Payload.GetByteLength() / 2 + 1));
+			BinaryHelper.WriteByte(w, GetPrimaryValue());
+		}
+		else
+		{
+			SetPrimaryValue(0);
+			SetSecondaryValue((short)(Payload.GetByteLength() / 2));
+			BinaryHelper.WriteByte(w, GetPrimaryValue());
+			BinaryHelper.WriteByte(w, GetSecondaryValue());
+		}
 		Payload.WriteTo(w);
 	}
 }

@@ -217,7 +217,7 @@ internal sealed class SlidingWindow
 		// Shifts only when the target key lies within the key range and keys are contiguous. For
 		// example, with current key 5 at position 2 and index 1, position 3 must hold key 6.
 		// Returns the applied offset, or 0.
-		if (index >= GetMinKey() - GetCurrentKey() && index <= GetMaxKey() - GetCurrentKey() && GetKeyAt(currentIndex + index) == GetCurrentKey() + index)
+		if (index >= GetMinKey() - GetCurrentKey() && index <= GetMaxKey() - GetCurrentKey() && currentIndex + index >= 0 && currentIndex + index < samples.Count && GetKeyAt(currentIndex + index) == GetCurrentKey() + index)
 		{
 			currentIndex += index;
 			return index;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Process-wide table kept in static parallel arrays. Keys are ascending, values[i] belongs to
 /// keys[i], and only the first count slots are in use. Writers replace or grow the arrays under a
-/// lock on the type, and readers search without locking.
+/// lock on the type, and GetValue also searches under that lock.
 /// </summary>
 internal sealed class SortedIntStringMap {
     protected static int[] keys;
@@ -30,20 +30,27 @@ internal sealed class SortedIntStringMap {
         }
         if (hasMissing) {
             lock (typeof(SortedIntStringMap)) {
-                // Sized exactly for both inputs, so the table has no spare capacity until a later
-                // Insert grows it.
+                // Read again under the lock so entries added since the check above are kept.
+                oldKeys = keys;
+                oldValues = values;
+                oldCount = count;
+                // Sized for both inputs, so the table has spare capacity only where keys repeat,
+                // until a later Insert grows it.
                 int[] mergedKeys = new int[oldCount + newCount];
                 string[] mergedValues = new string[oldCount + newCount];
                 int oldIndex = 0;
                 int newIndex = 0;
                 int mergedIndex = 0;
                 while (oldIndex < oldCount && newIndex < newCount) {
-                    // On equal keys the new entry is taken first.
+                    // On equal keys the new entry is taken and the old one is skipped.
                     if (oldKeys[oldIndex] < newKeys[newIndex]) {
                         mergedKeys[mergedIndex] = oldKeys[oldIndex];
                         mergedValues[mergedIndex] = oldValues[oldIndex];
                         oldIndex += 1;
                     } else {
+                        if (oldKeys[oldIndex] == newKeys[newIndex]) {
+                            oldIndex += 1;
+                        }
                         mergedKeys[mergedIndex] = newKeys[newIndex];
                         mergedValues[mergedIndex] = newValues[newIndex];
                         newIndex += 1;
@@ -92,19 +99,21 @@ internal sealed class SortedIntStringMap {
         int middle;
         int high;
         int current;
-        int[] sortedKeys = keys;
-        low = 0;
-        high = count;
-        while (low < high) {
-            // This midpoint form cannot overflow the way low + high can.
-            middle = low + (high - low) / 2;
-            current = sortedKeys[middle];
-            if (key < current) {
-                high = middle;
-            } else if (key > current) {
-                low = middle + 1;
-            } else {
-                return values[middle];
+        lock (typeof(SortedIntStringMap)) {
+            int[] sortedKeys = keys;
+            low = 0;
+            high = count;
+            while (low < high) {
+                // This midpoint form cannot overflow the way low + high can.
+                middle = low + (high - low) / 2;
+                current = sortedKeys[middle];
+                if (key < current) {
+                    high = middle;
+                } else if (key > current) {
+                    low = middle + 1;
+                } else {
+                    return values[middle];
+                }
             }
         }
         throw (System.Exception)ExceptionWrapper.Wrap(ValueConverter2.cqab(StringTable5.Lookup(-843912522), ValueConverter2.cpzx((object)key)));

@@ -278,8 +278,7 @@ internal sealed class SortedItems : IEnumerator<GridCursor>, IEnumerator, IDispo
 	/// </summary>
 	void ChainEnumerator.__n6a61e63bdcfac55b5bff10f0()
 	{
-		sortKey = default(SortKey);
-		EnsureSorted();
+		EnsureSorted(default(SortKey), useAltComparer);
 		groupedCursor = new GroupedCursor(GetEnumerator());
 	}
 

@@ -44,6 +44,9 @@ internal sealed class SortedStringTable
         // The check above runs without the lock, on a snapshot of the arrays and count.
         lock (typeof(SortedStringTable))
         {
+            currentHashes = sortedHashes;
+            currentValues = sortedValues;
+            existingCount = count;
             int[] mergedHashes = new int[existingCount + addedCount];
             string[] mergedValues = new string[existingCount + addedCount];
             int existingIndex = 0;
@@ -79,8 +82,6 @@ internal sealed class SortedStringTable
                 Array.Copy(values, addedIndex, mergedValues, mergedIndex, addedCount - addedIndex);
                 mergedIndex += addedCount - addedIndex;
             }
-            // The arrays are assigned before count, so a reader may briefly pair the new arrays
-            // with the old, smaller count.
             sortedHashes = mergedHashes;
             sortedValues = mergedValues;
             count = mergedIndex;
@@ -103,9 +104,16 @@ internal sealed class SortedStringTable
 
     public static string GetString(int hash)
     {
-        int[] hashes = sortedHashes;
+        int[] hashes;
+        string[] values;
+        int high;
+        lock (typeof(SortedStringTable))
+        {
+            hashes = sortedHashes;
+            values = sortedValues;
+            high = count;
+        }
         int low = 0;
-        int high = count;
         while (low < high)
         {
             int middle = low + (high - low) / 2;
@@ -120,7 +128,7 @@ internal sealed class SortedStringTable
             }
             else
             {
-                return sortedValues[middle];
+                return values[middle];
             }
         }
         // An unknown hash throws instead of returning null.
@@ -143,11 +151,17 @@ internal sealed class SortedStringTable
         }
         int hash = rawHash >>> 1;
 
-        int[] hashes = sortedHashes;
-        string[] values = sortedValues;
+        int[] hashes;
+        string[] values;
+        int snapshotCount;
+        lock (typeof(SortedStringTable))
+        {
+            hashes = sortedHashes;
+            values = sortedValues;
+            snapshotCount = count;
+        }
         int low = 0;
-        int high = count;
-        int snapshotCount = count;
+        int high = snapshotCount;
         while (low < high)
         {
             int middle = low + (high - low) / 2;
@@ -180,8 +194,8 @@ internal sealed class SortedStringTable
             {
                 return Intern(value);
             }
-            sortedHashes = InsertAt(sortedHashes, count, low, hash);
-            sortedValues = InsertAt(sortedValues, count, low, value);
+            sortedHashes = InsertAt((int[])sortedHashes.Clone(), count, low, hash);
+            sortedValues = InsertAt((string[])sortedValues.Clone(), count, low, value);
             count++;
         }
         return hash;

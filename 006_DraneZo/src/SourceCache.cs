@@ -166,7 +166,7 @@ internal sealed class SourceCache
 		{
 			emitter.GetWriter().AppendName(new SourceFile(Path.Combine(fontInfo.bhbt(), fontInfo.bhbr()), true));
 		}
-		emitter.GetWriter().AppendText((entry != null) ? " was auto-generated." : " failed.");
+		emitter.GetWriter().AppendText((entry.gugq() != null) ? " was auto-generated." : " failed.");
 		return new ArchiveEntry(null, entry.gugp());
 	}
 

@@ -40,11 +40,11 @@ internal sealed class SourceItemList : MetadataCollection
 	}
 
 	/// <summary>
-	/// Compares by reference against the first item only, and throws when the list is empty.
+	/// Compares by reference against every item, and returns false when the list is empty.
 	/// </summary>
 	public bool Contains(LayoutNode9 item)
 	{
-		return (object)item == (object)GetItem(0);
+		return items.Exists(x => (object)item == (object)x);
 	}
 
 	public string GetName()

@@ -330,14 +330,16 @@ internal abstract partial class SourceParser
             scanner.BeginMessage(StringTable5.Lookup(-843636454)).WriteCommand(TokenKind3.IfTest, scanner.GetCurrentIf(), null).Write(StringTable5.Lookup(-843636440))
                 .WriteInt(scanner.GetSkipLine());
             scanner.AddHelpLine(StringTable5.Lookup(-843636257), true).AddHelpLine(StringTable5.Lookup(-843636334), false).AddHelpLine(StringTable5.Lookup(-843636144), false);
-            // For a control sequence the space substitution above is enough. Otherwise the code
-            // from ReadKey10() is inserted.
+            // For a control sequence only the symbol is cleared; otherwise the first help line is
+            // replaced. The code from ReadKey10() is inserted either way.
             if (token.Symbol != 0)
             {
                 token.Symbol = 0;
-                return;
             }
-            scanner.SetHelpLine(0, StringTable5.Lookup(-843636194));
+            else
+            {
+                scanner.SetHelpLine(0, StringTable5.Lookup(-843636194));
+            }
             token.Code = 4095 + scanner.ReadKey10();
             scanner.InsertError(Token.Code);
         }
@@ -930,7 +932,7 @@ internal abstract partial class SourceParser
             scanner.GetWriter().BreakLine();
             if (scanner.GetCurrentToken() != null && scanner.GetCurrentToken().GetLength() > 0)
             {
-                scanner.GetWriter().Write(scanner.GetCurrentToken().Substring(0, scanner.GetLimit() - 1).ToString());
+                scanner.GetWriter().Write(scanner.GetCurrentToken().Substring(0, scanner.GetLimit()).ToString());
             }
             ByteString value = scanner.GetWriter().Prompt(StringTable5.Lookup(-843635937));
             if (value.GetLength() > 0)
@@ -1053,7 +1055,7 @@ internal abstract partial class SourceParser
                 {
                     num++;
                 }
-                currentSource = new SourceFile(scanner.GetCurrentToken().Substring(scanner.GetLocation(), num - 1).ToString(), true);
+                currentSource = new SourceFile(scanner.GetCurrentToken().Substring(scanner.GetLocation(), num - scanner.GetLocation()).ToString(), true);
                 opened = scanner.GetWriter().OpenStream(currentSource);
                 stream = opened;
                 if (opened != null)

@@ -106,7 +106,7 @@ internal sealed class SourceTextWriter : List2
             // each end.
             if (text[0] == text[length < 1 ? 0 : length - 1] && text[0] == ' ')
             {
-                text = text.Substring(1, length - 2);
+                text = text.Substring(1, Math.Max(0, length - 2));
             }
         }
         text = Builder.bhcs(text);

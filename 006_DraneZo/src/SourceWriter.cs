@@ -504,9 +504,16 @@ internal sealed class SourceWriter : PropertyValue
             if (!owner.IsShort)
             {
                 // A long owner is numbered the same way WriteVariable numbers it: BaseIndex plus
-                // its zero-based slot. With BaseIndex 164 and owner index 3, that gives 164 + 3 -
-                // 1 = 166.
-                num = this.BaseIndex + (int)StringOps.ahgh(a, StringDecoder2.GetString(1579443866), 1533054011, true) - 1;
+                // the number of long owners before it. With BaseIndex 164 and two long owners
+                // before it, that gives 164 + 2 = 166.
+                num = this.BaseIndex;
+                for (int i = 0; i < (int)StringOps.ahgh(a, StringDecoder2.GetString(1579443866), 1533054011, true) - 1; i++)
+                {
+                    if (!((Owner2)b[i]).IsShort)
+                    {
+                        num++;
+                    }
+                }
                 text = StringDecoder2.GetString(1579377510);
             }
             else if (owner.HasLabel)

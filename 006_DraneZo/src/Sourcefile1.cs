@@ -156,8 +156,14 @@ internal sealed class ColorOperatorRewriter : DraneZo.IOperatorSelector
     public void Visit(DraneZo.Operators.GRestore op)
     {
         this.depth--;
-        this.strokeColorSpaces.Pop();
-        this.fillColorSpaces.Pop();
+        if (this.strokeColorSpaces.Count > 1)
+        {
+            this.strokeColorSpaces.Pop();
+        }
+        if (this.fillColorSpaces.Count > 1)
+        {
+            this.fillColorSpaces.Pop();
+        }
     }
     public void Visit(DraneZo.Operators.Re op)
     {

@@ -18,13 +18,13 @@ internal sealed partial class SpacedTextLine : TextOperatorBase {
         // end is clamped to the last character, so int-sized ends are safe.
         int last = System.Math.Min(end, GetTextBuffer().GetText().Length - 1);
         for (position = start; position <= last; position++) {
-            if (offsetPositions.Length != 0 && offsetPositions[offsetIndex] == position) {
+            while (offsetPositions.Length != 0 && offsetPositions[offsetIndex] == position) {
                 if (chunk.Length > 0) items.Add((ContentItem)CreateTextOperand(chunk.ToString()));
                 offset = ToGlyphSpace(offsetValues[offsetIndex]);
                 if (!double.IsNaN(offset)) items.Add((ContentItem)new KerningAdjustment(offset)); else items.Add((ContentItem)new KerningAdjustment(0d));
                 chunk = new System.Text.StringBuilder();
                 // The index stops at the last offset and does not run past the array.
-                if (offsetIndex < offsetPositions.Length - 1) offsetIndex++;
+                if (offsetIndex < offsetPositions.Length - 1) offsetIndex++; else break;
             }
             if (!breakMap.ContainsKey(position)) chunk.Append(GetTextBuffer().GetText()[position]);
         }

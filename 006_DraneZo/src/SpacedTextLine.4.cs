@@ -51,7 +51,7 @@ internal sealed partial class SpacedTextLine : TextOperatorBase {
                 x = startX + shift;
                 y -= line.GetHeight() * 1.1;
                 line.SetPosition((float)x, (float)y, PositionMode.Absolute);
-                shift = width;
+                shift += width;
             }
         }
     }

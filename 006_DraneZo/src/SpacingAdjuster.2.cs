@@ -48,7 +48,10 @@ internal sealed class SpacingAdjuster : wzi
 						if (!StreamUtility.eixu(height, -1.0, 0.1) && !FontLookup.ajgu(num, height) && ftsr.crum.__na01f3467d8b19d2d13ae2bdf())
 						{
 							info.__n2025f4462cd530cd9572f90b()[i].__nfedc32de14c9e98b94e4ced2().__n92f752b186094db6af8618ef(height);
-							action = amu.Adjusted;
+							if (action != amu.Rebuild)
+							{
+								action = amu.Adjusted;
+							}
 						}
 					}
 				}

@@ -55,7 +55,7 @@ internal sealed class SpacingCostModel : Document2
 
         int divideCoeff;
         int before = ElementScanner.SumRangeShallow((List<IGraphicsState2>)Operators, span.StartIndex, operandIndex - 1);
-        int after = ElementScanner.SumRangeShallow((List<IGraphicsState2>)Operators, operandIndex - 1, Operators.Count - 1);
+        int after = ElementScanner.SumRangeShallow((List<IGraphicsState2>)Operators, operandIndex, Operators.Count - 1);
         divideCoeff = 0;
         if (remaining > 0)
         {

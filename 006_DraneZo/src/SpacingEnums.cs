@@ -185,7 +185,7 @@ internal sealed class SpacingEnums : IStyleCatalog
 			if (beforeLines != null)
 			{
 				// Line-based amounts are scaled by 0.12, so 100 is written as 12.
-				writer.WriteAttribute(new XmlAttribute2("w:before", NumberFormatting.FormatWithSpace(beforeLines.GetValue() * 0.12f)));
+				writer.WriteAttribute(new XmlAttribute2("w:beforeLines", NumberFormatting.FormatWithSpace(beforeLines.GetValue() * 0.12f)));
 			}
 			// Autospacing "0" is written when the flag is missing or disabled. An enabled flag
 			// writes no attribute.
@@ -202,7 +202,7 @@ internal sealed class SpacingEnums : IStyleCatalog
 			}
 			if (afterLines != null)
 			{
-				writer.WriteAttribute(new XmlAttribute2("w:after", NumberFormatting.FormatWithSpace(afterLines.GetValue() * 0.12f)));
+				writer.WriteAttribute(new XmlAttribute2("w:afterLines", NumberFormatting.FormatWithSpace(afterLines.GetValue() * 0.12f)));
 			}
 			if (afterAuto == null || !afterAuto.IsEnabled())
 			{

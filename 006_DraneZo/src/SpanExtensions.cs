@@ -88,7 +88,7 @@ internal static class SpanExtensions
         {
             ArraySlice<char> a2 = first;
             ArraySlice<char> b2 = second;
-            return a2.EqualsSequence(b2);
+            return SpanExtensions.EqualsSequence(a2, b2);
         }
     }
 

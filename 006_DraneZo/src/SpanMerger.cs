@@ -47,10 +47,9 @@ internal sealed class SpanMerger : MemberAccessor
 					return true;
 				}
 			}
-			else if (node.NextNode.IsNotFlat() && IsBoxOverlapping(node, node.NextNode))
+			else if (node.NextNode != null && node.NextNode.IsNotFlat() && IsBoxOverlapping(node, node.NextNode))
 			{
-				// Reached only when PreviousNode is null. NextNode is read without a null check,
-				// so a flat node here must have a successor.
+				// Reached only when PreviousNode is null and a successor exists.
 				node.SetLevel(node.GetLevel() + node.NextNode.GetLevel());
 				node.__n835a1ad0123bc1fc89d4fffa(node.NextNode, default(Tolerance<bool>));
 				node.StartKind = Alignment6.DefaultProtocol;
@@ -95,7 +94,7 @@ internal sealed class SpanMerger : MemberAccessor
 				for (int k = 0; k < linkCount; k++)
 				{
 					int index = k;
-					PriceBand current = (PriceBand)voice.GetLinks()[index];
+					PriceBand current = index < voice.GetLinks().eviz ? (PriceBand)voice.GetLinks()[index] : null;
 					if (pending > 0)
 					{
 						for (int l = 0; l < pending; l++)
@@ -116,6 +115,7 @@ internal sealed class SpanMerger : MemberAccessor
 					}
 					if (index < voice.GetLinks().eviz)
 					{
+						current = (PriceBand)voice.GetLinks()[index];
 						// A level of 1 or less leaves pending at zero or below, so nothing is
 						// absorbed.
 						pending = current.GetLevel() - 1;

@@ -48,7 +48,7 @@ internal sealed class SparseArray : ScriptValue
 		get
 		{
 			int index;
-			if (int.TryParse(key, out index))
+			if (int.TryParse(key, out index) && index >= 0)
 			{
 				return GetAt(index);
 			}
@@ -57,7 +57,7 @@ internal sealed class SparseArray : ScriptValue
 		set
 		{
 			int index;
-			if (int.TryParse(key, out index))
+			if (int.TryParse(key, out index) && index >= 0)
 			{
 				SetAt(index, value);
 				return;

@@ -58,8 +58,7 @@ internal sealed class SparseTable
 
 	public void GrowEntries(ushort index)
 	{
-		index++;
-		Array.Resize<ushort>(ref this.entries, (int)index);
-		this.maxIndex = index;
+		Array.Resize<ushort>(ref this.entries, (int)index + 1);
+		this.maxIndex = (ushort)(index + 1);
 	}
 }

@@ -49,6 +49,11 @@ internal sealed class SpatialIndex
         // Copied because the cursors sort in place and LSHalfSplit clears the list afterwards, so
         // the caller's list stays untouched.
         var sorted_nodes = new List<IndexEntry>(nodes);
+        foreach (var entry in sorted_nodes)
+        {
+            entry.SetAssigned(false);
+        }
+
         _root = new TreeNode();
         // The y cursor gets its own copy so the x order survives. Both lists share the same
         // IndexEntry objects, so a flag set through one cursor is seen by the other.
@@ -72,22 +77,21 @@ internal sealed class SpatialIndex
     }
 
     /// <summary>
-    /// rectAdd bounds every entry in leaves, so a miss skips the whole group. RectangleF.IsEmpty is
-    /// true for zero width or height, so a search area that only touches an edge counts as no
+    /// rectAdd bounds every entry in leaves, so a miss skips the whole group. IntersectsWith needs
+    /// strict overlap, so a search area that only touches an edge counts as no
     /// overlap.
     /// </summary>
     private void GetLeaves(RectangleF searchArea, List<object> subject, List<IndexEntry> leaves,
         RectangleF rectAdd)
     {
-        var intersectRect = RectangleF.Intersect(rectAdd, searchArea);
-        if (intersectRect.IsEmpty)
+        if (!rectAdd.IntersectsWith(searchArea))
         {
             return;
         }
 
         foreach (var currentEntry in leaves)
         {
-            if (RectangleF.Intersect(currentEntry.GetBounds(), searchArea).IsEmpty)
+            if (!currentEntry.GetBounds().IntersectsWith(searchArea))
             {
                 continue;
             }
@@ -131,30 +135,30 @@ internal sealed class SpatialIndex
     }
 
     /// <summary>
-    /// Collects non-empty side groups depth first as entries for the next pass. A side with empty
-    /// bounds is skipped, which includes every side with no items.
+    /// Collects non-empty side groups depth first as entries for the next pass. A side with no
+    /// items is skipped.
     /// </summary>
     private static void AddToLeaf(TreeNode node, List<IndexEntry> subject)
     {
         var leftTop = node.GetLeftBounds();
-        if (!leftTop.IsEmpty)
+        if (node.GetLeftItems().Count > 0)
         {
             subject.Add(new IndexEntry(node.GetLeftBounds(), node.GetLeftItems()));
         }
 
         var rightTop = node.GetTopBounds();
-        if (!rightTop.IsEmpty)
+        if (node.GetTopItems().Count > 0)
         {
             subject.Add(new IndexEntry(node.GetTopBounds(), node.GetTopItems()));
         }
 
         var leftBottom = node.GetRightBounds();
-        if (!leftBottom.IsEmpty)
+        if (node.GetRightItems().Count > 0)
         {
             subject.Add(new IndexEntry(node.GetRightBounds(), node.GetRightItems()));
         }
 
-        if (!node.GetBottomBounds().IsEmpty)
+        if (node.GetBottomItems().Count > 0)
         {
             subject.Add(new IndexEntry(node.GetBottomBounds(), node.GetBottomItems()));
         }

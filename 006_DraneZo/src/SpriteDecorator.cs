@@ -1337,10 +1337,8 @@ internal class SpriteDecorator : IPropertySet, IDisposable
                 {
                     foreach (Tuple<int, IPropertySet> item in GetTargets())
                     {
-                        // Each target receives dx and a vertical offset of 0, so dy is dropped for
-                        // group members. Callers that need vertical movement of a group cannot
-                        // rely on this path.
-                        item.Item2.Translate(dx, 0f, primaryFlag, secondaryFlag);
+                        // Each target receives both dx and dy, so group members move on both axes.
+                        item.Item2.Translate(dx, dy, primaryFlag, secondaryFlag);
                     }
                     return;
                 }

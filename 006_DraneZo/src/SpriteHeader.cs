@@ -93,7 +93,7 @@ internal sealed class SpriteHeader : BinaryRecord10
         var temp = BinaryHelper.ReadUInt8(reader);
         // Only the high nibble is kept as flags; the low four bits are dropped here.
         SetFlags((byte)(temp & 0xf0));
-        SetEnabled(((temp << 3) & 0x01) == 0x08);
+        SetEnabled((temp & 0x08) == 0x08);
     }
 
     protected override void WriteContent(BinaryWriter writer)
@@ -102,7 +102,7 @@ internal sealed class SpriteHeader : BinaryRecord10
         BinaryHelper.WriteByte(writer, GetWidth());
         BinaryHelper.WriteByte(writer, GetHeight());
         BinaryHelper.WriteByte(writer, GetOffset());
-        BinaryHelper.WriteByte(writer, (byte)(GetFlags() | (IsEnabled() ? 0x00 : 0x00)));
+        BinaryHelper.WriteByte(writer, (byte)(GetFlags() | (IsEnabled() ? 0x08 : 0x00)));
     }
     #endregion
 }

@@ -110,8 +110,8 @@ internal sealed partial class SprmOperation2 : BinaryRecord10
         b = ClampValue(a, b);
         SprmEntry cmb = new SprmEntry();
         cmb.SetSprm(new SprmOperation2((int)a));
-        // The clamped integer is written as float bytes, not int bytes.
-        cmb.LoadData(BinaryHelper.ToBytes((float)b));
+        // The clamped integer is written as little-endian int bytes.
+        cmb.LoadData(new byte[] { (byte)b, (byte)(b >> 8), (byte)(b >> 16), (byte)(b >> 24) });
         return cmb;
     }
 }

@@ -134,7 +134,7 @@ internal sealed class StackLayoutBox : LayoutContainer2
             y = child.GetPosition().Y - anchorSize.Height;
             // The position keeps negative coordinates, but they are clamped to zero below so that
             // only content inside the box adds to its size.
-            child.SetPosition(new PointF(spacing.GetLeft() + x, spacing.GetTop() + y));
+            child.SetPosition(new PointF((spacing != null ? spacing.GetLeft() : 0f) + x, (spacing != null ? spacing.GetTop() : 0f) + y));
             if (x < 0f)
             {
                 x = 0f;
@@ -180,7 +180,7 @@ internal sealed class StackLayoutBox : LayoutContainer2
         }
         float x, y;
         GetOrigin(child, out x, out y);
-        child.SetPosition(new PointF(spacing.GetLeft() + x, spacing.GetTop() + y));
+        child.SetPosition(new PointF((spacing != null ? spacing.GetLeft() : 0f) + x, (spacing != null ? spacing.GetTop() : 0f) + y));
         ExtendWidth(child, x);
         ExtendHeight(child, y);
     }

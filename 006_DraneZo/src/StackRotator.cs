@@ -33,7 +33,7 @@ internal sealed class StackRotator : Opcode
         }
         else
         {
-            while (row > 0)
+            while (row > 0 && col > 0)
             {
                 var current = result[col - 1];
                 for (var j = col - 1; j >= 1; j--) result[j] = result[j - 1];

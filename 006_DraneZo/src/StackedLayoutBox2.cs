@@ -11,10 +11,10 @@ internal sealed class StackedLayoutBox2 : LayoutContainer2
     internal override void ApplyLayout()
     {
         LayoutBox9 child = default(LayoutBox9);
+        offset = 0f;
         if (spacing != null)
         {
-            // The offset is a field, so it carries over between calls and keeps growing on each
-            // layout pass.
+            // The offset is a field, so it is reset at the start of each layout pass.
             offset += spacing.bgza();
         }
 

@@ -146,8 +146,8 @@ internal class Staff : RangeNode3 {
             voice = (BindingInfo) voices [voiceIndex];
             voiceIndex++;
             note = new PriceBand();
-            note.Right = point.Left;
-            note.Left = point.Right;
+            note.Right = point.Right;
+            note.Left = point.Left;
             note.Top = voice.Top;
             note.Bottom = voice.Bottom;
             note.IsFlat = true;
@@ -182,7 +182,7 @@ internal class Staff : RangeNode3 {
             BoundingBox5 point = (BoundingBox5) points [index];
             current = index++;
             if (((BoundingBox5) other.Points [current + shift]).Right < point.Left) {
-                ShiftNotes((BoundingBox5) other.Points [current], current, shift);
+                ShiftNotes((BoundingBox5) other.Points [current + shift], current, shift);
                 shift++;
             }
         }
@@ -234,7 +234,7 @@ internal class Staff : RangeNode3 {
         // Must run before the voices are added to other, because adding them changes what
         // other.LastVoice() returns.
         FirstVoice().JoinedVoice = other.LastVoice();
-        other.LastVoice().JoinTarget = FirstVoice().JoinedVoice;
+        other.LastVoice().JoinTarget = FirstVoice();
         lowerIndex = 0;
         ElementList3<object> lowerNotes = other.LastVoice().GetNotes();
         ElementList3<object> upperNotes;
@@ -746,7 +746,7 @@ internal sealed class ChunkWriter {
         writer.WriteUInt16(( ushort) record.GetCount());
         if (record.GetCount() > 0) {
             writer.WriteBitWidth(record.GetBitWidth());
-            for (int index = 0; index <= record.GetCount(); index++) {
+            for (int index = 0; index < record.GetCount(); index++) {
                 writer.WriteBits(record.GetBitWidth(), record.GetValues() [index]);
             }
             writer.WriteTrailer(record.GetTrailer());

@@ -104,6 +104,11 @@ internal sealed class StampGroup
             return -1;
         }
 
-        return 1;
+        if ((int)a.gsbi() < (int)b.gsbi())
+        {
+            return 1;
+        }
+
+        return 0;
     }
 }

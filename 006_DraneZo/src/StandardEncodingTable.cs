@@ -185,8 +185,8 @@ internal sealed class StandardEncodingTable : GlyphNameTable2
         this.charByName[StringDecoder2.GetString(1580564738)] = 'Œ';
         this.codeByName[StringDecoder2.GetString(1580564738)] = 150;
         this.nameByCode[150] = StringDecoder2.GetString(1580564738);
-        this.nameByChar['Ò'] = StringDecoder2.GetString(1580565378);
-        this.charByName[StringDecoder2.GetString(1580565378)] = 'Ò';
+        this.nameByChar['Ó'] = StringDecoder2.GetString(1580565378);
+        this.charByName[StringDecoder2.GetString(1580565378)] = 'Ó';
         this.codeByName[StringDecoder2.GetString(1580565378)] = 211;
         this.nameByCode[211] = StringDecoder2.GetString(1580565378);
         this.nameByChar['Ô'] = StringDecoder2.GetString(1580565393);
@@ -197,8 +197,8 @@ internal sealed class StandardEncodingTable : GlyphNameTable2
         this.charByName[StringDecoder2.GetString(1580565411)] = 'Ö';
         this.codeByName[StringDecoder2.GetString(1580565411)] = 214;
         this.nameByCode[214] = StringDecoder2.GetString(1580565411);
-        this.nameByChar['Ó'] = StringDecoder2.GetString(1580565427);
-        this.charByName[StringDecoder2.GetString(1580565427)] = 'Ó';
+        this.nameByChar['Ò'] = StringDecoder2.GetString(1580565427);
+        this.charByName[StringDecoder2.GetString(1580565427)] = 'Ò';
         this.codeByName[StringDecoder2.GetString(1580565427)] = 210;
         this.nameByCode[210] = StringDecoder2.GetString(1580565427);
         this.nameByChar['Ø'] = StringDecoder2.GetString(1580564751);

@@ -103,7 +103,7 @@ internal sealed class StandardFont : FontMetricsBase {
         return dest;
     }
 
-    public override bool IsFixedPitch() { return false; }
+    public override bool IsFixedPitch() { return true; }
 
     /// <summary>
     /// No kerning data; a new empty dictionary is returned on each call, so callers may change it

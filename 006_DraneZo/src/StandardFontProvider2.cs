@@ -63,7 +63,7 @@ sealed class StandardFontProvider2 : LookupBase
     
     /// <summary>
     /// Same search as TryFindFont, except that the source is passed to TryGetSpan and requireCached
-    /// is not consulted. Here an unresolved entry is not checked for null before use.
+    /// is not consulted. As there, an entry that cannot be resolved ends the whole search.
     /// </summary>
     public override bool TryFindFontWithFallback(string text, IDocumentNodeMap nodes, FontFlags3 flags, bool requireCached, bool skipResources, IReadable source, out ITextCursor cursor, out IFontHost font, out string key)
     {
@@ -86,6 +86,8 @@ sealed class StandardFontProvider2 : LookupBase
                         else
                             candidate = PdfObjectFactory.ResolveFontDescriptor(PdfObjectFactory.CreateDictionaryWithParent((DocumentContext)nodes, nodes.__nbf4de1c10f1baece75e16c6f().__nf1f94fae131207b915e21028(), 0, entry));
                     }
+                    if (candidate == null)
+                        return false;
                     if (candidate.GetPostScriptName() == fontName)
                     {
                         if (!candidate.IsSymbolic() && !(candidate is PdfFontWrapper) && !(candidate is FontFile) && (!candidate.IsEmbedded() || candidate.IsVerticalLayout()) || cache.IsCached(candidate))

@@ -204,21 +204,25 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase {
             SetUserValue(ComputeUserValue(GetOptions().GetUserPassword()));
         } else if (revision == 5 || revision == 6) {
             userPassword = GetOptions().GetUserPassword();
-            // Passwords are cut to 127 characters before they are encoded and hashed. The readers
-            // cut the encoded bytes to 127 instead.
+            // Passwords are cut to 127 characters before they are encoded. The encoded user
+            // password is then cut to 127 bytes, as the readers do.
             if (userPassword.Length > 127) {
                 userPassword = userPassword.Substring(0, 127);
+            }
+            byte[] userPasswordBytes = FloatComparer.ToBytes(userPassword, true);
+            if (userPasswordBytes.Length > 127) {
+                System.Array.Resize<byte>(ref userPasswordBytes, 127);
             }
             // The user value must be computed before the user encrypted key. At revision 5, that
             // key reads the key salt from bytes 40..47 of the user value.
             if (GetRevision() == 5) {
-                SetUserValue(ComputeUserValueRevision5(userPassword));
-                SetUserEncryptedKey(ComputeUserEncryptedKey(userPassword));
+                SetUserValue(ComputeUserValueRevision5(userPasswordBytes));
+                SetUserEncryptedKey(ComputeUserEncryptedKey(userPasswordBytes));
             } else {
                 userKeySalt = new byte[8];
                 new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(userKeySalt);
-                SetUserValue(ComputeUserValueRevision6(FloatComparer.ToBytes(userPassword, true), userKeySalt));
-                SetUserEncryptedKey(ComputeUserEncryptedKeyRevision6(FloatComparer.ToBytes(userPassword, true), userKeySalt));
+                SetUserValue(ComputeUserValueRevision6(userPasswordBytes, userKeySalt));
+                SetUserEncryptedKey(ComputeUserEncryptedKeyRevision6(userPasswordBytes, userKeySalt));
             }
             dictionary.Add(StringTable.GetString(1487450451), PdfDateConverter.CreateObject(PdfObjectKind.String, new object[]{ GetOptions().GetDocument(), FloatComparer.ToText(GetUserEncryptedKey()) }));
             ownerPassword = GetOptions().GetOwnerPassword();
@@ -255,7 +259,7 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase {
         case 3:
             dictionary.Add(StringTable.GetString(1486923117), new CosNumberObject(2d));
             dictionary.Add(StringTable.GetString(1487024069), new CosNumberObject(3d));
-            dictionary.Add(StringTable.GetString(1487344712), new CosNumberObject(128d));
+            dictionary.Add(StringTable.GetString(1487344712), new CosNumberObject(GetOptions().GetCryptoAlgorithm() == DraneZo.CryptoAlgorithm.RC4x40 ? 40d : 128d));
             break;
         case 4:
             aesV2Filter = new CosObjectStore(GetOptions().GetDocument());
@@ -311,7 +315,7 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase {
     public override bool IsUserPassword(string password) {
         if (GetOptions().GetCryptoAlgorithm() == DraneZo.CryptoAlgorithm.AESx256) {
             byte[] bytes = FloatComparer.ToBytes(password, true);
-            if (password.Length > 127) {
+            if (bytes.Length > 127) {
                 System.Array.Resize<byte>(ref bytes, 127);
             }
             return ValidateUserPassword(bytes, GetUserValue());
@@ -331,7 +335,7 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase {
     }
 
     private byte[] ComputeUserEncryptedKey(string password) {
-        return ComputeUserEncryptedKey(FloatComparer.ToBytes(password));
+        return ComputeUserEncryptedKey(FloatComparer.ToBytes(password, true));
     }
 
     private byte[] ComputeOwnerValue(string userPassword, string ownerPassword) {

@@ -212,17 +212,22 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase
 			{
 				userPassword = userPassword.Substring(0, 127);
 			}
+			byte[] userPasswordBytes = ByteConverter.GetBytes(userPassword, true);
+			if (userPasswordBytes.Length > 127)
+			{
+				Array.Resize(ref userPasswordBytes, 127);
+			}
 			if (GetRevision() == 5)
 			{
-				SetUserValue(ComputeUserValueR5(userPassword));
-				SetUserEncryptedKey(ComputeUserEncryptedKey(userPassword));
+				SetUserValue(ComputeUserValueR5(userPasswordBytes));
+				SetUserEncryptedKey(ComputeUserEncryptedKey(userPasswordBytes));
 			}
 			else
 			{
 				byte[] userKeySalt = new byte[8];
 				new RNGCryptoServiceProvider().GetBytes(userKeySalt);
-				SetUserValue(ComputeUserValueR6(ByteConverter.GetBytes(userPassword, true), userKeySalt));
-				SetUserEncryptedKey(ComputeUserEncryptedKeyR6(ByteConverter.GetBytes(userPassword, true), userKeySalt));
+				SetUserValue(ComputeUserValueR6(userPasswordBytes, userKeySalt));
+				SetUserEncryptedKey(ComputeUserEncryptedKeyR6(userPasswordBytes, userKeySalt));
 			}
 			encryption.Add(StringTable.GetString(391911267), MatrixFactory.Create(IBoundingRect.String, GetContext().GetDocument(), ByteConverter.GetString(GetUserEncryptedKey())));
 			string ownerPassword = GetContext().GetOwnerPassword();
@@ -263,7 +268,7 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase
 		case 3:
 			encryption.Add(StringTable.GetString(391390037), new PdfNumber(2.0));
 			encryption.Add(StringTable.GetString(391555460), new PdfNumber(3.0));
-			encryption.Add(StringTable.GetString(391353055), new PdfNumber(128.0));
+			encryption.Add(StringTable.GetString(391353055), new PdfNumber(GetContext().GetAlgorithm() == CryptoAlgorithm.RC4x40 ? 40.0 : 128.0));
 			break;
 		case 4:
 		{
@@ -323,7 +328,7 @@ internal sealed partial class StandardSecurityHandler : SecurityHandlerBase
 		if (GetContext().GetAlgorithm() == CryptoAlgorithm.AESx256)
 		{
 			byte[] passwordBytes = ByteConverter.GetBytes(userPassword, true);
-			if (userPassword.Length > 127)
+			if (passwordBytes.Length > 127)
 			{
 				Array.Resize(ref passwordBytes, 127);
 			}

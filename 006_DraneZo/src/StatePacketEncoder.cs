@@ -98,11 +98,6 @@ internal abstract class StatePacketEncoder : CharStringWriter2, IRefreshable4
         if (stream.GetRowCount() != 0)
             WriteInteger(stream.GetRowCount(), 8, true);
 
-        // The level is checked and written a second time here with the same key 6, so a
-        // non-default level appears twice.
-        if (stream.GetLevel() != 2)
-            WriteInteger(stream.GetLevel(), 6, true);
-
         // These extra fields exist only when the owner has this link; the top-level and child
         // branches write disjoint keys.
         if (session.djay.awmt() != null)

@@ -86,7 +86,7 @@ internal sealed class StateTracker {
         StyleScope scope;
         // A name with no stored scope gets a fresh scope that is not added to States, so callbacks
         // are never recorded for it.
-        if (!States().TryGetValue(name, out scope)) {
+        if (name == null || !States().TryGetValue(name, out scope)) {
             scope = new StyleScope(StringDecoder2.GetString(1580452586));
         }
         if (scope.GetName() == StringDecoder2.GetString(1580289112)) {

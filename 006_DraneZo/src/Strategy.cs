@@ -446,6 +446,11 @@ internal sealed class ViewportLayout : IShape
             }
         }
 
+        if (block.GetWordE() >= 0f)
+        {
+            this.SetIndex((int)block.GetWordE());
+        }
+
         if (block.GetWordF() >= 0f)
         {
             // When both the float and the int count are present, the int count wins because it is
@@ -456,11 +461,6 @@ internal sealed class ViewportLayout : IShape
         if (block.GetWordP() >= 0)
         {
             this.SetPriority(block.GetWordP());
-        }
-
-        if (block.GetWordE() >= 0f)
-        {
-            this.SetIndex((int)block.GetWordE());
         }
 
         if (block.GetWordC() >= 0f && block.GetWordC() != this.RowHeight2)
@@ -984,24 +984,26 @@ internal static class PaletteColors
     {
         if (palette == null)
         {
-            palette = new Dictionary<int, ColorValue9>();
+            Dictionary<int, ColorValue9> built = new Dictionary<int, ColorValue9>();
             // Indices 8 to 15 repeat the colours of 0 to 7.
-            palette.Add(0, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 255)));
-            palette.Add(1, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 0)));
-            palette.Add(2, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 0)));
-            palette.Add(3, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 255)));
-            palette.Add(4, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 255)));
-            palette.Add(5, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 255)));
-            palette.Add(6, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 0)));
-            palette.Add(7, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 0)));
-            palette.Add(8, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 255)));
-            palette.Add(9, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 0)));
-            palette.Add(10, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 0)));
-            palette.Add(11, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 255)));
-            palette.Add(12, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 255)));
-            palette.Add(13, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 255)));
-            palette.Add(14, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 0)));
-            palette.Add(15, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 0)));
+            built.Add(0, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 255)));
+            built.Add(1, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 0)));
+            built.Add(2, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 0)));
+            built.Add(3, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 255)));
+            built.Add(4, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 255)));
+            built.Add(5, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 255)));
+            built.Add(6, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 0)));
+            built.Add(7, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 0)));
+            built.Add(8, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 255)));
+            built.Add(9, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 0)));
+            built.Add(10, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 0)));
+            built.Add(11, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 255)));
+            built.Add(12, ColorValue9.FromDrawingColor(Color.FromArgb(0, 255, 255)));
+            built.Add(13, ColorValue9.FromDrawingColor(Color.FromArgb(255, 0, 255)));
+            built.Add(14, ColorValue9.FromDrawingColor(Color.FromArgb(255, 255, 0)));
+            built.Add(15, ColorValue9.FromDrawingColor(Color.FromArgb(0, 0, 0)));
+            palette = built;
+            return built;
         }
         return palette;
     }

@@ -58,9 +58,10 @@ internal class StreamByteReader : BufferBase
         }
         catch (Exception ex)
         {
-            // A failing stream read is recorded here rather than rethrown. read then stays 0, so
-            // the failure surfaces as end of stream below.
+            // A failing stream read is recorded here and then rethrown, so it is not mistaken for
+            // end of stream.
             ExceptionTrace.CurrentException = ex;
+            throw;
         }
         // A zero count also counts as end of stream, so a call with count 0 throws too.
         if (read == 0)

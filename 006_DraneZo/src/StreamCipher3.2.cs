@@ -1,9 +1,13 @@
 using System;
 
-internal sealed class StreamCipher3
+internal sealed partial class StreamCipher3
 {
     private uint[] keys;
     private SBox table;
+
+    private StreamCipher3()
+    {
+    }
 
     // Create a cipher from a password
     public static StreamCipher3 FromKey(string key)

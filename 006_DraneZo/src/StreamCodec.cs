@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 #nullable disable
 
-internal sealed class StreamCodec : IStreamFilter2
+internal sealed partial class StreamCodec : IStreamFilter2
 {
 	[SpecialName]
 	public ObjectKind3 CreateContext()
@@ -23,12 +23,12 @@ internal sealed class StreamCodec : IStreamFilter2
 		int endMarker = -1;
 		decoder.DecodeImage();
 		int value;
-		// The end marker itself is written before the loop stops, so the destination ends with one
-		// byte cast from -1.
+		// The loop stops at the end marker, which is not written to the destination.
 		do
 		{
 			value = decoder.NextOutputByte();
-			destination.WriteByte((byte)value);
+			if (value != endMarker)
+				destination.WriteByte((byte)value);
 		}
 		while (value != endMarker);
 	}

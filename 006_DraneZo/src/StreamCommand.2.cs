@@ -81,6 +81,14 @@ internal sealed class StreamCommand : Command2
 						stack.Push(new DocumentStream(mode));
 					}
 				}
+				else if (isWrite || isRead)
+				{
+					stack.Push(new OutputStreamResult(mode, isRead, stack.__n10429a5588449eeca357ca7d()));
+				}
+				else
+				{
+					stack.Push(new DocumentStream(mode));
+				}
 
 			}
 		}catch (FileNotFoundException){

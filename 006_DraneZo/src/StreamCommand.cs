@@ -40,15 +40,15 @@ internal sealed class StreamCommand : ComponentRegistry6
 		{
 			if (fileName.Equals(StringDecoder2.GetString(1580220954)))
 			{
-				context.__n72e6ed4ee229fc2652542484(new SignableDocumentStream(((System.IO.StreamReader)System.Console.In).BaseStream, false));
+				context.__n72e6ed4ee229fc2652542484(new SignableDocumentStream(System.Console.OpenStandardInput(), false));
 			}
 			else if (fileName.Equals(StringDecoder2.GetString(1580220969)))
 			{
-				context.__n72e6ed4ee229fc2652542484(new FileBackedStream(((System.IO.StreamWriter)System.Console.Out).BaseStream));
+				context.__n72e6ed4ee229fc2652542484(new FileBackedStream(System.Console.OpenStandardOutput()));
 			}
 			else if (fileName.Equals(StringDecoder2.GetString(1580220991)))
 			{
-				context.__n72e6ed4ee229fc2652542484(new FileBackedStream(((System.IO.StreamWriter)System.Console.Error).BaseStream));
+				context.__n72e6ed4ee229fc2652542484(new FileBackedStream(System.Console.OpenStandardError()));
 			}
 			else if (fileName.Equals(StringDecoder2.GetString(1580221133)) || fileName.Equals(StringDecoder2.GetString(1580221149)))
 			{
@@ -57,13 +57,8 @@ internal sealed class StreamCommand : ComponentRegistry6
 			}
 			else
 			{
-				bool isUpdate = mode.Length > 1 && mode[1] == '+';
 				bool isWrite = mode.Length > 0 && mode[0] == 'w';
 				bool isAppend = mode.Length > 0 && mode[0] == 'a';
-				if (isUpdate)
-				{
-					return true;
-				}
 				if (isWrite || isAppend)
 				{
 					context.__n72e6ed4ee229fc2652542484(new FileBackedStream(fileName, isAppend, context.__n9acda367ca49c49253bc01d2()));

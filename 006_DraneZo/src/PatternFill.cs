@@ -106,7 +106,7 @@ internal sealed class PatternFill : IResources
 	static PatternFill()
 	{
 		shadingMap = new Dictionary<Opcode, WshdValues>();
-		shadingMap.Add((Opcode)0, WshdValues.Nil);
+		shadingMap.Add((Opcode)0, WshdValues.Clear);
 		shadingMap.Add((Opcode)1, WshdValues.Solid);
 		shadingMap.Add((Opcode)2, WshdValues.Pct5);
 		shadingMap.Add((Opcode)3, WshdValues.Pct10);

@@ -133,11 +133,11 @@ internal static partial class ShapeComparer
         ImageFormat2 format = PdfUtility.ParseImageFormat(name);
         ImageFormat2 format2 = PdfUtility.ParseImageFormat(name2);
         // Without differences arrays on either side, only the base encoding names are compared; if
-        // either side has differences, the names are ignored and codes 0 to 254 are compared glyph
+        // either side has differences, the names are ignored and codes 0 to 255 are compared glyph
         // by glyph.
         if (differences == null && differences2 == null)
             return format == format2;
-        for (int i = 0; i < 255; i++)
+        for (int i = 0; i < 256; i++)
             if (!CompareGlyphs(a.GetTextLayout().GetSpan(i), b.GetTextLayout().GetSpan(i)))
                 return false;
         return true;

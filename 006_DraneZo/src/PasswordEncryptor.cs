@@ -32,16 +32,22 @@ internal class PasswordEncryptor : iwy
 
 	protected override void ComputeKeys(string userString, string ownerString, INamedValueMap dictionary)
 	{
-		// Passwords are cut to their first 127 characters before hashing.
+		// Passwords are cut to their first 127 characters before hashing. The encoded user
+		// password is then cut to 127 bytes, as the reader does.
 		if (userString.Length > 127)
 		{
 			userString = userString.Substring(0, 127);
 		}
+		byte[] userBytes = PdfUtility.ToByteArray(userString, true);
+		if (userBytes.Length > 127)
+		{
+			System.Array.Resize(ref userBytes, 127);
+		}
 
 		// The user hash must be computed before the user key, because ComputeUserKey reads its
 		// salt bytes 40..47 from ctof.
-		ctof = ComputeUserHash(PdfUtility.ToByteArray(userString, true));
-		ctoe = ComputeUserKey(PdfUtility.ToByteArray(userString));
+		ctof = ComputeUserHash(userBytes);
+		ctoe = ComputeUserKey(userBytes);
 
 		dictionary.SetChild(StringDecoder2.GetString(1581106465), PdfObjectFactory.CreateStringObjectFromText(PdfUtility.BytesToLatin1String(ctoe), ctny.Permissions()));
 

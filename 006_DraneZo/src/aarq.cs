@@ -978,15 +978,20 @@ internal class HandshakeBuilder : HandshakeBase
     /// </summary>
     protected override void __n65b878de6496f76deedaa636(string userPassword, string ownerPassword, INamedNodeCollection parameters)
     {
-        // Passwords are cut to 127 UTF-16 chars before apbu encodes them, so the limit is on
-        // chars, not on encoded bytes.
+        // Passwords are cut to 127 UTF-16 chars before apbu encodes them. The encoded user
+        // password is then cut to 127 bytes as well.
         if (userPassword.Length > 127)
         {
             userPassword = userPassword.Substring(0, 127);
         }
+        byte[] userBytes = MathHelper.apbu(userPassword, true);
+        if (userBytes.Length > 127)
+        {
+            System.Array.Resize(ref userBytes, 127);
+        }
         // ComputeUserKey reads dwzg bytes 40 to 47, so this line must stay before the next one.
-        this.dwzg = this.ComputeUserHash(MathHelper.apbu(userPassword, true));
-        this.dwzf = this.ComputeUserKey(MathHelper.apbu(userPassword));
+        this.dwzg = this.ComputeUserHash(userBytes);
+        this.dwzf = this.ComputeUserKey(userBytes);
         parameters.Add(StringTable5.Lookup(-844351077), (PdfObject)PdfObjectFactory.fpxv(MathHelper.apbv(this.dwzf), this.dwyz.akmo()));
         if (ownerPassword.Length > 127)
         {

@@ -16,10 +16,15 @@ internal sealed class CredentialEncryptor : PasswordEncryptor
     protected override void ComputeKeys(string userPassword, string ownerPassword, INamedValueMap dictionary)
     {
         // Passwords are cut to 127 characters before encoding; a 200-character password keeps only
-        // its first 127.
+        // its first 127. The encoded user password is then cut to 127 bytes, as the reader does.
         if (userPassword.Length > 127)
         {
             userPassword = userPassword.Substring(0, 127);
+        }
+        byte[] userBytes = PdfUtility.ToByteArray(userPassword, true);
+        if (userBytes.Length > 127)
+        {
+            Array.Resize(ref userBytes, 127);
         }
 
         // A fresh random 8-byte key salt is drawn for each password, so encrypting twice with the
@@ -27,8 +32,8 @@ internal sealed class CredentialEncryptor : PasswordEncryptor
         RNGCryptoServiceProvider random = new RNGCryptoServiceProvider();
         byte[] userKeySalt = new byte[8];
         random.GetBytes(userKeySalt);
-        this.userHash = this.ComputeUserHash(PdfUtility.ToByteArray(userPassword, true), userKeySalt);
-        this.userEncryptionKey = this.ComputeUserEncryptionKey(PdfUtility.ToByteArray(userPassword, true), userKeySalt);
+        this.userHash = this.ComputeUserHash(userBytes, userKeySalt);
+        this.userEncryptionKey = this.ComputeUserEncryptionKey(userBytes, userKeySalt);
         dictionary.SetChild(StringDecoder2.GetString(1581106465), PdfObjectFactory.CreateStringObjectFromText(PdfUtility.BytesToLatin1String(this.userEncryptionKey), Encoding2.GetDefault()));
 
         if (ownerPassword.Length > 127)

@@ -709,17 +709,21 @@ internal sealed class StandardEncryptionHandler : wns {
     }
     protected override void __na2a7e4e503acaf352b457681(string userPassword, string ownerPassword, IDictionaryNode dictionary) {
         // Passwords are cut to 127 characters, and the hash methods cut the encoded bytes to 127
-        // again.
+        // again. The encoded user password is cut here too, because EncryptUserKey does not.
         if (userPassword.Length > 127) {
             userPassword = userPassword.Substring(0, 127);
+        }
+        byte[] userBytes = ByteMatcher.bmih(userPassword, true);
+        if (userBytes.Length > 127) {
+            System.Array.Resize<byte>(ref userBytes, 127);
         }
         System.Security.Cryptography.RNGCryptoServiceProvider random = new System.Security.Cryptography.RNGCryptoServiceProvider();
         byte[] userKeySalt = new byte[8];
         random.GetBytes(userKeySalt);
         // Fresh random salts are drawn on every call, so identical passwords yield different
         // stored entries each time.
-        epji = ComputeUserHash(ByteMatcher.bmih(userPassword, true), userKeySalt);
-        epjh = EncryptUserKey(ByteMatcher.bmih(userPassword, true), userKeySalt);
+        epji = ComputeUserHash(userBytes, userKeySalt);
+        epjh = EncryptUserKey(userBytes, userKeySalt);
         dictionary.AddByName(StringDecoder.cnxq(-1297117105), (IPdfObject)PdfObjectFactory.eirs(ByteMatcher.bmii(epjh), epjb.bxyo()));
         if (ownerPassword.Length > 127) {
             ownerPassword = ownerPassword.Substring(0, 127);

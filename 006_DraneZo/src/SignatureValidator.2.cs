@@ -374,7 +374,9 @@ internal sealed partial class SignatureValidator
 							{
 								if (OidResolver.GetName(signedAttributes[i][0].GetOid()) == ResourceStrings.GetString(-347154435) && this.BytesEqual(signedAttributes[i][1][0].GetValue(), digest))
 								{
-									return true;
+									byte[] encodedAttributes = signedAttributes.GetEncoded();
+									encodedAttributes[0] = 49;
+									return verifier.Verify(hashAlgorithm.ComputeHash(encodedAttributes), signerInfo.GetSignature());
 								}
 							}
 						}

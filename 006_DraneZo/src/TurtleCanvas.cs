@@ -30,6 +30,10 @@ internal partial class TurtleCanvas : ChartSeriesBase<StyledElement3, Node5>
         }
         // Odd-length input is trimmed or padded to whole x,y pairs before indexing i+1.
         values = EvenLength(values);
+        if (values.Length == 0)
+        {
+            return;
+        }
         float[] points;
         // First segment after a clear-and-change starts at the given points themselves; otherwise
         // the current pen position is prepended so the polyline continues from it.
@@ -113,9 +117,8 @@ internal partial class TurtleCanvas : ChartSeriesBase<StyledElement3, Node5>
             ApplyLabelFormat(run);
             for (int i = 0; i < values.Length; i += 2)
             {
-                // Symbols are placed at the raw input pairs, not at the accumulated relative
-                // positions.
-                TextBlockBuilder2 builder = Layout.CreateBlocks(symbolText, values[i], values[i + 1], run)[0];
+                // Symbols are placed at the resulting points, so relative offsets are accumulated.
+                TextBlockBuilder2 builder = Layout.CreateBlocks(symbolText, points[points.Length - values.Length + i], points[points.Length - values.Length + i + 1], run)[0];
                 Source.AddChild(builder.Build(this));
             }
         }

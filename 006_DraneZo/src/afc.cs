@@ -380,7 +380,10 @@ internal sealed class ByteStreamTranscoder
         do
         {
             i = byteSource.HiOYZU3iybkhul76ybqsyUIj5M1t();
-            ms_1.WriteByte((byte)i);
+            if (i != a)
+            {
+                ms_1.WriteByte((byte)i);
+            }
         }
         while (i != a);
     }

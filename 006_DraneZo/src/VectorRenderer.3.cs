@@ -1547,12 +1547,12 @@ internal sealed class VectorRenderer : RenderVisitor
     private static bool ClampRadius(float lengthSquared, float epsilon, ref float radius)
     {
         // A radius counts as usable only if r² is greater than lengthSquared·epsilon. Only then is
-        // a negative radius set to 0; otherwise the caller draws a straight line.
+        // a negative radius made positive; otherwise the caller draws a straight line.
         bool result = radius * radius > lengthSquared * epsilon;
         if (result)
         {
             if (radius < 0f)
-                radius = 0f;
+                radius = -radius;
         }
         return result;
     }

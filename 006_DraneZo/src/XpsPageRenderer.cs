@@ -1380,8 +1380,7 @@ internal sealed class XpsPageRenderer : StepPipeline
 		if (lengthSquared < 1e-12f)
 			return null;
 		// A radius counts as usable only if its square exceeds the half-chord length squared times
-		// 1e-12. A negative radius that passes is clamped to zero, and the zero check below then
-		// turns it into a straight line.
+		// 1e-12. A negative radius that passes is made positive.
 		if (!CheckRadius(lengthSquared, 1e-12f, ref radiusX) || !CheckRadius(lengthSquared, 1e-12f, ref radiusY))
 		{
 			segmentCount = 0;
@@ -1480,7 +1479,7 @@ internal sealed class XpsPageRenderer : StepPipeline
 	{
 		bool valid = radius * radius > lengthSquared * epsilon;
 		if (valid && radius < 0f)
-			radius = 0f;
+			radius = -radius;
 		return valid;
 	}
 

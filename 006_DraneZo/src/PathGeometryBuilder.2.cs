@@ -522,7 +522,7 @@ internal sealed class PathGeometryBuilder : IVisitor, IDisposable
         {
             if (result < 0)
             {
-                result = 0;
+                result = -result;
             }
         }
         return lessScalar;

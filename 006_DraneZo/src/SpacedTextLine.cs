@@ -371,8 +371,8 @@ internal sealed partial class SpacedTextLine : TextSegment3
                 origTjY -= stroke.GetLineHeight() * 1.1;
                 stroke.PositionText(
                     (float) origTjX, (float) origTjY, CoordinateOrigin.Descender);
-                // The next wrapped line starts after this line's width.
-                requiredOffset = sourceWidth;
+                // The next wrapped line starts after the widths of the wrapped lines so far.
+                requiredOffset += sourceWidth;
             }
         }
     }
@@ -1012,7 +1012,7 @@ internal sealed partial class SpacedTextLine : TextSegment3
         {
             // The last offset index is not stepped past, so a later position can only match the
             // final offset again.
-            if (breakPositions.Length != 0 && breakPositions[breakIndex] == position)
+            while (breakPositions.Length != 0 && breakPositions[breakIndex] == position)
             {
                 if (text.Length > 0)
                 {
@@ -1033,6 +1033,10 @@ internal sealed partial class SpacedTextLine : TextSegment3
                 if (breakIndex < breakPositions.Length - 1)
                 {
                     breakIndex++;
+                }
+                else
+                {
+                    break;
                 }
             }
 

@@ -258,7 +258,7 @@ internal sealed partial class WordSpacingOperator : LineItem
             num5 = positionToChange + diffLength;
             num6 -= weave.GetLineHeight() * 1.1;
             weave.MoveTo((float)num5, (float)num6, PositionMode.UpdateOperators);
-            diffLength = num7;
+            diffLength += num7;
         }
     }
 
@@ -807,7 +807,7 @@ internal sealed partial class WordSpacingOperator : LineItem
         int last = Math.Min(end, this.GetEditor().GetComposedText().Length - 1);
         for (int j = start; j <= last; j++)
         {
-            if (this._originalTabPositions.Length != 0 && this._originalTabPositions[tabIndex] == j)
+            while (this._originalTabPositions.Length != 0 && this._originalTabPositions[tabIndex] == j)
             {
                 if (stringBuilder.Length > 0)
                 {
@@ -826,6 +826,10 @@ internal sealed partial class WordSpacingOperator : LineItem
                 if (tabIndex < this._originalTabPositions.Length - 1)
                 {
                     tabIndex++;
+                }
+                else
+                {
+                    break;
                 }
             }
             // Inserted spaces are left out of the written strings; their gap number already gives

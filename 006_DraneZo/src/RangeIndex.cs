@@ -233,6 +233,8 @@ internal sealed partial class SpatialPartitioner
     /// </summary>
     public void BuildTree(System.Collections.Generic.List<SpatialPartitioner.Item> strips) {
         System.Collections.Generic.List<SpatialPartitioner.Item> list1 = new System.Collections.Generic.List<SpatialPartitioner.Item>((System.Collections.Generic.IEnumerable<SpatialPartitioner.Item>)strips);
+        foreach (SpatialPartitioner.Item item in list1)
+            item.SetMarked(false);
         root = new SpatialPartitioner.SpatialNode();
         FillNode(root, new SpatialPartitioner.ItemCursor(list1, (System.Collections.Generic.IComparer<SpatialPartitioner.Item>)new SpatialPartitioner.LeftComparer()), new SpatialPartitioner.ItemCursor(new System.Collections.Generic.List<SpatialPartitioner.Item>((System.Collections.Generic.IEnumerable<SpatialPartitioner.Item>)list1), (System.Collections.Generic.IComparer<SpatialPartitioner.Item>)new SpatialPartitioner.TopComparer()));
         while (root.GetFirstChild() != null || root.GetSecondChild() != null)
@@ -255,11 +257,11 @@ internal sealed partial class SpatialPartitioner
     /// a node or an item list is searched further; any other value is a user object and gets added.
     /// </summary>
     private void CollectFromItems(System.Drawing.RectangleF region, System.Collections.Generic.List<object> neighbors, System.Collections.Generic.List<SpatialPartitioner.Item> strips, System.Drawing.RectangleF levelRect) {
-        if (System.Drawing.RectangleF.Intersect(levelRect, region).IsEmpty)
+        if (!levelRect.IntersectsWith(region))
             return;
         foreach (SpatialPartitioner.Item item in strips)
         {
-            if (System.Drawing.RectangleF.Intersect(item.GetBounds(), region).IsEmpty)
+            if (!item.GetBounds().IntersectsWith(region))
                 continue;
 
             SpatialPartitioner.SpatialNode childNode = item.GetData() as SpatialPartitioner.SpatialNode;
@@ -289,13 +291,13 @@ internal sealed partial class SpatialPartitioner
     }
 
     private static void CollectLevelItems(SpatialPartitioner.SpatialNode nonSameLevelNode, System.Collections.Generic.List<SpatialPartitioner.Item> sameLevelStrips) {
-        if (!nonSameLevelNode.GetTopLeftBounds().IsEmpty)
+        if (nonSameLevelNode.GetTopLeftItems().Count > 0)
             sameLevelStrips.Add(new SpatialPartitioner.Item(nonSameLevelNode.GetTopLeftBounds(), nonSameLevelNode.GetTopLeftItems()));
-        if (!nonSameLevelNode.GetTopRightBounds().IsEmpty)
+        if (nonSameLevelNode.GetTopRightItems().Count > 0)
             sameLevelStrips.Add(new SpatialPartitioner.Item(nonSameLevelNode.GetTopRightBounds(), nonSameLevelNode.GetTopRightItems()));
-        if (!nonSameLevelNode.GetBottomLeftBounds().IsEmpty)
+        if (nonSameLevelNode.GetBottomLeftItems().Count > 0)
             sameLevelStrips.Add(new SpatialPartitioner.Item(nonSameLevelNode.GetBottomLeftBounds(), nonSameLevelNode.GetBottomLeftItems()));
-        if (!nonSameLevelNode.GetBottomRightBounds().IsEmpty)
+        if (nonSameLevelNode.GetBottomRightItems().Count > 0)
             sameLevelStrips.Add(new SpatialPartitioner.Item(nonSameLevelNode.GetBottomRightBounds(), nonSameLevelNode.GetBottomRightItems()));
         if (nonSameLevelNode.GetFirstChild() != null)
             CollectLevelItems(nonSameLevelNode.GetFirstChild(), sameLevelStrips);

@@ -189,7 +189,9 @@ internal sealed partial class LayoutEngine
 		{
 			// A snapshot of the open groups, so later pushes and pops during the walk leave this
 			// entry's ancestry unchanged.
-			Stack<GroupNode[]> stack = new Stack<GroupNode[]>(groups.ToArray());
+			GroupNode[][] frames = groups.ToArray();
+			Array.Reverse(frames);
+			Stack<GroupNode[]> stack = new Stack<GroupNode[]>(frames);
 			TransformData transform = ((path.GetTransform() != null) ? path.GetTransform().Clone() : new TransformData());
 			int num = counter + 1;
 			counter = num;

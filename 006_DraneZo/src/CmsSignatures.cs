@@ -60,9 +60,12 @@ internal sealed class CmsSignatures
         if (this.signatureAlgorithm.dgbv() == StringTable.bjbg(391914289))
         {
           Sequence pair = new Sequence(this[StringTable.bjbg(391913582)].dwia());
-          byte[] destinationArray1 = new byte[pair[0].dwia().Length + pair[1].dwia().Length];
-          Array.Copy((Array) pair[0].dwia(), 0, (Array) destinationArray1, 0, pair[0].dwia().Length);
-          Array.Copy((Array) pair[1].dwia(), 0, (Array) destinationArray1, pair[0].dwia().Length, pair[1].dwia().Length);
+          byte[] r = CmsSignatures.SignerInfo.StripLeadingZeros(pair[0].dwia());
+          byte[] s = CmsSignatures.SignerInfo.StripLeadingZeros(pair[1].dwia());
+          int size = Math.Max(r.Length, s.Length);
+          byte[] destinationArray1 = new byte[2 * size];
+          Array.Copy((Array) r, 0, (Array) destinationArray1, size - r.Length, r.Length);
+          Array.Copy((Array) s, 0, (Array) destinationArray1, 2 * size - s.Length, s.Length);
           this.signature = destinationArray1;
         }
         else
@@ -105,6 +108,16 @@ internal sealed class CmsSignatures
         this.dwjh(new Sequence(ConstraintKind.OctetString, signatureValue));
       else
         this.dwjh(new Sequence(ConstraintKind.OctetString, signatureValue));
+    }
+
+    private static byte[] StripLeadingZeros(byte[] value)
+    {
+      int start = 0;
+      while (start < value.Length - 1 && value[start] == (byte) 0)
+        ++start;
+      byte[] result = new byte[value.Length - start];
+      Array.Copy((Array) value, start, (Array) result, 0, result.Length);
+      return result;
     }
 
     public int GetVersion() => this.version;
@@ -314,6 +327,7 @@ internal sealed class CmsSignatures
           rgbHash = hashAlgorithm.ComputeHash(this.contentInfo.dgbx()[0].dwia());
           if (this.GetReason() == StringTable.bjbg(391906064))
           {
+            digestMismatch = !this.BytesEqual(this.contentInfo.dgbx()[0].dwia(), hashAlgorithm.ComputeHash(data));
             if (this.signerInfos != null && this.signerInfos[0] != null && this.signerInfos[0].GetSignedAttributes() != null)
             {
               Sequence attributes = this.signerInfos[0].GetSignedAttributes();
@@ -323,7 +337,7 @@ internal sealed class CmsSignatures
                 {
                   byte[] encodedAttributes = attributes.dwie();
                   encodedAttributes[0] = (byte) 49;
-                  return verifier.Verify(hashAlgorithm.ComputeHash(encodedAttributes), signerInfo.GetSignature());
+                  return !digestMismatch && verifier.Verify(hashAlgorithm.ComputeHash(encodedAttributes), signerInfo.GetSignature());
                 }
               }
             }

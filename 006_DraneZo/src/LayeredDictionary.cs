@@ -92,9 +92,7 @@ internal sealed class LayeredDictionary : Dictionary<string, object>
         while (keys.MoveNext())
         {
             string key = keys.Current;
-            // This throws if any stored value is null. Only values placed directly through the
-            // indexer can be null, because the Set methods store "null" as text.
-            Console.WriteLine(key + " = " + this[key].ToString());
+            Console.WriteLine(key + " = " + this[key]?.ToString());
         }
     }
 

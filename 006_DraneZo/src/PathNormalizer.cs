@@ -16,7 +16,7 @@ internal static class PathNormalizer
         // it throws.
         path = Uri.UnescapeDataString(path);
         string fullPath = Path.GetFullPath(new Uri(path).LocalPath).TrimEnd(new char[] {Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar});
-        if (!fullPath.Equals(path) && string.IsNullOrEmpty(path) && path.IndexOfAny(Path.GetInvalidFileNameChars()) > -1)
+        if (!fullPath.Equals(path) && Array.IndexOf(path.Split(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar), "..") > -1)
         {
             throw new FileNotFoundException(StringDecoder2.GetString(1580323211));
         }

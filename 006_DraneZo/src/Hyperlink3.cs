@@ -68,8 +68,8 @@ internal sealed class Hyperlink3 : FormattedTextRun {
                 }
                 result.SetText2(builder.ToString());
             }
-            // Replace removes every match in the text, not only the first one.
-            text = Pattern.Replace(text, string.Empty);
+            // Only the parsed match is removed from the text.
+            text = text.Remove(match.Index, match.Length);
             result.SetText(result.GetText3().Replace(StringTable5.Lookup(-844736133), result.GetNumber().ToString()));
             return result;
         }

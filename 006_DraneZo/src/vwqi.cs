@@ -154,7 +154,7 @@ internal sealed class VersionSpec : TextFormat
         return result;
     }
     /// <summary>
-    /// On a match, text is rewritten with every pattern match removed, which is why it is passed by
+    /// On a match, the parsed match is removed from text, which is why it is passed by
     /// ref. Returns null when there is no match or the revision number does not parse, leaving text
     /// unchanged.
     /// </summary>
@@ -195,7 +195,7 @@ internal sealed class VersionSpec : TextFormat
                         comment.Append('.');
                     st.SetLabel(comment.ToString());
                 }
-                text = pattern.Replace(text, string.Empty);
+                text = text.Remove(match.Index, match.Length);
                 // The name is the label with a placeholder replaced by the revision number.
                 st.SetName(st.Label().Replace(StringDecoder2.GetString(1580726296), st.Revision().ToString()));
                 return st;

@@ -75,9 +75,7 @@ internal sealed class CertificateKey
             Sha1Hasher8 hasher = new Sha1Hasher8();
             byte[] validityHash = hasher.ComputeHash(validity.glez());
 
-            // The public key is wrapped with an algorithm identifier whose parameter is a one-byte
-            // Null element before hashing, so the hash depends on that exact wrapper encoding.
-            NamedValuePair publicKeyInfo = new NamedValuePair(new TaggedOperand(StringDecoder2.GetString(1581120186), new AsnElement(Asn1Tag.Null, new byte[1])), new EmbeddedBlob2(certificate.GetPublicKey()));
+            NamedValuePair publicKeyInfo = new NamedValuePair(new TaggedOperand(StringDecoder2.GetString(1581120186), new AsnElement(Asn1Tag.Null, new byte[0])), new EmbeddedBlob2(certificate.GetPublicKey()));
             byte[] publicKeyHash = hasher.ComputeHash(publicKeyInfo.GetValue().GetEncodedBytes());
 
             return new ShapeParts(algorithm, new AsnElement(Asn1Tag.OctetString, validityHash), new AsnElement(Asn1Tag.OctetString, publicKeyHash), serialNumber);

@@ -85,7 +85,7 @@ internal sealed class PackedHeader : RecordBase
 		short packed = BinaryHelper.dyug(reader);
 		// Keeps bits 4 to 7 of the packed value. For example, 0x00A7 gives 0xA0.
 		SetFlags((byte)(packed & 0xF0));
-		SetFlagged(((packed << 3) & 1) == 8);
+		SetFlagged((packed & 8) == 8);
 	}
 
 	protected override void WritePayload(BinaryWriter writer)
@@ -93,6 +93,6 @@ internal sealed class PackedHeader : RecordBase
 		BinaryHelper.dyuj(writer, GetOriginX());
 		BinaryHelper.dyuj(writer, GetOriginY());
 		BinaryHelper.dyuj(writer, GetExtent());
-		BinaryHelper.dyuj(writer, (byte)(GetFlags() | (GetFlagged() ? 0 : 0)));
+		BinaryHelper.dyuj(writer, (byte)(GetFlags() | (GetFlagged() ? 8 : 0)));
 	}
 }

@@ -5,7 +5,7 @@ using System.Linq;
 /// <summary>
 /// Trimmed functional operations over sequences for internal use.
 /// </summary>
-internal static class SequenceHelpers
+internal static partial class SequenceHelpers
 {
 	/// <summary>
 	/// Returns a fresh zero-length array on every call, so callers never share an instance.

@@ -397,7 +397,7 @@ internal class TextRun5 : FontSubsetter4
                         ExecuteOpcode(content, gs, descendant, charCode & 127, null);
                         break;
                     case 5:
-                        if (((descendant == null) || (content2.GetBool(StringDecoder2.GetString(1580233687)) == false)))
+                        if ((content2.GetBool(StringDecoder2.GetString(1580233687)) == false))
                         {
                             // In mode 5, the first byte is stored doubled as the base. The second
                             // byte's bit 7 is added to the base to give the descendant index. For

@@ -257,9 +257,14 @@ internal sealed class ScriptEmitter : StringHolder
         if (((int)ValueConverter2.GetNumber(variable, StringTable5.Lookup(-843735710), 1533054011, true)) != 0) {
             Checks local = (Checks)locals[(int)ValueConverter2.GetNumber(variable, StringTable5.Lookup(-843735710), 1533054011, true) - 1];
             if (!(local.IsPredefined)) {
-                // The index uses the position in the list, not the running LocalCount. With
-                // LocalBase 164 and position 3, this gives 166.
-                localIndex = LocalBase + (int)ValueConverter2.GetNumber(variable, StringTable5.Lookup(-843735710), 1533054011, true) - 1;
+                // The index counts the non-predefined locals before this one, as AppendLocal
+                // numbers them. With LocalBase 164 and two of them before it, this gives 166.
+                localIndex = LocalBase;
+                for (int i = 0; i < (int)ValueConverter2.GetNumber(variable, StringTable5.Lookup(-843735710), 1533054011, true) - 1; i++) {
+                    if (!(((Checks)locals[i]).IsPredefined)) {
+                        localIndex++;
+                    }
+                }
                 suffix = StringTable5.Lookup(-843931842);
             } else if ((local.IsDefault)) {
                 localIndex = 2;

@@ -964,8 +964,8 @@ internal sealed class EncryptingStream2 : StreamBase, IEncryptor
 	/// </summary>
 	public static int[] EncryptArray(int[] plainBytes, int key, int numberOfPrivateCharacters)
 	{
-		// The buffer holds the input length plus four slots, and ToArray returns the whole buffer.
-		var helper = new BufferStream(plainBytes.Length + 4);
+		// The buffer holds the input length plus the leading count, and ToArray returns the whole buffer.
+		var helper = new BufferStream(plainBytes.Length + System.Math.Max(numberOfPrivateCharacters, 0));
 
 		var encryption = new EncryptingStream2(helper, key, numberOfPrivateCharacters);
 

@@ -58,13 +58,12 @@ internal sealed class CipherStream : BufferedStreamBase, IIntStream
 	}
 
 	/// <summary>
-	/// The buffer holds the input length plus 4, so the lead count must be at most 4. The whole
-	/// buffer is returned, and unused slots stay 0. Empty input writes nothing, not even the lead
-	/// values.
+	/// The buffer holds the input length plus the lead count, and the whole buffer is returned.
+	/// Empty input writes nothing, not even the lead values.
 	/// </summary>
 	public static int[] Transform(int[] a, int b, int c)
 	{
-		CipherStream.IntArrayStream d = new CipherStream.IntArrayStream(a.Length + 4);
+		CipherStream.IntArrayStream d = new CipherStream.IntArrayStream(a.Length + System.Math.Max(c, 0));
 		CipherStream e = new CipherStream((System.IO.Stream) d, b, c);
 		
 		for (int i = 0 ; i < a.Length; i++)

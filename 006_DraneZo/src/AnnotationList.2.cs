@@ -255,10 +255,9 @@ internal sealed class AnnotationList : IEnumerator, IEnumerable, ICursor
 
 	void ICursor.Reset()
 	{
-		// The sort mode goes back to its default. Items are re-sorted only if the list is not
-		// already marked sorted.
-		sortMode = default(SortMode);
-		EnsureSorted();
+		// The sort mode goes back to its default, and items are re-sorted if they were sorted in
+		// another mode.
+		SortBy(default(SortMode), reverse);
 		// GetEnumerator resets this list's own enumerator, so the cursor walks the list's shared
 		// state.
 		cursor = new ListCursor(GetEnumerator());

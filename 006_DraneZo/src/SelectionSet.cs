@@ -177,12 +177,10 @@ internal sealed partial class SelectionSet : System.Collections.IEnumerator, Sys
         enumerator.Reset();
     }
     /// <summary>
-    /// Sets the sort key to None before sorting. A list already marked sorted keeps its order, but
-    /// the next re-sort will use None.
+    /// Sets the sort key to None before sorting. A list sorted by another key is sorted again.
     /// </summary>
     void ICursor.Reset() {
-        sortKey = SortKey.None;
-        EnsureSorted();
+        SortBy(SortKey.None, sortDescending);
         cursor = new ListCursor(GetEnumerator());
     }
     /// <summary>

@@ -259,7 +259,7 @@ internal sealed class RangeTracker
     /// </summary>
     public int TryAdvance(int step)
     {
-        if (step >= MinKey() - KeyAtCursor() && step <= MaxKey() - KeyAtCursor() && KeyAt(cursor + step) == KeyAtCursor() + step)
+        if (step >= MinKey() - KeyAtCursor() && step <= MaxKey() - KeyAtCursor() && cursor + step >= 0 && cursor + step < entries.Count && KeyAt(cursor + step) == KeyAtCursor() + step)
         {
             cursor += step;
             return step;

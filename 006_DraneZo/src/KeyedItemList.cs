@@ -27,11 +27,11 @@ internal sealed class KeyedItemList : IStringList, IEnumerable<string>, IEnumera
             return string.Empty;
         }
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
-        builder.Append(qualifiers[0].Name());
+        builder.Append(qualifiers[0] != null ? qualifiers[0].Name() : names[0]);
         for (int i = 1; i < GetLength(); i++)
         {
             builder.Append(StringDecoder2.DecodeString(1580704150));
-            builder.Append(qualifiers[i].Name());
+            builder.Append(qualifiers[i] != null ? qualifiers[i].Name() : names[i]);
         }
         return builder.ToString();
     }
@@ -87,6 +87,7 @@ internal sealed class KeyedItemList : IStringList, IEnumerable<string>, IEnumera
         if (names.IndexOf(name) == -1)
         {
             names.Add(name);
+            qualifiers.Add(null);
         }
     }
 
@@ -97,18 +98,18 @@ internal sealed class KeyedItemList : IStringList, IEnumerable<string>, IEnumera
     }
 
     /// <summary>
-    /// An empty list counts as a match. Otherwise at least one qualifier must match, and checking
-    /// stops at the first hit.
+    /// A list without qualifiers counts as a match; names added alone have none. Otherwise at least
+    /// one qualifier must match, and checking stops at the first hit.
     /// </summary>
     public bool AnyMatches(ValueContext context)
     {
-        if (qualifiers.Count == 0)
+        if (qualifiers.TrueForAll(entry => entry == null))
         {
             return true;
         }
         foreach (IStringProvider item in qualifiers)
         {
-            if (item.Evaluate(context))
+            if (item != null && item.Evaluate(context))
             {
                 return true;
             }

@@ -38,8 +38,8 @@ internal sealed class BoundedStreamReader
         {
             return -1;
         }
-        // The byte cast turns a stream end (-1) into 255, so only the limit check reports -1.
-        return (byte)this.GetBaseReader().BaseStream.ReadByte();
+        // A stream end is returned as -1, like the limit.
+        return this.GetBaseReader().BaseStream.ReadByte();
     }
     public int Read(byte[] buffer, int offset, int count)
     {

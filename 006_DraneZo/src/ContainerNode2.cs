@@ -11,10 +11,10 @@ internal abstract class ContainerNode2 : ConfigNode
     #region Fields
 
     /// <summary>
-    /// Static and shared by all instances, so an XML node bound once is skipped by every later
-    /// bind; it never shrinks.
+    /// Belongs to each instance, so an XML node bound once is skipped only by later binds of this
+    /// instance.
     /// </summary>
-    private static System.Collections.Concurrent.ConcurrentDictionary<XmlNode, int> boundNodes = new System.Collections.Concurrent.ConcurrentDictionary<XmlNode, int>();
+    private System.Collections.Concurrent.ConcurrentDictionary<XmlNode, int> boundNodes = new System.Collections.Concurrent.ConcurrentDictionary<XmlNode, int>();
     private OptionItemBase[] options;
 
     #endregion

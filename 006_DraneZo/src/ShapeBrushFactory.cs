@@ -166,8 +166,8 @@ internal sealed class ShapeBrushFactory : ColorSpaceBase2
                 {
                     float left = scale * (startX + endRadius / 2f - startRadius);
                     float top = scale * (startY + endRadius / 2f - startRadius);
-                    float width = 2f * startRadius; // width of bounding box of circle
-                    float height = 2f * startRadius; // height of bounding box of circle
+                    float width = 2f * scale * startRadius; // width of bounding box of circle
+                    float height = 2f * scale * startRadius; // height of bounding box of circle
                     RectangleF_d startCircle = new RectangleF_d(left, top, width, height);
                     startPath = new GraphicsPath_d();
                     startPath.AddEllipse(startCircle);
@@ -236,5 +236,7 @@ internal sealed class ShapeBrushFactory : ColorSpaceBase2
         {
             g.FillPath(brush, path);
         }
+
+        path.Dispose();
     }
 }

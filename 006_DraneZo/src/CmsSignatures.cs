@@ -60,8 +60,8 @@ internal sealed class CmsSignatures
         if (this.signatureAlgorithm.dgbv() == StringTable.bjbg(391914289))
         {
           Sequence pair = new Sequence(this[StringTable.bjbg(391913582)].dwia());
-          byte[] r = CmsSignatures.SignerInfo.StripLeadingZeros(pair[0].dwia());
-          byte[] s = CmsSignatures.SignerInfo.StripLeadingZeros(pair[1].dwia());
+          byte[] r = ByteArrays.TrimLeadingZeros(pair[0].dwia());
+          byte[] s = ByteArrays.TrimLeadingZeros(pair[1].dwia());
           int size = Math.Max(r.Length, s.Length);
           byte[] destinationArray1 = new byte[2 * size];
           Array.Copy((Array) r, 0, (Array) destinationArray1, size - r.Length, r.Length);
@@ -108,16 +108,6 @@ internal sealed class CmsSignatures
         this.dwjh(new Sequence(ConstraintKind.OctetString, signatureValue));
       else
         this.dwjh(new Sequence(ConstraintKind.OctetString, signatureValue));
-    }
-
-    private static byte[] StripLeadingZeros(byte[] value)
-    {
-      int start = 0;
-      while (start < value.Length - 1 && value[start] == (byte) 0)
-        ++start;
-      byte[] result = new byte[value.Length - start];
-      Array.Copy((Array) value, start, (Array) result, 0, result.Length);
-      return result;
     }
 
     public int GetVersion() => this.version;

@@ -654,8 +654,8 @@ internal sealed partial class SignatureHandler
                 if (this.signatureAlgorithm.gghp() == ResourceLookup.etmo(487647590))
                 {
                     DerNode dsaSignature = new DerNode(this[ResourceLookup.etmo(487648886)].asxc());
-                    byte[] r = StripLeadingZeros(dsaSignature[0].asxc());
-                    byte[] s = StripLeadingZeros(dsaSignature[1].asxc());
+                    byte[] r = ByteArrays.TrimLeadingZeros(dsaSignature[0].asxc());
+                    byte[] s = ByteArrays.TrimLeadingZeros(dsaSignature[1].asxc());
                     int size = Math.Max(r.Length, s.Length);
                     byte[] destinationArray = new byte[2 * size];
                     Array.Copy(r, 0, destinationArray, size - r.Length, r.Length);
@@ -704,16 +704,6 @@ internal sealed partial class SignatureHandler
                 this.asyj(new DerNode(Asn1Tag.OctetString, signature));
             else
                 this.asyj(new DerNode(Asn1Tag.OctetString, signature));
-        }
-
-        private static byte[] StripLeadingZeros(byte[] value)
-        {
-            int start = 0;
-            while (start < value.Length - 1 && value[start] == 0)
-                ++start;
-            byte[] result = new byte[value.Length - start];
-            Array.Copy(value, start, result, 0, result.Length);
-            return result;
         }
 
         private bool IsEcdsaAlgorithm(string oid)

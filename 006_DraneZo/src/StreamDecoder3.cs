@@ -133,11 +133,11 @@ internal sealed class StreamDecoder3
     public bool DecodeBlock()
     {
         bool more = true;
-        // When the context reports it is already finished, true is returned without decoding
+        // When the context reports it is already finished, false is returned without decoding
         // anything.
         if (this.context.fcnm())
         {
-            return more;
+            return false;
         }
 
         byte[] buf = new byte[32];

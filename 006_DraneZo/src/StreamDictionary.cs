@@ -499,6 +499,10 @@ internal class StreamDictionary : ObjectBase, ICosObject, ICompositeList, IDicti
 			}
 			finally
 			{
+				if (dictionary != null)
+				{
+					dictionary.SetLoading(false);
+				}
 				a.GetReader().PopFilter();
 			}
 		}

@@ -52,8 +52,7 @@ internal sealed class StreamDictionaryBuilder : global::FontSubsetter4
             return true;
         }
 
-        // Only a name is resolved through the directory; a dictionary operand skips the lookup and
-        // reaches the error branch below.
+        // Only a name is resolved through the directory; a dictionary operand skips the lookup.
         if (baseFont == null && fontName != null)
         {
             global::ConfigTable fontDirectory = context.GetBindingTable().GetGlobalTable().GetChildTable(global::StringDecoder2.GetString(1580233263));
@@ -63,8 +62,12 @@ internal sealed class StreamDictionaryBuilder : global::FontSubsetter4
             {
                 fontDirectory = context.GetBindingTable().GetSystemTable().GetChildTable(global::StringDecoder2.GetString(1580233263));
             }
-            // If neither table yields a directory, this lookup throws instead of reporting an
-            // error.
+            // If neither table yields a directory, an error is reported.
+            if (fontDirectory == null)
+            {
+                global::ProtocolMessage.SendError(context, new global::DisplayNameSupplement());
+                return true;
+            }
             global::ProtocolMessage found = fontDirectory.Get(new global::StringLiteral(fontName));
             if (found != null)
             {
@@ -73,15 +76,21 @@ internal sealed class StreamDictionaryBuilder : global::FontSubsetter4
             else
             {
                 global::ProtocolMessage.SendError(context, new global::DisplayNameSupplement());
+                return true;
             }
         }
-        else
+        else if (baseFont == null)
         {
             global::ProtocolMessage.SendError(context, new global::DisplayNameSupplement());
+            return true;
         }
 
         global::StringLiteral key = context.PeekIxt();
         global::ConfigTable font = BuildCompositeFont(fonts, baseFont, key, context);
+        if (font == null)
+        {
+            return true;
+        }
         AppendEntry(context.GetBindingTable().GetLocalTable(), key, font);
         context.Push(font);
         return true;
@@ -89,7 +98,7 @@ internal sealed class StreamDictionaryBuilder : global::FontSubsetter4
 
     /// <summary>
     /// Returns null, after reporting an error, when any element resolves to no dictionary or lacks
-    /// the type entry; the caller still registers and pushes that result.
+    /// the type entry; the caller then stops without registering or pushing anything.
     /// </summary>
     private global::ConfigTable BuildCompositeFont(global::ArrayNode fonts, global::ConfigTable baseFont, global::StringLiteral name, global::ExecutionContext context)
     {
@@ -256,7 +265,7 @@ internal sealed class StreamDictionaryBuilder : global::FontSubsetter4
     }
 
     /// <summary>
-    /// Each name's code comes from its bytes in the system default encoding, reversed on
+    /// Each name's code comes from its bytes in ISO-8859-1, reversed on
     /// little-endian machines; names of 1, 2 or 4 characters are accepted and other lengths throw.
     /// </summary>
     private void BuildEncoding(global::ConfigTable fontDict, global::ArrayNode glyphNames, global::PageFlags flags)
@@ -280,14 +289,14 @@ internal sealed class StreamDictionaryBuilder : global::FontSubsetter4
             }
             names.SetElement(index, name);
 
-            byte[] bytes = global::System.Text.Encoding.Default.GetBytes(text);
+            byte[] bytes = global::System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(text);
             if (global::System.BitConverter.IsLittleEndian)
             {
                 global::System.Array.Reverse(bytes);
             }
             int code;
-            // The length checked is in characters, while the bytes come from the encoding, so a
-            // multi-byte encoding can yield more bytes than characters.
+            // The length checked is in characters, and the encoding yields one byte per
+            // character.
             if (length == 1)
             {
                 code = bytes[0];

@@ -8,6 +8,7 @@ internal sealed class StreamDocument : IDocumentSaver, IDisposable
 {
     private readonly IBinaryStream fileAccess;
     private readonly IPageContext provider;
+    private readonly bool ownsStream;
 
     /// <summary>
     /// A provider is required; null throws ArgumentNullException.
@@ -22,7 +23,8 @@ internal sealed class StreamDocument : IDocumentSaver, IDisposable
     public StreamDocument(string path, IPageContext provider) : this(provider)
     {
         fileAccess = PdfObjectFactory.OpenStream(path);
-        // The reader is told to leave the source open, so the caller still owns it.
+        ownsStream = true;
+        // The reader is told to leave the source open, so this document still owns it.
         fileAccess.GetReader().SetLeaveOpen(true);
     }
 
@@ -33,11 +35,13 @@ internal sealed class StreamDocument : IDocumentSaver, IDisposable
     }
 
     /// <summary>
-    /// Disposing only flushes the stream and does not close it.
+    /// Disposing flushes the stream and closes it only if this document opened it.
     /// </summary>
     public void Dispose()
     {
         fileAccess.Flush();
+        if (ownsStream)
+            (fileAccess as IDisposable)?.Dispose();
     }
 
     private PdfObject GetRootObject()

@@ -196,8 +196,8 @@ internal sealed class StreamFilter3 : ComponentRegistry6
                 ProtocolMessage entry = parameters.GetEntry(StringDecoder2.GetString(1580232699));
                 if (entry != null)
                 {
-                    // A non-array entry makes filters null, and the Count call throws.
-                    ArrayNode filters = entry as ArrayNode;
+                    // A non-array entry fails the cast and is reported as a type error.
+                    ArrayNode filters = (ArrayNode)entry;
                     System.IO.Stream input = streamSource.GetStream();
                     System.IO.MemoryStream buffer = new System.IO.MemoryStream();
                     byte[] decoded = null;
@@ -207,29 +207,38 @@ internal sealed class StreamFilter3 : ComponentRegistry6
                         if (name.Equals(StringDecoder2.GetString(1580223883)))
                         {
                             input = new ByteReader5(input);
+                            buffer = new System.IO.MemoryStream();
                             int value;
-                            // Each byte-level step drains its whole input into the shared buffer,
-                            // so two such steps append rather than replace.
+                            // Each byte-level step drains its whole input into a fresh buffer,
+                            // which then becomes the input of the next step.
                             while ((value = input.ReadByte()) != -1)
                             {
                                 buffer.WriteByte((byte)value);
                             }
                             buffer.Position = 0L;
+                            input = buffer;
                         }
                         else if (name.Equals(StringDecoder2.GetString(1580223894)))
                         {
                             input = new ByteStream(input);
+                            buffer = new System.IO.MemoryStream();
                             int value;
                             while ((value = input.ReadByte()) != -1)
                             {
                                 buffer.WriteByte((byte)value);
                             }
                             buffer.Position = 0L;
+                            input = buffer;
                         }
                         else if (name.Equals(StringDecoder2.GetString(1580223922)))
                         {
                             // Drops the first two bytes of the buffer before decompressing; a
-                            // buffer shorter than two bytes makes the length negative and throws.
+                            // buffer shorter than two bytes is reported as an error.
+                            if (buffer.Length < 2L)
+                            {
+                                ProtocolMessage.SendError(context, new NamedTypeInfo2());
+                                return true;
+                            }
                             byte[] data = new byte[buffer.Length - 2L];
                             System.Array.Copy(buffer.GetBuffer(), 2, data, 0, data.Length);
                             decoded = DeflateStreamAdapter.Decompress(data);

@@ -45,7 +45,7 @@ internal sealed class StreamPatternSearch
 			int toRead = BufferSize;
 			if (chunkStart + toRead > chunkEnd)
 				toRead = (int)(chunkEnd - chunkStart);
-			chunkEnd = reader.GetPosition();
+			chunkEnd = reader.GetPosition() + longestPattern;
 			int bytesRead = reader.Read(buffer, 0, toRead);
 
 			int found = -1;

@@ -12,16 +12,18 @@ internal sealed class StreamPump : ContentStreamBase
     {
         try
         {
-            BufferedStream input = new BufferedStream(ContentStream);
-            int command;
-            while ((command = input.ReadByte()) != -1)
+            using (BufferedStream input = new BufferedStream(ContentStream))
             {
-                DispatchCommand(command, input);
-                // Sleep(0) gives up the rest of the time slice after each command so other threads
-                // get to run.
-                Thread.Sleep(0);
+                int command;
+                while ((command = input.ReadByte()) != -1)
+                {
+                    DispatchCommand(command, input);
+                    // Sleep(0) gives up the rest of the time slice after each command so other threads
+                    // get to run.
+                    Thread.Sleep(0);
+                }
+                input.Close();
             }
-            input.Close();
         }
         finally
         {

@@ -8,7 +8,7 @@ internal sealed class StreamSignatureChecker
 	}
 
 	/// <summary>
-	/// The result array length equals the input length, and slot 0 is set before any copying. A
+	/// The result array length equals the input length, and slot 0, if present, is set before any copying. A
 	/// non-empty input overwrites slot 0 with the first byte.
 	/// </summary>
 	internal int[] ReadHeader(uint aesKeySizeBytes, uint initialVectorSizeBytes)

@@ -21,7 +21,7 @@ internal sealed partial class StreamSigner
         stream.Position = 0L;
         string s = string.Format("/Length {0}", (object) dataLength);
         byte[] bytes1 = System.Text.Encoding.ASCII.GetBytes("/Contents (");
-        byte[] buffer = new byte[8];
+        byte[] buffer = new byte[bytes1.Length];
         byte[] bytes2 = System.Text.Encoding.ASCII.GetBytes(s);
         int length = bytes2.Length;
         int contentsOffset = 0;
@@ -35,7 +35,7 @@ internal sealed partial class StreamSigner
                 int lineBreakLength = string.Format("\r\n").Length;
                 int position2 = index + length + lineBreakLength + 30 + 1;
                 stream.Position = position2;
-                stream.Read(buffer, 0, 8);
+                stream.Read(buffer, 0, buffer.Length);
                 if (bytes1.Length == buffer.Length && ArrayUtil.PrefixEquals(bytes1, buffer, bytes1.Length))
                 {
                     position2 += 9;
@@ -87,7 +87,7 @@ internal sealed partial class StreamSigner
       System.IO.Stream stream,
       byte[] signature,
       System.Drawing.RectangleF location) {
-        string str = System.BitConverter.ToString(signature).Replace("-", string.Empty);
+        string str = System.BitConverter.ToString(signature).Replace("-", string.Empty).PadRight(32000, '0');
         byte[] buffer = new byte[32000];
         for (int index = 0; index < buffer.Length; ++index)
             buffer[index] = (byte) str[index];

@@ -151,8 +151,16 @@ internal sealed class StreamSource4
         try
         {
             FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
-            Reader = new BufferedStreamReader(stream, false);
-            Initialize();
+            try
+            {
+                Reader = new BufferedStreamReader(stream, false);
+                Initialize();
+            }
+            catch
+            {
+                stream.Dispose();
+                throw;
+            }
         }
         catch (IOException)
         {

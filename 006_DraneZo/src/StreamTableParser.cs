@@ -21,7 +21,7 @@ internal abstract class StreamTableParser
 			if (tableInfos[i].GetCompressedLength() > tableInfos[i].GetLength())
 				throw new DataFormatException(string.Format(StringDecoder2.GetString(1580490785), tableInfos[i].GetTag()));
 
-			uint length = tableInfos[i].GetOffset() + tableInfos[i].GetCompressedLength();
+			ulong length = (ulong)tableInfos[i].GetOffset() + tableInfos[i].GetCompressedLength();
 			if (length > dsigTable.GetCodeSize())
 				throw new DataFormatException(string.Format(StringDecoder2.GetString(1580490917), tableInfos[i].GetTag()));
 

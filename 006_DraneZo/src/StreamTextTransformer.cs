@@ -26,7 +26,7 @@ internal sealed partial class StreamTextTransformer
     /// Cuts the text into fragments at CR or LF. A comment or plain text line ends at the first
     /// line break. An object fragment ends only at a line break once its buffer contains the
     /// closing marker, so it can span several lines. A trailing fragment with no line break after
-    /// it is never flushed and is dropped.
+    /// it is flushed once the text ends.
     /// </summary>
     private static List<Fragment> Split(string text)
     {
@@ -69,6 +69,10 @@ internal sealed partial class StreamTextTransformer
             }
             buffer.Append(text[i]);
         }
+        if (buffer.Length > 0)
+        {
+            Flush(fragments, buffer, ref kind);
+        }
         return fragments;
     }
 
@@ -100,6 +104,7 @@ internal sealed partial class StreamTextTransformer
             {
                 if (fragment.IsEndMarker())
                 {
+                    int sectionStart = result.Length;
                     AppendXref(objects, result);
                     // The trailer size is one more than the highest object number seen in any
                     // fragment before this marker. Example: objects 1 to 7 give a size of 8.
@@ -108,6 +113,7 @@ internal sealed partial class StreamTextTransformer
                     // xref and trailer are appended directly, not through AppendFragment, so the
                     // offset has not advanced past them and points at where the xref starts.
                     AppendStartXref(result, offset);
+                    offset = offset + Encoding.UTF8.GetByteCount(result.ToString(sectionStart, result.Length - sectionStart));
                     AppendFragment(result, fragment, ref offset);
                     objects.Clear();
                 }
@@ -160,14 +166,14 @@ internal sealed partial class StreamTextTransformer
 
     private static void AppendTrailer(List<Fragment> fragments, StringBuilder result, int size)
     {
-        // FindCatalog returns null when no fragment contains both markers, and catalog.GetPrefix()
-        // then throws.
+        // FindCatalog returns null when no fragment contains both markers, and the prefix is then
+        // left empty.
         Fragment catalog = FindCatalog(fragments);
         result.Append(StringDecoder2.GetString(1580248164));
         result.Append('\r');
         result.Append(StringDecoder2.GetString(1580250660));
         result.Append(StringDecoder2.GetString(1580945459) + size.ToString());
-        result.Append(StringDecoder2.GetString(1580945606) + catalog.GetPrefix() + StringDecoder2.GetString(1580232507));
+        result.Append(StringDecoder2.GetString(1580945606) + (catalog != null ? catalog.GetPrefix() : string.Empty) + StringDecoder2.GetString(1580232507));
         result.Append(StringDecoder2.GetString(1580945621) + string.Format(StringDecoder2.GetString(1580248081), CreateId()));
         result.Append(StringDecoder2.GetString(1580290562));
         result.Append('\r');

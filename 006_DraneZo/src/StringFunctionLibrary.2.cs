@@ -99,7 +99,15 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		{
 			array[num++] = item;
 		}
+		MatchObject savedRegex = activeRegex;
+		IPageContext2 savedEngine = activeEngine;
+		string savedInput = inputText;
+		NamedListNode savedFunction = replacerFunction;
 		activeEngine.GetExecutionContext().Invoke(replacerFunction, null, array);
+		activeRegex = savedRegex;
+		activeEngine = savedEngine;
+		inputText = savedInput;
+		replacerFunction = savedFunction;
 		// The replacer's result is read from the execution context after the call, not from
 		// Invoke.
 		return activeEngine.GetExecutionContext().GetParent().ToString();
@@ -111,7 +119,7 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		{
 			activeRegex[StringTable5.Lookup(-844372664)] = activeEngine.GetNumberPrototype().CreateNumber(ma.Index + 1);
 		}
-		string text = inputText.Substring(Math.Min(inputText.Length - 1, ma.Index + ma.Length));
+		string text = inputText.Substring(ma.Index + ma.Length);
 		return ExpandReplacement(ma.Value, inputText.Substring(0, ma.Index), text, replacementText, ma.Groups);
 	}
 
@@ -144,11 +152,11 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		BoundValue separator = parameters[0];
 		// The limit defaults to int.MaxValue. Convert.ToInt32 rounds a fractional limit.
 		int num = ((parameters.Length > 1) ? Convert.ToInt32(parameters[1].ToDouble()) : int.MaxValue);
-		// The limit caps the number of pieces, and the last piece keeps the remainder: "a,b,c"
-		// with limit 2 gives "a" and "b,c". A regex separator is split by the regex; anything else
+		// The limit caps the number of pieces kept, and a negative one keeps them all: "a,b,c"
+		// with limit 2 gives "a" and "b". A regex separator is split by the regex; anything else
 		// is split as literal text.
-		string[] array = ((!(separator.GetTypeName() == StringTable5.Lookup(-844385738))) ? arg.Split(new string[1] { separator.ToString() }, num, StringSplitOptions.None) : ((MatchObject)parameters[0]).GetRegex().Split(arg, num));
-		for (int i = 0; i < array.Length; i++)
+		string[] array = ((!(separator.GetTypeName() == StringTable5.Lookup(-844385738))) ? arg.Split(new string[1] { separator.ToString() }, StringSplitOptions.None) : ((MatchObject)parameters[0]).GetRegex().Split(arg));
+		for (int i = 0; i < array.Length && (num < 0 || i < num); i++)
 		{
 			val[i.ToString()] = engine.GetStringPrototype().CreateString(array[i]);
 		}
@@ -193,7 +201,7 @@ internal sealed class StringFunctionLibrary : NamedListNode
 				string text2 = ((MatchObject)parameters[0]).GetRegex().Replace(text, InvokeReplacer, num, num2);
 				return engine.GetStringPrototype().CreateString(text2);
 			}
-			replacementText = parameters[1].ToString();
+			replacementText = replacement.ToString();
 			activeRegex = val2;
 			activeEngine = engine;
 			inputText = text;
@@ -202,7 +210,7 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		}
 		string text4 = pattern.ToString();
 		// A plain string pattern replaces only its first occurrence.
-		int num3 = text.IndexOf(text4);
+		int num3 = text.IndexOf(text4, StringComparison.Ordinal);
 		if (num3 == -1)
 		{
 			return engine.GetStringPrototype().CreateString(text);
@@ -275,11 +283,11 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		{
 			num2 = Convert.ToInt32(parameters[1].ToDouble());
 		}
-		// Negative values clamp to 0 and are not counted from the end. Start is capped at length
-		// minus one and end at length: "hello" with (1, 3) gives "el".
-		num = Math.Min(Math.Max(num, 0), Math.Max(0, text.Length - 1));
+		// Negative values clamp to 0 and are not counted from the end. Start and end are capped at
+		// length, and an end before the start is swapped with it: "hello" with (1, 3) gives "el".
+		num = Math.Min(Math.Max(num, 0), text.Length);
 		num2 = Math.Min(Math.Max(num2, 0), text.Length);
-		text = text.Substring(num, num2 - num);
+		text = text.Substring(Math.Min(num, num2), Math.Abs(num2 - num));
 		return engine.GetStringPrototype().CreateString(text);
 	}
 
@@ -296,9 +304,10 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		{
 			num2 = Convert.ToInt32(parameters[1].ToDouble());
 		}
-		num = Math.Min(Math.Max(num, 0), Math.Max(0, text.Length - 1));
-		num2 = Math.Min(Math.Max(num2, 0), text.Length);
-		text = text.Substring(num, num2 - num);
+		// The second argument is a count, clamped to the text left after the start.
+		num = Math.Min(Math.Max(num, 0), text.Length);
+		num2 = Math.Min(Math.Max(num2, 0), text.Length - num);
+		text = text.Substring(num, num2);
 		return engine.GetStringPrototype().CreateString(text);
 	}
 
@@ -344,7 +353,7 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		string text = parameterInfo.ToString();
 		int index = (int)parameters[0].ToDouble();
 		// Empty text or an index past the end yields NaN. The result is a UTF-16 code unit.
-		if (string.IsNullOrEmpty(text) || index > text.Length - 1)
+		if (string.IsNullOrEmpty(text) || index < 0 || index > text.Length - 1)
 		{
 			return engine.GetNaN();
 		}
@@ -356,16 +365,16 @@ internal sealed class StringFunctionLibrary : NamedListNode
 		string text = parameterInfo.ToString();
 		string value = parameters[0].ToString();
 		int num = ((parameters.Length > 1) ? ((int)parameters[1].ToDouble()) : text.Length);
-		// Only the first num characters are searched: "abcabc", "c", 4 searches "abca" and gives
-		// 2.
-		return engine.GetNumberPrototype().CreateNumber(text.Substring(0, num).LastIndexOf(value));
+		// Only the first num characters plus the search length are searched, so an occurrence
+		// starting at num still counts: "abcabc", "c", 4 searches "abcab" and gives 2.
+		return engine.GetNumberPrototype().CreateNumber(text.Substring(0, Math.Min(Math.Min(Math.Max(num, 0), text.Length) + value.Length, text.Length)).LastIndexOf(value));
 	}
 
 	public BoundValue IndexOf(ConfigContext parameterInfo, BoundValue[] parameters)
 	{
 		string text = parameterInfo.ToString();
 		string text2 = parameters[0].ToString();
-		int num = ((parameters.Length > 1) ? ((int)parameters[1].ToDouble()) : 0);
+		int num = ((parameters.Length > 1) ? Math.Max(0, (int)parameters[1].ToDouble()) : 0);
 		// An empty search string returns the start clamped to the length ("abc", "", 5 gives 3),
 		// or 0 when no start is given.
 		if (string.IsNullOrEmpty(text2))
@@ -745,7 +754,7 @@ internal abstract class ContentStreamBase : ContentNodeBase, IContainerNode, Con
 		if (op is RENRILIO)
 		{
 			// RENRILIO is recorded inside the group it closes, and then the parent becomes current.
-			// Once currentContainer is null, later non-marked operators are dropped.
+			// Once currentContainer is null, later operators are dropped.
 			if (currentContainer != null)
 			{
 				currentContainer.GetChildren().Add(new OperatorNode(op, currentContainer));
@@ -786,6 +795,10 @@ internal abstract class ContentStreamBase : ContentNodeBase, IContainerNode, Con
 			}
 			// BMC and BDC open a new marked-content node, which holds the following operators
 			// until the matching RENRILIO.
+			if (currentContainer == null)
+			{
+				return;
+			}
 			List<ContentItem2> siblings = currentContainer.GetChildren();
 			MarkedContentNode markedContent = new MarkedContentNode(op, currentContainer);
 			currentContainer = markedContent;

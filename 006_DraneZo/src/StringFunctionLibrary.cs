@@ -69,7 +69,7 @@ internal sealed class StringFunctionLibrary : PropertySpec
 		// Any other token is taken as a marker character followed by a group number. Group 0 is
 		// returned as written rather than substituted.
 		int num = int.Parse(match.Value.Substring(1));
-		if (num != 0)
+		if (num != 0 && matchGroups != null)
 		{
 			return matchGroups[num].Value;
 		}
@@ -83,6 +83,10 @@ internal sealed class StringFunctionLibrary : PropertySpec
 	/// </summary>
 	private static string InvokeReplacer(Match match)
 	{
+		PatternFilter2 savedPattern = activePattern;
+		IRenderContext3 savedContext = activeContext;
+		string savedSource = sourceText;
+		PropertySpec savedCallback = replaceCallback;
 		List<ScriptValue> list = new List<ScriptValue>();
 		// When the pattern is not empty, its tracked position is set to one past the match start,
 		// so a later replace resumes after this match.
@@ -111,6 +115,10 @@ internal sealed class StringFunctionLibrary : PropertySpec
 			array[num++] = item;
 		}
 		activeContext.GetDocumentType().__n28ee4c80d8a147d1df36f80d(replaceCallback, null, array);
+		activePattern = savedPattern;
+		activeContext = savedContext;
+		sourceText = savedSource;
+		replaceCallback = savedCallback;
 		// The callback's result is read back from the document type after the call, rather than
 		// from a return value.
 		return activeContext.GetDocumentType().__nb451b400941a4cd64ab1d736().ToString();
@@ -165,13 +173,13 @@ internal sealed class StringFunctionLibrary : PropertySpec
 			return result;
 		}
 		Operand separator = iArgs[0];
-		// The optional second argument limits the number of pieces; without it the limit is
-		// int.MaxValue.
+		// The optional second argument caps the number of entries kept, and a negative one keeps
+		// them all; without it the limit is int.MaxValue.
 		int num2 = ((iArgs.Length > 1) ? System.Convert.ToInt32(iArgs[1].AsDouble()) : int.MaxValue);
 		// A pattern-object separator splits by regex; anything else is turned into a string and
 		// split literally.
-		string[] array = ((!(separator.GetLabel() == StringDecoder2.GetString(1580890685))) ? text.Split(new string[1] { separator.ToString() }, num2, StringSplitOptions.None) : ((PatternFilter2)iArgs[0]).ToRegex().Split(text, num2));
-		for (num = 0; num < array.Length; num++)
+		string[] array = ((!(separator.GetLabel() == StringDecoder2.GetString(1580890685))) ? text.Split(new string[1] { separator.ToString() }, StringSplitOptions.None) : ((PatternFilter2)iArgs[0]).ToRegex().Split(text));
+		for (num = 0; num < array.Length && (num2 < 0 || num < num2); num++)
 		{
 			result[num.ToString()] = context.GetDomImplementation().WrapString(array[num]);
 		}
@@ -199,9 +207,9 @@ internal sealed class StringFunctionLibrary : PropertySpec
 		if (!(search.GetLabel() == StringDecoder2.GetString(1580890685)))
 		{
 			string value = search.ToString();
-			// Uses an ordinal-culture IndexOf on the current culture; when nothing is found the
+			// Uses an ordinal IndexOf; when nothing is found the
 			// text is returned unchanged.
-			int num = text.IndexOf(value);
+			int num = text.IndexOf(value, StringComparison.Ordinal);
 			if (num != -1)
 			{
 				if (callback != null)
@@ -224,8 +232,8 @@ internal sealed class StringFunctionLibrary : PropertySpec
 				}
 				string text2 = text.Substring(0, num);
 				string text3 = text.Substring(num + value.Length);
-				// No groups are passed here, so a numbered token other than 0 fails in
-				// ExpandToken.
+				// No groups are passed here, so ExpandToken leaves a numbered token as
+				// written.
 				string text4 = ExpandReplacement(value, text2, text3, replacement.ToString(), null);
 				return context.GetDomImplementation().WrapString(text2 + text4 + text3);
 			}
@@ -249,7 +257,7 @@ internal sealed class StringFunctionLibrary : PropertySpec
 			string input = ((PatternFilter2)iArgs[0]).ToRegex().Replace(text, InvokeReplacer, maxValue, num3);
 			return context.GetDomImplementation().WrapString(input);
 		}
-		replacementText = iArgs[1].ToString();
+		replacementText = replacement.ToString();
 		activePattern = pattern;
 		activeContext = context;
 		sourceText = text;
@@ -291,7 +299,7 @@ internal sealed class StringFunctionLibrary : PropertySpec
 
 	/// <summary>
 	/// Both ends are clamped so Substring never throws for out-of-range numbers. For "abcdef" with
-	/// arguments (2, 99) the result is "cdef". An end before the start still throws.
+	/// arguments (2, 99) the result is "cdef". An end before the start is swapped with it.
 	/// </summary>
 	public Operand SubstringRange(VariableScope scope, Operand[] iArgs)
 	{
@@ -306,14 +314,15 @@ internal sealed class StringFunctionLibrary : PropertySpec
 		{
 			num = System.Convert.ToInt32(iArgs[1].AsDouble());
 		}
-		startIndex = System.Math.Min(System.Math.Max(startIndex, 0), System.Math.Max(0, text.Length - 1));
+		startIndex = System.Math.Min(System.Math.Max(startIndex, 0), text.Length);
 		num = System.Math.Min(System.Math.Max(num, 0), text.Length);
-		text = text.Substring(startIndex, num - startIndex);
+		text = text.Substring(System.Math.Min(startIndex, num), System.Math.Abs(num - startIndex));
 		return context.GetDomImplementation().WrapString(text);
 	}
 
 	/// <summary>
-	/// Same logic as SubstringRange.
+	/// Same start as SubstringRange; the second argument is a count, clamped to the text left
+	/// after the start.
 	/// </summary>
 	public Operand ClampedSubstring(VariableScope scope, Operand[] iArgs)
 	{
@@ -328,9 +337,9 @@ internal sealed class StringFunctionLibrary : PropertySpec
 		{
 			num = System.Convert.ToInt32(iArgs[1].AsDouble());
 		}
-		startIndex = System.Math.Min(System.Math.Max(startIndex, 0), System.Math.Max(0, text.Length - 1));
-		num = System.Math.Min(System.Math.Max(num, 0), text.Length);
-		text = text.Substring(startIndex, num - startIndex);
+		startIndex = System.Math.Min(System.Math.Max(startIndex, 0), text.Length);
+		num = System.Math.Min(System.Math.Max(num, 0), text.Length - startIndex);
+		text = text.Substring(startIndex, num);
 		return context.GetDomImplementation().WrapString(text);
 	}
 
@@ -380,8 +389,8 @@ internal sealed class StringFunctionLibrary : PropertySpec
 		string text = scope.ToString();
 		int num = (int)iArgs[0].AsDouble();
 		// An index past the end returns the range value instead of a number. A negative index is
-		// not caught here.
-		if (string.IsNullOrEmpty(text) || num > text.Length - 1)
+		// treated the same way.
+		if (string.IsNullOrEmpty(text) || num < 0 || num > text.Length - 1)
 		{
 			return context.GetRange();
 		}
@@ -392,17 +401,17 @@ internal sealed class StringFunctionLibrary : PropertySpec
 	{
 		string text = scope.ToString();
 		string text2 = iArgs[0].ToString();
-		// Truncates the text to the given length before searching backwards, so a length above
-		// text.Length throws.
-		int num = ((iArgs.Length > 1) ? ((int)iArgs[1].AsDouble()) : text.Length);
-		return context.GetTextContent().CreateNumber(text.Substring(0, num).LastIndexOf(text2));
+		// Truncates the text to the given position, clamped to the text, plus the search length
+		// before searching backwards, so an occurrence starting at the position still counts.
+		int num = System.Math.Min(System.Math.Max((iArgs.Length > 1) ? ((int)iArgs[1].AsDouble()) : text.Length, 0), text.Length);
+		return context.GetTextContent().CreateNumber(text.Substring(0, System.Math.Min(num + text2.Length, text.Length)).LastIndexOf(text2));
 	}
 
 	public Operand IndexOfText(VariableScope scope, Operand[] iArgs)
 	{
 		string text = scope.ToString();
 		string text2 = iArgs[0].ToString();
-		int num = ((iArgs.Length > 1) ? ((int)iArgs[1].AsDouble()) : 0);
+		int num = ((iArgs.Length > 1) ? System.Math.Max(0, (int)iArgs[1].AsDouble()) : 0);
 		// An empty search string is found at the start position, clamped to the text length.
 		if (string.IsNullOrEmpty(text2))
 		{
@@ -467,6 +476,8 @@ internal sealed class StringFunctionLibrary : PropertySpec
 		{
 			num = text.Length + num;
 		}
+		num = System.Math.Min(System.Math.Max(num, 0), text.Length);
+		num2 = System.Math.Min(System.Math.Max(num2, num), text.Length);
 		return context.GetDomImplementation().WrapString(text.Substring(num, num2 - num));
 	}
 

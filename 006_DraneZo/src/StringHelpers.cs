@@ -20,11 +20,13 @@ internal sealed class StringHelpers : DynamicMemberBase {
             int index = i++;
             int chr = src[index];
             // A high surrogate is joined with the next unit: (high - 0xD7C0) << 10 equals (high -
-            // 0xD800) << 10 plus 0x10000. At the end of the string the next unit is -1, whose low
-            // ten bits are all ones.
+            // 0xD800) << 10 plus 0x10000. Without a following low surrogate the unit is kept as
+            // it is.
             if (chr >= 0xD800 && chr <= 0xDBFF) {
                 int next = index + 1 < src.Length ? src[index + 1] : -1;
-                chr = ((chr - 0xD7C0) << 10) | (next & 0x3FF);
+                if (next >= 0xDC00 && next <= 0xDFFF) {
+                    chr = ((chr - 0xD7C0) << 10) | (next & 0x3FF);
+                }
             }
 
             // A supplementary code point used two units, so the low surrogate is skipped.

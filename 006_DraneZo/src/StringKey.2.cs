@@ -20,7 +20,7 @@ internal sealed class StringKey
 
 	public override bool Equals(object other)
 	{
-		return value.Equals((string)other);
+		return other is StringKey ? value.Equals(((StringKey)other).value) : value.Equals((string)other);
 	}
 
 	public override string ToString()

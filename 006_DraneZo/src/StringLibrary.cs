@@ -84,14 +84,15 @@ internal sealed class StringLibrary : DescriptorBase
                     StringDecoder2.GetString(1580838504), RegexOptions.Compiled)
                 .Replace(replacement, m =>
                 {
-                    // A group-number token whose number is 0 is kept as literal text. Group lookup
+                    // A group-number token whose number is 0, or any such token when there are no
+                    // groups, is kept as literal text. Group lookup
                     // uses the groups argument, which is null on the plain-text path in
                     // ReplaceValues.
                     return m.Value == StringDecoder2.GetString(1580838770) ? StringDecoder2.GetString(1580711834) :
                             m.Value == StringDecoder2.GetString(1580838661) ? matched :
                             m.Value == StringDecoder2.GetString(1580838684) ? before :
                             m.Value == StringDecoder2.GetString(1580838679) ? after :
-                            int.Parse(m.Value.Substring(1)) == 0
+                            groups == null || int.Parse(m.Value.Substring(1)) == 0
                                 ? m.Value
                                 : groups[int.Parse(m.Value.Substring(1))].Value;
                 })
@@ -144,7 +145,7 @@ internal sealed class StringLibrary : DescriptorBase
     {
         string text = thisObject.ToString();
         string search = args[0].ToString();
-        int startIndex = args.Length > 1 ? (int)args[1].AsDouble() : 0;
+        int startIndex = args.Length > 1 ? Math.Max(0, (int)args[1].AsDouble()) : 0;
         // An empty search matches at once: at 0, or at the start index capped at the text length.
         // A non-empty search from past the end gives -1 without calling IndexOf.
         return search == string.Empty
@@ -160,10 +161,10 @@ internal sealed class StringLibrary : DescriptorBase
     {
         string text = thisObject.ToString();
         string search = args[0].ToString();
-        // Without a position the whole text is searched; the cut is clamped to [0, Length], so a
-        // search that ends exactly at the cut still counts.
+        // Without a position the whole text is searched; the cut is the position clamped to
+        // [0, Length] plus the search length, so an occurrence starting at the position still counts.
         int num = args.Length > 1 ? (int)args[1].AsDouble() : text.Length;
-        int length = Math.Min(Math.Max(num, 0), text.Length);
+        int length = Math.Min(Math.Min(Math.Max(num, 0), text.Length) + search.Length, text.Length);
         return GetSource().GetTextContent().CreateNumber(
             text.Substring(0, length).LastIndexOf(search));
     }
@@ -254,7 +255,7 @@ internal sealed class StringLibrary : DescriptorBase
                     },
                     maxCount,
                     startAt));
-            var replacement = args[1].ToString();
+            var replacement = replaceValue.ToString();
             return GetSource().GetDomImplementation().WrapString(((PatternFilter2)args[0])
                 .ToRegex().Replace(thisObject.ToString(),
                     m =>
@@ -275,7 +276,7 @@ internal sealed class StringLibrary : DescriptorBase
 
         var search = searchValue.ToString();
         // With a plain search only the first occurrence is replaced.
-        var position = input.IndexOf(search);
+        var position = input.IndexOf(search, StringComparison.Ordinal);
         if (position != -1)
         {
             if (function != null)
@@ -350,16 +351,16 @@ internal sealed class StringLibrary : DescriptorBase
         }
 
         Operand separator = args[0];
-        // The limit passes straight to Split; Convert.ToInt32 rounds it, and a negative value
-        // makes Split throw.
+        // The limit caps the number of entries kept; Convert.ToInt32 rounds it, and a negative
+        // value keeps them all.
         int limit = args.Length > 1 ? Convert.ToInt32(args[1].AsDouble()) : int.MaxValue;
         string[] pieces;
         if (separator.GetLabel() == StringDecoder2.GetString(1580890685))
-            pieces = ((PatternFilter2)args[0]).ToRegex().Split(input, limit);
+            pieces = ((PatternFilter2)args[0]).ToRegex().Split(input);
         else
-            pieces = input.Split(new string[1] { separator.ToString() }, limit,
+            pieces = input.Split(new string[1] { separator.ToString() },
                 StringSplitOptions.None);
-        for (int index = 0; index < pieces.Length; ++index)
+        for (int index = 0; index < pieces.Length && (limit < 0 || index < limit); ++index)
             parts[index.ToString()] =
                 GetSource().GetDomImplementation().WrapString(pieces[index]);
         return parts;
@@ -374,12 +375,11 @@ internal sealed class StringLibrary : DescriptorBase
             startIndex = Convert.ToInt32(args[0].AsDouble());
         if (args.Length > 1 && args[1] != EmptyValue.eldy && !double.IsNaN(args[1].AsDouble()))
             num = Convert.ToInt32(args[1].AsDouble());
-        // The start is clamped to the last index, not to Length, so a start past the end still
-        // keeps the final character. For "abc" with start 5 the result is "c".
-        startIndex = Math.Min(Math.Max(startIndex, 0), Math.Max(0, input.Length - 1));
+        // The start is clamped to Length, so a start past the end gives an empty string.
+        startIndex = Math.Min(Math.Max(startIndex, 0), input.Length);
         num = Math.Min(Math.Max(num, 0), input.Length);
-        // An end below the start gives a negative length, which makes Substring throw.
-        var str = input.Substring(startIndex, num - startIndex);
+        // An end below the start is swapped with it, as both bound the same range.
+        var str = input.Substring(Math.Min(startIndex, num), Math.Abs(num - startIndex));
         return WrapString(str);
     }
 
@@ -392,11 +392,10 @@ internal sealed class StringLibrary : DescriptorBase
             startIndex = Convert.ToInt32(args[0].AsDouble());
         if (args.Length > 1 && args[1] != EmptyValue.eldy && !double.IsNaN(args[1].AsDouble()))
             num = Convert.ToInt32(args[1].AsDouble());
-        // The second argument is used as an end index, not a count, and is clamped in the same way
-        // as in Substring.
+        // The second argument is a count, clamped to the text left after the start.
         startIndex = Math.Min(Math.Max(startIndex, 0), Math.Max(0, input.Length - 1));
-        num = Math.Min(Math.Max(num, 0), input.Length);
-        string str = input.Substring(startIndex, num - startIndex);
+        num = Math.Min(Math.Max(num, 0), input.Length - startIndex);
+        string str = input.Substring(startIndex, num);
         return WrapString(str);
     }
 

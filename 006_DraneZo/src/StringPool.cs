@@ -64,15 +64,17 @@ internal sealed class StringPool
         // Lookup is a linear scan, so each call costs O(n) in the number of pooled strings.
         var selfPara = new StringPool.StringMatch();
         selfPara.Target = equalObject;
-        // Intern itself takes no lock, so concurrent calls can race on the shared list and add
-        // duplicates.
-        var _res = strings.Find(selfPara.Matches);
-        if (_res != null)
-            return _res;
-        // The first string seen becomes the canonical copy, and later equal strings return that
-        // same reference.
-        this.strings.Add(selfPara.Target);
-        return selfPara.Target;
+        // The lookup and add run under the lock, so concurrent calls cannot add duplicates.
+        lock (syncRoot)
+        {
+            var _res = strings.Find(selfPara.Matches);
+            if (_res != null)
+                return _res;
+            // The first string seen becomes the canonical copy, and later equal strings return that
+            // same reference.
+            this.strings.Add(selfPara.Target);
+            return selfPara.Target;
+        }
     }
 
     /// <summary>

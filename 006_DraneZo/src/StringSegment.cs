@@ -32,9 +32,9 @@ internal struct StringSegment
   {
     get
     {
-      // The bounds check runs against the whole text rather than the segment length, while the
+      // The bounds check runs against the segment length, while the
       // read is offset by start.
-      if ((uint) index >= (uint) this.text.Length)
+      if ((uint) index >= (uint) this.length)
         throw new ArgumentOutOfRangeException(StringDecoder2.GetString(1579456171));
       return this.text[index + this.start];
     }

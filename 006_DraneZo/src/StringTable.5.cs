@@ -377,6 +377,8 @@ internal sealed class ThreadStreamProvider : dgv
 	/// </summary>
 	public override Stream __n5a42ecbbed6a805f87c83d8c()
 	{
+		lock (threadStreams)
+		{
 		if (depth > 0)
 		{
 			int a = Thread.CurrentThread.ManagedThreadId;
@@ -387,6 +389,7 @@ internal sealed class ThreadStreamProvider : dgv
 					threadStreams[a] = b;
 			}
 			return b;
+		}
 		}
 
 		return inner.__n5a42ecbbed6a805f87c83d8c();
@@ -408,28 +411,32 @@ internal sealed class ThreadStreamProvider : dgv
 
 	public void Enter()
 	{
-		depth++;
+		lock (threadStreams)
+		{
+			depth++;
+		}
 	}
 
 	public void Exit()
 	{
-		if (depth > 0)
+		lock (threadStreams)
 		{
-			depth--;
-		}
-
-		// This also runs when depth was already 0 on entry. Only the calling thread's cached
-		// stream is disposed and removed. Streams cached by other threads stay in the dictionary.
-		if (depth == 0)
-		{
-			int a = Thread.CurrentThread.ManagedThreadId;
-			Stream b;
-			if (threadStreams.TryGetValue(a, out b))
+			if (depth > 0)
 			{
-				// The stream is disposed before its entry is removed. A later request on this
-				// thread, outside a scope, goes to inner again.
-				b.Dispose();
-				threadStreams.Remove(a);
+				depth--;
+			}
+
+			// This also runs when depth was already 0 on entry. Every cached stream, from any
+			// thread, is disposed and removed.
+			if (depth == 0)
+			{
+				// The streams are disposed before their entries are removed. A later request,
+				// outside a scope, goes to inner again.
+				foreach (Stream b in threadStreams.Values)
+				{
+					b.Dispose();
+				}
+				threadStreams.Clear();
 			}
 		}
 	}

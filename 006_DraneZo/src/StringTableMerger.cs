@@ -18,7 +18,7 @@ internal static class StringTableMerger {
             cget = Dupe[key].Index;
             if (key > 255) throw ExceptionFactory2.CreateTypedException(typeof(InvalidIndexException), ErrorInfo3.Create(ErrorDefinitions.SecondErrorCode.GetCode(), ErrorDefinitions.SecondErrorCode.GetMessage(), new object[] {key}));
             // Index 0 is refused here. AppendFirstString copies that slot.
-            if (cget == 0 || cget > src.dfmc().fhmp().fagg()) throw ExceptionFactory2.CreateTypedException(typeof(InvalidIndexException), ErrorInfo3.Create(ErrorDefinitions.ThirdErrorCode.GetCode(), ErrorDefinitions.ThirdErrorCode.GetMessage(), new object[] {1, src.dfmc().fhmp().fagg() - 1}));
+            if (cget == 0 || cget >= src.dfmc().fhmp().fagg()) throw ExceptionFactory2.CreateTypedException(typeof(InvalidIndexException), ErrorInfo3.Create(ErrorDefinitions.ThirdErrorCode.GetCode(), ErrorDefinitions.ThirdErrorCode.GetMessage(), new object[] {1, src.dfmc().fhmp().fagg() - 1}));
             byte[] charProcs = src.dfmc().fhmp().fagv(cget);
             dest.dfmc().fhmp().fags(charProcs);
             // The copy was appended, so it sits in the last slot. With 7 procedures after the
@@ -66,7 +66,7 @@ internal static class StringTableMerger {
 
     public static uint AppendString(DataBlock src, int cget, uint code, DataBlock dest) {
         if (code > 255) throw ExceptionFactory2.CreateTypedException(typeof(InvalidIndexException), ErrorInfo3.Create(ErrorDefinitions.SecondErrorCode.GetCode(), ErrorDefinitions.SecondErrorCode.GetMessage(), new object[] {code}));
-        if (cget == 0 || cget > src.dfmc().fhmp().fagg()) throw ExceptionFactory2.CreateTypedException(typeof(InvalidIndexException), ErrorInfo3.Create(ErrorDefinitions.ThirdErrorCode.GetCode(), ErrorDefinitions.ThirdErrorCode.GetMessage(), new object[] {1, src.dfmc().fhmp().fagg() - 1}));
+        if (cget == 0 || cget >= src.dfmc().fhmp().fagg()) throw ExceptionFactory2.CreateTypedException(typeof(InvalidIndexException), ErrorInfo3.Create(ErrorDefinitions.ThirdErrorCode.GetCode(), ErrorDefinitions.ThirdErrorCode.GetMessage(), new object[] {1, src.dfmc().fhmp().fagg() - 1}));
         byte[] charProcs = src.dfmc().fhmp().fagv(cget);
         dest.dfmc().fhmp().fags(charProcs);
         uint charProcsKey = (uint) (dest.dfmc().fhmp().fagg() - 1);

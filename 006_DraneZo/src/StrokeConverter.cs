@@ -13,23 +13,18 @@ internal sealed class StrokeConverter
 		style.LineJoin(pen.LineJoin);
 		style.MiterLimit(pen.MiterLimit);
 		style.DashStyle(pen.DashStyle);
-		// Custom dash lengths are divided by the pen width when it exceeds one, so a pattern of
-		// 4,2 with width 2 becomes 2,1; widths of one or less leave it unscaled.
+		// Custom dash lengths are copied unscaled: the pen and the stroke style both hold them in
+		// units of the pen width, and the stroke's consumers scale them by the width.
 		if (pen.DashStyle == System.Drawing.Drawing2D.DashStyle.Custom)
 		{
 			float[] array = new float[pen.DashPattern.Length];
-			float num = 1f;
-			if (pen.Width > 1f)
-			{
-				num = 1f / pen.Width;
-			}
 			for (int i = 0; i < array.Length; i++)
 			{
-				array[i] = pen.DashPattern[i] * num;
+				array[i] = pen.DashPattern[i];
 			}
 			style.DashPattern(array);
-			// The offset uses the same factor so it stays aligned with the scaled pattern.
-			style.DashOffset(pen.DashOffset * num);
+			// The offset is in the same units as the pattern, so it is copied unscaled too.
+			style.DashOffset(pen.DashOffset);
 			style.DashCap(pen.DashCap);
 		}
 		return style;

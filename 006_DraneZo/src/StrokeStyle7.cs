@@ -79,12 +79,11 @@ internal sealed class StrokeStyle7 : ModelBase
                 continue;
             }
 
-            // Width keywords are applied in order. For "medium" the later assignment wins, so the
-            // final value is "1", not "1.1".
-            if (text.Equals("medium") || text.Equals("thin") || text.Equals("medium"))
+            // Width keywords are applied in order. Each keyword sets only its own width value.
+            if (text.Equals("thick") || text.Equals("thin") || text.Equals("medium"))
             {
                 var unitNameProvider = new UnitNameProvider(text, target);
-                if (text.Equals("medium"))
+                if (text.Equals("thick"))
                 {
                     unitNameProvider.computedValue = "1.1";
                 }

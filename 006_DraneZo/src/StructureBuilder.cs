@@ -141,7 +141,7 @@ internal sealed class StructureBuilder
     {
         var image = new DraneZo.Image();
         image.FixHeight = imageUnitObject.Top - imageUnitObject.Bottom;
-        image.FixWidth = imageUnitObject.Left - imageUnitObject.Right;
+        image.FixWidth = imageUnitObject.Right - imageUnitObject.Left;
         image.File = imageUnitObject.FilePath;
         // Capacity is preset to the byte count, and the bytes are copied one at a time.
         var newImageStream = new global::System.IO.MemoryStream(imageUnitObject.GetLength());

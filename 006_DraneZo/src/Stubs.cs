@@ -276,6 +276,10 @@ internal sealed class BitMatrix
                     {
                         data[index] |= mask;
                     }
+                    else
+                    {
+                        data[index] &= (byte)~mask;
+                    }
                 }
             }
         }
@@ -284,18 +288,20 @@ internal sealed class BitMatrix
     internal void SaveBitmap(string path)
     {
         // A new Bitmap starts with all pixel values zero, so only set bits are drawn, in white.
-        Bitmap bitmap = new Bitmap(Width(), Height());
-        for (int x = 0; x < Width(); x++)
+        using (Bitmap bitmap = new Bitmap(Width(), Height()))
         {
-            for (int y = 0; y < Height(); y++)
+            for (int x = 0; x < Width(); x++)
             {
-                if (GetPixel(x, y) != 0)
+                for (int y = 0; y < Height(); y++)
                 {
-                    bitmap.SetPixel(x, y, Color.White);
+                    if (GetPixel(x, y) != 0)
+                    {
+                        bitmap.SetPixel(x, y, Color.White);
+                    }
                 }
             }
+            bitmap.Save(path, ImageFormat.Bmp);
         }
-        bitmap.Save(path, ImageFormat.Bmp);
     }
 
     /// <summary>
@@ -888,7 +894,7 @@ internal sealed partial class Sprm : RecordBase
         operand = ClampOperand(code, operand);
         BlockItem item = new BlockItem();
         item.SetSprm(new Sprm((int)code));
-        item.SetData(BinaryHelper.GetBytes((float)operand));
+        item.SetData(BitConverter.GetBytes(operand));
         return item;
     }
 }

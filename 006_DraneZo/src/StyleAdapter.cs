@@ -88,7 +88,7 @@ internal sealed class StyleAdapter : tve
             case kcu.ListItem: return (ipp)3;
             case kcu.Compact: return (ipp)4;
             case kcu.InlineBlock: return (ipp)5;
-            case kcu.Table: return (ipp)15;
+            case kcu.Table: return (ipp)6;
             case kcu.InlineTable: return (ipp)7;
             case kcu.TableRowGroup: return (ipp)8;
             case kcu.TableHeaderGroup: return (ipp)9;

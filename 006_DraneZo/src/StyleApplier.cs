@@ -247,7 +247,7 @@ internal sealed class StyleApplier
         {
             case "butt":
                 return 0;
-            case "rect":
+            case "square":
                 return 1;
             case "round":
                 return 2;
@@ -262,9 +262,9 @@ internal sealed class StyleApplier
         {
             case "miter":
                 return 0;
-            case "rect":
-                return 1;
             case "round":
+                return 1;
+            case "bevel":
                 return 2;
             default:
                 return 0;
@@ -331,8 +331,8 @@ internal sealed class StyleApplier
 
     internal float[] ParseDashArray(string strokeDasharrayStyle, PathElement container, SizeF containerSize)
     {
-        // Only commas and semicolons separate entries, so "5 3" stays a single entry.
-        string[] strokeDashArrayArrayArray = strokeDasharrayStyle.Split(new string[2] { ",", ";" }, StringSplitOptions.RemoveEmptyEntries);
+        // Commas, semicolons and spaces separate entries.
+        string[] strokeDashArrayArrayArray = strokeDasharrayStyle.Split(new string[3] { ",", ";", " " }, StringSplitOptions.RemoveEmptyEntries);
         if (strokeDashArrayArrayArray.Length == 1 && strokeDashArrayArrayArray[0] == "none")
         {
             // A single "none" gives an empty array, which ApplyStyle treats as no dashing.
@@ -380,6 +380,7 @@ internal sealed class StyleApplier
                                     aStyleSvgObj.eggj.Add(attribute.Key, attribute.Value);
                                 }
                             }
+                            aStyleSvgObj.eggj.Remove("xlink:href");
                         }
                     }
                     var stops = new List<FontSpec>();
@@ -495,6 +496,7 @@ internal sealed class StyleApplier
                                     aStyleSvgObj.eggj.Add(attribute.Key, attribute.Value);
                                 }
                             }
+                            aStyleSvgObj.eggj.Remove("xlink:href");
                         }
                     }
                     bool userSpace = aStyleSvgObj.eggj.ContainsKey("gradientUnits") && aStyleSvgObj.eggj["gradientUnits"].Equals("userSpaceOnUse");
@@ -680,10 +682,12 @@ internal sealed class StyleApplier
                 // brush keeps its original coordinates.
                 linearGradientBrush.MultiplyTransform(matrix, MatrixOrder.Append);
             }
+            matrix.Dispose();
             SolidBrush brush = new SolidBrush(linearGradientBrush.InterpolationColors.Colors[0]);
             // Pixels outside the path are painted with the first blend colour instead of staying
             // transparent.
             graphics.FillRectangle(brush, 0f, 0f, bitmap.Width, bitmap.Height);
+            brush.Dispose();
             graphics.FillPath(linearGradientBrush, calculator.gmjo());
             ImageAsset image = new ImageAsset(bitmap);
             image.elst(ImageFormat.Png);
@@ -708,6 +712,7 @@ internal sealed class StyleApplier
         // give the rectangle 40, 30, 20, 20.
         graphicsPath.AddEllipse(width - fyR, height - fyR, fyR * 2f, fyR * 2f);
         PathGradientBrush pathGradientBrush = new PathGradientBrush(graphicsPath);
+        graphicsPath.Dispose();
         pathGradientBrush.CenterPoint = new PointF(cxPercentageDimension, cyPercentageDimension);
         pathGradientBrush.InterpolationColors = CreateColorBlend(posStopValue, gdStops, ggStopOffsets);
         return pathGradientBrush;

@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class StyleCatalog : ModelBase, IPaperCatalog, ISizeProvider, IPrintable, IPageFormat
+internal sealed partial class StyleCatalog : ModelBase, IPaperCatalog, ISizeProvider, IPrintable, IPageFormat
 {
     public sealed class Style : NamedItem
     {

@@ -194,7 +194,7 @@ internal class StyleDeclaration : StyleBase, ICssStyleDeclaration, IEnumerable<s
         this.dict.Remove(pv.GetPropertyId());
         this.ordered.Remove(pv.GetPropertyId());
         this.owners.NotifyChanged(this);
-        return value.CSSText;
+        return (value == null) ? string.Empty : value.CSSText;
     }
 
     /// <summary>

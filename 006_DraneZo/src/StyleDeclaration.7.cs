@@ -189,7 +189,7 @@ internal class StyleDeclaration : CssStyleBase, ICssStyleDeclaration, System.IDi
         this.propertyOrder.Remove(entry.GetPropertyId());
         this.subscriptions.OnNext(this);
         // Returns the CSS text of the value as it was before removal.
-        return value.CSSText;
+        return value == null ? string.Empty : value.CSSText;
     }
 
     public string GetPropertyPriority(string propertyName)

@@ -190,6 +190,8 @@ internal class StyleDeclaration : CssObject, ICSSStyleDeclaration, IEnumerable<s
         // Removes the single occurrence of this index. AddEntry never adds the same index twice.
         this.order.Remove(entry.GetIndex());
         this.observers.Report(this);
+        if (value == (CssValue)null)
+            return string.Empty;
         return value.CSSText;
     }
 

@@ -27,21 +27,35 @@ internal sealed class StyleDeclarationBinding : PropertyBindingBase {
     protected override CallResult InvokeMethod(string name, CallResult target, CallResult[] args) {
         StyleDeclaration declaration = (StyleDeclaration)target.Unwrap();
         if (name == StringTable.Get(1666870630)) {
-            // A missing declaration gives undefined for the two float reads; the other branches do
-            // not check for null.
+            // A missing declaration gives undefined for every getter and setter below.
             if (declaration == null) {
                 return CreateUndefined();
             }
             return CreateNumber(declaration.GetFloatValue().Value);
         } else if (name == StringTable.Get(1666870642)) {
+            if (declaration == null) {
+                return CreateUndefined();
+            }
             declaration.SetFloatValue(new System.Nullable<float>((float)args[0].ToNumber()));
         } else if (name == StringTable.Get(1666870542)) {
+            if (declaration == null) {
+                return CreateUndefined();
+            }
             return CreateString(declaration.GetStringValue());
         } else if (name == StringTable.Get(1666870544)) {
+            if (declaration == null) {
+                return CreateUndefined();
+            }
             declaration.SetStringValue(args[0].ToString());
         } else if (name == StringTable.Get(1666870562)) {
+            if (declaration == null) {
+                return CreateUndefined();
+            }
             return CreateString(declaration.GetText());
         } else if (name == StringTable.Get(1666870576)) {
+            if (declaration == null) {
+                return CreateUndefined();
+            }
             declaration.SetText(args[0].ToString());
         } else if (name == StringTable.Get(1666391674)) {
             if (declaration == null) {
@@ -51,6 +65,9 @@ internal sealed class StyleDeclarationBinding : PropertyBindingBase {
             // same on every system.
             return CreateString(declaration.GetFloatValue().Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         } else if (name == StringTable.Get(1666391562)) {
+            if (declaration == null) {
+                return CreateUndefined();
+            }
             // The string is parsed with any number style and the invariant culture, matching the
             // format used by the reader above.
             declaration.SetFloatValue(new System.Nullable<float>(float.Parse(args[0].ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture)));

@@ -749,8 +749,8 @@ internal sealed class StyleDefinition : IResources
     internal static string ReadCleanName(BinaryRecord7 record)
     {
         // ReadStyleName can return null for a user or null style with no stored name, in which
-        // case the first Replace call throws a NullReferenceException.
-        return StyleDefinition.ReadStyleName(record).Replace(StringDecoder2.GetString(1580706615), string.Empty).Replace(StringDecoder2.GetString(1580711127), string.Empty);
+        // case an empty string is used instead.
+        return (StyleDefinition.ReadStyleName(record) ?? string.Empty).Replace(StringDecoder2.GetString(1580706615), string.Empty).Replace(StringDecoder2.GetString(1580711127), string.Empty);
     }
 
     public void Populate(DocumentSession session, RecordTable3 records, BinaryRecord7 record)
@@ -787,9 +787,9 @@ internal sealed class StyleDefinition : IResources
             }
         }
 
-        // custom is set only for built-in identifiers, meaning anything other than the 4094 and
-        // 4095 sentinels, and it stays null otherwise.
-        bool flag5 = record.GetBuffer().cqgi().csit().beof() != 4095 && record.GetBuffer().cqgi().csit().beof() != 4094;
+        // custom is set only for user-defined and null styles, meaning the 4094 and 4095
+        // sentinels, and it stays null otherwise.
+        bool flag5 = record.GetBuffer().cqgi().csit().beof() == 4095 || record.GetBuffer().cqgi().csit().beof() == 4094;
         if (flag5)
         {
             custom = new BoolFlagValue(true);

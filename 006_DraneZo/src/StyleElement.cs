@@ -121,6 +121,11 @@ internal sealed class ItemCollection6 : FormFieldBinding3
 	private FormFieldBinding2 FindItem(string name)
 	{
 		FormFieldBinding2 item = null;
+		if (!valueMap.ContainsKey(StringDecoder2.GetString(1580231742)))
+		{
+			return item;
+		}
+
 		IMutableNodeList options = valueMap[StringDecoder2.GetString(1580231742)].GetSdl();
 		// Option indices are 1-based and run up to the count inclusive, matching the index scheme
 		// used by OptionItem.

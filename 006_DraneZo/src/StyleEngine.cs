@@ -706,7 +706,7 @@ internal sealed class StyleEngine : IFontCatalog2, IResourceFactory
 				LinkElement3 import = (LinkElement3)rule;
 				if (import.StyleSheet != null && import.GetStyleRules().AnyMatches(GetEnvironment().GetActiveWindow()))
 				{
-					MatchList imported = MatchRules(import.StyleSheet, kind, text);
+					MatchList imported = MatchRules(import.StyleSheet, kind, text, step);
 					if (imported.GetCount() != 0)
 					{
 						matches.AddRange(imported);
@@ -1467,7 +1467,7 @@ internal sealed class StyleEngine : IFontCatalog2, IResourceFactory
 			foreach (string key in list)
 			{
 				string[] array = shorthands[key];
-				sizes.Add(key, array.Length);
+				sizes[key] = array.Length;
 			}
 			list.Sort(new PrefixedStringComparer(sizes));
 		}

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class StyleSet : ICopyable2<StyleSet>, ICloneable
+internal sealed partial class StyleSet : ICopyable2<StyleSet>, ICloneable
 {
     private CssValue kind;
 

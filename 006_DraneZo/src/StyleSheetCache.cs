@@ -35,7 +35,10 @@ internal sealed class StyleSheetCache : ObjectCast, ITagScope, IDisposable
 		if (this.styleSheet == null)
 		{
 			this.styleSheet = (CssTextSynchronizer)this.CreateStyleSheet();
-			this.SubscribeToStyleSheet();
+			if (this.styleSheet != null)
+			{
+				this.SubscribeToStyleSheet();
+			}
 		}
 		return this.styleSheet;
 	}
@@ -182,7 +185,7 @@ internal sealed class StyleSheetCache : ObjectCast, ITagScope, IDisposable
 		List<Tuple<int, int, string>> list = new List<Tuple<int, int, string>>();
 		// A stepped entry matches when index = step * n + offset for some n >= 0. With step 2 and
 		// offset 1, indices 1, 3 and 5 match but -1 does not.
-		List<Tuple<int, int, string>> candidates = this.indexedStyles.Keys.Where((Tuple<int, int, string> o) => o.Item1 != 0).ToList<Tuple<int, int, string>>();
+		List<Tuple<int, int, string>> candidates = this.indexedStyles.Keys.Where((Tuple<int, int, string> o) => o.Item1 != 0 && o.Item3 == type).ToList<Tuple<int, int, string>>();
 		Func<int, int, bool> func = (int step, int offset) => step != 0 ? (index - offset) % step == 0 && (index - offset) / step >= 0 : offset == index;
 		foreach (Tuple<int, int, string> tuple in candidates)
 		{

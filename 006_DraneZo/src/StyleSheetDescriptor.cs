@@ -38,7 +38,7 @@ internal sealed class StyleSheetDescriptor : ElementBinding<CssStyleSheet> {
         // A direct cast: a non-string first argument throws InvalidCastException, while a number
         // for the index is converted.
         string rule = (string)arguments[0].GetObject();
-        long index = (long)System.Convert.ChangeType(arguments[1].GetObject(), typeof(long));
+        long index = arguments.Length > 1 ? (long)System.Convert.ChangeType(arguments[1].GetObject(), typeof(long)) : 0L;
         // Returns the index chosen by the style sheet, passed back to the script as a long.
         long result = styleSheet.InsertRule(rule, index);
         return Wrap((object)result);

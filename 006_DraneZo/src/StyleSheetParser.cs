@@ -146,7 +146,7 @@ internal sealed partial class StyleSheetParser : IOutputSink
                             // The child parser has no owner element, so CreateStyleSheet reads no
                             // title or media attributes for the imported sheet.
                             StyleSheetParser importParser = new StyleSheetParser(styleEngine, childStyle, null);
-                            import.StyleSheet = CreateStyleSheet();
+                            import.StyleSheet = importParser.CreateStyleSheet();
                             importParser.LoadStyleSheetText(import.StyleSheet, mediaElement.GetContent().ReadAsString());
                             ((CssParent)import.StyleSheet).Href = childStyle.GetBaseUrl().Href;
                             ((CssParent)import.StyleSheet).SetParentStyleSheet(styleSheet);
@@ -382,12 +382,12 @@ internal sealed partial class StyleSheetParser : IOutputSink
             case TokenKind6.LeftSquareBracket:
             case TokenKind6.LeftCurlyBracket:
             {
-                // When ReadGroup returns null, the inner break leaves only the switch, so the
-                // cursor has not advanced on this token.
+                // When ReadGroup returns null, the group is invalid and the whole list is
+                // rejected.
                 TokenCursor inner = tokenizer.ReadGroup();
                 if (inner == null)
                 {
-                    break;
+                    return null;
                 }
 
                 // The opening bracket, the inner values and the closing bracket are all emitted,
@@ -497,9 +497,9 @@ internal sealed partial class StyleSheetParser : IOutputSink
                 while (managed.Peek().Kind == TokenKind6.Whitespace)
                 {
                     e--;
-                    // The cursor moves backward here. Advance is used as the reverse step from the
+                    // The cursor moves backward here. Retreat is used as the reverse step from the
                     // last token, and e is decremented once per whitespace token.
-                    managed.Advance();
+                    managed.Retreat();
                 }
 
                 TokenCursor content;
@@ -550,11 +550,14 @@ internal sealed partial class StyleSheetParser : IOutputSink
             name = searchState.GetToken().GetBaseValue().ToText();
             important = searchState.IsImportant();
             managed = searchState.GetValueTokens();
-            // An empty value is logged and ignored. The logger is called without the null check
-            // used elsewhere.
+            // An empty value is logged and ignored.
             if (managed.Peek() == Token3.EndOfFile)
             {
-                styleEngine.GetLogger().HandleEnd(new CssException(StringDecoder2.GetString(1580382496)));
+                if (styleEngine.GetLogger() != null)
+                {
+                    styleEngine.GetLogger().HandleEnd(new CssException(StringDecoder2.GetString(1580382496)));
+                }
+
                 return;
             }
 
@@ -1199,10 +1202,11 @@ internal sealed partial class StyleSheetParser : IOutputSink
     /// </param>
     public void LoadStyleSheetText(StyleSheet ss, string text)
     {
-        // With an owner element the same text is parsed twice, so its rules are added to ss twice.
+        // The text is parsed once, with or without an owner element.
         if (ownerElement != null)
         {
             ParseStyleSheet(ss, new TextParser(text));
+            return;
         }
 
         ParseStyleSheet(ss, new TextParser(text));

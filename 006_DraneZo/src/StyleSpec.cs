@@ -22,8 +22,8 @@ internal sealed class StyleSpec
         this.FillColor = c;
         // The opacity path rebuilds the colour from the original alpha scaled by the opacity. For
         // example, alpha 200 at opacity 0.5 gives alpha 100. An opacity of exactly 1.0 keeps the
-        // value chosen on the line above.
-        if (opacity != null && (opacity.MeasureScale() != 1.0))
+        // value chosen on the line above, and so does an empty colour.
+        if (opacity != null && (opacity.MeasureScale() != 1.0) && !c.IsEmpty)
             this.FillColor = System.Drawing.Color.FromArgb(
                     (int)(clr.A * opacity.MeasureScale()),
                     clr.R,
@@ -577,7 +577,7 @@ internal sealed class StyleSpec
 
     /// <summary>
     /// Identity, fill colour, picture name, offsets and size are compared by value. The layer and
-    /// component arrays go through object.Equals.
+    /// component arrays are compared element by element.
     /// </summary>
     public override bool Equals(object @object)
     {
@@ -597,8 +597,8 @@ internal sealed class StyleSpec
             && EqualityHelper.ObjectsEqual((object)this.Leading, (object)obj.Leading)
             && EqualityHelper.ObjectsEqual((object)this.Trailing, (object)obj.Trailing)
             && this.Size == obj.Size
-            && object.Equals(this.layers, obj.layers)
-            && object.Equals(this.components, obj.components);
+            && System.Linq.Enumerable.SequenceEqual(this.layers, obj.layers)
+            && System.Linq.Enumerable.SequenceEqual(this.components, obj.components);
     }
 
     public override int GetHashCode()
@@ -910,7 +910,7 @@ internal sealed class StyleSpec
 
             if (elements.Length != 0)
             {
-                if (!float.TryParse(elements[0].Trim(), out this.angle))
+                if (!float.TryParse(elements[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out this.angle))
                 {
                     switch (elements[0].Trim().ToUpperInvariant())
                     {
@@ -946,7 +946,12 @@ internal sealed class StyleSpec
                     // stop.
                     try
                     {
-                        color.SetColor(ColorValue9.FromArgb(Convert.ToInt32(match.Groups[1].Captures[0].Value, 16),
+                        color.SetColor(!match.Groups[4].Success
+                             ? ColorValue9.FromArgb(255,
+                                 Convert.ToInt32(match.Groups[1].Captures[0].Value, 16),
+                                 Convert.ToInt32(match.Groups[2].Captures[0].Value, 16),
+                                 Convert.ToInt32(match.Groups[3].Captures[0].Value, 16))
+                             : ColorValue9.FromArgb(Convert.ToInt32(match.Groups[1].Captures[0].Value, 16),
                              Convert.ToInt32(match.Groups[2].Captures[0].Value, 16),
                              Convert.ToInt32(match.Groups[3].Captures[0].Value, 16),
                              Convert.ToInt32(match.Groups[4].Captures[0].Value, 16)));

@@ -434,7 +434,7 @@ internal abstract partial class StyleValueReader
 			}
 
 			SvgElement target = LinkResolver.ResolveLocalLink(canvas.GetOwnerDocument(), primitive.GetStringValue());
-			if (!Config2.ActionKeys.ActionKey180.Equals(Accessors.GetContextValue(target).Name))
+			if (target == null || !Config2.ActionKeys.ActionKey180.Equals(Accessors.GetContextValue(target).Name))
 			{
 				return null;
 			}

@@ -32,8 +32,13 @@ internal sealed class StyleValueReader2 : OperatorBase2
         else
         {
             // Scales the converted width by 1000 and truncates, so 2.5 units becomes 2500; an
-            // unsupported unit makes ToQuantity return null, and ConvertTo then throws.
-            return (int)(ToQuantity(value).ConvertTo(TagKind.Option14) * 1000d);
+            // unsupported unit makes ToQuantity return null, and the default width is used.
+            Quantity2 quantity = ToQuantity(value);
+            if (quantity == null)
+            {
+                return 7500;
+            }
+            return (int)(quantity.ConvertTo(TagKind.Option14) * 1000d);
         }
     }
 

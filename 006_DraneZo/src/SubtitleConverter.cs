@@ -170,7 +170,7 @@ internal sealed class SubtitleConverter
         output.Append('\r');
         output.Append(StringTable5.Lookup(-845084146));
         output.Append(StringTable5.Lookup(-844445062) + size.ToString());
-        output.Append(StringTable5.Lookup(-844445171) + marker.GetPrefix() + StringTable5.Lookup(-845037392));
+        output.Append(StringTable5.Lookup(-844445171) + (marker != null ? marker.GetPrefix() : string.Empty) + StringTable5.Lookup(-845037392));
         output.Append(StringTable5.Lookup(-844445168) + string.Format(StringTable5.Lookup(-845086597), CreateUniqueId()));
         output.Append(StringTable5.Lookup(-845089176));
         output.Append('\r');

@@ -86,7 +86,7 @@ internal sealed class SvgAngle : FlaggedDisposable {
 
             case 0x4:
                 this.ValueInSpecifiedUnits = valueInSpecifiedUnits;
-                angleValue = 10.0f * valueInSpecifiedUnits / 9.0f;
+                angleValue = 9.0f * valueInSpecifiedUnits / 10.0f;
                 angleUnit = unitType;
                 break;
 

@@ -103,12 +103,15 @@ internal sealed class SvgBuilder
 
                     if (empty4 != RectangleF.Empty)
                     {
-                        if (empty.X == 0f)
+                        bool unset = empty == RectangleF.Empty;
+                        float right = unset ? empty4.Right : Math.Max(empty.Right, empty4.Right);
+                        float bottom = unset ? empty4.Bottom : Math.Max(empty.Bottom, empty4.Bottom);
+                        if (unset)
                         {
                             empty.X = empty4.X;
                         }
 
-                        if (empty.Y == 0f)
+                        if (unset)
                         {
                             empty.Y = empty4.Y;
                         }
@@ -123,14 +126,14 @@ internal sealed class SvgBuilder
                             empty.Y = empty4.Y;
                         }
 
-                        if (empty.Width < empty4.Width)
+                        if (empty.Width < right - empty.X)
                         {
-                            empty.Width = empty4.Width;
+                            empty.Width = right - empty.X;
                         }
 
-                        if (empty.Height < empty4.Height)
+                        if (empty.Height < bottom - empty.Y)
                         {
-                            empty.Height = empty4.Height;
+                            empty.Height = bottom - empty.Y;
                         }
                     }
                 }
@@ -140,13 +143,14 @@ internal sealed class SvgBuilder
         _ = stringBuilder.Append(StringTable5.Lookup(-844706356) + empty.X + StringTable5.Lookup(-844706338) + empty.Y + StringTable5.Lookup(-844745277));
         _ = stringBuilder.Append(StringTable5.Lookup(-844706336));
         string text = string.Empty;
-        Graphics val = Graphics.FromImage(new Bitmap(2, 2));
+        using Bitmap probe = new Bitmap(2, 2);
+        using Graphics val = Graphics.FromImage(probe);
         float num = empty.Width / 72f * val.DpiX;
         float num2 = empty.Height / 72f * val.DpiY;
         g.__nc363e933b88a7a69dd0ba03f(new TransformMatrix2(1f, 0f, 0f, 1f, 0f - empty.X, 0f - empty.Y));
         PageRenderer5 renderer = new PageRenderer5(null);
-        Bitmap val2 = new Bitmap((int)num, (int)num2);
-        Graphics val3 = Graphics.FromImage(val2);
+        using Bitmap val2 = new Bitmap((int)num, (int)num2);
+        using Graphics val3 = Graphics.FromImage(val2);
         val3.FillRectangle(Brushes.White, 0f, 0f, val2.Width, val2.Height);
         renderer.Render(g, val3, null);
         using System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
@@ -272,7 +276,7 @@ internal sealed class SvgBuilder
     // Build the markup node for an image
     private static string RenderImage(ResizableBox cm, ImageElement5 d, int n)
     {
-        Bitmap val = (Bitmap)Image.FromStream(new MemoryStream(d.GetBytes()));
+        using Bitmap val = (Bitmap)Image.FromStream(new MemoryStream(d.GetBytes()));
         StringBuilder stringBuilder = new StringBuilder(StringTable5.Lookup(-844753847) + Indent(n) + StringTable5.Lookup(-844706533));
         float num = d.GetSize().Width;
         float num2 = d.GetSize().Height;
@@ -285,7 +289,7 @@ internal sealed class SvgBuilder
             GraphicsUnit val2 = GraphicsUnit.Pixel;
             RectangleF bounds = val.GetBounds(ref val2);
             bounds = obj.ffsv(bounds);
-            Bitmap val3 = CropBitmap(val, bounds);
+            using Bitmap val3 = CropBitmap(val, bounds);
             using System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
             val3.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Png);
             text = Convert.ToBase64String(memoryStream.ToArray());
@@ -310,7 +314,7 @@ internal sealed class SvgBuilder
         _ = stringBuilder.Append(StringTable5.Lookup(-844706212) + ge.cifq().Y + StringTable5.Lookup(-844745277));
         _ = stringBuilder.Append(StringTable5.Lookup(-844706193));
         _ = stringBuilder.Append(StringTable5.Lookup(-844706192) + FormatColor(ge.cifi()) + StringTable5.Lookup(-844749501));
-        if (ge.cifl().gpek() != 0 && ge.cifl().gpel() != 0 && ge.cifl().gpem() != 0)
+        if (ge.cifl().gpek() != 0 || ge.cifl().gpel() != 0 || ge.cifl().gpem() != 0)
         {
             _ = stringBuilder.Append(StringTable5.Lookup(-844706300) + FormatColor(ge.cifl()) + StringTable5.Lookup(-844749501));
         }
@@ -361,7 +365,11 @@ internal sealed class SvgBuilder
     internal static Bitmap CropBitmap(Bitmap b, RectangleF r)
     {
         Bitmap val = new Bitmap(Convert.ToInt32(r.Width), Convert.ToInt32(r.Height));
-        Graphics.FromImage(val).DrawImage(b, 0f - r.X, 0f - r.Y);
+        using (Graphics graphics = Graphics.FromImage(val))
+        {
+            graphics.DrawImage(b, 0f - r.X, 0f - r.Y);
+        }
+
         return val;
     }
 }

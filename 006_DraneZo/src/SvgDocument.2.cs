@@ -36,7 +36,13 @@ internal sealed class SvgDocument : Annotation3, IEventFactory, IStyleResolver3,
         {
             // Only the first node found is used. An empty list or null text gives an empty string,
             // never null.
-            NodeList nodes = this.RootElement.ahkg(StringTable2.GetString2(-1499685694));
+            SvgElement root = this.RootElement;
+            if (root == null)
+            {
+                return string.Empty;
+            }
+
+            NodeList nodes = root.ahkg(StringTable2.GetString2(-1499685694));
             if (nodes.Length == 0)
             {
                 return string.Empty;

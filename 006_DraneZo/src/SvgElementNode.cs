@@ -80,10 +80,11 @@ internal class SvgElementNode : ItemCollection16
         {
             // The child representing this same element has already received this node's transform
             // through parentMatrix, so identity is used here to avoid applying it twice. The reset
-            // persists for the children that follow.
+            // applies to that child only.
+            SvgMatrix childTransform = transform;
             if ((object) this.GetOwnerElement() == (object) current.GetContext())
-                transform = GeometryFactory.CreateVector6(1f, 0f, 0f, 1f, 0f, 0f);
-            RectangleF rectangleF = current.ComputeFilterRegion(factory, parentMatrix.Multiply(transform), filter, adjustTransform);
+                childTransform = GeometryFactory.CreateVector6(1f, 0f, 0f, 1f, 0f, 0f);
+            RectangleF rectangleF = current.ComputeFilterRegion(factory, parentMatrix.Multiply(childTransform), filter, adjustTransform);
             // Children with both width and height of zero are ignored, and the first non-empty
             // child seeds the union, so an empty placeholder does not pull the union toward the
             // origin.

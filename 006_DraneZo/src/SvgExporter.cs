@@ -369,7 +369,7 @@ internal sealed class SvgExporter
                 }
             }
 
-            if (m_needForTemporaryDisablingTag)
+            if (m_needForTemporaryDisablingTag && m_FontDictionary.Add(StringTable5.Lookup(-844370773)))
             {
                 m_graphicStates.Append(StringTable5.Lookup(-844370773));
             }
@@ -513,6 +513,7 @@ internal sealed class SvgExporter
                 {
                     Bitmap outputBitmap = ResizeImage(cropedBitmap);
                     outputBitmap.Save(ms, ImageFormat.Png);
+                    if (outputBitmap != cropedBitmap) outputBitmap.Dispose();
                     buffer = ms.ToArray();
                 }
             }
@@ -528,6 +529,7 @@ internal sealed class SvgExporter
                     Bitmap resizedBitmap = ResizeImage(image);
 
                     resizedBitmap.Save(ms, ImageFormat.Png);
+                    if (resizedBitmap != image) resizedBitmap.Dispose();
                     buffer = ms.ToArray();
                 }
             }
@@ -543,6 +545,7 @@ internal sealed class SvgExporter
                 Bitmap outputBitmap = ResizeImage(image);
 
                 outputBitmap.Save(ms, ImageFormat.Png);
+                if (outputBitmap != image) outputBitmap.Dispose();
                 buffer = ms.ToArray();
             }
         }
@@ -566,6 +569,10 @@ internal sealed class SvgExporter
         // count but not the displayed size.
         sb.Append(string.Format(StringTable5.Lookup(-844370531), nWidth.ToString(cultureInfo_0), nHeight.ToString(cultureInfo_0)));
         sb.Append(StringTable5.Lookup(-844706391));
+        if (!ReferenceEquals(image, originalImage))
+        {
+            image.Dispose();
+        }
         return sb.ToString();
     }
 
@@ -930,8 +937,8 @@ internal sealed class SvgExporter
         }
 
         // Internal targets are anchor names collected by CollectGlyphs.
-        int pageIndex = m_SecondLevelFilesDic[link.GetTarget()];
-        if (pageIndex == m_globalCounter)
+        int pageIndex;
+        if (!m_SecondLevelFilesDic.TryGetValue(link.GetTarget(), out pageIndex) || pageIndex == m_globalCounter)
         {
             return '#' + SecurityElement.Escape(link.GetTarget());
         }
@@ -1048,7 +1055,7 @@ internal sealed class SvgExporter
                             Conversions.FormatIntWithPatternK(strokeColor.GetSource().GetBlue()),
                             StringTable5.Lookup(-844745277)));
                         // Alpha is scaled to 0..1, so 128 gives about 0.502.
-                        if (strokeColor.GetSource().GetAlpha() != 1)
+                        if (strokeColor.GetSource().GetAlpha() != 255)
                         {
                             strokeOpacity = strokeColor.GetSource().GetAlpha() / 255f;
                         }
@@ -1121,7 +1128,7 @@ internal sealed class SvgExporter
                         Conversions.FormatIntWithPatternK(fillColor.GetSource().GetRed()),
                         Conversions.FormatIntWithPatternK(fillColor.GetSource().GetGreen()),
                         Conversions.FormatIntWithPatternK(fillColor.GetSource().GetBlue())));
-                    if (fillColor.GetSource().GetAlpha() != 1)
+                    if (fillColor.GetSource().GetAlpha() != 255)
                     {
                         fillOpacity = fillColor.GetSource().GetAlpha() / 255f;
                     }
@@ -1329,7 +1336,12 @@ internal sealed class SvgExporter
         byte[] buffer = new byte[source.GetLength()];
         using (Stream stream = source.GetStream())
         {
-            stream.Read(buffer, 0, buffer.Length);
+            int offset = 0;
+            int read;
+            while (offset < buffer.Length && (read = stream.Read(buffer, offset, buffer.Length - offset)) > 0)
+            {
+                offset += read;
+            }
         }
         return buffer;
     }
@@ -1350,7 +1362,7 @@ internal sealed class SvgExporter
             TransformMatrix2 originalTransform = MatrixConverter.FromMatrix(brush.Transform);
             // A positive left or top is shifted to the canvas origin, and the same offset is
             // prepended back into the asset's transform below. Negative offsets are not shifted.
-            brush.Transform = new Matrix(1f, 0f, 0f, 1f, bounds.Left > 0f ? -bounds.Left : 0f, bounds.Top > 0f ? -bounds.Top : 0f);
+            brush.Transform = new Matrix(1f, 0f, 0f, 1f, area.Left > 0f ? -area.Left : 0f, area.Top > 0f ? -area.Top : 0f);
             using (GraphicsScope scope = new GraphicsScope(canvas))
             {
                 scope.GetGraphics().FillRectangle(brush, 0f, 0f, canvas.GetWidth(), canvas.GetHeight());
@@ -1359,7 +1371,7 @@ internal sealed class SvgExporter
             ImageAsset asset = new ImageAsset(canvas.GetImage());
             asset.SetFormat(ImageFormat.Png);
             asset.SetTransform(originalTransform);
-            asset.GetTransform().Multiply(new TransformMatrix2(1f, 0f, 0f, 1f, bounds.Left > 0f ? bounds.Left : 0f, bounds.Top > 0f ? bounds.Top : 0f), MatrixOrder.Prepend);
+            asset.GetTransform().Multiply(new TransformMatrix2(1f, 0f, 0f, 1f, area.Left > 0f ? area.Left : 0f, area.Top > 0f ? area.Top : 0f), MatrixOrder.Prepend);
             asset.SetWrapMode(gradient.GetWrapMode());
             return asset;
         }

@@ -24,11 +24,17 @@ internal sealed class SvgExporter2 : NodeVisitor8
 		}
 		// Create already truncates, so the earlier delete only removes an existing file.
 		FileStream fileStream = new FileStream(outputPath, FileMode.Create, FileAccess.Write);
-		// Writes a UTF-8 byte order mark before the content.
-		UTF8Encoding uTF8Encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: true);
-		byte[] bytes = uTF8Encoding.GetBytes(ahfh.ToString());
-		fileStream.Write(bytes, 0, bytes.Length);
-		fileStream.Close();
+		try
+		{
+			// Writes a UTF-8 byte order mark before the content.
+			UTF8Encoding uTF8Encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: true);
+			byte[] bytes = uTF8Encoding.GetBytes(ahfh.ToString());
+			fileStream.Write(bytes, 0, bytes.Length);
+		}
+		finally
+		{
+			fileStream.Close();
+		}
 	}
 
 	public override void VisitZkg(TextBlock2 operator_)

@@ -74,12 +74,12 @@ internal sealed class SvgFilterRenderer
                 if (!PathRect.IsEmpty())
                 {
                     ColorSpace6 primitive = FilterPrimitiveFactory.CreatePrimitive(filter, item as SvgElement, context, canvas);
-                    // The index is the count of primitives registered before this one, so indexes
-                    // follow document order among registered primitives.
-                    primitive.SetIndex(context.GetFactories().Count);
                     PathRect = PathRect.Transform(PatternCTM).Transform(bitmapMatrix);
                     if (primitive != null)
                     {
+                        // The index is the count of primitives registered before this one, so indexes
+                        // follow document order among registered primitives.
+                        primitive.SetIndex(context.GetFactories().Count);
                         primitive.Register(context, patternTmpRect, PathRect, ct);
                     }
                 }

@@ -62,7 +62,12 @@ internal sealed partial class SvgImage : ElementBase3
 		{
 			return;
 		}
-		using (MemoryStream stream = new MemoryStream(this.DoDrawAsBitmap(width, height)))
+		byte[] array = this.DoDrawAsBitmap(width, height);
+		if (array.Length == 0)
+		{
+			return;
+		}
+		using (MemoryStream stream = new MemoryStream(array))
 		{
 			using (Bitmap image = new Bitmap(stream))
 			{

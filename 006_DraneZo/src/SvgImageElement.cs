@@ -42,8 +42,8 @@ internal sealed class SvgImageElement : HandleWrapper2<ImageElement3>
 
     public override void Draw(IResourceSession renderingCanvas, CancellationToken cancellationToken)
     {
-        // hasImage is set only by EnsureLoaded, so Draw does nothing until GetBounds has triggered
-        // the load.
+        // hasImage is set only by EnsureLoaded, so GetBounds is called first to trigger the load.
+        GetBounds();
         if (!hasImage)
         {
             return;

@@ -197,7 +197,7 @@ internal sealed class SvgParser
 
     /// <summary>
     /// Splits on commas only and reads exactly count values. Missing parts raise
-    /// IndexOutOfRangeException, which the InvalidCastException handler does not catch. Positive
+    /// IndexOutOfRangeException, which the FormatException handler does not catch. Positive
     /// infinity becomes 0.
     /// </summary>
     private static float[] ParseFloatComponents(string text, int count)
@@ -215,7 +215,7 @@ internal sealed class SvgParser
                 values[index - 1] = value != float.PositiveInfinity ? value : 0;
             }
         }
-        catch (InvalidCastException)
+        catch (FormatException)
         {
             throw new ArgumentException(string.Format(StringDecoder2.GetString(1581243900), text));
         }

@@ -69,7 +69,7 @@ internal sealed class SvgPathBuilder : ITransformable
 
     private void ApplyPaintOperator(string a)
     {
-        if (a == StringDecoder2.GetString(1580566002) || a == "c")
+        if (a == StringDecoder2.GetString(1580566002) || a == "c" || a == "s")
         {
             mode = PaintMode.Stroke;
         }
@@ -77,7 +77,7 @@ internal sealed class SvgPathBuilder : ITransformable
         {
             mode = PaintMode.Fill;
         }
-        else if (a == "B*" || a == StringDecoder2.GetString(1580232410) || a == "re" || a == "s")
+        else if (a == "B*" || a == StringDecoder2.GetString(1580232410) || a == "re")
         {
             mode = PaintMode.FillStroke;
         }
@@ -90,9 +90,11 @@ internal sealed class SvgPathBuilder : ITransformable
     {
         switch (a)
         {
+            case "B*":
+                path.FillMode = FillMode.Alternate;
+                break;
             case "v":
             case "y":
-            case "B*":
             case "re":
             case "b":
                 path.FillMode = FillMode.Winding;

@@ -27,6 +27,17 @@ internal sealed class SvgRenderer
 	{
 		return this.elementsById;
 	}
+	private static bool HasChild(DocumentNode3 parent, DocumentNode3 child)
+	{
+		for (int i = 0; i < parent.craz().Count; i++)
+		{
+			if (object.ReferenceEquals(parent.craz()[i], child))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
 	internal void RenderElement(ClipPath path, DocumentNode3 node, SizeF size, ElementGroup group)
 	{
 		RenderStyle style = new RenderStyle();
@@ -230,11 +241,11 @@ internal sealed class SvgRenderer
 					},
 					{
 						"stroke-miterlimit",
-						9
+						12
 					},
 					{
 						"stroke-opacity",
-						10
+						9
 					},
 					{
 						"stroke-width",
@@ -268,7 +279,6 @@ internal sealed class SvgRenderer
 				{
 					float opacity = SvgRenderer.ParseNumber(value);
 					style.dctb = opacity;
-					style.dcta = opacity;
 					break;
 				}
 				case 4:
@@ -446,7 +456,7 @@ internal sealed class SvgRenderer
 							DocumentNode3 template = this.elementsById[key2];
 							for (int num = 0; num < template.craz().Count; num++)
 							{
-								if (template.craz()[num].crad != "path")
+								if (template.craz()[num].crad != "path" && !SvgRenderer.HasChild(gradient, template.craz()[num]))
 								{
 									gradient.craz().Add(template.craz()[num]);
 								}
@@ -575,7 +585,7 @@ internal sealed class SvgRenderer
 						path.__n32db76235a4b915392117eaf(linearBrush);
 					}
 				}
-				if (gradient.crad == "gradient")
+				if (gradient.crad == "radialGradient")
 				{
 					if (gradient.cqzx.ContainsKey("xlink:href"))
 					{
@@ -585,7 +595,10 @@ internal sealed class SvgRenderer
 							DocumentNode3 template2 = this.elementsById[key3];
 							for (int j = 0; j < template2.craz().Count; j++)
 							{
-								gradient.craz().Add(template2.craz()[j]);
+								if (!SvgRenderer.HasChild(gradient, template2.craz()[j]))
+								{
+									gradient.craz().Add(template2.craz()[j]);
+								}
 							}
 							foreach (KeyValuePair<string, string> current2 in template2.cqzx)
 							{
@@ -780,7 +793,10 @@ internal sealed class SvgRenderer
 				}
 				// Pixels outside the filled path keep the first interpolation colour instead of
 				// staying transparent.
-				graphics.FillRectangle(new System.Drawing.SolidBrush(brush.InterpolationColors.Colors[0]), 0f, 0f, (float)bitmap.Width, (float)bitmap.Height);
+				using (System.Drawing.SolidBrush background = new System.Drawing.SolidBrush(brush.InterpolationColors.Colors[0]))
+				{
+					graphics.FillRectangle(background, 0f, 0f, (float)bitmap.Width, (float)bitmap.Height);
+				}
 				graphics.FillPath(brush, recorder.fmfe());
 				ImageBrush imageBrush = new ImageBrush(bitmap);
 				imageBrush.drez(System.Drawing.Imaging.ImageFormat.Png);

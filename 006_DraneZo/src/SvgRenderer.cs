@@ -108,7 +108,7 @@ internal sealed class SvgRenderer
             {
                 if (!builder.ToString().EndsWith("e", true, System.Globalization.CultureInfo.InvariantCulture))
                 {
-                    addCharacter = "-";
+                    addCharacter = " -";
                 }
             }
             if (character == ',' || character == '-' || char.IsWhiteSpace(character))
@@ -122,9 +122,9 @@ internal sealed class SvgRenderer
 
             }
 
-            // Characters in SpecialCharacters are padded with spaces so the split below puts them
-            // in tokens of their own.
-            bool isSpecialSymbol = SpecialCharacters.IndexOf(Convert.ToChar(character.ToString())) > -1;
+            // Characters in SpecialCharacters, other than '.' and '-', are padded with spaces so the
+            // split below puts them in tokens of their own.
+            bool isSpecialSymbol = character != '.' && character != '-' && SpecialCharacters.IndexOf(Convert.ToChar(character.ToString())) > -1;
             if (isSpecialSymbol)
             {
                 flag = false;
@@ -675,6 +675,7 @@ internal sealed class SvgRenderer
                         // ContextBinding; anything else throws.
                         var f = (SolidBrush)BrushFactory.CreateBrush(binding, true);
                         f.Color = Color.FromArgb(1, (int)f.Color.R, (int)f.Color.G, (int)f.Color.B);
+                        brush.Dispose();
                         brush = f;
                     }
                     else
@@ -693,6 +694,7 @@ internal sealed class SvgRenderer
                                 stop.SetStyle(ColorValue6.FromArgb(0, stop.GetStyle().GetRed(), stop.GetStyle().GetGreen(), stop.GetStyle().GetBlue()));
                             }
                             var f = (LinearGradientBrush)BrushFactory.CreateBrush(g, true);
+                            brush.Dispose();
                             brush = f;
                             for (int i = 0; i < g.GetStops().Length; i++)
                             {
@@ -703,6 +705,7 @@ internal sealed class SvgRenderer
                     }
                 }
                 graphics.FillRectangle(brush, new RectangleF(0f, 0f, (float)bitMap.Width, (float)bitMap.Height));
+                brush.Dispose();
 
                 // Maps the area's top-left to the bitmap origin at 0.75 scale: x' = 0.75·(x −
                 // area.X), so a point at area.X + 100 lands at 75.
@@ -1076,7 +1079,8 @@ internal sealed class SvgRenderer
 
                     foreach (ElementNode7 def2 in def.GetChildren())
                     {
-                        // Rewrites the definition's child in place.
+                        // Rewrites the definition's child for this use; its attributes are restored afterwards.
+                        var originalAttributes = def2.Attributes;
                         if (needAdjusting && styles.Contains(def2.Name)) AdjustToBoundingBox(def2, rect); // handle bounding box
 
                         switch (def2.Name)
@@ -1101,6 +1105,7 @@ internal sealed class SvgRenderer
                             default:
                                 break;
                         }
+                        def2.Attributes = originalAttributes;
                     }
                 }
             }

@@ -63,7 +63,9 @@ internal sealed class SvgScriptElement : SvgElement, IHyperlinkElement
     }
 
     internal SvgScriptElement(HostElement owner)
-        : base(owner) { }
+        : base(owner) {
+        host = owner;
+    }
     /// <summary>
     /// After the base update, cfg ScriptRunner.gcng runs only for a subtree-modified node that is
     /// not blocked, whose namespace matches, and that has not yet completed.

@@ -57,8 +57,11 @@ internal sealed partial class SvgStyleApplier
                 {
                     // Each declaration has the format <NAME:VALUE>
                     string[] setting = parsedSettings[k].Split(':');
-                    // A declaration without a colon throws here. The outer catch then stops every
-                    // later step, including applying attributes and building paints.
+                    // A declaration without a colon is skipped.
+                    if (setting.Length < 2)
+                    {
+                        continue;
+                    }
                     this.ApplyProperty(setting[0].Trim(), setting[1].Trim(), g, settings, fontSize, imageSettings, imageData);
                 }
             }
@@ -112,10 +115,17 @@ internal sealed partial class SvgStyleApplier
                 }
                 // The pen width is the parsed width multiplied by the absolute value of Alpha.
                 StrokeStyle5 pen = new StrokeStyle5(outlineColor, (imageSettings.Scale * System.Math.Abs(imageSettings.Alpha)));
-                // A single dash length does not make a pattern, so the pen stays solid.
-                if (imageSettings.Values.Length > 1)
+                // An odd-length list is repeated to give an even number of dashes and gaps.
+                if (imageSettings.Values.Length > 0)
                 {
-                    pen.DashPattern(imageSettings.Values);
+                    float[] dashes = imageSettings.Values;
+                    if (dashes.Length % 2 == 1)
+                    {
+                        dashes = new float[imageSettings.Values.Length * 2];
+                        imageSettings.Values.CopyTo(dashes, 0);
+                        imageSettings.Values.CopyTo(dashes, imageSettings.Values.Length);
+                    }
+                    pen.DashPattern(dashes);
                     pen.Enabled(true);
                 }
                 
@@ -130,7 +140,7 @@ internal sealed partial class SvgStyleApplier
                 {
                     switch (imageSettings.FirstIndex)
                     {
-                        case 2:
+                        case 1:
                             pen.DashCap(System.Drawing.Drawing2D.DashCap.Round);
                             break;
                         case 3:
@@ -142,10 +152,10 @@ internal sealed partial class SvgStyleApplier
                             break;
                     }
                     
-                    // The same integer that selects the dash cap is also cast directly to the
-                    // LineCap enum.
-                    pen.StartCap((System.Drawing.Drawing2D.LineCap)imageSettings.FirstIndex);
-                    pen.EndCap((System.Drawing.Drawing2D.LineCap)imageSettings.FirstIndex);
+                    // The same integer that selects the dash cap also selects the line cap.
+                    System.Drawing.Drawing2D.LineCap lineCap = (imageSettings.FirstIndex == 1) ? System.Drawing.Drawing2D.LineCap.Round : ((imageSettings.FirstIndex == 2) ? System.Drawing.Drawing2D.LineCap.Square : System.Drawing.Drawing2D.LineCap.Flat);
+                    pen.StartCap(lineCap);
+                    pen.EndCap(lineCap);
                 }
                 
                 if (imageSettings.SecondIndex != -1)
@@ -516,10 +526,14 @@ internal sealed partial class SvgStyleApplier
                 {
                     b.MultiplyTransform(transform, System.Drawing.Drawing2D.MatrixOrder.Append);
                 }
+                transform.Dispose();
                 
                 // The whole bitmap is first filled with the first interpolation colour, so pixels
                 // outside the gradient ellipse but inside the bounds take the start colour.
-                gr.FillRectangle(new System.Drawing.SolidBrush(b.InterpolationColors.Colors[0]), 0, 0, textureBmp.Width, textureBmp.Height);
+                using (System.Drawing.SolidBrush startBrush = new System.Drawing.SolidBrush(b.InterpolationColors.Colors[0]))
+                {
+                    gr.FillRectangle(startBrush, 0, 0, textureBmp.Width, textureBmp.Height);
+                }
                 gr.FillPath(b, p.GetPath());
                 
                 ImageFill2 texBrush = new ImageFill2(textureBmp);
@@ -559,6 +573,7 @@ internal sealed partial class SvgStyleApplier
         // elsewhere to give a focal point.
         pathGradient.AddEllipse((x - r), (y - r), (r * 2), (r * 2));
         System.Drawing.Drawing2D.PathGradientBrush pathBrush = new System.Drawing.Drawing2D.PathGradientBrush(pathGradient);
+        pathGradient.Dispose();
         pathBrush.CenterPoint = new System.Drawing.PointF(centerX, centerY);
         
         pathBrush.InterpolationColors = this.BuildColorBlend(opacity, stops, positions);

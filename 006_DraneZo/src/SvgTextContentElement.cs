@@ -101,7 +101,7 @@ internal class SvgTextContentElement : SvgGraphicsElement
             return 0f;
         }
         long charStart = (long)charIndex;
-        long charEnd = charStart + (long)numChars;
+        long charEnd = numChars > (ulong)(numberOfChars - charStart) ? numberOfChars : charStart + (long)numChars;
         // Ranges that run past the end are clamped, so (2, 100) over 5 characters measures
         // characters 2 to 5.
         if (charEnd > numberOfChars)

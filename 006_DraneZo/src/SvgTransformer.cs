@@ -89,7 +89,10 @@ internal sealed class SvgTransformer
                 }
                 else if (g == StringTable5.Lookup(-844939096))
                 {
-                    c.Multiply(new Matrix(h[0], h[1], h[2], h[3], h[4], h[5]));
+                    using (Matrix m = new Matrix(h[0], h[1], h[2], h[3], h[4], h[5]))
+                    {
+                        c.Multiply(m);
+                    }
                 }
             }
 

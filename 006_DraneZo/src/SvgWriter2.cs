@@ -176,9 +176,9 @@ internal sealed class SvgWriter2
         }
 
         // The difference from 1 is compared here. The value is written only when it is at least
-        // 5e-07 above 1 or at least 5e-06 below 1.
+        // 5e-06 above 1 or at least 5e-06 below 1.
         temp = node.dfrv() - 1;
-        if (temp >= 5e-07 || temp <= -5e-06)
+        if (temp >= 5e-06 || temp <= -5e-06)
         {
             WriteAttribute(StringTable2.ezih(936595678), ValueFormatter.bvxm(node.dfrv()), false);
         }

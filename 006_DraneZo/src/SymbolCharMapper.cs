@@ -69,7 +69,7 @@ internal sealed class SymbolCharMapper
                             mapped = (char)0;
                             foreach (uint code in codes)
                             {
-                                if (!IsPrivateUseChar(code))
+                                if (!IsPrivateUseChar(code) && code <= 0xFFFF)
                                 {
                                     if (record.Translate((ushort)code) != 0)
                                     {

@@ -188,18 +188,18 @@ internal sealed class SymbolGlyphMap : GlyphNameTable2
         this.codeToName[81] = StringDecoder2.GetString(1580593729);
 
         
-        // This entry pairs a Latin character with code 85. It is listed here as it stands, and
-        // charToName uses that Latin character as its key.
-        this.charToName[new System.Nullable<char>('Y')] = StringDecoder2.GetString(1580593781);
-        this.nameToChar[StringDecoder2.GetString(1580593781)] = new System.Nullable<char>('Y');
+        // This entry pairs the Greek capital upsilon with code 85, and charToName uses that Greek
+        // character as its key.
+        this.charToName[new System.Nullable<char>('Υ')] = StringDecoder2.GetString(1580593781);
+        this.nameToChar[StringDecoder2.GetString(1580593781)] = new System.Nullable<char>('Υ');
         this.nameToCode[StringDecoder2.GetString(1580593781)] = new System.Nullable<int>(85);
         this.codeToName[85] = StringDecoder2.GetString(1580593781);
 
         
-        // Code 161 is tied to a Greek capital upsilon that is separate from the entry just above.
+        // Code 161 is tied to the hooked upsilon symbol, which is separate from the entry just above.
         // Because the characters differ, both survive in charToName.
-        this.charToName[new System.Nullable<char>('Υ')] = StringDecoder2.GetString(1580596720);
-        this.nameToChar[StringDecoder2.GetString(1580596720)] = new System.Nullable<char>('Υ');
+        this.charToName[new System.Nullable<char>('ϒ')] = StringDecoder2.GetString(1580596720);
+        this.nameToChar[StringDecoder2.GetString(1580596720)] = new System.Nullable<char>('ϒ');
         this.nameToCode[StringDecoder2.GetString(1580596720)] = new System.Nullable<int>(161);
         this.codeToName[161] = StringDecoder2.GetString(1580596720);
 
@@ -334,12 +334,10 @@ internal sealed class SymbolGlyphMap : GlyphNameTable2
         this.codeToName[173] = StringDecoder2.GetString(1580596228);
 
         
-        // The character U+F8E8 is assigned again further down, for code 226. Both assignments go
-        // into charToName under the same key, so the later one decides which name
-        // NameForCode(char) returns for U+F8E8. The name for code 189 can still be reached through
-        // codeToName and nameToCode.
-        this.charToName[new System.Nullable<char>('\uF8E8')] = StringDecoder2.GetString(1580597069);
-        this.nameToChar[StringDecoder2.GetString(1580597069)] = new System.Nullable<char>('\uF8E8');
+        // Code 189 uses U+F8E6. The character U+F8E8 belongs to code 226 further down, so each
+        // of the two has its own key in charToName.
+        this.charToName[new System.Nullable<char>('\uF8E6')] = StringDecoder2.GetString(1580597069);
+        this.nameToChar[StringDecoder2.GetString(1580597069)] = new System.Nullable<char>('\uF8E6');
         this.nameToCode[StringDecoder2.GetString(1580597069)] = new System.Nullable<int>(189);
         this.codeToName[189] = StringDecoder2.GetString(1580597069);
 
@@ -678,11 +676,11 @@ internal sealed class SymbolGlyphMap : GlyphNameTable2
         this.codeToName[179] = StringDecoder2.GetString(1580596440);
 
         
-        // '♠' is assigned here for code 169 and again below for code 170. In charToName the later
-        // entry replaces this one, so looking up '♠' returns the name for code 170. Both names
-        // keep their own codes in nameToCode and codeToName.
-        this.charToName[new System.Nullable<char>('♠')] = StringDecoder2.GetString(1580596316);
-        this.nameToChar[StringDecoder2.GetString(1580596316)] = new System.Nullable<char>('♠');
+        // '♥' is assigned here for code 169 and '♠' below for code 170, so each character has
+        // its own entry in charToName. Both names keep their own codes in nameToCode and
+        // codeToName.
+        this.charToName[new System.Nullable<char>('♥')] = StringDecoder2.GetString(1580596316);
+        this.nameToChar[StringDecoder2.GetString(1580596316)] = new System.Nullable<char>('♥');
         this.nameToCode[StringDecoder2.GetString(1580596316)] = new System.Nullable<int>(169);
         this.codeToName[169] = StringDecoder2.GetString(1580596316);
 
@@ -1027,8 +1025,8 @@ internal sealed class SymbolGlyphMap : GlyphNameTable2
         this.codeToName[202] = StringDecoder2.GetString(1580597138);
 
         
-        // This is the second assignment of U+F8E8. It overwrites the charToName entry made for
-        // code 189, so that character now resolves to this name.
+        // This is the only assignment of U+F8E8, for code 226, so that character resolves to
+        // this name.
         this.charToName[new System.Nullable<char>('\uF8E8')] = StringDecoder2.GetString(1580595492);
         this.nameToChar[StringDecoder2.GetString(1580595492)] = new System.Nullable<char>('\uF8E8');
         this.nameToCode[StringDecoder2.GetString(1580595492)] = new System.Nullable<int>(226);
@@ -1104,8 +1102,8 @@ internal sealed class SymbolGlyphMap : GlyphNameTable2
         this.codeToName[32] = StringDecoder2.GetString(1580719199);
 
         
-        // This second '♠' entry, for code 170, comes later than the one for code 169 and so
-        // determines charToName's value for '♠'.
+        // This '♠' entry, for code 170, is the only one that determines charToName's value
+        // for '♠'.
         this.charToName[new System.Nullable<char>('♠')] = StringDecoder2.GetString(1580596304);
         this.nameToChar[StringDecoder2.GetString(1580596304)] = new System.Nullable<char>('♠');
         this.nameToCode[StringDecoder2.GetString(1580596304)] = new System.Nullable<int>(170);

@@ -67,7 +67,7 @@ internal sealed class SymbolGroupRule : DependencyResolver
                 third.AddRange(groups[2]);
                 // With three groups, a single identifier in the second group is copied only there,
                 // leaving the fourth empty; otherwise the fourth gets the default token.
-                if (groups[1].Count == 1 & groups[1][0].GetInt16() == 35)
+                if (groups[1].Count == 1 && groups[1][0].GetInt16() == 35)
                 {
                     second.Add(TokenSplitter.dlsa(null, groups[1][0].GetLabel()));
                     break;

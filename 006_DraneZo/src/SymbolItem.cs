@@ -138,13 +138,12 @@ internal class SymbolItem : TextItem, ISerializable
 		{
 			return true;
 		}
-		// When this label2 is null, the call to Equals throws unless the other label is also null,
-		// in which case evaluation reaches Equals on null. The style check behaves the same way.
-		if (((this.label2 == null && other.label2 != null) || !this.label2.Equals(other.label2)))
+		// A null label2 equals only another null label2. The style check behaves the same way.
+		if (!string.Equals(this.label2, other.label2))
 		{
 			return false;
 		}
-		if ((this.style == null && other.GetStyle() != null) || (!this.style.Equals(other.style)))
+		if (!object.Equals(this.style, other.style))
 		{
 			return false;
 		}
@@ -157,7 +156,7 @@ internal class SymbolItem : TextItem, ISerializable
 
 	public override int GetHashCode()
 	{
-		int num1 = this.charCode.GetHashCode() + this.label2.GetHashCode();
+		int num1 = this.charCode.GetHashCode() + (this.label2 == null ? 0 : this.label2.GetHashCode());
 		return num1;
 	}
 
@@ -165,7 +164,7 @@ internal class SymbolItem : TextItem, ISerializable
 	{
 		// The style is deep-cloned, but the image bitmap is shared with the original, and the
 		// transform is not copied.
-		SymbolItem Share=new SymbolItem(this.charCode, this.label2, Advance, Baseline, Left, Top, LineWidth, Bottom, (ArrayNode)this.style.Clone());
+		SymbolItem Share=new SymbolItem(this.charCode, this.label2, Advance, Baseline, Left, Top, LineWidth, Bottom, this.style == null ? null : (ArrayNode)this.style.Clone());
 		Share.image=this.image;
 		object o1 = Share;
 		return o1;

@@ -168,14 +168,19 @@ internal sealed class GlyphCache
 	}
 
 	/// <summary>
-	/// An entry is written only when the key is already present, so this never adds a new
-	/// character; it always returns null, whether or not it replaced anything.
+	/// An entry is written whether or not the key is already present, so a new character is
+	/// added; it always returns null, whether or not it replaced anything.
 	/// </summary>
 	public GlyphEntry Store(char key, GlyphEntry entry)
 	{
 		if (this.entries.ContainsKey(key))
 		{
 			this.entries[key] = entry;
+		}
+		else
+		{
+			this.entries.Add(key, entry);
+			this.depth++;
 		}
 		return null;
 	}

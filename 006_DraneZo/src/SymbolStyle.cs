@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -66,7 +67,8 @@ internal sealed class SymbolStyle
 		{
 			// Alpha is scaled from the base colour, not from FillColor. For example, A=255 at
 			// opacity 0.5 gives (int)127.5 = 127.
-			FillColor = Color.FromArgb((int)(baseColor.A * opacity.Value()), baseColor.R, baseColor.G, baseColor.B);
+			int alpha = (int)(baseColor.A * opacity.Value());
+			FillColor = alpha == 0 ? Color.Empty : Color.FromArgb(alpha, baseColor.R, baseColor.G, baseColor.B);
 		}
 
 		IsMirrored = scope.Lookup(297).Count() == 149;
@@ -634,8 +636,8 @@ internal sealed class SymbolStyle
 			&& ObjectComparer.AreEqual(PrimaryLayer, other.PrimaryLayer)
 			&& ObjectComparer.AreEqual(SecondaryLayer, other.SecondaryLayer)
 			&& Rank == other.Rank
-			&& object.Equals(slots, other.slots)
-			&& object.Equals(values, other.values);
+			&& slots.SequenceEqual(other.slots)
+			&& values.SequenceEqual(other.values);
 	}
 
 	/// <summary>
@@ -841,9 +843,9 @@ internal sealed class SymbolStyle
 			string[] parts = specification.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length > 0)
 			{
-				// This overload parses with the current culture. An unknown keyword leaves
+				// This parses with the invariant culture. An unknown keyword leaves
 				// angleMode at its default, TopLeft.
-				if (!float.TryParse(parts[0].Trim(), out angle))
+				if (!float.TryParse(parts[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out angle))
 				{
 					string keyword = parts[0].Trim().ToUpperInvariant();
 					if (keyword == StringTable5.Lookup(-844162108))

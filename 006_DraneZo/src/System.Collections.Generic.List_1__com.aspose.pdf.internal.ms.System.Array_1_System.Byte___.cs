@@ -594,7 +594,7 @@ internal sealed partial class PdfDocumentStore : NodeBase3, IStreamSurface, IStr
             char[] nextLine = reader.PeekString(18).ToCharArray();
             if (PdfDocumentStore.IsXrefEntryLine(nextLine))
             {
-                int extraNumber = count;
+                int extraNumber = firstNumber + count;
                 while (true)
                 {
                     long extraStart = reader.Position();
@@ -667,6 +667,7 @@ internal sealed partial class PdfDocumentStore : NodeBase3, IStreamSurface, IStr
                 latest[objectNumber] = entries[i];
             }
         }
+        entries.Remove(head);
         entries = new List<RecordHeader6>();
         foreach (KeyValuePair<int, RecordHeader6> keyValuePair in latest)
         {
@@ -953,7 +954,7 @@ internal sealed partial class PdfDocumentStore : NodeBase3, IStreamSurface, IStr
         {
             reader.Seek(position, SeekOrigin.Begin);
             byte current = reader.PeekByte();
-            if (Convert.ToByte('S') == current && reader.MatchesText(StringDecoder2.GetString(1580248098), false))
+            if (Convert.ToByte('s') == current && reader.MatchesText(StringDecoder2.GetString(1580248098), false))
             {
                 break;
             }

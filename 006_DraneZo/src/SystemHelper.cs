@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 
 internal sealed class SystemHelper : FileHelperBase {
     public SystemHelper() {
@@ -42,23 +43,31 @@ internal sealed class SystemHelper : FileHelperBase {
 
     public static int RunProcess(string command, ArgumentList<string> arguments) {
         Process process = ProcessFactory.dlsf(command, arguments);
-        if (OutputHandler.eefy == null) {
-            // Created on first use and then shared by every later call.
-            OutputHandler.eefy = new OutputHandler();
+        Stream errorStream = null;
+        try {
+            if (OutputHandler.eefy == null) {
+                // Created on first use and then shared by every later call.
+                OutputHandler.eefy = new OutputHandler();
+            }
+            process.OutputDataReceived += new DataReceivedEventHandler(OutputHandler.eefy.eefz);
+            errorStream = Console.OpenStandardError();
+            process.ErrorDataReceived += new LineHandler(new ErrorWriter(errorStream)).gsig;
+            process.Start();
+            // Both streams are read asynchronously, so a child writing a lot to either pipe does not
+            // stall.
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            // The parameterless WaitForExit also waits for the asynchronous output handlers to finish.
+            process.WaitForExit();
+            // The exit code is read before Dispose, because it cannot be read afterwards.
+            int exitCode = process.ExitCode;
+            return exitCode;
+        } finally {
+            if (errorStream != null) {
+                errorStream.Dispose();
+            }
+            process.Dispose();
         }
-        process.OutputDataReceived += new DataReceivedEventHandler(OutputHandler.eefy.eefz);
-        process.ErrorDataReceived += new LineHandler(new ErrorWriter(Console.OpenStandardError())).gsig;
-        process.Start();
-        // Both streams are read asynchronously, so a child writing a lot to either pipe does not
-        // stall.
-        process.BeginOutputReadLine();
-        process.BeginErrorReadLine();
-        // The parameterless WaitForExit also waits for the asynchronous output handlers to finish.
-        process.WaitForExit();
-        // The exit code is read before Dispose, because it cannot be read afterwards.
-        int exitCode = process.ExitCode;
-        process.Dispose();
-        return exitCode;
     }
 
     public static double GetUnixTimeSeconds() {

@@ -37,7 +37,7 @@ internal sealed class TableBuilder2
         // through this check instead of using the field directly.
         if (this.painter == null)
         {
-            throw new ArgumentNullException("Start section hasn't set", "application");
+            throw new ArgumentNullException("application", "Start section hasn't set");
         }
         return this.painter;
     }

@@ -33,7 +33,8 @@ internal sealed class TableItem : IItem2
 
     public override void SetFlagged(bool value)
     {
-        SetSelectedAtIndex();
+        if (value)
+            SetSelectedAtIndex();
     }
 
     public override int GetIndex()

@@ -850,7 +850,7 @@ internal sealed partial class TableLayout
             if (index == -1)
                 matcher.line = last;
             else if (index < 0)
-                matcher.line = last + index;
+                matcher.line = last + index + 1;
             // A number that no existing line matches is made to exist. Tracks are prepended while
             // it lies before first and appended while it lies past last, and each loop stops early
             // once a line with that number appears. first and last are passed by ref, so later
@@ -1485,6 +1485,7 @@ internal sealed partial class TableLayout
                         count = 1;
                     }
                 }
+                int firstIndex = qxn1.Count<dnv>();
                 for (int index = 0; index < count; ++index)
                 {
                     foreach (dnv dnv4 in repeat.dtdj())
@@ -1492,10 +1493,10 @@ internal sealed partial class TableLayout
                 }
                 if (repeat.bcva() != null)
                 {
-                    // The repeat's leading line names go onto the first track of the result built
-                    // so far, and its trailing names onto the last track. Names already there are
+                    // The repeat's leading line names go onto the repeat's own first track, and
+                    // its trailing names onto the last track. Names already there are
                     // kept, and the repeat's names are appended to them.
-                    dnv dnv5 = qxn1.First<dnv>();
+                    dnv dnv5 = qxn1.ElementAt<dnv>(firstIndex);
                     if (dnv5.bcva() == null)
                         dnv5.bcvb(repeat.bcva());
                     else
@@ -1783,7 +1784,7 @@ internal sealed partial class TableLayout
                     size = remaining - (node.__n1fad3fa66ee6942a104dd4a0().bnlh() ? (fkq)0 : node.__n1fad3fa66ee6942a104dd4a0()) - (node.__ncff17efc124cd1193bed2976().bnlh() ? (fkq)0 : node.__ncff17efc124cd1193bed2976()) - node.__nf444b08c1af5ea8cc2daa21c() - node.__n2b5aae562687d9dbfcca700e() - node.__n3890a7285fb8a2b7de5df214() - node.__n0b8dc86cc26be6abeddf1061();
                 }
             }
-            TableLayout.TrackSizer.ClampTrackSize(node, direction, size);
+            size = TableLayout.TrackSizer.ClampTrackSize(node, direction, size);
             return size;
         }
 
@@ -1881,13 +1882,14 @@ internal sealed partial class TableLayout
                         {
                             foreach (xmy xmy in (IEnumerable<xmy>)track.fgub())
                             {
-                                esl esl = node.__n7d32388ed5990608dce5391f().etgq() == (esl)9 ? this.grid.__n7d32388ed5990608dce5391f().etgo() : node.__n7d32388ed5990608dce5391f().etgq();
+                                IShapeNode other = xmy.fujp();
+                                esl esl = other.__n7d32388ed5990608dce5391f().etgq() == (esl)9 ? this.grid.__n7d32388ed5990608dce5391f().etgo() : other.__n7d32388ed5990608dce5391f().etgq();
                                 if (esl == (esl)7 || esl == (esl)9)
                                 {
-                                    float? nullable = node.__nce9f33775bf018d82762e16f();
-                                    if (!nullable.HasValue && ((IEnumerable<IShapeNode>)node.__neece5d098ef6372ea6cc5800()).Count<IShapeNode>() == 0)
-                                        node.SetOpacity(new float?((float)contentHeight));
-                                    baseline = Math.Max(baseline, node.__nce9f33775bf018d82762e16f().GetValueOrDefault());
+                                    float? nullable = other.__nce9f33775bf018d82762e16f();
+                                    if (!nullable.HasValue && ((IEnumerable<IShapeNode>)other.__neece5d098ef6372ea6cc5800()).Count<IShapeNode>() == 0)
+                                        other.SetOpacity(new float?((float)other.__nccb6a9f6a425489ead9bfa93()));
+                                    baseline = Math.Max(baseline, other.__nce9f33775bf018d82762e16f().GetValueOrDefault());
                                 }
                             }
                         }
@@ -2019,13 +2021,14 @@ internal sealed partial class TableLayout
                     float val1 = 0.0f;
                     foreach (xmy xmy in ((IEnumerable<vbi>)current.aphb().fujr((ushort)1)).SelectMany<vbi, xmy>(TableLayout.TrackSizer.SizingRules.childrenOfItems ?? (TableLayout.TrackSizer.SizingRules.childrenOfItems = new Func<vbi, IEnumerable<xmy>>(TableLayout.TrackSizer.SizingRules.Instance.GetItemsOf))).Distinct<xmy>().ToList<xmy>())
                     {
-                        esl esl = node.__n7d32388ed5990608dce5391f().etgw() == (esl)9 ? this.grid.__n7d32388ed5990608dce5391f().etgu() : node.__n7d32388ed5990608dce5391f().etgw();
+                        IShapeNode other = xmy.fujp();
+                        esl esl = other.__n7d32388ed5990608dce5391f().etgw() == (esl)9 ? this.grid.__n7d32388ed5990608dce5391f().etgu() : other.__n7d32388ed5990608dce5391f().etgw();
                         if (esl == (esl)7 || esl == (esl)9)
                         {
-                            float? nullable = node.__nce9f33775bf018d82762e16f();
-                            if (!nullable.HasValue && ((IEnumerable<IShapeNode>)node.__neece5d098ef6372ea6cc5800()).Count<IShapeNode>() == 0)
-                                node.SetOpacity(new float?((float)temp));
-                            val1 = Math.Max(val1, node.__nce9f33775bf018d82762e16f().GetValueOrDefault());
+                            float? nullable = other.__nce9f33775bf018d82762e16f();
+                            if (!nullable.HasValue && ((IEnumerable<IShapeNode>)other.__neece5d098ef6372ea6cc5800()).Count<IShapeNode>() == 0)
+                                other.SetOpacity(new float?((float)other.__n02713ebd1cff6ed8cf76c16b()));
+                            val1 = Math.Max(val1, other.__nce9f33775bf018d82762e16f().GetValueOrDefault());
                         }
                     }
                     bool flag = node.__n7d32388ed5990608dce5391f().esyw() == (ooo)1;
@@ -2261,12 +2264,12 @@ internal sealed partial class TableLayout
             }
             else
             {
-                float remaining = free - factors;
+                float remaining = free - free * factors;
                 foreach (vbi track in flexible)
                 {
                     fkq factor = track.fgtg().dtgo();
                     oeq oeq = track.fgtg();
-                    oeq.dtgk(oeq.dtgj() + factor * (fkq)remaining / (fkq)factors);
+                    oeq.dtgk(oeq.dtgj() + factor * (fkq)free);
                 }
                 foreach (vbi track in flexible)
                 {

@@ -149,13 +149,12 @@ internal sealed class TableLayoutBuilder
         cellIndex = 0;
         if (depth > 1u)
         {
-            // Inner rows end at a paragraph mark flagged as inner row end; once cellCount cells
-            // are laid out the row is closed early, skipping the mark.
+            // Inner rows end at a paragraph mark flagged as inner row end; once a nonzero cellCount
+            // of cells is laid out the row is closed early, and the step below skips the mark.
             while (!(_document.GetStringTable().GetChar(position) == '\r' && row.IsInnerRowEnd) && row.IsInTable)
             {
-                if (cellCount == cellIndex)
+                if (cellCount != 0 && cellCount == cellIndex)
                 {
-                    position++;
                     break;
                 }
                 position = LayoutCell(rowItems, position, entries, widths, ref column, cellIndex, depth);

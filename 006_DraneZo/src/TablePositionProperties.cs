@@ -66,12 +66,12 @@ internal sealed class TablePositionProperties : IStyleCatalog
 
                 return true;
             case SprmCode.sprmTDxaAbs:
-                // The first two operand bytes are read as an unsigned 16-bit value in machine byte
-                // order, and the same applies to the distance cases below.
-                horizontalPosition = new ScaledValue(BitConverter.ToUInt16(sprmItem.cide(), 0));
+                // The first two operand bytes are read as a signed 16-bit value in machine byte
+                // order; the distance cases below read them as an unsigned 16-bit value.
+                horizontalPosition = new ScaledValue(BitConverter.ToInt16(sprmItem.cide(), 0));
                 return true;
             case SprmCode.sprmTDyaAbs:
-                verticalPosition = new ScaledValue(BitConverter.ToUInt16(sprmItem.cide(), 0));
+                verticalPosition = new ScaledValue(BitConverter.ToInt16(sprmItem.cide(), 0));
                 return true;
             case SprmCode.sprmTDxaFromText:
                 distanceLeft = new EastAsianLayoutProperty(BitConverter.ToUInt16(sprmItem.cide(), 0));

@@ -99,7 +99,7 @@ class TableProperties : IResources
 				switch ((SprmOperation)entry.GetSprm().ewso())
 				{
 				case SprmOperation.sprmTDxaGapHalf:
-					// Half the gap between cells; reused as both left and bottom margin when no
+					// Half the gap between cells; reused as both left and right margin when no
 					// padding entry was read.
 					value = BitConverter.ToInt16(entry.ToBytes(), 0);
 					continue;
@@ -141,7 +141,7 @@ class TableProperties : IResources
 		if (!this.cellFormatter.HasPadding())
 		{
 			this.cellFormatter.SetLeftCellMargin(new TableWidthProperty(TableWidthProperty.WtableWidthPropertyType.Nil, (int)value));
-			this.cellFormatter.SetBottomCellMargin(new TableWidthProperty(TableWidthProperty.WtableWidthPropertyType.Nil, (int)value));
+			this.cellFormatter.SetRightCellMargin(new TableWidthProperty(TableWidthProperty.WtableWidthPropertyType.Nil, (int)value));
 		}
 	}
 

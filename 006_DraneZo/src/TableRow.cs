@@ -77,6 +77,9 @@ internal sealed class TableRow : HtmlElement {
         if (index < -1 || index >= cells.Length) {
             ErrorHelper.ThrowErrorCode1();
         }
+        if (index == -1 && cells.Length == 0) {
+            return;
+        }
         HtmlElement cell = (index != -1 ? cells[index] : cells[cells.Length - 1]) as HtmlElement;
         // Removes the cell through its actual parent, not through this row.
         cell.ParentElement.RemoveChild(cell);

@@ -101,8 +101,8 @@ internal sealed class TableRowElement : DomElement
     }
 
     /// <summary>
-    /// Valid indices run from -1 to count-1, and -1 removes the last cell. With no cells, even -1
-    /// is out of range and throws.
+    /// Valid indices run from -1 to count-1, and -1 removes the last cell. With no cells, -1
+    /// does nothing.
     /// </summary>
     [Tag("deleteCell")]
     public void DeleteCell(int index)
@@ -111,6 +111,10 @@ internal sealed class TableRowElement : DomElement
         if (index < -1 || index >= cells.Length)
         {
             ThrowHelper.ThrowError1();
+        }
+        if (cells.Length == 0)
+        {
+            return;
         }
         DomElement cell = (index != -1 ? cells[index] : cells[cells.Length - 1]) as DomElement;
         // The cell is removed through its actual parent, which may be a different element from

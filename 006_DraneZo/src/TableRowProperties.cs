@@ -37,10 +37,10 @@ internal sealed class TableRowProperties : IResources {
             SprmOperation operation = (SprmOperation)code;
 
             switch (operation) {
-            // Both sprm variants mark the row as not splittable; the operand is never read.
+            // Both sprm variants set the cant-split flag from the first operand byte.
             case SprmOperation.sprmTFCantSplit90:
             case SprmOperation.sprmTFCantSplit:
-                cantSplit = new BoolFlagValue(true);
+                cantSplit = new BoolFlagValue((int)entry.ToBytes()[0]);
 
                 break;
             case SprmOperation.sprmTTableHeader:

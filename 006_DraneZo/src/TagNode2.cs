@@ -204,6 +204,7 @@ internal sealed class TagNode2
             if (source[num] == 62 && source[num + 1] == 62)
             {
                 list.Add(dictionary);
+                num++;
                 continue;
             }
             char c = (char)source[num];
@@ -227,9 +228,12 @@ internal sealed class TagNode2
             {
                 ObjectReference reference;
                 int referenceLength;
-                // Indirect references are skipped entirely, so a pending key stays pending.
+                // Indirect references are skipped entirely, together with their pending key; the
+                // out value is the offset of the closing R, which the loop increment steps past.
                 if (new ContentStreamReader(source, null).TryParseReference(num, out reference, out referenceLength))
                 {
+                    num = referenceLength;
+                    text = null;
                     continue;
                 }
                 int num2 = num;

@@ -1,4 +1,4 @@
-internal sealed class TagSet
+internal sealed partial class TagSet
 {
     private System.Collections.Generic.IList<string> tags;
     private string label;

@@ -77,7 +77,7 @@ internal sealed class TaggedContentBuilder : ITaggedContent
         }
         else if (obj.GetLabel() == "OBJR")
         {
-            result = new MCRElement(state, parent);
+            result = new OBJRElement(state, parent);
         }
         else if (obj.GetLabel() == "NonStructElem")
         {

@@ -246,10 +246,10 @@ internal sealed class JobFactory
 
     private static int ToMilliseconds(TimeSpan timeout)
     {
-        // A negative span keeps only its milliseconds component, so TimeSpan.FromMilliseconds(-1)
+        // A negative span is truncated to whole milliseconds, so TimeSpan.FromMilliseconds(-1)
         // maps to Timeout.Infinite (-1); any value below -1 is rejected later by WaitAll.
         if (timeout < TimeSpan.Zero)
-            return timeout.Milliseconds;
+            return (int)Math.Max((long)timeout.TotalMilliseconds, int.MinValue);
         double total = timeout.TotalMilliseconds;
         // Clamps long spans so the cast cannot overflow; for example, 30 days (2,592,000,000 ms)
         // becomes int.MaxValue (2,147,483,647).

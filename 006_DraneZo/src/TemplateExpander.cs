@@ -186,6 +186,12 @@ internal abstract class TemplateExpander
             beforeElementRewrite = () => family.RemoveAttribute(StringDecoder2.GetString(1580451240));
             afterElementWrite = () => elementsToRemove.Add(node);
             var value = node.Children.FirstOrDefault(child => child.TagName == StringDecoder2.GetString(1580442428));
+            if (value == null)
+            {
+                node.RemoveAttribute(StringDecoder2.GetString(1580451240));
+                return;
+            }
+
             node = value;
         }
         else if (tagName == StringDecoder2.GetString(1580449280))
@@ -194,7 +200,7 @@ internal abstract class TemplateExpander
             var value2 = node.Children.First(child => child.TagName == StringDecoder2.GetString(1580451259));
             // The row chosen as the template must have at least one child of the first kind and
             // none of the second.
-            var value3 = value2.Children.First(child => child.TagName == StringDecoder2.GetString(1580449318) && child.Children.Count(t => t.TagName == StringDecoder2.GetString(1580449300)) > 0 && child.Children.Count(t => t.TagName == StringDecoder2.GetString(1580449327)) == 0);
+            var value3 = value2.Children.FirstOrDefault(child => child.TagName == StringDecoder2.GetString(1580449318) && child.Children.Count(t => t.TagName == StringDecoder2.GetString(1580449300)) > 0 && child.Children.Count(t => t.TagName == StringDecoder2.GetString(1580449327)) == 0);
             if (value3 != null)
             {
                 family = value2;

@@ -82,12 +82,12 @@ internal sealed class TemplateNode : ElementBase {
                 (this.GetTag() != null ? this.GetTag().GetHashCode() : 0);
         }
         /// <summary>
-        /// A null left operand always gives false, so null == null is false here and null != null
-        /// is true.
+        /// Two null operands compare equal, so null == null is true here and null != null
+        /// is false.
         /// </summary>
         public static bool operator ==(TemplateNode.TemplateKey left,
             TemplateNode.TemplateKey right) {
-            return (object)left != null && left.Equals(right);
+            return (object)left == null ? (object)right == null : left.Equals(right);
         }
         public static bool operator !=(TemplateNode.TemplateKey left,
             TemplateNode.TemplateKey right) {

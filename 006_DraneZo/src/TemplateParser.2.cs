@@ -267,23 +267,31 @@ internal sealed class TemplateParser : ResolverBase5
         SetKeepWhitespace(false);
         SetInQuotes(false);
         SetEscaped(false);
+        SetInComment(false);
+        SetPendingSeparator(false);
         this.stopRequested = false;
         this.results = null;
         reader.Reset();
         // The loop body runs at least once, so even empty text passes through the initial state
         // once. MoveNext always precedes Process.
-        do
+        try
         {
-            reader.MoveNext();
-            this.state.Process(this, reader);
-            // A stop is checked after every step and returns the current results immediately.
-            if (this.stopRequested)
+            do
             {
-                return this.results;
+                reader.MoveNext();
+                this.state.Process(this, reader);
+                // A stop is checked after every step and returns the current results immediately.
+                if (this.stopRequested)
+                {
+                    return this.results;
+                }
             }
+            while (!reader.IsAtEnd());
         }
-        while (!reader.IsAtEnd());
-        StringBuilderPool.Release(this.buffer);
+        finally
+        {
+            StringBuilderPool.Release(this.buffer);
+        }
         // A normal end returns a list holding only the root node.
         return new NodeList7<ParseNode2>(GetRootNode());
     }

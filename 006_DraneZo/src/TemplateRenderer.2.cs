@@ -1,4 +1,4 @@
-internal sealed class TemplateRenderer: TemplateBase
+internal sealed partial class TemplateRenderer: TemplateBase
 {
 public override void RenderLeadingNotice(TemplateBlock a, TemplateContext b)
 {

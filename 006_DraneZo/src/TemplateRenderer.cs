@@ -20,7 +20,7 @@ internal sealed partial class TemplateRenderer
       public TokenStream<TokenItem> CreateTokenStream() { return new TokenStream<TokenItem>(tokens); }
       private void SetTokens(TokenStream<TokenItem> var_items) { tokens = var_items.ToArray(); }
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
-      public bool IsNested() { return nestingLevel >= 0; }
+      public bool IsNested() { return nestingLevel > 0; }
     }
   }
 }

@@ -125,10 +125,10 @@ internal sealed class TemporaryFontLoader : IDisposable
             string cachedPath = PathUtil.JoinSegments(new string[2]
             {
                 FontCacheDirectory,
-                Path.GetFileName(fileSource.GetPath())
+                key + Path.GetExtension(fileSource.GetPath())
             });
-            // A cached file with the same name is reused, so two sources with the same file name
-            // share the first copy.
+            // The cached file is named by the path hash, so a cached file with the same name
+            // comes from the same source path and is reused.
             if (!File.Exists(cachedPath))
             {
                 File.Copy(fileSource.GetPath(), cachedPath, overwrite: true);

@@ -71,7 +71,7 @@ internal sealed class TexExporter : PdfConversionHelper
         conversionContext.SetName(path);
         // Enabled only when the output file is not in the target directory; comparing full paths
         // avoids relative-path mismatches.
-        conversionContext.SetEnabled(Path.GetDirectoryName(Path.GetFullPath(options.GetOutputFileName())) != Path.GetFullPath(path));
+        conversionContext.SetEnabled(Path.GetDirectoryName(Path.GetFullPath(options.GetOutputFileName())) != Path.GetFullPath(path.Length == 0 ? "." : path));
         return conversionContext;
     }
 }

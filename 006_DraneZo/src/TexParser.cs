@@ -129,7 +129,7 @@ internal sealed class TexParser : HostView
 		unknownCommandParser = new UnknownCommandParser(this, view);
 		attributeStores[0] = new CacheActionRouter((CacheHost)view);
 		attributeStores[1] = new CacheAttributeStore((CacheHost)view);
-		valueBinder = new ValueBinder2(this, attributeStores);
+		valueBinder = new ValueBinder2(this, new IAttributeStore[] { attributeStores[0], attributeStores[1] });
 		resultWriter = new ResultWriter(this, view, new LengthStyleApplier());
 		referenceParser = new ReferenceParser(view);
 	}

@@ -160,6 +160,10 @@ internal partial class TextBlock2 : Node5, IDocumentHolder2
 		{
 			outlineColor = ((textRun.Brush().GetSource() == 0) ? ((SolidFillBrush)textRun.Brush()).GetSource3() : ColorValue9.Transparent);
 		}
+		else
+		{
+			outlineColor = ColorValue9.Transparent;
+		}
 	}
 
 	public float GetLeading()

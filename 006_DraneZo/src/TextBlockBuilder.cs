@@ -219,7 +219,7 @@ internal sealed class TextBlockBuilder
 								{
 									parts.Insert(i++, "¡1");
 								}
-								current = current.Substring(breakIndex + 1);
+								current = current.Substring(breakIndex + 2);
 							}
 							while (!string.IsNullOrEmpty(current));
 						}

@@ -220,6 +220,7 @@ internal sealed class TextBlockBuilder2
 		TextBlockBuilder2 copy = new TextBlockBuilder2();
 		copy.SetOffsetX(offsetX);
 		copy.SetOffsetY(offsetY);
+		copy.SetAngle(angle);
 		copy.marginLeft = marginLeft;
 		copy.marginTop = marginTop;
 		copy.SetText(text);

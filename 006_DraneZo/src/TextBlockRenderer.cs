@@ -61,6 +61,7 @@ internal sealed class TextBlockRenderer : ContextBase2
             System.Drawing.Font systemFont = FontResolver.CreateFont(regular, loader);
             TextMeasurer2 charMeasurer = new TextMeasurer2();
             charMeasurer.MeasureCharWidth(' ', systemFont);
+            systemFont.Dispose();
             // The width comes from the regular face's 'm' width, e.g. 10 points at factor 1 is
             // scaled by 0.32 to 3.2 points, converted to millimetres, then by 0.75 and divided by
             // 10.

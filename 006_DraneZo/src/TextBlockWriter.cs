@@ -27,6 +27,17 @@ internal sealed class TextBlockWriter : ITextRenderer
 
     public void SetPosition(float x, float y)
     {
+        if (currentBlock != null)
+        {
+            currentBlock.Render(writer);
+        }
+        if (lineOpen && currentLine != null)
+        {
+            TextBlockWriter.TextBlock lineBlock = new TextBlockWriter.TextBlock();
+            lineBlock.TryAddLine(currentLine);
+            lineBlock.Render(writer);
+        }
+        currentLine = null;
         writer.SetPosition(x, y);
         // A new position starts a fresh block, so lines gathered before this call are not merged
         // with text placed after it.
@@ -49,6 +60,8 @@ internal sealed class TextBlockWriter : ITextRenderer
             currentBlock.Render(writer);
         }
         currentBlock = null;
+        currentLine = null;
+        lineOpen = false;
         writer.BeginText();
     }
 

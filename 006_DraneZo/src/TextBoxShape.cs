@@ -349,18 +349,20 @@ internal sealed class TextBoxShape : ContainerNode2, IDrawableSurface, IGlyphMet
         // transform.
         matrix.ffsl(-angle);
 
-        // Only the two opposite corners are transformed; for a 10 by 20 box at 90 degrees both end
-        // up on a line, so the rectangle built from them can be thinner than the full turned box.
+        // All four corners are transformed, so the rectangle built from them encloses the full
+        // turned box.
         var rotatedMin = matrix.ffsd(new PointF(0, 0));
         var rotatedMax = matrix.ffsd(new PointF(size.Width, size.Height));
+        var rotatedTopRight = matrix.ffsd(new PointF(size.Width, 0));
+        var rotatedBottomLeft = matrix.ffsd(new PointF(0, size.Height));
 
         // Taking min and max per axis gives a rectangle with non-negative width and height
         // whichever way the corners turned.
         var rect = RectangleF.FromLTRB(
-            Math.Min(rotatedMin.X, rotatedMax.X),
-            Math.Min(rotatedMin.Y, rotatedMax.Y),
-            Math.Max(rotatedMin.X, rotatedMax.X),
-            Math.Max(rotatedMin.Y, rotatedMax.Y));
+            Math.Min(Math.Min(rotatedMin.X, rotatedMax.X), Math.Min(rotatedTopRight.X, rotatedBottomLeft.X)),
+            Math.Min(Math.Min(rotatedMin.Y, rotatedMax.Y), Math.Min(rotatedTopRight.Y, rotatedBottomLeft.Y)),
+            Math.Max(Math.Max(rotatedMin.X, rotatedMax.X), Math.Max(rotatedTopRight.X, rotatedBottomLeft.X)),
+            Math.Max(Math.Max(rotatedMin.Y, rotatedMax.Y), Math.Max(rotatedTopRight.Y, rotatedBottomLeft.Y)));
 
         location = rect.Location;
         size = rect.Size;

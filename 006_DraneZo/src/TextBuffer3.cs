@@ -19,17 +19,17 @@ internal class TextBuffer3 : ITextReader
     {
     }
     /// <summary>
-    /// Registers the key with an empty value, but InitializeState then swaps in a fresh Properties
-    /// dictionary, so the entry does not survive construction.
+    /// Registers the key with an empty value after InitializeState has set up a fresh Properties
+    /// dictionary, so the entry survives construction.
     /// </summary>
     public TextBuffer3(string key)
     {
+        Text = string.Empty;
+        InitializeState();
         if (!ToDictionary().ContainsKey(key))
         {
             ToDictionary().Add(key, string.Empty);
         }
-        Text = string.Empty;
-        InitializeState();
     }
     public TextBuffer3(TextBuffer3 source)
     {
@@ -52,18 +52,18 @@ internal class TextBuffer3 : ITextReader
     }
     public virtual void ResetForText(string text)
     {
+        Text = text;
         InitializeState();
     }
     /// <summary>
-    /// Clamps start to 0 and end to Text.Length, then marks the neighbours of the range so the
-    /// range reads as a separate run. With start 0 the start - 1 slot is out of bounds, and end at
-    /// or past Text.Length - 1 makes end + 1 out of bounds.
+    /// Clamps start to 0 and end to Text.Length - 1, then marks the neighbours of the range so the
+    /// range reads as a separate run. Neighbour slots outside the text are skipped.
     /// </summary>
     public virtual void AssignRange(TextBuffer3 attribute, object[] values, int start, int end)
     {
         start = Math.Max(start, 0);
-        end = Math.Min(end, Text.Length);
-        if (CharStates[start] == StateStart)
+        end = Math.Min(end, Text.Length - 1);
+        if (start > 0 && CharStates[start] == StateStart)
         {
             if (CharStates[start - 1] == StateIgnored)
             {
@@ -74,11 +74,11 @@ internal class TextBuffer3 : ITextReader
                 CharStates[start - 1] = StateNone;
             }
         }
-        if (CharStates[end + 1] == StateStart)
+        if (end + 1 < CharStates.Length && CharStates[end + 1] == StateStart)
         {
             CharStates[end + 1] = StateNone;
         }
-        else if (CharStates[end + 1] == StateIgnored)
+        else if (end + 1 < CharStates.Length && CharStates[end + 1] == StateIgnored)
         {
             CharStates[end + 1] = StateEnd;
         }
@@ -88,9 +88,9 @@ internal class TextBuffer3 : ITextReader
             // When values is shorter than the range, the last value repeats; with 3 values over
             // indexes 0..5, indexes 2..5 all get values[2].
             int valueIndex = Math.Min(index, values.Length - 1);
-            // Dictionary.Add throws if this attribute is already set at that index, so a range
-            // cannot be assigned twice over the same characters.
-            AttributeRuns[index].Add(attribute, values[valueIndex]);
+            // An existing value for this attribute at that index is replaced, so a range can be
+            // assigned twice over the same characters.
+            AttributeRuns[index][attribute] = values[valueIndex];
         }
     }
     [System.Runtime.CompilerServices.SpecialName]
@@ -114,13 +114,13 @@ internal class TextBuffer3 : ITextReader
     [System.Runtime.CompilerServices.SpecialName]
     public virtual int NextPosition()
     {
-        // Moves forward at least one slot and skips Ignored slots; there is no end check, so an
-        // Ignored tail runs past the array.
+        // Moves forward at least one slot and skips Ignored slots, stopping at the end of the
+        // array.
         int position = CurrentIndex;
         do
         {
             position++;
-        } while (CharStates[position] == StateIgnored);
+        } while (position < CharStates.Length && CharStates[position] == StateIgnored);
         return position;
     }
     /// <summary>
@@ -138,20 +138,20 @@ internal class TextBuffer3 : ITextReader
             do
             {
                 position++;
-            } while (AttributeRuns[position][attribute] == null);
+            } while (position < AttributeRuns.Count && AttributeRuns[position][attribute] == null);
         }
         else
         {
             do
             {
                 position++;
-            } while (current.Equals(AttributeRuns[position][attribute]));
+            } while (position < AttributeRuns.Count && current.Equals(AttributeRuns[position][attribute]));
         }
         return position;
     }
     /// <summary>
-    /// Compares whole maps with Dictionary.Equals, which is reference equality, so the loop stops
-    /// at the first different map instance.
+    /// Compares whole maps by their entries, so the loop stops at the first map with different
+    /// contents or at the end of the text.
     /// </summary>
     public virtual int Lookup(Dictionary<TextBuffer3, object> attributes)
     {
@@ -159,8 +159,24 @@ internal class TextBuffer3 : ITextReader
         do
         {
             position++;
-        } while (attributes.Equals(AttributeRuns[position]));
+        } while (position < AttributeRuns.Count && SameMap(attributes, AttributeRuns[position]));
         return position;
+    }
+    private static bool SameMap(Dictionary<TextBuffer3, object> first, Dictionary<TextBuffer3, object> second)
+    {
+        if (first.Count != second.Count)
+        {
+            return false;
+        }
+        foreach (KeyValuePair<TextBuffer3, object> entry in first)
+        {
+            object other;
+            if (!second.TryGetValue(entry.Key, out other) || !object.Equals(entry.Value, other))
+            {
+                return false;
+            }
+        }
+        return true;
     }
     [System.Runtime.CompilerServices.SpecialName]
     public virtual int Position()
@@ -173,9 +189,8 @@ internal class TextBuffer3 : ITextReader
         return position;
     }
     /// <summary>
-    /// Walks backward from CurrentIndex - 1 while the previous slot has the same value. Only
-    /// IndexOutOfRangeException is caught; List indexing past the start throws
-    /// ArgumentOutOfRangeException, which escapes.
+    /// Walks backward from CurrentIndex - 1 while the previous slot has the same value, stopping
+    /// at the start of the text.
     /// </summary>
     public virtual int IndexOf(TextBuffer3 attribute)
     {
@@ -185,14 +200,14 @@ internal class TextBuffer3 : ITextReader
         {
             if (current == null)
             {
-                while (AttributeRuns[position - 1][attribute] == null)
+                while (position > 0 && AttributeRuns[position - 1][attribute] == null)
                 {
                     position--;
                 }
             }
             else
             {
-                while (current.Equals(AttributeRuns[position - 1][attribute]))
+                while (position > 0 && current.Equals(AttributeRuns[position - 1][attribute]))
                 {
                     position--;
                 }
@@ -205,7 +220,7 @@ internal class TextBuffer3 : ITextReader
         return position;
     }
     /// <summary>
-    /// Like IndexOf but for the whole map, compared by reference, starting from CurrentIndex
+    /// Like IndexOf but for the whole map, compared by entries, starting from CurrentIndex
     /// itself.
     /// </summary>
     public virtual int FindRunStart(Dictionary<TextBuffer3, object> attributes)
@@ -213,7 +228,7 @@ internal class TextBuffer3 : ITextReader
         int position = CurrentIndex;
         try
         {
-            while (attributes.Equals(AttributeRuns[position - 1]))
+            while (position > 0 && SameMap(attributes, AttributeRuns[position - 1]))
             {
                 position--;
             }

@@ -511,6 +511,7 @@ internal class TextCollector2
 		// Reloads the face only if one was loaded for the previous source.
 		if (Font != null)
 		{
+			Font = null;
 			LoadFont();
 		}
 	}

@@ -64,9 +64,9 @@ internal abstract class TextContext : ReportElement
         {
             SelectedChild = 0;
         }
-        // Children before SelectedChild are skipped; if SelectedChild is still -1, indexing the
-        // first child fails.
-        for (int total = Children.Count, index = SelectedChild; index < total; index++)
+        // Children before SelectedChild are skipped; if SelectedChild is still -1, no child is
+        // emitted.
+        for (int total = Children.Count, index = SelectedChild; index >= 0 && index < total; index++)
         {
             ((LayoutNode10)Children[index]).EmitBegin(node);
         }

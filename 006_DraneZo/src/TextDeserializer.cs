@@ -72,9 +72,9 @@ internal sealed class TextDeserializer
                 {
                     text3 = parsedLong.ToString();
                 }
-                else if (decimal.TryParse(text3, out var parsedDecimal))
+                else if (decimal.TryParse(text3, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var parsedDecimal))
                 {
-                    text3 = parsedDecimal.ToString();
+                    text3 = parsedDecimal.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else if (bool.TryParse(text3, out var parsedBool))
                 {
@@ -116,7 +116,7 @@ internal sealed class TextDeserializer
                 if (propertyInfo.PropertyType == typeof(decimal)
                     || propertyInfo.PropertyType == typeof(System.Nullable<decimal>))
                 {
-                    if (decimal.TryParse(text3, out var result3))
+                    if (decimal.TryParse(text3, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var result3))
                     {
                         propertyInfo.SetValue(obj, result3, null);
                     }
@@ -172,6 +172,10 @@ internal sealed class TextDeserializer
                 // Braces that appear inside string values are still counted.
                 for (int i = start + name.Length + 3; i < text.Length; i++)
                 {
+                    if (num == 0 && stringBuilder.Length == 0 && char.IsWhiteSpace(text[i]))
+                    {
+                        continue;
+                    }
                     if (text[i] == '{')
                     {
                         num++;

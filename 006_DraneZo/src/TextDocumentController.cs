@@ -205,8 +205,8 @@ internal sealed partial class TextDocumentController : IGraphicsContext3, IState
 
 		// A last character above '\r' keeps the position on the same line and moves it right by
 		// the text width; a line ending in '\r' or a lower control character moves to the next
-		// line instead. An empty line throws here and is reported through the catch in Contains.
-		if (line[line.Length - 1] > '\r')
+		// line instead. An empty line also moves to the next line.
+		if (line.Length > 0 && line[line.Length - 1] > '\r')
 		{
 			PageGeometry.ShiftItemByAmount(gs, fontSize.Width);
 			return;
@@ -545,7 +545,7 @@ internal sealed partial class TextDocumentController : IGraphicsContext3, IState
 	internal void CommitSelectionRun(bool encode, bool final)
 	{
 		// This only runs while the current form is an image element started by SetDash.
-		if (forms == null || !(forms is StyledElement3))
+		if (forms == null || !(forms is StyledElement3) || clipper == null)
 			return;
 		RenderState9 background;
 		float height, width;

@@ -192,7 +192,7 @@ internal sealed class TextEditCommand : TextCommandBase
 			{
 				return;
 			}
-			int position = CurrentOperator.GetIndex();
+			int position = CurrentOperator.GetIndex() + 1;
 			ReplaceSegment(EncodeText(words[0].Value));
 			for (int i = 1; i < words.Count; i++)
 			{
@@ -284,12 +284,12 @@ internal sealed class TextEditCommand : TextCommandBase
 			SetSpacingMoveToNextLineShowText spacingOperator = CurrentOperator.Current as SetSpacingMoveToNextLineShowText;
 			if (spacingOperator != null)
 			{
-				// Only spacing values under 0.001 in magnitude are copied into the graphics state.
-				if (Math.Abs(spacingOperator.Aw) < 0.001)
+				// Only spacing values of at least 0.001 in magnitude are copied into the graphics state.
+				if (Math.Abs(spacingOperator.Aw) >= 0.001)
 				{
 					GraphicsState.SetWordSpacing((float)spacingOperator.Aw);
 				}
-				if (Math.Abs(spacingOperator.Ac) < 0.001)
+				if (Math.Abs(spacingOperator.Ac) >= 0.001)
 				{
 					GraphicsState.SetCharacterSpacing((float)spacingOperator.Ac);
 				}
@@ -320,7 +320,7 @@ internal sealed class TextEditCommand : TextCommandBase
 		{
 			TextMetrics.GlyphMetrics glyphMetrics = GetMetrics(includeLast).GetGlyph(i);
 			width += glyphMetrics.Width;
-			if (i != end || includeLast)
+			if (i != last || includeLast)
 			{
 				spacing += glyphMetrics.Spacing;
 			}
@@ -348,7 +348,7 @@ internal sealed class TextEditCommand : TextCommandBase
 		{
 			TextMetrics.GlyphMetrics glyphMetrics = GetMetrics(includeLast).GetGlyph(i);
 			width += glyphMetrics.Width;
-			if (i != end || includeLast)
+			if (i != last || includeLast)
 			{
 				spacing += glyphMetrics.Spacing;
 				if (glyphMetrics.Spacing > 0.0)

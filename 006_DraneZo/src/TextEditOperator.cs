@@ -174,7 +174,7 @@ internal sealed class TextEditOperator : TextOperatorBase
             }
             else
             {
-                text = ((StringOperand)this.fdad.cebp.gmqr()[0]).ToString();
+                text = ((StringOperand)this.fdad.cebp.gmqr()[(this.fdad.cebp is SetSpacingMoveToNextLineShowText) ? 2 : 0]).ToString();
             }
         }
         // Without a target the text buffer is filled directly.

@@ -99,8 +99,8 @@ internal sealed class TextEditState
 
         if (transformer != null)
         {
-            originalText = transformer.__nabce061c864cc142180ba4b9(text, false);
-            transformedText = transformer.__nabce061c864cc142180ba4b9(originalText, allowTransform);
+            originalText = transformer.__nabce061c864cc142180ba4b9(text, false, transformation);
+            transformedText = transformer.__nabce061c864cc142180ba4b9(originalText, allowTransform, transformation);
         }
         else
         {

@@ -144,7 +144,7 @@ internal sealed class TextEditor : TextOperatorBase
 			}
 			else
 			{
-				v = ((TextOperand)this.fjsi.ccea.fris()[0]).ToString();
+				v = ((TextOperand)this.fjsi.ccea.fris()[this.fjsi.ccea is SetSpacingMoveToNextLineShowText ? 2 : 0]).ToString();
 			}
 		}
 

@@ -164,7 +164,7 @@ internal sealed class TextEditor : rbb
                 }
                 else
                 {
-                    text = ((ehm)ekyw.akgl.__n1211729288325a8845a2ca40()[0]).ToString();
+                    text = ((ehm)ekyw.akgl.__n1211729288325a8845a2ca40()[(ekyw.akgl is DraneZo.Operators.SetSpacingMoveToNextLineShowText) ? 2 : 0]).ToString();
                 }
             }
         }

@@ -501,9 +501,9 @@ internal abstract class TextEncoding
                             continue;
                         }
 
-                        // This branch adds no break, so the loop can advance i more than once
-                        // while still reading from the old position.
+                        // A failed match skips the length of the last matching rule and ends the scan.
                         i += this.ChooseLength(result);
+                        break;
                     }
                 }
             }
@@ -787,6 +787,7 @@ internal abstract class TextEncoding
                         else
                         {
                             i += this.ChooseLength(result);
+                            break;
                         }
                     }
                 }
@@ -908,9 +909,9 @@ internal abstract class TextEncoding
             if (!found)
             {
                 code = UInt32.MaxValue;
-                if (!this.Table.IsPrefixByte((byte) line[i]))
+                if (!this.Table.IsPrefixByte(byte.Parse(line.Substring(i, Math.Min(2, line.Length - i)), NumberStyles.HexNumber)))
                 {
-                    i += (int) this.Table.GetRuleLength();
+                    i += (int) this.Table.GetRuleLength() * 2;
                 }
                 else
                 {
@@ -941,7 +942,8 @@ internal abstract class TextEncoding
                         }
                         else if (result != null)
                         {
-                            i += this.ChooseLength(result);
+                            i += this.ChooseLength(result) * 2;
+                            break;
                         }
                     }
                 }

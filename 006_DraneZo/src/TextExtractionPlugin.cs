@@ -67,7 +67,8 @@ internal sealed class TextExtractionPlugin : IPlugin, IDisposable
         ResultContainer resultContainer = new ResultContainer();
         dal request = CreateRequest(options);
         aafx response = await new btt(options.bpit(), options.bpiv(), request, httpClient, cancellationToken).athq();
-        using (Stream outputStream = options.afmq(0))
+        Stream outputStream = options.afmq(0);
+        try
         {
             if (outputStream != null)
             {
@@ -76,6 +77,13 @@ internal sealed class TextExtractionPlugin : IPlugin, IDisposable
                     document.Save(outputStream);
                     AddResult(resultContainer, options, outputStream, 0);
                 }
+            }
+        }
+        finally
+        {
+            if (outputStream != null && options.Outputs[0].DataType != DataType.Stream)
+            {
+                outputStream.Dispose();
             }
         }
         resultContainer.ResultCollection.Add(new ObjectResult(response));

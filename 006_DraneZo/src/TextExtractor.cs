@@ -149,7 +149,7 @@ internal sealed class TextExtractor
     public TextExtractor(XForm xform, TextSearchOptions options, bool isFastExtraction)
     {
         sourceForm = xform;
-        if (this.isFastExtraction)
+        if (isFastExtraction)
         {
             sourceContents = new OperatorList(xform.Contents);
         }

@@ -80,6 +80,7 @@ internal sealed class TextExtractor2
         }
       }
     }
+    this.enumerators.Clear();
     for (int index = 0; index < this.lines.Length; ++index)
     {
       ValueWindow line = this.lines[index];

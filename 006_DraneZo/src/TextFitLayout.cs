@@ -258,7 +258,12 @@ internal sealed class TextFitLayout
         // lines. It is restored and applied only once, after the final size is chosen.
         bool reflow = GetOptions().GetReflow();
         GetOptions().SetReflow(false);
-        BuildLines(GetSegments(), GetScale());
+        if (!BuildLines(GetSegments(), GetScale()))
+        {
+            GetOptions().SetReflow(reflow);
+            return;
+        }
+
         GetBlocks()[0].Rebalance();
         hasSpace = HasFreeSpace();
 

@@ -27,6 +27,7 @@ sealed class TextFlowBuilder2 : IDrawingContext
 		canvas.BeginPage(x, y);
 		lineOpen = false;
 		currentBlock = new TextBlock();
+		lastBounds = RectangleF.Empty;
 	}
 	public void BeginText()
 	{
@@ -40,8 +41,10 @@ sealed class TextFlowBuilder2 : IDrawingContext
 			currentBlock = new TextBlock();
 			currentBlock.TryAddLine(currentLine);
 			currentBlock.Flush(canvas);
+			currentLine = null;
+			lineOpen = false;
 		}
-		currentBlock = null;
+		currentBlock = new TextBlock();
 		canvas.ClosePath();
 	}
 	public void SetFont(FontData2 font, float size, FontStyle style, string name)

@@ -157,7 +157,11 @@ internal sealed partial class TextFlowRenderer : PageRenderer
         // Text collected inside a block ends with a newline so that blocks stay on separate lines.
         if (this.collectingText && this.textBuffer.Length > 0)
         {
-            (this.currentElement as pss).dxpk(true);
+            var textElement = this.currentElement as pss;
+            if (textElement != null)
+            {
+                textElement.dxpk(true);
+            }
             this.textBuffer.Append('\n');
         }
         base.EndBlock(leaderArea);

@@ -993,9 +993,9 @@ internal sealed class TextFragmentAdjuster
         {
             return candidates;
         }
-        DraneZo.Rectangle paragraphBox = _itemBoxes[item];
-        // The stored box still has the old width, so it is widened to the new text width before
-        // nearby items are searched for.
+        DraneZo.Rectangle paragraphBox = (DraneZo.Rectangle)_itemBoxes[item].Clone();
+        // The stored box still has the old width, so a copy of it is widened to the new text width
+        // before nearby items are searched for.
         paragraphBox.URX = paragraphBox.LLX + textWidth;
         paragraphBox = GetCachedParagraphBox(paragraphBox);
         DraneZo.Rectangle searchBox = new DraneZo.Rectangle(paragraphBox.LLX - fontHeight * 0.65, paragraphBox.LLY - fontHeight * 0.65, paragraphBox.URX + fontHeight * 0.6, paragraphBox.URY + fontHeight * 0.65, true);

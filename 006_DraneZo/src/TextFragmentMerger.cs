@@ -74,10 +74,22 @@ internal sealed class TextFragmentMerger : TextFragmentLocator
 			// The upper bound of Random.Next is exclusive, so the last fragment and the last
 			// character of each fragment are never sampled.
 			int wordIndex = random.Next(0, words.Count - 1);
+			if (words[wordIndex].Text.Length == 0)
+			{
+				if (++misses >= limit)
+				{
+					break;
+				}
+				continue;
+			}
 			int index = random.Next(0, words[wordIndex].Text.Length - 1);
 			char c = words[wordIndex].Text[index];
 			if (char.IsWhiteSpace(c))
 			{
+				if (++misses >= limit)
+				{
+					break;
+				}
 				continue;
 			}
 			if (char.IsUpper(c))
@@ -149,18 +161,18 @@ internal sealed class TextFragmentMerger : TextFragmentLocator
 			// units per character.
 			charWidth = 0.568 * word1.TextState.MeasureString(probeChars) / (double)probeChars.Length;
 		}
-		if (spaceWidth > charWidth * 1.3)
+		if (CommonHelpers.IsPositive(charWidth) && spaceWidth > charWidth * 1.3)
 		{
 			// With a gap of 9 units and a character width of 2.84 this yields 3 spaces.
 			spacesCount = (int)Math.Floor(gap / charWidth);
 		}
 		else if (CommonHelpers.IsPositive(spaceWidth))
 		{
-			spacesCount = (int)Math.Floor(gap / charWidth);
+			spacesCount = (int)Math.Floor(gap / spaceWidth);
 		}
 		else
 		{
-			spacesCount = (int)Math.Floor(gap / spaceWidth);
+			spacesCount = (int)Math.Floor(gap / charWidth);
 		}
 		deltaX = gap;
 		return true;

@@ -90,7 +90,7 @@ internal abstract class TextGlyphMapper : GlyphMapperBase
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         while (position < text.Length) {
             string part;
-            if (text.Length > width * 2)
+            if (text.Length - position > width * 2)
             {
                 part = text.Substring(position, width * 2);
             }
@@ -483,7 +483,7 @@ internal abstract class TextGlyphMapper : GlyphMapperBase
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         while (position < text.Length) {
             string part;
-            if (text.Length > width * 2)
+            if (text.Length - position > width * 2)
             {
                 part = text.Substring(position, width * 2);
             }

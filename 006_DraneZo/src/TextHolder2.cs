@@ -28,7 +28,7 @@ internal sealed class TextHolder2
          }
          if (szValue.Length == 0)
          {
-            throw new ArgumentException(StringDecoder2.GetString(1580700844), szValue);
+            throw new ArgumentException(StringDecoder2.GetString(1580700844), StringDecoder2.GetString(1580700925));
          }
          value = szValue;
       }

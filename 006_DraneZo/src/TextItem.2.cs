@@ -247,6 +247,7 @@ internal sealed class TextItem
 		copy.SetAlignment(this.alignment);
 		copy.SetState(this.state);
 		copy.SetScale(this.scale);
+		copy.SetSpacing(this.spacing);
 		return copy;
 	}
 }

@@ -169,26 +169,24 @@ internal class TextItem : CloneableBase, IPointSample, System.Runtime.Serializat
     {
         info.AddValue(StringDecoder2.GetString(1580227990), (object)this.Text, typeof(string));
         info.AddValue(StringDecoder2.GetString(1580228007), (object)this.Delimiter, typeof(char));
-        // The float fields are written as int. Because the boxed value is a float, the serializer
-        // converts it when it reads the value back, and ReadObjectData then truncates it through
-        // the int cast.
-        info.AddValue(StringDecoder2.GetString(1580716327), (object)this.Advance, typeof(int));
-        info.AddValue(StringDecoder2.GetString(1580228023), (object)this.Baseline, typeof(int));
-        info.AddValue(StringDecoder2.GetString(1580227662), (object)this.Left, typeof(int));
-        info.AddValue(StringDecoder2.GetString(1580227648), (object)this.Top, typeof(int));
-        info.AddValue(StringDecoder2.GetString(1580227674), (object)this.Right, typeof(int));
-        info.AddValue(StringDecoder2.GetString(1580227692), (object)this.Bottom, typeof(int));
+        // The float fields are written as float, and ReadObjectData reads them back as float.
+        info.AddValue(StringDecoder2.GetString(1580716327), (object)this.Advance, typeof(float));
+        info.AddValue(StringDecoder2.GetString(1580228023), (object)this.Baseline, typeof(float));
+        info.AddValue(StringDecoder2.GetString(1580227662), (object)this.Left, typeof(float));
+        info.AddValue(StringDecoder2.GetString(1580227648), (object)this.Top, typeof(float));
+        info.AddValue(StringDecoder2.GetString(1580227674), (object)this.Right, typeof(float));
+        info.AddValue(StringDecoder2.GetString(1580227692), (object)this.Bottom, typeof(float));
     }
 
     private void ReadObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
     {
         this.Text = (string)info.GetValue(StringDecoder2.GetString(1580227990), typeof(string));
         this.Delimiter = (char)info.GetValue(StringDecoder2.GetString(1580228007), typeof(char));
-        this.Advance = (int)info.GetValue(StringDecoder2.GetString(1580716327), typeof(int));
-        this.Baseline = (int)info.GetValue(StringDecoder2.GetString(1580228023), typeof(int));
-        this.Left = (int)info.GetValue(StringDecoder2.GetString(1580227662), typeof(int));
-        this.Top = (int)info.GetValue(StringDecoder2.GetString(1580227648), typeof(int));
-        this.Right = (int)info.GetValue(StringDecoder2.GetString(1580227674), typeof(int));
-        this.Bottom = (int)info.GetValue(StringDecoder2.GetString(1580227692), typeof(int));
+        this.Advance = (float)info.GetValue(StringDecoder2.GetString(1580716327), typeof(float));
+        this.Baseline = (float)info.GetValue(StringDecoder2.GetString(1580228023), typeof(float));
+        this.Left = (float)info.GetValue(StringDecoder2.GetString(1580227662), typeof(float));
+        this.Top = (float)info.GetValue(StringDecoder2.GetString(1580227648), typeof(float));
+        this.Right = (float)info.GetValue(StringDecoder2.GetString(1580227674), typeof(float));
+        this.Bottom = (float)info.GetValue(StringDecoder2.GetString(1580227692), typeof(float));
     }
 }

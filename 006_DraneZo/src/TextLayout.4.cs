@@ -54,6 +54,7 @@ internal sealed partial class TextLayout : LayoutBase
                 // LLY 100 with tolerance 0.1 rejects a run starting at y 99.8.
                 if (!rectangle.IsEmpty && (currentUnitY < rectangle.LLY - tolerance || currentUnitY + currentUnitHeight > rectangle.URY + tolerance))
                 {
+                    indexes.Add(contentIndex);
                     continue;
                 }
             }
@@ -93,9 +94,8 @@ internal sealed partial class TextLayout : LayoutBase
                     bool itemContainingLine = false;
                     foreach (var item in units)
                     {
-                        // This condition is true for every item unless currentUnit and
-                        // previousUnit are the same object.
-                        if (item != currentUnit || item != previousUnit)
+                        // The current and previous runs themselves are not considered.
+                        if (item != currentUnit && item != previousUnit)
                         {
                             double newX = item.fdhm(0);
                             var itemSum = newX + item.fdju(true);
@@ -134,8 +134,8 @@ internal sealed partial class TextLayout : LayoutBase
                 }
             }
  
-            // Only whole-run appends record a line start. The per-character path adds nothing to
-            // indexes, so lineStarts stays empty on that path.
+            // Every run records a line start, on both paths, so lineStarts stays aligned with the
+            // runs.
             if (!checkFormatting || rectangle.IsEmpty)
             {
                 indexes.Add(contentIndex);
@@ -143,6 +143,7 @@ internal sealed partial class TextLayout : LayoutBase
             }
             else
             {
+                indexes.Add(contentIndex);
                 for (int i = 0; i < currentUnit.fdhg().fypk().Length; i++)
                 {
                     if (currentUnit.fdhm(i) >= rectangle.LLX - tolerance && currentUnit.fdhm(i) + currentUnit.fdju(i, i, false) <= rectangle.URX + tolerance)
@@ -343,9 +344,9 @@ internal sealed partial class TextLayout : LayoutBase
  
     private void GetValueIndex(string text, int startIndex, out int valueIndex, out int valueEnd, out string valueString)
     {
-        // Plain search is ordinal-free string IndexOf from startIndex. A miss gives -1, which
+        // Plain search is ordinal string IndexOf from startIndex. A miss gives -1, which
         // GetIndex turns into index -1.
-        valueIndex = textBuffer.fypk().IndexOf(text, startIndex);
+        valueIndex = textBuffer.fypk().IndexOf(text, startIndex, StringComparison.Ordinal);
         valueEnd = text.Length;
         valueString = text;
     }

@@ -373,7 +373,9 @@ class TextLayout4
     {
         // x is counted in advances and y in line heights, with a 1.1 line-spacing factor. y is
         // negated, so a positive y moves against the line-advance direction used by AdvanceLine.
-        this.Cursor = this.RotatePoint(this.Cursor.X, this.Cursor.Y, (x * this.Metrics.GetAdvance()), -y * this.Metrics.GetLineHeight()*1.1f);
+        this.Cursor = (this.Orientation.Equals(1) || this.Orientation.Equals(3))
+            ? this.RotatePoint(this.Cursor.Y, this.Cursor.X, (x * this.Metrics.GetAdvance()), -y * this.Metrics.GetLineHeight()*1.1f)
+            : this.RotatePoint(this.Cursor.X, this.Cursor.Y, (x * this.Metrics.GetAdvance()), -y * this.Metrics.GetLineHeight()*1.1f);
     }
 
     /// <summary>
@@ -1121,13 +1123,13 @@ class TextLayout4
 
             // In vertical orientations the expected end is measured along Y from the previous run.
             // Orientation 1 measures downward.
-            float height = Buffer.Length * Metrics.GetCharHeight();
+            float height = this.PreviousRun.Text().Length * this.PreviousRun.Font().GetCharHeight();
             float Vstart = this.PreviousRun.OffsetY() + height - this.PreviousRun.Font().GetCharHeight() / 2;
             float Vend = this.PreviousRun.OffsetY() + height + this.PreviousRun.Font().GetCharHeight() / 2;
             if (this.Orientation.Equals(1))
             {
-                Vstart = this.PreviousRun.OffsetY() - height + this.PreviousRun.Font().GetCharHeight() / 2;
-                Vend = this.PreviousRun.OffsetY() - height - this.PreviousRun.Font().GetCharHeight() / 2;
+                Vstart = this.PreviousRun.OffsetY() - height - this.PreviousRun.Font().GetCharHeight() / 2;
+                Vend = this.PreviousRun.OffsetY() - height + this.PreviousRun.Font().GetCharHeight() / 2;
             }
 
             if (this.Cursor.Y < Vstart || this.Cursor.Y > Vend)
@@ -1141,15 +1143,15 @@ class TextLayout4
             // In horizontal orientations the expected end is measured along X. Orientation 2
             // measures leftward.
             float heightUsage = this.PreviousRun.Font().MeasureWidth(this.PreviousRun.Text()) *
-                this.PreviousRun.ScalePercent();
+                this.PreviousRun.ScalePercent() / 100f;
 
             float Vstart = this.PreviousRun.OffsetX() + heightUsage - this.PreviousRun.Font().GetAdvance() / 2;
             float Vend = this.PreviousRun.OffsetX() + heightUsage + this.PreviousRun.Font().GetAdvance() / 2;
 
             if (this.Orientation.Equals(2))
             {
-                Vstart = this.PreviousRun.OffsetX() - heightUsage + this.PreviousRun.Font().GetAdvance() / 2;
-                Vend = this.PreviousRun.OffsetX() - heightUsage - this.PreviousRun.Font().GetAdvance() / 2;
+                Vstart = this.PreviousRun.OffsetX() - heightUsage - this.PreviousRun.Font().GetAdvance() / 2;
+                Vend = this.PreviousRun.OffsetX() - heightUsage + this.PreviousRun.Font().GetAdvance() / 2;
             }
 
             if (this.Cursor.X < Vstart || this.Cursor.X > Vend)

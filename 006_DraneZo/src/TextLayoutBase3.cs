@@ -55,9 +55,9 @@ internal abstract class TextLayoutBase3
         {
             string line = string.Empty;
             int num = 0;
-            // An empty line measures 0, so each pass normally takes at least one character and the
+            // Each pass takes at least one character, even when width is zero or less, so the
             // outer loop moves forward.
-            while (MeasureText(line, font).Width < width)
+            while (num == 0 || MeasureText(line, font).Width < width)
             {
                 if (num == text.Length)
                 {

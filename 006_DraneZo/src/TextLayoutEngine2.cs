@@ -138,14 +138,11 @@ internal sealed class TextLayoutEngine2
 			{
 				var width = sizeResolver.ToPoints(node.Parent.Attributes[StringDecoder2.GetString(1580345560)].ToString(), StringDecoder2.GetString(1580345560), node);
 				float srcWidth = MeasureText(value, elementParams);
-				// Spacing is only set when the requested width exceeds the natural width. Example:
-				// width 100, measured 70, five characters gives 30 / 4 = 7.5 per gap.
+				// Spacing is only set when the requested width exceeds the natural width, and holds
+				// that requested width as the target the block spreads the run to.
 				if (width > srcWidth)
 				{
-					var newWidth = width - srcWidth;
-					// With a single character the divisor is zero and float division yields
-					// infinity rather than throwing.
-					elementParams.Spacing = newWidth / (value.Length - 1);
+					elementParams.Spacing = width;
 				}
 			}
 
@@ -487,7 +484,9 @@ internal sealed class TextLayoutEngine2
 	{
 		float maxR;
 		float maxL;
-		Bitmap bitmap;
+		Bitmap bitmap = null;
+		Graphics g = null;
+		Font font = null;
 
 		try
 		{
@@ -504,11 +503,12 @@ internal sealed class TextLayoutEngine2
 			// and so returns 0.
 			bitmap = new Bitmap((int)Math.Truncate(maxL), (int)Math.Truncate(maxR), PixelFormat.Format24bppRgb);
 
-			Graphics g = Graphics.FromImage(bitmap);
+			g = Graphics.FromImage(bitmap);
 			g.FillRectangle(System.Drawing.Brushes.White, rf);
 			// The font is drawn at glyphScale (0.8) of the size so that typical glyphs fit inside
 			// the 2× square.
-			g.DrawString(ch.ToString(), new Font(style.FontName, style.FontSize * glyphScale), System.Drawing.Brushes.Black, new PointF(0, 0));
+			font = new Font(style.FontName, style.FontSize * glyphScale);
+			g.DrawString(ch.ToString(), font, System.Drawing.Brushes.Black, new PointF(0, 0));
 			g.DrawImageUnscaled(bitmap, 0, 0);
 
 			for (int x = (int)Math.Truncate(maxL - 1f); x >= 0; x--)
@@ -528,6 +528,12 @@ internal sealed class TextLayoutEngine2
 		catch (Exception)
 		{
 			return 0;
+		}
+		finally
+		{
+			if (font != null) font.Dispose();
+			if (g != null) g.Dispose();
+			if (bitmap != null) bitmap.Dispose();
 		}
 	}
 
@@ -672,14 +678,16 @@ internal sealed class TextLayoutEngine2
 				charNode.Attributes.Add(StringDecoder2.GetString(1580565523), registry.Entries[ch.ToString()].Text);
 			}
 
-			// These numbers use the current culture formatting, unlike RenderGlyphElement.
-			string transform = StringDecoder2.GetString(1580837771) + 0.01f.ToString() + StringDecoder2.GetString(1580837790);
+			// These numbers use the invariant culture, as in RenderGlyphElement.
+			string transform = StringDecoder2.GetString(1580837771) + 0.01f.ToString(CultureInfo.InvariantCulture) + StringDecoder2.GetString(1580837790);
 			transform += StringDecoder2.GetString(1580837778);
-			transform = transform + StringDecoder2.GetString(1580836895) + (left + newLeft).ToString() + StringDecoder2.GetString(1580709144) + (top).ToString() + StringDecoder2.GetString(1580704161);
+			transform = transform + StringDecoder2.GetString(1580836895) + (left + newLeft).ToString(CultureInfo.InvariantCulture) + StringDecoder2.GetString(1580709144) + (top).ToString(CultureInfo.InvariantCulture) + StringDecoder2.GetString(1580704161);
 			charNode.Attributes.Add(StringDecoder2.GetString(1580706934), transform);
 			pathDrawer.RenderElement(charNode, container, viewport);
 			newLeft += MeasureCharWidth(ch, style);
 		}
+
+		currentLeft += newLeft;
 	}
 
 	/// <summary>
@@ -965,9 +973,11 @@ internal sealed class TextLayoutEngine2
 												{
 													// Пытаемся загрузить шрифт по ссылке - возможно он есть в локальной системе
 													Font testFontLocal = new Font(itemChild.GetSource().GetArguments().GetItems()[0].GetText(), defaultFontSize);
-													if (testFontLocal.Name.IndexOf(name, StringComparison.CurrentCultureIgnoreCase) > -1)
+													string testFontLocalName = testFontLocal.Name;
+													testFontLocal.Dispose();
+													if (testFontLocalName.IndexOf(name, StringComparison.CurrentCultureIgnoreCase) > -1)
 													{
-														_fontName = testFontLocal.Name;
+														_fontName = testFontLocalName;
 														return _fontName;
 													}
 
@@ -997,9 +1007,8 @@ internal sealed class TextLayoutEngine2
 
 													MemoryStream memStream = new MemoryStream();
 													fontConverter.Write(new MemoryStream(data), memStream);
-													// GetBuffer returns the whole internal buffer, which
-													// can be longer than the written data.
-													data = memStream.GetBuffer();
+													// ToArray copies only the written data.
+													data = memStream.ToArray();
 												}
 
 												// Add throws if the name is already cached; the

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 internal sealed class TextLayoutHelper
@@ -104,9 +105,9 @@ internal sealed class TextLayoutHelper
                 }
 
                 float realKerning;
-                // This parse uses the current culture. Items it cannot read are dropped without an
+                // This parse uses the invariant culture. Items it cannot read are dropped without an
                 // error, and their third field would have been 0.
-                if (float.TryParse(item.Replace(StringTable5.Lookup(-844751658), string.Empty).Replace(StringTable5.Lookup(-844740173), string.Empty), out realKerning))
+                if (float.TryParse(item.Replace(StringTable5.Lookup(-844751658), string.Empty).Replace(StringTable5.Lookup(-844740173), string.Empty), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out realKerning))
                 {
                     if (item.EndsWith(StringTable5.Lookup(-844751658)))
                     {

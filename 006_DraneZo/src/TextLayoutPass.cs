@@ -84,7 +84,7 @@ internal sealed class TextLayoutPass : DynamicMemberBase
 
     /// <summary>
     /// Keeps only the first stop of each group and solves it if it has no open node. Stops after it
-    /// are removed while scanning, so the loop reads past shortened lists.
+    /// are removed while scanning, and the scan stays in place after each removal.
     /// </summary>
     public static void ReflowLines(Command command, Strategy strategy)
     {
@@ -101,6 +101,7 @@ internal sealed class TextLayoutPass : DynamicMemberBase
                 if (current != 0)
                 {
                     group.GetStops().Remove(stop);
+                    position--;
                 }
                 else if (!stop.HasOpenNode())
                 {

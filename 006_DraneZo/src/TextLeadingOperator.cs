@@ -24,8 +24,8 @@ internal sealed class TextLeadingOperator : OperatorBase
 
     protected override void ExecuteCore(PageRenderer2 a)
     {
-        // Applies the operand through SetFontSize on the text state.
-        a.GetCanvas().GetTextState().SetFontSize(this.GetLeading());
+        // Applies the operand through SetLeading on the text state.
+        a.GetCanvas().GetTextState().SetLeading(this.GetLeading());
     }
 
     public override Operator GetOperator(int a)

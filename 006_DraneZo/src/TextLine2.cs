@@ -115,6 +115,7 @@ internal sealed class TextLine2 : LayoutNode6 {
         }
         // Checked after the commit, so the just-committed extent counts toward the overflow test.
         if (Extent + LineHeight > Height6) {
+            CurrentSegment = null;
             return null;
         }
         CurrentSegment = new LineBreaker4(Layout, LineHeight, LineWidth, PositionX, TrailingSpacing, LeftMargin, CurrentSegment);

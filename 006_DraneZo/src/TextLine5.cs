@@ -84,7 +84,7 @@ internal sealed partial class TextLine5 : SceneNode
                     // gap + first line height, but only if that lowers it.
                     if (spacing > gap && GetResource().ContainsKey(StyleKey.FirstLineHeight))
                     {
-                        float topMargin = (float) GetResource()[StyleKey.TopMargin];
+                        float topMargin = GetResource().ContainsKey(StyleKey.TopMargin) ? (float) GetResource()[StyleKey.TopMargin] : 0.0f;
                         float newTopMargin = spacing - gap + (float) GetResource()[StyleKey.FirstLineHeight];
                         if (newTopMargin < topMargin)
                         {

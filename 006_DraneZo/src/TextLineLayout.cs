@@ -257,15 +257,15 @@ internal sealed class TextLineLayout : StyledElement3
         if (direction == Direction5.LEFT || direction == Direction5.RIGHT)
         {
             // The spare width is spread across count − 1 gaps. For example, a box 100 wide with
-            // runs totalling 70 and 4 runs gives a spacing of 10. A single run divides by zero.
-            spacing = (boxSize.Width - runs.GetTotalWidth()) / (float)(runs.Count - 1);
+            // runs totalling 70 and 4 runs gives a spacing of 10. A single run gets no spacing.
+            spacing = (runs.Count > 1) ? ((boxSize.Width - runs.GetTotalWidth()) / (float)(runs.Count - 1)) : 0f;
             // The cross axis is scaled so the tallest run fills the box height.
             scaleY = boxSize.Height / runs.GetMaxOffset();
             scaleX = 1f;
         }
         else
         {
-            spacing = (boxSize.Height - runs.GetTotalHeight()) / (float)(runs.Count - 1);
+            spacing = (runs.Count > 1) ? ((boxSize.Height - runs.GetTotalHeight()) / (float)(runs.Count - 1)) : 0f;
             scaleX = boxSize.Width / runs.GetMaxWidth();
             scaleY = 1f;
         }

@@ -338,14 +338,14 @@ internal sealed class TextLineLayout2
                          : stampLine.GetY() + _mediaBox.LLY;
           if ((stampLine.GetDecoration() & TextStyle.TextDecoration.Underline) == TextStyle.TextDecoration.Underline)
           {
-            y -= UnderlineOffset(stampLine.GetFontSize());
+            double underlineY = y - UnderlineOffset(stampLine.GetFontSize());
 
-            borders.Add(new DraneZo.Operators.MoveTo(x, y));
-            borders.Add(new DraneZo.Operators.LineTo(x + stampLine.GetWidth(), y));
+            borders.Add(new DraneZo.Operators.MoveTo(x, underlineY));
+            borders.Add(new DraneZo.Operators.LineTo(x + stampLine.GetWidth(), underlineY));
             borders.Add(new DraneZo.Operators.Stroke());
           }
-          // Line-through is applied after any underline shift: y has already been lowered by 0.1
-          // times size, so with both set the strike sits 0.28 times size above the baseline.
+          // Line-through is measured from the line's own y, so it sits 0.38 times size above the
+          // baseline whether or not an underline is drawn.
           if ((stampLine.GetDecoration() & TextStyle.TextDecoration.LineThrough) == TextStyle.TextDecoration.LineThrough)
           {
             y += OverlineOffset(stampLine.GetFontSize());
@@ -669,7 +669,7 @@ internal sealed class TextLineLayout2
           }
         if (!PdfUtility.IsEmptyString(name))
         {
-          fontsName = name.Split(',');
+          for (int k = 0; k < fontsName.Length; k++) fontsName[k] = RemoveQuote(fontsName[k]).Trim();
           foreach (string ss in fontsName)
           {
             foreach (string s in fonts.GetFontMap().Keys())
@@ -685,9 +685,9 @@ internal sealed class TextLineLayout2
             IDocumentNode3 facadeFont;
             try
             {
-              // The repository search uses the whole first family name, not the current list entry
-              // ss. A failed search simply adds no provider.
-              facadeFont = DraneZo.Text.FontRepository.FindFont(name,
+              // The repository is searched for the current list entry ss. A failed search simply
+              // adds no provider.
+              facadeFont = DraneZo.Text.FontRepository.FindFont(ss,
                 (isItalic ? DraneZo.Text.FontStyles.Italic : DraneZo.Text.FontStyles.Regular) |
                 (isBold ? DraneZo.Text.FontStyles.Bold : DraneZo.Text.FontStyles.Regular)).GetDocumentNode();
             }

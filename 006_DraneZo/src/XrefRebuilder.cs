@@ -539,7 +539,7 @@ internal sealed partial class XrefRebuilder : ObjectBase, IFileCursor, IPdfObjec
             // section header that understates its count does not lose them.
             if (IsEntryLine(word))
             {
-                int num = hunt;
+                int num = startingNum + hunt;
 
                 while (true)
                 {
@@ -608,8 +608,8 @@ internal sealed partial class XrefRebuilder : ObjectBase, IFileCursor, IPdfObjec
         firstEntry.gvlv(0);
         firstEntry.gvls(0);
         firstEntry.gvlx((int)FreeEntryGeneration);
-        // A free head entry for object 0 with generation 65535 is added to the caller's list, so
-        // the output always has a row 0.
+        // A free head entry for object 0 with generation 65535 is added to the caller's list
+        // while the entries are merged, so the output always has a row 0.
         entries.Add(firstEntry);
 
         var entriesByNum = new Dictionary<int, ObjectEntry>();
@@ -639,6 +639,7 @@ internal sealed partial class XrefRebuilder : ObjectBase, IFileCursor, IPdfObjec
             }
         }
 
+        entries.Remove(firstEntry);
         entries = new List<ObjectEntry>();
 
         foreach (var aop in entriesByNum)
@@ -1072,7 +1073,7 @@ internal sealed partial class XrefRebuilder : ObjectBase, IFileCursor, IPdfObjec
             source.Seek(realStart, 0);
             byte specia = source.PeekByte();
 
-            if (System.Convert.ToByte('S') == specia && source.StartsWith(StringDecoder.cnxq(-1297908705)))
+            if (System.Convert.ToByte('s') == specia && source.StartsWith(StringDecoder.cnxq(-1297908705)))
             {
                 return time;
             }

@@ -136,11 +136,9 @@ internal sealed class TableLayoutBuilder {
         int cellIndex = 0;
         if (depth > 1) {
             // A nested row ends at a paragraph mark flagged as the inner row end. It also ends
-            // once the defined cell count is reached. With a count of 0 no cells are written and
-            // the position just advances by one.
+            // once a nonzero defined cell count is reached; the step below skips the mark.
             while ((document.GetText().GetChar(position) != '\r' || !state.IsInnerRowEnd) && state.InTable) {
-                if (cellCount == cellIndex) {
-                    position++;
+                if (cellCount != 0 && cellCount == cellIndex) {
                     break;
                 }
 

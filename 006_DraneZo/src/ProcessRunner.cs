@@ -38,19 +38,27 @@ internal sealed class ProcessRunner : MemberAccessor {
     /// </summary>
     public static int RunProcess(string fileName, ElementList3<string> arguments) {
         System.Diagnostics.Process process = ProcessLauncher.StartProcess(fileName, arguments);
-        if (LogHandler.Instance == null) {
-            LogHandler.Instance = new LogHandler();
+        System.IO.Stream errorStream = null;
+        try {
+            if (LogHandler.Instance == null) {
+                LogHandler.Instance = new LogHandler();
+            }
+            process.OutputDataReceived += new System.Diagnostics.DataReceivedEventHandler(LogHandler.Instance.HandleOutput);
+            errorStream = System.Console.OpenStandardError();
+            IOutputSink errorSink = new StreamWriter3(errorStream);
+            process.ErrorDataReceived += new System.Diagnostics.DataReceivedEventHandler(new OutputLineHandler(errorSink).HandleOutputLine);
+            process.Start();
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            process.WaitForExit();
+            int exitCode = process.ExitCode;
+            return exitCode;
+        } finally {
+            if (errorStream != null) {
+                errorStream.Dispose();
+            }
+            process.Dispose();
         }
-        process.OutputDataReceived += new System.Diagnostics.DataReceivedEventHandler(LogHandler.Instance.HandleOutput);
-        IOutputSink errorSink = new StreamWriter3(System.Console.OpenStandardError());
-        process.ErrorDataReceived += new System.Diagnostics.DataReceivedEventHandler(new OutputLineHandler(errorSink).HandleOutputLine);
-        process.Start();
-        process.BeginOutputReadLine();
-        process.BeginErrorReadLine();
-        process.WaitForExit();
-        int exitCode = process.ExitCode;
-        process.Dispose();
-        return exitCode;
     }
     public static double GetUnixTimeSeconds() {
         // 1e7 ticks per second, so the result is fractional seconds.

@@ -140,24 +140,36 @@ internal sealed class PlatformHelper : DynamicMemberBase
         int result = default(int);
         OutputStream errorStream = default(OutputStream);
         System.Diagnostics.Process process = ProcessLauncher.CreateProcess(fileName, arguments);
-        if (DataHandler.Instance == null)
+        Stream standardError = null;
+        try
         {
-            DataHandler.Instance = new DataHandler();
+            if (DataHandler.Instance == null)
+            {
+                DataHandler.Instance = new DataHandler();
+            }
+            process.OutputDataReceived += DataHandler.Instance.WriteLine;
+            // Child stderr goes to this process's stderr; stdout goes to the shared DataHandler.
+            standardError = Console.OpenStandardError();
+            errorStream = new StreamWrapper3(standardError);
+            process.ErrorDataReceived += new ProcessOutputHandler(errorStream).HandleOutputLine;
+            process.Start();
+            // Async reading starts after Start and before WaitForExit so full pipes cannot block the
+            // child.
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            process.WaitForExit();
+            int exitCode = process.ExitCode;
+            result = exitCode;
+            return result;
         }
-        process.OutputDataReceived += DataHandler.Instance.WriteLine;
-        // Child stderr goes to this process's stderr; stdout goes to the shared DataHandler.
-        errorStream = new StreamWrapper3(Console.OpenStandardError());
-        process.ErrorDataReceived += new ProcessOutputHandler(errorStream).HandleOutputLine;
-        process.Start();
-        // Async reading starts after Start and before WaitForExit so full pipes cannot block the
-        // child.
-        process.BeginOutputReadLine();
-        process.BeginErrorReadLine();
-        process.WaitForExit();
-        int exitCode = process.ExitCode;
-        process.Dispose();
-        result = exitCode;
-        return result;
+        finally
+        {
+            if (standardError != null)
+            {
+                standardError.Dispose();
+            }
+            process.Dispose();
+        }
     }
 
     public static double GetUnixTimeSeconds()

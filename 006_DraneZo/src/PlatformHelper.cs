@@ -50,6 +50,7 @@ internal sealed class PlatformHelper : ObjectBase
 	public static int RunProcess(string A_0, jdb<string> A_1)
 	{
 		Process process = dqr.bfag(A_0, A_1);
+		System.IO.Stream errorStream = null;
 		try
 		{
 		// The output handler is created once and reused by every later call.
@@ -59,7 +60,8 @@ internal sealed class PlatformHelper : ObjectBase
 			outputHandler = (ttu.eyei = new ttu());
 		}
 		process.OutputDataReceived += outputHandler.eyej;
-		jlj errorWriter = new aanw(Console.OpenStandardError());
+		errorStream = Console.OpenStandardError();
+		jlj errorWriter = new aanw(errorStream);
 		process.ErrorDataReceived += new eme(errorWriter).bkis;
 		process.Start();
 		// Both streams are read asynchronously before WaitForExit, so a child that fills its pipes
@@ -72,6 +74,10 @@ internal sealed class PlatformHelper : ObjectBase
 		}
 		finally
 		{
+			if (errorStream != null)
+			{
+				errorStream.Dispose();
+			}
 			process.Dispose();
 		}
 	}

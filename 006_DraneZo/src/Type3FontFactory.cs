@@ -84,6 +84,11 @@ internal sealed class Type3FontFactory
                     .GetNode(StringTable5.Lookup(-845032028))
                     ) as ConfigSection;
             }
+            if (font_dict == null)
+            {
+                DocumentItem.ReportError(stack, new ErrorResult());
+                return true;
+            }
             DocumentItem temp = font_dict.GetEntry(new NamedKey(cmapName));
             if (temp != null)
             {
@@ -92,15 +97,21 @@ internal sealed class Type3FontFactory
             else
             {
                 DocumentItem.ReportError(stack, new ErrorResult());
+                return true;
             }
         }
-        else
+        else if (cmap == null)
         {
             DocumentItem.ReportError(stack, new ErrorResult());
+            return true;
         }
         NamedKey name = stack.PeekAsName();
         ConfigSection sub =
             BuildCompositeFont(fonts, cmap, name, stack);
+        if (sub == null)
+        {
+            return true;
+        }
         SetDefaultLink(stack.GetSessionState().GetFontRegistry(),
             name, sub);
         stack.Push(sub);
@@ -323,10 +334,10 @@ internal sealed class Type3FontFactory
                 descriptor.SetIsLocked(true);
             }
             widths_array.Set(i, key);
-            // Bytes come from the system default code page. They are reversed on little-endian
+            // Bytes come from ISO-8859-1, one per character. They are reversed on little-endian
             // machines so that the first character ends up most significant. Example: bytes 0x01
             // 0x02 give 0x0102 = 258. ToInt16 is signed, so 0xFF 0xFF gives -1.
-            byte[] width_bytes = System.Text.Encoding.Default.GetBytes(width_string);
+            byte[] width_bytes = System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(width_string);
             if (BitConverter.IsLittleEndian)
             {
                 Array.Reverse(width_bytes);

@@ -241,31 +241,38 @@ internal sealed class TableCellProperties : IResources
                     // The border descriptor is the 8 bytes after the side byte, so the record must
                     // hold at least 12 bytes.
                     byte[] border = new byte[8];
-                    // A new slot set is created on each matching border record, so only the last
-                    // matching side survives.
-                    borders = new ChildSlots();
+                    // The slot set is created on the first matching border record and shared by
+                    // later ones, so each matching side is kept.
+                    if (borders == null)
+                    {
+                        borders = new ChildSlots();
+                    }
                     Array.Copy(entry.ToBytes(), 4, border, 0, 8);
                     byte side = entry.ToBytes()[3];
-                    switch (side)
+                    // The side byte is a bitmask, so one record may set several sides.
+                    if ((side & 1) == 1)
                     {
-                        case 1:
-                            borders.SetHeader(new BorderProperties(border));
-                            break;
-                        case 2:
-                            borders.SetFooter(new BorderProperties(border));
-                            break;
-                        case 4:
-                            borders.SetSidebar(new BorderProperties(border));
-                            break;
-                        case 8:
-                            borders.SetToolbar(new BorderProperties(border));
-                            break;
-                        case 16:
-                            borders.SetBanner(new BorderProperties(border));
-                            break;
-                        case 32:
-                            borders.SetWidget(new BorderProperties(border));
-                            break;
+                        borders.SetHeader(new BorderProperties(border));
+                    }
+                    if ((side & 2) == 2)
+                    {
+                        borders.SetFooter(new BorderProperties(border));
+                    }
+                    if ((side & 4) == 4)
+                    {
+                        borders.SetSidebar(new BorderProperties(border));
+                    }
+                    if ((side & 8) == 8)
+                    {
+                        borders.SetToolbar(new BorderProperties(border));
+                    }
+                    if ((side & 16) == 16)
+                    {
+                        borders.SetBanner(new BorderProperties(border));
+                    }
+                    if ((side & 32) == 32)
+                    {
+                        borders.SetWidget(new BorderProperties(border));
                     }
                     break;
                 }
@@ -327,7 +334,7 @@ internal sealed class TableCellProperties : IResources
     private void SetShading(byte[] data, int index)
     {
         byte[] pattern = new byte[4];
-        if ((index + 1) * pattern.Length > data.Length)
+        if (index < 0 || (index + 1) * pattern.Length > data.Length)
         {
             index = 0;
         }
@@ -366,12 +373,17 @@ internal sealed class TableCellProperties : IResources
         if (node != null)
         {
             // Walks the following paragraphs, adding one to count for each node that does not
-            // restart a horizontal merge. The count is written only once the end of the list is
-            // reached.
+            // restart a horizontal merge. The count is written once the end of the list or a node
+            // that does not continue the merge is reached.
             if (horizontal && node.GetMergeInfo() != null && node.GetMergeInfo().GetHorizontalMerge() != WMergeType.Restart)
             {
                 int index = paragraphs.GetParagraphs().IndexOf(node);
                 WriteMerge(container, count + 1, index < paragraphs.GetParagraphs().Count - 1 ? (MergeNodeBuilder)paragraphs.GetParagraphs()[index + 1] : null, true, breakElement, paragraphs, depth);
+                return;
+            }
+            if (horizontal)
+            {
+                container.AddItem(new TextDefaults(StringDecoder2.GetString(1580663430), count.ToString()));
                 return;
             }
             if (!horizontal && node.GetMergeInfo() != null)

@@ -259,34 +259,39 @@ internal sealed class CellSpan : IStyleCatalog
                     {
                         break;
                     }
-                    // Each in-range modifier replaces borderProperty with a new set holding only
-                    // the side named by operand[3]. Sides set by an earlier modifier are dropped.
+                    // The border set is created by the first in-range modifier and shared by later
+                    // ones, so sides set by an earlier modifier are kept.
                     byte[] border = new byte[8];
-                    this.borderProperty = new TableCellBorders();
+                    if (this.borderProperty == null)
+                    {
+                        this.borderProperty = new TableCellBorders();
+                    }
                     // The border data is the 8 bytes that follow the side selector at offset 3.
                     Array.Copy(operand, 4, border, 0, 8);
-                    // The selector must be a single side bit. A combined value such as 3 matches
-                    // no case and leaves the new set empty.
-                    switch (operand[3])
+                    // The selector is a bitmask, so a combined value such as 3 sets several sides.
+                    if ((operand[3] & 1) == 1)
                     {
-                        case 1:
-                            this.borderProperty.SetTopBorder(new BorderProperty(border));
-                            break;
-                        case 2:
-                            this.borderProperty.SetLeftBorder(new BorderProperty(border));
-                            break;
-                        case 4:
-                            this.borderProperty.SetBottomBorder(new BorderProperty(border));
-                            break;
-                        case 8:
-                            this.borderProperty.SetRightBorder(new BorderProperty(border));
-                            break;
-                        case 16:
-                            this.borderProperty.SetDiagonalDownBorder(new BorderProperty(border));
-                            break;
-                        case 32:
-                            this.borderProperty.SetDiagonalUpBorder(new BorderProperty(border));
-                            break;
+                        this.borderProperty.SetTopBorder(new BorderProperty(border));
+                    }
+                    if ((operand[3] & 2) == 2)
+                    {
+                        this.borderProperty.SetLeftBorder(new BorderProperty(border));
+                    }
+                    if ((operand[3] & 4) == 4)
+                    {
+                        this.borderProperty.SetBottomBorder(new BorderProperty(border));
+                    }
+                    if ((operand[3] & 8) == 8)
+                    {
+                        this.borderProperty.SetRightBorder(new BorderProperty(border));
+                    }
+                    if ((operand[3] & 16) == 16)
+                    {
+                        this.borderProperty.SetDiagonalDownBorder(new BorderProperty(border));
+                    }
+                    if ((operand[3] & 32) == 32)
+                    {
+                        this.borderProperty.SetDiagonalUpBorder(new BorderProperty(border));
                     }
                     break;
             }

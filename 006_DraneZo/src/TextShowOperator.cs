@@ -174,7 +174,7 @@ internal sealed class TextShowOperator : LineItem
             }
             else
             {
-                lastChars = ((OperandItem)Owner.CurrentOperator.GetOperands()[0]).ToString();
+                lastChars = ((OperandItem)Owner.CurrentOperator.GetOperands()[Owner.CurrentOperator is SetSpacingMoveToNextLineShowText ? 2 : 0]).ToString();
             }
         }
 
@@ -233,7 +233,7 @@ internal sealed class TextShowOperator : LineItem
                 return;
             }
 
-            int insertIndex = Owner.IndexInContents();
+            int insertIndex = Owner.IndexInContents() + 1;
             KeyValuePair<double, string> previous = words[0];
             // The current operator keeps only the first word; the remaining words go into new
             // operators inserted at increasing positions after it.
@@ -365,8 +365,8 @@ internal sealed class TextShowOperator : LineItem
     }
 
     /// <summary>
-    /// Spacing after the character at indexEnd is left out unless checkIncludeStartCharCSpace is
-    /// set.
+    /// Spacing after the last measured character is left out unless checkIncludeStartCharCSpace
+    /// is set.
     /// </summary>
     internal override double MeasureWidth(int indexSTart, int indexEnd, bool checkIncludeStartCharCSpace)
     {
@@ -386,7 +386,7 @@ internal sealed class TextShowOperator : LineItem
         {
             GlyphMetrics metrics = GetMeasurer(checkIncludeStartCharCSpace).GetMetrics(i);
             lengthEx += metrics.Width;
-            if (i != indexEnd || checkIncludeStartCharCSpace)
+            if (i != actualEnd || checkIncludeStartCharCSpace)
             {
                 totalExtra += metrics.Spacing;
             }
@@ -418,7 +418,7 @@ internal sealed class TextShowOperator : LineItem
         {
             GlyphMetrics metrics = GetMeasurer(checkIncludeStartCharCSpace).GetMetrics(i);
             width += metrics.Width;
-            if (i != indexEnd || checkIncludeStartCharCSpace)
+            if (i != actualEnd || checkIncludeStartCharCSpace)
             {
                 extra += metrics.Spacing;
                 if (metrics.Spacing > 0.0)

@@ -390,7 +390,7 @@ internal sealed class StripImageWriter : ImageWriterBase, IElementHandler2
 		// The 54-byte header is copied unchanged. After it, the first and third byte of each
 		// step-sized group trade places.
 		int headerLength = 54;
-		System.Array.Copy(source, 0, array, 0, headerLength);
+		System.Array.Copy(source, 0, array, 0, source.Length);
 		int step = auz.artl(sts.Rgb24);
 		for (int i = headerLength; i <= source.Length - step; i += step)
 		{

@@ -1047,7 +1047,7 @@ internal sealed class BitmapEncoder2 : RasterEncoder, IEventSink2
     {
         byte[] result = new byte[source.Length];
         int headerLength = 54;
-        Array.Copy(source, 0, result, 0, headerLength);
+        Array.Copy(source, 0, result, 0, source.Length);
         for (int step = ColorSpaceHelper.dzij((BuilderKind)0), i = headerLength; i <= source.Length - step; i += step)
         {
             result[i] = source[i + 2];

@@ -24,12 +24,16 @@ internal sealed class MarkupText : FileHelperBase
             int codePoint = index >= text.Length ? -1 : (int)text[index];
             // A high surrogate is combined with the next char. For example, D83D followed by DE00
             // gives ((0xD83D - 0xD7C0) << 10) | (0xDE00 & 0x3FF) = 0x1F400 | 0x200 = 0x1F600.
+            // Without a following low surrogate the char is kept as it is.
             if (codePoint >= 55296 && codePoint <= 56319)
             {
                 int next = index + 1;
                 int high = codePoint - 55232 << 10;
                 int low = next >= text.Length ? -1 : (int)text[next];
-                codePoint = high | low & 1023;
+                if (low >= 56320 && low <= 57343)
+                {
+                    codePoint = high | low & 1023;
+                }
             }
             // A code point above the BMP used two chars, so the low surrogate is skipped.
             if (codePoint >= 65536)

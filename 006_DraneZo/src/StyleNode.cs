@@ -506,7 +506,7 @@ internal partial class StyleNode : IDisposable
             val = 0;
         }
 
-        if (val >= GetFontFamilies().Length)
+        if (GetFontFamilies() != null && val >= GetFontFamilies().Length)
         {
             val = GetFontFamilies().Length - 1;
         }

@@ -505,7 +505,7 @@ internal class ShapeStyle2 : System.IDisposable
 
     /// <summary>
     /// Clamps the index into the family list. With three families, -1 becomes 0 and 7 becomes 2.
-    /// The family list must already be set, and an empty list stores -1.
+    /// Without a family list the index is stored unclamped, and an empty list stores -1.
     /// </summary>
     public void SetFontIndex(int index)
     {
@@ -514,7 +514,7 @@ internal class ShapeStyle2 : System.IDisposable
             index = 0;
         }
 
-        if (index >= FontFamilies().Length)
+        if (FontFamilies() != null && index >= FontFamilies().Length)
         {
             index = FontFamilies().Length - 1;
         }

@@ -509,8 +509,8 @@ internal class DrawingElement : IDisposable
     }
 
     /// <summary>
-    /// The index is clamped to 0..Length-1; for example, 7 with three names becomes 2. FontNames
-    /// must already be set, because its Length is read.
+    /// The index is clamped to 0..Length-1; for example, 7 with three names becomes 2. Without
+    /// FontNames the index is stored unclamped.
     /// </summary>
     public void SetFontIndex(int value)
     {
@@ -519,7 +519,7 @@ internal class DrawingElement : IDisposable
             value = 0;
         }
 
-        if (value >= GetFontNames().Length)
+        if (GetFontNames() != null && value >= GetFontNames().Length)
         {
             value = GetFontNames().Length - 1;
         }

@@ -9,9 +9,14 @@ internal sealed class SvgDocument : DomDocument, IEventFactory, IStyledElement, 
 	{
 		get
 		{
-			// Only the first title element is used; with none, or with null text, the result is
-			// empty.
-			HtmlCollection elements = this.RootElement.GetElementsByTagName("title");
+			// Only the first title element is used; with no root, none, or null text, the result
+			// is empty.
+			Document7 root = this.RootElement;
+			if (root == null)
+			{
+				return string.Empty;
+			}
+			HtmlCollection elements = root.GetElementsByTagName("title");
 			string result;
 			if (elements.Length == 0)
 			{

@@ -120,8 +120,7 @@ internal sealed class TextBlockRenderer
 				float num2 = TextBlockRenderer.MeasureTextWidth(text2, style);
 				if (num > num2)
 				{
-					float num3 = num - num2;
-					style.elnl = num3 / (float)(text2.Length - 1);
+					style.elnl = num;
 				}
 			}
 			foreach (string text3 in this.spacedFontNames)
@@ -514,10 +513,11 @@ internal sealed class TextBlockRenderer
 				float num2 = num;
 				float num3 = num2;
 				RectangleF rect = new RectangleF(0f, 0f, num2, num3);
-				Bitmap bitmap = new Bitmap((int)Math.Truncate(num2), (int)Math.Truncate(num3), PixelFormat.Format24bppRgb);
-				Graphics graphics = Graphics.FromImage(bitmap);
+				using Bitmap bitmap = new Bitmap((int)Math.Truncate(num2), (int)Math.Truncate(num3), PixelFormat.Format24bppRgb);
+				using Graphics graphics = Graphics.FromImage(bitmap);
+				using Font font = new Font(b.elnf, (float)b.elni * TextBlockRenderer.FontScale);
 				graphics.FillRectangle(Brushes.White, rect);
-				graphics.DrawString(a.ToString(), new Font(b.elnf, (float)b.elni * TextBlockRenderer.FontScale), Brushes.Black, new PointF(0f, 0f));
+				graphics.DrawString(a.ToString(), font, Brushes.Black, new PointF(0f, 0f));
 				graphics.DrawImageUnscaled(bitmap, 0, 0);
 				int num4 = (int)Math.Truncate((double)(num2 - 1f));
 				// Columns are scanned from the right and rows from the bottom, so the first
@@ -581,7 +581,7 @@ internal sealed class TextBlockRenderer
 		if (a.eggi.eggj.ContainsKey(StringTable5.Lookup(-844675711)))
 		{
 			float num = this.lengthConverter.ConvertLength(a.eggi.eggj[StringTable5.Lookup(-844675711)].ToString(), string.Empty, a);
-			string text2 = StringTable5.Lookup(-844373523) + (num * -1f) + StringTable5.Lookup(-844758521);
+			string text2 = StringTable5.Lookup(-844373523) + Convert.ToString(num * -1f, CultureInfo.InvariantCulture) + StringTable5.Lookup(-844758521);
 			text += text2;
 		}
 		dictionary.Add(StringTable5.Lookup(-844755432), text);
@@ -667,16 +667,16 @@ internal sealed class TextBlockRenderer
 			{
 				tag.eggj.Add(StringTable5.Lookup(-844883714), metricsTable.atyr[key.ToString()].gqgc);
 			}
-			string text = StringTable5.Lookup(-844373632) + 0.01f + StringTable5.Lookup(-844373613);
+			string text = StringTable5.Lookup(-844373632) + 0.01f.ToString(CultureInfo.InvariantCulture) + StringTable5.Lookup(-844373613);
 			text += StringTable5.Lookup(-844373593);
 			string text2 = text;
 			string[] array = new string[]
 			{
 				text2,
 				StringTable5.Lookup(-844373996),
-				(d + num).ToString(),
+				(d + num).ToString(CultureInfo.InvariantCulture),
 				StringTable5.Lookup(-844753871),
-				e.ToString(),
+				e.ToString(CultureInfo.InvariantCulture),
 				StringTable5.Lookup(-844758521)
 			};
 			text = string.Concat(array);
@@ -928,7 +928,7 @@ internal sealed class TextBlockRenderer
 									{
 										if (entry2.dust() != null && entry2.dust().gtsm() == StringTable5.Lookup(-844952245) && entry2.dust().gtso() != null && entry2.dust().gtso().dfep().Count == 1)
 										{
-											Font font = new Font(entry2.dust().gtso().dfep()[0].dusp(), this.defaultFontSize);
+											using Font font = new Font(entry2.dust().gtso().dfep()[0].dusp(), this.defaultFontSize);
 											if (font.Name.IndexOf(a, StringComparison.CurrentCultureIgnoreCase) > -1)
 											{
 												return font.Name;
@@ -947,7 +947,7 @@ internal sealed class TextBlockRenderer
 												msc converter = new msc();
 												MemoryStream memoryStream = new MemoryStream();
 												converter.dfhz(new MemoryStream(resource.Data), memoryStream);
-												array3 = memoryStream.GetBuffer();
+												array3 = memoryStream.ToArray();
 											}
 											else
 											{

@@ -8,7 +8,6 @@ internal sealed class TextDrawer : PageRenderer5
 			PushState(textAttributes);
 			System.Drawing.Brush brush = null;
 			System.Drawing.Pen pen = null;
-			bool ownsPen = false;
 			if (HasVisibleFill(textAttributes.GetFill()))
 			{
 				brush = BrushFactory.CreateBrush(textAttributes.GetFill(), true);
@@ -27,7 +26,6 @@ internal sealed class TextDrawer : PageRenderer5
 					if (pen == null && brush != null)
 					{
 						pen = new System.Drawing.Pen(brush, 0.4f + 0.01f * textAttributes.GetFont().Size());
-						ownsPen = true;
 					}
 					else
 					{
@@ -56,9 +54,13 @@ internal sealed class TextDrawer : PageRenderer5
 			finally
 			{
 				((System.IDisposable)gd).Dispose();
-				if (ownsPen)
+				if (pen != null)
 				{
 					pen.Dispose();
+				}
+				if (brush != null)
+				{
+					brush.Dispose();
 				}
 			}
 			PopState(textAttributes);

@@ -16,12 +16,10 @@ pen=block.GetTextRun() != null && eqot(block.GetTextRun().eypx()) ? PenFactory.C
 // size 10, that gives 0.5.
 bool emphasize=((int)block.GetFont().foab()&1) == 1 && (pen != null || brush != null);
 bool needsPen,hasPen;
-bool ownsPen=false;
 if(emphasize) {
 needsPen=pen == null && brush != null;
 if(needsPen) {
 pen=brush != null ? new System.Drawing.Pen(brush,0.4f + 0.01f * block.GetFont().foah()) : null;
-ownsPen=pen != null;
 }else {
 hasPen=pen != null;
 if(hasPen) {
@@ -44,8 +42,11 @@ eqox(pen,recorder.GetPath());
 }
 }finally {
 ((System.IDisposable)recorder).Dispose();
-if(ownsPen) {
+if(pen != null) {
 pen.Dispose();
+}
+if(brush != null) {
+brush.Dispose();
 }
 }
 eqpg(block);

@@ -74,8 +74,9 @@ internal sealed class SearchHelpers
 			{
 				count = (int)(limit - offset);
 			}
-			// Limit becomes the window start, so the next window ends where this one began.
-			limit = stream.Position();
+			// Limit becomes the window start plus the overlap, so the next window ends the longest
+			// pattern past where this one began.
+			limit = stream.Position() + maxPatternLength;
 			bytesRead = stream.ReadBuffer(buffer, 0, count);
 			bestMatch = -1;
 			for (k = 0; k < encodedPatterns.Length; k++)

@@ -510,6 +510,7 @@ internal sealed class StringTable6 : DataBlock7
         uint[] array = duplicateIndices[text];
         Array.Resize(ref array, array.Length + 1);
         array[array.Length - 1] = texId;
+        duplicateIndices[text] = array;
     }
 
     /// <summary>

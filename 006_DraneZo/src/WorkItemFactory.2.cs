@@ -252,9 +252,9 @@ internal sealed class WorkItemFactory
 	{
 		if (value < TimeSpan.Zero)
 		{
-			// Negative spans return only the millisecond component. -1 ms gives -1, the no-limit
-			// value, while -1.5 s gives -500, which WaitAll then rejects as below -1.
-			return value.Milliseconds;
+			// Negative spans are truncated to whole milliseconds. -1 ms gives -1, the no-limit
+			// value, while -1.5 s gives -1500, which WaitAll then rejects as below -1.
+			return (int)Math.Max((long)value.TotalMilliseconds, int.MinValue);
 		}
 		return (int)Math.Min(int.MaxValue, value.TotalMilliseconds);
 	}

@@ -479,7 +479,7 @@ internal sealed class TaskStarter
 		double lTotal = timeout.TotalMilliseconds;
 		if( lTotal < -1 )
 		{
-			return timeout.Milliseconds;
+			return ( int ) Math.Max( ( long ) lTotal, int.MinValue );
 		}
 		// Values above int.MaxValue are clamped, so 30 days (2,592,000,000 ms) becomes
 		// 2,147,483,647. Fractions are truncated, so 1.9 ms becomes 1, and -1 ms stays -1.

@@ -487,13 +487,13 @@ internal sealed partial class SectionTransformer
     private static void AppendTrailer(List<TextBlock> blocks, StringBuilder sb, int size)
     {
         // FindRoot scans every block in the document, not only this section. If nothing matches it
-        // returns null, and GetPrefix then throws.
+        // returns null, and the prefix is left empty.
         TextBlock root = SectionTransformer.FindRoot(blocks);
         sb.Append(StringTable.bbaj(1814628175));
         sb.Append('\r');
         sb.Append(StringTable.bbaj(1814625830));
         sb.Append(StringTable.bbaj(1814251190) + size.ToString());
-        sb.Append(StringTable.bbaj(1814251195) + root.GetPrefix() + StringTable.bbaj(1814579288));
+        sb.Append(StringTable.bbaj(1814251195) + (root != null ? root.GetPrefix() : String.Empty) + StringTable.bbaj(1814579288));
         sb.Append(StringTable.bbaj(1814251148) + String.Format(StringTable.bbaj(1814628154), SectionTransformer.CreateId()));
         sb.Append(StringTable.bbaj(1814632460));
         sb.Append('\r');

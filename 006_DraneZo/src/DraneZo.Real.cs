@@ -80,12 +80,12 @@ internal sealed class TableFrameLayout : IResources
                     break;
                 }
             case SprmOperation.sprmTDxaAbs:
-                // The position is read as unsigned 16-bit and then widened, so it is never
-                // negative here. For example, 0xFFFF becomes 65535, not -1.
-                horizontalPosition = new AbsolutePosition((int)System.BitConverter.ToUInt16(entry.ToBytes(), 0));
+                // The position is read as signed 16-bit and then widened, so it may be negative
+                // here. For example, 0xFFFF becomes -1.
+                horizontalPosition = new AbsolutePosition((int)System.BitConverter.ToInt16(entry.ToBytes(), 0));
                 break;
             case SprmOperation.sprmTDyaAbs:
-                verticalPosition = new AbsolutePosition((int)System.BitConverter.ToUInt16(entry.ToBytes(), 0));
+                verticalPosition = new AbsolutePosition((int)System.BitConverter.ToInt16(entry.ToBytes(), 0));
                 break;
             default:
                 handled = false;

@@ -35,7 +35,7 @@ internal abstract class TextMeasurer6
 
     /// <summary>
     /// Adds one character at a time until the measured width reaches width, so the last character
-    /// can overshoot it. Width must exceed the empty string's width, otherwise nothing is consumed.
+    /// can overshoot it. Each pass takes at least one character, even when width is zero or less.
     /// </summary>
     protected virtual TextRun3[] WrapText(string text, float width, ColorValue6 color, StyledFont font)
     {
@@ -44,7 +44,7 @@ internal abstract class TextMeasurer6
         {
             string line = string.Empty;
             int count = 0;
-            while (MeasureText(line, font).Width < width)
+            while (count == 0 || MeasureText(line, font).Width < width)
             {
                 if (count == text.Length)
                     break;

@@ -36,7 +36,10 @@ internal sealed class ObjectCache : IResourceScope, IResourceHandle, IDisposable
 		if (this.cssBinding == null)
 		{
 			this.cssBinding = (CssTextBinding)this.ParseInlineStyle();
-			this.SubscribeToChanges();
+			if (this.cssBinding != null)
+			{
+				this.SubscribeToChanges();
+			}
 		}
 		return this.cssBinding;
 	}
@@ -199,7 +202,7 @@ internal sealed class ObjectCache : IResourceScope, IResourceHandle, IDisposable
 			return this.bySlot[tuple];
 		}
 		List<Tuple<int, int, string>> matches = new List<Tuple<int, int, string>>();
-		List<Tuple<int, int, string>> candidates = this.bySlot.Keys.Where((Tuple<int, int, string> item) => item.Item1 != 0).ToList<Tuple<int, int, string>>();
+		List<Tuple<int, int, string>> candidates = this.bySlot.Keys.Where((Tuple<int, int, string> item) => item.Item1 != 0 && item.Item3 == name).ToList<Tuple<int, int, string>>();
 		// Matches index = start + step * n for n >= 0; with step 2 and start 1, index 5 matches (n
 		// = 2) but index -1 does not.
 		Func<int, int, bool> matchesStep = delegate(int step, int start)

@@ -182,7 +182,7 @@ internal sealed class XpsParsingHelpers
 				values[index - 1] = ((value != float.PositiveInfinity) ? value : 0f);
 			}
 		}
-		catch (InvalidCastException)
+		catch (FormatException)
 		{
 			throw new ArgumentException(string.Format(StringTable5.Lookup(-844204174), text));
 		}

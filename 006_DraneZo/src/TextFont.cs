@@ -198,14 +198,14 @@ internal class TextFont
         CaseRunTokenizer helper = new CaseRunTokenizer(s.Substring(start, length));
         while (helper.MoveNext())
         {
-            if (!helper.Current.IsWhitespace())
+            if (!helper.Current.IsLowerCase())
             {
-                // Pieces that are not whitespace are measured at full size.
+                // Pieces that are not lowercase are measured at full size.
                 width += jFont.MeasureText(helper.Current.GetWords(), size) * 1000;
             }
             else
             {
-                // Whitespace pieces are uppercased, and shrunk by the small caps scale in small caps.
+                // Lowercase pieces are uppercased, and shrunk by the small caps scale in small caps.
                 float spaceWidth = jFont.MeasureText(helper.Current.GetWords().ToUpperInvariant(), size);
                 spaceWidth *= 1000;
                 if (textCaseModification == CapsMode.SmallCaps)

@@ -168,11 +168,11 @@ internal sealed class TextLineLayout4
                             cellExtent += lastRevisions[col].SelectSecondaryOffset(rowEnd);
                             int rowStartOffset = GetRowOffset(System.Math.Max(firstRevisions[col].Owner.GetDepth(), firstRow));
                             // When the leading record's count is not 9, the head's value is the
-                            // floor, and earlier columns' maxima are not kept.
+                            // floor, and earlier columns' maxima are still kept.
                             if (currentGroup.GetLeadingRecord() != null
                                 && currentGroup.GetLeadingRecord().ResolveTarget().dlxo().crhp(builder.GetContext()).GetCount() != 9)
                             {
-                                maxHeight = System.Math.Max(currentGroup.GetHead().eecr(), rowStartOffset + cellExtent - currentOffset);
+                                maxHeight = System.Math.Max(maxHeight, System.Math.Max(currentGroup.GetHead().eecr(), rowStartOffset + cellExtent - currentOffset));
                             }
                             else
                             {

@@ -27,10 +27,13 @@ internal sealed class TextMeasureContext
 
 	/// <summary>
 	/// ThreadStatic initialisers run only on the first thread that touches the type; on other
-	/// threads lineSpacing starts at 0, not 1.5.
+	/// threads lineSpacing starts at 0, so GetLineSpacing gives 1.5 until the thread sets a value.
 	/// </summary>
 	[System.ThreadStatic]
 	private static float lineSpacing = 1.5f;
+
+	[System.ThreadStatic]
+	private static bool lineSpacingSet;
 
 	internal System.Collections.Generic.Dictionary<TextFont, System.Collections.Generic.KeyValuePair<TextFont, float>> GetMeasureCache()
 	{
@@ -61,12 +64,13 @@ internal sealed class TextMeasureContext
 
 	internal float GetLineSpacing()
 	{
-		return lineSpacing;
+		return lineSpacingSet ? lineSpacing : 1.5f;
 	}
 
 	internal void SetLineSpacing(float value)
 	{
 		lineSpacing = value;
+		lineSpacingSet = true;
 	}
 
 	internal TextLayoutSettings GetLayoutEngine()
@@ -91,8 +95,14 @@ internal sealed class TextMeasureContext
 		}
 		// Clears the calling thread's caches and removes its redirect and its context entry.
 		int managedThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-		threadRedirects.Remove(managedThreadId);
-		contexts.Remove(managedThreadId);
+		lock (redirectsLock)
+		{
+			threadRedirects.Remove(managedThreadId);
+		}
+		lock (contextsLock)
+		{
+			contexts.Remove(managedThreadId);
+		}
 	}
 
 	/// <summary>
@@ -122,15 +132,22 @@ internal sealed class TextMeasureContext
 		int managedThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
 		// A redirected thread uses the registering thread's context, and that context must already
 		// exist.
-		if (threadRedirects.TryGetValue(managedThreadId, out var value))
+		int value;
+		bool redirected;
+		lock (redirectsLock)
+		{
+			redirected = threadRedirects.TryGetValue(managedThreadId, out value);
+		}
+		if (redirected)
 		{
 			return contexts[value];
 		}
 		EnsureContexts();
-		if (!contexts.TryGetValue(managedThreadId, out var value2))
+		TextMeasureContext value2;
+		object obj = contextsLock;
+		lock (obj)
 		{
-			object obj = contextsLock;
-			lock (obj)
+			if (!contexts.TryGetValue(managedThreadId, out value2))
 			{
 				contexts.Add(managedThreadId, value2 = new TextMeasureContext());
 			}
@@ -140,7 +157,13 @@ internal sealed class TextMeasureContext
 
 	internal static TextMeasureContext GetForThread(int threadId)
 	{
-		if (threadRedirects.TryGetValue(threadId, out var value))
+		int value;
+		bool redirected;
+		lock (redirectsLock)
+		{
+			redirected = threadRedirects.TryGetValue(threadId, out value);
+		}
+		if (redirected)
 		{
 			return contexts[value];
 		}

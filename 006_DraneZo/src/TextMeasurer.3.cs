@@ -22,7 +22,7 @@ sealed class TextMeasurer : TextMeasurerBase
     {
         var bounds = MeasureBounds(StringTable2.GetString2(-1499668061), style);
         float spaceWidth = bounds.Width;
-        int count = (int) Math.Ceiling(width / spaceWidth);
+        int count = spaceWidth > 0 ? (int) Math.Ceiling(width / spaceWidth) : 1;
         if(count == 0) count = 1;
         char[] chars = new char[count];
         for(int i = 0; i < chars.Length; i++) chars[i] = ' ';

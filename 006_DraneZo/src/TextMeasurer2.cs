@@ -11,6 +11,7 @@ internal class TextMeasurer2 : System.IDisposable
     private ManagedImage image;
     private StringFormat stringFormat;
     private bool ownsGraphics = true;
+    private bool ownsStringFormat;
     private object syncRoot = new object();
 
     // Constructors
@@ -26,6 +27,7 @@ internal class TextMeasurer2 : System.IDisposable
             this.graphics.PageUnit = GraphicsUnit.Point;
             this.ownsGraphics = true;
             this.stringFormat = new StringFormat(StringFormat.GenericTypographic);
+            this.ownsStringFormat = true;
             // GenericTypographic drops trailing spaces from widths by default; this flag keeps
             // them so "a " measures wider than "a".
             this.stringFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
@@ -40,7 +42,13 @@ internal class TextMeasurer2 : System.IDisposable
     {
         lock (this.syncRoot)
         {
+            if (this.ownsStringFormat && this.stringFormat != null && this.stringFormat != format)
+            {
+                this.stringFormat.Dispose();
+            }
+
             this.stringFormat = format;
+            this.ownsStringFormat = false;
         }
     }
 
@@ -83,6 +91,12 @@ internal class TextMeasurer2 : System.IDisposable
                     this.graphics.Dispose();
                     this.graphics = null;
                 }
+            }
+
+            if (this.ownsStringFormat && this.stringFormat != null)
+            {
+                this.stringFormat.Dispose();
+                this.stringFormat = null;
             }
         }
 

@@ -49,11 +49,12 @@ internal abstract partial class TextNode : DisposableBase, System.IDisposable
                 {
                     if (warnings != null)
                     {
-                        warnings.Warn(new WarningInfo(2, string.Format("and would be removed", ((object)(localVar_key))), string.Empty, null, null, new SourcePosition(-1L, -1L, 0L, -1L, null, null)));
+                        warnings.Warn(new WarningInfo(2, string.Format("Duplicate name \"{0}\" found and would be removed", ((object)(localVar_key))), string.Empty, null, null, new SourcePosition(-1L, -1L, 0L, -1L, null, null)));
                     }
 
                     // Decrementing the index after RemoveAt keeps the part that shifted into this
                     // slot from being skipped.
+                    this.parts[localVar_i].Dispose();
                     this.parts.RemoveAt(localVar_i);
                     localVar_i--;
                     continue;
@@ -89,11 +90,19 @@ internal abstract partial class TextNode : DisposableBase, System.IDisposable
         {
             if (disposing == true)
             {
+                foreach (TextNode.TextContainer.TextPart part in this.parts)
+                {
+                    part.Dispose();
+                }
+
+                this.parts.Clear();
                 this.context.GetBuilderPool().Release(this.buffer);
                 this.currentPart = null;
                 this.lookup = null;
                 this.context = null;
             }
+
+            base.Dispose(disposing);
         }
         #endregion
 

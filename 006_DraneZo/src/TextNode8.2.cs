@@ -93,7 +93,7 @@ internal sealed class TextNode8 : LayoutElement2
                         if (size.Height == 0f)
                         {
                             size = item.GetSize();
-                            parts = parts[1].Split(size.Height, provider);
+                            parts = parts[1].Split(size.Height, provider) ?? new[] { parts[1] };
                             first = parts[0] as LayoutElement2;
                             if (first.ContentHeight != 0f)
                             {

@@ -403,21 +403,27 @@ internal sealed partial class TextNormalizer
                     }
                 }
 
-                if (leadSurIndex == 0)
+                if (leadSurIndex >= 0)
                 {
+                    char firstChar = doc[0];
                     char nextChar = doc[doc.Length - 1];
+                    bool isFirstControlUnit = false;
                     bool isNextSurrogatePartControlUnit = false;
                     foreach (ushort inachieve in TriggerChars)
                     {
                         char control = (char)inachieve;
+                        if (firstChar == control)
+                        {
+                            isFirstControlUnit = true;
+                        }
+
                         if (nextChar == control)
                         {
                             isNextSurrogatePartControlUnit = true;
-                            break;
                         }
                     }
 
-                    if (!isNextSurrogatePartControlUnit)
+                    if (!isFirstControlUnit || !isNextSurrogatePartControlUnit)
                     {
                         throw new ValidationException2(StringTable5.Lookup(-844315163));
                     }

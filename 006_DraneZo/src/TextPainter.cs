@@ -127,7 +127,7 @@ internal sealed class TextPainter
         {
             bool textIsNewlyAdded;
             if (context.GetSettings().UseGlyphPositioning())
-                textIsNewlyAdded = WriteEncodedText(mText, GetCharOffsets(oper, curPdfFont.NeedsSyntheticBold()), (SubsetFontObject)(object)curPdfFont);
+                textIsNewlyAdded = WriteEncodedText(mText, ExpandTabOffsets(oper.GetText(), GetCharOffsets(oper, curPdfFont.NeedsSyntheticBold()), oper, curPdfFont.NeedsSyntheticBold()), (SubsetFontObject)(object)curPdfFont);
             else
                 textIsNewlyAdded = WriteEncodedText(mText, (SubsetFontObject)(object)curPdfFont);
             // When nothing new was added to the font and the tolerance is zero, the run only
@@ -171,6 +171,32 @@ internal sealed class TextPainter
             convertedDifference[i] = (int)(1.02f * oper.GetFont().GetCharWidth(oper.GetText()[i]) * oper.GetFont().GetFont().GetUnitsPerEm() / oper.GetFont().GetSize());
         }
         return convertedDifference;
+    }
+    private int[] ExpandTabOffsets(string original, int[] offsets, TextBlock2 oper, bool fontIsOpenType)
+    {
+        if (offsets == null || original.IndexOf('\t') == -1)
+            return offsets;
+        int tabSize = context.GetSettings().GetTabSize();
+        int spaceOffset = (int)((fontIsOpenType ? 1.02f : 1f) * oper.GetFont().GetCharWidth(' ') * oper.GetFont().GetFont().GetUnitsPerEm() / oper.GetFont().GetSize());
+        int tabCount = 0;
+        foreach (char ch in original)
+            if (ch == '\t')
+                tabCount++;
+        var result = new int[offsets.Length + tabCount * (tabSize - 1)];
+        int j = 0;
+        for (int i = 0; i < offsets.Length; i++)
+        {
+            if (i < original.Length && original[i] == '\t')
+            {
+                for (int k = 0; k < tabSize; k++)
+                    result[j++] = spaceOffset;
+            }
+            else
+            {
+                result[j++] = offsets[i];
+            }
+        }
+        return result;
     }
     /// <summary>
     /// Idempotent. Each new text object resets lastMatrix to a new matrix and picks the show

@@ -131,16 +131,16 @@ internal sealed partial class TextPathElement: SvgElementNode {
 					// value is resolved against the axis it ends up on.
 					xs[first + i] = isHorizontal ? (float)CssValueConverter.ConvertUnit(xList[listIndex], (Canvas)Viewport, StringDecoder2.GetString(1580724628)).bbms(TagKind.Option14) : (float)CssValueConverter.ConvertUnit(xList[listIndex], (Canvas)Viewport, StringDecoder2.GetString(1580725828)).bbms(TagKind.Option14);
 				}
-				// Inside a vertical text path, the first glyph's x is cleared; the path supplies
+				// Inside a vertical text path, each glyph's x is cleared; the path supplies
 				// that coordinate.
 				if (inTextPath && !isHorizontal) {
-					xs[first] = default(float?);
+					xs[first + i] = default(float?);
 				}
 				if (listIndex < yList.Length) {
 					ys[first + i] = isHorizontal ? (float)CssValueConverter.ConvertUnit(yList[listIndex], (Canvas)Viewport, StringDecoder2.GetString(1580725828)).bbms(TagKind.Option14) : (float)CssValueConverter.ConvertUnit(yList[listIndex], (Canvas)Viewport, StringDecoder2.GetString(1580724628)).bbms(TagKind.Option14);
 				}
 				if (inTextPath && isHorizontal) {
-					ys[first] = default(float?);
+					ys[first + i] = default(float?);
 				}
 				if (listIndex < dxList.Length) {
 					dxs[first + i] = isHorizontal ? (float)CssValueConverter.ConvertUnit(dxList[listIndex], (Canvas)Viewport, StringDecoder2.GetString(1580724628)).bbms(TagKind.Option14) : (float)CssValueConverter.ConvertUnit(dxList[listIndex], (Canvas)Viewport, StringDecoder2.GetString(1580725828)).bbms(TagKind.Option14);
@@ -524,7 +524,7 @@ internal sealed class PdfTextStreamParser {
 		while (position < end) {
 			current = content[position];
 			if (current == 41) {
-				if (content[position - 1] != 92) {
+				if (content[position - 1] != 92 || content[position - 2] == 92) {
 					if ((--depth) == 0) {
 						++position;
 						while (position < end && ByteTextHelpers.IsWhitespace(content[position])) {
@@ -618,7 +618,7 @@ internal sealed class PdfTextStreamParser {
 				while (position < end) {
 					current = content[position];
 					if (current == 41) {
-						if (content[position - 1] != 92) {
+						if (content[position - 1] != 92 || content[position - 2] == 92) {
 							if ((--depth) == 0) {
 								break;
 							}
@@ -630,12 +630,12 @@ internal sealed class PdfTextStreamParser {
 						}
 						builder.Append('(');
 					} else if (current == 92) {
-						if (content[position + 1] == 92) {
-							builder.Append('\\');
+						if (content[position + 1] == 92 || content[position + 1] == 41) {
+							builder.Append((char)content[position + 1]);
 							++position;
 						}
 					} else {
-						if (current == 69 && content[position + 1] == 84) {
+						if (current == 69 && content[position + 1] == 84 && depth == 0) {
 							return true;
 						}
 						builder.Append((char)current);
@@ -646,13 +646,13 @@ internal sealed class PdfTextStreamParser {
 				continue;
 			}
 			if (current == 60 && content[position + 1] != 60 && content[position - 1] != 60) {
-				// Hex digits pair into one char; CR and LF are not counted. An odd trailing digit
+				// Hex digits pair into one char; whitespace is not counted. An odd trailing digit
 				// is padded with 0, so <4> gives 0x40.
 				int hexValue = 0;
 				int digitCount = 1;
 				++position;
 				while (position < end) {
-					if (content[position] == 10 || content[position] == 13) {
+					if (ByteTextHelpers.IsWhitespace(content[position])) {
 						--digitCount;
 					} else {
 						if (content[position] == 62) {
@@ -704,7 +704,7 @@ internal sealed class PdfTextStreamParser {
 		int digitCount = 1;
 		++position;
 		while (position < end) {
-			if (content[position] == 10 || content[position] == 13) {
+			if (ByteTextHelpers.IsWhitespace(content[position])) {
 				--digitCount;
 			} else {
 				if (content[position] == 62) {
@@ -767,6 +767,9 @@ internal sealed class PdfTextStreamParser {
 			Dictionary<string, string>[] decodeParms = null;
 			int parmsIndex = reader.bzbl(0, (int)start, Keyword.DecodeParms);
 			if (parmsIndex != -1) {
+				do {
+					++parmsIndex;
+				} while (parmsIndex < rawData.Length && rawData[parmsIndex] != 47 && rawData[parmsIndex] != 60 && rawData[parmsIndex] != 91 && !ByteTextHelpers.IsWhitespace(rawData[parmsIndex]));
 				decodeParms = TagNode2.ParseDictionaries(ByteTextHelpers.ReadOperand(rawData, parmsIndex));
 			}
 			string[] filterNames = TagNode2.SplitPath(filterOperand);

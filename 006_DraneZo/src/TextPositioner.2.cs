@@ -85,7 +85,7 @@ internal sealed partial class TextPositioner : TextContainer
 
             if (this.inTextPath && !this.isHorizontal)
             {
-                xs[i] = null;
+                xs[i + j] = null;
             }
 
             if (num2 < y.Length)
@@ -97,7 +97,7 @@ internal sealed partial class TextPositioner : TextContainer
 
             if (this.inTextPath && this.isHorizontal)
             {
-                ys[i] = null;
+                ys[i + j] = null;
             }
 
             if (num2 < dx.Length)

@@ -121,11 +121,11 @@ internal sealed class TextRecorder : ICryptoProvider
             return FormatInline(ResourceStrings.gsqx(644192175), data);
         }
         // A name that is already registered is returned without making a second record.
+        Sanitize(ref name);
         if (registeredNames.Contains(name))
         {
             return name;
         }
-        Sanitize(ref name);
         registeredNames.Add(name);
         string text = name;
         // The suffix goes only on the record's text. The returned name keeps the original ending.
@@ -148,11 +148,11 @@ internal sealed class TextRecorder : ICryptoProvider
         {
             return FormatInline(text, data);
         }
+        Sanitize(ref name);
         EncodedRecord record = new EncodedRecord(data, name, text, encoding);
         registrar.Subscribe(record);
-        // Sanitizing and normalizing change only the returned name. The record above has already
+        // Normalizing changes only the returned name. The record above has already
         // been subscribed.
-        Sanitize(ref name);
         if (encryption == EncryptionMode.Normalized)
         {
             name = NormalizeName(name);
@@ -242,7 +242,7 @@ internal sealed class TextRecorder : ICryptoProvider
     private string EmitText(string content, string name)
     {
         EmitRecord record = new EmitRecord(content, name, encoding);
-        registrar.Unsubscribe(record);
+        registrar.Subscribe(record);
         return name;
     }
 

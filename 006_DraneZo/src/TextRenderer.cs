@@ -305,10 +305,13 @@ internal class TextRenderer : ObjectProxyBase
 		{
 			// A non-list section after list items closes the open item and the list at ListLevel's
 			// indent.
-			Body.Builder.Append(StringTable5.Lookup(-843719536));
-			TextBuilderWrapper body = Body;
-			string str2 = ValueConverter2.Concat(MakeIndent(ListLevel), StringTable5.Lookup(-843719344));
-			body.Builder.Append(ObjectFormatter.Format(str2));
+			for (int level = ListLevel; level >= 0; level--)
+			{
+				Body.Builder.Append(StringTable5.Lookup(-843719536));
+				TextBuilderWrapper body = Body;
+				string str2 = ValueConverter2.Concat(MakeIndent(level), StringTable5.Lookup(-843719344));
+				body.Builder.Append(ObjectFormatter.Format(str2));
+			}
 			InList = false;
 		}
 		if (group.Info.HasBindingFlag())
@@ -347,7 +350,7 @@ internal class TextRenderer : ObjectProxyBase
 	{
 		string value = FormatTag(band);
 		string arg = string.Empty;
-		band.GetWeight();
+		if (band != null) band.GetWeight();
 		Body.Builder.Append(ObjectFormatter.Format(ValueConverter2.Concat(StringTable5.Lookup(-843719414), arg)));
 		if (value != string.Empty)
 		{

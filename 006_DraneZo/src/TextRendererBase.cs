@@ -214,7 +214,7 @@ internal abstract class TextRendererBase : OperatorBase
                             // Symbol fonts going to Pptx have their code moved into the range
                             // starting at 61440 (0xF000) before encoding. For example, 'A' (65)
                             // becomes 61505.
-                            code = (char)(61440 + code);
+                            code = (char)(61440 + text[position]);
                         }
 
                         encoder.AssignCodeChecked(glyph, ref code, renderer.GetOutputFormat(), out bool remapped, out unmapped);
@@ -460,7 +460,7 @@ internal abstract class TextRendererBase : OperatorBase
             }
         }
 
-        font.SetEncoding(renderer);
+        font?.SetEncoding(renderer);
         IFontHost replacementFont = null;
         bool isType3 = font is ResourceElement;
 

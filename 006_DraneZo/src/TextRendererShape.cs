@@ -112,8 +112,6 @@ internal sealed partial class TextRendererShape : GraphicsRenderer
             case 210:
                 {
                     ITextBlock block = new ITextBlock(location, filterId, new List<string>(), -1);
-                    block.SetFill(fill);
-                    result.AddFill(fill);
                     if (fill != null)
                     {
                         block.SetFill(fill);
@@ -212,7 +210,11 @@ internal sealed partial class TextRendererShape : GraphicsRenderer
         // multiline.
         if (collectingText && pendingText.Length != 0)
         {
-            (currentShape as ITextShape).SetMultiline(true);
+            ITextShape textShape = currentShape as ITextShape;
+            if (textShape != null)
+            {
+                textShape.SetMultiline(true);
+            }
             pendingText.Append('\n');
         }
         base.OnParagraphEnd(frame);

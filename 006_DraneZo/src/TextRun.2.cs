@@ -414,7 +414,7 @@ internal sealed class TextRun : ActionRegistry
 					{
 						// The first byte is stored doubled, and the next byte's high bit is added
 						// to it. For example, 3 then 0x85 gives descendant 7 and code 5.
-						if (currentFont == null || !window.__neda409f39db9c15e67974ec2(StringTable5.Lookup(-845032100)))
+						if (!window.__neda409f39db9c15e67974ec2(StringTable5.Lookup(-845032100)))
 						{
 							window.SetInt(StringTable5.Lookup(-845032186), data << 1);
 							window.SetBool(StringTable5.Lookup(-845032100), true);
@@ -730,23 +730,23 @@ internal sealed class TextRun : ActionRegistry
 			// then the newer one.
 			if (attrQueue.Length == 2)
 			{
-				if (bps.GetRangeKind(attrQueue[1], iv) != NamedTargetGroup.zrk.Match)
+				if (bps.GetRangeKind(attrQueue[1], 1) != NamedTargetGroup.zrk.Match)
 				{
 					ResolveDefault(graphTags, result, cs, window, text, tags, rowTags);
 				}
 				else
 				{
-					ResolveMapped(graphTags, result, bps, attrQueue[1], iv, new int[] { attrQueue[1] }, cs, window, text, tags, rowTags);
+					ResolveMapped(graphTags, result, bps, attrQueue[1], 1, new int[] { attrQueue[1] }, cs, window, text, tags, rowTags);
 					RenderGlyph(graphTags);
 				}
 
-				if (bps.GetRangeKind(attrQueue[0], iv) != NamedTargetGroup.zrk.Match)
+				if (bps.GetRangeKind(attrQueue[0], 1) != NamedTargetGroup.zrk.Match)
 				{
 					ResolveDefault(graphTags, result, cs, window, text, tags, rowTags);
 				}
 				else
 				{
-					ResolveMapped(graphTags, result, bps, attrQueue[0], iv, new int[] { attrQueue[0] }, cs, window, text, tags, rowTags);
+					ResolveMapped(graphTags, result, bps, attrQueue[0], 1, new int[] { attrQueue[0] }, cs, window, text, tags, rowTags);
 				}
 			}
 			else
@@ -760,7 +760,7 @@ internal sealed class TextRun : ActionRegistry
 		// The font matrix is re-applied only when the descendant changes.
 		if (cs == null || ((IntegerValue) cs).GetInt() != sm)
 		{
-			text = SwitchDescendant(window, 0, tags, rowTags, result);
+			text = SwitchDescendant(window, sm, tags, rowTags, result);
 		}
 
 		NamedKey typeface = null;

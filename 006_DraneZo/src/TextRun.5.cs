@@ -65,6 +65,7 @@ internal sealed partial class TextRun : jur<TextNode>
 			pointF.Y -= cugq().GetTextState().eakh().GetAscent(cugq().GetTextState().eako());
 			PointF[] array = new PointF[1] { pointF };
 			matrix.TransformPoints(array);
+			matrix.Dispose();
 			if (!result.HasValue)
 			{
 				result = new RectangleF(array[0], sizeF);

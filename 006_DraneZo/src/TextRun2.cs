@@ -197,13 +197,12 @@ internal sealed class TextRun2
             // Rebuilding from the source recomputes metrics, so size and scaled size are copied
             // afterwards to keep any rescale.
             copy = new TextRun2(this.textSource);
-            copy.fontSize = this.fontSize;
+            copy.fontSize = (this.fontSize < 0f) ? (0f - this.fontSize) : this.fontSize;
             copy.scaledSize = this.scaledSize;
             if (this.textSource.__ndd61fe3152aa5b5e8e2a4dd6().Section() == MarkerKind.None || this.textSource.__ndd61fe3152aa5b5e8e2a4dd6().Section() == MarkerKind.Tile)
             {
-                // For None or Tile sections the copy's style flags are reset to 0 rather than
-                // copied.
-                copy.styleFlags = 0;
+                // For None or Tile sections the copy's style flags are copied from the original.
+                copy.styleFlags = this.styleFlags;
             }
         }
         else if (font != null)

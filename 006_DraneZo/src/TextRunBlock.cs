@@ -365,12 +365,12 @@ internal sealed partial class TextRunBlock : TextBlock
                 offset = 0.0;
             }
 
-            // After a wrap, each block is placed after the previous one's width on the new line.
+            // After a wrap, each block is placed after the widths of the blocks before it on the new line.
             // For example, with a width of 40 the next block starts at left + 40.
             x = left + offset;
             y -= block.fkgf() * 1.1;
             block.fkjv((float)x, (float)y, DraneZo.Text.CoordinateOrigin.Descender);
-            offset = width;
+            offset += width;
         }
     }
 
@@ -557,7 +557,7 @@ internal sealed partial class TextRunBlock : TextBlock
         double leadingShift = 0.0;
         TextOperand head = bqjh(index);
         TextOperand tail = bqji(index);
-        double tailShift = TakeLeadingAdjustment(ref tail);
+        double tailShift = (tail.gqdf().Length > 0) ? TakeLeadingAdjustment(ref tail) : 0.0;
         bool split = true;
         // An empty head means that nothing goes before index; the tail becomes this block, its
         // leading kern moves the block, and no new block is made.

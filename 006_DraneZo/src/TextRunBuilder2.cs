@@ -111,7 +111,7 @@ internal sealed class TextRunBuilder2
 
         float unitHeight = charData.Baseline * runMatrix.Elements[3]; // unit height
         if (glyphHeights != null)
-            unitHeight = glyphHeights[runs.Count] / GetScaleY();
+            unitHeight = glyphHeights[runs.Count % glyphHeights.Length] / GetScaleY();
         totalHeight += unitHeight;
         // With supplied widths or heights each glyph is closed into its own run, so the run count
         // matches the array index used above.

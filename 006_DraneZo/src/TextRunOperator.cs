@@ -723,24 +723,24 @@ internal class TextRunOperator : FontGlyphConverter
 			// notdef.
 			if (codes.Length == 2)
 			{
-				kmt.kmu match = cmap.ddpk (codes [1], length);
+				kmt.kmu match = cmap.ddpk (codes [1], 1);
 				if (match != kmt.kmu.Found)
 				{
 					DrawNotdef (context, canvas, selected, font, descendant, encodingArray, fontArray);
 				}
 				else
 				{
-					ResolveMappedCode (context, canvas, cmap, codes [1], length, new int [] { codes [1] }, selected, font, descendant, encodingArray, fontArray);
+					ResolveMappedCode (context, canvas, cmap, codes [1], 1, new int [] { codes [1] }, selected, font, descendant, encodingArray, fontArray);
 				}
 
-				match = cmap.ddpk (codes [0], length);
+				match = cmap.ddpk (codes [0], 1);
 				if (match != kmt.kmu.Found)
 				{
 					DrawNotdef (context, canvas, selected, font, descendant, encodingArray, fontArray);
 				}
 				else
 				{
-					ResolveMappedCode (context, canvas, cmap, codes [0], length, new int [] { codes [0] }, selected, font, descendant, encodingArray, fontArray);
+					ResolveMappedCode (context, canvas, cmap, codes [0], 1, new int [] { codes [0] }, selected, font, descendant, encodingArray, fontArray);
 				}
 			}
 			else

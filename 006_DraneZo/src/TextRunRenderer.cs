@@ -99,6 +99,7 @@ internal sealed class TextRunRenderer : TreeNode2
             tb.SetMetrics(x, y, lineHeight);
             tb.SetFlags(flags);
             tb.SetMode(mode);
+            tb.SetDepth(depth);
             contentEditor.SetListener(listener);
             charsStart = tb.WrapText(chars, charsStart, charsEnd, listener, context);
         }

@@ -277,8 +277,8 @@ internal sealed class TextSanitizer2
 		string text = builder.ToString();
 		foreach (ushort bidiCode in bidiChars)
 		{
-			// Only the first occurrence of each directional character is checked, and its position
-			// decides the start-and-end rule below.
+			// Only the first occurrence of each directional character is searched for, and finding
+			// one triggers the start-and-end rule below.
 			int index = text.IndexOf((char)bidiCode);
 			if (index != -1)
 			{
@@ -307,21 +307,25 @@ internal sealed class TextSanitizer2
 						}
 					}
 				}
-				// Text that opens with a directional character must also end with one from the
-				// same set, or it is rejected.
-				if (index == 0)
+				// Text that contains a directional character must also start and end with one from
+				// the same set, or it is rejected.
+				if (index >= 0)
 				{
 					char lastChar = text[text.Length - 1];
 					bool endsWithBidi = false;
+					bool startsWithBidi = false;
 					foreach (ushort candidate in bidiChars)
 					{
 						if (lastChar == (char)candidate)
 						{
 							endsWithBidi = true;
-							break;
+						}
+						if (text[0] == (char)candidate)
+						{
+							startsWithBidi = true;
 						}
 					}
-					if (!endsWithBidi)
+					if (!endsWithBidi || !startsWithBidi)
 					{
 						throw new DecodeException(StringDecoder2.GetString(1581072767));
 					}

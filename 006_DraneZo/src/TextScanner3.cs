@@ -32,7 +32,7 @@ internal sealed class TextScanner3<T> where T : class, ICharReader2
 
     internal bool IsEmpty()
     {
-        return GetSource().HasMore();
+        return !GetSource().HasMore();
     }
 
     public char CharAt(int offset)

@@ -82,7 +82,7 @@ internal sealed class TextSection : MemberAccessor
         {
             // The new name is the fixed lead text, then the prefix, then nextId in decimal. For
             // example, prefix "f" with nextId 3 ends in "f3".
-            string name = ValueConverter2.cqab(ValueConverter2.cqab(StringTable5.Lookup(-844757322), prefix), ValueConverter2.cpzx((object)nextId));
+            string name = ValueConverter2.cqab(ValueConverter2.cqab(StringTable5.Lookup(-844757322), prefix), ValueConverter2.cpzx((object)nextId++));
             ((StringKeyedTable<string>)StringKeyedTable<object>.CreateCopy<string>((IRegistry)(object)cache)).Add(FormatArguments(arguments), name);
             return name;
         }

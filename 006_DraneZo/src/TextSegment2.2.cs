@@ -1,7 +1,7 @@
 /// <summary>
 /// Plain mutable fields; nothing here keeps Start at or below End.
 /// </summary>
-internal sealed class TextSegment2
+internal sealed partial class TextSegment2
 {
 	public string Text;
 

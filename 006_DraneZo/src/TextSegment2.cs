@@ -229,7 +229,7 @@ internal sealed partial class TextSegment2 : ConformanceLevelBase, IPageFactory2
 	{
 		// Returns null instead of throwing when the range leaves this segment, for example from 2
 		// with subLen 5 on length 6. A negative subLen is not rejected here.
-		return (from < 0 || from + subLen > length) ? null : new TextSegment2(buffer, offset + from, subLen, ownsBuffer);
+		return (from < 0 || from > length || from + subLen > length) ? null : new TextSegment2(buffer, offset + from, subLen, ownsBuffer);
 	}
 
 	public TextSegment2 Slice(int from)
@@ -378,14 +378,13 @@ internal sealed partial class TextSegment2 : ConformanceLevelBase, IPageFactory2
 
 		public override void WriteByte(int value)
 		{
-			// Writes go to buffer[length], counted from the array start rather than from offset,
-			// so the write position matches the end of the segment only while offset is 0.
-			if (owner.length >= owner.buffer.Length)
+			// Writes go to buffer[offset + length], the end of the segment.
+			if (owner.offset + owner.length >= owner.buffer.Length)
 			{
 				throw new IOException();
 			}
 			// Only the low 8 bits are stored, for example 0x1234 becomes 0x34.
-			owner.buffer[owner.length] = (char)(value & 255);
+			owner.buffer[owner.offset + owner.length] = (char)(value & 255);
 			owner.length++;
 		}
 	}
@@ -471,9 +470,8 @@ internal sealed partial class TextSegment2 : ConformanceLevelBase, IPageFactory2
 				int value = ReadByte();
 				if (value == -1)
 				{
-					// Returns i - 1, one less than the bytes copied, and -1 when the first read
-					// already hits the end.
-					return i - 1;
+					// Returns the bytes copied, and -1 when the first read already hits the end.
+					return i == 0 ? -1 : i;
 				}
 				target[start + i] = (byte)value;
 			}

@@ -522,7 +522,7 @@ internal abstract partial class TextSegment3
 
                     // Resource entries are matched by identity value; when none matches, a key is
                     // asked for from the resource map.
-                    if (info.__n36ed031f86baed71a7a0b0b7() == fontHost.__n36ed031f86baed71a7a0b0b7())
+                    if (info != null && info.__n36ed031f86baed71a7a0b0b7() == fontHost.__n36ed031f86baed71a7a0b0b7())
                     {
                         key = keyValuePair.Key;
                         break;
@@ -548,6 +548,10 @@ internal abstract partial class TextSegment3
     private void ResolveFontFromProviders(IDocumentNode3 originalElement, bool useFirstPseudoFont1, bool useFirstPseudoFont2, string newFontName, FontFlags3 newEncoding, IFontHost fontFromDocumentResources, Font newFont, out IFontHost fontHost, out string fontKey, out ITextCursor fontCursor)
     {
         fontHost = FontResolver8.GetFontFromProviders(this.ResourceMap, useFirstPseudoFont1, useFirstPseudoFont2, this.graphicsState.GetShading(), originalElement, newFontName, newEncoding, out fontCursor, out fontKey);
+        if (fontHost == null)
+        {
+            return;
+        }
         if (fontFromDocumentResources != null)
         {
             fontHost.CopyErrorStateFrom(fontFromDocumentResources);
@@ -1012,7 +1016,7 @@ internal abstract partial class TextSegment3
                 minTextOpNum = endOfSubParagraph.GetIndex();
             }
 
-            if (opNum > maxTextOpNum)
+            if (txt.TailMarker.GetIndex() > maxTextOpNum)
             {
                 endOfParagraph = txt.TailMarker;
                 maxTextOpNum = endOfParagraph.GetIndex();
@@ -1442,6 +1446,7 @@ internal abstract partial class TextSegment3
             if (item.HeadMarker.GetIndex() < strikethroughStart.GetIndex())
             {
                 farItem = item;
+                strikethroughStart = item.HeadMarker;
             }
         }
 
@@ -1566,6 +1571,7 @@ internal abstract partial class TextSegment3
             if (item.HeadMarker.GetIndex() < underlineStart.GetIndex())
             {
                 farItem = item;
+                underlineStart = item.HeadMarker;
             }
         }
 
@@ -1771,6 +1777,7 @@ internal abstract partial class TextSegment3
             if (item.HeadMarker.GetIndex() < startOfText.GetIndex())
             {
                 farTs = item;
+                startOfText = item.HeadMarker;
             }
         }
 
@@ -2347,7 +2354,7 @@ internal abstract partial class TextSegment3
                 graphicsState.GetStrokeColor().Operator is Operators.SetGray ||
                 graphicsState.GetStrokeColor().Operator is Operators.SetCMYKColor)
             {
-                colorOperator = CreateFillOperator(color);
+                colorOperator = CreateStrokeOperator(color);
             }
             if (graphicsState.GetStrokeColor().Operator is Operators.SetColor ||
                 graphicsState.GetStrokeColor().Operator is Operators.SetAdvancedColor)

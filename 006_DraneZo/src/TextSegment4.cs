@@ -157,6 +157,9 @@ internal class TextSegment4 : FontEmbedder
             if (mode == 0 && Resources.GetRuns() != null)
             {
                 Resources.Finish();
+            }
+            if (mode == 0 && Resources.GetRuns() != null && Resources.GetRuns().Count > 0)
+            {
                 RenderLines(stack, mode);
                 Resources = null;
             }
@@ -363,9 +366,8 @@ internal class TextSegment4 : FontEmbedder
                         return;
                     case 5:
                     {
-                        // A null current descendant always starts a new pair, whatever the flag
-                        // says.
-                        if (current == null || !font.GetBool(StringTable5.Lookup(-845032100)))
+                        // A clear flag starts a new pair.
+                        if (!font.GetBool(StringTable5.Lookup(-845032100)))
                         {
                             // First byte of a pair: it is stored doubled and the flag is set.
                             // Example: first byte 3 stores 6. A second byte 0x85 then selects
@@ -753,20 +755,20 @@ internal class TextSegment4 : FontEmbedder
             // is the earlier byte, so it is drawn first and codes[0] second.
             if (codes.Length == 2)
             {
-                if (cmap.GetRangeKind(codes[1], byteCount) != NamedTargetGroup.RangeKind.Complete)
+                if (cmap.GetRangeKind(codes[1], 1) != NamedTargetGroup.RangeKind.Complete)
                 {
                     ShowFallback(stack, canvas, lastIndex, font, current, encoding, descendants);
                 }
                 else
                 {
-                    ShowMappedCode(stack, canvas, cmap, codes[1], byteCount, new int[] { codes[1] }, lastIndex, font, current, encoding, descendants);
+                    ShowMappedCode(stack, canvas, cmap, codes[1], 1, new int[] { codes[1] }, lastIndex, font, current, encoding, descendants);
                 }
-                if (cmap.GetRangeKind(codes[0], byteCount) != NamedTargetGroup.RangeKind.Complete)
+                if (cmap.GetRangeKind(codes[0], 1) != NamedTargetGroup.RangeKind.Complete)
                 {
                     ShowFallback(stack, canvas, lastIndex, font, current, encoding, descendants);
                     return;
                 }
-                ShowMappedCode(stack, canvas, cmap, codes[0], byteCount, new int[] { codes[0] }, lastIndex, font, current, encoding, descendants);
+                ShowMappedCode(stack, canvas, cmap, codes[0], 1, new int[] { codes[0] }, lastIndex, font, current, encoding, descendants);
                 return;
             }
             // Sequences of any other length stay pending instead of being drawn.

@@ -232,7 +232,7 @@ internal sealed partial class TextSegment6 : AttributeBase, IPartFactory, IStrea
     /// </summary>
     public TextSegment6 Slice(int start, int length)
     {
-        if (start + length > this.count || start < 0)
+        if (start + length > this.count || start < 0 || start > this.count)
         {
             return null;
         }
@@ -369,8 +369,8 @@ internal sealed partial class TextSegment6 : AttributeBase, IPartFactory, IStrea
     }
 
     /// <summary>
-    /// Writes at chars[count], counting from array index 0 rather than from offset. Once count
-    /// reaches the array length it throws IOException; the array never grows.
+    /// Writes at chars[offset + count], just past the window. Once offset + count reaches the
+    /// array length it throws IOException; the array never grows.
     /// </summary>
     internal sealed class CharWriter : BufferedStreamBase
     {
@@ -384,12 +384,12 @@ internal sealed partial class TextSegment6 : AttributeBase, IPartFactory, IStrea
 
         public override void WriteByte(int value)
         {
-            if (this.segment.count >= this.segment.chars.Length)
+            if (this.segment.offset + this.segment.count >= this.segment.chars.Length)
             {
                 throw new IOException();
             }
 
-            this.segment.chars[this.segment.count] = (char)(value & 255);
+            this.segment.chars[this.segment.offset + this.segment.count] = (char)(value & 255);
             this.segment.count++;
         }
     }

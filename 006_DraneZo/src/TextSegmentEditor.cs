@@ -309,7 +309,7 @@ internal sealed partial class TextSegmentEditor : EditorBase
 
     protected override void __n3abaf053d62928aafb40890f()
     {
-        if (edits.Count > 0)
+        if (edits.Count > 0 && GetGlobalEdit() != null)
         {
             dpdh().dlej(GetGlobalEdit().GetText(), 0);
         }

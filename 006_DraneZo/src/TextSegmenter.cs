@@ -339,7 +339,7 @@ internal sealed class TextSegmenter : PageRegion
         {
             // When the lower span fully contains the upper one, the result is 1, or, if the lower
             // span was the second argument, the height ratio y2/y1.
-            if (delta_x > w - x_min)
+            if (delta_x >= (s ? y1 : y2))
             {
                 result = s ? y2 / y1 : 1;
             }

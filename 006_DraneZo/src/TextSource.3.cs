@@ -137,8 +137,12 @@ internal sealed class TextSource : IContentStore, IDisposable
     {
         if (disposing)
         {
-            // The stream field is only dropped here; disposing a StreamReader also closes the
-            // stream beneath it.
+            // The stream is disposed here even when the reader was built from the title;
+            // disposing a StreamReader also closes the stream beneath it.
+            if (stream != null)
+            {
+                stream.Dispose();
+            }
             stream = null;
             if (reader != null)
             {

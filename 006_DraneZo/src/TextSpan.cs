@@ -144,8 +144,8 @@ internal class TextSpan : CommandBase, CodeMapping, System.Runtime.Serialization
         if (this == objNode)
             return true;
 
-        // Text.Equals throws if this span's Text is null.
-        if (Delimiter == objNode.Delimiter && Text.Equals(objNode.Text) && Start2 == objNode.Start2 &&
+        // Two null texts compare as equal.
+        if (Delimiter == objNode.Delimiter && string.Equals(Text, objNode.Text) && Start2 == objNode.Start2 &&
             Spacing == objNode.Spacing && X2 == objNode.X2 && Y == objNode.Y &&
             Right == objNode.Right && Bottom == objNode.Bottom)
             return true;

@@ -88,6 +88,7 @@ internal class TextToken : IntervalNode, ITextElement
   public virtual string SetText(string text)
   {
     this.Value = text;
+    this.IsEmptyComputed = false;
     // Length is cached here; writing Value or Length directly through SetObjectWithFlag leaves
     // them and the break counts out of step.
     this.Length = text.Length;
@@ -133,8 +134,8 @@ internal class TextToken : IntervalNode, ITextElement
 
   public virtual bool IsBlank()
   {
-    // The result is computed once and cached; it is reset only by InitializeToken or by setting
-    // the flag by id, not by SetText.
+    // The result is computed once and cached; it is reset by InitializeToken, by SetText or by
+    // setting the flag by id.
     if (!this.IsEmptyComputed)
     {
       // Strips four separator strings in turn and calls the text blank when nothing remains; an

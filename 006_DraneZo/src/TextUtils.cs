@@ -1536,8 +1536,10 @@ internal sealed class TextUtils
     {
         XmlDocument document = new XmlDocument();
         document.XmlResolver = null;
-        Stream stream = PlatformHelper.OpenEmbeddedResourceIn(Guard3.ResourceNamespace, StringTable5.Lookup(-844749097), typeof(TextUtils).Assembly);
-        document.Load(stream);
+        using (Stream stream = PlatformHelper.OpenEmbeddedResourceIn(Guard3.ResourceNamespace, StringTable5.Lookup(-844749097), typeof(TextUtils).Assembly))
+        {
+            document.Load(stream);
+        }
         if (document.DocumentElement != null)
         {
             foreach (XmlNode entry in document.DocumentElement.ChildNodes)

@@ -16,6 +16,8 @@ internal static class TextureBrushExtensions
             graphics.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
         }
 
+        image.Dispose();
+
         return bitmap;
     }
 }

@@ -122,6 +122,10 @@ internal sealed class TextureBrushSource : BrushBase4, IPatternTransform, ITrans
 		}
 		finally
 		{
+			if (bitmap != null)
+			{
+				bitmap.Dispose();
+			}
 			((IDisposable)stream).Dispose();
 		}
 	}

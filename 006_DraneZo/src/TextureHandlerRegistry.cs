@@ -143,6 +143,8 @@ internal sealed class TextureHandlerRegistry
   {
     private TextureBrushSource source;
     private int hash;
+    private ArrayList digest;
+    private ArrayList colors;
 
     public ContentKey(TextureBrushSource brush)
     {
@@ -153,12 +155,16 @@ internal sealed class TextureHandlerRegistry
       // default unchecked context.
       int dataHash = 137;
       ContentHasher hasher = new ContentHasher();
+      this.digest = new ArrayList();
       try
       {
         // The digest of the raw image data goes into the hash, so equal pixel data contributes
         // equally whatever the image object is.
         foreach (byte num in hasher.ComputeHash(brush.GetImageData()))
+        {
           dataHash = 13 * dataHash ^ (int) num;
+          this.digest.Add((object) num);
+        }
       }
       finally
       {
@@ -173,8 +179,12 @@ internal sealed class TextureHandlerRegistry
       if (brush.GetColorMap() != null)
       {
         colorsHash = 137;
+        this.colors = new ArrayList();
         foreach (Color color in brush.GetColorMap())
+        {
           colorsHash = 13 * colorsHash ^ color.GetHashCode();
+          this.colors.Add((object) color);
+        }
       }
       else
         colorsHash = -1;
@@ -195,9 +205,28 @@ internal sealed class TextureHandlerRegistry
     {
       if (!(obj is TextureHandlerRegistry.ContentKey contentKey))
         return false;
-      // Equality is decided by the combined hash alone. The source brushes themselves are never
-      // compared.
-      return this.hash.Equals(contentKey.hash);
+      // Equality needs an equal combined hash and equal texture parts.
+      return this.hash.Equals(contentKey.hash)
+        && object.Equals((object) this.source.GetImage(), (object) contentKey.source.GetImage())
+        && ContentKey.SameItems(this.digest, contentKey.digest)
+        && object.Equals((object) this.source.GetBounds(), (object) contentKey.source.GetBounds())
+        && object.Equals((object) this.source.GetWrapMode(), (object) contentKey.source.GetWrapMode())
+        && object.Equals((object) this.source.GetTransform(), (object) contentKey.source.GetTransform())
+        && ContentKey.SameItems(this.colors, contentKey.colors);
+    }
+
+    private static bool SameItems(ArrayList a, ArrayList b)
+    {
+      if (a == null || b == null)
+        return a == b;
+      if (a.Count != b.Count)
+        return false;
+      for (int i = 0; i < a.Count; ++i)
+      {
+        if (!object.Equals(a[i], b[i]))
+          return false;
+      }
+      return true;
     }
   }
 }

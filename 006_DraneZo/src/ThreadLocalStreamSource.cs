@@ -23,27 +23,33 @@ internal sealed class ThreadLocalStreamSource : IDataSource2
 
 	public void BeginHold()
 	{
-		int num = this.holdCount;
-		this.holdCount = num + 1;
+		lock (this.streams)
+		{
+			int num = this.holdCount;
+			this.holdCount = num + 1;
+		}
 	}
 
 	public void EndHold()
 	{
-		if (this.holdCount > 0)
+		lock (this.streams)
 		{
-			int num = this.holdCount;
-			this.holdCount = num - 1;
-		}
-		// Only the calling thread's cached stream is disposed. Streams opened by other threads
-		// stay in the dictionary.
-		if (this.holdCount == 0)
-		{
-			int managedThreadId = Thread.CurrentThread.ManagedThreadId;
-			Stream stream;
-			if (this.streams.TryGetValue(managedThreadId, out stream))
+			if (this.holdCount > 0)
 			{
-				stream.Dispose();
-				this.streams.Remove(managedThreadId);
+				int num = this.holdCount;
+				this.holdCount = num - 1;
+			}
+			// Only the calling thread's cached stream is disposed. Streams opened by other threads
+			// stay in the dictionary.
+			if (this.holdCount == 0)
+			{
+				int managedThreadId = Thread.CurrentThread.ManagedThreadId;
+				Stream stream;
+				if (this.streams.TryGetValue(managedThreadId, out stream))
+				{
+					stream.Dispose();
+					this.streams.Remove(managedThreadId);
+				}
 			}
 		}
 	}
@@ -55,16 +61,19 @@ internal sealed class ThreadLocalStreamSource : IDataSource2
 
 	public override Stream OpenStream()
 	{
-		if (this.holdCount > 0)
+		lock (this.streams)
 		{
-			int managedThreadId = Thread.CurrentThread.ManagedThreadId;
-			Stream stream;
-			if (!this.streams.TryGetValue(managedThreadId, out stream))
+			if (this.holdCount > 0)
 			{
-				stream = this.inner.OpenStream();
-				this.streams[managedThreadId] = stream;
+				int managedThreadId = Thread.CurrentThread.ManagedThreadId;
+				Stream stream;
+				if (!this.streams.TryGetValue(managedThreadId, out stream))
+				{
+					stream = this.inner.OpenStream();
+					this.streams[managedThreadId] = stream;
+				}
+				return stream;
 			}
-			return stream;
 		}
 		return this.inner.OpenStream();
 	}

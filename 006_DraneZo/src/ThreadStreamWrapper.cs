@@ -20,15 +20,18 @@ internal sealed class ThreadStreamWrapper : StreamSource2
     /// </summary>
     public override Stream OpenStream()
     {
-        if (depth > 0)
+        lock (streams)
         {
-            int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            if (!streams.TryGetValue(threadId, out var stream))
+            if (depth > 0)
             {
-                stream = inner.OpenStream();
-                streams[threadId] = stream;
+                int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                if (!streams.TryGetValue(threadId, out var stream))
+                {
+                    stream = inner.OpenStream();
+                    streams[threadId] = stream;
+                }
+                return stream;
             }
-            return stream;
         }
         return inner.OpenStream();
     }
@@ -44,7 +47,10 @@ internal sealed class ThreadStreamWrapper : StreamSource2
 
     public void Enter()
     {
-        depth++;
+        lock (streams)
+        {
+            depth++;
+        }
     }
 
     /// <summary>
@@ -53,18 +59,21 @@ internal sealed class ThreadStreamWrapper : StreamSource2
     /// </summary>
     public void Exit()
     {
-        if (depth > 0)
+        lock (streams)
         {
-            depth--;
-        }
-
-        if (depth == 0)
-        {
-            int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            if (streams.TryGetValue(threadId, out var stream))
+            if (depth > 0)
             {
-                stream.Dispose();
-                streams.Remove(threadId);
+                depth--;
+            }
+
+            if (depth == 0)
+            {
+                int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                if (streams.TryGetValue(threadId, out var stream))
+                {
+                    stream.Dispose();
+                    streams.Remove(threadId);
+                }
             }
         }
     }

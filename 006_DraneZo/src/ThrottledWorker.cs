@@ -54,6 +54,10 @@ internal sealed class ThrottledWorker : ResultDispatcher, IGenericStore<SizedIte
         }
         this.GetOwner().__n1b5aa5cfe44d5ed664c26556();
         this.listener.Close();
+        lock (this.syncRoot)
+        {
+            this.activeCount--;
+        }
         TraceLog.WriteEntry("debug1", this);
     }
     private bool TryAcquire()
@@ -76,8 +80,8 @@ internal sealed class ThrottledWorker : ResultDispatcher, IGenericStore<SizedIte
                 try
                 {
                     System.Threading.Monitor.Enter(a, ref b);
-                    // Admits while activeCount ≤ Order, i.e. up to two holders. Nothing shown
-                    // decrements the count.
+                    // Admits while activeCount ≤ Order, i.e. up to two holders. Refresh
+                    // decrements the count when it finishes.
                     if (this.activeCount <= this.Order())
                     {
                         this.activeCount++;

@@ -78,9 +78,13 @@ internal sealed class ThumbnailExtractor
     {
         this.source.Position = 4L;
         var entry = new hpf();
-        var directoryOffset = this.isLittleEndian ? this.littleEndianReader.ReadInt16() : this.bigEndianReader.eoeo();
+        var directoryOffset = this.isLittleEndian ? this.littleEndianReader.ReadInt32() : this.bigEndianReader.eoel();
         this.source.Position = directoryOffset;
         var entryCount = this.isLittleEndian ? this.littleEndianReader.ReadInt16() : this.bigEndianReader.eoeo();
+        if (entryCount <= 0)
+        {
+            return;
+        }
         var index = 0;
         do
         {
@@ -115,7 +119,7 @@ internal sealed class ThumbnailExtractor
                     break;
             }
         }
-        while (!this.HasRequiredTags() && index <= entryCount && this.source.Position < this.source.Length);
+        while (!this.HasRequiredTags() && index < entryCount && this.source.Position < this.source.Length);
     }
 
     private bool HasRequiredTags()

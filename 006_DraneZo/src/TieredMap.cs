@@ -151,9 +151,9 @@ internal class TieredMap<TValue> : IEnumerable<KeyValuePair<CachedString, TValue
 
         if (_smallMap == null)
         {
-            // The first entry goes in here; the TryAdd below then sees the same key again and
-            // returns false even though the value was stored.
+            // The first entry goes in here and is reported as added.
             _smallMap = new LinkedMap<TValue>(key, value, _shouldCacheHashCodes);
+            return true;
         }
         
         // Check if adding next element will overflow the small map's capacity.

@@ -114,11 +114,11 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
         {
             if (flushCurrentTiffFrames)
             {
-                // LastFrame closes the multi-frame sequence after this page is added.
-                EncoderParameters tempencoderParams = new EncoderParameters(2);
-                tempencoderParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-                tempencoderParams.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.LastFrame);
-                _multiFrameImage.SaveAdd(normalized, tempencoderParams);
+                // Flush closes the multi-frame sequence after this page is added.
+                EncoderParameters tempencoderParams = new EncoderParameters(1);
+                tempencoderParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.Flush);
+                _multiFrameImage.SaveAdd(normalized, _encoderParams);
+                _multiFrameImage.SaveAdd(tempencoderParams);
             }
             else
                 _multiFrameImage.SaveAdd(normalized, _encoderParams);
@@ -246,7 +246,8 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
         System.Drawing.Imaging.BitmapData lcImageData = null;
         System.Drawing.Imaging.BitmapData bwImageData = null;
 
-        resized = LockArray(image.GetBitmap(), out bitmap1Bit, out lcImageData, out bwImageData, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
+        System.Drawing.Bitmap source = image.GetBitmap();
+        resized = LockArray(source, out bitmap1Bit, out lcImageData, out bwImageData, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
         try
         {
             width = resized.Width;
@@ -296,6 +297,8 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
         {
             bitmap1Bit.UnlockBits(bwImageData);
             resized.UnlockBits(lcImageData);
+            if (resized != source)
+                resized.Dispose();
         }
 
         return new DraneZo.Drawing.PdfImage(bitmap1Bit);
@@ -318,7 +321,10 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
         System.Drawing.Imaging.BitmapData lcImageData = null;
         System.Drawing.Imaging.BitmapData bwImageData = null;
 
-        var bitmap = LockArray(image.GetBitmap(), out bitmap4Bit, out lcImageData, out bwImageData, System.Drawing.Imaging.PixelFormat.Format4bppIndexed);
+        var source = image.GetBitmap();
+        var bitmap = LockArray(source, out bitmap4Bit, out lcImageData, out bwImageData, System.Drawing.Imaging.PixelFormat.Format4bppIndexed);
+        try
+        {
 
         var bmpPalette = bitmap4Bit.Palette;
         var len = (uint)bmpPalette.Entries.Length;
@@ -400,8 +406,14 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
             }
         }
 
-        bitmap4Bit.UnlockBits(bwImageData);
-        bitmap.UnlockBits(lcImageData);
+        }
+        finally
+        {
+            bitmap4Bit.UnlockBits(bwImageData);
+            bitmap.UnlockBits(lcImageData);
+            if (bitmap != source)
+                bitmap.Dispose();
+        }
 
         return new DraneZo.Drawing.PdfImage(bitmap4Bit);
     }
@@ -432,7 +444,8 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
 
             int offset = 3;
             if (source.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppRgb ||
-                source.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb)
+                source.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb ||
+                source.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppPArgb)
                 offset = 4;
 
             byte[] pixelData = new byte[width * height * offset];
@@ -513,7 +526,7 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
     {
         byte minErr = 0xFF;
         byte icol = 0;
-        for (int i = 0; i < maxIndex - 1; i++)
+        for (int i = 0; i < maxIndex; i++)
         {
             Color col = palette.Entries[i];
             byte red = pixel[0] > col.B ? (byte)(pixel[0] - col.B) : (byte)(col.B - pixel[0]);
@@ -618,7 +631,8 @@ internal sealed partial class TiffBitmapWriter : DraneZo.IIndexBitmapConverter, 
                 backgroundSize);
 
             System.Drawing.Bitmap background = BitmapFactory.Create(bitmap.Width, bitmap.Height);
-            System.Drawing.Graphics.FromImage(background).DrawImage(bitmap, backgroundScaledBounds);
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(background))
+                graphics.DrawImage(bitmap, backgroundScaledBounds);
 
             return background;
         }

@@ -236,7 +236,8 @@ internal sealed class TiffCanvas : GraphicsElement2, IColorSetter
             return;
         }
         using MemoryStream memoryStream = new MemoryStream();
-        using Bitmap bitmap = RenderPage(items[0], mode).GetBitmap();
+        using ManagedImage firstImage = RenderPage(items[0], mode);
+        using Bitmap bitmap = firstImage.GetBitmap();
         // The first frame is saved with MultiFrame so that later frames can be appended with
         // SaveAdd; the Flush save at the end finishes the TIFF stream.
         ImageCodecInfo imageEncoder = GetEncoder(ImageFormat.Tiff);

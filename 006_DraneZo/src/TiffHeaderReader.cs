@@ -256,7 +256,7 @@ internal sealed class TiffHeaderReader
 		{
 			return false;
 		}
-		if (compression == ExportFormat.None || compression == ExportFormat.CcittRle)
+		if (compression == ExportFormat.None || compression == ExportFormat.Lzw)
 		{
 			return true;
 		}

@@ -501,7 +501,7 @@ internal sealed class TiffImage : ImageBase
 		{
 			return Directory().afrh();
 		}
-		return null;
+		return base.GetCache();
 	}
 
 	/// <summary>

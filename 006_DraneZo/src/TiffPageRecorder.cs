@@ -51,8 +51,8 @@ internal sealed class TiffPageRecorder : GraphicsElement, ICanvas, IState
 
 	internal override void SetPageSize(Size ata)
 	{
-		// The recorder gets the stored page size, not the argument, so calling this does not
-		// change the size.
+		// The argument is stored as the page size and passed on to the recorder.
+		pageSize = ata;
 		recorder.SetPageSize(pageSize);
 	}
 
@@ -381,7 +381,8 @@ internal sealed class TiffPageRecorder : GraphicsElement, ICanvas, IState
 			return;
 		}
 		using MemoryStream memoryStream = new MemoryStream();
-		using Bitmap bitmap = RenderPage(pages[0][0], config, imageSize).GetBitmap();
+		using ManagedImage firstImage = RenderPage(pages[0][0], config, imageSize);
+		using Bitmap bitmap = firstImage.GetBitmap();
 		ImageCodecInfo imageCodecInfo = CodecLocator.FindImageCodec(ImageFormat.Tiff);
 		EncoderParameters encoderParameters = new EncoderParameters(2);
 		encoderParameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionLZW);

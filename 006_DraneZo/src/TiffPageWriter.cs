@@ -148,9 +148,13 @@ internal sealed class TiffPageWriter : DraneZo.IIndexBitmapConverter, IDisposabl
         {
             if (this.tiffMultiPageImage == null)
             {
-                // The first page creates the TIFF image and is not disposed here; later pages are
-                // disposed once added, unless the converted bitmap is the caller's own object.
+                // The first page creates the TIFF image; every page is disposed once added,
+                // unless the converted bitmap is the caller's own object.
                 this.CreateImage(source);
+                if (source != bitmapPage)
+                {
+                    source.Dispose();
+                }
             }
             else
             {
@@ -444,6 +448,7 @@ internal sealed class TiffPageWriter : DraneZo.IIndexBitmapConverter, IDisposabl
                     bytesPerPixel = 3;
                     break;
                 case PixelFormat.Format32bppArgb:
+                case PixelFormat.Format32bppPArgb:
                 case PixelFormat.Format32bppRgb:
                     bytesPerPixel = 4;
                     break;
@@ -522,7 +527,7 @@ internal sealed class TiffPageWriter : DraneZo.IIndexBitmapConverter, IDisposabl
         // The distance is the largest of the three channel differences, so it stays within a byte.
         byte minDiff = 255;
         byte closestIndex = 0;
-        for (diff3 = 0; diff3 < entriesCount - 1; diff3++)
+        for (diff3 = 0; diff3 < entriesCount; diff3++)
         {
             var basePixel = palette.Entries[diff3];
             byte diff1 = color[0] > basePixel.B ? (byte)(color[0] - basePixel.B) : (byte)(basePixel.B - color[0]);
@@ -605,7 +610,10 @@ internal sealed class TiffPageWriter : DraneZo.IIndexBitmapConverter, IDisposabl
 
         // The target keeps the source size; the clipped region is drawn stretched across it.
         Bitmap target = ImageDownscaler.CreateBitmap((int)sourceW_px, (int)sourceH_px);
-        Graphics.FromImage(target).DrawImage(bitmap, clip);
+        using (Graphics graphics = Graphics.FromImage(target))
+        {
+            graphics.DrawImage(bitmap, new RectangleF(0, 0, sourceW_px, sourceH_px), clip, GraphicsUnit.Pixel);
+        }
 
         return target;
     }

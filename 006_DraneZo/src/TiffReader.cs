@@ -87,7 +87,7 @@ internal sealed class TiffReader {
         return result;
     }
     /// <summary>
-    /// Only the low 16 bits of the first directory offset at byte 4 are read. An offset outside the
+    /// The first directory offset is read as a 32-bit value at byte 4. An offset outside the
     /// stream leaves every tag unset, so CopyStrips then copies nothing.
     /// </summary>
     private void ReadDirectory() {
@@ -95,17 +95,19 @@ internal sealed class TiffReader {
         RecordHeader7 entry;
         int count;
         int[] values;
-        int offset = isLittleEndian ? reader.ReadInt16() : bigEndianReader.ReadInt16();
+        int offset = isLittleEndian ? reader.ReadInt32() : bigEndianReader.ReadInt32();
         if (offset < 0 || offset > stream.Length) {
             return;
         }
         stream.Position = offset;
         entry = new RecordHeader7();
         int entryCount = isLittleEndian ? reader.ReadInt16() : bigEndianReader.ReadInt16();
+        if (entryCount <= 0) {
+            return;
+        }
         count = 0;
-        // Stops as soon as all four required tags are found, when about entryCount entries have
-        // been read, or at the end of the stream. The do-while reads at least one entry even when
-        // the count is zero.
+        // Stops as soon as all four required tags are found, when entryCount entries have
+        // been read, or at the end of the stream.
         do {
             count++;
             if (isLittleEndian) {
@@ -137,7 +139,7 @@ internal sealed class TiffReader {
                 hasStripByteCounts = true;
                 break;
             }
-        } while (!HasRequiredTags() && count <= entryCount && stream.Position < stream.Length);
+        } while (!HasRequiredTags() && count < entryCount && stream.Position < stream.Length);
     }
     private bool HasRequiredTags() {
         return hasImageLength && hasRowsPerStrip && hasStripOffsets && hasStripByteCounts;
@@ -178,13 +180,14 @@ internal sealed class TiffReader {
         }
         stream.Position = start;
         // Caps the count by the bytes remaining, so a corrupt count cannot allocate a huge array.
-        // The cap counts values, not bytes.
-        count = (int) Math.Min(count, stream.Length - start);
+        // The cap divides the remaining bytes by the size of one value.
+        var size = entry.GetCode() == DataType2.Long ? 4 : entry.GetCode() == DataType2.Short ? 2 : 1;
+        count = (int) Math.Min(count, (stream.Length - start) / size);
         var values = new int[count];
         for (var index = 0; index < count; index++) {
             switch (entry.GetCode()) {
             case DataType2.Short:
-                values[index] = isLittleEndian ? reader.ReadInt16() : bigEndianReader.ReadInt16();
+                values[index] = (isLittleEndian ? reader.ReadInt16() : bigEndianReader.ReadInt16()) & 0xFFFF;
                 continue;
             case DataType2.Long:
                 values[index] = isLittleEndian ? reader.ReadInt32() : bigEndianReader.ReadInt32();

@@ -132,6 +132,8 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
             if (tiffImage == null)
             {
                 CreateImage(result);
+                if (!ReferenceEquals(result, bmp))
+                    result.Dispose();
             }
             else
             {
@@ -255,8 +257,10 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
     /// </summary>
     private Bitmap PrepareBitmap(Bitmap bmp, int horz, int vert)
     {
+        Bitmap source = bmp;
         bmp = ApplyMargins(bmp, settings.GetRegion(), horz, vert);
         bmp = ApplyOrientation(bmp, settings.GetEncoderSettings());
+        Bitmap margined = bmp;
 
         // CCITT compression forces 1bpp whatever the format setting, since CCITT fax encoding is
         // bilevel.
@@ -271,6 +275,8 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
             // than 1, 4 or 8 bpp indexed leaves the bitmap unchanged.
             bmp = ConvertPixelFormat(bmp, (PixelFormat)settings.GetFormat());
         }
+        if (!ReferenceEquals(margined, source) && !ReferenceEquals(margined, bmp))
+            margined.Dispose();
         bmp.SetResolution(horz, vert);
         return bmp;
     }
@@ -278,6 +284,7 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
     public Bitmap Get1BppImage(Bitmap bmp)
     {
 
+        Bitmap source = bmp;
         bmp = PrepareBitmaps(bmp, out Bitmap result, out var originalData, out var resultData, PixelFormat.Format1bppIndexed);
 
 		try
@@ -331,6 +338,8 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
 		{
 			result.UnlockBits(resultData);
 			bmp.UnlockBits(originalData);
+			if (!ReferenceEquals(bmp, source))
+				bmp.Dispose();
 		}
 
 		return result;
@@ -342,6 +351,7 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
 		int x, y;
 		UInt32 paletteSize;
 
+        Bitmap source = bmp;
         bmp = PrepareBitmaps(bmp, out Bitmap result, out BitmapData originalData, out BitmapData resultData, PixelFormat.Format4bppIndexed);
 
 		var palette = result.Palette;
@@ -408,6 +418,8 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
 
 		result.UnlockBits(resultData);
 		bmp.UnlockBits(originalData);
+		if (!ReferenceEquals(bmp, source))
+			bmp.Dispose();
 		return result;        
     }
 
@@ -515,7 +527,7 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
 		// comparison, so a best distance of 255 returns index 0.
 		byte minval = 255;
 		byte retval = 0;
-		for (i = 0; i < palLen - 1; i++)
+		for (i = 0; i < palLen; i++)
 		{
 			System.Drawing.Color palEntry = palette.Entries[i];
 				
@@ -627,14 +639,13 @@ internal sealed class TiffWriter : DraneZo.IIndexBitmapConverter, IDisposable
 		out BitmapData resultData, PixelFormat format)
     {
 		// A non-PArgb source is redrawn into a new 32bpp PArgb bitmap at 200 dpi, and the bitmap
-		// passed in is disposed. Callers must use the returned bitmap.
+		// passed in is left open. Callers must use the returned bitmap.
 		if (bmp.PixelFormat != PixelFormat.Format32bppPArgb)
 		{
 			Bitmap newBmp = BitmapFactory.CreateBitmap(bmp.Width, bmp.Height, PixelFormat.Format32bppPArgb);
 			newBmp.SetResolution(200, 200);
 			Graphics g = Graphics.FromImage(newBmp);
 			g.DrawImage(bmp, new Rectangle(0, 0, newBmp.Width, newBmp.Height), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel);
-			bmp.Dispose();
 			g.Dispose();
 			bmp = newBmp;
 		}

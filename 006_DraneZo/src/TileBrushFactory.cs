@@ -67,7 +67,7 @@ internal sealed class TileBrushFactory : BrushSourceBase
         int width = (int)Math.Round(bounds.Width * (float)scale);
         int height = (int)Math.Round(bounds.Height * (float)scale);
         using Bitmap bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        Graphics graphics = Graphics.FromImage(bitmap);
+        using Graphics graphics = Graphics.FromImage(bitmap);
         // Drawing goes through this scale, so the code below can keep using unscaled bounds
         // coordinates.
         graphics.Transform = new Matrix(scale, 0f, 0f, scale, 0f, 0f);
@@ -127,14 +127,14 @@ internal sealed class TileBrushFactory : BrushSourceBase
         {
             if (bounds.Width > x1)
             {
-                rect = new RectangleF(x1 - bounds.X, 0f, Math.Abs(bounds.X), bounds.Height);
-                graphics.FillRectangle(new SolidBrush(colors[colorCount - 1]), rect);
+                rect = new RectangleF(x1 - bounds.X, 0f, bounds.Width - (x1 - bounds.X), bounds.Height);
+                using (SolidBrush solidBrush = new SolidBrush(colors[colorCount - 1])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (bounds.X < x0)
             {
-                rect = new RectangleF(x0, 0f, Math.Abs(bounds.X), bounds.Height);
-                graphics.FillRectangle(new SolidBrush(colors[0]), rect);
+                rect = new RectangleF(0f, 0f, x0 - bounds.X, bounds.Height);
+                using (SolidBrush solidBrush = new SolidBrush(colors[0])) graphics.FillRectangle(solidBrush, rect);
             }
 
             // This message is printed only when both axes of the gradient are non-zero and the
@@ -149,14 +149,14 @@ internal sealed class TileBrushFactory : BrushSourceBase
         {
             if (bounds.Height > y1)
             {
-                rect = new RectangleF(0f, y1 - bounds.Y, bounds.Width, Math.Abs(bounds.Y));
-                graphics.FillRectangle(new SolidBrush(colors[colorCount - 1]), rect);
+                rect = new RectangleF(0f, y1 - bounds.Y, bounds.Width, bounds.Height - (y1 - bounds.Y));
+                using (SolidBrush solidBrush = new SolidBrush(colors[colorCount - 1])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (bounds.Y < y0)
             {
-                rect = new RectangleF(0f, y0, bounds.Width, Math.Abs(bounds.Y));
-                graphics.FillRectangle(new SolidBrush(colors[0]), rect);
+                rect = new RectangleF(0f, 0f, bounds.Width, y0 - bounds.Y);
+                using (SolidBrush solidBrush = new SolidBrush(colors[0])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (x1 != 0f && ContentLoader.GetGlobalSuppress())
@@ -215,7 +215,7 @@ internal sealed class TileBrushFactory : BrushSourceBase
         int width = (int)Math.Round(bounds.Width * scaleX);
         int height = (int)Math.Round(bounds.Height * scaleY);
         using Bitmap bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        Graphics graphics = Graphics.FromImage(bitmap);
+        using Graphics graphics = Graphics.FromImage(bitmap);
         // Drawing coordinates here are multiplied by both the per-axis scale and the bounds size.
         graphics.Transform = new Matrix(scaleX * bounds.Width, 0f, 0f, scaleY * bounds.Height, 0f, 0f);
         if (UseAntiAlias)
@@ -238,7 +238,7 @@ internal sealed class TileBrushFactory : BrushSourceBase
             Array.Clear(OutputBuffer, 0, OutputBuffer.Length);
             Array.Copy(values, i * OutputBlockSize, OutputBuffer, 0, OutputBlockSize);
             float[] rgb = ColorConvert.ConvertToRgb(OutputBuffer, ResolvedFormat);
-            Color color = Color.FromArgb((int)(rgb[0] * 255f), (int)(rgb[1] * 255f), (int)(rgb[2] * 255f));
+            Color color = rgbOrder ? Color.FromArgb((int)(rgb[0] * 255f), (int)(rgb[1] * 255f), (int)(rgb[2] * 255f)) : Color.FromArgb((int)(rgb[2] * 255f), (int)(rgb[1] * 255f), (int)(rgb[0] * 255f));
             colors[i + 1] = color;
             stops[i + 1] = positions[i];
         }
@@ -263,13 +263,13 @@ internal sealed class TileBrushFactory : BrushSourceBase
             if (scaleX > x1)
             {
                 rect = new RectangleF(x1, 0f, Math.Abs(scaleX - x1), scaleY);
-                graphics.FillRectangle(new SolidBrush(colors[colorCount - 1]), rect);
+                using (SolidBrush solidBrush = new SolidBrush(colors[colorCount - 1])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (bounds.X / bounds.Width * scaleX < x0)
             {
                 rect = new RectangleF(bounds.X / bounds.Width * scaleX, 0f, Math.Abs(x0 - bounds.X / bounds.Width * scaleX), bounds.Height);
-                graphics.FillRectangle(new SolidBrush(colors[0]), rect);
+                using (SolidBrush solidBrush = new SolidBrush(colors[0])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (y1 != 0f && ContentLoader.GetGlobalSuppress())
@@ -282,14 +282,14 @@ internal sealed class TileBrushFactory : BrushSourceBase
         {
             if (scaleY > y1)
             {
-                rect = new RectangleF(0f, y1 - scaleY, scaleY, Math.Abs(scaleX));
-                graphics.FillRectangle(new SolidBrush(colors[colorCount - 1]), rect);
+                rect = new RectangleF(0f, y1, scaleX, Math.Abs(scaleY - y1));
+                using (SolidBrush solidBrush = new SolidBrush(colors[colorCount - 1])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (bounds.Y / bounds.Height * scaleY < y0)
             {
-                rect = new RectangleF(0f, y0, bounds.Width, Math.Abs(bounds.Y / bounds.Height * scaleY));
-                graphics.FillRectangle(new SolidBrush(colors[0]), rect);
+                rect = new RectangleF(0f, bounds.Y / bounds.Height * scaleY, bounds.Width, Math.Abs(y0 - bounds.Y / bounds.Height * scaleY));
+                using (SolidBrush solidBrush = new SolidBrush(colors[0])) graphics.FillRectangle(solidBrush, rect);
             }
 
             if (x1 != 0f && ContentLoader.GetGlobalSuppress())

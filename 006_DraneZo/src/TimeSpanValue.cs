@@ -146,6 +146,10 @@ internal struct TimeSpanValue : IComparable, IComparable<TimeSpan>, IEquatable<T
 
     public int CompareTo(object value)
     {
+        if (value is TimeSpanValue)
+        {
+            return span.CompareTo(((TimeSpanValue)value).span);
+        }
         return span.CompareTo(value);
     }
 

@@ -88,7 +88,7 @@ internal sealed class TimeZoneDateParser : ITimeZoneSource {
     /// Takes the signed year from the first seven characters and the month, day and time from the
     /// rest joined to a fixed prefix.
     /// </summary>
-    private static bool TryParseExtendedYear(string text, out long result) {
+    private bool TryParseExtendedYear(string text, out long result) {
         result = long.MinValue;
         int year;
         if (!int.TryParse(text.Substring(0, 7), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out year)) {
@@ -102,9 +102,12 @@ internal sealed class TimeZoneDateParser : ITimeZoneSource {
         if (!System.DateTime.TryParse(string.Concat(StringDecoder2.GetString(1579515814), text.Substring(7)), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal, out parsed)) {
             return false;
         }
-        System.DateTime universal = parsed.ToUniversalTime();
+        System.DateTime universal = parsed.Kind == System.DateTimeKind.Local ? parsed.ToUniversalTime() : System.DateTime.SpecifyKind(parsed, System.DateTimeKind.Utc);
         // Month is passed zero-based.
         Timestamp2 stamp = DateMath.MakeDate(DateMath.MakeDay(year, universal.Month - 1, universal.Day), DateMath.MakeTime(universal.Hour, universal.Minute, universal.Second, universal.Millisecond));
+        if (parsed.Kind == System.DateTimeKind.Unspecified) {
+            stamp -= (Timestamp2)GetOffset(stamp.GetTicks()).TotalMilliseconds;
+        }
         result = stamp.GetTicks();
         return true;
     }

@@ -60,14 +60,14 @@ sealed class ToUnicodeCMap
             sb2.Append(HexConverter.djct((byte)sb[i], (byte)sb[i + 1]));
         }
 
-        // A mapped value can hold several chars. Later iterations also visit the inserted chars
-        // and may map them again.
+        // A mapped value can hold several chars. Later iterations skip the inserted chars.
         for (int i = 0; i < sb2.Length; i++)
         {
             if (sb2[i] >= lowestCid && sb2[i] <= highestCid && map.TryGetValue((ushort)sb2[i], out var value))
             {
                 sb2.Remove(i, 1);
                 sb2.Insert(i, value);
+                i += value.Length - 1;
             }
         }
 

@@ -118,6 +118,7 @@ internal sealed class TokenDispatcher2
 						PluginHost host = target as PluginHost;
 						if (host == null)
 						{
+							this.reader.SkipValue();
 							continue;
 						}
 						host.SetConfig(this.GetImageHandler().Convert(this.reader));

@@ -127,18 +127,18 @@ internal sealed class TokenGroupRule : DependencyResolver {
                 throw PropertyHandlerBase.CreateShort(token.GetInt16());
             }
         }
-        // The last group has no closing separator, so pad each list once here to reach groupCount
-        // entries.
-        if (names.Count < groupCount) {
+        // The last group has no closing separator, so pad each list once here to reach one entry
+        // per group plus one per separator.
+        if (names.Count < 2 * groupCount - 1) {
             names.Add(CreateMissingMarker());
         }
-        if (firstNumbers.Count < groupCount) {
+        if (firstNumbers.Count < 2 * groupCount - 1) {
             firstNumbers.Add(CreateMissingMarker());
         }
-        if (keywordTokens.Count < groupCount) {
+        if (keywordTokens.Count < 2 * groupCount - 1) {
             keywordTokens.Add(CreateMissingMarker());
         }
-        if (secondNumbers.Count < groupCount) {
+        if (secondNumbers.Count < 2 * groupCount - 1) {
             secondNumbers.Add(CreateMissingMarker());
         }
         return new System.Collections.Generic.Dictionary<string, System.Collections.Generic.IList<IMeasurement>>(){{ StringDecoder2.GetString(1580381236), names }, { StringDecoder2.GetString(1580381187), firstNumbers }, { StringDecoder2.GetString(1580381406), keywordTokens }, { StringDecoder2.GetString(1580381306), secondNumbers }};

@@ -37,9 +37,9 @@ internal sealed class RowCellLayout : kpb
       case PropertyId.PR_LEFT:
       case PropertyId.PR_RETRIEVE_BOUNDARY:
         target = before;
-        // The height is the after offset measured down from y 0, and x is pulled back from
-        // box.arwf by that same offset.
-        bounds = new RectangleF((float) ((double) box.arwf - ((INumericValue2) this.dmfy()).Offset(after)), 0.0f, (float) box.arwg, (float) ((INumericValue2) this.dmfy()).Offset(after));
+        // The width is the after offset, and x is pulled back from box.arwf by that same
+        // offset.
+        bounds = new RectangleF((float) ((double) box.arwf - ((INumericValue2) this.dmfy()).Offset(after)), 0.0f, (float) ((INumericValue2) this.dmfy()).Offset(after), (float) box.arwg);
         break;
       // This case anchors the strip at the origin instead of at the far edge.
       case PropertyId.PR_HYPHENATION_REMAIN_CHARACTER_COUNT:

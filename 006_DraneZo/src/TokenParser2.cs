@@ -47,12 +47,16 @@ internal sealed class TokenParser2
             return null;
         }
         // Children are appended to the head item until a closing token ends the sequence; a
-        // failing nested sequence is appended as null rather than aborting.
+        // failing nested sequence fails the whole sequence.
         while (this.currentToken == 1 || this.currentToken == 3 || this.currentToken == 5 || this.currentToken == 7)
         {
             if (this.currentToken == 1)
             {
                 INode sequence = this.ParseSequence();
+                if (sequence == null)
+                {
+                    return null;
+                }
                 this.builder.AppendChild(head, sequence);
             }
             else

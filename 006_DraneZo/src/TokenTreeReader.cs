@@ -63,6 +63,10 @@ using System;
                     if (this.state == 1)
                     {
                         Checkpoint pwInternal = this.ReadSequence();
+                        if (pwInternal == null)
+                        {
+                            return null;
+                        }
                         this.treeBuilder.__n068ce42eb515c4377cb92e90(pw, pwInternal);
                     }
                     else

@@ -85,6 +85,8 @@ internal sealed class Tokenizer3
             this.Advance();
             if (this.current != 93)
               this.buffer.Append('\\');
+            if (this.current == -1)
+              break;
             this.buffer.Append((char) this.current);
           }
           else

@@ -180,7 +180,7 @@ internal class Tokenizer5
 
     private void ReadHash()
     {
-        if (position < length)
+        if (position < length && IsNameChar(source[position]))
         {
             ++position;
             this.SkipHexDigits();
@@ -193,7 +193,8 @@ internal class Tokenizer5
             }
             else
             {
-                ReadNameChars();
+                if (position < length && IsNameChar(source[position]))
+                    ReadNameChars();
                 TokenKind = 1;
             }
             TokenText = StringSlicer.Slice(source, start, position);

@@ -71,8 +71,8 @@ internal static class TraceExtensions
 
 	public static void TraceSpanLength(this LogSinkBase log, int value, int position)
 	{
-		// Only position is passed, so it fills {0}; {1} has no matching argument.
-		log.Fatal(ValueTable3.MatteRange, "One of the values in the Matte array ({0} at pos {1}) exceeds expected range [0.0, 1.0].", position);
+		// value fills {0} and position fills {1}.
+		log.Fatal(ValueTable3.MatteRange, "One of the values in the Matte array ({0} at pos {1}) exceeds expected range [0.0, 1.0].", value, position);
 	}
 
 	public static void TraceStride(this LogSinkBase log, int value)

@@ -87,11 +87,20 @@ internal sealed class TrackCollection
 			IArrayAccessor track = tracks[i];
 			if (track.TrySetEntry(code, value))
 			{
-				track.TryAdd(code, value);
 				return;
 			}
 		}
-		tracks.Add(new ConstantTrack(code, PdfObjectFactory.fpya(owner)));
+		for (int i = 0; i < tracks.Count; i++)
+		{
+			IArrayAccessor track = tracks[i];
+			if (track.TryAdd(code, value))
+			{
+				return;
+			}
+		}
+		ConstantTrack created = new ConstantTrack(code, PdfObjectFactory.fpya(owner));
+		tracks.Add(created);
+		((IArrayAccessor)created).TryAdd(code, value);
 	}
 
 	/// <summary>

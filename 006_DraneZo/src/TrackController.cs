@@ -291,9 +291,9 @@ internal sealed class TrackController
         }
         if (Math.Abs(cursor.X - _settings.GetBleed()) <= 0.002)
         {
-            cursor.X = 0f;
+            cursor.X = _settings.GetBleed();
         }
-        // After any snap to 0, the border width is added. If the result passes bleed plus sidebar,
+        // After any snap to the bleed, the border width is added. If the result passes bleed plus sidebar,
         // the cursor wraps to the line start.
         cursor.X = cursor.X + _settings.GetBorderWidth();
         if (cursor.X > _settings.GetBleed() + _settings.GetSidebarWidth())

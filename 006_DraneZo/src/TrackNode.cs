@@ -276,12 +276,12 @@ internal class TrackNode
 		{
 			if (this.resolver != null)
 			{
-				this.startBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.startBorder, edges.fywh);
+				this.startBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.startBorder, edges.fywh) ?? this.startBorder;
 			}
 		}
 		else if (edge == 3 && this.resolver != null)
 		{
-			this.endBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.endBorder, edges.fywi);
+			this.endBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.endBorder, edges.fywi) ?? this.endBorder;
 		}
 	}
 
@@ -295,12 +295,12 @@ internal class TrackNode
 			}
 			if (this.resolver != null)
 			{
-				this.endBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.endBorder, border);
+				this.endBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.endBorder, border) ?? this.endBorder;
 			}
 		}
 		else if (this.resolver != null)
 		{
-			this.startBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.startBorder, border);
+			this.startBorder = this.resolver.__nd1c5af8e1e3b9d9056fed1cc(this.startBorder, border) ?? this.startBorder;
 		}
 	}
 

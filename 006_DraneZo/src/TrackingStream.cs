@@ -336,6 +336,10 @@ internal sealed class TrackingStream : Stream, IDisposable
 
 	public override void Close()
 	{
+		if (innerStream == null)
+		{
+			return;
+		}
 		if (GetSegment() != null)
 		{
 			GetSegment().ReleaseMemory();
@@ -352,6 +356,14 @@ internal sealed class TrackingStream : Stream, IDisposable
 	/// </summary>
 	public new void Dispose()
 	{
+		if (innerStream == null)
+		{
+			return;
+		}
+		if (GetSegment() != null)
+		{
+			GetSegment().ReleaseMemory();
+		}
 		innerStream.Dispose();
 		innerStream = null;
 	}

@@ -66,7 +66,7 @@ sealed internal class TrajectoryMerger : DynamicMemberBase
 	/// </summary>
 	public static bool OverlapsXRange(double value, IntervalNode bounds, OptionalValue<double> first, OptionalValue<double> second)
 	{
-		return (((bounds == null) ? ((Math.Min(value, Math.Max(first.Value, second.Value))) - Math.Max(value, Math.Min(first.Value, second.Value)) >= 0) : ((Math.Min(value, bounds.XMin)) - Math.Max(value, bounds.XMax)) >= 0));
+		return (((bounds == null) ? ((Math.Min(value, Math.Max(first.Value, second.Value))) - Math.Max(value, Math.Min(first.Value, second.Value)) >= 0) : ((Math.Min(value, bounds.XMax)) - Math.Max(value, bounds.XMin)) >= 0));
 	}
 	
 	/// <summary>
@@ -660,8 +660,8 @@ sealed internal class TrajectoryMerger : DynamicMemberBase
 						// before current in the list.
 						MergeSecondaryPair(other, current);
 						SecondaryItems.Remove(other);
+						if (inner < outer) outer--;
 						inner--;
-						outer--;
 					}
 					else
 					{

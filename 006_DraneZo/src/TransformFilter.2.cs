@@ -44,6 +44,7 @@ internal sealed class TransformFilter : FilterBase2
             if (context.GetRecordState().GetStartIndex() != -1 && context.GetRecordState().GetEndIndex() == -1)
                 context.GetTransformStack().Push(matrix.Clone());
         }
+        matrix.Dispose();
         return true;
     }
 }

@@ -31,7 +31,8 @@ internal sealed class TransformMatrix5 : IMatrix, IProducer<System.Drawing.Drawi
         return matrix.Elements[0];
     }
     public void SetM11(float value) {
-        matrix.Elements[0] = value;
+        float[] elements = matrix.Elements;
+        SetElements(value, elements[1], elements[2], elements[3], elements[4], elements[5]);
     }
     [System.Runtime.CompilerServices.SpecialName]
     public float GetM12() {
@@ -83,7 +84,7 @@ internal sealed class TransformMatrix5 : IMatrix, IProducer<System.Drawing.Drawi
         return copy;
     }
     public void Invert() {
-        matrix.Reset();
+        matrix.Invert();
     }
     public void InvertMatrix() {
         matrix.Invert();

@@ -36,6 +36,7 @@ internal sealed class TransformMatrixMemento : ComponentRegistry
 			System.Drawing.Drawing2D.Matrix inverse = matrix.Clone();
 			inverse.Invert();
 			target.SetFloats(inverse.Elements);
+			inverse.Dispose();
 			// Only the target is appended. The source array remains where PeekAnb left it.
 			context.Append(target);
 		}
@@ -43,6 +44,7 @@ internal sealed class TransformMatrixMemento : ComponentRegistry
 		{
 			ProtocolMessage.SendError(context, new NamedTypeInfo2());
 		}
+		matrix.Dispose();
 		return true;
 	}
 }

@@ -13,10 +13,10 @@ internal sealed class TransformOperator2 : ByteReaderBase {
         Matrix [ ] matrices = new Matrix [ MatrixCount ];
         for ( System.Int32 index = 0; index < MatrixCount; index++ ) {
             PayloadNode2 operand = context.PeekOpn ();
-            // Operands with fewer than six values send an error and leave their slot null. The
-            // later multiply has no check for a null slot.
+            // Operands with fewer than six values send an error and stop processing.
             if ( operand.Size () < 6 ) {
                 ProtocolMessage.SendError ( context, new LabelProvider12 () );
+                return true;
             }
             else {
                 values = operand.ToFloatArray ();

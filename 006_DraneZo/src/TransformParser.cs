@@ -179,9 +179,11 @@ internal sealed class TransformParser
 			{
 				float first = (plainNumbers ? float.Parse(tokens[0], CultureInfo.InvariantCulture) : fontSizeResolver.ToPoints(tokens[0], string.Empty, null));
 				float second = 0f;
-				// With only one argument the second value copies the first; for example, a single
+				// With only one argument the second value copies the first, except for the two
+				// named operations below, where it stays zero; for example, a single scale
 				// argument of 2 gives (2,2).
-				second = ((tokens.Length <= 1) ? first : (plainNumbers ? float.Parse(tokens[1], CultureInfo.InvariantCulture) : fontSizeResolver.ToPoints(tokens[1], string.Empty, null)));
+				bool zeroSecond = name == StringDecoder2.GetString(1580455770) || name == StringDecoder2.GetString(1580380649);
+				second = ((tokens.Length <= 1) ? (zeroSecond ? 0f : first) : (plainNumbers ? float.Parse(tokens[1], CultureInfo.InvariantCulture) : fontSizeResolver.ToPoints(tokens[1], string.Empty, null)));
 				dictionary.Add(count++, new NamedValues2(name, new float[2] { first, second }));
 			}
 			else if (tokens.Length == 3 && name == StringDecoder2.GetString(1580455751))

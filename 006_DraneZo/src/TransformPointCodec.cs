@@ -64,11 +64,13 @@ class TransformPointCodec : ComponentRegistry
                     // For this label the scale terms become reciprocals of the current stream
                     // transform's scale, with the vertical one negated. A zero scale element
                     // yields infinity rather than an exception.
+                    mtx2.Dispose();
                     mtx2=new Matrix(1/ stream.GetTransform().Elements[0],mtx[1],mtx[2],-1/ stream.GetTransform().Elements[3],mtx[4],mtx[5]);
                 }
             }
             var points=new PointF[1]{new PointF(x,y)};
             mtx2.TransformVectors(points);
+            mtx2.Dispose();
             context.Push(points[0].X);
             context.Push(points[0].Y);
             return true;

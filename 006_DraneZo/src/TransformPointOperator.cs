@@ -29,6 +29,7 @@ internal sealed class TransformPointOperator : CommandBase4
 	public override bool Execute(EvalStack stack)
 	{
 		Matrix matrix;
+		bool ownsMatrix = false;
 		float y;
 		float x;
 		// Two numbers: the point is mapped by the current state's matrix.
@@ -47,6 +48,7 @@ internal sealed class TransformPointOperator : CommandBase4
 			x = stack.PeekAsStringValue().__n45e1e132ab7d4f0057d922af();
 			// The operand array must hold at least six values.
 			matrix = new Matrix(values[0], values[1], values[2], values[3], values[4], values[5]);
+			ownsMatrix = true;
 			if (operand.Label.Equals(StringTable5.Lookup(-844877527)))
 			{
 				DocumentItem font = stack.__n9ceaa4ac80af10b144b7e2f3().__nfdba9b1932336ea9e0d8addd().__n576b6f9dc0c6a18836183d9c(StringTable5.Lookup(-845041637));
@@ -56,6 +58,7 @@ internal sealed class TransformPointOperator : CommandBase4
 					// When a font is found, the scale entries become reciprocals of the font's,
 					// the vertical one negated; font scale 0.5 gives 2. A zero scale gives
 					// infinity.
+					matrix.Dispose();
 					matrix = new Matrix(1f / transformedFont.GetTransform().Elements[0], values[1], values[2], -1f / transformedFont.GetTransform().Elements[3], values[4], values[5]);
 				}
 			}
@@ -69,6 +72,10 @@ internal sealed class TransformPointOperator : CommandBase4
 		PointF[] points = new PointF[] { new PointF(x, y) };
 		// TransformVectors ignores translation, so values 4 and 5 never move the point.
 		matrix.TransformVectors(points);
+		if (ownsMatrix)
+		{
+			matrix.Dispose();
+		}
 		// x is pushed before y, which restores the operand order.
 		stack.Push(points[0].X);
 		stack.Push(points[0].Y);

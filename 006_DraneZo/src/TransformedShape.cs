@@ -104,10 +104,12 @@ internal sealed class TransformedShape : TextItem, System.Runtime.Serialization.
 
     public override object Clone()
     {
-        // The private constructor skips metric calculation; index is copied here and the remaining
-        // state is copied by CopyStateTo.
+        // The private constructor skips metric calculation; index and scales are copied here and the
+        // remaining state is copied by CopyStateTo.
         TransformedShape copy = new TransformedShape(range, Text, Delimiter);
         copy.index = index;
+        copy.scaleX = scaleX;
+        copy.scaleY = scaleY;
         CopyStateTo(copy);
         return copy;
     }

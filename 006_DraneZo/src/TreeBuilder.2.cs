@@ -4,7 +4,7 @@ using System;
 /// Builds decoding trees from canonical code lengths. It flattens nested pairs into lists of
 /// 2^height entries passed to CreateBinding.
 /// </summary>
-internal sealed class TreeBuilder : MemberAccessor
+internal sealed partial class TreeBuilder : MemberAccessor
 {
   public TreeBuilder() => TreeBuilder.InitializeBase(this);
 

@@ -36,8 +36,8 @@ internal static class TreeDumpExtensions
 		}
 		else
 		{
-			builder.Append("      ");
-			indent += "│       ";
+			builder.Append("├───");
+			indent += "│   ";
 		}
 		SpriteDecorator decorator = node as SpriteDecorator;
 		// A group decorator prints its targets in place of itself and returns. Its targets are not

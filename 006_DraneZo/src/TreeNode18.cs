@@ -211,7 +211,7 @@ internal abstract class TreeNode18 : ITextWritable {
     /// counter.
     /// </summary>
     [DefaultMember("Item")]
-    internal struct ChildList : IEnumerable<TreeNode18>, IEnumerable {
+    internal sealed class ChildList : IEnumerable<TreeNode18>, IEnumerable {
         private readonly TreeNode18 node;
         private int version;
 

@@ -185,7 +185,7 @@ internal class TreeNode3 : NamedItem3
 				stringBuilder.Append('.');
 			}
 			path.Insert(0, stringBuilder.ToString());
-			AppendPath(node.GetParent(), path);
+			AppendPath(node.GetParent(), path, flatten);
 		}
 		else
 		{

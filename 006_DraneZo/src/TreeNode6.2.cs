@@ -26,10 +26,10 @@ internal sealed class TreeNode6 : MemberAccessor
     {
         node.Parent = parent;
         node.Children = new ElementList3<object>();
+        node.Bounds = null;
         node.SetElement(element);
         node.Child = null;
         node.AcceptsItems = true;
-        node.Bounds = null;
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ internal sealed class TreeNode6 : MemberAccessor
 
     /// <summary>
     /// Every entry of element.Items is cast to BoundedItem, so any other type throws. Bounds is not
-    /// reset first, so an earlier value takes part in the intersection.
+    /// reset first, so an earlier value takes part in the union.
     /// </summary>
     public void AccumulateBounds(NodeState2 element)
     {
@@ -94,7 +94,7 @@ internal sealed class TreeNode6 : MemberAccessor
             }
             else
             {
-                Bounds = Intersect(Bounds, item.GetBounds());
+                Bounds = Union(Bounds, item.GetBounds());
             }
         }
     }

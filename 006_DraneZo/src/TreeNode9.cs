@@ -129,11 +129,11 @@ internal class TreeNode9
         foreach (string part in node.Attributes[StringDecoder2.GetString(1580698838)].Split(SvgStyleApplier.ValueSeparators, System.StringSplitOptions.RemoveEmptyEntries))
         {
             string[] pieces = part.Split(new string[] { StringDecoder2.GetString(1580706436) }, System.StringSplitOptions.RemoveEmptyEntries);
-            // Fragments without a value are dropped; a key repeated in the style string makes Add
-            // throw.
+            // Fragments without a value are dropped; a key repeated in the style string keeps the
+            // last value.
             if (pieces.Length >= 2)
             {
-                result.Add(pieces[0].Trim(), pieces[1].Trim());
+                result[pieces[0].Trim()] = pieces[1].Trim();
             }
         }
         return result;
@@ -165,8 +165,8 @@ internal class TreeNode9
     }
 
     /// <summary>
-    /// Title, fill style, outline, the string lists and Transforms are not copied; the copy gets
-    /// only dictionaries, name, content, parent and cloned children.
+    /// Fill style, outline, the string lists and Transforms are not copied; the copy gets
+    /// only title, dictionaries, name, content, parent and cloned children.
     /// </summary>
     public virtual object Clone()
     {
@@ -203,11 +203,14 @@ internal class TreeNode9
         }
         copy.ElementName = ElementName;
         copy.Content = Content;
-        // Children's clones still point to the original parents, not to this copy.
+        copy.title = title;
+        // Children's clones point to this copy as their parent.
         copy.Parent = Parent;
         foreach (TreeNode9 child in GetChildren())
         {
-            copy.GetChildren().Add((TreeNode9)child.Clone());
+            TreeNode9 childCopy = (TreeNode9)child.Clone();
+            childCopy.Parent = copy;
+            copy.GetChildren().Add(childCopy);
         }
         return copy;
     }

@@ -817,15 +817,13 @@ abstract internal class TreeNodeBase : Node10
         {
             if (current != null)
             {
-                // Before the first Next, the cursor reports more elements only if a second child
-                // exists.
+                // Before the first Next, the current child has not been returned yet.
                 if (steps == 0)
                 {
-                    return (current.ajwj != null && current.ajwj[1] != null);
+                    return true;
                 }
-                // After the first step it always reports true; Next throws when no next link
-                // exists.
-                return true;
+                // After the first step it reports true only while a next link exists.
+                return (current.ajwj != null && current.ajwj[1] != null);
             }
             return false;
         }
@@ -873,7 +871,8 @@ abstract internal class TreeNodeBase : Node10
                 }
                 else
                 {
-                    current = null;
+                    current = parent.firstChild;
+                    steps = 0;
                 }
 
                 allowedOps &= 0; // Disallow RemoveCurrent & Replace after we've removed something

@@ -145,9 +145,9 @@ class TreeVisitor : DynamicMemberBase
 
                     if (firstStop != null)
                     {
-                        // The slot is checked on the stop at startIndex, but the lookup below uses
-                        // firstStop.SlotA. These can be different nodes.
-                        if ((((ChartNode)group.GetStops()[startIndex]).SlotA) < ((b.GetKeys().Count)))
+                        // The slot is checked on firstStop, the same node whose SlotA the lookup
+                        // below uses.
+                        if (((firstStop.SlotA)) < ((b.GetKeys().Count)))
                         {
                             // The key at the node's slot is resolved to an index into the state's
                             // items, and that item is paired with the stop.

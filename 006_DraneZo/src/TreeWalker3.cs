@@ -477,9 +477,9 @@ internal static class KindNames2
 
     public static bool TryParseKindIgnoreCase(string name, out ImageFormat3 kind)
     {
-        // Lowercases with the current culture, then compares against lowercase names; a null name
+        // Lowercases with the invariant culture, then compares against lowercase names; a null name
         // gives false.
-        string lower = name?.ToLower();
+        string lower = name?.ToLowerInvariant();
 
         if (lower != null)
         {

@@ -41,7 +41,14 @@ internal sealed class TrueTypeFontEmbedder : GlyphRenderer2
         byte[] data = new byte[length];
         using (Stream stream = textFont.GetFont().fvax().__nca85de61dbd5f0b7cc04b3a5())
         {
-            stream.Read(data, 0, length);
+            int offset = 0;
+            while (offset < length)
+            {
+                int read = stream.Read(data, offset, length - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
         }
         openTypeFont = (OpenTypeFont)PdfElement.FromIdWithBytes(FontFormat.TrueType, data);
         // Subsets the font to just the code points the source font uses, so the embedded data and

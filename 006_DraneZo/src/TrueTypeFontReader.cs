@@ -65,13 +65,16 @@ internal sealed class TrueTypeFontReader
 
     public void Save(ItemSettings settings)
     {
-        _reader = new ReaderAdapter(settings.GetSession().OpenStream());
-        SelectFace(settings.GetName());
-        LoadSymbolTable();
-        if (_symbols != null)
+        using (Stream stream = settings.GetSession().OpenStream())
         {
-            settings.SetPriority(_symbols.MajorVersion);
-            settings.SetLevel(_symbols.MinorVersion);
+            _reader = new ReaderAdapter(stream);
+            SelectFace(settings.GetName());
+            LoadSymbolTable();
+            if (_symbols != null)
+            {
+                settings.SetPriority(_symbols.MajorVersion);
+                settings.SetLevel(_symbols.MinorVersion);
+            }
         }
     }
 
@@ -780,7 +783,7 @@ internal sealed class CharacterSet<T0>
             _min = (char)System.Math.Min((ushort)_min, (ushort)current);
             _max = (char)System.Math.Max((ushort)_max, (ushort)current);
         }
-        _flags = new bool[_max - _min + 1];
+        _flags = new bool[System.Math.Max(0, _max - _min + 1)];
         enumerator = chars.GetEnumerator();
         while (enumerator.MoveNext())
         {

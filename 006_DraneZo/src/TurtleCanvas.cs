@@ -737,7 +737,7 @@ internal partial class TurtleCanvas : ChartSeriesBase<StyledElement3, Node5>
         }
         BottomLeft = new PointF(x, y);
         // A new container is started so following shapes use the new rotation.
-        Sources.Remove(Source);
+        RemoveEmptyShape();
         CreateSource();
     }
 

@@ -74,7 +74,10 @@ internal abstract class Type3GlyphRenderer : ContentNodeBase
 		// The outline is scaled by the font size over the negated vertical matrix element and
 		// mirrored vertically.
 		float scale = currentFont.GetState().GetSize() / -currentFont.GetMatrix().Elements[3];
-		path.Transform(new Matrix(scale, 0f, 0f, -scale, 0f, 0f));
+		using (Matrix matrix = new Matrix(scale, 0f, 0f, -scale, 0f, 0f))
+		{
+			path.Transform(matrix);
+		}
 		return path;
 	}
 

@@ -116,14 +116,14 @@ internal sealed class TypeCombiner : NamedValueParser
             // pair.
             if (values[0] == ValueCatalog.Palette.RepeatX || values[0] == ValueCatalog.Palette.RepeatY || values[1] == ValueCatalog.Palette.RepeatX || values[1] == ValueCatalog.Palette.RepeatY)
             {
-                // The created error is not thrown, so the values pass through unchanged.
-                PropertyHandlerBase.CreateFromToken(value.CSSText);
+                // Such a pair is rejected with an error.
+                throw PropertyHandlerBase.CreateFromToken(value.CSSText);
             }
         }
         else
         {
-            // Lists of zero or more than two items reach here and are still returned as they are.
-            PropertyHandlerBase.CreateFromToken(value.CSSText);
+            // Lists of zero or more than two items reach here and are rejected with an error.
+            throw PropertyHandlerBase.CreateFromToken(value.CSSText);
         }
         return new CssValueList(values);
     }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Содержит внутренние методы для иерархий <see cref="ValueBase2"/>.
 /// </summary>
-internal static class TypeResolver
+internal sealed partial class TypeResolver
 {
     /// <summary>
     /// Walks up the parent chain from node and stops at the first scope holding the key. Match is

@@ -98,6 +98,6 @@ internal sealed class TypedValue : ArgumentNode, IValueHolder6, IEquatable<Typed
 	public override int GetHashCode()
 	{
 		// The hash comes from the wrapped value, matching Equals.
-		return GetValue().GetHashCode();
+		return GetValue()?.GetHashCode() ?? 0;
 	}
 }

@@ -443,7 +443,7 @@ internal sealed class XmlSectionDictionary : IDictionary<string, SettingValue>
             {
                 IConfigurable element = item;
                 AttributeEntry property = element.Current();
-                values.Add(new SettingValue(new KeyValuePair<string, SettingValue>(property.GetKey(), property.GetValue())));
+                values.Add(property.GetValue());
             }
             return values;
         }

@@ -83,10 +83,9 @@ internal sealed class UndoHistory : BinaryRecord10
                 if (parentRN == null) // check if it's a tree node
                 {
                     BinaryFormat tree = (parent.GetChild() as BinaryFormat);
-                    if (tree != null)
+                    if (tree != null && tree.GetChildren().Count > 0)
                     {
-                        // This indexes child 0 without a count check, so an empty tree throws
-                        // here.
+                        // An empty tree is skipped before child 0 is indexed.
                         parentRN = (tree.GetChildren()[0] as FileRecord);
                         if (parentRN != null && parentRN.GetMetadata().GetId() == treeUniqueID)
                             return tree;

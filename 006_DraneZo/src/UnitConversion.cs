@@ -448,8 +448,8 @@ internal static class UnitConversion
         // Check for over/under flow
         if (number > 32767.99998474121)
             number = 32767.99998474121;
-        else if (number < -32768.99998474121)
-            number = -32768.99998474121;
+        else if (number < -32768.0)
+            number = -32768.0;
         return UtilityHelpers.RoundToInt(number * 65536);
     }
 

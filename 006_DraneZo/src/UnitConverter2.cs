@@ -269,9 +269,8 @@ internal sealed class UnitConverter2 : Evaluator2
 			}
 			if (TagKind.Option15 == to)
 			{
-				// Twelve points per pica at 0.75 point per pixel makes 12 / 0.75 = 16; this branch
-				// uses 9 instead.
-				return value * 9.0;
+				// Twelve points per pica at 0.75 point per pixel makes 12 / 0.75 = 16.
+				return value * 16.0;
 			}
 		}
 		if (TagKind.Option14 == from)
@@ -325,7 +324,7 @@ internal sealed class UnitConverter2 : Evaluator2
 			}
 			if (TagKind.Option13 == to)
 			{
-				return value / 9.0;
+				return value / 16.0;
 			}
 		}
 		// Reached only for a unit pair not listed above.

@@ -6,7 +6,16 @@ internal static class UnitConverter4
     /// Horizontal DPI of a 1x1 bitmap, read once when the type is initialised. All pixel
     /// conversions use it.
     /// </summary>
-    private static float dpi = Graphics.FromImage(new Bitmap(1, 1)).DpiX;
+    private static float dpi = ReadDpi();
+
+    private static float ReadDpi()
+    {
+        using (Bitmap bitmap = new Bitmap(1, 1))
+        using (Graphics graphics = Graphics.FromImage(bitmap))
+        {
+            return graphics.DpiX;
+        }
+    }
 
     /// <summary>
     /// Converts to points at 72 per inch. An inherited length returns fontSize unchanged.

@@ -396,9 +396,9 @@ internal static class UnitConverter6
 		{
 			value = 32767.99998474121;
 		}
-		else if (value < -32768.99998474121)
+		else if (value < -32768.0)
 		{
-			value = -32768.99998474121;
+			value = -32768.0;
 		}
 		return DataHelpers.RoundToInt(value * 65536.0);
 	}

@@ -31,7 +31,7 @@ internal sealed class UnitScaling : EvaluationContext, IUnitConverter {
         double extent;
         System.Nullable<float> result = null;
         switch (primitive.PrimitiveType) {
-        // Codes 1, 11, 12, 13, 4 and 20 return with their original unit code, not targetUnit.
+        // Codes 1, 11, 12 and 13 return with their original unit code, not targetUnit.
         case 1:
             result = primitive.GetFloatValue(primitive.PrimitiveType);
             return new LengthValue3(result.Value, primitive.PrimitiveType);
@@ -53,13 +53,13 @@ internal sealed class UnitScaling : EvaluationContext, IUnitConverter {
                 // Scales the font size by the ratio of the two font metrics. For example, a value
                 // of 2 at size 10 with ratio 0.5 gives 10.
                 result = primitive.GetFloatValue(primitive.PrimitiveType) * fontMetrics.GetFlags() * fontSize.Value / fontMetrics.GetLeft();
-                return new LengthValue3(result.Value, primitive.PrimitiveType);
+                return new LengthValue3(result.Value, targetUnit);
             }
             break;
         case 20:
             if (textMetrics != null) {
-                result = textMetrics.MeasureChar('0');
-                return new LengthValue3(result.Value, primitive.PrimitiveType);
+                result = textMetrics.MeasureChar('0') * primitive.GetFloatValue(primitive.PrimitiveType);
+                return new LengthValue3(result.Value, targetUnit);
             }
             break;
         case 11:
@@ -70,8 +70,8 @@ internal sealed class UnitScaling : EvaluationContext, IUnitConverter {
             result = (float)(primitive.GetFloatValue(primitive.PrimitiveType) * 180d / 3.141592653589793);
             return new LengthValue3(result.Value, primitive.PrimitiveType);
         case 13:
-            // Dividing by 0.9 means 90 becomes 100.
-            result = primitive.GetFloatValue(primitive.PrimitiveType) / 0.9f;
+            // Multiplying by 0.9 means 100 becomes 90.
+            result = primitive.GetFloatValue(primitive.PrimitiveType) * 0.9f;
             return new LengthValue3(result.Value, primitive.PrimitiveType);
         case 6:
             result = (float)Measurement.CreateHzmFirst(primitive.GetFloatValue(primitive.PrimitiveType)).ToDouble(TagKind.Option14);

@@ -104,8 +104,8 @@ internal sealed class UnitValueResolver : ResolverBase, ICodec
             case 20:
                 if (font != null)
                 {
-                    // The input number is ignored, and the result is the width of '0'.
-                    num = font.GetCharWidth('0');
+                    // The input number is scaled by the width of '0'.
+                    num = cs.GetFloatValue(cs.PrimitiveType) * font.GetCharWidth('0');
                     return new NumericValue4((float)num.Value, cs.PrimitiveType);
                 }
 
@@ -118,8 +118,8 @@ internal sealed class UnitValueResolver : ResolverBase, ICodec
                 num = (float)(cs.GetFloatValue(cs.PrimitiveType) * 180d / System.Math.PI);
                 return new NumericValue4((float)num.Value, cs.PrimitiveType);
             case 13:
-                // Divides by 0.9, so 90 gives 100.
-                num = (float)(cs.GetFloatValue(cs.PrimitiveType) / 0.9f);
+                // Multiplies by 0.9, so 100 gives 90.
+                num = (float)(cs.GetFloatValue(cs.PrimitiveType) * 0.9f);
                 return new NumericValue4((float)num.Value, cs.PrimitiveType);
             case 6:
                 num = (float)UnitConverter4.egfk(cs.GetFloatValue(cs.PrimitiveType)).ckui(Unit.fjbd);

@@ -116,7 +116,7 @@ internal sealed class XpsMarkupWriter {
             this.WriteAttribute(StringTable5.Lookup(-845077466), Conversions.FloatToClampedStringAlt(shape.cpxn()), false);
         }
         // Written only when the value differs from 1 by more than a small tolerance.
-        if (((shape.cpxp() - 1f) >= 5E-07f) || ((shape.cpxp() - 1f) <= -5E-06f)) {
+        if (((shape.cpxp() - 1f) >= 5E-06f) || ((shape.cpxp() - 1f) <= -5E-06f)) {
             this.WriteAttribute(StringTable5.Lookup(-845077391), Conversions.FloatToClampedStringAlt(shape.cpxp()), false);
         }
         if (!string.IsNullOrEmpty(shape.fkio)) {

@@ -111,9 +111,9 @@ internal sealed class PropertyHolderB : MemberAccessor
 	{
 		// Only the start and end points contribute. The control points do not.
 		Bounds = new BoundingBox3();
-		double right = System.Math.Min((double)StartPoint.btrj, (double)EndPoint.btrj);
+		double right = System.Math.Max((double)StartPoint.btrj, (double)EndPoint.btrj);
 		Bounds.Right = right;
-		double left = System.Math.Max((double)StartPoint.btrj, (double)EndPoint.btrj);
+		double left = System.Math.Min((double)StartPoint.btrj, (double)EndPoint.btrj);
 		Bounds.Left = left;
 		double top = System.Math.Max((double)StartPoint.btrk, (double)EndPoint.btrk);
 		Bounds.Top = top;

@@ -127,9 +127,15 @@ internal sealed class UriEscaper
 			{
 				try
 				{
-					// Each char is encoded on its own: 'é' gives the UTF-8 bytes C3 and A9,
+					// Each char, or surrogate pair, is encoded on its own: 'é' gives the UTF-8 bytes C3 and A9,
 					// written as two escapes.
-					byte[] bytes = Encoding.UTF8.GetBytes(c.ToString());
+					string s = c.ToString();
+					if (char.IsHighSurrogate(c) && i + 1 < length && char.IsLowSurrogate(text[i + 1]))
+					{
+						s = text.Substring(i, 2);
+						i++;
+					}
+					byte[] bytes = Encoding.UTF8.GetBytes(s);
 					for (int j = 0; j < bytes.Length; j++)
 					{
 						AppendEscaped(stringBuilder, bytes[j]);

@@ -61,7 +61,7 @@ internal sealed class UriFormatterHelper
                     sb.Append(StringTable5.Lookup(-844752591) + cxv.LineJoinName(area1.fpct().GetLineJoin()));
 
                 if (!area1.fpct().GetMiterLimit().Equals(10f))
-                    sb.Append(StringTable5.Lookup(-844752433) + area1.fpct().GetMiterLimit());
+                    sb.Append(StringTable5.Lookup(-844752433) + area1.fpct().GetMiterLimit().ToString(StringTable5.Lookup(-844751280), GraphicsUtilities.DefaultCulture));
             }
 
             // The closing ']' is added only when the built text contains the looked-up marker, so

@@ -14,7 +14,7 @@ internal sealed class UrlSigner
         byte[] key;
         UTF8Encoding encoding = new UTF8Encoding();
         byte[] secretBytes = encoding.GetBytes(secret);
-        byte[] urlBytes = encoding.GetBytes(url.ToLower());
+        byte[] urlBytes = encoding.GetBytes(url.ToLowerInvariant());
         byte[] data = urlBytes;
         key = secretBytes;
         HMACSHA512 mac = new HMACSHA512(key);

@@ -215,7 +215,7 @@ internal sealed class ValueBinder : ExpressionBase
 
     internal sealed class EmptyBinding : ExpressionBase
     {
-        public static ValueBinder.EmptyBinding Instance;
+        public static ValueBinder.EmptyBinding Instance = new ValueBinder.EmptyBinding();
 
         protected override object ResolveValue(EvaluationContext2 context)
         {

@@ -861,7 +861,7 @@ internal sealed class ShapeElement2
 
     public List<string> GetTokens()
     {
-        return new List<string>(Tokens);
+        return Tokens == null ? new List<string>() : new List<string>(Tokens);
     }
 
     public string GetPrefix()

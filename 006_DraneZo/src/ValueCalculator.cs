@@ -23,9 +23,9 @@ sealed class ValueCalculator : ModelBase
             else if (UtilityHelpers.Contains(_analyzeText, StringDecoder2.GetString(1580711229), true))
             {
                 // A percentage is resolved against the element's numeric property: for example
-                // "50" of a value of 300 gives Math.Round(150) = "150". Convert.ToInt32 throws on
-                // text that is not an integer.
-                int value = Convert.ToInt32(_analyzeText.Replace(StringDecoder2.GetString(1580711229), string.Empty).Trim());
+                // "50" of a value of 300 gives Math.Round(150) = "150". Convert.ToDecimal throws on
+                // text that is not a number.
+                decimal value = Convert.ToDecimal(_analyzeText.Replace(StringDecoder2.GetString(1580711229), string.Empty).Trim());
                 String valueFromDict = MarkupLoader.GetPropertyText(target, StringDecoder2.GetString(1580724628));
                 if (UtilityHelpers.HasLength(valueFromDict) && MarkupLoader.IsNumeric(valueFromDict))
                 {

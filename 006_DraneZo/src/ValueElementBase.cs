@@ -16,6 +16,10 @@ internal abstract class ValueElementBase<T0> : ElementBase9, IValueSource<T0>, I
 		{
 			return true;
 		}
+		if (obj == null ? default(T0) != null : !(obj is T0))
+		{
+			return false;
+		}
 		return Equals((T0)obj);
 	}
 

@@ -30,6 +30,11 @@ internal abstract class ValueEquality : IEquatable<ValueEquality>
         return Equals((ValueEquality)obj);
     }
 
+    public override int GetHashCode()
+    {
+        return ComputeHash();
+    }
+
     /// <summary>
     /// object.Equals handles null on either side before calling the virtual Equals, so two nulls
     /// compare equal.

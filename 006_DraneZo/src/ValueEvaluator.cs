@@ -19,7 +19,7 @@ internal sealed class ValueEvaluator : ModelBase {
         }
         if (base.expression.Equals(StringDecoder2.GetString(1580722336))) {
             // This branch dereferences the target without a null check.
-            base.result = MarkupLoader.GetPropertyText(base.target, StringDecoder2.GetString(1580680862));
+            base.result = MarkupLoader.GetPropertyText(base.target.context, StringDecoder2.GetString(1580680862));
         } else if (base.expression.EndsWith(StringDecoder2.GetString(1580711229))) {
             // The suffix is removed and the rest must parse as an integer, otherwise Convert
             // throws.

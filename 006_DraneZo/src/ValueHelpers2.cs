@@ -68,8 +68,8 @@ internal static class ValueHelpers2 {
 
     public static bool HasAnyBorder(PdfElement element)
     {
-        // Only the left, top and right widths are checked.
-        if (element.manager.GetLeftWidth() != 0 || element.manager.GetTopWidth() != 0 || element.manager.GetRightWidth() != 0)
+        // The left, top, right and bottom widths are checked.
+        if (element.manager.GetLeftWidth() != 0 || element.manager.GetTopWidth() != 0 || element.manager.GetRightWidth() != 0 || element.manager.GetBottomWidth() != 0)
             return true;
 
         return false;

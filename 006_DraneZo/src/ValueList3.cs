@@ -628,7 +628,7 @@ internal class ValueList3 : AttributeBase, ILayoutBuilder2, ISerializable, IFlag
         // and Slice(3, 3) throws. The result shares Items with this list and copies nothing.
         if (fromIndex < 0 || (fromIndex + count) > Length)
             throw new ArgumentException(StringTable5.Lookup(-845022731) + fromIndex.ToString() + StringTable5.Lookup(-844758424) + count.ToString() + StringTable5.Lookup(-845027290) + Length.ToString() + StringTable5.Lookup(-844757322));
-        return new ValueList3(Label, Items, fromIndex, count, Signed);
+        return new ValueList3(Label, Items, Offset + fromIndex, count, Signed);
     }
 
     /// <summary>
@@ -649,13 +649,13 @@ internal class ValueList3 : AttributeBase, ILayoutBuilder2, ISerializable, IFlag
         if (obj is ValueList3)
         {
             DocumentItem[] objList = ((ValueList3)obj).Items;
-            if (Items.Length != objList.Length)
+            if (Length != ((ValueList3)obj).Length)
             {
                 return false;
             }
-            for (int i = 0; i < Items.Length; i++)
+            for (int i = 0; i < Length; i++)
             {
-                if (!Items[i].Equals(objList[i]))
+                if (!Items[Offset + i].Equals(objList[((ValueList3)obj).Offset + i]))
                 {
                     return false;
                 }
@@ -916,7 +916,7 @@ internal class ValueList3 : AttributeBase, ILayoutBuilder2, ISerializable, IFlag
 
         for (int i = 0; i < Length; i++)
         {
-            DocumentItem item = Items[i];
+            DocumentItem item = Items[Offset + i];
             if (item is ILayoutBuilder2)
             {
                 ILayoutBuilder2 innerArray = (ILayoutBuilder2)item;
@@ -955,7 +955,7 @@ internal class ValueList3 : AttributeBase, ILayoutBuilder2, ISerializable, IFlag
         }
 
         ValueList3 result = new ValueList3(resultArr, Signed);
-        result.Offset = Offset;
+        result.Offset = 0;
         result._type = _type;
         result.SetLabel(Label);
         if (IsDisabled())
@@ -1025,12 +1025,33 @@ internal class ValueList3 : AttributeBase, ILayoutBuilder2, ISerializable, IFlag
         }
         else
         {
+            var visited = new HashSet<ValueList3>((IEqualityComparer<ValueList3>)GetArrayComparer()) { this };
             foreach (var pairChar in _parents)
             {
-                if (pairChar.Key.IsAncestorOf(obj))
+                if (pairChar.Key.IsAncestorOf(obj, visited))
                 {
                     return true;
                 }
+            }
+        }
+        return false;
+    }
+
+    private bool IsAncestorOf(ValueList3 obj, HashSet<ValueList3> visited)
+    {
+        if (!visited.Add(this))
+        {
+            return false;
+        }
+        if (_parents.ContainsKey(obj))
+        {
+            return true;
+        }
+        foreach (var pairChar in _parents)
+        {
+            if (pairChar.Key.IsAncestorOf(obj, visited))
+            {
+                return true;
             }
         }
         return false;
@@ -1048,12 +1069,33 @@ internal class ValueList3 : AttributeBase, ILayoutBuilder2, ISerializable, IFlag
         }
         else
         {
+            var visited = new HashSet<ValueList3>((IEqualityComparer<ValueList3>)GetArrayComparer()) { this };
             foreach (var pairChar in _parents)
             {
-                if (pairChar.Key.IsAncestorOf(obj))
+                if (pairChar.Key.IsAncestorOf(obj, visited))
                 {
                     return true;
                 }
+            }
+        }
+        return false;
+    }
+
+    private bool IsAncestorOf(ConfigSection obj, HashSet<ValueList3> visited)
+    {
+        if (!visited.Add(this))
+        {
+            return false;
+        }
+        if (Bindings.ContainsKey(obj))
+        {
+            return true;
+        }
+        foreach (var pairChar in _parents)
+        {
+            if (pairChar.Key.IsAncestorOf(obj, visited))
+            {
+                return true;
             }
         }
         return false;

@@ -32,7 +32,7 @@ internal sealed class ValueListParser : List<object>
             }
             catch (Exception ex)
             {
-                if (ex is FormatException)
+                if (ex is FormatException || ex is OverflowException)
                 {
                     value = StringResolver.ergn(part);
                     if (value == null)

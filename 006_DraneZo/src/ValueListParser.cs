@@ -29,7 +29,7 @@ internal sealed class ValueListParser : List<object>
 			}
 			catch (Exception ex)
 			{
-				if (ex is FormatException)
+				if (ex is FormatException || ex is OverflowException)
 				{
 					value = VersionRange.ParseRange(trimmed);
 					if (value == null)

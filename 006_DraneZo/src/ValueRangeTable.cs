@@ -72,9 +72,9 @@ internal sealed class ValueRangeTable : ProtocolMessage
     {
         int currentKey = 0;
         BinaryReader reader = new BinaryReader(filterReader.GetStream());
-        // This loop runs over Length / 2 - 1 entries, while the last range goes to index Length -
-        // 1. Entries in between stay null, and FindRange would dereference them.
-        for (int i = 0; i < dictionary.Length / 2 - 1; i++)
+        // This loop fills every entry but the last, which runs to the 16-bit maximum at index
+        // Length - 1.
+        for (int i = 0; i < dictionary.Length - 1; i++)
         {
             int key = reader.ReadInt16();
             dictionary[i] = new IntRange(currentKey, currentKey + key - 1, i);
@@ -88,7 +88,7 @@ internal sealed class ValueRangeTable : ProtocolMessage
     {
         int currentKey = 0;
         BinaryReader reader = new BinaryReader(filterReader.GetStream());
-        for (int i = 0; i < dictionary.Length / 4 - 1; i++)
+        for (int i = 0; i < dictionary.Length - 1; i++)
         {
             int key = reader.ReadInt32();
             dictionary[i] = new IntRange(currentKey, currentKey + key - 1, i);

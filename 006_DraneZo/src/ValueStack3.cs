@@ -22,21 +22,15 @@ internal sealed class ValueStack3
 
 	private int top;
 
-	/// <summary>
-	/// Slot indexes are stored as bytes, so a per-type index above 255 wraps and points at the
-	/// wrong entry.
-	/// </summary>
-	private byte[] slots;
+	private int[] slots;
 
 	public ValueStack3()
 	{
 		strings = new string[10];
-		// The string array starts at 10 entries, so growing it can never enlarge kinds and slots
-		// past their initial 100.
 		doubles = new double[100];
 		ints = new int[100];
 		kinds = new CborKind[100];
-		slots = new byte[100];
+		slots = new int[100];
 		Reset();
 	}
 
@@ -61,33 +55,44 @@ internal sealed class ValueStack3
 	public void Push(double item)
 	{
 		EnsureDoubleCapacity();
+		if (top + 1 >= kinds.Length)
+		{
+			EnsureKindCapacity(kinds.Length * 2);
+		}
 		top++;
 		doubleTop++;
 		doubles[doubleTop] = item;
-		// The kinds array is never grown beyond the largest per-type array, so more than 100 mixed
-		// pushes can overrun it.
+		// The kinds array is also grown here when mixed pushes outrun the per-type arrays.
 		kinds[top] = CborKind.Double;
-		slots[top] = (byte)doubleTop;
+		slots[top] = doubleTop;
 	}
 
 	public void Push(int item)
 	{
 		EnsureIntCapacity();
+		if (top + 1 >= kinds.Length)
+		{
+			EnsureKindCapacity(kinds.Length * 2);
+		}
 		top++;
 		intTop++;
 		ints[intTop] = item;
 		kinds[top] = CborKind.Integer;
-		slots[top] = (byte)intTop;
+		slots[top] = intTop;
 	}
 
 	public void Push(string item)
 	{
 		EnsureStringCapacity();
+		if (top + 1 >= kinds.Length)
+		{
+			EnsureKindCapacity(kinds.Length * 2);
+		}
 		top++;
 		stringTop++;
 		strings[stringTop] = item;
 		kinds[top] = CborKind.String;
-		slots[top] = (byte)stringTop;
+		slots[top] = stringTop;
 	}
 
 	public CborKind PeekKind()
@@ -238,7 +243,7 @@ internal sealed class ValueStack3
 			newKinds[i] = kinds[i];
 		}
 		kinds = newKinds;
-		byte[] newSlots = new byte[newSize];
+		int[] newSlots = new int[newSize];
 		for (int j = 0; j < slots.Length; j++)
 		{
 			newSlots[j] = slots[j];

@@ -242,9 +242,9 @@ internal sealed class VariableScope : CacheBase
     /// </summary>
     public override string[] GetNames()
     {
-        // After the map is created the cached name is also stored in it, so this count can list it
-        // twice.
-        int count = hasLast ? 1 : 0;
+        // After the map is created the cached name is also stored in it, so it is counted
+        // separately only while there is no map.
+        int count = (hasLast && slots == null) ? 1 : 0;
         if ((object)nullSlot.cuar != null)
         {
             ++count;
@@ -255,7 +255,7 @@ internal sealed class VariableScope : CacheBase
         }
         string[] array = count > 0 ? new string[count] : EmptyArray.ezmz<string>();
         int index = 0;
-        if (hasLast)
+        if (hasLast && slots == null)
         {
             array[index++] = lastName;
         }
@@ -329,7 +329,7 @@ internal sealed class VariableScope : CacheBase
                 BindElement(arrayRef, new DataValue[1]
                 {
                     resourceValue
-                }, index, silently);
+                }, 0, silently);
                 return;
             }
             Diagnostics.esld(fjxk, StringTable.ypf(1422499488));
@@ -600,11 +600,11 @@ internal sealed class VariableScope : CacheBase
         }
 
         /// <summary>
-        /// Counting runs from -1, so the limit check permits count + 1 calls before it stops.
+        /// Counting runs from -1, so the limit check adds one to permit exactly count calls.
         /// </summary>
         protected override bool HasMore()
         {
-            return position < count;
+            return position + 1 < count;
         }
 
         protected override void ReleaseItem()

@@ -358,6 +358,10 @@ internal abstract class VariableScope : Operand, IEnumerable<KeyValuePair<string
         {
             throw new System.ArgumentException(StringDecoder2.GetString(1580439215));
         }
+        if (a == null || a == EmptyValue.eldy || a == NullSource.bvon)
+        {
+            return EmptyValue.eldy;
+        }
         if (!a.ContainsKey(b[0].ToString()))
         {
             // Recurses upward until a scope owns the name, and returns the empty value when the
@@ -373,6 +377,10 @@ internal abstract class VariableScope : Operand, IEnumerable<KeyValuePair<string
         if (b.Length == 0)
         {
             throw new System.ArgumentException(StringDecoder2.GetString(1580439215));
+        }
+        if (a == null || a == EmptyValue.eldy || a == NullSource.bvon)
+        {
+            return EmptyValue.eldy;
         }
         if (!a.ContainsKey(b[0].ToString()))
         {

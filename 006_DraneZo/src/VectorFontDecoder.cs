@@ -3,8 +3,9 @@ using System;
 internal sealed class VectorFontDecoder
 {
     /// <summary>
-    /// The read position is static, so concurrent calls to RunCommands share and corrupt it.
+    /// The read position is kept per thread, so concurrent calls to RunCommands do not share it.
     /// </summary>
+    [ThreadStatic]
     private static int cursor;
 
     /// <summary>
@@ -36,6 +37,8 @@ internal sealed class VectorFontDecoder
                         var index = (int)ReadNumber(array, mode, 1f) - 1;
                         if (index < 0 || index > 1)
                         {
+                            state.SetUnderline(underline);
+                            state.SetFont(savedFont);
                             throw new SystemException(StringDecoder2.GetString(1581192273));
                         }
 

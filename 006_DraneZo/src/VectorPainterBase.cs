@@ -312,9 +312,9 @@ internal abstract class VectorPainterBase : IPageContext2, IRangeSetter, IDispos
     }
     public void Translate(float a, float b) {
         IMatrix matrix = ObjectFactory6.CreateStyle(this.Resources);
-        // The new matrix starts from the text matrix and then adds the offset, so both the line
+        // The new matrix starts from the line matrix and then adds the offset, so both the line
         // and text matrices end up equal, moved by (a, b).
-        matrix.MultiplyWithOrder(this.CurrentMatrix.GetTextMatrix(), MatrixOrder.Append);
+        matrix.MultiplyWithOrder(this.CurrentMatrix.GetLineMatrix(), MatrixOrder.Append);
         matrix.Translate(a, b);
         this.CurrentMatrix.GetLineMatrix().Assign(matrix);
         this.CurrentMatrix.GetTextMatrix().Assign(matrix);
@@ -410,12 +410,17 @@ internal abstract class VectorPainterBase : IPageContext2, IRangeSetter, IDispos
     }
     /// <summary>
     /// Length of a horizontal vector after the current matrix, e.g. a = 2 under a uniform scale of
-    /// 3 gives 6; the matrix's translation is included too.
+    /// 3 gives 6; the matrix's translation is excluded.
     /// </summary>
     protected double MeasureLength(double a) {
         float x = 0f;
         float y = 0f;
+        float ox = 0f;
+        float oy = 0f;
         this.State.GetMatrix().TransformPoint((float)a, y, out x, out y);
+        this.State.GetMatrix().TransformPoint(0f, 0f, out ox, out oy);
+        x -= ox;
+        y -= oy;
         return Math.Sqrt(x * x + y * y);
     }
     public Stack<IMatrix> TransformStack {

@@ -303,9 +303,14 @@ internal sealed class TransformMatrix : IPathBuilder4
 
 	public override int GetHashCode()
 	{
-		// Equals compares matrix elements but the hash comes from the Matrix object, so equal
-		// wrappers are not guaranteed to hash alike.
-		return matrix.GetHashCode();
+		// Equals compares matrix elements, so the hash is built from the same six elements.
+		float[] elements = matrix.Elements;
+		int hash = 17;
+		foreach (float element in elements)
+		{
+			hash = unchecked(hash * 31 + element.GetHashCode());
+		}
+		return hash;
 	}
 
 	public override bool Equals(object value)

@@ -182,12 +182,17 @@ internal sealed class MatrixWrapper3 : IPathBuilder4
     #region Override methods (Object)
 
     /// <summary>
-    /// The hash comes from the wrapped matrix object, while Equals compares its elements, so equal
-    /// wrappers may hash differently.
+    /// Equals compares the matrix elements, so the hash is built from the same six elements.
     /// </summary>
     public override int GetHashCode()
     {
-        return matrixInstance.GetHashCode();
+        float[] elements = matrixInstance.Elements;
+        int hash = 17;
+        foreach (float element in elements)
+        {
+            hash = unchecked(hash * 31 + element.GetHashCode());
+        }
+        return hash;
     }
 
     public override bool Equals(object other)

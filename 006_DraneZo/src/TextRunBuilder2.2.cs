@@ -131,8 +131,8 @@ internal sealed class TextRunBuilder2
         float verticalAdvance = glyph.advanceY * currentMatrix.Elements[3];
         if (heights != null)
         {
-            // Unlike widths, heights is not wrapped, so it needs one entry per glyph.
-            verticalAdvance = heights[runs.Count] / GetScaleY();
+            // Like widths, heights wraps past its end.
+            verticalAdvance = heights[runs.Count % heights.Length] / GetScaleY();
         }
         totalHeight += verticalAdvance;
         if (widths != null || heights != null)

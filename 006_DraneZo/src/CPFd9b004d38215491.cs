@@ -158,11 +158,11 @@ internal sealed class ValueHolder : ArrayObject, IValueHolder3, System.IEquatabl
     }
 
     /// <summary>
-    /// Throws when the held value is null.
+    /// A null held value hashes to 0.
     /// </summary>
     public override int GetHashCode()
     {
-        return this.GetValue().GetHashCode();
+        return this.GetValue()?.GetHashCode() ?? 0;
     }
 }
 

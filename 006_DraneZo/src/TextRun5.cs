@@ -160,6 +160,9 @@ internal class TextRun5 : FontSubsetter4
             if ((((mode == 0) && (FontTable.GetRuns() != null))))
             {
                 FontTable.FinishRun();
+            }
+            if ((((mode == 0) && (FontTable.GetRuns() != null) && (FontTable.GetRuns().Count > 0))))
+            {
                 DrawSegments(content, mode);
                 FontTable = null;
             }
@@ -452,9 +455,9 @@ internal class TextRun5 : FontSubsetter4
                             if ((charCode == content2.GetInt(StringDecoder2.GetString(1580233289))))
                             {
                                 // In mode 7, the escape code followed by the escape code sets an
-                                // offset of 256 on the descendant. Any other code after the escape
+                                // offset of 256 on the font. Any other code after the escape
                                 // is shifted by the offset and selects the descendant.
-                                descendant.SetEntry(StringDecoder2.GetString(1580233613), 256);
+                                content2.SetEntry(StringDecoder2.GetString(1580233613), 256);
                             }
                             else
                             {
@@ -801,23 +804,23 @@ internal class TextRun5 : FontSubsetter4
         {
             if ((valCharCodes.Length == 2))
             {
-                SegmentedText2.MatchKind isValid1 = valEnc.Classify(valCharCodes[1], valSrcLen);
+                SegmentedText2.MatchKind isValid1 = valEnc.Classify(valCharCodes[1], 1);
                 if ((isValid1.Equals(SegmentedText2.MatchKind.Complete) == false))
                 {
                     DrawNotdef(content, gs, nativeByte, custDifs, resources, getEnc, getDif);
                 }
                 else
                 {
-                    DecodeAndDraw(content, gs, valEnc, valCharCodes[1], valSrcLen, new int[] { valCharCodes[1] }, nativeByte, custDifs, resources, getEnc, getDif);
+                    DecodeAndDraw(content, gs, valEnc, valCharCodes[1], 1, new int[] { valCharCodes[1] }, nativeByte, custDifs, resources, getEnc, getDif);
                 }
-                SegmentedText2.MatchKind isValid2 = valEnc.Classify(valCharCodes[0], valSrcLen);
+                SegmentedText2.MatchKind isValid2 = valEnc.Classify(valCharCodes[0], 1);
                 if ((isValid2.Equals(SegmentedText2.MatchKind.Complete) == false))
                 {
                     DrawNotdef(content, gs, nativeByte, custDifs, resources, getEnc, getDif);
                 }
                 else
                 {
-                    DecodeAndDraw(content, gs, valEnc, valCharCodes[0], valSrcLen, new int[] { valCharCodes[0] }, nativeByte, custDifs, resources, getEnc, getDif);
+                    DecodeAndDraw(content, gs, valEnc, valCharCodes[0], 1, new int[] { valCharCodes[0] }, nativeByte, custDifs, resources, getEnc, getDif);
                 }
             }
             else

@@ -256,7 +256,7 @@ sealed class FontMetrics
 
    /// <summary>
    /// Rebuilds the copy from the same source instead of copying fields. Font-file copies keep size
-   /// and scaled size, and bitmap copies reset their style flags to 0. Styled-font copies recompute
+   /// and scaled size, and bitmap copies keep their style flags. Styled-font copies recompute
    /// everything from the source.
    /// </summary>
    public FontMetrics Clone()
@@ -273,7 +273,7 @@ sealed class FontMetrics
 
          if (this.fontFile.GetHeader().GetFormat() == 0  ||  this.fontFile.GetHeader().GetFormat() == Aspose.Pcl.Font.SoftFontHeaderFormat.BITMAP_WITH_RESOLUTION)
          {
-            copy.styleFlags = 0;
+            copy.styleFlags = this.styleFlags;
          }
       }
 

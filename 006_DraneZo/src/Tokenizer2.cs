@@ -205,11 +205,11 @@ internal class Tokenizer2
     }
 
     /// <summary>
-    /// Handles "#". The character right after it is taken without checking, then hex digits follow.
+    /// Handles "#". The character right after it must be a name character, then hex digits follow.
     /// </summary>
     private void ReadHash()
     {
-        if (this.position < this.length)
+        if (this.position < this.length && IsNameChar(this.text[this.position]))
         {
             this.position++;
             this.ReadHexDigits();
@@ -222,7 +222,8 @@ internal class Tokenizer2
             }
             else
             {
-                this.ReadNameChars();
+                if (this.position < this.length && IsNameChar(this.text[this.position]))
+                    this.ReadNameChars();
                 this.tokenType = 1;
             }
             this.tokenValue = StringHelper.bima(this.text, this.tokenStart, this.position);

@@ -138,8 +138,12 @@ internal sealed class Tokenizer4
                             this.TokenText.Append('\\');
                         }
 
-                        // A backslash at the end of input appends the -1 value cast to char,
-                        // U+FFFF.
+                        // A backslash at the end of input ends the token.
+                        if (this.current == -1)
+                        {
+                            break;
+                        }
+
                         this.TokenText.Append((char)this.current);
                     }
                     else

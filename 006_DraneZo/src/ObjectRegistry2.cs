@@ -82,6 +82,8 @@ internal sealed class ObjectRegistry2 {
     private sealed class ContentKey : RegistryKey {
         private IRasterImage image;
         private int hash;
+        private System.Collections.ArrayList digest = new System.Collections.ArrayList();
+        private System.Collections.ArrayList palette;
         public ContentKey(IRasterImage a) {
             image = a;
             int boundsHash = a.GetBounds().GetHashCode();
@@ -90,6 +92,7 @@ internal sealed class ObjectRegistry2 {
                 // Each byte of the pixel digest is folded as h = 13 * h ^ byte, starting from 137.
                 foreach (byte m in hasher.ComputeHash(a.GetData())) {
                     dataHash = 13 * dataHash ^ m.GetHashCode();
+                    digest.Add(m);
                 }
             }
             int opacityHash = a.GetOpacity().GetHashCode();
@@ -98,8 +101,10 @@ internal sealed class ObjectRegistry2 {
             int paletteHash;
             if (a.GetPalette() != null) {
                 paletteHash = 137;
+                palette = new System.Collections.ArrayList();
                 foreach (System.Drawing.Color q in a.GetPalette()) {
                     paletteHash = 13 * paletteHash ^ q.GetHashCode();
+                    palette.Add(q);
                 }
             } else {
                 // A missing palette uses -1, so it hashes differently from an empty palette, which
@@ -122,9 +127,28 @@ internal sealed class ObjectRegistry2 {
             if (b == null) {
                 return false;
             }
-            // Equality compares only the combined hash, so two different images whose hashes
-            // collide count as the same key.
-            return hash.Equals(b.hash);
+            // Equality needs an equal combined hash and equal content parts.
+            return hash.Equals(b.hash)
+                && object.Equals(image.GetBounds(), b.image.GetBounds())
+                && SameItems(digest, b.digest)
+                && object.Equals(image.GetOpacity(), b.image.GetOpacity())
+                && object.Equals(image.GetRegion(), b.image.GetRegion())
+                && object.Equals(image.GetLayout(), b.image.GetLayout())
+                && SameItems(palette, b.palette);
+        }
+        private static bool SameItems(System.Collections.ArrayList a, System.Collections.ArrayList b) {
+            if (a == null || b == null) {
+                return a == b;
+            }
+            if (a.Count != b.Count) {
+                return false;
+            }
+            for (int i = 0; i < a.Count; i++) {
+                if (!object.Equals(a[i], b[i])) {
+                    return false;
+                }
+            }
+            return true;
         }
     }
     private abstract class RegistryKey {

@@ -226,7 +226,8 @@ internal sealed class PageCanvas3 : GraphicElement3, IColorSink
         System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
         try
         {
-            System.Drawing.Bitmap bitmap = RenderPage(boxes[0], options).GetBitmap();
+            RasterCanvas firstImage = RenderPage(boxes[0], options);
+            System.Drawing.Bitmap bitmap = firstImage.GetBitmap();
             try
             {
                 System.Drawing.Imaging.ImageCodecInfo imageCodecInfo = FindEncoder(System.Drawing.Imaging.ImageFormat.Tiff);
@@ -261,6 +262,7 @@ internal sealed class PageCanvas3 : GraphicElement3, IColorSink
             finally
             {
                 if (bitmap != null) ((System.IDisposable)bitmap).Dispose();
+                ((System.IDisposable)firstImage).Dispose();
             }
         }
         finally

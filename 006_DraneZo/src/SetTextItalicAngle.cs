@@ -692,24 +692,24 @@ internal sealed class TextShowOperator2 : ElementSet
         {
             if (bytes.Length == 2)
             {
-                SegmentedText2.wgt match = encoding.Classify(bytes[1], length);
+                SegmentedText2.wgt match = encoding.Classify(bytes[1], 1);
                 if (!match.Equals(SegmentedText2.wgt.Match))
                 {
                     ShowNotdef(context, state, fontIndex, font, calcContext, codes, fonts);
                 }
                 else
                 {
-                    ShowMappedCharacter(context, state, encoding, bytes[1], length, new int[1] { bytes[1] }, fontIndex, font, calcContext, codes, fonts);
+                    ShowMappedCharacter(context, state, encoding, bytes[1], 1, new int[1] { bytes[1] }, fontIndex, font, calcContext, codes, fonts);
                     DrawGlyph(context);
                 }
-                match = encoding.Classify(bytes[0], length);
+                match = encoding.Classify(bytes[0], 1);
                 if (!match.Equals(SegmentedText2.wgt.Match))
                 {
                     ShowNotdef(context, state, fontIndex, font, calcContext, codes, fonts);
                 }
                 else
                 {
-                    ShowMappedCharacter(context, state, encoding, bytes[0], length, new int[1] { bytes[0] }, fontIndex, font, calcContext, codes, fonts);
+                    ShowMappedCharacter(context, state, encoding, bytes[0], 1, new int[1] { bytes[0] }, fontIndex, font, calcContext, codes, fonts);
                 }
             }
             else

@@ -468,6 +468,9 @@ internal sealed class MatrixTransformedPath : TextRun5, System.Runtime.Serializa
 			if (mode == 0 && runBuilder.GetRuns() != null)
 			{
 				runBuilder.FinishRun();
+			}
+			if (mode == 0 && runBuilder.GetRuns() != null && runBuilder.GetRuns().Count > 0)
+			{
 				DrawSegments(context, mode);
 				runBuilder = null;
 			}

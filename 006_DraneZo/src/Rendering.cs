@@ -140,6 +140,9 @@ internal sealed class TextWarpRun : TextRun5, ISerializable
             if (mode == 0 && runBuilder.GetRuns() != null)
             {
                 runBuilder.FinishRun();
+            }
+            if (mode == 0 && runBuilder.GetRuns() != null && runBuilder.GetRuns().Count > 0)
+            {
                 DrawSegments(context, mode);
                 runBuilder = null;
             }

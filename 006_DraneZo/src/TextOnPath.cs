@@ -141,6 +141,9 @@ internal sealed class TextOnPath : TextRun5, ISerializable
             if (this.mode == 0 && this.FontTable.GetRuns() != null)
             {
                 this.FontTable.FinishRun();
+            }
+            if (this.mode == 0 && this.FontTable.GetRuns() != null && this.FontTable.GetRuns().Count > 0)
+            {
                 this.DrawSegments(arg, mode);
                 this.FontTable = null;
             }

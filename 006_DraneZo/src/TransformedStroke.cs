@@ -126,6 +126,9 @@ internal sealed class TransformedStroke : TextRun5
 			if (mode == 0 && drwm.GetRuns() != null)
 			{
 				drwm.FinishRun();
+			}
+			if (mode == 0 && drwm.GetRuns() != null && drwm.GetRuns().Count > 0)
+			{
 				DrawSegments(context, mode);
 				drwm = null;
 			}

@@ -93,6 +93,8 @@ internal sealed class TransformStep : TextRun5 {
             if (charIndex >= text.Length) {
                 if (mode == 0 && FontTable.GetRuns() != null) {
                     FontTable.FinishRun();
+                }
+                if (mode == 0 && FontTable.GetRuns() != null && FontTable.GetRuns().Count > 0) {
                     DrawSegments(context, mode);
                     FontTable = null;
                 } else {

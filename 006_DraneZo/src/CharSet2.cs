@@ -14,8 +14,7 @@ internal sealed class CharSet2<T>
 
     /// <summary>
     /// Example: 'a', 'c' and 'z' give min 97 and max 122, so the table has 26 entries with slots 0,
-    /// 2 and 25 set. At least one char is needed: with none, max - min + 1 is -65534 and the
-    /// allocation throws.
+    /// 2 and 25 set. With no chars the table is empty.
     /// </summary>
     internal CharSet2(ArraySlice<char> chars)
     {
@@ -29,7 +28,7 @@ internal sealed class CharSet2<T>
             max = (char)Math.Max((ushort)max, (ushort)c);
         }
 
-        members = new bool[max - min + 1];
+        members = new bool[Math.Max(0, max - min + 1)];
         enumerator = chars.GetEnumerator();
         while (enumerator.MoveNext())
         {

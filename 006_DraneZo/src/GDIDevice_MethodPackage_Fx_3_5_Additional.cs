@@ -61,7 +61,7 @@ using System.Runtime.InteropServices;
       float spaceWidth = rc.Width; // in world-space
       // Rounding up guarantees the padding reaches at least w. For example, w = 10 and a sample
       // width of 4 give Ceiling(2.5) = 3 characters.
-      int divided = (int)System.Math.Ceiling(w / spaceWidth);
+      int divided = spaceWidth > 0 ? (int)System.Math.Ceiling(w / spaceWidth) : 1;
 
       // A zero width still yields one character.
       if (0 == divided)

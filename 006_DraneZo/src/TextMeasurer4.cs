@@ -28,7 +28,7 @@ internal sealed class TextMeasurer4 : TextMeasurer2
         float spaceWidth = bounds.Width;
         // Ceiling rounds up, so the indent is never narrower than asked. A width of 10 with a
         // 3-wide space gives 4 characters.
-        int count = (int)System.Math.Ceiling(width / spaceWidth);
+        int count = spaceWidth > 0 ? (int)System.Math.Ceiling(width / spaceWidth) : 1;
 
         // A zero or negative width still yields one space.
         if (count == 0)

@@ -26,6 +26,7 @@ internal sealed class InverseMatrixOperator : CommandBase4
     {
         float x, y;
         System.Drawing.Drawing2D.Matrix matrix;
+        bool ownsMatrix = false;
         float[] mtrx;
         // Two forms: x y uses the current matrix from the evaluator state, and x y matrix uses the
         // array on top. Because operands come off in reverse, y is read before x.
@@ -42,6 +43,7 @@ internal sealed class InverseMatrixOperator : CommandBase4
             y = eval.PeekAsStringValue().__n45e1e132ab7d4f0057d922af();
             x = eval.PeekAsStringValue().__n45e1e132ab7d4f0057d922af();
             matrix = new System.Drawing.Drawing2D.Matrix(mtrx[0], mtrx[1], mtrx[2], mtrx[3], mtrx[4], mtrx[5]);
+            ownsMatrix = true;
         }
         else
         {
@@ -56,6 +58,7 @@ internal sealed class InverseMatrixOperator : CommandBase4
             invertedMatrix.Invert();
             System.Drawing.PointF[] points = new System.Drawing.PointF[] { new System.Drawing.PointF(x, y) };
             invertedMatrix.TransformPoints(points);
+            invertedMatrix.Dispose();
             // x is pushed before y, so y ends on top. A matrix scaling by 2 maps (4, 6) back to
             // (2, 3).
             eval.Push((double)points[0].X);
@@ -67,6 +70,10 @@ internal sealed class InverseMatrixOperator : CommandBase4
             DocumentItem.ReportError(eval, new FormatError());
         }
 
+        if (ownsMatrix)
+        {
+            matrix.Dispose();
+        }
         return true;
     }
 

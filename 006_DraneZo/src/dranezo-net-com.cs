@@ -453,7 +453,16 @@ internal static class LengthConverter
     /// <summary>
     /// Horizontal dpi of Image class is used to coversion
     /// </summary>
-    private static float dpiX = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1)).DpiX;
+    private static float dpiX = ReadDpiX();
+
+    private static float ReadDpiX()
+    {
+        using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1, 1))
+        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+        {
+            return graphics.DpiX;
+        }
+    }
 
     /// <summary>
     /// Results are in points, 72 per inch, despite the method name. baseValue is the em size in

@@ -232,8 +232,8 @@ internal static class UnitConversion
     // The upper cap keeps value * 65536 within int: 32767.99998474121 × 65536 is 2147483647.
     if (value > 32767.99998474121)
       value = 32767.99998474121;
-    else if (value < -32768.99998474121)
-      value = -32768.99998474121;
+    else if (value < -32768.0)
+      value = -32768.0;
     return NumberConverter.ctxw(value * 65536.0);
   }
 

@@ -7,7 +7,7 @@ internal sealed class UrlSigner
     public static string ComputeUrlSignature(string url, string key)
     {
         var keyBytes = new System.Text.UTF8Encoding().GetBytes(key);
-        var data = new System.Text.UTF8Encoding().GetBytes(url.ToLower());
+        var data = new System.Text.UTF8Encoding().GetBytes(url.ToLowerInvariant());
         using (var hmac = new System.Security.Cryptography.HMACSHA512(keyBytes))
         {
             // The Base64 is made URL-safe by turning '+' into '-' and '/' into '_' and dropping

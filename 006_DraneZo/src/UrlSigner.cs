@@ -16,7 +16,7 @@ internal sealed class UrlSigner
         byte[] key = encoder.GetBytes(privateKey);
         // The hash covers the lower-cased text, so URLs that differ only in letter case get the
         // same signature.
-        byte[] bytes = encoder.GetBytes(uriPath.ToLower());
+        byte[] bytes = encoder.GetBytes(uriPath.ToLowerInvariant());
 
         using (var sha512 = new HMACSHA512(key))
         {

@@ -158,7 +158,7 @@ internal sealed class Type3FontFactory
                         .GetNode(StringTable5.Lookup(-845031677))
                         .GetEntry(ft_obj);
                 }
-                font = temp.GetDetails();
+                font = temp == null ? null : temp.GetDetails();
             }
             // A font without this entry aborts the whole build: the error is reported and null is
             // returned.

@@ -182,7 +182,7 @@ internal sealed class ShapeFormatter
             arg = options.GetStyle().GetMiterLimit();
             if (!arg.Equals(10f))
             {
-                stringBuilder.Append(StringDecoder2.GetString(1580709930) + options.GetStyle().GetMiterLimit());
+                stringBuilder.Append(StringDecoder2.GetString(1580709930) + options.GetStyle().GetMiterLimit().ToString(StringDecoder2.GetString(1580711099), ImageTools.Culture));
             }
         }
         

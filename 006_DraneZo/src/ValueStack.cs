@@ -108,8 +108,8 @@ internal class ValueStack : ObjectArrayList
     {
         int findIndex = 0;
         int ptr = Size - 1;
-        // The scan stops at index 1, so the bottom item is never tested as a keyword.
-        while (ptr > 0 && !(Items[ptr] is TextToken2))
+        // The scan runs down to index 0, so the bottom item is also tested as a keyword.
+        while (ptr >= 0 && !(Items[ptr] is TextToken2))
         {
             ptr--;
             findIndex++;

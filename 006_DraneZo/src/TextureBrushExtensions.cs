@@ -13,6 +13,7 @@ internal static class TextureBrushExtensions
         {
             graphics.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
         }
+        image.Dispose();
         return result;
     }
 }

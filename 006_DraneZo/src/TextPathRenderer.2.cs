@@ -136,6 +136,7 @@ internal sealed class TextPathRenderer : RenderCommand
             {
                 rdev.__nd873d2c00185c8963bf715b1().__n1f58c68a9b01a6608647b039();
                 ((EventSink)rdev.__nd873d2c00185c8963bf715b1()).__n3571f72049776f893f95dcc1(new TextPathRenderer(text, textScaleX, textScaleY, x, y));
+                matrix.Dispose();
                 return false;
             }
             // DrawGlyphPath and the dispatch helpers read these fields, so they must be set before
@@ -186,6 +187,7 @@ internal sealed class TextPathRenderer : RenderCommand
             active = false;
             drawCanvas = null;
             fontType = -1;
+            textMatrix.Dispose();
             textMatrix = null;
             return true;
         }

@@ -111,10 +111,9 @@ internal static class ValueConverter5
             value = value.Substring(2);
         }
 
-        double dResult;
-        // Hex styles are not valid for double parsing, and passing them to double.TryParse throws
-        // ArgumentException.
-        if (double.TryParse(value, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out dResult))
+        long dResult;
+        // Hex styles are not valid for double parsing, so the value is parsed as a long.
+        if (long.TryParse(value, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out dResult))
         {
             result = (int) dResult;
             return true;

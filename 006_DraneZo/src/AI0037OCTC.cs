@@ -799,7 +799,7 @@ internal sealed class TiffImageInfo
 
     private bool IsGrayscaleDepthSupported() => (photometric == PhotometricInterpretation.WhiteIsZero || photometric == PhotometricInterpretation.BlackIsZero) && (
                                bitsPerSample[0] == 4 || bitsPerSample[0] == 8 || bitsPerSample[0] == 16) &&
-                           (compression == CodecInfo.None || compression == CodecInfo.CcittRle || compression == CodecInfo.PackBits);
+                           (compression == CodecInfo.None || compression == CodecInfo.Lzw || compression == CodecInfo.PackBits);
 
     // 1bpp, 4 bpp, 8bpp
     private bool IsPaletteSupported() => photometric == PhotometricInterpretation.Palette && (

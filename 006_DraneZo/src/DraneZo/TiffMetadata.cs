@@ -300,7 +300,7 @@ namespace DraneZo
         if (this.bitsPerSample[0] == 4 || this.bitsPerSample[0] == 8 || this.bitsPerSample[0] == 16)
         {
           if (compression == CodecInfo.None ||
-              compression == CodecInfo.CcittHuffman)
+              compression == CodecInfo.Lzw)
           {
             return true;
           }

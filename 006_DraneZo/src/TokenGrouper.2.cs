@@ -133,18 +133,18 @@ internal sealed class TokenGrouper : GroupingStepBase {
                 throw ErrorFactory.UnexpectedToken(token.GetTokenType());
             }
         }
-        // Padding happens only when a list holds fewer entries than groupCount. With a single
-        // group, this fills every slot that group left empty.
-        if (names.Count < groupCount) {
+        // The last group has no closing separator, so pad each list once here to reach one entry
+        // per group plus one per separator.
+        if (names.Count < 2 * groupCount - 1) {
             names.Add(CreateInitialValue());
         }
-        if (firstValues.Count < groupCount) {
+        if (firstValues.Count < 2 * groupCount - 1) {
             firstValues.Add(CreateInitialValue());
         }
-        if (keywordValues.Count < groupCount) {
+        if (keywordValues.Count < 2 * groupCount - 1) {
             keywordValues.Add(CreateInitialValue());
         }
-        if (secondValues.Count < groupCount) {
+        if (secondValues.Count < 2 * groupCount - 1) {
             secondValues.Add(CreateInitialValue());
         }
         // The keys and their order must match GetGroupKeys.

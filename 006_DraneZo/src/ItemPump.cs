@@ -117,6 +117,10 @@ internal sealed class ItemPump : ICollectionHolder<SizedItem>, IBufferPool<Sized
                 loader.ReleaseThread();
                 entries.Close();
             }
+            lock (syncRoot)
+            {
+                activeCount--;
+            }
             TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
         }
     }

@@ -150,6 +150,10 @@ internal sealed class DocumentExporter2 : ICollectionHolder<SizedItem>, IBufferP
                 loader.ReleaseThread();
                 entries.Close();
             }
+            lock (syncRoot)
+            {
+                activeCount--;
+            }
             TraceLog.WriteEntry(StringDecoder2.GetString(1580695555), this);
         }
     }

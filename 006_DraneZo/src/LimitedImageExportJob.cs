@@ -85,6 +85,10 @@ internal sealed class LimitedImageExportJob : ImageExportJob, ICollectionHolder<
         finally
         {
             _entries.Close();
+            lock (_syncRoot)
+            {
+                _activeCount--;
+            }
             TraceLog.WriteEntry("Limit Thread ", this);
         }
     }

@@ -429,10 +429,12 @@ internal sealed class VectorRenderer : RenderVisitor
             TextLayouter layouter = new TextLayouter(renderCache, text, glyphs.GetParts(), new PointF(glyphs.GetMinScale(), glyphs.GetMaxScale()), font, glyphs.GetVisible(), isRightToLeft, context.GetGlyphOrderMode());
             layouter.Layout();
             IList<GlyphRun> runs = layouter.GetGlyphRuns();
-            // Returns with nothing pushed, while EndText still pops. Callers rely on stateStack
-            // holding at least the page root here.
+            // An empty group is pushed so that EndText has a matching entry to pop.
             if (runs.Count == 0)
+            {
+                stateStack.Push(new GroupNode());
                 return;
+            }
             // The non-sideways branch: one text node per run, each positioned at its run's origin.
             if (!glyphs.GetVisible())
             {
@@ -601,7 +603,7 @@ internal sealed class VectorRenderer : RenderVisitor
     {
         // In the unstroked-skipping pass, a closed figure whose last segment is unstroked would
         // otherwise be closed by a stroke, so the closing edge is emitted only when needed.
-        if (!includeUnstroked && !figure.GetChildren()[figure.GetChildren().GetCount() - 1].IsStroked() && figure.IsVisible())
+        if (!includeUnstroked && figure.GetChildCount() > 0 && !figure.GetChildren()[figure.GetChildren().GetCount() - 1].IsStroked() && figure.IsVisible())
             AddToCurrent(new PolylineNode(currentPoint, figureStart));
         stateStack.Pop();
     }
@@ -787,7 +789,8 @@ internal sealed class VectorRenderer : RenderVisitor
                 {
                     graphics.ScaleTransform(2.0833333f, 2.0833333f);
                     graphics.TranslateTransform(-rect.X, -rect.Y);
-                    graphics.FillPath(BrushFactory.Create(maskBrush, true), bounds.GetPath());
+                    using (var maskFill = BrushFactory.Create(maskBrush, true))
+                        graphics.FillPath(maskFill, bounds.GetPath());
                 }
                 using (Bitmap combined = CombineAlpha(content, mask))
                 using (MemoryStream stream = new MemoryStream())
@@ -985,9 +988,8 @@ internal sealed class VectorRenderer : RenderVisitor
                     afterEndColor = stop.GetColor();
                 }
             }
-            // This test holds for every finite offset, so every stop is kept here. Negative
-            // offsets are removed further below, but offsets above 1 stay.
-            if (stop.GetOffset() >= 0f || stop.GetOffset() <= 1f)
+            // Only stops with offsets within 0..1 are kept here.
+            if (stop.GetOffset() >= 0f && stop.GetOffset() <= 1f)
                 inRange.Add(stop);
         }
         if (!hasStart || !hasEnd)
@@ -1182,8 +1184,8 @@ internal sealed class VectorRenderer : RenderVisitor
             inner.SetClip(clip);
             inner.Add(content);
             // Maps the viewbox onto the viewport by scaling each axis, then translating by the
-            // viewport origin minus the viewbox origin.
-            inner.SetTransform(new Matrix2D(viewport.Width / viewbox.Width, 0f, 0f, viewport.Height / viewbox.Height, viewport.X - viewbox.X, viewport.Y - viewbox.Y));
+            // viewport origin minus the scaled viewbox origin.
+            inner.SetTransform(new Matrix2D(viewport.Width / viewbox.Width, 0f, 0f, viewport.Height / viewbox.Height, viewport.X - viewbox.X * (viewport.Width / viewbox.Width), viewport.Y - viewbox.Y * (viewport.Height / viewbox.Height)));
             result = new SolidFill(ArgbColor.Transparent);
             // The placeholder instance is the cache key, so it must be the very object returned
             // and later found on the fill.
@@ -1353,7 +1355,10 @@ internal sealed class VectorRenderer : RenderVisitor
             Dictionary<string, int> indices = null;
             if (!firstLayerIndices.TryGetValue(GetDocument().GetCurrentPage().Value, out indices))
                 return null;
-            return new LinkTarget(pageResolver.GetBounds(node), indices[named.GetTargetElement() != null ? named.GetTargetElement().Name : GetDocument().ResolveName(named.GetTargetName())]);
+            int targetIndex;
+            if (!indices.TryGetValue(named.GetTargetElement() != null ? named.GetTargetElement().Name : GetDocument().ResolveName(named.GetTargetName()), out targetIndex))
+                return null;
+            return new LinkTarget(pageResolver.GetBounds(node), targetIndex);
         }
         return null;
     }

@@ -33,7 +33,7 @@ internal sealed class VectorRenderer
         {
             elements.Push(new ResizableBox(page.GetWidth(), page.GetHeight()));
             // Appended after all other transforms; M22 = -1 flips the y axis.
-            pageTransform = new TransformMatrix2(1f, 0f, 0f, -1f, -15f, 10f);
+            pageTransform = new TransformMatrix2(1f, 0f, 0f, -1f, 0f, (float)page.GetHeight());
         }
         public override void EndPage(ResizableBox page)
         {
@@ -117,8 +117,8 @@ internal sealed class VectorRenderer
         {
             TransformMatrix2 matrix = CurrentTransform().Clone();
             matrix.Multiply(pageTransform, MatrixOrder.Append);
-            // Only the horizontal scale is used; width 2 with M11 = 3 gives 6.
-            return width * Math.Abs(matrix.GetM11());
+            // The horizontal scale is the length of (M11, M12); width 2 with M11 = 3 and M12 = 0 gives 6.
+            return width * (float)Math.Sqrt(matrix.GetM11() * matrix.GetM11() + matrix.GetM12() * matrix.GetM12());
         }
         public override void VisitShape(PathElement path)
         {
@@ -199,7 +199,8 @@ internal sealed class VectorRenderer
             {
                 TransformMatrix2 matrix = current.Clone();
                 matrix.Multiply(pageTransform, MatrixOrder.Append);
-                Bitmap bitmap = new Bitmap(new MemoryStream(image.GetBytes()));
+                MemoryStream imageStream = new MemoryStream(image.GetBytes());
+                Bitmap bitmap = new Bitmap(imageStream);
                 // With y flipped the anchor moves by the image height; with y upright the pixels
                 // are flipped vertically instead.
                 if (matrix.GetM22() < 0f)
@@ -215,6 +216,8 @@ internal sealed class VectorRenderer
                 float width = Math.Abs(matrix.GetM11()) * image.GetSize().Width;
                 float height = Math.Abs(matrix.GetM22()) * image.GetSize().Height;
                 result = new ImageElement5(location, new SizeF(width, height), ToPng(bitmap));
+                bitmap.Dispose();
+                imageStream.Dispose();
             }
             else
             {
@@ -261,7 +264,10 @@ internal sealed class VectorRenderer
                 graphics.Transform = new Matrix(matrixElements[0], matrixElements[1], matrixElements[2], matrixElements[3], -minX * scale * correction.GetM11(), -minY * scale * correction.GetM22());
                 // The ARGB canvas starts transparent, so the area outside the rotated image stays
                 // transparent.
-                graphics.DrawImage(LoadArgbImage(image.GetBytes()), 0, 0);
+                Image argbImage = LoadArgbImage(image.GetBytes());
+                graphics.DrawImage(argbImage, 0, 0);
+                graphics.Dispose();
+                argbImage.Dispose();
                 TransformMatrix2 matrix = current.Clone();
                 matrix.Multiply(pageTransform, MatrixOrder.Append);
                 // The sign test here is the reverse of the axis-aligned branch: positive M22
@@ -278,6 +284,7 @@ internal sealed class VectorRenderer
                 // Offsets the origin by the bounding box's minimum corner.
                 PointF location = new PointF(origin.X + minX, origin.Y + minY);
                 result = new ImageElement5(location, new SizeF(width, height), ToPng(canvas));
+                canvas.Dispose();
             }
             ((Container3)elements.Peek()).Add(result);
         }
@@ -298,6 +305,8 @@ internal sealed class VectorRenderer
             Image result = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb);
             Graphics graphics = Graphics.FromImage(result);
             graphics.DrawImage(source, 0, 0, source.Width, source.Height);
+            graphics.Dispose();
+            source.Dispose();
             return result;
         }
         private static byte[] ToPng(Bitmap bitmap)

@@ -29,7 +29,7 @@ internal sealed class VersionedUrl
 		if (match.Success && int.TryParse(match.Groups[StringTable.agcb(1671142635)].Captures[0].Value, out version))
 		{
 			// The base ends one character before the last occurrence of the version segment.
-			baseUrl = fullUrl.Substring(0, fullUrl.LastIndexOf(StringTable.agcb(1671166207) + version.ToString() + StringTable.agcb(1671165401)) - 1);
+			baseUrl = fullUrl.Substring(0, fullUrl.LastIndexOf(StringTable.agcb(1671166207) + match.Groups[StringTable.agcb(1671142635)].Captures[0].Value + StringTable.agcb(1671165401), StringComparison.OrdinalIgnoreCase) - 1);
 			// Recomputed only when a version was parsed.
 			marked = fullUrl.ToLowerInvariant().Contains(StringTable.agcb(1671206651));
 		}

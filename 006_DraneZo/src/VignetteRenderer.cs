@@ -35,6 +35,9 @@ internal static class VignetteRenderer
         }
 
         // Width and height round up, so a 10.2-wide area gives an 11-pixel bitmap.
+        using (area)
+        using (gradientAreaPath)
+        using (gradientBrush)
         using (var brushBitmap = new Bitmap((int)Math.Ceiling(gradientArea.Width), (int)Math.Ceiling(gradientArea.Height)))
         using (Graphics gradientGraphics = Graphics.FromImage(brushBitmap))
         using (MemoryStream picStream = new MemoryStream())
@@ -50,11 +53,13 @@ internal static class VignetteRenderer
                 // aligned with the shifted paths.
                 gradientBrush.MultiplyTransform(brushMatrix, MatrixOrder.Append);
             }
+            brushMatrix.Dispose();
 
             // Outside the ellipse the first interpolation colour is painted flat, so the corners
             // match the gradient's edge colour.
             gradientGraphics.SetClip(gradientAreaPath, CombineMode.Exclude);
-            gradientGraphics.FillPath(new SolidBrush(gradientBrush.InterpolationColors.Colors[0]), area);
+            using (var edgeBrush = new SolidBrush(gradientBrush.InterpolationColors.Colors[0]))
+                gradientGraphics.FillPath(edgeBrush, area);
 
             gradientGraphics.ResetClip();
 

@@ -617,7 +617,7 @@ internal sealed class FolderResolver : TreeNodeBase, IFilterSettings {
             if (node is ScriptElement) {
                 continue;
             }
-            if (master.FindEntry(58).GetValue().Equals(((NamespaceRule)node).GetNamespacePrefix())) {
+            if (master != null && master.FindEntry(58).GetValue().Equals(((NamespaceRule)node).GetNamespacePrefix())) {
                 return true;
             }
         }

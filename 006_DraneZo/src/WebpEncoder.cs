@@ -132,7 +132,7 @@ internal sealed class WebpEncoder
     public void FinalizeRiffSize()
     {
         this.stream.Position = this.startPosition + 4L;
-        this.writer.Write((int)(this.stream.Length - 8L));
+        this.writer.Write((int)(this.stream.Length - this.startPosition - 8L));
         this.stream.Position = this.stream.Length;
     }
 

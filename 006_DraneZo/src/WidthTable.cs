@@ -46,6 +46,13 @@ internal sealed class WidthTable : BinaryRecord6
 		}
 
 		Template.gpnu[BaseOffset].extg = new ArrayNode(product.Elements, stack.IsBusy());
+		foreach (System.Drawing.Drawing2D.Matrix used in matrices)
+		{
+			if (used != null)
+			{
+				used.Dispose();
+			}
+		}
 		return true;
 	 }
 }

@@ -105,7 +105,7 @@ internal sealed partial class WidthTable2 : ElementBase6
 		/// </summary>
 		public int GetWidth0()
 		{
-			return GetData().ReadInt16At(0);
+			return GetData().ReadInt32At(0);
 		}
 
 		public void SetWidth0(int value)

@@ -177,7 +177,7 @@ internal sealed class WordBodyParser {
         else {
             font = FontConfiguration.GetInstance().CreateFormat(StringDecoder2.GetString(1580727311), fontSize, style);
         }
-        return new TextBlock2(font, color, color, new System.Drawing.PointF(0f, 0f), text, measurer.MeasureString(text, font), 0f);
+        return new TextBlock2(font, color, color, position, text, measurer.MeasureString(text, font), 0f);
     }
 
     private static string NormalizeLineBreaks(string text) {
@@ -250,8 +250,8 @@ internal sealed class WordBodyParser {
                     AddPage(session.GetFontWriter().bwkm()[section]);
                 }
                 else {
-                    // The returned block is not stored here.
-                    CreateRun(text, session.GetTableWriter().dhqt()[charPropertyIndexes[i]]);
+                    // The returned block goes into the run container of the newest page.
+                    currentElement.AddChild(CreateRun(text, session.GetTableWriter().dhqt()[charPropertyIndexes[i]]));
                 }
             }
         }

@@ -517,8 +517,17 @@ internal sealed class WordBox : TextToken
 		target.Top = Math.Max(target.Top, Top);
 		target.Bottom = Math.Min(target.Bottom, Bottom);
 		target.SpaceCount += SpaceCount;
-		// Overwrites target's value rather than combining the two.
-		target.IsFirstInLine = IsFirstInLine;
+		target.CachedWidth = 0d;
+		// Overwrites the flag for the side that this word's text now ends or starts, rather
+		// than combining the two.
+		if (Left > target.Left)
+		{
+			target.IsFirstInLine = IsFirstInLine;
+		}
+		else
+		{
+			target.EndsSentence = EndsSentence;
+		}
 		target.GetCountIndex().SetGamma(GetCountIndex().GetGamma());
 		CounterSet counters = target.GetCountIndex();
 		// One word fewer remains after the merge.

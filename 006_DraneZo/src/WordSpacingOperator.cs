@@ -339,6 +339,7 @@ internal sealed partial class WordSpacingOperator : LineItem
                                 // already there.
                                 if (position > 0 && this.GetEditor().GetText()[position - 1] == ' ')
                                 {
+                                    tabIndex++;
                                     continue;
                                 }
                                 double kept = Math.Sign(adjustment) * 131.0;
@@ -405,6 +406,7 @@ internal sealed partial class WordSpacingOperator : LineItem
                                     {
                                         if (position > 0 && this.GetEditor().GetText()[position - 1] == ' ')
                                         {
+                                            tabIndex++;
                                             continue;
                                         }
                                         kept = Math.Sign(adjustment) * 131.0;
@@ -539,7 +541,7 @@ internal sealed partial class WordSpacingOperator : LineItem
     private double CalculateHangingBeforeWidth(ref List<IPdfValue> lines)
     {
         EntryList entries = lines[0] as EntryList;
-        IContentValue first = entries[0] as IContentValue;
+        IContentValue first = entries.Count > 0 ? entries[0] as IContentValue : null;
         if (first == null)
         {
             return 0.0;

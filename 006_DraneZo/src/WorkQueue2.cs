@@ -36,6 +36,7 @@ internal sealed class WorkQueue2 : IDisposable
     private PendingOperation _current;
     private bool _draining;
     private EventWaitHandle _signal = new AutoResetEvent(false);
+    private volatile Thread _workerThread;
 
     internal WorkQueue2(WorkItemFactory itemFactory, JobFactory jobFactory, CancellationToken cancellationToken, TimeSourceBase timeSource, LogSinkBase log)
     {
@@ -180,6 +181,9 @@ internal sealed class WorkQueue2 : IDisposable
             {
                 context.Captured.StartExecutor();
             }
+            context.Completion = new CompletionWrapper();
+            context.Completion.SetCanceled(CancellationToken.None);
+            return context.Completion.GetCompletion();
         }
         DrainQueue();
         if (context.Captured != null)
@@ -212,6 +216,7 @@ internal sealed class WorkQueue2 : IDisposable
     /// </summary>
     private void RunLoop()
     {
+        _workerThread = Thread.CurrentThread;
         if (IsDisposed())
         {
             return;
@@ -391,7 +396,8 @@ internal sealed class WorkQueue2 : IDisposable
 
     /// <summary>
     /// Sets FlagDisposing, takes the signal away, wakes the worker so it can see the flag and exit,
-    /// waits for it, and only then closes the handle so the worker never waits on a closed one.
+    /// waits for it unless called from the worker itself, and only then closes the handle; the
+    /// worker reads the handle once and skips waiting once it has been taken away.
     /// </summary>
     protected void DisposeCore(bool disposing)
     {
@@ -409,7 +415,7 @@ internal sealed class WorkQueue2 : IDisposable
             {
                 previous.Set();
             }
-            if (!_worker.IsCompleted)
+            if (!_worker.IsCompleted && Thread.CurrentThread != _workerThread)
             {
                 _worker.Wait();
             }
@@ -431,11 +437,17 @@ internal sealed class WorkQueue2 : IDisposable
 
         internal void PollLoop()
         {
-            // Checks the condition before cancellation and disposal; a cancelled delay Wait throws
-            // out of the loop.
+            // Checks the condition before cancellation and disposal; a cancelled delay Wait ends
+            // the wait and the loop then sees the cancellation.
             while (!Condition() && !Owner._cancellationToken.IsCancellationRequested && !Owner.IsDisposed())
             {
-                Owner._jobFactory.Delay(10).Wait(Owner._cancellationToken);
+                try
+                {
+                    Owner._jobFactory.Delay(10).Wait(Owner._cancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
             if (Owner._cancellationToken.IsCancellationRequested || Owner.IsDisposed())
             {

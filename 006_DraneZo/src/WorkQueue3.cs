@@ -283,7 +283,17 @@ internal sealed class WorkQueue3 : IDisposable
 
             if (handles.Count != 0)
             {
-                WaitHandle.WaitAll(handles.ToArray());
+                foreach (WaitHandle handle in handles)
+                {
+                    try
+                    {
+                        handle.WaitOne();
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // A closed signal was set before it was closed, so that job is finished.
+                    }
+                }
             }
 
             // Attaching the task is what lets RunEntry execute, so the script runs only after the
@@ -294,8 +304,10 @@ internal sealed class WorkQueue3 : IDisposable
             // jobs that wait on this one.
             lock (owner.signals)
             {
-                owner.signals.Remove(completion);
-                completion.Dispose();
+                if (owner.signals.Remove(completion))
+                {
+                    completion.Dispose();
+                }
             }
         }
     }

@@ -54,6 +54,7 @@ sealed class WorkerDispatcher : IDisposable
         // Blocks the caller until the worker finishes. An exception thrown on the worker is
         // rethrown here, which replaces its original stack trace.
         item.GetCompletion().WaitOne();
+        item.GetCompletion().Dispose();
         if (item.GetError() != null)
         {
             throw item.GetError();

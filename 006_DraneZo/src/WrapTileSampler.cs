@@ -44,7 +44,7 @@ internal sealed class WrapTileSampler : IGlyphMetrics2
 		if (x >= aspx)
 		{
 			int num5 = x - aspx;
-			if (num5 <= size)
+			if (num5 < size)
 			{
 				x = w + num5;
 			}
@@ -57,7 +57,7 @@ internal sealed class WrapTileSampler : IGlyphMetrics2
 		{
 			int num6 = asph - h;
 			int num7 = y - asph;
-			if (num7 <= num6)
+			if (num7 < num6)
 			{
 				y = h + num7;
 			}
@@ -110,7 +110,7 @@ internal sealed class WrapTileSampler : IGlyphMetrics2
 		if (x >= aspx)
 		{
 			int num5 = x - aspx;
-			if (num5 <= size)
+			if (num5 < size)
 			{
 				x = w + num5;
 			}
@@ -123,7 +123,7 @@ internal sealed class WrapTileSampler : IGlyphMetrics2
 		{
 			int num6 = asph - h;
 			int num7 = y - asph;
-			if (num7 <= num6)
+			if (num7 < num6)
 			{
 				y = h + num7;
 			}

@@ -90,12 +90,13 @@ internal abstract class WrapperCursor : ICloneableHandle, IRangeSetter, ICloneab
 	}
 
 	/// <summary>
-	/// Reads the field once into a local copy first? No: it reads the field twice, so the invoke
-	/// uses whatever is current at that moment.
+	/// Reads the field once into a local copy first, so the invoke uses the handlers seen at
+	/// that moment.
 	/// </summary>
 	protected void RaiseChanged(string name) {
-		if (changed != null)
-			changed.Invoke(name);
+		StringHandler handler = changed;
+		if (handler != null)
+			handler.Invoke(name);
 	}
 
 	public void Dispose() {

@@ -411,9 +411,9 @@ internal sealed class CodeLengthEncoder
         int i, j, n, value;
 
         int maxCount = GetSymbolCount();
-        // Zero runs do not change previousValue, so after a zero run a 16 still repeats the last
-        // non-zero length.
-        int previousValue = 8;
+        // A zero run sets previousValue to 0, so after a zero run a non-zero length is sent as a
+        // literal before any 16.
+        int previousValue = -1;
         i = 0;
         offset = 0;
 
@@ -430,6 +430,7 @@ internal sealed class CodeLengthEncoder
             {
                 //COMPRESSING NO VALUE LENGTHS
                 offset = EncodeZeroRun(n, codeItems, offset);
+                previousValue = 0;
             }
             else
             {

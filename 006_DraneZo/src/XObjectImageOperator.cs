@@ -549,10 +549,11 @@ internal sealed class XObjectImageOperator : OperatorBase
                 using (var wrapper = new PdfImageWrapper(((ImageResourceBase)image).Source().GetRawStream(),
                            DraneZo.ImageFilterType.Jpeg2000))
                 {
-                    using (var bmpStream = new MemoryStream())
+                    var bmpStream = new MemoryStream();
                     {
                         ((SelneNo.Image)wrapper.GetJpeg2000Image()).Save(bmpStream,
                             new SelneNo.ImageOptions.BmpOptions());
+                        bmpStream.Position = 0;
                         target.SetBitmap(Image.FromStream(bmpStream) as Bitmap);
                     }
 
@@ -782,7 +783,7 @@ internal sealed class XObjectImageOperator : OperatorBase
                 buffer[offset++] = value;
                 buffer[offset++] = value;
                 buffer[offset++] = value;
-                buffer[offset++] = 0;
+                buffer[offset++] = 255;
             }
 
             Marshal.Copy(buffer, 0, scan0, size);

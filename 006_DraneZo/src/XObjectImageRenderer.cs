@@ -1155,7 +1155,7 @@ internal sealed class XObjectImageRenderer : ContentOperatorHandler
                 pixels[offset++] = value;
                 pixels[offset++] = value;
                 pixels[offset++] = value;
-                pixels[offset++] = 0;
+                pixels[offset++] = 255;
             }
 
             Marshal.Copy(pixels, 0, scan0, byteCount);

@@ -10,6 +10,8 @@ internal sealed partial class XPathAxes
         /// </summary>
         public override bool Matches(dxb a)
         {
+            if (a.bkbj.ParentElement == null)
+                return false;
             var newscope = dxb.bkbi.__n47f2f64dfe4bdc989ccea3ef();
             // The three context fields are copied so inner sees the same state; only the element
             // set through bkbu differs.

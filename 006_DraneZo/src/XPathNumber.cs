@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Xml.XPath;
 
@@ -14,8 +15,8 @@ internal sealed class XPathNumber : XPathIteratorFactory
         {
             case XPathResultType.String:
                 double result;
-                // Parsing uses the current culture. Unparseable text gives NaN.
-                if (!double.TryParse((string) val, out result))
+                // Parsing uses the invariant culture. Unparseable text gives NaN.
+                if (!double.TryParse((string) val, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                 {
                     this.value = double.NaN;
                     break;
@@ -34,9 +35,13 @@ internal sealed class XPathNumber : XPathIteratorFactory
                 // A value that is not an XPathNodeIterator leaves the number at 0.
                 if (val is XPathNodeIterator nodeIterator)
                 {
-                    nodeIterator.MoveNext();
+                    if (!nodeIterator.MoveNext())
+                    {
+                        this.value = double.NaN;
+                        break;
+                    }
                     double number;
-                    if (!double.TryParse(((nlj) nodeIterator.Current).dimi().TextContent, out number))
+                    if (!double.TryParse(((nlj) nodeIterator.Current).dimi().TextContent, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
                     {
                         this.value = double.NaN;
                         break;

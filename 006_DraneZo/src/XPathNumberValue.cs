@@ -10,9 +10,9 @@ internal sealed class XPathNumberValue : ResultFactory2
 		switch (resultType)
 		{
 			case XPathResultType.Navigator:
-				// A navigator value is parsed as text with the current culture, and unparsable
+				// A navigator value is parsed as text with the invariant culture, and unparsable
 				// text becomes NaN.
-				if (double.TryParse((string) value, out this.number))
+				if (double.TryParse((string) value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out this.number))
 					break;
 				this.number = double.NaN;
 				break;
@@ -28,12 +28,15 @@ internal sealed class XPathNumberValue : ResultFactory2
 				}
 				break;
 			case XPathResultType.NodeSet:
-				// Only the first node is read. If the iterator is empty, Current is not advanced
-				// and its cast may fail.
+				// Only the first node is read. If the iterator is empty, the value is NaN.
 				if (!(value is XPathNodeIterator xpathNodeIterator))
 					break;
-				xpathNodeIterator.MoveNext();
-				if (double.TryParse(((DocumentNodeNavigator) xpathNodeIterator.Current).GetCurrentNode().TextContent, out this.number))
+				if (!xpathNodeIterator.MoveNext())
+				{
+					this.number = double.NaN;
+					break;
+				}
+				if (double.TryParse(((DocumentNodeNavigator) xpathNodeIterator.Current).GetCurrentNode().TextContent, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out this.number))
 					break;
 				this.number = double.NaN;
 				break;

@@ -107,7 +107,7 @@ internal sealed partial class XPathStepBinding : TransformBase2<PelnelinNode>
             return new EncodedResult((EncodingKind)0, ScriptValue.Undefined, (ResourceStore)egwg);
         }
 
-        return RunLoop(context, _targetEvaluator, _bodyExecutor, cursor, ResolveMode.Enumerate, _kind, ExecutionFlag.None);
+        return RunLoop(context, _targetEvaluator, _bodyExecutor, cursor, _mode, _kind, ExecutionFlag.None);
     }
 
     /// <summary>
@@ -269,6 +269,8 @@ internal sealed partial class XPathStepBinding : TransformBase2<PelnelinNode>
                         return new EncodedResult(status, value, context.enbz);
                     }
 
+                    // Closed here with the status, so the finally block must not close it again.
+                    closeCursor = false;
                     cursor.Visit(status);
                     return new EncodedResult(status, value, context.enbz);
                 }

@@ -631,8 +631,7 @@ internal sealed class XfaFormBuilder
 
     /// <summary>
     /// Returns how many leading entries of the two index paths agree, counted from the node upward.
-    /// A path that fully matches the reference without being shorter returns 0, the same as a
-    /// mismatch at the first entry.
+    /// A path that fully matches the reference returns the full reference length.
     /// </summary>
     private int GetMatchDepth(List<int> refIndexes, List<int> newIndexes)
     {
@@ -647,7 +646,7 @@ internal sealed class XfaFormBuilder
                 return i;
             }
         }
-        return 0;
+        return refIndexes.Count;
     }
 
     private void CollectDataRefs(ContainerNode2 contentNode, List<ReportItem> removedDataRefs, List<string> actualNames, string bindName)

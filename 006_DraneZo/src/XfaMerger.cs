@@ -257,7 +257,7 @@ internal sealed class XfaMerger {
         string name;
         Dictionary<string, int> localFields = new Dictionary<string, int>();
         if (ignotedFields == null) {
-            ignotedFields = localFields;
+            ignotedFields = new Dictionary<string, int>();
         }
         foreach (XmlNode node in srcFields) {
             srcNode = node;
@@ -277,7 +277,7 @@ internal sealed class XfaMerger {
                 if (localFields.ContainsKey(name)) {
                     index = localFields[name];
                 }
-                localFields[name] = index;
+                localFields[name] = index + 1;
                 if (aliases != null) {
                     if (aliases[name + StringTable5.Lookup(-844752421) + index.ToString() + StringTable5.Lookup(-844753667)] != null) {
                         name = aliases[name + StringTable5.Lookup(-844752421) + index.ToString() + StringTable5.Lookup(-844753667)];
@@ -324,8 +324,8 @@ internal sealed class XfaMerger {
             int index = 0;
             if (subformFields.ContainsKey(tag)) {
                 index = subformFields[tag];
-                subformFields[tag] = index + 1;
             }
+            subformFields[tag] = index + 1;
             string curName = tag + StringTable5.Lookup(-844752421) + index.ToString() + StringTable5.Lookup(-844753667);
             if (aliases != null) {
                 if (aliases[curName] != null) {

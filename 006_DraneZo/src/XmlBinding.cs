@@ -43,9 +43,9 @@ internal abstract class XmlBinding : IConfigurable, IXmlNodeAccess
     protected XmlBinding(AttributeEntry qName, IXmlElementAccessor owner, bool allowNoOwner = false)
         : this(owner, allowNoOwner)
     {
-        if (owner.LookupPrefix(qName.dhsu()) == null)
+        if (ownerElement.LookupPrefix(qName.dhsu()) == null)
         {
-            owner.__n0b5d63a4a311fcce2ec6bead(qName.dhsu(), qName.dhsx());
+            ownerElement.__n0b5d63a4a311fcce2ec6bead(qName.dhsu(), qName.dhsx());
         }
         currentName = qName;
     }
@@ -93,7 +93,10 @@ internal abstract class XmlBinding : IConfigurable, IXmlNodeAccess
     [global::System.Runtime.CompilerServices.SpecialName]
     public AttributeEntry[] Items()
     {
-        return items.ToArray();
+        lock (syncRoot)
+        {
+            return items.ToArray();
+        }
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
@@ -175,7 +178,7 @@ internal abstract class XmlBinding : IConfigurable, IXmlNodeAccess
         XmlNode xmlNode = elem;
         if (HasMatchingChild(elem))
         {
-            XmlNode node = FindChild(elem, Header().GetXPath());
+            XmlNode node = FindChild(elem, Header().GetXPath()) ?? elem;
             {
                 // Attributes with the excluded prefix are not loaded as entries.
                 foreach (XmlAttribute attribute in node.Attributes)
@@ -339,7 +342,10 @@ internal abstract class XmlBinding : IConfigurable, IXmlNodeAccess
             foreach (AttributeEntry name in array)
             {
                 IConfigurable child = Create(name, Header());
-                xmlElement.AppendChild(child.ToXml());
+                if (child != null)
+                {
+                    xmlElement.AppendChild(child.ToXml());
+                }
             }
             elem.AppendChild(xmlElement);
             XmlElement xmlElement2 = GetDocument().CreateElement(Header().GetPrefix(), StringTable5.Lookup(-844755475), Header().GetLocalName());

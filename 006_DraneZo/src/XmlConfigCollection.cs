@@ -97,7 +97,8 @@ internal abstract class XmlConfigCollection : System.Collections.Generic.IEnumer
         {
             return;
         }
-        // The tree is built on the first save only; later saves write that same document.
+        // The tree is rebuilt on every save from the current items.
+        document = null;
         if (document == null)
         {
             document = new System.Xml.XmlDocument();

@@ -125,7 +125,8 @@ internal sealed class XmlDocumentExporter
 
     public override void VisitHk(EditableImage picture)
     {
-      this.FlushText();
+      if (this.hasPendingText)
+        this.FlushText();
       this.owner.writer.WriteStartElement(StringDecoder2.GetString(1580669134));
       this.owner.writer.WriteAttributeString(StringDecoder2.GetString(1580719855), FormatNumber(picture.GetLocation().X));
       this.owner.writer.WriteAttributeString(StringDecoder2.GetString(1580719866), FormatNumber(picture.GetLocation().Y));
@@ -364,7 +365,7 @@ internal sealed class XmlDocumentExporter
       this.owner.writer.WriteAttributeString(StringDecoder2.GetString(1580719866), FormatNumber(this.textBounds.Y));
       this.owner.writer.WriteAttributeString(StringDecoder2.GetString(1580724628), FormatNumber(Math.Abs(this.textBounds.Width)));
       this.owner.writer.WriteAttributeString(StringDecoder2.GetString(1580725828), FormatNumber(this.textBounds.Height));
-      this.owner.writer.WriteString(this.pendingText.ToString());
+      this.owner.writer.WriteRaw(this.pendingText.ToString());
       this.owner.writer.WriteEndElement();
       this.hasPendingText = false;
       if (this.pendingLink == null)

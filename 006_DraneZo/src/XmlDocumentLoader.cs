@@ -139,6 +139,8 @@ internal sealed class XmlDocumentLoader
                                 // The whole subtree of this element is skipped, since its content
                                 // was consumed by the binary pass.
                                 reader.Skip();
+                                nodeType = reader.NodeType;
+                                repeat = true;
                             }
                             break;
                         case XmlNodeType.Text:

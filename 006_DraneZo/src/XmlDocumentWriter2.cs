@@ -142,11 +142,11 @@ internal class XmlDocumentWriter2
 
     public void WriteBinary(System.IO.Stream a)
     {
-        // GetBuffer avoids a copy; only the first Length bytes are used, because the buffer may be
-        // longer than the data.
-        if (a is System.IO.MemoryStream memoryStream)
+        // The exposed buffer avoids a copy; only Length bytes from its offset are used, because the
+        // buffer may be longer than the data.
+        if (a is System.IO.MemoryStream memoryStream && memoryStream.TryGetBuffer(out System.ArraySegment<byte> segment))
         {
-            this.WriteBase64(memoryStream.GetBuffer(), 0, (int)a.Length);
+            this.WriteBase64(segment.Array, segment.Offset, (int)a.Length);
             return;
         }
 
@@ -267,7 +267,7 @@ internal class XmlDocumentWriter2
             // try collides gets no entry.
             for (int i = 1; i < 1000; i++)
             {
-                if (!a.ContainsKey(text2) && !dictionary.ContainsKey(text2))
+                if (!a.ContainsKey(text2) && !System.Linq.Enumerable.Contains(dictionary.Values, text2, System.StringComparer.OrdinalIgnoreCase))
                 {
                     dictionary.Add(key, text2);
                     break;

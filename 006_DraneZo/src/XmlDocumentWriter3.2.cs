@@ -251,10 +251,11 @@ internal abstract class ExtensionHost
 					operation.Attach(this, delegateMethod);
 					return operation;
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
-					// A failure while creating or attaching stores null instead of passing the
-					// exception on.
+					// A failure while creating or attaching is reported and stores null instead of
+					// passing the exception on.
+					System.Console.Error.WriteLine(tag + ": " + ex);
 					return null;
 				}
 			}

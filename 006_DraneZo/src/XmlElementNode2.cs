@@ -153,11 +153,11 @@ internal partial class XmlElementNode2 : ElementBase8
             name = name.Substring(4);
         }
 
-        // An exact string match returns false; only names that differ in text but match segment by
-        // segment count as equal.
+        // An exact string match returns true; otherwise names count as equal when they match
+        // segment by segment.
         if (name.Equals(itemText))
         {
-            return false;
+            return true;
         }
 
         var nameParts = name.Split('.');

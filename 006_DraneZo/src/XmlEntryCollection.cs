@@ -1,6 +1,6 @@
 /// <summary>
-/// Builds an XML fragment by string concatenation. Titles, labels and descriptions are written as
-/// they are, without escaping.
+/// Builds an XML fragment by string concatenation. Titles, labels and descriptions are XML-escaped
+/// before they are written.
 /// </summary>
 internal sealed class XmlEntryCollection : System.Collections.ObjectModel.Collection<RecordInfo2>
 {
@@ -17,7 +17,7 @@ internal sealed class XmlEntryCollection : System.Collections.ObjectModel.Collec
             // Optional fields that are null are left out entirely, not written as empty values.
             if (item.GetTitle() is not null)
             {
-                resourcesDefaultResource.Append(StringDecoder2.GetString(1580589870) + item.GetTitle() + StringDecoder2.GetString(1580589872));
+                resourcesDefaultResource.Append(StringDecoder2.GetString(1580589870) + System.Security.SecurityElement.Escape(item.GetTitle()) + StringDecoder2.GetString(1580589872));
             }
 
             // The boolean and numeric fields go through XmlConvert, so they come out in invariant
@@ -25,7 +25,7 @@ internal sealed class XmlEntryCollection : System.Collections.ObjectModel.Collec
             resourcesDefaultResource.Append(StringDecoder2.GetString(1580590037) + System.Xml.XmlConvert.ToString(item.GetIsActive()) + StringDecoder2.GetString(1580590075));
             if (item.GetLabel() is not null)
             {
-                resourcesDefaultResource.Append(StringDecoder2.GetString(1580589976) + item.GetLabel() + StringDecoder2.GetString(1580589999));
+                resourcesDefaultResource.Append(StringDecoder2.GetString(1580589976) + System.Security.SecurityElement.Escape(item.GetLabel()) + StringDecoder2.GetString(1580589999));
             }
 
             resourcesDefaultResource.Append(StringDecoder2.GetString(1580590013) + System.Xml.XmlConvert.ToString(item.GetEndTicks()) + StringDecoder2.GetString(1580589643));
@@ -33,7 +33,7 @@ internal sealed class XmlEntryCollection : System.Collections.ObjectModel.Collec
             resourcesDefaultResource.Append(StringDecoder2.GetString(1580589581) + System.Xml.XmlConvert.ToString(item.GetStartTicks()) + StringDecoder2.GetString(1580589594));
             if (item.GetDescription() is not null)
             {
-                resourcesDefaultResource.Append(StringDecoder2.GetString(1580589602) + item.GetDescription() + StringDecoder2.GetString(1580589773));
+                resourcesDefaultResource.Append(StringDecoder2.GetString(1580589602) + System.Security.SecurityElement.Escape(item.GetDescription()) + StringDecoder2.GetString(1580589773));
             }
 
             resourcesDefaultResource.Append(StringDecoder2.GetString(1580589791));

@@ -349,7 +349,7 @@ internal class XmlEscapingWriter
                 // suffixed form if "a_b" is already a key.
                 for (suffix = 1; suffix < 1000; suffix++)
                 {
-                    if (!names.ContainsKey(candidate) && !result.ContainsKey(candidate))
+                    if (!names.ContainsKey(candidate) && !result.Values.Contains(candidate))
                     {
                         result.Add(name, candidate);
                         break;

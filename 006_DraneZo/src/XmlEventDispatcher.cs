@@ -31,7 +31,14 @@ internal sealed class XmlEventDispatcher
         xmlTextReader.XmlResolver = null;
         xmlTextReader.EntityHandling = EntityHandling.ExpandEntities;
         xmlTextReader.Normalization = true;
-        this.Dispatch(xmlTextReader);
+        try
+        {
+            this.Dispatch(xmlTextReader);
+        }
+        finally
+        {
+            xmlTextReader.Close();
+        }
     }
 
     public void Dispatch(Stream stream)
@@ -112,6 +119,7 @@ internal sealed class XmlEventDispatcher
 
                         break;
                     case XmlNodeType.Text:
+                    case XmlNodeType.CDATA:
                     {
                         var chars = reader.Value.ToCharArray();
                         if (chars.Length != 0)
@@ -134,7 +142,6 @@ internal sealed class XmlEventDispatcher
                         goto case XmlNodeType.EndElement;
                     }
                     case XmlNodeType.Attribute:
-                    case XmlNodeType.CDATA:
                     case XmlNodeType.EntityReference:
                         break;
                     case XmlNodeType.Entity:

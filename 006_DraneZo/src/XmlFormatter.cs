@@ -46,7 +46,7 @@ internal sealed class XmlFormatter
 		global::System.Collections.Generic.Dictionary<string, string> style = XmlFormatter.MergeStyles(inheritedStyle, XmlFormatter.ParseStyle(element));
 		foreach (global::System.Xml.XmlNode node in element.ChildNodes)
 		{
-			if (node is global::System.Xml.XmlText || node is global::System.Xml.XmlWhitespace)
+			if (node is global::System.Xml.XmlText || node is global::System.Xml.XmlWhitespace || node is global::System.Xml.XmlCDataSection)
 			{
 				string text = node.InnerText;
 				if (string.IsNullOrEmpty(text))
@@ -88,7 +88,7 @@ internal sealed class XmlFormatter
 				{
 					if (!string.IsNullOrEmpty(entry.Value))
 					{
-						builder.Append(entry.Key).Append(':').Append(entry.Value).Append(';');
+						builder.Append(XmlFormatter.Escape(entry.Key).Replace("\"", "&quot;")).Append(':').Append(XmlFormatter.Escape(entry.Value).Replace("\"", "&quot;")).Append(';');
 					}
 				}
 				builder.Append('"');

@@ -18,8 +18,14 @@ internal abstract partial class XmlGroupNode : BoundElement2
     private List<GradientStop> ReadStops(XmlElement element, ResourceRegistry4 registry)
     {
         List<GradientStop> stops = new List<GradientStop>();
-        foreach (XmlElement child in element)
+        foreach (XmlNode node in element)
         {
+            XmlElement child = node as XmlElement;
+            if (child == null)
+            {
+                continue;
+            }
+
             stops.Add(new GradientStop(child, registry));
         }
 

@@ -55,15 +55,16 @@ internal static class XmlHelper
     }
 
     /// <summary>
-    /// Unlike the readers above, this loader sets no resolver and relies on the XmlDocument
-    /// defaults for the platform.
+    /// Like the readers above, this loader sets the resolver to null so no outside resources
+    /// are pulled in while reading.
     /// </summary>
     [SkipPort(true)]
     public static XmlDocument LoadXmlDocument(string xml, bool preserveWhitespace)
     {
         XmlDocument result = new XmlDocument
         {
-            PreserveWhitespace = preserveWhitespace
+            PreserveWhitespace = preserveWhitespace,
+            XmlResolver = null
         };
         result.LoadXml(xml);
         return result;
@@ -76,6 +77,7 @@ internal static class XmlHelper
         // Whitespace is always kept for stream loads, so saving the document again keeps the
         // original layout.
         xmlDocument.PreserveWhitespace = true;
+        xmlDocument.XmlResolver = null;
         xmlDocument.Load(stream);
         return xmlDocument;
     }

@@ -116,14 +116,16 @@ internal sealed class XmlNodeAccessor : TemplateExpander
 		XmlElement xmlElement = GetCurrentElement();
 		int num = names.Length - 1;
 		// Each step descends into the first matching child only; if a step finds nothing, the
-		// search stays at the same element for the next name.
+		// walk stops and yields an empty string.
 		for (int j = 0; j < names.Length; j++)
 		{
+			bool found = false;
 			foreach (XmlNode childNode in xmlElement.ChildNodes)
 			{
 				XmlElement xmlElement2 = childNode as XmlElement;
 				if (xmlElement2 != null && xmlElement2.Name.ToLower() == names[j].ToLower())
 				{
+					found = true;
 					if (j == num)
 					{
 						list.Add(xmlElement2);
@@ -132,6 +134,10 @@ internal sealed class XmlNodeAccessor : TemplateExpander
 					xmlElement = xmlElement2;
 					break;
 				}
+			}
+			if (!found)
+			{
+				return string.Empty;
 			}
 		}
 		if (list.Count > 0)

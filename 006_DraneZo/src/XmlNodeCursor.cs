@@ -110,6 +110,7 @@
                         // At the last segment that first match is the result.
                         for (int i = 0; i < nodePaths.Length; i++)
                         {
+                            bool found = false;
                             foreach (object child in currElement.ChildNodes) {
                                 XmlElement childElement = child as XmlElement;
                                 if (childElement != null && childElement.Name.ToLower() == nodePaths[i].ToLower()) {
@@ -121,9 +122,14 @@
                                     else
                                     {
                                         currElement = childElement;
+                                        found = true;
                                         break;
                                     }
                                 }
+                            }
+                            if (!found)
+                            {
+                                break;
                             }
                         }
 

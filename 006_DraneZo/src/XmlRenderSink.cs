@@ -235,7 +235,7 @@ internal sealed class XmlRenderSink : PathRenderer2
             f_NewAttribute(StringDecoder2.GetString(1580725851), rectangle.Left.ToString());
             f_NewAttribute(StringDecoder2.GetString(1580719903), rectangle.Right.ToString());
             f_NewAttribute(StringDecoder2.GetString(1580719880), rectangle.Bottom.ToString());
-            f_NewAttribute(StringDecoder2.GetString(1580697898), rectangle.Bottom.ToString());
+            f_NewAttribute(StringDecoder2.GetString(1580697898), rectangle.Top.ToString());
         }
     }
 
@@ -354,44 +354,46 @@ internal sealed class XmlRenderSink : PathRenderer2
 
     public override void DrawString(string str, ObjectMap options)
     {
-        // Unlike the other trace methods this runs without the lock, and the font entry is read
-        // without a ContainsKey check.
-        TextFont font = (TextFont)(options[StyleKey.Font]);
-        if (font == null)
-            font = FontConfiguration.GetInstance().CreateFormat(StringDecoder2.GetString(1580727311),
-            1.0f, FontStyle.Regular);
-
-        TextPosition superscript = TextPosition.Regular;
-        if (options.ContainsKey(StyleKey.Superscript) == true)
-            superscript = (TextPosition)(options[StyleKey.Superscript]);
-
-        switch (superscript)
+        lock (this)
         {
-            case TextPosition.Subscript:
-                f_StartNode(StringDecoder2.GetString(1580689393));
-                break;
-            case TextPosition.Superscript:
-                f_StartNode(StringDecoder2.GetString(1580689308));
-                break;
-            case TextPosition.Regular:
-                f_StartNode(StringDecoder2.GetString(1580689317));
-                break;
+            // The font entry is read without a ContainsKey check.
+            TextFont font = (TextFont)(options[StyleKey.Font]);
+            if (font == null)
+                font = FontConfiguration.GetInstance().CreateFormat(StringDecoder2.GetString(1580727311),
+                1.0f, FontStyle.Regular);
+
+            TextPosition superscript = TextPosition.Regular;
+            if (options.ContainsKey(StyleKey.Superscript) == true)
+                superscript = (TextPosition)(options[StyleKey.Superscript]);
+
+            switch (superscript)
+            {
+                case TextPosition.Subscript:
+                    f_StartNode(StringDecoder2.GetString(1580689393));
+                    break;
+                case TextPosition.Superscript:
+                    f_StartNode(StringDecoder2.GetString(1580689308));
+                    break;
+                case TextPosition.Regular:
+                    f_StartNode(StringDecoder2.GetString(1580689317));
+                    break;
+            }
+
+            Color color = Color.Black;
+            if (options.ContainsKey(StyleKey.Color) == true)
+                color = (Color)(options[StyleKey.Color]);
+
+            f_NewAttribute(StringDecoder2.GetString(1580689337), font.GetFontName());
+            f_NewAttribute(StringDecoder2.GetString(1580688974), font.GetSize().ToString());
+            f_NewAttribute(StringDecoder2.GetString(1580688991), font.IsBold().ToString());
+            f_NewAttribute(StringDecoder2.GetString(1580688978), font.IsItalic().ToString());
+
+            f_NewAttribute(StringDecoder2.GetString(1580696711), color.ToString());
+
+            f_CheckRightToLeft(str);
+
+            f_EndCurrentNode();
         }
-
-        Color color = Color.Black;
-        if (options.ContainsKey(StyleKey.Color) == true)
-            color = (Color)(options[StyleKey.Color]);
-
-        f_NewAttribute(StringDecoder2.GetString(1580689337), font.GetFontName());
-        f_NewAttribute(StringDecoder2.GetString(1580688974), font.GetSize().ToString());
-        f_NewAttribute(StringDecoder2.GetString(1580688991), font.IsBold().ToString());
-        f_NewAttribute(StringDecoder2.GetString(1580688978), font.IsItalic().ToString());
-
-        f_NewAttribute(StringDecoder2.GetString(1580696711), color.ToString());
-
-        f_CheckRightToLeft(str);
-
-        f_EndCurrentNode();
     }
 
     /// <summary>
@@ -436,9 +438,9 @@ internal sealed class XmlRenderSink : PathRenderer2
         bool isVector,
         ObjectMap options)
     {
-        // The file name comes from the current tick count, and FileMode.Create replaces any
-        // existing file with that name.
-        string ImageName = DateTime.Now.Ticks.ToString() + StringDecoder2.GetString(1580695761);
+        // The file name comes from the current tick count plus a unique suffix, and FileMode.Create
+        // replaces any existing file with that name.
+        string ImageName = DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + StringDecoder2.GetString(1580695761);
         // The image bytes are written outside the lock, before the trace node that refers to them
         // by name is recorded.
         BinaryWriter ImageWriter = new BinaryWriter(new FileStream(

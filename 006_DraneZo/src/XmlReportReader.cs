@@ -39,7 +39,7 @@ internal sealed class XmlReportReader : XmlNodeProcessor
 				ProcessGroup(A_0, xmlElement);
 			}
 			// Only children in Expanded mode are descended into.
-			if (child != null && child.GetMode() == NodeFlags2.Expanded)
+			if (recurse && child != null && child.GetMode() == NodeFlags2.Expanded)
 			{
 				child.VisitXml(this, xmlElement);
 			}

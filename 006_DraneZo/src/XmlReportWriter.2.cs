@@ -145,6 +145,7 @@ internal sealed class XmlReportWriter : WriterBase
             XmlNode countersNode = _document.ImportNode(CounterSerializer.BuildDocument(_counters).DocumentElement, true);
             GetCurrentNode().AppendChild(countersNode);
             PopNode();
+            PopNode();
         }
     }
 
@@ -154,7 +155,7 @@ internal sealed class XmlReportWriter : WriterBase
         {
             BeginElement(ResourceStrings.GetText(-924820271));
             AddAttribute(ResourceStrings.GetText(-924812079), a.ToString());
-            AddAttribute(ResourceStrings.GetText(-924812543), a.ToString());
+            AddAttribute(ResourceStrings.GetText(-924812543), b.ToString());
             _counters.gnvg(_counters.gnvf() + 1);
         }
     }
@@ -165,7 +166,7 @@ internal sealed class XmlReportWriter : WriterBase
         {
             BeginElement(ResourceStrings.GetText(-924820271));
             AddAttribute(ResourceStrings.GetText(-924812079), a.ToString());
-            AddAttribute(ResourceStrings.GetText(-924812543), a.ToString());
+            AddAttribute(ResourceStrings.GetText(-924812543), b.ToString());
             AddAttribute(ResourceStrings.GetText(-924784157), ResourceStrings.GetText(-924830349) + c.ToString() + ResourceStrings.GetText(-924829551));
             _counters.gnvg(_counters.gnvf() + 1);
         }
@@ -257,7 +258,7 @@ internal sealed class XmlReportWriter : WriterBase
             AddAttribute(ResourceStrings.GetText(-924812514), a.Left.ToString());
             AddAttribute(ResourceStrings.GetText(-924822950), a.Right.ToString());
             AddAttribute(ResourceStrings.GetText(-924822963), a.Bottom.ToString());
-            AddAttribute(ResourceStrings.GetText(-924842897), a.Bottom.ToString());
+            AddAttribute(ResourceStrings.GetText(-924842897), a.Top.ToString());
         }
     }
 
@@ -432,9 +433,9 @@ internal sealed class XmlReportWriter : WriterBase
 
     public override void WriteImage(PointF a, SizeF b, byte[] c, bool d, bool e, bool f, ObjectCache g)
     {
-        // The name comes from the current tick count. _imageFolder is joined without a separator,
+        // The name comes from the current tick count and a new GUID. _imageFolder is joined without a separator,
         // so it must end with one.
-        string fileName = DateTime.Now.Ticks.ToString() + ResourceStrings.GetText(-924840556);
+        string fileName = DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ResourceStrings.GetText(-924840556);
         // The image bytes are written as given and the file is closed before the element is
         // recorded. This part runs outside the lock.
         BinaryWriter writer = new BinaryWriter(new FileStream(_imageFolder + fileName, FileMode.Create));

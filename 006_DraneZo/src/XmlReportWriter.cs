@@ -13,8 +13,8 @@ internal sealed class XmlReportWriter: XslTransformBase {
 	}
 	public void WritePage(PositionedElement2 form, ReportBuilder3 ctx, ResourceEntry5 output) {
 		writer.WriteStartElement(StringDecoder2.GetString(1580669134));
-		// Post-increment: the first page gets id 1, while WriteRect pre-increments and so skips a
-		// value after it.
+		// Post-increment: the first page gets id 1, and WriteRect post-increments too, so ids run
+		// without gaps or repeats.
 		writer.WriteAttributeString(StringDecoder2.GetString(1580718051), nextId++.ToString());
 		writer.WriteAttributeString(StringDecoder2.GetString(1580719855), NumberFormat2.dphd(form.GetLocation().X));
 		writer.WriteAttributeString(StringDecoder2.GetString(1580719866), NumberFormat2.dphd(form.GetLocation().Y));
@@ -139,7 +139,7 @@ internal sealed class XmlReportWriter: XslTransformBase {
 	/// </summary>
 	public void WriteRect(TextRegion img) {
 		writer.WriteStartElement(StringDecoder2.GetString(1580409321));
-		writer.WriteAttributeString(StringDecoder2.GetString(1580718051), (++nextId).ToString());
+		writer.WriteAttributeString(StringDecoder2.GetString(1580718051), (nextId++).ToString());
 		writer.WriteAttributeString(StringDecoder2.GetString(1580719855), NumberFormat2.dphd(img.GetBounds().X));
 		writer.WriteAttributeString(StringDecoder2.GetString(1580719866), NumberFormat2.dphd(img.GetBounds().Y));
 		writer.WriteAttributeString(StringDecoder2.GetString(1580377695), NumberFormat2.dphd(img.GetBounds().Width));

@@ -162,6 +162,11 @@ internal class XmlReportWriter2 : IDisposable
             else
             {
                 int countWs = CountWhitespace(text, charIndex);
+                int crIndex = decodeNewlines ? text.IndexOf('\r', charIndex, countWs) : -1;
+                if (crIndex >= 0)
+                {
+                    countWs = crIndex - charIndex;
+                }
 
                 // A single space between visible characters stays in the buffered text; a run of
                 // two or more spaces, or a space at the start, is written as one raw unit per

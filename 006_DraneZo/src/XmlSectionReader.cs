@@ -16,7 +16,7 @@ internal sealed class XmlSectionReader : uib<sgg>
 		{
 			if (!(item is XmlElement child))
 			{
-				return;
+				continue;
 			}
 			string childName = child.Name;
 			if (childName == StringTable.fqxy(-1519966310))

@@ -104,7 +104,13 @@ internal sealed class XmlSettingsDictionary : IDictionary<string, DynamicValue>,
 			try
 			{
 				LoadWithRecovery(document, streamReader);
-				LoadDocument(document);
+				foreach (XmlNode node in document.ChildNodes)
+				{
+					if (node.NodeType != XmlNodeType.ProcessingInstruction && node.NodeType != XmlNodeType.Whitespace)
+					{
+						CollectNodes(node);
+					}
+				}
 				// With no marked parts found, each top-level element of the document becomes a
 				// node of its own.
 				if (nodes.Count == 0)
@@ -314,8 +320,17 @@ internal sealed class XmlSettingsDictionary : IDictionary<string, DynamicValue>,
 	/// </summary>
 	public void SaveNodeToStream(Stream stream, int index)
 	{
-		NormalizeLineBreaks();
 		IStyleCollection document = nodes[index];
+		IStyleCollection selected = currentNode;
+		currentNode = document;
+		try
+		{
+			NormalizeLineBreaks();
+		}
+		finally
+		{
+			currentNode = selected;
+		}
 		XmlWriterSettings settings = new XmlWriterSettings
 		{
 			Indent = true,
@@ -560,9 +575,10 @@ internal sealed class XmlSettingsDictionary : IDictionary<string, DynamicValue>,
 		{
 			throw new ArgumentException(StringDecoder2.GetString(1581223821));
 		}
-		foreach (DynamicValue value in Values)
+		bool pairs = array.GetType() == typeof(KeyValuePair<string, DynamicValue>[]);
+		foreach (KeyValuePair<string, DynamicValue> pair in this)
 		{
-			array.SetValue(value, index++);
+			array.SetValue(pairs ? (object)pair : new DynamicValue(pair), index++);
 		}
 	}
 

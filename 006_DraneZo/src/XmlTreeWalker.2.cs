@@ -217,7 +217,7 @@ internal sealed class XmlTreeWalker
 					continue;
 				}
 				string namespaceURI = xmlAttribute2.NamespaceURI;
-				if (namespaceURI != null)
+				if (!string.IsNullOrEmpty(namespaceURI))
 				{
 					int num2 = name2.LastIndexOf(':');
 					prefix = ((num2 > 0) ? StringHelper.bima(name2, 0, num2) : emptyPrefix);
@@ -231,7 +231,8 @@ internal sealed class XmlTreeWalker
 			string name3 = node.Name;
 			string namespaceURI2 = node.NamespaceURI;
 			localName = GetLocalName(node);
-			if (namespaceURI2 != null)
+			// An element in no namespace only unbinds a default namespace that is in scope.
+			if (!string.IsNullOrEmpty(namespaceURI2) || (prefixStacks.TryGetValue(emptyPrefix, out Stack<string> defaultStack) && defaultStack.Count > 0))
 			{
 				int num3 = name3.LastIndexOf(':');
 				prefix = ((num3 > 0) ? StringHelper.bima(name3, 0, num3) : emptyPrefix);

@@ -238,7 +238,7 @@ internal sealed class XmlTreeWalker
                 if (!q.StartsWith(namespacePrefix))
                 {
                     uri = currAttr.NamespaceURI;
-                    if (uri != null)
+                    if (!string.IsNullOrEmpty(uri))
                     {
                         int co = q.LastIndexOf(':');
                         prefix = co > 0 ? StringSlicer.Slice(q, 0, co) : emptyPrefix;
@@ -258,7 +258,8 @@ internal sealed class XmlTreeWalker
 
             uri = node.NamespaceURI;
             string ln = GetLocalName(node);
-            if (uri != null)
+            // An element in no namespace only unbinds a default namespace that is in scope.
+            if (!string.IsNullOrEmpty(uri) || (namespaces.TryGetValue(emptyPrefix, out Stack<string> defaultStack) && defaultStack.Count > 0))
             {
                 int co = q.LastIndexOf(':');
                 prefix = co > 0 ? StringSlicer.Slice(q, 0, co) : emptyPrefix;

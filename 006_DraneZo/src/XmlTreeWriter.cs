@@ -99,7 +99,7 @@ internal sealed class XmlTreeWriter
 
         // Special case: a text-carrying attribute that contains the marked substring is split on
         // tab characters, and each tab becomes its own element.
-        if ((node.GetName() == StringDecoder2.GetString(1580719090)) && (node.GetPrefix() == StringDecoder2.GetString(1580719115)) && (attributeTemplates[0].GetValue() != null) && (attributeTemplates[0].GetName() == StringDecoder2.GetString(1580663252)) && attributeTemplates[0].GetValue().Contains(StringDecoder2.GetString(1580709212)))
+        if ((node.GetName() == StringDecoder2.GetString(1580719090)) && (node.GetPrefix() == StringDecoder2.GetString(1580719115)) && (attributeTemplates.Length > 0) && (attributeTemplates[0].GetValue() != null) && (attributeTemplates[0].GetName() == StringDecoder2.GetString(1580663252)) && attributeTemplates[0].GetValue().Contains(StringDecoder2.GetString(1580709212)))
         {
             StringBuilder buffer = new StringBuilder();
             foreach (char ch in attributeTemplates[0].GetValue())

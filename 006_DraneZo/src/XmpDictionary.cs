@@ -47,7 +47,7 @@ internal sealed class XmpDictionary : IDictionary<string, XmpValue>
                 {
                     string text = PdfConverter2.GetPdfaPartName(PdfFormat);
                     string text2 = PdfConverter2.GetConformanceName(PdfFormat);
-                    document.LoadXml($"<?xpacket begin=\"\uFEFF\" id=\"W5M0MpCehiHzreSzNTczkc9d\"?><x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\"><rdf:Description rdf:about=\"\" xmlns:xmp=\"http://ns.adobe.com/xap/1.0/\"><xmp:CreateDate>{value}</xmp:CreateDate><xmp:ModifyDate>{text}</xmp:ModifyDate><xmp:MetadataDate>{text2}</xmp:MetadataDate></rdf:Description><rdf:Description xmlns:pdf=\"http://ns.adobe.com/pdf/1.3/\"><pdf:PDFVersion>1.7</pdf:PDFVersion></rdf:Description><rdf:Description rdf:about=\"\" xmlns:pdfaid=\"http://www.aiim.org/pdfa/ns/id/\"><pdfaid:part>1</pdfaid:part><pdfaid:conformance>b</pdfaid:conformance></rdf:Description></rdf:RDF></x:xmpmeta><?xpacket end=\"w\"?>");
+                    document.LoadXml($"<?xpacket begin=\"\uFEFF\" id=\"W5M0MpCehiHzreSzNTczkc9d\"?><x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\"><rdf:Description rdf:about=\"\" xmlns:xmp=\"http://ns.adobe.com/xap/1.0/\"><xmp:CreateDate>{value}</xmp:CreateDate><xmp:ModifyDate>{value}</xmp:ModifyDate><xmp:MetadataDate>{value}</xmp:MetadataDate></rdf:Description><rdf:Description xmlns:pdf=\"http://ns.adobe.com/pdf/1.3/\"><pdf:PDFVersion>1.7</pdf:PDFVersion></rdf:Description><rdf:Description rdf:about=\"\" xmlns:pdfaid=\"http://www.aiim.org/pdfa/ns/id/\"><pdfaid:part>{text}</pdfaid:part><pdfaid:conformance>{text2}</pdfaid:conformance></rdf:Description></rdf:RDF></x:xmpmeta><?xpacket end=\"w\"?>");
                     break;
                 }
             case PdfFormatCategory.Extended:
@@ -498,11 +498,19 @@ internal sealed class XmpDictionary : IDictionary<string, XmpValue>
 
     public void CopyValuesTo(Array array, int arrayIndex)
     {
-        // Only object[] or pair arrays are accepted, so SetValue can store the wrapped pairs from
-        // Values.
+        // Only object[] or pair arrays are accepted; a pair array gets the pairs, an object[]
+        // the wrapped pairs from Values.
         if (array.GetType() != typeof(object[]) && array.GetType() != typeof(KeyValuePair<string, XmpValue>[]))
         {
             throw new ArgumentException("Invalid type of array");
+        }
+        if (array is KeyValuePair<string, XmpValue>[])
+        {
+            foreach (KeyValuePair<string, XmpValue> pair in this)
+            {
+                array.SetValue(pair, arrayIndex++);
+            }
+            return;
         }
         foreach (XmpValue item in (IEnumerable<XmpValue>)Values)
         {

@@ -752,6 +752,16 @@ internal sealed class XmpMetadata : IDictionary<string, XmpValue>
             throw new ArgumentException(StringTable5.Lookup(-844226301));
         }
 
+        if (array is KeyValuePair<string, XmpValue>[])
+        {
+            foreach (KeyValuePair<string, XmpValue> pair in this)
+            {
+                array.SetValue(pair, index++);
+            }
+
+            return;
+        }
+
         foreach (var item in Values)
         {
             array.SetValue(item, index++);

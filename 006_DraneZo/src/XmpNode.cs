@@ -215,9 +215,9 @@ internal abstract class XmpNode : IXmpMetadataField, IXmlNodeStore
         // declarations.
         if (IsStructNode(node))
         {
-            var rdfNode = FindChildNode(node, NamespaceContext.GetTitle());
+            var rdfNode = FindChildNode(node, NamespaceContext.GetTitle()) ?? node;
             foreach (XmlAttribute attribute in rdfNode.Attributes)
-                if (attribute.Prefix != "xmlns")
+                if (attribute.Prefix != "xmlns" && attribute.Name != NamespaceContext.GetParseType())
                     AddChildField(new XmpField(attribute.Prefix, attribute.LocalName, attribute.NamespaceURI,
                         (XmpValue) attribute.Value));
 
@@ -335,9 +335,10 @@ internal abstract class XmpNode : IXmpMetadataField, IXmlNodeStore
                 StringDecoder2.GetString(1580487018), NamespaceContext.GetNamespaceUri());
             foreach (var innerField in ChildFields)
             {
-                // Unknown child types give null here, and ReadNode on it would throw.
+                // Unknown child types give null here and are skipped.
                 var xmp = CreateFieldFromField(innerField, NamespaceContext);
-                rdfElement.AppendChild(xmp.ReadNode());
+                if (xmp != null)
+                    rdfElement.AppendChild(xmp.ReadNode());
             }
 
             resultElement.AppendChild(rdfElement);

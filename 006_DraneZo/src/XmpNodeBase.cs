@@ -27,9 +27,9 @@ internal abstract class XmpNodeBase : IXmpField, IXmlNodeHolder
     /// </summary>
     protected XmpNodeBase(XmpField xmpField, INamespaceResolver namespaceResolver, bool allowNullResolver = false): this(namespaceResolver, allowNullResolver)
 	{
-		if (namespaceResolver.LookupNamespace(xmpField.Prefix) == null)
+		if (resolver.LookupNamespace(xmpField.Prefix) == null)
 		{
-			namespaceResolver.AddNamespace(xmpField.Prefix, xmpField.NamespaceUri);
+			resolver.AddNamespace(xmpField.Prefix, xmpField.NamespaceUri);
 		}
 		field = xmpField;
 	}
@@ -166,7 +166,7 @@ internal abstract class XmpNodeBase : IXmpField, IXmlNodeHolder
 		System.Xml.XmlNode xmlNode = node;
 		if (this.IsLangAlternative(node))
 		{
-			System.Xml.XmlNode xmlNode2 = FindChild(node, this.GetValue().GetXmlSpace());
+			System.Xml.XmlNode xmlNode2 = FindChild(node, this.GetValue().GetXmlSpace()) ?? node;
 			foreach (System.Xml.XmlAttribute xmlAttribute in xmlNode2.Attributes)
 			{
 				if (xmlAttribute.Prefix != StringTable5.Lookup(-844732482))
@@ -300,7 +300,10 @@ internal abstract class XmpNodeBase : IXmpField, IXmlNodeHolder
 			foreach (XmpField xmpField2 in this.GetFields())
 			{
 				IXmpField child = CreateNode(xmpField2, this.GetValue());
-				xmlElement2.AppendChild(child.GetNode());
+				if (child != null)
+				{
+					xmlElement2.AppendChild(child.GetNode());
+				}
 			}
 			xmlElement.AppendChild(xmlElement2);
 			System.Xml.XmlElement xmlElement3 = XmpNodeBase.GetDocument().CreateElement(this.GetValue().GetPrefix(), StringTable5.Lookup(-844755475), this.GetValue().GetNamespaceUri());

@@ -361,7 +361,7 @@ internal sealed class XmpPacket : ItemCollection12, IXmpContainer, IItemList2, I
         }
         foreach (XmpPdfAExtensionSchema item in extensionSchemaCollection.Values)
         {
-            if (item.Description.NamespaceURI == ns)
+            if (item != null && item.Description.NamespaceURI == ns)
             {
                 return item.Description.Prefix;
             }

@@ -264,12 +264,7 @@ internal sealed partial class CubicBezier : CurveMath
         float value = 3f * (p1 - p0);
         float num = 6f * (p2 - p1);
         float value2 = 3f * (p3 - p2);
-        foreach (float num2 in new float[]
-        {
-            value,
-            num - 2f * value,
-            value2 - num + value
-        })
+        foreach (float num2 in GetDerivativeRoots(value2 - num + value, num - 2f * value, value))
         {
             if (num2 > 0f && num2 < 1f)
             {
@@ -288,6 +283,21 @@ internal sealed partial class CubicBezier : CurveMath
                 }
             }
         }
+    }
+
+    private static float[] GetDerivativeRoots(float a, float b, float c)
+    {
+        if (a == 0f)
+        {
+            return b == 0f ? new float[0] : new float[] { -c / b };
+        }
+        float d = b * b - 4f * a * c;
+        if (d < 0f)
+        {
+            return new float[0];
+        }
+        float s = (float)Math.Sqrt((double)d);
+        return new float[] { (-b + s) / (2f * a), (-b - s) / (2f * a) };
     }
 
     public float GetMinX()
@@ -514,6 +524,7 @@ internal sealed partial class CubicBezier : CurveMath
         part.P2.Y = y - num9;
         part.P3.X = x;
         part.P3.Y = y;
+        float leftLength = part.MeasureWithin(length);
         part.P0.X = x;
         part.P0.Y = y;
         part.P1.X = x + num8;
@@ -522,7 +533,14 @@ internal sealed partial class CubicBezier : CurveMath
         part.P2.Y = (this.P3.Y + this.P2.Y) * 0.5f;
         part.P3.X = this.P3.X;
         part.P3.Y = this.P3.Y;
-        return 0f;
+        return leftLength + part.MeasureWithin(length);
+    }
+
+    private float MeasureWithin(float tolerance)
+    {
+        float a = (float)Math.Sqrt((double)((P1.X - P0.X) * (P1.X - P0.X) + (P1.Y - P0.Y) * (P1.Y - P0.Y)));
+        float b = (float)Math.Sqrt((double)((P3.X - P2.X) * (P3.X - P2.X) + (P3.Y - P2.Y) * (P3.Y - P2.Y)));
+        return GetLength(a, b, tolerance);
     }
 }
 

@@ -187,13 +187,18 @@ internal sealed class XpsCanvasRenderer : StepPipeline, IPageSink<hmx>, IPageSou
             output.fxla();
 
             fnu.boen("output", this);
+
+            lock (this.syncRoot)
+            {
+                this.runCount--;
+            }
         }
     }
 
     /// <summary>
     /// Admits a caller only while runCount is not above Limit(). The count is checked once without
     /// the lock and again under syncRoot. A ThreadInterruptedException while taking the lock
-    /// retries the whole attempt. Nothing shown here decreases runCount.
+    /// retries the whole attempt. Run decreases runCount when an admitted run ends.
     /// </summary>
     private bool TryEnterRun()
     {

@@ -178,6 +178,10 @@ internal sealed class XpsCanvasRenderer : SequenceRunner
 			if (target != null)
 			{
 				string key = ((target.ekxz() != null) ? target.ekxz().fdea : ResolveContext().cgds(target.ekyb()));
+				if (key == null)
+				{
+					continue;
+				}
 				List<nxv> entries = null;
 				if (!linksByDestination.TryGetValue(key, out entries))
 				{
@@ -497,10 +501,11 @@ internal sealed class XpsCanvasRenderer : SequenceRunner
 			GlyphRunLayout layout = new GlyphRunLayout(fontCache, text, glyphs.cqgk(), new PointF(glyphs.cqgc(), glyphs.cqge()), font, glyphs.cqgg(), isRightToLeft, sourceDocument.dwlb());
 			layout.LayoutGlyphs();
 			IList<GlyphRunSegment> segments = layout.GetRuns();
-			// Nothing is pushed if layout gives no segments, so EndGlyphs pops whatever container
-			// is on the stack.
+			// An empty group is pushed if layout gives no segments, so EndGlyphs has its own entry
+			// to pop.
 			if (segments.Count == 0)
 			{
+				containerStack.Push(new GroupNode());
 				return;
 			}
 			if (!glyphs.cqgg())
@@ -635,6 +640,7 @@ internal sealed class XpsCanvasRenderer : SequenceRunner
 			textRun.fols(glyphs.fdea);
 		}
 		AppendToContainer(textRun);
+		containerStack.Push(new GroupNode());
 	}
 
 	internal override void EndGlyphs(jye glyphs)
@@ -1359,7 +1365,7 @@ internal sealed class XpsCanvasRenderer : SequenceRunner
 			inner.__nd479f12c67c4c463498c8fb8(visual);
 			// Maps the viewbox onto the viewport. For example, a viewbox of 0,0,10,10 into a
 			// viewport of 5,5,20,20 scales by 2 and translates by 5.
-			inner.__na835f9db16b91939239269e6(new jrv(viewport.Width / viewbox.Width, 0f, 0f, viewport.Height / viewbox.Height, viewport.X - viewbox.X, viewport.Y - viewbox.Y));
+			inner.__na835f9db16b91939239269e6(new jrv(viewport.Width / viewbox.Width, 0f, 0f, viewport.Height / viewbox.Height, viewport.X - viewbox.X * (viewport.Width / viewbox.Width), viewport.Y - viewbox.Y * (viewport.Height / viewbox.Height)));
 			result = new gxp(sov.esnq);
 			tileBrushCache[result] = outer;
 		}
@@ -1394,7 +1400,7 @@ internal sealed class XpsCanvasRenderer : SequenceRunner
 	private IRenderNode RenderVisual(upd visual, float opacity)
 	{
 		GroupNode holder = new GroupNode();
-		holder.__nd479f12c67c4c463498c8fb8(new XpsCanvasRenderer(scaleStack.Peek() * opacity, sourceDocument, false, true).BuildElement(visual));
+		holder.__nd479f12c67c4c463498c8fb8(new XpsCanvasRenderer(opacity, sourceDocument, false, true).BuildElement(visual));
 		return holder;
 	}
 

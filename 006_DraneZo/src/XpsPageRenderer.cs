@@ -131,6 +131,7 @@ internal sealed class XpsPageRenderer : StepPipeline
 		ElementStack = new Stack<wgz>();
 		OpacityStack = new Stack<float>();
 		TagStack = new Stack<IBookmarkTarget>();
+		PageNumber = 0;
 		GlyphIndexByFont.Clear();
 		GlyphOffsetByFont.Clear();
 		PageIndexMap.Clear();
@@ -453,7 +454,10 @@ internal sealed class XpsPageRenderer : StepPipeline
 			layout.LayoutText();
 			IList<TextSegment> segments = layout.GetRuns();
 			if (segments.Count == 0)
+			{
+				ElementStack.Push(new hsp());
 				return;
+			}
 			if (!glyphs.GetVisible())
 			{
 				hsp container = new hsp();
@@ -559,7 +563,10 @@ internal sealed class XpsPageRenderer : StepPipeline
 		AddNamedBookmarks(run, glyphs.bdxn);
 		if (!string.IsNullOrEmpty(glyphs.bdxn))
 			run.adix(glyphs.bdxn);
-		AppendToCurrent(run);
+		hsp runContainer = new hsp();
+		runContainer.fyoe(run);
+		AppendToCurrent(runContainer);
+		ElementStack.Push(runContainer);
 	}
 
 	internal override void EndGlyphRun(StyledPath glyphs)
@@ -1068,7 +1075,7 @@ internal sealed class XpsPageRenderer : StepPipeline
 		qmb transform = null;
 		if (image.aevp() != null && !image.aevp().ggew())
 			transform = image.aevp().ggfi().eaod();
-		image.cquh();
+		RectangleF viewbox = image.cquh();
 		RectangleF viewport = image.cquj();
 		// Images whose type name equals the table entry are rejected, with that name upper-cased
 		// in the message.
@@ -1081,10 +1088,12 @@ internal sealed class XpsPageRenderer : StepPipeline
 		{
 			image.fthx().fuut().Seek(0L, SeekOrigin.Begin);
 			byte[] encoded = null;
-			SizeF size;
+			SizeF size, resolution;
 			using (Bitmap bitmap = new Bitmap(source))
 			{
 				size = new SizeF(bitmap.Width, bitmap.Height);
+				// An image that reports no resolution is taken as 96 per inch.
+				resolution = new SizeF(bitmap.HorizontalResolution > 0f ? bitmap.HorizontalResolution : 96f, bitmap.VerticalResolution > 0f ? bitmap.VerticalResolution : 96f);
 				// JPEGs and 32-bit alpha PNGs are embedded as they are. Any other format is
 				// re-encoded to JPEG at the configured quality, falling back to PNG if GDI+ cannot
 				// encode.
@@ -1112,9 +1121,12 @@ internal sealed class XpsPageRenderer : StepPipeline
 				}
 			}
 			csj result = new csj(encoded != null ? encoded : source.ToArray(), wrapMode);
-			// Scales image pixels to the viewport. For example, a 200x100 image in a 100x50
-			// viewport at (10,20) gets a scale of 0.5 and an offset of (10,20).
-			qmb placement = new qmb(viewport.Width / size.Width, 0f, 0f, viewport.Height / size.Height, viewport.X, viewport.Y);
+			// Maps the viewbox onto the viewport, with image pixels converted to units at 96 per
+			// inch. For example, a 96 dpi 200x100 image whose viewbox covers it whole, in a 100x50
+			// viewport at (10,20), gets a scale of 0.5 and an offset of (10,20).
+			float viewScaleX = viewport.Width / viewbox.Width;
+			float viewScaleY = viewport.Height / viewbox.Height;
+			qmb placement = new qmb(viewScaleX * 96f / resolution.Width, 0f, 0f, viewScaleY * 96f / resolution.Height, viewport.X - viewbox.X * viewScaleX, viewport.Y - viewbox.Y * viewScaleY);
 			if (transform != null)
 			{
 				result.ffwi(transform);
@@ -1139,7 +1151,9 @@ internal sealed class XpsPageRenderer : StepPipeline
 		float opacity = OpacityStack.Peek() * visual.aknu();
 		if (visual.GetModel() == null)
 			throw new ArgumentException(StringTable.ypf(1421980750));
-		wgz content = RenderVisual(visual.GetModel(), opacity);
+		// The content is built at full opacity, because the opacity is applied once, to the
+		// rasterised brush below.
+		wgz content = RenderVisual(visual.GetModel(), 1f);
 		vvk result;
 		// An unclamped or translucent visual brush cannot be kept as vector content and is
 		// rasterised instead. The clamped, opaque case becomes a clipped vector group keyed by a
@@ -1157,9 +1171,8 @@ internal sealed class XpsPageRenderer : StepPipeline
 			group.carm(clip);
 			group.fyoe(content);
 			// Maps the viewbox onto the viewport. The translation subtracts the viewbox origin
-			// without scaling it, so it matches the exact mapping only when the scale is 1 or the
-			// viewbox starts at 0.
-			group.carl(new qmb(viewport.Width / viewbox.Width, 0f, 0f, viewport.Height / viewbox.Height, viewport.X - viewbox.X, viewport.Y - viewbox.Y));
+			// scaled by the same factor as the content.
+			group.carl(new qmb(viewport.Width / viewbox.Width, 0f, 0f, viewport.Height / viewbox.Height, viewport.X - viewbox.X * (viewport.Width / viewbox.Width), viewport.Y - viewbox.Y * (viewport.Height / viewbox.Height)));
 			result = new sg(tmw.fjbn);
 			PatternsByBrush[result] = container;
 		}
@@ -1183,7 +1196,7 @@ internal sealed class XpsPageRenderer : StepPipeline
 	private wgz RenderVisual(EvalResult model, float opacity)
 	{
 		hsp container = new hsp();
-		container.fyoe(new XpsPageRenderer(OpacityStack.Peek() * opacity, Options, false, true).BuildElement(model));
+		container.fyoe(new XpsPageRenderer(opacity, Options, false, true).BuildElement(model));
 		return container;
 	}
 

@@ -565,11 +565,12 @@ internal sealed class XrefTable : IDocumentCursor
           // from the scanned entries; once repaired, the object is treated as absent.
           if (!this.isRepaired)
             throw ObjectReferenceCorruptedException.Create(number, entry.GetSecondary(), true);
+          this.GetSource().Seek(num1, SeekOrigin.Begin);
           return null;
         }
         // The corrected offset is stored in the entry, so later loads skip the search.
-        if (entry.GetTicks() != num2)
-          entry.SetTicks(num2);
+        if (entry.GetTicks() != num2 - this.GetSource().GetPosition())
+          entry.SetTicks(num2 - this.GetSource().GetPosition());
         this.GetSource().Seek(num2, SeekOrigin.Begin);
       }
       ObjectSerializer2.GetDefaultSerializer().Transfer(this.GetSource(), ref target);

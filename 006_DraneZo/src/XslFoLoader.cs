@@ -59,7 +59,7 @@ internal sealed class XslFoLoader : DocumentConverter2
         }
         ResourceSettings resourceSettings = new ResourceSettings();
         resourceSettings.SetUriResolver(new DocumentConverter2.ResourceResolver());
-        if (basePath != null) {
+        if (!string.IsNullOrEmpty(basePath)) {
             resourceSettings.SetBaseUri(new Uri(Path.GetFullPath(NormalizeBasePath(basePath))));
         }
         // The collector is stored in the image cache slot, and HandleParseError and

@@ -9,12 +9,13 @@ internal sealed class YcbcrFastConverter : ImageConverterBase
     /// </summary>
     protected override void YccToRgbFast(byte[] src, int srcOffset, int srcCount, int width, int height, byte[] dst, int dstOffset, int dstStride)
     {
-        // Output is packed with no row stride, and input rows start at rowStride * y without
-        // srcOffset.
-        int dstIndex = 0;
+        // Output rows start at dstOffset + dstStride * y, and input rows start at
+        // srcOffset + rowStride * y.
+        int dstIndex;
         for (var y = 0; y < height; ++y)
         {
-            int srcIndex = rowStride * y;
+            int srcIndex = srcOffset + rowStride * y;
+            dstIndex = dstOffset + dstStride * y;
             for (var x = 0; x < width; ++x)
             {
                 byte first = src[srcIndex++];

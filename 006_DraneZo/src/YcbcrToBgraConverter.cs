@@ -4,8 +4,8 @@ internal sealed class YcbcrToBgraConverter : ColorConverterBase
     {
     }
     /// <summary>
-    /// Writes 4 bytes per pixel (B,G,R and alpha 255). The loop covers the whole source array three
-    /// bytes at a time, whatever the width and row counts, and starts at index 0.
+    /// Writes 4 bytes per pixel (B,G,R and alpha 255). The loop covers width times row count pixels
+    /// of the source, three bytes at a time, starting at sourceOffset.
     /// </summary>
     protected override void ConvertToBgraPixels(byte[] source, int sourceOffset, int bitOffset, int width, int rowCount, byte[] destination, int destinationOffset, int destinationStride)
     {
@@ -15,7 +15,7 @@ internal sealed class YcbcrToBgraConverter : ColorConverterBase
         byte cb;
         byte cr;
         int limitOffset = LookupTables.GetRangeLimitOffset();
-        for (sourceIndex = 0; sourceIndex < source.Length; sourceIndex += 3)
+        for (sourceIndex = sourceOffset; sourceIndex < sourceOffset + width * rowCount * 3; sourceIndex += 3)
         {
             byte luma = source[sourceIndex];
             cb = source[sourceIndex + 1];

@@ -82,7 +82,7 @@ internal sealed class ZipArchiveReader : DynamicMemberBase
         throw (Exception) WrappedException.Unwrap(StringDecoder2.GetString(1579334275));
       int id = this.reader.ReadUInt16();
       int size = this.reader.ReadUInt16();
-      if (length < size)
+      if (length < 4 + size)
         throw (Exception) WrappedException.Unwrap(StringDecoder2.GetString(1579334275));
       // Id 28789 is the Info-ZIP Unicode path field. Version 1 carries a CRC32 of the header name
       // followed by the UTF-8 name. Other versions are kept raw, with their version byte included.

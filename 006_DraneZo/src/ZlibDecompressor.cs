@@ -139,7 +139,7 @@ internal sealed class ZlibDecompressor {
                 index = inputBuffer.crmv;
                 inputBuffer.crmv = index + 1;
                 // The four bytes form a big-endian value, most significant byte first.
-                expectedChecksum = (inputBuffer.crmu[index] & 255) << 24 & -16777216;
+                expectedChecksum = ((long)(inputBuffer.crmu[index] & 255) << 24) & 4278190080L;
                 state = 3;
                 continue;
             case 3:

@@ -165,7 +165,7 @@ internal sealed class ZlibInflater
                 Codec.fpfu--;
                 Codec.fpfv++;
                 // The 4-byte id and the trailer are both big-endian, most significant byte first.
-                Need = (Codec.fpfs[Codec.fpft++] & 0xFF) << 24 & -16777216;
+                Need = (Codec.fpfs[Codec.fpft++] & 0xFF) << 24 & 0xFF000000L;
                 Mode = 3;
                 continue;
             case 3:

@@ -209,7 +209,7 @@ internal sealed partial class JsonParser
 		{
 			text += StringIndex.gshs(source, position++);
 			c = StringIndex.gshs(source, position);
-			if (text == "-" && c > '\0' && IsDigit(c))
+			if ((text == "0" || text == "-0") && c > '\0' && IsDigit(c))
 			{
 				ReportError(position, "Unexpected character '{0}' found while parsing", c);
 			}

@@ -345,7 +345,7 @@ internal sealed partial class LinkedSourceNode : BoundedNode {
         if (c) {
             b.SetMode(LinkRenderMode.Linked);
         }
-        base.ApplyRenderOptions(b);
+        base.ApplyRenderOptions(a);
     }
 
     /// <summary>

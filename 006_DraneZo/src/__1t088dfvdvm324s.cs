@@ -1061,7 +1061,7 @@ internal sealed class CommandRunner
 	           {
 	               return new string [ ] { string . Format ( format , command , StringDecoder2 . GetString ( 1580461153 ) , suffix ) } ;
 	           }
-	           text = position < 0 ? string . Empty : command . Substring ( position + 1 ) . Trim ( ) ;
+	           text = position < 0 ? string . Empty : text . Substring ( position + 1 ) . Trim ( ) ;
 	           position = text . IndexOf ( StringDecoder2 . GetString ( 1580706472 ) ) ;
 	           // The marker splits the arguments from a resource target only when it is not the
 	           // first character.

@@ -14,7 +14,7 @@ internal class TextNode : sq
         TextNode node = bgpq.eddm(tail);
         // The new node is inserted before this node's former next sibling, so it sits directly
         // after this node.
-        gjri.bgqu(node, gjro);
+        gjri?.bgqu(node, gjro);
         return node;
     }
 
@@ -75,8 +75,8 @@ internal class TextNode : sq
         }
         else
         {
-            // With no previous sibling, the replacement is added via bgqx.
-            parent.bgqx(replacement);
+            // With no previous sibling, the replacement is inserted before the parent's new first child.
+            parent.bgqu(replacement, parent.gjrl);
         }
         return replacement;
     }

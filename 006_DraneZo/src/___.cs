@@ -169,6 +169,7 @@ internal sealed class PackageValidator : SignatureHandler
 			}
 			else
 			{
+				num -= num2;
 				num2 = 0;
 			}
 			if (num > to)
@@ -573,7 +574,6 @@ internal sealed class ScaleLayout2
 	private System.Drawing.Size ComputeAspectSize(int width, int height, System.Drawing.Size size)
 	{
 		System.Drawing.Size result = new System.Drawing.Size(width, height);
-		if (width == -1 || height == -1)
 		{
 			if (width == -1 && height == -1)
 			{

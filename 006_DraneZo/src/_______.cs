@@ -68,7 +68,7 @@ internal sealed partial class PackedBitUnpacker : PixelPackerBase
 				// A color the palette lacks, or one whose index won't fit in BitsPerSample bits,
 				// falls back to DefaultIndex. This keeps the shift at line 65 from spilling bits
 				// into the neighbouring samples.
-				if (index > MaxIndex)
+				if (index < 0 || index > MaxIndex)
 				{
 					index = DefaultIndex;
 				}
@@ -692,7 +692,7 @@ internal sealed partial class PackedBitUnpackerAlt : PixelPackerBase
 				// The resulting value is negative, but it still matches the palette's 32-bit form.
 				int color = (int)source[position] << 24 | ((int)red << 16) | ((int)green << 8) | (int)blue;
 				index = Palette.IndexOf(color);
-				if (index > MaxIndex)
+				if (index < 0 || index > MaxIndex)
 				{
 					index = DefaultIndex;
 				}

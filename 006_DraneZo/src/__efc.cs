@@ -212,8 +212,8 @@ internal abstract class PageLayoutState
     public void SetCursorY(int a) { cursorY = a; content.cjqv(a); }
     public int GetWidth() { return width; }
     public int GetHeight() { return height; }
-    public int GetRightEdge() { return cursorY + width; }
-    public int GetBottomEdge() { return cursorX + height; }
+    public int GetRightEdge() { return cursorX + width; }
+    public int GetBottomEdge() { return cursorY + height; }
     public int GetDepth() { return depth; }
     public void SetDepth(int a) { depth = a; }
     internal int GetBaseIndex() { return baseIndex; }

@@ -769,7 +769,7 @@ internal sealed class BinaryStreamEncoder
 				count = 1 + (opcode & 7);
 				size = ((opcode & 8) >> 3) + 1;
 			}
-			if (offset + size * count > length)
+			if (position + size * count > length)
 			{
 				break;
 			}

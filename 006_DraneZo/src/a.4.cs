@@ -233,8 +233,7 @@ internal sealed class XPathBooleanValue : nft {
             return;
         case XPathResultType.NodeSet:
             XPathNodeIterator iterator = source as XPathNodeIterator;
-            if (iterator != null) {
-                iterator.MoveNext();
+            if (iterator != null && iterator.MoveNext()) {
                 string text = ((byx)(object)iterator.Current).arwh().TextContent;
                 // A parsed "true" or "false" (any case, surrounding whitespace allowed) wins. Any
                 // other text makes the result true whenever it is non-null.

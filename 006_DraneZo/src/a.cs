@@ -454,8 +454,8 @@ sealed class HslAdjustment : StepChainTransform
 	{
 		HslColor2 color = new HslColor2();
 		color.SetHue(GetHue().GetCosine() / 360.0);
-		color.SetLightness(GetSaturation().envs());
-		color.SetSaturation(GetLightness().envs());
+		color.SetLightness(GetLightness().envs());
+		color.SetSaturation(GetSaturation().envs());
 
 		return color.ToRgb();
 	}

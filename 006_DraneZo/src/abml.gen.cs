@@ -61,6 +61,7 @@ internal sealed partial class TableLayout : LayoutHandler
         if (tableLayout == null)
         {
             CreateWrapper(layout, responsive, engine);
+            tableLayout = layout.GetOwner();
         }
 
         if (tableLayout == null)

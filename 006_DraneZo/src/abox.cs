@@ -669,7 +669,7 @@ internal sealed class PageTextBuilder
     }
 
     /// <summary>
-    /// Only Inline images are re-sided. An image whose left edge is farther from start.X than from
+    /// Only Inline images are re-sided. An image whose left edge is nearer to start.X than to
     /// end.X goes Left, otherwise Right.
     /// </summary>
     private ygc.ygd ResolvePlacement(ivl a, ygc b)
@@ -677,7 +677,7 @@ internal sealed class PageTextBuilder
         if (b.gfev() == ygc.ygd.Inline)
         {
             noe.donl(a.gcat(), out var start, out var end);
-            if (Math.Abs(b.gfff().LLX - start.X) > Math.Abs(b.gfff().LLX - end.X))
+            if (Math.Abs(b.gfff().LLX - start.X) < Math.Abs(b.gfff().LLX - end.X))
             {
                 return ygc.ygd.Left;
             }

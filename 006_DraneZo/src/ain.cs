@@ -46,14 +46,17 @@ internal sealed class DocumentWriter
 	}
 
 	/// <summary>
-	/// Each call adds the current page to the list and bumps pageCount, so both count calls, not
-	/// distinct pages.
+	/// The first element added to a page adds that page to the list and bumps pageCount, so both
+	/// count distinct pages.
 	/// </summary>
 	public void AddElement(PageItem item)
 	{
 		currentPage.bfww(item);
-		pages.Add(currentPage);
-		pageCount++;
+		if (!pages.Contains(currentPage))
+		{
+			pages.Add(currentPage);
+			pageCount++;
+		}
 	}
 
 	public bool ContainsFont(FontDescriptor2 font)
@@ -190,7 +193,7 @@ internal sealed class DocumentWriter
 	private string FormatPosition(PointF point)
 	{
 		string format = StringTable2.ezih(937029036);
-		// The first argument is the number of AddElement calls made so far.
+		// The first argument is the number of distinct pages that have received elements so far.
 		return string.Format(format, pageCount, AngleConverter2.efjg(point.X), AngleConverter2.efjg(point.Y));
 	}
 

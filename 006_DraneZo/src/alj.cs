@@ -33,8 +33,15 @@ internal sealed class BitStreamReader3
 	public byte[] ReadBytes(int len)
 	{
 		var array = new byte[len];
-		// The result of Read is ignored; a short read leaves trailing zero bytes in the array.
-		GetStream().Read(array, 0, len);
+		// Read is repeated until len bytes arrive or the stream ends; bytes past the end stay zero.
+		int total = 0;
+		while (total < len)
+		{
+			int n = GetStream().Read(array, total, len - total);
+			if (n <= 0)
+				break;
+			total += n;
+		}
 		return array;
 	}
 
@@ -290,6 +297,9 @@ internal sealed class AsciiHexDecodeFilter : ParentBase
     {
         cipher = new StreamCipher3(default(StreamCipher3.CipherVariant));
         endMarker = 0;
+        bufPos = 0;
+        if (markerBytes != null)
+            markerBytes.Clear();
         output = null;
         base.ResetState();
     }

@@ -409,8 +409,9 @@ internal sealed partial class NumericBinder : MemberBinder
             if (hzz == null)
                 return this.dknf();
             float? value = hzz.cbcg();
-            // Value throws when the width is unset, and a null target gives the undefined-style
-            // result instead.
+            // An unset width, like a null target, gives the undefined-style result.
+            if (!value.HasValue)
+                return this.dknf();
             return this.dknl(value.Value);
         }
         if (a == StringPool.aabf(-969674927))
@@ -438,7 +439,7 @@ internal sealed partial class NumericBinder : MemberBinder
             if (hzz == null)
                 return this.dknf();
             float? width = hzz.cbcg();
-            float valueOrDefault = width.Value;
+            float valueOrDefault = width.GetValueOrDefault();
             return this.dknj(valueOrDefault.ToString((IFormatProvider)CultureInfo.InvariantCulture));
         }
         if (a == StringPool.aabf(-969211486))

@@ -249,8 +249,11 @@ internal sealed partial class ValueMemberBinder : BaseObjectBinder
             {
                 return CreateNull();
             }
-            // Reads the nullable number with .Value, so an object holding no numeric value throws
-            // instead of returning null; only a missing object gives null.
+            // An object holding no numeric value gives null, as a missing object does.
+            if (!valueObject.GetNumericValue().HasValue)
+            {
+                return CreateNull();
+            }
             return CreateNumber(valueObject.GetNumericValue().Value);
         }
         if (name == StringTable.Lookup(-1426150231))
@@ -278,6 +281,10 @@ internal sealed partial class ValueMemberBinder : BaseObjectBinder
         else if (name == StringTable.Lookup(-1427644914))
         {
             if (valueObject == null)
+            {
+                return CreateNull();
+            }
+            if (!valueObject.GetNumericValue().HasValue)
             {
                 return CreateNull();
             }

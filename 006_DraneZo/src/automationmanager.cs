@@ -450,7 +450,7 @@ internal sealed class GradientFill3 : EvaluatorBase
 			// covers the full range instead of stopping at the first or last stop.
 			runs[0] = FirstLayer().Build(0f, context.GetPalette(), context.GetLayout()); }
 		if (HasTrailingStop()) {
-			runs[runs.Length - 1] = LastLayer().Build(0f, context.GetPalette(), context.GetLayout()); } }
+			runs[runs.Length - 1] = LastLayer().Build(1f, context.GetPalette(), context.GetLayout()); } }
 
 	public ExtendMode GetTransform() {
 		return transform; }

@@ -260,7 +260,16 @@ internal sealed class ImageElement : ElementBase6<ElementContext>
 		{
 			return data;
 		}
-		using Bitmap bitmap = new Bitmap(new MemoryStream(data));
+		Bitmap decoded;
+		try
+		{
+			decoded = new Bitmap(new MemoryStream(data));
+		}
+		catch (ArgumentException)
+		{
+			return data;
+		}
+		using Bitmap bitmap = decoded;
 		// Reads the orientation property. The loop body always returns, so it runs at most once.
 		System.Drawing.Imaging.PropertyItem orientation = bitmap.PropertyItems.FirstOrDefault((System.Drawing.Imaging.PropertyItem item) => item.Id == 274);
 		while (orientation != null)
@@ -302,7 +311,7 @@ internal sealed class ImageElement : ElementBase6<ElementContext>
 			// Re-encoded in the source format so the format detected at render time stays the
 			// same.
 			bitmap.Save(memoryStream, rawFormat);
-			return memoryStream.GetBuffer();
+			return memoryStream.ToArray();
 		}
 		return data;
 	}

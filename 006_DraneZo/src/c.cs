@@ -60,16 +60,15 @@ internal sealed class ColorSpaceState2 : DictionaryNode, IPathBuilder6
         }
         _colorSpace = colorSpace;
         IMutableNodeList list = _colorSpace.GetResources().GetSdl();
-        // This overload uses a four-entry cap and replaces slot 3, unlike the public constructor,
-        // which uses slot 4.
-        if (list.GetCount() < 4)
+        // This overload uses the same five-entry cap and slot 4 as the public constructor.
+        if (list.GetCount() < 5)
         {
             list.Add(this);
         }
         else
         {
-            list.RemoveAt(3);
-            list.Insert(this, 3);
+            list.RemoveAt(4);
+            list.Insert(this, 4);
         }
     }
     internal ColorSpaceState2(DeviceNColorSpace2 colorSpace, DocumentContext context, TextDirection2 direction) : this(colorSpace, context)
@@ -302,7 +301,7 @@ internal sealed class ExtendedGraphicsState : LazyPdfObject, IPropertyHolder, IC
     /// <summary>
     /// Static and shared by all instances, so callers must not change the returned object.
     /// </summary>
-    private static INumericValue DefaultOpacity = PdfObjectFactory.CreateNumber(0);
+    private static INumericValue DefaultOpacity = PdfObjectFactory.CreateNumber(1);
     public INamedValueMap GetStateDictionary()
     {
         return __na9da9eac0c02df734c1add76();
@@ -369,8 +368,7 @@ internal sealed class ExtendedGraphicsState : LazyPdfObject, IPropertyHolder, IC
     }
     public INumericValue Opacity()
     {
-        // Falls back to 0 when the key is missing, although the constructor stores 1, so a removed
-        // entry and a fresh state report different values.
+        // Falls back to 1 when the key is missing, matching the value the constructor stores.
         if (!GetStateDictionary().ContainsKey(StringDecoder2.GetString(1580727666)))
         {
             return DefaultOpacity;

@@ -44,7 +44,11 @@ internal sealed class HexStreamDecoder : IStreamFilter2
 					continue;
 				}
 				char low;
-				value = input.ReadByte();
+				do
+				{
+					value = input.ReadByte();
+				}
+				while (value != -1 && PdfUtility.IsWhitespace((char)value));
 				if (value != -1)
 				{
 					low = (char)value;
@@ -67,8 +71,7 @@ internal sealed class HexStreamDecoder : IStreamFilter2
 				pair.Append(low);
 				try
 				{
-					// Whitespace between the two digits of a pair is not skipped, so "4 1" fails
-					// to parse here, and so do non-hex characters.
+					// Non-hex characters fail to parse here.
 					byte decoded = byte.Parse(pair.ToString(), NumberStyles.HexNumber);
 					output.WriteByte(decoded);
 					// The buffer is cleared only after a successful parse; on failure the message

@@ -191,32 +191,32 @@ internal sealed class ColorTransform : NumberFormatterBase
 		StringBuilder sbResult = new StringBuilder(StringDecoder2.GetString(1581196378));
 		if (coefficient1 >= -32768f)
 		{
-			sbResult.Append(coefficient1);
+			sbResult.Append(coefficient1.ToString(NumberFormatterBase.Culture));
 		}
 		if (coefficient2 >= -32768f)
 		{
 			sbResult.Append(',');
-			sbResult.Append(coefficient2);
+			sbResult.Append(coefficient2.ToString(NumberFormatterBase.Culture));
 		}
 		if (coefficient3 >= -32768f)
 		{
 			sbResult.Append(',');
-			sbResult.Append(coefficient3);
+			sbResult.Append(coefficient3.ToString(NumberFormatterBase.Culture));
 		}
 		if (coefficient4 >= -32768f)
 		{
 			sbResult.Append(',');
-			sbResult.Append(coefficient4);
+			sbResult.Append(coefficient4.ToString(NumberFormatterBase.Culture));
 		}
 		if (coefficient5 >= -32768f)
 		{
 			sbResult.Append(',');
-			sbResult.Append(coefficient5);
+			sbResult.Append(coefficient5.ToString(NumberFormatterBase.Culture));
 		}
 		if (coefficient6 >= -32768f)
 		{
 			sbResult.Append(',');
-			sbResult.Append(coefficient6);
+			sbResult.Append(coefficient6.ToString(NumberFormatterBase.Culture));
 		}
 		sbResult.Append(';');
 		return sbResult.ToString();

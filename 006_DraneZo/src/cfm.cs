@@ -128,9 +128,9 @@ internal sealed class XmlConfigStore
         m_namespaceManager = new XmlNamespaceManager(m_xfaDom.NameTable);
         m_namespaceManager.AddNamespace("template", "http://www.xfa.org/schema/xfa-template/");
         if (NS.ContainsKey("xdp"))
-            m_namespaceManager.AddNamespace("xfadata", NS["xdp"]);
+            m_namespaceManager.AddNamespace("xdp", NS["xdp"]);
         else
-            m_namespaceManager.AddNamespace("xfadata", "http://ns.adobe.com/xdp/");
+            m_namespaceManager.AddNamespace("xdp", "http://ns.adobe.com/xdp/");
         if (NS.ContainsKey("xfa"))
             m_namespaceManager.AddNamespace("xfadata1", NS["xfa"]);
         if (NS.ContainsKey("data"))

@@ -143,7 +143,7 @@ if(IsBlockedRight(next, source))
 return true;
 }
 }
-if(next.GetLowerGroup().GetFirstStop().HasLowerAnchor() && next.GetLowerGroup().GetFirstStop().LowerEdge.MaxValue == StringOps.GetMemberValue(source, StringDecoder2.GetString(1581218582), 4202101, true) && command.GetUpperGroup().YMax - StringOps.GetMemberValue(source, StringDecoder2.GetString(1581218582), 4202101, true) < StringOps.GetMemberValue(source, StringDecoder2.GetString(1581218582), 4202101, true) - next.GetLowerGroup().YMin)
+if(next.GetLowerGroup().GetFirstStop().HasLowerAnchor() && next.GetLowerGroup().GetFirstStop().LowerEdge.MaxValue == StringOps.GetMemberValue(source, StringDecoder2.GetString(1581218582), 4202101, true) && command.GetUpperGroup().YMax - StringOps.GetMemberValue(source, StringDecoder2.GetString(1581218582), 4202101, true) > StringOps.GetMemberValue(source, StringDecoder2.GetString(1581218582), 4202101, true) - next.GetLowerGroup().YMin)
 {
 return true;
 }

@@ -52,8 +52,16 @@ internal sealed class ValueParser2
             }
             else
             {
-                result = new IntegerValue6(
-                    int.Parse(text, numberFormat));
+                int intValue;
+                if (int.TryParse(text, NumberStyles.Integer, numberFormat, out intValue))
+                {
+                    result = new IntegerValue6(intValue);
+                }
+                else
+                {
+                    result = new NumericValue5(
+                        double.Parse(text, numberFormat));
+                }
             }
         }
         catch (FormatException)

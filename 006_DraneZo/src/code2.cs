@@ -229,7 +229,7 @@ internal struct ScopeEntry2
 	public int GetTrailingNewlineLength()
 	{
 		int num = this._buffer.Length() - 1;
-		if (num <= 0)
+		if (num < 0)
 		{
 			return 0;
 		}
@@ -238,7 +238,7 @@ internal struct ScopeEntry2
 			return 0;
 		}
 		num = num - 1;
-		if (num <= 0)
+		if (num < 0)
 		{
 			return 1;
 		}

@@ -32,6 +32,7 @@ internal sealed class GradientLookupTable : IScaleAdjuster
                 index++;
             }
         }
+        table[255] = tget[tget.Length - 1];
     }
 
     public float AdjustScale(float x)

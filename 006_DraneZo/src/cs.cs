@@ -88,6 +88,7 @@ internal sealed class GraphicsPathRecorder : ElementSet
         {
             System.Drawing.Drawing2D.Matrix inverse = context.GetCurrentScope().GetTransform().Clone();
             inverse.Invert();
+            inverse.Dispose();
         }
         else
         {
@@ -110,8 +111,8 @@ internal sealed class GraphicsPathRecorder : ElementSet
         operands.Add(new NumericValue5(bounds.Right));
         operands.Add(new NumericValue5(bounds.Bottom));
         operands.Add(new StringLiteral(StringDecoder2.GetString(1581231491), true));
-        // Each path type consumes a fixed number of points: 0 and 1 take one, 3 takes three, and
-        // 129 takes none, so j advances separately from i and indexes PathPoints.
+        // Each path type consumes a fixed number of points: 0, 1 and 129 take one, 3 takes three,
+        // so j advances separately from i and indexes PathPoints.
         for (int i = 0, j = 0; i < path.PathTypes.Length; i++)
         {
             switch (path.PathTypes[i])
@@ -140,11 +141,16 @@ internal sealed class GraphicsPathRecorder : ElementSet
                     operands.Add(new NumericValue5(path.PathPoints[j + 2].Y));
                     operands.Add(new StringLiteral(StringDecoder2.GetString(1580665371), true));
                     j += 3;
+                    i += 2;
                     break;
-                // Type 129 closes the subpath and carries no coordinates, so j is not advanced
+                // Type 129 is a line to its point that also closes the subpath, so j is advanced
                 // here.
                 case 129:
+                    operands.Add(new NumericValue5(path.PathPoints[j].X));
+                    operands.Add(new NumericValue5(path.PathPoints[j].Y));
+                    operands.Add(new StringLiteral(StringDecoder2.GetString(1580665348), true));
                     operands.Add(new StringLiteral(StringDecoder2.GetString(1580665385), true));
+                    j++;
                     break;
                 // Any other point type aborts the whole recording, so no partial array is pushed.
                 default:

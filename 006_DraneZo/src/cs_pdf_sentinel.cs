@@ -79,6 +79,9 @@ internal sealed class ContentStreamWriter {
             operators.Add(new DraneZo.Operators.SetRGBColor(color[0] / 255d, color[1] / 255d, color[2] / 255d));
         }
         foreach (ElementSettings3 code in text.GetResources()) {
+            if (code.GetName() == null) {
+                continue;
+            }
             // Each chunk is first rewritten by a fixed chain of substring replacements, two of
             // which delete their match. The result's length sets how many per-character offsets
             // are read below, so any change to this chain shifts the offsets onto different
@@ -268,6 +271,9 @@ internal sealed class ContentStreamWriter {
         try {
             WriteImageXObject(page, name, boundary, matrix, data);
         } catch {
+            if (data != null && data.CanSeek) {
+                data.Position = 0;
+            }
             WriteRawImage(page, name, boundary, data);
         }
     }
@@ -417,6 +423,9 @@ internal sealed class ConfigTableRule : MediumRuleSet {
         CommandTable frames = context.GetStackFrames();
         foreach (ProtocolMessage key in table.GetKeys()) {
             StringLiteral name = key as StringLiteral;
+            if (name == null) {
+                continue;
+            }
             // Only names already present in the frames are considered. A type mismatch aborts with
             // an error partway, leaving earlier replacements applied.
             if (frames.ContainsKey(name.GetText())) {

@@ -778,12 +778,14 @@ internal sealed partial class PageRenderer4
     {
         using (var stream = new MemoryStream())
         {
-            var bitmap = GetFactory().__nbb1d54927981b628e888187c(image);
-            bitmap.__n589cce89214508b9067420fc(opacity);
-            bitmap.__n101fb28ee1131e2b06ae97b7(stream, ImageFormat3.Png, 100);
-            // GetBuffer can return an array longer than the written PNG. The trailing bytes are
-            // not part of the image.
-            return Tuple.Create(stream.GetBuffer(), ImageFormat3.Png);
+            using (var bitmap = GetFactory().__nbb1d54927981b628e888187c(image))
+            {
+                bitmap.__n589cce89214508b9067420fc(opacity);
+                bitmap.__n101fb28ee1131e2b06ae97b7(stream, ImageFormat3.Png, 100);
+            }
+            // ToArray returns only the bytes of the written PNG, without unused buffer
+            // capacity.
+            return Tuple.Create(stream.ToArray(), ImageFormat3.Png);
         }
     }
 

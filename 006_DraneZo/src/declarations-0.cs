@@ -574,8 +574,8 @@ internal sealed class FontVendorCodes {
         return 0;
     }
     public static string GetVendorName(Aspose.Pcl.Font.FontVendor vendor) {
-        // Values above 5 fall back to the first name.
-        if ((int)vendor <= 5) {
+        // Values above 6 fall back to the first name.
+        if ((int)vendor <= 6) {
             return vendorNames[(int)vendor];
         }
         return vendorNames[0];

@@ -624,7 +624,7 @@ internal sealed class OperatorExpression : NodeEvaluator
             int integer = ValueChecks.AsInt32(value);
             // Zero is left to the double path because 0 * -1 as an int stays 0, while 0d * -1d
             // gives negative zero.
-            if (integer != 0)
+            if (integer != 0 && integer != int.MinValue)
                 return NumberValue.FromNumber(integer * -1);
         }
 

@@ -104,6 +104,9 @@ internal sealed class FontEncodingFixer : OperationBase
                         if (character.GetFontId() < num2)
                             num2 = (int)character.GetFontId();
                     }
+                    int largest = num;
+                    num = num2;
+                    num2 = largest;
                 }
                 channel.bxea(channel.GetMetrics(), num, num2);
             }
@@ -200,7 +203,8 @@ internal sealed class FontEncodingFixer : OperationBase
             if (!CommonHelpers.IsWithinTolerance(measured, -1d, 0.1) && !UnitMath.AreEqual(width, measured) && owner.Layout.__n4c371b3ca6d05071130e29fd())
             {
                 font.GetChildren()[i].GetSm().Value(measured);
-                state = vii.Changed;
+                if (state != vii.NeedsFallback)
+                    state = vii.Changed;
             }
         }
         if (state == vii.NeedsFallback)
@@ -269,7 +273,8 @@ internal sealed class FontEncodingFixer : OperationBase
             if (!CommonHelpers.IsWithinTolerance(measured, -1d, 0.1) && !UnitMath.AreEqual(width, measured) && owner.Layout.__n4c371b3ca6d05071130e29fd())
             {
                 font.GetChildren()[index].GetSm().Value(measured);
-                state = vii.Changed;
+                if (state != vii.NeedsFallback)
+                    state = vii.Changed;
             }
         }
         if (state == vii.NeedsFallback)

@@ -596,8 +596,8 @@ internal sealed partial class ObjectBinder : MethodBinderBase {
 	}
 	protected override ResultValue ResolveMember(string name, ResultValue target, ResultValue[] args) {
 		ValueHolder holder = (ValueHolder)target.adds();
-		// Only "querySelectorAll" resolves; any other name throws, even the registered "document".
-		if (name == "querySelectorAll") return this.cqvo(holder.bnab());
+		// Only the registered "document" and "querySelectorAll" resolve; any other name throws.
+		if (name == "document" || name == "querySelectorAll") return this.cqvo(holder.bnab());
 		throw new BindingException("Invalid operation");
 	}
 }

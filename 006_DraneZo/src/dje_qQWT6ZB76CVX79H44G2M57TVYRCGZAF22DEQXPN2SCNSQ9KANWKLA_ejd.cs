@@ -408,7 +408,7 @@ internal sealed partial class dje_qQWT6ZB76CVX79H44G2M57TVYRCGZAF22DEQXPN2SCNSQ9
 		num = source.acal.acks();
 		dictionary.Add(num, new abah(source.acal, new aban(hbxz)));
 		num = source.abzm.acks();
-		dictionary.Add(num, new abah(source.acas, new aban(hbuj)));
+		dictionary.Add(num, new abah(source.abzm, new aban(hbuj)));
 		num = source.abyf.acks();
 		dictionary.Add(num, new abah(source.abyf, new aban(hcdt)));
 		num = source.abyz.acks();

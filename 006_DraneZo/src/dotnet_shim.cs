@@ -405,8 +405,9 @@ internal sealed class AxisRangeResolver {
     /// Moves the range to a new start while keeping its width; with step 3, start 4 gives end 7.
     /// </summary>
     public void SetStart(int start) {
+        int width = ComputeStep();
         GetFirstValue().SetKind((CssValue)start);
-        GetSecondValue().SetKind(GetFirstValue().GetKind() + (CssValue)ComputeStep());
+        GetSecondValue().SetKind(GetFirstValue().GetKind() + (CssValue)width);
     }
     public void ResolveRange(LayoutEngine2 engine, EntryList entries) {
         StyleSet first = GetFirstSource();

@@ -66,9 +66,9 @@ internal sealed partial class CollectionFunctions : BaseSetFunction
         // The null test is redundant after the pattern match, which already fails on null.
         if (a is CollectionValue d && d != null)
             return d;
-        // Execution continues after the error is logged, so callers receive null here.
+        // Execution does not continue past the error, so callers never receive null here.
         Logger3.ecmp(gpqv, StringTable.foup(620511519));
-        return null;
+        throw new InvalidOperationException(StringTable.foup(620511519));
     }
 }
 

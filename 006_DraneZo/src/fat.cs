@@ -618,6 +618,7 @@ internal sealed class DisplayOptions2 : LayoutBox5
     {
         this.size = size;
         this.strokeWidth = strokeWidth;
+        this.ratio = ratio;
     }
 
     public float GetSize()

@@ -581,11 +581,11 @@ internal sealed class PageContentWriter
                 }
                 text = stringBuilder.ToString();
                 TransformMatrix4 ter3 = g.GetTree();
-                ter2 = new TransformMatrix4(ter3.ffsw(), ter3.ffsx(), ter3.ffsy(), ter3.ffsz(), ter3.ffta(), ter3.fftb());
+                ter2 = (ter3 == null) ? null : new TransformMatrix4(ter3.ffsw(), ter3.ffsx(), ter3.ffsy(), ter3.ffsz(), ter3.ffta(), ter3.fftb());
                 // Shifts left by all but one average character width: a 30-wide block of 3
                 // characters moves by -20.
                 float num2 = g.GetSize().Width / (float)text.Length;
-                ter2.ffsh(new TransformMatrix4(1f, 0f, 0f, 1f, (0f - num2) * (float)(text.Length - 1), 0f));
+                ter2?.ffsh(new TransformMatrix4(1f, 0f, 0f, 1f, (0f - num2) * (float)(text.Length - 1), 0f));
             }
             writer.WriteAttributeString(StringDecoder2.GetString(1581227331), text);
             if (text2 != string.Empty)
@@ -642,7 +642,7 @@ internal sealed class PageContentWriter
     {
         foreach (char c in input)
         {
-            if (c >= '\u0580' && c <= '\u05FF')
+            if (c >= '\u0590' && c <= '\u06FF')
             {
                 return true;
             }

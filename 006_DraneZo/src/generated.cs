@@ -370,10 +370,9 @@ internal static class MarkupWriter5
         else
         {
             // Flagged text goes through the details writer, and unflagged text goes into a plain
-            // named group. An entry is only written here when it is flagged, so an unflagged entry
-            // without text is never written.
+            // named group. An entry is handled the same way.
             if (text != null) { (text.Item2 ? details : closure.wrapper).Invoke(closure.WriteFirstOnly, new string[] { text.Item1 }); }
-            if (entry != null && entry.Item2) { details.Invoke(closure.WriteSecondOnly, new string[] { entry.Item1 }); }
+            if (entry != null) { (entry.Item2 ? details : closure.wrapper).Invoke(closure.WriteSecondOnly, new string[] { entry.Item1 }); }
         }
         if (hasHeader) { TextWriterExtensions2.WriteLabeledText(closure.writer, closure.tag, StringDecoder2.GetString(1580707625)); }
     }

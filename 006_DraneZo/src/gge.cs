@@ -122,9 +122,9 @@ internal sealed class ValueListParser2 : PropertyHandlerBase
                         }
                         else if (partKind == 36)
                         {
-                            // A kind-36 part is taken only as the first part. Any part after it
-                            // throws because the text is already non-empty.
-                            if (text.Length != 0)
+                            // A kind-36 part is taken only as the sole part. Any part before or
+                            // after it throws.
+                            if (text.Length != 0 || part.Floor() != null)
                             {
                                 throw CharUtils.InvalidValue(token.GetInt16());
                             }

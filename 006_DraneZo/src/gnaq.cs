@@ -78,7 +78,10 @@ internal sealed class SignatureFieldInfo : IPropertyOwner, CatalogObject, IFlowN
         {
             lock (viewLock)
             {
-                view = new ResourceSet(AsDictionary());
+                if (view == null)
+                {
+                    view = new ResourceSet(AsDictionary());
+                }
             }
         }
         return view;

@@ -738,8 +738,12 @@ internal sealed partial class VectorRenderer : ContentRenderer<RenderSurface, Do
         // The translation is appended after the state transform so canvas coordinates land inside
         // the small bitmap. CompositeBitmap then places that bitmap back at area.Location. The
         // clone keeps the state matrix unchanged.
-        matrix.Multiply(new Matrix(1f, 0f, 0f, 1f, -area.X, -area.Y), MatrixOrder.Append);
+        using (Matrix translation = new Matrix(1f, 0f, 0f, 1f, -area.X, -area.Y))
+        {
+            matrix.Multiply(translation, MatrixOrder.Append);
+        }
         graphics.Transform = matrix;
+        matrix.Dispose();
         if (fill)
         {
             using var brush = ToNativeBrush(PeekState().__na03c44ad120260b6c51244a1());

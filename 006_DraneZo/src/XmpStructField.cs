@@ -117,7 +117,7 @@ internal sealed class XmpStructField : ItemCollection12, IElementCollection2, IX
 		}
 		else if (content.Attributes[GetValue().GetDocumentUri()] != null && content.Attributes[GetValue().GetDocumentUri()].Value == StringTable5.Lookup(-844224748))
 		{
-			foreach (XmlElement child in content.ChildNodes)
+			foreach (XmlNode child in content.ChildNodes)
 			{
 				IXmpField field = XmpNodeBase.CreateNode(child, GetValue());
 				if (field != null)
@@ -241,7 +241,7 @@ internal sealed class XmpStructField : ItemCollection12, IElementCollection2, IX
 		{
 			return false;
 		}
-		if (this[field.GetField().Name] != null)
+		if (this[field.GetField().Name] == null)
 		{
 			return true;
 		}

@@ -355,12 +355,12 @@ internal class SafeXmlWriter
 	public void WriteBinary(Stream stream)
 	{
 		MemoryStream memoryStream = stream as MemoryStream;
-		if (memoryStream != null)
+		if (memoryStream != null && memoryStream.TryGetBuffer(out ArraySegment<byte> segment))
 		{
-			// GetBuffer exposes the whole backing array, which can be longer than the data.
-			// Passing stream.Length limits output to the written bytes. The (int) cast assumes the
+			// The exposed buffer can be longer than the data; output starts at its offset and
+			// stream.Length limits it to the written bytes. The (int) cast assumes the
 			// stream is under 2 GB.
-			this.WriteBinary(memoryStream.GetBuffer(), 0, (int)stream.Length);
+			this.WriteBinary(segment.Array, segment.Offset, (int)stream.Length);
 			return;
 		}
 		// The length passed is the stream's total Length, not the bytes left from the current
@@ -372,9 +372,9 @@ internal class SafeXmlWriter
 	public Task WriteBinaryAsync(Stream stream)
 	{
 		MemoryStream memoryStream = stream as MemoryStream;
-		if (memoryStream != null)
+		if (memoryStream != null && memoryStream.TryGetBuffer(out ArraySegment<byte> segment))
 		{
-			return this.WriteBinaryAsync(memoryStream.GetBuffer(), 0, (int)stream.Length);
+			return this.WriteBinaryAsync(segment.Array, segment.Offset, (int)stream.Length);
 		}
 		return this.WriteBinaryAsync(UtilityHelpers.ReadAllBytes(stream), 0, (int)stream.Length);
 	}

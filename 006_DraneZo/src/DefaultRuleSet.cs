@@ -52,6 +52,10 @@ internal sealed class DefaultRuleSet : MediumRuleSet
         foreach (ProtocolMessage r in table.GetKeys())
         {
             var literal = r as StringLiteral;
+            if (literal == null)
+            {
+                continue;
+            }
 
             if (entries.ContainsKey(literal.GetText()))
             {

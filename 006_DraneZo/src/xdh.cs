@@ -491,8 +491,8 @@ internal static class ShapeWriter
             TextWriterExtensions.WriteEndTag(stream);
         }
         // One header carries both fill and stroke only when both are present and neither flag is
-        // set. Otherwise each is written on its own: a flagged fill goes through the body and an
-        // unflagged fill through the header. A stroke is written alone only when its flag is set.
+        // set. Otherwise each is written on its own: a flagged fill or stroke goes through the body
+        // and an unflagged one through the header.
         if (stroke != null && !stroke.Item2 && fill != null && !fill.Item2)
         {
             context.writeHeader.Invoke(new System.Action<string[]>(context.WriteFirstAndSecond), new string[]
@@ -510,9 +510,9 @@ internal static class ShapeWriter
                     fill.Item1
                 });
             }
-            if (stroke != null && stroke.Item2)
+            if (stroke != null)
             {
-                writeBody.Invoke(new System.Action<string[]>(context.WriteSecondOnly), new string[]
+                (stroke.Item2 ? writeBody : context.writeHeader).Invoke(new System.Action<string[]>(context.WriteSecondOnly), new string[]
                 {
                     stroke.Item1
                 });

@@ -161,6 +161,7 @@ internal sealed class XpsGdiPainter : RendererBase, IGenericProvider<ResizableBo
             }
             frameSink.Complete();
             TraceLog.Write(StringTable5.Lookup(-844750478), this);
+            lock (syncRoot) activeCount--;
         }
     }
 
@@ -171,7 +172,7 @@ internal sealed class XpsGdiPainter : RendererBase, IGenericProvider<ResizableBo
     private bool TryAcquire() {
         object lockObject = null;
         bool lockTaken = default;
-        if (activeCount > GetCount())
+        if (activeCount >= GetCount())
             return false;
 
         // Monitor.Enter can throw ThreadInterruptedException while it is blocked. The loop then
@@ -182,7 +183,7 @@ internal sealed class XpsGdiPainter : RendererBase, IGenericProvider<ResizableBo
                 lockObject = current;
                 lockTaken = false;
                 System.Threading.Monitor.Enter(current, ref lockTaken);
-                if (activeCount > GetCount())
+                if (activeCount >= GetCount())
                     return false;
                 activeCount++;
                 return true;
@@ -214,6 +215,8 @@ internal sealed class XpsGdiPainter : RendererBase, IGenericProvider<ResizableBo
         pageNumbers.Clear();
         elementsByKey.Clear();
         linkStack.Clear();
+        pageIndex = 0;
+        visualIndex = 0;
         bucketsByKind.Clear();
         // Indexing must finish before drawing begins, because EmitLink looks up frames for anchors
         // that may lie on pages not yet painted.
@@ -629,12 +632,12 @@ internal sealed class XpsGdiPainter : RendererBase, IGenericProvider<ResizableBo
                 chain = FindChainInSelected(StringTable5.Lookup(-845075892));
         }
 
-        int width = 0;
-        int height = 0;
+        // The page size in points (0.75 times the page units), converted to micrometres like the
+        // paper sizes, so both FindClosest and the custom size get micrometres.
+        int width = (int)UnitConverter2.Round(page.GetWidth() * 0.75f * 25400f / 72f);
+        int height = (int)UnitConverter2.Round(page.GetHeight() * 0.75f * 25400f / 72f);
         XmlElementRule rule = chain != null ? FindRule(chain) : null;
         if (rule == null || rule.ChildCount() == 0) {
-            width = (int)UnitConverter2.Round(page.GetWidth() * 0.75f);
-            height = (int)UnitConverter2.Round(page.GetHeight() * 0.75f);
             rule = PaperSizes.PaperSize2.FindClosest(new Size(width, height));
         }
 

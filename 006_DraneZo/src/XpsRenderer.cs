@@ -167,18 +167,22 @@ internal sealed class XpsRenderer : RenderContextBase, IRenderSink<RenderItem>, 
 
             this.progressSink.fiig();
             say.elfb("Render -", this);
+            lock (this.lockObject)
+            {
+                this.activeCount--;
+            }
         }
     }
 
     /// <summary>
-    /// Admits at most MaxActiveRenders + 1 concurrent renders, because the checks use "&lt;="
-    /// against a limit of 1. Each successful acquire increments activeCount.
+    /// Admits at most MaxActiveRenders concurrent renders. Each successful acquire increments
+    /// activeCount, and RenderDocument lowers it again when it ends.
     /// </summary>
     private bool TryAcquireRender()
     {
         // The unlocked check is only a fast path. The decision that counts is repeated under the
         // lock.
-        if (this.activeCount > this.MaxActiveRenders)
+        if (this.activeCount >= this.MaxActiveRenders)
         {
             return false;
         }
@@ -189,7 +193,7 @@ internal sealed class XpsRenderer : RenderContextBase, IRenderSink<RenderItem>, 
             {
                 lock (this.lockObject)
                 {
-                    if (this.activeCount <= this.MaxActiveRenders)
+                    if (this.activeCount < this.MaxActiveRenders)
                     {
                         this.activeCount++;
                         return true;
@@ -818,11 +822,11 @@ internal sealed class XpsRenderer : RenderContextBase, IRenderSink<RenderItem>, 
         // An odd value here selects right-to-left drawing.
         bool flag = (glyphs.bhms() % 2 == 1);
         string text = glyphs.bhni();
-        // Strips the two-character prefix from the glyph text. A bare prefix of exactly two
+        // Strips the three-character prefix from the glyph text. A bare prefix of exactly three
         // characters becomes the empty string.
         if (text.StartsWith("*$i"))
         {
-            text = ((text.Length == 2) ? string.Empty : text.Substring(2));
+            text = ((text.Length == 3) ? string.Empty : text.Substring(3));
         }
 
         text = FillRuleParser.fjbt(text);

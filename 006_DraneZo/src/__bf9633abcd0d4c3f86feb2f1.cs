@@ -291,7 +291,16 @@ internal sealed class PdfSigner
     public PdfSigner(string path, TiffEncoderOptions options)
     {
         UtilityHelpers.RequireNonEmpty(path, StringDecoder2.GetString(1580697451));
-        Initialize(System.IO.File.Create(path), options, true, 0);
+        System.IO.Stream stream = System.IO.File.Create(path);
+        try
+        {
+            Initialize(stream, options, true, 0);
+        }
+        catch
+        {
+            stream.Dispose();
+            throw;
+        }
     }
     public PdfSigner(System.IO.Stream stream, TiffEncoderOptions options, int startPage = 0)
     {

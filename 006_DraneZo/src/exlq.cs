@@ -148,9 +148,9 @@ internal sealed class MeasuredBoxLayout : FilterPrimitive
     public override float MeasureValue(IPropertySet box, float value)
     {
         var baseline = this.layoutBox.GetBaseline();
-        // A baseline of exactly zero counts as having none and falls back to the box-edge formula
-        // below.
-        if (baseline != 0f)
+        // A missing baseline, or one of exactly zero, counts as having none and falls back to the
+        // box-edge formula below.
+        if (baseline.HasValue && baseline.Value != 0f)
         {
             float borderShift = 0f;
             if (box.Host() > this.layoutBox.Velocity2())

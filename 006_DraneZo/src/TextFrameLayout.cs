@@ -59,9 +59,9 @@ internal sealed class TextFrameLayout : FilterPrimitive
     var box = (IPrintable)(object)element;
     float? explicitWidth = layoutResult.GetExplicitWidth();
     float zero = 0f;
-    // An explicit width of exactly zero skips all of this and returns the box's velocity minus
-    // depth, origin and step.
-    if (!((explicitWidth.GetValueOrDefault() == zero) & explicitWidth.HasValue))
+    // A missing explicit width, or one of exactly zero, skips all of this and returns the box's
+    // velocity minus depth, origin and step.
+    if (explicitWidth.GetValueOrDefault() != zero)
     {
       float offset = 0f;
       if (box.Host() > layoutResult.Velocity2())

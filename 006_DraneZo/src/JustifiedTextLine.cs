@@ -424,8 +424,7 @@ internal sealed partial class JustifiedTextLine: TextLineBase
                             {
                                 if (position > 0 && this.ffvn ().ezqr ()[position - 1] == ' ')
                                 {
-                                    // The continue skips the adjustmentIndex++ below, so later
-                                    // kerning items are matched to the same position.
+                                    adjustmentIndex++;
                                     continue;
                                 }
                                 kept = (double)System.Math.Sign (value) * 131d;
@@ -496,6 +495,7 @@ internal sealed partial class JustifiedTextLine: TextLineBase
                                     {
                                         if (position > 0 && this.ffvn ().ezqr ()[position - 1] == ' ')
                                         {
+                                            adjustmentIndex++;
                                             continue;
                                         }
                                         kept = (double)System.Math.Sign (value) * 131d;
@@ -639,7 +639,7 @@ internal sealed partial class JustifiedTextLine: TextLineBase
     private double TakeLeadingOffset (ref System.Collections.Generic.List<IContentItem> items)
     {
         ContentSequence sequence = (ContentSequence)items[0];
-        NumericItem first = sequence[0] as NumericItem;
+        NumericItem first = sequence.adxg () > 0 ? sequence[0] as NumericItem : null;
         if (first == null)
         {
             return 0d;

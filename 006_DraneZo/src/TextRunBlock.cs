@@ -451,6 +451,7 @@ internal sealed partial class TextRunBlock : TextBlock
                         {
                             if (position > 0 && fkfz().dzec()[position - 1] == ' ')
                             {
+                                kernIndex++;
                                 continue;
                             }
 
@@ -467,8 +468,7 @@ internal sealed partial class TextRunBlock : TextBlock
                         }
                     }
 
-                    // kernIndex counts only kern operands, matching the kern-position array, and
-                    // is not increased for a second space in a row.
+                    // kernIndex counts only kern operands, matching the kern-position array.
                     kernIndex++;
                 }
             }

@@ -30,8 +30,8 @@ internal sealed partial class SpacedTextLine : TextOperatorBase {
                             // its value, so the word gap survives.
                             if (breakMap.ContainsKey(position) && GetTextBuffer().GetVisibleText()[position] == ' ') {
                                 if (position > 0 && GetTextBuffer().GetVisibleText()[position - 1] == ' ') {
-                                    // A second space in a row is zeroed fully, and offsetIndex is
-                                    // not advanced for it.
+                                    // A second space in a row is zeroed fully.
+                                    offsetIndex++;
                                     continue;
                                 }
                                 kept = System.Math.Sign(value) * 131d;

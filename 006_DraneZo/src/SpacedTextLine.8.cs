@@ -35,9 +35,9 @@ internal sealed partial class SpacedTextLine : TextOperatorBase {
                             if (offsetPositions.Length > offsetIndex) {
                                 position = offsetPositions[offsetIndex];
                                 if (breakMap.ContainsKey(position) && GetTextBuffer().GetVisibleText()[position] == ' ') {
-                                    // Consecutive spaces skip the break rule and do not advance
-                                    // offsetIndex.
+                                    // Consecutive spaces skip the break rule.
                                     if (position > 0 && GetTextBuffer().GetVisibleText()[position - 1] == ' ') {
+                                        offsetIndex++;
                                         continue;
                                     }
                                     adjusted = System.Math.Sign(value) * 131d;

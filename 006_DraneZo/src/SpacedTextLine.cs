@@ -455,11 +455,12 @@ internal sealed partial class SpacedTextLine : TextSegment3
                     var indexTj = breakPositions[byteOffset];
                     // At an inserted word gap, part of the offset is kept so the word boundary
                     // stays visible. If the previous character is already a space, the offset is
-                    // still zeroed but the index counter is not advanced.
+                    // still zeroed.
                     if (insertedBreaks.ContainsKey(indexTj) && GetCharacters().GetPrimaryText()[indexTj] == ' ')
                     {
                         if (indexTj > 0 && GetCharacters().GetPrimaryText()[indexTj - 1] == ' ')
                         {
+                            byteOffset += 1;
                             continue;
                         }
 

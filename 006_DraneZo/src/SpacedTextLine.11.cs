@@ -77,7 +77,7 @@ internal sealed partial class SpacedTextLine : TextOperatorBase {
     /// </summary>
     private double ExtractLeadingOffset(ref System.Collections.Generic.List<ContentItem> items) {
         ContentSequence sequence = (object)items[0] as ContentSequence;
-        ContentNumber first = (object)sequence[0] as ContentNumber;
+        ContentNumber first = sequence.GetCount() > 0 ? (object)sequence[0] as ContentNumber : null;
         if (first == null) return 0d;
         double offset = ToTextSpace(first.GetNumber());
         if (System.Math.Abs(offset) > 0.001) sequence.RemoveAt(0);

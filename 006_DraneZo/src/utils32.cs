@@ -346,6 +346,7 @@ internal sealed class SignatureChecker : ContentFilter
             }
             else
             {
+                pos -= count;
                 count = 0;
             }
             if (pos > to)

@@ -111,14 +111,16 @@ internal sealed class WoffWriter
         // the stored bytes are copied as they are.
         if (entry.OrigLength > entry.CompLength)
         {
-            var decompressor = new CompressionStream3(new MemoryStream(data), CompressionMode3.Decompress);
-            var buffer = new byte[(int)entry.OrigLength];
-            // Reads repeat until the buffer is full or the stream ends.
-            var total = 0;
-            int read;
-            while (total < buffer.Length && (read = decompressor.Read(buffer, total, buffer.Length - total)) > 0)
-                total += read;
-            data = buffer;
+            using (var decompressor = new CompressionStream3(new MemoryStream(data), CompressionMode3.Decompress))
+            {
+                var buffer = new byte[(int)entry.OrigLength];
+                // Reads repeat until the buffer is full or the stream ends.
+                var total = 0;
+                int read;
+                while (total < buffer.Length && (read = decompressor.Read(buffer, total, buffer.Length - total)) > 0)
+                    total += read;
+                data = buffer;
+            }
         }
 
         return data;

@@ -14,7 +14,7 @@ internal sealed class XPathNumber : IXPathValue
 			break;
 		case XPathResultType.String:
 			// TryParse leaves 0 on failure, so NaN has to be set explicitly.
-			if (!double.TryParse((string)value, out number))
+			if (!double.TryParse((string)value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
 			{
 				number = double.NaN;
 			}
@@ -30,8 +30,7 @@ internal sealed class XPathNumber : IXPathValue
 			if (value is XPathNodeIterator xPathNodeIterator)
 			{
 				// Only the first node's text is converted.
-				xPathNodeIterator.MoveNext();
-				if (!double.TryParse(((XmlNodeAdapter)(object)xPathNodeIterator.Current).epqt().TextContent, out number))
+				if (!xPathNodeIterator.MoveNext() || !double.TryParse(((XmlNodeAdapter)(object)xPathNodeIterator.Current).epqt().TextContent, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
 				{
 					number = double.NaN;
 				}

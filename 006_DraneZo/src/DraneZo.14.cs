@@ -599,7 +599,7 @@ internal sealed partial class ExpressionBinder : WrapperBase<FillableResource>
             // undefined.
             return new GraphicsState6(ResultKind2.Normal, ScriptValue2.Undefined, this.Statement);
         }
-        return this.RunIterations(context, this.leftExpression, this.bodyResolver, iterator, ExpressionBinder.SourceMode.Enumerate, this.bindKind, ExpressionBinder.ResolveFlags.None);
+        return this.RunIterations(context, this.leftExpression, this.bodyResolver, iterator, this.mode, this.bindKind, ExpressionBinder.ResolveFlags.None);
     }
 
     private bool TryGetIterator(EvaluationContext2 context, out ResolvedSymbol iterator)
@@ -735,6 +735,8 @@ internal sealed partial class ExpressionBinder : WrapperBase<FillableResource>
                     }
                     else if (iterationKind != ExpressionBinder.SourceMode.Enumerate)
                     {
+                        // Closed here with the status, so the finally block must not close it again.
+                        closeIterator = false;
                         iterator.Close(status);
                     }
                     return new GraphicsState6(status, nextValue, context.GetLastNode());

@@ -458,7 +458,19 @@ internal partial class ChannelData : System.ICloneable
 
         // The indexed values come last and are read only while bytes remain, so a stream that
         // stops after the flags still loads.
-        if (aReadableStream.Position < aReadableStream.Length)
+        if (!aReadableStream.CanSeek)
+        {
+            PathDataCodec[] indexedValues = _indexedValues;
+            try
+            {
+                ReadIndexedValuesArray(ref indexedValues, br);
+                _indexedValues = indexedValues;
+            }
+            catch (System.IO.EndOfStreamException)
+            {
+            }
+        }
+        else if (aReadableStream.Position < aReadableStream.Length)
         {
             ReadIndexedValuesArray(ref _indexedValues, br);
         }

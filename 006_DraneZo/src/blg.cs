@@ -617,10 +617,10 @@ internal class Dimensions3 : MemberAccessor {
     public virtual Dimensions3 Clone() {
         Dimensions3 copy = new Dimensions3();
         copy.Scale = Scale;
-        copy.SetTop(GetTop());
-        copy.SetBottom(GetBottom());
-        copy.SetLeft(GetLeft());
-        copy.SetRight(GetRight());
+        copy.Top = GetTop();
+        copy.Bottom = GetBottom();
+        copy.Left = GetLeft();
+        copy.Right = GetRight();
         copy.Weight = Weight;
         copy.Offset = Offset;
         return copy;

@@ -1016,7 +1016,7 @@ internal sealed partial class XrefRebuilder : ObjectBase, IFileCursor, IPdfObjec
         // then reads the trailer dictionary over the current one.
         if (source.GetPosition() != source.GetLength())
         {
-            while (!source.StartsWith(StringDecoder.cnxq(-1297910484)))
+            while (source.GetPosition() < source.GetLength() && !source.StartsWith(StringDecoder.cnxq(-1297910484)))
             {
                 source.Seek(1L, SeekOrigin.Current);
             }
@@ -1704,6 +1704,14 @@ internal sealed partial class XrefRebuilder : ObjectBase, IFileCursor, IPdfObjec
 
             xre.SetXrefPosition(offPar);
             xre.SetTrailerPosition(xre.GetSize());
+
+            foreach (var e in xre.entries)
+            {
+                if (!ReferenceEquals(e, insertionObject) && xre.GetOffset() > 0 && e.gvlt() > 0)
+                {
+                    e.gvls(e.gvlr() - xre.GetOffset());
+                }
+            }
 
             insertionObject.gvls(insertionObject.gvlr() - xre.GetOffset());
 

@@ -917,7 +917,7 @@ internal sealed partial class PdfDocumentStore : NodeBase3, IStreamSurface, IStr
         IStreamObject previous = store.trailer[StringDecoder2.GetString(1580231791)];
         if (reader.Position() != reader.Length())
         {
-            while (!reader.MatchesText(StringDecoder2.GetString(1580250660), false))
+            while (reader.Position() < reader.Length() && !reader.MatchesText(StringDecoder2.GetString(1580250660), false))
             {
                 reader.Seek(1L, SeekOrigin.Current);
             }
@@ -1210,6 +1210,13 @@ internal sealed partial class PdfDocumentStore : NodeBase3, IStreamSurface, IStr
             long xrefPosition = serializer.Write(writer, streamObject);
             store.SetXrefOffset(xrefPosition);
             store.SetWriteOffset(store.Capacity());
+            foreach (RecordHeader6 other in store.entries)
+            {
+                if (!ReferenceEquals(other, entry) && store.Offset() > 0L && other.GetSequence() > 0)
+                {
+                    other.SetTicks(other.GetTicks() - store.Offset());
+                }
+            }
             entry.SetTicks(entry.GetTicks() - store.Offset());
             if (store.Capacity() != entry.GetTicks())
             {

@@ -216,6 +216,10 @@ internal sealed class FontRegistry4 : GlyphProviderBase
                         style = suffix;
                     }
                 }
+                else
+                {
+                    style = string.Empty;
+                }
 
                 // An empty style can come either from an exact name match or from a resource name
                 // that does not begin with the family. In both cases the family name itself is
@@ -862,8 +866,8 @@ internal sealed class FontRegistry4 : GlyphProviderBase
                     }
                     else
                     {
-                        // This last fallback throws if the family has no unstyled entry.
-                        found = name.GetEntries()[string.Empty];
+                        // This last fallback yields null if the family has no unstyled entry.
+                        found = name.GetEntries().GetValueOrDefault(string.Empty);
                     }
                 }
             }

@@ -123,8 +123,12 @@ internal sealed class FontRegistry2 : FontRegistryBase
 							text2 = text3;
 						}
 					}
-					// An empty style means the value was only the key plus separators, so family
-					// and style are split out of the key itself.
+					else
+					{
+						text2 = string.Empty;
+					}
+					// An empty style means the value was only the key plus separators, or did not
+					// begin with the key, so family and style are split out of the key itself.
 					if (text2.Length == 0)
 					{
 						string[] array2 = FontRegistry2.SplitFamilyName(text);

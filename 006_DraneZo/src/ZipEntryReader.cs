@@ -74,7 +74,7 @@ internal sealed class ZipEntryReader : LayoutBase
 
             int key = Reader.__n6dae48b75bd732ba62da025e();
             int size = Reader.__n6dae48b75bd732ba62da025e();
-            if (extraLength < size)
+            if (extraLength < 4 + size)
             {
                 throw (Exception)ryt.ewyy(StringDecoder.cnxq(-1297013644));
             }

@@ -130,7 +130,7 @@ internal sealed class RepeatingElement : TreeNodeBase, IFilterSettings
 			{
 				continue;
 			}
-			if (target.FindEntry(58).GetText().Equals(((NamespaceRule)value).GetNamespacePrefix()))
+			if (target != null && target.FindEntry(58).GetText().Equals(((NamespaceRule)value).GetNamespacePrefix()))
 			{
 				return true;
 			}

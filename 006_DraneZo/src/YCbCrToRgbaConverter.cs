@@ -10,9 +10,9 @@ internal sealed class YCbCrToRgbaConverter : ColorConverterBase2
         byte cb;
         byte cr;
         int clampOffset = LookupTables.GetClampOffset();
-        // Walks the source as packed three-byte luma, cb, cr triples over the whole array rather
-        // than the given size.
-        for (index = 0; index < source.Length; index += 3)
+        // Walks the source as packed three-byte luma, cb, cr triples, width times height pixels
+        // starting at sourceOffset.
+        for (index = sourceOffset; index < sourceOffset + width * height * 3; index += 3)
         {
             byte luma = source[index];
             cb = source[index + 1];

@@ -1,14 +1,14 @@
 internal sealed class YuvRgbaConverter : PixelPackerBase
 {
     /// <summary>
-    /// Converts packed three-byte YCbCr to BGRA with full alpha, iterating over the whole source
-    /// array regardless of the offset, width and height arguments.
+    /// Converts packed three-byte YCbCr to BGRA with full alpha, iterating over width times height
+    /// pixels of the source starting at sourceOffset.
     /// </summary>
     protected override void ConvertPixels(byte[] source, int sourceOffset, int bitOffset, int width, int height, byte[] target, int targetOffset, int targetStride)
     {
         int targetIndex = 0;
         int tableOffset = PaletteReader.GetTableOffset();
-        for (int i = 0; i < source.Length; i += 3)
+        for (int i = sourceOffset; i < sourceOffset + width * height * 3; i += 3)
         {
             byte luma = source[i];
             byte cb = source[i + 1];

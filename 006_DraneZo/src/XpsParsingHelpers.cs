@@ -182,7 +182,7 @@ internal sealed class XpsParsingHelpers
 				values[index - 1] = ((value != float.PositiveInfinity) ? value : 0f);
 			}
 		}
-		catch (FormatException)
+		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
 		{
 			throw new ArgumentException(string.Format(StringTable5.Lookup(-844204174), text));
 		}
@@ -213,7 +213,7 @@ internal sealed class XpsParsingHelpers
 				}
 			}
 		}
-		catch (InvalidCastException)
+		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
 		{
 			throw new ArgumentException(string.Format(StringTable5.Lookup(-844204174), text));
 		}

@@ -196,9 +196,8 @@ internal sealed class SvgParser
     }
 
     /// <summary>
-    /// Splits on commas only and reads exactly count values. Missing parts raise
-    /// IndexOutOfRangeException, which the FormatException handler does not catch. Positive
-    /// infinity becomes 0.
+    /// Splits on commas only and reads exactly count values. Missing or non-numeric parts raise
+    /// an ArgumentException naming the text. Positive infinity becomes 0.
     /// </summary>
     private static float[] ParseFloatComponents(string text, int count)
     {
@@ -215,7 +214,7 @@ internal sealed class SvgParser
                 values[index - 1] = value != float.PositiveInfinity ? value : 0;
             }
         }
-        catch (FormatException)
+        catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
         {
             throw new ArgumentException(string.Format(StringDecoder2.GetString(1581243900), text));
         }
@@ -247,7 +246,7 @@ internal sealed class SvgParser
                 }
             }
         }
-        catch (InvalidCastException)
+        catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
         {
             throw new ArgumentException(string.Format(StringDecoder2.GetString(1581243900), text));
         }

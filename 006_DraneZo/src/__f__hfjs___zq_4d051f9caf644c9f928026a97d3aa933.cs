@@ -362,7 +362,7 @@ internal sealed class ZlibInflater
                     result = okResult;
                     Stream.cefq--;
                     Stream.cefr++;
-                    Checksum = (Stream.cefo[Stream.cefp++] & 255) << 24 & -16777216;
+                    Checksum = (Stream.cefo[Stream.cefp++] & 255) << 24 & 4278190080L;
                     Mode = 3;
                     goto case 3;
                 case 3:

@@ -218,7 +218,7 @@ internal sealed class UnaryExpression : ExpressionBase {
 		// negated as a double, where 0 * -1 gives -0.
 		if (BigNumberHelper.exak(value)) {
 			int integer = BigNumberHelper.exaw(value);
-			if (0 != integer) {
+			if (0 != integer && integer != int.MinValue) {
 				return CachedNumber.Create(integer * -1);
 			}
 		}

@@ -423,7 +423,7 @@ internal sealed class SubtractionOperator : BuiltinObjectList
 				var right = context.PeekSsp();
 				var left = context.PeekZdl();
 				long num3 = left.ToLong() - right.GetIntValue();
-				context.Push((int)num3);
+				context.Push(num3);
 			}
 			else
 			{

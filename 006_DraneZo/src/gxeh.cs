@@ -451,7 +451,11 @@ internal sealed class SvgXmlLoader
 								dispatch = true;
 							}
 							else if (name == StringTable5.Lookup(-845047438))
+							{
 								reader.Skip();
+								nodeType = reader.NodeType;
+								dispatch = true;
+							}
 							break;
 						case XmlNodeType.Text:
 							sink.WriteText(reader.Value);

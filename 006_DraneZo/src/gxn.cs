@@ -430,7 +430,7 @@ internal sealed class CertificateBundle : Sequence {
   private void LoadWithPlatform(byte[] data, string password) {
     System.Security.Cryptography.X509Certificates.X509Certificate2 certificate;
     try {
-      certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(data, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.MachineKeySet);
+      certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(data, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.UserKeySet);
     }
     catch (System.Security.Cryptography.CryptographicException) {
       certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(data, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.MachineKeySet);

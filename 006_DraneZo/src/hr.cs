@@ -96,18 +96,21 @@ internal static class TextElementCodec
 		{
 			element = enumerator.Current.ToString();
 			// A one-char element is taken as its own code point; a lone surrogate is one char too,
-			// so it passes through unvalidated.
+			// so it is added but recorded invalid.
 			if (element.Length == 1)
 			{
+				if (char.IsSurrogate(element[0]))
+				{
+					invalid.Add(index);
+				}
 				points.Add(element[0]);
 			}
 			else
 			{
 				// Any longer element is read as a surrogate pair from its first two chars only; a
-				// base letter plus combining marks is also longer than one char and gets combined
-				// the same way.
-				uint codePoint;
-				if (!TryCombineSurrogates(element[0], element[1], out codePoint))
+				// base letter plus combining marks is taken as its base letter.
+				uint codePoint = element[0];
+				if (char.IsSurrogate(element[0]) && !TryCombineSurrogates(element[0], element[1], out codePoint))
 				{
 					// The recorded index counts text elements, not chars, so it does not match a
 					// position in the string once any pair or cluster precedes it.
@@ -131,10 +134,8 @@ internal static class TextElementCodec
 		// 128512 (0x1F600).
 		int highPart = 65536 + ((int)high - 55296) * 1024;
 		codePoint = (uint)highPart + (low - 56320u);
-		// Validity is judged only by high being less than low, not by each unit lying in its
-		// surrogate range; this holds for every true pair since any high surrogate is below any
-		// low one.
-		return high < low;
+		// Validity is judged by each unit lying in its surrogate range.
+		return char.IsHighSurrogate((char)high) && char.IsLowSurrogate((char)low);
 	}
 }
 

@@ -332,6 +332,7 @@ internal sealed class PathShape2 : IPathBuilder7, IProducer<GraphicsPath2>
 
 	public void MoveTo(float x, float y)
 	{
+		currentFigure = null;
 		currentPoint.X = x;
 		currentPoint.Y = y;
 	}

@@ -316,7 +316,7 @@ internal sealed class ValueRun
         StringBuilder stringBuilder = new StringBuilder();
         int highest = -1;
         int i;
-        int count = value.Length;
+        int count = (value != null) ? value.Length : 0;
         for (i = 0; i < count; i++)
         {
             int item = value[i];

@@ -105,7 +105,7 @@ internal sealed class NodeVisitor4 : GlyphCopier
         // font. Sources with the reserved name record are refused on this path.
         if (sourceFont.GetTables() == null || sourceFont.GetTables().GetGlyphData() == null || sourceFont.Depth() == 0)
         {
-            if (HasReservedName(sourceFont))
+            if (sourceFont.GetTables() != null && HasReservedName(sourceFont))
                 throw new ProcessingException(string.Format(StringDecoder2.GetString(1580467558), StringDecoder2.GetString(1580467688), StringDecoder2.GetString(1580474688)));
             CellHelper.AddDefaultChart(font);
             hasNoGlyphs = true;

@@ -316,20 +316,26 @@ internal sealed class MultiQueue
                 }
             }
         }
-        // Canceled entries are removed after the scan and outside the locks, so these removals are
-        // not locked.
+        // Canceled entries are removed after the scan, each under its own queue's lock.
         foreach (Pair3<UniqueList<PendingOperation>, PendingOperation> entry in canceled)
         {
-            entry.First.Remove(entry.Second);
+            lock (entry.First)
+            {
+                entry.First.Remove(entry.Second);
+            }
         }
-        // Between the scan and this locked removal, another thread can take the same operation.
+        // If another thread took the same operation since the scan, the search is repeated.
         if (best != null)
         {
-            holder.Value = best;
             lock (bestQueue)
             {
+                if (!bestQueue.Contains(best))
+                {
+                    return TryDequeue(holder);
+                }
                 bestQueue.Remove(best);
             }
+            holder.Value = best;
             return true;
         }
         return false;
@@ -477,9 +483,9 @@ internal sealed class LineReader : IDisposable
             {
                 // Returned lines keep their terminator: CR LF, a lone CR, or LF.
                 stringBuilder.Append(buffer[index]);
-                // The look-ahead tests against buffer.Length, not bufferEnd. After a short fill it
-                // can read a stale char left from an earlier fill.
-                bool crLf = (buffer[index] == '\r' && index + 1 < buffer.Length && buffer[index + 1] == '\n');
+                // The look-ahead tests against bufferEnd, so only chars from the current fill are
+                // read.
+                bool crLf = (buffer[index] == '\r' && index + 1 < bufferEnd && buffer[index + 1] == '\n');
                 if (crLf)
                 {
                     index++;
@@ -487,7 +493,7 @@ internal sealed class LineReader : IDisposable
                     bufferPos = index + 1;
                     break;
                 }
-                bool lineEnd = (buffer[index] == '\r' && (index + 1 >= buffer.Length || buffer[index + 1] != '\n')) || buffer[index] == '\n';
+                bool lineEnd = (buffer[index] == '\r' && (index + 1 >= bufferEnd || buffer[index + 1] != '\n')) || buffer[index] == '\n';
                 if (lineEnd)
                 {
                     bufferPos = index + 1;

@@ -58,9 +58,8 @@ internal sealed class SignatureBlock
 
 	internal TimestampToken GetTimestamp()
 	{
-		// Unlike GetSignerId, this reads firstItem without a null check, so it throws when the
-		// first item is absent.
-		if (sequence.firstItem.gpjd == null)
+		// Like GetSignerId, this returns null when the first item is absent.
+		if (sequence.firstItem == null || sequence.firstItem.gpjd == null)
 		{
 			return null;
 		}

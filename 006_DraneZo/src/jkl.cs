@@ -139,6 +139,7 @@ internal sealed class HocrConverter
     public bool ApplyOverlay(Document document, bool renderPages)
     {
         Page page = null;
+        bool result = true;
         foreach (Page current in document.Pages)
         {
             page = current;
@@ -158,11 +159,12 @@ internal sealed class HocrConverter
             TextBuilder textBuilder = new TextBuilder(page, operatorCollection);
             ImagePlacementAbsorber imagePlacementAbsorber = new ImagePlacementAbsorber();
             page.Accept(imagePlacementAbsorber);
-            // A page with no images makes the whole call return false at once; pages after it are
-            // not processed, while pages before it keep their overlays.
+            // A page with no images makes the whole call return false; it is skipped and the
+            // remaining pages are still processed.
             if (imagePlacementAbsorber.ImagePlacements.Count == 0)
             {
-                return false;
+                result = false;
+                continue;
             }
             bool hasSpecialImage = false;
             foreach (ImagePlacement imagePlacement in imagePlacementAbsorber.ImagePlacements)
@@ -189,7 +191,7 @@ internal sealed class HocrConverter
             }
             AppendTextRenderingOperators(operatorCollection, page);
         }
-        return true;
+        return result;
     }
 
     private void OverlayRenderedPage(OperatorCollection operators, Page page, TextBuilder builder)

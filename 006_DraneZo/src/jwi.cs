@@ -356,6 +356,7 @@ internal sealed class BitmapImage : ImageEncoderBase
     {
         // The header must be updated before WriteTo runs, because WriteTo writes the header first
         // and the offset and colors-used values are fixed once it is on the stream.
+        var pixelDataOffset = this.header.GetPixelDataOffset();
         if (this.GetTable() != null)
         {
             if (this.GetTable().IsIndexed())
@@ -375,9 +376,16 @@ internal sealed class BitmapImage : ImageEncoderBase
             this.header.SetPixelDataOffset(this.header.GetPixelDataOffset() + this.header.GetColorsUsed() * 4u);
         }
         var stream = new BaseStream(output);
-        using (stream)
+        try
         {
-            WriteTo(this, stream, this.header, this.GetTable(), this.GetTile());
+            using (stream)
+            {
+                WriteTo(this, stream, this.header, this.GetTable(), this.GetTile());
+            }
+        }
+        finally
+        {
+            this.header.SetPixelDataOffset(pixelDataOffset);
         }
     }
     protected override void SetDimensions(int width, int height)

@@ -988,6 +988,29 @@ internal sealed class ColorTable : PaletteTableBase
         return version;
     }
 
+    private static bool PaletteEquals(ColorValue[] a, ColorValue[] b)
+    {
+        if (a == null || b == null)
+        {
+            return a == b;
+        }
+
+        if (a.Length != b.Length)
+        {
+            return false;
+        }
+
+        for (int i = 0; i < a.Length; i++)
+        {
+            if (!object.Equals(a[i], b[i]))
+            {
+                return false;
+            }
+        }
+
+        return true;
+    }
+
     public override object CreateClone()
     {
         ColorTableBase clone = new QuadPalette();
@@ -1010,7 +1033,8 @@ internal sealed class ColorTable : PaletteTableBase
         }
 
         ColorTable other = (ColorTable)obj;
-        if (!object.Equals(palette, other.palette) || version != other.version)
+        // Palettes compare by their colours, not by array identity.
+        if (!PaletteEquals(palette, other.palette) || version != other.version)
         {
             return false;
         }

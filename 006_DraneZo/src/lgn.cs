@@ -34,11 +34,13 @@ class IpAddressParser : RequestSenderBase2 {
             {
                 return new Maybe<IResourceProvider6>(new TypedKey());
             }
-            // The flag set by the trailing-dot check is overwritten here by each part's parse, so
-            // the report below follows the last parsed part.
-            k = new NumberParser().ParseUnsigned(i, out h);
-            // A present value here leads to the TypedKey result; only an absent one is kept.
-            if (k.IsPresent())
+            // The flag set by the trailing-dot check is kept; each part's parse can only add to it,
+            // so the report below covers every part.
+            bool q;
+            k = new NumberParser().ParseUnsigned(i, out q);
+            h |= q;
+            // An absent value here leads to the TypedKey result; only a present one is kept.
+            if (!k.IsPresent())
             {
                 return new Maybe<IResourceProvider6>(new TypedKey());
             }
@@ -133,14 +135,22 @@ static class ImageEncoding2 {
         return g;
     }
     public static void AppendTiffFrame(System.Drawing.Image a, ImageEncodingState b) {
+        System.Drawing.Bitmap h = null;
         if (RequiresBinarization(b.GetCodecInfo()) && a.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed) {
-            a = new BitmapBinarizer().Binarize((System.Drawing.Bitmap)a);
+            h = new BitmapBinarizer().Binarize((System.Drawing.Bitmap)a);
+            a = h;
         }
         // Param[0] is reused with its encoder and switched to the next-page value, so the state
         // must come from BeginTiffSave with the multi-frame flag set, where Param[0] is the save
         // flag.
         b.GetEncoderParameters().Param[0] = new System.Drawing.Imaging.EncoderParameter(b.GetEncoderParameters().Param[0].Encoder, (long)System.Drawing.Imaging.EncoderValue.FrameDimensionPage);
-        b.GetImage().SaveAdd(a, b.GetEncoderParameters());
+        try {
+            b.GetImage().SaveAdd(a, b.GetEncoderParameters());
+        } finally {
+            if (h != null) {
+                h.Dispose();
+            }
+        }
     }
     public static void FlushTiff(ImageEncodingState a) {
         // The flush value closes the multi-frame file; no frames can be added after it.

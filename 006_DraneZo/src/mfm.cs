@@ -591,8 +591,8 @@ internal sealed class HandlerRegistry4
             handler = value;
             name = key;
 
-            // The key is matched through a cached hash of its upper-cased form. Two different keys
-            // whose hashes collide would therefore be treated as the same key. ToUpper uses the
+            // The key is matched through a cached hash of its upper-cased form, followed by a
+            // comparison of the upper-cased strings themselves. ToUpper uses the
             // current culture.
             hashCode = key.
                     ToUpper
@@ -661,7 +661,8 @@ internal sealed class HandlerRegistry4
                         ToUpper
                         ().
                         GetHashCode
-                        ();
+                        () &&
+                    entry.name.ToUpper() == text.ToUpper();
 
             return result;
         }

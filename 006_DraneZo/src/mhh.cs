@@ -392,11 +392,13 @@ internal abstract class MaskedBitmapReader
                         {
                             // The straight alpha e divides out the matte blend, (c*255 - m*255 +
                             // e*m) / e, and the result is clamped to a byte. With m = 0, e = 128
-                            // and c = 100 this gives 25500 / 128 = 199. Only the first matte entry
-                            // feeds all three channels.
+                            // and c = 100 this gives 25500 / 128 = 199. Each channel uses its own
+                            // matte entry when there is one.
+                            byte m1 = matte[System.Math.Min(1, matte.Length - 1)];
+                            byte m2 = matte[System.Math.Min(2, matte.Length - 1)];
                             pixelBuffer[0] = (byte)CharTests.ClampToByte((b[0]*255 - matte[0]*255 + e*matte[0])/e);
-                            pixelBuffer[1] = (byte)CharTests.ClampToByte((b[1]*255 - matte[0]*255 + e*matte[0])/e);
-                            pixelBuffer[2] = (byte)CharTests.ClampToByte((b[2]*255 - matte[0]*255 + e*matte[0])/e);
+                            pixelBuffer[1] = (byte)CharTests.ClampToByte((b[1]*255 - m1*255 + e*m1)/e);
+                            pixelBuffer[2] = (byte)CharTests.ClampToByte((b[2]*255 - m2*255 + e*m2)/e);
                         }
                         else
                         {
@@ -454,9 +456,9 @@ internal abstract class MaskedBitmapReader
         currentRow = a;
         if (maskData != null)
         {
-            // Rows below the mask's height are processed unmasked. isMasked is reset on every
-            // call, so it always reflects the last row read.
-            if (a < maskHeight)
+            // Rows that fall below the mask's height even after scaling are processed unmasked.
+            // isMasked is reset on every call, so it always reflects the last row read.
+            if (a < maskHeight || (int)(a * scaleY) < maskHeight)
             {
                 isMasked = true;
                 // The mask row is scaled the same way as the column and clamped to the last mask

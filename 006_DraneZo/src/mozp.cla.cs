@@ -27,7 +27,7 @@ internal sealed class InputElementBinder : StylePropertyGroupBase<InputElement2>
         registrar.elgc(ResourceStrings.yfi(990690124), ValueKind.ReadWrite, h => base.elfy((object) h.TabIndex), (h, u) => h.TabIndex = (int) Convert.ChangeType(u.ajoz(), typeof(int)));
         registrar.elgc(ResourceStrings.yfi(990416495), ValueKind.ReadWrite, new PropertyGetter<InputElement2, CssValue>(this.GetType), new PropertySetter<InputElement2, CssValue>(this.SetType));
         // Only Value pairs a named getter with an inline lambda setter.
-        registrar.elgc(ResourceStrings.yfi(990425675), ValueKind.ReadWrite, new PropertyGetter<InputElement2, CssValue>(this.GetValue), (element, value) => (element.Value = (string) Convert.ChangeType(value.ajoz(), typeof(string))));
+        registrar.elgc(ResourceStrings.yfi(990425675), ValueKind.ReadWrite, new PropertyGetter<InputElement2, CssValue>(this.GetValue), (element, value) => element.Value = (string) Convert.ChangeType(value.ajoz(), typeof(string)));
     }
 
     private CssValue GetForm(InputElement2 opval)

@@ -336,7 +336,7 @@ internal sealed partial class StatisticsContext : RenderContextBase {
 				resultTypeCounts[key] = count + 1;
 			}
 
-			foreach (ShapeElement figure in method.evps().GetFigures()) {
+			foreach (ShapeElement figure in method.fhzf().GetFigures()) {
 				key = figure.fjdc();
 				if (!fieldCounts.TryGetValue(key, out count)) {
 					fieldCounts.Add(key, 1);

@@ -420,7 +420,7 @@ internal sealed class FixedPointMath
             a = -a;
             b = -b;
         }
-        rest = ((a >= 0) ? (negativeDivisor ? (-a % b) : (a % b)) : (negativeDivisor ? (-(-a % b)) : (-a % b)));
+        rest = ((a >= 0) ? (negativeDivisor ? (-a % b) : (a % b)) : (negativeDivisor ? (-a % b) : (-(-a % b))));
         // The quotient truncates toward zero whatever the signs of the operands.
         return (a >= 0) ? (a / b) : (-(-a / b));
     }

@@ -179,7 +179,7 @@ internal sealed class ColorSource : Paint {
 	/// The source profile has to load before the RGB profile, since that order sets which way the
 	/// transform runs.
 	/// </summary>
-	public override System.Drawing.Color ToColor() { this.ThrowIfDisposed(); this.source.EnsureNotClosed(); int i; double[] input = new double[this.Values.Length]; for (i = 0; i < this.Values.Length; i++) { input[i] = this.Values[i]; } this.source.GetStream().Seek(0L, System.IO.SeekOrigin.Begin); var transform = new ColorTransform5(); transform.LoadProfile(this.source.GetStream()); transform.LoadProfile(rgbProfile); var rgb = new double[3]; transform.Transform(input, rgb); var color = System.Drawing.Color.FromArgb(Paint.ToByteComponent(this.alpha), Paint.ToByteComponent(rgb[0]), Paint.ToByteComponent(rgb[1]), Paint.ToByteComponent(rgb[2])); return color; }
+	public override System.Drawing.Color ToColor() { this.ThrowIfDisposed(); this.source.EnsureNotClosed(); int i; double[] input = new double[this.Values.Length]; for (i = 0; i < this.Values.Length; i++) { input[i] = this.Values[i]; } this.source.GetStream().Seek(0L, System.IO.SeekOrigin.Begin); var transform = new ColorTransform5(); transform.LoadProfile(this.source.GetStream()); rgbProfile.Seek(0L, System.IO.SeekOrigin.Begin); transform.LoadProfile(rgbProfile); var rgb = new double[3]; transform.Transform(input, rgb); var color = System.Drawing.Color.FromArgb(Paint.ToByteComponent(this.alpha), Paint.ToByteComponent(rgb[0]), Paint.ToByteComponent(rgb[1]), Paint.ToByteComponent(rgb[2])); return color; }
 	/// <summary>
 	/// The copy shares the same BinaryLoader, so disposing either instance closes the stream that
 	/// both of them use.

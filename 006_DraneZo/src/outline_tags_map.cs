@@ -319,7 +319,7 @@ valueSize=(opcode&0x01)+1;}else if (((opcode<176)||(opcode>=192))){break;
 }
 else{count=1+(opcode&0x07);valueSize=((opcode&0x08)>>3)+1;
 }
-if (((position+(valueSize*count))>length)){break;
+if (((next+(valueSize*count))>length)){break;
 }
 for(int item=0;item<count;item++){if ((valueSize==1)){values.Add(source.ReadUnsignedByte(next));
 }else{values.Add(source.ReadInt16(next));

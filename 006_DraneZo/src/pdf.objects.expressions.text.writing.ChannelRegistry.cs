@@ -7,11 +7,11 @@ using System.Xml.Serialization;
 /// </summary>
 internal sealed class ChannelRegistry
 {
-    private readonly System.Collections.Generic.List<ISerializerHook> hooks;
+    private readonly System.Collections.Generic.List<ISerializerHook> hooks = new System.Collections.Generic.List<ISerializerHook>();
 
-    private readonly System.Collections.Generic.Dictionary<string, TextAnnotation2> namedEntries;
+    private readonly System.Collections.Generic.Dictionary<string, TextAnnotation2> namedEntries = new System.Collections.Generic.Dictionary<string, TextAnnotation2>();
 
-    private readonly System.Collections.Generic.Dictionary<string, TextAnnotation2> numberedEntries;
+    private readonly System.Collections.Generic.Dictionary<string, TextAnnotation2> numberedEntries = new System.Collections.Generic.Dictionary<string, TextAnnotation2>();
 
     internal void Add(ISerializerHook hook)
     {

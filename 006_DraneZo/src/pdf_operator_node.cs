@@ -729,6 +729,7 @@ internal sealed class FontWrapper : FontBase3
 		FontWrapper wrapper = new FontWrapper(source)
 		{
 			font = derivedFont,
+			transform = derivedFont.GetTransform(),
 			codePoints = codePoints
 		};
 		// This recomputes the metric from the derived font, and it also overwrites the shared

@@ -552,7 +552,7 @@ internal sealed class TemplateParser2
         {
             num = source.ReadNextByte();
             StringLiteral name = this.ReadWord(num, true);
-            ProtocolMessage resolved = transformer.Resolve(name);
+            ProtocolMessage resolved = transformer == null ? name : transformer.Resolve(name);
             bool flag3 = resolved == null;
             if (flag3)
             {
@@ -1175,9 +1175,11 @@ internal sealed class PerThreadCache<T0> : IDisposable {
         factory = valueFactory;
     }
     public bool HasValue() {
-        // This check takes no lock, unlike GetValue and SetValue.
-        return values.ContainsKey(
-                   Thread.CurrentThread.ManagedThreadId);
+        // This check takes the same lock as GetValue and SetValue.
+        lock (values) {
+            return values.ContainsKey(
+                       Thread.CurrentThread.ManagedThreadId);
+        }
     }
     public T0 GetValue() {
         Dictionary<int, T0> lockObject = values;

@@ -68,7 +68,7 @@ internal sealed class GenericRegionDecoder : BoundedRecord
 	/// </summary>
 	private static void ReadNeighbourhood(BitGrid grid, int x, int y, out BitGrid.BitCursor cursor, out int bits)
 	{
-		cursor = grid.GetCursor(x, y);
+		cursor = grid.GetCursor(x - 1, y);
 		bits = grid.ReadNext(ref cursor);
 		bits = (bits << 1) | grid.ReadNext(ref cursor);
 		bits = (bits << 1) | grid.ReadNext(ref cursor);
@@ -108,6 +108,10 @@ internal sealed class GenericRegionDecoder : BoundedRecord
 				int referenceBelowBits = reference.ReadNext(ref referenceBelow);
 				if (typicalPrediction)
 				{
+					if (reader.GetInflater().aowi(typicalContext, reader.HighBuffer) != 0)
+					{
+						typicalRow = !typicalRow;
+					}
 					ReadNeighbourhood(reference, -1 - referenceDx, y - referenceDy - 1, out predictionAbove, out predictionAboveBits);
 					ReadNeighbourhood(reference, -1 - referenceDx, y - referenceDy, out predictionRow, out predictionRowBits);
 					ReadNeighbourhood(reference, -1 - referenceDx, y - referenceDy + 1, out predictionBelow, out predictionBelowBits);
@@ -124,23 +128,18 @@ internal sealed class GenericRegionDecoder : BoundedRecord
 						predictionAboveBits = ((predictionAboveBits << 1) | reference.ReadNext(ref predictionAbove)) & 7;
 						predictionRowBits = ((predictionRowBits << 1) | reference.ReadNext(ref predictionRow)) & 7;
 						predictionBelowBits = ((predictionBelowBits << 1) | reference.ReadNext(ref predictionBelow)) & 7;
-						// This flag is decoded on every pixel, before the solid-neighbourhood
-						// checks, so the decoder stays in step with the encoder even when the
-						// pixel is then predicted.
-						if (reader.GetInflater().aowi(typicalContext, reader.HighBuffer) != 0)
-						{
-							typicalRow = !typicalRow;
-						}
+						// The row flag is decoded once per row, before its pixels, and only rows
+						// marked typical take the solid-neighbourhood checks below.
 						// When the 3x3 reference neighbourhood is all zero, the pixel is copied as
 						// clear and no pixel context is decoded.
-						if (predictionAboveBits == 0 && predictionRowBits == 0 && predictionBelowBits == 0)
+						if (typicalRow && predictionAboveBits == 0 && predictionRowBits == 0 && predictionBelowBits == 0)
 						{
 							region.ClearBit(x, y);
 							continue;
 						}
 						// When the 3x3 reference neighbourhood is all set (7 in each row), the
 						// pixel is copied as set without decoding.
-						if (predictionAboveBits == 7 && predictionRowBits == 7 && predictionBelowBits == 7)
+						if (typicalRow && predictionAboveBits == 7 && predictionRowBits == 7 && predictionBelowBits == 7)
 						{
 							region.SetBit(x, y);
 							continue;
@@ -177,6 +176,10 @@ internal sealed class GenericRegionDecoder : BoundedRecord
 				BitGrid.BitCursor referenceAdaptive = reference.GetCursor(atX[1] - referenceDx, y + atY[1] - referenceDy);
 				if (typicalPrediction)
 				{
+					if (reader.GetInflater().aowi(typicalContext, reader.HighBuffer) != 0)
+					{
+						typicalRow = !typicalRow;
+					}
 					ReadNeighbourhood(reference, -1 - referenceDx, y - referenceDy - 1, out predictionAbove, out predictionAboveBits);
 					ReadNeighbourhood(reference, -1 - referenceDx, y - referenceDy, out predictionRow, out predictionRowBits);
 					ReadNeighbourhood(reference, -1 - referenceDx, y - referenceDy + 1, out predictionBelow, out predictionBelowBits);
@@ -192,16 +195,12 @@ internal sealed class GenericRegionDecoder : BoundedRecord
 						predictionAboveBits = ((predictionAboveBits << 1) | reference.ReadNext(ref predictionAbove)) & 7;
 						predictionRowBits = ((predictionRowBits << 1) | reference.ReadNext(ref predictionRow)) & 7;
 						predictionBelowBits = ((predictionBelowBits << 1) | reference.ReadNext(ref predictionBelow)) & 7;
-						if (reader.GetInflater().aowi(typicalContext, reader.HighBuffer) != 0)
-						{
-							typicalRow = !typicalRow;
-						}
-						if (predictionAboveBits == 0 && predictionRowBits == 0 && predictionBelowBits == 0)
+						if (typicalRow && predictionAboveBits == 0 && predictionRowBits == 0 && predictionBelowBits == 0)
 						{
 							region.ClearBit(x, y);
 							continue;
 						}
-						if (predictionAboveBits == 7 && predictionRowBits == 7 && predictionBelowBits == 7)
+						if (typicalRow && predictionAboveBits == 7 && predictionRowBits == 7 && predictionBelowBits == 7)
 						{
 							region.SetBit(x, y);
 							continue;

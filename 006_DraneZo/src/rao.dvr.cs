@@ -198,8 +198,7 @@ internal sealed class PdfPageStateAdapter : StrokeStyle
             return;
         }
 
-        // When the stored transform is null, identity or not invertible, nothing is written and it
-        // is kept.
+        // When the stored transform is null, identity or not invertible, no inverse is written.
         if ((base.GetTransform() != null) &&
             !(base.GetTransform().IsIdentity) &&
             base.GetTransform().IsInvertible)
@@ -207,22 +206,22 @@ internal sealed class PdfPageStateAdapter : StrokeStyle
             // Invert changes the stored matrix in place. Writing the inverse cancels what was
             // written before.
             base.GetTransform().Invert();
-            float[] matrix = base.GetTransform().Elements;
-            page.gzvd.__nf593c71460531ae229b66f19().__n675e19280abedf04190d2887().__nf5c406f47d10dd49ad9661e0(matrix[0], matrix[1], matrix[2], matrix[3], matrix[4], matrix[5]);
-
-            // Compensate for the y-axis flip.
-            Matrix compensateYMatrix = new Matrix(1f, 0f, 0f, -1f, 0f,
-                (float)page.gzwz().Height);
-            // In Prepend order points pass through value first, then the flip y' = height - y;
-            // with height 792, y 100 becomes 692.
-            compensateYMatrix.Multiply(value);
-            matrix = compensateYMatrix.Elements;
-            page.gzvd.__nf593c71460531ae229b66f19().__n675e19280abedf04190d2887().__nf5c406f47d10dd49ad9661e0(matrix[0], matrix[1], matrix[2], matrix[3], matrix[4], matrix[5]);
-
-            // The combined matrix becomes the stored transform, not value, so the next call
-            // inverts both.
-            base.SetTransform(compensateYMatrix);
+            float[] inverse = base.GetTransform().Elements;
+            page.gzvd.__nf593c71460531ae229b66f19().__n675e19280abedf04190d2887().__nf5c406f47d10dd49ad9661e0(inverse[0], inverse[1], inverse[2], inverse[3], inverse[4], inverse[5]);
         }
+
+        // Compensate for the y-axis flip.
+        Matrix compensateYMatrix = new Matrix(1f, 0f, 0f, -1f, 0f,
+            (float)page.gzwz().Height);
+        // In Prepend order points pass through value first, then the flip y' = height - y;
+        // with height 792, y 100 becomes 692.
+        compensateYMatrix.Multiply(value);
+        float[] matrix = compensateYMatrix.Elements;
+        page.gzvd.__nf593c71460531ae229b66f19().__n675e19280abedf04190d2887().__nf5c406f47d10dd49ad9661e0(matrix[0], matrix[1], matrix[2], matrix[3], matrix[4], matrix[5]);
+
+        // The combined matrix becomes the stored transform, not value, so the next call
+        // inverts both.
+        base.SetTransform(compensateYMatrix);
     }
 
     #endregion

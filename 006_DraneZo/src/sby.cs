@@ -53,12 +53,13 @@ internal sealed partial class PluginHost : mvz
         aadb<object> objects = null;
         if (a != null)
         {
-            // A file path takes precedence over the other two sources. The stream is flushed only
-            // after gcuw has read the whole list from it.
+            // A file path takes precedence over the other two sources. The stream is flushed and
+            // closed only after gcuw has read the whole list from it.
             var stream = bwj.asff(a, default(Tolerance<bool>));
             aadb<object> arrayList = xyc.gcuw(stream);
             objects = arrayList;
             stream.Flush();
+            stream.Close();
         }
         else if (b != null)
         {

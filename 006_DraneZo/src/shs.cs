@@ -450,10 +450,6 @@ internal sealed class FatTable : SectorTable
 			int difatSectors = StreamCopier.DivideRoundUp(totalSectors - 109, 127);
 			for (int i = 0; i < difatSectors; i++)
 			{
-				writer.Write(4294967293u);
-			}
-			for (int i = 0; i < difatSectors; i++)
-			{
 				writer.Write(4294967292u);
 			}
 			// Recounted so that the header's FAT sector count covers the entries just added for
@@ -610,8 +606,8 @@ internal sealed class LogarithmOperator : ComponentHost
 		}
 		else
 		{
-			// Base-10 logarithm by change of base, so 1000 gives 3.
-			double result = Math.Log(operand.GetValue()) / Math.Log(10.0);
+			// Base-10 logarithm, so 1000 gives 3.
+			double result = Math.Log10(operand.GetValue());
 			stack.Push(result);
 		}
 		return true;

@@ -473,9 +473,9 @@ internal sealed class DocumentFactory
 {
 	internal static PathRenderer2 Create(TextStyleBase style, string path, ITextCodec codec)
 	{
-		// The codec argument is not passed on. A new FileStore for the same path is used as the
-		// codec instead.
-		return Create(style, path, style.GetText(), new FileStore(path), null, false);
+		// The codec argument is passed on together with the style's own text; without one, a new
+		// FileStore for the same path is used as the codec.
+		return Create(style, path, style.GetText(), codec ?? new FileStore(path), null, false);
 	}
 
 	internal static PathRenderer2 Create(TextStyleBase style, string path, string text, ITextCodec codec)

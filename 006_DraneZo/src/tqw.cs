@@ -27,6 +27,10 @@ internal sealed class ParseHelper
         {
             return new DoubleValue(double.Parse(str, numberFormat));
         }
+        catch (OverflowException)
+        {
+            return new DoubleValue(double.Parse(str, numberFormat));
+        }
     }
 }
 

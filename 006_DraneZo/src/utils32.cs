@@ -90,8 +90,8 @@ internal static class DerHelper
     }
 
     /// <summary>
-    /// Any other tag gives false and an empty string. Otherwise the node's ToDer bytes are decoded
-    /// as ASCII, so bytes above 127 become '?'.
+    /// Any other tag gives false and an empty string. Otherwise the content bytes of the node's
+    /// ToDer encoding, after its tag and length, are decoded as ASCII, so bytes above 127 become '?'.
     /// </summary>
     internal static bool TryReadAscii(Asn1Node node, out string text)
     {
@@ -100,8 +100,16 @@ internal static class DerHelper
             text = string.Empty;
             return false;
         }
-        text = System.Text.Encoding.ASCII.GetString(node.ToDer());
+        text = System.Text.Encoding.ASCII.GetString(ContentBytes(node.ToDer()));
         return true;
+    }
+
+    private static byte[] ContentBytes(byte[] der)
+    {
+        int header = 2;
+        if ((der[1] & 0x80) != 0)
+            header += der[1] & 0x7F;
+        return Slice(der, header, der.Length - header);
     }
 
     internal static Asn1Node EmptySequence()
@@ -444,7 +452,7 @@ internal sealed class ScaledImageElement : IndentedElement
             // Width is zero here, but height or scale is not. Width follows the image's aspect
             // ratio from height plus scale, so a 200 by 100 image with height 50 and scale 0 gets
             // width 100.
-            width = (dimensions.GetHeight() + dimensions.GetScale()) * size.Width / size.Height;
+            width = (int)(((long)dimensions.GetHeight() + dimensions.GetScale()) * size.Width / size.Height);
         }
         else if (dimensions.GetHeight() == 0 && dimensions.GetScale() == 0)
         {

@@ -29,7 +29,8 @@ internal sealed class UnitConverter5
 
     private static float CentimetersToPixels(float num)
     {
-        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(10, 10))) {
+        using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(10, 10))
+        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap)) {
             return num * graphics.DpiY / 2.54f;
         }
     }

@@ -152,7 +152,7 @@ internal sealed class PackageManifest2 : AppearanceProvider
         {
             if (child.LocalName != StringTable5.Lookup(-845079154))
                 continue;
-            if (!string.IsNullOrEmpty(child.Attributes[StringTable5.Lookup(-844739806)].Value))
+            if (!string.IsNullOrEmpty(child.Attributes[StringTable5.Lookup(-844739806)]?.Value))
                 context.EnsureScopeName(child.Attributes[StringTable5.Lookup(-844739806)].Value, this);
         }
     }

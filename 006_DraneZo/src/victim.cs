@@ -455,15 +455,19 @@ internal sealed partial class ImageEncoder3
     Graphics graphics1 = Graphics.FromImage((Image) bitmap);
     IntPtr hdc = graphics1.GetHdc();
     MemoryStream memoryStream = new MemoryStream();
+    Metafile metafile = null;
+    Graphics graphics2 = null;
+    bool hdcReleased = false;
     try
     {
-      Metafile metafile = new Metafile((Stream) memoryStream, hdc, new Rectangle(0, 0, bitmap.Width, bitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
-      Graphics graphics2 = Graphics.FromImage((Image) metafile);
+      metafile = new Metafile((Stream) memoryStream, hdc, new Rectangle(0, 0, bitmap.Width, bitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
+      graphics2 = Graphics.FromImage((Image) metafile);
       new PageRenderer5(null).Render(gsWrapper, graphics2, null);
       graphics2.Dispose();
       // The recording Graphics is disposed first so GDI+ finishes writing the EMF into
       // memoryStream; only then is the reference HDC released and the bytes read or converted.
       graphics1.ReleaseHdc(hdc);
+      hdcReleased = true;
       if (format == CompressionKind.Wmf)
       {
         // GetHenhmetafile hands the EMF handle over to this code, which is why it is freed with
@@ -502,6 +506,10 @@ internal sealed partial class ImageEncoder3
     }
     finally
     {
+      graphics2?.Dispose();
+      if (!hdcReleased)
+        graphics1.ReleaseHdc(hdc);
+      metafile?.Dispose();
       memoryStream.Dispose();
     }
     graphics1.Dispose();
@@ -514,13 +522,17 @@ internal sealed partial class ImageEncoder3
     Graphics graphics1 = Graphics.FromImage((Image) bitmap);
     IntPtr hdc = graphics1.GetHdc();
     MemoryStream memoryStream = new MemoryStream();
+    Metafile metafile = null;
+    Graphics graphics2 = null;
+    bool hdcReleased = false;
     try
     {
-      Metafile metafile = new Metafile((Stream) memoryStream, hdc, new Rectangle(0, 0, bitmap.Width, bitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
-      Graphics graphics2 = Graphics.FromImage((Image) metafile);
+      metafile = new Metafile((Stream) memoryStream, hdc, new Rectangle(0, 0, bitmap.Width, bitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
+      graphics2 = Graphics.FromImage((Image) metafile);
       new PageRenderer5(null).Render(gsWrapper, graphics2, null);
       graphics2.Dispose();
       graphics1.ReleaseHdc(hdc);
+      hdcReleased = true;
       if (format == CompressionKind.Wmf)
       {
         IntPtr henhmetafile = metafile.GetHenhmetafile();
@@ -533,28 +545,45 @@ internal sealed partial class ImageEncoder3
         // CopyMetaFile only writes to a file, so the WMF goes through a temporary file whose bytes
         // are then copied into stream.
         string tempFileName = Path.GetTempFileName();
-        IntPtr num = ImageEncoder3.CopyMetaFile(hmf, tempFileName);
-        ImageEncoder3.DeleteMetaFile(hmf);
-        ImageEncoder3.DeleteEnhMetaFile(henhmetafile);
-        if (num == IntPtr.Zero)
+        try
         {
-          graphics1.Dispose();
-          bitmap.Dispose();
-          throw new MetafileConversionException();
+          IntPtr num = ImageEncoder3.CopyMetaFile(hmf, tempFileName);
+          ImageEncoder3.DeleteMetaFile(hmf);
+          ImageEncoder3.DeleteEnhMetaFile(henhmetafile);
+          if (num == IntPtr.Zero)
+          {
+            graphics1.Dispose();
+            bitmap.Dispose();
+            throw new MetafileConversionException();
+          }
+          ImageEncoder3.DeleteMetaFile(num);
+          FileStream fileStream = File.OpenRead(tempFileName);
+          byte[] buffer;
+          try
+          {
+            buffer = new byte[fileStream.Length];
+            fileStream.Read(buffer, 0, buffer.Length);
+          }
+          finally
+          {
+            fileStream.Dispose();
+          }
+          stream.Write(buffer, 0, buffer.Length);
         }
-        ImageEncoder3.DeleteMetaFile(num);
-        FileStream fileStream = File.OpenRead(tempFileName);
-        byte[] buffer = new byte[fileStream.Length];
-        fileStream.Read(buffer, 0, buffer.Length);
-        fileStream.Dispose();
-        stream.Write(buffer, 0, buffer.Length);
-        File.Delete(tempFileName);
+        finally
+        {
+          File.Delete(tempFileName);
+        }
       }
       else
         stream.Write(memoryStream.ToArray(), 0, (int) memoryStream.Length);
     }
     finally
     {
+      graphics2?.Dispose();
+      if (!hdcReleased)
+        graphics1.ReleaseHdc(hdc);
+      metafile?.Dispose();
       memoryStream.Dispose();
     }
     graphics1.Dispose();

@@ -473,9 +473,11 @@ internal sealed class PatternRenderer : ITransaction
     {
         Pen pen;
         float offsetX, offsetY;
-        var brush = new TextureBrush(this.RenderBitmap(bounds, margin, out offsetX, out offsetY)) { Transform = new Matrix(1, 0, 0, 1, offsetX, offsetY) };
+        Bitmap bitmap = this.RenderBitmap(bounds, margin, out offsetX, out offsetY);
+        var brush = new TextureBrush(bitmap) { Transform = new Matrix(1, 0, 0, 1, offsetX, offsetY) };
         pen = new Pen(brush);
         brush.Dispose();
+        bitmap.Dispose();
 
         return pen;
     }
@@ -827,7 +829,7 @@ internal sealed class XfaFormSync
 
         if (counters == null)
         {
-            counters = localCounters;
+            counters = new Dictionary<string, int>();
         }
 
         foreach (System.Xml.XmlNode child in node)
@@ -857,7 +859,7 @@ internal sealed class XfaFormSync
                     index = localCounters[name];
                 }
 
-                localCounters[name] = index;
+                localCounters[name] = index + 1;
 
                 if (renames != null && renames[name + StringDecoder2.GetString(1580709942) + index.ToString() + StringDecoder2.GetString(1580709332)] != null)
                 {
@@ -929,8 +931,8 @@ internal sealed class XfaFormSync
             if (counters.ContainsKey(name))
             {
                 index = counters[name];
-                counters[name] = index + 1;
             }
+            counters[name] = index + 1;
 
             string key = name + StringDecoder2.GetString(1580709942) + index.ToString() + StringDecoder2.GetString(1580709332);
 

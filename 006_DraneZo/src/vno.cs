@@ -442,12 +442,12 @@ internal sealed class ErrorContextException : System.Exception {
         context = value;
     }
     internal string GetReason() {
-        // These two accessors dereference the context without a null check. The accessors below
+        // These two accessors return null when there is no context. The accessors below
         // return defaults of -1, 0 and 1 instead.
-        return GetContext().Name();
+        return GetContext()?.Name();
     }
     internal string GetSource() {
-        return GetContext().Qualifier();
+        return GetContext()?.Qualifier();
     }
     internal int GetLine() {
         if (GetContext() == null)

@@ -89,7 +89,7 @@ internal abstract class ColorValue3
     /// Accepts "rgb(" or "rgba(" with three or four comma-separated items. Each item is any run of
     /// characters other than a comma.
     /// </summary>
-    private static readonly Regex rgbaV4Regex = new Regex(string.Format("rgba?\\([ \\t]*{0},[ \\t]*{0},[ \\t]*{0}(,[ \\t]*{0})?[ \\t]*\\)", "[^,]+"), RegexOptions.IgnoreCase);
+    private static readonly Regex rgbaV4Regex = new Regex(string.Format("rgba?\\([ \\t]*{0},[ \\t]*{0},[ \\t]*{0}(,[ \\t]*{0})?[ \\t]*\\)", "(?<source>[^,]+)"), RegexOptions.IgnoreCase);
     /// <summary>
     /// Space-separated form with an optional " / alpha" part. The lookaheads keep a slash from
     /// being taken as a channel.
@@ -199,8 +199,7 @@ internal abstract class ColorValue3
 
             if (captures.Count == 4)
             {
-                alpha = XpsParsingHelpers.ParseSingle(captures[index].Value);
-                index++;
+                alpha = XpsParsingHelpers.ParseSingle(captures[index + 3].Value);
             }
 
             var red = XpsParsingHelpers.ParseSingle(captures[index].Value);

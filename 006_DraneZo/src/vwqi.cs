@@ -314,17 +314,17 @@ internal sealed class LayoutParams : NumberFormatterBase
         if (scale > -1)
         {
             st.Append(',');
-            st.Append(scale);
+            st.Append(scale.ToString(NumberFormatterBase.FormatProvider));
         }
         if (offset > -1)
         {
             st.Append(',');
-            st.Append(offset);
+            st.Append(offset.ToString(NumberFormatterBase.FormatProvider));
         }
         if (weight > -1)
         {
             st.Append(',');
-            st.Append(weight);
+            st.Append(weight.ToString(NumberFormatterBase.FormatProvider));
         }
         st.Append(';');
         return st.ToString();

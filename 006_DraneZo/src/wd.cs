@@ -358,6 +358,8 @@ internal sealed class PageTable2 : LookupTableBase
     public Enumerator2(PageTable2 a)
     {
       this.owner = a;
+      if (this.owner.count <= 0)
+        return;
       this.current = this.owner.GetRangeStart(this.rangeIndex);
       this.rangeEnd = this.owner.GetRangeEnd(this.rangeIndex);
       this.hasCurrent = true;
@@ -489,9 +491,9 @@ internal struct QuadraticCurve2
     // The guards above keep the chord length from being zero here.
     float num2 = num1 / calverix1.Length();
     float num3 = 0.0f;
-    for (float num5 = num2; num5 < 1.0; num5 += num2)
+    for (double num5 = num2; num5 < 1.0; num5 += num2)
     {
-      calverix1 = this.Evaluate(num5 - num2) - this.Evaluate(num5);
+      calverix1 = this.Evaluate((float) (num5 - num2)) - this.Evaluate((float) num5);
       num3 += calverix1.Length();
     }
     return num3;

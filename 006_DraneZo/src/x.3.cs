@@ -309,25 +309,26 @@ internal sealed class ImageEncoder5
             {
                 using (var e = Graphics.FromImage(d))
                 {
-                    var f = new ImageAttributes();
-
-                    if (b)
+                    using (var f = new ImageAttributes())
                     {
-                        // Low and high keys are both white, so only exact white becomes
-                        // transparent. The new Bitmap is 32bppArgb, which keeps that transparency
-                        // in the PNG.
-                        f.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
-                    }
+                        if (b)
+                        {
+                            // Low and high keys are both white, so only exact white becomes
+                            // transparent. The new Bitmap is 32bppArgb, which keeps that transparency
+                            // in the PNG.
+                            f.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
+                        }
 
-                    // The three points are upper-left, upper-right and lower-left of the target.
-                    // The image is drawn at its own size.
-                    e.DrawImage(c, new PointF[] { new PointF(0, 0), new PointF(d.Width, 0), new PointF(0, d.Height) }, new RectangleF(0, 0, d.Width, d.Height), GraphicsUnit.Pixel, f);
+                        // The three points are upper-left, upper-right and lower-left of the target.
+                        // The image is drawn at its own size.
+                        e.DrawImage(c, new PointF[] { new PointF(0, 0), new PointF(d.Width, 0), new PointF(0, d.Height) }, new RectangleF(0, 0, d.Width, d.Height), GraphicsUnit.Pixel, f);
 
-                    using (var g = new MemoryStream())
-                    {
-                        d.Save(g, ImageFormat.Png);
+                        using (var g = new MemoryStream())
+                        {
+                            d.Save(g, ImageFormat.Png);
 
-                        return g.ToArray();
+                            return g.ToArray();
+                        }
                     }
                 }
             }

@@ -49,7 +49,7 @@ internal sealed partial class ObfuscatedFormatterBase : DynamicMemberBase
             sb.Append(TextEscaper.DescribeValue(LookupValue(a, StringFunctions.SubstringOptional(b, i + 1, new OptionalValue<int>(1, true)))));
             // Skips the marker and its key character. A marker at the very end of b leaves no key
             // character for the lookup above.
-            startIndex = i + 2;
+            startIndex = Math.Min(i + 2, b.Length);
         }
         // Copies whatever follows the last code; with no marker in b this copies the whole string
         // unchanged.
@@ -252,7 +252,10 @@ internal class LockedDictionary<TKey, TValue> : IDisposable
     }
     public bool HasKey(TKey a)
     {
-        return entries.ContainsKey(a);
+        lock (entries)
+        {
+            return entries.ContainsKey(a);
+        }
     }
     /// <summary>
     /// Returns default(TValue) for a missing key instead of throwing, so a stored default cannot be
@@ -260,9 +263,12 @@ internal class LockedDictionary<TKey, TValue> : IDisposable
     /// </summary>
     private TValue GetEntry(TKey a)
     {
-        if (entries.ContainsKey(a))
-            return entries[a];
-        return default(TValue);
+        lock (entries)
+        {
+            if (entries.ContainsKey(a))
+                return entries[a];
+            return default(TValue);
+        }
     }
     /// <summary>
     /// Dispose only empties the map; the object can still be written to afterwards.

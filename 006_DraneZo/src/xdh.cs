@@ -79,12 +79,10 @@ internal sealed class PropertyEmitter : nax, IStoppable
             this.dibs(_op.attz(), 13, false);
         if (_op.atud() != 0)
             this.dibs(_op.atud(), 8, true);
-        if (_op.attu() != 2)
-            this.dibs(_op.attu(), 6, true);
         if (_op.atvl() != 8720)
             this.dibs(_op.atvl(), 34, true);
         if (_op.atvp() != int.MinValue)
-            this.dibs(_op.atvp(), 36, true);
+            this.dibs(_op.atvp(), 35, true);
         if (_op.atvr() != int.MinValue)
             this.dibs(_op.atvr(), 37, true);
         if (_op.atvt() != -1)

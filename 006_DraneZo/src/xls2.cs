@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 
 internal sealed class ColorSetting : ITransformable
@@ -53,7 +54,7 @@ internal sealed class ColorSetting : ITransformable
 		foreach (float value in array)
 		{
 			// Components are written separated by spaces, and TrimEnd removes the trailing space.
-			stringBuilder.Append(value).Append(' ');
+			stringBuilder.Append(value.ToString(CultureInfo.InvariantCulture)).Append(' ');
 		}
 		writer.Write(stringBuilder.ToString().TrimEnd());
 	}

@@ -526,10 +526,13 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         var assembly = Assembly.GetExecutingAssembly();
         // GetManifestResourceStream returns null when the name matches no embedded resource, and
         // Image.FromStream then throws.
-        var image = System.Drawing.Image.FromStream(assembly.GetManifestResourceStream("GalnoRas.Annotation.Words.resources.pointanno_cursor.png"));
-        shape.ImageData.SetImage(image);
-        // The image's width and height are used directly as the shape's size.
-        shape.Bounds = new RectangleF(pointAnnotation.GetArea().X, pointAnnotation.GetArea().Y, image.Width, image.Height);
+        using (var stream = assembly.GetManifestResourceStream("GalnoRas.Annotation.Words.resources.pointanno_cursor.png"))
+        using (var image = System.Drawing.Image.FromStream(stream))
+        {
+            shape.ImageData.SetImage(image);
+            // The image's width and height are used directly as the shape's size.
+            shape.Bounds = new RectangleF(pointAnnotation.GetArea().X, pointAnnotation.GetArea().Y, image.Width, image.Height);
+        }
         shape.BehindText = false;
         shape.WrapType = WrapType.None;
         shape.Fill.Opacity = pointAnnotation.GetThreshold().HasValue ? pointAnnotation.GetThreshold().Value : 0.5;
@@ -750,9 +753,9 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         shape.Width = areaAnnotation.GetArea().Width;
         shape.Height = areaAnnotation.GetArea().Height;
         shape.Fill.Opacity = areaAnnotation.GetThreshold().HasValue ? areaAnnotation.GetThreshold().Value : 0.5;
-        // The colour is written as hex without padding, so 0xFF0000 gives "#FF0000" but values
-        // under 0x100000 give fewer than six digits.
-        shape.FillColor = System.Drawing.ColorTranslator.FromHtml("#" + areaAnnotation.GetColumns().ToString("X"));
+        // The colour is written as hex padded to six digits, so 0xFF0000 gives "#FF0000" and
+        // 0x0000FF gives "#0000FF".
+        shape.FillColor = System.Drawing.ColorTranslator.FromHtml("#" + areaAnnotation.GetColumns().ToString("X6"));
         return shape;
     }
 
@@ -845,8 +848,8 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         run.Font.Size = textFieldAnnotation.GetScale();
         // An empty or null font family falls back to Arial.
         run.Font.Name = string.IsNullOrEmpty(textFieldAnnotation.GetCaption()) ? "Arial" : textFieldAnnotation.GetCaption();
-        // Same unpadded hex conversion as the area fill.
-        run.Font.Color = System.Drawing.ColorTranslator.FromHtml("#" + textFieldAnnotation.GetRows().ToString("X"));
+        // Same padded hex conversion as the area fill.
+        run.Font.Color = System.Drawing.ColorTranslator.FromHtml("#" + textFieldAnnotation.GetRows().ToString("X6"));
 
         paragraph.AppendChild(run);
         shape.AppendChild(paragraph);
@@ -1077,9 +1080,9 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         wordsService.SetFirstElementByDistance(text[0]);
         wordsService.SetLastElementByDistance(text[1]);
 
-        // The underline colour comes from the annotation's columns value, written as unpadded hex.
+        // The underline colour comes from the annotation's columns value, written as hex padded to six digits.
         this.ChangeStyleByWordsDocumentService(
-            wordsService, "Underline", System.Drawing.ColorTranslator.FromHtml("#" + rectanglesInfo.GetColumns().ToString("X")));
+            wordsService, "Underline", System.Drawing.ColorTranslator.FromHtml("#" + rectanglesInfo.GetColumns().ToString("X6")));
 
         this.InsertComment(wordsService, rectanglesInfo);
     }
@@ -1381,7 +1384,7 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         bool checkLastElement = checkLast;
         bool checkFirstElement = checkFirst;
         tempFirst = first;
-        foreach (Run run in paragraph.Runs)
+        foreach (Run run in paragraph.Runs.ToArray())
         {
             if (run == tempFirst || checkFirstElement)
             {
@@ -1435,8 +1438,8 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         // The initials are always "AU"; the author comes from the label and the comment text from
         // the name.
         var comment = new Comment(wordsDocumentService.GetFirstElement().Document, annotation.GetLabel(), "AU", annotation.GetTimestamp());
-        var commentStart = new CommentRangeStart(wordsDocumentService.GetFirstElement().Document, _commentId);
-        var commentEnd = new CommentRangeEnd(wordsDocumentService.GetLastElement().Document, _commentId);
+        var commentStart = new CommentRangeStart(wordsDocumentService.GetFirstElement().Document, comment.Id);
+        var commentEnd = new CommentRangeEnd(wordsDocumentService.GetLastElement().Document, comment.Id);
         comment.SetText(annotation.GetName() != null ? annotation.GetName() : string.Empty);
 
         wordsDocumentService.GetFirstElement().ParentNode.InsertBefore(commentStart, wordsDocumentService.GetFirstElement());
@@ -1444,8 +1447,8 @@ internal sealed class AnnotationDocxExporter : IAnnotationRenderer
         // between the run and the comment: start, runs, end, comment.
         wordsDocumentService.GetLastElement().ParentNode.InsertAfter(comment, wordsDocumentService.GetLastElement());
         wordsDocumentService.GetLastElement().ParentNode.InsertAfter(commentEnd, wordsDocumentService.GetLastElement());
-        // One counter serves the whole render, so every range and comment added in one call gets
-        // its own id.
+        // The range markers take the comment's own id; the counter still advances for the reply
+        // branch.
         _commentId++;
     }
 

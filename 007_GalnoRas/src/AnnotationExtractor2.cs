@@ -102,7 +102,7 @@ internal sealed class AnnotationExtractor2
     /// </param>
     private AnnotationInfo FromShape(IShape shape)
     {
-        AnnotationInfo annotationInfo = new AnnotationInfo();
+        AnnotationInfo annotationInfo = null;
 
         // Types to create annotation
         AutoShape asShapeForTextField = shape as AutoShape;
@@ -276,7 +276,7 @@ internal sealed class AnnotationExtractor2
 
         result.Type = AnnotationType.Polyline;
         result.SvgPath = this.DefaultSvgPathString(points.ToArray());
-        result.Opacity = shape.FillFormat.SolidFillColor.Color.A != 255 ? Convert.ToSingle(shape.LineFormat.FillFormat.SolidFillColor.Color.A) / 255 : 0.5;
+        result.Opacity = shape.LineFormat.FillFormat.SolidFillColor.Color.A != 255 ? Convert.ToSingle(shape.LineFormat.FillFormat.SolidFillColor.Color.A) / 255 : 0.5;
         result.Box = new Rectangle(shape.X, shape.Y, shape.Width, shape.Height);
 
         return result;

@@ -192,19 +192,18 @@ static class AnnotationShapeUtils
             string newStr = item;
             if (item.Contains("h") || item.Contains("H"))
             {
-                // A horizontal segment gets the Y of the previous pair appended, e.g. "h5" after
-                // "3,20" becomes "h5,20".
-                newStr = item.Insert(item.Length, ',' + values[values.Count - 1].Split(',')[1]);
+                // A horizontal segment gets a zero Y change appended, e.g. "h5" becomes "h5,0".
+                newStr = item.Insert(item.Length, ",0");
             }
             else if (item.Contains("v") || item.Contains("V"))
             {
-                // A vertical segment gets the previous X inserted after its letter, e.g. "v7"
-                // after "3,20" becomes "v3,7".
-                newStr = item.Insert(1, values[values.Count - 1].Split(',')[0] + ',');
+                // A vertical segment gets a zero X change inserted after its letter, e.g. "v7"
+                // becomes "v0,7".
+                newStr = item.Insert(1, "0,");
             }
             else if (item.Contains("z") || item.Contains("Z"))
             {
-                newStr = parts2[0];
+                newStr = "z" + ClosingPair(values);
             }
             newStr = newStr.Substring(0, newStr.Length);
             delimiters = new char[] { 'l', 'L', 'M', 'h', 'H', 'V', 'v', 'Z', 'z' };
@@ -218,6 +217,28 @@ static class AnnotationShapeUtils
             if (string.IsNullOrEmpty(item))
                 values.Remove(item);
         }
+    }
+
+    private static string ClosingPair(List<string> values)
+    {
+        System.Globalization.NumberFormatInfo nf = new System.Globalization.CultureInfo("en-US").NumberFormat;
+        double x = 0;
+        double y = 0;
+        bool first = true;
+        foreach (var value in values)
+        {
+            if (string.IsNullOrEmpty(value))
+                continue;
+            if (first)
+            {
+                first = false;
+                continue;
+            }
+            string[] p = value.Split(',');
+            x -= double.Parse(p[0], nf);
+            y -= double.Parse(p[1], nf);
+        }
+        return x.ToString("R", nf) + "," + y.ToString("R", nf);
     }
 
     public static List<GalnoRas.Annotation.Domain.Point> ParsePointString(string path)

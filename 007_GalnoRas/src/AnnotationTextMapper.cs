@@ -566,7 +566,7 @@ internal static class AnnotationTextMapper
         {
             if (line.__nfe93f7caf24022aef99bbec4().NodeType == ZenbeMex.NodeType.FieldStart ||
                 line.__nfe93f7caf24022aef99bbec4().NodeType == ZenbeMex.NodeType.FieldSeparator ||
-                line.__nfe93f7caf24022aef99bbec4().NodeType == ZenbeMex.NodeType.FieldStart)
+                line.__nfe93f7caf24022aef99bbec4().NodeType == ZenbeMex.NodeType.FieldEnd)
             {
                 return true;
             }

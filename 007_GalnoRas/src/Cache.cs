@@ -56,7 +56,7 @@ class Cache<T> where T : new()
 					}
 					catch (Exception e)
 					{
-						throw new Exception("Failed to serialize an object to file: '{0}'.", e);
+						throw new Exception(String.Format("Failed to serialize an object to file: '{0}'.", _cacheFilePath), e);
 					}
 				}
 			}
@@ -94,7 +94,7 @@ class Cache<T> where T : new()
 			}
 			catch (Exception e)
 			{
-				throw new Exception("Failed to deserialize an object from file: '{0}'.", e);
+				throw new Exception(String.Format("Failed to deserialize an object from file: '{0}'.", _cacheFilePath), e);
 			}
 
 			// A null result from Deserialize is replaced with a default instance.

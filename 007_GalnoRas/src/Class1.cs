@@ -196,7 +196,7 @@ internal sealed class VisioAnnotationExporter : IAnnotationRenderer
                 // A shape counts as an annotation when its master's universal name is any value in
                 // masterNames. That includes a document's own shapes built from the same
                 // "Rectangle" master.
-                if (masterNames.ContainsValue(page.Shapes[index].Master.NameU))
+                if (page.Shapes[index].Master != null && masterNames.ContainsValue(page.Shapes[index].Master.NameU))
                 {
                     shapesToRemove.Add(page.Shapes[index]);
                 }
@@ -429,6 +429,10 @@ internal sealed class VisioAnnotationExporter : IAnnotationRenderer
             {
                 angle = 1.570795 + System.Math.Acos(cosine);
             }
+            else
+            {
+                angle = 1.570795;
+            }
         }
         else if (start.Y > end.Y)
         {
@@ -440,6 +444,10 @@ internal sealed class VisioAnnotationExporter : IAnnotationRenderer
             else if (start.X > end.X)
             {
                 angle = 3.14159 + System.Math.Acos(cosine);
+            }
+            else
+            {
+                angle = 4.712384999999999;
             }
         }
         shape.SetAngle(angle);

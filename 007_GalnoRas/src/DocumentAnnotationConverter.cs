@@ -450,12 +450,15 @@ internal sealed class DocumentAnnotationConverter
 
         // Font colour, family and size come from the first run of the first paragraph only. Later
         // runs with other formatting are ignored.
-        string fontColor = System.Drawing.ColorTranslator.ToHtml(shape.FirstParagraph.Runs[0].Font.Color).Replace("#", "");
-        // ToHtml returns an empty string for Color.Empty. That case falls back to black instead of
-        // failing to parse.
-        annotation.FontColor = int.Parse(fontColor != "" ? fontColor : "000000", NumberStyles.HexNumber);
-        annotation.FontFamily = shape.FirstParagraph.Runs[0].Font.Name;
-        annotation.FontSize = shape.FirstParagraph.Runs[0].Font.Size;
+        if (shape.FirstParagraph.Runs.Count > 0)
+        {
+            string fontColor = System.Drawing.ColorTranslator.ToHtml(shape.FirstParagraph.Runs[0].Font.Color).Replace("#", "");
+            // ToHtml returns an empty string for Color.Empty. That case falls back to black instead of
+            // failing to parse.
+            annotation.FontColor = int.Parse(fontColor != "" ? fontColor : "000000", NumberStyles.HexNumber);
+            annotation.FontFamily = shape.FirstParagraph.Runs[0].Font.Name;
+            annotation.FontSize = shape.FirstParagraph.Runs[0].Font.Size;
+        }
         annotation.Opacity = Convert.ToSingle(shape.Fill.Opacity) / 255;
 
         return annotation;
@@ -721,7 +724,7 @@ internal sealed class DocumentAnnotationConverter
                                             break;
                                         }
 
-                                        AddRectangle(rectangleFList, paraHeight, line);
+                                        AddRectangle(rectangleFList, paraHeight, span);
                                     }
 
                                     i = true;
@@ -789,7 +792,7 @@ internal sealed class DocumentAnnotationConverter
                                             break;
                                         }
 
-                                        AddRectangle(rectangleFList, paraHeight, line);
+                                        AddRectangle(rectangleFList, paraHeight, span);
                                     }
 
                                     ifBreak = true;
@@ -930,7 +933,7 @@ internal sealed class DocumentAnnotationConverter
                                         break;
                                     }
 
-                                    AddRectangle(rectangleFList, paraHeight, line);
+                                    AddRectangle(rectangleFList, paraHeight, span);
                                 }
 
                                 done = true;
@@ -972,7 +975,7 @@ internal sealed class DocumentAnnotationConverter
                                             break;
                                         }
 
-                                        AddRectangle(rectangleFList, paraHeight, line);
+                                        AddRectangle(rectangleFList, paraHeight, span);
                                     }
 
                                     done = true;
@@ -1007,7 +1010,7 @@ internal sealed class DocumentAnnotationConverter
         float pageWidth = pageSize.Width;
         RectangleF startBounds = startEntities.GetFirst().GetRectangle();
         rectangleFList.Add(new RectangleF(startBounds.X, paraHeight - startBounds.Y,
-            annotationDocument.GetPages()[startEntities.GetFirst().GetPageIndex() - 1].GetRectangle().Width - startBounds.X - pageWidth,
+            startLine.GetRectangle().X + startLine.GetRectangle().Width - startBounds.X,
             startBounds.Height));
 
         bool found = false;
@@ -1144,7 +1147,7 @@ internal sealed class DocumentAnnotationConverter
         float pageWidth = pageSize.Width;
         RectangleF startBounds = startEntities.GetFirst().GetRectangle();
         rectangleFList.Add(new RectangleF(startBounds.X, paraHeight - startBounds.Y,
-            annotationDocument.GetPages()[startEntities.GetFirst().GetPageIndex() - 1].GetRectangle().Width - startBounds.X - pageWidth,
+            startLine.GetRectangle().X + startLine.GetRectangle().Width - startBounds.X,
             startBounds.Height));
 
         bool found = false;
@@ -1187,7 +1190,7 @@ internal sealed class DocumentAnnotationConverter
                                             break;
                                         }
 
-                                        AddRectangle(rectangleFList, paraHeight, line);
+                                        AddRectangle(rectangleFList, paraHeight, span);
                                     }
 
                                     done = true;
@@ -1263,8 +1266,11 @@ internal sealed class DocumentAnnotationConverter
         // edge to the last one's right edge. The height is the first rectangle's Y less the bottom
         // of the last one. These reads take rect[0] as the top of the range and the last entry as
         // its bottom.
-        annotationInfo.Box = new Rectangle(rect[0].X, h - rect[0].Y, Math.Abs((rect[rect.Count - 1].X + rect[rect.Count - 1].Width - rect[0].X)), rect[0].Y - (rect[rect.Count - 1].Y + rect[rect.Count - 1].Height));
-        annotationInfo.AnnotationPosition = new GalnoRas.Annotation.Domain.Point(852, annotationInfo.Box.Y);
+        if (rect.Count > 0)
+        {
+            annotationInfo.Box = new Rectangle(rect[0].X, h - rect[0].Y, Math.Abs((rect[rect.Count - 1].X + rect[rect.Count - 1].Width - rect[0].X)), rect[0].Y - (rect[rect.Count - 1].Y + rect[rect.Count - 1].Height));
+            annotationInfo.AnnotationPosition = new GalnoRas.Annotation.Domain.Point(852, annotationInfo.Box.Y);
+        }
         return annotationInfo;
     }
 

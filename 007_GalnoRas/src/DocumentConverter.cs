@@ -114,6 +114,7 @@ internal static class DocumentConverter
         memoryStream1 = new
          MemoryStream();
         DocumentConverter.lastMessage.Save(memoryStream1, mhtSaveOptions);
+        memoryStream1.Position = 0L;
         var
         loadOptions = new
          LoadOptions();

@@ -45,6 +45,7 @@ internal sealed class FileSystemInputHandler : IInputDataHandler
 		{
 			throw new GalnoRas.Annotation.Exception.IOException(ex.Message);
 		}
+		memoryStream.Position = 0;
 		return memoryStream;
 	}
 

@@ -88,8 +88,10 @@ sealed class FormatDetector : IFileOpener
             // pairs joined by '-', so every key must be written in that form.
             int CHECKED_BYTES_NUMBER = key.Split(new[] { '-' }).Length;
             // A stream shorter than the key makes ReadSignature throw EndOfStreamException, and
-            // this loop does not catch it.
-            string signature = BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER));
+            // this loop skips that key.
+            string signature;
+            try { signature = BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER)); }
+            catch (EndOfStreamException) { continue; }
 
             // ReadSignature rewinds by itself; this rewind is for the SelneNo call below,
             // which reads from the current position.
@@ -117,9 +119,7 @@ sealed class FormatDetector : IFileOpener
         }
         catch (Exception ex)
         {
-            // A stream shorter than 132 bytes ends the image check here, so the WebP test below
-            // never runs for it.
-            return DocumentFormat.Undefined;
+            // A stream shorter than 132 bytes is not DICOM; the WebP test below still runs for it.
         }
 
         string asciiString;
@@ -149,9 +149,15 @@ sealed class FormatDetector : IFileOpener
         stream.Position = 0;
         const int CHECKED_BYTES_NUMBER = 4;
 
-        if (BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER)) == "25-50-44-46")
+        try
         {
-            return DocumentFormat.Pdf;
+            if (BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER)) == "25-50-44-46")
+            {
+                return DocumentFormat.Pdf;
+            }
+        }
+        catch (EndOfStreamException)
+        {
         }
 
         return DocumentFormat.Undefined;
@@ -177,7 +183,9 @@ sealed class FormatDetector : IFileOpener
         {
             int CHECKED_BYTES_NUMBER = key.Split(new[] { '-' }).Length;
             // ReadSignature starts at 0 on every call, so no rewind is needed between keys.
-            string signature = BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER));
+            string signature;
+            try { signature = BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER)); }
+            catch (EndOfStreamException) { continue; }
             if (signature == key)
                 return docFormatsDictionary[key];
         }
@@ -445,8 +453,10 @@ sealed class FormatDetector : IFileOpener
         foreach (string key in docFormatsDictionary.Keys)
         {
             int CHECKED_BYTES_NUMBER = key.Split(new[] { '-' }).Length;
-            // The key is 16 bytes, so a shorter stream throws from ReadSignature.
-            string signature = BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER));
+            // The key is 16 bytes, so a shorter stream throws from ReadSignature and is skipped.
+            string signature;
+            try { signature = BitConverter.ToString(ReadSignature(stream, CHECKED_BYTES_NUMBER)); }
+            catch (EndOfStreamException) { continue; }
 
             if (signature == key)
                 return docFormatsDictionary[key];

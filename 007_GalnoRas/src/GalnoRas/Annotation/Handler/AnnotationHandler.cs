@@ -597,7 +597,6 @@ namespace GalnoRas.Annotation.Handler
                         CreateAnnotationReply(annotation.Id, annotationInfo.Replies[0].Message, annotationInfo.Replies[0].ParentReplyGuid).ReplyGuid;
                 else
                     result.ReplyGuid = CreateAnnotationReply(annotation.Id, annotationInfo.Replies[0].Message, annotation.DocumentId, (long)annotation.UserId).ReplyGuid;
-                DeleteAnnotationReply(result.ReplyGuid);
             }
             result.Id = annotation.Id;
             result.Guid = annotation.Guid;

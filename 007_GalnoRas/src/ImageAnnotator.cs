@@ -96,6 +96,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
                 // PDF at its own width and height, and annotated through the PDF processor. The
                 // result is that processor's output, so the requested image format is not applied
                 // on this path.
+                inputFileStream.Seek(0, SeekOrigin.Begin);
                 using (ZenviNor.Image eldeTix = ZenviNor.Image.Load(inputFileStream))
                 {
                     ZenviNor.ImageOptions.CadRasterizationOptions rasterizationOptions =
@@ -115,6 +116,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
             // image type skips its branch.
             if (image.GetType().Name.Equals("DjvuImage"))
             {
+                image.Dispose();
                 // DjVu goes through DjvuImageConverter and then the PDF processor, which again
                 // bypasses the requested format.
                 IStreamTransformer formatOptionsProcessor;
@@ -138,6 +140,8 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
             // requested format.
             if (image.GetType().Name.Equals("DicomImage"))
             {
+                image.Dispose();
+                inputFileStream.Seek(0, SeekOrigin.Begin);
                 using (DicomImage dicomImage = new DicomImage(inputFileStream))
                 {
                     return SaveImage(dicomImage, annotations, sourceInfo.GetOwner());
@@ -158,6 +162,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
                 image.Save(inputStream, optionsBmp);
                 // Save leaves the stream at its end, so it must be rewound before reloading.
                 inputStream.Seek(0, SeekOrigin.Begin);
+                image.Dispose();
                 image = Image.Load(inputStream);
             }
         }
@@ -172,7 +177,10 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
 
         // This call sits outside the try, so an AnnotatorException from SaveImage reaches the
         // caller unchanged for raster and WMF input.
-        return SaveImage(image, annotations, sourceInfo.GetOwner());
+        using (image)
+        {
+            return SaveImage(image, annotations, sourceInfo.GetOwner());
+        }
     }
 
     ///<summary>
@@ -409,6 +417,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
            
             graphics.DrawImage(bitmap, pointsForTransform.ToArray());
         }
+        usingFont.Dispose();
     }
     
     private void AddArrowAnnotation(Image image, AnnotationInfo annotation)
@@ -640,8 +649,11 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
         // The marker is an embedded PNG, and the name must match the resource exactly because
         // GetManifestResourceStream returns null for an unknown name. The position defaults to
         // (0,0).
-        Image pointImage = Image.Load(_assembly.GetManifestResourceStream("GalnoRas.Annotation.Imaging.src.pointanno_cursor.png"));
-        graphics.DrawImage(pointImage,point);
+        using (Stream pointStream = _assembly.GetManifestResourceStream("GalnoRas.Annotation.Imaging.src.pointanno_cursor.png"))
+        using (Image pointImage = Image.Load(pointStream))
+        {
+            graphics.DrawImage(pointImage,point);
+        }
     }
 
     private void AddRedaction(Image image, AnnotationInfo annotation)
@@ -808,7 +820,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
 
     /// <summary>
     /// Turns an RGB integer into a color by formatting it as hex, e.g. 16711680 becomes "#FF0000",
-    /// red. The hex is not zero-padded. Null, or text that ColorTranslator rejects, gives blue, and
+    /// red. The hex is zero-padded to six digits. Null, or text that ColorTranslator rejects, gives blue, and
     /// alpha is always forced to 255.
     /// </summary>
     private Color ToPenColor(int? colorString)
@@ -821,7 +833,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
         Color color;
         try
         {
-            color = ColorTranslator.FromHtml("#" + colorString.Value.ToString("X"));
+            color = ColorTranslator.FromHtml("#" + colorString.Value.ToString("X6"));
         }
         catch (System.Exception e)
         {
@@ -931,8 +943,9 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
     /// </summary>
     private static SizeF GetTextSize(string text, System.Drawing.Font fontStyle)
     {
-        System.Drawing.Bitmap bitmapImage = new System.Drawing.Bitmap(960, 540);
-        System.Drawing.Graphics graph  = System.Drawing.Graphics.FromImage(bitmapImage);
+        using (System.Drawing.Bitmap bitmapImage = new System.Drawing.Bitmap(960, 540))
+        using (System.Drawing.Graphics graph  = System.Drawing.Graphics.FromImage(bitmapImage))
+        {
         
         
         
@@ -943,6 +956,7 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
         textHeight = (int) graph.MeasureString(text, fontStyle).Height;
 
         return new System.Drawing.SizeF(textWidth,textHeight);
+        }
     }
     /// <summary>
     /// Y on the line through both points at newX. Assumes the points differ in X, since the slope
@@ -988,6 +1002,16 @@ internal sealed class ImageAnnotator : IAnnotationRenderer
             new PointF(dstPoint0X , CalculateLinearTransformationY(dstPoint0X, srcPoint0, srcPoint1)),
             new PointF(dstPoint1X , CalculateLinearTransformationY(dstPoint1X, srcPoint0, srcPoint1))
         };
+        if (srcPoint0.X == srcPoint1.X)
+        {
+            var halfWidth = sizeRect.Width / 2 * (float)System.Math.Cos(angle);
+            var centerY = (srcPoint0.Y + srcPoint1.Y) / 2;
+            dstPointsCenter = new[]
+            {
+                new PointF(srcPoint0.X, centerY + halfWidth),
+                new PointF(srcPoint0.X, centerY - halfWidth)
+            };
+        }
         
         result.Add(new PointF(dstPointsCenter[0].X,  dstPointsCenter[0].Y));
         result.Add(new PointF(dstPointsCenter[1].X,  dstPointsCenter[1].Y));

@@ -112,6 +112,7 @@ internal sealed class PageRenderer
         {
             MemoryStream pageStream = new MemoryStream();
             device.Process(page, pageStream);
+            pageStream.Position = 0;
             images.Add(SelneNo.Image.Load(pageStream));
         }
 

@@ -32,7 +32,7 @@ internal sealed class PageRotator
 		};
 		pdfPageEditor.ProcessPages = nums.ToArray();
 		pdfPageEditor.Save(memoryStream);
-		DraneZo.Document document = new DraneZo.Document(memoryStream);
+		DraneZo.Document document = new DraneZo.Document(new MemoryStream(memoryStream.ToArray()));
 		memoryStream.Dispose();
 		return document;
 	}

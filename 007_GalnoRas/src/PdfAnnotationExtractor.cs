@@ -224,12 +224,12 @@ internal sealed class PdfAnnotationExtractor
                 PageNumber = annotation.GetPageNumber(),
                 Box = new Rectangle(
                     (float)annotation.GetOriginX(),
-                    (float)(annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Polyline) ? annotation.GetOriginY() : (pdfDocument.Pages[annotation.GetPageNumber()].Rect.URY - annotation.GetOriginY())),
+                    (float)(annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Polyline) || annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Arrow) || annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Length) ? annotation.GetOriginY() : (pdfDocument.Pages[annotation.GetPageNumber()].Rect.URY - annotation.GetOriginY())),
                     (float)annotation.GetWidth(),
                     (float)annotation.GetHeight()),
                 AnnotationPosition = new GalnoRas.Annotation.Domain.Point(
                         (float)annotation.GetOriginX(),
-                        (float)(pdfDocument.Pages[annotation.GetPageNumber()].Rect.URY - annotation.GetOriginY()))
+                        (float)(annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Polyline) || annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Arrow) || annotation.GetDocumentInfoAnnotationType().Equals(AnnotationType.Length) ? annotation.GetOriginY() : (pdfDocument.Pages[annotation.GetPageNumber()].Rect.URY - annotation.GetOriginY())))
             };
 
             infoAnnotations.Add(annotationInfo);
@@ -377,6 +377,7 @@ internal sealed class PdfAnnotationExtractor
             innerAnnotation.SetHeight(Math.Floor(Math.Abs(freeTextAnnotation.Height)));
             AnnotationLogger.Info("FreeTextAnnotation has been create successfully.");
             innerAnnotation.SetReplies(GetReplies(annotations));
+            innerAnnotation.SetOpacity(freeTextAnnotation.Opacity);
             return innerAnnotation;
         }
         catch (Exception ex)

@@ -82,7 +82,10 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
         }
 
         var pptInfoProvider = new AnnotationExtractor2(_cultureInfo);
-        return pptInfoProvider.Extract(presentation);
+        using (presentation)
+        {
+            return pptInfoProvider.Extract(presentation);
+        }
     }
 
     /// <summary>
@@ -119,7 +122,10 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
             throw new CorruptedOrDamagedFileException(_localizer.FormatText("CANNOT.OPEN.SLIDES", _cultureInfo), ex);
         }
 
-        return GetDocumentPreview(presentation);
+        using (presentation)
+        {
+            return GetDocumentPreview(presentation);
+        }
     }
 
     /// <summary>
@@ -199,7 +205,10 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
             throw new CorruptedOrDamagedFileException(_localizer.FormatText("CANNOT.OPEN.SLIDES", _cultureInfo), ex);
         }
 
-        return AddAnnotations(presentation, annotations, options.GetOwner());
+        using (presentation)
+        {
+            return AddAnnotations(presentation, annotations, options.GetOwner());
+        }
     }
 
     /// <summary>
@@ -287,7 +296,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                     break;
 
                  default:
-                     AddAnnotations(presentation, annotations);
+                     AddAnnotations(presentation, new List<AnnotationInfo> { annotation });
                     break;
             } 
         }
@@ -487,7 +496,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                                     paragraph.Portions[i].PortionFormat.LatinFont = paragraph.Portions[i].PortionFormat.LatinFont == null ? new FontData("Garamond") : new FontData(paragraph.Portions[i].PortionFormat.LatinFont.FontName);
                                     // If this font name is not installed, GDI+ substitutes another
                                     // family, so the measured widths follow that family.
-                                    System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point);
+                                    using (System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point))
 
                                     // Process each chunk separately, reconstructing text with a bit of left offset
                                     foreach (string chunk in chunks)
@@ -535,7 +544,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                                     // Use default size if size not specified
                                     paragraph.Portions[i].PortionFormat.FontHeight = float.IsNaN(paragraph.Portions[i].PortionFormat.FontHeight) ? 18 : paragraph.Portions[i].PortionFormat.FontHeight;
                                     paragraph.Portions[i].PortionFormat.LatinFont = paragraph.Portions[i].PortionFormat.LatinFont == null ? new FontData("Garamond") : new FontData(paragraph.Portions[i].PortionFormat.LatinFont.FontName);
-                                    System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point);
+                                    using (System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point))
 
                                     // Process each chunk separately, reconstructing text with a bit of left offset
                                     foreach (string chunk in chunks)
@@ -560,7 +569,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                                 // Use default size if size not specified
                                 paragraph.Portions[i].PortionFormat.FontHeight = float.IsNaN(paragraph.Portions[i].PortionFormat.FontHeight) ? 18 : paragraph.Portions[i].PortionFormat.FontHeight;
                                 paragraph.Portions[i].PortionFormat.LatinFont = paragraph.Portions[i].PortionFormat.LatinFont == null ? new FontData("Garamond") : new FontData(paragraph.Portions[i].PortionFormat.LatinFont.FontName);
-                                System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point);
+                                using (System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point))
 
                                 // Process each chunk separately, reconstructing text with a bit of left offset
                                 foreach (string chunk in chunks)
@@ -685,7 +694,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                                     // Use default size if size not specified
                                     paragraph.Portions[i].PortionFormat.FontHeight = float.IsNaN(paragraph.Portions[i].PortionFormat.FontHeight) ? 18 : paragraph.Portions[i].PortionFormat.FontHeight;
                                     paragraph.Portions[i].PortionFormat.LatinFont = paragraph.Portions[i].PortionFormat.LatinFont == null ? new FontData("Garamond") : new FontData(paragraph.Portions[i].PortionFormat.LatinFont.FontName);
-                                    System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point);
+                                    using (System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point))
 
                                     // Process each chunk separately, reconstructing text with a bit of left offset
                                     foreach (string chunk in chunks)
@@ -725,7 +734,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                                     // Use default size if size not specified
                                     paragraph.Portions[i].PortionFormat.FontHeight = float.IsNaN(paragraph.Portions[i].PortionFormat.FontHeight) ? 18 : paragraph.Portions[i].PortionFormat.FontHeight;
                                     paragraph.Portions[i].PortionFormat.LatinFont = paragraph.Portions[i].PortionFormat.LatinFont == null ? new FontData("Garamond") : new FontData(paragraph.Portions[i].PortionFormat.LatinFont.FontName);
-                                    System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point);
+                                    using (System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point))
 
                                     // Process each chunk separately, reconstructing text with a bit of left offset
                                     foreach (string chunk in chunks)
@@ -750,7 +759,7 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
                                 // Use default size if size not specified
                                 paragraph.Portions[i].PortionFormat.FontHeight = float.IsNaN(paragraph.Portions[i].PortionFormat.FontHeight) ? 18 : paragraph.Portions[i].PortionFormat.FontHeight;
                                 paragraph.Portions[i].PortionFormat.LatinFont = paragraph.Portions[i].PortionFormat.LatinFont == null ? new FontData("Garamond") : new FontData(paragraph.Portions[i].PortionFormat.LatinFont.FontName);
-                                System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point);
+                                using (System.Drawing.Font ft = new System.Drawing.Font(paragraph.Portions[i].PortionFormat.LatinFont.FontName, paragraph.Portions[i].PortionFormat.FontHeight, FontStyle.Regular, GraphicsUnit.Point))
 
                                 // Process each chunk separately, reconstructing text with a bit of left offset
                                 foreach (string chunk in chunks)
@@ -1046,6 +1055,8 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
         // truncated to int. Example: 57.8 becomes 57.
         int width = (int)Graphics.MeasureString(text, font).Width;
         int height = (int)Graphics.MeasureString(text, font).Height;
+        Graphics.Dispose();
+        bitmap.Dispose();
         return new System.Drawing.Size(width, height);
     }
             
@@ -1071,10 +1082,10 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
             // With no colour the result is black, still carrying the opacity alpha.
             return System.Drawing.Color.FromArgb(alpha, 0, 0, 0);
         }
-        // The colour int is written as hex without padding and parsed as an HTML colour. Example:
-        // 16711680 becomes "#FF0000". Only R, G and B of the result are kept, and alpha always
-        // comes from opacity.
-        System.Drawing.Color c = System.Drawing.ColorTranslator.FromHtml("#" + color.Value.ToString("X"));
+        // The colour int is written as hex padded to six digits and parsed as an HTML colour.
+        // Example: 16711680 becomes "#FF0000". Only R, G and B of the result are kept, and alpha
+        // always comes from opacity.
+        System.Drawing.Color c = System.Drawing.ColorTranslator.FromHtml("#" + color.Value.ToString("X6"));
         return System.Drawing.Color.FromArgb(alpha, c.R, c.G, c.B);
     }
 
@@ -1321,6 +1332,8 @@ internal sealed class PresentationAnnotator : IAnnotationRenderer
         // 20. The x position is the running offset passed in, and y is always 0.
         int formattedW = (int)Graphics.MeasureString(text, font).Width / 2;
         int formattedH = (int)Graphics.MeasureString(text, font).Height;
+        Graphics.Dispose();
+        bitmap.Dispose();
         return new RectangleF(width, 0, formattedW, formattedH);
     }
 } // class

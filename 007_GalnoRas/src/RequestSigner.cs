@@ -50,7 +50,9 @@ internal sealed class RequestSigner
     public byte[] ComputeSha1(string text)
     {
         var bytes = System.Text.Encoding.UTF8.GetBytes(text);
-        var sha1 = new SHA1CryptoServiceProvider();
-        return sha1.ComputeHash(bytes);
+        using (var sha1 = new SHA1CryptoServiceProvider())
+        {
+            return sha1.ComputeHash(bytes);
+        }
     }
 }

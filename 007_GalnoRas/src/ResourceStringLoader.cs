@@ -14,8 +14,8 @@ class ResourceStringLoader : IStringFormatter
     private readonly string _localizationFolder;
     private readonly CultureInfo _preferredCulture;
     /// <summary>
-    /// Static, so every loader shares one cache, keyed by culture name alone. Two loaders with
-    /// different assemblies or folders get the same entry for the same culture.
+    /// Static, so every loader shares one cache, keyed by assembly, resource name, folder and
+    /// culture name.
     /// </summary>
     private static volatile Dictionary<string, LocalizedStrings> _cache;
     private static readonly object ObjectLock = new object();
@@ -98,7 +98,7 @@ class ResourceStringLoader : IStringFormatter
     internal LocalizedStrings GetStrings(CultureInfo culture)
     {
         LocalizedStrings localResources = null;
-        string key = culture.Name;
+        string key = $"{_assembly?.FullName}|{_assemblyName}|{_localizationFolder}|{culture.Name}";
         bool cached;
 
         // The check and the read below take the lock separately. This class only ever adds

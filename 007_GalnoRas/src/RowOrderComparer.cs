@@ -16,8 +16,9 @@ internal sealed class RowOrderComparer : IComparer<PageSummary>
 
     private int Compare(float first, float second)
     {
-        // Equal values return 1, never 0. Larger values sort first.
-        if (!(first > second)) return 1;
-        return -1;
+        // Equal values return 0. Larger values sort first.
+        if (first > second) return -1;
+        if (first < second) return 1;
+        return 0;
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -16,7 +17,7 @@ internal sealed class SubscriptionItemList : Collection<Ledger>
 			stringBuilder.Append("<subscription_item>");
 			if (item.GetCode() != null)
 			{
-				stringBuilder.Append(string.Concat("<description>", item.GetCode(), "</description>"));
+				stringBuilder.Append(string.Concat("<description>", SecurityElement.Escape(item.GetCode()), "</description>"));
 			}
 			else
 			{
@@ -25,7 +26,7 @@ internal sealed class SubscriptionItemList : Collection<Ledger>
 			stringBuilder.Append(string.Concat("<is_quantity_accumulated>", XmlConvert.ToString(item.GetIsActive()), "</is_quantity_accumulated>"));
 			if (item.GetLabel() != null)
 			{
-				stringBuilder.Append(string.Concat("<name>", item.GetLabel(), "</name>"));
+				stringBuilder.Append(string.Concat("<name>", SecurityElement.Escape(item.GetLabel()), "</name>"));
 			}
 			else
 			{
@@ -36,7 +37,7 @@ internal sealed class SubscriptionItemList : Collection<Ledger>
 			stringBuilder.Append(string.Concat("<subscription_id>", XmlConvert.ToString(item.GetStart()), "</subscription_id>"));
 			if (item.GetDescription() != null)
 			{
-				stringBuilder.Append(string.Concat("<unit_name>", item.GetDescription(), "</unit_name>"));
+				stringBuilder.Append(string.Concat("<unit_name>", SecurityElement.Escape(item.GetDescription()), "</unit_name>"));
 			}
 			else
 			{

@@ -416,7 +416,8 @@ namespace Syromex.CBSCustomizedClient
 
             while ( EnumerateName(binder, value, MAX_BUFFER_SIZE) )
             {
-                languageList.Add(string.Copy(value));
+                int end = value.IndexOf('\0');
+                languageList.Add(end < 0 ? string.Copy(value) : value.Substring(0, end));
             }
 
             // The enumerator handle is released once enumeration has ended.

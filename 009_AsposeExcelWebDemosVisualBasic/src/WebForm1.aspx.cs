@@ -289,15 +289,22 @@ namespace Aspose.Excel.Web.Demos.VisualBasic
 
 		private void ExcelWeb1_Save(object sender, System.Web.UI.WebControls.CommandEventArgs e)
 		{
-			// The file name comes from the session ID, so two saves in the same session reuse and
-			// overwrite one temporary file. Nothing here deletes it afterwards.
-			string TempPath = Path.GetTempPath() + Session.SessionID + ".xls";
+			// Each save writes its own temporary file, which is deleted once its bytes have been
+			// read into the response.
+			string TempPath = Path.GetTempPath() + Session.SessionID + "_" + Guid.NewGuid().ToString("N") + ".xls";
 			FileInfo Finfo = new FileInfo(TempPath);
-			this.ExcelWeb1.WebWorksheets.SaveToExcelFile(TempPath);
+			try
+			{
+				this.ExcelWeb1.WebWorksheets.SaveToExcelFile(TempPath);
 
-			Response.ContentType = "application/vnd.ms-excel";
-			Response.AddHeader("content-disposition","attachment; filename=book1.xls");
-			Response.WriteFile(TempPath);
+				Response.ContentType = "application/vnd.ms-excel";
+				Response.AddHeader("content-disposition","attachment; filename=book1.xls");
+				Response.WriteFile(TempPath, true);
+			}
+			finally
+			{
+				File.Delete(TempPath);
+			}
 			// Response.End stops the page at this point, so only the workbook bytes reach the
 			// browser and no page markup follows them.
 			Response.End();

@@ -409,9 +409,8 @@ internal sealed class ActiveXControlParser
         if (isScrollBar && control.HasProperty(PropertyId.ProportionalThumb))
         {
             position += BinaryUtil.GetPadding(position - blockStart, 2);
-            // Four bytes are read but only two are consumed, so this value includes the next
-            // field's bytes.
-            properties.Count = BitConverter.ToInt32(data, position);
+            // A 2-byte field.
+            properties.Count = BitConverter.ToInt16(data, position);
             position += 2;
         }
 
@@ -969,8 +968,8 @@ internal sealed class ActiveXControlParser
         }
 
         position += BinaryUtil.GetPadding(position - blockStart, 4);
-        // The site name is read only if its mask bit is set and its length is not negative.
-        if ((mask & BinaryUtil.GetPropertyMask(PropertyId.SiteName)) != 0 && nameLength >= 0)
+        // The site name is read only if its mask bit is set.
+        if ((mask & BinaryUtil.GetPropertyMask(PropertyId.SiteName)) != 0)
         {
             measurer.Metrics().SetName(ReadSizedString(data, ref position, blockStart, nameLength));
         }

@@ -84,6 +84,9 @@ internal sealed class ArchiveEntryHeader
 			// Empty entries skip the remaining fields by jumping to the end of the 128-byte
 			// record.
 			e.BaseStream.Position = f + 128L;
+			leftSibling = 4294967295U;
+			rightSibling = 4294967295U;
+			thirdOffset = 4294967295U;
 			return;
 		}
 		flag = (EntryFlag)e.ReadByte();

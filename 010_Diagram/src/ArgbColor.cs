@@ -60,10 +60,10 @@ internal sealed class ArgbColor
 	public static readonly ArgbColor Gainsboro = new ArgbColor(255, 220, 220, 220);
 	public static readonly ArgbColor GhostWhite = new ArgbColor(255, 248, 248, 255);
 	public static readonly ArgbColor Gold = new ArgbColor(255, 255, 215, 0);
-	public static readonly ArgbColor Goldenrod = new ArgbColor(255, 128, 128, 128);
-	public static readonly ArgbColor Gray = new ArgbColor(255, 0, 128, 0);
-	public static readonly ArgbColor Green = new ArgbColor(255, 173, 255, 47);
-	public static readonly ArgbColor GreenYellow = new ArgbColor(255, 218, 165, 32);
+	public static readonly ArgbColor Goldenrod = new ArgbColor(255, 218, 165, 32);
+	public static readonly ArgbColor Gray = new ArgbColor(255, 128, 128, 128);
+	public static readonly ArgbColor Green = new ArgbColor(255, 0, 128, 0);
+	public static readonly ArgbColor GreenYellow = new ArgbColor(255, 173, 255, 47);
 	public static readonly ArgbColor Honeydew = new ArgbColor(255, 240, 255, 240);
 	public static readonly ArgbColor HotPink = new ArgbColor(255, 255, 105, 180);
 	public static readonly ArgbColor IndianRed = new ArgbColor(255, 205, 92, 92);
@@ -78,8 +78,8 @@ internal sealed class ArgbColor
 	public static readonly ArgbColor LightCoral = new ArgbColor(255, 240, 128, 128);
 	public static readonly ArgbColor LightCyan = new ArgbColor(255, 224, 255, 255);
 	public static readonly ArgbColor LightGoldenrodYellow = new ArgbColor(255, 250, 250, 210);
-	public static readonly ArgbColor LightGray = new ArgbColor(255, 144, 238, 144);
-	public static readonly ArgbColor LightGreen = new ArgbColor(255, 211, 211, 211);
+	public static readonly ArgbColor LightGray = new ArgbColor(255, 211, 211, 211);
+	public static readonly ArgbColor LightGreen = new ArgbColor(255, 144, 238, 144);
 	public static readonly ArgbColor LightPink = new ArgbColor(255, 255, 182, 193);
 	public static readonly ArgbColor LightSalmon = new ArgbColor(255, 255, 160, 122);
 	public static readonly ArgbColor LightSeaGreen = new ArgbColor(255, 32, 178, 170);

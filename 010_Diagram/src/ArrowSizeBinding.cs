@@ -30,11 +30,19 @@ internal sealed class ArrowSizeBinding : ProcessorBase
         // Width and height reads pass the current style value as the second argument of getIntF.
         this.style.SetBeginWidth(this.GetSource().getIntF(StringTable.GetString2(-231360541), this.style.GetBeginWidth()));
         this.style.SetBeginHeight(this.GetSource().getIntF(StringTable.GetString2(-231437232), this.style.GetBeginHeight()));
-        // Size reads pass -1 instead, and the result is cast to ArrowSizeValue whether or not a
-        // member has that number.
-        this.style.SetBeginSize((ArrowSizeValue)this.GetSource().getIntF("BeginArrowSize", -1));
+        // Size reads pass -1 as a marker for a missing cell, which leaves the style value as it is;
+        // any other result is cast to ArrowSizeValue whether or not a member has that number.
+        int beginSize = this.GetSource().getIntF("BeginArrowSize", -1);
+        if (beginSize != -1)
+        {
+            this.style.SetBeginSize((ArrowSizeValue)beginSize);
+        }
         this.style.SetEndWidth(this.GetSource().getIntF(StringTable.GetString2(-231344791), this.style.GetEndWidth()));
-        this.style.SetEndSize((ArrowSizeValue)this.GetSource().getIntF("EndArrowSize", -1));
+        int endSize = this.GetSource().getIntF("EndArrowSize", -1);
+        if (endSize != -1)
+        {
+            this.style.SetEndSize((ArrowSizeValue)endSize);
+        }
         this.style.SetEndHeight(this.GetSource().getIntF(StringTable.GetString2(-231445777), this.style.GetEndHeight()));
     }
 }

@@ -708,11 +708,20 @@ internal sealed class MasterImporter
     {
         int lsID = ImportStyleSheet(diag, m.PageSheet.LineStyle);
         // -1 means no style sheet, and it is stored as 0.
-        m.PageSheet.LineStyle.ID = lsID == -1 ? 0 : lsID;
+        if (m.PageSheet.LineStyle != null)
+        {
+            m.PageSheet.LineStyle.ID = lsID == -1 ? 0 : lsID;
+        }
         int fsID = ImportStyleSheet(diag, m.PageSheet.FillStyle);
-        m.PageSheet.FillStyle.ID = fsID == -1 ? 0 : fsID;
+        if (m.PageSheet.FillStyle != null)
+        {
+            m.PageSheet.FillStyle.ID = fsID == -1 ? 0 : fsID;
+        }
         int tsID = ImportStyleSheet(diag, m.PageSheet.TextStyle);
-        m.PageSheet.TextStyle.ID = tsID == -1 ? 0 : tsID;
+        if (m.PageSheet.TextStyle != null)
+        {
+            m.PageSheet.TextStyle.ID = tsID == -1 ? 0 : tsID;
+        }
         ImportShapeStyles(diag, m.Shapes);
         // The new relationship ID is one past the largest in use, so it never collides with an
         // existing one.

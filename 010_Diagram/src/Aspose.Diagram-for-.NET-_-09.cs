@@ -319,8 +319,8 @@ internal sealed class AnnotationWriter
         this.attributeWriter = new AttributeWriter(writer);
     }
     /// <summary>
-    /// The child element order here sets the order in the XML; WriteDate is not part of this
-    /// sequence, so no date element is written.
+    /// The child element order here sets the order in the XML; the date element follows the
+    /// marker index.
     /// </summary>
     internal void WriteAnnotation()
     {
@@ -330,6 +330,7 @@ internal sealed class AnnotationWriter
         this.WriteY();
         this.WriteReviewerId();
         this.WriteMarkerIndex();
+        this.WriteDate();
         this.WriteComment();
         this.WriteLangId();
         this.writer.EndEmptyOrFullElement();

@@ -38,7 +38,7 @@ internal sealed class ColorTableMapper : ElementBase {
     protected override void OnFinish() {
         TokenReader reader = new TokenReader();
 
-        while (GetSheet().eyo(reader, "cp:revision")) {
+        while (GetSheet().eyo(reader, "PrintProps")) {
             string name = reader.ooh();
             // The case labels must match the registered names exactly; a misspelled label drops
             // that cell on read without any error.

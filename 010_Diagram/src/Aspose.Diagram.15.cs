@@ -91,13 +91,14 @@ internal sealed class ForeignDataReader : ExecutableStep {
         if (foreignData.ForeignType == Aspose.Diagram.ForeignType.Bitmap && foreignData.CompressionType == Aspose.Diagram.CompressionType.No) {
             ConvertBitmap();
         } else if (foreignData.ForeignType == Aspose.Diagram.ForeignType.Ink) {
-            // If ink parsing throws, neither the paths nor Value are set.
+            // If ink parsing throws, the paths are not set but the raw data still becomes Value.
             try {
                 VisioReader reader = new VisioReader(new System.IO.MemoryStream(data));
                 PathGroup paths = reader.ReadDocument();
                 foreignData.advd(paths);
                 foreignData.Value = data;
             } catch (Exception) {
+                foreignData.Value = data;
             }
         } else {
             foreignData.Value = data;

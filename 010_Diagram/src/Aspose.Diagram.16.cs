@@ -1517,9 +1517,9 @@ internal sealed class ShapeDataPropWriter : FormulaRecordReader
 
 	protected override void OnEndRead()
 	{
-		// Records shorter than 24 bytes carry no cell bit set, so no formulas or references are
+		// Records shorter than 25 bytes carry no cell bit set, so no formulas or references are
 		// resolved.
-		if (data.Length < 24)
+		if (data.Length < 25)
 		{
 			return;
 		}

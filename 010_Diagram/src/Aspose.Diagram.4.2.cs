@@ -15,10 +15,10 @@ internal sealed class TransparencyState : SectionNode {
         writer.AddEntry(this);
         writer.mow();
         writer.mov("/Type", "/ExtGState");
-        // When this holds, both keys get the name /Normal instead of the numeric alphas.
+        // When this holds, both keys get the opaque default 1 instead of the stored alphas.
         if (sheet.sxu()) {
-            writer.mov("/CA", "/Normal");
-            writer.mov("/ca", "/Normal");
+            writer.mos("/CA", 1f);
+            writer.mos("/ca", 1f);
         } else {
             writer.mos("/CA", strokeAlpha);
             writer.mos("/ca", fillAlpha);

@@ -168,10 +168,10 @@ internal sealed class FormulaParser {
                 AddOperator(tokens, buffer, chars[index]);
                 continue;
             case '-':
-                // With nothing pending, a minus directly before a digit becomes the sign of that
-                // number. Before anything else it is a negation token. A minus as the last
-                // character is an error.
-                if (buffer.Length == 0) {
+                // With nothing pending and no operand just before it, a minus directly before a
+                // digit becomes the sign of that number. Before anything else it is a negation
+                // token. A minus as the last character is an error.
+                if (buffer.Length == 0 && (tokens.Count == 0 || tokens[tokens.Count - 1].GetKind() == TokenKind.Operator)) {
                     if (index + 1 != chars.Length) {
                         if (DataConversionHelper.IsDecimalDigit(chars[index + 1])) {
                             buffer.Append(chars[index]);
@@ -332,7 +332,7 @@ internal sealed class FormulaParser {
                 AddOperator(arguments, buffer, chars[index]);
                 continue;
             case '-':
-                if (buffer.Length == 0) {
+                if (buffer.Length == 0 && (arguments.Count == 0 || arguments[arguments.Count - 1].GetKind() == TokenKind.Operator)) {
                     if (index + 1 != chars.Length) {
                         if (DataConversionHelper.IsDecimalDigit(chars[index + 1])) {
                             buffer.Append(chars[index]);

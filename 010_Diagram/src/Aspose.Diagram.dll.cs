@@ -592,7 +592,7 @@ internal sealed class ShapeNameResolver : RecordBase {
         // context is null, the master name is always used.
         if (this.master != null && (this.factory.CreateRecord().waf() == null || this.master.ID != this.factory.CreateRecord().waf().ID)) {
             text = this.master.NameU + StringTable.GetString2(-231414051);
-        } else if (this.shape != null && (this.shape.NameU != null || this.shape.Name != null) && this.shape.ID != this.factory.CreateRecord().waf().ID) {
+        } else if (this.shape != null && (this.shape.NameU != null || this.shape.Name != null) && (this.factory.CreateRecord().waf() == null || this.shape.ID != this.factory.CreateRecord().waf().ID)) {
             if ((this.shape.Name != null && this.shape.Name.Length > 0) || (this.shape.NameU != null && this.shape.NameU.Length > 0)) {
                 this.isShapeReference = true;
                 if (this.shape.NameU != null && this.shape.NameU.Length > 0) {

@@ -11,7 +11,7 @@ internal sealed class FormulaConverters
 	{
 		if (ignoreCase)
 		{
-			value = value.ToUpper();
+			value = value.Length > 0 ? char.ToUpperInvariant(value[0]) + value.Substring(1).ToLowerInvariant() : value;
 		}
 		switch (value)
 		{
@@ -557,6 +557,7 @@ internal sealed class ShapeImporter2 : SectionElement
 		{
 			if (parentShape != null && parentShape.Master != null && parentShape.Master.ID == val && val2 == -1 && shapeIndex < parentShape.Master.Shapes[0].Shapes.Count)
 			{
+				shape.Master = parentShape.Master;
 				shape.MasterShape = parentShape.Master.Shapes[0].Shapes[shapeIndex];
 			}
 			else

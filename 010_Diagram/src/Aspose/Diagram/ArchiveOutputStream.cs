@@ -51,8 +51,8 @@ namespace Aspose.Diagram
         private bool disposed;
         /// <summary>
         /// Set just before every exception this class throws. Once true, Dispose and Finish skip
-        /// the final entry and the central directory, and Dispose leaves the underlying stream
-        /// undisposed.
+        /// the final entry and the central directory; Dispose still releases the underlying
+        /// stream unless leaveOpen is set.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool exceptionThrown;
@@ -409,7 +409,8 @@ namespace Aspose.Diagram
 
         /// <summary>
         /// Finishes the open entry, writes the central directory and closes the stream.
-        /// Dispose(false), or an earlier exception, only marks the object as disposed.
+        /// Dispose(false) only marks the object as disposed; after an earlier exception the
+        /// stream is released without completing the archive.
         /// </summary>
         protected override void Dispose(bool disposing) {
             if (disposed)
@@ -429,6 +430,10 @@ namespace Aspose.Diagram
                 if (!leaveOpen) {
                     v.Dispose();
                 }
+                outputStream = null;
+            } else if (disposing && !leaveOpen && outputStream != null) {
+                TrackingStream t = outputStream as TrackingStream;
+                (t != null ? t.GetBaseStream() : outputStream).Dispose();
                 outputStream = null;
             }
             disposed = true;

@@ -32,6 +32,7 @@ internal sealed class ArrowHeadRenderer
             // Transform changes capPath in place, so the points read on the next line already
             // include the scale and rotation.
             capPath.Transform(matrix);
+            matrix.Dispose();
             PointF[] sourcePoints = capPath.PathPoints;
             PointF[] scaledPoints = new PointF[sourcePoints.Length];
             for (int index = 0; index < sourcePoints.Length; index++)
@@ -325,9 +326,8 @@ internal sealed class ArrowHeadRenderer
         }
         geometry.Add2(GeometryPath.FromPoints(points, true));
         geometry.SetGeometryTarget(geometry.GetOwner3().GetBrush());
-        // This returns a fixed 0.04 that is not multiplied by size, unlike the other non-zero
-        // returns in this class.
-        return 0.04f;
+        // This returns 0.04·size, the distance of the point back from tip.
+        return 0.04f * size;
     }
 
     /// <summary>
@@ -749,12 +749,12 @@ internal sealed class ArrowHeadRenderer
             lowerPoints[3] = new PointF((tip.X + 0.1f * size) / 72f, (tip.Y + 0.05f * size) / 72f);
             lowerCurve = lowerPoints;
             startBackPoints = new PointF[4];
-            // upperCurve and lowerCurve already hold coordinates divided by 72, and this line
-            // divides them by 72 again, as does the 0.02·size offset below.
-            startBackPoints[0] = new PointF(upperCurve[0].X / 72f, upperCurve[0].Y / 72f);
-            startBackPoints[1] = new PointF((upperCurve[0].X - 0.02f * size) / 72f, (tip.Y - 0.02f * size) / 72f);
-            startBackPoints[2] = new PointF((upperCurve[0].X - 0.02f * size) / 72f, (tip.Y + 0.02f * size) / 72f);
-            startBackPoints[3] = new PointF(lowerCurve[lowerCurve.Length - 1].X / 72f, lowerCurve[lowerCurve.Length - 1].Y / 72f);
+            // upperCurve and lowerCurve already hold coordinates divided by 72, so they are used
+            // as they are, and only the 0.02·size offset below is divided by 72.
+            startBackPoints[0] = upperCurve[0];
+            startBackPoints[1] = new PointF(upperCurve[0].X - 0.02f * size / 72f, (tip.Y - 0.02f * size) / 72f);
+            startBackPoints[2] = new PointF(upperCurve[0].X - 0.02f * size / 72f, (tip.Y + 0.02f * size) / 72f);
+            startBackPoints[3] = lowerCurve[lowerCurve.Length - 1];
             backCurve = startBackPoints;
         }
         else
@@ -772,10 +772,10 @@ internal sealed class ArrowHeadRenderer
             lowerPoints[3] = new PointF((tip.X - 0.1f * size) / 72f, (tip.Y + 0.05f * size) / 72f);
             lowerCurve = lowerPoints;
             endBackPoints = new PointF[4];
-            endBackPoints[0] = new PointF(upperCurve[0].X / 72f, upperCurve[0].Y / 72f);
-            endBackPoints[1] = new PointF((upperCurve[0].X + 0.02f * size) / 72f, (tip.Y - 0.02f * size) / 72f);
-            endBackPoints[2] = new PointF((upperCurve[0].X + 0.02f * size) / 72f, (tip.Y + 0.02f * size) / 72f);
-            endBackPoints[3] = new PointF(lowerCurve[lowerCurve.Length - 1].X / 72f, lowerCurve[lowerCurve.Length - 1].Y / 72f);
+            endBackPoints[0] = upperCurve[0];
+            endBackPoints[1] = new PointF(upperCurve[0].X + 0.02f * size / 72f, (tip.Y - 0.02f * size) / 72f);
+            endBackPoints[2] = new PointF(upperCurve[0].X + 0.02f * size / 72f, (tip.Y + 0.02f * size) / 72f);
+            endBackPoints[3] = lowerCurve[lowerCurve.Length - 1];
             backCurve = endBackPoints;
         }
         geometry.Add2(GeometryPath.FromOpenPoints(upperCurve));

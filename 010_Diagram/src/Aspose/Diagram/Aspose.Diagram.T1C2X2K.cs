@@ -34,7 +34,7 @@ namespace Aspose.Diagram
         {
             // OnEndRead only resolves formulas when the record holds the mask at offset 119, so
             // shorter records skip that step and keep their raw values.
-            if (this.data.Length < 120)
+            if (this.data.Length < 121)
             {
                 return;
             }

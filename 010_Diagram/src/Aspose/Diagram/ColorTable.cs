@@ -251,17 +251,20 @@ namespace Aspose.Diagram
             // Platform header
             t2s_mgr.WriteInt16(_platformID);
             t2s_mgr.WriteInt16(_platformEncodingID);
-            t2s_mgr.WriteUInt32(12u); // Offset to subtable
+            t2s_mgr.WriteUInt32(_hasFormat12 ? 20u : 12u); // Offset to subtable
 
-            writeFormat4(t2s_mgr);
             if (_hasFormat12)
             {
                 t2s_mgr.WriteInt16(_format12PlatformID);
                 t2s_mgr.WriteInt16(_format12EncodingID);
 
-                int offset = (int)t2s_mgr.GetStream().Position - pStart + 4;
+                int offset = 20 + 16 + GetSegmentCount() * 4 + _glyphIndexMap.Length * 2;
                 t2s_mgr.WriteUInt32((uint)offset);
+            }
 
+            writeFormat4(t2s_mgr);
+            if (_hasFormat12)
+            {
                 writeFormat12(t2s_mgr);
             }
         }

@@ -52,7 +52,7 @@ namespace Aspose.Diagram
 			{
 			}
 			// MarkerIndex is one-based while IX is zero-based: MarkerIndex 3 gives IX 2.
-			m_an.MarkerIndex.Value = XmlHelper.ReadAttributeValue("MarkerIndex", m_an.IX);
+			m_an.MarkerIndex.Value = XmlHelper.ReadAttributeValue("MarkerIndex", m_an.IX + 1);
 			m_an.ReviewerID.Value = XmlHelper.ReadAttributeValue("ReviewerID", m_an.ReviewerID.Value);
 
 			m_an.IX = m_an.MarkerIndex.Value - 1;

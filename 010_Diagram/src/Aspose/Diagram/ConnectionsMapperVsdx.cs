@@ -99,9 +99,9 @@ namespace Aspose.Diagram
         public void LoadType()
         {
             LoadU(m_Connection.Type.Ufe);
-            // The value is read from the "Connection/Type/V" attribute and cast without a range
+            // The value is read from the "V" attribute and cast without a range
             // check, so an unknown number becomes an undeclared enum value.
-            m_Connection.Type.Value = (TypeConnectionValue)XmlHelperVsdx.GetAttributeInt("Connection/Type/V", int.MinValue);
+            m_Connection.Type.Value = (TypeConnectionValue)XmlHelperVsdx.GetAttributeInt("V", int.MinValue);
         }
 
         public void LoadAutoGen()

@@ -12,7 +12,7 @@ namespace Aspose.Diagram
         private DataRecordSetCollection m_drs;
 
         public DataRecordSetsContentMapperVsdx(Diagram diagram, DataRecordSetCollection sets, XmlHelper xmlHelper) :
-            base(diagram.GetMother(), xmlHelper)
+            base(sets.Node, xmlHelper)
         {
             m_Diagram = diagram;
             m_drs = sets;

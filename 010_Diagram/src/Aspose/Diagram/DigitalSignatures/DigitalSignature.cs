@@ -96,13 +96,14 @@ namespace Aspose.Diagram.DigitalSignatures
 				{
 					return null;
 				}
-				// Reads from the signer, so a value passed to the setter is not returned here.
+				// Reads from the signer, which the setter replaces along with the field.
 				return this.signer.GetCertificateHandle();
 			}
 			set
 			{
-				// Stores only the field; the signer is left as it is.
+				// Stores the field and rebuilds the signer from the same certificate.
 				this.certificate = value;
+				this.signer = new CertificateWrapper(value);
 			}
 		}
 

@@ -24,8 +24,8 @@ namespace Aspose.Diagram
 		/// </summary>
 		protected void FillKeyFunc()
 		{
-			keyFuncMap["si"] = new KeyFunction[] { new KeyFunction(this, "PropType") };
-			keyFuncMap["dp"] = new KeyFunction[] { new KeyFunction(this, "Name") };
+			keyFuncMap["si"] = new KeyFunction[] { new KeyFunction(this, "CustomProperty") };
+			keyFuncMap["dp"] = new KeyFunction[] { new KeyFunction(this, "AlternateNames") };
 			keyFuncMap["evr"] = new KeyFunction[] { new KeyFunction(this, "TimeEdited") };
 			keyFuncMap["c4"] = new KeyFunction[] { new KeyFunction(this, "BuildNumberCreated") };
 			keyFuncMap["afj"] = new KeyFunction[] { new KeyFunction(this, "BuildNumberEdited") };
@@ -187,9 +187,9 @@ namespace Aspose.Diagram
 					prop.CustomValue.ValueNumber = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 					break;
 				case PropType.Date:
-					// Dates are parsed with the current culture, and bad text throws, stopping the
-					// whole load.
-					prop.CustomValue.ValueDate = DateTime.Parse(value);
+					// Dates are parsed with the invariant culture, and bad text throws, stopping
+					// the whole load.
+					prop.CustomValue.ValueDate = DateTime.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 					break;
 				default:
 					break;

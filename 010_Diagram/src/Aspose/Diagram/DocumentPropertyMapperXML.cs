@@ -160,7 +160,7 @@ namespace Aspose.Diagram
 
 		/// <summary>
 		/// Number text is parsed with the invariant culture to match GetValue, so "1.5" reads the
-		/// same on any machine; Date text uses the current culture.
+		/// same on any machine; Date text uses the invariant culture as well.
 		/// </summary>
 		private  void SetValue(CustomProp prop, string value)
 		{
@@ -183,7 +183,7 @@ namespace Aspose.Diagram
 					}
 				case PropType.Date:
 					{
-						prop.CustomValue.ValueDate =  DateTime.Parse(value);
+						prop.CustomValue.ValueDate =  DateTime.Parse(value, CultureInfo.InvariantCulture);
 						break;
 					}
 			}

@@ -30,7 +30,7 @@ namespace Aspose.Diagram
 				case (MeasureConst.FT):
 				case (MeasureConst.F_I):
 					{
-						m_Value /= 12;
+						m_Value *= 12;
 						break;
 					}
 				case (MeasureConst.KM):

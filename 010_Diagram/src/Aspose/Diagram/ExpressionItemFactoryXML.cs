@@ -93,14 +93,14 @@ namespace Aspose.Diagram
 		{
 			RecordBase result = null;
 			// Only a word directly followed by an opening bracket counts as a function call.
-			Regex pattern = new Regex("(\\w+)\\(");
+			Regex pattern = new Regex("^(\\w+)\\(");
 			Match matcher;
 			string expstr = expression.Substring(expindex);
 
 			matcher = pattern.Match(expstr);
 			if (matcher.Success)
 			{
-				string f = matcher.Groups[0].Value.ToUpper();
+				string f = matcher.Groups[0].Value.ToUpperInvariant();
 				// Drops the trailing bracket from the match, so "polyline(" becomes the key
 				// "POLYLINE".
 				result = this.CreateExpressionItem(f.Substring(0, (f.Length - 1) - (0)));
@@ -116,7 +116,7 @@ namespace Aspose.Diagram
 			RecordBase result = null;
 			// Matches an optional minus, digits and an optional fraction; a minus not followed by
 			// a digit makes no match and gives null.
-			Regex pattern = new Regex("-?\\d+\\.?\\d*");
+			Regex pattern = new Regex("^-?\\d+\\.?\\d*");
 			Match matcher;
 			string expstr = expression.Substring(expindex);
 

@@ -514,11 +514,12 @@ namespace Aspose.Diagram
                         file = new CompoundDocument(stream).GetRootStorage();
 			        }
 			    }
-			    catch
+			    catch (Exception ex)
 			    {
+			        throw new InvalidDataException("The compound file could not be opened.", ex);
 			    }
-				// From here on, file is used without a null check. The empty catch above leaves it
-				// null if the compound document could not be opened.
+				// From here on, file is used without a null check. The catch above reports a
+				// compound document that could not be opened.
 				i.ClassId = file.GetFolderId();
 
 				// The order of these checks decides the result when several known streams exist.
@@ -627,7 +628,7 @@ namespace Aspose.Diagram
 			}
             else
             {
-                // Codes 3, 5 and 8 have no case of their own and fall through to image detection.
+                // Codes 5 and 8 have no case of their own and fall through to image detection.
                 int ff = SniffTextFormat(stream, reader, signature);
                 switch (ff)
                 {
@@ -650,6 +651,7 @@ namespace Aspose.Diagram
                         stream.Seek(0, System.IO.SeekOrigin.Begin);
                         break;
                     case 2:
+                    case 3:
                         i.FormatType = FileFormatType.Html;
                         break;
                     default:

@@ -87,15 +87,15 @@ namespace Aspose.Diagram
 		}
 
 		/// <summary>
-		/// Enum cells read the formula through Ufe, then take the value from the F attribute as an
+		/// Enum cells read the formula through Ufe, then take the value from the V attribute as an
 		/// integer.
 		/// </summary>
 		public void LoadShapeShdwType()
 		{
 			LoadAttribute(m_Fill.ShapeShdwType.Ufe);
-			// A missing F attribute leaves int.MinValue cast to the enum rather than keeping the
+			// A missing V attribute leaves int.MinValue cast to the enum rather than keeping the
 			// previous value.
-			m_Fill.ShapeShdwType.Value = (ShapeShdwTypeValue)m_XmlHelper.GetAttribute(VsdxTag.F, int.MinValue);
+			m_Fill.ShapeShdwType.Value = (ShapeShdwTypeValue)m_XmlHelper.GetAttribute(VsdxTag.V, int.MinValue);
 		}
 
 		public void LoadShapeShdwShow()
@@ -103,7 +103,7 @@ namespace Aspose.Diagram
 			LoadAttribute(m_Fill.ShapeShdwShow.Ufe);
 			// The same int.MinValue fallback applies here, so the stored value is not guaranteed
 			// to be a defined member.
-			m_Fill.ShapeShdwShow.Value = (ShapeShdwShowValue)m_XmlHelper.GetAttribute(VsdxTag.F, int.MinValue);
+			m_Fill.ShapeShdwShow.Value = (ShapeShdwShowValue)m_XmlHelper.GetAttribute(VsdxTag.V, int.MinValue);
 		}
 
 		/// <summary>

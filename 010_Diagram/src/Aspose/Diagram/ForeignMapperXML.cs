@@ -19,17 +19,17 @@ namespace Aspose.Diagram
 			// Each element key is bound to a pair of GeneralKeyFunc objects built from a cell name
 			// such as "ImgOffsetX". The Load and Save methods below share those cell names, so
 			// renaming one side alone would break the pairing.
-			KeyFuncs.Add( "Scope", new GeneralKeyFunc[] {
-			                                            	new GeneralKeyFunc( this, "ImgOffsetX" ), new GeneralKeyFunc( this, "ImgOffsetY" )
+			KeyFuncs.Add( "ImgOffsetX", new GeneralKeyFunc[] {
+			                                            	new GeneralKeyFunc( this, "ImgOffsetX" ), new GeneralKeyFunc( this, "ImgOffsetX" )
 			                                            } );
-			KeyFuncs.Add( "Switch", new GeneralKeyFunc[] {
-			                                             	new GeneralKeyFunc( this, "ImgWidth" ), new GeneralKeyFunc( this, "ImgHeight" )
+			KeyFuncs.Add( "ImgOffsetY", new GeneralKeyFunc[] {
+			                                             	new GeneralKeyFunc( this, "ImgOffsetY" ), new GeneralKeyFunc( this, "ImgOffsetY" )
 			                                             } );
-			KeyFuncs.Add( "Condition", new GeneralKeyFunc[] {
-			                                                	new GeneralKeyFunc( this, "ImgOffsetY" ), new GeneralKeyFunc( this, "ImgWidth" )
+			KeyFuncs.Add( "ImgWidth", new GeneralKeyFunc[] {
+			                                                	new GeneralKeyFunc( this, "ImgWidth" ), new GeneralKeyFunc( this, "ImgWidth" )
 			                                                } );
-			KeyFuncs.Add( "ClipPort", new GeneralKeyFunc[] {
-			                                               	new GeneralKeyFunc( this, "ImgOffsetX" ), new GeneralKeyFunc( this, "IterationSet" )
+			KeyFuncs.Add( "ImgHeight", new GeneralKeyFunc[] {
+			                                               	new GeneralKeyFunc( this, "ImgHeight" ), new GeneralKeyFunc( this, "ImgHeight" )
 			                                               } );
 		}
 

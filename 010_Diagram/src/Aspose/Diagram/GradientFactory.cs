@@ -120,11 +120,11 @@ namespace Aspose.Diagram
 					System.Drawing.Color endColor;
 					System.Drawing.Color startColor = colors[index - 1];
 					endColor = colors[index];
-					// The first pair of equal neighbouring colours ends all rings, and any later
-					// stops are ignored.
-					if (startColor.Equals(endColor))
+					// Equal neighbouring colours at the same position add no rings, so that pair
+					// is skipped.
+					if (startColor.Equals(endColor) && positions[index] == positions[index - 1])
 					{
-						break;
+						continue;
 					}
 
 					int startRed = startColor.R;

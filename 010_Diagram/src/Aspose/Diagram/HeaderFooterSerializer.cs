@@ -219,11 +219,11 @@ namespace Aspose.Diagram
 			this.GetList().WriteAttribute(StringTable.GetString2(-231457192), font.Italic);
 			this.GetList().WriteAttribute(StringTable.GetString2(-231457235), font.Underline);
 			this.GetList().WriteAttribute(StringTable.GetString2(-231457219), font.StrikeOut);
-			this.GetList().WriteElement(StringTable.GetString2(-231457267), font.CharSet);
-			this.GetList().WriteElement(StringTable.GetString2(-231457277), font.OutPrecision);
-			this.GetList().WriteElement(StringTable.GetString2(-231457042), font.ClipPrecision);
-			this.GetList().WriteElement(StringTable.GetString2(-231457030), font.Quality);
-			this.GetList().WriteElement(StringTable.GetString2(-231457080), font.PitchAndFamily);
+			this.GetList().WriteAttribute(StringTable.GetString2(-231457267), font.CharSet);
+			this.GetList().WriteAttribute(StringTable.GetString2(-231457277), font.OutPrecision);
+			this.GetList().WriteAttribute(StringTable.GetString2(-231457042), font.ClipPrecision);
+			this.GetList().WriteAttribute(StringTable.GetString2(-231457030), font.Quality);
+			this.GetList().WriteAttribute(StringTable.GetString2(-231457080), font.PitchAndFamily);
 			this.GetList().WriteAttribute(StringTable.GetString2(-231436974), font.FaceName);
 			this.GetList().WriteEndElement();
 		}

@@ -32,10 +32,10 @@ namespace Aspose.Diagram
 
         protected void RegisterCommands()
         {
-            // Binds the commands to the method names given here, which do not match the handlers
+            // Binds the commands to the method names given here, which match the handlers
             // defined in this class.
-            this.GetOptions().Register("Help", new MethodInvoker[] { new MethodInvoker(this, "tya") });
-            this.GetOptions().Register("Copyright", new MethodInvoker[] { new MethodInvoker(this, "tyb") });
+            this.GetOptions().Register("Help", new MethodInvoker[] { new MethodInvoker(this, "ShowHelpTopic") });
+            this.GetOptions().Register("Copyright", new MethodInvoker[] { new MethodInvoker(this, "ShowCopyright") });
         }
 
         public void ShowHelpTopic()

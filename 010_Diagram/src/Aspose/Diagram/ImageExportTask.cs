@@ -122,6 +122,11 @@ namespace Aspose.Diagram
 		{
 			// The JPEG bytes go into the stream, but the pixel buffer is still built below to get
 			// the colour profile data.
+			PixelKind kind = image.GetPixelKind();
+			if (kind != PixelKind.Gray && kind != PixelKind.Rgb)
+			{
+				throw new InvalidOperationException("Native JPEG is not supported.");
+			}
 			image.SaveAsJpeg(this.GetStream(), DocumentSettings2.GetImageOptions().GetJpegQuality());
 			// The colour profile is attached only when device colours are not in use; fix carries
 			// the opposite value.

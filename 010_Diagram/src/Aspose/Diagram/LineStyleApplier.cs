@@ -55,7 +55,7 @@ namespace Aspose.Diagram
 			{
 				if (this.GetMasterShape().Line == null || this.GetMasterShape().Line.IsDefault)
 				{
-					result = this.FindLine(this.GetMasterShape().FillStyle);
+					result = this.FindLine(this.GetMasterShape().LineStyle);
 				}
 				else
 				{
@@ -64,11 +64,11 @@ namespace Aspose.Diagram
 			}
 			else if (this.GetShapeState().GetShape() != null)
 			{
-				result = this.FindLine(this.GetShapeState().GetShape().FillStyle);
+				result = this.FindLine(this.GetShapeState().GetShape().LineStyle);
 			}
 			else if (this.GetShapeState().GetStyleSheet() != null)
 			{
-				result = this.FindLine(this.GetShapeState().GetStyleSheet().FillStyle);
+				result = this.FindLine(this.GetShapeState().GetStyleSheet().LineStyle);
 			}
 			return result;
 		}
@@ -85,7 +85,7 @@ namespace Aspose.Diagram
 				{
 					break;
 				}
-				style = style.FillStyle;
+				style = style.LineStyle;
 			}
 			return result;
 		}

@@ -88,7 +88,7 @@ namespace Aspose.Diagram.Manipulation
 
         /// <summary>
         /// Finds the denominator from 2 to 99 that brings decimalPart closest to a whole number; on
-        /// a tie the larger denominator wins because of &lt;=. Example: 0.333 gives 3, since
+        /// a tie the smaller denominator wins because of &lt;. Example: 0.333 gives 3, since
         /// 0.333*3 = 0.999 is 0.001 away.
         /// </summary>
         public static int CalcDenominator(double decimalPart)
@@ -101,7 +101,7 @@ namespace Aspose.Diagram.Manipulation
                 result = result - Math.Floor(result);
                 if (result < 0.5)
                 {
-                    if (result <= min)
+                    if (result < min)
                     {
                         min = result;
                         index = i;
@@ -110,7 +110,7 @@ namespace Aspose.Diagram.Manipulation
                 else
                 {
                     result = 1 - result;
-                    if (result <= min)
+                    if (result < min)
                     {
                         min = result;
                         index = i;
@@ -213,9 +213,9 @@ namespace Aspose.Diagram.Manipulation
 
         public double BITAND(double[] args)
         {
-            // Both operands are cast to byte, so only values 0 to 255 keep their meaning. Example:
+            // Both operands are cast to long before the AND. Example:
             // 6 & 3 = 2.
-            return ((byte)args[0] & (byte)args[1]);
+            return ((long)args[0] & (long)args[1]);
         }
 
         public double NOT(double[] args)
@@ -372,10 +372,10 @@ namespace Aspose.Diagram.Manipulation
                             double d = DataConversionHelper.ParseInvariantDouble(val1);
                             // Only patterns starting with "#.#" are handled. The digit count is
                             // the number of characters after the first '.'; for example "#.##"
-                            // gives F2. The result keeps a "{0:" prefix.
+                            // gives F2.
                             if (val2.StartsWith("#.#"))
                             {
-                                result = "{0:";
+                                result = String.Empty;
                                 int index = val2.IndexOf('.');
                                 if (index != -1)
                                 {
@@ -708,11 +708,10 @@ namespace Aspose.Diagram.Manipulation
 
             operators.Add("/", new MethodInvoker[] { new MethodInvoker(this, "Divide") });
 
-            // The names are swapped relative to the symbols: "<" calls LargerThan, which returns 1
-            // when value1 > value2, and ">" calls LessThan.
-            operators.Add("<", new MethodInvoker[] { new MethodInvoker(this, "LargerThan") });
+            // "<" calls LessThan, which returns 1 when value1 < value2, and ">" calls LargerThan.
+            operators.Add("<", new MethodInvoker[] { new MethodInvoker(this, "LessThan") });
 
-            operators.Add(">", new MethodInvoker[] { new MethodInvoker(this, "LessThan") });
+            operators.Add(">", new MethodInvoker[] { new MethodInvoker(this, "LargerThan") });
         }
 
         public double Pow(double value1, double value2)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using com.aspose.visio.system.xmldom;
 
 namespace Aspose.Diagram
@@ -41,21 +42,21 @@ namespace Aspose.Diagram
             string offsetXString = this.GetXmlHelper().GetAttribute(OleXmlTags.OffsetX, string.Empty);
             if (offsetXString != null && offsetXString.Length > 0)
             {
-                // Double.Parse uses the current culture, so the result depends on the thread's
-                // number format.
-                this.m_OuterShdw.OffsetX = Double.Parse(offsetXString);
+                // Double.Parse uses the invariant culture, so the result does not depend on the
+                // thread's number format.
+                this.m_OuterShdw.OffsetX = Double.Parse(offsetXString, CultureInfo.InvariantCulture);
             }
 
             string offsetYString = this.GetXmlHelper().GetAttribute(OleXmlTags.OffsetY, string.Empty);
             if (offsetYString != null && offsetYString.Length > 0)
             {
-                this.m_OuterShdw.OffsetY  = Double.Parse(offsetYString);
+                this.m_OuterShdw.OffsetY  = Double.Parse(offsetYString, CultureInfo.InvariantCulture);
             }
 
             string blurString = this.GetXmlHelper().GetAttribute(OleXmlTags.Blur, string.Empty);
             if (blurString != null && blurString.Length > 0)
             {
-                this.m_OuterShdw.Blur = Double.Parse(blurString);
+                this.m_OuterShdw.Blur = Double.Parse(blurString, CultureInfo.InvariantCulture);
             }
 
             string shapeRotatesWithString = this.GetXmlHelper().GetAttribute(OleXmlTags.ShapeRotatesWith, string.Empty);
@@ -64,12 +65,13 @@ namespace Aspose.Diagram
                 this.m_OuterShdw.ShapeRotatesWith = Boolean.Parse(shapeRotatesWithString);
             }
 
-            // The val attribute is applied after ShapeRotatesWith was parsed, so it always decides
-            // the final value.
+            // The val attribute, when present, is applied after ShapeRotatesWith was parsed, so it
+            // decides the final value.
             string val = this.GetXmlHelper().GetAttribute(OleXmlTags.val, string.Empty);
-            // Any val other than exactly "0", including an empty string from a missing attribute,
-            // makes ShapeRotatesWith true.
-            this.m_OuterShdw.ShapeRotatesWith = ((val == "0") ? false : true);
+            // Any val other than exactly "0" makes ShapeRotatesWith true; so does a missing val
+            // when no rotation attribute was given.
+            if (val.Length > 0 || shapeRotatesWithString == null || shapeRotatesWithString.Length == 0)
+                this.m_OuterShdw.ShapeRotatesWith = ((val == "0") ? false : true);
         }
 
         protected void FillKeyFunc()

@@ -85,7 +85,7 @@ namespace Aspose.Diagram
         private void ReadLegacyChunks()
         {
             int position = offset;
-            while (position < data.Length)
+            while (position <= data.Length - 2)
             {
                 int length = BinaryConverter.ReadInt16(data, position);
 

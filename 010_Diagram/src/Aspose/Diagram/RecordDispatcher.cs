@@ -164,9 +164,13 @@ internal sealed class RecordDispatcher : ExecutableStep {
             }
         }
         else {
-            this.styleSheet.SetLineStyle(BinaryConverter.ReadInt32(segment.GetData(), 42));
+            if (segment.GetData().Length >= 46) {
+                this.styleSheet.SetLineStyle(BinaryConverter.ReadInt32(segment.GetData(), 42));
+            }
             this.styleSheet.SetFillStyle(BinaryConverter.ReadInt32(segment.GetData(), 34));
-            this.styleSheet.SetTextStyle(BinaryConverter.ReadInt32(segment.GetData(), 50));
+            if (segment.GetData().Length >= 54) {
+                this.styleSheet.SetTextStyle(BinaryConverter.ReadInt32(segment.GetData(), 50));
+            }
         }
     }
 

@@ -61,7 +61,7 @@ namespace Aspose.Diagram
 					// starts at the new data. Earlier payloads stay in the stream.
 					this.stream.Write(record.gnv(), 0, record.gnt());
 
-					this.stream.Position = this.stream.Position - record.gnv().Length;
+					this.stream.Position = this.stream.Position - record.gnt();
 				}
 
 				this.ProcessRecord(record);

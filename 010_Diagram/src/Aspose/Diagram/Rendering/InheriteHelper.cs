@@ -2307,32 +2307,32 @@ namespace Aspose.Diagram.Rendering
         }
 
         /// <summary>
-        /// The shape's value is copied only where the existing scratch cell is already set, which
-        /// is the opposite of the NeedInherit pattern used elsewhere.
+        /// The shape's value is copied only where the shape's scratch cell is set, so it overwrites
+        /// the master's, as for the other row sections merged master first.
         /// </summary>
         private static void SetScratchValue(Scratch co, Scratch newCo)
         {
-            if (!co.X.IsDefault)
+            if (!newCo.X.IsDefault)
             {
                 InheriteHelper.SetPropWithDefaultValue(co.X, newCo.X);
             }
-            if (!co.Y.IsDefault)
+            if (!newCo.Y.IsDefault)
             {
                 InheriteHelper.SetPropWithDefaultValue(co.Y, newCo.Y);
             }
-            if (!co.A.IsBlank)
+            if (!newCo.A.IsBlank)
             {
                 InheriteHelper.SetPropWithDefaultValue(co.A, newCo.A);
             }
-            if (!co.B.IsBlank)
+            if (!newCo.B.IsBlank)
             {
                 InheriteHelper.SetPropWithDefaultValue(co.B, newCo.B);
             }
-            if (!co.C.IsBlank)
+            if (!newCo.C.IsBlank)
             {
                 InheriteHelper.SetPropWithDefaultValue(co.C, newCo.C);
             }
-            if (!co.D.IsBlank)
+            if (!newCo.D.IsBlank)
             {
                 InheriteHelper.SetPropWithDefaultValue(co.D, newCo.D);
             }

@@ -25,8 +25,8 @@ namespace Aspose.Diagram
         /// </summary>
         protected override void FillKeyFunc()
         {
-            GetKeyFuncs().Add("XRulerDenstiy", new KeyHandler[] { new KeyHandler(this, "LoadXRulerDensity"), new KeyHandler(this, "SaveXRulerDensity") });
-            GetKeyFuncs().Add("YRulerDenstiy", new KeyHandler[] { new KeyHandler(this, "LoadYRulerDensity"), new KeyHandler(this, "SaveYRulerDensity") });
+            GetKeyFuncs().Add("XRulerDensity", new KeyHandler[] { new KeyHandler(this, "LoadXRulerDensity"), new KeyHandler(this, "SaveXRulerDensity") });
+            GetKeyFuncs().Add("YRulerDensity", new KeyHandler[] { new KeyHandler(this, "LoadYRulerDensity"), new KeyHandler(this, "SaveYRulerDensity") });
             GetKeyFuncs().Add("XRulerOrigin", new KeyHandler[] { new KeyHandler(this, "LoadXRulerOrigin"), new KeyHandler(this, "SaveXRulerOrigin") });
             GetKeyFuncs().Add("YRulerOrigin", new KeyHandler[] { new KeyHandler(this, "LoadYRulerOrigin"), new KeyHandler(this, "SaveYRulerOrigin") });
             GetKeyFuncs().Add("XGridDensity", new KeyHandler[] { new KeyHandler(this, "LoadXGridDensity"), new KeyHandler(this, "SaveXGridDensity") });

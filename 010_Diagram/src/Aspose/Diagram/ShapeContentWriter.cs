@@ -302,7 +302,11 @@ namespace Aspose.Diagram
                         nameResolver,
                         mStream.ToArray(),
                         v.GetParent(),
-                        v.GetBounds(),
+                        new System.Drawing.RectangleF(
+                            v.GetBounds().X*72,
+                            v.GetBounds().Y*72,
+                            v.GetBounds().Width*72,
+                            v.GetBounds().Height*72),
                         WrapMode.Clamp,
                         null
                         );

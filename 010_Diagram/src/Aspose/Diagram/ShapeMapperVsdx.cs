@@ -121,10 +121,11 @@ namespace Aspose.Diagram {
 				// When the shape has the same master as its parent and no MasterShape attribute,
 				// its master shape is the parent master's child at the same position. The bound
 				// check keeps an index past the master's children from being used, and in that
-				// case the diagram's master is used instead. This branch leaves m_Shape.Master
-				// unchanged.
+				// case the diagram's master is used instead. This branch sets m_Shape.Master
+				// to the parent's master.
 				if (m_ParentShape != null && m_ParentShape.Master != null && m_ParentShape.Master.ID == masterId && masterShapeId == -1 && m_index < m_ParentShape.Master.Shapes[0].Shapes.Count)
                 {
+					m_Shape.Master = m_ParentShape.Master;
 					m_Shape.MasterShape = m_ParentShape.Master.Shapes[0].Shapes[m_index];
                 }
                 else

@@ -37,8 +37,8 @@ namespace Aspose.Diagram
             GetKeyFuncs().Add("LineProps/EnableLineProps", new DomFunction(this, "LoadEnableLineProps"));
             GetKeyFuncs().Add("FillProps/EnableFillProps", new DomFunction(this, "LoadEnableFillProps"));
             GetKeyFuncs().Add("TextProps/EnableTextProps", new DomFunction(this, "LoadEnableTextProps"));
-            // The Hide cell maps onto HideForApply, not onto a member named Hide.
-            GetKeyFuncs().Add("Hide", new DomFunction(this, "LoadHideForApply"));
+            // The HideForApply cell sits under the StyleProp element and maps onto HideForApply.
+            GetKeyFuncs().Add("StyleProp/HideForApply", new DomFunction(this, "LoadHideForApply"));
         }
         #endregion
 

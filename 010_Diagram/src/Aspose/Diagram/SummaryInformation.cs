@@ -102,6 +102,7 @@ internal sealed class SummaryInformation
             offsets.Add(key, value);
         }
         properties.Clear();
+        namedProperties.Clear();
         object property = null;
         if (offsets.ContainsKey(1))
         {

@@ -204,6 +204,7 @@ internal sealed class DocumentModel3 : DocumentSettings
         RowBuffer annotation;
         ElementList3<object> images;
         SegmentReader reader;
+        imageIndex = Images.Count;
         // Sources are tried in the order path, data, package; the first one that is not null wins.
         if (path != null)
         {
@@ -303,15 +304,14 @@ internal sealed class DocumentModel3 : DocumentSettings
             }
         }
         annotationIndex = 0;
-        imageIndex = 0;
         images = Images;
         while (imageIndex < images.Count)
         {
             loadedImage = (FormNode2)images[imageIndex];
             imageIndex++;
-            // Images and annotations are paired by position: image N takes its header text from
-            // annotation N, both counted in archive entry order. Each image therefore expects an
-            // annotation at the same index.
+            // Images and annotations are paired by position: the Nth image added by this load takes
+            // its header text from annotation N, both counted in archive entry order. Each new image
+            // therefore expects an annotation at the same index.
             loadedImage.Header.ConvertToText(((RowBuffer)Annotations[annotationIndex]).ReadText(null));
             annotationIndex++;
         }

@@ -346,29 +346,32 @@ internal sealed class DocumentEmbedder : StreamRunnerBase<System.IO.Stream> {
                 // can be resolved from this archive. It is removed after each archive, so handlers
                 // do not pile up across streams.
                 configuration.GetService<ResourceService>().GetHandlers().Add(handler);
-                mime.Load(streams[index]);
-                CollectDocuments(configuration, mime, documents, handler, timeout);
-                MimeEntity.Part attachment = FindAttachment(mime);
-                if (attachment != null) {
-                    HtmlDocument attached = new HtmlDocument(attachment.GetStream(), configuration);
-                    if (attached.DocumentElement != null) {
-                        // The attached document goes into the last document collected so far. If
-                        // this archive produced no HTML or SVG parts and no earlier archive did
-                        // either, the index is -1 and this throws.
-                        HtmlDocumentBase document = documents[documents.Count - 1].GetDocument();
-                        HtmlElement container = document.QuerySelector(StringTable.Get(-319933809));
-                        if (container == null) {
-                            container = document.CreateElement(KnownNames.Namespaces.Html, StringTable.Get(-319933809));
-                            document.DocumentElement.AppendChild(container);
+                try {
+                    mime.Load(streams[index]);
+                    CollectDocuments(configuration, mime, documents, handler, timeout);
+                    MimeEntity.Part attachment = FindAttachment(mime);
+                    if (attachment != null) {
+                        HtmlDocument attached = new HtmlDocument(attachment.GetStream(), configuration);
+                        if (attached.DocumentElement != null && documents.Count != 0) {
+                            // The attached document goes into the last document collected so far. If
+                            // this archive produced no HTML or SVG parts and no earlier archive did
+                            // either, the attachment is skipped.
+                            HtmlDocumentBase document = documents[documents.Count - 1].GetDocument();
+                            HtmlElement container = document.QuerySelector(StringTable.Get(-319933809));
+                            if (container == null) {
+                                container = document.CreateElement(KnownNames.Namespaces.Html, StringTable.Get(-319933809));
+                                document.DocumentElement.AppendChild(container);
+                            }
+                            // Wrapping the attachment in a template keeps its content inert, so it is
+                            // held in the page but not rendered as part of it.
+                            TemplateElement template = (TemplateElement)(object)document.CreateElement(KnownNames.Namespaces.Html, StringTable.Get(-320097161));
+                            template.Content.AppendChild(attached.DocumentElement);
+                            container.AppendChild(template);
                         }
-                        // Wrapping the attachment in a template keeps its content inert, so it is
-                        // held in the page but not rendered as part of it.
-                        TemplateElement template = (TemplateElement)(object)document.CreateElement(KnownNames.Namespaces.Html, StringTable.Get(-320097161));
-                        template.Content.AppendChild(attached.DocumentElement);
-                        container.AppendChild(template);
                     }
+                } finally {
+                    configuration.GetService<ResourceService>().GetHandlers().Remove(handler);
                 }
-                configuration.GetService<ResourceService>().GetHandlers().Remove(handler);
             }
             configuration.GetService<RenderingService>().Render(this, documents.ToArray(), target, timeout);
         } finally {

@@ -53,6 +53,7 @@ internal sealed partial class FontFace2 : DocumentSettings
             stream = FileHelper.OpenRead(path, default(Tolerance<bool>));
             operators = ZipEntryReader.OpenEntries(stream);
             stream.Flush();
+            stream.Close();
         }
         else if (data != null)
         {

@@ -68,12 +68,15 @@ internal sealed class MetafileConverter
 		IntPtr setHandle = dummyGraphics.GetHdc();
 		
 		byteStream = new System.IO.MemoryStream();
+		System.Drawing.Imaging.Metafile emfMetafile = null;
+		metafileGraphics = null;
+		bool hdcReleased = false;
 		
 		try
 		{
 			// Records into byteStream with a frame in pixels that matches the bitmap, e.g. 200x100
 			// gives Rectangle(0,0,200,100).
-			System.Drawing.Imaging.Metafile    emfMetafile = new Metafile(byteStream, setHandle, new Rectangle(0, 0, dummyBitmap.Width, dummyBitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
+			emfMetafile = new Metafile(byteStream, setHandle, new Rectangle(0, 0, dummyBitmap.Width, dummyBitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
 		
 			metafileGraphics = Graphics.FromImage(emfMetafile);
 			svmToGdiTranslator.Render(_svm, metafileGraphics, null);
@@ -81,6 +84,7 @@ internal sealed class MetafileConverter
 			// byteStream must come after this.
 			metafileGraphics.Dispose();
 			dummyGraphics.ReleaseHdc(setHandle);
+			hdcReleased = true;
 			
 			if(_type == MetafileType.Wmf)
 			{
@@ -130,6 +134,12 @@ internal sealed class MetafileConverter
 		}
 		finally
 		{
+			if (metafileGraphics != null)
+				metafileGraphics.Dispose();
+			if (!hdcReleased)
+				dummyGraphics.ReleaseHdc(setHandle);
+			if (emfMetafile != null)
+				emfMetafile.Dispose();
 			byteStream.Dispose();
 		}
 
@@ -159,15 +169,19 @@ internal sealed class MetafileConverter
 		IntPtr setHandle = dummyGraphics.GetHdc();
 		
 		byteStream = new System.IO.MemoryStream();
+		System.Drawing.Imaging.Metafile	emfMetafile = null;
+		Graphics metafileGraphics = null;
+		bool hdcReleased = false;
 		
 		try
 		{
-			System.Drawing.Imaging.Metafile	emfMetafile = new Metafile(byteStream, setHandle, new Rectangle(0, 0, dummyBitmap.Width, dummyBitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
+			emfMetafile = new Metafile(byteStream, setHandle, new Rectangle(0, 0, dummyBitmap.Width, dummyBitmap.Height), MetafileFrameUnit.Pixel, EmfType.EmfOnly);
 		
-			Graphics metafileGraphics = Graphics.FromImage(emfMetafile);
+			metafileGraphics = Graphics.FromImage(emfMetafile);
 			svmToGdiTranslator.Render(_svm, metafileGraphics, null);
 			metafileGraphics.Dispose();
 			dummyGraphics.ReleaseHdc(setHandle);
+			hdcReleased = true;
 			
 			if(_type == MetafileType.Wmf)
 			{
@@ -189,28 +203,39 @@ internal sealed class MetafileConverter
 				// CopyMetaFile writes only to a path, so a temp file holds the WMF until it is
 				// copied into the stream.
 				string sTempFile = Path.GetTempFileName();
-				metatasf = CopyMetaFile(metafileresult, sTempFile);
-				DeleteMetaFile(metafileresult);
-				DeleteEnhMetaFile(eMetafile);
-				
-				if(metatasf == IntPtr.Zero)
+				try
 				{
-					dummyGraphics.Dispose();
-					dummyBitmap.Dispose();
-					throw new MetafileException();
+					metatasf = CopyMetaFile(metafileresult, sTempFile);
+					DeleteMetaFile(metafileresult);
+					DeleteEnhMetaFile(eMetafile);
+					
+					if(metatasf == IntPtr.Zero)
+					{
+						dummyGraphics.Dispose();
+						dummyBitmap.Dispose();
+						throw new MetafileException();
+					}
+					
+					DeleteMetaFile(metatasf);
+					
+					FileStream fs = File.OpenRead(sTempFile);
+					try
+					{
+						allBytes = new byte[fs.Length];
+						fs.Read(allBytes, 0, allBytes.Length);
+					}
+					finally
+					{
+						fs.Dispose();
+					}
+					
+					_stream.Write(allBytes, 0, allBytes.Length);
 				}
-				
-				DeleteMetaFile(metatasf);
-				
-				FileStream fs = File.OpenRead(sTempFile);
-				allBytes = new byte[fs.Length];
-				fs.Read(allBytes, 0, allBytes.Length);
-				fs.Dispose();
-			
-				_stream.Write(allBytes, 0, allBytes.Length);
-			
-				// The temp file is deleted only after its bytes reach _stream.
-				File.Delete(sTempFile);
+				finally
+				{
+					// The temp file is deleted once its bytes reach _stream, or when the copy fails.
+					File.Delete(sTempFile);
+				}
 			}
 			else //.EMF file only
 			{				
@@ -220,6 +245,12 @@ internal sealed class MetafileConverter
 		}
 		finally
 		{
+			if (metafileGraphics != null)
+				metafileGraphics.Dispose();
+			if (!hdcReleased)
+				dummyGraphics.ReleaseHdc(setHandle);
+			if (emfMetafile != null)
+				emfMetafile.Dispose();
 			byteStream.Dispose();
 		}
 

@@ -41,15 +41,19 @@ internal sealed partial class MetafileExporter
 		System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(value);
 		nint hdc = graphics.GetHdc();
 		MemoryStream memoryStream = new MemoryStream();
+		System.Drawing.Imaging.Metafile metafile = null;
+		System.Drawing.Graphics graphics2 = null;
+		bool hdcReleased = false;
 		try
 		{
-			System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(memoryStream, hdc, new System.Drawing.Rectangle(0, 0, value.Width, value.Height), System.Drawing.Imaging.MetafileFrameUnit.Pixel, System.Drawing.Imaging.EmfType.EmfOnly);
-			System.Drawing.Graphics graphics2 = System.Drawing.Graphics.FromImage(metafile);
+			metafile = new System.Drawing.Imaging.Metafile(memoryStream, hdc, new System.Drawing.Rectangle(0, 0, value.Width, value.Height), System.Drawing.Imaging.MetafileFrameUnit.Pixel, System.Drawing.Imaging.EmfType.EmfOnly);
+			graphics2 = System.Drawing.Graphics.FromImage(metafile);
 			renderer.Render(canvas, graphics2, null);
 			// Disposing the recording Graphics completes the metafile; it must happen before the
 			// handle is taken or the bytes are copied.
 			graphics2.Dispose();
 			graphics.ReleaseHdc(hdc);
+			hdcReleased = true;
 			if (format == OutputFormat.Wmf)
 			{
 				// After this call the Metafile no longer owns the handle, so it must be released
@@ -87,6 +91,12 @@ internal sealed partial class MetafileExporter
 		}
 		finally
 		{
+			if (graphics2 != null)
+				graphics2.Dispose();
+			if (!hdcReleased)
+				graphics.ReleaseHdc(hdc);
+			if (metafile != null)
+				metafile.Dispose();
 			memoryStream.Dispose();
 		}
 		graphics.Dispose();
@@ -100,13 +110,17 @@ internal sealed partial class MetafileExporter
 		System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(value);
 		nint hdc = graphics.GetHdc();
 		MemoryStream memoryStream = new MemoryStream();
+		System.Drawing.Imaging.Metafile metafile = null;
+		System.Drawing.Graphics graphics2 = null;
+		bool hdcReleased = false;
 		try
 		{
-			System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(memoryStream, hdc, new System.Drawing.Rectangle(0, 0, value.Width, value.Height), System.Drawing.Imaging.MetafileFrameUnit.Pixel, System.Drawing.Imaging.EmfType.EmfOnly);
-			System.Drawing.Graphics graphics2 = System.Drawing.Graphics.FromImage(metafile);
+			metafile = new System.Drawing.Imaging.Metafile(memoryStream, hdc, new System.Drawing.Rectangle(0, 0, value.Width, value.Height), System.Drawing.Imaging.MetafileFrameUnit.Pixel, System.Drawing.Imaging.EmfType.EmfOnly);
+			graphics2 = System.Drawing.Graphics.FromImage(metafile);
 			renderer.Render(canvas, graphics2, null);
 			graphics2.Dispose();
 			graphics.ReleaseHdc(hdc);
+			hdcReleased = true;
 			if (format == OutputFormat.Wmf)
 			{
 				nint henhmetafile = metafile.GetHenhmetafile();
@@ -119,22 +133,35 @@ internal sealed partial class MetafileExporter
 				// CopyMetaFile only writes to a file name, so the WMF goes through a temp file
 				// before reaching the stream.
 				string tempFileName = Path.GetTempFileName();
-				nint copyHandle = CopyMetaFile(wmfHandle, tempFileName);
-				DeleteMetaFile(wmfHandle);
-				DeleteEnhMetaFile(henhmetafile);
-				if (copyHandle == System.IntPtr.Zero)
+				try
 				{
-					graphics.Dispose();
-					value.Dispose();
-					throw new RenderException();
+					nint copyHandle = CopyMetaFile(wmfHandle, tempFileName);
+					DeleteMetaFile(wmfHandle);
+					DeleteEnhMetaFile(henhmetafile);
+					if (copyHandle == System.IntPtr.Zero)
+					{
+						graphics.Dispose();
+						value.Dispose();
+						throw new RenderException();
+					}
+					DeleteMetaFile(copyHandle);
+					FileStream fileStream = File.OpenRead(tempFileName);
+					byte[] array2;
+					try
+					{
+						array2 = new byte[fileStream.Length];
+						fileStream.Read(array2, 0, array2.Length);
+					}
+					finally
+					{
+						fileStream.Dispose();
+					}
+					stream.Write(array2, 0, array2.Length);
 				}
-				DeleteMetaFile(copyHandle);
-				FileStream fileStream = File.OpenRead(tempFileName);
-				byte[] array2 = new byte[fileStream.Length];
-				fileStream.Read(array2, 0, array2.Length);
-				fileStream.Dispose();
-				stream.Write(array2, 0, array2.Length);
-				File.Delete(tempFileName);
+				finally
+				{
+					File.Delete(tempFileName);
+				}
 			}
 			else
 			{
@@ -144,6 +171,12 @@ internal sealed partial class MetafileExporter
 		}
 		finally
 		{
+			if (graphics2 != null)
+				graphics2.Dispose();
+			if (!hdcReleased)
+				graphics.ReleaseHdc(hdc);
+			if (metafile != null)
+				metafile.Dispose();
 			((System.IDisposable)memoryStream).Dispose();
 		}
 		graphics.Dispose();

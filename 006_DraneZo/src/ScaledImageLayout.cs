@@ -24,7 +24,7 @@ internal sealed class ScaledImageLayout : KeywordOperator {
 			if (noTop) {
 				// With no top value, the extent is set from right plus bottom, keeping the image's
 				// aspect ratio.
-				Extent = (metrics.Right() + metrics.Bottom()) * size.Width / size.Height;
+				Extent = (int) (((long) metrics.Right() + metrics.Bottom()) * size.Width / size.Height);
 			} else {
 				noSides = metrics.Right() == 0 && metrics.Bottom() == 0;
 				if (noSides) {

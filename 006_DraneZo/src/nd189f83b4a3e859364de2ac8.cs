@@ -407,13 +407,22 @@ internal abstract class ResourceLoader9 : IStreamReader
 
     /// <summary>
     /// Hands the bytes to pendingData and then clears it, so each pending handler receives data
-    /// once. A single Read call may return fewer bytes than requested, in which case the tail of
-    /// the buffer stays zero.
+    /// once. Read is repeated until the block is filled or the stream ends; a tail the stream does
+    /// not supply stays zero.
     /// </summary>
     internal virtual void ReadAndStore(Stream stream, int length)
     {
         byte[] buffer = new byte[length];
-        stream.Read(buffer, 0, length);
+        int offset = 0;
+        while (offset < length)
+        {
+            int read = stream.Read(buffer, offset, length - offset);
+            if (read <= 0)
+            {
+                break;
+            }
+            offset += read;
+        }
         byte[] copy = new byte[buffer.Length];
         Array.Copy(buffer, copy, buffer.Length);
         pendingData.SetBytes(copy);

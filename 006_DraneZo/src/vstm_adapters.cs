@@ -386,7 +386,7 @@ internal sealed class SampleIndex : ListenerBase
             num2 = ~num2;
         }
         List<long> list = new List<long>();
-        for (long num3 = num; num3 <= num2; num3++)
+        for (long num3 = num; num3 <= num2 && num3 < timestamps.Count; num3++)
         {
             list.Add(timestamps[(int)num3]);
         }
@@ -483,11 +483,11 @@ internal sealed class SampleIndex : ListenerBase
             timestamps.Insert(num, timestamp);
             // A new key is inserted at its sorted position so the lists stay aligned and binary
             // search keeps working.
-            entryIds.Insert(num, AddEntry(entry));
+            entryIds.Insert(num, AddEntry(entry) + removedCount);
         }
         else
         {
-            entryIds[num] = AddEntry(entry);
+            entryIds[num] = AddEntry(entry) + removedCount;
         }
     }
 

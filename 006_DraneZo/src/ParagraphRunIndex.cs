@@ -146,7 +146,7 @@ internal sealed class ParagraphRunIndex : ListenerBase
 		int index = offsets.BinarySearch(cp);
 		if (index >= 0)
 		{
-			propertyIndices[index] = FindOrAddProperty(properties);
+			propertyIndices[index] = FindOrAddProperty(properties) + indexBase;
 		}
 		else
 		{
@@ -154,7 +154,7 @@ internal sealed class ParagraphRunIndex : ListenerBase
 			// places the new offset before the first larger key.
 			index = ~index;
 			offsets.Insert(index, cp);
-			propertyIndices.Insert(index, FindOrAddProperty(properties));
+			propertyIndices.Insert(index, FindOrAddProperty(properties) + indexBase);
 		}
 	}
 

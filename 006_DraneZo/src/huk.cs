@@ -393,7 +393,7 @@ internal sealed partial class CanvasRecorder : GraphicsRendererBase
     {
         GraphicsPath2 path = GraphicsPath2.FromLine(point, point);
         path.SetFillPaint(new StrokeStyle5(color));
-        AddShape(path, stroke: false, fill: false);
+        AddShape(path, new StrokeStyle5(color), null);
     }
 
     internal override void DrawPoint(PointF point)

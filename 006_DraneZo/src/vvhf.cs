@@ -487,7 +487,10 @@ internal sealed partial class HandleRenderer
                     else
                         combined.Union(group[index].GetRegion());
 
-            RectangleF[] scans = combined.GetRegionScans(first.GetShape().GetTransform() != null ? MatrixConverter.ToMatrix(first.GetShape().GetTree()) : new Matrix());
+            Matrix scanMatrix = first.GetShape().GetTransform() != null ? MatrixConverter.ToMatrix(first.GetShape().GetTree()) : new Matrix();
+            RectangleF[] scans = combined.GetRegionScans(scanMatrix);
+            scanMatrix.Dispose();
+            combined.Dispose();
 
             SortedDictionary<int, List<StyledElement3>> clipped = new SortedDictionary<int, List<StyledElement3>>();
 

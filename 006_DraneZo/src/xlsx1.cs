@@ -106,7 +106,7 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 			renderer = settings as BooleanOption;
 			SizedItem page;
 			MemoryStream memoryStream;
-			Bitmap bitmap;
+			Bitmap bitmap = null;
 			string previousKey;
 			string pageKey;
 			byte[] data;
@@ -116,6 +116,7 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 			if (renderer == null)
 			{
 				previousKey = string.Empty;
+				bool firstPage = true;
 				while (true)
 				{
 					entry = queue.TakeNext();
@@ -125,11 +126,12 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 					}
 					page = entry.Value;
 					// The grouping key is read and then removed from the page resources. A new
-					// inner list starts whenever the key differs from the previous page's key, so
-					// consecutive pages that share a key end up in one group.
+					// inner list starts at the first page and whenever the key differs from the
+					// previous page's key, so consecutive pages that share a key end up in one
+					// group.
 					pageKey = page.GetResources()[StringDecoder2.GetString(1581224314)];
 					page.GetResources().Remove(StringDecoder2.GetString(1581224314));
-					if (previousKey != pageKey)
+					if (firstPage || previousKey != pageKey)
 					{
 						pageBuffers.Add(new List<byte[]>());
 					}
@@ -137,6 +139,7 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 					pageBuffers[pageBuffers.Count - 1].Add(data);
 					byteCount += data.Length;
 					previousKey = pageKey;
+					firstPage = false;
 					TraceLog.WriteEntry(string.Format(StringDecoder2.GetString(1581224908), entry.Key), this);
 				}
 			}
@@ -153,7 +156,7 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 					{
 						bitmap = SaveFirstPage(entry.Value, memoryStream);
 					}
-					while (true)
+					while (bitmap != null)
 					{
 						entry = queue.TakeNext();
 						if (entry.Key == -1 || entry.Value == null)
@@ -164,12 +167,20 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 					}
 					// The last frame has to be flagged before the stream holds a complete file.
 					// The whole TIFF is stored as one group with one entry.
-					FinishMultiFrame(bitmap);
-					pageBuffers.Add(new List<byte[]>());
-					pageBuffers[pageBuffers.Count - 1].Add(memoryStream.ToArray());
+					if (bitmap != null)
+					{
+						FinishMultiFrame(bitmap);
+						pageBuffers.Add(new List<byte[]>());
+						pageBuffers[pageBuffers.Count - 1].Add(memoryStream.ToArray());
+						byteCount += memoryStream.Length;
+					}
 				}
 				finally
 				{
+					if (bitmap != null)
+					{
+						bitmap.Dispose();
+					}
 					if (memoryStream != null)
 					{
 						((IDisposable)memoryStream).Dispose();
@@ -233,7 +244,6 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 	{
 		Pen pen;
 		Brush brush;
-		bool ownsPen = false;
 		// Text smaller than 0.1 is skipped entirely.
 		if (textBlock.GetFont().GetSize() < 0.1f)
 		{
@@ -250,7 +260,6 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 			if (pen == null && brush != null)
 			{
 				pen = ((brush != null) ? new Pen(brush, 0.4f + 0.01f * textBlock.GetFont().GetSize()) : null);
-				ownsPen = pen != null;
 			}
 			else if (pen != null)
 			{
@@ -274,9 +283,13 @@ internal sealed partial class PageRenderer9 : ElementRenderer4, ICollectionHolde
 		finally
 		{
 			((IDisposable)recorder).Dispose();
-			if (ownsPen)
+			if (pen != null)
 			{
 				pen.Dispose();
+			}
+			if (brush != null)
+			{
+				brush.Dispose();
 			}
 		}
 		EndElement(textBlock);

@@ -126,22 +126,22 @@ internal sealed class IndexedOffsetSpec : ValueBase3 {
 
     public override string ToString() {
         StringBuilder builder = new StringBuilder(StringTable5.Lookup(-844938385));
-        // Each unset field is left out along with its comma. Present floats are appended with the
-        // culture-sensitive Append.
+        // Each unset field is left out along with its comma. Present floats are written with
+        // FormatCulture, the culture Parse reads them with.
         if (index > -1) {
             builder.Append(index);
         }
         if (offsetX > -1) {
             builder.Append(',');
-            builder.Append(offsetX);
+            builder.Append(offsetX.ToString((System.IFormatProvider)ValueBase3.FormatCulture));
         }
         if (offsetY > -1) {
             builder.Append(',');
-            builder.Append(offsetY);
+            builder.Append(offsetY.ToString((System.IFormatProvider)ValueBase3.FormatCulture));
         }
         if (scale > -1) {
             builder.Append(',');
-            builder.Append(scale);
+            builder.Append(scale.ToString((System.IFormatProvider)ValueBase3.FormatCulture));
         }
         builder.Append(';');
         return builder.ToString();

@@ -621,9 +621,6 @@ internal sealed class FontCache8
                 name = MakeUniqueName(name);
             }
 
-            // The entry is recorded before the build. If a later step throws, this entry stays
-            // listed while fonts has no key for it.
-            entries.Add(new FontCache8.FontCacheEntry(baseName, name, run));
             FontCatalog4 catalog = new();
             if (run.GetTextSource() is KeyedItemList2 keyedSource)
             {
@@ -663,6 +660,9 @@ internal sealed class FontCache8
             // Add throws if the name is already present. The unique-name step keeps this from
             // happening for names generated here.
             fonts.Add(name, font);
+            // The entry is recorded after the build, so a build that throws leaves no entry
+            // listed without a key in fonts.
+            entries.Add(new FontCache8.FontCacheEntry(baseName, name, run));
 
             return font;
         }

@@ -15,6 +15,10 @@ internal sealed partial class SequenceSource : SequenceSourceBase
 		public RangeEnumerator(SequenceSource parent)
 		{
 			owner = parent;
+			if (owner.RangeCount <= 0)
+			{
+				return;
+			}
 			current = owner.GetRangeStart(rangeIndex);
 			rangeEnd = owner.GetRangeEnd(rangeIndex);
 			hasPending = true;

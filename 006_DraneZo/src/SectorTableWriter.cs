@@ -71,8 +71,6 @@ internal sealed class SectorTableWriter : ValueList
         {
             int num1 = UtilityHelpers.DivideRoundUp(paddingCount3 - 109, 127);
             for (int index = 0; index < num1; ++index)
-                writer.Write(4294967293U);
-            for (int index = 0; index < num1; ++index)
                 writer.Write(4294967292U);
             paddingCount3 = UtilityHelpers.DivideRoundUp(num + paddingCount2 + num1, 128);
         }

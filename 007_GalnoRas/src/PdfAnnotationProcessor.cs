@@ -429,6 +429,8 @@ internal sealed class PdfAnnotationProcessor : IAnnotationRenderer
         var g = Graphics.FromImage(image);
         var width = (int)g.MeasureString(text, font).Width;
         var height = (int)g.MeasureString(text, font).Height;
+        g.Dispose();
+        image.Dispose();
         return new System.Drawing.Size(width, height);
     }
 
@@ -912,7 +914,7 @@ internal sealed class PdfAnnotationProcessor : IAnnotationRenderer
             // "#FF0000", which is red, and alpha is forced to 255.
             var htmlEncoding = "#";
             // format value
-            var hexString = htmlEncoding + rgb.Value.ToString("X");
+            var hexString = htmlEncoding + rgb.Value.ToString("X6");
             // create color
             var color = System.Drawing.ColorTranslator.FromHtml(hexString);
             result = DraneZo.Color.FromRgb(System.Drawing.Color.FromArgb(255, color.R, color.G, color.B));

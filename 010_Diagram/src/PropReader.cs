@@ -25,7 +25,7 @@ internal sealed class PropReader : FormulaRecordReader
 	protected override void OnEndRead()
 	{
 		// A record this short has no flag word at offset 32, so no formulas are resolved.
-		if (data.Length < 33)
+		if (data.Length < 34)
 		{
 			return;
 		}

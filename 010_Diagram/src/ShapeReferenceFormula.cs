@@ -54,7 +54,7 @@ internal sealed class ShapeReferenceFormula : RecordBase
     {
         string str = string.Empty;
         // Adds the shape prefix only when the referenced shape differs from the current one.
-        if (shape != null && shape.ID != owner.CreateRecord().waf().ID)
+        if (shape != null && (owner.CreateRecord().waf() == null || shape.ID != owner.CreateRecord().waf().ID))
         {
             str = pt.GetString2(-231414072) + shape.ID + pt.GetString2(-231362135);
         }

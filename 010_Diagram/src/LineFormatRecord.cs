@@ -71,7 +71,7 @@ internal sealed class LineFormatRecord : FormulaRecordReader
         {
             if (GetMasterShape().Line == null || GetMasterShape().Line.IsDefault)
             {
-                e = FindStyleLine(GetMasterShape().FillStyle);
+                e = FindStyleLine(GetMasterShape().LineStyle);
             }
             else
             {
@@ -82,12 +82,12 @@ internal sealed class LineFormatRecord : FormulaRecordReader
         {
             if (GetShapeState().waf() != null)
             {
-                e = FindStyleLine(GetShapeState().waf().FillStyle);
+                e = FindStyleLine(GetShapeState().waf().LineStyle);
             } else
             {
                 if (GetShapeState().wad() != null)
                 {
-                    e = FindStyleLine(GetShapeState().wad().FillStyle);
+                    e = FindStyleLine(GetShapeState().wad().LineStyle);
                 }
             }
         }
@@ -101,7 +101,7 @@ internal sealed class LineFormatRecord : FormulaRecordReader
     private Aspose.Diagram.Line FindStyleLine(Aspose.Diagram.StyleSheet e)
     {
         Aspose.Diagram.Line f = null;
-        for (; e != null; e = e.FillStyle)
+        for (; e != null; e = e.LineStyle)
         {
             f = e.Line;
             if (!f.IsDefault)

@@ -63,17 +63,17 @@ internal sealed class LineStyleSerializer : FormulaRecordReader
 		if (GetMasterShape() != null)
 		{
 			if (GetMasterShape().Line.IsDefault)
-				result = FindLine(GetMasterShape().FillStyle);
+				result = FindLine(GetMasterShape().LineStyle);
 			else
 				result = GetMasterShape().Line;
 		}
 		else if (GetShapeState().waf() != null)
 		{
-			result = FindLine(GetShapeState().waf().FillStyle);
+			result = FindLine(GetShapeState().waf().LineStyle);
 		}
 		else if (GetShapeState().wad() != null)
 		{
-			result = FindLine(GetShapeState().wad().FillStyle);
+			result = FindLine(GetShapeState().wad().LineStyle);
 		}
 		return result;
 	}
@@ -84,7 +84,7 @@ internal sealed class LineStyleSerializer : FormulaRecordReader
 	private Aspose.Diagram.Line FindLine(Aspose.Diagram.StyleSheet style)
 	{
 		Aspose.Diagram.Line result = null;
-		for (; style != null; style = style.FillStyle)
+		for (; style != null; style = style.LineStyle)
 		{
 			result = style.Line;
 			if (!result.IsDefault)

@@ -374,9 +374,8 @@ internal sealed class DocumentPropertiesReader : DocumentProcessorBase
 
                 break;
             case Aspose.Diagram.PropType.Date:
-                // Dates are parsed with the current culture, while FormatCustomValue writes them
-                // with the invariant culture and a fixed format.
-                prop.CustomValue.ValueDate = System.DateTime.Parse(text);
+                // Dates are parsed with the invariant culture, as FormatCustomValue writes them.
+                prop.CustomValue.ValueDate = System.DateTime.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 
                 break;
         }

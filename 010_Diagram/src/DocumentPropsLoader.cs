@@ -217,9 +217,9 @@ sealed class DocumentPropsLoader : ProcessorBase
                 prop.CustomValue.ValueNumber = double.Parse(value, CultureInfo.InvariantCulture);
                 return;
             case Aspose.Diagram.PropType.Date:
-                // Dates are parsed with the current culture, unlike numbers, so the result can
-                // depend on the machine's locale.
-                prop.CustomValue.ValueDate = DateTime.Parse(value);
+                // Dates are parsed with the invariant culture too, so the result does not depend
+                // on the machine's locale.
+                prop.CustomValue.ValueDate = DateTime.Parse(value, CultureInfo.InvariantCulture);
                 return;
             default:
                 return;

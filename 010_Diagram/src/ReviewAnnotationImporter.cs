@@ -82,7 +82,7 @@ internal sealed class ReviewAnnotationImporter : ProcessorBase
 		catch (Exception)
 		{
 		}
-		annotation.MarkerIndex.Value = GetSource().dsr(StringTable.GetString2(-231407681), annotation.IX);
+		annotation.MarkerIndex.Value = GetSource().dsr(StringTable.GetString2(-231407681), annotation.IX + 1);
 		annotation.ReviewerID.Value = GetSource().dsr(StringTable.GetString2(-231407729), annotation.ReviewerID.Value);
 		// MarkerIndex is one-based while IX is zero-based; marker 3 gives IX 2.
 		annotation.IX = annotation.MarkerIndex.Value - 1;

@@ -94,7 +94,10 @@ namespace Aspose.Excel.Web.Demos.VisualBasic.Tests
             Assert.Contains("font-weight:bold;color:Blue;background-color:Yellow;text-align:center\">Order ID</td>", page);
             Assert.Contains(">Margaret Peacock</td>", page);
 
+            string[] temp = Directory.GetFiles(Path.GetTempPath(), "*.xls");
             ResponseData saved = PostBack(page, "__EVENTTARGET", "ExcelWeb1", "__EVENTARGUMENT", "save");
+            // The temporary workbook is deleted once it has been sent.
+            Assert.Equal(temp, Directory.GetFiles(Path.GetTempPath(), "*.xls"));
 
             int type = saved.HeaderNames.FindIndex(h => h.Equals("Content-Type", StringComparison.OrdinalIgnoreCase));
             Assert.StartsWith("application/vnd.ms-excel", saved.HeaderValues[type]);

@@ -321,6 +321,7 @@ namespace Aspose.Diagram
         internal void SetBackgroundColor(ArgbColor color)
         {
             this.backgroundColor = color;
+            this.currentPen = null;
             this.InvalidateBrush();
         }
 
@@ -332,6 +333,7 @@ namespace Aspose.Diagram
         internal void SetKind(EnumKind mode)
         {
             this.backgroundMode = mode;
+            this.currentPen = null;
             this.InvalidateBrush();
         }
 

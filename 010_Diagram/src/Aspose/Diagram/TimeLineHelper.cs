@@ -524,6 +524,10 @@ namespace Aspose.Diagram
 			long num3 = this.shape.Shapes.GetMaxId() + 1L;
 			int year = this.properties.TimePeriodStart.Year;
 			int month = TimeLineHelper.GetNextQuarterMonth(this.properties.TimePeriodStart.Month);
+			if (month == 1)
+			{
+				year++;
+			}
 			DateTime dateTime = new DateTime(year, month, Math.Min(this.properties.TimePeriodStart.Day, DateTime.DaysInMonth(year, month)));
 			while (dateTime < this.properties.TimePeriodFinish)
 			{

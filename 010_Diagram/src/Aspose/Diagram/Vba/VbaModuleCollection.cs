@@ -34,10 +34,11 @@ namespace Aspose.Diagram.Vba
         public int Add(Page page)
         {
             string name = page.NameU;
-            // When the universal name is null or empty this assigns that same value back, so the
-            // page's name is left as it was.
+            // When the universal name is null or empty the page's local name is used and stored
+            // as its universal name.
             if (page.NameU == null || page.NameU == String.Empty)
             {
+                name = page.Name;
                 page.NameU = name;
             }
             // Names compare case-insensitively, so a page whose name differs only in case returns
@@ -95,9 +96,9 @@ namespace Aspose.Diagram.Vba
         /// <param name="page">The Visio page that will be removed from the modules.</param>
         public void Remove(Page page)
         {
-            // Removal matches on the page's local name while adding uses the universal name, so
-            // the two can pick different modules.
-            string name = page.Name;
+            // Removal matches on the same name that adding uses: the universal name, or the local
+            // name when the universal name is null or empty.
+            string name = String.IsNullOrEmpty(page.NameU) ? page.Name : page.NameU;
             for (int i = 0; i < this.Count; i++)
             {
                 VbaModule module = this[i];

@@ -376,6 +376,7 @@ namespace Aspose.Diagram.Vba
    IsLoaded = p.IsLoaded;
    if (IsLoaded) {
     InfoBlock = p.InfoBlock;
+    Protection = p.Protection;
     CodePageEncoding = p.CodePageEncoding;
     ProjectName = p.ProjectName;
     HelpFileName = p.HelpFileName;
@@ -416,9 +417,11 @@ namespace Aspose.Diagram.Vba
   /// <remarks>To remove a digital signature set <see langword="null"/> to the <paramref name="digitalSignature"/> parameter.</remarks>
   public void Sign (Aspose.Diagram.DigitalSignatures.DigitalSignature digitalSignature)
   {
-   // A null signature returns at once, so it leaves any existing signature in place.
-   if (null == digitalSignature)
+   // A null signature removes any existing signature and returns.
+   if (null == digitalSignature) {
+    signatureData = null;
     return;
+   }
 
    DigitalSignatureCollection signInfo = new DigitalSignatureCollection ();
    signInfo.Add (digitalSignature);

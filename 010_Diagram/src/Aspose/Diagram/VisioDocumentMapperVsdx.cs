@@ -65,7 +65,7 @@ namespace Aspose.Diagram
                 if (!m_XmlHelper.ReadAttribute(attribute) || attribute.Value != Constants.cst_PathsOPCDocument)
                 {
                     string str = "The Visio document package format {0} is not supported. Currently only {1} is supported.";					
-                    ExceptionHelper.ThrowUnsupportedFormat(StringHelper.Format(str, Constants.cst_PathsOPCDocument));
+                    ExceptionHelper.ThrowUnsupportedFormat(StringHelper.Format(str, attribute.Value, Constants.cst_PathsOPCDocument));
                 }
                 base.Load();
             }

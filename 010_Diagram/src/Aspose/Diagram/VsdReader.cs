@@ -17,8 +17,18 @@ namespace Aspose.Diagram
 			this.records = new ArrayList();
 			// The whole stream is read from its current position into one buffer, so the stream
 			// must report its Length.
-			byte[] data = new byte[(int) stream.Length];
-			stream.Read(data, 0, data.Length);
+			byte[] data = new byte[(int) (stream.Length - stream.Position)];
+			int offset = 0;
+			while (offset < data.Length)
+			{
+				int count = stream.Read(data, offset, data.Length - offset);
+				if (count <= 0)
+				{
+					Array.Resize(ref data, offset);
+					break;
+				}
+				offset += count;
+			}
 			this.Load(data);
 		}
 

@@ -79,7 +79,7 @@ namespace Aspose.Diagram
 		/// </summary>
 		public void LoadStencilGroup()
 		{			
-			m_Window.StencilGroup = m_XmlHelper.GetInt32Attribute();
+			m_Window.StencilGroup = m_XmlHelper.GetStringAttribute();
 		}
 		
 		public void LoadStencilGroupPos()

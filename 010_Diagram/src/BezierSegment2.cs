@@ -331,9 +331,9 @@ internal sealed class BezierSegment2 : GeometrySegment, IVisitor, IContextProvid
             double length = GetDistance(start, control1) + GetDistance(control1, control2) + GetDistance(control2, end);
 
             step = length < 100 ? 0.1 : 0.01;
-            // The limit sits one step past 1 so the sample near t = 1 is still taken despite
+            // The limit sits half a step past 1 so the sample near t = 1 is still taken despite
             // rounding in the repeated addition.
-            double limit = 1 + step;
+            double limit = 1 + step / 2;
             while (t < limit)
             {
                 result.Add(EvaluateBezierPoint(t, start, control1, control2, end));

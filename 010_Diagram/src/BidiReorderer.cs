@@ -233,7 +233,7 @@ internal sealed class BidiReorderer {
         MirrorPairs[10749] = 10748;
         MirrorPairs[10795] = 10796;
         MirrorPairs[10796] = 10795;
-        MirrorPairs[10797] = 10796;
+        MirrorPairs[10797] = 10798;
         MirrorPairs[10798] = 10797;
         MirrorPairs[10804] = 10805;
         MirrorPairs[10805] = 10804;
@@ -542,7 +542,9 @@ internal sealed class BidiReorderer {
             writePos++;
         }
         length = writePos;
-        this.ReverseLevelRuns(0, length - 1);
+        if (length > 0) {
+            this.ReverseLevelRuns(0, length - 1);
+        }
         output = new System.Text.StringBuilder();
         this.ApplyMirror(chars);
         for (position = 0; position < length; position++) {

@@ -225,8 +225,8 @@ internal sealed class BinaryDocumentParser
     if (this.IsCollection())
     {
       this.ReadCollectionNames();
-      uint offset = (uint) this.entryOffsets[(object) name];
-      if (!this.ReadTableDirectory((int) offset))
+      object found = this.entryOffsets[(object) name];
+      if (found == null || !this.ReadTableDirectory((int) (uint) found))
         throw new System.InvalidOperationException(StringTable.GetString2(-231348560));
     }
     else
@@ -510,8 +510,10 @@ internal sealed class BinaryDocumentParser
         if (entry.Tag == StringTable.GetString2(-231423706))
         {
           int position = entry.GetFlags();
+          long directoryPosition = this.reader.GetBaseStream().Position;
           this.reader.GetBaseStream().Position = (long) position;
           this.ReadNameTable(position);
+          this.reader.GetBaseStream().Position = directoryPosition;
           string[] strArray = this.textTable.hqz(TextEncodingKind.FullName);
           foreach (string key in strArray)
             this.entryOffsets[(object) key] = (object) this.collectionOffsets[index1];

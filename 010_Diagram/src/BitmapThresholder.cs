@@ -12,8 +12,7 @@ using System.Drawing.Drawing2D;
 internal sealed class BitmapThresholder
 {
     /// <summary>
-    /// Selects the bit polarity in PackRow; once ToMonochrome sets it, it stays set for later calls
-    /// on this instance.
+    /// Selects the bit polarity in PackRow; each conversion sets it before packing.
     /// </summary>
     bool _invert = false;
 
@@ -24,6 +23,7 @@ internal sealed class BitmapThresholder
     /// <returns></returns>
     public byte[] ToPackedBytes(Bitmap image)
     {
+        _invert = false;
         BitmapPixelBuffer pixls = GetPixelBuffer(image);
         //Now Byte per line is incremented to multiple of 8
         int stride = pixls.GetWidth() / 8 + ((pixls.GetWidth() % 8) > 0 ? 1 : 0);
@@ -48,6 +48,7 @@ internal sealed class BitmapThresholder
         Bitmap imageGray = ToBlackAndWhite(image, 128);
         //Get Pixels
         BitmapPixelBuffer pixls = GetPixelBuffer(imageGray);
+        imageGray.Dispose();
 
         imageFinal = new Bitmap(image.Width, image.Height, PixelFormat.Format1bppIndexed);
         imageFinal.SetResolution(image.HorizontalResolution, image.VerticalResolution);
@@ -151,6 +152,7 @@ internal sealed class BitmapThresholder
 
         //dispose the Graphics object
         g.Dispose();
+        attributes.Dispose();
         return newBitmap;
     }
 
@@ -179,9 +181,9 @@ internal sealed class BitmapThresholder
     {
         for (int pixel = 0; pixel < pix.GetWidth(); pixel++)
         {
-            // The sum covers bytes 1 to 3 of each 4-byte pixel, giving a range of 0 to 765; 500 is
+            // The sum covers bytes 0 to 2 of each 4-byte pixel, giving a range of 0 to 765; 500 is
             // the cut-off.
-            int sum = pix.GetPixels()[i + 1] + pix.GetPixels()[i + 2] + pix.GetPixels()[i + 3];
+            int sum = pix.GetPixels()[i] + pix.GetPixels()[i + 1] + pix.GetPixels()[i + 2];
             bool _bol = _invert ? sum > 500 : sum < 500;
             if (_bol)
             {

@@ -112,7 +112,7 @@ internal sealed class BoundedReadStream : Stream, IDisposable {
 
   public override bool CanSeek {
     get {
-      return innerStream.CanSeek;
+      return false;
     }
   }
 

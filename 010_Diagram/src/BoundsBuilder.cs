@@ -292,20 +292,20 @@ internal sealed class BoundsBuilder : RenderSink
 	}
 
 	/// <summary>
-	/// Positions are relative to the centre. The positive X axis falls in 1, positive Y in 2,
-	/// negative X in 3, and negative Y and the origin in 4.
+	/// Positions are relative to the centre. The positive X axis falls in 1, negative Y in 2,
+	/// negative X in 3, and positive Y and the origin in 4.
 	/// </summary>
 	private static int GetQuadrant(PointF point)
 	{
-		if (point.X > 0f && point.Y >= 0f)
+		if (point.X > 0f && point.Y <= 0f)
 		{
 			return 1;
 		}
-		if (point.X <= 0f && point.Y > 0f)
+		if (point.X <= 0f && point.Y < 0f)
 		{
 			return 2;
 		}
-		if (point.X < 0f && point.Y <= 0f)
+		if (point.X < 0f && point.Y >= 0f)
 		{
 			return 3;
 		}

@@ -224,6 +224,7 @@ internal sealed class BrushConverter
         RectangleF region = GetTextureBounds(texture, image);
 
         TextureBrush result = new TextureBrush(image, region, attributes);
+        image.Dispose();
         result.Transform = MatrixFormatter.ToMatrix(texture.GetFillSettings());
         result.WrapMode = texture.GetWrapMode();
 

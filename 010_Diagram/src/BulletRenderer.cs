@@ -131,7 +131,7 @@ internal sealed class BulletRenderer
         GeometryPath path = new GeometryPath();
         // Rectangle side is 2.9 × size / 0.1111, so a size of 0.1111 gives 2.9; position is in
         // points at 72 per inch unit.
-        System.Drawing.RectangleF rectangleF = new System.Drawing.RectangleF(new System.Drawing.PointF((float)(num - para.IndLeft.Value) * 72f, (float)(para.IndLeft.Value * 72.0)), new System.Drawing.SizeF(2.9f * (float)num / 0.1111f, 2.9f * (float)num / 0.1111f));
+        System.Drawing.RectangleF rectangleF = new System.Drawing.RectangleF(new System.Drawing.PointF(position.X * 72f, position.Y * 72f), new System.Drawing.SizeF(2.9f * (float)num / 0.1111f, 2.9f * (float)num / 0.1111f));
         ArcGeometry arc = new ArcGeometry(rectangleF, 0.0, 360.0);
         path.AppendCurves(arc);
         geometry.jul(path);

@@ -934,11 +934,11 @@ internal sealed class CanvasFactory
 	{
 		BoundingBox size = new BoundingBox();
 		Dictionary<string, string> dictionary = GetNodeStyles(node, ignoreState);
-		int num = StringResources.DefaultLimit;
+		double num = StringResources.DefaultLimit;
 		if (dictionary.ContainsKey(StringResources.ResourceText62))
 		{
-			// int.Parse throws on text that is not a whole number, such as "12.5".
-			num = int.Parse(dictionary[StringResources.ResourceText62]);
+			// The size is parsed as a double in invariant culture, so "12.5" is accepted.
+			num = DataConversionHelper.ParseInvariantDouble(dictionary[StringResources.ResourceText62]);
 		}
 		bool flag = true;
 		if (dictionary.ContainsKey(StringResources.ResourceText47) && !dictionary[StringResources.ResourceText47].Equals(StringTable.GetString2(-231429954)))

@@ -765,6 +765,9 @@ internal sealed class CellFormulaBinder
                 case 1610612944:
                     ApplyCell208(shapeId, metrics);
                     break;
+                case 1610612945:
+                    ApplyCell209(shapeId, metrics);
+                    break;
                 case 1610612957:
                     ApplyCell221(shapeId, metrics);
                     break;
@@ -1162,7 +1165,6 @@ internal sealed class CellFormulaBinder
                 case 1610612938:
                 case 1610612939:
                 case 1610612940:
-                case 1610612945:
                 case 1610612947:
                 case 1610612948:
                 case 1610612954:

@@ -275,10 +275,20 @@ internal class CertificateWrapper
 
     internal static byte[] TransformStream(Stream srm, CompressionMode2 hashAlgo)
     {
-        // Reads from the current position into a buffer sized to the full length, so the stream
-        // should be at position 0; a single Read call is assumed to fill it.
+        // Rewinds to position 0 and reads until the buffer, sized to the full length, is filled.
+        srm.Position = 0;
         byte[] rf = new byte[(int)srm.Length];
-        srm.Read(rf, 0, rf.Length);
+        int offset = 0;
+        while (offset < rf.Length)
+        {
+            int n = srm.Read(rf, offset, rf.Length - offset);
+            if (n <= 0)
+            {
+                break;
+            }
+
+            offset += n;
+        }
         HashComputer hashComputer = new HashComputer(GetHashAlgorithmName(hashAlgo));
         return hashComputer.ComputeHash(rf);
     }

@@ -136,6 +136,7 @@ internal sealed class CharClass
 				// For example, a 144-pixel-wide image on width 1 is scaled by 1 / 2 = 0.5.
 				float scaleX = (float)image.Width / 72f;
 				float scaleY = (float)image.Height / 72f;
+				image.Dispose();
 				TextureBrushSettings textureBrush = new TextureBrushSettings(memoryStream.ToArray());
 				// Zero width or height would collapse the texture, so scaling is skipped in that
 				// case.
@@ -740,7 +741,7 @@ internal sealed class CharClass
 		else if (gridDensity == GridDensityValue.Normal)
 		{
 			double spacing = 0.25;
-			double blockSize = spacing * 3.0;
+			double blockSize = spacing * 4.0;
 			int blockCount = (int)((bottom - top) / blockSize);
 			if (blockCount < 1)
 			{
@@ -778,7 +779,7 @@ internal sealed class CharClass
 		else if (gridDensity == GridDensityValue.Coarse)
 		{
 			double spacing = 0.5;
-			double blockSize = spacing * 1.0;
+			double blockSize = spacing * 2.0;
 			int blockCount = (int)((bottom - top) / blockSize);
 			if (blockCount < 1)
 			{

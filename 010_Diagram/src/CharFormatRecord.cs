@@ -65,7 +65,7 @@ internal sealed class CharFormatRecord : FormulaRecordReader
 		processFontRow();
 
 		// After the font row, a record of 9 bytes or fewer carries nothing further.
-		if (data.Length < 9)
+		if (data.Length <= 9)
 		{
 			return;
 		}

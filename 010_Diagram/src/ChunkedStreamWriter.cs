@@ -21,8 +21,8 @@ internal sealed class ChunkedStreamWriter : WriteOnlyStreamWrapper
     }
 
     /// <summary>
-    /// Each call creates a new BitWriter and encodes the whole buffer. The offset and count
-    /// arguments are not passed on.
+    /// Each call creates a new BitWriter and encodes the count bytes of the buffer that start
+    /// at offset.
     /// </summary>
     public override void Write(byte[] buffer, int offset, int count)
     {
@@ -30,6 +30,12 @@ internal sealed class ChunkedStreamWriter : WriteOnlyStreamWrapper
         bitWriter.nys(BitKind.Chunked);
         bitWriter.nys(false);
         bitWriter.nyt(false);
-        bitWriter.nys(buffer, encoder, scale, blockSize, innerStream);
+        byte[] data = buffer;
+        if (offset != 0 || count != buffer.Length)
+        {
+            data = new byte[count];
+            System.Array.Copy(buffer, offset, data, 0, count);
+        }
+        bitWriter.nys(data, encoder, scale, blockSize, innerStream);
     }
 }

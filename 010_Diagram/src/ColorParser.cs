@@ -123,7 +123,7 @@ sealed class ColorParser
 		System.Collections.Generic.List<string> numbers = new System.Collections.Generic.List<string>();
 		// Each match is a run of digits, optionally with one dot and more digits after it. Signs
 		// are not captured, so negative values come back positive.
-		MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(text, @"(\d+)[\.]?(\d+\w)?", RegexOptions.None);
+		MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(text, @"(\d+)(\.\d+)?", RegexOptions.None);
 		foreach(Match match in matches) {
 			numbers.Add(match.Value);
 		}

@@ -17,7 +17,9 @@ internal sealed class CompoundDocument
 	{
 		using (Stream stream = global::System.IO.File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 		{
-			this.Load(stream);
+			MemoryStream memoryStream = new MemoryStream();
+			DataConversionHelper.CopyStream(stream, memoryStream);
+			this.Load(memoryStream);
 			this.BuildStorageTree();
 		}
 	}

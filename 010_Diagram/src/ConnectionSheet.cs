@@ -22,6 +22,8 @@ internal class ConnectionSheet:FormulaRecordReader
     {
         // Byte 45 holds one bit per cell (X=1, Y=2, DirX=4, DirY=8, Type=16, AutoGen=32), and each
         // bit is passed to its resolve call.
+        if (data.Length < 46)
+            return;
         int flag = data[45]; //所有属性变量
 
         // Null when no master shape or master connection row exists, so every master argument uses
@@ -60,9 +62,9 @@ internal class ConnectionSheet:FormulaRecordReader
         OnWriteHeader();
         ReadX();
         ReadY();
-        // Shorter rows hold only X and Y; DirX through AutoGen are read only when at least 27
+        // Shorter rows hold only X and Y; DirX through AutoGen are read only when at least 38
         // bytes exist, and Prompt only beyond 42.
-        if (data.Length >= 27)
+        if (data.Length >= 38)
         {
             ReadDirX();
             ReadDirY();

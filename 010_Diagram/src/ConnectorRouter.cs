@@ -1073,6 +1073,10 @@ internal sealed class ConnectorRouter
     {
         // The geometry is rebuilt from scratch with one MoveTo at the origin and one LineTo to the
         // end offset.
+        if (straightLine.Geoms == null)
+        {
+            straightLine.SetCollection(new GeomCollection(straightLine.GetDocument()));
+        }
         straightLine.Geoms.Clear();
         Geom geo = new Geom();
         geo.IX = straightLine.Geoms.Add(geo);
@@ -1207,10 +1211,9 @@ internal sealed class ConnectorRouter
         cimpFrom.ToPart = (ToPartValue)(100 + cbFrom.IX);
 
         Connect cimpTo = null;
-        // When a connect record for this connector already existed, the entry just before its old
-        // slot is reused as the end record and removed, so both records are re-added at the tail;
-        // with index 0 this reads position -1.
-        if (index != -1 && index <= page.Connects.Count) cimpTo = page.Connects[index - 1];
+        // When a connect record for this connector already existed, its remaining record is reused
+        // as the end record and removed, so both records are re-added at the tail.
+        if (index != -1) cimpTo = page.Connects.GetByFromSheet((int)(shape.ID));
 
         if (cimpTo == null)
         {

@@ -566,13 +566,17 @@ internal sealed class ControlSerializer
     private void WriteGeneralData()
     {
         PropertyFlagSet ad = (PropertyFlagSet)activeXControl.ActiveXControlProperties;
-        // The mask with the group name bit cleared is computed into a local variable only.
+        WriteCommonPropertiesHeader();
+        // The mask is written with the group name bit cleared, and the group name bit follows as
+        // its own 1 or 0 value.
         int mask = activeXControl.Mask;
         int groupNameBit = PropertyFlagSet.ToFlagBit(PropertyId.GroupName);
         if ((mask & groupNameBit) != 0)
         {
             mask &= ~groupNameBit;
         }
+        Write(mask);
+        Write((activeXControl.Mask & groupNameBit) != 0 ? 1 : 0);
 
         if (this.activeXControl.IsFlagSet(PropertyId.VariousPropertyBits))
             Write(ad.VariousPropertyBits);
@@ -853,10 +857,10 @@ internal sealed class ControlSerializer
         // A 16-bit zero ends the font name.
         Write((short)0);
         // This patches the size field at offset 2 of the header with recLen - 4, in the same way
-        // as WriteRecordSize, but then seeks forward by recLen - 8 rather than recLen - 4.
+        // as WriteRecordSize, and then seeks forward by recLen - 4 to the end of the record.
         controlsInptStream.Seek(-(recLen - 2), SeekOrigin.Current);
         controlsInptStream.Write(BitConverter.GetBytes((short)(recLen - 4)), 0, 2);
-        controlsInptStream.Seek(recLen - 8, SeekOrigin.Current);
+        controlsInptStream.Seek(recLen - 4, SeekOrigin.Current);
     }
 
     private void WriteFontDataOfButton()
@@ -968,6 +972,7 @@ internal sealed class ControlSerializer
             controlsInptStream.Write(BitConverter.GetBytes(ar.Length), 0, 4);
             controlsInptStream.Write(ar, 0, ar.Length);
         }
+        recListByteArrayData.Clear();
     }
 
     private void Write(String[] data)

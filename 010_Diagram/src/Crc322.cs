@@ -115,7 +115,6 @@ internal sealed class Crc322
         {
             outputStream.Write(buffer, 0, readSize);
         }
-        TotalBytes += readSize;
         // A zero-byte read ends the loop; the last Write then writes nothing.
         while (readSize > 0)
         {
@@ -125,7 +124,6 @@ internal sealed class Crc322
             {
                 outputStream.Write(buffer, 0, readSize);
             }
-            TotalBytes += readSize;
         }
 
         return ~((int) register);

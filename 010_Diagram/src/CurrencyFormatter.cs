@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Defines how we need to format our double value. It is the culture info that can be parsed in visio.
@@ -35,10 +36,9 @@ internal sealed class CurrencyFormatter
         {
             // This cast holds because initializeCurrencyTable stores only strings.
             string ccystr = (string)this.ccyHash[type];
-            // The table pattern follows a ';', so it becomes the second section of a custom
-            // numeric format. Every comma in the result is then turned into a period, grouping
-            // separators included.
-            result = d.ToString(pattern + ";" + ccystr).Replace(',', '.');
+            // The table pattern is the whole custom numeric format, applied with the invariant
+            // culture so the decimal separator is a period and grouping separators are commas.
+            result = d.ToString(ccystr, CultureInfo.InvariantCulture);
         }
         else
         {

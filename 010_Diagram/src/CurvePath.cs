@@ -112,7 +112,7 @@ internal sealed class CurvePath : GeometryBase
 			case PathCommand.MoveTo:
 			case PathCommand.RelMoveTo:
 			{
-				PointF point = new PointF(curr.Weights()[0], curr.Weights()[1]);
+				PointF point = (curr.Transform() == PathCommand.RelMoveTo) ? new PointF(prev.X + curr.Weights()[0], prev.Y + curr.Weights()[1]) : new PointF(curr.Weights()[0], curr.Weights()[1]);
 				// The first move records no start. Example: Move, Line, Move, Line gives points
 				// 0..3 and subpathStarts [2].
 				if (!first)
@@ -127,7 +127,7 @@ internal sealed class CurvePath : GeometryBase
 			case PathCommand.LineTo:
 			case PathCommand.RelLineTo:
 			{
-				PointF point = new PointF(curr.Weights()[0], curr.Weights()[1]);
+				PointF point = (curr.Transform() == PathCommand.RelLineTo) ? new PointF(prev.X + curr.Weights()[0], prev.Y + curr.Weights()[1]) : new PointF(curr.Weights()[0], curr.Weights()[1]);
 				points.Add(point);
 				prev = point;
 				break;

@@ -221,6 +221,7 @@ internal sealed class DataConversionHelper {
 
         System.IO.MemoryStream memory = new System.IO.MemoryStream((int)stream.Length);
         CopyStream(stream, (System.IO.Stream)memory);
+        memory.Position = 0L;
         return memory;
     }
 
@@ -610,7 +611,12 @@ internal sealed class DataConversionHelper {
                 // Parsing is invariant and has no group-separator style, so text with a thousands
                 // separator that IsNumericString accepted fails here. The catch turns that failure
                 // into false and NaN.
-                result = double.Parse(text.Trim().Replace(',', '.'), styles, (System.IFormatProvider) culture);
+                string normalized = text.Trim();
+                if (System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0] == ',') {
+                    normalized = normalized.Replace(',', '.');
+                }
+
+                result = double.Parse(normalized, styles, (System.IFormatProvider) culture);
                 return true;
             }
 

@@ -199,6 +199,7 @@ internal abstract class DataRecordBinder
             // child's values.
             collector.SetShape(itr);
             UpdateFields(itr, collector);
+            collector.SetShape(shape);
         }
     }
     /// <summary>

@@ -44,6 +44,8 @@ internal sealed class DataRecordSetProcessor : ProcessorBase
 	public void RunRecordPass()
 	{
 		// A fresh reader is built for each pass, reading from the current source.
-		new DataRecordSetReader(m_diagram, m_dataRecordSets, GetSource()).Run();
+		DataRecordSet dataRecordSet = new DataRecordSet(m_dataRecordSets.Node);
+		new DataRecordSetReader(m_diagram, dataRecordSet, GetSource()).Run();
+		m_dataRecordSets.Add(dataRecordSet);
 	}
 }

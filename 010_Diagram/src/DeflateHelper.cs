@@ -19,7 +19,7 @@ internal sealed class DeflateHelper
 
 	/// <summary>
 	/// Inflates into a buffer that reserves room for a header in front: 22 bytes for WMF, 512 for
-	/// PICT, none otherwise. Only WMF gets a header written. Reading stops at -1 or when the buffer
+	/// PICT, none otherwise. Only WMF gets a header written. Reading stops at end of data or when the buffer
 	/// is full.
 	/// </summary>
 	internal static byte[] DecompressWmf(bool isWmf, bool isPict, int width, int height, int dpi, byte[] data, int length)
@@ -40,14 +40,17 @@ internal sealed class DeflateHelper
 		int read = 0;
 		while (true)
 		{
-			read = decompressor.Read(result, offset, length);
-			if (read == -1 || offset + read >= result.Length)
+			read = decompressor.Read(result, offset, result.Length - offset);
+			if (read <= 0 || offset + read >= result.Length)
 			{
 				break;
 			}
 
 			offset += read;
 		}
+
+		decompressor.Close();
+		input.Close();
 
 		if (isWmf)
 		{

@@ -715,7 +715,7 @@ internal sealed class DiagramLoader5 : ExecutableStep
     {
         BlockSegment dbe = rd.FindShapeOfKind(VisioSectionType.StringRefs);
 
-        if (dbe != null)
+        if (dbe != null && windowData.GetVersion() != 5)
         {
             // Version 5 files skip the stored stylesheet names. The first four stylesheets still
             // receive the default localized names below.
@@ -937,7 +937,7 @@ internal sealed class DiagramLoader5 : ExecutableStep
 
                     Page p = diagram.Pages[i];
 
-                    if ((loadOptions.LoadFilter.LoadDataFilterOptions & LoadDataFilterOptions.All) == LoadDataFilterOptions.All ||
+                    if ((loadOptions.LoadFilter.LoadDataFilterOptions & LoadDataFilterOptions.All) != LoadDataFilterOptions.All &&
                         ((loadOptions.LoadFilter.LoadDataFilterOptions & LoadDataFilterOptions.ForegroundPage) == LoadDataFilterOptions.ForegroundPage && p.Background == BOOL.True))
                     if (pageIds.Contains(p.ID))
                     {
@@ -1163,9 +1163,7 @@ internal sealed class DiagramLoader5 : ExecutableStep
 
     void ProcessSolutionXMLs()
     {
-        // The page collection is cleared here, after pages have already been loaded.
-        diagram.ClearPages();
-
+        // The pages loaded earlier are kept as they are.
         ChunkCollection unicodeRdc = GetContext().FindChildren(VisioStreamRecord.UnicodeString);
 
         foreach (RecordNode ce in unicodeRdc)

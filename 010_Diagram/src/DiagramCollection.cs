@@ -25,7 +25,7 @@ internal class DiagramCollection : Aspose.Diagram.Collection<NumberedLabel>
 
 	internal virtual string ResolveStorageKey()
 	{
-		return items2.wom();
+		return items2 != null ? items2.wom() : null;
 	}
 
 	/// <summary>

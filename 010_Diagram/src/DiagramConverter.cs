@@ -402,10 +402,10 @@ internal sealed class DiagramConverter
         {
             string source = text;
             string[] lines, trimmed;
-            // Inside a list the run is split on \n. When the last piece is not empty it is cut off
-            // here and a break is left pending for the next run.
+            // Inside a list the run is split on \n. When the run ends in \n the empty last piece
+            // is cut off here and a break is left pending for the next run.
             lines = source.Split('\n');
-            if (lines[lines.Length - 1] != null && lines[lines.Length - 1].Length > 0)
+            if (lines.Length > 1 && lines[lines.Length - 1] != null && lines[lines.Length - 1].Length == 0)
             {
                 trimmed = new string[lines.Length - 1];
                 Array.Copy(lines, 0, trimmed, 0, lines.Length - 1);
@@ -485,27 +485,27 @@ internal sealed class DiagramConverter
         }
         if (character != null && character.Pos.Value == PosValue.Superscript)
         {
-            text = WrapWithTag(text, "<sup>", null);
+            text = WrapWithTag(text, "sup", null);
         }
         else if (character != null && character.Pos.Value == PosValue.Subscript)
         {
-            text = WrapWithTag(text, "<sub>", null);
+            text = WrapWithTag(text, "sub", null);
         }
         if (character != null && character.IsBold)
         {
-            text = WrapWithTag(text, "<b>", null);
+            text = WrapWithTag(text, "b", null);
         }
         if (character != null && character.IsItalic)
         {
-            text = WrapWithTag(text, "<i>", null);
+            text = WrapWithTag(text, "i", null);
         }
         if (character != null && character.IsUnderline)
         {
-            text = WrapWithTag(text, "<u>", null);
+            text = WrapWithTag(text, "u", null);
         }
         if (character != null && character.IsStrikethrough)
         {
-            text = WrapWithTag(text, "<strike>", null);
+            text = WrapWithTag(text, "strike", null);
         }
         // The pieces are joined in a fixed order. Empty attributes add nothing but the spacing
         // around them.
@@ -655,7 +655,7 @@ internal sealed class DiagramConverter
                     // one starts.
                     if (inList)
                     {
-                        html += "</div>";
+                        html += "</ul>";
                     }
                     // Paragraphs after the first are separated by a line break.
                     if (firstParagraph)
@@ -666,7 +666,7 @@ internal sealed class DiagramConverter
                     {
                         html += "<br/>";
                     }
-                    html += BuildParagraphStyle("div ", para, shape);
+                    html += BuildParagraphStyle("<div>", para, shape);
                     string bullet = GetBulletMarkup(para);
                     inList = bullet != null;
                     // A bulleted paragraph starts with a break pending, so its first run begins on
@@ -713,11 +713,11 @@ internal sealed class DiagramConverter
         // paragraph was written.
         if (inList)
         {
-            html += "</div>";
+            html += "</ul>";
         }
         string tail = firstParagraph ? string.Empty : "<br/>";
         html += tail;
-        return WrapWithTag(html, "<div style=\"display:inline;\">", string.Empty);
+        return WrapWithTag(html, "div", "style=\"display:inline;\"");
     }
     #endregion
     #region Connect
@@ -833,7 +833,7 @@ internal sealed class DiagramConverter
                     styles[StringTable.GetString2(-231428215)] = textRotation.ToString();
                 }
             }
-            string style = "style=\"" + JoinAttributes(styles, ";");
+            string style = "style=\"" + JoinAttributes(styles, ":");
             // Converts the bottom-up text pin into a top offset inside the parent frame.
             top = parent.GetFormat().Height() - (txtPinY + txtHeight - txtLocPinY);
             left = txtPinX - txtLocPinX;
@@ -1246,7 +1246,7 @@ internal sealed class DiagramConverter
         {
             styles.Add(StringResources.ResourceText63, lineColor);
         }
-        if (fill.ShdwPattern.Value != 0)
+        if (fill.ShdwPattern.Value != int.MinValue && fill.ShdwPattern.Value != 0)
         {
             styles.Add(StringResources.ResourceText54, StringResources.ResourceText09);
         }
@@ -1775,12 +1775,12 @@ internal sealed class DiagramConverter
                     // Keywords, parentheses, commas, semicolons and brackets are removed so the
                     // formula splits on spaces into numbers. A leftover token that is not a number
                     // makes double.Parse throw.
-                    formula = Regex.Replace(formula, "IF|THEN|ELSE", string.Empty);
+                    formula = Regex.Replace(formula, "IF|THEN|ELSE|NURBS", string.Empty);
                     formula = Regex.Replace(formula, "\\(|\\)", string.Empty);
                     formula = Regex.Replace(formula, ",", " ");
                     formula = Regex.Replace(formula, ",|;|\\[|\\]", " ");
                     separators = new char[1] { ' ' };
-                    parts = formula.Split(separators);
+                    parts = formula.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                     values = new double[parts.Length];
                     for (index = 0; index < parts.Length; index++)
                     {
@@ -1954,10 +1954,19 @@ internal sealed class DiagramConverter
                 double y = arcTo.Y.Value * InchToUnitFactor;
                 y = height - y;
                 double bow = arcTo.A.Value * InchToUnitFactor;
+                if (bow == 0)
+                {
+                    x = System.Math.Round(x * 100 / width * 100) / 100;
+                    y = System.Math.Round(y * 100 / height * 100) / 100;
+                    lastX = x;
+                    lastY = y;
+                    commands.Append(string.Format("[LNS,{0},{1}];", x.ToString(), y.ToString()));
+                    continue;
+                }
                 double dx = System.Math.Abs(x - previousX);
                 double dy = System.Math.Abs(y - previousY);
                 // Circle radius from chord and bow: r = bow/2 + chord²/(8·bow). A chord of 100
-                // with a bow of 50 gives 50, a semicircle. A bow of 0 divides by zero.
+                // with a bow of 50 gives 50, a semicircle. A bow of 0 is written as a line above.
                 double radiusX = bow * 0.5 + (dx * dx + dy * dy) / (8.0 * bow);
                 double radiusY = radiusX;
                 double absoluteRadius = System.Math.Abs(radiusX);
@@ -2120,12 +2129,20 @@ internal sealed class DiagramConverter
                     values.RemoveAt(0);
                     values.RemoveAt(0);
                     // A flag of 1 means the point is a fraction of the shape size and is scaled to
-                    // percent. Otherwise the value is used as it stands.
+                    // percent. Otherwise the value is a length and is divided by the shape size.
                     if (relativeXFlag == 1)
+                    {
+                        pointX = pointX / InchToUnitFactor * 100;
+                    }
+                    else
                     {
                         pointX = pointX * 100 / width;
                     }
                     if (relativeYFlag == 1)
+                    {
+                        pointY = pointY / InchToUnitFactor * 100;
+                    }
+                    else
                     {
                         pointY = pointY * 100 / height;
                     }
@@ -2300,7 +2317,7 @@ internal sealed class DiagramConverter
         builder.Append(",[CLR,/;");
         if (style == 1)
         {
-            builder.Append(",[FCL,f];[STR,t];");
+            builder.Append(",[FCL,t];[STR,t];");
         }
         else if (style == 2)
         {
@@ -2308,7 +2325,7 @@ internal sealed class DiagramConverter
         }
         else if (style == 3)
         {
-            builder.Append(",[FCL,t];[STR,f];");
+            builder.Append(",[FCL,f];[STR,t];");
         }
     }
     /// <summary>
@@ -2442,7 +2459,7 @@ internal sealed class DiagramConverter
             int index = tag.IndexOf('>');
             string tail = tag.Substring(index);
             string head = tag.Substring(0, index);
-            string style = " style=\"" + JoinAttributes(styles, ";") + "\"";
+            string style = " style=\"" + JoinAttributes(styles, ":") + "\"";
             return head + style + tail;
         }
         return tag;

@@ -60,8 +60,13 @@ internal sealed class DiagramExporter2
     /// </summary>
     public void ExportTo(CanvasTransform canvas, Diagram diagram)
     {
-        // Exceptions are swallowed here, so a failure part way through can leave the target
+        // Exceptions are passed on to the caller; a failure part way through can leave the target
         // diagram with its pages cleared and only some shapes drawn.
+        if (canvas == null)
+        {
+            throw new ArgumentNullException(nameof(canvas));
+        }
+
         try
         {
             transform = canvas;
@@ -71,7 +76,7 @@ internal sealed class DiagramExporter2
         }
         catch (Exception)
         {
-            // Ignore
+            throw;
         }
     }
 
@@ -659,7 +664,7 @@ internal sealed class DiagramExporter2
         }
 
         // Dash pattern
-        if (style.DashPattern() != null)
+        if (style.FillColor() != Color.Transparent && style.DashPattern() != null)
         {
             shape.Line.LinePattern.Value = LinePatternValue.Dash;
         }
@@ -803,7 +808,7 @@ internal sealed class DiagramExporter2
             cy += (p1.Y + p2.Y) * cross;
         }
 
-        signedArea = global::System.Math.Abs(signedArea) / 2f;
+        signedArea = signedArea / 2f;
         cx /= 6 * signedArea;
         cy /= 6 * signedArea;
 

@@ -266,13 +266,19 @@ internal sealed class DiagramLoader
 			sourcePath = ((FileStream)stream).Name;
 		}
 		reader = new MarkupReader2(stream, options.GetEncoding());
-		InitialiseState();
-		reader.Rewind();
-		ReadHeaders();
-		reader.Rewind();
-		ReadBody();
-		reader.Close();
-		ReleaseElements();
+		try
+		{
+			InitialiseState();
+			reader.Rewind();
+			ReadHeaders();
+			reader.Rewind();
+			ReadBody();
+		}
+		finally
+		{
+			reader.Close();
+			ReleaseElements();
+		}
 	}
 
 	/// <summary>
@@ -499,9 +505,9 @@ internal sealed class DiagramLoader
 				text2 = entry.ppp();
 			}
 		}
-		// When the first value starts with the marker, two characters are cut from both values.
-		// Both values must therefore be at least two characters long.
-		if (text != null && text2 != null && text.StartsWith(StringTable.GetString2(-231469518)))
+		// When the first value starts with the marker and the second has at least two characters,
+		// two characters are cut from both values.
+		if (text != null && text2 != null && text2.Length >= 2 && text.StartsWith(StringTable.GetString2(-231469518)))
 		{
 			text = text.Substring(2);
 			text2 = text2.Substring(2);
@@ -1204,18 +1210,31 @@ internal sealed class DiagramLoader
 	public void FlushStreams(Diagram diagram, Encoding encoding)
 	{
 		IDictionaryEnumerator enumerator = streamsByPart.GetEnumerator();
-		while (enumerator.MoveNext())
+		try
 		{
-			string key = (string)enumerator.Key;
-			string[] array = key.Split('\b');
-			string pageName = array[0];
-			string fileName = array[1];
-			writer.SetCurrentPage(writer.GetPages().GetPage(pageName));
-			Stream stream = (Stream)enumerator.Value;
-			currentFile = fileName;
-			LoadPackage(fileName, stream, (string)enumerator.Key);
-			stream.Close();
-			currentFile = null;
+			while (enumerator.MoveNext())
+			{
+				string key = (string)enumerator.Key;
+				string[] array = key.Split('\b');
+				string pageName = array[0];
+				string fileName = array[1];
+				writer.SetCurrentPage(writer.GetPages().GetPage(pageName));
+				Stream stream = (Stream)enumerator.Value;
+				currentFile = fileName;
+				LoadPackage(fileName, stream, (string)enumerator.Key);
+				stream.Close();
+				currentFile = null;
+			}
+		}
+		finally
+		{
+			foreach (Stream remaining in streamsByPart.Values)
+			{
+				if (remaining != null)
+				{
+					remaining.Close();
+				}
+			}
 		}
 	}
 

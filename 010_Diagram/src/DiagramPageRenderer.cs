@@ -344,7 +344,7 @@ internal sealed class DiagramPageRenderer : UnitConverter
 
     private void DrawPageShapes(Aspose.Diagram.Page page, PageSetup pageSetup, float tileWidth, float tileHeight)
     {
-        Aspose.Diagram.ShapeCollection shapes = this.selectedShapes;
+        Aspose.Diagram.ShapeCollection shapes = (page == this.currentPage ? this.selectedShapes : null);
         if (page.BackPage != null)
         {
             // A background page is drawn first so that it sits under the foreground shapes. Its
@@ -378,17 +378,17 @@ internal sealed class DiagramPageRenderer : UnitConverter
             }
             if ((page.PageSheet.PrintProps.PagesY.Value > 1 ? page.aeog() != -1 : false))
             {
-                // This uses tileWidth times the Y tile index for the horizontal shift and always
-                // shifts down one tile height, exactly as the code states.
-                pageDrawing.GetDocument().ymf(-tileWidth * page.aeog(), -tileHeight * 1f);
-                pageDrawing.acoq(new ShapeGeometry(new System.Drawing.RectangleF(tileWidth * page.aeog(), tileHeight, tileWidth, tileHeight)));
+                // Vertical tiles count from the top, so the page is shifted down by the rows below
+                // this tile and clipped to that row.
+                pageDrawing.GetDocument().ymf(0f, -tileHeight * (float)(page.PageSheet.PrintProps.PagesY.Value - 1 - page.aeog()));
+                pageDrawing.acoq(new ShapeGeometry(new System.Drawing.RectangleF(0f, tileHeight * (float)(page.PageSheet.PrintProps.PagesY.Value - 1 - page.aeog()), tileWidth, tileHeight)));
             }
             if ((page.PageSheet.PrintProps.ScaleX.Value > 1 ? page.aeoj() > 1 : false))
             {
                 int tileIndex = page.aeoi();
-                // The integer cast truncates, so a ratio below one gives zero tiles per row and
-                // the modulo on the next line would then divide by zero.
-                int tilesPerRow = (int)(page.aeoj() / page.PageSheet.PrintProps.ScaleX.Value / page.aeol());
+                // The integer cast truncates, so a ratio below one is raised to one tile per row
+                // before the modulo on the next line.
+                int tilesPerRow = System.Math.Max(1, (int)(page.aeoj() / page.PageSheet.PrintProps.ScaleX.Value / page.aeol()));
                 // Tiles are laid out row by row from the top, so the vertical offset counts rows
                 // from the bottom. For example, with 2 tiles per row, tile 3 lands in column 1 and
                 // row 0 from the bottom.
@@ -479,7 +479,7 @@ internal sealed class DiagramPageRenderer : UnitConverter
         }
         pageDrawing.GetDocument().yme(drawingScale * scaleX * this.GetDpi() / ImageFormatDetector.GetScreenDpi(), drawingScale * scaleY * this.GetDpi() / ImageFormatDetector.GetScreenDpi());
         pageSetup.Add2(pageDrawing);
-        if (this.exportComments)
+        if (this.exportComments && page == this.currentPage)
         {
             this.DrawAnnotations(pageSetup, new System.Drawing.PointF(0f, 0f));
         }

@@ -769,11 +769,11 @@ internal sealed partial class DiagramRecordBuilder
             arcToEle.Y.Ufe.Unit,
             arcToEle.Y.Value,
             MeasureConst.DL);
-        // Unlike the arc record, A is written at offset 18 here, overlapping the last byte of the
-        // Y measure at 10; the fixed part is 38 bytes, so bytes 27..35 stay zero.
+        // As in the arc record, A is written at offset 19, after the Y measure at 10; the fixed
+        // part is 38 bytes, so bytes 27..35 stay zero.
         WriteMeasure(
             bytes,
-            18,
+            19,
             arcToEle.A.Ufe.Unit,
             arcToEle.A.Value,
             MeasureConst.Undefined);

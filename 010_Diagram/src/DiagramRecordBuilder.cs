@@ -912,9 +912,6 @@ internal sealed partial class DiagramRecordBuilder
 		AddFormulaEntry(parser, formulas, image.Blur.Ufe.F, 4);
 		AddFormulaEntry(parser, formulas, image.Denoise.Ufe.F, 5);
 		AddFormulaEntry(parser, formulas, image.Transparency.Ufe.F, 6);
-		// Gamma is added a second time with index 0, so a gamma formula appears twice in the list
-		// and counts twice in the section length.
-		AddFormulaEntry(parser, formulas, image.Gamma.Ufe.F, 0);
 
 		return formulas;
 	}

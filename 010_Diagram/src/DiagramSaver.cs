@@ -361,7 +361,7 @@ internal sealed class DiagramSaver
       {
         // EMF output replays the PageSetup as vector drawing into a metafile sized to the page in
         // pixels. The bitmap is used only to supply a reference device context, and any exception
-        // leaves the stream partly written with no error reported.
+        // is passed on to the caller.
         try
         {
           int[] size = new int[]
@@ -373,7 +373,10 @@ internal sealed class DiagramSaver
           size[1] = (int)UnitConverter2.PointsToPixels((double)pageSetup.GetHeight());
           System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(0, 0, size[0], size[1]);
           System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap);
-          System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(stream, graphics.GetHdc(), rectangle, System.Drawing.Imaging.MetafileFrameUnit.Pixel);
+          IntPtr hdc = graphics.GetHdc();
+          System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(stream, hdc, rectangle, System.Drawing.Imaging.MetafileFrameUnit.Pixel);
+          graphics.ReleaseHdc(hdc);
+          graphics.Dispose();
           System.Drawing.Graphics metafileGraphics = System.Drawing.Graphics.FromImage(metafile);
           metafileGraphics.PageUnit = System.Drawing.GraphicsUnit.Point;
           ShapeRenderer shapeRenderer = new ShapeRenderer();
@@ -387,7 +390,7 @@ internal sealed class DiagramSaver
         }
         catch (Exception)
         {
-          return;
+          throw;
         }
       }
       else
@@ -571,8 +574,8 @@ internal sealed class DiagramSaver
 
       Aspose.Diagram.Shape nextShape = page.Shapes[i + 1];
       ShapeView nextView = new ShapeView(nextShape, page, false);
-      // When a new row starts, the next shape's column is reset to 0; the increment below then
-      // sets it to 1, because it is recomputed on the next iteration.
+      // When a new row starts, the next shape's column is reset to 0, and the counter restarts so
+      // that the next iteration assigns it 0 again.
       if (Math.Abs(nextView.GetLocalTransform().yms() - view.GetLocalTransform().yms()) > 10f)
       {
         shape.afob(row);
@@ -589,6 +592,10 @@ internal sealed class DiagramSaver
 
       column++;
       shape.afou(column);
+      if (rowChanged)
+      {
+        column = -1;
+      }
       rowChanged = false;
     }
     column++;
@@ -946,7 +953,7 @@ internal sealed class DiagramSaver
     writer.icp();
     writer.icm(false);
     int activePageIndex = diagram.ActivePage.aeos();
-    WriteScript(writer, activePageIndex);
+    WriteScript(writer, activePageIndex - options.PageIndex);
     writer.icq();
     writer.icp(StringTable.GetString2(-231292239));
     writer.icp(StringTable.GetString2(-231292551));
@@ -988,9 +995,9 @@ internal sealed class DiagramSaver
         }
 
         writer.icp(new StringBuilder().Append(StringTable.GetString2(-231292606)).Append(i).Append(StringTable.GetString2(-231416130)).ToString());
-        // The index i is relative to PageIndex but is compared with an absolute page index, so the
-        // two agree only when PageIndex is 0.
-        if (i != activePageIndex)
+        // The index i is relative to PageIndex, so PageIndex is added before it is compared with
+        // the absolute active page index.
+        if ((i + options.PageIndex) != activePageIndex)
         {
           writer.icn(StringTable.GetString2(-231292632));
         }
@@ -1127,8 +1134,8 @@ internal sealed class DiagramSaver
     HtmlWriter.icm(Path.Combine(folderPath, tabFileName));
     HtmlWriter.icm(Path.Combine(folderPath, tabFileName), tabNode.XmlText);
     string tabUri = folderName + StringTable.GetString2(-231419428) + tabFileName;
-    // Throws when no page was written, because pageFileNames is then empty.
-    string firstPageUri = folderName + StringTable.GetString2(-231419428) + (string)pageFileNames[0];
+    // Left empty when no page was written, because pageFileNames is then empty.
+    string firstPageUri = (pageFileNames.Count > 0) ? (folderName + StringTable.GetString2(-231419428) + (string)pageFileNames[0]) : string.Empty;
     ContainerNode mainNode = HtmlWriter.icm(title, tabUri, firstPageUri, maxWidth, maxHeight, options, (string[])pageFileNames.ToArray(typeof(string)), (string[])pageTitles.ToArray(typeof(string)));
     HtmlWriter.icm(fileName);
     HtmlWriter.icm(fileName, mainNode.XmlText);

@@ -533,7 +533,6 @@ internal sealed class DiagramWriter4 : Operation {
 		this.AddFormula(metrics, formulas, para.BulletFontSize.Ufe.F, 11);
 		this.AddFormula(metrics, formulas, para.TextPosAfterBullet.Ufe.F, 12);
 		this.AddFormula(metrics, formulas, para.Flags.Ufe.F, 13);
-		this.AddFormula(metrics, formulas, para.IndFirst.Ufe.F, 0);
 		return formulas;
 	}
 

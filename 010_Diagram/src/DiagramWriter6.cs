@@ -402,7 +402,7 @@ internal sealed class DiagramWriter6
                     // An ActiveX control whose aduz holds the marker has its control data written
                     // as a part and is linked through the control relation type, not as an OLE
                     // object.
-                    if ((((sp.ForeignData.ObjectType & Aspose.Diagram.ObjectType.Control) != 0)) && sp.ForeignData.aduz.IndexOf(StringTable.GetString2(-231452419)) != -1)
+                    if ((((sp.ForeignData.ObjectType & Aspose.Diagram.ObjectType.Control) != 0)) && sp.ForeignData.aduz != null && sp.ForeignData.aduz.IndexOf(StringTable.GetString2(-231452419)) != -1)
                     {
                         string ext = Aspose.Diagram.FileFormatUtil.GetExtensionForFormat(sp.ForeignData.advk(), StringTable.GetString2(-231452347));
                         imgUrl = StringTable.GetString2(-231452429) + imageIndex + ext;

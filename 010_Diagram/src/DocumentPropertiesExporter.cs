@@ -32,7 +32,7 @@ internal sealed class DocumentPropertiesExporter : DocumentWrapper
 			xml.WriteNamedAttribute("xmlns", "http://schemas.openxmlformats.org/officeDocument/2006/extended-properties");
 			// Application is left open so the attributes below land on it. The EndElement call
 			// further down closes it.
-			xml.WriteString("Application");
+			xml.StartElement("Application");
 			xml.WriteNamedAttribute("AppVersion", string.Empty);
 			xml.WriteNamedAttribute("Template", "VisioDocument");
 			xml.WriteElement(StringTable.GetString2(-231356961), StringTable.GetString2(-231347337));

@@ -49,7 +49,7 @@ internal sealed class DocumentWriter: ShapeGeometryBase
    writer.snv( StringTable.GetString2( -231394600));
    writer.WriteOptional( StringTable.GetString2( -231419173), item.GetName());
    writer.WriteOptional( StringTable.GetString2( -231394648), item.GetDescription());
-   writer.snv( StringTable.GetString2( -231394630),item.GetId());
+   writer.snw( StringTable.GetString2( -231394630),item.GetId());
    // Formats the owner's four components into a single attribute using the shared format string.
    writer.WriteOptional( StringTable.GetString2( -231373428), string.Format( StringTable.GetString2( -231394675), item.GetOwner().nck(), item.GetOwner().ncl(),
      item.GetOwner().ncm(), item.GetOwner().ncn()));

@@ -160,7 +160,7 @@ internal sealed class DrawingBuilder : RenderSink
             var array = new PointF[points.Length];
             for (var i = 0; i < array.Length; i++)
             {
-                array[i] = new PointF(points[i].X / 72f / 72f, points[i].Y / 72f / 72f);
+                array[i] = new PointF(points[i].X / 72f, points[i].Y / 72f);
             }
 
             if (inPath)
@@ -243,7 +243,7 @@ internal sealed class DrawingBuilder : RenderSink
             array[i] = new PointF(points[i].X / 72f, points[i].Y / 72f);
         }
 
-        var vobject = GeometryPathBuilder.FromPoints(array, true);
+        var vobject = GeometryPathBuilder.FromPoints(array, false);
         AddGeometry(vobject, true, false);
     }
 
@@ -321,7 +321,7 @@ internal sealed class DrawingBuilder : RenderSink
         {
             array[i] = new PointF(points[i].X / 72f, points[i].Y / 72f);
         }
-        var transformedPoints = GeometryPathBuilder.ToBezierCurve(array, false, tension);
+        var transformedPoints = GeometryPathBuilder.ToBezierCurve(points, false, tension);
         StrokePolyline(transformedPoints);
     }
 
@@ -332,7 +332,7 @@ internal sealed class DrawingBuilder : RenderSink
         {
             array[i] = new PointF(points[i].X / 72f, points[i].Y / 72f);
         }
-        var transformedPoints = GeometryPathBuilder.ToBezierCurve(array, true, tension);
+        var transformedPoints = GeometryPathBuilder.ToBezierCurve(points, true, tension);
         StrokePolyline(transformedPoints);
     }
 
@@ -356,7 +356,7 @@ internal sealed class DrawingBuilder : RenderSink
             array[i] = new PointF(points[i].X / 72f, points[i].Y / 72f);
         }
 
-        var transformedPoints = GeometryPathBuilder.ToBezierCurve(array, true, tension);
+        var transformedPoints = GeometryPathBuilder.ToBezierCurve(points, true, tension);
         FillPolyline(transformedPoints);
     }
 

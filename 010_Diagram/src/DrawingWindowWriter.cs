@@ -45,9 +45,9 @@ internal sealed class DrawingWindowWriter : SectionNode
         {
             writer.mov(StringTable.GetString2(-231353120), StringTable.GetString2(-231353104));
         }
-        if (viewerSettings != null)
+        if (viewerSettings != null || (pageMode != 0 && GetWindowMode() == PageMode.FullScreen))
         {
-            writer.mov(StringTable.GetString2(-231353149), viewerSettings.GetIndexKey());
+            writer.mov(StringTable.GetString2(-231353149), GetFrameSettings().GetIndexKey());
         }
         // Zero is the default and is left out.
         if (bookLayout != 0)
@@ -117,6 +117,9 @@ internal sealed class DrawingWindowWriter : SectionNode
         {
             auxiliaryPart.__nb7746a47f9047a9d1d34dcff(writer);
             pdfAMetadata.WriteMetadata(writer);
+        }
+        if (this.sheet.sxj().rsb())
+        {
             this.sheet.sxo().__nb7746a47f9047a9d1d34dcff(writer);
             this.sheet.sxp().__nb7746a47f9047a9d1d34dcff(writer);
         }

@@ -93,8 +93,8 @@ internal sealed class EmbeddedImage : GeometrySegment
         return this;
       case ImageFormat2.Emf:
       case ImageFormat2.Wmf:
-        // Metafiles are drawn through the visitor as a side effect; RenderMetafile always returns
-        // null, so callers must treat null as handled here.
+        // Metafiles are drawn through the visitor as a side effect; RenderMetafile returns null
+        // once drawn, so callers must treat null as handled here.
         return this.RenderMetafile(illegalArgExpected, settings, vertFlip, visitor, throws);
       default:
         if (warningCallback != null)
@@ -125,7 +125,7 @@ internal sealed class EmbeddedImage : GeometrySegment
     }
     catch (Exception)
     {
-      return null;
+      return CloneDetached(this);
     }
 
     return null;

@@ -298,6 +298,10 @@ internal sealed class EmfPlusRecordReader
 			}
 			
 			// Skip to the end of the record to ensure consistency
+			if (recordSize == 0)
+			{
+				break;
+			}
 			stream.BaseStream.Position = offset + recordSize;
 		}
 	}
@@ -1409,7 +1413,7 @@ internal sealed class EmfPlusRecordReader
 			// only the first position is given; the text is drawn in one go.
 			emfrenderer.vdu().ote(EnumKind.KerningOn);
 
-			emfrenderer.__na4f9756846235d90c5d9c177(points[0], durs);
+			emfrenderer.__na4f9756846235d90c5d9c177(new PointF((float) points[0].X/96f, (float) points[0].Y/96f), durs);
 		}
 		else
 		{
@@ -1561,8 +1565,8 @@ internal sealed class EmfPlusRecordReader
 		}
 		netGraphicsPath.SetOwner(pen);
 
-		if (pen.GetStartCap() == LineCap.Custom ||
-			pen.GetEndCap() == LineCap.Custom)
+		if (pen != null && (pen.GetStartCap() == LineCap.Custom ||
+			pen.GetEndCap() == LineCap.Custom))
 		{
 			// the arrow head goes at the end point of the path
 			var points = graphicsPath.PathPoints;
@@ -2001,6 +2005,7 @@ internal sealed class EmfPlusRecordReader
 		Matrix nepew = stream.ReadMatrix2();
 		
 		TransformMatrix mylatemyMatrix = MatrixFormatter.FromMatrix(nepew);
+		neercraftTransform = emfrenderer.jwk().GetDocument();
 		if (neercraftTransform != null)
 			neercraftTransform.yme(mylatemyMatrix, matrixOrder); // Apply it against the current WorldTransform.
 	}

@@ -1,6 +1,8 @@
 internal sealed class EmfRecordPlayer : ShapeDrawer2
 {
     private int saveDepth = 0;
+    private bool bitBlt = false;
+    private bool ansiText = false;
     private BinaryStreamReader2    reader;
     private global::System.IO.Stream stream;
     public EmfRecordPlayer()
@@ -21,6 +23,10 @@ internal sealed class EmfRecordPlayer : ShapeDrawer2
             int num1 = (int)stream1.Position;
             bpd Off4 = (bpd)this.reader.ReadInt32();
             int num2 = this.reader.ReadInt32();
+            if (num2 < 8)
+            {
+                return;
+            }
             if (!this.PlayRecord(Off4))
             {
                 return;
@@ -705,8 +711,8 @@ internal sealed class EmfRecordPlayer : ShapeDrawer2
             return;
         }
 
-        int num9 = this.reader.ReadInt32();
-        int num10 = this.reader.ReadInt32();
+        int num9 = this.bitBlt ? num3 : this.reader.ReadInt32();
+        int num10 = this.bitBlt ? num4 : this.reader.ReadInt32();
         byte[] buffer1 = ImageFormatDetector.BuildWmfWithData( this.reader, num7, num8);
         global::System.Drawing.RectangleF rectangleF2 = new global::System.Drawing.RectangleF((float)num5, (float)num6, (float)num9, (float)num10);
         this.Canvas.__n3c7b7f191d20f014d1a1202c(rectangleF2, rectangleF1, cqf1, agd1, boc1, buffer1);
@@ -715,7 +721,15 @@ internal sealed class EmfRecordPlayer : ShapeDrawer2
 
     private void ReadBitBlt()
     {
-        this.ReadStretchBlt();
+        this.bitBlt = true;
+        try
+        {
+            this.ReadStretchBlt();
+        }
+        finally
+        {
+            this.bitBlt = false;
+        }
         return;
     }
 
@@ -866,16 +880,24 @@ internal sealed class EmfRecordPlayer : ShapeDrawer2
         int num2 = this.reader.ReadInt32();
         int num3 = this.reader.ReadInt32();
         int num4 = this.reader.ReadInt32();
-        if ((num1 == 0) || (num3 == 0))
+        if ((num2 == 0) || (num4 == 0))
         {
             throw new global::System.InvalidOperationException(StringTable.GetString2(-231350359));
         }
-        return new global::System.Drawing.SizeF((sizeF1.Width * num4) / num3, (sizeF1.Height * num2) / num1);
+        return new global::System.Drawing.SizeF((sizeF1.Width * num1) / num2, (sizeF1.Height * num3) / num4);
     }
 
     private void ExtTextOutA()
     {
-        this.ExtTextOutW();
+        this.ansiText = true;
+        try
+        {
+            this.ExtTextOutW();
+        }
+        finally
+        {
+            this.ansiText = false;
+        }
         return;
     }
 
@@ -896,6 +918,12 @@ internal sealed class EmfRecordPlayer : ShapeDrawer2
         {
             int[] buffer1 = this.reader.ReadInt16Array(num1);
             text1 = this.MapGlyphs(buffer1);
+        }
+        else if (this.ansiText)
+        {
+            byte[] buffer2 = new byte[num1];
+            int num3 = this.stream.Read(buffer2, 0, num1);
+            text1 = global::System.Text.Encoding.Default.GetString(buffer2, 0, num3);
         }
         else
         {
@@ -1106,17 +1134,18 @@ internal sealed class EmfRecordPlayer : ShapeDrawer2
             }
             if ((azbArray1[num2] & (azb)0x4) == ((azb)0x4))
             {
-                if ((num2 + 3) >= num1)
+                if ((num2 + 2) >= num1)
                 {
                     break;
                 }
-                global::System.Drawing.PointF[] pointFArray2 = new global::System.Drawing.PointF[]{this.GetPosition(), pointFArray1[ ++num2], pointFArray1[ ++num2], pointFArray1[ ++num2]};
+                global::System.Drawing.PointF[] pointFArray2 = new global::System.Drawing.PointF[]{this.GetPosition(), pointFArray1[num2], pointFArray1[ ++num2], pointFArray1[ ++num2]};
                 this.Canvas.__n3c7b7f191d20f014d1a1202c( pointFArray2);
                 this.SetPosition(pointFArray1[num2]);
                 if ((azbArray1[num2] & (azb)0x1) == ((azb)0x1))
                 {
                     break;
                 }
+                num2 = num2 + 1;
             }
             if (num2 == num3)
             {

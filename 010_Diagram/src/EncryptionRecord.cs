@@ -35,11 +35,21 @@ internal sealed class EncryptionRecord : SectionNode
         permissions = h;
         byte[] userPassword, ownerPassword;
         userPassword = DataConversionHelper.HasContent(entry.Name()) ? System.Text.Encoding.UTF8.GetBytes(entry.Name()) : DataConversionHelper.GetEmptyBytes();
-        // With no owner password given, the document id bytes take its place.
-        ownerPassword = DataConversionHelper.HasContent(entry.Description()) ? System.Text.Encoding.UTF8.GetBytes(entry.Description()) : documentId;
+        // With no owner password given, random bytes take its place.
+        ownerPassword = DataConversionHelper.HasContent(entry.Description()) ? System.Text.Encoding.UTF8.GetBytes(entry.Description()) : CreateRandomOwnerPassword();
         ComputeOwnerHash(userPassword, ownerPassword);
         ComputeEncryptionKey(documentId, userPassword);
         ComputeUserHash(documentId);
+    }
+
+    private static byte[] CreateRandomOwnerPassword()
+    {
+        var buffer = new byte[32];
+        using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+        {
+            rng.GetBytes(buffer);
+        }
+        return buffer;
     }
 
     private static readonly byte[] PasswordPadding =

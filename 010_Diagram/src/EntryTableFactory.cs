@@ -86,10 +86,10 @@ internal sealed partial class EntryTableFactory
         table.Add(types.RecordType198.GetIndex(), new TableEntry(types.RecordType198, HandlerCache.lzk ?? (HandlerCache.lzk = new EntryCallback(lrc))));
         table.Add(types.RecordType045.GetIndex(), new TableEntry(types.RecordType045, HandlerCache.lyp ?? (HandlerCache.lyp = new EntryCallback(lqe))));
         table.Add(types.RecordType117.GetIndex(), new TableEntry(types.RecordType117, HandlerCache.lvh ?? (HandlerCache.lvh = new EntryCallback(lqh))));
-        // Here the key is taken from RecordType055, while the TableEntry is built from
-        // RecordType164. The lookup by RecordType055's index therefore returns an entry holding
-        // RecordType164 and the callback cached in lzm.
-        table.Add(types.RecordType055.GetIndex(), new TableEntry(types.RecordType164, HandlerCache.lzm ?? (HandlerCache.lzm = new EntryCallback(lkr))));
+        // Here the key is taken from RecordType055, and the TableEntry is built from
+        // RecordType055. The lookup by RecordType055's index therefore returns an entry holding
+        // RecordType055 and the callback cached in lzm.
+        table.Add(types.RecordType055.GetIndex(), new TableEntry(types.RecordType055, HandlerCache.lzm ?? (HandlerCache.lzm = new EntryCallback(lkr))));
         table.Add(types.RecordType168.GetIndex(), new TableEntry(types.RecordType168, HandlerCache.lyx ?? (HandlerCache.lyx = new EntryCallback(lpn))));
         table.Add(types.RecordType118.GetIndex(), new TableEntry(types.RecordType118, HandlerCache.lvs ?? (HandlerCache.lvs = new EntryCallback(llu))));
         table.Add(types.RecordType047.GetIndex(), new TableEntry(types.RecordType047, HandlerCache.ltp ?? (HandlerCache.ltp = new EntryCallback(loe))));
@@ -217,8 +217,7 @@ internal sealed partial class EntryTableFactory
         table.Add(types.RecordType140.GetIndex(), new TableEntry(types.RecordType140, HandlerCache.lye ?? (HandlerCache.lye = new EntryCallback(lpc))));
         table.Add(types.RecordType023.GetIndex(), new TableEntry(types.RecordType023, HandlerCache.lvb ?? (HandlerCache.lvb = new EntryCallback(lls))));
         table.Add(types.RecordType013.GetIndex(), new TableEntry(types.RecordType013, HandlerCache.lvw ?? (HandlerCache.lvw = new EntryCallback(lri))));
-        // RecordType164 also gets its own key here, with the callback cached in lzl. Because of
-        // that, RecordType164's object appears in two entries under two different keys. This Add
+        // RecordType164 gets its own key here, with the callback cached in lzl. This Add
         // succeeds only while RecordType164's index differs from RecordType055's.
         table.Add(types.RecordType164.GetIndex(), new TableEntry(types.RecordType164, HandlerCache.lzl ?? (HandlerCache.lzl = new EntryCallback(lnn))));
         table.Add(types.RecordType107.GetIndex(), new TableEntry(types.RecordType107, HandlerCache.lzf ?? (HandlerCache.lzf = new EntryCallback(lqi))));

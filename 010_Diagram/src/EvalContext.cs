@@ -26,7 +26,7 @@ internal sealed class EvalContext
 	{
 		for (int i = 0; i < count; i++)
 		{
-			if ((ignoreCase && keys[i].Equals(name)) || (!ignoreCase && keys[i].Equals(name)))
+			if ((ignoreCase && keys[i].Equals(name, System.StringComparison.OrdinalIgnoreCase)) || (!ignoreCase && keys[i].Equals(name)))
 			{
 				return values[i];
 			}
@@ -44,7 +44,7 @@ internal sealed class EvalContext
 		}
 		for (int i = 0; i < count; i++)
 		{
-			if ((ignoreCase && keys[i].Equals(name)) || (!ignoreCase && keys[i].Equals(name)))
+			if ((ignoreCase && keys[i].Equals(name, System.StringComparison.OrdinalIgnoreCase)) || (!ignoreCase && keys[i].Equals(name)))
 			{
 				values[i] = value;
 				return;
@@ -99,7 +99,7 @@ internal sealed class EvalContext
 		// A missing name is a no-op. The freed last slot is cleared.
 		for (int i = 0; i < count; i++)
 		{
-			if ((ignoreCase && keys[i].Equals(name)) || (!ignoreCase && keys[i].Equals(name)))
+			if ((ignoreCase && keys[i].Equals(name, System.StringComparison.OrdinalIgnoreCase)) || (!ignoreCase && keys[i].Equals(name)))
 			{
 				for (int j = i + 1; j < count; j++)
 				{

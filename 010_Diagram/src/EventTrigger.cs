@@ -212,7 +212,7 @@ internal sealed class StyleRecordReader : FormulaRecordReader
 
                 // On bad bounds the method returns and leaves the rest unread. Records already
                 // dispatched stay in the list.
-                if (start > end || start >= stop || stop > length)
+                if (start < 0 || start > end || start >= stop || stop > length)
                     return;
                 size = stop - start;
                 data = new byte[size];

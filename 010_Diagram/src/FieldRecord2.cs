@@ -51,7 +51,7 @@ internal sealed class FieldRecord2 : FormulaRecordReader
 		this.ReadUIFmtCell();
 		this.ReadCalendarCell();
 		// ObjectKind at byte 46 is read only when the row is long enough to contain it.
-		if (data.Length > 45)
+		if (data.Length > 46)
 		{
 			this.ReadObjectKindCell();
 		}

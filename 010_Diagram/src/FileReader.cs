@@ -70,6 +70,10 @@ internal sealed class FileReader
 				}
 				memoryStream.Write(buffer, 0, read);
 			}
+			if (close)
+			{
+				stream.Close();
+			}
 			return memoryStream.ToArray();
 		}
 		buffer = new byte[length];

@@ -8,7 +8,11 @@ internal sealed class FileStreamProvider2 : IStreamProvider
 	{
 		// The target folder is created first, so File.Create does not fail on a missing directory.
 		// An existing file at the path is overwritten.
-		Directory.CreateDirectory(Path.GetDirectoryName(options.FilePath));
+		string directory = Path.GetDirectoryName(options.FilePath);
+		if (!string.IsNullOrEmpty(directory))
+		{
+			Directory.CreateDirectory(directory);
+		}
 		options.OutputStream = File.Create(options.FilePath);
 	}
 

@@ -54,7 +54,7 @@ internal sealed class FillMapper : ProcessorBase
                 this.layout.SetRotation(double.Parse(text7.Trim(new char[]
                 {
                     '%'
-                })) / 100.0);
+                }), System.Globalization.CultureInfo.InvariantCulture) / 100.0);
             }
         }
         string text8 = this.GetSource().dsr("Transparency", string.Empty);

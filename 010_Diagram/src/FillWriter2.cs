@@ -175,7 +175,7 @@ internal sealed class FillWriter2 : FormulaRecordReader
         if (version <= 6)
         {
             // This reads through GetData() instead of the data field.
-            fill.ShdwForegnd.Value = DataConversionHelper.ByteToInvariantString(GetData()[3]);
+            fill.ShdwForegnd.Value = DataConversionHelper.ByteToInvariantString(GetData()[11]);
         }
         else
         {
@@ -229,7 +229,8 @@ internal sealed class FillWriter2 : FormulaRecordReader
 
     private void ReadShapeShdwScaleFactor()
     {
-        ReadValue(fill.ShapeShdwScaleFactor, 50);
+        ReadValue(fill.ShapeShdwScaleFactor.Ufe, 50);
+        ReadValue(fill.ShapeShdwScaleFactor, 51);
     }
 
     /// <summary>

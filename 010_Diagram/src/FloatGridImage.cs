@@ -87,7 +87,7 @@ internal sealed class FloatGridImage : RangeRecord
 		float[] steps = new float[inputCount];
 		if (HasUnevenSteps(samples, countHolder[0], inputCount, steps))
 		{
-			// A step of (max - min) / 256 starts row 0 at zero rather than at the input minimum.
+			// A step of (max - min) / 256 starts row 0 at the input minimum.
 			// For a range of 0..1 the rows run 0, 1/256, ... 255/256.
 			steps[0] = (inputRanges[1] - inputRanges[0]) / 256f;
 			result = new float[256][];
@@ -99,7 +99,7 @@ internal sealed class FloatGridImage : RangeRecord
 			int current = 0;
 			for (int row = 0; row < 256; row++)
 			{
-				result[row][0] = (float)row * steps[0];
+				result[row][0] = inputRanges[0] + (float)row * steps[0];
 				float previousX;
 				float currentX = samples[current][0];
 				// Before the first source point is passed, the previous point is taken as (0, 0).
@@ -129,9 +129,9 @@ internal sealed class FloatGridImage : RangeRecord
 						result[row][col] = currentY;
 					}
 				}
-				// The index moves on to the next source segment once the row's x reaches the
-				// current point. It moves at most one point per row.
-				if (result[row][0] >= samples[current][0])
+				// The index moves on past every source point that the next row's x reaches, so
+				// that row lies between the previous and current points.
+				while (current < countHolder[0] - 1 && inputRanges[0] + (float)(row + 1) * steps[0] >= samples[current][0])
 				{
 					current++;
 					previous++;

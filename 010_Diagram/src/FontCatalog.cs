@@ -121,17 +121,20 @@ internal sealed class FontCatalog : FontFactory
 	protected override FontResolver2 GetFontSource()
 	{
 		// Double-checked lock: the resolver is built at most once until it is cleared again.
-		if (resolver == null)
+		FontResolver2 current = resolver;
+		if (current == null)
 		{
 			lock (syncRoot)
 			{
-				if (resolver == null)
+				current = resolver;
+				if (current == null)
 				{
-					resolver = CreateResolver();
+					current = CreateResolver();
+					resolver = current;
 				}
 			}
 		}
-		return resolver;
+		return current;
 	}
 
 	private FontFace GetFallbackFont()

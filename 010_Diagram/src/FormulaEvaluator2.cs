@@ -157,8 +157,8 @@ internal sealed class FormulaEvaluator2
     {
         MeasureConst pmc = MeasureConst.Undefined;
 
-        // A qualified reference has a shape name before the dot; its unit is still read from sp,
-        // and the named shape only has to exist on the same page.
+        // A qualified reference has a shape name before the dot; its unit is read from the named
+        // shape, which has to exist on the same page.
         int indOfDot = formula.IndexOf(StringTable.GetString2(-231362135));
         int indOfExcl = formula.IndexOf(StringTable.GetString2(-231416409));
         if (indOfDot != -1)
@@ -169,7 +169,7 @@ internal sealed class FormulaEvaluator2
                 Shape sp1 = sp.Page.Shapes.GetShape(shapeName);
                 if (indOfExcl != -1 && sp1 != null)
                 {
-                    pmc = this.CalculatedResMeasureConst(sp, formula, indOfExcl);
+                    pmc = this.CalMea(sp1, formula.Substring(indOfDot + 1));
                 }
             }
         }
@@ -216,8 +216,8 @@ internal sealed class FormulaEvaluator2
             return (string)refObj;
         }
 
-        // A leading minus on a known key returns the key's value without negating it; non-string
-        // values are cast to double, so a stored long or int would throw here.
+        // A leading minus on a known key returns the key's value negated; string values are
+        // returned as they are.
         if (formula.StartsWith(StringTable.GetString2(-231454292)))
         {
             if (this.attributes.HasKey(formula.TrimStart('-')))
@@ -229,7 +229,7 @@ internal sealed class FormulaEvaluator2
                     return (string)refobj;
                 }
 
-                return DataConversionHelper.DoubleToInvariantString((double)refobj);
+                return DataConversionHelper.DoubleToInvariantString(-Convert.ToDouble(refobj));
             }
         }
 
@@ -493,7 +493,7 @@ internal sealed class FormulaEvaluator2
                     return f.Replace(StringTable.GetString2(-231438978), StringTable.GetString2(-231418275));
                 }
 
-                f = retVal.ToString() + value;
+                f = DataConversionHelper.DoubleToInvariantString(retVal) + value;
             }
             else
             {
@@ -635,8 +635,8 @@ internal sealed class FormulaEvaluator2
     /// <returns>Result after evaluation.</returns>
     public double EvaluateExpression(string formula)
     {
-        // A plain number short-circuits everything else; attribute values are cast to double, so
-        // non-double stored values throw.
+        // A plain number short-circuits everything else; BOOL attribute values become 1 or 0,
+        // int and long values are converted, and other non-double stored values throw.
         if (DataConversionHelper.TryParseDouble(formula, out double b))
         {
             return b;
@@ -644,7 +644,18 @@ internal sealed class FormulaEvaluator2
 
         if (this.attributes.HasKey(formula))
         {
-            return (double)this.attributes.GetValues()[formula];
+            object refObj = this.attributes.GetValues()[formula];
+            if (refObj is BOOL)
+            {
+                return (BOOL)refObj == BOOL.True ? 1 : 0;
+            }
+
+            if (refObj is long || refObj is int)
+            {
+                return Convert.ToDouble(refObj);
+            }
+
+            return (double)refObj;
         }
 
         if (formula.StartsWith(StringTable.GetString2(-231454292)))
@@ -1088,12 +1099,13 @@ internal sealed class FormulaEvaluator2
 
                     if (this.operators.IsOperator(s[i].ToString()) && this.operators.GetPriority(s[i].ToString()) == priorityMax)
                     {
+                        flag = false;
                         if (s[i].ToString() == StringTable.GetString2(-231419428))
                         {
                             str = s[i + 1].ToString();
                             // A millimetre suffix on the right operand is stripped, and the result
-                            // is divided by 25.4 to give inches. The flag is never reset, so the
-                            // conversion also applies to later operations in the same list.
+                            // is divided by 25.4 to give inches. The flag is reset for each
+                            // operation, so the conversion applies only to this one.
                             if (str.EndsWith(StringTable.GetString2(-231453516)))
                             {
                                 flag = true;
@@ -1115,8 +1127,8 @@ internal sealed class FormulaEvaluator2
                             s,
                             i + 1);
 
-                        // This check tests a, not b, for MinValue.
-                        if (double.IsNaN(b) || a == double.MinValue)
+                        // This check tests b for MinValue.
+                        if (double.IsNaN(b) || b == double.MinValue)
                         {
                             return double.NaN;
                         }

@@ -1435,6 +1435,7 @@ internal sealed class GeometryConverter : UnitConverter
         }
         catch (Exception)
         {
+            currentPoint = arcTo;
         }
     }
 
@@ -2165,7 +2166,7 @@ internal sealed class GeometryConverter : UnitConverter
         }
         foreach (RelMoveTo rmto in coordinates.RelMoveToCol)
         {
-            if (currentPoint.X == (float)rmto.X.Value && currentPoint.Y == (float)rmto.Y.Value)
+            if (currentPoint.X == (float)(rmto.X.Value * shapeView.GetWidth()) && currentPoint.Y == (float)(rmto.Y.Value * shapeView.GetHeight()))
             {
                 return true;
             }

@@ -196,8 +196,8 @@ internal sealed class GeometryPath : ShapeCollection3
 
     public GeometryPath Clone()
 	{
-		GeometryPath spline = new GeometryPath();
-		// The start point is not copied; the clone keeps the default origin.
+		GeometryPath spline = new GeometryPath(this.StartPoint);
+		// The start point is copied, so the clone keeps the same origin.
 		spline.isClosed = this.isClosed;
 		for (int i = 0; i < Count(); i++)
 		{

@@ -149,8 +149,7 @@ internal sealed class GeometryPathBuilder
 
         ArcGeometry rightTop = CreateArc(
             new RectangleF(arc.Right - aSize.Width, arc.Top, aSize.Width, aSize.Height),
-            new PointF(arc.Right - halfASize.Width, arc.Top),
-            new PointF(arc.Right, arc.Top + halfASize.Height));
+            -90f, 90f);
         path.AppendCurves(rightTop);
 
         polyLine = new PointPath();
@@ -159,8 +158,7 @@ internal sealed class GeometryPathBuilder
 
         ArcGeometry rightBot = CreateArc(
             new RectangleF(arc.Right - aSize.Width, arc.Bottom - aSize.Height, aSize.Width, aSize.Height),
-            new PointF(arc.Right, arc.Bottom - halfASize.Height),
-            new PointF(arc.Right - halfASize.Width, arc.Bottom));
+            0f, 90f);
         path.AppendCurves(rightBot);
 
         polyLine = new PointPath();
@@ -169,8 +167,7 @@ internal sealed class GeometryPathBuilder
 
         ArcGeometry leftBot = CreateArc(
             new RectangleF(arc.Left, arc.Bottom - aSize.Height, aSize.Width, aSize.Height),
-            new PointF(arc.Left + halfASize.Width, arc.Bottom),
-            new PointF(arc.Left, arc.Bottom - halfASize.Height));
+            90f, 90f);
         path.AppendCurves(leftBot);
 
         polyLine = new PointPath();
@@ -179,8 +176,7 @@ internal sealed class GeometryPathBuilder
 
         ArcGeometry leftTop = CreateArc(
             new RectangleF(arc.Left, arc.Top, aSize.Width, aSize.Height),
-            new PointF(arc.Left, arc.Top + halfASize.Height),
-            new PointF(arc.Left + halfASize.Width, arc.Top));
+            180f, 90f);
         path.AppendCurves(leftTop);
         return section;
     }
@@ -327,7 +323,9 @@ internal sealed class GeometryPathBuilder
         {
             if (pointTypes[i] == PathSegmentFlags.Start)
             {
+                AppendSegment(ref path, tmpPoints, prevPointType);
                 tmpPoints = new ArrayList();
+                prevPointType = PathSegmentFlags.Start;
             }
             // When the flag changes, the finished run is appended and the next run starts from the
             // previous point, so segments stay connected.

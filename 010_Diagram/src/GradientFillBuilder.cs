@@ -66,8 +66,8 @@ internal sealed class GradientFillBuilder
 			if (direction == GradientFillDir.RadialFromTopLeft)
 			{
 				PointF cornerLocation = style.Bounds().Location;
-				// Only Y is scaled by 72 here, while X stays in the bounds' own units.
-				center = new PointF(cornerLocation.X, (style.Bounds().Location.Y + style.Bounds().Height) * 72f);
+				// Both X and Y are scaled by 72 here, as for the other centres.
+				center = new PointF(cornerLocation.X * 72f, (style.Bounds().Location.Y + style.Bounds().Height) * 72f);
 			}
 		}
 		// The ellipse spans the full 0 to 360 degrees of the unscaled bounds, while the centre
@@ -241,7 +241,7 @@ internal sealed class GradientFillBuilder
 				// Codes 4 and 5 double only the height, putting the centre on the top or bottom
 				// edge midpoint.
 				center = new PointF((rect.Location.X + rect.Width / 2f) * 72f, rect.Location.Y * 72f);
-				path.AppendCurves(new ArcGeometry(GradientFillBuilder.InflateToCircle(new RectangleF(rect.X, rect.Y, rect.Width, rect.Height * 2f))));
+				path.AppendCurves(new ArcGeometry(GradientFillBuilder.InflateToCircle(new RectangleF(rect.X, rect.Y - rect.Height, rect.Width, rect.Height * 2f))));
 				break;
 			
 			case 5:

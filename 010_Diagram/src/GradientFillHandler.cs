@@ -51,10 +51,10 @@ internal sealed class GradientFillHandler : ProcessorBase
     {
         // Each element name is bound to a handler given by method name; those names must match
         // methods the invoker can find.
-        GetOptions().Register("GradientDir", new MethodInvoker[] { new MethodInvoker(this, "cv6GradientFillDir") });
-        GetOptions().Register("GradientAngle", new MethodInvoker[] { new MethodInvoker(this, "cv6GradientFillAngle") });
-        GetOptions().Register("GradientEnabled", new MethodInvoker[] { new MethodInvoker(this, "cv6GradientFillEnabled") });
-        GetOptions().Register("GradientStops", new MethodInvoker[] { new MethodInvoker(this, "cv6GradientFillStops") });
+        GetOptions().Register("GradientDir", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyGradientDir)) });
+        GetOptions().Register("GradientAngle", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyGradientAngle)) });
+        GetOptions().Register("GradientEnabled", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyGradientEnabled)) });
+        GetOptions().Register("GradientStops", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyGradientStops)) });
     }
 
     /// <summary>

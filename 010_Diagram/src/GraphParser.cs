@@ -7,8 +7,7 @@ using System.Collections.Generic;
 internal sealed partial class GraphParser
 {
     /// <summary>
-    /// Per-parse state. Parse resets the dictionaries, but the group stack and current group are
-    /// not reset there.
+    /// Per-parse state. Parse resets the dictionaries, the group stack and the current group.
     /// </summary>
     private TextFormatParser rdl;
     private DiagramContainer cumulativeContents;
@@ -61,6 +60,8 @@ internal sealed partial class GraphParser
     {
         this.rdl = rdlStream;
         this.cumulativeContents = new DiagramContainer();
+        blockNdcStack.Clear();
+        curBlockNode = null;
         createdNodes.Clear();
         declaredClassNodes.Clear();
         cssClassDefs.Clear();
@@ -559,7 +560,8 @@ internal sealed partial class GraphParser
         bool dotted = false;
 
         // Walks left from the connector over '<', 'o' and 'x', counting heads and moving the
-        // connector start left, but never past startIdx.
+        // connector start left, but never past startIdx. An 'o' or 'x' directly after a letter or
+        // digit belongs to the node name.
         while (connStart - 1 >= startIdx)
         {
             char headChar = rdl.GetText()[connStart - 1];
@@ -568,12 +570,12 @@ internal sealed partial class GraphParser
                 arrowCount++;
                 connStart--;
             }
-            else if (headChar == 'o')
+            else if (headChar == 'o' && (connStart - 2 < startIdx || !char.IsLetterOrDigit(rdl.GetText()[connStart - 2])))
             {
                 circleCount++;
                 connStart--;
             }
-            else if (headChar == 'x')
+            else if (headChar == 'x' && (connStart - 2 < startIdx || !char.IsLetterOrDigit(rdl.GetText()[connStart - 2])))
             {
                 crossCount++;
                 connStart--;

@@ -100,8 +100,8 @@ internal sealed class GraphicsCanvas : IDisposable
         System.Drawing.Brush brush = new global::System.Drawing.SolidBrush(color.ToColor());
         try
         {
-            // The x and y arguments are not used; the fill always starts at the origin.
-            graphics.FillRectangle(brush, 0, 0, width, height);
+            // The fill starts at the given x and y position.
+            graphics.FillRectangle(brush, x, y, width, height);
         }
         finally
         {

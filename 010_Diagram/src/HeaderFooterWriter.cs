@@ -26,19 +26,20 @@ internal sealed class HeaderFooterWriter : ExecutableStep
                 // other in a fixed order. Each offset depends on the string read just before it,
                 // so these reads cannot be reordered.
                 num = 2;
+                int charSize = (diagram.Version == "V5.0") ? 1 : 2;
                 ReadHeaderLeft(array, num);
                 // Each string occupies its UTF-16 length plus a two-byte terminator, so the next
                 // one starts at (Length + 1) * 2 bytes further on. For example, "Page" moves the
-                // offset by 10.
-                num += (headerFooter.HeaderLeft.Length + 1) * 2;
+                // offset by 10. V5.0 strings use one byte per character and a one-byte terminator.
+                num += (headerFooter.HeaderLeft.Length + 1) * charSize;
                 ReadHeaderCenter(array, num);
-                num += (headerFooter.HeaderCenter.Length + 1) * 2;
+                num += (headerFooter.HeaderCenter.Length + 1) * charSize;
                 ReadHeaderRight(array, num);
-                num += (headerFooter.HeaderRight.Length + 1) * 2;
+                num += (headerFooter.HeaderRight.Length + 1) * charSize;
                 ReadFooterLeft(array, num);
-                num += (headerFooter.FooterLeft.Length + 1) * 2;
+                num += (headerFooter.FooterLeft.Length + 1) * charSize;
                 ReadFooterCenter(array, num);
-                num += (headerFooter.FooterCenter.Length + 1) * 2;
+                num += (headerFooter.FooterCenter.Length + 1) * charSize;
                 ReadFooterRight(array, num);
             }
         }
@@ -61,8 +62,8 @@ internal sealed class HeaderFooterWriter : ExecutableStep
     private void ReadHeaderLeft(byte[] data, int offset)
     {
         // Only the "V5.0" document version reads a null-terminated string. Every other version
-        // reads Unicode text. The offset arithmetic in Execute2 always assumes two bytes per
-        // character.
+        // reads Unicode text. The offset arithmetic in Execute2 uses one byte per character for
+        // V5.0 and two bytes otherwise.
         if (diagram.Version == "V5.0")
         {
             headerFooter.HeaderLeft = BinaryConverter.ReadNullTerminatedString(data, offset);

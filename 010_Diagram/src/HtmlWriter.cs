@@ -521,6 +521,7 @@ internal sealed class HtmlWriter
     {
         StreamWriter sw = new StreamWriter(stream);
         WriteText(sw, StringTable.GetString2(-231290576));
+        sw.Flush();
     }
 
     /// <summary>

@@ -11,9 +11,9 @@ internal sealed class HyperbolicTangentFunction : ISampleReader
 
 	public double ComputeWeightedSum(double[] input, int count)
 	{
-		// For large x the power overflows to infinity and the division gives NaN.
+		// For large x the power overflows to infinity, so the limit 1 is returned.
 		double exp = Math.Pow(2.718281828459045, 2d * input[0]);
-		return (exp - 1d) / (exp + 1d);
+		return double.IsPositiveInfinity(exp) ? 1d : (exp - 1d) / (exp + 1d);
 	}
 
 	public bool HasSample(int count)

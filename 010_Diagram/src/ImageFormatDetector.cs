@@ -377,7 +377,7 @@ internal sealed class ImageFormatDetector {
 			dataReader.ReadUInt16();//bottom
 			dataReader.ReadUInt16();//right
 			int sync = BitUtilities.SwapUInt16(dataReader.ReadUInt16());
-			if (sync == 0x0111)
+			if (sync == 0x1101)
 				return true; //v 1.0  
 			else if (sync == 0x0011 && BitUtilities.SwapUInt16(dataReader.ReadUInt16()) == 0x02FF)
 				return true; //v 2.0 
@@ -838,7 +838,7 @@ internal sealed class ImageFormatDetector {
 			throw new InvalidOperationException(StringTable.GetString2(-231305905));
 		}
 
-		int size = 62 + pixels.Length * 2;
+		int size = 62 + DataConversionHelper.RoundUpToMultiple((long)bytesPerRow, 4) * height;
 		byte[] result = new byte[size];
 		MemoryStream stream = new MemoryStream(result);
 		try {
@@ -1575,6 +1575,7 @@ internal sealed class ImageFormatDetector {
 				res = ms.ToArray();
 			} finally {
 				ms.Dispose();
+				bmp.Dispose();
 			}
 
 		}
@@ -1616,7 +1617,9 @@ internal sealed class ImageFormatDetector {
 	public static float GetScreenDpi() {
 		float result = 96f;
 		try {
-			result = Graphics.FromHwnd(IntPtr.Zero).DpiX;
+			using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero)) {
+				result = screen.DpiX;
+			}
 		} catch {
 		}
 		return result;

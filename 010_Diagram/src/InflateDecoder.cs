@@ -640,7 +640,7 @@ internal sealed class InflateDecoder
 		{
 			count = stream.OutputAvailable;
 		}
-		if (result == -5)
+		if (count != 0 && result == -5)
 		{
 			result = 0;
 		}

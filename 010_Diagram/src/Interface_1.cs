@@ -905,7 +905,7 @@ internal sealed class TreeExporter
 		writer.WriteNamedAttribute(StringTable.GetString2(-231420461), StringTable.GetString2(-231352533));
 		foreach (NamedResourceInfo item in table)
 		{
-			writer.WriteString(StringTable.GetString2(-231352317));
+			writer.StartElement(StringTable.GetString2(-231352317));
 			writer.WriteNamedAttribute(StringTable.GetString2(-231352082), item.GetKey());
 			writer.WriteNamedAttribute(StringTable.GetString2(-231412324), item.GetDisplayName());
 			writer.WriteNamedAttribute(StringTable.GetString2(-231450996), item.GetLocation());

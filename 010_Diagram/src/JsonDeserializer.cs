@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -53,9 +54,9 @@ internal sealed class JsonDeserializer
 					{
 						text = longValue.ToString();
 					}
-					else if (decimal.TryParse(text, out var decimalValue))
+					else if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var decimalValue))
 					{
-						text = decimalValue.ToString();
+						text = decimalValue.ToString(CultureInfo.InvariantCulture);
 					}
 					else if (bool.TryParse(text, out var boolValue))
 					{
@@ -94,7 +95,7 @@ internal sealed class JsonDeserializer
 					}
 					if (propertyInfo.PropertyType == typeof(decimal) || propertyInfo.PropertyType == typeof(decimal?))
 					{
-						if (decimal.TryParse(text, out var parsedDecimal))
+						if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var parsedDecimal))
 						{
 							propertyInfo.SetValue(obj, parsedDecimal, null);
 						}

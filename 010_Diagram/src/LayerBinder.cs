@@ -289,9 +289,9 @@ internal sealed class LayerBinder : ElementBase
 		{
 			abaq().snv(qname, WriteMode.Default);
 			fur(layer.Status.Ufe);
-			// On write, the value is passed through unchanged (False stays False, any other value
-			// is written as True), so it is not the inverse of the read in BindStatus.
-			abaq().snv((layer.Status.Value == BOOL.False) ? BOOL.False : BOOL.True);
+			// On write, the value is inverted (False is written as True, any other value is
+			// written as False), so it mirrors the read in BindStatus.
+			abaq().snv((layer.Status.Value == BOOL.False) ? BOOL.True : BOOL.False);
 			abaq().snw();
 		}
 	}

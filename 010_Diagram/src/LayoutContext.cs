@@ -49,7 +49,7 @@ internal sealed class LayoutContext {
         // Requires at least one point: an empty list throws here. The chord is the straight-line
         // distance from first to last point, so a closed path gets 0.
         Point2D first = points[0];
-        if (first.GetX() != points[points.Count - 1].GetX() || first.GetY() != points[points.Count - 1].GetY()) {
+        if (first != null && points[points.Count - 1] != null && (first.GetX() != points[points.Count - 1].GetX() || first.GetY() != points[points.Count - 1].GetY())) {
 
             double dx = points[points.Count - 1].GetX() - first.GetX();
             double dy = points[points.Count - 1].GetY() - first.GetY();
@@ -131,14 +131,15 @@ internal sealed class LayoutContext {
         double x = shape.GetPinX();
         double y = shape.GetPinY();
 
-        if (shape.GetSegmentLengths() != null) {
+        if (shape.GetSegmentLengths() != null && shape.GetSegmentLengths().Count > 0) {
 
             // Frame X maps to a fraction of the path length. For a 100-long path, X = 0 gives a
             // target of 50, X = 1 gives 100 and X = -1 gives 0.
             if (frame == null || frame.IsLocked()) {
 
                 double position = (frame != null) ? frame.GetX() / 2.0 : 0.0;
-                int pointCount = shape.GetPoints().Count;
+                List<Point2D> path = shape.GetPoints().FindAll(p => p != null);
+                int pointCount = path.Count;
                 double target = Math.Round((position + 0.5) * shape.GetPathLength());
                 double segment = (double)shape.GetSegmentLengths()[0];
                 double travelled = 0.0;
@@ -154,8 +155,8 @@ internal sealed class LayoutContext {
 
                 // A zero-length segment gives fraction 0 rather than dividing by zero.
                 double fraction = (segment == 0.0) ? 0.0 : (target - travelled) / segment;
-                Point2D start = shape.GetPoints()[index - 1];
-                Point2D end = shape.GetPoints()[index];
+                Point2D start = path[index - 1];
+                Point2D end = path[index];
 
                 if (start != null && end != null) {
 

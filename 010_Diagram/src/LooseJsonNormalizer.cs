@@ -38,7 +38,7 @@ internal sealed class LooseJsonNormalizer
 			if (quotationOpen)
 			{
 				//Within '' or "".
-				strbuilder.Append(readChar);
+				strbuilder.Append(!slashInQuotation && readChar == quotationMark ? '\"' : readChar);
 				// A backslash escapes exactly the next character, so an escaped quote does not
 				// close the string.
 				if (slashInQuotation)
@@ -62,8 +62,8 @@ internal sealed class LooseJsonNormalizer
 				//Entering '' or "".
 				quotationOpen = true;
 				quotationMark = readChar;
-				// Single-quoted strings are opened with a double quote; the closing mark is copied
-				// as read.
+				// Single-quoted strings are opened with a double quote; the closing mark is written
+				// as a double quote too.
 				strbuilder.Append('\"');
 				pos++;
 			}
@@ -117,7 +117,7 @@ internal sealed class LooseJsonNormalizer
 
 						// count can go negative on the object's own closing brace, which also ends
 						// the value.
-						if (count <= 0 && (ch == ',' || ch == '}'))
+						if ((count <= 0 && ch == ',') || (count < 0 && ch == '}'))
 							break;
 
 						pos++;

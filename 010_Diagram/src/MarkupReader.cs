@@ -235,6 +235,7 @@ internal sealed class MarkupReader : PullParser
 						switch (c)
 						{
 						case '\0':
+							tailLength--;
 							this.RefillBuffer();
 							this.position--;
 							break;
@@ -398,8 +399,8 @@ internal sealed class MarkupReader : PullParser
 						literalRoot = node;
 						this.inEndTag = true;
 					}
-					this.literalText = context.LiteralText;
 					this.literalStack[level++] = this.literalText;
+					this.literalText = context.LiteralText;
 				}
 				break;
 			}

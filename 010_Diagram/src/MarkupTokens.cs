@@ -87,7 +87,7 @@ internal sealed class MarkupTokens {
                 break;
             }
         }
-        if (start == builder.Length) {
+        if (start == builder.Length || start > end) {
             return string.Empty;
         }
         while (end >= start && IsWhitespace(builder[end])) {

@@ -223,7 +223,10 @@ internal sealed class MasterSerializer
 				offset += 18;
 			}
 		}
-		this.writer.Write(data, 0, data.Length);
+		if (data != null)
+		{
+			this.writer.Write(data, 0, data.Length);
+		}
 		this.writer.Flush();
 	}
 

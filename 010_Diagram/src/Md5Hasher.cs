@@ -61,7 +61,7 @@ internal sealed class Md5Hasher
 	public static byte[] ComputeHash(byte[] input, int length)
 	{
 		Md5Hasher hasher = new Md5Hasher();
-		hasher.Update(input, input.Length);
+		hasher.Update(input, length);
 		hasher.Finish();
 		return hasher.GetDigest();
 	}

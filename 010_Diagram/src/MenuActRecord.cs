@@ -27,7 +27,7 @@ internal sealed class MenuActRecord : FormulaRecordReader
 		{
 			return;
 		}
-		// A 16-bit flag word at offset 53; bits 16 through 512 select which formulas are resolved.
+		// A 16-bit flag word at offset 53; bits 1, 8 and 16 through 512 select which formulas are resolved.
 		int flags = BinaryConverter.ReadInt16(data, 53);
 		// The master Act is looked up by the same ID; it is null when there is no master shape or
 		// the master has no acts.
@@ -38,9 +38,9 @@ internal sealed class MenuActRecord : FormulaRecordReader
 		ResolveUnitFormula(act.Invisible.Ufe, master == null ? null : master.Invisible.Ufe, 7, flags, 128);
 		ResolveUnitFormula(act.BeginGroup.Ufe, master == null ? null : master.BeginGroup.Ufe, 8, flags, 256);
 		ResolveUnitFormula(act.FlyoutChild.Ufe, master == null ? null : master.FlyoutChild.Ufe, 9, flags, 512);
-		// Menu and Action reuse bit 16, which is also the Checked bit.
-		ResolveUnitFormula(act.Menu.Ufe, master == null ? null : master.Menu.Ufe, 0, flags, 16);
-		ResolveUnitFormula(act.Action.Ufe, master == null ? null : master.Action.Ufe, 3, flags, 16);
+		// Menu and Action use their own bits, 1 and 8.
+		ResolveUnitFormula(act.Menu.Ufe, master == null ? null : master.Menu.Ufe, 0, flags, 1);
+		ResolveUnitFormula(act.Action.Ufe, master == null ? null : master.Action.Ufe, 3, flags, 8);
 		ResolveUnitReference(act.TagName.Ufev, 14);
 		ResolveUnitReference(act.ButtonFace.Ufev, 15);
 		ResolveUnitReference(act.SortKey.Ufev, 16);

@@ -208,7 +208,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 			this.BitBlt();
 			break;
 		case 77:
-			this.StretchBlt();
+			this.StretchBlt(false);
 			break;
 		case 81:
 			this.StretchDibits();
@@ -220,7 +220,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 			this.ExtTextOutA();
 			break;
 		case 84:
-			this.ExtTextOutW();
+			this.ExtTextOutW(false);
 			break;
 		case 85:
 			this.PolyBezier((w)1);
@@ -310,7 +310,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 		RectangleF sourceBounds = new RectangleF((float)xSrc, (float)ySrc, (float)cxSrc, (float)cySrc);
 		this.GetOptions().__na4f9756846235d90c5d9c177(sourceBounds, destBounds, array);
 	}
-	private void StretchBlt()
+	private void StretchBlt(bool bitBlt)
 	{
 		long recordStart = this.GetWriter().BaseStream.Position - 8L;
 		this.GetWriter().ReadRectangleF();
@@ -344,8 +344,8 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 		{
 			// Source width and height are read only when bits exist, so the stream is positioned
 			// differently in the two branches.
-			int cxSrc = this.GetWriter().ReadInt32();
-			int cySrc = this.GetWriter().ReadInt32();
+			int cxSrc = bitBlt ? cxDest : this.GetWriter().ReadInt32();
+			int cySrc = bitBlt ? cyDest : this.GetWriter().ReadInt32();
 			byte[] bytes = ImageFormatDetector.ExtractWmfRegion(this.GetWriter(), recordStart + (long)offBmi, (long)cbBmi, recordStart + (long)offBits, (long)cbBits);
 			RectangleF destBounds = new RectangleF((float)x, (float)y, (float)cxSrc, (float)cySrc);
 			this.GetOptions().jwj(destBounds, defaultBounds, baseMatrix, fillColor, (RasterOperation)rasterOperation, bytes);
@@ -353,9 +353,9 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 	}
 	private void BitBlt()
 	{
-		// BitBlt shares StretchBlt's layout up to the bitmap fields, and the trailing source size
-		// is read only when bits are present.
-		this.StretchBlt();
+		// BitBlt shares StretchBlt's layout up to the bitmap fields but has no trailing source
+		// size; the destination size is used instead.
+		this.StretchBlt(true);
 	}
 	private void AlphaBlend()
 	{
@@ -553,19 +553,18 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 	}
 	private SizeF ScaleExtent(SizeF extent)
 	{
+		int xNumerator = this.GetWriter().ReadInt32();
 		int xDenominator = this.GetWriter().ReadInt32();
 		int yNumerator = this.GetWriter().ReadInt32();
 		int yDenominator = this.GetWriter().ReadInt32();
-		int xNumerator = this.GetWriter().ReadInt32();
 		// A zero denominator throws rather than dividing by zero.
 		bool flag = xDenominator == 0 || yDenominator == 0;
 		if (flag)
 		{
 			throw new Exception(StringTable.GetString2(-231350359));
 		}
-		// The fields are read in stored order, but the names do not match it: the width uses the
-		// 4th/3rd values and the height the 2nd/1st. Keep the order as written.
-		return new SizeF(extent.Width * (float)xNumerator / (float)yDenominator, extent.Height * (float)yNumerator / (float)xDenominator);
+		// The fields are stored as x numerator, x denominator, y numerator, y denominator.
+		return new SizeF(extent.Width * (float)xNumerator / (float)xDenominator, extent.Height * (float)yNumerator / (float)yDenominator);
 	}
 	private void ScaleWindowExtent()
 	{
@@ -615,7 +614,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 	}
 	private void ExtTextOutA()
 	{
-		this.ExtTextOutW();
+		this.ExtTextOutW(true);
 	}
 	private void ReadPolyTextEntry()
 	{
@@ -639,7 +638,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 			this.GetOptions().__nb40dace6fb0da0c857fd29e0(reference, str);
 		}
 	}
-	private void DrawExtText(int offset)
+	private void DrawExtText(int offset, bool ansi)
 	{
 		int position = offset;
 		PointF reference = this.GetWriter().ReadPointF();
@@ -664,7 +663,11 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 		string str;
 		// For one specific font name the string is read through the sanitising reader.
 		bool flag2 = this.GetHeader().otk().yep() == StringTable.GetString2(-231460685);
-		if (flag2)
+		if (ansi)
+		{
+			str = System.Text.Encoding.Default.GetString(this.GetWriter().ReadBytes(charCount));
+		}
+		else if (flag2)
 		{
 			str = this.GetWriter().ReadUnicodeStringSanitized(charCount);
 		}
@@ -672,7 +675,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 		{
 			str = this.GetWriter().ReadUnicodeString(charCount);
 		}
-		position += charCount * 2;
+		position += ansi ? charCount : charCount * 2;
 		bool flag3 = charCount == 0;
 		if (!flag3)
 		{
@@ -702,7 +705,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 			this.GetOptions().__nb40dace6fb0da0c857fd29e0(reference, str);
 		}
 	}
-	private void ExtTextOutW()
+	private void ExtTextOutW(bool ansi)
 	{
 		// Starts at 8 to count the record type and size already consumed, so position tracks
 		// offsets inside the record.
@@ -724,7 +727,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 			this.GetHeader().ote(xScale == 0f ? 1f : xScale);
 			this.GetHeader().otf(yScale == 0f ? 1f : yScale);
 		}
-		this.DrawExtText(offset);
+		this.DrawExtText(offset, ansi);
 		this.End();
 	}
 	private void PolyTextOutW()
@@ -929,7 +932,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 			bool flag4 = (kinds[index] & (ElementKind)4) == (ElementKind)4;
 			if (flag4)
 			{
-				if (index + 3 >= total)
+				if (index + 2 >= total)
 				{
 					return;
 				}
@@ -937,7 +940,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 				// The Bezier starts from the current position, which the previous step left in
 				// place.
 				bezier[0] = this.GetLocation();
-				bezier[1] = array[++index];
+				bezier[1] = array[index];
 				bezier[2] = array[++index];
 				bezier[3] = array[++index];
 				this.GetOptions().__nb40dace6fb0da0c857fd29e0(bezier);
@@ -947,6 +950,7 @@ internal sealed class MetafileRecordPlayer : RecordProcessor
 				{
 					break;
 				}
+				index++;
 			}
 			// An index that did not advance is an unknown kind; stopping here prevents an endless
 			// loop.

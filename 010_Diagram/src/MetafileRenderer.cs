@@ -554,8 +554,9 @@ internal sealed class MetafileRenderer
 				}
 				catch
 				{
-					imgData = imageStream.GetBuffer();
+					imgData = imageStream.ToArray();
 					imageStream.Dispose();
+					imageStream = null;
 				}
 			}
 		}

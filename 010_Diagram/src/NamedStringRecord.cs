@@ -12,7 +12,7 @@ internal class NamedStringRecord : RecordBase
     /// The code is read from start+1 because byte 0 of the source holds the record type.
     /// </summary>
     public NamedStringRecord(byte[] srcbuf, int start, string uriReference, int compressedXlsxTypeId)
-        : base(BinaryConverter.ReadInt16(srcbuf, start + 1), 9)
+        : base(BitConverter.ToInt32(srcbuf, start + 1), 9)
     {
         //set start as start+1 to skip the type
         this.uriReference = uriReference;

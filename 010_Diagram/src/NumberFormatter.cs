@@ -326,7 +326,7 @@ sealed class NumberFormatter
             this.Write(StringTable.GetString2(-231344919));
             return;
         }
-        if (b - 40 <= 1 || b == 92)
+        if ((uint)(b - 40) <= 1 || b == 92)
         {
             this.WriteByte((byte)92);
             this.WriteByte(value);

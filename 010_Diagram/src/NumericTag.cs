@@ -749,10 +749,10 @@ internal sealed class TokenStreamReader : DisposableBase
     {
         System.Guid result = defaultValue;
         string guidAsString = reader.GetAttribute(attributeName);
-        if (!ValueChecks.IsNull(guidAsString))
+        if (!ValueChecks.IsNull(guidAsString) && guidAsString.Length > 0)
         {
             // Surrounding braces are trimmed, so a GUID with or without braces parses. Empty text
-            // makes the Guid constructor throw.
+            // gives the default.
             result = new System.Guid(guidAsString.Trim('{', '}'));
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Value holder for value-type objects.
@@ -103,8 +104,8 @@ internal sealed class ObjectValue : PropertyValue
     /// </summary>
     public override PropertyValue Clone()
     {
-        // The new holder gets the same stored value; its data type is carried over too.
-        ObjectValue objectType = new ObjectValue(this.value);
+        // The new holder gets its own copy of the stored value; its data type is carried over too.
+        ObjectValue objectType = new ObjectValue(RuntimeHelpers.GetObjectValue(this.value));
         objectType.SetDataType(GetDataType());
         return objectType;
     }

@@ -166,7 +166,7 @@ internal sealed class PageLayoutHelper
 					height.XForm.Height.Value = height.XForm.Height.Value + -by;
 					Aspose.Diagram.Shape pinY = shape1;
 					pinY.XForm.PinY.Value = pinY.XForm.PinY.Value + -by;
-					shape1.SetWidth(shape1.XForm.Width.Value - v);
+					shape1.SetWidth(shape1.XForm.Width.Value);
 				}
 			}
 		}

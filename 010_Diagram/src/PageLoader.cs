@@ -276,9 +276,9 @@ class PageLoader : ExecutableStep
 			this.IterateArray(record);
 			return;
 		}
-		// Anything of 20 bytes or fewer is too short to hold the count at offset 20, so nothing is
+		// Anything of fewer than 24 bytes is too short to hold the count at offset 20, so nothing is
 		// loaded.
-		if(data.Length <= 20)
+		if(data.Length < 24)
 		{
 			return;
 		}
@@ -290,9 +290,9 @@ class PageLoader : ExecutableStep
 		ShapeList4 shapeIdRecords = records.SelectShapesOfKind(VisioSectionType.ShapeID);
 		for(index = 0; index < count; index++)
 		{
-			// Stops early if the declared count runs past the buffer. The offset check only tests
-			// the start, so an id is read from any offset still inside the data.
-			if(offset >= data.Length)
+			// Stops early if the declared count runs past the buffer. The offset check tests the
+			// whole 4-byte id, so an id is read only when it fits inside the data.
+			if(offset + 4 > data.Length)
 			{
 				return;
 			}

@@ -274,14 +274,30 @@ internal sealed class PageSheetWriter4
 
 						if (userRefs.Count > 0)
 						{
-							// Reference blocks are regenerated only inside a user list. Elsewhere
-							// they are dropped, and also dropped when no user has a reference.
+							// User reference blocks are dropped when no user has a reference.
 							chunks.Add(DiagramRecordBuilder.CreateIdListRecord(block.GetHeader().vba(), (short)(level + 2), userRefs));
+						}
+					}
+					else if (currentList == VisioSectionType.Shapes)
+					{
+						System.Collections.ArrayList shapeRefs = new System.Collections.ArrayList();
+						foreach (Shape item in this.pageSheet.aest())
+						{
+							if (item.afov() && item.afmu != -1)
+							{
+								shapeRefs.Add(new RgbColor((int)item.ID, item.afmu, item.afmv));
+							}
+						}
+
+						if (shapeRefs.Count > 0)
+						{
+							chunks.Add(DiagramRecordBuilder.CreateIdListRecord(block.GetHeader().vba(), (short)(level + 1), shapeRefs));
 						}
 					}
 				}
 				else if (block.GetChunkObject() == VisioSectionType.Layers)
 				{
+					currentList = VisioSectionType.Layers;
 					layerIndex = -1;
 					int[] layerIds = new int[this.pageSheet.Layers.Count];
 					for (layerPos = 0; layerPos < this.pageSheet.Layers.Count; layerPos++)
@@ -298,6 +314,7 @@ internal sealed class PageSheetWriter4
 				}
 				else if (block.GetChunkObject() == VisioSectionType.Shapes)
 				{
+					currentList = VisioSectionType.Shapes;
 					shapeIndex = -1;
 					chunks.Add(DiagramRecordBuilder.CreateVertexListRecord(101, block.GetHeader().vba(), (short)(level + 1), this.pageSheet.aest().Count));
 				}

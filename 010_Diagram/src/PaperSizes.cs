@@ -148,19 +148,33 @@ internal sealed class PaperSizes
     }
 
     /// <summary>
-    /// Hashtable enumeration order is unspecified, so when several sizes lie within tolerance the
-    /// returned name is not fixed. Sizes within 2 cm of each other, such as 612x792 and 648x792,
+    /// When several sizes lie within tolerance, the name of the closest size is returned, with
+    /// ties broken by name. Sizes within 2 cm of each other, such as 612x792 and 648x792,
     /// can overlap.
     /// </summary>
     internal static string FindNameBySize(System.Drawing.SizeF pageSize)
     {
         System.Collections.IDictionaryEnumerator enu = paperSizes.GetEnumerator();
+        string bestName = null;
+        double bestDist = double.MaxValue;
         while (enu.MoveNext())
         {
             System.Drawing.SizeF source = (System.Drawing.SizeF)enu.Value;
             if (DataConversionHelper.SizesApproxEqual(source, pageSize, tolerance))
-                return (string)(enu.Key);
+            {
+                string name = (string)(enu.Key);
+                double dist = System.Math.Min(
+                    System.Math.Abs(source.Width - pageSize.Width) + System.Math.Abs(source.Height - pageSize.Height),
+                    System.Math.Abs(source.Width - pageSize.Height) + System.Math.Abs(source.Height - pageSize.Width));
+                if (dist < bestDist || (dist == bestDist && string.CompareOrdinal(name, bestName) < 0))
+                {
+                    bestDist = dist;
+                    bestName = name;
+                }
+            }
         }
+        if (bestName != null)
+            return bestName;
         // Fallback name when no size matches.
         return StringTable.GetString2(-231371631);
     }

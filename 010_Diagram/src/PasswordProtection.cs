@@ -200,8 +200,8 @@ sealed class PasswordProtection : ICloneable
         }
         catch
         {
-            // Any exception from hashing yields null instead of propagating.
-            result = null;
+            // Any exception from hashing propagates to the caller.
+            throw;
         }
         return result;
     }

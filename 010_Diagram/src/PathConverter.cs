@@ -21,7 +21,8 @@ internal sealed class PathConverter
 
         PointF[] points = graphicsPath.PathPoints;
         ShapeGeometry geometry = new ShapeGeometry();
-        GraphicsPathIterator iterator = new GraphicsPathIterator(graphicsPath);
+        using (GraphicsPathIterator iterator = new GraphicsPathIterator(graphicsPath))
+        {
         int subpathStart, subpathEnd;
         bool isClosed;
         while (iterator.NextSubpath(out subpathStart, out subpathEnd, out isClosed) > 0)
@@ -82,6 +83,7 @@ internal sealed class PathConverter
                     path.Closed(true);
                 }
             }
+        }
         }
 
         return geometry;

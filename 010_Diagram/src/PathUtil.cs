@@ -14,7 +14,7 @@ internal sealed class PathUtil
 	public static string UnescapeHex(string target)
 	{
 		if (target.StartsWith("_x0009_"))
-			target = target.Substring(2);
+			target = "\t" + target.Substring(7);
 		StringBuilder decodedStr = new StringBuilder();
 		for (int index = 0; index < target.Length; index++)
 		{

@@ -28,7 +28,16 @@ internal sealed class PdfDocument
     public PdfDocument(string path, SaveContext settings)
     {
         DataConversionHelper.RequireNonEmpty(path, StringTable.GetString2(-231354430));
-        this.Initialize(File.Create(path), settings, true);
+        Stream output = File.Create(path);
+        try
+        {
+            this.Initialize(output, settings, true);
+        }
+        catch
+        {
+            output.Dispose();
+            throw;
+        }
     }
 
     /// <summary>

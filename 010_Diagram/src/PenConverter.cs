@@ -58,7 +58,7 @@ internal sealed class PenConverter
 			{
 				lineStyle.SetDashPattern(e.DashPattern);
 			}
-			if (lineStyle.GetCompoundArray().Length > 0 && lineStyle.GetFill() != (af)1)
+			if (e.CompoundArray.Length > 0 && lineStyle.GetFill() != (af)1)
 			{
 				lineStyle.SetCompoundArray(e.CompoundArray);
 			}

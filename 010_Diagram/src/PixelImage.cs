@@ -52,8 +52,8 @@ internal sealed class PixelImage : IDisposable
         try
         {
             var loaded = new Bitmap(stream);
-            // CMYK bitmaps are copied into a new Bitmap and the loaded one is disposed. The stream
-            // is disposed afterwards, so non-CMYK bitmaps still depend on it.
+            // CMYK bitmaps are copied into a new Bitmap and the loaded one is disposed. Non-CMYK
+            // bitmaps still depend on the stream, so it is kept open for them.
             if (loaded.PixelFormat == Format32bppCmyk)
             {
                 SetBitmap(new Bitmap(loaded));
@@ -62,11 +62,12 @@ internal sealed class PixelImage : IDisposable
             else
             {
                 SetBitmap(loaded);
+                stream = null;
             }
         }
         finally
         {
-            stream.Dispose();
+            stream?.Dispose();
         }
 
         useScreenDpi = ImageFormatDetector.GetImageInfo(data).pfs();
@@ -655,13 +656,16 @@ internal sealed class PixelImage : IDisposable
             if (chunkType == StringTable.GetString2(-231306350) && !hasPhysChunk)
             {
                 // The inserted chunk has a 9-byte payload: two 4-byte densities and a unit byte of
-                // 1 (metre). The trailing zero is written as its CRC.
+                // 1 (metre). A CRC over the chunk type and payload follows.
+                uint physX = System.Convert.ToUInt32(Math.Round(horizontalDpi / 0.0254));
+                uint physY = System.Convert.ToUInt32(Math.Round(verticalDpi / 0.0254));
+                byte[] physBytes = new byte[13] { 112, 72, 89, 115, (byte)(physX >> 24), (byte)(physX >> 16), (byte)(physX >> 8), (byte)physX, (byte)(physY >> 24), (byte)(physY >> 16), (byte)(physY >> 8), (byte)physY, 1 };
                 writer.abdm(9u);
                 writer.abdm(new byte[4] { 112, 72, 89, 115 }, 0, 4);
-                writer.abdm(System.Convert.ToUInt32(Math.Round(horizontalDpi / 0.0254)));
-                writer.abdm(System.Convert.ToUInt32(Math.Round(verticalDpi / 0.0254)));
+                writer.abdm(physX);
+                writer.abdm(physY);
                 writer.abdm((byte)1);
-                writer.abdm(0u);
+                writer.abdm(ComputeCrc32(physBytes));
                 hasPhysChunk = true;
             }
 
@@ -672,6 +676,21 @@ internal sealed class PixelImage : IDisposable
         } while (!(chunkType == StringTable.GetString2(-231368529)));
 
         writer.abdn();
+    }
+
+    private static uint ComputeCrc32(byte[] bytes)
+    {
+        uint crc = 0xFFFFFFFFu;
+        foreach (byte value in bytes)
+        {
+            crc ^= value;
+            for (int bit = 0; bit < 8; bit++)
+            {
+                crc = (crc & 1u) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+            }
+        }
+
+        return ~crc;
     }
 
     private void ConvertTo24bppRgb()

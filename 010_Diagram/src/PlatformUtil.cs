@@ -93,9 +93,9 @@ internal sealed class PlatformUtil
 		switch((int)Environment.OSVersion.Platform)
 		{
 			case 4:
-			case 6:
 			case 128:
 				return PlatformKind.Unix;
+			case 6:
 			default:
 				return PlatformKind.MacOS;
 		}
@@ -229,7 +229,11 @@ internal sealed class PlatformUtil
                     String[] names = key.GetValueNames();
                     foreach (String name in names)
                     {
-                        String val = (string)key.GetValue(name);
+                        String val = key.GetValue(name) as string;
+                        if (val == null)
+                        {
+                            continue;
+                        }
                         // Machine entries that are relative are resolved against the home folder.
                         // A value that is not a string becomes null, and IsPathRooted(null)
                         // returns false.
@@ -254,7 +258,7 @@ internal sealed class PlatformUtil
                     String[] names = key.GetValueNames();
                     foreach (String name in names)
                     {
-                        String val = (string)key.GetValue(name);
+                        String val = key.GetValue(name) as string;
                         // User entries are kept only when rooted; relative ones are dropped rather
                         // than resolved.
                         if (Path.IsPathRooted(val))

@@ -105,6 +105,7 @@ internal sealed class PlaybackState
 		case RecordKind.Text:
 			fontRecord = record as FontRecord3;
 			renderer = null;
+			measurer = null;
 			break;
 		case RecordKind.TextBlockGouldenF:
 		case RecordKind.TextBlockGouldenI:

@@ -20,10 +20,14 @@ internal sealed class PrivateFontRegistry : IDisposable
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private readonly Hashtable loadedSources;
 
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private readonly ArrayList pinnedHandles;
+
     public PrivateFontRegistry()
     {
         this.fonts = new PrivateFontCollection();
         this.loadedSources = new Hashtable();
+        this.pinnedHandles = new ArrayList();
     }
 
     public void Dispose()
@@ -32,6 +36,11 @@ internal sealed class PrivateFontRegistry : IDisposable
         {
             this.fonts.Dispose();
             this.fonts = null;
+            foreach (object handle in this.pinnedHandles)
+            {
+                ((GCHandle)handle).Free();
+            }
+            this.pinnedHandles.Clear();
         }
         // There is no finalizer here, so this call only has effect on a derived or future
         // finalizer; the font collection is released above and set to null so a second Dispose
@@ -74,17 +83,23 @@ internal sealed class PrivateFontRegistry : IDisposable
     private void AddMemoryFont(ByteSource byteSource)
     {
         byte[] array = byteSource.aben();
-        // The array is pinned so its address stays fixed while GDI+ copies the font data; the
-        // handle is always freed, even if adding fails.
+        // The array is pinned so its address stays fixed while GDI+ uses the font data; the
+        // handle is kept until Dispose, or freed at once if adding fails.
         GCHandle gChandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+        bool added = false;
         try
         {
             IntPtr intPtr = gChandle.AddrOfPinnedObject();
             this.fonts.AddMemoryFont(intPtr, array.Length);
+            this.pinnedHandles.Add(gChandle);
+            added = true;
         }
         finally
         {
-            gChandle.Free();
+            if (!added)
+            {
+                gChandle.Free();
+            }
         }
     }
 

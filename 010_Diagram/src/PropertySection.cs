@@ -257,8 +257,8 @@ internal sealed class PropertySection
 		for (int i = 0; i < num; i++)
 		{
 			array[i] = PropertySection.ReadValue((int)(byte)type, reader, codepage);
-			// Only type 31 elements are realigned to 4 bytes after each read.
-			if ((byte)type == 31)
+			// String and variant elements (types 30, 31 and 12) are realigned to 4 bytes after each read.
+			if ((byte)type == 31 || (byte)type == 30 || (byte)type == 12)
 			{
 				BinaryHelpers.Align(reader.BaseStream, 4);
 			}
@@ -423,29 +423,13 @@ internal sealed class PropertySection
 	}
 
 	/// <summary>
-	/// The length prefix includes the padding. Example: 5 bytes get pad 1 and prefix 6. An empty
-	/// string is written as prefix 4 followed by four zero bytes.
+	/// The string is written as UTF-16 with a terminating null, and the length prefix counts
+	/// characters, null included. Padding to 4 bytes is left to the caller.
 	/// </summary>
 	private static void WriteString(BinaryWriter writer, string value)
 	{
-		byte[] bytes = Encoding.UTF8.GetBytes(value);
-		int num = bytes.Length;
-		int num2 = 0;
-		if (num == 0)
-		{
-			num = 4;
-			num2 = 4;
-		}
-		else
-		{
-			num2 = num % 4;
-			num += num2;
-		}
-		writer.Write(num);
+		byte[] bytes = Encoding.Unicode.GetBytes(value + "\0");
+		writer.Write(bytes.Length / 2);
 		writer.Write(bytes);
-		for (int i = 0; i < num2; i++)
-		{
-			writer.Write((byte)0);
-		}
 	}
 }

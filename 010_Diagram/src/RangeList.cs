@@ -148,8 +148,9 @@ internal sealed class RangeList
 		{
 			argument = FormulaParser3.Parse(text.Substring(start, end - start));
 		}
-		catch (Exception)
+		catch (Exception ex)
 		{
+			throw new ArgumentException("Range bound \"" + text.Substring(start, end - start) + "\" could not be parsed.", ex);
 		}
 		// A bound with exactly one name gets that name bound to parameter before evaluation.
 		string[] names = argument.oup();

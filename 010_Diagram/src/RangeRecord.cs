@@ -21,7 +21,7 @@ internal abstract class RangeRecord : MaskEncoder {
     /// be non-decreasing. For example, count 2 with {0, 1, 2, 3} passes.
     /// </summary>
     private static void ValidateRanges(float[] values, int count) {
-        if (values.Length % count != 0) {
+        if (values.Length % count != 0 || values.Length < count * 2) {
             throw new System.ArgumentException(StringTable.GetString2(-231355928));
         }
 

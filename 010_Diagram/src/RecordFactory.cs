@@ -136,7 +136,7 @@ internal sealed class RecordFactory : RecordFactory2
                 {
                     record = new ShapeNumberingField(type, position, rowIndex - 1, textResolver);
                 }
-                else
+                else if (stringIndex != -1)
                 {
                     // String-indexed types read stringTable.strings, so SetStringTable must be
                     // called before these types are created.

@@ -193,10 +193,11 @@ return UnitConverter4.fuu(endSize);
 }
 
 /// <summary>
-/// Unlike the other setters, this one does not call EnsureCustom, so on a default instance the end
-/// size changes while isDefault stays true.
+/// Like the other setters, this one calls EnsureCustom, so on a default instance isDefault becomes
+/// false before the end size changes.
 /// </summary>
 public void SetEndSize(double value) {
+EnsureCustom();
 endSize = UnitConverter4.fuu(value);
 }
 

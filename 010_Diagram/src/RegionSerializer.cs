@@ -24,7 +24,9 @@ internal sealed class RegionSerializer
 			path.AddRectangle(ReadRectangle(reader));
 		}
 
-		return new Region(path);
+		Region region = new Region(path);
+		path.Dispose();
+		return region;
 	}
 
 	private static RectangleF ReadRectangle(BinaryReader reader)

@@ -21,8 +21,8 @@ using Aspose.Diagram;
 		/// </summary>
 		internal void WriteAllCells()
         {
-            writer.StartElement("RelCubBezTo");
-            writer.WriteNonEmptyAttribute("IX", "Del");
+            writer.StartElement("Row");
+            writer.WriteNonEmptyAttribute("T", "RelCubBezTo");
             writer.WriteAttribute("IX", point.IX);
             writer.WriteAttribute("Del", point.Del);
             WriteX();

@@ -172,7 +172,7 @@ internal sealed class ResourceListing
         while (Container.MoveNext())
         {
             LinkTarget cur = (LinkTarget)Container.Current;
-            if (cur.Label.Equals(Name))
+            if (cur.Label != null && cur.Label.Equals(Name))
             {
                 findItem = cur;
                 break;
@@ -249,7 +249,7 @@ internal sealed class ResourceListing
         while (Container.MoveNext())
         {
             LinkTarget cur = (LinkTarget)Container.Current;
-            if (cur.Label.Equals(NameKey))
+            if (cur.Label != null && cur.Label.Equals(NameKey))
             {
                 result.Add(cur);
             }

@@ -77,6 +77,12 @@ internal sealed class ReviewAnnotationImporter : ProcessorBase
 		try
 		{
 			annotation.Date.Value = GetSource().dsr(StringTable.GetString2(-231420250), annotation.Date.Value);
+		}
+		catch (Exception)
+		{
+		}
+		try
+		{
 			annotation.EditDate.Value = GetSource().dsr(StringTable.GetString2(-231407704), annotation.EditDate.Value);
 		}
 		catch (Exception)

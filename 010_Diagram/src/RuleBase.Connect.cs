@@ -38,8 +38,8 @@ internal sealed class InfiniteLineRecord : FormulaRecordReader
     }
 
     /// <summary>
-    /// Each cell is read as a formula at one offset and a value at the next, with cells 8 bytes
-    /// apart: X at 0/1, Y at 9/10, A at 0x11/0x12.
+    /// Each cell is read as a formula at one offset and a value at the next, with cells 9 bytes
+    /// apart: X at 0/1, Y at 9/10, A at 0x12/0x13, B at 0x1B/0x1C.
     /// </summary>
     protected override void __n7fb7938691605ba2e77dbec2()
     {
@@ -49,6 +49,8 @@ internal sealed class InfiniteLineRecord : FormulaRecordReader
         applyY2Value(); //y2
         applyA1Value();
         applyA2Value();
+        ReadValue(line.B.Ufe, 0 + 0x01B);
+        ReadValue(line.B, 0 + 0x01C);
     }
 
     private void applyX1Value()
@@ -73,11 +75,11 @@ internal sealed class InfiniteLineRecord : FormulaRecordReader
 
     private void applyA1Value()
     {
-        ReadValue(line.A.Ufe, 0 + 0x011);
+        ReadValue(line.A.Ufe, 0 + 0x012);
     }
 
     private void applyA2Value()
     {
-        ReadValue(line.A, 0 + 0x012);
+        ReadValue(line.A, 0 + 0x013);
     }
 }

@@ -162,6 +162,6 @@ internal sealed partial class RunLengthStream : WriteOnlyStreamWrapper
         }
 
         //Write the end of data marker.
-        innerStream.WriteByte((byte)129);
+        innerStream.WriteByte((byte)128);
     }
 }

@@ -790,10 +790,10 @@ internal sealed class RunMerger
                     break;
                 }
                 case 96:
-                    RunMerger.ReplaceDigits( chars, 0, length, zero, false );
+                    RunMerger.ReplaceDigits( chars, start, length, zero, false );
                     break;
                 case 128:
-                    RunMerger.ReplaceDigits( chars, 0, length, zero, true );
+                    RunMerger.ReplaceDigits( chars, start, length, zero, true );
                     break;
             }
         }

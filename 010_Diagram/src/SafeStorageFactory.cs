@@ -20,9 +20,10 @@ internal static class SafeStorageFactory
 	/// </summary>
 	private static IByteStream TryCreate()
 	{
+		SecureCharBuffer buffer = null;
 		try
 		{
-			SecureCharBuffer buffer = new SecureCharBuffer();
+			buffer = new SecureCharBuffer();
 			if (IsUsable(buffer))
 			{
 				return buffer;
@@ -36,6 +37,10 @@ internal static class SafeStorageFactory
 		}
 		catch (Exception e) when (!IsCriticalError(e))
 		{
+			if (buffer != null)
+			{
+				buffer.Dispose();
+			}
 			return null;
 		}
 	}

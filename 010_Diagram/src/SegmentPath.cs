@@ -24,7 +24,7 @@ internal sealed class SegmentPath : ILabelProvider
         int len = handles.Length - 1;
         ILabelProvider[] segment = new ILabelProvider[len];
         last = handles[0].Amount();
-        ArgbColor prevPt = handles[1].Unit();
+        ArgbColor prevPt = handles[0].Unit();
 
         for (index = 0; index < len; index++)
         {

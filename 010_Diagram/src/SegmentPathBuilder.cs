@@ -52,8 +52,12 @@ internal sealed partial class SegmentPathBuilder
             else if (coord is ArcTo)
             {
                 var at = (ArcTo)coord;
-                // A carries both coordinates of the mid point, so the arc passes through (A, A).
-                AddSegment(ArcThroughPoints(new Point2D2(currentX, currentY), new Point2D2(at.X.Value, at.Y.Value), new Point2D2(at.A.Value, at.A.Value)));
+                // A is the bow: the distance from the mid point of the chord to the mid point of the arc.
+                double chordX = at.X.Value - currentX;
+                double chordY = at.Y.Value - currentY;
+                double chordLen = Math.Sqrt(chordX * chordX + chordY * chordY);
+                double bowScale = chordLen > 0.0 ? at.A.Value / chordLen : 0.0;
+                AddSegment(ArcThroughPoints(new Point2D2(currentX, currentY), new Point2D2(at.X.Value, at.Y.Value), new Point2D2((currentX + at.X.Value) / 2.0 + chordY * bowScale, (currentY + at.Y.Value) / 2.0 - chordX * bowScale)));
             }
             else if (coord is EllipticalArcTo)
             {
@@ -344,12 +348,12 @@ internal sealed partial class SegmentPathBuilder
             knotsArr.Add(vals[i + 2]);
             weights.Add(vals[i + 3]);
         }
-        // B is the weight of the start point, which was added as control point 0. It is appended
-        // last, so it only lines up by position when there is exactly one other weight.
-        weights.Add(n.B.Value);
+        // D is the weight of the start point, which was added as control point 0. It is inserted
+        // first, so it lines up by position with that control point.
+        weights.Insert(0, n.D.Value);
         var knots = new List<double>();
-        for (int i = 0; i <= degree; i++)
-            knots.Add(0.0);
+        // The start point carries the first knot; each formula point carries its own knot.
+        knots.Add(0.0);
         foreach (var knotVal in knotsArr)
         {
             double k = knotVal;

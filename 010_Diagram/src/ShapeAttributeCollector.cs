@@ -685,7 +685,7 @@ internal sealed class ShapeAttributeCollector
         {
             string str = this.FormatParentMasterKey(
                 StringTable.GetString2(-231364851));
-            this.AddControls(str, this.currentShape.ParentShape.Controls);
+            this.AddControls(str, this.currentShape.ParentShape.MasterShape.Controls);
 
             str = this.FormatParentMasterKey(
                 StringTable.GetString2(-231364839));
@@ -909,21 +909,21 @@ internal sealed class ShapeAttributeCollector
 
         this.SetValue(hkey, para.HorzAlign.Value);
         this.SetValue(lkeyName, para.IndFirst.Value);
-        this.SetValue(rkey, para.IndFirst.Value);
+        this.SetValue(rkey, para.IndLeft.Value);
         this.SetValue(bkey, para.Flags.Value);
     }
 
     // paras
     private void CollectParas()
     {
-        // Master paragraphs use the same plain prefix, so they overwrite the inherited paragraph
-        // keys.
+        // Master paragraphs are stored under a master key, so they do not overwrite the inherited
+        // paragraph keys.
         this.AddParas(StringTable.GetString2(-231412851), this.currentShape.InheritParas);
 
         if (this.currentShape.MasterShape != null)
         {
-            this.FormatMasterKey(StringTable.GetString2(-231412851));
-            this.AddParas(StringTable.GetString2(-231412851), this.currentShape.MasterShape.Paras);
+            string str = this.FormatMasterKey(StringTable.GetString2(-231412851));
+            this.AddParas(str, this.currentShape.MasterShape.Paras);
         }
     }
 
@@ -963,7 +963,7 @@ internal sealed class ShapeAttributeCollector
 
             this.SetValue(hkey, para.HorzAlign.Value);
             this.SetValue(lkeyName, para.IndFirst.Value);
-            this.SetValue(rkey, para.IndFirst.Value);
+            this.SetValue(rkey, para.IndLeft.Value);
             this.SetValue(bkey, para.Flags.Value);
         }
     }

@@ -222,6 +222,10 @@ internal sealed class ShapeBuilder : ExecutableStep
 
             if ((shape.Shapes == null || shape.Shapes.Count == 0) && (shape.MasterShape.Shapes != null && shape.MasterShape.Shapes.Count > 0))
             {
+                if (shape.Shapes == null)
+                {
+                    shape.SetSection(new ShapeCollection(shape.GetOwner()));
+                }
                 foreach (Shape masterSubShape in shape.MasterShape.Shapes)
                 {
                     var childShape = new Shape(shape.GetOwner());

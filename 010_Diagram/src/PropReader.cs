@@ -57,14 +57,17 @@ internal sealed class PropReader : FormulaRecordReader
 		ReadFormat();
 		ReadSortKey();
 		ReadType();
-		// Invisible, verify, language and calendar sit past byte 26, so shorter records leave them
+		// Invisible sits at byte 26 and verify, language and calendar at bytes 27 to 30, so shorter records leave them
 		// at their current values.
 		if (GetData().Length > 26)
 		{
 			ReadInvisible();
-			ReadVerify();
-			ReadLangId();
-			ReadCalendar();
+			if (GetData().Length > 30)
+			{
+				ReadVerify();
+				ReadLangId();
+				ReadCalendar();
+			}
 		}
 	}
 

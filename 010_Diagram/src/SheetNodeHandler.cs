@@ -51,11 +51,11 @@ internal sealed class SheetNodeHandler : ProcessorBase
 
     protected void RegisterHandlers()
     {
-        GetOptions().Register("FillForegnd", new MethodInvoker[] { new MethodInvoker(this, "cv6FillForeColor") });
-        GetOptions().Register("FillBkgnd", new MethodInvoker[] { new MethodInvoker(this, "cv6FillBkgColor") });
-        GetOptions().Register("FillForegndTrans", new MethodInvoker[] { new MethodInvoker(this, "cv6FillForeTransparency") });
-        GetOptions().Register("FillBkgndTrans", new MethodInvoker[] { new MethodInvoker(this, "cv6FillBkgTransparency") });
-        GetOptions().Register("FillPattern", new MethodInvoker[] { new MethodInvoker(this, "cv6FillPattern") });
+        GetOptions().Register("FillForegnd", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyFirstValue)) });
+        GetOptions().Register("FillBkgnd", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplySecondValue)) });
+        GetOptions().Register("FillForegndTrans", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyFourthValue)) });
+        GetOptions().Register("FillBkgndTrans", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyThirdValue)) });
+        GetOptions().Register("FillPattern", new MethodInvoker[] { new MethodInvoker(this, nameof(ApplyFifthValue)) });
     }
 
     /// <summary>

@@ -12,9 +12,9 @@ internal sealed class RelMoveToWriter {
     /// start tag.
     /// </summary>
     internal void WriteMoveTo() {
-        writer.StartElement("RelMoveTo");
+        writer.StartElement("Row");
         // The value is a non-empty constant, so this attribute is always written.
-        writer.WriteNonEmptyAttribute("Row", "RelMoveTo");
+        writer.WriteNonEmptyAttribute("T", "RelMoveTo");
         writer.WriteAttribute("IX", relMoveTo.IX);
         writer.WriteAttribute("Del", relMoveTo.Del);
         WriteX();

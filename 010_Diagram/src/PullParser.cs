@@ -2126,8 +2126,8 @@ internal class PullParser
                             // The converter decides whether the element's content is read
                             // literally. Without a converter, the current mode carries over.
                             NodeContext context = converter.ConvertValue(element);
-                            literalText = context.LiteralText;
                             literalStack[level++] = literalText;
+                            literalText = context.LiteralText;
                         }
                         else
                         {

@@ -377,19 +377,19 @@ internal sealed class BoundsCalculator3 : Renderer
 
 	/// <summary>
 	/// Points on an axis are assigned to a single quadrant. For example, (1,0) is in quadrant 1,
-	/// (0,1) in 2, (-1,0) in 3, (0,-1) in 4. The origin (0,0) falls through to 4.
+	/// (0,-1) in 2, (-1,0) in 3, (0,1) in 4. The origin (0,0) falls through to 4.
 	/// </summary>
 	private static int GetQuadrant(PointF point)
 	{
-		if (point.X > 0f && point.Y >= 0f)
+		if (point.X > 0f && point.Y <= 0f)
 		{
 			return 1;
 		}
-		if (point.X <= 0f && point.Y > 0f)
+		if (point.X <= 0f && point.Y < 0f)
 		{
 			return 2;
 		}
-		if (point.X < 0f && point.Y <= 0f)
+		if (point.X < 0f && point.Y >= 0f)
 		{
 			return 3;
 		}

@@ -87,15 +87,15 @@ internal sealed class ShapeDefinition
         // 0, 1, 0, 0.
         float[] matrix = this.transform.Elements;
         StringBuilder params_val = new StringBuilder();
-        // Floats are appended with no separator and in the current culture's number format, so the
+        // Floats are appended each followed by ';' and in the current culture's number format, so the
         // key depends on the thread culture.
-        params_val.Append(offset.X);
-        params_val.Append(offset.Y);
-        params_val.Append(scale.Width);
-        params_val.Append(scale.Height);
+        params_val.Append(offset.X).Append(';');
+        params_val.Append(offset.Y).Append(';');
+        params_val.Append(scale.Width).Append(';');
+        params_val.Append(scale.Height).Append(';');
         for (int i = 0; i < matrix.Length; i++)
         {
-            params_val.Append(matrix[i]);
+            params_val.Append(matrix[i]).Append(';');
         }
 
         // string.GetHashCode is not guaranteed to match between runtimes or platforms, so these

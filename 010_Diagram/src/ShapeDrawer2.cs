@@ -167,7 +167,7 @@ internal abstract class ShapeDrawer2
         // The saved state object stays untouched on the stack; drawing goes on with a clone, so
         // later changes cannot alter what PopState restores.
         this.context = this.context.Clone();
-        this.Canvas.Flush();
+        this.Canvas.Save();
     }
 
     /// <summary>

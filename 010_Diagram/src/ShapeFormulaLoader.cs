@@ -23,7 +23,7 @@ internal sealed class ShapeFormulaLoader
 			ContainerNode container = ObjectHelper.LoadFile(this.EscapeEntities(wrapped), (IConverter)null, false);
 			TreeNode2 node = container.AsElement2();
 			// Steps past the synthetic root element so the formulas node is handled directly.
-			if (node.LocalName == "<root>")
+			if (node.LocalName == "root")
 			{
 				node = node.GetFirstChild();
 			}

@@ -344,12 +344,10 @@ internal sealed class ShapeFormulaUpdater
                             int shapeId = (int)DataConversionHelper.ParseInvariantDouble(idText);
                             if (shape.Page != null)
                             {
-                                // The looked-up shape is discarded. The width is still measured
-                                // from textView, which was built from this shape and not from the
-                                // referenced one.
-                                shape.Page.Shapes.GetShapeIncludingChild(shapeId);
+                                // The width is measured from the text of the referenced shape.
+                                Shape refShape = shape.Page.Shapes.GetShapeIncludingChild(shapeId);
 
-                                this.SetWidthFromTextMargins(textView, shape);
+                                this.SetWidthFromTextMargins(new ShapeView(refShape, shape.Page, false), shape);
                                 collector.CollectAttributes();
                                 return;
                             }
@@ -668,7 +666,7 @@ internal sealed class ShapeFormulaUpdater
 
                     if (!connection.X.Ufe.agcl())
                         connection.X.Value = geometryCalculator.ResolveNumber(connection.X.Ufe, connection.X.Value);
-                    else if (connection.Y.Ufe.F == StringTable.GetString2(-231420791) && shape.MasterShape != null && connMaster != null)
+                    else if (connection.X.Ufe.F == StringTable.GetString2(-231420791) && shape.MasterShape != null && connMaster != null)
                         connection.X.Value = geometryCalculator.ResolveNumber(connMaster.X.Ufe, connection.X.Value);
 
                     if (!connection.Y.Ufe.agcl())
@@ -836,7 +834,7 @@ internal sealed class ShapeFormulaUpdater
                         {
                             int commaIndex = currencyFormula.IndexOf(',');
                             if (commaIndex != -1)
-                                prop.Value.Val = currencyFormula.Substring(2, commaIndex - 3);
+                                prop.Value.Val = currencyFormula.Substring(3, commaIndex - 3);
                             else prop.Value.Val = currencyFormula.StartsWith(StringTable.GetString2(-231430862)) ? currencyFormula.Substring(4, currencyFormula.Length - 5) : currencyFormula.Substring(3, currencyFormula.Length - 4);
                         }
                     }
@@ -904,7 +902,7 @@ internal sealed class ShapeFormulaUpdater
 
     /// <summary>
     /// Master rows are copied only when at least one evaluated value differs from the master's.
-    /// changed is never reset, so once one row differs, every later row is copied too.
+    /// changed is reset for each row, so each row is judged on its own.
     /// </summary>
     public void UpdateScratchFormulas(Aspose.Diagram.Shape shape, ShapeAttributeCollector collector)
     {
@@ -919,6 +917,7 @@ internal sealed class ShapeFormulaUpdater
                 foreach (Scratch scratchPattern in shape.MasterShape.Scratchs)
                 {
                     scratch = new Scratch(shape.afny());
+                    changed = false;
                     if (!scratchPattern.X.Ufe.agcl())
                     {
                         scratch.X.Value = geometryCalculator.ResolveNumber(scratchPattern.X.Ufe, scratchPattern.X.Value);
@@ -1383,8 +1382,8 @@ internal sealed class ShapeFormulaUpdater
                             if (sheetPos != -1 && bangPos != -1)
                             {
                                 // The id is cut from sheetPos plus 6 to bangPos. The length used,
-                                // bangPos - 6, is right only when the prefix starts at position 0.
-                                string idText = token.Substring(sheetPos + 6, bangPos - 6);
+                                // bangPos - sheetPos - 6, covers exactly that span.
+                                string idText = token.Substring(sheetPos + 6, bangPos - sheetPos - 6);
                                 if (DataConversionHelper.IsNumericString(idText))
                                 {
                                     int shapeId = ValueFormatter.ParseIntStrict(idText);
@@ -1478,7 +1477,7 @@ internal sealed class ShapeFormulaUpdater
 
                             if (sheetPos != -1 && bangPos != -1)
                             {
-                                string idText = token.Substring(sheetPos + 6, bangPos - 6);
+                                string idText = token.Substring(sheetPos + 6, bangPos - sheetPos - 6);
                                 if (DataConversionHelper.IsNumericString(idText))
                                 {
                                     int shapeId = ValueFormatter.ParseIntStrict(idText);

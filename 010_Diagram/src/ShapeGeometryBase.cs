@@ -54,12 +54,12 @@ internal class ShapeGeometryBase
 	protected RectangleF GetPointBounds(PointF[] points)
 	{
 		float minX = float.MaxValue;
-		// Maximums start at 0 rather than float.MinValue, so for all-negative coordinates the
-		// result stretches to 0. For an empty input the width and height come out negative.
-		float maxX = 0;
+		// Maximums start at float.MinValue. For an empty input the width and height come out
+		// negative.
+		float maxX = float.MinValue;
 
 		float minY = float.MaxValue;
-		float maxY = 0;
+		float maxY = float.MinValue;
 
 		foreach (PointF point in points)
 		{
@@ -75,15 +75,15 @@ internal class ShapeGeometryBase
 
 	/// <summary>
 	/// Same bound calculation as GetPointBounds, applied to a point collection, with the same start
-	/// values of 0.
+	/// values.
 	/// </summary>
 	protected RectangleF GetArcBounds(PointCollection points)
 	{
 		float minX = float.MaxValue;
-		float maxX = 0;
+		float maxX = float.MinValue;
 
 		float minY = float.MaxValue;
-		float maxY = 0;
+		float maxY = float.MinValue;
 		foreach (PointF point in points)
 		{
 			minX = Math.Min(minX, point.X);

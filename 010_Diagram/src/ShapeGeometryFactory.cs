@@ -237,6 +237,10 @@ internal sealed class ShapeGeometryFactory {
         PathSegmentFlags2 previous = PathSegmentFlags2.Start;
         for (int j = 0; j < points.Length; j++) {
             if (types[j] == PathSegmentFlags2.Start) {
+                if (previous != PathSegmentFlags2.Start) {
+                    ShapeGeometryFactory.AppendSegment(path, arrayList, previous);
+                    previous = PathSegmentFlags2.Start;
+                }
                 arrayList = new ArrayList();
             }
             // On a type change the previous run is flushed and the new run starts at its last

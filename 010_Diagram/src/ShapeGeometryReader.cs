@@ -73,7 +73,7 @@ internal sealed class ShapeGeometryReader : FormulaRecordReader
         {
             // Trailing chunks start at byte 72; byte index+1 holds each chunk's length.
             int index = 72;
-            while (index < _data.Length - 1)
+            while (index < _data.Length - 2)
             {
                 int num2 = (int)_data[index + 1];
 
@@ -116,11 +116,11 @@ internal sealed class ShapeGeometryReader : FormulaRecordReader
                 reader.ProcessMode(ExecutionMode.Normal);
                 // Skips the 48-byte line block before looking for the fill chunk.
                 index += 48;
-                while (index < this._data.Length)
+                while (index < this._data.Length - 1)
                 {
                     num = (int)this._data[index + 1];
-                    if (num <= 0 || num >= this._data.Length)
-                        return;
+                    if (num <= 0 || index + num >= this._data.Length)
+                        break;
                     index += num;
                 }
 

@@ -216,8 +216,8 @@ internal sealed class ShapeMapper : DocumentProcessorBase
 		this.GetList().WriteAttribute(XMLNodeStrings.ATTRIBUTE_SHAPE_ID, this.m_Shape.ID);
 		this.GetList().WriteAttribute(XMLNodeStrings.ATTRIBUTE_SHAPE_DEL, this.m_Shape.Del);
 		this.WriteMasterIds();
-		// UniqueID is written with WriteNode, not WriteAttribute like the fields around it.
-		this.GetList().WriteNode(XMLNodeStrings.ATTRIBUTE_SHAPE_UNIQUE_ID, this.m_Shape.UniqueID);
+		// UniqueID is written with WriteAttribute, like the fields around it.
+		this.GetList().WriteAttribute(XMLNodeStrings.ATTRIBUTE_SHAPE_UNIQUE_ID, this.m_Shape.UniqueID);
 		this.GetList().WriteAttribute(XMLNodeStrings.ATTRIBUTE_SHAPE_NAME, this.m_Shape.Name);
 		this.GetList().WriteAttribute(XMLNodeStrings.ATTRIBUTE_SHAPE_NAME_U, this.m_Shape.NameU);
 		this.GetList().WriteAttribute(XMLNodeStrings.ATTRIBUTE_SHAPE_TYPE, DiagramValueConverter.FormatTypeValue(this.m_Shape.Type));

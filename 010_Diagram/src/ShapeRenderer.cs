@@ -281,6 +281,8 @@ internal class ShapeRenderer : NodeVisitor
                     graphics.DrawPath(pen, outline);
                 }
             }
+
+            outline.Dispose();
         }
 
         this.PopState(shape);
@@ -454,6 +456,10 @@ internal class ShapeRenderer : NodeVisitor
             }
 
             graphics.DrawImage(picture, destination, source, unit, attributes);
+            if (attributes != null)
+            {
+                attributes.Dispose();
+            }
         }
     }
 
@@ -496,7 +502,7 @@ internal class ShapeRenderer : NodeVisitor
 
         if (ShapeTests.HasRemoteGeometry(source))
         {
-            this.clipStack.Push(this.graphics.Clip.Clone());
+            this.clipStack.Push(this.graphics.Clip);
             source.GetFormat().Apply(this.pathBuilder);
             this.graphics.SetClip(this.pathBuilder.GetPath(), CombineMode.Intersect);
         }
@@ -510,7 +516,10 @@ internal class ShapeRenderer : NodeVisitor
     {
         if (ShapeTests.HasRemoteGeometry(source))
         {
-            this.graphics.Clip = (Region) this.clipStack.Pop();
+            using (Region clip = (Region) this.clipStack.Pop())
+            {
+                this.graphics.Clip = clip;
+            }
         }
 
         if (ShapeTests.HasLocalGeometry(source))

@@ -362,7 +362,10 @@ internal sealed class ShapeTransforms
 			{
 				PointF center = new PointF(0, (float)shape.XForm.PinY.Value * 72f);
 				gdiMatrix.RotateAt((float)UnitConverter3.ToDegrees(shape.XForm.Angle.Value), center);
-				gdiMatrix.Multiply(new System.Drawing.Drawing2D.Matrix((shape.XForm.FlipX.Value == BOOL.True) ? -1 : 1, 0, 0, (shape.XForm.FlipY.Value == BOOL.True) ? -1 : 1, 0, 0));
+				using (System.Drawing.Drawing2D.Matrix flipMatrix = new System.Drawing.Drawing2D.Matrix((shape.XForm.FlipX.Value == BOOL.True) ? -1 : 1, 0, 0, (shape.XForm.FlipY.Value == BOOL.True) ? -1 : 1, 0, 0))
+				{
+					gdiMatrix.Multiply(flipMatrix);
+				}
 				// After rotation and flip the horizontal translation is removed so only the
 				// vertical offset of the rotation stays.
 				gdiMatrix.Translate(-gdiMatrix.Elements[4], 0);

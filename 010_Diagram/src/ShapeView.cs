@@ -54,7 +54,10 @@ internal sealed class ShapeView
 		themeProps = InheriteHelper.InheritThemeProps(shape);
 		// The page sheet's theme properties only fill in what the shape leaves unset.
 		InheriteHelper.InheritThemeProps(themeProps, pageSheet.GetThemeProps());
-		theme = shape.Diagram.GetThemes()[0];
+		if (shape.Diagram.GetThemes().Count > 0)
+		{
+			theme = shape.Diagram.GetThemes()[0];
+		}
 	}
 
 	public ShapeView(Shape sourceShape, Page ownerPage, bool preview)
@@ -446,12 +449,12 @@ internal sealed class ShapeView
 			// (0,0) to (3,6) it is (1,2).
 			PathPoint control = new PathPoint(start.GetX() + (end.GetX() - start.GetX()) / 3.0, start.GetY() + (end.GetY() - start.GetY()) / 3.0);
 			RelCubBezTo relCubBezTo = new RelCubBezTo(geom.GetOwner());
-			relCubBezTo.X.Value = start.GetX();
-			relCubBezTo.Y.Value = start.GetY();
-			relCubBezTo.A.Value = end.GetX();
-			relCubBezTo.B.Value = end.GetY();
-			relCubBezTo.C.Value = control.GetX();
-			relCubBezTo.D.Value = control.GetY();
+			relCubBezTo.X.Value = start.GetX() / 72.0;
+			relCubBezTo.Y.Value = start.GetY() / 72.0;
+			relCubBezTo.A.Value = end.GetX() / 72.0;
+			relCubBezTo.B.Value = end.GetY() / 72.0;
+			relCubBezTo.C.Value = control.GetX() / 72.0;
+			relCubBezTo.D.Value = control.GetY() / 72.0;
 			geom.CoordinateCol.Add(relCubBezTo);
 		}
 		shape.Geoms.Add(geom);
@@ -2135,11 +2138,11 @@ internal sealed class ShapeView
 		{
 			if (num == num3)
 			{
-				AddPatternShape(num, (num4 - num2) / 2.0, master, moveTo, lineTo, null);
+				AddPatternShape(num, num2 + (num4 - num2) / 2.0, master, moveTo, lineTo, null);
 			}
 			else
 			{
-				AddPatternShape((num3 - num) / 2.0, num2, master, moveTo, lineTo, null);
+				AddPatternShape(num + (num3 - num) / 2.0, num2, master, moveTo, lineTo, null);
 			}
 		}
 		if (count <= 2)
@@ -2352,9 +2355,9 @@ internal sealed class ShapeView
 					double num3 = lineTo.Y.Value - moveTo.Y.Value;
 					double num4 = System.Math.Sqrt(num2 * num2 + num3 * num3);
 					// Used only for a diagonal segment whose start has x ≈ y. It gives the angle
-					// in half turns, not radians. For example, dx = dy gives asin(0.707) = 45
-					// degrees, and (-180 + 45)/180 = -0.75.
-					num = (-180.0 + System.Math.Asin(num2 / num4) * 180.0 / System.Math.PI) / 180.0;
+					// in radians. For example, dx = dy gives asin(0.707) = 45 degrees, and
+					// (-180 + 45)/180 * pi = -0.75 pi.
+					num = (-180.0 + System.Math.Asin(num2 / num4) * 180.0 / System.Math.PI) / 180.0 * System.Math.PI;
 				}
 			}
 		}
@@ -2402,7 +2405,7 @@ internal sealed class ShapeView
 					double num2 = lineTo.X.Value - moveTo.X.Value;
 					double num3 = lineTo.Y.Value - moveTo.Y.Value;
 					double num4 = System.Math.Sqrt(num2 * num2 + num3 * num3);
-					num = (-180.0 + System.Math.Asin(num2 / num4) * 180.0 / System.Math.PI) / 180.0;
+					num = (-180.0 + System.Math.Asin(num2 / num4) * 180.0 / System.Math.PI) / 180.0 * System.Math.PI;
 				}
 			}
 		}
@@ -2448,8 +2451,7 @@ internal sealed class ShapeView
 				{
 					double num5 = lineTo4.X.Value - moveTo2.X.Value;
 					double num6 = lineTo4.Y.Value - moveTo2.Y.Value;
-					// This fallback branch uses Atan2 in radians, unlike the half-turn formula
-					// used for the begin arrow.
+					// This fallback branch uses Atan2 in radians.
 					double num7 = System.Math.Atan2(num6, num5);
 					num = num7;
 				}

@@ -187,8 +187,9 @@ internal sealed class SkipAfterMarkerVisitor : ShapeRenderer
 	/// </summary>
 	public EmbeddedImage RenderToJpeg(EmbeddedImage source)
 	{
-		MemoryStream memoryStream = new MemoryStream(source.GetImageData());
-		Image image = Image.FromStream(memoryStream);
+		using (MemoryStream memoryStream = new MemoryStream(source.GetImageData()))
+		using (Image image = Image.FromStream(memoryStream))
+		{
 		float x = 0f;
 		float y = 0f;
 		float width = (float)image.Size.Width;
@@ -234,6 +235,7 @@ internal sealed class SkipAfterMarkerVisitor : ShapeRenderer
 		finally
 		{
 			((IDisposable)bitmap).Dispose();
+		}
 		}
 	}
 }

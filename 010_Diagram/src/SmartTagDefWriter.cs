@@ -21,7 +21,7 @@ internal sealed class SmartTagDefWriter
     /// </summary>
     internal void WriteSmartTag()
     {
-        writer.StartElement(IXConst.CELL);
+        writer.StartElement("Row");
         writer.WriteAttribute(IXConst.IX, smartTagDef.ID);
         // IX is always written from ID, while the N attribute is left out whenever NameU is empty.
         writer.WriteNonEmptyAttribute(IXConst.N, smartTagDef.NameU);
@@ -36,7 +36,7 @@ internal sealed class SmartTagDefWriter
         WriteButtonFace();
         WriteDisabled();
         WriteDescription();
-        // Closes the Cell element opened above. It must come after the last cell write so that
+        // Closes the Row element opened above. It must come after the last cell write so that
         // every child lands inside it.
         writer.EndEmptyOrFullElement();
     }

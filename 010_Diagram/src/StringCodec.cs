@@ -216,7 +216,7 @@ internal sealed class StringCodec
 			Array.Copy(BitConverter.GetBytes((short)size), 0, buffer, position, 2);
 		}
 		position += sizeBytes;
-		byte[] bytes = ToCompactBytes(text);
+		byte[] bytes = ToCompactBytes(text) ?? new byte[0];
 		bool compact = bytes.Length == text.Length;
 		buffer[position++] = (byte)(compact ? 0 : 1);
 		buffer[position++] = marker;

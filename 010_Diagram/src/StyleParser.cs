@@ -25,6 +25,7 @@ internal sealed class StyleParser
             .Replace(StringTable.GetString2(-231431463), String.Empty)
             .Replace(StringTable.GetString2(-231470051), String.Empty)
             .Replace(StringTable.GetString2(-231470058), String.Empty);
+        e = e.ToLower();
         Single i;
         // Parsing uses the invariant culture, so a comma decimal separator fails and yields 0
         // rather than throwing.
@@ -294,9 +295,9 @@ internal sealed class StyleParser
             @as = id.Value;
             if (Regex.IsMatch(@as, StringTable.GetString2(-231280985)))
             {
-                // A command with no numbers before the next command is emitted only if it is the
-                // final one, so a bare middle command produces no segment.
-                if (f != 0 && i.Count > 0)
+                // A command is emitted when the next command starts, even if it has no numbers,
+                // so a bare middle command still produces a segment.
+                if (f != 0)
                 {
                     v.Add(CreateSegment(f, i));
                     i.Clear();

@@ -81,10 +81,12 @@ internal sealed class StyleSetter
             page.PageSheet.PageProps.PageHeight.Value = height;
         }
 
-        System.IO.Stream stream = EmbeddedResources.OpenDefaultsStream();
-        foreach (string masterName in masterNames)
+        using (System.IO.Stream stream = EmbeddedResources.OpenDefaultsStream())
         {
-            diagram.AddMaster(stream, masterName);
+            foreach (string masterName in masterNames)
+            {
+                diagram.AddMaster(stream, masterName);
+            }
         }
 
         AddTitle(diagram, page);

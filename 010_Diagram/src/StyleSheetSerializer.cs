@@ -297,8 +297,8 @@ internal sealed class StyleSheetSerializer
 
             if (!ss.afwg().aeef())
             {
-                // CountSections does not count the afwg section, so when it is written the 104
-                // list holds one more record than the count it declares.
+                // CountSections counts the afwg section too, so the 104 list's declared count
+                // includes this record when it is written.
                 list.Add(DiagramRecordBuilder.CreateLayerMemberRecord(ss.afwg(), ctr++, 3));
             }
 
@@ -453,6 +453,10 @@ internal sealed class StyleSheetSerializer
             str_ref_ctr++;
         }
         if (!ss.Help.aeai())
+        {
+            str_ref_ctr++;
+        }
+        if (!ss.afwg().aeef())
         {
             str_ref_ctr++;
         }

@@ -60,8 +60,8 @@ internal sealed class SubStream : Stream, IDisposable
     {
         get
         {
-            // Length is the base stream's full length, not shifted by the start offset.
-            return baseStream.Length;
+            // Length is the base stream's full length, shifted by the start offset.
+            return baseStream.Length - startOffset;
         }
     }
 

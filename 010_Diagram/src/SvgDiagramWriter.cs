@@ -254,7 +254,7 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 			WriteAttribute(StringTable.GetString2(-231458921), 0.0f);
 			if (frame.GetAngle() != 0d)
 			{
-				WriteAttribute(StringTable.GetString2(-231459224), StringTable.GetString2(-231459216) + frame.GetAngle() + StringTable.GetString2(-231459258));
+				WriteAttribute(StringTable.GetString2(-231459224), StringTable.GetString2(-231459216) + frame.GetAngle().ToString(CultureInfo.InvariantCulture) + StringTable.GetString2(-231459258));
 			}
 			// Every frame gets the stops of the parent brush, not its own.
 			WriteGradientStops(brush);
@@ -270,7 +270,7 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 			{
 				mWriter.StartElement(StringTable.GetString2(-231459242));
 
-				UnitValue stop = brush.GetSegments()[i];
+				UnitValue stop = brush.GetSegments()[brush.GetSegments().Length - i - 1];
 				float opacity = stop.Unit().Alpha() > 0 ? stop.Unit().Alpha() / 255f : 0f;
 
 				// Stop offsets are mirrored (1 - amount), so an amount of 0.25 is written at
@@ -323,7 +323,7 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 			WriteAttribute(StringTable.GetString2(-231458921), 0.0f);
 			if (frame.GetAngle() != 0d)
 			{
-				WriteAttribute(StringTable.GetString2(-231459224), StringTable.GetString2(-231459216) + frame.GetAngle() + StringTable.GetString2(-231459258));
+				WriteAttribute(StringTable.GetString2(-231459224), StringTable.GetString2(-231459216) + frame.GetAngle().ToString(CultureInfo.InvariantCulture) + StringTable.GetString2(-231459258));
 			}
 			WriteGradientStops(brush);
 			mWriter.EndEmptyOrFullElement();
@@ -792,6 +792,7 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 			}
 			Bitmap cropped = RenderCropped(bitmap, bounds, sourceRect, unit, attributes, destination);
 			cropped.Save(output, codec, parameters);
+			cropped.Dispose();
 			data = Convert.ToBase64String(output.ToArray());
 		}
 		else
@@ -799,6 +800,7 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 			bitmap.Save(output, codec, parameters);
 			data = Convert.ToBase64String(output.ToArray());
 		}
+		bitmap.Dispose();
 		WriteImageHref(image, data);
 	}
 
@@ -838,10 +840,17 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 			else
 				path = mDiagram.GetFolderPath() + NextImageId() + StringTable.GetString2(-231416409) + extension;
 
+			byte[] bytes = Convert.FromBase64String(data);
 			FileStream stream = new FileStream(path, FileMode.Create);
-			stream.Write(image.GetImageData(), 0, image.GetImageData().Length);
-			stream.Flush();
-			stream.Close();
+			try
+			{
+				stream.Write(bytes, 0, bytes.Length);
+				stream.Flush();
+			}
+			finally
+			{
+				stream.Close();
+			}
 
 			WriteAttribute(StringTable.GetString2(-231459158), path);
 		}
@@ -972,6 +981,9 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 					catch (Exception)
 					{ }
 				}
+
+				if (bitmap != null)
+					bitmap.Dispose();
 
 				string data = Convert.ToBase64String(image.GetImageData());
 
@@ -1135,11 +1147,11 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 						float opacity = stop.Unit().Alpha() > 0 ? stop.Unit().Alpha() / 255f : 0f;
 
 						sb.Append(StringTable.GetString2(-231460012));
-						sb.Append(stop.Amount());
+						sb.Append(ToInvariantString(stop.Amount()));
 						sb.Append(StringTable.GetString2(-231460063));
 						sb.Append(ToColorString(stop.Unit()));
 						sb.Append(StringTable.GetString2(-231460082));
-						sb.Append(opacity);
+						sb.Append(ToInvariantString(opacity));
 						sb.Append(StringTable.GetString2(-231460075));
 					}
 					string stopsText = sb.ToString();
@@ -1308,9 +1320,8 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 				ArgbColor color = ((SolidFillShape)strokeBrush).GetShape();
 				WriteAttribute(StringTable.GetString2(-231460111), StringTable.GetString2(-231446444) + ValueFormatter.FormatIntStyleThree(color.Red2())
 					+ ValueFormatter.FormatIntStyleThree(color.Green2()) + ValueFormatter.FormatIntStyleThree(color.Blue2()));
-				// Alpha runs from 0 to 255. Only an alpha of exactly 1 leaves opacity at 1, so an
-				// alpha of 255 also gives an opacity of 1.
-				if (color.Alpha() != 1)
+				// Alpha runs from 0 to 255. Only an alpha of exactly 255 leaves opacity at 1.
+				if (color.Alpha() != 255)
 				{
 					strokeOpacity = color.Alpha() / 255f;
 				}
@@ -1361,7 +1372,7 @@ internal sealed class SvgDiagramWriter : NodeVisitor
 				WriteAttribute(StringTable.GetString2(-231458842), StringTable.GetString2(-231446444) + ValueFormatter.FormatIntStyleThree(color.Red2())
 					+ ValueFormatter.FormatIntStyleThree(color.Green2()) + ValueFormatter.FormatIntStyleThree(color.Blue2()));
 
-				if (color.Alpha() != 1)
+				if (color.Alpha() != 255)
 				{
 					fillOpacity = color.Alpha() / 255f;
 				}

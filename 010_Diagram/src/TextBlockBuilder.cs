@@ -245,9 +245,9 @@ internal sealed class TextBlockBuilder : ExecutableStep
 
                 AddTxt(str);
             }
-            else if (text.Length > 0 && i > text.Length && (start + text.Length) <= text.Length)
+            else if (text.Length > 0 && i > text.Length && start <= text.Length)
             {
-                string str = text.Substring(start, text.Length);
+                string str = text.Substring(start, text.Length - start);
                 AddTxt(str);
             }
 

@@ -111,7 +111,7 @@ internal sealed class TextBlockRecord : ShapeRecordBase
         for (index = 0; index < lines.Length; index++)
         {
             // Lines whose offset passes the height are dropped rather than drawn.
-            if (offset > GetBounds().Height)
+            if (-offset > GetBounds().Height)
             {
                 break;
             }

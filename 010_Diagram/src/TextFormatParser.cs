@@ -94,7 +94,7 @@ internal sealed class TextFormatParser
 		{
 			this.Advance();
 		}
-		if (this.IsAtEnd() && !char.IsLetterOrDigit(this.CurrentChar()))
+		if (this.GetPosition() >= this.GetText().Length || (this.IsAtEnd() && !char.IsLetterOrDigit(this.CurrentChar())))
 		{
 			return null;
 		}

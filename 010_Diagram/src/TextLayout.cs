@@ -109,7 +109,7 @@ internal sealed class TextLayout
 
         // The first line flows vertically when the text block direction is vertical; every later
         // line is created by NewLine or NewVerticalLine.
-        if (shapeView.GetTextBlock().TextDirection.Value == TextDirectionValue.Vertical)
+        if (shapeView.GetTextBlock() != null && shapeView.GetTextBlock().TextDirection.Value == TextDirectionValue.Vertical)
         {
             currentLine = new TextFlow(0, textRect.Width, view, true, true, rightToLeft);
         }
@@ -408,7 +408,7 @@ internal sealed class TextLayout
         double firstSpaceAfter = 0.0;
         // The first paragraph's space after is only used for top-aligned text with more than one
         // paragraph; it is later subtracted from lines that follow an empty line.
-        if (view.GetShape().Paras.Count > 1 && !view.GetShape().Paras[0].SpAfter.IsDefault &&
+        if (view.GetShape().Paras != null && view.GetShape().Paras.Count > 1 && !view.GetShape().Paras[0].SpAfter.IsDefault &&
             view.GetShape().Paras[0].SpAfter.Value > 0 && verticalAlign == VerticalAlignValue.Top)
         {
             firstSpaceAfter = view.GetShape().Paras[0].SpAfter.Value;
@@ -1676,7 +1676,7 @@ internal sealed class TextLayout
                             }
                             else
                             {
-                                AddVerticalText(buffer.ToString().Substring(0, buffer.Length - 1));
+                                AddVerticalText(buffer.ToString().Substring(0, buffer.Length - lastWord.Length));
                                 if (i + 1 != chars.Length && !IsLineBreak(chars[i + 1]))
                                 {
                                     NewVerticalLine(false);
@@ -1717,8 +1717,8 @@ internal sealed class TextLayout
 
     /// <summary>
     /// Returns the text that follows the first occurrence of this text in the shape's plain text,
-    /// up to the next control character. It returns empty when the text is not found or when the
-    /// first-occurrence test here stops it.
+    /// up to the next control character. It returns empty when the text is not found or nothing
+    /// follows it.
     /// </summary>
     private string GetFollowingText(string text)
     {
@@ -1727,7 +1727,7 @@ internal sealed class TextLayout
         int index = pureText.IndexOf(text);
         if (index != -1)
         {
-            if (index + text.Length > text.Length)
+            if (index + text.Length > pureText.Length)
             {
                 return result;
             }
@@ -1821,7 +1821,7 @@ internal sealed class TextLayout
         {
             ArrayList words = new ArrayList();
             ArrayList labels = new ArrayList();
-            if (this.HasActiveBullet())
+            if (this.HasActiveBullet() && bulletPending)
             {
                 this.DrawBulletRightToLeft(width);
             }
@@ -2171,9 +2171,9 @@ internal sealed class TextLayout
                 {
                     int found = view.GetText().Value.advm().IndexOf(buffer.ToString());
                     string after = string.Empty;
-                    if (found != -1)
+                    if (found != -1 && found + buffer.Length < view.GetText().Value.advm().Length)
                     {
-                        after = view.GetText().Value.advm().Substring(found, 1);
+                        after = view.GetText().Value.advm().Substring(found + buffer.Length, 1);
                     }
 
                     if (buffer.ToString().Length > 1)

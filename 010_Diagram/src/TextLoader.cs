@@ -41,12 +41,27 @@ sealed class TextLoader
         {
             stream = PlatformUtil.OpenEmbeddedResource(theme.exportName);
         }
-        // The reader takes the whole stream before LoadStream receives the same, now consumed,
-        // stream.
-        reader = new System.IO.StreamReader(stream);
-        text = reader.ReadToEnd();
-        root = ObjectHelper.LoadStream(stream);
-        stream.Close();
+        // The stream is copied to a buffer so that the reader and LoadStream each read it from
+        // the start.
+        reader = null;
+        try
+        {
+            System.IO.MemoryStream buffer = new System.IO.MemoryStream();
+            stream.CopyTo(buffer);
+            buffer.Position = 0;
+            reader = new System.IO.StreamReader(buffer);
+            text = reader.ReadToEnd();
+            buffer.Position = 0;
+            root = ObjectHelper.LoadStream(buffer);
+        }
+        finally
+        {
+            if (reader != null)
+            {
+                reader.Close();
+            }
+            stream.Close();
+        }
         // Invalid characters are escaped because the text is written raw and is not checked as
         // markup.
         writer.SetEscapeInvalidChars(true);

@@ -9,9 +9,9 @@ internal sealed class TextMeasurer
     private double lineSpacing;
     private Case capitalization;
     private readonly System.Drawing.FontStyle fontStyle;
-    private readonly float ascent;
-    private readonly float descent;
-    private readonly float height;
+    private float ascent;
+    private float descent;
+    private float height;
     private float extraSpacing;
     private bool smallCaps;
     private bool allCaps;
@@ -117,6 +117,9 @@ internal sealed class TextMeasurer
     public void SetFontSize(float value)
     {
         fontSize = value;
+        ascent = font.ScaleToSize(font.GetAscent(), fontSize);
+        descent = font.ScaleToSize(font.GetDescent(), fontSize);
+        height = font.ScaleToSize(font.GetLineHeight(), fontSize);
     }
 
     public double LineSpacing()

@@ -82,10 +82,9 @@ sealed class TextShape : GeometrySegment, IDocumentSource
             {
                 thickness *= 1.65f;
             }
-            // The line's start sits half a thickness above the bottom, but its end sits exactly on
-            // the bottom.
+            // The line's start and end both sit half a thickness above the bottom.
             ShapeGeometry underline = ShapeGeometry.FromLine(new System.Drawing.PointF(GetLeft(), GetBottom() - thickness / 2f
-                ), new System.Drawing.PointF(GetLeft() + GetSize().Width, GetBottom()));
+                ), new System.Drawing.PointF(GetLeft() + GetSize().Width, GetBottom() - thickness / 2f));
             underline.SetTransform(GetDocument());
             underline.SetOwner(new LineStyle2(GetForeColor(), thickness));
             underline.Apply(visitor);

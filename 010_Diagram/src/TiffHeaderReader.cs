@@ -298,7 +298,7 @@ internal sealed class TiffHeaderReader
 	{
 		if ((photometric == PhotometricKind.WhiteIsZero) || (photometric == PhotometricKind.BlackIsZero))
 		{
-			if (bitsPerSample[0] == 0)
+			if ((bitsPerSample[0] == 0) || (bitsPerSample[0] == 1))
 			{
 				if (((compression == Compression2.None) || (compression == Compression2.Rle)) || (compression == Compression2.Ccitt3) || (compression == Compression2.Ccitt4) || (compression == Compression2.Lzw) || (compression == Compression2.PackBits))
 				{

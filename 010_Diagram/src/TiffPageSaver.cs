@@ -69,11 +69,16 @@ internal sealed class TiffPageSaver : IDisposable
 
     public void AppendFrame(PixelImage frame)
     {
-        Bitmap bz = ConvertForCompression(frame.GetBitmap(), compression);
+        Bitmap source = frame.GetBitmap();
+        Bitmap bz = ConvertForCompression(source, compression);
         // Switches the first parameter to the frame-dimension-page flag before adding a page; this
         // assumes Save was called with the multi-frame flag so Param[0] is SaveFlag.
         encoderParameters.Param[0] = new EncoderParameter(encoderParameters.Param[0].Encoder, 23L);
         image.SaveAdd(bz, encoderParameters);
+        if (bz != source)
+        {
+            bz.Dispose();
+        }
     }
 
     public void FlushFrames()

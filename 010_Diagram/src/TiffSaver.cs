@@ -33,6 +33,7 @@ internal sealed class TiffSaver
 		EncoderParameters parameters = new EncoderParameters();
 		// The quality is passed through unchecked; the JPEG encoder expects 0 to 100.
 		parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)quality);
+		long start = stream.CanSeek ? stream.Position : 0L;
 		try
 		{
 			image.Save(stream, codec, parameters);
@@ -41,11 +42,12 @@ internal sealed class TiffSaver
 		{
 			// GDI+ can fail on some source images, so the stream is rewound and a Bitmap copy is
 			// encoded over the partial output.
-			stream.Position = 0L;
+			stream.Position = start;
 			Bitmap bitmap = new Bitmap(image);
 			try
 			{
 				bitmap.Save(stream, codec, parameters);
+				stream.SetLength(stream.Position);
 			}
 			finally
 			{
@@ -75,15 +77,21 @@ internal sealed class TiffSaver
 
 	public static void AddFrame(Image image, ImageSaveOptions2 options, bool last)
 	{
+		Image monochrome = null;
 		if (RequiresMonochrome(options.GetFormat()) && image.PixelFormat != PixelFormat.Format1bppIndexed)
 		{
-			image = new BitmapThresholder().ToMonochrome((Bitmap)image);
+			monochrome = new BitmapThresholder().ToMonochrome((Bitmap)image);
+			image = monochrome;
 		}
 		// 23 is EncoderValue.FrameDimensionPage, which replaces the save flag so each call adds
 		// one page.
 		EncoderParameter encoderParameter = new EncoderParameter(options.GetEncoderParameters().Param[0].Encoder, 23L);
 		options.GetEncoderParameters().Param[0] = encoderParameter;
 		options.GetImage().SaveAdd(image, options.GetEncoderParameters());
+		if (monochrome != null)
+		{
+			monochrome.Dispose();
+		}
 	}
 
 	private static EncoderParameters CreateEncoderParameters(Compression2 compression, bool multiFrame)

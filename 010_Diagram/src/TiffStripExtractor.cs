@@ -105,9 +105,9 @@ internal sealed class TiffStripExtractor
 	private void ReadDirectory()
 	{
 		source.Position = 4L;
-		// The directory offset is read as a 16-bit value, so offsets at 32768 or beyond come out
-		// negative and stop the read.
-		int directoryOffset = isLittleEndian ? littleEndianReader.ReadInt16() : bigEndianReader.ReadShort();
+		// The directory offset is read as a signed 32-bit value, so offsets at 2147483648 or beyond
+		// come out negative and stop the read.
+		int directoryOffset = isLittleEndian ? littleEndianReader.ReadInt32() : bigEndianReader.ReadInt();
 		if (directoryOffset < 0)
 		{
 			return;
@@ -117,8 +117,13 @@ internal sealed class TiffStripExtractor
 		ChunkHeader2 entry = new ChunkHeader2();
 		int entryCount = isLittleEndian ? littleEndianReader.ReadInt16() : bigEndianReader.ReadShort();
 		int entryIndex = 0;
+		if (entryCount <= 0)
+		{
+			return;
+		}
+
 		// Reads entries until all four strip tags are present, the declared count is used up, or
-		// the stream ends. The entry index check allows one entry beyond the count.
+		// the stream ends.
 		do
 		{
 			entryIndex++;
@@ -178,7 +183,7 @@ internal sealed class TiffStripExtractor
 				}
 			}
 		}
-		while (!this.HasAllTags() & entryIndex <= entryCount & source.Position < source.Length);
+		while (!this.HasAllTags() & entryIndex < entryCount & source.Position < source.Length);
 	}
 
 	private bool HasAllTags()

@@ -42,9 +42,17 @@ internal sealed class Transforms : IBlockTransform, IDisposable
     this.SetInputSize(Transforms.ComputeInputSize(bitStrengthChecking, fRgbMechanism));
     this.SetBlockSize(Transforms.ComputeOutputSize(bitStrengthChecking, fRgbMechanism));
     NativeCrypto.ThrowOnError(NativeCrypto.NCryptOpenStorageProvider(out this.KeyHandle, StringTable.GetString2(-231417659), 0U));
-    string pszBlobType;
-    byte[] bufferedStrategy = this.GetKeyMaterial(key, out pszBlobType);
-    NativeCrypto.ThrowOnError(NativeCrypto.NCryptImportKey(this.KeyHandle, IntPtr.Zero, pszBlobType, IntPtr.Zero, out this.CipherHandle, bufferedStrategy, bufferedStrategy.Length, 64U));
+    try
+    {
+      string pszBlobType;
+      byte[] bufferedStrategy = this.GetKeyMaterial(key, out pszBlobType);
+      NativeCrypto.ThrowOnError(NativeCrypto.NCryptImportKey(this.KeyHandle, IntPtr.Zero, pszBlobType, IntPtr.Zero, out this.CipherHandle, bufferedStrategy, bufferedStrategy.Length, 64U));
+    }
+    catch
+    {
+      this.Dispose();
+      throw;
+    }
   }
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -284,7 +284,8 @@ internal abstract class TreeNode2 : IEnumerable {
 	}
 
 	/// <summary>
-	/// The cached name is built once and is not cleared when Prefix or LocalName change later.
+	/// The cached name is built once and cleared only by SetQualifiedName, not when Prefix or
+	/// LocalName are set directly.
 	/// </summary>
 	public virtual string GetQualifiedName() {
 		if (QualifiedNameCache == null) {
@@ -301,6 +302,7 @@ internal abstract class TreeNode2 : IEnumerable {
 	/// A name with no colon keeps any existing prefix.
 	/// </summary>
 	public virtual void SetQualifiedName(string name) {
+		QualifiedNameCache = null;
 		int index = name.IndexOf(':');
 		if (index == -1) {
 			LocalName = name;

@@ -413,9 +413,9 @@ sealed class UnitConverter2 {
 		{
 			value = 32767.99998474121;
 		}
-		else if(value < -32768.99998474121)
+		else if(value < -32768.0)
 		{
-			value = -32768.99998474121;
+			value = -32768.0;
 		}
 		return DataConversionHelper.RoundToInt32(value * 65536.0);
 	}

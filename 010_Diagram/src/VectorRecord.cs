@@ -60,9 +60,9 @@ internal sealed class VectorRecord : RecordBase
 		values = new double[valueCount * 4];
 		for (int i = 0; i < values.Length; i++)
 		{
-			// A value is read only when the array extends past its eight bytes; otherwise it stays
+			// A value is read only when the array holds all of its eight bytes; otherwise it stays
 			// zero.
-			if (data.Length > offset + 17 + 8 * i + 8)
+			if (data.Length >= offset + 17 + 8 * i + 8)
 				values[i] = BinaryConverter.ReadDoubleValue(data, offset + 17 + 8 * i);
 		}
 

@@ -848,7 +848,7 @@ internal sealed class VisioDocumentLoader : DocumentProcessorBase
 		if (!diagram.DataConnections.IsDefault)
 		{
 			GetList().snv(A_0, WriteMode.Always);
-			GetList().snv(StringTable.GetString2(-231434630), diagram.DataConnections.NextID);
+			GetList().snw(StringTable.GetString2(-231434630), diagram.DataConnections.NextID);
 			WriteDataConnectionEntries();
 			GetList().snw();
 		}

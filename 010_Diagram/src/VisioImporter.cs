@@ -648,7 +648,7 @@ internal sealed class VisioImporter
                     if (text5.Length == 0)
                     {
                         int num = ((loader.sourcePath.LastIndexOf('/') == -1) ? loader.sourcePath.LastIndexOf('\\') : loader.sourcePath.LastIndexOf('/'));
-                        int length = loader.sourcePath.IndexOf('.', num + 1) - num - 1;
+                        int length = ((loader.sourcePath.IndexOf('.', num + 1) == -1) ? loader.sourcePath.Length : loader.sourcePath.IndexOf('.', num + 1)) - num - 1;
                         text5 = loader.sourcePath.Substring(num + 1, length) + StringTable.GetString2(-231469206);
                         pathToInsertFrom = System.IO.Path.GetDirectoryName(loader.sourcePath) + StringTable.GetString2(-231419428) + text5 + StringTable.GetString2(-231419428) + PathUtil.iht(target);
                     }
@@ -927,6 +927,13 @@ internal sealed class VisioImporter
                 {
                     return;
                 }
+
+                byte[] rootedImageData = FileReader.ovg(text4);
+                ShapeBounds rootedBounds = ImageFormatDetector.GetImageInfo(rootedImageData);
+                using (MemoryStream rootedImageStream = new MemoryStream(rootedImageData))
+                {
+                    GetCurrentPage().AddShape(0.0, 0.0, rootedBounds.GetScaledWidth() / 72.0, rootedBounds.GetScaledHeight() / 72.0, rootedImageStream);
+                }
             }
             else
             {
@@ -949,10 +956,12 @@ internal sealed class VisioImporter
                 string text7 = text6 + text4;
                 if (System.IO.File.Exists(text7))
                 {
-                    FileStream encodedImageStream = new FileStream(text7, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     byte[] imageStreamData = FileReader.ovg(text7);
                     ShapeBounds imageBounds = ImageFormatDetector.GetImageInfo(imageStreamData);
-                    GetCurrentPage().AddShape(0.0, 0.0, imageBounds.GetScaledWidth() / 72.0, imageBounds.GetScaledHeight() / 72.0, encodedImageStream);
+                    using (MemoryStream encodedImageStream = new MemoryStream(imageStreamData))
+                    {
+                        GetCurrentPage().AddShape(0.0, 0.0, imageBounds.GetScaledWidth() / 72.0, imageBounds.GetScaledHeight() / 72.0, encodedImageStream);
+                    }
                 }
             }
         }

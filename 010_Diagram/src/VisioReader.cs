@@ -101,7 +101,7 @@ internal sealed class VisioReader
                 default:
                     if (objType >= ObjectListStart)
                     {
-                        int objIndex = objType - ObjectListStart;
+                        int objIndex = objType;
                         if (!guidIndices.ContainsKey(objIndex))
                         {
                             //probably an unused Guid

@@ -217,6 +217,7 @@ internal sealed class WebApiClient
 
 		Stream responseStream;
 		string responseAsString;
+		bool keepResponse = false;
 
 		// The whole response is buffered so handlers can check it and the result can still be read
 		// afterwards.
@@ -238,6 +239,7 @@ internal sealed class WebApiClient
 			// JSON deserialized into T.
 			if (typeof(T) == typeof(HttpWebResponse))
 			{
+				keepResponse = true;
 				return httpWebResponse
 					as T;
 			}
@@ -263,6 +265,12 @@ internal sealed class WebApiClient
 			// the caller.
 			tempBuffer.Dispose();
 			throw;
+		}
+		finally
+		{
+			// The response is kept open only when it is itself returned to the caller.
+			if (!keepResponse && result != null)
+				result.Close();
 		}
 	}
 

@@ -1,7 +1,7 @@
 internal sealed class WeightCurveBuilder
 {
 	/// <summary>
-	/// Normalizes knots by subtracting the first and dividing by the last, then pads with 1.0 up to
+	/// Normalizes knots by subtracting the first and dividing by the span, then pads with 1.0 up to
 	/// style count plus degree plus one.
 	/// </summary>
 	public static WeightResult BuildWeightCurve(DualStack styles, DoubleList knots, DoubleList weights, int degree)
@@ -11,9 +11,9 @@ internal sealed class WeightCurveBuilder
 		double num3 = knots.GetValue(num2 - 1);
 		for (int i = 0; i < num2; i++)
 		{
-			// With knots 2, 4, 10 the results are 0, 0.2, 0.8, since the divisor is the last value
-			// rather than the span.
-			knots.SetValue((knots.GetValue(i) - num) / num3, i);
+			// With knots 2, 4, 10 the results are 0, 0.25, 1, since the divisor is the span
+			// from the first value to the last.
+			knots.SetValue((knots.GetValue(i) - num) / (num3 - num), i);
 		}
 		int target = styles.StyleCount() + degree + 1;
 		for (int j = num2; j < target; j++)

@@ -20,6 +20,7 @@ internal sealed class XmlStreamWriter
 
     // Shared character map, loaded once from the embedded resources.
     private static byte[] m_rgByteMap = new byte[65536];
+    private static volatile bool m_bByteMapLoaded = false;
 
     // 
     // State
@@ -1305,14 +1306,15 @@ internal sealed class XmlStreamWriter
         m_formatting = XmlFormatting.None;
 
         // Bad idea to concurrently deal with shared byte map.
-        if ( m_rgByteMap['a'] == 0 )
+        if ( !m_bByteMapLoaded )
         {
             lock(m_rgByteMap)
             {
-                if ( m_rgByteMap['a'] == 0 )
+                if ( !m_bByteMapLoaded )
                 {
                     Byte[] byTemp = EmbeddedResources.ReadEmbeddedBytesCopy();
                     Array.Copy(byTemp, 0, m_rgByteMap, 0, byTemp.Length);
+                    m_bByteMapLoaded = true;
                 }
             }
         }

@@ -42,7 +42,9 @@ internal static class XxteaCipher
         uint[] blocks = new uint[length / 4];
         ToUInt32Array(data, offset, length, blocks, 0);
         uint[] keyWords = new uint[4];
-        ToUInt32Array(key, 0, key.Length, keyWords, 0);
+        byte[] paddedKey = new byte[16];
+        System.Array.Copy(key, paddedKey, key.Length);
+        ToUInt32Array(paddedKey, 0, paddedKey.Length, keyWords, 0);
         EncryptBlocks(blocks, keyWords);
         ToByteArray(blocks, 0, blocks.Length, data, offset);
     }

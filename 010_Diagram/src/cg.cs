@@ -379,10 +379,11 @@ internal sealed class PrologWriter : SectionNode
 		: base(e)
 	{
 		properties = f;
-		// When no creation date is set, the stream is left null and nothing is written here, so
-		// Write would fail on stream.ToArray() for such properties.
+		// When no creation date is set, the stream is left empty and nothing is written here, so
+		// Write emits a zero-length stream for such properties.
 		if (properties.CreatedDate() == System.DateTime.MinValue)
 		{
+			stream = new System.IO.MemoryStream();
 			return;
 		}
 		stream = new System.IO.MemoryStream();

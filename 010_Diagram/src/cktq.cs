@@ -123,10 +123,11 @@ internal sealed class StyleCollection2 : Collection<EntryData>
 					string name = ((nameIndex >= 0) ? this.GetStringTable().GetStrings()[nameIndex] : string.Empty);
 					offset += 4;
 					int alternateIndex = BinaryConverter.ReadInt32(this.data, offset);
-					// Skipping here leaves the offset on the alternate index, so the next
-					// iteration's +4 lands on the id field, not on the next entry.
+					// Skipping here moves the offset onto the id field, so the next
+					// iteration's +4 lands on the next entry.
 					if (alternateIndex >= this.GetStringTable().GetStrings().Count)
 					{
+						offset += 4;
 						continue;
 					}
 					string alternateName = ((alternateIndex >= 0) ? this.GetStringTable().GetStrings()[alternateIndex] : string.Empty);
@@ -136,9 +137,8 @@ internal sealed class StyleCollection2 : Collection<EntryData>
 						break;
 					}
 					int id = BinaryConverter.ReadInt32(this.data, offset);
-					// The offset moves by only one byte after the id, and the next iteration adds
-					// 4. Consecutive entries therefore start 13 bytes apart, not 12.
-					offset++;
+					// The offset stays on the id, and the next iteration adds 4. Consecutive
+					// entries therefore start 12 bytes apart.
 					// Each name stands in for the other when one is empty, so a record has an
 					// empty name only when both indexes were negative or both strings were empty.
 					if (name == string.Empty)
@@ -150,6 +150,10 @@ internal sealed class StyleCollection2 : Collection<EntryData>
 						alternateName = name;
 					}
 					this.AddRecord(new EntryData(id, name, alternateName));
+				}
+				else
+				{
+					offset += 8;
 				}
 			}
 			return;

@@ -152,16 +152,15 @@ internal sealed class SimpleJsonWriter {
     public static readonly char ValueSeparator = ',';
 
     /// <summary>
-    /// Null serializes to an empty string, not to a JSON null. Any generic type is treated as an
-    /// enumerable and written as an array. This includes a generic type that is not IEnumerable,
-    /// which would fail at the cast.
+    /// Null serializes to an empty string, not to a JSON null. Any generic type that is
+    /// IEnumerable is written as an array. Other generic types are written as objects.
     /// </summary>
     public static string Serialize(object value) {
         if (value == null) {
             return string.Empty;
         }
         System.Type type = value.GetType();
-        if (type.IsGenericType) {
+        if (type.IsGenericType && value is System.Collections.IEnumerable) {
             System.Text.StringBuilder result_listParams = new System.Text.StringBuilder(StringTable.GetString2(-231431801));
             System.Collections.IEnumerable list = (System.Collections.IEnumerable)value;
             foreach (object item in list) {
@@ -198,8 +197,8 @@ internal sealed class SimpleJsonWriter {
         if (value == null) {
             return StringTable.GetString2(-231372777);
         }
-        // Strings are escaped only for backslash and double quote. Control characters such as
-        // newlines pass through unchanged.
+        // Strings are escaped for backslash and double quote, and control characters such as
+        // newlines are written as \u escapes.
         if (value is string) {
             return StringTable.GetString2(-231433990) + Escape(value.ToString()) + StringTable.GetString2(-231433990);
         }
@@ -207,11 +206,10 @@ internal sealed class SimpleJsonWriter {
         if (value is bool) {
             return value.ToString().ToLower();
         }
-        // Numbers use ToString with the current culture, so a culture with a comma decimal
-        // separator writes 1.5 as "1,5". Decimal, short, byte and similar types are not listed and
-        // fall through to object serialization.
+        // Numbers are written with the invariant culture, so 1.5 is always "1.5". Decimal, short,
+        // byte and similar types are not listed and fall through to object serialization.
         if (value is int || value is long || value is float || value is double) {
-            return value.ToString();
+            return System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         if (value is System.DateTime) {
             return StringTable.GetString2(-231433990) + ((System.DateTime)value).ToString(StringTable.GetString2(-231295522)) + StringTable.GetString2(-231433990);
@@ -226,6 +224,10 @@ internal sealed class SimpleJsonWriter {
         foreach (char ch in value) {
             if (ch == '\\' || ch == '"') {
                 result.Append('\\');
+            }
+            if (ch < ' ') {
+                result.Append("\\u").Append(((int)ch).ToString("x4"));
+                continue;
             }
             result.Append(ch);
         }
@@ -1179,8 +1181,11 @@ internal sealed class DirectoryStreamWriter : NameResolver {
             CharMapper target = (CharMapper)GetCharMaps()[key];
             GetOptions2().aftt = System.IO.Path.Combine(folder, System.IO.Path.GetFileName((string)key));
             GetStreamProvider().InitStream(GetOptions2());
-            target.wef(GetOptions2().aftv, true, false);
-            GetStreamProvider().CloseStream(GetOptions2());
+            try {
+                target.wef(GetOptions2().aftv, true, false);
+            } finally {
+                GetStreamProvider().CloseStream(GetOptions2());
+            }
         }
         System.Collections.IEnumerator enumerator2 = GetCacheByHash().Values.GetEnumerator();
         while (enumerator2.MoveNext()) {
@@ -1188,8 +1193,11 @@ internal sealed class DirectoryStreamWriter : NameResolver {
             GetOptions2().aftt = System.IO.Path.Combine(folder, System.IO.Path.GetFileName(item.GetName()));
             GetStreamProvider().InitStream(GetOptions2());
             // The whole payload is written in one call. A null payload throws here.
-            GetOptions2().aftv.Write(item.GetPayload(), 0, item.GetPayload().Length);
-            GetStreamProvider().CloseStream(GetOptions2());
+            try {
+                GetOptions2().aftv.Write(item.GetPayload(), 0, item.GetPayload().Length);
+            } finally {
+                GetStreamProvider().CloseStream(GetOptions2());
+            }
         }
     }
 }

@@ -888,6 +888,7 @@ internal class CurveBuffer {
                     minDistance = distance;
                 }
             }
+            start = current;
         }
         return minDistance;
     }

@@ -55,7 +55,7 @@ namespace Aspose.AdHoc
 					else if (j > nOldOrd && j <= nOrdinal && bUp)
 						sKey = this.SetKeyVal(sKey, KeyValType.ORD, (j - 1));
 					else if (j > nOrdinal && bUp)
-						sKey = this.SetKeyVal(sKey, KeyValType.ORD, (j + 1));
+						sKey = this.SetKeyVal(sKey, KeyValType.ORD, j);
 					else if (j >= nOrdinal && j < nOldOrd && !bUp)
 						sKey = this.SetKeyVal(sKey, KeyValType.ORD, (j + 1));
 					// SetKeyVal returns a new key string, so the stored entry must be replaced for

@@ -110,10 +110,10 @@ namespace Aspose.AdHoc
 			oTxt2 = new TextBox();
 
 			SetBaseAttr(ref oLbl1, 0, 0, 1010); oLbl1.ID = "lblAHs1"; oLbl1.Text = "Available Fields";
-			// The double-click script finds the button by this.ID + "_" + its own ID. Renaming
+			// The double-click script finds the button by this.ClientID + "_" + its own ID. Renaming
 			// cmdAHs1, or changing how the client ID is prefixed, silently breaks the double-click
 			// shortcut. This holds for every list with an onDblClick attribute.
-			SetBaseAttr(ref oLst1, 16, 0, 1020); SetHW(ref oLst1, 304, 168 + iAdditionWidth); oLst1.ID = "lstAHs1"; oLst1.Rows = 7; oLst1.Attributes.Add("onDblClick", "document.getElementById('" + this.ID + "_cmdAHs1').click();");
+			SetBaseAttr(ref oLst1, 16, 0, 1020); SetHW(ref oLst1, 304, 168 + iAdditionWidth); oLst1.ID = "lstAHs1"; oLst1.Rows = 7; oLst1.Attributes.Add("onDblClick", "document.getElementById('" + this.ClientID + "_cmdAHs1').click();");
 			SetBaseAttr(ref oCmd1, 16, 175 + iAdditionWidth, 1030); SetHW(ref oCmd1, 24, 168); oCmd1.ID = "cmdAHs1"; oCmd1.Text = "Add Field";
 			SetBaseAttr(ref oCmd2, 42, 175 + iAdditionWidth, 1040); SetHW(ref oCmd2, 24, 168); oCmd2.ID = "cmdAHs2"; oCmd2.Text = "Add All Fields >>";
 			SetBaseAttr(ref oCmd3, 68, 175 + iAdditionWidth, 1050); SetHW(ref oCmd3, 24, 168); oCmd3.ID = "cmdAHs3"; oCmd3.Text = "< Remove Field";
@@ -128,7 +128,7 @@ namespace Aspose.AdHoc
 			// hidden, so the two only overlap when it is made visible.
 			SetHW(ref oLicenseCmd, 24, 168); SetBaseAttr(ref oLicenseCmd, 214, 175 + iAdditionWidth, 1100); oLicenseCmd.ID = "cmdLicense"; oLicenseCmd.Text = "Aspose Evalution Demo"; oLicenseCmd.ForeColor = Color.Red; oLicenseCmd.Visible = false;
 			SetBaseAttr(ref oLbl2, 0, 352 + iAdditionWidth, 1110); oLbl2.ID = "lblAHs2"; oLbl2.Text = "Selected Fields:";
-			SetBaseAttr(ref oLst2, 16, 352 + iAdditionWidth, 1120); SetHW(ref oLst2, 304, 168 + iAdditionWidth); oLst2.ID = "lstAHs2"; oLst2.Rows = 7; oLst2.Attributes.Add("onDblClick", "document.getElementById('" + this.ID + "_cmdAHs3').click();");
+			SetBaseAttr(ref oLst2, 16, 352 + iAdditionWidth, 1120); SetHW(ref oLst2, 304, 168 + iAdditionWidth); oLst2.ID = "lstAHs2"; oLst2.Rows = 7; oLst2.Attributes.Add("onDblClick", "document.getElementById('" + this.ClientID + "_cmdAHs3').click();");
 
 			// Handlers are attached on every build, because the buttons are new objects each time.
 			// Postback events can only reach them if CreateChildControls has run before events are
@@ -218,7 +218,7 @@ namespace Aspose.AdHoc
 			oPnl2.Attributes["runat"] = "server"; oPnl2.Controls.Add(oLbl3); oPnl2.Controls.Add(oLst3); oPnl2.Controls.Add(oCmd9); oPnl2.Controls.Add(oCmd10); oPnl2.Controls.Add(oCmd11); oPnl2.Controls.Add(oCmd12); oPnl2.Controls.Add(oCmdIsNull); oPnl2.Controls.Add(oCmdIsNotNull); oPnl2.Controls.Add(oCmd13); oPnl2.Controls.Add(oCmd14); oPnl2.Controls.Add(oCmd15); oPnl2.Controls.Add(oCmd16); oPnl2.Controls.Add(oCmd17); oPnl2.Controls.Add(oCmd18); oPnl2.Controls.Add(oOpt1); oPnl2.Controls.Add(oOptOrAnd); oPnl2.Controls.Add(oTxt1); oPnl2.Controls.Add(oLbl4); oPnl2.Controls.Add(oTxt2); oPnl2.Controls.Add(oDDL1); oPnl2.Controls.Add(oLbl5); oPnl2.Controls.Add(oLst4); oPnl2.Controls.Add(oCmd19); oPnl2.Controls.Add(oCmd20); oPnl2.Controls.Add(oCmd21); oPnl2.Controls.Add(oCnt1); oPnl2.Visible = false;
 
 			SetBaseAttr(ref oLbl6, 0, 0, 1330); oLbl6.ID = "lblAHsr1"; oLbl6.Text = "Available Fields:";
-			SetBaseAttr(ref oLst5, 16, 0, 1340); SetHW(ref oLst5, 304, 168 + iAdditionWidth); oLst5.ID = "lstAHsr1"; oLst5.Rows = 7; oLst5.Attributes.Add("onDblClick", "document.getElementById('" + this.ID + "_cmdAHsr1').click();");
+			SetBaseAttr(ref oLst5, 16, 0, 1340); SetHW(ref oLst5, 304, 168 + iAdditionWidth); oLst5.ID = "lstAHsr1"; oLst5.Rows = 7; oLst5.Attributes.Add("onDblClick", "document.getElementById('" + this.ClientID + "_cmdAHsr1').click();");
 			SetBaseAttr(ref oCmd22, 16, 175 + iAdditionWidth, 1350); SetHW(ref oCmd22, 24, 168); oCmd22.ID = "cmdAHsr1"; oCmd22.Text = "Add Field >";
 			SetBaseAttr(ref oCmd23, 42, 175 + iAdditionWidth, 1360); SetHW(ref oCmd23, 24, 168); oCmd23.ID = "cmdAHsr2"; oCmd23.Text = "Add All Fields >>";
 			SetBaseAttr(ref oCmd24, 68, 175 + iAdditionWidth, 1370); SetHW(ref oCmd24, 24, 168); oCmd24.ID = "cmdAHsr3"; oCmd24.Text = "< Remove Field";
@@ -232,7 +232,7 @@ namespace Aspose.AdHoc
 			SetBaseAttr(ref oCmd30, 256, 175 + iAdditionWidth, 1425); SetHW(ref oCmd30, 24, 168); oCmd30.ID = "cmdAHsr9"; oCmd30.Text = "Ascending";
 			SetBaseAttr(ref oCmd31, 282, 175 + iAdditionWidth, 1425); SetHW(ref oCmd31, 24, 168); oCmd31.ID = "cmdAHsr10"; oCmd31.Text = "Descending";
 			SetBaseAttr(ref oLbl7, 0, 352 + iAdditionWidth, 1430); oLbl7.ID = "lblAHsr2"; oLbl7.Text = "Selected Fields:";
-			SetBaseAttr(ref oLst6, 16, 352 + iAdditionWidth, 1430); SetHW(ref oLst6, 304, 168 + iAdditionWidth); oLst6.ID = "lstAHsr2"; oLst6.Rows = 7; oLst6.Attributes.Add("onDblClick", "document.getElementById('" + this.ID + "_cmdAHsr3').click();");
+			SetBaseAttr(ref oLst6, 16, 352 + iAdditionWidth, 1430); SetHW(ref oLst6, 304, 168 + iAdditionWidth); oLst6.ID = "lstAHsr2"; oLst6.Rows = 7; oLst6.Attributes.Add("onDblClick", "document.getElementById('" + this.ClientID + "_cmdAHsr3').click();");
 
 			oCmd22.Click	+= new EventHandler(cmdSrt1_Click);
 			oCmd23.Click	+= new EventHandler(cmdSrt2_Click);

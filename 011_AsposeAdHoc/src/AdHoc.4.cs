@@ -54,7 +54,7 @@ namespace Aspose.AdHoc
 				else
 				{
 					cFldDlm1 = Conversions.ToChar(Strings.Left(sFldDlm, 1));
-					if (Strings.Len(sFldDlm) > 1) cFldDlm2 = Conversions.ToChar(Strings.Mid(sFldDlm, 2, 1));
+					if (Strings.Len(sFldDlm) > 1) cFldDlm2 = Conversions.ToChar(Strings.Mid(sFldDlm, 2, 1)); else cFldDlm2 = cFldDlm1;
 				}
 			}
 		}
@@ -86,7 +86,7 @@ namespace Aspose.AdHoc
                     oPnl3.Visible = false;
                     oNav1.Enabled = false;
                     oNav2.Enabled = true;
-                    oNav2.Text = AssemblyResourceManager.GetString("Next", CultureInfo);
+                    oNav2.Text = Conversions.ToString(Interaction.IIf(bShowWhr | bShowOrd, AssemblyResourceManager.GetString("Next", CultureInfo), AssemblyResourceManager.GetString("Finish", CultureInfo)));
                     oNavLable1.Text = AssemblyResourceManager.GetString("Select_Fields", CultureInfo);
                     nCurPage = 1;
                     ViewState[ID + "_CurPage"] = nCurPage;

@@ -90,6 +90,7 @@ namespace Aspose.AdHoc
                 }
                 else
                 {
+                    dv.RowFilter = "";
                     this.oDDL1.Visible = false;
                     TextBox tb = this.oTxt1;
                     tb.Visible = true;

@@ -332,9 +332,9 @@ namespace Aspose.AdHoc
                 {
                     sOrderBy = "";
                     // Without WHERE or ORDER BY, the table name runs to the end of the string.
-                    // Here i is one past the start as a 0-based index, so Right takes exactly the
+                    // Here i is the 1-based start of the table name, so Right takes exactly the
                     // remainder.
-                    sTable = Strings.Right(sSQL, sSQL.Length - i);
+                    sTable = Strings.Right(sSQL, sSQL.Length - i + 1);
                 }
             }
             sTable = sTable.Replace(Convert.ToString(cFldDlm1), "");
@@ -391,6 +391,7 @@ namespace Aspose.AdHoc
                 openParenIndex = 0;
                 closingParenIndex = 0;
                 bool bFirstRule = true;
+                bool bFieldNotFound = false;
                 string vtmp;
                 while (true)
                 {
@@ -433,12 +434,15 @@ namespace Aspose.AdHoc
                                 break;
                             }
                             vtmp = WhereToRule(vtmp);
-                            if (string.Compare(vtmp, "") != 0)
+                            if (!string.IsNullOrEmpty(vtmp))
                             {
                                 oLst4.Items.Add("(" + andPhrase + ") " + vtmp + " ");
                             }
                             else if (bRaiseErrorIfFieldNotFound)
+                            {
+                                bFieldNotFound = true;
                                 throw new Exception((ta + ": Field not found in current data."));
+                            }
                             // Stops once the closing parenthesis is the last character. Otherwise
                             // the rest of the text after it is parsed next.
                             if (closingParenIndex == sWhere.Length)
@@ -454,8 +458,10 @@ namespace Aspose.AdHoc
                     }
                     catch (Exception ex)
                     {
-                        // Any parsing error ends the loop quietly and keeps the rules read so far,
-                        // so malformed input can never raise an error from here.
+                        // A field that is not found is raised when requested. Any other parsing
+                        // error ends the loop quietly and keeps the rules read so far.
+                        if (bFieldNotFound)
+                            throw;
                         break;
                     }
                 }
@@ -488,6 +494,8 @@ namespace Aspose.AdHoc
             string sVal;
             string temp = sFld.Replace(Convert.ToString(cFldDlm1), "");
             temp = temp.Replace(Convert.ToString(cFldDlm2), "");
+            if (string.IsNullOrEmpty(GetKey(temp)))
+                return WhereToRule; // not found in current data
             sFld = StringType.FromObject(Convert.ToString(cFldDlm1) + GetKeyVal(GetKey(temp), KeyValType.FIELD_DISP_NAME) + cFldDlm2);
             sWhr = Strings.Right(sWhr, sWhr.Length - i).Trim();
 

@@ -117,6 +117,13 @@ namespace Aspose.AdHoc.Tests
 
             foreach (string unknown in new[] { "SELECT [Customer], [Region] FROM [Orders]", "SELECT [Customer] FROM [Orders] ORDER BY [Region]" })
                 Assert.Contains("<span id=\"Sql\">ParseSQLStatement: Field(Region) not found in current data.</span>", new Browser(_site.Handler, "sql=" + HttpUtility.UrlEncode(unknown)).Page);
+            Assert.Contains("<span id=\"Sql\">ParseSQLStatement: Field not found in current data.</span>", new Browser(_site.Handler, "sql=" + HttpUtility.UrlEncode("SELECT [Customer] FROM [Orders] WHERE (([Region] = 'X'))")).Page);
+
+            browser = new Browser(_site.Handler, "sql=" + HttpUtility.UrlEncode("SELECT [Customer] FROM Orders"));
+            browser.Post("AdHoc1$cmdNav2", "Next");
+            browser.Post("AdHoc1$cmdNav2", "Next");
+            browser.Post("AdHoc1$cmdNav2", "Finish");
+            Assert.Contains("<span id=\"Sql\">SELECT [Customer] FROM [Orders]</span>", browser.Page);
         }
 
         [Fact]

@@ -54,7 +54,6 @@ namespace Aspose.AdHoc
 		/// </summary>
 		protected override void RenderContents(System.Web.UI.HtmlTextWriter writer)
 		{
-            AddAttributesToRender(writer);
 			if (System.Web.HttpContext.Current == null)
 				CreateChildControls();
 			else

@@ -494,7 +494,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				return Conversions.ToBoolean(ViewState[this.ID + "_ShowRuleOperators"]);
+				return ViewState[this.ID + "_ShowRuleOperators"] == null ? bShowRuleOperators : Conversions.ToBoolean(ViewState[this.ID + "_ShowRuleOperators"]);
 			}
 			set
 			{
@@ -605,7 +605,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				return Conversions.ToBoolean(ViewState[this.ID + "_ShowCnt"]);
+				return ViewState[this.ID + "_ShowCnt"] == null ? bShowCnt : Conversions.ToBoolean(ViewState[this.ID + "_ShowCnt"]);
 			}
 			set
 			{
@@ -694,7 +694,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				return Conversions.ToChar(ViewState[this.ID + "_StrDlm"]);
+				return ViewState[this.ID + "_StrDlm"] == null ? cStrDlm : Conversions.ToChar(ViewState[this.ID + "_StrDlm"]);
 			}
 			set
 			{
@@ -744,7 +744,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				return Conversions.ToString(ViewState[this.ID + "_TblName"]);
+				return ViewState[this.ID + "_TblName"] == null ? sTblName : Conversions.ToString(ViewState[this.ID + "_TblName"]);
 			}
 			set
 			{
@@ -770,7 +770,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				return Conversions.ToChar(ViewState[this.ID + "_WildCard"]);
+				return ViewState[this.ID + "_WildCard"] == null ? cWildCard : Conversions.ToChar(ViewState[this.ID + "_WildCard"]);
 			}
 			set
 			{

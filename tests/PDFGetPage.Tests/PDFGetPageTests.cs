@@ -75,6 +75,9 @@ namespace PDFGetPage.Tests
         public void MissingInputFails()
         {
             Assert.Equal(-1, Run(Path.Combine(dir, "none.pdf"), "", Path.Combine(dir, "x.pdf"), "", "pdf", "", dir));
+            int exitCode = Environment.ExitCode;
+            Environment.ExitCode = 0;
+            Assert.Equal(-1, exitCode);
         }
 
         [Fact]

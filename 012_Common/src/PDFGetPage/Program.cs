@@ -106,6 +106,7 @@ namespace PDFGetPage
                 Console.WriteLine("saveeee" + ex + "-----");
                 intResult = -1;
             }
+            Environment.ExitCode = intResult;
         }
 
         /// <summary>
@@ -516,6 +517,8 @@ namespace PDFGetPage
                 int pagesCount = pdfDoc2.Pages.Count;
 
                 FileStream fs1 = new FileStream(outFileTemp + "" + batch + ".docx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                try
+                {
                 pageCountSum += pagesCount;
 
 
@@ -554,12 +557,16 @@ namespace PDFGetPage
 
                 batchDoc.Save(fs1, SaveFormat.Docx);
                 fs1.Flush();
-                fs1.Close();
-                fs1.Dispose();
                 pdfDoc2.FreeMemory();
                 pdfDoc2.Dispose();
                 SubDoc3.FreeMemory();
                 SubDoc3.Dispose();
+                }
+                finally
+                {
+                    fs1.Close();
+                    fs1.Dispose();
+                }
             }
 
 

@@ -35,9 +35,10 @@ namespace PubMethod
             {
                 return;
             }
+            System.IO.FileStream doc = null;
             try
             {
-                System.IO.FileStream doc = new System.IO.FileStream(filesPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+                doc = new System.IO.FileStream(filesPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                 // Unknown extensions keep both default documents and leave ifopen false.
                 switch (System.IO.Path.GetExtension(filesPath).ToLower())
                 {
@@ -70,11 +71,13 @@ namespace PubMethod
                         ifopen = true;
                         break;
                     default:
+                        doc.Dispose();
                         break;
                 }
             }
             catch
             {
+                if (doc != null) doc.Dispose();
             }
         }
         internal DraneZo.Document GetPDF(System.IO.Stream filesPath, string filePwd)

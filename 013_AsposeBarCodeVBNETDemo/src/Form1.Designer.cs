@@ -417,10 +417,12 @@ namespace Aspose.BarCode.VBNETDemo
 			SetDefaultBarCode();
 		}
 
+		private Font captionFont;
+
 		private void SetCaptionAbove(Caption caption)
 		{
 
-			Font aFont = new Font(FontFamily.GenericSerif, 8);
+			Font aFont = captionFont ?? (captionFont = new Font(FontFamily.GenericSerif, 8));
 
 			caption.Visible = true;
 
@@ -433,7 +435,7 @@ namespace Aspose.BarCode.VBNETDemo
 
 		private void SetCaptionBelow(Caption caption)
 		{
-			Font aFont = new Font(FontFamily.GenericSerif, 8);
+			Font aFont = captionFont ?? (captionFont = new Font(FontFamily.GenericSerif, 8));
 
 			caption.Visible = true;
 
@@ -577,10 +579,10 @@ namespace Aspose.BarCode.VBNETDemo
 
 		private void button1_Click(Object sender, EventArgs e)
 		{
-			SetDefaultBarCode();
 			this.cmbRotation.SelectedIndex = -1;
 			this.cmbStyle.SelectedIndex = -1;
 			this.txtCode.Text = "";
+			SetDefaultBarCode();
 		}
 
 		private void LinkLabel1_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)

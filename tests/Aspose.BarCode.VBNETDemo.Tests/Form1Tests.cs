@@ -114,7 +114,7 @@ namespace Aspose.BarCode.VBNETDemo.Tests
                 Assert.Equal(RotationAngle.Zero_Degree, form.BarCodeControl1.RotationAngle);
                 Assert.False(form.BarCodeControl1.CaptionAbove.Visible);
                 Assert.False(form.BarCodeControl1.CaptionBelow.Visible);
-                Assert.Equal(string.Empty, form.BarCodeControl1.CodeText);
+                Assert.Equal("12345678", form.BarCodeControl1.CodeText);
             }
         }
     }

@@ -38,6 +38,8 @@ internal sealed partial class ConversionItemSource
             var streams = this.source.StreamsFactory().Invoke();
             if (streams.Length > 1 && this.source.PrimaryFile() == null)
             {
+                for (int j = 0; j < streams.Length; j++)
+                    streams[j]?.Dispose();
                 throw new GalnoRasConversionException("If document is composed of multiple files, then primary file is required");
             }
             for (int i = 0; i < streams.Length; i++)

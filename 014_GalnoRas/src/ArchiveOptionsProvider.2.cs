@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class ArchiveOptionsProvider : ConversionPipeline2
+internal sealed partial class ArchiveOptionsProvider : ConversionPipeline2
 {
     /// <summary>
     /// The load processor is yielded first, before page filtering and comment stripping.

@@ -93,7 +93,7 @@ internal sealed class BinaryValueReader : IDisposable
         }
         long position = _stream.GetPosition();
         int num = ReadRawChar();
-        _stream.SetLength2(position);
+        _stream.Seek2(position - _stream.GetPosition(), 1);
         return num;
     }
 

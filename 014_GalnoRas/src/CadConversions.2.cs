@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// CAD pipeline built from handlers alone, plus a settings segment and no steps.
 /// </summary>
-internal sealed class CadConversions : ConversionPipeline2
+internal sealed partial class CadConversions : ConversionPipeline2
 {
     protected override IEnumerable<ConversionHandler> GetHandlers()
     {

@@ -23,7 +23,7 @@ internal sealed class CadToImageConverter : ImageConverterBase<ZenviNor.Image, I
     {
         // A target outside the four CAD formats still produces options and does not fail.
         ImageOptionsBase imageOptions = MapToImageOptions(options.Format);
-        CadRasterizationHelper.CopyProperties(imageOptions, source, SourceLoadOptions, options);
+        CadRasterizationHelper.ApplyRasterizationOptions(imageOptions, source, SourceLoadOptions, options);
         return imageOptions;
     }
 

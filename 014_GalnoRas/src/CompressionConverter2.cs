@@ -54,6 +54,7 @@ internal sealed class CompressionConverter2 : CompressionConverterBase<TarArchiv
                     // use grows with the size of the entry.
                     var entryStream = new MemoryStream();
                     entry.Extract(entryStream);
+                    entryStream.Position = 0;
                     archive.CreateEntry(entry.Name, entryStream);
                 }
                 else

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// All three sequences are empty, so this pipeline adds no handlers, segments or steps.
 /// </summary>
-internal sealed class CompressionSpreadsheetConverter : ConversionPipeline2
+internal sealed partial class CompressionSpreadsheetConverter : ConversionPipeline2
 {
     protected override IEnumerable<ConversionHandler> GetHandlers()
     {

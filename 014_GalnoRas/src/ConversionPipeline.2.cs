@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Runs conversion of a source document and of the documents it contains
 /// </summary>
-internal static class ConversionPipeline
+internal sealed partial class ConversionPipeline
 {
     /// <summary>
     /// Converts source document and its owned documents
@@ -47,21 +47,26 @@ internal static class ConversionPipeline
 
         // Stays null when the owner is not converted, so the handler is then disposed below.
         LoadHandler ownerHandler = null;
-        if (quavaLiowner)
+        try
         {
-            yield return QuavaLiowner(source, handler, context, out ownerHandler);
-        }
+            if (quavaLiowner)
+            {
+                yield return QuavaLiowner(source, handler, context, out ownerHandler);
+            }
 
-        foreach (var item in QuavaLiowned(source, handler, containerOptions, context))
-        {
-            yield return item;
+            foreach (var item in QuavaLiowned(source, handler, containerOptions, context))
+            {
+                yield return item;
+            }
         }
-
-        // A handler that QuavaLiowner returned as owner is not disposed here. Its lifetime goes
-        // with the yielded item.
-        if (!ReferenceEquals(handler, ownerHandler))
+        finally
         {
-            handler.Dispose();
+            // A handler that QuavaLiowner returned as owner is not disposed here. Its lifetime goes
+            // with the yielded item.
+            if (!ReferenceEquals(handler, ownerHandler))
+            {
+                handler.Dispose();
+            }
         }
     }
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class ConversionSourceProvider : ConversionPipeline2
+internal sealed partial class ConversionSourceProvider : ConversionPipeline2
 {
     /// <summary>
     /// Steps are yielded lazily in this order, sanitizing before the page range is applied.

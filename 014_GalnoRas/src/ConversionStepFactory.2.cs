@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Builds the paged image handler list from the settings the caller passes in.
 /// </summary>
-internal static class ConversionStepFactory
+internal static partial class ConversionStepFactory
 {
     public static IEnumerable<ConversionHandler> jjv(IDocuments settings)
     {

@@ -28,8 +28,9 @@ public static T CloneOptions<T>(QuavaLioptions options) where T : QuavaLioptions
   {
     var result = Activator.CreateInstance<T>();
     // The watermark is cloned so that changing the copy leaves the original options unchanged.
-    if (options is IWatermarkedQuavaLioptions watermarkedOptions && watermarkedOptions.Watermark != null)
-      ((IWatermarkedQuavaLioptions)result).Watermark = (WatermarkOptions)watermarkedOptions.Watermark.Clone();
+    if (options is IWatermarkedQuavaLioptions watermarkedOptions && watermarkedOptions.Watermark != null
+        && result is IWatermarkedQuavaLioptions copyWatermarkedOptions)
+      copyWatermarkedOptions.Watermark = (WatermarkOptions)watermarkedOptions.Watermark.Clone();
     // These casts assume T implements the same paging interfaces as the source; if it does not, an
     // InvalidCastException is thrown.
     if (options is IPagedQuavaLioptions pagedOptions)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class ConverterOptionsProvider : ConversionPipeline2
+internal sealed partial class ConverterOptionsProvider : ConversionPipeline2
 {
     /// <summary>
     /// Paging is yielded before the page range filter here, unlike the web and eBook sets.

@@ -39,7 +39,11 @@ internal sealed class CpioArchiveSaver : CompressionConverterBase<IsoArchiveDocu
             // Add the files
             foreach (Aspose.Zip.Iso.IsoEntry entry in source.GetDocument().Entries)
             {
-                // Every entry, including directories, is extracted here in full into memory.
+                // Every file entry is extracted here in full into memory.
+                if (entry.IsDirectory)
+                {
+                    continue;
+                }
                 MemoryStream stream = new MemoryStream();
                 entry.Extract(stream);
                 cpio.CreateEntry(entry.Name, stream);

@@ -24,7 +24,7 @@ internal sealed class CpioConverter : CompressionConverterBase<RarArchiveWrapper
         using (Aspose.Zip.Cpio.CpioArchive cpioArchive = DocumentLoader2.CreateCpioArchive())
         {
             // Files are copied into memory streams; directories become empty entries with a
-            // trailing backslash.
+            // trailing forward slash.
             foreach (Aspose.Zip.Rar.RarArchiveEntry entry in archive.GetDocument().Entries)
             {
                 if (!entry.IsDirectory)
@@ -35,7 +35,7 @@ internal sealed class CpioConverter : CompressionConverterBase<RarArchiveWrapper
                 }
                 else
                 {
-                    cpioArchive.CreateEntry(entry.Name + @"\", Stream.Null);
+                    cpioArchive.CreateEntry(entry.Name + "/", Stream.Null);
                 }
             }
             // Written in the old ASCII cpio header format.

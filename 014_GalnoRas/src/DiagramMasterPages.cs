@@ -105,6 +105,9 @@ internal static class DiagramMasterPages
                 }
                 else if (coord is LineTo lineTo)
                 {
+                    currentX = lineTo.X.Value;
+                    currentY = lineTo.Y.Value;
+
                     var (rx, ry) = RotatePoint(lineTo.X.Value, lineTo.Y.Value, angle);
                     shapeMinX = Math.Min(shapeMinX, rx);
                     shapeMinY = Math.Min(shapeMinY, ry);
@@ -121,8 +124,7 @@ internal static class DiagramMasterPages
                         double a = Math.Abs(arcTo.A.Value);
                         double x3 = arcTo.X.Value, y3 = arcTo.Y.Value;
 
-                        double centerX = (currentX.Value + x3) / 2;
-                        double centerY = (currentY.Value + y3) / 2;
+                        var (centerX, centerY) = RotatePoint((currentX.Value + x3) / 2, (currentY.Value + y3) / 2, angle);
 
                         shapeMinX = Math.Min(shapeMinX, centerX - a);
                         shapeMaxX = Math.Max(shapeMaxX, centerX + a);
@@ -141,25 +143,30 @@ internal static class DiagramMasterPages
                     double x = ellipticalArcTo.X.Value;
                     double y = ellipticalArcTo.Y.Value;
 
-                    shapeMinX = Math.Min(shapeMinX, x - a);
-                    shapeMinY = Math.Min(shapeMinY, y - b);
-                    shapeMaxX = Math.Max(shapeMaxX, x + a);
-                    shapeMaxY = Math.Max(shapeMaxY, y + b);
+                    var (ra, rb) = RotatePoint(a, b, angle);
+                    var (rx, ry) = RotatePoint(x, y, angle);
+                    shapeMinX = Math.Min(shapeMinX, Math.Min(rx, ra));
+                    shapeMinY = Math.Min(shapeMinY, Math.Min(ry, rb));
+                    shapeMaxX = Math.Max(shapeMaxX, Math.Max(rx, ra));
+                    shapeMaxY = Math.Max(shapeMaxY, Math.Max(ry, rb));
+
+                    currentX = x;
+                    currentY = y;
                 }
             }
         }
 
-        // With no coordinates at all, width and height become negative infinity here.
-        var width = shapeMaxX - shapeMinX;
-        var height = shapeMaxY - shapeMinY;
+        // With no coordinates at all, width and height become zero here.
+        var width = shapeMaxX >= shapeMinX ? shapeMaxX - shapeMinX : 0;
+        var height = shapeMaxY >= shapeMinY ? shapeMaxY - shapeMinY : 0;
 
         var rotation = shape.XForm.Angle.Value;
         var cosAngle = Math.Cos(rotation);
         var sinAngle = Math.Sin(rotation);
 
-        // Axis-aligned box of a rotated rectangle; e.g. 2 by 1 at 90 degrees gives about 1 by 2.
-        var newWidth = Math.Abs(width * cosAngle) + Math.Abs(height * sinAngle);
-        var newHeight = Math.Abs(width * sinAngle) + Math.Abs(height * cosAngle);
+        // The points were rotated above, so the box is already axis-aligned.
+        var newWidth = width;
+        var newHeight = height;
 
         shape.Page.PageSheet.PageProps.PageWidth.Value = newWidth;
         shape.Page.PageSheet.PageProps.PageHeight.Value = newHeight;

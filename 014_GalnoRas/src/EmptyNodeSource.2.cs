@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Pipeline that contributes nothing: no handlers, no content segments and no steps.
 /// </summary>
-internal sealed class EmptyNodeSource : ConversionPipeline2
+internal sealed partial class EmptyNodeSource : ConversionPipeline2
 {
     protected override IEnumerable<ConversionHandler> GetHandlers()
     {

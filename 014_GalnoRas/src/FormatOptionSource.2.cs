@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// Pipeline that dispatches to a converter before filtering page ranges, with adapter and settings
 /// segments.
 /// </summary>
-internal sealed class FormatOptionSource : ConversionPipeline2
+internal sealed partial class FormatOptionSource : ConversionPipeline2
 {
     protected override IEnumerable<ConversionStep> GetSteps()
     {

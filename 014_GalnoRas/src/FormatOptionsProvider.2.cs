@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class FormatOptionsProvider : ConversionPipeline2
+internal sealed partial class FormatOptionsProvider : ConversionPipeline2
 {
     /// <summary>
     /// Archive settings come first, then the page filter and comment stripping.

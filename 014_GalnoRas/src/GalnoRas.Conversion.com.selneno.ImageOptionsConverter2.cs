@@ -219,9 +219,9 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
             f = ((RasterImage) b).VerticalResolution;
         }
 
-        // Tiff settings depend on the source being a Tiff image, not on the target format. They
-        // only take effect when the target options are also TiffOptions.
-        if (b is TiffImage)
+        // Tiff settings depend on the target format, not on the source image. They
+        // only take effect when the target options are TiffOptions.
+        if (a is TiffOptions)
             ApplyTiffSettings(a, d);
         // Resolution is set before the format switch because the JFIF branch in ApplyJpegSettings
         // reads it.

@@ -625,11 +625,12 @@ internal static class ConversionValueParser
     public static Bitmap CreateErrorImage(Exception exception)
     {
         // The error image is a fixed 100 by 100 pixels, and the message is clipped to that
-        // rectangle. The Font created here is not disposed.
+        // rectangle. The Font created here is disposed after drawing.
         var bitmap = DocumentLoader2.CreateBitmapWithSize(100, 100);
         using (var graphics = Graphics.FromImage(bitmap))
+        using (var font = new Font(ResourceStrings.Get(1061121422), 8f))
         {
-            graphics.DrawString(exception.Message, new Font(ResourceStrings.Get(1061121422), 8f), Brushes.Red, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+            graphics.DrawString(exception.Message, font, Brushes.Red, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
         }
 
         return bitmap;

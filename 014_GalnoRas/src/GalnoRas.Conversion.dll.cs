@@ -397,10 +397,15 @@ internal sealed partial class TiffImageSaver : ConverterBase<ProjectDocument, Im
         var options = GetQuavaLioptions();
         // The frame-streams factory is bound to this state object, so the document and page buffer
         // must be assigned before this call.
-        ImageConverter.SaveTiffFromFrames(state.document, outputStream, options, new ImageConverter.FrameStreamsFactory(state.CreateFrameStreams));
-        // The page buffer is disposed only after SaveTiffFromFrames returns; an exception on the
-        // way skips this line.
-        state.buffer.Dispose();
+        try
+        {
+            ImageConverter.SaveTiffFromFrames(state.document, outputStream, options, new ImageConverter.FrameStreamsFactory(state.CreateFrameStreams));
+        }
+        finally
+        {
+            // The page buffer is disposed after SaveTiffFromFrames, whether it returns or throws.
+            state.buffer.Dispose();
+        }
     }
     protected override void WritePage(ProjectDocument fileEx, Stream outputStream, int pageNumber, CancellationToken token = default)
     {

@@ -268,6 +268,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
         stream.Position = 0L;
         if (DetectArchiveSignature(stream) == DocumentExtension.Gzip) {
             stream.Position = 0L;
+            try {
             Aspose.Zip.Gzip.GzipArchive archive = new Aspose.Zip.Gzip.GzipArchive(stream, false);
             using (Stream entryStream = archive.Open()) {
                 using (MemoryStream buffer = new MemoryStream()) {
@@ -292,6 +293,9 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
                         }
                     }
                 }
+            }
+            } catch {
+                return DocumentExtension.Undefined;
             }
         }
         return DocumentExtension.Undefined;
@@ -348,6 +352,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
         // file to count as DWFX.
         if (DetectArchiveSignature(stream) == DocumentExtension.Zip) {
             stream.Position = 0L;
+            try {
             Aspose.Zip.Archive archive = new Aspose.Zip.Archive(stream, (Aspose.Zip.ArchiveLoadOptions)null, (Aspose.Zip.Saving.ArchiveEntrySettings)null);
             foreach (Aspose.Zip.ArchiveEntry entry in archive.Entries) {
                 if (Path.GetFileName(entry.Name).Equals(ResourceStrings.dgc(1061107664), StringComparison.InvariantCultureIgnoreCase)) {
@@ -357,6 +362,9 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
                         }
                     }
                 }
+            }
+            } catch {
+                return DocumentExtension.Undefined;
             }
         }
         return DocumentExtension.Undefined;
@@ -560,7 +568,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
                         Aspose.Cells.LoadOptions options = new Aspose.Cells.LoadOptions();
                         options.Password = password;
                         stream.Position = 0L;
-                        new Aspose.Cells.Workbook(stream, options);
+                        new Aspose.Cells.Workbook(stream, options).Dispose();
                     } catch (Exception) {
                         return DocumentExtension.Undefined;
                     }
@@ -604,7 +612,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
                         Aspose.Slides.LoadOptions options = new Aspose.Slides.LoadOptions();
                         options.Password = password;
                         stream.Position = 0L;
-                        new Aspose.Slides.Presentation(stream, options);
+                        new Aspose.Slides.Presentation(stream, options).Dispose();
                     } catch {
                         return DocumentExtension.Undefined;
                     }
@@ -661,6 +669,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
             if (!content.Contains(ResourceStrings.dgc(1061107036)) && !content.Contains(ResourceStrings.dgc(1061107021))) {
                 return DocumentExtension.Undefined;
             }
+            stream.Position = 0L;
             int messageCount = 0;
             // Counts messages with the mboxrd reader. ReadNextMessage is called once before the
             // loop, so the count equals the number of messages: zero gives Undefined, one gives
@@ -733,9 +742,9 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
     }
     private DocumentExtension DetectProjectFormat(ReadOnlyStreamWrapper stream) {
         string mpxHeader = ResourceStrings.dgc(1061107049);
-        // The MPX text header is compared before the project library runs. ReadBytes throws on
-        // files shorter than the header; that exception is not caught here.
-        if (Encoding.Default.GetString(ReadBytes(stream, mpxHeader.Length)).Equals(mpxHeader)) {
+        // The MPX text header is compared before the project library runs. Files shorter than
+        // the header yield fewer bytes and never match.
+        if (Encoding.Default.GetString(ReadHeader(stream, mpxHeader.Length, false)).Equals(mpxHeader)) {
             return DocumentExtension.Mpx;
         }
         DocumentExtension format = DocumentExtension.Undefined;
@@ -750,6 +759,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
         formats.Add(PribeVik.FileFormat.MPT9, DocumentExtension.Mpt);
         formats.Add(PribeVik.FileFormat.XER, DocumentExtension.Xer);
         try {
+            stream.Position = 0L;
             PribeVik.ProjectFileInfo info = PribeVik.Project.GetProjectFileInfo(stream);
             if (formats.ContainsKey(info.ProjectFileFormat)) {
                 format = formats[info.ProjectFileFormat];
@@ -868,7 +878,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
         signatures.Add(ResourceStrings.dgc(1061107165), DocumentExtension.One);
         foreach (string signature in signatures.Keys) {
             int length = signature.Split(new char[] { '-' }).Length;
-            if (BitConverter.ToString(ReadBytes(stream, length)) == signature) {
+            if (BitConverter.ToString(ReadHeader(stream, length, false)) == signature) {
                 return signatures[signature];
             }
         }

@@ -14,7 +14,7 @@ namespace GalnoRas.Conversion.Contracts
     [SuppressMessage(nameof(Properties), GlobalStrings.MicrosoftDesign,
         Justification = GlobalStrings.JustificationMetaclass)]
     [DebuggerNonUserCode]
-    public abstract class DocumentInfo : IDocumentInfo
+    public abstract partial class DocumentInfo : IDocumentInfo
     {
         /// <summary>
         /// Number of Pages

@@ -51,7 +51,7 @@ namespace GalnoRas.Conversion.Contracts
             return this.HasFlag(flag)
                 ? (T)this
                 : (T)Activator.CreateInstance(typeof(T), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null,
-                    new object[] { this.Flags + flag.Flags, this.Key + " with " + flag.Key, string.Empty }, null);
+                    new object[] { this.Flags | flag.Flags, this.Key + " with " + flag.Key, string.Empty }, null);
         }
 
         /// <summary>

@@ -68,13 +68,13 @@ namespace GalnoRas.Conversion.Contracts
 		/// Non empty, non blank string must be provided for substitute font. - substituteWith</exception>
 		public static FontSubstitute Create(string originalFont, string substituteWith)
 		{
-			// Null and empty strings are rejected; whitespace-only names are still accepted.
-			if (string.IsNullOrEmpty(originalFont))
+			// Null, empty and whitespace-only strings are rejected.
+			if (string.IsNullOrWhiteSpace(originalFont))
 			{
 				throw new FontSubstituteException($"Please, specify original font");
 			}
 
-			if (string.IsNullOrEmpty(substituteWith))
+			if (string.IsNullOrWhiteSpace(substituteWith))
 			{
 				throw new FontSubstituteException($"Please, specify substitute font");
 			}

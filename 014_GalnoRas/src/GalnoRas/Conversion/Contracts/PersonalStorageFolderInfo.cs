@@ -6,7 +6,7 @@ namespace GalnoRas.Conversion.Contracts
     /// Folder node of a personal storage tree. Subfolders are appended after construction, so the
     /// node is not immutable even though it is a ValueObject.
     /// </summary>
-    public sealed class PersonalStorageFolderInfo : ValueObject
+    public sealed partial class PersonalStorageFolderInfo : ValueObject
     {
         private readonly string folderName;
 

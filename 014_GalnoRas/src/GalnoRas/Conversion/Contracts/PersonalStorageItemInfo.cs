@@ -6,7 +6,7 @@ namespace GalnoRas.Conversion.Contracts
     /// <summary>
     /// Mail message summary. Every string field is non-null after construction.
     /// </summary>
-    public sealed class PersonalStorageItemInfo : ValueObject
+    public sealed partial class PersonalStorageItemInfo : ValueObject
     {
         private readonly string titleText;
 

@@ -23,6 +23,16 @@ namespace GalnoRas.Conversion.Contracts
             return !ReferenceEquals(valueObject, null) && Equals(valueObject);
         }
 
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                return GetEqualityComponents()
+                    .Aggregate(17, (current, component) =>
+                        current * 23 + (ReferenceEquals(component, null) ? 0 : component.GetHashCode()));
+            }
+        }
+
         public virtual bool Equals(ValueObject other)
         {
             if (ReferenceEquals(other, null))

@@ -11,7 +11,7 @@ namespace GalnoRas.Conversion.FileTypes
     /// Class with all file types and extensions.
     /// </summary>
     [Serializable]
-    public class FileType : Enumeration
+    public partial class FileType : Enumeration
     {
         /// <summary>
         /// Gets all the FileType fields.

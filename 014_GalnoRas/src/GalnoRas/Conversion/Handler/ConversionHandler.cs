@@ -24,8 +24,8 @@ namespace GalnoRas.Conversion.Handler
     {
 
         /// <summary>
-        /// Shared by all calls on the instance; it is started per call and never reset, so elapsed
-        /// time accumulates across conversions.
+        /// Shared by all calls on the instance; it is restarted per call, so elapsed time covers
+        /// only the current conversion.
         /// </summary>
         private readonly Stopwatch stopwatch = new Stopwatch();
         /// <summary>
@@ -142,7 +142,7 @@ namespace GalnoRas.Conversion.Handler
 
         public ConvertedDocument Convert(Stream fileStream, string fileName, LoadOptions loadOptions, SaveOptions saveOptions)
         {
-            stopwatch.Start();
+            stopwatch.Restart();
             // Checked before starting document detection, so an empty or missing stream fails
             // without touching storage.
             ValidateAndGetSaveOptions(fileStream, saveOptions);
@@ -179,7 +179,7 @@ namespace GalnoRas.Conversion.Handler
                 throw new InvalidOperationException("saveOptions cannot be null");
             }
 
-            stopwatch.Start();
+            stopwatch.Restart();
             SourceDocument documentInfo = DocumentFormatService().CreateDocument(guid, loadOptions, saveOptions);
             return Convert(documentInfo, saveOptions);
         }
@@ -553,12 +553,18 @@ namespace GalnoRas.Conversion.Handler
             SourceDocument fileDescriptionNew = DocumentFormatService().CreateDocument(fileDescription, null);
             DocumentInfo documentInfo;
             // The storage stream is closed before usage is recorded and the document disposed.
-            using (Stream stream = ConversionHelper().GetSourceDataHandler().GetFile(guid))
+            try
             {
-                documentInfo = GetDocumentInfo(fileDescriptionNew, stream, loadOptions);
+                using (Stream stream = ConversionHelper().GetSourceDataHandler().GetFile(guid))
+                {
+                    documentInfo = GetDocumentInfo(fileDescriptionNew, stream, loadOptions);
+                }
+                sendInfo(fileDescriptionNew);
             }
-            sendInfo(fileDescriptionNew);
-            fileDescriptionNew.Dispose();
+            finally
+            {
+                fileDescriptionNew.Dispose();
+            }
             
             return documentInfo;
         }

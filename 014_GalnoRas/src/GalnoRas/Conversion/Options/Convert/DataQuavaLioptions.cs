@@ -27,6 +27,7 @@ namespace GalnoRas.Conversion.Options.Convert
         /// </summary>
         protected override System.Collections.Generic.IEnumerable<object> GetEqualityComponents()
         {
+            yield return Format;
             yield return PageNumber;
             yield return PagesCount;
         }

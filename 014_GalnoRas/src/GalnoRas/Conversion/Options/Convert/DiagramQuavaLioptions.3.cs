@@ -6,7 +6,7 @@ namespace GalnoRas.Conversion.Options.Convert;
 using System;
 
 [Serializable]
-public sealed class DiagramQuavaLioptions : CommonQuavaLioptions<DiagramFileType>
+public sealed partial class DiagramQuavaLioptions : CommonQuavaLioptions<DiagramFileType>
 {
     public int? AutoFitPageToDrawingContent { get; set; }
 

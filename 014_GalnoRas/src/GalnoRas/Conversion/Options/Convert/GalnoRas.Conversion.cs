@@ -186,7 +186,7 @@ internal sealed partial class ImageAndPdlConverter : ConversionPipeline2
                 return true;
                 case 2:
                 state = -1;
-                current = new PagedImageConverter(owner.GetSettings());
+                current = new ConversionRouter();
                 state = 3;
                 return true;
                 case 3:

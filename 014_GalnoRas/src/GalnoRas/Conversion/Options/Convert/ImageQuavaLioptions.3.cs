@@ -11,7 +11,7 @@ using System;
 /// Width and Height are non-nullable, so zero stands for not set rather than null.
 /// </summary>
 [Serializable]
-public sealed class ImageQuavaLioptions : CommonQuavaLioptions<ImageFileType>
+public sealed partial class ImageQuavaLioptions : CommonQuavaLioptions<ImageFileType>
 {
     public int Width { get; set; }
 

@@ -6,7 +6,7 @@ namespace GalnoRas.Conversion.Options.Convert;
 using System;
 
 [Serializable]
-public sealed class JpegOptions : ValueObject
+public sealed partial class JpegOptions : ValueObject
 {
     public int? Quality { get; set; }
 

@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Pdf options.
     /// </summary>
     [Serializable]
-    public sealed class PdfOptions : ValueObject
+    public sealed partial class PdfOptions : ValueObject
     {
         /// <summary>
         /// Gets or sets the Pdf format.

@@ -12,7 +12,7 @@ using System;
 /// and Dpi use null.
 /// </summary>
 [Serializable]
-public class PdfQuavaLioptions : CommonQuavaLioptions<PdfFileType>, IPageMarginQuavaLioptions, IPageSizeQuavaLioptions, IPageOrientationQuavaLioptions
+public partial class PdfQuavaLioptions : CommonQuavaLioptions<PdfFileType>, IPageMarginQuavaLioptions, IPageSizeQuavaLioptions, IPageOrientationQuavaLioptions
 {
     public int Width { get; set; }
 

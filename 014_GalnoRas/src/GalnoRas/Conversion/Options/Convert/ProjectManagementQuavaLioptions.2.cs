@@ -17,7 +17,7 @@ namespace GalnoRas.Conversion.Options.Convert
         /// </summary>
         [DataMember]
         [DefaultValue(null)]
-        public new ProjectManagementFileType Format { get; set; }
+        public new ProjectManagementFileType Format { get => base.Format; set => base.Format = value; }
 
         /// <summary>
         /// Gets enumerator for types, members, or strings that comprise equality.

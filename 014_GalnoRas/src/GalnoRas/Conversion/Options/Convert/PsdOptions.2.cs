@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Psd options.
     /// </summary>
     [Serializable]
-    public sealed class PsdOptions : ValueObject
+    public sealed partial class PsdOptions : ValueObject
     {
         /// <summary>
         /// Gets or sets the PSD channel bit count, supported value:

@@ -10,14 +10,14 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Represents options for conversion of the spreadsheet document.
     /// </summary>
     [Serializable]
-    public class SpreadsheetQuavaLioptions : CommonQuavaLioptions<SpreadsheetFileType>
+    public partial class SpreadsheetQuavaLioptions : CommonQuavaLioptions<SpreadsheetFileType>
     {
         /// <summary>
         /// Gets or sets output spreadsheet format
         /// </summary>
         [DataMember]
         [DefaultValue(null)]
-        public new SpreadsheetFileType Format { get; set; }
+        public new SpreadsheetFileType Format { get => base.Format; set => base.Format = value; }
 
         /// <summary>
         /// Gets or sets output watermark.

@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Watermark image options.
     /// </summary>
     [Serializable]
-    public sealed class WatermarkImageOptions : WatermarkOptions
+    public sealed partial class WatermarkImageOptions : WatermarkOptions
     {
         /// <summary>
         /// Gets or sets width of watermark.

@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// Watermark text options.
     /// </summary>
     [Serializable]
-    public sealed class WatermarkTextOptions : WatermarkOptions
+    public sealed partial class WatermarkTextOptions : WatermarkOptions
     {
         /// <summary>
         /// Gets or sets watermark text.

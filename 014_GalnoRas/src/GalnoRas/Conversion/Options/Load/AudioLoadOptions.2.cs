@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents specific options for loading <see cref="GalnoRas.Conversion.FileType.Audio" /> documents.
     /// </summary>
     [Serializable]
-    public sealed class AudioLoadOptions : LoadOptions
+    public sealed partial class AudioLoadOptions : LoadOptions
     {
         /// <summary>
         /// Gets or sets audio format

@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents specific options for loading Cad documents.
     /// </summary>
     [Serializable]
-    public sealed class CadLoadOptions : LoadOptions
+    public sealed partial class CadLoadOptions : LoadOptions
     {
         /// <summary>
         /// Gets or sets cad format

@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents specific options for loading archives.
     /// </summary>
     [Serializable]
-    public sealed class CompressionLoadOptions : LoadOptions, IDocumentsContainerLoadOptions
+    public sealed partial class CompressionLoadOptions : LoadOptions, IDocumentsContainerLoadOptions
     {
         /// <summary>
         /// Gets or sets depth.

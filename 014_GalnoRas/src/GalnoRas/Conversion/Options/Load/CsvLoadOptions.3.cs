@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents specific options for loading csv.
     /// </summary>
     [Serializable]
-    public sealed class CsvLoadOptions : SpreadsheetLoadOptions
+    public sealed partial class CsvLoadOptions : SpreadsheetLoadOptions
     {
         /// <summary>
         /// Gets or sets value that determines if the csv file is multi-encoded.

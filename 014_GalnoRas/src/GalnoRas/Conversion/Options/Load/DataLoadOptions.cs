@@ -7,7 +7,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Describes load options for Data(Json) documents
     /// </summary>
     [System.Serializable]
-    public class DataLoadOptions : LoadOptions
+    public partial class DataLoadOptions : LoadOptions
     {
         /// <summary>
         /// Returns new instance of <see cref="DataLoadOptions"/> class.

@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents specific options for loading <see cref="GalnoRas.Conversion.FileTypes.DiagramFileType.Diagram" /> documents.
     /// </summary>
     [Serializable]
-    public sealed class DiagramLoadOptions : LoadOptions
+    public sealed partial class DiagramLoadOptions : LoadOptions
     {
         /// <summary>
         /// Gets or sets visio format

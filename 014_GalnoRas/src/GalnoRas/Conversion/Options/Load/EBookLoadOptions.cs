@@ -7,7 +7,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents E-Book loading options
     /// </summary>
     [Serializable]
-    public class EBookLoadOptions : LoadOptions
+    public partial class EBookLoadOptions : LoadOptions
     {
         /// <inheritdoc/>
         public override IEnumerable<object> GetEnumerator()

@@ -8,7 +8,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents optional parameters used to describe load options for different file types
     /// </summary>
     [Serializable]
-    public class FontLoadOptions : LoadOptions
+    public partial class FontLoadOptions : LoadOptions
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="FontLoadOptions"></see> class.

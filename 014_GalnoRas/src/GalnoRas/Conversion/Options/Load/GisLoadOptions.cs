@@ -43,10 +43,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <returns>Sequence of equality components.</returns>
         protected override IEnumerable<object> GetEqualityComponents()
         {
-            // Width and Height are not yielded, so two options differing only in image size
-            // compare equal.
+            // Width and Height are yielded, so options differing in image size
+            // do not compare equal.
             foreach (var component in base.GetEqualityComponents())
                 yield return component;
+            yield return Width;
+            yield return Height;
         }
     }
 }

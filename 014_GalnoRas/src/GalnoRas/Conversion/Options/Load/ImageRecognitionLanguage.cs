@@ -36,7 +36,7 @@ namespace GalnoRas.Conversion.Options.Load
         public static readonly ImageRecognitionLanguage Ita = new ImageRecognitionLanguage(nameof(Ita), "Italian");
         public static readonly ImageRecognitionLanguage Cze = new ImageRecognitionLanguage(nameof(Cze), "Czech");
         public static readonly ImageRecognitionLanguage Dan = new ImageRecognitionLanguage(nameof(Dan), "Danish");
-        public static readonly ImageRecognitionLanguage Dum = new ImageRecognitionLanguage(nameof(Dum), "Middle English");
+        public static readonly ImageRecognitionLanguage Dum = new ImageRecognitionLanguage(nameof(Dum), "Dutch");
         public static readonly ImageRecognitionLanguage Est = new ImageRecognitionLanguage(nameof(Est), "Estonian");
         public static readonly ImageRecognitionLanguage Fin = new ImageRecognitionLanguage(nameof(Fin), "Finnish");
         public static readonly ImageRecognitionLanguage Lav = new ImageRecognitionLanguage(nameof(Lav), "Latvian");

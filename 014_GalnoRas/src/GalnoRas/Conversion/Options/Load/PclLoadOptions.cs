@@ -45,6 +45,7 @@ namespace GalnoRas.Conversion.Options.Load
         protected override IEnumerable<object> GetEqualityComponents()
         {
             yield return Format;
+            yield return ResetFontFolders;
         }
     }
 }

@@ -148,7 +148,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// <inheritdoc />
         protected override IEnumerable<object> GetEqualityComponents()
         {
-            // These components decide value equality. NotesPosition, WhitelistedResources and the
+            // These components decide value equality. WhitelistedResources and the
             // video connector are not among them.
             yield return Format;
             yield return DefaultFont;
@@ -163,6 +163,7 @@ namespace GalnoRas.Conversion.Options.Load
             yield return ClearCustomDocumentProperties;
             yield return PreserveDocumentStructure;
             yield return CommentsPosition;
+            yield return NotesPosition;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents optional parameters used to describe load options for different file types
     /// </summary>
     [Serializable]
-    public sealed class RasterImageLoadOptions : BaseImageLoadOptions
+    public sealed partial class RasterImageLoadOptions : BaseImageLoadOptions
     {
         /// <summary>
         /// The OCR flag turns true only once a non-null connector has been set, and nothing shown

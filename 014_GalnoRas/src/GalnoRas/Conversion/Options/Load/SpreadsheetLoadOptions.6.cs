@@ -13,7 +13,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// <para><see cref="Xlsx"/></para>
     /// <para><see cref="Opt"/></para>
     /// <para><see cref="Csv"/></para>
-    public class SpreadsheetLoadOptions : LoadOptions
+    public partial class SpreadsheetLoadOptions : LoadOptions
     {
         /// <summary>
         /// Gets or sets the default font to be used if a font is missing.

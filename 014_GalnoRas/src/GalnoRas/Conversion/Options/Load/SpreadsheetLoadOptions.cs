@@ -10,7 +10,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents optional parameters used to describe load options for spreadsheet file types
     /// </summary>
     [Serializable]
-    public class SpreadsheetLoadOptions : LoadOptions, IDocumentsContainerLoadOptions, IFontSubstituteLoadOptions, IMetadataLoadOptions
+    public partial class SpreadsheetLoadOptions : LoadOptions, IDocumentsContainerLoadOptions, IFontSubstituteLoadOptions, IMetadataLoadOptions
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SpreadsheetLoadOptions"></see> class.
@@ -213,8 +213,24 @@ namespace GalnoRas.Conversion.Options.Load
         /// <inheritdoc />
         protected override IEnumerable<object> GetEqualityComponents()
         {
-            // Sheets and SheetIndexes are not equality components, so two options objects that
-            // differ only in their sheet selection still compare equal.
+            // Sheets and SheetIndexes are compared element by element, so two options objects that
+            // differ only in their sheet selection do not compare equal.
+            yield return Sheets?.Count;
+            if (Sheets != null)
+            {
+                foreach (var sheet in Sheets)
+                {
+                    yield return sheet;
+                }
+            }
+            yield return SheetIndexes?.Count;
+            if (SheetIndexes != null)
+            {
+                foreach (var sheetIndex in SheetIndexes)
+                {
+                    yield return sheetIndex;
+                }
+            }
             yield return Format;
             yield return DefaultFont;
             yield return FontSubstitutes;

@@ -18,7 +18,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// <para><see cref="RTF"/></para>
     /// <para><see cref="LaTeX"/></para>
     /// <para><see cref="XPS"/></para>
-    public class WordProcessingLoadOptions : LoadOptions
+    public partial class WordProcessingLoadOptions : LoadOptions
     {
         /// <summary>
         /// Gets or sets the default font to be used if a font is missing.

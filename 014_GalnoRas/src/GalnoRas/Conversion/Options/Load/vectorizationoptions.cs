@@ -78,7 +78,7 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // Equality is by value, so two separately built instances with matching components
             // compare equal.
-            return new object[] { EnableVectorization, Severity, ColorsLimit, LineWidth, ImageSizeLimit };
+            return new object[] { EnableVectorization, Severity, ColorsLimit, LineWidth, ImageSizeLimit, BackgroundColor };
         }
 
     }

@@ -6,16 +6,15 @@ using GalnoRas.Conversion.Options.Load;
 namespace GalnoRas.Conversion
 {
     /// <summary>
-    /// Converts a web source to PDF; the base gets Xlsx as the file type, while the load options
-    /// ask for HTML.
+    /// Converts a web source to PDF; the base gets HTML as the file type, matching the load options.
     /// </summary>
     internal sealed class WebPdfConverter : TypedConversionJob<WebLoadOptions,PdfQuavaLioptions>
     {
-        public WebPdfConverter(string a, System.Action<WebLoadOptions> b = null) : base(SpreadsheetFileType.Xlsx, PdfFileType.Pdf, a, b)
+        public WebPdfConverter(string a, System.Action<WebLoadOptions> b = null) : base(WebFileType.Html, PdfFileType.Pdf, a, b)
         {
         }
 
-        public WebPdfConverter(System.IO.Stream a, System.Action<WebLoadOptions> b = null) : base(SpreadsheetFileType.Xlsx, PdfFileType.Pdf, a, b, false)
+        public WebPdfConverter(System.IO.Stream a, System.Action<WebLoadOptions> b = null) : base(WebFileType.Html, PdfFileType.Pdf, a, b, false)
         {
         }
 

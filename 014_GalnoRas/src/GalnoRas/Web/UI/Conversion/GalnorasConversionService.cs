@@ -29,10 +29,10 @@ namespace Galnoras.Web.UI.Conversion
         private string _callbackUrl;
         private int _jobsHistoryLength;
         /// <summary>
-        /// Jobs keyed by job id. Eviction removes the first key in the dictionary's sort order,
-        /// which is not necessarily the job added earliest.
+        /// Jobs keyed by job id. Eviction removes the job added earliest, tracked in _jobOrder.
         /// </summary>
         private SortedDictionary<string, ImageConversion> _imageConversions;
+        private readonly Queue<string> _jobOrder = new Queue<string>();
 
         private IGeneralConfiguration _generalConfiguration;
         private IDocumentService _documentService;
@@ -288,9 +288,10 @@ namespace Galnoras.Web.UI.Conversion
         {
             if (_imageConversions.Count != _jobsHistoryLength) return;
 
-            var sortedDictionary = _imageConversions.First();
-            _imageConversions.Remove(sortedDictionary.Key);
-            sortedDictionary.Value.Dispose();
+            var oldestKey = _jobOrder.Dequeue();
+            var oldestJob = _imageConversions[oldestKey];
+            _imageConversions.Remove(oldestKey);
+            oldestJob.Dispose();
         }
 
         internal void AddNewJob(string jobId, ImageConversion job)
@@ -299,6 +300,7 @@ namespace Galnoras.Web.UI.Conversion
             // Add throws on an id already in the history. The eviction above has already happened
             // by then.
             _imageConversions.Add(jobId, job);
+            _jobOrder.Enqueue(jobId);
         }
 
         /// <summary>
@@ -426,9 +428,9 @@ namespace Galnoras.Web.UI.Conversion
             {
                 try
                 {
-                    // The relative name is the path with the folderName + "/" prefix removed.
+                    // The relative name is the path with the folderName prefix and separator removed.
                     // Example: folder in and file in/sub/a.doc give sub/a.doc.
-                    result.Add(new ConversionFileSource(folderName, file.Replace(folderName + "/", string.Empty), prefferedOutputFormat, null, null));
+                    result.Add(new ConversionFileSource(folderName, file.Substring(folderName.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar), prefferedOutputFormat, null, null));
                 }
                 catch (ConversionFileSource.InvalidFileSourse ex)
                 {

@@ -14,8 +14,10 @@ internal sealed class HashHelper
                 }
             case HashKind.Sha256:
                 {
-                    var hash = System.Security.Cryptography.SHA256.Create();
-                    return hash.ComputeHash(value);
+                    using (var hash = System.Security.Cryptography.SHA256.Create())
+                    {
+                        return hash.ComputeHash(value);
+                    }
                 }
             default:
                 throw new System.ArgumentException("Cannot create hash");

@@ -14,7 +14,8 @@ internal sealed class HttpRequestFilter : Aspose.Html.Net.MessageHandler {
                 return;
             }
 
-            if (allowedUrls.Any(url => context.Request.RequestUri.ToString().EndsWith(url))) {
+            string requestUrl = context.Request.RequestUri.ToString();
+            if (allowedUrls.Any(url => requestUrl.EndsWith(url) && (requestUrl.Length == url.Length || requestUrl.Substring(0, requestUrl.Length - url.Length).EndsWith("://")))) {
                 this.Next(context);
             }
         }

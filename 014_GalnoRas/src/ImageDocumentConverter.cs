@@ -63,6 +63,12 @@ internal sealed partial class ImageDocumentConverter : ConverterBase<WordsDocume
 		// output share the same settings.
 		ImageSaveOptions val = gun(obj.GetDocument());
 		obj.GetDocument().Save(output, val);
+		if (GetQuavaLioptions().Format == ImageFileType.Emz)
+		{
+			GzipExtensions.CompressGzip(output);
+		}
+
+		ImageConverter.ConvertImage(output, GetQuavaLioptions());
 	}
 
 	protected override void WritePage(WordsDocumentWrapper file, Stream output, int page, CancellationToken cancellationToken = default(CancellationToken))

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class ImageOptionsProvider : ConversionPipeline2
+internal sealed partial class ImageOptionsProvider : ConversionPipeline2
 {
     /// <summary>
     /// Handlers run from pixel adjustment through paging, then resizing and export last.

@@ -46,26 +46,26 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
         bool noTargetSize = options.Width == 0 && options.Height == 0;
         foreach (SelneNo.FileFormats.Tiff.TiffFrame frame in image.Frames)
         {
-            // Stops at the first frame whose resolution is 1 dpi or less. That frame and all later
-            // ones are left untouched.
+            // Skips a frame whose resolution is 1 dpi or less. That frame is left untouched and
+            // later ones are still processed.
             if (frame.HorizontalResolution <= 1.0 || frame.VerticalResolution <= 1.0)
             {
-                break;
+                continue;
             }
             bool sameResolution = ImageResizer.HasSameResolution(frame, options);
-            // Returns on the first frame that needs neither a new size nor a new resolution, so
-            // later frames are skipped as well.
+            // Skips a frame that needs neither a new size nor a new resolution; later frames are
+            // still processed.
             if (noTargetSize && sameResolution)
             {
-                return;
+                continue;
             }
             float scale = ImageResizer.GetScale(options, frame);
             int width = ImageResizer.GetTargetWidth(frame, options, scale);
             int height = ImageResizer.GetTargetHeight(frame, options, scale);
-            // TIFF frames take the requested resolution as given, with no 96 dpi fallback as in
-            // ResizeRaster.
-            frame.HorizontalResolution = (double)options.HorizontalResolution;
-            frame.VerticalResolution = (double)options.VerticalResolution;
+            // TIFF frames take the same target resolution the sizes were computed with, with no
+            // 96 dpi fallback as in ResizeRaster.
+            frame.HorizontalResolution = (double)ImageResizer.GetHorizontalResolution(frame.HorizontalResolution, options);
+            frame.VerticalResolution = (double)ImageResizer.GetVerticalResolution(frame.VerticalResolution, options);
             frame.Resize(width, height, SelneNo.ResizeType.HighQualityResample);
         }
     }
@@ -85,8 +85,10 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
         float scale = ImageResizer.GetScale(options, image);
         int width = ImageResizer.GetTargetWidth(image, options, scale);
         int height = ImageResizer.GetTargetHeight(image, options, scale);
-        image.HorizontalResolution = (double)((options.HorizontalResolution > 1) ? options.HorizontalResolution : 96);
-        image.VerticalResolution = (double)((options.VerticalResolution > 1) ? options.VerticalResolution : 96);
+        int targetHorizontalResolution = ImageResizer.GetHorizontalResolution(image.HorizontalResolution, options);
+        int targetVerticalResolution = ImageResizer.GetVerticalResolution(image.VerticalResolution, options);
+        image.HorizontalResolution = (double)((targetHorizontalResolution > 1) ? targetHorizontalResolution : 96);
+        image.VerticalResolution = (double)((targetVerticalResolution > 1) ? targetVerticalResolution : 96);
         SelneNo.ImageResizeSettings settings = new SelneNo.ImageResizeSettings
         {
             Mode = SelneNo.ResizeType.HighQualityResample,

@@ -36,6 +36,7 @@ internal class ImageSaveOptionsBuilder : ImageConverterBase<Aspose.PSD.Image, As
             { ImageFileType.Bmp, () => new Aspose.PSD.ImageOptions.BmpOptions() },
             { ImageFileType.Jpeg, () => new Aspose.PSD.ImageOptions.JpegOptions() },
             { ImageFileType.Jpg, () => new Aspose.PSD.ImageOptions.JpegOptions() },
+            { ImageFileType.Jfif, () => new Aspose.PSD.ImageOptions.JpegOptions() },
             { ImageFileType.Jp2, () => new Aspose.PSD.ImageOptions.Jpeg2000Options() },
             { ImageFileType.J2k, () => new Aspose.PSD.ImageOptions.Jpeg2000Options() },
             { ImageFileType.Tif, () => new Aspose.PSD.ImageOptions.TiffOptions(Aspose.PSD.FileFormats.Tiff.Enums.TiffExpectedFormat.TiffJpegRgb) },

@@ -74,9 +74,9 @@ internal sealed partial class ImageToHtmlConverter : ConverterBase<FrameCounting
 
     protected override void WritePage(FrameCountingImage document, Stream stream, int pageNumber, CancellationToken cancellationToken = default(CancellationToken))
     {
-        // Only the Tiff file type is accepted here; a Tif-typed source throws even though
-        // WriteOutput handles it.
-        if ((document.Format as ImageFileType) != ImageFileType.Tiff)
+        // Only the Tiff and Tif file types are accepted here, matching the TIFF branch of
+        // WriteOutput.
+        if ((document.Format as ImageFileType) != ImageFileType.Tiff && (document.Format as ImageFileType) != ImageFileType.Tif)
         {
             throw new NotSupportedException("This feature is only available for TIFF images");
         }

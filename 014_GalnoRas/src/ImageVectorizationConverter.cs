@@ -72,7 +72,7 @@ internal sealed partial class ImageVectorizationConverter : ConversionStep, IDoc
         ImageVectorizerConfiguration f = d;
         ImageVectorizer g = DocumentLoader2.CreateSvgVectorizer();
         g.Configuration = f;
-        SVGDocument h = g.Vectorize(source.GetSourceStream());
+        using (SVGDocument h = g.Vectorize(source.GetSourceStream()))
         using (ResourceCollector2 i = new ResourceCollector2())
         {
             h.Save(i);

@@ -39,10 +39,15 @@ internal sealed class IsoArchiveWriter2 : CompressionConverterBase<IsoArchiveDoc
                 }
             }
 
-            // This loop runs over every entry, directories included, and buffers each one whole in
+            // This loop runs over every file entry, skipping directories, and buffers each one whole in
             // memory before adding it.
             foreach (var isoEntry in sourceDocument.GetDocument().Entries)
             {
+                if (isoEntry.IsDirectory)
+                {
+                    continue;
+                }
+
                 var memoryStream = new MemoryStream();
                 isoEntry.Extract(memoryStream);
                 clonedIsoArchive.CreateEntry(isoEntry.Name, memoryStream);

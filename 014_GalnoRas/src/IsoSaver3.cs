@@ -26,6 +26,7 @@ internal sealed class IsoSaver3 : CompressionConverterBase<LhaArchiveSource>
             {
                 var memory = new MemoryStream();
                 entry.Extract(memory);
+                memory.Position = 0;
                 // The entry keeps its original name inside the ISO image.
                 iso.CreateEntry(entry.Name, memory);
             }

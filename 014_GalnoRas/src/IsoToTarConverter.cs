@@ -30,12 +30,18 @@ internal sealed class IsoToTarConverter : CompressionConverterBase<IsoArchiveDoc
                 }
             }
 
-            // Every entry, directories included, is then extracted into memory and added under its
-            // own name.
+            // Every file entry, skipping directories, is then extracted into memory and added under
+            // its own name.
             foreach (var entry in document.GetDocument().Entries)
             {
+                if (entry.IsDirectory)
+                {
+                    continue;
+                }
+
                 var stream = new MemoryStream();
                 entry.Extract(stream);
+                stream.Position = 0;
                 archive.CreateEntry(entry.Name, stream);
             }
             TarArchiveSaveExtensions.SaveTarArchive(archive, this.GetQuavaLioptions(), outputStream);

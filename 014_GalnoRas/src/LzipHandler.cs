@@ -14,6 +14,7 @@ internal sealed partial class LzipHandler : ArchiveWrapper<LzipArchive>, IEntryE
         var memoryStream = new MemoryStream();
         // Lzip holds one stream, so a single unnamed entry holds the whole extracted content.
         this.Source().Extract(memoryStream);
+        memoryStream.Position = 0;
         yield return new EntryStream(string.Empty, memoryStream);
     }
 }

@@ -14,6 +14,7 @@ internal sealed partial class LzmaHandler : ArchiveWrapper<LzmaArchive>, IEntryE
         var memoryStream = new MemoryStream();
         // Lzma holds one stream, so a single unnamed entry holds the whole extracted content.
         this.Source().Extract(memoryStream);
+        memoryStream.Position = 0;
         yield return new EntryStream(string.Empty, memoryStream);
     }
 }

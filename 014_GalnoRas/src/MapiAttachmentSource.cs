@@ -51,7 +51,7 @@ internal sealed class MapiAttachmentSource : EmailDocumentBase<MapiMessage>, IAr
         MapiObjectProperty objectData = attachment.ObjectData;
         System.IO.MemoryStream stream;
         ArchiveEntry2 entry;
-        if (objectData.IsOutlookMessage)
+        if (objectData != null && objectData.IsOutlookMessage)
         {
             using (MemoryStream memoryStream = ToMemoryStream(objectData.Data))
             {
@@ -64,8 +64,7 @@ internal sealed class MapiAttachmentSource : EmailDocumentBase<MapiMessage>, IAr
         }
         else
         {
-            stream = ToMemoryStream(objectData.Data);
-            return new NamedStream(fileName, stream);
+            return BuildRawAttachment(attachment, fileName);
         }
 
         return entry;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// Archive settings and page setup are yielded before the page range filter; comments are stripped
 /// last.
 /// </summary>
-internal sealed class MeltaTravider : ConversionPipeline2
+internal sealed partial class MeltaTravider : ConversionPipeline2
 {
     public override IEnumerable<ConversionStep> jct()
     {

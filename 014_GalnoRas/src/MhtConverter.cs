@@ -9,10 +9,10 @@ using LoadOptions = GalnoRas.Conversion.Options.Load.LoadOptions;
 internal sealed class MhtConverter<TDocument>(LoadOptions options) : ImageConverterBase<TDocument, MhtSaveOptions>(options)
 {
     /// <summary>
-    /// The doubled braces in this format string become single braces, so the template reads
-    /// {EmailField.Value}; that name passes through string.Format as literal text.
+    /// The {0} placeholder takes the mapped text, and the doubled braces become single braces, so
+    /// the template reads "text: {EmailField.Value}".
     /// </summary>
-    private readonly string fieldTemplate = "{{" + typeof(EmailField).Name + ".Value}}";
+    private readonly string fieldTemplate = "{0}: {{" + typeof(EmailField).Name + ".Value}}";
 
     public override MhtSaveOptions CreateSaveOptions(TDocument document, QuavaLioptions quavaLioptions)
     {
@@ -118,8 +118,7 @@ internal sealed class MhtConverter<TDocument>(LoadOptions options) : ImageConver
         // Fields that have no custom text keep the library's default template.
         if (a.FieldTextMap.TryGetValue(b, out var value))
         {
-            // string.Format receives a template with no {0} placeholder, so the mapped text does
-            // not appear in the result.
+            // string.Format puts the mapped text in place of the {0} placeholder.
             c.FormatTemplates[d] = string.Format(this.fieldTemplate, value);
         }
     }

@@ -32,14 +32,22 @@ internal sealed class NativeEncryptor : CryptoTransform, IDisposable
 
         this.OutputBlockSize = GetOutputBlockSize(keyLength, fEncrypt);
 
-        NativeCngMethods.ThrowIfError(NativeCngMethods.OpenStorageProvider(out keyHandle, "RSA", 0));
+        try
+        {
+            NativeCngMethods.ThrowIfError(NativeCngMethods.OpenStorageProvider(out keyHandle, null, 0));
 
-        // Import the public blob of the RSA key
-        string keyType;
-        // The blob is a header followed by the exponent bytes and then the modulus bytes.
-        byte[] modulusMemoryBuffer = GetAlgorithmName(rsaKey, out keyType);
-        NativeCngMethods.ThrowIfError(NativeCngMethods.ImportKey(keyHandle, IntPtr.Zero, keyType, IntPtr.Zero,
-            out contextHandle, modulusMemoryBuffer, modulusMemoryBuffer.Length, 64));
+            // Import the public blob of the RSA key
+            string keyType;
+            // The blob is a header followed by the exponent bytes and then the modulus bytes.
+            byte[] modulusMemoryBuffer = GetAlgorithmName(rsaKey, out keyType);
+            NativeCngMethods.ThrowIfError(NativeCngMethods.ImportKey(keyHandle, IntPtr.Zero, keyType, IntPtr.Zero,
+                out contextHandle, modulusMemoryBuffer, modulusMemoryBuffer.Length, 64));
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
 
@@ -136,7 +144,7 @@ internal sealed class NativeEncryptor : CryptoTransform, IDisposable
 
     protected byte[] GetAlgorithmName(CipherParameters rsaKey, out string keyType)
     {
-        keyType = "CRYPT_OAEP_KEY_AGREE_PARAM";
+        keyType = "RSAPUBLICBLOB";
         return BuildHeader(rsaKey);
     }
 

@@ -32,7 +32,7 @@ internal sealed class OcrImageConverter : ConversionStep, IDocumentProcessor
             var recognizedImage = sourceFile.GetOcrConnector().Recognize(source.GetSourceStream());
             // The recognized text is encoded as UTF-8 and loaded as a Txt word-processing
             // document.
-            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(recognizedImage.Text)))
+            var stream = new MemoryStream(Encoding.UTF8.GetBytes(recognizedImage.Text));
             {
                 var converter = new ConverterRegistry2(settings);
                 var doc = converter.GetLoader(WordProcessingFileType.Txt);

@@ -46,7 +46,10 @@ internal sealed class OlmArchiveSource : LoadedDocument<OlmStorage>, IArchiveDoc
         var folders = folderPath.Split(new char[] { '/', '\\' },
                                         StringSplitOptions.RemoveEmptyEntries);
 
-        // A path of only separators leaves folders empty, so this index would throw.
+        // A path of only separators leaves folders empty, which yields an empty list.
+        if (folders.Length == 0)
+            return new ArchiveEntry2[] { };
+
         var root = GetDocument().GetFolder(folders[0], true);
         if (root == null)
             return new ArchiveEntry2[] { };

@@ -42,8 +42,8 @@ internal sealed class PageDescriptionLanguageConverter5 : ConverterBase<WordsDoc
             // Rewind so the PDF loader reads from the start of what was just written.
             pdfStream.Position = 0;
 
-            var texDocument = DocumentLoader2.LoadPdf(pdfStream, string.Empty);
-            texDocument.Save(outputStream, new TeXSaveOptions());
+            using (var texDocument = DocumentLoader2.LoadPdf(pdfStream, string.Empty))
+                texDocument.Save(outputStream, new TeXSaveOptions());
         }
         
     }
@@ -65,8 +65,8 @@ internal sealed class PageDescriptionLanguageConverter5 : ConverterBase<WordsDoc
 
             pdfStream.Position = 0;
             // Each call builds a fresh one-page PDF, so only that page reaches the TeX output.
-            var texDocument = DocumentLoader2.LoadPdf(pdfStream, string.Empty);
-            texDocument.Save(outputStream, new TeXSaveOptions());
+            using (var texDocument = DocumentLoader2.LoadPdf(pdfStream, string.Empty))
+                texDocument.Save(outputStream, new TeXSaveOptions());
         }
     }
 }

@@ -98,7 +98,7 @@ internal sealed partial class PdfConverter5 : ConverterBase<FrameCountingImage, 
 
                 if (pdfImage.BitmapSize.Width > availableWidth || pdfImage.BitmapSize.Height > availableHeight) {
                     double aspectRatio = pdfImage.BitmapSize.Width / pdfImage.BitmapSize.Height;
-                    if (pdfImage.BitmapSize.Width > availableWidth) {
+                    if (pdfImage.BitmapSize.Width / availableWidth >= pdfImage.BitmapSize.Height / availableHeight) {
                         pdfImage.FixWidth = availableWidth;
                         pdfImage.FixHeight = availableWidth / aspectRatio;
                     }

@@ -37,6 +37,10 @@ internal sealed class IsoToZipConverter : CompressionConverterBase<IsoArchiveDoc
 
             foreach (IsoEntry entry in context.GetDocument().Entries)
             {
+                if (entry.IsDirectory)
+                {
+                    continue;
+                }
                 MemoryStream content = new MemoryStream();
                 entry.Extract(content);
                 archive.CreateEntry(entry.Name, content);

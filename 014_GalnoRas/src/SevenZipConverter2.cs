@@ -33,10 +33,14 @@ internal sealed class SevenZipConverter2 : CompressionConverterBase<IsoArchiveDo
                 }
             }
 
-            // This loop runs over every entry, directories included. Each entry's content is
+            // This loop runs over every file entry, skipping directories. Each entry's content is
             // loaded fully into memory before it is added.
             foreach (Aspose.Zip.Iso.IsoEntry entry in itemValue.GetDocument().Entries)
             {
+                if (entry.IsDirectory)
+                {
+                    continue;
+                }
                 MemoryStream ms = new MemoryStream();
                 entry.Extract(ms);
                 destinationArchive.CreateEntry(entry.Name, ms);

@@ -12,7 +12,7 @@ namespace GalnoRas.Conversion.FileTypes
     /// File type contract.
     /// </summary>
     [Serializable]
-    public class FileType : Enumeration
+    public partial class FileType : Enumeration
     {
         /// <summary>
         /// The Unknown type

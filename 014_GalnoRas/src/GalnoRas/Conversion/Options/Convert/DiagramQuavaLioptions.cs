@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// </summary>
     /// <seealso cref="GalnoRas.Conversion.Options.Convert.QuavaLioptions{GalnoRas.Conversion.FileTypes.DiagramFileType}" />
     [Serializable]
-    public sealed class DiagramQuavaLioptions : CommonQuavaLioptions<DiagramFileType>
+    public sealed partial class DiagramQuavaLioptions : CommonQuavaLioptions<DiagramFileType>
     {
         /// <summary>
         /// Gets or sets a value indicating whether to auto-fit page to drawing content.

@@ -11,7 +11,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// </summary>
     /// <seealso cref="GalnoRas.Conversion.Options.Convert.CommonQuavaLioptions{GalnoRas.Conversion.FileTypes.ImageFileType}" />
     [Serializable]
-    public sealed class ImageQuavaLioptions : CommonQuavaLioptions<ImageFileType>
+    public sealed partial class ImageQuavaLioptions : CommonQuavaLioptions<ImageFileType>
     {
         internal const int DefaultDpi = 96;
 

@@ -12,7 +12,7 @@ namespace GalnoRas.Conversion.Options.Convert
     /// <seealso cref="GalnoRas.Conversion.Options.Convert.IPageSizeQuavaLioptions" />
     /// <seealso cref="GalnoRas.Conversion.Options.Convert.IPageOrientationQuavaLioptions" />
     [Serializable]
-    public class PdfQuavaLioptions : CommonQuavaLioptions<PdfFileType>, IPageMarginQuavaLioptions, IPageSizeQuavaLioptions, IDocumentLayoutOptions, IPageOrientationQuavaLioptions
+    public partial class PdfQuavaLioptions : CommonQuavaLioptions<PdfFileType>, IPageMarginQuavaLioptions, IPageSizeQuavaLioptions, IDocumentLayoutOptions, IPageOrientationQuavaLioptions
     {
         // PageWidth and PageHeight property doesn't have backing field so we need to store it standalone
         private float _pageWidth;

@@ -17,7 +17,7 @@ namespace GalnoRas.Conversion.Options.Convert
         /// </summary>
         [DataMember]
         [DefaultValue(null)]
-        public new WordProcessingFileType Format { get; set; }
+        public new WordProcessingFileType Format { get => base.Format; set => base.Format = value; }
 
         /// <summary>
         /// Gets or sets output watermark.

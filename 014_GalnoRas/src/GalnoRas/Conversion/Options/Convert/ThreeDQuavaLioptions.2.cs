@@ -17,7 +17,7 @@ namespace GalnoRas.Conversion.Options.Convert
         /// </summary>
         [DataMember]
         [DefaultValue(null)]
-        public new ThreeDFileType Format { get; set; }
+        public new ThreeDFileType Format { get => base.Format; set => base.Format = value; }
 
         /// <summary>
         /// Gets or sets page number to convert.

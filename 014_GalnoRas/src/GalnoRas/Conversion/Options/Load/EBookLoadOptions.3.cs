@@ -9,7 +9,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents specific options for loading e-book documents.
     /// </summary>
     [Serializable]
-    public class EBookLoadOptions : LoadOptions
+    public partial class EBookLoadOptions : LoadOptions
     {
         /// <summary>
         /// Gets or sets e-book format

@@ -7,7 +7,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents font loading options
     /// </summary>
     [Serializable]
-    public class FontLoadOptions : LoadOptions
+    public partial class FontLoadOptions : LoadOptions
     {
         /// <inheritdoc/>
         public override IEnumerable<object> GetEnumerator()

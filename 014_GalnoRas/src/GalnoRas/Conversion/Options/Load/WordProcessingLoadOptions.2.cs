@@ -8,7 +8,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Represents WordProcessing Load Options
     /// </summary>
     [Serializable]
-    public class WordProcessingLoadOptions : LoadOptions, IResourceLoadingOptions, IPageNumberingLoadOptions, IFontSubstituteLoadOptions, IDocumentsContainerLoadOptions, IMetadataLoadOptions
+    public partial class WordProcessingLoadOptions : LoadOptions, IResourceLoadingOptions, IPageNumberingLoadOptions, IFontSubstituteLoadOptions, IDocumentsContainerLoadOptions, IMetadataLoadOptions
     {
         /// <summary>
         /// Gets or sets a value indicating whether to embed True Type fonts while loading a document.

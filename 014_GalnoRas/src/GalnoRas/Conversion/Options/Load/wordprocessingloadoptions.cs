@@ -19,7 +19,7 @@ namespace GalnoRas.Conversion.Options.Load
     /// Options used to load WordProcessing documents.
     /// </summary>
     [Serializable]
-    public class WordProcessingLoadOptions : LoadOptions, IResourceLoadingOptions, IPageNumberingLoadOptions, IFontSubstituteLoadOptions, IDocumentsContainerLoadOptions, IMetadataLoadOptions
+    public partial class WordProcessingLoadOptions : LoadOptions, IResourceLoadingOptions, IPageNumberingLoadOptions, IFontSubstituteLoadOptions, IDocumentsContainerLoadOptions, IMetadataLoadOptions
     {
         /// <summary>
         /// A new instance of <see cref="WordProcessingLoadOptions"/> class with default settings.

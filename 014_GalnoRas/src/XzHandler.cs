@@ -14,6 +14,7 @@ internal sealed partial class XzHandler : ArchiveWrapper<XzArchive>, IEntryEnume
         var memoryStream = new MemoryStream();
         // Xz holds one stream, so a single unnamed entry holds the whole extracted content.
         this.Source().Extract(memoryStream);
+        memoryStream.Position = 0;
         yield return new EntryStream(string.Empty, memoryStream);
     }
 }

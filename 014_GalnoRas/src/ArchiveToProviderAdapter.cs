@@ -18,6 +18,7 @@ internal sealed class ArchiveSource : ArchiveWrapper<ZArchive>, IEntryEnumerable
     {
         MemoryStream archiveStream = new MemoryStream();
         Container.Extract(archiveStream);
+        archiveStream.Seek(0, SeekOrigin.Begin);
         yield return new EntryStream(string.Empty, archiveStream);
     }
 }

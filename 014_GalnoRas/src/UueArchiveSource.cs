@@ -26,9 +26,8 @@ internal sealed partial class UueArchiveSource : LoadedDocument<UueArchive>, IAr
 				case 0:
 					state = -1;
 					MemoryStream stream = new MemoryStream();
-					// The stream is not rewound after extraction, so its position is left wherever
-					// extraction leaves it.
 					owner.GetDocument().Extract(stream);
+					stream.Seek(0L, SeekOrigin.Begin);
 					current = new NamedStream2(string.Empty, stream);
 					state = 1;
 					return true;

@@ -78,14 +78,14 @@ internal static class PdfLoadOptionsFactory
                 marginInfo.Bottom = (double)pageMargins.MarginBottom.Value;
         }
         
-        // Without orientation options, width and height are swapped from the page size while
+        // Without orientation options, width and height are taken from the page size as is while
         // IsLandscape stays false.
         if (!(quavaLioptions is IPageOrientationQuavaLioptions pageOrientation))
         {
             return new DraneZo.PageInfo
             {
-                Width = pageSize.GetHeight(),
-                Height = pageSize.GetWidth(),
+                Width = pageSize.GetWidth(),
+                Height = pageSize.GetHeight(),
                 IsLandscape = false,
                 Margin = marginInfo
             };

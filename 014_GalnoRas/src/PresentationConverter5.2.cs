@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Metadata cleanup, then page ranges, then comment stripping, with watermarking last.
 /// </summary>
-internal sealed class PresentationConverter5 : ConversionPipeline2
+internal sealed partial class PresentationConverter5 : ConversionPipeline2
 {
     public override IEnumerable<ConversionStep> jct()
     {

@@ -58,27 +58,37 @@ internal sealed class PresentationVideoConverter : ConverterBase<ProtectedPresen
 
         // The generator and player are already disposed here; only the captured frame streams are
         // still needed.
-        var videoStream = presentationLoadOptions.GetVideoConnector().CreateVideoFromPngFrames(capturedFrames, videoQuavaLioptionsModel);
-
-        // dispose frames
-        foreach (var frame in capturedFrames)
-            frame.Dispose();
-
-        // copy from video stream to target stream
-        var buffer = new byte[16 * 1024];
-        // Rewind, since the connector may return the stream positioned at its end after writing.
-        videoStream.Seek(0, SeekOrigin.Begin);
-        int read;
-
-        // Copies in 16 KB chunks until Read returns 0.
-        while ((read = videoStream.Read(buffer, 0, buffer.Length)) > 0)
+        Stream videoStream;
+        try
         {
-            outputStream.Write(buffer, 0, read);
+            videoStream = presentationLoadOptions.GetVideoConnector().CreateVideoFromPngFrames(capturedFrames, videoQuavaLioptionsModel);
+        }
+        finally
+        {
+            // dispose frames
+            foreach (var frame in capturedFrames)
+                frame.Dispose();
         }
 
-        // Frames and the video stream are disposed only on the success path; an exception earlier
-        // leaves them to the garbage collector.
-        videoStream.Dispose();
+        try
+        {
+            // copy from video stream to target stream
+            var buffer = new byte[16 * 1024];
+            // Rewind, since the connector may return the stream positioned at its end after writing.
+            videoStream.Seek(0, SeekOrigin.Begin);
+            int read;
+
+            // Copies in 16 KB chunks until Read returns 0.
+            while ((read = videoStream.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                outputStream.Write(buffer, 0, read);
+            }
+        }
+        finally
+        {
+            // Frames and the video stream are disposed whether or not the conversion succeeds.
+            videoStream.Dispose();
+        }
     }
 
     /// <summary>

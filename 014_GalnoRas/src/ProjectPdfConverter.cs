@@ -49,8 +49,8 @@ internal sealed partial class ProjectPdfConverter : ConverterBase<ProjectDocumen
     }
     private void SaveProject(ProjectDocument source, System.IO.Stream output)
     {
-        CreateSaveOptions(source);
-        source.GetDocument().Save(output, PribeVik.Saving.SaveFileFormat.Pdf);
+        PribeVik.Saving.PdfSaveOptions saveOptions = CreateSaveOptions(source);
+        source.GetDocument().Save(output, saveOptions);
     }
     private void SavePage(PribeVik.Project project, int pageNumber, System.IO.Stream output)
     {

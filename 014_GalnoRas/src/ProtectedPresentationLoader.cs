@@ -60,6 +60,7 @@ internal sealed class ProtectedPresentationLoader
         try
         {
             // Source is read as a stream; IsPasswordProtected may already have moved its position.
+            Source.Seek(0, SeekOrigin.Begin);
             document = DocumentLoader2.LoadCadWithOptions((Stream)Source, aLoadOptions);
         }
         catch (Aspose.Slides.InvalidPasswordException)

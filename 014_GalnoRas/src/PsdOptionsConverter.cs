@@ -70,7 +70,7 @@ internal sealed class PsdOptionsConverter : ImageConverterBase<Aspose.PSD.Image,
         saveOptions.ChannelBitsCount = psdOptions.ChannelBitsCount;
         saveOptions.ChannelsCount = psdOptions.ChannelsCount;
         saveOptions.Version = psdOptions.Version;
-        // The large-document PSB layout is always used, whatever Version was set just above.
-        saveOptions.PsdVersion = Aspose.PSD.FileFormats.Psd.PsdVersion.Psb;
+        // The normal PSD layout is written; PSB output has its own options.
+        saveOptions.PsdVersion = Aspose.PSD.FileFormats.Psd.PsdVersion.Psd;
     }
 }

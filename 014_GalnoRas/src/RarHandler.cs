@@ -30,7 +30,7 @@ internal sealed partial class RarHandler : ArchiveWrapper<RarArchive>, IEntryEnu
                 {
                     throw new PasswordRequiredException();
                 }
-                entry.Extract(memoryStream, null);
+                entry.Extract(memoryStream, (this.LoadOptions() as CompressionLoadOptions)?.Password);
                 // Rewinds the extracted data so the consumer reads from the start.
                 memoryStream.Seek(0L, SeekOrigin.Begin);
                 yield return new EntryStream(entry.Name, memoryStream);

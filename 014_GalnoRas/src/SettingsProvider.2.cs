@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Load processing comes before the page range filter, and comments are stripped last.
 /// </summary>
-internal sealed class SettingsProvider : ConversionPipeline2
+internal sealed partial class SettingsProvider : ConversionPipeline2
 {
     public override IEnumerable<ConversionStep> jct()
     {

@@ -8,7 +8,7 @@ internal sealed class SignatureChecker
     internal int[] ComputeChecksum(uint first, uint second)
     {
         int[] result = new int[writer.GetWrittenData().Length];
-        result[0] = (int)(first + second);
+        if (result.Length > 0) result[0] = (int)(first + second);
         if (writer.GetWrittenData().Length > 0 && writer.GetWrittenData().CanRead)
         {
             // Compares roughly the first half of the written data, for example 6 bytes when 10 are

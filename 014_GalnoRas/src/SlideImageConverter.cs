@@ -74,10 +74,12 @@ internal sealed class SlideImageConverter : ConverterBase<ProtectedPresentationL
         // The slide size in points is rendered at 300 DPI; for example, 720 by 540 points gives
         // 3000 by 2250 pixels.
         var imageSize = new System.Drawing.Size(UnitConverter.PointsToPixels(size.Width, 300), UnitConverter.PointsToPixels(size.Height, 300));
-        IImage img = sld.GetImage(imageSize);
-        // Formats missing from the map, such as Webp or Psd, are first rendered as PNG and left to
-        // the image step that follows.
-        img.Save(stream, _fileType2ImageFormat.TryGetValue(GetQuavaLioptions().Format, out imageFormat) ? imageFormat : ImageFormat.Png);
+        using (IImage img = sld.GetImage(imageSize))
+        {
+            // Formats missing from the map, such as Webp or Psd, are first rendered as PNG and left to
+            // the image step that follows.
+            img.Save(stream, _fileType2ImageFormat.TryGetValue(GetQuavaLioptions().Format, out imageFormat) ? imageFormat : ImageFormat.Png);
+        }
         // A second pass re-encodes the rendered stream to the requested target format and applies
         // the image options.
         ImageConverter.ConvertImage(stream, GetQuavaLioptions());

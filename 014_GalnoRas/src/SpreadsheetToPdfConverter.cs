@@ -21,7 +21,7 @@ internal sealed class SpreadsheetToPdfConverter : TypedConversionJob<Spreadsheet
 	{
 	}
 
-	protected internal override SpreadsheetLoadOptions GetLoadOptions() 
+	protected internal override SpreadsheetLoadOptions CreateLoadOptions() 
 		=> new SpreadsheetLoadOptions { Format = SpreadsheetFileType.Xls };
 
 	protected internal override PdfQuavaLioptions CreateQuavaLioptions()

@@ -50,6 +50,14 @@ internal sealed class SpreadsheetXmlConverter : ConverterBase<WorksheetTransform
         var sheetCells = worksheet.Cells;
         var lastCell = sheetCells.LastCell;
 
+        // A sheet with no cells is written as an empty table.
+        if (lastCell == null)
+        {
+            var emptyTable = new System.Data.DataTable(worksheet.Name);
+            emptyTable.WriteXml(outputStream, true);
+            return;
+        }
+
         // The range starts at A1 and ends at the last used cell, for example last cell row 4,
         // column 2 gives 5 rows by 3 columns.
         var resultData = sheetCells.CreateRange(0, 0, lastCell.Row + 1, lastCell.Column + 1);

@@ -38,6 +38,8 @@ internal sealed class SvgPageConverter : ConverterBase<ProjectDocument, PageDesc
         // The callback captures only the requested page while every page is rendered. Rendering
         // goes to Stream.Null, so only that captured page reaches the output.
         var pageSavingCallback = new PageSavingCallback(pageNumber);
+        try
+        {
         var mpp = document;
         var saveOptions = new SvgOptions();
         saveOptions.View = ProjectViewExtensions.ToProjectView(mpp.GetDocument());
@@ -48,7 +50,11 @@ internal sealed class SvgPageConverter : ConverterBase<ProjectDocument, PageDesc
         stream.SetLength(0); // truncate
         pageSavingCallback.Stream.Position = 0;
         pageSavingCallback.Stream.CopyTo(stream, StreamUtilities.GetBufferSize(pageSavingCallback.Stream));
-        pageSavingCallback.Dispose();
+        }
+        finally
+        {
+            pageSavingCallback.Dispose();
+        }
         if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(stream);

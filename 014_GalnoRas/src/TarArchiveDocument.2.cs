@@ -6,7 +6,7 @@ using Aspose.Zip.Tar;
 /// <summary>
 /// Exposes each file entry of the tar archive as a named in-memory stream.
 /// </summary>
-internal sealed class TarArchiveDocument : LoadedDocument<TarArchive>, IArchiveDocument, IDocumentSource, IDocument, IDisposable, IDisposableDocument, IDocumentLoader
+internal sealed partial class TarArchiveDocument : LoadedDocument<TarArchive>, IArchiveDocument, IDocumentSource, IDocument, IDisposable, IDisposableDocument, IDocumentLoader
 {
     /// <summary>
     /// Lazy: each entry is extracted only when the caller advances the sequence, and directories

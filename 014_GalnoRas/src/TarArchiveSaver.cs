@@ -28,6 +28,7 @@ internal sealed class TarArchiveSaver : CompressionConverterBase<RarArchiveWrapp
                     // must still be able to read it when SaveTarArchive runs later.
                     System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
                     entry.Extract(memoryStream);
+                    memoryStream.Position = 0;
                     tarArchive.CreateEntry(entry.Name, memoryStream);
                 }
                 else

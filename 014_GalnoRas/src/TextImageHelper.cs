@@ -62,8 +62,9 @@ internal static class TextImageHelper
         {
             using (var input = new MemoryStream(data))
             {
-                Bitmap source = DocumentLoader2.LoadBitmap(input);
-                Bitmap result = DocumentLoader2.CreateBitmapWithSize(source.Width, source.Height);
+                using (Bitmap source = DocumentLoader2.LoadBitmap(input))
+                using (Bitmap result = DocumentLoader2.CreateBitmapWithSize(source.Width, source.Height))
+                {
                 using (Graphics graphics = Graphics.FromImage(result))
                 {
                     var matrix = new ColorMatrix();
@@ -79,8 +80,8 @@ internal static class TextImageHelper
                     result.Save(output, ImageFormat.Png);
                     bytes = output.ToArray();
                 }
-                source.Dispose();
                 return bytes;
+                }
             }
         }
 
@@ -94,7 +95,8 @@ internal static class TextImageHelper
         {
             using (var input = new MemoryStream(data))
             {
-                Bitmap source = DocumentLoader2.LoadBitmap(input);
+                using (Bitmap source = DocumentLoader2.LoadBitmap(input))
+                {
                 float height = source.Height;
                 float width = source.Width;
                 double radians = Math.PI * angle * -1d / 180d;
@@ -106,7 +108,8 @@ internal static class TextImageHelper
                 // image at 90 degrees gives 50x100, and at 45 degrees about 106x106.
                 double newWidth = widthCos + heightSin;
                 double newHeight = widthSin + heightCos;
-                Bitmap result = DocumentLoader2.CreateBitmapWithSize((int)newWidth, (int)newHeight);
+                using (Bitmap result = DocumentLoader2.CreateBitmapWithSize((int)newWidth, (int)newHeight))
+                {
                 using (Graphics graphics = Graphics.FromImage(result))
                 {
                     // Rotates about the centre of the new canvas, then draws the source centred so
@@ -123,8 +126,9 @@ internal static class TextImageHelper
                     result.Save(output, ImageFormat.Png);
                     bytes = output.ToArray();
                 }
-                source.Dispose();
                 return bytes;
+                }
+                }
             }
         }
 
@@ -135,8 +139,10 @@ internal static class TextImageHelper
     {
         using (var input = new MemoryStream(data))
         {
-            Bitmap bitmap = DocumentLoader2.LoadBitmap(input);
-            return new SizeF(bitmap.Width, bitmap.Height);
+            using (Bitmap bitmap = DocumentLoader2.LoadBitmap(input))
+            {
+                return new SizeF(bitmap.Width, bitmap.Height);
+            }
         }
     }
 
@@ -170,9 +176,8 @@ internal static class TextImageHelper
             candidate.Underline = font.Underline;
             SizeF textSize = MeasureText(lines[longestIndex], candidate);
             // The page diagonal is used because the text is later rotated; 40 is the padding and
-            // each line's height is reserved. The same amount is subtracted again on the left side
-            // of the check.
-            double available = Math.Sqrt((double)(size.Width * size.Width + size.Height * size.Height)) - 40d - textSize.Height * lines.Length;
+            // each line's height is reserved on the left side of the check.
+            double available = Math.Sqrt((double)(size.Width * size.Width + size.Height * size.Height));
             if (textSize.Width + textSize.Height * lines.Length + 40f >= available)
             {
                 break;

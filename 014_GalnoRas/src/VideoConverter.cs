@@ -41,18 +41,23 @@ internal sealed class VideoConverter : ConverterBase<VideoStreamDocument, VideoQ
         }
 
         Stream output = videoLoadOptions.VideoConvertee().ConvertVideo(source.GetDocument(), GetQuavaLioptions());
-        var buffer = new byte[16 * 1024];
-        // Rewinds the result, so the converter must return a seekable stream. It is copied in 16
-        // KB chunks.
-        output.Seek(0, System.IO.SeekOrigin.Begin);
-        int read;
-        while ((read = output.Read(buffer, 0, buffer.Length)) > 0)
+        try
         {
-            outputStream.Write(buffer, 0, read);
+            var buffer = new byte[16 * 1024];
+            // Rewinds the result, so the converter must return a seekable stream. It is copied in 16
+            // KB chunks.
+            output.Seek(0, System.IO.SeekOrigin.Begin);
+            int read;
+            while ((read = output.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                outputStream.Write(buffer, 0, read);
+            }
         }
-
-        // Not disposed if reading or writing throws.
-        output.Dispose();
+        finally
+        {
+            // Disposed even if reading or writing throws.
+            output.Dispose();
+        }
     }
 
     protected override void WritePage(VideoStreamDocument document, Stream outputStream, int pageNumber, CancellationToken cancellationToken = default)

@@ -75,9 +75,9 @@ internal sealed class WatermarkApplier : ConversionHandler, IDocumentProcessor, 
     private static void AlignPresentationWatermark(ISlide slide, ISlideSize presentationSlideSize, WatermarkTextOptions watermarkOptions)
     {
         var presentationSize = presentationSlideSize.Size;
-        var fontSizeOnFit = TextImageHelper.FitFontSize(presentationSize, new[] { watermarkOptions.Text }, watermarkOptions.WatermarkFont);
+        var fontSizeOnFit = TextImageHelper.FitFontSize(presentationSize, new[] { watermarkOptions.Text }, GetWatermarkFont(watermarkOptions));
         var diagonalAngle = Math.Atan2(presentationSize.Height, presentationSize.Width) * (180 / Math.PI);
-        var watermarkFont = watermarkOptions.WatermarkFont.WithSize(fontSizeOnFit);
+        var watermarkFont = GetWatermarkFont(watermarkOptions).WithSize(fontSizeOnFit);
         var textSize = TextImageHelper.MeasureText(watermarkOptions.Text, watermarkFont);
         var xCoordinate = (presentationSize.Width - textSize.Width) / 2;
         var yCoordinate = (presentationSize.Height - textSize.Height) / 2;

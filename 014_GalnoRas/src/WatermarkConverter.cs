@@ -89,9 +89,9 @@ internal sealed class WatermarkConverter : ConversionHandler, IDocumentProcessor
         var root = (SVGSVGElement)svgDocument.RootElement;
         var size = new SizeF(root.Width.BaseVal.Value, root.Height.BaseVal.Value);
 
-        // With AutoAlign the size is fitted to the drawing, and it uses WatermarkFont, which may
-        // be null, rather than the default-font fallback.
-        double fontSize = watermarkOptions.AutoAlign ? TextImageHelper.FitFontSize(size, new[] { watermarkOptions.Text }, watermarkOptions.WatermarkFont) : font.Size;
+        // With AutoAlign the size is fitted to the drawing, using the resolved font including the
+        // default-font fallback.
+        double fontSize = watermarkOptions.AutoAlign ? TextImageHelper.FitFontSize(size, new[] { watermarkOptions.Text }, font) : font.Size;
         svgGroup = (SVGGElement)svgDocument.CreateElementNS(Namespace, "g");
 
         svgText = (SVGTextElement)svgDocument.CreateElementNS(Namespace, "text");
@@ -102,7 +102,7 @@ internal sealed class WatermarkConverter : ConversionHandler, IDocumentProcessor
         svgText.Style.SetProperty("text-anchor", "middle", string.Empty);
 
         // Empty bold or italic parts leave extra spaces, for example "  24px Arial".
-        var fontString = string.Format("{0} {1} {2}px {3}", font.Bold ? "bold" : string.Empty, font.Italic ? "italic" : string.Empty, fontSize, font.FamilyName);
+        var fontString = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}px {3}", font.Bold ? "bold" : string.Empty, font.Italic ? "italic" : string.Empty, fontSize, font.FamilyName);
 
         svgText.Style.SetProperty("font", fontString);
 
@@ -230,8 +230,8 @@ internal sealed class WatermarkConverter : ConversionHandler, IDocumentProcessor
         if ((imageRect.Width > imageOptions.Width) || (imageRect.Height > imageOptions.Height))
         {
             left = (imageOptions.Left + (imageRect.Width / 2)) - (imageOptions.Width / 2);
-            // Left subtracts half of the width, while top adds half of the height.
-            top = (imageOptions.Top + (imageRect.Height / 2)) + (imageOptions.Height / 2);
+            // Left subtracts half of the width, and top subtracts half of the height.
+            top = (imageOptions.Top + (imageRect.Height / 2)) - (imageOptions.Height / 2);
 
         }
         else
@@ -269,11 +269,10 @@ internal sealed class WatermarkConverter : ConversionHandler, IDocumentProcessor
         }
         else
         {
-            // Without AutoAlign the explicit bounds and position are used as given.
+            // Without AutoAlign the explicit bounds are used as given; the position is applied
+            // by the group translation, as for text.
             svgImage.Height.BaseVal.Value = imageOptions.Height;
             svgImage.Width.BaseVal.Value = imageOptions.Width;
-            svgImage.X.BaseVal.Value = imageOptions.Left;
-            svgImage.Y.BaseVal.Value = imageOptions.Top;
         }
     }
 

@@ -197,19 +197,21 @@ internal sealed class WatermarkProcessor : ConversionHandler, IDocumentProcessor
     }
 
     /// <summary>
-    /// The loaded image is not disposed here. It is saved in its own format at the new size.
+    /// The loaded image is disposed after saving. It is saved in its own format at the new size.
     /// </summary>
     private static byte[] ResizeImage(byte[] imageData, double width, double height)
     {
         byte[] result;
         using (global::System.IO.MemoryStream memoryStream = new global::System.IO.MemoryStream(imageData))
         {
-            SelneNo.Image image = DocumentLoader2.LoadImage(memoryStream);
-            image.Resize((int)width, (int)height, SelneNo.ResizeType.HighQualityResample);
-            using (global::System.IO.MemoryStream resizedStream = new global::System.IO.MemoryStream())
+            using (SelneNo.Image image = DocumentLoader2.LoadImage(memoryStream))
             {
-                image.Save(resizedStream);
-                result = StreamUtilities.ToByteArray(resizedStream);
+                image.Resize((int)width, (int)height, SelneNo.ResizeType.HighQualityResample);
+                using (global::System.IO.MemoryStream resizedStream = new global::System.IO.MemoryStream())
+                {
+                    image.Save(resizedStream);
+                    result = StreamUtilities.ToByteArray(resizedStream);
+                }
             }
         }
         return result;

@@ -109,14 +109,14 @@ internal sealed class WatermarkProcessor2 : ConversionHandler, IDocumentProcesso
     {
         string[] array = options.Text.Split(new string[1] { Environment.NewLine }, StringSplitOptions.None);
         SizeF pageSizePx = new SizeF((float)ConvertUtil.PointToPixel(pageSize.Width), (float)ConvertUtil.PointToPixel(pageSize.Height));
-        float num = TextImageHelper.FitFontSize(pageSizePx, array, options.WatermarkFont);
+        float num = TextImageHelper.FitFontSize(pageSizePx, array, GetFont(options));
         shape.RelativeHorizontalPosition = RelativeHorizontalPosition.Margin;
         shape.RelativeVerticalPosition = RelativeVerticalPosition.Margin;
         shape.VerticalAlignment = VerticalAlignment.Center;
         shape.HorizontalAlignment = HorizontalAlignment.Center;
         double num2 = Math.Atan2(pageSizePx.Height, pageSizePx.Width) * 57.29577951308232;
         shape.Rotation = num2 * -1.0;
-        Font font = options.WatermarkFont.WithSize(num);
+        Font font = GetFont(options).WithSize(num);
         SizeF sizeF = TextImageHelper.MeasureLines(array, font);
         SizeF sizeF2 = new SizeF((float)ConvertUtil.PixelToPoint(sizeF.Width), (float)ConvertUtil.PixelToPoint(sizeF.Height));
         shape.Width = sizeF2.Width;

@@ -49,7 +49,7 @@ sealed class WatermarkStamper : ConversionHandler, IDocumentProcessor, Conversio
 
         if (quavaLioptions.Watermark is WatermarkTextOptions) {
             WatermarkTextOptions watermarkOptions = quavaLioptions.Watermark as WatermarkTextOptions;
-            if (pdfQuavaLioptions != null && pdfQuavaLioptions.PdfOptions.PdfFormat != PdfFormats.PdfA_1A) {
+            if (pdfQuavaLioptions != null && pdfQuavaLioptions.PdfOptions.PdfFormat == PdfFormats.PdfA_1A) {
                 watermarkOptions.Transparency = 0;
             }
             return GetStampedDoc(convert, watermarkOptions);
@@ -57,7 +57,7 @@ sealed class WatermarkStamper : ConversionHandler, IDocumentProcessor, Conversio
 
         if (quavaLioptions.Watermark is WatermarkImageOptions) {
             WatermarkImageOptions watermarkOptions = quavaLioptions.Watermark as WatermarkImageOptions;
-            if (pdfQuavaLioptions != null && pdfQuavaLioptions.PdfOptions.PdfFormat != PdfFormats.PdfA_1A) {
+            if (pdfQuavaLioptions != null && pdfQuavaLioptions.PdfOptions.PdfFormat == PdfFormats.PdfA_1A) {
                 watermarkOptions.Transparency = 0;
             }
             return GetStampedDoc(convert, watermarkOptions);

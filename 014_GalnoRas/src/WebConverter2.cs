@@ -60,7 +60,9 @@ internal sealed class WebConverter2 : ConverterBase<StreamDocumentLoader, WebQua
                 var lastcell = worksheet.Cells.LastCell;
                 // LastCell is zero-based, so a last cell at row 4, column 2 gives a range of 5
                 // rows by 3 columns. ExportColumnName takes the first row as the column names.
-                var dataTable = worksheet.Cells.CreateRange(0, 0, lastcell.Row + 1, lastcell.Column + 1).ExportDataTable(new ExportTableOptions { ExportColumnName = true });
+                var dataTable = lastcell == null
+                    ? new System.Data.DataTable()
+                    : worksheet.Cells.CreateRange(0, 0, lastcell.Row + 1, lastcell.Column + 1).ExportDataTable(new ExportTableOptions { ExportColumnName = true });
                 // WriteXml needs a table name, and the sheet name is used for it.
                 dataTable.TableName = worksheet.Name;
                 // The true argument writes the schema inline along with the data.

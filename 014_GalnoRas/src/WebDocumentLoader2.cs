@@ -36,6 +36,7 @@ internal sealed class WebDocumentLoader2 : LoadedDocument<Aspose.Html.HTMLDocume
         {
             this.document = null;
         }
+        eventHandle.Dispose();
     }
 
     public override GalnoRas.Conversion.Contracts.IDocumentInfo GetDocumentInfo()

@@ -20,13 +20,15 @@ internal sealed class WebDocumentSaver : ConverterBase<VcfDocument, GalnoRas.Con
         using (global::System.IO.MemoryStream memoryStream = new global::System.IO.MemoryStream())
         {
             ContactExporter.SaveContactsXlsx(memoryStream, vcfDocument.GetDocument());
-            Aspose.Cells.Workbook workbook = DocumentLoader2.LoadCadWithOptions(memoryStream, new Aspose.Cells.LoadOptions(Aspose.Cells.LoadFormat.Auto));
-            Aspose.Cells.HtmlSaveOptions saveOptions = new Aspose.Cells.HtmlSaveOptions
+            using (Aspose.Cells.Workbook workbook = DocumentLoader2.LoadCadWithOptions(memoryStream, new Aspose.Cells.LoadOptions(Aspose.Cells.LoadFormat.Auto)))
             {
-                ExportImagesAsBase64 = true,
-                SaveAsSingleFile = true
-            };
-            workbook.Save(outputStream, saveOptions);
+                Aspose.Cells.HtmlSaveOptions saveOptions = new Aspose.Cells.HtmlSaveOptions
+                {
+                    ExportImagesAsBase64 = true,
+                    SaveAsSingleFile = true
+                };
+                workbook.Save(outputStream, saveOptions);
+            }
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using GalnoRas.Conversion.Options.Convert;
@@ -26,7 +27,7 @@ internal sealed class WebZoomProcessor : ConversionStep, IDocumentProcessor
             return;
         Aspose.Html.Dom.Element element = document.CreateElement("style");
         // The percentage becomes a CSS factor; for example, 150 gives zoom:1.5.
-        element.TextContent = string.Format("body,img{{zoom:{0}}}", zoom / (double)100);
+        element.TextContent = string.Format(CultureInfo.InvariantCulture, "body,img{{zoom:{0}}}", zoom / (double)100);
         // First() throws if the document has no head element.
         document.GetElementsByTagName("head").First().AppendChild(element);
     }

@@ -38,6 +38,7 @@ internal sealed class ZipCompressionConverter : CompressionConverterBase<CabArch
                 cancellationToken.ThrowIfCancellationRequested();
                 var entryStream = new MemoryStream();
                 entry.Extract(entryStream);
+                entryStream.Position = 0;
                 // Null per-entry settings make each entry use the archive-wide encryption.
                 archive.CreateEntry(entry.Name, entryStream, (ArchiveEntrySettings)null);
             }

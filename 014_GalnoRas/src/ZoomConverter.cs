@@ -124,10 +124,11 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         }
         string updated = content.Replace(ResourceStrings.GetString(1061120644), string.Format(ResourceStrings.GetString(1061120650), Math.Round(webOptions.Zoom / 100d, 2).ToString(CultureInfo.InvariantCulture).Replace(',', '.')));
         byte[] bytes = Encoding.UTF8.GetBytes(updated);
-        // Writing from position 0 overwrites in place without truncating, so a shorter result
-        // leaves the old tail bytes after it.
+        // Writing from position 0 overwrites in place, and the length is then set so no old
+        // tail bytes remain after a shorter result.
         stream.Position = 0L;
         stream.Write(bytes, 0, bytes.Length);
+        stream.SetLength(bytes.Length);
     }
 
     private static void ApplyPresentationZoom(IDocument document, QuavaLioptions options)

@@ -14,6 +14,7 @@ internal sealed class ZstandardArchiveHandler : ArchiveHandlerBase<ZstandardArch
 		// uncompressed size.
 		MemoryStream outputStream = new MemoryStream();
 		GetArchive().Extract(outputStream);
+		outputStream.Position = 0;
 		// The entry name is empty because the format stores none.
 		yield return new NamedStream(string.Empty, outputStream);
 	}

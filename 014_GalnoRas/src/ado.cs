@@ -115,16 +115,36 @@ internal sealed class HeicDocument : FrameCountingImage
         formatMap.Add(GalnoRas.Conversion.Contracts.BitmapInfo.PixelFormat.Rgba32, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
         Dictionary<GalnoRas.Conversion.Contracts.BitmapInfo.PixelFormat, System.Drawing.Imaging.PixelFormat> formats = formatMap;
         // Any format not in the table falls back to 32bpp ARGB. BGR24 and RGB24 both map to 24bpp
-        // RGB, so their bytes are copied with no channel swap.
+        // RGB; RGB24 and RGBA32 bytes have their red and blue channels swapped before copying.
         System.Drawing.Imaging.PixelFormat pixelFormat = formats.ContainsKey(bitmapInfo.Format) ? formats[bitmapInfo.Format] : System.Drawing.Imaging.PixelFormat.Format32bppArgb;
         System.Drawing.Bitmap bitmap = DocumentLoader2.CreateBitmapWithPixelFormat(bitmapInfo.Width, bitmapInfo.Height, pixelFormat);
         try
         {
             System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, bitmapInfo.Width, bitmapInfo.Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, bitmap.PixelFormat);
             System.IntPtr scan0 = bitmapData.Scan0;
-            // This is a raw copy of PixelBytes.Length bytes into the locked buffer, with no
-            // per-row handling of stride.
-            System.Runtime.InteropServices.Marshal.Copy(bitmapInfo.PixelBytes, 0, scan0, bitmapInfo.PixelBytes.Length);
+            // Rows are copied one by one into the locked buffer so its stride padding is respected.
+            byte[] pixelBytes = bitmapInfo.PixelBytes;
+            int rowLength = pixelBytes.Length / bitmapInfo.Height;
+            bool swapRedBlue = bitmapInfo.Format == GalnoRas.Conversion.Contracts.BitmapInfo.PixelFormat.Rgb24 || bitmapInfo.Format == GalnoRas.Conversion.Contracts.BitmapInfo.PixelFormat.Rgba32;
+            if (swapRedBlue)
+            {
+                pixelBytes = (byte[])pixelBytes.Clone();
+                int bytesPerPixel = System.Drawing.Image.GetPixelFormatSize(pixelFormat) / 8;
+                for (int y = 0; y < bitmapInfo.Height; y++)
+                {
+                    for (int x = 0; x < bitmapInfo.Width; x++)
+                    {
+                        int offset = y * rowLength + x * bytesPerPixel;
+                        byte red = pixelBytes[offset];
+                        pixelBytes[offset] = pixelBytes[offset + 2];
+                        pixelBytes[offset + 2] = red;
+                    }
+                }
+            }
+            for (int y = 0; y < bitmapInfo.Height; y++)
+            {
+                System.Runtime.InteropServices.Marshal.Copy(pixelBytes, y * rowLength, System.IntPtr.Add(scan0, y * bitmapData.Stride), System.Math.Min(rowLength, bitmapData.Stride));
+            }
             bitmap.UnlockBits(bitmapData);
             // The bitmap is written out as PNG so the common image loader can read it.
             GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions quavaLioptions = new GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions();

@@ -122,6 +122,7 @@ internal sealed class ZipSaver : CompressionConverterBase<CpioArchiveSource> {
                 if (!entry.IsDirectory) {
                     MemoryStream content = new MemoryStream();
                     entry.Extract(content);
+                    content.Position = 0L;
                     archive.CreateEntry(entry.Name, content, (Aspose.Zip.Saving.ArchiveEntrySettings)null);
                 } else {
                     archive.CreateEntry(entry.Name + ResourceStrings.GetString(1061117492), Stream.Null, (Aspose.Zip.Saving.ArchiveEntrySettings)null);

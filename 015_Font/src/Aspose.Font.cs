@@ -323,7 +323,7 @@ internal sealed partial class ILInterpreter
     private static void BranchIfNotEqual(ILInterpreter interpreter, StackEntry operand)
     {
         StackEntry right = interpreter.PopValue();
-        if (IsLessThan(interpreter.PopValue(), right))
+        if (!ValuesEqual(interpreter.PopValue(), right))
         {
             uint target = ((BranchOffset)operand).GetTarget();
             interpreter.SetLastToken(target);
@@ -381,7 +381,7 @@ internal sealed partial class ILInterpreter
                 {
                     return RemainderInt64Values(left, new Int64Value(Convert.ToInt64(right.GetContent())), isUnsigned);
                 }
-                return RemainderInt64Values(left, new Int32Value(Convert.ToInt32(right.GetContent())), isUnsigned);
+                return RemainderInt64Values(left, new Int64Value(Convert.ToInt64(right.GetContent())), isUnsigned);
             }
         }
         // Double remainder only runs when both sides are doubles; there is no mixed int and double
@@ -640,7 +640,7 @@ internal sealed partial class ILInterpreter
     {
         StackEntry right = interpreter.PopValue();
         StackEntry left = interpreter.PopValue();
-        interpreter.PushValue(new Int32Value(IsLessThan(left, right) ? 1 : 0));
+        interpreter.PushValue(new Int32Value(ValuesEqual(left, right) ? 1 : 0));
     }
 
     /// <summary>

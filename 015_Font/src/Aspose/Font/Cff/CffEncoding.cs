@@ -151,9 +151,9 @@ namespace Aspose.Font.Cff
                 {
                     if(_nameToCharCodeIndex == null)
                     {
-                        // The map is assigned to the field before it is filled. Readers that pass
-                        // the outer null test can see it while it is still being built.
-                        _nameToCharCodeIndex = new NameToCodeMap();
+                        // The map is filled first and assigned to the field only once complete, so
+                        // readers that pass the outer null test never see it half built.
+                        NameToCodeMap charCodeMap = new NameToCodeMap();
                         // The encoding always has 256 slots, codes 0..255. CodeToSid must
                         // therefore hold at least 256 entries.
                         for (int i = 0; i < 256; i++)
@@ -162,9 +162,10 @@ namespace Aspose.Font.Cff
                             string name = GetSidName(sid);
                             // Only the first character code for each name is recorded. When codes
                             // 65 and 200 resolve to the same name, the map keeps 65.
-                            if (!_nameToCharCodeIndex.ContainsKey(name))
-                                _nameToCharCodeIndex.Add(name, i);
+                            if (!charCodeMap.ContainsKey(name))
+                                charCodeMap.Add(name, i);
                         }
+                        _nameToCharCodeIndex = charCodeMap;
                     }
                 }
             }
@@ -188,7 +189,7 @@ namespace Aspose.Font.Cff
                 {
                     if(_nameToGidIndex == null)
                     {
-                        _nameToGidIndex = new NameToCodeMap();
+                        NameToCodeMap gidMap = new NameToCodeMap();
                         // The bound is inclusive, so the last custom SID (390 + count) is visited.
                         // Using < would drop the final custom string from the map.
                         for (int sid = 0; sid <= LastStandardStringId + _font.GetCffData().GetStringIndex().GetCount(); sid++)
@@ -202,11 +203,12 @@ namespace Aspose.Font.Cff
                             {
                                 if (_font.GetFontData().GetCharsetData().GetGidToSid()[gid] == sid)
                                 {
-                                    _nameToGidIndex.Add(name, gid);
+                                    gidMap.Add(name, gid);
                                     break;
                                 }
                             }
                         }
+                        _nameToGidIndex = gidMap;
                     }
                 }
             }
@@ -225,15 +227,16 @@ namespace Aspose.Font.Cff
                 {
                     if (_nameToSidIndex == null)
                     {
-                        _nameToSidIndex = new NameToCodeMap();
+                        NameToCodeMap sidMap = new NameToCodeMap();
                         for (int sid = 0; sid <= LastStandardStringId + _font.GetCffData().GetStringIndex().GetCount(); sid++)
                         {
                             string name = GetSidName(sid);
                             // This uses the indexer rather than Add, so a name that occurs at
                             // several SIDs keeps the highest SID. Duplicate names do not throw
                             // here.
-                            _nameToSidIndex[name] = sid;
+                            sidMap[name] = sid;
                         }
+                        _nameToSidIndex = sidMap;
                     }
                 }
             }

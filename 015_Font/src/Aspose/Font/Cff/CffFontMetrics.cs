@@ -86,7 +86,7 @@ namespace Aspose.Font.Cff
             }
             else
             {
-                return this.font.GetInnerFont().GetParser().GetFontMatrix();
+                return this.FontMatrix;
             }
         }
 
@@ -196,8 +196,8 @@ namespace Aspose.Font.Cff
                 }
             }
 
-            // Scales assuming 1000 units per em. For example, a total of 1500 at size 12 gives 18.
-            return res * fontSize / 1000;
+            // Scales by the font's units per em. For example, a total of 1500 at size 12 with 1000 units per em gives 18.
+            return res * fontSize / this.UnitsPerEM;
         }
 
         internal override int GetGlyphHashCode(GlyphId text)

@@ -259,7 +259,7 @@ namespace Aspose.Font.Renderers
             // line.
             double currentWidth = fontSizeInPixels;
             double currentX = 0;
-            // The space glyph is looked up once and compared by reference in the loop.
+            // The space glyph is looked up once and compared by value in the loop.
             GlyphId sp = font.Encoding.DecodeToGid(0x20);
             GlyphId prev = null;
             // Always zero; used as the x reset when a glyph wraps.
@@ -299,19 +299,19 @@ namespace Aspose.Font.Renderers
                     currentWidth1 += lineOffset;
                     currentX = currentY;
 
-                    target = GraphicsUtil.CreateBitmap(out graph, target, (int)(currentWidth1 + lineOffset));
+                    target = RegrowBitmap(ref graph, target, (int)(currentWidth1 + lineOffset));
                 }
 
                 // A space whose following word would not fit ends the line and is not drawn, so
                 // the next line starts without a leading space.
-                if (gid == sp && currentX + GetLookahedAdv(i, text, fontSizeInPixels, sp) >= target.Width)
+                if (gid.Equals(sp) && currentX + GetLookahedAdv(i, text, fontSizeInPixels, sp) >= target.Width)
                 {
                     // do some special handling of the space character:
                     // if it's at the end of the line, it should be completely skipped.
                     // Otherwise it should be drawn.
                     currentX = 0;
                     currentWidth1 += lineOffset;
-                    target = GraphicsUtil.CreateBitmap(out graph, target, (int)(currentWidth1 + lineOffset));
+                    target = RegrowBitmap(ref graph, target, (int)(currentWidth1 + lineOffset));
                 }
                 else
                 {
@@ -335,7 +335,26 @@ namespace Aspose.Font.Renderers
 
             #endregion
 
+            graph.Dispose();
             return GraphicsUtil.ToPngStream(target, hasPixel);
+        }
+
+        /// <summary>
+        /// Grows the bitmap and releases the previous drawing surface and bitmap when replaced.
+        /// </summary>
+        private static Bitmap RegrowBitmap(ref Graphics graph, Bitmap target, int height)
+        {
+            Graphics oldGraph = graph;
+            Bitmap result = GraphicsUtil.CreateBitmap(out graph, target, height);
+            if (!ReferenceEquals(oldGraph, graph))
+            {
+                oldGraph.Dispose();
+            }
+            if (!ReferenceEquals(target, result))
+            {
+                target.Dispose();
+            }
+            return result;
         }
 
         /// <summary>
@@ -388,9 +407,8 @@ namespace Aspose.Font.Renderers
                     continue;
                 }
 
-                // Comparison is by reference, so it relies on decoding returning the same GlyphId
-                // instance for equal glyphs.
-                if (id == gid)
+                // Compared by value, since decoding returns a new GlyphId instance on each call.
+                if (id.Equals(gid))
                 {
                     return i;
                 }

@@ -13,7 +13,18 @@ namespace Aspose.Font.Sources
 
         internal virtual long GetStreamLength()
         {
-            return GetFontStream().Length;
+            Stream stream = GetFontStream();
+            try
+            {
+                return stream.Length;
+            }
+            finally
+            {
+                if (MustCloseAfterUse())
+                {
+                    stream.Dispose();
+                }
+            }
         }
 
         /// <summary> A clone operator to be able to have multiple streams for different thread usage. </summary>

@@ -144,8 +144,8 @@ namespace Aspose.Font
 
         public void UnTransform(double x1, double y1, out double x, out double y)
         {
-            x = (D * x1 - C * y1 + C * TY) / (A * D - C * B);
-            y = (A * y1 - B * x1 + B * TX) / (A * D - C * B);
+            x = (D * x1 - C * y1 - D * TX + C * TY) / (A * D - C * B);
+            y = (A * y1 - B * x1 - A * TY + B * TX) / (A * D - C * B);
         }
 
         public void UnScale(double x1, double y1, out double x, out double y)

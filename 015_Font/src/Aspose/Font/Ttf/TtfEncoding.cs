@@ -1,3 +1,4 @@
+using System.Linq;
 using Aspose.Font.Encoding;
 using Aspose.Font.Exceptions;
 using Aspose.Font.Glyphs;
@@ -33,10 +34,10 @@ namespace Aspose.Font.Ttf
                             uint[] allCodes = ttfCMapFormatBaseTable.GetAllCodes();
                             foreach (uint num in allCodes)
                             {
-                                uint glyphIndex = ttfCMapFormatBaseTable.GetGlyphIndex((ushort)num);
-                                if (glyphIndex != 0)
+                                uint glyphIndex = ttfCMapFormatBaseTable.GetGlyphIndex(num);
+                                if (glyphIndex != 0 && glyphIndex < this.glyphToUnicode.Length)
                                 {
-                                    this.glyphToUnicode[(int)glyphIndex] = (ushort)num;
+                                    this.glyphToUnicode[(int)glyphIndex] = num;
                                 }
                             }
                         }
@@ -62,6 +63,7 @@ namespace Aspose.Font.Ttf
         public void Encode(uint gid, uint charCode)
         {
             this.font.TtfTables.CMapTable.ApplyRangeToPreferredSubtables(charCode, gid);
+            this.glyphToUnicode = null;
         }
 
         public GlyphId UnicodeToGid(uint unicode)
@@ -104,7 +106,11 @@ namespace Aspose.Font.Ttf
             GlyphUInt32Id result = null;
             if (ttfEncodingParameters != null)
             {
-                result = new GlyphUInt32Id(this.font.TtfTables.CMapTable.GetPlatformTables(ttfEncodingParameters.PlatformId, ttfEncodingParameters.PlatformSpecificId)[0].GetGlyphIndex(charCode));
+                var table = this.font.TtfTables.CMapTable?.GetPlatformTables(ttfEncodingParameters.PlatformId, ttfEncodingParameters.PlatformSpecificId)?.FirstOrDefault();
+                if (table != null)
+                {
+                    result = new GlyphUInt32Id(table.GetGlyphIndex(charCode));
+                }
             }
             return result;
         }

@@ -131,7 +131,7 @@ namespace Aspose.Font.TtfCMapFormats
         /// <param name="charCode">character code.</param>
         internal override void RemoveCode(uint charCode)
         {
-            this.charCodeToGlyphIndexMap.Remove((ushort)charCode);
+            this.charCodeToGlyphIndexMap.Remove(charCode);
         }
 
         internal override void Serialize(out byte[] data, out uint length)
@@ -237,9 +237,9 @@ namespace Aspose.Font.TtfCMapFormats
         {
             if (this.GetCMapTable().IsNonSymbolFont())
             {
-                if (this.charCodeToGlyphIndexMap.ContainsKey((ushort)charCode))
+                if (this.charCodeToGlyphIndexMap.ContainsKey(charCode))
                 {
-                    return (ushort)this.charCodeToGlyphIndexMap[(ushort)charCode];
+                    return (ushort)this.charCodeToGlyphIndexMap[charCode];
                 }
             }
             else
@@ -253,7 +253,8 @@ namespace Aspose.Font.TtfCMapFormats
                             int index = (int)((this.idRangeOffsets[i] / 2) + (charCode - this.startCodes[i]) - (this.segCount - i));
                             if (index >= 0 && index < this.glyphIndexArray.Length)
                             {
-                                return this.glyphIndexArray[index];
+                                uint glyph = this.glyphIndexArray[index];
+                                return glyph == 0 ? 0 : (uint)((glyph + this.idDeltas[i]) & 0xffff);
                             }
                         }
                         else
@@ -322,6 +323,14 @@ namespace Aspose.Font.TtfCMapFormats
                         if (index >= 0 && index < this.glyphIndexArray.Length)
                         {
                             index = this.glyphIndexArray[index];
+                            if (index != 0)
+                            {
+                                index = (index + this.idDeltas[i]) % 0x10000;
+                            }
+                        }
+                        else
+                        {
+                            index = 0;
                         }
                     }
                     else

@@ -428,22 +428,18 @@ namespace Aspose.Font.TtfTables {
                 using (BigEndianWriter writer = new BigEndianWriter(stream, true))
                 {
                     // Orders the entries by key so the output is the same every time.
-                    // SortedList.Add throws on a duplicate key, so two subtables under one
-                    // platform pair make saving fail.
+                    // Subtables sharing one platform pair keep their order within that key.
                     List<SubtableEntry> list = new List<SubtableEntry>();
-                    SortedList<string, SubtableEntry> hlp = new SortedList<string, SubtableEntry>();
+                    SortedList<string, List<SubtableEntry>> hlp = new SortedList<string, List<SubtableEntry>>();
                     foreach (string key in this.subtables.Keys)
                     {
-                        foreach (SubtableEntry item in this.subtables[key])
-                        {
-                            hlp.Add(key, item);
-                        }
+                        hlp.Add(key, this.subtables[key]);
                     }
 
 
                     foreach (string key in hlp.Keys)
                     {
-                        list.Add(hlp[key]);
+                        list.AddRange(hlp[key]);
                     }
 
 

@@ -203,15 +203,16 @@ namespace Aspose.Font.TtfTables {
             }
 
             this.version = tbl.Version;
-            // Appends to the existing ranges instead of replacing them, so copying into a table
-            // that already has ranges duplicates entries.
+            // Replaces the existing ranges with copies of the source ranges.
+            List<GaspRange> ranges = new List<GaspRange>();
             for (int i = 0; i < tbl.NumRanges; i++)
             {
                 GaspRange range = new GaspRange();
                 range.SetMaxPpem(tbl.GaspRanges[i].RangeMaxPPEM);
                 range.SetBehaviorFlags(tbl.GaspRanges[i].RangeGaspBehaviorFlags);
-                this.gaspRanges.Add(range);
+                ranges.Add(range);
             }
+            this.gaspRanges = ranges;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Aspose.Font.TtfTables
 		/// <returns>Glyph</returns>       
 		public virtual Glyph GetGlyph(uint glyphIndex)
 		{
-			if ((int)GetOwnerFont().GetSourceKind() == 0 && glyphIndex > this.TtfTables.MaxpTable.NumGlyphs)
+			if ((int)GetOwnerFont().GetSourceKind() == 0 && glyphIndex >= this.TtfTables.MaxpTable.NumGlyphs)
 			{
 				return null;
 			}
@@ -554,7 +554,14 @@ namespace Aspose.Font.TtfTables
 						if (componentSource != null)
 						{
 							BinaryFontReader componentReader = new BinaryFontReader(componentSource);
-							LoadGlyph(componentReader, componentIndex, out componentGlyph, ref recursionDepth);
+							try
+							{
+								LoadGlyph(componentReader, componentIndex, out componentGlyph, ref recursionDepth);
+							}
+							finally
+							{
+								((IDisposable)componentReader).Dispose();
+							}
 						}
 					}
 					else
@@ -575,7 +582,7 @@ namespace Aspose.Font.TtfTables
 			if ((flags & (1 << 8)) != 0)
 			{
 				// instructions follow the last component
-				byte[] instructions = new byte[reader.ReadInt16()];
+				byte[] instructions = new byte[reader.ReadUInt16()];
 				for (int i = 0; i < instructions.Length; i++)
 				{
 					instructions[i] = reader.ReadUInt8Checked();
@@ -866,7 +873,7 @@ namespace Aspose.Font.TtfTables
 			{
 				int keyHashCode = glyph.GetBaseGlyph().GetSourceRecord().GetHashCode();
 				uint glyphId = ((GlyphUInt32Id)glyph.GetBaseGlyph().GetGlyphId()).Value;
-				string key = string.Format("{0}{1}", keyHashCode, glyphId);
+				string key = string.Format("{0}_{1}", keyHashCode, glyphId);
 				return key;
 			}
 			else

@@ -396,21 +396,46 @@ namespace Aspose.Font.TtfTables
             {
                 if (TtfTables.HmtxTable != null)
                 {
-                    // With a single long metric, only its advance width and the first
-                    // LeftSidebearings value are used. No glyph is read and xMaxExtent stays 0.
-                    // For example, advance 1000 and lsb 50 give minRightSideBearing 950.
+                    // With a single long metric, its advance width applies to every glyph.
+                    // Glyph 0 takes its lsb from that metric and later glyphs from LeftSidebearings.
                     if (TtfTables.HmtxTable.HMetrics.Count == 1)
                     {
                         TtfHmtxTable.LongHorMetric mtx = TtfTables.HmtxTable.HMetrics[0];
                         ushort hAdvanceWidth = mtx.AdvanceWidth;
                         advanceWidthMax = hAdvanceWidth;
-                        if (TtfTables.HmtxTable.LeftSidebearings.Length > 0)
+                        for (int i = 0; i < TtfTables.MaxpTable.NumGlyphs; i++)
                         {
-                            if (TtfTables.HmtxTable.LeftSidebearings[0] < minLeftSideBearing)
+                            Int16 lsb;
+                            if (i == 0)
                             {
-                                minLeftSideBearing = TtfTables.HmtxTable.LeftSidebearings[0];
+                                lsb = mtx.LeftSideBearing;
                             }
-                            minRightSideBearing = (short)(advanceWidthMax - minLeftSideBearing);
+                            else if (i - 1 < TtfTables.HmtxTable.LeftSidebearings.Length)
+                            {
+                                lsb = TtfTables.HmtxTable.LeftSidebearings[i - 1];
+                            }
+                            else
+                            {
+                                continue;
+                            }
+
+                            if (lsb < minLeftSideBearing)
+                            {
+                                minLeftSideBearing = lsb;
+                            }
+
+                            var g = GetTableRepository().GetFont().GetGlyphById(((uint)i));
+                            var rsb = hAdvanceWidth - lsb - (g.GlyphBBox.XMax - g.GlyphBBox.XMin);
+                            if (rsb < minRightSideBearing)
+                            {
+                                minRightSideBearing = (short)rsb;
+                            }
+
+                            var extent = lsb + (g.GlyphBBox.XMax - g.GlyphBBox.XMin);
+                            if (extent > xMaxExtent)
+                            {
+                                xMaxExtent = (short)extent;
+                            }
                         }
                         return;
                     }

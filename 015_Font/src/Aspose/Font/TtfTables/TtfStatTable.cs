@@ -155,6 +155,8 @@ namespace Aspose.Font.TtfTables
 
                     writer.WriteUInt16(m_majorVersion);
                     writer.WriteUInt16(m_minorVersion);
+                    // GetAxisRecordsArray always emits 8-byte records, so the header states that size.
+                    m_designAxisSize = 8;
                     writer.WriteUInt16(m_designAxisSize);
                     writer.WriteUInt16((ushort)m_axisRecords.Count);
 
@@ -840,7 +842,10 @@ namespace Aspose.Font.TtfTables
                 // Each offset counts from the start of the offsets array, matching how Serialize
                 // writes them.
                 reader.SeekTo(axisValueOffsetsOffset + arrayValueOffsets[i]);
-                this.m_axisValueTables.Add(ReadAxisValueTable(reader));
+                AxisValueTableBase axisValueTable = ReadAxisValueTable(reader);
+                // Tables of an unknown format are skipped.
+                if (axisValueTable != null)
+                    this.m_axisValueTables.Add(axisValueTable);
             }
         }
 
@@ -866,6 +871,8 @@ namespace Aspose.Font.TtfTables
                 case 4:
                     axis = new AxisValueTableFormat4(axisTableFormat, GetOwner().GetTtfFont());
                     break;
+                default:
+                    return null;
             }
 
             axis.Read(reader);

@@ -31,9 +31,9 @@ namespace Aspose.Font.Type1
         {
             // Only the first registration for a font name is kept. Later calls with the same name
             // are ignored without error.
-            if (!this.encodings.ContainsKey(fontName))
+            lock (this.lockObject)
             {
-                lock (this.lockObject)
+                if (!this.encodings.ContainsKey(fontName))
                 {
                     if (!this.encodings.ContainsKey(fontName))
                     {
@@ -53,9 +53,12 @@ namespace Aspose.Font.Type1
         /// </summary>
         internal StringLookup FindEncoding(string fontName)
         {
-            if (this.encodings.ContainsKey(fontName))
-                return this.encodings[fontName];
-            return null;
+            lock (this.lockObject)
+            {
+                if (this.encodings.ContainsKey(fontName))
+                    return this.encodings[fontName];
+                return null;
+            }
         }
     }
 }

@@ -123,7 +123,7 @@ namespace Aspose.Font.Type1
                     {
                         // The index is built once and cached. Entries added to the code table
                         // afterwards never appear in it.
-                        this.nameToCode = new NameToCodeMap();
+                        NameToCodeMap map = new NameToCodeMap();
 
                         // For each character code, add the mapping from that code's name to its code
                         // to a name dictionary. If a name appears more than once in the encoding vector,
@@ -133,9 +133,11 @@ namespace Aspose.Font.Type1
                             // Only codes 0–255 are scanned, and null names are skipped.
                             if (this.encoding.ContainsKey((int)i)
                                 && this.encoding[(int)i] != null
-                                && !this.nameToCode.ContainsKey(this.encoding[(int)i]))
-                                this.nameToCode.Add(this.encoding[(int)i], (ushort)i);
+                                && !map.ContainsKey(this.encoding[(int)i]))
+                                map.Add(this.encoding[(int)i], (ushort)i);
                         }
+
+                        this.nameToCode = map;
                     }
                 }
             }

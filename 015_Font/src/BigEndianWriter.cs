@@ -142,10 +142,10 @@ internal sealed class BigEndianWriter : IDisposable
 
 	public int WriteFixedFloat(float value)
 	{
-		this.WriteInt16((short)value);
+		this.WriteInt16((short)System.Math.Floor(value));
 		// Writes the integer part, then the fraction times 65536. For example, 1.5 gives 0x0001
 		// 0x8000.
-		this.WriteInt16((short)((value - (short)value) * (1 << 16)));
+		this.WriteInt16((short)(ushort)((value - System.Math.Floor(value)) * (1 << 16)));
 		return 2;
 	}
 

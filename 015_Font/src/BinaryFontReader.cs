@@ -65,7 +65,7 @@ internal sealed class BinaryFontReader : IDisposable
 
     public void ReadBytesInto(int count, byte[] buffer, int offset)
     {
-        if (this.stream.Read(buffer, offset, count) == -1)
+        if (this.stream.Read(buffer, offset, count) < count)
         {
             throw new EndOfStreamException();
         }
@@ -154,7 +154,7 @@ internal sealed class BinaryFontReader : IDisposable
 
     public float ReadFixed()
     {
-        float value = this.ReadInt16() + this.ReadUInt16() / 65536;
+        float value = this.ReadInt16() + this.ReadUInt16() / 65536f;
         return value;
     }
 

@@ -101,7 +101,7 @@ internal sealed partial class ByteWriter2 : TtfTable
 	{
 		for (int i = 0; i < count; ++i)
 		{
-			source.WriteUnsignedByte(offset + i, value);
+			source.WriteUnsignedByte(ToAbsolute(offset + i), value);
 		}
 		return count;
 	}
@@ -131,8 +131,8 @@ internal sealed partial class ByteWriter2 : TtfTable
 	/// </summary>
 	public int WriteUInt16(int offset, int value)
 	{
-		source.WriteUnsignedByte(offset, (byte)value);
-		source.WriteUnsignedByte(offset + 1, (byte)(value >> 8));
+		source.WriteUnsignedByte(ToAbsolute(offset), (byte)value);
+		source.WriteUnsignedByte(ToAbsolute(offset + 1), (byte)(value >> 8));
 		return 2;
 	}
 
@@ -164,10 +164,10 @@ internal sealed partial class ByteWriter2 : TtfTable
 	/// </summary>
 	public int WriteUInt32(int offset, long value)
 	{
-		source.WriteUnsignedByte(offset, (byte)value);
-		source.WriteUnsignedByte(offset + 1, (byte)(value >> 8));
-		source.WriteUnsignedByte(offset + 2, (byte)(value >> 16));
-		source.WriteUnsignedByte(offset + 3, (byte)(value >> 24));
+		source.WriteUnsignedByte(ToAbsolute(offset), (byte)value);
+		source.WriteUnsignedByte(ToAbsolute(offset + 1), (byte)(value >> 8));
+		source.WriteUnsignedByte(ToAbsolute(offset + 2), (byte)(value >> 16));
+		source.WriteUnsignedByte(ToAbsolute(offset + 3), (byte)(value >> 24));
 		return 4;
 	}
 

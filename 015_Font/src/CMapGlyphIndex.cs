@@ -170,9 +170,8 @@ internal sealed class CMapGlyphIndex
 		foreach (uint unicode2 in codes)
 		{
 			uint glyphIndex3 = this.cmapSubtable.GetGlyphIndex(unicode2);
-			// Codes that mapped to glyph 0 have no entry in the map; this indexer then throws
-			// KeyNotFoundException.
-			this.subsetCodes[unicode2] = newIndexByOldIndex[glyphIndex3];
+			// Codes that mapped to glyph 0 have no entry in the map; they keep glyph 0.
+			this.subsetCodes[unicode2] = glyphIndex3 == 0 ? 0u : newIndexByOldIndex[glyphIndex3];
 		}
 	}
 

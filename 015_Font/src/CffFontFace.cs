@@ -134,6 +134,7 @@ internal sealed class CffFontFace : CffFont2
     {
       gns.SetSixthIndex(
         nameToSidIndex[name]);
+      glyphName = name;
     }
     else
     {
@@ -143,8 +144,7 @@ internal sealed class CffFontFace : CffFont2
       int customIndex = nameIndex.GetSegmentCount() - 1;
 
       gns.SetSixthIndex(390 + customIndex + 1);
-      // The cached name is updated only for new names; for a known name the field keeps its
-      // earlier value.
+      // The cached name is updated for new names here and for known names above.
       glyphName = name;
     }
   }

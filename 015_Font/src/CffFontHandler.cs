@@ -60,11 +60,12 @@ internal class CffFontHandler : FontHandler
                 state.HeaderSize = WriteOffsets(glyphCache, dataWriter);
                 CharStringEmitter emitter = new CharStringEmitter(fontFace, dataWriter);
                 WriteChunk(emitter, dataWriter);
-                // Only the first elapsed length of the main emitter is recorded. The per-subfont
-                // emitters below record both lengths.
+                // Only the first elapsed length of the main emitter is recorded here; with subfonts
+                // its second length is added below. The per-subfont emitters record both lengths.
                 state.TableOffset = emitter.GetElapsedFirst();
                 if (fontFace.GetSubFonts() != null)
                 {
+                    state.TableOffset += emitter.GetElapsedSecond();
                     // Chunks is indexed by subfont position and must be sized before the loop
                     // fills it.
                     state.InitializeChunks();

@@ -35,9 +35,9 @@ internal static class CffFontMerger
                     MessageFormatter.erw(NameRecords.NameRecord1502.eru(), NameRecords.NameRecord1502.erv(), new object[] { parentFontIndex }));
             }
 
-            // Charstring index 0 is rejected, and the upper check allows an index equal to the
+            // Charstring index 0 is rejected, and the upper check rejects an index equal to the
             // segment count.
-            if (codePartGlyphFontIndex == 0 || codePartGlyphFontIndex > childFont.mjj().hhj().GetSegmentCount())
+            if (codePartGlyphFontIndex == 0 || codePartGlyphFontIndex >= childFont.mjj().hhj().GetSegmentCount())
             {
                 throw ExceptionFactory.CreateException(typeof(FontAgrumentException),
                     MessageFormatter.erw(NameRecords.NameRecord1503.eru(), NameRecords.NameRecord1503.erv(), new object[] { 1, childFont.mjj().hhj().GetSegmentCount() - 1 }));
@@ -105,7 +105,7 @@ internal static class CffFontMerger
                 MessageFormatter.erw(NameRecords.NameRecord1502.eru(), NameRecords.NameRecord1502.erv(), new object[] { codeIndexVar }));
         }
 
-        if (fontCharIndexVar == 0 || fontCharIndexVar > childCffFont.mjj().hhj().GetSegmentCount())
+        if (fontCharIndexVar == 0 || fontCharIndexVar >= childCffFont.mjj().hhj().GetSegmentCount())
         {
             throw ExceptionFactory.CreateException(typeof(FontAgrumentException),
                 MessageFormatter.erw(NameRecords.NameRecord1503.eru(), NameRecords.NameRecord1503.erv(), new object[] { 1, childCffFont.mjj().hhj().GetSegmentCount() - 1 }));

@@ -816,7 +816,7 @@ internal sealed class CharStringInterpreter : ArgumentReader
             d1 = Source().mgx();
             AffineTransform curve = PathBuilder.AddCurveTo(owner, d1, 0, d2, d3, d4, 0);
             pathBuilder.AddCurve(curve);
-            curve = PathBuilder.AddCurveTo(owner, d5, 0, d6, 0, d7, 0);
+            curve = PathBuilder.AddCurveTo(owner, d5, 0, d6, -d3, d7, 0);
             pathBuilder.AddCurve(curve);
         }
         else
@@ -851,7 +851,7 @@ internal sealed class CharStringInterpreter : ArgumentReader
             d1 = Source().mgx();
             AffineTransform curve = PathBuilder.AddCurveTo(owner, d1, d2, d3, d4, d5, 0);
             pathBuilder.AddCurve(curve);
-            curve = PathBuilder.AddCurveTo(owner, d6, 0, d7, d8, d9, 0);
+            curve = PathBuilder.AddCurveTo(owner, d6, 0, d7, d8, d9, -(d2 + d4 + d8));
             pathBuilder.AddCurve(curve);
         }
         else
@@ -899,10 +899,11 @@ internal sealed class CharStringInterpreter : ArgumentReader
             if (System.Math.Abs(sumX) > System.Math.Abs(sumY))
             {
                 d11 = lastArgument;
+                d12 = -sumY;
             }
             else
             {
-
+                d11 = -sumX;
                 d12 = lastArgument;
             }
 
@@ -1213,7 +1214,7 @@ internal sealed class CharStringInterpreter : ArgumentReader
         {
             int count = PopArguments();
             long start = count - 1 - size;
-            for (long i = 0; i < start; i++)
+            for (long i = 0; i <= start; i++)
             {
                 Source().mgu(argumentBuffer[(int)i]);
             }
@@ -1233,12 +1234,12 @@ internal sealed class CharStringInterpreter : ArgumentReader
             }
             else
             {
-                for (long i = count - 1 - shift; i < count; i++)
+                for (long i = count - shift; i < count; i++)
                 {
                     Source().mgu(argumentBuffer[(int)i]);
                 }
 
-                for (long i = start + 1; i < count - 1 - shift; i++)
+                for (long i = start + 1; i < count - shift; i++)
                 {
                     Source().mgu(argumentBuffer[(int)i]);
                 }

@@ -50,7 +50,7 @@ internal static class ComparisonHelpers
         }
 
         // Math.Pow(2, position) gives the single-bit mask, e.g. position 3 gives 8.
-        int offsetValue = (int)Math.Pow(2, position);
+        uint offsetValue = (uint)Math.Pow(2, position);
         return (lowBitsFirst & offsetValue) != 0;
     }
 

@@ -192,7 +192,7 @@ internal sealed class FontCompiler
             }
         }
 
-        if (fontTable2.GetScale() > 0)
+        if (fontTable2 != null && fontTable2.GetScale() > 0)
         {
             fontTable2.SetScale(headTable.GetYMin());
         }

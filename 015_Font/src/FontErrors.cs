@@ -1,6 +1,7 @@
 using Aspose.Font;
 using Aspose.Font.Exceptions;
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 /// <summary>
@@ -108,27 +109,27 @@ internal static class FontErrors
 
         double val1, val2, val3, val4;
 
-        // TryParse here uses the current culture. TrimEnd removes trailing whitespace the pattern
+        // TryParse here uses the invariant culture. TrimEnd removes trailing whitespace the pattern
         // may capture.
-        if (!double.TryParse(numbers[0].Value.TrimEnd(), out val1))
+        if (!double.TryParse(numbers[0].Value.TrimEnd(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val1))
         {
             ThrowBBoxError(info);
         }
 
 
-        if (!double.TryParse(numbers[1].Value.TrimEnd(), out val2))
+        if (!double.TryParse(numbers[1].Value.TrimEnd(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val2))
         {
             ThrowBBoxError(info);
         }
 
 
-        if (!double.TryParse(numbers[2].Value.TrimEnd(), out val3))
+        if (!double.TryParse(numbers[2].Value.TrimEnd(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val3))
         {
             ThrowBBoxError(info);
         }
 
 
-        if (!double.TryParse(numbers[3].Value.TrimEnd(), out val4))
+        if (!double.TryParse(numbers[3].Value.TrimEnd(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val4))
         {
             ThrowBBoxError(info);
         }

@@ -71,7 +71,7 @@ internal abstract class FontTable : GlyphTableBase
 		{
 			this.GlyphIndices.Add(glyphId, offset);
 		}
-		catch (ArgumentException exc) 
+		catch (ArgumentException exc) when (this.GlyphIndices.ContainsKey(glyphId))
 		{
 			// duplicate glyph id
 			if (!this.AllowsDuplicates()) throw new GlyphLabelFormatter(glyphId, this.GetFontName(), exc);

@@ -52,9 +52,9 @@ internal sealed class FourCc
 
 	public static readonly string KnownTag24 = "glyf";
 
-	public static readonly string KnownTag25 = "gpos";
+	public static readonly string KnownTag25 = "GPOS";
 
-	public static readonly string KnownTag26 = "gsub";
+	public static readonly string KnownTag26 = "GSUB";
 
 	public static readonly string KnownTag27 = "gvar";
 

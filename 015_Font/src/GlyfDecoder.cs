@@ -66,13 +66,13 @@ internal sealed class GlyfDecoder
         bool longLoca = false;
         for (int gIndex = 0; gIndex < numOfGlyphs; gIndex++)
         {
+            totalLength += (uint)((headers[gIndex].ComputeSize() + 4 - 1) & -4);
+
             if (totalLength / 2 > (uint)ushort.MaxValue)
             {
                 longLoca = true;
                 break;
             }
-
-            totalLength += (uint)((headers[gIndex].ComputeSize() + 4 - 1) & -4);
         }
 
         return BuildResult(headers, longLoca, table);
@@ -150,7 +150,7 @@ internal sealed class GlyfDecoder
                 glyfTable.maxInstructionLength = (ushort)prevGlyph.instructions.Length;
             }
 
-            if (prevGlyph is SimpleGlyph)
+            if (prevGlyph is SimpleGlyph && ((SimpleGlyph)prevGlyph).ContourCount > glyfTable.maxContourCount)
             {
                 glyfTable.maxContourCount = ((SimpleGlyph)prevGlyph).ContourCount;
             }
@@ -529,7 +529,7 @@ internal sealed class GlyfDecoder
         bool isFlag = false;
         int oldIndex = i;
         System.Collections.Generic.List<byte> temp = new System.Collections.Generic.List<byte>(array.Length * 2);
-        while (i < array.Length)
+        while (i < array.Length && i - oldIndex < 255)
         {
             if (!isFlag)
             {

@@ -139,7 +139,10 @@ internal sealed class GlyphPathBuilder2
     public void StartNewContour()
     {
         // Stores the current contour as it is, even when empty, then opens a fresh one.
-        this.GetGlyph().GetSegmentLists().Add(segmentPath);
+        if (segmentPath != null)
+        {
+            this.GetGlyph().GetSegmentLists().Add(segmentPath);
+        }
         segmentPath = new CapabilityList();
     }
 

@@ -96,11 +96,12 @@ internal static class GraphicsUtil
     /// <param name="m">Transformation matrix.</param>
     public static void DrawGlyph(Graphics gr, Aspose.Font.Font f, GlyphId gid, TransformationMatrix m)
     {
-        var path = new System.Drawing.Drawing2D.GraphicsPath();
+        using (var path = new System.Drawing.Drawing2D.GraphicsPath())
+        {
+            new GlyphOutlineRenderer(new GlyphPathPainter(path)).RenderGlyph(f, gid, m);
 
-        new GlyphOutlineRenderer(new GlyphPathPainter(path)).RenderGlyph(f, gid, m);
-
-        gr.FillPath(System.Drawing.Brushes.Black, path);
+            gr.FillPath(System.Drawing.Brushes.Black, path);
+        }
     }
 
     /// <summary>

@@ -148,9 +148,9 @@ internal sealed partial class GzipStreamWrapper : Stream
 		get
 		{
 			if (this.Codec.state == GzipStream.StreamState.Writer)
-				return this.Codec.inflater.TotalBytesIn + m_headerByteCount;
+				return this.Codec.inflater.TotalBytesOut + m_headerByteCount;
 			if (this.Codec.state == GzipStream.StreamState.Reader)
-				return this.Codec.inflater.TotalBytesOut + this.Codec.headerLength;
+				return this.Codec.inflater.TotalBytesIn + this.Codec.headerLength;
 			return 0;
 		}
 		set { throw new NotSupportedException(); }

@@ -29,6 +29,8 @@ internal sealed class HexDecodingFilter : GuardedDecoder {
     public override void Reset() {
         cipher = new StreamCipher(StreamCipher.CodeMode.Eexec);
         remaining = 0;
+        header.Clear();
+        nibbleCount = 0;
         writer = null;
         base.Reset();
     }
@@ -70,6 +72,9 @@ internal sealed class HexDecodingFilter : GuardedDecoder {
             if (header.Count == 0 && Input[index] != 128 || header.Count == 1 && Input[index] != 2 && Input[index] != 1) {
                 remaining = int.MaxValue;
                 emit = true;
+                if (header.Count == 1) {
+                    writer.Write(cipher.Encrypt(header[0]));
+                }
             }
             header.Add(Input[index]);
             if (header.Count == 6) {

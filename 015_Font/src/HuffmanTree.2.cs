@@ -17,9 +17,9 @@ internal sealed class HuffmanTree
         int n;
 
         int max_code = _Max_code;
-        // Depth is nonzero only for sizes 257 to 511; size 300, for example, gives the bit length
+        // Depth is nonzero only for sizes 258 to 511; size 300, for example, gives the bit length
         // of 43.
-        int depth = max_code > 256 && max_code < 512 ? GetBitLength(max_code - 257) : 0;
+        int depth = max_code > 257 && max_code < 512 ? GetBitLength(max_code - 257) : 0;
         int heap_max = max_code * 2;
         // Leaves maps each symbol to the heap slot currently holding it.
         Leaves = new short[l];

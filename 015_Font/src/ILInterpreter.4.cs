@@ -421,7 +421,7 @@ internal sealed partial class ILInterpreter
 		id = opcodes.bms;
 		dictionary.Add(id.cjl(), new OpcodeHandler(opcodes.bms, cfq));
 		id = opcodes.bnu;
-		dictionary.Add(id.cjl(), new OpcodeHandler(opcodes.bku, cgc));
+		dictionary.Add(id.cjl(), new OpcodeHandler(opcodes.bnu, cgc));
 		id = opcodes.bqr;
 		dictionary.Add(id.cjl(), new OpcodeHandler(opcodes.bqr, EmitOperandReference));
 		id = opcodes.bjt;

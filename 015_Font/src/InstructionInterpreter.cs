@@ -1345,7 +1345,7 @@ internal sealed partial class InstructionInterpreter
 	private void Round(int RoundState)
 	{
 		double x = this.state.resultBuffer.PopNumber();
-		int result = this.RoundToGrid(x, this.state.matrix[RoundState]);
+		int result = this.RoundToGrid(x, this.state.matrix[RoundState - 1]);
 		
 		this.state.resultBuffer.Push(result);
 	}
@@ -1403,8 +1403,9 @@ internal sealed partial class InstructionInterpreter
 				break;
 			
 			case 1:
-				dY = -dX;
-				dX = dY;
+				double perpX = -dY;
+				dY = dX;
+				dX = perpX;
 				
 				this.state.offset.frd(dX, dY);
 				this.state.fps.frd(dX, dY);

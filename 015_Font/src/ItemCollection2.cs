@@ -148,14 +148,14 @@ internal sealed class ItemCollection2 : ObjectBase {
     }
 
     /// <summary>
-    /// The entries are enumerated twice, once here and once by InsertRange, so a one-shot sequence
-    /// would insert nothing.
+    /// The entries are enumerated once into a list, so a one-shot sequence is inserted whole.
     /// </summary>
     public void InsertItems(int index, System.Collections.Generic.IEnumerable<GlyphInfo> newItems) {
-        foreach (GlyphInfo item in newItems) {
+        System.Collections.Generic.List<GlyphInfo> added = new System.Collections.Generic.List<GlyphInfo>(newItems);
+        foreach (GlyphInfo item in added) {
             item.SetFontFile(this);
         }
-        items.InsertRange(index, newItems);
+        items.InsertRange(index, added);
     }
 
     /// <summary>

@@ -87,16 +87,25 @@ internal sealed class LazyLocaTable : TtfLocaTable, IGlyphAddHandler, IGlyphChan
 
 	void IGlyphRemovalHandler.drw(object sender, GlyphEventArgs e)
 	{
-		this.calculate = true;
+		lock (this.@lock)
+		{
+			this.calculate = true;
+		}
 	}
 
 	void IGlyphChangeHandler.hdc(object sender)
 	{
-		this.calculate = true;
+		lock (this.@lock)
+		{
+			this.calculate = true;
+		}
 	}
 
 	void IGlyphAddHandler.fgs(object sender, GlyphEventArgs e)
 	{
-		this.calculate = true;
+		lock (this.@lock)
+		{
+			this.calculate = true;
+		}
 	}
 }

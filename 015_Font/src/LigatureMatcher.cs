@@ -68,7 +68,7 @@ internal sealed class LigatureMatcher : SubstitutionBase
         }
         if (record.GetMaxIndex() != 0)
         {
-            GlyphLoader.ApplyRecordFlags(data.drl(), context.GetCurrentItem().dlx(index).mhy(), context);
+            GlyphLoader.ApplyRecordFlags(data.drl(), context.GetCurrentItem().dlx(nextIndex).mhy(), context);
             if (!result)
             {
                 result = true;

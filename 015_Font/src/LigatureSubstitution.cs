@@ -61,6 +61,10 @@ internal sealed class LigatureSubstitution : SubstitutionBase
 			{
 				AttachAfter(context, index, chunkStart, count, start);
 			}
+			else
+			{
+				break;
+			}
 		}
 
 		// Removal goes from the end backward so earlier indices in matched stay valid. Entry 0
@@ -158,7 +162,6 @@ internal sealed class LigatureSubstitution : SubstitutionBase
 
 	private int GetMinimumLinkIndex(FontContext2 context, List<int> matched)
 	{
-		IEnumerable<GlyphInfo> items = context.GetCurrentItem().GetItems();
-		return items.Min(item => item.linkIndex);
+		return matched.Min(i => context.GetCurrentItem()[i].linkIndex);
 	}
 }

@@ -41,6 +41,7 @@ internal sealed class LineRenderer
             baseline += lineStep;
         }
 
+        graphics.Dispose();
         return GraphicsUtil.ToPngStream(bitmap, true);
     }
 
@@ -293,7 +294,7 @@ internal sealed class LineRenderer
 
     private bool IsSpace(Aspose.Font.Font font, GlyphId glyphId)
     {
-        return ReferenceEquals(glyphId, font.Encoding.DecodeToGid(32u));
+        return Equals(glyphId, font.Encoding.DecodeToGid(32u));
     }
 
     private static double ComputeLineHeight(LineSpacingType spacingType, int spacingValue, double size)

@@ -35,8 +35,8 @@ internal abstract class MessageProcessorBase : CharStringContext
 	private ArgumentReader handler;
 
 	/// <summary>
-	/// The lock object belongs to the instance while the dictionary is static, so two instances can
-	/// still add to the dictionary at the same time.
+	/// The lock object belongs to the instance; the static dictionary is locked on itself so that
+	/// two instances cannot add to it at the same time.
 	/// </summary>
 	private object syncRoot;
 
@@ -113,7 +113,7 @@ internal abstract class MessageProcessorBase : CharStringContext
 		string key = GetType().FullName + what;
 		if (!reportedMessages.ContainsKey(key))
 		{
-			lock (syncRoot)
+			lock (reportedMessages)
 			{
 				// Checked again under the lock so that two threads passing the first check add the
 				// key only once.

@@ -45,7 +45,7 @@ internal sealed class MetricsSource : TtfTableBase
 		for (i = 0; i < subtableCount; i++)
 		{
 			reader.ReadUInt16();
-			reader.ReadUInt16();
+			ushort length = reader.ReadUInt16();
 			// The format is the high byte of the coverage word, e.g. 0x0001 gives format 0.
 			int format = (reader.ReadUInt16() & 0xFF00) >> 8;
 			if (format == 0)
@@ -62,6 +62,12 @@ internal sealed class MetricsSource : TtfTableBase
 					short value = reader.ReadShort();
 					_metrics.AddKerningValue(new GlyphUInt32Id(left), new GlyphUInt32Id(right), value);
 				}
+			}
+			else
+			{
+				// Other formats are skipped using the subtable length, which counts the six header
+				// bytes already read.
+				reader.SeekTo(reader.GetPosition() + length - 6);
 			}
 		}
 	}

@@ -240,7 +240,7 @@ internal sealed class MorseAlphabetProvider : FontSettingsProvider
             new EncodingEntry('=', StringDecoder.GetString(1905185447), false, LetterForm.Lower),
             new EncodingEntry('+', StringDecoder.GetString(1905185459), false, LetterForm.Lower),
             new EncodingEntry('-', StringDecoder.GetString(1905185480), false, LetterForm.Lower),
-            new EncodingEntry('\'', StringDecoder.GetString(1905185493), false, LetterForm.Lower),
+            new EncodingEntry('"', StringDecoder.GetString(1905185493), false, LetterForm.Lower),
             new EncodingEntry('$', StringDecoder.GetString(1905185510), false, LetterForm.Lower),
             new EncodingEntry('@', StringDecoder.GetString(1905185520), false, LetterForm.Lower),
             new EncodingEntry('¿', StringDecoder.GetString(1905185533), false, LetterForm.Lower),

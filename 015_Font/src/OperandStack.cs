@@ -60,6 +60,10 @@ internal sealed class OperandStack
 	public void Push(double value)
 	{
 		EnsureDoubleCapacity();
+		if (top + 1 >= kinds.Length)
+		{
+			GrowKinds(kinds.Length * 2);
+		}
 		top++;
 		doubleTop++;
 		doubles[doubleTop] = value;
@@ -70,6 +74,10 @@ internal sealed class OperandStack
 	public void Push(int value)
 	{
 		EnsureIntCapacity();
+		if (top + 1 >= kinds.Length)
+		{
+			GrowKinds(kinds.Length * 2);
+		}
 		top++;
 		intTop++;
 		ints[intTop] = value;
@@ -80,6 +88,10 @@ internal sealed class OperandStack
 	public void Push(string value)
 	{
 		EnsureStringCapacity();
+		if (top + 1 >= kinds.Length)
+		{
+			GrowKinds(kinds.Length * 2);
+		}
 		top++;
 		stringTop++;
 		strings[stringTop] = value;

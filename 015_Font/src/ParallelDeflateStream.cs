@@ -305,6 +305,7 @@ internal sealed class ParallelDeflateStream : Stream
 		if (isClosed) throw new InvalidOperationException();
 		// Guards against re-entry while buffers are being emitted.
 		if (handlingFlush) return;
+		if (!firstWriteDone) return;
 		if (currentlyFilling >= 0)
 		{
 			// dispatch the last buffer to the compressor
@@ -400,8 +401,8 @@ internal sealed class ParallelDeflateStream : Stream
 		if (wantToComplete || dontWait)
 			newlyCompressed.WaitOne();
 
-		// When completing, repeats until the last written sequence equals the highest compressed
-		// one.
+		// When completing, repeats until the last filled block is written or a compressor has
+		// failed.
 		do
 		{
 			int waitFor = -1;
@@ -481,7 +482,7 @@ internal sealed class ParallelDeflateStream : Stream
 					index = -1;
 			} while (index >= 0);
 
-		} while (wantToComplete && lastWritten != latestCompressed);
+		} while (wantToComplete && lastWritten != lastFilled && pendingException == null);
 
 		handlingFlush = false;
 

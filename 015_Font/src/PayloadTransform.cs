@@ -19,7 +19,10 @@ internal sealed class PayloadTransform
 		if (mode == CryptoMode.Sha256)
 		{
 			// The hash is always 32 bytes, whatever the input length.
-			return SHA256.Create().ComputeHash(data);
+			using (SHA256 sha = SHA256.Create())
+			{
+				return sha.ComputeHash(data);
+			}
 		}
 		throw new ArgumentException("algorithm");
 	}

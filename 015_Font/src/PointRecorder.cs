@@ -57,7 +57,8 @@ internal sealed class PointRecorder
         {
             if (forwardRemaining > 0)
             {
-                forwardPoints[forwardPoints.Length - forwardRemaining][column] = Math.Abs(value);
+                Array.Resize(ref forwardPoints[forwardPoints.Length - forwardRemaining], column + 1);
+                forwardPoints[forwardPoints.Length - forwardRemaining][column++] = Math.Abs(value);
                 if (value < 0)
                 {
                     forwardRemaining--;
@@ -75,7 +76,8 @@ internal sealed class PointRecorder
                 {
                     if (backwardRemaining > 0)
                     {
-                        backwardPoints[backwardPoints.Length - backwardRemaining][column] = Math.Abs(value);
+                        Array.Resize(ref backwardPoints[backwardPoints.Length - backwardRemaining], column + 1);
+                        backwardPoints[backwardPoints.Length - backwardRemaining][column++] = Math.Abs(value);
                         if (value < 0)
                         {
                             backwardRemaining--;

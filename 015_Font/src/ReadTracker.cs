@@ -58,7 +58,6 @@ internal sealed class ReadTracker
 		int count = input.Read(buffer, 0, bufferSize);
 		if (output != null) output.Write(buffer, 0, count);
 
-		totalBytesRead += count;
 		// Each block is copied to output before it is checksummed; the final zero-length read
 		// writes nothing.
 		while (count > 0)
@@ -66,7 +65,6 @@ internal sealed class ReadTracker
 			Update(buffer, 0, count);
 			count = input.Read(buffer, 0, bufferSize);
 			if (output != null) output.Write(buffer, 0, count);
-			totalBytesRead += count;
 		}
 
 		return (int)~register;

@@ -29,7 +29,7 @@ internal sealed partial class SegmentBuffer
     }
 
     /// <summary>
-    /// Has no owner, so any edit reaches the font branch with a null font and throws.
+    /// Has no owner, so edits mark nothing changed.
     /// </summary>
     internal SegmentBuffer(byte @operator)
     {
@@ -294,7 +294,7 @@ internal sealed partial class SegmentBuffer
         {
             this.cffFontFace.MarkDirty();
         }
-        else
+        else if (this.cffFont != null)
         {
             this.cffFont.mjz();
         }

@@ -44,8 +44,7 @@ internal static class SingleSegmentParser
 
     /// <summary>
     /// Reverses every maximal run of segments at or above each level, from the highest level down
-    /// to and including the lowest present. Example: A,B,C,D at levels 0,1,1,0 become A,C,B,D after
-    /// level 1 and D,B,C,A after level 0.
+    /// to the lowest odd level. Example: A,B,C,D at levels 0,1,1,0 become A,C,B,D.
     /// </summary>
     public static System.Collections.Generic.List<FontDescriptor2> ReverseRuns(System.Collections.Generic.List<FontDescriptor2> segments)
     {
@@ -65,7 +64,7 @@ internal static class SingleSegmentParser
         }
 
         int level;
-        for (level = maxLevel; level >= minLevel; level--)
+        for (level = maxLevel; level >= (minLevel | 1); level--)
         {
             i = 0;
             while (i < sorted.Count)

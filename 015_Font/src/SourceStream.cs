@@ -301,7 +301,7 @@ internal abstract class SourceStream
 	{
 		// -1 means the whole data, and any count is then clamped to the length.
 		if (mLength == -1)
-			mLength = GetLength();
+			mLength = GetLength() - mIndex;
 		mLength = Math.Min(mLength, GetLength());
 		
 		StringBuilder builder = new StringBuilder();

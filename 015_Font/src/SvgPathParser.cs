@@ -128,6 +128,10 @@ internal sealed class SvgPathParser
 
     private double currentY;
 
+    private double subpathStartX;
+
+    private double subpathStartY;
+
     private Regex separatorRegex = new Regex(StringDecoder.GetString(1905193505));
     private readonly System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
 
@@ -349,6 +353,8 @@ internal sealed class SvgPathParser
         this.currentX = this.ParseDouble(strArray[0]);
         this.currentY = this.ParseDouble(strArray[1]);
         this.glyph.Path.Segments.Add(new MoveTo(this.currentX, this.currentY));
+        this.subpathStartX = this.currentX;
+        this.subpathStartY = this.currentY;
 
         if (strArray.Length > 2)
         {
@@ -368,6 +374,8 @@ internal sealed class SvgPathParser
         this.currentX += num;
         this.currentY += num2;
         this.glyph.Path.Segments.Add(new MoveTo(this.currentX, this.currentY));
+        this.subpathStartX = this.currentX;
+        this.subpathStartY = this.currentY;
 
         if (strArray.Length > 2)
         {
@@ -378,6 +386,8 @@ internal sealed class SvgPathParser
     private void ClosePathCommand(string data, PathCommandNode node)
     {
         this.glyph.Path.Segments.Add(new ClosePath(this.currentX, this.currentY));
+        this.currentX = this.subpathStartX;
+        this.currentY = this.subpathStartY;
     }
 
     private void LineToAbsolute(string data, PathCommandNode node)
@@ -639,7 +649,7 @@ internal sealed class SvgPathParser
 
     /// <summary>
     /// The first control point reflects the previous cubic's second control point, or is the
-    /// current point if none. Later groups in the same command use the current point.
+    /// current point if none. Later groups reflect the previous group's second control point.
     /// </summary>
     private void SmoothCurveToAbsolute(string data, PathCommandNode node)
     {
@@ -656,16 +666,16 @@ internal sealed class SvgPathParser
 
         for (int i = 0; i < strArray.Length; i += 4)
         {
+            if (i > 3)
+            {
+                num3 = 2 * this.currentX - value;
+                num4 = 2 * this.currentY - num2;
+            }
+
             value = this.ParseDouble(strArray[i + 0]);
             num2 = this.ParseDouble(strArray[i + 1]);
             double dX2 = this.ParseDouble(strArray[i + 2]);
             double dY2 = this.ParseDouble(strArray[i + 3]);
-
-            if (i > 3)
-            {
-                num3 = this.currentX;
-                num4 = this.currentY;
-            }
 
             this.glyph.Path.Segments.Add(new CurveTo(num3, num4, value, num2, dX2, dY2));
             this.currentX = dX2;
@@ -692,16 +702,16 @@ internal sealed class SvgPathParser
         {
             double startX = this.currentX;
             double startY = this.currentY;
+            if (i > 3)
+            {
+                num5 = 2 * this.currentX - value;
+                num6 = 2 * this.currentY - num2;
+            }
+
             value = startX + this.ParseDouble(strArray[i + 0]);
             num2 = startY + this.ParseDouble(strArray[i + 1]);
             num3 = startX + this.ParseDouble(strArray[i + 2]);
             num4 = startY + this.ParseDouble(strArray[i + 3]);
-
-            if (i > 3)
-            {
-                num5 = this.currentX;
-                num6 = this.currentY;
-            }
 
             this.glyph.Path.Segments.Add(new CurveTo(num5, num6, value, num2, num3, num4));
             this.currentX = num3;
@@ -734,8 +744,8 @@ internal sealed class SvgPathParser
 
             if (i > 1)
             {
-                num3 = this.currentX;
-                num4 = this.currentY;
+                num3 = 2 * this.currentX - num3;
+                num4 = 2 * this.currentY - num4;
             }
 
             this.AddQuadraticAsCubic(this.currentX, this.currentY, num3, num4, dX1, dY1);
@@ -766,8 +776,8 @@ internal sealed class SvgPathParser
             dY1 = startY + this.ParseDouble(strArray[i + 1]);
             if (i > 1)
             {
-                num3 = this.currentX;
-                num4 = this.currentY;
+                num3 = 2 * this.currentX - num3;
+                num4 = 2 * this.currentY - num4;
             }
 
             this.AddQuadraticAsCubic(this.currentX, this.currentY, num3, num4, dX1, dY1);

@@ -77,6 +77,8 @@ internal class TableWriterBase : FontTableWriter {
 
             if (containsGdef && containsGpos)
                 WriteDeferredTables(tablesStream, offsetsWriter, ref tablesTotalLength);
+            else if (containsGdef || containsGpos)
+                numTables--;
 
             // The streams are closed before ToArray. MemoryStream still returns its contents after
             // being closed.

@@ -19,9 +19,9 @@ internal static class TextCodepoints
         while (enumerator.MoveNext())
         {
             string element = enumerator.Current.ToString();
-            // Only the first two chars of a longer element are read; combining marks after them
-            // are dropped.
-            if (element.Length == 1)
+            // Only the leading char (or surrogate pair) of a longer element is read; combining marks
+            // after it are dropped.
+            if (element.Length == 1 || !char.IsSurrogate(element[0]))
             {
                 values.Add(element[0]);
             }
@@ -49,7 +49,7 @@ internal static class TextCodepoints
         // Example: D83D and DE00 give 0x10000 + 0x3D*0x400 + 0x200 = 0x1F600.
         int highPart = 0x10000 + ((int)high - 0xD800) * 0x400;
         codepoint = (uint)highPart + (low - 0xDC00u);
-        // A pair counts as valid only when the first unit is lower than the second.
-        return high < low;
+        // A pair counts as valid only when it is a high surrogate followed by a low surrogate.
+        return high >= 0xD800 && high <= 0xDBFF && low >= 0xDC00 && low <= 0xDFFF;
     }
 }

@@ -40,6 +40,9 @@ internal partial class TtfSubsetter : TtfFontConverter
         CopyCMapEntries(result);
         result.TtfTables.HeadTable.nan(source.TtfTables.HeadTable.LowestRecPPEM);
         CopyMaxp(source.TtfTables.MaxpTable, result);
+        if (result.TtfTables.MaxpTable.MaxFunctionDefs < 255) {
+            result.TtfTables.MaxpTable.SetMaxFunctionDefs(255);
+        }
         CopyTable(source.TtfTables.HheaTable, result.TtfTables.HheaTable);
         CopyTable(source.TtfTables.NameTable, result.TtfTables.NameTable);
         CopyTable(source.TtfTables.PostTable, result.TtfTables.PostTable);

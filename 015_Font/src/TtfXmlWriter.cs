@@ -4,6 +4,7 @@ using System.IO;
 using System.Security;
 using System.Text;
 using System.Xml;
+using System.Globalization;
 
 using Aspose.Font;
 using Aspose.Font.Ttf;
@@ -226,7 +227,7 @@ internal sealed class TtfXmlWriter
 
         if (y != 0)
         {
-            this._writter.WriteAttributeString(@"vert-adv-y", ((short)y).ToString());
+            this._writter.WriteAttributeString(@"descent", ((short)y).ToString());
         }
 
         TtfOs2Table tableOSv2 = this._font.TtfTables.Os2Table;
@@ -331,13 +332,14 @@ internal sealed class TtfXmlWriter
     }
 
     /// <summary>
-    /// Kernings are resolved here again when the GDI adapter exists, so pairs gathered during
-    /// WriteGlyphs are added a second time if this runs after it.
+    /// Kernings are resolved here again when the GDI adapter exists; pairs gathered during
+    /// WriteGlyphs are cleared first so each pair is written once.
     /// </summary>
     public void WriteKerning() 
     {
         if (this._gdi != null) 
         {
+            this._kernings.Clear();
             ResoveKernings();
         }
 
@@ -606,11 +608,11 @@ internal sealed class TtfXmlWriter
             {
                 if (ComparisonHelpers.IsBitSet((uint)tableOs2.FSSelection, 0))
                 {
-                    _writter.WriteAttributeString("font-style", "normal");
+                    _writter.WriteAttributeString("font-style", "italic");
                 }
                 else if (ComparisonHelpers.IsBitSet((uint)tableOs2.FSSelection, 6))
                 {
-                    _writter.WriteAttributeString("font-style", "oblique");
+                    _writter.WriteAttributeString("font-style", "normal");
                 }
                 else if (ComparisonHelpers.IsBitSet((uint)tableOs2.FSSelection, 9))
                 {
@@ -742,26 +744,26 @@ internal sealed class TtfXmlWriter
             {
                 var tempMove = preSegment as MoveTo;
 
-                // MoveTo and LineTo coordinates use the current culture's default formatting,
+                // MoveTo and LineTo coordinates use invariant-culture formatting,
                 // unlike the truncated curve coordinates.
-                stbPath.Append(string.Format(@"M{0} {1} ", tempMove.X, tempMove.Y));
+                stbPath.Append(string.Format(CultureInfo.InvariantCulture, @"M{0} {1} ", tempMove.X, tempMove.Y));
             }
             else if (preSegment is LineTo)
             {
                 var tmpLine = preSegment as LineTo;
-                stbPath.Append(string.Format("L{0} {1} ", tmpLine.X, tmpLine.Y));
+                stbPath.Append(string.Format(CultureInfo.InvariantCulture, "L{0} {1} ", tmpLine.X, tmpLine.Y));
 
             }
             else if (preSegment is CurveTo)
             {
                 CurveTo tmpCurve = preSegment as CurveTo;
-                // The control points are written in the order X2,Y2 then X3,Y3 then X1,Y1, and
+                // The control points are written in the order X1,Y1 then X2,Y2 then X3,Y3, and
                 // each coordinate is cast to short, so fractions are dropped and values beyond the
                 // short range wrap.
                 stbPath.Append(string.Format("C{0},{1} {2},{3} {4},{5} ",
+                    (short)tmpCurve.X1, (short)tmpCurve.Y1,
                     (short)tmpCurve.X2, (short)tmpCurve.Y2,
-                    (short)tmpCurve.X3, (short)tmpCurve.Y3,
-                    (short)tmpCurve.X1, (short)tmpCurve.Y1));
+                    (short)tmpCurve.X3, (short)tmpCurve.Y3));
             }
             else if (preSegment is ClosePath)
             {
@@ -785,11 +787,11 @@ internal sealed class TtfXmlWriter
         if (ui > 39)
         {
             if (ui == 60 || ui == 62)
-                return String.Format(@"&#x{0:X}", ui);
+                return String.Format(@"&#x{0:X};", ui);
         }
         else if (ui == 34 || ui - 38 <= 1)
         {
-            return String.Format(@"&#x{0:X}", ui);
+            return String.Format(@"&#x{0:X};", ui);
         }
 
         // Any other code below 127 is written as the character itself.

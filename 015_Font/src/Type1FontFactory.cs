@@ -121,9 +121,9 @@ internal sealed class Type1FontFactory : FontLoader, IFontVisitor {
                 str.Position = 0;
                 buffer = new byte[str.Length];
 
-                // A single Read is assumed to fill the whole stream. The cast to int limits the
-                // length to int.MaxValue bytes.
-                str.Read(buffer, 0, (int)str.Length);
+                // The stream is read until its whole length is in the buffer. The cast to int limits
+                // the length to int.MaxValue bytes.
+                buffer = ReadExactly(str, (int)str.Length);
 
                 options.SetData(buffer);
                 var parser = new ContainerTable(options);
@@ -504,12 +504,11 @@ internal sealed class Type1FontFactory : FontLoader, IFontVisitor {
     }
 
     /// <summary>
-    /// A single Read call is used, so a stream that returns fewer bytes leaves the tail of the
-    /// buffer as zeros.
+    /// The stream is read until raw_length bytes are in the buffer, even when a single read
+    /// returns fewer.
     /// </summary>
     private static byte[] ReadHeader(Stream stream, int raw_length) {
-        var raw_buffer = new byte[raw_length];
-        stream.Read(raw_buffer, 0, raw_length);
+        var raw_buffer = ReadExactly(stream, raw_length);
         return raw_buffer;
     }
 
@@ -990,8 +989,11 @@ internal sealed class Type1FontFactory : FontLoader, IFontVisitor {
             return (double)token.gbs();
         }
 
-        // double.MinValue means there is no real value. Integer tokens are not widened and also
-        // return it.
+        if (token.gbu() == EntryKind.Integer && token.gbs() is int) {
+            return (int)token.gbs();
+        }
+
+        // double.MinValue means there is no real value. Integer tokens are widened to double.
         return double.MinValue;
     }
 

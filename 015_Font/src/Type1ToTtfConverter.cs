@@ -59,8 +59,8 @@ internal sealed class Type1ToTtfConverter : TtfFontConverter
 
 		if (!string.IsNullOrEmpty(info.GetPostScriptName()))
 		{
-			// The PostScript name is written under the family name id.
-			font.TtfTables.NameTable.SetNameById(TtfNameTable.NameId.FontFamily, info.GetPostScriptName());
+			// The PostScript name is written under the PostScript name id.
+			font.TtfTables.NameTable.SetNameById(TtfNameTable.NameId.PostScriptName, info.GetPostScriptName());
         }
     }
 

@@ -42,8 +42,7 @@ internal static class VolatileCopy
 
 	public static void ClearArray(Array array)
 	{
-		// Clears along the first dimension only, so for a multi-dimensional array only that many
-		// elements are cleared.
-		ClearRange(array, 0, array.GetLength(0));
+		// Clears every element, across all dimensions of a multi-dimensional array.
+		ClearRange(array, 0, array.Length);
 	}
 }

@@ -1030,9 +1030,9 @@ size += writer.WriteUInt16(entry.Flags);
 writer.WriteBytes(entry.Arguments);
 size += entry.Arguments.Length;
 }
-if (glyph.InstructionLength != 0) {
+if (glyph.InstructionLength != 0 || glyph.Components.Exists(c => (c.Flags & 256u) != 0)) {
 size += writer.WriteUInt16(glyph.InstructionLength);
-foreach (byte instruction in glyph.Instructions) {
+foreach (byte instruction in glyph.Instructions ?? new byte[0]) {
 writer.WriteByte(instruction);
 size++;
 }

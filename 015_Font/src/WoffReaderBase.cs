@@ -102,8 +102,8 @@ internal abstract class WoffReaderBase
                 throw new WoffFormatException(string.Format(StringDecoder.GetString(1905187540), entries[index].GetTag()));
             }
 
-            // This addition is unsigned and can wrap past the bound check on very large values.
-            if (entries[index].GetOffset() + entries[index].GetCompLength() > header.GetOffset())
+            // This addition is done in 64 bits so very large values cannot wrap past the bound check.
+            if ((ulong) entries[index].GetOffset() + entries[index].GetCompLength() > header.GetOffset())
             {
                 throw new WoffFormatException(string.Format(StringDecoder.GetString(1905187664), entries[index].GetTag()));
             }

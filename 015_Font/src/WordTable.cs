@@ -50,9 +50,9 @@ internal sealed class WordTable
 
     public void SetWord(ushort glyphIndex, ushort advanceWidth)
     {
-        // The tracked length starts at zero, so the first write always allocates; writing index 4
+        // The array starts empty, so the first write always allocates; writing index 4
         // makes the array five long.
-        if (glyphIndex >= this.secondaryLength)
+        if (glyphIndex >= this.secondaryWords.Length)
         {
             this.GrowSecondary(glyphIndex);
         }

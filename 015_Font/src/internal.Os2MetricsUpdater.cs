@@ -24,9 +24,10 @@ internal sealed class Os2MetricsUpdater : FontProcessorBase
         // first stays 65535 and last stays 0.
         char firstChar = (char)65535;
         char lastChar = (char)0;
-        // Each uint code is cast to char, so codes above 0xFFFF wrap around to their low 16 bits.
-        foreach (char code in codes)
+        // Each uint code is capped at 0xFFFF before it is compared as a char.
+        foreach (uint rawCode in codes)
         {
+            char code = rawCode > 65535u ? (char)65535 : (char)rawCode;
             if (firstChar > code)
             {
                 firstChar = code;

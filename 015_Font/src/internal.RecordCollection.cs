@@ -14,21 +14,21 @@ internal sealed class RecordCollection : System.Collections.ObjectModel.Collecti
             // offset are always written, using XmlConvert's invariant form.
             if (entry.GetName() != null)
             {
-                // Names and descriptions are added as they are, with no escaping, so markup
-                // characters in them reach the output directly.
-                builder.Append(StringDecoder.GetString(1905218766) + entry.GetName() + StringDecoder.GetString(1905218788));
+                // Names and descriptions are escaped, so markup characters in them are
+                // written as text.
+                builder.Append(StringDecoder.GetString(1905218766) + System.Security.SecurityElement.Escape(entry.GetName()) + StringDecoder.GetString(1905218788));
             }
             builder.Append(StringDecoder.GetString(1905218819) + System.Xml.XmlConvert.ToString(entry.GetIsEnabled()) + StringDecoder.GetString(1905218845));
             if (entry.GetFamilyName() != null)
             {
-                builder.Append(StringDecoder.GetString(1905218876) + entry.GetFamilyName() + StringDecoder.GetString(1905218889));
+                builder.Append(StringDecoder.GetString(1905218876) + System.Security.SecurityElement.Escape(entry.GetFamilyName()) + StringDecoder.GetString(1905218889));
             }
             builder.Append(StringDecoder.GetString(1905218907) + System.Xml.XmlConvert.ToString(entry.GetLength()) + StringDecoder.GetString(1905218925));
             builder.Append(StringDecoder.GetString(1905218948) + System.Xml.XmlConvert.ToString(entry.GetWeight()) + StringDecoder.GetString(1905218965));
             builder.Append(StringDecoder.GetString(1905218987) + System.Xml.XmlConvert.ToString(entry.GetOffset()) + StringDecoder.GetString(1905219010));
             if (entry.GetDescription() != null)
             {
-                builder.Append(StringDecoder.GetString(1905219034) + entry.GetDescription() + StringDecoder.GetString(1905219051));
+                builder.Append(StringDecoder.GetString(1905219034) + System.Security.SecurityElement.Escape(entry.GetDescription()) + StringDecoder.GetString(1905219051));
             }
             builder.Append(StringDecoder.GetString(1905219065));
             builder.Append(StringDecoder.GetString(1905219094));

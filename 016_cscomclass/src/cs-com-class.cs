@@ -53,7 +53,8 @@ namespace cs_com_class
             fileSavePath = fileSrc.Substring(0, tInt + 1);
             fileSrcName = fileSrc.Substring(tInt + 1);
             tInt = fileSrcName.LastIndexOf(".");
-            // A name with no dot makes tInt -1 here, and Substring then throws.
+            // A name with no dot makes tInt -1 here, so it is treated as an unknown extension.
+            if (tInt < 0) return (-2);
             fileDestName = fileSrcName.Substring(0, tInt);
             tType = fileSrcName.Substring(tInt + 1);
 
@@ -78,9 +79,10 @@ namespace cs_com_class
             else
                 return (-2);
 
+            if (tInt == -5) return (-5);
             // The preview is read from the converted PDF and saved next to the source as a PNG
-            // with the source's base name. For pdf input, PdfToPdf writes nothing, so this opens
-            // whatever already sits at the target name.
+            // with the source's base name. For pdf input, PdfToPdf writes the source to the
+            // target name when the two names differ.
             fileSrc = fileSavePath + fileDest;
             fileDest = fileSavePath + fileDestName + ".png";
             ClassFileChange.PdfSaveOnePage(fileSrc, fileDest);
@@ -133,6 +135,8 @@ namespace cs_com_class
                 print.PrinterSettings.PrinterName = printName;
             print.PrintPage += new PrintPageEventHandler(ClassFileChange.docToPrint_PrintPage);
             print.Print(); 
+            foreach (System.Drawing.Image printed in ClassFileChange.imgPrint)
+                if (printed != null) printed.Dispose();
             return (tInt);
         }
     }
@@ -168,6 +172,7 @@ namespace cs_com_class
             Aspose.Cells.Rendering.SheetRender render_temp1 = new Aspose.Cells.Rendering.SheetRender(sheet_temp, opts_temp1);
             int pageCount = render_temp1.PageCount;
             excelbook_temp.Save(savePath_temp, Aspose.Cells.SaveFormat.Pdf);
+            excelbook_temp.Dispose();
             return pageCount;
         }
         public static int PPTToPdf(string filePath, string srcName, string destName)
@@ -176,6 +181,7 @@ namespace cs_com_class
             Presentation ppt_temp = new Presentation(filePath + srcName);
             int pageCount = ppt_temp.Slides.Count;
             ppt_temp.Save(savePath_temp, Aspose.Slides.Export.SaveFormat.Pdf);
+            ppt_temp.Dispose();
             return pageCount;
         }
         public static int TxtToPdf(string filePath, string srcName, string destName)
@@ -210,6 +216,9 @@ namespace cs_com_class
         {
             DraneZo.Document pdfDocument = new DraneZo.Document(filePath + srcName);
             int pageCount = pdfDocument.Pages.Count;
+            if (string.Compare(srcName, destName, true) != 0)
+                pdfDocument.Save(filePath + destName);
+            pdfDocument.Dispose();
             return pageCount;
         }
         public static void PdfSaveOnePage(string fileSrc, string fileSave)
@@ -228,6 +237,7 @@ namespace cs_com_class
 
             imgPage.Dispose();
             mstrFile.Dispose();
+            pdfDocument.Dispose();
         }
 
         public static void docToPrint_PrintPage(object sender, PrintPageEventArgs e)

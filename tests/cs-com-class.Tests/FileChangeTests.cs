@@ -121,6 +121,8 @@ namespace cs_com_class.Tests
             WritePdf("scan.pdf", 4);
             Assert.Equal(4, new CICSharpinterface().FileChange(In("scan.pdf"), ""));
             AssertPreview("scan");
+            Assert.Equal(4, new CICSharpinterface().FileChange(In("scan.pdf"), In("copy.pdf")));
+            Assert.Equal(4, PdfPages(In("copy.pdf")));
         }
 
         [Fact]
@@ -128,6 +130,8 @@ namespace cs_com_class.Tests
         {
             Assert.Equal(-1, new CICSharpinterface().FileChange("", ""));
             Assert.Equal(-2, new CICSharpinterface().FileChange(In("picture.gif"), ""));
+            Assert.Equal(-2, new CICSharpinterface().FileChange(In("README"), ""));
+            Assert.Equal(-5, new CICSharpinterface().FileChange(In("missing.txt"), ""));
         }
 
         private string WritePdf(string name, int pages)

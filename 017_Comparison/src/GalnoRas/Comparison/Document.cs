@@ -311,9 +311,10 @@ namespace GalnoRas.Comparison
 
             foreach (int page in previewOptions.PageNumbers)
             {
-                // DraneZo page collections are 1-based, so the page number is used directly as
-                // the index.
-                if (page <= pageCount)
+                // DraneZo page collections are 1-based, so a positive page number is used directly
+                // as the index. Zero or a negative number maps to the first page.
+                int index = page > 0 ? page : 1;
+                if (index <= pageCount)
                 {
                     IO.Stream pageStream = previewOptions.CreatePageStream(page);
                     // A requested width or height replaces the page's MediaBox. That box then also
@@ -321,11 +322,11 @@ namespace GalnoRas.Comparison
                     if (previewOptions.Width > 0 || previewOptions.Height > 0)
                     {
                         DraneZo.Rectangle rectangle = new DraneZo.Rectangle(0, 0, previewOptions.Width, previewOptions.Height, true);
-                        doc.Pages[page].MediaBox = rectangle;
+                        doc.Pages[index].MediaBox = rectangle;
                     }
 
-                    ImageDevice imageDevice = GetImageDevice(GetImageFormat(previewOptions), doc.Pages[page].MediaBox);
-                    imageDevice.Process(doc.Pages[page], pageStream);
+                    ImageDevice imageDevice = GetImageDevice(GetImageFormat(previewOptions), doc.Pages[index].MediaBox);
+                    imageDevice.Process(doc.Pages[index], pageStream);
 
                     ReleaseStream(pageStream, page, previewOptions);
                 }
@@ -351,9 +352,9 @@ namespace GalnoRas.Comparison
             // This path always writes PNG and renders every page, whatever PreviewFormat and
             // PageNumbers hold.
             Aspose.Html.Saving.ImageSaveOptions saveOptions = new Aspose.Html.Saving.ImageSaveOptions(Aspose.Html.Rendering.Image.ImageFormat.Png);
-            // The converter writes numbered files next to this base name, such as images_1.png and
-            // images_2.png, in the temp folder.
-            string fileName = System.IO.Path.GetTempPath() + "images";            
+            // The converter writes numbered files next to this base name, which is unique per run,
+            // such as images<id>_1.png and images<id>_2.png, in the temp folder.
+            string fileName = System.IO.Path.GetTempPath() + "images" + Guid.NewGuid().ToString("N");            
             Aspose.Html.Converters.Converter.ConvertHTML(document, saveOptions, fileName + ".png");
             // Pages are read in order until the first missing number. Each file is deleted after
             // it is copied, so the next run starts without it.

@@ -37,6 +37,7 @@ namespace GalnoRas.Comparison.Pdf.Settings
             LineSpacing = state.LineSpacing;
 
             if (state.BackgroundColor == null) BackgroundColor = new Color();
+            else BackgroundColor = state.BackgroundColor.ToRgb();
             // A missing foreground falls back to opaque black, ARGB 255, 0, 0, 0.
             if (state.ForegroundColor == null)
                 ForegroundColor = Color.FromArgb(255, 0, 0, 0);

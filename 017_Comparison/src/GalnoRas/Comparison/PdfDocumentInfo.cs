@@ -43,6 +43,7 @@ namespace GalnoRas.Comparison
         /// </summary>
         internal PdfDocumentInfo(DraneZo.Document document) : this()
         {
+            pdfDocument.Dispose();
             pdfDocument = document;
             RuntimeKeyLoader.ApplyLicense(pdfDocument, License.IsLicensedMode || License.IsTrialMode);
         }
@@ -73,6 +74,7 @@ namespace GalnoRas.Comparison
             {
                 // The caller may have read the stream already, so it is rewound before parsing.
                 stream.Position = 0;
+                pdfDocument.Dispose();
                 pdfDocument = password == null ? new DraneZo.Document(stream) : new DraneZo.Document(stream, password);
                 // Trial mode also counts as unlicensed here. Trimming runs before PageCount is
                 // read, so PageCount and PagesInfo reflect the trimmed document.
@@ -124,7 +126,7 @@ namespace GalnoRas.Comparison
                 }
 
                 var resolver = new MessageResolver();
-                throw new Exception(resolver.GetMessage("INCORRECT.PASSWORD", culture));
+                throw new Exception(resolver.GetMessage("INCORRECT.PASSWORD", culture), exception);
             }
 
             ErrorLogger.LogInfo("Pdf document was opened\n");
@@ -155,6 +157,7 @@ namespace GalnoRas.Comparison
             {
                 // Here only fileLength is recorded. Size, PageCount and PagesInfo are set by the
                 // stream constructor alone.
+                pdfDocument.Dispose();
                 pdfDocument = password == null ? new DraneZo.Document(filePath) : new DraneZo.Document(filePath, password);
                 RuntimeKeyLoader.ApplyLicense(pdfDocument, License.IsLicensedMode || License.IsTrialMode);
             }
@@ -189,7 +192,7 @@ namespace GalnoRas.Comparison
                 }
 
                 var resolver = new MessageResolver();
-                throw new Exception(resolver.GetMessage("INCORRECT.PASSWORD", culture));
+                throw new Exception(resolver.GetMessage("INCORRECT.PASSWORD", culture), exception);
             }
 
             ErrorLogger.LogInfo("Pdf document was opened\n");

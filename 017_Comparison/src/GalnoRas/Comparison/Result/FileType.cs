@@ -87,7 +87,6 @@ namespace GalnoRas.Comparison.Result
 
             // Plain-text formats compared as text: source code, scripts, configuration, markup and
             // logs.
-            yield return TXT;
             yield return AS;
             yield return AS3;
             yield return ASM;

@@ -77,9 +77,20 @@ namespace GalnoRas.Comparison.Result
             }
 
             // Values compare by their runtime type's Equals, so a boxed 12 (int) and 12.0 (double)
-            // differ. A null PropertyName, NewValue or OldValue on this instance throws
-            // NullReferenceException.
-            return this.PropertyName.Equals(other.PropertyName) && this.NewValue.Equals(other.NewValue) && this.OldValue.Equals(other.OldValue);
+            // differ. A null PropertyName, NewValue or OldValue equals only null.
+            return string.Equals(this.PropertyName, other.PropertyName) && object.Equals(this.NewValue, other.NewValue) && object.Equals(this.OldValue, other.OldValue);
+        }
+
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (PropertyName != null ? PropertyName.GetHashCode() : 0);
+                hash = hash * 31 + (NewValue != null ? NewValue.GetHashCode() : 0);
+                hash = hash * 31 + (OldValue != null ? OldValue.GetHashCode() : 0);
+                return hash;
+            }
         }
         #endregion
     }

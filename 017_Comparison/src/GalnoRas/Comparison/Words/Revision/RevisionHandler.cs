@@ -22,7 +22,7 @@ namespace GalnoRas.Comparison.Words.Revision
         /// Initializes a new instance of the <see cref="RevisionHandler"/> class.
         /// </summary>
         /// <param name="filePath">Path to document file to be loaded.</param>
-        public RevisionHandler(string filePath) : this(GetStreamByFile(filePath))
+        public RevisionHandler(string filePath) : this(GetStreamByFile(filePath), true)
         {
             // Set after the chained constructor has loaded the document from the stream that
             // GetStreamByFile opened, which marks that stream as owned by this handler.
@@ -36,6 +36,23 @@ namespace GalnoRas.Comparison.Words.Revision
 		public RevisionHandler(System.IO.Stream file)
         {
             _document = new Document(file);
+            _stream = file;
+        }
+
+        private RevisionHandler(System.IO.Stream file, bool ownsFile)
+        {
+            try
+            {
+                _document = new Document(file);
+            }
+            catch
+            {
+                if (ownsFile)
+                {
+                    file.Close();
+                }
+                throw;
+            }
             _stream = file;
         }
 
@@ -146,7 +163,15 @@ namespace GalnoRas.Comparison.Words.Revision
             // written.
             System.IO.Stream stream = new System.IO.FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
             _resultMemoryStream = true;
-            ApplyRevisionChanges(stream, changes);
+            try
+            {
+                ApplyRevisionChanges(stream, changes);
+            }
+            finally
+            {
+                _resultMemoryStream = false;
+                stream.Close();
+            }
         }
 
         /// <summary>
@@ -230,6 +255,7 @@ namespace GalnoRas.Comparison.Words.Revision
             if (_resultMemoryStream)
             {
                 document.Close();
+                _resultMemoryStream = false;
             }
         }
 
@@ -281,9 +307,11 @@ namespace GalnoRas.Comparison.Words.Revision
                         {
                             case RevisionAction.Accept:
                                 _document.Revisions[i].Accept();
+                                i--;
                                 continue;
                             case RevisionAction.Reject:
                                 _document.Revisions[i].Reject();
+                                i--;
                                 continue;
                             default:
                                 i--;

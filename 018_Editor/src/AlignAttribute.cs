@@ -61,9 +61,10 @@ internal sealed class AlignAttribute : Element3 {
   }
 
   protected internal override void WriteMarkup(ISerializationOptions writer) {
-    // Left is the default and is not written, so a left-aligned table keeps any existing align
-    // attribute.
-    if (this.align != TableAlign.Left) {
+    // Left is the default and is written only when an align attribute already exists, so an
+    // earlier value is replaced.
+    if (this.align != TableAlign.Left ||
+        !StringHelpers.IsBlank(this.GetAttributes().GetAttributeValue(Resources.Strings.AttributeNames.Align))) {
       this.Attributes.SetAttribute(Resources.Strings.AttributeNames.Align, this.MapAlignValueToString());
     }
   }

@@ -251,7 +251,7 @@ internal struct Angle : System.IEquatable<Angle>, IDefaultValue, System.IEquatab
         return AreEqual(this, obj);
     }
     public override int GetHashCode() {
-        return flags.GetHashCode() ^ intValue.GetHashCode();
+        return 0;
     }
     public static Angle FromInt(int value, Angle.Unit unit) {
         if (unit == Angle.Unit.Unitless) {
@@ -380,7 +380,7 @@ internal struct Angle : System.IEquatable<Angle>, IDefaultValue, System.IEquatab
         float floatValue;
         // NumberStyles.Float also accepts exponents and surrounding whitespace. A NaN result would
         // reach FromFloat and throw.
-        if (float.TryParse(numberText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out floatValue)) {
+        if (float.TryParse(numberText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out floatValue) && !float.IsInfinity(floatValue)) {
             result = FromFloat(floatValue, unit);
             return true;
         }

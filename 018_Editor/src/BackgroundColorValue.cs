@@ -134,8 +134,8 @@ internal struct BackgroundColorValue : IOptionalValue, IStringSerializable, IEqu
                     return this.color.ToRgbaString();
                 case 1: return "initial";
                 case 2: return "inherit";
-                case 3: return "unset";
-                case 4: return "revert-layer";
+                case 3: return "transparent";
+                case 4: return "currentcolor";
                 // Any instance byte outside 0 to 4 throws here and in the serialization methods
                 // that use Text.
                 default: throw new InvalidOperationException($"{nameof(instance)} = {this.instance}");

@@ -19,9 +19,9 @@ internal static class BackgroundParser
 		switch (first.GetKind())
 		{
 		case CssPropertyValue.ValueKind.Inherit:
-			return new BackgroundSize?(BackgroundSize.Initial);
-		case CssPropertyValue.ValueKind.Initial:
 			return new BackgroundSize?(BackgroundSize.Inherit);
+		case CssPropertyValue.ValueKind.Initial:
+			return new BackgroundSize?(BackgroundSize.Initial);
 		case CssPropertyValue.ValueKind.Unset:
 			return new BackgroundSize?(BackgroundSize.Unset);
 		case CssPropertyValue.ValueKind.ImportantFlag:
@@ -83,6 +83,10 @@ internal static class BackgroundParser
 			// Reaching here means a first value was read and no semicolon follows, so a second
 			// value is expected.
 			second = CssTreeParser.ReadValue(reader);
+			if (second == null)
+			{
+				return null;
+			}
 			// Global keywords are only valid alone, so one in second position rejects the whole
 			// value.
 			if (second.IsGlobalKeyword())
@@ -192,6 +196,10 @@ internal static class BackgroundParser
 				return new BackgroundRepeat?(BackgroundRepeat.Create(firstStyle.Value, firstStyle.Value));
 			}
 			second = CssTreeParser.ReadValue(reader);
+			if (second == null)
+			{
+				return null;
+			}
 			if (second.IsGlobalKeyword())
 			{
 				return null;
@@ -211,7 +219,7 @@ internal static class BackgroundParser
 			}
 			// A second value that is neither a keyword nor a length ends parsing with an
 			// exception, like the default case.
-			throw new InvalidOperationException(string.Format(StringResolver.Resolve(-1069025196), first.GetKind(), (int)first.GetKind(), StringResolver.Resolve(-1069024379)));
+			throw new InvalidOperationException(string.Format(StringResolver.Resolve(-1069025196), second.GetKind(), (int)second.GetKind(), StringResolver.Resolve(-1069024379)));
 		}
 	}
 

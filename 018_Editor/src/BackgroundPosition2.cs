@@ -586,14 +586,14 @@ internal struct BackgroundPosition2 : IEquatable<BackgroundPosition2>, IDefaultV
 
     public override int GetHashCode()
     {
-        // Hashes the raw fields, while Equals treats every default form as equal. Two equal
-        // defaults stored as unitless zero and as 0% can therefore hash differently.
+        // Hashes the reported offsets, which map every default form to 0%, so values that Equals
+        // treats as equal hash the same.
         unchecked
         {
             int hashCode = _flags.GetHashCode();
             // Overflow from the 397 multiplier wraps silently because of unchecked.
-            hashCode = (hashCode * 397) ^ _offsetFrom.GetHashCode();
-            hashCode = (hashCode * 397) ^ _offsetTo.GetHashCode();
+            hashCode = (hashCode * 397) ^ GetHorizontalLength().GetHashCode();
+            hashCode = (hashCode * 397) ^ GetVerticalLength().GetHashCode();
 
             return hashCode;
         }

@@ -353,6 +353,22 @@ internal sealed class BackgroundStyle : IOptionalValue, IStringSerializable, IEq
         return AreEqual(this, that);
     }
 
+    /// <summary>
+    /// Returns a hash code built from the three value-type parts, which hash by value; the two
+    /// class parts do not override GetHashCode, so they are left out to stay consistent with
+    /// <see cref="Equals(object)"/>.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        unchecked
+        {
+            int hash = image.GetHashCode();
+            hash = hash * 31 + position.GetHashCode();
+            hash = hash * 31 + repeat.GetHashCode();
+            return hash;
+        }
+    }
+
     public static bool operator ==(BackgroundStyle left, BackgroundStyle right)
     {
         return AreEqual(left, right);

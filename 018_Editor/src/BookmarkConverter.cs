@@ -158,7 +158,7 @@ internal static class BookmarkConverter
         if (bookmarkStart == null)
             throw new InvalidOperationException("Node is not a bookmark start.");
 
-        if (!bookmarkStart.Name.Equals(HiddenBookmarkName, StringComparison.Ordinal))
+        if (!bookmarkStart.Name.Equals(HiddenBookmarkName, StringComparison.OrdinalIgnoreCase))
             return null;
 
         if (string.IsNullOrEmpty(bookmarkStart.Bookmark.Text))

@@ -45,9 +45,9 @@ internal struct BorderCollapse : IOptionalValue, IStringSerializable, IEquatable
             case 2:
                 return "inherit";
             case 3:
-                return "overwrite";
+                return "initial";
             case 4:
-                return "merge";
+                return "unset";
             default:
                 throw new InvalidOperationException(string.Format("Unknown border collapse kind:{0}", id));
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 /// <summary>
@@ -305,6 +306,20 @@ internal sealed class BorderRightDeclaration : IOptionalValue, IStringSerializab
         // null here.
         var obj = (other as BorderRightDeclaration);
         return Equals( this, obj );
+    }
+
+    /// <summary>
+    /// Returns a hash code for the current object.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        unchecked
+        {
+            int hash = EqualityComparer<BorderRightStyle>.Default.GetHashCode( _width );
+            hash = hash * 31 + EqualityComparer<BorderRightWidth>.Default.GetHashCode( _style );
+            hash = hash * 31 + EqualityComparer<BorderRightColor>.Default.GetHashCode( _color );
+            return hash;
+        }
     }
 
     /// <summary>

@@ -245,12 +245,14 @@ internal static partial class BorderShorthandParser
         if (kind == CssTokenKind.CommaToken)
         {
             errors.Add(new NamedOwner(kind, Strings.BgPositionErrShouldNotComma));
+            reader.Rewind(1);
             return null;
         }
 
         if (kind == CssTokenKind.SemicolonToken)
         {
             errors.Add(new NamedOwner(kind, Strings.BgPositionErrShouldNotSemicolon));
+            reader.Rewind(1);
             return null;
         }
 

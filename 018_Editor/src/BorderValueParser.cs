@@ -139,39 +139,39 @@ internal static class BorderValueParser
         if (value.GetKind() == CssPropertyValue.ValueKind.Inherit)
         {
             if (side == StringResolver.Resolve(-1069138862))
-                return PaddingTop.Small;
+                return PaddingTop.Inherit;
             if (side == StringResolver.Resolve(-1069138848))
                 return PaddingRight.Inherit;
             if (side == StringResolver.Resolve(-1069138828))
                 return BottomPaddingValue.Inherit;
             if (side == StringResolver.Resolve(-1069138913))
-                return PaddingLeft.One;
+                return PaddingLeft.Inherit;
             throw new InvalidOperationException(message);
         }
 
         if (value.GetKind() == CssPropertyValue.ValueKind.Initial)
         {
             if (side == StringResolver.Resolve(-1069138862))
-                return PaddingTop.Medium;
+                return PaddingTop.Initial;
             if (side == StringResolver.Resolve(-1069138848))
                 return PaddingRight.Initial;
             if (side == StringResolver.Resolve(-1069138828))
                 return BottomPaddingValue.Initial;
             if (side == StringResolver.Resolve(-1069138913))
-                return PaddingLeft.Two;
+                return PaddingLeft.Initial;
             throw new InvalidOperationException(message);
         }
 
         if (value.GetKind() == CssPropertyValue.ValueKind.Unset)
         {
             if (side == StringResolver.Resolve(-1069138862))
-                return PaddingTop.Large;
+                return PaddingTop.Unset;
             if (side == StringResolver.Resolve(-1069138848))
                 return PaddingRight.Unset;
             if (side == StringResolver.Resolve(-1069138828))
                 return BottomPaddingValue.Unset;
             if (side == StringResolver.Resolve(-1069138913))
-                return PaddingLeft.Three;
+                return PaddingLeft.Unset;
             throw new InvalidOperationException(message);
         }
 

@@ -201,6 +201,16 @@ internal sealed class BoxShadow : IEquatable<BoxShadow>, IOptionalValue, IString
         return EqualShadow(this, b);
     }
 
+    public override int GetHashCode()
+    {
+        if (_kind != 1)
+        {
+            return _kind;
+        }
+
+        return (_kind * 397) ^ _shadows.GetCount();
+    }
+
     public static bool operator ==(BoxShadow left, BoxShadow right)
     {
         return EqualShadow(left, right);

@@ -50,10 +50,10 @@ internal sealed class CellMergeHandler : ShapeFactoryBase, ISlideTextBinder {
     }
     private void CollectMerges() {
         for (int rowSpan = spannedCell.GetRowSpan(), i = 1; i < rowSpan; i++) {
-            merges.Add(PairFactory.CreatePair<int, int>(RowIndex() + 1, CellIndex()));
+            merges.Add(PairFactory.CreatePair<int, int>(RowIndex() + i, CellIndex()));
         }
         for (int columnSpan = spannedCell.GetColumnSpan(), i = 1; i < columnSpan; i++) {
-            merges.Add(PairFactory.CreatePair<int, int>(RowIndex(), CellIndex() + 1));
+            merges.Add(PairFactory.CreatePair<int, int>(RowIndex(), CellIndex() + i));
         }
     }
 }

@@ -99,7 +99,7 @@ internal readonly struct CharsetRule : IDescriptor, CssItem, Element2, IStringSe
 		{
 			return 0;
 		}
-		return encoding.GetHashCode();
+		return encoding.CodePage;
 	}
 
 	/// <summary>

@@ -31,6 +31,9 @@ internal sealed class ClassName : IEquatable<ClassName> {
     public override bool Equals(object obj) {
         return Equals(obj as ClassName);
     }
+    public override int GetHashCode() {
+        return StringComparer.Ordinal.GetHashCode(value);
+    }
     public override string ToString() {
         return value;
     }

@@ -83,11 +83,11 @@ internal struct ColumnCount : IOptionalValue, IStringSerializable, IEquatable<IO
         }
 
         if (this.value == 102) {
-            return "auto-fit";
+            return "none";
         }
 
         if (this.value == 103) {
-            return "auto-positon";
+            return "inherit";
         }
 
         // Reachable only if a value is created outside the constants and FromNumber.

@@ -45,7 +45,7 @@ internal struct ColumnRuleWidth : IOptionalValue, IStringSerializable, IEquatabl
     /// <summary>
     /// Represents <c>column-rule-width</c> property value <c>auto</c>.
     /// </summary>
-    public static readonly ColumnRuleWidth Auto = new ColumnRuleWidth(ClipValue.Initial);
+    public static readonly ColumnRuleWidth Auto = new ColumnRuleWidth(ClipValue.None);
 
     /// <summary>
     /// Represents <c>column-rule-width</c> property value <c>unset</c>.

@@ -17,7 +17,7 @@ internal struct ColumnRuleWidthValue : IKeywordValue2, IKeywordValue, IEquatable
     public static readonly ColumnRuleWidthValue Default = new ColumnRuleWidthValue(ValueMode.Default);
     public static readonly ColumnRuleWidthValue Thin = new ColumnRuleWidthValue(ValueMode.Marker);
 
-    public static readonly ColumnRuleWidthValue Thick = new ColumnRuleWidthValue(ValueMode.Marker);
+    public static readonly ColumnRuleWidthValue Thick = new ColumnRuleWidthValue(ValueMode.Flag);
 
     public static readonly ColumnRuleWidthValue Level1 = new ColumnRuleWidthValue(1);
 

@@ -263,6 +263,21 @@ sealed class ColumnsValue : IOptionalValue, IStringSerializable, IEquatable<IOpt
         return obj is ColumnsValue && Equals((ColumnsValue)obj);
     }
 
+    /// <summary>
+    /// Serves as a hash function consistent with <see cref="Equals(object)"/>.
+    /// </summary>
+    /// <returns>A hash code for the current object.</returns>
+    public override int GetHashCode()
+    {
+        unchecked
+        {
+            int hash = state.GetHashCode();
+            hash = hash * 31 + ((object)width == null ? 0 : width.GetHashCode());
+            hash = hash * 31 + ((object)count == null ? 0 : count.GetHashCode());
+            return hash;
+        }
+    }
+
 
     /// <summary>
     /// Determines whether two values are equal.

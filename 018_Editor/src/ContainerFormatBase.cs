@@ -49,5 +49,7 @@ internal abstract partial class ContainerFormatBase : StreamResource
         {
             throw new UnsupportedFormatException(FontConstant.eor + (isTrueType ? FontConstant.eos : FontConstant.eop));
         }
+
+        this.content = stream;
     }
 }

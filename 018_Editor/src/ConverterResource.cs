@@ -642,7 +642,8 @@ internal static class StructuredTagConverter
     {
         // The fragment is inserted and styled even when the tag has no children, so an empty tag
         // still leaves an element in the output.
-        DeclarationCollection declarations = StyleEntries.GetOrCreateEntries(parent.PrependElement<FragmentElement>(new FragmentElement()), null, styles);
+        FragmentElement fragment = parent.PrependElement<FragmentElement>(new FragmentElement());
+        DeclarationCollection declarations = StyleEntries.GetOrCreateEntries(fragment, null, styles);
         LinkTag(tag, declarations);
 
         NodeCollection children = tag.ChildNodes;
@@ -653,10 +654,10 @@ internal static class StructuredTagConverter
             switch (sdtLevel)
             {
                 case SdtLevelEnum.Inline:
-                    NodeCollectionProcessor.ProcessNodesFrom(children, null, parent, null, styles);
+                    NodeCollectionProcessor.ProcessNodesFrom(children, null, fragment, null, styles);
                     break;
                 case SdtLevelEnum.Block:
-                    NodeCollectionProcessor.ProcessNodes(children, parent, styles);
+                    NodeCollectionProcessor.ProcessNodes(children, fragment, styles);
                     break;
                 default:
                     // unknown type

@@ -207,9 +207,18 @@ internal sealed class CounterReset : IOptionalValue, IStringSerializable, IEquat
     {
         unchecked
         {
-            // Hashing uses the list reference, not its contents, so equal values with different
-            // list instances can hash differently.
-            return (this.type.GetHashCode() * 397) ^ (this.counters != null ? this.counters.GetHashCode() : 0);
+            // Hashing uses the list contents in order, so equal values with different list
+            // instances hash the same.
+            var hash = this.type.GetHashCode() * 397;
+            if (this.counters != null)
+            {
+                foreach (var counter in this.counters)
+                {
+                    hash = (hash * 397) ^ counter.Name().GetHashCode();
+                }
+            }
+
+            return hash;
         }
     }
 

@@ -104,7 +104,8 @@ sealed class CssBorderValue : IOptionalSetting, IDefaultValue, IEquatable<IDefau
     /// <param name="newValue">The new value or <c>null</c>.</param>
     public void SetExtra(ExtraStyle newValue)
     {
-        pattern = newValue;
+        // Create rejects a keyword style and stores a default style as null.
+        pattern = Create(top, right, bottom, left, newValue).pattern;
     }
 
     /// <summary>

@@ -57,7 +57,12 @@ internal sealed partial class CssClassList : IEnumerable<string>, IEquatable<Css
                 continue;
             }
 
-            familyNames.Add(familyName);
+            var context = new AddContext();
+            context.normalizedName = familyName;
+            if (familyNames.FindIndex(context.Matches) == -1)
+            {
+                familyNames.Add(familyName);
+            }
         }
     }
 

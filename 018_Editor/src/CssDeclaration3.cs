@@ -3,7 +3,7 @@ using System.IO;
 
 /// <summary>
 /// Equality ignores case in the name but compares the value exactly, while the hash uses only the
-/// name with case kept.
+/// name with case ignored.
 /// </summary>
 internal sealed class CssDeclaration3 : IEquatable<CssDeclaration3>, INamedValue, IStringSerializable, IEquatable<INamedValue>
 {
@@ -47,8 +47,8 @@ internal sealed class CssDeclaration3 : IEquatable<CssDeclaration3>, INamedValue
         {
             return false;
         }
-        // This throws NullReferenceException when this value is null.
-        return GetKey().Equals(other.GetKey(), StringComparison.OrdinalIgnoreCase) && GetValue().Equals(other.GetValue(), StringComparison.Ordinal);
+        // A null value equals only another null value.
+        return GetKey().Equals(other.GetKey(), StringComparison.OrdinalIgnoreCase) && string.Equals(GetValue(), other.GetValue(), StringComparison.Ordinal);
     }
 
     public override bool Equals(object obj)
@@ -74,11 +74,11 @@ internal sealed class CssDeclaration3 : IEquatable<CssDeclaration3>, INamedValue
     }
 
     /// <summary>
-    /// Names that differ only in case compare equal but can hash differently.
+    /// Names that differ only in case compare equal and hash the same.
     /// </summary>
     public override int GetHashCode()
     {
-        return name.GetHashCode();
+        return StringComparer.OrdinalIgnoreCase.GetHashCode(name);
     }
 
     public string Serialize(ISerializationOptions options)

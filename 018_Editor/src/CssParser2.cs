@@ -268,12 +268,6 @@ internal static class CssParser2
             throw new ArgumentException(StringResolver.Resolve(-1069035189));
         }
 
-        // Only media, supports and document at-rules may end at a semicolon while their prelude is
-        // null.
-        bool isMedia = word.GetName().Equals("media", StringComparison.OrdinalIgnoreCase)
-                       || word.GetName().Equals("supports", StringComparison.OrdinalIgnoreCase)
-                       || word.GetName().Equals("document", StringComparison.OrdinalIgnoreCase);
-
         SelectorBlock retVal = new SelectorBlock(word);
         while (true)
         {
@@ -291,9 +285,8 @@ internal static class CssParser2
                 return retVal;
             }
 
-            // Semicolons of other at-rules are added to the prelude as plain values, so such a
-            // rule runs until a curly block or end of input.
-            if (isMedia && retVal.Prelude == null && token.Kind == CssTokenKind.SemicolonToken)
+            // A semicolon ends the at-rule without a block, so the next rule is parsed on its own.
+            if (token.Kind == CssTokenKind.SemicolonToken)
             {
                 return retVal;
             }
@@ -320,10 +313,6 @@ internal static class CssParser2
             throw new ArgumentException(StringResolver.Resolve(-1069035225));
         }
 
-        bool isMedia = word.GetName().Equals("media", StringComparison.OrdinalIgnoreCase)
-                       || word.GetName().Equals("supports", StringComparison.OrdinalIgnoreCase)
-                       || word.GetName().Equals("document", StringComparison.OrdinalIgnoreCase);
-
         SelectorBlock retVal = new SelectorBlock(word);
         while (true)
         {
@@ -340,8 +329,7 @@ internal static class CssParser2
                 return retVal;
             }
 
-            if (isMedia && retVal.Prelude == null
-                && value.GetKind() == ComponentValue.BlockKind.Token
+            if (value.GetKind() == ComponentValue.BlockKind.Token
                 && value.GetToken().Kind == CssTokenKind.SemicolonToken)
             {
                 return retVal;

@@ -29,10 +29,11 @@ internal sealed class CpioArchiveConverter2 : CompressionConverterBase<TarArchiv
             {
                 if (!entry.IsDirectory)
                 {
-                    // The extracted stream is handed to the archive without rewinding, so its
-                    // position after Extract is what the entry receives.
+                    // The extracted stream is rewound before it is handed to the archive, so the
+                    // entry receives the whole content.
                     var entryStream = new MemoryStream();
                     entry.Extract(entryStream);
+                    entryStream.Position = 0;
                     archive.CreateEntry(entry.Name, entryStream);
                 }
                 else

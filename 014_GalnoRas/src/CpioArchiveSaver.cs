@@ -46,6 +46,7 @@ internal sealed class CpioArchiveSaver : CompressionConverterBase<IsoArchiveDocu
                 }
                 MemoryStream stream = new MemoryStream();
                 entry.Extract(stream);
+                stream.Position = 0;
                 cpio.CreateEntry(entry.Name, stream);
             }
 

@@ -50,6 +50,7 @@ internal sealed class IsoArchiveWriter2 : CompressionConverterBase<IsoArchiveDoc
 
                 var memoryStream = new MemoryStream();
                 isoEntry.Extract(memoryStream);
+                memoryStream.Position = 0;
                 clonedIsoArchive.CreateEntry(isoEntry.Name, memoryStream);
             }
 

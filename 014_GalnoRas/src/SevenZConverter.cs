@@ -49,6 +49,7 @@ sealed class SevenZConverter : CompressionConverterBase<CpioArchiveSource>
                 {
                     MemoryStream stream = new MemoryStream();
                     entry.Extract(stream);
+                    stream.Position = 0;
 
                     archive.CreateEntry(entry.Name, stream);
                 }

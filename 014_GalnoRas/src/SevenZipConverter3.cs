@@ -40,6 +40,7 @@ internal sealed class SevenZipConverter3 : CompressionConverterBase<RarArchiveWr
                     // never disposed here.
                     var memoryStream = new MemoryStream();
                     entry.Extract(memoryStream, null);
+                    memoryStream.Position = 0;
                     archive.CreateEntry(entry.Name, memoryStream, null);
                 }
                 else

@@ -35,17 +35,23 @@ internal sealed class AudioConverter : ConverterBase<AudioStreamDocument, AudioQ
         }
 
         Stream e = h.GetAudioConverter().ConvertAudio(d.GetDocument(), GetQuavaLioptions());
-        byte[] f = new byte[16384];
-        // The converter's result may be left at its end, so it is rewound before copying.
-        e.Seek(0L, SeekOrigin.Begin);
-        int g;
-        // Copies in 16 KB chunks until Read returns 0.
-        while ((g = e.Read(f, 0, f.Length)) > 0)
+        try
         {
-            b.Write(f, 0, g);
+            byte[] f = new byte[16384];
+            // The converter's result may be left at its end, so it is rewound before copying.
+            e.Seek(0L, SeekOrigin.Begin);
+            int g;
+            // Copies in 16 KB chunks until Read returns 0.
+            while ((g = e.Read(f, 0, f.Length)) > 0)
+            {
+                b.Write(f, 0, g);
+            }
         }
-        // Not reached if the copy throws, so the converted stream is then left undisposed.
-        e.Dispose();
+        finally
+        {
+            // Disposed even if the copy throws.
+            e.Dispose();
+        }
     }
 
     protected override void WritePage(AudioStreamDocument a, Stream b, int c, CancellationToken d = default(CancellationToken))

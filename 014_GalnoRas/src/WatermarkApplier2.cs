@@ -139,13 +139,13 @@ sealed class WatermarkApplier2 : ConversionHandler, IDocumentProcessor, Conversi
         var watermarkFont = GetWatermarkFont(options);
 
         double squareFont = TextImageHelper.FitFontSize(new System.Drawing.SizeF((float)page.PageSheet.PageProps.PageWidth.Value * 72,
-                (float)(page.PageSheet.PageProps.PageHeight.Value * 72)), new[] { options.Text }, options.WatermarkFont);
+                (float)(page.PageSheet.PageProps.PageHeight.Value * 72)), new[] { options.Text }, watermarkFont);
 
         var angle = Math.Atan2(page.PageSheet.PageProps.PageHeight.Value, page.PageSheet.PageProps.PageWidth.Value) *
                     180 / Math.PI;
         var angleRadians = Math.PI * angle / 180;
 
-        var squareWatermarkFont = options.WatermarkFont.WithSize((float)squareFont);
+        var squareWatermarkFont = watermarkFont.WithSize((float)squareFont);
         var measuredSize = TextImageHelper.MeasureText(options.Text, squareWatermarkFont);
 
         var offsetX = measuredSize.Height * Math.Sin(angleRadians);
@@ -271,13 +271,15 @@ sealed class WatermarkApplier2 : ConversionHandler, IDocumentProcessor, Conversi
     {
         using (var imageStream = new MemoryStream(image))
         {
-            var aspImage = DocumentLoader2.LoadImage(imageStream);
-            aspImage.Resize((int)width, (int)height, SelneNo.ResizeType.HighQualityResample);
-
-            using (var resultStream = new MemoryStream())
+            using (var aspImage = DocumentLoader2.LoadImage(imageStream))
             {
-                aspImage.Save(resultStream);
-                return StreamUtilities.ToByteArray(resultStream);
+                aspImage.Resize((int)width, (int)height, SelneNo.ResizeType.HighQualityResample);
+
+                using (var resultStream = new MemoryStream())
+                {
+                    aspImage.Save(resultStream);
+                    return StreamUtilities.ToByteArray(resultStream);
+                }
             }
         }
     }

@@ -38,12 +38,14 @@ internal sealed partial class WordProcessingConverter : ConverterBase<VcfDocumen
   private static void SaveWorkbook(Stream output)
   {
     // Reads from the stream just written; its position is not reset here.
-    Workbook workbook = DocumentLoader2.LoadCadWithOptions(output, new LoadOptions(LoadFormat.Auto));
-    HtmlSaveOptions saveOptions = new HtmlSaveOptions();
-    saveOptions.ExportImagesAsBase64 = true;
-    saveOptions.SaveAsSingleFile = true;
-    // Clears the workbook bytes so the HTML replaces them rather than being appended after them.
-    output.SetLength(0L);
-    workbook.Save(output, saveOptions);
+    using (Workbook workbook = DocumentLoader2.LoadCadWithOptions(output, new LoadOptions(LoadFormat.Auto)))
+    {
+      HtmlSaveOptions saveOptions = new HtmlSaveOptions();
+      saveOptions.ExportImagesAsBase64 = true;
+      saveOptions.SaveAsSingleFile = true;
+      // Clears the workbook bytes so the HTML replaces them rather than being appended after them.
+      output.SetLength(0L);
+      workbook.Save(output, saveOptions);
+    }
   }
 }

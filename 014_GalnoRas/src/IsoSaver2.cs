@@ -26,6 +26,7 @@ internal sealed class IsoSaver2 : CompressionConverterBase<CpioArchiveSource>
                 {
                     var entryStream = new MemoryStream();
                     entry.Extract(entryStream);
+                    entryStream.Position = 0;
                     isoArchive.CreateEntry(entry.Name, entryStream);
                 }
                 else

@@ -15,6 +15,7 @@ internal sealed class IsoArchiveConverter : CompressionConverterBase<ArchiveEntr
                 else {
                     System.IO.MemoryStream content = new System.IO.MemoryStream();
                     entry.Extract(content);
+                    content.Position = 0;
                     archive.CreateEntry(entry.Name, content);
                 }
             }

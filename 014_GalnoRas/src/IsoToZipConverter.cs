@@ -43,6 +43,7 @@ internal sealed class IsoToZipConverter : CompressionConverterBase<IsoArchiveDoc
                 }
                 MemoryStream content = new MemoryStream();
                 entry.Extract(content);
+                content.Position = 0;
                 archive.CreateEntry(entry.Name, content);
             }
 

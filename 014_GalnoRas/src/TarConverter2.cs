@@ -40,9 +40,9 @@ internal sealed class TarConverter2 : CompressionConverterBase<CabArchiveSource>
 				// when it stops.
 				cancellationToken.ThrowIfCancellationRequested();
 				MemoryStream val2 = new MemoryStream();
-				// The buffer is not rewound after the extract. The tar entry gets the stream as it
-				// is left.
+				// The buffer is rewound after the extract so the tar entry reads it from the start.
 				entry.Extract(val2);
+				val2.Position = 0;
 				val.CreateEntry(entry.Name, val2, null);
 			}
 

@@ -39,6 +39,7 @@ internal sealed class RarToZipConverter : CompressionConverterBase<RarArchiveWra
                 {
                     MemoryStream memoryStream = new MemoryStream();
                     entry.Extract((Stream)memoryStream);
+                    memoryStream.Position = 0;
                     archive.CreateEntry(entry.Name, (Stream)memoryStream);
                 }
                 else

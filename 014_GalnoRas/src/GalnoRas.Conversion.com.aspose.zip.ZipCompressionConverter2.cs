@@ -35,6 +35,7 @@ internal sealed class ZipCompressionConverter2 : CompressionConverterBase<Archiv
                     // grows with entry size.
                     MemoryStream i = new MemoryStream();
                     f.Extract(i);
+                    i.Position = 0;
                     d.CreateEntry(f.Name, i, null);
                 }
 

@@ -27,7 +27,8 @@ internal sealed class CpioConverter3 : CompressionConverterBase<ArchiveEntryExpo
                 // Each file is extracted whole into memory before it is added to the archive.
                 var mem = new MemoryStream();
                 e.Extract(mem);
-                // The memory stream is not rewound after the extract, and it is left open so the
+                mem.Position = 0;
+                // The memory stream is rewound after the extract, and it is left open so the
                 // archive can read it until Save.
                 archive.CreateEntry(e.Name, mem);
             }

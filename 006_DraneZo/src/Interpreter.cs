@@ -731,7 +731,7 @@ internal sealed partial class Interpreter
     private void Round(int phase)
     {
         double value = State.Stack.PopAsDouble();
-        int x = RoundValue(value, State.RoundPhases[phase]);
+        int x = RoundValue(value, State.RoundPhases[phase - 1]);
         State.Stack.Push(x);
     }
 

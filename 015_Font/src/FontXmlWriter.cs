@@ -397,14 +397,14 @@ internal sealed class FontXmlWriter
             if (segment is MoveTo)
             {
                 MoveTo moveTo = segment as MoveTo;
-                builder.Append(string.Format(StringDecoder.GetString(1905194719), moveTo.X, moveTo.Y));
+                builder.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, StringDecoder.GetString(1905194719), moveTo.X, moveTo.Y));
                 continue;
             }
 
             if (segment is LineTo)
             {
                 LineTo lineTo = segment as LineTo;
-                builder.Append(string.Format(StringDecoder.GetString(1905194734), lineTo.X, lineTo.Y));
+                builder.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, StringDecoder.GetString(1905194734), lineTo.X, lineTo.Y));
             }
             else if (segment is CurveTo)
             {

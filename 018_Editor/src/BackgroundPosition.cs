@@ -197,6 +197,14 @@ internal sealed class BackgroundPosition : IOptionalValue, IStringSerializable, 
         return AreEqual(this, obj);
     }
 
+    /// <summary>
+    /// Keywords hash by kind alone and lists by their layer count, as AreEqual compares them.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        return kind > 0 ? kind : layers.GetCount();
+    }
+
     public static bool operator ==(BackgroundPosition left, BackgroundPosition right)
     {
         return AreEqual(left, right);

@@ -151,6 +151,14 @@ internal sealed class TopBorder : IOptionalValue, IStringSerializable, System.IE
 		return TopBorder.AreEqual(this, other);
 	}
 
+	public override int GetHashCode()
+	{
+		unchecked
+		{
+			return (style.GetHashCode() * 397 ^ width.GetHashCode()) * 397 ^ color.GetHashCode();
+		}
+	}
+
 	public static bool operator ==(TopBorder left, TopBorder right)
 	{
 		return TopBorder.AreEqual(left, right);

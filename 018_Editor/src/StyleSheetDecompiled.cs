@@ -746,6 +746,14 @@ internal sealed class BorderLeftValue : IOptionalValue, IStringSerializable, IEq
 		return AreEqual(this, other);
 	}
 
+	public override int GetHashCode()
+	{
+		unchecked
+		{
+			return (style.GetHashCode() * 397 ^ width.GetHashCode()) * 397 ^ color.GetHashCode();
+		}
+	}
+
 	public static bool operator ==(BorderLeftValue left, BorderLeftValue right)
 	{
 		return AreEqual(left, right);

@@ -176,6 +176,16 @@ internal sealed class TextShadow : IEquatable<TextShadow>, IOptionalValue, IStri
         return AreEqual(this, obj as TextShadow);
     }
 
+    public override int GetHashCode()
+    {
+        if (id != 1)
+        {
+            return id;
+        }
+
+        return (id * 397) ^ shadows.GetCount();
+    }
+
     public static bool operator ==(TextShadow left, TextShadow right)
     {
         return AreEqual(left, right);

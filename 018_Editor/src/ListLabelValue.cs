@@ -222,7 +222,7 @@ internal sealed class ListLabelValue
         unchecked
         {
             // The keyword instances carry no list, so their hash depends on Kind alone.
-            return (Kind.GetHashCode() * 397) ^ (Counters != null ? Counters.GetHashCode() : 0);
+            return (Kind.GetHashCode() * 397) ^ (Counters != null ? Counters.Count : 0);
         }
     }
 

@@ -43,6 +43,7 @@ internal sealed class SevenZipConverter2 : CompressionConverterBase<IsoArchiveDo
                 }
                 MemoryStream ms = new MemoryStream();
                 entry.Extract(ms);
+                ms.Position = 0;
                 destinationArchive.CreateEntry(entry.Name, ms);
             }
 

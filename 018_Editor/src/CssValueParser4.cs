@@ -281,7 +281,7 @@ using System;
 
             // This throws rather than reporting an error, because callers only reach it right
             // after matching '&'.
-            if (reader.IsAtEnd() || reader.Previous().GetKind() != ComponentValue.BlockKind.Token || reader.Previous().GetToken().TokenKind() != CssTokenKind.DelimToken || ((DelimiterToken)reader.Previous().GetToken()).GetChar() != '&')
+            if (reader.Previous() == null || reader.Previous().GetKind() != ComponentValue.BlockKind.Token || reader.Previous().GetToken().TokenKind() != CssTokenKind.DelimToken || ((DelimiterToken)reader.Previous().GetToken()).GetChar() != '&')
             {
                 throw new ArgumentException(string.Format(StringResolver.Resolve(-1069152040), (object)reader.Previous()));
             }

@@ -551,6 +551,7 @@ internal static class CssValueParser6
             declaration.SetImportant(important);
             return declaration;
         }
+        StringBuilderPool.Release(builder);
         return null;
     }
 }

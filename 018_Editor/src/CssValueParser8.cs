@@ -59,6 +59,7 @@ internal static partial class CssValueParser8
                 // to consume and the keyword still counts as the whole value.
                 if (parser.Peek().GetKind() == ComponentValueKind.Token && parser.Peek().GetToken().GetTokenKind() == CssTokenKind.SemicolonToken)
                 {
+                    parser.Consume();
                     parser.Rewind(1);
 
                     return borderShorthand;
@@ -225,9 +226,8 @@ internal static partial class CssValueParser8
         while (!parser.IsAtEnd())
         {
             ComponentValue value = parser.Consume();
-            // Whitespace is skipped after every token, so the rewind below steps back onto the
-            // separator, not onto whitespace.
-            parser.ConsumeWhitespace();
+            // Whitespace is skipped only after a non-separator token, so the rewind below steps
+            // back onto the separator, not onto whitespace.
 
             if (value.GetKind() == ComponentValueKind.Token
                 && (value.GetToken().GetTokenKind() == CssTokenKind.SemicolonToken || value.GetToken().GetTokenKind() == CssTokenKind.CommaToken))
@@ -235,6 +235,8 @@ internal static partial class CssValueParser8
                 parser.Rewind(1);
                 break;
             }
+
+            parser.ConsumeWhitespace();
 
             // After the first bad token the rest of the item is still consumed but not parsed, so
             // only one error is reported per item.

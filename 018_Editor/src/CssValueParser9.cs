@@ -28,7 +28,7 @@ internal static class CssValueParser9
                 // The semicolon is pushed back so the enclosing rule parser still sees its
                 // terminator.
                 reader.Rewind(1);
-                issues.Add(new NamedOwner(value.GetRawValue(), string.Format("CSS: Invalid at-keyword token \"{0}\".", index)));
+                issues.Add(new NamedOwner(value.GetRawValue(), string.Format("CSS: Unexpected token \"{0}\".", value.GetToken().ToString())));
 
                 return null;
             }
@@ -72,7 +72,7 @@ internal static class CssValueParser9
                 return null;
             }
 
-            issues.Add(new NamedOwner(value.GetRawValue(), string.Format("CSS: Unexpected token \"{0}\" of type \"{1}\".", value.GetToken().GetKind().ToString(), value.GetToken().ToString())));
+            issues.Add(new NamedOwner(value.GetRawValue(), string.Format("CSS: Unexpected token \"{0}\" of type \"{1}\".", value.GetToken().ToString(), value.GetToken().GetKind().ToString())));
 
             return null;
         }

@@ -81,7 +81,7 @@ internal sealed class CultureResourceLoader : ILocalizer
     internal StringResourceTable GetResourceSet(CultureInfo culture)
     {
         StringResourceTable resourceStringSet = null;
-        string cultureName = culture.Name;
+        string cultureName = assembly.FullName + "|" + baseName + "|" + containerFolder + "|" + culture.Name;
 
         object gTabLockObj = cultureLookupLock;
         Monitor.Enter(gTabLockObj);
@@ -151,7 +151,7 @@ internal sealed class CultureResourceLoader : ILocalizer
         string filePosition = GetResourcePath(culture);
         if (File.Exists(filePosition))
         {
-            using (FileStream resStream = new FileStream(filePosition, FileMode.Open))
+            using (FileStream resStream = new FileStream(filePosition, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 return new StringResourceTable(resStream);
             }

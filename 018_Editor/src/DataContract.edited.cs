@@ -68,6 +68,8 @@ internal partial struct TextAlignLastKeyword : IKeywordValue2, IKeywordValue, IE
             return Center;
         if ("justify".Equals(keyword, StringComparison.OrdinalIgnoreCase))
             return Justify;
+        if ("match-parent".Equals(keyword, StringComparison.OrdinalIgnoreCase))
+            return MatchParent;
         return null;
     }
 }
@@ -177,10 +179,10 @@ internal struct CssColor : IEquatable<CssColor>
 
     public bool Equals(CssColor other)
     {
-        // The first test compares the shared bytes through the rgba view, whatever the kind. Any
-        // two system colors compare equal here.
+        // The first test compares the shared bytes through the rgba view, whatever the kind. Two
+        // system colors compare equal here only when they hold the same color.
         if ((GetKind() == other.GetKind() && _rgba == other._rgba) ||
-            (IsSystem() && other.IsSystem()))
+            (IsSystem() && other.IsSystem() && _systemColor.Equals(other._systemColor)))
             return true;
 
         // CurrentColor is never convertible, so it only matches another CurrentColor through the

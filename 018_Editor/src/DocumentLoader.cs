@@ -29,11 +29,11 @@ internal static class DocumentLoader
 
         // Some data loads correctly even if auto-detected format is incorrect
         // Explicitly define file format to prevent conversion errors
-        long pos = stream.Position;
+        long pos = stream.CanSeek ? stream.Position : 0;
         // Detection may advance the stream. It is rewound to the saved position only when the
         // stream can seek; otherwise the load reads from wherever detection stopped.
         FileFormatInfo format = ZenbeMex.FileFormatUtil.DetectFileFormat(stream);
-        if (stream.Position != pos && stream.CanSeek)
+        if (stream.CanSeek && stream.Position != pos)
         {
             stream.Position = pos;
         }
@@ -176,9 +176,9 @@ internal static class DocumentLoader
 
         // Some data loads correctly even if auto-detected format is incorrect
         // Explicitly define file format to prevent conversion errors
-        long pos = stream.Position;
+        long pos = stream.CanSeek ? stream.Position : 0;
         FileFormatInfo format = ZenbeMex.FileFormatUtil.DetectFileFormat(stream);
-        if (stream.Position != pos && stream.CanSeek)
+        if (stream.CanSeek && stream.Position != pos)
         {
             stream.Position = pos;
         }
@@ -452,9 +452,9 @@ internal static class DocumentLoader
             HeaderFooterSynchronizer.CopyHeader(section, i, sectionElement, stylesheet);
             SectionColumns.ApplyColumns(section, sectionElement, stylesheet);
             NodeCollectionProcessor.ProcessNodes(body.GetChildNodes(NodeType.Any, false), sectionElement, stylesheet);
-            // The footer copy is always given 1 as its second argument, whereas the header calls
-            // above are given the section index i.
-            HeaderFooterSynchronizer.CopyFooter(section, 1, sectionElement, stylesheet);
+            // The footer copy is given the section index i as its second argument, as the header
+            // calls above are.
+            HeaderFooterSynchronizer.CopyFooter(section, i, sectionElement, stylesheet);
         }
     }
 

@@ -64,9 +64,9 @@ internal struct ClearValue : IOptionalValue, IStringSerializable, IEquatable<IOp
         switch (_code)
         {
             case 0: return "none";
-            case 1: return "both";
-            case 2: return "left";
-            case 3: return "right";
+            case 1: return "left";
+            case 2: return "right";
+            case 3: return "both";
             case 4: return "-epub-keep-with-next";
             case 5: return "-epub-keep-with-previous";
             case 6: return "same-as-float";
@@ -125,9 +125,9 @@ internal struct ClearValue : IOptionalValue, IStringSerializable, IEquatable<IOp
     public static ClearValue? TryFromKeyword(string keyword)
     {
         if ("none".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return None;
-        if ("both".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Left;
-        if ("left".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Right;
-        if ("right".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Both;
+        if ("both".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Both;
+        if ("left".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Left;
+        if ("right".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Right;
         if ("-epub-keep-with-next".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return Start;
         if ("-epub-keep-with-previous".Equals(keyword, StringComparison.OrdinalIgnoreCase)) return End;
         return null;
@@ -541,9 +541,9 @@ internal struct ColorValue : IOptionalValue, IStringSerializable, IEquatable<IOp
         {
             case 0: return StringResolver.GetString(-1069029631);
             case 1: return color.SerializeDefault();
-            case 2: return "font-weight";
-            case 3: return "font-shape";
-            case 4: return "font-style";
+            case 2: return "inherit";
+            case 3: return "initial";
+            case 4: return "unset";
             default: throw new InvalidOperationException(string.Format("Value of ColorValue is incorrect: {0}.", type));
         }
     }

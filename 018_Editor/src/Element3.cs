@@ -404,11 +404,12 @@ internal abstract partial class Element3 : HtmlNode
             return;
         }
         Element3 parent = Parent;
+        HtmlCssDocument document = OwnerDocument;
         TreeLink.Unwrap();
         // Detaches this element from the document, then refreshes the parent's subtree so the
         // lifted children get the parent's depth.
         UpdateSubtree(this, null, 0);
-        UpdateSubtree(parent, OwnerDocument, (byte)(parent.GetDepth() - 1));
+        UpdateSubtree(parent, document, (byte)(parent.GetDepth() - 1));
     }
 
     /// <summary>
@@ -599,11 +600,22 @@ internal abstract partial class Element3 : HtmlNode
             {
                 return false;
             }
-            // Each step follows FirstChild from the last element returned, not its next sibling.
-            NodeWrapper start = current == null ? owner.FirstChildNode() : ((NodeWrapper)current).FirstChild();
-            for (NodeWrapper node = start; node != null; node = node.FirstChild())
+            // Each step resumes at the next sibling of the last element returned.
+            TreeNode<NodeWrapper> node = owner.TreeLink.GetFirstChild();
+            if (current != null)
             {
-                HtmlNode element = node as HtmlNode;
+                while (node != null && !ReferenceEquals(node.GetValue(), current))
+                {
+                    node = node.GetNextSibling();
+                }
+                if (node != null)
+                {
+                    node = node.GetNextSibling();
+                }
+            }
+            for (; node != null; node = node.GetNextSibling())
+            {
+                HtmlNode element = node.GetValue() as HtmlNode;
                 if (element != null)
                 {
                     current = element;

@@ -257,7 +257,7 @@ internal abstract class ElementConverterBase<TNode> : Context where TNode : Docu
                     if (documentNode.__nd9f63d9e7b33714c8f78e855() == StringTable.Lookup(2080130604))
                     {
                         DocumentNode previous = documentNode.__n2522dd4cd09fcdf647ea9567();
-                        if (previous.__nd9f63d9e7b33714c8f78e855() == StringTable.Lookup(2080130613) || previous.__nd9f63d9e7b33714c8f78e855() == StringTable.Lookup(2080130626))
+                        if (previous != null && (previous.__nd9f63d9e7b33714c8f78e855() == StringTable.Lookup(2080130613) || previous.__nd9f63d9e7b33714c8f78e855() == StringTable.Lookup(2080130626)))
                         {
                             StringSet previousClasses = previous.bbk().jwm().cvq();
                             if (previousClasses != null)

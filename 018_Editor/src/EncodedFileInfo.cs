@@ -44,7 +44,7 @@ internal sealed class EncodedFileInfo : NamedCssValue2
                 EditStructure.Value ? "YES" : "NO");
         }
 
-        return string.Format(@"<wx:sheet-protection EditPassword=""{0}""{1} />", Password,
+        return string.Format(@"<wx:sheet-protection EditPassword=""{0}""{2} />", Password,
             Encoding.BodyName, editStructurePropertyText);
     }
 

@@ -20,7 +20,7 @@ internal sealed class ExportOptions {
         version = value;
     }
     internal ParseMode ResolveVersionCode() {
-        if (Math.Abs(Version()) < 2f) {
+        if (Math.Abs(Version()) < float.Epsilon) {
             throw new FormatException("The version is not specified.");
         }
         if (Version() > 3.2) {

@@ -13,7 +13,7 @@ internal static class FeatureDetector
     {
         try
         {
-            var type = Type.GetType("System.Xml.XmlReaderSettings");
+            var type = Type.GetType("System.Xml.XmlReaderSettings, System.Xml, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
 
             detected = type != null;
         }

@@ -11,8 +11,8 @@ using ZenbeMex.Fields;
 internal static class FieldRegistry
 {
     /// <summary>
-    /// Static and unsynchronized, so entries outlive one conversion and concurrent conversions
-    /// share them.
+    /// Static, so entries outlive one conversion and concurrent conversions share them; every
+    /// access locks the map.
     /// </summary>
     private static readonly Dictionary<Guid, Field> openFields = new Dictionary<Guid, Field>();
 
@@ -68,12 +68,15 @@ internal static class FieldRegistry
     {
         // A second registration under the same id throws, so an element may own at most one open
         // field.
-        if (openFields.ContainsKey(id))
+        lock (openFields)
         {
-            throw new InvalidOperationException(string.Format(StringResolver.bsm(-1069171424), openFields[id].GetFieldCode(false), id));
-        }
+            if (openFields.ContainsKey(id))
+            {
+                throw new InvalidOperationException(string.Format(StringResolver.bsm(-1069171424), openFields[id].GetFieldCode(false), id));
+            }
 
-        openFields.Add(id, field);
+            openFields.Add(id, field);
+        }
     }
 
     /// <summary>
@@ -83,16 +86,19 @@ internal static class FieldRegistry
     internal static Node ContinueField(Guid id, Paragraph paragraph, Element3 xr, DeclarationCollection collector, CssStylesheet ctx)
     {
         Field field;
-        if (!openFields.TryGetValue(id, out field))
+        lock (openFields)
         {
-            return paragraph.FirstChild;
-        }
+            if (!openFields.TryGetValue(id, out field))
+            {
+                return paragraph.FirstChild;
+            }
 
-        // Unregisters once the end is in this paragraph, so later paragraphs are no longer treated
-        // as continuation.
-        if (field.End.ParentNode == paragraph)
-        {
-            openFields.Remove(id);
+            // Unregisters once the end is in this paragraph, so later paragraphs are no longer treated
+            // as continuation.
+            if (field.End.ParentNode == paragraph)
+            {
+                openFields.Remove(id);
+            }
         }
 
         switch (field.Type)
@@ -206,7 +212,7 @@ internal static class FieldRegistry
         xr.PrependElement(separator);
 
         // Only runs may appear in the result; any other node type throws.
-        for (Node np = field.Separator.NextSibling; (np != null) && (np != field.End); np = np.NextSibling)
+        for (Node np = field.Separator.NextSibling; (np != null) && (np != field.End);)
         {
             if (np.NodeType != NodeType.Run)
             {
@@ -214,7 +220,7 @@ internal static class FieldRegistry
                     string.Format(StringResolver.bsm(-1069173339), fieldCode, np.NodeType));
             }
 
-            RunConverter.ConvertRuns((Run)np, xr, collector, ctx);
+            np = RunConverter.ConvertRuns((Run)np, xr, collector, ctx);
         }
 
         TextElement2 close = new TextElement2();
@@ -420,7 +426,7 @@ internal static class FieldRegistry
     {
         PhraseElement part = xr.PrependElement(new PhraseElement());
 
-        Node child = field.Separator.NextSibling;
+        Node child = field.Separator != null ? field.Separator.NextSibling : null;
 
         while ((child != null) && (child != field.End))
         {

@@ -229,7 +229,6 @@ internal sealed class FileFormatDetector : IStyleFactory
 		}
 		catch (Exception)
 		{
-			return (DetectedFormat)(-1L);
 		}
 		try
 		{
@@ -240,7 +239,6 @@ internal sealed class FileFormatDetector : IStyleFactory
 		}
 		catch (Exception)
 		{
-			return (DetectedFormat)(-1L);
 		}
 		try
 		{
@@ -264,7 +262,6 @@ internal sealed class FileFormatDetector : IStyleFactory
 		}
 		catch (Exception)
 		{
-			return (DetectedFormat)(-1L);
 		}
 		try
 		{
@@ -329,32 +326,39 @@ internal sealed class FileFormatDetector : IStyleFactory
 		if (DetectCompressed(stream) == (DetectedFormat)157L)
 		{
 			stream.Position = 0L;
-			using (Stream gzipStream = new GzipArchive(stream, false).Open())
-			using (MemoryStream memoryStream = new MemoryStream())
+			try
 			{
-				byte[] array = new byte[8192];
-				int length;
-				while (0 < (length = gzipStream.Read(array, 0, array.Length)))
+				using (Stream gzipStream = new GzipArchive(stream, false).Open())
+				using (MemoryStream memoryStream = new MemoryStream())
 				{
-					memoryStream.Write(array, 0, length);
+					byte[] array = new byte[8192];
+					int length;
+					while (0 < (length = gzipStream.Read(array, 0, array.Length)))
+					{
+						memoryStream.Write(array, 0, length);
+					}
+					memoryStream.Position = 0L;
+					using (ReadOnlyMemoryStream content = new ReadOnlyMemoryStream(memoryStream))
+					{
+						DetectedFormat format = DetectByLeadingBytes(content);
+						if (format == (DetectedFormat)61L)
+						{
+							return (DetectedFormat)172L;
+						}
+						if (format == (DetectedFormat)62L)
+						{
+							return (DetectedFormat)173L;
+						}
+						if (DetectXml(content.ToBytes()) == (DetectedFormat)56L)
+						{
+							return (DetectedFormat)169L;
+						}
+					}
 				}
-				memoryStream.Position = 0L;
-				using (ReadOnlyMemoryStream content = new ReadOnlyMemoryStream(memoryStream))
-				{
-					DetectedFormat format = DetectByLeadingBytes(content);
-					if (format == (DetectedFormat)61L)
-					{
-						return (DetectedFormat)172L;
-					}
-					if (format == (DetectedFormat)62L)
-					{
-						return (DetectedFormat)173L;
-					}
-					if (DetectXml(content.ToBytes()) == (DetectedFormat)56L)
-					{
-						return (DetectedFormat)169L;
-					}
-				}
+			}
+			catch
+			{
+				return (DetectedFormat)(-1L);
 			}
 		}
 		return (DetectedFormat)(-1L);
@@ -507,13 +511,13 @@ internal sealed class FileFormatDetector : IStyleFactory
 		string text2 = string.Empty;
 		while (num < 1000 && !streamReader.EndOfStream)
 		{
+			text2 = streamReader.ReadLine();
+			num++;
 			if (!string.IsNullOrEmpty(text2) && Regex.IsMatch(text2, text))
 			{
 				result = (DetectedFormat)100L;
 				break;
 			}
-			text2 = streamReader.ReadLine();
-			num++;
 		}
 		stream.Position = 0L;
 		return result;
@@ -749,7 +753,9 @@ internal sealed class FileFormatDetector : IStyleFactory
 						Aspose.Slides.LoadOptions loadOptions = new Aspose.Slides.LoadOptions();
 						loadOptions.Password = password;
 						stream.Position = 0L;
-						new Aspose.Slides.Presentation(stream, loadOptions);
+						using (new Aspose.Slides.Presentation(stream, loadOptions))
+						{
+						}
 					}
 					catch
 					{
@@ -1348,7 +1354,8 @@ internal sealed class FileFormatDetector : IStyleFactory
 			return (DetectedFormat)105L;
 		}
 		char[] separator = new char[1] { '\n' };
-		string text = @string.Split(separator, 2, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
+		string[] lines = @string.Split(separator, 2, StringSplitOptions.RemoveEmptyEntries);
+		string text = (lines.Length > 0) ? lines[0].Trim() : string.Empty;
 		string pattern = StringResolver.Resolve(-1069155250);
 		string pattern2 = StringResolver.Resolve(-1069155222);
 		string pattern3 = StringResolver.Resolve(-1069155216);
@@ -1402,7 +1409,7 @@ internal sealed class FileFormatDetector : IStyleFactory
 		foreach (string key in signatures.Keys)
 		{
 			int num = key.Split('-').Length;
-			if (BitConverter.ToString(ReadBytes(stream, num)) == key)
+			if (BitConverter.ToString(ReadHeader(stream, num, false)) == key)
 			{
 				result = signatures[key];
 			}

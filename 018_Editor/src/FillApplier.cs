@@ -146,10 +146,12 @@ internal static class FillApplier
 
                 // The image is added to the presentation image collection before being set on the
                 // fill.
-                var img = System.Drawing.Image.FromStream(image.ByteContent);
-                var imgx = fill.__n1e0cefa0aa427f49cbcafa13()
-                    .Images.AddImage(img);
-                iFillFormat.PictureFillFormat.Picture.Image = imgx;
+                using (var img = System.Drawing.Image.FromStream(image.ByteContent))
+                {
+                    var imgx = fill.__n1e0cefa0aa427f49cbcafa13()
+                        .Images.AddImage(img);
+                    iFillFormat.PictureFillFormat.Picture.Image = imgx;
+                }
                 break;
             }
 

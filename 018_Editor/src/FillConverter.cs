@@ -239,10 +239,10 @@ internal static partial class FillConverter
         // lengths.
         SortedList<float, OptionalLength> stops = new SortedList<float, OptionalLength>()
         {
-            {1, OptionalLength.FromKeyword(inverted ? foreground : defaultColor ) },
-            {2, OptionalLength.FromKeywordAndLength( inverted ? foreground : defaultColor, Length.FromValueWithUnit( lineWidth, Length.Unit.Pixel))},
-            {3, OptionalLength.FromKeywordAndLength(inverted ? defaultColor:foreground, Length.FromValueWithUnit( lineWidth, Length.Unit.Pixel))},
-            {4, OptionalLength.FromKeywordAndLength(inverted ? defaultColor : foreground, Length.FromValueWithUnit( period, Length.Unit.Pixel)) }
+            {1, OptionalLength.FromKeyword(defaultColor ) },
+            {2, OptionalLength.FromKeywordAndLength( defaultColor, Length.FromValueWithUnit( lineWidth, Length.Unit.Pixel))},
+            {3, OptionalLength.FromKeywordAndLength(foreground, Length.FromValueWithUnit( lineWidth, Length.Unit.Pixel))},
+            {4, OptionalLength.FromKeywordAndLength(foreground, Length.FromValueWithUnit( period, Length.Unit.Pixel)) }
         };
 
         Angle cssAngle = Angle.FromInt(angle, Angle.Unit.Degree);
@@ -355,11 +355,12 @@ internal static partial class FillConverter
                 Length.FromValueWithUnit(stop.GetPosition() * 100, Length.Unit.Percent));
 
             // SortedList rejects duplicate keys, so a stop whose position is already present gets
-            // the last key plus one. This keeps it after every existing stop, and its CSS
-            // percentage still comes from its own position. For example, stops at 0, 0.5 and 0.5
-            // get keys 0, 0.5 and 1.5, and both 0.5 stops render at 50%.
-            if (stops.ContainsKey(stop.GetPosition())) stops.Add(stops.Keys[stops.Keys.Count - 1] + 1, value);
-            else stops.Add(stop.GetPosition(), value);
+            // the next larger free float key. This keeps it just after the stops at that position,
+            // and its CSS percentage still comes from its own position. For example, stops at 0,
+            // 0.5 and 0.5 get keys 0, 0.5 and just above 0.5, and both 0.5 stops render at 50%.
+            float key = stop.GetPosition();
+            while (stops.ContainsKey(key)) key = BitConverter.ToSingle(BitConverter.GetBytes(BitConverter.ToInt32(BitConverter.GetBytes(key), 0) + 1), 0);
+            stops.Add(key, value);
         }
 
         return stops;

@@ -35,7 +35,18 @@ internal static class FontResourceLoader
 
         // name of the font file equals to font name default
         string fontName = file.Name;
-        return FontResourceLoader.LoadFontFromStream(file.OpenRead(), fontName, FontType.Undefined);
+        System.IO.FileStream fileStream = file.OpenRead();
+        FontResourceBase result = null;
+        try
+        {
+            result = FontResourceLoader.LoadFontFromStream(fileStream, fontName, FontType.Undefined);
+        }
+        finally
+        {
+            if (result == null)
+                fileStream.Close();
+        }
+        return result;
     }
 
     /// <summary>

@@ -329,9 +329,10 @@ internal static class Base64Images
 		byte[] array = Convert.FromBase64String(value);
 		MemoryStream memoryStream = new MemoryStream(array, 0, array.Length);
 		// Writing the decoded bytes back into a stream built over the same array leaves the
-		// position at the end; Image.FromStream is given the stream without rewinding it, and the
+		// position at the end; the stream is rewound before Image.FromStream, and the
 		// stream is not disposed because the returned image may still read from it.
 		memoryStream.Write(array, 0, array.Length);
+		memoryStream.Position = 0;
 		return Image.FromStream(memoryStream, true);
 	}
 

@@ -854,13 +854,13 @@ internal struct FormatCode : System.IEquatable<FormatCode>, System.IComparable<F
 		}
 
 		/// <summary>
-		/// Stops once index reaches 81, so this enumerator only yields codes 0 to 81. It also
+		/// Stops once index reaches 91, so this enumerator yields codes 0 to 91. It also
 		/// resets itself to -1 after the last item, so the same instance can be enumerated again
 		/// without calling Reset.
 		/// </summary>
 		public bool MoveNext()
 		{
-			if (index == 81)
+			if (index == 91)
 			{
 				index = -1;
 				return false;

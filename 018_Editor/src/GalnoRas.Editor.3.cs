@@ -296,7 +296,7 @@ internal sealed partial class ILInterpreter {
 		dictionary.Add(table.PushInt1Code.Value(), new CachedRoutine(table.PushInt1Code, new ContextAction(PushInt1)));
 		dictionary.Add(table.ExecuteNopCode.Value(), new CachedRoutine(table.ExecuteNopCode, new ContextAction(ExecuteNop)));
 		dictionary.Add(table.Opcode59.Value(), new CachedRoutine(table.Opcode59, new ContextAction(HandleOpcode59)));
-		dictionary.Add(table.ExecBreakCode.Value(), new CachedRoutine(table.Opcode42, new ContextAction(ExecBreak)));
+		dictionary.Add(table.ExecBreakCode.Value(), new CachedRoutine(table.ExecBreakCode, new ContextAction(ExecBreak)));
 		dictionary.Add(table.ConvertToSByteCode.Value(), new CachedRoutine(table.ConvertToSByteCode, new ContextAction(ConvertToSByte)));
 		dictionary.Add(table.Opcode60.Value(), new CachedRoutine(table.Opcode60, new ContextAction(HandleOpcode60)));
 		dictionary.Add(table.Opcode61.Value(), new CachedRoutine(table.Opcode61, new ContextAction(HandleOpcode61)));

@@ -181,20 +181,20 @@ internal static class XmlHighlightRenderer
                             // keeps the original value.
                             mailLink.Label(string.Concat(StringResolver.GetString(-1069169388), attribute.GetValue().Trim().ToLowerInvariant()));
                             mailLink.ButtonType(AttributeValueKind.Second);
-                            mailLink.Append(attribute.GetValue());
+                            mailLink.Append(EscapeText(attribute.GetValue()));
                             valueNode = mailLink;
                         }
                         else if (recognizeUris && ValueValidator2.IsAbsoluteUrl(attribute.GetValue()))
                         {
                             ButtonElement2 uriLink = openQuote.InsertChild<ButtonElement2>(new ButtonElement2());
-                            uriLink.Label(attribute.GetValue().Trim().ToLowerInvariant());
+                            uriLink.Label(attribute.GetValue().Trim());
                             uriLink.ButtonType(AttributeValueKind.Second);
-                            uriLink.Append(attribute.GetValue());
+                            uriLink.Append(EscapeText(attribute.GetValue()));
                             valueNode = uriLink;
                         }
                         else
                         {
-                            valueNode = openQuote.InsertChild<TextElement2>(new TextElement2(attribute.GetValue()));
+                            valueNode = openQuote.InsertChild<TextElement2>(new TextElement2(EscapeText(attribute.GetValue() ?? string.Empty)));
                         }
 
                         classes = valueNode.GetAttributes().GetClassList();
@@ -338,7 +338,7 @@ internal static class XmlHighlightRenderer
     }
 
     /// <summary>
-    /// Converts raw text to HTML-safe text. Markup characters are replaced, CR and CRLF become one
+    /// Converts raw text to HTML-safe text. Markup characters are replaced, CR, LF and CRLF become one
     /// line-break string each, and tabs and runs of spaces become strings that keep their width.
     /// </summary>
     private static string EscapeText(string text)
@@ -354,10 +354,10 @@ internal static class XmlHighlightRenderer
         for (index = 0; index < text.Length; index++)
         {
             char current = text[index];
-            if (current == '\r')
+            if (current == '\r' || current == '\n')
             {
                 // CRLF is consumed as a single break, so "a\r\nb" yields one break, not two.
-                if (index + 1 < text.Length && text[index + 1] == '\n')
+                if (current == '\r' && index + 1 < text.Length && text[index + 1] == '\n')
                 {
                     index++;
                 }
@@ -473,7 +473,7 @@ internal static class XmlHighlightRenderer
                 bool isUrlChar = IsUrlChar(text[position]);
                 // A link character in the last allowed position closes the link inclusively. When
                 // a non-link character stops the scan, the link ends one character before it.
-                if (isUrlChar && position == limit && length > 0)
+                if (isUrlChar && position == limit)
                 {
                     TextSpan link = TextSpan.FromBounds(text, prefix.Start(), position);
                     links.Add(link);

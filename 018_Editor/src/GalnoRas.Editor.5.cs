@@ -167,9 +167,9 @@ internal sealed partial class ButtonElement : Element3
             button.SetControlValue(value);
         }
         string disabled = attributes.GetAttributeValue(StringResolver.Resolve(-1069076777));
-        // Only a value equal to the attribute's own name, ignoring case, counts as disabled; any
-        // other value leaves the button enabled.
-        if (disabled != null && string.Equals(StringResolver.Resolve(-1069076777), disabled, StringComparison.OrdinalIgnoreCase))
+        // An empty value or a value equal to the attribute's own name, ignoring case, counts as
+        // disabled; any other value leaves the button enabled.
+        if (disabled != null && (disabled.Length == 0 || string.Equals(StringResolver.Resolve(-1069076777), disabled, StringComparison.OrdinalIgnoreCase)))
         {
             button.SetDisabled(true);
         }

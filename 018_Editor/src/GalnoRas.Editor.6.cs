@@ -280,10 +280,10 @@ internal sealed class StyleValueComparer : IEqualityComparer<ISelector>
   }
 
   /// <summary>
-  /// The hash comes from the selector itself and not from the structural rule used by Equals. Equal
-  /// selectors of different instances may hash differently, and a null selector throws.
+  /// Equals compares selectors structurally across kinds, so every selector shares one hash and
+  /// lookups fall back to Equals.
   /// </summary>
-  public int GetHashCode(ISelector selector) => selector.GetHashCode();
+  public int GetHashCode(ISelector selector) => 0;
 }
 
 internal struct TextRenderingValue : IOptionalValue, IStringSerializable, IEquatable<IOptionalValue>, IEquatable<TextRenderingValue>

@@ -316,7 +316,7 @@ internal abstract class DataSource : FileSourceBase, IDisposableResource, System
 		{
 			return;
 		}
-		if (documentStream != null && accessMode != DataAccessMode.FromStreamAutoDispose)
+		if (documentStream != null && accessMode == DataAccessMode.FromStreamAutoDispose)
 		{
 			documentStream.Dispose();
 			documentStream = null;

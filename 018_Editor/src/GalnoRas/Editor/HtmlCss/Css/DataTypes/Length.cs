@@ -496,9 +496,14 @@ namespace GalnoRas.Editor.HtmlCss.Css.DataTypes
 
 		public override int GetHashCode()
 		{
-			// Values that Equals treats as equal, such as 1in and 96px, or 0px and 0%, can still
-			// get different hash codes.
-			return _storageType.GetHashCode() ^ _integerValue.GetHashCode();
+			// Equals treats zeros of any unit, and absolute lengths of the same pixel size, as
+			// equal, so the hash only depends on the unit group.
+			if (IsZero)
+			{
+				return 0;
+			}
+
+			return IsAbsolute ? Unit.Px.GetHashCode() : UnitType.GetHashCode();
 		}
 
 		public Length Clone()
@@ -628,9 +633,9 @@ namespace GalnoRas.Editor.HtmlCss.Css.DataTypes
 			}
 
 			string unitSubstring = normalizedInput.Substring(lastDigitIndex + 1);
-			// Anything after the last digit that starts with "e" is treated as an exponent and
-			// rejected, so "1e5px" fails.
-			if (unitSubstring.StartsWith("e", StringComparison.Ordinal)) // exponent
+			// Anything after the last digit that starts with "e", other than the em and ex units,
+			// is treated as an exponent and rejected.
+			if (unitSubstring.StartsWith("e", StringComparison.Ordinal) && unitSubstring != "em" && unitSubstring != "ex") // exponent
 			{
 				result = UnitlessZero;
 				return false;

@@ -142,11 +142,11 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
 				throw new ArgumentException("Null or empty string.");
 			}
 
-			// The whole payload is decoded, and indexing up to 81 assumes it holds at least 82
-			// bytes.
+			// The whole payload is decoded; indexing goes up to 81, so a payload shorter than 82
+			// bytes is not valid.
 			byte[] requiredHeader = Convert.FromBase64String(contentInBase64);
 
-			return ValidateHeader(requiredHeader);
+			return requiredHeader.Length >= RequiredHeaderSize && ValidateHeader(requiredHeader);
 		}
 
 		private static bool ValidateHeader(byte[] requiredHeader)

@@ -178,8 +178,18 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
                 throw new ArgumentException(StringTable.Lookup(2080142709));
             }
 
+            byte[] content;
+            try
+            {
+                content = Convert.FromBase64String(eotContentInBase64);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+
             // Decodes the whole string, not just the first RequiredHeaderSize bytes.
-            return (IsValidImpl(Convert.FromBase64String(eotContentInBase64)));
+            return (content.Length >= RequiredHeaderSize && IsValidImpl(content));
         }
 
         /// <summary>

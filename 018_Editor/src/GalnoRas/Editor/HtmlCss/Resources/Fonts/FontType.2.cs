@@ -123,8 +123,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
         }
 
         /// <summary>
-        /// Differs from CssName only for TrueType, which CSS format() expects as "truetype" rather
-        /// than "ttf".
+        /// Differs from CssName for TrueType, Embedded OpenType and OpenType, which CSS format()
+        /// expects as "truetype", "embedded-opentype" and "opentype".
         /// </summary>
         public string FontFormat
         {
@@ -136,8 +136,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
                     case 1: return "woff";
                     case 2: return "woff2";
                     case 3: return "truetype";
-                    case 4: return "eot";
-                    case 5: return "otf";
+                    case 4: return "embedded-opentype";
+                    case 5: return "opentype";
                     default:
                         throw new InvalidEnumArgumentException();
                 }

@@ -187,6 +187,11 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
         /// </summary>
         private static bool IsValidImpl(byte[] headerBytes)
         {
+            if (headerBytes.Length < 16)
+            {
+                return (false);
+            }
+
             // Four fixed leading bytes are required. Anything else is rejected before the tag
             // checks.
             var isValidVersion = (headerBytes[0] == 79) && (headerBytes[1] == 84) && (headerBytes[2] == 84) &&

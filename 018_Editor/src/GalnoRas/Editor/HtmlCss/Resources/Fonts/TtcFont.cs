@@ -211,7 +211,22 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
             byte _;
             uint __;
             bool ___;
-            var isValid = (bool)IsValidImpl(Convert.FromBase64String(contentInBase64), out _, out __, out ___);
+            byte[] headerBytes;
+            try
+            {
+                headerBytes = Convert.FromBase64String(contentInBase64);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+
+            if (headerBytes.Length < 12)
+            {
+                return false;
+            }
+
+            var isValid = (bool)IsValidImpl(headerBytes, out _, out __, out ___);
 
             return isValid;
         }

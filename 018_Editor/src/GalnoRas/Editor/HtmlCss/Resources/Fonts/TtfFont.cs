@@ -178,7 +178,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
             }
 
             // Decodes the whole string, not just the first RequiredHeaderSize bytes.
-            return (IsValidImpl(Convert.FromBase64String(contentInBase64)));
+            var decoded = Convert.FromBase64String(contentInBase64);
+            return (decoded.Length >= 16 && IsValidImpl(decoded));
         }
 
         /// <summary>

@@ -180,7 +180,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
             }
 
             // Decodes the whole string, not just the first 16 bytes.
-            return (IsValidImpl(Convert.FromBase64String(contentInBase64)));
+            var decoded = Convert.FromBase64String(contentInBase64);
+            return ((decoded.Length >= RequiredHeaderSize) && IsValidImpl(decoded));
         }
 
         /// <summary>

@@ -190,7 +190,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
         {
             // This differs from Woff2Font's test only in the fourth byte (0x46 here, 0x32 there),
             // so one stream never passes both.
-            return ((headerBytes[0] == 0x77) && (headerBytes[1] == 0x4F) && (headerBytes[2] == 0x46) &&
+            return ((headerBytes.Length >= RequiredHeaderSize) &&
+                    (headerBytes[0] == 0x77) && (headerBytes[1] == 0x4F) && (headerBytes[2] == 0x46) &&
                     (headerBytes[3] == 0x46) && (headerBytes[14] == 0) && (headerBytes[15] == 0));
         }
         #endregion

@@ -153,8 +153,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images
 
         public Dimensions Clone()
         {
-            // An Empty value throws here, since the constructor rejects zero sides.
-            return new Dimensions(this._width, this._height);
+            // A struct copy keeps Empty and default values valid, since the constructor rejects zero sides.
+            return this;
         }
 
         object ICloneable.Clone()

@@ -103,8 +103,9 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Raster
             if (StringHelpers.IsBlank(contentInBase64)) throw new ArgumentException("Cannot be null or empty");
 
             // The whole string is decoded, but only the first two bytes are tested. A decode
-            // shorter than two bytes throws IndexOutOfRangeException.
+            // shorter than two bytes gives false.
             byte[] headerBytes = Convert.FromBase64String(contentInBase64);
+            if (headerBytes.Length < 2) return false;
 
             return AssertImageValidity(headerBytes);
         }

@@ -104,6 +104,7 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Raster
                     "contentInBase64");
 
             byte[] headerBytes = Convert.FromBase64String(contentInBase64);
+            if (headerBytes.Length < 4) return false;
 
             return AssertImageValidity(headerBytes);
         }
@@ -116,10 +117,10 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Raster
 
         private static Dimensions GetDimensions(byte[] firstBytes)
         {
-            // The width and height of the first directory entry are single bytes, so values from 0
-            // to 255 are returned as they stand, 0 included.
-            return new Dimensions((ushort) (((ushort) firstBytes[6])),
-                (ushort) (((ushort) firstBytes[7])));
+            // The width and height of the first directory entry are single bytes, so values from 1
+            // to 255 are returned as they stand, and 0 stands for 256.
+            return new Dimensions((ushort) (firstBytes[6] == 0 ? 256 : (ushort) firstBytes[6]),
+                (ushort) (firstBytes[7] == 0 ? 256 : (ushort) firstBytes[7]));
         }
 
         private static ushort GetSpecificRootLevelByte(byte[] firstBytes)

@@ -91,7 +91,7 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Raster
             byte[] headerBytes = rbr.PeekPrefix((int) maxRange);
             binaryContent.Position = originalPosition;
             
-            return AssertImageValidity(headerBytes);
+            return headerBytes.Length >= 4 && AssertImageValidity(headerBytes);
         }
 
         public static bool IsValid(string contentInBase64)
@@ -99,8 +99,9 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Raster
             if (StringHelpers.IsBlank(contentInBase64)) throw new ArgumentException("Cannot be null or empty");
             
             // Only the first four bytes are checked, so inputs that decode to fewer than four
-            // bytes throw IndexOutOfRangeException.
-            return AssertImageValidity(Convert.FromBase64String(contentInBase64));
+            // bytes give false.
+            byte[] headerBytes = Convert.FromBase64String(contentInBase64);
+            return headerBytes.Length >= 4 && AssertImageValidity(headerBytes);
         }
 
         private static bool AssertImageValidity(byte[] firstBytes)

@@ -105,9 +105,9 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Vector
             }
 
             // The whole payload is decoded just to look at four bytes. Invalid Base64 throws
-            // FormatException, and decoded data shorter than four bytes throws
-            // IndexOutOfRangeException in the byte check.
-            return IsValidWmf(Convert.FromBase64String(contentInBase64));
+            // FormatException, and decoded data shorter than four bytes gives false.
+            var decodedBytes = Convert.FromBase64String(contentInBase64);
+            return decodedBytes.Length >= 4 && IsValidWmf(decodedBytes);
         }
 
         /// <summary>
@@ -141,7 +141,8 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Vector
                 throw new ArgumentException(StringTable.Lookup(2080142709));
             }
 
-            return IsValidEmf(Convert.FromBase64String(contentInBase64));
+            var decodedBytes = Convert.FromBase64String(contentInBase64);
+            return decodedBytes.Length >= 4 && IsValidEmf(decodedBytes);
         }
 
         private static bool IsValidEmf(byte[] headerBytes)

@@ -38,13 +38,14 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Textual
 			{
 				if (this.parsedDocument == null)
 				{
-					this.parsedDocument = new XmlDocument();
+					XmlDocument document = new XmlDocument();
 					// With a null resolver, external DTDs and entities are not fetched while
 					// parsing.
-					this.parsedDocument.XmlResolver = null;
+					document.XmlResolver = null;
 					// Parses on first access and caches the result. Malformed XML throws
 					// XmlException here, and the next access tries again.
-					this.parsedDocument.LoadXml(this.TextContent);
+					document.LoadXml(this.TextContent);
+					this.parsedDocument = document;
 				}
 				return this.parsedDocument;
 			}

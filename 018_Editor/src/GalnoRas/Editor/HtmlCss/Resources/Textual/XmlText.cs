@@ -30,8 +30,9 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Textual
             {
                 if (_xmlDoc == null)
                 {
-                    _xmlDoc = new XmlDocument();
-                    _xmlDoc.LoadXml(TextContent);
+                    var doc = new XmlDocument();
+                    doc.LoadXml(TextContent);
+                    _xmlDoc = doc;
                 }
 
                 return _xmlDoc;

@@ -9,12 +9,15 @@ internal sealed class HeaderReader
 
     /// <summary>
     /// The array is as long as the data stream, and the first slot is preset to sum plus cnt. With
-    /// no stream data the array is empty, and result[0] throws.
+    /// no stream data the array is empty and is returned as it is.
     /// </summary>
     internal int[] ReadChecked(uint sum, uint cnt)
     {
         int[] result = new int[(int)this.m_record.GetDataStream().Length];
-        result[0] = (int)(sum + cnt);
+        if (result.Length > 0)
+        {
+            result[0] = (int)(sum + cnt);
+        }
 
         if (this.m_record.GetDataStream().Length > 0 && this.m_record.GetDataStream().CanRead)
         {

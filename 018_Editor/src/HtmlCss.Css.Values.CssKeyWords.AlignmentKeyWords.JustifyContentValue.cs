@@ -83,9 +83,9 @@ internal struct JustifyContentValue : IOptionalValue, IStringSerializable, IEqua
     /// </returns>
     public bool IsValid()
     {
-        // Only the plain keywords 1 to 3 count as valid, so distribution and combined values
-        // return false, as does Initial.
-        return this.flags >= 1 && this.flags <= 3;
+        // The plain keywords 1 to 3, distribution values and combined values count as valid;
+        // Initial returns false.
+        return (this.flags >= 1 && this.flags <= 3) || this.IsDistribution() || this.IsCombined();
     }
 
     /// <summary>

@@ -44,8 +44,8 @@ internal sealed partial class HtmlCssDocument : IStringSerializable, IEquatable<
         this._stylesSheets = new CssTextCollection();
         this._resources = new List<TextResourceBase>();
         ((IBindable)this._tree).BindTo(this);
-        this._tree.PrependElement(this._html);
         this._tree.PrependElement(this._body);
+        this._tree.PrependElement(this._html);
         // The resolver is tied to the last element child. It must be created after _body is
         // assigned.
         this._resolver = new NodeReference(this, this._body);
@@ -738,10 +738,14 @@ internal sealed partial class HtmlCssDocument : IStringSerializable, IEquatable<
             }
         }
 
-        // Without stylesheets, audio is not gathered either, because the method returns before
-        // reaching that step.
+        // Without stylesheets, audio is gathered here before the method returns.
         if (this.GetSheets() == null || this.GetSheets().Count == 0)
         {
+            foreach (var mp3Audio in this.GetAudio())
+            {
+                resources.Add(mp3Audio);
+            }
+
             return resources;
         }
 

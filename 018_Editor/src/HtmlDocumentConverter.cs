@@ -37,13 +37,10 @@ internal sealed class HtmlDocumentConverter<TMain, TElement> : ElementConverterB
     /// <param name="items">Collection of the lists.</param>
     private HtmlDocumentConverter(Document document, NamedItemCollection items)
     {
-        // Aspose's FirstSection is null for a document with no sections, so this line needs at
-        // least one section.
         source = document;
         this.items = items;
-        // Set from whether the first section has any header or footer, not from a scan of the
-        // fields.
-        HasFormFields = document.FirstSection.HeadersFooters.Count > 0;
+        // Set from whether the document contains any form fields.
+        HasFormFields = document.Range.FormFields.Count > 0;
     }
 
     /// <summary>

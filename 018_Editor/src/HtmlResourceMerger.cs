@@ -53,7 +53,10 @@ internal static class HtmlResourceMerger
                 part.XmlResolver = null;
                 // This throws KeyNotFoundException when the named path has no entry in the
                 // archive.
-                part.Load(entries[descriptor.GetFontFamily()].Open());
+                using (Stream partStream = entries[descriptor.GetFontFamily()].Open())
+                {
+                    part.Load(partStream);
+                }
                 // References inside the part are rewritten before any node is imported, so the
                 // merged copy only ever sees the rewritten values.
                 ResolveResourceReferences(part.GetElementsByTagName(StringResolver.bsm(-1069087498)), resources.GetNamedItems());
@@ -364,6 +367,7 @@ internal static class HtmlResourceMerger
             if (!candidate.HasAttributes && !node.HasAttributes)
             {
                 found = true;
+                break;
             }
             else if (candidate.Attributes.Count != node.Attributes.Count)
             {
@@ -378,9 +382,13 @@ internal static class HtmlResourceMerger
                         found = false;
                         break;
                     }
-                    // Only the result for the last attribute survives the loop, so a mismatch on
-                    // an earlier attribute can be hidden by a later match.
+                    // The loop stops at the first attribute whose value differs, so a later match
+                    // cannot hide it.
                     found = candidate.Attributes[attribute.Name].Value.Equals(attribute.Value, StringComparison.InvariantCultureIgnoreCase);
+                    if (!found)
+                    {
+                        break;
+                    }
                 }
                 if (found)
                 {

@@ -616,7 +616,7 @@ internal static class HtmlResourceResolver
                 Stream streamInFile = fileInfo.OpenRead();
 
                 var res = ResourceTypeDetector.TryDetectResource(streamInFile, fileInfo.Name, null);
-                if (res != null && res.GetType() == typeof(TResource))
+                if (res != null && res is TResource)
                 {
                     loadedResource = (TResource)res;
                 }

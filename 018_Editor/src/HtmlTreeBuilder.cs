@@ -1200,6 +1200,7 @@ internal static partial class HtmlTreeBuilder
                                 // A MetaElement found inside the body is read so its content is
                                 // consumed, but it is not attached anywhere. Only the warning
                                 // records it.
+                                token = ReadElementContent(textElement, startTag, warnings);
                                 if (textElement is MetaElement)
                                 {
                                     warnings.Add(new NamedOwner(startTag.idg(), string.Format(StringResolver.bsm(-1069219325), textElement.GetText())));
@@ -1208,7 +1209,6 @@ internal static partial class HtmlTreeBuilder
                                 {
                                     bodyStack.Peek().PrependElement(textElement);
                                 }
-                                token = ReadElementContent(textElement, startTag, warnings);
                                 // The position comes back from the reader, not from
                                 // startTag.dik(), because the element's content and end tag have
                                 // already been consumed.
@@ -2116,10 +2116,16 @@ internal static partial class HtmlTreeBuilder
                             optionText.Length = 0;
                             return endTag.dik();
                         }
-                        if (string.Equals(endTag.GetIdentifier(), StringResolver.bsm(-1069091577), StringComparison.OrdinalIgnoreCase) || string.Equals(endTag.GetIdentifier(), StringResolver.bsm(-1069090971), StringComparison.OrdinalIgnoreCase))
+                        bool groupEnd;
+                        if ((groupEnd = string.Equals(endTag.GetIdentifier(), StringResolver.bsm(-1069091577), StringComparison.OrdinalIgnoreCase)) || string.Equals(endTag.GetIdentifier(), StringResolver.bsm(-1069090971), StringComparison.OrdinalIgnoreCase))
                         {
                             current = endTag.dik();
                             state = ParseState.InOptionGroup;
+                            if (groupEnd)
+                            {
+                                parent = select;
+                                state = ParseState.InSelect;
+                            }
                             option.SetText(optionText.ToString());
                             optionText.Length = 0;
                         }

@@ -102,7 +102,7 @@ internal static partial class HtmlTreeParser
         int scanStart;
         // Text before the first tag becomes the first node. Scanning then starts one character
         // after the '<', so the '<' itself is never read as content.
-        if(firstTag > 0)
+        if(firstTag > startIndex)
         {
             lastNode = new TextToken(TextSpan.Between(html, startIndex, firstTag - 1), null);
             nodes = new LinkedNodeList(lastNode);
@@ -259,6 +259,12 @@ internal static partial class HtmlTreeParser
                 {
                     // A '/' inside a name must be followed at once by '>', giving a self-closing
                     // tag. Index then moves onto the '>'.
+                    if(index + 1 >= html.Length)
+                    {
+                        nodes.AddLast(CreateTagNode(html, tagStart, index, tagName, tagKind, lastNode, true, attributes));
+                        break;
+                    }
+
                     if(html[index + 1] != '>')
                     {
                         throw new InvalidOperationException(string.Format(StringResolver.Resolve(-1069209684), index, tagName));
@@ -739,10 +745,10 @@ internal static partial class HtmlTreeParser
         }
 
         AttributeCollection attributes = AttributeCollection.ParseAttributes(html, separator + 1, false);
-        string requiredValue = attributes.GetAttributeValue(StringResolver.Resolve(-1069074105));
+        string requiredValue = attributes == null ? null : attributes.GetAttributeValue(StringResolver.Resolve(-1069074105));
         if(requiredValue == null)
         {
-            throw new InvalidOperationException(string.Format(StringResolver.Resolve(-1069197062), attributes.GetParent().Value()));
+            throw new InvalidOperationException(string.Format(StringResolver.Resolve(-1069197062), attributes == null ? string.Empty : attributes.GetParent().Value()));
         }
 
         string encodingName = attributes.GetAttributeValue(StringResolver.Resolve(-1069197239));

@@ -133,9 +133,8 @@ internal sealed class Identifier3 : IEquatable<Identifier3>
             {
                 return false;
             }
-            // Only when both the first and third characters are hyphens; the second is not checked
-            // here.
-            if (i == 2 && c == '-' && fontName[0] == '-')
+            // Only when both the first and second characters are hyphens.
+            if (i == 1 && c == '-' && fontName[0] == '-')
             {
                 return false;
             }

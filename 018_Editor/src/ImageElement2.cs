@@ -44,7 +44,7 @@ internal sealed class ImageElement2 : StyleBase, IApplicable {
       } else {
         source = this.source;
       }
-    } else if (writer.DiscardImageData()) {
+    } else if (!writer.DiscardImageData()) {
       source = string.Format(Consts.DataUrlString, this.imageResource.Type.MimeCode, this.imageResource.TextContent);
     } else {
       // Otherwise the file name is used, prefixed with the writer's URL base when one is set.
@@ -143,7 +143,7 @@ internal sealed class ImageElement2 : StyleBase, IApplicable {
 
     bool sameResource;
     if (this.GetResource() == null && img.GetResource() == null) {
-      sameResource = true;
+      sameResource = string.Equals(this.source, img.source);
     } else if (this.GetResource() != null && img.GetResource() != null) {
       sameResource = this.imageResource.Type.Equals(img.imageResource.Type) && this.imageResource.LinearDimensions.Equals(img.imageResource.LinearDimensions);
     } else {

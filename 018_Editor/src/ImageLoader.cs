@@ -47,7 +47,16 @@ internal static class ImageLoader
         var fileInfo = new FileInfo(filePath);
 
         var stream = fileInfo.OpenRead();
-        var instance = LoadImage(stream, fileInfo.Name, ImageType.ParseFromFilenameWithExtension(fileInfo.Name), false);
+        IImageResource instance;
+        try
+        {
+            instance = LoadImage(stream, fileInfo.Name, ImageType.ParseFromFilenameWithExtension(fileInfo.Name), false);
+        }
+        catch
+        {
+            stream.Dispose();
+            throw;
+        }
 
         // Disposed only on failure, because a loaded image keeps using the stream.
         if (instance == null)

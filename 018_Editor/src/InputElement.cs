@@ -196,9 +196,9 @@ internal sealed partial class InputElement : StyleBase
     ///<param name="a">The serialization options.</param>
     protected internal override void SyncAttributes(ISerializationOptions a)
     {
-        // The type is always written, lower-cased from the enum name, so an empty type in the
-        // source comes back as "text".
-        Attributes.ReplaceAttribute(new CssDeclaration3(StringResolver.GetString(-1069073420), _type.ToString().ToLowerInvariant()));
+        // The type is always written, lower-cased from the enum name (DateTimeLocal in its
+        // hyphenated form), so an empty type in the source comes back as "text".
+        Attributes.ReplaceAttribute(new CssDeclaration3(StringResolver.GetString(-1069073420), _type == TextRunKind.DateTimeLocal ? "datetime-local" : _type.ToString().ToLowerInvariant()));
 
         if (!StringHelpers.IsBlank(_name) || Attributes.Contains(StringResolver.GetString(-1069049665)))
         {
@@ -321,8 +321,8 @@ internal sealed partial class InputElement : StyleBase
             return TextRunKind.Text;
         }
 
-        // Matching compares enum names without regard to case, so DateTimeLocal only matches
-        // "datetimelocal", with no hyphen.
+        // Matching compares enum names without regard to case; DateTimeLocal also matches the
+        // hyphenated "datetime-local".
         if (attributeValue.Equals(TextRunKind.Text.ToString(), StringComparison.OrdinalIgnoreCase))
         {
             return TextRunKind.Text;
@@ -388,7 +388,7 @@ internal sealed partial class InputElement : StyleBase
             return TextRunKind.Time;
         }
 
-        if (attributeValue.Equals(TextRunKind.DateTimeLocal.ToString(), StringComparison.OrdinalIgnoreCase))
+        if (attributeValue.Equals(TextRunKind.DateTimeLocal.ToString(), StringComparison.OrdinalIgnoreCase) || attributeValue.Equals("datetime-local", StringComparison.OrdinalIgnoreCase))
         {
             return TextRunKind.DateTimeLocal;
         }

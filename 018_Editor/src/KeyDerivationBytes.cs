@@ -43,7 +43,7 @@ internal sealed class KeyDerivationBytes : DeriveBytes
         var baseValue = new byte[numBlocks * hashLength];
         var offset = 0;
 
-        hmac.SetKey(saltBytes);
+        hmac.SetKey(passwordBytes);
 
         // All the T_i values are concatenated together to form the output keying material.
         for (var index = 1; index <= numBlocks; index++)
@@ -56,7 +56,7 @@ internal sealed class KeyDerivationBytes : DeriveBytes
                 hashSource--;
             }
 
-            ComputeBlock(passwordBytes, iterationCount, buffer, baseValue, offset);
+            ComputeBlock(saltBytes, iterationCount, buffer, baseValue, offset);
             offset += hashLength;
         }
 

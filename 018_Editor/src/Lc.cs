@@ -465,7 +465,8 @@ internal struct DualNumber : IDataValue, IDefaultValue, IEquatable<IDefaultValue
             return false;
         }
 
-        return MathHelper.AreClose(a.firstFloat, b.firstFloat) && MathHelper.AreClose(a.secondFloat, b.secondFloat);
+        return (a.FirstIsInt() ? a.firstInt == b.firstInt : MathHelper.AreClose(a.firstFloat, b.firstFloat)) &&
+               (a.SecondIsInt() ? a.secondInt == b.secondInt : MathHelper.AreClose(a.secondFloat, b.secondFloat));
     }
 
 
@@ -867,10 +868,13 @@ internal static partial class HeaderFooterSynchronizer
                 return;
             }
 
-            foreach (FragmentElement item in state.GetHeaders())
+            lock (syncRoot)
             {
-                Element3 clone = item.DeepClone();
-                b.PrependElement<Element3>(clone);
+                foreach (FragmentElement item in state.GetHeaders())
+                {
+                    Element3 clone = item.DeepClone();
+                    b.PrependElement<Element3>(clone);
+                }
             }
 
             return;
@@ -880,8 +884,11 @@ internal static partial class HeaderFooterSynchronizer
         {
             lock (syncRoot)
             {
-                state = new SyncState();
-                states.Add(key, state);
+                if (!states.TryGetValue(key, out state))
+                {
+                    state = new SyncState();
+                    states.Add(key, state);
+                }
             }
         }
 
@@ -913,7 +920,10 @@ internal static partial class HeaderFooterSynchronizer
                         fragment.GetAttributes().Add(e);
                         // Prepending places each later fragment before the earlier ones.
                         b.PrependElement<FragmentElement>(fragment);
-                        state.GetHeaders().Add(fragment);
+                        lock (syncRoot)
+                        {
+                            state.GetHeaders().Add(fragment);
+                        }
                         break;
                     }
             }
@@ -944,10 +954,13 @@ internal static partial class HeaderFooterSynchronizer
                 return;
             }
 
-            foreach (FragmentElement item in state.GetFooters())
+            lock (syncRoot)
             {
-                Element3 clone = item.DeepClone();
-                b.PrependElement<Element3>(clone);
+                foreach (FragmentElement item in state.GetFooters())
+                {
+                    Element3 clone = item.DeepClone();
+                    b.PrependElement<Element3>(clone);
+                }
             }
 
             return;
@@ -957,8 +970,11 @@ internal static partial class HeaderFooterSynchronizer
         {
             lock (syncRoot)
             {
-                state = new SyncState();
-                states.Add(key, state);
+                if (!states.TryGetValue(key, out state))
+                {
+                    state = new SyncState();
+                    states.Add(key, state);
+                }
             }
         }
 
@@ -986,7 +1002,10 @@ internal static partial class HeaderFooterSynchronizer
                         DeclarationBlock e = new DeclarationBlock(new DeclarationCollection(new CssDeclaration2(StringResolver.Resolve(-1069178389), StringResolver.Resolve(-1069178470))));
                         fragment.GetAttributes().Add(e);
                         b.PrependElement<FragmentElement>(fragment);
-                        state.GetFooters().Add(fragment);
+                        lock (syncRoot)
+                        {
+                            state.GetFooters().Add(fragment);
+                        }
                         break;
                     }
                 default:

@@ -85,11 +85,11 @@ internal struct LineHeightValue : IOptionalValue, IStringSerializable, IEquatabl
             case 1:
                 return value.SerializeDefault();
             case 2:
-                return @"former";
+                return @"inherit";
             case 3:
-                return @"latter";
+                return @"initial";
             case 4:
-                return @"percentage";
+                return @"normal";
             default:
                 throw new InvalidOperationException($"Invalid type tag {typeTag}.");
         }

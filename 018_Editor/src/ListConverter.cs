@@ -686,6 +686,7 @@ internal static partial class ListConverter
         string suffix = string.Empty;
         string labelString;
         int index, code;
+        int labelIndex = 0;
         DeclarationCollection declarations, fontDeclarations;
         bool beforeNumber = true;
         numberFormat = level.NumberFormat;
@@ -697,12 +698,17 @@ internal static partial class ListConverter
             character = numberFormat[index];
             code = character;
             // A character whose code is below the level number is a placeholder for a parent
-            // level; its value is copied from the label at the same index.
+            // level; its value is copied from the label up to the character that follows it.
             if (code < levelNumber)
             {
                 // Numbers of the parent levels are taken from the label.
-                char labelCharacter = labelString[index];
-                prefix += labelCharacter.ToString();
+                char next = index + 1 < numberFormat.Length ? numberFormat[index + 1] : '\0';
+                while (labelIndex < labelString.Length)
+                {
+                    prefix += labelString[labelIndex++].ToString();
+                    if (next <= 8 || labelIndex >= labelString.Length || labelString[labelIndex] == next)
+                        break;
+                }
             }
             else if (code == levelNumber)
             {
@@ -722,6 +728,7 @@ internal static partial class ListConverter
                 if (beforeNumber)
                 {
                     prefix += character.ToString();
+                    labelIndex++;
                 }
                 else
                 {
@@ -935,9 +942,9 @@ internal static partial class ListConverter
     {
         float textOffset, tabPosition, listLabelWidth, labelPosition;
         byte listLevelNumber = (byte)paragraph.ListFormat.ListLevelNumber;
-        // A level with image data is measured by its picture, otherwise by the label text in the
-        // label font.
-        listLabelWidth = paragraph.ListFormat.ListLevel.ImageData != null ? GetLabelImageWidth(paragraph) : GetListItemTextWidth(paragraph, paragraph.ListLabel.LabelString);
+        // A level with a picture in its image data is measured by its picture, otherwise by the
+        // label text in the label font.
+        listLabelWidth = paragraph.ListFormat.ListLevel.ImageData != null && paragraph.ListFormat.ListLevel.ImageData.HasImage ? GetLabelImageWidth(paragraph) : GetListItemTextWidth(paragraph, paragraph.ListLabel.LabelString);
 
         #region Calculate the position of the list items depending of the alignment value.
 

@@ -15,7 +15,11 @@ internal static class ManifestReader
     /// </summary>
     internal static ResultHolder LoadFromArchive(Dictionary<string, ArchiveEntry> caches)
     {
-        StringListWrapper mapping = ReadManifest(caches[LabelStrings.GetTitle()].Open());
+        StringListWrapper mapping;
+        using (Stream manifestStream = caches[LabelStrings.GetTitle()].Open())
+        {
+            mapping = ReadManifest(manifestStream);
+        }
         foreach (var bck in mapping.GetNames())
         {
             if (!caches.ContainsKey(bck))

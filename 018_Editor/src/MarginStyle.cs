@@ -188,8 +188,8 @@ internal sealed class MarginStyle : IOptionalValue, IStringSerializable, IEquata
             }
 
             // Otherwise the four sides are printed in top, right, bottom, left order, separated by
-            // commas.
-            return top.SerializeValue() + ", " + right.SerializeValue() + ", " + bottom.SerializeValue() + ", " + left.SerializeValue();
+            // spaces.
+            return top.SerializeValue() + " " + right.SerializeValue() + " " + bottom.SerializeValue() + " " + left.SerializeValue();
         }
         else
         {
@@ -221,9 +221,8 @@ internal sealed class MarginStyle : IOptionalValue, IStringSerializable, IEquata
             return false;
         if ((object)a == null)
             return false;
-        // Equality compares only the four widths and ignores the kind, so the keyword instances
-        // equal each other and the zero default.
-        return a.top == b.top && a.right == b.right && a.bottom == b.bottom && a.left == b.left;
+        // Equality compares the kind and the four widths.
+        return a.kind == b.kind && a.top == b.top && a.right == b.right && a.bottom == b.bottom && a.left == b.left;
     }
 
     /// <summary>
@@ -279,6 +278,11 @@ internal sealed class MarginStyle : IOptionalValue, IStringSerializable, IEquata
             return false;
         var that = obj as MarginStyle;
         return AreEqual(this, that);
+    }
+
+    public override int GetHashCode()
+    {
+        return GetCssText().GetHashCode();
     }
 
     public static bool operator ==(MarginStyle left, MarginStyle right)

@@ -290,7 +290,7 @@ internal static class MarkupWriter
 		// quoted and gives an empty string.
 		if (value[0] == '"' && value[value.Length - 1] == '"' || value[0] == '\'' && value[value.Length - 1] == '\'')
 		{
-			return value.Substring(1, value.Length - 2);
+			return value.Substring(1, Math.Max(0, value.Length - 2));
 		}
 		return value;
 	}

@@ -98,10 +98,10 @@ internal abstract class NodeWrapper : IStringSerializable, IBindable
     {
         get
         {
-            // This reads the next sibling of this node, not one of its children.
-            if (TreeLink.GetNextSibling() != null)
+            // This reads the first child link of this node.
+            if (TreeLink.GetFirstChild() != null)
             {
-                return TreeLink.GetNextSibling().GetValue();
+                return TreeLink.GetFirstChild().GetValue();
             }
             return null;
         }

@@ -59,6 +59,15 @@ internal sealed class NonEmptyString : IEquatable<NonEmptyString>
     }
 
     /// <summary>
+    /// Returns a hash code consistent with the ordinal comparison.
+    /// </summary>
+    /// <returns>A hash code for the current string.</returns>
+    public override int GetHashCode()
+    {
+        return StringComparer.Ordinal.GetHashCode(nameProperty);
+    }
+
+    /// <summary>
     /// Converts the value to a string.
     /// </summary>
     /// <returns>The wrapped string.</returns>

@@ -201,9 +201,9 @@ internal sealed partial class OptionElement : Element3
         OptionElement tag = new OptionElement(value);
 
         string selected = tokenizedAttributes.GetAttributeValue(StringResolver.GetString(-1069076777));
-        // Only a value equal to the attribute's own name (ignoring case) counts as selected; other
-        // values leave the option unselected.
-        if (selected != null && String.Equals(StringResolver.GetString(-1069076777), selected, StringComparison.OrdinalIgnoreCase))
+        // Only an empty value or a value equal to the attribute's own name (ignoring case) counts as
+        // selected; other values leave the option unselected.
+        if (selected != null && (selected.Length == 0 || String.Equals(StringResolver.GetString(-1069076777), selected, StringComparison.OrdinalIgnoreCase)))
         {
             tag.IsSelected(true);
         }

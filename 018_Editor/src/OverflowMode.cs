@@ -231,6 +231,21 @@ internal struct OverflowMode : IOptionalValue, IStringSerializable, IEquatable<I
             return Clip;
         }
 
+        if (Hidden.GetKeyword().Equals(keyword, System.StringComparison.OrdinalIgnoreCase))
+        {
+            return Hidden;
+        }
+
+        if (Auto.GetKeyword().Equals(keyword, System.StringComparison.OrdinalIgnoreCase))
+        {
+            return Auto;
+        }
+
+        if (Inherit.GetKeyword().Equals(keyword, System.StringComparison.OrdinalIgnoreCase))
+        {
+            return Inherit;
+        }
+
         return null;
     }
 }

@@ -960,7 +960,7 @@ internal struct PackedColor : IEquatable<PackedColor>, IDefaultValue, IEquatable
 
             public static readonly PackedColor WhiteSmoke = new PackedColor(0xF5, 0xF5, 0xF5);
 
-            public static readonly PackedColor YellowGreen = new PackedColor(0x8B, 0xCD, 0x32);
+            public static readonly PackedColor YellowGreen = new PackedColor(0x9A, 0xCD, 0x32);
         }
 
         /// <summary>

@@ -183,7 +183,7 @@ internal sealed class PaddingValue : IOptionalValue, IStringSerializable, IEquat
 
     #region Equality members
     /// <summary>
-    /// Like the border type, equality ignores the type code and compares only the four lengths.
+    /// Equality compares the type code and the four lengths.
     /// </summary>
     private static bool EqualsCore(PaddingValue left, PaddingValue right)
     {
@@ -191,6 +191,7 @@ internal sealed class PaddingValue : IOptionalValue, IStringSerializable, IEquat
         if (ReferenceEquals(right, null)) return false;
         if (ReferenceEquals(left, null)) return false;
         return
+            left.type == right.type &&
             left.top == right.top &&
             left.right == right.right &&
             left.bottom == right.bottom &&

@@ -31,7 +31,7 @@ internal sealed class PageCounter : IAuxDisposable
     }
 
     /// <summary>
-    /// The package is valid only when the default entry holds exactly the WordprocessingML MIME
+    /// The package is valid only when the default entry holds exactly the e-book package MIME
     /// type and the title entry exists.
     /// </summary>
     internal bool HasValidManifest()
@@ -47,7 +47,7 @@ internal sealed class PageCounter : IAuxDisposable
             {
                 var mime = sr.ReadToEnd();
 
-                if (!(mime.Equals("application/vnd.openxmlformats-officedocument.wordprocessingml.document",
+                if (!(mime.Equals("application/epub+zip",
                     StringComparison.InvariantCultureIgnoreCase)))
                 {
                     return false;
@@ -88,7 +88,10 @@ internal sealed class PageCounter : IAuxDisposable
         SetDescriptor(ManifestReader.LoadFromArchive(storage));
         // Only the first target of the manifest is read.
         string path = GetDescriptor().GetContent().GetTargets()[0];
-        SetMetadata(XmlConfigReader.ParseManifest(storage[path].Open(), System.IO.Path.GetDirectoryName(path)));
+        using (Stream manifest = storage[path].Open())
+        {
+            SetMetadata(XmlConfigReader.ParseManifest(manifest, System.IO.Path.GetDirectoryName(path)));
+        }
         HtmlCssDocument document = HtmlResourceMerger.MergeHtmlDocument(GetMetadata().Fonts, GetMetadata().Styles, storage);
 
         if (!LicenseLoader2.IsLicensed())
@@ -108,7 +111,10 @@ internal sealed class PageCounter : IAuxDisposable
 
         SetDescriptor(ManifestReader.LoadFromArchive(storage));
         string path = GetDescriptor().GetContent().GetTargets()[0];
-        SetMetadata(XmlConfigReader.ParseManifest(storage[path].Open(), System.IO.Path.GetDirectoryName(path)));
+        using (Stream manifest = storage[path].Open())
+        {
+            SetMetadata(XmlConfigReader.ParseManifest(manifest, System.IO.Path.GetDirectoryName(path)));
+        }
         // The page count is the number of style items in the parsed manifest.
         return GetMetadata().Styles.Items.Count;
     }

@@ -248,8 +248,8 @@ internal static class ParagraphConverter
 				if (declarations.Contains(StringResolver.bsm(-1069137363)))
 				{
 					FontSize fontSize = (FontSize)declarations[StringResolver.bsm(-1069137363)];
-					addFontSize = fontSize.IsLength() &&
-					              !MathHelper.AreNotClose(fontSize.GetLength().FloatValue, (float)paragraph.Runs[0].Font.Size);
+					addFontSize = !fontSize.IsLength() ||
+					              MathHelper.AreNotClose(fontSize.GetLength().FloatValue, (float)paragraph.Runs[0].Font.Size);
 				}
 				if (addFontSize)
 				{

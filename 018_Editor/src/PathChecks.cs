@@ -113,9 +113,8 @@ internal static class PathChecks
             }
         }
 
-        // A path made only of separators leaves no components, so this index throws rather than
-        // returning false.
-        return IsValidFileName(components[components.Length - 1]);
+        // A path made only of separators leaves no components and is rejected.
+        return components.Length > 0 && IsValidFileName(components[components.Length - 1]);
     }
 
     /// <summary>
@@ -149,6 +148,11 @@ internal static class PathChecks
         }
 
         var parts = result.Split(new[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0)
+        {
+            return null;
+        }
+
         var fileNameWithoutExtension = parts[0];
         // With three or more parts, the reserved base name and the separator after it are stripped
         // from the front, leaving the rest of the name.

@@ -105,7 +105,7 @@ internal static class PositionParser
 
             if (secondToken.GetToken().Span != CssTokenKind.DimensionToken)
             {
-                errors.Add(new NamedOwner(token.GetRawValue(), string.Format("Unexpected token (kind={0}): ({1}) when reading background color ({2})", dimension.ToString(), secondToken.GetToken().Span.ToString(), secondToken.GetToken().ToString())));
+                errors.Add(new NamedOwner(secondToken.GetRawValue(), string.Format("Unexpected token (kind={0}): ({1}) when reading background color ({2})", secondToken.GetToken().Span.ToString(), secondToken.GetToken().ToString(), dimension.ToString())));
                 return null;
             }
 
@@ -167,7 +167,7 @@ internal static class PositionParser
         PageRule2.PageMarginBox pageName = PageRule2.PageMarginBox.Parse(identifier);
         if (pageName == PageRule2.PageMarginBox.None)
         {
-            errors.Add(new NamedOwner(nextToken.GetRawValue(), string.Format("Unexpected identifier token \"{0}\" when reading background color value", orientation, identifier)));
+            errors.Add(new NamedOwner(nextToken.GetRawValue(), string.Format("Unexpected identifier token \"{0}\" when reading background color value", identifier, orientation)));
             return null;
         }
 

@@ -72,7 +72,7 @@ internal sealed class RadialGradientShape : CssValueList, IEquatable<RadialGradi
 
 	public string FunctionName()
 	{
-		return string.Format(CultureInfo.InvariantCulture, "{0}{1}", this.IsRepeating() ? "repeating-" : string.Empty, "-gradient");
+		return string.Format(CultureInfo.InvariantCulture, "{0}radial{1}", this.IsRepeating() ? "repeating-" : string.Empty, "-gradient");
 	}
 	#endregion
 
@@ -349,7 +349,7 @@ internal sealed class RadialGradientShape : CssValueList, IEquatable<RadialGradi
 			shapeName += ",";
 		}
 
-		return string.Format(CultureInfo.InvariantCulture, "{0}-{1}", this.FunctionName(), shapeName, base.ToString());
+		return string.Format(CultureInfo.InvariantCulture, "{0}({1}{2})", this.FunctionName(), shapeName, base.ToString());
 	}
 
 	/// <summary>

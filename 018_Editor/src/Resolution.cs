@@ -196,12 +196,12 @@ internal struct Resolution : IEquatable<Resolution>, IDefaultValue, IEquatable<I
         if (u == unit)
             return this;
         // Dppx uses 96 dpi per pixel ratio and 2.54 cm per inch. For example, 96dpi becomes 1dppx,
-        // and 1dppx becomes 96·50/127 ≈ 37.8dpcm. The dpi-to-dpcm factor of 0.39 is an
-        // approximation of 1/2.54.
+        // and 1dppx becomes 96·50/127 ≈ 37.8dpcm. Dpi converts to dpcm by dividing by
+        // exactly 2.54.
         double num1 = (double) this.AsFloat();
         double num2;
         if (unit == Unit.Dpi && u == Unit.Dpcm)
-            num2 = num1 * 0.39;
+            num2 = num1 / 2.54;
         else if (unit == Unit.Dpcm && u == Unit.Dpi)
             num2 = num1 * 2.54;
         else if (unit == Unit.Dpi && u == Unit.Dppx)

@@ -329,8 +329,15 @@ internal static partial class RunConverter
         StringBuilder sb = StringBuilderPool.AcquireSized(s.Length);
         foreach (char currentChar in s)
         {
-            if (currentChar == '\v')
+            // A multi-space run before a line break goes through the run handling below.
+            if (currentChar == '\v' && spaceCount < 2)
             {
+                if (spaceCount == 1)
+                {
+                    sb.Append(' ');
+                    spaceCount = 0;
+                }
+
                 if (sb.Length > 0)
                 {
                     spaces.Add(new TextElement2(sb.ToString()));
@@ -362,7 +369,7 @@ internal static partial class RunConverter
                 {
                     sb.Append(StringResolver.bsm(-1069163345));
                 }
-                else
+                else if (currentChar != '\v')
                 {
                     sb.Append(currentChar);
                 }
@@ -371,6 +378,11 @@ internal static partial class RunConverter
                 space.GetAttributes().Add(new DeclarationBlock(ImportMarker.Enabled));
                 spaces.Add(space);
                 spaceCount = 0;
+                if (currentChar == '\v')
+                {
+                    spaces.Add(new FlowElement());
+                }
+
                 continue;
             }
 

@@ -288,15 +288,16 @@ internal sealed class SectionContainer<T0> : ElementWrapper<T0>, ISectionWriter,
     }
 
     /// <summary>
-    /// Writes the section class and a "PaperSize_Orientation" token built from the enum names,
-    /// which is the form ApplyPageSetup later splits on the underscore.
+    /// Writes the section class and a "'PaperSize'_'orientation'" token built from the quoted enum
+    /// names, with the orientation lowercased, which is the form ApplyPageSetup later splits on the
+    /// underscore.
     /// </summary>
     private static void RewriteSectionProperties(SectionContainer<T0> section)
     {
         ZenbeMex.PageSetup pageSetup = section.PageSetup;
 
         section.Element.GetAttributes().Add(new CssClassList(section.TagName, false));
-        section.Element.GetAttributes().Add(NamedToken.Create($"{pageSetup.PaperSize}_{pageSetup.Orientation}"));
+        section.Element.GetAttributes().Add(NamedToken.Create($"'{pageSetup.PaperSize}'_'{pageSetup.Orientation.ToString().ToLowerInvariant()}'"));
 
         if (pageSetup.PaperSize != PaperSize.Custom)
         {

@@ -140,9 +140,10 @@ internal sealed class SelectorList : IList<Identifier4>, IEquatable<SelectorList
       sb.Append(StringResolver.GetString(-1069084250));
     }
 
-    // Reads the last item without a count check, so an empty list throws here instead of returning
-    // an empty string.
-    sb.Append(this.items[this.items.Count - 1].ToString());
+    // Reads the last item only when there is one, so an empty list returns an empty string.
+    if (this.items.Count > 0) {
+      sb.Append(this.items[this.items.Count - 1].ToString());
+    }
     return StringBuilderPool.Release(sb);
   }
 

@@ -165,11 +165,11 @@ internal abstract class SequenceCursor<T0> {
             return items[PreviousIndex() + distance];
         }
 
-        if (AtEnd() || PreviousIndex() + distance >= items.Count) {
+        if (AtEnd() || position - 1 + distance >= items.Count) {
             return GetAfter();
         }
 
-        return items[PreviousIndex() + distance];
+        return items[position - 1 + distance];
     }
 
     /// <summary>

@@ -31,7 +31,8 @@ abstract class ShapeFactoryBase : PlaceholderShapeBase
         if (type == null)
         { return (ShapeType)result; }
 
-        int.TryParse(type.GetValue(), out result);
+        if (!int.TryParse(type.GetValue(), out result))
+        { result = -1; }
 
         return (ShapeType)result;
     }
@@ -251,7 +252,7 @@ abstract class ShapeFactoryBase : PlaceholderShapeBase
 
         PlatformKind elementType = PlatformKind.FindMatching(pptElement.GetShape());
         // ReadAll is skipped for Variant3 elements, so their size keeps whatever was already read.
-        if (!elementType.Equals(PlatformKind.Variant3))
+        if (elementType == null || !elementType.Equals(PlatformKind.Variant3))
         {
             size.ReadAll();
         }
@@ -265,7 +266,7 @@ abstract class ShapeFactoryBase : PlaceholderShapeBase
             index = shapes.Count;
         }
 
-        string elementName = elementType.GetValue();
+        string elementName = elementType == null ? null : elementType.GetValue();
         if (elementName == StringResolver.Resolve(-1069100837))
         {
             // SmartArt is added at the end and ignores the index.

@@ -186,10 +186,10 @@ internal static partial class ShapeHtmlConverter
             switch (horizontalRuleFormat.Alignment)
             {
                 case HorizontalRuleAlignment.Left:
-                    declarations.Add(MarginLeft.Auto);
+                    declarations.Add(MarginRightValue.Auto);
                     break;
                 case HorizontalRuleAlignment.Right:
-                    declarations.Add(MarginRightValue.Unspecified);
+                    declarations.Add(MarginLeft.Auto);
                     break;
             }
 

@@ -66,8 +66,8 @@ internal static class SlideLayoutBuilder
         // Draw shapes hierarchically
         if (psComponent.LayoutSlide.ShowMasterShapes)
         {
-            // Only the first master is used, whichever master the layout uses.
-            BuildLayer(p.Masters[0], fragment, outputSlideLayer, PresentationContext.Master);
+            // The master that the slide's layout belongs to is used.
+            BuildLayer(psComponent.LayoutSlide.MasterSlide, fragment, outputSlideLayer, PresentationContext.Master);
         }
 
         BuildLayer(psComponent.LayoutSlide, fragment, outputSlideLayer, PresentationContext.Layout);

@@ -25,6 +25,8 @@ internal struct SmallEnum : IFourStateValue, IEquatable<IFourStateValue>, IEquat
     /// <inheritdoc />
     public bool Equals(SmallEnum other) => value == other.value;
     /// <inheritdoc />
+    public bool Equals(IFourStateValue other) => other is SmallEnum e && Equals(e);
+    /// <inheritdoc />
     public override bool Equals(object obj) =>
         obj != null && obj is SmallEnum && Equals((SmallEnum)obj);
     /// <inheritdoc />

@@ -37,7 +37,7 @@ internal sealed class SmartArtNodeShape : SmartArtShape, ISlideTextBinder
             }
             // Every binder is also called with nulls, including a formatter that was already bound
             // above.
-            binder.BindText(null, null);
+            binder?.BindText(null, null);
         }
     }
 }

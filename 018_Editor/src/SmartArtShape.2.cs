@@ -40,14 +40,17 @@ internal abstract class SmartArtShape : PlaceholderShapeBase
     public Aspose.Slides.ShapeType GetShapeType()
     {
         INamedValue t = CssSpecialValue.Auto.FindIn(GetShape());
-        // A missing or unparsable value yields NotDefined; TryParse writes 0 on failure, so that
-        // path returns the enum member whose value is 0.
+        // A missing or unparsable value yields NotDefined.
         int shapeType = (int)Aspose.Slides.ShapeType.NotDefined;     //  Using NotDefined as default value for ShapeType
         if (t == null)
         {
             return (Aspose.Slides.ShapeType)shapeType;
         }
-        int.TryParse(t.GetValue(), out shapeType);
+        int parsed;
+        if (int.TryParse(t.GetValue(), out parsed))
+        {
+            shapeType = parsed;
+        }
         return (Aspose.Slides.ShapeType)shapeType;
     }
 

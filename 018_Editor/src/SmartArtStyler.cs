@@ -21,8 +21,8 @@ internal sealed class SmartArtStyler : ShapeFactoryBase, ISlideTextBinder {
         if ((object)GetSmartArt() == null) {
             return;
         }
-        foreach (Aspose.Slides.SmartArt.ISmartArtNode node in (System.Collections.Generic.IEnumerable<Aspose.Slides.SmartArt.ISmartArtNode>)GetSmartArt().AllNodes) {
-            GetSmartArt().AllNodes.RemoveNode(node);
+        for (int i = GetSmartArt().AllNodes.Count - 1; i >= 0; i--) {
+            GetSmartArt().AllNodes.RemoveNode(GetSmartArt().AllNodes[i]);
         }
         GetSmartArt().QuickStyle = GetSmartArtQuickStyle();
         GetSmartArt().ColorStyle = GetSmartArtColor();

@@ -14,9 +14,10 @@ internal static class StorageProbe
 
     private static IByteReader TryCreateSecure()
     {
+        SecureCharBuffer buffer = null;
         try
         {
-            SecureCharBuffer buffer = new SecureCharBuffer();
+            buffer = new SecureCharBuffer();
             if (!Verify(buffer))
             {
                 // A buffer that fails the check is disposed before it is dropped.
@@ -28,6 +29,7 @@ internal static class StorageProbe
         }
         catch (Exception ex) when (!IsFatal(ex))
         {
+            buffer?.Dispose();
             return null;
         }
     }

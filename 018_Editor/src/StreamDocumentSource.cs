@@ -32,7 +32,7 @@ internal sealed partial class StreamDocumentSource : FileSourceBase, IDisposable
             throw new ArgumentException(FontConstant.emx, FontConstant.fgu);
         }
 
-        this.closeStream = !isStreamOwner;
+        this.closeStream = isStreamOwner;
         StreamHelpers.ValidateStream(stream, true);
         this.position = stream.Position;
 

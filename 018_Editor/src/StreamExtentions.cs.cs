@@ -463,7 +463,7 @@ internal partial struct Color2 : IEquatable<Color2>, IEquatable<PackedBytes>
             public static readonly Color2 Violet = new Color2(238, 130, 238);
             public static readonly Color2 Wheat = new Color2(245, 222, 179);
             public static readonly Color2 WhiteSmoke = new Color2(245, 245, 245);
-            public static readonly Color2 YellowGreen = new Color2(139, 205, 50);
+            public static readonly Color2 YellowGreen = new Color2(154, 205, 50);
         }
 
         public static class PurpleColors

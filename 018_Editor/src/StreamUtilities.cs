@@ -178,6 +178,12 @@ internal static class StreamUtilities
         try
         {
             stream.Flush();
+        }
+        catch
+        {
+        }
+        try
+        {
             stream.Dispose();
         }
         catch

@@ -81,9 +81,9 @@ internal sealed class StyleDeclarationReader
                     return length.FloatValue;
                 }
 
-                // A non-point length is converted to points and negated; point lengths are
+                // A non-point length is converted to points; point lengths are
                 // returned unchanged.
-                return length.To(Length.Unit.Pt) * -1f;
+                return length.To(Length.Unit.Pt);
             }
         }
 

@@ -144,11 +144,12 @@ internal static class StyleParser {
                     if (reader.ConsumeWhitespace() < 1) {
                         throw new System.InvalidOperationException(StringResolver.Resolve(-1069140101));
                     }
-                    // Whitespace that is not followed by the end or a comma falls through to
-                    // ParsePseudoClass, so ": first" is read like ":first".
+                    // Whitespace that is not followed by the end or a comma is reported as an
+                    // error after the loop.
                     if (reader.IsAtEnd() || reader.Peek().IsComma()) {
                         return pseudoClasses;
                     }
+                    break;
                 } else {
                     errors.Add(new NamedOwner(item.GetRawValue(), string.Format(StringResolver.Resolve(-1069140352), item.GetToken().GetTokenKind().ToString(), item.GetToken().ToString(), position)));
                     return null;

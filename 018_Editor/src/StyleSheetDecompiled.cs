@@ -341,11 +341,12 @@ internal static class ColorParser
 			byte green = stack.Pop();
 			return PackedColor.FromArgb(stack.Pop(), green, blue, alpha);
 		}
-		// These two function names are recognised but not supported, and they throw instead of
-		// adding an error.
+		// These two function names are recognised but not supported, so they add an error and
+		// return null.
 		if (functionName.Equals(StringResolver.Resolve(-1069147442), StringComparison.OrdinalIgnoreCase) || functionName.Equals(StringResolver.Resolve(-1069147452), StringComparison.OrdinalIgnoreCase))
 		{
-			throw new NotSupportedException(StringResolver.Resolve(-1069147439));
+			errors.Add(new NamedOwner(function.GetSpan(), StringResolver.Resolve(-1069147439)));
+			return default(Nullable<PackedColor>);
 		}
 		errors.Add(new NamedOwner(function.GetSpan(), string.Format(StringResolver.Resolve(-1069147480), function.GetTarget().GetName())));
 		return default(Nullable<PackedColor>);
@@ -389,10 +390,14 @@ internal static class ColorParser
 				char c = name[0];
 				char c2 = name[1];
 				char c3 = name[2];
-				// A non-hex character in a short code throws KeyNotFoundException from the
-				// dictionary instead of adding an error. The long forms report the same fault
+				// A non-hex character in a short code adds an error, as the long forms do
 				// through TryParse.
-				return PackedColor.FromRgb(HexDigitValues[c], HexDigitValues[c2], HexDigitValues[c3]);
+				byte red, green, blue;
+				if (!HexDigitValues.TryGetValue(c, out red) || !HexDigitValues.TryGetValue(c2, out green) || !HexDigitValues.TryGetValue(c3, out blue))
+				{
+					goto default;
+				}
+				return PackedColor.FromRgb(red, green, blue);
 			}
 			case 4:
 			{
@@ -403,7 +408,12 @@ internal static class ColorParser
 				// In the 4-digit form the first digit is passed as the first FromArgb argument,
 				// which follows the shown parameter order of red, green, blue, alpha elsewhere in
 				// this class.
-				return PackedColor.FromArgb(HexDigitValues[c], HexDigitValues[c2], HexDigitValues[c3], HexDigitValues[c4]);
+				byte red, green, blue, alpha;
+				if (!HexDigitValues.TryGetValue(c, out red) || !HexDigitValues.TryGetValue(c2, out green) || !HexDigitValues.TryGetValue(c3, out blue) || !HexDigitValues.TryGetValue(c4, out alpha))
+				{
+					goto default;
+				}
+				return PackedColor.FromArgb(red, green, blue, alpha);
 			}
 			case 6:
 			{

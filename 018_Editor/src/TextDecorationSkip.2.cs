@@ -139,7 +139,7 @@ internal struct TextDecorationSkip : IOptionalValue, IStringSerializable, System
 
     public string PropertyName()
     {
-        return "text-decoration-line";
+        return Name;
     }
 
 
@@ -258,7 +258,7 @@ internal struct TextDecorationSkip : IOptionalValue, IStringSerializable, System
     /// <returns>The canonical representation of this value as string.</returns>
     public string Serialize(ISerializationOptions formatting)
     {
-        return MarkupWriter.SerializeAttribute("text-decoration-line", ToCssValue(), formatting);
+        return MarkupWriter.SerializeAttribute(Name, ToCssValue(), formatting);
     }
 
 
@@ -271,7 +271,7 @@ internal struct TextDecorationSkip : IOptionalValue, IStringSerializable, System
         ISerializationOptions formatting
         , System.IO.TextWriter output)
     {
-        MarkupWriter.WriteAttribute("text-decoration-line", ToCssValue(), formatting, output);
+        MarkupWriter.WriteAttribute(Name, ToCssValue(), formatting, output);
     }
     /// <summary>
     /// Indicates whether the current keyword is equal to another keyword.
@@ -384,6 +384,11 @@ internal struct TextDecorationSkip : IOptionalValue, IStringSerializable, System
         if (decoration)
         {
             max |= 1;
+        }
+
+        if (max == 0)
+        {
+            return None;
         }
 
         // 224 sets group 7, the high three bits. The flags occupy the low five, for example ink

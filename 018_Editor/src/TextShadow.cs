@@ -76,9 +76,9 @@ internal sealed class TextShadow : IEquatable<TextShadow>, IOptionalValue, IStri
             case 2:
                 return "inherit";
             case 3:
-                return "overwrite";
+                return "initial";
             case 4:
-                return "merge";
+                return "unset";
             // Shadows are joined with a comma and a space, in list order.
             case 1:
             {

@@ -323,9 +323,9 @@ internal partial struct TokenKind2 : IEquatable<TokenKind2>, IComparable<TokenKi
 
         public bool MoveNext()
         {
-            // 81 is the last index handed out, so one full pass yields 82 values, 0 through 81, in
-            // ascending order.
-            if (this.index == 81)
+            // 92 is the last index handed out, so one full pass yields 91 values, 0 through 92 with
+            // 5 and 8 skipped, in ascending order.
+            if (this.index == 92)
             {
                 // Resetting here means another MoveNext after the end starts a new pass from 0
                 // instead of staying finished.
@@ -334,7 +334,11 @@ internal partial struct TokenKind2 : IEquatable<TokenKind2>, IComparable<TokenKi
             }
             else
             {
-                this.index++;
+                do
+                {
+                    this.index++;
+                }
+                while (this.index == 5 || this.index == 8);
                 return true;
             }
         }

@@ -99,7 +99,7 @@ internal sealed class TokenReader {
         }
 
         this.position += howMany;
-        return false;
+        return true;
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ internal sealed class TopBorder : IOptionalValue, IStringSerializable, System.IE
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsGlobalKeyword()
 	{
-		return style.IsGlobalKeyword() && width.HasNumericValue() && color.IsGlobalKeyword();
+		return style.IsGlobalKeyword() && width.IsKeyword() && color.IsGlobalKeyword();
 	}
 
 	public BorderTopStyle Style()
@@ -63,7 +63,7 @@ internal sealed class TopBorder : IOptionalValue, IStringSerializable, System.IE
 
 	public void SetWidth(BorderTopWidth value)
 	{
-		if (value.HasNumericValue())
+		if (value.IsKeyword())
 		{
 			throw new System.ArgumentException(string.Format(StringResolver.GetString(-1069118874), (object)StringResolver.GetString(-1069136957)), StringResolver.GetString(-1069120784));
 		}

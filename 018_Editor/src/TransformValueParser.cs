@@ -69,6 +69,7 @@ internal static class TransformValueParser
             if (reader.Peek().GetKind() == ComponentValue.BlockKind.Token
                 && reader.Peek().GetToken().Kind() == CssTokenKind.SemicolonToken)
             {
+                reader.Consume();
                 reader.Rewind(1);
                 return result;
             }

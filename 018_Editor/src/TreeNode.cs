@@ -107,8 +107,8 @@ internal sealed class TreeNode<T> : IEquatable<TreeNode<T>> {
   
   /// <summary>
   /// Level 1 is the nearest or farthest ancestor depending on fromRoot, and level must be below
-  /// this node's own level. Example: at level 4, fromRoot with level 1 walks 0 extra steps past the
-  /// parent, while nearest-first with level 1 walks 2 steps and reaches the root.
+  /// this node's own level. Example: at level 4, nearest-first with level 1 walks 0 extra steps past
+  /// the parent, while fromRoot with level 1 walks 2 steps and reaches the root.
   /// </summary>
   internal TreeNode<T> GetAncestorAt(int level, bool fromRoot) {
     if (level < 1) {
@@ -124,7 +124,7 @@ internal sealed class TreeNode<T> : IEquatable<TreeNode<T>> {
       throw new System.ArgumentOutOfRangeException(StringResolver.bsm(-1069192470), (object) level, string.Format(StringResolver.bsm(-1069192473), (object) depth, (object) (depth - 1), (object) level));
     }
     
-    int steps = (fromRoot ? level : (depth - level)) - 1;
+    int steps = (fromRoot ? (depth - level) : level) - 1;
     TreeNode<T> ancestor = this.parent;
     while (steps > 0) {
       steps--;

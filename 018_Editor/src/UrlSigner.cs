@@ -85,8 +85,10 @@ internal sealed class UrlSigner
     public byte[] ComputeSha1Hash(string value)
     {
         byte[] keyByte = Encoding.UTF8.GetBytes(value);
-        var hmacsha1 = new SHA1CryptoServiceProvider();
-        return hmacsha1.ComputeHash(keyByte);
+        using (var hmacsha1 = new SHA1CryptoServiceProvider())
+        {
+            return hmacsha1.ComputeHash(keyByte);
+        }
     }
 
 

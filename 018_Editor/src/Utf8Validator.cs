@@ -13,7 +13,7 @@ internal sealed class Utf8Validator
         // The scan stops at the first match, since only presence is recorded.
         for (int index = 0; index < data.Length; index++)
         {
-            if (data[index] > 128 && data[index] < 192) { hasContinuationBytes = true; break; }
+            if (data[index] >= 128 && data[index] < 192) { hasContinuationBytes = true; break; }
         }
         bytes = data;
     }

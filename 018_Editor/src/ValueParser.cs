@@ -12,7 +12,7 @@ internal static class ValueParser
 
 		// Only this identifier followed directly by '(' is read as a URL token; other identifiers
 		// with '(' become function tokens.
-		if (functionName.Equals("call()", StringComparison.OrdinalIgnoreCase) && scanner.Peek() == '(')
+		if (functionName.Equals("url", StringComparison.OrdinalIgnoreCase) && scanner.Peek() == '(')
 		{
 			scanner.Skip(1);
 			return ParseUrl(scanner);

@@ -1,5 +1,5 @@
 /// <summary>
-/// "area" element with Flow category only; attribute handling and children come from the sectioning
+/// "wbr" element with Flow category only; attribute handling and children come from the sectioning
 /// base class.
 /// </summary>
 internal sealed class WbrElement : SectioningElementBase
@@ -11,7 +11,7 @@ internal sealed class WbrElement : SectioningElementBase
     {
         get
         {
-            return "area";
+            return "wbr";
         }
     }
     public override ElementCategory Categories

@@ -177,9 +177,15 @@ internal sealed class XmlApiClient
         var response = (HttpWebResponse) _webRequest.GetResponse();
         var streamObj = response.GetResponseStream();
         var sr = new StreamReader(streamObj);
-        result = sr.ReadToEnd();
-        sr.Close();
-        streamObj.Close();
+        try
+        {
+            result = sr.ReadToEnd();
+        }
+        finally
+        {
+            sr.Close();
+            streamObj.Close();
+        }
         EnsureSuccess(response, result);
         var guideHr = response.GetResponseHeader(StringResolver.bsm(-1069083726));
         // A missing or different echoed token means the reply does not belong to this request;
@@ -263,9 +269,15 @@ internal sealed class XmlApiClient
         var response = (HttpWebResponse)_webRequest.GetResponse();
         var streamObj = response.GetResponseStream();
         var sr = new StreamReader(streamObj);
-        result = sr.ReadToEnd();
-        sr.Close();
-        streamObj.Close();
+        try
+        {
+            result = sr.ReadToEnd();
+        }
+        finally
+        {
+            sr.Close();
+            streamObj.Close();
+        }
 
         EnsureSuccess(response, result);
 
@@ -344,9 +356,15 @@ internal sealed class XmlApiClient
         var response = (HttpWebResponse)_webRequest.GetResponse();
         var streamObj = response.GetResponseStream();
         var sr = new StreamReader(streamObj);
-        result = sr.ReadToEnd();
-        sr.Close();
-        streamObj.Close();
+        try
+        {
+            result = sr.ReadToEnd();
+        }
+        finally
+        {
+            sr.Close();
+            streamObj.Close();
+        }
         EnsureSuccess(response, result);
         var guideHr = response.GetResponseHeader(StringResolver.bsm(-1069083726));
         if ((guideHr == null) || (!guideHr.Equals(test)))

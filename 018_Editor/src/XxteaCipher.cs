@@ -51,7 +51,9 @@ internal static class XxteaCipher
             uint[] values = new uint[length / 4];
             ToUInt32Array(data, offset, length, values, 0);
             uint[] keyValues = new uint[4];
-            ToUInt32Array(key, 0, key.Length, keyValues, 0);
+            byte[] paddedKey = new byte[16];
+            Array.Copy(key, paddedKey, key.Length);
+            ToUInt32Array(paddedKey, 0, paddedKey.Length, keyValues, 0);
             EncryptBlock(values, keyValues);
             ToByteArray(values, 0, values.Length, data, offset);
         }

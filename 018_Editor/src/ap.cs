@@ -222,10 +222,14 @@ internal sealed class AttributeCollection : System.Collections.ObjectModel.Keyed
     
     /// <summary>
     /// Writes the items separated by single spaces, with no trailing space. An empty collection
-    /// makes index Count-1 equal to -1, so the last write needs at least one item.
+    /// writes nothing.
     /// </summary>
     public void SerializeTo(ISerializationOptions options, System.IO.TextWriter writer)
     {
+        if ((this.Count == 0))
+        {
+            return;
+        }
         for (int index = 0; (index 
                     < (this.Count - 1)); index = (index + 1))
         {
@@ -1081,10 +1085,12 @@ internal sealed class PresentationLoader : ShapeBase2
             {
                 // Only raster images are added. If several images share a file name, only the
                 // first is mapped, though each one is still decoded.
-                System.Drawing.Image picture = System.Drawing.Image.FromStream(rasterImage.ByteContent);
-                if ((result.ContainsKey(rasterImage.FilenameWithExtension) == false))
+                using (System.Drawing.Image picture = System.Drawing.Image.FromStream(rasterImage.ByteContent))
                 {
-                    result.Add(rasterImage.FilenameWithExtension, presentation.Images.AddImage(picture));
+                    if ((result.ContainsKey(rasterImage.FilenameWithExtension) == false))
+                    {
+                        result.Add(rasterImage.FilenameWithExtension, presentation.Images.AddImage(picture));
+                    }
                 }
             }
         }

@@ -239,9 +239,9 @@ internal sealed class GroupShapeWrapper : ShapeFactoryBase, ISlideTextBinder {
         // The group has to be created before any children are built, because GetShapes then
         // returns the group's collection and the child shapes are added into it.
         groupShape = ShapeFactoryBase.AddAutoShape(this) as Aspose.Slides.IGroupShape;
-        // The loop steps to each child's own first child and not to a sibling, so it walks one
-        // chain downward from the first element child.
-        for (Element3 child = GetShape().FirstElementChild() as Element3; child != null; child = ((NodeWrapper)child).FirstChild() as Element3) {
+        // The loop steps from each child to its next element sibling, so every element child of
+        // the group is created.
+        for (Element3 child = GetShape().FirstElementChild() as Element3; child != null; child = child.NextHtmlNode as Element3) {
             ShapeFactoryBase.CreateShape(this, child).BindText(null, null);
         }
     }

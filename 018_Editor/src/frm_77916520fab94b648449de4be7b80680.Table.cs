@@ -341,7 +341,7 @@ internal static partial class TableConverter {
                 ap.Add(VerticalAlignValue.Middle);
                 break;
             case CellVerticalAlignment.Top:
-                ap.Add(VerticalAlignValue.Bottom);
+                ap.Add(VerticalAlignValue.Top);
                 break;
         }
 

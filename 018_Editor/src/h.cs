@@ -130,7 +130,6 @@ internal static class TokenValueListParser
                         string.Format(
                             "Color function '{0}' contains incorrect token '{1}' with type '{2}' after definition of one color type.",
                             color.Value.SerializeDefault(),
-                            ((WhitespaceNode)comma.GetToken()).GetWidth(),
                             inmediatelyAfterWhitespace.ToString(),
                             inmediatelyAfterWhitespace.GetKind())));
                     return false;

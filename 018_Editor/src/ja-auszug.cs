@@ -297,6 +297,6 @@ internal sealed partial class Grid : System.IEquatable<Grid>
 
 	public override int GetHashCode()
 	{
-		return this.columns == null ? 0 : this.columns.GetHashCode();
+		return this.columns == null ? 0 : this.columns.Count;
 	}
 }

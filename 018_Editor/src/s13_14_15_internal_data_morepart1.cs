@@ -72,7 +72,7 @@ internal sealed partial class ResourcePath : System.IEquatable<ResourcePath>, Sy
         }
         for (int i = 0; i < parts.Length; i++) {
             string part = parts[i];
-            int position = part.IndexOf(separator);
+            int position = part == null ? -1 : part.IndexOf(separator);
             if (position >= 0) {
                 throw new System.ArgumentException(string.Format(StringTable.Lookup(2080344569), new object[] {
                     part,

@@ -167,7 +167,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase
         map.Add(Binary.Strings._42_4D, DocumentFormat.Bmp);
 
         //PNG
-        map.Add(Binary.Strings._89_57_4E_47, DocumentFormat.Png);
+        map.Add("89-50-4E-47", DocumentFormat.Png);
 
         //TIFF
         map.Add(Binary.Strings._49_49_2A_00, DocumentFormat.Tiff);
@@ -214,9 +214,17 @@ internal sealed class FileFormatDetector : FormatDetectorBase
             // parts equals the number of bytes to read. For example, "FF-D8-FF-E0" reads 4 bytes.
             // A key only matches if it is written in that same form.
             int bytesToCopy = key.Split('-').Length;
-            // CopyBytes throws EndOfStreamException if the stream is shorter than the key. Nothing
-            // in this loop catches it.
-            string s = BitConverter.ToString(this.CopyBytes(stream, bytesToCopy));
+            // CopyBytes throws EndOfStreamException if the stream is shorter than the key. Such a
+            // key cannot match, so it is skipped.
+            string s;
+            try
+            {
+                s = BitConverter.ToString(this.CopyBytes(stream, bytesToCopy));
+            }
+            catch (EndOfStreamException)
+            {
+                continue;
+            }
             stream.Seek(0, SeekOrigin.Begin);
             if (s == key)
             {
@@ -255,7 +263,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase
         try
         {
             //WEBP
-            if (Regex.IsMatch(Encoding.ASCII.GetString(this.CopyBytes(stream, 12)), @"RIFF....WEBPVP8"))
+            if (Regex.IsMatch(Encoding.ASCII.GetString(this.CopyBytes(stream, 15)), @"RIFF....WEBPVP8"))
             {
                 return DocumentFormat.Webp;
             }
@@ -447,7 +455,9 @@ internal sealed class FileFormatDetector : FormatDetectorBase
                         // Detection has already moved the stream, so the workbook must be opened
                         // from the start.
                         stream.Position = 0;
-                        new Aspose.Cells.Workbook(stream, lo);
+                        using (new Aspose.Cells.Workbook(stream, lo))
+                        {
+                        }
                     }
                     catch (Exception)
                     {
@@ -505,7 +515,9 @@ internal sealed class FileFormatDetector : FormatDetectorBase
                         Aspose.Slides.LoadOptions lo = new Aspose.Slides.LoadOptions();
                         lo.Password = password;
                         stream.Position = 0;
-                        new Aspose.Slides.Presentation(stream, lo);
+                        using (new Aspose.Slides.Presentation(stream, lo))
+                        {
+                        }
                     }
                     catch
                     {
@@ -623,7 +635,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase
     {
         // The whole stream is read and decoded with Encoding.Default, which is the system ANSI
         // code page on .NET Framework. The cost grows with file size.
-        if (Regex.IsMatch(Encoding.Default.GetString(stream.ReadAllBytes()), @"PCL\s|P^)#$", RegexOptions.IgnoreCase))
+        if (Regex.IsMatch(Encoding.Default.GetString(stream.ReadAllBytes()), @"PCL\s|P^\)#$", RegexOptions.IgnoreCase))
         {
             return DocumentFormat.Pcl;
         }

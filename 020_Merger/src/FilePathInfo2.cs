@@ -81,9 +81,9 @@ internal sealed class FilePathInfo2
 			int num = fileName.IndexOf(ResourceStrings.GetString(-1934672934));
 			if (num > 0)
 			{
-				// Keeps the text before the match minus its last character. A match at 5 keeps 4
+				// Keeps all the text before the match. A match at 5 keeps 5
 				// characters, and a match at 0 gives an empty suffix.
-				SetSuffix(fileName.Substring(0, num - 1));
+				SetSuffix(fileName.Substring(0, num));
 			}
 			else
 			{

@@ -166,6 +166,7 @@ internal sealed partial class ImageJoiner : IItemSelector
 
         //list of all images
         List<ImageJoinItem> images = new List<ImageJoinItem>();
+        List<Imaging.Image> loaded = new List<Imaging.Image>();
 
         var passwordInfo = new StringBuilder();
 
@@ -174,7 +175,7 @@ internal sealed partial class ImageJoiner : IItemSelector
         {
             // All images are loaded before the canvas exists because its size depends on every one
             // of them.
-            images.Add(LoadImage(part));
+            images.Add(LoadImage(part, loaded));
         }
         // Width and Height must be final before Image.Create below.
         images.ForEach(info.Measure);
@@ -203,6 +204,7 @@ internal sealed partial class ImageJoiner : IItemSelector
         {
             if (image != null)
                 image.Dispose();
+            loaded.ForEach(i => i.Dispose());
         }
         // Rewound so the result is read from its start.
         outStream.Position = 0;
@@ -303,12 +305,13 @@ internal sealed partial class ImageJoiner : IItemSelector
     /// </summary>
     /// <param name="fileInfo">File information.</param>
     /// <returns>The image.</returns>
-    private static ImageJoinItem LoadImage(LoadSettings fileInfo)
+    private static ImageJoinItem LoadImage(LoadSettings fileInfo, List<Imaging.Image> loaded)
     {
         // Rewound because the stream may already have been read.
         fileInfo.GetStream().Position = 0;
 
         Imaging.Image img = Imaging.Image.Load(fileInfo.GetStream());
+        loaded.Add(img);
         if (img is FileFormats.Tiff.TiffImage)
         {
             var tiff = img as FileFormats.Tiff.TiffImage;

@@ -10,19 +10,22 @@ internal sealed class OneNoteHandler : DocumentWriter, FormatHandler
 	public Stream WriteStream(Stream inputStream, ClonedSource settings)
 	{
 		LoadConfig loadConfig = new LoadConfig(settings.GetFormat(), settings.GetName());
-		Aspose.Note.Document document = new OneNoteDocument(inputStream, loadConfig).Document;
-		var nodeList = document.GetChildNodes<Aspose.Note.Page>();
-
-		// Listed pages are removed, not kept. Item numbers are 1-based.
-		foreach (var example in settings.GetItems())
+		using (OneNoteDocument oneNoteDocument = new OneNoteDocument(inputStream, loadConfig))
 		{
-			// The node list is read once before any removal, so each number refers to the original
-			// page order.
-			var page = nodeList[example - 1];
-			document.RemoveChild(page);
-		}
+			Aspose.Note.Document document = oneNoteDocument.Document;
+			var nodeList = document.GetChildNodes<Aspose.Note.Page>();
 
-		DocumentWriter.TrimPages(document);
-		return DocumentWriter.WriteToStream(document, settings.GetFormat());
+			// Listed pages are removed, not kept. Item numbers are 1-based.
+			foreach (var example in settings.GetItems())
+			{
+				// The node list is read once before any removal, so each number refers to the original
+				// page order.
+				var page = nodeList[example - 1];
+				document.RemoveChild(page);
+			}
+
+			DocumentWriter.TrimPages(document);
+			return DocumentWriter.WriteToStream(document, settings.GetFormat());
+		}
 	}
 }

@@ -54,8 +54,9 @@ internal sealed class PageRangeExtractor : DocumentExporter, IDocumentProcessor
             data.IsReversed = true;
         }
 
-        ZenbeMex.Document mergedDocument =
-            PageRangeExtractor.Merge(data);
+        ZenbeMex.Document mergedDocument = data.StartPage == data.EndPage
+            ? new WordsDocumentLoader(extractor.GetPageRange(1, data.TotalPages), true).document
+            : PageRangeExtractor.Merge(data);
         // Detaching the document stops the collector from tracking changes made later.
         collector.Document = null;
         mergedDocument = DocumentExporter.LimitPages(mergedDocument);

@@ -425,23 +425,24 @@ sealed class PresentationFormatHandler : FormatHandler2 {
     /// </summary>
     public System.IO.Stream ChangeOrientation(System.IO.Stream stream, RangedDocumentSource option) {
         var loadOptions = new PresentationLoader3(option.GetFormat(), option.GetName());
-        var presentation = new PresentationLoader(stream, loadOptions).Document;
-        var rotation = option.GetSource();
-        Aspose.Slides.SlideOrienation t;
-        switch (rotation) {
-            case PageOrientation.Portrait:
-                t = Aspose.Slides.SlideOrienation.Portrait;
-                break;
-            case PageOrientation.Landscape:
-                t = Aspose.Slides.SlideOrienation.Landscape;
-                break;
-            default:
-                throw new GalnoRas.Merger.Exceptions.GalnoRasMergerException(String.Format(ResourceStrings.GetString(-1934671576), option.GetSource()));
+        using (var presentation = new PresentationLoader(stream, loadOptions).Document) {
+            var rotation = option.GetSource();
+            Aspose.Slides.SlideOrienation t;
+            switch (rotation) {
+                case PageOrientation.Portrait:
+                    t = Aspose.Slides.SlideOrienation.Portrait;
+                    break;
+                case PageOrientation.Landscape:
+                    t = Aspose.Slides.SlideOrienation.Landscape;
+                    break;
+                default:
+                    throw new GalnoRas.Merger.Exceptions.GalnoRasMergerException(String.Format(ResourceStrings.GetString(-1934671576), option.GetSource()));
+            }
+            presentation.SlideSize.Orientation = t;
+            SlidesHelper.RemoveExtraSlides(presentation);
+            presentation.ProtectionManager.RemoveEncryption();
+            return SlidesHelper.SaveToStream(presentation, option.GetFormat());
         }
-        presentation.SlideSize.Orientation = t;
-        SlidesHelper.RemoveExtraSlides(presentation);
-        presentation.ProtectionManager.RemoveEncryption();
-        return SlidesHelper.SaveToStream(presentation, option.GetFormat());
     }
 }
 

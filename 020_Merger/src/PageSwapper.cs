@@ -18,7 +18,8 @@ internal sealed class PageSwapper : DocumentBase, IStreamProcessor
 		int firstIndex, secondIndex;
 		MemoryStream output;
 		PdfDocumentLoader loader = new PdfDocumentLoader(range.GetFormat(), range.GetName());
-		document = new PdfMergeSource(input, loader).document;
+		PdfMergeSource mergeSource = new PdfMergeSource(input, loader);
+		document = mergeSource.document;
 		try
 		{
 			// Taking the lower index first makes the insert and delete steps below work the same
@@ -52,6 +53,7 @@ internal sealed class PageSwapper : DocumentBase, IStreamProcessor
 			{
 				document.Dispose();
 			}
+			mergeSource.Dispose();
 		}
 	}
 }

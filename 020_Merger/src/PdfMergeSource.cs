@@ -121,7 +121,7 @@ internal sealed class PdfMergeSource : DocumentSourceBase<DraneZo.Document, PdfD
 					"Reader contains error:\r\nCross-reference table is not found, corrupted PDF document."))
 			{
 				throw new GalnoRas.Merger.Exceptions.GalnoRasMergerException(
-					string.Format(@"Unable to repair the file '{0}'! Unable to open and process the file, most likely it is damaged.", this.extension));
+					string.Format(@"Unable to repair the file '{0}'! Unable to open and process the file, most likely it is damaged.", this.path));
 			}
 
 			throw;

@@ -19,10 +19,11 @@ internal sealed class WorkbookSheetCopier : IStreamConverter
         var loadOptions = new CellsWorkbookLoader(options.GetFormat(), options.GetName(), false);
 
         Workbook sourceWorkbook = new WorkbookLoader(source, loadOptions).Instance;
+        Workbook result = null;
         try
         {
             //empty workbook
-            Workbook result = new WorkbookLoader().Instance;
+            result = new WorkbookLoader().Instance;
 
             // clear all worksheets from new document
             result.Worksheets.Clear();
@@ -47,6 +48,8 @@ internal sealed class WorkbookSheetCopier : IStreamConverter
         {
             if (sourceWorkbook != null)
                 ((System.IDisposable)sourceWorkbook).Dispose();
+            if (result != null)
+                ((System.IDisposable)result).Dispose();
         }
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -24,15 +25,15 @@ internal sealed class XmlEntryCollection: Collection<OptionValues>
 			// element out rather than writing it empty.
 			if (pageSetup.GetTitle() != null)
 			{
-				// The text values are appended as given, without XML escaping, unlike the number
-				// and flag values that go through XmlConvert.
-				sb.Append(ResourceStrings.bap(-1934662763) + pageSetup.GetTitle() + ResourceStrings.bap(-1934662733));
+				// The text values are XML-escaped, while the number and flag values go through
+				// XmlConvert.
+				sb.Append(ResourceStrings.bap(-1934662763) + SecurityElement.Escape(pageSetup.GetTitle()) + ResourceStrings.bap(-1934662733));
 			}
 			// XmlConvert writes the flag in lowercase, as "true" or "false".
 			sb.Append(ResourceStrings.bap(-1934662738) + XmlConvert.ToString(pageSetup.GetIsEnabled()) + ResourceStrings.bap(-1934662840));
 			if (pageSetup.GetAuthor() != null)
 			{
-				sb.Append(ResourceStrings.bap(-1934662805) + pageSetup.GetAuthor() + ResourceStrings.bap(-1934662892));
+				sb.Append(ResourceStrings.bap(-1934662805) + SecurityElement.Escape(pageSetup.GetAuthor()) + ResourceStrings.bap(-1934662892));
 			}
 			sb.Append(ResourceStrings.bap(-1934662906) + XmlConvert.ToString(pageSetup.GetOffset()) + ResourceStrings.bap(-1934662856));
 
@@ -41,7 +42,7 @@ internal sealed class XmlEntryCollection: Collection<OptionValues>
 			sb.Append(ResourceStrings.bap(-1934663434) + XmlConvert.ToString(pageSetup.GetLimit()) + ResourceStrings.bap(-1934663447));
 			if (pageSetup.GetDescription() != null)
 			{
-				sb.Append(ResourceStrings.bap(-1934663551) + pageSetup.GetDescription() + ResourceStrings.bap(-1934663498));
+				sb.Append(ResourceStrings.bap(-1934663551) + SecurityElement.Escape(pageSetup.GetDescription()) + ResourceStrings.bap(-1934663498));
 			}
 			sb.Append(ResourceStrings.bap(-1934663516)); 
 			sb.Append(ResourceStrings.bap(-1934663587));

@@ -47,9 +47,13 @@ internal sealed class ArrayElementInterpreter : ValueInterpreterBase, IEnumValue
         if (value.RawValue is string)
         {
             var rawValue = (string)value.RawValue;
-            // A string missing from the table throws KeyNotFoundException; a non-string or null
+            // A string missing from the table gives null; a non-string or null
             // raw value gives null.
-            return new PropertyValue(availableValues[rawValue]);
+            string interpreted;
+            if (availableValues.TryGetValue(rawValue, out interpreted))
+            {
+                return new PropertyValue(interpreted);
+            }
         }
         return null;
     }

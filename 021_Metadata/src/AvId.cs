@@ -127,7 +127,7 @@ internal sealed class UIntValue : ValueBase
                 this.SetValue((uint)((DecimalValue)source).GetValue());
                 break;
             case ValueKind.Boolean:
-                this.SetValue((uint)((BooleanValue)source).GetValue());
+                this.SetValue(Convert.ToUInt32(((BooleanValue)source).GetValue()));
                 break;
             default:
                 throw new ArgumentOutOfRangeException();

@@ -52,8 +52,8 @@ internal sealed class BerDecoder
         DateTime result = new DateTime(year, month, day, hour, minute, second, DateTimeKind.Utc);
         if (hourOffset != 0 || minuteOffset != 0)
         {
-            result = result.AddHours(hourOffset);
-            result = result.AddMinutes(minuteOffset);
+            result = result.AddHours(-hourOffset);
+            result = result.AddMinutes(-minuteOffset);
         }
         return result;
     }
@@ -69,15 +69,16 @@ internal sealed class BerDecoder
         ulong offset = 0;
         var resultParts = new List<TreeNode3>();
 
-        while (_stream.Position < _stream.Length && (offset + 2) < length)
+        while (_stream.Position < _stream.Length && offset < length)
         {
+            long elementStart = _stream.Position;
             int tag = ReadTag();
             ulong partLength = ReadLength();
             if (partLength > (ulong)(_stream.Length - _stream.Position))
             {
                 throw new InvalidFormatException("Invalid length.");
             }
-            offset += 1 + partLength;
+            offset += (ulong)(_stream.Position - elementStart) + partLength;
 
             byte[] partFull = new byte[partLength];
             Buffer.BlockCopy(_data, (int)_stream.Position, partFull, 0, partFull.Length);
@@ -125,7 +126,6 @@ internal sealed class BerDecoder
 
                 case ElementTag.Null:
                     part = new LabelProvider();
-                    offset = length;
                     break;
 
                 case ElementTag.OctetString:
@@ -267,9 +267,9 @@ internal sealed class BerDecoder
                 if (first)
                 {
                     uint subid;
-                    if (octet < 80)
+                    if (value < 80)
                     {
-                        subid = octet < 40 ? 0u : 1u;
+                        subid = value < 40 ? 0u : 1u;
                     }
                     else
                     {

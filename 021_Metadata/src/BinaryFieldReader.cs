@@ -104,7 +104,7 @@ internal sealed class BinaryFieldReader
     public float ReadSingle()
     {
         this.stream.Read(this.buffer4, 0, 4);
-        return this.converter.ReadInt32(this.buffer4);
+        return this.converter.ReadSingle(this.buffer4);
     }
 
     /// <summary>

@@ -571,7 +571,18 @@ internal sealed class BinaryStreamCodec : ByteOrderConverter
         s.Seek(0, SeekOrigin.Begin);
 
         var sample = new byte[s.Length];
-        s.Read(sample, 0, sample.Length);
+        var total = 0;
+        int read;
+        while (total < sample.Length && (read = s.Read(sample, total, sample.Length - total)) > 0)
+        {
+            total += read;
+        }
+
+        if (total < sample.Length)
+        {
+            Array.Resize(ref sample, total);
+        }
+
         return sample;
     }
 

@@ -100,6 +100,7 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
 
             // NOTE: If the passed content is not in Base64 format, this line should throw the exception too.
             byte[] inputBytes = TextConvert.FromBase64String(contentInBase64);
+            if (inputBytes.Length < 16) return false;
             return TtfFont.IsValid(inputBytes);
         }
 

@@ -97,6 +97,7 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Fonts
 
             // NOTE: If the passed content is not in Base64 format, this line should throw the exception too.
             byte[] inputBytes = System.Convert.FromBase64String(contentInBase64);
+            if (inputBytes.Length < 16) return false;
             return WoffFont.IsValid(inputBytes);
         }
 

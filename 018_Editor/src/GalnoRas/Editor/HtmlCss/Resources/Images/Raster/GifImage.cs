@@ -101,6 +101,7 @@ namespace GalnoRas.Editor.HtmlCss.Resources.Images.Raster
             if (StringHelpers.IsBlank(contentInBase64)) throw new ArgumentException("Cannot be null or empty");
 
             byte[] headerBytes = Convert.FromBase64String(contentInBase64);
+            if (headerBytes.Length < 3) return false;
 
             return AssertImageValidity(headerBytes);
         }

@@ -47,7 +47,7 @@ internal sealed class AudioElement : Element3 {
       } else {
         source = this.source;
       }
-    } else if (writer.DiscardImageData()) {
+    } else if (!writer.DiscardImageData()) {
       source = string.Format(Consts.DataUrlString, this.audio.Type.MimeCode, this.audio.TextContent);
     } else {
       source = (writer.UrlBase == null) ? this.audio.FilenameWithExtension : (writer.UrlBase + this.audio.FilenameWithExtension);

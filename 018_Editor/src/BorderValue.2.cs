@@ -91,8 +91,7 @@ internal sealed class BorderValue : IOptionalValue, IStringSerializable, IEquata
 
     #region Well-known values
     /// <summary>
-    /// These shared instances are compared by their type code. Equality ignores the type code, so
-    /// all three compare equal to each other.
+    /// These shared instances are told apart by their type code, which equality compares.
     /// </summary>
     public static readonly BorderValue Inherit = new BorderValue(TypeCodes.Inherit);
     public static readonly BorderValue Initial = new BorderValue(TypeCodes.Initial);
@@ -521,14 +520,15 @@ internal sealed class BorderValue : IOptionalValue, IStringSerializable, IEquata
 
     #region Equality members
     /// <summary>
-    /// Compares only the twelve side fields, not the type code.
+    /// Compares the type code and the twelve side fields.
     /// </summary>
     private static bool EqualsCore(BorderValue left, BorderValue right)
     {
         if (ReferenceEquals(left, right)) return true;
         if (ReferenceEquals(right, null)) return false;
         if (ReferenceEquals(left, null)) return false;
-        return left.styleTop == right.styleTop &&
+        return left.type == right.type &&
+            left.styleTop == right.styleTop &&
             left.styleRight == right.styleRight &&
             left.styleBottom == right.styleBottom &&
             left.styleLeft == right.styleLeft &&

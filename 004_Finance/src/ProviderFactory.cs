@@ -11,9 +11,10 @@ internal static class ProviderFactory
 
     private static IByteAccessor TryCreateSecureBuffer()
     {
+        SecureCharBuffer buffer = null;
         try
         {
-            SecureCharBuffer buffer = new SecureCharBuffer();
+            buffer = new SecureCharBuffer();
             if (!Verify(buffer))
             {
                 buffer.Dispose();
@@ -23,6 +24,7 @@ internal static class ProviderFactory
         }
         catch (System.Exception ex) when (!IsCritical(ex))
         {
+            buffer?.Dispose();
             return null;
         }
     }

@@ -168,13 +168,13 @@ abstract class LayoutSlideFormat : ShapeBase2
 
         ApplyBackgroundFill(background, shape);
 
-        // The walk follows FirstChild at each step, so it descends one first child per level and
-        // does not visit siblings.
+        // The walk steps from each child to its next element sibling, so every element child is
+        // created.
         Element3 child = GetShape().FirstElementChild() as Element3;
         while (child != null)
         {
             ShapeFactoryBase.CreateShape(shape, child).Render(null, null);
-            child = ((NodeWrapper)child).FirstChild() as Element3;
+            child = child.NextHtmlNode as Element3;
         }
     }
 }

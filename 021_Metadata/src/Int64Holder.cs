@@ -109,7 +109,7 @@ internal sealed partial class Int64Holder : ValueBase
 				this.SetValue((long)((DecimalValue)other).GetValue());
 				break;
 			case ValueKind.Boolean:
-				this.SetValue((long)((BooleanValue)other).GetValue());
+				this.SetValue(Convert.ToInt64(((BooleanValue)other).GetValue()));
 				break;
 			default:
 				// Kinds not listed above are rejected.

@@ -112,7 +112,7 @@ internal sealed class UnsignedLongValue : ValueBase
 			SetValue((ulong)((DecimalValue)other).GetValue());
 			break;
 		case ValueKind.Boolean:
-			SetValue((ulong)((BooleanValue)other).GetValue());
+			SetValue(Convert.ToUInt64(((BooleanValue)other).GetValue()));
 			break;
 		default:
 			throw new ArgumentOutOfRangeException();

@@ -75,7 +75,7 @@ internal sealed class FilePathInfo
             int index = name.IndexOf(ResourceStrings.GetString(-1934672934));
             if (index > 0)
             {
-                SetExtension(name.Substring(0, index - 1));
+                SetExtension(name.Substring(0, index));
                 return;
             }
             SetExtension(string.Empty);

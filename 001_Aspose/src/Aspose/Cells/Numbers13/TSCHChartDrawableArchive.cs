@@ -217,7 +217,7 @@ namespace Aspose.Cells.Numbers13
 							break;
 					}
 
-					_chart.NSeries[i].DataLabels.ShowValue =
+					_chart.NSeries[i].DataLabels.ShowValue |=
 						_TSCHChartSeriesNonStyleArchive._ChartSeriesNonStyleArchive
 							.tschchartseriesbarshowvaluelabels;
 					_numbers13Data._TSCHChartSeriesNonStyleArchive[
@@ -281,21 +281,14 @@ namespace Aspose.Cells.Numbers13
 				// one.
 				string text = "=(";
 				var areas = new System.Collections.Generic.List<CellArea>();
+				var otherRefs = new System.Collections.Generic.List<string>();
 
 				foreach (Aspose.Cells.Range range in _TNChartMediatorArchive.data_formulae)
 				{
-					areas.Add(range.Area);
-				}
-
-				RangeHelper.MergeAreas(areas);
-				for (int j = 0; j < areas.Count; j++)
-				{
-					Aspose.Cells.Range range = (Aspose.Cells.Range)_TNChartMediatorArchive.data_formulae[j];
 					if (_TNChartMediatorArchive.relInfo.CurrentSheetRefPart.ExternRefIndex ==
 					    range.Worksheet.Index)
 					{
-						CellArea refers_to_cellArea = areas[j];
-						text += refers_to_cellArea.ToRefTo();
+						areas.Add(range.Area);
 					}
 					else
 					{
@@ -305,10 +298,25 @@ namespace Aspose.Cells.Numbers13
 							refersTo = refersTo.TrimStart(new char[] {'='});
 						}
 
-						text += refersTo;
+						otherRefs.Add(refersTo);
 					}
+				}
 
-					if (j < areas.Count - 1)
+				RangeHelper.MergeAreas(areas);
+				for (int j = 0; j < areas.Count; j++)
+				{
+					CellArea refers_to_cellArea = areas[j];
+					text += refers_to_cellArea.ToRefTo();
+
+					if (j < areas.Count - 1 || otherRefs.Count > 0)
+						text += ",";
+				}
+
+				for (int j = 0; j < otherRefs.Count; j++)
+				{
+					text += otherRefs[j];
+
+					if (j < otherRefs.Count - 1)
 						text += ",";
 				}
 

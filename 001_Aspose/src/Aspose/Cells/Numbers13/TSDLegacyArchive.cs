@@ -703,6 +703,7 @@ namespace Aspose.Cells.Numbers13
                     case 1:
                         var f = new TSDFillArchive(impProtobuf);
                         f.Read(impProtobuf);
+                        fill = f;
                         break;
                     case 2:
                         stroke = TSDStrokeArchive.Read(impProtobuf);

@@ -82,7 +82,7 @@ namespace Aspose.Cells.Numbers13
             for (int i = 0; i < Conditions.Count; i++)
             {
                 TSKCustomFormatArchiveCondition cond = Conditions[i];
-                double d = cond.condition_value == 0 ? cond.condition_value : cond.condition_value_dbl;
+                double d = cond.condition_value_dbl != 0 ? cond.condition_value_dbl : cond.condition_value;
                 if (d != 0)
                 {
                     hasCond = true;
@@ -132,6 +132,7 @@ namespace Aspose.Cells.Numbers13
                     if (format_type == 259)
                     {
                         this.ExcelNumberFormat = "0.################E+00";
+                        return;
                     }
                     else if (format_type != 257 && format_type != 258 && format_type != 259)
                     {

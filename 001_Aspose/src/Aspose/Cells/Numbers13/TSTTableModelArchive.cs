@@ -279,7 +279,7 @@ namespace Aspose.Cells.Numbers13
             if (top < 0) top = 0;
 
             // If the row height equals to 0, the cell can hide the cell comment.
-            if (default_row_height == 0) return 0;
+            if (default_row_height <= 0) return 0;
             // When the table is the only drawable object, it starts at row 0 whatever its
             // position.
             if (drawObjectCnt == 1) return 0;
@@ -355,7 +355,16 @@ namespace Aspose.Cells.Numbers13
                     {
                         // When a table-level default style exists, it is reused instead of a style
                         // built from table_name_style.
-                        Style style = (defaultStyle == null) ? ToCellStyle(componentInfo, null, table_name_style, null) : defaultStyle;
+                        Style style;
+                        if (defaultStyle == null)
+                        {
+                            style = ToCellStyle(componentInfo, null, table_name_style, null);
+                        }
+                        else
+                        {
+                            style = new Aspose.Cells.Style(numbersData._workbook.Worksheets);
+                            style.InnerCopy(defaultStyle, null);
+                        }
                         style.HorizontalAlignment = TextAlignmentType.Center;
                         style.Font.IsBold = true;
                         cl.SetStyle(style);

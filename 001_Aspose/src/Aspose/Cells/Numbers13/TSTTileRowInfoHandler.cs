@@ -532,7 +532,7 @@ internal class TSTTileRowInfoHandler
                 cell.Copy(cell2, PasteType.Formulas, null);
                 FormulaCell cellData = (FormulaCell)cell.CellData.Value;
                 cellData.RawType = rawType;
-                cellData.Value = ((rawType == RawCellValueType.String) ? ((RefString)value).Value : value);
+                cellData.Value = ((rawType == RawCellValueType.String && value is RefString) ? ((RefString)value).Value : value);
             }
 
             return offset + 4;

@@ -87,6 +87,7 @@ namespace Aspose.Cells.Numbers13
                         break;
                     case 15:
                     case 16:
+                        impProtobuf.SkipField(tag.WireType);
                         break;
                     case 17:
                         userDefinedGuideStorage = TSPReference.Read(impProtobuf);

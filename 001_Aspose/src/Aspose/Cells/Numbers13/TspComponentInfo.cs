@@ -159,15 +159,15 @@ namespace Aspose.Cells.Numbers13
                 val35.hasComponentIdentifier = true;
                 val35.hasObjectIdentifier = true;
                 val35.hasIsWeak = true;
-                this.size += val35.CalcSerializedSize();
-                this.size += ProBufOutputStream.ComputeTagSize(6) + ProBufOutputStream.ComputeRawVarint32Size((uint)this.size) + this.size;
+                int val35Size = val35.CalcSerializedSize();
+                this.size += ProBufOutputStream.ComputeTagSize(6) + ProBufOutputStream.ComputeRawVarint32Size((uint)val35Size) + val35Size;
             }
             TspComponentExternalReference val36 = new TspComponentExternalReference();
-            this.size += val36.CalcSerializedSize();
-            this.size += ProBufOutputStream.ComputeTagSize(6) + ProBufOutputStream.ComputeRawVarint32Size((uint)this.size) + this.size;
+            int val36Size = val36.CalcSerializedSize();
+            this.size += ProBufOutputStream.ComputeTagSize(6) + ProBufOutputStream.ComputeRawVarint32Size((uint)val36Size) + val36Size;
             TspComponentExternalReference val37 = new TspComponentExternalReference();
-            this.size += val37.CalcSerializedSize();
-            this.size += ProBufOutputStream.ComputeTagSize(6) + ProBufOutputStream.ComputeRawVarint32Size((uint)this.size) + this.size;
+            int val37Size = val37.CalcSerializedSize();
+            this.size += ProBufOutputStream.ComputeTagSize(6) + ProBufOutputStream.ComputeRawVarint32Size((uint)val37Size) + val37Size;
             bool flag = false;
             this.size += ProBufOutputStream.ComputeBoolSize(10, flag);
             long val_ = 536L;

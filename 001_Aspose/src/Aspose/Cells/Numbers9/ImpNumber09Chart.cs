@@ -186,6 +186,7 @@ namespace Aspose.Cells.Numbers9
                         // Adds one series per data formula, all in the first chart group; names
                         // are set further down.
                         List<String> valueList = ReadFormulas(rdr);
+                        if (valueList != null)
                         foreach (String value in valueList)
                         {
                             Series series = new Series(chart.NSeries, chart.NSeries.Count);

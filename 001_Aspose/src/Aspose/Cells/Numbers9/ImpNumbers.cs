@@ -58,16 +58,28 @@ namespace Aspose.Cells.Numbers9
                 throw new CellsException(ExceptionType.FileFormat, "the index.xml could not be found in the numbers file. ");
             }
             ImpNumbersIndex0 index0 = new ImpNumbersIndex0(this._numbersData);
-            index0.Read(rdr);
-            rdr.Close();
+            try
+            {
+                index0.Read(rdr);
+            }
+            finally
+            {
+                rdr.Close();
+            }
 
             //2.解析正式内容
             rdr = PalXmlStreamUtil.CreateXmlReader(_zipFile, "index.xml", true);
             ImpNumbersIndex index = new ImpNumbersIndex(this._numbersData);
-            index.Read(rdr);
-            // Runs only after the whole second pass, with the zip passed in.
-            index.DoAfterRead(_zipFile);
-            rdr.Close();
+            try
+            {
+                index.Read(rdr);
+                // Runs only after the whole second pass, with the zip passed in.
+                index.DoAfterRead(_zipFile);
+            }
+            finally
+            {
+                rdr.Close();
+            }
         }
     }
 }

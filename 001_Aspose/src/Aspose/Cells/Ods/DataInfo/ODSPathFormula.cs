@@ -742,7 +742,7 @@ namespace Aspose.Cells.Ods.DataInfo
                                 symbols.Pop();
                                 symbols.Push(tri2);
                                 _Codes.Add(new OperatorCode(EnumOperatorType.Function, n));
-                                n = stack.Count == 0 ? 0 : stack.Pop();
+                                n = stack.Count == 0 ? 1 : stack.Pop();
                             }
                         }
                         //step 3 - right part reduction

@@ -260,7 +260,7 @@ namespace Aspose.Cells.Ods.DataInfo
             char[] chars = rawString.ToCharArray();
             for (int i = 0; i < chars.Length; i++)
             {
-                switch (i)
+                switch ((int)chars[i])
                 {
                     case 33:
                     case 34:

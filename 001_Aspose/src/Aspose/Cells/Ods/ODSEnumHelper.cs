@@ -262,7 +262,7 @@ namespace Aspose.Cells.Ods
                 case "notched-right-arrow":
                     return AutoShapeType.NotchedRightArrow;
                 case "pentagon-right":
-                    return AutoShapeType.StripedRightArrow;
+                    return AutoShapeType.Pentagon;
                 case "chevron":
                     return AutoShapeType.Chevron;
                 case "left-arrow-callout":

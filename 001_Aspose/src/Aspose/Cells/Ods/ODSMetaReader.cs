@@ -207,7 +207,20 @@ namespace Aspose.Cells.Ods
                     case "print-date":
                         {
                             string lastPrintedUniversalTime = rdr.ReadStringElement();
-                            _propBuiltIn.LastPrintedUniversalTime = PalDateTimeUtil.ParseUTC(lastPrintedUniversalTime);
+                            if (!string.IsNullOrEmpty(lastPrintedUniversalTime))
+                            {
+                                try
+                                {
+                                    _propBuiltIn.LastPrintedUniversalTime = PalDateTimeUtil.ParseUTC(lastPrintedUniversalTime);
+                                }
+                                catch
+                                {
+                                    if (PalDebugUtil.DebugEnabled())
+                                    {
+                                        PalDebugUtil.Debug("Cannot parse date value: " + lastPrintedUniversalTime);
+                                    }
+                                }
+                            }
                             break;
                         }
                     case "generator":

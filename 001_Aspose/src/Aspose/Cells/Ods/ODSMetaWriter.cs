@@ -170,7 +170,7 @@ namespace Aspose.Cells.Ods
                     DateTime t = (DateTime)p.Value;
                     // Written as the stored clock time with no offset or UTC conversion, unlike
                     // the built-in dates above. Fractional seconds are dropped.
-                    strValue = t.ToString("yyyy-MM-dd'T'HH:mm:ss");
+                    strValue = t.ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 					break;
 
 				default:

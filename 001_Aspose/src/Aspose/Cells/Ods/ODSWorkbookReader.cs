@@ -138,6 +138,7 @@ namespace Aspose.Cells.Ods
             if (xmlTextReader.IsEmptyElement)
             {
                 xmlTextReader.Skip();
+                xmlTextReader.Close();
             }
             else
             {
@@ -159,6 +160,7 @@ namespace Aspose.Cells.Ods
             if (xmlTextReader != null)
             {
                 odsSettingsReader.Read(xmlTextReader);
+                xmlTextReader.Close();
             }
         }
         private void ReadStyleXML()
@@ -171,8 +173,14 @@ namespace Aspose.Cells.Ods
                 {
                     return;
                 }
-                odsStyleReader.Read(xmlTextReader);
-                xmlTextReader.Close();
+                try
+                {
+                    odsStyleReader.Read(xmlTextReader);
+                }
+                finally
+                {
+                    xmlTextReader.Close();
+                }
             }
             catch (Aspose.Cells.CellsException exception)
             {

@@ -101,8 +101,8 @@ namespace Aspose.Cells.OpenXLSB.Record
             {
                 if (para.Value is Boolean)
                 {
-                    // True is written as 0 and false as 1.
-                    data[startIndex] = (byte)(((bool)para.Value) ? 0x0 : 0x1);
+                    // True is written as 1 and false as 0.
+                    data[startIndex] = (byte)(((bool)para.Value) ? 0x1 : 0x0);
                 }
                 else if (para.Value is Double)
                 {

@@ -253,12 +253,14 @@ namespace Aspose.Cells.OpenXLSB.Record
                 // For date fields, a bound below 0 or above Constants.MaxDate1900 drops the
                 // min/max block.
                 if (fdb.ContainsDates)
+                {
                     for (int t = 0; t < 2; t++)
                         if (fdb._minMax[t] < 0 || fdb._minMax[t] > Constants.MaxDate1900)
                         {
                             flag8 = false;
                             break;
                         }
+                }
                 else if (!fdb.ContainsNumbers)
                     flag8 = false;
             }
@@ -440,6 +442,7 @@ namespace Aspose.Cells.OpenXLSB.Record
                 Array.Copy(BitConverter.GetBytes(sxFdb._binaryFormula.Length), 0, data, x, 4);
                 x += 4;
                 Array.Copy(sxFdb._binaryFormula, 0, data, x, sxFdb._binaryFormula.Length);
+                x += sxFdb._binaryFormula.Length + 4;
             }
 
             if (mpmapLength != 0)
@@ -590,7 +593,8 @@ namespace Aspose.Cells.OpenXLSB.Record
             identifier = 0x00B3;
             int length = 21;
             string firstBy = cache.refreshedByWho;
-            length += firstBy.Length * 2 + 4;
+            if (firstBy != null)
+                length += firstBy.Length * 2 + 4;
             string rId = dataCache.RecordRelId;
             if (rId != null)
             {
@@ -615,11 +619,11 @@ namespace Aspose.Cells.OpenXLSB.Record
             if (cache.RefreshOnFileOpen)
                 flag |= 0x4;
             if (cache.OptimizeCache)
-                flag |= 0x9;
+                flag |= 0x8;
             if (cache.EnableRefresh)
                 flag |= 0x10;
             if (cache.IsBackgroundQuery)
-                flag |= 0x30;
+                flag |= 0x20;
             if (cache.UpgradeOnRefresh)
                 flag |= 0x40;
             if (cache.IsTupleCache)

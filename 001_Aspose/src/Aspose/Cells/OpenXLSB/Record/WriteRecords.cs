@@ -815,6 +815,8 @@ namespace Aspose.Cells.OpenXLSB.Record
             }
             if (txo.Text != null)
                 data = new byte[5 + txo.Text.Length * 2 + 4 + num * 4];
+            else
+                data = new byte[5 + 4 + num * 4];
             data[0] = 1;
             int num2 = 1;
             num2 = XlsbHelper.WriteXLWideString(data, num2, txo.Text);

@@ -18,7 +18,7 @@ namespace Aspose.Cells.OpenXLSB.Record
             // m_UserName, RId and m_TabIdMap must not be null.
             len += rh.m_UserName.Length * 2 + rh.RId.Length * 2 + rh.m_TabIdMap.Length * 2;
             if (rh.m_ReviewedList != null)
-                len += rh.m_ReviewedList.Length * 2;
+                len += rh.m_ReviewedList.Length * 4;
 
             this.data = new byte[len];
 

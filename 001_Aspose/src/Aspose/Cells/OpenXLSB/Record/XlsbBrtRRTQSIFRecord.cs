@@ -19,6 +19,7 @@ namespace Aspose.Cells.OpenXLSB.Record
             this.rqt = rqt;
             this.workbook = workbook;
             this.identifier = 418;
+            Init();
         }
 
         private void Init()

@@ -428,9 +428,9 @@ namespace Aspose.Cells.OpenXLSB.Record
             if (!hasIso)
             {
                 Array.Copy(BitConverter.GetBytes(protection.XlsHashPassword), 0, data, 0, 2);
-                if (protection._revAlgorithmInfo != null && protection._AlgorithmInfo.HashValue != null)
+                if (protection._revAlgorithmInfo != null && protection._revAlgorithmInfo.HashValue != null)
                 {
-                    Array.Copy(protection._AlgorithmInfo.HashValue, 0, data, 2, 2);
+                    Array.Copy(protection._revAlgorithmInfo.HashValue, 0, data, 2, 2);
                 }
             }
 

@@ -18,7 +18,7 @@ namespace Aspose.Cells.OpenXLSB.Record
             Array.Copy(BitConverter.GetBytes(15), 0, this.data, 4, 4);
             Array.Copy(BitConverter.GetBytes(rowHeight), 0, this.data, 8, 2);
             Array.Copy(BitConverter.GetBytes(startColumn), 0, this.data, 13, 4);
-            Array.Copy(BitConverter.GetBytes(endColumn), 0, this.data, 4, 4);
+            Array.Copy(BitConverter.GetBytes(endColumn), 0, this.data, 17, 4);
            
         }
 

@@ -862,12 +862,12 @@ namespace Aspose.Cells.OpenXLSB.Record
             }
 
             name = sxView._errorString;
-            if (name != null && name.Length != 0)
+            if (name != null)
             {
                 offset = XlsbHelper.WriteXLWideString(data, offset, name);
             }
             name = sxView._nullString;
-            if (name != null && name.Length != 0)
+            if (name != null)
             {
                 offset = XlsbHelper.WriteXLWideString(data, offset, name);
             }

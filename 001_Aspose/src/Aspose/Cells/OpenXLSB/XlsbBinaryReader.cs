@@ -262,7 +262,7 @@ namespace Aspose.Cells.OpenXLSB
                 mSource = s;
                 mSeekable = s.CanSeek;
                 // allocate a minimal buffer for reading . it will be resetted when necessary.
-                int len = (int)s.Length;
+                int len = mSeekable ? (int)s.Length : 0;
                 mBuffer = new byte[ ( len > 0 && len < 8192 ) ? len : 8192 ];
                 mEnd = mBuffer.Length;
                 mPos = mEnd;
@@ -358,11 +358,18 @@ namespace Aspose.Cells.OpenXLSB
                     if ( count > 512 )
                     {
                         // a big block direct reading
+                        while ( count > 0 )
+                        {
 #if NET5_0_OR_GREATER
-                        mSource.Read( resData.AsSpan( len, count ) );
+                            int r = mSource.Read( resData.AsSpan( len, count ) );
 #else
-                        mSource.Read( resData, len, count );
+                            int r = mSource.Read( resData, len, count );
 #endif
+                            if ( r <= 0 )
+                                break;
+                            len += r;
+                            count -= r;
+                        }
                         mPos = mEnd;
                     }
                     else
@@ -571,6 +578,7 @@ namespace Aspose.Cells.OpenXLSB
                 }
 
                 dest.Write( mBuffer, mPos, mEnd - mPos );
+                size -= mEnd - mPos;
 
                 while ( true )
                 {

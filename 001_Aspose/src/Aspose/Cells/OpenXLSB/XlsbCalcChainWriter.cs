@@ -50,6 +50,7 @@ namespace Aspose.Cells.OpenXLSB
                 buffer[pos] = 0x09;
             }
 
+            stream.Write(buffer, 0, buffer.Length);
             XlsbRecord.WriteHeaderRecord(0x0211, stream);
         }
     }

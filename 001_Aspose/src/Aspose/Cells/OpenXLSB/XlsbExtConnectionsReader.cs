@@ -660,7 +660,7 @@ namespace Aspose.Cells.OpenXLSB
 
 		/// <summary>
 		/// Changes conn's class by replacing the last collection entry with a text-based copy. The
-		/// conn field still refers to the old object, so callers must use the returned one.
+		/// conn field is updated to refer to the returned object.
 		/// </summary>
 		private ExternalConnections.TextBasedConnection ToTextConn()
 		{
@@ -674,6 +674,7 @@ namespace Aspose.Cells.OpenXLSB
 				workbook.DataConnections.RemoveAt(workbook.DataConnections.Count - 1);
 				textBasedConnection.Copy(conn, null);
 				workbook.DataConnections.AddRead(textBasedConnection);
+				conn = textBasedConnection;
 				return textBasedConnection;
 			}
 		}

@@ -253,8 +253,11 @@ namespace Aspose.Cells.OpenXLSB
                     break;
                 case 2:
                     m_supData.Type = SupbookType.OLELink;
-                    text = ((DataRelationship)relationsMap[text]).Target;
-                    text = UrlHelper.UrlDecode(text);
+                    if (relationsMap != null)
+                    {
+                        text = ((DataRelationship)relationsMap[text]).Target;
+                        text = UrlHelper.UrlDecode(text);
+                    }
                     m_supData.Set2007LinkedData(text2, text);
                     break;
             }

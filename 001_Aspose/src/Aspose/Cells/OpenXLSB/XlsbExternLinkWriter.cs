@@ -73,7 +73,7 @@ namespace Aspose.Cells.OpenXLSB
                 return;
             }
 
-            int sheetCount = supBook.SheetNamesList.Length;
+            int sheetCount = supBook.SheetNamesList == null ? 0 : supBook.SheetNamesList.Length;
             for (int i = 0; i < sheetCount; i++)
             {
                 bool refreshError = false;

@@ -29,7 +29,7 @@ namespace Aspose.Cells.OpenXLSB
                 for (int i = 0; i < count; i++)
                 {
                     num4 = BitConverter.ToUInt16(recordData, num5);
-                    if ((num5 + 4) != recordData.Length)
+                    if (i < count - 1)
                     {
                         num3 = BitConverter.ToUInt16(recordData, num5 + 4);
                     }
@@ -81,7 +81,11 @@ namespace Aspose.Cells.OpenXLSB
         {
             int num = offset[0];
             int num2 = BitConverter.ToInt32(buffer, num);
-            if (num2 < 1) return null;
+            if (num2 < 1)
+            {
+                offset[0] = num + 8;
+                return null;
+            }
 
             int num3 = BitConverter.ToInt32(buffer, num + 4);
             int available = buffer.Length - num - 8;

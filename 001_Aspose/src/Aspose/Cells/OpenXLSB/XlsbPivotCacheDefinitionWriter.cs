@@ -656,7 +656,7 @@ namespace Aspose.Cells.OpenXLSB
 			for (int i = 0; i < s.PageItems.Length; i++)
 			{
 				string[] array = s.PageItems[i];
-				// An empty page entry writes no records of its own.
+				// An empty page entry writes only its opening and closing records.
 				if (array.Length != 0)
 				{
 					XlsbRecord xlsbRecord2 = new XlsbRecord(211, array.Length);
@@ -670,6 +670,13 @@ namespace Aspose.Cells.OpenXLSB
 					}
 					XlsbRecord xlsbRecord4 = new XlsbRecord(212);
 					xlsbRecord4.WriteRecord(stream);
+				}
+				else
+				{
+					XlsbRecord xlsbRecord6 = new XlsbRecord(211, 0);
+					xlsbRecord6.WriteRecord(stream);
+					XlsbRecord xlsbRecord7 = new XlsbRecord(212);
+					xlsbRecord7.WriteRecord(stream);
 				}
 			}
 			XlsbRecord xlsbRecord5 = new XlsbRecord(210);

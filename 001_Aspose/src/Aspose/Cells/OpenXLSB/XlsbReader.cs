@@ -271,7 +271,7 @@ namespace Aspose.Cells.OpenXLSB
 
 		internal override void ReadConnections()
 		{
-			string[] bookXlEntryName = GetBookXlEntryName(EntryRelType.Connections, "connections.xml", fail: true);
+			string[] bookXlEntryName = GetBookXlEntryName(EntryRelType.Connections, "connections.bin", fail: true);
 			string text = bookXlEntryName[0];
 			XlsbBinaryReader xlsbBinaryReader = CreateBinaryReader(_zFile, text, cacheAll: false);
 			if (xlsbBinaryReader != null)

@@ -58,6 +58,7 @@ namespace Aspose.Cells.OpenXLSB
 
                     // This header record is skipped by its size without being read.
                     case 0x0191:// BrtBeginUsersRecord        401
+                    default:
                         this.length = this.binaryReader.ReadRecordSize();
                         this.binaryReader.Seek(this.length);
                         break;

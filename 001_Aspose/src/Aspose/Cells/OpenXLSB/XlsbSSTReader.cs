@@ -84,7 +84,7 @@ namespace Aspose.Cells.OpenXLSB
                     else
                     {
                         int end = BitConverter.ToUInt16(recordData, offset + 12);
-                        pr.Value = _string.Substring(start, end - start + 1);
+                        pr.Value = _string.Substring(start, end - start);
                     }
                     pr.StartIndex = BitConverter.ToUInt16(recordData, offset + 2);
                     pr.Length = BitConverter.ToUInt16(recordData, offset + 4);

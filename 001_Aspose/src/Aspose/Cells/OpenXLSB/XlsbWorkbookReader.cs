@@ -571,7 +571,7 @@ namespace Aspose.Cells.OpenXLSB
             for (var i = 0; i < count; i++)
             {
                 ExternalSheet sheet = esCollection[i];
-                if (sheet.SupbookIndex == internalSupbook && sheet.FirstSheet == sheet.LastSheet && sheet.FirstSheet < sheets.Count && (sheet.FirstSheet > 0))
+                if (sheet.SupbookIndex == internalSupbook && sheet.FirstSheet == sheet.LastSheet && sheet.FirstSheet < sheets.Count && (sheet.FirstSheet >= 0))
                 {
                     flag2[(int)sheet.FirstSheet] = true;
                 }

@@ -1027,7 +1027,7 @@ namespace Aspose.Cells.OpenXLSB
                         XlsbColInfoRecord xlsbColInfoRecord = new XlsbColInfoRecord();
                         // The gap record ends one column before the explicit column that closes
                         // the gap.
-                        xlsbColInfoRecord.SetColInfo(column, columnByIndex.Index - 1, ColumnHelper.GetFontConst(worksheets), (int)stylesInfo.GetExportedXf(columnByIndex.XFIndex));
+                        xlsbColInfoRecord.SetColInfo(column, columnByIndex.Index - 1, ColumnHelper.GetFontConst(worksheets), (int)stylesInfo.GetExportedXf(column.XFIndex));
                         xlsbColInfoRecord.WriteRecord(stream);
                     }
                     int num3 = 0;

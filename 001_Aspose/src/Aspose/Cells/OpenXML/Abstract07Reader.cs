@@ -776,6 +776,11 @@ namespace Aspose.Cells.OpenXML
 					}
 					if (_workbook.m_InterruptMonitor.CheckInterrupt())
 					{
+						if (iColumnWidthAccessor != null)
+						{
+							sheetInfo.Worksheet.Cells.RecoverColumnWidthAccessor();
+							sheetInfo.Worksheet.Cells.Rows.RecoverRowHeightAccessor();
+						}
 						return;
 					}
 					// VML is read after DrawingML, and it reuses the accessors if they are already
@@ -1224,6 +1229,7 @@ namespace Aspose.Cells.OpenXML
 			ImpContentTypes impContentTypes = new ImpContentTypes(_impData);
 			if (!impContentTypes.Read(xmlTextReader))
 			{
+				xmlTextReader.Close();
 				// A failed read is an IO error once corruption has been flagged, and a file-format
 				// error otherwise.
 				if (_impData._isCorruptedFile)

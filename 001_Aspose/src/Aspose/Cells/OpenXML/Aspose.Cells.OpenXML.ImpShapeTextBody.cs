@@ -1140,7 +1140,7 @@ namespace Aspose.Cells.OpenXML
             //load style into font
             int i = 1;
             // The first node is centered before the style is read, for every word-art style.
-            textBody[0].TextHorizontalAlignment = TextAlignmentType.Center;//the text should be in the center
+            if (textBody != null) textBody[0].TextHorizontalAlignment = TextAlignmentType.Center;//the text should be in the center
             System.IO.Stream file = PalResourceUtil.GetWordArtStyle();
             System.IO.StreamReader sr = new System.IO.StreamReader(file);
             string line = null;
@@ -1153,11 +1153,11 @@ namespace Aspose.Cells.OpenXML
             rdr.Read();
             ReadRPr(rdr, textFont, null, ignorAttrs);
 
-            if (textBody == null) return;
+            if (textBody == null) { sr.Close(); return; }
             //if not return, load 3d style into textbody
             if (typenumber == 5) typenumber = 21;
             else if (typenumber == 10) typenumber = 23;
-            else return;
+            else { sr.Close(); return; }
             while (i <= typenumber)
             {
                 line = sr.ReadLine();
@@ -1168,6 +1168,7 @@ namespace Aspose.Cells.OpenXML
             Aspose.Cells.Drawing.ThreeDFormat f = textBody.TextAlignment.ThreeDFormat;
             f.m_Scene3DXml = scene3d;
             f.m_Sp3DXml = sp3d;
+            sr.Close();
         }
     }
 }

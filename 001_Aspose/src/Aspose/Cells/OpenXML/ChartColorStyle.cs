@@ -41,14 +41,14 @@ namespace Aspose.Cells.OpenXML
         private ColorStyleMethod _colorStyleMethod = ColorStyleMethod.Cycle;
 		internal string KeptXml = null;
 		/// <summary>
-		/// The scheme color list is shared with the source, not duplicated. The variation list and
-		/// KeptXml are left as they were.
+		/// The scheme color list and the variation list are shared with the source, not duplicated.
+		/// KeptXml is left as it was.
 		/// </summary>
 		internal void Copy(ChartColorStyle source, CopyOptions options)
 		{
 			this._colorStyleMethod = source._colorStyleMethod;
 			this._mSchemeClr = source._mSchemeClr;
-			this._colorStyleMethod = source._colorStyleMethod;
+			this._mVariation = source._mVariation;
 		}
 
 	}

@@ -235,7 +235,7 @@ namespace  Aspose.Cells.OpenXML {
                     mode = "single";
                     break;
             }
-            writer.WriteAttributeString("seltype", mode);
+            writer.WriteAttributeString("selType", mode);
             // val carries the index of the first item shown in the list.
             writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(listBox.FirstItemIndex));
         }

@@ -109,10 +109,10 @@ namespace Aspose.Cells.OpenXML
             if (gradientFill.Colors == null || gradientFill.Colors.Length == 0)
                 return;
 
-            // At least two colours are needed. Only the first two reach the style; a third stop is
+            // A single stop supplies both colours. Only the first two reach the style; a third stop is
             // expressed through variant 3.
             InternalColor ic0 = gradientFill.Colors[0];
-            InternalColor ic1 = gradientFill.Colors[1];
+            InternalColor ic1 = gradientFill.Colors.Length > 1 ? gradientFill.Colors[1] : ic0;
 
 
             if (gradientFill.Type != null && gradientFill.Type == "path")

@@ -120,7 +120,6 @@ namespace Aspose.Cells.OpenXML
 						if (obj != null)
 						{
 							list[1] = (string)obj;
-							continue;
 						}
 						else
 						{

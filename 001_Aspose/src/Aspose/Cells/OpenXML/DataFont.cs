@@ -398,6 +398,7 @@ namespace Aspose.Cells.OpenXML
 			if ((df.SetFlag.IsFlagSet(DataFontSetFlagEnum.FontStrike)) && (!SetFlag.IsFlagSet(DataFontSetFlagEnum.FontStrike)))
 			{
 				IsStrikeout = df.IsStrikeout;
+				IsDoubleStrikethrough = df.IsDoubleStrikethrough;
 			}
 
 			if ((df.SetFlag.IsFlagSet(DataFontSetFlagEnum.FontStrike)) && (!SetFlag.IsFlagSet(DataFontSetFlagEnum.FontStrike)))
@@ -601,7 +602,7 @@ namespace Aspose.Cells.OpenXML
 				f.Scheme = Scheme;
 			}
 
-			if (Size != -1 && SetFlag.IsFlagSet(DataFontSetFlagEnum.FontBaseline) && !f.IsModified(StyleModifyFlag.FontScript)) //凡是默认的情况都需要覆盖
+			if (BaseLine != 0 && SetFlag.IsFlagSet(DataFontSetFlagEnum.FontBaseline) && !f.IsModified(StyleModifyFlag.FontScript)) //凡是默认的情况都需要覆盖
 			{
 				f.BaseLine = BaseLine;
 			}

@@ -182,7 +182,7 @@ namespace Aspose.Cells.OpenXML
             return formulaParser.Parse(formula, true);
         }
         /// <summary>
-        /// Unlike the shape overload, this one does not reset the parser's sheet.
+        /// Like the shape overload, this one resets the parser's sheet before the owner is set.
         /// </summary>
         internal byte[] ParseShapeFormula(FormulaOwnerType ownerType, Object o, Worksheet sheet, string formula)
         {
@@ -194,6 +194,7 @@ namespace Aspose.Cells.OpenXML
             {
                 InitFormulaParser();
             }
+            formulaParser.ResetSheet(sheet);
             formulaParser.SetOwner(ownerType, o);
             return formulaParser.Parse(formula, true);
         }

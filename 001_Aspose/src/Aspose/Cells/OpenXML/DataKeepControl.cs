@@ -29,7 +29,8 @@ namespace Aspose.Cells.OpenXML
             }
             set
             {
-                RelType = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/ctrlProp";
+                RelType = value ? "http://schemas.openxmlformats.org/officeDocument/2006/relationships/ctrlProp"
+                    : "http://schemas.openxmlformats.org/officeDocument/2006/relationships/control";
             }
         }
 

@@ -96,10 +96,10 @@ namespace Aspose.Cells.OpenXML
             WriteSpPr(writer, _chart.ChartArea.ShapeProperties);
             // Write TextProperties
             ExpChart.WriteTxPr(writer, this._chart.ChartArea);
+            // Format overrides come before print settings.
+            this.WriteFmtOvrs();
             //  Write PRINT SETTINGS
             WritePrintSettings();
-            // Format overrides come last, after print settings.
-            this.WriteFmtOvrs();
             writer.WriteEndElement();
             writer.WriteEndDocument();
             writer.Flush();
@@ -582,7 +582,7 @@ namespace Aspose.Cells.OpenXML
                 if (this._expChartData.XlsxRid != null && string.IsNullOrEmpty(simpleText) && v.NumberList != null
                     && v.NumberList.Count > 0)
                 {
-                    simpleText = v.NumberList[0].ToString();
+                    simpleText = Convert.ToString(v.NumberList[0], CultureInfo.InvariantCulture);
                 }
                 this.WriteSimpleTx(GetFormula(v), simpleText);
             }
@@ -748,7 +748,7 @@ namespace Aspose.Cells.OpenXML
                     {
                         if (layout.IsIntervalLeftClosed)
                         {
-                            writer.WriteAttributeString("intervalClosed", "r");
+                            writer.WriteAttributeString("intervalClosed", "l");
                         }
                     }
                     else if (bins != null && !bins.IsByCategory)

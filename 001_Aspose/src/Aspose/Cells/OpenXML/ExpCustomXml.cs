@@ -98,6 +98,11 @@ namespace Aspose.Cells.OpenXML
 					}
 					else
 					{
+						if (customXmlPart.m_Data == null)
+						{
+							num++;
+							continue;
+						}
 						item.Add("item", new MemoryStream(customXmlPart.m_Data));
 					}
 					if (customXmlPart.m_SchemaData != null)
@@ -262,10 +267,14 @@ namespace Aspose.Cells.OpenXML
 			{
 				return;
 			}
-			// Unlike Write03, this grouping does not skip properties with a null namespace.
+			// Like Write03, this grouping skips properties with a null namespace.
 			var maps = new Hashtable();
 			foreach (ContentTypeProperty contentTypeProperty in this.prptes)
 			{
+				if (contentTypeProperty.m_ns == null)
+				{
+					continue;
+				}
 				var arrayList = (ArrayList)maps[contentTypeProperty.m_ns];
 				if (arrayList == null)
 				{

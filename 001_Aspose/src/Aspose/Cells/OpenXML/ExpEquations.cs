@@ -203,7 +203,7 @@ namespace Aspose.Cells.OpenXML
 		{
 			writer.WriteStartElement("m:argSz");
 			// ArgumentValue is written as a plain integer string.
-			writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(ArgumentValue));
+			writer.WriteAttributeString("m:val", OpenXMLUtil.DravivioToString(ArgumentValue));
 			writer.WriteEndElement();//end the argSz element
 		}
 

@@ -113,9 +113,10 @@ namespace Aspose.Cells.OpenXML
                     {
                         BagStringFeatureProperty p2 = p as BagStringFeatureProperty;
                         writer.WriteStartElement("s");
-                        // Unlike the other kinds, a string value always gets the "k" attribute,
-                        // even when its key is null or empty.
-                        writer.WriteAttributeString("k", p.StrKey);
+                        // Like the other kinds, a string value gets the "k" attribute only
+                        // when its key is not null or empty.
+                        if (!string.IsNullOrEmpty(p.strKey))
+                            writer.WriteAttributeString("k", p.StrKey);
                         writer.WriteInnerString(p2._Value);
                     }
                     break;

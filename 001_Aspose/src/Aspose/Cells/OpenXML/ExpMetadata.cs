@@ -284,10 +284,10 @@ namespace Aspose.Cells.OpenXML
             foreach(MemberUniqueNameIndex index in indices){
                 writer.WriteStartElement("n");
                 writer.WriteInnerAttributeString("x", index.Index);
-                // cellMeta="1" is added only for indices flagged IsSet. Other indices write x
+                // s="1" is added only for indices flagged IsSet. Other indices write x
                 // alone.
                 if (index.IsSet) {
-                    writer.WriteInnerAttributeString("cellMeta", "1");
+                    writer.WriteInnerAttributeString("s", "1");
                 }
                 writer.WriteEndElement();
             }

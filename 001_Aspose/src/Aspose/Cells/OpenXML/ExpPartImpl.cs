@@ -61,6 +61,10 @@
               this._removedEntries.Add("_rels/.rels", Constants.DoubleZero);
               //skip the property parts and their types
               DoPrepareProps();             
+              if (this._zFile == null)
+              {
+                  return;
+              }
               //read part types
               ReadContentTypes();
               //Read _rels of package

@@ -609,7 +609,14 @@ namespace Aspose.Cells.OpenXML
                 return;
             }
 
-            int count = _cache.PivotFormulas.Count;
+            int count = 0;
+            for (int i = 0; i < _cache.PivotFormulas.Count; i++)
+            {
+                if (_cache.PivotFormulas[i].SxRule._filters.Count > 0)
+                {
+                    count++;
+                }
+            }
             if (count == 0)
             {
                 return;
@@ -693,8 +700,16 @@ namespace Aspose.Cells.OpenXML
             writer.WriteAttributeString("outline", OpenXMLUtil.DravivioToString(rule.IsOutline ? 1 : 0));
             writer.WriteAttributeString("fieldPosition", OpenXMLUtil.DravivioToString(rule.Dim));
 
+            int refCount = 0;
+            for (int j = 0; j < count; j++)
+            {
+                if (filts[j].ItemIndexes.Count > 0)
+                {
+                    refCount++;
+                }
+            }
             writer.WriteStartElement("references");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(count));
+            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(refCount));
 
             for (int j = 0; j < count; j++)
             {

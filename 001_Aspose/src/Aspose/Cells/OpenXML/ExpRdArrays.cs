@@ -89,7 +89,7 @@ namespace Aspose.Cells.OpenXML
                         {
                             writer.WriteInnerAttributeString("t", RichValueKey.ToValueTypeString(data.ValueType));
                         }
-                        else if ((data.ValueType != RichValueValueType.IsText) && OpenXMLUtil.TextNeedSpaceAttr(data.ReadValue))
+                        if ((data.ValueType == RichValueValueType.IsText) && OpenXMLUtil.TextNeedSpaceAttr(data.ReadValue))
                         {
                             writer.WriteAttributeString("xml:space", null, "preserve");
                         }

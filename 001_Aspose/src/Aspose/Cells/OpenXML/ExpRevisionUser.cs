@@ -20,7 +20,7 @@ namespace  Aspose.Cells.OpenXML {
         }
 
         internal override void Write(XmlTextWriter writer) {
-            writer.WriteStartElement("headers");//this is an mismatch in openxml format specification
+            writer.WriteStartElement("users");//root element of the revision users part
             writer.WriteAttributeString("xmlns", expData.SchemasHelper.SpreadsheetmlMain);
             writer.WriteAttributeString("xmlns:r", expData.SchemasHelper.Relationships);
             // count comes from the collection itself, so it always matches the number of userInfo

@@ -52,7 +52,7 @@ namespace Aspose.Cells.OpenXML
                 // A null slot still gets an si element so that later indexes stay aligned.
                 if (str == null)
                 {
-                    this.WriteT(writer, "r");
+                    ExpSharedStrings.WriteT(writer, null);
                 }
                 else
                 {

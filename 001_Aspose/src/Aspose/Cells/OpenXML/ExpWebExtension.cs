@@ -29,7 +29,7 @@ namespace Aspose.Cells.OpenXML
             writer.WriteAttributeString("xmlns:we", "http://schemas.microsoft.com/office/webextensions/webextension/2010/11");
             // Braces are added here, so Id must be held without them, or they appear twice.
             writer.WriteAttributeString("id", "{" + _webExtension.Id + "}");
-            // Declares the r prefix that the snapshot's r:id attribute relies on.
+            // Declares the r prefix that the snapshot's r:embed attribute relies on.
             writer.WriteAttributeString("xmlns:r", _expData.SchemasHelper.Relationships);
             // Child order is fixed as reference, alternate references, properties, bindings, then
             // snapshot, so keep these calls in this sequence.
@@ -130,12 +130,12 @@ namespace Aspose.Cells.OpenXML
 
         private void WriteSnapShot(XmlTextWriter writer)
         {
-            // The snapshot element is always present; it only gets an r:id when a relationship id
+            // The snapshot element is always present; it only gets an r:embed when a relationship id
             // was supplied.
             writer.WriteStartElement("we:snapshot");
             if(_snapshotRid != null)
             {
-                writer.WriteAttributeString("r:id", _snapshotRid);
+                writer.WriteAttributeString("r:embed", _snapshotRid);
             }
             writer.WriteEndElement();
         }

@@ -3461,6 +3461,7 @@ namespace Aspose.Cells.OpenXML
                     if (rdr.IsEmptyElement)
                     {
                         rdr.Skip();
+                        continue;
                     }
 
                     rdr.Read();
@@ -3521,9 +3522,13 @@ namespace Aspose.Cells.OpenXML
                 {
                     System.Object obj = null;
                     int idx = rdr.GetAttributeIntValue("idx", null, 0);
-                    rdr.Read();
+                    bool ptEmpty = rdr.IsEmptyElement;
+                    if (ptEmpty)
+                        rdr.Skip();
+                    else
+                        rdr.Read();
 
-                    while ((Aspose.Cells.Xml.PalXmlUtil.MoveToNextElement(rdr)))
+                    while (!ptEmpty && (Aspose.Cells.Xml.PalXmlUtil.MoveToNextElement(rdr)))
                     {
                         if (rdr.LocalName == "v")
                         {

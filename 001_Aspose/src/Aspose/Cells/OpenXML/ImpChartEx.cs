@@ -276,9 +276,13 @@ namespace Aspose.Cells.OpenXML
                     case "pt":		// OK.
                         int index = rdr.GetAttributeIntValue("idx", null, 0);
                         String value = rdr.ReadStringElement();
-                        // pt elements are expected in idx order 0, 1, 2 and so on. An idx above
-                        // the number already stored makes ArrayList.Insert throw. A repeated idx
-                        // pushes the earlier value one place to the right.
+                        // pt elements are expected in idx order 0, 1, 2 and so on. Gaps in idx
+                        // are padded with null entries. A repeated idx pushes the earlier value
+                        // one place to the right.
+                        while (lvl.Count < index)
+                        {
+                            lvl.Add(null);
+                        }
                         lvl.Insert(index, value);
                         break;
 
@@ -1200,9 +1204,9 @@ namespace Aspose.Cells.OpenXML
                     switch (rdr.LocalName)
                     {
                         case "intervalClosed":
-                            // The value "r" sets IsIntervalLeftClosed to true. Any other value
+                            // The value "l" sets IsIntervalLeftClosed to true. Any other value
                             // sets it to false.
-                            layout.IsIntervalLeftClosed = rdr.ValueEquals("r");
+                            layout.IsIntervalLeftClosed = rdr.ValueEquals("l");
                             break;
                         case "underflow":
                             // An underflow or overflow attribute turns the bin on. "auto" keeps

@@ -173,8 +173,11 @@ namespace Aspose.Cells.OpenXML
 					// readers never share position.
 					XmlTextReader xmlTextReader = GetXmlTextReader(xmlElement);
 					drawingShapeStyle.LineRef.Index = xmlTextReader.GetAttribute("idx", null);
-					InternalColor internalColor4 = ImpColor.ReadColor(xmlTextReader);
-					drawingShapeStyle.LineRef.InternalColor = internalColor4;
+					if (!xmlTextReader.IsEmptyElement)
+					{
+						InternalColor internalColor4 = ImpColor.ReadColor(xmlTextReader);
+						drawingShapeStyle.LineRef.InternalColor = internalColor4;
+					}
 					break;
 				}
 				case "fillRef":

@@ -709,7 +709,7 @@ namespace Aspose.Cells.OpenXML
                     if (rdr.IsEmptyElement)
                     {
                         rdr.Skip();
-                        return;
+                        continue;
                     }
 
                     rdr.Read();
@@ -762,6 +762,8 @@ namespace Aspose.Cells.OpenXML
                     return TextFieldDataType.EMD;
                 case "general":
                     return TextFieldDataType.General;
+                case "text":
+                    return TextFieldDataType.Text;
                 case "MDY":
                     return TextFieldDataType.MDY;
                 case "MYD":
@@ -782,6 +784,7 @@ namespace Aspose.Cells.OpenXML
         /// </summary>
         void ReadWebQueryPr(WebQueryConnection conn)
         {
+            conn.htmlFormatType = HtmlFormatHandlingType.All;
             if (rdr.HasAttributes)
             {
                 while (rdr.MoveToNextAttribute())
@@ -1070,8 +1073,12 @@ namespace Aspose.Cells.OpenXML
                 }
             }
 
-            // This runs on every connection after its attributes are applied, whatever its class.
-            conn.htmlFormatType = HtmlFormatHandlingType.All;
+            // This runs after the attributes are applied on every connection that is not a web
+            // query; a web query keeps the html format read from its webPr.
+            if (!(conn is WebQueryConnection))
+            {
+                conn.htmlFormatType = HtmlFormatHandlingType.All;
+            }
         }
 
         #endregion

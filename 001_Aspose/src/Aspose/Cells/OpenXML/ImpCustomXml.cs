@@ -56,6 +56,7 @@ namespace Aspose.Cells.OpenXML
                             _ctps._kept = new System.Collections.Generic.List<string>();
                         }
                         _ctps._kept.Add(rdr.ReadOuterXml());
+                        continue;
                     }
                 }
                 rdr.Skip();
@@ -171,6 +172,7 @@ namespace Aspose.Cells.OpenXML
                             break;
                     }
                 }
+                rdr.MoveToElement();
             }
             if (rdr.IsEmptyElement)
             {
@@ -399,6 +401,9 @@ namespace Aspose.Cells.OpenXML
                     {
                         case "documentManagement":
                             ReadDocumentManagement(rdr, workbook.m_ContentTypeProperties);
+                            break;
+                        default:
+                            rdr.Skip();
                             break;
                     }
                 }

@@ -63,16 +63,21 @@ namespace Aspose.Cells.OpenXML
             string d_fn = root_folder + "/data" + fn_num + ".xml"; //关系数据
             string rels_fn = root_folder + "/_rels/" + PalPathUtil.GetFileName(d_fn) + ".rels"; //关系数据
             Aspose.Cells.Zip.ZipEntry drawingEntry = zipFile.GetEntry(d_fn);
-            System.IO.Stream drawingStream = zipFile.GetInputStream(drawingEntry);
             if (drawingEntry == null)
             {
                 drawingFn = null;
                 return;
             }
+            System.IO.Stream drawingStream = zipFile.GetInputStream(drawingEntry);
 
-            m_doc = PalXmlUtil.LoadXmlDocument(drawingStream, null, true);
-
-            drawingStream.Close();
+            try
+            {
+                m_doc = PalXmlUtil.LoadXmlDocument(drawingStream, null, true);
+            }
+            finally
+            {
+                drawingStream.Close();
+            }
 
             // The relationships part is optional. Without it drawingRelMap stays null when
             // hyperlinks are read.
@@ -212,6 +217,10 @@ namespace Aspose.Cells.OpenXML
         {
             Shape tempShape = shape;
             XmlElement pt = GetPtNode(documentElement, modelId);
+            if (pt == null)
+            {
+                return;
+            }
             string presAssocID = null;
             string presName = null;
             for (XmlNode node = pt.FirstChild; node != null; node = node.NextSibling)

@@ -858,14 +858,8 @@ namespace Aspose.Cells.OpenXML
                             break;
                         case "plcHide":
                             string val = rdr.GetAttribute("val");
-                            if (val != null)
-                            {
-                                // Only the exact string "on" sets the flag. Other values,
-                                // including "1" or "true", leave IsHidePlaceholder as it was
-                                // rather than going through GetOnOffValue.
-                                if (val == "on")
-                                    node.IsHidePlaceholder = true;
-                            }
+                            // Without val the element means on, as for any on/off value.
+                            node.IsHidePlaceholder = val == null || EquationsUtil.GetOnOffValue(val);
                             rdr.Skip();
                             break;
                         case "mcs":
@@ -946,6 +940,7 @@ namespace Aspose.Cells.OpenXML
                     switch (rdr.LocalName)
                     {
                         case "mc":
+                            if (rdr.IsEmptyElement) { rdr.Skip(); break; }
                             // Steps from the mc start tag onto its children, in the same way as
                             // the outer readers.
                             rdr.Read();
@@ -954,6 +949,7 @@ namespace Aspose.Cells.OpenXML
                                 switch (rdr.LocalName)
                                 {
                                     case "mcPr":
+                                        if (rdr.IsEmptyElement) { rdr.Skip(); break; }
                                         // Steps from the mcPr start tag onto its children.
                                         rdr.Read();
                                         while (PalXmlUtil.MoveToNextElement(rdr))

@@ -594,6 +594,9 @@ namespace Aspose.Cells.OpenXML
                             case XmlConst.dynamicArrayProperties:
                                 block.AddDynamicArrayProperties(this.ReadDynamicArrayProperties(rdr));
                                 break;
+                            default:
+                                rdr.Skip();
+                                break;
                         }
                     }
 
@@ -618,9 +621,9 @@ namespace Aspose.Cells.OpenXML
         private FutureDynamicArrayProperties ReadDynamicArrayProperties(XmlTextReader rdr)
         {
             FutureDynamicArrayProperties prop = new FutureDynamicArrayProperties();
-            // When fDynamic or fCollapsed is absent, the flag reads as true.
-            prop.IsDynamic= rdr.GetAttributeBooleanValue(XmlConst.fDynamic, null, true);
-            prop.IsCollapsed = rdr.GetAttributeBooleanValue(XmlConst.fCollapsed, null, true);
+            // When fDynamic or fCollapsed is absent, the flag reads as false.
+            prop.IsDynamic= rdr.GetAttributeBooleanValue(XmlConst.fDynamic, null, false);
+            prop.IsCollapsed = rdr.GetAttributeBooleanValue(XmlConst.fCollapsed, null, false);
             // IsEmptyElement has to be tested before ReadInnerXml, which moves the reader past the
             // element.
             if (rdr.IsEmptyElement)

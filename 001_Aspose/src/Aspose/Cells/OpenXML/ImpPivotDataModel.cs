@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using Aspose.Cells.Pivot;
 using Aspose.Cells.Rendering;
 using Aspose.Cells.Charts;
@@ -59,7 +60,7 @@ namespace Aspose.Cells.OpenXML
 						start++;
 
 				}
-				else if (data[i] == '/')
+				else if (data[i] == '/' && i + 2 < data.Length && data[i + 2] == '>')
 				{
 					start--;
 				}
@@ -605,7 +606,7 @@ namespace Aspose.Cells.OpenXML
 						rdr.Skip();
 						break;
 					case "CreatedTimestamp":
-						virtualDirectoryBackupFileType.CreatedTimestamp = (long)OpenXMLUtil.ParseDouble(rdr.ReadString());
+						virtualDirectoryBackupFileType.CreatedTimestamp = ParseLongValue(rdr.ReadString());
 						rdr.Skip();
 						break;
 					case "Access":
@@ -621,6 +622,14 @@ namespace Aspose.Cells.OpenXML
 						break;
 				}
 			}
+		}
+
+		private static long ParseLongValue(string s)
+		{
+			long v;
+			if (long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out v))
+				return v;
+			return (long)OpenXMLUtil.ParseDouble(s);
 		}
 
 		internal void ReadHeader(XmlTextReader rdr)

@@ -182,7 +182,7 @@ namespace Aspose.Cells.OpenXML
 								{
 									case "insertClear":
 										{
-											this.queryTable.GrowShrinkType = GrowShrinkType.InsertDelete;
+											this.queryTable.GrowShrinkType = GrowShrinkType.InsertClear;
 											break;
 										}
 									case "insertDelete":
@@ -223,7 +223,7 @@ namespace Aspose.Cells.OpenXML
 							}
 						case "rowNumbers":
 							{
-								this.queryTable.HasRowNumbers = !rdr.GetBooleanValue(false);
+								this.queryTable.HasRowNumbers = rdr.GetBooleanValue(false);
 								break;
 							}
 						case "backgroundRefresh":
@@ -357,6 +357,7 @@ namespace Aspose.Cells.OpenXML
 							}
 					}
 				}
+				rdr.MoveToElement();
 			}
 			#endregion
 

@@ -802,7 +802,7 @@ namespace Aspose.Cells.OpenXML
 								rcmt._ActionType = RevisionHelper.ToRevisionActionType(rdr.Value0);
 								break;
 
-							case "ra":
+							case "alwaysShow":
 								rcmt.AlwaysShow = rdr.GetBooleanValue(false);
 								break;
 
@@ -873,17 +873,17 @@ namespace Aspose.Cells.OpenXML
 								break;
 
 							case "applyNumberFormats":
-								raf.ApplyAlignmentFormats = rdr.GetBooleanValue(false);
+								raf.ApplyNumberFormats = rdr.GetBooleanValue(false);
 								break;
 
 							case "applyPatternFormats":
 								raf.ApplyPatternFormats = rdr.GetBooleanValue(false);
 								break;
-							case "ApplyWidthHeightFormats":
-								raf.ApplyAlignmentFormats = rdr.GetBooleanValue(false);
+							case "applyWidthHeightFormats":
+								raf.ApplyWidthHeightFormats = rdr.GetBooleanValue(false);
 								break;
 
-							case "AutoFormatId":
+							case "autoFormatId":
 								raf.AutoFormatId = rdr.GetIntValue(1);
 								break;
 

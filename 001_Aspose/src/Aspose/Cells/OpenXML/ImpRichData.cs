@@ -267,6 +267,7 @@ namespace Aspose.Cells.OpenXML
                 }
                 else rdr.Skip();
             }
+            rdr.Close();
         }
 
         internal void ReadOneArrayData(XmlTextReader rdr)
@@ -349,6 +350,7 @@ namespace Aspose.Cells.OpenXML
                         ReadRdRichValueWebImage(rdr, map);
                         break;
                 }
+                rdr.Close();
             }
         }
 
@@ -400,6 +402,7 @@ namespace Aspose.Cells.OpenXML
                 rdr.Skip();
                 return;
             }
+            rdr.Read();
             while (rdr.MoveToNextElement())
             {
                 if (rdr.LocalName == "type")

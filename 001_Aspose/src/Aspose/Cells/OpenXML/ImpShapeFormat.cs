@@ -797,7 +797,6 @@ namespace Aspose.Cells.OpenXML
                     rdr.Skip();
                 }
             }
-            rdr.ReadEndElement();
         }
 
         /// <summary>

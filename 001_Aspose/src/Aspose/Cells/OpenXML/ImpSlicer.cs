@@ -132,6 +132,8 @@ namespace Aspose.Cells.OpenXML
                         // extLst is kept verbatim as outer XML. An empty extLst is not stored.
                         slicer.keepExtLst = rdr.ReadOuterXml();
                     }
+                    else
+                        rdr.Skip();
                 }
                 else
                     rdr.Skip();

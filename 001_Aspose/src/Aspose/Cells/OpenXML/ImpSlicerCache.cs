@@ -220,7 +220,7 @@ namespace Aspose.Cells.OpenXML
             }
             else
             {
-                rdr.ReadEndElement();
+                rdr.Skip();
             }
         }
 
@@ -611,6 +611,8 @@ namespace Aspose.Cells.OpenXML
                 {
                     if (!rdr.IsEmptyElement)
                         slicerCache.keepTabularExtLst = rdr.ReadOuterXml();
+                    else
+                        rdr.Skip();
                 }
                 else
                 {

@@ -442,7 +442,7 @@ namespace Aspose.Cells.OpenXML
                         }
                     default:
                         rdr.Skip();
-                        break;
+                        continue;
                 }
                 if (text != null)
                 {

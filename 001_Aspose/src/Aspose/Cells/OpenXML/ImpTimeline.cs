@@ -127,6 +127,10 @@ namespace Aspose.Cells.OpenXML
                     {
                         timeline.keepExtLst = rdr.ReadOuterXml();
                     }
+                    else
+                    {
+                        rdr.Skip();
+                    }
                 }
                 else
                 {

@@ -75,6 +75,10 @@ namespace Aspose.Cells.OpenXML
                     {
                         timelineCache.extLst = rdr.ReadOuterXml();
                     }
+                    else
+                    {
+                        rdr.Skip();
+                    }
                 }
                 else
                 {
@@ -208,6 +212,10 @@ namespace Aspose.Cells.OpenXML
                     if(!rdr.IsEmptyElement)
                     {
                         this.timelineCache.state.keepExtlst = rdr.ReadOuterXml();
+                    }
+                    else
+                    {
+                        rdr.Skip();
                     }
                 }
                 else

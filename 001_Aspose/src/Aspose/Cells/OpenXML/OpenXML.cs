@@ -952,14 +952,14 @@ namespace Aspose.Cells.OpenXML
 
 
         /// <summary>
-        /// Color.FromArgb(int) reads the value as AARRGGBB, so a six-digit value has alpha 0:
-        /// 0x4F81BD gives A 0, R 0x4F, G 0x81, B 0xBD.
+        /// The six-digit value is read as RRGGBB and given full alpha:
+        /// 0x4F81BD gives A 255, R 0x4F, G 0x81, B 0xBD.
         /// </summary>
         private DataColorScheme BuildDataSchemeClr(string name, int hexColor)
         {
             DataColorScheme clr = new DataColorScheme();
             clr.Name = name;
-            clr.Color = Color.FromArgb(hexColor);
+            clr.Color = Color.FromArgb(255, Color.FromArgb(hexColor));
             return clr;
         }
     }

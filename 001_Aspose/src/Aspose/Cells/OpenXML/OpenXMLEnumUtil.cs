@@ -33,6 +33,8 @@ namespace Aspose.Cells.OpenXML
                     return MsoLineDashStyle.LongDashDot;
                 case "lgDashDotDot":
                     return MsoLineDashStyle.LongDashDotDot;
+                case "dot":
+                    return MsoLineDashStyle.RoundDot;
                 case "sysDot":
                     // "sysDot" is the only code whose result depends on the cap. A square cap
                     // gives SquareDot, and any other cap, flat included, gives RoundDot. Callers

@@ -455,6 +455,8 @@ namespace Aspose.Cells.OpenXML
                     return LightRigDirectionType.Top;
                 case "tl":
                     return LightRigDirectionType.TopLeft;
+                case "tr":
+                    return LightRigDirectionType.TopRight;
                 // Null and unlisted codes read as Top, the same value the writer uses as its
                 // fallback.
                 default:
@@ -480,6 +482,8 @@ namespace Aspose.Cells.OpenXML
                     return "r";
                 case LightRigDirectionType.TopLeft:
                     return "tl";
+                case LightRigDirectionType.TopRight:
+                    return "tr";
                 default:
                     // Top and every unlisted direction are written as "t".
                     return "t";

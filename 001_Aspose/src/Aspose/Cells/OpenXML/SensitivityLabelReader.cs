@@ -36,6 +36,10 @@ namespace Aspose.Cells.OpenXML
 					{
 						ReadLabel(rdr);
 					}
+					else
+					{
+						rdr.Skip();
+					}
 				}
 			}
 		}

@@ -69,7 +69,6 @@ namespace  Aspose.Cells.OpenXML
 
             writer.WriteStartElement("xdr:spPr");
             writer.WriteStartElement("a:xfrm");
-            writer.WriteRaw("<a:off x=\"0\" y=\"0\"/>");
 
             writer.WriteStartElement("a:off");
             writer.WriteAttributeString("x", PalFormatter.IntToStr(image.X));

@@ -456,8 +456,11 @@ namespace Aspose.Cells.OpenXML
 								}
 								xr.Skip();
 							}
+							xr.Read();
 						}
+						xr.Read();
 					}
+					xr.Read();
 				}
 			}
 			catch (Exception e)
@@ -649,6 +652,7 @@ namespace Aspose.Cells.OpenXML
 			{
 				_workbook.Settings.WarningCallback.Warning(WarningInfo.CellsExceptionToWarning(e));
 				_impData._isCorruptedFile = true;
+				xr.Close();
 			}
 			catch (Exception e)
 			{
@@ -750,6 +754,7 @@ namespace Aspose.Cells.OpenXML
 					}
 					ImpPivotCacheDefinition ipd = new ImpPivotCacheDefinition(pc, relMap, _impData);
 					ipd.Read(xr);
+					xr.Close();
 					int recordCount = ipd.RecordCount;
 
 					ReadPivotCacheRecords(pc._cache, relMap, ipd.rId, recordCount, xlEntryName[2]);
@@ -793,9 +798,11 @@ namespace Aspose.Cells.OpenXML
 				_impData.ProcessedEntries[fnPivotCacheRecord] = "";
 				if (_impData.Workbook.m_InterruptMonitor.CheckInterrupt())
 				{
+					xr.Close();
 					return;
 				}
 				ipr.Read(xr);
+				xr.Close();
 			}
 			else
 			{
@@ -841,6 +848,7 @@ namespace Aspose.Cells.OpenXML
 				_impData.ProcessedEntries[fn] = "";
 				ImpConnections cns = new ImpConnections(_impData);
 				cns.Read(xr);
+				xr.Close();
 			}
 		}
 		#endregion

@@ -38,6 +38,7 @@ namespace Aspose.Cells.OpenXML
             while (rdr.NodeType != XmlNodeType.EndElement)
             {
                 rdr.MoveToContent();
+                if (rdr.NodeType == XmlNodeType.EndElement) break;
                 if (rdr.NodeType != XmlNodeType.Element)
                 {
                     // Whitespace, comments and other non-element nodes are skipped.
@@ -194,6 +195,7 @@ namespace Aspose.Cells.OpenXML
                 while (rdr.NodeType != XmlNodeType.EndElement)
                 {
                     rdr.MoveToContent();
+                    if (rdr.NodeType == XmlNodeType.EndElement) break;
                     if (rdr.NodeType != XmlNodeType.Element)
                     {
                         rdr.Skip();

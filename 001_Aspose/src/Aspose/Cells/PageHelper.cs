@@ -102,7 +102,7 @@ namespace Aspose.Cells
             {
                 return PaperSizeType.PaperEnvelopeC5;
             }
-            else if (width < 7.3)
+            else if (width < 7.2)
             {
                 return PaperSizeType.PaperB5;
             }

@@ -94,6 +94,7 @@ namespace Aspose.Cells
 				Stream stream = this.Package.OpenEntryStream(entry);
 				MemoryStream memoryStream = new MemoryStream();
 				StreamUtilities.CopyStream(stream, memoryStream);
+				stream.Close();
 				memoryStream.Seek(0L, SeekOrigin.Begin);
 				ZipArchive archive = ZipArchive.Open(memoryStream);
 				this.Archive = archive;

@@ -268,7 +268,7 @@ namespace Aspose.Cells.PdfFD
         internal int GetSpanHeightPixel(Worksheet ws, int startRow, int endRow, int rowSpan)
         {
             RowCollection rows = ws.Cells.Rows;
-            int startHeight = PdfHelper.GetRowHeightPixel(ws.Cells, startRow, System.Math.Min(startRow + RowSpan - 1, endRow));
+            int startHeight = PdfHelper.GetRowHeightPixel(ws.Cells, startRow, System.Math.Min(startRow + rowSpan - 1, endRow));
             return startHeight;
         }
 

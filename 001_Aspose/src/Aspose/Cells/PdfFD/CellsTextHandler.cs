@@ -161,8 +161,10 @@ namespace Aspose.Cells.PdfFD
                 {
                     try
                     {
-                        FontFamily oFamily = new FontFamily(familyName);
-                        return oFamily.Name;
+                        using (FontFamily oFamily = new FontFamily(familyName))
+                        {
+                            return oFamily.Name;
+                        }
                     }
                     catch { }
                 }

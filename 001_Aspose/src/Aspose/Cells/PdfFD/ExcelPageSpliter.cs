@@ -1010,6 +1010,10 @@ namespace Aspose.Cells.PdfFD
 				// unscaled.
 				mDefaultHeadingsSize=PdfHelper.GetDefaultHeadingsSize(endRow + 1, workbook.DefaultStyle.Font);
 			}
+			else
+			{
+				mDefaultHeadingsSize = new SizeF(0, 0);
+			}
 			
 			// Zoom is computed only when the sheet is not rendered as the area alone; otherwise
 			// scaling keeps its previous value. Scaling is the default scale times the zoom; for
@@ -1065,6 +1069,7 @@ namespace Aspose.Cells.PdfFD
 		
 		protected virtual void GatherPrintArea(CellArea ca, bool hasPrintArea, int pageSetupPrintAreaIndex)
 		{
+			PageHelper.GetPageSize(worksheet, out pageContentWidth, out pageContentHeight, pageWidthBase, pageHeightBase);
 			CellArea tempCell=GetAreaPrintTitleScale(ca, hasPrintArea);
 			
 			PageSetup pageSetup = worksheet.InnerPageSetup;

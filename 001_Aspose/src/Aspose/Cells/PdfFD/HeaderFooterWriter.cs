@@ -386,6 +386,7 @@ namespace Aspose.Cells.PdfFD
 						string strFont = strText.Substring(i, strLen - i);
 						parser.InitHeaderFooterFont(strFont); //"-FontName,styleName"
 					}
+					if (strLen >= strText.Length) strLen = strText.Length - 1;
 					break;
 				default: // fontSize
 					i = strLen;

@@ -354,7 +354,7 @@ namespace Aspose.Cells.PdfFD
 			GlyphsFont font2 = GlyphsFont.FetchFont(dataFormatRun.Font.Name, totalSize, fontStyle);
 			GarmenixGlyphs garmenixGlyphs = new GarmenixGlyphs(font2, Color.Black, new System.Drawing.PointF(0f, 0f), dataFormatRun.Text, dataFormatRun.Font.IsSuperscript, dataFormatRun.Font.IsSubscript);
 			// Rounds to the nearest pixel and then adds one, e.g. 26.67 gives 28.
-			return (int)(garmenixGlyphs.Size.Width / 72f * gDpi * scaling + 0.5) + 1;
+			return (int)(garmenixGlyphs.Size.Width / 72f * gDpi + 0.5) + 1;
 		}
 
 		internal static SizeF GetStringSize(string text, Aspose.Cells.Font font, double scaling)
@@ -804,23 +804,23 @@ namespace Aspose.Cells.PdfFD
 						{
 							// Threshold is scaled from 0..100000 to 0..255, e.g. 50000 gives 127.
 							int threshold = (int)(formatPicture.Threshold / 100000f * 255f);
-							imageFromPicture = UtilDrawing.GetImageColorPixelGray(imageFromPicture, shape.Width, shape.Height, true, threshold);
+							imageFromPicture = ReplaceImage(imageFromPicture, UtilDrawing.GetImageColorPixelGray(imageFromPicture, shape.Width, shape.Height, true, threshold));
 						}
 						if (formatPicture.IsGray)
 						{
-							imageFromPicture = UtilDrawing.GetImageColorPixelGray(imageFromPicture, shape.Width, shape.Height, false, 127);
+							imageFromPicture = ReplaceImage(imageFromPicture, UtilDrawing.GetImageColorPixelGray(imageFromPicture, shape.Width, shape.Height, false, 127));
 						}
 						if (formatPicture.InnertBrightness != 0.0)
 						{
-							imageFromPicture = UtilDrawing.GetImageColorPixelFlashligt(imageFromPicture, imageFromPicture.Width, imageFromPicture.Height, formatPicture.InnertBrightness);
+							imageFromPicture = ReplaceImage(imageFromPicture, UtilDrawing.GetImageColorPixelFlashligt(imageFromPicture, imageFromPicture.Width, imageFromPicture.Height, formatPicture.InnertBrightness));
 						}
 						if (formatPicture.Contrast != 0.0)
 						{
-							imageFromPicture = UtilDrawing.GetImageContrast(imageFromPicture, imageFromPicture.Width, imageFromPicture.Height, formatPicture.Contrast);
+							imageFromPicture = ReplaceImage(imageFromPicture, UtilDrawing.GetImageContrast(imageFromPicture, imageFromPicture.Width, imageFromPicture.Height, formatPicture.Contrast));
 						}
 						if (formatPicture.Saturation != 100000 || formatPicture.ColorTemperature != 6500)
 						{
-							imageFromPicture = UtilDrawing.GetImageByColorSaturationAndTemperature(imageFromPicture, imageFromPicture.Width, imageFromPicture.Height, formatPicture.Saturation, formatPicture.ColorTemperature);
+							imageFromPicture = ReplaceImage(imageFromPicture, UtilDrawing.GetImageByColorSaturationAndTemperature(imageFromPicture, imageFromPicture.Width, imageFromPicture.Height, formatPicture.Saturation, formatPicture.ColorTemperature));
 						}
 						if (formatPicture.Duotone != null)
 						{
@@ -828,10 +828,11 @@ namespace Aspose.Cells.PdfFD
 							System.Drawing.Color displayColor2 = formatPicture.Duotone[1].GetDisplayColor(shape.Worksheet.Workbook);
 							if (!displayColor.IsEmpty && !displayColor2.IsEmpty)
 							{
-								imageFromPicture = UtilDrawing.GetImageByDuotone(imageFromPicture, displayColor, displayColor2);
+								imageFromPicture = ReplaceImage(imageFromPicture, UtilDrawing.GetImageByDuotone(imageFromPicture, displayColor, displayColor2));
 							}
 						}
 						imageFromPicture.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Png);
+						imageFromPicture.Dispose();
 					}
 					else
 					{
@@ -899,7 +900,7 @@ namespace Aspose.Cells.PdfFD
 				try
 				{
 					image.Dispose();
-					image = UtilDrawing.ConvertToBitonal(bitmap);
+					image = ReplaceImage(bitmap, UtilDrawing.ConvertToBitonal(bitmap));
 					needToTransparentWhiteBackground = true;
 				}
 				catch
@@ -946,6 +947,15 @@ namespace Aspose.Cells.PdfFD
 			image.Dispose();
 			memoryStream.Seek(0L, System.IO.SeekOrigin.Begin);
 			return memoryStream;
+		}
+
+		private static System.Drawing.Image ReplaceImage(System.Drawing.Image oldImage, System.Drawing.Image newImage)
+		{
+			if (!object.ReferenceEquals(oldImage, newImage))
+			{
+				oldImage.Dispose();
+			}
+			return newImage;
 		}
 	}
 }

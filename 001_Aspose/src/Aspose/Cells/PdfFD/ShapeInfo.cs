@@ -473,7 +473,7 @@ internal class ShapeInfo : IShapeWidthHeightUpdater
                     ArrayList adjustValues = GetAdjustValues();
                     if (adjustValues.Count > 0)
                     {
-                        GraphicsPath graphicsPath = new GraphicsPath();
+                        using GraphicsPath graphicsPath = new GraphicsPath();
                         graphicsPath.StartFigure();
                         // Two Bezier halves meet at an x set by the first adjust value. Example:
                         // width 100 with 50000 puts the bend 50 in from the left.
@@ -485,19 +485,19 @@ internal class ShapeInfo : IShapeWidthHeightUpdater
                             float num13 = rectRaw2.Width + rectRaw2.X;
                             float num14 = rectRaw2.Height + rectRaw2.Y;
                             float num15 = rectRaw2.Width * Convert.ToSingle(adjustValues[0]) / 100000f + rectRaw2.X;
-                            float num16 = num15 / 2f + rectRaw2.X;
-                            float num17 = (rectRaw2.Width + num15) / 2f + rectRaw2.X;
+                            float num16 = (num15 + rectRaw2.X) / 2f;
+                            float num17 = (rectRaw2.Width + num15 + rectRaw2.X) / 2f;
                             float num18 = rectRaw2.Height * 3f / 4f + rectRaw2.Y;
                             float num19 = rectRaw2.Height / 4f + rectRaw2.Y;
                             graphicsPath.AddBezier(num11, num12, num16, num12, num15, num19, num15, num10);
                             graphicsPath.AddBezier(num15, num10, num15, num18, num17, num14, num13, num14);
                         }
-                        Matrix matrix = new Matrix();
+                        using Matrix matrix = new Matrix();
                         float num20 = rectRaw2.X + rectRaw2.Width / 2f;
                         float num21 = rectRaw2.Y + rectRaw2.Height / 2f;
                         // Scaling by -1 and translating by twice the centre mirrors the path about
                         // the shape's centre.
-                        Matrix matrix2 = new Matrix(shape.IsFlippedHorizontally ? (-1) : 1, 0f, 0f, shape.IsFlippedVertically ? (-1) : 1, shape.IsFlippedHorizontally ? (num20 * 2f) : 0f, shape.IsFlippedVertically ? (num21 * 2f) : 0f);
+                        using Matrix matrix2 = new Matrix(shape.IsFlippedHorizontally ? (-1) : 1, 0f, 0f, shape.IsFlippedVertically ? (-1) : 1, shape.IsFlippedHorizontally ? (num20 * 2f) : 0f, shape.IsFlippedVertically ? (num21 * 2f) : 0f);
                         // With exactly one flip, the rotation is applied with the opposite sign.
                         matrix2.RotateAt(shape.IsFlippedHorizontally ^ shape.IsFlippedVertically ? (0f - (float)shape.RotationAngle) : ((float)shape.RotationAngle), new PointF(num20, num21));
                         graphicsPath.Transform(matrix2);

@@ -152,7 +152,8 @@ namespace Aspose.Cells.PdfFD {
 
                     if ((!string.IsNullOrEmpty(tmpSub.Text)) || cellInfo.Asterisk) {
                         // NUL characters are stripped before the run is measured.
-                        tmpSub.Text = tmpSub.Text.Replace("\0", "");
+                        if (tmpSub.Text != null)
+                            tmpSub.Text = tmpSub.Text.Replace("\0", "");
                         AddSegInLine(tmpSub, ref _segwidth);
                     }
                 }

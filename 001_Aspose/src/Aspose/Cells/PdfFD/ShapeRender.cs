@@ -132,8 +132,8 @@ namespace Aspose.Cells.PdfFD {
             GarmenixCanvas canvas = new GarmenixCanvas();
 
             if (shape is ChartShape) {
-                // Drawing uses the Embedded chart, while the border size above comes from Chart.
-                Chart chart = ((ChartShape)shape).Embedded;
+                // Drawing uses the same Chart whose border sized the page above.
+                Chart chart = ((ChartShape)shape).Chart;
                 ImageOrPrintOptions iop = new ImageOrPrintOptions();
                 iop.WarningCallback = warningCallback;
                 GarmenixCanvas node = chart.ToGarmenixCanvas(false, iop);

@@ -122,18 +122,18 @@ internal sealed class PdfGraphicsWriter
 		drawing.PointF second = points[1];
 		drawing.PointF third = points[2];
 		drawing.PointF fourth = points[3];
-		// The points must run clockwise from the corner: point 2 is level with point 1 and point 4
-		// is vertically aligned with it. For example, (0,0),(10,0),(10,5),(0,5) gives a width of
+		// Point 2 must be level with point 1 and point 4 vertically aligned with it; the sizes are
+		// signed and measured from point 1. For example, (0,0),(10,0),(10,5),(0,5) gives a width of
 		// 10 and a height of 5.
 		if (Math.Abs(first.X - fourth.X) < 0.01 && Math.Abs(first.Y - second.Y) < 0.01)
 		{
-			width = Math.Abs(first.X - second.X);
-			if (Math.Abs(width - Math.Abs(third.X - fourth.X)) >= 0.01)
+			width = second.X - first.X;
+			if (Math.Abs(width - (third.X - fourth.X)) >= 0.01)
 			{
 				return false;
 			}
-			height = Math.Abs(first.Y - fourth.Y);
-			if (Math.Abs(height - Math.Abs(second.Y - third.Y)) >= 0.01)
+			height = fourth.Y - first.Y;
+			if (Math.Abs(height - (third.Y - second.Y)) >= 0.01)
 			{
 				return false;
 			}

@@ -245,7 +245,7 @@ namespace Aspose.Cells
 						this.PhoneticRuns.Add(run);
 						if(preRun!=null)
 						{
-							preRun.Value = strvalue.Substring(endingSpit, startSpit-endingSpit+1);
+							preRun.Value = strvalue.Substring(endingSpit, startSpit-endingSpit);
 						}
 						preRun = run;
 						endingSpit = startSpit;

@@ -824,6 +824,15 @@ namespace Aspose.Cells.Pivot
                 index++;
             }
 
+            if (areaRow != -1)
+            {
+                int[] lastEntry = (int[])rowCols[rowCols.Count - 1];
+                if (lastEntry[0] < m_PivotTable.firstDataRow || lastEntry[1] < m_PivotTable.firstDataCol)
+                {
+                    AddConditionArea(result, ref areaRow, ref areaColumn, ref totalRows, ref totalColumns, -1, -1);
+                }
+            }
+
             return result;
         }
 

@@ -189,6 +189,7 @@ namespace Aspose.Cells.Pivot
                     // present, plain number items are skipped below.
                     _minMax[0] = Constants.MaxDate1900;
                 }
+                if (this._data != null)
                 foreach (SharedItem item in this._data)
                 {
                     switch (item.ItemType)
@@ -912,12 +913,13 @@ namespace Aspose.Cells.Pivot
                     break;
                 // Ungrouping a group field first ungroups its base field, which clears the base
                 // field's group and removes the group fields. Then this field's own group is
-                // cleared below.
+                // cleared.
                 case CacheFieldType.GroupField:
                     int index = this._group._baseIndex;
                     PivotCacheField pcf = (PivotCacheField)this._u_pivotCache._PivotCacheFields[index];
                     pcf.Ungroup(calc);
-                    break;
+                    this._group = null;
+                    return;
                 default:
                     return;
             }

@@ -1213,7 +1213,7 @@ namespace Aspose.Cells.Pivot
                 }
                 if (lastCol < endColumn)
                 {
-                    UpdateBlankInfo(cachedRecord, firstColumn, lastCol + 1, endColumn);
+                    UpdateBlankInfo(cachedRecord, firstColumn, lastCol + 1, endColumn + 1);
                 }
             }
             // Rows missing after the last existing row, up to endRow, also mark every field as

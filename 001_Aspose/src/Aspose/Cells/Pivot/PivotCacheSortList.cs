@@ -53,6 +53,11 @@ namespace Aspose.Cells.Pivot
                 }
             }
             
+            if (value is ErrorType)
+            {
+                this.Add((ErrorType)value, index);
+                return;
+            }
             switch (System.Type.GetTypeCode(value.GetType()))
             {
                 case TypeCode.String:
@@ -219,6 +224,7 @@ namespace Aspose.Cells.Pivot
             this.falseList = null;
             this.trueList = null;
             this.nullList = null;
+            this.errorList = null;
             this.count = 0;
         }
         

@@ -147,7 +147,7 @@ namespace Aspose.Cells.Pivot
                 ave += item;
                 ave2 += item * item;
             }
-            return new FormulaCalcNodeDouble(System.Math.Sqrt((count * ave2 - ave * ave) / (count * count)));
+            return new FormulaCalcNodeDouble(System.Math.Sqrt(System.Math.Max(0, (count * ave2 - ave * ave) / (count * count))));
         }
         /// <summary>
         /// 总体方差
@@ -240,7 +240,7 @@ namespace Aspose.Cells.Pivot
                 ave += item;
                 ave2 += item * item;
             }
-            return new FormulaCalcNodeDouble(System.Math.Sqrt((count * ave2 - ave * ave) / (count * (count - 1))));
+            return new FormulaCalcNodeDouble(System.Math.Sqrt(System.Math.Max(0, (count * ave2 - ave * ave) / (count * (count - 1)))));
         }
     }
 }

@@ -532,8 +532,16 @@ namespace Aspose.Cells.Pivot
         private int GetNewItemIndex(ushort fieldIndex, int index, 
             Hashtable[] itemsMap, bool isAutoScope)
         {
+            if (fieldIndex >= pivotTable.BaseFields.Count)
+            {
+                return -1;
+            }
             PivotField pivotField = pivotTable.BaseFields[fieldIndex];
             ArrayList keepItems = pivotField.keepSxFormatsItems;
+            if (keepItems == null)
+            {
+                return index;
+            }
             if(index >= keepItems.Count)
             {
                 return -1;
@@ -876,6 +884,10 @@ namespace Aspose.Cells.Pivot
                     }
                     srcItems = pField.PivotItems.InnerList;
                 }
+                else if (isEvbera)
+                {
+                    srcItems = pField.PivotItems.InnerList;
+                }
 
                 for (int k = 0; k < srcItems.Count; k++)
                 {
@@ -951,11 +963,12 @@ namespace Aspose.Cells.Pivot
                         // A double selection also matches an int item of equal value.
                         if (curValue is double)
                         {
+                            isNum = false;
                             if (item1Value is int)
                             {
                                 d1 = (int)item1Value;
+                                isNum = curValue.Equals(d1);
                             }
-                            isNum = curValue.Equals(d1);
                         }
 
                         if (curValue != null && (isNum ||curValue.Equals(item1Value) )
@@ -964,7 +977,7 @@ namespace Aspose.Cells.Pivot
                             pField.CurrentPageItem = (short)p;
                             break;
                         }
-                        else if (curValue == null && item1Value != null)
+                        else if (curValue == null && item1Value != null && p == pField._pivotItems.Count - 1)
                         {
                             pField.CurrentPageItem = 32765;
                             break;

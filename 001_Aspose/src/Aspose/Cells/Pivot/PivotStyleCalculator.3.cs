@@ -146,7 +146,7 @@ internal partial class PivotStyleCalculator
 		HandleSubTotalRowStyle(s4, TableStyleElementType.FirstSubtotalRow, s5, TableStyleElementType.ThirdSubtotalRow, s6, TableStyleElementType.SecondSubtotalRow);
 		Style s7 = PivotTableStyle03Helper.CreateStyleReport8RowHeading1Head(Sheets);
 		Style s8 = PivotTableStyle03Helper.CreateStyleReport8RowHeading2Head(Sheets);
-		Style s9 = PivotTableStyle03Helper.CreateStyleReport8RowHeading2Head(Sheets);
+		Style s9 = PivotTableStyle03Helper.CreateStyleReport8RowHeading2Tail(Sheets);
 		Style s10 = PivotTableStyle03Helper.CreateStyleReport8RowHeading3Head(Sheets);
 		Style s11 = PivotTableStyle03Helper.CreateStyleReport8RowHeading3Tail(Sheets);
 		Style s12 = PivotTableStyle03Helper.CreateStyleReport8RowHeadingLastHead(Sheets);

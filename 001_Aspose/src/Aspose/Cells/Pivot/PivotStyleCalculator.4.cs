@@ -290,8 +290,8 @@ namespace Aspose.Cells.Pivot
                                     Excluders.IsLeft = true;
 
                                     Style CellGradient = this.GetDefaultInitStyle(this.m_PivotTable._mainStyleCache[2, i]);
-                                    this.mainStyleBorders[1, i] = CmfHelper.ApplyTableStyleElement(CellGradient
-                                        , Style1, Excluders, HighestPrivelege, this.mainStyleBorders[1, i]);
+                                    this.mainStyleBorders[2, i] = CmfHelper.ApplyTableStyleElement(CellGradient
+                                        , Style1, Excluders, HighestPrivelege, this.mainStyleBorders[2, i]);
                                     this.m_PivotTable._mainStyleCache[2, i] = this.m_PivotTable.pivotStyles.Add(CellGradient);
                                     RowIndex = this.m_PivotTable.firstDataRow - this.m_PivotTable._row;
                                     // Unlike the stripe loop, this one does not skip blank rows.

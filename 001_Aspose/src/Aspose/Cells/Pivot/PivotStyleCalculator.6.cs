@@ -46,7 +46,7 @@ namespace Aspose.Cells.Pivot
 				// edge.
 				int column = m_PivotTable.firstDataCol - 1 - m_PivotTable._column;
 				int row = m_PivotTable.firstDataRow - m_PivotTable._row;
-				for(int r = row; r < mainStyleCacheColumnCount; r++) {
+				for(int r = row; r < mainStyleCacheRowCount; r++) {
 					string tmp = (string)rowStyleProp[r - row];
 					if(tmp != null && tmp.StartsWith("rowsubtitle")) {
 						// The text after "rowsubtitle" is a '+'-separated list of numbers, so

@@ -292,7 +292,7 @@ namespace Aspose.Cells.Pivot
 									{
 										if (k + 1 - num < rowStyleProp.Count)
 										{
-											if (((string)rowStyleProp[k + 1 - num]).IndexOf("rowsubtitle") == -1)
+											if (((string)rowStyleProp[k + 1 - num] ?? "").IndexOf("rowsubtitle") == -1)
 											{
 												int num10 = 0;
 												
@@ -734,7 +734,7 @@ namespace Aspose.Cells.Pivot
 
 		internal void FormatRow(int rowIndex, Style style)
 		{
-			if (m_PivotTable.RowFields == null && m_PivotTable.RowFields.Count == 0)
+			if (m_PivotTable.RowFields == null || m_PivotTable.RowFields.Count == 0)
 			{
 				return;
 			}

@@ -781,7 +781,7 @@ namespace Aspose.Cells.Pivot
 						int fieldIndex = (i - rowStart) % fieldsCount;
 						if (fieldsCount > 1)
 						{
-							if (rowSxLiNodesForFormat != null)
+							if (rowSxLiNodesForFormat != null && rowSxLiNodesForFormat.Count > 0)
 								fieldIndex = rowSxLiNodesForFormat[i - rowStart].DataItemIndex;
 						}
 						PivotField currentDataField = m_PivotTable.DataFields[fieldIndex];

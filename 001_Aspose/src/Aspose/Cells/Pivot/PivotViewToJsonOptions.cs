@@ -421,10 +421,9 @@ namespace Aspose.Cells.Pivot
 
                     if (pivotRowItem.IsDetailHidden())
                     {
-                        // GetLevelFlags is stored in newItemIndex and later used as the index into
-                        // DataFields when the first value key of a record is written. Only a value
-                        // of zero lets the line through, so the first value of a hidden-detail
-                        // line always comes from data field 0.
+                        // GetLevelFlags gives the index into DataFields of the line's value. Only
+                        // a value of zero lets the line through, so the first value of a
+                        // hidden-detail line always comes from data field 0.
                         newItemIndex = pivotRowItem.GetLevelFlags();
                         if (newItemIndex != 0)
                         {
@@ -571,9 +570,9 @@ namespace Aspose.Cells.Pivot
                             swriter.Append(newLineStr);
                         }
 
-                        // newItemIndex keeps whatever the last hidden-detail line or matching
-                        // lookup left in it. It is not reset per cell, so the order of earlier
-                        // lines affects which data field name is used here.
+                        // The first value's data field comes from the current line on the
+                        // "Values" axis, or is data field 0 when there is only one.
+                        newItemIndex = pivotTable.DataFields.Count > 1 ? (pivotFieldDataType == PivotFieldType.Row ? pivotRowItem.GetLevelFlags() : pivotColItem.GetLevelFlags()) : 0;
                         PivotField field = pivotTable.DataFields[newItemIndex];
                         swriter.Append(StringTable.xjd(-301352431) + EscapeJsonKey(field.DisplayName) + StringTable.xjd(-301179943));
                         swriter.Append(this.FormatCellValue(cell));

@@ -101,7 +101,7 @@ namespace Aspose.Cells.Pivot
             int start = nf.LastIndexOf('[');
             string path = nf.Substring(0, start);
             string sheetName = nf.Substring(start + 1, pos - start - 1);
-            string end = str.Substring(pos + 1);
+            string end = nf.Substring(pos + 1);
             if (relType != "http://schemas.microsoft.com/office/2006/relationships/xlExternalLinkPath/xlPathMissing"
                 && !string.IsNullOrEmpty(workbook.AbsolutePath))
             {
@@ -305,6 +305,7 @@ namespace Aspose.Cells.Pivot
                 if (extPart.GetExternalSheet(relInfo) == null)
                 {
                     this.KeptSource = source.Replace("file:///", "").Replace("file:\\\\\\", "");
+                    this._BinaryFormula = null;
                     return;
                 }
             }

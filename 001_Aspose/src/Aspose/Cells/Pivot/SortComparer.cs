@@ -207,7 +207,7 @@ namespace Aspose.Cells.Pivot
                     return m_ascending ? -1 : 1;
                 }
             }
-            else if (x == null) return m_ascending ? 1 : -1;
+            else if (x == null) return y == null ? 0 : (m_ascending ? 1 : -1);
             return m_ascending ? 1 : -1;
         }
     }

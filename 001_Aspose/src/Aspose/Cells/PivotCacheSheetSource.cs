@@ -81,9 +81,13 @@ namespace Aspose.Cells
 
         internal override void DeleteCells(int index, int count, Aspose.Cells.Worksheet sheet)
         {
-            // Only the cached range is dropped here; the formula bytes are left as they are.
+            // The cached range is dropped and the formula bytes are shifted back by the deleted count.
             PreviousRange = CurrentRange;
             CurrentRange = null;
+            if (Formula != null)
+            {
+                SetFormulaBytes(RefFlags.bcpu(sheet, false, index, 0, true, -count, true, 16383, -1, -1, GetFormulaBytes(), 1048575, 16383, 0));
+            }
         }
 
         internal override void MoveCells(int index, int count, Aspose.Cells.Worksheet sheet)

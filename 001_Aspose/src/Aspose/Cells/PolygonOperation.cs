@@ -189,7 +189,7 @@ namespace Aspose.Cells
             PrimeFieldMath.SubtractRaw(y3.Data, t8, y3.Data);
             // z3 reuses m, so it must come after m's last use in y3.
             Vertices z3 = new Vertices(m);
-            PrimeFieldMath.HalveMod(y1.Data, z3.Data);
+            PrimeFieldMath.SetSmall(BinaryArrayEncoder.ShiftUpBitsTo(7, y1.Data, 1, 0u, z3.Data), z3.Data);
             if (!z1.IsOne())
             {
                 PrimeFieldMath.MulMod(z3.Data, z1.Data, z3.Data);

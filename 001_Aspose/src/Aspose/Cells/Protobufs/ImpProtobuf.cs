@@ -484,12 +484,12 @@ namespace Aspose.Cells.Protobufs
         public static int DecodeZigZag32(int n)
         {
             // Maps 0, 1, 2, 3, 4 back to 0, -1, 1, -2, 2. For example, 3 becomes 1 ^ -1 = -2.
-            return (n >> 1) ^ -(n & 1);
+            return (int)((uint)n >> 1) ^ -(n & 1);
         }
 
         public static long DecodeZigZag64(long n)
         {
-            return (n >> 1) ^ -(n & 1L);
+            return (long)((ulong)n >> 1) ^ -(n & 1L);
         }
 
         internal static CellsException InvalidDataException = new CellsException(ExceptionType.InvalidData, "Invalid data in .number files.");

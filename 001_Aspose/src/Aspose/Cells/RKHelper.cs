@@ -905,7 +905,7 @@ namespace Aspose.Cells
                                 if (lastDecDigit == 0)
                                 {
                                     if (digits % 100 == 0)
-                                        ToCellData(neg ? -digits : digits, celldata);
+                                        ToCellData((neg ? -digits : digits) / 100, celldata);
                                     else if (!TryLong100ToCellData(neg ? -digits : digits, celldata))
                                     {
                                         celldata.RawType = RawCellValueType.Double;
@@ -1410,7 +1410,7 @@ namespace Aspose.Cells
                 cs[expPos] = (char)(48 + exp % 10);
             }
             double v3 = double.Parse(new string(cs, firstDigit, expPos + 1 - firstDigit), CultureInfo.InvariantCulture);
-            if (!TryDouble100ToCellData(v3, celldata))
+            if (!TryDouble100ToCellData(neg ? -v3 : v3, celldata))
             {
                 celldata.RawType = RawCellValueType.Double;
                 celldata.Value = d2;
@@ -1839,6 +1839,10 @@ namespace Aspose.Cells
                                 if (ind > - expVal)
                                 {
                                     return ToBytes(value.Substring(0, ind + expVal), value.Substring(ind + expVal, - expVal) + value.Substring(ind + 1, expInd - ind), buffer, offset);
+                                }
+                                if (value[0] == '-')
+                                {
+                                    return ToBytes("-0", new string('0', 1 - expVal - ind) + value.Substring(1, ind - 1) + value.Substring(ind + 1, expInd - ind), buffer, offset);
                                 }
                                 if (ind == - expVal)
                                 {

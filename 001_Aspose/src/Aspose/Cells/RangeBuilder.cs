@@ -524,6 +524,8 @@ namespace Aspose.Cells
 						// old arrays.
 						TypeChains[19] = new int[RemainingCells > 16 ? 16 : System.Math.Min(RemainingCells + 1, 4)];
 						TypeChains[18] = new int[TypeChains[19].Length];
+						System.Array.Clear(TypeChains, 0, 18);
+						SharedChainCount = 0;
 						NumberIndexCount = 0;
 						DoubleIndexCount = 0;
 						StringIndexCount = 0;
@@ -2086,7 +2088,7 @@ namespace Aspose.Cells
 
 					return false;
 				}
-				else if (k > 1)
+				else if (k > 0)
 				{
 					k--;
 
@@ -2491,7 +2493,7 @@ namespace Aspose.Cells
 			}
 			internal override bool SeekNext(int[] cells)
 			{
-				int cell = cells[0];
+				int cell = cells[cells.Length - 1];
 
 				if (cell <= CurrentIndex)
 					return false;
@@ -2929,9 +2931,9 @@ namespace Aspose.Cells
 					}
 					else
 					{
-						cell = cell % Stride - StartColumn;
+						int offset = cell % Stride - StartColumn;
 
-						if (cell <= -1 || cell >= ColumnCount)
+						if (cell < FirstIndex || cell >= EndIndex || offset <= -1 || offset >= ColumnCount)
 						{
 							if (from < k)
 							{

@@ -542,7 +542,7 @@ namespace Aspose.Cells
                         flag = true;
                         break;
                     }
-                    bool flag7 = ca.EndColumn == cellArea.StartColumn + 1;
+                    bool flag7 = ca.EndColumn == cellArea.StartColumn - 1;
                     if (flag7)
                     {
                         cellArea.StartColumn = ca.StartColumn;
@@ -566,7 +566,7 @@ namespace Aspose.Cells
                             flag = true;
                             break;
                         }
-                        bool flag10 = ca.EndRow == cellArea.StartRow + 1;
+                        bool flag10 = ca.EndRow == cellArea.StartRow - 1;
                         if (flag10)
                         {
                             cellArea.StartRow = ca.StartRow;

@@ -118,12 +118,16 @@ namespace Aspose.Cells.Record
 				return;
 			}
 			// An unlinked name is written as a constant link followed by a SeriesText record
-			// holding the title. With no title, nothing at all is written.
+			// holding the title. With no title, only the constant link is written.
 			if (!cd.IsLinkedSource) // is used to store the series title.
 			{
 				if (title == null)
 				{
 					//no title
+					Length = 8;
+					data = new byte[Length];
+					data[1] = 0x1;
+					WriteRecord(stream);
 					return;
 				}
 				Length = 8;

@@ -177,6 +177,7 @@ namespace Aspose.Cells.Record
 			// Cleared so a record reused for another filter type does not write stale extended
 			// data.
 			record12 = null;
+			this.Length = 24;
 			switch (filter.FilterType)
 			{
 				case FilterType.CustomFilters:

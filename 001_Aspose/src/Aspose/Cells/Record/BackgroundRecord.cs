@@ -51,7 +51,9 @@ namespace Aspose.Cells.Record
 
 			using (MemoryStream ms = new MemoryStream(imageData))
 			{
-				Bitmap bmp = new Bitmap(Image.FromStream(ms));
+				Image img = Image.FromStream(ms);
+				Bitmap bmp = new Bitmap(img);
+				img.Dispose();
 				ushort width = (ushort)bmp.Width;
 				ushort height = (ushort)bmp.Height;
 				// Each row is 3 bytes per pixel, padded to a multiple of 4. For example, width 5
@@ -100,6 +102,7 @@ namespace Aspose.Cells.Record
 							}
 						}
 					}
+					bmp.Dispose();
 				}
 				else
 				{

@@ -41,8 +41,8 @@ namespace Aspose.Cells.Record
 		{
 			byte[] buffer=new byte[4];
  
-			// Below 8224 bytes the whole record is written at once.
-			if (totalLength < 0x2020)
+			// Up to 8224 bytes the whole record is written at once.
+			if (totalLength <= 0x2020)
 			{
 				this.Length = (short)totalLength;
 				base.WriteRecord(outStream);

@@ -92,10 +92,22 @@ namespace Aspose.Cells.Record
                 data[0] = (byte)((CellData)cells[(cells.Count - 1)]).Column;
                 data[1] = (byte)((CellData)cells[0]).Column;
                 System.Array.Copy(System.BitConverter.GetBytes((ushort)rowIndex), 0, data, 2, 2);
+                int prvCol = ((CellData)cells[0]).Column - 1;
 
                 for (int i = 0; i < cells.Count; i++)
                 {
                     CellData cell = (CellData)cells[i];
+                    // Each missing column gets a whole 9-byte blank entry.
+                    for (int gap = prvCol + 1; gap < cell.Column; gap++)
+                    {
+                        if (dataIndex + 9 > tempData.Length)
+                        {
+                            curRecord = CreateContinueRecord(curRecord, ref dataIndex);
+                            tempData = curRecord.Data;
+                        }
+                        dataIndex += 9;
+                    }
+                    prvCol = cell.Column;
                     if (cell.RawType == RawCellValueType.String)
                     {
                         string text = cell.Value.ToString();
@@ -148,7 +160,7 @@ namespace Aspose.Cells.Record
                                     tempData[dataIndex] = (byte)(ff ? 0 : 1);
                                     dataIndex += 1;
                                     leftValue--;
-                                    if (ff && (0x1 == (leftValue % 2)))
+                                    if (!ff && (0x1 == (leftValue % 2)))
                                     {
                                         leftValue--;
                                     }

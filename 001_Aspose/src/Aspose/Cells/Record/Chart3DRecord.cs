@@ -92,6 +92,10 @@ namespace Aspose.Cells.Record
                 case Aspose.Cells.Charts.ChartType.PyramidBar:
                     flags |= 2;
                     break;
+                case Aspose.Cells.Charts.ChartType.Pie3D:
+                case Aspose.Cells.Charts.ChartType.Pie3DExploded:
+                    flags &= 0xEF;
+                    break;
             }
             if (chart.WallsAndGridlines2D)
             {

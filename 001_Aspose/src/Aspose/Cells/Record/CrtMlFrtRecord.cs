@@ -93,7 +93,7 @@ namespace Aspose.Cells.Record
         {
             buffer[offset] = 0x02;
             buffer[offset + 2] = id;
-            if (value) buffer[offset + 4] = (byte)0;
+            if (value) buffer[offset + 4] = (byte)1;
             // A bool token takes 6 bytes. The caller advances its position by this return value.
             return 6;
         }

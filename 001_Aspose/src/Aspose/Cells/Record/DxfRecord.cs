@@ -190,11 +190,11 @@ namespace Aspose.Cells.Record
 			// 141 and 8 are the little-endian bytes of 2189 (0x088D), the record identifier.
 			this.data[0] = 141;
 			this.data[1] = 8;
+			this.data[12] = 1;
 			if (isOutRange)
 			{
 				this.data[12] |= 2;
 			}
-			this.data[12] = 3;
 			int position = 14;
 			position += 2;
 			// Only the low two bytes of the property count are stored.

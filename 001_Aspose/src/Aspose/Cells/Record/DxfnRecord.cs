@@ -501,7 +501,7 @@ namespace Aspose.Cells.Record
 				int rotationAngle = this.style.RotationAngle;
 				if (rotationAngle < 0)
 				{
-					rotationAngle += 270;
+					rotationAngle = 90 - rotationAngle;
 				}
 				this.data[this.offset + 1] = (byte)rotationAngle;
 			}
@@ -538,8 +538,8 @@ namespace Aspose.Cells.Record
 					direction = 2;
 					break;
 				}
-				// Direction sits in bits 2 and 3 of byte 2, beside shrink (16) and merge (32).
-				this.data[this.offset + 2] |= (byte)(direction << 2);
+				// Direction sits in bits 6 and 7 of byte 2, beside shrink (16) and merge (32).
+				this.data[this.offset + 2] |= (byte)(direction << 6);
 			}
 			Array.Copy(BitConverter.GetBytes(this.style.IndentLevel), 0, this.data, this.offset + 4, 4);
 			this.offset += 8;

@@ -86,7 +86,7 @@ namespace Aspose.Cells.Record
 			//empty text
 			Length += 28;
 
-            if (isLong) Length += (short)(6 + addressString.Length * 2 + 2);
+            if (isLong) Length += (short)(6 + addressString.Length * 2);
             if (subAddress != null) Length += (short)(4 + subAddress.Length * 2 + 2);
 
 			data = new byte[Length];

@@ -285,11 +285,11 @@ namespace Aspose.Cells.Record
         internal override void WriteRecord(DataOutStream stream)
         {
             // When split, the first header length comes from LengthList[0]. Each continuation uses
-            // its own buffer length.
+            // its filled length from LengthList, or its buffer length when it has none.
             int length = LengthList == null ? Length : (int)LengthList[0];
             stream.WriteShort(Identifier);
             stream.WriteShort((short)length);
-            stream.WriteData(data);
+            stream.WriteData(data, length);
 
             if (continueList != null)
             {
@@ -303,8 +303,8 @@ namespace Aspose.Cells.Record
                         length = buffArray.Length;
 
                     stream.WriteShort(0x3c);
-                    stream.WriteShort((short)buffArray.Length);
-                    stream.WriteData(buffArray);
+                    stream.WriteShort((short)length);
+                    stream.WriteData(buffArray, length);
                 }
             }
         }

@@ -73,8 +73,8 @@ namespace Aspose.Cells.Record
                     break;
             }
 
-            // The ruler bit is written only together with page break preview.
-            if (view.IsRulerVisible && view.ViewType == ViewType.PageBreakPreview) option |= 0x20000000;
+            // The ruler bit is written whatever the view type; the reader takes it the same way.
+            if (view.IsRulerVisible) option |= 0x20000000;
 
             Array.Copy(BitConverter.GetBytes(option), 0x00, this.data, index, 0x04);
 

@@ -51,6 +51,7 @@ namespace Aspose.Cells.Record
                     // and is stored as -2.
                     if (axis.IsLogarithmic)
                     {
+                        if (!(tmpValue > 0)) throw new ArgumentOutOfRangeException("axis");
                         tmpValue = Math.Log10(tmpValue);
                         tmpValue = GetMinScaleForLog(tmpValue);
                     }

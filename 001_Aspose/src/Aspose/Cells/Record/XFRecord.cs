@@ -554,7 +554,7 @@ namespace Aspose.Cells.Record
                 value = (byte)(buffer[10] & 0x40);
                 value >>= 6;
                 data[13] = value;
-                value = (byte)(data[14] & 0x7F);
+                value = (byte)(buffer[14] & 0x7F);
                 value <<= 1;
                 data[13] |= value;
                 data[14] = buffer[12];

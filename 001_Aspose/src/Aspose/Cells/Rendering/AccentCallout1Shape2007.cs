@@ -135,6 +135,12 @@ namespace Aspose.Cells.Rendering
             // Accent bar at dxa over the full box height. The leader starts on it whenever dya
             // lies within the box height.
             _graphics.DrawLine(pen, x + dxa + lmargin, y + tmargin, x + dxa + lmargin, y + height + tmargin);
+            path.Dispose();
+            brushpath.Dispose();
+            if (brush != null)
+            {
+                brush.Dispose();
+            }
             DrawText();
         }
 

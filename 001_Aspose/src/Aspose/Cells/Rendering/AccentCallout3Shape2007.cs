@@ -165,6 +165,12 @@ namespace Aspose.Cells.Rendering
             _graphics.DrawLine(pen, (x + dxd + lmargin), (y + dyd + tmargin), (x + dxa + lmargin), (y + dya + tmargin));
             // Accent bar at dxb over the full box height.
             _graphics.DrawLine(pen, (x + dxb + lmargin), (y + tmargin), (x + dxb + lmargin), (y + height + tmargin));
+            path.Dispose();
+            brushpath.Dispose();
+            if (brush != null)
+            {
+                brush.Dispose();
+            }
             DrawText();
         }
 

@@ -132,7 +132,7 @@ namespace Aspose.Cells.Rendering
                     // Height relative to the crossing value. Example: an axis from 0 to 100,
                     // height 200, crossing 0 and value 25 give 50 pixels above categoryAxisY, or
                     // 50 below on a reversed axis.
-                    double value = (yValue - categoryAxisCrossAt) / (valueAxisMaxValue - valueAxisMinValue) * rect.Height;
+                    double value = (((valueAxis.IsLogarithmic) ? UtilDrawing.GetLogValue(yValue) : yValue) - categoryAxisCrossAt) / (valueAxisMaxValue - valueAxisMinValue) * rect.Height;
                     if (!valueAxis.IsPlotOrderReversed)
                     {
                         yPos -= value;
@@ -2831,7 +2831,7 @@ namespace Aspose.Cells.Rendering
                     {
                         ChartPointRender2003 pointCur = ((SeriesRender2003)listOfSeries[k]).PointsInternal.getInternalChartPoint(realIndex);
 
-                        if (pointCur != null && !currentChartPoint.NotPlotted)
+                        if (pointCur != null && !pointCur.NotPlotted)
                         {
                             double curYValue = pointCur.YValue;
                             absYSum += Math.Abs(curYValue);
@@ -3118,6 +3118,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph);
                         }
                         g.DrawPath(pen, graph);
+                        graph.Dispose();
 
                         GraphicsPath graph2 = new GraphicsPath();
                         graph2.AddPolygon(new PointF[] { points[4], points[5], points[6], points[7] });
@@ -3126,6 +3127,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph2);
                         }
                         g.DrawPath(pen, graph2);
+                        graph2.Dispose();
                     }
                     else
                     {
@@ -3136,6 +3138,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph);
                         }
                         g.DrawPath(pen, graph);
+                        graph.Dispose();
                         GraphicsPath graph2 = new GraphicsPath();
                         graph2.AddPolygon(new PointF[] { points[0], points[1], points[2], points[3] });
                         using (System.Drawing.Brush brush = AreaHelperChart2003.GetAreaBrush(area, PalDrawingUtil.GetGraphicsPathBounds(graph2), (Single)2 / (Single)3))
@@ -3143,6 +3146,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph2);
                         }
                         g.DrawPath(pen, graph2);
+                        graph2.Dispose();
                     }
                 }
                 else
@@ -3158,6 +3162,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph);
                         }
                         g.DrawPath(pen, graph);
+                        graph.Dispose();
 
                         GraphicsPath graph2 = new GraphicsPath();
                         graph2.AddPolygon(new PointF[] { points[4], points[5], points[6], points[7] });
@@ -3166,6 +3171,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph2);
                         }
                         g.DrawPath(pen, graph2);
+                        graph2.Dispose();
                     }
                     else
                     {
@@ -3176,6 +3182,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph);
                         }
                         g.DrawPath(pen, graph);
+                        graph.Dispose();
                         GraphicsPath graph2 = new GraphicsPath();
                         graph2.AddPolygon(new PointF[] { points[0], points[1], points[2], points[3] });
                         using (System.Drawing.Brush brush = AreaHelperChart2003.GetAreaBrush(area, PalDrawingUtil.GetGraphicsPathBounds(graph2), (Single)2 / (Single)3))
@@ -3183,6 +3190,7 @@ namespace Aspose.Cells.Rendering
                             g.FillPath(brush, graph2);
                         }
                         g.DrawPath(pen, graph2);
+                        graph2.Dispose();
                     }
                 }
                 // Side quad joining base and top at the current category (points 1, 2, 6 and 5),
@@ -3196,6 +3204,7 @@ namespace Aspose.Cells.Rendering
                         g.FillPath(brush, graph);
                     }
                     g.DrawPath(pen, graph);
+                    graph.Dispose();
                 }
                 else if (chart.Rotation > 90 && chart.Rotation <= 180)
                 {
@@ -3206,6 +3215,7 @@ namespace Aspose.Cells.Rendering
                         g.FillPath(brush, graph);
                     }
                     g.DrawPath(pen, graph);
+                    graph.Dispose();
                 }
                 else if (chart.Rotation > 180 && chart.Rotation <= 270)
                 {
@@ -3216,6 +3226,7 @@ namespace Aspose.Cells.Rendering
                         g.FillPath(brush, graph);
                     }
                     g.DrawPath(pen, graph);
+                    graph.Dispose();
                 }
                 else if (chart.Rotation > 270 && chart.Rotation < 360)
                 {
@@ -3226,6 +3237,7 @@ namespace Aspose.Cells.Rendering
                         g.FillPath(brush, graph);
                     }
                     g.DrawPath(pen, graph);
+                    graph.Dispose();
                 }
             }
         }
@@ -3335,6 +3347,7 @@ namespace Aspose.Cells.Rendering
                 for (int n = 0; n < listChartPoints.Count; n++)
                 {
                     ChartPointRender2003 point = (ChartPointRender2003)listChartPoints[n];
+                    if (point == null) continue;
                     PointF[] topPoints = (PointF[])listLinePoints[n];
                     PointF[] onCategoryAxisPoints = (PointF[])topLine[n];
                     for (int j = 0; j < topPoints.Length; j++)

@@ -165,7 +165,7 @@ namespace Aspose.Cells.Rendering
                     // 100, plot height 200, crossing 0 and value 25, the height is 50. A value
                     // under the crossing gives a negative height and the point falls below the
                     // axis line.
-                    double areaHeight = ((double)yValue - (double)categoryAxisCrossAt) / (valueAxisMaxValue - valueAxisMinValue) * plotAreaRect.Height;
+                    double areaHeight = ((valueAxis.IsLogarithmic ? valueAxis.GetLogValue(yValue) : (double)yValue) - (double)categoryAxisCrossAt) / (valueAxisMaxValue - valueAxisMinValue) * plotAreaRect.Height;
 
                     // Screen y grows downward, so on a normal value axis positive heights are
                     // subtracted. A reversed axis adds them instead.
@@ -727,7 +727,6 @@ namespace Aspose.Cells.Rendering
                     }
                     else
                     {
-                        if (!aSeries2.Equals(aSeries))
                         {
                             PointF aPointF = new PointF((float)seriesBottomValueXIndex, categoryAxisY);
 
@@ -2886,7 +2885,7 @@ namespace Aspose.Cells.Rendering
 
                     // The label height is the middle of this series' own band: the total minus
                     // half its value. Below-total 30 and own value 20 give top 50 and middle 40.
-                    double middleYValue = yValueSum - point.YValue / 2;
+                    double middleYValue = yValueSum - yValue / 2;
 
                     float middleYValueOfRectHeight = 0;
                     float yValueOfRectHeight = 0;
@@ -3169,14 +3168,14 @@ namespace Aspose.Cells.Rendering
                     for (int k = 0; k < displaySeries.Count; k++)
                     {
                         ChartPointRender2007 point2 = ((SeriesRender2007)displaySeries[k]).PointsInternal.getInternalChartPoint(seriesIndex);
-                        if (point2 != null && !point.NotPlotted)
+                        if (point2 != null && !point2.NotPlotted)
                         {
                             double yValue2 = point2.YValue;
                             yValueSum2 += Math.Abs(yValue2);
                         }
                     }
 
-                    double middleYValue = yValueSum - point.YValue / 2;
+                    double middleYValue = yValueSum - yValue / 2;
 
                     float middleYValueOfRectHeight = 0;
                     float yValueOfRectHeight = 0;
@@ -3678,6 +3677,8 @@ namespace Aspose.Cells.Rendering
                 for (int j = 0; j < listChartPoints.Count; j++)
                 {
                     ChartPointRender2007 point = (ChartPointRender2007)listChartPoints[j];
+                    if (point == null)
+                        continue;
                     PointF[] points1 = (PointF[])listLinePoints[j];
                     PointF[] points2 = (PointF[])listLinePoints2[j];
                     for (int k = 0; k < points1.Length; k++)

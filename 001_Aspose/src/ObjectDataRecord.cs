@@ -38,8 +38,9 @@ internal sealed class ObjectDataRecord : TaggedBlock
 	{
 		Bitmap bitmap;
 		using (MemoryStream stream = new MemoryStream(image))
+		using (Image source = Image.FromStream(stream))
 		{
-			bitmap = new Bitmap(Image.FromStream(stream));
+			bitmap = new Bitmap(source);
 		}
 		ushort num = (ushort)bitmap.Width;
 		ushort num2 = (ushort)bitmap.Height;

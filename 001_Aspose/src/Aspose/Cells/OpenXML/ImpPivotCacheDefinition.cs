@@ -910,6 +910,12 @@ namespace Aspose.Cells.OpenXML
                 rdr.MoveToElement();
             }
 
+            if (rdr.IsEmptyElement)
+            {
+                rdr.Skip();
+                return;
+            }
+
             rdr.Read();
             while (PalXmlUtil.MoveToNextElement(rdr))
             {

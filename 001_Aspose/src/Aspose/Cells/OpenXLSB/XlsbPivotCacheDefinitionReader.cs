@@ -1686,7 +1686,7 @@ namespace Aspose.Cells.OpenXLSB
                         sxRule.CollapsedLevelsAreSubtotals = (flag & 0x8000) != 0;
 
                         sxRule.AxisType = (PivotFieldType)((recordData[6] & 0xf));
-                        sxRule.Dim = (byte)((recordData[6] & 0xf0) >> 4);
+                        sxRule.Dim = (byte)(((recordData[6] & 0xf0) >> 4) | ((recordData[7] & 0xf) << 4));
 
                         break;
                     case (int)RecordNumber.BrtAFDIndexes:

@@ -564,6 +564,11 @@ namespace Aspose.Cells.Record
 					WriteToStream(outStream);
 					data[0] = 0x3c;
 					dataPointer = 4;
+					if (group)
+					{
+						offset.Position = (uint) (outStream.GetCurStreamPos() + dataPointer);
+						offset.Offset = (ushort)dataPointer;
+					}
 				}
 			}
 

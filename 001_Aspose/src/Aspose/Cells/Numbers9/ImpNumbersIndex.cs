@@ -473,6 +473,7 @@ namespace Aspose.Cells.Numbers9
             string gridlineIndexAtt = rdr.GetAttribute("gridline-index");
             if (gridlineIndexAtt == null)
             {
+                rdr.Skip();
                 return;
             }
             int gridlineIndex = int.Parse(gridlineIndexAtt);
@@ -641,12 +642,12 @@ namespace Aspose.Cells.Numbers9
                             }
                             else if (number == "1")
                             {
-                                style.style.HorizontalAlignment = TextAlignmentType.Center;
+                                style.style.VerticalAlignment = TextAlignmentType.Center;
                             }
                         }
                         else
                         {
-                            style.style.HorizontalAlignment = TextAlignmentType.Top;
+                            style.style.VerticalAlignment = TextAlignmentType.Top;
                         }
                         break;
                     case "date-format":
@@ -1582,8 +1583,8 @@ namespace Aspose.Cells.Numbers9
                             idRef = rdr.Value0;
                             break;
                     }
-                    break;
                 }
+                rdr.MoveToElement();
             }
             rdr.Skip();
             return idRef;

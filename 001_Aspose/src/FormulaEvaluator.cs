@@ -906,7 +906,7 @@ internal sealed class FormulaEvaluator
 							stack.Pop();
 							stack.Push(value);
 							instructions.Add(new Instruction(OpCode.Call, argumentCount));
-							argumentCount = argumentCounts.Count == 0 ? 0 : argumentCounts.Pop();
+							argumentCount = argumentCounts.Count == 0 ? 1 : argumentCounts.Pop();
 						}
 					}
 					if (!reduced && stack.Count >= 3)

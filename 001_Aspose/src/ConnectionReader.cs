@@ -603,6 +603,7 @@ internal sealed class ConnectionReader
 		workbook.DataConnections.RemoveAt(workbook.DataConnections.Count - 1);
 		definition.bdat(connection, null);
 		workbook.DataConnections.cfay(definition);
+		connection = definition;
 		return definition;
 	}
 

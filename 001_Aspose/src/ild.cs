@@ -595,8 +595,7 @@ internal sealed class PivotCacheWriter3 : RecordWriterBase
 			for (int i = 0; i < fieldSet.absf.Length; i++)
 			{
 				string[] array = fieldSet.absf[i];
-				// Empty pages are skipped, yet the begin record still counts them, so the count
-				// can exceed the number of pages written.
+				// An empty page writes only its begin and end records.
 				if (array.Length != 0)
 				{
 					RecordBase pageBegin = new RecordBase(211, array.Length);
@@ -610,6 +609,13 @@ internal sealed class PivotCacheWriter3 : RecordWriterBase
 					}
 					RecordBase pageEnd = new RecordBase(212);
 					pageEnd.syi(stream);
+				}
+				else
+				{
+					RecordBase emptyPageBegin = new RecordBase(211, 0);
+					emptyPageBegin.syi(stream);
+					RecordBase emptyPageEnd = new RecordBase(212);
+					emptyPageEnd.syi(stream);
 				}
 			}
 			RecordBase pagesEnd = new RecordBase(210);

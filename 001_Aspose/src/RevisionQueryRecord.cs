@@ -15,6 +15,7 @@ internal sealed class RevisionQueryRecord : RecordBase
 		RevisionTable = revisionTable;
 		Book = book;
 		RecordType = 418;
+		BuildData();
 	}
 
 	/// <summary>

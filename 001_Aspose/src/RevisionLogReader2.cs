@@ -38,16 +38,14 @@ internal sealed class RevisionLogReader2
                 case 400:
                     ReadEntry();
                     break;
-                // Record 401 carries a length and its body is skipped by that many bytes.
+                // Record 401 and unknown records carry a length and their body is skipped by that many bytes.
                 case 401:
+                default:
                     recordLength = stream.agft();
                     stream.agfs(recordLength);
                     break;
                 case 403:
                     return;
-                // Unknown record types are ignored and reading continues.
-                default:
-                    break;
             }
         }
     }

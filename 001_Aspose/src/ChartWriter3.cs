@@ -82,8 +82,8 @@ internal class ChartWriter3 : PartWriterBase
 		WriteChart();
 		WriteShapeProperties(output, this.chart.ChartArea.ShapeProperties);
 		ChartXmlWriter.WriteFrameText(output, this.chart.ChartArea);
-		WritePrintSettings();
 		WriteUserInterfaceData();
+		WritePrintSettings();
 		output.WriteFullEndElement();
 		output.WriteNewLineIfIndented();
 		output.Flush();
@@ -556,7 +556,7 @@ internal class ChartWriter3 : PartWriterBase
 			// as the series name text.
 			if (this.context.ChartTitle != null && string.IsNullOrEmpty(text) && source.GetLiterals() != null && source.GetLiterals().Count > 0)
 			{
-				text = source.GetLiterals()[0].ToString();
+				text = Convert.ToString(source.GetLiterals()[0], CultureInfo.InvariantCulture);
 			}
 			WriteTextData(this.FormatReference(source), text);
 		}

@@ -330,7 +330,7 @@ internal sealed class PageScaling
         {
             return Aspose.Cells.PaperSizeType.PaperEnvelopeC5;
         }
-        else if (width < 7.3)
+        else if (width < 7.2)
         {
             return Aspose.Cells.PaperSizeType.PaperB5;
         }

@@ -39,6 +39,7 @@ namespace Aspose.Cells.PdfFD
 
         protected override void GatherPrintArea(CellArea ca, bool hasPrintArea, int pageSetupPrintAreaIndex)
         {
+            PageHelper.GetPageSize(worksheet, out pageContentWidth, out pageContentHeight, pageWidthBase, pageHeightBase);
             // The page area is inclusive at both ends, hence +1. For example, columns 2 to 5 give
             // a width of 4.
             CellArea printArea = GetAreaPrintTitleScale(ca, hasPrintArea);

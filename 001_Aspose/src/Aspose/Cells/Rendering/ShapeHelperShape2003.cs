@@ -1279,6 +1279,7 @@ namespace Aspose.Cells.Rendering
                 {
                     image.Dispose();
                     image = UtilDrawing.ConvertToBitonal(rawBmp);
+                    if (image != rawBmp) rawBmp.Dispose();
                 }
                 catch
                 {

@@ -80,7 +80,8 @@ internal abstract class VLineInParagraph : LineInParagraph
                         dataFormatRun3.Font = font;
                     }
 
-                    dataFormatRun3.Text = dataFormatRun3.Text.Replace("\0", "");
+                    if (dataFormatRun3.Text != null)
+                        dataFormatRun3.Text = dataFormatRun3.Text.Replace("\0", "");
                     AddSegInLine(dataFormatRun3, ref num);
                 }
             }

@@ -150,7 +150,7 @@ using System.Collections;
                 sumOfSquares += value * value;
             }
             // count * count is integer arithmetic and overflows above 46340 values.
-            return new NumberValue(Math.Sqrt(((double)count * sumOfSquares - sum * sum) / (double)(count * count)));
+            return new NumberValue(Math.Sqrt(Math.Max(0, ((double)count * sumOfSquares - sum * sum) / (double)(count * count))));
         }
 
         private static FormulaValue2 ComputeVarP(ArrayList values)
@@ -231,6 +231,6 @@ using System.Collections;
                 sum += value;
                 sumOfSquares += value * value;
             }
-            return new NumberValue(Math.Sqrt((count * sumOfSquares - sum * sum) / (count * (count - 1))));
+            return new NumberValue(Math.Sqrt(Math.Max(0, (count * sumOfSquares - sum * sum) / (count * (count - 1)))));
         }
     }

@@ -32,8 +32,8 @@ internal sealed class ScenarioRecord4 : TaggedBlock
 
 	internal void WriteTo(BinaryStreamWriter writer)
 	{
-		// Data under 8224 bytes fits in one record.
-		if (length < 8224)
+		// Data up to 8224 bytes fits in one record.
+		if (length <= 8224)
 		{
 			SetSize((short)length);
 			Serialize(writer);

@@ -191,12 +191,11 @@ internal sealed class StylePropertiesRecord : TaggedBlock
 		SetSize((short)size);
 		Data[0] = 141;
 		Data[1] = 8;
+		Data[12] = 1;
 		if (hasFlag)
 		{
 			Data[12] |= 2;
 		}
-		// This assignment replaces the whole byte, so the bit set just above does not survive.
-		Data[12] = 3;
 		offset = 14;
 		offset += 2;
 		// Only the low two bytes of the entry count are written.

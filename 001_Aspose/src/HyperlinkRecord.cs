@@ -93,7 +93,7 @@ internal sealed class HyperlinkRecord : TaggedBlock
 
         if (!isAnsi)
         {
-            SetSize((short)(GetSize() + 6 + url.Length * 2 + 2));
+            SetSize((short)(GetSize() + 6 + url.Length * 2));
         }
 
         if (referstring != null)

@@ -27,6 +27,7 @@ internal sealed class AxisRecord3 : TaggedBlock
 				double num = ((!(axis.minValue is double)) ? ((DateTime)axis.minValue).ToOADate() : ((double)axis.minValue));
 				if (axis.IsLogarithmic)
 				{
+					if (!(num > 0)) throw new ArgumentOutOfRangeException("axis");
 					num = Math.Log10(num);
 					num = RoundDown(num);
 				}

@@ -606,7 +606,9 @@ namespace Aspose.Cells.OpenXML
 						rdr.Skip();
 						break;
 					case "CreatedTimestamp":
-						virtualDirectoryBackupFileType.CreatedTimestamp = ParseLongValue(rdr.ReadString());
+						string timestamp = rdr.ReadString();
+						long created;
+						virtualDirectoryBackupFileType.CreatedTimestamp = long.TryParse(timestamp, NumberStyles.Integer, CultureInfo.InvariantCulture, out created) ? created : (long)OpenXMLUtil.ParseDouble(timestamp);
 						rdr.Skip();
 						break;
 					case "Access":
@@ -622,14 +624,6 @@ namespace Aspose.Cells.OpenXML
 						break;
 				}
 			}
-		}
-
-		private static long ParseLongValue(string s)
-		{
-			long v;
-			if (long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out v))
-				return v;
-			return (long)OpenXMLUtil.ParseDouble(s);
 		}
 
 		internal void ReadHeader(XmlTextReader rdr)

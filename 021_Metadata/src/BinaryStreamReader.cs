@@ -62,7 +62,16 @@ internal sealed partial class BinaryStreamReader
     }
     public System.Guid ReadGuid()
     {
-        stream.Read(guidBuffer, 0, 16);
+        int read = 0;
+        while (read < 16)
+        {
+            int n = stream.Read(guidBuffer, read, 16 - read);
+            if (n <= 0)
+            {
+                throw new System.IO.EndOfStreamException();
+            }
+            read += n;
+        }
         return new System.Guid(guidBuffer);
     }
     public byte[] ReadBytes(ulong count)

@@ -258,7 +258,7 @@ internal class ByteOrderConverter
     /// <param name="position">One-based bit position.</param>
     public bool IsBitSet(long value, byte position)
     {
-        return (value & (1 << position - 1)) != 0;
+        return (value & (1L << position - 1)) != 0;
     }
 
     /// <summary>

@@ -55,11 +55,11 @@ internal static class CmsParser
                 return null;
             }
 
-            // A null sequence or set from the casts above throws inside these helpers and ends in
+            // A null sequence or pair from the casts above throws inside these helpers and ends in
             // the catch, so the whole result is null.
             cms.SetDigestAlgorithms(ReadDigestAlgorithms(digestAlgorithms));
             cms.SetEncapsulatedContent(ReadEncapsulatedContent(content));
-            cms.SetCertificates(ReadCertificates(certificates));
+            cms.SetCertificates(certificates != null ? ReadCertificates(certificates) : new CmsCertificate[0]);
             cms.SetSigners(ReadSigners(signerInfos));
             // result is assigned before BuildCertificateSubject. A failure there still returns the
             // parsed Cms, just without a subject.
@@ -292,10 +292,12 @@ internal static class CmsParser
     {
         try
         {
-            X509Certificate2 x509Certificate = new X509Certificate2(certificate.RawData);
-            // Both dates are stored in UTC.
-            certificate.SetNotAfter(x509Certificate.NotAfter.ToUniversalTime());
-            certificate.SetNotBefore(x509Certificate.NotBefore.ToUniversalTime());
+            using (X509Certificate2 x509Certificate = new X509Certificate2(certificate.RawData))
+            {
+                // Both dates are stored in UTC.
+                certificate.SetNotAfter(x509Certificate.NotAfter.ToUniversalTime());
+                certificate.SetNotBefore(x509Certificate.NotBefore.ToUniversalTime());
+            }
         }
         catch
         {

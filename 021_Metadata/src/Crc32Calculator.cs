@@ -68,7 +68,6 @@ internal sealed class Crc32Calculator
         {
             b.Write(buffer, 0, length);
         }
-        totalBytesRead += length;
         // If the first read returns 0 the register is unchanged; a fresh instance on an empty
         // stream returns 0.
         while (length > 0)
@@ -79,7 +78,6 @@ internal sealed class Crc32Calculator
             {
                 b.Write(buffer, 0, length);
             }
-            totalBytesRead += length;
         }
         return (int)~register;
     }

@@ -4,7 +4,12 @@ internal sealed class EnumFormatter
 {
 	internal static string GetDescription(Enum value)
 	{
-		global::System.ComponentModel.DescriptionAttribute[] array = (global::System.ComponentModel.DescriptionAttribute[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), inherit: false);
+		global::System.Reflection.FieldInfo field = value.GetType().GetField(value.ToString());
+		if (field == null)
+		{
+			return value.ToString();
+		}
+		global::System.ComponentModel.DescriptionAttribute[] array = (global::System.ComponentModel.DescriptionAttribute[])field.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), inherit: false);
 		if (array.Length != 0)
 		{
 			return array[0].Description;

@@ -51,7 +51,6 @@ internal static class EnumerableExtensions
             foreach (var item in source)
             {
                 result = item;
-                break;
             }
         }
 

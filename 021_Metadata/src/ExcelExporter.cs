@@ -138,7 +138,6 @@ internal sealed class ExcelExporter : MetadataHolder
                         // otherwise their values will be hidden/will not be visible
                         else if (subPackages.Count > 0)
                         {
-                            row++;
                             WritePackages(sheet, ref row, subPackages.ToArray());
                         }
                         else
@@ -153,6 +152,10 @@ internal sealed class ExcelExporter : MetadataHolder
                         row++;
                         break;
                 }
+            }
+            else
+            {
+                row++;
             }
         }
 

@@ -39,7 +39,7 @@ internal sealed class ExtendedStreamRecord : BinaryObject
     /// <summary>
     /// Lets the base reader match this record by GUID, so it must stay unchanged.
     /// </summary>
-    public static readonly Guid ObjectGuid = new Guid("{7BF875CE-468D-11D1-8D82-006097C9A2B2}");
+    public static readonly Guid ObjectGuid = new Guid("{14E6A5CB-C672-4332-8399-A96952065B5A}");
 
     public override Guid GetObjectGuid()
     {

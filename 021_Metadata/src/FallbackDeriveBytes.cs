@@ -60,7 +60,10 @@ internal sealed class FallbackDeriveBytes : DeriveBytes
 		{
 			// The new instance starts at the beginning of the derived stream, not where the failed
 			// one stopped.
-			inner = new ManagedDeriveBytes(password, salt, iterations);
+			if (!(inner is ManagedDeriveBytes))
+			{
+				inner = new ManagedDeriveBytes(password, salt, iterations);
+			}
 			array = inner.GetBytes(count);
 		}
 		return array;

@@ -124,12 +124,17 @@ internal sealed class CadPreviewGenerator : PagePreviewer
             options.VectorRasterizationOptions.PageHeight = GetOptions().Height;
         }
 
-        image.Save(stream, options);
-
-        ZenviNor.Cache.CacheType = previousType;
-        ZenviNor.Cache.CacheFolder = previousFolder;
-        ZenviNor.Cache.MaxDiskSpaceForCache = previousDiskSpace;
-        ZenviNor.Cache.MaxMemoryForCache = previousMemory;
+        try
+        {
+            image.Save(stream, options);
+        }
+        finally
+        {
+            ZenviNor.Cache.CacheType = previousType;
+            ZenviNor.Cache.CacheFolder = previousFolder;
+            ZenviNor.Cache.MaxDiskSpaceForCache = previousDiskSpace;
+            ZenviNor.Cache.MaxMemoryForCache = previousMemory;
+        }
     }
 
     protected ZenviNor.ImageOptionsBase CreateImageOptions()

@@ -66,7 +66,7 @@ internal sealed class FileAttributeFilter : SelectorBase
         // matching. An empty string therefore expects no flags.
         attributes = FileAttributes.Normal;
         // Letters are accepted in either case: "hr" parses like "HR".
-        string valueStr = value.ToUpper();
+        string valueStr = value.ToUpperInvariant();
 
         for (int i = 0; i < valueStr.Length; i++)
         {

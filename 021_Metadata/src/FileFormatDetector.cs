@@ -332,7 +332,7 @@ internal sealed class FileFormatDetector : DetectorBase
 						Aspose.Cells.LoadOptions options = new Aspose.Cells.LoadOptions();
 						options.Password = password;
 						stream.Position = 0L;
-						new Aspose.Cells.Workbook(stream, options);
+						new Aspose.Cells.Workbook(stream, options).Dispose();
 					}
 					catch (Exception)
 					{
@@ -380,7 +380,7 @@ internal sealed class FileFormatDetector : DetectorBase
 						options = new Aspose.Slides.LoadOptions();
 						options.Password = password;
 						stream.Position = 0L;
-						new Aspose.Slides.Presentation(stream, options);
+						new Aspose.Slides.Presentation(stream, options).Dispose();
 					}
 					catch
 					{
@@ -478,6 +478,7 @@ internal sealed class FileFormatDetector : DetectorBase
 		{
 			// Success is judged only by whether construction throws. Any exception, including a
 			// bad format, gives -1.
+			stream.Position = 0L;
 			new PribeVik.Project(stream);
 			result = (FormatCode)42L;
 		}
@@ -783,9 +784,10 @@ internal sealed class FileFormatDetector : DetectorBase
 			return (FormatCode)100L;
 		}
 
-		// An empty text gives an empty array, and indexing it throws IndexOutOfRangeException.
+		// An empty text gives an empty array, which leaves the first line empty.
 		// Text without '\n' is taken whole.
-		string firstLine = text.Split(new char[] { '\n' }, 2, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
+		string[] lines = text.Split(new char[] { '\n' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		string firstLine = lines.Length > 0 ? lines[0].Trim() : string.Empty;
 		string firstPattern = StringTable.GetTagName(-510269984);
 		string secondPattern = StringTable.GetTagName(-510269956);
 		string thirdPattern = StringTable.GetTagName(-510269990);

@@ -829,7 +829,7 @@ internal sealed class Cr2OffsetWriter : TiffStreamReaderBase
                 case GalnoRas.Metadata.Formats.Raw.Cr2.Cr2FileInfoIndex.RFLensType:
                     WriteFieldValue((object)package.RFLensType, position); position += 2; break;
 
-                default: WriteFieldValue((object)((GalnoRas.Metadata.Formats.Raw.Tag.RawShortTag)package[(uint)index]).TagValue, position); break;
+                default: WriteFieldValue((object)((GalnoRas.Metadata.Formats.Raw.Tag.RawShortTag)package[(uint)index]).TagValue, position); position += 2; break;
             }
         }
     }
@@ -1779,7 +1779,14 @@ internal sealed class Cr2OffsetWriter : TiffStreamReaderBase
         // entries themselves are still read from the source.
         int entryCount = (int)GetStringReader().ReadUInt16(GetPrimaryStream(), 2); GetSecondaryStream().Position += 2;
         for (int q = 0; q < entryCount; q++)
-        { WriteEntry(package); }
+        {
+            // A GPS entry removed from the output is stepped over in the source without using up
+            // one of the output entries.
+            long entryStart = GetSecondaryStream().Position;
+            if (package.GpsIfdPackage == null && package.GpsIfd != 0L && GetStringReader().ReadUInt16(GetSecondaryStream(), 2) == 34853) { GetSecondaryStream().Position = entryStart + 12L; q--; continue; }
+            GetSecondaryStream().Position = entryStart;
+            WriteEntry(package);
+        }
     }
 
     /// <summary>

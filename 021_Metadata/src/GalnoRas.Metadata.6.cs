@@ -2423,7 +2423,7 @@ internal sealed class Cr2PackageLoader : RawPackageReaderBase
                         // that value as a double.
                         float frameRate = (float)GetReader().kvz(GetReader().heb(stream, 4));
                         tags.Add(new ImageTags.RawDoubleTag((uint)index, new double[] { frameRate }));
-                        package.SetFrameRate2((float)(ushort)frameRate);
+                        package.SetFrameRate2(frameRate);
                         break;
                     case Cr2MovieInfoIndex.Duration:
                         value = (ushort)GetReader().ljg(stream, 2);
@@ -3457,10 +3457,10 @@ internal sealed class Cr2PackageLoader : RawPackageReaderBase
                     package.SetColorSpace((ushort)GetTagValue(tag));
                     break;
                 case 40962:
-                    package.SetPixelXDimension((long)(ushort)GetTagValue(tag));
+                    package.SetPixelXDimension(Convert.ToInt64(GetTagValue(tag)));
                     break;
                 case 40963:
-                    package.SetPixelYDimension((long)(ushort)GetTagValue(tag));
+                    package.SetPixelYDimension(Convert.ToInt64(GetTagValue(tag)));
                     break;
                 case 40964:
                     package.SetRelatedSoundFile((string)GetTagValue(tag));

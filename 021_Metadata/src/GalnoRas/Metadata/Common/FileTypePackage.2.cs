@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Common
 	/// <summary>
 	/// Represents general file properties.
 	/// </summary>
-	public class FileTypePackage : CustomPackage
+	public partial class FileTypePackage : CustomPackage
 	{
 		/// <summary>
 		/// Gets the implementation descriptors.

@@ -294,7 +294,7 @@ namespace GalnoRas.Metadata.Common
             }
             if (this.Type == MetadataPropertyType.MetadataArray)
             {
-                return this.ToArray<MetadataPackage>();
+                return this.ToClass<MetadataPackage[]>();
             }
             return new MetadataPackage[0];
         }

@@ -110,9 +110,9 @@ namespace GalnoRas.Metadata.Common
 
         internal void SaveToFile(string container)
         {
-            // OpenOrCreate opens an existing file without truncating it, so the stream starts at
-            // position 0 over the file's current content.
-            using (var stream = File.Open(container, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+            // Create truncates an existing file, so the stream starts at position 0 over an
+            // empty file.
+            using (var stream = File.Open(container, FileMode.Create, FileAccess.ReadWrite))
             {
                 WriteInternal(stream);
             }

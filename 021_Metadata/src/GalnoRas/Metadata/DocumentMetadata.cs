@@ -57,7 +57,9 @@ namespace GalnoRas.Metadata
                     return;
                 }
                 this.Update();
-                this.properties[metadataKey] = CreateNewProperty(metadataKey, value);
+                T replacement = CreateNewProperty(metadataKey, value);
+                replacement.SetBuiltIn(this.IsBuiltIn(metadataKey));
+                this.properties[metadataKey] = replacement;
             }
         }
 

@@ -29,7 +29,7 @@ namespace GalnoRas.Metadata.Formats.Audio
             // digits.
             if (data.Length > 99999)
             {
-                throw new ArgumentOutOfRangeException(nameof(id), string.Format("Data size must be equal or less than {0}", 99999));
+                throw new ArgumentOutOfRangeException(nameof(data), string.Format("Data size must be equal or less than {0}", 99999));
             }
         }
 

@@ -43,8 +43,8 @@ namespace GalnoRas.Metadata.Formats.BusinessCard
 
         internal void SetPrefParameter(int? value)
         {
-            // A null level is stored as 0.
-            SetValue(StringTable.GetTagName(-510281659), (object)(value.HasValue ? value.Value : 0));
+            // A null level is stored as null.
+            SetValue(StringTable.GetTagName(-510281659), (object)value);
         }
 
         /// <summary>Gets the TYPE values.</summary>

@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Formats.Cad
 	// <summary>
 	// Represents package of CAD file format metadata.
 	// </summary>
-	public sealed class CadPackage : CustomPackage
+	public sealed partial class CadPackage : CustomPackage
 	{
 		/// <summary>
 		/// Kept so the property listing can hide custom properties when the access level lacks

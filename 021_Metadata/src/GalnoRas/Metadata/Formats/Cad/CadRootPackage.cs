@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Formats.Cad
 	// <summary>
 	// Represents root package of Computer-Aided Design (CAD) file format metadata.
 	// </summary>
-	public abstract class CadRootPackage : RootMetadataPackage
+	public abstract partial class CadRootPackage : RootMetadataPackage
 	{
 		private readonly DocumentHandle document;
 

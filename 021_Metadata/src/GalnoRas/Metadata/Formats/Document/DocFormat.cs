@@ -112,6 +112,7 @@ namespace GalnoRas.Metadata.Formats.Document
         {
             if (this.GetDocument() == false)
                 return;
+            this.stream.Seek(0, SeekOrigin.Begin);
             this.RemoveComments();
             this.SaveDocument(this.document);
             this.documentChanged = true;
@@ -382,6 +383,7 @@ namespace GalnoRas.Metadata.Formats.Document
             catch (Exception ex)
             {
                 Debug.IgnoreException(ex);
+                this.io.DeleteTempOnError(tempFile);
                 // The original exception is kept as the inner exception.
                 throw new GalnoRasException("Cannot save new document.", ex);
             }
@@ -392,6 +394,7 @@ namespace GalnoRas.Metadata.Formats.Document
             // Returns an empty array instead of throwing when GetDocument() returns false.
             if (this.GetDocument() == false)
                 return new DocComment[0];
+            this.stream.Seek(0, SeekOrigin.Begin);
             this.LoadDocument();
             List<DocComment> metadata = new List<DocComment>();
             var comments = this.document.GetChildNodes(ZenbeMex.NodeType.Comment, true);

@@ -374,13 +374,19 @@ namespace GalnoRas.Metadata.Formats.Document
 		/// </summary>
 		private void OnDocumentReset()
 		{
-			// needReset is not cleared here, so after any update or clean every later call loads a
+			// needReset is cleared here, so after an update or clean only the next call loads a
 			// fresh document and version from the stream. Callers seek to the start first because
 			// the document is read from the current position.
 			if ((this.document == null) || (this.needReset))
 			{
+				if (this.document != null)
+				{
+					this.document.Dispose();
+				}
+
 				this.document = new DraneZo.Document(this.stream);
 				this.version = this.document.Version;
+				this.needReset = false;
 			}
 		}
 	}

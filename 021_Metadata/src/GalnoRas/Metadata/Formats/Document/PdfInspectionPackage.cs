@@ -152,6 +152,10 @@ namespace GalnoRas.Metadata.Formats.Document
         internal override IEnumerable<PropertyDescriptor> GetAllDescriptors() => new[]
         {
             new PropertyDescriptor(StringTable.GetTagName(-510286620), PropertyType.ArrayOf<PdfAnnotation>()),
+            new PropertyDescriptor(StringTable.GetTagName(-510286656), PropertyType.ArrayOf<PdfAttachment>()),
+            new PropertyDescriptor(StringTable.GetTagName(-510286628), PropertyType.ArrayOf<PdfBookmark>()),
+            new PropertyDescriptor(StringTable.GetTagName(-510286662), PropertyType.ArrayOf<PdfFormField>()),
+            new PropertyDescriptor(StringTable.GetTagName(-510286701), PropertyType.ArrayOf<DigitalSignature>()),
         };
     }
 }

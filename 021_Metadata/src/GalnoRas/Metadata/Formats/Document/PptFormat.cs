@@ -443,7 +443,13 @@ namespace GalnoRas.Metadata.Formats.Document
 
 			try
 			{
-				return this.presentation = new Presentation(stream, loadOptions);
+				Presentation loaded = new Presentation(stream, loadOptions);
+				if (this.presentation != null)
+				{
+					this.presentation.Dispose();
+				}
+
+				return this.presentation = loaded;
 			}
 			catch (Exception ex)
 			{
@@ -549,6 +555,7 @@ namespace GalnoRas.Metadata.Formats.Document
 				// Save errors go to ExceptionHelper and are then rethrown as GalnoRasException,
 				// with the original kept as the inner exception.
 				ExceptionHelper.ProcessException(ex);
+				FileHelper.RemoveFile(outputFileFullName);
 				throw new GalnoRasException(MetadataMessages.UnableToSaveDocumentMessage, ex);
 			}
 

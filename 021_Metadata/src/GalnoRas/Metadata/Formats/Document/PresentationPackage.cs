@@ -210,7 +210,7 @@ public class PresentationPackage : DocumentPackage
     {
         // Content
         yield return new PropertyDescriptor("applicationTemplate", typeof(string), r => r.Set("Template", (string v) => ApplicationTemplate = v));
-        yield return new PropertyDescriptor("category", typeof(string), r => r.Set("lp:category", (string v) => Category = v));
+        yield return new PropertyDescriptor("category", typeof(string), r => r.Set("cp:category", (string v) => Category = v));
         yield return new PropertyDescriptor("content_status", typeof(string), r => r.Set("ContentStatus", (string v) => ContentStatus = v));
         yield return new PropertyDescriptor("content_type", typeof(string), r => r.Set("ContentType", (string v) => ContentType = v));
         yield return new PropertyDescriptor("hyperlink_base", typeof(string), r => r.Set("HyperlinkBase", (string v) => HyperlinkBase = v));

@@ -294,8 +294,8 @@ namespace GalnoRas.Metadata.Formats.Document
 
         internal override bool IsEmpty()
         {
-            if (((MetadataPackage)ContentTypeProperties).IsEmpty())
-                return true;
+            if (!((MetadataPackage)ContentTypeProperties).IsEmpty())
+                return false;
             return base.IsEmpty();
         }
 

@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Formats.Document
     /// <summary>
     /// Represents the root package with metadata of a spreadsheet.
     /// </summary>
-    public class SpreadsheetRootPackage : DocumentRootPackage<SpreadsheetPackage>
+    public partial class SpreadsheetRootPackage : DocumentRootPackage<SpreadsheetPackage>
     {
         /// <summary>
         /// The converter, inspection factory and statistics provider all share this one loader,

@@ -19,8 +19,8 @@ namespace GalnoRas.Metadata.Formats.Document
             // descriptor's name matched to its property.
             get
             {
-                // Initials can only be read, while the properties below also accept updates.
-                yield return new PropertyDescriptor(nameof(this.Initials), MetadataPropertyType.Integer, PropertyAccessLevels.Read);
+                // Id can only be read, while the properties below also accept updates.
+                yield return new PropertyDescriptor(nameof(this.Id), MetadataPropertyType.Integer, PropertyAccessLevels.Read);
                 yield return new PropertyDescriptor(nameof(this.Author), MetadataPropertyType.String, PropertyAccessLevels.Update);
                 yield return new PropertyDescriptor(nameof(this.AuthorId), MetadataPropertyType.String, PropertyAccessLevels.Update);
                 yield return new PropertyDescriptor(nameof(this.AuthorInitial), MetadataPropertyType.String, PropertyAccessLevels.Update);

@@ -8,7 +8,7 @@ namespace GalnoRas.Metadata.Formats.Document
     /// <summary>
     /// Represents comment metadata of the word processing file.
     /// </summary>
-    public sealed class WordProcessingComment : CustomPackage
+    public sealed partial class WordProcessingComment : CustomPackage
     {
         /// <summary>
         /// Hides the base member; a fresh set of descriptors is built on each enumeration.

@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Formats.Document
     /// <summary>
     /// Represents document inspection package.
     /// </summary>
-    public sealed class WordProcessingInspectionPackage : CustomPackage
+    public sealed partial class WordProcessingInspectionPackage : CustomPackage
     {
         private readonly InspectionLog inspectionLog;
         /// <summary>

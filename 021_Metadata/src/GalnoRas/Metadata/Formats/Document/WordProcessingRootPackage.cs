@@ -11,7 +11,7 @@ namespace GalnoRas.Metadata.Formats.Document
     /// <summary>
     /// Represents a word processing file format.
     /// </summary>
-    public class WordProcessingRootPackage : DocumentRootPackage<WordProcessingPackage>, IDublinCore
+    public partial class WordProcessingRootPackage : DocumentRootPackage<WordProcessingPackage>, IDublinCore
     {
         private readonly WordDocumentHolder document;
         private readonly WordPropertyMapper packageFactory;

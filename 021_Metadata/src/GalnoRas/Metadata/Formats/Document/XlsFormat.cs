@@ -307,6 +307,8 @@ namespace GalnoRas.Metadata.Formats.Document
                 return;
             // The detected format is passed explicitly, so loading does not depend on the
             // library's own detection.
+            if (workbook != null)
+                workbook.Dispose();
             workbook = new Workbook(stream, new LoadOptions(formatInfo.wg()));
         }
 
@@ -315,11 +317,11 @@ namespace GalnoRas.Metadata.Formats.Document
             // The workbook is saved in the format matching the one it was loaded with. For
             // example, an Excel97To2003 workbook is saved back as an Excel 97-2003 file.
             SaveFormat saveFormat = FileFormatUtil.LoadFormatToSaveFormat(formatInfo.wg());
+            // The temp path already ends with a separator. A new GUID per save keeps
+            // concurrent saves from sharing a file. The extension follows the save format.
+            string str = string.Format("{0}{1}.{2}", Path.GetTempPath(), Guid.NewGuid(), FileFormatUtil.SaveFormatToExtension(saveFormat));
             try
             {
-                // The temp path already ends with a separator. A new GUID per save keeps
-                // concurrent saves from sharing a file. The extension follows the save format.
-                string str = string.Format("{0}{1}.{2}", Path.GetTempPath(), Guid.NewGuid(), FileFormatUtil.SaveFormatToExtension(saveFormat));
                 fj.sp(str);
                 workbook.Save(str, saveFormat);
                 // The stream field is replaced by what fj.ajv returns for the saved file, so later
@@ -333,6 +335,7 @@ namespace GalnoRas.Metadata.Formats.Document
                 // Every failure is logged and rethrown as a GalnoRasException, with the original
                 // as its inner exception.
                 logger.__ncd74370b7ef9d25c28d87381(ex);
+                fj.sp(str);
                 throw new GalnoRasException("Error while updating Excel wokrbook content.", ex);
             }
         }

@@ -5,7 +5,7 @@ namespace GalnoRas.Metadata.Formats.Font
     /// <summary>
     /// Package of Unicode font-data metadata.
     /// </summary>
-    public class OpenTypeUnicodeNameRecord : OpenTypeBaseNameRecord
+    public partial class OpenTypeUnicodeNameRecord : OpenTypeBaseNameRecord
     {
         internal OpenTypeUnicodeNameRecord(OpenTypeName name, OpenTypeUnicodeEncoding encoding, string languageId) : base(OpenTypePlatform.Unicode, name, languageId)
         {

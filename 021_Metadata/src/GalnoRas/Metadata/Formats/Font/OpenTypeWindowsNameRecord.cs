@@ -5,7 +5,7 @@ namespace GalnoRas.Metadata.Formats.Font
     /// <summary>
     /// Package of Windows font-data metadata.
     /// </summary>
-    public class OpenTypeWindowsNameRecord : OpenTypeBaseNameRecord
+    public partial class OpenTypeWindowsNameRecord : OpenTypeBaseNameRecord
     {
         /// <summary>
         /// The enum languageId goes into this record's Language property, while the language string

@@ -164,9 +164,15 @@ namespace GalnoRas.Metadata.Formats
 
             // PrepareSave runs before the copy, so subclasses can finish pending changes. The
             // output stream is always closed afterwards.
-            PrepareSave();
-            fj.sp(stream, outputStream);
-            outputStream.Close();
+            try
+            {
+                PrepareSave();
+                fj.sp(stream, outputStream);
+            }
+            finally
+            {
+                outputStream.Close();
+            }
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Formats.Image
     /// <summary>
     /// Represents a BMP image package. 
     /// </summary>
-    public sealed class BmpHeaderPackage : CustomPackage //@PackageInheritDoc.BinaryWithWrite
+    public sealed partial class BmpHeaderPackage : CustomPackage //@PackageInheritDoc.BinaryWithWrite
     {
         private static IEnumerable<PropertyDescriptor> BmpDescriptorEnumerator()
         {

@@ -36,10 +36,12 @@ namespace GalnoRas.Metadata.Formats.Image
             {
                 try
                 {
-                    System.Drawing.Image image = System.Drawing.Image.FromStream(stream);
-                    // True only if the stream decodes as an image and its raw format is this
-                    // type's exact System.Drawing format.
-                    return image.RawFormat.Equals(SystemImageFormat);
+                    using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
+                    {
+                        // True only if the stream decodes as an image and its raw format is this
+                        // type's exact System.Drawing format.
+                        return image.RawFormat.Equals(SystemImageFormat);
+                    }
                 }
                 catch (Exception e)
                 {

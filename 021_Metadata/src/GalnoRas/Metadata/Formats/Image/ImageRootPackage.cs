@@ -12,7 +12,7 @@ namespace GalnoRas.Metadata.Formats.Image
 	/// <summary>
 	/// Abstract image package.
 	/// </summary>
-	public abstract class ImageRootPackage : RootMetadataPackage
+	public abstract partial class ImageRootPackage : RootMetadataPackage
 	{
 		#region Public Properties
 

@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Formats.Image
 	/// <summary>
 	/// Represents image file type with type specific properties.
 	/// </summary>
-	public class ImageTypePackage : FileTypePackage
+	public partial class ImageTypePackage : FileTypePackage
 	{
 		/// <summary>
 		/// Byte order is always stored. Width and height are stored only when positive, so a zero

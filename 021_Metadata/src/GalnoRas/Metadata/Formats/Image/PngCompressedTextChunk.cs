@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GalnoRas.Metadata.Formats.Image
 {
-    public class PngCompressedTextChunk : PngTextChunk
+    public partial class PngCompressedTextChunk : PngTextChunk
     {
         // CompressionMethod                   
         /// <summary>

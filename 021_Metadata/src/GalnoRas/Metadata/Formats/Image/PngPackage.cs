@@ -60,7 +60,7 @@ namespace GalnoRas.Metadata.Formats.Image
 
         internal override FileFormat FileFormat() => Common.FileFormat.Png;
 
-        internal override string TypeName() => nameof(XmlDeclaration);
+        internal override string TypeName() => nameof(PngRootPackage);
 
         /// <summary>
         /// PNG stores its multi-byte integers in network (big-endian) order.
@@ -117,7 +117,7 @@ namespace GalnoRas.Metadata.Formats.Image
 
 			// The Text entry writes through SetText, so edits land under the keyword key.
 			yield return new StringPackagePropertyDescriptor(
-				"Text", GetValue, SetText,
+				"Text", _ => GetValue(Keyword), SetText,
 				"Gets the text string encoded in ISO/IEC 8859-1 (Latin-1).");
 		}
 	}

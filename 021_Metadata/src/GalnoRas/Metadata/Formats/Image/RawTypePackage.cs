@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Formats.Image
     /// <summary>
     /// Describes metadata of raw (2/4 bytes) image format.
     /// </summary>
-    public class RawTypePackage : FileTypePackage
+    public partial class RawTypePackage : FileTypePackage
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="RawTypePackage"/> class.

@@ -38,9 +38,9 @@ namespace GalnoRas.Metadata.Formats.Raw.Cr2
             get { return (float) GetValue(StringTable.GetTagName(-510296076)).ToStruct<double>(0d); }
         }
         /// <summary>
-        /// The float is boxed as float. It is not widened to long or double.
+        /// The float is widened to double before it is boxed.
         /// </summary>
-        internal void SetAFMicroAdjValue(float value) { SetValue(StringTable.GetTagName(-510296076), (object) value); }
+        internal void SetAFMicroAdjValue(float value) { SetValue(StringTable.GetTagName(-510296076), (object) (double) value); }
 
     }
 }

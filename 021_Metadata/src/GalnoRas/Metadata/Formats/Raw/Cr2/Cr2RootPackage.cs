@@ -106,6 +106,8 @@ namespace GalnoRas.Metadata.Formats.Raw.Cr2
         internal override void Load(Stream stream)
         {
             TiffStreamBuilder streamBuilder;
+            bool usingtemp = false;
+            string temp = string.Empty;
             try
             {
                 GetContentStream().Position = 0;
@@ -137,10 +139,6 @@ namespace GalnoRas.Metadata.Formats.Raw.Cr2
 
                 long currentPosition = GetContentStream().Position;
 
-                bool usingtemp = false;
-
-                string temp = string.Empty;
-
                 // Reading and writing the same stream would overwrite bytes not yet read. So the
                 // content is copied to a temporary file, written there, then copied back.
                 if (GetContentStream().Equals(stream))
@@ -150,6 +148,7 @@ namespace GalnoRas.Metadata.Formats.Raw.Cr2
                     // makes this fail rather than be overwritten.
                     temp = Guid.NewGuid().ToString() + ".tmp";
                     stream = new FileStream(temp, FileMode.CreateNew);
+                    usingtemp = true;
                     GetContentStream().CopyTo(stream);
                     GetContentStream().Position = currentPosition;
                     // Both streams resume at the same position past the header, so offsets written
@@ -173,6 +172,11 @@ namespace GalnoRas.Metadata.Formats.Raw.Cr2
             }
             catch (Exception ex)
             {
+                if (usingtemp)
+                {
+                    stream.Close();
+                    File.Delete(temp);
+                }
                 throw new GalnoRasMetadataException("Save to temp error: " + ex.Message);
             }
         }

@@ -514,13 +514,13 @@ namespace GalnoRas.Metadata.Formats.Video
         /// requires no random access along the timeline. 
         /// If the NoCleanpoints flag bit is clear, the server will enforce cleanpoints when switching streams.
         /// </summary>
-        NoCleanpoints = 0x0000_0002,
+        NoCleanpoints = 0x0000_0004,
 
         /// <summary>
         /// Specifies that for live streams the server resends header objects to upcoming clients at 
         /// a rate specified in the server’s header interval header.
         /// </summary>
-        ResendLiveCleanpoints = 0x0000_0002,
+        ResendLiveCleanpoints = 0x0000_0008,
     }
 
     /// <summary>

@@ -87,7 +87,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetExposureTime(float value)
         {
-            SetValue("ExposureTime", (object)value);
+            SetValue("ExposureTime", (object)(double)value);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetFNumber(float value)
         {
-            SetValue("FNumber", (object)value);
+            SetValue("FNumber", (object)(double)value);
         }
 
         /// <summary>
@@ -343,7 +343,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetShutterSpeedValue(float value)
         {
-            SetValue("ShutterSpeedValue", (object)value);
+            SetValue("ShutterSpeedValue", (object)(double)value);
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetApertureValue(float value)
         {
-            SetValue("ApertureValue", (object)value);
+            SetValue("ApertureValue", (object)(double)value);
         }
 
         /// <summary>
@@ -369,7 +369,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetBrightnessValue(float value)
         {
-            SetValue("BrightnessValue", (object)value);
+            SetValue("BrightnessValue", (object)(double)value);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetExposureBiasValue(float value)
         {
-            SetValue("ExposureBiasValue", (object)value);
+            SetValue("ExposureBiasValue", (object)(double)value);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetMaxApertureValue(float value)
         {
-            SetValue("MaxApertureValue", (object)value);
+            SetValue("MaxApertureValue", (object)(double)value);
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetSubjectDistance(float value)
         {
-            SetValue("SubjectDistance", (object)value);
+            SetValue("SubjectDistance", (object)(double)value);
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetFocalLength(float value)
         {
-            SetValue("FocalLength", (object)value);
+            SetValue("FocalLength", (object)(double)value);
         }
 
         /// <summary>
@@ -538,7 +538,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetTemperature(float value)
         {
-            SetValue("Temperature", (object)value);
+            SetValue("Temperature", (object)(double)value);
         }
 
         /// <summary>
@@ -551,7 +551,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetHumidity(float value)
         {
-            SetValue("Humidity", (object)value);
+            SetValue("Humidity", (object)(double)value);
         }
 
         /// <summary>
@@ -564,7 +564,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetPressure(float value)
         {
-            SetValue("Pressure", (object)value);
+            SetValue("Pressure", (object)(double)value);
         }
 
         /// <summary>
@@ -577,7 +577,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetWaterDepth(float value)
         {
-            SetValue("WaterDepth", (object)value);
+            SetValue("WaterDepth", (object)(double)value);
         }
 
         /// <summary>
@@ -590,7 +590,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetAcceleration(float value)
         {
-            SetValue("Acceleration", (object)value);
+            SetValue("Acceleration", (object)(double)value);
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetCameraElevationAngle(float value)
         {
-            SetValue("CameraElevationAngle", (object)value);
+            SetValue("CameraElevationAngle", (object)(double)value);
         }
 
         /// <summary>
@@ -640,7 +640,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         public long PixelXDimension
         {
-            get { return (ushort)GetValue("PixelXDimension").ToStruct<long>(0L); }
+            get { return GetValue("PixelXDimension").ToStruct<long>(0L); }
         }
 
         internal void SetPixelXDimension(long value)
@@ -653,7 +653,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         public long PixelYDimension
         {
-            get { return (ushort)GetValue("PixelYDimension").ToStruct<long>(0L); }
+            get { return GetValue("PixelYDimension").ToStruct<long>(0L); }
         }
 
         internal void SetPixelYDimension(long value)
@@ -684,7 +684,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetFlashEnergy(float value)
         {
-            SetValue("FlashEnergy", (object)value);
+            SetValue("FlashEnergy", (object)(double)value);
         }
 
         /// <summary>
@@ -710,7 +710,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetFocalPlaneXResolution(float value)
         {
-            SetValue("FocalPlaneXResolution", (object)value);
+            SetValue("FocalPlaneXResolution", (object)(double)value);
         }
 
         /// <summary>
@@ -723,7 +723,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetFocalPlaneYResolution(float value)
         {
-            SetValue("FocalPlaneYResolution", (object)value);
+            SetValue("FocalPlaneYResolution", (object)(double)value);
         }
 
         /// <summary>
@@ -762,7 +762,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetExposureIndex(float value)
         {
-            SetValue("ExposureIndex", (object)value);
+            SetValue("ExposureIndex", (object)(double)value);
         }
 
         /// <summary>
@@ -866,7 +866,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetDigitalZoomRatio(float value)
         {
-            SetValue("DigitalZoomRatio", (object)value);
+            SetValue("DigitalZoomRatio", (object)(double)value);
         }
 
         /// <summary>
@@ -907,7 +907,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetGainControl(float value)
         {
-            SetValue("GainControl", (object)value);
+            SetValue("GainControl", (object)(double)value);
         }
 
         /// <summary>
@@ -1117,7 +1117,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetGamma(float value)
         {
-            SetValue("Gamma", (object)value);
+            SetValue("Gamma", (object)(double)value);
         }
 
         /// <summary>

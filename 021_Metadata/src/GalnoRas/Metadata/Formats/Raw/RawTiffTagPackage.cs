@@ -293,15 +293,15 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         public float XResolution
         {
-            // The setter boxes a float, but the getter reads a double and narrows it back to
+            // The setter boxes a double, and the getter reads that double and narrows it back to
             // float. For example, 72f comes back as 72f.
             get { return (float)GetValue(StringTable.GetTagName(-510345433)).ToStruct<double>(0d);}
         }
         internal void SetXResolution(float value)
         {
-            // The float is stored as given. It is not widened to double, unlike the ushort
-            // setters, which widen to long.
-            SetValue(StringTable.GetTagName(-510345433), (object)value);
+            // The float is widened to double so the stored type matches the getter's
+            // ToStruct<double>, as the ushort setters widen to long.
+            SetValue(StringTable.GetTagName(-510345433), (object)(double)value);
         }
         /// <summary>
         /// Gets Y dimension resolution.
@@ -312,7 +312,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         }
         internal void SetYResolution(float value)
         {
-            SetValue(StringTable.GetTagName(-510345419), (object)value);
+            SetValue(StringTable.GetTagName(-510345419), (object)(double)value);
         }
         /// <summary>
         /// Gets planar configuration value.

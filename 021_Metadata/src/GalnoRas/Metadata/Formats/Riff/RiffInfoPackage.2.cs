@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Formats.Riff
     /// <summary>
     /// Gets LIST INFO metadata chunk content from RIFF file (AVI or WAV).
     /// </summary>
-    public sealed class RiffInfoPackage : CustomPackage
+    public sealed partial class RiffInfoPackage : CustomPackage
     {
         /// <inheritdoc />
         protected override IEnumerable<PropertyDescriptor> PropertyDescriptors

@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Formats.Video
     /// Represents a package containing metadata for Matroska, an open standard free container format, a flexible 
     /// open standard multimedia container format. This kind of data also known as EBML__Matroska_MKV_Track_Video.
     /// </summary>
-    public class MatroskaVideoTrack : MatroskaTrack
+    public partial class MatroskaVideoTrack : MatroskaTrack
     {
         /// <summary>
         /// Gets metadata properties located in this package.

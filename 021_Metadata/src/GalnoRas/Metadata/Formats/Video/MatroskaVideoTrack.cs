@@ -96,10 +96,10 @@ namespace GalnoRas.Metadata.Formats.Video
                 // A stored display width always wins over a computed one.
                 var test = (ulong?)GetValue(StringTable.GetTagName(-510356908)).ToStruct<long>();
                 // With no stored width, Pixels units derive the width from the pixel values. Only
-                // the left crop is subtracted: width 1920 with left crop 8 gives 1912, whatever
-                // the right crop is. Any other unit gives null.
+                // the left and right crops are subtracted: width 1920 with left crop 8 and right
+                // crop 0 gives 1912. Any other unit gives null.
                 return test ?? (DisplayUnit == MatroskaVideoDisplayUnit.Pixels ?
-                    this.PixelWidth - this.PixelCropLeft :
+                    this.PixelWidth - this.PixelCropLeft - this.PixelCropRight :
                     (ulong?)null);
             }
         }
@@ -114,10 +114,10 @@ namespace GalnoRas.Metadata.Formats.Video
                 // A stored display height always wins over a computed one.
                 var test = (ulong?)GetValue(StringTable.GetTagName(-510356951)).ToStruct<long>();
                 // With no stored height, Pixels units derive the height the same way, subtracting
-                // only the top crop: height 1080 with top crop 8 gives 1072. Any other unit gives
-                // null.
+                // the top and bottom crops: height 1080 with top crop 8 and bottom crop 0 gives
+                // 1072. Any other unit gives null.
                 return test ?? (DisplayUnit == MatroskaVideoDisplayUnit.Pixels ?
-                    this.PixelHeight - this.PixelCropTop :
+                    this.PixelHeight - this.PixelCropTop - this.PixelCropBottom :
                     (ulong?)null);
             }
         }

@@ -98,7 +98,7 @@ namespace GalnoRas.Metadata.Formats.Video
             }
 
             var metaAtom = userDataAtom.Atoms.FirstOrDefault(a => a.Type.Equals("meta", StringComparison.InvariantCultureIgnoreCase));
-            if (metaAtom is null)
+            if (metaAtom is null || metaAtom.Atoms is null)
             {
                 return;
             }
@@ -151,7 +151,7 @@ namespace GalnoRas.Metadata.Formats.Video
                 string dataAtomHandlerType = reader.ReadString(this.DataStream, 4);
                 if (!Equals(dataAtomHandlerType, "data"))
                 {
-                    return;
+                    continue;
                 }
 
                 reader.ReadBytes(this.DataStream, 1); // dataAtomVersion
@@ -182,7 +182,10 @@ namespace GalnoRas.Metadata.Formats.Video
             }
             foreach (var info in keyIDinfo)
             {
-                var tagID = tagIDvalues[info.Key];
+                if (!tagIDvalues.TryGetValue(info.Key, out var tagID))
+                {
+                    continue;
+                }
                 var key = info.Value.Item2;
                 switch (FnvHash.ComputeFnv1a(key))
                 {

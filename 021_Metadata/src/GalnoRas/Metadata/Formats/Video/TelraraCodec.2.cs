@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Formats.Video
     /// <summary>
     /// Represents the metadata property of an TELRARA codec.
     /// </summary>
-    public class TelraraCodec : CustomPackage
+    public partial class TelraraCodec : CustomPackage
     {
         /// <inheritdoc />
         protected override IEnumerable<PropertyDescriptor> PropertyDescriptors

@@ -80,9 +80,9 @@ namespace GalnoRas.Metadata.MetadataProperties
                 return false;
             }
 
-            if (Value == null && other.Value == null) return true;
+            if (Value == null && other.Value == null) return string.Compare(Name, other.Name, StringComparison.OrdinalIgnoreCase) == 0;
 
-            if (Name == null && other.Name == null) return true;
+            if (Name == null && other.Name == null) return (this.Value != null) && this.Value.Equals(other.Value, ignoreCase);
 
             // Names are always compared ignoring case, whatever ignoreCase says. The flag only
             // reaches the value comparison.
@@ -134,7 +134,7 @@ namespace GalnoRas.Metadata.MetadataProperties
         {
             // Example: a name hash of 1 and a value hash of 0 give 1 * 397 * 397 ^ 0 = 157609. The
             // arithmetic wraps on overflow in the default unchecked context.
-            int hash = Name != null ? Name.GetHashCode() : 0;
+            int hash = Name != null ? StringComparer.OrdinalIgnoreCase.GetHashCode(Name) : 0;
             hash *= 397;
             hash = (hash * 397) ^ (Value != null ? Value.GetHashCode() : 0);
             return hash;

@@ -249,6 +249,11 @@ namespace GalnoRas.Metadata.MetadataProperties
         {
             // A null value hashes as 0, so a PropertyValue holding a null string can still be
             // hashed.
+            if (_type == MetadataPropertyType.String)
+            {
+                return ((int)_type * 397) ^ (_value != null ? StringComparer.OrdinalIgnoreCase.GetHashCode((string)_value) : 0);
+            }
+
             return ((int)_type * 397) ^ (_value != null ? _value.GetHashCode() : 0);
         }
 

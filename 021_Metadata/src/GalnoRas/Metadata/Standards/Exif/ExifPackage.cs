@@ -131,9 +131,9 @@ namespace GalnoRas.Metadata.Standards.Exif
         {
             get { return (ExifOrientation)GetValue(TiffTagID.Orientation); }
 
-            // The enum is stored by its integer value as a Long tag. The getter casts that integer
+            // The enum is stored by its integer value as a Short tag. The getter casts that integer
             // back without checking that it is a defined ExifOrientation member.
-            set { AddNumericTag(TiffTagID.Orientation, TiffTagType.Long, (int)value); }
+            set { AddNumericTag(TiffTagID.Orientation, TiffTagType.Short, (int)value); }
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace GalnoRas.Metadata.Standards.Iptc
     /// <summary>
     /// Represents IPTC data set.
     /// </summary>
-    public sealed class IptcDataSet : MetadataProperty
+    public sealed partial class IptcDataSet : MetadataProperty
     {
         /// <summary>
         /// Initializes new instance of packages data set.

@@ -55,15 +55,15 @@ namespace GalnoRas.Metadata.Standards.Pkcs
         {
             get
             {
-                // The first unsigned attribute whose object identifier matches the signing-time
+                // The first signed attribute whose object identifier matches the signing-time
                 // identifier decides, and its value is parsed as a date.
-                foreach (CmsAttribute attribute in UnsignedAttributes)
+                foreach (CmsAttribute attribute in SignedAttributes)
                 {
                     // The identifier is compared as an exact dotted string.
                     if (attribute.Oid.Value == "1.2.840.113549.1.9.5") // szOID_RSA_signingTime
                         return ValueConverter.ParseDate(attribute.Value);
                 }
-                // Null when no such attribute exists, including when there are no unsigned
+                // Null when no such attribute exists, including when there are no signed
                 // attributes.
                 return null;
             }

@@ -20,7 +20,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
         /// </summary>
         public static XmpAudioChannelType Stereo
         {
-            get { return new XmpAudioChannelType("1.0"); }
+            get { return new XmpAudioChannelType("2.0"); }
         }
 
         /// <summary>

@@ -193,6 +193,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
                 new PropertyDescriptor(nameof(Label)),
                 new PropertyDescriptor(nameof(MetadataDate)),
                 new PropertyDescriptor(nameof(ModifyDate)),
+                new PropertyDescriptor(nameof(Nickname)),
                 new PropertyDescriptor(nameof(Rating)),
                 new PropertyDescriptor(nameof(Thumbnails)),
             };

@@ -32,7 +32,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Detail.AutoLuminanceEdgeDetail);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Detail.AutoSharpnessDetail);
             yield return DescribeProperty<XmpInteger>(CameraRawProps.BlueHue);
-            yield return DescribeProperty<XmpText>(CameraRawSettings.Detail.ChromaticAberrationB);
+            yield return DescribeProperty<XmpInteger>(CameraRawSettings.Detail.ChromaticAberrationB);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Detail.ChromaticAberrationR);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.BasicProperties.Clarity);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Parametric.Clarity);
@@ -53,7 +53,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Parametric.HighLights);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Parametric.LightColor);
             yield return DescribeProperty<XmpBoolean>(CameraRawProps.LensProfileEnable);
-            yield return DescribeProperty<XmpBoolean>(CameraRawProps.LensProfileName);
+            yield return DescribeProperty<XmpText>(CameraRawProps.LensProfileName);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Parametric.Midtones);
             yield return DescribeProperty<XmpText>(CameraRawProps.ProfileName);
             yield return DescribeProperty<XmpInteger>(CameraRawSettings.Parametric.Shadows);

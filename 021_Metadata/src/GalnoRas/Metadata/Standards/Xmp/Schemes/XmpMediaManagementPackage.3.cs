@@ -16,12 +16,11 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
         {
             get
             {
-                // This struct descriptor is yielded first, before the xmpMM fields, and gets only
-                // the Remove access level.
-                yield return Struct<XmpResourceRef>("deprecated", PropertyAccessLevels.Remove, Tags.Origin.Source);
+                // This struct descriptor is yielded first and gets only the Remove access level.
+                yield return Struct<XmpResourceRef>("xmpMM:DerivedFrom", PropertyAccessLevels.Remove, Tags.Origin.Source);
 
-                yield return Simple<XmpText>("xmpMM:DerivedFrom", PropertyAccessLevels.Full, Tags.PropertyType.Identifier);
-                yield return Simple<XmpText>("xmpMM:DocumentID", PropertyAccessLevels.Full, Tags.Origin.Source);
+                yield return Simple<XmpText>("xmpMM:DocumentID", PropertyAccessLevels.Full, Tags.PropertyType.Identifier);
+                yield return Simple<XmpText>("xmpMM:OriginalDocumentID", PropertyAccessLevels.Full, Tags.Origin.Source);
                 yield return Simple<XmpText>("xmpMM:InstanceID", PropertyAccessLevels.Full, Tags.Content.Version);
                 // History is an ordered array of versions, so entry order carries meaning. It gets
                 // Remove rather than Full access.

@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
 	/// <summary>
 	/// Represents the Xmp Photoshop package.
 	/// </summary>
-    public sealed class XmpPhotoshopPackage : XmpPackage
+    public sealed partial class XmpPhotoshopPackage : XmpPackage
     {
         /// <summary>
         /// Gets the descriptors.

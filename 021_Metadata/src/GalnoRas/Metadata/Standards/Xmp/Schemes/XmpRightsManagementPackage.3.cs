@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
 	/// <summary>
 	/// Represents the Xmp Rights Management package.
 	/// </summary>
-    public sealed class XmpRightsManagementPackage : XmpPackage
+    public sealed partial class XmpRightsManagementPackage : XmpPackage
     {
         /// <summary>
         /// Gets the descriptors.

@@ -94,7 +94,7 @@ public partial class XmpColorantBase : XmpComplexType
       case XmpColorantColorMode.Lab:
         return new XmpColorantLab();
       default:
-        return this;
+        return new XmpColorantBase();
     }
   }
   

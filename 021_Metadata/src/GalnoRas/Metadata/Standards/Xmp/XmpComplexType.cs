@@ -264,7 +264,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
                 return item.Key;
             }
 
-            if (_namespaces.ContainsKey(prefix))
+            while (_namespaces.ContainsKey(prefix))
             {
                 prefix += "2";
             }
@@ -354,14 +354,16 @@ namespace GalnoRas.Metadata.Standards.Xmp
         #endregion
 
         /// <summary>
-        /// The clone shares the same dictionaries rather than copies, so changes to either are seen
-        /// by both. With the base CreateEmptyCopy, the clone is this very instance.
+        /// The clone gets its own copies of the dictionaries, so setting or removing a property on
+        /// either is not seen by the other. With the base CreateEmptyCopy, a new plain structure is used.
         /// </summary>
         internal XmpComplexType Clone()
         {
             var clone = CreateEmptyCopy();
-            clone._namespaces = _namespaces;
-            clone._properties = _properties;
+            if (ReferenceEquals(clone, this))
+                clone = new XmpComplexType();
+            clone._namespaces = new Dictionary<string, string>(_namespaces);
+            clone._properties = new Dictionary<string, MetadataProperty>(_properties);
             return clone;
         }
 

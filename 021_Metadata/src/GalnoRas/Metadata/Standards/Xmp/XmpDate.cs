@@ -29,8 +29,8 @@ namespace GalnoRas.Metadata.Standards.Xmp
                 // patterns.
                 foreach (var format in DateFormats)
                 {
-                    // A null provider means the current culture is used when parsing.
-                    if (!DateTime.TryParseExact(value, format, null, DateTimeStyles.None, out var result))
+                    // The invariant culture is used so the parse is the same on every machine.
+                    if (!DateTime.TryParseExact(value, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var result))
                     {
                         continue;
                     }

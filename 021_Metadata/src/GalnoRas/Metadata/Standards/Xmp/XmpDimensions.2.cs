@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// The Dimensions type is used to describe the size of images, documents, and the like
     /// in physical units, optionally with a unit identifier.
     /// </summary>
-    public sealed class XmpDimensions : XmpComplexType
+    public sealed partial class XmpDimensions : XmpComplexType
     {
         /// <inheritdoc />
         internal override IEnumerable<PropertyDescriptor> GetPropertyDescriptors()

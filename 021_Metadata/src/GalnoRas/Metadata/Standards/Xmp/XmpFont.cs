@@ -40,9 +40,9 @@ namespace GalnoRas.Metadata.Standards.Xmp
         /// </value>
         public bool? IsComposite
         {
-            // The getter never returns null: a missing flag reads as false, so callers cannot tell
+            // The getter returns null when the flag is absent, so callers can tell
             // an absent flag from an explicit false. The setter still accepts null.
-            get { return new bool?(this.GetBoolValue(StringTable.GetTagName(-510156225)).GetValueOrDefault()); }
+            get { return this.GetBoolValue(StringTable.GetTagName(-510156225)); }
             set { this.SetValue(StringTable.GetTagName(-510156225), value); }
         }
 

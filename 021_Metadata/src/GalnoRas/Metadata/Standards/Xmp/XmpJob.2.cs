@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// Represents job ticket container.
     /// </summary>
     /// <seealso cref="GalnoRas.Metadata.Standards.Xmp.XmpComplexType" />
-    public sealed class XmpJob : XmpComplexType
+    public sealed partial class XmpJob : XmpComplexType
     {
         /// <summary>
         /// Gets the descriptors of child properties.

@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// <summary>
     /// XMP job type.
     /// </summary>
-    public sealed class XmpJob : XmpComplexType
+    public sealed partial class XmpJob : XmpComplexType
     {
         /// <summary>
         /// Gets property descriptors defined by type.

@@ -1,3 +1,5 @@
+using System;
+using System.Security;
 using System.Text;
 using GalnoRas.Metadata.Common;
 
@@ -36,7 +38,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
 
             foreach (MetadataProperty property in this.GetPropertyMap().Values)
             {
-                builder.AppendFormat(StringTable.GetTagName(-510156781), property.Name, property.Value);
+                builder.AppendFormat(StringTable.GetTagName(-510156781), property.Name, SecurityElement.Escape(Convert.ToString(property.Value)));
             }
 
             // Drops the last character written before closing the start tag. With no properties,

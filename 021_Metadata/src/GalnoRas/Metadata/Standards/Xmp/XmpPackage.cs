@@ -446,10 +446,10 @@ namespace GalnoRas.Metadata.Standards.Xmp
             IDictionary<string, string> declarations = XmpHelper.CollectXmpPrefixes(this);
             foreach (KeyValuePair<string, string> nsDecl in declarations)
             {
-                sb.AppendFormat(CultureInfo.InvariantCulture, "xmlns:{0}={1} ", nsDecl.Key, nsDecl.Value);
+                sb.AppendFormat(CultureInfo.InvariantCulture, "xmlns:{0}=\"{1}\" ", nsDecl.Key, nsDecl.Value);
             }
             // Each declaration is followed by a space, so the last one is trimmed. Two
-            // declarations give "xmlns:a=x xmlns:b=y". No declarations give an empty string.
+            // declarations give "xmlns:a=\"x\" xmlns:b=\"y\"". No declarations give an empty string.
             if (sb.Length > 0)
                 sb.Length -= 1;
             return sb.ToString();

@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// </summary>
     /// <seealso cref="GalnoRas.Metadata.Common.MetadataPackage" />
     /// <seealso cref="GalnoRas.Metadata.Standards.Xmp.IXmpType" />
-    public class XmpPacketWrapper : MetadataPackage, IXmpType
+    public partial class XmpPacketWrapper : MetadataPackage, IXmpType
     {
         /// <summary>
         /// Gets the descriptors of child properties.

@@ -9,7 +9,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// Represents version container.
     /// </summary>
     /// <seealso cref="GalnoRas.Metadata.Standards.Xmp.XmpComplexType" />
-    public sealed class XmpVersion : XmpComplexType
+    public sealed partial class XmpVersion : XmpComplexType
     {
         /// <summary>
         /// Gets the descriptors of child properties.

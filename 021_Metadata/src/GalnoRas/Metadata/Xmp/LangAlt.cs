@@ -72,7 +72,7 @@ namespace GalnoRas.Metadata.Xmp
             {
                 key = language;
                 string node = string.Format(
-                    @"<rdf:li {0}=""{1}"">{2}</rdf:li>", "xml:lang", language, XmpUtility.SerializeString(this[key]));
+                    @"<rdf:li {0}=""{1}"">{2}</rdf:li>", "xml:lang", language, this[key]);
                 sb.Append(node);
             }
             sb.AppendFormat("</{0}>", "rdf:Alt");

@@ -241,8 +241,8 @@ namespace GalnoRas.Metadata.Xmp.Schemas.XmpDM
 
             // Scale must be non-null, because its representation is requested directly. Each
             // element is followed by a newline character.
-            builder.AppendFormat("<{0}>{1}{2}", "xmpDM:scale", Scale.GetXmpRepresentation(), '\n');
-            builder.AppendFormat("<{0}>{1}{2}", "xmpDM:value", ((tmpValue = this.Value).ToString()), '\n');
+            builder.AppendFormat("<{0}>{1}</{0}>{2}", "xmpDM:scale", Scale.GetXmpRepresentation(), '\n');
+            builder.AppendFormat("<{0}>{1}</{0}>{2}", "xmpDM:value", ((tmpValue = this.Value).ToString()), '\n');
 
             return builder.ToString();
         }
@@ -462,8 +462,8 @@ namespace GalnoRas.Metadata.Xmp.Schemas.XmpDM
 
             // Format must be non-null, because GetRepresentation is called on it directly. A null
             // TimeValue is written as empty text by AppendFormat.
-            builder.AppendFormat("<{0}>{1}{2}", "xmpDM:timeFormat", Format.GetRepresentation(), '\n');
-            builder.AppendFormat("<{0}>{1}{2}", "xmpDM:timeValue", TimeValue, '\n');
+            builder.AppendFormat("<{0}>{1}</{0}>{2}", "xmpDM:timeFormat", Format.GetRepresentation(), '\n');
+            builder.AppendFormat("<{0}>{1}</{0}>{2}", "xmpDM:timeValue", TimeValue, '\n');
 
             return builder.ToString();
         }

@@ -122,7 +122,7 @@ namespace GalnoRas.Metadata.Xmp.Schemas.XmpDM
         /// </summary>
         public void SetAudioSampleRate(int rate)
         {
-            SetXmpTypeValue(XmpDnamicMediaPackageProperties.RelativeTimestamp, new XmpInteger(rate));
+            SetXmpTypeValue(XmpDnamicMediaPackageProperties.AudioSampleRate, new XmpInteger(rate));
         }
 
         /// <summary>

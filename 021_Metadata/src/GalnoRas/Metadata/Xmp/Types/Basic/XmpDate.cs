@@ -1,6 +1,7 @@
 namespace GalnoRas.Metadata.Xmp.Types.Basic
 {
     using System;
+    using System.Globalization;
 
     /// <summary>
     /// Date/time representation
@@ -77,9 +78,9 @@ namespace GalnoRas.Metadata.Xmp.Types.Basic
         /// </summary>
         public override string GetXmpRepresentation()
         {
-            // ToString(format) uses the current culture, so each ':' in the format becomes that
-            // culture's time separator and the calendar is the culture's too.
-            return null != this.format ? this.Value.ToString(this.format) : this.Value.ToString();
+            // ToString(format) uses the invariant culture, so each ':' in the format stays ':'
+            // and the calendar is Gregorian.
+            return null != this.format ? this.Value.ToString(this.format, CultureInfo.InvariantCulture) : this.Value.ToString(CultureInfo.InvariantCulture);
         }
         #endregion
     }

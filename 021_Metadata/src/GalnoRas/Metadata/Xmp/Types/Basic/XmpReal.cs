@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GalnoRas.Metadata.Xmp.Types.Basic
 {
@@ -79,9 +80,8 @@ namespace GalnoRas.Metadata.Xmp.Types.Basic
         /// </returns>
         public override string GetXmpRepresentation()
         {
-            // Current-culture formatting: a value written under one culture may not parse back
-            // under another.
-            return this.Value.ToString();
+            // Invariant-culture formatting, so the decimal separator is always a point.
+            return this.Value.ToString(CultureInfo.InvariantCulture);
         }
 
         #endregion

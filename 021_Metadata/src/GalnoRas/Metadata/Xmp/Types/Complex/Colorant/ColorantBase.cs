@@ -28,8 +28,7 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Colorant
             // there.
             this.SetMode(mode);
             // Runs before any derived constructor body, so swatch name and type are stored with
-            // their defaults. Later property changes live only in the fields and do not update
-            // these entries.
+            // their defaults. Later property changes update these entries through the setters.
             this.SetProperty(GalnoRasMetadataXmpConstants.xmp_tpg_swatchName, this.SwatchName);
             this.SetProperty(GalnoRasMetadataXmpConstants.xmp_tpg_type, (int)this.ColorType);
         }
@@ -63,12 +62,12 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Colorant
         /// <summary>
         /// Gets or sets the textual name of the color
         /// </summary>
-        public string SwatchName { get { return this.mSwatchName; } set { this.mSwatchName = value; } }
+        public string SwatchName { get { return this.mSwatchName; } set { this.mSwatchName = value; this.SetProperty(GalnoRasMetadataXmpConstants.xmp_tpg_swatchName, value); } }
 
         /// <summary>
         /// Gets or sets the type of the color.
         /// </summary>
-        public ColorType ColorType { get { return this.mColorType; } set { this.mColorType = value; } }
+        public ColorType ColorType { get { return this.mColorType; } set { this.mColorType = value; this.SetProperty(GalnoRasMetadataXmpConstants.xmp_tpg_type, (int)value); } }
 
         #endregion
 

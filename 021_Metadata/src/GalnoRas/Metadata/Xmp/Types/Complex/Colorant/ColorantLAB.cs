@@ -153,11 +153,11 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Colorant
         {
             var sb = new StringBuilder();
             // Struct-field lines first, then a, b and L in that order. L is formatted with the
-            // current culture.
+            // invariant culture.
             sb.Append(base.GetXmpRepresentation());
             sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_a, this.A.ToString(), '\n');
             sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_b, this.B.ToString(), '\n');
-            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_L, this.L.ToString(), '\n');
+            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_L, this.L.ToString(System.Globalization.CultureInfo.InvariantCulture), '\n');
             return sb.ToString();
         }
 

@@ -95,7 +95,7 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Font
             // still writes a line.
             if (this.ChildFontFiles != null)
 			{
-                sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_font_childFontFiles, this.ChildFontFiles, '\n');
+                sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_font_childFontFiles, string.Join(", ", this.ChildFontFiles), '\n');
 			}
             // bool.ToString gives "True" or "False".
             sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_font_composite, this.IsComposite.ToString(), '\n');

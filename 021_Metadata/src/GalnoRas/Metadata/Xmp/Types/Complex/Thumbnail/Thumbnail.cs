@@ -24,12 +24,12 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Thumbnail
             // same rule.
             if (width < 0)
             {
-                throw new ArgumentOutOfRangeException(Messages.WidthOutOfRange, Messages.ParamWidth);
+                throw new ArgumentOutOfRangeException(Messages.ParamWidth, Messages.WidthOutOfRange);
             }
 
             if (height < 0)
             {
-                throw new ArgumentOutOfRangeException(Messages.HeightOutOfRange, Messages.ParamHeight);
+                throw new ArgumentOutOfRangeException(Messages.ParamHeight, Messages.HeightOutOfRange);
             }
 
             this.width = width;
@@ -46,7 +46,7 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Thumbnail
             {
                 if (value < 0)
                 {
-                    throw new ArgumentOutOfRangeException(Messages.WidthOutOfRange, Messages.ParamWidth);
+                    throw new ArgumentOutOfRangeException(Messages.ParamWidth, Messages.WidthOutOfRange);
                 }
 
                 width = value;
@@ -63,7 +63,7 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Thumbnail
             {
                 if (value < 0)
                 {
-                    throw new ArgumentOutOfRangeException(Messages.HeightOutOfRange, Messages.ParamHeight);
+                    throw new ArgumentOutOfRangeException(Messages.ParamHeight, Messages.HeightOutOfRange);
                 }
 
                 height = value;

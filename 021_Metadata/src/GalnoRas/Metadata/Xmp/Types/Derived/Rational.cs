@@ -24,12 +24,12 @@ namespace GalnoRas.Metadata.Xmp.Types.Derived
             // before anything is stored. The Denominator setter does not repeat this check.
             if (numerator <= 0)
             {
-                throw new ArgumentOutOfRangeException(Messages.NumeratorLessOrEqualZero, Messages.Numerator);
+                throw new ArgumentOutOfRangeException(Messages.Numerator, Messages.NumeratorLessOrEqualZero);
             }
 
             if (denominator <= 0)
             {
-                throw new ArgumentOutOfRangeException(Messages.DenominatorLessOrEqualZero, Messages.Denominator);
+                throw new ArgumentOutOfRangeException(Messages.Denominator, Messages.DenominatorLessOrEqualZero);
             }
 
             // Numerator has only a private setter, so it is fixed after construction. Denominator

@@ -76,7 +76,7 @@ namespace GalnoRas.Metadata.Xmp
         public override int GetHashCode()
         {
             int result = 13 + Values.XmpPiAttributeId.GetHashCode();
-            if (Guid != null)
+            if (!string.IsNullOrEmpty(Guid))
             {
                 // Lower-casing keeps the hash in line with the case-insensitive comparison in
                 // Equals.

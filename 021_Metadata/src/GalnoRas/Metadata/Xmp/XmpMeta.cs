@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using GalnoRas.Metadata.Xmp.Resources;
 using GalnoRas.Metadata.Xmp.Helper;
@@ -63,10 +64,10 @@ namespace GalnoRas.Metadata.Xmp
             var builder = new StringBuilder();
             builder.AppendFormat(Values.OpenTag, Values.XmpMetaTag);
             builder.AppendFormat(Values.GenericElementStartTemplate, XmlExtensions.EncodeXmlString(Values.XmpMetaNsPrefix, Values.XmpMetaNsUri));
-            builder.AppendFormat(Values.XmpMetaAttributeTemplate, Values.XmpMetaAdobeXmpToolkitAttribute, AdobeXmpToolkit);
+            builder.AppendFormat(Values.XmpMetaAttributeTemplate, Values.XmpMetaAdobeXmpToolkitAttribute, SecurityElement.Escape(AdobeXmpToolkit));
             foreach (var item in attributes)
             {
-                builder.AppendFormat(Values.GenericAttributeTemplate, item.Key, item.Value);
+                builder.AppendFormat(Values.GenericAttributeTemplate, item.Key, SecurityElement.Escape(item.Value));
             }
 
             builder.AppendLine(Values.XmpMetaEnd);
@@ -133,12 +134,12 @@ namespace GalnoRas.Metadata.Xmp
 
         public override int GetHashCode()
         {
-            // The base hash is scaled by 5 and the toolkit hash is added. A null toolkit adds
-            // nothing.
+            // The base hash is scaled by 5 and the toolkit hash is added. A null or empty toolkit
+            // adds nothing.
             int result = 5 * base.GetHashCode();
-            if (AdobeXmpToolkit != null)
+            if (!string.IsNullOrEmpty(AdobeXmpToolkit))
             {
-                result += AdobeXmpToolkit.GetHashCode();
+                result += StringComparer.OrdinalIgnoreCase.GetHashCode(AdobeXmpToolkit);
             }
 
             return result;

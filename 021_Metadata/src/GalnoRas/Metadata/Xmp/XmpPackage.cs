@@ -96,7 +96,7 @@ namespace GalnoRas.Metadata.Xmp
             {
                 // verify and prepare parameters
                 if (string.IsNullOrEmpty(key))
-                    throw new ArgumentNullException(Resources.ErrXmpEmptyKey, Resources.ParamKey);
+                    throw new ArgumentNullException(Resources.ParamKey, Resources.ErrXmpEmptyKey);
 
                 // Returns null both for a missing key and for a key stored with a null value;
                 // callers cannot tell these apart.
@@ -326,7 +326,7 @@ namespace GalnoRas.Metadata.Xmp
         {
             // verify and prepare parameters
             if (string.IsNullOrEmpty(key))
-                throw new ArgumentNullException(Resources.ErrXmpEmptyKey, Resources.ParamKey);
+                throw new ArgumentNullException(Resources.ParamKey, Resources.ErrXmpEmptyKey);
 
             // A missing key throws instead of returning null. Null is returned only for a key
             // stored with a null value.

@@ -202,13 +202,13 @@ namespace GalnoRas.Metadata.Xmp
                             foreach (var entry in arr)
                             {
                                 // Example: {"a", "b"} becomes "a ; b ; ", and the Remove below
-                                // drops only the final space, giving "a ; b ;". An empty array
+                                // drops the final separator, giving "a ; b". An empty array
                                 // leaves the value null.
                                 valueString += entry + " ; ";
                             }
                             if (valueString != null)
                             {
-                                valueString = valueString.Remove(valueString.Length - 1);
+                                valueString = valueString.Remove(valueString.Length - 3);
                             }
                         }
                         else

@@ -88,7 +88,8 @@ namespace GalnoRas.Metadata.Xmp
                 // The comparison ignores case, and the first matching attribute wins.
                 if (pair.Value.Equals(namespaceUri, StringComparison.OrdinalIgnoreCase))
                 {
-                    return pair.Key;
+                    var marker = CommonNamespaces.XmlNs + ":";
+                    return pair.Key.StartsWith(marker, StringComparison.Ordinal) ? pair.Key.Substring(marker.Length) : pair.Key;
                 }
             }
             return null;

@@ -44,6 +44,8 @@ internal sealed class GifFramePreview : PreviewImageWriter
         var maxDiskSpaceForCache = Cache.MaxDiskSpaceForCache;
         var maxMemoryForCache = Cache.MaxMemoryForCache;
 
+        try
+        {
         Cache.CacheType = CacheType.CacheAndSwap;
         Cache.CacheFolder = GetOptions().CacheFolder;
         Cache.MaxDiskSpaceForCache = GetOptions().MaxDiskSpaceForCache;
@@ -53,16 +55,25 @@ internal sealed class GifFramePreview : PreviewImageWriter
         {
             var activeFrame = this.image.ActiveFrame;
             this.image.ActiveFrame = this.GetFrames()[pageIndex - 1];
-            this.image.Save(output, options, this.image.ActiveFrame.Bounds);
-            this.image.ActiveFrame = activeFrame;
+            try
+            {
+                this.image.Save(output, options, this.image.ActiveFrame.Bounds);
+            }
+            finally
+            {
+                this.image.ActiveFrame = activeFrame;
+            }
 
             ResizeImage(output);
         }
-
-        Cache.CacheType = cacheType;
-        Cache.CacheFolder = cacheFolder;
-        Cache.MaxDiskSpaceForCache = maxDiskSpaceForCache;
-        Cache.MaxMemoryForCache = maxMemoryForCache;
+        }
+        finally
+        {
+            Cache.CacheType = cacheType;
+            Cache.CacheFolder = cacheFolder;
+            Cache.MaxDiskSpaceForCache = maxDiskSpaceForCache;
+            Cache.MaxMemoryForCache = maxMemoryForCache;
+        }
     }
 
     private static ReadOnlyList<GifFrameBlock> GetFrames(IGifBlock[] blocks)

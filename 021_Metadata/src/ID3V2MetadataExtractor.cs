@@ -55,9 +55,9 @@ internal sealed class ID3V2MetadataExtractor : MetadataExtractorBase
 
         if (FrameIdValidator.IsValidFrame(frame))
         {
-            // A frame that is not a text frame becomes null here and reaches the null check in
-            // ValidateTextFrame.
-            return this.ValidateTextFrame(frame as GalnoRas.Metadata.Formats.Audio.ID3V2TextFrame);
+            // A frame that is not a text frame gives no result.
+            var textFrame = frame as GalnoRas.Metadata.Formats.Audio.ID3V2TextFrame;
+            return textFrame == null ? null : this.ValidateTextFrame(textFrame);
         }
 
         return null;

@@ -55,7 +55,7 @@ internal sealed class IptcResourceHandler : ImageResourceReader, IImageMetadata,
         if (nonIptcSize + 14 + block.GetTotalLength() > 65531)
             throw this.CreateException();
 
-        var writer = new PhotoshopImageResources(this.ActiveStream());
+        var writer = new PhotoshopImageResources(this.ActiveStream);
         // The new block goes at the segment's resolved length plus 14, and the segment length
         // field then grows by the block's total length.
         writer.WriteBlock(block, nonIptcSegment.ResolveLength() + 14L);
@@ -76,11 +76,10 @@ internal sealed class IptcResourceHandler : ImageResourceReader, IImageMetadata,
                 if (segment.GetResourceBlocks().Count == 1)
                 {
                     this.GetImageResources();
-                    return;
                 }
 
                 // Write to file
-                var writer = new PhotoshopImageResources(this.ActiveStream());
+                var writer = new PhotoshopImageResources(this.ActiveStream);
                 // The block's bytes are skipped on write, and the segment length is then lowered
                 // by the same total so the header matches the content.
                 writer.SkipBlock(block);
@@ -102,16 +101,16 @@ internal sealed class IptcResourceHandler : ImageResourceReader, IImageMetadata,
     private void UpdateBlockSize(long offset, int shrinkSize)
     {
         // Write resultant length to file
-        this.ActiveStream().Seek(offset, SeekOrigin.Begin);
-        ushort size = this.GetConverter().ReadUShort(this.ActiveStream(), 2);
+        this.ActiveStream.Seek(offset, SeekOrigin.Begin);
+        ushort size = this.GetConverter().ReadUShort(this.ActiveStream, 2);
 
         // A positive value grows the stored length and a negative one shrinks it.
         size = (ushort)(size + shrinkSize);
 
         // Write back length
-        this.ActiveStream().Seek(offset, SeekOrigin.Begin);
+        this.ActiveStream.Seek(offset, SeekOrigin.Begin);
         byte[] value = this.GetConverter().Int16ToByteArray(size);
-        this.ActiveStream().Write(value, 0, value.Length);
+        this.ActiveStream.Write(value, 0, value.Length);
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ internal sealed class IfdContainer : System.IEquatable<IfdContainer> {
     /// <param name="offset">The IFD offset.</param>
     internal void SetIfdOffset(long offset) {
         if (offset < 0L) {
-            throw new System.ArgumentNullException(StringTable.GetTagName(-510298299));
+            throw new System.ArgumentOutOfRangeException(StringTable.GetTagName(-510298299));
         }
         this.ifdOffset = offset;
     }
@@ -75,7 +75,7 @@ internal sealed class IfdContainer : System.IEquatable<IfdContainer> {
         return Equals(obj as IfdContainer);
     }
     public override int GetHashCode() {
-        return (this.GetIfdOffset().GetHashCode() + GetTagCount());
+        return GetTagCount();
     }
     /// <summary>
     /// Determines whether the specified TIFF tag exists.

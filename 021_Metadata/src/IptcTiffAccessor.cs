@@ -32,7 +32,7 @@ internal sealed class IptcTiffAccessor : TiffImage2, IImageMetadata, IBlockSourc
     {
         HasIptcData();
 
-        byte[] iptcBytes = _iptcSerializer.Serialize(data);
+        byte[] iptcBytes = _iptcSerializer.Pack(data);
 
         var entry = new TiffTagEntry();
         entry.SetTagId(IptcTagId);
@@ -58,6 +58,6 @@ internal sealed class IptcTiffAccessor : TiffImage2, IImageMetadata, IBlockSourc
         if (!iptcEntry.IsExternal())
             throw new InvalidOperationException("IPTC content tag must be an array");
 
-        return _iptcSerializer.Deserialize(ActiveStream(), (long)TiffValueHelper.ReadValueOffset(iptcEntry, (ByteOrderConverter)GetConverter()));
+        return _iptcSerializer.Unpack(ActiveStream(), (long)TiffValueHelper.ReadValueOffset(iptcEntry, (ByteOrderConverter)GetConverter()));
     }
 }

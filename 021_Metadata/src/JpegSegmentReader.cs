@@ -60,7 +60,7 @@ internal class JpegSegmentReader : BinaryStreamBase
                         throw new InvalidFormatException(StringTable.GetTagName(-510293719));
                 }
 
-                if (((byte)marker >= 0xE0 && (byte)marker < 0xEF) ||
+                if (((byte)marker >= 0xE0 && (byte)marker <= 0xEF) ||
                     (marker == JpegMarker.StartOfImage))
                 {
                     segments.Add(new PacketHeader(offset, marker, size));

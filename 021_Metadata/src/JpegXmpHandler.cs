@@ -18,8 +18,8 @@ internal sealed class JpegXmpHandler : JpegSegmentReader, IPackageHandler
             // The read starts 29 bytes past the resolved position, and the length below subtracts
             // the same 29, so both numbers must change together. For example, a payload length of
             // 129 reads 100 bytes.
-            this.ActiveStream().Seek(xmpApp1SegmentMarker.ResolveLength() + 29, System.IO.SeekOrigin.Begin);
-            return new XmpPacketReader(this.GetConverter().ReadString(this.ActiveStream(), xmpApp1SegmentMarker.GetPayloadLength() - 29)).ReadPacket();
+            this.ActiveStream.Seek(xmpApp1SegmentMarker.ResolveLength() + 29, System.IO.SeekOrigin.Begin);
+            return new XmpPacketReader(this.GetConverter().ReadString(this.ActiveStream, xmpApp1SegmentMarker.GetPayloadLength() - 29)).ReadPacket();
         }
 
         return null;

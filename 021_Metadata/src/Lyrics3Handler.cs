@@ -82,7 +82,7 @@ internal sealed class Lyrics3Handler : BinaryStreamBase, IAudioPackageHandler, I
 
     public void WriteLyrics(LyricsTag lyrics)
     {
-        this.CanReadMetadata();
+        this.RemoveMetadata();
         // The trailing 128-byte block is detached and then written back after the new tag, so the
         // lyrics tag always sits just before it.
         if (this.detector.Matches(this.ActiveStream))

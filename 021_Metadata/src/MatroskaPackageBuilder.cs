@@ -90,7 +90,7 @@ internal static class MatroskaPackageBuilder
                 // create Tag
                 MatroskaTag matroskaTag = new MatroskaTag();
                 matroskaTag.SetSimpleTags(simpleTag);
-                ElementReader.ApplyElements(matroskaTag, ((EbmlMasterElement)item).GetChildren());
+                ElementReader.ApplyElements(matroskaTag, tag.GetChildren());
                 result.Add(matroskaTag);
             }
         }
@@ -134,18 +134,18 @@ internal static class MatroskaPackageBuilder
             switch (trackType)
             {
                 case MatroskaTrackType.Audio:
+                    track = new MatroskaAudioTrack();
                     MatroskaElement audio = item.GetChild(AudioId);
                     if (audio != null)
                     {
-                        track = new MatroskaAudioTrack();
                         ElementReader.ApplyElements(track, ((EbmlMasterElement)audio).GetChildren());
                     }
                     break;
                 case MatroskaTrackType.Video:
+                    track = new MatroskaVideoTrack();
                     MatroskaElement video = item.GetChild(VideoId);
                     if (video != null)
                     {
-                        track = new MatroskaVideoTrack();
                         ElementReader.ApplyElements(track, ((EbmlMasterElement)video).GetChildren());
                     }
                     break;

@@ -117,6 +117,10 @@ internal class MetadataBoxContainer : RecordStoreBase<BinaryRecord2>
     internal bool Commit()
     {
         BoxWriterContext root = GetRootBox();
+        if (root == null)
+        {
+            return false;
+        }
         bool removed = RemoveExistingData(root);
         RewriteRootBox(root);
         return removed;
@@ -173,7 +177,7 @@ internal class MetadataBoxContainer : RecordStoreBase<BinaryRecord2>
         {
             return false;
         }
-        if (header.Prefix() == StringTable.GetTagName(-510293289) && !string.IsNullOrEmpty(GetSecondMarker()))
+        if (header.Marker() == StringTable.GetTagName(-510293289) && !string.IsNullOrEmpty(GetSecondMarker()))
         {
             return header.Prefix() == GetSecondMarker();
         }

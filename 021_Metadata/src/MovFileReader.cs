@@ -73,7 +73,8 @@ internal class MovFileReader : RecordStoreBase<MovAtom>, IFileHandler, IBlockSou
 
         if (IsContainerMovAtomType(type))
         {
-            List<MovAtom> subAtoms = ReadRecords(null, ActiveStream.Position, size);
+            long dataStart = ActiveStream.Position;
+            List<MovAtom> subAtoms = ReadRecords(null, dataStart, offset + size - dataStart);
             return CreateContainerAtom(offset, size, type, is64bit, subAtoms.ToArray());
         }
         else

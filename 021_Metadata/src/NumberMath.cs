@@ -40,9 +40,9 @@ internal static partial class NumberMath
 
 		long ai;
 		long x = 1;
-		// Doubling until d is whole gives d = n/x with x a power of two. For example, 0.75 becomes
-		// 3/4.
-		while (d != Math.Floor(d))
+		// Doubling until d is whole (or x reaches 2^62) gives d ~ n/x with x a power of two. For
+		// example, 0.75 becomes 3/4.
+		while (d != Math.Floor(d) && x < (1L << 62))
 		{
 			d *= 2;
 			x <<= 1;

@@ -34,7 +34,7 @@ internal sealed class OffsetStream : Stream, IDisposable
 		baseStream.Flush();
 	}
 
-	public override long Length => baseStream.Length;
+	public override long Length => baseStream.Length - startPosition;
 
 	public override long Position
 	{

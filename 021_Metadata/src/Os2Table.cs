@@ -287,6 +287,8 @@ internal sealed class Os2Table : RecordWriterBase {
         // Family class packs the class in the high byte and the subclass in the low byte.
         this.SetFamilyClass(reader.ReadInt16());
         this.SetPanose(reader.ReadByte());
+        // Panose is ten bytes; only the first is kept and the other nine are skipped.
+        for (int i = 1; i < 10; i++) { reader.ReadByte(); }
         // The four ranges together form one 128-bit coverage mask; Range1 holds bits 0 to 31.
         this.SetUnicodeRange1(reader.ReadUInt32());
         this.SetUnicodeRange2(reader.ReadUInt32());
@@ -294,8 +296,8 @@ internal sealed class Os2Table : RecordWriterBase {
         this.SetUnicodeRange4(reader.ReadUInt32());
         // Vendor id is a four-character tag.
         this.SetVendorId(reader.ReadFourCc());
+        this.SetSelectionFlags(reader.ReadUInt16());
         this.SetFirstCharIndex(reader.ReadUInt16());
         this.SetLastCharIndex(reader.ReadUInt16());
-        this.SetSelectionFlags(reader.ReadUInt16());
     }
 }

@@ -94,6 +94,7 @@ internal abstract partial class PagePreviewer
     private void ProcessPage(int pageNumber)
     {
         Stream stream = null;
+        bool released = false;
 
         try
         {
@@ -108,13 +109,16 @@ internal abstract partial class PagePreviewer
             // When a release callback is set, it takes over the stream and this method does not
             // close it.
             if (GetOptions().ReleasePageStream != null)
+            {
                 GetOptions().ReleasePageStream(pageNumber, stream);
+                released = true;
+            }
         }
         finally
         {
-            // The stream is closed only when no callback owns it, including when rendering or
+            // The stream is closed only when no callback has taken it, including when rendering or
             // stamping fails.
-            if (GetOptions().ReleasePageStream == null && stream != null)
+            if (!released && stream != null)
                 stream.Close();
         }
     }

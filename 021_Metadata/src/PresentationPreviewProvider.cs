@@ -41,6 +41,9 @@ internal sealed class PresentationPreviewProvider : PagePreviewer
             thumb = _presentation.Slides[pageNumber - 1].GetThumbnail(1f, 1f);
         }
 
-        thumb.Save(stream, _imgFormat);
+        using (thumb)
+        {
+            thumb.Save(stream, _imgFormat);
+        }
     }
 }

@@ -31,6 +31,8 @@ internal class PreviewImageWriter : PagePreviewer
         var maxDiskCacheSpace = SelneNo.Cache.MaxDiskSpaceForCache;
         var maxMemoryCacheSpace = SelneNo.Cache.MaxMemoryForCache;
 
+        try
+        {
         // The cache type is forced to Auto for the duration of this render.
         SelneNo.Cache.CacheType = SelneNo.CacheType.Auto;
 
@@ -81,11 +83,15 @@ internal class PreviewImageWriter : PagePreviewer
                 ResizeImage(stream);
         }
 
+        }
+        finally
+        {
         //Restore cache settings
         SelneNo.Cache.CacheType = cacheType;
         SelneNo.Cache.CacheFolder = cacheFolder;
         SelneNo.Cache.MaxDiskSpaceForCache = maxDiskCacheSpace;
         SelneNo.Cache.MaxMemoryForCache = maxMemoryCacheSpace;
+        }
     }
 
     protected ImageOptionsBase CreateImageOptions()

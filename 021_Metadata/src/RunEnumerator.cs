@@ -5,6 +5,7 @@ using System.Collections.Generic;
 internal sealed class RunEnumerator : IEnumerable<int>, IEnumerator<int> {
     private readonly int step;
     private readonly int last;
+    private readonly int origin;
 
     private int current;
 
@@ -28,7 +29,8 @@ internal sealed class RunEnumerator : IEnumerable<int>, IEnumerator<int> {
         }
 
         step = -sign;
-        current = first - step;
+        origin = first - step;
+        current = origin;
     }
 
     public int Current {
@@ -101,7 +103,7 @@ internal sealed class RunEnumerator : IEnumerable<int>, IEnumerator<int> {
     }
 
     public void Reset() {
-        current = -1;
+        current = origin;
     }
 
     public void Dispose() {

@@ -3,10 +3,10 @@ using System.IO;
 internal sealed class StreamElementReader
 {
     /// <summary>
-    /// GetVintLength returns the 1-based index of the first mask whose bits are all set in the
-    /// byte, or 0 if none match.
+    /// GetVintLength returns the 1-based index of the first mask under which the byte holds only
+    /// the mask's lowest bit, or 0 if none match.
     /// </summary>
-    private static readonly int[] LengthMasks = new int[7] { 128, 192, 224, 240, 248, 252, 254 };
+    private static readonly int[] LengthMasks = new int[8] { 128, 192, 224, 240, 248, 252, 254, 255 };
 
     private readonly Stream source;
 
@@ -107,7 +107,7 @@ internal sealed class StreamElementReader
     {
         for (int i = 0; i < LengthMasks.Length; i++)
         {
-            if ((b & LengthMasks[i]) == LengthMasks[i])
+            if ((b & LengthMasks[i]) == (128 >> i))
             {
                 return i + 1;
             }
@@ -148,6 +148,10 @@ internal sealed class StreamElementReader
     private byte[] ReadLengthBytes()
     {
         byte[] array = ReadVint();
+        if (array.Length == 0)
+        {
+            throw new global::GalnoRas.Metadata.Exceptions.GalnoRasMetadataException(StringTable.GetTagName(-510349416));
+        }
         // This clears the marker bits of the first byte. For a 2-byte length the mask is 255 >> 2
         // = 63, keeping the low 6 bits.
         array[0] = (byte)(array[0] & (255 >> array.Length));

@@ -65,23 +65,39 @@ internal static class StringHelpers
 
         System.Text.RegularExpressions.Regex hexRegex = new System.Text.RegularExpressions.Regex(StringTable.GetTagName(-510287004), System.Text.RegularExpressions.RegexOptions.Multiline);
         System.Text.RegularExpressions.MatchCollection hexMatches = hexRegex.Matches(text);
-        System.Text.StringBuilder result = new System.Text.StringBuilder(text);
+        System.Text.StringBuilder result = new System.Text.StringBuilder();
+        System.Collections.Generic.List<byte> runBytes = new System.Collections.Generic.List<byte>();
+        int position = 0;
+        int runStart = 0;
+        int runEnd = 0;
         foreach (System.Text.RegularExpressions.Match match in hexMatches)
         {
             try
             {
-                // Each escape is decoded on its own as one byte, parsed from the match minus its
-                // first character. A malformed escape is left in the text.
-                byte[] bytes = new byte[1] { byte.Parse(match.Groups[0].Value.Substring(1), System.Globalization.NumberStyles.AllowHexSpecifier) };
-                char[] chars = encoding.GetChars(bytes);
-                // StringBuilder.Replace changes every occurrence, so a repeated escape is handled
-                // by its first match.
-                result.Replace(match.Groups[0].Value, chars[0].ToString());
+                // Adjacent escapes form one run whose bytes are decoded together, each parsed from
+                // the match minus its first character. A malformed escape is left in the text.
+                byte value = byte.Parse(match.Groups[0].Value.Substring(1), System.Globalization.NumberStyles.AllowHexSpecifier);
+                if (runBytes.Count > 0 && match.Index != runEnd)
+                {
+                    position = AppendDecodedRun(result, text, position, runStart, runEnd, runBytes, encoding);
+                }
+
+                if (runBytes.Count == 0)
+                {
+                    runStart = match.Index;
+                }
+
+                runBytes.Add(value);
+                runEnd = match.Index + match.Length;
             }
             catch
             {
+                position = AppendDecodedRun(result, text, position, runStart, runEnd, runBytes, encoding);
             }
         }
+
+        position = AppendDecodedRun(result, text, position, runStart, runEnd, runBytes, encoding);
+        result.Append(text, position, text.Length - position);
 
         System.Text.RegularExpressions.Regex base64Regex = new System.Text.RegularExpressions.Regex(StringTable.GetTagName(-510286983), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         // Base64 runs are searched in the text after hex decoding. An invalid run throws
@@ -95,5 +111,18 @@ internal static class StringHelpers
 
         result.Replace(StringTable.GetTagName(-510287046), StringTable.GetTagName(-510287104));
         return result.ToString();
+    }
+
+    private static int AppendDecodedRun(System.Text.StringBuilder result, string text, int position, int runStart, int runEnd, System.Collections.Generic.List<byte> runBytes, System.Text.Encoding encoding)
+    {
+        if (runBytes.Count == 0)
+        {
+            return position;
+        }
+
+        result.Append(text, position, runStart - position);
+        result.Append(encoding.GetString(runBytes.ToArray()));
+        runBytes.Clear();
+        return runEnd;
     }
 }

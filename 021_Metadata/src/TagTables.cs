@@ -214,16 +214,16 @@ internal static partial class TagTables
                 ckl(4, StringTable.GetTagName(-510356023), 25541L, GroupKind.Repeatable, FormatKind.UnsignedInteger, 0),
                 ckl(4, StringTable.GetTagName(-510356001), 25545L, GroupKind.Repeatable, FormatKind.UnsignedInteger, 0),
                 ckl(4, StringTable.GetTagName(-510356045), 25540L, GroupKind.Repeatable, FormatKind.UnsignedInteger, 0),
-                ckl(4, StringTable.GetTagName(-510356089), 25542L, GroupKind.Repeatable, FormatKind.UnsignedInteger, 0),
-                ckl(3, StringTable.GetTagName(-510356072), 26568L, GroupKind.MandatoryRepeatable, new TagDefinition[]
-                {
-                    ckl(4, StringTable.GetTagName(-510356120), 17827L, GroupKind.Mandatory, FormatKind.Utf8String),
-                    ckl(4, StringTable.GetTagName(-510356102), 17530L, GroupKind.Mandatory, FormatKind.String, StringTable.GetTagName(-510356152)),
-                    ckl(4, StringTable.GetTagName(-510356138), 17531L, GroupKind.Optional, FormatKind.String),
-                    ckl(4, StringTable.GetTagName(-510356184), 17540L, GroupKind.Mandatory, FormatKind.UnsignedInteger, 1),
-                    ckl(4, StringTable.GetTagName(-510356161), 17543L, GroupKind.Optional, FormatKind.Utf8String),
-                    ckl(4, StringTable.GetTagName(-510356209), 17541L, GroupKind.Optional, FormatKind.Binary)
-                })
+                ckl(4, StringTable.GetTagName(-510356089), 25542L, GroupKind.Repeatable, FormatKind.UnsignedInteger, 0)
+            }),
+            ckl(3, StringTable.GetTagName(-510356072), 26568L, GroupKind.MandatoryRepeatable, new TagDefinition[]
+            {
+                ckl(4, StringTable.GetTagName(-510356120), 17827L, GroupKind.Mandatory, FormatKind.Utf8String),
+                ckl(4, StringTable.GetTagName(-510356102), 17530L, GroupKind.Mandatory, FormatKind.String, StringTable.GetTagName(-510356152)),
+                ckl(4, StringTable.GetTagName(-510356138), 17531L, GroupKind.Optional, FormatKind.String),
+                ckl(4, StringTable.GetTagName(-510356184), 17540L, GroupKind.Mandatory, FormatKind.UnsignedInteger, 1),
+                ckl(4, StringTable.GetTagName(-510356161), 17543L, GroupKind.Optional, FormatKind.Utf8String),
+                ckl(4, StringTable.GetTagName(-510356209), 17541L, GroupKind.Optional, FormatKind.Binary)
             })
         })
     });

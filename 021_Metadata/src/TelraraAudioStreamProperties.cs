@@ -26,7 +26,7 @@ internal sealed class TelraraAudioStreamProperties : TelraraStreamPropertiesBase
 	public byte[] CodecData { get; private set; }
 
 	/// <summary>
-	/// Reads fields in fixed layout order, consuming 2+2+4+4+2+2+2 = 18 bytes. Reordering these
+	/// Reads fields in fixed layout order, consuming 2+2+4+4+2+2+2 = 18 bytes plus the codec data. Reordering these
 	/// reads would shift every later field. Byte order comes from the reader.
 	/// </summary>
 	public static TelraraAudioStreamProperties Read(BinaryStreamReader reader)
@@ -39,6 +39,7 @@ internal sealed class TelraraAudioStreamProperties : TelraraStreamPropertiesBase
 		properties.BlockAlignment = reader.ReadUInt16();
 		properties.BitsPerSample = reader.ReadUInt16();
 		properties.CodecDataLength = reader.ReadUInt16();
+		properties.CodecData = reader.ReadBytes(properties.CodecDataLength);
 		return properties;
 	}
 }

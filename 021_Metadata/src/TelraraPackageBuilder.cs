@@ -310,11 +310,11 @@ internal sealed class TelraraPackageBuilder
             return;
         }
 
-        baseStream.SetBitrate(extendedStreamProperty.GetFirstTimestamp());
-        baseStream.SetAlternateBitrate(extendedStreamProperty.GetSecondTimestamp());
+        baseStream.SetStartTime(extendedStreamProperty.GetFirstTimestamp());
+        baseStream.SetEndTime(extendedStreamProperty.GetSecondTimestamp());
         baseStream.SetBitrate(extendedStreamProperty.GetFirstRate());
         baseStream.SetAlternateBitrate(extendedStreamProperty.GetAlternateRate());
-        baseStream.SetBitrate(extendedStreamProperty.GetFlags());
+        baseStream.SetFlags(extendedStreamProperty.GetFlags());
         // An out-of-range language index gives a null language.
         baseStream.SetLanguage(GetLanguage(rfc1766, (uint) extendedStreamProperty.GetLanguageIndex()));
         baseStream.SetAverageBitrate(extendedStreamProperty.GetFrameTime());

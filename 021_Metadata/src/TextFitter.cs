@@ -51,8 +51,8 @@ internal sealed class TextFitter
             bitmap.SetResolution(96f, 96f);
             using (var graphics = Graphics.FromImage(bitmap))
             using (var font = new Font(StringTable.GetTagName(-510361190), 100f, FontStyle.Regular))
+            using (var format = new StringFormat())
             {
-                var format = new StringFormat();
                 return graphics.MeasureString(text, font, default(PointF), format);
             }
         }

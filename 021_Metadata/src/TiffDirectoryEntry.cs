@@ -207,6 +207,6 @@ internal sealed class TiffDirectoryEntry
     public override string ToString()
     {
         var a = GetDirectory();
-        return string.Format("{0} entry ({1}, 0x{2:X2}){3}.", a, GetTagType(), GetCount(), GetCount() != this.GetByteLength() ? ", size with padding and separator = 0x" + this.GetByteLength().ToString() : string.Empty);
+        return string.Format("{0} entry ({1}, 0x{2:X2}){3}.", a, GetTagType(), GetCount(), GetCount() != this.GetByteLength() ? ", size with padding and separator = 0x" + this.GetByteLength().ToString("X2") : string.Empty);
     }
 }

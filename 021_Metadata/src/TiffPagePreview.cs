@@ -27,25 +27,36 @@ internal sealed class TiffPagePreview : PreviewImageWriter
         var maxDiskSpace = Cache.MaxDiskSpaceForCache;
         var maxMemory = Cache.MaxMemoryForCache;
 
-        Cache.CacheType = CacheType.Auto;
-        Cache.CacheFolder = GetOptions().CacheFolder;
-        Cache.MaxDiskSpaceForCache = GetOptions().MaxDiskSpaceForCache;
-        Cache.MaxMemoryForCache = GetOptions().MaxMemoryForCache;
-
-        using (var imageOptions = CreateImageOptions())
+        try
         {
-            var activeFrame = _image.ActiveFrame;
-            // Page numbers are 1-based, so page 1 uses Frames[0].
-            _image.ActiveFrame = _image.Frames[pageNumber - 1];
-            _image.Save(stream, imageOptions);
-            // Restores the caller's active frame before the stream is resized.
-            _image.ActiveFrame = activeFrame;
-            ResizeImage(stream);
-        }
+            Cache.CacheType = CacheType.Auto;
+            Cache.CacheFolder = GetOptions().CacheFolder;
+            Cache.MaxDiskSpaceForCache = GetOptions().MaxDiskSpaceForCache;
+            Cache.MaxMemoryForCache = GetOptions().MaxMemoryForCache;
 
-        Cache.CacheType = cacheType;
-        Cache.CacheFolder = cacheFolder;
-        Cache.MaxDiskSpaceForCache = maxDiskSpace;
-        Cache.MaxMemoryForCache = maxMemory;
+            using (var imageOptions = CreateImageOptions())
+            {
+                var activeFrame = _image.ActiveFrame;
+                try
+                {
+                    // Page numbers are 1-based, so page 1 uses Frames[0].
+                    _image.ActiveFrame = _image.Frames[pageNumber - 1];
+                    _image.Save(stream, imageOptions);
+                }
+                finally
+                {
+                    // Restores the caller's active frame before the stream is resized.
+                    _image.ActiveFrame = activeFrame;
+                }
+                ResizeImage(stream);
+            }
+        }
+        finally
+        {
+            Cache.CacheType = cacheType;
+            Cache.CacheFolder = cacheFolder;
+            Cache.MaxDiskSpaceForCache = maxDiskSpace;
+            Cache.MaxMemoryForCache = maxMemory;
+        }
     }
 }

@@ -180,8 +180,8 @@ internal abstract class TiffStreamReaderBase : WmTagPackage, IDisposable
     {
         if (disposing)
         {
-            GetPrimaryStream().Dispose();
-            GetSecondaryStream().Dispose();
+            GetPrimaryStream()?.Dispose();
+            GetSecondaryStream()?.Dispose();
         }
     }
     #endregion

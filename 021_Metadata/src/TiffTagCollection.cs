@@ -44,7 +44,7 @@ internal sealed class TiffTagCollection
         int index = GetTags().FindIndex((System.Predicate<TiffTagEntry>) (t => t.GetTagId() == tag.GetTagId()));
         if (index != -1)
         {
-            GetTags().Insert(index, (TiffTagEntry) tag);
+            GetTags()[index] = (TiffTagEntry) tag;
         }
         else
         {

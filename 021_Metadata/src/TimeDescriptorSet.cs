@@ -9,7 +9,7 @@ internal sealed class TimeDescriptorSet : RawTagCollection
         yield return CreateInterpretedTag(2U, GalnoRas.Metadata.Formats.Raw.RawTagType.Short, GalnoRas.Metadata.Common.PropertyAccessLevels.Update, (GalnoRas.Metadata.Common.ValueInterpreter) new RawTagTypeNameMap(), GalnoRas.Metadata.Tagging.Tags.Time.ZoneCity);
         yield return CreateInterpretedTag(3U, GalnoRas.Metadata.Formats.Raw.RawTagType.Short, GalnoRas.Metadata.Common.PropertyAccessLevels.Update, (GalnoRas.Metadata.Common.ValueInterpreter) new DelayMessages());
         yield return new GalnoRas.Metadata.Common.PropertyDescriptor("TEXTUAL-DATA-YEAR", GalnoRas.Metadata.Common.MetadataPropertyType.Integer, GalnoRas.Metadata.Common.PropertyAccessLevels.Update);
-        yield return new GalnoRas.Metadata.Common.PropertyDescriptor("TEXTUAL-DATA-MONTH", GalnoRas.Metadata.Common.MetadataPropertyType.Integer, GalnoRas.Metadata.Common.PropertyAccessLevels.Update, (GalnoRas.Metadata.Common.ValueInterpreter) new RawTagTypeNameMap(), GalnoRas.Metadata.Tagging.Tags.Time.ZoneCity);
-        yield return new GalnoRas.Metadata.Common.PropertyDescriptor("TEXTUAL-DATA-DAY", GalnoRas.Metadata.Common.MetadataPropertyType.Integer, GalnoRas.Metadata.Common.PropertyAccessLevels.Update, (GalnoRas.Metadata.Common.ValueInterpreter) new DelayMessages());
+        yield return new GalnoRas.Metadata.Common.PropertyDescriptor("TEXTUAL-DATA-MONTH", GalnoRas.Metadata.Common.MetadataPropertyType.Integer, GalnoRas.Metadata.Common.PropertyAccessLevels.Update);
+        yield return new GalnoRas.Metadata.Common.PropertyDescriptor("TEXTUAL-DATA-DAY", GalnoRas.Metadata.Common.MetadataPropertyType.Integer, GalnoRas.Metadata.Common.PropertyAccessLevels.Update);
     }
 }

@@ -49,12 +49,12 @@ internal sealed class TypeRegistry : TypeActivatorBase
             return System.Activator.CreateInstance(targetType);
         }
 
-        // An unmapped type is created only when the first public constructor returned has no
+        // An unmapped type is created only when one of its public constructors has no
         // parameters. GetConstructors returns constructors in no guaranteed order.
         System.Reflection.ConstructorInfo[] constructors = sourceType.GetConstructors();
-        if (constructors.Length != 0)
+        foreach (System.Reflection.ConstructorInfo constructor in constructors)
         {
-            if (constructors[0].GetParameters().Length == 0)
+            if (constructor.GetParameters().Length == 0)
             {
                 return System.Activator.CreateInstance(sourceType);
             }

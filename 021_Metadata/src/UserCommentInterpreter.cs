@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
 using GalnoRas.Metadata.Common;
@@ -48,11 +49,10 @@ internal sealed class UserCommentInterpreter : ValueInterpreter
                 var esc = Encoding.ASCII.GetString(rawBytes, 0, 8);
 
                 // get encoding and decode, then exclude escape bytes
-                Encoding enc;
-                if (_fileEncodings.ContainsKey(esc))
-                    enc = _fileEncodings[esc];
-                else
-                    enc = _fileEncodings["\x1b.  "];
+                Encoding enc = _fileEncodings["\x1b.  "];
+                foreach (var pair in _fileEncodings)
+                    if (esc.StartsWith(pair.Key, StringComparison.Ordinal))
+                        enc = pair.Value;
 
                 // The 8 code bytes are always skipped, even when the prefix is unknown. For
                 // example, 20 bytes decode as 12 bytes of text.

@@ -139,7 +139,7 @@ internal sealed class VCardReader
             }
 
             // standardize the name
-            aName = aName.ToUpper();
+            aName = aName.ToUpperInvariant();
 
             // read name values into an array
             var values = ReadValues(aName, units);

@@ -55,8 +55,9 @@ internal static class XmlHelper
 
     public static string JoinPairs(string[] args)
     {
-        // The first character of the output is dropped.
-        return GetCsv(args).Remove(0, 1).ToString();
+        // The trailing separator of the output is dropped.
+        var sb = GetCsv(args);
+        return sb.Length >= 2 ? sb.Remove(sb.Length - 2, 2).ToString() : sb.ToString();
     }
 
     public static string JoinPairsUnsplit(string[] args)

@@ -171,6 +171,7 @@ internal sealed class XmlValueNode
             newAttribute.Value = attribute.Value;
 
             if (attribute.NamespaceURI == XmpNamespace.Xmp
+                || attribute.Name == "xml:lang"
                 || (string.IsNullOrEmpty(attribute.NamespaceURI) && (this.Node.NamespaceURI == XmpNamespace.Xmp)))
             {
                 if (attribute.Name == "rdf:about" || attribute.Name == "xml:lang")

@@ -51,7 +51,6 @@ internal sealed class XmpMetadataBlock : XmpElementBase, IXmpType
       stringBuilder.AppendFormat("<{0}>", (object) "rdf:RDF");
       foreach (MetadataProperty metadataProperty in ((IEnumerable<MetadataProperty>) this.Values).ToArray<MetadataProperty>())
         stringBuilder.AppendFormat("<{0}>{1}</{0}>", (object) metadataProperty.Name, metadataProperty.Value);
-      stringBuilder.Append("</rdf:RDF>");
       stringBuilder.AppendFormat("</{0}>", (object) "rdf:RDF");
       return stringBuilder.ToString();
     }

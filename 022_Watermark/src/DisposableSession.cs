@@ -16,7 +16,6 @@ internal sealed partial class DisposableSession : ReaderBase, IDisposable
         this.forEncryption = forEncryption;
         this.parameters = parameters;
         this.enabled = enabled;
-        this.enabled = true;
         // Both block sizes come from the key size and the direction, so they stay fixed for the
         // session.
         int keySize = parameters.dtb().doo();

@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Formats.Document
     /// <summary>
     /// Represents MS Word 6-2003 and 2007+ comment.
     /// </summary>
-    public sealed class WordProcessingComment : CustomPackage
+    public sealed partial class WordProcessingComment : CustomPackage
     {
         /// <summary>
         /// Only library code creates comments. Each value is kept as a package property under its

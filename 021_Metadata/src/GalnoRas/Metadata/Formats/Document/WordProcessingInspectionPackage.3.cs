@@ -8,7 +8,7 @@ namespace GalnoRas.Metadata.Formats.Document
     /// <summary>
     /// Represents inspection metadata of the word processing file.
     /// </summary>
-    public sealed class WordProcessingInspectionPackage : CustomPackage
+    public sealed partial class WordProcessingInspectionPackage : CustomPackage
     {
         static new IEnumerable<PropertyDescriptor> GetProperties()
         {

@@ -33,7 +33,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146018), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146068), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146101), typeof(XmpInteger), V.Full);
-            yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146082), typeof(XmpText), V.Full);
+            yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146082), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146122), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146153), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146192), typeof(XmpInteger), V.Full);
@@ -50,7 +50,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146411), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146454), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146496), typeof(XmpBoolean), V.Full);
-            yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146474), typeof(XmpBoolean), V.Full);
+            yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146474), typeof(XmpText), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146520), typeof(XmpInteger), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146549), typeof(XmpText), V.Full);
             yield return PropertyDescriptorFactory.CreateValue(StringTable.GetTagName(-510146531), typeof(XmpInteger), V.Full);

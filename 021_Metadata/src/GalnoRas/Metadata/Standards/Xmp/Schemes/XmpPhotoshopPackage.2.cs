@@ -12,7 +12,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
     /// See <see href="https://www.adobe.io/xmp/docs/XMPNamespaces/photoshop/">XMP Specification: Photoshop schema</see>.
     /// </remarks>
     /// <seealso cref="XmpPackage" />
-    public sealed class XmpPhotoshopPackage : XmpPackage
+    public sealed partial class XmpPhotoshopPackage : XmpPackage
     {
         /// <summary>
         /// Gets an enumerator of all supported properties.

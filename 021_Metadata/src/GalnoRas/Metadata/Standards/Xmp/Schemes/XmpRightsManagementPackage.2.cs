@@ -11,7 +11,7 @@ namespace GalnoRas.Metadata.Standards.Xmp.Schemes
     /// See <see href="https://www.adobe.io/xmp/docs/XMPNamespaces/xmpRights/">XMP Specification: Rights Management schema</see>.
     /// </remarks>
     /// <seealso cref="XmpPackage" />
-    public sealed class XmpRightsManagementPackage : XmpPackage
+    public sealed partial class XmpRightsManagementPackage : XmpPackage
     {
         /// <summary>
         /// Gets an enumerator of all supported properties.

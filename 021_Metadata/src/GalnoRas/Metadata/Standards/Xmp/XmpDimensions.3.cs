@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
 	/// <summary>
 	/// Represents the dimensions.
 	/// </summary>
-    public sealed class XmpDimensions : XmpComplexType
+    public sealed partial class XmpDimensions : XmpComplexType
     {
         /// <summary>
         /// Gets the descriptors.

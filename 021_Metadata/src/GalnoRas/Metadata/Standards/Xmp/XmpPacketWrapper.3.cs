@@ -7,7 +7,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// <summary>
     /// XMP wrapper type.
     /// </summary>
-    public class XmpPacketWrapper : MetadataPackage, IXmpType
+    public partial class XmpPacketWrapper : MetadataPackage, IXmpType
     {
         /// <summary>
         /// Gets property descriptors defined by type.

@@ -11,7 +11,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// trailer processing instruction. The property dictionary comes from the package collection,
     /// so metadata queries see every package.
     /// </summary>
-    public class XmpPacketWrapper : MetadataPackage, IXmpType
+    public partial class XmpPacketWrapper : MetadataPackage, IXmpType
     {
         private XmpSchemes schemes;
         private XmpMeta meta;

@@ -6,7 +6,7 @@ namespace GalnoRas.Metadata.Standards.Xmp
     /// <summary>
     /// XMP version type.
     /// </summary>
-    public sealed class XmpVersion : XmpComplexType
+    public sealed partial class XmpVersion : XmpComplexType
     {
         /// <summary>
         /// Gets property descriptors defined by type.

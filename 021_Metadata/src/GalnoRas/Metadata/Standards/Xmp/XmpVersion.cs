@@ -5,7 +5,7 @@ using GalnoRas.Metadata.Standards.Xmp.Registry;
 
 namespace GalnoRas.Metadata.Standards.Xmp
 {
-    public sealed class XmpVersion : XmpComplexType
+    public sealed partial class XmpVersion : XmpComplexType
 	{
 		/// <summary>
 		/// Gets or sets the free-format commentary.

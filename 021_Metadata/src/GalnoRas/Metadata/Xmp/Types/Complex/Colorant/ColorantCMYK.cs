@@ -120,11 +120,11 @@ namespace GalnoRas.Metadata.Xmp.Types.Complex.Colorant
             // cyan, magenta, yellow. The components are not struct fields, so they are written
             // only here.
             sb.Append(base.GetXmpRepresentation());
-            // float.ToString uses the current culture, so 12.5 may appear as "12,5".
-            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_black, this.Black.ToString(), '\n');
-            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_cyan, this.Cyan.ToString(), '\n');
-            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_magenta, this.Magenta.ToString(), '\n');
-            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_yellow, this.Yellow.ToString(), '\n');
+            // float.ToString uses the invariant culture, so 12.5 appears as "12.5".
+            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_black, this.Black.ToString(System.Globalization.CultureInfo.InvariantCulture), '\n');
+            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_cyan, this.Cyan.ToString(System.Globalization.CultureInfo.InvariantCulture), '\n');
+            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_magenta, this.Magenta.ToString(System.Globalization.CultureInfo.InvariantCulture), '\n');
+            sb.AppendFormat("{0}: {1}{2}", GalnoRasMetadataXmpConstants.xmp_tpg_yellow, this.Yellow.ToString(System.Globalization.CultureInfo.InvariantCulture), '\n');
 
             return sb.ToString();
         }

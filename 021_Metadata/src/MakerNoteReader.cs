@@ -37,7 +37,7 @@ internal sealed partial class MakerNoteReader : JpegSegmentReader
         if (exifIfd != null)
         {
             long exifTiffOffset = exifIfd.ResolveLength() + 6;
-            var exifTiffStream = new TiffImage2(this.ActiveStream(), exifTiffOffset);
+            var exifTiffStream = new TiffImage2(this.ActiveStream, exifTiffOffset);
             string cameraManufacturer = this.ReadCameraManufacturer(exifTiffStream);
             TiffTagEntry makerNoteTag = this.FindMakerNoteTag(exifTiffStream);
             if (cameraManufacturer != null)

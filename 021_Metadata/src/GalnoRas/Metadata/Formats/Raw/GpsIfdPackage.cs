@@ -124,7 +124,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         internal void SetGpsAltitude(float value)
         {
-            SetValue(StringTable.GetTagName(-510345838), (object)value);
+            SetValue(StringTable.GetTagName(-510345838), (object)(double)value);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         internal void SetGpsDOP(float value)
         {
-            SetValue(StringTable.GetTagName(-510345940), (object)value);
+            SetValue(StringTable.GetTagName(-510345940), (object)(double)value);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetGpsSpeed(float value)
         {
-            SetValue(StringTable.GetTagName(-510345971), (object)value);
+            SetValue(StringTable.GetTagName(-510345971), (object)(double)value);
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetGpsTrack(float value)
         {
-            SetValue(StringTable.GetTagName(-510346004), (object)value);
+            SetValue(StringTable.GetTagName(-510346004), (object)(double)value);
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetGpsImgDirection(float value)
         {
-            SetValue(StringTable.GetTagName(-510346028), (object)value);
+            SetValue(StringTable.GetTagName(-510346028), (object)(double)value);
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace GalnoRas.Metadata.Formats.Raw
 
         internal void SetGpsDestBearing(float value)
         {
-            SetValue(StringTable.GetTagName(-510346188), (object)value);
+            SetValue(StringTable.GetTagName(-510346188), (object)(double)value);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         internal void SetGpsDestDistance(float value)
         {
-            SetValue(StringTable.GetTagName(-510352410), (object)value);
+            SetValue(StringTable.GetTagName(-510352410), (object)(double)value);
         }
 
         /// <summary>
@@ -481,7 +481,7 @@ namespace GalnoRas.Metadata.Formats.Raw
         /// </summary>
         internal void SetGpsHPositioningError(float value)
         {
-            SetValue(StringTable.GetTagName(-510352492), (object)value);
+            SetValue(StringTable.GetTagName(-510352492), (object)(double)value);
         }
     }
 }

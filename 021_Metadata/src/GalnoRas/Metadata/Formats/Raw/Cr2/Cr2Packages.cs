@@ -140,10 +140,10 @@ namespace GalnoRas.Metadata.Formats.Raw.Cr2
 
         /// <summary>
         /// Writes under the same key as SetFrameRate, so either setter replaces the value that both
-        /// FrameRate and FrameRate2 read. Unlike the other setters, this boxes a float instead of
-        /// widening to long, and FrameRate2 reads it back through ToStruct&lt;double&gt;.
+        /// FrameRate and FrameRate2 read. Unlike the other setters, this widens to double instead of
+        /// to long, and FrameRate2 reads it back through ToStruct&lt;double&gt;.
         /// </summary>
-        internal void SetFrameRate2(float value) { SetValue(Cr2Constants.FrameRate, (object)value); }
+        internal void SetFrameRate2(float value) { SetValue(Cr2Constants.FrameRate, (object)(double)value); }
 
         /// <summary>
         /// Duration

@@ -665,7 +665,9 @@ internal sealed class PixelImage : IDisposable
                 writer.abdm(physX);
                 writer.abdm(physY);
                 writer.abdm((byte)1);
-                writer.abdm(ComputeCrc32(physBytes));
+                Crc32 physCrc = new Crc32();
+                physCrc.UpdateCrc(physBytes, 0, physBytes.Length);
+                writer.abdm((uint)physCrc.GetCrcValue());
                 hasPhysChunk = true;
             }
 
@@ -676,21 +678,6 @@ internal sealed class PixelImage : IDisposable
         } while (!(chunkType == StringTable.GetString2(-231368529)));
 
         writer.abdn();
-    }
-
-    private static uint ComputeCrc32(byte[] bytes)
-    {
-        uint crc = 0xFFFFFFFFu;
-        foreach (byte value in bytes)
-        {
-            crc ^= value;
-            for (int bit = 0; bit < 8; bit++)
-            {
-                crc = (crc & 1u) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
-            }
-        }
-
-        return ~crc;
     }
 
     private void ConvertTo24bppRgb()

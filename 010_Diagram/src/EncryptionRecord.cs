@@ -36,20 +36,17 @@ internal sealed class EncryptionRecord : SectionNode
         byte[] userPassword, ownerPassword;
         userPassword = DataConversionHelper.HasContent(entry.Name()) ? System.Text.Encoding.UTF8.GetBytes(entry.Name()) : DataConversionHelper.GetEmptyBytes();
         // With no owner password given, random bytes take its place.
-        ownerPassword = DataConversionHelper.HasContent(entry.Description()) ? System.Text.Encoding.UTF8.GetBytes(entry.Description()) : CreateRandomOwnerPassword();
+        ownerPassword = DataConversionHelper.HasContent(entry.Description()) ? System.Text.Encoding.UTF8.GetBytes(entry.Description()) : new byte[32];
+        if (!DataConversionHelper.HasContent(entry.Description()))
+        {
+            using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+            {
+                rng.GetBytes(ownerPassword);
+            }
+        }
         ComputeOwnerHash(userPassword, ownerPassword);
         ComputeEncryptionKey(documentId, userPassword);
         ComputeUserHash(documentId);
-    }
-
-    private static byte[] CreateRandomOwnerPassword()
-    {
-        var buffer = new byte[32];
-        using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
-        {
-            rng.GetBytes(buffer);
-        }
-        return buffer;
     }
 
     private static readonly byte[] PasswordPadding =

@@ -58,11 +58,15 @@ internal sealed class FallbackKeyDerivation : DeriveBytes
             }
         }
 
-        // Reached on failure or when the flag was already set. In both cases inner is replaced by
-        // a new managed instance.
+        // Reached on failure or when the flag was already set. Inner is replaced by a new managed
+        // instance unless it already is one, so the managed stream continues.
         if (result == null)
         {
-            inner = new ManagedPbkdf2(password, salt, iterations);
+            if (!(inner is ManagedPbkdf2))
+            {
+                inner = new ManagedPbkdf2(password, salt, iterations);
+            }
+
             result = inner.GetBytes(count);
         }
 

@@ -171,9 +171,10 @@ namespace GalnoRas.Watermark.Contents.Diagram
             new DiagramPageRenderer(options, GetDiagram()).RenderDiagramToImage();
         }
 
-        internal override void IsSearchable()
+        internal override bool IsSearchable()
         {
             Pages.SyncPages();
+            return true;
         }
 
         internal override IDocumentInfo GetDocumentInfo()

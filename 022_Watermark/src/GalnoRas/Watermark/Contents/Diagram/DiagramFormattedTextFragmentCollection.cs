@@ -95,7 +95,8 @@ namespace GalnoRas.Watermark.Contents.Diagram
 
         /// <summary>
         /// Removes the Txt and the Cp, Pp and Tp items directly before it, down to the previous
-        /// item of another kind. A removed Cp also drops its character-style row. Walking downward
+        /// item of another kind, but keeps a Cp that a later Txt still uses. A removed Cp also
+        /// drops its character-style row. Walking downward
         /// keeps index j valid after each removal.
         /// </summary>
         internal override void OnItemRemoving(FormattedTextFragment fragment)
@@ -107,6 +108,17 @@ namespace GalnoRas.Watermark.Contents.Diagram
                 if (ReferenceEquals(item, ((DiagramFormattedTextFragment) fragment).GetTxt()))
                 {
                     shape.Text.Value.Remove(item);
+                    // A later Txt before the next Cp still uses the preceding Cp and its row.
+                    var shared = false;
+                    for (var n = i; n < shape.Text.Value.Count && !(shape.Text.Value[n] is Cp); n++)
+                    {
+                        if (shape.Text.Value[n] is Txt)
+                        {
+                            shared = true;
+                            break;
+                        }
+                    }
+
                     for (var j = i - 1; j >= 0; j--)
                     {
                         if (!(shape.Text.Value[j] is Cp) && !(shape.Text.Value[j] is Pp) && !(shape.Text.Value[j] is Tp))
@@ -117,6 +129,11 @@ namespace GalnoRas.Watermark.Contents.Diagram
                         var fragment2 = shape.Text.Value[j] as Cp;
                         if (fragment2 != null)
                         {
+                            if (shared)
+                            {
+                                continue;
+                            }
+
                             RemoveCharacterStyles(GetTextFragmentIndex(fragment2), shape.Chars);
                         }
 
@@ -146,13 +163,23 @@ namespace GalnoRas.Watermark.Contents.Diagram
             DiagramFormattedTextFragment res = null;
             // The original item count. Appended items are not revisited.
             var count = shape.Text.Value.Count;
+            var runIx = 0;
+            var needsCp = false;
             for (var k = 0; k < count; k++)
             {
                 // indexInText is one past the last Cp seen, so the new row gets the next free IX.
                 if (res == null && index == pos)
                 {
+                    runIx = Math.Max(indexInText - 1, 0);
+                    if (indexInText == 0 && pos > 0)
+                    {
+                        // Runs before any Cp use row 0, so the new row takes the next IX.
+                        indexInText = 1;
+                    }
+
                     res = InsertFormattedTextFragment(indexInText, text, font, textColor, backColor);
                     indexInText++;
+                    needsCp = true;
                 }
 
                 if (res != null)
@@ -164,10 +191,27 @@ namespace GalnoRas.Watermark.Contents.Diagram
                     {
                         if (item is Cp)
                         {
+                            needsCp = false;
                             var textFragmentIndex = GetTextFragmentIndex(item);
                             RemoveTextFragmentStyles(textFragmentIndex, indexInText, ref end);
                             item = new Cp(indexInText); // for shifted index in the original text fragment
                             indexInText++;
+                        }
+                        else if (needsCp)
+                        {
+                            // The run had no own Cp, so it gets one keeping the row it used before.
+                            if (pos > 0)
+                            {
+                                CopyTextFragmentStyles(runIx, indexInText);
+                            }
+                            else
+                            {
+                                RemoveTextFragmentStyles(runIx, indexInText, ref end);
+                            }
+
+                            shape.Text.Value.Add(new Cp(indexInText));
+                            indexInText++;
+                            needsCp = false;
                         }
 
                         // After the insertion point only Txt and Cp items are kept. Other items
@@ -287,6 +331,34 @@ namespace GalnoRas.Watermark.Contents.Diagram
 
             c.IX = newIndex;
             // A negative scale is treated as unset.
+            if (c.FontScale.Value < 0)
+            {
+                c.FontScale.Value = 1;
+            }
+
+            shape.Chars.Add(c);
+        }
+
+        /// <summary>
+        /// Adds a row with IX newIndex built from the row with IX ix and the master's row, which
+        /// both stay in place for the runs that still use IX ix.
+        /// </summary>
+        private void CopyTextFragmentStyles(int ix, int newIndex)
+        {
+            var source = GetCharacterStyles(ix, shape.Chars);
+            var c = new Char();
+            if (source != null)
+            {
+                CopyMissingCharacterStyles(source, c);
+                c.FontScale.Value = source.FontScale.Value;
+            }
+
+            if (shape.MasterShape != null)
+            {
+                CopyMissingCharacterStyles(shape.MasterShape.Chars, ix, c);
+            }
+
+            c.IX = newIndex;
             if (c.FontScale.Value < 0)
             {
                 c.FontScale.Value = 1;

@@ -317,11 +317,14 @@ namespace GalnoRas.Watermark.Contents.Pdf
 
         void Watermark(Watermark watermark, PdfAnnotationWatermarkOptions options)
         {
-            // PageIndex -1 means every page and goes through the change-delivery path. Any other
+            // PageIndex -1 adds an annotation watermark to every page. Any other
             // value is passed straight to the Pages indexer.
             if (options.PageIndex == -1)
             {
-                Watermark(watermark, options.PrintOnly);
+                foreach (PdfPage page in Pages)
+                {
+                    page.AddWatermark(watermark, options.PrintOnly);
+                }
             }
             else
             {

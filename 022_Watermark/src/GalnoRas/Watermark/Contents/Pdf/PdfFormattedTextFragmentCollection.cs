@@ -156,13 +156,15 @@ namespace GalnoRas.Watermark.Contents.Pdf
         {
             try
             {
-                System.Drawing.FontFamily fontFamily = new System.Drawing.FontFamily(font.FamilyName);
+                using (System.Drawing.FontFamily fontFamily = new System.Drawing.FontFamily(font.FamilyName))
+                {
                 // Only the low two style bits are kept, which are Bold and Italic in
                 // System.Drawing.FontStyle.
                 System.Drawing.FontStyle fontStyle = (System.Drawing.FontStyle)((int)font.Style & 3);
                 int cellDescent = fontFamily.GetCellDescent(fontStyle);
                 int emHeight = fontFamily.GetEmHeight(fontStyle);
                 return font.Size * cellDescent / emHeight;
+                }
             }
             catch (ArgumentException)
             {

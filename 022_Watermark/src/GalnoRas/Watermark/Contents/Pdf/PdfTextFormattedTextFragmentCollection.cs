@@ -41,7 +41,7 @@ namespace GalnoRas.Watermark.Contents.Pdf
         {
             PdfFormattedTextFragment formattedTextFragment = (PdfFormattedTextFragment)fragment;
             // The width is read before the base call. Text right of the fragment on the same line
-            // then moves left by that width, but not past the fragment's right edge.
+            // then moves right by that width, and never starts left of the fragment's right edge.
             double fragmentWidth = formattedTextFragment.GetTextSegment().Rectangle.Width;
             base.AddFragment(fragment);
 
@@ -52,8 +52,8 @@ namespace GalnoRas.Watermark.Contents.Pdf
 
             var left = _pdfFragment.Rectangle.URX;
             // For example, with the fragment ending at 300, a 50-wide segment and following text
-            // at 320, the text would move to 270 and is held at 300.
-            ShiftFragments(fragments, formattedTextFragment.GetTextSegment(), left, -fragmentWidth);
+            // at 320, the text moves to 370.
+            ShiftFragments(fragments, formattedTextFragment.GetTextSegment(), left, fragmentWidth);
         }
 
         internal override FormattedTextFragment InsertFragment(int currentIndex, string text, Font font, Color foreColor, Color backColor)

@@ -43,7 +43,15 @@ namespace GalnoRas.Watermark.Contents.Presentation
             // Throws UnsupportedFileTypeException for load formats outside GetSaveFormat's list,
             // after the presentation has already been loaded. The value is kept as int and cast
             // back to SaveFormat on every save.
-            saveFormat = (int)GetSaveFormat(presentationInfo.LoadFormat);
+            try
+            {
+                saveFormat = (int)GetSaveFormat(presentationInfo.LoadFormat);
+            }
+            catch
+            {
+                Presentation.Dispose();
+                throw;
+            }
             fileType = PresentationInfoSearch.ToFileType(presentationInfo.LoadFormat);
             isEncrypted = presentationInfo.IsEncrypted;
             MasterSlides = new PresentationMasterSlideCollection(this, Presentation.Masters, watermarkModifierFactory);
@@ -307,10 +315,14 @@ namespace GalnoRas.Watermark.Contents.Presentation
             }
             else if (watermarkOptions is PresentationWatermarkMasterHandoutSlideOptions masterHandoutOptions)
             {
+                if (MasterHandoutSlide == null)
+                    return new AddWatermarkResult(0);
                 return MasterHandoutSlide.AddWatermark(watermark, masterHandoutOptions);
             }
             else if (watermarkOptions is PresentationWatermarkMasterNotesSlideOptions masterNotesOptions)
             {
+                if (MasterNotesSlide == null)
+                    return new AddWatermarkResult(0);
                 return MasterNotesSlide.AddWatermark(watermark, masterNotesOptions);
             }
             else if (watermarkOptions is PresentationWatermarkMasterSlideOptions masterSlideOptions)
@@ -376,13 +388,15 @@ namespace GalnoRas.Watermark.Contents.Presentation
             return new AddWatermarkResult(slideNumbers.Count);
         }
         /// <summary>
-        /// Same selection rules, applied to layout slides with LayoutSlideIndex. This relies on
-        /// LayoutSlides, which is null for PPT sources.
+        /// Same selection rules, applied to layout slides with LayoutSlideIndex. For PPT sources
+        /// LayoutSlides is null and nothing is added.
         /// </summary>
         private AddWatermarkResult AddWatermark(Watermark watermark, PresentationWatermarkLayoutSlideOptions options)
         {
             int slideNumber;
             bool applyToAll = options.LayoutSlideIndex == -1;
+            if (LayoutSlides == null)
+                return new AddWatermarkResult(0);
             slideNumber = LayoutSlides.Count;
             var slideNumbers = PageSelector.GetSlideNumbers(applyToAll, watermark.PagesSetup, slideNumber, options.LayoutSlideIndex);
             for (int i = 0; i < slideNumber; i++)

@@ -69,12 +69,12 @@ namespace GalnoRas.Watermark.Contents.Presentation
         {
             // The index runs across all paragraphs, and each paragraph passed reduces it by that
             // paragraph's count of non-empty portions. Example: paragraphs with 3 portions (1
-            // empty) and 2 portions, index 4: 4 > 3, so idx = 4 - (3 - 1) = 2, and the fragment
+            // empty) and 2 portions, index 4: 4 > 3 - 1, so idx = 4 - (3 - 1) = 2, and the fragment
             // goes into the second paragraph.
             int idx = index;
             foreach (var para in shape.TextFrame.Paragraphs)
             {
-                if (idx > para.Portions.Count)
+                if (idx > para.Portions.Count - CountUnvisibleCharProtections(para.Portions))
                 {
                     idx -= para.Portions.Count - CountUnvisibleCharProtections(para.Portions);
                     continue;

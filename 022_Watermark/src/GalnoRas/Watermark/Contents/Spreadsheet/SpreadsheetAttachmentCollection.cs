@@ -43,7 +43,14 @@ public class SpreadsheetAttachmentCollection : RemoveOnlyListBase<SpreadsheetAtt
 
 	internal override void OnItemRemoving(SpreadsheetAttachment item)
 	{
-		oleObjects.RemoveAt(item.GetIndex());
+		for (int i = 0; i < oleObjects.Count; i++)
+		{
+			if (ReferenceEquals(oleObjects[i], item.GetOleObject()))
+			{
+				oleObjects.RemoveAt(i);
+				return;
+			}
+		}
 	}
 
 	private static void ValidateDimensions(double x, double y, double width, double height)

@@ -282,8 +282,9 @@ namespace GalnoRas.Watermark.Contents.Spreadsheet
 
         private AddWatermarkResult AddWatermark(Watermark watermark, SpreadsheetWatermarkModernWordArtOptions options)
         {
-            // This is rejected before any worksheet changes when the watermark has no content.
-            if (!watermark.HasContent())
+            // This is rejected before any worksheet changes when the watermark is not a text
+            // watermark or has no content.
+            if (!(watermark is TextWatermark) || !watermark.HasContent())
             {
                 throw new InvalidOperationException("ModenWordArt watermark effect can be used with text watermarks only");
             }

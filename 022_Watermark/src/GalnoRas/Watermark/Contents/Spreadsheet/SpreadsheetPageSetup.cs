@@ -29,9 +29,9 @@ namespace GalnoRas.Watermark.Contents.Spreadsheet
          }
          else
          {
-            // A custom size takes PaperWidth and PaperHeight as they are, with no orientation
-            // swap.
-            pageSizePoints = new Size2D(pageSetup.PaperWidth, pageSetup.PaperHeight);
+            // A custom size takes PaperWidth and PaperHeight from inches to points, with no
+            // orientation swap.
+            pageSizePoints = new Size2D(UnitConverter.InchesToPoints(pageSetup.PaperWidth), UnitConverter.InchesToPoints(pageSetup.PaperHeight));
          }
       }
 

@@ -224,10 +224,10 @@ namespace GalnoRas.Watermark.Contents.WordProcessing
             ArgumentChecker.NotNull(nameof(outputStream), outputStream);
 
             NodeCollection shapes = GetDocument().GetChildNodes(NodeType.Shape, true);
-            // If any shape matches the node filter, the save options are rebuilt without a
-            // password. This replaces options set by Encrypt. For non-OOXML formats the rebuilt
-            // options are null, so the save falls back to the plain format.
-            if (shapes.Any(NodeFilterCache.Instance.IsMatch))
+            // If no save options are set and any shape matches the node filter, the save options
+            // are rebuilt without a password. Options set by Encrypt are kept. For non-OOXML
+            // formats the rebuilt options are null, so the save falls back to the plain format.
+            if (_saveOptions == null && shapes.Any(NodeFilterCache.Instance.IsMatch))
             {
                 CreateSaveOptions();
             }

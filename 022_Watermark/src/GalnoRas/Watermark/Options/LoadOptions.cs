@@ -39,9 +39,8 @@ namespace GalnoRas.Watermark.Options
         /// </summary>
         private string _password;
         /// <summary>
-        /// This is one shared instance, unlike the derived Default properties, which build a new
-        /// object per read. A Password set on it, as in the example, is seen by every later user of
-        /// LoadOptions.Default.
+        /// This is one shared instance. Like the derived Default properties, LoadOptions.Default builds
+        /// a new object per read, so a Password set on it, as in the example, is not seen by later users.
         /// </summary>
         private static LoadOptions _default;
 
@@ -96,14 +95,14 @@ namespace GalnoRas.Watermark.Options
         /// </example>
         public static LoadOptions Default
         {
-            // Always returns the same object created by the static constructor.
-            get { return _default; }
+            // Returns a new object on each read, so callers may change it freely.
+            get { return new LoadOptions(); }
         }
 
         static LoadOptions()
         {
-            // The static constructor runs once, before the first use of the type, so every read of
-            // Default gets this single instance.
+            // The static constructor runs once, before the first use of the type, and creates this
+            // single instance.
             _default = new LoadOptions();
         }
     }

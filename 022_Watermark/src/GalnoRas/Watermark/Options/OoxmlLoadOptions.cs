@@ -35,6 +35,9 @@ namespace GalnoRas.Watermark.Options
         /// <summary>
         /// Load options for OOXML documents.
         /// </summary>
-        public static readonly OoxmlLoadOptions Default = new OoxmlLoadOptions();
+        public static OoxmlLoadOptions Default
+        {
+            get { return new OoxmlLoadOptions(); }
+        }
     }
 }

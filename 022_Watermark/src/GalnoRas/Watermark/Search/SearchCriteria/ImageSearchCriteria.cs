@@ -103,6 +103,7 @@ namespace GalnoRas.Watermark.Search.SearchCriteria
 
             if (imageData.dnj() == null)
             {
+                imageData.Dispose();
                 throw new InvalidOperationException(StringLookup.aix(1145186136));
             }
 

@@ -32,12 +32,13 @@ namespace GalnoRas.Watermark.Search.SearchCriteria
             {
                 ArgumentChecker.bzh(StringLookup.aix(1145195239), (double)value, 8d);
                 m_thumbnailSize = value;
+                m_sampleThumbnail = null;
             }
         }
 
         /// <summary>
-        /// Built once from ThumbnailSize at first use. Later changes to ThumbnailSize do not
-        /// rebuild it, but candidate grids use the new size.
+        /// Built from ThumbnailSize at first use. Setting ThumbnailSize discards it, so it is
+        /// rebuilt at the new size on next use.
         /// </summary>
         private BinaryImageGrid GetSampleThumbnail()
         {

@@ -103,7 +103,7 @@ public partial class Watermarker : IDisposable
         long sizeAfterSave = default;
         var sizeBeforeSave = content.GetSource().GetLength();
         content.SaveAs(filePath, options);
-        var fileSize = content.GetSource().GetLength();
+        var fileSize = new FileInfo(filePath).Length;
         sizeAfterSave = fileSize;
         var result = new WatermarkResult(sizeBeforeSave, stopwatch.Elapsed, sizeAfterSave, imageCount);
         return result;

@@ -139,14 +139,46 @@ namespace GalnoRas.Watermark.Watermarks
 
         internal override bool SettingsEqual(Watermark other)
         {
-            // Only the stream lengths are compared, not the bytes. Two images of equal byte length
-            // count as equal if the other settings match.
-            if (!(other is ImageWatermark imageWatermark) || imageWatermark.GetImageData().GetStream().Length != GetImageData().GetStream().Length)
+            // The stream lengths are compared first, then the bytes. Two images count as equal only
+            // if their content and the other settings match.
+            if (!(other is ImageWatermark imageWatermark) || imageWatermark.GetImageData().GetStream().Length != GetImageData().GetStream().Length
+                || !StreamContentEqual(imageWatermark.GetImageData().GetStream(), GetImageData().GetStream()))
             {
                 return false;
             }
 
             return base.SettingsEqual(other);
+        }
+
+        private static bool StreamContentEqual(Stream a, Stream b)
+        {
+            if (ReferenceEquals(a, b))
+            {
+                return true;
+            }
+
+            long posA = a.Position;
+            long posB = b.Position;
+            try
+            {
+                a.Position = 0;
+                b.Position = 0;
+                int x;
+                while ((x = a.ReadByte()) != -1)
+                {
+                    if (x != b.ReadByte())
+                    {
+                        return false;
+                    }
+                }
+
+                return b.ReadByte() == -1;
+            }
+            finally
+            {
+                a.Position = posA;
+                b.Position = posB;
+            }
         }
 
         internal override WatermarkPlacementBase CreateMatch(PageItemBase renderingContext)

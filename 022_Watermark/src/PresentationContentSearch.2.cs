@@ -26,7 +26,7 @@ internal abstract partial class PresentationContentSearch : SearchProvider<Prese
         {
             // Runs lazily, so no slide is visited until the caller enumerates. Candidates come out
             // in a fixed order: notes master, handout master, master slides, layout slides, then
-            // the notes slides of ordinary slides.
+            // ordinary slides, each followed by its notes slide.
             foreach (PossibleWatermark possibleWatermark in GetSlideType().FindWatermarks(presentationContent.MasterNotesSlide, criteria, searchableObjects))
             {
                 yield return possibleWatermark;
@@ -64,8 +64,12 @@ internal abstract partial class PresentationContentSearch : SearchProvider<Prese
 
         foreach (PresentationSlide slide in presentationContent.Slides)
         {
-            // Each ordinary slide is reached here only through its notes slide, so a slide without
-            // notes contributes nothing to this search.
+            // Each ordinary slide is searched itself, then through its notes slide when it has one.
+            foreach (PossibleWatermark possibleWatermark in GetSlideType().FindWatermarks(slide, criteria, searchableObjects))
+            {
+                yield return possibleWatermark;
+            }
+
             if (slide.NotesSlide != null)
             {
                 foreach (PossibleWatermark possibleWatermark in GetSlideType().FindWatermarks(slide.NotesSlide, criteria, searchableObjects))

@@ -14,7 +14,7 @@ internal sealed class SecureStringHolder : DisposableBase, IDisposable
     /// </summary>
     public void Dispose()
     {
-        value.Dispose();
+        value?.Dispose();
         value = null;
     }
 }

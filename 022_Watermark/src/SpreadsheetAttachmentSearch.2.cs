@@ -8,7 +8,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in images attached to a spreadsheet worksheet.
 /// </summary>
-internal sealed class SpreadsheetAttachmentSearch : SearchProvider<SpreadsheetWorksheet>
+internal sealed partial class SpreadsheetAttachmentSearch : SearchProvider<SpreadsheetWorksheet>
 {
     #region SearchProvider<T> methods
     /// <summary>

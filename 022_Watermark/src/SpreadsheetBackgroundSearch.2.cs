@@ -8,7 +8,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in spreadsheet worksheet background.
 /// </summary>
-internal sealed class SpreadsheetBackgroundSearch : SearchProvider<SpreadsheetWorksheet>
+internal sealed partial class SpreadsheetBackgroundSearch : SearchProvider<SpreadsheetWorksheet>
 {
     #region SearchProvider<T> methods
     /// <summary>

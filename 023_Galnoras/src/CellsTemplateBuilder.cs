@@ -268,6 +268,7 @@ internal sealed class CellsTemplateBuilder : DocumentTemplateBase
         // Any alignment not listed here falls back to Left.
         switch (cellStyle.HorizontalAlignment)
         {
+            case TextAlignmentType.Center:
             case TextAlignmentType.CenterAcross:
                 result.TextAlignment = DocumentTemplateFieldAlignment.Center;
                 break;

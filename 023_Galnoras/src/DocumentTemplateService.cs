@@ -142,7 +142,7 @@ internal sealed class DocumentTemplateService : TemplateServiceBase
         // There is no File.Exists check here, unlike GetMergeFieldsFromFile, so a missing file
         // surfaces from storage or loading.
         var storage = new LocalFileStorage(Path.GetDirectoryName(templatePath));
-        DocumentTemplateField[] documentTemplateFields = ExtractTemplateFields(storage, templatePath, out documentType);
+        DocumentTemplateField[] documentTemplateFields = ExtractTemplateFields(storage, Path.GetFileName(templatePath), out documentType);
         return documentTemplateFields;
     }
 

@@ -103,21 +103,30 @@ internal abstract class S3BucketOperation<TResult>: S3Operation<Amazon.S3.Amazon
         do
         {
             var nextPath = queue.Dequeue();
+            string marker = null;
+            bool truncated;
 
-            var request = new Amazon.S3.Model.ListObjectsRequest
+            do
             {
-                BucketName = GetBucketName(),
-                Delimiter = '/'.ToString(),
-                Prefix = nextPath,
-            };
+                var request = new Amazon.S3.Model.ListObjectsRequest
+                {
+                    BucketName = GetBucketName(),
+                    Delimiter = '/'.ToString(),
+                    Prefix = nextPath,
+                    Marker = marker,
+                };
 
-            using (var response = GetClient().ListObjects(request))
-            {
-                // Common prefixes already end in "/", so they can be queued as the next Prefix
-                // unchanged.
-                response.CommonPrefixes.ForEach(queue.Enqueue);
-                result.AddRange(response.S3Objects);
-            }
+                using (var response = GetClient().ListObjects(request))
+                {
+                    // Common prefixes already end in "/", so they can be queued as the next Prefix
+                    // unchanged.
+                    response.CommonPrefixes.ForEach(queue.Enqueue);
+                    result.AddRange(response.S3Objects);
+
+                    truncated = response.IsTruncated && !string.IsNullOrEmpty(response.NextMarker);
+                    marker = response.NextMarker;
+                }
+            } while (truncated);
         } while (queue.Count > 0 & recursichek);
 
         return result;
@@ -278,9 +287,9 @@ internal sealed class CopyObjectsOperation: S3BucketOperation<bool>, IDropboxCop
 
         foreach (var file in files)
         {
-            // GetPath() must already be normalized, because its raw length plus one for the slash
-            // is cut from each key. For example, path "src" and key "src/a.txt" give "a.txt".
-            var path = System.IO.Path.Combine(GetDestinationPath(), file.Key.Substring(GetPath().Length + 1));
+            // The formatted listing prefix of GetPath() is cut from each key. For example, path
+            // "src" and key "src/a.txt" give "a.txt".
+            var path = GetDestinationPath() + "/" + file.Key.Substring(FormatPrefix(GetPath()).Length);
 
             var request =
                 new Amazon.S3.Model.CopyObjectRequest()

@@ -158,8 +158,8 @@ internal sealed class FileDownloadOperation : DropboxOperationBase<Stream>, IOpe
         if (metaData == null)
             return null;
 
-        // The whole file is held in memory. The unchanged path is passed to GetFile.
-        return new MemoryStream(this.client.GetFile(this.path));
+        // The whole file is held in memory. The normalized path is passed to GetFile.
+        return new MemoryStream(this.client.GetFile(NormalizeKey(this.path)));
     }
 
     #endregion

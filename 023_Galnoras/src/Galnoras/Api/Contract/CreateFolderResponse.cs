@@ -6,8 +6,8 @@ namespace Galnoras.Api.Contract
     /// <summary>
     /// Represents API response for the 'createfolder' method 
     /// </summary>
-    [XmlRoot("rename_response", Namespace = "")]
-    [DataContract(Name = "rename_response")]
+    [XmlRoot("createfolder_response", Namespace = "")]
+    [DataContract(Name = "createfolder_response")]
     public class CreateFolderResponse : Contract.Response<CreateFolderResult>
     {
         /// <summary>

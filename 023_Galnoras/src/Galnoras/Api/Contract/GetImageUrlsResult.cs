@@ -13,7 +13,7 @@ namespace Galnoras.Api.Contract
         /// Gets or sets WS request result payload
         /// </summary>
         /// <value>The image urls.</value>
-        [DataMemberAttribute(Name = "url")]
+        [DataMemberAttribute(Name = "image_urls")]
         [XmlElement("image_urls")]
         public string[] ImageUrls { get; set; }
     }

@@ -15,7 +15,7 @@ namespace Galnoras.Api.Contract
         /// </summary>
         /// <value>The totals.</value>
         [DataMember(Name = "totals")]
-        [XmlElement("totals")]
+        [XmlIgnore]
         public Dictionary<string, int> Totals { get; set; }
 
         /// <summary>

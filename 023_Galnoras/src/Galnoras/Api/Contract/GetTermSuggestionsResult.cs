@@ -9,8 +9,8 @@ namespace Galnoras.Api.Contract
     public class GetTermSuggestionsResult : Result
     {
         /// <summary>
-        /// Because XmlElement is on this array, each suggestion is written as its own suggestions
-        /// element with no wrapping list element.
+        /// Because XmlArray is on this array, the suggestions are written as suggestion
+        /// items inside one wrapping suggestions element.
         /// </summary>
         private string[] _suggestions;
 
@@ -18,7 +18,8 @@ namespace Galnoras.Api.Contract
         /// Gets the search term suggestions
         /// </summary>
         /// <value>The suggestions.</value>
-        [XmlElement("suggestions")]
+        [XmlArray("suggestions")]
+        [XmlArrayItem("suggestion")]
         [DataMember(Name = "suggestions")]
         public string[] Suggestions
         {

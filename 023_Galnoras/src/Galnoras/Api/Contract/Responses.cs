@@ -23,6 +23,7 @@ namespace Galnoras.Api.Contract
 	{
 	}
 
+	[DataContract]
 	public class GetUserEmbedKeyResult : Result
 	{
 		[XmlElement("key")]
@@ -60,6 +61,7 @@ namespace Galnoras.Api.Contract
 	{
 	}
 
+	[DataContract]
 	public class GetUsersResult : Result
 	{
 		[XmlArray("users")]
@@ -167,8 +169,7 @@ namespace Galnoras.Api.Contract
 		[DataMember(Name = "url_only")] 
 		public bool? UrlOnly { get; set; }
 
-		[XmlArray("documents")]
-		[XmlArrayItem("document")]
+		[XmlElement("documents")]
 		[DataMember(Name = "documents")]
 		public JobDocumentsEntry Documents { get; set; }
 
@@ -254,10 +255,17 @@ namespace Galnoras.Api.Contract
 		/// <summary>
 		/// This tells the Swagger generator to describe the list as an array of strings.
 		/// </summary>
-		[XmlElement("supported_output_file_types")]
+		[XmlIgnore]
 		[DataMember(Name = "supported_output_file_types")]
 		[SwaggerApiProperty( Type="string", IsArray=true)]
 		public IList<string> SupportedOutputFileTypes { get; set; }
+
+		[XmlElement("supported_output_file_types")]
+		public string[] SupportedOutputFileTypesXml
+		{
+			get { return SupportedOutputFileTypes == null ? null : new List<string>(SupportedOutputFileTypes).ToArray(); }
+			set { SupportedOutputFileTypes = value == null ? null : new List<string>(value); }
+		}
 
 		#endregion
 	}
@@ -332,6 +340,10 @@ namespace Galnoras.Api.Contract
 		public MonthlyStatistics(int month)
 		{
 			Month = month;
+		}
+
+		public MonthlyStatistics()
+		{
 		}
 
 		[DataMember(Name = "month")]

@@ -14,9 +14,8 @@ namespace Galnoras.Api.Contract.Signature
             
         }
 
-        [XmlArray("list")]
+        [XmlElement("list")]
         [DataMember(Name = "list")]
-        [XmlArrayItem("list")]
         public SignaturePredefinedListInfo List { get; set; }
 
     }

@@ -14,8 +14,7 @@ namespace Galnoras.Api.Contract.Signature
         }
 
         [DataMember(Name = "signature")]
-        [XmlArray("signature")]
-        [XmlArrayItem("signature")]
+        [XmlElement("signature")]
         public SignatureSignatureInfo Signature { get; set; }
     }
 }

@@ -17,7 +17,7 @@ namespace Galnoras.Api.Contract.Signature
         public string Name { get; set; }
 
         [DataMember(Name = "companyName")]
-        [XmlElement("CompanyName")]
+        [XmlElement("companyName")]
         public string CompanyName { get; set; }
 
         [XmlElement("position")]

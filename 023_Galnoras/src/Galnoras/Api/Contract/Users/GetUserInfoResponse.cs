@@ -19,6 +19,7 @@ namespace Galnoras.Api.Contract.Users
     /// Get User Info response result
     /// </summary>
     
+    [DataContract]
     public class GetUserInfoResult : Result
     {
         /// <summary>

@@ -17,7 +17,7 @@ namespace Galnoras.Assembly.Contract
 		[DataMember(Name = "questionnaire")]
 		public QuestionnaireInfo Questionnaire { get; set; }
 
-		[XmlArray("execution")]
+		[XmlElement("execution")]
 		[DataMember(Name = "execution")]
 		public QuestionnaireExecutionInfo Execution { get; set; }
 	}

@@ -66,6 +66,7 @@ namespace Galnoras.Assembly.Data
     /// <summary>
     /// Represents collector style font.
     /// </summary>
+    [DataContract]
     public class QuestionnaireCollectorStyleFont
     {
         /// <summary>

@@ -208,7 +208,7 @@ namespace Galnoras.Assembly.Helpers
                         DataRow dataRow = null;
                         var columnName = IndexRegex.Replace(field.Name, string.Empty);
 
-                        if (!dataTable.Columns.Contains(field.Name))
+                        if (!dataTable.Columns.Contains(columnName))
                         {
                             switch (field.Type)
                             {
@@ -357,10 +357,11 @@ namespace Galnoras.Assembly.Helpers
             foreach (var field in fieldsWithoutTable)
             {
                 DataTable table = dataSet.Tables[field.RegionName];
-                DataColumn column = table.Columns[field.Name];
+                var fieldColumnName = IndexRegex.Replace(field.Name, string.Empty);
+                DataColumn column = table.Columns[fieldColumnName];
                 object value = ConvertValue(field, column);
                 // Fields with the same table and column key are appended in their original order.
-                var tableColumn = field.RegionName + Resources.Messages.stringFormat + field.Name;
+                var tableColumn = field.RegionName + Resources.Messages.stringFormat + fieldColumnName;
                 if (!fieldsDic.ContainsKey(tableColumn))
                 {
                     fieldsDic.Add(tableColumn, new List<object>());

@@ -21,7 +21,7 @@ namespace Galnoras.Assembly.Helpers
 
         public DatasourceWriter(string filePath)
         {
-            _stream = File.OpenWrite(filePath);
+            _stream = File.Create(filePath);
             _writer = new Newtonsoft.Json.Bson.BsonWriter(_stream);
         }
 

@@ -107,13 +107,22 @@ namespace Galnoras.Assembly
             var uniqueName = Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + extension;
             this.tempTemplatePath = Path.Combine(tempDir, uniqueName);
             // Without an overwrite flag, File.Copy throws if the random name already exists. The
-            // copy stays on disk until Dispose is called through IDisposable.
+            // copy stays on disk until Dispose is called through IDisposable, or is removed at once
+            // if construction fails below.
             File.Copy(this.templatePath, this.tempTemplatePath);
 
             // Fields are read from the copy, not the original. They must be set before Init, which
             // builds one question per field.
-            this.fields = new ReadOnlyCollection<TemplateField>(this.service.GetTemplatesFields(this.tempTemplatePath));
-            this.Init();
+            try
+            {
+                this.fields = new ReadOnlyCollection<TemplateField>(this.service.GetTemplatesFields(this.tempTemplatePath));
+                this.Init();
+            }
+            catch
+            {
+                File.Delete(this.tempTemplatePath);
+                throw;
+            }
         }
 
         /// <summary>

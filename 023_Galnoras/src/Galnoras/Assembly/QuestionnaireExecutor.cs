@@ -78,10 +78,18 @@ namespace Galnoras.Assembly
             this.tmpTemplatePath = Path.Combine(tempDir, uniqueName);
             File.Copy(srcTemplatePath, this.tmpTemplatePath);
 
-            this.service = ObjectFactory.GetInstance<IGalnorasAssemblyService>();
+            try
+            {
+                this.service = ObjectFactory.GetInstance<IGalnorasAssemblyService>();
 
-            // Init needs the service, so it must stay after the service is resolved.
-            this.Init();
+                // Init needs the service, so it must stay after the service is resolved.
+                this.Init();
+            }
+            catch
+            {
+                File.Delete(this.tmpTemplatePath);
+                throw;
+            }
         }
 
         /// <summary>

@@ -530,7 +530,7 @@ namespace Galnoras.Engine.Viewing
                 }
             }
 
-            pageContent = string.Format("<div class=\"page-doc-content\" data-data=\"{0}\">{1}</div>", pageDocContent, pageContent);
+            pageContent = string.Format("<div class=\"page-doc-content\" data-data=\"{0}\">{1}</div>", WebUtility.HtmlEncode(pageDocContent), pageContent);
             return pageContent;
         }
 
@@ -632,6 +632,8 @@ namespace Galnoras.Engine.Viewing
             if (!flag)
             {
                 var folder = Path.GetDirectoryName(documentPath);
+                if (!IsRelativePathInside(cssFilePath, Path.IsPathRooted(folder) ? null : folder))
+                    return null;
                 var path = Path.Combine(folder, cssFilePath);
                 if (this.UnwrappedStorage.FileExists(path))
                 {

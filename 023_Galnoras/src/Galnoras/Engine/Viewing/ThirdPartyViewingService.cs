@@ -42,9 +42,10 @@ public string[] GetPageImageUrlsOnThirdPartyStorage(string path, int pageCount, 
 GeneratePageImages(path, new ViewingOptions
 {
 KeepAspectRatio = true,
-UsePdf = true,
+UsePdf = usePdf,
 SplitPdf = false,
 Width = width,
+Height = height,
 Quality = quality,
 CheckFileDateTime = true,
 FirstPage = 0,
@@ -57,7 +58,7 @@ IgnoreDocumentAbsence = true
 	string[] urls = new string[pageCount];
 for (int i = 0; i < pageCount; i++)
 {
-	var s = GetFileVirtualPath(path, i, quality, width, usePdf:usePdf);
+	var s = GetFileVirtualPath(path, i, quality, width, height, usePdf:usePdf);
 	urls[i] = s;
 }
 return urls;

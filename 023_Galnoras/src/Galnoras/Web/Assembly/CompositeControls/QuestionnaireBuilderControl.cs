@@ -20,7 +20,7 @@ namespace Galnoras.Web.Assembly.CompositeControls
     [AspNetHostingPermission(SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal)]
     [AspNetHostingPermission(SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal)]
     [DefaultProperty("TemplatePath")]
-    [DefaultEvent("OnSavingQuestionnaire")]
+    [DefaultEvent("SavingQuestionnaire")]
     [ToolboxData("<{0}:QuestionnaireBuilder runat=\"server\" />")]
     public class QuestionnaireBuilderControl : CompositeControl
     {
@@ -36,7 +36,7 @@ namespace Galnoras.Web.Assembly.CompositeControls
         #region properties
 
         /// <summary>
-        /// ID is kept in this field rather than in the base control. OnInit passes this value to
+        /// ID is kept in this field and also passed to the base control. OnInit passes this value to
         /// WidgetFactory.AddWidget.
         /// </summary>
         private string _id;
@@ -53,6 +53,7 @@ namespace Galnoras.Web.Assembly.CompositeControls
             set
             {
                 this._id = value;
+                base.ID = value;
             }
         }
 
@@ -109,7 +110,7 @@ namespace Galnoras.Web.Assembly.CompositeControls
             }
         }
 
-        private byte _imagesQuality;
+        private byte _imagesQuality = 90;
         /// <summary>
         /// Gets or sets the images quality.
         /// </summary>
@@ -157,11 +158,11 @@ namespace Galnoras.Web.Assembly.CompositeControls
         {
             get
             {
-                // Reads as true when view state has no entry.
+                // Reads as false when view state has no entry.
                 object value = this.ViewState["IsRegistered"];
                 if (value == null)
                 {
-                    return true;
+                    return false;
                 }
                 return (bool)this.ViewState["IsRegistered"];
             }

@@ -175,7 +175,7 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
                 ThrowResourceNotFoundException(manifestResourceName);
             }
 
-            Stream manifestResourceStream = typeof(EmbeddedResourceHttpHandler).Assembly.GetManifestResourceStream(resourceName);
+            using (Stream manifestResourceStream = typeof(EmbeddedResourceHttpHandler).Assembly.GetManifestResourceStream(resourceName))
             if (manifestResourceStream != null)
             {
                 manifestResourceStream.CopyTo(context.Response.OutputStream);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Routing;
@@ -47,7 +48,11 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
         {
             try
             {
-                var methodName = Path.GetFileName(context.Request.Path);
+                var requestPath = context.Request.Path;
+                var mergeIndex = requestPath.IndexOf("MergeQuestionnaire/", StringComparison.Ordinal);
+                var methodName = mergeIndex >= 0
+                    ? requestPath.Substring(mergeIndex).TrimEnd('/')
+                    : Path.GetFileName(requestPath);
                 switch (methodName)
                 {
                     case "GetDocumentFields":
@@ -109,7 +114,7 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
                 };
 
                 var responseSerializer = new JavaScriptSerializer();
-                var isJsonP = context.Request.HttpMethod == "GET";
+                var isJsonP = context.Request.HttpMethod == "GET" && IsValidCallback(context.Request.Params["callback"]);
 
                 context.Response.StatusCode = 500;
                 context.Response.ContentType = "text/plain";
@@ -134,7 +139,7 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
 
             context.Response.ContentType = "text/plain";
             context.Response.ContentEncoding = System.Text.Encoding.UTF8;
-            if (isJsonP)
+            if (isJsonP && IsValidCallback(context.Request.Params["callback"]))
             {
                 context.Response.Write(
                     string.Format(
@@ -143,6 +148,12 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
             }
 
             context.Response.Write(responseContent);
+        }
+
+        private static bool IsValidCallback(string callback)
+        {
+            return !string.IsNullOrEmpty(callback)
+                && Regex.IsMatch(callback, @"^[A-Za-z_$][A-Za-z0-9_$]*(\.[A-Za-z_$][A-Za-z0-9_$]*)*$");
         }
 
         private string CombineTempPath(string relativeFileName)
@@ -281,7 +292,7 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
 
             long id;
 
-            if (resultObj.ContainsKey("collectorId") && Int64.TryParse(((string)resultObj["collectorId"]), out id))
+            if (resultObj.ContainsKey("collectorId") && Int64.TryParse(Convert.ToString(resultObj["collectorId"]), out id))
             {
                 collectorId = id;
             }
@@ -457,7 +468,7 @@ namespace Galnoras.Web.Assembly.InternalHttpHandlers
                 }
 
                 relativePath = tempPath.Replace(context.Request.PhysicalApplicationPath, string.Empty);
-                relativePath = relativePath.Replace(@"\", string.Empty);
+                relativePath = relativePath.Replace(@"\", "/").Trim('/');
 
                 result.SetFirstText(string.Format(@"~/{0}/UploadedContractImages/{1}", relativePath, fileName));
                 result.SetSecondText(uploadedFileType);

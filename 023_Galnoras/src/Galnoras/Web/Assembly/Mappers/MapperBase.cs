@@ -55,7 +55,7 @@ namespace Galnoras.Web.Assembly.Mappers
                 .ForMember(opts => opts.Location, opts => opts.Ignore());
             // A missing rectangle becomes Rectangle.Empty rather than failing.
             Mapper.CreateMap<Api.Contract.Rectangle?, RectangleF>()
-                .ConvertUsing(r => r.HasValue ? Mapper.Map<System.Drawing.Rectangle>(r.Value) : System.Drawing.Rectangle.Empty);
+                .ConvertUsing(r => r.HasValue ? Mapper.Map<RectangleF>(r.Value) : System.Drawing.Rectangle.Empty);
 
             //TemplateEditorFieldOption
             Mapper.CreateMap<string, TemplateEditorFieldOption>()

@@ -247,6 +247,7 @@ namespace Galnoras.Web.Assembly.Mappers
                         {
                             var style = Mapper.Map<TextFieldStyle>(source.Style);
                             result = new TextField(style);
+                            ((TextField)result).Value = source.Value;
                             break;
                         }
 

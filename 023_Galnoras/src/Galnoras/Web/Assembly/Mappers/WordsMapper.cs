@@ -2,6 +2,7 @@ using AutoMapper;
 using Galnoras.Assembly.Data;
 using Galnoras.Assembly.Words;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Galnoras.Web.Assembly.Mappers
 {
@@ -17,7 +18,8 @@ namespace Galnoras.Web.Assembly.Mappers
                 .ForMember(opts => opts.Position, opts => opts.MapFrom(src => src.Position))
                 .ForMember(opts => opts.Value, opts => opts.MapFrom(src => src.Value));
             // Lets a whole sequence of words be mapped in one call.
-            Mapper.CreateMap<IEnumerable<DocumentWord>, IEnumerable<DocumentEntity>>();
+            Mapper.CreateMap<IEnumerable<DocumentWord>, IEnumerable<DocumentEntity>>()
+                .ConvertUsing(src => src.Select(w => Mapper.Map<DocumentWord, DocumentEntity>(w)).ToList());
 
             // Members with no source on the base type are ignored here so they are not reported as
             // unmapped. The derived maps below fill FieldType, Value and AcceptableValues.

@@ -99,9 +99,9 @@ namespace Galnoras.Web.UI
                         }
                         while (fontFits);
 
-                        // Undoes the increment made after the last measurement. For example, if 43
-                        // px was the last size measured, the loop exits at 45 and this yields 43.
-                        fontSize = fontSize - 2;
+                        // Steps back to the last size that fitted. For example, if 43 px was the
+                        // last size measured, the loop exits at 45 and this yields 41.
+                        fontSize = fontSize - 4;
                         if (fontSize < 1)
                         {
                             fontSize = 1;
@@ -119,7 +119,6 @@ namespace Galnoras.Web.UI
                         y = (int)(-sizef.Height / 2);
 
                         const int alphaMask = 255;
-                        bgBrush = new SolidBrush(Color.FromArgb(alphaMask, 255, 255, 255));
 
                         // Without a colour, the text is red on opaque white. With a colour, it is
                         // drawn over a transparent background.
@@ -140,7 +139,6 @@ namespace Galnoras.Web.UI
 
                         float heightF = sizef.Height + 1;
 
-                        graphics.FillRectangle(bgBrush, offset, y, fltWidth, (int)sizef.Height);
 
                         if (watermarkPosition == WatermarkPosition.Diagonal)
                         {
@@ -175,6 +173,7 @@ namespace Galnoras.Web.UI
                             }
                         }
                         
+                        graphics.FillRectangle(bgBrush, offset, y, fltWidth, (int)sizef.Height);
                         graphics.DrawString(watermarkText, fontToUse, textBrush, new RectangleF(offset, y, fltWidth, heightF), stringFormat);
                     }
                         

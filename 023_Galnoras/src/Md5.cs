@@ -11,6 +11,7 @@ internal sealed class EncodedStreamReader : IDisposable
     private readonly Stream stream;
     private readonly Decoder streamDecoder;
     private bool endOfStream;
+    private bool preambleChecked;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="EncodedStreamReader"/> class.
@@ -212,7 +213,7 @@ internal sealed class EncodedStreamReader : IDisposable
     /// </returns>
     public string ReadAllText()
     {
-        // Decoded with the reader's own encoding; segment preambles have already been dropped.
+        // Decoded with the reader's own encoding; the stream preamble has already been dropped.
         var rawContent = ReadAllBytes();
         return this.encoding.GetString(rawContent);
     }
@@ -245,7 +246,8 @@ internal sealed class EncodedStreamReader : IDisposable
         var length = stream.Read(buffer, 0, buffer.Length);
         // Some encodings start with a preamble which is an array of bytes. These bytes
         // are signs to define which format is being used.
-        int bytesPreambleLength = GetPreambleBytesLength(buffer);
+        int bytesPreambleLength = preambleChecked ? 0 : GetPreambleBytesLength(buffer);
+        preambleChecked = true;
         // A segment holding only the preamble adds nothing, but its length is still returned so
         // callers read again.
         if (length - bytesPreambleLength > 0)

@@ -115,9 +115,13 @@ internal sealed class PdfTemplateBuilder : DocumentTemplateBase
 
                         // The n-th option takes the n-th acceptable value of its group as its
                         // name.
-                        option.Name = parentField.AcceptableValues[parentField.Options.Count];
+                        // Options beyond the group's acceptable values are left out.
+                        if (parentField.Options.Count < parentField.AcceptableValues.Length)
+                        {
+                            option.Name = parentField.AcceptableValues[parentField.Options.Count];
 
-                        parentField.Options.Add(option);
+                            parentField.Options.Add(option);
+                        }
                     }
                     else
                     {
@@ -368,7 +372,7 @@ internal sealed class PdfTemplateBuilder : DocumentTemplateBase
                 }
             }
             else
-                form.FillField(columnName, row[column.ColumnName] as string);
+                form.FillField(columnName, row[column.ColumnName] == DBNull.Value ? null : Convert.ToString(row[column.ColumnName]));
         }
 
         // Flattening before saving leaves no editable fields in the output.

@@ -28,6 +28,8 @@ internal sealed partial class S3FileSystemEntityLister : S3BucketOperation<FileS
 		ListObjectsRequest listRequest;
 		listRequest = request;
 		ListObjectsResponse response;
+		do
+		{
 		response = GetClient().ListObjects(listRequest);
 		using (response)
 		{
@@ -51,7 +53,10 @@ internal sealed partial class S3FileSystemEntityLister : S3BucketOperation<FileS
 					context.entities.Add(entity);
 				}
 			}
+			listRequest.Marker = response.NextMarker;
 		}
+		}
+		while (response.IsTruncated);
 		// Entries whose name is empty after stripping the prefix are dropped.
 		return context.entities.Where((item) => !string.IsNullOrEmpty(item.Name)).ToArray();
 	}

@@ -9,7 +9,7 @@ using Galnoras.Engine.Documents;
 
 internal sealed class SlidesTemplateBuilder : DocumentTemplateBase
 {
-    private readonly Regex _variablesRegex = new Regex("{{(.+)}}", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+    private readonly Regex _variablesRegex = new Regex("{{(.+?)}}", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
     public SlidesTemplateBuilder(IDocument document, Stream[] files) : base(document, files)
     {
@@ -153,6 +153,7 @@ internal sealed class SlidesTemplateBuilder : DocumentTemplateBase
 
             PerformData(isExist);
 
+            DataSet.Tables.Clear();
             DataSet = null;
         }
         catch (Exception)
@@ -174,7 +175,7 @@ internal sealed class SlidesTemplateBuilder : DocumentTemplateBase
 
             var documents = new List<SlidesDocument>();
 
-            var replaceExpression = new Regex("{{(.+)}}", RegexOptions.IgnoreCase);
+            var replaceExpression = new Regex("{{(.+?)}}", RegexOptions.IgnoreCase);
             foreach (Slide slide in slidesDocument.GetPresentationInstance().PresentationInstance.Slides)
             {
                 foreach (Shape shape in slide.Shapes)

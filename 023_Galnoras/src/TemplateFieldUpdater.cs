@@ -22,12 +22,12 @@ sealed class TemplateFieldUpdater : TemplateCreatorBase
     {
         // Group 1 holds the text between the brackets. '.' does not match a line break, so a
         // marker must open and close on one line.
-        m_cellRgx = new Regex(@"\[\[(.*)\]\]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+        m_cellRgx = new Regex(@"\[\[(.*?)\]\]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
     }
 
     public TemplateFieldUpdater(IDocument _src, DocumentTemplateFieldBunch _fieldsBunch) : base(_src, _fieldsBunch)
     {
-        m_cellRgx = new Regex(@"\[\[(.*)\]\]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+        m_cellRgx = new Regex(@"\[\[(.*?)\]\]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
     }
 
     public override void ApplyTemplateChanges()
@@ -184,7 +184,7 @@ sealed class TemplateFieldUpdater : TemplateCreatorBase
         {
             // PageNumber is 1-based, so page 1 maps to Worksheets[0].
             Worksheet sheet = _src.Worksheets[field.PageNumber - 1];
-            foreach (Cell cell in sheet.Cells)
+            foreach (Cell cell in new[] { sheet.Cells[field.TableRowNumber, field.TableColumnNumber] })
             {
                 if (cell.Column == field.TableColumnNumber && cell.Row == field.TableRowNumber)
                 {

@@ -180,7 +180,8 @@ internal sealed partial class WordsTemplateExtractor : DocumentTemplateBase
                     var beforeField = GetRectangle(null, pageIndex++, builder, fs);
                     var afterField = GetRectangle(null, pageIndex++, builder, fe);
 
-                    if (beforeField.IsEmpty && afterField.IsEmpty && !beforeField.Equals(afterField))
+                    if (!beforeField.IsEmpty && !afterField.IsEmpty && !beforeField.Equals(afterField) &&
+                        field.Result.Equals(text, StringComparison.OrdinalIgnoreCase))
                     {
                         width = afterField.Left - beforeField.Left;
                     }
@@ -221,7 +222,7 @@ internal sealed partial class WordsTemplateExtractor : DocumentTemplateBase
         }
         else
         {
-            builder.MoveTo(bookmarkStartNode);
+            builder.MoveTo(GetNextSibling(bookmarkStartNode, NodeType.FieldEnd) ?? bookmarkStartNode);
         }
 
         BookmarkStart bookmarkEndNodeStart = builder.StartBookmark(Consts.TempBookmarkEnd + pageIndex);

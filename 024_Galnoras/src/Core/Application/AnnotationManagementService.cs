@@ -55,6 +55,11 @@ namespace Galnoras.Core.Application
                 {
                     var account = _accountMgmtSvc.CreateAccount(email, Security.KeyGenerator.Generate(16), "GalnoRas.Signature 15.1 Demo");
                     user   = account != null ? _accountMgmtSvc.FindUser(email) : null;
+                    if ( user == null )
+                    {
+                        success = false;
+                        continue;
+                    }
                 }
                 else if ( (renlevextor = renlevextors.FirstOrDefault( c => c.UserId == user.Id ) ) != null )
                 {

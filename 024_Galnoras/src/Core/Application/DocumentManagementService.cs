@@ -197,7 +197,10 @@ namespace Galnoras.Core.Application
 					}
 				}
 
-				_documentUserService.AddDocumentUser(document.Id, user.Id);
+				if (user != null)
+				{
+					_documentUserService.AddDocumentUser(document.Id, user.Id);
+				}
 			}
 
 			// The document stays shared if any current sharer is kept or any new one is added.
@@ -260,9 +263,9 @@ namespace Galnoras.Core.Application
 			if (folder != null)
 			{
 				var path = folder.Path;
-				// If the folder path already contains the name, the path is returned as is.
+				// If the folder path already ends with the name, the path is returned as is.
 				// Example: folder "a\b" and name "c.pdf" give "a\b\c.pdf".
-				return !path.Contains(name) ? Path.Combine(path, name) : path;
+				return Path.GetFileName(path) != name ? Path.Combine(path, name) : path;
 			}
 
 			return name;

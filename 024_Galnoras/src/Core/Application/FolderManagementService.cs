@@ -227,6 +227,11 @@ namespace Galnoras.Core.Application
 					}
 				}
 
+				if (user == null)
+				{
+					continue;
+				}
+
 				string path = GetUniqueSharedFolderPath(user.Id, string.Empty, folderName);
 				Folder sharedFolder = CreateUserFolder(user.Id, path);
 				if (sharedFolder != null)
@@ -423,6 +428,10 @@ namespace Galnoras.Core.Application
 				// Parents are created top-down by recursion. If a parent is a shared folder, the
 				// child is created under its target and its owner.
 				Folder parentFolder = CreateFolderForUser(userId, parentPath, preferencesId);
+				if (parentFolder == null)
+				{
+					return null;
+				}
 
 				string name = Path.GetFileName(path);
 				string currentPath = FolderService.AdjustPath(Path.Combine(parentFolder.Path, name));

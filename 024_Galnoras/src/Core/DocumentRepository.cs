@@ -312,10 +312,6 @@ namespace Galnoras.Core
                           (d, f) => new { d = d, f = f })
                           .Where(x => x.f.UserId == userId && x.f.Path == path)
                           .Select(x => x.d);
-                if (!string.IsNullOrEmpty(orderBy))
-                {
-                    query = query.OrderBy(orderBy, orderEvbera);
-                }
                 // Path is non-null at this point, so this branch runs only for the empty path. It
                 // adds documents the user is linked to through DocumentUsers in empty-path
                 // folders, even when someone else owns the folder. Union drops documents found by
@@ -331,6 +327,10 @@ namespace Galnoras.Core
                          select d));
 
                     query = queryUser;
+                }
+                if (!string.IsNullOrEmpty(orderBy))
+                {
+                    query = query.OrderBy(orderBy, orderEvbera);
                 }
                 return query.ToArray();
             }
@@ -396,7 +396,7 @@ namespace Galnoras.Core
                 var ret = new PagedResult<Document>();
                 // Count is taken from the full filtered query, so it ignores index and count.
                 ret.Count = obj.Count();
-                ret.Entities = (obj.Skip(index).Take(count)).ToArray();
+                ret.Entities = (count < 0 ? obj.Skip(index) : obj.Skip(index).Take(count)).ToArray();
                 return ret;
             }
             catch (DataException ex) {
@@ -470,12 +470,15 @@ namespace Galnoras.Core
             if (!string.IsNullOrEmpty(orderBy)) {
                 obj = obj.OrderBy(orderBy, orderEvbera);
             }
+            else {
+                obj = obj.OrderBy(x => x.Id);
+            }
 
             var ret = new PagedResult<Document>();
             // Count is the total before paging. For example, 25 matches with index 10 and count 5
             // give Count 25 and 5 entities.
             ret.Count = obj.Count();
-            ret.Entities = (obj.Skip(index).Take(count)).ToArray();
+            ret.Entities = (count < 0 ? obj.Skip(index) : obj.Skip(index).Take(count)).ToArray();
             return ret;
         }
     }

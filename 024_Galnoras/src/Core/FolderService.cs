@@ -81,9 +81,9 @@ namespace Galnoras.Core
         public Folder GetSubfolder(long userId, decimal folderId, string name)
         {
             var parent = _repository.Get(folderId);
-            // The combined path is not run through AdjustPath, unlike GetFolder(userId, path). If
-            // name is rooted, Path.Combine returns name alone and ignores the parent path.
-            var path = System.IO.Path.Combine(parent.Path, name);
+            // The combined path is not run through AdjustPath, unlike GetFolder(userId, path). The
+            // parts are joined with a forward slash, as stored paths use.
+            var path = string.IsNullOrEmpty(parent.Path) ? name : parent.Path + "/" + name;
             return _repository.Get(userId, path);
         }
 

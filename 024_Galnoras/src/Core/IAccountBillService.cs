@@ -11,10 +11,10 @@ namespace Galnoras.Core
         [Log(LogExceptionType.AddEntityExceptionType, true)]
         bool AddAccountBill(AccountBill item);
 
-        [Log(LogExceptionType.AddEntityExceptionType, true)]
+        [Log(LogExceptionType.RemoveEntityExceptionType, true)]
         bool RemoveAccountBill(AccountBill item);
 
-        [Log(LogExceptionType.AddEntityExceptionType, true)]
+        [Log(LogExceptionType.UpdateEntityExceptionType, true)]
         bool UpdateAccountBill(AccountBill item);
 
         /// <summary>

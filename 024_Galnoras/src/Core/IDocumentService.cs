@@ -37,7 +37,7 @@ namespace Galnoras.Core
         bool UpdateDocuments(Document[] documents);
 
         [ChangesMade(typeof(Document))]
-        [Log(LogExceptionType.AddEntityExceptionType, true)]
+        [Log(LogExceptionType.RemoveEntityExceptionType, true)]
         [RemoveCache("Documents", false)]
         bool RemoveDocuments(Document[] documents);
 

@@ -18,7 +18,7 @@ namespace Galnoras.Core
         /// <summary>
         /// folderId is nullable, so null is a legal argument alongside a name.
         /// </summary>
-        [GenerateKey("FileSystemEntities", "GetUserFile_{0}_{1}", true)]
+        [GenerateKey("FileSystemEntities", "GetUserFile_{0}_{1}_{2}", true)]
         Galnoras.Data.FileSystemEntity GetUserFile(long userId, decimal? folderId, string name);
 
         [GenerateKey("FileSystemEntities", "GetUserFolder_{0}_{1}", true)]

@@ -10,7 +10,7 @@ namespace Galnoras.Core
         /// <summary>
         /// Takes a job id and an original document id, both decimal.
         /// </summary>
-        [GenerateKey("JobErrors", "Get_{0}", true)]
+        [GenerateKey("JobErrors", "Get_{0}_{1}", true)]
         Galnoras.Data.JobError[] GetJobDocumentErrors(decimal jobId, decimal originalDocId);
 
         

@@ -78,7 +78,7 @@ namespace Galnoras.Core
         /// date is nullable; actions and excludeActions default to JobActions.Undefined, jobName
         /// and orderBy to null.
         /// </summary>
-        [GenerateKey("AuxJobs", "GetJobs_{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}_{8}", true)]
+        [GenerateKey("AuxJobs", "GetJobs_{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}_{8}_{9}", true)]
         PagedResult<Galnoras.Data.Job> GetJobs(long userId, int index, int count, System.DateTime? date, JobStatus[] status, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string jobName = null, string orderBy = null, bool orderEvbera = true);
 
         [GenerateKey("JobDocuments", "GetJobDocuments_{0}_{1}_{2}_{3}_{4}_{5}_{6}", true)]

@@ -258,9 +258,9 @@ namespace Galnoras.Core
         {
             try
             {
-                DateTime scheduledBefore = DateTime.UtcNow.AddDays(1);
-                // Picks the pending job with the latest ScheduledTime among those scheduled up to
-                // one day ahead. Jobs with a null ScheduledTime never satisfy the comparison and
+                DateTime scheduledBefore = DateTime.UtcNow;
+                // Picks the pending job with the latest ScheduledTime among those already due.
+                // Jobs with a null ScheduledTime never satisfy the comparison and
                 // are skipped.
                 return (from d in _context.Jobs where d.Status == (int) JobStatus.Pending && d.ScheduledTime <= scheduledBefore select d).OrderByDescending(d => d.ScheduledTime).FirstOrDefault();
             }

@@ -157,7 +157,7 @@ namespace Galnoras.Core
         /// </summary>
         public bool IsValid(string email)
         {
-            return  Regex.IsMatch(email, @"^[a-zA-Z][\w\.-]*[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
+            return  Regex.IsMatch(email, @"^[a-zA-Z0-9](?:[\w\.+-]*[a-zA-Z0-9])?@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
         }
     }
 }

@@ -62,6 +62,10 @@ namespace Galnoras.Core
             Throw.IfNull(user, "user");
             Throw.IfNull(preferences, "preferences");
 
+            UserStoragePrefs targetPrefs = _repository.GetUserPreferences(user, preferences);
+            if (targetPrefs == null)
+                return false;
+
             // Demoting first and promoting second lets the same row end up primary when it already
             // was.
             UserStoragePrefs userPrefs = 
@@ -73,7 +77,7 @@ namespace Galnoras.Core
                 _repository.Update(userPrefs);
             }
 
-            userPrefs = _repository.GetUserPreferences(user, preferences);
+            userPrefs = targetPrefs;
 
             if (userPrefs != null)
             {
@@ -81,8 +85,7 @@ namespace Galnoras.Core
                 return _repository.Update(userPrefs);
             }
 
-            // Reached when the user has no link to these preferences. The old primary has already
-            // been demoted, so the user is left without one.
+            // A user with no link to these preferences returns false above, before any demotion.
             return false;
         }
 

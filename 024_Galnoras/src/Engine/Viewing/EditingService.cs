@@ -121,7 +121,6 @@ namespace Galnoras.Engine.Viewing
             using (new InterProcessLock(annotationFile))
             {
                 json = File.ReadAllText(annotationFile);
-            }
             data = serializer.Deserialize<Dictionary<string, object>>(json);
 
             const string pages = "pg";
@@ -157,8 +156,6 @@ namespace Galnoras.Engine.Viewing
             }
             page[rotateAngle] = rotation;
             string serializedJson = serializer.Serialize(data);
-            using (new InterProcessLock(annotationFile))
-            {
                 File.WriteAllText(annotationFile, serializedJson);
             }
 

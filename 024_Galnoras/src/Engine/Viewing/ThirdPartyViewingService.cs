@@ -57,9 +57,10 @@ namespace Galnoras.Engine.Viewing
             var options = new ViewingOptions
             {
                 KeepAspectRatio = true,
-                UsePdf = true,
+                UsePdf = usePdf,
                 SplitPdf = false,
                 Width = width,
+                Height = height,
                 Quality = quality,
                 CheckFileDateTime = true,
                 FirstPage = 0,
@@ -72,7 +73,7 @@ namespace Galnoras.Engine.Viewing
             var urls = new string[pageCount];
             for (var i = 0; i < pageCount; i++)
             {
-                var url = GetFileVirtualPath(path, i, quality, width, null, usePdf);
+                var url = GetFileVirtualPath(path, i, quality, width, height, usePdf);
                 urls[i] = url;
             }
             return urls;

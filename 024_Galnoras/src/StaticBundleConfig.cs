@@ -17,12 +17,12 @@ internal static class StaticBundleConfig
 
         BundleCollection bundles = BundleTable.Bundles;
 
-        // Drops the default ignore rules. With OptimizationMode.Always, files matching the
-        // patterns below are left out of every bundle in both modes.
+        // Drops the default ignore rules. Files matching the patterns below that use
+        // OptimizationMode.Always are left out of every bundle in both modes.
         bundles.IgnoreList.Clear();
 
         bundles.IgnoreList.Ignore("*.debug.js", OptimizationMode.Always);
-        bundles.IgnoreList.Ignore("*.min.*", OptimizationMode.Always);
+        bundles.IgnoreList.Ignore("*.min.*", OptimizationMode.WhenDisabled);
         bundles.IgnoreList.Ignore("*.pack.js", OptimizationMode.Always);
         bundles.IgnoreList.Ignore("*.map.js", OptimizationMode.Always);
 
@@ -66,10 +66,10 @@ internal static class StaticBundleConfig
         styles.Include(GalnorasSignature.GetResourceUrl("content/style_office.css"));
         bundles.Add(styles);
 
-        bundles.Add(new Bundle(GalnorasSignature.GetResourceUrl("~/signature_js")) { Transforms = { new CssBundleTransform("text/css") } }.Include(
+        bundles.Add(new Bundle(GalnorasSignature.GetResourceUrl("~/signature_js")) { Transforms = { new JsMinify() } }.Include(
             GalnorasSignature.GetResourceUrl("scripts/libs-signature.min.js")));
 
-        var jsbundle = new Bundle(GalnorasSignature.GetResourceUrl("~/signature_render_js")) { Transforms = { new CssBundleTransform("text/css") } }
+        var jsbundle = new Bundle(GalnorasSignature.GetResourceUrl("~/signature_render_js")) { Transforms = { new JsMinify() } }
         .Include(
             GalnorasSignature.GetResourceUrl("scripts/fontendtemplate.min.js"),
             GalnorasSignature.GetResourceUrl("scripts/app_signature_render.min.js"));
@@ -104,7 +104,7 @@ internal static class StaticBundleConfig
             response.Content = Regex.Replace(response.Content, @"url\('/(?!data:|/)", "url('" + replaceUrl + "/", RegexOptions.IgnoreCase);
             response.Content = Regex.Replace(response.Content, @"url\(/(?!data:|/)", "url(" + replaceUrl + "/", RegexOptions.IgnoreCase);
             // Also matches single quotes between the double quote and the slash, and drops them.
-            response.Content = Regex.Replace(response.Content, @"url\(""('*)/", "url(\"" + replaceUrl + "/", RegexOptions.IgnoreCase);
+            response.Content = Regex.Replace(response.Content, @"url\(""('+)/(?!data:|/)", "url(\"" + replaceUrl + "/", RegexOptions.IgnoreCase);
             response.Content = Regex.Replace(response.Content, @"url\('/resources/", "url('" + replaceUrl + "/resources/", RegexOptions.IgnoreCase);
             // Matches a single quote nested inside a double quote and drops it.
             response.Content = Regex.Replace(response.Content, @"url\(""'/resources/", "url(\"" + replaceUrl + "/resources/", RegexOptions.IgnoreCase);

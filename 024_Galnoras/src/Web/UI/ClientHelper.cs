@@ -4,6 +4,7 @@ namespace Galnoras.Web.UI
     using System.Collections;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Net;
     using System.Text;
@@ -890,7 +891,7 @@ namespace Galnoras.Web.UI
             }
 
             var sb = new StringBuilder();
-            var format = @"($.fn.galnorasViewer = function () {{ return viewer(this, {{";
+            var format = @"($.fn.galnorasViewer = function () { return viewer(this, {";
             sb.Append(format);
             if (this.locale != ClientConfig.DEFAULT_LOCALE)
             {
@@ -1079,7 +1080,7 @@ namespace Galnoras.Web.UI
             }
             else if (objectValue is float)
             {
-                valueAsString = objectValue.ToString();
+                valueAsString = ((float) objectValue).ToString(CultureInfo.InvariantCulture);
             }
             else if (objectValue is Color?)
             {
@@ -1218,23 +1219,33 @@ namespace Galnoras.Web.UI
                 // An existing file at the corrected path is reused, and the response body is left
                 // unread.
                 if (!File.Exists(localPathCorrectedWithExtension))
-                    using (var fileStreamWriter = File.Create(localPathCorrectedWithExtension, 16384))
-                    using (var responseStream = response.GetResponseStream())
+                {
+                    try
                     {
-                        if (responseStream != null)
+                        using (var fileStreamWriter = File.Create(localPathCorrectedWithExtension, 16384))
+                        using (var responseStream = response.GetResponseStream())
                         {
-                            var buffer = new byte[16384];
-                            int bytesRead;
-                            // The loop ends when Read returns 0, and that last pass writes zero
-                            // bytes.
-                            do
+                            if (responseStream != null)
                             {
-                                bytesRead = responseStream.Read(buffer, 0, 16384);
-                                fileStreamWriter.Write(buffer, 0, bytesRead);
+                                var buffer = new byte[16384];
+                                int bytesRead;
+                                // The loop ends when Read returns 0, and that last pass writes zero
+                                // bytes.
+                                do
+                                {
+                                    bytesRead = responseStream.Read(buffer, 0, 16384);
+                                    fileStreamWriter.Write(buffer, 0, bytesRead);
+                                }
+                                while(bytesRead > 0);
                             }
-                            while(bytesRead > 0);
                         }
                     }
+                    catch
+                    {
+                        File.Delete(localPathCorrectedWithExtension);
+                        throw;
+                    }
+                }
             }
 
             return localPathCorrectedWithExtension;

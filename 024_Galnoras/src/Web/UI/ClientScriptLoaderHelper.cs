@@ -118,7 +118,6 @@ namespace Galnoras.Web.UI
 
             var format = @"<link rel=""stylesheet"" type=""text/css"" href=""{0}/{1}{2}"" />";
             format = string.Format(format, applicationPath, Constants.SCRIPT_LOADING_OPTION_FOR_JAVASCRIPT, _useHttpHandlers ? Constants.HTTP_HANLDER_GENERATOR_EXTENSION : string.Empty);
-            sb.Append(format);
 
             argString = string.Format(scriptFormat, @"viewer/Shims");
             sb.Append(argString);

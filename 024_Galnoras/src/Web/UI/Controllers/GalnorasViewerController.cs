@@ -40,9 +40,11 @@ namespace Galnoras.Web.UI.Controllers
 
         private IEventRegistrar eventsPropagator;
 
-        public GalnorasViewerController(IRootPathFinder rootPathFinder)
+        public GalnorasViewerController(IRootPathFinder rootPathFinder) : this()
         {
+            this.rootPathFinder = rootPathFinder;
             rootStoragePath = rootPathFinder.GetRootStoragePath();
+            fileBrowserListCreator = new FileBrowserListCreator(rootStoragePath);
             viewingService = new ViewingService(rootStoragePath, null);
         }
 
@@ -204,7 +206,7 @@ namespace Galnoras.Web.UI.Controllers
             var urlHelper = new UrlHelper(ControllerContext.RequestContext);
             var urlHtmlMask = GetAbsoluteUrl(urlHelper.Action(Constants.GetResourceForHtml, new
                                                                                                        {
-                                                                                                           guid = path,
+                                                                                                           documentPath = path,
                                                                                                            relativeToOriginal = false,
                                                                                                            resourcePath
                                                                                                                =
@@ -213,7 +215,7 @@ namespace Galnoras.Web.UI.Controllers
                                                                                                        }));
             var urlHtmlMaskOriginal = GetAbsoluteUrl(urlHelper.Action(Constants.GetResourceForHtml, new
                                                                                                             {
-                                                                                                                guid = path,
+                                                                                                                documentPath = path,
                                                                                                                 relativeToOriginal
                                                                                                                     = true,
                                                                                                                 resourcePath
@@ -377,8 +379,8 @@ namespace Galnoras.Web.UI.Controllers
                 rootPathFinder.GetCachePath(),
                 path);
             log.LogMessage(message);
-            double doubleValue;
-            bool operationResult = double.TryParse(dimension.Substring(0, dimension.Length - 1), out doubleValue);
+            double doubleValue = 0;
+            bool operationResult = !string.IsNullOrEmpty(dimension) && double.TryParse(dimension.Substring(0, dimension.Length - 1), out doubleValue);
             if (!operationResult)
             {
                 return new EmptyResult();
@@ -509,8 +511,8 @@ namespace Galnoras.Web.UI.Controllers
             if (licensed || pageIndex <= 1)
             {
                 var urlHelper = new UrlHelper(ControllerContext.RequestContext);
-                var urlHtmlMask = GetAbsoluteUrl(urlHelper.Action(Constants.GetResourceForHtml, new { guid = path, resourcePath = Constants.ResourcePathPlaceholder }));
-                var urlHtmlMaskOriginal = GetAbsoluteUrl(urlHelper.Action(Constants.GetResourceForHtml, new { guid = path, relativeToOriginal = true, resourcePath = Constants.ResourcePathPlaceholder }));
+                var urlHtmlMask = GetAbsoluteUrl(urlHelper.Action(Constants.GetResourceForHtml, new { documentPath = path, resourcePath = Constants.ResourcePathPlaceholder }));
+                var urlHtmlMaskOriginal = GetAbsoluteUrl(urlHelper.Action(Constants.GetResourceForHtml, new { documentPath = path, relativeToOriginal = true, resourcePath = Constants.ResourcePathPlaceholder }));
 
                 viewingService.GenerateHtmlViaPdf(path, UrlEncodeForHtml, urlHtmlMask, urlHtmlMaskOriginal, pageIndex, 1, usePngImages, false, true);
                 pageHtml = viewingService.GetPageHtml(path, pageIndex);
@@ -719,7 +721,7 @@ namespace Galnoras.Web.UI.Controllers
             if (useHtmlBasedEngine)
             {
                 var maskContent = viewingService.GetResourceForHtml(path, Path.Combine(Constants.Watermark, Constants.MaskName), false);
-                var svgContent = Encoding.UTF8.GetString(maskContent);
+                var svgContent = maskContent == null ? string.Empty : Encoding.UTF8.GetString(maskContent);
                 result = printPageCreator.CreatePrintableHtmlViaPdf(path, ParseHtml, svgContent, displayName);
             }
             else
@@ -730,6 +732,10 @@ namespace Galnoras.Web.UI.Controllers
             {
                 var serializer = new JavaScriptSerializer();
                 string data = serializer.Serialize(result);
+                if (!IsValidCallbackName(callback))
+                {
+                    return Content(data, "application/json");
+                }
                 string content = string.Format(Constants.WrappingWithJsonP, callback, data);
                 return Content(content, Constants.TextJavaScript);
             }
@@ -887,6 +893,10 @@ namespace Galnoras.Web.UI.Controllers
                     data = (string) content;
                 }
 
+                if (!IsValidCallbackName(callback))
+                {
+                    return Content(data, "application/json");
+                }
                 string contentString = String.Format(Constants.WrappingWithJsonP, callback, data);
                 return Content(contentString, Constants.TextJavaScript);
                 
@@ -936,6 +946,12 @@ namespace Galnoras.Web.UI.Controllers
         {
             string result = printPageCreator.EncodeUrlForHtml(rawUrl, this);
             return result;
+        }
+
+        private static bool IsValidCallbackName(string callback)
+        {
+            return !string.IsNullOrEmpty(callback)
+                   && Regex.IsMatch(callback, @"^[A-Za-z_$][\w$]*(\.[A-Za-z_$][\w$]*)*$");
         }
 
         private ActionResult CheckIfModified()

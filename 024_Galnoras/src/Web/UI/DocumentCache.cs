@@ -281,13 +281,13 @@ namespace Galnoras.Web.UI
                 }
 
                 // delete folders
-                foreach (DirectoryInfo childDirectoryInfo in directoryInfo.GetDirectories(ResourceStrings.GetString(-1961943392), SearchOption.AllDirectories))
+                foreach (DirectoryInfo childDirectoryInfo in directoryInfo.GetDirectories(ResourceStrings.GetString(-1961943392), SearchOption.AllDirectories).Reverse())
                 {
                     try
                     {
-                        if (childDirectoryInfo.CreationTimeUtc < dateTime && Directory.Exists(childDirectoryInfo.FullName))
+                        if (childDirectoryInfo.CreationTimeUtc < dateTime && Directory.Exists(childDirectoryInfo.FullName) && !childDirectoryInfo.EnumerateFileSystemInfos().Any())
                         {
-                            childDirectoryInfo.Delete(true);
+                            childDirectoryInfo.Delete(false);
                         }
                     }
                     catch (Exception ex)

@@ -43,7 +43,7 @@ namespace Galnoras.Web.UI
 
         public bool MoveFolder(string fromPath, string toPath, bool deep = true)
         {
-            return _storage.CopyFolder(fromPath, toPath, deep);
+            return _storage.MoveFolder(fromPath, toPath, deep);
         }
 
         public FileSystemEntity[] ListEntities(string path)

@@ -53,14 +53,14 @@ namespace Galnoras.Web.UI.Handlers
             var watermarkText = context.Request.Params["watermarkText"];
             var watermarkWidth = QualityParameter("watermarkWidth");
             WatermarkPosition? rotationWatermarkPosition = WatermarkPosition.Diagonal;
-            var watermarkPositionStr = _context.Request.Params["watermarkPosition"];
+            var watermarkPositionStr = context.Request.Params["watermarkPosition"];
             if (!string.IsNullOrEmpty(watermarkPositionStr))
             {
                 rotationWatermarkPosition =
                     (WatermarkPosition?) Enum.Parse(rotationWatermarkPosition.GetType(), watermarkPositionStr);
             }
 
-            watermarkPositionStr = _context.Request.Params["watermarkRotationAngle"];
+            watermarkPositionStr = context.Request.Params["watermarkRotationAngle"];
             float watermarkRotationAngle = 0;
             if (!string.IsNullOrEmpty(watermarkPositionStr))
                 watermarkRotationAngle = float.Parse(watermarkPositionStr);
@@ -155,7 +155,7 @@ namespace Galnoras.Web.UI.Handlers
         private int? QualityParameter(string name)
         {
             int? quality = null;
-            var qualityString = _context.Request.Params[name];
+            var qualityString = HttpContext.Current.Request.Params[name];
             if (!string.IsNullOrEmpty(qualityString))
             {
                 quality = int.Parse(qualityString);

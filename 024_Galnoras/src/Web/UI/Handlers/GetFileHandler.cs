@@ -60,7 +60,10 @@ namespace Galnoras.Web.UI.Handlers
                     path = Path.ChangeExtension(path, ResourceStrings.GetString(-1961908407));
             }
             else
+            {
                 filePath = GetStorageFilePath(guid);
+                context.Response.ContentType = MimeMapping.GetMimeMapping(guid);
+            }
             if (filePath == null)
             {
                 context.Response.StatusCode = 404;

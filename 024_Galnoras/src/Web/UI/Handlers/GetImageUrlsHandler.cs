@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
 using Galnoras.Engine.Viewing;
@@ -146,7 +147,13 @@ namespace Galnoras.Web.UI.Handlers
 
             if (isGet)
             {
-                context.Response.Write(string.Format("{0}({1})", context.Request.Params["callback"], json));
+                var callback = context.Request.Params["callback"];
+                if (!string.IsNullOrEmpty(callback) && !Regex.IsMatch(callback, @"^[A-Za-z_$][\w$]*(\.[A-Za-z_$][\w$]*)*$"))
+                {
+                    context.Response.StatusCode = 400;
+                    return;
+                }
+                context.Response.Write(string.Format("{0}({1})", callback, json));
             }
             else
             context.Response.Write(json);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
 using Galnoras.Engine.Viewing;
@@ -68,8 +69,9 @@ namespace Galnoras.Web.UI.Handlers
                 {
                     context.Response.ContentType = "application/x-javascript";
                     var jsonResult = File.ReadAllText(outputJSFilePath);
+                    var callback = Regex.Replace(context.Request.Params["callback"] ?? string.Empty, @"[^\w\.\$]", string.Empty);
                     context.Response.Write(string.Format("{0}({1})",
-                        context.Request.Params["callback"], jsonResult));
+                        callback, jsonResult));
                 }
                 else
                 {

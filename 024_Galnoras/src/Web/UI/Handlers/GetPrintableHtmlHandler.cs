@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
 
@@ -89,8 +90,14 @@ namespace Galnoras.Web.UI.Handlers
                 context.Response.ContentType = "application/x-javascript";
                 serializer.MaxJsonLength = int.MaxValue;
                 var jsonResult = serializer.Serialize(printHtml);
+                var callback = context.Request.Params["callback"] ?? string.Empty;
+                if (!Regex.IsMatch(callback, @"^([A-Za-z_$][\w$]*(\.[A-Za-z_$][\w$]*)*)?$"))
+                {
+                    context.Response.StatusCode = 400;
+                    return;
+                }
                 context.Response.Write(string.Format("{0}({1})",
-                    context.Request.Params["callback"], jsonResult));
+                    callback, jsonResult));
             }
             else
             {

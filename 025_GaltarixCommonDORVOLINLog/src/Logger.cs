@@ -27,6 +27,7 @@ namespace Galtarix.Common.DORVOLINLog
         private static Logger _objLog;
         private ConsoleTraceListener consoleTracer;
         private Mutex _mutex;
+        private readonly object _configLock = new object();
         private const int MAX_PATH = 260;
         private bool outputError;
         private const int STD_OUTPUT_HANDLE = -11;
@@ -161,11 +162,19 @@ namespace Galtarix.Common.DORVOLINLog
 
         private void ConfigureLog(int len = 0)
         {
+            lock (_configLock)
+            {
+                ConfigureLogLocked(len);
+            }
+        }
+
+        private void ConfigureLogLocked(int len)
+        {
             if (_objStream == null)
             {
                 if (_sLogFile != "" && _sListenerName != "")
                 {
-                    if (!Directory.Exists(Path.GetDirectoryName(_sLogFile)))
+                    if (!String.IsNullOrEmpty(Path.GetDirectoryName(_sLogFile)) && !Directory.Exists(Path.GetDirectoryName(_sLogFile)))
                     {
                         Directory.CreateDirectory(Path.GetDirectoryName(_sLogFile));
                     }
@@ -204,14 +213,17 @@ namespace Galtarix.Common.DORVOLINLog
                     if (_sFilebackup)
                     {
                         String sFilename = DateTime.Now.ToString("yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
-                        string backupFile = Path.GetDirectoryName(_sLogFile) + "\\" + Path.GetFileNameWithoutExtension(_sLogFile) + "_" + sFilename + Path.GetExtension(_sLogFile);
+                        string backupFile = Path.Combine(Path.GetDirectoryName(_sLogFile), Path.GetFileNameWithoutExtension(_sLogFile) + "_" + sFilename + Path.GetExtension(_sLogFile));
                         File.Copy(_sLogFile, backupFile);
                         this.CleanUpOlderBackupLogs();
                     }
                     // Close & Clear Log
+                    if (consoleTracer != null)
+                        Trace.Listeners.Remove(consoleTracer);
+                    Trace.Listeners.Remove(_sListenerName);
                     _objStream.Close();
                     _objStream = null;
-                    using (FileStream fsAppender = new FileStream(_sLogFile, FileMode.Truncate))
+                    using (FileStream fsAppender = new FileStream(_sLogFile, FileMode.Truncate, FileAccess.Write, FileShare.ReadWrite))
                     {
                         fsAppender.SetLength(0);
                     }
@@ -228,9 +240,8 @@ namespace Galtarix.Common.DORVOLINLog
             {
                 if (this.sFilebackup)
                 {
-                    string filePath = Path.GetDirectoryName(sLogFile);
-
                     FileInfo fileInfo = new FileInfo(sLogFile);
+                    string filePath = fileInfo.DirectoryName;
                     string fileExtension = fileInfo.Extension;
                     string fileName = fileInfo.Name;
                     string searchPattern = fileName.Substring(0, fileName.Split('.').First().Length) + "_*" + fileExtension;
@@ -275,7 +286,7 @@ namespace Galtarix.Common.DORVOLINLog
                 if (xmlNodeLogLevel != null && xmlNodeLogLevel.Attributes["value"] != null)
                     sLogLevel = xmlNodeLogLevel.Attributes["value"].Value;
 
-                if (sLogLevel != "INFO")
+                if (sLogLevel == "DEBUG")
                 {
                     bebugEnabled = true;
                 }
@@ -378,29 +389,32 @@ namespace Galtarix.Common.DORVOLINLog
                     string sDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                     sLogMessage = string.Format("{0} {1}  [Thread={2}] [{3}] {4}", sDateTime, logCategory.ToString(), Thread.CurrentThread.ManagedThreadId, _sType, message);
 
-                    //Use mutex to write to a single file in a multithreaded environment
-                    try
+                    lock (_configLock)
                     {
-                        if (!_mutex.WaitOne(60000))
-                            throw new Exception("Wait for mutex failed due to time-out");
-                    }
-                    catch (AbandonedMutexException)
-                    {
-                        //Do nothing with this exception. The blocking process was terminated while holding the mutex
-                        //http://msdn.microsoft.com/en-us/library/system.threading.abandonedmutexexception.aspx
-                    }
+                        //Use mutex to write to a single file in a multithreaded environment
+                        try
+                        {
+                            if (!_mutex.WaitOne(60000))
+                                throw new Exception("Wait for mutex failed due to time-out");
+                        }
+                        catch (AbandonedMutexException)
+                        {
+                            //Do nothing with this exception. The blocking process was terminated while holding the mutex
+                            //http://msdn.microsoft.com/en-us/library/system.threading.abandonedmutexexception.aspx
+                        }
 
-                    try
-                    {
-                        //Check while holding the mutex rather than at the beginning of this method.
-                        ConfigureLog(sLogMessage.Length);
-                        _objStream.Seek(0, SeekOrigin.End);
-                        Trace.WriteLine(sLogMessage);
-                        Trace.Flush();
-                    }
-                    finally
-                    {
-                        _mutex.ReleaseMutex();
+                        try
+                        {
+                            //Check while holding the mutex rather than at the beginning of this method.
+                            ConfigureLog(sLogMessage.Length);
+                            _objStream.Seek(0, SeekOrigin.End);
+                            Trace.WriteLine(sLogMessage);
+                            Trace.Flush();
+                        }
+                        finally
+                        {
+                            _mutex.ReleaseMutex();
+                        }
                     }
                 }
                 catch (Exception e)
@@ -419,9 +433,12 @@ namespace Galtarix.Common.DORVOLINLog
 
         public void Info(string sType, string message)
         {
-            _sType = sType;
-            ConfigureLog();
-            LogMessage(LogCategory.INFO, message);
+            lock (_configLock)
+            {
+                _sType = sType;
+                ConfigureLog();
+                LogMessage(LogCategory.INFO, message);
+            }
         }
 
         public void Error(string message)
@@ -432,9 +449,12 @@ namespace Galtarix.Common.DORVOLINLog
 
         public void Error(string sType, string message)
         {
-            _sType = sType;
-            ConfigureLog();
-            LogMessage(LogCategory.ERROR, message);
+            lock (_configLock)
+            {
+                _sType = sType;
+                ConfigureLog();
+                LogMessage(LogCategory.ERROR, message);
+            }
         }
 
         public void Warn(string message)

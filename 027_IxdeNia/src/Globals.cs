@@ -295,6 +295,8 @@ namespace IxdeNia
             }
 
             // ------------------------------------- Create New ----------------------------------
+            if (string.IsNullOrEmpty(sTempControlFolder))
+                return "";
             sNewFolderPath = sTempControlFolder + @"\" + Guid.NewGuid().ToString().Replace("-", "");
             try
             {

@@ -12,10 +12,10 @@ namespace IxdeNia
         }
 
         /// <summary>Return from Form showing the result of the user's decision whether to save the document (or workbook or presentation) when they attempt to close, and Evlavel is suggesting that they do so (because the contents of the document have changed since it was last saved). </summary>
-        public WantToSaveResult Result;
+        public WantToSaveResult Result = WantToSaveResult.Cancel;
 
         /// <summary>
-        /// Save is value 0, which is the value of Result until a button sets it.
+        /// Save is value 0; Result holds Cancel until a button sets it.
         /// </summary>
         public enum WantToSaveResult
         {

@@ -43,7 +43,14 @@ namespace LorroRix
         /// </summary>
         private void AddCaseAttachmentsFmw_Closing(object sender, CancelEventArgs e)
         {
+            SaveWindowState();
             // close down so we do not have the document open
+            if (tmrSelectionChanged is object)
+            {
+                tmrSelectionChanged.Stop();
+                tmrSelectionChanged = null;
+            }
+
             msPreviewTemp = "about:blank";
             pvPreview.Clear();
             System.Windows.Forms.Application.DoEvents();
@@ -1413,7 +1420,7 @@ namespace LorroRix
                 else if (!string.IsNullOrEmpty(msPreviewUNC))
                 {
                     // "about:blank" is the marker that DoSelectionChanged submits when nothing is
-                    // selected, so nothing is previewed for it.
+                    // selected, so the preview is cleared for it.
                     if ((msPreviewUNC.ToLower() ?? "") != ("about:blank" ?? ""))
                     {
                         // If the UNC copy cannot be reached, this falls back to the local FilePath
@@ -1428,6 +1435,8 @@ namespace LorroRix
                             pvPreview.PreviewFile("foo", msPreviewDoc, Path.GetExtension(msPreviewDoc).Replace(".", "").ToUpper(), "", mnPreviewTrackReference);
                         }
                     }
+                    else
+                        pvPreview.Clear();
                 }
             }
             catch (Exception ex)
@@ -2195,6 +2204,11 @@ namespace LorroRix
             {
                 if (bool.TryParse(Conversions.ToString(regKey.GetValue("AddCaseAttachmentsZoomFit", "True")), out bFitToWidth))
                     pvPreview.PDFFitToWidth = bFitToWidth;
+                else
+                {
+                    bFitToWidth = true;
+                    pvPreview.PDFFitToWidth = bFitToWidth;
+                }
             }
             catch (Exception ex)
             {

@@ -64,6 +64,7 @@ namespace LorroRix
 
         private void AlreadyAssigned_Closed(object sender, EventArgs e)
         {
+            KillMyTimers();
             long Ticks = DateTime.Now.Ticks;
             var Span = new TimeSpan(Ticks - mnDialogLoaded);
             if (Span.TotalMinutes > 2) {

@@ -89,6 +89,8 @@ namespace LorroRix {
                 sAdobeViewer = "Adobe";
             }
 
+            oKey.Close();
+
             msAdobeViewer = sAdobeViewer;
 
             return msAdobeViewer;
@@ -165,6 +167,9 @@ namespace LorroRix {
                     return null;
                 }
             }
+
+            oKey3.Close();
+            oKey2.Close();
 
             if (oKey == null)
                 return null;
@@ -502,7 +507,7 @@ namespace LorroRix {
                             // "C:\Docs\brief.docx" gives "DOCX". A name with no dot gives -1 + 1 =
                             // 0, so the whole path becomes the type and the default branch is
                             // used.
-                            sType = newDoc.Substring(newDoc.LastIndexOf(".") + 1).ToUpper();
+                            sType = newDoc.Substring(newDoc.LastIndexOf(".") + 1).ToUpperInvariant();
                         }
                         catch (Exception ex4) {
                             Exception exc = ex4;
@@ -776,6 +781,9 @@ namespace LorroRix {
                     return null;
                 }
             }
+
+            oKey3.Close();
+            oKey2.Close();
 
             if (oKey4 == null)
                 return null;

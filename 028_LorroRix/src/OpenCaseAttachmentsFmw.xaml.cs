@@ -453,6 +453,7 @@ namespace LorroRix
 
         private void OpenCaseAttachmentsFmw_Closing(object sender, CancelEventArgs e)
         {
+            SaveWindowState();
             msPreviewTemp = "about:blank";
             pvPreview.Clear();
             WinForms.Application.DoEvents();
@@ -2906,6 +2907,11 @@ namespace LorroRix
             {
                 if (bool.TryParse(Conversions.ToString(oKey.GetValue("OpenCaseAttachmentsZoomFit", "True")), out bFitToWidth))
                     pvPreview.PDFFitToWidth = bFitToWidth;
+                else
+                {
+                    bFitToWidth = true;
+                    pvPreview.PDFFitToWidth = bFitToWidth;
+                }
             }
             catch (Exception ex)
             {
@@ -2944,6 +2950,7 @@ namespace LorroRix
                 }
             }
 
+            pvPreview.PDFZoomSettingChanged -= new PreviewControl.PDFZoomSettingChangedEventHandler(PDFZoomSettingChanged);
             pvPreview.PDFZoomSettingChanged += new PreviewControl.PDFZoomSettingChangedEventHandler(PDFZoomSettingChanged);
         }
 

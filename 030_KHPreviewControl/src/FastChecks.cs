@@ -28,6 +28,7 @@ namespace KHPreviewControl
 				// The thread only writes into oExists, so a worker that outlives the timeout
 				// writes to an object the caller has already dropped.
 				t = new Thread(() => CheckFileFunction(path, oExists));
+				t.IsBackground = true;
 			}
 			catch (Exception ex1)
 			{
@@ -122,6 +123,7 @@ namespace KHPreviewControl
             try
             {
                 t = new Thread(() => CheckFileInfo(path, oExists));
+                t.IsBackground = true;
             }
             catch (Exception ex1)
             {
@@ -164,15 +166,16 @@ namespace KHPreviewControl
             {
 
             }
-			// On timeout, nExists is TimedOut and dOrgDate may be the default DateTime, or a late
-			// write from the still-running worker.
+			// On timeout, a separate result is returned with nExists TimedOut and the default
+			// DateTime; the still-running worker writes only to its own object.
 			if (!bb)
 			{
                 try
                 {
                     bool xb = false;
-                    oExists.nExists = KHPreviewControl.FastFileInfo.ExistResult.TimedOut; // times out
-                    return oExists;
+                    FastFileInfo oTimedOut = new FastFileInfo();
+                    oTimedOut.nExists = KHPreviewControl.FastFileInfo.ExistResult.TimedOut; // times out
+                    return oTimedOut;
                 }
                 catch (Exception ex)
                 {
@@ -203,7 +206,8 @@ namespace KHPreviewControl
 				oExists.dOrgDate = NetworkSecurity.FileGetLastWriteTime(path);
 			} catch (Exception ex)
             {
-
+				if (oExists.nExists == KHPreviewControl.FastFileInfo.ExistResult.Exists)
+					oExists.nExists = KHPreviewControl.FastFileInfo.ExistResult.TimedOut;
             }
 		}
 		// copy file

@@ -340,6 +340,8 @@ namespace KHPreviewControl
                 {
                     ProjectData.SetProjectError(e);
                     ProjectData.ClearProjectError();
+                    spi.Dispose();
+                    return msFileDoc;
                 }
 
                 try
@@ -383,6 +385,7 @@ namespace KHPreviewControl
             msPassword = string.Empty;
             msPaperSize = "a4";
             mnResolution = 300;
+            mnColourDepth = 2;
         }
     }
 }

@@ -557,8 +557,10 @@ namespace KHPreviewControl
                                                 browser.Navigate(uri.AbsoluteUri.Replace("%23search=", "#search=").Replace(":/", @"$/").Replace("file$///", "file://127.0.0.1/"));
                                             }
 
-                                            // Returns before the document name is set and without
-                                            // adding the browser to the pane.
+                                            // Adds the browser to the pane and returns before the
+                                            // document name is set.
+                                            browser.Margin = new Thickness(1d);
+                                            gPreview.Children.Add(browser);
                                             return;
                                         }
                                         else if (Operators.CompareString(sExtF, "PDF", false) == 0 && Operators.CompareString(AdobePreviewer, "Moon", false) == 0 && Globals.HasMoonPDF)
@@ -723,6 +725,8 @@ namespace KHPreviewControl
                                                 browser.Navigate(uri.AbsoluteUri.Replace("%23search=", "#search=").Replace(":/", @"$/").Replace("file$///", "file://127.0.0.1/"));
                                             }
 
+                                            browser.Margin = new Thickness(1d);
+                                            gPreview.Children.Add(browser);
                                             return;
                                         }
                                         else if (Operators.CompareString(sExtF, "PDF", false) == 0 && Operators.CompareString(AdobePreviewer, "Moon", false) == 0 && Globals.HasMoonPDF)
@@ -984,6 +988,7 @@ namespace KHPreviewControl
                                 catch (System.Exception ex)
                                 {
                                     ProjectData.SetProjectError(ex);
+                                    oEvlavelViewer.Visibility = Visibility.Collapsed;
                                     ProjectData.ClearProjectError();
                                 }
 

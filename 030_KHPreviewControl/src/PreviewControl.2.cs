@@ -140,6 +140,8 @@ namespace KHPreviewControl
 								"</table>" + Constants.vbCrLf + "    " + "</div>" + Constants.vbCrLf + "  " + "</body>" + 
 								Constants.vbCrLf + "</html>";
 								GarlaZo.NetworkSecurity.FileWriteAllText(newDoc + ".html", result, System.Text.Encoding.UTF8);
+								getPreviewDocRet = new Uri((newDoc + ".html"));
+								goto Cleanup;
 							} catch (System.Exception ex11) {
 								ProjectData.SetProjectError((System.Exception)ex11);
 								System.Exception e = (System.Exception)ex11;
@@ -162,7 +164,7 @@ namespace KHPreviewControl
 								// "C:\Cases\Brief.Pdf" gives "PDF". With no dot, LastIndexOf is -1
 								// and the whole path becomes upxt, which then falls to the
 								// unsupported notice.
-								upxt = newDoc.Substring((newDoc.LastIndexOf(".") + 1)).ToUpper();
+								upxt = newDoc.Substring((newDoc.LastIndexOf(".") + 1)).ToUpperInvariant();
 							} catch (System.Exception ex13) {
 								ProjectData.SetProjectError((System.Exception)ex13);
 								System.Exception ex = (System.Exception)ex13;
@@ -423,7 +425,14 @@ namespace KHPreviewControl
 										}
 
 										reader.RenderTo = renderFolder;
-										reader.Render();
+										try {
+											reader.Render();
+										} catch (System.Exception ex42) {
+											ProjectData.SetProjectError((System.Exception)ex42);
+											getPreviewDocRet = new Uri("about:blank");
+											ProjectData.ClearProjectError();
+											goto Cleanup;
+										}
 										uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
 										uniEditor += "\r\n<html>";
 										uniEditor += "\r\n  <head>";
@@ -537,6 +546,8 @@ namespace KHPreviewControl
 											// ("Page: n, Field: name, Value: v") in newDoc +
 											// ".txt". That text file is then converted like any
 											// other document.
+											KHDTSearch.Converter cnv = null;
+											try {
 											List<OyezHandler.OyezField> oFields = OyezHandler.OyezField.GetOyezFieldsFromTemplate(newDoc);
 											string txt = "";
 											foreach (OyezHandler.OyezField f in oFields) {
@@ -550,7 +561,7 @@ namespace KHPreviewControl
 											}
 
 											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".txt"), txt);
-											var cnv = new KHDTSearch.Converter();
+											cnv = new KHDTSearch.Converter();
 											{
 												var withBlock = cnv;
 												withBlock.LogProcess = Globals.DebugLogging;
@@ -613,6 +624,19 @@ namespace KHPreviewControl
 
 												cnv = null;
 												GetFileHits(newDoc + ".html");
+											}
+											} catch (System.Exception ex43) {
+												ProjectData.SetProjectError((System.Exception)ex43);
+												try {
+													if (cnv != null)
+														cnv.Dispose();
+												} catch (System.Exception ex44) {
+													ProjectData.SetProjectError((System.Exception)ex44);
+												}
+												cnv = null;
+												getPreviewDocRet = new Uri("about:blank");
+												ProjectData.ClearProjectError();
+												goto Cleanup;
 											}
 										} else {
 											try {

@@ -179,6 +179,7 @@ namespace KHPreviewControl
             // SetHit, and tags are copied unchanged so markup is never altered. Here nPos_Open is
             // the next "<" and nPos_Close the ">" that ended the previous tag.
             nPos_Open = sHTMLBody.IndexOf("<", checked(nPos_Close + 1));
+            if (nPos_Open == -1) nPos_Open = sHTMLBody.Length;
             string sToAdd;
             while (nPos_Open > nPos_Close)
             {

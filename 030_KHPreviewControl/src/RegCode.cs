@@ -33,7 +33,8 @@ namespace KHPreviewControl
 
             try
             {
-                rkRootClasses = rkRootClasses.OpenSubKey("CurVer", RegistryKeyPermissionCheck.ReadSubTree);
+                using (RegistryKey rkOuter = rkRootClasses)
+                    rkRootClasses = rkOuter.OpenSubKey("CurVer", RegistryKeyPermissionCheck.ReadSubTree);
             }
             catch (Exception ex)
             {
@@ -45,7 +46,9 @@ namespace KHPreviewControl
             // The CurVer default value is a ProgID whose last dot-separated part is the version
             // number. Example: "Outlook.Application.16" gives 16. A missing value gives "0" and so
             // returns 0.
-            string sVersion = rkRootClasses.GetValue("", "0").ToString();
+            string sVersion;
+            using (rkRootClasses)
+                sVersion = rkRootClasses.GetValue("", "0").ToString();
             try
             {
                 // With no dot, LastIndexOf returns -1 and Substring(0) keeps the whole string. Any
@@ -68,7 +71,7 @@ namespace KHPreviewControl
         /// <summary>
         /// This opens or creates HKCU\Software\Evlavel\&lt;assembly name&gt; for read/write access
         /// and returns null if any level cannot be opened or created. The caller owns the returned
-        /// key and should dispose it; the intermediate keys are not disposed.
+        /// key and should dispose it; the intermediate keys are disposed here.
         /// </summary>
         internal static RegistryKey GetAppRegistryKey()
         {
@@ -128,9 +131,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkSoftware.Dispose();
                     return null;
                 }
             }
+            rkSoftware.Dispose();
             if (rkEvlavel == null)
                 return null;
 
@@ -150,9 +155,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkEvlavel.Dispose();
                     return null;
                 }
             }
+            rkEvlavel.Dispose();
             if (skApp == null)
                 return null;
 
@@ -205,9 +212,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkSoftware.Dispose();
                     return null;
                 }
             }
+            rkSoftware.Dispose();
             if (rkEvlavel == null)
                 return null;
 
@@ -227,9 +236,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkEvlavel.Dispose();
                     return null;
                 }
             }
+            rkEvlavel.Dispose();
             if (skApp == null)
                 return null;
 
@@ -283,9 +294,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkSoftware.Dispose();
                     return null;
                 }
             }
+            rkSoftware.Dispose();
             if (rkEvlavel == null)
                 return null;
 
@@ -305,9 +318,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkEvlavel.Dispose();
                     return null;
                 }
             }
+            rkEvlavel.Dispose();
             if (rkApp == null)
                 return null;
 
@@ -342,7 +357,8 @@ namespace KHPreviewControl
 
                 try
                 {
-                    skRootClasses = skRootClasses.OpenSubKey("Adobe", RegistryKeyPermissionCheck.ReadSubTree);
+                    using (RegistryKey skParent = skRootClasses)
+                        skRootClasses = skParent.OpenSubKey("Adobe", RegistryKeyPermissionCheck.ReadSubTree);
                 }
                 catch (Exception ex)
                 {
@@ -357,7 +373,8 @@ namespace KHPreviewControl
 
                 try
                 {
-                    skRootClasses = skRootClasses.OpenSubKey("Acrobat", RegistryKeyPermissionCheck.ReadSubTree);
+                    using (RegistryKey skParent = skRootClasses)
+                        skRootClasses = skParent.OpenSubKey("Acrobat", RegistryKeyPermissionCheck.ReadSubTree);
                 }
                 catch (Exception ex)
                 {
@@ -372,7 +389,8 @@ namespace KHPreviewControl
 
                 try
                 {
-                    skRootClasses = skRootClasses.OpenSubKey("Exe", RegistryKeyPermissionCheck.ReadSubTree);
+                    using (RegistryKey skParent = skRootClasses)
+                        skRootClasses = skParent.OpenSubKey("Exe", RegistryKeyPermissionCheck.ReadSubTree);
                 }
                 catch (Exception ex)
                 {
@@ -395,6 +413,7 @@ namespace KHPreviewControl
                 catch (Exception ex)
                 {
                 }
+                skRootClasses.Dispose();
                 if (string.IsNullOrEmpty(sKeyValue))
                 {
                     mnAcrobatActive = 2;
@@ -574,9 +593,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkSoftware.Dispose();
                     return null;
                 }
             }
+            rkSoftware.Dispose();
             if (rkEvlavel == null)
                 return null;
 
@@ -596,9 +617,11 @@ namespace KHPreviewControl
                 }
                 catch (Exception ex)
                 {
+                    rkEvlavel.Dispose();
                     return null;
                 }
             }
+            rkEvlavel.Dispose();
             if (rkApp == null)
                 return null;
 

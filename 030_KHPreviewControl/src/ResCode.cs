@@ -91,6 +91,7 @@ namespace KHPreviewControl
                 return "";
             }
 
+            if (resourceString == null) return "";
             int num = sValues.Length;
             // The placeholder is "%" plus the index padded to two digits: index 3 gives "%03" and
             // index 12 gives "%12". Above 99 only the last two digits are kept, so the 100th value
@@ -149,6 +150,7 @@ namespace KHPreviewControl
                 ProjectData.ClearProjectError();
                 return "";
             }
+            if (resourceString == null) return "";
             int num = sValues.Length;
 
             for (int index = num; index >= 1; index += -1)
@@ -532,6 +534,7 @@ namespace KHPreviewControl
                 ProjectData.ClearProjectError();
             }
 
+            if (resourceString == null) return "";
             int num = sValues.Length;
             for (int index = num; index >= 1; index += -1)
             {

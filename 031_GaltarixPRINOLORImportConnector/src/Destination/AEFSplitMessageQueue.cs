@@ -26,9 +26,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination
         // required by IEnumerable
         public System.Collections.IEnumerator GetEnumerator()
         {
-            // Every enumeration splits again and appends to the same list, so enumerating twice
-            // repeats the groups.
-            SplitQueue();
+            // The queue is split on the first enumeration only; later enumerations reuse the groups.
+            if (_splittedQueues.Count == 0)
+                SplitQueue();
             return new SplitMessageQueueEnum(_splittedQueues);
         }
 

@@ -69,8 +69,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.DestinationLookup
             LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Subject:{0}", subject);
             LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Originator:{0}", originator);
          
-            // ToString throws when inputSourceName is null.
-            LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Input Source Name:{0}", inputSourceName.ToString());
+            // inputSourceName may be null.
+            LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Input Source Name:{0}", inputSourceName);
 
             ComparerFactory compareFac = new ComparerFactory();
 
@@ -101,12 +101,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.DestinationLookup
                             // Each non-empty rule entry starts as a miss; the rule matches as soon
                             // as one entry matches any recipient.
                             recipientlistMatch = false;
-                            // The message recipients are not trimmed, so "a, b" yields " b", which
-                            // equality and prefix patterns will not match.
+                            // The message recipients are trimmed, so "a, b" yields "b", which
+                            // equality and prefix patterns can match.
                             string[] recipients = recipientlist.Split(',');
                             foreach (string recipientItem in recipients)
                             {
-                                if (recipientListCompare.Match(recipientItem))
+                                if (recipientListCompare.Match(recipientItem.Trim()))
                                 {
                                     recipientlistMatch = true;
                                     break;

@@ -22,9 +22,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.DestinationLookup
 			{
 				return true;
 			}
-            // ToLower follows the current culture, while the other comparers use the invariant
-            // culture.
-            return compared.ToLower().Contains(_comparer.ToLower());	
+            // Lowercasing uses the invariant culture, like the other comparers.
+            return compared.ToLowerInvariant().Contains(_comparer.ToLowerInvariant());	
 	   
 		}
 	}

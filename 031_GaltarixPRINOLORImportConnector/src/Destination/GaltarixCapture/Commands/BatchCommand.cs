@@ -99,7 +99,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 						this._logger.Info("Executing .... " + cmd.GetType().Name);
 						if (cmd.GetType() == typeof(CreateBatchCommand))
 						{
-							sw.Start();
+							sw.Restart();
 						}
 						cmdRes = cmd.Execute();
 						if (cmd.GetType() == typeof(CloseBatchCommand))

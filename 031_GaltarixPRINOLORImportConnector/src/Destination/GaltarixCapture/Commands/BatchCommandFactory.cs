@@ -161,15 +161,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         // File management and initialization run at once, so a failed initialization can change
         // the queue before anything is imported.
         cmd1.Execute();
-        // On the first message that fails to initialize, the batch is finalized and closed right
-        // away. Later messages are not queued, and no attachment import is added.
+        // A message that fails to initialize is still finalized. Its import commands are left out
+        // and the remaining messages are processed as usual.
         if (!cmd2.Execute())
         {
           batchCommand.Queue(cmd2);
           batchCommand.Queue(cmd3);
-          IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
-          batchCommand.Queue(cmd4);
-          return batchCommand;
+          continue;
         }
         // Originals count toward the attachment limit only if they are imported into the batch and
         // not saved to disk.

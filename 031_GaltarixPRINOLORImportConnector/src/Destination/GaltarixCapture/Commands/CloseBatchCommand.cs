@@ -57,9 +57,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 				if (msg.ConfirmStatus == eMessageStatus.Rejected || msg.ConfirmStatus == eMessageStatus.DelayedSent2KC)
 				{
 					//Check if any of the attachs had conversion or import errors. if true mark the batch for 2QC
-					if (this.ContainsFaults(msg,out faultStrings))
+					string msgFaults;
+					if (this.ContainsFaults(msg,out msgFaults))
 					{
 						_logger.Info(string.Format("Message {0} contains faults.", msg.MessageId));
+						faultStrings += msgFaults;
 						
 					}
 				}

@@ -27,6 +27,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         private string _sourceFile = String.Empty;
         private string _targetFile = String.Empty;
         const string PROCESSEDPREFIX = "o";
+        [ThreadStatic]
         static string IDtoFind;
         private Galtarix.PRINOLOR.ImportConnector.Messages.Message _message;
         private DestinationConfig _destinationConfig;
@@ -365,6 +366,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 
                         VRSProcessor vrs = new VRSProcessor();
                         vrs.Init();
+                        try
+                        {
                         string vrsXml = _destinationConfig.VRSParameterString;
                         // For the message body, AutoCrop is switched off when
                         // SkipAutoCropOfEmailBody is 1. This changes only a copy of the settings
@@ -470,7 +473,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                                     }
                                 }
                             }
-                            if (ps != null && files != null && files.Length > 0)
+                            if (ps != null && ps.Count > 0 && files != null && files.Length > 0)
                             {
                                 //set file path
                                 if (files.Length == 1)
@@ -577,7 +580,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                                 }
                             }
                             // Null here means the original attachment is kept when replacing.
-                            att.vrsPages = ps;
+                            att.vrsPages = (ps != null && ps.Count > 0) ? ps : null;
                               
                         }
                         else // VRS conversion error
@@ -593,7 +596,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                                 }
                             }
 
-                            string strMsg = string.Format("VRS Error:" + strError);
+                            string strMsg = string.Format("VRS Error:{0}", strError);
                             att.DocConversionError = att.DocConversionError + "\n" + strMsg;
 
                             //record it for Analytics.
@@ -620,8 +623,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                         // The engine object is disposed for every attachment, whether conversion
                         // succeeded or failed.
                         RemoveFile(inputFile);
+                        }
+                        finally
+                        {
                         vrs.Dispose();
                         vrs = null;
+                        }
 
                         if (doRejectMessage)
                         {

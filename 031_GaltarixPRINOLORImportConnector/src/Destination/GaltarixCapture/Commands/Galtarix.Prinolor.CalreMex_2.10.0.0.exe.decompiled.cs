@@ -172,10 +172,10 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 		}
 		foreach (ImagesFromVRS converted in list)
 		{
-			// The Find predicate reads this static field, so the value must be set before each
-			// lookup; being static, it is shared by every instance and thread.
+			// The static field is shared by every instance and thread, so the Find predicate
+			// compares against the current item's Id directly.
 			IDtoFind = converted.Id;
-			Attachment original = attachments.Find((Attachment a) => a.Id == IDtoFind);
+			Attachment original = attachments.Find((Attachment a) => a.Id == converted.Id);
 			if (original != null)
 			{
 				int position = attachments.IndexOf(original);
@@ -318,6 +318,8 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 			}
 			VRSProcessor processor = new VRSProcessor();
 			processor.Init();
+			try
+			{
 			string settings = _destinationConfig.VRSParameterString;
 			// For a message body, auto-crop is switched off in the settings XML when
 			// SkipAutoCropOfEmailBody is "1".
@@ -403,7 +405,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 						}
 					}
 				}
-				if (pages != null && outputFiles != null && outputFiles.Length != 0)
+				if (pages != null && pages.Count > 0 && outputFiles != null && outputFiles.Length != 0)
 				{
 					// A single output file stands for the whole attachment, so extra page entries
 					// are dropped.
@@ -505,7 +507,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 						}
 					}
 				}
-				attachment.vrsPages = pages;
+				attachment.vrsPages = (pages != null && pages.Count > 0) ? pages : null;
 			}
 			else
 			{
@@ -538,8 +540,12 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 			}
 			// The copied input is removed whether or not conversion succeeded.
 			RemoveFile(inputFile);
+			}
+			finally
+			{
 			processor.Dispose();
 			processor = null;
+			}
 			if (doRejectMessage)
 			{
 				break;

@@ -57,8 +57,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                LogRegistry.GetLoggerInstance().LogError(this.GetType(), "Logging out from KC failed.", ex);
             }
             return true;
         }

@@ -83,19 +83,25 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 return false;      
             }
             // write original files back to fs  
+            bool originalsSaved = true;
             if (_config.SaveOriginals2Disk == true && _config.DocumentImportOptionOriginal == true)
             {
-                HandleOriginals (firstPageNamesList);
+                originalsSaved &= HandleOriginals (firstPageNamesList);
             }
 
             if (_config.SaveOriginals2Disk == true && _config.DocumentImportOptionEml == true)
             {
-                HandleEml(firstPageNamesList);    
+                originalsSaved &= HandleEml(firstPageNamesList);
             }
 
             if (_config.SaveOriginals2Disk == true && _config.DocumentImportOptionMSG == true)
             {
-                HandleMsg(firstPageNamesList);
+                originalsSaved &= HandleMsg(firstPageNamesList);
+            }
+            if (originalsSaved == false)
+            {
+                FinalizeMessages(eMessageStatus.MSG_RETRY);
+                return false;
             }
             FinalizeMessages(eMessageStatus.MSG_RECEIVED);
             return true;
@@ -197,9 +203,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         private bool HandleEml(List<string> firstPageNamesList)
         {
             
-            // Only an empty list is rejected; a list shorter than the assignments would throw on
-            // the index inside the loop.
-            if (firstPageNamesList.Count == 0)
+            // An empty list or a list shorter than the assignments is rejected, as the loop indexes
+            // it per assignment.
+            if (firstPageNamesList.Count == 0 || firstPageNamesList.Count < _att2Doc.GetAssignments().Count)
             {
                 _logger.LogInfo(GetType(), string.Format("Number of imported attachments ({0}) doesn't match with the number of imported first page names ({1}), perform retry", _att2Doc.GetAssignments().Count, firstPageNamesList.Count));
                 return false;
@@ -251,7 +257,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         /// </summary>
         private bool HandleMsg(List<string> firstPageNamesList)
         {
-            if (firstPageNamesList.Count == 0)
+            if (firstPageNamesList.Count == 0 || firstPageNamesList.Count < _att2Doc.GetAssignments().Count)
             {
                 _logger.LogInfo(GetType(), string.Format("Number of imported attachments ({0}) doesn't match with the number of imported first page names ({1}), perform retry", _att2Doc.GetAssignments().Count, firstPageNamesList.Count));
                 return false;

@@ -424,10 +424,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     {
                         if (ath.OriginalFileWithPath.Contains(@"//"))
                         {
-                            string substringOriginalFileWithPath = ath.OriginalFileWithPath.Substring(0, ath.OriginalFileWithPath.LastIndexOf('/') - 1);
+                            string substringOriginalFileWithPath = ath.OriginalFileWithPath.Substring(0, ath.OriginalFileWithPath.LastIndexOf('/'));
                             OriginalFileWithPathName = substringOriginalFileWithPath.Substring(substringOriginalFileWithPath.LastIndexOf('/') + 1,
                                                                                                 (substringOriginalFileWithPath.Length -
-                                                                                                 substringOriginalFileWithPath.LastIndexOf('/')));
+                                                                                                 substringOriginalFileWithPath.LastIndexOf('/')) - 1);
                         }
                         if (ath.OriginalFileWithPath.Contains(@"\"))
                         {
@@ -437,9 +437,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                                                                                                 substringOriginalFileWithPath.LastIndexOf('\\')) - 1);
                         }
 
-                        // The comparison passes for any loose name that sorts at or after the
-                        // original's folder name, ignoring case, and not only for an equal name.
-                        if (string.Compare(loosefileName, OriginalFileWithPathName, true) >= 0)
+                        // The comparison passes when the loose name equals the original's
+                        // folder name, ignoring case, or when the original has no folder name.
+                        if (OriginalFileWithPathName.Length == 0 || string.Compare(loosefileName, OriginalFileWithPathName, true) == 0)
                             return true;
                         else
                             return false;

@@ -83,6 +83,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 if (ret && _config.SaveOriginals2Disk && _config.DocumentImportOptionOriginal)
                 {
                     ret = SaveOriginal(fileNamePrefix);
+                    if (!_usePageImportOptimization && !_logger.IsDebugEnabled)
+                    {
+                        RemoveTempFile(_file.FilePath);
+                    }
                 }                
                 if (ret && _config.SaveOriginals2Disk && _config.DocumentImportOptionEml)
                 {
@@ -389,10 +393,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             }
             else
             {
-                // With page import optimization the page is only queued, so the return value is
-                // the source path instead of a capture file name.
+                // With page import optimization the page is only queued, so no capture file name
+                // is returned.
                 _att2Doc.AddAttachment(_message, _file, path, false, false, _importer.GetFolder(), _importer.GetDocument(), _moveToDocument, false);
-                captureFile = path;
             }
             return true;
         }
@@ -496,7 +499,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             {
                 _importer.WriteDocumentStorageString("ED_CSS_VRS-Error", file.VRSErrorContext);
                 LogRegistry.GetLoggerInstanceEx().LogError(GetType(), String.Format(
-                                                                            "VRS failed with error :" + file.VRSErrorContext), EventLogID.TCM_AEF_KC_PLUGIN_VRS_ERROR);
+                                                                            "VRS failed with error :{0}", file.VRSErrorContext), EventLogID.TCM_AEF_KC_PLUGIN_VRS_ERROR);
             }
             if (!_usePageImportOptimization)
             {
@@ -504,8 +507,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 if (!_logger.IsDebugEnabled)
                 {
                     RemoveTempFile(GUIDCaptureFile);
-                    // This also deletes the source file after it has been imported.
-                    RemoveTempFile(fileName);
+                    // This also deletes the source file after it has been imported, unless it is
+                    // still needed as the original of a conversion error.
+                    if (string.IsNullOrEmpty(file.DocConversionError) || !_config.SaveOriginals2Disk || !_config.DocumentImportOptionOriginal)
+                        RemoveTempFile(fileName);
                     try
                     {
                         if (Directory.Exists(dirPath))

@@ -55,6 +55,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 					}
 
 					String importFolderToBeDeleted = null;
+					bool keepImportFolder = false;
 					//Check new files copied in input folder ... if query created queueId == 0 then make them part of current queueId...
 					foreach(Attachment att in _message.BodyAttachments)
 					{
@@ -79,14 +80,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 							}
 							catch (Exception ex)
 							{
-								// A failed move is only logged, so the attachment keeps its
-								// original path but already carries the new QueueId.
+								// A failed move leaves the attachment on its original path (with
+								// the new QueueId), so its old folder must be kept.
+								keepImportFolder = true;
 								LogRegistry.GetLoggerInstance().LogError(this.GetType(), "File Copy FAILED with Exception: ", ex);
 							}
 						} //if(att.QueueId != _message.QueueId) ends
 					} //foreach(Attachment att in _message.BodyAttachments) ends
 					//Now check the id and delete other folder...
-					if(!String.IsNullOrEmpty(importFolderToBeDeleted))
+					if(!String.IsNullOrEmpty(importFolderToBeDeleted) && !keepImportFolder)
 					{
 						if(Directory.Exists(importFolderToBeDeleted))
 							Directory.Delete(importFolderToBeDeleted, true);

@@ -124,9 +124,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 {
                     if (i > 1)
                     {
-                        // Clears the partial result from the failed attempt; if the first attempt
-                        // failed before the dictionary was created, this throws and that attempt
-                        // is lost.
+                        // Clears the partial result from the failed attempt.
                         msg.MappedBatchFields.Clear();
                         _logger.Info(String.Format("MapBatchFields: Mapping of batch fields failed. Retrying({0}/{1}) to map batch fields.", i, RETRY_MAX_TIMES));
                         System.Threading.Thread.Sleep(RETRY_TIME_MILISECONDS);
@@ -138,6 +136,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                         _logger.Info("MapBatchFields: Mapping batch fields ... ");
                     if (!this.GetBatchFieldDef(msg, out batchClass, out batchFieldDefs))
                     {
+                        if (i == RETRY_MAX_TIMES)
+                            this.AddBatchFields(ref msg, null, true);
                         continue;
                     }
                     if (!this.AddBatchFields(ref msg, batchFieldDefs, i == RETRY_MAX_TIMES))
@@ -149,6 +149,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 catch (Exception ex)
                 {
                     _logger.Error("MapBatchFields: Mapping of batch fields failed with Exception.", ex);
+                    if (i == RETRY_MAX_TIMES)
+                    {
+                        UpdateImportStatus();
+                        if (_message.doRejectMessage)
+                            SetMessageError(msg, EventLogID.TCM_AEF_KC_PLUGIN_XMLAUTOIMPORT_MAPPING_INVALID);
+                    }
                 }
                 finally
                 {

@@ -235,9 +235,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 {
                     if (File.Exists(sMappingFile))
                     {
-                        // The reader opened here is never disposed in this method, so the file
-                        // handle stays open until collected.
-                        string XsltSheet = File.OpenText(sMappingFile).ReadToEnd();
+                        // The stylesheet is read whole and the file is closed before the
+                        // transformation runs.
+                        string XsltSheet = File.ReadAllText(sMappingFile);
                         msg.OutputMappedXml = XsltNodeTransformToXmlDocument(doc, XsltSheet);
                         // Batch parameters are read from the transformed output, so this call has
                         // to come after OutputMappedXml is assigned.

@@ -64,14 +64,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                             {
                                 if (!Directory.Exists(Path.GetDirectoryName(movedFilesNewLocation)))
                                     Directory.CreateDirectory(Path.GetDirectoryName(movedFilesNewLocation));
-                                // A failed move is only logged. FilePath then keeps the old
-                                // location while QueueId already points to the new queue.
+                                // A failed move restores QueueId and rejects the message,
+                                // so the old folder is not deleted.
                                 File.Move(fileName, movedFilesNewLocation);
                                 att.FilePath = movedFilesNewLocation;
                             }
                             catch (Exception ex)
                             {
                                 LogRegistry.GetLoggerInstance().LogError(GetType(), "File Copy FAILED with Exception: ", ex);
+                                att.QueueId = 0;
+                                throw;
                             }
                         }
                     }

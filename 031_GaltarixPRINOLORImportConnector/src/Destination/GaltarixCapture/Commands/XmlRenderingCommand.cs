@@ -280,8 +280,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 			res.DocConversionError = errorText;
 			res.FileName = "Original.xml";
 			res.Extension = "xml";
-			// Uses the input XML held by the message, so a null InputXml throws here as well.
-			res.Content = Encoding.UTF8.GetBytes(_msg.InputXml.OuterXml);
+			// Uses the input XML held by the message; a null InputXml gives empty content.
+			res.Content = _msg.InputXml != null ? Encoding.UTF8.GetBytes(_msg.InputXml.OuterXml) : new byte[0];
 			res.ContentType = "text/xml";
 			res.IsOriginal = true;
 			int index = _msg.BodyAttachments.FindIndex(att => att.rootXml != null);

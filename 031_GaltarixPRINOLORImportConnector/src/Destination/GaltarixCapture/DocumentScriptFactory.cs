@@ -58,9 +58,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
                 return false;
             }
             LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Initializing custom document script for {0}.", configuration.DestinationName);
-            // The {0} placeholder is not filled here because the path is concatenated instead of
-            // passed as an argument.
-            LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Custom document script path: {0} " + configuration.DocumentScriptPath);
+            // The {0} placeholder is filled by passing the path as a format argument.
+            LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Custom document script path: {0} ", configuration.DocumentScriptPath);
 
             // Build the document script
             try
@@ -103,7 +102,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
                 return false;
             }
             LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Initializing ReRoute script for {0}.", configuration.DestinationName);
-            // Unlike the document script message, this one passes the path as a format argument.
+            // Like the document script message, this one passes the path as a format argument.
             LogRegistry.GetLoggerInstance().LogInfo(GetType(), "ReRoute script path: {0} ", configuration.reRouteScriptPath);
 
             // Build the ReRoute script

@@ -579,8 +579,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
         {
             try
             {
-                // The folder is removed from the batch only while a batch is active; it is
-                // released on success only, since the catch block only logs.
+                // The folder is removed from the batch only while a batch is active; the COM
+                // reference is released in either case.
                 if (_application.ActiveBatch != null)
                 {
                     if (folder != null)
@@ -597,6 +597,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
             catch (Exception ex)
             {
                 _logger.Error("Cannot delete folder.", ex);
+
+                if (folder != null)
+                {
+                    Marshal.ReleaseComObject(folder);
+                }
             }
         }
 

@@ -87,9 +87,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
 
                 // ret accumulates with &=, so a single failed login leaves the registry
                 // uninitialized even if later importers log in successfully.
-                ret &= _importerPool[i].Login(_userName,_password);
+                bool loggedIn = _importerPool[i].Login(_userName,_password);
+                ret &= loggedIn;
 
-                if (ret)
+                if (loggedIn)
                 {
                     _logger.Info(string.Format("Importer {0} successfully logged on to Galtarix Capture", i));
                 }

@@ -342,7 +342,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination
             // looked up by this key.
             if (_messageQueue.ContainsKey(sBatchClassName))
             {
-                DeleteReferenceFiles(GetBatchClassMsgQueue(sBatchClassName));
+                if (GetMessageCount() == GetBatchClassMsgQueue(sBatchClassName).Count)
+                {
+                    DeleteReferenceFiles(GetBatchClassMsgQueue(sBatchClassName));
+                }
                 _messageQueue.Remove(sBatchClassName);
             }
 

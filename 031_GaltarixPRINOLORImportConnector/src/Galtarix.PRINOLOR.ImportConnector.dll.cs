@@ -422,6 +422,8 @@ namespace Galtarix.PRINOLOR.ImportConnector
 			//Start pipe listener thread here first rest of startup in separate thread , after checking config
 			//to return starup errors to web interface.
             Thread pipeThread = new Thread(PipeLoop);
+			// A slave instance lives as long as this thread; elsewhere it must not block the exit.
+			pipeThread.IsBackground = StartupMode != EMode.Instance;
 			pipeThread.Start();
 
 
@@ -622,7 +624,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                 }
 
                 var smb = new ServiceMetadataBehavior();
-                webServiceHost.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
+                webServiceHost.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = false;
                 if (configuration.WebservicesConfiguration.UseSSL)
                 {
                     
@@ -722,7 +724,10 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
                     MessageMonitor monitor = new MessageMonitor(connConfig, configuration.Destinations, source, processorPool, instanceNumber);
                     monitor.StartupOk = true;
-                    _monitors.Add(monitor);
+                    lock (_monitors)
+                    {
+                        _monitors.Add(monitor);
+                    }
                 }
                 else
                 {
@@ -935,6 +940,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
 					_logger.Info(string.Format("Stop cycle {0}", phase));
 					allWorkersStop = true;
+					lock (_monitors)
 					foreach (MessageMonitor monitor in _monitors)
 					{
 						string con = string.Empty; ;

@@ -382,6 +382,17 @@ namespace Galtarix.Prinolor.CalreMex.Service
             {
                 _logger.Error(string.Format("{0},The worker thread did not terminate", logPrefix));
                 watchDogThread.Abort();
+                try
+                {
+                    if (proc != null && proc.HasExited == false)
+                    {
+                        proc.Kill();
+                    }
+                }
+                catch (Exception e)
+                {
+                    _logger.Error(string.Format("{0}{1}", logPrefix, e.Message));
+                }
             }
         }
 
@@ -409,6 +420,11 @@ namespace Galtarix.Prinolor.CalreMex.Service
 
                 // Start the process
 
+                if (proc != null)
+                {
+                    proc.Dispose();
+                    proc = null;
+                }
                 proc = Process.Start(info);
 
                 // create a named pipe client
@@ -422,9 +438,21 @@ namespace Galtarix.Prinolor.CalreMex.Service
                 pipeClient = new NamedPipeClientStream(".", svcEndPoint, PipeDirection.InOut, PipeOptions.Asynchronous);
 
                 _logger.Debug(string.Format("{0}Connect to NamedPipeClientStream {1} ", logPrefix, svcEndPoint));
-                // Connect without a timeout waits until the server end exists, so this thread
-                // blocks until the worker opens its pipe.
-                pipeClient.Connect();
+                // Connect is retried until the server end exists, and gives up when the worker
+                // exits or a stop is requested.
+                while (true)
+                {
+                    try
+                    {
+                        pipeClient.Connect(500);
+                        break;
+                    }
+                    catch (System.TimeoutException)
+                    {
+                        if (proc.HasExited == true || stopEvent.WaitOne(0) == true)
+                            throw;
+                    }
+                }
 
                 _logger.Debug(string.Format("{0}Create StreamWriter for NamedPipeClientStream {1} ", logPrefix, svcEndPoint));
                 pipeClientStreamWriter = new StreamWriter(pipeClient);
@@ -442,7 +470,12 @@ namespace Galtarix.Prinolor.CalreMex.Service
             catch (Exception e)
             {
                 _logger.Error(string.Format("{0}error starting process {1}", logPrefix, e.Message));
-   
+                status = eGARDANIXStausMessage.StartupError;
+                if (stopEvent.WaitOne(0) == false)
+                {
+                    retryEvent.Set();
+                    stopEvent.Set();
+                }
             }
         }
 
@@ -470,10 +503,11 @@ namespace Galtarix.Prinolor.CalreMex.Service
 
                 while (true)
                 {
-                    if (pipeClient.IsConnected == false)
+                    if (pipeClient == null || pipeClient.IsConnected == false)
                     {
                         _logger.Info(string.Format("{0}The pipe has been disconnected", logPrefix));
-                        pipeClient.Dispose();
+                        if (pipeClient != null)
+                            pipeClient.Dispose();
                         pipeClient = null;
 
                         // A restart happens only when the worker process is gone, and the 5 s
@@ -492,7 +526,7 @@ namespace Galtarix.Prinolor.CalreMex.Service
                         retryCount++;
                         // Ask the process to stop
                         GARDANIXMessageRequest msg = new GARDANIXMessageRequest(eGARDANIXMessage.RequestStop);
-                        if (pipeClient.IsConnected == true)
+                        if (pipeClient != null && pipeClient.IsConnected == true)
                         {
                             // The newline ends the message; the worker reads requests line by
                             // line.
@@ -539,7 +573,7 @@ namespace Galtarix.Prinolor.CalreMex.Service
                         GARDANIXMessageRequest msg = new GARDANIXMessageRequest(eGARDANIXMessage.RequestStatus);
                         var str = Util.Serialize(msg);
 
-                        if (pipeClient.IsConnected == true)
+                        if (pipeClient != null && pipeClient.IsConnected == true)
                         {
                             _logger.Debug(string.Format("{0}send message request {1}", logPrefix, str));
 
@@ -577,7 +611,7 @@ namespace Galtarix.Prinolor.CalreMex.Service
                     }
                 }
                 // Skipped when the pipe has already closed.
-                if (pipeClient.IsConnected == true)
+                if (pipeClient != null && pipeClient.IsConnected == true)
                 {
                     try
                     {

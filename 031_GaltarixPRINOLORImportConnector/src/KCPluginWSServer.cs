@@ -210,6 +210,9 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
     public TestConversionErrorsOutput TestConversionErrors(TestConversionErrorsInput request)
     {
+      if (request == null || request.TestConversionErrors == null)
+        ThrowFaultException("Operation TestConversionErrors called with invalid input data");
+
       TestConversionErrorsResponse response = new TestConversionErrorsResponse();
       MessageStatistics stats = MessageStatistics.CreateInstance();
       int iTimeRange = 0;
@@ -248,7 +251,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
       int limitOfConvErrors = 0;
       Int32.TryParse(request.TestConversionErrors.PercLimitOfConvErr, out limitOfConvErrors);
       
-      if (convErrorPerc < limitOfConvErrors)
+      if (convErrorPerc > limitOfConvErrors)
         response.TestResult = TestConversionErrorsResponseTestResult.Fail;
       else
         response.TestResult = TestConversionErrorsResponseTestResult.Success;

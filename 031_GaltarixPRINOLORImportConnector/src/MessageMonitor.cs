@@ -780,7 +780,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                 LogRegistry.GetLoggerInstance().LogError(GetType(), ex.Message);
                 // The error is logged and then rethrown, so a dying monitor thread is not silently
                 // swallowed.
-                throw ex;
+                throw;
             }
         }
 
@@ -831,8 +831,14 @@ namespace Galtarix.PRINOLOR.ImportConnector
                 _logger.Info(string.Format("Message Processor not found for the destination {0}.Creating..", dest.DestinationName));
                 // The cast requires the calling processor to be an GaltarixCaptureMessageProcessor,
                 // because its connection config is reused for the new processor.
-                CreateProcessor(dest, ((Destination.GaltarixCapture.GaltarixCaptureMessageProcessor)proc).GetConnectionConfig(), dest.Id, out messageProcessor);
-                _messageProcessorPool.Add(messageProcessor);
+                if (CreateProcessor(dest, ((Destination.GaltarixCapture.GaltarixCaptureMessageProcessor)proc).GetConnectionConfig(), dest.Id, out messageProcessor))
+                {
+                    _messageProcessorPool.Add(messageProcessor);
+                }
+                else
+                {
+                    messageProcessor = proc;
+                }
 
             }
             return messageProcessor;
@@ -1133,6 +1139,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                 // yet due wait for a later poll loop.
                 if (forceProcess || _lastConfirmRetry.AddSeconds(_confirmRetryInterval) <= DateTime.Now)
                 {
+                    messages.Clear();
                     messages.Add(m);
                     _confirmRetryQueue.Remove(m);
                     // Each retry uses up one attempt. When a confirmation fails again,

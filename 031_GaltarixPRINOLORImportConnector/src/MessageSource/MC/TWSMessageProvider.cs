@@ -250,8 +250,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
 
                 
                 // The recipient name comes from Routing.RecipientString, not from Recipient.Name.
-                // This line reads Routing without a null check, unlike the blocks above.
-                message.Fields.Add(BrandProviderRegistry.Instance().MESSAGE_RECIPIENT_FIELD_NAME, cyrotoMessage.MessageEntry.Routing.RecipientString);
+                // When Routing is absent, the name is added as null.
+                message.Fields.Add(BrandProviderRegistry.Instance().MESSAGE_RECIPIENT_FIELD_NAME, cyrotoMessage.MessageEntry.Routing != null ? cyrotoMessage.MessageEntry.Routing.RecipientString : null);
 
                 message.Fields.Add(BrandProviderRegistry.Instance().MESSAGE_RECIPIENT_FIELD_TITLE, cyrotoMessage.MessageEntry.Recipient.Title);
                 message.Fields.Add(BrandProviderRegistry.Instance().MESSAGE_RECIPIENT_FIELD_COMPANY, cyrotoMessage.MessageEntry.Recipient.Company);
@@ -505,8 +505,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
             address = string.Empty;
 
             // Only the first two parts are used. "FAX$123" gives service "FAX" and address "123".
-            // "123" gives an empty service. "A$B$C" drops "C". A null info throws here.
-            string[] parts = info.Split('$');
+            // "123" gives an empty service. "A$B$C" drops "C". A null info gives empty values.
+            string[] parts = (info ?? string.Empty).Split('$');
             if ((parts != null) && (parts.Length > 0))
             {
                 if (parts.Length > 1)

@@ -186,11 +186,14 @@ namespace Galtarix.PRINOLOR.ImportConnector
 		{
 			IStartupCommand loadConfigCommand = new LoadConfigCommand();
 			Galtarix.PRINOLOR.ImportConnector.Config.ConfigInfo configInfo = null;
-			// If loading fails, configInfo stays null and the next line throws; Main's catch logs
-			// that.
+			// If loading fails, an exception is thrown here; Main's catch logs that.
 			if (loadConfigCommand.Execute())
 			{
 				configInfo = (Galtarix.PRINOLOR.ImportConnector.Config.ConfigInfo)loadConfigCommand.GetResult();
+			}
+			else
+			{
+				throw new InvalidOperationException("The configuration could not be loaded.");
 			}
 			if (!string.IsNullOrEmpty(configInfo.CustomLogFilePath))
 			{

@@ -512,6 +512,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // Enable/disable the properties based on conditions defined in derived setting object.
             foreach (System.Reflection.PropertyInfo prop in typeof(KfxConveterGrid).GetProperties())
             {
+                this.SetRowEnabled(prop.Name, true);
                 this.EnablePropertygridRow(prop.Name);
             }
         }

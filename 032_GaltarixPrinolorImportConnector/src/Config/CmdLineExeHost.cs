@@ -52,11 +52,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             try
             {
                 proc = System.Diagnostics.Process.Start(proStartInfo);
-                // Stdout is read to the end before stderr, so a process that fills the stderr
-                // buffer first can block both sides.
+                // Stderr is read in the background while stdout is read to the end, so neither
+                // buffer can block the other.
+                var stdErrorTask = proc.StandardError.ReadToEndAsync();
                 outputValue = proc.StandardOutput.ReadToEnd();
 
-                stdError = proc.StandardError.ReadToEnd();
+                stdError = stdErrorTask.Result;
                 // When stderr is empty, stdout is used as the error text so a failure still shows
                 // a message.
                 if (stdError.Length == 0)
@@ -107,7 +108,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
             proStartInfo.WindowStyle = ProcessWindowStyle.Normal;
             proStartInfo.CreateNoWindow = false;
-            proStartInfo.UseShellExecute = false;
+            proStartInfo.UseShellExecute = proStartInfo.Verb == "runas";
             proStartInfo.RedirectStandardOutput = false;
 
             Process proc = null;

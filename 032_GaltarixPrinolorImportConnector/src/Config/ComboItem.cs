@@ -38,7 +38,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // equality.
                 return (obj is ComboItem)
                     ? (((ComboItem)obj).Value == Value)
-                    : false;
+                    : ReferenceEquals(obj, this);
 
             }
         }

@@ -136,7 +136,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 								{
 										tokenRequestBody = string.Format("grant_type=client_credentials&client_id={0}&client_secret={1}&scope={2}",
 												clientId,
-												clientSecret,
+												Uri.EscapeDataString(clientSecret),
 												Uri.EscapeDataString(scopes));
 
 								}
@@ -212,7 +212,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 												authorizationCodeVerifier);
 										if (!string.IsNullOrEmpty(clientSecret))
 										{
-												tokenRequestBody = tokenRequestBody + "&client_secret=" + clientSecret;
+												tokenRequestBody = tokenRequestBody + "&client_secret=" + Uri.EscapeDataString(clientSecret);
 										}
 								}
 								else
@@ -277,11 +277,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 								if (!isCertificateBasedAuthentication)
 								{
 										tokenRequestBody = string.Format("grant_type=refresh_token&refresh_token={0}&client_id={1}",
-												refreshToken,
+												Uri.EscapeDataString(refreshToken),
 												clientId);
 										if (!string.IsNullOrEmpty(clientSecret))
 										{
-												tokenRequestBody = tokenRequestBody + "&client_secret=" + clientSecret;
+												tokenRequestBody = tokenRequestBody + "&client_secret=" + Uri.EscapeDataString(clientSecret);
 										}
 								}
 								else
@@ -289,7 +289,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 										string clientAssertionType = "urn:ietf:params:oauth:client-assertion-type:jwt-bearer";
 
 										tokenRequestBody = string.Format("grant_type=refresh_token&refresh_token={0}&client_id={1}&client_assertion_type={2}&client_assertion={3}",
-												refreshToken,
+												Uri.EscapeDataString(refreshToken),
 												clientId,
 												clientAssertionType,
 												clientAssertion);
@@ -373,7 +373,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 								httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
 								httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/x-www-form-urlencoded"));
 
-								System.Net.Http.HttpResponseMessage response = await httpClient.SendAsync(tokenRequestMessage).ConfigureAwait(false);
+								System.Net.Http.HttpResponseMessage response = null;
+								try
+								{
+										response = await httpClient.SendAsync(tokenRequestMessage).ConfigureAwait(false);
+								}
+								finally
+								{
+										httpClient.Dispose();
+								}
 
 								result = ExtractOAuth2TokenInfoFromResponse(response);
 						}
@@ -786,9 +794,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 								{
 										System.IO.File.Create(_OAuthServersFilePath).Close();
 								}
-								// An empty dictionary is never written, so removing the last
-								// server leaves the previous file contents in place.
-								if (_OAuthServers != null && _OAuthServers.Count > 0)
+								// An empty dictionary is written as well, so removing the last
+								// server is persisted to the file.
+								if (_OAuthServers != null)
 								{
 										string serializedJson = Newtonsoft.Json.JsonConvert.SerializeObject(_OAuthServers, Newtonsoft.Json.Formatting.Indented);
 										System.IO.File.WriteAllText(_OAuthServersFilePath, serializedJson);

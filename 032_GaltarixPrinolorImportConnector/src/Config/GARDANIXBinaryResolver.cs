@@ -63,10 +63,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 // A missing key or value, or no subkeys, throws here and is caught below. The
                 // handler is then never registered.
-                RegistryKey nmspace = Registry.LocalMachine.OpenSubKey(cm_strAscentCaptureKey);
-                String[] subKeys = nmspace.GetSubKeyNames();
-                //First child entry is the newest version.
-                m_strTypeLibPath = (String)nmspace.OpenSubKey(subKeys[0]).GetValue(cm_strTypeLibPathStringValue);
+                using (RegistryKey nmspace = Registry.LocalMachine.OpenSubKey(cm_strAscentCaptureKey))
+                {
+                    String[] subKeys = nmspace.GetSubKeyNames();
+                    //First child entry is the newest version.
+                    using (RegistryKey subKey = nmspace.OpenSubKey(subKeys[0]))
+                    {
+                        m_strTypeLibPath = (String)subKey.GetValue(cm_strTypeLibPathStringValue);
+                    }
+                }
                 // Event handler is beeing set up. 
                 AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(MyResolveEventHandler);
             }
@@ -74,7 +79,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 // After this error only default assembly probing applies.
                 MessageBox.Show("Exception occured while loading event based dll.", BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                LogRegistry.GetLoggerInstance().LogInfo(typeof(GARDANIXBinaryResolver), "Exception occured while loading event based dll. " + ex.Data.ToString());
+                LogRegistry.GetLoggerInstance().LogInfo(typeof(GARDANIXBinaryResolver), "Exception occured while loading event based dll. " + ex.ToString());
             }
         }
         #endregion

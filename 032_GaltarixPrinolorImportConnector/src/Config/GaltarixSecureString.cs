@@ -47,7 +47,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         public void ToCharArrayAndClear(out char[] arr_Char)
         {
             arr_Char = this.arr_CharString;
-            // arr_CharString and arr_Char will refer to same charArray after this function finished.
+            // The buffer now belongs to the caller; this instance drops its reference without wiping it.
+            this.arr_CharString = EmptyStringArray;
         }
 
 

@@ -168,7 +168,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Logging
         public void DumpValues(Type type, IDictionary<string, string> list, string message)
         {
             // The lines are built only when debug is enabled, to save the formatting cost.
-            if(IsDebugEnabled())
+            if(GetLogger(type).IsDebugEnabled)
             {
                 StringBuilder sb = new StringBuilder("\n");
                 foreach (KeyValuePair<string, string> parameter in list)
@@ -185,7 +185,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Logging
 
         public void DumpSerializable(Type callerType, object instance, Type instanceType, string message)
         {
-            if (IsDebugEnabled())
+            if (GetLogger(callerType).IsDebugEnabled)
             {
                 LogDebug(callerType, message);
                 Serializer serializer = new Serializer();

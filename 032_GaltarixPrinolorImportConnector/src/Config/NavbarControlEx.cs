@@ -76,31 +76,37 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // The hot state lifts the icon and caption by one pixel.
                 rt.Offset(0, -1);
                 rtext.Offset(0, -1);
-                e.Graphics.FillRectangle(new SolidBrush(Color.White), e.RealBounds);
+                e.Graphics.FillRectangle(Brushes.White, e.RealBounds);
                 e.Graphics.FillRectangle(hgbT, rNonCocancelT);
 
                 if (e.Image != null)
                 {
                   e.Graphics.DrawImageUnscaled(e.Image, rt);
                 }
-                e.Graphics.DrawString(e.Caption, e.Appearance.Font, new SolidBrush(Color.Black), rtext, formatT);
+                e.Graphics.DrawString(e.Caption, e.Appearance.Font, Brushes.Black, rtext, formatT);
+                hgbT.Dispose();
                 break;
               default:
                 hgbT = new LinearGradientBrush(rNonCocancelT, Color.FromArgb(49, 106, 197), Color.FromArgb(49, 106, 197), LinearGradientMode.Horizontal);
-                e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(49, 106, 197)), e.RealBounds);
+                var fontT = new Font(e.Appearance.Font, FontStyle.Bold);
+                var fillT = new SolidBrush(Color.FromArgb(49, 106, 197));
+                e.Graphics.FillRectangle(fillT, e.RealBounds);
                 e.Graphics.FillRectangle(hgbT, rNonCocancelT);
 
                 if (e.Image != null)
                 {
                   e.Graphics.DrawImageUnscaled(e.Image, rt);
                 }
-                e.Graphics.DrawString(e.Caption, e.Appearance.Font, new SolidBrush(Color.White), rtext, formatT);
+                e.Graphics.DrawString(e.Caption, fontT, Brushes.White, rtext, formatT);
+                fontT.Dispose();
+                fillT.Dispose();
+                hgbT.Dispose();
                 break;
             }
             // Only enabled links are owner-drawn; disabled ones keep the default painting.
             e.Handled = true;
           }
+          formatT.Dispose();
         }
       };
 
@@ -196,7 +202,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             break;
           }
         }
-        if (!ret.Visible)
+        if (!ret.Visible && index > 0)
         {
           ret = GetNextVisibleGroup(0, forward);
         }
@@ -211,7 +217,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             break;
           }
         }
-        if (!ret.Visible)
+        if (!ret.Visible && index < this.Groups.Count - 1)
         {
           ret = GetNextVisibleGroup(this.Groups.Count - 1, false);
         }
@@ -295,6 +301,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         index = forward ? -1 : group.ItemLinks.Count;
       }
       bool extendedSearch = false;
+      bool wrapped = false;
       do
       {
         if (forward)
@@ -314,7 +321,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
           else
           {
             group = NextGroup(group, forward);
-            extendedSearch = index > 0;
+            extendedSearch = !wrapped && group == beginGroup;
+            wrapped |= group == beginGroup;
             index = -1;
           }
         }
@@ -335,7 +343,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
           else
           {
             group = NextGroup(group, forward);
-            extendedSearch = index < group.ItemLinks.Count - 1;
+            extendedSearch = !wrapped && group == beginGroup;
+            wrapped |= group == beginGroup;
             index = group.ItemLinks.Count;
           }
         }

@@ -161,12 +161,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 _logger.Debug("Acquired Mutex inside LoadTokenCacheIfAny");
                 String tokenCacheFilePath = GetTokenCacheFilePath();
 
-                // A missing file is created empty. The in-memory copy is left as it was and the
+                // A missing file is created empty. The in-memory copy is cleared and the
                 // result is false.
                 if (File.Exists(tokenCacheFilePath) == false)
                 {
                     // Create Token Cache File With Meta Data;
                     CreateTokenCacheFileWithMetdata(tokenCacheFilePath);
+                    _oAuth2CachedTokenInfo = null;
                 }
                 else
                 {
@@ -230,8 +231,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 _tokenCacheMutex.WaitOne();
                 _logger.Debug("Acquired Mutex inside RemoveCacheEntry");
 
-                // Works on the in-memory copy without reloading; the file is then rewritten from
+                // Reload first so the removal acts on the file; the file is then rewritten from
                 // that copy.
+                LoadTokenCacheIfAny();
                 if (_oAuth2CachedTokenInfo != null && _oAuth2CachedTokenInfo.OAuth2TokenInfo != null && _oAuth2CachedTokenInfo.OAuth2TokenInfo.ContainsKey(tokenKey))
                 {
                     if(_oAuth2CachedTokenInfo.OAuth2TokenInfo.Remove(tokenKey) == true)

@@ -150,13 +150,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             IDictionary<string, object> claims = GetClaims(tenantId, clientId, tokenEndPointUrl);
 
             // Signature
-            var jwtMessage = Convert.ToBase64String(Encoding.UTF8.GetBytes(JObject.FromObject(header).ToString())) + "." +
-                             Convert.ToBase64String(Encoding.UTF8.GetBytes(JObject.FromObject(claims).ToString()));
+            var jwtMessage = Base64URLEncodeNoPadding(Encoding.UTF8.GetBytes(JObject.FromObject(header).ToString())) + "." +
+                             Base64URLEncodeNoPadding(Encoding.UTF8.GetBytes(JObject.FromObject(claims).ToString()));
 
-            // The signature is base64url, but the header and claims above use plain base64 with
-            // padding and '+' or '/' where they occur, so the whole token is not base64url
-            // throughout.
-            var signature = Base64URLEncodeNoPadding(rsa.SignData(Encoding.UTF8.GetBytes(jwtMessage), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+            // The header, claims and signature are all base64url without padding.
+            string signature;
+            using (rsa)
+            {
+                signature = Base64URLEncodeNoPadding(rsa.SignData(Encoding.UTF8.GetBytes(jwtMessage), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+            }
 
             // Result has the form header.claims.signature.
             return jwtMessage + "." + signature;

@@ -81,13 +81,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			
 			if (extraType != null)
 			{
-				// The key is the full type name followed by the short names of the extra types.
-				// For example, type Ns.Config with extras A and B gives "Ns.ConfigAB", so the
+				// The key is the full type name followed by the full names of the extra types.
+				// For example, type Ns.Config with extras Ns.A and Ns.B gives "Ns.ConfigNs.ANs.B", so the
 				// order of extraType changes the key.
 				string tmp = type != null ? type.FullName : string.Empty;
 				foreach (Type t in extraType)
 				{
-					tmp += t.Name;
+					tmp += t.FullName;
 				}
 				serializer = serializersTable[tmp] as XmlSerializer;
 				if (serializer == null)
@@ -161,7 +161,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				string tmp = type != null ? type.FullName : string.Empty;
 				foreach (Type t in extraType)
 				{
-					tmp += t.Name;
+					tmp += t.FullName;
 				}
 				serializer = serializersTable[tmp] as XmlSerializer;
 				if (serializer == null)

@@ -151,6 +151,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.ServiceControl
             // An unreachable TCRPC endpoint is reported as Stopped.
             if (!OpenSession())
             {
+                CloseSession();
                 return ServiceStatus.Stopped;
             }
 

@@ -128,10 +128,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.ServiceControl
                 }
                 processInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 processInfo.CreateNoWindow = true;
-                processInfo.UseShellExecute = false;
+                processInfo.UseShellExecute = processInfo.Verb == "runas";
                 // NET runs asynchronously. The result is judged only by the service status below,
                 // not by the exit code.
-                Process.Start(processInfo);
+                using (Process process = Process.Start(processInfo))
+                {
+                }
 
                 LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Waiting for the service to start ...");
                 // Gives up after 5 seconds if the service sits at Stopped; otherwise it waits up
@@ -173,25 +175,26 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.ServiceControl
                 }
                 processInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 processInfo.CreateNoWindow = true;
-                processInfo.UseShellExecute = false;
-                Process.Start(processInfo);
-                // Blocks for up to 60 seconds and throws System.ServiceProcess.TimeoutException if
+                processInfo.UseShellExecute = processInfo.Verb == "runas";
+                using (Process process = Process.Start(processInfo))
+                {
+                }
+                // Blocks for up to SERVICE_START_STOP_TIMEOUT seconds and throws System.ServiceProcess.TimeoutException if
                 // the service is still not stopped.
-                controller.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 60));
+                controller.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, SERVICE_START_STOP_TIMEOUT));
                 // Gives up after 5 seconds if the service is back at Running.
                 if (!controller.TryWaitForStatus(ServiceControllerStatus.Stopped, ServiceControllerStatus.Running, new TimeSpan(0, 0, SERVICE_START_STOP_TIMEOUT), _checkStatusCallback))
                 {
                     throw new Exception("Cannot stop service");
                 }
 
-                // The message and cursor are reset only on success; the finally block restarts
-                // only the timer.
-                WaitForm.HideMessage();
-                _ownerForm.Cursor = Cursors.Arrow;
+                // The message, cursor and timer are reset in the finally block.
                 LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Service Stopped");
             }
             finally
             {
+                WaitForm.HideMessage();
+                _ownerForm.Cursor = Cursors.Arrow;
                 _startTimerCallback();
             }
         }

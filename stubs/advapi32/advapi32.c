@@ -1,6 +1,7 @@
 /*
  * Stand-in for the service manager calls of Windows' advapi32.dll, for programs run under Mono on
- * Linux: OpenSCManagerW, OpenService, QueryServiceConfig and ChangeServiceConfig (the start type).
+ * Linux: OpenSCManagerW, OpenService, QueryServiceConfig, ChangeServiceConfig (the start type) and
+ * CloseServiceHandle.
  * The registered services are those of the service manager stand-in (stubs/ServiceManager): a file
  * named by the service in $SERVICE_MANAGER_DIR or /var/lib/service-manager, one line
  * "<state> <start type>". Only the start type is kept; the other settings are not.
@@ -47,9 +48,10 @@ static int read_service(service_t *s, char *state, unsigned *start)
 }
 
 /* The handle of the service manager: no state of its own. */
+static char manager;
+
 void *OpenSCManagerW(const uint16_t *machineName, const uint16_t *databaseName, uint32_t access)
 {
-    static char manager;
     return &manager;
 }
 
@@ -105,4 +107,12 @@ int ChangeServiceConfig(service_t *s, uint32_t serviceType, uint32_t startType, 
         return 0;
     fprintf(f, "%s %u\n", state, startType);
     return fclose(f) == 0;
+}
+
+/* Frees a service handle; the service manager's handle has nothing to free. */
+int CloseServiceHandle(void *handle)
+{
+    if (handle != &manager)
+        free(handle);
+    return 1;
 }

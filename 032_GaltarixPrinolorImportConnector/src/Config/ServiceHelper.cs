@@ -43,6 +43,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         [DllImport("advapi32.dll", EntryPoint = "OpenSCManagerW", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern IntPtr OpenSCManager(string machineName, string databaseName, uint dwAccess);
 
+        [DllImport("advapi32.dll")]
+        private static extern bool CloseServiceHandle(IntPtr hSCObject);
+
         [DllImport("advapi32.dll", SetLastError = true, CharSet = CharSet.Auto)]
         public static extern int QueryServiceConfig(
             IntPtr service,
@@ -124,7 +127,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 SERVICE_QUERY_CONFIG | SERVICE_CHANGE_CONFIG);
 
             if (hService == IntPtr.Zero)
+            {
+                CloseServiceHandle(scman);
                 throw new ExternalException("Open Service Error");
+            }
 
             // SERVICE_NO_CHANGE for type and error control, plus null for every string and
             // dependency argument, leaves those settings as they are; only the start type is
@@ -137,11 +143,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 int nError = Marshal.GetLastWin32Error();
                 Win32Exception win32Exception = new Win32Exception(nError);
+                CloseServiceHandle(hService);
+                CloseServiceHandle(scman);
                 // The Win32 error is looked up right after the call, before any other interop call
                 // can overwrite the last-error value.
                 throw new ExternalException("Could not change service start type: "
                     + win32Exception.Message);
             }
+            CloseServiceHandle(hService);
+            CloseServiceHandle(scman);
         }
 
         /// <summary>
@@ -164,51 +174,66 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 SERVICE_QUERY_CONFIG);
 
             if (hService == IntPtr.Zero)
+            {
+                CloseServiceHandle(scman);
                 throw new ExternalException("Open Service Error");
+            }
 
             int bufSizeNeeded = 5;
             var info = new QueryServiceConfigStruct();
             int retVal;
 
             IntPtr ptr = Marshal.AllocCoTaskMem(0);
-            // Probe call with a zero-size buffer: it is expected to fail and report the size
-            // needed in bufSizeNeeded. Only a zero size after failure is treated as an error.
-            retVal = ServiceHelper.QueryServiceConfig(hService, ptr, 0, ref bufSizeNeeded);
-            if (retVal == 0 && bufSizeNeeded == 0)
+            try
             {
-                throw new Win32Exception();
+                // Probe call with a zero-size buffer: it is expected to fail and report the size
+                // needed in bufSizeNeeded. Only a zero size after failure is treated as an error.
+                retVal = ServiceHelper.QueryServiceConfig(hService, ptr, 0, ref bufSizeNeeded);
+                if (retVal == 0 && bufSizeNeeded == 0)
+                {
+                    throw new Win32Exception();
+                }
+                Marshal.FreeCoTaskMem(ptr);
+                ptr = IntPtr.Zero;
+                // Second call with the size reported by the probe; a zero return here means the config
+                // could not be read even with a large enough buffer.
+                ptr = Marshal.AllocCoTaskMem(bufSizeNeeded);
+                if (0 == ServiceHelper.QueryServiceConfig(hService, ptr, bufSizeNeeded, ref bufSizeNeeded))
+                {
+                    throw new Win32Exception();
+                }
+                info.binaryPathName = IntPtr.Zero;
+                info.dependencies = IntPtr.Zero;
+                info.displayName = IntPtr.Zero;
+                info.loadOrderGroup = IntPtr.Zero;
+                info.startName = IntPtr.Zero;
+
+                // The string fields of the copied struct point into ptr, so they must be turned into
+                // managed strings before ptr is freed below.
+                info = (QueryServiceConfigStruct)Marshal.PtrToStructure(ptr, info.GetType());
+                ServiceInfo retInfo = new ServiceInfo();
+                retInfo.binaryPathName = Marshal.PtrToStringAuto(info.binaryPathName);
+                retInfo.dependencies = Marshal.PtrToStringAuto(info.dependencies);
+                retInfo.displayName = Marshal.PtrToStringAuto(info.displayName);
+                retInfo.loadOrderGroup = Marshal.PtrToStringAuto(info.loadOrderGroup);
+                retInfo.startName = Marshal.PtrToStringAuto(info.startName);
+                retInfo.errorControl = info.errorControl;
+                retInfo.serviceType = info.serviceType;
+                retInfo.startType = info.startType;
+                retInfo.tagID = info.tagID;
+
+                // Freed here on the success path; the finally block frees whatever block is still
+                // held if an exception is thrown above.
+                Marshal.FreeCoTaskMem(ptr);
+                ptr = IntPtr.Zero;
+                return retInfo;
             }
-            // Second call with the size reported by the probe; a zero return here means the config
-            // could not be read even with a large enough buffer.
-            ptr = Marshal.AllocCoTaskMem(bufSizeNeeded);
-            if (0 == ServiceHelper.QueryServiceConfig(hService, ptr, bufSizeNeeded, ref bufSizeNeeded))
+            finally
             {
-                throw new Win32Exception();
+                Marshal.FreeCoTaskMem(ptr);
+                CloseServiceHandle(hService);
+                CloseServiceHandle(scman);
             }
-            info.binaryPathName = IntPtr.Zero;
-            info.dependencies = IntPtr.Zero;
-            info.displayName = IntPtr.Zero;
-            info.loadOrderGroup = IntPtr.Zero;
-            info.startName = IntPtr.Zero;
-
-            // The string fields of the copied struct point into ptr, so they must be turned into
-            // managed strings before ptr is freed below.
-            info = (QueryServiceConfigStruct)Marshal.PtrToStructure(ptr, info.GetType());
-            ServiceInfo retInfo = new ServiceInfo();
-            retInfo.binaryPathName = Marshal.PtrToStringAuto(info.binaryPathName);
-            retInfo.dependencies = Marshal.PtrToStringAuto(info.dependencies);
-            retInfo.displayName = Marshal.PtrToStringAuto(info.displayName);
-            retInfo.loadOrderGroup = Marshal.PtrToStringAuto(info.loadOrderGroup);
-            retInfo.startName = Marshal.PtrToStringAuto(info.startName);
-            retInfo.errorControl = info.errorControl;
-            retInfo.serviceType = info.serviceType;
-            retInfo.startType = info.startType;
-            retInfo.tagID = info.tagID;
-
-            // Freed only on the success path; an exception above leaves both CoTaskMem blocks
-            // allocated, and the zero-size block from the probe is never freed.
-            Marshal.FreeCoTaskMem(ptr);
-            return retInfo;
         }
 
         #endregion

@@ -34,9 +34,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             try
             {
                 shortCutKey = GetShortCutHotKey(text);
-                // Always Alt without Control or Shift. Enum.Parse succeeds only for characters
-                // that name a Keys member, such as a letter; '\0' or a digit throws.
-                shortCut = new ShortCut(item, (Keys)Enum.Parse(typeof(Keys), shortCutKey.ToString(), true), true /*alt */, false, false, func);
+                // Always Alt without Control or Shift. A digit maps to its D0-D9 key; otherwise
+                // Enum.Parse succeeds only for characters that name a Keys member, such as a letter; '\0' throws.
+                Keys keyCode = (shortCutKey >= '0' && shortCutKey <= '9') ? Keys.D0 + (shortCutKey - '0') : (Keys)Enum.Parse(typeof(Keys), shortCutKey.ToString(), true);
+                shortCut = new ShortCut(item, keyCode, true /*alt */, false, false, func);
             }
             catch (Exception e)
             {

@@ -260,7 +260,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         [System.ComponentModel.Category("VRSParameterCategoryGeneral")]
         [System.ComponentModel.Description("VRSParameterGrayGamma")]
         [VRSParameter("GrayGamma", Default = 128, MinValue = 0, MaxValue = 255)]
-        [VRSCondition("ColorMode", VRSPropertyOperator.EQU, VRSColorMode.BlackAndWhite)]
+        [VRSCondition("ColorMode", VRSPropertyOperator.EQU, VRSColorMode.GrayScale)]
         public int GrayGamma
         {
             get { return grayGamma; }

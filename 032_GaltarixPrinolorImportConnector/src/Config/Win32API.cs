@@ -79,7 +79,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
       lpRes = FindExecutableA( pv_strFilename, string.Empty, strAppName );
 
-      if( lpRes >= 32 )
+      if( lpRes > 32 )
       {
         return strAppName.ToString();
       }

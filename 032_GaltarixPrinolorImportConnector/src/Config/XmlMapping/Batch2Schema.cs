@@ -141,6 +141,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
                         IndexFieldDefinition[] tableFields = Array.FindAll(docFields, indField => indField.TableName == tab.Name);
 
                         var rowEl = GenerateFieldsSequence("Row", sBatchName, tableFields, out minOccurs);
+                        rowEl.MaxOccursString = "unbounded";
                         tables.Add(GenerateSeqElement(FieldName2XmlTagName(tab.Name), tab.Name, rowEl, minOccurs));
                         containerMinOccurs += minOccurs;
                     }

@@ -263,11 +263,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
 
             // With a custom type, the ImportSession element becomes a reference to the custom root
             // element; the name and type are cleared because an element ref may carry neither.
-            if (el.Name == DEFAULT_SCHEMA_ROOT_ELEMENT)
+            // Without a custom type ImportSession is searched like any other element, so
+            // RootXml below it is still found.
+            if (el.Name == DEFAULT_SCHEMA_ROOT_ELEMENT && xmlType != null)
             {
                 el.Name = null;
-                // This branch also runs when xmlType is null if ImportSession comes before
-                // RootXml, and then RootElement throws a NullReferenceException.
                 XmlQualifiedName xmlRef = new XmlQualifiedName(String.IsNullOrEmpty(sPrefix) ? xmlType.RootElement : sPrefix + ":" + xmlType.RootElement);
                 el.RefName = xmlRef;
                 el.SchemaTypeName = new XmlQualifiedName();
@@ -504,7 +504,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
                 }
                 else if (uri.IsAbsoluteUri)
                 {
-                    sFilePath = uri.AbsolutePath;
+                    sFilePath = uri.LocalPath;
                     return PathType.AbsPath;
                 }
             }
@@ -570,6 +570,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
                                     // folder, e.g. "sub/a.xsd" under "C:\t" makes "C:\t\sub" the
                                     // base for the includes inside a.xsd.
                                     sSchemaFullPath = Path.Combine(path, Path.GetDirectoryName(extRef.SchemaLocation));
+                                }
+                                else if (pathTypeOfSchemaLocation == PathType.AbsPath)
+                                {
+                                    sSchemaFullPath = Path.GetDirectoryName(sSchemaFullPath);
                                 }
                                 // The location is rewritten to a unique flat file name only after
                                 // the schema was read from its real path, because Save writes

@@ -540,6 +540,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			{
 				txtLogPath.Text = folderBrowserDialog.SelectedPath;
 			}
+			folderBrowserDialog.Dispose();
 		}
 
 		protected override void Dispose(bool disposing)

@@ -37,7 +37,7 @@ namespace GalnoRas.Watermark.Options.Image
             get
             {
                 // A new instance is returned on every read, so a Password set on it stays local,
-                // unlike the shared LoadOptions.Default.
+                // as with LoadOptions.Default.
                 return new ImageLoadOptions();
             }
         }

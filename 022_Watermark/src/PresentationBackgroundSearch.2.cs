@@ -8,7 +8,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in a presentation slide background.
 /// </summary>
-internal sealed class PresentationBackgroundSearch : SearchProvider<PresentationBaseSlide>
+internal sealed partial class PresentationBackgroundSearch : SearchProvider<PresentationBaseSlide>
 {
     #region SearchProvider<T> methods
     /// <summary>

@@ -8,7 +8,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in presentation slide charts.
 /// </summary>
-internal sealed class PresentationChartSearch : SearchProvider<PresentationBaseSlide>
+internal sealed partial class PresentationChartSearch : SearchProvider<PresentationBaseSlide>
 {
     #region SearchProvider<T> methods
     /// <summary>

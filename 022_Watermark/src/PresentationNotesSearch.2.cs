@@ -8,7 +8,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in Presentation slide shapes and hyperlinks.
 /// </summary>
-internal sealed class PresentationNotesSearch : SearchProvider<PresentationBaseSlide>
+internal sealed partial class PresentationNotesSearch : SearchProvider<PresentationBaseSlide>
 {
     #region SearchProvider<T> methods
     /// <summary>

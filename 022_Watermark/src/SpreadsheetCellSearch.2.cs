@@ -9,7 +9,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in spreadsheet cell content.
 /// </summary>
-internal sealed class SpreadsheetCellSearch : SearchProvider<SpreadsheetWorksheet>
+internal sealed partial class SpreadsheetCellSearch : SearchProvider<SpreadsheetWorksheet>
 {
     #region SearchProvider<T> methods
     /// <summary>

@@ -8,7 +8,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in spreadsheet worksheet charts.
 /// </summary>
-internal sealed class SpreadsheetChartSearch : SearchProvider<SpreadsheetWorksheet>
+internal sealed partial class SpreadsheetChartSearch : SearchProvider<SpreadsheetWorksheet>
 {
     #region SearchProvider<T> methods
     /// <summary>

@@ -9,7 +9,7 @@ using GalnoRas.Watermark.Search.Watermarks;
 /// <summary>
 /// Searches for possible watermarks in spreadsheet worksheet hyperlinks.
 /// </summary>
-internal sealed class SpreadsheetHyperlinkSearch : SearchProvider<SpreadsheetWorksheet>
+internal sealed partial class SpreadsheetHyperlinkSearch : SearchProvider<SpreadsheetWorksheet>
 {
     #region SearchProvider<T> methods
     /// <summary>

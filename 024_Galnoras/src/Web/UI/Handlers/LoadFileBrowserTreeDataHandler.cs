@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
 using Galnoras.Web.Helpers;
@@ -102,8 +103,14 @@ namespace Galnoras.Web.UI.Handlers
             var jsonResult = serializer.Serialize(treeNodes);
             if (isGet)
             {
+                var callback = context.Request.Params["callback"];
+                if (!string.IsNullOrEmpty(callback) && !Regex.IsMatch(callback, @"^[A-Za-z_$][\w$]*(\.[A-Za-z_$][\w$]*)*$"))
+                {
+                    context.Response.StatusCode = 400;
+                    return;
+                }
                 context.Response.Write(string.Format("{0}({1})",
-                    context.Request.Params["callback"], jsonResult));
+                    callback, jsonResult));
             }
             else
             {

@@ -116,6 +116,18 @@ namespace GaltarixCommonDORVOLINLog.Tests
             Assert.Contains("line 3", File.ReadAllText(log));
             Assert.DoesNotContain("line 0", File.ReadAllText(log));
         }
+
+        [Fact]
+        public void FileLog_WithoutDirectoryPart_IsWrittenAndRolledOverInCurrentFolder()
+        {
+            string config = WriteConfig("INFO", "1KB", "2");
+            InFreshDomain(p => p.LogInFolder(config, _dir, "app.log", 4));
+
+            Assert.Single(Directory.GetFiles(_dir, "app_*.log"));
+            string current = File.ReadAllText(Path.Combine(_dir, "app.log"));
+            Assert.Contains("line 3", current);
+            Assert.DoesNotContain("line 0", current);
+        }
     }
 
     // Runs in the test's own AppDomain and calls the Logger the way 031/032 do at start-up.
@@ -141,6 +153,20 @@ namespace GaltarixCommonDORVOLINLog.Tests
                 logger.Error("line " + i);
                 logger.Error("line " + i, new Exception("boom"));
                 logger.Debug("line " + i);
+            }
+        }
+
+        public void LogInFolder(string configFile, string folder, string logFile, int rounds)
+        {
+            string sOld = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            try
+            {
+                Log(configFile, logFile, rounds);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = sOld;
             }
         }
     }

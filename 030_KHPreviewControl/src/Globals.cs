@@ -575,6 +575,9 @@ namespace KHPreviewControl
                     }
                 }
 
+                if (string.IsNullOrEmpty(sPath))
+                    return "";
+
                 // A GUID without hyphens gives a 32-character hex folder name, so parallel callers
                 // get distinct folders.
                 sBase = Path.Combine(sPath, Guid.NewGuid().ToString().Replace("-", ""));

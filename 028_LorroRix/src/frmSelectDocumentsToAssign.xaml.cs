@@ -1340,10 +1340,14 @@ namespace LorroRix
             bool bResult = true;
             try
             {
-                // bool.TryParse sets bResult to false on a value it cannot read. In that case the
-                // fit flag is not applied and the zoom factor branch below runs.
+                // A value that bool.TryParse cannot read keeps fit to width.
                 if (bool.TryParse(oKHOUTLRegKey.GetValue("frmSelectDocumentsToAssignZoomFit", "True").ToString(), out bResult))
                     pvPreview.PDFFitToWidth = bResult;
+                else
+                {
+                    bResult = true;
+                    pvPreview.PDFFitToWidth = bResult;
+                }
             }
             catch
             {

@@ -117,5 +117,17 @@ namespace IxdeNia.Tests
                 Assert.Same(oForm.Button3, oForm.CancelButton);
             }
         }
+
+        [Fact]
+        public void ClosingWithoutAButtonGivesCancel()
+        {
+            using (var oForm = new WantToSave())
+            {
+                oForm.Show();
+                oForm.Close();
+
+                Assert.Equal(WantToSave.WantToSaveResult.Cancel, oForm.Result);
+            }
+        }
     }
 }

@@ -227,6 +227,34 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
             Assert.Equal(before, Directory.Exists(batches) ? Directory.GetFiles(batches, "batch.xml", SearchOption.AllDirectories).Length : 0);
         }
 
+        /// <summary>
+        /// A message from the server queue has no input source name, and its recipient list is
+        /// written with a space after each comma; a rule naming its second recipient routes it to
+        /// the rule's destination rather than to the default one.
+        /// </summary>
+        [Fact]
+        public void AMessageIsRoutedByASecondRecipientListedAfterACommaAndSpace()
+        {
+            DestinationConfig orders = Destination("Orders");
+            DestinationConfig returns = Destination("Returns");
+            returns.Id = 2;
+            returns.DestinationName = "Returns";
+            ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
+            connection.DefaultDestination.DestinationId = 1;
+            connection.DesinationMappings.Add(new ConnectionConfig.ConnectionDestinationMapping { Address = "*", Service = "*", RecipientList = "returns@example.org", DestinationId = 2 });
+            List<IMessageProcessor> pool = new List<IMessageProcessor>
+            {
+                new GaltarixCaptureMessageProcessor(connection, orders, null, null, null, new MemoryMessageQueue(1, 60, "Orders")),
+                new GaltarixCaptureMessageProcessor(connection, returns, null, null, null, new MemoryMessageQueue(2, 60, "Returns"))
+            };
+
+            IMessageProcessor processor = new Galtarix.PRINOLOR.ImportConnector.Destination.DestinationLookup.DestinationLookup(
+                "orders@example.org, returns@example.org", "returns@example.org", "SMTP", null, null, connection, pool, "Return 4717", "customer@example.org", null).GetDestination();
+
+            Assert.Equal(2, processor.GetConfig().Id);
+        }
+
         private static DestinationConfig Destination(string batchClass)
         {
             DestinationConfig destination = new DestinationConfig();

@@ -36,9 +36,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
                 return false;
             }
             LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Initializing custom batch naming script for {0}.", config.DestinationName);
-            // This message has a {0} placeholder and also appends the path, so the path is logged
-            // after the literal placeholder text.
-            LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Custom batch naming script path: {0} " + config.BatchNameScriptPath);
+            // The {0} placeholder is filled by passing the path as a format argument.
+            LogRegistry.GetLoggerInstance().LogInfo(GetType(), "Custom batch naming script path: {0} ", config.BatchNameScriptPath);
 
             // Build the batch naming script
             try

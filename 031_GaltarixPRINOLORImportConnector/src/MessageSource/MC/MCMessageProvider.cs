@@ -1158,8 +1158,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.MessageSource.MC
                 }
                 else
                 {
-                    // A recipient without a name falls back to the routing recipient string.
-                    message.Fields.Add(BrandProviderRegistry.Instance().MESSAGE_RECIPIENT_FIELD_NAME, cyrotoMessage.MessageEntry.Routing.RecipientString);
+                    // A recipient without a name falls back to the routing recipient string, or
+                    // null when Routing is absent.
+                    message.Fields.Add(BrandProviderRegistry.Instance().MESSAGE_RECIPIENT_FIELD_NAME, cyrotoMessage.MessageEntry.Routing != null ? cyrotoMessage.MessageEntry.Routing.RecipientString : null);
                 }
             }
             else

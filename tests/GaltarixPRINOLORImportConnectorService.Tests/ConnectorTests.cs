@@ -255,6 +255,54 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
             Assert.Equal(2, processor.GetConfig().Id);
         }
 
+        /// <summary>
+        /// Resetting the queue of one batch class after its import keeps the attachment files of
+        /// the messages another batch class still has queued in the same destination queue.
+        /// </summary>
+        [Fact]
+        public void ResettingOneBatchClassKeepsTheFilesOfAnotherBatchClassStillQueued()
+        {
+            MemoryMessageQueue queue = new MemoryMessageQueue(10, 60, "Orders");
+            Message imported = new Message { MessageId = "4720", BatchClassName = "Orders" };
+            Attachment importedPage = new Attachment(queue.GetQueueID()) { FileName = "order.tif", Extension = ".tif" };
+            importedPage.Content = OrderTiff;
+            imported.BodyAttachments.Add(importedPage);
+            Message waiting = new Message { MessageId = "4721", BatchClassName = "Returns" };
+            Attachment waitingPage = new Attachment(queue.GetQueueID()) { FileName = "return.tif", Extension = ".tif" };
+            waitingPage.Content = OrderTiff;
+            waiting.BodyAttachments.Add(waitingPage);
+            queue.QueueMessage(imported);
+            queue.QueueMessage(waiting);
+
+            queue.Reset("Orders");
+
+            Assert.Equal(1, queue.GetMessageCount());
+            Assert.True(File.Exists(waitingPage.FilePath));
+        }
+
+        /// <summary>
+        /// The web service's conversion error test passes a connection whose share of messages
+        /// with conversion errors stays below the client's limit, and fails one above it.
+        /// </summary>
+        [Fact]
+        public void TheConversionErrorTestPassesBelowTheLimitAndFailsAboveIt()
+        {
+            string healthy = "Healthy-" + Guid.NewGuid().ToString("N");
+            string failing = "Failing-" + Guid.NewGuid().ToString("N");
+            for (int i = 0; i < 10; i++)
+            {
+                MessageStatistics.CreateInstance().AddReceivedMessage(healthy, MessageStatistics.ErrorType.None);
+                MessageStatistics.CreateInstance().AddReceivedMessage(failing, i < 5 ? MessageStatistics.ErrorType.DocConversionError : MessageStatistics.ErrorType.None);
+            }
+            KcPluginWSServer service = new KcPluginWSServer();
+
+            TestConversionErrorsOutput passed = service.TestConversionErrors(new TestConversionErrorsInput(null, new TestConversionErrors { ConnectionName = healthy, MinMessageCount = "1", TimeRange = "60", PercLimitOfConvErr = "10" }));
+            TestConversionErrorsOutput failed = service.TestConversionErrors(new TestConversionErrorsInput(null, new TestConversionErrors { ConnectionName = failing, MinMessageCount = "1", TimeRange = "60", PercLimitOfConvErr = "10" }));
+
+            Assert.Equal(TestConversionErrorsResponseTestResult.Success, passed.TestConversionErrorsResponse.TestResult);
+            Assert.Equal(TestConversionErrorsResponseTestResult.Fail, failed.TestConversionErrorsResponse.TestResult);
+        }
+
         private static DestinationConfig Destination(string batchClass)
         {
             DestinationConfig destination = new DestinationConfig();

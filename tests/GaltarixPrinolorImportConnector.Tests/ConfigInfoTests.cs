@@ -90,5 +90,44 @@ namespace GaltarixPrinolorImportConnector.Tests
             Assert.Equal(9, config.GetMaxPassiveInputID(connection, typeof(FolderImportConfig)));
             Assert.Equal(0, config.GetMaxPassiveInputID(connection, typeof(FaxImportConfig)));
         }
+
+        [Fact]
+        public void APasswordTakenOutOfItsSecureStringSurvivesClearingTheString()
+        {
+            GaltarixSecureString password = new GaltarixSecureString("s3cret");
+            char[] chars;
+            password.ToCharArrayAndClear(out chars);
+            password.SecureClear();
+            Assert.Equal("s3cret", new string(chars));
+        }
+
+        [Fact]
+        public void ExtraTypesWithTheSameShortNameGetTheirOwnSerializer()
+        {
+            Serializer serializer = new Serializer();
+            Assert.Contains("<A>Inner</A>", serializer.Serialize(new Holder { Item = new NsA.Item { A = "Inner" } }, typeof(Holder), new[] { typeof(NsA.Item) }));
+            Assert.Contains("<B>Outer</B>", serializer.Serialize(new Holder { Item = new NsB.Item { B = "Outer" } }, typeof(Holder), new[] { typeof(NsB.Item) }));
+        }
+
+        public class Holder
+        {
+            public object Item;
+        }
+    }
+}
+
+namespace GaltarixPrinolorImportConnector.Tests.NsA
+{
+    public class Item
+    {
+        public string A;
+    }
+}
+
+namespace GaltarixPrinolorImportConnector.Tests.NsB
+{
+    public class Item
+    {
+        public string B;
     }
 }

@@ -157,9 +157,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 _serviceCheckTimer.Stop();
                 CheckSetServiceStatus();
-                _serviceCheckTimer.Start();
             }
             catch { }
+            finally
+            {
+                if (!this.IsDisposed)
+                {
+                    _serviceCheckTimer.Start();
+                }
+            }
         }
 
         private IServiceController GetServiceController()
@@ -300,12 +306,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         }
 
         /// <summary>
-        /// The division is done first and truncates. Example: total 455, percent 30 gives 4 * 30 =
-        /// 120, not 136.
+        /// The product is divided last, so only the result is truncated. Example: total 455,
+        /// percent 30 gives 136.
         /// </summary>
         private int Percent(int total, int percent)
         {
-            return (int)((int)total/100) * percent;
+            return (total * percent) / 100;
         }
 
         private void SetupDestinationssGridView()
@@ -318,7 +324,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             dgDestinations.AllowUserToDeleteRows = false;
             dgDestinations.AllowUserToResizeRows = false;
 
-            int totalWidth = dgConnections.Width;
+            int totalWidth = dgDestinations.Width;
             int column0 = Percent(totalWidth, 30);
             int column1 = Percent(totalWidth, 40);
             int column2 = dgDestinations.Width - column0 - column1 - 5 ;
@@ -390,6 +396,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             
             form.Owner = this;
             DialogResult result = form.ShowDialog();
+            form.Dispose();
             WaitForm.HideMessage();
 
             LogRegistry.GetLoggerInstance().DebugExit(this.GetType(), "OpenConnectionDialog");
@@ -650,6 +657,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // save.
             frmEditDestination form = new frmEditDestination(destination, _configuration, null);
             DialogResult result = form.ShowDialog();
+            form.Dispose();
             WaitForm.HideMessage();
 
             LogRegistry.GetLoggerInstance().DebugExit(this.GetType(), "OpenDestinationDialog");
@@ -671,6 +679,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             frmCaptureCredentials form = new frmCaptureCredentials(_configuration);
             
             DialogResult result = form.ShowDialog();
+            form.Dispose();
             if (System.Windows.Forms.DialogResult.OK == result)
             {
                 try

@@ -109,7 +109,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             nbItConfigMainExConnectionRemove.Hint               = String.Format(Resources.Hint_nbItConfigMainExConnectionRemove, BrandProviderRegistry.Instance().GetServerProductFriendlyName());
             nbItConfigMainExDestimappingAdd.Hint                = Resources.Hint_nbItConfigMainExDestimappingAdd;
             nbItConfigMainExDestimappingUp.Hint                 = Resources.Hint_nbItConfigMainExDestimappingUp;
-            nbItConfigMainExDestimappingDown.Hint               = Resources.Hint_nbItConfigMainExDestimappingUp;
+            nbItConfigMainExDestimappingDown.Hint               = Resources.Hint_nbItConfigMainExDestimappingDown;
             nbItConfigMainExDestimappingEdit.Hint               = Resources.Hint_nbItConfigMainExDestimappingEdit;
             nbItConfigMainExDestimappingRemove.Hint             = Resources.Hint_nbItConfigMainExDestimappingRemove;
             nbItConfigMainExXmlSchemaAdd.Hint                   = Resources.Hint_nbItConfigMainExXmlSchemaAdd;
@@ -460,6 +460,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // destination.
             frmEditDestination dest = new frmEditDestination(destination, _configuration, _xmlTypes);
             DialogResult result = dest.ShowDialog();
+            dest.Dispose();
 
             LogRegistry.GetLoggerInstance().DebugExit(GetType(), "OpenDestinationDialog");
             return result;

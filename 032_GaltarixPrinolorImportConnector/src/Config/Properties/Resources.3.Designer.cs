@@ -895,6 +895,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Properties {
             }
         }
         
+        internal static string Hint_nbItConfigMainExDestimappingDown {
+            get {
+                return ResourceManager.GetString("Hint_nbItConfigMainExDestimappingDown", resourceCulture);
+            }
+        }
+        
         internal static string Hint_nbItConfigMainExDestimappingEdit {
             get {
                 return ResourceManager.GetString("Hint_nbItConfigMainExDestimappingEdit", resourceCulture);

@@ -69,7 +69,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
                     frmEditDestMapping frm = (frmEditDestMapping)BrandProviderRegistry.Instance().CreateNewDestMappingForm(connectionConfig, null, _configuration);
 
-                    if (DialogResult.OK == frm.ShowDialog())
+                    DialogResult mappingResult = frm.ShowDialog();
+                    frm.Dispose();
+                    if (DialogResult.OK == mappingResult)
                     {
                         // Add destination mapping to the grid.
                         try
@@ -82,12 +84,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                             // RefreshDataSource rebuilds the detail views, so the destination view
                             // fetched earlier may no longer be the one on screen.
                             gridConfigMainExConnections.RefreshDataSource();
+                            gridViewDestination = (GridView)gridViewConnection.GetDetailView(connectionRowHandle, 0);
 
                             if (gridViewDestination == null)
                             {
                                 // FocusedRowHandle is used here rather than connectionRowHandle;
                                 // both are the same only when the call started from the connection
-                                // grid, which is the only path where the view can still be null.
+                                // grid.
                                 gridViewDestination = (GridView)gridViewConnection.GetDetailView(gridViewConnection.FocusedRowHandle, 0);
                             }
 
@@ -592,9 +595,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 }
                 catch (Exception ex)
                 {
-                    // The removal error is formatted with the confirmation text resource, not the
-                    // error-removing resource used for XML types.
-                    string error = String.Format(Resources.MessageConfirmRemovingEDIType, ex.Message);
+                    // The removal error is formatted with the same error-removing resource used
+                    // for XML types.
+                    string error = String.Format(Resources.MessageErrorRemovingXmlTypes, ex.Message);
                     System.Windows.Forms.MessageBox.Show(error,
                                    BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
                                    MessageBoxButtons.OK,
@@ -640,12 +643,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                         // Process.Start opens the file with the program the shell links to its
                         // extension and returns without waiting for it to close.
                         Process.Start(xmlGridFileName);
-                        // If Process.Start throws, this line is skipped and the wait cursor stays
-                        // on.
+                        // If Process.Start throws, this line is skipped and the catch block resets
+                        // the cursor.
                         this.Cursor = Cursors.Default;
                     }
                     catch (Exception ex)
                     {
+                        this.Cursor = Cursors.Default;
                         System.Windows.Forms.MessageBox.Show(ex.Message,
                                        BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
                                        MessageBoxButtons.OK,
@@ -682,6 +686,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     }
                     catch (Exception ex)
                     {
+                        this.Cursor = Cursors.Default;
                         System.Windows.Forms.MessageBox.Show(ex.Message,
                                        BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
                                        MessageBoxButtons.OK,
@@ -707,6 +712,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // Setting Owner keeps the edit dialog above this form and tied to it.
             frmEdit.Owner = this;
             DialogResult dr = frmEdit.ShowDialog();
+            frmEdit.Dispose();
 
             // Hide wait a bit
             WaitForm.HideMessage();

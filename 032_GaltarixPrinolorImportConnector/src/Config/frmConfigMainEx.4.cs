@@ -252,7 +252,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     frmEditDestMapping frmEditDestMapping = (frmEditDestMapping)BrandProviderRegistry.Instance().CreateNewDestMappingForm(selectedConnection, destimapping, _configuration);
                     // The configuration is saved only when the dialog returns OK. A failed save is
                     // logged and reported, and the grid is not refreshed.
-                    if (DialogResult.OK == frmEditDestMapping.ShowDialog())
+                    DialogResult mappingResult = frmEditDestMapping.ShowDialog();
+                    frmEditDestMapping.Dispose();
+                    if (DialogResult.OK == mappingResult)
                     {
                         try
                         {
@@ -265,7 +267,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                         }
                         catch (Exception exc)
                         {
-                            _logger.Error(String.Format("Error changing destination mapping destination={0}, service={1}", GetDestinationConfig(destimapping.Id), destimapping.Service, exc));
+                            _logger.Error(String.Format("Error changing destination mapping destination={0}, service={1}", GetDestinationConfig(destimapping.Id), destimapping.Service), exc);
                             MessageBox.Show(Config.Properties.Resources.MessageErrorSavingConfiguration, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
@@ -310,9 +312,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         {
             if (e.Column.FieldName == "XmlTypeUnbound" && e.IsGetData)
             {
-                // For unbound columns the row is looked up by ListSourceRowIndex, which is the
-                // index in the data source and not a view row handle.
-                DestinationConfig destConfig = (DestinationConfig)this.gridViewDestinations.GetRow(e.ListSourceRowIndex);
+                // e.Row is the data source row of the cell, whatever the sort order of the view.
+                DestinationConfig destConfig = (DestinationConfig)e.Row;
 
                 if (destConfig != null)
                 {

@@ -307,7 +307,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             if ( e.Column.FieldName == "DefaultDestinationUnbounded" && e.IsGetData )
             {
                 // DefaultDestinatio
-                ConnectionConfig config = (ConnectionConfig)this.gridViewConnections.GetRow(e.ListSourceRowIndex);
+                ConnectionConfig config = (ConnectionConfig)e.Row;
                 DestinationConfig dest = GetDestinationConfig(config.DefaultDestination.DestinationId);
                 if (dest != null)
                 {
@@ -317,7 +317,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             if (e.Column.FieldName == "gridColumnConnectionUnbounded" && e.IsGetData)
             {
                 // create connection name column
-                ConnectionConfig config = (ConnectionConfig)this.gridViewConnections.GetRow(e.ListSourceRowIndex);
+                ConnectionConfig config = (ConnectionConfig)e.Row;
                 // The connection column is built from name and URL. For example, name "A" and URL
                 // "u" are shown as "A ( u )".
                 e.Value = String.Format("{0} ( {1} )", config.ConnectionName, config.TwsUrl);

@@ -251,6 +251,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         {
             // A row index of -1 means no row is selected. Nothing is edited then.
             int activeRowIndex = grdPop3.CurrentRow == null ? -1 : grdPop3.CurrentRow.Index;
+            object activeTag = grdPop3.CurrentRow == null ? null : grdPop3.CurrentRow.Tag;
             DialogResult dialogResultValue = DialogResult.Cancel;
 
             if (activeRowIndex > -1)
@@ -307,11 +308,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     LoadPop3Mailboxes();
                 }
             }
-            // The selection is restored by row index after the rebuild. The bounds check covers a
+            // The selection is restored to the same input after the rebuild. The bounds check covers a
             // grid that now has fewer rows.
             if (activeRowIndex > -1 && activeRowIndex < grdPop3.Rows.Count)
             {
-                grdPop3.CurrentCell = grdPop3[0, activeRowIndex];
+                SelectRowByTag(activeTag);
             }
         }
 
@@ -384,7 +385,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         private void LoadPop3Mailboxes()
         {
             // Rows are rebuilt in a fixed order: folders, mailboxes, fax servers, then active
-            // imports. Row indexes restored after a rebuild refer to this order. Each row's Tag
+            // imports. A column sort chosen by the user is applied again afterwards. Each row's Tag
             // holds the config object it shows.
             grdPop3.Rows.Clear();
 
@@ -437,6 +438,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 {
                     grdPop3.Rows[grdPop3.Rows.Count - 1].Cells[4].Value = "Webservice";
                 }
+            }
+            if (grdPop3.SortedColumn != null)
+            {
+                grdPop3.Sort(grdPop3.SortedColumn, grdPop3.SortOrder == SortOrder.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
             }
         }
 
@@ -540,6 +545,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 return;
             }
             int activeRowIndex = grdPop3.CurrentRow == null ? -1 : grdPop3.CurrentRow.Index;
+            object activeTag = grdPop3.CurrentRow == null ? null : grdPop3.CurrentRow.Tag;
             if (activeRowIndex > -1)
             {
                 // The value is read from the clicked row, but the change is written to the current
@@ -552,7 +558,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             }
             if (activeRowIndex > -1 && activeRowIndex < grdPop3.Rows.Count)
             {
-                grdPop3.CurrentCell = grdPop3[0, activeRowIndex];
+                SelectRowByTag(activeTag);
             }
         }
 
@@ -562,6 +568,21 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// </summary>
         private void grdPop3_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Makes the row that shows the given config object the current row.
+        /// </summary>
+        private void SelectRowByTag(object tag)
+        {
+            foreach (DataGridViewRow row in grdPop3.Rows)
+            {
+                if (row.Tag == tag)
+                {
+                    grdPop3.CurrentCell = row.Cells[0];
+                    return;
+                }
+            }
         }
         #endregion
 

@@ -59,7 +59,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config {
 
         protected override void ChildGetConfig(ConnectionConfig.ConnectionDestinationMapping config) {
             config.Service = GetComboValue(cboService.SelectedItem);
-            _mapping.RecipientList = txtRecipientFilter.Text;
+            config.RecipientList = txtRecipientFilter.Text;
             config.Subject = txtSubjectFilter.Text;
             config.Originator = txtOriginatorFilter.Text;
             config.InputSourceName = txtSourceName.Text;
@@ -82,10 +82,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config {
             if (destination != null) {
                 txtXmlType.Text = string.Format(Galtarix.PRINOLOR.ImportConnector.Config.Properties.Resources.XmlTypeDisplayStyle,
                     destination.XmlTypeNamespace, destination.XmlTypeRootElement);
-                // The recipient list is loaded only when the destination is found; otherwise the
-                // box keeps its designer text, which is empty, so the "*" default below fills it.
-                txtRecipientFilter.Text = _mapping.RecipientList;
             }
+            // The recipient list is loaded whether or not the destination is found; an empty
+            // value is filled by the "*" default below.
+            txtRecipientFilter.Text = _mapping.RecipientList;
 
             // Empty filters are shown as "*", so opening and saving an unchanged rule stores "*"
             // rather than an empty string.

@@ -212,7 +212,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// </summary>
         protected int Percent(int total, int percent)
         {
-            return (total / 100) * percent;
+            return (total * percent) / 100;
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 }
             }
             
-            _connectionConfig.IsNew = false;
+
             
             try
             {
@@ -487,6 +487,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 return false;
             }
+
+            _connectionConfig.IsNew = false;
 
             WaitForm.HideMessage();
             return true;

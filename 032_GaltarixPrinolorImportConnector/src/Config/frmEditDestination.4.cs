@@ -23,21 +23,25 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// </summary>
         private void btnBrowseBatchNamingScript_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofdFile = new OpenFileDialog();
-            ofdFile.Filter = BROWSE_CSHARP_FILES_PATTERN;
-            if (ofdFile.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog ofdFile = new OpenFileDialog())
             {
-                txtBatchNamingScriptPath.Text = ofdFile.FileName;
+                ofdFile.Filter = BROWSE_CSHARP_FILES_PATTERN;
+                if (ofdFile.ShowDialog() == DialogResult.OK)
+                {
+                    txtBatchNamingScriptPath.Text = ofdFile.FileName;
+                }
             }
         }
 
         private void btnBrowseFieldMappingScript_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofdFile = new OpenFileDialog();
-            ofdFile.Filter = BROWSE_CSHARP_FILES_PATTERN;
-            if (ofdFile.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog ofdFile = new OpenFileDialog())
             {
-                txtDocumentScriptPath.Text = ofdFile.FileName;
+                ofdFile.Filter = BROWSE_CSHARP_FILES_PATTERN;
+                if (ofdFile.ShowDialog() == DialogResult.OK)
+                {
+                    txtDocumentScriptPath.Text = ofdFile.FileName;
+                }
             }
         }
 

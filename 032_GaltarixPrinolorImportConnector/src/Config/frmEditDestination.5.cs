@@ -71,6 +71,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					return false;
 				} else if (result == 11) // not all variables in prefix are set: warn but continue
 				{
+					WaitForm.HideMessage();
 					MessageBox.Show(
 						Resources.MessageWarnSubFolderPrefixPathInvalid,
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
@@ -117,6 +118,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					return false;
 				} else if (result == 11) // not all variables in prefix are set: warn but continue
                 {
+					WaitForm.HideMessage();
 					MessageBox.Show(
 						Resources.MessageWarnSubFolderPrefixPathInvalid,
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
@@ -163,6 +165,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 					return false;
 				} else if (result == 11) // not all variables in prefix are set: warn but continue
 				{
+					WaitForm.HideMessage();
 					MessageBox.Show(
 						Resources.MessageWarnSubFolderPrefixPathInvalid,
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,

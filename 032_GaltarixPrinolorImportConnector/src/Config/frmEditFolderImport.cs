@@ -539,7 +539,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config {
             if (cfg.TriggerFileHandling == eTriggerFileHandling.Rename &&
                 string.IsNullOrEmpty(cfg.TriggerFileExtensionRename)) {
                 MessageBox.Show(Properties.Resources.MessageErrorFolderImportNoExtensionForTrigger,
-                    BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.YesNo,
+                    BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK,
                     MessageBoxIcon.Stop);
                 return false;
             }
@@ -575,7 +575,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config {
 
         /// <summary>
         /// Builds a new config from the current control state. The stored config is read only for
-        /// the unchanged password. Both OK and the test button use this.
+        /// the unchanged password and the multipage TIFF option, which has no control. Both OK and
+        /// the test button use this.
         /// </summary>
         private FolderImportConfig GetConfig() {
             var cfg = new FolderImportConfig {AutoMode = rbtnFolderImportAutomatic.Checked};
@@ -650,6 +651,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config {
             cfg.bIncludeTriggerFileContent = chkBoxImportTriggerFiles.Checked;
 
             cfg.UserName = txtFolderImportUser.Text;
+            cfg.MultipageTiff = _folderImportConfig.MultipageTiff;
             // The password box is never filled from the stored config. An untouched box therefore
             // means "keep the stored password": it is copied as stored instead of being re-set
             // from the empty text.

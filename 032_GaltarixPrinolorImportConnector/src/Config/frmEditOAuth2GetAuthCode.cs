@@ -43,12 +43,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         {
             Dictionary<string, string> nvc = new Dictionary<string, string>();
 
-            // Each segment must contain '='. A segment without one, or a repeated name, throws.
+            // A segment without '=' gets an empty value; a repeated name keeps its last value.
             // Only the text between the first and second '=' is kept as the value.
             foreach (string segment in queryString.Split(delimeters, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] nameValuePairs = segment.Split('=');
-                nvc.Add(nameValuePairs[0], nameValuePairs[1]);
+                nvc[nameValuePairs[0]] = nameValuePairs.Length > 1 ? nameValuePairs[1] : string.Empty;
             }
             return nvc;
         }
@@ -130,7 +130,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 string browserPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "KC Plug-In");
                 // A fixed user data folder under local application data is shared by every
                 // instance of this window.
-                CoreWebView2Environment environment = CoreWebView2Environment.CreateAsync(null, browserPath).Result;
+                CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync(null, browserPath);
 
                 await webViewLogin.EnsureCoreWebView2Async(environment);
                 // The handler is attached before Source is set so that the first navigation is
@@ -147,8 +147,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 webViewLogin.CoreWebView2.Settings.IsScriptEnabled                  = true;
                 webViewLogin.CoreWebView2.Settings.IsZoomControlEnabled             = false;
             }
-            catch (Exception) 
+            catch (Exception ex) 
             {
+                _Error = ex.Message;
+                // Defer the close until the message loop runs so the form is shown first.
+                await System.Threading.Tasks.Task.Yield();
+                Close();
             }
         }
 

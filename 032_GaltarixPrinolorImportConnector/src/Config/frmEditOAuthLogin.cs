@@ -644,7 +644,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// <summary>
         /// This method enables / disables UI controls based on Auth server.
         /// For Authorization Code grant with an Auth server other than Microsoft, the auth code result box is enabled and the grant selection is locked.
-        /// Otherwise the auth code result box is disabled and the grant selection is enabled.
+        /// Otherwise the auth code result box is disabled and the grant selection is enabled, unless it is locked for SMTPOUTBOUND.
         /// </summary>
         private void SetupAuthCodeDefaultBrowserUIControls()
         {
@@ -659,7 +659,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             else
             {
                 lblOAuthAuthCodeResult.Enabled = txtOAuthAuthCodeResult.Enabled = false;
-                lblOAuthLoginGrantType.Enabled = cboOAuthLoginGrantType.Enabled = true;
+                lblOAuthLoginGrantType.Enabled = true;
+                cboOAuthLoginGrantType.Enabled = _ConfiguredProtocol != Pop3MailBox.eProtocol.SMTPOUTBOUND;
             }
         }
 
@@ -713,6 +714,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 string authServer = cboAuthLoginAuthServer.SelectedItem?.ToString();
                 frmManageAuthServers form = new frmManageAuthServers();
                 form.ShowDialog(this);
+                form.Dispose();
                 InitializeAuthServersComboBox();
             }
         }
@@ -760,6 +762,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             {
                 _IsCertificateBasedAuthentication = true;
                 _ClientAssertion = CreateAssertion(thumbprint, tenantId, clientId, tokenEndPointUri);
+                if (string.IsNullOrEmpty(_ClientAssertion))
+                {
+                    // CreateAssertion shows no message for an empty thumbprint.
+                    if (string.IsNullOrEmpty(thumbprint))
+                    {
+                        MessageBox.Show(Resources.ErrorCertificateLoadFailed, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        txtThumbprint.Focus();
+                    }
+                    return;
+                }
             }
             var grantName = cboOAuthLoginGrantType.SelectedItem.ToString();
 

@@ -683,7 +683,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				{
 					mailServer.EwsEnableNTLM = configuredMailBox.EwsEnableNTLM;
 				}
-				else if (configuredMailBox.Protocol == Pop3MailBox.eProtocol.MSGraph ||
+				if (configuredMailBox.Protocol == Pop3MailBox.eProtocol.MSGraph ||
 						 configuredMailBox.Protocol == Pop3MailBox.eProtocol.EWS)
 				{
 					mailServer.LeaveMessagesUnread = configuredMailBox.LeaveMessagesUnread;
@@ -1401,6 +1401,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 						}
 					}
 				}
+				frmOAuthLogin.Dispose();
 			}
 			catch (Exception ex)
 			{

@@ -138,6 +138,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 WaitForm.HideMessage();
                 MessageBox.Show(Resources.MessageUnableToRetreiveUserList, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _logger.Error("Unable to retreive user list from PRINOLOR.", ex);
+                form.Dispose();
                 return;
             }
 
@@ -159,6 +160,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // queue was already present.
                 _changeManager.SetDirty();
             }
+            form.Dispose();
             // set to none as this is the DialogResult from return from frmAddQueue
             DialogResult = DialogResult.None;
         }

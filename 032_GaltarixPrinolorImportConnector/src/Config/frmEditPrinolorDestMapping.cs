@@ -47,7 +47,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         protected override void ChildGetConfig(ConnectionConfig.ConnectionDestinationMapping config)
         {
             config.Service = txtServiceFilter.Text;
-            _mapping.RecipientList = txtRecipientFilter.Text;
+            config.RecipientList = txtRecipientFilter.Text;
             config.Subject = txtSubjectFilter.Text;
             config.Originator = txtOriginatorFilter.Text;
         }
@@ -62,13 +62,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             txtSubjectFilter.Text = _mapping.Subject;
             txtOriginatorFilter.Text = _mapping.Originator;
 
-            // The recipient list is loaded only when the mapping's destination exists.
+            // The XML type is shown only when the mapping's destination exists.
+            txtRecipientFilter.Text = _mapping.RecipientList;
             DestinationConfig dest = _configuration.GetDestination(_mapping.DestinationId);
             if(dest != null)
             {
                 txtXmlType.Text = string.Format(Resources.XmlTypeDisplayStyle, 
                     dest.XmlTypeNamespace, dest.XmlTypeRootElement);
-                txtRecipientFilter.Text = _mapping.RecipientList;                
             }
             if (string.IsNullOrEmpty(txtRecipientFilter.Text))
             {

@@ -619,13 +619,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
             frmEditOAuthLogin frmOAuthLogin = new frmEditOAuthLogin(_mailBox.AuthorizationServer, frmEditOAuthLogin.GrantType.AUTHORIZATION_CODE, Pop3MailBox.eProtocol.SMTPOUTBOUND, redactedUserName);
             frmOAuthLogin.SetConfiguredImportConnectorParams(_mailBox.TenantId, _mailBox.ClientId, _mailBox.GetClientSecret().ToStringAndClear(), _mailBox.RedirectUri, _mailBox.AuthCodeUrl, _mailBox.TokenUrl, _mailBox.Scopes, _mailBox.AuthenticationMode, _mailBox.Thumbprint, _mailBox.ProxyServerAddress, _mailBox.ProxyUserName, _mailBox.GetProxyPassword().ToStringAndClear());
-            if (System.Windows.Forms.DialogResult.OK == frmOAuthLogin.ShowDialog(this))
+            System.Windows.Forms.DialogResult loginResult = frmOAuthLogin.ShowDialog(this);
+            frmOAuthLogin.Dispose();
+            if (System.Windows.Forms.DialogResult.OK == loginResult)
             {
                 //Save the configuration parameters displayed on frmEditOAuthLogin window to connector's configuration screen defaults
                 SaveOAuthConfig(frmOAuthLogin);
                 // The token is looked up again after the login dialog closes, because signing in
                 // may have added or refreshed a cache entry.
-                Tuple<OAuth2TokenInfo, string> cachedTokenInfos = OAuth2TokenCacheHelper.GetCachedTokenInfo(OAuth2TokenCacheHelper.ConstructTokenCacheKey(_mailBox.UserName, _mailBox.ClientId, Pop3MailBox.eProtocol.SMTPOUTBOUND.ToString()));
+                Tuple<OAuth2TokenInfo, string> cachedTokenInfos = OAuth2TokenCacheHelper.GetCachedTokenInfo(OAuth2TokenCacheHelper.ConstructTokenCacheKey(redactedUserName, _mailBox.ClientId, Pop3MailBox.eProtocol.SMTPOUTBOUND.ToString()));
                 if (cachedTokenInfos != null && cachedTokenInfos.Item1 != null)
                 {
                     btnTestSmtpOutboundConnection.Enabled = OAuth2TokenManager.ValidateTokenExpiration(cachedTokenInfos.Item1.ExpiresOn, 0);
@@ -673,7 +675,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 }
 
                 // Port validation
-                if (0 == mailBox.Port || mailBox.Port > 65535)
+                if (mailBox.Port <= 0 || mailBox.Port > 65535)
                 {
                     MessageBox.Show(Resources.MessageSMTPInvalidPort, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     this.txtSmtpOutboundPort.Focus();

@@ -189,6 +189,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             }
             else
                 cboAddServersList.SelectedItem = previousSelected;
+
+            editOAuthAddServerFrm.Dispose();
         }
 
         private void btnManageAuthServersRemove_Click(object sender, EventArgs e)

@@ -25,6 +25,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         private bool _isDirty;
         private ConfigInfo _config;
         private Dictionary<int, int> _blankPages;
+        private Dictionary<FontStyle, Font> _cellFonts = new Dictionary<FontStyle, Font>();
         private DestinationConfig _destinationConfiguration;
         private int filterIndex;
         private string[] processedFiles;
@@ -305,6 +306,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // Save the current configuration to the ini file
             Util.CopyTo(this.vrsSettings, _destinationConfiguration.VRSParams);
             _config.SaveConfig();
+            _isDirty = true;
             this.Cursor = Cursors.Default;
         }
 
@@ -782,12 +784,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     string[] outFiles = Directory.GetFiles(Path.GetDirectoryName(outputImagePath), strSearch);
                     if (outFiles.Length > 0)
                     {
-                        // The try surrounds the whole loop, so the first file that cannot be
-                        // deleted ends the cleanup without an error. That file and those after it
-                        // stay on disk.
-                        try
+                        // Each deletion has its own try, so a file that cannot be deleted is
+                        // skipped without an error and the remaining files are still removed.
+                        foreach (string outFile in outFiles)
                         {
-                            foreach (string outFile in outFiles)
+                            try
                             {
                                 File.Delete(outFile);
                                 if (processedFilesCleanUp.Contains(outFile))
@@ -795,9 +796,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                                     processedFilesCleanUp.Remove(outFile);
                                 }
                             }
+                            catch (Exception)
+                            { }
                         }
-                        catch (Exception)
-                        { }
                     }
 
                     // Be sure that all values are saved/applied
@@ -980,6 +981,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // Refresh the grid view
                 this.propertyGridControl1.Refresh();
             }
+            frm.Dispose();
         }
 
         private void SaveToProfile()
@@ -1000,6 +1002,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     MessageBox.Show(ex.Message, Brand.BrandProviderRegistry.Instance().MESSAGEBOX_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            frm.Dispose();
         }
 
         private void frmVrsSettings_Shown(object sender, EventArgs e)
@@ -1029,6 +1032,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     this._vrsProfiles.Profiles.Remove(frm.SelectedProfile);
                     this._vrsProfiles.SaveConfig();
                 }
+                frm.Dispose();
             }
         }
         private void navBarItemDeleteProfile_LinkClicked(object sender, NavBarLinkEventArgs e)
@@ -1053,7 +1057,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // bold.
                 if (Convert.ToInt32(attrib.Default) != Convert.ToInt32(cellValue)) newStyle = FontStyle.Bold;
             }
-            e.Appearance.Font = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, newStyle);
+            Font cellFont;
+            if (!_cellFonts.TryGetValue(newStyle, out cellFont))
+            {
+                cellFont = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, newStyle);
+                _cellFonts.Add(newStyle, cellFont);
+            }
+            e.Appearance.Font = cellFont;
         }
 
         private void navBarItemPageNext_LinkClicked(object sender, NavBarLinkEventArgs e)
@@ -1218,6 +1228,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                foreach (Font cellFont in _cellFonts.Values)
+                {
+                    cellFont.Dispose();
+                }
+                _cellFonts.Clear();
             }
             base.Dispose(disposing);
         }

@@ -85,6 +85,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
         private void btnWSConfigOK_Click(object sender, EventArgs e)
         {
+            int parsedPort;
+            if (!int.TryParse(txtWSConfigPort.Text, out parsedPort))
+            {
+                MessageBox.Show(
+                    "The port must be a valid number",
+                    BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Stop);
+                return;
+            }
             WebServicesConfiguration newConfig= GetConfig();
             // The thumbprint check runs before the admin check, so it also applies to
             // non-administrators.
@@ -98,10 +108,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 return;
             }
 
-            WindowsIdentity identity = WindowsIdentity.GetCurrent();
+            bool isAdmin;
+            using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+            {
+                isAdmin = Util.IsAdminUser(identity);
+            }
             // Non-administrators skip reservation and certificate binding, but their settings are
             // still saved below.
-            if (!Util.IsAdminUser(identity))
+            if (!isAdmin)
             {
                 MessageBox.Show("Your user role does not allow you to modify namespace permissions and to register SSL thumbprints(only administrators can do this).", BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
                     MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -118,7 +132,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
                 try
                 {
-                    // Only reservations containing ":<new port>" are offered for deletion, and
+                    // Only reservations containing ":<new port>/" are offered for deletion, and
                     // each one only after the user answers Yes. The old and target reservations
                     // are skipped.
                     foreach (string namespaceToDelete in HttpApi.QueryHttpNamespaceAcls().Keys)
@@ -128,7 +142,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                             continue;
                         if (namespaceToDelete.Equals(namespaceToReserve))
                             continue;
-                        if (!namespaceToDelete.Contains(string.Format(":{0}", newConfig.Port)))
+                        if (!namespaceToDelete.Contains(string.Format(":{0}/", newConfig.Port)))
                             continue;
                         if ((MessageBox.Show(
                             string.Format("The url namespace is already used for \n\r{0}\n\r\n\rDo you want to delete it and use it for \n\r{1}", namespaceToDelete, namespaceToReserve),

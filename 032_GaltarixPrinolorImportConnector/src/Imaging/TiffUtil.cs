@@ -114,6 +114,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
         /// <param name="compressEncoder"> Compression format </param>
         private void MergeTiffs(List<String> imageFiles, string outFile, EncoderValue compressEncoder)
         {
+            Bitmap pages = null;
             try
             {
                 String outPutDirectory = Path.GetDirectoryName(outFile);
@@ -133,7 +134,6 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
                 EncoderParameters ep = new EncoderParameters(2);
                 ep.Param[0] = new EncoderParameter(enc, (long)EncoderValue.MultiFrame);
                 ep.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)compressEncoder);
-                Bitmap pages = null;
                 int frame = 0;
                 ImageCodecInfo info = GetEncoderInfo("image/tiff");
 
@@ -153,8 +153,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
                     {
                         ep.Param[0] = new EncoderParameter(enc, (long)EncoderValue.FrameDimensionPage);
                         Bitmap bm = (Bitmap)Image.FromFile(ifn);
-                        pages.SaveAdd(bm, ep);
-                        bm.Dispose();
+                        try
+                        {
+                            pages.SaveAdd(bm, ep);
+                        }
+                        finally
+                        {
+                            bm.Dispose();
+                        }
                     }
 
                     // The flush runs after the last page has been appended in the same pass. With
@@ -172,6 +178,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
             }
             catch (Exception)
             {
+                if (pages != null) pages.Dispose();
                 throw;
             }
             return ;
@@ -201,6 +208,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
 
                 //Clear all temporary resources.
                 Array.ForEach(Directory.GetFiles(tmepDir), delegate (string path) { File.Delete(path); });
+                Directory.Delete(tmepDir);
             }
             catch (Exception)
             {
@@ -217,9 +225,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
         /// <returns>temporary directory</returns>
         private static string GetTempDirectory()
         {
-            // All temporary splits share one fixed folder. Every file in it is deleted after use,
-            // including files from other concurrent runs.
-            String tData = Path.Combine(Path.GetTempPath(), "TiffManager");
+            // Each call gets its own folder under a shared parent. Every file in it is deleted after use.
+            String tData = Path.Combine(Path.Combine(Path.GetTempPath(), "TiffManager"), Guid.NewGuid().ToString("N"));
             if (!Directory.Exists(tData))
             {
                 Directory.CreateDirectory(tData);
@@ -266,6 +273,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Imaging
             
             //Clear all temporary resources.
             Array.ForEach(Directory.GetFiles(tmepDir), delegate (string path) { File.Delete(path); });
+            Directory.Delete(tmepDir);
         }
 
 

@@ -196,6 +196,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                     return false;
                 }
 
+                _lockedMessages.Remove(transferID);
                 LogRegistry.GetLoggerInstanceEx().LogWarning(this.GetType(), "Message lock file free, but with retries. " + transferID + "."
                         , EventLogID.TCM_AEF_KC_PLUGIN_GENERAL_WARNING);
                 return true;
@@ -234,6 +235,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                     return false;
                 }
 
+                _lockedMessages.Remove(transferID);
                 LogRegistry.GetLoggerInstanceEx().LogWarning(this.GetType(), "Message lock file deleted, but with retries. " + transferID + "."
                         , EventLogID.TCM_AEF_KC_PLUGIN_GENERAL_WARNING);
                 return true;
@@ -282,7 +284,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                 LogRegistry.GetLoggerInstanceEx().LogError(this.GetType(), "Could not update message lock file. Retrying. " + transferID
                     , e, EventLogID.TCM_AEF_LOCK_STORE_ERROR);
                 // retry update action
-                if (!RetryUpdates(transferID, messageLockStatus))
+                if (!Retry<bool>(() =>
+                {
+                    _lockedMessages[transferID].UpdateMessageStatus(messageLockStatus, destinationId);
+                    return true;
+                }))
                 {
                     LogRegistry.GetLoggerInstanceEx().LogError(this.GetType(), "Retries could not update message lock file. " + transferID
                         , e, EventLogID.TCM_AEF_LOCK_STORE_ERROR);
@@ -558,6 +564,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                     LogRegistry.GetLoggerInstanceEx().LogError(this.GetType(), "Opening of lock file unsuccessful after retries.", e
                         , EventLogID.TCM_AEF_LOCK_STORE_ERROR);
                     LockStoreFactory.SwitchLockStoreOff(GetOwnerId());
+                    return false;
                 }
 
                 LogRegistry.GetLoggerInstanceEx().LogWarning(this.GetType(), "Lock file opened exclusively successfully, but after retries. "
@@ -598,11 +605,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                     LogRegistry.GetLoggerInstanceEx().LogError(this.GetType(), "Unsuccessfuly lock store path access after retries. ", e
                         , EventLogID.TCM_AEF_LOCK_STORE_ERROR);
                     LockStoreFactory.SwitchLockStoreOff(GetOwnerId());
+                    return false;
                 }
 
                 LogRegistry.GetLoggerInstanceEx().LogWarning(this.GetType(), "Successfuly lock store path access, but after retries. "
                     , EventLogID.TCM_AEF_KC_PLUGIN_GENERAL_WARNING);
                 return true;
+            }
+            catch (DirectoryNotFoundException)
+            {
+                throw;
             }
             catch (IOException)
             {
@@ -628,6 +640,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                     LogRegistry.GetLoggerInstanceEx().LogError(this.GetType(), "Creation of lock file unsuccessful after retries.", e
                         , EventLogID.TCM_AEF_LOCK_STORE_ERROR);
                     LockStoreFactory.SwitchLockStoreOff(GetOwnerId());
+                    return false;
                 }
                 LogRegistry.GetLoggerInstanceEx().LogWarning(this.GetType(), "Lock file created successfully, but after retries. "
                     , EventLogID.TCM_AEF_KC_PLUGIN_GENERAL_WARNING);

@@ -50,15 +50,18 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
                 }
             };
 
-            if (_lockStoresRegistry.ContainsKey(connectionId))
+            lock (_schlussel)
             {
-                var store = _lockStoresRegistry[connectionId];
-                
-                // An existing store that fell back to no locking gets a reconnect attempt before
-                // it is returned, once the retry interval has passed.
-                if (_config.LockStoreEnabled && store is NoLockingLockStore)
+                if (_lockStoresRegistry.ContainsKey(connectionId))
                 {
-                   CheckStore(connectionId);
+                    var store = _lockStoresRegistry[connectionId];
+                    
+                    // An existing store that fell back to no locking gets a reconnect attempt before
+                    // it is returned, once the retry interval has passed.
+                    if (_config.LockStoreEnabled && store is NoLockingLockStore)
+                    {
+                       CheckStore(connectionId);
+                    }
                 }
             }
             
@@ -103,30 +106,33 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
         {
             ILockStore currentStore = null;
 
-            //switch current lock store
-            if (_lockStoresRegistry.ContainsKey(lockStoreId))
+            lock (_schlussel)
             {
-                currentStore = _lockStoresRegistry[lockStoreId];
-            }
-            else if (_config.LockStoreEnabled)
-            {
-                LogRegistry.GetLoggerInstanceEx().LogError(typeof(LockStoreFactory), "Cannot create File Lock Store. Next retry scheduled after: " + 
-                    DateTime.Now.AddSeconds(FAILURE_RETRY_INTERVAL_SECONDS) + " , Lock Store ID: " + lockStoreId, EventLogID.TCM_AEF_LOCK_STORE_TURNED_OFF);
-                
-                _lockStoreLastFailure[lockStoreId] = DateTime.Now; //schedule next retry
-                _lockStoresRegistry[lockStoreId] = new NoLockingLockStore(lockStoreId);              
+                //switch current lock store
+                if (_lockStoresRegistry.ContainsKey(lockStoreId))
+                {
+                    currentStore = _lockStoresRegistry[lockStoreId];
+                }
+                else if (_config.LockStoreEnabled)
+                {
+                    LogRegistry.GetLoggerInstanceEx().LogError(typeof(LockStoreFactory), "Cannot create File Lock Store. Next retry scheduled after: " + 
+                        DateTime.Now.AddSeconds(FAILURE_RETRY_INTERVAL_SECONDS) + " , Lock Store ID: " + lockStoreId, EventLogID.TCM_AEF_LOCK_STORE_TURNED_OFF);
+                    
+                    _lockStoreLastFailure[lockStoreId] = DateTime.Now; //schedule next retry
+                    _lockStoresRegistry[lockStoreId] = new NoLockingLockStore(lockStoreId);              
 
-                NotifyAllOff();
-            }
+                    NotifyAllOff();
+                }
 
-            //previously on went down now
-            if (_config.LockStoreEnabled && currentStore is FileShareLockStore)
-            {
-                LogRegistry.GetLoggerInstanceEx().LogError(typeof(LockStoreFactory), "Switching off File Lock Store. Next retry scheduled after: " +
-                                   DateTime.Now.AddSeconds(FAILURE_RETRY_INTERVAL_SECONDS) + " , Lock Store ID: " + lockStoreId, EventLogID.TCM_AEF_LOCK_STORE_TURNED_OFF);
+                //previously on went down now
+                if (_config.LockStoreEnabled && currentStore is FileShareLockStore)
+                {
+                    LogRegistry.GetLoggerInstanceEx().LogError(typeof(LockStoreFactory), "Switching off File Lock Store. Next retry scheduled after: " +
+                                       DateTime.Now.AddSeconds(FAILURE_RETRY_INTERVAL_SECONDS) + " , Lock Store ID: " + lockStoreId, EventLogID.TCM_AEF_LOCK_STORE_TURNED_OFF);
 
-                _lockStoreLastFailure[lockStoreId] = DateTime.Now; //schedule next retry
-                _lockStoresRegistry[lockStoreId] = new NoLockingLockStore(lockStoreId);
+                    _lockStoreLastFailure[lockStoreId] = DateTime.Now; //schedule next retry
+                    _lockStoresRegistry[lockStoreId] = new NoLockingLockStore(lockStoreId);
+                }
             }
         }
 
@@ -179,36 +185,40 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
         
         public static bool CheckStore(int ownerId)
         {
-            // The id must already be registered, or the indexer throws KeyNotFoundException.
-            var currentStore = _lockStoresRegistry[ownerId];
-
-            if(_config.LockStoreEnabled && currentStore is NoLockingLockStore && ShouldRetryConnect(ownerId))
+            lock (_schlussel)
             {
-                LogRegistry.GetLoggerInstanceEx().LogInfo(typeof(LockStoreFactory), "Trying to reconnect lock store share: " + ownerId, EventLogID.TCM_AEF_LOCK_STORE_RECONNECT_CHECK_INFO);
+                // The id must already be registered, or the indexer throws KeyNotFoundException.
+                var currentStore = _lockStoresRegistry[ownerId];
 
-                var failureTime = _lockStoreLastFailure[ownerId]; 
-
-                ILockStore res;
-
-                if (TryCreateStore(ownerId, out res, out failureTime))
+                if(_config.LockStoreEnabled && currentStore is NoLockingLockStore && ShouldRetryConnect(ownerId))
                 {
-                    _lockStoreLastFailure[ownerId] = failureTime;
-                    // On success the failure time becomes MaxValue, so this store is not retried
-                    // again.
-                    _lockStoresRegistry[ownerId] = res;
+                    LogRegistry.GetLoggerInstanceEx().LogInfo(typeof(LockStoreFactory), "Trying to reconnect lock store share: " + ownerId, EventLogID.TCM_AEF_LOCK_STORE_RECONNECT_CHECK_INFO);
 
-                    LogRegistry.GetLoggerInstanceEx().LogInfo(typeof(LockStoreFactory), "Lock store reconnected successfuly. " + ownerId, EventLogID.TCM_AEF_LOCK_STORE_RECONNECT_SUCCESS_INFO);
-                    
-                    return true;
-                }                
-                else
-                {
-                    // One failed reconnect switches every store to no locking and enters failure
-                    // mode.
-                    NotifyAllOff();
+                    var failureTime = _lockStoreLastFailure[ownerId]; 
+
+                    ILockStore res;
+
+                    if (TryCreateStore(ownerId, out res, out failureTime))
+                    {
+                        _lockStoreLastFailure[ownerId] = failureTime;
+                        // On success the failure time becomes MaxValue, so this store is not retried
+                        // again.
+                        _lockStoresRegistry[ownerId] = res;
+
+                        LogRegistry.GetLoggerInstanceEx().LogInfo(typeof(LockStoreFactory), "Lock store reconnected successfuly. " + ownerId, EventLogID.TCM_AEF_LOCK_STORE_RECONNECT_SUCCESS_INFO);
+                        
+                        return true;
+                    }                
+                    else
+                    {
+                        _lockStoreLastFailure[ownerId] = DateTime.Now; //schedule next retry
+                        // One failed reconnect switches every store to no locking and enters failure
+                        // mode.
+                        NotifyAllOff();
+                    }
                 }
+                return false;
             }
-            return false;
         }
 
         private static bool ShouldRetryConnect(int lockStoreId)

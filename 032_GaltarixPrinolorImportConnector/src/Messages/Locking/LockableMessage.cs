@@ -109,7 +109,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
             _lockedFile.Flush(true);
             ReadMessageInfo();
             _logger.Info("Lock created successfully : " + _transferID);
-            return true;
+            return !((_mi is EmptyMessageInfo) || this.IsInvalid());
         }
 
         public MessageLockStatus GetLockStatus()

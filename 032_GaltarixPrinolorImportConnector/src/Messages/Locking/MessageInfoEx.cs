@@ -50,8 +50,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
         {
             base.ConnectionId = mi.ConnectionId;
             base.TransferID = mi.TransferID;
+            base.SourceTransferID = mi.SourceTransferID;
             base.Correlation = mi.Correlation;
             base.LockStatus = mi.LockStatus;
+            base.DestinationId = mi.DestinationId;
             // A null or empty value becomes the MaxValue marker, which then parses and counts as a
             // valid date.
             if (string.IsNullOrEmpty(mi.LastModified))

@@ -264,8 +264,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages
         public string GetHashCode(string inpStr)
         {
             // This is one implementation of the abstract class MD5.
-            MD5 md5 = MD5.Create();
-            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(inpStr));
+            byte[] hash;
+            using (MD5 md5 = MD5.Create())
+            {
+                hash = md5.ComputeHash(Encoding.UTF8.GetBytes(inpStr));
+            }
 
             // Gives 32 uppercase hex characters, which is where the 33 (dash plus hash) in the
             // length limits below comes from.

@@ -242,10 +242,9 @@ public class DocumentConverter : IDocumentConverter
                 if (converstionOptions.WaitTimeSecSpecified)
                 {
                     converter.Options.WaitTimeSec = converstionOptions.WaitTimeSec;
-                    // When WaitTimeSec comes from the caller, WaitTimeSecSpecified is left false,
-                    // so the value may not be serialized and the service default applies; only the
-                    // 120-second fallback is sent as specified.
-                    converter.Options.WaitTimeSecSpecified = false;
+                    // When WaitTimeSec comes from the caller, it is sent as specified; otherwise the
+                    // 120-second fallback below is sent as specified.
+                    converter.Options.WaitTimeSecSpecified = true;
                 }
                 else
                 {

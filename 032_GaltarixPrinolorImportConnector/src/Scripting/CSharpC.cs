@@ -50,8 +50,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Scripting
             if (references.Length > 0)
                 _compilerParameters.ReferencedAssemblies.AddRange(references);
 
-            // If the compiler itself throws, the error is only logged and _compilerResults stays
-            // null, so the loop below throws NullReferenceException.
+            // If the compiler itself throws, the error is logged, added to CompileErrors, and the
+            // method returns null.
             try
             {
                 _compilerResults = provider.CompileAssemblyFromSource(_compilerParameters, new string[] { code });
@@ -59,6 +59,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Scripting
             catch(Exception ex)
             {
                 _logger.Error("Error building script ", ex);
+                CompileErrors.Add(ex.ToString());
+                return null;
             }
             foreach (CompilerError _compilerError in _compilerResults.Errors)
                 CompileErrors.Add(string.Format("Line {0}, Col {1}: Error {2} - {3}", _compilerError.Line, _compilerError.Column, _compilerError.ErrorNumber, _compilerError.ErrorText));
@@ -171,13 +173,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Scripting
              CompileErrors = new List<string>();
              List<string> refs = new List<string>();
 
-             // Scripts with fewer than two lines give a null line here, and StartsWith then
-             // throws.
+             // Scripts with fewer than two lines give a null line here, which is skipped.
              string line = reader.ReadLine();
 
              //The require libraries are specified in the first line of the code
              //in the format '//GAC: assembly1, assembly2'
-             if (line.StartsWith("//GAC:"))
+             if (line != null && line.StartsWith("//GAC:"))
              {
                  // Example: "//GAC: System.Xml.dll, , Foo.dll" adds "System.Xml.dll" and
                  // "Foo.dll". Empty entries are skipped.
@@ -198,7 +199,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Scripting
 
              //Custom libraries relative to the script folder are specified in the second line of the code
              //in the format '//ref: assembly1, assembly2'
-             if (line.StartsWith("//ref:"))
+             if (line != null && line.StartsWith("//ref:"))
              {
                  line = line.Substring(line.IndexOf(":") + 1).Trim();
                  string[] libs = line.Split(new char[] { ',' });

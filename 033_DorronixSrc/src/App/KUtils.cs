@@ -11,14 +11,14 @@ namespace Dorronix.Src.App
     {           
 
         /// <summary>
-        /// Opening in append mode checks write access without changing the file; this also fails
-        /// when another process holds a lock on it.
+        /// Opening the existing file for writing checks write access without changing or creating
+        /// it; this also fails when another process holds a lock on it or the file does not exist.
         /// </summary>
         public static bool IsFileWritable(string path)
         {
             try
             {
-                FileStream fileStream = new FileStream(path, FileMode.Append);
+                FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Write);
                 fileStream.Close();
             }
             catch (Exception)
@@ -42,17 +42,17 @@ namespace Dorronix.Src.App
                     FileInfo fileInfo = new FileInfo(path);
                     if (fileInfo.Length <= 104857600)
                     {
-                        // The name includes the size, so an existing copy with the same name and
-                        // size is reused instead of copied again.
+                        // The name includes the size, so an existing copy with the same name,
+                        // size and modification time is reused instead of copied again.
                         string tempFileName = fileInfo.Name + "_" + fileInfo.Length.ToString() + fileInfo.Extension;
                         string tempFilePath = tempFolder + "\\" + tempFileName;
-                        if (File.Exists(tempFilePath))
+                        if (File.Exists(tempFilePath) && File.GetLastWriteTimeUtc(tempFilePath) == fileInfo.LastWriteTimeUtc)
                         {
                             resultPath = tempFilePath;
                         }
                         else
                         {
-                            fileInfo.CopyTo(tempFilePath);
+                            fileInfo.CopyTo(tempFilePath, true);
                             resultPath = tempFilePath;
                         }
                     }

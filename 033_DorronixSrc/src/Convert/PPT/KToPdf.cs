@@ -73,7 +73,7 @@ namespace Dorronix.Src.Convert.PPT
                         {
                             layout = dicSlide[slide.LayoutSlide.SlideId];
                         }
-                        pptNew.Slides.InsertClone(i, slide, layout);
+                        pptNew.Slides.InsertClone(pptNew.Slides.Count, slide, layout);
                         bHaveSuccess = true;
                     }
                     catch (System.Exception e)
@@ -101,6 +101,13 @@ namespace Dorronix.Src.Convert.PPT
             {
                 UpdateProgress(100);
                 Log.KLog.WriteLog("Convert pptx to pdf failed, dst_path:" + input.target_path+"  err:"+e.Message);
+                strError = e.Message;
+                bHaveSuccess = false;
+            }
+            finally
+            {
+                pptNew.Dispose();
+                pptSour.Dispose();
             }
             return bHaveSuccess;
         }

@@ -26,8 +26,8 @@ namespace Dorronix.Src.Convert.Pdf
             {
                 return false;
             }
-            // Clamping to 100 keeps the step from going to zero. A side above 20000 (or 5000)
-            // still gives a step of 0 and a division by zero below.
+            // Clamping to 100 keeps the side from going to zero; a side above 20000 (or 5000)
+            // still gets a step of 1, one image per sheet.
             int width = Math.Max(100, image1.Width);
             int height = Math.Max(100, image1.Height);
             int orderStep = 1;
@@ -37,12 +37,12 @@ namespace Dorronix.Src.Convert.Pdf
 
             if (mergeType == ImageMergeOrientation.Vertical)
             {
-                orderStep = 20000 / height;
+                orderStep = Math.Max(1, 20000 / height);
                 finalHeight = orderStep * height;
             }
             else
             {
-                orderStep = 5000 / width;
+                orderStep = Math.Max(1, 5000 / width);
                 finalWidth = orderStep * width;
             }
 
@@ -75,6 +75,8 @@ namespace Dorronix.Src.Convert.Pdf
                 g.Clear(System.Drawing.Color.White);   //清除画布,背景设置为白色
                 int x = 0;
                 int y = 0;
+                try
+                {
                 for (int j = startPos; j < endPos; ++j)
                 {
                     Log.KLog.WriteLog("in for (int j = startPos; j < endPos; ++j) j:" + j);
@@ -107,6 +109,13 @@ namespace Dorronix.Src.Convert.Pdf
                     }
                     img.Dispose();
                     Log.KLog.WriteLog("out for (int j = startPos; j < endPos; ++j) j:" + j);
+                }
+                }
+                catch
+                {
+                    g.Dispose();
+                    finalImg.Dispose();
+                    throw;
                 }
                 g.Dispose();
 

@@ -39,7 +39,10 @@ namespace Dorronix.Src.Convert.Pdf
             // The password is applied to open the source.
             DraneZo.Document sourceDoc = new DraneZo.Document(input.source_path, input.password);
 
-            DraneZo.Document newDoc = new DraneZo.Document();
+            DraneZo.Document newDoc = null;
+            try
+            {
+            newDoc = new DraneZo.Document();
 
             for (int i = 0; i < input.pages.Count; i++)
             {
@@ -63,11 +66,18 @@ namespace Dorronix.Src.Convert.Pdf
                 newDoc.Save(input.target_path,option);
             }
             UpdateProgress(100);
-            // The documents are freed only on the normal path. An abort throw skips this step.
-            newDoc.FreeMemory();
-            newDoc.Dispose();
+            }
+            finally
+            {
+            // The documents are freed on every path, including an abort throw.
+            if (newDoc != null)
+            {
+                newDoc.FreeMemory();
+                newDoc.Dispose();
+            }
             sourceDoc.FreeMemory();
             sourceDoc.Dispose();
+            }
             return bHaveSuccess;
         }
     }

@@ -52,11 +52,13 @@ namespace Dorronix.Src.Convert.Pdf
             if(!bConvertRet)
             {
                 string sourceFileName = Path.GetFileName(input.source_path);
-                // A per-second timestamp folder under TEMP keeps the reprinted copy apart from the
-                // source; two tasks started in the same second share it.
-                string tempDirPath = System.Environment.GetEnvironmentVariable("TEMP") + "/" + KUtils.GetTimeStamp().ToString() + "/";
+                // A timestamp folder under TEMP keeps the reprinted copy apart from the source; a
+                // random suffix keeps tasks started in the same second apart.
+                string tempDirPath = System.Environment.GetEnvironmentVariable("TEMP") + "/" + KUtils.GetTimeStamp().ToString() + "_" + Guid.NewGuid().ToString("N") + "/";
                 Directory.CreateDirectory(tempDirPath);
                 string printPath = tempDirPath + sourceFileName;
+                try
+                {
                 // Reprinting through the PDF printer rewrites the file, and the retry reads that
                 // copy instead of the source.
                 PrintToFile(input.source_path, printPath);
@@ -69,6 +71,12 @@ namespace Dorronix.Src.Convert.Pdf
                 }
                 ConvertToImg(ref strError, ref bConvertRet, input, out files, out fileName, out ext);
                 File.Delete(printPath);
+                }
+                finally
+                {
+                    // The folder goes also when printing or the retry throws.
+                    Directory.Delete(tempDirPath, true);
+                }
             }
 
             
@@ -124,6 +132,8 @@ namespace Dorronix.Src.Convert.Pdf
 
             Device device = GetImageDevice(input);
             Document pdfDocument = new Document(input.source_path, input.password);
+            try
+            {
             // An unknown command leaves device or ext null; the error is set, but the loop below
             // still runs and every page then fails.
             if (device == null || ext == null)
@@ -157,8 +167,11 @@ namespace Dorronix.Src.Convert.Pdf
                         }
                         if (input.merge == 1)
                         {
-                            System.Drawing.Image img = System.Drawing.Image.FromStream(fs);
-                            files[i] = new FileInfo(outPrefix);
+                            fs.Position = 0;
+                            using (System.Drawing.Image img = System.Drawing.Image.FromStream(fs))
+                            {
+                                files[i] = new FileInfo(outPrefix);
+                            }
                         }
                         fs.Flush();
                         fs.Close();
@@ -175,8 +188,12 @@ namespace Dorronix.Src.Convert.Pdf
 
             }
 
-            pdfDocument.FreeMemory();
-            pdfDocument.Dispose();
+            }
+            finally
+            {
+                pdfDocument.FreeMemory();
+                pdfDocument.Dispose();
+            }
         }
 
         /// <summary>
@@ -198,9 +215,18 @@ namespace Dorronix.Src.Convert.Pdf
             settings.PrintToFile = true;
             viewer.PrintPageDialog = false;
 
-            viewer.PrintDocumentWithSettings(pageSettings, settings);
+            try
+            {
+                viewer.PrintDocumentWithSettings(pageSettings, settings);
+            }
+            catch
+            {
+                viewer.Close();
+                throw;
+            }
             if(viewer.PrintStatus != null)
             {
+                viewer.Close();
                 // Only a status whose exact type is Exception is logged; subclasses are not
                 // matched by this comparison.
                 if (viewer.PrintStatus.GetType() == typeof(Exception))

@@ -30,6 +30,8 @@ namespace Dorronix.Src.Convert.Pdf
             bool bConvertRet = false;
             Document pdfDocument = new Document(input.source_path, input.password);
             Document tmpDocument = new Document();
+            try
+            {
             // Failed pages are skipped; the file is saved only if at least one page was added.
             for (int i = 0; i < input.pages.Count; ++i)
             {
@@ -52,10 +54,14 @@ namespace Dorronix.Src.Convert.Pdf
                 tmpDocument.Save(input.target_path,new  PptxSaveOptions());
             }
             UpdateProgress(100, "");
-            tmpDocument.FreeMemory();
-            tmpDocument.Dispose();
-            pdfDocument.FreeMemory();
-            pdfDocument.Dispose();
+            }
+            finally
+            {
+                tmpDocument.FreeMemory();
+                tmpDocument.Dispose();
+                pdfDocument.FreeMemory();
+                pdfDocument.Dispose();
+            }
             return bConvertRet;
         }
     }

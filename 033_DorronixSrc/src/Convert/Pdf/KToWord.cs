@@ -53,6 +53,8 @@ namespace Dorronix.Src.Convert.Pdf
                 node.Remove();
             }
 
+            try
+            {
             for (int i = 0; i < input.pages.Count; ++i)
             {
                 try
@@ -88,10 +90,14 @@ namespace Dorronix.Src.Convert.Pdf
                 wordDocument.Save(input.target_path, wordSaveFormat);
             }
             UpdateProgress(100, "");
-            pdfDocument.FreeMemory();
-            pdfDocument.Dispose();
-            tmpPdfDocument.FreeMemory();
-            tmpPdfDocument.Dispose();
+            }
+            finally
+            {
+                pdfDocument.FreeMemory();
+                pdfDocument.Dispose();
+                tmpPdfDocument.FreeMemory();
+                tmpPdfDocument.Dispose();
+            }
             return bConvertRet;
         }
     }

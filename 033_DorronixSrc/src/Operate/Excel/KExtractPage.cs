@@ -42,11 +42,12 @@ namespace Dorronix.Src.Operate.Excel
                 {
                     int page = extrct_input.pages[x] - 1;         //原始aspose cell Worksheets下标从0开始 
                     Worksheet srcSheet = doc.Worksheets[page];    //创建的文档添加的下标是0 -1始终增加  
-                    // Each new sheet is inserted at index x. If an earlier sheet failed, x can
-                    // exceed the current sheet count.
-                    target_doc.Worksheets.Insert(x, srcSheet.Type);
-                    target_doc.Worksheets[x].Copy(srcSheet);
-                    target_doc.Worksheets[x].Name = srcSheet.Name;
+                    // Each new sheet is inserted after the sheets already in the target,
+                    // so a failed earlier sheet does not shift the index.
+                    int idx = target_doc.Worksheets.Count;
+                    target_doc.Worksheets.Insert(idx, srcSheet.Type);
+                    target_doc.Worksheets[idx].Copy(srcSheet);
+                    target_doc.Worksheets[idx].Name = srcSheet.Name;
                     witch_action = true;
                 }
                 catch (Exception ex)

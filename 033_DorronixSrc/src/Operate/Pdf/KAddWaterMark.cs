@@ -124,8 +124,10 @@ namespace Dorronix.Src.Operate.Pdf
                         img_height = tmp;
                     }
 
-                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image, img_width, img_height);
-                    bitmap.Save(input.target_path, ImageFormat.Png);
+                    using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image, img_width, img_height))
+                    {
+                        bitmap.Save(input.target_path, ImageFormat.Png);
+                    }
                 }
                 else
                 {
@@ -226,10 +228,13 @@ namespace Dorronix.Src.Operate.Pdf
                 return null;
             }
 
-            ImageStamp stamp = new ImageStamp(input.image_watermark_path);
-            stamp.Height = image.Height;
-            stamp.Width = image.Width;
-            return stamp;
+            using (image)
+            {
+                ImageStamp stamp = new ImageStamp(input.image_watermark_path);
+                stamp.Height = image.Height;
+                stamp.Width = image.Width;
+                return stamp;
+            }
         }
 
         protected TextStamp CreateTextStamp(KPdfAddWaterMarkInput input)

@@ -94,9 +94,11 @@ namespace Dorronix.Src.Operate.Pdf
             Document target = new Document();
             foreach (string filePath in filePathList)
             {
-                Document src = new Document(filePath);              
-                // Adds every page of src to target in one call.
-                target.Pages.Add(src.Pages);
+                using (Document src = new Document(filePath))
+                {
+                    // Adds every page of src to target in one call.
+                    target.Pages.Add(src.Pages);
+                }
 
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
@@ -169,6 +171,7 @@ namespace Dorronix.Src.Operate.Pdf
             Document new_doc = new Document();
             new_doc.Pages.Add(page);
             new_doc.Save(filePath);
+            new_doc.Dispose();
 
             new_doc = new Document(filePath);
 
@@ -191,6 +194,7 @@ namespace Dorronix.Src.Operate.Pdf
 
             new_doc.OptimizeResources(options);
             new_doc.Save(filePath);
+            new_doc.Dispose();
         }
 
         /// <summary>

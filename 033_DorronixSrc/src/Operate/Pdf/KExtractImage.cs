@@ -35,7 +35,7 @@ namespace Dorronix.Src.Operate.Pdf
             CheckAbort();
 
             bool witch_action = false;
-            Document doc = new Document(extract_image_input.source_path, extract_image_input.password);
+            using (Document doc = new Document(extract_image_input.source_path, extract_image_input.password))
             for (int array_pos = 0; array_pos < extract_image_input.pages.Count; ++array_pos)
             {
                 int page = extract_image_input.pages[array_pos];
@@ -50,9 +50,11 @@ namespace Dorronix.Src.Operate.Pdf
 
                         // XImageCollection indexes from 1, hence imgPageId rather than imgId.
                         XImage image = xImageCollection[imgPageId];
-                        FileStream outputStream = new FileStream(strUploadPath, FileMode.Create);
-                        image.Save(outputStream, ImageFormat.Jpeg);
-                        outputStream.Close();
+                        using (FileStream outputStream = new FileStream(strUploadPath, FileMode.Create))
+                        {
+                            image.Save(outputStream, ImageFormat.Jpeg);
+                            outputStream.Close();
+                        }
 
                         witch_action = true;
                     }
@@ -80,9 +82,12 @@ namespace Dorronix.Src.Operate.Pdf
             try
             {
                 //垂直方向镜像
-                System.Drawing.Image image = System.Drawing.Image.FromFile(strImagePath);
-                image.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
-                image.Save(strImagePath);
+                using (MemoryStream imageStream = new MemoryStream(File.ReadAllBytes(strImagePath)))
+                using (System.Drawing.Image image = System.Drawing.Image.FromStream(imageStream))
+                {
+                    image.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
+                    image.Save(strImagePath);
+                }
             }
             catch (Exception ex)
             {

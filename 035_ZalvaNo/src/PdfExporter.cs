@@ -106,8 +106,12 @@ internal static class PdfExporter
 		for (int i = 0; i < array.Length; i++)
 		{
 			string text = array[i];
-			list.Add(new PdfExporter.BookmarkEntry(text, document.Pages.Count));
+			int count = document.Pages.Count;
 			PdfExporter.ImportPages(document, text);
+			if (document.Pages.Count > count)
+			{
+				list.Add(new PdfExporter.BookmarkEntry(text, count));
+			}
 		}
 		return list;
 	}
@@ -147,8 +151,8 @@ internal static class PdfExporter
 				document.Bookmarks.Add(StringResolver.GetString(97331227), new PDFRgbColor(0, 0, 0), false, PDFBookmarkDisplayStyle.Regular, document.Pages[0], 0.0);
 				foreach (PdfExporter.BookmarkEntry current in entries)
 				{
-					// If a file added no pages, its index points at the next file's first page or
-					// past the end. Past the end throws, and the catch silently ends bookmarking.
+					// Only files that added pages have entries, so each index is that file's first
+					// page.
 					document.Bookmarks.Add(PdfExporter.GetBookmarkTitle(current.GetFilePath()), new PDFRgbColor(0, 0, 0), false, PDFBookmarkDisplayStyle.Regular, document.Pages[current.GetPageIndex()], 0.0);
 				}
 			}

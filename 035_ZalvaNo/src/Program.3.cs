@@ -155,6 +155,6 @@ internal static class ConversionJob
         const string mpderr = "mpderr.log";
         var log = GetFullPathInCwd(mpderr);
         // Appends, so text from earlier runs stays in the log.
-        File.AppendAllText(log, text, System.Text.Encoding.UTF8);
+        File.AppendAllText(log, text + Environment.NewLine, System.Text.Encoding.UTF8);
     }
 }

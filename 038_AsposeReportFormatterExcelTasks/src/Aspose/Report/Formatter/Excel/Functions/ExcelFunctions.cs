@@ -129,10 +129,10 @@ namespace Aspose.Report.Formatter.Excel.Functions
 			//Gets the current cell column index indicatores
 			Cell currentCell = GetCurrentExcelCell();
 
-			// Both indices get 1 added before indexing, so with zero offsets and the current cell
-			// at row 4, column 2 this reads sheetCells[5, 3].
-			byte colNum = (byte)(currentCell.Column + 1 + colOffset);
-			int rowNum = currentCell.Row + 1 + rowOffset;
+			// Both indices are used zero-based, so with zero offsets and the current cell
+			// at row 4, column 2 this reads sheetCells[4, 2].
+			byte colNum = (byte)(currentCell.Column + colOffset);
+			int rowNum = currentCell.Row + rowOffset;
 			Cell cell = sheetCells[rowNum, colNum];
 			// An empty cell yields "" rather than null; the log shows the zero-based position of
 			// the current cell, not of the cell read.

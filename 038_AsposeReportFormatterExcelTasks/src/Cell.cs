@@ -53,7 +53,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 				switch ( _DataType )
 				{
 					case "number":
-						cell.PutValue( (double) float.Parse( _Text ) );
+						cell.PutValue( double.Parse( _Text, System.Globalization.CultureInfo.InvariantCulture ) );
 						break;
 					case "string":
 						cell.PutValue( _Text );
@@ -67,12 +67,12 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 				Aspose.Excel.Style CellStyle = ParentExcel.CurrentExcel.Styles[index]; 
 
 				// Inside a band the new style starts as a copy of the band style; otherwise sheet
-				// styles are written to the cell's current style before it is replaced.
+				// styles are written to the new style before it is assigned to the cell.
 				ReportBand bend = ParentReportBand;
 				if ( bend != null )
 					CellStyle.Copy( bend.Style );
 				else
-					SetStyles( cell.Style, ParentSheet.Styles );
+					SetStyles( CellStyle, ParentSheet.Styles );
 				cell.Style = CellStyle;
 
 				// Item-level styles go last so they override band or sheet styles.

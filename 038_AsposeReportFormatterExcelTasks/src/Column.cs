@@ -43,10 +43,12 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 			Worksheet sheet = ParentExcel.CurrentSheet;
 			if ( sheet != null )
 			{
-				// Position is an offset from Left and must parse as an integer; the sum is cast to
-				// byte.
-				int ii = Left + int.Parse( Position );
+				// Position is an optional offset from Left and, when given, must parse as an integer;
+				// the sum is cast to byte.
+				int ii = Left + ( Position == null ? 0 : int.Parse( Position ) );
 				sheet.Cells.SetColumnWidth( ( byte ) ii, Width );
+				if ( string.Compare( Hiden, "true", true ) == 0 )
+					sheet.Cells.HideColumn( ( byte ) ii );
 			}
 		}
 	}

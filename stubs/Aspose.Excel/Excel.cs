@@ -243,6 +243,8 @@ namespace Aspose.Excel
         readonly SortedDictionary<long, Cell> cells = new SortedDictionary<long, Cell>();
         internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
         internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
+        internal readonly HashSet<int> HiddenRows = new HashSet<int>();
+        internal readonly HashSet<int> HiddenColumns = new HashSet<int>();
 
         static long Key(int row, int column) => ((long)row << 8) | (uint)column;
 
@@ -317,6 +319,10 @@ namespace Aspose.Excel
         /// <summary>Column width in characters.</summary>
         public void SetColumnWidth(byte column, double width) { ColumnWidths[column] = width; }
 
+        public void HideRow(int row) { HiddenRows.Add(row); }
+
+        public void HideColumn(byte column) { HiddenColumns.Add(column); }
+
         public void InsertRows(int rowIndex, int totalRows) { Move(rowIndex, totalRows, true); }
 
         public void DeleteRow(int rowIndex) { Remove(rowIndex, true); Move(rowIndex + 1, -1, true); }
@@ -333,6 +339,7 @@ namespace Aspose.Excel
             foreach (var k in gone) cells.Remove(k);
             var sizes = rows ? RowHeights : ColumnWidths;
             sizes.Remove(index);
+            (rows ? HiddenRows : HiddenColumns).Remove(index);
         }
 
         /// <summary>Moves every row (or column) from index on by delta.</summary>
@@ -352,6 +359,10 @@ namespace Aspose.Excel
             var old = new Dictionary<int, double>(sizes);
             sizes.Clear();
             foreach (var kv in old) sizes[kv.Key >= from ? kv.Key + delta : kv.Key] = kv.Value;
+            var hidden = rows ? HiddenRows : HiddenColumns;
+            var was = new List<int>(hidden);
+            hidden.Clear();
+            foreach (var i in was) hidden.Add(i >= from ? i + delta : i);
         }
 
         /// <summary>0 gives "A", 26 gives "AA".</summary>
@@ -465,6 +476,10 @@ namespace Aspose.Excel
                 (sheet.GetRow(kv.Key) ?? sheet.CreateRow(kv.Key)).HeightInPoints = (float)kv.Value;
             foreach (var kv in Cells.ColumnWidths)
                 sheet.SetColumnWidth(kv.Key, (int)Math.Min(255 * 256, kv.Value * 256));
+            foreach (var r in Cells.HiddenRows)
+                (sheet.GetRow(r) ?? sheet.CreateRow(r)).ZeroHeight = true;
+            foreach (var c in Cells.HiddenColumns)
+                sheet.SetColumnHidden(c, true);
             foreach (var r in HPageBreaks.Rows)
                 if (r > 0) sheet.SetRowBreak(r - 1);
             foreach (var c in VPageBreaks.Columns)

@@ -116,9 +116,12 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 					{
 						cleanString.Remove( 0, cleanString.Length );
 						cleanString.Append( record[j] );
-						// A field shorter than two characters makes these removals throw.
-						cleanString.Remove( 0, 1);
-						cleanString.Remove( cleanString.Length - 1, 1);
+						// A field shorter than two characters is kept as it is.
+						if ( cleanString.Length >= 2 )
+						{
+							cleanString.Remove( 0, 1);
+							cleanString.Remove( cleanString.Length - 1, 1);
+						}
 
 						floatValue = 0;
 						if ( IsFloat( cleanString.ToString(), ref floatValue ) )

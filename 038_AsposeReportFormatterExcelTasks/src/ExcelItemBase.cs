@@ -176,7 +176,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 
 				if ( style is FontStyle )
 				{
-					if ( (style as FontStyle).Name != null ) CellStyle.Font.Name = ( style as FontStyle ).FontName;
+					if ( (style as FontStyle).FontName != null ) CellStyle.Font.Name = ( style as FontStyle ).FontName;
 					if ( ( style as FontStyle ).Size != 0 ) CellStyle.Font.Size = ( style as FontStyle ).Size;
 
 					strColor = ( style as FontStyle ).Color;

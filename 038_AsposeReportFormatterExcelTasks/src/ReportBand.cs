@@ -264,7 +264,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 							}
 						}
 
-						if (this.ColsInserted != null && this.ColsInserted.Trim().Length != 0 && this.ColsInserted != "N/A-N/A-N/A")
+						if (this.ColsInserted != null && this.ColsInserted.Trim().Length != 0 && this.ColsInserted != "N/A-N/A-N/A" && r >= this.Top + this.Height - 1)
 						{
 							// The inner if applies to each repetition; c moves past every new
 							// column so that it is not filled again.
@@ -277,7 +277,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 							}
 						}
 
-						if (this.ColsDeleted != null && this.ColsDeleted.Trim().Length != 0 && this.ColsDeleted != "N/A-N/A-N/A")
+						if (this.ColsDeleted != null && this.ColsDeleted.Trim().Length != 0 && this.ColsDeleted != "N/A-N/A-N/A" && r >= this.Top + this.Height - 1)
 						{							
 							for (int i = 0; i < int.Parse(ColsDeleted); i++)
 							{	
@@ -295,7 +295,7 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 								CurrentCell.Formula = this.Report.Variables.ExpandVariables(this.FilledContent, this.Location);
 							else
 							if (this.DataType == "number")
-								CurrentCell.PutValue((double)float.Parse(this.Report.Variables.ExpandVariables(this.FilledContent, this.Location)));
+								CurrentCell.PutValue(double.Parse(this.Report.Variables.ExpandVariables(this.FilledContent, this.Location), CultureInfo.InvariantCulture));
 							else
 							    CurrentCell.PutValue(this.Report.Variables.ExpandVariables(this.FilledContent, this.Location));
 							logger.Debug(string.Format(CultureInfo.InvariantCulture, "Fill the contents inside the report band -  {0}", this.ID));

@@ -47,10 +47,14 @@ namespace Aspose.Report.Formatter.Excel.Tasks
 			Worksheet ws = this.ParentExcel.CurrentSheet;
 			if (ws != null)
 			{
-                // Position is an offset from the row's Top and must be an integer string; a null
-                // or non-numeric value throws.
-                int _top = base.Top + int.Parse(this.Position);
+                // Position is an optional offset from the row's Top and, when given, must be an
+                // integer string; a non-numeric value throws.
+                int _top = base.Top + (this.Position == null ? 0 : int.Parse(this.Position));
 				ws.Cells.SetRowHeight(_top, (double)this.Height);
+				if (string.Compare(this.Hiden, "true", true) == 0)
+				{
+					ws.Cells.HideRow(_top);
+				}
 			}
 		}
 	}

@@ -82,7 +82,7 @@ namespace convTools
             DraneZo.Document pdfDocument = new DraneZo.Document(PDFFile, PDFPassword);
             // Only toPage is checked against the page count, so a request past the last page
             // produces no output at all.
-            if (pdfDocument != null && fromPage >= 0 && toPage <= pdfDocument.Pages.Count)
+            if (pdfDocument != null && fromPage >= 1 && toPage <= pdfDocument.Pages.Count)
             {
                 //Save output as HTML document
                 DraneZo.Document doc1 = new DraneZo.Document();
@@ -90,8 +90,8 @@ namespace convTools
                 htmlOption.FixedLayout = true;
                 htmlOption.DocumentType = HtmlDocumentType.Xhtml;
 
-                // The range is inclusive and DraneZo pages count from 1. A fromPage of 0 passes
-                // the check above but does not name a page. If fromPage is greater than toPage,
+                // The range is inclusive and DraneZo pages count from 1. A fromPage below 1 fails
+                // the check above. If fromPage is greater than toPage,
                 // the loop does not run and no file is written.
                 for (int i = fromPage; i <= toPage; i++)
                 {
@@ -148,14 +148,13 @@ namespace convTools
                 if (System.IO.File.Exists(wordFile))
                 {
                     ZenbeMex.Document doc = new ZenbeMex.Document(wordFile);
-                    // This second GetTempFileName call also creates a placeholder file, and that
-                    // file is not removed here.
-                    string temEpubFile = System.IO.Path.GetTempFileName() + ".epub";
+                    // The EPUB name is built on the same placeholder file, which is removed below.
+                    string temEpubFile = tempFile + ".epub";
                     doc.Save(temEpubFile, ZenbeMex.SaveFormat.Epub);
                     if (System.IO.File.Exists(temEpubFile))
                     {
-                        // Copy throws if EPubFile already exists.
-                        System.IO.File.Copy(temEpubFile, EPubFile);
+                        // Copy overwrites EPubFile if it already exists.
+                        System.IO.File.Copy(temEpubFile, EPubFile, true);
                         System.IO.File.Delete(temEpubFile);
                     }
                     System.IO.File.Delete(wordFile);
@@ -248,10 +247,9 @@ namespace convTools
                                 }
                                 else if (wordFormat == 3)
                                 {
-                                    // This assumes wordFile ends in a 4-character extension such
-                                    // as ".rtf". It swaps that for ".doc" to name the intermediate
-                                    // file. A name shorter than 4 characters throws.
-                                    string temDocFile = wordFile.Remove(wordFile.Length - 4) + ".doc";
+                                    // The intermediate file is named by appending ".doc" to
+                                    // wordFile, so it never shares the output file's name.
+                                    string temDocFile = wordFile + ".doc";
                                     ConvertPDFToWord(pdfFile, pdfPassword, temDocFile, 1);
                                     if (System.IO.File.Exists(temDocFile))
                                     {

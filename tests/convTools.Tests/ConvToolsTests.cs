@@ -125,12 +125,14 @@ namespace convTools.Tests
         }
 
         [Fact]
-        public void PdfToEpubGoesThroughWordAndRefusesAnExistingTarget()
+        public void PdfToEpubGoesThroughWordAndReplacesAnExistingTarget()
         {
             Main("3000", Pdf(), "", Out("book.epub"));
             Assert.Equal("application/epub+zip", EntryText(Out("book.epub"), n => n == "mimetype"));
             Assert.Contains("Page two text", EntryText(Out("book.epub"), n => n.EndsWith("html")));
-            Assert.Throws<IOException>(() => Main("3000", Pdf(), "", Out("book.epub")));
+            File.WriteAllText(Out("book.epub"), "old");
+            Main("3000", Pdf(), "", Out("book.epub"));
+            Assert.Equal("application/epub+zip", EntryText(Out("book.epub"), n => n == "mimetype"));
         }
 
         [Fact]

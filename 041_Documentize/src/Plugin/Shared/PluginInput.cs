@@ -134,7 +134,9 @@ public static class PluginInput
     {
         var jsonOpts = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
         jsonOpts.Converters.Add(new JsonStringEnumConverter());
-        var opts = JsonSerializer.Deserialize<T>(json, jsonOpts);
+        T opts;
+        try { opts = JsonSerializer.Deserialize<T>(json, jsonOpts); }
+        catch (JsonException) { throw new PluginInputException("Base64 task JSON could not be bound to options."); }
         return opts is not null ? opts : throw new PluginInputException("Base64 task JSON deserialized to null.");
     }
 

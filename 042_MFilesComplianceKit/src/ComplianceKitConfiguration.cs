@@ -26,7 +26,7 @@ namespace MFiles.ComplianceKit
 
         [DataMember(Order = 1)]
         [DefaultValue(true)]
-        public bool InstallVaultIcon { get; set; }
+        public bool InstallVaultIcon { get; set; } = true;
 
         [Obsolete("Use EnableMetadataStructureCacheEventHandlers instead.")]
         [DataMember(Order = 2, EmitDefaultValue = false)]

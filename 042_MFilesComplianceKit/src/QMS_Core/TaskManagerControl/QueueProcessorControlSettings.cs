@@ -39,6 +39,7 @@ namespace MFiles.ComplianceKit.QMS_Core.TaskManagerControl
 		/// <summary>
 		/// Per-task processor settings.
 		/// </summary>
+		[DataMember(EmitDefaultValue = false)]
 		public List<TaskProcessorControlSettings> Tasks { get; set; } = new List<TaskProcessorControlSettings>();
 		
 		/// <summary>

@@ -51,13 +51,20 @@ namespace NetMappedDrive
                 ObjectQuery query = new ObjectQuery
                     ("SELECT * FROM Win32_LogicalDisk where drivetype =4");
 
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
-
-                ManagementObjectCollection queryCollection = searcher.Get();
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query))
+                using (ManagementObjectCollection queryCollection = searcher.Get())
+                {
 
                 string CurrentDirectroy = Directory.GetCurrentDirectory();
                 string fullName 
                     = Path.Combine(CurrentDirectroy, "netmappeddriverespone.ini");
+                try
+                {
+                    File.Delete(fullName);
+                }
+                catch(Exception)
+                {
+                }
                 IniFile MyIni = new IniFile(fullName);
 
                 int count = 0;
@@ -86,9 +93,9 @@ namespace NetMappedDrive
                         // stored as //server/share.
                         ProviderName = ProviderName.Replace(@"\", @"/");
 
-                        string FreeSpace = m.Properties["FreeSpace"].Value.ToString();
+                        string FreeSpace = Convert.ToString(m.Properties["FreeSpace"].Value);
 
-                        string Size = m.Properties["size"].Value.ToString();
+                        string Size = Convert.ToString(m.Properties["size"].Value);
 
                         // Sections are numbered from zero in enumeration order, e.g. the third
                         // network drive found is written under mappeddrive2.
@@ -100,6 +107,7 @@ namespace NetMappedDrive
 
                         ++count;
                     }
+                }
                 }
             }
             catch(Exception)

@@ -104,7 +104,7 @@ namespace officeCompress
                                 using (Stream st = zipFile.GetInputStream(entry))
                                 {
                                     string outfile = path + guid + ".png";
-                                    (System.Drawing.Image.FromStream(st)).Save(outfile);
+                                    using (System.Drawing.Image img = System.Drawing.Image.FromStream(st)) img.Save(outfile);
 
                                     string command = string.Format("-f -o \"{0}\" --quality {1} \"{2}\"", outfile, quality, outfile);
                                     Process p = new Process() { StartInfo = { FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pngCompress.exe"), UseShellExecute = false, CreateNoWindow = true, Arguments = command } };
@@ -143,6 +143,7 @@ namespace officeCompress
                                     //一个EncoderParameter参数对象，该对象包含一个Encoder对象 和一个值 
                                     myEncoderParameters.Param[0] = myEncoderParameter;
                                     bmp1.Save(outfile, jpgEncoder, myEncoderParameters);
+                                    bmp1.Dispose();
                                     zipFile.BeginUpdate();
                                     // The old entry is deleted before the new file is added under
                                     // the same name.
@@ -210,7 +211,7 @@ namespace officeCompress
             try
             {
                 byte[] bbs = new byte[4];
-                FileStream fs = new FileStream(infile, System.IO.FileMode.Open);
+                FileStream fs = new FileStream(infile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 fs.Read(bbs, 0, 4);
                 fs.Close();
                 if (bbs[0] == 0x50 && bbs[1] == 0x4b && bbs[2] == 0x03 && bbs[3] == 0x04)
@@ -271,13 +272,13 @@ namespace officeCompress
         private static bool ConverOut(string infile, string outFile)
         {
             string exs = System.IO.Path.GetExtension(outFile);
-            if (exs.ToLower() == ".docx" || exs.ToLower() == ".pptx")
-            {
-                System.IO.File.Copy(infile, outFile, true);
-                return true;
-            }
             try
             {
+                if (exs.ToLower() == ".docx" || exs.ToLower() == ".pptx")
+                {
+                    System.IO.File.Copy(infile, outFile, true);
+                    return true;
+                }
                 if (exs.ToLower() == ".doc")
                 {
                     Document doc = new Document(infile);
@@ -331,7 +332,15 @@ namespace officeCompress
                 {
                     // Zip-based input is copied first and the copy is changed in place, so the
                     // input file stays untouched.
-                    File.Copy(infile, args[1], true);
+                    try
+                    {
+                        File.Copy(infile, args[1], true);
+                    }
+                    catch (Exception ee)
+                    {
+                        Console.Write("error {0}", ee.Message);
+                        return 0;
+                    }
                     if (Compress(args[1], quality))
                         return 1;
                     else return 0;

@@ -68,8 +68,17 @@ namespace Syromex.OfficeLibrary
                                     if (!File.Exists(strPath))
                                     {
                                         FileStream stream = new FileStream(strPath, FileMode.CreateNew);
-                                        pngDevice.Process(document.Pages[nIndex + 1], stream);
-                                        stream.Dispose();
+                                        try
+                                        {
+                                            pngDevice.Process(document.Pages[nIndex + 1], stream);
+                                            stream.Dispose();
+                                        }
+                                        catch
+                                        {
+                                            stream.Dispose();
+                                            File.Delete(strPath);
+                                            throw;
+                                        }
                                     }
                                 }
                             }

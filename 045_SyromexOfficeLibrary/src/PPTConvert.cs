@@ -79,14 +79,16 @@ namespace Syromex.OfficeLibrary
                             {
                                 int nIndex = Convert.ToInt32(ini); //当前页码
                                 Aspose.Slides.Slide oSlide = (Aspose.Slides.Slide)document.Slides[nIndex];
-                                System.Drawing.Bitmap bitMap = oSlide.GetThumbnail(new System.Drawing.Size(nWidth, nHeight));
+                                using (System.Drawing.Bitmap bitMap = oSlide.GetThumbnail(new System.Drawing.Size(nWidth, nHeight)))
+                                {
+                                    string name = string.Format("{0:D3}_{1}.png", nIndex, pageCount); //命名规则根据当前页码 + 总页码
 
-                                string name = string.Format("{0:D3}_{1}.png", nIndex, pageCount); //命名规则根据当前页码 + 总页码
-
-                                string strPath = Path.Combine(ReportParams.DocumentOutPath, name);
-                                FileStream stream = new FileStream(strPath, FileMode.CreateNew);
-                                bitMap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-                                stream.Dispose();
+                                    string strPath = Path.Combine(ReportParams.DocumentOutPath, name);
+                                    using (FileStream stream = new FileStream(strPath, FileMode.CreateNew))
+                                    {
+                                        bitMap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                                    }
+                                }
                             }
                         }
                         catch (Exception ex)

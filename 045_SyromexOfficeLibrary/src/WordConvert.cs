@@ -82,11 +82,15 @@ namespace Syromex.OfficeLibrary
                         if (string.IsNullOrEmpty(str)) continue;
 
                         int thumbIndx = Convert.ToInt32(str);
-                        iso.PageIndex = thumbIndx;
-                        var image = Path.Combine(ReportParams.DocumentOutPath, string.Format("{0:D3}_{1}.png", thumbIndx, i_pageCount));
-                        FileStream fs = new FileStream(image, FileMode.CreateNew);
-                        document.Save(fs, iso);
-                        fs.Dispose(); ;
+                        lock (iso)
+                        {
+                            iso.PageIndex = thumbIndx;
+                            var image = Path.Combine(ReportParams.DocumentOutPath, string.Format("{0:D3}_{1}.png", thumbIndx, i_pageCount));
+                            using (FileStream fs = new FileStream(image, FileMode.CreateNew))
+                            {
+                                document.Save(fs, iso);
+                            }
+                        }
                     }
                     catch (System.Exception)
                     {

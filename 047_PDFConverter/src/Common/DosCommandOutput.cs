@@ -26,11 +26,12 @@ namespace Common
                 {
                     if (process.Start())//开始进程
                     {
+                        var outputTask = process.StandardOutput.ReadToEndAsync();//在等待前开始读取进程的输出
                         if (milliseconds == 0)
                             process.WaitForExit();//这里无限等待进程结束
                         else
                             process.WaitForExit(milliseconds); //等待进程结束，等待时间为指定的毫秒
-                        output = process.StandardOutput.ReadToEnd();//读取进程的输出
+                        output = outputTask.Result;//读取进程的输出
                     }
                 }
                 catch

@@ -231,6 +231,9 @@ namespace Common
             {
                 sReturn += sLine + "\r\n";
             }
+            sRead.Close();
+            responseStream.Close();
+            response.Close();
             return sReturn;
         }
     }

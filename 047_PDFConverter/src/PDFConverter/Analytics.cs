@@ -22,8 +22,10 @@ namespace PDFConverter
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url) as HttpWebRequest;
                 req.Method = "GET";
                 req.UserAgent = DefaultUserAgent;
-                HttpWebResponse res = (HttpWebResponse)req.GetResponse() as HttpWebResponse;
-                Stream receiveStream = res.GetResponseStream();
+                using (HttpWebResponse res = (HttpWebResponse)req.GetResponse() as HttpWebResponse)
+                using (Stream receiveStream = res.GetResponseStream())
+                {
+                }
             }
             finally
             {

@@ -29,8 +29,12 @@ namespace PDFConverter
             if (pdfQuavalior.unify_pic_size_checkbox.Checked)
             {
                 unifySize = true;
-                fixWidth = Convert.ToInt32(pdfQuavalior.width_pixsize_textbox.Text);
-                fixHeight = Convert.ToInt32(pdfQuavalior.height_pixsize_textbox.Text);
+                if (!int.TryParse(pdfQuavalior.width_pixsize_textbox.Text, out fixWidth)
+                    || !int.TryParse(pdfQuavalior.height_pixsize_textbox.Text, out fixHeight))
+                {
+                    MessageBox.Show("文件转换失败,图片尺寸无效", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
             }
             if (pdfQuavalior.itopdf_merge_one_radio.Checked)
             {
@@ -348,6 +352,7 @@ namespace PDFConverter
 
             try
             {
+                Common.Util.RecursiveCreateDir(outputFilePathName);
                 // The branch is chosen from the file name alone.
                 if (fileType == Common.FileType.CGM)
                 {
@@ -402,10 +407,14 @@ namespace PDFConverter
                 {
                     // The whole file is read at once and placed in a single text fragment on the
                     // one page added here.
-                    TextReader reader = new StreamReader(filePathName);
+                    String text;
+                    using (TextReader reader = new StreamReader(filePathName))
+                    {
+                        text = reader.ReadToEnd();
+                    }
                     DraneZo.Document doc = new DraneZo.Document();
                     DraneZo.Page page = doc.Pages.Add();
-                    DraneZo.Text.TextFragment txtFragment = new DraneZo.Text.TextFragment(reader.ReadToEnd());
+                    DraneZo.Text.TextFragment txtFragment = new DraneZo.Text.TextFragment(text);
                     page.Paragraphs.Add(txtFragment);
                     doc.Save(outputFilePathName);
                     lvi.SubItems[1].Text = "成功";
@@ -638,7 +647,7 @@ namespace PDFConverter
                 {
                     DraneZo.Document doc = new DraneZo.Document(filePathName);
                     DraneZo.DocSaveOptions saveFormat = new DraneZo.DocSaveOptions();
-                    saveFormat.Format = DraneZo.DocSaveOptions.DocFormat.DocX;
+                    saveFormat.Format = DraneZo.DocSaveOptions.DocFormat.Doc;
                     doc.Save(outputFilePathName, saveFormat);
                     lvi.SubItems[1].Text = "成功";
                 }
@@ -840,10 +849,12 @@ namespace PDFConverter
                     {
                         // Files are named by 1-based page number, e.g. page 3 becomes "3.jpg".
                         String outFilePathName = System.IO.Path.Combine(outputFilePathName,String.Format("{0}.jpg", i));
-                        FileStream fs = new FileStream(outFilePathName, FileMode.OpenOrCreate);
-                        jpegDevice.Process(doc.Pages[i], fs);
-                        // Each page's stream is closed before the next page opens its own file.
-                        fs.Close();
+                        using (FileStream fs = new FileStream(outFilePathName, FileMode.Create))
+                        {
+                            jpegDevice.Process(doc.Pages[i], fs);
+                            // Each page's stream is closed before the next page opens its own file.
+                            fs.Close();
+                        }
                     }
                     lvi.SubItems[1].Text = "成功";
                 }
@@ -947,7 +958,7 @@ namespace PDFConverter
                 foreach (String filePathName in filePathNames)
                 {
                     Common.FileType fileType = Common.Util.GetFileTypeByName(filePathName);
-                    if (fileType == Common.FileType.PDF)
+                    if (fileType == Common.FileType.DOC || fileType == Common.FileType.DOCX)
                     {
                         AddWordtoimgListView(filePathName);
                     }

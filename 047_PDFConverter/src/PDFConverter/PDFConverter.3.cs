@@ -305,6 +305,7 @@ namespace PDFConverter
         {
             PDFConverter.ThreadData data = (PDFConverter.ThreadData)obj;
             PDFConverter quavalior = data._pdfQuavalior;
+            List<DraneZo.Document> temp_docs = new List<DraneZo.Document>();
 
             try
             {
@@ -321,6 +322,7 @@ namespace PDFConverter
                     if (fileType == FileType.PDF)
                     {
                         DraneZo.Document temp_doc = new DraneZo.Document(pdfPath); 
+                        temp_docs.Add(temp_doc);
                         save_doc.Pages.Add(temp_doc.Pages);
                     }
                 }
@@ -336,6 +338,13 @@ namespace PDFConverter
                 MessageBox.Show("合并失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 System.Console.WriteLine("{0}", e.Message);
                 LogManager.WriteLog(LogFile.Error, e.Message);
+            }
+            finally
+            {
+                foreach (DraneZo.Document temp in temp_docs)
+                {
+                    temp.Dispose();
+                }
             }
         }
 
@@ -467,9 +476,9 @@ namespace PDFConverter
                     {
                         DraneZo.Document newPdfDocument = new DraneZo.Document();
                         newPdfDocument.Pages.Add(doc.Pages[i]);
-                        // A bare file name resolves against the process's current directory, not
-                        // the source folder. A 3-page file yields page_1.pdf to page_3.pdf there.
-                        outputPdfPath = String.Format("page_{0}.pdf", i);
+                        // The file is written in the source folder. A 3-page file yields
+                        // page_1.pdf to page_3.pdf there.
+                        outputPdfPath = Path.Combine(Path.GetDirectoryName(pdfPath), String.Format("page_{0}.pdf", i));
                         newPdfDocument.Save(outputPdfPath);
                     }
 
@@ -518,7 +527,7 @@ namespace PDFConverter
                         }
                     }
 
-                    outputPdfPath = "删除分割.pdf";
+                    outputPdfPath = Path.Combine(Path.GetDirectoryName(pdfPath), "删除分割.pdf");
                     newPdfDocument.Save(outputPdfPath);
                 }
                 else
@@ -554,7 +563,7 @@ namespace PDFConverter
                         }
                     }
 
-                    outputPdfPath = "保留分割.pdf";
+                    outputPdfPath = Path.Combine(Path.GetDirectoryName(pdfPath), "保留分割.pdf");
                     newPdfDocument.Save(outputPdfPath);
                 }
             }
@@ -1011,15 +1020,18 @@ namespace PDFConverter
                 itopdf_file_list_view.BeginUpdate();
 
                 int selectNum = itopdf_file_list_view.SelectedItems.Count;
+                ListViewItem[] selectedItems = new ListViewItem[selectNum];
+                itopdf_file_list_view.SelectedItems.CopyTo(selectedItems, 0);
 
-                foreach (ListViewItem lvi in itopdf_file_list_view.SelectedItems)
+                for (int k = selectNum - 1; k >= 0; k--)
                 {
+                    ListViewItem lvi = selectedItems[k];
                     ListViewItem itemTempToTop = lvi;
                     int LvindexInt = lvi.Index;
                     itopdf_file_list_view.Items.RemoveAt(LvindexInt);
                     // One selected item at index 2 is removed and reinserted at 2 + 1, so it lands
                     // at index 3. The guard keeps the last selected item off the final index.
-                    itopdf_file_list_view.Items.Insert(LvindexInt + selectNum, itemTempToTop);
+                    itopdf_file_list_view.Items.Insert(LvindexInt + 1, itemTempToTop);
                 }
 
                 itopdf_file_list_view.EndUpdate();
@@ -1054,6 +1066,7 @@ namespace PDFConverter
         #region pdfmerge_label_event
         private void pdfmerge_top_label_Click(object sender, System.EventArgs e)
         {
+            int topIndex = 0;
             if (pdfmerge_files_list_view.SelectedItems.Count > 0 && pdfmerge_files_list_view.SelectedItems[0].Index != 0)
             {
                 pdfmerge_files_list_view.BeginUpdate();
@@ -1063,7 +1076,7 @@ namespace PDFConverter
                     ListViewItem itemTempToTop = lvi;
                     int LvindexInt = lvi.Index;
                     pdfmerge_files_list_view.Items.RemoveAt(LvindexInt);
-                    pdfmerge_files_list_view.Items.Insert(0, itemTempToTop);
+                    pdfmerge_files_list_view.Items.Insert(topIndex++, itemTempToTop);
                 }
 
                 pdfmerge_files_list_view.EndUpdate();

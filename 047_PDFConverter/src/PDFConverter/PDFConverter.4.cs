@@ -10,11 +10,14 @@ namespace PDFConverter {
 				// Suspends redraw while rows are removed and reinserted one by one.
 				this.pdfmerge_files_list_view.BeginUpdate();
 				int selItemsCnt = this.pdfmerge_files_list_view.SelectedItems.Count;
-				foreach (System.Windows.Forms.ListViewItem lvi in this.pdfmerge_files_list_view.SelectedItems) {
+				System.Windows.Forms.ListViewItem[] selItems = new System.Windows.Forms.ListViewItem[selItemsCnt];
+				this.pdfmerge_files_list_view.SelectedItems.CopyTo(selItems, 0);
+				for (int i = selItemsCnt - 1; i >= 0; --i) {
+					System.Windows.Forms.ListViewItem lvi = selItems[i];
 					System.Windows.Forms.ListViewItem item = lvi;
 					int index = lvi.Index;
 					this.pdfmerge_files_list_view.Items.RemoveAt(index);
-					this.pdfmerge_files_list_view.Items.Insert(index + selItemsCnt, item);
+					this.pdfmerge_files_list_view.Items.Insert(index + 1, item);
 				}
 				this.pdfmerge_files_list_view.EndUpdate();
 			}

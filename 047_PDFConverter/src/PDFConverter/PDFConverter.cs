@@ -441,7 +441,8 @@ namespace PDFConverter
             e.DrawFocusRectangle();
             // The text is drawn 2 pixels right and 10 pixels down inside the item bounds, so the
             // item height must leave room for that offset.
-            e.Graphics.DrawString(listBox1.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), rectangle);
+            using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                e.Graphics.DrawString(listBox1.Items[e.Index].ToString(), e.Font, brush, rectangle);
         }
 
         // 选择主功能页
@@ -462,7 +463,7 @@ namespace PDFConverter
 
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             // 增加XP系统支持
-            openFileDialog1.Filter = "Office文件(*.doc,*.docx, *.xls,*.ppt)|*.doc;*.docx;*.xls;*.ppt";
+            openFileDialog1.Filter = "Office文件(*.doc,*.docx,*.xls,*.xlsx,*.ppt,*.pptx)|*.doc;*.docx;*.xls;*.xlsx;*.ppt;*.pptx";
 
             if (Common.Util.GetOsVersion() == Common.OsVersionType.OS_XP)
             {
@@ -568,8 +569,8 @@ namespace PDFConverter
 
             // One thread is started per file, all at once, and none is joined, so the click
             // returns right away. Rows update as each thread finishes. Duplicate rows, or files
-            // with the same name that resolve to the same folder, give the same output path and
-            // are written by concurrent threads.
+            // with the same name that resolve to the same folder, give the same output path; their
+            // threads write it one after another.
             for (int i = 0; i < wtopdf_files_listview.Items.Count; i++)
             {
                 ListViewItem lvi = wtopdf_files_listview.Items[i];
@@ -608,8 +609,10 @@ namespace PDFConverter
             // must carry it, or this indexer throws before the try.
             lvi.SubItems[1].Text = "处理中...";
 
+            lock (string.Intern(outputFilePathName))
             try
             {
+                Common.Util.RecursiveCreateDir(outputFilePathName);
                 if (type == Common.FileType.DOC || type == Common.FileType.DOCX)
                 {
                     // 利用aspose.word的输出到处PDF文档

@@ -29,6 +29,11 @@ namespace PdfConverter
         static bool m_isRun = true;
 
         /// <summary>
+        /// 转换线程是否正在处理任务
+        /// </summary>
+        static volatile bool m_isConverting = false;
+
+        /// <summary>
         /// 文件队列管理
         /// </summary>
         private static MsgManager _msgPagerQueueMgr;
@@ -228,6 +233,7 @@ namespace PdfConverter
             {
                 if (_msgConverterQueueMgr.IsRowAvailable)
                 {
+                    m_isConverting = true;
                     MsgQueue msgQuene = _msgConverterQueueMgr.Get();
                     string type = msgQuene.Type.ToString();
                     string data = msgQuene.Data.ToString();
@@ -342,6 +348,7 @@ namespace PdfConverter
                         }
                     }
                     
+                    m_isConverting = false;
                 }
                 Thread.Sleep(10);
             }
@@ -431,6 +438,7 @@ namespace PdfConverter
         public static void SendThreadProc()
         {
             int i = 120;
+            bool okSent = false;
             while (m_isRun)
             {
                 try
@@ -442,12 +450,17 @@ namespace PdfConverter
                         {
 
                             if (Icp_SendClient(innt_SendQueuePath))
+                            {
                                 _msgSendQueueMgr.Get();
+                                if (innt_SendQueuePath.Substring(1, 2) == "ok")
+                                    okSent = true;
+                            }
                         }
-                        if (innt_SendQueuePath.Substring(1, 2) == "ok")
-                        {
-                            m_isRun = false;
-                        }
+                    }
+                    if (okSent && !_msgConverterQueueMgr.IsRowAvailable && !m_isConverting
+                        && _msgSendQueueMgr.GetQueueCount() == 0)
+                    {
+                        m_isRun = false;
                     }
                 }
                 catch (Exception e)
@@ -538,6 +551,7 @@ namespace PdfConverter
                 strToPath = Path.GetDirectoryName(strPdfPath) + @"\";
             }
 
+            strToSuffix = strToSuffix.ToLowerInvariant();
             if (strToSuffix == ".docx" || strToSuffix == ".doc")
             {
                 nRet = OtherToPdf.WordToPdf(strPdfPath, strPageRange, strPwd, strToPath, ".pdf", _msgSendQueueMgr, out strOutFile);
@@ -553,7 +567,7 @@ namespace PdfConverter
                 nRet = OtherToPdf.PptToPdf(strPdfPath, strPageRange, strPwd, strToPath, ".pdf", _msgSendQueueMgr, out strOutFile);
                 log = true;
             }
-            else if (strToSuffix == ".jpg" || strToSuffix == ".jpge" || strToSuffix == ".png"
+            else if (strToSuffix == ".jpg" || strToSuffix == ".jpge" || strToSuffix == ".jpeg" || strToSuffix == ".png"
                      || strToSuffix == ".bmp" || strToSuffix == ".gif" || strToSuffix == ".tif"
                      || strToSuffix == ".tiff")
             {
@@ -630,8 +644,8 @@ namespace PdfConverter
                             string pgRange = pageRangeArr[i];
                             string password = passWordArr[i];
 
-                            strToSuffix = Path.GetExtension(fromFile);
-                            if (strToSuffix != ".jpg" && strToSuffix != ".jpge" && strToSuffix != ".png"
+                            strToSuffix = Path.GetExtension(fromFile).ToLowerInvariant();
+                            if (strToSuffix != ".jpg" && strToSuffix != ".jpge" && strToSuffix != ".jpeg" && strToSuffix != ".png"
                                 && strToSuffix != ".bmp" && strToSuffix != ".gif" && strToSuffix != ".tif"
                                 && strToSuffix != ".tiff")
                             {

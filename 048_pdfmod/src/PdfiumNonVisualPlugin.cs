@@ -58,6 +58,13 @@ namespace pdfmod
 		/// </summary>
 		public int LoadPdfWithPassword(string inputPath, string password)
 		{
+			if (doc != null)
+			{
+				doc.Dispose();
+				doc = null;
+			}
+			if (unicodeFilenameStream != null)
+				unicodeFilenameStream.Close();
             unicodeFilenameStream = null;
 			try 
 			{
@@ -161,6 +168,16 @@ namespace pdfmod
 		{
 			if (disposing)
 			{
+				if (doc != null)
+				{
+					doc.Dispose();
+					doc = null;
+				}
+				if (unicodeFilenameStream != null)
+				{
+					unicodeFilenameStream.Close();
+					unicodeFilenameStream = null;
+				}
 				if (components != null)
 				{
 					components.Dispose();

@@ -111,7 +111,7 @@ namespace pdfmod
 			using (PdfDocument splitDoc = PdfDocument.CreateNew())
 			{
 				splitDoc.Pages.ImportPages(doc, startPage + "-" + endPage, 0);
-				splitDoc.Save(outputPath, SaveFlags.Incremental, 0);
+				splitDoc.Save(outputPath, SaveFlags.NoIncremental, 0);
 			}
 		}
 	}

@@ -229,7 +229,7 @@ namespace PdfVirtaulPrinter
             // non-empty Printername wins, with "PDFCreator" as the fallback.
             foreach (var key in keyString)
             {
-                if (printer == null)
+                if (String.IsNullOrEmpty(printer))
                 {
                     var value = Registry.GetValue(key, "Printername", null);
                     if (value != null)

@@ -49,19 +49,22 @@ namespace PdfVirtaulPrinter
 
         /// <summary>
         /// True only when the printer exists and both pdfcmon registry "Program" values equal
-        /// runSoft, ignoring case. Opens the keys for writing, so it needs rights to HKLM.
+        /// runSoft, ignoring case. Opens the keys read-only; a missing key or value gives false.
         /// </summary>
         public bool PrintSoft(string printName, string runSoft)
         {
             if (!Exists(printName))  return false;
             Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
 
-            Microsoft.Win32.RegistryKey registryParam = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports", true);
-            Object objParam = registryParam.GetValue("Program");
+            using (Microsoft.Win32.RegistryKey registryParam = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports", false))
+            using (Microsoft.Win32.RegistryKey registryParam1 = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports\pdfcmon", false))
+            {
+            Object objParam = registryParam == null ? null : registryParam.GetValue("Program");
+            if (objParam == null) return false;
             string print_port = objParam.ToString();
 
-            Microsoft.Win32.RegistryKey registryParam1 = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports\pdfcmon", true);
-            Object objParam1 = registryParam1.GetValue("Program");
+            Object objParam1 = registryParam1 == null ? null : registryParam1.GetValue("Program");
+            if (objParam1 == null) return false;
             string print_pdfcmon = objParam1.ToString();
             
             // Both the Ports key and its pdfcmon subkey must point at runSoft; one match alone is
@@ -72,6 +75,7 @@ namespace PdfVirtaulPrinter
             }
             
             return false;
+            }
         }
 
 

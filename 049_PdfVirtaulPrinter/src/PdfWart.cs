@@ -40,6 +40,7 @@ internal class PdfWart
     /// <returns></returns>
     public int PdfAddWater(string filesPath, string outFile, string filePwd, string waterTxt, Color rgb, float size, string fontName)
     {
+        Document doc = null;
         try
         {
             if (!File.Exists(filesPath))
@@ -49,7 +50,7 @@ internal class PdfWart
                 // throws; the error is written to the console, not rethrown.
                 return 0;
             }
-            Document doc = new Document(filesPath, string.IsNullOrEmpty(filePwd) ? "" : filePwd);
+            doc = new Document(filesPath, string.IsNullOrEmpty(filePwd) ? "" : filePwd);
             int maxPages = doc.Pages.Count;
             TextStamp txStamp = null;
             if (!string.IsNullOrEmpty(waterTxt))
@@ -103,6 +104,13 @@ internal class PdfWart
         {
             Console.WriteLine(string.Format("{0}：TOTEXT：{1}{2}", System.DateTime.Today, ex.Message, ex.StackTrace));
             return 0;
+        }
+        finally
+        {
+            if (doc != null)
+            {
+                doc.Dispose();
+            }
         }
     }
     #region ======= 配置文件 ========

@@ -84,10 +84,12 @@ namespace PptOperation
         /// <returns></returns>
         public static int PptToImg(string strPptInPath, string strImgOutPath, string strFileName, string strFilterName, ref int nPageCount)
         {
+            Microsoft.Office.Interop.PowerPoint.Application appPPT = null;
+            Presentation presPPT = null;
             try
             {
-                Microsoft.Office.Interop.PowerPoint.Application appPPT = new Microsoft.Office.Interop.PowerPoint.Application();
-                Presentation presPPT = appPPT.Presentations.Open(strPptInPath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
+                appPPT = new Microsoft.Office.Interop.PowerPoint.Application();
+                presPPT = appPPT.Presentations.Open(strPptInPath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
 
                 // Slide indexes start at 1, so the loop runs from 1 to Count inclusive.
                 nPageCount = presPPT.Slides.Count;
@@ -113,6 +115,8 @@ namespace PptOperation
             }
             catch
             {
+                if (presPPT != null) { try { presPPT.Close(); } catch { } }
+                if (appPPT != null) { try { appPPT.Quit(); } catch { } }
                 return -1;
             }
 
@@ -133,10 +137,12 @@ namespace PptOperation
             // Holds the slide count, or -1 on failure; any exception outside the per-slide loop
             // also yields -1.
             int nSlideCount = -1;
+            Microsoft.Office.Interop.PowerPoint.Application appPPT = null;
+            Presentation presPPT = null;
             try
             {
-                Microsoft.Office.Interop.PowerPoint.Application appPPT = new Microsoft.Office.Interop.PowerPoint.Application();
-                Presentation presPPT = appPPT.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoFalse);
+                appPPT = new Microsoft.Office.Interop.PowerPoint.Application();
+                presPPT = appPPT.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoFalse);
 
                 // Slides are added in reverse, each inserted at index 1, so the last image added
                 // (slide 1) ends up first and the original order is kept. For 3 pages: insert 3,
@@ -186,6 +192,8 @@ namespace PptOperation
             catch
             {
                 nSlideCount = -1;
+                if (presPPT != null) { try { presPPT.Close(); } catch { } }
+                if (appPPT != null) { try { appPPT.Quit(); } catch { } }
             }
 
             return nSlideCount;

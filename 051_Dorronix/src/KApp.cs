@@ -293,14 +293,14 @@ class KApp
             // Load PowerPoint presentation
             try
             {
-                Aspose.Slides.Presentation pres = new Aspose.Slides.Presentation(srcPath);
+                using (Aspose.Slides.Presentation pres = new Aspose.Slides.Presentation(srcPath))
 
                 // Get first slide thumbnail with 0.5x zoom
                 // GetThumbnail(scaleX, scaleY) - 0.5f applies 50% zoom
                 using (System.Drawing.Bitmap thubnail = pres.Slides[0].GetThumbnail(0.5f, 0.5f))
                 {
                     // Save thumbnail
-                    thubnail.Save(m_dstPath);
+                    thubnail.Save(m_dstPath, System.Drawing.Imaging.ImageFormat.Bmp);
                 }
 
                 Dorronix.Src.Log.KLog.WriteLog($"PPT to BMP conversion successful: {m_dstPath}");

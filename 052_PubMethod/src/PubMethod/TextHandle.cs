@@ -66,6 +66,7 @@ namespace PubMethod
             // parameters.
             Font font = CreateTextFont(strFontName, nFontSize);
             TextToBitmap(strText, out OutBmp, font, rect, Color.Black, Color.Transparent, nImgTransparent);
+            font.Dispose();
 
             if (OutBmp == null)
                 return nRes;
@@ -101,6 +102,7 @@ namespace PubMethod
             Rectangle rect = new Rectangle(0, 0, nOutImgWidth, nOutImgHeight);
             Font font = CreateTextFont(strFontName, nFontSize);
             TextToBitmap(strText, out OutBmp, font, rect, colorHexToRgb(), Color.Transparent, nImgTransparent);
+            font.Dispose();
 
             if (OutBmp == null)
                 return nRes;
@@ -156,11 +158,14 @@ namespace PubMethod
                     g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     g.PixelOffsetMode = PixelOffsetMode.HighQuality;
                     g.TextRenderingHint = TextRenderingHint.AntiAlias;
-                    Brush brFontColor = new SolidBrush(fontcolor);
-                    // With a transparent background the fill leaves the bitmap clear, so only the
-                    // glyphs end up visible.
-                    g.FillRectangle(new SolidBrush(backColor), rectBitmap);
-                    g.DrawString(strText, font, brFontColor, rectBitmap, stringFormat);
+                    using (Brush brFontColor = new SolidBrush(fontcolor))
+                    using (Brush brBackColor = new SolidBrush(backColor))
+                    {
+                        // With a transparent background the fill leaves the bitmap clear, so only the
+                        // glyphs end up visible.
+                        g.FillRectangle(brBackColor, rectBitmap);
+                        g.DrawString(strText, font, brFontColor, rectBitmap, stringFormat);
+                    }
                 }
 
                 // The temporary bitmap is disposed in finally, so OutBmp must be the separate

@@ -103,6 +103,17 @@ internal class OperPdf
             }
             catch
             {
+                document3 = new Document();
+                for (int j = 1; j <= document.Pages.Count; j++)
+                {
+                    try
+                    {
+                        document3.Pages.Add(document.Pages[j]);
+                    }
+                    catch
+                    {
+                    }
+                }
                 pdfCompress.PdfCompressByAspose(document3, (CompressType)compType, Quality, 72, false, "");
                 document2.FreeMemory();
                 document2.Dispose();

@@ -38,9 +38,13 @@ namespace PubOperate
                         //验证文档能打开不为0则解密成功
                         if (pdfFile.Pages.Count > 0)
                         {
-                            // A file that opens but has zero pages adds nothing, so the output can
-                            // hold fewer entries than there were files.
+                            // A file that opens but has zero pages is reported as "-1", so the output
+                            // holds one entry per file.
                             ret.Add("0");
+                        }
+                        else
+                        {
+                            ret.Add("-1");
                         }
                         pdfFile.FreeMemory();
                         pdfFile.Dispose();

@@ -44,6 +44,8 @@ namespace PubOperate
 
                 if (ret)
                 {
+                    try
+                    {
                     // Parsed only after the file opens; a non-numeric limit throws and goes to the
                     // error log.
                     intDefaultPageNum = int.Parse(strLimitPageNum);
@@ -66,6 +68,9 @@ namespace PubOperate
                     {
                         PPTCheckContent(telraRa.pptFile, strPageRange);
                     }
+                    }
+                    finally
+                    {
                     // Word documents are not disposed here; only the PDF, PowerPoint and Excel
                     // objects are released.
                     if (telraRa.pdfFile != null)
@@ -80,6 +85,7 @@ namespace PubOperate
                     if (telraRa.excelFile != null)
                     {
                         telraRa.excelFile.Dispose();
+                    }
                     }
                 }
                 PubMethod.pubMethod.memoryDispose(this);

@@ -110,7 +110,7 @@ namespace PubOperate
         {
             // Makes sure the INI folder exists before it is written.
             string directory = Path.GetDirectoryName(iniPath);
-            if (!Directory.Exists(directory))
+            if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
             {
                 Directory.CreateDirectory(directory);
             }

@@ -38,12 +38,17 @@ namespace PubOperate
                     {
                         // Open the file with read-only access.
                         FileStream fileStream = new FileStream(tfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                        ZenbeMex.Document DocFileTemp = new ZenbeMex.Document(fileStream);
-                        // Start the import.
-                        DocFile.AppendDocument(DocFileTemp, ZenbeMex.ImportFormatMode.KeepSourceFormatting);
-
-                        fileStream.Close();
-                        fileStream.Dispose();
+                        try
+                        {
+                            ZenbeMex.Document DocFileTemp = new ZenbeMex.Document(fileStream);
+                            // Start the import.
+                            DocFile.AppendDocument(DocFileTemp, ZenbeMex.ImportFormatMode.KeepSourceFormatting);
+                        }
+                        finally
+                        {
+                            fileStream.Close();
+                            fileStream.Dispose();
+                        }
                         // Each input is deleted once it has been appended. A failure later, for
                         // example at the final save, leaves those inputs already gone.
                         try
@@ -80,7 +85,10 @@ namespace PubOperate
                     {
                         // Open the file with read-only access.
                         FileStream fileStream = new FileStream(tfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                        Aspose.Cells.Workbook xlsxFile = new Aspose.Cells.Workbook(fileStream);
+                        Aspose.Cells.Workbook xlsxFile = null;
+                        try
+                        {
+                        xlsxFile = new Aspose.Cells.Workbook(fileStream);
                         //循环copy sheet
                         for (int j = 0; j < xlsxFile.Worksheets.Count; j++)
                         {
@@ -91,9 +99,16 @@ namespace PubOperate
                             xlsxFileTemp.Worksheets.Add(sheetName);
                             xlsxFileTemp.Worksheets[sheetName].Copy(xlsxFile.Worksheets[j]);
                         }
-                        fileStream.Close();
-                        fileStream.Dispose();
-                        xlsxFile.Dispose();
+                        }
+                        finally
+                        {
+                            fileStream.Close();
+                            fileStream.Dispose();
+                            if (xlsxFile != null)
+                            {
+                                xlsxFile.Dispose();
+                            }
+                        }
                         try
                         {
                             if (File.Exists(tfile))
@@ -112,6 +127,8 @@ namespace PubOperate
             {
                 FileStream FileStreamTemp = new FileStream(outfile, FileMode.Create);
                 StreamWriter SreamWriterTemp = new StreamWriter(FileStreamTemp);
+                try
+                {
                 for (int i = 0; i < infilelist.Length; i++)
                 {
                     string tfile = infilelist[i];
@@ -120,6 +137,8 @@ namespace PubOperate
                         // Inputs are read in the system ANSI code page and written with
                         // StreamWriter's default UTF-8, so the merged text is re-encoded.
                         StreamReader reader = new StreamReader(tfile, Encoding.Default);
+                        try
+                        {
                         string s;
                         while ((s = reader.ReadLine()) != null)
                         {
@@ -128,8 +147,12 @@ namespace PubOperate
                             // gets one.
                             SreamWriterTemp.Write("\r\n");
                         }
-                        reader.Close();
-                        reader.Dispose();
+                        }
+                        finally
+                        {
+                            reader.Close();
+                            reader.Dispose();
+                        }
                         try
                         {
                             if (File.Exists(tfile))
@@ -142,9 +165,13 @@ namespace PubOperate
                         }
                     }
                 }
-                SreamWriterTemp.Flush();
-                SreamWriterTemp.Close();
-                FileStreamTemp.Close();
+                }
+                finally
+                {
+                    SreamWriterTemp.Flush();
+                    SreamWriterTemp.Close();
+                    FileStreamTemp.Close();
+                }
             }
 
             return 0;

@@ -22,9 +22,9 @@ namespace PubOperate
             {
                 Aspose.Cells.Workbook work = new Aspose.Cells.Workbook();
                Aspose.Cells.Cells cell =  work.Worksheets[0].Cells;
-                // Splitting on each of '\r' and '\n' makes "\r\n" produce an empty item in
-                // between, so Windows line breaks leave blank rows.
-                string[] cellroom = content.Split(Environment.NewLine.ToCharArray());
+                // The full line break is matched first, so "\r\n" yields no empty item in
+                // between; a lone '\r' or '\n' still starts a new row.
+                string[] cellroom = content.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                for(int i=0;i<cellroom.Length;i++)
                {
                    cell[i, 0].PutValue(cellroom[i]);

@@ -43,6 +43,7 @@ namespace PubOperate
                     // number of entries, including empty ones.
                     string[] pageNum = pageRange.Split(';');
                     string fileNOExt = Path.Combine(outPath, fileName);
+                    string firstFile = null;
                     for (int i = 0; i < pageNum.Length; i++)
                     {
                         string file2 = string.Empty;
@@ -66,6 +67,7 @@ namespace PubOperate
                             file2 = Path.Combine(Path.GetDirectoryName(file2),
                                 Path.GetFileNameWithoutExtension(file2) + "_" + intnumber.ToString() + Path.GetExtension(file2));
                         }
+                        if (i == 0) { firstFile = file2; }
                         // Integer division splits 95 points across ranges. For example, 3 ranges
                         // give 95/3=31, so the slices are 5-36, 36-67 and 67-98.
                         progStart = 95 / pageNum.Length * i + 5;
@@ -145,6 +147,7 @@ namespace PubOperate
                     }
                     // Written after the loop, so a reader that sees "filecount" can expect every
                     // "file_N" key to be present.
+                    if (firstFile != null) { iniHelp.Write(iniPath, "outputfiles", "file_0", firstFile, ""); }
                     iniHelp.Write(iniPath, "outputfiles", "filecount", pageNum.Length.ToString(), "");
                     try
                     {
@@ -230,6 +233,8 @@ namespace PubOperate
                 // OpenOrCreate does not truncate, but the GUID prefix makes the name new for each
                 // run.
                 FileStream fs = new FileStream(Path.Combine(tempFolder, string.Format("{0}{1}.xls", tempPrex, i)), FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                try
+                {
                 int num1 = (i - 1) * j;
                 int num2 = (i * j > pageList.Count ? pageList.Count : i * j);
                 // When the page list is empty, this forces one iteration, and pageList[0] then
@@ -261,11 +266,13 @@ namespace PubOperate
                     }
                     catch
                     {
-                        // On failure, adds an empty sheet named after the page unless one was
-                        // already added, so later sheet positions stay aligned with their pages.
+                        // On failure, adds an empty sheet named after the page (unnamed when there
+                        // is no such page) unless one was already added, so later sheet positions
+                        // stay aligned with their pages.
                         if (workbook.Worksheets.Count < j1 - num1 + 1)
                         {
-                            workbook.Worksheets.Add(pageList[j1].ToString());
+                            if (j1 < pageList.Count) { workbook.Worksheets.Add(pageList[j1].ToString()); }
+                            else { workbook.Worksheets.Add(); }
                         }
                     }
                     msdoc.FreeMemory();
@@ -274,11 +281,15 @@ namespace PubOperate
                     stream.Dispose();
                     // Progress is scaled by the position in the whole list, not the batch, so it
                     // keeps rising across batches.
-                    iniHelp.Write(iniPath, "progress", "progress", (j1 * (progSpan - progReserve - 1) / pageList.Count + progStart).ToString(), "");
+                    iniHelp.Write(iniPath, "progress", "progress", (j1 * (progSpan - progReserve - 1) / Math.Max(pageList.Count, 1) + progStart).ToString(), "");
                 }
                 workbook.Save(fs, Aspose.Cells.SaveFormat.Auto);
+                }
+                finally
+                {
                 fs.Close();
                 fs.Dispose();
+                }
             }
             #endregion
             iniHelp.Write(iniPath, "progress", "progress", (progStart + progSpan - progReserve).ToString(), "");
@@ -364,9 +375,9 @@ namespace PubOperate
             //调整图片显示比例
             if (nImgWidth > nColWidth || nImgHeight > nRowHeight)
             {
-                // Integer division truncates this ratio. For example, 900x400 gives 2, which is
-                // not above 2.0, so it scales by height: 300/400*100 = 75%.
-                if (nImgWidth / nImgHeight > nColWidth / nRowHeight)
+                // The ratio is computed in floating point. For example, 900x400 gives 2.25, which
+                // is above 2.0, so it scales by width: 600/900*100 = 66.7%.
+                if ((double)nImgWidth / nImgHeight > nColWidth / nRowHeight)
                 {
                     w = h = nColWidth / nImgWidth * nRate;
                 }

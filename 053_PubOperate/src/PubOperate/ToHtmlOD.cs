@@ -44,6 +44,7 @@ namespace PubOperate {
                 bool isOK = false;
                 AsPoseFile docFileus = new AsPoseFile(filesPath, iniPath, filePwd, out isOK);
                 if (isOK) {
+                    try {
                     string[] pageNum = pageRange.Split(';');
                     for (int i = 0; i < pageNum.Length; i++) {
                         // Uses the same 5-99 slice arithmetic as the Excel conversion, one slice
@@ -71,6 +72,7 @@ namespace PubOperate {
                     }
                     iniHelp.Write(iniPath, "outputfiles", "filecount", pageNum.Length.ToString(), "");
                     iniHelp.Write(iniPath, "progress", "progress", "100", "");
+                    } finally {
                     try {
                         if (docFileus.pdfFile != null) {
                             docFileus.pdfFile.FreeMemory();
@@ -83,6 +85,7 @@ namespace PubOperate {
                             docFileus.excelFile.Dispose();
                         }
                     } catch { }
+                    }
                 }
                 else {
                     intResult = -1;
@@ -110,22 +113,21 @@ namespace PubOperate {
             #region 准备文档内容
             if (wordFile != null) {
                 ToPdf toPdf2 = new ToPdf();
-                toPdf2.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, (progEnd - progStart) / 2, 0, null,"0");
-                // The second half starts at half of the span rather than at progStart plus half of
-                // it. For example, 36-67 gives 15, which moves progress backwards.
-                pdfFile = toPdf2.pdfoutFile; progStart = (progEnd - progStart) / 2; pageRange = "";
+                toPdf2.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2, 0, null,"0");
+                // The second half starts at progStart plus half of the span.
+                pdfFile = toPdf2.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
                 iniHelp.Write(iniPath, "progress", "progress", progStart.ToString(), "");
             }
             else if (pptFile != null) {
                 ToPdf toPdf = new ToPdf();
-                toPdf.PPTtoPDF(taskType, pptFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, (progEnd - progStart) / 2, 0, null,"0");
-                pdfFile = toPdf.pdfoutFile; progStart = (progEnd - progStart) / 2; pageRange = "";
+                toPdf.PPTtoPDF(taskType, pptFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2, 0, null,"0");
+                pdfFile = toPdf.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
                 iniHelp.Write(iniPath, "progress", "progress", progStart.ToString(), "");
             }
             else if (excelFile != null) {
                 ToPdf toPdf = new ToPdf();
-                toPdf.EXCELtoPDF(taskType, excelFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, (progEnd - progStart) / 2,0,null,"1","0");
-                pdfFile = toPdf.pdfoutFile; progStart = (progEnd - progStart) / 2; pageRange = "";
+                toPdf.EXCELtoPDF(taskType, excelFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2,0,null,"1","0");
+                pdfFile = toPdf.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
                 iniHelp.Write(iniPath, "progress", "progress", progStart.ToString(), "");
             }
             int sum = pdfFile.Pages.Count;//循环次数
@@ -185,7 +187,7 @@ namespace PubOperate {
                 int pg2 = 1;
                 int prog = progStart;
                 bool bresource = false;
-                while (threadpar.threadResult == 0)
+                while (threadpar.threadResult == 0 && thread1.IsAlive)
                 {
                     pg1bak = pg1;
                     // Once "_files" exists, pg1 moves ahead by at most one page per pass while the
@@ -206,8 +208,8 @@ namespace PubOperate {
                         if (pg2 < pgall) {
                             pg2++;
                             // Before the resource folder appears, progress climbs once per second
-                            // toward progEnd/2, then by one per second up to at most 80.
-                            prog = pg2 * (progEnd/2-progStart-1) / pgall + progStart;
+                            // toward the middle of the span, then by one per second up to at most 80.
+                            prog = pg2 * ((progEnd-progStart)/2-1) / pgall + progStart;
                             iniHelp.Write(iniPath, "progress", "progress", prog.ToString(), "");
                         }
                         Thread.Sleep(1000);
@@ -233,10 +235,11 @@ namespace PubOperate {
                 // Busy-waits with no sleep until style.css appears or the save thread ends.
                 while (!(Directory.Exists(folderOutPath + "_files") && 
                     Directory.GetFiles(folderOutPath + "_files", "style.css").Length != 0)) {
-                    if (threadpar.threadResult != 0) {
+                    if (threadpar.threadResult != 0 || !thread1.IsAlive) {
                         break;
                     }
                 }
+                thread1.Join();
                 if (threadpar.threadResult == -1) {
                     intResult = -1;
                 }

@@ -19,6 +19,8 @@ namespace PubOperate
     {
         public int intResult;
 
+        private int nOutFileIndex = 0;
+
         /// <summary>
         /// Each ';'-separated page range gets its own output folder. Progress and the output file
         /// list go to iniPath. Any exception is logged to errlog.txt and turns into intResult = -1
@@ -111,17 +113,18 @@ namespace PubOperate
 
                             iniHelp.Write(iniPath, "progress", "progress", progEnd.ToString(), "");
 
-                            // This adds the document's total page count, not the number of pages
-                            // in the selected range.
-                            filecount += asposeFile.pdfFile.Pages.Count;
+                            // This adds the number of pages in the selected range, or the total
+                            // page count when the range selects none.
+                            List<int> rangePages = Fpagenum.GetPage(pages[p].Replace(";", ","), asposeFile.pdfFile.Pages.Count);
+                            filecount += (rangePages == null || rangePages.Count < 1) ? asposeFile.pdfFile.Pages.Count : rangePages.Count;
                         }
                         else if (asposeFile.wordFile != null)
                         {
                             ToPdf tpdf = new ToPdf();
                             tpdf.WORDtoPDF(taskType, asposeFile.wordFile, string.Empty,
                                 iniPath, pages[p], tempFolder, fileExt, filePwd, progStart, (((progEnd - progStart) / 2) + progStart), 0, null, "0");
-                            // The converted PDF replaces pdfFile, so the disposal block after the
-                            // loop also frees it.
+                            // The converted PDF replaces pdfFile for this range and is freed once
+                            // its pages are counted, so the next range converts the Word file again.
                             asposeFile.pdfFile = tpdf.pdfoutFile;
 
                             iniHelp.Write(iniPath, "progress", "progress", (((progEnd - progStart) / 2) + progStart).ToString(), "");
@@ -130,6 +133,9 @@ namespace PubOperate
                                 (((progEnd - progStart) / 2) + progStart), progEnd);
 
                             filecount += asposeFile.pdfFile.Pages.Count;
+                            asposeFile.pdfFile.FreeMemory();
+                            asposeFile.pdfFile.Dispose();
+                            asposeFile.pdfFile = null;
 
                             iniHelp.Write(iniPath, "progress", "progress", progEnd.ToString(), "");
                         }
@@ -146,6 +152,9 @@ namespace PubOperate
                                 (((progEnd - progStart) / 2) + progStart), progEnd);
 
                             filecount += asposeFile.pdfFile.Pages.Count;
+                            asposeFile.pdfFile.FreeMemory();
+                            asposeFile.pdfFile.Dispose();
+                            asposeFile.pdfFile = null;
 
                             iniHelp.Write(iniPath, "progress", "progress", progEnd.ToString(), "");
                         }
@@ -164,6 +173,9 @@ namespace PubOperate
                                     (((progEnd - progStart) / 2) + progStart), progEnd);
 
                                 filecount += asposeFile.pdfFile.Pages.Count;
+                                asposeFile.pdfFile.FreeMemory();
+                                asposeFile.pdfFile.Dispose();
+                                asposeFile.pdfFile = null;
 
                                 iniHelp.Write(iniPath, "progress", "progress", progEnd.ToString(), "");
                             }
@@ -174,9 +186,10 @@ namespace PubOperate
 
                                 iniHelp.Write(iniPath, "progress", "progress", progEnd.ToString(), "");
 
-                                // This adds the workbook's total sheet count, not the number of
-                                // sheets selected.
-                                filecount += asposeFile.excelFile.Worksheets.Count;
+                                // This adds the number of sheets selected, or the total sheet
+                                // count when the range selects none.
+                                List<int> rangeSheets = Fpagenum.GetPage(pages[p], asposeFile.excelFile.Worksheets.Count);
+                                filecount += (rangeSheets == null || rangeSheets.Count < 1) ? asposeFile.excelFile.Worksheets.Count : rangeSheets.Count;
                             }
                         }
                     }
@@ -462,7 +475,7 @@ namespace PubOperate
                             if (!string.IsNullOrEmpty(lastimgpath))
                             {
                                 //文件创建时间保持
-                                AddWatermarkToImg(wmPdfFile, lastimgpath, fileExt, nquity, i);
+                                AddWatermarkToImg(wmPdfFile, lastimgpath, fileExt, nKind == 3 ? nquity : 300, i);
                                 // The two files swap last-write times so the re-rendered previous
                                 // image keeps the earlier timestamp and the files stay in page
                                 // order.
@@ -478,7 +491,7 @@ namespace PubOperate
 
                 if (!bFrompub)
                 {
-                    iniHelp.Write(iniPath, "outputfiles", "file_" + i.ToString(), outfilepath, "");
+                    iniHelp.Write(iniPath, "outputfiles", "file_" + (nOutFileIndex++).ToString(), outfilepath, "");
                     // Progress moves linearly across this call's slice. For example, with slice
                     // 20-36 and 4 pages, after page 2 it is (2 * 16 / 4) + 20 = 28.
                     iniHelp.Write(iniPath, "progress", "progress", ((((i + 1) * (progEnd - progStart)) / pageList.Count) + progStart).ToString(), "");
@@ -613,16 +626,37 @@ namespace PubOperate
                         }
                         graphics.DrawImage(bmpdata[j], new System.Drawing.Point(0, (int)red));
                     }
-                    // Save picks the encoder from the extension in outfilepath. The ImageType set
+                    graphics.Dispose();
+                    // Save is given the format matching the extension in outfilepath. The ImageType set
                     // in imOption only affects the per-page images from ToImage.
-                    blankImage.Save(outfilepath);
+                    ImageFormat saveFormat = ImageFormat.Png;
+                    switch (Path.GetExtension(outfilepath))
+                    {
+                        case ".bmp":
+                            saveFormat = ImageFormat.Bmp;
+                            break;
+                        case ".gif":
+                            saveFormat = ImageFormat.Gif;
+                            break;
+                        case ".jpg":
+                            saveFormat = ImageFormat.Jpeg;
+                            break;
+                        case ".tif":
+                            saveFormat = ImageFormat.Tiff;
+                            break;
+                    }
+                    blankImage.Save(outfilepath, saveFormat);
                     blankImage.Dispose();
+                    for (int j = 0; j < bmpdata.Length; j++)
+                    {
+                        bmpdata[j].Dispose();
+                    }
                     bmpdata = null;
                 }
 
                 pubMethod.memoryDispose(this);
 
-                iniHelp.Write(iniPath, "outputfiles", "file_" + i.ToString(), outfilepath, "");
+                iniHelp.Write(iniPath, "outputfiles", "file_" + (nOutFileIndex++).ToString(), outfilepath, "");
                 iniHelp.Write(iniPath, "progress", "progress", ((((i + 1) * (progEnd - progStart)) / pageList.Count) + progStart).ToString(), "");
             }
             intResult = 0;
@@ -752,7 +786,7 @@ namespace PubOperate
                 case "wmf":
                     bmpDevice.Process(page, strImgPath + ".bmp");
                     Bitmap bmp2 = new Bitmap(strImgPath + ".bmp");
-                    bmp2.Save(strImgPath + ".wmf", ImageFormat.Tiff);
+                    bmp2.Save(strImgPath + ".wmf", ImageFormat.Wmf);
                     bmp2.Dispose();
                     try
                     {
@@ -804,7 +838,7 @@ namespace PubOperate
                 case "wmf":
                     bmpDevice.Process(pdfFile.Pages[nPageIndex], strImgPath + ".bmp");
                     Bitmap bmp2 = new Bitmap(strImgPath + ".bmp");
-                    bmp2.Save(strImgPath + ".wmf", ImageFormat.Tiff);
+                    bmp2.Save(strImgPath + ".wmf", ImageFormat.Wmf);
                     bmp2.Dispose();
                     try
                     {

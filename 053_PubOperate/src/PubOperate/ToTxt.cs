@@ -180,9 +180,8 @@ namespace PubOperate
                         }
                         WriteTXT(PdfFile, fileOutPath, pageArray,  iniPath, tempFname, progStart, progEnd);
                         PdfFile.FreeMemory();
-                        // The PDF is disposed here, yet later groups still use the same document
+                        // The PDF stays open here because later groups still use the same document
                         // object.
-                        PdfFile.Dispose();
                     }
                     else
                     {
@@ -258,6 +257,8 @@ namespace PubOperate
                 }
             }
             WriteTXT(outFile, fileOutPath, pageArray, iniPath, tempFname,  progStart, progEnd);
+            outFile.FreeMemory();
+            outFile.Dispose();
                         
             imgStream.Close();
             imgStream.Dispose();

@@ -343,11 +343,11 @@ namespace PubOperate
                     memorypdf.Close();
                     memorypdf.Dispose();
 
-                    iniHelp.Write(iniPath, "progress", "progress", (((((n-1)*50)+i)* (progValue - xPDF - xWORD - 1) / pageList.Count) + progStart + xPDF).ToString());
+                    iniHelp.Write(iniPath, "progress", "progress", (((((n-1)*50)+i)* progValue / pageList.Count) + progStart + xPDF).ToString());
                     nPdfPage.FreeMemory();
                     pubMethod.memoryDispose(this);
                 }
-                iniHelp.Write(iniPath, "progress", "progress", ((((progStart + progValue - xWORD) * n) / fileCount) + progStart + xPDF).ToString());
+                iniHelp.Write(iniPath, "progress", "progress", (((progValue * n) / fileCount) + progStart + xPDF).ToString());
                 tmpDocFile.Save(tmpWordfs, ZenbeMex.SaveFormat.Docx);
                 tmpWordfs.Flush();
                 tmpWordfs.Close();
@@ -397,6 +397,8 @@ namespace PubOperate
                 FileStream wartermarktemp = new FileStream(waterPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 ZenbeMex.Document wartemp = new ZenbeMex.Document(wartermarktemp);
                 docoutFile.AppendDocument(wartemp, ImportFormatMode.KeepSourceFormatting);
+                wartermarktemp.Close();
+                wartermarktemp.Dispose();
             }
 
             #region 保存

@@ -15,6 +15,8 @@ namespace PubOperate
         #region "内存垃圾清理"
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int SetProcessWorkingSetSize(IntPtr process, int minSize, int maxSize);
+        [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize", SetLastError = true)]
+        private static extern int SetProcessWorkingSetSizePtr(IntPtr process, IntPtr minSize, IntPtr maxSize);
         /// <summary>
         /// 内存垃圾清理
         /// </summary>
@@ -31,7 +33,7 @@ namespace PubOperate
             {
                 // Passing -1 for both sizes asks Windows to trim the working set, so pages are
                 // swapped out rather than freed; the call runs only on NT platforms.
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSizePtr(Process.GetCurrentProcess().Handle, new IntPtr(-1), new IntPtr(-1));
             }
         }
         #endregion
@@ -99,6 +101,10 @@ namespace PubOperate
                         }
                     }
                     catch { }
+                    finally
+                    {
+                        pfc.Dispose();
+                    }
 
                 }
 

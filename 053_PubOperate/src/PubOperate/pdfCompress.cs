@@ -175,10 +175,11 @@ namespace PubOperate
                                 }
                             }
                         }
-                        foreach (StampAnnotation annotation in page.Annotations)
+                        foreach (Annotation item in page.Annotations)
                         {
                             try
                             {
+                                StampAnnotation annotation = item as StampAnnotation;
                                 if (annotation != null && annotation.Image != null)
                                 {
                                     Bitmap bitmap = new Bitmap(annotation.Image);
@@ -249,6 +250,7 @@ namespace PubOperate
                 {
                     MemoryStream memoryStream = new MemoryStream();
                     ximage.Save(memoryStream, ImageFormat.Jpeg, nResolution);
+                    memoryStream.Position = 0;
                     Bitmap bitmap = new Bitmap(memoryStream);
                     memoryStream = CompressImg(bitmap, nQuality);
                     bitmap.Dispose();
@@ -266,8 +268,16 @@ namespace PubOperate
         {
             MemoryStream memoryStream = new MemoryStream();
             pdfFileTmp = new Document(pdfFileStream);
-            PdfCompressByAspose(pdfFileTmp, (CompressType)nCompressType, nImageQuality, nResolution, bImgCompressByAspose, strFileOutPath);
-            pdfFileTmp.Save(memoryStream);
+            try
+            {
+                PdfCompressByAspose(pdfFileTmp, (CompressType)nCompressType, nImageQuality, nResolution, bImgCompressByAspose, strFileOutPath);
+                pdfFileTmp.Save(memoryStream);
+            }
+            finally
+            {
+                pdfFileTmp.FreeMemory();
+                pdfFileTmp.Dispose();
+            }
             return memoryStream;
         }
 
@@ -354,6 +364,7 @@ namespace PubOperate
         {
             long result;
             Document document = null;
+            Document tmpDocument = null;
 
             try
             {
@@ -365,7 +376,7 @@ namespace PubOperate
                 }
                 else
                 {
-                    Document tmpDocument = new Document(filesPath, string.IsNullOrEmpty(filePwd) ? "" : filePwd);
+                    tmpDocument = new Document(filesPath, string.IsNullOrEmpty(filePwd) ? "" : filePwd);
                     document = new Document();
                     int i;
                     if (string.IsNullOrEmpty(pageRange))
@@ -374,14 +385,24 @@ namespace PubOperate
                     }
                     else
                     {
-                        for (i = 1; i < tmpDocument.Pages.Count; i++)
+                        // Only the pages of the range are copied; a range that selects no page
+                        // estimates the whole document.
+                        List<int> pageList = PubMethod.Fpagenum.GetPage(pageRange, tmpDocument.Pages.Count);
+                        if (pageList == null || pageList.Count < 1)
                         {
-                            try
+                            document = tmpDocument;
+                        }
+                        else
+                        {
+                            for (i = 0; i < pageList.Count; i++)
                             {
-                                document.Pages.Add(tmpDocument.Pages[i]);
-                            }
-                            catch
-                            {
+                                try
+                                {
+                                    document.Pages.Add(tmpDocument.Pages[pageList[i]]);
+                                }
+                                catch
+                                {
+                                }
                             }
                         }
                     }
@@ -537,6 +558,11 @@ namespace PubOperate
                 {
                     document.FreeMemory();
                     document.Dispose();
+                }
+                if (tmpDocument != null && tmpDocument != document)
+                {
+                    tmpDocument.FreeMemory();
+                    tmpDocument.Dispose();
                 }
             }
             return result;

@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 internal class Util
 {
     [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-    public static extern int SetProcessWorkingSetSize(IntPtr process, int minSize, int maxSize);
+    public static extern int SetProcessWorkingSetSize(IntPtr process, IntPtr minSize, IntPtr maxSize);
 
     /// <summary>
     /// Forces a collection and, on NT, passing -1 for both sizes asks Windows to trim this
@@ -25,7 +25,7 @@ internal class Util
         }
         if (Environment.OSVersion.Platform == PlatformID.Win32NT)
         {
-            SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+            SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, new IntPtr(-1), new IntPtr(-1));
         }
     }
 
@@ -218,6 +218,10 @@ internal class Util
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    pf.Dispose();
                 }
             }
         }

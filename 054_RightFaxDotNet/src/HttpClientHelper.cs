@@ -55,9 +55,9 @@ namespace RightFaxDotNet
             }
             catch (Exception ex)
             {
-                errorResponse.StatusCode = 0;
+                httpStatusCode = 0;
                 string exceptionMessage = GetAllErrorMessages(ex);
-                errorResponse.Message = isSuccess && !jsonOk ? reasonPhrase : exceptionMessage;
+                errorResponse.Message = exceptionMessage;
                 Trace.WriteStr(Trace.TraceIds.Trace_Always, "RFaxNet.HttpClientHelper.Get<T> exception: Url={0} Message={1}", url, errorResponse.Message);
             }
             errorResponse.StatusCode = httpStatusCode;
@@ -138,6 +138,7 @@ namespace RightFaxDotNet
                 errorResponse.Message = exceptionMessage;
                 errorResponse.StatusCode = 0;
                 Trace.WriteStr(Trace.TraceIds.Trace_Always, "RFaxNet.HttpClientHelper.Post SerializeObject exception: Url={0} Message={1}", url, errorResponse.Message);
+                return Task.FromResult(false);
             }
             return HttpClientHelper.PostX(client, url, content, errorResponse);
         }
@@ -193,6 +194,7 @@ namespace RightFaxDotNet
                 errorResponse.Message = exceptionMessage;
                 errorResponse.StatusCode = 0;
                 Trace.WriteStr(Trace.TraceIds.Trace_Always, "RFaxNet.HttpClientHelper.Put SerializeObject exception: Url={0} Message={1}", url, errorResponse.Message);
+                return Task.FromResult(false);
             }
 
             return HttpClientHelper.Put(client, url, content, errorResponse, enableRFaxMsgDump);

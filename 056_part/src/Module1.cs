@@ -289,10 +289,10 @@ using System.Threading;
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsFailureCode(obdera.ResultCode* s)
     {
-        // Result codes keep a severity in bits 28 and 29. Only 2 and 3 count as failure, so
-        // 0x80000000 gives (0x8 & 3) = 0, which is not a failure, while 0xC0000000 gives 3, which
+        // Result codes keep a severity in bits 30 and 31. Only 2 and 3 count as failure, so
+        // 0x40000000 gives 1, which is not a failure, while 0xC0000000 gives 3, which
         // is a failure.
-        return ((*(int*)s >>> 28) & 3) > 1;
+        return ((*(int*)s >>> 30) & 3) > 1;
     }
 
     internal static unsafe void DestroyResult(obdera.Result* s)
@@ -309,14 +309,14 @@ using System.Threading;
     {
         // The old payload is released before it is overwritten. If this came after the copy, the
         // new payload would lose a reference when s and Res already share one.
-        ReleaseResult(s);
+        DestroyResult(s);
         *(int*)s = *(int*)Res;
-        uint result;
-        // The code is always copied, but the payload and its extra reference only when Res holds
-        // one. If Res holds none, s keeps whatever offset 4 held before.
-        if ((result = *(uint*)((byte*)Res + 4)) != 0)
+        uint result = *(uint*)((byte*)Res + 4);
+        // The code and payload are always copied, but the extra reference only when Res holds
+        // one. If Res holds none, s is left holding none.
+        *(uint*)((byte*)s + 4) = result;
+        if (result != 0)
         {
-            *(uint*)((byte*)s + 4) = result;
             AddRefResult(s);
         }
         return s;

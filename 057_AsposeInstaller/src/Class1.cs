@@ -85,6 +85,7 @@ namespace Aspose.Installer
             // finally block below always quits it, even when registration fails.
             Type type = GetTypeFromProgID(GetProgId(dteVersion));
             DTE dte = (DTE)Activator.CreateInstance(type);
+            string projPath = null;
             try
             {
                 if (isInstall)
@@ -94,8 +95,10 @@ namespace Aspose.Installer
                     {
                         // GetTempFileName creates an empty file and its name is reused only as a
                         // unique folder name for the throwaway project.
-                        string projName = Path.GetFileNameWithoutExtension(Path.GetTempFileName());
-                        string projPath = string.Format("{0}{1}",
+                        string tempFile = Path.GetTempFileName();
+                        string projName = Path.GetFileNameWithoutExtension(tempFile);
+                        File.Delete(tempFile);
+                        projPath = string.Format("{0}{1}",
                             Path.GetTempPath(), projName);
                         Solution2 sol2 = dte.Solution as Solution2;
                         string projectTemplate = sol2.GetProjectTemplate("WindowsApplication.zip", "CSharp");
@@ -166,6 +169,18 @@ namespace Aspose.Installer
                     Marshal.ReleaseComObject(dte);
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
+
+                try
+                {
+                    if (projPath != null && Directory.Exists(projPath))
+                        Directory.Delete(projPath, true);
+                }
+                catch (IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
+                {
+                }
             }
         }
 

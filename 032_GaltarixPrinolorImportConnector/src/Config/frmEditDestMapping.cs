@@ -120,6 +120,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             _mapping.DestinationId = config.DestinationId;
             _mapping.Service = config.Service;
             _mapping.Address = config.Address;
+            _mapping.RecipientList = config.RecipientList;
             _mapping.Subject = config.Subject;
             _mapping.Originator = config.Originator;
             _mapping.InputSourceName = config.InputSourceName;

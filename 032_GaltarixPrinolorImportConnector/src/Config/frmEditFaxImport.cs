@@ -155,8 +155,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         private void SetupGrid()
         {
             int totalWidth = grdFaxImportFilter.Width;
-            // Integer division truncates before the multiply. For the designer width 381: 381/100
-            // = 3, 3*50 = 150, and column 2 gets 381-150-5 = 226.
+            // For the designer width 381: 381*50/100 = 190, and column 2 gets 381-190-5 = 186.
             int col1Width = Percent(totalWidth, 50);
             int col2Width = totalWidth - col1Width - 5;
 
@@ -208,12 +207,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         }
 
         /// <summary>
-        /// Percent of total, rounded down to a whole hundredth first. Totals below 100 always give
-        /// 0.
+        /// Percent of total; only the result is rounded down.
         /// </summary>
         protected int Percent(int total, int percent)
         {
-            return ((total / 100) * percent);
+            return ((total * percent) / 100);
         }
 
         #endregion UI

@@ -151,11 +151,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
       private void btnBrowseBeforemappingScript_Click(object sender, EventArgs e)
       {
-         OpenFileDialog dialog = new OpenFileDialog();
-         dialog.Filter = BROWSE_CSHARP_FILES_PATTERN;
-         if(dialog.ShowDialog() == DialogResult.OK)
+         using (OpenFileDialog dialog = new OpenFileDialog())
          {
-            this.txtReRouteScriptPath.Text = dialog.FileName;
+            dialog.Filter = BROWSE_CSHARP_FILES_PATTERN;
+            if(dialog.ShowDialog() == DialogResult.OK)
+            {
+               this.txtReRouteScriptPath.Text = dialog.FileName;
+            }
          }
       }
 

@@ -108,6 +108,53 @@ namespace GaltarixPrinolorImportConnector.Tests
             Assert.Equal(new[] { "B2", "A2" }, ConfigInfo.Load(true).Connections[1].DesinationMappings.Select(m => m.Service));
         }
 
+        /// <summary>
+        /// A routing rule whose destination is gone opens with its stored recipient filter, not "*".
+        /// </summary>
+        [Fact]
+        public void ARuleWhoseDestinationIsGoneShowsItsRecipientFilter()
+        {
+            string folder = TestData.Folder;
+            ConfigInfo configuration = ConfigInfo.Load(true);
+            ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
+            ConnectionConfig.ConnectionDestinationMapping mapping = new ConnectionConfig.ConnectionDestinationMapping { Id = 1, DestinationId = 999, Service = "EMAIL", RecipientList = "orders@example.com" };
+            connection.DesinationMappings.Add(mapping);
+            using (Form form = BrandProviderRegistry.Instance().CreateNewDestMappingForm(connection, mapping, configuration))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("orders@example.com", Field<TextBox>(form, "txtRecipientFilter").Text);
+            }
+        }
+
+        /// <summary>
+        /// In a connection's input list sorted by name, a click on an input's active box keeps the sort and that
+        /// input as the current row.
+        /// </summary>
+        [Fact]
+        public void TogglingAnInputInASortedListKeepsTheSortAndTheInput()
+        {
+            string folder = TestData.Folder;
+            ConfigInfo configuration = ConfigInfo.Load(true);
+            ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
+            foreach (string name in new[] { "c", "a", "b" })
+                connection.FolderImportConfigList.Add(new FolderImportConfig { DisplayName = name, IsActive = true });
+            using (Form form = BrandProviderRegistry.Instance().CreateNewEditConnectionForm(connection, configuration))
+            {
+                form.Show();
+                Application.DoEvents();
+                DataGridView grid = Field<DataGridView>(form, "grdPop3");
+                grid.Sort(grid.Columns[1], System.ComponentModel.ListSortDirection.Ascending);
+                grid.CurrentCell = grid[1, 0];
+                form.GetType().GetMethod("grdPop3_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(0, 0) });
+                Assert.Equal(new object[] { "a", "b", "c" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                Assert.Equal("a", ((FolderImportConfig)grid.CurrentRow.Tag).DisplayName);
+            }
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

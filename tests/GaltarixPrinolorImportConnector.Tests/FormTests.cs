@@ -155,6 +155,27 @@ namespace GaltarixPrinolorImportConnector.Tests
             }
         }
 
+        /// <summary>
+        /// A rule whose destination no longer exists opens with its stored recipient list, not the "*" that a save
+        /// would write over it.
+        /// </summary>
+        [Fact]
+        public void ARuleWhoseDestinationIsGoneOpensWithItsRecipientList()
+        {
+            string folder = TestData.Folder;
+            ConfigInfo configuration = ConfigInfo.Load(true);
+            ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
+            ConnectionConfig.ConnectionDestinationMapping mapping = new ConnectionConfig.ConnectionDestinationMapping
+                { Id = 1, Service = "S", DestinationId = 999, RecipientList = "100,200" };
+            using (frmEditPrinolorDestMapping form = new frmEditPrinolorDestMapping(connection, mapping, configuration))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("100,200", Field<TextBox>(form, "txtRecipientFilter").Text);
+            }
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

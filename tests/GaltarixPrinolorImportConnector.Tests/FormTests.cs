@@ -176,6 +176,22 @@ namespace GaltarixPrinolorImportConnector.Tests
             }
         }
 
+        /// <summary>
+        /// When the sign-in browser cannot start (here: no browser runtime), the sign-in returns with an error
+        /// instead of leaving a blank window and no answer.
+        /// </summary>
+        [Fact]
+        public void ASignInWhoseBrowserCannotStartReturnsAnError()
+        {
+            Tuple<string, string> result = null;
+            Thread signIn = new Thread(() => result = new frmEditOAuth2GetAuthCode().AcquireAuthorizationCode(
+                "verifier", "tenant", "client", "http://localhost/", "scope", "http://127.0.0.1:1/authorize")) { IsBackground = true };
+            signIn.Start();
+            Assert.True(signIn.Join(20000), "the sign-in did not return");
+            Assert.Equal("", result.Item1);
+            Assert.NotEqual("", result.Item2);
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

@@ -207,6 +207,26 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
         }
 
         /// <summary>
+        /// A lock file taken over by transfer ID keeps the source transfer ID and the destination
+        /// that the lock recorded.
+        /// </summary>
+        [Fact]
+        public void ALockFileTakenOverKeepsItsSourceTransferIdAndDestination()
+        {
+            LockStoreFactory.SetConfig(new ConfigInfo { LockStoreEnabled = true, LockStorePath = Path.Combine(Work, "locks-by-source") });
+            ILockStore store = LockStoreFactory.GetLockStore(79);
+            Assert.True(store.LockMessage(new Message { TransferID = "T4717", SourceTransferID = "S4717", Correlation = new byte[] { 4 } }));
+            store.UpdateMessageStatus("S4717", MessageLockStatus.StatusInProgress, 5);
+            store.FreeMessage("S4717");
+
+            Assert.True(store.LockMessage("S4717"));
+            MessageInfoEx info = store.GetMessageInfo("S4717");
+            store.FreeMessage("S4717");
+            Assert.Equal("S4717", info.SourceTransferID);
+            Assert.Equal(5, info.DestinationId);
+        }
+
+        /// <summary>
         /// A destination whose batch class capture does not publish stops the import with a
         /// configuration error; no batch is stored and the message is not marked imported.
         /// </summary>

@@ -227,6 +227,22 @@ namespace GaltarixPRINOLORImportConnectorService.Tests
         }
 
         /// <summary>
+        /// A lock store folder removed while the connector runs is created again by the next lock.
+        /// </summary>
+        [Fact]
+        public void ALockAfterTheLockFolderWasRemovedCreatesItAgain()
+        {
+            string path = Path.Combine(Work, "locks-removed");
+            LockStoreFactory.SetConfig(new ConfigInfo { LockStoreEnabled = true, LockStorePath = path });
+            ILockStore store = LockStoreFactory.GetLockStore(80);
+            Directory.Delete(path, true);
+
+            Assert.True(store.LockMessage(new Message { TransferID = "T4718", Correlation = new byte[] { 5 } }));
+            Assert.True(File.Exists(Path.Combine(path, "T4718")));
+            store.FreeMessage("T4718");
+        }
+
+        /// <summary>
         /// A destination whose batch class capture does not publish stops the import with a
         /// configuration error; no batch is stored and the message is not marked imported.
         /// </summary>

@@ -118,6 +118,18 @@ namespace DorronixSrc.Tests
         }
 
         [Fact]
+        public void PptToPdfKeepsTheSlidesAfterAMissingOne()
+        {
+            var messages = Run(
+                new JObject { ["cmd"] = "pptx_to_pdf", ["source_path"] = Deck("d", "Alpha one", "Alpha two"), ["target_path"] = P("d.pdf"), ["pages"] = new JArray(1, 5, 2), ["password"] = "" },
+                new JObject { ["cmd"] = "pdf_to_txt", ["source_path"] = P("d.pdf"), ["target_path"] = P("d.txt"), ["pages"] = new JArray(1, 2), ["password"] = "" });
+
+            Assert.Equal(1, Result(messages, 1).Value<int>("result"));
+            Assert.Equal(1, Result(messages, 2).Value<int>("result"));
+            Assert.Equal(new[] { "Alpha one", "Alpha two" }, File.ReadAllLines(P("d.txt")).Select(l => l.Trim()).Where(l => l.Length > 0));
+        }
+
+        [Fact]
         public void UnknownCommandAndBadParametersFailPlainly()
         {
             var messages = Run(

@@ -105,6 +105,15 @@ namespace PubOperate.Tests
         }
 
         [Fact]
+        public void CompressSizeEstimateOfAOnePageFileWithARange()
+        {
+            string input = PhotoPdf(1);
+            var m = program.GetType("PubOperate.pdfCompress", true).GetMethod("GetCompressSizeForThread");
+            long size = (long)m.Invoke(null, new object[] { input, "30", "", "1", "1" });
+            Assert.InRange(size, 1, new FileInfo(input).Length - 1);
+        }
+
+        [Fact]
         public void RotateTaskTurnsTheListedPagesAndReportsToTheIni()
         {
             var doc = new DraneZo.Document();

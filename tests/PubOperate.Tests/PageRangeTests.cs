@@ -25,6 +25,21 @@ namespace PubOperate.Tests
         }
 
         [Fact]
+        public void ToImgListsTheImagesOfEverySemicolonGroup()
+        {
+            var doc = new DraneZo.Document();
+            doc.Pages.Add();
+            doc.Pages.Add();
+            string input = Path.Combine(dir, "two.pdf"), ini = Path.Combine(dir, "i.ini");
+            doc.Save(input);
+            Assert.Equal(0, new PubOperate.ToImg("pdf2img", input, dir, ini, "1;2", dir, "png", "", "72", "1", 0, "", false).intResult);
+            string iniText = File.ReadAllText(ini);
+            Assert.Matches("file_0=.*two_1\\.png", iniText);
+            Assert.Matches("file_1=.*two_2\\.png", iniText);
+            Assert.Contains("filecount=2", iniText);
+        }
+
+        [Fact]
         public void PageNumbersOnRotatedPagesLieInsideAndReadUpright()
         {
             var doc = new DraneZo.Document();

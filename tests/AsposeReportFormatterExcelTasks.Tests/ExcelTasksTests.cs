@@ -71,6 +71,15 @@ namespace AsposeReportFormatterExcelTasks.Tests
         }
 
         [Fact]
+        public void DataRegionKeepsAnEmptyField()
+        {
+            File.WriteAllText(P("data.csv"), "\"x\",,\"7\"\n");
+            var s = Run("<excel filename='$DIR/out.xls'><sheet><dataregion left='0' top='0' autosize='false' datasource='$DIR/data.csv'/></sheet></excel>");
+            Assert.Equal("x", At(s, 0, 0).StringCellValue);
+            Assert.Equal(7, At(s, 0, 2).NumericCellValue);
+        }
+
+        [Fact]
         public void CellsImportsBlocksOfLinesWithoutGapsOrOverlap()
         {
             File.WriteAllLines(P("lines.txt"), Enumerable.Range(0, 150).Select(i => "a" + i + ",b" + i));

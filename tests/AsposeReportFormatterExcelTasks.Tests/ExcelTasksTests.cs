@@ -106,6 +106,21 @@ namespace AsposeReportFormatterExcelTasks.Tests
         }
 
         [Fact]
+        public void BandInsertsColumnsOnceAfterEachFilledColumn()
+        {
+            var s = Run("<excel filename='$DIR/out.xls'><sheet>" +
+                        "<reportband left='0' top='0' width='2' height='2' colsinserted='1' datatype='string' filledcontent='v'/>" +
+                        "</sheet></excel>");
+            foreach (int r in new[] { 0, 1 })
+            {
+                Assert.Equal("v", At(s, r, 0).StringCellValue);
+                Assert.True(Blank(At(s, r, 1)));
+                Assert.Equal("v", At(s, r, 2).StringCellValue);
+                Assert.True(Blank(At(s, r, 3)));
+            }
+        }
+
+        [Fact]
         public void EachSheetElementWritesItsOwnNamedSheet()
         {
             var book = Run("<excel filename='$DIR/out.xls'>" +

@@ -20,6 +20,7 @@ namespace Patagames.Pdf.Enums
     /// <summary>How a document is written. The stand-in always writes a complete file.</summary>
     public enum SaveFlags
     {
-        Incremental = 1
+        Incremental = 1,
+        NoIncremental = 2
     }
 }

@@ -135,6 +135,12 @@ namespace officeCompress.Tests
         }
 
         [Fact]
+        public void UnwritableOutputGivesZero()
+        {
+            Assert.Equal(0, Main(Sample("compress.docx"), Path.Combine(_dir, "absent", "out.docx"), "60"));
+        }
+
+        [Fact]
         public void BadArgumentsGiveZeroOrThrow()
         {
             Assert.Equal(0, Main(Path.Combine(_dir, "missing.docx"), Path.Combine(_dir, "o.docx"), "50"));

@@ -141,6 +141,17 @@ namespace PDFConverter.Tests
         }
 
         [Fact]
+        public void JpegImageToPdf_IsAnswered()
+        {
+            string jpeg = dir + "photo.jpeg";
+            using (var bmp = new Bitmap(40, 30))
+                bmp.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (var worker = new Worker())
+                Assert.Equal("<oktopdf|0|" + jpeg + "|" + dir + "photo.pdf>", worker.Ask("<topdf|0|1|" + jpeg + "*" + dir + "|||.jpeg>"));
+            Assert.Equal(1, PageCount(dir + "photo.pdf"));
+        }
+
+        [Fact]
         public void Failures_AreAnsweredWithTheirCodes()
         {
             string pdf = MakePdf(dir, "one.pdf", 1);

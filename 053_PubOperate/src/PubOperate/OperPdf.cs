@@ -2803,6 +2803,7 @@ namespace PubOperate
                     Font objFont = TextHandle.CreateTextFont(TextHandle.m_strFontName, nTextSize);
                     StringFormat objStringFormat = System.Drawing.StringFormat.GenericTypographic;
                     SizeF objSize = TextHandle.MeasureText(waterCon, objFont, PointF.Empty, objStringFormat);   // 使用字体测量字体的大小
+                    objFont.Dispose();
                     // Italic text gets 5 more pixels of width so that the slanted last glyph is
                     // not clipped.
                     int nTextWidth = (int)Math.Ceiling(TextHandle.m_nItalic == 0 ? objSize.Width : objSize.Width + 5); //斜体文本需要增加字符长度度,加*5个字符
@@ -3169,6 +3170,7 @@ namespace PubOperate
                         }
                     }
                 }
+                objFont.Dispose();
                 #endregion
                 #endregion
 

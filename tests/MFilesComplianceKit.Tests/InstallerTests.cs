@@ -137,6 +137,22 @@ namespace MFilesComplianceKit.Tests
         }
 
         [Fact]
+        public void UpgradeKeepsThePerTaskQueueSettings()
+        {
+            var settings = new TaskManagerControlSettings { MaxConcurrency = 4 };
+            settings.Queues.Add(new QueueProcessorControlSettings { Queue = CkQueue, Tasks = { new TaskProcessorControlSettings { TaskType = "Convert", MaxRetries = 7 } } });
+            settings.Save(vault);
+            InstallOver("23.1.0.0");
+            app.Start(vault);
+
+            app.ExecuteCommand("CompleteUpgrade");
+
+            var task = TaskManagerControlSettings.LoadCustom(vault).Queues.Single().Tasks.Single();
+            Assert.Equal("Convert", task.TaskType);
+            Assert.Equal(7, task.MaxRetries);
+        }
+
+        [Fact]
         public void CompleteUpgradeRequeuesOnlyTransitionTasksThatVanishedDuringTheUpgrade()
         {
             const string queue = "HierarchyManager.StateTransitionRuleTasks", type = "HierarchyManager.StateTransitionRuleTask";

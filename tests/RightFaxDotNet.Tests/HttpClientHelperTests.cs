@@ -118,6 +118,18 @@ namespace RightFaxDotNet.Tests
         }
 
         [Fact]
+        public void GetOfABodyThatIsNotJsonGivesStatusZeroNotSuccess()
+        {
+            HttpClient client = Client("secret");
+            ErrorResponse error = new ErrorResponse();
+            Assert.True(client.PostX(_server.Prefix + "images/2", new ByteArrayContent(Encoding.ASCII.GetBytes("TIFFDATA")), error).Result);
+
+            Assert.Null(client.Get<Fax>(_server.Prefix + "images/2", error, false).Result);
+            Assert.Equal(0, error.StatusCode);
+            Assert.NotEqual("OK", error.Message);
+        }
+
+        [Fact]
         public void GetAllErrorMessagesJoinsInnerExceptions()
         {
             Exception ex = new Exception("outer", new Exception("inner"));

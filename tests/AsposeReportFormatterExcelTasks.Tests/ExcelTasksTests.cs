@@ -71,6 +71,15 @@ namespace AsposeReportFormatterExcelTasks.Tests
         }
 
         [Fact]
+        public void DataRegionKeepsAnEmptyField()
+        {
+            File.WriteAllText(P("data.csv"), "\"x\",,\"7\"\n");
+            var s = Run("<excel filename='$DIR/out.xls'><sheet><dataregion left='0' top='0' autosize='false' datasource='$DIR/data.csv'/></sheet></excel>");
+            Assert.Equal("x", At(s, 0, 0).StringCellValue);
+            Assert.Equal(7, At(s, 0, 2).NumericCellValue);
+        }
+
+        [Fact]
         public void CellsImportsBlocksOfLinesWithoutGapsOrOverlap()
         {
             File.WriteAllLines(P("lines.txt"), Enumerable.Range(0, 150).Select(i => "a" + i + ",b" + i));
@@ -94,6 +103,21 @@ namespace AsposeReportFormatterExcelTasks.Tests
             Assert.Equal(3, At(s, 2, 0).NumericCellValue);
             Assert.Equal(4, At(s, 3, 0).NumericCellValue);
             Assert.True(s.Workbook.GetFontAt(At(s, 3, 0).CellStyle.FontIndex).IsItalic);
+        }
+
+        [Fact]
+        public void BandInsertsColumnsOnceAfterEachFilledColumn()
+        {
+            var s = Run("<excel filename='$DIR/out.xls'><sheet>" +
+                        "<reportband left='0' top='0' width='2' height='2' colsinserted='1' datatype='string' filledcontent='v'/>" +
+                        "</sheet></excel>");
+            foreach (int r in new[] { 0, 1 })
+            {
+                Assert.Equal("v", At(s, r, 0).StringCellValue);
+                Assert.True(Blank(At(s, r, 1)));
+                Assert.Equal("v", At(s, r, 2).StringCellValue);
+                Assert.True(Blank(At(s, r, 3)));
+            }
         }
 
         [Fact]

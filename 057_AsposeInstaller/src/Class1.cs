@@ -178,9 +178,6 @@ namespace Aspose.Installer
                 catch (IOException)
                 {
                 }
-                catch (UnauthorizedAccessException)
-                {
-                }
             }
         }
 

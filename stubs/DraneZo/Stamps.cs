@@ -133,7 +133,8 @@ namespace DraneZo
         /// <summary>The picture with its alpha scaled by the opacity (PNG).</summary>
         static byte[] Faded(byte[] data, double opacity)
         {
-            using (var src = new System.Drawing.Bitmap(new MemoryStream(data)))
+            using (var raw = new System.Drawing.Bitmap(new MemoryStream(data)))
+            using (var src = new System.Drawing.Bitmap(raw))
             using (var bmp = new System.Drawing.Bitmap(src.Width, src.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             {
                 using (var gr = System.Drawing.Graphics.FromImage(bmp))

@@ -55,6 +55,21 @@ namespace PubOperate.Tests
         }
 
         [Fact]
+        public void PictureWatermarkWithTransparencyLightensAJpegOverThePage()
+        {
+            string input = TwoPagePdf(), mark = Path.Combine(dir, "mark.jpg"), ini = Path.Combine(dir, "w.ini");
+            using (var bmp = new Bitmap(200, 100)) { using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Red); bmp.Save(mark, System.Drawing.Imaging.ImageFormat.Jpeg); }
+            // Transparency 40 draws the picture at 60 % over the white page: red becomes (255, 102, 102).
+            Assert.Equal(0, new OperPdf("40", "", "pdfwatermark", input, dir, ini, "", dir, "", "", "", "2", mark, "5", "0", "100").intResult);
+            Process.Start(new ProcessStartInfo("pdftoppm", "-r 72 -f 1 -l 1 -png \"" + Path.Combine(dir, "a_watermark.pdf") + "\" \"" + Path.Combine(dir, "p") + "\"") { UseShellExecute = false }).WaitForExit();
+            using (var page = new Bitmap(Directory.GetFiles(dir, "p*.png")[0]))
+            {
+                Color c = page.GetPixel(page.Width / 2, page.Height / 2);
+                Assert.True(c.R > 245 && c.G > 90 && c.G < 115, c.ToString());
+            }
+        }
+
+        [Fact]
         public void ToHtmlWritesThePageAndItsStyleSheetFolder()
         {
             string input = TwoPagePdf(), ini = Path.Combine(dir, "h.ini");

@@ -139,7 +139,7 @@ namespace Aspose.Cells.Rendering
 				// chosen by style index.
 				if (_chart.SourceChart.ChartStyle.ChartArea.Area.FillFormat.FillType == Aspose.Cells.Drawing.FillType.Gradient)
 				{
-					Chart2DHelperChart2007.ToGradientFill(_chart, _chart.SourceChart.ChartStyle.ChartArea.Area.FillFormat.GradientFill, _fillFormat.GradientFill);
+					Chart2DHelperChart2007.ToGradientFill(_chart, _chart.SourceChart.ChartStyle.ChartArea.Area.FillFormat.GradientFill, FillFormatInternal.GradientFill);
 					_formatting = FormattingTypeChart.Gradient;
 				}
 				else if (_chart.StyleIndex <= 32)
@@ -309,7 +309,7 @@ namespace Aspose.Cells.Rendering
 		{
 			if (_chart.SourceChart.ChartStyle.ChartArea.Area.FillFormat.FillType == Aspose.Cells.Drawing.FillType.Gradient)
 			{
-				Chart2DHelperChart2007.ToGradientFill(_chart, _chart.SourceChart.ChartStyle.ChartArea.Area.FillFormat.GradientFill, _fillFormat.GradientFill);
+				Chart2DHelperChart2007.ToGradientFill(_chart, _chart.SourceChart.ChartStyle.ChartArea.Area.FillFormat.GradientFill, FillFormatInternal.GradientFill);
 				_formatting = FormattingTypeChart.Gradient;
 				return;
 			}
@@ -373,9 +373,11 @@ namespace Aspose.Cells.Rendering
 
 		internal void Paint(System.Drawing.RectangleF rect)
 		{
-			System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
-			graphicsPath.AddRectangle(rect);
-			Paint(graphicsPath, 1f);
+			using (System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				graphicsPath.AddRectangle(rect);
+				Paint(graphicsPath, 1f);
+			}
 		}
 
 		internal void Paint(System.Drawing.Drawing2D.GraphicsPath path)
@@ -396,9 +398,11 @@ namespace Aspose.Cells.Rendering
 
 		internal void Paint(System.Drawing.RectangleF rect, System.Drawing.Drawing2D.GraphicsPath brushPath)
 		{
-			System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
-			graphicsPath.AddRectangle(rect);
-			Paint(graphicsPath, 1f, brushPath);
+			using (System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				graphicsPath.AddRectangle(rect);
+				Paint(graphicsPath, 1f, brushPath);
+			}
 		}
 
 		internal void Paint(System.Drawing.Drawing2D.GraphicsPath fillPath, System.Drawing.Drawing2D.GraphicsPath brushPath)
@@ -431,9 +435,11 @@ namespace Aspose.Cells.Rendering
 
 		internal System.Drawing.Brush GetBrush(System.Drawing.RectangleF rect)
 		{
-			System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
-			graphicsPath.AddRectangle(rect);
-			return GetBrush(graphicsPath, 1f);
+			using (System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				graphicsPath.AddRectangle(rect);
+				return GetBrush(graphicsPath, 1f);
+			}
 		}
 
 		internal System.Drawing.Brush GetBrush(System.Drawing.Drawing2D.GraphicsPath path)

@@ -323,14 +323,14 @@ namespace Aspose.Cells.Rendering
 						}
 					}
 					// First and last are picked by position: the first entry, and the entry at
-					// NSeriesInternal.Count - 1, which counts every series in the collection. With
+					// seriesPointLists.Count - 1, which counts only the positioned series. With
 					// a single entry hasLast stays false and no up/down bar is drawn.
 					if (n == 0)
 					{
 						firstY = seriesPoint.Y;
 						hasFirst = true;
 					}
-					else if (n == count - 1)
+					else if (n == seriesPointLists.Count - 1)
 					{
 						lastY = seriesPoint.Y;
 						hasLast = true;
@@ -689,7 +689,7 @@ namespace Aspose.Cells.Rendering
 						firstY = seriesPoint.Y;
 						hasFirst = true;
 					}
-					else if (n == count - 1)
+					else if (n == seriesPointLists.Count - 1)
 					{
 						lastY = seriesPoint.Y;
 						hasLast = true;
@@ -909,9 +909,7 @@ namespace Aspose.Cells.Rendering
 						plusLength = (float)plusAmount / (float)(valueAxis.MaxValue - valueAxis.MinValue) * (float)rect.Height;
 						if (!valueAxis.IsPlotOrderReversed)
 						{
-							// Here a zero value counts as downward, while the column placement
-							// below treats only negative values that way.
-							if (yValue <= 0.0)
+							if (yValue < 0.0)
 							{
 								errorBarPoint.Y += columnTop;
 							}
@@ -920,7 +918,7 @@ namespace Aspose.Cells.Rendering
 								errorBarPoint.Y -= columnTop;
 							}
 						}
-						else if (yValue <= 0.0)
+						else if (yValue < 0.0)
 						{
 							errorBarPoint.Y -= columnTop;
 						}

@@ -600,6 +600,7 @@ namespace Aspose.Cells.Rendering
                                     PointF[] fArray11 = new PointF[] { pts[0], pts[3], pts[7], pts[4] };
                                     g.FillPolygon(brush5, fArray11);
                                 }
+                                path.Dispose();
                                 GraphicsPath path2 = new GraphicsPath();
                                 PointF[] fArray12 = new PointF[] { pts[2], pts[3], pts[7], pts[6] };
                                 path2.AddPolygon(fArray12);
@@ -608,6 +609,7 @@ namespace Aspose.Cells.Rendering
                                     PointF[] fArray13 = new PointF[] { pts[2], pts[3], pts[7], pts[6] };
                                     g.FillPolygon(brush6, fArray13);
                                 }
+                                path2.Dispose();
                                 if (!chart.ValueAxisInternal.IsPlotOrderReversed)
                                 {
                                     pfListPoints[0] = pts[0];
@@ -1097,7 +1099,7 @@ namespace Aspose.Cells.Rendering
                     }
                     else
                     {
-                        num25 += axis.MinorUnit;
+                        num25 += num8;
                     }
                 }
             }

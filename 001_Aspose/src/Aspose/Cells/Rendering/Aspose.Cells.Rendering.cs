@@ -373,7 +373,7 @@ namespace Aspose.Cells.Rendering
 
 			float d = height0 - width1 / 2;
 			PointF[] result = new PointF[6];
-			result[0] = new PointF(recRight - width1, recY);
+			result[0] = new PointF(recRight - height0, recY);
 			result[1] = new PointF(recRight - (height0 * 2), recY + height1);
 			result[2] = new PointF(recX, recBottom - (height1 / 2));
 			result[3] = new PointF(recX + (width - d) / 2, recBottom);

@@ -690,6 +690,7 @@ namespace Aspose.Cells.Rendering
                 if (this.ShapeType == AutoShapeType2003.Arc)
                     this.NormalizeArc(pointAry);
                 transformAuto.TransformPoints(pointAry);
+                transformAuto.Dispose();
 
                 // Now cut the points into the subshapes.
                 ArrayList pathList = new ArrayList();
@@ -771,11 +772,26 @@ namespace Aspose.Cells.Rendering
                 foreach (AutoShapePath ap in  pathList)
                     if( ap.pen != null )
                         gr.DrawPath(ap.pen, ap.subpath);
+                foreach (AutoShapePath ap in pathList)
+                {
+                    ap.subpath.Dispose();
+                    if (ap.brush != null)
+                        ap.brush.Dispose();
+                    if (ap.pen != null && ap.pen != penClose)
+                        ap.pen.Dispose();
+                }
             }
             catch(Exception) {}
             finally
             {
                 gr.Restore( state );
+                FillBrush.Dispose();
+                FillBrushLight.Dispose();
+                FillBrushExtraLight.Dispose();
+                FillBrushDark.Dispose();
+                FillBrushExtraDark.Dispose();
+                pen.Dispose();
+                penClose.Dispose();
             }
         }  
       

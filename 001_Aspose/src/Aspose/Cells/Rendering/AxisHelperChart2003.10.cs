@@ -203,7 +203,7 @@ namespace Aspose.Cells.Rendering
                                 }
                                 else if (dx < 0 && dy < 0)
                                 {
-                                    rect.X = points[0].X + i * dx + deviation;
+                                    rect.X = points[0].X + i * dx + dx / 2 + deviation;
                                     alignmentX = TextAlignmentTypeChart.Left;
                                 }
                                 else if (dx < 0 && dy > 0)

@@ -661,7 +661,7 @@ namespace Aspose.Cells.Rendering
                     double initScale = axis.IsLogarithmic ? UtilDrawing.GetPowerValue(scale) : scale;
                     if (i - 1 > 0)
                     {
-                        if (Math.Abs(UtilDrawing.Reduce2Double(majorUnit, Math.Abs(UtilDrawing.Reduce2Double(scale, Convert.ToDouble(scales[i - 1]))))) / majorUnit > 1e10)
+                        if (Math.Abs(UtilDrawing.Reduce2Double(majorUnit, Math.Abs(UtilDrawing.Reduce2Double(scale, Convert.ToDouble(scales[i - 1]))))) / minorUnitValue > 1e10)
                             continue;
                     }
                     else if (i + 1 < scales.Count)

@@ -409,9 +409,9 @@ namespace Aspose.Cells.Rendering
             else
             {
                 unit = maxDate.Year - minDate.Year;
-                // A year is added when either the month or the day-of-month of the max date is
-                // greater.
-                if (maxDate.Month - minDate.Month > 0 || maxDate.Day - minDate.Day > 0)
+                // A year is added when the month and day of the max date fall later in the year
+                // than those of the min date.
+                if (maxDate.Month > minDate.Month || (maxDate.Month == minDate.Month && maxDate.Day > minDate.Day))
                     unit++;
             }
             return unit;
@@ -655,18 +655,19 @@ namespace Aspose.Cells.Rendering
             sft.Alignment = TextHelperChart2003.GetStringAlignment(horizontalAlignment);
             sft.LineAlignment = TextHelperChart2003.GetStringAlignment(verticalAlignment);
             System.Drawing.Drawing2D.GraphicsState state = g.Save();
+            SolidBrush brush = new SolidBrush(fontColor);
 
             switch (Math.Abs(rotation))
             {
                 case 0:
-                    g.DrawString(text, font, new SolidBrush(fontColor), rect, sft);
+                    g.DrawString(text, font, brush, rect, sft);
                     break;
                 case 90:
                     g.TranslateTransform(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
                     g.RotateTransform(-rotation);
                     Rectangle newRect =
                         new Rectangle(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
-                    g.DrawString(text, font, new SolidBrush(fontColor), newRect, sft);
+                    g.DrawString(text, font, brush, newRect, sft);
                     break;
                 default:
                     double diameter = Math.Sqrt(Math.Pow(rect.Width, 2) + Math.Pow(rect.Height, 2));
@@ -678,10 +679,12 @@ namespace Aspose.Cells.Rendering
 
                     RectangleF recT = new RectangleF(-textSize.Width / 2f, -textSize.Height / 2f, textSize.Width, textSize.Height);
 
-                    g.DrawString(text, font, new SolidBrush(fontColor), recT, sft);
+                    g.DrawString(text, font, brush, recT, sft);
                     break;
             }
             g.Restore(state);
+            brush.Dispose();
+            sft.Dispose();
         }
 
         public static void RenderExactLabel(
@@ -712,16 +715,17 @@ namespace Aspose.Cells.Rendering
             sft.Alignment = TextHelperChart2007.GetStringAlignment(horizontalAlignment);
             sft.LineAlignment = TextHelperChart2007.GetStringAlignment(verticalAlignment);
             System.Drawing.Drawing2D.GraphicsState state = g.Save();
+            SolidBrush brush = new SolidBrush(fontColor);
             switch (Math.Abs(rotation))
             {
                 case 0:
-                    g.DrawString(text, font, new SolidBrush(fontColor), rect, sft);
+                    g.DrawString(text, font, brush, rect, sft);
                     break;
                 case 90:
                     g.TranslateTransform(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
                     g.RotateTransform(-rotation);
                     rect = new Rectangle(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
-                    g.DrawString(text, font, new SolidBrush(fontColor), rect, sft);
+                    g.DrawString(text, font, brush, rect, sft);
                     break;
                 default:
                     double diameter = Math.Sqrt(Math.Pow(rect.Width, 2) + Math.Pow(rect.Height, 2));
@@ -732,10 +736,12 @@ namespace Aspose.Cells.Rendering
                     g.RotateTransform(-rotation);
 
                     RectangleF recT = new RectangleF(-textSize.Width / 2f, -textSize.Height / 2f, textSize.Width, textSize.Height);
-                    g.DrawString(text, font, new SolidBrush(fontColor), recT, sft);
+                    g.DrawString(text, font, brush, recT, sft);
                     break;
             }
             g.Restore(state);
+            brush.Dispose();
+            sft.Dispose();
         }
         internal static void RenderAxisLabelByRotation(AbstractGraphics g, string text, PointF transForm, SizeF layoutArea, int rotation,
             Font font, Color fontColor, AxisPositionTypeChart axisPositionType)
@@ -747,7 +753,9 @@ namespace Aspose.Cells.Rendering
                 StringFormat sft = new StringFormat(StringFormat.GenericTypographic);
                 sft.Trimming = StringTrimming.EllipsisCharacter;
                 double angleValue = Math.Abs(rotation) / 180d * Math.PI;
-                SizeF textSize = g.MeasureString(text, font, transForm, new StringFormat(StringFormat.GenericTypographic));
+                StringFormat measureFormat = new StringFormat(StringFormat.GenericTypographic);
+                SizeF textSize = g.MeasureString(text, font, transForm, measureFormat);
+                measureFormat.Dispose();
                 // This is the width of the rotated text box projected onto the axis, w·cos +
                 // h·sin. Example: w=100, h=20 at 30° gives 86.6 + 10 = 96.6.
                 float horizontalWidth = (float)(textSize.Width * Math.Cos(angleValue) + textSize.Height * Math.Sin(angleValue));
@@ -822,6 +830,7 @@ namespace Aspose.Cells.Rendering
                 rect.Height += 3;
 
                 g.DrawString(text, font, brush, rect, sft);
+                sft.Dispose();
             }
 
             g.Restore(state);

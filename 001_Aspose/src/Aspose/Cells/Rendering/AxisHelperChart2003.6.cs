@@ -387,7 +387,7 @@ namespace Aspose.Cells.Rendering
                                     {
                                         // On a steep axis with flat text, each label needs one
                                         // line height of vertical step.
-                                        if (singleLabelSize.Height < labelSize.Height)
+                                        if (singleLabelSize.Height < labelSize.Height && axis.TickLabelSpacing < scaleValue.Count)
                                         {
                                             axis.TickLabelSpacing += 1;
                                             continue;
@@ -775,9 +775,9 @@ namespace Aspose.Cells.Rendering
                             }
 
                             size = new Size(0, 0);
-                            // There is no early break in this loop, so the 1 px is added again for
-                            // every label measured.
-                            if (isfirst && tickLabels.Rotation == 0 && !isDisplayAxisSameAsBar)
+                            // There is no early break in this loop, so the 1 px is added only
+                            // before the first label is measured.
+                            if (isfirst && i == 0 && tickLabels.Rotation == 0 && !isDisplayAxisSameAsBar)
                                 singleLabelSize.Width += 1;
 
                             size = TextHelperChart2003.GetTextBorderSize(g, text, tickLabels.Rotation, tickLabels.Font, singleLabelSize, TextAlignmentTypeChart.Center, TextAlignmentTypeChart.Center, chart.IsCallByPdf);

@@ -557,7 +557,7 @@ namespace Aspose.Cells.Rendering
                         {
                             currx += axis.TickMarkSpacing * tickMarkSpacingX / 2;
                             curry += axis.TickMarkSpacing * tickMarkSpacingY / 2;
-                            if ((((point.Y <= curry) && (curry <= endPoint.Y)) || ((point.Y >= curry) && (curry >= endPoint.Y))) || Math.Round(curry) == Math.Round(point.Y) || Math.Round(curry) == Math.Round(endPoint.Y))
+                            if ((((point.X <= currx) && (currx <= endPoint.X)) || ((point.X >= currx) && (currx >= endPoint.X))) || Math.Round(currx) == Math.Round(point.X) || Math.Round(currx) == Math.Round(endPoint.X))
                             {
                                 if (minorInside)
                                     LineHelperChart2003.RenderLine(g, currx, curry - axis.MinorTickLength, currx, curry, (LineRender)axis.AxisLineInternal);
@@ -771,6 +771,15 @@ namespace Aspose.Cells.Rendering
             {
                 tickMarkSpacing = GetCountOfbaseUnit(baseUnitScale, maxBaseUnit, minBaseUnit, axis.Chart.IsDate1904);
                 if (tickMarkSpacing == 0) tickMarkSpacing = 1;
+            }
+
+            // A zero-length axis, or a zero base-unit count for a major or minor step, would keep
+            // the tick loops below from advancing, so the method returns before drawing any tick.
+            if ((apexPnts[0].X == apexPnts[1].X && apexPnts[0].Y == apexPnts[1].Y)
+                || GetCountOfbaseUnit(baseUnitScale, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0
+                || GetCountOfbaseUnit(baseUnitScale, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0)
+            {
+                return;
             }
 
             // As in the category tick method, negative elevation gives a single pass on the raised

@@ -367,7 +367,7 @@ namespace Aspose.Cells.Rendering
                 //this should be the maximum power for minor ticks of log axis
                 int scienceMaxPower = UtilDrawing.GetSciencePower(minorUnit);
                 double logMinorUnit = axis.IsLogarithmic ? UtilDrawing.GetLogValue(minorUnit) : minorUnit;
-                if (axis.MinorGridLinesInternal.IsVisible && minorUnit > 0)
+                if (axis.MinorGridLinesInternal.IsVisible && minorUnit > 0 && logMinorUnit > 0)
                 {
 
                     // The loop runs one minor step beyond tempMaxValue. Any values past
@@ -849,10 +849,10 @@ namespace Aspose.Cells.Rendering
                     }
 
                     // With reversed plot order the minimum sits at the top and the maximum at the
-                    // bottom. This uses MinValue and MaxValue, not the Log values read above.
+                    // bottom. This uses the Log values read above.
                     // Example: min 0, max 100, Y 50, height 200: value 25 lands at 50 + 0.25 * 200
                     // = 100.
-                    float labelPosition = (float)(plotAreaRect.Y + (value - axis.MinValue) / (axis.MaxValue - axis.MinValue) * plotAreaRect.Height);
+                    float labelPosition = (float)(plotAreaRect.Y + (value - logMinValue) / (logMaxValue - logMinValue) * plotAreaRect.Height);
                     if (axis.TickMarkLabelPosition != TickMarkLabelPositionChart.None)
                     {
                         if (axis.IsPercent)

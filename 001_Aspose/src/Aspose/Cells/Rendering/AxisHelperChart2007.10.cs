@@ -37,8 +37,10 @@ namespace Aspose.Cells.Rendering
 			//Settings to display ellipsis
 			format.Trimming = StringTrimming.EllipsisCharacter;
 
+			StringFormat measureFormat = new StringFormat(StringFormat.GenericTypographic);
 			SizeF size = g.MeasureString(text, font, transForm, 
-				new StringFormat(StringFormat.GenericTypographic));
+				measureFormat);
+			measureFormat.Dispose();
 
 			//the final display text will be ellipsised or truncated
 			//normally the layoutArea will be wideer than 'size',
@@ -159,6 +161,8 @@ namespace Aspose.Cells.Rendering
 			rich.warningCallback = tickLabels.Axis.Chart.ImageOptions.WarningCallback;
 			rich.Render(g, tickLabels.Axis.Chart.IsCallByPdf);
 
+			brush.Dispose();
+			format.Dispose();
 			g.Restore(gs);
 		}
 
@@ -783,7 +787,7 @@ namespace Aspose.Cells.Rendering
 								// tickPos is the middle of the first slot: |deltaX|/2 in from the
 								// box edge.
 								tickPos.X = deltaX < 0 ? renderRect.X
-									- deltaX / 2 : renderRect.X + deltaX * axis.TickLabelSpacing / 2;
+									- deltaX / 2 : renderRect.X + deltaX / 2;
 								tickPos.Y = renderRect.Y;
 							}
 							else
@@ -871,8 +875,7 @@ namespace Aspose.Cells.Rendering
 								float width = axis.TickMarkLabelWidthOfFirstRow;
 								// Labels on ticks are centred on the tick point, X minus half the
 								// first-row width.
-								renderRect.X = deltaX < 0 ? xAxis[0].X + i * deltaX + deltaX / 2 :
-								  xAxis[0].X + i * deltaX - width / 2;
+								renderRect.X = xAxis[0].X + i * deltaX - width / 2;
 
 								renderRect.Y = xAxis[0].Y + offset;
 								renderRect.Width = width;

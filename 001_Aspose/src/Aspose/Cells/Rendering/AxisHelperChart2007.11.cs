@@ -95,7 +95,7 @@ namespace Aspose.Cells.Rendering
 			}
 			else
 			{
-				dx = (float)(apexPoints[1].X - apexPoints[0].X) / (float)(scales.Count - 1);
+				dx = (float)(apexPoints[1].X - apexPoints[0].X) / (float)Math.Max(scales.Count - 1, 1);
 			}
 			for (int i = 0; i < scales.Count; i++)
 			{
@@ -473,13 +473,13 @@ namespace Aspose.Cells.Rendering
 							axis.AxisLineInternal.Paint(xx, yy, xx, yy + axis.MinorTickLength);
 						}
 						// With no major marks, an extra minor tick is drawn at the next major
-						// position, bounds-checked on Y. The half step is then undone so the outer
+						// position, bounds-checked on X. The half step is then undone so the outer
 						// stride stays the same.
 						if (axis.MajorTickMark == TickMarkTypeChart.None)
 						{
 							xx += axis.TickMarkSpacing * dx / 2f;
 							yy += axis.TickMarkSpacing * dy / 2f;
-							if (((start.Y <= yy && yy <= end.Y) || (start.Y >= yy && yy >= end.Y) || Math.Round(yy) == Math.Round(start.Y)) || Math.Round(yy) == Math.Round(end.Y))
+							if (((start.X <= xx && xx <= end.X) || (start.X >= xx && xx >= end.X) || Math.Round(xx) == Math.Round(start.X)) || Math.Round(xx) == Math.Round(end.X))
 							{
 								if (bRenderMinorTickMarkInside)
 								{
@@ -728,6 +728,10 @@ namespace Aspose.Cells.Rendering
 					}
 					float dx = (end.X - start.X) / (float)maxPointsCount;
 					float dy = (end.Y - start.Y) / (float)maxPointsCount;
+					// A zero step would never move a loop forward, so such a loop stops after its
+					// first tick.
+					bool noMajorStep = (dx == 0f && dy == 0f) || GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0;
+					bool noMinorStep = (dx == 0f && dy == 0f) || GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0;
 					float xx = start.X;
 					float yy = start.Y;
 					while (((start.X <= xx && xx <= end.X) || (start.X >= xx && xx >= end.X) || Math.Round(xx) == Math.Round(start.X)) || Math.Round(xx) == Math.Round(end.X))
@@ -746,6 +750,10 @@ namespace Aspose.Cells.Rendering
 						// Example: 7 units at 10 px give 70 px.
 						xx += dx * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904);
 						yy += dy * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904);
+						if (noMajorStep)
+						{
+							break;
+						}
 					}
 					bool bRenderMinorTickMarkInside = false;
 					bool bRenderMinorTickMarkOutside = false;
@@ -793,6 +801,10 @@ namespace Aspose.Cells.Rendering
 						// Same step rule as the major ticks, using MinorUnit and MinorUnitScale.
 						xx += dx * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904);
 						yy += dy * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904);
+						if (noMinorStep)
+						{
+							break;
+						}
 					}
 				}
 				else
@@ -840,6 +852,8 @@ namespace Aspose.Cells.Rendering
 					}
 					float dx2 = (end2.X - start2.X) / (float)maxPointsCount;
 					float dy2 = (end2.Y - start2.Y) / (float)maxPointsCount;
+					bool noMajorStep2 = (dx2 == 0f && dy2 == 0f) || GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0;
+					bool noMinorStep2 = (dx2 == 0f && dy2 == 0f) || GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0;
 					float xx2 = start2.X;
 					float yy2 = start2.Y;
 					while (((start2.Y <= yy2 && yy2 <= end2.Y) || (start2.Y >= yy2 && yy2 >= end2.Y) || Math.Round(yy2) == Math.Round(start2.Y)) || Math.Round(yy2) == Math.Round(end2.Y))
@@ -854,6 +868,10 @@ namespace Aspose.Cells.Rendering
 						}
 						xx2 += dx2 * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904);
 						yy2 += dy2 * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904);
+						if (noMajorStep2)
+						{
+							break;
+						}
 					}
 					bool bRenderMinorTickMarkInside2 = false;
 					bool bRenderMinorTickMarkOutside2 = false;
@@ -899,6 +917,10 @@ namespace Aspose.Cells.Rendering
 						bool IsDate1904 = axis.Chart.IsDate1904;
 						xx2 += dx2 * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, IsDate1904), (int)axis.MinValue, IsDate1904);
 						yy2 += dy2 * (float)GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, IsDate1904), (int)axis.MinValue, IsDate1904);
+						if (noMinorStep2)
+						{
+							break;
+						}
 					}
 				}
 				if (axisHeight > 0)

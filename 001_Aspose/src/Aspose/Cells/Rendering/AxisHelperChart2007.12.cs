@@ -592,11 +592,11 @@ namespace Aspose.Cells.Rendering
                     {
                         if(isInside1)
                         {
-                            axis.AxisLineInternal.Paint(x, tempY, x + axis.MajorTickLength, tempY);
+                            axis.AxisLineInternal.Paint(x, tempY, x + axis.MinorTickLength, tempY);
                         }
                         if(isOutside1)
                         {
-                            axis.AxisLineInternal.Paint(x - axis.MajorTickLength, tempY, x, tempY);
+                            axis.AxisLineInternal.Paint(x - axis.MinorTickLength, tempY, x, tempY);
                         }
                     }
                     y += axis.TickMarkSpacing * pixelSpacing;
@@ -613,11 +613,11 @@ namespace Aspose.Cells.Rendering
                     {
                         if(isInside1)
                         {
-                            axis.AxisLineInternal.Paint(x, tempY, x + axis.MajorTickLength, tempY);
+                            axis.AxisLineInternal.Paint(x, tempY, x + axis.MinorTickLength, tempY);
                         }
                         if(isOutside1)
                         {
-                            axis.AxisLineInternal.Paint(x - axis.MajorTickLength, tempY, x, tempY);
+                            axis.AxisLineInternal.Paint(x - axis.MinorTickLength, tempY, x, tempY);
                         }
                     }
                 }
@@ -690,6 +690,12 @@ namespace Aspose.Cells.Rendering
 
                 float labelHeight;
                 labelHeight = (float)((pointMax.Y - pointMin.Y) / scaleCount);
+                // A zero-length axis, or a zero base-unit count for a major or minor step, would
+                // keep the tick loops below from advancing, so no tick is drawn.
+                if(labelHeight == 0
+                    || GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0
+                    || GetCountOfbaseUnit(baseUnit, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0)
+                    return;
                 float x = pointMin.X;
                 float y = pointMin.Y;
 
@@ -879,8 +885,8 @@ namespace Aspose.Cells.Rendering
                             {
                                 if(offsetXForLabel > 0)
                                 {
-                                    rect.X = pointsOfYAxis[0].X + (i + 1) * offsetXForLabel;
-                                    rect.Y = pointsOfYAxis[0].Y + (i + 1) * offsetYForLabel;
+                                    rect.X = pointsOfYAxis[0].X + i * offsetXForLabel;
+                                    rect.Y = offsetYForLabel > 0 ? pointsOfYAxis[0].Y + (i + 1) * offsetYForLabel : pointsOfYAxis[0].Y + i * offsetYForLabel;
                                 }
                                 else
                                 {

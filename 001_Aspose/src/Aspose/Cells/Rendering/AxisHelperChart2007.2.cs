@@ -109,16 +109,16 @@ namespace Aspose.Cells.Rendering
 
                     if (i - 1 > 0)
                     {
-                        // In this order the gap must equal majorUnit exactly for the tick to be
-                        // drawn.
-                        if (Math.Abs(UtilDrawing.Reduce2Double(d, Convert.ToDouble(scales[i - 1]))) != majorUnit)
+                        // In this order too, a gap below majorUnit * ScaleDeviation gets no major
+                        // tick.
+                        if (Math.Abs(UtilDrawing.Reduce2Double(d, Convert.ToDouble(scales[i - 1]))) < majorUnit * ScaleDeviation)
                         {
                             continue;
                         }
                     }
                     else if (i + 1 < scales.Count)
                     {
-                        if (Math.Abs(UtilDrawing.Reduce2Double(d, Convert.ToDouble(scales[i + 1]))) != majorUnit)
+                        if (Math.Abs(UtilDrawing.Reduce2Double(d, Convert.ToDouble(scales[i + 1]))) < majorUnit * ScaleDeviation)
                         {
                             continue;
                         }
@@ -981,7 +981,7 @@ namespace Aspose.Cells.Rendering
                     // height swapped, and the bound takes the measured size swapped back.
                     float width = rectText.Width;
                     float height = rectText.Height;
-                    SizeF size = UtilDrawing.MeasureString(g, axis.Chart.IsCalculated, text, tickLabels.Font, new SizeF(height, width));
+                    SizeF size = UtilDrawing.MeasureString(g, axis.Chart.IsCallByPdf, text, tickLabels.Font, new SizeF(height, width));
             
                     textBound = new RectangleF(rectText.X ,
                         rectText.Y , 

@@ -841,6 +841,7 @@ namespace Aspose.Cells.Rendering
                                     format.FormatFlags = format.FormatFlags | System.Drawing.StringFormatFlags.MeasureTrailingSpaces;
                                     SizeF stringSize =
                                         g.MeasureString(cate, tickLabels.Font, new SizeF(rect.Width, rect.Height), format);
+                                    format.Dispose();
                                     float moveX = rect.Width - stringSize.Width;
                                     // The label text is centred inside rect, so moving rect right
                                     // by half the unused width puts the text's right edge on the

@@ -96,7 +96,7 @@ namespace Aspose.Cells.Rendering
             // Between categories or with a data table, one extra row is added so each label can
             // sit in the middle of its row. Otherwise the count is held at 1 or more so the
             // division below never divides by zero.
-            if (chart.CategoryAxisInternal.AxisBetweenCategories || chart.IsDataTableShown)
+            if (axis.AxisBetweenCategories || chart.IsDataTableShown)
             {
                 unitLevelCount = GetCountOfbaseUnit(baseUnit, maxUnit, minUnit, axis.Chart.IsDate1904) + 1;
             }
@@ -779,6 +779,10 @@ namespace Aspose.Cells.Rendering
                 {
                     RenderLabel(g, textBound, text, tickLabels.Rotation, tickLabels.CellFont as TextOptions, labelFont,
                         textColor, TextAlignmentTypeChart.Center, TextAlignmentTypeChart.Center, stringTrim, chart.IsCallByPdf);
+                }
+                if (stringTrim != null)
+                {
+                    stringTrim.Dispose();
                 }
                 idx++;
             }

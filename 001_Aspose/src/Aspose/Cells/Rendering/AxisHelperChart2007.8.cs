@@ -2259,10 +2259,6 @@ namespace Aspose.Cells.Rendering
                                     {
                                         position += singleWidth / 2f;
                                     }
-                                    if (axis.AxisBetweenCategories)
-                                    {
-                                        position += singleWidth / 2f;
-                                    }
                                     if (maxlabelWidt > position)
                                     {
                                         float overflow = maxlabelWidt - position;

@@ -414,10 +414,10 @@ namespace Aspose.Cells.Rendering
                     else
                         format = "yyyy";
                 }
-                // Serial 60 is formatted from the raw scale, not from a DateTime. When the format
-                // shows a day, every "28" in the result is rewritten as "29". Other serials go
-                // through the DateTime path below.
-                if (Convert.ToInt32(scale) == 60)
+                // In the 1900 date system, serial 60 is formatted from the raw scale, not from a
+                // DateTime. When the format shows a day, every "28" in the result is rewritten as
+                // "29". Other serials go through the DateTime path below.
+                if (Convert.ToInt32(scale) == 60 && !chart.IsDate1904)
                 {
                     strTem = CellStringConverterChart.GetConvertedString(axis.Chart.FormatRelInfo, scale, format);
                     if (format.IndexOf('d') >= 0 && strTem.IndexOf("28") >= 0)//not efficient,but ok
@@ -481,9 +481,9 @@ namespace Aspose.Cells.Rendering
             else
             {
                 cout = dtmax.Year - dtmin.Year;
-                // Adds one year when the max date's month or day number is greater than the min
-                // date's.
-                if (dtmax.Month - dtmin.Month > 0 || dtmax.Day - dtmin.Day > 0)
+                // Adds one year when the max date's month and day fall later in the year than the
+                // min date's.
+                if (dtmax.Month > dtmin.Month || (dtmax.Month == dtmin.Month && dtmax.Day > dtmin.Day))
                     cout++;
             }
             return cout;
@@ -753,6 +753,7 @@ namespace Aspose.Cells.Rendering
             style.LineAlignment = TextHelperChart2007.GetStringAlignment(verticalAlignment);
             style.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             System.Drawing.Drawing2D.GraphicsState stateGraphics = null;
+            Brush brush = new SolidBrush(fontColor);
             // The switch uses the absolute angle, but the transform rotates by -rotation, so the
             // sign still sets the direction.
             switch (Math.Abs(rotation))
@@ -761,7 +762,7 @@ namespace Aspose.Cells.Rendering
                     // Plain DrawString is used only when DrawStringWithTextOptions returns false.
                     if (!UtilDrawing.DrawStringWithTextOptions(g, text, rect, txtOpt, font, fontColor, horizontalAlignment, verticalAlignment, isCallByPdf, UtilDrawing.IsRTL(text)))
                     {
-                        g.DrawString(text, font, new SolidBrush(fontColor), rect, style);
+                        g.DrawString(text, font, brush, rect, style);
                     }
                     break;
                 case 90:
@@ -774,7 +775,7 @@ namespace Aspose.Cells.Rendering
                     // the origin, so text lays out along the rotated axis.
                     rect = new Rectangle(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
                     if (!UtilDrawing.DrawStringWithTextOptions(g, text, rect, txtOpt, font, fontColor, horizontalAlignment, verticalAlignment, isCallByPdf, UtilDrawing.IsRTL(text)))
-                        g.DrawString(text, font, new SolidBrush(fontColor), rect, style);
+                        g.DrawString(text, font, brush, rect, style);
 					g.Restore(stateGraphics);
                     break;
                 default:
@@ -789,10 +790,11 @@ namespace Aspose.Cells.Rendering
                     g.RotateTransform(-rotation);
                     RectangleF r = new RectangleF(-rotationArea.Width / 2, -rotationArea.Height / 2, rotationArea.Width, rotationArea.Height);
                     if (!UtilDrawing.DrawStringWithTextOptions(g, text, Rectangle.Round(r), txtOpt, font, fontColor, horizontalAlignment, verticalAlignment, isCallByPdf, UtilDrawing.IsRTL(text)))
-                        g.DrawString(text, font, new SolidBrush(fontColor), r, style);
+                        g.DrawString(text, font, brush, r, style);
 					g.Restore(stateGraphics);
                     break;
             }
+            brush.Dispose();
         }
 
         public static void RenderExactLabel(AbstractGraphics g, Rectangle rect, string text,
@@ -814,10 +816,11 @@ namespace Aspose.Cells.Rendering
             style.Alignment = TextHelperChart2007.GetStringAlignment(horizontalAlignment);
             style.LineAlignment = TextHelperChart2007.GetStringAlignment(verticalAlignment);
             System.Drawing.Drawing2D.GraphicsState stateGraphics = null;
+            Brush brush = new SolidBrush(fontColor);
             switch (Math.Abs(rotation))
             {
                 case 0:
-                    g.DrawString(text, font, new SolidBrush(fontColor), rect, style);
+                    g.DrawString(text, font, brush, rect, style);
                     break;
                 case 90:
 					stateGraphics = g.Save();
@@ -826,7 +829,7 @@ namespace Aspose.Cells.Rendering
                     rect = new RectangleF(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
                     // Only the 90-degree case trims overflowing text with an ellipsis.
                     style.Trimming = StringTrimming.EllipsisCharacter;
-                    g.DrawString(text, font, new SolidBrush(fontColor), rect, style);
+                    g.DrawString(text, font, brush, rect, style);
                     g.Restore(stateGraphics);
                     break;
                 default:
@@ -840,10 +843,11 @@ namespace Aspose.Cells.Rendering
                     g.RotateTransform(-rotation);
                     RectangleF newRect = new RectangleF(-rotationArea.Width / 2, -rotationArea.Height / 2,
                         rotationArea.Width, rotationArea.Height);
-                    g.DrawString(text, font, new SolidBrush(fontColor), newRect, style);
+                    g.DrawString(text, font, brush, newRect, style);
                     g.Restore(stateGraphics);
                     break;
             }
+            brush.Dispose();
         }
 
         /// <summary>
@@ -933,6 +937,7 @@ namespace Aspose.Cells.Rendering
             rect.Height += 3;
             rect.Width += 1;
             g.DrawString(text, font, brush, rect, style);
+            brush.Dispose();
             g.Restore(stateGraphics);
 
         }

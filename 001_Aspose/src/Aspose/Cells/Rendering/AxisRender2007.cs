@@ -40,7 +40,7 @@ namespace Aspose.Cells.Rendering
 
 		/// <summary>
 		/// Once GetDecuple exceeds 1, the value is rounded to two decimals. Above 2, the last
-		/// character of the rounded text is also dropped, e.g. 123.46 becomes 123.4.
+		/// character of the rounded text of a fractional value is also dropped, e.g. 123.46 becomes 123.4.
 		/// </summary>
 		public override double LogBase
 		{
@@ -50,7 +50,7 @@ namespace Aspose.Cells.Rendering
 			}
 			set
 			{
-				if (logBase < 2.0 || logBase > 1000.0)
+				if (value < 2.0 || value > 1000.0)
 				{
 					throw new CellsException(ExceptionType.Chart, "Logarithmic Scale Base must between 2 to 1000");
 				}
@@ -58,7 +58,7 @@ namespace Aspose.Cells.Rendering
 				if (decuple > 1)
 				{
 					double roundedValue = System.Math.Round(value, 2);
-					if (decuple <= 2)
+					if (decuple <= 2 || roundedValue == System.Math.Floor(roundedValue))
 					{
 						logBase = roundedValue;
 					}

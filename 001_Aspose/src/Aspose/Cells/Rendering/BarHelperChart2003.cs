@@ -1901,7 +1901,7 @@ namespace Aspose.Cells.Rendering
 							{
 								//反转分类轴
 								//正负Y轴方向上趋势线对趋势线起点的影响
-								if (aValue <= 0)
+								if (aValue < 0)
 								{
 									errorPoint.X -= x2pxForFetchingSrcRect;
 								}
@@ -1914,7 +1914,7 @@ namespace Aspose.Cells.Rendering
 							{
 								//非反转
 								//正负Y轴方向上趋势线对趋势线起点的影响
-								if (aValue <= 0)
+								if (aValue < 0)
 								{
 									errorPoint.X += x2pxForFetchingSrcRect;
 								}
@@ -2237,7 +2237,7 @@ namespace Aspose.Cells.Rendering
 						{
 							//反转分类轴
 							//正负Y轴方向上趋势线对趋势线起点的影响
-							if (aValue <= 0)
+							if (aValue < 0)
 							{
 								errorPoint.X -= x2pxForFetchingSrcRect;
 							}
@@ -2250,7 +2250,7 @@ namespace Aspose.Cells.Rendering
 						{
 							//非反转
 							//正负Y轴方向上趋势线对趋势线起点的影响
-							if (aValue <= 0)
+							if (aValue < 0)
 							{
 								errorPoint.X += x2pxForFetchingSrcRect;
 							}
@@ -3856,11 +3856,13 @@ namespace Aspose.Cells.Rendering
 					if (angleOfDegress == 1) angleOfDegress -= 1.0f / 90.0f;
 					using (Brush topBacBrush = AreaHelperChart2003.GetAreaBrush(aArea, PalDrawingUtil.GetGraphicsPathBounds(aPath), angleOfDegress))
 					{
-						GarmenixPen aPen = new GarmenixPen(topBacBrush);
-						g.DrawLine(aPen, beginPoint, beginReflectPoing);
-						g.DrawLine(aPen, endPoint, endReflectPoint);
-						g.DrawLine(aPen, endReflectPoint, beginReflectPoing);
-						g.DrawLine(aPen, beginPoint, endPoint);
+						using (GarmenixPen aPen = new GarmenixPen(topBacBrush))
+						{
+							g.DrawLine(aPen, beginPoint, beginReflectPoing);
+							g.DrawLine(aPen, endPoint, endReflectPoint);
+							g.DrawLine(aPen, endReflectPoint, beginReflectPoing);
+							g.DrawLine(aPen, beginPoint, endPoint);
+						}
 						g.FillPath(topBacBrush, aPath);
 					}
 					// The net step is tempAngle, because the loop header adds the 7.5 back. The

@@ -147,6 +147,11 @@ namespace Aspose.Cells.Rendering
             {
                 values2[j] = Convert.ToDouble(values[j]);
             }
+            // A series whose Y values are all blank draws nothing.
+            if (values2.Length == 0)
+            {
+                return paramOfDataLabels;
+            }
             // Averages only the non-null values; 2, 4 and 9 give 5.
             mean = sum / values2.Length;
 
@@ -297,7 +302,7 @@ namespace Aspose.Cells.Rendering
             {
                 SeriesRender2007 ser;
                 ser = (SeriesRender2007)displaySeries[i];
-                if (ser.Points[0].XFormat != null)
+                if (ser.Points.Count > 0 && ser.Points[0].XFormat != null)
                 {
                     nCategoryCount++;
                 }
@@ -1025,8 +1030,8 @@ namespace Aspose.Cells.Rendering
                 if (Math.Abs(flag) > 86 || flag == 0)
                 {
                     double temp = heightRatio;
-                    widthRatio = heightRatio;
                     heightRatio = widthRatio;
+                    widthRatio = temp;
 
                 }
                 else if (Math.Abs(flag) > 55)
@@ -1622,7 +1627,7 @@ namespace Aspose.Cells.Rendering
                         // the string is drawn directly.
                         if (list3.Count > 0)
                         {
-                            oldState = g.Save();
+                            GraphicsState innerState = g.Save();
 
                             System.Drawing.RectangleF rect2 = new RectangleF(textBoundrectInt.X, textBoundrectInt.Y, textBoundrectInt.Width, textBoundrectInt.Height);
                             if (dataLabels.Rotation != 0)
@@ -1644,12 +1649,14 @@ namespace Aspose.Cells.Rendering
                             richText.TextOpt = dataLabels.CellFont;
                             richText.warningCallback = chart.ImageOptions.WarningCallback;
 							richText.Render(g,chart.IsCallByPdf);
-                            g.Restore(oldState);
+                            g.Restore(innerState);
                         }
                         else
                         {
                             g.DrawString(textstr, font, brush, textBoundrectInt, format2);
                         }
+                        brush.Dispose();
+                        format2.Dispose();
 
 
                     }

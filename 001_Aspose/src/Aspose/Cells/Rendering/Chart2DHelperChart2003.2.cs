@@ -338,8 +338,8 @@ namespace Aspose.Cells.Rendering
 							{
 								if (!(internalChartPoint.MarkerInternal.MarkerStyle == ChartMarkerTypeChart.None))
 								{
-									internalChartPoint.MarkerInternal.BorderInternal.SetAutomaticLineColor(backgroundColor2);
-									internalChartPoint.MarkerInternal.AreaInternal.SetAutomaticForegroundColor(Color.Black);
+									internalChartPoint.MarkerInternal.BorderInternal.SetAutomaticLineColor(Color.Black);
+									internalChartPoint.MarkerInternal.AreaInternal.SetAutomaticForegroundColor(backgroundColor2);
 								}
 								internalChartPoint.MarkerInternal.MarkerStyle = ChartMarkerTypeChart.Square;
 							}

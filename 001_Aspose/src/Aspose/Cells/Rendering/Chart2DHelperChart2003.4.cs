@@ -112,7 +112,7 @@ namespace Aspose.Cells.Rendering
 						chart.RadiusSecond = UtilDrawing.ToGeneralInt(temp);
 						chart.RadiusFirst = UtilDrawing.ToGeneralInt(temp * 100 / sizeOfSecondPlot);
 						chart.GapWidthBetween2Plots = UtilDrawing.ToGeneralInt(temp * 100 / sizeOfSecondPlot * gapWidth / 100);
-						int changeHorz = rect.Width - ((2 * chart.RadiusFirst) + chart.GapWidthBetween2Plots + (2 * chart.RadiusSecond));
+						int changeHorz = rect.Width - ((2 * chart.RadiusFirst) + chart.GapWidthBetween2Plots + (chart.RadiusSecond));
 						int changeVert = rect.Height - (2 * chart.RadiusSecond);
 						rect.Inflate(-changeHorz / 2, -changeVert / 2);
 					}

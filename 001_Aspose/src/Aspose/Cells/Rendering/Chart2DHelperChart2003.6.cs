@@ -260,8 +260,8 @@ namespace Aspose.Cells.Rendering
             TickLabelsRender2003 ticklabels = axis.TickLabelsInternal;
             ChartPointRender2003 point = firstSeries.PointsInternal.getInternalChartPoint(0);
             
-            string format = point.YFormat;
-            bool isByCulture = point.YValueIsCulture;
+            string format = point != null ? point.YFormat : null;
+            bool isByCulture = point != null ? point.YValueIsCulture : false;
             bool isLinkedSource = false;
             if(ticklabels.LinkedSource && point != null)
             {
@@ -840,7 +840,7 @@ namespace Aspose.Cells.Rendering
 
                 temp = 0;
                 if (!axis.IsAutoMaximum)
-                    max = axis.MinValue;
+                    max = axis.MaxValue;
                 else
                 {
                     stepTemp = step;

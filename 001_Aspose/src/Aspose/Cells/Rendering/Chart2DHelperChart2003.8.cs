@@ -457,6 +457,10 @@ namespace Aspose.Cells.Rendering
 							axis.TickLabelsInternal.Rotation = 90 ;
 							break;
 						}
+						else
+						{
+							break;
+						}
 					}
 				}
 			}
@@ -486,6 +490,10 @@ namespace Aspose.Cells.Rendering
 						else if(axis.TickLabelsInternal.Rotation == 45)
 						{
 							axis.TickLabelsInternal.Rotation = 90 ;
+							break;
+						}
+						else
+						{
 							break;
 						}
 					}
@@ -875,8 +883,8 @@ namespace Aspose.Cells.Rendering
 			ChartRender2003 chart = axis.Chart;
 			TickLabelsRender2003 TickLabels = axis.TickLabelsInternal;
 			ChartPointRender2003 p = firstSeries.PointsInternal.getInternalChartPoint(0) as ChartPointRender2003;
-			string Format = p.YFormat;
-			bool ValueIsCulture = p.YValueIsCulture;
+			string Format = p != null ? p.YFormat : null;
+			bool ValueIsCulture = p != null ? p.YValueIsCulture : false;
 			bool isLinkedSource = false;
 			if (TickLabels.LinkedSource && p != null)
 			{

@@ -764,7 +764,7 @@ namespace Aspose.Cells.Rendering
                         int labelBlank = (int)(chart.Category2AxisInternal.TickLabelsInternal.OffsetPixel + chart.Category2AxisInternal.MajorTickLength + chart.Category2AxisInternal.MinorTickLength + 0.5);
                         if ((ySeries.ResembleType == ChartTypeChart.Scatter) || (ySeries.ResembleType == ChartTypeChart.Bubble))
                         {
-                            SetAxisDisplayUnitRotation(chart.CategoryAxisInternal, isYReverse);
+                            SetAxisDisplayUnitRotation(chart.Category2AxisInternal, isYReverse);
                             SizeF tmpSize;
                             tmpSize = new SizeF();
                             if (isYReverse)
@@ -775,7 +775,7 @@ namespace Aspose.Cells.Rendering
                             {
                                 tmpSize = new SizeF(rect.Width * 0.9f, rect.Height * 0.2f);
                             }
-                            Size unitSize = chart.CategoryAxisInternal.DisplayUnitInternal.GetDisplayUnitSize(tmpSize, originalRect);
+                            Size unitSize = chart.Category2AxisInternal.DisplayUnitInternal.GetDisplayUnitSize(tmpSize, originalRect);
                             labelBlank += unitSize.Height;
                         }
                         // This applies the same rule to the secondary category axis. Its parallel

@@ -142,7 +142,7 @@ namespace Aspose.Cells.Rendering
 									case TypeCode.Int32:
 									case TypeCode.Double:			
 									case TypeCode.DateTime:	
-										dateTime = UtilDrawing.GetDateTimeFromDouble(System.Convert.ToDouble(label.LabelValue), chart.IsDate1904);
+										dateTime = label.LabelValue is DateTime ? (DateTime)label.LabelValue : UtilDrawing.GetDateTimeFromDouble(System.Convert.ToDouble(label.LabelValue), chart.IsDate1904);
 										string sourceValue = CellStringConverterChart.GetConvertedString(chart.FormatRelInfo, dateTime, label.SourceFormat, chart.IsDate1904);										
 										scales.Add(sourceValue);
 										break;

@@ -200,7 +200,7 @@ namespace Aspose.Cells.Rendering
                                     // over 14 labels give 8 days per label.
                                     int stepCount = (int)(distance / (length + betweenLabelMargin) + 0.5);
 
-                                    int iStep = count % stepCount == 0 ? count / stepCount : count / stepCount + 1;
+                                    int iStep = stepCount == 0 ? 1 : (count % stepCount == 0 ? count / stepCount : count / stepCount + 1);
                                     step = iStep;
                                     // Beyond a week per label the axis takes one-month units with
                                     // horizontal labels, then recounts in months and reruns the
@@ -238,7 +238,7 @@ namespace Aspose.Cells.Rendering
                                 if (distance > 0)
                                 {
                                     int stepCount = (int)(distance / (length + betweenLabelMargin) + 0.5);
-                                    int iStep = count % stepCount == 0 ? count / stepCount : count / stepCount + 1;
+                                    int iStep = stepCount == 0 ? 1 : (count % stepCount == 0 ? count / stepCount : count / stepCount + 1);
 
                                     // With day units and more than 14 days per 45° label, 90° is
                                     // chosen only when that step is under 42 and vertical labels
@@ -264,7 +264,7 @@ namespace Aspose.Cells.Rendering
                                         betweenLabelMargin = 0;
 
                                         stepCount = (int)(distance / (length + betweenLabelMargin) + 0.5);
-                                        iStep = oldCount % stepCount == 0 ? oldCount / stepCount : oldCount / stepCount + 1;
+                                        iStep = stepCount == 0 ? 1 : (oldCount % stepCount == 0 ? oldCount / stepCount : oldCount / stepCount + 1);
                                     }
 
                                 }
@@ -276,7 +276,7 @@ namespace Aspose.Cells.Rendering
                                 // At 90°, when 3 to 5 base units fall to each label, the axis
                                 // switches to one-month units with horizontal labels.
                                 int stepCount = (int)(distance / (length + betweenLabelMargin) + 0.5);
-                                int tickLabelCount = count % stepCount == 0 ? count / stepCount : count / stepCount + 1;
+                                int tickLabelCount = stepCount == 0 ? 1 : (count % stepCount == 0 ? count / stepCount : count / stepCount + 1);
 
                                 if (tickLabelCount < 6 && tickLabelCount > 2)
                                 {
@@ -474,7 +474,7 @@ namespace Aspose.Cells.Rendering
                         }
 
                         int stepCount = (int)(distance / (length + betweenLabelMargin));
-                        int step = count % stepCount == 0 ? count / stepCount : count / stepCount + 1;
+                        int step = stepCount == 0 ? 1 : (count % stepCount == 0 ? count / stepCount : count / stepCount + 1);
                         if (axis.BaseUnitScale == TimeUnitChart.Days)
                         {
                             if (step <= 2)
@@ -670,6 +670,10 @@ namespace Aspose.Cells.Rendering
                             axis.TickLabelsInternal.Rotation = 90;
                             break;
                         }
+                        else
+                        {
+                            break;
+                        }
                     }
                 }
             }
@@ -706,6 +710,10 @@ namespace Aspose.Cells.Rendering
                         {
                             axis.TickLabelsInternal.Rotation = 90;
                             betweenLabelMargin = 0;
+                            break;
+                        }
+                        else
+                        {
                             break;
                         }
 

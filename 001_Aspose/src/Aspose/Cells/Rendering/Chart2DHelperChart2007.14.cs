@@ -116,8 +116,8 @@ namespace Aspose.Cells.Rendering
             ChartRender2007 chart = axis.Chart;
             TickLabelsRender2007 tLabels = axis.TickLabelsInternal;
 			ChartPointRender2007 p = firstSeries.PointsInternal.getInternalChartPoint(0);
-			string yFormat = p.YFormat;
-			bool yValueIsCulture = p.YValueIsCulture;
+			string yFormat = p != null ? p.YFormat : null;
+			bool yValueIsCulture = p != null && p.YValueIsCulture;
             bool isLinkedSource = false;
 			if (tLabels.LinkedSource && p != null)
             {
@@ -461,7 +461,7 @@ namespace Aspose.Cells.Rendering
 				{
 					vAxis.TickLabels.tickLabelItems[i] = new Aspose.Cells.Charts.TickLabelItem();
 					vAxis.TickLabels.tickLabelItems[i].m_y = (double)(startY + posY * i - (double)(posY - sizes[i].Height) / 2) / chart.Height;
-					vAxis.TickLabels.tickLabelItems[i].m_x = (double)( startX - axis.MajorTickLength - adjust - sizes[i].Width)  / chart.Width;
+					vAxis.TickLabels.tickLabelItems[i].m_x = (double)( startX - vAxis.MajorTickLength - adjust - sizes[i].Width)  / chart.Width;
 					vAxis.TickLabels.tickLabelItems[i].m_width = (double)sizes[i].Width / chart.Width;
 					vAxis.TickLabels.tickLabelItems[i].m_height = (double)sizes[i].Height  / chart.Height;
 				}

@@ -73,7 +73,7 @@ namespace Aspose.Cells.Rendering
 						i--;
 						primarySeriesCount--;
 					}
-					else if(secondarySeriesCount>1)
+					else if(ser.AxisGroup != AxisGroupTypeChart.PrimaryAxis && secondarySeriesCount>1)
 					{
 						nSeries.RemoveAt(i);
 						i--;
@@ -105,7 +105,7 @@ namespace Aspose.Cells.Rendering
 		{
 			bool hasPie = false;
 			bool hasDoughnut = false;
-			for(int i=1; i<chart.NSeriesInternal.Count; i++)
+			for(int i=0; i<chart.NSeriesInternal.Count; i++)
 			{
 				if(chart.NSeriesInternal.GetInternalSeries(i).IsSpecifedSeriesByResembleType(ChartTypeChart.Pie))
 					hasPie = true;
@@ -229,11 +229,11 @@ namespace Aspose.Cells.Rendering
 			    case ChartTypeChart.PiePie:
 				case ChartTypeChart.PieExploded:
 				case ChartTypeChart.PieBar:
+				case ChartTypeChart.Pie3DExploded:
 					series.ResembleType = ChartTypeChart.Pie;
 					break;
 				case ChartTypeChart.Doughnut:
 				case ChartTypeChart.DoughnutExploded:
-				case ChartTypeChart.Pie3DExploded:
 					series.ResembleType = ChartTypeChart.Doughnut;
 					break;
 				case ChartTypeChart.LineStacked:

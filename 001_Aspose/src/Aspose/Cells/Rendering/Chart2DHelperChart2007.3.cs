@@ -49,7 +49,7 @@ namespace Aspose.Cells.Rendering
                 Color borderColor;
                 // A box-and-whisker series whose first point has an XFormat is coloured by
                 // DisplayOrder, so its colour follows the shown order rather than SeriesIndex.
-                if (chartType == ChartTypeChart.BoxWhisker && series.Points[0].XFormat != null)
+                if (chartType == ChartTypeChart.BoxWhisker && series.Points.Count > 0 && series.Points[0].XFormat != null)
                 {
                     int displayOrder = series.DisplayOrder;
                     color = seriesColors[displayOrder];

@@ -508,9 +508,9 @@ namespace Aspose.Cells.Rendering
                             rect.Height -= displayUnitSize.Height;
 
                             //To make sure that the Rect.Height is more than zero
-                            if (rect.Height == 0)
+                            if (rect.Height <= 0)
                             {
-                                rect.Height += 1;
+                                rect.Height = 1;
                             }
                         }
                         else
@@ -540,9 +540,9 @@ namespace Aspose.Cells.Rendering
                         {
                             chart.BoundingBox_Y -= labelSize.Height;
                             chart.BoundingBox_Height += labelSize.Height;
-                            chart.BoundingBox_Y -= displayUnitSize.Height;
                             if (valueAxis.DisplayUnitInternal.ChartFrameInternal.XRatioToChart == 0 || valueAxis.DisplayUnitInternal.ChartFrameInternal.YRatioToChart == 0)
                             {
+                                chart.BoundingBox_Y -= displayUnitSize.Height;
                                 chart.BoundingBox_Height += displayUnitSize.Height;
                             }
                         }
@@ -1035,9 +1035,13 @@ namespace Aspose.Cells.Rendering
                 // leaves width 180 and origin 36, so the second pass takes 24.
                 int repeat = 2;
                 Rectangle oriRect = Aspose.Cells.Internal.Porting.PalDrawingUtil.DeepClone(plotArea);
+                int oriBoxX = chart.BoundingBox_X;
+                int oriBoxWidth = chart.BoundingBox_Width;
                 while (repeat > 0)
                 {
                     plotArea = new Rectangle(oriRect.X, oriRect.Y, oriRect.Width, oriRect.Height);
+                    chart.BoundingBox_X = oriBoxX;
+                    chart.BoundingBox_Width = oriBoxWidth;
 
                     // A positive space means a label drawn at the crossing point would extend that
                     // far past the plot edge.
@@ -1079,9 +1083,13 @@ namespace Aspose.Cells.Rendering
             {
                 int repeat = 2;
                 Rectangle oriRect = Aspose.Cells.Internal.Porting.PalDrawingUtil.DeepClone(plotArea);
+                int oriBoxY = chart.BoundingBox_Y;
+                int oriBoxHeight = chart.BoundingBox_Height;
                 while (repeat > 0)
                 {
                     plotArea = new Rectangle(oriRect.X, oriRect.Y, oriRect.Width, oriRect.Height);
+                    chart.BoundingBox_Y = oriBoxY;
+                    chart.BoundingBox_Height = oriBoxHeight;
 
                     int space = (int)(labelSize.Height - labelOrigion);
                     if (space > 0)

@@ -757,7 +757,7 @@ namespace Aspose.Cells.Rendering
                             && (errorBar.DisplayType == ErrorBarDisplayTypeChart.Both
                             || errorBar.DisplayType == ErrorBarDisplayTypeChart.Plus))
                         {
-                            if (value + plus != 0 || axis.MinValue != 0)
+                            if (value + plus != 0 || axis.LogMinValue != 0)
                             {
                                 double minScaleValue = axis.LogMinValue - axis.LogMajorUnit;
                                 while (minScaleValue >= value + plus - axis.LogMajorUnit)

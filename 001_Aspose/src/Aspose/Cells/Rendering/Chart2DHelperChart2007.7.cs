@@ -200,8 +200,7 @@ namespace Aspose.Cells.Rendering
                         if (chart.NSeriesInternal.CategoryLabelsInternal.Count == 1 && seriesRenders.Count == 1)
                         {
                             CategoryLabelRender2007 labelRender =
-                                (CategoryLabelRender2007)chart.NSeriesInternal.CategoryLabelsInternal[
-                                    displayOrderIndex];
+                                (CategoryLabelRender2007)chart.NSeriesInternal.CategoryLabelsInternal[0];
 
                             entry.Name = DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo,
                                 labelRender.LabelValue, labelRender.SourceFormat, labelRender.IsCulture,

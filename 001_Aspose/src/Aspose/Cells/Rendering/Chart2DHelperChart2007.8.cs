@@ -621,7 +621,7 @@ namespace Aspose.Cells.Rendering
 								maxValue = value;
 							}
 						}
-						if (hasErrorBar && !chartPoints[i].IsYValueError)
+						if (hasErrorBar && chartPoints[i] != null && !chartPoints[i].IsYValueError)
 						{
 							double errorAmountMinus = 0;
 							double errorAmountPlus = 0;

@@ -346,7 +346,7 @@ namespace Aspose.Cells.Rendering
                         }
                     }
                     step = GetYScale(axis, direction, step, minScale, maxScale, scales, originalMax, originalMin, isAutoMaximum, isAutoMinimum, isPercent, ref isHalfStep, minScaleCount);
-                    minScaleCount = chartType == ChartTypeChart.Column && ((!isHalfStep && step - 2d < 2d * (originalMax - originalMin)) || !isAutoMinimum) ? 2 : 3;
+                    minScaleCount = chartType == ChartTypeChart.Column && ((!isHalfStep && step < 2d * (originalMax - originalMin)) || !isAutoMinimum) ? 2 : 3;
                     tickLabelsLength = GetTickLabelsLength(g, axis, isDisplayAxisSameAsBar, firstSeries, drawRect);
                     // Ticks are held from largest to smallest, so the last entry is the new
                     // minimum and the first is the new maximum.

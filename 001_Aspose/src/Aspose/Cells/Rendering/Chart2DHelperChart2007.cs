@@ -768,7 +768,7 @@ namespace Aspose.Cells.Rendering
                         GetYScales(graphics, chart.ValueAxisInternal, hruleMaxValue, hruleMinValue, isroleSucceed,
                             chart.ValueAxisInternal.Scales, primarySeries, plotRect, isPrimaryDisplayAxisSameAsBar);
 
-                        isSucceed = GetMinMaxValues(secondarySeries.ListSeries, out hruleMinValue, out hruleMaxValue, chart.Value2AxisInternal);
+                        isroleSucceed = GetMinMaxValues(secondarySeries.ListSeries, out hruleMinValue, out hruleMaxValue, chart.Value2AxisInternal);
                         GetYScales(graphics, chart.Value2AxisInternal, hruleMaxValue, hruleMinValue, isroleSucceed,
                             chart.Value2AxisInternal.Scales, secondarySeries, plotRect, isSecondaryDisplayAxisSameAsBar);
                         SetOriginalValueAxis(chart.ValueAxisInternal);
@@ -891,10 +891,12 @@ namespace Aspose.Cells.Rendering
 						{
 							if(!chart.CategoryAxisInternal.IsUseSameAxis && !chart.Category2AxisInternal.IsSameAsBarValueAxis)
 							{							
+								bool isAutoCategory2Maximum = chart.Category2AxisInternal.IsAutoMaximum;
+								bool isAutoCategory2Minimum = chart.Category2AxisInternal.IsAutoMinimum;
 								GetXScales(graphics, chart.Category2AxisInternal, chart.Category2AxisInternal.Scales, plotRect, secondarySeriesResembleToRender.ResembleType, secondarySeries, isSecondaryDisplayAxisSameAsBar);
-								if(isMinOnTop || isMaxOnTop)
+								if(isAutoCategory2Maximum || isAutoCategory2Minimum)
 								{
-									ChangeScalesByErrorBar(chart.CategoryAxisInternal, primarySeries, isMinOnTop, isMaxOnTop);
+									ChangeScalesByErrorBar(chart.Category2AxisInternal, secondarySeries, isAutoCategory2Maximum, isAutoCategory2Minimum);
 								}
 								TrendlineHelperChart2007.Init(chart, secondarySeries);
 							}
@@ -1013,7 +1015,7 @@ namespace Aspose.Cells.Rendering
 						defaultPlotRect.Inflate(plotRect.Width - preSize.Width, plotRect.Height - preSize.Height); 
 
 						defaultPlotRect.Height = System.Math.Max(defaultPlotRect.Height, plotRect.Height);
-						defaultPlotRect.Width = System.Math.Max(defaultPlotRect.Width, plotRect.Height); 
+						defaultPlotRect.Width = System.Math.Max(defaultPlotRect.Width, plotRect.Width); 
 					}
 					#region adjust CategoryAxis twice for bug 456204
 					if(chart.PlotAreaInternal.IsSizeAuto 
@@ -1076,10 +1078,12 @@ namespace Aspose.Cells.Rendering
 						{
 							if(!chart.CategoryAxisInternal.IsUseSameAxis && !chart.Category2AxisInternal.IsSameAsBarValueAxis)
 							{							
+								bool isAutoCategory2Maximum = chart.Category2AxisInternal.IsAutoMaximum;
+								bool isAutoCategory2Minimum = chart.Category2AxisInternal.IsAutoMinimum;
 								GetXScales(graphics, chart.Category2AxisInternal, chart.Category2AxisInternal.Scales, plotRect, secondarySeriesResembleToRender.ResembleType, secondarySeries, isSecondaryDisplayAxisSameAsBar);
-								if(isMinOnTop || isMaxOnTop)
+								if(isAutoCategory2Maximum || isAutoCategory2Minimum)
 								{
-									ChangeScalesByErrorBar(chart.CategoryAxisInternal, primarySeries, isMinOnTop, isMaxOnTop);
+									ChangeScalesByErrorBar(chart.Category2AxisInternal, secondarySeries, isAutoCategory2Maximum, isAutoCategory2Minimum);
 								}
 								TrendlineHelperChart2007.Init(chart, secondarySeries);
 							}
@@ -1221,9 +1225,9 @@ namespace Aspose.Cells.Rendering
 						if(secondarySeriesResembleToRender.ResembleType == ChartTypeChart.Scatter
 							|| secondarySeriesResembleToRender.ResembleType == ChartTypeChart.Bubble)
 						{
-							SetAxisDisplayUnitRotation(chart.CategoryAxisInternal, isSecondaryDisplayAxisSameAsBar);
+							SetAxisDisplayUnitRotation(chart.Category2AxisInternal, isSecondaryDisplayAxisSameAsBar);
 							SizeF displayUnitBoundingSize = new SizeF(originalPlotRect.Width, originalPlotRect.Height);
-							Size displayUnitLabelSize = chart.CategoryAxisInternal.DisplayUnitInternal.GetDisplayUnitSize(displayUnitBoundingSize);
+							Size displayUnitLabelSize = chart.Category2AxisInternal.DisplayUnitInternal.GetDisplayUnitSize(displayUnitBoundingSize);
 							num2Count += displayUnitLabelSize.Height;
 						}
 

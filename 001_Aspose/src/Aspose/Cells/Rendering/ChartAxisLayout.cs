@@ -533,13 +533,13 @@ namespace Aspose.Cells.Rendering
           int categoryExtent = (int) ((double) c.blde().GetSortState().bpcp() + (double) c.blde().bsll() + (double) c.blde().bslm() + 0.5);
           if (secondaryFirst.aqgw() == (ChartType2) 60 || secondaryFirst.aqgw() == (ChartType2) 12)
           {
-            ChartAxisLayout.OrientDisplayUnitLabel(c.bldd(), secondaryHorizontal);
+            ChartAxisLayout.OrientDisplayUnitLabel(c.blde(), secondaryHorizontal);
             System.Drawing.SizeF size;
             if (secondaryHorizontal)
               size = new System.Drawing.SizeF((float) plotArea.Width * 0.2f, (float) plotArea.Height * 0.9f);
             else
               size = new System.Drawing.SizeF((float) plotArea.Width * 0.9f, (float) plotArea.Height * 0.2f);
-            System.Drawing.Size unitSize = c.bldd().GetPivots().lcj(size, outerArea);
+            System.Drawing.Size unitSize = c.blde().GetPivots().lcj(size, outerArea);
             categoryExtent += unitSize.Height;
           }
           if (primaryHorizontal == secondaryHorizontal)

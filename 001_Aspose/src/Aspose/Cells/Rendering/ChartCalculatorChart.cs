@@ -232,6 +232,7 @@ namespace Aspose.Cells.Rendering
                 RectangleF boundRect = dest.DisplayUnitInternal.ChartFrameInternal.GetBoundFraction();
                 source.DisplayUnitLabel.SetEdgePosition(boundRect.X, boundRect.Y, boundRect.Width, boundRect.Height);
                 source.DisplayUnitLabel.WidthPixelInternal = dest.DisplayUnitInternal.ChartFrameInternal.ActualRect.Width;
+                source.DisplayUnitLabel.HeightPixelInternal = dest.DisplayUnitInternal.ChartFrameInternal.ActualRect.Height;
             }
         }
 
@@ -655,7 +656,7 @@ namespace Aspose.Cells.Rendering
                     // A manually sized plot area in inner mode has its edge and inner rectangles
                     // rewritten from the render. This happens after the automatic formatting has
                     // been applied.
-                    if (chartImage.PlotAreaInternal.IsSizeAuto == false && chartImage.IsInnerMode)
+                    if (chartImage != null && chartImage.PlotAreaInternal.IsSizeAuto == false && chartImage.IsInnerMode)
                     {
                         //需要根据Inner调整位置后进行应用:
                         RectangleF rectf = new RectangleF(chartImage.BoundingBox.X, chartImage.BoundingBox.Y, chartImage.BoundingBox.Width, chartImage.BoundingBox.Height);
@@ -1152,7 +1153,7 @@ namespace Aspose.Cells.Rendering
             {
                 if (destArea.ForegroundColor.IsEmpty)
                 {
-                    destArea.Formatting = FormattingTypeChart.None;
+                    srcArea.Formatting = FormattingType.None;
                 }
                 else
                 {

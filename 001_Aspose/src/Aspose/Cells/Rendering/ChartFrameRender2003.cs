@@ -16,6 +16,9 @@ namespace Aspose.Cells.Rendering
         /// </summary>
         private bool _useCrtLayout12Position = false;
 
+        private System.Drawing.Font m_scaledFont;
+        private System.Drawing.Font m_scaledFontSource;
+
 		/// <summary>
 		/// Frames start with black text. The Font getter may replace this colour when it first
 		/// creates the font.
@@ -75,15 +78,16 @@ namespace Aspose.Cells.Rendering
 						this.FontColor = this.chart.FontColor;
 					}
 				}
-				else
+				// Sub- and superscript text gets a font at 70% of the stored size, kept until the
+				// stored font changes, so 10 pt becomes 7 pt. The stored font keeps its full size.
+				if (this.FontEffect.IsSubscript || this.FontEffect.IsSuperscript)
 				{
-					// Sub- and superscript text gets a new font at 70% of the stored size on each
-					// read, so 10 pt becomes 7 pt. The stored font keeps its full size.
-					if (this.FontEffect.IsSubscript || this.FontEffect.IsSuperscript)
-					{						
-						System.Drawing.Font font = new System.Drawing.Font(m_font.FontFamily, 0.7f * m_font.Size, m_font.Style, GraphicsUnit.Point);
-						return font;
+					if (m_scaledFont == null || m_scaledFontSource != m_font)
+					{
+						m_scaledFont = new System.Drawing.Font(m_font.FontFamily, 0.7f * m_font.Size, m_font.Style, GraphicsUnit.Point);
+						m_scaledFontSource = m_font;
 					}
+					return m_scaledFont;
 				}
 				return m_font;
 			}

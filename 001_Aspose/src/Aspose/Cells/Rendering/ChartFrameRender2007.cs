@@ -14,6 +14,8 @@ namespace Aspose.Cells.Rendering
     {
         bool isAutoFontColor;
         bool isBarAtCategoryAxisUp = true;
+        System.Drawing.Font m_scaledFont;
+        System.Drawing.Font m_scaledFontSource;
         internal ChartFrameRender2007(ChartRender2007 chart, object parent, AreaParentTypeChart areaParentType, LineParentTypeChart lineParentType)
             : base(chart, parent)
         {
@@ -97,13 +99,17 @@ namespace Aspose.Cells.Rendering
                         }
                     }
                 }
-                // Subscript and superscript return a new font at 70% size on every read, and
-                // m_font keeps the full size. For example, a cached 10pt font comes back as 7pt,
-                // while OriginalFont still gives 10pt.
+                // Subscript and superscript return a font at 70% size, kept until m_font changes,
+                // and m_font keeps the full size. For example, a cached 10pt font comes back as
+                // 7pt, while OriginalFont still gives 10pt.
                 if (FontEffect.IsSubscript || FontEffect.IsSuperscript)
                 {
-                    System.Drawing.Font tmpFont2 = new System.Drawing.Font(m_font.FontFamily, 0.7f * m_font.Size, m_font.Style);
-                    return tmpFont2;
+                    if (m_scaledFont == null || m_scaledFontSource != m_font)
+                    {
+                        m_scaledFont = new System.Drawing.Font(m_font.FontFamily, 0.7f * m_font.Size, m_font.Style);
+                        m_scaledFontSource = m_font;
+                    }
+                    return m_scaledFont;
                 }
                 return m_font;
             }
@@ -562,6 +568,7 @@ namespace Aspose.Cells.Rendering
             {
                 SetActualRect();
                 RectangleF bound = new RectangleF(ActualRect.X, ActualRect.Y, ActualRect.Width, ActualRect.Height);
+                float origX = bound.X;
                 ChartTypeChart type = ChartTypeChart.Column;
                 if (areaParentType == AreaParentTypeChart.DataLabel)
                 {
@@ -595,7 +602,7 @@ namespace Aspose.Cells.Rendering
                 {
                     if (type == ChartTypeChart.Bar)
                     {
-                        bound.Y = ((float)getScaleFraction()) * bound.X / getXScaleLength();
+                        bound.Y = ((float)getScaleFraction()) * origX / getXScaleLength();
                     }
                     else
                     {
@@ -913,7 +920,7 @@ namespace Aspose.Cells.Rendering
                     double v = Math.Abs(point.YValue);
                     if (isFirst)
                     {
-                        min = point.YValue;
+                        min = v;
                         isFirst = false;
                     }
                     if (v > 0 && v < min)

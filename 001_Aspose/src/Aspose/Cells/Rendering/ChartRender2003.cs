@@ -503,6 +503,7 @@ namespace Aspose.Cells.Rendering
             gp.AddArc(X, Y, radius * 2, radius * 2, 180, 90);
             gp.CloseFigure();
             g.DrawPath(p, gp);
+            gp.Dispose();
             g.Restore(gs);
         }
 
@@ -526,6 +527,7 @@ namespace Aspose.Cells.Rendering
             gp.AddArc(X, Y, radius * 2, radius * 2, 180, 90);
             gp.CloseFigure();
             g.FillPath(brush, gp);
+            gp.Dispose();
             g.Restore(gs);
         }
     }

@@ -746,6 +746,7 @@ namespace Aspose.Cells.Rendering
             // Joins the last arc back to the first line.
             path.CloseFigure();
             this.ChartAreaInternal.AreaInternal.Paint(path);
+            path.Dispose();
             this.graphics.Restore(state);
         }
 
@@ -769,6 +770,7 @@ namespace Aspose.Cells.Rendering
 
             path.CloseFigure();
             this.ChartAreaInternal.BorderInternal.Paint(path);
+            path.Dispose();
             this.graphics.Restore(state);
         }
 

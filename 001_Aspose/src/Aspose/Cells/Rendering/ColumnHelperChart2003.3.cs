@@ -29,7 +29,6 @@ namespace Aspose.Cells.Rendering
             };
             AxisGroupTypeChart axisGroup = aSeries.AxisGroup;
             SeriesCollectionRender2003 nseriesInternal = chart.NSeriesInternal;
-            int count = nseriesInternal.Count;
             // GapWidth is a percentage; 150 becomes 1.5 column widths of gap.
             float gapWidth = (float)aSeries.GapWidth / 100f;
             AxisRender2003 valueAxis;
@@ -319,10 +318,8 @@ namespace Aspose.Cells.Rendering
                                     low = pointF.Y;
                             }
                         }
-                        // The first collected list gives one end of the up/down bar. The other end
-                        // comes only from the list at position count - 1, where count is the
-                        // number of all series in the chart, not the number of lists collected
-                        // here.
+                        // The first collected list gives one end of the up/down bar, and the last
+                        // collected list gives the other.
                         if (index == 0)
                         {
                             yLowTop = pointF.Y;
@@ -330,7 +327,7 @@ namespace Aspose.Cells.Rendering
                         }
                         else
                         {
-                            if (index == count - 1)
+                            if (index == seriesPointLists.Count - 1)
                             {
                                 yLowBottom = pointF.Y;
                                 hasLast = true;
@@ -470,7 +467,7 @@ namespace Aspose.Cells.Rendering
                 float overlapWidth = columnWidth * overlap;
                 float gapSpace = columnWidth * gapWidth;
                 // With Overlap 100 the step is zero, so stacked series share one x position.
-                seriesOffset += (float)specifiedDisplayOrder * (columnWidth - overlapWidth);
+                seriesOffset = (float)specifiedDisplayOrder * (columnWidth - overlapWidth);
                 float columnX = (float)unitWidth * (float)ptIdx + gapSpace / 2f + seriesOffset;
                 // Without between-categories spacing the column is pulled back half a unit so it
                 // centres on its tick.

@@ -239,7 +239,7 @@ namespace Aspose.Cells.Rendering
                                 // reversed.
                                 if (!va.IsPlotOrderReversed)
                                 {
-                                    if (dy <= 0.0)
+                                    if (dy < 0.0)
                                     {
                                         aCenterPosition.Y += point_y;
                                     }
@@ -250,7 +250,7 @@ namespace Aspose.Cells.Rendering
                                 }
                                 else
                                 {
-                                    if (dy <= 0.0)
+                                    if (dy < 0.0)
                                     {
                                         aCenterPosition.Y -= point_y;
                                     }
@@ -411,7 +411,6 @@ namespace Aspose.Cells.Rendering
             }
 
             SeriesCollectionRender2003 seriesArray = chart.NSeriesInternal;
-            int seriesCount = seriesArray.Count;
             float gapWidth = aSeries.GapWidth / 100.0f;
             double minY = va.MinValue;
             double maxY = va.MaxValue;
@@ -559,8 +558,8 @@ namespace Aspose.Cells.Rendering
                                         aPlusValue = aErrorBar.PlusValue.Count > pc ? aErrorBar.QuavaLiobjectToDouble(aErrorBar.PlusValue[pc]) : 0;
                                         break;
                                 }
-                                aPlusValue = aPlusValue * 100 / sumValueAbs;
-                                aMinusValue = aMinusValue * 100 / sumValueAbs;
+                                aPlusValue = sumValueAbs == 0 ? 0 : aPlusValue * 100 / sumValueAbs;
+                                aMinusValue = sumValueAbs == 0 ? 0 : aMinusValue * 100 / sumValueAbs;
                                 aMinusValueInPixel = (float)aMinusValue / (float)(va.MaxValue - va.MinValue) * (float)rect.Height;
                                 aPlusValueInPixel = (float)aPlusValue / (float)(va.MaxValue - va.MinValue) * (float)rect.Height;
                                 if (!va.IsPlotOrderReversed)
@@ -719,15 +718,14 @@ namespace Aspose.Cells.Rendering
 
                                 }
                             }
-                            // The first series supplies the up/down bar start. The entry at index
-                            // seriesCount - 1 supplies its end, where seriesCount counts every
-                            // series in the chart.
+                            // The first series supplies the up/down bar start. The last collected
+                            // series supplies its end.
                             if (j == 0)
                             {
                                 upBarMinY = pp.Y;
                                 bFirstPoint = true;
                             }
-                            else if (j == seriesCount - 1)
+                            else if (j == alPX.Count - 1)
                             {
                                 downBarMaxY = pp.Y;
                                 bLastPoint = true;

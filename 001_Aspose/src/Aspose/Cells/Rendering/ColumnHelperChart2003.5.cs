@@ -332,8 +332,16 @@ namespace Aspose.Cells.Rendering
                                 // the point, so they match the 100% scale. Example: a fixed amount
                                 // of 6 against a total of 60 is 10 percent, which is 30 px on a
                                 // 0..100 axis with a height of 300.
-                                plusValue = plusValue * 100 / allPositive;
-                                minusValue = minusValue * 100 / allPositive;
+                                if (allPositive == 0)
+                                {
+                                    plusValue = 0;
+                                    minusValue = 0;
+                                }
+                                else
+                                {
+                                    plusValue = plusValue * 100 / allPositive;
+                                    minusValue = minusValue * 100 / allPositive;
+                                }
                                 minusPixel = (float)(minusValue / (valueAxis.MaxValue - valueAxis.MinValue) * rect.Height);
                                 plusPixel = (float)(plusValue / (valueAxis.MaxValue - valueAxis.MinValue) * rect.Height);
                                 // The error bar is anchored at the top of the stacked point, the
@@ -519,14 +527,14 @@ namespace Aspose.Cells.Rendering
                         }
 
                         // The bar runs from the point of the first list to the point of the list
-                        // at index seriesCount - 1, where seriesCount counts all series in the
-                        // chart. A bar is drawn only when both are found.
+                        // at index charts1.Count - 1, the last listed stacked line series. A bar
+                        // is drawn only when both are found.
                         if (seriesIndex == 0)
                         {
                             firstPointYValueInUpDownBars = curPoint.Y;
                             hasFirstVaildPointInUpDowmBars = true;
                         }
-                        else if (seriesIndex == seriesCount - 1)
+                        else if (seriesIndex == charts1.Count - 1)
                         {
                             secondPointYValueInUpDownBars = curPoint.Y;
                             hasSecondVaildPointInUpDowmBars = true;

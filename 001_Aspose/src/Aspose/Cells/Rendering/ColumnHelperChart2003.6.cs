@@ -457,7 +457,7 @@ namespace Aspose.Cells.Rendering
                                 pointIndex = maxPointsCount - 1 - temppointsLoop;
                             ChartPointRender2003 point = points.getInternalChartPoint(pointIndex);
 
-                            if (point == null || point.NotPlotted)
+                            if (point == null || point.NotPlotted || point.YValueIsErrorNA)
                                 continue;
 
                             double _limitYValue = valueAxis.GetLimitYValue(point.YValue);
@@ -838,10 +838,11 @@ namespace Aspose.Cells.Rendering
 
                             ChartPointRender2003 point = points.getInternalChartPoint(pointIndex);
 
-                            // In this branch a missing point adds no entry to CentralPoints, so
-                            // the list holds only plotted points.
+                            // As in the branch above, a missing point adds a null entry, so the
+                            // line breaks there instead of bridging the gap.
                             if (point == null || point.NotPlotted)
                             {
+                                CentralPoints.Add(null);
                                 continue;
                             }
 

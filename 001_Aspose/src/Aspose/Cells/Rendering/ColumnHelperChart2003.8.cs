@@ -399,6 +399,7 @@ namespace Aspose.Cells.Rendering
                 g.DrawLine(pen, points[1], previousPoints[1]);
                 g.DrawLine(pen, previousPoints[1], previousPoints[0]);
                 if (brush != null) brush.Dispose();
+                path.Dispose();
             }
         }
 
@@ -535,7 +536,7 @@ namespace Aspose.Cells.Rendering
             SeriesCollectionRender2003 chartSeriesTemp = chartPoint.Chart.NSeriesInternal;
             int totalCount = chartSeriesTemp.GetMaxPointsCount();//get dynamic points
             //stacked三种类型的处理必须是逐点的否则算不出比值
-            for (int j = 0; j < chartPoint.ChartPoints.Count; j++)
+            for (int j = 0; j < totalCount; j++)
             {
                 for (int i = 0; i < chartSeriesTemp.Count; i++)
                 {

@@ -656,8 +656,10 @@ namespace Aspose.Cells.Rendering
                             // Each strip is stroked in its own brush before filling, so
                             // neighbouring strips overlap by the pen width and no background shows
                             // between them.
-                            GarmenixPen pen = new GarmenixPen(brush);
-                            g.DrawPath(pen, p);
+                            using (GarmenixPen pen = new GarmenixPen(brush))
+                            {
+                                g.DrawPath(pen, p);
+                            }
                             g.FillPath(brush, p);
                         }
                         p.Dispose();

@@ -623,6 +623,7 @@ namespace Aspose.Cells.Rendering
                         path.AddLine(rect.X + gap, rect.Bottom + offset, rect.Right + offset, rect.Bottom + offset);
                     }
                     g.DrawPath(pen, path);
+                    path.Dispose();
 
                 }
             }
@@ -970,7 +971,7 @@ namespace Aspose.Cells.Rendering
                             iPreItem = i + 1;
                             break;
                         }
-                        int n = 1;
+                        int n = i + 1;
                         iPreItem = 1;
                         while (n < list.Count)
                         {
@@ -1010,6 +1011,7 @@ namespace Aspose.Cells.Rendering
                                     GraphicsPath path2 = new GraphicsPath();
                                     PointF[] points2 = ArrayListToPointArray(prevs);
                                     DrawsLines(g, points2, preChartPoint, rect);
+                                    path2.Dispose();
                                 }
                                 prevs.Clear();
                                 preChartPoint = curPoint;
@@ -1025,6 +1027,7 @@ namespace Aspose.Cells.Rendering
                                     GraphicsPath path1 = new GraphicsPath();
                                     PointF[] points1 = ArrayListToPointArray(prevs);
                                     DrawsLines(g, points1, preChartPoint, rect);
+                                    path1.Dispose();
                                     preChartPoint = curPoint;
                                     PointF lastPoint = (PointF)prevs[prevs.Count - 1];
                                     prevs.Clear();
@@ -1050,6 +1053,7 @@ namespace Aspose.Cells.Rendering
                             GraphicsPath path2 = new GraphicsPath();
                             PointF[] points2 = ArrayListToPointArray(prevs);
                             DrawsLines(g, points2, preChartPoint, rect);
+                            path2.Dispose();
                         }
                     }
                 }

@@ -602,6 +602,7 @@ namespace Aspose.Cells.Rendering
 			g.DrawLine(pen, previousPoints[1], previousPoints[0]);
 			brush.Dispose();
 			pen.Dispose();
+			path.Dispose();
 		}
 		#endregion
 
@@ -724,7 +725,7 @@ namespace Aspose.Cells.Rendering
 			double logCrossValue = xAxis.LogCrossAt;
 			SeriesCollectionRender2007 seriesCollection = chartPoint.Chart.NSeriesInternal;
 			int maxPointsCount = seriesCollection.GetMaxPointsCount();
-			for (int i = 0; i < chartPoint.ChartPoints.Count; i++)
+			for (int i = 0; i < maxPointsCount; i++)
 			{
 				for (int j = 0; j < seriesCollection.Count; j++)
 				{
@@ -1032,6 +1033,8 @@ namespace Aspose.Cells.Rendering
 					}
 					brush.Dispose();
 					brush2.Dispose();
+					path2.Dispose();
+					path3.Dispose();
 				}
 				else
 				{
@@ -1066,6 +1069,8 @@ namespace Aspose.Cells.Rendering
 						}
 						brush.Dispose();
 						brush2.Dispose();
+						path2.Dispose();
+						path3.Dispose();
 					}
 				}
 				// Seen from above, the 0-3 quad is painted when height is positive and the 4-7
@@ -1164,6 +1169,7 @@ namespace Aspose.Cells.Rendering
 			{
 				penBorder.Dispose();
 			}
+			path.Dispose();
 			g.Restore(state);
 		}
 

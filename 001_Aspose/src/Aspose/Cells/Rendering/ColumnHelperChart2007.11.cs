@@ -229,11 +229,14 @@ namespace Aspose.Cells.Rendering
 						{
 							x4 -= 1f / 90f;
 						}
-						GarmenixPen pen = new GarmenixPen(areaInternal.GetBrush(graphicsPath, x4));
+						Brush brush = areaInternal.GetBrush(graphicsPath, x4);
+						GarmenixPen pen = new GarmenixPen(brush);
 						g.DrawLine(pen, point, point2);
 						g.DrawLine(pen, point3, point4);
 						g.DrawLine(pen, point4, point2);
 						g.DrawLine(pen, point, point3);
+						pen.Dispose();
+						brush.Dispose();
 						areaInternal.Paint(graphicsPath, x4);
 						graphicsPath.Dispose();
 						// This cancels the loop's own increment, so the net advance is this
@@ -405,6 +408,7 @@ namespace Aspose.Cells.Rendering
 			GraphicsPath graphicsPath = new GraphicsPath();
 			graphicsPath.AddCurve(points);
 			chartPoint.BorderInternal.Paint(graphicsPath);
+			graphicsPath.Dispose();
 		}
 	}
 }

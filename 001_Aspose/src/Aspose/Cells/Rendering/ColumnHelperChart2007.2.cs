@@ -335,6 +335,7 @@ internal static void RenderLineByPointList(
                     {
                         //connect line
                         GraphicsPath drawPath=new GraphicsPath();
+                        drawPath.Dispose();
                         PointF[] points =ArrayListToPointArray(pointsDraws);
                         DrawsLines(
                             g,
@@ -362,6 +363,7 @@ internal static void RenderLineByPointList(
             if(pointsDraws.Count > 1)
             {
                 GraphicsPath path=new GraphicsPath();
+                path.Dispose();
                 PointF[] points =ArrayListToPointArray(pointsDraws);
                 DrawsLines(
                     g,
@@ -915,6 +917,7 @@ private static void DrawCurveByGroup(
     }
     else
     {
+        newPath.Dispose();
         return;
     }
 
@@ -1192,6 +1195,7 @@ private static void DrawCurveByGroup(
     {
         pen.Dispose();
     }
+    newPath.Dispose();
 
 }
 

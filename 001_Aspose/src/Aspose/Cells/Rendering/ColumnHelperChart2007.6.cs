@@ -196,8 +196,8 @@ namespace Aspose.Cells.Rendering
 									UtilChart2007.GetErrorBarAmount(axisYRender, errorBar, yValue, pointIndex, aSeries.PointsInternal, maxPointsCount, ref negative, ref positive);
 									// Error amounts are rescaled by the same 100/total factor as
 									// the point, so the bar fits the percentage scale.
-									positive = positive * 100.0 / totalValue;
-									negative = negative * 100.0 / totalValue;
+									positive = totalValue == 0.0 ? 0.0 : positive * 100.0 / totalValue;
+									negative = totalValue == 0.0 ? 0.0 : negative * 100.0 / totalValue;
 									tempNegative = (float)negative / (float)(maxV - minV) * (float)rect.Height;
 									tempPositive = (float)positive / (float)(maxV - minV) * (float)rect.Height;
 									if (!axisYRender.IsPlotOrderReversed)
@@ -599,8 +599,8 @@ namespace Aspose.Cells.Rendering
 								double negative = 0.0;
 								double positive = 0.0;
 								UtilChart2007.GetErrorBarAmount(axisYRender, errorBar, yValue, pointPosition, aSeries.PointsInternal, dataLength, ref negative, ref positive);
-								positive = positive * 100.0 / totalValue;
-								negative = negative * 100.0 / totalValue;
+								positive = totalValue == 0.0 ? 0.0 : positive * 100.0 / totalValue;
+								negative = totalValue == 0.0 ? 0.0 : negative * 100.0 / totalValue;
 								float tempNegative = (float)negative / (float)(maxV - minV) * (float)rect.Height;
 								float tempPositive = (float)positive / (float)(maxV - minV) * (float)rect.Height;
 								if (!axisYRender.IsPlotOrderReversed)

@@ -405,9 +405,11 @@ namespace Aspose.Cells.Rendering
                     // give heights 100, 160 and 200. With a zero total the line stays on the axis.
                     y = (float)(paretoCurSum / categoryValue * rect.Height);
                 }
-                // Pareto vertices sit at the centre of slot i measured from rect.X, not at the
-                // column's own offset x.
+                // Pareto vertices sit at the centre of slot i measured from rect.X (from the right
+                // edge when plot order is reversed), not at the column's own offset x.
                 float x = rect.X + (float)pointInterval * i + (float)(pointInterval / 2);
+                if (ca.IsPlotOrderReversed)
+                    x = rect.X + rect.Width - (x - rect.X);
                 y = categoryAxisY - y;
                 PointF po1 = new PointF(x, y);
                 paretoPoints.Add(po1);
@@ -422,6 +424,7 @@ namespace Aspose.Cells.Rendering
                 GraphicsPath grp = new GraphicsPath();
                 grp.AddLines(ArrayListToPointArray(paretoPoints));
                 aSeries.ParetoLineInternal.Paint(grp);
+                grp.Dispose();
                 g.Restore(state);
             }
 

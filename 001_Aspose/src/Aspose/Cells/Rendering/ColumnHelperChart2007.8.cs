@@ -780,6 +780,10 @@ namespace Aspose.Cells.Rendering
                             object[] vx = new object[] { index, num, leaderLineCenter, leaderLineCenter2 };
                             labelsCenterAndLeaderlines.Add(vx);
                         }
+                        else
+                        {
+                            center.Add(null);
+                        }
                     }
                     RenderLine3D(g, chart, center);
                     center.Clear();

@@ -234,6 +234,10 @@ namespace Aspose.Cells.Rendering
 							paramOfDataLabels.Add(new object[] { seriesIndex, orderL, leaderLinePb, leaderLinePe });
 
 						}
+						else
+						{
+							singles.Add(null);
+						}
 					}
 
 					ColumnHelperChart2007.RenderLine3D(g, chart, singles);

@@ -73,6 +73,10 @@ namespace Aspose.Cells.Rendering
                 _graphics.FillPath(shadowFillBrush, curvedRibbonPath[4]);
                 _graphics.FillPath(shadowFillBrush, curvedRibbonPath[5]);
                 textRect = curvedRibbonPath[0].GetBounds();
+                foreach (System.Drawing.Drawing2D.GraphicsPath fillPath in curvedRibbonPath)
+                {
+                    fillPath?.Dispose();
+                }
             }
 
             if (!_shape.Line.IsNoLine)
@@ -87,10 +91,18 @@ namespace Aspose.Cells.Rendering
                 // When an outline is drawn, its path 0 sets the text area in place of the fill's.
                 // With neither fill nor line, OriginalRect is used.
                 textRect = curvedRibbonPath2[0].GetBounds();
+                foreach (System.Drawing.Drawing2D.GraphicsPath linePath in curvedRibbonPath2)
+                {
+                    linePath?.Dispose();
+                }
             }
 
             DrawText(textRect);
             _graphics.Restore(state);
+            fillBrush?.Dispose();
+            shadowFillBrush?.Dispose();
+            pen.Dispose();
+            graphicsPath.Dispose();
         }
     }
 }

@@ -1560,8 +1560,6 @@ namespace Aspose.Cells.Rendering
                 adj2 = Convert.ToSingle(_datalabel.ShapeAdjustValues[0].Value) * textHeight;
                 adj3 = Convert.ToSingle(_datalabel.ShapeAdjustValues[3].Value) * textWidth;
                 adj4 = Convert.ToSingle(_datalabel.ShapeAdjustValues[2].Value) * textHeight;
-                adj2 = adjustPoint.Y - rect.Y;
-                adj1 = adjustPoint.X - rect.X;
                 if (rect.X + adj1 < textX)
                 {
                     textX = rect.X + adj1;

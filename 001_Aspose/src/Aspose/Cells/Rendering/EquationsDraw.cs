@@ -400,7 +400,7 @@ namespace Aspose.Cells.Rendering
                         node.Size.Width = fNode.NumeratorWidth + fNode.DenominatorWidth;
                         node.Size.Height = fNode.NumeratorHeight + fNode.DenominatorHeight;
                         s = MeasureMathFont("/", g, nodefont);
-                        node.Size.Width += s.Width / 2;
+                        node.Size.Width += s.Width;
                         node.CoordinateY_Up = fNode.DenominatorHeight;
                         node.CoordinateY_Down = fNode.NumeratorHeight;
                     }
@@ -562,9 +562,9 @@ namespace Aspose.Cells.Rendering
                         }
                     }
                     aNode.FixWidth = s.Width / 10;
-                    aNode.CoordinateY_Up = aNode.baseWidth / 2 + aNode.AccentCharHeight;
+                    aNode.CoordinateY_Up = aNode.baseHeight / 2 + aNode.AccentCharHeight;
                     aNode.CoordinateY_Up = Math.Max(aNode.CoordinateY_Up, aNode.baseY_UP);
-                    aNode.CoordinateY_Down = aNode.baseWidth / 2 + aNode.AccentCharHeight;
+                    aNode.CoordinateY_Down = aNode.baseHeight / 2 + aNode.AccentCharHeight;
                     aNode.CoordinateY_Down = Math.Max(aNode.CoordinateY_Down, aNode.baseY_Down);
                     aNode.Size.Width = aNode.baseWidth + aNode.AccentCharWidth;
                     aNode.Size.Height = aNode.baseHeight + aNode.AccentCharHeight;
@@ -850,6 +850,7 @@ namespace Aspose.Cells.Rendering
             var parentNode = node.ParentNode;
             drawFont = GetFontFromNode(node);
             tcolor = node.TextOptions.Color;
+            SolidBrush brush = new SolidBrush(tcolor);
             dY = 0.0f;
 
                     switch (node.EquationType)
@@ -864,7 +865,7 @@ namespace Aspose.Cells.Rendering
                                 {
                                     efont = GetFontFromNode(parentNode);
                                     subTextSize = MeasureMathFont(((DelimiterEquationNode)parentNode).SeparatorChar, g, efont);
-                                    g.DrawString(((DelimiterEquationNode)parentNode).SeparatorChar, efont, new SolidBrush(tcolor), FPoint, FStringFormat);
+                                    g.DrawString(((DelimiterEquationNode)parentNode).SeparatorChar, efont, brush, FPoint, FStringFormat);
                                     FPoint.X = FPoint.X + subTextSize.Width;
                                 }
                             }
@@ -886,7 +887,7 @@ namespace Aspose.Cells.Rendering
                                     subTextSize = MeasureMathFont("a", g, efont);
                                 }
                                 FPoint.X += (parentNode.Size.Width - subTextSize.Width) / 2;
-                                g.DrawString(aNode.AccentCharacter, drawFont, new SolidBrush(tcolor), FPoint, FStringFormat);
+                                g.DrawString(aNode.AccentCharacter, efont, brush, FPoint, FStringFormat);
                                 FPoint = tem_p;
                             }
                             break;
@@ -1105,7 +1106,7 @@ namespace Aspose.Cells.Rendering
                                 // The transform is scaled, so the Y given to DrawString is divided
                                 // by the same factor to land at tY in unscaled units.
                                 tY /= fix * Delimiter_Fix;
-                                g.DrawString(dc.BeginChar, drawFont, new SolidBrush(tcolor), FPoint.X, tY, FStringFormat);   
+                                g.DrawString(dc.BeginChar, drawFont, brush, FPoint.X, tY, FStringFormat);   
                                 FPoint.X = FPoint.X + textSize.Width;
                                 // Restored straight after the bracket, so the children are drawn
                                 // unscaled.
@@ -1113,7 +1114,7 @@ namespace Aspose.Cells.Rendering
                             }
                             else
                             {
-                                g.DrawString(dc.BeginChar, drawFont, new SolidBrush(tcolor), FPoint, FStringFormat);   
+                                g.DrawString(dc.BeginChar, drawFont, brush, FPoint, FStringFormat);   
                                 FPoint.X = FPoint.X + textSize.Width;
                             }
                             // dY is reused from here on to carry the closing bracket's width into
@@ -1136,7 +1137,7 @@ namespace Aspose.Cells.Rendering
                                 if (nNode2.LimitLocation == EquationLimitLocationType.SubSup
                                     || subDepth > 0 || fractionDepth > 0)
                                 {
-                                    g.DrawString(nNode2.NaryOperator, efont, new SolidBrush(tcolor), FPoint, FStringFormat);
+                                    g.DrawString(nNode2.NaryOperator, efont, brush, FPoint, FStringFormat);
                                     FPoint.X = FPoint.X + nNode2.AccentCharWidth + nNode2.FixWidth;
                                 }
                                 else
@@ -1144,7 +1145,7 @@ namespace Aspose.Cells.Rendering
                                     fix = FPoint.X;
                                     AdjustX(nNode2.AccentCharWidth, nNode2.NaryPrWidth);
                                     FPoint.X -= nNode2.FixWidth * 2;
-                                    g.DrawString(nNode2.NaryOperator, efont, new SolidBrush(tcolor), FPoint, FStringFormat);
+                                    g.DrawString(nNode2.NaryOperator, efont, brush, FPoint, FStringFormat);
                                     FPoint.X = fix;
                                 }
                             }
@@ -1244,14 +1245,14 @@ namespace Aspose.Cells.Rendering
                                 }
                                 tY /= fix * Delimiter_Fix;
                                 g.DrawString(((DelimiterEquationNode)node).EndChar, drawFont,
-                                        new SolidBrush(tcolor), FPoint.X, tY, FStringFormat);
+                                        brush, FPoint.X, tY, FStringFormat);
                                 FPoint.X = FPoint.X + dY;
                                 g.Restore(grstate);
                             }
                             else
                             {        
                                 g.DrawString(((DelimiterEquationNode)node).EndChar, drawFont,
-                                 new SolidBrush(tcolor), FPoint, FStringFormat);
+                                 brush, FPoint, FStringFormat);
                                 FPoint.X = FPoint.X + dY; 
                             }
                             break;
@@ -1296,7 +1297,7 @@ namespace Aspose.Cells.Rendering
                         case EquationFractionType.Linear:
                             FPoint.X += node.Size.Width;
                             subTextSize = MeasureMathFont("/", g, drawFont);
-                            g.DrawString("/", drawFont, new SolidBrush(tcolor), FPoint, FStringFormat);      
+                            g.DrawString("/", drawFont, brush, FPoint, FStringFormat);      
                             FPoint.X += subTextSize.Width;
                             break;
                         default: break;
@@ -1370,7 +1371,7 @@ namespace Aspose.Cells.Rendering
                     }
                     break;
             }
-
+            brush.Dispose();
         }
 
         /// <summary>
@@ -1430,8 +1431,8 @@ namespace Aspose.Cells.Rendering
         SizeF MeasureMathFont(string tx, AbstractGraphics g, Font font)
         {
             SizeF s;
-            var sf = new StringFormat(StringFormat.GenericTypographic);
-            s = UtilDrawing.MeasureString(g, true, tx, font, sf);
+            using (var sf = new StringFormat(StringFormat.GenericTypographic))
+                s = UtilDrawing.MeasureString(g, true, tx, font, sf);
             s.Height = s.Height * GetMathFontHeightFixAxis( font.Size );
             return s;
         }
@@ -1498,6 +1499,7 @@ namespace Aspose.Cells.Rendering
             tmp_font = GetFontFromTextFont(tc);
             tmp_font2 = new Font(tmp_font.Name, tmp_font.Size * GetSizeFix(subDepth), tmp_font.Style);
             tcolor = tc.Color;
+            SolidBrush brush = new SolidBrush(tcolor);
             // Trim runs before the single-character check, so a padded one-character run also
             // matches.
             tx = ReplaceSpecialChr(tr.Text);
@@ -1508,6 +1510,7 @@ namespace Aspose.Cells.Rendering
                 int OFCount = tr.OperatorFixInfos.Count - 1;
                 if (OFCount > -1)
                 {
+                    tx = tr.Text;
                     SizeF tSizeO = MeasureMathFont("+", g, tmp_font2);
                     float NoFix = tSizeO.Width * Oper_Fix;
                     int txlength = tx.Length;
@@ -1517,7 +1520,7 @@ namespace Aspose.Cells.Rendering
                     if (OLtx.Length > 0)
                     {
                         subTextSize = MeasureMathFont(OLtx, g, tmp_font2);
-                        g.DrawString(OLtx, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);
+                        g.DrawString(OLtx, tmp_font2, brush, FPoint, FStringFormat);
                         FPoint.X = FPoint.X + subTextSize.Width;
                     }
                     if (operatorFixInfo.FrontFix == 1)
@@ -1526,7 +1529,7 @@ namespace Aspose.Cells.Rendering
                     }
 
                     tx2 = tx.Substring(i, 1);
-                    g.DrawString(tx2, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);
+                    g.DrawString(tx2, tmp_font2, brush, FPoint, FStringFormat);
                     FPoint.X = FPoint.X + tSizeO.Width;
 
                     if (operatorFixInfo.BackFix == 1)
@@ -1541,7 +1544,7 @@ namespace Aspose.Cells.Rendering
                         {
                             tx3 = tx.Substring(i + 1, txlength - i - 1);
                             subTextSize = MeasureMathFont(tx3, g, tmp_font2);
-                            g.DrawString(tx3, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);     
+                            g.DrawString(tx3, tmp_font2, brush, FPoint, FStringFormat);     
                             FPoint.X = FPoint.X + subTextSize.Width;
                         }
                     }
@@ -1561,7 +1564,7 @@ namespace Aspose.Cells.Rendering
                                 if (OLtx.Length > 0)
                                 {
                                     subTextSize = MeasureMathFont(OLtx, g, tmp_font2);
-                                    g.DrawString(OLtx, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);      
+                                    g.DrawString(OLtx, tmp_font2, brush, FPoint, FStringFormat);      
                                     FPoint.X = FPoint.X + subTextSize.Width;
                                 }
 
@@ -1572,7 +1575,7 @@ namespace Aspose.Cells.Rendering
                                     FPoint.X = FPoint.X + NoFix;
                                 }
 
-                                g.DrawString(tx2, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);     
+                                g.DrawString(tx2, tmp_font2, brush, FPoint, FStringFormat);     
                                 FPoint.X = FPoint.X + tSizeO.Width;
                                 if (operatorFixInfo.BackFix == 1)
                                 {
@@ -1592,7 +1595,7 @@ namespace Aspose.Cells.Rendering
                         if (OLtx.Length > 0)
                         {
                             subTextSize = MeasureMathFont(OLtx, g, tmp_font2);
-                            g.DrawString(OLtx, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);  
+                            g.DrawString(OLtx, tmp_font2, brush, FPoint, FStringFormat);  
                             FPoint.X = FPoint.X + subTextSize.Width;
                         }
 
@@ -1601,7 +1604,7 @@ namespace Aspose.Cells.Rendering
                         {
                             FPoint.X = FPoint.X + NoFix;
                         }
-                        g.DrawString(tx2, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);     
+                        g.DrawString(tx2, tmp_font2, brush, FPoint, FStringFormat);     
                         FPoint.X = FPoint.X + tSizeO.Width;
 
                         if (operatorFixInfo.BackFix == 1)
@@ -1614,7 +1617,7 @@ namespace Aspose.Cells.Rendering
                         if (OLtx.Length > 0)
                         {
                             subTextSize = MeasureMathFont(OLtx, g, tmp_font2);
-                            g.DrawString(OLtx, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);  
+                            g.DrawString(OLtx, tmp_font2, brush, FPoint, FStringFormat);  
                             FPoint.X = FPoint.X + subTextSize.Width;
                         }
 
@@ -1625,7 +1628,7 @@ namespace Aspose.Cells.Rendering
                 else
                 {
                     //没有Operator
-                    g.DrawString(tx, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);  
+                    g.DrawString(tx, tmp_font2, brush, FPoint, FStringFormat);  
                     // With no operators the pen advances by the width stored by MeasureR.
                     FPoint.X = FPoint.X + textSize.Width;
                 }
@@ -1633,9 +1636,10 @@ namespace Aspose.Cells.Rendering
             else
             {
                 // Inside scripts no operator gaps were counted, so the run is drawn whole.
-                g.DrawString(tx, tmp_font2, new SolidBrush(tcolor), FPoint, FStringFormat);   
+                g.DrawString(tx, tmp_font2, brush, FPoint, FStringFormat);   
                 FPoint.X = FPoint.X + textSize.Width;
             }
+            brush.Dispose();
         }
 
         Color GetDefColor(Color c)

@@ -698,7 +698,7 @@ namespace Aspose.Cells.Rendering
             // Each wavy edge spans the width less twice the absolute shift. The two edges are
             // offset from each other by 2·|c|. For example, width 200 and c 10 give w 180.
             float w = width - 2 * Math.Abs(c);
-            if (_shape.IsHorizonalFlipped == _shape. IsVerticalFlipped)
+            bool mirrored = _shape.IsHorizonalFlipped != _shape.IsVerticalFlipped;
             {
                 if (c >= 0)
                 {
@@ -745,6 +745,14 @@ namespace Aspose.Cells.Rendering
                                    startX,
                                    startY + height - b);
                     path.CloseFigure();
+                }
+            }
+            // The outline is point-symmetric, so a flip on one axis is drawn as a left-right mirror.
+            if (mirrored)
+            {
+                using (Matrix mirror = new Matrix(-1, 0, 0, 1, 2 * startX + width, 0))
+                {
+                    path.Transform(mirror);
                 }
             }
             return path;
@@ -858,8 +866,13 @@ namespace Aspose.Cells.Rendering
                 textEx.TextOutline(fillBrush, lineColor, (int)(this._shape.Line.Weight));
                 textEx.DrawString(G, familyName, fontStyle, (float)(textEffectFormat.FontSize + 12), textEffectFormat.Text,
                     new System.Drawing.Point(-10, 0), format);
+                fillBrush.Dispose();
+                textPath.Dispose();
             }
             this._graphics.Restore(currentState);
+            format.Dispose();
+            familyName.Dispose();
+            myFont.Dispose();
         }
     }
 }

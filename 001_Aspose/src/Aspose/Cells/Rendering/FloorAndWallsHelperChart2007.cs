@@ -539,12 +539,12 @@ namespace Aspose.Cells.Rendering
 						}
 						else
 						{
-							gridPoints[0] = cubePoints[4];
-							gridPoints[1] = cubePoints[0];
-							gridPoints[2] = cubePoints[7];
-							gridPoints[3] = cubePoints[3];
-							gridPoints[4] = cubePoints[6];
-							gridPoints[5] = cubePoints[2];
+							gridPoints[0] = cubePoints[5];
+							gridPoints[1] = cubePoints[1];
+							gridPoints[2] = cubePoints[6];
+							gridPoints[3] = cubePoints[2];
+							gridPoints[4] = cubePoints[7];
+							gridPoints[5] = cubePoints[3];
 						}
 						FloorAndWallsHelperChart2007.RenderGridLines(g, chart.ValueAxisInternal, gridPoints);
 						if (!chart.CategoryAxisInternal.IsPlotOrderReversed)

@@ -48,7 +48,10 @@ namespace Aspose.Cells.Rendering
                 path2.AddLine(x + (width / 6f), y, x + ((5f * width) / 6f), y);
                 path2.CloseFigure();
                 this._graphics.FillPath(fillBrush, path2);
+                path2.Dispose();
             }
+            fillBrush.Dispose();
+            path.Dispose();
             if (!this._shape.Line.IsNoLine)
             {
                 // The full end ellipse is stroked so its rim is visible. The arcs and lines then

@@ -73,13 +73,15 @@ namespace Aspose.Cells.Rendering
                     tfArray[2] = new PointF(num + this._offsetX, rectangle.Height + this._offsetY);
                     break;
             }
-            // The box starts at the midpoint of tfArray[0]–tfArray[2] and ends level with the
-            // midpoint of tfArray[0]–tfArray[1]. For apex up, 100 × 80 at offset 0, this gives x
+            // The box starts at the midpoint of tfArray[0]–tfArray[2]. Apex up, it ends level with the
+            // midpoint of tfArray[0]–tfArray[1]; apex down, it takes the upper half and ends level with
+            // the midpoint of tfArray[1]–tfArray[2]. For apex up, 100 × 80 at offset 0, this gives x
             // 25, y 40, width 50, height 40. At half height the triangle is exactly 50 wide, so
             // the box's top corners touch its sides.
             float x = (tfArray[2].X + tfArray[0].X) / 2f;
-            float y = (tfArray[2].Y + tfArray[0].Y) / 2f;
-            float width = ((tfArray[1].X + tfArray[0].X) / 2f) - x;
+            bool flag = (this._shape.LineDrawType == 2) || (this._shape.LineDrawType == 3);
+            float y = flag ? tfArray[0].Y : ((tfArray[2].Y + tfArray[0].Y) / 2f);
+            float width = (flag ? ((tfArray[2].X + tfArray[1].X) / 2f) : ((tfArray[1].X + tfArray[0].X) / 2f)) - x;
             float height = rectangle.Height / 2f;
             return new RectangleF(x, y, width, height);
         }

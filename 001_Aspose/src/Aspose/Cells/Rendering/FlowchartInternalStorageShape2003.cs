@@ -45,6 +45,7 @@ namespace Aspose.Cells.Rendering
             }
             base.DrawText();
             this._graphics.Restore(gstate);
+            path.Dispose();
         }
 
         internal override void DrawText(RectangleF rectText)

@@ -43,7 +43,9 @@ namespace Aspose.Cells.Rendering
                 path2.AddLine(x + width, y + ((5f * height) / 6f), x + width, y + (height / 6f));
                 path2.CloseFigure();
                 this._graphics.FillPath(fillBrush, path2);
+                path2.Dispose();
             }
+            path.Dispose();
             if (!this._shape.Line.IsNoLine)
             {
                 // The whole top ellipse is stroked so the rim of the top face is visible.

@@ -68,6 +68,7 @@ namespace Aspose.Cells.Rendering
                 middleGP.AddLine(middlePoints[3], middlePoints[0]);
                 middleGP.CloseFigure();
                 _graphics.FillPath(brush, middleGP);
+                middleGP.Dispose();
 
                 //draw back rect
                 GraphicsPath backGP = new GraphicsPath();
@@ -83,6 +84,7 @@ namespace Aspose.Cells.Rendering
                                         };
                 backGP.AddPolygon(backPoints);
                 _graphics.FillPath(brush, backGP);
+                backGP.Dispose();
 
                 //draw top rect
                 GraphicsPath topGP = new GraphicsPath();
@@ -98,6 +100,7 @@ namespace Aspose.Cells.Rendering
                                       };
                 topGP.AddPolygon(topPoints);
                 _graphics.FillPath(brush, topGP);
+                topGP.Dispose();
             }
 
             // The outline pass must repeat exactly the geometry of the fill pass, or the borders
@@ -120,6 +123,7 @@ namespace Aspose.Cells.Rendering
                 middleGP.AddLine(middlePoints[3], middlePoints[0]);
                 middleGP.CloseFigure();
                 _graphics.DrawPath(pen, middleGP);
+                middleGP.Dispose();
 
                 //draw back rect
                 GraphicsPath backGP = new GraphicsPath();
@@ -133,6 +137,7 @@ namespace Aspose.Cells.Rendering
                                         };
                 backGP.AddPolygon(backPoints);
                 _graphics.DrawPath(pen, backGP);
+                backGP.Dispose();
 
                 //draw top rect
                 GraphicsPath topGP = new GraphicsPath();
@@ -146,7 +151,10 @@ namespace Aspose.Cells.Rendering
                                       };
                 topGP.AddPolygon(topPoints);
                 _graphics.DrawPath(pen, topGP);
+                topGP.Dispose();
             }
+            brush.Dispose();
+            gp.Dispose();
 
             // Text is drawn after the pages so it sits on top, and before Restore so it still uses
             // anti-aliasing.

@@ -44,6 +44,8 @@ namespace Aspose.Cells.Rendering
             DrawText();
 
             _graphics.Restore(state);
+            brush.Dispose();
+            graph.Dispose();
         }
 
 

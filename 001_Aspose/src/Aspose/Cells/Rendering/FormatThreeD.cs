@@ -535,6 +535,8 @@ namespace Aspose.Cells.Rendering
                 gp.AddRectangle(shape.OriginalRect);
                 System.Drawing.Brush brush = UtilShape2003.GetFillBrush(shape.Fill, gp);
                 g.FillRectangle(brush, shape.OriginalRect);
+                brush.Dispose();
+                gp.Dispose();
             }
 
             if (!shape.Line.IsNoLine)

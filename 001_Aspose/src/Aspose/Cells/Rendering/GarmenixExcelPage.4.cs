@@ -229,7 +229,7 @@ namespace Aspose.Cells.Rendering
                         {
                             bottomRight.X += (float)GetColumnWidthPoint(rightCell.ColumnIndex) * (float)scaling[0] + rightBorderWidth;
                             topRight.X = bottomRight.X;
-                            rAngleRad = (float)Internal.Rendering.MathUtil.DegreesToRadians(rAngle);
+                            rAngleRad = (float)Internal.Rendering.MathUtil.DegreesToRadians(rightCell.CellStyle.RotationAngle);
                             // a is how far the slant drops over the strip's width. For example, 40
                             // pt at 45° gives a = 40, and with a 20 pt row bottomRight collapses
                             // onto topRight, turning the quad into a triangle.

@@ -649,6 +649,7 @@ namespace Aspose.Cells.Rendering
                 int corppedBmpHeight = (int)(original.Size.Height * (1 - topCorp - bottomCorp) + 0.5);
                 if (corppedBmpWidth <= 0 || corppedBmpHeight <= 0)
                 {
+                    srcStream.Position = 0;
                     return srcStream;
                 }
                 // 修改大小的图片截取区域

@@ -518,6 +518,7 @@ namespace Aspose.Cells.Rendering
 					try {
 						MemoryStream msData = this.WriteShapeToStream(shape); //得到图像数据
 						if (msData.Length == 0) {
+							shape.Shape.IsExportShapeByRender = false;
 							return;
 						}
 
@@ -766,6 +767,7 @@ namespace Aspose.Cells.Rendering
 			if (pageArea.SheetIndex != this.sheetIndex) {
 				this.sheetIndex = pageArea.SheetIndex;
 				this.Worksheet = this.workbook.Worksheets[this.sheetIndex];
+				this.cells = this.Worksheet.Cells;
 			}
 			scaling = this.sheetLayoutData.Scaling;
 			rowBorderStart = pageArea.Area.StartRow;
@@ -798,6 +800,7 @@ namespace Aspose.Cells.Rendering
 			PageArea pageArea = this.PageArea;
 			this.sheetIndex = pageArea.SheetIndex;
 			this.Worksheet = this.workbook.Worksheets[this.sheetIndex];
+			this.cells = this.Worksheet.Cells;
 
 			this.scaling = this.sheetLayoutData.Scaling;
 			this.rowBorderStart = pageArea.Area.StartRow; //此为复制，不是共用

@@ -78,12 +78,20 @@ namespace Aspose.Cells.Rendering
                 newGraphics.ScaleTransform(scaleX, scaleY);
                 GarmenixPage garmenixPage = DrawToGarmenixPage();
                 GdiRenderer renderer = new GdiRenderer(this.mTextHandler);
-                renderer.IsEmfPlusPrefer = this.mImageOption.EmfRenderSetting == EmfRenderSetting.EmfPlusPrefer;
+                renderer.IsEmfPlusPrefer = this.mImageOption != null && this.mImageOption.EmfRenderSetting == EmfRenderSetting.EmfPlusPrefer;
                 renderer.Render(garmenixPage, newGraphics);
                 renderer.EndDocument();
                 // The caller owns the returned bitmap and must dispose it. Only the Graphics is
                 // disposed here.
                 return bitmap;
+            }
+            catch
+            {
+                if (bitmap != null)
+                {
+                    bitmap.Dispose();
+                }
+                throw;
             }
             finally
             {
@@ -783,7 +791,8 @@ namespace Aspose.Cells.Rendering
             IRendererGraphics emfGraphics = RendererEmfGraphics.FromImage(emfImage, newSize);
             emfGraphics.SmoothingMode = mImageOption.SmoothingMode;
             emfGraphics.TextRenderingHint = mImageOption.TextRenderingHint;
-            emfGraphics.FillRectangle(new SolidBrush(Color.Empty), newSize);
+            using (SolidBrush clearBrush = new SolidBrush(Color.Empty))
+                emfGraphics.FillRectangle(clearBrush, newSize);
             emfGraphics.ScaleTransform(scaleX, scaleY);
             GarmenixPage garmenixPage = DrawToGarmenixPage();
             GdiRenderer renderer = new GdiRenderer(this.mTextHandler);

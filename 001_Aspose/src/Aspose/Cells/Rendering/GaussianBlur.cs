@@ -188,7 +188,7 @@ namespace Aspose.Cells.Rendering
 
                     // Middle: slides the window by one pixel, adding the entering value and
                     // removing the leaving one.
-                    val += source[ri++] - dest[li++];
+                    val += source[ri++] - source[li++];
                     dest[ti++] = (int)Math.Round(val * iarr);
                 }
                 for (int j = w - r; j < w; j++)

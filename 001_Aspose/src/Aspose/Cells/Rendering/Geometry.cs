@@ -117,7 +117,7 @@ namespace Aspose.Cells.Rendering
                             rest = 1;
                         }
 
-                        string guideName = "";
+                        string guideName = value.Substring(i, length - i);
                         // Reserve the slot before building the guide so its index is fixed and the
                         // name resolves to it.
                         geomGuides.Add(null);
@@ -768,13 +768,13 @@ namespace Aspose.Cells.Rendering
                         float stAng = geometry.GetAngle(guideValues, guideValueFlags, m_data[pos++]);
                         float swAng = geometry.GetAngle(guideValues, guideValueFlags, m_data[pos++]);
 
-                        // Avoids division by zero when computing dr.
-                        if (0 == hR)
-                            hR = 0.5f;
-
                         // A degenerate arc adds nothing and keeps the current point.
                         if (System.Math.Abs(wR) + System.Math.Abs(hR) < 0.005f)
                             break;
+
+                        // Avoids division by zero when computing dr.
+                        if (0 == hR)
+                            hR = 0.5f;
 
                         double angle = (stAng / 180.0f) * System.Math.PI;
                         double angR;

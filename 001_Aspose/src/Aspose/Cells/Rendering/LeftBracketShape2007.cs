@@ -136,6 +136,7 @@ namespace Aspose.Cells.Rendering
 			GraphicsPath[] elements = geometry.CreateShapeElements(r.X, r.Y, r.Width, r.Height);
 			if (elements.Length == 0)
 			{
+				_graphics.Restore(state);
 				return;
 			}
 			Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, elements[1]);

@@ -644,7 +644,7 @@ namespace Aspose.Cells.Rendering
 			{
 				arrageInRow=1;
 				arrageInCol=1;
-				blankForSingleEntityW=(totalWidth-FRAME_BLANK-totalRequestWidth)/entryCount;
+				blankForSingleEntityW=entryCount==0 ? 0 : (totalWidth-FRAME_BLANK-totalRequestWidth)/entryCount;
 				blankForSingleEntityH=(int)((totalHeight-maxSizeOfLegendEntity.Height*arrageInCol)/ arrageInCol);
 			}
 			#endregion
@@ -722,7 +722,8 @@ namespace Aspose.Cells.Rendering
                 // of a sample string.
                 RectangleF r = new RectangleF(entitytextrect.X + dif, ycenter - testheight / 2 - 0.5f, spacSize.Width, spacSize.Height);
                 r.Height += 1;
-                g.DrawString(s, legend.ChartFrameInternal.Font, new SolidBrush(legend.ChartFrameInternal.FontColor), r, strFormattest);
+                using (Brush fontBrush = new SolidBrush(legend.ChartFrameInternal.FontColor))
+                    g.DrawString(s, legend.ChartFrameInternal.Font, fontBrush, r, strFormattest);
                 // The single-line layout advances by the key plus the measured text. The wrapping
                 // layout advances by EntitySpan and starts a new row after every arrageInRow
                 // points.
@@ -745,6 +746,7 @@ namespace Aspose.Cells.Rendering
 
             }
 
+			strFormattest.Dispose();
 			g.Restore(oldState);
 		
 		}
@@ -889,7 +891,8 @@ namespace Aspose.Cells.Rendering
                 PointF p = new PointF(currWidth + keySize.Width + textSpan, currHeight);
                 if (isNoWarp)
                 {
-                    g.DrawString(s, legend.ChartFrameInternal.Font, new SolidBrush(legend.ChartFrameInternal.FontColor), p.X, p.Y, strFormattest);
+                    using (Brush fontBrush = new SolidBrush(legend.ChartFrameInternal.FontColor))
+                        g.DrawString(s, legend.ChartFrameInternal.Font, fontBrush, p.X, p.Y, strFormattest);
                     SizeF size = UtilDrawing.MeasureString(g, chart.IsCallByPdf, s, legend.ChartFrameInternal.Font, PalDrawingUtil.ToSizeF(legend.ChartFrameInternal.ActualRect.Size));
                     // The advance matches the measuring: key, text, and a TextSpan on each side.
                     currWidth += keySize.Width + size.Width + 2 * textSpan;
@@ -902,7 +905,8 @@ namespace Aspose.Cells.Rendering
                     float width = UtilDrawing.ToCeilingInt(layout.Width);
                     float height = UtilDrawing.ToCeilingInt(layout.Height);
                     RectangleF r = new RectangleF(p.X, p.Y, width, height);
-                    g.DrawString(s, legend.ChartFrameInternal.Font, new SolidBrush(legend.ChartFrameInternal.FontColor), r, strFormattest);
+                    using (Brush fontBrush = new SolidBrush(legend.ChartFrameInternal.FontColor))
+                        g.DrawString(s, legend.ChartFrameInternal.Font, fontBrush, r, strFormattest);
                     currWidth += entitySpan;
                     currWidth += blankForSingleEntityW;
                     if (i % arrangeInRow == 0)
@@ -913,6 +917,7 @@ namespace Aspose.Cells.Rendering
                     }
                 }
             }
+			strFormattest.Dispose();
 			g.Restore(oldState);
 
 		}
@@ -1029,9 +1034,11 @@ namespace Aspose.Cells.Rendering
 
             System.Drawing.StringFormat strFormattest = new StringFormat(StringFormat.GenericTypographic);
 
+            int shownCount = 0;
             for (int i = 0; i < aLegendEntries.Count; i++)
             {
                 LegendEntryRender2003 theEntry = (LegendEntryRender2003)aLegendEntries[i];
+                if (aLegendEntries[i].IsDeleted) continue;
                 if (currHeight > legend.ChartFrameInternal.ActualRect.Bottom) break;
 
                 RectangleF legendKeyRect = new RectangleF(currWidth, currHeight, keySize.Width, keySize.Height);
@@ -1041,7 +1048,8 @@ namespace Aspose.Cells.Rendering
 
                 if (isNoWarp)
                 {
-                    g.DrawString(s, theEntry.Font, new SolidBrush(theEntry.FontColor), p.X, p.Y, strFormattest);
+                    using (Brush fontBrush = new SolidBrush(theEntry.FontColor))
+                        g.DrawString(s, theEntry.Font, fontBrush, p.X, p.Y, strFormattest);
                     Size tActualSize = legend.ChartFrameInternal.ActualRect.Size;
                     // A box shorter than the font is raised to FontHeight + 1 before measuring, so
                     // the width is taken from a box that holds a full line.
@@ -1056,10 +1064,11 @@ namespace Aspose.Cells.Rendering
                     float width = UtilDrawing.ToCeilingInt(layout.Width);
                     float height = UtilDrawing.ToCeilingInt(layout.Height);
                     RectangleF r = new RectangleF(p.X, p.Y, width, height);
-                    g.DrawString(s, theEntry.Font, new SolidBrush(theEntry.FontColor), r, strFormattest);
+                    using (Brush fontBrush = new SolidBrush(theEntry.FontColor))
+                        g.DrawString(s, theEntry.Font, fontBrush, r, strFormattest);
                     currWidth += entitySpan;
                     currWidth += blankForSingleEntityW;
-                    if ((i + 1) % arrangeInRow == 0)
+                    if (++shownCount % arrangeInRow == 0)
                     {
                         currWidth = legend.ChartFrameInternal.ActualRect.X + frameBlank + blankForSingleEntityW / 2.0f;
                         currHeight += maxSizeOfLegendEntity.Height;
@@ -1067,6 +1076,7 @@ namespace Aspose.Cells.Rendering
                     }
                 }
             }
+            strFormattest.Dispose();
             g.Restore(oldState);
         }
 
@@ -2176,7 +2186,8 @@ namespace Aspose.Cells.Rendering
                 }
 				if(isNoWarp)
 				{
-					g.DrawString(s,theEntry.Font,new SolidBrush(theEntry.FontColor),p.X,p.Y,strFormattest);
+					using (Brush fontBrush = new SolidBrush(theEntry.FontColor))
+						g.DrawString(s,theEntry.Font,fontBrush,p.X,p.Y,strFormattest);
 					Size tActualSize = actualRect.Size;
 					if(tActualSize.Height < legend.ChartFrameInternal.FontHeight)
 						tActualSize.Height = UtilDrawing.ToGeneralInt(legend.ChartFrameInternal.FontHeight+1);
@@ -2189,7 +2200,8 @@ namespace Aspose.Cells.Rendering
                     float width = UtilDrawing.ToCeilingInt(layout.Width);
                     float height = layout.Height;
                     RectangleF r = new RectangleF(p.X, p.Y, width, height);
-                    g.DrawString(s, theEntry.Font, new SolidBrush(theEntry.FontColor), r, strFormattest);
+                    using (Brush fontBrush = new SolidBrush(theEntry.FontColor))
+                        g.DrawString(s, theEntry.Font, fontBrush, r, strFormattest);
                     currWidth += entitySpan;
 					currWidth+=blankForSingleEntityW;
 					if((i+1)%arrangeInRow==0)
@@ -2200,6 +2212,7 @@ namespace Aspose.Cells.Rendering
 					}
 				}
 			}
+			strFormattest.Dispose();
 			g.Restore(oldState);
 		}
 		

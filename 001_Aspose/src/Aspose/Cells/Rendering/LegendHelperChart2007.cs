@@ -184,11 +184,13 @@ namespace Aspose.Cells.Rendering
                 // The circle diameter is the key width, centred vertically in rect.
                 float size = rect.Width;
                 RectangleF keyRect = new RectangleF(rect.X, rect.Y + (rect.Height - size) / 2, size, size);
-                GraphicsPath circle = new GraphicsPath();
-                circle.AddEllipse(keyRect);
+                using (GraphicsPath circle = new GraphicsPath())
+                {
+                    circle.AddEllipse(keyRect);
 
-                aSeries.AreaInternal.Paint(circle);
-                keyLine.Paint(circle);
+                    aSeries.AreaInternal.Paint(circle);
+                    keyLine.Paint(circle);
+                }
             }
             else if (!aSeries.IsDrawMarkerInPlot)
             {
@@ -629,11 +631,14 @@ namespace Aspose.Cells.Rendering
                     }
                     else if (legend.Rotation == 0)
                     {
-                        g.DrawString(val,
-                            entry.Font,
-                                new SolidBrush(entry.FontColor),
-                                    temp.X, temp.Y,
-                                    sf);
+                        using (SolidBrush brush = new SolidBrush(entry.FontColor))
+                        {
+                            g.DrawString(val,
+                                entry.Font,
+                                    brush,
+                                        temp.X, temp.Y,
+                                        sf);
+                        }
                     }
                     else
                     {
@@ -686,11 +691,14 @@ namespace Aspose.Cells.Rendering
                         }
                         else
                         {
-                            g.DrawString(val,
-                                entry.Font,
-                                    new SolidBrush(entry.FontColor),
-                                        nameRect,
-                                        sf);
+                            using (SolidBrush brush = new SolidBrush(entry.FontColor))
+                            {
+                                g.DrawString(val,
+                                    entry.Font,
+                                        brush,
+                                            nameRect,
+                                            sf);
+                            }
                         }
                     }
 
@@ -716,6 +724,7 @@ namespace Aspose.Cells.Rendering
                 }
 
             }
+            sf.Dispose();
             g.Restore(save);
         }
 
@@ -777,11 +786,13 @@ namespace Aspose.Cells.Rendering
                 // The bubble diameter comes from the legend KeyHeight, not from rect.
                 float size = aSeries.Chart.LegendInternal.KeyHeight;
                 RectangleF keyRect = new RectangleF(rect.X, rect.Y + (rect.Height - size) / 2, size, size);
-                GraphicsPath circle = new GraphicsPath();
-                circle.AddEllipse(keyRect);
+                using (GraphicsPath circle = new GraphicsPath())
+                {
+                    circle.AddEllipse(keyRect);
 
-                point.AreaInternal.Paint(circle);
-                point.BorderInternal.Paint(circle);
+                    point.AreaInternal.Paint(circle);
+                    point.BorderInternal.Paint(circle);
+                }
             }
             else if (!aSeries.IsDrawMarkerInPlot)
             {
@@ -1831,7 +1842,7 @@ namespace Aspose.Cells.Rendering
         {
             legend.ChartFrameInternal.SetActualRect();
             LegendEntrieCollectionRender2007 values = legend.DisPlayLegendEntries;
-            int numerOFEnties = legend.DisPlayLegendEntries.Count;
+            int numerOFEnties = legend.DisPlayLegendEntries.DisplayEntryCount;
             ChartRender2007 c = legend.ChartFrameInternal.Chart;
 
 
@@ -2038,6 +2049,7 @@ namespace Aspose.Cells.Rendering
             for (int lu = 0; lu < values.Count; lu++)
             {
                 LegendEntryRender2007 entry = (LegendEntryRender2007)values[lu];
+                if (entry.IsDeleted == true) continue;
                 if (y > legend.ChartFrameInternal.ActualRect.Bottom) break;
 
                 RectangleF legendRect = new RectangleF(x, y, oneKeySize.Width, oneKeySize.Height);
@@ -2128,11 +2140,14 @@ namespace Aspose.Cells.Rendering
                         }
                         else
                         {
-                            g.DrawString(val,
-                                entry.Font,
-                                    new SolidBrush(entry.FontColor),
-                                        temp.X, temp.Y,
-                                        sf);
+                            using (SolidBrush brush = new SolidBrush(entry.FontColor))
+                            {
+                                g.DrawString(val,
+                                    entry.Font,
+                                        brush,
+                                            temp.X, temp.Y,
+                                            sf);
+                            }
                         }
                     }
                     Size size = legend.ChartFrameInternal.ActualRect.Size;
@@ -2193,11 +2208,14 @@ namespace Aspose.Cells.Rendering
                         }
                         else
                         {
-                            g.DrawString(val2,
-                                font,
-                                new SolidBrush(entry.FontColor),
-                                nameRect,
-                                sf);
+                            using (SolidBrush brush = new SolidBrush(entry.FontColor))
+                            {
+                                g.DrawString(val2,
+                                    font,
+                                    brush,
+                                    nameRect,
+                                    sf);
+                            }
                         }
 
                     }
@@ -2219,6 +2237,7 @@ namespace Aspose.Cells.Rendering
                 }
 
             }
+            sf.Dispose();
             g.Restore(save);
         }
 
@@ -2246,10 +2265,12 @@ namespace Aspose.Cells.Rendering
                 {
                     float size = legend.KeyHeight;
                     RectangleF keyRect = new RectangleF(rect.X, rect.Y + (rect.Height - size) / 2, size, size);
-                    GraphicsPath circle = new GraphicsPath();
-                    circle.AddEllipse(keyRect);
-                    aSeries.AreaInternal.Paint(circle);
-                    keyLine.Paint(circle);
+                    using (GraphicsPath circle = new GraphicsPath())
+                    {
+                        circle.AddEllipse(keyRect);
+                        aSeries.AreaInternal.Paint(circle);
+                        keyLine.Paint(circle);
+                    }
                 }
                 else if (aSeries.IsDrawMarkerInPlot)
                 {

@@ -110,6 +110,7 @@ namespace Aspose.Cells.Rendering
 				case 4:
 					Matrix mx=new Matrix(-1,0,0,1,cx*2,0);
 					_graphics.MultiplyTransform(mx);
+					mx.Dispose();
 					break;
 				default:
 					break;

@@ -140,7 +140,7 @@ namespace Aspose.Cells.Rendering
 				offdy = -yMin;
 			// Mirroring swaps the overshooting side. With width 100, points at -20 and 110 become
 			// 120 and -10, so the shift becomes offdw (10) rather than offdx (20).
-			if (_shape.IsVerticalFlipped)
+			if (_shape.IsHorizonalFlipped)
 			{
 				x1 = -x1 + width;
 				x2 = -x2 + width;
@@ -187,7 +187,7 @@ namespace Aspose.Cells.Rendering
 
 			//----Calculate data points
 			float a1 = 0, a2 = 0, x1 = 0, y1 = 0, x2 = 0, y2 = 0, x3 = 0, y3 = 0;
-			if (_shape.Geometry != null)//Get data from geometry collection
+			if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 7)//Get data from geometry collection
 			{
 				x1 = Convert.ToSingle(_shape.Geometry.AdjustValues[1]) / Proportion * _shape.Width;
 				y1 = Convert.ToSingle(_shape.Geometry.AdjustValues[0]) / Proportion * _shape.Height;
@@ -238,7 +238,7 @@ namespace Aspose.Cells.Rendering
 				offdh = yMax - height;
 			if (yMin < 0)
 				offdy = -yMin;
-			if (_shape.IsVerticalFlipped)
+			if (_shape.IsHorizonalFlipped)
 			{
 				x1 = -x1 + width;
 				x2 = -x2 + width;

@@ -140,7 +140,9 @@ namespace Aspose.Cells.Rendering
                 System.Drawing.Color backColor = System.Drawing.Color.White;
                 System.Drawing.Brush brush = new Cells.Internal.Rendering.GarmenixHatchBrush(
                     System.Drawing.Drawing2D.HatchStyle.Percent70, foreColor, backColor);
+                res.Dispose();
                 res = new Cells.Internal.Rendering.GarmenixPen(brush, lw);
+                brush.Dispose();
             }
             else if (line.LineStyle.DashStyle == LineDashStyleTypeChart.MediumGray)
             {
@@ -148,7 +150,9 @@ namespace Aspose.Cells.Rendering
                 System.Drawing.Color backColor = System.Drawing.Color.White;
                 System.Drawing.Brush brush = new Cells.Internal.Rendering.GarmenixHatchBrush(
                     System.Drawing.Drawing2D.HatchStyle.Percent50, foreColor, backColor);
+                res.Dispose();
                 res = new Cells.Internal.Rendering.GarmenixPen(brush, lw);
+                brush.Dispose();
             }
             else if (line.LineStyle.DashStyle == LineDashStyleTypeChart.LightGray)
             {
@@ -156,7 +160,9 @@ namespace Aspose.Cells.Rendering
                 System.Drawing.Color backColor = System.Drawing.Color.White;
                 System.Drawing.Brush brush = new Cells.Internal.Rendering.GarmenixHatchBrush(
                     System.Drawing.Drawing2D.HatchStyle.Percent25, foreColor, backColor);
+                res.Dispose();
                 res = new Cells.Internal.Rendering.GarmenixPen(brush, lw);
+                brush.Dispose();
             }
             else
             {

@@ -156,24 +156,33 @@ namespace Aspose.Cells.Rendering
                 
                 Color foreColor = Color.Black;
                 Color backColor = Color.White;
-                Brush brush = new GarmenixHatchBrush(HatchStyle.Percent70, foreColor, backColor);
-                retPen = new GarmenixPen(brush, width);
+                retPen.Dispose();
+                using (Brush brush = new GarmenixHatchBrush(HatchStyle.Percent70, foreColor, backColor))
+                {
+                    retPen = new GarmenixPen(brush, width);
+                }
             }
             else if(this.LineStyle.DashStyle == LineDashStyleTypeChart.MediumGray)
             {
                 
                 Color foreColor =  Color.Black ;
                 Color backColor = Color.White;
-                Brush brush = new GarmenixHatchBrush(HatchStyle.Percent50, foreColor, backColor);
-                retPen = new GarmenixPen(brush, width);
+                retPen.Dispose();
+                using (Brush brush = new GarmenixHatchBrush(HatchStyle.Percent50, foreColor, backColor))
+                {
+                    retPen = new GarmenixPen(brush, width);
+                }
             }
             else if(this.LineStyle.DashStyle == LineDashStyleTypeChart.LightGray)
             {
                 
                 Color foreColor = Color.Black ;
                 Color backColor = Color.White;
-                Brush brush = new GarmenixHatchBrush(HatchStyle.Percent25, foreColor, backColor);
-                retPen = new GarmenixPen(brush, width);
+                retPen.Dispose();
+                using (Brush brush = new GarmenixHatchBrush(HatchStyle.Percent25, foreColor, backColor))
+                {
+                    retPen = new GarmenixPen(brush, width);
+                }
             }
             else
             {

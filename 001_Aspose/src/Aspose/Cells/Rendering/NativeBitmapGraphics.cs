@@ -62,7 +62,7 @@ namespace Aspose.Cells.Rendering
             mGr.TextRenderingHint = mImageOption.TextRenderingHint;
             try
             {
-                if (mImageOption.ResolutionBeSet && mShapeDrawing.IsPicture)
+                if (mImageOption.ResolutionBeSet && mShapeDrawing != null && mShapeDrawing.IsPicture)
                 {
                     // For a picture with a set resolution, the shapes are rendered into an EMF
                     // held in this stream. SetResolutionOld later reads it back to redraw the
@@ -106,7 +106,7 @@ namespace Aspose.Cells.Rendering
             try
             {
 
-                if (mImageOption.ResolutionBeSet && mShapeDrawing.IsPicture)
+                if (mImageOption.ResolutionBeSet && mShapeDrawing != null && mShapeDrawing.IsPicture)
                 {
                     if (mImageOption.ResolutionBeSet)
                     {
@@ -127,7 +127,8 @@ namespace Aspose.Cells.Rendering
                 else if (mImageOption.ResolutionBeSet)
                 {
                     SaveRootTransorm(mGr.Transform);
-                    mShapeDrawing.Render();
+                    if (mShapeDrawing != null)
+                        mShapeDrawing.Render();
 
                     return SetResolution(mBitmap);
                 }

@@ -102,7 +102,8 @@ namespace Aspose.Cells.Rendering
                 this.GraphicsTools = new NativeGraphicsTools(mGr);
 
                 //Clear the page area with an empty color before rendering the shapes.
-                mGr.FillRectangle(new SolidBrush(Color.Empty), 0, 0, mWidth, mHeight);
+                using (SolidBrush clearBrush = new SolidBrush(Color.Empty))
+                    mGr.FillRectangle(clearBrush, 0, 0, mWidth, mHeight);
 
                 float xRatio = 1.0f;
                 float yRatio = 1.0f;
@@ -185,7 +186,8 @@ namespace Aspose.Cells.Rendering
                 this.GraphicsTools = new NativeGraphicsTools(mGr);
 
                 //Clear the page area with an empty color before rendering the shapes.
-                mGr.FillRectangle(new SolidBrush(Color.Empty), 0, 0, mWidth, mHeight);
+                using (SolidBrush clearBrush = new SolidBrush(Color.Empty))
+                    mGr.FillRectangle(clearBrush, 0, 0, mWidth, mHeight);
 
                 if (!IsInternalCall && mImageOption.ResolutionBeSet)
                 {

@@ -237,6 +237,7 @@ namespace Aspose.Cells.Rendering
                     System.Drawing.Brush b1 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int) (255*shadowStyle.Opacity), shadowStyle.ForeColor.R, shadowStyle.ForeColor.G, shadowStyle.ForeColor.B));
                     strategy.Init(b1, shadowStyle.ForeColor, (int)_shape.Line.Weight);
                     strategy.DrawString(_graphics, srFontFamily, fontStyle, srgbFontSize, _shape.Text, new Point(0, 0), format1);
+                    b1.Dispose();
                     // Drops the shadow offset before the main text is drawn.
                     _graphics.Restore(gs1);
                 }
@@ -248,6 +249,7 @@ namespace Aspose.Cells.Rendering
                 Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, path);
                 strategy.Init(fillBrush, _shape.Line.ForeColor, (int)_shape.Line.Weight);
                 strategy.DrawString(_graphics, srFontFamily, fontStyle, srgbFontSize, _shape.Text, new Point(0, 0), format1);
+                _graphics.Restore(gs);
             }
         }
         #endregion

@@ -63,16 +63,23 @@ namespace Aspose.Cells.Rendering
                 {
                     int width = 96;
                     int height = 72;
-                    graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, width, height));
+                    using (SolidBrush whiteBrush = new SolidBrush(Color.White))
+                    {
+                        graphics.FillRectangle(whiteBrush, new Rectangle(0, 0, width, height));
+                    }
                     // Centred horizontally by integer halves; for example, an image 32 wide starts
                     // at 48 - 16 = 32.
                     graphics.DrawImage(imageFromStream, width / 2 - imageFromStream.Width / 2, 0);
                     string str = oleObject.Label;
-                    StringFormat strFormat = new StringFormat();
-                    strFormat.Alignment = StringAlignment.Center;
-                    // The label box starts 5 units below the image, so a 32-high icon leaves 40
-                    // units of height for the text.
-                    graphics.DrawString(str, new Font("Calibri", 11f), new SolidBrush(Color.Black), new Rectangle(5, imageFromStream.Height + 5, width, height - imageFromStream.Height), strFormat);
+                    using (StringFormat strFormat = new StringFormat())
+                    using (Font labelFont = new Font("Calibri", 11f))
+                    using (SolidBrush blackBrush = new SolidBrush(Color.Black))
+                    {
+                        strFormat.Alignment = StringAlignment.Center;
+                        // The label box starts 5 units below the image, so a 32-high icon leaves 40
+                        // units of height for the text.
+                        graphics.DrawString(str, labelFont, blackBrush, new Rectangle(5, imageFromStream.Height + 5, width, height - imageFromStream.Height), strFormat);
+                    }
                 }
             }              
         }

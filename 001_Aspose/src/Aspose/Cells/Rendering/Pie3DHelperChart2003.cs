@@ -399,6 +399,7 @@ namespace Aspose.Cells.Rendering
 				dataLabels.TempRect = new RectangleF(layout.X, layout.Y, layout.Width, layout.Height);
 				posizions.Add(layout);
 			}
+			strFormat.Dispose();
 			return posizions;
 		}
 

@@ -289,10 +289,10 @@ namespace Aspose.Cells.Rendering
             else
             {
                 category
-                  = chartPointIndex == -1
+                  = (chartPointIndex < 0 || chartPointIndex >= xAxis.Scales.Count)
                     ? chart.OtherOfLocalName
                     : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo,
-                                         xAxis.Scales[chartPointIndex], catFormat, labels.IsCategoryNameShown, chart.IsDate1904);
+                                         xAxis.Scales[chartPointIndex], catFormat, labels.IsCulture, chart.IsDate1904);
             }
             bool isValideLinkToSource = labels.LinkedSource;
 
@@ -633,6 +633,7 @@ namespace Aspose.Cells.Rendering
                 labels.TempRect = new RectangleF(rect.X, rect.Y, rect.Width, rect.Height);
                 labelRects.Add(rect);
             }
+            format.Dispose();
             return labelRects;
         }
 

@@ -270,6 +270,7 @@ namespace Aspose.Cells.Rendering
                 {
                     SolidBrush brush = new SolidBrush(chartPoint.BorderInternal.Color);
                     g.FillPie(brush, center.X - 0.5f, center.Y - 0.5f, 1, 1, 0.0f, 360.0f);
+                    brush.Dispose();
                     hasCenterPoint = true;
                 }
                 if (chartPoint.Explosion > 0)
@@ -299,6 +300,7 @@ namespace Aspose.Cells.Rendering
                 DataLabelsRender2003 dataLabels = chartPoint.DataLabelsInternal;
                 if (!dataLabels.IsVisible)
                 {
+                    startAngle -= GetSweepAngle(chartPoints[i].YValue, sum);
                     continue;
                 }
                 // Percent is based on absolute values; a zero sum gives 0.
@@ -1319,8 +1321,10 @@ namespace Aspose.Cells.Rendering
                 // 3-unit black outline.
                 SolidBrush center = new SolidBrush(Color.FromArgb(64, 64, 64));
                 g.FillEllipse(center, secondPlotRect.X, secondPlotRect.Y, secondPlotRect.Width, secondPlotRect.Height);
+                center.Dispose();
                 Aspose.Cells.Internal.Rendering.GarmenixPen blackPen = new Aspose.Cells.Internal.Rendering.GarmenixPen(Color.FromArgb(0, 0, 0), 3);
                 g.DrawEllipse(blackPen, secondPlotRect.X, secondPlotRect.Y, secondPlotRect.Width, secondPlotRect.Height);
+                blackPen.Dispose();
             }
             // draw Series Lines
             PointF leftUp;
@@ -1353,7 +1357,7 @@ namespace Aspose.Cells.Rendering
                 if (System.Math.Abs((double) firstPlotValues[0])/firstSum*2*Math.PI > Math.PI)
                 {
                     // right and left
-                    alpha = System.Math.Acos((firstWidth - secondPlotWidth)/(XOfCircleSecondPlot - XOfCircleFirstPlot));
+                    alpha = System.Math.Acos((firstWidth - secondWidth)/(XOfCircleSecondPlot - XOfCircleFirstPlot));
                     leftUp = new PointF(
                         (float) (XOfCircleFirstPlot + firstWidth*System.Math.Cos(alpha)),
                         (float) (YOfCircleFirstPlot - firstWidth*System.Math.Sin(alpha)));
@@ -1379,9 +1383,7 @@ namespace Aspose.Cells.Rendering
                     // slice outward along its mid-angle. 360 - start - sweep / 2 turns the stored
                     // clockwise angle into the counterclockwise radian that cos and sin expect.
                     positionIndex = GetSeriesLineExprosionIndex(startArray, sweepArray, alpha*180/Math.PI);
-                    // A secondary entry is mapped back to a point index by adding
-                    // firstPlotValues.Count - 1; the -1 discounts the combined entry at index 0.
-                    chartPoint2 = aSeries.PointsInternal.getInternalChartPoint(firstPlotValues.Count - 1 + positionIndex);
+                    chartPoint2 = (ChartPointRender2003) secondPlotPoints[positionIndex];
                     if (chartPoint2.Explosion > 0)
                     {
                         lastOffset = (float) (secondWidth*chartPoint2.Explosion/100);
@@ -1391,7 +1393,7 @@ namespace Aspose.Cells.Rendering
                         rightDown.Y -= (float) (lastOffset*Math.Sin(pointRadian));
                     }
                     positionIndex = GetSeriesLineExprosionIndex(startArray, sweepArray, 360 - alpha*180/Math.PI);
-                    chartPoint2 = aSeries.PointsInternal.getInternalChartPoint(firstPlotValues.Count - 1 + positionIndex);
+                    chartPoint2 = (ChartPointRender2003) secondPlotPoints[positionIndex];
                     if (chartPoint2.Explosion > 0)
                     {
                         lastOffset = (float) (secondWidth*chartPoint2.Explosion/100);
@@ -1441,8 +1443,8 @@ namespace Aspose.Cells.Rendering
                         right.X += firstOffset;
                         right2.X += firstOffset;
                     }
-                    positionIndex = GetSeriesLineExprosionIndex(startArray, sweepArray, alpha * 180 / Math.PI);
-                    chartPoint2 = aSeries.PointsInternal.getInternalChartPoint(firstPlotValues.Count - 1 + positionIndex);
+                    positionIndex = GetSeriesLineExprosionIndex(startArray, sweepArray, 180 - alpha * 180 / Math.PI);
+                    chartPoint2 = (ChartPointRender2003) secondPlotPoints[positionIndex];
                     // Same outward shift as in the other layout when the secondary slice under
                     // this end is exploded.
                     if (chartPoint2.Explosion > 0)
@@ -1453,8 +1455,8 @@ namespace Aspose.Cells.Rendering
                         left.X += (float) (tOffset*System.Math.Cos(dtResult));
                         left.Y -= (float) (tOffset*System.Math.Sin(dtResult));
                     }
-                    positionIndex = GetSeriesLineExprosionIndex(startArray, sweepArray, 360 - alpha*180/Math.PI);
-                    chartPoint2 = aSeries.PointsInternal.getInternalChartPoint(firstPlotValues.Count - 1 + positionIndex);
+                    positionIndex = GetSeriesLineExprosionIndex(startArray, sweepArray, 180 + alpha*180/Math.PI);
+                    chartPoint2 = (ChartPointRender2003) secondPlotPoints[positionIndex];
                     if (chartPoint2.Explosion > 0)
                     {
                         ftOffset = (float) (secondWidth*chartPoint2.Explosion/100);
@@ -1981,6 +1983,7 @@ namespace Aspose.Cells.Rendering
                     (float) (2 * radiusOfSecondPlot));
                 SolidBrush brush = new SolidBrush(Color.FromArgb(64, 64, 64));
                 g.FillRectangle(brush, center.X, center.Y, center.Width, center.Height);
+                brush.Dispose();
                 using (Aspose.Cells.Internal.Rendering.GarmenixPen blackPen = new Aspose.Cells.Internal.Rendering.GarmenixPen(Color.FromArgb(0, 0, 0), 3))
                 {
                     g.DrawRectangle(blackPen, center.X, center.Y, center.Width, center.Height);
@@ -4350,13 +4353,13 @@ namespace Aspose.Cells.Rendering
                         ((System.Collections.ArrayList) result[0]).Add(list[i]);
                         break;
                     case(2):
-                        ((System.Collections.ArrayList) result[0]).Add(list[i]);
+                        ((System.Collections.ArrayList) result[1]).Add(list[i]);
                         break;
                     case(3):
-                        ((System.Collections.ArrayList) result[0]).Add(list[i]);
+                        ((System.Collections.ArrayList) result[2]).Add(list[i]);
                         break;
                     case(4):
-                        ((System.Collections.ArrayList) result[0]).Add(list[i]);
+                        ((System.Collections.ArrayList) result[3]).Add(list[i]);
                         break;
                 }
             }
@@ -4630,7 +4633,7 @@ namespace Aspose.Cells.Rendering
                     }
                 }
             }
-            SortList(aSeries, list, startIndex, endIndex + count - 1, isAscend);
+            SortList(aSeries, list, startIndex, startIndex + count - 1, isAscend);
             SortList(aSeries, list, startIndex + count + 1, endIndex, isAscend);
         }
 
@@ -4639,14 +4642,14 @@ namespace Aspose.Cells.Rendering
         /// vertical edge within the other's horizontal extent and a horizontal edge within its
         /// vertical extent. Edges are inclusive, so touching counts. A negative span shrinks the
         /// rectangles and allows that much overlap. Example: span 0.6 makes labels less than 0.6
-        /// apart cross, and span -2 lets them overlap by up to 2. A rectangle a of zero width or
+        /// apart cross, and span -2 lets them overlap by up to 2. A rectangle of zero width or
         /// height never crosses anything.
         /// </summary>
         private static bool IsRectangleCross(RectangleF a, RectangleF b, float span)
         {
             a = new RectangleF(a.X, a.Y, a.Width, a.Height);
             b = new RectangleF(b.X, b.Y, b.Width, b.Height);
-            if (a.Width == 0 || a.Height == 0 || a.Width == 0 || a.Height == 0)
+            if (a.Width == 0 || a.Height == 0 || b.Width == 0 || b.Height == 0)
                 return false;
             a.Inflate(span/2, span/2);
             b.Inflate(span/2, span/2);
@@ -5260,7 +5263,6 @@ namespace Aspose.Cells.Rendering
                     ChartPointRender2003 chartPoint = chartPoints.getInternalChartPoint(i);
                     double yValue = Math.Abs(chartPoints[i].YValue);
                     double tPercent = yValue / sum * 100;
-                    totalPercent += (int) (tPercent + 0.5);
                     double offset = tPercent - (int) tPercent;
                     if (i != maxOffsetIndex && offset <= maxOffset && offset > maxOffset2)
                     {

@@ -30,7 +30,7 @@ namespace Aspose.Cells.Rendering
 			else
 			{
                 categoryName = DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo,
-                    chart.CategoryAxisInternal.Scales[k], format1, dataLabels.IsCategoryNameShown, chart.IsDate1904);
+                    chart.CategoryAxisInternal.Scales[k], format1, dataLabels.IsCulture, chart.IsDate1904);
 			}
 
 			isLinkedSource = dataLabels.LinkedSource;
@@ -195,7 +195,10 @@ namespace Aspose.Cells.Rendering
 
                         GraphicsPath gpShadow = new GraphicsPath();
                         gpShadow.AddArc(rectCenter, (float)fromAngle, (float)sweepAngle);
-                        g.DrawPath(new GarmenixPen(Color.Black, borderSizeAsShadow), gpShadow);
+                        GarmenixPen shadowPen = new GarmenixPen(Color.Black, borderSizeAsShadow);
+                        g.DrawPath(shadowPen, gpShadow);
+                        shadowPen.Dispose();
+                        gpShadow.Dispose();
                     }
                 }
 
@@ -268,6 +271,7 @@ namespace Aspose.Cells.Rendering
                 {
                     SolidBrush solidBrush = new SolidBrush(chartPoint.BorderInternal.Color);
                     g.FillPie(solidBrush, center.X - 0.5f, center.Y - 0.5f, 1f, 1f, 0, 360);
+                    solidBrush.Dispose();
                     isAllNotBorder = true;
                 }
 
@@ -298,10 +302,15 @@ namespace Aspose.Cells.Rendering
 
                 if (IsNAOrNotPlottedChartPoint(chartPoint))
                 {
+                    fromAngle -= GetSweepAngle(points[j].YValue, total);
                     continue;
                 }
 
-                if (!dls.IsVisible) continue;
+                if (!dls.IsVisible)
+                {
+                    fromAngle -= GetSweepAngle(points[j].YValue, total);
+                    continue;
+                }
 
                 // This is the signed value over the sum of magnitudes. Values 1 and 3 give 0.25
                 // and 0.75.

@@ -354,6 +354,7 @@ namespace Aspose.Cells.Rendering
                 gp.AddPie(arcBigRect.X, arcBigRect.Y, arcBigRect.Width, arcBigRect.Height, (float)startpa, (float)sweep);
 
                 cp.AreaInternal.Paint(gp);
+                gp.Dispose();
 
                 if (cp.Explosion > 0)
                 {
@@ -405,6 +406,7 @@ namespace Aspose.Cells.Rendering
                     gp.AddPie(arcBigRect.X, arcBigRect.Y, arcBigRect.Width, arcBigRect.Height, (float)startpa, (float)sweep);
                 }
                 cp.BorderInternal.Paint(gp);
+                gp.Dispose();
 
 
                 if (cp.Explosion > 0)
@@ -447,6 +449,7 @@ namespace Aspose.Cells.Rendering
                 gp.AddPie(arcSmallRect.X, arcSmallRect.Y, arcSmallRect.Width, arcSmallRect.Height, (float)startpa, (float)sweep);
 
                 cp.AreaInternal.Paint(gp);
+                gp.Dispose();
 
 
                 if (cp.Explosion > 0)
@@ -497,6 +500,7 @@ namespace Aspose.Cells.Rendering
                     gp.AddPie(arcSmallRect.X, arcSmallRect.Y, arcSmallRect.Width, arcSmallRect.Height, (float)startpa, (float)sweep);
                 }
                 cp.BorderInternal.Paint(gp);
+                gp.Dispose();
 
 
                 if (cp.Explosion > 0)
@@ -516,10 +520,12 @@ namespace Aspose.Cells.Rendering
 
 
                 g.FillEllipse(gray, arcSmallRect.X, arcSmallRect.Y, arcSmallRect.Width, arcSmallRect.Height);
+                gray.Dispose();
 
                 GarmenixPen p = new GarmenixPen(Color.FromArgb(0x00, 0x00, 0x00), 3f);
 
                 g.DrawEllipse(p, arcSmallRect.X, arcSmallRect.Y, arcSmallRect.Width, arcSmallRect.Height);
+                p.Dispose();
             }
             // Series lines need a nonzero total and at least one secondary point.
             if (aSeries.HasSeriesLines && allOfBigPlot != 0.0 && smallPointArr.Count > 0)
@@ -556,7 +562,7 @@ namespace Aspose.Cells.Rendering
                         startPoint2.X += start;
                     }
                     exprosionIndex = GetSeriesLineExprosionIndex(smallStartArr, swipArr, phi * 180d / Math.PI);
-                    cp = points.getInternalChartPoint((bigPointArr.Count - 1) + exprosionIndex);
+                    cp = (ChartPointRender2007)smallPointArr[exprosionIndex];
                     if (cp.Explosion > 0)
                     {
                         expX = (float)(smallPlotRadius * ((double)cp.Explosion) / 100d);
@@ -568,7 +574,7 @@ namespace Aspose.Cells.Rendering
                         endPoint2.Y -= (float)(expX * Math.Sin(angle));
                     }
                     exprosionIndex = GetSeriesLineExprosionIndex(smallStartArr, swipArr, 360.0 - (phi * 180f / Math.PI));
-                    cp = points.getInternalChartPoint((bigPointArr.Count - 1) + exprosionIndex);
+                    cp = (ChartPointRender2007)smallPointArr[exprosionIndex];
                     if (cp.Explosion > 0)
                     {
                         expY = (float)(smallPlotRadius * ((double)cp.Explosion) / 100d);
@@ -606,8 +612,8 @@ namespace Aspose.Cells.Rendering
                         startPoint3.X += start;
                         startPoint4.X += start;
                     }
-                    exprosionIndex = GetSeriesLineExprosionIndex(smallStartArr, swipArr, phi * 180d / Math.PI);
-                    cp = points.getInternalChartPoint((bigPointArr.Count - 1) + exprosionIndex);
+                    exprosionIndex = GetSeriesLineExprosionIndex(smallStartArr, swipArr, 180.0 - (phi * 180d / Math.PI));
+                    cp = (ChartPointRender2007)smallPointArr[exprosionIndex];
                     if (cp.Explosion > 0)
                     {
                         expY2 = (float)(smallPlotRadius * ((double)cp.Explosion) / 100d);
@@ -615,8 +621,8 @@ namespace Aspose.Cells.Rendering
                         endPoint4.X += (float)(expY2 * Math.Cos(angle3));
                         endPoint4.Y -= (float)(expY2 * Math.Sin(angle3));
                     }
-                    exprosionIndex = GetSeriesLineExprosionIndex(smallStartArr, swipArr, 360.0 - (phi * 180f / Math.PI));
-                    cp = points.getInternalChartPoint((bigPointArr.Count - 1) + exprosionIndex);
+                    exprosionIndex = GetSeriesLineExprosionIndex(smallStartArr, swipArr, 180.0 + (phi * 180d / Math.PI));
+                    cp = (ChartPointRender2007)smallPointArr[exprosionIndex];
                     if (cp.Explosion > 0)
                     {
                         expY = (float)(smallPlotRadius * ((double)cp.Explosion) / 100d);

@@ -341,8 +341,10 @@ namespace Aspose.Cells.Rendering
 
                 brush = new SolidBrush(Color.FromArgb(64, 64, 64));
                 g.FillRectangle(brush, bpie.X, bpie.Y, bpie.Width, bpie.Height);
+                brush.Dispose();
                 pen = new Aspose.Cells.Internal.Rendering.GarmenixPen(Color.FromArgb(00, 00, 00), 3);
                 g.DrawRectangle(pen, bpie.X, bpie.Y, bpie.Width, bpie.Height);
+                pen.Dispose();
             }
             // Draw the Series Lines
             PointF p1;
@@ -766,6 +768,8 @@ namespace Aspose.Cells.Rendering
 
             // Calculate the label rectangle
             CalculateDoughnutDataLabel(g, chart, rect, list, leftLinePoints);
+            foreach (System.Drawing.Drawing2D.GraphicsPath path in leftLinePoints)
+                path.Dispose();
             // Only the outermost series' labels are spread, and only when more than two of them
             // are OutsideEnd; counting stops at three.
             SeriesRender2007 nSeriesV = (SeriesRender2007)list[list.Count - 1];

@@ -248,7 +248,7 @@ namespace Aspose.Cells.Rendering
                     if (rectDLReal.Right > chart.Width)
                     {
                         chart.FixLayoutArea(ref rectDLReal);
-                        double dY = chart.Width - y - rectDLReal.Height;
+                        double dY = y - rectDLReal.Y - rectDLReal.Height;
                         double dX = (int)Math.Sqrt(v * v - dY * dY);
                         rectDLReal.X = (float)(x + dX);
 
@@ -413,6 +413,8 @@ namespace Aspose.Cells.Rendering
             // the slice is.
             Region region = new Region(pathGraphics);
             region.Xor(pathDL);
+            pathGraphics.Dispose();
+            pathDL.Dispose();
 
             //Border
             RectangleF rect;

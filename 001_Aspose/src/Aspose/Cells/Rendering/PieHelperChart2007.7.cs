@@ -742,7 +742,7 @@ namespace Aspose.Cells.Rendering
                         // Example: centre (200, 200), radius 125, label Y 80 and height 20 give y
                         // 100 and xv 75, so the label's right edge lands at 125, on the circle.
                         double y = center.Y - (internalDataLabel.TempRect.Y) - internalDataLabel.TempRect.Height;
-                        double xv = (int)Math.Sqrt(num5 * num5 - y * y);
+                        double xv = (int)Math.Sqrt(Math.Max(0, num5 * num5 - y * y));
                         // LimitCValue caps xv at three label widths. When it caps, the label is
                         // not put on the circle; it is moved up and left by twice its width.
                         bool xvlimit = LimitCValue(internalDataLabel.TempRect.Width, ref xv);
@@ -758,7 +758,7 @@ namespace Aspose.Cells.Rendering
                         // The remaining left-hand labels are laid out leftward, each right edge
                         // num2 left of the X of the label placed before it.
                         float dis = internalDataLabel.TempRect.X - num2;
-                        for (int i = ptIndex - 2; i > 0; i--)
+                        for (int i = ptIndex - 2; i >= 0; i--)
                         {
 
                             internalDataLabel = aSeries.PointsInternal.getInternalChartPoint((int)list3[i]).DataLabelsInternal;
@@ -774,7 +774,7 @@ namespace Aspose.Cells.Rendering
                         // center.X + xv, and later ones follow to its right, num2 apart.
                         internalDataLabel = aSeries.PointsInternal.getInternalChartPoint((int)list3[ptIndex]).DataLabelsInternal;
                         double y = center.Y - (internalDataLabel.TempRect.Y) - internalDataLabel.TempRect.Height;
-                        double xv = (int)Math.Sqrt(num5 * num5 - y * y);
+                        double xv = (int)Math.Sqrt(Math.Max(0, num5 * num5 - y * y));
                         bool xvlimit = LimitCValue(internalDataLabel.TempRect.Width, ref xv);
                         if (!xvlimit)
                         {
@@ -935,7 +935,7 @@ namespace Aspose.Cells.Rendering
             }
             else if (postype == 2)
             {
-                DataLabelsRender2007 d1 = aSeries.PointsInternal.getInternalChartPoint(0).DataLabelsInternal;
+                DataLabelsRender2007 d1 = aSeries.PointsInternal.getInternalChartPoint((int)list[0]).DataLabelsInternal;
                 float prexRight = d1.TempRect.Right;
                 for (int i = 1; i < list.Count; i++)
                 {

@@ -269,13 +269,13 @@ namespace Aspose.Cells.Rendering
 						((ArrayList)result[0]).Add(list[i]);
 						break;
 					case 2:
-						((ArrayList)result[0]).Add(list[i]);
+						((ArrayList)result[1]).Add(list[i]);
 						break;
 					case 3:
-						((ArrayList)result[0]).Add(list[i]);
+						((ArrayList)result[2]).Add(list[i]);
 						break;
 					case 4:
-						((ArrayList)result[0]).Add(list[i]);
+						((ArrayList)result[3]).Add(list[i]);
 						break;
 				}
 			}
@@ -526,7 +526,7 @@ namespace Aspose.Cells.Rendering
 					}
 				}
 			}
-			SortList(aSeries, list, startIndex, endIndex + move - 1, isAscend);
+			SortList(aSeries, list, startIndex, startIndex + move - 1, isAscend);
 			SortList(aSeries, list, startIndex + move + 1, endIndex, isAscend);
 		}
 
@@ -540,7 +540,7 @@ namespace Aspose.Cells.Rendering
 		{
 			a = new RectangleF(a.X, a.Y, a.Width, a.Height);
 			b = new RectangleF(b.X, b.Y, b.Width, b.Height);
-			if (a.Width == 0 || a.Height == 0 || a.Width == 0 || a.Height == 0)
+			if (a.Width == 0 || a.Height == 0 || b.Width == 0 || b.Height == 0)
 			{
 				return false;
 			}
@@ -764,14 +764,16 @@ namespace Aspose.Cells.Rendering
 													   double startAngle,
 													   double sweepAngle)
 		{
-			GraphicsPath pie = new GraphicsPath();
-			pie.AddPie(pieRect.X,
-				 pieRect.Y,
-				  pieRect.Width,
-				  pieRect.Height,
-				  (float)startAngle,
-				  (float)sweepAngle);
-			return PalDrawingUtil.GetGraphicsPathBounds(pie);
+			using (GraphicsPath pie = new GraphicsPath())
+			{
+				pie.AddPie(pieRect.X,
+					 pieRect.Y,
+					  pieRect.Width,
+					  pieRect.Height,
+					  (float)startAngle,
+					  (float)sweepAngle);
+				return PalDrawingUtil.GetGraphicsPathBounds(pie);
+			}
 		}
 
 		/// <summary>

@@ -322,6 +322,7 @@ namespace Aspose.Cells.Rendering
                             if (outerSunburstChartPoints.IsNull)
                             {
                                 tempLast += outerSweepAngle;
+                                outerDoughnutPath.Dispose();
                                 continue;
                             }
                             if (outerSweepAngle == 0)
@@ -363,6 +364,7 @@ namespace Aspose.Cells.Rendering
 
 
                             chartPointFirst.AreaInternal.Paint(outerDoughnutPath);
+                            outerDoughnutPath.Dispose();
                         }
                     }
 
@@ -505,9 +507,11 @@ namespace Aspose.Cells.Rendering
                 ChartPointRender2007 renderingPoint = (ChartPointRender2007)pointsOfDonut[i];
                 GraphicsPath pathRenderingPoints = (GraphicsPath)pathsOfDonut[i];
                 renderingPoint.BorderInternal.Paint(pathRenderingPoints);
+                pathRenderingPoints.Dispose();
                 if (hasMultiLevelLabels)
                 {
                     renderingPoint.BorderInternal.Paint((GraphicsPath)pathsOfMultileCategory[i]);
+                    ((GraphicsPath)pathsOfMultileCategory[i]).Dispose();
                 }
             }
 
@@ -558,7 +562,7 @@ namespace Aspose.Cells.Rendering
                         // Format, or empty when percentage is shown.
                         string categoryName = flag1 ? (chartPoint.Index < catLabels.Count ? ((CategoryLabelRender2007)catLabels[chartPoint.Index]).SourceFormat : "") : format1;
                         bool isCulture = chartPoint.Index < catLabels.Count ? ((CategoryLabelRender2007)catLabels[chartPoint.Index]).IsCulture : false;
-                        string strCategory = flag1 ? DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[chartPoint.Index], categoryName, isCulture, chart.IsDate1904) : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[chartPoint.Index], categoryName, dataLabels.IsCategoryNameShown, chart.IsDate1904);
+                        string strCategory = flag1 ? DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[chartPoint.Index], categoryName, isCulture, chart.IsDate1904) : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[chartPoint.Index], categoryName, dataLabels.IsCulture, chart.IsDate1904);
                         bool flag2 = dataLabels.LinkedSource;
                         string format2 = dataLabels.IsPercentageShown ? "" : dataLabels.Format;
                         string str4 = flag2 ? DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, (object)chartPoint.YValue, chartPoint.YFormat, chartPoint.YValueIsCulture, chart.IsDate1904) : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, (object)chartPoint.YValue, format2, dataLabels.IsCulture, chart.IsDate1904);
@@ -634,6 +638,9 @@ namespace Aspose.Cells.Rendering
                         SolidBrush sb = new SolidBrush(dataLabels.ChartFrameInternal.FontColor);
                         g.DrawString(str7, font3, sb, labelBounds, format3);
                         g.Restore(previousState);
+                        sb.Dispose();
+                        format3.Dispose();
+                        m1.Dispose();
                         startAngle += sweepAngle;
                     }
                 }
@@ -656,7 +663,7 @@ namespace Aspose.Cells.Rendering
                     string format1 = dataLabels.IsPercentageShown ? "" : dataLabels.Format;
                     string categoryName = flag1 ? (renderingPoint.Index < catLabels.Count ? ((CategoryLabelRender2007)catLabels[renderingPoint.Index]).SourceFormat : "") : format1;
                     bool isCulture = renderingPoint.Index < catLabels.Count ? ((CategoryLabelRender2007)catLabels[renderingPoint.Index]).IsCulture : false;
-                    string strCategory = flag1 ? DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[renderingPoint.Index], categoryName, isCulture, chart.IsDate1904) : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[renderingPoint.Index], categoryName, dataLabels.IsCategoryNameShown, chart.IsDate1904);
+                    string strCategory = flag1 ? DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[renderingPoint.Index], categoryName, isCulture, chart.IsDate1904) : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, catAxis.Scales[renderingPoint.Index], categoryName, dataLabels.IsCulture, chart.IsDate1904);
                     bool flag2 = dataLabels.LinkedSource;
                     string format2 = dataLabels.IsPercentageShown ? "" : dataLabels.Format;
                     string str4 = flag2 ? DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, (object)renderingPoint.YValue, renderingPoint.YFormat, renderingPoint.YValueIsCulture, chart.IsDate1904) : DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, (object)renderingPoint.YValue, format2, dataLabels.IsCulture, chart.IsDate1904);
@@ -715,6 +722,9 @@ namespace Aspose.Cells.Rendering
                     SolidBrush sb = new SolidBrush(dataLabels.ChartFrameInternal.FontColor);
                     g.DrawString(str7, font3, sb, labelBounds, format3);
                     g.Restore(previousState);
+                    sb.Dispose();
+                    format3.Dispose();
+                    m1.Dispose();
 
                     startAngle += sweepAngle;
                 }
@@ -823,7 +833,7 @@ namespace Aspose.Cells.Rendering
             DataLabelsRender2007 dataLabels = (DataLabelsRender2007)chartPoint.DataLabels;
             string numberFormat = dataLabels.IsPercentageShown ? "" : dataLabels.Format;
 
-            string category = DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, cllabel.LabelValue, numberFormat, dataLabels.IsCategoryNameShown, chart.IsDate1904);
+            string category = DataLabelsHelperChart2007.FormatScale(chart.FormatRelInfo, cllabel.LabelValue, numberFormat, dataLabels.IsCulture, chart.IsDate1904);
 
             string separator = dataLabels.SeparatorValue;
             string labelsString = string.Empty;
@@ -878,6 +888,9 @@ namespace Aspose.Cells.Rendering
             SolidBrush sb = new SolidBrush(dataLabels.ChartFrameInternal.FontColor);
             g.DrawString(labelsString, labelFont, sb, labelBounds, format3);
             g.Restore(previousState);
+            sb.Dispose();
+            format3.Dispose();
+            m1.Dispose();
 
             // recursive call
             double tempLast = startAngle;

@@ -95,7 +95,7 @@ namespace Aspose.Cells.Rendering
                 if (pointIndex == maxPointsCount - 1)
                 {
                     aPoint = chartPoints.getInternalChartPoint(0);
-                    if (aPoint != null && !aPoint.NotPlotted)
+                    if (aPoint != null && !aPoint.NotPlotted && !aPoint.YValueIsErrorNA)
                     {
                         double yValueOffsetFromMin = Math.Abs(aPoint.YValue - minValue);
                         double length = maxLength * yValueOffsetFromMin / (maxValue - minValue);
@@ -176,7 +176,9 @@ namespace Aspose.Cells.Rendering
             {
                 g.FillPolygon(brush, points);
             }
-            g.DrawPolygon(LineHelperChart2003.GetLinePen(aSeries.LineInternal), points);
+            GarmenixPen pen = LineHelperChart2003.GetLinePen(aSeries.LineInternal);
+            g.DrawPolygon(pen, points);
+            pen.Dispose();
         }
     }
 }

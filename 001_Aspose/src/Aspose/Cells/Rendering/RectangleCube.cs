@@ -161,7 +161,7 @@ namespace Aspose.Cells.Rendering
                 // inset k + step (height curnheight). The second Vector3 component takes the
                 // zfront/zback values and the third is the height.
                 double xleft = nx1 + k;
-                double xleft_1 = nx1 + k + step;
+                double xleft_1 = nx1 + k + Math.Min(step, x_nbevelw - k);
                 double curnheight = -margin * Math.Sqrt(1 - ((k + step - cr) * (k + step - cr)) / ccr);
 
                 // Clamped so the ring never drops below the bevel depth.
@@ -242,9 +242,9 @@ namespace Aspose.Cells.Rendering
                 //lbottom
                 vertexarr[xoffset++] = new Vertex(new Vector3(xright, zfront, ytop), texturewidth_right, textureheight_top);
                 //rbottom
-                vertexarr[xoffset++] = new Vertex(new Vector3(xright - step, zfront_1, ytop_1), texturewidth_right_1, textureheight_bottom_1);
+                vertexarr[xoffset++] = new Vertex(new Vector3(xright - step, zfront_1, ytop_1), texturewidth_right_1, textureheight_top_1);
                 //rtop
-                vertexarr[xoffset++] = new Vertex(new Vector3(xleft + step, zfront_1, ytop_1), texturewidth_left_1, textureheight_bottom_1);
+                vertexarr[xoffset++] = new Vertex(new Vector3(xleft + step, zfront_1, ytop_1), texturewidth_left_1, textureheight_top_1);
 
                 // Carries this ring's height to the next ring as its outer-edge height.
                 last_nheight = curnheight;

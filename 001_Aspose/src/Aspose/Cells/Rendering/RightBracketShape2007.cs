@@ -168,6 +168,7 @@ namespace Aspose.Cells.Rendering
             // Returns before the fill, the outline and the text when no element comes back.
             if (length == 0)
             {
+                _graphics.Restore(state);
                 return;
             }
             // The fill brush, the fill and the outline all use element 1.

@@ -314,8 +314,8 @@ namespace Aspose.Cells.Rendering
 
                 tlPosX = h1size * sizeX / 2;
                 tlPosX2 = h2sta * sizeX / 2;
-                try_PosX = (1 - h2sta * sizeX) / 2;
-                trPosX = (1 - h1size * sizeX) / 2;
+                try_PosX = (1 - h1size * sizeX) / 2;
+                trPosX = (1 - h2sta * sizeX) / 2;
 
                 tlPosY = j * sizeY;
                 try_PosY = je * sizeY;
@@ -610,8 +610,8 @@ namespace Aspose.Cells.Rendering
 
                 tlPosX = h1size * sizeX / 2;
                 tlPosX2 = h2sta * sizeX / 2;
-                try_PosX = (1 - h2sta * sizeX) / 2;
-                trPosX = (1 - h1size * sizeX) / 2;
+                try_PosX = (1 - h1size * sizeX) / 2;
+                trPosX = (1 - h2sta * sizeX) / 2;
 
                 tlPosY = j * sizeY;
                 try_PosY = je * sizeY;

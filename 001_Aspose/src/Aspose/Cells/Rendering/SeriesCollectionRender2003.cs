@@ -80,6 +80,8 @@ namespace Aspose.Cells.Rendering
                 array.Add(this[i].Points.Count);
             }
             array.Sort();
+            if (array.Count == 0)
+                return 0;
             return (int)array[array.Count - 1];
         }
 

@@ -184,6 +184,17 @@ namespace Aspose.Cells.Rendering
                 DrawText();
 
                 _graphics.Restore(circle);
+
+                path.Dispose();
+                pen.Dispose();
+                if (brush != null)
+                {
+                    brush.Dispose();
+                }
+                for (int i = 0; i < count; i++)
+                {
+                    elements[i].Dispose();
+                }
             }
         }
 

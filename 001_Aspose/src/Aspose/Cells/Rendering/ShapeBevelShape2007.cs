@@ -153,6 +153,13 @@ namespace Aspose.Cells.Rendering
             // center.
             DrawText(strRect);
 
+            brash1.Dispose();
+            brash2.Dispose();
+            brash3.Dispose();
+            brash4.Dispose();
+            fillBrush.Dispose();
+            path.Dispose();
+
             _graphics.Restore(state);
         }
 
@@ -172,16 +179,16 @@ namespace Aspose.Cells.Rendering
             float gx = x + width / 2;
             float gy = y + height / 2;
 
-            // Here the inset is scaled by height alone and used for both the horizontal and the
-            // vertical points. A height of 80 gives 10 by default.
-            float center = height * 0.125f;
+            // Here the inset is scaled by the shorter side and used for both the horizontal and the
+            // vertical points. A shorter side of 80 gives 10 by default.
+            float center = Math.Min(width, height) * 0.125f;
 
             //get arguments of the default adj value
             if (geometry != null)
             {
                 if (geometry.ShapeAdjustValues.Count > 0)
                 {
-                    center = (float)(height * geometry.ShapeAdjustValues[0].Value);
+                    center = (float)(Math.Min(width, height) * geometry.ShapeAdjustValues[0].Value);
                 }
             }
 

@@ -89,17 +89,17 @@ namespace Aspose.Cells.Rendering
             float height = _shape.OriginalRect.Height;
             RectangleF rect = new RectangleF(x, y, width, height);
 
-            // The outer sweep runs clockwise from start to swing: swing - start when swing is in
-            // (180, 360], otherwise 360 - start + swing. The defaults 180 and 0 give a sweep of
-            // 180, the upper half.
-            if (swing > 180 && swing <= 360)
+            // The outer sweep runs clockwise from start to swing: swing - start when swing is
+            // greater than start, otherwise 360 - start + swing. The defaults 180 and 0 give a
+            // sweep of 180, the upper half.
+            if (swing > start)
             {
                 path.AddArc(rect, start, swing - start);
             }
             else
                 path.AddArc(rect, start, 360 - start + swing);
 
-            if (swing > 180 && swing <= 360)
+            if (swing > start)
             {
                 // The inner ellipse is inset by innerRadius on every side and traced back from
                 // swing by the same sweep, so the figure goes out along the outer arc and returns

@@ -110,6 +110,7 @@ namespace Aspose.Cells.Rendering
 
 
                             _graphics.FillPath(fillBrush, path);
+                            path.Dispose();
 
                             break;
 
@@ -140,6 +141,7 @@ namespace Aspose.Cells.Rendering
 
 
                             _graphics.FillPath(fillBrush, graphicsPath1);
+                            graphicsPath1.Dispose();
 
                             break;
                         default:
@@ -221,6 +223,10 @@ namespace Aspose.Cells.Rendering
             DrawText(lastRect);
 
             _graphics.Restore(state);
+            graphicsPath.Dispose();
+            if (fillBrush != null)
+                fillBrush.Dispose();
+            pen.Dispose();
         }
 
 
@@ -273,9 +279,9 @@ namespace Aspose.Cells.Rendering
                 // The texture is scaled to the whole shape's bounds, rounded to the nearest pixel,
                 // and then lightened one pixel at a time. The cost grows with the shape's area.
                 tempBitmap = new Bitmap(((GarmenixTextureBrush)brush).Image, (int)(rect.Width + 0.5), (int)(rect.Height + 0.5));
-                for (int i = 0; i < rect.Width; i++)
+                for (int i = 0; i < tempBitmap.Width; i++)
                 {
-                    for (int j = 0; j < rect.Height; j++)
+                    for (int j = 0; j < tempBitmap.Height; j++)
                     {
                         Color color = ConvertToEllipseColor(tempBitmap.GetPixel(i, j));
                         tempBitmap.SetPixel(i, j, color);

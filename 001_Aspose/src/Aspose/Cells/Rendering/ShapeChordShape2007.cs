@@ -55,9 +55,14 @@ namespace Aspose.Cells.Rendering
             }
 
             {
-                // The sweep is end minus start. The defaults 38 to 270 give 232 degrees.
-                // CloseFigure adds the chord line.
-                graphicsPath.AddArc(x, y, width, height, angleStart, sweepAngle - angleStart);
+                // The sweep is end minus start, moved forward by 360 when negative. The defaults 38
+                // to 270 give 232 degrees. CloseFigure adds the chord line.
+                float sweep = sweepAngle - angleStart;
+                if (sweep < 0)
+                {
+                    sweep += 360;
+                }
+                graphicsPath.AddArc(x, y, width, height, angleStart, sweep);
 
                 graphicsPath.CloseFigure();
 

@@ -73,6 +73,12 @@ namespace Aspose.Cells.Rendering
                             adj2 = System.Convert.ToInt32(((AgdShape)this._shape.Geometry.AdjustValues[0]).Value);
                             adj3 = System.Convert.ToInt32(((AgdShape)this._shape.Geometry.AdjustValues[1]).Value);
                         }
+                        else
+                        {
+                            adj1 = 0xb40000;
+                            adj2 = 0;
+                            adj3 = 5500;
+                        }
                         break;
                     case 1:
                         if (((AgdShape)this._shape.Geometry.AdjustValues[0]).ID == 327)

@@ -48,8 +48,8 @@ namespace Aspose.Cells.Rendering
 			GraphicsState preS = _graphics.Save();				
 			_graphics.SetSmoothingMode(SmoothingMode.AntiAlias, true);
 
-			int x1 = 0;
-			int y1 = 0;
+			int x1 = 1350;
+			int y1 = 25920;
 		
 			if (_shape.Geometry.AdjustValues.Count > 0)
 			{
@@ -57,8 +57,8 @@ namespace Aspose.Cells.Rendering
 				// contents.
 				switch (_shape.Geometry.AdjustValues.Count)
 				{
-					// Two values in any other ID pairing match no branch, leaving x1 and y1 at 0,
-					// and those zeros replace the defaults. The same holds for a single value
+					// Two values in any other ID pairing match no branch, leaving x1 and y1 at the
+					// 1350 and 25920 fallbacks. The same holds for a single value
 					// whose ID is neither adjust ID.
 					case 2:
 						if (((AgdShape)_shape.Geometry.AdjustValues[0]).ID == (int)MsoShapeParameters.AdjustValue1 && ((AgdShape)_shape.Geometry.AdjustValues[1]).ID == (int)MsoShapeParameters.AdjustValue2)

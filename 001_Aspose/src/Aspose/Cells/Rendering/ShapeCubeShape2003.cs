@@ -59,10 +59,13 @@ namespace Aspose.Cells.Rendering
             // fills.
             if (!_shape.Fill.IsNoFill)
             {
-                // A zero depth leaves no side faces, so only a plain white rectangle is filled.
+                // A zero depth leaves no side faces, so only the rectangle is filled.
                 if (sp == 0)
                 {
-                    _graphics.FillRectangle(new SolidBrush(Color.White), rect);
+                    GraphicsPath path0 = new GraphicsPath();
+                    path0.AddRectangle(rect);
+                    Brush b0 = UtilShape2003.GetFillBrush(_shape.Fill, path0);
+                    _graphics.FillPath(b0, path0);
                 }
                 else
                 {
@@ -376,9 +379,10 @@ namespace Aspose.Cells.Rendering
             // shape.
             _graphics.RestoreRootTransorm();
             RectangleF rect = _shape.OriginalRect;
-           // The width is cut by sp here and Y is moved down by sp below. For LineDrawType 1 this
-           // matches the front face.
+           // The width and height are cut by sp here and Y is moved down by sp below. For
+           // LineDrawType 1 this matches the front face.
            rect.Width -= sp;
+           rect.Height -= sp;
             if (!_shape.Line.IsNoLine)
             {
                 // Insets by half the line weight on every side so text stays clear of the stroke.

@@ -162,6 +162,7 @@ namespace Aspose.Cells.Rendering
 			pts[2] = new PointF(x, bottom - (height - cutR) / 2);
 			pts[3] = new PointF(x + (width - cutR) / 2, bottom);
 			pts[4] = new PointF(right - cutR, pts[2].Y);
+			pts[5] = new PointF(right, y + (height - cutR) / 2);
 
 			return pts;
 		}

@@ -104,6 +104,15 @@ namespace Aspose.Cells.Rendering
                 DrawText();
 
                 _graphics.Restore(circle);
+
+                if (brush != null)
+                    brush.Dispose();
+                path.Dispose();
+                pen.Dispose();
+                for (int i = 0; i < count; i++)
+                {
+                    elements[i].Dispose();
+                }
             }
         }
 

@@ -37,9 +37,8 @@ namespace Aspose.Cells.Rendering
             }
             else
             {
-                // Without geometry the shift is the longer side times 10800 / Proportion, the same
-                // as an adjust of 21600.
-                sp = (rectangle.Width > rectangle.Height ? rectangle.Width : rectangle.Height) * 10800 / ShapeShape2003.Proportion;
+                // Without geometry the default adjust of 10800 applies, which gives no shift.
+                sp = 0;
             }
             //X Mirrored
             if ((this._shape.IsVerticalFlipped && (rectangle.Width <= rectangle.Height)) || (this._shape.IsHorizonalFlipped && rectangle.Width > rectangle.Height))

@@ -142,6 +142,17 @@ namespace Aspose.Cells.Rendering
                 DrawText();
 
                 _graphics.Restore(circle);
+
+                if (brush != null)
+                    brush.Dispose();
+                path.Dispose();
+                pen.Dispose();
+            }
+
+            foreach (GraphicsPath element in elements)
+            {
+                if (element != null)
+                    element.Dispose();
             }
         }
 

@@ -248,9 +248,9 @@ namespace Aspose.Cells.Rendering
 			RectangleF rect = new RectangleF(left, top, width, height);
 			GraphicsState gstate = _graphics.Save();
 			_graphics.SetSmoothingMode(SmoothingMode.AntiAlias, true);
-			int adjust1 = 0;
-			int adjust2 = 0;
-			int adjust3 = 0;
+			int adjust1 = 5400;
+			int adjust2 = 5400;
+			int adjust3 = 18900;
 			// With no adjustments the field keeps whatever it holds. That is the defaults, unless
 			// an earlier call on this instance replaced them.
 			if (_shape.Geometry.AdjustValues.Count > 0)

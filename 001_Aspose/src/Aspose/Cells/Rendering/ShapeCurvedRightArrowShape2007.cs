@@ -179,6 +179,7 @@ namespace Aspose.Cells.Rendering
                     if (i != 0)
                         UtilShape2007.ConvertBrush(brush, new ShadingColorConvert());
                     _graphics.FillPath(brush, newPathList[i]);
+                    brush.Dispose();
                 }
                 if (!_shape.Line.IsNoLine)
                 {

@@ -68,6 +68,8 @@ namespace Aspose.Cells.Rendering
 				path.CloseFigure();
 				Brush brshBorder = UtilShape2007.GetFillBrush(_shape.Fill, path);
 				_graphics.FillPath(brshBorder, path);
+				brshBorder.Dispose();
+				path.Dispose();
 
 			}
 			if (!_shape.Line.IsNoLine)
@@ -87,6 +89,7 @@ namespace Aspose.Cells.Rendering
 				path1.AddArc(x + r, y, 2 * r, 2 * r, 180, 90);
 				path1.StartFigure();
 				_graphics.DrawPath(penLine, path1);
+				path1.Dispose();
 			}
 			base.DrawText();
 		}

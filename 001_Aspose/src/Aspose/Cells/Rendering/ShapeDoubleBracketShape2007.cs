@@ -81,15 +81,15 @@ namespace Aspose.Cells.Rendering
 					SizeF size = new SizeF(arcR, arcR);
 					PointF point = new PointF(_offsetX, _offsetY);
 					RectangleF rArc = new RectangleF(point, size);
-					rArc.X = _shape.OriginalRect.Right - arcR;
+					rArc.X = _shape.OriginalRect.Width - arcR + _offsetX;
 					// For the fill, the four corner arcs join clockwise into one closed, rounded
 					// figure.
 					path.AddArc(rArc, 270, 90);
-					rArc.Y = _shape.OriginalRect.Bottom - arcR;
+					rArc.Y = _shape.OriginalRect.Height - arcR + _offsetY;
 					path.AddArc(rArc, 0, 90);
-					rArc.X = _shape.OriginalRect.Left;
+					rArc.X = _offsetX;
 					path.AddArc(rArc, 90, 90);
-					rArc.Y = _shape.OriginalRect.Top;
+					rArc.Y = _offsetY;
 					path.AddArc(rArc, 180, 90);
 
 					path.CloseFigure();

@@ -82,11 +82,14 @@ namespace Aspose.Cells.Rendering
 			}
 			else if (width <= 0 && height <= 0)
 			{
-				// Zero width and no length give a closed triangle with its apex at top centre,
-				// whatever LineDrawType is.
-				pts[0] = new PointF(rectangle.Width/2+rectangle.X, rectangle.Y);
-				pts[1] = new PointF(rectangle.Width + rectangle.X, rectangle.Height + rectangle.Y);
-				pts[2] = new PointF(rectangle.X, rectangle.Height + rectangle.Y);
+				// Zero width and no length give a closed triangle; its apex is at bottom centre
+				// for the downward types 1 and 4, and at top centre otherwise.
+				bool down = this._shape.LineDrawType == 1 || this._shape.LineDrawType == 4;
+				float apexY = down ? rectangle.Height + rectangle.Y : rectangle.Y;
+				float baseY = down ? rectangle.Y : rectangle.Height + rectangle.Y;
+				pts[0] = new PointF(rectangle.Width/2+rectangle.X, apexY);
+				pts[1] = new PointF(rectangle.Width + rectangle.X, baseY);
+				pts[2] = new PointF(rectangle.X, baseY);
 				path.AddLine(pts[0], pts[1]);
 				path.AddLine(pts[1], pts[2]);
 				path.AddLine(pts[2], pts[0]);

@@ -77,14 +77,15 @@ namespace Aspose.Cells.Rendering
                     return graphicsPath;
                 }
             }
-            // When the head length reaches the full height, the shape becomes one triangle with
-            // its apex at top centre and its base along the bottom edge. LineDrawType is not
-            // consulted here.
+            // When the head length reaches the full height, the shape becomes one triangle. Cases
+            // 1 and 4 put its apex at bottom centre with the base along the top edge; otherwise
+            // the apex is at top centre and the base along the bottom edge.
             if (fArrowHeadWidth <= 0)
             {
-                vertexPoinfts[0] = new PointF(rectangle.Width / 2 + rectangle.X, rectangle.Y);
-                vertexPoinfts[1] = new PointF(rectangle.Width + rectangle.X, rectangle.Height + rectangle.Y);
-                vertexPoinfts[2] = new PointF(rectangle.X, rectangle.Height + rectangle.Y);
+                bool tipDown = drawingShape.LineDrawType == 1 || drawingShape.LineDrawType == 4;
+                vertexPoinfts[0] = new PointF(rectangle.Width / 2 + rectangle.X, tipDown ? rectangle.Height + rectangle.Y : rectangle.Y);
+                vertexPoinfts[1] = new PointF(rectangle.Width + rectangle.X, tipDown ? rectangle.Y : rectangle.Height + rectangle.Y);
+                vertexPoinfts[2] = new PointF(rectangle.X, tipDown ? rectangle.Y : rectangle.Height + rectangle.Y);
                 graphicsPath.AddLine(vertexPoinfts[0], vertexPoinfts[1]);
                 graphicsPath.AddLine(vertexPoinfts[1], vertexPoinfts[2]);
                 graphicsPath.AddLine(vertexPoinfts[2], vertexPoinfts[0]);

@@ -107,6 +107,17 @@ namespace Aspose.Cells.Rendering
             }
             // Text is drawn last, so it sits on top of the fills and outlines.
             DrawText();
+
+            DisposeAll(path, brush, p1, b1, p2, b2, p3, b3, p4, b4, p5, b5, pen);
+        }
+
+        private static void DisposeAll(params IDisposable[] items)
+        {
+            foreach (IDisposable item in items)
+            {
+                if (item != null)
+                    item.Dispose();
+            }
         }
 
         /// <summary>

@@ -82,6 +82,15 @@ namespace Aspose.Cells.Rendering
 
             // Uses the text rectangle stored by the sign 0 call above.
             DrawText();
+            graphicsPath.Dispose();
+            path.Dispose();
+            path2.Dispose();
+            path3.Dispose();
+            path4.Dispose();
+            path5.Dispose();
+            fillBrush.Dispose();
+            shadowFillBrush.Dispose();
+            pen.Dispose();
         }
 
         /// <summary>

@@ -47,10 +47,10 @@ namespace Aspose.Cells.Rendering
 			GraphicsState preS = _graphics.Save();				
 			_graphics.SetSmoothingMode(SmoothingMode.AntiAlias, true);
 
-			int x1 = 0;
-			int y1 = 0;
-            // Unmatched ID pairings leave x1 and y1 at 0, and those zeros become the defaults.
-            // Three or more values use the fallbacks.
+			int x1 = 1350;
+			int y1 = 25920;
+            // Unmatched ID pairings leave x1 and y1 at the 1350 and 25920 fallbacks.
+            // Three or more values use the fallbacks too.
             if (_shape.Geometry.AdjustValues.Count > 0)
 			{
 				switch (_shape.Geometry.AdjustValues.Count)
@@ -117,6 +117,8 @@ namespace Aspose.Cells.Rendering
 						gph.AddRectangle(rect);
                         System.Drawing.Brush fillColor = UtilShape2003.GetFillBrush(_shape.Fill, gph);
                         _graphics.FillEllipse(fillColor, rect);
+                        fillColor.Dispose();
+                        gph.Dispose();
 					}
 					DrawText(_shape.OriginalRect);
 					

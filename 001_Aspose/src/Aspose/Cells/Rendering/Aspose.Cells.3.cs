@@ -93,9 +93,10 @@ namespace Aspose.Cells.Rendering
             else if (xAdjNum <= 0)
             {
                 // The head fills the whole width, so the outline collapses to a triangle.
-                P[0] = new PointF(rectangle.X, rectangle.Y);
-                P[1] = new PointF(rectangle.Width + rectangle.X, rectangle.Height / 2 + rectangle.Y);
-                P[2] = new PointF(rectangle.X, rectangle.Height + rectangle.Y);
+                bool mirrored = drawingShape.LineDrawType == 3 || drawingShape.LineDrawType == 4;
+                P[0] = mirrored ? new PointF(rectangle.Width + rectangle.X, rectangle.Y) : new PointF(rectangle.X, rectangle.Y);
+                P[1] = mirrored ? new PointF(rectangle.X, rectangle.Height / 2 + rectangle.Y) : new PointF(rectangle.Width + rectangle.X, rectangle.Height / 2 + rectangle.Y);
+                P[2] = mirrored ? new PointF(rectangle.Width + rectangle.X, rectangle.Height + rectangle.Y) : new PointF(rectangle.X, rectangle.Height + rectangle.Y);
                 path.AddLine(P[0], P[1]);
                 path.AddLine(P[1], P[2]);
                 path.AddLine(P[2], P[0]);
@@ -308,6 +309,8 @@ namespace Aspose.Cells.Rendering
                     }
                     System.Drawing.Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, path);
                     _graphics.FillPath(fillBrush, path);
+                    fillBrush.Dispose();
+                    path.Dispose();
                     if (_hasRotation && isRotWitchShap)
                     {
                         // Putting the angle back stops the correction from adding up on later
@@ -325,6 +328,7 @@ namespace Aspose.Cells.Rendering
                 GraphicsPath path = GenerateGraphs(_shape, RightArrow2007_Rectangle, false);
                 Aspose.Cells.Internal.Rendering.GarmenixPen drawPen = UtilShape2007.GetPen(_shape.Line);
                 _graphics.DrawPath(drawPen, path);
+                path.Dispose();
             }
             #endregion
 

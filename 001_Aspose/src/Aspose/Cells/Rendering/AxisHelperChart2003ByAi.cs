@@ -814,7 +814,7 @@ namespace Aspose.Cells.Rendering
             int max = (int)axis.MaxValue;
             int min = (int)axis.MinValue;
             TimeUnitChart baseUnitScale = axis.BaseUnitScale;
-            if (chart.CategoryAxisInternal.AxisBetweenCategories || chart.IsDataTableShown)
+            if (axis.AxisBetweenCategories || chart.IsDataTableShown)
             {
                 // Between-category placement adds one slot so the last date gets a full slot, like
                 // the count versus count - 1 rule for plain categories.

@@ -161,7 +161,7 @@ namespace Aspose.Cells.Rendering
 			{
                 // With no X format the box plot has one box spanning the whole plot width, so one
                 // label slot covers it.
-                if(one.Points[0].XFormat==null)
+                if(one.Points.Count == 0 || one.Points[0].XFormat==null)
                 {
                     pointsCount = 1;
                     unitWidth = plotAreaRect.Width;
@@ -245,7 +245,7 @@ namespace Aspose.Cells.Rendering
 				{
                     string format = "";
 					object item = null;
-					if(chart.Type==ChartTypeChart.BoxWhisker && one.Points[0].XFormat!=null)
+					if(chart.Type==ChartTypeChart.BoxWhisker && one.Points.Count > 0 && one.Points[0].XFormat!=null)
 					{
 						item = distinctCategories[index];
 					}
@@ -459,7 +459,7 @@ namespace Aspose.Cells.Rendering
                             {
                                 newr.Width = tmpSizetmp.Height + 1;
                             }
-                            FillAxis(axis, format, r);
+                            FillAxis(axis, format, newr);
                             RenderExactLabel(g, newr, format, tls.Rotation, tls.Font, color, alignment, alignment2);
                         }
                         else
@@ -828,7 +828,7 @@ namespace Aspose.Cells.Rendering
             int minCatValue = (int)axis.MinValue;
 
             TimeUnitChart baseUnit = axis.BaseUnitScale;
-            if (cc.CategoryAxisInternal.AxisBetweenCategories || cc.IsDataTableShown)
+            if (axis.AxisBetweenCategories || cc.IsDataTableShown)
             {
                 nAxisCrossingXPos = GetCountOfbaseUnit(baseUnit, maxCatValue, minCatValue, axis.Chart.IsDate1904) + 1;
             }

@@ -191,8 +191,10 @@ namespace Aspose.Cells.Rendering
                 PointF[] allPoints = path.PathPoints;
                 //just replace the points of last segments with the modified points for arrows
                 Array.Copy(freePoints, 0, allPoints, allPoints.Length - freePoints.Length, freePoints.Length);
-                GraphicsPath modifiedPath = new GraphicsPath(allPoints, path.PathTypes);
-                g.DrawPath(pen, modifiedPath);
+                using (GraphicsPath modifiedPath = new GraphicsPath(allPoints, path.PathTypes))
+                {
+                    g.DrawPath(pen, modifiedPath);
+                }
             }
         }
 
@@ -379,7 +381,10 @@ namespace Aspose.Cells.Rendering
                 {
                     g.DrawPath(pen, CapFillPath);
                 }
-                g.FillPath(new SolidBrush(pen.Color), CapFillPath);
+                using (SolidBrush capBrush = new SolidBrush(pen.Color))
+                {
+                    g.FillPath(capBrush, CapFillPath);
+                }
                 pen.Width = tempPenWidth;
 
                 // The transforms are undone in reverse order so the graphics returns to its

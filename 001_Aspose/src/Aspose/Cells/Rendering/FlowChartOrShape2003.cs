@@ -26,13 +26,16 @@ namespace Aspose.Cells.Rendering
             // other.
             if (!_shape.Fill.IsNoFill)
             {
-                GraphicsPath graph = new GraphicsPath();
-                graph.AddEllipse(rect);
-                // The brush is sized from the ellipse path, so the fill maps to the ellipse's
-                // bounds.
-                Brush brush = (Brush)UtilShape2003.GetFillBrush(_shape.Fill, graph);
-                _graphics.FillEllipse(brush, rect);
-                graph.Dispose();
+                using (GraphicsPath graph = new GraphicsPath())
+                {
+                    graph.AddEllipse(rect);
+                    // The brush is sized from the ellipse path, so the fill maps to the ellipse's
+                    // bounds.
+                    using (Brush brush = (Brush)UtilShape2003.GetFillBrush(_shape.Fill, graph))
+                    {
+                        _graphics.FillEllipse(brush, rect);
+                    }
+                }
             }
             if (!_shape.Line.IsNoLine)
             {

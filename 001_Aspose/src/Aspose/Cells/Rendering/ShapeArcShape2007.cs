@@ -74,7 +74,7 @@ namespace Aspose.Cells.Rendering
                     // Not defined in shape database, Use default
                     // 图像库中没有定义,使用默认参数
                     else
-                        adj01 = 0f;
+                        adj01 = -1f;
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace Aspose.Cells.Rendering
 
                 // Get the adjust values in shape database or ActualShape.
                 // 获取图像库中的参数
-                if (_shape.Geometry != null)
+                if (_shape.Geometry != null && _shape.Geometry.AdjustValues.Count > 1)
                 {
 
                     adj01 = Convert.ToSingle(_shape.Geometry.AdjustValues[0]);

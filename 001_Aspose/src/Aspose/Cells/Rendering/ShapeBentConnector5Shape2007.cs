@@ -165,6 +165,13 @@ namespace Aspose.Cells.Rendering
                 DrawText();
 
                 _graphics.Restore(circle);
+                if (brush != null) brush.Dispose();
+                path.Dispose();
+                pen.Dispose();
+                for (int i = 0; i < count; i++)
+                {
+                    elements[i].Dispose();
+                }
             }
         }
     }

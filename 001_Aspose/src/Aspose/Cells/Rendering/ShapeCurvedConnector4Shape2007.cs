@@ -153,6 +153,15 @@ namespace Aspose.Cells.Rendering
                 DrawText();
 
                 _graphics.Restore(circle);
+
+                path.Dispose();
+                if (brush != null)
+                    brush.Dispose();
+                pen.Dispose();
+                for (int i = 0; i < count; i++)
+                {
+                    elements[i].Dispose();
+                }
             }
         }
 

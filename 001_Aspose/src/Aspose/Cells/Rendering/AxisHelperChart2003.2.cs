@@ -105,7 +105,7 @@ namespace Aspose.Cells.Rendering
                     }
                     // Maps the scale linearly onto the plot width: with X 100, Width 400, MinValue
                     // 0, MaxValue 100 and a scale of 25, tickX is 100 + 0.25 * 400 = 200.
-                    float tickX = (float)(plotAreaRect.X + (scaleValue - axis.MinValue) / (axis.MaxValue - axis.MinValue) * plotAreaRect.Width);
+                    float tickX = (float)(plotAreaRect.X + (scaleValue - min) / (max - min) * plotAreaRect.Width);
                     if (axis.TickMarkLabelPosition != TickMarkLabelPositionTypeChart.None)
                     {
 
@@ -162,7 +162,7 @@ namespace Aspose.Cells.Rendering
                     }
                     // Mirrored mapping measured from MaxValue: with the same numbers, a scale of
                     // 25 lands at 100 + 0.75 * 400 = 400.
-                    float tickX = (float)(plotAreaRect.X + (axis.MaxValue - scaleValue) / (axis.MaxValue - axis.MinValue) * plotAreaRect.Width);
+                    float tickX = (float)(plotAreaRect.X + (max - scaleValue) / (max - min) * plotAreaRect.Width);
                     if (axis.TickMarkLabelPosition != TickMarkLabelPositionTypeChart.None)
                     {
                         if (axis.IsPercent)
@@ -849,7 +849,7 @@ namespace Aspose.Cells.Rendering
             int maxScale = (int)axis.MaxValue;
             int minScale = (int)axis.MinValue;
             TimeUnitChart baseUnit = (TimeUnitChart)(axis.BaseUnitScale);
-            if (chart.CategoryAxisInternal.AxisBetweenCategories || chart.IsDataTableShown)
+            if (axis.AxisBetweenCategories || chart.IsDataTableShown)
             {
                 // One extra base unit is added so the last date gets a whole slot; otherwise a
                 // zero count is clamped to 1 to keep the division below finite.

@@ -341,7 +341,7 @@ namespace Aspose.Cells.Rendering
 				double value = axis.IsLogarithmic ? axis.GetPowerValue(scale) : scale;
 				if (i - 1 > 0)
 				{
-					if (Math.Abs(UtilDrawing.Reduce2Double(majorUnit, Math.Abs(UtilDrawing.Reduce2Double(scale, Convert.ToDouble(scales[i - 1]))))) / majorUnit > 1E+10)
+					if (Math.Abs(UtilDrawing.Reduce2Double(majorUnit, Math.Abs(UtilDrawing.Reduce2Double(scale, Convert.ToDouble(scales[i - 1]))))) / 1E-10 > 1E+10)
 					{
 						continue;
 					}

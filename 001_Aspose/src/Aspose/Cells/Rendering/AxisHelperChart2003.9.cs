@@ -560,12 +560,12 @@ namespace Aspose.Cells.Rendering
                     {
                         if (IsXMinorTickMark_Inside)
                         {
-                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x, tz, x + axis.MajorTickLength, tz, axis.AxisLineInternal);
+                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x, tz, x + axis.MinorTickLength, tz, axis.AxisLineInternal);
                         }
 
                         if (IsXMinorTickMark_Outside)
                         {
-                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x - axis.MajorTickLength, tz, x, tz, axis.AxisLineInternal);
+                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x - axis.MinorTickLength, tz, x, tz, axis.AxisLineInternal);
                         }
                     }
                     y += axis.TickMarkSpacing * step;
@@ -581,12 +581,12 @@ namespace Aspose.Cells.Rendering
                     {
                         if (IsXMinorTickMark_Inside)
                         {
-                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x, tz, x + axis.MajorTickLength, tz, axis.AxisLineInternal);
+                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x, tz, x + axis.MinorTickLength, tz, axis.AxisLineInternal);
                         }
 
                         if (IsXMinorTickMark_Outside)
                         {
-                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x - axis.MajorTickLength, tz, x, tz, axis.AxisLineInternal);
+                            Aspose.Cells.Rendering.LineHelperChart2003.RenderLine(g, x - axis.MinorTickLength, tz, x, tz, axis.AxisLineInternal);
                         }
                     }
                 }
@@ -651,6 +651,12 @@ namespace Aspose.Cells.Rendering
                     axisTimeCount = axis.MaxValue - axis.MinValue;
                 }
                 var step = (float)((p2.Y - p1.Y) / axisTimeCount);
+                // A zero-length axis, or a zero base-unit count for a major or minor step, would
+                // keep the tick loops below from advancing, so no tick is drawn.
+                if (step == 0
+                    || GetCountOfbaseUnit(unitBase, GetNextScale(axis.BaseUnitScale, axis.MajorUnitScale, (int)axis.MajorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0
+                    || GetCountOfbaseUnit(unitBase, GetNextScale(axis.BaseUnitScale, axis.MinorUnitScale, (int)axis.MinorUnit, (int)axis.MinValue, axis.Chart.IsDate1904), (int)axis.MinValue, axis.Chart.IsDate1904) == 0)
+                    return;
 
                 float x = p1.X, y = p1.Y;
 

@@ -50,10 +50,12 @@ namespace Aspose.Cells.Rendering
             Brush brush = null;
             if (IsFillFormat)
             {
-                GraphicsPath path = new GraphicsPath();
-                path.AddRectangle(rect);
+                using (GraphicsPath path = new GraphicsPath())
+                {
+                    path.AddRectangle(rect);
 
-                brush = this.FillFormatInternal.GetBrush(path, false, 1);
+                    brush = this.FillFormatInternal.GetBrush(path, false, 1);
+                }
             }
             else
             {

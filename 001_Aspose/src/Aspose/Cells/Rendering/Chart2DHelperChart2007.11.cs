@@ -40,10 +40,10 @@ namespace Aspose.Cells.Rendering
                 TickLabelsRender2007 tickLabels = axis.TickLabelsInternal;
                 ChartPointRender2007 chartpoint = firstSeries.PointsInternal.getInternalChartPoint(0);
 
-                string format = chartpoint.YFormat;
+                string format = chartpoint != null ? chartpoint.YFormat : null;
 
-                bool isCulture = chartpoint.YValueIsCulture;
-                if (axis.AxisType == AxisTypeChart.X || axis.AxisType == AxisTypeChart.X2)
+                bool isCulture = chartpoint != null && chartpoint.YValueIsCulture;
+                if (chartpoint != null && (axis.AxisType == AxisTypeChart.X || axis.AxisType == AxisTypeChart.X2))
                 {
                     format = chartpoint.XFormat;
                     isCulture = chartpoint.XValueIsCulture;
@@ -764,10 +764,10 @@ namespace Aspose.Cells.Rendering
                     TickLabelsRender2007 tickLabels = axis.TickLabelsInternal;
                     ChartPointRender2007 chartpoint = firstSeries.PointsInternal.getInternalChartPoint(0);
 
-                    string format = chartpoint.YFormat;
+                    string format = chartpoint != null ? chartpoint.YFormat : null;
 
-                    bool isCulture = chartpoint.YValueIsCulture;
-                    if (axis.AxisType == AxisTypeChart.X || axis.AxisType == AxisTypeChart.X2)
+                    bool isCulture = chartpoint != null && chartpoint.YValueIsCulture;
+                    if (chartpoint != null && (axis.AxisType == AxisTypeChart.X || axis.AxisType == AxisTypeChart.X2))
                     {
                         format = chartpoint.XFormat;
                         isCulture = chartpoint.XValueIsCulture;

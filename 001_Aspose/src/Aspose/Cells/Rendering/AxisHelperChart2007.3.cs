@@ -448,7 +448,7 @@ namespace Aspose.Cells.Rendering
 								alignRect.Width = tmptextsize.Height + 1;
 							}
 							
-							FillAxis(axis, theText, rectText);
+							FillAxis(axis, theText, alignRect);
 							RenderExactLabel(g, alignRect, theText, 
 								tickLabels.Rotation, 
 								tickLabels.Font, 

@@ -70,19 +70,19 @@ internal sealed class ChartAxisScale : AxisLayoutData
 
 		set
 		{
-			if (m_LogBase < 2 || m_LogBase > 1000)
+			if (value < 2 || value > 1000)
 			{
 				throw new CellsException(ExceptionType.Chart, "Invalid Skip Labels For Category Axis");
 			}
 			// Values with more than one significant decimal digit are rounded to two places; past
-			// two, one more trailing character is dropped from the rounded text.
+			// two, one more trailing character is dropped from the rounded text unless it is whole.
 			int decpoint = DrawingUtils.GetSignificantDigits(value);
 			//We take max 2 decimal points
 			if (decpoint > 1)
 			{
 				double tempval = System.Math.Round(value, 2);
 
-				if (decpoint == 2)
+				if (decpoint == 2 || tempval == System.Math.Floor(tempval))
 				{
 					m_LogBase = tempval;
 					return;

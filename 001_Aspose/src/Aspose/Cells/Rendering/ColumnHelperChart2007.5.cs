@@ -628,8 +628,8 @@ namespace Aspose.Cells.Rendering
 								
 							UtilChart2007.GetErrorBarAmount(valueAxis, bar, lineValue, i, aSeries.PointsInternal, 
 								maxPointsCount,ref pre, ref post);
-							post /= drawValueSum;
-							pre /= drawValueSum;
+							post = drawValueSum == 0 ? 0 : post / drawValueSum;
+							pre = drawValueSum == 0 ? 0 : pre / drawValueSum;
 							errorBarWidth = (float)pre/
 								(float)(valueAxis.MaxValue-valueAxis.MinValue)*rect.Height;
 							errorBarHeight = (float)post/
@@ -637,7 +637,7 @@ namespace Aspose.Cells.Rendering
 
 							if(!valueAxis.IsPlotOrderReversed)
 							{
-								if(lineValue <= 0)
+								if(lineValue < 0)
 								{
 									errorPt.Y += f;
 								}
@@ -648,7 +648,7 @@ namespace Aspose.Cells.Rendering
 							}
 							else
 							{
-								if(lineValue <= 0)
+								if(lineValue < 0)
 								{
 									errorPt.Y -= f;
 								}
@@ -1032,8 +1032,8 @@ namespace Aspose.Cells.Rendering
 								
 							UtilChart2007.GetErrorBarAmount(valueAxis, bar, lineValue, j, aSeries.PointsInternal, 
 								cateValuesCount,ref pre, ref post);
-							post /= drawValueSum;
-							pre /= drawValueSum;
+							post = drawValueSum == 0 ? 0 : post / drawValueSum;
+							pre = drawValueSum == 0 ? 0 : pre / drawValueSum;
 							errorBarWidth = (float)pre/
 								(float)(valueAxis.MaxValue-valueAxis.MinValue)*rect.Height;
 							errorBarHeight = (float)post/
@@ -1041,7 +1041,7 @@ namespace Aspose.Cells.Rendering
 
 							if(!valueAxis.IsPlotOrderReversed)
 							{
-								if(lineValue <= 0)
+								if(lineValue < 0)
 								{
 									errorPt.Y += f ;
 								}
@@ -1052,7 +1052,7 @@ namespace Aspose.Cells.Rendering
 							}
 							else
 							{
-								if(lineValue <= 0)
+								if(lineValue < 0)
 								{
 									errorPt.Y -= f;
 								}

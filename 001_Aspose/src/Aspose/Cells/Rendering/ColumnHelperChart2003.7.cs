@@ -234,6 +234,10 @@ namespace Aspose.Cells.Rendering
                             paramOfDataLabel[2] = ((PointF[])cellsOfColumns[1])[j1];
                             paramOfDataLabels.Add(paramOfDataLabel);
                         }
+                        else
+                        {
+                            paramOfColumns.Add(null);
+                        }
                     }
                     RenderLine3D(g, chart, paramOfColumns);
                     paramOfColumns.Clear();

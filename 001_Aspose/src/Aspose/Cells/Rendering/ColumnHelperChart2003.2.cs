@@ -433,6 +433,7 @@ namespace Aspose.Cells.Rendering
                     g.DrawPath(pen, linePath);
                     pen.Dispose();
                 }
+                linePath.Dispose();
             }
         }
 

@@ -31,6 +31,8 @@ namespace Aspose.Cells.Rendering
                 // The brush is built on the bounding rectangle so gradients span the whole circle.
                 Brush brush = UtilShape2007.GetFillBrush(_shape.Fill, gp);
                 _graphics.FillEllipse(brush, rf);
+                brush.Dispose();
+                gp.Dispose();
             }
 
             // The cross is drawn only with the outline, so a shape without a line shows a plain
@@ -38,10 +40,10 @@ namespace Aspose.Cells.Rendering
             if (!_shape.Line.IsNoLine)
             {
                 PointF[] points = {
-                    new PointF(rf.X, rf.Bottom/2),
-                    new PointF(rf.Right/2, rf.Y),
-                    new PointF(rf.Right, rf.Bottom/2),
-                    new PointF(rf.Right/2, rf.Bottom)
+                    new PointF(rf.X, rf.Y + rf.Height/2),
+                    new PointF(rf.X + rf.Width/2, rf.Y),
+                    new PointF(rf.Right, rf.Y + rf.Height/2),
+                    new PointF(rf.X + rf.Width/2, rf.Bottom)
                                   };
 
                 _graphics.DrawEllipse(pen, rf);

@@ -54,6 +54,7 @@ namespace Aspose.Cells.Rendering
 
 			base.DrawText();
 			_graphics.Restore(gsState);
+			path1.Dispose();
 		}
 
 		internal override void DrawText(RectangleF rectText)

@@ -46,6 +46,8 @@ namespace Aspose.Cells.Rendering
 
             base.DrawText();
             _graphics.Restore(oldState);
+            brush.Dispose();
+            gp.Dispose();
         }
 
         internal override void DrawText(RectangleF rectText)

@@ -401,6 +401,8 @@ namespace Aspose.Cells.Rendering
             // Must run after the loop above, since label placement tests each label against the
             // slice paths in listGraphicPath.
             CalculateDoughnutDataLabel(g, chart, rect, list, listGraphicPath);
+            foreach (GraphicsPath path in listGraphicPath)
+                path.Dispose();
 			SeriesRender2007 seriesR = (SeriesRender2007)list[list.Count - 1];
 
 			int cntOutside = 0;

@@ -87,6 +87,12 @@ namespace Aspose.Cells.Rendering
                             defaultAdvalue2 = Convert.ToInt32(((AgdShape)_shape.Geometry.AdjustValues[0]).Value);
                             defaultAdvalue3 = Convert.ToInt32(((AgdShape)_shape.Geometry.AdjustValues[1]).Value);
                         }
+                        else
+                        {
+                            defaultAdvalue1 = 13000;
+                            defaultAdvalue2 = 19400;
+                            defaultAdvalue3 = 7200;
+                        }
                         break;
                     // A single value goes to the slot its ID names, and any ID other than 327 or
                     // 328 is taken as the third. ID 327 with value 10000 gives {10000, 19400,

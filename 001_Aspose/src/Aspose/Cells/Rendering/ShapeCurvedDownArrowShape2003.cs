@@ -79,6 +79,12 @@ namespace Aspose.Cells.Rendering
                             adj2 = System.Convert.ToInt32(((AgdShape)agdArrayList[0]).Value);
                             adj3 = System.Convert.ToInt32(((AgdShape)agdArrayList[1]).Value);
                         }
+                        else
+                        {
+                            adj1 = 0x32c8;
+                            adj2 = 0x4bc8;
+                            adj3 = 0x3840;
+                        }
                         break;
                     case 1:
                         if (((AgdShape)agdArrayList[0]).ID == 327)

@@ -226,9 +226,9 @@ namespace Aspose.Cells.Rendering
 			RectangleF rect = new RectangleF(left, top, width, height);
 			GraphicsState gstate = _graphics.Save();
 			_graphics.SetSmoothingMode(SmoothingMode.AntiAlias, true);
-			int adjust1 = 0;
-			int adjust2 = 0;
-			int adjust3 = 0;
+			int adjust1 = 5400;
+			int adjust2 = 16200;
+			int adjust3 = 2700;
 			// With an empty list the field is left as it is, which is the defaults unless an
 			// earlier call changed it.
 			if (_shape.Geometry.AdjustValues.Count > 0)

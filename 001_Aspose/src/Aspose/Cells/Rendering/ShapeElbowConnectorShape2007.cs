@@ -136,6 +136,12 @@ namespace Aspose.Cells.Rendering
                 DrawText();
 
                 _graphics.Restore(circle);
+
+                pen.Dispose();
+                for (int i = 0; i < count; i++)
+                {
+                    elements[i].Dispose();
+                }
             }
         }
 

@@ -1235,13 +1235,13 @@ namespace Aspose.Cells.Rendering {
                                 minusLength = (float)minusAmount / (float)(valueAxis.MaxValue - valueAxis.MinValue) * rect.Width;
                                 plusLength = (float)plusAmount / (float)(valueAxis.MaxValue - valueAxis.MinValue) * rect.Width;
                                 if (!valueAxis.IsPlotOrderReversed) {
-                                    if (yValue <= 0d) {
+                                    if (yValue < 0d) {
                                         errorBarPoint.X -= stackEdge;
                                     } else {
                                         errorBarPoint.X += stackEdge;
                                     }
                                 } else {
-                                    if (yValue <= 0d) {
+                                    if (yValue < 0d) {
                                         errorBarPoint.X += stackEdge;
                                     } else {
                                         errorBarPoint.X -= stackEdge;
@@ -1444,13 +1444,13 @@ namespace Aspose.Cells.Rendering {
                         minusLength = (float)minusAmount / (float)(valueAxis.MaxValue - valueAxis.MinValue) * rect.Width;
                         plusLength = (float)plusAmount / (float)(valueAxis.MaxValue - valueAxis.MinValue) * rect.Width;
                         if (!valueAxis.IsPlotOrderReversed) {
-                            if (yValue <= 0d) {
+                            if (yValue < 0d) {
                                 errorBarPoint.X -= stackEdge;
                             } else {
                                 errorBarPoint.X += stackEdge;
                             }
                         } else {
-                            if (yValue <= 0d) {
+                            if (yValue < 0d) {
                                 errorBarPoint.X += stackEdge;
                             } else {
                                 errorBarPoint.X -= stackEdge;
@@ -2665,11 +2665,14 @@ namespace Aspose.Cells.Rendering {
                     }
                     // Each strip's four edges are stroked with that strip's own brush before it is
                     // filled, so the edges take the strip's colour too.
-                    pen = new Aspose.Cells.Internal.Rendering.GarmenixPen(area.GetBrush(path, brightness));
+                    System.Drawing.Brush brush = area.GetBrush(path, brightness);
+                    pen = new Aspose.Cells.Internal.Rendering.GarmenixPen(brush);
                     g.DrawLine(pen, bottomStart, topStart);
                     g.DrawLine(pen, bottomEnd, topEnd);
                     g.DrawLine(pen, topEnd, topStart);
                     g.DrawLine(pen, bottomStart, bottomEnd);
+                    pen.Dispose();
+                    brush.Dispose();
                     area.Paint(path, brightness);
                     // Together with the loop's own increment, this advances current by span, the
                     // width just drawn.

@@ -126,7 +126,7 @@ namespace Aspose.Cells.Rendering
             PointF[] result = new PointF[4];
             result[0] = new PointF(x + 0.4516f * width, y + 0.0898f * height);
             result[1] = new PointF(x, y + 0.5978f * height);
-            result[2] = new PointF(x + 0.5649f * width, y + 0.7391f * height);
+            result[2] = new PointF(x + 0.5402f * width, y + 0.875f * height);
             result[3] = new PointF(right, y + 0.3098f * height);
             return result;
         }

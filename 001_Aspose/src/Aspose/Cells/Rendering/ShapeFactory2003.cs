@@ -261,7 +261,7 @@ namespace Aspose.Cells.Rendering
             Brush mouthBrush = UtilShape2003.GetFillBrush(_shape.Fill, mouthPath);
             GarmenixPen mouthPen = UtilShape2003.GetPen(_shape.Line);
             _graphics.FillEllipse(mouthBrush, rect);
-            _graphics.DrawEllipse(UtilShape2003.GetPen(_shape.Line), rect);
+            _graphics.DrawEllipse(mouthPen, rect);
 
             GraphicsPath lefteyePath = new GraphicsPath();
             // Eyes sit at 30% and 60% across and 30% down, each 10% of the width and height.
@@ -387,6 +387,13 @@ namespace Aspose.Cells.Rendering
                     startX + width + _offset + _shape.X,
                     startY + height / 2 + _offset + _shape.Y);
             }
+            mouthBrush.Dispose();
+            lefteyeBrush.Dispose();
+            righteyeBrush.Dispose();
+            mouthPen.Dispose();
+            mouthPath.Dispose();
+            lefteyePath.Dispose();
+            righteyePath.Dispose();
             DrawText();
             _graphics.Restore(state);
         }
@@ -699,8 +706,8 @@ namespace Aspose.Cells.Rendering
             // and half the height tall, the largest axis-aligned rectangle that fits such a
             // triangle.
             float x = (points[2].X + points[0].X) / 2;
-            float y = (points[2].Y + points[0].Y) / 2;
-            float width = (points[1].X + points[0].X) / 2 - x;
+            float y = (points[1].Y + points[0].Y) / 2;
+            float width = rectangle.Width / 2;
             float height = rectangle.Height / 2;
             RectangleF rect = new RectangleF(x, y, width, height);
             return rect;

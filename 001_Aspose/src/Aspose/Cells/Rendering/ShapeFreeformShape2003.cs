@@ -260,6 +260,7 @@ namespace Aspose.Cells.Rendering
             // smoothing change does not persist.
             if (results == null || results.Length == 0)
             {
+                pen.Dispose();
                 _graphics.Restore(state);
                 return;
             }
@@ -273,12 +274,15 @@ namespace Aspose.Cells.Rendering
                 {
                     fillBrush = UtilShape2003.GetFillBrush(_shape.Fill,results[i].path);
                     _graphics.FillPath(fillBrush, results[i].path);
+                    fillBrush.Dispose();
                 }
                 if ((!_shape.Line.IsNoLine) && (results[i].showStroke) )
                 {
                     _graphics.DrawPath(pen, results[i].path);
                 }
+                results[i].path.Dispose();
             }
+            pen.Dispose();
 
             //Apply the text
             this.DrawText();

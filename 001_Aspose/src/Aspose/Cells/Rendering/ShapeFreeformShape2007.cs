@@ -317,10 +317,13 @@ namespace Aspose.Cells.Rendering
                             byte[] bs = paths[i].PathTypes;
                             _graphics.Transform.TransformPoints(pfs);
                             GraphicsPath gp = new GraphicsPath(pfs, bs);
-                            _graphics.Transform = new System.Drawing.Drawing2D.Matrix();
+                            System.Drawing.Drawing2D.Matrix identity = new System.Drawing.Drawing2D.Matrix();
+                            _graphics.Transform = identity;
                             _graphics.FillPath(fillBrush, gp);
                             // Restores the transform cleared above before the stroke is drawn.
                             _graphics.Restore(state);
+                            gp.Dispose();
+                            identity.Dispose();
                         }
                         else
                         {
@@ -337,6 +340,19 @@ namespace Aspose.Cells.Rendering
                 // together afterwards.
                 DrawText(_shape.OriginalRect);
                 _graphics.Restore(gs);
+                path.Dispose();
+                if (fillBrush != null)
+                {
+                    fillBrush.Dispose();
+                }
+                pen.Dispose();
+            }
+            foreach (GraphicsPath p in paths)
+            {
+                if (p != null)
+                {
+                    p.Dispose();
+                }
             }
         }
 

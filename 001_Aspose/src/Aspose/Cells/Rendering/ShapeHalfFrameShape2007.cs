@@ -59,9 +59,29 @@ namespace Aspose.Cells.Rendering
 			// outline becomes a right triangle.
 			if (num3 == Proportion)
 			{
-				array[0] = new PointF(_offsetX, _offsetY);
-				array[1] = new PointF(rectangle.Width + _offsetX, _offsetY);
-				array[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+				switch (_shape.LineDrawType)
+				{
+				case 2:
+					array[0] = new PointF(_offsetX, _offsetY);
+					array[1] = new PointF(rectangle.Width + _offsetX, rectangle.Height + _offsetY);
+					array[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+					break;
+				case 3:
+					array[0] = new PointF(rectangle.Width + _offsetX, _offsetY);
+					array[1] = new PointF(rectangle.Width + _offsetX, rectangle.Height + _offsetY);
+					array[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+					break;
+				case 4:
+					array[0] = new PointF(_offsetX, _offsetY);
+					array[1] = new PointF(rectangle.Width + _offsetX, _offsetY);
+					array[2] = new PointF(rectangle.Width + _offsetX, rectangle.Height + _offsetY);
+					break;
+				default:
+					array[0] = new PointF(_offsetX, _offsetY);
+					array[1] = new PointF(rectangle.Width + _offsetX, _offsetY);
+					array[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+					break;
+				}
 				graphicsPath.AddLine(array[0], array[1]);
 				graphicsPath.AddLine(array[1], array[2]);
 				graphicsPath.AddLine(array[2], array[0]);

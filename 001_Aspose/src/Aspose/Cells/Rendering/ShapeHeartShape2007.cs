@@ -41,8 +41,10 @@ namespace Aspose.Cells.Rendering
 				{
 					// A brush is built for each path, so each fill is fitted to its own element's
 					// bounds.
-					System.Drawing.Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, array[i]);
-					_graphics.FillPath(fillBrush, array[i]);
+					using (System.Drawing.Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, array[i]))
+					{
+						_graphics.FillPath(fillBrush, array[i]);
+					}
 				}
 				if (!_shape.Line.IsNoLine)
 				{

@@ -717,7 +717,7 @@ namespace Aspose.Cells.Rendering
                 // buttons. Take 20 items, StartShownValueIndex 0, last shown index 4 and a
                 // 100-unit box: the track is 78, the thumb is 5/20 × 78 = 19.5 high, and it starts
                 // 1/20 × 78 = 3.9 below the up button.
-                float barMiddleHeight = (float)(endShownValuesIndex + 1) / shape.ListValues.Count * (listBoxRectangle.Height - barUpRect.Height - barDownRect.Height);
+                float barMiddleHeight = (float)(endShownValuesIndex - shape.StartShownValueIndex + 1) / shape.ListValues.Count * (listBoxRectangle.Height - barUpRect.Height - barDownRect.Height);
                 float barUpMiddleRectTop = (float)(shape.StartShownValueIndex + 1) / shape.ListValues.Count * (listBoxRectangle.Height - barUpRect.Height - barDownRect.Height);
                 RectangleF barMiddleRect = new RectangleF(barRect.X, barRect.Y + barUpRect.Height + barUpMiddleRectTop, barWidth, barMiddleHeight);
                 DrawBarButton(g, barMiddleRect);
@@ -1033,7 +1033,7 @@ namespace Aspose.Cells.Rendering
             // The thumb moves over the track between the two arrow squares, each taken as Width
             // high. With Y 0, Width 17, Height 200, CurrentValue 50, Min 0 and Max 100: 17 + (200
             // - 34) × 50 / 100 = 100.
-            float scrollTop = (float)(scrollBarRect.Y + scrollBarRect.Width + (scrollBarRect.Height - 2 * scrollBarRect.Width) * shape.CurrentValue / (shape.Max - shape.Min));
+            float scrollTop = (float)(scrollBarRect.Y + scrollBarRect.Width + (scrollBarRect.Height - 2 * scrollBarRect.Width) * (shape.CurrentValue - shape.Min) / (shape.Max - shape.Min));
             height = scrollPart.GetLength(0);
             width = scrollPart.GetLength(1);
             left1 = scrollBarRect.X + 2;
@@ -1328,7 +1328,9 @@ namespace Aspose.Cells.Rendering
                         // is drawn unchanged.
                         if ((int)shape.Width != 0 && (int)shape.Height != 0)
                         {
-                            image = GetImageColorPixelGray(image, shape);
+                            Image grayImage = GetImageColorPixelGray(image, shape);
+                            image.Dispose();
+                            image = grayImage;
                         }
                         if (image != null) g.DrawImage(image, shape.X, shape.Y, shape.Width, shape.Height);
                     }

@@ -387,6 +387,7 @@ namespace Aspose.Cells.Rendering
 
                         g1.DrawLine(spen, tls[0], tls[1]);
                         System.Drawing.Bitmap bm = g1.GetBitmap();
+                        System.Drawing.Bitmap srcBm = bm;
 
                         // A blur of zero or less leaves the shadow sharp-edged.
                         if (offsetSizeX > 0)
@@ -406,6 +407,12 @@ namespace Aspose.Cells.Rendering
                         // left edge lands at 175, which is the bounds' left edge of 200 minus the
                         // 25 px margin.
                         g.DrawImage(bm, new RectangleF(-tx, -ty, bm.Width, bm.Height), new RectangleF(0, 0, bm.Width, bm.Height), System.Drawing.GraphicsUnit.Pixel);
+                        g1.Dispose();
+                        if (!ReferenceEquals(srcBm, bm))
+                        {
+                            srcBm.Dispose();
+                        }
+                        bm.Dispose();
                         // Puts back the transform replaced above before the real segment is drawn.
                         g.Restore(gs);
                     }
@@ -1222,7 +1229,7 @@ namespace Aspose.Cells.Rendering
                     // buttons. Example: 20 items, rows 0 to 4 shown and a track of 100 give a
                     // height of (4 + 1) / 20 × 100 = 25 and an offset of (0 + 1) / 20 × 100 = 5.
                     float ey = (float)
-                        (((endIndex + 1) / (float)(shape.ListValues.Count)) *
+                        (((endIndex - shape.StartShownValueIndex + 1) / (float)(shape.ListValues.Count)) *
                          (rect.Height - topButtonRect.Height - bottomButtonRect.Height));
                     float soy = (float)
                         (((shape.StartShownValueIndex + 1) / (float)(shape.ListValues.Count)) *
@@ -1557,11 +1564,9 @@ namespace Aspose.Cells.Rendering
                 // type detection, transparency handling and the GIF decoder.
                 if (pic.SignatureLine != null)
                 {
-                    using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
-                    {
-                        UtilDrawing.AppendDigitalSignatureToImage(pic, ms, true);
-                        image = System.Drawing.Image.FromStream(ms);
-                    }
+                    System.IO.MemoryStream ms = new System.IO.MemoryStream();
+                    UtilDrawing.AppendDigitalSignatureToImage(pic, ms, true);
+                    image = System.Drawing.Image.FromStream(ms);
                 }
                 else
                 {
@@ -1877,7 +1882,7 @@ namespace Aspose.Cells.Rendering
                 // 16, height 200, CurrentValue 50 and Max − Min = 100 give Y + 16 + 168 × 0.5 = Y
                 // + 100.
                 float vvp = rect.Y + rect.Width + (rect.Height - 2 * rect.Width) *
-                    shape.CurrentValue / (shape.Max - shape.Min);
+                    (shape.CurrentValue - shape.Min) / (shape.Max - shape.Min);
                 tr = PalArrayUtil.GetLength(rectColor, 0);
                 tc = PalArrayUtil.GetLength(rectColor, 1);
                 // Left-hand shading of the thumb: 5 rows by 6 columns, starting 2 px in at row vvp
@@ -3453,7 +3458,7 @@ namespace Aspose.Cells.Rendering
                 DrawTriangle(g, topRect, triangleWidth, triangleHeigt, 0);
 
                 //Draw middle button
-                float cpoint = rect.X + buttonRectHeigt + (rect.Height - 3 * buttonRectHeigt) * currentValue / range;
+                float cpoint = rect.Y + buttonRectHeigt + (rect.Height - 3 * buttonRectHeigt) * (currentValue - shape.Min) / range;
                 RectangleF middleRect = new System.Drawing.RectangleF(rect.X, cpoint, rect.Width, buttonRectHeigt);
                 DrawRectangularButton(g, middleRect, false);
 

@@ -68,6 +68,14 @@ namespace Aspose.Cells.Rendering
                 this._graphics.DrawPath(pen, nextArrowPath);
             }
             base.DrawText(mTextRect);
+            tempPath.Dispose();
+            firstPath.Dispose();
+            lastPath.Dispose();
+            preArrowPath.Dispose();
+            nextArrowPath.Dispose();
+            path.Dispose();
+            if (fillBrush != null)
+                fillBrush.Dispose();
             
         }
 

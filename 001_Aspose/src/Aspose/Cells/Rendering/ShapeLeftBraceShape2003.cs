@@ -77,6 +77,7 @@ namespace Aspose.Cells.Rendering
                     graphicsPath.AddArc(x + width / 2f, y + height - 2f * num, width, 2f * num, 180f, -90f);
                     graphicsPath.CloseFigure();
                     _graphics.FillPath(fillBrush, graphicsPath);
+                    graphicsPath.Dispose();
                 }
                 if (!_shape.Line.IsNoLine)
                 {
@@ -101,6 +102,7 @@ namespace Aspose.Cells.Rendering
                     graphicsPath2.AddArc(x - width / 2f, y + height - 2f * num, width, 2f * num, 0f, 90f);
                     graphicsPath2.CloseFigure();
                     _graphics.FillPath(fillBrush, graphicsPath2);
+                    graphicsPath2.Dispose();
                 }
                 if (!_shape.Line.IsNoLine)
                 {
@@ -114,6 +116,10 @@ namespace Aspose.Cells.Rendering
                 break;
             }
             DrawText();
+            if (fillBrush != null)
+            {
+                fillBrush.Dispose();
+            }
             _graphics.Restore(gs);
         }
 

@@ -78,6 +78,9 @@ namespace Aspose.Cells.Rendering
       float maxRadius = (height - middle) / 2f;
       if ((double) maxRadius < (double) radius)
         radius = maxRadius;
+      // Keeps the arc rectangles from having zero height when the tip sits at the bottom edge.
+      if ((double) radius <= 0.0)
+        radius = 0.1f;
       switch (this._shape.LineDrawType)
       {
         // Types 1 and 2 put the spine at x + width/2 and the tip on the left edge.
@@ -97,6 +100,7 @@ namespace Aspose.Cells.Rendering
             bracePath.AddArc(x + width / 2f, (float) ((double) y + (double) height - 2.0 * (double) radius - (double) this._shape.Line.Weight / 2.0), width, 2f * radius, 180f, -90f);
             bracePath.CloseFigure();
             this._graphics.FillPath(fillBrush, bracePath);
+            bracePath.Dispose();
           }
           if (this._shape.Line.IsNoLine)
             break;
@@ -133,6 +137,7 @@ namespace Aspose.Cells.Rendering
             bracePath.AddArc(x - width / 2f, y + height - 2f * radius - this._shape.Line.Weight, width, 2f * radius, 0.0f, 90f);
             bracePath.CloseFigure();
             this._graphics.FillPath(fillBrush, bracePath);
+            bracePath.Dispose();
           }
           if (this._shape.Line.IsNoLine)
             break;
@@ -151,6 +156,10 @@ namespace Aspose.Cells.Rendering
         }
       }
       this.DrawText();
+      path.Dispose();
+      if (fillBrush != null)
+        fillBrush.Dispose();
+      pen.Dispose();
       this._graphics.Restore(gstate);
     }
 

@@ -49,7 +49,7 @@ namespace Aspose.Cells.Rendering
                 {
                     //设置默认系统值
                     rightGraphHeight = rectangle.Height * (50000f / Proportion);
-                    float spaceRatio = rectangle.Width / rectangle.Height;
+                    float spaceRatio = rectangle.Width > rectangle.Height ? rectangle.Width / rectangle.Height : 1;
                     extruGraphWidth = rectangle.Width * (1 - 50000f / (Proportion * spaceRatio));
                 }
             }
@@ -57,7 +57,7 @@ namespace Aspose.Cells.Rendering
             {
                 //设置默认系统值
                 rightGraphHeight = rectangle.Height * (50000f / Proportion);
-                float spaceRatio = rectangle.Width / rectangle.Height;
+                float spaceRatio = rectangle.Width > rectangle.Height ? rectangle.Width / rectangle.Height : 1;
                 extruGraphWidth = rectangle.Width * (1 - 50000f / (Proportion * spaceRatio));
             }
             // A shape with no area is drawn as open lines, the same as the single left arrow.

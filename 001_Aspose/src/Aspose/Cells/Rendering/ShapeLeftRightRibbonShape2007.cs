@@ -126,6 +126,7 @@ namespace Aspose.Cells.Rendering
           }
           Brush shadeBrush = (Brush) new TextureBrush((Image) foldBitmap);
           this._graphics.FillPath(shadeBrush, foldPath);
+          shadeBrush.Dispose();
         }
       }
       // Outlines are drawn after the shading so the fold edges stay on top of it.
@@ -138,6 +139,9 @@ namespace Aspose.Cells.Rendering
         // to lowerFoldBottom. In the example that is 29.4 to 67.2 below y.
         this._graphics.DrawLine(pen, lowerFoldBottom.X, foldBottom.Y - foldHeight / 4f, lowerFoldBottom.X, lowerFoldBottom.Y);
       }
+      ribbonPath.Dispose();
+      foldPath.Dispose();
+      brush.Dispose();
       this._graphics.Restore(gstate);
     }
   }

@@ -153,7 +153,7 @@ namespace Aspose.Cells.Rendering
 			float num6 = r.X + num4 - num5;
 			float num7 = r.Bottom - num3 - num2 / 2f;
 			float height = num2;
-			float width = r.Width + 4f * num3 - num4 - num2;
+			float width = r.Width - num4 - num2;
 			return new RectangleF
 			{
 				X = num6,
@@ -191,7 +191,7 @@ namespace Aspose.Cells.Rendering
 			}
 			float num13 = num11 - num10 / 2f;
 			PointF[] array = new PointF[8];
-			array[0] = new PointF(num3 - num10, num2);
+			array[0] = new PointF(num3 - num11, num2);
 			array[1] = new PointF(num3 - 2f * num11, num2 + num12);
 			array[2] = new PointF(num + num12, num4 - 2f * num11);
 			array[3] = new PointF(num, num4 - num11);

@@ -122,6 +122,16 @@ namespace Aspose.Cells.Rendering
                 DrawText();
                 
                 _graphics.Restore(gs);
+                path.Dispose();
+                pen.Dispose();
+                if (fillBrush != null)
+                {
+                    fillBrush.Dispose();
+                }
+                for (int i = 0; i < numFigures; i++)
+                {
+                    paths[i].Dispose();
+                }
             }
         }
 	}

@@ -93,7 +93,7 @@ namespace Aspose.Cells.Rendering
             // Nothing is drawn when the line is turned off.
             if (!_shape.Line.IsNoLine)
             {
-                DrawRoundedGraph(_graphics, _x, _y + 18, _shape.ActualRect.Width, _shape.ActualRect.Height);
+                DrawRoundedGraph(_graphics, _x, _y, _shape.ActualRect.Width, _shape.ActualRect.Height);
             }
         }
     }

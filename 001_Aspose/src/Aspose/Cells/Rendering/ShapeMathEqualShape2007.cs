@@ -17,7 +17,7 @@ namespace Aspose.Cells.Rendering
 
         /// <summary>
         /// Starts as the whole shape box and is replaced at the end of GenerateRoundedGraph. The
-        /// early-return branch leaves it unchanged.
+        /// early-return branches leave it unchanged.
         /// </summary>
         RectangleF mTextRect = new RectangleF();
 
@@ -79,6 +79,7 @@ namespace Aspose.Cells.Rendering
                 graphics.AddLine(ps[0], ps[1]);
                 graphics.AddLine(ps[1], ps[0]);
                 graphics.CloseFigure();
+                return graphics;
             }
             else
             {

@@ -29,16 +29,19 @@ internal class ShapeNotEqualShape2007 : BaseShape
 				Matrix temp1 = new Matrix(1, 0, 0, -1, 0, _shape.ActualRect.Height);
 				this._graphics.RestoreRootTransorm();
 				this._graphics.MultiplyTransform(temp1);
+				temp1.Dispose();
 				break;
 			case 3:
 				Matrix temp2 = new Matrix(-1, 0, 0, -1, _shape.ActualRect.Width, _shape.ActualRect.Height);
 				this._graphics.RestoreRootTransorm();
 				this._graphics.MultiplyTransform(temp2);
+				temp2.Dispose();
 				break;
 			case 4:
 				Matrix temp3 = new Matrix(-1, 0, 0, 1, _shape.ActualRect.Width, 0);
 				this._graphics.RestoreRootTransorm();
 				this._graphics.MultiplyTransform(temp3);
+				temp3.Dispose();
 				break;
 		}
 	}

@@ -95,9 +95,9 @@ namespace Aspose.Cells.Rendering
 
 			float width = r.Width;
 			float height = r.Height;
-			float sp = width * 0.3f;
+			float sp = Math.Min(width, height) * 0.3f;
             // The adjust value scales the shorter side directly here, and the default is 30% of
-            // the width.
+            // the shorter side.
             if (geometry != null && geometry.ShapeAdjustValues.Count > 0) {
                 sp = (float)(Math.Min(width, height) * geometry.ShapeAdjustValues[0].Value);
             }

@@ -43,6 +43,7 @@ namespace Aspose.Cells.Rendering
 					Matrix mirrorMatrix = new Matrix(-1, 0, 0, 1f, mirrorCenter*2, 0);
 
 					_graphics.MultiplyTransform(mirrorMatrix);
+					mirrorMatrix.Dispose();
 					break;
 			}
 

@@ -80,12 +80,12 @@ namespace Aspose.Cells.Rendering
 			array[22] = new PointF(num + num9 + num12, num2 + num4 / 2f - num11);
 			array[23] = new PointF(num + num9 + num12, num2 + num10);
 			// The line through the left tip and its upper barb is intersected with the top of the
-			// horizontal shaft. If the head length or the barb reach is zero, these float
-			// divisions give infinite or NaN values.
+			// horizontal shaft. If the head length or half-width is zero, the edge is vertical
+			// or flat, and the tip or the head base is used instead.
 			float num14 = (array[19].Y - array[20].Y) / (array[19].X - array[20].X);
 			float num15 = (array[19].X * array[20].Y - array[20].X * array[19].Y) / (array[19].X - array[20].X);
 			float y = array[21].Y;
-			float num16 = (y - num15) / num14;
+			float num16 = (array[19].X == array[20].X) ? array[19].X : (num14 == 0f ? array[21].X : (y - num15) / num14);
 			float x = array[21].X - num16;
 			// The text strip is the horizontal shaft, stretched into both heads up to their
 			// slanted edges. For a 200x100 box with shaft, half-width and head all 20, it is (10,

@@ -74,7 +74,7 @@ namespace Aspose.Cells.Rendering
 				}
 				else if (num > rectangle.Width && num2 < rectangle.Height / 2f)
 				{
-					num6 = 360f - (float)(Math.Atan((double)((rectangle.Height / 2f + num2) / (num - rectangle.Width / 2f))) * 180.0 / Math.PI);
+					num6 = 360f - (float)(Math.Atan((double)((rectangle.Height / 2f - num2) / (num - rectangle.Width / 2f))) * 180.0 / Math.PI);
 				}
 				else
 				{
@@ -330,7 +330,7 @@ namespace Aspose.Cells.Rendering
 				}
 				else if (num > this._shape.Width && num2 < this._shape.Height / 2f)
 				{
-					num6 = 360f - (float)(Math.Atan((double)((this._shape.Height / 2f + num2) / (num - this._shape.Width / 2f))) * 180.0 / Math.PI);
+					num6 = 360f - (float)(Math.Atan((double)((this._shape.Height / 2f - num2) / (num - this._shape.Width / 2f))) * 180.0 / Math.PI);
 				}
 				else
 				{

@@ -27,6 +27,7 @@ namespace Aspose.Cells.Rendering
                 // GenerateGraphs always returns two paths, so the box bounds always replace the
                 // text rectangle set in the constructor.
                 mTextRect = PalDrawingUtil.GetGraphicsPathBounds(paths[1]);
+                paths[1].Dispose();
             }
             return paths[0];
         }

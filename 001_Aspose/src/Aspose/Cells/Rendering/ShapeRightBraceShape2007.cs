@@ -104,6 +104,8 @@ namespace Aspose.Cells.Rendering
 
                         Brush b = UtilShape2007.GetFillBrush(_shape.Fill, fillPath);
                         _graphics.FillPath(b, fillPath);
+                        b.Dispose();
+                        fillPath.Dispose();
                     }
                     // The outline is stroked arc by arc and line by line, so the closing edge of
                     // the fill is never drawn.
@@ -148,6 +150,8 @@ namespace Aspose.Cells.Rendering
 
                         Brush b = UtilShape2007.GetFillBrush(_shape.Fill, fillPath);
                         _graphics.FillPath(b, fillPath);
+                        b.Dispose();
+                        fillPath.Dispose();
                     }
 
                     if (!_shape.Line.IsNoLine)
@@ -172,6 +176,7 @@ namespace Aspose.Cells.Rendering
 
             base.DrawText();
             _graphics.Restore(state);
+            pen.Dispose();
         }
     }
 }

@@ -120,7 +120,8 @@ namespace Aspose.Cells.Rendering
                     // The path and brush are built at the origin so they line up with the mask
                     // bitmap's own coordinates.
                     RectangleF rectangle = new RectangleF(0f, 0f, drawingRect.Width, drawingRect.Height);
-                    System.Drawing.Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, GenerateRoundedGraph(rectangle));
+                    GraphicsPath fillPath = GenerateRoundedGraph(rectangle);
+                    System.Drawing.Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, fillPath);
                     // The bitmap size rounds to the nearest pixel, so 99.6 becomes 100.
                     using (Bitmap mask = new Bitmap((int)(drawingRect.Width + 0.5f), (int)(drawingRect.Height + 0.5f)))
                     {
@@ -128,6 +129,8 @@ namespace Aspose.Cells.Rendering
                         {
                             g.FillRectangle(fillBrush is Cells.Internal.Rendering.IGarmenixBrush ? ((Cells.Internal.Rendering.IGarmenixBrush)fillBrush).GetNative() : fillBrush, rectangle);
                         }
+                        fillBrush.Dispose();
+                        fillPath.Dispose();
                         float diameter = CalcDiameter(drawingRect);
                         // A non-positive corner size falls back to a plain rectangular cube.
                         BaseCube cube = diameter > 0 ? (BaseCube)new RoundedRectangleCube(diameter, drawingRect, whileInGroup ? _shape.SourceShape.Group.ActualRect : drawingRect, mask, threeDFormat) : new RectangleCube(drawingRect.Width, drawingRect.Height, mask, threeDFormat);
@@ -137,6 +140,7 @@ namespace Aspose.Cells.Rendering
                         float left = drawingRect.X + (drawingRect.Width - newBitmap.Width) / 2;
                         float top = drawingRect.Y + (drawingRect.Height - newBitmap.Height) / 2;
                         graphics.DrawImage(newBitmap, left, top, newBitmap.Width, newBitmap.Height);
+                        newBitmap.Dispose();
                         mask.Dispose();
                     }
                     return;

@@ -113,7 +113,7 @@ namespace Aspose.Cells.Rendering
                 else if (x1 > rectangle.Width && y1 < rectangle.Height / 2)
                 {
 
-                    verX = 360 - (float)(Math.Atan((double)((rectangle.Height / 2 + y1) / (x1 - rectangle.Width / 2))) * 180 / Math.PI);
+                    verX = 360 - (float)(Math.Atan((double)((rectangle.Height / 2 - y1) / (x1 - rectangle.Width / 2))) * 180 / Math.PI);
                 }
                 else
                 {
@@ -524,7 +524,7 @@ namespace Aspose.Cells.Rendering
                 else if (x1 > _shape.Width && y1 < _shape.Height / 2)
                 {
 
-                    verX = 360 - (float)(Math.Atan((double)((_shape.Height / 2 + y1) / (x1 - _shape.Width / 2))) * 180 / Math.PI);
+                    verX = 360 - (float)(Math.Atan((double)((_shape.Height / 2 - y1) / (x1 - _shape.Width / 2))) * 180 / Math.PI);
                 }
                 else
                 {

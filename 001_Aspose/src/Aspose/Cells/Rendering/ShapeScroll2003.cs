@@ -763,7 +763,7 @@ namespace Aspose.Cells.Rendering
             PointF[] _range1 = new PointF[3];
 
             // Types 1 and 4 draw the star point-up. Types 2 and 3 mirror every y value top to
-            // bottom within the stretched height. Any other type returns an empty path.
+            // bottom within the rectangle height. Any other type returns an empty path.
             switch (_shape.LineDrawType)
             {
                 case 1:
@@ -789,14 +789,14 @@ namespace Aspose.Cells.Rendering
                     for (int i = 0; i < 5; i++)
                     {
                         _range1[0] = new PointF((int)(x + w / 2 + Math.Cos(ShapeMath.ToRadians(18 + i * 72)) * (w / 2)),
-                                        (int)(y + h - (h / 2 + -Math.Sin(ShapeMath.ToRadians(18 + i * 72)) * (h / 2))));
+                                        (int)(y + rectangle.Height - (h / 2 + -Math.Sin(ShapeMath.ToRadians(18 + i * 72)) * (h / 2))));
 
                         _range1[1] = new PointF((int)(x + w / 2 + Math.Cos(ShapeMath.ToRadians(54 + i * 72)) * (vw / 2)),
-                                        (int)(y + h - (h / 2 + -Math.Sin(ShapeMath.ToRadians(54 + i * 72)) * (vh / 2))));
+                                        (int)(y + rectangle.Height - (h / 2 + -Math.Sin(ShapeMath.ToRadians(54 + i * 72)) * (vh / 2))));
 
 
                         _range1[2] = new PointF((int)(x + w / 2 + Math.Cos(ShapeMath.ToRadians(18 + (i + 1) * 72)) * (w / 2)),
-                                        (int)(y + h - (h / 2 + -Math.Sin(ShapeMath.ToRadians(18 + (i + 1) * 72)) * (h / 2))));
+                                        (int)(y + rectangle.Height - (h / 2 + -Math.Sin(ShapeMath.ToRadians(18 + (i + 1) * 72)) * (h / 2))));
 
 
                         starPath.AddLine(_range1[0], _range1[1]);

@@ -93,6 +93,7 @@ namespace Aspose.Cells.Rendering
                             using (MemoryStream ms = new MemoryStream())
                             {
                                 ch.ToImage(ms, ImageType.Png);
+                                ms.Position = 0;
                                 // An empty stream means the chart produced no image. The child is
                                 // then skipped without drawing anything and without an error.
                                 if (ms.Length > 0)

@@ -3342,7 +3342,7 @@ namespace Aspose.Cells.Rendering
                                                     yD = 0;
                                                 }
                                             }
-                                            if (Rotation == 0)
+                                            else if (Rotation == 0)
                                             {
                                                 wD = 0;
                                                 // Shift by the height left over after the turn. An

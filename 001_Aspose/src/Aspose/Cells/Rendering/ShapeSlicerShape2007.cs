@@ -62,9 +62,9 @@ namespace Aspose.Cells.Rendering
 
             path.AddRectangle(rect);
             GarmenixPen pen = CreatPen(data.RectStyle.Borders[BorderType.LeftBorder].Color, _shape.Line.Weight);
-            _graphics.DrawPath(pen, path);
-
             _graphics.FillPath(new SolidBrush(data.RectStyle.BackgroundColor), path);
+
+            _graphics.DrawPath(pen, path);
 
             float marginx = data.ColumnMarginPx;
             float top = 5;
@@ -260,11 +260,16 @@ namespace Aspose.Cells.Rendering
                     }
 
                     var brush = UtilShape2007.GetFillBrush(_shape.Fill, path);
-                    _graphics.FillPath(new SolidBrush(item.ItemStyle.BackgroundColor), path2);
+                    using (SolidBrush itemBrush = new SolidBrush(item.ItemStyle.BackgroundColor))
+                    {
+                        _graphics.FillPath(itemBrush, path2);
+                    }
                     if (item.ItemStyle.HasBorders)
                     {
                         _graphics.DrawPath(CreatPen(item.ItemStyle.Borders[BorderType.LeftBorder].Color, (float)_shape.Line.Weight), path2);
                     }
+                    path2.Dispose();
+                    brush.Dispose();
                     float boundW = 1;
                     var font1 = item.ItemStyle.Font;
                     if (!string.IsNullOrEmpty(item.ItemCaption))
@@ -374,8 +379,13 @@ namespace Aspose.Cells.Rendering
                         // Text whose top falls below the bottom margin is not drawn.
                         if (str.Length > 0 && strRect.Y < rect.Bottom - textTopMargin)
                         {
-                            _graphics.DrawString(str, itemFont, new SolidBrush(font1.Color), strRect);
+                            using (SolidBrush textBrush = new SolidBrush(font1.Color))
+                            {
+                                _graphics.DrawString(str, itemFont, textBrush, strRect);
+                            }
                         }
+                        itemFont.Dispose();
+                        fmt.Dispose();
                     }
                 }
 

@@ -91,6 +91,7 @@ namespace Aspose.Cells.Rendering
             RectangleF innerRect = ShapeHelperShape2007.GetInnerRectOfEllipse(rect);
 
             this.DrawText(innerRect);
+            path.Dispose();
             _graphics.Restore(gstate);
         }
     }

@@ -20,7 +20,7 @@ namespace Aspose.Cells.Rendering
         /// Each snip is the shorter side times its adjust value, divided by Proportion. Geometry
         /// with no adjust values leaves both snips zero and gives a plain rectangle. Without
         /// geometry, the method falls through to the default outline at the end. Both adjust values
-        /// are read as soon as the list holds any entry.
+        /// are read only when the list holds at least two entries.
         /// </summary>
         internal override GraphicsPath GenerateRoundedGraph(RectangleF rectangle)
         {
@@ -53,7 +53,7 @@ namespace Aspose.Cells.Rendering
                     switch (this._shape.LineDrawType)
                     {
                         case 1:
-                            points[0] = new PointF(rectangle.X, rectangle.Y);
+                            points[0] = new PointF(firstSnip + rectangle.X, rectangle.Y);
                             points[1] = new PointF(rectangle.Right, rectangle.Y);
                             points[2] = new PointF(rectangle.Right, rectangle.Bottom - firstSnip);
                             points[3] = new PointF(rectangle.Right - firstSnip, rectangle.Bottom);
@@ -166,7 +166,7 @@ namespace Aspose.Cells.Rendering
                             EPoint[7] = new PointF(rectangle.X, secondSnip + rectangle.Y);
                             break;
                         case 3:
-                            EPoint[0] = new PointF(secondSnip + rectangle.X, rectangle.Y);
+                            EPoint[0] = new PointF(firstSnip + rectangle.X, rectangle.Y);
                             EPoint[1] = new PointF(rectangle.Right - secondSnip, rectangle.Y);
                             EPoint[2] = new PointF(rectangle.Right, secondSnip + rectangle.Y);
                             EPoint[3] = new PointF(rectangle.Right, rectangle.Bottom - firstSnip);

@@ -148,6 +148,7 @@ namespace Aspose.Cells.Rendering
                 {
                     System.Drawing.Brush b = UtilShape2007.GetFillBrush(_shape.Fill, g_Path[i]);
                     _graphics.FillPath(b, g_Path[i]);
+                    b.Dispose();
                 }
                 if (!_shape.Line.IsNoLine)
                 {
@@ -190,14 +191,14 @@ namespace Aspose.Cells.Rendering
             float y = top + r.Height / 2;
             float width = r.Width;
             float height = r.Height;
-            float adam = 0;
+            float adam = 1;
             if (geometry != null)
             {
                 if (geometry.ShapeAdjustValues.Count > 0)
                 {
                     // The raw ShapeAdjustValues value is used as a fraction here. It is not scaled
-                    // like AdjustValues in DrawShapeGraph. With no adjust value, adam stays 0 and
-                    // point 7 sits on the centre.
+                    // like AdjustValues in DrawShapeGraph. With no adjust value, adam stays 1 and
+                    // point 7 sits on the top-right corner, matching the drawn default.
                     adam = (float)(geometry.ShapeAdjustValues[0].Value);
                 }
 

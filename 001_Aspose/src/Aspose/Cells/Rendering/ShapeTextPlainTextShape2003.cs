@@ -73,7 +73,13 @@ namespace Aspose.Cells.Rendering
 				// therefore lands at OriginalRect after scaling; for example, X 50 with scaleX 2
 				// is drawn at 25.
 				outlineText.DrawString(graphics, family, fontStyle, textEffectFormat.FontSize + 12, textEffectFormat.Text, new Point((int)(_shape.OriginalRect.X / scaleX), (int)(_shape.OriginalRect.Y / scaleY)), stringFormat);
+				fillBrush.Dispose();
+				path.Dispose();
+				matrix.Dispose();
 			}
+			stringFormat.Dispose();
+			family.Dispose();
+			font.Dispose();
 			// Restore undoes both the smoothing change and the stretch transform, and it also runs
 			// when measuring fails.
 			_graphics.Restore(state);

@@ -309,6 +309,9 @@ namespace Aspose.Cells.Rendering
                     RectangleF dstRect = new RectangleF(left, top, right - left, bottom - top);
                     RectangleF srcRect = new RectangleF(0, 0, img.Width, img.Height);
                     gp.DrawImage(img, dstRect, srcRect, GraphicsUnit.Pixel);
+                    gp.Dispose();
+                    if (img != m_convertedImage)
+                        img.Dispose();
                 }
                 // Clamp keeps the stretched picture from repeating beyond its rectangle.
                 var sb = new GarmenixTextureBrush(picture, WrapMode.Clamp,

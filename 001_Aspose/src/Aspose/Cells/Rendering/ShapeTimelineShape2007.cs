@@ -152,9 +152,9 @@ namespace Aspose.Cells.Rendering
                     _graphics.FillPath(new System.Drawing.SolidBrush(item.BlockStyle.BackgroundColor), rectPath);
                 }
                 tempy += item.BlockHeight;
-                // Every item starts at the same y, so localY ends as the bottom of the last item
-                // whose bottom lies below y. With no items it stays y.
-                if (tempy > y)
+                // Every item starts at the same y, so localY ends as the lowest bottom of all
+                // items. With no items it stays y.
+                if (tempy > localY)
                 {
                     localY = tempy;
                 }

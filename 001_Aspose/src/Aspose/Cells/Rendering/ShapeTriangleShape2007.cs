@@ -128,14 +128,16 @@ namespace Aspose.Cells.Rendering
                     break;
             }
 
-            // The box starts at the midpoint of the edge from the apex to the third point. For
-            // type 1 with width 100, height 80 and adam 50, this gives x = 25, y = 40, width 50
-            // and height 40.
+            // The box starts at the midpoint of the edge from the first to the third point, and
+            // for types 2 and 3 it takes the wider top half. For type 1 with width 100, height 80
+            // and adam 50, this gives x = 25, y = 40, width 50 and height 40.
             float x = (pts[2].X + pts[0].X) / 2;
-            float y = (pts[2].Y + pts[0].Y) / 2;
-            float width = (pts[1].X + pts[0].X) / 2 - x;
+            float y = (pts[1].Y + pts[0].Y) / 2;
+            float apexX = (_shape.LineDrawType == 2 || _shape.LineDrawType == 3) ? pts[2].X : pts[0].X;
+            float width = (pts[1].X + apexX) / 2 - x;
             //稍微调整一下。
             float height = rectangle.Height / 2;
+            gp.Dispose();
             return new RectangleF(x, y, width, height);
         }
         internal static PointF[] GetConnectionPoints(RectangleF rect, Aspose.Cells.Drawing.Geometry geometry)

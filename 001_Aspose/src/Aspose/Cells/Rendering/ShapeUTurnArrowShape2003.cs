@@ -31,16 +31,19 @@ namespace Aspose.Cells.Rendering
                     m = new Matrix(1, 0, 0, -1, 0, _shape.ActualRect.Height);
                     _graphics.RestoreRootTransorm();
                     _graphics.MultiplyTransform(m);
+                    m.Dispose();
                     break;
                 case ShapeLineDrawTypeShape2003.FlipBOTH:
                     m = new Matrix(-1, 0, 0, -1, _shape.ActualRect.Width, _shape.ActualRect.Height);
                     _graphics.RestoreRootTransorm();
                     _graphics.MultiplyTransform(m);
+                    m.Dispose();
                     break;
                 case ShapeLineDrawTypeShape2003.FlipHorizontal:
                     m = new Matrix(-1, 0, 0, 1, _shape.ActualRect.Width, 0);
                     _graphics.RestoreRootTransorm();
                     _graphics.MultiplyTransform(m);
+                    m.Dispose();
                     break;
                 default:
                     break;

@@ -73,9 +73,12 @@ namespace Aspose.Cells.Rendering
 			// with a positive mid falls through to the full outline.
 			if (mid <= 0 && height <= 0)
 			{
-				arrowPoint[0] = new PointF(_offsetX + rectangle.Width / 2, _offsetY);
-				arrowPoint[1] = new PointF(_offsetX + rectangle.Width, rectangle.Height + _offsetY);
-				arrowPoint[2] = new PointF(_offsetX, rectangle.Height + _offsetY);
+				bool tipDown = this._shape.LineDrawType == 2 || this._shape.LineDrawType == 3;
+				float tipY = tipDown ? rectangle.Height + _offsetY : _offsetY;
+				float baseY = tipDown ? _offsetY : rectangle.Height + _offsetY;
+				arrowPoint[0] = new PointF(_offsetX + rectangle.Width / 2, tipY);
+				arrowPoint[1] = new PointF(_offsetX + rectangle.Width, baseY);
+				arrowPoint[2] = new PointF(_offsetX, baseY);
 				path.AddLine(arrowPoint[0], arrowPoint[1]);
 				path.AddLine(arrowPoint[1], arrowPoint[2]);
 				path.AddLine(arrowPoint[2], arrowPoint[0]);

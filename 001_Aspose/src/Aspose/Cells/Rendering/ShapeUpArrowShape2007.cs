@@ -43,6 +43,7 @@ namespace Aspose.Cells.Rendering
             // In the degenerate outlines the text path holds no figure, so the text box then comes
             // from an empty path.
             this.mTextRect = graphs[1].GetBounds();
+            graphs[1].Dispose();
             return graphs[0];
         }
 
@@ -288,6 +289,7 @@ namespace Aspose.Cells.Rendering
                     y = mTextRect.Y + mTextRect.Height / 2;
                     m = new Matrix(-1, 0, 0, -1, x * 2, y * 2);
                     _graphics.MultiplyTransform(m);
+                    m.Dispose();
                     break;
             }
             base.DrawText(this.mTextRect);
@@ -342,8 +344,9 @@ namespace Aspose.Cells.Rendering
                     }
                     Brush fillBrush = UtilShape2007.GetFillBrush(_shape.Fill, path);
                     _graphics.FillPath(fillBrush, path);
-                    if (this._hasRotation & rotateGradient)
-                        _shape.Fill.FillFormat.GradientFill.Angle = backAngle;
+                    fillBrush.Dispose();
+                    path.Dispose();
+                    _shape.Fill.FillFormat.GradientFill.Angle = backAngle;
                 }
             }
 
@@ -353,6 +356,8 @@ namespace Aspose.Cells.Rendering
                 GraphicsPath pathLine = this.GenerateRoundedGraph(rectangle);
                 Aspose.Cells.Internal.Rendering.GarmenixPen pen = UtilShape2007.GetPen(_shape.Line);
                 _graphics.DrawPath(pen, pathLine);
+                pen.Dispose();
+                pathLine.Dispose();
             }
 
             _graphics.Restore(gfxState);

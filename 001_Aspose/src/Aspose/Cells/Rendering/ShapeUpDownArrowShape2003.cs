@@ -135,16 +135,16 @@ namespace Aspose.Cells.Rendering
                         break;
                     case ShapeLineDrawTypeShape2003.FlipBOTH:
                         {
-                            pointsShape[0] = new PointF(_offsetX, rectangle.Height - heightArrow);
-                            pointsShape[1] = new PointF(rectangle.Width / 2.0f, _offsetY);
-                            pointsShape[2] = new PointF(rectangle.Width, rectangle.Height - heightArrow);
-                            pointsShape[3] = new PointF((rectangle.Width - widthArrow) / 2.0f + widthArrow, rectangle.Height - heightArrow);
-                            pointsShape[4] = new PointF((rectangle.Width - widthArrow) / 2.0f + widthArrow, heightArrow);
-                            pointsShape[5] = new PointF(rectangle.Width, heightArrow);
-                            pointsShape[6] = new PointF(rectangle.Width / 2.0f, rectangle.Height);
-                            pointsShape[7] = new PointF(_offsetX, heightArrow);
-                            pointsShape[8] = new PointF((rectangle.Width - widthArrow) / 2.0f, heightArrow);
-                            pointsShape[9] = new PointF((rectangle.Width - widthArrow) / 2.0f, rectangle.Height - heightArrow);
+                            pointsShape[0] = new PointF(_offsetX, rectangle.Height - heightArrow + _offsetY);
+                            pointsShape[1] = new PointF(rectangle.Width / 2.0f + _offsetX, _offsetY);
+                            pointsShape[2] = new PointF(rectangle.Width + _offsetX, rectangle.Height - heightArrow + _offsetY);
+                            pointsShape[3] = new PointF((rectangle.Width - widthArrow) / 2.0f + widthArrow + _offsetX, rectangle.Height - heightArrow + _offsetY);
+                            pointsShape[4] = new PointF((rectangle.Width - widthArrow) / 2.0f + widthArrow + _offsetX, heightArrow + _offsetY);
+                            pointsShape[5] = new PointF(rectangle.Width + _offsetX, heightArrow + _offsetY);
+                            pointsShape[6] = new PointF(rectangle.Width / 2.0f + _offsetX, rectangle.Height + _offsetY);
+                            pointsShape[7] = new PointF(_offsetX, heightArrow + _offsetY);
+                            pointsShape[8] = new PointF((rectangle.Width - widthArrow) / 2.0f + _offsetX, heightArrow + _offsetY);
+                            pointsShape[9] = new PointF((rectangle.Width - widthArrow) / 2.0f + _offsetX, rectangle.Height - heightArrow + _offsetY);
                         }
                         break;
                     case ShapeLineDrawTypeShape2003.FlipHorizontal:

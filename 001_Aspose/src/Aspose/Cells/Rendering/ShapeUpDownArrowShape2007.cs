@@ -59,9 +59,9 @@ namespace Aspose.Cells.Rendering
                 else
                 {
                     shapeAdjWidth = rectangle.Width * (50000 / Proportion);
-                    // Here heightProp is not capped at 1, so the head length is Width * 50000 /
-                    // Proportion for wide boxes as well as tall ones.
-                    float heightProp = rectangle.Height / rectangle.Width;
+                    // Here heightProp is capped at 1 as above, so the head length follows the
+                    // shorter side.
+                    float heightProp = rectangle.Height > rectangle.Width ? rectangle.Height / rectangle.Width : 1.0f;
                     shapeAdjHeight = rectangle.Height * (1 - 50000 / (Proportion * heightProp));
                 }
 
@@ -69,7 +69,7 @@ namespace Aspose.Cells.Rendering
             else
             {
                 shapeAdjWidth = rectangle.Width * (50000 / Proportion);
-                float heightProp = rectangle.Height / rectangle.Width;
+                float heightProp = rectangle.Height > rectangle.Width ? rectangle.Height / rectangle.Width : 1.0f;
                 shapeAdjHeight = rectangle.Height * (1 - 50000 / (Proportion * heightProp));
             }
 
@@ -126,16 +126,16 @@ namespace Aspose.Cells.Rendering
                     //up and down
                     case 3:
 
-                        points[0] = new PointF(_offsetX, rectangle.Height - shapeAdjHeight);
-                        points[1] = new PointF(rectangle.Width / 2, _offsetY);//changed to liner joint
-                        points[2] = new PointF(rectangle.Width, rectangle.Height - shapeAdjHeight);
-                        points[3] = new PointF((rectangle.Width - shapeAdjWidth) / 2 + shapeAdjWidth, rectangle.Height - shapeAdjHeight);
-                        points[4] = new PointF((rectangle.Width - shapeAdjWidth) / 2 + shapeAdjWidth, shapeAdjHeight);
-                        points[5] = new PointF(rectangle.Width, shapeAdjHeight);
-                        points[6] = new PointF(rectangle.Width / 2, rectangle.Height);//changed to liner joint
-                        points[7] = new PointF(_offsetX, shapeAdjHeight);
-                        points[8] = new PointF((rectangle.Width - shapeAdjWidth) / 2, shapeAdjHeight);
-                        points[9] = new PointF((rectangle.Width - shapeAdjWidth) / 2, rectangle.Height - shapeAdjHeight);
+                        points[0] = new PointF(_offsetX, rectangle.Height - shapeAdjHeight + _offsetY);
+                        points[1] = new PointF(rectangle.Width / 2 + _offsetX, _offsetY);//changed to liner joint
+                        points[2] = new PointF(rectangle.Width + _offsetX, rectangle.Height - shapeAdjHeight + _offsetY);
+                        points[3] = new PointF((rectangle.Width - shapeAdjWidth) / 2 + shapeAdjWidth + _offsetX, rectangle.Height - shapeAdjHeight + _offsetY);
+                        points[4] = new PointF((rectangle.Width - shapeAdjWidth) / 2 + shapeAdjWidth + _offsetX, shapeAdjHeight + _offsetY);
+                        points[5] = new PointF(rectangle.Width + _offsetX, shapeAdjHeight + _offsetY);
+                        points[6] = new PointF(rectangle.Width / 2 + _offsetX, rectangle.Height + _offsetY);//changed to liner joint
+                        points[7] = new PointF(_offsetX, shapeAdjHeight + _offsetY);
+                        points[8] = new PointF((rectangle.Width - shapeAdjWidth) / 2 + _offsetX, shapeAdjHeight + _offsetY);
+                        points[9] = new PointF((rectangle.Width - shapeAdjWidth) / 2 + _offsetX, rectangle.Height - shapeAdjHeight + _offsetY);
                         break;
 
                 }
@@ -159,8 +159,8 @@ namespace Aspose.Cells.Rendering
         /// Eight points run from the top tip down the left side to the bottom tip and back up the
         /// right side. adjustY is the head length, min(w, h) times the second shape adjust value.
         /// The middle points sit adjustX / 2 in from each side. For a 100 x 200 box at the origin
-        /// with no adjust values, adjustX = 100 and adjustY = 50, giving (50, 0), (0, 50), (50,
-        /// 100), (0, 150), (50, 200), (100, 150), (50, 100), (100, 50).
+        /// with no adjust values, adjustX = 50 and adjustY = 50, giving (50, 0), (0, 50), (25,
+        /// 100), (0, 150), (50, 200), (100, 150), (75, 100), (100, 50).
         /// </summary>
         internal static PointF[] GetConnectionPoints(System.Drawing.RectangleF r, Aspose.Cells.Drawing.Geometry geometry)
         {
@@ -174,7 +174,7 @@ namespace Aspose.Cells.Rendering
             float h = r.Height;
             // For tall boxes heightProp limits the head length to the shorter side.
             float heightProp = h > w ? h / w : 1;
-            float adjustX = h / 2;
+            float adjustX = w / 2;
             float adjustY = h * 0.5F / heightProp;
             if (geometry != null)
             {

@@ -57,6 +57,17 @@ namespace Aspose.Cells.Rendering
 				_graphics.DrawPath(pen, path5);
 			}
 			DrawText();
+			fillBrush?.Dispose();
+			fillBrush2?.Dispose();
+			fillBrush3?.Dispose();
+			fillBrush4?.Dispose();
+			fillBrush5?.Dispose();
+			path.Dispose();
+			path2.Dispose();
+			path3.Dispose();
+			path4.Dispose();
+			path5.Dispose();
+			pen.Dispose();
 		}
 
 		private GraphicsPath GetPath(float startX, float startY, float width, float height, int sign)

@@ -1873,7 +1873,7 @@ namespace Aspose.Cells.Rendering
             }
             // Letter bullets repeat the letter. Index 1 gives "a", 26 gives "z", 27 gives "aa" and
             // 28 gives "bb".
-            int multiple = index / 27 + 1;
+            int multiple = (index - 1) / 26 + 1;
             string text = "";
             char a = (char)('\x0060' + letterIndex);//'a'==97
             for (int i = 0; i < multiple; i++)

@@ -58,6 +58,8 @@ namespace Aspose.Cells.Rendering
 
                 Brush brush = UtilShape2007.GetFillBrush(shape.Fill, shapePath);
                 g.FillRectangle(brush, shape.OriginalRect);
+                brush.Dispose();
+                shapePath.Dispose();
             }
             if (isLine)
             {
@@ -76,6 +78,7 @@ namespace Aspose.Cells.Rendering
                     g.DrawRectangle(p, shape.X, shape.Y, shape.Width, shape.Height);
                     if (shape.IsUpdateActiveXControl)
                     {
+                        p.Dispose();
                         p = new GarmenixPen(Color.FromArgb(255, 105, 105, 105));
                         g.DrawLine(p, shape.ActualRect.X + shape.Line.Weight, shape.ActualRect.Y + shape.Line.Weight, shape.ActualRect.X + shape.Width - shape.Line.Weight, shape.ActualRect.Y + shape.Line.Weight);
                         g.DrawLine(p, shape.ActualRect.X + shape.Line.Weight, shape.ActualRect.Y + shape.Line.Weight, shape.ActualRect.X + shape.Line.Weight, shape.ActualRect.Y + shape.Height - shape.Line.Weight);
@@ -86,6 +89,7 @@ namespace Aspose.Cells.Rendering
                     g.DrawRectangle(p, shape.X, shape.Y, shape.Width, shape.Height);
 
                 }
+                p.Dispose();
 
                 shape.Line.BeginheadStyle = beginStyle;
                 shape.Line.EndheadStyle = endStyle;
@@ -137,6 +141,7 @@ namespace Aspose.Cells.Rendering
                     // maps to 70, so the text stays inside its own box.
                     Matrix matrix = new Matrix(-1, 0, 0, 1, centerX * 2, 0);
                     _graphics.MultiplyTransform(matrix);
+                    matrix.Dispose();
                     break;
             }
             DrawText(rectText);
@@ -242,7 +247,7 @@ namespace Aspose.Cells.Rendering
                 }
                 else if (TextAlignmentType.Bottom == _shape.TextVerticalAlignment)
                 {
-                    rectText.Height -= (float)_shape.TextFrame.TopMargin;
+                    rectText.Height -= (float)_shape.TextFrame.BottomMargin;
                 }
                 else
                 {

@@ -37,10 +37,11 @@ namespace Aspose.Cells.Rendering
                 if (vertType == 0)
                 {
                     GraphicsState gs = null;
+                    Brush fontBrush = new SolidBrush(fontColor);
                     switch (Math.Abs(rotation))
                     {
                         case 0:
-                            g.DrawString(text, font, new SolidBrush(fontColor), rect, sf);
+                            g.DrawString(text, font, fontBrush, rect, sf);
                             break;
                         case 90:
                             gs = g.Save();
@@ -48,7 +49,7 @@ namespace Aspose.Cells.Rendering
                             g.RotateTransform(-rotation);
 
                             rect = new RectangleF(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
-                            g.DrawString(text, font, new SolidBrush(fontColor), rect, sf);
+                            g.DrawString(text, font, fontBrush, rect, sf);
 
 
                             g.Restore(gs);
@@ -63,10 +64,11 @@ namespace Aspose.Cells.Rendering
                             g.RotateTransform(-rotation);
 
                             var newRect = new RectangleF(-textBarSize.Width / 2, -textBarSize.Height / 2, textBarSize.Width, textBarSize.Height);
-                            g.DrawString(text, font, new SolidBrush(fontColor), newRect, sf);
+                            g.DrawString(text, font, fontBrush, newRect, sf);
                             g.Restore(gs);
                             break;
                     }
+                    fontBrush.Dispose();
 
                 }
                 else
@@ -75,6 +77,7 @@ namespace Aspose.Cells.Rendering
                     RenderStackedText(g, text, font, fontColor, rect.X, rect.Y, rect.Width, rect.Height, vertType, directoryType, null);
 
                 }
+                sf.Dispose();
             }
             public static Size GetTextBorderSize(AbstractGraphics g, String text, int rotation, System.Drawing.Font font, Size layoutArea,
                 TextAlignmentTypeChart horizontalAlignment, TextAlignmentTypeChart verticalAlignment, int vertType, bool isCallByPdf)
@@ -161,8 +164,8 @@ namespace Aspose.Cells.Rendering
 
                                 if (i == text.Length - 1)
                                 {
-                                    if (currLineHeight + newTextSize.Height > maxLineHeight)
-                                        maxLineHeight = currLineHeight + newTextSize.Height;
+                                    if (currLineHeight > maxLineHeight)
+                                        maxLineHeight = currLineHeight;
                                     totalWidth += currLineWidth;
                                 }
                                 appendCharNum++;
@@ -497,7 +500,7 @@ namespace Aspose.Cells.Rendering
                     {
                         sf = new StringFormat();
                     }
-                    textSize = UtilDrawing.MeasureString(g, isCallbyPdf, texts[i], font);
+                    textSize = UtilDrawing.MeasureString(g, isCallbyPdf, texts[i], font, sf);
 
                     if (textSize.Width > tempWidth)
                     {
@@ -767,6 +770,10 @@ namespace Aspose.Cells.Rendering
                             }
                         }
                     }
+                    if (newFont != null)
+                        newFont.Dispose();
+                    if (newLetterFont != null)
+                        newLetterFont.Dispose();
                     return newY;
                 }
             }

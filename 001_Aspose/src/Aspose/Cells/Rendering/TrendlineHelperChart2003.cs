@@ -1397,7 +1397,7 @@ namespace Aspose.Cells.Rendering
                                 }
                                 if (Math.Abs(eparam[0]) == 1)
                                 {
-                                    labelText += "x";
+                                    labelText += "Ln(x)";
                                 }
                                 else
                                 {
@@ -1414,14 +1414,19 @@ namespace Aspose.Cells.Rendering
                                         labelText += " - ";
                                     }
                                     labelText += param[1];
-                                    list.Add(labelText);
                                 }
+                                list.Add(labelText);
                                 break;
                             // Laid out as a quadratic from the first three coefficients: list[0]
                             // is the squared term, list[1] the superscript "2", and list[2] the
                             // linear and constant terms. When the leading coefficient is 0, only
                             // list[2] is added and the line is drawn as plain text.
                             case TrendlineTypeChart.Polynomial:
+                                // Two points reduce the order to 1, leaving {slope, constant}.
+                                if (eparam.Length < 3)
+                                {
+                                    goto case TrendlineTypeChart.Linear;
+                                }
                                 labelText = "y = ";
                                 if (eparam[0] != 0)
                                 {
@@ -1628,7 +1633,7 @@ namespace Aspose.Cells.Rendering
                             size.Height += mySuperHeight;
                         }
                         float yourSuperHeight = superSize.Height / 4;
-                        if (list.Count > 1)
+                        if (superList.Count > 1)
                         {
                             superSize.Height += yourSuperHeight;
                         }
@@ -1668,6 +1673,7 @@ namespace Aspose.Cells.Rendering
                             areaRect);
 
                         PointF fp = actualRect.Location;
+                        SolidBrush fontBrush = new SolidBrush(dataLabels.ChartFrameInternal.FontColor);
                         float myDivWidth = 0;
                         float yourDivWidth = 0;
                         if (size.Width > superSize.Width)
@@ -1684,27 +1690,27 @@ namespace Aspose.Cells.Rendering
 
                             if (list.Count == 1)
                             {
-                                g.DrawString(content, dataLabels.ChartFrameInternal.Font, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                                g.DrawString(content, dataLabels.ChartFrameInternal.Font, fontBrush, fp);
                             }
                             else
                             {                                
                                 fp.X += myDivWidth;
                                 fp.Y += mySuperHeight;
                                 string ptxt = (string)list[0];
-                                g.DrawString(ptxt, dataLabels.ChartFrameInternal.Font, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                                g.DrawString(ptxt, dataLabels.ChartFrameInternal.Font, fontBrush, fp);
 
                                 SizeF psize = TextHelperChart2003.GetExactTextSize(g, ptxt, dataLabels.ChartFrameInternal.Font);
                                 fp.X += psize.Width;
                                 fp.Y -= mySuperHeight;
                                 string psuperTxt = (string)list[1];
-                                g.DrawString(psuperTxt, superFont, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                                g.DrawString(psuperTxt, superFont, fontBrush, fp);
                                 if (list.Count > 2)
                                 {
                                     SizeF psssize = TextHelperChart2003.GetExactTextSize(g, psuperTxt, superFont);
                                     fp.X += psssize.Width;
                                     fp.Y += mySuperHeight;
                                     string plptxt = (string)list[2];
-                                    g.DrawString(plptxt, dataLabels.ChartFrameInternal.Font, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                                    g.DrawString(plptxt, dataLabels.ChartFrameInternal.Font, fontBrush, fp);
                                 }
 
                             }
@@ -1717,13 +1723,13 @@ namespace Aspose.Cells.Rendering
                             fp.X = actualRect.X + yourDivWidth;
                             fp.Y = actualRect.Y + size.Height + yourSuperHeight;                
                             string stxt = (string)superList[0];
-                            g.DrawString(stxt, dataLabels.ChartFrameInternal.Font, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                            g.DrawString(stxt, dataLabels.ChartFrameInternal.Font, fontBrush, fp);
 
                             SizeF ssize = TextHelperChart2003.GetExactTextSize(g, stxt, dataLabels.ChartFrameInternal.Font);
                             fp.X += ssize.Width;
                             fp.Y -= yourSuperHeight;
                             string ssuperTxt = (string)superList[1];
-                            g.DrawString(ssuperTxt, superFont, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                            g.DrawString(ssuperTxt, superFont, fontBrush, fp);
 
                             if (superList.Count > 2)
                             {
@@ -1731,9 +1737,11 @@ namespace Aspose.Cells.Rendering
                                 fp.X += pssize.Width;
                                 fp.Y += yourSuperHeight;
                                 string plstxt = (string)superList[2];
-                                g.DrawString(plstxt, dataLabels.ChartFrameInternal.Font, new SolidBrush(dataLabels.ChartFrameInternal.FontColor), fp);
+                                g.DrawString(plstxt, dataLabels.ChartFrameInternal.Font, fontBrush, fp);
                             }
                         }
+                        fontBrush.Dispose();
+                        superFont.Dispose();
                     }
                 }
                 else

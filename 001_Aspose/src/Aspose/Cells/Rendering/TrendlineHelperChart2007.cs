@@ -515,7 +515,7 @@ namespace Aspose.Cells.Rendering
 
                 if (trendline.IsCompletelyUnvisible)
                     continue;
-                if (!CheckChartEquationParam(trendline.EquationParam))
+                if (trendline.Type != TrendlineTypeChart.MovingAverage && !CheckChartEquationParam(trendline.EquationParam))
                     continue;
                 switch (trendline.Type)
                 {
@@ -947,13 +947,15 @@ namespace Aspose.Cells.Rendering
             list.CopyTo(points, 0);
             if (points.Length > 1)
             {
-                System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-                if (isSmooth)
-                    path.AddCurve(points);
-                else
-                    path.AddLines(points);
+                using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+                {
+                    if (isSmooth)
+                        path.AddCurve(points);
+                    else
+                        path.AddLines(points);
 
-                trendline.BorderInternal.Paint(path);
+                    trendline.BorderInternal.Paint(path);
+                }
             }
         }
 
@@ -1271,7 +1273,7 @@ namespace Aspose.Cells.Rendering
                                 }
                                 if (param.Length == 2 && param[0]==0)
                                 {
-                                    labelText = "y = " + paramStr[1];
+                                    labelText = "y = " + (param[1] < 0 ? "-" : "") + paramStr[1];
                                 }
                                 strList.Add(labelText);
                                 break;
@@ -1300,7 +1302,7 @@ namespace Aspose.Cells.Rendering
                                 if (param[0] < 0)
                                     labelText = labelText + " -";
                                 if (System.Math.Abs(param[0]) == 1)
-                                    labelText = labelText + "x";
+                                    labelText = labelText + "Ln(x)";
                                 else
                                     labelText = labelText + paramStr[0] + "Ln(x)";
                                 if (param[1] != 0)
@@ -1310,9 +1312,8 @@ namespace Aspose.Cells.Rendering
                                     else if (param[1] < 0)
                                         labelText = labelText + " - ";
                                     labelText = labelText + paramStr[1];
-
-                                    strList.Add(labelText);
                                 }
+                                strList.Add(labelText);
                                 break;
                             case TrendlineTypeChart.Polynomial:
 
@@ -1593,7 +1594,7 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
 
                         float distant2 = 0;
                         distant2 = ts.Height / 10f;
-                        if (strList.Count > 1)
+                        if (strList2.Count > 0)
                             
                             aSize2.Height = aSize2.Height + distant2;
                         float aWidth = aSize.Width > aSize2.Width ? aSize.Width : aSize2.Width;
@@ -1634,11 +1635,12 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                         else
                             tmpVLeft = (aSize2.Width - aSize.Width) / 2;
 
+                        SolidBrush fontBrush = new SolidBrush(dls.ChartFrameInternal.FontColor);
                         if (strList.Count > 0)
                         {
                             if (strList.Count == 1)
                             {
-                                g.DrawString(newText, dls.ChartFrameInternal.Font, new SolidBrush(dls.ChartFrameInternal.FontColor), 
+                                g.DrawString(newText, dls.ChartFrameInternal.Font, fontBrush,
                                     aLocation);
                             }
                             else
@@ -1684,7 +1686,6 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                                         dls.ChartFrameInternal.FontColor, new FontEffectChart(), RichTextTypeChart.Word, 0);
                                     tmpRText2.RectOut.X = aLocation.X;
                                     tmpRText2.RectOut.Y = aLocation.Y;
-                                    tmpList.Add(tmpRText2);
                                     if (tmpSum + tmpSize.Width + tmpSize2.Width <= aSize.Width)
                                     {
                                         tmpList.Add(tmpRText);
@@ -1700,7 +1701,8 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
 
                                             PointF aLoc = rt.RectOut.Location;
                                             aLoc.X = aLoc.X + nextLength;
-                                            g.DrawString(rt.Text, rt.Font, new SolidBrush(rt.FontColor), aLoc);
+                                            using (SolidBrush rtBrush = new SolidBrush(rt.FontColor))
+                                                g.DrawString(rt.Text, rt.Font, rtBrush, aLoc);
                                         }
                                         tmpList.Clear();
                                         aLocation.X = aX;
@@ -1712,7 +1714,7 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                                         tmpRText2.RectOut.X = aLocation.X;
                                         tmpRText2.RectOut.Y = aLocation.Y;
                                         tmpList.Add(tmpRText2);
-                                        tmpSum = 0;
+                                        tmpSum = tmpSize.Width + tmpSize2.Width;
                                         maxHeight = 0;
 
                                     }
@@ -1745,7 +1747,8 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
 
                                                 PointF aLoc = rt.RectOut.Location;
                                                 aLoc.X = aLoc.X + nextLength;
-                                                g.DrawString(rt.Text, rt.Font, new SolidBrush(rt.FontColor), aLoc);
+                                                using (SolidBrush rtBrush = new SolidBrush(rt.FontColor))
+                                                    g.DrawString(rt.Text, rt.Font, rtBrush, aLoc);
                                             }
                                             tmpList.Clear();
                                             aLocation.Y = aLocation.Y + tmpSize.Height;
@@ -1754,7 +1757,7 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                                             tmpRText.RectOut.Y = aLocation.Y;
                                             tmpList.Add(tmpRText);
                                             aLocation.X = aLocation.X + tmpSize.Width;
-                                            tmpSum += tmpSize.Width;
+                                            tmpSum = tmpSize.Width;
 
                                         }
                                     }
@@ -1782,7 +1785,8 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
 
                                             PointF aLoc = rt.RectOut.Location;
                                             aLoc.X = aLoc.X + nextLength;
-                                            g.DrawString(rt.Text, rt.Font, new SolidBrush(rt.FontColor), aLoc);
+                                            using (SolidBrush rtBrush = new SolidBrush(rt.FontColor))
+                                                g.DrawString(rt.Text, rt.Font, rtBrush, aLoc);
                                         }
                                         tmpList.Clear();
                                         aLocation.Y = aLocation.Y + tmpSize2.Height;
@@ -1805,7 +1809,8 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
 
                                         PointF aLoc = rt.RectOut.Location;
                                         aLoc.X = aLoc.X + nextLength;
-                                        g.DrawString(rt.Text, rt.Font, new SolidBrush(rt.FontColor), aLoc);
+                                        using (SolidBrush rtBrush = new SolidBrush(rt.FontColor))
+                                            g.DrawString(rt.Text, rt.Font, rtBrush, aLoc);
                                     }
                                     tmpList.Clear();
                                 }
@@ -1819,7 +1824,7 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                             aLocation.Y = aLocation.Y + distant2;
 
                             string tmpStr = (string)strList2[0];
-                            g.DrawString(tmpStr, dls.ChartFrameInternal.Font, new SolidBrush(dls.ChartFrameInternal.FontColor),
+                            g.DrawString(tmpStr, dls.ChartFrameInternal.Font, fontBrush,
                                 aLocation);
                         
                             SizeF tmpSize = TextHelperChart2007.GetExactTextSize(g, tmpStr, dls.ChartFrameInternal.Font);
@@ -1827,7 +1832,7 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                             aLocation.Y = aLocation.Y - distant2;
 
                             string tmpStr2 = (string)strList2[1];
-                            g.DrawString(tmpStr2, newFont, new SolidBrush(dls.ChartFrameInternal.FontColor),
+                            g.DrawString(tmpStr2, newFont, fontBrush,
                                 aLocation);
                             if (strList2.Count > 2)
                             {
@@ -1836,11 +1841,13 @@ DataLabelsRender2007 dls = trendline.DataLabelsInternal;
                                 aLocation.X = aLocation.X + tmpSize2.Width;
                                 aLocation.Y = aLocation.Y + distant2;
                                 string tmpStr3 = (string)strList2[2];
-                                g.DrawString(tmpStr3, dls.ChartFrameInternal.Font, new SolidBrush(dls.ChartFrameInternal.FontColor),
+                                g.DrawString(tmpStr3, dls.ChartFrameInternal.Font, fontBrush,
                                     aLocation);
 
                             }
                         }
+                        fontBrush.Dispose();
+                        newFont.Dispose();
                     }
                 }
                 else
@@ -1954,6 +1961,7 @@ RichAlignmentChart align = new RichAlignmentChart();
             {
                 if (isSetFormat)
                 {
+                    format = "0.0000";
                     double tmp2 = System.Math.Abs(param[i]);
                     if (tmp2 > 10 && tmp2 < 100)
                         format = "0.000";

@@ -483,6 +483,7 @@ namespace Aspose.Cells.Rendering
 			fontStyle -= (int)FontStyle.Strikeout;
 			Font font2 = new Font(font.FontFamily, font.Size, fontStyle, font.Unit, font.GdiCharSet);
 			g.DrawString(text, font2, brush, textRect.Location, sf);
+			font2.Dispose();
 			SizeF sizeF = UtilDrawing.MeasureString(g, false, text, font);
 			// Line thickness is one twentieth of the text height: 1 for a height of 20.
 			float tLineWidth = sizeF.Height / 20f;
@@ -528,25 +529,27 @@ namespace Aspose.Cells.Rendering
 					}
 				}
 			}
+			GarmenixPen strikePen = new GarmenixPen(brush, tLineWidth);
 			// Double strike puts the second line two widths lower for PDF and three otherwise. A
 			// single strike sits one width below tY.
 			if (fontEffect.IsDoubleStrikethrough)
 			{
 				if (_isCallByPdf)
 				{
-					g.DrawLine(new GarmenixPen(brush, tLineWidth), tX1, tY, tX1 + sizeF.Width, tY);
-					g.DrawLine(new GarmenixPen(brush, tLineWidth), tX1, tY + 2f * tLineWidth, tX1 + sizeF.Width, tY + 2f * tLineWidth);
+					g.DrawLine(strikePen, tX1, tY, tX1 + sizeF.Width, tY);
+					g.DrawLine(strikePen, tX1, tY + 2f * tLineWidth, tX1 + sizeF.Width, tY + 2f * tLineWidth);
 				}
 				else
 				{
-					g.DrawLine(new GarmenixPen(brush, tLineWidth), tX1, tY, tX1 + sizeF.Width, tY);
-					g.DrawLine(new GarmenixPen(brush, tLineWidth), tX1, tY + 3f * tLineWidth, tX1 + sizeF.Width, tY + 3f * tLineWidth);
+					g.DrawLine(strikePen, tX1, tY, tX1 + sizeF.Width, tY);
+					g.DrawLine(strikePen, tX1, tY + 3f * tLineWidth, tX1 + sizeF.Width, tY + 3f * tLineWidth);
 				}
 			}
 			else if (fontEffect.IsStrikethrough)
 			{
-				g.DrawLine(new GarmenixPen(brush, tLineWidth), tX1, tY + tLineWidth, tX1 + sizeF.Width, tY + tLineWidth);
+				g.DrawLine(strikePen, tX1, tY + tLineWidth, tX1 + sizeF.Width, tY + tLineWidth);
 			}
+			strikePen.Dispose();
 		}
 	}
 }

@@ -249,7 +249,7 @@ namespace Aspose.Cells.Rendering
 			if (textOrientation == TextOrientationType.TopToBottom)
 			{
 				rect = GetRectForRotion(shape.Rotation, rect);
-				RenderStackedText(g, text, font, fontColor, rect.X, rect.Y, rect.Width, rect.Height, horizontalAlignment, verticalAlignment, TextDirectionType.RightToLeft);
+				RenderStackedText(g, text ?? "", font, fontColor, rect.X, rect.Y, rect.Width, rect.Height, horizontalAlignment, verticalAlignment, TextDirectionType.RightToLeft);
 				return;
 			}
 			// num is the text angle in degrees. textAlignmentType and textAlignmentType2 keep the
@@ -972,14 +972,15 @@ namespace Aspose.Cells.Rendering
 		/// </summary>
 		private static void DrawString(AbstractGraphics g, BaseShapeDrawing shape, RectangleF rect, string text, int rotation, Font font, Color fontColor, TextAlignmentType horizontalAlignment, TextAlignmentType verticalAlignment)
 		{
-			StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic);
+			using StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic);
+			using Brush brush = new SolidBrush(fontColor);
 			stringFormat.Alignment = GetStringAlignment(horizontalAlignment);
 			stringFormat.LineAlignment = GetStringAlignment(verticalAlignment);
 			GraphicsState gs = null;
 			switch (Math.Abs(rotation))
 			{
 			case 0:
-				g.DrawString(text, font, new SolidBrush(fontColor), rect, stringFormat);
+				g.DrawString(text, font, brush, rect, stringFormat);
 				break;
 			case 90:
 			{
@@ -990,7 +991,7 @@ namespace Aspose.Cells.Rendering
 				// down, so clockwise text (-90) turns +90.
 				g.RotateTransform(-rotation);
 				rect = new RectangleF((0f - rect.Height) / 2f, (0f - rect.Width) / 2f, rect.Height, rect.Width);
-				g.DrawString(text, font, new SolidBrush(fontColor), rect, stringFormat);
+				g.DrawString(text, font, brush, rect, stringFormat);
 				g.Restore(gs);
 				break;
 			}
@@ -1004,7 +1005,7 @@ namespace Aspose.Cells.Rendering
 				g.TranslateTransform(rect.Left + rect.Width / 2f, rect.Top + rect.Height / 2f);
 				g.RotateTransform(-rotation);
 				RectangleF layoutRectangle = new RectangleF((0f - sizeF.Width) / 2f, (0f - sizeF.Height) / 2f, sizeF.Width, sizeF.Height);
-				g.DrawString(text, font, new SolidBrush(fontColor), layoutRectangle, stringFormat);
+				g.DrawString(text, font, brush, layoutRectangle, stringFormat);
 				g.Restore(gs);
 				break;
 			}
@@ -1086,7 +1087,7 @@ namespace Aspose.Cells.Rendering
 			Size textSizePoint = TTFont.GetTextSizePoint(textBody.Font.Name, (float)textBody.Font.DoubleSize, text2, textBody.Font.GetFontStyle());
 			float num = (float)textSizePoint.Width - 0.75f;
 			int num2 = text.Length;
-			int num3 = (int)(shape.Width / num);
+			int num3 = Math.Max(1, (int)(shape.Width / num));
 			for (int i = 0; i < num2; i += num3)
 			{
 				if (num2 - i < num3)

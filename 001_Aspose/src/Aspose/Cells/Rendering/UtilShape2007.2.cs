@@ -493,11 +493,11 @@ namespace Aspose.Cells.Rendering
                         float vWidth = 0;
 
                         vWidth = (word.Length - i) * oneWord.Height;
-                        if (paragraph.TextVerticalAlignment == TextAlignmentType.Center && vWidth < wordHeight)
+                        if (paragraph.AlignmentType == TextAlignmentType.Center && vWidth < wordHeight)
                         {
                             ufp[0] += (wordHeight - vWidth) / 2;
                         }
-                        else if (paragraph.TextVerticalAlignment == TextAlignmentType.Right && vWidth < wordHeight)
+                        else if (paragraph.AlignmentType == TextAlignmentType.Right && vWidth < wordHeight)
                         {
                             ufp[0] += (wordHeight - vWidth);
                         }
@@ -1066,6 +1066,10 @@ namespace Aspose.Cells.Rendering
                 ti.top += adjy;
                 if (isColorChange)
                 {
+                    if (brush != null)
+                    {
+                        brush.Dispose();
+                    }
                     brush = new SolidBrush(ti.fontColor);
                 }
                 string str = ti.text;
@@ -1141,6 +1145,10 @@ namespace Aspose.Cells.Rendering
                         }
                     }
                 }
+            }
+            if (isColorChange && brush != null)
+            {
+                brush.Dispose();
             }
         }
 

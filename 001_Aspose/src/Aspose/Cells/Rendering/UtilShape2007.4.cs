@@ -1306,6 +1306,7 @@ namespace Aspose.Cells.Rendering
                 // A scale of -1 with an offset of twice the centre maps x to 2c - x, which mirrors
                 // about the centre. With cx 50, x 30 goes to 70. Only RoundedRectangularCallout is
                 // mirrored; other types are only rotated.
+                m.Dispose();
                 m = new Matrix(shape.IsHorizonalFlipped ? -1 : 1,//X的拉伸
                     0,//Y的扭曲
                     0,//X的扭曲
@@ -1322,12 +1323,16 @@ namespace Aspose.Cells.Rendering
 
             PointF[] points = g.PathPoints;
             m.TransformPoints(points);
+            m.Dispose();
 
             // The path is rebuilt from the moved points with the old point types, so the bounds
             // follow the transformed outline.
-            g = new GraphicsPath(points, g.PathTypes);
+            GraphicsPath transformed = new GraphicsPath(points, g.PathTypes);
+            g.Dispose();
+            g = transformed;
 
             rect = g.GetBounds();
+            g.Dispose();
 
             // Half the stroke lies outside the outline on each side. Weight 2 widens each side by
             // 1, or 2 in total.

@@ -1267,6 +1267,10 @@ namespace Aspose.Cells.Rendering
 
             RectangleF r = tmpPath.GetBounds();
 
+            tmpPath.Dispose();
+
+            mtx.Dispose();
+
 
 
 
@@ -1384,6 +1388,10 @@ namespace Aspose.Cells.Rendering
             tmpPath.AddLines(pArray);
 
             RectangleF r = PalDrawingUtil.GetGraphicsPathBounds(tmpPath);
+
+            tmpPath.Dispose();
+
+            m2.Dispose();
 
 
 
@@ -1676,8 +1684,7 @@ namespace Aspose.Cells.Rendering
 
         /// <summary>
         /// Works like GetLineCalloutWithBorder3, except that the rectangle moves left or up to the
-        /// furthest point when a point lies left of or above the shape. When none does, X or Y
-        /// stays at 0 rather than at the shape position.
+        /// furthest point when a point lies left of or above the shape.
         /// </summary>
         internal static RectangleF GetLineCalloutWithBorder3sp(ShapeShape2007 shape)
 
@@ -1699,7 +1706,7 @@ namespace Aspose.Cells.Rendering
 
             float adjval8 = 0;
 
-            RectangleF r = new RectangleF();
+            RectangleF r = new RectangleF(shape.X, shape.Y, 0, 0);
 
             if (shape.Geometry != null)
 

@@ -105,7 +105,7 @@ namespace Aspose.Cells.Rendering
             float adj3Y = 0f;
             float adj4X = 0f;
             float adj4Y = 0f;
-            RectangleF result = new RectangleF();
+            RectangleF result = new RectangleF(shape.X, shape.Y, 0f, 0f);
             if (shape.Geometry != null)
             {
                 x = (Convert.ToSingle(shape.Geometry.AdjustValues[1]) / 100000f) * shape.Width;

@@ -61,12 +61,12 @@ namespace Aspose.Cells.Rendering
 				{
 					switch (headStyle)
 					{
-						case ArrowheadStyleType.ArrowStealth:
+						case ArrowheadStyleType.ArrowDiamond:
 						case ArrowheadStyleType.ArrowOval:
 							width = 23f;
 							break;
 						case ArrowheadStyleType.Arrow:
-						case ArrowheadStyleType.ArrowDiamond:
+						case ArrowheadStyleType.ArrowStealth:
 							width = 12.5f;
 							break;
 						case ArrowheadStyleType.ArrowOpen:
@@ -463,7 +463,9 @@ namespace Aspose.Cells.Rendering
 					gp = ShapeDownArrowShape2007.GenerateGraphs(shape, result, false);
 					break;
 				case AutoShapeType.UpArrow:
-					gp = ShapeUpArrowShape2007.GetGraphs(shape, result, false)[0];
+					GraphicsPath[] upArrowPaths = ShapeUpArrowShape2007.GetGraphs(shape, result, false);
+					upArrowPaths[1].Dispose();
+					gp = upArrowPaths[0];
 					break;
 				case AutoShapeType.LeftArrow:
 					gp = ShapeLeftArrowShape2007.GenerateGraphs(shape, result, false);
@@ -476,6 +478,8 @@ namespace Aspose.Cells.Rendering
 				// the rotated outline.
 				Matrix m = GetTransformAsLine(shape);
 				m.TransformPoints(points);
+				m.Dispose();
+				gp.Dispose();
 				result = UtilShape2003.GetRectFromPoints(points);
 			}
 			// Half the line weight is added on each side. A weight of 2 grows both width and
@@ -1090,7 +1094,7 @@ namespace Aspose.Cells.Rendering
 		{
 			if (shape.InnerPlacement == PlacementType.FreeFloating)
 			{
-				return shape.GetRelativeWHPixel(true);
+				return shape.GetRelativeWHPixel(isW);
 			}
 			else
 			{

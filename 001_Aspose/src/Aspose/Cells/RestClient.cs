@@ -177,7 +177,8 @@ namespace Aspose.Cells
 		private T ReadResponse<T>(WebRequest request) where T : class
 		{
 			T result;
-			using (WebResponse webResponse = this.GetResponse(request))
+			WebResponse webResponse = this.GetResponse(request);
+			try
 			{
 				HttpWebResponse response = webResponse as HttpWebResponse;
 				using (Stream responseStream = response.GetResponseStream())
@@ -224,6 +225,13 @@ namespace Aspose.Cells
 						body.Dispose();
 						throw;
 					}
+				}
+			}
+			finally
+			{
+				if (typeof(T) != typeof(HttpWebResponse))
+				{
+					webResponse.Close();
 				}
 			}
 			return result;

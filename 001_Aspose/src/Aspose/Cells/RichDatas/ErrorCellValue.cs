@@ -166,7 +166,8 @@ namespace Aspose.Cells.RichDatas
                 }
                 else if (key.KeyType == RichValueKeyType.SubType)
                 {
-                    if (error != null) error.subType = int.Parse(richValue.ReadValues[i]);
+                    if (sev != null) sev.subType = int.Parse(richValue.ReadValues[i]);
+                    else if (error != null) error = new ErrorCellValue(error.errorType, int.Parse(richValue.ReadValues[i]));
                 }
             }
 

@@ -391,24 +391,13 @@ namespace Aspose.Cells.RichDatas
                     }
                 }
             }
-            if (newStructureIndex == -1)
+            bool isNewStructure = newStructureIndex == -1;
+            if (isNewStructure)
             {
                 RichValueStructure newSourceStructure = new RichValueStructure();
                 newSourceStructure.Copy(sourceStructure, options);
                 this._Structures.Add(newSourceStructure);
                 newStructureIndex = this._Structures.Count - 1;
-            }
-            else
-            {
-                //try find same value in values.
-                for (int i = 0; i < _Values.Count; i++)
-                {
-                    RichValue item = _Values[i];
-                    if (item.IsSame(sourceRichValue))
-                    {
-                        return i;
-                    }
-                }
             }
             var newRichValue = new RichValue();
             newRichValue.Copy(sourceRichValue, options);
@@ -430,6 +419,18 @@ namespace Aspose.Cells.RichDatas
                 }
             }
             newRichValue.IndexOfStructure = newStructureIndex;
+            if (!isNewStructure)
+            {
+                //try find same value in values.
+                for (int i = 0; i < _Values.Count; i++)
+                {
+                    RichValue item = _Values[i];
+                    if (item.IsSame(newRichValue))
+                    {
+                        return i;
+                    }
+                }
+            }
             Values.Add(newRichValue);
             int n = Values.Count - 1;
             // Keeps the cache parallel to Values.

@@ -229,7 +229,7 @@ namespace Aspose.Cells
                     if (startIndex >= Value.Length)
                     {
                         CharsList = chList;
-                        return;
+                        break;
                     }
 
 
@@ -588,6 +588,7 @@ namespace Aspose.Cells
                 }
                 else
                 {
+                    int oldLength = Value.Length;
                     // When Count is above zero this instance is left untouched, and a copy with
                     // Count 0 is edited and returned instead.
                     if (Count <= 0)
@@ -603,9 +604,9 @@ namespace Aspose.Cells
                         tmpRs.Count = 0;
                     }
 
-                    if (value0.Length != Value.Length)
+                    if (value0.Length != oldLength)
                     {
-                        ArrayList ars = GetCharacters(sheets, Value.Length,cell.GetRefStyle().Font);
+                        ArrayList ars = tmpRs.GetCharacters(sheets, oldLength,cell.GetRefStyle().Font);
 
                         tmpRs.m_CharsList = ars;
                         tmpRs.formatRuns = null;
@@ -632,6 +633,7 @@ namespace Aspose.Cells
                 if (Aspose.Cells.Internal.Porting.PalString.Equals(Value, placeHolder, !m_ReplaceOption.CaseSensitive))
                 {
                     string value0 = newValue;
+                    int oldLength = Value.Length;
                     if (Count <= 0)
                     {
                         tmpRs = this;
@@ -651,9 +653,9 @@ namespace Aspose.Cells
                     {
                         tmpRs.CopyChars(m_ReplaceOption._fontSettings, sheets);
                     }
-                    else if (value0.Length != Value.Length)
+                    else if (value0.Length != oldLength)
                     {
-                        ArrayList ars = GetCharacters(sheets, Value.Length,cell.GetRefStyle().Font);
+                        ArrayList ars = tmpRs.GetCharacters(sheets, oldLength,cell.GetRefStyle().Font);
 
                         tmpRs.m_CharsList = ars;
                         tmpRs.formatRuns = null;
@@ -703,7 +705,7 @@ namespace Aspose.Cells
 
                     if (needCharacter)
                     {
-                        ArrayList ars = GetCharacters(sheets, rsString.Length, cell.GetRefStyle().Font); 
+                        ArrayList ars = tmpRs.GetCharacters(sheets, rsString.Length, cell.GetRefStyle().Font); 
 
                         tmpRs.m_CharsList = ars;
                         tmpRs.formatRuns = null;
@@ -761,7 +763,7 @@ namespace Aspose.Cells
                                         // only its unmatched tail and starts where the current run
                                         // ends.
                                         fs.m_Length = index - fs.m_StartIndex + newValue.Length;
-                                        int nextLen = tmpFs.m_StartIndex + tmpFs.m_Length - (fs.m_StartIndex  + placeHolder.Length);
+                                        int nextLen = tmpFs.m_StartIndex + tmpFs.m_Length - (index  + placeHolder.Length);
 
                                         if (nextLen > 0)
                                         {
@@ -818,7 +820,7 @@ namespace Aspose.Cells
                                         // If the supplied settings stop short of the new text's
                                         // length, a plain FontSetting is inserted to cover the
                                         // rest.
-                                        if (tmpFont.StartIndex + tmpFont.Length < newValue.Length)
+                                        if (tmpFont.StartIndex + tmpFont.Length - replaceStartPos < newValue.Length)
                                         {
                                             FontSetting fs0 =new FontSetting(tmpFont.StartIndex +tmpFont.Length, newValue.Length - (tmpFont.StartIndex+tmpFont.Length - replaceStartPos), sheets);
                                             tmpRs.CharsList.Insert(index1, fs0);
@@ -877,7 +879,7 @@ namespace Aspose.Cells
                 tmpRs.Count = 0;
             }
 
-            ArrayList ars = GetCharacters(sheets, Value.Length,cell.GetRefStyle().Font);
+            ArrayList ars = tmpRs.GetCharacters(sheets, Value.Length,cell.GetRefStyle().Font);
 
             tmpRs.m_CharsList = ars;
             tmpRs.formatRuns = null;

@@ -162,7 +162,7 @@ namespace Aspose.Cells
             graphicsPath.AddLine(x + x3 + shiftX, y + y3 + shiftY, x + x4 + shiftX, y + y4 + shiftY);
             graphicsPath.StartFigure();
             // The bar is drawn at x1.
-            graphicsPath.AddLine(x + x1 + shiftX, y + y + shiftY, x + x1 + shiftX, y + height + shiftY);
+            graphicsPath.AddLine(x + x1 + shiftX, y + shiftY, x + x1 + shiftX, y + height + shiftY);
 
             return graphicsPath;
         }

@@ -569,7 +569,7 @@ namespace Aspose.Cells
 											{
 												return null;
 											}
-											this.AppendLiteral(this.ends[this.partCount - 1], pos + tokenLength, false);
+											this.AppendLiteral(this.ends[this.partCount - 1], keyword.calo, false);
 											inTime = false;
 											timeDone = true;
 											this.ResetParts();
@@ -631,7 +631,7 @@ namespace Aspose.Cells
 											{
 												return null;
 											}
-											this.AppendLiteral(this.ends[this.partCount - 1], pos + tokenLength, false);
+											this.AppendLiteral(this.ends[this.partCount - 1], keyword.calo, false);
 											dateDone = true;
 											this.ResetParts();
 											literalStart = pos;
@@ -645,7 +645,7 @@ namespace Aspose.Cells
 											}
 											// A time keyword before any number is copied into the
 											// format as literal text.
-											this.AppendLiteral(pos, pos + tokenLength, false);
+											this.AppendLiteral(pos, keyword.calo, false);
 										}
 										inTime = true;
 									}
@@ -1207,15 +1207,19 @@ namespace Aspose.Cells
 						return serial;
 					}
 				}
-				// The DateTime constructor rejects hours above 23 and seconds above 59. Those
-				// start at zero and are added afterwards, so they carry into the next day or
-				// minute. Example: 1/1/2024 25:00 becomes 2 Jan 2024 01:00.
-				if (this.hour > 23 || this.second > 59)
+				// The DateTime constructor rejects hours above 23 and minutes or seconds above 59.
+				// Those start at zero and are added afterwards, so they carry into the next day,
+				// hour or minute. Example: 1/1/2024 25:00 becomes 2 Jan 2024 01:00.
+				if (this.hour > 23 || this.minute > 59 || this.second > 59)
 				{
-					DateTime value = new DateTime(this.year, this.month, (this.day > -1) ? this.day : 1, 0, (this.minute > -1) ? this.minute : 0, 0);
+					DateTime value = new DateTime(this.year, this.month, (this.day > -1) ? this.day : 1, 0, 0, 0);
 					if (this.millisecond > -1)
 					{
 						value = value.AddMilliseconds((double)this.millisecond);
+					}
+					if (this.minute > -1)
+					{
+						value = value.AddMinutes((double)this.minute);
 					}
 					if (this.hour > -1)
 					{
@@ -2474,7 +2478,7 @@ namespace Aspose.Cells
 					}
 					else
 					{
-						this.month = 1;
+						this.month = 0;
 					}
 					this.year = 2 - this.month;
 					if (!this.IsValidYear())

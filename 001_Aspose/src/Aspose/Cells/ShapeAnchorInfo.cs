@@ -397,8 +397,8 @@ internal sealed class ShapeAnchorInfo : IResizable
                             // arrayList[0] places the connector midpoint across the width: 50000
                             // puts it at half width.
                             float num4 = rectangleF2.Width * Convert.ToSingle(arrayList[0]) / 100000f + rectangleF2.X;
-                            float j = num4 / 2f + rectangleF2.X;
-                            float num5 = (rectangleF2.Width + num4) / 2f + rectangleF2.X;
+                            float j = (x + num4) / 2f;
+                            float num5 = (right + num4) / 2f;
                             float y2 = (rectangleF2.Height * 3f) / 4f + rectangleF2.Y;
                             float y3 = rectangleF2.Height / 4f + rectangleF2.Y;
                             graphicsPath.AddBezier(x, y, j, y, num4, y3, num4, num3);
@@ -493,17 +493,17 @@ internal sealed class ShapeAnchorInfo : IResizable
                     }
                     else if (arrayList2.Count >= 4)
                     {
-                        num6 = Convert.ToSingle(arrayList2[0]) / 21600f * (float)GetShape().Width;
-                        num7 = Convert.ToSingle(arrayList2[1]) / 21600f * (float)GetShape().Height;
-                        num8 = Convert.ToSingle(arrayList2[2]) / 21600f * (float)GetShape().Width;
-                        num9 = Convert.ToSingle(arrayList2[3]) / 21600f * (float)GetShape().Height;
+                        num7 = Convert.ToSingle(arrayList2[0]) / 21600f * (float)GetShape().Width;
+                        num6 = Convert.ToSingle(arrayList2[1]) / 21600f * (float)GetShape().Height;
+                        num9 = Convert.ToSingle(arrayList2[2]) / 21600f * (float)GetShape().Width;
+                        num8 = Convert.ToSingle(arrayList2[3]) / 21600f * (float)GetShape().Height;
                     }
                     else
                     {
-                        num6 = (float)GetShape().Width * -0.083333336f;
-                        num7 = (float)GetShape().Height * 1.125f;
-                        num8 = (float)GetShape().Width * -0.083333336f;
-                        num9 = (float)GetShape().Height * 0.1875f;
+                        num7 = (float)GetShape().Width * -0.083333336f;
+                        num6 = (float)GetShape().Height * 1.125f;
+                        num9 = (float)GetShape().Width * -0.083333336f;
+                        num8 = (float)GetShape().Height * 0.1875f;
                     }
 
                     // Both ends of the callout line are included, using their smaller and larger

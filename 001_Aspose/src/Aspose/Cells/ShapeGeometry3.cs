@@ -129,7 +129,7 @@ namespace Aspose.Cells
 							end++;
 							divisor = 1L;
 						}
-						string empty = string.Empty;
+						string empty = text.Substring(pos, Math.Min(end + 1, text.Length) - pos);
 						formulaList.Add(null);
 						// New formulas take indices -12, -13 and so on, matching slot 11 onward in
 						// ComputeGuides.
@@ -190,7 +190,7 @@ namespace Aspose.Cells
 		internal GraphicsPath[] GetPaths(float x, float y, float width, float height)
 		{
 			ShapeGeometry3 source = this;
-			if (kind != CustomKind.NotDefined)
+			if (kind != CustomKind.NotDefined && preset != null)
 			{
 				source = preset;
 			}
@@ -235,7 +235,7 @@ namespace Aspose.Cells
 		internal void ComputeGuides(float width, float height, out GuideFlags[] flags, out double[] values)
 		{
 			ShapeGeometry3 source = this;
-			if (kind != CustomKind.NotDefined)
+			if (kind != CustomKind.NotDefined && preset != null)
 			{
 				source = preset;
 			}

@@ -225,9 +225,13 @@ internal sealed class ShapePainter2 : ShapeBase
         // One element means there is only the bounds rectangle and no real paths to draw.
         if (count <= 1)
         {
+            paths[0].Dispose();
             return;
         }
         GraphicsState state = GraphicsCanvas.Save();
+        // The transform is applied before drawing, inside the saved state that is restored after
+        // drawing.
+        ApplyTransform(RenderContext2.GetRectangle());
         GraphicsCanvas.ApplySmoothing(SmoothingMode.AntiAlias, true);
         LinePen pen = ShapeGeometry.CreatePen(RenderContext2.GetRightHandle());
         for (int i = 0; i < count - 1; i++)
@@ -243,15 +247,15 @@ internal sealed class ShapePainter2 : ShapeBase
                 GraphicsCanvas.DrawPath(pen, paths[i]);
             }
         }
-        // The transform is applied after drawing, inside the saved state that is restored just
-        // below.
-        ApplyTransform(RenderContext2.GetRectangle());
+        foreach (GraphicsPath path in paths)
+        {
+            path.Dispose();
+        }
         GraphicsCanvas.RestoreState(state);
     }
 
     internal override void ApplyTransform(RectangleF bounds)
     {
-        GraphicsState state = GraphicsCanvas.Save();
         float centerX = bounds.X + bounds.Width / 2f;
         float centerY = bounds.Y + bounds.Height / 2f;
         float scaleX = 1f;
@@ -263,11 +267,9 @@ internal sealed class ShapePainter2 : ShapeBase
             {
                 scaleX = 0f - scaleX;
             }
-            // A vertical flip ends with scaleY unchanged and only scaleX negated.
+            // A vertical flip negates scaleY.
             if (RenderContext2.shape.IsFlippedVertically)
             {
-                scaleY = 0f - scaleY;
-                scaleX = 0f - scaleX;
                 scaleY = 0f - scaleY;
             }
         }
@@ -281,14 +283,16 @@ internal sealed class ShapePainter2 : ShapeBase
         matrix.Multiply(flipMatrix, MatrixOrder.Prepend);
         matrix.Translate(0f - DrawingUtils.KeepSize(centerX), 0f - DrawingUtils.KeepSize(centerY));
         GraphicsCanvas.MultiplyTransform(matrix);
+        flipMatrix.Dispose();
+        matrix.Dispose();
         // An extra rotation built from the three X, Y and Z angles about the center is applied
         // only when that setting is on.
         if (RenderContext2.shape.cejz().cesp().cews())
         {
             Matrix rotationMatrix = kkl.bywx(RenderContext2.shape.cejz().cesp().RotationX, RenderContext2.shape.cejz().cesp().RotationY, RenderContext2.shape.cejz().cesp().RotationZ, new PointF(centerX, centerY));
             GraphicsCanvas.MultiplyTransform(rotationMatrix);
+            rotationMatrix.Dispose();
         }
         base.ApplyTransform(bounds);
-        GraphicsCanvas.RestoreState(state);
     }
 }

@@ -144,5 +144,6 @@ internal sealed class ShapePath2 : ctj
 			item.WriteTo(writer);
 		}
 		writer.WriteLine("	</pathLst>");
+		writer.WriteLine("</geom>");
 	}
 }

@@ -30,8 +30,8 @@ namespace Aspose.Cells
  ///<param name="e">Whether to adjust the position before drawing.</param>
  public override void Draw(RenderContext c,bool e)
  {
-   // Bounds are computed lazily, once. Both CalculateBounds and CalculateOuterBounds set
-   // boundsCalculated, so if the outer pass runs first, the inner bounds are never recomputed
+   // Bounds are computed lazily, once. CalculateOuterBounds also computes the inner bounds, so
+   // if the outer pass runs first, the inner bounds are not recomputed
    // here.
    if(!this.boundsCalculated)
     this.CalculateBounds();
@@ -51,6 +51,7 @@ namespace Aspose.Cells
       {
         Matrix odyssey1 = ShapeRenderer6.BuildRotationMatrix(this);
      c.MultiplyTransform(odyssey1);
+     odyssey1.Dispose();
       }
       // Each child must be a ShapeRenderer2; any other child type fails the cast below.
       for(int i=0;i<this.childList.Count;i++)
@@ -75,6 +76,7 @@ namespace Aspose.Cells
           using(MemoryStream image = new MemoryStream())
            {
               f2.ToImage(image, Aspose.Cells.Drawing.ImageType.Emf);
+              image.Position = 0;
                // An empty stream means the chart produced no picture; Image.FromStream would throw
                // on it, so drawing is skipped.
                if(image.Length>0)
@@ -950,8 +952,8 @@ break;
      }
      break;
     }
-   // This sets the same flag as CalculateBounds, so Draw will not then compute the inner bounds.
-   this.boundsCalculated=true;
+   // The inner bounds are computed here too, which sets the flag Draw checks.
+   this.CalculateBounds();
  }
  /// <summary>
  /// A shape is rendered only if it has a positive width and height. Lines and straight connectors

@@ -138,7 +138,7 @@ namespace Aspose.Cells
 					}
 					int num2 = group.awij + group.awii;
 					int num3 = column + count;
-					group.awii = column - group.awij + 1;
+					group.awii = column - group.awij;
 					ColumnGroup2 middle = new ColumnGroup2();
 					middle.awip(group);
 					middle.awij = column;
@@ -154,6 +154,7 @@ namespace Aspose.Cells
 						num2 = num3;
 						num3 = num4;
 					}
+					middle.awii = num2 - middle.awij;
 					ColumnGroup2 tail = new ColumnGroup2();
 					tail.awip(group);
 					tail.awij = num2;

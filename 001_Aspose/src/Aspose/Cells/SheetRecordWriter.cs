@@ -985,7 +985,7 @@ namespace Aspose.Cells
 						// For example, with the default starting at 3, a previous run ending at
 						// column 1 and the next column at 6, this writes columns 3 to 5 from the
 						// default.
-						gapRecord.Setup(defaultColumn, item.Index - 1, ColumnWidthConverter.PixelsToWidthUnits(ss), (int)aw.GetStyleIndex(item.GetStyleIndex()));
+						gapRecord.Setup(defaultColumn, item.Index - 1, ColumnWidthConverter.PixelsToWidthUnits(ss), (int)aw.GetStyleIndex(defaultColumn.GetStyleIndex()));
 						gapRecord.Write(c);
 					}
 				}

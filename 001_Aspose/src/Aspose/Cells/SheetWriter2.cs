@@ -1051,8 +1051,8 @@ namespace Aspose.Cells
 							}
 							// Moves the tail one slot right to open position. This relies on the
 							// array being sized to the total number of conditions.
-							Array.Copy(entries, position, entries, position + 1, entryCount - position);
-							entries[position] = entry;
+							Array.Copy(entries, start + position, entries, start + position + 1, entryCount - (start + position));
+							entries[start + position] = entry;
 							entryCount++;
 						}
 						else

@@ -29,7 +29,7 @@ namespace Aspose.Cells
         {
             style =
                 new Style(collection.GetOwner().GetWorkbook().GetWorksheets());
-            style.CopyFrom(source.style, (CopyOptions) null);
+            style.CopyFrom(source.ResolveStyle(), (CopyOptions) null);
             styleIndex = GetWorksheets().GetCellStyles().AddStyle(style);
         }
 

@@ -56,7 +56,7 @@ namespace Aspose.Cells.Slides.Pptx
         /// </summary>
         internal int GetLeftEmu(PPTXPage page)
         {
-            int leftEmu = UnitHelper.PtToEmu(page.LeftMargin + xOffset);
+            int leftEmu = UnitHelper.PtToEmu((page.LeftMargin + xOffset) * page.scaling[0]);
 
             for (int i = page.StartCol; i < columnPos; i++)
             {

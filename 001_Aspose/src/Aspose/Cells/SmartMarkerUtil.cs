@@ -162,15 +162,15 @@ namespace Aspose.Cells
 								sb.Append(chars[i]);
 								if (chars[i] == ')')
 								{
-									innerBracket--;
-									if (innerBracket == 1)
+									innerParenthese--;
+									if (innerParenthese == 1)
 									{
 										break;
 									}
 								}
 								else if (chars[i] == '(')
 								{
-									innerBracket++;
+									innerParenthese++;
 								}
 
 							}

@@ -213,6 +213,8 @@ namespace Aspose.Cells.Snappy
                     // The length is the table's base length plus the extra bytes, read
                     // little-endian.
                     int literalLength = (int)(opLength + mask);
+                    if (literalLength <= 0)
+                        throw new System.InvalidOperationException("Corrupt literal length");
                     CopyLiteral(input, ip, output, op, literalLength);
                     ip += literalLength;
                     op += literalLength;
@@ -270,6 +272,8 @@ namespace Aspose.Cells.Snappy
             if ((nextByte & 0x03) == 0)
             { // Literal
                 int literalLength = (int)(opLength + mask);
+                if (literalLength <= 0)
+                    throw new System.InvalidOperationException("Corrupt literal length");
                 CopyLiteral(input, ipIndex, output, opIndex, literalLength);
                 ipIndex += (int)literalLength;
                 opIndex += (int)literalLength;

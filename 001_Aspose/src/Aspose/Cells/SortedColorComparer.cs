@@ -385,7 +385,7 @@ namespace Aspose.Cells
                         this.AddItemValue(provider.GetValue(prevIndex), prevIndex, 1, prevIndex);
 						isSoloKey = false;
 					}
-                    if (this.AddItemValue(provider.GetValue(prevIndex), k, 1, prevIndex))
+                    if (this.AddItemValue(provider.GetValue(k), k, 1, prevIndex))
 					{
 						ret = true;
 					}

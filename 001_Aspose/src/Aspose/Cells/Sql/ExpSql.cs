@@ -135,16 +135,13 @@ namespace Aspose.Cells.Sql
                 // When no selected sheet has data, nothing is written, not even CREATE TABLE.
                 if (dataSheetIndex == -1) return;
 
-                if (this._saveOptions.HasHeaderRow)
-                {
-                    cells = new CellEnumeratorCells(_workbook.Worksheets[selectedSheetIndex[dataSheetIndex]].Cells,
-                        this._startRow,
-                        (short) this._startColumn,
-                        this._endRow, (short) this._endColumn, true, 7);
-                    // Places the enumerator on the first cell so the header loop can read
-                    // CurrentRowIndex.
-                    cells.MoveNext();
-                }
+                cells = new CellEnumeratorCells(_workbook.Worksheets[selectedSheetIndex[dataSheetIndex]].Cells,
+                    this._startRow,
+                    (short) this._startColumn,
+                    this._endRow, (short) this._endColumn, true, 7);
+                // Places the enumerator on the first cell so the header loop can read
+                // CurrentRowIndex.
+                cells.MoveNext();
             }
             else
             {
@@ -399,11 +396,10 @@ namespace Aspose.Cells.Sql
                 // and column bounds.
                 if (_saveOptions._CheckAllDataForColumnType && strCount > 0)
                 {
-                    dataSheetIndex++;
-                    for (; dataSheetIndex < selectedSheetIndex.Length; dataSheetIndex++)
+                    for (int checkIndex = dataSheetIndex + 1; checkIndex < selectedSheetIndex.Length; checkIndex++)
                     {
                         cells = new CellEnumeratorCells(
-                            _workbook.Worksheets[selectedSheetIndex[dataSheetIndex]].Cells, this._startRow,
+                            _workbook.Worksheets[selectedSheetIndex[checkIndex]].Cells, this._startRow,
                             (short) this._startColumn,
                             this._endRow, (short) this._endColumn, true, 7);
                         while (cells.MoveNext())
@@ -610,6 +606,12 @@ namespace Aspose.Cells.Sql
                     sb.Append(',');
                 }
 
+                if (curCol == _startColumn && this._idColumnCount != 0)
+                {
+                    sb.Append(PalFormatter.IntToStr(_Id++));
+                    sb.Append(',');
+                }
+
                 //The last cell may be blank
                 if (curCol <= this._endColumn)
                 {
@@ -674,10 +676,13 @@ namespace Aspose.Cells.Sql
                     if (cellData.IsBlank)
                         continue;
 
-                    if (curCol == this._startColumn && this._idColumnCount != 0)
+                    if (curCol == this._startColumn && this._idColumnCount != 0 && this._saveOptions._primaryKey != 0)
                     {
+                        sb.Append(_columnNames[0]);
+                        sb.Append(" = ");
                         sb.Append(PalFormatter.IntToStr(_Id++));
-                        sb.Append(',');
+                        sb.Append(",");
+                        sb.Append(this._saveOptions._separator);
                     }
 
                     if (curCol < cellData.Column)
@@ -709,6 +714,15 @@ namespace Aspose.Cells.Sql
                     sb.Append(this._saveOptions._separator);
                 }
 
+                if (curCol == this._startColumn && this._idColumnCount != 0 && this._saveOptions._primaryKey != 0)
+                {
+                    sb.Append(_columnNames[0]);
+                    sb.Append(" = ");
+                    sb.Append(PalFormatter.IntToStr(_Id++));
+                    sb.Append(",");
+                    sb.Append(this._saveOptions._separator);
+                }
+
                 //The last cell may be blank
                 if (curCol <= this._endColumn)
                 {
@@ -736,9 +750,9 @@ namespace Aspose.Cells.Sql
                 {
                     //There is no data, and we use a default value for it.
                     if (_columnTypes[this._saveOptions._primaryKey] != CellValueType.IsNumeric)
-                        sb.Append(" = ''");
+                        sb.Append("''");
                     else
-                        sb.Append(" = 0");
+                        sb.Append("0");
                 }
                 else
                 {

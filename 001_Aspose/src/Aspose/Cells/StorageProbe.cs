@@ -13,9 +13,10 @@ namespace Aspose.Cells
 
         private static WriterBase TryCreateVerified()
         {
+            gqj storage = null;
             try
             {
-                gqj storage = new gqj();
+                storage = new gqj();
                 //进行基本功能测试
                 if (!PassesSelfTest(storage))
                 {
@@ -26,6 +27,10 @@ namespace Aspose.Cells
             }
             catch (Exception ex) when (!IsCritical(ex))
             {
+                if (storage != null)
+                {
+                    storage.Dispose();
+                }
                 return null;
             }
         }

@@ -62,6 +62,7 @@ internal sealed class StreamCache : IEnumerable
 			item.GetBuffer().Close();
 			item.SetBuffer(null);
 		}
+		pending.Clear();
 	}
 
 	public bool Contains(string path)

@@ -737,7 +737,9 @@ namespace Aspose.Cells.StyleObject
             double hue = 0;
             double saturation = 0;
 
-            if (cMax == R && G >= B)
+            if (cMax == cMin)
+                hue = 0;
+            else if (cMax == R && G >= B)
                 hue = 60 * (G - B) / (cMax - cMin);
             else if (cMax == R && G < B)
                 hue = 60 * (G - B) / (cMax - cMin) + 360;
@@ -796,7 +798,7 @@ namespace Aspose.Cells.StyleObject
             if (hslColor.Saturation == 0.0d)
             {
                 int gray = (int)Math.Round((hslColor.Luminance * 255.0d), 0, MidpointRounding.AwayFromZero);
-                return System.Drawing.Color.FromArgb(gray, gray, gray);
+                return System.Drawing.Color.FromArgb(CheckRGB(gray), CheckRGB(gray), CheckRGB(gray));
             }
 
             // temp2 and temp1 are the upper and lower channel levels. Each channel reads a

@@ -65,9 +65,15 @@ namespace Aspose.Cells.StyleObject
                     else
                     {
                         if (m_CellValue >= maxValue)
+                        {
+                            relInfoProvider.Dispose();
                             return maxColor;
+                        }
                         if (m_CellValue < minValue)
+                        {
+                            relInfoProvider.Dispose();
                             return minColor;
+                        }
                         d = (float)((m_CellValue - minValue) / (maxValue - minValue));
                     }
                 }
@@ -151,9 +157,15 @@ namespace Aspose.Cells.StyleObject
                         // After these returns the value lies within the bounds, so d is in 0..1
                         // and the channels below need no clamping.
                         if (m_CellValue < minValue)
+                        {
+                            relInfoProvider.Dispose();
                             return minColor;
+                        }
                         if (m_CellValue > maxValue)
+                        {
+                            relInfoProvider.Dispose();
                             return maxColor;
+                        }
                         if (maxValue == minValue)
                         {
                             // With equal bounds, the upper color is used when the mid value does
@@ -180,8 +192,8 @@ namespace Aspose.Cells.StyleObject
         }
 
         /// <summary>
-        /// Unlike the color overload, values outside the bounds get no early return, so d may leave
-        /// 0..1 here.
+        /// Unlike the color overload, values outside the bounds get no early return; d is clamped
+        /// to 0..1 here instead.
         /// </summary>
         private GarmenixCanvas Get2ColorScaled(RectangleF boundBox, double[] scale, TextAlignmentType alignment)
         {
@@ -205,6 +217,8 @@ namespace Aspose.Cells.StyleObject
                     else
                     {
                         d = (float)((m_CellValue - minValue) / (maxValue - minValue));
+                        if (d < 0) d = 0;
+                        if (d > 1) d = 1;
                     }
                 }
             }

@@ -145,7 +145,7 @@ namespace Aspose.Cells.StyleObject
 				else
 				{
 					IconSetType type = m_IconSet.CfIcons[iconIndex].Type;
-					memoryStream = new MemoryStream(FetchIconResource(type));
+					memoryStream = GetResourceListData(type, m_IconSet.CfIcons[iconIndex].Index, 16);
 				}
 			}
 			else
@@ -156,9 +156,9 @@ namespace Aspose.Cells.StyleObject
 				{
 					iconIndex = count - 1 - iconIndex;
 				}
-				memoryStream = new MemoryStream(FetchIconResource(m_IconSet.Type));
+				memoryStream = GetResourceListData(m_IconSet.Type, iconIndex, 16);
 			}
-			// The list holds the whole PNG resource for the type, then width and height 16.
+			// The list holds the chosen icon as a 16x16 PNG, then width and height 16.
 			ArrayList arrayList = new ArrayList();
 			arrayList.Add(memoryStream);
 			arrayList.Add(16);

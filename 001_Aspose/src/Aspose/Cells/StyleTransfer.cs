@@ -38,9 +38,8 @@ namespace Aspose.Cells
             for (int i = 0; i < wmStyles.GetCount(); i++)
             {
                 Style namedStyle = wmStyles.GetStyle(i);
-                // The upper bound admits ParentIndex equal to GetCount(), one past the last entry;
-                // the parent lookup then relies on GetStyle for that index.
-                if (namedStyle != null && string.IsNullOrEmpty(namedStyle.Name) && namedStyle.ParentIndex >= 0 && namedStyle.ParentIndex <= wmStyles.GetCount())
+                // The parent index must lie within the table before GetStyle is called for it.
+                if (namedStyle != null && string.IsNullOrEmpty(namedStyle.Name) && namedStyle.ParentIndex >= 0 && namedStyle.ParentIndex < wmStyles.GetCount())
                 {
                     Style parent = wmStyles.GetStyle(namedStyle.ParentIndex);
                     if (parent != null)
@@ -256,9 +255,9 @@ namespace Aspose.Cells
                     case '\"':
                     case '\'':
                     case '[':
-                        // '[' is closed by '[' here, not ']', so a bracketed block runs to the
-                        // next '[' or to the end.
-                        char ch1 = cs[i];
+                        // '[' is closed by ']', so a bracketed block runs to its closing bracket
+                        // or to the end.
+                        char ch1 = cs[i] == '[' ? ']' : cs[i];
                         for (i = i + 1; i < count; i++)
                         {
                             if (cs[i] == ch1)

@@ -175,13 +175,13 @@ namespace Aspose.Cells
             {
                 switch (chars[i])
                 {
-                    // Delimited text is skipped up to the next copy of the opening character. A
-                    // ';' or '@' inside it neither ends a section nor counts. If that character
-                    // never comes again, the rest of the string is skipped.
+                    // Delimited text is skipped up to its closing character: the same quote, or
+                    // ']' for '['. A ';' or '@' inside it neither ends a section nor counts. If
+                    // that character never comes, the rest of the string is skipped.
                     case '"':
                     case '\'':
                     case '[':
-                        char c = chars[i];
+                        char c = chars[i] == '[' ? ']' : chars[i];
                         i++;
                         for (; i < len; i++)
                         {
@@ -549,7 +549,7 @@ namespace Aspose.Cells
                 case 20:
                     return "Input";
                 case 21:
-                    return "Ouput";
+                    return "Output";
                 case 22:
                     return "Calculation";
                 case 23:
@@ -661,7 +661,7 @@ namespace Aspose.Cells
                     return 19;
                 case "Input":
                     return 20;
-                case "Ouput":
+                case "Output":
                     return 21;
                 case "Calculation":
                     return 22;

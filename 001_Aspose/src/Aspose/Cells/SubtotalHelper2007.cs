@@ -179,15 +179,10 @@ namespace Aspose.Cells
 					for(int i=0; i<rows.Count; i++)
 					{
 						Row ri = rows.GetRowByIndex(i);
-						if(ri.Index < ca.StartRow)
+						// Rows inside the area were just reset, so only rows outside it keep a level.
+						if(ri.Index >= ca.StartRow && ri.Index <= ca.EndRow)
 						{
 							continue;
-						}
-						else if(ri.Index > ca.EndRow)
-						{
-							// The row collection is walked in ascending index order, so the first
-							// row past EndRow ends the scan.
-							break;
 						}
 						int gc = ri.OutlineLevel;
 						if(gc > maxGroupCount)
@@ -370,7 +365,7 @@ namespace Aspose.Cells
 						goto cont;
 					}
 				}
-				value = c.InnerGetStringValue;
+				value = c == null ? "" : c.InnerGetStringValue;
 				if(alsoContinu == false)
 				{
 					if(summaryedStart == -1)
@@ -394,7 +389,7 @@ namespace Aspose.Cells
 							// Grouping of this block stops just above the existing subtotal row.
 							if (jumpRow == -1)
 							{
-								jumpRow = row + 1;
+								jumpRow = row;
 							}
 							if (row == ca.EndRow)
 							{

@@ -951,7 +951,7 @@ namespace Aspose.Cells
 			if (filePath.StartsWith(@"\\"))
 			{
 				//ignore drive letter in path
-				int rootpos = filePath.IndexOf('\'');
+				int rootpos = filePath.IndexOf(':');
 				int probe = filePath.IndexOf('\\', 3);
 				if ((rootpos != -1) && (probe != -1) && (rootpos > probe))
 				{

@@ -251,8 +251,9 @@ namespace Aspose.Cells.Svg.Garmenix
             else if (pathCommand.pathCommandType == PathCommand.SmoothQuadraticCurveToAbsolute || pathCommand.pathCommandType == PathCommand.SmoothQuadraticCurveToRelative)
             {
                 float[] quadratic = new float[6];
-                // T reflects only after Q or T. The mirrored point is the previous command's
-                // stored value at Count-4 and Count-3, taken through the current point.
+                // T reflects only after Q or T. The mirrored point is the previous quadratic control
+                // point, recovered from the stored cubic's second control point (Count-4, Count-3) and
+                // end point, taken through the current point.
                 switch (prevPathCommand.pathCommandType)
                 {
                     case PathCommand.QuadraticCurveToAbsolute:
@@ -261,7 +262,7 @@ namespace Aspose.Cells.Svg.Garmenix
                     case PathCommand.SmoothQuadraticCurveToRelative:
                         quadratic[0] = prevPathXpos;
                         quadratic[1] = prevPathYpos;
-                        System.Drawing.PointF contralPoint = GetReflection(new System.Drawing.PointF((float)prevPathCommand.pathPointsCalculated[prevPathCommand.pathPointsCalculated.Count - 4], (float)prevPathCommand.pathPointsCalculated[prevPathCommand.pathPointsCalculated.Count - 3]), new System.Drawing.PointF(prevPathXpos, prevPathYpos));
+                        System.Drawing.PointF contralPoint = GetReflection(new System.Drawing.PointF((3 * (float)prevPathCommand.pathPointsCalculated[prevPathCommand.pathPointsCalculated.Count - 4] - (float)prevPathCommand.pathPointsCalculated[prevPathCommand.pathPointsCalculated.Count - 2]) / 2, (3 * (float)prevPathCommand.pathPointsCalculated[prevPathCommand.pathPointsCalculated.Count - 3] - (float)prevPathCommand.pathPointsCalculated[prevPathCommand.pathPointsCalculated.Count - 1]) / 2), new System.Drawing.PointF(prevPathXpos, prevPathYpos));
                         quadratic[2] = contralPoint.X;
                         quadratic[3] = contralPoint.Y;
                         break;
@@ -497,6 +498,7 @@ namespace Aspose.Cells.Svg.Garmenix
                 points[i + 1] = points[1];
             }
 
+            Array.Resize(ref points, closePath ? i + 2 : i);
             return points;
         }
         
@@ -518,7 +520,7 @@ namespace Aspose.Cells.Svg.Garmenix
             float rectY = sizeCalculator.SvgSize(element.Properties["y"].ToString(), "y", element);
             
             // The same rx,ry pair is used for both corners of every side. A radius whose attribute
-            // is absent stays 0.
+            // is absent takes the other's value.
             if (element.Properties.ContainsKey("rx") || element.Properties.ContainsKey("ry"))
             {
                
@@ -533,6 +535,14 @@ namespace Aspose.Cells.Svg.Garmenix
                 if (element.Properties.ContainsKey("ry"))
                 {
                     verticalRadius = sizeCalculator.SvgSize(element.Properties["ry"].ToString(), "ry", element);
+                }
+                else
+                {
+                    verticalRadius = horizontalRadius;
+                }
+                if (!element.Properties.ContainsKey("rx"))
+                {
+                    horizontalRadius = verticalRadius;
                 }
 
                 // Sides are added top, right, bottom, left, so their segments follow one another

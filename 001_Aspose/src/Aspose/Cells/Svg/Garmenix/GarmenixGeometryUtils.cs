@@ -138,7 +138,7 @@ namespace Aspose.Cells.Svg.Garmenix
 
         /// <summary>
         /// Accepts a radius larger than a millionth of the half-chord length. An accepted negative
-        /// radius is clamped to 0.
+        /// radius is replaced by its absolute value.
         /// </summary>
         private static bool AcceptRadius(float halfChord2, float fuzz2, ref float radius)
         {
@@ -147,7 +147,7 @@ namespace Aspose.Cells.Svg.Garmenix
             {
                 if (radius < 0)
                 {
-                    radius = 0;
+                    radius = -radius;
                 }
             }
 
@@ -234,7 +234,7 @@ namespace Aspose.Cells.Svg.Garmenix
             Matrix matrix = new Matrix(sinRotationAngle * xRadius, -cosRotationAngle * xRadius, cosRotationAngle * yRadius, sinRotationAngle * yRadius, (xEnd + xStart) / 2, (yEnd + yStart) / 2);
             if (!turnRadius)
             {
-                matrix.Translate(yAddition, xAddition, MatrixOrder.Append);
+                matrix.Translate(yAddition, xAddition, MatrixOrder.Prepend);
             }
 
             GetArcAngle(startPoint, endPoint, isLargeArc, isClockwise, out cosArcAngle, out sinArcAngle, out pieces);
@@ -276,6 +276,7 @@ namespace Aspose.Cells.Svg.Garmenix
                 new System.Drawing.PointF(startPoint.X + xSub, startPoint.Y + yAdd),
                 new System.Drawing.PointF(endPoint.X - xAdd, endPoint.Y - ySub)};
             matrix.TransformPoints(points);
+            matrix.Dispose();
             pointArray.Add(points[0]);
             pointArray.Add(points[1]);
             // The exact end point replaces a transformed one, so the arc ends on the requested

@@ -44,6 +44,7 @@ namespace Aspose.Cells.Svg.Garmenix
         internal void AddGraphInfo(GarmenixPath path, SvgNode element, GarmenixCanvas canvas, ISvgToGarmenixConverter svgToGarmenixConverter)
         {
             var ls = new LineStyle();
+            path.FillMode = SDrawing.Drawing2D.FillMode.Winding;
             if (element.Properties.ContainsKey("style"))
             {
                 var styles = element.Properties["style"].ToString();
@@ -172,9 +173,10 @@ namespace Aspose.Cells.Svg.Garmenix
                 path.Pen = pen;
             }
 
-            // Shapes of these five kinds with no fill attribute and no brush get a black fill.
+            // Shapes of these five kinds with no fill attribute and no brush get a black fill,
+            // unless a zero opacity removed the brush.
             // Only the attribute key is checked, not the style declarations.
-            if (!element.Properties.ContainsKey("fill") && path.Brush == null
+            if (!element.Properties.ContainsKey("fill") && path.Brush == null && ls.fillOpacity != 0 && ls.opacity != 0
                                                         && ((element.SvgName == "path" || element.SvgName == "circle"
                                                                                       || element.SvgName == "rect" ||
                                                                                       element.SvgName == "ellipse") ||
@@ -192,10 +194,12 @@ namespace Aspose.Cells.Svg.Garmenix
         {
             if (!string.IsNullOrEmpty(elementData) && elementData != "null")
             {
-                // This is reset on every entry that carries data. The fill mode left on the path
-                // therefore comes from the last entry applied, and fill-rule is the only entry
-                // that changes it.
-                path.FillMode = SDrawing.Drawing2D.FillMode.Winding;
+                // This is reset only by a fill-rule entry that carries data, so the fill mode
+                // left on the path comes from the last fill-rule applied.
+                if (elementName == "fill-rule")
+                {
+                    path.FillMode = SDrawing.Drawing2D.FillMode.Winding;
+                }
                 switch (elementName)
                 {
                     case "fill":
@@ -490,7 +494,7 @@ namespace Aspose.Cells.Svg.Garmenix
                         if (definition.Properties.ContainsKey("xlink:href"))
                         {
                             string itemUrl = this.pathBuilder.SvgParseUrl((string)definition.Properties["xlink:href"]);
-                            if (this.definitionsTable.ContainsKey(itemUrl))
+                            if (this.definitionsTable.ContainsKey(itemUrl) && definition.Children.Count == 0)
                             {
                                 SvgNode node = (SvgNode)this.definitionsTable[itemUrl];
 
@@ -602,7 +606,7 @@ namespace Aspose.Cells.Svg.Garmenix
                         if (definition.Properties.ContainsKey("xlink:href"))
                         {
                             string itemUrl = this.pathBuilder.SvgParseUrl((string)definition.Properties["xlink:href"]);
-                            if (this.definitionsTable.ContainsKey(itemUrl))
+                            if (this.definitionsTable.ContainsKey(itemUrl) && definition.Children.Count == 0)
                             {
                                 SvgNode node = (SvgNode)this.definitionsTable[itemUrl];
 
@@ -647,7 +651,7 @@ namespace Aspose.Cells.Svg.Garmenix
                             r = this.sizeCalculator.SvgSize((string)definition.Properties["r"], "xy", element, nodeBounds.Size);
                         }
 
-                        // An offset is added only when the stop has one. GetPathBrush pairs
+                        // A stop without an offset gets offset 0. GetPathBrush pairs
                         // offsets with stops by index, so every stop needs an offset.
                         ArrayList stopsArray = new ArrayList();
                         ArrayList offsetsArray = new ArrayList();
@@ -668,6 +672,10 @@ namespace Aspose.Cells.Svg.Garmenix
                                     {
                                         offsetsArray.Add(Convert.ToSingle((string)node.Properties["offset"], CultureInfo.InvariantCulture));
                                     }
+                                }
+                                else
+                                {
+                                    offsetsArray.Add(0f);
                                 }
 
                                 if (node.Properties.ContainsKey("stop-color"))
@@ -781,16 +789,21 @@ namespace Aspose.Cells.Svg.Garmenix
             var brush = new SDrawing.Drawing2D.PathGradientBrush(renderer.GraphicsPath);
             brush.CenterPoint = point;
             brush.FocusScales = new SDrawing.PointF(focalX, focalY);
-            brush.InterpolationColors = new SDrawing.Drawing2D.ColorBlend(stops.Length);
+            var colorBlend = new SDrawing.Drawing2D.ColorBlend(stops.Length);
             brush.WrapMode = SDrawing.Drawing2D.WrapMode.Clamp;
-            brush.Transform = gradientTransform;
+            if (gradientTransform != null)
+            {
+                brush.Transform = gradientTransform;
+            }
 
             for (int i = 0; i < stops.Length; i++)
             {
                 var s = stops[i];
-                brush.InterpolationColors.Colors[i] = SDrawing.Color.FromArgb((int)Math.Round(s.Opacity * 255), s.Color.R, s.Color.G, s.Color.B);
-                brush.InterpolationColors.Positions[i] = offsets[i];
+                colorBlend.Colors[i] = SDrawing.Color.FromArgb((int)Math.Round(s.Opacity * 255), s.Color.R, s.Color.G, s.Color.B);
+                colorBlend.Positions[i] = offsets[i];
             }
+
+            brush.InterpolationColors = colorBlend;
 
             return brush;
         }

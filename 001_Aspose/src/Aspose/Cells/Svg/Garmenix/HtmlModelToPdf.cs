@@ -29,7 +29,7 @@ namespace Aspose.Cells.Svg.Garmenix
                 case "condensed":
                     return fontSize * 0.2f * -1;
                 case "ultra-condensed":
-                    return fontSize * 0.3f * -1;
+                    return fontSize * 0.4f * -1;
                 case "extra-condensed":
                     return fontSize * 0.3f * -1;
                 case "wider":

@@ -21,8 +21,7 @@ namespace Aspose.Cells.Svg.Garmenix
 			int iteratorCount = length - 2;
 
 			if (length < 3)
-				throw new ArgumentException(
-					"Invalid count of path points. Must be at least 3 points.");
+				return;
 
 			if (count < iteratorCount)
 				throw new ArgumentException(
@@ -52,7 +51,13 @@ namespace Aspose.Cells.Svg.Garmenix
 
 					computedAngle = (float)(Math.Atan2(dy, dx) * 180.0 / Math.PI);
 
-					computedAngle = 0.5f * (nextAngle - computedAngle);
+					float diff = nextAngle - computedAngle;
+					if (diff > 180f)
+						diff -= 360f;
+					else if (diff < -180f)
+						diff += 360f;
+
+					computedAngle += 0.5f * diff;
 				}
 
 				matrix.Translate(current.X, current.Y);
@@ -65,6 +70,10 @@ namespace Aspose.Cells.Svg.Garmenix
 		protected override void PrepareCanvases(Cells.Internal.Rendering.GarmenixCanvas canvas, PointF[] points, ref List<Cells.Internal.Rendering.GarmenixCanvas> markerCanvases, ref List<Matrix> transformMatrices)
 		{
 			int vertexCount = points.Length - 3;
+
+			// Fewer than 3 points have no mid vertex: drop the canvas AddMark made, so no marker is drawn.
+			if (vertexCount < 0)
+				markerCanvases.Clear();
 
 			if (vertexCount <= 0)
 				return;

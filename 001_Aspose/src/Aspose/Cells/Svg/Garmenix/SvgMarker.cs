@@ -135,6 +135,9 @@ namespace Aspose.Cells.Svg.Garmenix
 
                     MoveToPoint(points, -refX, -refY, transformMatrices, markerWidth, markerHeight, angle, isOrientAuto, actualScale);
                 }
+
+                graphics.Dispose();
+                bitmap.Dispose();
             }
 
             if (svgToGarmenixConverter != null)

@@ -80,7 +80,7 @@ namespace Aspose.Cells.Svg.Helpers
             values.Add("unicode-bidi", "normal");
             values.Add("visibility", "visible");
             values.Add("word-spacing", "normal");
-            values.Add("writing-mode", "\tlr-tb");
+            values.Add("writing-mode", "lr-tb");
             return values;
         }
 

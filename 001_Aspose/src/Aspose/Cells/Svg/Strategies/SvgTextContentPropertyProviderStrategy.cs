@@ -19,6 +19,7 @@ namespace Aspose.Cells.Svg.Strategies
             PresentationProperties.Add("fill");
             PresentationProperties.Add("fill-opacity");
             PresentationProperties.Add("fill-rule");
+            PresentationProperties.Add("font-family");
             PresentationProperties.Add("font-size");
             PresentationProperties.Add("font-size-adjust");
             PresentationProperties.Add("font-stretch");

@@ -108,14 +108,16 @@ internal sealed class TextEffectPainter : IGraphicsPainter
 	}
 
 	/// <summary>
-	/// The Graphics and SolidBrush created here are never disposed.
+	/// The Graphics and SolidBrush created here are disposed once the fill is done.
 	/// </summary>
 	public void Draw(Color color, int width, int height)
 	{
 		background = new Bitmap(width, height, PixelFormat.Format32bppArgb);
-		System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(background);
-		SolidBrush brush = new SolidBrush(color);
-		graphics.FillRectangle(brush, 0, 0, background.Width, background.Height);
+		using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(background))
+		using (SolidBrush brush = new SolidBrush(color))
+		{
+			graphics.FillRectangle(brush, 0, 0, background.Width, background.Height);
+		}
 	}
 
 	/// <summary>
@@ -166,8 +168,8 @@ internal sealed class TextEffectPainter : IGraphicsPainter
 		shadow.Configure(Color.FromArgb(0, 0, 0, 0), color, radius, true);
 		shadowColor = color;
 		BlurredTextPainter highlight = new BlurredTextPainter();
-		// The highlight keeps the shadow colour's alpha, with green and blue set to 255.
-		highlight.Configure(Color.FromArgb((int)color.A, 255, 255), Color.FromArgb(0, 0, 0, 0), 0, true);
+		// The highlight keeps the shadow colour's alpha, with red, green and blue set to 255.
+		highlight.Configure(Color.FromArgb((int)color.A, 255, 255, 255), Color.FromArgb(0, 0, 0, 0), 0, true);
 		highlightFill = highlight;
 		offset = shadowOffset;
 		shadowFill = shadow;
@@ -184,7 +186,7 @@ internal sealed class TextEffectPainter : IGraphicsPainter
 		reflection.Configure(color, color, radius, shadowOffset.X, shadowOffset.Y);
 		shadowColor = color;
 		OutlinedTextRenderer highlight = new OutlinedTextRenderer();
-		highlight.Configure(Color.FromArgb((int)color.A, 255, 255), Color.FromArgb(0, 0, 0, 0), 0, shadowOffset.X, shadowOffset.Y);
+		highlight.Configure(Color.FromArgb((int)color.A, 255, 255, 255), Color.FromArgb(0, 0, 0, 0), 0, shadowOffset.X, shadowOffset.Y);
 		highlightFill = highlight;
 		offset = shadowOffset;
 		shadowFill = reflection;

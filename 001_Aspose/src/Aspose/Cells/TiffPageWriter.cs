@@ -121,7 +121,7 @@ internal sealed class TiffPageWriter : PageWriter
 			this.tiffImage = null;
 			this.pageIndex = 0;
 			ImageCodecInfo[] encoders = ImageCodecInfo.GetImageEncoders();
-			for (int i = 0; i < encoders.Length - 1; i++)
+			for (int i = 0; i < encoders.Length; i++)
 			{
 				if (encoders[i].FormatDescription.ToUpper().Equals(StringTable.Get(-301377997)))
 				{

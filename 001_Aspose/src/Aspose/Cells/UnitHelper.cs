@@ -145,16 +145,16 @@ namespace Aspose.Cells
             string unit = "px";
             if (val.Length > 2)
             {
+                if (val[val.Length - 1] == '%')
+                {
+                    return -1;
+                }
                 char ch = val[val.Length - 2];
                 char ch1 = val[val.Length - 1];
                 if (!(ch >= '0' && ch <= '9' && ch1 >= '0') || ch1 > '9')
                 {
                     unit = val.Substring(val.Length - 2);
                     val = val.Substring(0, val.Length - 2);
-                }
-                if (val.Length > 2 && val[val.Length - 1] == '%')
-                {
-                    return -1;
                 }
             }
             double y = Aspose.Cells.OpenXML.OpenXMLUtil.ParseDouble(val);

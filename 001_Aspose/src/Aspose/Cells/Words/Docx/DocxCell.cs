@@ -100,7 +100,7 @@ namespace Aspose.Cells.Words.Docx
             this.pdfCellWidth = pdfCell.cellWidth;
             this.CellStyle = ci.CellStyle;
 
-            this.HorizontalAlignment = ci.CellStyle.HorizontalAlignment;
+            this.HorizontalAlignment = ci.CellStyle != null ? ci.CellStyle.HorizontalAlignment : TextAlignmentType.General;
             // General alignment follows the value type: numbers and dates go right, booleans go
             // center, and everything else stays General.
             if (this.HorizontalAlignment == TextAlignmentType.General && ci != null)
@@ -116,7 +116,8 @@ namespace Aspose.Cells.Words.Docx
                         break;
                 }
             }
-            this.VerticalAlignment = ci.CellStyle.VerticalAlignment;
+            if (ci.CellStyle != null)
+                this.VerticalAlignment = ci.CellStyle.VerticalAlignment;
             this.backGroundColor = pdfCell.backGroundColor;
             this.RowIndex = ci.RowIndex;
             this.RowSpan = ci.RowSpan;

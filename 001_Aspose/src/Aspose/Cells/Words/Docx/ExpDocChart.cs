@@ -185,7 +185,7 @@ namespace Aspose.Cells.Words.Docx
 			bool ignored = false;
 			ArrayList valueList = data.ToDataValuesList(data.IsVertical,this._mIsPivotChart, ref ignored,false);
 
-			CellArea dataSource = CellArea.CreateCellArea(this._dataStartRow, column, this._dataStartRow + valueList.Count - 1, column);
+			CellArea dataSource = CellArea.CreateCellArea(startRow, column, startRow + valueList.Count - 1, column);
 
 			ChartData result = new ChartData(this._expChartData.Chart, "=Sheet1!" + dataSource.ToRefTo(), null);
 			

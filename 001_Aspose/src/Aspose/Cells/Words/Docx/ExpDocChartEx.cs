@@ -170,6 +170,9 @@ namespace Aspose.Cells.Words.Docx
             foreach (object value1 in chartData.NumberList)
             {
                 idx++;
+                // An empty cell gets no point; its index is left out.
+                if (value1 == null)
+                    continue;
                 writer.WriteStartElement("c:pt");
                 string str = null;
                 if(value1 is double)

@@ -658,9 +658,9 @@ namespace Aspose.Cells.Words.Docx
 						_wtr.WriteString(run.Text);
 						_wtr.WriteEndElement();
 					}
-					// Shapes are anchored through the runs of the first paragraph only, so later
-					// paragraphs of the same cell do not repeat them.
-					if (first)
+					// Shapes are anchored through the first run of the first paragraph only, so
+					// later runs and paragraphs of the same cell do not repeat them.
+					if (first && preIndex == 0)
 					{
 						WriteShapesToCell(_wtr, _docxCell, _page, iNextColumnToWrite);
 					}
@@ -806,7 +806,7 @@ namespace Aspose.Cells.Words.Docx
                 int width, height;
                 // With editable shapes, a chart is written as a chart part with an embedded
                 // workbook instead of a PNG. Every other shape is stored as a picture.
-                if (this._saveOptions._editableShapes)
+                if (this._saveOptions._editableShapes && shapeInfo.Shape != null)
 				{
                     switch (shapeInfo.Shape.MsoDrawingType)
 					{
@@ -921,7 +921,7 @@ namespace Aspose.Cells.Words.Docx
 		private void WriteAShape(XmlTextWriter _wtr, DocxShape shapeInfo, string drawingId, string w, string h)
 		{
 			var flag = false;
-            if (this._saveOptions._editableShapes)
+            if (this._saveOptions._editableShapes && shapeInfo.Shape != null)
 			{
                 // An editable chart was given a chart relationship by WriteChart instead of a PNG.
                 // The drawing shape references it through Rid.
@@ -1129,10 +1129,8 @@ namespace Aspose.Cells.Words.Docx
 			if (hfScripts == null) return;
 			for (int i = 0; i < hfScripts.Length; i++)
 			{
-				wtr.WriteStartElement("w:r");
 				string scripts = ToHeaderFooterScript(hfScripts[i], _oneHeaderFooter.sheet, i);
 				wtr.WriteRaw(scripts);
-				wtr.WriteEndElement();
 			}
 		}
 
@@ -1184,10 +1182,19 @@ namespace Aspose.Cells.Words.Docx
 						sb.Append("</w:r>");
 						break;
 					case HeaderFooterCommandType.CurrentPage:
+						if (lineBreakFlag != "")
+						{
+							sb.Append("<w:r>");
+							AppendForFont(cmd.m_Font, sb);
+							lineBreakFlag = AppendForText("", lineBreakFlag, sb);
+							sb.Append("</w:r>");
+						}
+						sb.Append("<w:fldSimple w:instr=\" PAGE \">");
 						sb.Append("<w:r>");
 						AppendForFont(cmd.m_Font, sb);
-						lineBreakFlag = AppendForText(PalFormatter.IntToStr(sheet.Index + 1), lineBreakFlag, sb);
+						lineBreakFlag = AppendForText("1", lineBreakFlag, sb);
 						sb.Append("</w:r>");
+						sb.Append("</w:fldSimple>");
 						break;
 				}
 			}

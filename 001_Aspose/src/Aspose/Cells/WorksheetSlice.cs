@@ -291,7 +291,7 @@ namespace Aspose.Cells
 
 		public override bool SeekTo(int row, int column)
 		{
-			return SeekTo(column);
+			return SeekTo(((layoutFlags & 0x200) == 0) ? column : row);
 		}
 
 		public override bool SeekTo(int index)

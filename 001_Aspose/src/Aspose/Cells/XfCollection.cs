@@ -467,6 +467,7 @@ namespace Aspose.Cells
                 res = InnerList[i];
                 if ((style == res) || ((parentXFIndex == res.ParentXFIndex) && s.IsEqual(res)))
                 {
+                    style.SetInternalIsCellStyle(cstyle);
                     return i;
                 }
             }
@@ -932,6 +933,7 @@ namespace Aspose.Cells
                                 }
 
                                 InnerList[i] = InnerList[c];
+                                style.ParentXFIndex = i;
 
                                 if (removed > 1)
                                 {
@@ -1419,7 +1421,7 @@ namespace Aspose.Cells
                         else if (finishSetThreshold < 0
                             && tempParentXF < map.Length)
                         {
-                            finishSetThreshold = i;
+                            finishSetThreshold = map[i];
                         }
                     }
                 }

@@ -44,9 +44,9 @@ namespace Aspose.Cells.Xls
 
         internal override int ReadCellAttributes(byte[] xfData, int pos)
         {
-            // Packs bytes 0 and 1 with the byte at pos + 2 into one key. A hit returns the index
+            // Packs the three attribute bytes starting at pos into one key. A hit returns the index
             // built earlier for that key.
-            int attrId = xfData[0] | (xfData[1] << 8) | (xfData[pos + 2] << 16);
+            int attrId = xfData[pos] | (xfData[pos + 1] << 8) | (xfData[pos + 2] << 16);
             object obj = _xfMap2[attrId];
             if (obj != null)
             {
@@ -75,7 +75,7 @@ namespace Aspose.Cells.Xls
                 // Attribute bytes are read in order: lock/hidden flags, then font and format, then
                 // alignment and borders.
                 pos++;
-                int fontIndex = xfData[pos] & 0x3;
+                int fontIndex = (xfData[pos] >> 6) & 0x3;
                 fontIndex = IntStyleFont(style, fontIndex);
                 int format = xfData[pos] & 0x3F;
                 InitStyleFormat(style, format);

@@ -55,9 +55,7 @@ namespace Aspose.Cells.Xls
                 style.IsTextWrapped = true;
                 isAligmentSet = true;
             }
-            // Bits 4 and 5 of byte 4 land in bits 3 and 4 of m_aligment.
-            align = ((xfData[4] & 0X30) >> 4);
-            style.m_aligment |= (byte)(align << 3);
+            // Bits 4 to 7 of byte 4 hold the parent index; this format stores no vertical alignment.
             if (!style.IsCellStyle)
                 style.ParentXFIndex = 0xFFF;
             else
@@ -118,6 +116,7 @@ namespace Aspose.Cells.Xls
         internal override void ConvertTFuncVarToken(FormulaModel.BinaryArray arr, FormulaModel.BinaryArray tail)
         {
             arr.Write(formulaData, pos, 3);
+            arr.Seek(1);
             pos += 3;
         }
     }

@@ -74,6 +74,7 @@ namespace Aspose.Cells.Xls
 			int offset = offset0[0];
 			CellArea result = default(CellArea);
 			result.StartRow = BitConverter.ToUInt16(recordData, offset);
+			result.EndRow = BitConverter.ToUInt16(recordData, offset + 2);
 			result.StartColumn = recordData[offset + 4];
 			result.EndColumn = recordData[offset + 5];
 			offset += 6;

@@ -238,7 +238,7 @@ namespace Aspose.Cells.Xls
             string value;
             if (option == 0x01)
             {
-                if (cch * 2 > RecordLength)
+                if (Pos + cch * 2 > RecordLength)
                 {
                     return null;
                 }
@@ -289,6 +289,7 @@ namespace Aspose.Cells.Xls
                         if (len > 0)
                         {
                             ReadContinue();
+                            Pos++;
                         }
                         else
                         {
@@ -310,6 +311,7 @@ namespace Aspose.Cells.Xls
                 if (Pos + cch > RecordLength)
                 {
                     int tpos = 0;
+                    bool highByte = false;
                     while (cch > 0)
                     {
                         if (Pos == RecordLength)
@@ -319,9 +321,16 @@ namespace Aspose.Cells.Xls
                             {
                                 break;
                             }
+                            highByte = (RecordData[Pos] & 0x01) != 0;
+                            Pos++;
                         }
                         tempData[tpos] = RecordData[Pos];
                         Pos++;
+                        if (highByte)
+                        {
+                            tempData[tpos + 1] = RecordData[Pos];
+                            Pos++;
+                        }
                         cch--;
                         tpos += 2;
                     }

@@ -361,7 +361,7 @@ namespace Aspose.Cells.Xls
                     }
                     int tbRemain = 0;
                     shape = ReadShapeDetail(out tbRemain, shape, mso, 0, recordData);
-                    if (tbRemain > 0 && !shape.IsEquation)
+                    if (tbRemain > 0 && (shape == null || !shape.IsEquation))
                     {
                         ReadTxo(shape, tbTxo, true);
                     }
@@ -2229,6 +2229,8 @@ namespace Aspose.Cells.Xls
         {
             const string ContentTypes = "[Content_Types].xml";
             XmlTextReader r = PalXmlStreamUtil.CreateXmlReader(zipFile, ContentTypes, true);
+            try
+            {
             r.MoveToContent();
             if (r.IsEmptyElement)
             {
@@ -2254,8 +2256,12 @@ namespace Aspose.Cells.Xls
                 }
                 r.Skip();
             }
-            r.Close();
             return null;
+            }
+            finally
+            {
+                r.Close();
+            }
         }
 
 
@@ -2668,7 +2674,7 @@ namespace Aspose.Cells.Xls
             }
             do
             {
-                if ((msoLength - pos) <= recordLength)
+                if ((msoLength - pos) <= recordLength - offset)
                 {
                     int bytesToCopy = msoLength - pos;
                     Array.Copy(recordData, offset, msoData, pos, bytesToCopy);

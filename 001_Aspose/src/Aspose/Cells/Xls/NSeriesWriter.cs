@@ -722,9 +722,9 @@ namespace Aspose.Cells.Xls
                 if (hasShapePropsSteam)
                 {
                     Record0852 rec1 = new Record0852();
-                    // This uses i, the position in the point collection, rather than
-                    // chartPoint.Index.
-                    rec1.Set(0x000E, 0, i, 0);
+                    // This uses chartPoint.Index, the point's index in the series, rather than
+                    // i, the position in the point collection.
+                    rec1.Set(0x000E, 0, chartPoint.Index, 0);
                     rec1.WriteRecord(this.stream);
 
                     ShapePropsStreamRecord props = new ShapePropsStreamRecord();

@@ -57,8 +57,15 @@ namespace Aspose.Cells.Xls
 			record.WriteRecord(stream);
 
 			// Set before SxExRecord is built from the whole pivot table. Formats skipped in the
-			// loop below are still counted here.
-			_pt._sxView._sizeOfFormats = (short)_pt._formats.Count;
+			// loop below are not counted here.
+			int formatCount = 0;
+			for (int k = 0; k < _pt._formats.Count; k++)
+			{
+				PivotTableFormat f = _pt._formats[k];
+				if (!(f._ActionType == PivotFormatActionType.Formatting && f.DxfId == -1))
+					formatCount++;
+			}
+			_pt._sxView._sizeOfFormats = (short)formatCount;
 
 			SxExRecord sxEx = new SxExRecord(_pt);
 

@@ -163,9 +163,15 @@ namespace Aspose.Cells.Xls
 				if (_cachedFile != null)
 				{
 					Stream stream = File.OpenRead(_cachedFile);
-					Aspose.Ss.SsMiscUtil.CopyStream(stream, dosFinal.BaseStream);
-					stream.Close();
-					File.Delete(_cachedFile);
+					try
+					{
+						Aspose.Ss.SsMiscUtil.CopyStream(stream, dosFinal.BaseStream);
+					}
+					finally
+					{
+						stream.Close();
+						File.Delete(_cachedFile);
+					}
 				}
 				else if (_cellsDataStream != null)
 				{
@@ -240,17 +246,17 @@ namespace Aspose.Cells.Xls
 					rowXfIndex = 15;
 				}
 				rowIdx = rowProperties2.RowIndex;
+				// Rows past 65535 are not written; the loop stops at the first one.
+				if (rowIdx > 65535)
+				{
+					break;
+				}
 				// One index record is written for every block boundary crossed, including blocks
 				// with no rows, where the position list is empty.
 				while (rowIdx > blockEndRow)
 				{
 					WriteDBCell(positionList, msCell, msRowRecs, dosFinal, curStreamPos);
 					blockEndRow += 32;
-				}
-				// Rows past 65535 are not written; the loop stops at the first one.
-				if (rowIdx > 65535)
-				{
-					break;
 				}
 				startCol = 0;
 				endCol = 0;

@@ -80,7 +80,7 @@ namespace Aspose.Cells.Xls
 			}
 			if (saveOptions != null)
 			{
-				if (saveOptions.CachedFileFolder != null)
+				if (!string.IsNullOrEmpty(saveOptions.CachedFileFolder))
 				{
 					_cachedFileHeader = saveOptions.CachedFileFolder;
 					// Each save gets its own temp-file prefix: the folder, a '/' if it lacks a

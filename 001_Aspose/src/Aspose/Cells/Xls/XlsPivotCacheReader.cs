@@ -162,6 +162,8 @@ namespace Aspose.Cells.Xls
                         stream.SeekFromCurrent(2);
                         return;
                     default:
+                        length = stream.ReadUShort(tempData);
+                        stream.SeekFromCurrent((int)length);
                         break;
                 }
             }

@@ -504,7 +504,7 @@ namespace Aspose.Cells.Xls
 				if (bound + 3 <= this.recordData.Length)
 				{
 					int cch = BitConverter.ToInt16(this.recordData, bound);
-					if (this.recordData[offsetIndex + 2] == 1)
+					if (this.recordData[bound + 2] == 1)
 					{
 						cch += cch;
 					}
@@ -720,7 +720,7 @@ namespace Aspose.Cells.Xls
 			// The code page is only stored when bit 0x8000 is set.
 			if ((grbit & 0x8000) != 0)
 			{
-				textConn.CodePage = Aspose.Cells.ExternalConnections.TextBasedConnection.ToXlsxCodePage((grbit >> 5) & 0x2FF);
+				textConn.CodePage = Aspose.Cells.ExternalConnections.TextBasedConnection.ToXlsxCodePage((grbit >> 5) & 0x3FF);
 			}
 			offset += 4;
 			textConn.FirstRow = BitConverter.ToInt32(recordData, offset);

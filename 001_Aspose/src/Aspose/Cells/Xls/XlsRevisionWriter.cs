@@ -1213,7 +1213,7 @@ namespace Aspose.Cells.Xls
             }
             else
             {
-                XlsbHelper.WriteRef(rqt._CellArea, buffer, offset);
+                WriteRef(rqt._CellArea, buffer, offset);
                 offset += 8;
             }
 

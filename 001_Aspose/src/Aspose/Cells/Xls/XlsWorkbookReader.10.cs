@@ -493,6 +493,9 @@ namespace Aspose.Cells.Xls
                                         case 7:
                                             isDib = blip.FbtInstance == 0x7A8 + 1;
                                             break;
+                                        case 5:
+                                            isDib = blip.FbtInstance == 0x46A + 1 || blip.FbtInstance == 0x6E2 + 1;
+                                            break;
                                         case 4:
                                             isDib = blip.FbtInstance == 0x542 + 1;
                                             isJpegOrPng = true;

@@ -1014,6 +1014,8 @@ namespace Aspose.Cells.Xls
                 style.SetModified(StyleModifyFlag.HorizontalAlignment);
                 isAligmentSet = true;
             }
+            flag = (xfData[6] & 0x70) >> 4;
+            style.m_aligment |= ((byte)(flag << 3));
             if (style.VerticalAlignment != TextAlignmentType.Bottom)
             {
                 style.SetModified(StyleModifyFlag.VerticalAlignment);
@@ -1029,8 +1031,6 @@ namespace Aspose.Cells.Xls
                 style.IsTextWrapped = true;
                 isAligmentSet = true;
             }
-            flag = (xfData[6] & 0x70) >> 4;
-            style.m_aligment |= ((byte)(flag << 3));
             return fontIndex;
         }
 

@@ -693,7 +693,8 @@ namespace Aspose.Cells.Xls
                             }
                             if (nOffset + (ics * 2) < length)
                             {   //name and comment
-                                if (id == 0x003C || id == 0x00AF)
+                                id = stream.ReadUShort(tempData);
+                                if (id == 0x003C)
                                 {
                                     ReadRecordData(stream, 0);
                                     nOffset = 0;
@@ -701,7 +702,7 @@ namespace Aspose.Cells.Xls
                                 else
                                 {
                                     stream.SeekFromCurrent(-2);
-                                    return;
+                                    break;
                                 }
                             }
                         }
@@ -775,6 +776,8 @@ namespace Aspose.Cells.Xls
                     {
                         Chart chart = (shape as ChartShape).Embedded;
                         SetPlacements(chart.GetInternalShapes());
+                        cells.ColumnWidthAccessor = ColumnWidthAccessor;
+                        cells.Rows.RowHeightAccessor = RowHeightAccessor;
                     }
                 }
                 cells.RecoverColumnWidthAccessor();

@@ -431,7 +431,7 @@ namespace Aspose.Cells.Xls
         void ReadCodePage(DataInStream stream)
         {
             this.ReadRecordData(stream, 2);
-            int cp = System.BitConverter.ToInt16(this.recordData, 0);
+            int cp = System.BitConverter.ToUInt16(this.recordData, 0);
             if (cp >= 0 && cp <= 65535)
             {
                 sheets.Workbook.Settings.m_CodePage = cp;
@@ -812,6 +812,7 @@ namespace Aspose.Cells.Xls
                 compress7 = record[2] == 0;
                 inputCell.m_Value = BiffStringHelper.GetBiff8StringWithoutHeader(recordData, offset, compress7, cch);
                 offset += inputCell.m_Value.Length + (compress7 ? 0 : inputCell.m_Value.Length);
+                offset0[0] = offset;
                 return true;
             }
             cch = System.BitConverter.ToUInt16(recordData, offset);
@@ -836,6 +837,7 @@ namespace Aspose.Cells.Xls
                 }
                 System.Array.Copy(recordData, 0, record, readed, needed - readed);
                 offset = needed - readed;
+                offset0[0] = offset;
                 inputCell.m_Value = BiffStringHelper.GetBiff8StringWithoutHeader(record, 3, compress7, cch);
                 return true;
             }

@@ -1123,7 +1123,7 @@ namespace Aspose.Cells.Xls
 		    int copyLimited = 1026;
 		    int extracount = 0;
 
-		    for (int i = 0; i < count; i++)
+		    for (int i = 0; i < cfs.Count; i++)
 		    {
 		        FormatConditionCollection fcs = cfs[i];
 		        extracount += fcs.Count;
@@ -1153,10 +1153,11 @@ namespace Aspose.Cells.Xls
 		            fcs.mAreas.RemoveAt(copyLimited, areaCount - copyLimited);
 		        }
 		    }
+		    count = cfs.Count;
 
-            // infos holds one entry per condition of the original collections. Within a collection
-            // the entries are kept in ascending m_priority order by insertion, and items marks
-            // where that collection's entries begin.
+            // infos holds one entry per condition of every collection, split-off ones included.
+            // Within a collection the entries are kept in ascending m_priority order by insertion,
+            // and items marks where that collection's entries begin.
             FormatConditionInfo[] infos = new FormatConditionInfo[extracount];
 		    extracount = 0;
 		    for (int m = 0; m < count; m++)
@@ -1224,8 +1225,8 @@ namespace Aspose.Cells.Xls
 		                        }
 		                    }
 
-		                    Array.Copy(infos, y, infos, y + 1, extracount - y);
-		                    infos[y] = info;
+		                    Array.Copy(infos, items + y, infos, items + y + 1, extracount - (items + y));
+		                    infos[items + y] = info;
 		                    extracount++;
 		                }
 		                else

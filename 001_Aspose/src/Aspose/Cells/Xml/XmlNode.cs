@@ -154,7 +154,7 @@ namespace Aspose.Cells.Xml
                         newChild.ParentNode = this;
                         node._NextBrother = newChild;
                         newChild._NextBrother = refChild;
-                        return refChild;
+                        return newChild;
                     }
                     node = node._NextBrother;
                 }
@@ -237,7 +237,7 @@ namespace Aspose.Cells.Xml
                 }
                 else
                 {
-                    this.RemoveAll();
+                    this.RemoveChildren();
                     XmlText text = new XmlText(this);
                     text.Value = value;
                     this._LastChild = text;
@@ -377,7 +377,9 @@ namespace Aspose.Cells.Xml
                 int num = value.IndexOf(':');
                 if (num == -1)
                 {
+                    this.Prefix = null;
                     this.LocalName = value;
+                    this._Name = value;
                 }
                 else
                 {

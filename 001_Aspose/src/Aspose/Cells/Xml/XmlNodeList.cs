@@ -82,7 +82,7 @@ namespace Aspose.Cells.Xml
             {
                 for (XmlNode firstChild = this.container.FirstChild; firstChild != null; firstChild = firstChild.NextSibling)
                 {
-                    if (firstChild.LocalName == localName)
+                    if (firstChild.LocalName == localName && (prefix == null || firstChild.Prefix == prefix))
                     {
                         return firstChild;
                     }

@@ -291,9 +291,9 @@ namespace Aspose.Cells.Rendering
             }
             else
             {
-                // Without geometry, only the second value gets the default here. So r1 is 0 and r2
+                // Without geometry, only the first value gets the default here. So r2 is 0 and r1
                 // drives every inset.
-                heightcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * 0.16f);
+                widthcornervalue = (Math.Min(rectangle.Width, rectangle.Height) * 0.16f);
             }
             // No corner is cut, so the full rectangle holds text.
             if (widthcornervalue <= 0 && heightcornervalue <= 0)

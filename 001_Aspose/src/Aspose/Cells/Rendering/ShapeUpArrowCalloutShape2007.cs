@@ -115,7 +115,7 @@ namespace Aspose.Cells.Rendering
             float width = r.Width;
             float height = r.Height;
 
-            float a = height * 0.64616f;
+            float a = height * 0.66019f;
             if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
             {
                 // ShapeAdjustValues[3] holds the box height as a fraction of the full height.

@@ -709,6 +709,7 @@ namespace Aspose.Cells.Rendering
 
             Brush textBrush = new SolidBrush(fontColor);
             DrawingWord(g, font, textBrush, charSize, textRecordInfoList, w, top1, isDoubleStrike);
+            textBrush.Dispose();
         }
 
         public static void RenderStackedText(AbstractGraphics g, BaseShapeDrawing shape, RectangleF rect, TextAlignmentType horizontalAlignment,

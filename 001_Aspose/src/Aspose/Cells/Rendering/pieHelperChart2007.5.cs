@@ -127,9 +127,9 @@ namespace Aspose.Cells.Rendering
 					isLabelInner = dl.LabelPosition == LabelPositionTypeChart.OutsideEnd && index == list.Count - 1;
 					if (isLabelInner)
 					{
-						dbR = rect.Width / 2.0 / (1.0f + points[i].Explosion);
-						double innerOutside = dbR * points[i].Explosion;
-						double outerOutside = innerOutside + dbR * (1.0 + DLOutsideOff);
+						double explodedR = rect.Width / 2.0 / (1.0f + points[i].Explosion / 100.0f);
+						double innerOutside = explodedR * points[i].Explosion / 100.0;
+						double outerOutside = innerOutside + explodedR * (1.0 + DLOutsideOff);
 						cx = outerOutside * Math.Cos(aRadian);
 						cy = outerOutside * Math.Sin(aRadian);
 
@@ -177,7 +177,9 @@ namespace Aspose.Cells.Rendering
 							rectangle.Y, rectangle.Width, rectangle.Height);
 						region.Intersect(rectFrame);
 
-						if (g.GraphicsTools.Region_IsEmpty(region) || point.YValue == 0)
+						bool isRegionEmpty = g.GraphicsTools.Region_IsEmpty(region);
+						region.Dispose();
+						if (isRegionEmpty || point.YValue == 0)
 						{
 							float leaderLength = (float)(dbR * leaderLineLengthRate);
 							// The leader runs horizontally to the nearer side of the label when
@@ -472,14 +474,17 @@ namespace Aspose.Cells.Rendering
 						IntArrayList sa = (IntArrayList)bakList[i];
 						for (int j = 0; j < sa.Count; j++)
 						{
+							bool isBreak = false;
 							for (int k = 0; k < breakOpo.Count; k++)
 							{
 								if (sa[j] == breakOpo[k])
 								{
+									isBreak = true;
 									break;
 								}
 							}
-							AddLeaderLineForDoughnutWithOutSideEnd(sr, sa[j], dbR);
+							if (!isBreak)
+								AddLeaderLineForDoughnutWithOutSideEnd(sr, sa[j], dbR);
 						}
 					}
 
@@ -721,6 +726,7 @@ namespace Aspose.Cells.Rendering
 						}
 						else
 						{
+							middle = new PointF(t.X, t.Y - leaderLength);
 							if (middle.Y >= pt.Y)
 							{
 								dl.LeaderLineStart = t;
@@ -729,8 +735,9 @@ namespace Aspose.Cells.Rendering
 							}
 							else
 							{
-								if (rightp.X - FrameBlank <= pt.X)
+								if (!isFrameVisible && (rightp.X - FrameBlank <= pt.X))
 								{//rightBom
+									ptn = new PointF(rightp.X - FrameBlank, bom.Y - leaderLength);
 									dl.LeaderLineStart = pt;
 									dl.LeaderLineMiddle = ptn;
 									dl.LeaderLineEnd = ptn;

@@ -1002,7 +1002,7 @@ namespace Aspose.Cells
             // After the loop, the last processed row gets the bottom-edge pixel when the default
             // style carries bit 8 and the final flags lack bit 2. This is skipped when that row is
             // the last row index of the sheet format.
-            if ((outBorderFlag & 2) == 0 && (defBorderFlag & 8) != 0 && prevRow > -1 &&
+            if ((outBorderFlag & 2) == 0 && (defBorderFlag & 8) != 0 && prevRow > -1 && prevConsecutivePos != null &&
                 prevRow < ((cells.sheet.InnerWorkbook.Is2007Process) ? 1048575 : 65535))
             {
                 prevConsecutivePos.SetRowOption(1,

@@ -873,11 +873,11 @@ namespace Aspose.Cells.Svg.Garmenix
 			new MarkerEnd().AddMark(element, path, canvas, ref drawingRect, this, sizeCalculator, svgToGarmenixConverter);
 
 			RectangleF rect = GetGarmenixNodeBoundingBox(path, true);
-			if (0 >= rect.Width)
+			if (0 >= rect.Width && path.Pen != null)
 			{
 				rect.Width = path.Pen.Width;
 			}
-			if (0 >= rect.Height)
+			if (0 >= rect.Height && path.Pen != null)
 			{
 				rect.Height = path.Pen.Width;
 			}
@@ -946,6 +946,9 @@ namespace Aspose.Cells.Svg.Garmenix
 						foreach (object key in clip.Children.Keys)
 						{
 							SvgNode shape = (SvgNode)clip.Children[key];
+							Hashtable originalProperties = new Hashtable();
+							foreach (object prop in shape.Properties.Keys)
+								originalProperties[prop] = shape.Properties[prop];
 							// if "clipPathUnits" == objectBoundingBox, the clipping units of the shape are
 							// between 0-1, and they are scaled to the size of the element
 							if (clipIsNotRelativeToCurrentUserCoordinateSystem)
@@ -980,6 +983,11 @@ namespace Aspose.Cells.Svg.Garmenix
 									clipPath.Add(FigureBuilder.GetRectangleFigure(shape));
 									break;
 							}
+							foreach (object prop in new ArrayList(shape.Properties.Keys))
+								if (!originalProperties.ContainsKey(prop))
+									shape.Properties.Remove(prop);
+							foreach (object prop in originalProperties.Keys)
+								shape.Properties[prop] = originalProperties[prop];
 						}
 					}
 				}
@@ -997,6 +1005,7 @@ namespace Aspose.Cells.Svg.Garmenix
 				if (pathAttributesBuilder.DefinitionsTable.ContainsKey(filtId))
 				{
 					SvgNode defsFiltersNode = (SvgNode)pathAttributesBuilder.DefinitionsTable[filtId];
+					bool blurAdded = false;
 					foreach (object key in defsFiltersNode.Children.Keys)
 					{
 						SvgNode sizeCalcNode = (SvgNode)defsFiltersNode.Children[key];
@@ -1004,10 +1013,15 @@ namespace Aspose.Cells.Svg.Garmenix
 						{
 							case "feGaussianBlur":
 								AddGaussianBlur(sizeCalcNode, canvas, path);
+								blurAdded = true;
 								break;
 
 						}
 
+					}
+					if (!blurAdded)
+					{
+						canvas.Add(path);
 					}
 
 				}
@@ -1097,19 +1111,29 @@ namespace Aspose.Cells.Svg.Garmenix
 
 		private void AdjustClipUnits(ref SvgNode shape, RectangleF bounds)
 		{
+			// An omitted position is 0, which still maps to the bounding box origin.
+			foreach (string name in new string[] { "x", "y", "cx", "cy" })
+			{
+				if (!shape.Properties.ContainsKey(name))
+					shape.Properties[name] = "0";
+			}
 			foreach (object prop in new ArrayList(shape.Properties.Keys))
 			{
 				string propName = prop.ToString();
-				if (propName == "x" || propName == "cx" || propName == "r" || propName == "width")
+				if (propName == "x" || propName == "cx" || propName == "r" || propName == "rx" || propName == "width")
 				{
 					float scaledValue = Convert.ToSingle((string)shape.Properties[prop],CultureInfo.InvariantCulture);
 					scaledValue = scaledValue * bounds.Width;
+					if (propName == "x" || propName == "cx")
+						scaledValue += bounds.X;
 					shape.Properties[propName] = scaledValue.ToString() + "pt";
 				}
-				else if (propName == "y" || propName == "cy" || propName == "height")
+				else if (propName == "y" || propName == "cy" || propName == "ry" || propName == "height")
 				{
 					float scaledValue = Convert.ToSingle((string)shape.Properties[prop],CultureInfo.InvariantCulture);
 					scaledValue = scaledValue * bounds.Height;
+					if (propName == "y" || propName == "cy")
+						scaledValue += bounds.Y;
 					shape.Properties[propName] = scaledValue.ToString() + "pt";
 				}
 			}
@@ -1123,30 +1147,30 @@ namespace Aspose.Cells.Svg.Garmenix
 				case "circle":
 					GarmenixPath path = new GarmenixPath();
 					path.Add(FigureBuilder.GetCircle(svgNode, true));
-					clipRect.Size = GetGarmenixNodeBoundingBox(path, false).Size;
+					clipRect = GetGarmenixNodeBoundingBox(path, false);
 					break;
 				case "ellipse":
 					GarmenixPath path1 = new GarmenixPath();
 					path1.Add(FigureBuilder.GetEllipse(svgNode));
-					clipRect.Size = GetGarmenixNodeBoundingBox(path1, false).Size;
+					clipRect = GetGarmenixNodeBoundingBox(path1, false);
 					break;
 				case "path":
 					GarmenixPath path2 = GetPath(svgNode);
-					clipRect.Size = GetGarmenixNodeBoundingBox(path2, false).Size;
+					clipRect = GetGarmenixNodeBoundingBox(path2, false);
 					break;
 				case "polygon":
 					GarmenixPath path3 = FigureBuilder.GetPolygon(svgNode, true);
-					clipRect.Size = GetGarmenixNodeBoundingBox(path3, false).Size;
+					clipRect = GetGarmenixNodeBoundingBox(path3, false);
 					break;
 				case "polyline":
 					GarmenixPath path4 = FigureBuilder.GetPolygon(svgNode, true);
-					clipRect.Size = GetGarmenixNodeBoundingBox(path4, false).Size;
+					clipRect = GetGarmenixNodeBoundingBox(path4, false);
 					break;
 				case "rect":
 					GarmenixPathFigure rect = FigureBuilder.GetRectangleFigure(svgNode);
 					GarmenixPath path5 = new GarmenixPath();
 					path5.Add(rect);
-					clipRect.Size = GetGarmenixNodeBoundingBox(path5, false).Size;
+					clipRect = GetGarmenixNodeBoundingBox(path5, false);
 					break;
 
 			}

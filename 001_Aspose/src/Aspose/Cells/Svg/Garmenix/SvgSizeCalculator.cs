@@ -116,7 +116,7 @@ namespace Aspose.Cells.Svg.Garmenix
 					float emValue = 1f;
 					if (paramName != "font-size" && element != null && element.Properties.ContainsKey("font-size"))
 					{
-						emValue = SvgSize(element.Properties["font-size"].ToString(), "font-size", element);
+						emValue = SvgSize(element.Properties["font-size"].ToString(), "font-size", element) * unitsPerPoint;
 
 					}
 					returnedSize *= emValue;

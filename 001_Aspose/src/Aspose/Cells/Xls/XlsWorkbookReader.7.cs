@@ -650,7 +650,7 @@ internal partial class XlsWorkbookReader : CellsDataImportBinary
 			{
 				dxf.MergedCell = (data[pos + 2] & 0x20) != 0;
 			}
-			if ((flags & 0x80000000u) != 0)
+			if ((flags & 0x80000000u) == 0)
 			{
 				switch ((data[pos + 2] & 0xC0) >> 6)
 				{
@@ -681,13 +681,13 @@ internal partial class XlsWorkbookReader : CellsDataImportBinary
 			if ((flags & 0x400) == 0)
 			{
 				dxf.Borders[BorderType.LeftBorder].LineStyle = (CellBorderType)(lineStyles & 0xF);
-				colorIndex = (int)colorBits & 0x3F;
+				colorIndex = (int)colorBits & 0x7F;
 				dxf.Borders[BorderType.LeftBorder].Color = sheets.Palette.GetColor(colorIndex);
 			}
 			if ((flags & 0x800) == 0)
 			{
 				dxf.Borders[BorderType.RightBorder].LineStyle = (CellBorderType)((lineStyles & 0xF0) >> 4);
-				colorIndex = ((int)colorBits & 0x3F8) >>> 7;
+				colorIndex = ((int)colorBits & 0x3F80) >>> 7;
 				dxf.Borders[BorderType.RightBorder].Color = sheets.Palette.GetColor(colorIndex);
 			}
 			// The diagonal bits sit in the first color word. A diagonal is applied only when its
@@ -701,25 +701,25 @@ internal partial class XlsWorkbookReader : CellsDataImportBinary
 			if ((flags & 0x1000) == 0)
 			{
 				dxf.Borders[BorderType.TopBorder].LineStyle = (CellBorderType)((lineStyles & 0xF00) >> 8);
-				colorIndex = (int)colorBits & 0x3F;
+				colorIndex = (int)colorBits & 0x7F;
 				dxf.Borders[BorderType.TopBorder].Color = sheets.Palette.GetColor(colorIndex);
 			}
 			if ((flags & 0x2000) == 0)
 			{
 				dxf.Borders[BorderType.BottomBorder].LineStyle = (CellBorderType)((lineStyles & 0xF000) >> 12);
-				colorIndex = ((int)colorBits & 0x3F8) >>> 7;
+				colorIndex = ((int)colorBits & 0x3F80) >>> 7;
 				dxf.Borders[BorderType.BottomBorder].Color = sheets.Palette.GetColor(colorIndex);
 			}
 			if ((flags & 0x4000) == 0 & hasDiagonalDown)
 			{
 				dxf.Borders[BorderType.DiagonalDown].LineStyle = (CellBorderType)((colorBits & 0x1E00000) >> 21);
-				colorIndex = ((int)colorBits & 0x1FC00) >>> 14;
+				colorIndex = ((int)colorBits & 0x1FC000) >>> 14;
 				dxf.Borders[BorderType.DiagonalDown].Color = sheets.Palette.GetColor(colorIndex);
 			}
 			if ((flags & 0x8000) == 0 & hasDiagonalUp)
 			{
 				dxf.Borders[BorderType.DiagonalUp].LineStyle = (CellBorderType)((colorBits & 0x1E00000) >> 21);
-				colorIndex = ((int)colorBits & 0x1FC00) >>> 14;
+				colorIndex = ((int)colorBits & 0x1FC000) >>> 14;
 				dxf.Borders[BorderType.DiagonalUp].Color = sheets.Palette.GetColor(colorIndex);
 			}
 			pos += 8;

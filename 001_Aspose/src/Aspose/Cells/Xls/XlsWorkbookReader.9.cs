@@ -852,7 +852,7 @@ namespace Aspose.Cells.Xls
             MemoryStream revisionLogStorage = fs.Root.GetStream("Revision Log");
             if (revisionLogStorage != null)
             {
-                ew.Encrypt(revisionLogStorage, encrypter);
+                ew.Decrypt(revisionLogStorage, encrypter);
                 revisionLogStorage.Position = 0;
             }
         }

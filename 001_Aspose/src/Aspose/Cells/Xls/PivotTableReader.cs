@@ -842,8 +842,8 @@ namespace Aspose.Cells.Xls
 						{
 							return;
 						}
-						continue;
 					}
+					continue;
 				}
 				line = new int[index];
 				for (int k = 0; k < line.Length; k++)

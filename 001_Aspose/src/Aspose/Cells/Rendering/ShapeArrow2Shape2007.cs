@@ -90,6 +90,16 @@ namespace Aspose.Cells.Rendering
             // draw text
             DrawText();
             _graphics.Restore(gs);
+            path.Dispose();
+            pen.Dispose();
+            if (brush != null)
+            {
+                brush.Dispose();
+            }
+            for (int i = 0; i < pCount; i++)
+            {
+                paths[i].Dispose();
+            }
         }
     }
 }

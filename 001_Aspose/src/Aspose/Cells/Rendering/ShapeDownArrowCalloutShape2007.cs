@@ -145,9 +145,9 @@ namespace Aspose.Cells.Rendering
 
             float width = r.Width;
             float height = r.Height;
-            // The box height defaults to 0.64616 of the height. The fourth adjust value is read as
+            // The box height defaults to 0.66019 of the height. The fourth adjust value is read as
             // a fraction when the geometry has at least four values.
-            float adjustValue = height * 0.64616f;
+            float adjustValue = height * 0.66019f;
 
             if (geometry != null && geometry.ShapeAdjustValues.Count > 3)
             {

@@ -79,9 +79,12 @@ namespace Aspose.Cells.Rendering
             }
             else if (h <= 0 && w <= 0)
             {
-                points[0] = new PointF(rectangle.X, rectangle.Y);
-                points[1] = new PointF(rectangle.Width + rectangle.X, rectangle.Height / 2 + rectangle.Y);
-                points[2] = new PointF(rectangle.X, rectangle.Height + rectangle.Y);
+                bool tipLeft = this._shape.LineDrawType == 3 || this._shape.LineDrawType == 4;
+                float tipX = tipLeft ? rectangle.X : rectangle.Width + rectangle.X;
+                float baseX = tipLeft ? rectangle.Width + rectangle.X : rectangle.X;
+                points[0] = new PointF(baseX, rectangle.Y);
+                points[1] = new PointF(tipX, rectangle.Height / 2 + rectangle.Y);
+                points[2] = new PointF(baseX, rectangle.Height + rectangle.Y);
 
                 path.AddLine(points[0], points[1]);
                 path.AddLine(points[1], points[2]);

@@ -105,6 +105,7 @@ namespace Aspose.Cells.Rendering
                     break;
             }
             GraphicsState gState = null;
+            Brush fontBrush = new SolidBrush(fontColor);
 
 
 
@@ -121,7 +122,7 @@ namespace Aspose.Cells.Rendering
                         rect = textRect;
                     }
 
-                    DrawPathString(g, shape.TextOptions, text, font, new SolidBrush(fontColor), rect, format);
+                    DrawPathString(g, shape.TextOptions, text, font, fontBrush, rect, format);
                     g.Restore(gState);
 
                     break;
@@ -140,7 +141,7 @@ namespace Aspose.Cells.Rendering
                     // Width and height are swapped and the box is centred on the origin, so after
                     // a 90° turn it covers the same area as the original rectangle.
                     rect = new RectangleF(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
-                    DrawPathString(g, shape.TextOptions, text, font, new SolidBrush(fontColor), rect, format);
+                    DrawPathString(g, shape.TextOptions, text, font, fontBrush, rect, format);
                     g.Restore(gState);
                     break;
                 case 180:
@@ -156,7 +157,7 @@ namespace Aspose.Cells.Rendering
                     g.RotateTransform(-rotation);
 
                     rect = new RectangleF(-rect.Width / 2, -rect.Height / 2, rect.Width, rect.Height);
-                    DrawPathString(g, shape.TextOptions, text, font, new SolidBrush(fontColor), rect, format);
+                    DrawPathString(g, shape.TextOptions, text, font, fontBrush, rect, format);
 
                     g.Restore(gState);
                     break;
@@ -181,12 +182,14 @@ namespace Aspose.Cells.Rendering
                     // The box is sized to the measured text and centred on the rotation point, so
                     // the glyphs are not squeezed into the shape's own aspect ratio.
                     RectangleF textRect1 = new RectangleF(-size.Width / 2, -size.Height / 2, size.Width, size.Height);
-                    DrawPathString(g, shape.TextOptions, text, font, new SolidBrush(fontColor), textRect1, format);
+                    DrawPathString(g, shape.TextOptions, text, font, fontBrush, textRect1, format);
 
 
                     g.Restore(gState);
                     break;
             }
+            fontBrush.Dispose();
+            format.Dispose();
         }
 
         internal static void DrawPathString(AbstractGraphics g, TextOptions2007 textOptions, string text, Font font, Brush brush, RectangleF textRect, StringFormat sf)

@@ -831,7 +831,8 @@ namespace Aspose.Cells.Rendering
                     }
 
                     // This snapshots the pass's groups before lastDataLabelsList is replaced;
-                    // leader lines are added for every label in the snapshot.
+                    // leader lines are added for every label in the snapshot that was not
+                    // reported adjusted.
                     List<IntArrayList> listDataLabels = new List<IntArrayList>();
                     for (int i = 0; i < lastDataLabelsList.Count; i++)
                     {
@@ -859,16 +860,19 @@ namespace Aspose.Cells.Rendering
                         IntArrayList tmpcol = (IntArrayList)listDataLabels[i];
                         for (int j = 0; j < tmpcol.Count; j++)
                         {
+                            bool isBreak = false;
                             for (int k = 0; k < adjustResult.Count; k++)
                             {
 
                                 if (tmpcol[j] == adjustResult[k])
                                 {
+                                    isBreak = true;
                                     break;
                                 }
                             }
 
-                            AddLeaderLineForDoughnutWithOutSideEnd(nSeries, tmpcol[j], radius);
+                            if (!isBreak)
+                                AddLeaderLineForDoughnutWithOutSideEnd(nSeries, tmpcol[j], radius);
                         }
                     }
                     int adjustCount = 0;

@@ -272,6 +272,8 @@ namespace Aspose.Cells.Xls
                 style.SetModified(StyleModifyFlag.HorizontalAlignment);
                 isAligmentSet = true;
             }
+            align = ((xfData[4] & 0X30) >> 4);
+            style.m_aligment |= (byte)(align << 3);
             if (style.VerticalAlignment != TextAlignmentType.Bottom)
             {
                 style.SetModified(StyleModifyFlag.VerticalAlignment);
@@ -288,8 +290,6 @@ namespace Aspose.Cells.Xls
                 style.IsTextWrapped = true;
                 isAligmentSet = true;
             }
-            align = ((xfData[4] & 0X30) >> 4);
-            style.m_aligment |= (byte)(align << 3);
             // Bits 6 and 7 of byte 4: 1 gives 255, 2 gives 90 and 3 gives -90. 0 leaves the
             // rotation untouched.
             int orientation = (xfData[4] & 0XC0) >> 6;

@@ -250,6 +250,8 @@ namespace Aspose.Cells
 				style.chyq(StyleModifyFlag.HorizontalAlignment);
 				this.bwwj = true;
 			}
+			attribute = (((int) d[4] & 48) >> 4);
+			style.chyk |= (byte) (attribute << 3);
 			if (style.VerticalAlignment != TextAlignmentType.Bottom)
 			{
 				style.chyq(StyleModifyFlag.VerticalAlignment);
@@ -265,8 +267,6 @@ namespace Aspose.Cells
 				style.IsTextWrapped = true;
 				this.bwwj = true;
 			}
-			attribute = (((int) d[4] & 48) >> 4);
-			style.chyk |= (byte) (attribute << 3);
 			switch ((((int) d[4] & 192) >> 6))
 			{
 			case 1:

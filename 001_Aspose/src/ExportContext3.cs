@@ -63,7 +63,7 @@ internal sealed class ExportContext3 : IDisposable
 		}
 		if (options != null)
 		{
-			if (options.CachedFileFolder != null)
+			if (!string.IsNullOrEmpty(options.CachedFileFolder))
 			{
 				CacheFolder = options.CachedFileFolder;
 				// Ensures a trailing separator before the unique folder name is appended.

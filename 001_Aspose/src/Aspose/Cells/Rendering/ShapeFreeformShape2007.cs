@@ -349,10 +349,7 @@ namespace Aspose.Cells.Rendering
             }
             foreach (GraphicsPath p in paths)
             {
-                if (p != null)
-                {
-                    p.Dispose();
-                }
+                p.Dispose();
             }
         }
 

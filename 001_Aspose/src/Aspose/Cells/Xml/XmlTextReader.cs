@@ -1554,10 +1554,12 @@ namespace Aspose.Cells.Xml
                 this.Read();
             }
 
+            // The string is taken before Read() moves past the end tag.
+            string result = _NodeValue.GetStringValue();
             Read();
 
 
-            return _NodeValue.GetStringValue();
+            return result;
         }
 
         public string ReadStringElement()
@@ -1586,11 +1588,11 @@ namespace Aspose.Cells.Xml
         {
             ReadValueElement();
 
-            // The number is parsed after Read(). Any refill during that Read() runs
-            // ConvertToStringValue on _NodeValue first.
+            // The number is parsed before Read() moves past the end tag.
+            int result = _NodeValue.GetIntValue(defaultValue);
             this.Read();
 
-            return _NodeValue.GetIntValue(defaultValue);
+            return result;
         }
 
         /// <summary>
@@ -2315,7 +2317,7 @@ namespace Aspose.Cells.Xml
 
                         currentNode = currentNode.ParentNode;
                         flagInput--;
-                        _Preserve = this.PreserveFlags[flagInput];
+                        _Preserve = flagInput > 0 ? this.PreserveFlags[flagInput - 1] : oldPreserve;
                         break;
 
                     case XmlNodeType.Text:

@@ -21,6 +21,10 @@ internal sealed class YearElement : DateFormatBase
 		if (gregorian)
 		{
 			// Gregorian years print in full or as the remainder mod 100, so 2024 gives 24.
+			if (!longForm && date.Year % 100 < 10)
+			{
+				output.Append('0');
+			}
 			output.Append(NumberFormatter.FormatInt(longForm ? date.Year : (date.Year % 100)));
 			return;
 		}

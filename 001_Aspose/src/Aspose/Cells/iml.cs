@@ -435,7 +435,12 @@ namespace Aspose.Cells
 
                 stream.Seek(0, System.IO.SeekOrigin.Begin);
                 byte[] getContent = new byte[(int)stream.Length];
-                stream.Read(getContent, 0, getContent.Length);
+                int offset = 0;
+                int count;
+                while (offset < getContent.Length && (count = stream.Read(getContent, offset, getContent.Length - offset)) > 0)
+                {
+                    offset += count;
+                }
                 return getContent;
             }
             else

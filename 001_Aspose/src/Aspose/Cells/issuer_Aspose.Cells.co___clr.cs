@@ -142,6 +142,7 @@ namespace Aspose.Cells
                     return false;
                 }
                 integer = -integer;
+                d = -d;
             }
             else
             {

@@ -84,9 +84,8 @@ namespace Aspose.Cells
             JsonDataTable result = new JsonDataTable();
             result.columnNames = this.columnNames;
             result.rows = new List<DataNode>();
-            // Uses currentIndex directly, not rowOrder, so after a sort it returns the unsorted
-            // row at that position.
-            result.rows.Add(this.rows[currentIndex]);
+            // Maps the cursor position through the sort order when one is set, as the indexers do.
+            result.rows.Add(this.rows[rowOrder != null ? rowOrder[currentIndex] : currentIndex]);
             return result;
         }
 

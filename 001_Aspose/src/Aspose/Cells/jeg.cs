@@ -1098,10 +1098,9 @@ namespace Aspose.Cells
 					}
 					return value;
 				case Aspose.Cells.ValueKind4.Boolean:
-					// Here booleans and other values are refused only in mode 32. Replace refuses
-					// them in every mode other than 64, so the two methods differ for any third
-					// mode.
-					if (rollupMode == (Aspose.Cells.ValueKind6)32)
+					// As in Replace, booleans and other values are refused in every mode other
+					// than 64.
+					if (rollupMode != (Aspose.Cells.ValueKind6)64)
 					{
 						return Aspose.Cells.BoolValue.FalseInstance;
 					}
@@ -1117,7 +1116,7 @@ namespace Aspose.Cells
 					}
 					return Aspose.Cells.BoolValue.FalseInstance;
 				default:
-					if (rollupMode == (Aspose.Cells.ValueKind6)32)
+					if (rollupMode != (Aspose.Cells.ValueKind6)64)
 					{
 						return Aspose.Cells.BoolValue.FalseInstance;
 					}

@@ -576,8 +576,8 @@ internal struct AxisGeometry
 			// moves anything.
 			if (newGridHeight > context.GetScroller().yub())
 			{
-				context.GetScroller().ytp(newGridHeight);
 				int growth = newGridHeight - context.GetScroller().yub();
+				context.GetScroller().ytp(newGridHeight);
 				context.GetScroller().ytg.Height += growth;
 				GetLabelCorners(context);
 				if ((context.GetGap() <= 0) | isBarType)
@@ -1607,7 +1607,7 @@ internal struct AxisGeometry
 				plotArea.Height -= titleSize.Height + InnerPadding - freeHeight;
 			}
 		}
-		if (axis.GetContainer().GetGap() > 0)
+		else if (axis.GetContainer().GetGap() > 0)
 		{
 			if (edge[0].Y == edge[1].Y)
 			{

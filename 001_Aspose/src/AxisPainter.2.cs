@@ -959,7 +959,10 @@ internal partial struct AxisPainter
                             if (textOptions != null)
                             {
                                 MeasuredFont measuredFont = new MeasuredFont(textOptions.LatinName, axisFont.GetDrawingFont().Size, axisFont.GetDrawingFont().Style);
-                                DrawTextInRectangleF(axis, labelRect, line, axisFont.GetRotationAngle(), measuredFont.CreateFont(true), color, horizontalAlignment, verticalAlignment);
+                                using (var labelFont = measuredFont.CreateFont(true))
+                                {
+                                    DrawTextInRectangleF(axis, labelRect, line, axisFont.GetRotationAngle(), labelFont, color, horizontalAlignment, verticalAlignment);
+                                }
                             }
                             else
                             {

@@ -440,6 +440,7 @@ internal partial struct AxisPainter
 						stringFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
 						SizeF measuredSize;
 						measuredSize = graphics.MeasureString4(text, textFormat.GetDrawingFont(), new SizeF(labelRect.Width, labelRect.Height), stringFormat);
+						stringFormat.Dispose();
 						float spare;
 						// Half of the unused width moves the box right, which centres the measured
 						// text inside it.

@@ -201,6 +201,10 @@ internal partial struct AxisPainter
 			{
 				DrawRotatedTextWithFormat(context, region, TextBlockNodeName, rotation, textFormat.GetCellsFont() as TextOptions, font, labelColor, TextAlignment.Center, TextAlignment.Center, format, curChart.IsEnabled());
 			}
+			if (format != null)
+			{
+				format.Dispose();
+			}
 		}
 	}
 

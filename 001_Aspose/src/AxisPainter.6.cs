@@ -452,9 +452,9 @@ internal partial struct AxisPainter
         else
         {
             difference = firstDate.Year - secondDate.Year;
-            // The year count rounds up when the month is later, or when the day is later. This
-            // also holds in a month that comes earlier, so Mar 20 against May 10 still adds one.
-            if (firstDate.Month - secondDate.Month > 0 || firstDate.Day - secondDate.Day > 0)
+            // The year count rounds up when the month is later, or when the month is the same and
+            // the day is later. A later day in an earlier month, such as Mar 20 against May 10, adds nothing.
+            if (firstDate.Month - secondDate.Month > 0 || (firstDate.Month == secondDate.Month && firstDate.Day - secondDate.Day > 0))
                 difference++;
         }
         return difference;
@@ -486,8 +486,8 @@ internal partial struct AxisPainter
             {
                 result = start.AddYears(amount);
                 // AddYears moves Feb 29 to Feb 28. A result of Feb 28 in a leap year is moved on
-                // to Feb 29, which also moves a start date of Feb 28 there.
-                if (DateTime.IsLeapYear(result.Year) && result.Month == 2 && result.Day == 28)
+                // to Feb 29 only when the start date was a month end.
+                if (start.Day == DateTime.DaysInMonth(start.Year, start.Month) && DateTime.IsLeapYear(result.Year) && result.Month == 2 && result.Day == 28)
                     result = result.AddDays(1d);
             }
         }
@@ -698,7 +698,8 @@ internal partial struct AxisPainter
         {
             case 0:
                 if (!DrawingUtils.DrawFarEastText(context, text, rect, options, font, color, horizontal, vertical, farEast, DrawingUtils.ContainsRightToLeft(text)))
-                    context.DrawString(text, font, new SolidBrush(color), rect, sf);
+                    using (Brush brush = new SolidBrush(color))
+                        context.DrawString(text, font, brush, rect, sf);
                 break;
             case 90:
                 state = context.Save();
@@ -708,7 +709,8 @@ internal partial struct AxisPainter
                 context.RotateTransform(-angle);
                 rect = new Rectangle(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width);
                 if (!DrawingUtils.DrawFarEastText(context, text, rect, options, font, color, horizontal, vertical, farEast, DrawingUtils.ContainsRightToLeft(text)))
-                    context.DrawString(text, font, new SolidBrush(color), rect, sf);
+                    using (Brush brush = new SolidBrush(color))
+                        context.DrawString(text, font, brush, rect, sf);
                 context.RestoreState(state);
                 break;
             default:
@@ -725,10 +727,12 @@ internal partial struct AxisPainter
                 context.RotateTransform(-angle);
                 RectangleF layout = new RectangleF(-size.Width / 2f, -size.Height / 2f, size.Width, size.Height);
                 if (!DrawingUtils.DrawFarEastText(context, text, Rectangle.Round(layout), options, font, color, horizontal, vertical, farEast, DrawingUtils.ContainsRightToLeft(text)))
-                    context.DrawString(text, font, new SolidBrush(color), layout, sf);
+                    using (Brush brush = new SolidBrush(color))
+                        context.DrawString(text, font, brush, layout, sf);
                 context.RestoreState(state);
                 break;
         }
+        sf.Dispose();
     }
 
     public static void DrawTextInRectangle(RenderContext context, Rectangle rect, string text, int angle, Font font, Color color, TextAlignment horizontal, TextAlignment vertical)
@@ -746,7 +750,9 @@ internal partial struct AxisPainter
         switch (Math.Abs(angle))
         {
             case 0:
-                context.DrawString(text, font, new SolidBrush(color), rect, sf);
+                using (Brush brush = new SolidBrush(color))
+                    context.DrawString(text, font, brush, rect, sf);
+                sf.Dispose();
                 return;
             case 90:
                 state = context.Save();
@@ -756,8 +762,10 @@ internal partial struct AxisPainter
                 // Only the ±90 case trims with an ellipsis, so rotated text that is too long stays
                 // inside the swapped box.
                 sf.Trimming = StringTrimming.EllipsisCharacter;
-                context.DrawString(text, font, new SolidBrush(color), rect, sf);
+                using (Brush brush = new SolidBrush(color))
+                    context.DrawString(text, font, brush, rect, sf);
                 context.RestoreState(state);
+                sf.Dispose();
                 return;
             default:
                 state = context.Save();
@@ -767,8 +775,10 @@ internal partial struct AxisPainter
                 context.TranslateTransform(rect.Left + rect.Width / 2f, rect.Top + rect.Height / 2f);
                 context.RotateTransform(-angle);
                 RectangleF layout = new RectangleF(-size.Width / 2f, -size.Height / 2f, size.Width, size.Height);
-                context.DrawString(text, font, new SolidBrush(color), layout, sf);
+                using (Brush brush = new SolidBrush(color))
+                    context.DrawString(text, font, brush, layout, sf);
                 context.RestoreState(state);
+                sf.Dispose();
                 return;
         }
     }
@@ -785,7 +795,9 @@ internal partial struct AxisPainter
         sf = new StringFormat(StringFormat.GenericTypographic);
         sf.Trimming = StringTrimming.EllipsisCharacter;
         RectangleF layout;
-        SizeF size = context.MeasureString5(text, font, location, new StringFormat(StringFormat.GenericTypographic));
+        StringFormat measureFormat = new StringFormat(StringFormat.GenericTypographic);
+        SizeF size = context.MeasureString5(text, font, location, measureFormat);
+        measureFormat.Dispose();
         radians = Math.Abs(angle) / 180d * Math.PI;
         // The horizontal extent of the rotated text box is w·cos + h·sin. When this is more than
         // the space allowed, the width is solved so the extent just fits. For example, at 30° with
@@ -854,6 +866,8 @@ internal partial struct AxisPainter
         layout.Width += 1f;
         context.DrawString(text, font, brush, layout, sf);
         context.RestoreState(state);
+        brush.Dispose();
+        sf.Dispose();
     }
 
     [BoolFlag(true)]

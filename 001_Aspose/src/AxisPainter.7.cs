@@ -475,7 +475,7 @@ internal partial struct AxisPainter
                         float labelWidth = axis.CategoryLabelWidth;
                         // On tick marks, labels are centred on the tick point i * stepX by
                         // shifting back half a label width.
-                        rect.X = stepX < 0f ? corners[0].X + i * stepX + stepX / 2f : corners[0].X + i * stepX - labelWidth / 2f;
+                        rect.X = corners[0].X + i * stepX - labelWidth / 2f;
                         rect.Y = corners[0].Y + spacing;
                         rect.Width = labelWidth;
                         rect.Height = axis.CategoryLabelHeight;
@@ -699,7 +699,7 @@ internal partial struct AxisPainter
         }
         else
         {
-            stepX = (corners[1].X - corners[0].X) / (values.Count - 1);
+            stepX = (corners[1].X - corners[0].X) / Math.Max(values.Count - 1, 1);
         }
 
         for (int i = 0; i < values.Count; i++)

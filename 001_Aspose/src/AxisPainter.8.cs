@@ -147,7 +147,7 @@ internal partial struct AxisPainter
 							}
 							else
 							{
-								if (ratio > OverlapCoefficient)
+								if (ratio > OverlapCoefficient || !allowSideTicks)
 									axis.GetFormatOne().DrawLine(x, tickY, x, tickY+axis.GetMajorTickLength());
 								else
 									axis.GetFormatOne().DrawLine(x, tickY, x-axis.GetMajorTickLength(), tickY);
@@ -211,10 +211,10 @@ internal partial struct AxisPainter
 						x += axis.GetTickMarkSkip() * stepX / 2f;
 						tickY += axis.GetTickMarkSkip() * stepY / 2f;
 
-						if ((start.Y<=tickY && tickY <= end.Y) 
-							||(start.Y>=tickY && tickY >= end.Y)
-							||(System.Math.Round(tickY)==System.Math.Round(start.Y))
-							||(System.Math.Round(tickY)==System.Math.Round(end.Y))
+						if ((start.X<=x && x <= end.X) 
+							||(start.X>=x && x >= end.X)
+							||(System.Math.Round(x)==System.Math.Round(start.X))
+							||(System.Math.Round(x)==System.Math.Round(end.X))
 							)
 						{
 							if (minorAbove)

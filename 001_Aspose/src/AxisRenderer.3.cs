@@ -402,7 +402,7 @@ internal struct AxisRenderer
 			result = dateTime.Year - dateTime2.Year;
 			// A later month or a later day in the same month both add one year, so 1 Jan to 2 Jan
 			// a year later is 2.
-			if (dateTime.Month - dateTime2.Month > 0 || dateTime.Day - dateTime2.Day > 0)
+			if (dateTime.Month - dateTime2.Month > 0 || (dateTime.Month == dateTime2.Month && dateTime.Day - dateTime2.Day > 0))
 			{
 				result++;
 			}
@@ -637,11 +637,12 @@ internal struct AxisRenderer
 		System.Drawing.StringFormat stringFormat = ((format != null) ? new System.Drawing.StringFormat(format) : new System.Drawing.StringFormat());
 		stringFormat.Alignment = TextMeasurer2.ToStringAlignment(horizontal);
 		stringFormat.LineAlignment = TextMeasurer2.ToStringAlignment(vertical);
+		System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color);
 		System.Drawing.Drawing2D.GraphicsState graphicsState = context.Save();
 		switch (System.Math.Abs(rotation))
 		{
 		case 0:
-			context.DrawString(text, font, new System.Drawing.SolidBrush(color), bounds, stringFormat);
+			context.DrawString(text, font, brush, bounds, stringFormat);
 			break;
 		case 90:
 		{
@@ -650,7 +651,7 @@ internal struct AxisRenderer
 			// At ±90 degrees width and height swap, as the box is drawn in the turned frame
 			// centred on the origin.
 			System.Drawing.Rectangle layoutRectangle = new System.Drawing.Rectangle(-bounds.Height / 2, -bounds.Width / 2, bounds.Height, bounds.Width);
-			context.DrawString(text, font, new System.Drawing.SolidBrush(color), layoutRectangle, stringFormat);
+			context.DrawString(text, font, brush, layoutRectangle, stringFormat);
 			break;
 		}
 		default:
@@ -663,12 +664,14 @@ internal struct AxisRenderer
 			context.TranslateTransform(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);
 			context.RotateTransform(-rotation);
 			System.Drawing.RectangleF layoutRectangle2 = new System.Drawing.RectangleF((0f - sizeF.Width) / 2f, (0f - sizeF.Height) / 2f, sizeF.Width, sizeF.Height);
-			context.DrawString(text, font, new System.Drawing.SolidBrush(color), layoutRectangle2, stringFormat);
+			context.DrawString(text, font, brush, layoutRectangle2, stringFormat);
 			break;
 		}
 		}
 		// The saved graphics state undoes the translate and rotate for later drawing.
 		context.RestoreState(graphicsState);
+		brush.Dispose();
+		stringFormat.Dispose();
 	}
 
 	public static void DrawAlignedStringInRect(RenderContext context, System.Drawing.RectangleF bounds, string text, int rotation, System.Drawing.Font font, System.Drawing.Color color, TextAlignment horizontal, TextAlignment vertical)
@@ -686,18 +689,19 @@ internal struct AxisRenderer
 		System.Drawing.StringFormat stringFormat = new System.Drawing.StringFormat(System.Drawing.StringFormat.GenericTypographic);
 		stringFormat.Alignment = TextLayout.ToStringAlignment(horizontal);
 		stringFormat.LineAlignment = TextLayout.ToStringAlignment(vertical);
+		System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color);
 		System.Drawing.Drawing2D.GraphicsState graphicsState = context.Save();
 		switch (System.Math.Abs(rotation))
 		{
 		case 0:
-			context.DrawString(text, font, new System.Drawing.SolidBrush(color), bounds, stringFormat);
+			context.DrawString(text, font, brush, bounds, stringFormat);
 			break;
 		case 90:
 		{
 			context.TranslateTransform(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);
 			context.RotateTransform(-rotation);
 			bounds = new System.Drawing.Rectangle(-bounds.Height / 2, -bounds.Width / 2, bounds.Height, bounds.Width);
-			context.DrawString(text, font, new System.Drawing.SolidBrush(color), bounds, stringFormat);
+			context.DrawString(text, font, brush, bounds, stringFormat);
 			break;
 		}
 		default:
@@ -708,11 +712,13 @@ internal struct AxisRenderer
 			context.TranslateTransform(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);
 			context.RotateTransform(-rotation);
 			System.Drawing.RectangleF layoutRectangle = new System.Drawing.RectangleF((0f - sizeF.Width) / 2f, (0f - sizeF.Height) / 2f, sizeF.Width, sizeF.Height);
-			context.DrawString(text, font, new System.Drawing.SolidBrush(color), layoutRectangle, stringFormat);
+			context.DrawString(text, font, brush, layoutRectangle, stringFormat);
 			break;
 		}
 		}
 		context.RestoreState(graphicsState);
+		brush.Dispose();
+		stringFormat.Dispose();
 	}
 
 	internal static void DrawRotatedLabel(RenderContext context, string text, System.Drawing.PointF location, System.Drawing.SizeF maxSize, int rotation, System.Drawing.Font font, System.Drawing.Color color, AxisRef position)

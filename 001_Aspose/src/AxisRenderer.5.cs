@@ -190,9 +190,9 @@ internal partial struct AxisRenderer
                     {
                         x += (float)axis.bsle() * stepX / 2f;
                         y += (float)axis.bsle() * stepY / 2f;
-                        // The extra midpoint is checked against the Y range only, even in the
-                        // horizontal branch.
-                        if ((start.Y <= y && y <= end.Y) || (start.Y >= y && y >= end.Y) || Math.Round((double)y) == Math.Round((double)start.Y) || Math.Round((double)y) == Math.Round((double)end.Y))
+                        // The extra midpoint is checked against the X range, as the horizontal
+                        // loops are.
+                        if ((start.X <= x && x <= end.X) || (start.X >= x && x >= end.X) || Math.Round((double)x) == Math.Round((double)start.X) || Math.Round((double)x) == Math.Round((double)end.X))
                         {
                             if (minorUp)
                             {
@@ -446,9 +446,8 @@ internal partial struct AxisRenderer
                 }
                 float stepX = (end.X - start.X) / (float)divisions;
                 float stepY = (end.Y - start.Y) / (float)divisions;
-                // Unlike the value axis, there is no zero-step check here. A zero-length axis
-                // gives a step of zero, and the loop relies on the unit difference staying above
-                // zero.
+                // A zero-length axis, or an interval spanning zero units, gives an advance of
+                // zero; each loop then stops after its first tick.
                 float x = start.X;
                 float y = start.Y;
                 while ((start.X <= x && x <= end.X) || (start.X >= x && x >= end.X) || Math.Round((double)x) == Math.Round((double)start.X) || Math.Round((double)x) == Math.Round((double)end.X))
@@ -466,6 +465,10 @@ internal partial struct AxisRenderer
                     // stride based on the first interval.
                     x += stepX * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskv(), (int)axis.bsku(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr());
                     y += stepY * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskv(), (int)axis.bsku(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr());
+                    if (stepX * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskv(), (int)axis.bsku(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr()) == 0f)
+                    {
+                        break;
+                    }
                 }
                 bool minorUp = false;
                 bool minorDown = false;
@@ -513,6 +516,10 @@ internal partial struct AxisRenderer
                     // (bskv/bsku).
                     x += stepX * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr());
                     y += stepY * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr());
+                    if (stepX * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr()) == 0f)
+                    {
+                        break;
+                    }
                 }
             }
             else
@@ -574,6 +581,10 @@ internal partial struct AxisRenderer
                     }
                     x += stepX * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskv(), (int)axis.bsku(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr());
                     y += stepY * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskv(), (int)axis.bsku(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr());
+                    if (stepY * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskv(), (int)axis.bsku(), (int)axis.bsla(), chart.ztr()), (int)axis.bsla(), chart.ztr()) == 0f)
+                    {
+                        break;
+                    }
                 }
                 bool minorRight = false;
                 bool minorLeft = false;
@@ -619,6 +630,10 @@ internal partial struct AxisRenderer
                     bool dateSystem = axis.GetContainer().ztr();
                     x += stepX * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)axis.bsla(), dateSystem), (int)axis.bsla(), dateSystem);
                     y += stepY * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)axis.bsla(), dateSystem), (int)axis.bsla(), dateSystem);
+                    if (stepY * (float)AxisRenderer.DateDifference(scale, AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)axis.bsla(), dateSystem), (int)axis.bsla(), dateSystem) == 0f)
+                    {
+                        break;
+                    }
                 }
             }
             if (shift <= 0)

@@ -789,7 +789,7 @@ internal partial struct AxisRenderer
 				}
 				// With this flag set the axis runs top-down, so the position is measured from the
 				// minimum at the top.
-				float labelY = (float)(bounds.Y + ((value - axis.bsla()) / (axis.bskw() - axis.bsla())) * bounds.Height);
+				float labelY = (float)(bounds.Y + ((value - minValue) / (maxValue - minValue)) * bounds.Height);
 				if (axis.bshn != 0)
 				{
 					if (axis.bslk())

@@ -250,7 +250,6 @@ internal sealed class AxisState {
                     skipTo = rowCount;
                 } else if (source.lpb() > other) {
                     skipTo = source.lpb();
-                    other = skipTo;
                 }
                 if (skipTo > -1) {
                     if (blankPending) {
@@ -267,6 +266,7 @@ internal sealed class AxisState {
                     }
                     if (matches)
                         rows.AddSequence(other, skipTo - other, 1);
+                    other = skipTo;
                     if (skipTo >= rowLimit)
                         break;
                 }
@@ -357,6 +357,8 @@ internal sealed class AxisState {
                     Array.Copy(rowIndices, start, indices, 0, count);
                     if (sortIndices)
                         Array.Sort<int>(indices);
+                } else {
+                    indices = rowIndices;
                 }
             }
         } else {
@@ -412,7 +414,7 @@ internal sealed class AxisState {
         // Percent pass: with a single function every column is checked, otherwise only PERCENTOF
         // columns. A number that fails aiuo() is kept, aiuo() gives agrw, and an error or
         // non-number gives agsa.
-        for (int k = functions.Length - 1; k > -1; --k) {
+        for (int k = sources.Length - 1; k > -1; --k) {
             if (single || functions[k].GetToken().uvr() == WorksheetFunctionCode.PERCENTOF) {
                 if (!values[offset + k].nqn()) {
                     NumberValue number = values[offset + k].nqj(context, ConversionMode.Number);

@@ -255,7 +255,7 @@ internal partial struct AxisTickCalculator
 		{
 			// Colour-style items 0 to 2 override the first three palette colours; a missing item
 			// or one without a colour keeps the palette entry.
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3 && i < colors.Length; i++)
 			{
 				ChartItem2 item = chart.GetTargetChart().GetColorStyle().GetItem(i);
 				if (item != null && item.ColorValue != null)
@@ -515,7 +515,7 @@ internal partial struct AxisTickCalculator
 			for (int i = 0; i < seriesCount; i++)
 			{
 				ChartSeriesNode series = seriesList.GetConditionAt(i);
-				if (series.GetDrawingObjects().Count != 0)
+				if (series.GetDrawingObjects().Count != 0 && series.GetSeriesCollection().GetItem(0) != null)
 				{
 					// Only item 0 is recoloured, using the series position i as the colour index,
 					// so kindColors needs at least seriesCount entries.

@@ -36,9 +36,9 @@ internal partial struct AxisTickCalculator
             foreach (ColorChannel channel in channels)
             {
                 // Every channel is replaced by its difference from the smallest channel, so after
-                // this step first holds 0 and the others hold non-positive amounts. The sums below
+                // this step first holds 0 and the others hold non-negative amounts. The sums below
                 // are built from these differences.
-                channel.btpm(baseValue - channel.btpm());
+                channel.btpm(channel.btpm() - baseValue);
             }
 
             total = first.btpm() + second.btpm() + third.btpm();
@@ -1106,7 +1106,7 @@ internal partial struct AxisTickCalculator
                             int freeSpace = (((ChartElement)Chart).Height - Chart.ColumnIndex) - Chart.ColumnSpan;
                             if (freeSpace >= (tickLabelsSize.Height + majorMargin))
                             {
-                                Chart.GetLabelCollection().ytg.Y += tickLabelsSize.Height + majorMargin;
+                                Chart.GetLabelCollection().ytg.Y += Math.Max(0, (tickLabelsSize.Height + majorMargin) - freeSpace);
                             }
                             else
                             {
@@ -1226,11 +1226,15 @@ internal partial struct AxisTickCalculator
             Rectangle original = RectangleHelper.vca(rect);
             // The loop runs exactly twice. Each pass starts again from the original rectangle and
             // uses an offset rescaled to the width the previous pass left, so the shortfall
-            // reflects the shrunken area. Because the chart bounds are not reset between passes,
-            // any growth applied to RowIndex or RowSpan is added on both passes.
+            // reflects the shrunken area. The chart's row bounds are restored at the start of
+            // each pass, so any growth applied to RowIndex or RowSpan counts only once.
+            int originalRowIndex = chart.RowIndex;
+            int originalRowSpan = chart.RowSpan;
             for (int i = 2; i > 0; i--)
             {
                 rect = new Rectangle(original.X, original.Y, original.Width, original.Height);
+                chart.RowIndex = originalRowIndex;
+                chart.RowSpan = originalRowSpan;
                 // The shortfall is how much the label block, plus its margin, overhangs the space
                 // between the crossing point and the rectangle's edge. It is truncated to an int,
                 // and only a positive shortfall moves anything.
@@ -1268,9 +1272,13 @@ internal partial struct AxisTickCalculator
         else
         {
             Rectangle original = RectangleHelper.vca(rect);
+            int originalColumnIndex = chart.ColumnIndex;
+            int originalColumnSpan = chart.ColumnSpan;
             for (int i = 2; i > 0; i--)
             {
                 rect = new Rectangle(original.X, original.Y, original.Width, original.Height);
+                chart.ColumnIndex = originalColumnIndex;
+                chart.ColumnSpan = originalColumnSpan;
                 // This is the vertical counterpart of the shortfall above: the label height plus
                 // margin, minus the distance from the crossing point.
                 int shortfall = (int)(bufferSize.Height - offset);

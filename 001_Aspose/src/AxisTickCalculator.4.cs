@@ -699,7 +699,7 @@ using System.Text;
 							}
 							axis.SetMinValue(axis.FromLogScale((double)ticks[ticks.Count - 1]));
 						}
-						if (extendMin && plus < 0.0 && value + plus <= axis.GetLogMinValue() && !double.IsInfinity(plus) && (errorBar.GetDisplayType() == Alignment.Both || errorBar.GetDisplayType() == Alignment.Plus) && (value + plus != 0.0 || axis.GetMinValue() != 0.0))
+						if (extendMin && plus < 0.0 && value + plus <= axis.GetLogMinValue() && !double.IsInfinity(plus) && (errorBar.GetDisplayType() == Alignment.Both || errorBar.GetDisplayType() == Alignment.Plus) && (value + plus != 0.0 || axis.GetLogMinValue() != 0.0))
 						{
 							for (double tick = axis.GetLogMinValue() - axis.GetLogMajorUnit(); tick >= value + plus - axis.GetLogMajorUnit(); tick -= axis.GetLogMajorUnit())
 							{
@@ -1015,8 +1015,8 @@ using System.Text;
 					}
 				}
 				// Reached also when existingStyle is null but the series index is out of range;
-				// linked styles add no entry here.
-				if (!existingStyle.IsLinked())
+				// neither that case nor linked styles add an entry here.
+				if (existingStyle != null && !existingStyle.IsLinked())
 				{
 					LegendEntry2 styledEntry = new LegendEntry2(chart, layout, order);
 					if (chart.GetCanvas().GetOrderedItems().Count == 1 && seriesList.Count == 1)
@@ -1066,9 +1066,9 @@ using System.Text;
 				containers.AddRange((ICollection)chart.GetCanvas().CollectFlagged());
 				containers.AddRange((ICollection)chart.GetCanvas().CollectUnflagged());
 			}
-			// Trendline entries are placed from the last series entry onward, so they never move
+			// Trendline entries are placed after the last series entry, so they never move
 			// ahead of series entries.
-			int startIndex = ((valueFonts.Count > 0) ? (valueFonts.Count - 1) : 0);
+			int startIndex = valueFonts.Count;
 			for (int j = 0; j < containers.Count; j++)
 			{
 				DrawingContainer container = (DrawingContainer)containers[j];

@@ -934,7 +934,7 @@ internal partial struct AxisTickCalculator
 							// values counted above.
 							if (useLogScale)
 							{
-								if (!chs[num1].GetEnabled())
+								if ((chs[num1] != null) && !chs[num1].GetEnabled())
 								{
 									double leftval = 0;
 									double rightval = 0;

@@ -1115,7 +1115,7 @@ internal partial struct AxisTickCalculator
 
 				// A nice fixed step containing a 5, where rest minus range equals the step, is cut
 				// to 0.4×, so 5 becomes 2.
-				if (fixedStep.ToString().IndexOf('5') > 0 && DrawingUtils.SubtractWithPrecision(fixedRest, fixedRange) == fixedStep)
+				if (fixedStep.ToString().IndexOf('5') >= 0 && DrawingUtils.SubtractWithPrecision(fixedRest, fixedRange) == fixedStep)
 				{
 					step = fixedStep * 0.4;
 				}

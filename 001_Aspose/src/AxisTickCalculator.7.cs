@@ -364,12 +364,12 @@ internal partial struct AxisTickCalculator
 					{
 						series.Add(tempMax);
 					}
-					// If this inner loop blows past 10000 ticks, it restarts from min with a
+					// If this inner loop blows past 10000 ticks, it restarts from zero with a
 					// larger step.
 					if (series.Count > 10000)
 					{
-						tempMax = min;
 						StepUpNiceValue(ref step);
+						tempMax = 0 - step;
 						series.Clear();
 					}
 					tempMax += step;
@@ -1145,7 +1145,7 @@ internal partial struct AxisTickCalculator
 			newMaxStep = 0;
 			if (!t.bslf())
 			{
-				newMax = t.bsla();
+				newMax = t.bskw();
 			}
 			else
 			{

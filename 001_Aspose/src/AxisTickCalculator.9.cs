@@ -147,7 +147,7 @@ internal partial struct AxisTickCalculator
         for (int i = 0; i < n; ++i)
         {
             GradientStop gs = gfill.GradientStops[i];
-            System.Drawing.Color c = gs.cdsl.GetColor(clickedChart.GetTargetChart().Worksheet.Workbook, clickedChart.GetTargetChart());
+            System.Drawing.Color c = gs.cdsl != null ? gs.cdsl.GetColor(clickedChart.GetTargetChart().Worksheet.Workbook, clickedChart.GetTargetChart()) : System.Drawing.Color.Empty;
             // Converts a 0-100 value to 0-255 alpha. Multiplying first keeps precision: 40 gives
             // 10200/100 = 102, while 40/100 would give 0.
             c = System.Drawing.Color.FromArgb(gs.cdsm() * 255 / 100, c);

@@ -534,15 +534,14 @@ internal partial struct AxisTickCalculator {
                 DrawSeries(context, chart.GetValueAxis(), maxValue, minValue, rangeFlag, chart.GetValueAxis().bshk, secondarySeries, secondaryArea, secondaryCollapsible);
             }
             // When both first series report aqhi, each value axis gets its own range and ticks
-            // over the full plotArea. Both passes receive primaryFlag, and the secondary rangeFlag
-            // result is discarded.
+            // over the full plotArea. Each pass receives the flag computed for its own series.
             if (firstPrimary.aqhi() && firstSecondary.aqhi()) {
                 double seriesMin;
                 double seriesMax;
                 bool primaryFlag = ComputeAxisRange(primarySeries.GetInnerList(), out seriesMin, out seriesMax, chart.GetTitleAxis());
                 DrawSeries(context, chart.GetTitleAxis(), seriesMax, seriesMin, primaryFlag, chart.GetTitleAxis().bshk, primarySeries, plotArea, primaryCollapsible);
                 rangeFlag = ComputeAxisRange(secondarySeries.GetInnerList(), out seriesMin, out seriesMax, chart.GetValueAxis());
-                DrawSeries(context, chart.GetValueAxis(), seriesMax, seriesMin, primaryFlag, chart.GetValueAxis().bshk, secondarySeries, plotArea, secondaryCollapsible);
+                DrawSeries(context, chart.GetValueAxis(), seriesMax, seriesMin, rangeFlag, chart.GetValueAxis().bshk, secondarySeries, plotArea, secondaryCollapsible);
                 SaveAxisState(chart.GetTitleAxis());
                 SaveAxisState(chart.GetValueAxis());
             }

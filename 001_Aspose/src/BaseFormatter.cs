@@ -60,6 +60,7 @@ internal abstract class BaseFormatter
             return 4;
         }
 
+        c[e] = o;
         return 5;
     }
 

@@ -123,7 +123,9 @@ internal class BasicStream : ReadOnlyStreamBase
                     endOfInput = true;
                 }
             }
-            status = compress ? codec.Deflate(flushMode) : codec.Inflate(flushMode);
+            // Once the base stream is exhausted, compression runs with the zlib finish mode (4)
+            // so buffered data and the trailer are emitted.
+            status = compress ? codec.Deflate(endOfInput ? 4 : flushMode) : codec.Inflate(flushMode);
             // End of input together with status −5, the zlib buffer error, means no further output
             // is possible. It is reported as end of stream, not as a failure.
             if (endOfInput && status == -5)

@@ -217,7 +217,7 @@ internal sealed class BidiAlgorithm
 		BidiAlgorithm.mirrors[10749] = 10748;
 		BidiAlgorithm.mirrors[10795] = 10796;
 		BidiAlgorithm.mirrors[10796] = 10795;
-		BidiAlgorithm.mirrors[10797] = 10796;
+		BidiAlgorithm.mirrors[10797] = 10798;
 		BidiAlgorithm.mirrors[10798] = 10797;
 		BidiAlgorithm.mirrors[10804] = 10805;
 		BidiAlgorithm.mirrors[10805] = 10804;
@@ -682,8 +682,8 @@ internal sealed class BidiAlgorithm
 	private int[] indices;
 
 	/// <summary>
-	/// Maps a character code to its mirrored partner. Most entries go both ways, but a few, such as
-	/// 10797 and 10798, map one way only.
+	/// Maps a character code to its mirrored partner. Entries go both ways, so each pair, such as
+	/// 10797 and 10798, swaps with each other.
 	/// </summary>
 	protected static Hashtable mirrors = new Hashtable();
 }

@@ -110,7 +110,10 @@ sealed internal class BiffReader {
 				return;
 			}
 			remaining -= available;
-			NextRecord();
+			if (!NextRecord())
+			{
+				return;
+			}
 		}
 	}
 
@@ -295,6 +298,10 @@ sealed internal class BiffReader {
 			if (recordType == 2066)
 			{
 				position = 4;
+			}
+			else if (recordType == 2175)
+			{
+				position = 12;
 			}
 		}
 		else if (recordType == 2066)

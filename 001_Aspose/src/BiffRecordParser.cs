@@ -259,8 +259,12 @@ internal sealed class BiffRecordParser
             case 2:
             {
                 link.SetSourceKind(AddInKind.OLELink);
-                path = ((FilePathInfo)externalBooks[path]).resolvedPath;
-                path = FormulaParser5.UnescapeUriString(path);
+                if (externalBooks != null)
+                {
+                    path = ((FilePathInfo)externalBooks[path]).resolvedPath;
+                    path = FormulaParser5.UnescapeUriString(path);
+                }
+
                 link.SetLinkTarget(target, path);
                 break;
             }

@@ -45,12 +45,9 @@ internal sealed class BinaryCurve131 : BinaryCurveBase
         return false;
     }
 
-    public override int GetFieldSize
+    public override int GetFieldSize()
     {
-        get
-        {
-            return 131;
-        }
+        return 131;
     }
 
     public override FieldElement2 CreatePoint(BigInteger c)
@@ -68,20 +65,14 @@ internal sealed class BinaryCurve131 : BinaryCurveBase
         return new hdu(this, c, e, g);
     }
 
-    public override IPoint GetInfinity
+    public override IPoint GetInfinity()
     {
-        get
-        {
-            return curveInfo;
-        }
+        return curveInfo;
     }
 
-    public override bool HasValidParameters
+    public override bool HasValidParameters()
     {
-        get
-        {
-            return false;
-        }
+        return false;
     }
 
     public int GetDegree()

@@ -253,7 +253,7 @@ internal sealed class BinaryCurvePoint : EcPointBase2
         z1Squared = z1.Square();
         FieldElement2 l1z1 = l1.Multiply(z1);
         t = z1Squared.Add(l1Squared).Add(l1z1);
-        a = l2.Multiply(z1Squared).Add(l1Squared).MultiplyPlusProduct(t, x1Squared, z1Squared);
+        a = l2.AddOne().Multiply(z1Squared).Add(l1Squared).MultiplyPlusProduct(t, x1Squared, z1Squared);
         x2z1Squared = x2.Multiply(z1Squared);
         b = x2z1Squared.Add(t).Square();
         if (b.IsZero())

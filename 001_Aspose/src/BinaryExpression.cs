@@ -1842,6 +1842,10 @@ internal abstract class BinaryExpression : VisitableNode2
 			{
 				parser.parseFlags = ValueKind6.Value;
 				Left = Left.ResolveSelf(formula, parser);
+				if (Left == null)
+				{
+					return null;
+				}
 				if (Left.PeekByte() == 251 || Left.PeekByte() == 250)
 				{
 					parser.IsReferenceContext = false;
@@ -1852,6 +1856,10 @@ internal abstract class BinaryExpression : VisitableNode2
 					return null;
 				}
 				Right = Right.ResolveSelf(formula, parser);
+				if (Right == null)
+				{
+					return null;
+				}
 				parser.IsReferenceContext = Right.PeekByte() != 251 && Right.PeekByte() != 250;
 				Right = Right.ReduceWith(formula, parser, buffer);
 				if (Right == null)

@@ -140,6 +140,9 @@ internal sealed class BinaryPatcher
                     stream.Seek(4L, SeekOrigin.Current);
                     break;
                 case 47:
+                case 312:
+                case 404:
+                case 405:
                     stream.Read(array, 0, 2);
                     short count = (short)BitConverter.ToInt16(array, 0);
                     CheckRecordSkip(count);

@@ -61,7 +61,7 @@ internal sealed class BinaryRecordReader : ExtendedBinaryInput
 
 	/// <summary>
 	/// The top bit of the first byte flags a two-byte form. 0x81 0x02 gives (1 &lt;&lt; 8) + 2 =
-	/// 258, while 0x05 alone gives 5. Values run from 0 to 32767 and are never negative.
+	/// 258, while 0x05 alone gives 5. Values are signed: 7 bits in the one-byte form, 15 bits in the two-byte form.
 	/// </summary>
 	private int ReadPackedValue()
 	{
@@ -69,9 +69,9 @@ internal sealed class BinaryRecordReader : ExtendedBinaryInput
 		if ((((uint)num & 0x80u) >> 7) > 0)
 		{
 			byte b = ReadByte();
-			return ((num & 0x7F) << 8) + (b & 0xFF);
+			return (((num & 0x7F) << 8) + (b & 0xFF)) << 17 >> 17;
 		}
-		return num & 0x7F;
+		return (num & 0x7F) << 25 >> 25;
 	}
 
 	internal RectangleF ReadRectangleSelect(bool A_0)

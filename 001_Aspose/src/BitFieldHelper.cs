@@ -190,9 +190,12 @@ internal sealed class BitFieldHelper : ReferenceBase {
             }
             value = ((BitFieldHelper)value).ResolveReference(parser);
             if (!value.IsCellReference()) {
+                parser.Dispose();
                 return ErrorValue.RefError;
             }
-            return value.Rebind(evalContext, sheetRef.ExternalIndex, externalWorkbook);
+            value = value.Rebind(evalContext, sheetRef.ExternalIndex, externalWorkbook);
+            parser.Dispose();
+            return value;
         }
         // Bit 32 is only allowed on external references.
         if ((bytes[offset + 5] & 32) != 0) {

@@ -24,7 +24,7 @@ internal sealed class BitFlagSet
 		if (count == items.Length)
 		{
 			// Doubles the capacity when full. Example: 8 grows to 16.
-			long[] array = new long[count << 1];
+			long[] array = new long[Math.Max(count << 1, 1)];
 			Array.Copy(items, 0, array, 0, count);
 			items = array;
 		}
@@ -77,7 +77,7 @@ internal sealed class BitFlagSet
 	{
 		if (count == items.Length)
 		{
-			long[] array = new long[count << 1];
+			long[] array = new long[Math.Max(count << 1, 1)];
 			Array.Copy(items, 0, array, 0, position);
 			// Shifts the tail right by one. position must be in 0..count.
 			Array.Copy(items, position, array, position + 1, count - position);

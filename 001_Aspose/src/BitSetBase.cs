@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-internal abstract class BitSetBase : BitCollectionRoot
+internal abstract partial class BitSetBase : BitCollectionRoot
 {
 	[System.Reflection.DefaultMemberAttribute("Item")]
 	private sealed class WordBitArray : BitSetBase
@@ -63,8 +63,15 @@ internal abstract class BitSetBase : BitCollectionRoot
 				builder.Append(BitWordFormatter.ahoz(aggo[wordIndex]));
 				builder.Append(',');
 			}
-			// Replaces the trailing comma with the closing brace.
-			builder[builder.Length - 1] = '}';
+			// Replaces the trailing comma with the closing brace, or appends it when there are no words.
+			if (aggp + 31 >> 5 > 0)
+			{
+				builder[builder.Length - 1] = '}';
+			}
+			else
+			{
+				builder.Append('}');
+			}
 			return builder.ToString();
 		}
 	}

@@ -57,8 +57,9 @@ internal abstract partial class BitVectorBase
                 builder.Append(gza.azll(this.aggh[wordIndex]));
                 builder.Append(',');
             }
-            // Replaces the trailing comma with the closing brace.
-            builder[builder.Length - 1] = '}';
+            // Replaces the trailing comma with the closing brace, or appends it when there are no words.
+            if (this.aggi + 31 >> 5 > 0) builder[builder.Length - 1] = '}';
+            else builder.Append('}');
             return builder.ToString();
         }
     }

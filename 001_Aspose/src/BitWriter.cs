@@ -2360,6 +2360,7 @@ internal abstract class BitWriter : CodecBase2
 					this.RemoveSpan(i, this.GetSlotCountAt(i) - count, blockIndex, key);
 					return;
 				}
+				count -= this.GetSlotCountAt(i);
 			}
 			this.RemoveSpan(0, 0, blockIndex, key);
 			return;
@@ -2388,6 +2389,7 @@ internal abstract class BitWriter : CodecBase2
 				this.RemoveSpan(first, key, next, count - 1);
 				return;
 			}
+			count -= this.GetSlotCountAt(next);
 		}
 		this.RemoveSpan(first, key, this.LastBlockIndex, this.GetSlotCountAt(this.LastBlockIndex) - 1);
 	}
@@ -2499,6 +2501,7 @@ internal abstract class BitWriter : CodecBase2
 			int endSlot = end & 31;
 			end >>= 5;
 			count -= this.GetSlotCountAt(end) - endSlot - 1;
+			end++;
 		}
 		if (start < end)
 		{

@@ -187,7 +187,7 @@ internal sealed class BitmapBlurrer
 				{
 					break;
 				}
-				num7 += A_0[num4++] - A_1[num3++];
+				num7 += A_0[num4++] - A_0[num3++];
 				A_1[num2++] = (int)Math.Round((double)num7 * num);
 			}
 			// Past the right edge, the row's last pixel stands in for missing samples.

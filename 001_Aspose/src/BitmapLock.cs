@@ -73,7 +73,11 @@ internal sealed class BitmapLock
         Rectangle area = new Rectangle(0, 0, Width(), Height());
         bitmapData = bitmap.LockBits(area, ImageLockMode.ReadWrite, bitmap.PixelFormat);
         scan0 = bitmapData.Scan0;
-        Marshal.Copy(scan0, pixels, 0, pixels.Length);
+        int rowBytes = width * bytesPerPixel;
+        for (int row = 0; row < height; row++)
+        {
+            Marshal.Copy(IntPtr.Add(scan0, row * bitmapData.Stride), pixels, row * rowBytes, rowBytes);
+        }
     }
 
     public void Unlock()
@@ -82,7 +86,11 @@ internal sealed class BitmapLock
         // PixelBuffer(byte[]) alone is not written back.
         if (modified)
         {
-            Marshal.Copy(pixels, 0, scan0, pixels.Length);
+            int rowBytes = width * (bitsPerPixel / 8);
+            for (int row = 0; row < height; row++)
+            {
+                Marshal.Copy(pixels, row * rowBytes, IntPtr.Add(scan0, row * bitmapData.Stride), rowBytes);
+            }
         }
         bitmap.UnlockBits(bitmapData);
     }

@@ -68,9 +68,8 @@ internal sealed class BitmapRenderer : IGraphicsTransformTarget
             graphics.ScaleTransform(scaleX, scaleY);
             SizedElement page = this.BuildPage();
             DocumentRenderer renderer = new DocumentRenderer(Context);
-            // Options is dereferenced here even when the scaling check above allowed it to be
-            // null.
-            renderer.bsng(Options.EmfRenderSetting == EmfRenderSetting.EmfPlusPrefer);
+            // Options may be null here, as the scaling check above allows.
+            renderer.bsng(Options != null && Options.EmfRenderSetting == EmfRenderSetting.EmfPlusPrefer);
             renderer.way(page, graphics);
             renderer.psc();
             return bitmap;
@@ -646,12 +645,12 @@ internal sealed class BitmapRenderer : IGraphicsTransformTarget
     private void RenderRaster()
     {
         Bitmap bitmap = this.RenderBitmap();
-        if (OutputFormat == ImageFormat.Jpeg)
+        if (OutputFormat.Equals(ImageFormat.Jpeg))
         {
             this.SaveJpeg(bitmap, OutputStream);
             bitmap.Dispose();
         }
-        else if (OutputFormat == ImageFormat.Tiff)
+        else if (OutputFormat.Equals(ImageFormat.Tiff))
         {
             this.SaveTiff(bitmap, OutputStream);
         }
@@ -728,14 +727,14 @@ internal sealed class BitmapRenderer : IGraphicsTransformTarget
         }
         finally
         {
-            if (metafile != null)
-            {
-                metafile.Dispose();
-            }
-
             if (metafileGraphics != null)
             {
                 metafileGraphics.Dispose();
+            }
+
+            if (metafile != null)
+            {
+                metafile.Dispose();
             }
 
             if (referenceGraphics != null)
@@ -876,7 +875,7 @@ internal sealed class BitmapRenderer : IGraphicsTransformTarget
     public override void ApplySmoothing(SmoothingMode mode, bool force)
     {
         // A caller value is ignored when the options fixed the mode, unless force is set.
-        if (force || !Options.chci)
+        if (force || Options == null || !Options.chci)
         {
             SmoothingMode(mode);
         }
@@ -884,7 +883,7 @@ internal sealed class BitmapRenderer : IGraphicsTransformTarget
 
     public override void ApplyTextHinting(TextRenderingHint hint, bool force)
     {
-        if (force || !Options.chcg)
+        if (force || Options == null || !Options.chcg)
         {
             TextRenderingHint(hint);
         }

@@ -137,7 +137,7 @@ internal sealed class BivariateStatistics : AccumulatorBase
                     return ValueConverter2.ToNumberOrError(t);
                 }
             case WorksheetFunctionCode.STEYX:
-                if (ssXsum == 0)
+                if (ssXsum == 0 || ssYsum == 0)
                 {
                     return ErrorValue.DivZero;
                 }

@@ -45,7 +45,7 @@ internal sealed class BlockBuffer2
         }
         int written = 0;
         int free = buffer.Length - bufferedCount;
-        if (length > free)
+        if (length >= free)
         {
             Array.Copy(input, inputOffset, buffer, bufferedCount, free);
             written += cipher.Decode(buffer, 0, buffer.Length, output, outputOffset);

@@ -12,7 +12,7 @@ internal sealed class BlockPadding : ITextSink
 	{
 		get
 		{
-			return "ISO10126-2";
+			return "TBC";
 		}
 	}
 

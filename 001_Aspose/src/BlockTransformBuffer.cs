@@ -62,7 +62,7 @@ internal sealed class BlockTransformBuffer
         // which is encoded, and the next 8 are encoded straight from the input. The last 7 stay
         // buffered.
         int gap = this.Buffer.Length - this.Position;
-        if (length > gap)
+        if (length >= gap)
         {
             Array.Copy(input, inputOffset, this.Buffer, this.Position, gap);
             written += this.Transform.Encode(this.Buffer, 0, this.Buffer.Length, output, outputOffset);

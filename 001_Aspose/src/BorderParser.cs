@@ -164,6 +164,10 @@ internal sealed class BorderParser
             // Each token is tested as a style name before a width. Anything else is taken as the
             // colour, and a later token of the same kind replaces an earlier one.
             string text = tokens[j].Trim().ToLower();
+            if (text.Length == 0)
+            {
+                continue;
+            }
             if (IsLineStyleName(text))
             {
                 lineStyle = text;
@@ -223,6 +227,17 @@ internal sealed class BorderParser
             style.Borders[BorderType.LeftBorder].LineStyle = borderStyle;
             style.Borders[BorderType.RightBorder].LineStyle = borderStyle;
             style.Borders[BorderType.TopBorder].LineStyle = borderStyle;
+        }
+        else
+        {
+            foreach (BorderType borderType in borderTypes)
+            {
+                if (!color.IsEmpty)
+                {
+                    style.Borders[borderType].Color = color;
+                }
+                style.Borders[borderType].LineStyle = borderStyle;
+            }
         }
     }
 

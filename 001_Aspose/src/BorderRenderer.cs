@@ -54,6 +54,13 @@ internal sealed class BorderRenderer : ShapeBase
         // textBounds holds the bounds from the last part 0 build, or the constructor value if the
         // scroll kind matched no case.
         base.DrawText(textBounds);
+        brush.Dispose();
+        outline.Dispose();
+        body.Dispose();
+        curl.Dispose();
+        curlBack.Dispose();
+        roll.Dispose();
+        rollEnd.Dispose();
     }
     private System.Drawing.Drawing2D.GraphicsPath BuildScrollPath(float x, float y, float w, float h, int part)
     {
@@ -102,7 +109,7 @@ internal sealed class BorderRenderer : ShapeBase
                     path.AddLine(x + w, y + h - 1.5f * unit, x + w, y + unit / 2f);
                     // PaintBorder reads textBounds after this path is built, so the text lands on
                     // the flat area between the rolls.
-                    textBounds = new System.Drawing.RectangleF(x + unit / 2f, y + unit, w - unit, h - unit * 2f);
+                    textBounds = new System.Drawing.RectangleF(x + unit, y + unit, w - unit, h - unit * 2f);
                 }
                 else if (part == 1)
                 {

@@ -159,7 +159,10 @@ internal sealed class BorderRenderer2 : ShapeBase
         buce.DrawLine(pen, left + x1 + shiftX, top + y1 + shiftY, left + x2 + shiftX, top + y2 + shiftY);
         buce.DrawLine(pen, left + x2 + shiftX, top + y2 + shiftY, left + x3 + shiftX, top + y3 + shiftY);
         buce.DrawLine(pen, left + x3 + shiftX, top + y3 + shiftY, left + x4 + shiftX, top + y4 + shiftY);
-        buce.DrawLine(pen, left + x1 + shiftX, top + top + shiftY, left + x1 + shiftX, top + height + shiftY);
+        buce.DrawLine(pen, left + x1 + shiftX, top + shiftY, left + x1 + shiftX, top + height + shiftY);
+        fillPath.Dispose();
+        boundsPath.Dispose();
+        brush.Dispose();
         // The text is laid out from geometry recomputed in DrawOutline.
         DrawOutline();
     }

@@ -525,9 +525,8 @@ internal sealed class BorderWidthCalculator
 		// result. Example: a thick border with result 1 gives 1, a thin one gives 0.5.
 		if (GetBorderLineWeight(bd) == 3 || GetBorderLineWeight(bd1) == 3)
 		{
-			// A double border scales the result to a third, unlike the two-border variants which
-			// use it unscaled.
-			return compareResult * 0.333f;
+			// A double border uses the result unscaled, as the other variants do.
+			return (compareResult);
 		}
 		if (GetBorderLineWeight(bd) == 2 || GetBorderLineWeight(bd1) == 2)
 		{

@@ -90,6 +90,7 @@ internal sealed class BorderedArrowRenderer : ShapeBase
                             graphicsPath2.AddLine(array[2], array[1]);
                             graphicsPath2.CloseFigure();
                             buce.FillPath(fillBrush, graphicsPath2);
+                            graphicsPath2.Dispose();
                             break;
                         }
                     case 2:
@@ -116,6 +117,7 @@ internal sealed class BorderedArrowRenderer : ShapeBase
                             graphicsPath3.AddLine(array[2], array[1]);
                             graphicsPath3.CloseFigure();
                             buce.FillPath(fillBrush, graphicsPath3);
+                            graphicsPath3.Dispose();
                             break;
                         }
                 }
@@ -185,6 +187,8 @@ internal sealed class BorderedArrowRenderer : ShapeBase
         }
 
         base.DrawText(empty);
+        fillBrush.Dispose();
+        graphicsPath.Dispose();
         buce.RestoreState(gstate);
     }
 
@@ -246,6 +250,7 @@ internal sealed class BorderedArrowRenderer : ShapeBase
         {
             HatchBrushWrapper hatch = (HatchBrushWrapper)br.Clone();
             brush = new HatchBrushWrapper(hatch.GetHatchStyle(), this.Lighten(hatch.GetForegroundColor()), this.Lighten(hatch.GetBackgroundColor()));
+            hatch.Dispose();
         }
 
         buce.FillEllipse(brush ?? br, rect);

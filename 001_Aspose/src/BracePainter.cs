@@ -82,6 +82,7 @@ internal sealed class BracePainter : ShapeBase
 				graphicsPath3.AddArc(bucg + num / 2f, buch + num2 - 2f * pointer, num, 2f * pointer, 180f, -90f);
 				graphicsPath3.CloseFigure();
 				GraphicsCanvas.FillPath(brush, graphicsPath3);
+				graphicsPath3.Dispose();
 			}
 			if (!RenderContext2.GetRightHandle().bera())
 			{
@@ -107,6 +108,7 @@ internal sealed class BracePainter : ShapeBase
 				graphicsPath2.AddArc(bucg - num / 2f, buch + num2 - 2f * pointer, num, 2f * pointer, 0f, 90f);
 				graphicsPath2.CloseFigure();
 				GraphicsCanvas.FillPath(brush, graphicsPath2);
+				graphicsPath2.Dispose();
 			}
 			if (!RenderContext2.GetRightHandle().bera())
 			{

@@ -154,6 +154,18 @@ internal struct BrushFactory2
 							1f
 						});
 					}
+					else
+					{
+						// Each stored pair is one dash and one gap in hundred-thousandths.
+						float[] customPattern = new float[line.GetDashPattern().Count * 2];
+						for (int i = 0; i < line.GetDashPattern().Count; i++)
+						{
+							IndexPair pair = line.GetDashPattern()[i];
+							customPattern[i * 2] = (float)pair.StartIndex / 100000f;
+							customPattern[i * 2 + 1] = (float)pair.EndIndex / 100000f;
+						}
+						pen.SetDashPattern(customPattern);
+					}
 					break;
 				default:
 					break;
@@ -881,13 +893,16 @@ internal struct BrushFactory2
 		private static void DrawRotatedText(RenderContext context, ShapeObject shapeObject, RectangleF bounds, string text, int angle, Font font, Color color, TextAlignmentType horizontal, TextAlignmentType vertical)
 		{
 			StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic);
+			Brush brush = new SolidBrush(color);
 			stringFormat.Alignment = BrushFactory2.ToStringAlignment(horizontal);
 			stringFormat.LineAlignment = BrushFactory2.ToStringAlignment(vertical);
 			GraphicsState graphicsState = null;
 			int absoluteAngle = Math.Abs(angle);
 			if (absoluteAngle == 0)
 			{
-				context.DrawString(text, font, new SolidBrush(color), bounds, stringFormat);
+				context.DrawString(text, font, brush, bounds, stringFormat);
+				brush.Dispose();
+				stringFormat.Dispose();
 				return;
 			}
 			if (absoluteAngle != 90)
@@ -899,8 +914,10 @@ internal struct BrushFactory2
 				context.TranslateTransform(bounds.Left + bounds.Width / 2f, bounds.Top + bounds.Height / 2f);
 				context.RotateTransform((float)(-angle));
 				RectangleF layoutRectangle = new RectangleF(-textSize.Width / 2f, -textSize.Height / 2f, textSize.Width, textSize.Height);
-				context.DrawString(text, font, new SolidBrush(color), layoutRectangle, stringFormat);
+				context.DrawString(text, font, brush, layoutRectangle, stringFormat);
 				context.RestoreState(graphicsState);
+				brush.Dispose();
+				stringFormat.Dispose();
 				return;
 			}
 			graphicsState = context.Save();
@@ -908,8 +925,10 @@ internal struct BrushFactory2
 			context.TranslateTransform((float)point.X, (float)point.Y);
 			context.RotateTransform((float)(-angle));
 			bounds = new RectangleF(-(bounds.Height / 2f), -(bounds.Width / 2f), bounds.Height, bounds.Width);
-			context.DrawString(text, font, new SolidBrush(color), bounds, stringFormat);
+			context.DrawString(text, font, brush, bounds, stringFormat);
 			context.RestoreState(graphicsState);
+			brush.Dispose();
+			stringFormat.Dispose();
 		}
 
 		private static double PointsToPixels(ShapeRenderer2 renderer, double points)
@@ -1055,7 +1074,9 @@ internal struct BrushFactory2
 			Regex spaceRegex = new Regex(StringTable.GetString(-301179452));
 			if (spaceRegex.IsMatch(text) || spaceRegex.IsMatch(text.Substring(text.Length - 1)))
 			{
-				SizeF measured = context.MeasureString5(text, font, new PointF(0f, 0f), new StringFormat(StringFormatFlags.MeasureTrailingSpaces));
+				StringFormat trailingFormat = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
+				SizeF measured = context.MeasureString5(text, font, new PointF(0f, 0f), trailingFormat);
+				trailingFormat.Dispose();
 				if (measured.Height > (float)lineHeight * 1.5f)
 				{
 					return measured;
@@ -1088,6 +1109,7 @@ internal struct BrushFactory2
 				int height = BrushFactory2.CeilingToInt((double)textSize.Height);
 				if (height < 1 || textSize.Width < 1f)
 				{
+					stringFormat.Dispose();
 					return textSize;
 				}
 				// The bitmap is a tenth of the text width, at least 10 pixels. Only the right end
@@ -1142,6 +1164,7 @@ internal struct BrushFactory2
 				{
 					graphics.Dispose();
 				}
+				stringFormat.Dispose();
 				// If no ink is found at all, the typographic width is used.
 				if (width < 0f)
 				{
@@ -2896,10 +2919,10 @@ internal struct BrushFactory2
 			float width = renderer.GetWidth();
 			float height = renderer.GetHeight();
 			float weight = renderer.GetRightHandle().GetWeight();
-			if (renderer.GetFrame().adjustments.Count > 0)
+			if (renderer.GetFrame().adjustments.Count > 3)
 			{
-				// Reads adjustments 0 to 3 by position, so a frame with fewer than four throws
-				// here.
+				// Reads adjustments 0 to 3 by position, so only a frame with at least four is
+				// read here.
 				firstValue = ((IndexPair2)renderer.GetFrame().adjustments[0]).GetRow() / 21600f * width;
 				secondValue = ((IndexPair2)renderer.GetFrame().adjustments[1]).GetRow() / 21600f * height;
 				thirdValue = ((IndexPair2)renderer.GetFrame().adjustments[2]).GetRow() / 21600f * width;

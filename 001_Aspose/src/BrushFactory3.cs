@@ -456,9 +456,11 @@ internal sealed class BrushFactory3 : LineFormatBase
     }
     internal void PaintRectangleBounds(RectangleF c)
     {
-        GraphicsPath path = new GraphicsPath();
-        path.AddRectangle(c);
-        PaintPathScaled(path, 1.0f);
+        using (GraphicsPath path = new GraphicsPath())
+        {
+            path.AddRectangle(c);
+            PaintPathScaled(path, 1.0f);
+        }
     }
     internal void PaintPath(GraphicsPath c)
     {
@@ -479,9 +481,11 @@ internal sealed class BrushFactory3 : LineFormatBase
     }
     internal void PaintRectangleFInPath(RectangleF c, GraphicsPath e)
     {
-        GraphicsPath d = new GraphicsPath();
-        d.AddRectangle(c);
-        this.PaintPathWithBrush(d, 1.0f, e, BrushWrapMode.Tile);
+        using (GraphicsPath d = new GraphicsPath())
+        {
+            d.AddRectangle(c);
+            this.PaintPathWithBrush(d, 1.0f, e, BrushWrapMode.Tile);
+        }
     }
     internal void PaintPathInPath(GraphicsPath c, GraphicsPath e)
     {
@@ -510,9 +514,11 @@ internal sealed class BrushFactory3 : LineFormatBase
     }
     internal System.Drawing.Brush CreateBrushForRectangleF(RectangleF c)
     {
-        GraphicsPath d = new GraphicsPath();
-        d.AddRectangle(c);
-        return CreateBrush(d, 1.0f, BrushWrapMode.Tile);
+        using (GraphicsPath d = new GraphicsPath())
+        {
+            d.AddRectangle(c);
+            return CreateBrush(d, 1.0f, BrushWrapMode.Tile);
+        }
     }
     internal System.Drawing.Brush CreateBrushForPath(GraphicsPath c)
     {

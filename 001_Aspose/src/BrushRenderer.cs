@@ -54,7 +54,10 @@ internal sealed class BrushRenderer
 		// An identity matrix is left out, since it changes nothing.
 		if (matrix != null && !matrix.IsIdentity)
 		{
-			writer.WriteTagValue(StringTable.Get(-301250074), this.resolver.FormatMatrix(matrix.Clone()));
+			using (Matrix clone = matrix.Clone())
+			{
+				writer.WriteTagValue(StringTable.Get(-301250074), this.resolver.FormatMatrix(clone));
+			}
 		}
 		writer.WriteTagValue(StringTable.Get(-301250084), this.resolver.FormatWrapMode(wrapMode));
 		writer.WriteStartTag(StringTable.Get(-301250112));
@@ -107,7 +110,10 @@ internal sealed class BrushRenderer
 		byte[] imageData = PatternCache.GetCachedImage(hatchBrush);
 		// Hatch images come from a cache; the scale gives both axes of the matrix, so tiles keep
 		// their aspect ratio.
-		this.PaintImage(writer, resources, imageData, WrapMode.Tile, new Matrix(hatchBrush.GetScale(), 0f, 0f, hatchBrush.GetScale(), 0f, 0f));
+		using (Matrix matrix = new Matrix(hatchBrush.GetScale(), 0f, 0f, hatchBrush.GetScale(), 0f, 0f))
+		{
+			this.PaintImage(writer, resources, imageData, WrapMode.Tile, matrix);
+		}
 	}
 
 	private void Paint(ContentWriter writer, ResourceTable resources, TextureBrush textureBrush)
@@ -122,7 +128,11 @@ internal sealed class BrushRenderer
 				// Checked before PaintImage starts any tags; an unreadable image then throws
 				// before output and leaves no half-written markup.
 				ImageLoader.LoadImageInfo(array);
-				this.PaintImage(writer, resources, array, textureBrush.WrapMode, textureBrush.Transform.Clone());
+				using (Matrix transform = textureBrush.Transform)
+				using (Matrix matrix = transform.Clone())
+				{
+					this.PaintImage(writer, resources, array, textureBrush.WrapMode, matrix);
+				}
 			}
 			catch
 			{

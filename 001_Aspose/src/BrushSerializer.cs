@@ -41,8 +41,10 @@ internal sealed class BrushSerializer
 		if (brush is TwoPointGradientBrush)
 		{
 			TwoPointGradientBrush gradient = (TwoPointGradientBrush)brush;
-			LinearGradientBrush linear = new LinearGradientBrush(gradient.GetStartPoint(), gradient.GetEndPoint(), gradient.GetStartColor(), gradient.GetEndColor());
-			WriteLinearGradient(writer, linear);
+			using (LinearGradientBrush linear = new LinearGradientBrush(gradient.GetStartPoint(), gradient.GetEndPoint(), gradient.GetStartColor(), gradient.GetEndColor()))
+			{
+				WriteLinearGradient(writer, linear);
+			}
 		}
 	}
 

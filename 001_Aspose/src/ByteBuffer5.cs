@@ -141,11 +141,11 @@ internal sealed class ByteBuffer5
     }
 
     /// <summary>
-    /// The bounds check only requires position + 1 bytes.
+    /// The bounds check requires position + 2 bytes.
     /// </summary>
     public short ReadInt16(int position)
     {
-        if (count < position + 1)
+        if (count < position + 2)
         {
             throw new InvalidOperationException(StringTable.xjd(-301605813));
         }

@@ -91,11 +91,12 @@ internal sealed class ByteRecordHolder : TaggedBlock
 
     internal void SetCode(int code)
     {
-        // Only Data is rewritten; the cached formatCode is left unchanged.
+        // Data and the cached formatCode are both rewritten.
         if (Data != null && Data.Length != 0)
         {
             byte[] array = BitConverter.GetBytes((ushort)code);
             Array.Copy(array, 0, Data, 0, 2);
+            formatCode = (ushort)code;
         }
     }
 

@@ -103,7 +103,7 @@ internal sealed class ByteRunTable : StreamCodecBase
             Transform(start, length, padding);
             aolo = UpperBound;
             writer.SetSlotCapacity(block + k, this, true);
-            writer.SetSlotValue(block + k, length, Transform(writer, block, 0, 0));
+            writer.SetSlotValue(block + k, length, Transform(writer, block + k, 0, 0));
             start = splits[k];
         }
     }

@@ -26,7 +26,7 @@ internal sealed class ByteStreamWrapper2 : AlgorithmSpec
         {
             // Sizes are reported in bits. Example: a state of 25 bytes and a block of 32 give 200
             // and 256.
-            return "zip64(" + (engine.GetStateSize() * 8) + "," + (engine.GetBlockLength() * 8);
+            return "zip64(" + (engine.GetStateSize() * 8) + "," + (engine.GetBlockLength() * 8) + ")";
         }
     }
 

@@ -533,8 +533,8 @@ internal sealed class CellFormatHelper2
 						}
 						else
 						{
-							decimalIndex = stringBuilder.Length - 1;
-							stringBuilder[decimalIndex] = targetDecimal;
+							decimalIndex = stringBuilder.Length;
+							array[num] = targetDecimal;
 						}
 						changed = true;
 						num++;

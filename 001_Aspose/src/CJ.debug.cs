@@ -341,8 +341,8 @@ internal sealed class BevelImageRenderer : SceneRenderer
 
             ua = e1 * scaleX / 2;
             ub = e2 * scaleX / 2;
-            uc = (1 - e2 * scaleX) / 2;
-            ud = (1 - e1 * scaleX) / 2;
+            uc = (1 - e1 * scaleX) / 2;
+            ud = (1 - e2 * scaleX) / 2;
 
             va = d * scaleY;
             vb = d1 * scaleY;
@@ -677,8 +677,8 @@ internal sealed class BevelImageRenderer : SceneRenderer
 
             ua = e1 * scaleX / 2;
             ub = e2 * scaleX / 2;
-            uc = (1 - e2 * scaleX) / 2;
-            ud = (1 - e1 * scaleX) / 2;
+            uc = (1 - e1 * scaleX) / 2;
+            ud = (1 - e2 * scaleX) / 2;
 
             va = d * scaleY;
             vb = d1 * scaleY;

@@ -176,7 +176,7 @@ internal sealed partial class CacheField
         }
         bool isDate = this.IsOptionEight();
         bool hasNumbers = this.HasOptionTwoOrFour();
-        if ((isDate || hasNumbers) && !this.HasAnyGroupOption())
+        if ((isDate || hasNumbers) && !this.HasAnyGroupOption() && this.SharedItems != null)
         {
             // A date field starts with only its minimum seeded, so the maximum stays at 0 until a
             // date raises it. A numeric field starts inverted (MaxValue, MinValue) so that the
@@ -960,7 +960,7 @@ internal sealed partial class CacheField
                 PivotField pivotField = pivotTable.BaseFields[num4];
                 if (pivotField.cgkz() && pivotField.cgkr.Grouping.bzig == num && pivotField.cgkp != PivotFieldType.Undefined)
                 {
-                    pivotFieldCollection = ((pivotField.cgkp == PivotFieldType.Row) ? pivotTable.RowFields : pivotTable.ColumnFields);
+                    pivotFieldCollection = ((pivotField.cgkp == PivotFieldType.Row) ? pivotTable.RowFields : (pivotField.cgkp == PivotFieldType.Page) ? pivotTable.PageFields : (pivotField.cgkp == PivotFieldType.Data) ? pivotTable.DataFields : pivotTable.ColumnFields);
                     num3 = pivotField.Position;
                     break;
                 }
@@ -1041,7 +1041,7 @@ internal sealed partial class CacheField
         for (int j = 0; j < list.Count; j++)
         {
             CacheFieldItems fieldRef = list[j];
-            if (fields[(int)fieldRef.xrn].Name.ToUpper().Equals(text))
+            if (fieldRef.xrn != 65535 && fields[(int)fieldRef.xrn].Name.ToUpper().Equals(text))
             {
                 result = j;
                 break;

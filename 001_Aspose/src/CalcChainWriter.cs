@@ -302,7 +302,7 @@ internal sealed class CalcChainWriter : DigitalSignatureXmlBuilder
 		foreach (NodeTreeLoader part in parts.bjtt)
 		{
 			Match match = CalcChainWriter.signaturePartRegex.Match(part.bjts);
-			if (match.Groups.Count == 3)
+			if (match.Success)
 			{
 				string value = match.Groups[0].Value;
 				string str = "/" + match.Groups[1].Value;
@@ -469,7 +469,7 @@ internal sealed class CalcChainWriter : DigitalSignatureXmlBuilder
 			{
 				string value = PackageUtil.annl(node, "Target");
 				Match match = CalcChainWriter.signaturePartRegex.Match(value);
-				if (match.Groups.Count == 3)
+				if (match.Success)
 				{
 					int number = int.Parse(match.Groups[1].Value);
 					if (number > last)
@@ -479,6 +479,7 @@ internal sealed class CalcChainWriter : DigitalSignatureXmlBuilder
 				}
 			}
 		}
+		stream.Dispose();
 		return last;
 	}
 

@@ -162,6 +162,7 @@ internal sealed class CalculationSearch
 		FormulaValue2 value = FormulaParser.Parse(context, formula, offset, length);
 		if (value == null)
 		{
+			context.Dispose();
 			return null;
 		}
 		value = ValueConverter2.ResolveChainBrent(value, context);

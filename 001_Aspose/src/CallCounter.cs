@@ -46,7 +46,12 @@ internal sealed class CallCounter
         else if (value.IsNumber() && ((NumberValue)value).IsZero())
         {
             currentCounter = numberCounter;
+            runLength = -1;
             return NumberValue.Zero;
+        }
+        else
+        {
+            runLength = 0;
         }
         return value;
     }

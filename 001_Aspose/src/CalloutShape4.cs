@@ -438,10 +438,10 @@ internal sealed class CalloutShape4 : ShapeBase
                 }
             }
 
-            // Unlike the path, this scales by 21600. For example, a width of 216 with xadjust 1111
-            // gives an offset of 11.11.
-            offsetX = System.Math.Abs(this.RenderContext2.GetWidth() * (xadjust / 21600f));
-            offsetY = System.Math.Abs(this.RenderContext2.GetHeight() * (yadjust / 21600f));
+            // Like the path, this scales by ShapeScale. The offset is the width times xadjust
+            // divided by ShapeScale.
+            offsetX = System.Math.Abs(this.RenderContext2.GetWidth() * (xadjust / ShapeScale));
+            offsetY = System.Math.Abs(this.RenderContext2.GetHeight() * (yadjust / ShapeScale));
         }
         else
         {

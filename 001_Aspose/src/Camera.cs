@@ -74,9 +74,8 @@ internal sealed class Camera
         direction = SpacePoint.bpsw(up, zAxis);
         SpacePoint xAxis = direction.bpsx();
         SpacePoint yAxis = SpacePoint.bpsw(zAxis, xAxis);
-        // Roll only scales this entry, by roll * pi / 360. Example: roll 180 gives a factor of
-        // zAxis.bpsu * pi / 2, and roll 0 makes it 0.
-        return new Matrix4(xAxis.bpss, yAxis.bpss, zAxis.bpss, 0, xAxis.bpst, yAxis.bpst, zAxis.bpst, 0, xAxis.bpsu, yAxis.bpsu, (zAxis.bpsu * GetRoll() * Math.PI) / 360, 0, -SpacePoint.bpsx(xAxis, origin),
+        // Roll is not applied to this matrix; the z-axis entry is used as is.
+        return new Matrix4(xAxis.bpss, yAxis.bpss, zAxis.bpss, 0, xAxis.bpst, yAxis.bpst, zAxis.bpst, 0, xAxis.bpsu, yAxis.bpsu, zAxis.bpsu, 0, -SpacePoint.bpsx(xAxis, origin),
             -SpacePoint.bpsx(yAxis, origin), -SpacePoint.bpsx(zAxis, origin), 1);
     }
 

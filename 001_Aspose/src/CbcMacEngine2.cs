@@ -155,5 +155,7 @@ internal sealed class CbcMacEngine2 : AlgorithmSpec {
 	public void Flush() {
 		Array.Clear(buffer, 0, buffer.Length);
 		bufferOffset = 0;
+		// The CBC chain restarts from the IV, so the next MAC does not continue from this one.
+		((BlockCipher5)cipher).Flush();
 	}
 }

@@ -250,7 +250,7 @@ internal sealed class CellAreaCollection : CollectionBase<CellArea>
             CellArea cellArea = CellArea.CreateCellArea(firstRow, firstColumn, firstRow + totalRows - 1, firstColumn + totalColumns - 1);
             // Existing blocks lying fully inside the new one are dropped and replaced by it.
             // Partial overlap is refused, because the blocks could no longer stay disjoint. Blocks
-            // already removed in this loop stay removed even if a later check returns early.
+            // are removed only after every check has passed, so an early return keeps them.
             for (int index = 0; index < InnerList.Count; index++)
             {
                 CellArea ca = InnerList[index];
@@ -260,9 +260,8 @@ internal sealed class CellAreaCollection : CollectionBase<CellArea>
                     CellArea cellArea2 = (CellArea)intersection;
                     if (cellArea2.StartRow == ca.StartRow && cellArea2.StartColumn == ca.StartColumn && cellArea2.EndRow == ca.EndRow && cellArea2.EndColumn == ca.EndColumn)
                     {
-                        // The post-decrement removes at index and steps back, so the element that
-                        // slid into that slot is still checked.
-                        InnerList.RemoveAt(index--);
+                        // Contained blocks are removed after all checks below.
+                        continue;
                     }
                     else
                     {
@@ -297,6 +296,13 @@ internal sealed class CellAreaCollection : CollectionBase<CellArea>
                         stringBuilder2.Append(StringTable.xjd(-301284576));
                         throw new CellsException(Aspose.Cells.ExceptionType.Limitation, stringBuilder2.ToString());
                     }
+                }
+            }
+            for (int index = InnerList.Count - 1; index >= 0; index--)
+            {
+                if (CellAreaOps.GetIntersection(cellArea, InnerList[index]) != null)
+                {
+                    InnerList.RemoveAt(index);
                 }
             }
             bool flag = false;
@@ -369,8 +375,8 @@ internal sealed class CellAreaCollection : CollectionBase<CellArea>
             EndRow = firstRow + totalRows - 1,
             EndColumn = firstColumn + totalColumns - 1
         };
-        // Because cellArea can grow during this loop, blocks checked earlier are not checked again
-        // against the enlarged bounds.
+        // Because cellArea can grow during this loop, the scan restarts after each growth so that
+        // blocks checked earlier are checked again against the enlarged bounds.
         if (checkOverlap)
         {
             for (int j = 0; j < InnerList.Count; j++)
@@ -382,7 +388,8 @@ internal sealed class CellAreaCollection : CollectionBase<CellArea>
                     CellArea cellArea2 = (CellArea)intersection;
                     if (cellArea2.StartRow == ca.StartRow && cellArea2.StartColumn == ca.StartColumn && cellArea2.EndRow == ca.EndRow && cellArea2.EndColumn == ca.EndColumn)
                     {
-                        InnerList.RemoveAt(j--);
+                        // Contained blocks are removed after the scan, so a refused merge keeps them.
+                        continue;
                     }
                     else
                     {
@@ -411,8 +418,16 @@ internal sealed class CellAreaCollection : CollectionBase<CellArea>
                         {
                             cellArea.EndRow = ca.EndRow;
                         }
-                        InnerList.RemoveAt(j--);
+                        InnerList.RemoveAt(j);
+                        j = -1;
                     }
+                }
+            }
+            for (int j = InnerList.Count - 1; j >= 0; j--)
+            {
+                if (CellAreaOps.GetIntersection(cellArea, InnerList[j]) != null)
+                {
+                    InnerList.RemoveAt(j);
                 }
             }
         }

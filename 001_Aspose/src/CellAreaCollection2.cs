@@ -253,7 +253,7 @@ internal class CellAreaCollection2 : CellAreaList
 			AddEntry(row, column, area);
 			return 0;
 		}
-		int num = BinarySearchCell(row, area);
+		int num = BinarySearchCell(row, CellAreaList.StartColumnOf(area));
 		if (num < 0)
 		{
 			// Decodes the insertion point, so an insert keeps the list sorted.
@@ -367,7 +367,7 @@ internal class CellAreaCollection2 : CellAreaList
 			{
 				if (num2 >= last)
 				{
-					return -first - 1;
+					return -num2 - 2;
 				}
 				first = num2 + 1;
 				continue;
@@ -387,7 +387,7 @@ internal class CellAreaCollection2 : CellAreaList
 		{
 			if (num2 >= last)
 			{
-				return -first - 1;
+				return -num2 - 2;
 			}
 			first = num2 + 1;
 		}
@@ -401,8 +401,16 @@ internal class CellAreaCollection2 : CellAreaList
 				}
 				return -first - 1;
 			}
+			if (CellAreaList.StartColumnOf(num4) == col)
+			{
+				return num2;
+			}
 			last = num2 - 1;
 		}
-		return num2;
+		else
+		{
+			return num2;
+		}
+		return BinarySearchRange(row, col, first, last);
 	}
 }

@@ -98,6 +98,7 @@ internal class CellAreaEnumerator : ICellIterator
 				}
 				if (cellArea.StartColumn <= currentColumn)
 				{
+					areaIndex = index;
 					return true;
 				}
 				if (bestRow > currentRow)
@@ -115,17 +116,19 @@ internal class CellAreaEnumerator : ICellIterator
 			}
 			if (cellArea.StartRow <= currentRow)
 			{
-				if (cellArea.StartColumn <= currentColumn)
-				{
-					return true;
-				}
-				if (bestRow > currentRow)
+				if (cellArea.StartColumn <= currentColumn && cellArea.EndColumn >= currentColumn)
 				{
 					areaIndex = index;
-					bestRow = currentRow;
+					return true;
+				}
+				int candidateRow = cellArea.StartColumn > currentColumn ? currentRow : currentRow + 1;
+				if (bestRow > candidateRow)
+				{
+					areaIndex = index;
+					bestRow = candidateRow;
 					bestColumn = cellArea.StartColumn;
 				}
-				else if (bestColumn > cellArea.StartColumn)
+				else if (bestRow == candidateRow && bestColumn > cellArea.StartColumn)
 				{
 					areaIndex = index;
 					bestColumn = cellArea.StartColumn;

@@ -54,10 +54,10 @@ internal class CellAreaList : IEnumerable
 		}
 		else
 		{
-			// Deep copy: the arrays are sized to count exactly, with no spare room.
-			startRows = new int[count];
-			endRows = new int[count];
-			packedColumns = new int[count];
+			// Deep copy: the arrays are sized to count, with at least one slot.
+			startRows = new int[Math.Max(count, 1)];
+			endRows = new int[Math.Max(count, 1)];
+			packedColumns = new int[Math.Max(count, 1)];
 
 			Array.Copy(src.startRows, 0, startRows, 0, count);
 			Array.Copy(src.endRows, 0, endRows, 0, count);
@@ -2070,8 +2070,9 @@ internal class CellAreaList : IEnumerable
 							endRows[index] = startRow - 1;
 							break;
 						}
+						columns = packedColumns[index];
 						RemoveAt(index);
-						SetRawEntry(count, rowStart, startRow - 1, packedColumns[index]);
+						SetRawEntry(count, rowStart, startRow - 1, columns);
 						index--;
 					}
 					else
@@ -2091,8 +2092,9 @@ internal class CellAreaList : IEnumerable
 						startRows[index] = endRow + 1;
 						break;
 					}
+					columns = packedColumns[index];
 					RemoveAt(index);
-					SetRawEntry(count, endRow + 1, rowEnd, packedColumns[index]);
+					SetRawEntry(count, endRow + 1, rowEnd, columns);
 					index--;
 				}
 				else
@@ -2180,7 +2182,6 @@ internal class CellAreaList : IEnumerable
 						}
 						RemoveAt(index);
 						SetRangeEntry(count, rowStart, colStart, rowEnd, startColumn - 1);
-						index--;
 					}
 					else
 					{
@@ -2207,8 +2208,10 @@ internal class CellAreaList : IEnumerable
 							packedColumns[index] = PackColumns(colStart, startColumn - 1);
 							break;
 						}
+						rowStart = startRows[index];
+						rowEnd = endRows[index];
 						RemoveAt(index);
-						SetRangeEntry(count, startRows[index], colStart, endRows[index], startColumn - 1);
+						SetRangeEntry(count, rowStart, colStart, rowEnd, startColumn - 1);
 					}
 					else
 					{
@@ -2227,8 +2230,10 @@ internal class CellAreaList : IEnumerable
 						packedColumns[index] = PackColumns(endColumn + 1, colEnd);
 						break;
 					}
+					rowStart = startRows[index];
+					rowEnd = endRows[index];
 					RemoveAt(index);
-					SetRangeEntry(count, startRows[index], endColumn + 1, endRows[index], colEnd);
+					SetRangeEntry(count, rowStart, endColumn + 1, rowEnd, colEnd);
 				}
 				else
 				{

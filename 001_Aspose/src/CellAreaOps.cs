@@ -936,10 +936,9 @@ internal sealed class CellAreaOps
                 changed = true;
                 return parts;
             }
-            // range.StartRow is at or above area.EndRow here. Counting from the top this branch
-            // can still split, yet its test is the bottom edge, so it shifts the whole covered
-            // block.
-            if (range.StartRow <= area.EndRow)
+            // range.StartRow is at or above area.EndRow here. Only an insert at or above the
+            // area's top shifts the whole covered block; otherwise the block is split.
+            if (range.StartRow <= area.StartRow)
             {
                 CellArea shifted = default(CellArea);
                 shifted.StartColumn = area.StartColumn;
@@ -1085,7 +1084,7 @@ internal sealed class CellAreaOps
                     changed = true;
                     return parts;
                 }
-                if (range.StartRow <= area.EndRow)
+                if (range.StartRow <= area.StartRow)
                 {
                     CellArea shifted = default(CellArea);
                     shifted.StartColumn = area.StartColumn;
@@ -1198,7 +1197,7 @@ internal sealed class CellAreaOps
                 changed = true;
                 return parts;
             }
-            if (range.StartRow <= area.EndRow)
+            if (range.StartRow <= area.StartRow)
             {
                 CellArea shifted = default(CellArea);
                 shifted.StartColumn = area.StartColumn;
@@ -1343,7 +1342,7 @@ internal sealed class CellAreaOps
                 kept.Add(area);
                 return;
             }
-            if (range.StartRow <= area.EndRow)
+            if (range.StartRow <= area.StartRow)
             {
                 CellArea shifted = default(CellArea);
                 shifted.StartColumn = area.StartColumn;

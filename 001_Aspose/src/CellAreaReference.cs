@@ -284,6 +284,10 @@ internal sealed class CellAreaReference
                 if (num3 == -1)
                 {
                     this.Address = text;
+                    if (this.UsesCellArea)
+                    {
+                        this.Area = CellArea.cbll(this.Address);
+                    }
                 }
                 else if (num3 == text.Length - 1)
                 {

@@ -255,7 +255,7 @@ internal sealed class CellBlockTable : BitWriter
                 // The data array is replaced only when it exceeds the needed size by more than
                 // 1/256 of that size. Otherwise the tail is moved within the same array.
                 int needed = tailLength + startOffset + this.aear(total - count, tailLength + startOffset);
-                if (needed + (needed >> 8) > data.Length)
+                if (needed + (needed >> 8) < data.Length)
                 {
                     target = new byte[needed];
                     Buffer.BlockCopy(data, 0, target, 0, startOffset);

@@ -531,7 +531,7 @@ internal class CellCriteria : CellAccumulator {
 			index--;
 			end += 2;
 			if (text.IndexOf('?', index, end) > -1) {
-				return new WildcardMatcher(text.ToCharArray(index - 1, end + 1), caseSensitive, true);
+				return new WildcardMatcher(text.ToCharArray(index - 1, end + (trailingStar ? 2 : 1)), caseSensitive, true);
 			}
 
 			if (trailingStar) {
@@ -563,7 +563,7 @@ internal class CellCriteria : CellAccumulator {
 		}
 
 		if (end - index > 2 && text.IndexOf(StringTable.GetString(-301451801), index + 1, end - index - 1) > -1) {
-			return CreateCompactMatcher(text, index, end - index + 1, caseSensitive);
+			return CreateCompactMatcher(text, 0, end + 1, caseSensitive);
 		}
 
 		return new WildcardMatcher(text.ToCharArray(0, end + 1), caseSensitive, true);

@@ -76,8 +76,7 @@ internal sealed class CellCursor2 : ISheetReader
 	}
 
 	/// <summary>
-	/// Passes the current row field, which stays null unless Row was read first; read Row before
-	/// Cell.
+	/// Passes the row from the Row property, which creates it on first access.
 	/// </summary>
 	public Cell Cell
 	{
@@ -85,7 +84,7 @@ internal sealed class CellCursor2 : ISheetReader
 		{
 			if (cell == null)
 			{
-				cell = new SheetCell(row, 0, new CellRecord4(), cells.cbnq());
+				cell = new SheetCell(Row, 0, new CellRecord4(), cells.cbnq());
 			}
 			return cell;
 		}

@@ -86,6 +86,7 @@ internal sealed class CellCursor3 : ICellRange
     {
         data = ctoData;
         border = area;
+        counter = new CallCounter(data.Length * lineLength);
         if (defautlCell != null)
         {
             SetDefault(defautlCell);
@@ -97,7 +98,6 @@ internal sealed class CellCursor3 : ICellRange
         rowCount = areaRowCount;
         columnCount = areaColumnCount;
         sectionLength = lineLength;
-        counter = new CallCounter(data.Length * sectionLength);
         rowOffset = leftColumnIndex;
         columnOffset = topRowIndex;
         shiftRows = shiftAsRow;
@@ -156,9 +156,10 @@ internal sealed class CellCursor3 : ICellRange
                         FormulaValue2[] cell1 = targetData[j];
                         if (cell1 == null)
                         {
-                            // The new row array is never stored back into targetData, so only rows
-                            // that already existed in the target receive the copied cells.
-                            cell1 = new FormulaValue2[cell0.Length];
+                            // A missing row array is allocated and stored into targetData before
+                            // the copied cell is written.
+                            cell1 = new FormulaValue2[result.sectionLength];
+                            targetData[j] = cell1;
                         }
                         cell1[i] = cell0[j];
                     }
@@ -340,6 +341,11 @@ internal sealed class CellCursor3 : ICellRange
             {
                 row++;
                 column = columnOffset;
+                if (row >= endRow)
+                {
+                    currentColumn = endColumn;
+                    return false;
+                }
             }
         }
         if (column < firstColumn)
@@ -361,9 +367,10 @@ internal sealed class CellCursor3 : ICellRange
             currentColumn = column;
             if (currentLine == null)
             {
-                // The row allocated here is not stored back into data, unlike the row allocated in
+                // The row allocated here is stored back into data, like the row allocated in
                 // IsEmpty.
                 currentLine = new FormulaValue2[sectionLength];
+                data[row] = currentLine;
                 currentValue = null;
                 return true;
             }
@@ -693,7 +700,7 @@ internal sealed class CellCursor3 : ICellRange
     public ICellRange Shift(int column)
     {
         column += columnOffset;
-        if ((column < firstColumn) || (column >= firstColumn))
+        if ((column < firstColumn) || (column >= endColumn))
         {
             return new NoOpBus(defaultValue, rowCount, 1);
         }
@@ -747,10 +754,13 @@ internal sealed class CellCursor3 : ICellRange
             {
                 SetDefault(border.ZeroElement());
             }
-            // The cell being left is overwritten with the default, even if it held a value.
-            currentLine[position] = defaultValue;
+            // The cell being left is filled with the default only if it is empty.
+            if (currentLine[position] == null)
+            {
+                currentLine[position] = defaultValue;
+                counter.Tick();
+            }
             position++;
-            counter.Tick();
 
             // Finish current line
             if (position < endColumn)

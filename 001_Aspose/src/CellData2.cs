@@ -569,6 +569,7 @@ internal class CellData2 : CellText
             }
             else
             {
+                int oldLength = this.Text.Length;
                 if (this.Position <= 0)
                 {
                     result = this;
@@ -585,9 +586,9 @@ internal class CellData2 : CellText
                 // start at or past the new end are removed, and the last one starting before it is
                 // stretched to the end. Example: length 10 to 6 with runs (0,4),(4,3),(7,3) leaves
                 // (0,4),(4,2).
-                if (text.Length != this.Text.Length)
+                if (text.Length != oldLength)
                 {
-                    ArrayList arrayList = this.BuildRuns(sheets, this.Text.Length, cell.cbkn().Font);
+                    ArrayList arrayList = this.BuildRuns(sheets, oldLength, cell.cbkn().Font);
                     result.FontSettings = arrayList;
                     result.FormatData = null;
                     for (int i = result.FontSettings.Count - 1; i >= 0; i--)
@@ -608,6 +609,7 @@ internal class CellData2 : CellText
             if (StringHelper.EqualsCase(this.Text, oldText, !options.CaseSensitive))
             {
                 string text = newText;
+                int oldLength = this.Text.Length;
                 if (this.Position <= 0)
                 {
                     result = this;
@@ -625,9 +627,9 @@ internal class CellData2 : CellText
                 {
                     result.SetFontSettings(options.chha, sheets);
                 }
-                else if (text.Length != this.Text.Length)
+                else if (text.Length != oldLength)
                 {
-                    ArrayList arrayList = this.BuildRuns(sheets, this.Text.Length, cell.cbkn().Font);
+                    ArrayList arrayList = this.BuildRuns(sheets, oldLength, cell.cbkn().Font);
                     result.FontSettings = arrayList;
                     result.FormatData = null;
                     for (int i = result.FontSettings.Count - 1; i >= 0; i--)
@@ -721,7 +723,7 @@ internal class CellData2 : CellText
                                 else
                                 {
                                     current.cffs = j - current.cffr + newText.Length;
-                                    int num3 = next.cffr + next.cffs - (current.cffr + oldText.Length);
+                                    int num3 = next.cffr + next.cffs - (j + oldText.Length);
                                     if (num3 > 0)
                                     {
                                         next.cffr = current.StartIndex + current.cffs;
@@ -774,9 +776,9 @@ internal class CellData2 : CellText
                                         result.GetFontSettings().Insert(num2, inserted);
                                         num2++;
                                     }
-                                    if (inserted.StartIndex + inserted.Length < newText.Length)
+                                    if (inserted != null && inserted.StartIndex + inserted.Length - num4 < newText.Length)
                                     {
-                                        new FontSetting(inserted.StartIndex + inserted.Length, newText.Length - (inserted.StartIndex + inserted.Length - num4), sheets);
+                                        inserted = new FontSetting(inserted.StartIndex + inserted.Length, newText.Length - (inserted.StartIndex + inserted.Length - num4), sheets);
                                         result.GetFontSettings().Insert(num2, inserted);
                                         num2++;
                                     }

@@ -170,7 +170,7 @@ internal sealed class CellFormatState3
         }
         this.RowData = row;
         this.ColumnIndex = column;
-        this.ItemIndex = -1;
+        this.ItemIndex = -2;
         this.ApplyStyleIndex(styleIndex);
     }
 
@@ -185,7 +185,7 @@ internal sealed class CellFormatState3
         }
         this.RowData = row;
         this.ColumnIndex = column;
-        this.ItemIndex = -1;
+        this.ItemIndex = -2;
         this.ApplyStyleIndex((this.RowStyleIndex >= 0) ? this.RowStyleIndex : this.Cells.cbnl(column));
     }
 
@@ -205,6 +205,7 @@ internal sealed class CellFormatState3
         if (index < 0)
         {
             this.ItemIndex = -1;
+            this.cellRecord = null;
             // No cell exists here, so the style comes from the row when it has one, else from the
             // column.
             styleIndex = ((this.RowStyleIndex >= 0) ? this.RowStyleIndex : this.Cells.cbnl(column));
@@ -313,7 +314,7 @@ internal sealed class CellFormatState3
     {
         this.ResetStyle();
         this.ColumnIndex = column;
-        this.ItemIndex = -1;
+        this.ItemIndex = -2;
         this.cellRecord = null;
         // Works from RowStyleIndex, so PositionOnRow or PositionRow has to run first.
         this.ApplyStyleIndex(Cell.cbjy(this.Cells, this.RowStyleIndex, column));

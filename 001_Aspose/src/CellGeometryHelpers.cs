@@ -173,7 +173,7 @@ internal sealed class CellGeometryHelpers
     internal static void DrawSeriesLabels(RenderContext context, ArrayList runs, int start, int count, float offset)
     {
         int currentLine = -1;
-        int segmentStart = 0;
+        int segmentStart = start;
         int end = start + count;
         float lineX = 0f;
         float lineY = 0f;
@@ -358,14 +358,19 @@ internal sealed class CellGeometryHelpers
             context.Transform().TransformPoints(points);
             GraphicsPath transformedPath = new GraphicsPath(points, types);
             Brush transformedBrush = ShapeGeometry.CreateFillBrush(fill, transformedPath);
-            context.Transform(new Matrix());
+            Matrix identity = new Matrix();
+            context.Transform(identity);
             context.FillPath(transformedBrush, transformedPath);
             // Restores the transform saved at the start, so later drawing is unaffected.
             context.RestoreState(state);
+            transformedBrush.Dispose();
+            transformedPath.Dispose();
+            identity.Dispose();
             return;
         }
         Brush brush = ShapeGeometry.CreateFillBrush(fill, path);
         context.FillPath(brush, path);
+        brush.Dispose();
     }
 
     /// <summary>
@@ -488,9 +493,11 @@ internal sealed class CellGeometryHelpers
     {
         // Inverts a clone, so the caller's matrix is left as it is; a non-invertible matrix makes
         // Invert throw.
-        Matrix inverse = matrix.Clone();
-        inverse.Invert();
-        return TransformPointsBounds(inverse, points);
+        using (Matrix inverse = matrix.Clone())
+        {
+            inverse.Invert();
+            return TransformPointsBounds(inverse, points);
+        }
     }
 
     internal static RectangleF TransformRectangleBounds(Matrix matrix, RectangleF rectangle)

@@ -382,7 +382,7 @@ internal sealed partial class CellInputWriter
 				string value = declaration.Tag;
 				if (name == StringTable.GetString(-301208695))
 				{
-					width = (int)CssValueFormatter.ParseLengthPixels(-1000.0, node.Prefix, -1);
+					width = (int)CssValueFormatter.ParseLengthPixels(-1000.0, value, -1);
 				}
 				else if (name == StringTable.GetString(-301254926))
 				{
@@ -409,7 +409,7 @@ internal sealed partial class CellInputWriter
 		{
 			width = 0;
 		}
-		else if (!isCharWidth)
+		else if (!isCharWidth && styleWidth > 0)
 		{
 			width = styleWidth;
 			attributeWidth = width;
@@ -586,7 +586,7 @@ internal sealed partial class CellInputWriter
 							}
 						}
 						string classKey = this.ImportContext.CurrentStyleName + StringTable.GetString(-301423968) + items[i] + StringTable.GetString(-301423968) + className;
-						StyleApplier2.RecordKey(parent, itemKey, this.CssRules);
+						StyleApplier2.RecordKey(parent, classKey, this.CssRules);
 						if (this.styleIndexes.ContainsKey(classKey))
 						{
 							int classIndex = (int)this.styleIndexes[classKey];

@@ -213,10 +213,11 @@ internal sealed partial class CellInputWriter
 			}
 		}
 		if (!string.IsNullOrEmpty (rowSpanText)) {
-			// The numeric test here runs on the raw text before stripping, so a quoted row span is
-			// ignored and the previous RowSpan is kept.
-			if (DoubleFormatter.IsNumeric (rowSpanText)) {
-				RowSpan = EnumStringConverter.ToInt (StripEnclosingMarks (rowSpanText));
+			// Enclosing marks are stripped before the numeric test, so a quoted row span still
+			// counts.
+			string rowSpanValue = StripEnclosingMarks (rowSpanText);
+			if (DoubleFormatter.IsNumeric (rowSpanValue)) {
+				RowSpan = EnumStringConverter.ToInt (rowSpanValue);
 				if (currentGroup != null) {
 					currentGroup.Offset = RowSpan;
 				}
@@ -610,7 +611,7 @@ internal sealed partial class CellInputWriter
 		for (int i = 0; i < declarations.Length; i++) {
 			if (declarations [i].Trim ().Length > 2) {
 				string[] pair = declarations [i].Split (new char[] { ':' });
-				if (!StringHelper.EqualsIgnoreCase (pair [0], StringTable.Get (-301208695)) || !StringHelper.EqualsIgnoreCase (pair [0], StringTable.Get (-301208699))) {
+				if (!StringHelper.EqualsIgnoreCase (pair [0], StringTable.Get (-301208695)) && !StringHelper.EqualsIgnoreCase (pair [0], StringTable.Get (-301208699))) {
 					return true;
 				}
 			}

@@ -600,7 +600,7 @@ internal sealed partial class CellInputWriter
             node.buri().bcdl(wrapMode);
         }
 
-        if (!string.IsNullOrEmpty(wrapOption))
+        if (!string.IsNullOrEmpty(wrapOption) || !string.IsNullOrEmpty(wrapFallback))
         {
             string wrapValue = (!string.IsNullOrEmpty(wrapOption)) ? wrapOption : wrapFallback;
             if (StringHelper.bfha(wrapValue, StringTable.xjd(-301255591)) || StringHelper.bfha(wrapValue, StringTable.xjd(-301255608)))

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Aspose.Cells;
@@ -197,7 +198,10 @@ internal sealed partial class CellInputWriter
                         cellNode.GetStyle().Borders[BorderType.BottomBorder].Color = style.Borders[BorderType.BottomBorder].Color;
                     }
 
-                    range.ApplyStyle(cellNode.GetStyle(), flag);
+                    if (cellNode.GetStyle() != null)
+                    {
+                        range.ApplyStyle(cellNode.GetStyle(), flag);
+                    }
                 }
             }
         }
@@ -650,7 +654,7 @@ internal sealed partial class CellInputWriter
                 }
 
                 int sheetIndex = int.Parse(fileParts[1]) - 1;
-                if (sheetIndex < Worksheets.Count)
+                if (sheetIndex >= 0 && sheetIndex < Worksheets.Count)
                 {
                     Worksheet indexedSheet = Worksheets[sheetIndex];
                     if (indexedSheet != null)
@@ -820,7 +824,7 @@ internal sealed partial class CellInputWriter
                     // Fewer parts index past the array, and the width and height use double.Parse,
                     // which throws on text it cannot read.
                     double viewBoxX = NumberFormatter.ParseDouble(viewBoxParts[0]), viewBoxY = NumberFormatter.ParseDouble(viewBoxParts[1]);
-                    double viewBoxWidth = double.Parse(viewBoxParts[2]), viewBoxHeight = double.Parse(viewBoxParts[3]);
+                    double viewBoxWidth = double.Parse(viewBoxParts[2], CultureInfo.InvariantCulture), viewBoxHeight = double.Parse(viewBoxParts[3], CultureInfo.InvariantCulture);
 
                     if (viewBoxWidth > 0 && viewBoxHeight > 0)
                     {

@@ -337,7 +337,7 @@ internal sealed partial class CellInputWriter
 			if (backgroundImage == "ispritemap" && picture.Data != null)
 			{
 				int offsetY = ((positionY != null) ? ((int)CssValueFormatter.ParseLengthPixels(baseHeight, positionY, -1)) : 0);
-				int offsetX = ((positionX != null) ? ((int)CssValueFormatter.ParseLengthPixels(baseHeight, positionX, -1)) : 0);
+				int offsetX = ((positionX != null) ? ((int)CssValueFormatter.ParseLengthPixels(baseWidth, positionX, -1)) : 0);
 				System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(16, 16);
 				try
 				{
@@ -345,7 +345,7 @@ internal sealed partial class CellInputWriter
 					System.Drawing.Image image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(picture.Data));
 					try
 					{
-						graphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, width, height), new System.Drawing.Rectangle(-offsetY, -offsetX, width, height), System.Drawing.GraphicsUnit.Pixel);
+						graphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, width, height), new System.Drawing.Rectangle(-offsetX, -offsetY, width, height), System.Drawing.GraphicsUnit.Pixel);
 					}
 					finally
 					{
@@ -357,7 +357,7 @@ internal sealed partial class CellInputWriter
 					{
 						bitmap.Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
 						pngStream.Flush();
-						picture.Data = pngStream.GetBuffer();
+						picture.Data = pngStream.ToArray();
 					}
 					finally
 					{
@@ -469,7 +469,7 @@ internal sealed partial class CellInputWriter
 					Picture previous = currentSheet.ciyo[count - 2];
 					if (last.ceis().bcuk() == previous.ceis().bcuk() && last.ceis().bcun() == previous.ceis().bcun())
 					{
-						row.Height = rowHeight + CssValueFormatter.ConvertToPoints(UnitConverter3.GetDpi(), height);
+						row.Height = CssValueFormatter.ConvertToPoints(UnitConverter3.GetDpi(), rowHeight + height);
 						last.ceis().bcuf(rowHeight);
 					}
 					else if (height > rowHeight)
@@ -624,15 +624,15 @@ internal sealed partial class CellInputWriter
 					{
 						gradientStyle.SetTwoColorGradient(beginColor, endColor, GradientStyleType.FromCorner, 1);
 					}
-					else if (kind == "radial-gradient-fromCorner-linear-2")
+					else if (kind == "radial-gradient-fromcorner-linear-2")
 					{
 						gradientStyle.SetTwoColorGradient(beginColor, endColor, GradientStyleType.FromCorner, 4);
 					}
-					else if (kind == "radial-gradient-fromCorner-linear-3")
+					else if (kind == "radial-gradient-fromcorner-linear-3")
 					{
 						gradientStyle.SetTwoColorGradient(beginColor, endColor, GradientStyleType.FromCorner, 2);
 					}
-					else if (kind == "radial-gradient-fromCorner-linear-4")
+					else if (kind == "radial-gradient-fromcorner-linear-4")
 					{
 						gradientStyle.SetTwoColorGradient(beginColor, endColor, GradientStyleType.FromCorner, 3);
 					}
@@ -680,8 +680,11 @@ internal sealed partial class CellInputWriter
 							((System.IDisposable)pngStream).Dispose();
 						}
 					}
+					bitmap.Dispose();
 				}
 				cell.EmbeddedImage = imageBytes;
+				brush.Dispose();
+				image.Dispose();
 			}
 			finally
 			{

@@ -342,7 +342,7 @@ internal sealed partial class CellInputWriter
 
 	internal void AppendText(string field)
 	{
-		textBuffer.PrependText(field);
+		textBuffer.AddTextRun(field);
 	}
 
 	internal void SetText(string text)
@@ -764,7 +764,7 @@ internal sealed partial class CellInputWriter
 		{
 			return false;
 		}
-		if (tbElements.buqp != null)
+		if (tbElements != null && tbElements.buqp != null)
 		{
 			if (!string.IsNullOrEmpty(tbElements.buri().bcct))
 			{
@@ -804,7 +804,10 @@ internal sealed partial class CellInputWriter
 				StyleEntry iv = new StyleEntry(newStr);
 				iv.children = listRuns;
 				iv.SetPrimaryIndex(textBuffer.GetLength());
-				iv.SetStyle(tbElements.burb());
+				if (tbElements != null)
+				{
+					iv.SetStyle(tbElements.burb());
+				}
 				textBuffer.AddRun(iv);
 				textBuffer.HasBreak = true;
 				return true;
@@ -814,7 +817,7 @@ internal sealed partial class CellInputWriter
 		{
 			if (GetInputIndex() > 0)
 			{
-				if (tbElements.buqh == ElementKind.Span || tbElements.buqh == ElementKind.Anchor)
+				if (tbElements != null && (tbElements.buqh == ElementKind.Span || tbElements.buqh == ElementKind.Anchor))
 				{
 					pxm = true;
 					tbElements.burb();
@@ -857,7 +860,7 @@ internal sealed partial class CellInputWriter
 				}
 				rext.SetSecondaryIndex(newStr.Length);
 			}
-			if (tbElements.burb() != null)
+			if (tbElements != null && tbElements.burb() != null)
 			{
 				rext.SetStyle(tbElements.burb());
 			}
@@ -948,7 +951,10 @@ internal sealed partial class CellInputWriter
 				}
 				StyleEntry iv3 = new StyleEntry(newStr);
 				iv3.isVisible = xmlfy;
-				iv3.SetStyle(tbElements.burb());
+				if (tbElements != null)
+				{
+					iv3.SetStyle(tbElements.burb());
+				}
 				if (textBuffer.IsEmpty())
 				{
 					iv3.SetPrimaryIndex(textBuffer.GetLength());
@@ -1290,6 +1296,7 @@ internal sealed partial class CellInputWriter
 					}
 					ApplyCellInput();
 					pxe++;
+					cell = GetActiveCell();
 				}
 				cell.Value = bChecked;
 				cell.IsCheckBoxStyle = bIsCheckBox;

@@ -383,7 +383,7 @@ internal sealed partial class CellInputWriter
 								text2 = textBuffer.GetText().Substring(num, entry.GetPrimaryIndex() + childItem.Index - num);
 								text2 = UnescapeAmpersands(text2);
 								AppendTextBoxLines(shape, text2);
-								num += text2.Length;
+								num = entry.GetPrimaryIndex() + childItem.Index;
 							}
 							EquationNodeParagraph equationNodeParagraph = new EquationNodeParagraph(Worksheets.GetWorkbook(), null, paragraph);
 							equationNodeParagraph.Justification = EquationHorizontalJustificationType.CenterGroup;
@@ -925,7 +925,7 @@ internal sealed partial class CellInputWriter
 		AnchorRecord record2 = PendingShapes[num];
 		// Records stay sorted by sheetIndex; equal positions are inserted after the existing ones,
 		// so pictures keep their arrival order.
-		if (picPosition > record2.sheetIndex)
+		if (picPosition >= record2.sheetIndex)
 		{
 			PendingShapes.Add(record);
 			return;
@@ -993,7 +993,7 @@ internal sealed partial class CellInputWriter
 					if (record2.shapeIndex >= 0)
 					{
 						bool flag = false;
-						for (int l = 0; l < list.Count; l++)
+						for (int l = 0; l < indexList.GetCount(); l++)
 						{
 							if (record2.shapeIndex <= indexList[l])
 							{
@@ -1570,7 +1570,7 @@ internal sealed partial class CellInputWriter
 				return null;
 			}
 		}
-		Style style = GetWorksheets().GetStylePool().GetAt(num2);
+		Style style = GetWorksheets().GetStylePool().GetAt((num2 == -1) ? num : num2);
 		// An own style index is merged over the ancestor style in a new copy, so pool styles are
 		// not changed.
 		if (num != -1)

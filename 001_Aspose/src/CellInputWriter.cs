@@ -407,6 +407,7 @@ internal sealed partial class CellInputWriter
             {
                 rowIndex++;
                 AdvanceRows(node, 1);
+                previousRow++;
             }
             // The reserved rows are used up once they are applied, so they are not added again for
             // the next cell.
@@ -1070,7 +1071,7 @@ internal sealed partial class CellInputWriter
             {
                 foreach (CssDeclaration declaration in declarations)
                 {
-                    if (declaration.GetName() == StringTable.GetString(-301255878) && !string.IsNullOrEmpty(declaration.GetValue()) && !StringHelper.EqualsIgnoreCase(declaration.GetValue(), StringTable.GetString(-301365065)))
+                    if (StringHelper.EqualsIgnoreCase(declaration.GetName(), StringTable.GetString(-301255878)) && !string.IsNullOrEmpty(declaration.GetValue()) && !StringHelper.EqualsIgnoreCase(declaration.GetValue(), StringTable.GetString(-301365065)))
                     {
                         isDisplayed = true;
                     }

@@ -134,8 +134,12 @@ internal sealed class CellIterator2 : RowCursorBase
 	public override void Reset()
 	{
 		base.Reset();
+		record = null;
+		cell = null;
+		row = null;
 		if (source != null)
 		{
+			finished = false;
 			if (skipEmpty)
 			{
 				source.Flush();

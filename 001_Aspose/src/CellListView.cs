@@ -91,9 +91,9 @@ internal sealed class CellListView : IAttachable, IItemCollection
 			FontStyleRule fontStyleRule = (FontStyleRule)obj;
 			if (rule != fontStyleRule && rule.MatchesStyle(fontStyleRule))
 			{
-				if (rule.Extra == this.addedItems.Count - 1)
+				if (rule.Extra == this.baseCount + this.addedItems.Count - 1)
 				{
-					this.addedItems.RemoveAt(rule.Extra);
+					this.addedItems.RemoveAt(rule.Extra - this.baseCount);
 				}
 				rule.Extra = fontStyleRule.Extra;
 				break;

@@ -84,6 +84,7 @@ internal sealed class CellNavigationHandler : StackFormulaParser {
                 break;
             case ActionKind.SparklineGroup:
                 Context.SetSparklineGroup();
+                isAreaBased = false;
                 break;
             case ActionKind.ConnectionParameter:
                 Context.SetConnectionParameter();
@@ -520,6 +521,10 @@ internal sealed class CellNavigationHandler : StackFormulaParser {
             Reader.SetTokenPos(c);
             if (e.IsFirstRowAbsolute()) {
                 Reader.AdvanceBy(e.GetFirstRow() + rowOffset, (columnOffset != 0 && e.IsFirstColumnAbsolute()) ? (e.GetFirstColumn() + columnOffset) : -1);
+                if (columnOffset != 0 && !e.IsFirstColumnAbsolute()) {
+                    Reader.SetTokenPos(c);
+                    Reader.AddOffset(0, -columnOffset);
+                }
                 return;
             }
             if (columnOffset != 0) {

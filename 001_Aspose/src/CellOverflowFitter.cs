@@ -99,8 +99,8 @@ internal sealed class CellOverflowFitter : IDisposable
             
             if (textWidth > available)
             {
-                // Single cells may borrow every empty entry after them, not only the adjacent
-                // ones, and hide those entries.
+                // Single cells may borrow the adjacent empty entries after them and hide those
+                // entries.
                 if (state.RowSpan == 1 && state.ColumnSpan == 1)
                 {
                     emptyFollowing = this.CountEmptyFollowing(count, index);
@@ -226,7 +226,7 @@ internal sealed class CellOverflowFitter : IDisposable
     }
 
     /// <summary>
-    /// Counts every empty entry after index, including ones separated by non-empty entries.
+    /// Counts the adjacent empty entries after index, stopping at the first non-empty entry.
     /// </summary>
     private int CountEmptyFollowing(int count, int index)
     {
@@ -237,6 +237,10 @@ internal sealed class CellOverflowFitter : IDisposable
             if (string.IsNullOrEmpty(this.entries[i].Text))
             {
                 emptyCount++;
+            }
+            else
+            {
+                break;
             }
         }
         

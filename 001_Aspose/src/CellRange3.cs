@@ -154,7 +154,7 @@ internal sealed class CellRange3 : CursorBase
   if ((this.layoutFlags & 2048) != 0)
   {
    return false;
-  } this.layoutFlags |= 0x1000;
+  }
   if (rowIndex < this.row || (rowIndex == this.row && columnIndex <= this.column))
   {
    return true;

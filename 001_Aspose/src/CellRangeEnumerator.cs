@@ -230,6 +230,10 @@ internal sealed class CellRangeEnumerator : ArrayView
 			}
 			currentColumn = minColumn;
 		}
+		if (firstSheet < lastSheet)
+		{
+			sheetInfo.bfti = sheetInfo.bftj = (ushort)currentSheet;
+		}
 		return true;
 	}
 

@@ -197,6 +197,7 @@ internal sealed class CellRangeIterator2 : ExpressionBase
 				return;
 			}
 			rowPosition = firstRowPosition;
+			currentRow = firstRow;
 			cellEnumerator.Reset();
 			return;
 		}

@@ -191,7 +191,7 @@ internal sealed partial class CellRefFactory
         // the range would span two different sheets.
         if (firstCell.aqqp().bqfv() != secondCell.aqqp().bqfv())
           return (Token2) null;
-        return CellRefFactory.MergeCellRefs(first, second);
+        return (firstCell.packedRef & 13510798882111488L) == (secondCell.packedRef & 13510798882111488L) ? (Token2) new CellRefFactory.ExternalAreaRef(firstCell.aqqp(), firstCell.packedRef, secondCell.packedRef) : (Token2) null;
       default:
         return (Token2) null;
     }
@@ -493,7 +493,7 @@ internal sealed partial class CellRefFactory
       {
         if (pos + 1 != end)
           return 13510798882111488L /*0x30000000000000*/;
-        return CellRefFactory.EncodeCellRef(row, rowRelative, baseColumn, false);
+        return CellRefFactory.EncodeCellRef(row, rowRelative, baseColumn, true);
       }
     }
     if (ch < '0' || ch > '9')
@@ -554,7 +554,7 @@ internal sealed partial class CellRefFactory
         int close = text.IndexOf(']');
         // A "[n]" prefix is read as an external link index only when the parser allows it and
         // links exist. The ']' must also come before any sheet-range separator.
-        if (close > 1 && separator < 0 || close < separator)
+        if (close > 1 && (separator < 0 || close < separator))
         {
           int linkIndex = 0;
           for (int index = 1; index < close; ++index)

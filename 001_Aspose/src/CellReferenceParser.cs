@@ -84,10 +84,14 @@ internal sealed class CellReferenceParser
 					}
 					pos++;
 				}
-				// Digits are not limited in count, so a very long digit run makes int.Parse throw
-				// instead of returning false.
-				row = int.Parse(region.Substring(start, pos - start)) - 1;
-				if (row > 1048575)
+				// Digits are not limited in count, so a very long digit run fails to parse and
+				// returns false.
+				if (!int.TryParse(region.Substring(start, pos - start), out row))
+				{
+					return false;
+				}
+				row = row - 1;
+				if (row > 1048575 || row < 0)
 				{
 					return false;
 				}
@@ -189,8 +193,12 @@ internal sealed class CellReferenceParser
 					}
 					pos++;
 				}
-				row = int.Parse(text.Substring(start, pos - start))-1;
-                if (row > 1048575)
+				if (!int.TryParse(text.Substring(start, pos - start), out row))
+				{
+					return false;
+				}
+				row = row - 1;
+                if (row > 1048575 || row < 0)
 				{
 					return false;
 				}
@@ -221,7 +229,7 @@ internal sealed class CellReferenceParser
 				// odd characters in the cell
 			}
 		}
-		return true;
+		return col != -1;
 	}
 
 	/// <summary>

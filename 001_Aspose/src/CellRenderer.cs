@@ -815,6 +815,7 @@ internal struct CellRenderer
             g.ApplyTextHinting(TextRenderingHint.AntiAlias, false);
 
         StringFormat format = new StringFormat();
+        SolidBrush brush = new SolidBrush(color);
         format.Alignment = TextMeasurer2.ToStringAlignment(horizontalAlignment);
 
         format.LineAlignment = TextMeasurer2.ToStringAlignment(verticalAlignment);
@@ -825,14 +826,14 @@ internal struct CellRenderer
         switch (absRotationAngle)
         {
             case 0:
-                g.DrawString(text, font, new SolidBrush(color), rectangle, format);
+                g.DrawString(text, font, brush, rectangle, format);
                 break;
             case 90:
                 g.TranslateTransform((float)(rectangle.Left + rectangle.Width / 2), (float)(rectangle.Top + rectangle.Height / 2));
                 g.RotateTransform((float)(-rotation));
 
                 rectangle = new Rectangle(-rectangle.Height / 2, -rectangle.Width / 2, rectangle.Height, rectangle.Width);
-                g.DrawString(text, font, new SolidBrush(color), rectangle, format);
+                g.DrawString(text, font, brush, rectangle, format);
                 break;
             default:
                 // The diagonal is used as the measuring width so that text rotated at any angle is
@@ -844,9 +845,11 @@ internal struct CellRenderer
                 g.TranslateTransform((float)(rectangle.Left + rectangle.Width / 2), (float)(rectangle.Top + rectangle.Height / 2));
                 g.RotateTransform((float)(-rotation));
                 RectangleF recf = new RectangleF(-tsize.Width / 2, -tsize.Height / 2, tsize.Width, tsize.Height);
-                g.DrawString(text, font, new SolidBrush(color), recf, format);
+                g.DrawString(text, font, brush, recf, format);
                 break;
         }
+        brush.Dispose();
+        format.Dispose();
         g.RestoreState(state);
     }
     /// <summary>

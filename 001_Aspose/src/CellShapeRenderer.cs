@@ -335,8 +335,9 @@ internal struct CellShapeRenderer
 		// A zero control width or height makes these scales infinite.
 		float scaleX = options.GetWidth() / controlWidth;
 		float scaleY = options.GetHeight() / controlHeight;
+		context.TranslateTransform(options.GetLeft(), options.GetTop());
 		context.ScaleTransform(scaleX, scaleY);
-		RectangleF bounds = new RectangleF(options.GetLeft(), options.GetTop(), controlWidth, controlHeight);
+		RectangleF bounds = new RectangleF(0f, 0f, controlWidth, controlHeight);
 		SolidBrush brush = new SolidBrush(backColor);
 		context.FillRectangle(brush, bounds);
 		float boxSize = 10f;
@@ -632,7 +633,7 @@ internal struct CellShapeRenderer
 		// with a track of 100 give height 25 and offset 5.
 		if (options.GetSeries() != null && lastIndex - options.xdb() < options.GetSeries().Count - 1)
 		{
-			float thumbHeight = (float)(lastIndex + 1) / (float)options.GetSeries().Count * (rectangle.Height - rect2.Height - rect3.Height);
+			float thumbHeight = (float)(lastIndex - options.xdb() + 1) / (float)options.GetSeries().Count * (rectangle.Height - rect2.Height - rect3.Height);
 			float thumbOffset = (float)(options.xdb() + 1) / (float)options.GetSeries().Count * (rectangle.Height - rect2.Height - rect3.Height);
 			RectangleF thumbRect = new RectangleF(rect.X, rect.Y + rect2.Height + thumbOffset, scrollWidth, thumbHeight);
 			DrawScrollButton(context, thumbRect);
@@ -945,7 +946,10 @@ internal struct CellShapeRenderer
 			try
 			{
 				DrawingUtils.DrawSignatureStamp(picture, memoryStream, true);
-				image = Image.FromStream(memoryStream);
+				using (Image stamp = Image.FromStream(memoryStream))
+				{
+					image = new Bitmap(stamp);
+				}
 			}
 			finally
 			{
@@ -3254,8 +3258,11 @@ internal struct CellShapeRenderer
 	internal static void DrawCustomXmlImage(RenderContext context, ShapeOptions2 options)
 	{
 		GraphicsState state = context.Save();
-		Image image = Image.FromStream(new MemoryStream(((CustomXmlShape)options.shape).cdjz()));
-		context.DrawImage(image, options.GetBounds().X, options.GetBounds().Y, options.GetBounds().Width, options.GetBounds().Height);
+		using (MemoryStream imageStream = new MemoryStream(((CustomXmlShape)options.shape).cdjz()))
+		using (Image image = Image.FromStream(imageStream))
+		{
+			context.DrawImage(image, options.GetBounds().X, options.GetBounds().Y, options.GetBounds().Width, options.GetBounds().Height);
+		}
 		context.RestoreState(state);
 	}
 

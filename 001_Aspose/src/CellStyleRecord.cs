@@ -502,8 +502,8 @@ internal sealed class CellStyleRecord : TaggedBlock
 			int rotation = this.style.RotationAngle;
 			if (rotation < 0)
 			{
-				// Negative angles are shifted by 270; e.g. -45 is stored as 225.
-				rotation += 270;
+				// Negative angles are stored as 90 minus the angle; e.g. -45 is stored as 135.
+				rotation = 90 - rotation;
 			}
 			this.Data[this.offset + 1] = (byte)rotation;
 		}
@@ -539,7 +539,7 @@ internal sealed class CellStyleRecord : TaggedBlock
 				direction = 2;
 				break;
 			}
-			this.Data[this.offset + 2] |= (byte)(direction << 2);
+			this.Data[this.offset + 2] |= (byte)(direction << 6);
 		}
 		Array.Copy(BitConverter.GetBytes(this.style.IndentLevel), 0, this.Data, this.offset + 4, 4);
 		this.offset += 8;
@@ -608,13 +608,13 @@ internal sealed class CellStyleRecord : TaggedBlock
 	{
 		if (this.style.IsLocked)
 		{
-			// These bits go into the first data byte, not at the current offset; the section still
-			// takes 2 bytes.
-			this.Data[0] |= 1;
+			// These bits go into the first byte at the current offset; the section takes 2
+			// bytes.
+			this.Data[this.offset] |= 1;
 		}
 		if (this.style.IsFormulaHidden)
 		{
-			this.Data[0] |= 2;
+			this.Data[this.offset] |= 2;
 		}
 		this.offset += 2;
 	}

@@ -274,6 +274,7 @@ internal sealed class SubtotalInserter
 				cells.InsertColumn(cellArea.StartColumn);
 				cellArea.StartColumn++;
 				cellArea.EndColumn++;
+				area = cellArea;
 			}
 		}
 		// Column names are taken before totalList is made absolute, so both use the same shifted
@@ -324,6 +325,7 @@ internal sealed class SubtotalInserter
 							{
 								cells.DeleteRow(currentRow--);
 								cellArea.EndRow--;
+								area = cellArea;
 								break;
 							}
 						}
@@ -522,7 +524,7 @@ internal sealed class SubtotalInserter
 						}
 					}
 				}
-				string value = cell.cbkg();
+				string value = (cell == null) ? string.Empty : cell.cbkg();
 				if (!hasSubtotal)
 				{
 					if (groupStart == -1)

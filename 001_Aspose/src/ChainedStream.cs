@@ -62,6 +62,7 @@ internal sealed class ChainedStream : ReadOnlyStreamBase
                 return total;
             }
             IReadableSource next = NextSource();
+            current.Dispose();
             if (next == null)
             {
                 current = null;
@@ -95,6 +96,7 @@ internal sealed class ChainedStream : ReadOnlyStreamBase
                 return value;
             }
             IReadableSource next = NextSource();
+            current.Dispose();
             if (next == null)
             {
                 current = null;

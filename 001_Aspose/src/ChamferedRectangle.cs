@@ -329,14 +329,14 @@ internal sealed class ChamferedRectangle : ShapeBase
 
 			//readjust bounds
 			bounds.X += lAdjSizeLeft;
-			// Both the left and the top adjustments are taken from the width. Likewise, below, the
-			// right and bottom adjustments are taken from the height. For example, in case 1 with
+			// The left and right adjustments are taken from the width. Likewise, below, the
+			// top and bottom adjustments are taken from the height. For example, in case 1 with
 			// 10/5, the width shrinks by 20 and the height by 15.
 			bounds.Width -= lAdjSizeLeft;
-			bounds.Width -= lAdjSizeTop;
+			bounds.Width -= lAdjSizeRight;
 
-			bounds.Y += lAdjSizeRight;
-			bounds.Height -= lAdjSizeRight;
+			bounds.Y += lAdjSizeTop;
+			bounds.Height -= lAdjSizeTop;
 			bounds.Height -= lAdjSizeBottom;
 		}
 		return bounds;

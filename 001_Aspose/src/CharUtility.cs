@@ -77,7 +77,7 @@ internal sealed class CharUtility
             if ((intValue >= 65024 && intValue <= 65039)
                || (intValue >= 917760 && intValue <= 917999))
             {
-                ((CharInfo)charUtils[charUtils.Count - 1]).ahty = curChar;
+                ((CharInfo)charUtils[charUtils.Count - 1]).Next = curChar;
                 return;
             }
         }
@@ -118,9 +118,9 @@ internal sealed class CharUtility
         // add main character
         result.Append(this.CodePointToString(charUtil.Primary));
         // if there is variance - add it
-        if (charUtil.ahty != null)
+        if (charUtil.Next != null)
         {
-            result.Append(this.CodePointToString(charUtil.ahty.Primary));
+            result.Append(this.CodePointToString(charUtil.Next.Primary));
         }
         return result.ToString();
     }

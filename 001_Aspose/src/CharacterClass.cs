@@ -306,6 +306,7 @@ internal sealed class CharacterClass
     public void DrawText(RenderContext context, bool useAntiAlias)
     {
         antiAlias = useAntiAlias;
+        if (!layoutDone)
         foreach (TextElement2 element in segments)
         {
             element.brqu.X = bounds.X;
@@ -349,7 +350,7 @@ internal sealed class CharacterClass
                     int count = GetFirstLineCount();
                     if (count == segments.Count)
                     {
-                        AlignLines(segments, area, true, count);
+                        AlignLines(segments, area, true, 0);
                     }
                 }
             }
@@ -381,8 +382,9 @@ internal sealed class CharacterClass
                         {
                             if (IsOutlined() && outlineStyle != null)
                             {
-                                ShapeGeometry.DrawCellText(renderContext, outlineStyle, element.Title(), element.Typeface(), pen,
-                                    new SolidBrush(element.Tint()), element.brqu, format);
+                                using (var cellBrush = new SolidBrush(element.Tint()))
+                                    ShapeGeometry.DrawCellText(renderContext, outlineStyle, element.Title(), element.Typeface(), pen,
+                                        cellBrush, element.brqu, format);
                             }
                             else
                             {
@@ -399,6 +401,7 @@ internal sealed class CharacterClass
                                 {
                                     ErrorBarDrawer.DrawTextDecoration(renderContext, text, runFont, brush, element.brqu, format, pen, useAntiAlias);
                                 }
+                                brush.Dispose();
                             }
                             // A non-underlined run ends the current underline group.
                             lastUnderlineY = -1;
@@ -469,7 +472,10 @@ internal sealed class CharacterClass
                         {
                             ErrorBarDrawer.DrawTextDecoration(renderContext, text, runFont, brush, element.brqu, format, pen, useAntiAlias);
                         }
+                        brush.Dispose();
+                        scaledFont.Dispose();
                     }
+                    format.Dispose();
                 }
             }
 
@@ -482,7 +488,10 @@ internal sealed class CharacterClass
                     var itemFont = GetFont(item);
                     GetFontSize(itemFont);
                     var itemFormat = new StringFormat(StringFormat.GenericTypographic);
-                    renderContext.DrawString(item.Title(), itemFont, new SolidBrush(item.Tint()), item.brqu.Location, itemFormat);
+                    var itemBrush = new SolidBrush(item.Tint());
+                    renderContext.DrawString(item.Title(), itemFont, itemBrush, item.brqu.Location, itemFormat);
+                    itemBrush.Dispose();
+                    itemFormat.Dispose();
                 }
             }
         }

@@ -25,6 +25,8 @@ internal sealed partial class ChartAxisLayout
       else
         secondarySeries.Add(series);
     }
+    if (primarySeries.Count == 0)
+      return;
     ChartSeries primaryFirst = primarySeries.GetItem(0);
     ChartSeries secondaryFirst = new ChartSeries(context, null, ChartType2.Column);
     if (secondarySeries.Count > 0)

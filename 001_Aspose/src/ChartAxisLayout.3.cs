@@ -75,7 +75,7 @@ internal sealed partial class ChartAxisLayout
 			{
 				// The normal palette recolours a wider set of types than the alternate branch,
 				// including marker variants and Scatter.
-				if (chartType == ChartType2.Line || chartType == ChartType2.Line100PercentStacked || chartType == ChartType2.Line100PercentStackedWithDataMarkers || chartType == ChartType2.LineStacked || chartType == ChartType2.LineStackedWithDataMarkers || chartType == ChartType2.LineWithDataMarkers || chartType == ChartType2.Scatter || chartType == ChartType2.ScatterConnectedByCurvesWithDataMarker || chartType == ChartType2.ScatterConnectedByCurvesWithoutDataMarker || chartType == ChartType2.ScatterConnectedByLinesWithDataMarker || chartType == ChartType2.ScatterConnectedByLinesWithoutDataMarker || chartType == ChartType2.Radar || chartType == ChartType2.RadarWithDataMarkers)
+				if (chartType == ChartType2.Line || chartType == ChartType2.Line100PercentStacked || chartType == ChartType2.Line100PercentStackedWithDataMarkers || chartType == ChartType2.LineStacked || chartType == ChartType2.LineStackedWithDataMarkers || chartType == ChartType2.LineWithDataMarkers || chartType == ChartType2.Scatter || chartType == ChartType2.ScatterConnectedByCurvesWithDataMarker || chartType == ChartType2.ScatterConnectedByCurvesWithoutDataMarker || chartType == ChartType2.ScatterConnectedByLinesWithDataMarker || chartType == ChartType2.ScatterConnectedByLinesWithoutDataMarker || chartType == ChartType2.Radar || chartType == ChartType2.RadarFilled || chartType == ChartType2.RadarWithDataMarkers)
 				{
 					series.GetBorder().SetColor(lineColor);
 				}
@@ -196,16 +196,15 @@ internal sealed partial class ChartAxisLayout
 							}
 							else if (point.GetAxis().GetShape() != MarkerShape.None)
 							{
-								// Non-automatic point markers use the series marker colour here,
-								// not the per-point colour.
-								point.GetAxis().GetBorder().SetColor(markerColor);
+								// Non-automatic point markers use the per-point colour here.
+								point.GetAxis().GetBorder().SetColor(pointMarkerColor);
 								if (point.GetAxis().GetShape() == MarkerShape.X || point.GetAxis().GetShape() == MarkerShape.Star || point.GetAxis().GetShape() == MarkerShape.Plus || point.GetAxis().GetShape() == MarkerShape.Dot || point.GetAxis().GetShape() == MarkerShape.Dash)
 								{
 									point.GetAxis().GetArea().SetForegroundColor(Color.Empty);
 								}
 								else
 								{
-									point.GetAxis().GetArea().SetForegroundColor(markerColor);
+									point.GetAxis().GetArea().SetForegroundColor(pointMarkerColor);
 								}
 							}
 							if (point.GetAxis().GetShape() == MarkerShape.Automatic)
@@ -959,9 +958,9 @@ internal sealed partial class ChartAxisLayout
 			{
 				chart.ColumnIndex -= labelSize.Height;
 				chart.ColumnSpan += labelSize.Height;
-				chart.ColumnIndex -= titleSize.Height;
 				if (axis.GetPivots().GetManualLayout().GetWidth() == 0.0 || axis.GetPivots().GetManualLayout().GetHeight() == 0.0)
 				{
+					chart.ColumnIndex -= titleSize.Height;
 					chart.ColumnSpan += titleSize.Height;
 				}
 			}

@@ -117,7 +117,7 @@ internal sealed partial class ChartAxisLayout
                 chart.SetTop(DrawingUtils.RoundToInt(barSecondRadius));
                 chart.SetLeft(DrawingUtils.RoundToInt(barSecondRadius * 100d / secondSize));
                 chart.SetOrder(DrawingUtils.RoundToInt(barSecondRadius * 100d / secondSize * gapWidth / 100d));
-                shrinkWidth = bounds.Width - (2 * chart.GetLeft() + chart.GetOrder() + 2 * chart.GetTop());
+                shrinkWidth = bounds.Width - (2 * chart.GetLeft() + chart.GetOrder() + chart.GetTop());
                 shrinkHeight = bounds.Height - 2 * chart.GetTop();
                 bounds.Inflate(-shrinkWidth / 2, -shrinkHeight / 2);
                 return;

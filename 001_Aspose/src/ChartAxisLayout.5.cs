@@ -268,7 +268,7 @@ internal sealed partial class ChartAxisLayout
 				// the axis is not started at 0 and a start near the data is chosen instead.
 				if (minimum / range >= 5.0)
 				{
-					lower = DrawingUtils.SubtractWithPrecision(minimum, rangeBound) / 2.0;
+					lower = DrawingUtils.SubtractWithPrecision(minimum, rangeBound / 2.0);
 					upper = minimum + rangeBound;
 					interval = Math.Abs(rangeStep);
 					float maxSteps = 8f;

@@ -15,8 +15,8 @@ internal sealed partial class ChartAxisLayout
 		ChartContext2 chart = axis.GetContainer();
 		StyleFontColor font = axis.GetSortState();
 		ChartBuilder point = series.GetPoints().GetPoint(0);
-		string culture = point.GetCaption();
-		bool percent = point.GetShowCaption();
+		string culture = point != null ? point.GetCaption() : null;
+		bool percent = point != null && point.GetShowCaption();
 		// The source-linked number format is used only when the font flag is set; otherwise the
 		// axis formats the value itself.
 		bool useFormat = font.GetIsEnabled() && point != null;

@@ -664,9 +664,9 @@ internal sealed class ChartBuilder3
     }
     else if (axisName == StringTable.GetString(-301327579))
     {
-      // This branch reuses the primary category axis but passes isPrimary false, so it only
+      // This branch uses the secondary category axis and passes isPrimary false, so it only
       // becomes visible and gets the style; there is no group spacing for it.
-      axis = chart.CategoryAxis;
+      axis = chart.SecondCategoryAxis;
       axis.IsVisible = true;
       this.ApplyAxisStyle(axis, style, false, false);
     }
@@ -842,6 +842,8 @@ internal sealed class ChartBuilder3
     bool nameFromTable = true;
     bool valuesFromTable = true;
     string label = null;
+    if (plotStyle == null)
+      plotStyle = new SeriesStyle();
     if (index < this.seriesNames.Count)
       nameSource = this.seriesNames[index];
     Aspose.Cells.Charts.ChartType chartType = chart.Type;
@@ -924,7 +926,7 @@ internal sealed class ChartBuilder3
         chart.GetSeriesGroupCollection().AddGroup(group);
         series.SetSeriesGroup(group);
       }
-      // This assumes plotStyle is non-null; it is dereferenced here and below without a check.
+      // A missing plotStyle was replaced by an empty style above, so it is safe to use here and below.
       seriesType = this.ResolveChartType(chart, className, plotStyle, style, plotStyle.IsThreeDimensional());
       series.Type = seriesType;
     }
@@ -1397,10 +1399,10 @@ internal sealed class ChartBuilder3
     }
     else if (name == StringTable.GetString(-301326338))
     {
-      if (plotStyle.IsStacked())
-        chartType = Aspose.Cells.Charts.ChartType.LineStacked;
-      else if (plotStyle.IsPercentage())
+      if (plotStyle.IsPercentage())
         chartType = Aspose.Cells.Charts.ChartType.Line100PercentStacked;
+      else if (plotStyle.IsStacked())
+        chartType = Aspose.Cells.Charts.ChartType.LineStacked;
       else if (is3D)
         chartType = Aspose.Cells.Charts.ChartType.Line3D;
       else

@@ -170,12 +170,11 @@ internal sealed class ChartBuilder4
 	private void LoadSeriesData()
 	{
 		seriesDataReader = (PivotRecordReader)context.asnx[chartReader.bacd.Code];
-		if (seriesDataReader != null)
+		if (seriesDataReader == null)
 		{
-			return;
+			seriesDataReader = new PivotRecordReader(context, tableBuilder, worksheet);
+			seriesDataReader.ParseRecords(context.asoj(chartReader.bacd.Code, (RecordId)12006, protoRecord, true));
 		}
-		seriesDataReader = new PivotRecordReader(context, tableBuilder, worksheet);
-		seriesDataReader.ParseRecords(context.asoj(chartReader.bacd.Code, (RecordId)12006, protoRecord, true));
 		// Orientation 2 means the series run by column, unless the chart type swaps it.
 		bool flag = seriesDataReader.atpk == 2;
 		if (IsSwappedType(chart.Type))
@@ -184,29 +183,37 @@ internal sealed class ChartBuilder4
 		}
 		string text = StringTable.xjd(-301319400);
 		List<global::Aspose.Cells.CellArea> list = new List<global::Aspose.Cells.CellArea>();
+		List<global::Aspose.Cells.Range> list2 = new List<global::Aspose.Cells.Range>();
 		using (IEnumerator enumerator = seriesDataReader.atpl.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				global::Aspose.Cells.Range range2 = (global::Aspose.Cells.Range)enumerator.Current;
-				list.Add(range2.chad());
+				if (seriesDataReader.sourceRange.akja().bqfv() == range2.Worksheet.Index)
+				{
+					list.Add(range2.chad());
+				}
+				else
+				{
+					list2.Add(range2);
+				}
 			}
 		}
-		// Adjacent areas are merged first. Indexing atpl by the merged list's position assumes the
-		// merge kept the same order and count.
+		// Adjacent areas on the source sheet are merged first; ranges on other sheets follow them.
 		CellAreaOps.MergeAreasUntilStable(list);
-		for (int i = 0; i < list.Count; i++)
+		int count = list.Count + list2.Count;
+		for (int i = 0; i < count; i++)
 		{
-			global::Aspose.Cells.Range range3 = (global::Aspose.Cells.Range)seriesDataReader.atpl[i];
 			// Ranges on the source sheet are written as plain area text; ranges on other sheets
 			// use RefersTo without its leading '='.
-			if (seriesDataReader.sourceRange.akja().bqfv() == range3.Worksheet.Index)
+			if (i < list.Count)
 			{
 				global::Aspose.Cells.CellArea cellArea2 = list[i];
 				text += cellArea2.cblo();
 			}
 			else
 			{
+				global::Aspose.Cells.Range range3 = list2[i - list.Count];
 				string text2 = range3.RefersTo;
 				if (text2.StartsWith(StringTable.xjd(-301352423)))
 				{
@@ -214,7 +221,7 @@ internal sealed class ChartBuilder4
 				}
 				text += text2;
 			}
-			if (i < list.Count - 1)
+			if (i < count - 1)
 			{
 				text += StringTable.xjd(-301353964);
 			}

@@ -169,7 +169,7 @@ internal sealed class ChartBuilder5
 		{
 			chart.NSeries.CategoryData = range.RefersTo;
 		}
-		else if (categoryValues != null)
+		else if (categoryValues != null && categoryValues.Count > 0)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.Append('{');
@@ -178,7 +178,7 @@ internal sealed class ChartBuilder5
 				stringBuilder.Append(item);
 				stringBuilder.Append(',');
 			}
-			// Drops the trailing comma; an empty list leaves only the brace.
+			// Drops the trailing comma.
 			stringBuilder.Remove(stringBuilder.Length - 1, 1);
 			stringBuilder.Append('}');
 			chart.NSeries.CategoryData = stringBuilder.ToString();

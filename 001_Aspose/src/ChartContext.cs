@@ -10,6 +10,7 @@ internal sealed class ChartContext
     private IReadableSource seriesInfo;
     private RecipientIdentifier cachedSheet;
     private AlgorithmInfo source;
+    private BinaryObject pendingElement;
 
     /// <summary>
     /// Reads fields in order from the reader: a version integer, then optional group info, axis
@@ -33,6 +34,10 @@ internal sealed class ChartContext
         if (element is IReadableSource)
         {
             seriesInfo = (IReadableSource)element;
+        }
+        else
+        {
+            pendingElement = element;
         }
 	}
 
@@ -65,7 +70,7 @@ internal sealed class ChartContext
     {
         if (cachedSheet == null)
         {
-            cachedSheet = RecipientIdentifier.FromAny(source.GetReader().Open());
+            cachedSheet = RecipientIdentifier.FromAny(pendingElement != null ? pendingElement : source.GetReader().Open());
         }
         return cachedSheet;
     }

@@ -391,13 +391,13 @@ internal sealed class ChartDeserializer
                     reader.SkipElementContent();
                 }
             }
-            // Text properties take precedence. When they are present, rich text that was read is
-            // not applied through this branch.
+            // Text properties are applied first; rich text that was read is then applied with the
+            // text properties' font.
             if (textProperties != null)
             {
                 textProperties.ApplyTo(title, worksheets, isChartTitle);
             }
-            else if (hasText)
+            if (hasText)
             {
                 if (richText != null)
                 {
@@ -411,7 +411,7 @@ internal sealed class ChartDeserializer
                     return;
                 }
             }
-            else
+            else if (textProperties == null)
             {
                 title.IsAutoText = true;
             }
@@ -923,6 +923,10 @@ internal sealed class ChartDeserializer
             else if (name == StringTable.GetString(-301140044))
             {
                 this.ReadColorPosition(reader, format.GetMaximum());
+            }
+            else
+            {
+                reader.SkipElementContent();
             }
         }
     }

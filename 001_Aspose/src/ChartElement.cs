@@ -357,6 +357,7 @@ internal abstract class ChartElement : IStateFlags, IDisposable
             Matrix matrix = new Matrix();
             matrix.Translate((float)child.GetOffsetX(), (float)child.GetOffsetY());
             this.Mode().MultiplyTransform(matrix);
+            matrix.Dispose();
             // The child is handed this part's context before Reset, so the child draws through the
             // translated transform.
             child.SetMode(this.Mode());

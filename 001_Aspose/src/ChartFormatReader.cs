@@ -548,7 +548,7 @@ internal sealed class ChartFormatReader
                 // the workbook; they are applied only when there is a chart.
                 defaultFormat = this.chart.cbxl().axme();
             }
-            else
+            else if (this.workbook != null)
             {
                 defaultFormat = this.workbook.cisw().axme();
             }

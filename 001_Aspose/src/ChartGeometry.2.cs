@@ -331,6 +331,7 @@ internal partial struct ChartGeometry
             priorPoint = points[0];
         }
         int num = 0;
+        bool[] removed = new bool[points.Length];
         for (int i = 1; i < points.Length; i++)
         {
             PointF point = points[i];
@@ -340,9 +341,9 @@ internal partial struct ChartGeometry
             if (Math.Abs(priorPoint.X - point.X) < 1 &&
                 Math.Abs(priorPoint.Y - point.Y) < 1)
             {
-                // Removed slots are marked with PointF.Empty and compacted below. When nothing was
+                // Removed slots are flagged in removed and compacted below. When nothing was
                 // removed, the same array instance is returned.
-                points[i] = PointF.Empty;
+                removed[i] = true;
                 ++num;
             }
             else
@@ -356,7 +357,7 @@ internal partial struct ChartGeometry
             int newCount = 0;
             for (int i = 0; i < points.Length; i++)
             {
-                if (points[i].IsEmpty == false)
+                if (removed[i] == false)
                 {
                     emptied[newCount] = points[i];
                     newCount++;
@@ -391,6 +392,7 @@ internal partial struct ChartGeometry
         }
         else
         {
+            borderPath.Dispose();
             return;
         }
         // Runs that cross the plot edge use a lower tension than the default 0.5, so the curve
@@ -595,6 +597,7 @@ internal partial struct ChartGeometry
         }
         if (region != null)
             region.Dispose();
+        borderPath.Dispose();
     }
 
     private static void DrawSplineSegments(RenderContext graphics, LinePen region, PointF[] arr, float rate)

@@ -754,7 +754,7 @@ internal partial struct ChartGeometry
 						upperExtent = (float)upperValue / (float)(valueAxis.GetMaxValue() - valueAxis.GetMinValue()) * plotArea.Height;
 						if (!valueAxis.IsReversed())
 						{
-							if (!(value <= 0.0))
+							if (!(value < 0.0))
 							{
 								anchor.Y -= stackHeight;
 							}
@@ -763,7 +763,7 @@ internal partial struct ChartGeometry
 								anchor.Y += stackHeight;
 							}
 						}
-						else if (!(value <= 0.0))
+						else if (!(value < 0.0))
 						{
 							anchor.Y += stackHeight;
 						}
@@ -879,7 +879,7 @@ internal partial struct ChartGeometry
 							}
 							// The last stacked series keeps at least one pixel of height so the
 							// top of the stack stays visible.
-							if (rectangleF.Height < 1f && stackIndex == seriesTotal - 1)
+							if (rectangleF.Height < 1f && stackIndex == stackSeries.Count - 1)
 							{
 								rectangleF.Height = 1f;
 							}
@@ -1087,7 +1087,7 @@ internal partial struct ChartGeometry
 						upperExtent = (float)upperValue / (float)(valueAxis.GetMaxValue() - valueAxis.GetMinValue()) * plotArea.Height;
 						if (!valueAxis.IsReversed())
 						{
-							if (!(value <= 0.0))
+							if (!(value < 0.0))
 							{
 								anchor.Y -= stackHeight;
 							}
@@ -1096,7 +1096,7 @@ internal partial struct ChartGeometry
 								anchor.Y += stackHeight;
 							}
 						}
-						else if (!(value <= 0.0))
+						else if (!(value < 0.0))
 						{
 							anchor.Y += stackHeight;
 						}

@@ -879,13 +879,21 @@ internal partial struct ChartGeometry
                         ErrorBarDrawer.ComputeValueRange(valueAxis, errorBars, value, j, series.GetSeriesCollection(), catCount, ref minusValue, ref plusValue);
                         // Error amounts are scaled by the same absolute sum as the bar, so they
                         // stay in percentage units.
-                        plusValue /= absoluteSum;
-                        minusValue /= absoluteSum;
+                        if (absoluteSum != 0.0)
+                        {
+                            plusValue /= absoluteSum;
+                            minusValue /= absoluteSum;
+                        }
+                        else
+                        {
+                            plusValue = 0.0;
+                            minusValue = 0.0;
+                        }
                         minusHeight = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * (float)rc.Height;
                         plusHeight = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * (float)rc.Height;
                         if (!valueAxis.IsReversed())
                         {
-                            if (value <= 0.0)
+                            if (value < 0.0)
                             {
                                 anchor.Y += stackHeight;
                             }
@@ -894,7 +902,7 @@ internal partial struct ChartGeometry
                                 anchor.Y -= stackHeight;
                             }
                         }
-                        else if (value <= 0.0)
+                        else if (value < 0.0)
                         {
                             anchor.Y -= stackHeight;
                         }

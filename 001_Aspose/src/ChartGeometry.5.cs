@@ -216,13 +216,21 @@ internal partial struct ChartGeometry
                     // The error range comes back in value units. It is turned into a share of the
                     // category total and then into pixels with the same span factor as the bars.
                     ErrorBarDrawer.ComputeValueRange(valueAxis, dataLabel, value, pointIndex, series.GetSeriesCollection(), pointCount, ref lower, ref upper);
-                    upper = upper / total;
-                    lower = lower / total;
+                    if (total != 0)
+                    {
+                        upper = upper / total;
+                        lower = lower / total;
+                    }
+                    else
+                    {
+                        upper = 0;
+                        lower = 0;
+                    }
                     lowerHeight = (float)lower / (float)(valueAxis.bskw() - valueAxis.bsla()) * plotArea.Height;
                     upperHeight = (float)upper / (float)(valueAxis.bskw() - valueAxis.bsla()) * plotArea.Height;
                     if (!valueAxis.bskq())
                     {
-                        if (value <= 0)
+                        if (value < 0)
                         {
                             anchor.Y += stackedHeight;
                         }
@@ -231,7 +239,7 @@ internal partial struct ChartGeometry
                             anchor.Y -= stackedHeight;
                         }
                     }
-                    else if (value <= 0)
+                    else if (value < 0)
                     {
                         anchor.Y -= stackedHeight;
                     }

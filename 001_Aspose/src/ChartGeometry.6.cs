@@ -183,7 +183,7 @@ internal partial struct ChartGeometry
 						// bar. For a mirrored point that is the opposite edge from a normal point.
 						if (point.GetMirrored())
 						{
-							connectorEnd = ((!(value >= 0.0)) ? new PointF(barRect.X, barRect.Bottom) : new PointF(barRect.X, barTop));
+							connectorEnd = ((!(value >= 0.0)) ? new PointF(barRect.X, barRect.Bottom) : new PointF(barRect.X, barRect.Y));
 						}
 						else
 						{
@@ -360,10 +360,10 @@ internal partial struct ChartGeometry
 					lastParent = leaf.aacq;
 					DataLabel3 parentLabel = parentPoint.GetLabel2();
 					int parentTextWidth = (int)lastParent.aacz() - 2 * padding;
-					SizeF parentSize = DataLabelRenderer.MeasureLabel(context, series.GetHost().GetPrimaryAxis(), series.GetDisplayOptions(), series.GetIndex(), pointIndex, parentTextWidth, new SizeF((float)lastParent.aacz(), (float)lastParent.aada()), true, 0);
+					SizeF parentSize = DataLabelRenderer.MeasureLabel(context, series.GetHost().GetPrimaryAxis(), series.GetDisplayOptions(), series.GetIndex(), lastParent.aacu(), parentTextWidth, new SizeF((float)lastParent.aacz(), (float)lastParent.aada()), true, 0);
 					parentLabel.bepg().aodv = new Rectangle(DrawingUtils.RoundToInt(plotArea.X + lastParent.aacx() + padding), DrawingUtils.RoundToInt(plotArea.Y + lastParent.aacy() + padding), DrawingUtils.CeilingToInt((double)parentSize.Width), DrawingUtils.CeilingToInt((double)parentSize.Height));
 					parentLabel.bepg().aebx();
-					DataLabelRenderer.DrawLabel(context, series.GetHost().GetPrimaryAxis(), series.GetDisplayOptions(), series.GetIndex(), pointIndex, parentLabel.bepg().aoec, true);
+					DataLabelRenderer.DrawLabel(context, series.GetHost().GetPrimaryAxis(), series.GetDisplayOptions(), series.GetIndex(), lastParent.aacu(), parentLabel.bepg().aoec, true);
 				}
 			}
 			else
@@ -570,6 +570,7 @@ internal partial struct ChartGeometry
 			GraphicsPath path = new GraphicsPath();
 			path.AddLines(ToPointArray((IList)pathPoints));
 			series.secondaryAxis().aohy(path);
+			path.Dispose();
 			context.RestoreState(savedState);
 		}
 		return result;

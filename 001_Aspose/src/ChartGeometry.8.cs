@@ -226,7 +226,7 @@ series = seriesList.GetConditionAt(seriesIndex);
 label = series.GetSeriesCollection().opb(pointIndex).GetLabel2();
 DataLabelRenderer.AttachDataLabels(chart, seriesIndex, pointIndex, false);
 System.Drawing.SizeF size = DataLabelRenderer.MeasureLabel(context, chart.GetPrimaryAxis(), seriesList, seriesIndex, pointIndex, (int)chart.GetHeaderText().alqv(), index);
-left = anchor.X-size.Width/2f;
+left = anchor.X-size.Width-4f;
 top = anchor.Y-size.Height/2f;
 label.bepg().aodv = new System.Drawing.Rectangle(DrawingUtils.RoundToInt(left), DrawingUtils.RoundToInt(top), DrawingUtils.CeilingToInt(size.Width), DrawingUtils.CeilingToInt(size.Height));
 label.bepg().aebx();
@@ -1032,6 +1032,7 @@ context.DrawLine(pen, current[1], previous[1]);
 context.DrawLine(pen, previous[1], previous[0]);
 brush.Dispose();
 pen.Dispose();
+path.Dispose();
 }
 private static System.Drawing.PointF ComputeLabelPoint(ChartTitle chart, float top, float offsetY, float position, float width, float depth, int index, int count, bool unused) {
 float shift, inset, span, center, offset;

@@ -216,7 +216,8 @@ internal abstract class ChartGroupTarget : CollectionBase
 		{
 			if (other != null && other.Count > 0)
 			{
-				arrayList6.AddRange(this.InnerList);
+				arrayList6.AddRange(arrayList);
+				arrayList6.AddRange(arrayList2);
 			}
 			else
 			{
@@ -275,10 +276,10 @@ internal abstract class ChartGroupTarget : CollectionBase
 				segments.Insert(i + 1, segment);
 				break;
 			}
-			if (num < 0)
+			if (num < 0 || i == 0)
 			{
 				segments.RemoveAt(index + 1);
-				segments.Insert(i, segment);
+				segments.Insert(num < 0 ? i + 1 : 0, segment);
 				break;
 			}
 		}

@@ -452,7 +452,7 @@ internal abstract class ChartLabelBase : IDisposable
 	{
 		// The tolerance is about 0.5 degrees and allows for angles just below 0 or just above -2π.
 		double tolerance = 0.008697830681563268;
-		return Rotation < tolerance && Rotation > -3.141592653589793 || Rotation < -6.283185307179586 + tolerance;
+		return Rotation < tolerance && Rotation > -tolerance || Rotation < -6.283185307179586 + tolerance;
 	}
 
 	/// <summary>

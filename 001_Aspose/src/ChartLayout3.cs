@@ -364,6 +364,7 @@ internal struct ChartLayout3
                 rects.Add(rect);
             }
         }
+        format.Dispose();
         return rects;
     }
     private static System.Drawing.SizeF MeasureLabelOverflow(System.Drawing.RectangleF bounds, ChartSeries series)

@@ -152,6 +152,7 @@ internal struct ChartLayoutHelper {
 			// value.
 			if (currentData.GetFillFormat().HasExplosion() && currentData.GetFillFormat().GetExplosion().SavedValue != 0) {
 				currentData.GetFillFormat().GetExplosion().SetValue(currentData.GetFillFormat().GetExplosion().SavedValue);
+				currentData.GetFillFormat().GetExplosion().SavedValue = 0;
 			}
 		}
 		gr.RestoreState(state);
@@ -187,7 +188,7 @@ internal struct ChartLayoutHelper {
 				category = (index >= 0 && (index < chart.GetPrimaryAxis().CategoryValues.Count)) ? DataLabelRenderer.FormatValue(chart.GetPrintSettings(),
 					 chart.GetPrimaryAxis().CategoryValues[index], plugValue, textField, chart.IsEnabledFlag()) : chart.GetDescription();
 			} else {
-				category = (index == -1 ? chart.GetDescription() : DataLabelRenderer.FormatValue(chart.GetPrintSettings(),
+				category = (index == -1 || index >= chart.GetPrimaryAxis().CategoryValues.Count ? chart.GetDescription() : DataLabelRenderer.FormatValue(chart.GetPrintSettings(),
 					 chart.GetPrimaryAxis().CategoryValues[index], plugValue, linkage.ShowCategoryName(), chart.IsEnabledFlag()));
 			}
 		}
@@ -256,16 +257,17 @@ internal struct ChartLayoutHelper {
 			for (int index1 = 0; index1 < linkage.GetCharacters().Count; ++index1)
 			{
 				ITextStyle rt = linkage.GetCharacters()[index1];
+				string title = rt.Title();
 				// Only the first matching placeholder is replaced in each run.
-				if (rt.Title().IndexOf(StringTable.Get(-301373656)) >= 0)
-					rt.Title(rt.Title().Replace(StringTable.Get(-301373656), sep));
-				else if (rt.Title().IndexOf(StringTable.Get(-301373668)) >= 0)
-					rt.Title(rt.Title().Replace(StringTable.Get(-301373668), category));
-				else if (rt.Title().IndexOf(StringTable.Get(-301373690)) >= 0)
-					rt.Title(rt.Title().Replace(StringTable.Get(-301373690), singleValue));
-				else if (rt.Title().IndexOf(StringTable.Get(-301128758)) >= 0)
-					rt.Title(rt.Title().Replace(StringTable.Get(-301128758), percentValue));
-				labelTemp += rt.Title();
+				if (title.IndexOf(StringTable.Get(-301373656)) >= 0)
+					title = title.Replace(StringTable.Get(-301373656), sep);
+				else if (title.IndexOf(StringTable.Get(-301373668)) >= 0)
+					title = title.Replace(StringTable.Get(-301373668), category);
+				else if (title.IndexOf(StringTable.Get(-301373690)) >= 0)
+					title = title.Replace(StringTable.Get(-301373690), singleValue);
+				else if (title.IndexOf(StringTable.Get(-301128758)) >= 0)
+					title = title.Replace(StringTable.Get(-301128758), percentValue);
+				labelTemp += title;
 			}
 			label = labelTemp;
 		}

@@ -134,6 +134,11 @@ internal sealed class ChartPartReader3
     private ArrayList ReadItems()
     {
         ArrayList items = new ArrayList();
+        if (this.m_reader.IsEmptyElement())
+        {
+            this.m_reader.SkipElementContent();
+            return items;
+        }
         this.m_reader.Read();
         while (DocumentHelpers.AdvanceToStart(this.m_reader))
         {
@@ -265,6 +270,7 @@ internal sealed class ChartPartReader3
                 }
             }
             this.m_reader.ResetToRoot();
+        }
             if (this.m_reader.IsEmptyElement())
             {
                 this.m_reader.SkipElementContent();
@@ -282,6 +288,7 @@ internal sealed class ChartPartReader3
                 {
                     if (!(control is ListBoxData))
                     {
+                        this.m_reader.SkipElementContent();
                         continue;
                     }
                     // Each selection child adds a ConfigEntry to the list box's Items, which
@@ -310,13 +317,16 @@ internal sealed class ChartPartReader3
                     {
                         this.m_reader.SkipElementContent();
                     }
+                    else
+                    {
+                        this.m_reader.SkipElementContent();
+                    }
                 }
                 else
                 {
                     this.m_reader.SkipElementContent();
                 }
             }
-        }
     }
 
     /// <summary>

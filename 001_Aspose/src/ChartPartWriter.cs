@@ -44,8 +44,14 @@ internal sealed class ChartPartWriter : PartWriterBase
 				{
 					ArchiveEntry part = context.Archive.GetEntry(workbook.SourceFile.ThemePath);
 					Stream val = context.Archive.OpenEntry(part);
-					tree = DocumentHelpers.LoadStream(val);
-					val.Close();
+					try
+					{
+						tree = DocumentHelpers.LoadStream(val);
+					}
+					finally
+					{
+						val.Close();
+					}
 				}
 				else
 				{

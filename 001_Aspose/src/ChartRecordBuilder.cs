@@ -66,7 +66,7 @@ internal sealed class ChartRecordBuilder : TaggedBlock
 	}
 
 	/// <summary>
-	/// The value byte is set only for true, and it is set to 0; false leaves the buffer as it was.
+	/// The value byte is set only for true, and it is set to 1; false leaves the buffer as it was.
 	/// It returns 6 bytes used.
 	/// </summary>
 	internal static int WriteBoolField(bool value, byte type, byte[] bytes, int pos)
@@ -75,7 +75,7 @@ internal sealed class ChartRecordBuilder : TaggedBlock
 		bytes[pos + 2] = type;
 		if (value)
 		{
-			bytes[pos + 4] = 0;
+			bytes[pos + 4] = 1;
 		}
 		return 6;
 	}

@@ -75,7 +75,7 @@ internal sealed class ChartAxisScale : AxisLayoutData
 				throw new CellsException(ExceptionType.Chart, "Invalid Skip Labels For Category Axis");
 			}
 			// Values with more than one significant decimal digit are rounded to two places; past
-			// two, one more trailing character is dropped from the rounded text unless it is whole.
+			// two, the rounded value is cut to one decimal unless it is whole.
 			int decpoint = DrawingUtils.GetSignificantDigits(value);
 			//We take max 2 decimal points
 			if (decpoint > 1)
@@ -89,7 +89,7 @@ internal sealed class ChartAxisScale : AxisLayoutData
 				}
 				//So, We have taken 3 digit
 				//So, We will decrease its 1 digit
-				m_LogBase = System.Convert.ToDouble((tempval.ToString().Substring(0, tempval.ToString().Length - 1)));
+				m_LogBase = (double)(System.Math.Truncate((decimal)tempval * 10) / 10);
 			}
 			else
 			{

@@ -160,7 +160,7 @@ internal sealed class ChamferedOutlineShape : ShapeBase
 					array2[7] = new System.Drawing.PointF(baseRect.X, num2 + baseRect.Y);
 					break;
 				case 3:
-					array2[0] = new System.Drawing.PointF(num2 + baseRect.X, baseRect.Y);
+					array2[0] = new System.Drawing.PointF(num + baseRect.X, baseRect.Y);
 					array2[1] = new System.Drawing.PointF(baseRect.Right - num2, baseRect.Y);
 					array2[2] = new System.Drawing.PointF(baseRect.Right, num2 + baseRect.Y);
 					array2[3] = new System.Drawing.PointF(baseRect.Right, baseRect.Bottom - num);

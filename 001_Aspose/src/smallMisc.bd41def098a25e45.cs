@@ -454,7 +454,10 @@ internal partial struct AxisPainter
 						else
 						{
 							MeasuredFont latinFont = new MeasuredFont(textOptions.LatinName, textFormat.GetDrawingFont().Size, textFormat.GetDrawingFont().Style);
-							DrawTextInRectangleF(c, rectangularRect, text, textFormat.GetRotationAngle(), latinFont.CreateFont(true), labelColor, horizontalAlignmentForImageText, verticalTextAlignment);
+							using (Font latinDrawingFont = latinFont.CreateFont(true))
+							{
+								DrawTextInRectangleF(c, rectangularRect, text, textFormat.GetRotationAngle(), latinDrawingFont, labelColor, horizontalAlignmentForImageText, verticalTextAlignment);
+							}
 						}
 					}
 					else

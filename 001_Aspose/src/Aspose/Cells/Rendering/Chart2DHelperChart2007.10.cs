@@ -367,9 +367,9 @@ namespace Aspose.Cells.Rendering
                     GetYScale(allValue, out curTmp, out curLen);
                     string tmpStr = curTmp.ToString();
 
-                    // ToString follows the current culture, and IndexOf > 0 ignores a leading 5.
+                    // ToString follows the current culture, and a leading 5 counts too.
                     // For curTmp 0.5 with the second test holding, the step becomes 0.2.
-                    if (tmpStr.IndexOf('5') > 0 && UtilDrawing.Reduce2Double(curLen, allValue) == curTmp)
+                    if (tmpStr.IndexOf('5') >= 0 && UtilDrawing.Reduce2Double(curLen, allValue) == curTmp)
                     {
                         step = curTmp * 0.4;
                     }

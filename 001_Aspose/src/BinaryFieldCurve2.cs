@@ -34,19 +34,13 @@ internal sealed class BinaryFieldCurve2 : BinaryCurveBase
     {
         return num == 6;
     }
-    public override IPoint GetInfinity
+    public override IPoint GetInfinity()
     {
-        get
-        {
-            return this.infinityPoint;
-        }
+        return this.infinityPoint;
     }
-    public override int GetFieldSize
+    public override int GetFieldSize()
     {
-        get
-        {
-            return 131;
-        }
+        return 131;
     }
     public override FieldElement2 CreatePoint(Org.BouncyCastle.Math.BigInteger bigInteger)
     {
@@ -60,12 +54,9 @@ internal sealed class BinaryFieldCurve2 : BinaryCurveBase
     {
         return new CurvePoint9(this, x, y, array);
     }
-    public override bool HasValidParameters
+    public override bool HasValidParameters()
     {
-        get
-        {
-            return false;
-        }
+        return false;
     }
     public int GetDegree()
     {

@@ -63,9 +63,15 @@ internal abstract class BitSetBase : BitSetRoot
                 stb.Append(WordFormatter.FormatWord(bits[i]));
                 stb.Append(',');
             }
-            // Replaces the trailing comma with the closing brace; with no words, this overwrites
-            // the opening brace instead.
-            stb[stb.Length - 1] = '}';
+            // Replaces the trailing comma with the closing brace, or appends it when there are no words.
+            if ((this.length + 0x1f) >> 5 > 0)
+            {
+                stb[stb.Length - 1] = '}';
+            }
+            else
+            {
+                stb.Append('}');
+            }
             return stb.ToString();
         }
     }

@@ -90,9 +90,9 @@ internal abstract partial class BitSet : BitVectorBase
                 builder.Append(WordFormatter.Format(words[t]));
                 builder.Append(',');
             }
-            // Replaces the trailing comma with '}'. When no words are written, the last character
-            // appended before the loop is overwritten instead.
-            builder[builder.Length - 1] = '}';
+            // Replaces the trailing comma with '}', or appends it when no words are written.
+            if (((length + 31) >> 5) > 0) builder[builder.Length - 1] = '}';
+            else builder.Append('}');
             return builder.ToString();
         }
     } // WordBitSet

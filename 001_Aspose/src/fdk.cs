@@ -66,8 +66,16 @@ internal abstract partial class fdk : coq
 				stringBuilder.Append(fkq.bhna(this.bfjj[i]));
 				stringBuilder.Append(',');
 			}
-			// The trailing comma is overwritten with the closing brace.
-			stringBuilder[stringBuilder.Length - 1] = '}';
+			// The trailing comma is overwritten with the closing brace, or the brace is appended when
+			// there are no words.
+			if (this.bfjk + 31 >> 5 > 0)
+			{
+				stringBuilder[stringBuilder.Length - 1] = '}';
+			}
+			else
+			{
+				stringBuilder.Append('}');
+			}
 			return stringBuilder.ToString();
 		}
 	}

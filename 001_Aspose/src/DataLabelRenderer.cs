@@ -1609,6 +1609,7 @@ internal struct DataLabelRenderer
         }
         else
         {
+            SolidBrush brush = new SolidBrush(color);
             int absAngle = Math.Abs(angle);
             switch (absAngle)
             {
@@ -1619,10 +1620,10 @@ internal struct DataLabelRenderer
                     // pixel keeps descenders from clipping.
                     bounds = new RectangleF(-bounds.Height / 2, -bounds.Width / 2, bounds.Height, bounds.Width);
                     bounds.Height += 0.5f;
-                    graphics.DrawString(text, font, new SolidBrush(color), bounds, format);
+                    graphics.DrawString(text, font, brush, bounds, format);
                     break;
                 case 0:
-                    graphics.DrawString(text, font, new SolidBrush(color), bounds, format);
+                    graphics.DrawString(text, font, brush, bounds, format);
                     break;
                 default:
                     // The diagonal is the widest a rotated line can be and still fit the box. For
@@ -1634,10 +1635,12 @@ internal struct DataLabelRenderer
                     graphics.TranslateTransform(bounds.Left + bounds.Width / 2f, bounds.Top + bounds.Height / 2f);
                     graphics.RotateTransform(-angle);
                     var rect = new RectangleF(-textSize.Width / 2f, -textSize.Height / 2, textSize.Width, textSize.Height);
-                    graphics.DrawString(text, font, new SolidBrush(color), rect, format);
+                    graphics.DrawString(text, font, brush, rect, format);
                     break;
             }
+            brush.Dispose();
         }
+        format.Dispose();
 
         graphics.RestoreState(graphicsState);
     }

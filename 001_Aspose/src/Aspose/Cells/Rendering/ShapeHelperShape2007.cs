@@ -781,9 +781,10 @@ namespace Aspose.Cells.Rendering
                 // infinite.
                 float ratioW = shape.Width / bw;
                 float ratioH = shape.Height / bh;
+                g.TranslateTransform(shape.X, shape.Y);
                 g.ScaleTransform(ratioW, ratioH);
                 //Draw backgroundColor
-                System.Drawing.RectangleF cRect = new RectangleF(shape.X, shape.Y, bw, bh);
+                System.Drawing.RectangleF cRect = new RectangleF(0, 0, bw, bh);
                 System.Drawing.Brush backBrush = new System.Drawing.SolidBrush(back);
                 g.FillRectangle(backBrush, cRect);
                 //Left check rect

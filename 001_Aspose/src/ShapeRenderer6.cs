@@ -587,8 +587,8 @@ internal struct ShapeRenderer6
 		{
 			// Thumb height and offset are fractions of the track left between the two 11-high
 			// buttons. Example: 10 items, top index 2, last drawn 4, track 100 gives offset 30 and
-			// height 50.
-			float num5 = (float)(num4 + 1) / (float)e.GetSeries().Count * (rectangleF.Height - rectangleF4.Height - rect.Height);
+			// height 30.
+			float num5 = (float)(num4 - e.GetTopIndex() + 1) / (float)e.GetSeries().Count * (rectangleF.Height - rectangleF4.Height - rect.Height);
 			float num6 = (float)(e.GetTopIndex() + 1) / (float)e.GetSeries().Count * (rectangleF.Height - rectangleF4.Height - rect.Height);
 			RectangleF rect2 = new RectangleF(rectangleF3.X, rectangleF3.Y + rectangleF4.Height + num6, num, num5);
 			DrawScrollButton(c, rect2);

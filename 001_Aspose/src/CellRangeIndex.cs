@@ -69,7 +69,7 @@ internal sealed class CellRangeIndex : CmapSubtable
 
 	/// <summary>
 	/// Builds one single-code group per entry, in SortedList key order, without merging adjacent
-	/// codes. Any entry with ahty set throws.
+	/// codes. Any entry with Next set throws.
 	/// </summary>
 	internal override void Process(SortedList dr)
 	{
@@ -80,7 +80,7 @@ internal sealed class CellRangeIndex : CmapSubtable
 		for (int index = 0; index < dr.Count; ++index)
 		{
 			CharInfo position = (CharInfo) dr.GetKey(index);
-			if (position.ahty != null)
+			if (position.Next != null)
 				throw new InvalidOperationException(StringTable.xjd(-301287960));
 			int primary = position.Primary;
 			int num = (int) dr.GetByIndex(index);

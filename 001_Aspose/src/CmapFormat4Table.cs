@@ -164,7 +164,7 @@ internal sealed class CmapFormat4Table : CmapSubtable
 		for (int i = 0; i < c.Count; i++)
 		{
 			CharInfo charInfo = (CharInfo)c.GetKey(i);
-			if (charInfo.ahty != null)
+			if (charInfo.Next != null)
 			{
 				throw new InvalidOperationException(StringTable.xjd(-301287960));
 			}

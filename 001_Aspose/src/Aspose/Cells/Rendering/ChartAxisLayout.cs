@@ -33,8 +33,10 @@ namespace Aspose.Cells.Rendering
         else
           secondarySeries.bzoj(series);
       }
-      // The primary list is assumed to hold at least one series. This is not checked, because the
-      // early return above guarantees only that the full list is non-empty.
+      // The early return above guarantees only that the full list is non-empty, so a chart with
+      // every series on the secondary group also returns here.
+      if (primarySeries.Count == 0)
+        return;
       ChartSeries primaryFirst = primarySeries.bzoj(0);
       // A placeholder series of type 14 stands in when there is no secondary series, so the
       // secondary calls below always have an object to read.

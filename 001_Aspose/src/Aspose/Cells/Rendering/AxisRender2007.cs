@@ -39,8 +39,8 @@ namespace Aspose.Cells.Rendering
 		internal DisplayUnitRender2007 DisplayUnitInternal => (DisplayUnitRender2007)(object)displayUnit;
 
 		/// <summary>
-		/// Once GetDecuple exceeds 1, the value is rounded to two decimals. Above 2, the last
-		/// character of the rounded text of a fractional value is also dropped, e.g. 123.46 becomes 123.4.
+		/// Once GetDecuple exceeds 1, the value is rounded to two decimals. Above 2, a fractional
+		/// rounded value is also cut to one decimal, e.g. 123.46 becomes 123.4.
 		/// </summary>
 		public override double LogBase
 		{
@@ -64,7 +64,7 @@ namespace Aspose.Cells.Rendering
 					}
 					else
 					{
-						logBase = System.Convert.ToDouble(roundedValue.ToString().Substring(0, roundedValue.ToString().Length - 1));
+						logBase = (double)(System.Math.Truncate((decimal)roundedValue * 10) / 10);
 					}
 				}
 				else

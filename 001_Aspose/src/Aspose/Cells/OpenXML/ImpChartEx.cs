@@ -430,16 +430,16 @@ namespace Aspose.Cells.OpenXML
                 }
             }
 
-            // txPr takes precedence here. The tx branch runs only when the title has no txPr.
+            // txPr is applied first; tx is then applied with the txPr font.
             if (txPr != null)
             {
                 txPr.SetTxPrToTitle(title, _worksheets, isChartTitle);
             }
-            else if (hasTx)
+            if (hasTx)
             {
                 if (tx != null)
                 {
-                    tx.SetTxToTitle(null, title, _worksheets, isChartTitle);
+                    tx.SetTxToTitle(txPr == null ? null : txPr.FontInfo, title, _worksheets, isChartTitle);
                 }
                 // A title that had tx but no text ends up with an empty string, which keeps it out
                 // of automatic text.
@@ -448,7 +448,7 @@ namespace Aspose.Cells.OpenXML
                     title.InnerText = "";
                 }
             }
-            else
+            else if (txPr == null)
             {
                 title.IsAutoText = true;
             }
@@ -958,6 +958,9 @@ namespace Aspose.Cells.OpenXML
                         break;
                     case "maxPosition":
                         ReadValueColorPositionValue(rdr, valueColor.MaxColorPosition);
+                        break;
+                    default:
+                        rdr.Skip();
                         break;
                 }
             }

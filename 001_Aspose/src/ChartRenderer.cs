@@ -648,7 +648,9 @@ internal sealed class ChartRenderer : IDisposable
 			total = total + item;
 		}
 
-		RectangleF pieBounds = RectangleHelper.GetPathBounds (GetSlicesPath());
+		GraphicsPath slicesPath = GetSlicesPath();
+		RectangleF pieBounds = RectangleHelper.GetPathBounds (slicesPath);
+		slicesPath.Dispose();
 		ArrayList placedRects = new ArrayList();
 		// LocateLabel fills both lists for each OutsideEnd label, so the same index pairs a
 		// rectangle with its anchor.
@@ -1290,6 +1292,7 @@ internal sealed class ChartRenderer : IDisposable
 				// The Xor leaves the part of the bounds outside the slice, plus any part of the
 				// slice beyond the bounds. The label's overlap with that region is passed to szi.
 				exceptRegion.Xor (pieceSection);
+				pieceSection.Dispose();
 
 				if ((int)slice.ausb().GetLabel2().GetShape2().aebs().bgxn() == 0
 				    ||
@@ -1367,6 +1370,8 @@ internal sealed class ChartRenderer : IDisposable
 	{
 		DataLabel2 pieceRotated = this.Rotate (slice, 0f);
 		bool hasPreviousIntersection = false;
+		swept = 0f;
+		inside = 0f;
 
 		// Each direction stops once the rotated copy's auro() has moved half of the original's
 		// aurp() away from the original's auro(). With step 0.5 and aurp() of 60, that is at most
@@ -2024,7 +2029,7 @@ internal sealed class ChartRenderer : IDisposable
 			DataLabel2[] parts = ((DataLabel2)list[0]).aurk (180f);
 			list[0] = parts[1];
 
-			if (parts[1].aurk() > 0f)
+			if (parts[0].aurk() > 0f)
 			{
 				list.Add (parts[0]);
 			}

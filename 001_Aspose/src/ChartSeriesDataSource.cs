@@ -168,7 +168,7 @@ internal sealed class ChartSeriesDataSource : ChartXmlWriter
 		}
 		bool hasText = false;
 		ArrayList values = source.GetValues(source.IsVerticalRange(), isStockChart, ref hasText, false);
-		CellArea cellArea = CellArea.CreateCellArea(firstRow, column, firstRow + values.Count - 1, column);
+		CellArea cellArea = CellArea.CreateCellArea(startRow, column, startRow + values.Count - 1, column);
 		ChartSeriesSource result = new ChartSeriesSource(Context.Chart, writeFormulas ? (StringTable.GetString(-301949320) + cellArea.ToRangeString()) : null, (ChartSeriesSource)null);
 		result.SetSeriesName(source.GetSeriesName());
 		result.SetLiterals(new ArrayList());

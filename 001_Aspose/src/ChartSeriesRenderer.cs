@@ -152,8 +152,8 @@ internal struct ChartSeriesRenderer {
                     } else {
                         errorOrigin.X += barWidth;
                     }
+                    errorBar.vfx(errorOrigin, plusLength, minusLength);
                 }
-                errorBar.vfx(errorOrigin, plusLength, minusLength);
                 // The signed length is turned into a left edge and a positive width. On a reversed
                 // value axis, positive lengths grow to the right of the axis. Otherwise they grow
                 // to the left.
@@ -549,8 +549,8 @@ internal struct ChartSeriesRenderer {
                     } else {
                         errorOrigin.X += barWidth;
                     }
+                    errorBar.vfx(errorOrigin, plusLength, minusLength);
                 }
-                errorBar.vfx(errorOrigin, plusLength, minusLength);
                 // Same signed-length conversion as in the category version, written with the
                 // branches in the other order.
                 if (!valueAxis.bskq()) {
@@ -753,8 +753,8 @@ internal struct ChartSeriesRenderer {
                     } else {
                         errorOrigin.X -= stackWidth;
                     }
+                    errorBar.vfx(errorOrigin, plusLength, minusLength);
                 }
-                errorBar.vfx(errorOrigin, plusLength, minusLength);
                 float barLeft;
                 // The segment ends at stackWidth from the axis and is barWidth long. For example,
                 // a stack end of 21 and a value of 5 on a 0–100, 400 px axis give a segment from
@@ -1008,8 +1008,8 @@ internal struct ChartSeriesRenderer {
                     } else {
                         errorOrigin.X -= stackWidth;
                     }
+                    errorBar.vfx(errorOrigin, plusLength, minusLength);
                 }
-                errorBar.vfx(errorOrigin, plusLength, minusLength);
                 float barLeft;
                 if (!valueAxis.bskq()) {
                     if (value >= 0d) {
@@ -1210,9 +1210,9 @@ internal struct ChartSeriesRenderer {
                         break;
                     }
                     // Error amounts are turned into percentages of the same total, so they share
-                    // the bar's scale.
-                    minusAmount = minusAmount * 100d / total;
-                    plusAmount = plusAmount * 100d / total;
+                    // the bar's scale. A total of 0 leaves them at 0.
+                    minusAmount = total != 0d ? minusAmount * 100d / total : 0d;
+                    plusAmount = total != 0d ? plusAmount * 100d / total : 0d;
                     plusLength = (float)plusAmount / (float)(valueAxis.bskw() - valueAxis.bsla()) * plotArea.Width;
                     minusLength = (float)minusAmount / (float)(valueAxis.bskw() - valueAxis.bsla()) * plotArea.Width;
                     if (!valueAxis.bskq()) {
@@ -1226,8 +1226,8 @@ internal struct ChartSeriesRenderer {
                     } else {
                         errorOrigin.X -= stackWidth;
                     }
+                    errorBar.vfx(errorOrigin, plusLength, minusLength);
                 }
-                errorBar.vfx(errorOrigin, plusLength, minusLength);
                 float barLeft;
                 if (!valueAxis.bskq()) {
                     if (value >= 0d) {
@@ -1422,8 +1422,8 @@ internal struct ChartSeriesRenderer {
                         minusAmount = errorBar.vge().Count > pointIndex ? errorBar.vfx(errorBar.vge()[pointIndex]) : 0d;
                         break;
                     }
-                    minusAmount = minusAmount * 100d / total;
-                    plusAmount = plusAmount * 100d / total;
+                    minusAmount = total != 0d ? minusAmount * 100d / total : 0d;
+                    plusAmount = total != 0d ? plusAmount * 100d / total : 0d;
                     plusLength = (float)plusAmount / (float)(valueAxis.bskw() - valueAxis.bsla()) * plotArea.Width;
                     minusLength = (float)minusAmount / (float)(valueAxis.bskw() - valueAxis.bsla()) * plotArea.Width;
                     if (!valueAxis.bskq()) {
@@ -1437,8 +1437,8 @@ internal struct ChartSeriesRenderer {
                     } else {
                         errorOrigin.X -= stackWidth;
                     }
+                    errorBar.vfx(errorOrigin, plusLength, minusLength);
                 }
-                errorBar.vfx(errorOrigin, plusLength, minusLength);
                 float barLeft;
                 if (!valueAxis.bskq()) {
                     if (value >= 0d) {
@@ -2316,6 +2316,8 @@ internal struct ChartSeriesRenderer {
                 }
                 context.DrawPath(outlinePen, frontFace);
                 context.DrawPath(outlinePen, topFace);
+                frontFace.Dispose();
+                topFace.Dispose();
             }
             // Only one end cap is visible: the tip face for positive lengths and the start face
             // for negative ones. Each branch returns so that the flat face is drawn only when the
@@ -2327,6 +2329,7 @@ internal struct ChartSeriesRenderer {
                     context.FillPath(endBrush, endFace);
                 }
                 context.DrawPath(outlinePen, endFace);
+                endFace.Dispose();
                 return;
             }
             if (length < 0f) {
@@ -2336,6 +2339,7 @@ internal struct ChartSeriesRenderer {
                     context.FillPath(startBrush, startFace);
                 }
                 context.DrawPath(outlinePen, startFace);
+                startFace.Dispose();
                 return;
             }
             System.Drawing.Drawing2D.GraphicsPath flatFace = new System.Drawing.Drawing2D.GraphicsPath();
@@ -2344,6 +2348,7 @@ internal struct ChartSeriesRenderer {
                 context.FillPath(flatBrush, flatFace);
             }
             context.DrawPath(outlinePen, flatFace);
+            flatFace.Dispose();
         } finally {
             if (outlinePen != null) {
                 ((System.IDisposable)outlinePen).Dispose();
@@ -2515,9 +2520,11 @@ internal struct ChartSeriesRenderer {
                 context.DrawLine(stripPen, tipTo, tipFrom);
                 context.DrawLine(stripPen, baseFrom, baseTo);
                 context.FillPath(stripBrush, strip);
+                ((System.IDisposable)stripPen).Dispose();
                 if (stripBrush != null) {
                     stripBrush.Dispose();
                 }
+                strip.Dispose();
                 // Together these two lines advance sweep by span.
                 sweep += span - step;
                 sweep += step;

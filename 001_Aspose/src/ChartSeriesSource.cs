@@ -827,7 +827,7 @@ internal sealed class ChartSeriesSource
 			int num = 1;
 			for (int i = 0; i < array.Length; i++)
 			{
-				CellRange area2 = array[0];
+				CellRange area2 = array[i];
 				num = Math.Max(num, rowMode ? (area2.wtq() ? 1 : area2.wtr()) : (area2.wtp() ? 1 : area2.wts()));
 			}
 			return num;
@@ -2006,7 +2006,7 @@ internal sealed class ChartSeriesSource
 					break;
 				case 57:
 				case 89:
-				case 105:
+				case 121:
 					sourceReader.AdvanceToken();
 					int index = sourceReader.ReadUInt16();
 					ArrayCellInfo info = options.cczl.Worksheets.cjev()[index];
@@ -2041,7 +2041,7 @@ internal sealed class ChartSeriesSource
 				{
 				case 57:
 				case 89:
-				case 105:
+				case 121:
 					reader.AdvanceToken();
 					int index2 = reader.ReadIndex();
 					ArrayCellInfo info2 = worksheetCollection.cjev()[index2];

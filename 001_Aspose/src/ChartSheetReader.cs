@@ -254,6 +254,7 @@ internal sealed class ChartSheetReader
                     e.SetLeftColumn(num2);
                 }
             }
+            c.ResetToRoot();
         }
         if (c.IsEmptyElement())
         {
@@ -270,9 +271,9 @@ internal sealed class ChartSheetReader
             }
             else if (str2 == StringTable.GetString(-301122675))
             {
-                // Margins found inside a custom view are written to the worksheet's page setup,
-                // not the view's own, unlike the header/footer and page setup branches beside it.
-                ReadPageMargins(c, this.worksheet.GetPageSetup());
+                // Margins found inside a custom view are written to the view's own page setup,
+                // like the header/footer and page setup branches beside it.
+                ReadPageMargins(c, e.GetPageSetup());
             }
             else if (str2 == StringTable.GetString(-301122573))
             {
@@ -329,6 +330,7 @@ internal sealed class ChartSheetReader
             {
                 // Enabled defaults to true when the attribute is absent.
                 this.currentView.ExtensionSettings.Enabled = c.GetAttributeBool(StringTable.GetString(-301208570), null, true);
+                c.SkipElementContent();
             }
             else
             {
@@ -392,7 +394,7 @@ internal sealed class ChartSheetReader
                         {
                             // The existing IsPercentScale value is the default, so an absent
                             // attribute leaves it unchanged.
-                            this.pageSetup.IsPercentScale = c.GetAttributeBool(StringTable.GetString(-301123529), null, this.pageSetup.IsPercentScale);
+                            this.pageSetup.IsPercentScale = !c.GetAttributeBool(StringTable.GetString(-301123529), null, !this.pageSetup.IsPercentScale);
                             c.SkipElementContent();
                             continue;
                         }

@@ -197,8 +197,11 @@ internal sealed class ChartTextStyler
 			{
 				XmlTokenReader reader = CreateReader(element);
 				shapeFormat.LineReference.Index = reader.GetAttributeValue("strRef", null);
-				CellColor2 color = BulletIdReader.ReadColor(reader);
-				shapeFormat.LineReference.Color = color;
+				if (!reader.IsEmptyElement())
+				{
+					CellColor2 color = BulletIdReader.ReadColor(reader);
+					shapeFormat.LineReference.Color = color;
+				}
 				break;
 			}
 			case "c:spPr":

@@ -1305,14 +1305,14 @@ internal sealed class ChartWriter2
         LegendRecord legendRecord = new LegendRecord();
         if (frame != null)
         {
-            legendRecord.bxrh(chart.cbws());
+            legendRecord.bxrh(frame);
         }
         legendRecord.bxrh((byte)chart.Legend.Position);
         legendRecord.Serialize(writer);
         writer.WriteInt(4147);
         int[] legendPosition = null;
         // Legend position data is written unless both of these layout flags are set on the frame.
-        if (!chart.cbws().ccba() || !chart.cbws().ccbd())
+        if (!frame.ccba() || !frame.ccbd())
         {
             ChartObjectData legendData = new ChartObjectData(true);
             legendPosition = legendData.WriteLegend(chart.Legend);
@@ -1333,7 +1333,7 @@ internal sealed class ChartWriter2
         bool frameBlockStarted = false;
         bool legendBlockStarted = false;
         // The legend frame is written only when it is not automatic.
-        if (!chart.cbws().ccbr())
+        if (!frame.ccbr())
         {
             ChartFrameFlagsRecord frameRecord;
             if (frame.ccbd())

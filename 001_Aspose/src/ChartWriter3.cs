@@ -325,7 +325,7 @@ internal class ChartWriter3 : PartWriterBase
 		}
 		if (!frame.IsAutoText)
 		{
-			WriteTextData(null, frame.GetTextFormula());
+			WriteTextData(frame.GetTextFormula(), null);
 		}
 		ChartXmlWriter.WriteFrameText(this.writer, frame);
 	}
@@ -666,7 +666,7 @@ internal class ChartWriter3 : PartWriterBase
 			}
 			break;
 		}
-		case ChartType.Sunburst:
+		case ChartType.Treemap:
 			// The grouping element is written only when flag 64 is set. Any mode other than Banner
 			// or None uses the first value.
 			if (layoutProperties.IsFlagSet(64))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Globalization;
 using Aspose.Cells;
 using Aspose.Cells.Charts;
 using Aspose.Cells.Drawing;
@@ -448,9 +449,9 @@ internal class ChartXmlWriter : PartWriterBase
 		{
 			for (num = 0; num < 3; num++)
 			{
-				// double.Parse uses the current culture, and fewer than nine fields throws
+				// double.Parse uses the invariant culture, and fewer than nine fields throws
 				// IndexOutOfRangeException.
-				array[num, i] = double.Parse(array2[i * 3 + num]);
+				array[num, i] = double.Parse(array2[i * 3 + num], CultureInfo.InvariantCulture);
 			}
 		}
 		return array;
@@ -514,7 +515,7 @@ internal class ChartXmlWriter : PartWriterBase
 			string[] array2 = text2.Split(separator);
 			for (num = 0; num < 3; num++)
 			{
-				array[num] = double.Parse(array2[num]);
+				array[num] = double.Parse(array2[num], CultureInfo.InvariantCulture);
 			}
 			// The first value is scaled by 4138 and mapped through 103.9 / x − 3.9. A value of
 			// 4138 gives x = 1 and a result of 100. A value of 8276 gives 51.95 − 3.9 = 48.05,
@@ -1885,7 +1886,7 @@ internal class ChartXmlWriter : PartWriterBase
 		for (int i = 0; i < datals.Count; i++)
 		{
 			string obj = (string)datals[i];
-			// Null entries are skipped, so the level lists contain only non-null literals.
+			// Null entries contribute no text but keep their position in the level lists.
 			if (obj != null)
 			{
 				string[] array = obj.Split('\n');
@@ -1894,6 +1895,10 @@ internal class ChartXmlWriter : PartWriterBase
 					num = array.Length;
 				}
 				arrayList.Add(array);
+			}
+			else
+			{
+				arrayList.Add(new string[0]);
 			}
 		}
 		for (int j = 0; j < num; j++)

@@ -682,11 +682,11 @@ internal sealed class ChartXmlWriter2
 		if (axis != null && axis.IsVisible)
 		{
 			WriteValueAxisStyle(axis, seriesAxisKey, false);
-			if (axis.MinorGridLines.FormattingType != Aspose.Cells.Charts.ChartLineFormattingType.None)
+			if (axis.MinorGridLines.FormattingType != Aspose.Cells.Charts.ChartLineFormattingType.None && !styleNames.ContainsKey(minorGridKey))
 			{
 				WriteGridStyle(axis.MinorGridLines, minorGridKey, true);
 			}
-			if (axis.MajorGridLines.FormattingType != Aspose.Cells.Charts.ChartLineFormattingType.None)
+			if (axis.MajorGridLines.FormattingType != Aspose.Cells.Charts.ChartLineFormattingType.None && !styleNames.ContainsKey(majorGridKey))
 			{
 				WriteGridStyle(axis.MajorGridLines, majorGridKey, true);
 			}
@@ -840,7 +840,7 @@ internal sealed class ChartXmlWriter2
 		if (transparency != 0.0)
 		{
 			double num = (1.0 - transparency) * 100.0;
-			string text = num + StringTable.GetString(-301423968);
+			string text = num.ToString(System.Globalization.CultureInfo.InvariantCulture) + StringTable.GetString(-301423968);
 			writer.WriteQualifiedAttribute(StringTable.GetString(-301329463), StringTable.GetString(-301286166), null, text);
 			writer.WriteQualifiedAttribute(StringTable.GetString(-301329463), StringTable.GetString(-301321658), null, text);
 		}
@@ -881,9 +881,9 @@ internal sealed class ChartXmlWriter2
 		if (transparency != 0.0)
 		{
 			// Same opacity conversion as for line series. Transparency 0.4 becomes 60, followed by
-			// the suffix. The number uses the default double-to-string conversion, so its format
-			// follows the current culture.
-			string text = ((1.0 - transparency) * 100.0) + StringTable.GetString(-301423968);
+			// the suffix. The number is formatted with the invariant culture, so its format does
+			// not depend on the current culture.
+			string text = ((1.0 - transparency) * 100.0).ToString(System.Globalization.CultureInfo.InvariantCulture) + StringTable.GetString(-301423968);
 			writer.WriteQualifiedAttribute(StringTable.GetString(-301329463), StringTable.GetString(-301286166), null, text);
 			writer.WriteQualifiedAttribute(StringTable.GetString(-301329463), StringTable.GetString(-301321658), null, text);
 		}
@@ -918,7 +918,7 @@ internal sealed class ChartXmlWriter2
 		double transparency = line.Transparency;
 		if (transparency != 0.0)
 		{
-			string text = ((1.0 - transparency) * 100.0) + StringTable.GetString(-301423968);
+			string text = ((1.0 - transparency) * 100.0).ToString(System.Globalization.CultureInfo.InvariantCulture) + StringTable.GetString(-301423968);
 			writer.WriteQualifiedAttribute(StringTable.GetString(-301329463), StringTable.GetString(-301286166), null, text);
 			writer.WriteQualifiedAttribute(StringTable.GetString(-301329463), StringTable.GetString(-301321658), null, text);
 		}
@@ -1937,7 +1937,7 @@ internal sealed class ChartXmlWriter2
 
 	private bool IsBubbleType(ChartType type)
 	{
-		if (chartType == Aspose.Cells.Charts.ChartType.Bubble || chartType == Aspose.Cells.Charts.ChartType.Bubble3D)
+		if (type == Aspose.Cells.Charts.ChartType.Bubble || type == Aspose.Cells.Charts.ChartType.Bubble3D)
 		{
 			return true;
 		}
@@ -1946,7 +1946,7 @@ internal sealed class ChartXmlWriter2
 
 	private bool IsScatterType(ChartType type)
 	{
-		if (chartType == Aspose.Cells.Charts.ChartType.Scatter || chartType == Aspose.Cells.Charts.ChartType.ScatterConnectedByCurvesWithDataMarker || chartType == Aspose.Cells.Charts.ChartType.ScatterConnectedByCurvesWithoutDataMarker || chartType == Aspose.Cells.Charts.ChartType.ScatterConnectedByLinesWithDataMarker || chartType == Aspose.Cells.Charts.ChartType.ScatterConnectedByLinesWithoutDataMarker)
+		if (type == Aspose.Cells.Charts.ChartType.Scatter || type == Aspose.Cells.Charts.ChartType.ScatterConnectedByCurvesWithDataMarker || type == Aspose.Cells.Charts.ChartType.ScatterConnectedByCurvesWithoutDataMarker || type == Aspose.Cells.Charts.ChartType.ScatterConnectedByLinesWithDataMarker || type == Aspose.Cells.Charts.ChartType.ScatterConnectedByLinesWithoutDataMarker)
 		{
 			return true;
 		}
@@ -2072,7 +2072,7 @@ internal sealed class ChartXmlWriter2
 				// Whole numbers are written without a fraction. For example, 4.0 becomes "4",
 				// while 2.5 goes through FormatDouble. The same text is used for the value
 				// attribute and the shown paragraph.
-				string text = ((!(num == Math.Floor(num))) ? ConversionHelper.FormatDouble(num) : ConversionHelper.FormatInt((int)num));
+				string text = ((!(num == Math.Floor(num)) || Math.Abs(num) > int.MaxValue) ? ConversionHelper.FormatDouble(num) : ConversionHelper.FormatInt((int)num));
 				writer.WriteEscapedAttribute(StringTable.GetString(-301307636), text);
 				writer.WriteSimpleElement(StringTable.GetString(-301329293));
 				writer.WriteText(text);
@@ -2215,7 +2215,8 @@ internal sealed class ChartXmlWriter2
 		double[,] array5 = ConversionHelper.MultiplyMatrix3x3(array4, a2);
 		// Column-major output: every element is followed by the separator, including the last one
 		// before the closing text.
-		return StringTable.GetString(-301306332) + array5[0, 0] + StringTable.GetString(-301352415) + array5[1, 0] + StringTable.GetString(-301352415) + array5[2, 0] + StringTable.GetString(-301352415) + array5[0, 1] + StringTable.GetString(-301352415) + array5[1, 1] + StringTable.GetString(-301352415) + array5[2, 1] + StringTable.GetString(-301352415) + array5[0, 2] + StringTable.GetString(-301352415) + array5[1, 2] + StringTable.GetString(-301352415) + array5[2, 2] + StringTable.GetString(-301352415) + StringTable.GetString(-301306347);
+		System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+		return StringTable.GetString(-301306332) + array5[0, 0].ToString(inv) + StringTable.GetString(-301352415) + array5[1, 0].ToString(inv) + StringTable.GetString(-301352415) + array5[2, 0].ToString(inv) + StringTable.GetString(-301352415) + array5[0, 1].ToString(inv) + StringTable.GetString(-301352415) + array5[1, 1].ToString(inv) + StringTable.GetString(-301352415) + array5[2, 1].ToString(inv) + StringTable.GetString(-301352415) + array5[0, 2].ToString(inv) + StringTable.GetString(-301352415) + array5[1, 2].ToString(inv) + StringTable.GetString(-301352415) + array5[2, 2].ToString(inv) + StringTable.GetString(-301352415) + StringTable.GetString(-301306347);
 	}
 
 	/// <summary>
@@ -2361,11 +2362,11 @@ internal sealed class ChartXmlWriter2
 		string text = string.Empty;
 		foreach (Aspose.Cells.Charts.Series current in sourceChart.NSeries)
 		{
-			// The separator is appended before every series after the first contribution. This
-			// includes series that contribute nothing, which can leave repeated separators.
-			stringBuilder.Append(text);
+			// The separator is appended before every contribution after the first one. Series
+			// that contribute nothing add no separator.
 			if (IsNumericSource(current.GetValuesSource()))
 			{
+				stringBuilder.Append(text);
 				AppendSourceReference(current.GetValuesSource(), stringBuilder);
 				text = StringTable.GetString(-301352415);
 			}

@@ -70,6 +70,8 @@ internal sealed class ChineseNumeralFormatter : jzq
 					'阡', '兆', '拾', '百', '阡'
 				};
 				break;
+			default:
+				return null;
 			}
 		}
 		else if (style == 1 || style == 3)

@@ -124,7 +124,10 @@ internal sealed class CipherFeedbackMode : ICipherState, BlockCipher2
 
 	public void Flush()
 	{
-		// Reloads the register from the IV but does not reseed the counters. Only Init does that.
+		// Reloads the register from the IV and marks the counters to be reseeded on the next block.
 		Array.Copy(iv, 0, register, 0, iv.Length);
+		pendingInit = 1;
+		counter0 = 0;
+		counter1 = 0;
 	}
 }

@@ -652,7 +652,7 @@ internal sealed class ChartContext2 : ChartElement
 		this.Title.CalculateLayout();
 		this.Caption.CalculateLayout();
 		this.Subtitle.CalculateLayout();
-		this.Subtitle.CalculateLayout();
+		this.Footnote.CalculateLayout();
 
 		this.GetLayout2().CalculateLayout();
 		this.GetScroller().CalculateLayout();

@@ -340,6 +340,9 @@ internal abstract class CipherSuiteBase : ProcessingOptionsBase, IHandshakeHandl
 		Extension = null;
 		Selected = -1;
 		Chosen = null;
+		Candidates = null;
+		Signatures = null;
+		Extras = null;
 		OutputParameters.Clear();
 	}
 

@@ -59,6 +59,7 @@ internal sealed class ClipRenderer
 
         Matrix matrix = drawn.GetCurrentMatrix().GetMatrix().Clone();
         saver.WriteAttribute("MatrixTransform", resolver.FormatMatrix(matrix));
+        matrix.Dispose();
         XmlStyleWriter.WriteRichTextRuns(saver, drawn.GetCurrentMatrix().GetTextRuns(), rect, resolver);
         if (img.GetPaintSource() != null && img.GetPaintSource().GetPenType() == PenType.SolidColor)
         {

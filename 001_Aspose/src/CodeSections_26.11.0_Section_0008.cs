@@ -97,7 +97,7 @@ internal sealed class DoubleFormatter
 				break;
 			case 'E':
 			case 'e':
-				if (hasExponent || start == 0 || start + 1 == text.Length)
+				if (hasExponent || start == 0 || start + 1 == end)
 				{
 					return false;
 				}
@@ -107,6 +107,10 @@ internal sealed class DoubleFormatter
 				char next = text[start + 1];
 				if (next == '-' || next == '+')
 				{
+					if (start + 2 == end)
+					{
+						return false;
+					}
 					start++;
 				}
 				start++;
@@ -128,8 +132,8 @@ internal sealed class DoubleFormatter
 			}
 		}
 		// When a separator was seen, exactly three characters must follow the last one up to the
-		// end of the text.
-		return lastGroup <= -1 || text.Length - lastGroup == 4;
+		// point after it, or up to the trimmed end when no point follows it.
+		return lastGroup <= -1 || end - lastGroup == 4 || text.IndexOf('.', lastGroup, end - lastGroup) != -1;
 	}
 
 	/// <summary>
@@ -573,7 +577,7 @@ internal sealed class DoubleFormatter
 		else if (expIndex == (negative ? 4 : 3) && text[expIndex - 1] == '0')
 		{
 			char[] chars;
-			if (expIndex - exponent > (negative ? maxDigits + 2 : maxDigits + 1))
+			if (expIndex - exponent - (negative ? 2 : 1) > maxDigits)
 			{
 				chars = new char[text.Length - 2];
 				if (negative)
@@ -613,7 +617,7 @@ internal sealed class DoubleFormatter
 			}
 			return new string(chars);
 		}
-		else if (expIndex - exponent <= (negative ? maxDigits + 1 : maxDigits))
+		else if (expIndex - exponent - (negative ? 1 : 0) <= maxDigits)
 		{
 			char[] chars = new char[expIndex - exponent];
 			if (negative)

@@ -81,25 +81,26 @@ internal sealed class PasswordHashCodec
 
 	public static bool VerifyPassword(string verifier, char[] password)
 	{
-		if (verifier.Length != 60)
+		if (verifier.Length < 60)
 		{
-			throw new ProcessingBaseException("The verifier string must be 60 bytes in size, the length was '" + verifier.Length + "'. Are you sure the response string was complete?");
+			throw new ProcessingBaseException("The verifier string must be at least 60 bytes in size, the length was '" + verifier.Length + "'. Are you sure the response string was complete?");
 		}
-		// These checks read a two-character id between '$' at 0 and 3 and two count digits between
-		// 3 and 6. The 7 header characters plus 22 + 31 make 60.
-		if (verifier[0] != '$' || verifier[3] != '$' || verifier[6] != '$')
+		// The id runs from 1 up to the second '$', which sits 57 characters before the end; two
+		// count digits follow it, then a third '$'. The header plus 22 + 31 make the whole length.
+		int idEnd = verifier.Length - 57;
+		if (verifier[0] != '$' || verifier[idEnd] != '$' || verifier[idEnd + 3] != '$')
 		{
-			throw new ArgumentException("The protection string is not valid, expected the '$' character as the 0, 3, and 6 element in the string", "verifier");
+			throw new ArgumentException("The protection string is not valid, expected the '$' character around the algorithm id and the spin count", "verifier");
 		}
-		string algorithm = verifier.Substring(1, 2);
+		string algorithm = verifier.Substring(1, idEnd - 1);
 		if (!PasswordHashCodec.SupportedAlgorithms.Contains(algorithm))
 		{
 			throw new ArgumentException("'" + algorithm + "' is not a valid algorithm identifier.", "verifier");
 		}
 		int spinCount;
-		if (!int.TryParse(verifier.Substring(4, 2), out spinCount))
+		if (!int.TryParse(verifier.Substring(idEnd + 1, 2), out spinCount))
 		{
-			throw new ArgumentException("Invalid spinCount amount: " + verifier.Substring(4, 2), "verifier");
+			throw new ArgumentException("Invalid spinCount amount: " + verifier.Substring(idEnd + 1, 2), "verifier");
 		}
 		if (spinCount < 4 || spinCount > 31)
 		{

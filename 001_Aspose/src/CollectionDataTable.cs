@@ -29,8 +29,8 @@ internal sealed class CollectionDataTable : ICellsDataTable
 		propertyMap = new Hashtable(properties.Count);
 		for (int i = 0; i < descriptors.Count; i++)
 		{
-			// Column names are upper-cased, but the name indexer looks up the original-case names
-			// in propertyMap.
+			// Column names are upper-cased; the name indexer falls back to them when a name is
+			// not an original-case key of propertyMap.
 			ColumnNames[i] = descriptors[i].Name.ToUpper();
 			// Hashtable.Add throws on a duplicate property name.
 			propertyMap.Add(descriptors[i].Name, descriptors[i]);
@@ -54,7 +54,19 @@ internal sealed class CollectionDataTable : ICellsDataTable
 	/// </summary>
 	public Object this[int index] => properties[index].GetValue(enumerator.Current);
 
-	public Object this[String name] => ((PropertyDescriptor)propertyMap[name]).GetValue(enumerator.Current);
+	public Object this[String name]
+	{
+		get
+		{
+			object descriptor = propertyMap[name];
+			if (descriptor == null)
+			{
+				int i = Array.IndexOf(ColumnNames, name);
+				if (i >= 0) descriptor = properties[i];
+			}
+			return ((PropertyDescriptor)descriptor).GetValue(enumerator.Current);
+		}
+	}
 
 	/// <summary>
 	/// Returns false once the collection is exhausted.

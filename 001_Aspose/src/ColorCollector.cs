@@ -27,9 +27,8 @@ internal sealed class ColorCollector
 
         Style style;
         StyleTable styles = workbook.Worksheets.cjfi();
-        // This count comes from the font table rather than the style table, and null styles are
-        // skipped.
-        count = allSheets.Count;
+        // This count comes from the style table, and null styles are skipped.
+        count = styles.yao();
         for (int k = 0; k < count; k++)
         {
             style = styles.yan(k);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Drawing;
 using Aspose.Cells;
@@ -170,8 +171,8 @@ internal sealed class ColorScalePainter : BarRendererBase
 	}
 
 	/// <summary>
-	/// Unlike InterpolateTwoStop, out-of-range cells are not snapped to an end color, so the ratio
-	/// can fall outside 0..1.
+	/// As in InterpolateTwoStop, out-of-range cells take the matching end color, since the ratio
+	/// is kept within 0..1.
 	/// </summary>
 	private DrawingElement CreateTwoStopShape(RectangleF rect, double[] values, TextAlignmentType alignment)
 	{
@@ -198,6 +199,7 @@ internal sealed class ColorScalePainter : BarRendererBase
 				}
 			}
 		}
+		ratio = Math.Max(0.0, Math.Min(1.0, ratio));
 		cursor.Advance();
 		Color maxColor = Scale.MaxColor;
 		Color minColor = Scale.MinColor;

@@ -183,10 +183,10 @@ internal sealed class ColumnBinning
         }
         else
         {
-            // Ceiling of range over width, with a minimum of one bin. A zero width makes the
-            // division infinite or NaN rather than throwing.
+            // Ceiling of range over width, with a minimum of one bin. A zero width also gives
+            // one bin.
             num = (int)System.Math.Ceiling((this.Maximum - this.Minimum) / (double)this.BinWidth);
-            if (num == 0)
+            if (num == 0 || this.BinWidth <= 0)
             {
                 num = 1;
             }

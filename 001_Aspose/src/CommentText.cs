@@ -16,8 +16,7 @@ internal sealed class CommentText : RecordBase
 	/// <summary>
 	/// Layout: 1 byte set to 1, the string, a 4-byte run count, then 4 bytes per run (2-byte start,
 	/// 2-byte font index). Size is 5 + 2*length + 4 + 4*runs, e.g. "abc" with 2 runs is 23 bytes.
-	/// With no run list, one run at 0 is written. If Text is null, the buffer is not reallocated
-	/// here.
+	/// With no run list, one run at 0 is written. A null Text is written as an empty string.
 	/// </summary>
 	internal void WriteFontRuns(FontSettingCollection fontSettings, Workbook workbook)
 	{
@@ -34,6 +33,10 @@ internal sealed class CommentText : RecordBase
 		if (fontSettings.Text != null)
 		{
 			syg = new byte[5 + fontSettings.Text.Length * 2 + 4 + runCount * 4];
+		}
+		else
+		{
+			syg = new byte[5 + 4 + runCount * 4];
 		}
 		syg[0] = 1;
 		int startIndex = 1;

@@ -42,7 +42,7 @@ internal sealed class CommentWriter : IStreamFinalizer, IDisposable, ICountable
     public void Close(Stream stream)
     {
         // If the workbook has no significant-digits setting, 15 digits are used for this export.
-        // The setting is cleared again at the end of the multi-page path.
+        // The setting is cleared again at the end of each export path.
         bool significantDigitsSet = Context.brzc.cirt.cixl();
         if (!significantDigitsSet)
         {
@@ -89,12 +89,22 @@ internal sealed class CommentWriter : IStreamFinalizer, IDisposable, ICountable
         if (!Context.brzo)
         {
             SaveBody(stream);
+            if (!significantDigitsSet)
+            {
+                Context.brzc.cirt.cixh();
+            }
+
             return;
         }
 
         if (Context.brzr.cfmz)
         {
             SaveSingleFile(stream);
+            if (!significantDigitsSet)
+            {
+                Context.brzc.cirt.cixh();
+            }
+
             return;
         }
 

@@ -489,7 +489,12 @@ internal sealed class ArcMath
             sizeF = TextMetrics.MeasureStringSize(s3, font3, bounds.Size, stringFormat);
             bounds.Y = y3 + sizeF.Height;
         }
-        return new SizeF(bounds.Width + 24f, bounds.Y + 12f);
+        SizeF result = new SizeF(width + 24f, bounds.Y + 12f);
+        stringFormat.Dispose();
+        font.Dispose();
+        font2.Dispose();
+        font3.Dispose();
+        return result;
     }
 
     /// <summary>
@@ -648,7 +653,7 @@ internal sealed class ArcMath
             270f
         })
         {
-            if (ArcMath.IsAngleInRange(quadrantAngle, start, end, counterClockwise))
+            if (Math.Abs(sweepAngle) >= 360f || ArcMath.IsAngleInRange(quadrantAngle, start, end, counterClockwise))
             {
                 arrayList.Add(ArcMath.GetEllipsePointFromCenter(center, radiusX, radiusY, quadrantAngle));
             }

@@ -490,6 +490,8 @@ internal sealed class ChartLayoutApplier
             try
             {
                 model = engine.aiju(chart, false);
+                if (model == null)
+                    return;
                 this.ApplyFormats(chart, model);
                 // The plot area is rewritten only when the secondary plot area's check is false
                 // and the model reports auto sizing. Otherwise only formats change.

@@ -23,13 +23,13 @@ sealed class CompositeBlock2
     {
         if (!StatusCodes.IsValidCode(surface))
         {
-            throw new ArgumentException("surface", "Invalid surface code. It must be 1, 2, 3, or 4");
+            throw new ArgumentException("Invalid surface code. It must be 1, 2, 3, or 4", "surface");
         }
         // An empty list is rejected so that Read, which refuses a zero-length body, can always
         // parse what Write produced.
         if (data == null || data.Count < 1)
         {
-            throw new ArgumentException("d", "Data list cannot be null or empty.");
+            throw new ArgumentException("Data list cannot be null or empty.", "data");
         }
         // Code 1 carries exactly one element; Read enforces the same rule on parsed data.
         if (surface == 1 && data.Count != 1)

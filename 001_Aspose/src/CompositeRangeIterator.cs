@@ -69,8 +69,8 @@ internal sealed class CompositeRangeIterator : ArrayView
 
 	/// <summary>
 	/// Copies shared settings from source. keepPosition also carries over the walk position and
-	/// cached bounds. Without it, the row count comes from the new parts and the cached-bounds and
-	/// sparse-walk flags are cleared.
+	/// cached bounds. Without it, the row count and column ends come from the new parts and the
+	/// cached-bounds and sparse-walk flags are cleared.
 	/// </summary>
 	private CompositeRangeIterator(CompositeRangeIterator source, Cursor2[] parts, bool keepPosition)
 		: base(source.layoutFlags)
@@ -94,6 +94,12 @@ internal sealed class CompositeRangeIterator : ArrayView
 		else
 		{
 			rowCount = parts[0].Rows();
+			columnEnds = new int[parts.Length];
+			for (int i = 0, total = 0; i < parts.Length; i++)
+			{
+				total += parts[i].Columns();
+				columnEnds[i] = total;
+			}
 			// -385 clears bits 0x80 (bounds cached) and 0x100 (stepping by a part's own elements),
 			// because neither holds for the new parts.
 			layoutFlags &= -385;
@@ -125,7 +131,7 @@ internal sealed class CompositeRangeIterator : ArrayView
 		Cursor2[] result = new Cursor2[parts.Length];
 		for (int i = result.Length - 1; i > -1; i--)
 		{
-			// The parts are put in reverse order here.
+			// The column-major view is reversed, so the parts are put in reverse order here.
 			result[i] = parts[result.Length - i - 1].AsColumnMajor();
 		}
 		CompositeRangeIterator iterator = new CompositeRangeIterator(this, result, false);
@@ -233,6 +239,7 @@ internal sealed class CompositeRangeIterator : ArrayView
 	{
 		// column -1 marks "not started", so the next MoveNext resets all parts.
 		column = -1;
+		partIndex = 0;
 	}
 
 	public override bool MoveNext()
@@ -512,17 +519,13 @@ internal sealed class CompositeRangeIterator : ArrayView
 		{
 			return parts[first].RowRangeWith(rowIndex, start, count, layoutKind, order);
 		}
-		int last = Array.BinarySearch(columnEnds, first + 1, columnEnds.Length - first, start + count);
+		int last = Array.BinarySearch(columnEnds, first + 1, columnEnds.Length - first - 1, ((first == 0) ? start : (start + columnEnds[first - 1])) + count);
 		if (last < 0)
 		{
-			last = -last - 2;
-		}
-		else
-		{
-			last--;
+			last = -last - 1;
 		}
 		Cursor2[] slices = new Cursor2[last - first + 1];
-		slices[0] = parts[first].RowRangeWith(rowIndex, start, count, layoutKind, order);
+		slices[0] = parts[first].RowRangeWith(rowIndex, start, parts[first].Columns() - start, layoutKind, order);
 		// Length in the last part = absolute end of the span minus the first column of that part.
 		slices[slices.Length - 1] = parts[last].RowRangeWith(rowIndex, 0, ((first == 0) ? start : (start + columnEnds[first - 1])) + count - columnEnds[last - 1], layoutKind, order);
 		if (first + 1 < last)

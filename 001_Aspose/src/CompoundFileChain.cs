@@ -33,8 +33,18 @@ internal sealed class CompoundFileChain
 				break;
 			}
 			stream.Position = offset;
-			stream.Read(buffer, 0, layout.PageSize);
 			int entryBytes = layout.EntryMask * 4;
+			int read = 0;
+			int n;
+			while (read < layout.PageSize && (n = stream.Read(buffer, read, layout.PageSize - read)) > 0)
+			{
+				read += n;
+			}
+			if (read < entryBytes + 4)
+			{
+				context.udg = true;
+				break;
+			}
 			memoryStream.Write(buffer, 0, entryBytes);
 			// The last four bytes after the entries hold the little-endian number of the next
 			// sector.

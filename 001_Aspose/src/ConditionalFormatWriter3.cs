@@ -427,17 +427,18 @@ sealed class ConditionalFormatWriter3 : TaggedBlock
         return offset;
     }
     /// <summary>
-    /// 6 header bytes, plus each threshold's value entry and 5 bytes that hold its greater-or-equal
-    /// flag.
+    /// 6 header bytes, plus each written threshold's value entry and 5 bytes that hold its
+    /// greater-or-equal flag.
     /// </summary>
     int GetIconSetSize(IconSet iconSet)
     {
         int size = 6;
         if (iconSet.Cfvos.Count > 0)
         {
-            foreach (ConditionalFormattingValue item in iconSet.Cfvos)
+            int iconCount = (iconSet.Type == IconSetType.CustomSet) ? iconSet.Cfvos.Count : EnumStringConverter.GetIconSetIconCount(iconSet.Type);
+            for (int i = 0; i < iconSet.Cfvos.Count && i < iconCount; i++)
             {
-                size += this.GetValueSize(item) + 5;
+                size += this.GetValueSize(iconSet.Cfvos[i]) + 5;
             }
         }
         return size;
@@ -446,7 +447,10 @@ sealed class ConditionalFormatWriter3 : TaggedBlock
     {
         int offset = startOffset;
         offset += 3;
-        buffer[offset] = (byte)iconSet.Cfvos.Count;
+        // Only the icon count the set type defines is counted and written; extra thresholds are
+        // ignored.
+        int iconCount = (iconSet.Type == IconSetType.CustomSet) ? iconSet.Cfvos.Count : EnumStringConverter.GetIconSetIconCount(iconSet.Type);
+        buffer[offset] = (byte)iconCount;
         offset++;
         buffer[offset] = (byte)AlignmentCode.GetIconSetCode(iconSet.Type);
         offset++;
@@ -460,9 +464,7 @@ sealed class ConditionalFormatWriter3 : TaggedBlock
             buffer[offset] = (byte)((int)buffer[offset] | 4);
         }
         offset++;
-        // Only the icon count the set type defines is written. Extra thresholds are ignored, and
-        // too few raise an error naming the rule's first range.
-        int iconCount = (iconSet.Type == IconSetType.CustomSet) ? iconSet.Cfvos.Count : EnumStringConverter.GetIconSetIconCount(iconSet.Type);
+        // Too few thresholds raise an error naming the rule's first range.
         if (iconSet.Cfvos.Count < iconCount)
         {
             throw new CellsException(ExceptionType.ConditionalFormatting, this.AppendRangeInfo(null).Append("wrong icon set number").ToString());

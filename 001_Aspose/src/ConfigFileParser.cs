@@ -44,11 +44,13 @@ internal sealed class ConfigFileParser
             {
                 string keyword = this.ReadAtKeyword();
                 string name = this.StripVendorPrefix(keyword);
-                // Block at-rules are entered and their contents parsed as ordinary sections; other
-                // at-rules become a group labelled "@" plus the unprefixed name.
+                // Media and page blocks are entered and their contents parsed as ordinary sections;
+                // import and charset statements are skipped past their ';'. Other at-rules become a
+                // group labelled "@" plus the unprefixed name.
                 if (StringHelper.bfha(name, "media") || StringHelper.bfha(name, "page") || StringHelper.bfha(name, "import") || StringHelper.bfha(name, "charset"))
                 {
-                    while (!this.IsEndOfInput() && (this.CurrentChar() != '{'))
+                    char terminator = (StringHelper.bfha(name, "media") || StringHelper.bfha(name, "page")) ? '{' : ';';
+                    while (!this.IsEndOfInput() && (this.CurrentChar() != terminator))
                     {
                         this.Advance();
                     }
@@ -56,7 +58,10 @@ internal sealed class ConfigFileParser
                     {
                         this.Advance();
                     }
-                    this.ParseSections();
+                    if (terminator == '{')
+                    {
+                        this.ParseSections();
+                    }
                 }
                 else
                 {
@@ -132,18 +137,18 @@ internal sealed class ConfigFileParser
         this.SkipWhitespace();
         selector = builder.ToString().Trim();
         // Commas are rewritten first so the space split below runs on the already joined string.
+        if (selector.IndexOf(',') != -1)
+        {
+            string[] parts = selector.Split(new char[] { ',' });
+            selector = string.Empty;
+            for (int index = 0; index < (parts.Length - 1); index++)
+            {
+                selector = selector + parts[index].Trim() + ";";
+            }
+            selector = selector + parts[parts.Length - 1].Trim();
+        }
         if (selector.IndexOf(' ') != -1)
         {
-            if (selector.IndexOf(',') != -1)
-            {
-                string[] parts = selector.Split(new char[] { ',' });
-                selector = string.Empty;
-                for (int index = 0; index < (parts.Length - 1); index++)
-                {
-                    selector = selector + parts[index].Trim() + ";";
-                }
-                selector = selector + parts[parts.Length - 1].Trim();
-            }
             string[] words = StringHelper.bfhb(selector, ' ');
             selector = string.Empty;
             for (int index = 0; index < (words.Length - 1); index++)
@@ -210,7 +215,8 @@ internal sealed class ConfigFileParser
                 string name = this.StripVendorPrefix(keyword);
                 if (StringHelper.bfha(name, "media") || StringHelper.bfha(name, "page") || StringHelper.bfha(name, "charset") || StringHelper.bfha(name, "import"))
                 {
-                    while (!this.IsEndOfInput() && (this.CurrentChar() != '{'))
+                    char terminator = (StringHelper.bfha(name, "media") || StringHelper.bfha(name, "page")) ? '{' : ';';
+                    while (!this.IsEndOfInput() && (this.CurrentChar() != terminator))
                     {
                         this.Advance();
                     }
@@ -218,7 +224,10 @@ internal sealed class ConfigFileParser
                     {
                         this.Advance();
                     }
-                    this.ParseSections();
+                    if (terminator == '{')
+                    {
+                        this.ParseSections();
+                    }
                 }
                 else
                 {

@@ -54,7 +54,28 @@ internal sealed class ConnectionSource : RichValueLoader
         {
             // The entry size is cast to int, so the whole part has to fit in one array.
             byte[] data = new byte[(int)entry.GetSize()];
-            stream.Read(data, 0, data.Length);
+            int offset = 0;
+            try
+            {
+                while (offset < data.Length)
+                {
+                    int count = stream.Read(data, offset, data.Length - offset);
+                    if (count <= 0)
+                        break;
+                    offset += count;
+                }
+            }
+            catch
+            {
+                try
+                {
+                    stream.Close();
+                }
+                catch
+                {
+                }
+                throw;
+            }
             // The bytes are already copied by this point, so a failure while closing the entry
             // stream is ignored and the copy is still returned.
             try

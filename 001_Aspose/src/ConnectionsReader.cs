@@ -621,12 +621,12 @@ internal sealed class ConnectionsReader
 		{
 			if (reader.GetQualifiedName() == StringTable.GetString(-301125566))
 			{
-				// An empty fields container ends the whole definition read with return, while
-				// other methods here continue instead. Any sibling after it is then left unread.
+				// An empty fields container is skipped as a whole, and reading goes on with the
+				// next sibling.
 				if (reader.IsEmptyElement())
 				{
 					reader.SkipElementContent();
-					return;
+					continue;
 				}
 				reader.Read();
 				while (DocumentHelpers.AdvanceToStart(reader))
@@ -656,7 +656,15 @@ internal sealed class ConnectionsReader
 						definition.GetFields().Add(num, ParseDataFieldType(text2));
 						reader.SkipElementContent();
 					}
+					else
+					{
+						reader.SkipElementContent();
+					}
 				}
+			}
+			else
+			{
+				reader.SkipElementContent();
 			}
 		}
 	}
@@ -711,6 +719,7 @@ internal sealed class ConnectionsReader
 
 	private void ReadWebQuery(WebQueryConnection connection)
 	{
+		connection.HtmlFormatValue = Aspose.Cells.ExternalConnections.HtmlFormatHandlingType.All;
 		string text;
 		if (reader.HasAttributes())
 		{
@@ -825,6 +834,10 @@ internal sealed class ConnectionsReader
 					// has no effect.
 					reader.SkipElementContent();
 				}
+			}
+			else
+			{
+				reader.SkipElementContent();
 			}
 		}
 	}
@@ -1006,8 +1019,11 @@ internal sealed class ConnectionsReader
 				connection.SingleSignOnId = text2;
 			}
 		}
-		// Runs after every attribute, so the HTML format is always set to All. This also
-		// overwrites the value read for web queries.
-		connection.HtmlFormatValue = Aspose.Cells.ExternalConnections.HtmlFormatHandlingType.All;
+		// Runs after every attribute and sets the HTML format to All for connections other than
+		// web queries, which keep the value read for them.
+		if (!(connection is WebQueryConnection))
+		{
+			connection.HtmlFormatValue = Aspose.Cells.ExternalConnections.HtmlFormatHandlingType.All;
+		}
 	}
 }

@@ -47,8 +47,8 @@ internal sealed class ConnectorShape : ShapeBase
       }
       else
       {
-        bodyHeight = width - width * (Convert.ToSingle(((IndexPair2) this.RenderContext2.GetFrame().buyr[0]).GetRow()) / this.ShapeScale);
-        headLength = width - width * (16326f / this.ShapeScale);
+        bodyHeight = height - 2f * (height * (5838f / this.ShapeScale));
+        headLength = width - width * (Convert.ToSingle(((IndexPair2) this.RenderContext2.GetFrame().buyr[0]).GetRow()) / this.ShapeScale);
       }
     }
     else

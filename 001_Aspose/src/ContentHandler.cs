@@ -26,7 +26,7 @@ internal sealed class ContentHandler : CipherBase4
 
 	public override void Open()
 	{
-		new ShortCodeException(80);
+		throw new ShortCodeException(80);
 	}
 
 	public override void OpenFrom(ISourceAdapter source)

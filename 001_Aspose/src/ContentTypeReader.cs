@@ -153,9 +153,9 @@ internal sealed class ContentTypeReader
                 }
                 else
                 {
-                    // Unrecognized attributes are stored under their prefix, so they keep their
-                    // value.
-                    property.GetExtraAttributes().Add(reader.GetPrefix(), reader.ReadValueString());
+                    // Unrecognized attributes are stored under their qualified name, so they keep
+                    // their value.
+                    property.GetExtraAttributes().Add(attributeName, reader.ReadValueString());
                 }
             }
         }

@@ -66,6 +66,7 @@ internal class ControlCommonData
         SpecialEffect = source.SpecialEffect;
         MouseIcon = source.MouseIcon;
         PictureSizeMode = source.PictureSizeMode;
+        PictureTiling = source.PictureTiling;
         VersionInfo = source.VersionInfo;
         PictureAlignment = source.PictureAlignment;
         MousePointer = source.MousePointer;

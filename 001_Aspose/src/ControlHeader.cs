@@ -12,7 +12,7 @@ internal sealed class ControlHeader : RecordBase
 		{
 			// Only the first two bytes of the BitConverter output are kept.
 			Array.Copy(BitConverter.GetBytes(source.bmuv()), 0, syg, 0, 2);
-			if (source.bmur != null && source.bmus.abkj != null)
+			if (source.bmus != null && source.bmus.abkj != null)
 			{
 				Array.Copy(source.bmus.abkj, 0, syg, 2, 2);
 			}

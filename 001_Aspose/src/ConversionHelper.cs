@@ -501,7 +501,7 @@ internal sealed class ConversionHelper
 	/// <summary>
 	/// A prefix selects the OOXML parser and is stripped by six characters. Otherwise the ODS
 	/// parser is used, and one of two prefixes is stripped by five or three characters. Parsers are
-	/// created once per context and reused, which is why offsets and state are reset on every call.
+	/// created once per context and reused, which is why sheet, offsets and state are reset on every call.
 	/// </summary>
 	internal static byte[] EncodeFormula(string formula, WorkbookContext2 context, Worksheet sheet, object state)
 	{
@@ -516,6 +516,7 @@ internal sealed class ConversionHelper
 				context.OoxmlParser.SetDataParseMode();
 			}
 			parser = context.OoxmlParser;
+			parser.SetWorksheet(sheet);
 			formula = formula.Substring(6);
 		}
 		else
@@ -527,6 +528,7 @@ internal sealed class ConversionHelper
 				context.OdsParser.SetDataParseMode();
 			}
 			parser = context.OdsParser;
+			parser.SetWorksheet(sheet);
 			if (formula.StartsWith(StringTable.GetString(-301320557)))
 			{
 				formula = formula.Substring(5);
@@ -984,9 +986,9 @@ internal sealed class ConversionHelper
 	}
 
 	/// <summary>
-	/// Maps an angle into the range -90..90. Example: 120 gives 60, 200 gives -20, 300 gives 60.
+	/// Maps an angle into the range -90..90. Example: 120 gives 60, 200 gives -20, 300 gives -60.
 	/// Angles between 90 and 270 are reflected about 90 degrees, and angles from 270 upward are
-	/// measured as 360 minus the angle.
+	/// measured as the angle minus 360.
 	/// </summary>
 	internal static int NormalizeRotation(string value)
 	{
@@ -997,7 +999,7 @@ internal sealed class ConversionHelper
 		}
 		if (angle >= 270)
 		{
-			return 360 - angle;
+			return angle - 360;
 		}
 		return angle;
 	}
@@ -1137,7 +1139,7 @@ internal sealed class ConversionHelper
 
 	/// <summary>
 	/// Splits on ';' while treating text inside "..." and [...] as opaque, so a semicolon inside
-	/// quotes or brackets does not split. A segment of one character or fewer is stored as empty. A
+	/// quotes or brackets does not split. An empty segment is stored as empty. A
 	/// trailing ';' adds no final empty part.
 	/// </summary>
 	internal static string[] SplitOnSemicolonsQuoted(string text)
@@ -1150,9 +1152,8 @@ internal sealed class ConversionHelper
 			char ch = text[index];
 			if (ch == ';')
 			{
-				// index - partStart > 1 means a single-character segment between semicolons is
-				// dropped to empty, not kept.
-				if (index - partStart > 1)
+				// index - partStart > 0 means any non-empty segment between semicolons is kept.
+				if (index - partStart > 0)
 				{
 					parts.Add(text.Substring(partStart, index - partStart));
 				}
@@ -1295,6 +1296,7 @@ internal sealed class ConversionHelper
 		double days = 0.0;
 		int whole = 0;
 		int fraction = -1;
+		double fractionScale = 1.0;
 		for (int index = 0; index < text.Length; index++)
 		{
 			switch (text[index])
@@ -1311,9 +1313,8 @@ internal sealed class ConversionHelper
 				whole = 0;
 				break;
 			case 'S':
-				// fraction / 1000 is integer division, so the fractional digits add whole seconds
-				// only once they reach 1000.
-				days += ((double)whole + (double)(fraction / 1000)) / 86400.0;
+				// The fractional digits are scaled by their own count to give part of a second.
+				days += ((double)whole + ((fraction > 0) ? ((double)fraction / fractionScale) : 0.0)) / 86400.0;
 				whole = 0;
 				break;
 			case '0':
@@ -1333,6 +1334,7 @@ internal sealed class ConversionHelper
 				else
 				{
 					fraction = fraction * 10 + (int)(text[index] - '0');
+					fractionScale *= 10.0;
 				}
 				break;
 			}
@@ -1497,7 +1499,7 @@ internal sealed class ConversionHelper
 	internal static string FormatPercent(double value)
 	{
 		// Example: 0.25 is written as 25 followed by the suffix string.
-		return value * 100.0 + StringTable.GetString(-301423968);
+		return (value * 100.0).ToString(CultureInfo.InvariantCulture) + StringTable.GetString(-301423968);
 	}
 
 	/// <summary>
@@ -2064,15 +2066,14 @@ internal sealed class ConversionHelper
 						{
 							if (args.Length == 2)
 							{
-								// Scale factors go through ConvertToPixels like lengths do, so a
-								// factor is rounded to a whole number.
-								float scaleX = ConvertToPixels((double)dpi, args[0]);
-								float scaleY = ConvertToPixels((double)dpi, args[1]);
+								// Scale factors are plain numbers and are used as they stand.
+								float scaleX = (float)NumberFormatter.ParseDouble(args[0]);
+								float scaleY = (float)NumberFormatter.ParseDouble(args[1]);
 								matrix.Scale(scaleX, scaleY);
 							}
 							else
 							{
-								float scale = ConvertToPixels((double)dpi, args[0]);
+								float scale = (float)NumberFormatter.ParseDouble(args[0]);
 								matrix.Scale(scale, scale);
 							}
 						}

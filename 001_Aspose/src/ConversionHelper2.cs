@@ -372,11 +372,14 @@ internal sealed class OutlinedTextRenderer : ITextDrawer
 			{
 				SolidBrush brush = new SolidBrush(FillColor);
 				graphics.FillPath(brush, path);
+				brush.Dispose();
 			}
 			else
 			{
 				graphics.FillPath(FillBrush, path);
 			}
+
+			path.Dispose();
 		}
 
 		return true;
@@ -411,11 +414,14 @@ internal sealed class OutlinedTextRenderer : ITextDrawer
 			{
 				SolidBrush brush = new SolidBrush(FillColor);
 				graphics.FillPath(brush, path);
+				brush.Dispose();
 			}
 			else
 			{
 				graphics.FillPath(FillBrush, path);
 			}
+
+			path.Dispose();
 		}
 
 		return true;
@@ -876,10 +882,11 @@ internal sealed class ExternalLinkWriter : PartWriterBase
 							writer.WriteFullEndElement();
 						}
 
-						// A cancel check every 20 calls can stop the loop. Because the previous
-						// row was closed just before, the nesting stays balanced after the break.
+						// A cancel check every 20 calls can stop the loop. The previous row was
+						// closed just before and row is reset, so it is not closed again.
 						if (monitor.aocy(20))
 						{
+							row = -1;
 							break;
 						}
 

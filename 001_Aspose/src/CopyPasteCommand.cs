@@ -62,9 +62,11 @@ internal sealed class CopyPasteCommand : FormulaTokenVisitor
         //Change row
         if (this.rowOffset != 0)
         {
-            // Unlike the column branch, the row offset is not added here; the value read is only
-            // clamped to the range 0 to the maximum row.
+            // As in the column branch, the row offset is added and the result is clamped to the
+            // range 0 to the maximum row.
             row = reader.ReadFlags();
+
+            row += this.rowOffset;
 
             //Fix
             if (row < 0)

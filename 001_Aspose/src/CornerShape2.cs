@@ -143,7 +143,7 @@ internal sealed class CornerShape2 : ShapeBase
 			X = bounds.X + headLength - inset,
 			Y = bounds.Bottom - headWidth - shaftWidth / 2f,
 			Height = shaftWidth,
-			Width = bounds.Width + 4f * headWidth - headLength - shaftWidth
+			Width = bounds.Width - headLength - shaftWidth
 		};
 	}
 
@@ -172,7 +172,7 @@ internal sealed class CornerShape2 : ShapeBase
 		}
 		float inset = headWidth - shaftWidth / 2f;
 		points = new PointF[8];
-		points[0] = new PointF(right - shaftWidth, top);
+		points[0] = new PointF(right - headWidth, top);
 		points[1] = new PointF(right - 2f * headWidth, top + headLength);
 		points[2] = new PointF(left + headLength, bottom - 2f * headWidth);
 		points[3] = new PointF(left, bottom - headWidth);

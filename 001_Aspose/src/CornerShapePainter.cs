@@ -51,6 +51,16 @@ internal sealed class CornerShapePainter : ShapeBase
             Canvas.DrawPath(pen, endPath);
             Canvas.DrawPath(pen, tipPath);
         }
+        mainBrush.Dispose();
+        rollBrush.Dispose();
+        curlBrush.Dispose();
+        endBrush.Dispose();
+        tipBrush.Dispose();
+        mainPath.Dispose();
+        rollPath.Dispose();
+        curlPath.Dispose();
+        endPath.Dispose();
+        tipPath.Dispose();
         base.RenderText();
     }
 

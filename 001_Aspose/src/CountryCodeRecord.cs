@@ -55,7 +55,7 @@ internal sealed class CountryCodeRecord : TaggedBlock
     string language = culture.ThreeLetterISOLanguageName;
     if (language == StringTable.xjd(-301179756))
       return 34;
-    if (language == "DEU")
+    if (language == "deu")
       return 49;
     if (language == StringTable.xjd(-301179656) || language == StringTable.xjd(-301179658) || language == StringTable.xjd(-301179668) || language == StringTable.xjd(-301179686))
       return 33;

@@ -37,6 +37,9 @@ internal sealed class CrossedRectangleShape : ShapeBase
             this.Canvas.DrawLine(x, e + i / 2 + (float)(i / 2 * global::System.Math.Cos(AngleConverter2.ToRadians(45d))), g + o / 2 - (float)(o / 2 * global::System.Math.Sin(AngleConverter2.ToRadians(45d))), e + i / 2 + (float)(i / 2 * global::System.Math.Cos(AngleConverter2.ToRadians(225d))), g + o / 2 - (float)(o / 2 * global::System.Math.Sin(AngleConverter2.ToRadians(225d))));
             this.Canvas.DrawLine(x, e + i / 2 + (float)(i / 2 * global::System.Math.Cos(AngleConverter2.ToRadians(135d))), g + o / 2 - (float)(o / 2 * global::System.Math.Sin(AngleConverter2.ToRadians(135d))), e + i / 2 + (float)(i / 2 * global::System.Math.Cos(AngleConverter2.ToRadians(315d))), g + o / 2 - (float)(o / 2 * global::System.Math.Sin(AngleConverter2.ToRadians(315d))));
         }
+        @as.Dispose();
+        y.Dispose();
+        x.Dispose();
         base.PaintText();
         this.Canvas.RestoreState(t);
         

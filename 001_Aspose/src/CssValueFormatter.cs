@@ -29,9 +29,8 @@ internal sealed class CssValueFormatter {
 				// Each side is parsed with a negative fallback; any part that fails to parse or is
 				// zero or negative leaves the result null.
 				double i = ParseLengthValue(-1000.0, vals[0], -1), k = ParseLengthValue(-1000.0, vals[1], -1), j = ParseLengthValue(-1000.0, vals[2], -1), h = ParseLengthValue(-1000.0, vals[3], -1);
-				// The second value is not checked here, so a bad second token can still end up in
-				// the result as a negative number.
-				if (i > 0 && h > 0 && j > 0) {
+				// The second value is checked as well, so a bad second token leaves the result null.
+				if (i > 0 && k > 0 && h > 0 && j > 0) {
 					// The four values are stored as {fourth, first, second, third}, which is not
 					// their input order. For "1pt 2pt 3pt 4pt" the result is {4, 1, 2, 3}.
 					res = new double[] { h, i, k, j };
@@ -327,7 +326,7 @@ internal sealed class CssValueFormatter {
 				}
 			}
 		}
-		if (isNeg) {
+		if (isNeg && res != -100000) {
 			return -res;
 		}
 		return res;
@@ -511,16 +510,15 @@ internal sealed class CssValueFormatter {
 		if (strText.Length == 0) {
 			return string.Empty;
 		}
-		// The order of replacement matters. The ampersand entity is decoded first here, which
-		// differs from how the encoders order their work, so input holding an escaped entity like
-		// "&amp;lt;" decodes twice.
-		return strText.Replace(StringTable.xjd(-301382472), StringTable.xjd(-301358165))
-		.Replace(StringTable.xjd(-301268002), StringTable.xjd(-301373166))
+		// The order of replacement matters. The ampersand entity is decoded last, so input
+		// holding an escaped entity like "&amp;lt;" decodes only once.
+		return strText.Replace(StringTable.xjd(-301268002), StringTable.xjd(-301373166))
 		.Replace(StringTable.xjd(-301268022), StringTable.xjd(-301432539))
 		.Replace(StringTable.xjd(-301353985), StringTable.xjd(-301352431))
 		.Replace(StringTable.xjd(-301224762), StringTable.xjd(-301382652))
 		.Replace(StringTable.xjd(-301224920), StringTable.xjd(-301382549))
-		.Replace(StringTable.xjd(-301351517), StringTable.xjd(-301352415));
+		.Replace(StringTable.xjd(-301351517), StringTable.xjd(-301352415))
+		.Replace(StringTable.xjd(-301382472), StringTable.xjd(-301358165));
 	}
 
 	private static string EncodeUrlChar(char c) {
@@ -977,8 +975,9 @@ internal sealed class CssValueFormatter {
 		if (value.Length == 0) {
 			return value;
 		}
-		// Results are cached in strInfos by input text. The key is stored after the split trimming
-		// has changed value, so a later call with the original text may miss the cache.
+		// Results are cached in strInfos by input text. The key is the text as passed in, before
+		// the split trimming changes value.
+		string cacheKey = value;
 		object obj = strInfos[value];
 		if (obj != null) {
 			return (string)obj;
@@ -1138,7 +1137,7 @@ internal sealed class CssValueFormatter {
 		}
 
 		string r = sb.ToString();
-		strInfos[value] = r;
+		strInfos[cacheKey] = r;
 		return r;
 	}
 

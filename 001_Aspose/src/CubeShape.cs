@@ -52,7 +52,7 @@ internal sealed class CubeShape : ShapeBase
         Brush fwht;
         Brush fbk;
 
-        Matrix mtx;
+        Matrix mtx = null;
         RectangleF rectf;
         rectf = new RectangleF();
         GraphicsPath path1 = new GraphicsPath();
@@ -130,11 +130,20 @@ internal sealed class CubeShape : ShapeBase
         }
 		base.DrawTextInBounds(rectf);
         GraphicsCanvas.RestoreState(state);
+        path1.Dispose();
+        path2.Dispose();
+        path3.Dispose();
+        path.Dispose();
+        if (fbun != null) fbun.Dispose();
+        fwht.Dispose();
+        if (fbk != null) fbk.Dispose();
+        fline.Dispose();
+        if (mtx != null) mtx.Dispose();
     }
 
     /// <summary>
     /// Returns connection points on the cube. The depth defaults to 0.24 of the smaller side, and
-    /// only five of the six slots are filled.
+    /// all six slots are filled.
     /// </summary>
     internal static System.Drawing.PointF[] ComputeCubeVertices(System.Drawing.RectangleF rc, Geometry geo)
     {
@@ -158,6 +167,7 @@ internal sealed class CubeShape : ShapeBase
         pts[2] = new PointF(x1, y2 - (height - gr) / 2);
         pts[3] = new PointF(x1 + (width - gr) / 2, y2);
         pts[4] = new PointF(x2 - gr, pts[2].Y);
+        pts[5] = new PointF(x2, y1 + (height - gr) / 2);
         return pts;
     }
 }

@@ -147,7 +147,7 @@ internal sealed class CurvePoint10 : EcPointBase2
 			{
 				return new CurvePoint10(curve, x3, curve.GetInfinityPoint());
 			}
-			l3 = (SecT571FieldElement)lambda.Multiply(x1.Multiply(x3)).Add(x3).Add(y1).Divide(x3).Add(x3);
+			l3 = (SecT571FieldElement)lambda.Multiply(x1.Add(x3)).Add(x3).Add(y1).Divide(x3).Add(x3);
 			z3 = (SecT571FieldElement)curve.CreatePoint(Org.BouncyCastle.Math.BigInteger.cjkc);
 		}
 		else

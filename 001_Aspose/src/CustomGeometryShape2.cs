@@ -67,7 +67,7 @@ internal sealed class CustomGeometryShape2 : ShapeBase
 		// other drawing keeps its settings.
 		System.Drawing.Drawing2D.GraphicsState gs = buce.Save();
 		buce.ApplySmoothing(SmoothingMode.AntiAlias, true);
-		adjustValue1 = 0;
+		adjustValue1 = 17694720;
 		adjustValue2 = 0;
 		adjustments = buci.GetFrame().buyr;
 		// Adjust values come from entries 327 and 328. When only 328 is present, the first value

@@ -12,38 +12,55 @@ internal sealed class CustomPropertiesReader
 		{
 			return null;
 		}
-		obj.MoveToContent();
-		// An empty root holds no properties, so the result is null, not an empty set.
-		if (obj.IsEmptyElement())
+		try
 		{
-			obj.SkipElementContent();
+			obj.MoveToContent();
+			// An empty root holds no properties, so the result is null, not an empty set.
+			if (obj.IsEmptyElement())
+			{
+				obj.SkipElementContent();
+				obj.Close();
+				return null;
+			}
+			obj.Read();
+			// Only the first matching child is read; the reader is closed before returning.
+			while (DocumentHelpers.AdvanceToStart(obj))
+			{
+				if (obj.GetQualifiedName() == StringTable.xjd(-301425064))
+				{
+					obj.Read();
+					RecordFinder properties = new RecordFinder();
+					while (DocumentHelpers.AdvanceToStart(obj))
+					{
+						if (obj.GetQualifiedName() == StringTable.xjd(-301425080))
+						{
+							CustomPropertyItem item = new CustomPropertyItem();
+							// Both attributes default to null when absent.
+							item.botc = obj.GetAttributeValue(StringTable.xjd(-301424711), null);
+							item.botd = obj.GetAttributeValue(StringTable.xjd(-301424727), null);
+							properties.awpt.Add(item);
+							obj.SkipElementContent();
+						}
+						else
+						{
+							obj.SkipElementContent();
+						}
+					}
+					obj.Close();
+					return properties;
+				}
+				else
+				{
+					obj.SkipElementContent();
+				}
+			}
+			obj.Close();
 			return null;
 		}
-		obj.Read();
-		// Only the first matching child is read; the reader is closed before returning.
-		while (DocumentHelpers.AdvanceToStart(obj))
+		catch
 		{
-			if (obj.GetQualifiedName() == StringTable.xjd(-301425064))
-			{
-				obj.Read();
-				RecordFinder properties = new RecordFinder();
-				while (DocumentHelpers.AdvanceToStart(obj))
-				{
-					if (obj.GetQualifiedName() == StringTable.xjd(-301425080))
-					{
-						CustomPropertyItem item = new CustomPropertyItem();
-						// Both attributes default to null when absent.
-						item.botc = obj.GetAttributeValue(StringTable.xjd(-301424711), null);
-						item.botd = obj.GetAttributeValue(StringTable.xjd(-301424727), null);
-						properties.awpt.Add(item);
-						obj.SkipElementContent();
-					}
-				}
-				obj.Close();
-				return properties;
-			}
+			obj.Close();
+			throw;
 		}
-		obj.Close();
-		return null;
 	}
 }

@@ -207,6 +207,10 @@ sealed class CustomXmlSynchronizer
             {
                 ReadContentTypeEntries(contentElem, workbook.cish);
             }
+            else
+            {
+                contentElem.SkipElementContent();
+            }
         }
     }
 

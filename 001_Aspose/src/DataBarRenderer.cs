@@ -117,7 +117,7 @@ internal sealed class DataBarRenderer : BarRendererBase
             }
             else if (num <= 0.0)
             {
-                num3 = ((DataBarSettings.MaxCfvo.Type != FormatConditionValueType.AutomaticMax) ? ((float)((agtx - num2) / (num - num2))) : ((float)(Math.Abs(agtx) / Math.Abs(num2))));
+                num3 = ((DataBarSettings.MaxCfvo.Type != FormatConditionValueType.AutomaticMax) ? ((float)((Math.Abs(agtx) - Math.Abs(num)) / (num - num2))) : ((float)(Math.Abs(agtx) / Math.Abs(num2))));
                 if (DataBarSettings.AxisPosition == DataBarAxisPosition.Midpoint)
                 {
                     num3 /= 2f;
@@ -329,11 +329,15 @@ internal sealed class DataBarRenderer : BarRendererBase
                         Monitor.Exit(obj);
                     }
                 }
+                pen.Dispose();
             }
             graphics.Dispose();
+            brush.Dispose();
+            graphicsPath.Dispose();
             MemoryStream value = new MemoryStream();
             // The stream is left positioned at its end after saving; readers must rewind it.
             bitmap.Save(value, System.Drawing.Imaging.ImageFormat.Png);
+            bitmap.Dispose();
             value.Flush();
             return new ArrayList
         {
@@ -412,7 +416,7 @@ internal sealed class DataBarRenderer : BarRendererBase
             }
             else if (num <= 0.0)
             {
-                // Unlike RenderImage, a non-automatic maximum here uses magnitudes, (|value| -
+                // As in RenderImage, a non-automatic maximum here uses magnitudes, (|value| -
                 // |max|) / (max - min).
                 num3 = ((DataBarSettings.MaxCfvo.Type != FormatConditionValueType.AutomaticMax) ? ((float)((Math.Abs(agtx) - Math.Abs(num)) / (num - num2))) : ((float)(Math.Abs(agtx) / Math.Abs(num2))));
                 if (DataBarSettings.AxisPosition == DataBarAxisPosition.Midpoint)

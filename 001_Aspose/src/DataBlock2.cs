@@ -9,9 +9,9 @@ internal sealed class DataBlock2
 
     internal void WriteEmbeddedData(BinaryPropertyWriter writer)
     {
-        // Up to 256 bytes uses the one-byte length form; longer data uses a 32-bit length. A null
+        // Up to 255 bytes uses the one-byte length form; longer data uses a 32-bit length. A null
         // array throws NullReferenceException.
-        if (data.Length > 256)
+        if (data.Length > 255)
         {
             writer.WriteDataType(DataTypeCode.EmbeddedData);
             writer.WriteInt32(data.Length);

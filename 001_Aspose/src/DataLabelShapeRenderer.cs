@@ -1384,10 +1384,6 @@ internal sealed class DataLabelShapeRenderer
 			num2 = Convert.ToSingle(dataLabel.bvmt()[0].Value) * height;
 			num3 = Convert.ToSingle(dataLabel.bvmt()[3].Value) * width;
 			num4 = Convert.ToSingle(dataLabel.bvmt()[2].Value) * height;
-			// In this branch the tip offsets taken from the adjustment values are always replaced
-			// by the stored point.
-			num2 = empty.Y - rectangleF.Y;
-			num = empty.X - rectangleF.X;
 			if (rectangleF.X + num < x)
 			{
 				x = rectangleF.X + num;

@@ -222,7 +222,7 @@ internal abstract class DataPoint : IDisposable
         {
             DataPoint other = (DataPoint)obj;
             // Equality here is reference identity. Any object that is not a DataPoint compares
-            // equal, because the method falls through to return true.
+            // unequal.
             if ((object)this != obj)
             {
                 return false;
@@ -232,9 +232,11 @@ internal abstract class DataPoint : IDisposable
             {
                 return false;
             }
+
+            return true;
         }
 
-        return true;
+        return false;
     }
 
     public override int GetHashCode()

@@ -141,9 +141,9 @@ internal sealed class DataPointCollection : ItemCollectionBase
             if (point != null)
             {
                 magnitude = Math.Abs(point.GetMargin());
-                if (first)
+                if (first && magnitude > 0.0)
                 {
-                    min = point.GetMargin();
+                    min = magnitude;
                     first = false;
                 }
                 if (magnitude > 0.0 && magnitude < min)

@@ -323,11 +323,12 @@ internal sealed partial class DataSource : KeyedSetProvider
         {
             IEnumerator<ObjectIdentifier> oids = extensions.xxq().GetEnumerator();
             // The extensions heading is written only when at least one extension OID exists.
-            if (oids.MoveNext())
+            bool hasMore = oids.MoveNext();
+            if (hasMore)
             {
                 builder.AppendLine(StringTable.xjd(-301633738));
             }
-            do
+            while (hasMore)
             {
                 ObjectIdentifier oid = oids.Current;
                 CertificateRecord extension = extensions.xxp(oid);
@@ -373,8 +374,8 @@ internal sealed partial class DataSource : KeyedSetProvider
                     }
                 }
                 builder.AppendLine();
+                hasMore = oids.MoveNext();
             }
-            while (oids.MoveNext());
         }
         return builder.ToString();
     }

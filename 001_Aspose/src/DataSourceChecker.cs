@@ -141,8 +141,8 @@ internal sealed class DataSourceChecker
             else if (obj is double)
             {
                 double number = (double)obj;
-                // Whole doubles are written through an int cast, so 3.0 prints as 3.
-                if (number == Math.Floor(number))
+                // Whole doubles in int range are written through an int cast, so 3.0 prints as 3.
+                if (number == Math.Floor(number) && number >= int.MinValue && number <= int.MaxValue)
                 {
                     stringBuilder.Append(NumberFormatter.FormatInt((int)number));
                 }
@@ -158,7 +158,7 @@ internal sealed class DataSourceChecker
             stringBuilder.Append(',');
         }
         // Length - 1 drops the comma left after the last value.
-        return stringBuilder.ToString(0, stringBuilder.Length - 1) + StringTable.xjd(-301353898);
+        return stringBuilder.ToString(0, stringBuilder.Length - (values.Count > 0 ? 1 : 0)) + StringTable.xjd(-301353898);
     }
 
     /// <summary>

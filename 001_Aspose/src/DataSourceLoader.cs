@@ -169,11 +169,11 @@ internal sealed class DataSourceLoader
 			case "rowgroupsxmlize":
 				ReadRowGroup();
 				break;
-			case "queryTables":
+			case "querytables":
 				tokenReader.Read();
 				while (DocumentHelpers.AdvanceToStart(tokenReader))
 				{
-					if (tokenReader.GetQualifiedName() == "columnsxml")
+					if (tokenReader.GetQualifiedName().ToLower() == "columnsxml")
 					{
 						ReadRow();
 					}
@@ -588,11 +588,11 @@ internal sealed class DataSourceLoader
 		while (DocumentHelpers.AdvanceToStart(reader))
 		{
 			string text = reader.GetQualifiedName().ToLower();
-			if (!(text == "SheetShapes"))
+			if (!(text == "sheetshapes"))
 			{
-				if (!(text == "ColumnsXml"))
+				if (!(text == "columnsxml"))
 				{
-					if (!(text == "queryTables"))
+					if (!(text == "querytables"))
 					{
 						reader.SkipElementContent();
 					}
@@ -625,11 +625,11 @@ internal sealed class DataSourceLoader
 		while (DocumentHelpers.AdvanceToStart(reader))
 		{
 			string text = reader.GetQualifiedName().ToLower();
-			if (!(text == "SheetShapes"))
+			if (!(text == "sheetshapes"))
 			{
-				if (!(text == "ColumnsXml"))
+				if (!(text == "columnsxml"))
 				{
-					if (!(text == "queryTables"))
+					if (!(text == "querytables"))
 					{
 						reader.SkipElementContent();
 					}
@@ -687,7 +687,7 @@ internal sealed class DataSourceLoader
 	/// </summary>
 	private void ReadRow()
 	{
-		if (rowIndex > 1048575)
+		if (rowIndex >= 1048575)
 		{
 			reader.SkipElementContent();
 			return;
@@ -1671,7 +1671,7 @@ internal sealed class DataSourceLoader
 
 	/// <summary>
 	/// Turns a stored formula into A1 form: bracketed references become plain ones, ';' becomes ','
-	/// and "$$" becomes a single '$'. Text inside double quotes is copied as it is. Example:
+	/// and a "$$" name prefix is dropped. Text inside double quotes is copied as it is. Example:
 	/// "=SUM([.A1:.B2];1)" gives "=SUM(A1:B2,1)".
 	/// </summary>
 	internal static string ConvertFormula(string fml, string sheetName)
@@ -2416,6 +2416,7 @@ internal sealed class DataSourceLoader
 		}
 		if (condition == null)
 		{
+			reader.SkipElementContent();
 			return;
 		}
 		iwa.bqix(formatCondition, formula, context);
@@ -2470,6 +2471,7 @@ internal sealed class DataSourceLoader
 		case "bottom10percent":
 			formatCondition.Type = FormatConditionType.Top10;
 			formatCondition.Top10.IsPercent = true;
+			formatCondition.Top10.IsBottom = true;
 			if (!string.IsNullOrEmpty(argument))
 			{
 				formatCondition.Top10.Rank = ConversionHelper.ParseInt(argument);
@@ -2711,6 +2713,10 @@ internal sealed class DataSourceLoader
 				{
 					dataBar.cdbg = conditionalFormattingValue;
 				}
+			}
+			else
+			{
+				reader.SkipElementContent();
 			}
 		}
 		formatCondition.cfhg(dataBar);

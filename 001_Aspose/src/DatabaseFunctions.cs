@@ -715,7 +715,7 @@ abstract class DatabaseFunctions
                             matchedRow = cursor.lpb();
                             matched = MatchColumn(criteriaRows, value, column, rowFlags, context) > 0;
                         }
-                        else if (column > fieldIndex && value.nqk())
+                        else if (column > fieldIndex && (value == null || value.nqk()))
                         {
                             matched = false;
                         }
@@ -788,6 +788,7 @@ abstract class DatabaseFunctions
                     }
                 }
 
+                ((ArgumentBase)cursor).moa(true);
                 return aggregator.Take();
             }
         }

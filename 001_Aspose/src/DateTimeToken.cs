@@ -68,7 +68,7 @@ internal sealed class DateTimeToken : NumberFormatBase
 				mantissa /= 10.0;
 				exponent++;
 			}
-			else if (value < 0.0)
+			if (value < 0.0)
 			{
 				mantissa = 0.0 - mantissa;
 			}

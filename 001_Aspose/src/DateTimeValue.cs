@@ -102,8 +102,8 @@ internal sealed class DateTimeValue : WritableContent, IAsn1Choice
         if (value is ArgsContext context)
         {
             DateTime dateTime2 = context.GetMoment();
-            // This branch writes the time of day only, with no date part.
-            return dateTime2.ToString("HH:mm:ssK", DateTimeFormatInfo.InvariantInfo);
+            // This branch writes the date and the time of day, as the branch above does.
+            return dateTime2.ToString("yyyy-MM-dd'T'HH:mm:ssK", DateTimeFormatInfo.InvariantInfo);
         }
         throw new InvalidOperationException();
     }

@@ -121,6 +121,7 @@ internal sealed class DefaultEffects: ILineStyle
 		System.Array.Copy(array, 0, pathPoints, pathPoints.Length - array.Length, array.Length);
 		System.Drawing.Drawing2D.GraphicsPath newPath = new System.Drawing.Drawing2D.GraphicsPath(pathPoints, path.PathTypes);
 		context.DrawPath(pen, newPath);
+		newPath.Dispose();
 	}
 
 	/// <summary>
@@ -142,6 +143,10 @@ internal sealed class DefaultEffects: ILineStyle
 		DrawCap(context, pen, endFill, endOutline, endAngle, endCap, endMode, ref pt, ref pt2);
 		points[points.Length - 1] = pt;
 		points[points.Length - 2] = pt2;
+		startFill?.Dispose();
+		endFill?.Dispose();
+		startOutline?.Dispose();
+		endOutline?.Dispose();
 	}
 
 	private void DrawCap(RenderContext context, LinePen pen, System.Drawing.Drawing2D.GraphicsPath fillPath, System.Drawing.Drawing2D.GraphicsPath outlinePath, double angle, System.Drawing.Drawing2D.CustomLineCap cap, int mode, ref System.Drawing.PointF point, ref System.Drawing.PointF nextPoint)
@@ -180,6 +185,7 @@ internal sealed class DefaultEffects: ILineStyle
 			// Transform changes the path itself, which is why the paths are built fresh for each
 			// call.
 			fillPath.Transform(matrix);
+			matrix.Dispose();
 			context.ScaleTransform(1f / num4, 1f / num4);
 			context.TranslateTransform(pointF.X * num4, pointF.Y * num4);
 			float num5 = pen.GetWidth();
@@ -189,7 +195,10 @@ internal sealed class DefaultEffects: ILineStyle
 			{
 				context.DrawPath(pen, fillPath);
 			}
-			context.FillPath(new System.Drawing.SolidBrush(pen.GetColor()), fillPath);
+			using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(pen.GetColor()))
+			{
+				context.FillPath(brush, fillPath);
+			}
 			pen.SetWidth(num5);
 			context.TranslateTransform((0f - pointF.X) * num4, (0f - pointF.Y) * num4);
 			context.ScaleTransform(num4, num4);
@@ -200,6 +209,7 @@ internal sealed class DefaultEffects: ILineStyle
 			matrix2.Scale(num3, num3);
 			matrix2.Rotate((float)(-90.0 + num));
 			outlinePath.Transform(matrix2);
+			matrix2.Dispose();
 			context.TranslateTransform(pointF.X, pointF.Y);
 			System.Drawing.Drawing2D.LineCap linecap = pen.GetStartCap();
 			System.Drawing.Drawing2D.LineCap linecap2 = pen.GetEndCap();

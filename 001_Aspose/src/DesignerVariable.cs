@@ -72,6 +72,10 @@ internal class DesignerVariable
 			{
 				name = cell.StringValue;
 			}
+			if(string.IsNullOrEmpty(name))
+			{
+				continue;
+			}
 			cell = r.GetCellOrNull(3);
 			if(cell != null)
 			{
@@ -113,7 +117,7 @@ internal class DesignerVariable
 					aDesigner.ciul[wsIndex] = items;
 				}
 				items.Add(variable);
-				// Name must not be null here; a row with an empty name column throws.
+				// Name is not null here; a row with an empty name column was skipped above.
 				string lowerName = variable.Name.ToLower();
 				if(variable.SheetName != null)
 				{
@@ -233,6 +237,7 @@ internal class DesignerVariable
 	//Replace the referenced variable in the formula with its resolved expression.
 	private void ResolveFormula(Hashtable VarTable)
 	{
+		this.IsReplaced = true;
 		string refSheet = this.SheetName == null ? null : this.SheetName.ToLower();
 		string refName = this.Name.ToLower();
 		string refFormula = this.Formula.ToLower();

@@ -189,6 +189,7 @@ internal sealed class CellBorderRenderer : ShapeBase {
 							bodyPath.AddLine(points[2], points[1]);
 							bodyPath.CloseFigure();
 							this.GraphicsCanvas.FillPath(fillBrush, bodyPath);
+							bodyPath.Dispose();
 							break;
 						}
 						case 2:
@@ -220,6 +221,7 @@ internal sealed class CellBorderRenderer : ShapeBase {
 							bodyPath.AddLine(points[2], points[1]);
 							bodyPath.CloseFigure();
 							this.GraphicsCanvas.FillPath(fillBrush, bodyPath);
+							bodyPath.Dispose();
 							break;
 						}
 					}
@@ -271,6 +273,7 @@ internal sealed class CellBorderRenderer : ShapeBase {
 					}
 				}
 			}
+			boundsPath.Dispose();
 			// Text is drawn while the saved state is still pushed; it is popped only after the
 			// content has been painted.
 			this.PaintContent();

@@ -151,7 +151,7 @@ internal sealed class DocumentPropertyImporter
                         if (range.IndexOf('$') != -1)
                         {
                             Range cellArea = g.Cells.CreateRange(range);
-                            area = CellArea.CreateCellArea(cellArea.FirstRow, cellArea.FirstColumn, cellArea.RowCount, cellArea.ColumnCount);
+                            area = CellArea.CreateCellArea(cellArea.FirstRow, cellArea.FirstColumn, cellArea.FirstRow + cellArea.RowCount - 1, cellArea.FirstColumn + cellArea.ColumnCount - 1);
                         }
                         else
                             area = (CellArea)CellArea.cbll(range.Trim(), true);
@@ -314,8 +314,8 @@ internal sealed class DocumentPropertyImporter
                 if (-1 == StringHelper.bfhe(value, StringTable.xjd(-301365065)))
                 {
                     pos = value.LastIndexOf(' ');
-                    ss = value.Substring(pos).Trim();
-                    borderStyle = value.Substring(0, value.Length - ss.Length).Trim();
+                    ss = pos == -1 ? StringTable.xjd(-301360138) : value.Substring(pos).Trim();
+                    borderStyle = pos == -1 ? value.Trim() : value.Substring(0, value.Length - ss.Length).Trim();
                 }
                 else
                 {
@@ -330,8 +330,8 @@ internal sealed class DocumentPropertyImporter
                 if (-1 == StringHelper.bfhe(value, StringTable.xjd(-301365065)))
                 {
                     pos = value.LastIndexOf(' ');
-                    ss = value.Substring(pos).Trim();
-                    borderStyle = value.Substring(0, value.Length - ss.Length).Trim();
+                    ss = pos == -1 ? StringTable.xjd(-301360138) : value.Substring(pos).Trim();
+                    borderStyle = pos == -1 ? value.Trim() : value.Substring(0, value.Length - ss.Length).Trim();
                 }
                 else
                 {
@@ -346,8 +346,8 @@ internal sealed class DocumentPropertyImporter
                 if (-1 == StringHelper.bfhe(value, StringTable.xjd(-301365065)))
                 {
                     pos = value.LastIndexOf(' ');
-                    ss = value.Substring(pos).Trim();
-                    borderStyle = value.Substring(0, value.Length - ss.Length).Trim();
+                    ss = pos == -1 ? StringTable.xjd(-301360138) : value.Substring(pos).Trim();
+                    borderStyle = pos == -1 ? value.Trim() : value.Substring(0, value.Length - ss.Length).Trim();
                 }
                 else
                 {
@@ -362,8 +362,8 @@ internal sealed class DocumentPropertyImporter
                 if (-1 == StringHelper.bfhe(value, StringTable.xjd(-301365065)))
                 {
                     pos = value.LastIndexOf(' ');
-                    ss = value.Substring(pos).Trim();
-                    borderStyle = value.Substring(0, value.Length - ss.Length).Trim();
+                    ss = pos == -1 ? StringTable.xjd(-301360138) : value.Substring(pos).Trim();
+                    borderStyle = pos == -1 ? value.Trim() : value.Substring(0, value.Length - ss.Length).Trim();
                 }
                 else
                 {
@@ -390,8 +390,8 @@ internal sealed class DocumentPropertyImporter
                 if (-1 == StringHelper.bfhe(value, StringTable.xjd(-301365065)))
                 {
                     pos = value.LastIndexOf(' ');
-                    ss = value.Substring(pos).Trim();
-                    borderStyle = value.Substring(0, value.Length - ss.Length).Trim();
+                    ss = pos == -1 ? StringTable.xjd(-301360138) : value.Substring(pos).Trim();
+                    borderStyle = pos == -1 ? value.Trim() : value.Substring(0, value.Length - ss.Length).Trim();
                 }
                 else
                 {
@@ -440,10 +440,10 @@ internal sealed class DocumentPropertyImporter
             ss = values[i].Split(new char[] { ':' });
             ss[0] = ss[0].Trim();
 
-            if (string.IsNullOrEmpty(ss[0]))
+            if (string.IsNullOrEmpty(ss[0]) || ss.Length < 2)
                 continue;
 
-            e.Add(ss[0], ss[1].Trim());
+            e[ss[0]] = ss[1].Trim();
         }
     }
     [BoolFlag(true)]

@@ -231,9 +231,10 @@ internal sealed class DocumentPropertySet
         object[] array = new object[count];
         for (int i = 0; i < count; ++i)
         {
-            // Type 31 strings in a vector are padded to 4 bytes after each element.
+            // Type 31 strings, and string elements of a variant vector, are padded to 4 bytes
+            // after each element.
             array[i] = ReadValue((byte)type, reader, codePage);
-            if ((byte)type == 31)
+            if ((byte)type == 31 || array[i] is string)
             {
                 CommonHelper.AlignStream(reader.BaseStream, 4);
             }

@@ -151,9 +151,11 @@ internal class DocumentRenderer : ShapeVisitor {
 		if (!ColorHelper2.IsEmptyColor(decoration.GetColor()))
 		{
 			System.Drawing.Brush brush = new System.Drawing.SolidBrush(decoration.GetColor());
+			System.Drawing.Font underlineFont = null;
 			if (decoration.GetUnderlineType() == Aspose.Cells.FontUnderlineType.Single && !bsnh())
 			{
-				font = new System.Drawing.Font(font, font.Style | System.Drawing.FontStyle.Underline);
+				underlineFont = new System.Drawing.Font(font, font.Style | System.Drawing.FontStyle.Underline);
+				font = underlineFont;
 			}
 			ehm[] array = decoration.GetTextRuns();
 			// x offset of the next run in pixels, advanced by each run's width converted from
@@ -180,6 +182,11 @@ internal class DocumentRenderer : ShapeVisitor {
 				target.DrawString(runText, font, brush, new System.Drawing.PointF(num5, 0f), System.Drawing.StringFormat.GenericTypographic);
 				num5 += ToPixels(run.arei(), target.DpiX());
 			}
+			brush.Dispose();
+			if (underlineFont != null)
+			{
+				underlineFont.Dispose();
+			}
 		}
 		if (!ColorHelper2.IsEmptyColor(decoration.GetShadowColor()))
 		{
@@ -187,9 +194,11 @@ internal class DocumentRenderer : ShapeVisitor {
 			System.Drawing.Font font2 = decoration.GetFont().GetFont();
 			// AddString takes an em size in world units, so points become pixels: size * dpi / 72.
 			// For example 12pt at 96 dpi gives 16.
-			graphicsPath.AddString(decoration.GetText(), font2.FontFamily, (int)font2.Style, font2.SizeInPoints * graphics.DpiX() / 72f, new System.Drawing.PointF(0f, 0f), MeasuredFont.GetStringFormat());
+			graphicsPath.AddString(decoration.GetText(), font2.FontFamily, (int)font2.Style, font2.SizeInPoints * target.DpiX() / 72f, new System.Drawing.PointF(0f, 0f), MeasuredFont.GetStringFormat());
 			LinePen linePen = new LinePen(decoration.GetShadowColor());
 			target.DrawPath(linePen.GetPen(), graphicsPath);
+			linePen.Dispose();
+			graphicsPath.Dispose();
 		}
 		// The wrapper is disposed before ReleaseHdc, and the handle is released before
 		// graphics.Restore runs.
@@ -237,8 +246,12 @@ internal class DocumentRenderer : ShapeVisitor {
 			{
 				brush = ((IBrushFactory)brush).CreateBrush();
 			}
-			brush = ScaleBrush(brush);
-			graphics.FillPath(brush, path);
+			System.Drawing.Brush scaledBrush = ScaleBrush(brush);
+			graphics.FillPath(scaledBrush, path);
+			if (scaledBrush != brush)
+			{
+				scaledBrush.Dispose();
+			}
 		}
 		if (shape.GetPaintSource() != null)
 		{
@@ -476,7 +489,14 @@ internal class DocumentRenderer : ShapeVisitor {
 		linearGradientBrush2.WrapMode = linearGradientBrush.WrapMode;
 		System.Drawing.Drawing2D.Matrix transform = linearGradientBrush.Transform;
 		linearGradientBrush2.Transform = new System.Drawing.Drawing2D.Matrix(transform.Elements[0], transform.Elements[1], transform.Elements[2], transform.Elements[3], transform.Elements[4] * num, transform.Elements[5] * num);
-		System.Drawing.Drawing2D.ColorBlend interpolationColors = linearGradientBrush.InterpolationColors;
+		System.Drawing.Drawing2D.ColorBlend interpolationColors = null;
+		try
+		{
+			interpolationColors = linearGradientBrush.InterpolationColors;
+		}
+		catch (System.ArgumentException)
+		{
+		}
 		if (interpolationColors != null)
 		{
 			System.Drawing.Drawing2D.ColorBlend colorBlend = new System.Drawing.Drawing2D.ColorBlend();

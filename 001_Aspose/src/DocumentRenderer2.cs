@@ -244,7 +244,7 @@ internal sealed class DocumentRenderer2 : ObjectBase, IDisposable
             if (key == "Master")
             {
                 string[] strArray2 =
-                    GeometryHelper.SplitTextByDelimiters(string.Empty, new string[] { ";" });
+                    GeometryHelper.SplitTextByDelimiters(value, new string[] { ";" });
                 foreach (string str2 in strArray2)
                 {
                     string[] strArray3 = GeometryHelper.SplitTextByDelimiters(str2, new string[] { ":" });
@@ -481,7 +481,7 @@ internal sealed class DocumentRenderer2 : ObjectBase, IDisposable
         bool result = true;
         if (document == null)
         {
-            result = false;
+            return false;
         }
         SizeF pageSize = new SizeF(0.0f, 0.0f);
         RectangleF bounds = new RectangleF();
@@ -775,7 +775,7 @@ internal sealed class DocumentRenderer2 : ObjectBase, IDisposable
                     }
                     if (child.GetAttributes().ContainsKey("CharSize") && !child.GetAttributes().ContainsKey("CharSizeValue"))
                     {
-                        child.GetAttributes().Add("CharColorValue", child.GetAttributes()["CharSize"].ToString());
+                        child.GetAttributes().Add("CharSizeValue", child.GetAttributes()["CharSize"].ToString());
                     }
 
                     // FirstIndent and Bullet are converted from points to device pixels. For

@@ -154,12 +154,13 @@ builder = (SheetBandBuilder) this.bandBuilders[i];
 			}
 		} else {
 			// Page-image ids are looked up in map order. Each one found becomes a paragraph
-			// holding one inline picture of its stored size.
-			for (int i = 1; i < imageCount; i++) {
+			// holding one inline picture of its stored size. Ids start at 0, and image i has
+			// relationship id i + 6, after the five package parts.
+			for (int i = 0; i < imageCount; i++) {
 				string imageId;
 imageId = NumberFormatter.Format(i);
 				string relationshipId;
-relationshipId = StringTable.Get(-301383331) + NumberFormatter.Format(i + 5);
+relationshipId = StringTable.Get(-301383331) + NumberFormatter.Format(i + 6);
 				string size;
 // Ids with no stored size are skipped, so a gap in the numbering writes nothing.
 size = (string) this.resourceMap[(object) imageId];
@@ -252,6 +253,7 @@ pageCount = sheetRender.PageCount ;
 			// images, not just this sheet. The first sheet that trips either test ends the scan.
 			if (sheetRender.GetScale() < 30) {
 				this.exportAsImages = true ;
+				sheetRender.Dispose();
 				return;
 			}
 			for (int j = 0; j < pageCount; j++) {
@@ -261,9 +263,11 @@ area = sheetRender.GetPageArea(j) ;
 				// page from column 0 to 64 holds 65 columns and trips it.
 				if (((area.EndColumn - area.StartColumn) > 63)) {
 					this.exportAsImages = true ;
+					sheetRender.Dispose();
 					return;
 				}
 			}
+			sheetRender.Dispose();
 		}
 	}
 
@@ -397,6 +401,7 @@ builder = new SheetBandBuilder(worksheet) ;
 					}
 				}
 			}
+			sheetRender.Dispose();
 			// Header and footer text is collected only for table output.
 			if (!this.exportAsImages) {
 				this.CollectHeaderFooters(worksheet);
@@ -697,9 +702,9 @@ run = (RichTextRun) runs[j] ;
 					writer.WriteText(run.Text);
 					writer.WriteFullEndElement();
 				}
-				// Drawings are attached inside every run of the first line, so a first line with
-				// several runs writes the drawing once per run.
-				if (isFirstLine) {
+				// Drawings are attached inside the first run of the first line, so each drawing
+				// is written once.
+				if (isFirstLine && j == 0) {
 					this.WriteCellDrawings(writer, cell, builder, column) ;
 				}
 				writer.WriteFullEndElement();
@@ -837,7 +842,7 @@ embeddingName = StringTable.Get(-300968092) + NumberFormatter.Format((int) this.
 			bool flag = true;
 			// Only with native chart export is a chart written as a chart part. Everything else
 			// becomes a PNG or uses its stored image bytes.
-			if (this.saveOptions.ExportChartsNatively && item.Shape.MsoDrawingType == Aspose.Cells.Drawing.MsoDrawingType.Chart) {
+			if (this.saveOptions.ExportChartsNatively && item.Shape != null && item.Shape.MsoDrawingType == Aspose.Cells.Drawing.MsoDrawingType.Chart) {
 				flag = false;
 				item.ShapeContext = new ShapeContext(exporter, item.Shape, item.Shape.GetAnchor());
 				this.ExportChart(item, exporter);
@@ -973,7 +978,7 @@ embeddingName = StringTable.Get(-300968092) + NumberFormatter.Format((int) this.
 	private void WriteGraphic(XmlStreamWriter writer, DrawingItem item, string imageId, string width, string height) {
 		// Native charts rely on the ShapeContext and relationship id set in ExportDrawing. Charts
 		// exported as pictures take the picture branch.
-		if (saveOptions.ExportChartsNatively && item.Shape.MsoDrawingType== Aspose.Cells.Drawing.MsoDrawingType.Chart) {
+		if (saveOptions.ExportChartsNatively && item.Shape != null && item.Shape.MsoDrawingType== Aspose.Cells.Drawing.MsoDrawingType.Chart) {
 			ShapeContext shapeContext = item.ShapeContext ;
 			
 			shapeContext.RelationshipId = item.RelationshipId;

@@ -72,9 +72,10 @@ internal sealed class DownArrowBuilder : ShapeBase
         // the shaft points are not used.
         if (shaftLength <= 0.0)
         {
-            points[0] = new System.Drawing.PointF(rect.Width / 2f + rect.X, rect.Y);
-            points[1] = new System.Drawing.PointF(rect.Width + rect.X, rect.Height + rect.Y);
-            points[2] = new System.Drawing.PointF(rect.X, rect.Height + rect.Y);
+            var tipDown = left.xau == 1 || left.xau == 4;
+            points[0] = new System.Drawing.PointF(rect.Width / 2f + rect.X, tipDown ? rect.Height + rect.Y : rect.Y);
+            points[1] = new System.Drawing.PointF(rect.Width + rect.X, tipDown ? rect.Y : rect.Height + rect.Y);
+            points[2] = new System.Drawing.PointF(rect.X, tipDown ? rect.Y : rect.Height + rect.Y);
             path.AddLine(points[0], points[1]);
             path.AddLine(points[1], points[2]);
             path.AddLine(points[2], points[0]);
@@ -262,6 +263,8 @@ internal sealed class DownArrowBuilder : ShapeBase
                 var brush = ShapeGeometry.CreateFillBrush(buci.GetLeftHandle(), graphicsPath);
                 buce.FillPath(brush, graphicsPath);
                 if (IsRotated & flag) buci.GetLeftHandle().aqmd().azfq().tgu(backgroundColor);
+                brush.Dispose();
+                graphicsPath.Dispose();
             }
         }
 
@@ -272,6 +275,8 @@ internal sealed class DownArrowBuilder : ShapeBase
             var graphicsPath = BuildFramePath(buci, rect, false);
             var fenByStyle = ShapeGeometry.CreatePen(buci.GetRightHandle());
             buce.DrawPath(fenByStyle, graphicsPath);
+            fenByStyle.Dispose();
+            graphicsPath.Dispose();
         }
 
         DrawOutline();

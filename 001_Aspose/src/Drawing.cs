@@ -601,6 +601,7 @@ internal sealed class BarSymbolShape : ShapeBase
         {
             array[0] = new PointF(left, rect.Height / 2f + edgeY);
             array[1] = new PointF(right, rect.Height / 2f + edgeY);
+            array[7] = array[0];
             graphicsPath.AddLine(array[0], array[1]);
             graphicsPath.AddLine(array[1], array[0]);
             graphicsPath.CloseFigure();
@@ -996,15 +997,14 @@ internal sealed class RoundedBarShape : ShapeBase
                 var sizeF = new SizeF(diameter, diameter);
                 var location = new PointF(edgeX, edgeY);
                 var rect = new RectangleF(location, sizeF);
-                // The fill arcs use the rectangle's absolute edges, while the outline arcs below
-                // are offset by edgeX and edgeY.
-                rect.X = RenderContext2.GetRectangle().Right - diameter;
+                // The fill arcs are offset by edgeX and edgeY, like the outline arcs below.
+                rect.X = RenderContext2.GetRectangle().Width - diameter + edgeX;
                 graphicsPath.AddArc(rect, 270f, 90f);
-                rect.Y = RenderContext2.GetRectangle().Bottom - diameter;
+                rect.Y = RenderContext2.GetRectangle().Height - diameter + edgeY;
                 graphicsPath.AddArc(rect, 0f, 90f);
-                rect.X = RenderContext2.GetRectangle().Left;
+                rect.X = edgeX;
                 graphicsPath.AddArc(rect, 90f, 90f);
-                rect.Y = RenderContext2.GetRectangle().Top;
+                rect.Y = edgeY;
                 graphicsPath.AddArc(rect, 180f, 90f);
                 graphicsPath.CloseFigure();
             }

@@ -256,7 +256,9 @@ internal sealed class DrawingDataWriter : TaggedBlock
 		int size = blockEnds == null ? GetSize() : (int)blockEnds[0];
 		writer.WriteShort(GetTag());
 		writer.WriteShort((short)size);
-		writer.WriteBytes(Data);
+		byte[] head = new byte[size];
+		System.Array.Copy(Data, 0, head, 0, size);
+		writer.WriteBytes(head);
 		if (mRecords != null)
 		{
 			for (int i = 0; i < mRecords.Count; i++)

@@ -338,10 +338,9 @@ internal sealed class DrawingImporter
                 {
                     LineSegmentShape line = new LineSegmentShape();
                     int dpi = UnitConverter3.GetDpi();
-                    // The start x is converted to pixels, while y goes through the points parser.
-                    // The two axes use different unit conversions here.
-                    line.SetStartPoint(new System.Drawing.PointF((float)ConversionHelper.ConvertToPixels((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301288831), null)), (float)ConversionHelper.ParseLengthToPoints((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301288712), null))));
-                    line.SetEndPoint(new System.Drawing.PointF((float)ConversionHelper.ConvertToPixels((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301236449), null)), (float)ConversionHelper.ParseLengthToPoints((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301288713), null))));
+                    // Both the x and y coordinates are converted to pixels.
+                    line.SetStartPoint(new System.Drawing.PointF((float)ConversionHelper.ConvertToPixels((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301288831), null)), (float)ConversionHelper.ConvertToPixels((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301288712), null))));
+                    line.SetEndPoint(new System.Drawing.PointF((float)ConversionHelper.ConvertToPixels((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301236449), null)), (float)ConversionHelper.ConvertToPixels((double)dpi, xml.GetAttributeValue(StringTable.xjd(-301288713), null))));
                     this.currentGeometry = line;
                     System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
                     graphicsPath.AddLine(line.GetStartPoint(), line.GetEndPoint());
@@ -1950,7 +1949,7 @@ internal sealed class DrawingImporter
                                 {
                                     text2 = control.auih.Substring(2, length - 3);
                                 }
-                                else if (control.auih.EndsWith(StringTable.xjd(-301456789)))
+                                else if (control.auih.StartsWith(StringTable.xjd(-301456789)))
                                 {
                                     text2 = control.auih.Substring(2, length - 2);
                                 }
@@ -2021,7 +2020,15 @@ internal sealed class DrawingImporter
                         stream = this.context.aiae(reducedPath);
                         if (stream != null)
                         {
-                            chartTree = DocumentHelpers.ParseStream(stream, (NodeFilter)null, false);
+                            try
+                            {
+                                chartTree = DocumentHelpers.ParseStream(stream, (NodeFilter)null, false);
+                            }
+                            catch
+                            {
+                                stream.Close();
+                                throw;
+                            }
                         }
                     }
 
@@ -2035,11 +2042,15 @@ internal sealed class DrawingImporter
                     {
                         ChartBuilder3 builder = new ChartBuilder3(this.context, worksheet, placement);
                         builder.BuildCharts(chartTree);
+                        if (stream != null)
+                        {
+                            stream.Close();
+                        }
                         continue;
                     }
 
-                    // The stream is closed only on the non-chart path. After a chart is built,
-                    // `continue` skips this close.
+                    // The stream is closed here on the non-chart path. After a chart is built,
+                    // it is closed before `continue`.
                     if (stream != null)
                     {
                         stream.Close();

@@ -520,8 +520,15 @@ internal sealed class DrawingLoader
         {
             ChartDeserializer deserializer = new ChartDeserializer(context.mao, context, targetChart, chartRelationships);
             partReader = StreamHelper.OpenEntry(archive, chartPath, true);
-            userShapesId = deserializer.ReadChart(partReader);
-            partReader.Close();
+            if (partReader != null)
+            {
+                userShapesId = deserializer.ReadChart(partReader);
+                partReader.Close();
+            }
+            else
+            {
+                shapes.Remove(targetChart.ChartObject);
+            }
             // When either the style part or the colour part is missing, the chart gets a fixed
             // default through cbvu.
             if (targetChart.cbsw == null || targetChart.cbsx == null)
@@ -587,8 +594,17 @@ internal sealed class DrawingLoader
         // A nested loader reads the chart drawing into the chart's own shapes; the relationship
         // targets it collects are handed to the chart.
         DrawingLoader loader = new DrawingLoader(context, targetChart, drawingRelationships, archive, drawingFolder, reader);
-        loader.ReadDrawingRecords(false);
-        reader.Close();
+        try
+        {
+            loader.ReadDrawingRecords(false);
+        }
+        finally
+        {
+            if (reader != null)
+            {
+                reader.Close();
+            }
+        }
         if (loader.collectedItems.Count > 0)
         {
             targetChart.cbwn().cekt = loader.collectedItems;
@@ -759,8 +775,8 @@ internal sealed class DrawingLoader
                     {
                         embedId = attribute.bcph;
                     }
-                    // An embed id is tried first and a link id only when there is no embed id. The
-                    // link lookup does not check relationships for null.
+                    // An embed id is tried first and a link id only when there is no embed id. An id
+                    // missing from the relationships is skipped.
                     if (!string.IsNullOrEmpty(embedId))
                     {
                         if (relationships == null)
@@ -768,7 +784,10 @@ internal sealed class DrawingLoader
                             continue;
                         }
                         FilePathInfo embedded = (FilePathInfo)relationships[embedId];
-                        info.bocw.FormatPicture.cdzb = embedded.Acquire(true);
+                        if (embedded != null)
+                        {
+                            info.bocw.FormatPicture.cdzb = embedded.Acquire(true);
+                        }
                         continue;
                     }
                     attribute = item.Attributes().attm(StringTable.xjd(-301241856), null);
@@ -777,12 +796,15 @@ internal sealed class DrawingLoader
                     {
                         linkId = attribute.bcph;
                     }
-                    if (string.IsNullOrEmpty(linkId))
+                    if (string.IsNullOrEmpty(linkId) || relationships == null)
                     {
                         continue;
                     }
                     FilePathInfo linked = (FilePathInfo)relationships[linkId];
-                    info.bocw.FormatPicture.cdzc = linked.resolvedPath;
+                    if (linked != null)
+                    {
+                        info.bocw.FormatPicture.cdzc = linked.resolvedPath;
+                    }
                 }
                 else if (name == StringTable.xjd(-301150440))
                 {
@@ -1545,9 +1567,12 @@ internal sealed class DrawingLoader
         if (!string.IsNullOrEmpty(info.bocq) && relationships != null && relationships.Count > 0)
         {
             FilePathInfo embedded = (FilePathInfo)relationships[info.bocq];
-            ((Picture)shape).cedr(embedded.Acquire(true) + 1);
+            if (embedded != null)
+            {
+                ((Picture)shape).cedr(embedded.Acquire(true) + 1);
+            }
         }
-        if (!string.IsNullOrEmpty(info.bocr))
+        if (!string.IsNullOrEmpty(info.bocr) && relationships != null)
         {
             FilePathInfo linked = (FilePathInfo)relationships[info.bocr];
             if (linked != null)
@@ -1579,13 +1604,19 @@ internal sealed class DrawingLoader
         if (info.bocq != null && relationships != null)
         {
             FilePathInfo embedded = (FilePathInfo)relationships[info.bocq];
-            model.algz(embedded.Acquire(true) + 1);
+            if (embedded != null)
+            {
+                model.algz(embedded.Acquire(true) + 1);
+            }
         }
-        if (!string.IsNullOrEmpty(info.bocr))
+        if (!string.IsNullOrEmpty(info.bocr) && relationships != null)
         {
             FilePathInfo linked = (FilePathInfo)relationships[info.bocr];
-            // Unlike ReadPicture, a missing linked relationship is not checked for null here.
-            model.alhk(FormulaParser5.ltp(linked.resolvedPath));
+            // As in ReadPicture, a missing linked relationship is skipped.
+            if (linked != null)
+            {
+                model.alhk(FormulaParser5.ltp(linked.resolvedPath));
+            }
         }
         if (info.bobo != null)
         {

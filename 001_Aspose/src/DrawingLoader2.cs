@@ -659,8 +659,15 @@ internal sealed class DrawingLoader2
 		{
 			ChartDeserializer deserializer = new ChartDeserializer(context.Reader, context, c, hashtable);
 			o = StreamHelper.OpenEntry(archive, text, true);
-			text5 = deserializer.ReadChart(o);
-			o.Close();
+			if (o != null)
+			{
+				text5 = deserializer.ReadChart(o);
+				o.Close();
+			}
+			else
+			{
+				Shapes.Remove(c.ChartObject);
+			}
 			// A default style is set when either the style part or the colour part was not loaded.
 			if (c.StylePartData == null || c.ColorPartData == null)
 			{
@@ -726,8 +733,17 @@ internal sealed class DrawingLoader2
 		context.Reader.ProcessedParts[partPath] = string.Empty;
 		reader = StreamHelper.OpenEntry(archive, partPath, true);
 		DrawingLoader drawingLoader = new DrawingLoader(context, c, nestedRelations, archive, folder, reader);
-		drawingLoader.ReadDrawingRecords(false);
-		reader.Close();
+		try
+		{
+			drawingLoader.ReadDrawingRecords(false);
+		}
+		finally
+		{
+			if (reader != null)
+			{
+				reader.Close();
+			}
+		}
 	}
 
 	/// <summary>
@@ -904,7 +920,10 @@ internal sealed class DrawingLoader2
 							continue;
 						}
 						FilePathInfo embedInfo = (FilePathInfo)relations[embedId];
-						e.Shape.FormatPicture.EmbeddedImageIndex = embedInfo.Acquire(true);
+						if (embedInfo != null)
+						{
+							e.Shape.FormatPicture.EmbeddedImageIndex = embedInfo.Acquire(true);
+						}
 						continue;
 					}
 					attribute = item.Attributes().Find(StringTable.Get(-301241856), null);
@@ -913,12 +932,15 @@ internal sealed class DrawingLoader2
 					{
 						linkId = attribute.Value;
 					}
-					if (string.IsNullOrEmpty(linkId))
+					if (string.IsNullOrEmpty(linkId) || relations == null)
 					{
 						continue;
 					}
 					FilePathInfo linkInfo = (FilePathInfo)relations[linkId];
-					e.Shape.FormatPicture.LinkedImagePath = linkInfo.resolvedPath;
+					if (linkInfo != null)
+					{
+						e.Shape.FormatPicture.LinkedImagePath = linkInfo.resolvedPath;
+					}
 				}
 				else if (name == StringTable.Get(-301150440))
 				{
@@ -1761,14 +1783,20 @@ internal sealed class DrawingLoader2
 		if (!string.IsNullOrEmpty(e.Formula) && relations != null && relations.Count > 0)
 		{
 			FilePathInfo info = (FilePathInfo)relations[e.Formula];
-			((Picture)shape).SetImageIndex(info.Acquire(true) + 1);
+			if (info != null)
+			{
+				((Picture)shape).SetImageIndex(info.Acquire(true) + 1);
+			}
 		}
 		// A linked image is recorded in addition to any embedded index, with the path decoded from
-		// URI form.
-		if (!string.IsNullOrEmpty(e.LinkId))
+		// URI form. An id missing from the relations is skipped.
+		if (!string.IsNullOrEmpty(e.LinkId) && relations != null)
 		{
 			FilePathInfo linkInfo = (FilePathInfo)relations[e.LinkId];
-			((Picture)shape).SetLinkedSource(FormulaParser5.DecodeFromUri(linkInfo.resolvedPath));
+			if (linkInfo != null)
+			{
+				((Picture)shape).SetLinkedSource(FormulaParser5.DecodeFromUri(linkInfo.resolvedPath));
+			}
 		}
 		for (Node node = c.GetFirstChild(); node != null; node = node.GetNextSibling())
 		{
@@ -1795,13 +1823,20 @@ internal sealed class DrawingLoader2
 		if (e.Formula != null && relations != null)
 		{
 			FilePathInfo info = (FilePathInfo)relations[e.Formula];
-			model.SetModelIndex(info.Acquire(true) + 1);
+			if (info != null)
+			{
+				model.SetModelIndex(info.Acquire(true) + 1);
+			}
 		}
-		// A linked model path is decoded from URI form before it is stored.
-		if (!string.IsNullOrEmpty(e.LinkId))
+		// A linked model path is decoded from URI form before it is stored. An id missing from the
+		// relations is skipped.
+		if (!string.IsNullOrEmpty(e.LinkId) && relations != null)
 		{
 			FilePathInfo linkInfo = (FilePathInfo)relations[e.LinkId];
-			model.SetModelLink(FormulaParser5.DecodeFromUri(linkInfo.resolvedPath));
+			if (linkInfo != null)
+			{
+				model.SetModelLink(FormulaParser5.DecodeFromUri(linkInfo.resolvedPath));
+			}
 		}
 		if (e.NonVisualPropsNode != null)
 		{
@@ -1912,6 +1947,10 @@ internal sealed class DrawingLoader2
 					}
 					string relationId = blip.GetAttributeValue(StringTable.Get(-301112117));
 					FilePathInfo blipInfo = (FilePathInfo)relations[relationId];
+					if (blipInfo == null)
+					{
+						continue;
+					}
 					model.SetImageIndex(blipInfo.Acquire(true) + 1);
 				}
 				else if (name == StringTable.Get(-301150849))

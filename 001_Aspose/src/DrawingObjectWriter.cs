@@ -201,7 +201,6 @@ internal sealed class DrawingObjectWriter : TaggedBlock
 		offset += 2;
 		Array.Copy(formulaBlock, 0, result, offset, formulaBlock.Length);
 		offset += formulaBlock.Length;
-		offset += padding;
 		if (existing != null && existing.Length - skip > 0)
 		{
 			Array.Copy(existing, skip, result, offset, existing.Length - skip);
@@ -961,10 +960,10 @@ internal sealed class DrawingObjectWriter : TaggedBlock
 					int position = 4;
 					while (j < items.Length)
 					{
-						// The room check uses the total item count rather than the length of the
-						// current item, so a new continuation record is started before any item
-						// could run past the 8228-byte buffer.
-						if (position + 3 + 2 * items.Length > record.Length)
+						// The room check uses the length of the current item, so a new
+						// continuation record is started before the item could run past the
+						// 8228-byte buffer.
+						if (position + 3 + 2 * items[j].Length > record.Length)
 						{
 							Array.Copy(BitConverter.GetBytes(position - 4), 0, record, 2, 2);
 							record = new byte[8228];

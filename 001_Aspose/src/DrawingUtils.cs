@@ -238,6 +238,8 @@ internal sealed class DrawingUtils
     internal static System.Drawing.Bitmap RenderBitmap(IDrawable2 drawable, ImageOrPrintOptions options, int width, int height, AbstractTextRenderer renderer)
     {
         System.Drawing.Bitmap result = null;
+        System.Drawing.Graphics graphics = null;
+        DocumentRenderer documentRenderer = null;
         try
         {
             // width and height are at screen DPI, so the pixel size scales by output DPI over
@@ -248,7 +250,7 @@ internal sealed class DrawingUtils
             int pixelWidth = (int)(width * scaleX + 0.5);
             int pixelHeight = (int)(height * scaleY + 0.5);
             result = new System.Drawing.Bitmap(pixelWidth, pixelHeight, options.PixelFormat);
-            System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(result);
+            graphics = System.Drawing.Graphics.FromImage(result);
             graphics.SmoothingMode = options.SmoothingMode;
             graphics.TextRenderingHint = options.TextRenderingHint;
             graphics.PageUnit = System.Drawing.GraphicsUnit.Pixel;
@@ -258,13 +260,31 @@ internal sealed class DrawingUtils
             // The drawable still draws in screen pixels. This transform maps them onto the larger
             // or smaller bitmap.
             graphics.ScaleTransform(scaleX, scaleY);
-            DocumentRenderer documentRenderer = new DocumentRenderer(renderer);
+            documentRenderer = new DocumentRenderer(renderer);
             documentRenderer.Draw(drawable, graphics);
             // The resolution is stored on the bitmap so that saved files carry the requested DPI.
             result.SetResolution(options.HorizontalResolution, options.VerticalResolution);
             documentRenderer.Close();
             graphics.Dispose();
         } catch (Exception ex) {
+            if (graphics != null)
+            {
+                graphics.Dispose();
+            }
+            if (result != null)
+            {
+                result.Dispose();
+            }
+            if (documentRenderer != null)
+            {
+                try
+                {
+                    documentRenderer.Close();
+                }
+                catch
+                {
+                }
+            }
             throw new Aspose.Cells.CellsException(Aspose.Cells.ExceptionType.FileFormat, ex.Message);
         }
         // When CloneResult is set, a copy is returned and the rendered bitmap is disposed.
@@ -1437,7 +1457,7 @@ internal sealed class DrawingUtils
                 int widthRatio = width >> 12;
                 if (height <= widthRatio)
                 {
-                    return new Size((int)(width / (height >> 1)), 2);
+                    return new Size((int)(width / Math.Max(1, height >> 1)), 2);
                 }
                 else
                 {
@@ -1456,7 +1476,7 @@ internal sealed class DrawingUtils
             int heightRatio = height >> 12;
             if (width <= heightRatio)
             {
-                return new Size(2, (int)(height / (width >> 1)));
+                return new Size(2, (int)(height / Math.Max(1, width >> 1)));
             }
             else
             {

@@ -74,7 +74,7 @@ internal sealed class DsaSigner2 : IEncodedInteger
 		while (true)
 		{
 			BigInteger bigInteger3 = BigIntegerGenerator.RandomBigInteger(bigInteger2.BitLength, random);
-			if (!bigInteger3.Equals(BigInteger.Zero))
+			if (!bigInteger3.Equals(BigInteger.Zero) && bigInteger3.CompareTo(bigInteger2) < 0)
 			{
 				bigInteger4 = multiplier.Multiply(domain.atjb(), bigInteger3).acdh().accy().maz()
 					.Mod(bigInteger2);

@@ -31,7 +31,7 @@ internal abstract class EcPointBase : CurveBase
         FieldElement2 y = acdd();
         FieldElement2 a = accw().siw();
         FieldElement2 b = accw().six();
-        FieldElement2 lhs = y.SquareRoot();
+        FieldElement2 lhs = y.Multiply(y);
 
         switch (accx())
         {
@@ -45,7 +45,7 @@ internal abstract class EcPointBase : CurveBase
                     // that case.
                     if (!z.IsZero())
                     {
-                        FieldElement2 z2 = z.SquareRoot();
+                        FieldElement2 z2 = z.Multiply(z);
                         FieldElement2 z3 = z.Multiply(z2);
                         lhs = lhs.Multiply(z);
                         a = a.Multiply(z2);
@@ -62,8 +62,8 @@ internal abstract class EcPointBase : CurveBase
                     // squared and then multiplied.
                     if (!z.IsZero())
                     {
-                        FieldElement2 z2 = z.SquareRoot();
-                        FieldElement2 z4 = z2.SquareRoot();
+                        FieldElement2 z2 = z.Multiply(z);
+                        FieldElement2 z4 = z2.Multiply(z2);
                         FieldElement2 z6 = z2.Multiply(z4);
                         a = a.Multiply(z4);
                         b = b.Multiply(z6);
@@ -76,7 +76,7 @@ internal abstract class EcPointBase : CurveBase
                 throw new InvalidOperationException(StringTable.xjd(-301851326));
         }
 
-        FieldElement2 rhs = x.SquareRoot().Add(a).Multiply(x).Add(b);
+        FieldElement2 rhs = x.Multiply(x).Add(a).Multiply(x).Add(b);
         return lhs.IsEqual(rhs);
     }
 

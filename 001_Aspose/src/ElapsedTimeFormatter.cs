@@ -140,8 +140,8 @@ internal sealed class ElapsedTimeFormatter : BaseFormatter
             case 'S':
             case 's':
                 afterHoursOrSeconds = true;
-                // Seconds return the same code as hours here, 419430400.
-                return FormatOutcome.ardj(uqf(chars, start, end, 's', 'c'), 419430400);
+                // Seconds return the seconds code, 452984832.
+                return FormatOutcome.ardj(uqf(chars, start, end, 's', 'c'), 452984832);
             case '\u043c':
             case '\u0447':
             case '\u0413':

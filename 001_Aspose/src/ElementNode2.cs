@@ -51,8 +51,8 @@ internal sealed class ElementNode2 : FontMetricsBase
 		{
 			writer.WriteValue(StringTable.Get(-301289711), last.GetObjectId());
 		}
-		// Count is written only when there are children. It counts direct children only and is
-		// negated when the item is closed.
+		// Count is written only when there are children. It counts all descendants visible when
+		// the item is open and is negated when the item is closed.
 		if (first != null)
 		{
 			int count = GetCount();
@@ -93,6 +93,10 @@ internal sealed class ElementNode2 : FontMetricsBase
 		for (ElementNode2 child = first; child != null; child = child.next)
 		{
 			count++;
+			if (child.isOpen)
+			{
+				count += child.GetCount();
+			}
 		}
 		if (isOpen)
 		{

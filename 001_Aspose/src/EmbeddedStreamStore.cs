@@ -111,6 +111,7 @@ internal sealed class EmbeddedStreamStore
                     System.IO.MemoryStream memoryStream;
                     memoryStream = Aspose.Cells.CellsHelper.CustomImplementationFactory.CreateMemoryStream(buffer.Length);
                     memoryStream.Write(buffer, 0, buffer.Length);
+                    memoryStream.Seek(0, System.IO.SeekOrigin.Begin);
                     context.udu().anyf(entry.allu, memoryStream);
                 }
                 else

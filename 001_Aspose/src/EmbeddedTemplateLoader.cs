@@ -11,12 +11,15 @@ internal sealed class EmbeddedTemplateLoader : ArchiveEntryBase
             throw new Aspose.Cells.CellsException(Aspose.Cells.ExceptionType.FileFormat, "OrayACSignatureTimestamp");
         }
 
-        // Trailing zero bytes are trimmed; the scan has no lower bound, so an all-zero buffer runs
-        // past the start.
+        // Trailing zero bytes are trimmed; the scan stops at the start of the buffer.
         int endIndex = aaur.Length - 1;
-        while (aaur[endIndex] == 0)
+        while (endIndex >= 0 && aaur[endIndex] == 0)
         {
             endIndex--;
+        }
+        if (endIndex < 16)
+        {
+            throw new Aspose.Cells.CellsException(Aspose.Cells.ExceptionType.FileFormat, "DecodeSignatureTimestampError");
         }
         // The first 16 bytes are skipped; with last non-zero index e, the length e minus 15 covers
         // bytes 16 through e.

@@ -10,6 +10,8 @@ internal sealed class EmfRecordRenderer : iie
 
 	private BitmapRenderer emfPlusRenderer;
 
+	private long polyTextRecordStart;
+
 	internal EmfRecordRenderer(ImageReader reader, GraphicsRecorder recorder)
 		: base(reader, recorder)
 	{
@@ -299,7 +301,7 @@ internal sealed class EmfRecordRenderer : iie
 		bmza().Fill(val3, val2, array);
 	}
 
-	private void StretchBlt()
+	private void StretchBlt(bool hasSourceSize = true)
 	{
 		long num2 = bmyz().BaseStream.Position - 8;
 		bmyz().avkc();
@@ -326,8 +328,8 @@ internal sealed class EmfRecordRenderer : iie
 			}
 			return;
 		}
-		int num24 = bmyz().ReadInt32();
-		int num26 = bmyz().ReadInt32();
+		int num24 = hasSourceSize ? bmyz().ReadInt32() : num8;
+		int num26 = hasSourceSize ? bmyz().ReadInt32() : num10;
 		byte[] array = ImageFormatHelper.ReadBitmapBlockAt(bmyz(), num2 + num16, num18, num2 + num20, num22);
 		RectangleF val5 = new RectangleF((float)num12, (float)num14, (float)num24, (float)num26);
 		bmza().RecordImage(val5, val4, val2, val3, val, array);
@@ -335,7 +337,8 @@ internal sealed class EmfRecordRenderer : iie
 
 	private void BitBlt()
 	{
-		StretchBlt();
+		// A bit-block transfer has no source size fields; its source size is the destination size.
+		StretchBlt(false);
 	}
 
 	private void AlphaBlend()
@@ -557,11 +560,11 @@ internal sealed class EmfRecordRenderer : iie
 		int num2 = bmyz().ReadInt32();
 		int num3 = bmyz().ReadInt32();
 		int num4 = bmyz().ReadInt32();
-		if (num == 0 || num3 == 0)
+		if (num == 0 || num2 == 0 || num3 == 0 || num4 == 0)
 		{
 			throw CellsHelpers.CreateCellsException(Aspose.Cells.ExceptionType.InvalidData, StringTable.xjd(-301249727));
 		}
-		return new SizeF(denominator.Width * (float)num4 / (float)num3, denominator.Height * (float)num2 / (float)num);
+		return new SizeF(denominator.Width * (float)num / (float)num2, denominator.Height * (float)num3 / (float)num4);
 	}
 
 	private void ScaleWindowExtent()
@@ -636,7 +639,7 @@ internal sealed class EmfRecordRenderer : iie
 	{
 		PointF location = bmyz().avka();
 		int length = bmyz().ReadInt32();
-		bmyz().ReadInt32();
+		int offString = bmyz().ReadInt32();
 		int actualEmbeddingSizeScale = bmyz().ReadInt32();
 		RectangleF rectangle = bmyz().avkc();
 		if (actualEmbeddingSizeScale == 2)
@@ -645,7 +648,10 @@ internal sealed class EmfRecordRenderer : iie
 			bmza().RecordFilledRectangle(rectangle, solidBrush);
 		}
 		bmyz().ReadInt32();
+		long next = bmyz().BaseStream.Position;
+		bmyz().BaseStream.Position = polyTextRecordStart + offString;
 		string text = bmyz().avkb(length);
+		bmyz().BaseStream.Position = next;
 		if (length != 0)
 		{
 			bmza().Stroke(location, text);
@@ -757,6 +763,7 @@ internal sealed class EmfRecordRenderer : iie
 
 	private void PolyTextOutA()
 	{
+		polyTextRecordStart = bmyz().BaseStream.Position - 8;
 		bmyz().avkc();
 		bmyz().ReadInt32();
 		bmyz().ReadSingle();
@@ -972,7 +979,7 @@ internal sealed class EmfRecordRenderer : iie
 	private void DrawEllipse()
 	{
 		System.Drawing.RectangleF val = bmyz().avkc();
-		val = new RectangleF(val.X, val.Y, Math.Abs(val.Width), Math.Abs(val.Height));
+		val = new RectangleF(Math.Min(val.X, val.Right), Math.Min(val.Y, val.Bottom), Math.Abs(val.Width), Math.Abs(val.Height));
 		bmza().Outline(val);
 	}
 

@@ -18,8 +18,7 @@ internal sealed class EncodedDataBlock : IPayloadHolder
 
   /// <summary>
   /// The layout is an int32 index, then a header, then a format table, then GetRank() rows of
-  /// GetDepth() bytes each. A short read leaves the remaining bytes zero, because Read's return
-  /// value is not checked.
+  /// GetDepth() bytes each. A short read throws EndOfStreamException.
   /// </summary>
   internal static EncodedDataBlock Read(BinaryReader reader)
   {
@@ -29,8 +28,7 @@ internal sealed class EncodedDataBlock : IPayloadHolder
     byte[][] rows = new byte[table.GetRank()][];
     for (int position = 0; position < rows.Length; ++position)
     {
-      rows[position] = new byte[table.GetDepth()];
-      reader.Read(rows[position], 0, rows[position].Length);
+      rows[position] = BinaryReaderExtensions.ReadExactBytes(reader, table.GetDepth());
     }
     return new EncodedDataBlock(index, header, table, rows);
   }

@@ -197,6 +197,10 @@ internal sealed class EncodingConverter
             if (trimmedLine.IndexOf(boundaryKey) > -1)
             {
                 string value = trimmedLine.Substring(trimmedLine.IndexOf(boundaryKey) + boundaryKey.Length);
+                if (value.IndexOf(';') != -1)
+                {
+                    value = value.Substring(0, value.IndexOf(';'));
+                }
                 if (value.StartsWith(StringTable.xjd(-301352431)) && value.EndsWith(StringTable.xjd(-301352431)))
                 {
                     value = value.Substring(1, value.Length - 2);
@@ -356,7 +360,7 @@ internal sealed class EncodingConverter
                     count--;
                     break;
                 case 13:
-                    if (data[offset + 1] == 10)
+                    if (offset + 1 < data.Length && data[offset + 1] == 10)
                     {
                         offset++;
                         count--;
@@ -385,7 +389,7 @@ internal sealed class EncodingConverter
                 bool matched = true;
                 for (int k = 0; k < pattern.Length; k++)
                 {
-                    if (data[offset + k] != pattern[k])
+                    if (offset + k >= data.Length || data[offset + k] != pattern[k])
                     {
                         matched = false;
                         break;

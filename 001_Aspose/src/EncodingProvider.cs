@@ -236,6 +236,18 @@ internal sealed class EncodingProvider
         return offset >= 0 && count >= 0 && offset + count <= data.Length;
     }
 
+    private void ReadFully(byte[] data, int count)
+    {
+        int total = 0;
+        while (total < count)
+        {
+            int n = stream.Read(data, total, count - total);
+            if (n <= 0)
+                break;
+            total += n;
+        }
+    }
+
     /// <summary>
     /// 当列类型为L时，转化值
     /// </summary>
@@ -277,7 +289,9 @@ internal sealed class EncodingProvider
         if (string.IsNullOrEmpty(str.Trim()))
             return;
 
-        DateTime dt = DateTime.ParseExact(str, "yyyyMMdd", CultureInfo.InvariantCulture);
+        DateTime dt;
+        if (!DateTime.TryParseExact(str, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
+            return;
 
         Cell date = row[column];
         date.PutValue(dt);
@@ -307,7 +321,7 @@ internal sealed class EncodingProvider
                 }
                 else
                 {
-                    str_len = k - 1;
+                    str_len = k;
                     break;
                 }
             }
@@ -338,7 +352,7 @@ internal sealed class EncodingProvider
     private void ReadHeader()
     {
         buffer = new byte[32];
-        stream.Read(buffer, 0, 32);
+        ReadFully(buffer, 32);
 
         fileType = buffer[0];
 
@@ -346,8 +360,11 @@ internal sealed class EncodingProvider
         byte month = buffer[2];
         byte day = buffer[3];
 
-        DateTime dt = new DateTime(year + 1900, month, day);
-        cells.cbnq().cjet().BuiltInDocumentProperties.LastSavedTime = dt;
+        if (month >= 1 && month <= 12 && day >= 1 && day <= DateTime.DaysInMonth(year + 1900, month))
+        {
+            DateTime dt = new DateTime(year + 1900, month, day);
+            cells.cbnq().cjet().BuiltInDocumentProperties.LastSavedTime = dt;
+        }
 
         recordCount = BitConverter.ToUInt32(buffer, 4);
         headerLength = BitConverter.ToUInt16(buffer, 8);
@@ -367,7 +384,7 @@ internal sealed class EncodingProvider
         FieldSpec field;
         int descriptorLength = Math.Max(headerLength - 32, 0);
         buffer = new byte[descriptorLength];
-        stream.Read(buffer, 0, descriptorLength);
+        ReadFully(buffer, descriptorLength);
 
         columns = new List<FieldSpec>();
 

@@ -27,8 +27,9 @@ internal sealed class EntityDecoder
 				entity = new System.Text.StringBuilder();
 				current = ch;
 				bool valid = true;
-				// Collects from '&' up to ';' or the end of the text. On exit, index points at the
-				// ';' or the last character read, and the for loop's increment then moves past it.
+				// Collects from '&' up to ';', the next '&' or the end of the text. On exit, index
+				// points at the ';' or the last character taken, and the for loop's increment then
+				// moves past it.
 				while (current != ';')
 				{
 					entity.Append(current);
@@ -46,6 +47,12 @@ internal sealed class EntityDecoder
 						break;
 					}
 					current = text[index];
+					if (current == '&')
+					{
+						index--;
+						valid = false;
+						break;
+					}
 				}
 				if (valid)
 				{
@@ -85,15 +92,14 @@ internal sealed class EntityDecoder
 				char marker = entity[2];
 				if (marker == 'x' || marker == 'X')
 				{
-					// Drops "&#x" and the trailing ';'. Example: "&#x41;" gives "41", which is 65
+					// Drops "&#x" and any trailing ';'. Example: "&#x41;" gives "41", which is 65
 					// or 'A'. The cast to char keeps only the low 16 bits.
-					result.Append((char)System.Convert.ToInt32(entity.ToString().Substring(3, entity.Length - 4), 16));
+					result.Append((char)System.Convert.ToInt32(entity.ToString().TrimEnd(';').Substring(3), 16));
 				}
 				else
 				{
-					// Drops "&#" and the trailing ';'. Example: "&#65;" gives Substring(2, 2) =
-					// "65", which is 'A'.
-					result.Append((char)int.Parse(entity.ToString().Substring(2, entity.Length - 3)));
+					// Drops "&#" and any trailing ';'. Example: "&#65;" gives "65", which is 'A'.
+					result.Append((char)int.Parse(entity.ToString().TrimEnd(';').Substring(2)));
 				}
 			}
 			else

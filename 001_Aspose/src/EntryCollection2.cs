@@ -10,7 +10,7 @@ internal sealed class EntryCollection2 : CollectionBase
 	internal string Description;
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	public EntryCollection2 this[int index] => (EntryCollection2)base.InnerList[index];
+	public EntryInfo this[int index] => (EntryInfo)base.InnerList[index];
 
 	/// <summary>
 	/// Returns the index of the entry just appended.

@@ -40,10 +40,10 @@ internal sealed class EntryRecordWriter : TaggedBlock
         }
         else
         {
-            // Each full chunk holds 8222 / 8 = 1027 entries. Its buffer is 1027 * 8 = 8216 bytes,
-            // which leaves room for the 2-byte header.
+            // Each full chunk holds 8222 / 8 = 1027 entries. Its buffer is 2 + 1027 * 8 = 8218 bytes,
+            // which includes the 2-byte header.
             int num5 = 8222 / (int)this.entrySize;
-            num3 = num5 * (int)this.entrySize;
+            num3 = num5 * (int)this.entrySize + 2;
             for (int i = 0; i < e.Count; i++)
             {
                 if (i == 0)

@@ -370,14 +370,13 @@ internal sealed class ProtoRecord
 				// value are -1.
 				if (num2 != -1)
 				{
-					// Hashtable.Add throws ArgumentException when the key is already present, so
-					// two nested parts that resolve to the same key make the whole parse fail
-					// instead of replacing the earlier entry.
-					record.Entries.Add(num2, num);
+					// Two nested parts that resolve to the same key leave the later entry in
+					// place of the earlier one.
+					record.Entries[num2] = num;
 				}
 				else
 				{
-					record.Entries.Add(num, num);
+					record.Entries[num] = num;
 				}
 				return;
 			case 1:
@@ -474,14 +473,14 @@ internal sealed class ProtoRecord
 			columnRange.HasFirstColumn = true;
 			columnRange.HasLastColumn = true;
 			columnRange.HasHidden = true;
-			this.Size += columnRange.ComputeSize();
-			this.Size += NumberCodec.ComputeTagSize(6) + NumberCodec.ComputeLengthSize((uint)this.Size) + this.Size;
+			int partSize = columnRange.ComputeSize();
+			this.Size += NumberCodec.ComputeTagSize(6) + NumberCodec.ComputeLengthSize((uint)partSize) + partSize;
 			ColumnRangeRecord2 columnRange2 = new ColumnRangeRecord2();
-			this.Size += columnRange2.ComputeSize();
-			this.Size += NumberCodec.ComputeTagSize(6) + NumberCodec.ComputeLengthSize((uint)this.Size) + this.Size;
+			partSize = columnRange2.ComputeSize();
+			this.Size += NumberCodec.ComputeTagSize(6) + NumberCodec.ComputeLengthSize((uint)partSize) + partSize;
 			ColumnRangeRecord2 columnRange3 = new ColumnRangeRecord2();
-			this.Size += columnRange3.ComputeSize();
-			this.Size += NumberCodec.ComputeTagSize(6) + NumberCodec.ComputeLengthSize((uint)this.Size) + this.Size;
+			partSize = columnRange3.ComputeSize();
+			this.Size += NumberCodec.ComputeTagSize(6) + NumberCodec.ComputeLengthSize((uint)partSize) + partSize;
 			this.Size += NumberCodec.ComputeSize(10, false);
 			long value = 536L;
 			this.Size += NumberCodec.ComputeSize(12, value);

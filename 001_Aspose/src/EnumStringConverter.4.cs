@@ -379,9 +379,8 @@ internal sealed partial class EnumStringConverter
         // The index must be set before AddFont, so the font is stored with its final number.
         g.AddFont(c);
 
-        // This is the list's count after the add, not the index given to the font above. With 2
-        // fonts before, the font gets 2 and this returns 3.
-        return g.Count;
+        // This is the index given to the font above, not the list's count after the add.
+        return c.cfev();
     }
 
     internal static int AddDefaultFont(StyleOverlay c, Aspose.Cells.WorksheetCollection e)

@@ -321,7 +321,7 @@ internal sealed class EquationNodeParser
 		// then restored.
 		reader.inTextMode = true;
 		reader.Read();
-		// The loop ends only at end of file. A nested run element recurses into ReadTextRun on the
+		// The loop ends when the element ends or at end of file. A nested run element recurses into ReadTextRun on the
 		// same node, which may change Text and VarType again.
 		while (reader.GetNodeType() != NodeKind2.EndOfFile)
 		{
@@ -358,8 +358,12 @@ internal sealed class EquationNodeParser
 				// Text mode is switched off here because the advance must skip markup normally; it
 				// is turned back on for the next piece of text.
 				reader.inTextMode = false;
-				DocumentHelpers.AdvanceToStart(reader);
+				bool hasMore = DocumentHelpers.AdvanceToStart(reader);
 				reader.inTextMode = true;
+				if (!hasMore)
+				{
+					break;
+				}
 			}
 		}
 		// Text mode is reset on exit, so later reads by callers are not left in text mode.

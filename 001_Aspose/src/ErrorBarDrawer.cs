@@ -419,8 +419,10 @@ internal struct ErrorBarDrawer
 		// Subtracting Strikeout assumes the font has it set; the decoration lines are drawn here
 		// instead.
 		FontStyle fontStyle = style - (int)FontStyle.Strikeout;
-		Font plainFont = new Font(font.FontFamily, font.Size, fontStyle, font.Unit, font.GdiCharSet);
-		context.DrawString(text, plainFont, brush, bounds.Location, format);
+		using (Font plainFont = new Font(font.FontFamily, font.Size, fontStyle, font.Unit, font.GdiCharSet))
+		{
+			context.DrawString(text, plainFont, brush, bounds.Location, format);
+		}
 		SizeF sizeF = DrawingUtils.MeasureTextAntiAlias(context, false, text, font);
 		// Line width is one twentieth of the text height, e.g. 20 px gives 1 px.
 		float lineWidth = sizeF.Height / 20f;

@@ -207,7 +207,14 @@ internal class ErrorRichValue : CellRichValue
                 }
                 else if (entry.Key == ColumnKey.SubType && value != null)
                 {
-                    value.ArgIndex = int.Parse(record.Values[index]);
+                    if (spill == null)
+                    {
+                        value = new ErrorRichValue(value.ErrorKind, int.Parse(record.Values[index]));
+                    }
+                    else
+                    {
+                        value.ArgIndex = int.Parse(record.Values[index]);
+                    }
                 }
             }
         }

@@ -41,7 +41,7 @@ internal sealed class EscapeHelper
 
     /// <summary>
     /// Records are a 2-byte type, a 2-byte length and a body. The first type-92 record keeps its
-    /// type and length fields but loses its body. Later ones are copied whole.
+    /// type and length fields but its body is written as zero bytes. Later ones are copied whole.
     /// </summary>
     internal static MemoryStream UnescapeStream(MemoryStream c)
     {
@@ -79,6 +79,7 @@ internal sealed class EscapeHelper
         ushort num = e.ReadUInt16(lengthBytes);
         g.Write(lengthBytes, 0, lengthBytes.Length);
         e.SeekRelative(num);
+        g.Write(new byte[num], 0, num);
     }
 
     static void CopyRecord(byte[] c, BinaryStreamReader e, MemoryStream g)

@@ -18,14 +18,14 @@ internal sealed class ExcludedIndexBitmap : TaggedBlock
     }
 
     /// <summary>
-    /// Subtracting the flag clears the bit only while it is still set; clearing the same index
-    /// twice borrows into other bits. Index 10 gives byte 2+1 and mask 4.
+    /// Masking out the flag clears the bit and leaves the other bits alone; clearing the same
+    /// index twice has no further effect. Index 10 gives byte 2+1 and mask 4.
     /// </summary>
     internal void ClearIndexBit(byte i)
     {
         byte index = (byte)(i / 8);
         byte offset = (byte)(i % 8);
         byte flag = (byte)(1 << (int)offset);
-        Data[2 + index] = (byte)(Data[2 + index] - flag);
+        Data[2 + index] = (byte)(Data[2 + index] & ~flag);
     }
 }

@@ -145,12 +145,16 @@ internal sealed class ExportContext3 : IDisposable
 		}
 		// Only kind 0 values are written, and only when the options save picture links or the
 		// links were kept from loading.
-		if (value.GetKind() != 0 || (!XlsOptions.SavePictureLinks && !TargetWorkbook.LoadInfo.KeepPictureLinks))
+		if (value.GetKind() != 0 || ((XlsOptions == null || !XlsOptions.SavePictureLinks) && !TargetWorkbook.LoadInfo.KeepPictureLinks))
 		{
 			return null;
 		}
 		PictureRichValue picture = (PictureRichValue)value;
 		string linkTarget = picture.linkTarget;
+		if (linkTarget.Length > 255)
+		{
+			return null;
+		}
 		FormulaCell cell = new FormulaCell(row, column);
 		byte[] suffix = new byte[7] { 30, 1, 0, 66, 3, 255, 0 };
 		// The buffer holds 10 fixed bytes plus the link text plus the suffix. Example: a

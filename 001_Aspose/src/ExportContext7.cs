@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Aspose.Cells;
@@ -147,7 +148,7 @@ internal sealed class ExportContext7 : IDisposable {
 	/// which reads the workbook's settings and may change them.
 	/// </summary>
 	internal ExportContext7(Shape shape, bool writeRelations, SaveOptions options) {
-		this.createdTime = System.DateTime.Now.ToString("yyy-MM-ddTHH:mm:ssZ");
+		this.createdTime = System.DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
 		this.partExtension = ".xml";
 		this.isXml = true;
 		this.SaveOptions = options;
@@ -165,7 +166,7 @@ internal sealed class ExportContext7 : IDisposable {
 	[ExportConstructor]
 	internal ExportContext7(Workbook workbook, ZipArchive archive, bool macroEnabled, FileFormatType format, SaveOptions options, int flags) {
 		this.saveFlags = flags;
-		this.createdTime = System.DateTime.Now.ToString("yyy-MM-ddTHH:mm:ssZ");
+		this.createdTime = System.DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
 		CompatibilityChecker checker = new CompatibilityChecker();
 		this.compatibilityLevel = checker.bcoh(workbook, 4, format);
 		this.workbook = workbook;
@@ -219,7 +220,7 @@ internal sealed class ExportContext7 : IDisposable {
 		this.workbook = workbook;
 		TableStyles tableStyles;
 		tableStyles = this.workbook.Worksheets.cjce;
-		this.createdTime = System.DateTime.Now.ToString("yyy-MM-ddTHH:mm:ssZ");
+		this.createdTime = System.DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
 		this.partExtension = ".xml";
 		this.isXml = true;
 		this.SaveOptions = options;
@@ -239,7 +240,9 @@ internal sealed class ExportContext7 : IDisposable {
 		this.AddPart("[Content_Types].xml", contentTypesWriter);
 		// Passing true puts the rich-value relationship in the package relationships rather than
 		// the workbook relationships.
-		this.WriteRichImages(tableStyles, true);
+		if (tableStyles != null && tableStyles.RichValues != null) {
+			this.WriteRichImages(tableStyles, true);
+		}
 
 	}
 	private void InitializeFromShape(Shape shape, bool writeRelations) {
@@ -600,7 +603,7 @@ internal sealed class ExportContext7 : IDisposable {
 					// A link gets a relationships part only when a target path exists. DDE links
 					// get null from GetExternalTargetParts and never have one.
 					if (targetParts != null && !string.IsNullOrEmpty(targetParts[0])) {
-						string relsPath = "/xl/externalLinks/_rels/externalLink" + linkPath + ".xml.rels";
+						string relsPath = "/xl/externalLinks/_rels/" + Path.GetFileName(linkPath) + this.relsExtension;
 						EntryCollection5 relations = new EntryCollection5();
 						relations.AddWithGeneratedKey(targetParts[1], targetParts[0], "External");
 						if (link.DisplayName != null) {
@@ -986,7 +989,7 @@ internal sealed class ExportContext7 : IDisposable {
 			relationType = this.workbook.ciru.bcjw;
 		}
 		if (partName == null) {
-			partName = "customUI\\customUI.xml";
+			partName = "customUI/customUI.xml";
 		}
 		if (relationType == null) {
 			relationType = defaultType;
@@ -1308,7 +1311,7 @@ internal sealed class ExportContext7 : IDisposable {
 		}
 		if (relations != null && relations.GetCount() > 0) {
 			writer = new EntryListWriter(relations);
-			this.AddPart("pivotCache/_rels/pivotCacheDefinition" + definitionPath + ".rels", writer);
+			this.AddPart("pivotCache/_rels/" + Path.GetFileName(definitionPath) + this.relsExtension, writer);
 		}
 	}
 	/// <summary>
@@ -1355,7 +1358,7 @@ internal sealed class ExportContext7 : IDisposable {
 		string text = null;
 		switch (imageType) {
 			case ImageType.Jpeg:
-				text = "image/jpg";
+				text = "image/jpeg";
 				break;
 			case ImageType.Png:
 				text = "image/png";

@@ -90,6 +90,7 @@ internal sealed class ExtendedRecordBuilder : RecordBase
 			Array.Copy(BitConverter.GetBytes(field.FormulaTokens.Length), 0, syg, offset, 4);
 			offset += 4;
 			Array.Copy(field.FormulaTokens, 0, syg, offset, field.FormulaTokens.Length);
+			offset += field.FormulaTokens.Length + 4;
 		}
 		if (indexSize != 0)
 		{

@@ -1320,7 +1320,8 @@ internal sealed class ExternalLink
         {
             return -1;
         }
-        string fullPath = NormalizeSeparators(this.GetResolvedPath(book));
+        string resolvedPath = this.GetResolvedPath(book);
+        string fullPath = resolvedPath == null ? null : NormalizeSeparators(resolvedPath);
         return FindWorkbookIndexByPath(fullPath, decentBooks);
     }
 

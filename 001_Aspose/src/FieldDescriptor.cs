@@ -49,8 +49,9 @@ internal sealed class FieldDescriptor : DesignerVariable
 					PartIndexes[i] = parts.Length - 1;
 
 					// When svd is null, colIndex is 0 and no part is compared. When svd has at
-					// least as many entries as the parts, the comparison depth is CommonDepth.
-					int k = colIndex < parts.Length ? colIndex : CommonDepth;
+					// least as many entries as the parts, the comparison depth is CommonDepth,
+					// capped at the part count.
+					int k = colIndex < parts.Length ? colIndex : Math.Min(CommonDepth, parts.Length);
 					for (j = 0; j < k; j++)
 					{
 						if (parts[j] != arg0.svd[j])

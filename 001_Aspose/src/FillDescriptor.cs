@@ -33,7 +33,7 @@ internal sealed class FillDescriptor
     /// </summary>
     public bool IsFilled()
     {
-        if (ColorHelper2.IsEmptyColor(color) && GetFormat() == null)
+        if (ColorHelper2.IsEmptyColor(color) && !HasFormat())
         {
             return true;
         }

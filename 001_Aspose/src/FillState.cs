@@ -61,7 +61,7 @@ internal sealed class FillState
 		switch (fillType)
 		{
 		case FillKind3.Gradient:
-			return angleSetting.tgu(fill, path, offsetX, offsetY);
+			return GetTextureFill().tgu(fill, path, offsetX, offsetY);
 		case FillKind3.Picture:
 		case FillKind3.Pattern:
 			return CreatePathBrush(path, false, 1f);

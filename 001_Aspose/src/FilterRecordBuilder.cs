@@ -106,6 +106,7 @@ internal sealed class FilterRecordBuilder : RecordBase
 		case TypeCode.Boolean:
 		{
 			this.syg = new byte[n];
+			this.syg[0] = 8;
 			if ((bool)val)
 			{
 				this.syg[2] = 1;
@@ -173,6 +174,11 @@ internal sealed class FilterRecordBuilder : RecordBase
 				int offset = 4;
 				offset = BinaryRecordCodec.WriteEmptyableString(this.syg, offset, valStr);
 			}
+			break;
+		}
+		default:
+		{
+			this.syg = new byte[n];
 			break;
 		}
 		}

@@ -541,7 +541,7 @@ internal abstract class FinancialFormulas
             case 3:
                 return DaysBetween(settlement, NextCouponDate(settlement, maturity, 12 / frequency));
             case 4:
-                return Days360European(NextCouponDate(settlement, maturity, 12 / frequency), settlement);
+                return Days360European(settlement, NextCouponDate(settlement, maturity, 12 / frequency));
             default:
                 return 0.0;
         }
@@ -861,8 +861,9 @@ internal abstract class FinancialFormulas
     internal static FormulaValue2 ImpliedYieldFromPrice(System.DateTime settlement, System.DateTime maturity, double rate, double price, double redemption, int frequency, int basis)
     {
         System.DateTime previous = PreviousCouponDate(settlement, maturity, 12 / frequency);
-        // Detects that maturity is at most one coupon year past the previous coupon.
-        if (maturity.Year == previous.Year || maturity.Year - previous.Year == 1 && maturity.Month <= previous.Month)
+        // Detects that maturity is at most one coupon year past the previous coupon, with a single
+        // coupon left.
+        if ((maturity.Year == previous.Year || maturity.Year - previous.Year == 1 && maturity.Month <= previous.Month) && MonthsBetweenCoupons(settlement, maturity, frequency, basis) <= 1.0)
         {
             double accrued = DayCount(previous, settlement, 1, basis);
             double periodDays = PeriodLengthInDays(settlement, maturity, frequency, basis);
@@ -1257,6 +1258,11 @@ internal abstract class FinancialFormulas
                 reinvestFactor *= reinvestRate + 1.0;
                 positiveValue += value / reinvestFactor;
             }
+            else if (count > 0)
+            {
+                count++;
+                reinvestFactor *= reinvestRate + 1.0;
+            }
         }
 
         // At least one inflow and one outflow are needed; otherwise an error value is returned.
@@ -1402,7 +1408,7 @@ internal abstract class FinancialFormulas
         if (frequency == 1)
         {
             System.DateTime previous = PreviousCouponDate(settlement, maturity, 1);
-            if (previous.Month < 2 || previous.Day < 28)
+            if (previous.Month < 2 || previous.Month == 2 && previous.Day < 28)
             {
                 if (!IsLeapYear(previous.Year))
                 {
@@ -1890,9 +1896,9 @@ internal abstract class FinancialFormulas
             rate = 1.0;
         }
 
-        // Once the residual has fallen below salvage, depreciation becomes zero, so the later
-        // periods return 0.
-        if (residual < salvage)
+        // When the amount would take the residual below salvage, only the part above salvage is
+        // taken, and once nothing is left above salvage the later periods return 0.
+        if (amount > residual - salvage)
         {
             if (residual - salvage < 0.0)
             {

@@ -232,7 +232,7 @@ internal sealed class Fixed256BitField
 
 	public static void MultiplyWide(uint[] c, uint[] e, uint[] g)
 	{
-		if (BinaryArrayEncoder.avrs(10, c, e, g) != 0)
+		if (BinaryArrayEncoder.avrs(8, c, e, g) != 0)
 		{
 			BinaryArrayEncoder.avry(extendedComplement.Length, extendedComplement, g);
 		}

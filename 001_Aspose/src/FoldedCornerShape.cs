@@ -142,6 +142,10 @@ internal sealed class FoldedCornerShape : ShapeBase
 
             var brush1 = BrushFactory2.GetGradientFillBrush(this.buci.GetLeftHandle(), B2, 0.8f, 0f);
             this.buce.FillPolygon(brush1, BPoints2);
+            brush.Dispose();
+            brush1.Dispose();
+            B.Dispose();
+            B2.Dispose();
         }
 
         if (!this.buci.GetRightHandle().bera())

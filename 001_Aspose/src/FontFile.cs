@@ -219,7 +219,7 @@ internal sealed class FontFile
         if (writeSST)
         {
           this.postTable.bzqh(idbptArr);
-          this.kernTable.bgja(fontData, checkSum);
+          this.kernTable?.bgja(fontData, checkSum);
         }
         this.WriteTables(writeSST, font.GetIsDirty(), outputStream);
       }
@@ -320,7 +320,8 @@ internal sealed class FontFile
       return;
     this.CopyTable(StringTable.xjd(-301300015));
     this.ReplaceTable(StringTable.xjd(-301300018), this.postTable.bqdi());
-    this.ReplaceTable(StringTable.xjd(-301300165), this.kernTable.bqdi());
+    if (this.kernTable != null)
+      this.ReplaceTable(StringTable.xjd(-301300165), this.kernTable.bqdi());
   }
 
   private void WriteCffTables(bool writeSST)
@@ -340,8 +341,12 @@ internal sealed class FontFile
 
   private void ReadKernTable()
   {
+    this.kernTable = (KernTable) null;
+    TableRecord record = this.GetTableRecord(StringTable.xjd(-301300165));
+    if (record == null)
+      return;
     this.SeekToTable(StringTable.xjd(-301300165));
-    this.kernTable = new KernTable(this.reader, this.GetTableRecord(StringTable.xjd(-301300165)).blms());
+    this.kernTable = new KernTable(this.reader, record.blms());
   }
 
   internal void ReadHeadTable()

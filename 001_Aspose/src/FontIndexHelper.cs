@@ -43,7 +43,7 @@ internal sealed class FontIndexHelper
             font.cfet(cjfg.Count);
         }
         cjfg.AddFont(font);
-        // Returns the table count after the add, which may differ from the index assigned above.
-        return cjfg.Count;
+        // Returns the index assigned above.
+        return font.cfev();
     }
 }

@@ -42,7 +42,8 @@ internal sealed class FontRunBuilder {
                                     continue;
                                 }
                                 else {
-                                    runs[setting.StartIndex + setting.Length] = setting.Font.cfev();
+                                    runs[setting.StartIndex + setting.Length] = runs.GetByIndex(k);
+                                    runs.RemoveAt(k);
                                     break;
                                 }
                             }

@@ -74,7 +74,7 @@ internal sealed class FormatIconRecord : TaggedBlock
 		}
 		Array.Copy(formula, 2, Data, offset, formula.Length - 2);
 		offset += formula.Length - 2;
-		if (operatorType == Aspose.Cells.OperatorType.Between || operatorType == Aspose.Cells.OperatorType.NotBetween)
+		if (conditionType == Aspose.Cells.FormatConditionType.CellValue && condition.cfhl() != null && (operatorType == Aspose.Cells.OperatorType.Between || operatorType == Aspose.Cells.OperatorType.NotBetween))
 		{
 			byte[] second = condition.cfhl();
 			Array.Copy(second, 2, Data, offset, second.Length - 2);

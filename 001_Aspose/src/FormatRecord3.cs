@@ -29,9 +29,8 @@ internal sealed class FormatRecord3
 		for (int i = 0; i < this.Sections.Count; i++)
 		{
 			SectionItem section = this.Sections[i];
-			// The condition value is taken from bofh only when bofh equals 0.0, so in practice it
-			// is either 0 or bofi.
-			double num = (section.bofh == 0.0) ? section.bofh : section.bofi;
+			// The condition value is taken from bofh when it is set, otherwise from bofi.
+			double num = (section.bofh != 0.0) ? section.bofh : section.bofi;
 			if (num != 0.0)
 			{
 				flag = true;

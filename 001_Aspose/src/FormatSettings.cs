@@ -349,11 +349,11 @@ internal sealed class FormatSettings
                 {
                     if (literalEnd > 0)
                     {
-                        if (literalEnd > i)
+                        if (i > literalEnd)
                         {
                             sb.Append(chars, literalEnd, i - literalEnd);
-                            literalEnd = i + 1;
                         }
+                        literalEnd = i + 1;
                         if (separatorPos == 0)
                         {
                             separatorPos = sb.Length;
@@ -712,11 +712,11 @@ internal sealed class FormatSettings
                 {
                     if (literalEnd > 0)
                     {
-                        if (literalEnd > i)
+                        if (i > literalEnd)
                         {
                             sb.Append(chars, literalEnd, i - literalEnd);
-                            literalEnd = i + 1;
                         }
+                        literalEnd = i + 1;
                         if (separatorPos == 0)
                         {
                             separatorPos = sb.Length;
@@ -731,16 +731,13 @@ internal sealed class FormatSettings
                             }
                             else
                             {
-                                sb.Append('/');
+                                sb.Append(chars[i]);
                                 separatorPos = -separatorPos - 1;
                             }
                         }
                         else
                         {
-                            if (sb[-separatorPos - 1] == chars[i])
-                                sb.Append('/');
-                            else
-                                sb.Append(chars[i]);
+                            sb.Append(chars[i]);
                         }
                     }
                     else
@@ -753,18 +750,8 @@ internal sealed class FormatSettings
                                 separatorPos = -1;
                             else
                             {
-                                if (chars[separatorPos] != '/')
-                                {
-                                    chars[i] = '/';
-                                    changed = true;
-                                }
                                 separatorPos = -separatorPos - 1;
                             }
-                        }
-                        else if (chars[-separatorPos - 1] == chars[i] && chars[i] != '/')
-                        {
-                            chars[i] = '/';
-                            changed = true;
                         }
                     }
                 }

@@ -293,7 +293,7 @@ internal sealed class FormattedTextReader
                 // When text starting with a digit follows a code of the form '&' plus digits (for
                 // example "&12" as a font size), a space is inserted. Without it, "&12" followed
                 // by "5" would read as "&125".
-                if (value.Length > 1 && value[0] >= '0' && value[0] <= '9')
+                if (value.Length >= 1 && value[0] >= '0' && value[0] <= '9')
                 {
                     bool followsCode = false;
                     // Scans back over trailing digits only. Any other character first means the

@@ -212,6 +212,10 @@ internal sealed class FormulaArrayVisitor : MessageHandlerBase, ExpressionSource
         buffer = tokens.GetBuffer();
         foreach (int paramIndex in arrayParams)
         {
+            if (paramIndex >= arguments.Length)
+            {
+                continue;
+            }
             operand = arguments[paramIndex];
             if (operand != EmptyVariant.Instance)
             {

@@ -321,7 +321,7 @@ internal sealed class FormulaEvaluator
 				case OpCode.Neg:
 				{
 					TaggedValue value = (TaggedValue)stack.Pop();
-					if (DoubleFormatter.stv(value.Payload.ToString()))
+					if (value.Payload != null && DoubleFormatter.stv(value.Payload.ToString()))
 					{
 						value.Payload = -(float)NumberFormatter.aped(value.Payload.ToString());
 					}
@@ -790,6 +790,10 @@ internal sealed class FormulaEvaluator
 		}
 		{
 			int index;
+			if (state == TokenizerState.Error)
+			{
+				return new Token[0];
+			}
 			Token[] result = new Token[tokens.Count];
 			for (index = 0; index < result.Length; index++)
 			{

@@ -567,6 +567,7 @@ internal sealed class ChmFile
 						}
 						if (reader.GetQualifiedName() != null && reader.GetQualifiedName().ToLower() == StringTable.Decode(-301357943))
 						{
+							node.Parent = parent;
 							parent.Children.Add(node);
 							ReadList(reader, node);
 							return;
@@ -578,6 +579,7 @@ internal sealed class ChmFile
 					}
 					if (StringHelper.TextEquals(reader.GetQualifiedName(), StringTable.Decode(-301357943)))
 					{
+						node.Parent = parent;
 						parent.Children.Add(node);
 						ReadList(reader, node);
 						return;

@@ -149,8 +149,8 @@ using System.Collections;
                 sum += value;
                 sumOfSquares += value * value;
             }
-            // count * count is integer arithmetic and overflows above 46340 values.
-            return new NumberValue(Math.Sqrt(Math.Max(0, ((double)count * sumOfSquares - sum * sum) / (double)(count * count))));
+            // count is widened to double before squaring so large lists stay in range.
+            return new NumberValue(Math.Sqrt(Math.Max(0, ((double)count * sumOfSquares - sum * sum) / ((double)count * count))));
         }
 
         private static FormulaValue2 ComputeVarP(ArrayList values)
@@ -168,7 +168,7 @@ using System.Collections;
                 sum += value;
                 sumOfSquares += value * value;
             }
-            return new NumberValue(((double)count * sumOfSquares - sum * sum) / (double)(count * count));
+            return new NumberValue(((double)count * sumOfSquares - sum * sum) / ((double)count * count));
         }
 
         /// <summary>

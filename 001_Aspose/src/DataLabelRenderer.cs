@@ -1020,13 +1020,13 @@ internal struct DataLabelRenderer
                     bool rightToLeft = DrawingUtils.ContainsRightToLeft(text);
                     ArrayList runs = DrawingUtils.SplitTextRuns(text, label.bvnh(), (Aspose.Cells.Font)label.bvnj(), false);
                     // Text split into runs is drawn as runs and needs its own save and restore,
-                    // because it may rotate again around the text box's center.
+                    // because it may rotate around the text box's center when the label is not already rotated.
                     if (runs.Count > 0)
                     {
                         GraphicsState runState = context.Save();
                         var runArea = new RectangleF(textArea.X, textArea.Y, textArea.Width, textArea.Height);
 
-                        if (label.bvnb() != 0)
+                        if (label.bvnb() != 0 && !rotated)
                         {
                             centerX = runArea.X + runArea.Width / 2f;
                             centerY = runArea.Y + runArea.Height / 2f;
@@ -1114,6 +1114,8 @@ internal struct DataLabelRenderer
                         }
 
                     }
+                    brush.Dispose();
+                    stringFormat.Dispose();
                 }
             }
         }
@@ -1661,6 +1663,7 @@ internal struct DataLabelRenderer
         format.LineAlignment = TextLayout.ToStringAlignment(verticalAlignment);
         // Trailing spaces are measured so alignment accounts for them.
         format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+        SolidBrush brush = new SolidBrush(color);
 
         System.Drawing.Drawing2D.GraphicsState state = null;
 
@@ -1673,11 +1676,11 @@ internal struct DataLabelRenderer
                 context.RotateTransform(-angle);
                 // Integer halving truncates, so odd sizes shift the box by up to one pixel.
                 bounds = new Rectangle(-bounds.Height / 2, -bounds.Width / 2, bounds.Height, bounds.Width);
-                context.DrawString(text, font, new SolidBrush(color), bounds, format);
+                context.DrawString(text, font, brush, bounds, format);
                 context.RestoreState(state);
                 break;
             case 0:
-                context.DrawString(text, font, new SolidBrush(color), bounds, format);
+                context.DrawString(text, font, brush, bounds, format);
                 break;
             default:
                 state = context.Save();
@@ -1688,10 +1691,12 @@ internal struct DataLabelRenderer
                 context.TranslateTransform(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);
                 context.RotateTransform(-angle);
                 var rect = new RectangleF(-textSize.Width / 2, -textSize.Height / 2, textSize.Width, textSize.Height);
-                context.DrawString(text, font, new SolidBrush(color), rect, format);
+                context.DrawString(text, font, brush, rect, format);
                 context.RestoreState(state);
                 break;
         }
+        brush.Dispose();
+        format.Dispose();
     }
 
     static internal void DrawConnector(RenderContext context, LineStyle lineStyle, System.Drawing.Rectangle labelBounds, PointF anchor, float offset, RectangleF targetBounds, int tolerance)
@@ -1731,7 +1736,7 @@ internal struct DataLabelRenderer
                 context.DrawPath(pen, path);
                 break;
             case 3:
-                path = new System.Drawing.Drawing2D.GraphicsPath();
+                path.Reset();
                 path.AddLine(anchor, bottomMiddle);
                 pen = lineStyle.axff(path);
                 context.DrawPath(pen, path);
@@ -1739,7 +1744,7 @@ internal struct DataLabelRenderer
             case 4:
             case 6:
                 {
-                    path = new System.Drawing.Drawing2D.GraphicsPath();
+                    path.Reset();
                     bend = new PointF(leftMiddle.X - offset, leftMiddle.Y);
 
                     // When the target is nearly level with the label, the anchor moves to the
@@ -1762,7 +1767,7 @@ internal struct DataLabelRenderer
                 // mostly hidden by the bubble.
                 if (lineStyle.bgxf().GetChartKind() != ChartType2.Bubble || !(anchor.Y - leftMiddle.Y < 7.5) || !(leftMiddle.X - anchor.X < 22.5))
                 {
-                    path = new System.Drawing.Drawing2D.GraphicsPath();
+                    path.Reset();
                     if (!targetBounds.IsEmpty && Math.Abs(angle) < 5)
                     {
                         anchor.X = targetBounds.Right;
@@ -1781,7 +1786,7 @@ internal struct DataLabelRenderer
                 {
                     if (!targetBounds.IsEmpty && topMiddle.Y > targetBounds.Bottom)
                     {
-                        path = new System.Drawing.Drawing2D.GraphicsPath();
+                        path.Reset();
                         path.AddLine(anchor, topMiddle);
                         pen = lineStyle.axff(path);
                         context.DrawPath(pen, path);
@@ -1795,6 +1800,7 @@ internal struct DataLabelRenderer
         {
             pen.Dispose();
         }
+        path.Dispose();
     }
 
     static private int GetConnectorSide(PointF anchor, RectangleF labelBounds, RectangleF targetBounds, int tolerance, ref double angle)

@@ -539,7 +539,7 @@ internal sealed class DateFormatSection : CellRecord
 									{
 										fmt = new DayElement(Info, SectionType, null, null, true);
 										pos++;
-										while (pos < len && (pch[pos] | 32) == 'd')
+										while (pos < len && (pch[pos] | 32) == 'a')
 										{
 											pos++;
 										}
@@ -656,8 +656,13 @@ internal sealed class DateFormatSection : CellRecord
 					}
 					else
 					{
+						if (start < pos)
+						{
+							sb.Append(pch, start, pos - start);
+						}
 						sb.Append(pch[pos]);
 						pos++;
+						start = pos;
 					}
 					break;
 				}

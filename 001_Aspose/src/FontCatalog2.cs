@@ -179,7 +179,7 @@ internal sealed class FontCatalog2
 						{
 							result[face.GetDescription()] = face;
 						}
-						else if (face.GetOffset() > existing.GetOffset())
+						else if (face.IsInfoLocked() == existing.IsInfoLocked() && face.GetOffset() > existing.GetOffset())
 						{
 							result[face.GetDescription()] = face;
 						}

@@ -38,6 +38,7 @@ internal sealed class DrawableFrame : ShapeBase
         }
         base.lef();
         buce.RestoreState(gs);
+        bg?.Dispose();
         path.Dispose();
     }
 

@@ -167,8 +167,8 @@ internal struct LinePainter
                     // Error amounts use the same value-to-pixel scale as the data.
                     plusHeight = (float)plusValue / (float)(maximum - minimum) * plot.Height;
                     minusHeight = (float)minusValue / (float)(maximum - minimum) * plot.Height;
+                    errorBar.SetPosition(location, plusHeight, minusHeight);
                 }
-                errorBar.SetPosition(location, plusHeight, minusHeight);
             }
             else if (point == null)
             {
@@ -318,8 +318,8 @@ internal struct LinePainter
                     }
                     plusHeight = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
                     minusHeight = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
+                    errorBar.SetPosition(location, plusHeight, minusHeight);
                 }
-                errorBar.SetPosition(location, plusHeight, minusHeight);
             }
             else if (point == null)
             {
@@ -507,8 +507,8 @@ internal struct LinePainter
                             }
                             plusHeight = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
                             minusHeight = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
+                            errorBar.SetPosition(location, plusHeight, minusHeight);
                         }
-                        errorBar.SetPosition(location, plusHeight, minusHeight);
                     }
                 }
                 else
@@ -701,8 +701,8 @@ internal struct LinePainter
                             }
                             plusHeight = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
                             minusHeight = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
+                            errorBar.SetPosition(location, plusHeight, minusHeight);
                         }
-                        errorBar.SetPosition(location, plusHeight, minusHeight);
                     }
                 }
                 else
@@ -909,12 +909,12 @@ internal struct LinePainter
                             }
                             // Error bar amounts are converted to percent of the same category
                             // total, so they scale like the plotted percentages.
-                            minusValue = minusValue * 100d / total;
-                            plusValue = plusValue * 100d / total;
+                            minusValue = total != 0d ? minusValue * 100d / total : 0d;
+                            plusValue = total != 0d ? plusValue * 100d / total : 0d;
                             plusHeight = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
                             minusHeight = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
+                            errorBar.SetPosition(location, plusHeight, minusHeight);
                         }
-                        errorBar.SetPosition(location, plusHeight, minusHeight);
                     }
                 }
                 else
@@ -1113,12 +1113,12 @@ internal struct LinePainter
                                     minusValue = errorBar.GetMinusValues().Count > category ? errorBar.ParseValue(errorBar.GetMinusValues()[category]) : 0d;
                                     break;
                             }
-                            minusValue = minusValue * 100d / total;
-                            plusValue = plusValue * 100d / total;
+                            minusValue = total != 0d ? minusValue * 100d / total : 0d;
+                            plusValue = total != 0d ? plusValue * 100d / total : 0d;
                             plusHeight = (float)plusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
                             minusHeight = (float)minusValue / (float)(valueAxis.GetMaximum() - valueAxis.GetMinimum()) * plot.Height;
+                            errorBar.SetPosition(location, plusHeight, minusHeight);
                         }
-                        errorBar.SetPosition(location, plusHeight, minusHeight);
                     }
                 }
                 else

@@ -737,12 +737,14 @@ namespace Aspose.Cells.OpenXML
                                 rdr.MoveToElement();
                             }
                             conn.TextFields.Add(position, FromString(type));
-                            rdr.Skip();
                         }
-
+                        rdr.Skip();
                     }
                 }
-
+                else
+                {
+                    rdr.Skip();
+                }
             }
         }
 
@@ -887,6 +889,10 @@ namespace Aspose.Cells.OpenXML
                         rdr.Skip();
 
                     }
+                }
+                else
+                {
+                    rdr.Skip();
                 }
             }
         }

@@ -1433,7 +1433,7 @@ namespace Aspose.Cells
 						{
 							GraphicsState innerState = context.Save();
 							RectangleF runRect = new RectangleF((float)textRect.X, (float)textRect.Y, (float)textRect.Width, (float)textRect.Height);
-							if (label.bvnb() != 0)
+							if (label.bvnb() != 0 && !rotated)
 							{
 								centerX = runRect.X + runRect.Width / 2f;
 								centerY = runRect.Y + runRect.Height / 2f;

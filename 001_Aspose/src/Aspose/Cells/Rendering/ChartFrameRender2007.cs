@@ -918,7 +918,7 @@ namespace Aspose.Cells.Rendering
                 if (point != null)
                 {
                     double v = Math.Abs(point.YValue);
-                    if (isFirst)
+                    if (isFirst && v > 0)
                     {
                         min = v;
                         isFirst = false;

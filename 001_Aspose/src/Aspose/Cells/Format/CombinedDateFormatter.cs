@@ -627,8 +627,13 @@ namespace Aspose.Cells.Format
 					}
 					else
 					{
+						if (start < pos)
+						{
+							sb.Append(pattern, start, pos - start);
+						}
 						sb.Append(pattern[pos]);
 						pos++;
+						start = pos;
 					}
 					break;
 				}

@@ -31,6 +31,7 @@ internal sealed class CylinderShape2 : ShapeBase
 			graphicsPath2.AddLine(x + width, y + 5f * height / 6f, x + width, y + height / 6f);
 			graphicsPath2.CloseFigure();
 			buce.FillPath(brush, graphicsPath2);
+			graphicsPath2.Dispose();
 		}
 		if (!buci.GetRightHandle().bera())
 		{
@@ -40,6 +41,7 @@ internal sealed class CylinderShape2 : ShapeBase
 			buce.DrawArc(pen, x, y + 2f * height / 3f, width, height / 3f, 180f, -180f);
 			buce.DrawLine(pen, x + width, y + 5f * height / 6f, x + width, y + height / 6f);
 		}
+		graphicsPath.Dispose();
 		base.DrawContent();
 		buce.RestoreState(graphicsState);
 	}

@@ -220,7 +220,7 @@ namespace Aspose.Cells.HTML
 							if (area.IndexOf('$') != -1)
 							{
 								Range rng = currentSheet.Cells.CreateRange(area);
-								ca = CellArea.CreateCellArea(rng.FirstRow, rng.FirstColumn, rng.RowCount, rng.ColumnCount);
+								ca = CellArea.CreateCellArea(rng.FirstRow, rng.FirstColumn, rng.FirstRow + rng.RowCount - 1, rng.FirstColumn + rng.ColumnCount - 1);
 							}
 							else
 							{
@@ -394,8 +394,8 @@ namespace Aspose.Cells.HTML
 							// gives color "#FF0000" and line "solid .5pt". Any value containing
 							// "none" becomes a black border with no line.
 							pos = val.LastIndexOf(' ');
-							colorStr = val.Substring(pos).Trim();
-							relval = val.Substring(0, val.Length - colorStr.Length).Trim();
+							colorStr = pos == -1 ? "#000000" : val.Substring(pos).Trim();
+							relval = pos == -1 ? val.Trim() : val.Substring(0, val.Length - colorStr.Length).Trim();
 						}
 						else
 						{
@@ -409,8 +409,8 @@ namespace Aspose.Cells.HTML
 						if (-1 == val.ToLower().IndexOf("none"))
 						{
 							pos = val.LastIndexOf(' ');
-							colorStr = val.Substring(pos).Trim();
-							relval = val.Substring(0, val.Length - colorStr.Length).Trim();
+							colorStr = pos == -1 ? "#000000" : val.Substring(pos).Trim();
+							relval = pos == -1 ? val.Trim() : val.Substring(0, val.Length - colorStr.Length).Trim();
 						}
 						else
 						{
@@ -424,8 +424,8 @@ namespace Aspose.Cells.HTML
 						if (-1 == val.ToLower().IndexOf("none"))
 						{
 							pos = val.LastIndexOf(' ');
-							colorStr = val.Substring(pos).Trim();
-							relval = val.Substring(0, val.Length - colorStr.Length).Trim();
+							colorStr = pos == -1 ? "#000000" : val.Substring(pos).Trim();
+							relval = pos == -1 ? val.Trim() : val.Substring(0, val.Length - colorStr.Length).Trim();
 						}
 						else
 						{
@@ -439,8 +439,8 @@ namespace Aspose.Cells.HTML
 						if (-1 == val.ToLower().IndexOf("none"))
 						{
 							pos = val.LastIndexOf(' ');
-							colorStr = val.Substring(pos).Trim();
-							relval = val.Substring(0, val.Length - colorStr.Length).Trim();
+							colorStr = pos == -1 ? "#000000" : val.Substring(pos).Trim();
+							relval = pos == -1 ? val.Trim() : val.Substring(0, val.Length - colorStr.Length).Trim();
 						}
 						else
 						{
@@ -454,8 +454,8 @@ namespace Aspose.Cells.HTML
 						if (-1 == val.ToLower().IndexOf("none"))
 						{
 							pos = val.LastIndexOf(' ');
-							colorStr = val.Substring(pos).Trim();
-							relval = val.Substring(0, val.Length - colorStr.Length).Trim();
+							colorStr = pos == -1 ? "#000000" : val.Substring(pos).Trim();
+							relval = pos == -1 ? val.Trim() : val.Substring(0, val.Length - colorStr.Length).Trim();
 						}
 						else
 						{
@@ -525,10 +525,10 @@ namespace Aspose.Cells.HTML
 					continue;
 				kv = strs[i].Split(':');
 				kv[0] = kv[0].Trim();
-				if (string.IsNullOrEmpty(kv[0]))
+				if (string.IsNullOrEmpty(kv[0]) || kv.Length < 2)
 					continue;
-				// A key repeated within one style makes Hashtable.Add throw.
-				table.Add(kv[0], kv[1].Trim());
+				// A key repeated within one style keeps its last value.
+				table[kv[0]] = kv[1].Trim();
 			}
 		}
 

@@ -265,6 +265,7 @@ namespace Aspose.Cells.Words.Docx
 				if (render.PageZoom < 30)
 				{
 					_toImage = true;
+					render.Dispose();
 					return;
 				}
 				for (int j = 0; j < sheetPageCount; j++)
@@ -275,9 +276,11 @@ namespace Aspose.Cells.Words.Docx
 					if ((pageArea.EndColumn - pageArea.StartColumn) > 63)
 					{
 						_toImage = true;
+						render.Dispose();
 						return;
 					}
 				}
+				render.Dispose();
 			}
 		}
 		#endregion
@@ -414,6 +417,7 @@ namespace Aspose.Cells.Words.Docx
 						}
 					}
 				}
+				render.Dispose();
 				if (!_toImage)
 				{
 					CheckSheetHeadFoot(sheet);

@@ -66,9 +66,10 @@ internal sealed class ArrowShape2 : ShapeBase
         // rect.
         if (headStart <= 0f)
         {
-            points[0] = new PointF(rect.X, rect.Height / 2f + rect.Y);
-            points[1] = new PointF(rect.Width + rect.X, rect.Y);
-            points[2] = new PointF(rect.Width + rect.X, rect.Height + rect.Y);
+            bool tipRight = shape.ArrowKind == 3 || shape.ArrowKind == 4;
+            points[0] = new PointF(tipRight ? rect.Width + rect.X : rect.X, rect.Height / 2f + rect.Y);
+            points[1] = new PointF(tipRight ? rect.X : rect.Width + rect.X, rect.Y);
+            points[2] = new PointF(tipRight ? rect.X : rect.Width + rect.X, rect.Height + rect.Y);
             path.AddLine(points[0], points[1]);
             path.AddLine(points[1], points[2]);
             path.AddLine(points[2], points[0]);

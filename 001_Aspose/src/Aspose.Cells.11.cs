@@ -281,9 +281,10 @@ internal sealed class RightArrowBuilder : ShapeBase {
             return path;
         }
         else if (headStart <= 0f) {
-            points[0] = new System.Drawing.PointF(bounds.X, bounds.Y);
-            points[1] = new System.Drawing.PointF(bounds.Width + bounds.X, bounds.Height / 2f + bounds.Y);
-            points[2] = new System.Drawing.PointF(bounds.X, bounds.Height + bounds.Y);
+            bool tipLeft = shape.xau == 3 || shape.xau == 4;
+            points[0] = new System.Drawing.PointF(tipLeft ? bounds.Width + bounds.X : bounds.X, bounds.Y);
+            points[1] = new System.Drawing.PointF(tipLeft ? bounds.X : bounds.Width + bounds.X, bounds.Height / 2f + bounds.Y);
+            points[2] = new System.Drawing.PointF(tipLeft ? bounds.Width + bounds.X : bounds.X, bounds.Height + bounds.Y);
             path.AddLine(points[0], points[1]);
             path.AddLine(points[1], points[2]);
             path.AddLine(points[2], points[0]);

@@ -45,6 +45,13 @@ namespace Aspose.Cells.HTML
                             if (i < n)
                             {
                                 tmp = txt[i];
+                                // Another '&' ends the run as plain text and starts the next one.
+                                if (tmp == '&')
+                                {
+                                    i--;
+                                    isEntityCode = false;
+                                    break;
+                                }
                             }
                             else
                             {
@@ -65,8 +72,7 @@ namespace Aspose.Cells.HTML
                         }
                         else
                         {
-                            // The nine collected characters go out verbatim and are not rescanned,
-                            // so an '&' among them is not decoded.
+                            // The collected characters go out verbatim.
                             result.Append(entityCode);
                         }
                     }

@@ -17,9 +17,9 @@ internal sealed class KeyedRecordReader
     ParseToken token=reader.bqyr();
     if (token.Kind == 0)
     {
-     // Key and Cell keep values from earlier calls if a record omits them; a repeated key would go
-     // to Add and may throw.
-     record.aclm.Add(Key, Cell);
+     // Key and Cell keep values from earlier calls if a record omits them; a repeated key replaces
+     // the earlier entry.
+     record.aclm[Key] = Cell;
      return;
     }
     else if (token.Kind == 1)

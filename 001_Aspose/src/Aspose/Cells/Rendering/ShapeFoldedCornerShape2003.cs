@@ -128,6 +128,10 @@ namespace Aspose.Cells.Rendering
 				graphicsPath2.AddPolygon(array2);
 				Brush fillBrush2 = UtilShape2003.GetFillBrush(_shape.Fill, graphicsPath2, 0.8f, 0f);
 				_graphics.FillPolygon(fillBrush2, array2);
+				fillBrush.Dispose();
+				fillBrush2.Dispose();
+				graphicsPath.Dispose();
+				graphicsPath2.Dispose();
 			}
 			if (!_shape.Line.IsNoLine)
 			{

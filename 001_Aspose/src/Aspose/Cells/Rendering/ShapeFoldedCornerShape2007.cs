@@ -137,6 +137,8 @@ namespace Aspose.Cells.Rendering
 				// The flap uses the same brush and is filled after the body, so it sits on top.
 				// Both outlines come after both fills.
 				this._graphics.FillPolygon(fillBrush, points);
+				fillBrush.Dispose();
+				graphicsPath.Dispose();
 			}
 			if (!this._shape.Line.IsNoLine)
 			{

@@ -986,7 +986,8 @@ namespace Aspose.Cells
                             }
                             else if (startIndex > fs.StartIndex + fs.Length)
                             {
-                                mapl[fs.StartIndex + fs.Length] = fs.Font.FontIndex;
+                                mapl[fs.StartIndex + fs.Length] = mapl.GetByIndex(n);
+                                mapl.RemoveAt(n);
                                 break;
                             }
                         }

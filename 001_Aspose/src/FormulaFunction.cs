@@ -210,10 +210,10 @@ internal sealed class FormulaFunction : ExpressionBase2
 			return;
 		case WorksheetFunctionCode.IF:
 		{
-			// IF is assumed to have at least two arguments here. arguments[1] is read without a
-			// length check.
+			// IF may have a single argument here, so arguments[1] is read only when it is
+			// present.
 			arguments[0].MarkError();
-			FormulaValue2 branch = arguments[1];
+			FormulaValue2 branch = (arguments.Length > 1) ? arguments[1] : null;
 			if (branch != null && branch.Kind() != ValueKind4.Reference)
 			{
 				branch.MarkError();
@@ -2174,20 +2174,25 @@ internal sealed class FormulaFunction : ExpressionBase2
 			}
 			char[] chars = text.ToCharArray();
 			FormulaParser3 parser = new FormulaParser3(context.alwv.aayg, (CellFlags2)3, true);
-			parser.adsm((EvalContext2)context);
-			Token2 token = parser.ParseCharsToToken(chars, 0, chars.Length);
-			if (token == null)
+			try
+			{
+				parser.adsm((EvalContext2)context);
+				Token2 token = parser.ParseCharsToToken(chars, 0, chars.Length);
+				if (token == null)
+				{
+					return ErrorValue.agsc;
+				}
+				FormulaValue2 result = token.ReduceTo(chars, parser);
+				if (result == null)
+				{
+					return ErrorValue.agsc;
+				}
+				return result;
+			}
+			finally
 			{
 				parser.Dispose();
-				return ErrorValue.agsc;
 			}
-			FormulaValue2 result = token.ReduceTo(chars, parser);
-			parser.Dispose();
-			if (result == null)
-			{
-				return ErrorValue.agsc;
-			}
-			return result;
 		}
 		default:
 		{
@@ -2524,12 +2529,12 @@ internal sealed class FormulaFunction : ExpressionBase2
 					Cursor2 view = arguments[0].ResolveOperand(context, ArrayFormulaHelpers.bqoc(mode, (ValueKind6)32));
 					if (view.IsRowVector())
 					{
+						cache.sog = fuo.azlw;
+						context.alww(savedFlags);
 						if (view.IsColumnVector() && view.GetElement(0, 0) == arguments[0])
 						{
 							return new ArrayReference(this, (ValueKind6)64, ValueKind4.Function, false);
 						}
-						cache.sog = fuo.azlw;
-						context.alww(savedFlags);
 						FormulaValue2[] single = new FormulaValue2[1];
 						single[0] = view.GetElement(0, 0);
 						FormulaFunction function = new FormulaFunction(resultClass, info, single);
@@ -3561,13 +3566,14 @@ internal sealed class FormulaFunction : ExpressionBase2
 			}
 			if (context.alwk)
 			{
-				// alwk is off while the SUBTOTAL ranges are checked. An early false return leaves
-				// alwk false.
+				// alwk is off while the SUBTOTAL ranges are checked. It is set back before an
+				// early false return.
 				context.alwk = false;
 				for (int i = arguments.Length - 1; i > 0; i--)
 				{
 					if (!arguments[i].IsNumericResult(context, ArrayFormulaHelpers.bqoc(mode, (ValueKind6)96)))
 					{
+						context.alwk = true;
 						return false;
 					}
 				}
@@ -3716,9 +3722,8 @@ internal sealed class FormulaFunction : ExpressionBase2
 				}
 				else
 				{
-					// The length check uses <= 1, so an IF with exactly two arguments and a false
-					// condition reads arguments[2].
-					branch = (arguments.Length <= 1) ? BoolValue.FalseInstance : arguments[2];
+					// An IF with fewer than three arguments and a false condition gives FALSE.
+					branch = (arguments.Length < 3) ? BoolValue.FalseInstance : arguments[2];
 				}
 			}
 			if (cache == null)
@@ -3825,6 +3830,7 @@ internal sealed class FormulaFunction : ExpressionBase2
 				{
 					if (!arguments[i].IsSingleResult(context, ArrayFormulaHelpers.bqoc(mode, (ValueKind6)96)))
 					{
+						context.alwk = true;
 						return false;
 					}
 				}
@@ -3959,7 +3965,7 @@ internal sealed class FormulaFunction : ExpressionBase2
 				}
 				else
 				{
-					branch = (arguments.Length <= 1) ? BoolValue.FalseInstance : arguments[2];
+					branch = (arguments.Length < 3) ? BoolValue.FalseInstance : arguments[2];
 				}
 			}
 			if (cache == null)
@@ -4065,6 +4071,7 @@ internal sealed class FormulaFunction : ExpressionBase2
 				{
 					if (!arguments[i].IsArrayResult(context, ArrayFormulaHelpers.bqoc(mode, (ValueKind6)96)))
 					{
+						context.alwk = true;
 						return false;
 					}
 				}
@@ -4199,7 +4206,7 @@ internal sealed class FormulaFunction : ExpressionBase2
 				}
 				else
 				{
-					branch = (arguments.Length <= 1) ? BoolValue.FalseInstance : arguments[2];
+					branch = (arguments.Length < 3) ? BoolValue.FalseInstance : arguments[2];
 				}
 			}
 			if (cache == null)
@@ -4563,7 +4570,7 @@ internal sealed class FormulaFunction : ExpressionBase2
 				}
 				else
 				{
-					branch = (arguments.Length <= 1) ? BoolValue.FalseInstance : arguments[2];
+					branch = (arguments.Length < 3) ? BoolValue.FalseInstance : arguments[2];
 				}
 			}
 			if (cache == null)
@@ -4587,9 +4594,8 @@ internal sealed class FormulaFunction : ExpressionBase2
 			}
 			if (((IIndexAccess)info.uvs()).Get() != (ValueKind6)64)
 			{
-				// The cache is replaced only when it already exists. This is written as it stands
-				// and differs from the null checks elsewhere.
-				if (cache != null)
+				// A cache is made only when none exists, as in the other queries.
+				if (cache == null)
 				{
 					cache = new CalcCache();
 				}
@@ -5256,19 +5262,24 @@ internal sealed class FormulaFunction : ExpressionBase2
 		{
 			if (ArrayFormulaHelpers.bqoc(mode))
 			{
-				size[1] = 1;
+				size[0] = 1;
 				return this;
 			}
 			Cursor2 view = ResolveOperand(context, mode);
-			// The column index comes from size[0]. In the array case above, size[1] is set
-			// instead.
+			// The column index comes from size[0]. The array case above sets size[0] as
+			// well.
 			FormulaValue2 column = ArrayWrapper.Create(view.Column(size[0]));
 			size[0] = view.Columns();
 			return column;
 		}
 		case WorksheetFunctionCode.SCAN:
 		{
-			if (ArrayFormulaHelpers.bqoc(mode) || FunctionRewriter.FindLambdaCall(arguments[2], 3, context) == null || FunctionRewriter.ResolveLambdaTarget(context, arguments[0]) == null)
+			if (ArrayFormulaHelpers.bqoc(mode))
+			{
+				size[0] = 1;
+				return this;
+			}
+			if (FunctionRewriter.FindLambdaCall(arguments[2], 3, context) == null || FunctionRewriter.ResolveLambdaTarget(context, arguments[0]) == null)
 			{
 				size[0] = 1;
 				return ErrorValue.agsc;

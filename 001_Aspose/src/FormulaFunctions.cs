@@ -136,7 +136,7 @@ internal abstract class FormulaFunctions {
                     if (value.IsError()) {
                         return value;
                     }
-                    if (first.GetSourceKind() == ValueKind4.None) {
+                    if (second.GetSourceKind() == ValueKind4.None) {
                         return NumberValue.Zero;
                     }
                     return ErrorValue.ValueError;
@@ -284,10 +284,10 @@ internal abstract class FormulaFunctions {
                     value = cursor.GetDefaultValue().GetTarget(context);
                     // The reference check against the shared zero instance is a fast path. The
                     // value comparison that follows catches any other zero.
-                    if (value.IsNull() || (object)value == (object)NumberValue.Zero || !value.IsNumber() || ((NumberValue)value).GetValue() == 0.0) {
-                        fallback = true;
-                    } else if (value.IsError()) {
+                    if (value.IsError()) {
                         hasError = true;
+                    } else if (value.IsNull() || (object)value == (object)NumberValue.Zero || !value.IsNumber() || ((NumberValue)value).GetValue() == 0.0) {
+                        fallback = true;
                     }
                     continue;
                 }
@@ -327,14 +327,16 @@ internal abstract class FormulaFunctions {
                 if (!hasError && rows == 1 && columns == 1) {
                     for (int index = 0; index < cursors.Length; index++) {
                         if (!cursors[index].GetCell(0, 0).GetTarget(context).IsNumber() && cursors[index].GetSourceKind() != ValueKind4.None) {
-                            // The index moves past the current cursor before releasing, because
-                            // that cursor's release is skipped in this path.
+                            // The current cursor is released first, then the index moves past it
+                            // to release the rest.
+                            ((ArgumentBase)cursors[index]).Release(true);
                             index++;
                             for (; index < cursors.Length; index++) {
                                 ((ArgumentBase)cursors[index]).Release(true);
                             }
                             return ErrorValue.ValueError;
                         }
+                        ((ArgumentBase)cursors[index]).Release(true);
                     }
                     return NumberValue.Zero;
                 }
@@ -507,6 +509,7 @@ internal abstract class FormulaFunctions {
                     }
                 }
             }
+            ((ArgumentBase)cursors[index]).Release(true);
         }
         if (fallback) {
             return NumberValue.Zero;
@@ -929,6 +932,7 @@ internal abstract class FormulaFunctions {
         double[] values = new double[1];
         value = ValueConverter2.CollectNumbers(args, context, 3, values, ConversionMode.All);
         if (value != null) {
+            ((ArgumentBase)source).Release(true);
             return value;
         }
         parameter = values[0];
@@ -963,6 +967,7 @@ internal abstract class FormulaFunctions {
             if (source.IsSingleCell()) {
                 value = ValueConverter2.ResolveChainBrent(args[2], context);
                 if (value.GetValueKind() != ValueKind4.None && value.GetValueKind() != ValueKind4.Reference) {
+                    ((ArgumentBase)source).Release(true);
                     value = value.GetTarget(context);
                     if (value.IsNumber()) {
                         values = new double[1] { ((NumberValue)value).GetValue() };

@@ -103,14 +103,14 @@ internal abstract partial class FormulaNode : VisitableNode2
                 return new GroupByFunction(arguments, CellRefFactory.CreateDefinedNameRef(StringTable.Get(-301435150)), FormulaValue.Get(608), 2);
             case WorksheetFunctionCode.PIVOTBY:
                 return new GroupByFunction(arguments, CellRefFactory.CreateDefinedNameRef(StringTable.Get(-301435162)), FormulaValue.Get(609), 3);
-            // With more than two arguments, indices 0 through 2 (step 1) are passed as range
+            // With more than two arguments, indices 0 and 2 (step 2) are passed as range
             // indices. Otherwise only argument 0 is.
             case WorksheetFunctionCode.SUMIF:
             case WorksheetFunctionCode.COUNTIF:
             case WorksheetFunctionCode.AVERAGEIF:
                 if (arguments.Length > 2)
                 {
-                    return new ConditionalAggregate(arguments, function, new SteppedIntRange(0, 2, 1));
+                    return new ConditionalAggregate(arguments, function, new SteppedIntRange(0, 2, 2));
                 }
                 return new ConditionalAggregate(arguments, function, new SingleItemSource(0));
             case WorksheetFunctionCode.COUNTIFS:
@@ -879,6 +879,10 @@ internal abstract partial class FormulaNode : VisitableNode2
                 {
                     operand = operand.ReduceWith(text, parser, buffer);
                 }
+                if (operand == null)
+                {
+                    return null;
+                }
                 Arguments[0] = operand;
                 WriteInfoReversed(buffer);
                 if (operandCount != 255)
@@ -1196,7 +1200,7 @@ internal abstract partial class FormulaNode : VisitableNode2
             WriteInfoReversed(buffer);
             if (operandCount != 255)
             {
-                buffer.Buffer[buffer.PayloadSize++] = (byte)(parser.maxOperandCount & 96 | 2);
+                buffer.Buffer[buffer.PayloadSize++] = (byte)(operandCount & 96 | 2);
             }
             else
             {
@@ -1582,6 +1586,10 @@ internal abstract partial class FormulaNode : VisitableNode2
             if (kind != 255)
             {
                 Token2 resolved = name.ResolveSelf(text, parser);
+                if (resolved == null)
+                {
+                    return null;
+                }
                 if (resolved.Peek() != ValueKind6.Reference)
                 {
                     StringBuilder message = new StringBuilder(StringTable.Get(-301436112));

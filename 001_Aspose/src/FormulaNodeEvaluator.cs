@@ -130,6 +130,15 @@ internal abstract class FormulaNodeEvaluator : Cursor, NodeBase
 			case WorksheetFunctionCode.RANDBETWEEN:
 			case WorksheetFunctionCode.RANDARRAY:
 				isStable = false;
+				if (checkingStability)
+				{
+					c.nqj((NodeBase)this);
+					if (c.zix() != null)
+					{
+						c.zix().soj();
+					}
+					return false;
+				}
 				break;
 			case WorksheetFunctionCode.LAMBDA:
 			{
@@ -142,6 +151,7 @@ internal abstract class FormulaNodeEvaluator : Cursor, NodeBase
 					NameRecord2 val9 = FunctionRewriter.GetLocalBinding(array5[num5]);
 					if (val9 == null)
 					{
+						RestoreContext(val3);
 						cachedResult = ErrorValue.agsc;
 						return true;
 					}
@@ -174,6 +184,7 @@ internal abstract class FormulaNodeEvaluator : Cursor, NodeBase
 					NameRecord2 val5 = FunctionRewriter.GetLocalBinding(array[num]);
 					if (val5 == null)
 					{
+						RestoreContext(val4);
 						cachedResult = ErrorValue.agsc;
 						return true;
 					}

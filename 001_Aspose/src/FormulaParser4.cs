@@ -75,7 +75,10 @@ internal sealed class FormulaParser4 {
 						refCell = cell.cbjv.Rows.chom.vyf(row, column);
 					}
 					if (refCell != null && refCell.cbkc() && refCell.cbkd().srs()) {
-						return this.ParseTokens(cell, ((ArrayFormula) refCell.cbkd()).GetData(), -1);
+						bool outerFlag = this.isFunctionName;
+						FormulaNode2 shared = this.ParseTokens(cell, ((ArrayFormula) refCell.cbkd()).GetData(), -1);
+						this.isFunctionName |= outerFlag;
+						return shared;
 					}
 					return null;
 				case 3:
@@ -740,7 +743,9 @@ internal sealed class FormulaParser4 {
 					byte[] part = new byte[size];
 					Array.Copy(data, pos + 4 + sourceIndex, part, 0, size);
 					// Offset 0 selects the no-prefix mode, so the slice is read to its own end.
+					bool outerFlag = this.isFunctionName;
 					FormulaNode2 child = this.ParseTokens(cell, part, 0);
+					this.isFunctionName |= outerFlag;
 					node.alry().Add(child);
 					child.alrw(node);
 				}
@@ -754,7 +759,7 @@ internal sealed class FormulaParser4 {
 				pos += 4;
 				return null;
 			// Pops the top operand and wraps it in a one-argument function node. With an empty
-			// stack nothing is built, and pos stays on the token.
+			// stack nothing is built, and pos only moves past the token.
 			case 16: {
 				if (stack != null && stack.Count != 0) {
 					FormulaNode2 operand = (FormulaNode2)stack[stack.Count - 1];
@@ -768,6 +773,7 @@ internal sealed class FormulaParser4 {
 					pos += 4;
 					return node;
 				}
+				pos += 4;
 				return null;
 			}
 			case 64:

@@ -401,7 +401,7 @@ internal sealed class FormulaRecordCopier
         }
         if (this.options.CopyInvalidFormulasAsValues)
         {
-            this.options.ccyq = true;
+            this.options.ccyq = false;
             return;
         }
         int[] externRef = this.options.cdas(nameIndex);
@@ -576,14 +576,17 @@ internal sealed class FormulaRecordCopier
                                 length = System.BitConverter.ToUInt16(this.data, start + 2);
                                 // Skipping 4 bytes keeps the offset in step with the memory token
                                 // header.
-                                this.offset += 4;
+                                if (this.offset != -1)
+                                {
+                                    this.offset += 4;
+                                }
                                 entry = new int[4];
                                 entry[0] = start;
                                 entry[1] = start + length;
-                                // The two-byte length field sits right before the token start, and
+                                // The two-byte length field sits two bytes into the token, and
                                 // is rewritten later by AdjustMemLengths or the loop after the
                                 // scan.
-                                entry[2] = start - 2;
+                                entry[2] = start + 2;
                                 memRanges.Add((object)entry);
                                 break;
                             case 4:

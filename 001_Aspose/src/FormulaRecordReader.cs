@@ -339,7 +339,7 @@ internal sealed class FormulaRecordReader : FormulaTokenReader {
 		FormulaBytes[TokenOffset + 8] = FormulaBytes[TokenOffset + 10];
 		byte b = FormulaBytes[TokenOffset + 9];
 		// When both column words share the same high byte, only the low byte is replaced, plus the
-		// high bits once value exceeds 255. That path returns without advancing TokenOffset.
+		// high bits once value exceeds 255. That path advances TokenOffset and returns.
 		if (b == FormulaBytes[TokenOffset + 11])
 		{
 			if (value > 255)
@@ -351,6 +351,7 @@ internal sealed class FormulaRecordReader : FormulaTokenReader {
 			{
 				FormulaBytes[TokenOffset + 10] = (byte)value;
 			}
+			TokenOffset += 12;
 			return;
 		}
 		else
@@ -379,6 +380,7 @@ internal sealed class FormulaRecordReader : FormulaTokenReader {
 			{
 				FormulaBytes[TokenOffset + 8] = (byte)value;
 			}
+			TokenOffset += 12;
 			return;
 		}
 		else

@@ -525,7 +525,7 @@ internal sealed class FormulaRecordReader2
             }
         }
 
-        group.ComputeSize();
+        group.Size = group.ComputeSize();
         return group;
     }
 }

@@ -981,7 +981,7 @@ internal sealed class FormulaRuleBuilder : FormatOptions
 		}
 		// Whole multi-column range starting at row 0. The first and third flags are always false
 		// because the row bounds are not written as given.
-		if (area.wtg() == 1048575 && area.wtb() == 0 && area.wtc() != area.wth())
+		else if (area.wtg() == 1048575 && area.wtb() == 0 && area.wtc() != area.wth())
 		{
 			ChildRecordSet flags = new ChildRecordSet((PropertyBag2)FormulaRecordReader2.Catalog.bxui[StringTable.xjd(-301280682)]);
 			value = FormulaRecordReader2.NewRecord((FileTarget)flags.avvv.biby[1], new ParseToken(1, FormatCode.Plain), false);

@@ -406,7 +406,7 @@ internal sealed class FormulaTextWriter
             throw new CellsException(ExceptionType.Formula, StringTable.GetString(-301461338));
           }
         case 24:
-          string extended = this.ReadExtendedToken(bytes, ref position, row, column, false);
+          string extended = this.ReadExtendedToken(bytes, ref position, row, column, flag);
           output.Append(extended);
           break;
         case 25:

@@ -177,8 +177,7 @@ internal abstract class FormulaTokenReader : ExpressionSource2
         this.DataOffset += 2;
         if (this.FormulaBytes[this.DataOffset] != 0)
         {
-            this.DataOffset++;
-            return Name.cfzd((byte)(this.FormulaBytes[this.DataOffset] - 1));
+            return Name.cfzd((byte)(this.FormulaBytes[this.DataOffset++] - 1));
         }
         this.DataOffset++;
         return this.ReadString();
@@ -235,8 +234,7 @@ internal abstract class FormulaTokenReader : ExpressionSource2
         this.SkipStringToken();
         if (this.FormulaBytes[this.DataOffset] != 0)
         {
-            this.DataOffset++;
-            return Name.cfzd((byte)(this.FormulaBytes[this.DataOffset] - 1));
+            return Name.cfzd((byte)(this.FormulaBytes[this.DataOffset++] - 1));
         }
         this.DataOffset++;
         return this.ReadString();

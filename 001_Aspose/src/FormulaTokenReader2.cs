@@ -209,10 +209,11 @@ internal sealed class FormulaTokenReader2
                 EmitFunction(FormulaValue.FromName(FunctionName), FunctionArgumentCount, stack, parser);
                 return;
             // Pushes the range bounds, then joins the last two pushed items into one range. When
-            // nothing was pushed, EmitRange would pop an empty stack, so it is skipped.
+            // no pair was pushed, EmitRange is skipped so it does not touch earlier operands.
             case 67:
+                int countBeforeBounds = stack.Count;
                 EmitRangeBounds(stack, table);
-                if (stack.Count == 0)
+                if (stack.Count - countBeforeBounds < 2)
                 {
                     break;
                 }
@@ -418,11 +419,11 @@ internal sealed class FormulaTokenReader2
             ColumnIndex = (int)columnOffset.First;
             Token2 fourth = new AreaReference(sheetRef, RowIndex, true, ColumnIndex, true);
             stack.Push(fourth);
-            // In this combination the end reference is built absolute, and its row is shifted by
-            // the table offset.
-            RowIndex = rowRange.End == Unset ? RowIndex : rowRange.End + table.RowOffset;
+            // In this combination the end row stays relative like the start row, and its column
+            // is built absolute.
+            RowIndex = rowRange.End == Unset ? RowIndex : rowRange.End;
             ColumnIndex = columnOffset.Last == Unset ? ColumnIndex : (int)columnOffset.Last;
-            fourth = new AreaReference(sheetRef, RowIndex, false, ColumnIndex, false);
+            fourth = new AreaReference(sheetRef, RowIndex, true, ColumnIndex, false);
             stack.Push(fourth);
         }
     }
@@ -733,14 +734,9 @@ internal sealed class FormulaTokenReader2
                 case 2:
                     if (isRow)
                     {
-                        // The stored flag marks the row as absolute. An absolute row gets the
-                        // table offset again here, on top of any shift applied when the index was
-                        // read.
+                        // The stored flag marks the row as absolute. The table offset was already
+                        // applied when the index was read.
                         IsRowRelative = !reader.ReadBool();
-                        if (!IsRowRelative)
-                        {
-                            RowIndex += table.RowOffset;
-                        }
                         continue;
                     }
                     IsColumnRelative = !reader.ReadBool();

@@ -369,8 +369,9 @@ internal sealed class FormulaTokenRewriter {
 			case 25:
 				if (data[src + 1] == 4) {
 					int choiceCount = (ushort)global::System.BitConverter.ToUInt16(data, src + 2);
-					// Subkind 4 tokens are consumed but not copied. The output is then shorter
-					// than the space reserved for it, and the trailing bytes stay zero.
+					// Subkind 4 tokens are copied whole, including their entry list.
+					global::System.Array.Copy(data, src, result, dst, choiceCount * 2 + 6);
+					dst += choiceCount * 2 + 6;
 					src += choiceCount * 2 + 6;
 				} else {
 					global::System.Array.Copy(data, src, result, dst, 4);
@@ -431,6 +432,10 @@ internal sealed class FormulaTokenRewriter {
 				src += 7;
 				break;
 			case 31:
+				global::System.Array.Copy(data, src, result, dst, 9);
+				dst += 9;
+				src += 9;
+				break;
 			case 37:
 			case 43:
 			case 45:
@@ -570,7 +575,7 @@ internal sealed class FormulaTokenRewriter {
 					} else if (column > 16383) {
 						column = 16383;
 					}
-					BitWriter2.bvap(data, pos + 5, destColumn, 0, true, false);
+					BitWriter2.bvap(data, pos + 5, column, 0, true, false);
 				}
 				pos += 7;
 				break;
@@ -1508,13 +1513,13 @@ internal sealed class FormulaTokenRewriter {
 			case 90:
 			case 122:
 				sheetIndex = (int)global::System.BitConverter.ToUInt16(data, pos + 1);
-				// A sheet-qualified cell is skipped entirely unless its row flag is set, even when
-				// only columns change.
-				if (!sheet.cixw.cjev().amyl(sheetIndex, sheet) || !RefFlags.bcpu(data[pos + 8])) {
+				// A sheet-qualified cell on another sheet is skipped. Its row and column each move
+				// only when their own flag is set.
+				if (!sheet.cixw.cjev().amyl(sheetIndex, sheet)) {
 					pos += 9;
 					break;
 				}
-				if (rowCount != 0) {
+				if (rowCount != 0 && RefFlags.bcpu(data[pos + 8])) {
 					int row = global::System.BitConverter.ToInt32(data, pos + 3);
 					if (TryShiftIndex(startRow, rowCount, ref row, 1048575)) {
 						data[pos] = (byte)(data[pos] + 2);
@@ -1522,7 +1527,7 @@ internal sealed class FormulaTokenRewriter {
 						BitWriter2.bvao(data, pos + 3, row, 0, false, false);
 					}
 				}
-				if (columnCount != 0) {
+				if (columnCount != 0 && RefFlags.bcpv(data[pos + 8])) {
 					int column = BitWriter2.bvao(data, pos + 7);
 					if (TryShiftIndex(startColumn, columnCount, ref column, 16383)) {
 						data[pos] = (byte)(data[pos] + 2);
@@ -1703,10 +1708,9 @@ internal sealed class FormulaTokenRewriter {
 					column = BitWriter2.bvao(data, pos + 5);
 					if (column >= startColumn) {
 						column += columnCount;
-						// This clamp uses the row limit, so columns of kinds 1 and 2 are bounded
-						// by 1048575 rather than 16383.
-						if (column > 1048575) {
-							column = 1048575;
+						// Columns of kinds 1 and 2 are bounded by the column limit 16383.
+						if (column > 16383) {
+							column = 16383;
 						}
 						BitWriter2.bvap(data, pos + 5, column, 0, false, false);
 					}

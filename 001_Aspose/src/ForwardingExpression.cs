@@ -233,8 +233,8 @@ internal abstract partial class ForwardingExpression : FormulaNodeBase
     {
         if (context.alwj || this.inner.Peek() == ValueKind6.Array || (context.alwn && ArrayFormulaHelpers.bqoc(index)))
         {
-            // Uses the same inner call as the two-bound overload, but resets only bounds[0].
-            FormulaValue2 value = this.inner.nqj(bounds, context, index);
+            // Uses the matching one-bound inner call, and resets only bounds[0].
+            FormulaValue2 value = this.inner.nqm(bounds, context, index);
             if (value != this.inner)
             {
                 ForwardingExpression copy = this.CloneEmpty();

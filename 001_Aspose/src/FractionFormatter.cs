@@ -287,7 +287,7 @@ internal sealed class FractionFormatter : CharSkipper
                     if (HasExtendedFlag())
                     {
                         mapDefault = FormatInfo.GetDigitMap();
-                        fillChar = (mapDefault == null || mapDefault.GetSeparator() == 0) ? '0' : mapDefault.GetSeparator();
+                        fillChar = mapDefault == null ? '0' : mapDefault.Map('0');
                     }
                     else
                     {
@@ -319,11 +319,11 @@ internal sealed class FractionFormatter : CharSkipper
                 if (HasExtendedFlag())
                 {
                     mapGrouped = FormatInfo.GetDigitMap();
-                    ArrayUtil.FillChars(buffer, 0, buffer.Length, (mapGrouped == null || mapGrouped.GetSeparator() == 0) ? '0' : mapGrouped.GetSeparator());
+                    ArrayUtil.FillChars(buffer, 0, buffer.Length, mapGrouped == null ? '0' : mapGrouped.Map('0'));
                     char separator = FormatInfo.GetNumberFormat().GetGroupingInfo().GetGroupSeparator();
-                    // Walks backward from the last separator slot in steps of 3. With length 7 and
-                    // groupOffset 2, separators land at indices 5 and 2, then the loop stops
-                    // because 2 < 4.
+                    // Walks backward from the last separator slot in steps of 4. With length 7 and
+                    // groupOffset 2, separators land at indices 5 and 1, then the loop stops
+                    // because 1 < 4.
                     groupOffset = buffer.Length - (4 - groupOffset);
                     while (true)
                     {
@@ -333,7 +333,7 @@ internal sealed class FractionFormatter : CharSkipper
                             break;
                         }
 
-                        groupOffset -= 3;
+                        groupOffset -= 4;
                     }
                 }
                 else

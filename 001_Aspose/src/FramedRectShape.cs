@@ -51,6 +51,9 @@ internal sealed class FramedRectShape : ShapeBase
 		}
 		base.DrawText();
 		GraphicsCanvas.RestoreState(state);
+		pen?.Dispose();
+		pCEgradientFill?.Dispose();
+		path.Dispose();
 	}
 
 	/// <summary>

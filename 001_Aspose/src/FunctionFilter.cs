@@ -51,10 +51,14 @@ internal sealed class FunctionFilter : PtgTokenReader {
     }
 
     /// <summary>
-    /// Returns false when no user-defined function was listed.
+    /// Code 255 marks a call by name and matches when names were collected. Other codes return
+    /// false when no user-defined function was listed.
     /// </summary>
     protected override bool MatchSheet(int code) {
-        if (noUserDefined) {
+        if (code == 255) {
+            return functionNames != null;
+        }
+        if (noUserDefined || functionCodes == null) {
             return false;
         }
         return Array.BinarySearch(functionCodes, code) > -1;
@@ -112,9 +116,8 @@ internal sealed class FunctionFilter : PtgTokenReader {
                 nameCount++;
             }
         }
-        // Names are dropped when no user-defined function was listed, even if built-in names were
-        // collected.
-        if (noUserDefined || nameCount == 0) {
+        // Names are dropped when none were collected.
+        if (nameCount == 0) {
             int[] usedCodes = new int[codeCount];
             Array.Copy(codes, 0, usedCodes, 0, codeCount);
             return new object[]{

@@ -209,9 +209,9 @@ internal sealed class FunctionLibrary
 				{
 					return ErrorValue.agsa;
 				}
-				// With two bounds the result is erf(lower) - erf(upper), in argument order. Both
-				// bounds must be non-negative.
-				return new NumberValue(SpecialFunctions2.Erf(numbers[0]) - SpecialFunctions2.Erf(numbers[1]));
+				// With two bounds the result is erf(upper) - erf(lower), the second argument's
+				// value minus the first's. Both bounds must be non-negative.
+				return new NumberValue(SpecialFunctions2.Erf(numbers[1]) - SpecialFunctions2.Erf(numbers[0]));
 			}
 			case WorksheetFunctionCode.COMPLEX:
 			{

@@ -865,13 +865,13 @@ internal sealed class MatchCursor : ArrayView
             {
                 if (buffer.ItemAt(i).Evaluate(context).IsError())
                 {
-                    return i;
+                    return i - offset;
                 }
             }
         }
         else if (buffer.Table() == ValueKind.Scalar && buffer.ItemAt(0).Evaluate(context).IsError())
         {
-            return first;
+            return first - offset;
         }
         if (trailingAllowed && last - offset + 1 < length && defaultValue.Evaluate(context).IsError())
         {
@@ -1192,7 +1192,7 @@ internal abstract class JustifiedTextLayout : FontHeightCalculator
                     {
                         run.Font = font;
                     }
-                    run.Text = run.Text.Replace(StringTable.Get(-301351992), string.Empty);
+                    run.Text = run.Text?.Replace(StringTable.Get(-301351992), string.Empty);
                     AddRun(run, ref offset);
                 }
             }
@@ -1409,7 +1409,7 @@ internal sealed class ConditionalFormatWriter2
         {
             Aspose.Cells.FormatConditionCollection formatConditionCollection = worksheet.ConditionalFormatItems[index];
             xmlWriter.WriteSimpleElement(StringTable.Get(-300961555));
-            // The opening element is written even for an empty collection, and the end element
+            // The element is written and closed even for an empty collection, and its content
             // only when conditions exist.
             if (formatConditionCollection.Count != 0)
             {
@@ -1420,8 +1420,8 @@ internal sealed class ConditionalFormatWriter2
                     Aspose.Cells.FormatCondition formatCondition = formatConditionCollection[i];
                     WriteCondition(xmlWriter, formatCondition);
                 }
-                xmlWriter.WriteFullEndElement();
             }
+            xmlWriter.WriteFullEndElement();
         }
     }
 

@@ -83,12 +83,6 @@ internal sealed class GeometricShape : ShapeBase
 		// sizes fit inside the rectangle. Otherwise the generic geometry renderer is used.
 		if (firstAdjust > 0 && secondAdjust > 0 && scaledWidth <= rectangle.Width && scaledHeight <= rectangle.Height)
 		{
-			if (!this.RenderContext2.GetRightHandle().bera())
-			{
-				// The outline is drawn before the fill, so the fill paints over the inner half of
-				// the stroke.
-				this.GraphicsCanvas.DrawEllipse(brush, rectangle);
-			}
 			if (!this.RenderContext2.GetLeftHandle().aqmb())
 			{
 				// The fill brush is built from the bounding rectangle's path, so gradients span
@@ -97,6 +91,12 @@ internal sealed class GeometricShape : ShapeBase
 				gp.AddRectangle(rectangle);
 				Brush brush2 = BrushFactory2.GetFillBrush(this.RenderContext2.GetLeftHandle(), gp);
 				this.GraphicsCanvas.FillEllipse(brush2, rectangle);
+				gp.Dispose();
+			}
+			if (!this.RenderContext2.GetRightHandle().bera())
+			{
+				// The outline is drawn after the fill, so the whole stroke stays visible.
+				this.GraphicsCanvas.DrawEllipse(brush, rectangle);
 			}
 			this.DrawText(this.RenderContext2.GetRectangle());
 			// The graphics state saved before anti-aliasing must be restored on this early return

@@ -152,11 +152,13 @@ internal sealed class GeometryRenderer : ShapeBase
 	  Brush brush = null;
 	  if (outlines == null)
 	  {
+		GraphicsCanvas.RestoreState(state);
 		return;
 	  }
 	  int count = outlines.Length;
 	  if (count == 0)
 	  {
+		GraphicsCanvas.RestoreState(state);
 		return;
 	  }
 	  for (int index = 0; index < count; ++index)

@@ -36,11 +36,12 @@ internal sealed class GlyphCmapTable : ScaledFontBase
         {
             CharInfo charInfo = chars[i];
             int codePoint = charInfo.CodePoint;
-            // The remapped code point is never used afterwards; the glyph id below is looked up
-            // from the unchanged character.
+            // Directional marks are remapped to a zero-width space, and the glyph id below is
+            // looked up from the remapped character.
             if (codePoint == 8206 || codePoint == 8207)
             {
                 codePoint = 8203;
+                charInfo = CharUtility.GetInstance().Decompose(((char)codePoint).ToString())[0];
             }
             int glyphId = this.characterMap.GetGlyphId(charInfo);
             // High byte first: glyph id 300 becomes 0x01, 0x2C.

@@ -56,7 +56,7 @@ internal sealed class GlyphTableRewriter
 
   private void ReadGlyph(int glyphIndex, TableRecord glyf, glz outline)
   {
-    if (glyphIndex < 0 || glyphIndex >= this.locations.Length || this.activeGlyphs.Contains((object) glyphIndex))
+    if (glyphIndex < 0 || glyphIndex >= this.locations.Length - 1 || this.locations[glyphIndex + 1] <= this.locations[glyphIndex] || this.activeGlyphs.Contains((object) glyphIndex))
       return;
     this.reader.GetStream().Position = (long) (glyf.blmr() + this.locations[glyphIndex]);
     int contourCount = (int) this.reader.ReadInt16Le();

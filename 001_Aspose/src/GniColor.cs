@@ -79,14 +79,15 @@ internal sealed class PieShape : ShapeBase
                 // end 90 give 360 - 180 = 180.
                 if (outerAngle - innerAngle < 0) innerAngle = 360 - Math.Abs(outerAngle - innerAngle);
                 else innerAngle = (outerAngle - innerAngle);
-                // AddPie is given an integer rectangle here, so fractional bounds are truncated
-                // for the fill but not for the outline arc.
-                Rectangle rect = new Rectangle((int)rc1.X, (int)rc1.Y, (int)rc1.Width, (int)rc1.Height);
-                gpBtev2003.AddPie(rect, startAngle, innerAngle);
+                // AddPie is given the exact float bounds here, the same ones used for the outline
+                // arc.
+                gpBtev2003.AddPie(rc1.X, rc1.Y, rc1.Width, rc1.Height, startAngle, innerAngle);
             }
 
             Brush btev2003BackgroundBrush = ShapeGeometry.CreateFillBrush(RenderContext2.GetLeftHandle(), gpBtev2003);
             GraphicsCanvas.FillPath(btev2003BackgroundBrush, gpBtev2003);
+            if (btev2003BackgroundBrush != null) btev2003BackgroundBrush.Dispose();
+            gpBtev2003.Dispose();
         }
         if (!RenderContext2.GetRightHandle().IsInvisible())
         {
@@ -126,6 +127,7 @@ internal sealed class PieShape : ShapeBase
             }
 
             GraphicsCanvas.DrawPath(outLinePen, gpOutline);
+            gpOutline.Dispose();
         }
         base.DrawText();
 
@@ -215,6 +217,8 @@ internal sealed class EllipseShape2 : ShapeBase
         {
             GraphicsCanvas.FillEllipse(fillBrush, bounds);
         }
+        if (fillBrush != null) fillBrush.Dispose();
+        ellipsePath.Dispose();
         if (!RenderContext2.GetRightHandle().IsInvisible())
         {
             GraphicsCanvas.DrawEllipse(outLinePen, left, top, width, height);

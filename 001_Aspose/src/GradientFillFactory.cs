@@ -167,7 +167,7 @@ internal sealed class GradientFillFactory
             switch (variant)
             {
             case 1:
-                brush = new TwoPointGradientBrush(new PointF(bounds.Right, bounds.Top), new PointF(bounds.Right, bounds.Bottom), startColor, endColor, 1);
+                brush = new TwoPointGradientBrush(new PointF(bounds.Right, bounds.Top), new PointF(bounds.Left, bounds.Bottom), startColor, endColor, 1);
                 shape = FilledShape.FromRectangle(bounds);
                 shape.SetBrush(brush);
 

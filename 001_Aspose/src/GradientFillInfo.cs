@@ -30,6 +30,10 @@ internal sealed class GradientFillInfo
                     {
                         isTwoColor2 = true;
                     }
+                    else
+                    {
+                        stopData = GradientStopSerializer.Write(stops);
+                    }
                     break;
                 }
             default:

@@ -768,7 +768,9 @@ internal abstract class GraphicsCanvas2 : RenderContext, IDisposable
 	/// </summary>
 	internal void SaveTransform(Matrix matrix)
 	{
+		Matrix previous = savedTransform;
 		savedTransform = matrix.Clone();
+		previous?.Dispose();
 	}
 
 	public void RestoreState(GraphicsState state)

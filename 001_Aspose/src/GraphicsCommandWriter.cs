@@ -156,7 +156,9 @@ internal sealed class GraphicsCommandWriter
         // The 0.05 scale is applied before the current transform, so 1000 units map to 50. This
         // matrix is used for rotation detection and for rendering the rotated bitmap.
         Matrix matrix = new Matrix(0.05f, 0f, 0f, 0.05f, 0f, 0f);
-        matrix.Multiply(drawState.GetTransform().ToMatrix());
+        Matrix current = drawState.GetTransform().ToMatrix();
+        matrix.Multiply(current);
+        current.Dispose();
         float[] elements = matrix.Elements;
         // Non-zero off-diagonal elements mean rotation or skew. Only then is a clip to the
         // transformed corners written in a saved state, restored after drawing.
@@ -246,6 +248,7 @@ internal sealed class GraphicsCommandWriter
                             Matrix offsetMatrix = new Matrix(1f, 0f, 0f, 1f, -result.X, -result.Y);
                             offsetMatrix.Multiply(matrix);
                             graphics.Transform = offsetMatrix;
+                            offsetMatrix.Dispose();
                             graphics.DrawImage(image, 0, 0, image.Width, image.Height);
                         }
                         finally
@@ -277,6 +280,7 @@ internal sealed class GraphicsCommandWriter
             stream = source.GetPrimary().AddImage(data, request.Key, width, height, bounds.Width, bounds.Height);
             stream.WriteStreamRecords(output);
         }
+        matrix.Dispose();
         DeferredItems draw = new DeferredItems(CommandKind.DrawStream, new List<CommandArgument>());
         draw.AddItem(new CommandArgument(ArgumentKind.StreamName, stream.GetStreamName()));
         draw.ApplyTo(output);

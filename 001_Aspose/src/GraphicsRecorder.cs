@@ -372,7 +372,7 @@ internal sealed class GraphicsRecorder : DrawingCommandBase
         gp.SetTransform(new Matrix(scale, 0, 0, scale, 0, 0));
         gp.Add(pg);
         gpa.Add(gp);
-        gpa.SetTransform(this.GetState().GetTransform());
+        gpa.SetTransform(this.GetState().GetTransform().Clone());
         gpa.GetTransform().Multiply(matrix);
         currentContainer.Add(gpa);
     }
@@ -532,7 +532,7 @@ internal sealed class GraphicsRecorder : DrawingCommandBase
             decoration.SetUnderlineType(FontUnderlineType.Single);
         }
         element = new DrawingElement();
-        element.SetTransform(this.GetState().GetTransform());
+        element.SetTransform(this.GetState().GetTransform().Clone());
         element.GetTransform().Multiply(this.GetState().GetTextMatrix(ref location, decoration.MeasureSize(), decoration.GetFont()));
         // Mirroring from negative state scales is kept in the transform, and the location is
         // divided by the same sign so the text lands in place.

@@ -182,12 +182,12 @@ sealed class GridMetrics
         {
             // Both gaps grow together until the smaller reaches the minimum; gapY is then capped
             // at the maximum.
-            f = System.Math.Round((float)System.Math.Min(this.gapX, this.gapY) / (float)minGap, 3);
+            f = System.Math.Round((float)System.Math.Max(System.Math.Min(this.gapX, this.gapY), 1) / (float)minGap, 3);
 
-            this.gapX = System.Math.Max((int)(this.gapX / f), 1);
-            // The floor of 1 keeps gaps positive; a zero gap makes f zero and the division gives
-            // infinity, which the floor does not catch.
-            this.gapY = System.Math.Max((int)(this.gapY / f), 1);
+            this.gapX = System.Math.Max((int)(this.gapX / f), minGap);
+            // The floor of minGap keeps both gaps at the minimum despite rounding and truncation;
+            // a zero gap is treated as 1 so f never becomes zero.
+            this.gapY = System.Math.Max((int)(this.gapY / f), minGap);
             if (this.gapY > maxGap)
             {
                 this.gapY = maxGap;
@@ -204,10 +204,10 @@ sealed class GridMetrics
 
         if ((this.paddingTop < minPadding) || (this.paddingBottom < minPadding))
         {
-            f = System.Math.Round((float)System.Math.Min(this.paddingTop, this.paddingBottom) / (float)minPadding, 3);
+            f = System.Math.Round((float)System.Math.Max(System.Math.Min(this.paddingTop, this.paddingBottom), 1) / (float)minPadding, 3);
 
-            this.paddingTop = System.Math.Max((int)(this.paddingTop / f), 1);
-            this.paddingBottom = System.Math.Max((int)(this.paddingBottom / f), 1);
+            this.paddingTop = System.Math.Max((int)(this.paddingTop / f), minPadding);
+            this.paddingBottom = System.Math.Max((int)(this.paddingBottom / f), minPadding);
             // After scaling up, bottom padding is capped at the minimum, not the maximum.
             if (this.paddingBottom > minPadding)
             {

@@ -153,6 +153,7 @@ internal struct GridPainter
 			format.LineAlignment = System.Drawing.StringAlignment.Near;
 			format.Alignment = System.Drawing.StringAlignment.Center;
 			context.DrawString(text, font, brush, cellRect, format);
+			format.Dispose();
 		}
 		// Grouped levels are drawn only when there are levels and at least one category. Level 0
 		// must hold at least one item.
@@ -243,13 +244,14 @@ internal struct GridPainter
 							position = new System.Drawing.PointF(textLeft, rowTop + rowHeight / 2f - textSize.Height / 2f);
 							textFormat = new System.Drawing.StringFormat(System.Drawing.StringFormat.GenericTypographic);
 							context.DrawString(displayText, font, brush, position, textFormat);
+							textFormat.Dispose();
 						}
 					}
 				}
 			}
 		}
-		// The brush is created here, so it is disposed here. The StringFormat objects are not
-		// disposed.
+		// The brush is created here, so it is disposed here. Each StringFormat object is disposed
+		// right after its use.
 		if (brush != null)
 		{
 			brush.Dispose();

@@ -15,7 +15,7 @@ internal abstract partial class HalvingCursorSet : SequenceBase
 		public override int Count()
 		{
 			// For length 5 this gives 3.
-			return length / 2 + 1;
+			return (length + 1) / 2;
 		}
 
 		[SpecialName]

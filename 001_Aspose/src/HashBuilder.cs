@@ -63,7 +63,7 @@ internal sealed class HashBuilder
 
 	public HashBuilder AppendRepeated(int value, int count)
 	{
-		while (count >= 0)
+		while (count > 0)
 		{
 			stream.WriteByte((byte)value);
 			count--;

@@ -301,9 +301,8 @@ internal sealed class HeaderFooterWriter3
 				//Process CurrentTime here
 				DateTime dt = System.DateTime.Now;
 				xmlDoc.WriteSimpleElement("global");
-				// The "hh" format gives a 12-hour clock with no AM/PM marker, so 15:00 is written
-				// as 03:00:00.
-				xmlDoc.WriteText(dt.ToString("hh:mm:ss"));
+				// The "HH" format gives a 24-hour clock, so 15:00 is written as 15:00:00.
+				xmlDoc.WriteText(dt.ToString("HH:mm:ss"));
 				xmlDoc.WriteFullEndElement();
 				break;
 

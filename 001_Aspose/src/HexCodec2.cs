@@ -85,6 +85,11 @@ internal sealed class HexCodec2 : IStreamCodec
         return true;
     }
 
+    private byte Lookup(int c)
+    {
+        return c < this.decodeTable.Length ? this.decodeTable[c] : byte.MaxValue;
+    }
+
     public int Decode(byte[] data, int offset, int length, Stream output)
     {
         int decoded = 0;
@@ -104,12 +109,12 @@ internal sealed class HexCodec2 : IStreamCodec
             {
                 index++;
             }
-            byte high = this.decodeTable[data[index++]];
+            byte high = this.Lookup(data[index++]);
             while (index < end && IsWhitespace((char)data[index]))
             {
                 index++;
             }
-            byte low = this.decodeTable[data[index++]];
+            byte low = index < end ? this.Lookup(data[index++]) : byte.MaxValue;
             if ((high | low) >= 128)
             {
                 throw new IOException("Invalid hex digit sequence");
@@ -151,12 +156,12 @@ internal sealed class HexCodec2 : IStreamCodec
             {
                 index++;
             }
-            byte high = this.decodeTable[text[index++]];
+            byte high = this.Lookup(text[index++]);
             while (index < end && IsWhitespace(text[index]))
             {
                 index++;
             }
-            byte low = this.decodeTable[text[index++]];
+            byte low = index < end ? this.Lookup(text[index++]) : byte.MaxValue;
             if ((high | low) >= 128)
             {
                 throw new IOException("Invalid hex digit sequence");
@@ -197,8 +202,8 @@ internal sealed class HexCodec2 : IStreamCodec
         int index = offset;
         for (int i = 0; i < count; i++)
         {
-            byte high = this.decodeTable[text[index++]];
-            byte low = this.decodeTable[text[index++]];
+            byte high = this.Lookup(text[index++]);
+            byte low = this.Lookup(text[index++]);
             if ((high | low) >= 128)
             {
                 throw new IOException("Invalid hex digit sequence");

@@ -69,7 +69,7 @@ internal sealed class HiddenColumnFilter : IRangeCheck
 			}
 			// Walks end back to the last hidden column, so the flag array never covers trailing
 			// visible columns.
-			while (end >= start)
+			while (end >= 0)
 			{
 				columnByIndex = columns.GetColumnByIndex(end);
 				if (columnByIndex.Index < start)
@@ -83,6 +83,12 @@ internal sealed class HiddenColumnFilter : IRangeCheck
 					break;
 				}
 				end--;
+			}
+			if (end < 0)
+			{
+				firstHiddenIndex = -1;
+				hiddenFlags = null;
+				return;
 			}
 		}
 		if (start < 0)

@@ -38,9 +38,9 @@ internal sealed class HighlightComparer : SortedSlotBase
 	{
 		Color color = (Color)x;
 		Color color2 = (Color)y;
-		// Equal colours tie first, so two highlight colours compare as 0 rather than contradicting
-		// each other.
-		if (color == color2)
+		// Equal colours, or two colours that both count as the highlight, tie first, so they compare
+		// as 0 rather than contradicting each other.
+		if (color == color2 || ((color == highlightColor || (color.ToArgb() & 0xFFFFFF) == highlightRgb) && (color2 == highlightColor || (color2.ToArgb() & 0xFFFFFF) == highlightRgb)))
 		{
 			return 0;
 		}

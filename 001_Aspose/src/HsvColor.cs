@@ -55,8 +55,8 @@ internal sealed class HsvColor
 
     internal void SetSaturation(double value)
     {
-        // Unlike the other setters, this one stores the value without clamping it.
-        this.saturation = value;
+        // Like the other setters, this one clamps the value into its range.
+        this.saturation = value > 1 ? 1 : value < 0 ? 0 : value;
     }
 
     internal double GetBrightness()
@@ -96,6 +96,9 @@ internal sealed class HsvColor
 
     internal void ApplyColor(Color value)
     {
-        ColorMath.ToHsl(value);
+        HsvColor converted = ColorMath.ToHsl(value);
+        this.hue = converted.GetHue();
+        this.saturation = converted.GetSaturation();
+        this.brightness = converted.GetBrightness();
     }
 }

@@ -40,6 +40,9 @@ internal sealed class HtmlDocumentWriter
 	public void SetEncoding(System.Text.Encoding textEncoding)
 	{
 		encoding = textEncoding;
+		// Meant to be called before any text is written. The old writer is not flushed, because
+		// a flush would put its byte-order mark ahead of the text in the new encoding.
+		Writer = CreateWriter(Writer.BaseStream, encoding);
 	}
 
 	internal bool IsXHtml()

@@ -148,7 +148,7 @@ internal sealed class HtmlSheetExporter
 		{
 			if (conditions.Count == 0)
 			{
-				return;
+				continue;
 			}
 			writer.WriteLine(StringTable.xjd(-301206472));
 			if (conditions.cfhz != null && conditions.cfhz.bzle() > 0)
@@ -261,6 +261,8 @@ internal sealed class HtmlSheetExporter
 					string imageName = StringTable.xjd(-301216802) + SourceSheet.Index.ToString() + StringTable.xjd(-301353922) + EnumStringConverter.adba(imageNumber) + StringTable.xjd(-301356944) + CssValueFormatter.GetImageTypeExtension(options.ImageOptions);
 					streamProviderOptions.chxo = Context.bsae(imageName);
 					Context.brzs.InitStream(streamProviderOptions);
+					try
+					{
 					using (Image image = Image.FromStream(new MemoryStream(SourceSheet.BackgroundImage)))
 					{
 						// BMP data is always re-encoded as PNG, even when SVG output is requested.
@@ -282,7 +284,11 @@ internal sealed class HtmlSheetExporter
 							image.Save(streamProviderOptions.chxq, ImageFormat.Png);
 						}
 					}
-					Context.brzs.CloseStream(streamProviderOptions);
+					}
+					finally
+					{
+						Context.brzs.CloseStream(streamProviderOptions);
+					}
 					// With a single sheet the page refers to the path the stream provider actually
 					// chose, falling back to its default path. With several sheets it keeps the
 					// generated relative name.

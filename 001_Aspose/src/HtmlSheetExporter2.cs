@@ -142,7 +142,7 @@ internal class HtmlSheetExporter2
             {
                 sb1.Append("; font-size:8pt");
             }
-            sb1.Append('>');
+            sb1.Append("'>");
             Writer.Write(sb1.ToString());
 
             string htmlNote = null;
@@ -158,7 +158,7 @@ internal class HtmlSheetExporter2
                     sb.Append(" ");
                     sb.Append(System.Net.WebUtility.HtmlEncode(ptc.cihs));
                     sb.Append(" ");
-                    sb.Append(ptc.cihq.ToString("yyyy-dd-MM"));
+                    sb.Append(ptc.cihq.ToString("yyyy-MM-dd"));
                     sb.Append("</br>");
                 }
                 htmlNote = sb.ToString();
@@ -451,12 +451,12 @@ internal class HtmlSheetExporter2
     {
         if (es.afvk >= lo.StartRow && es.afvk <= lo.EndRow)
         {
-            if (lo.StartColumn - 1 > this.State.FirstColumn)
+            if (lo.StartColumn - 1 >= this.State.FirstColumn)
             {
                 es.afwb(es.afvk, this.State.FirstColumn, lo.StartColumn - 1, true);
             }
             es.afwb(es.afvk, lo.StartColumn, lo.EndColumn, true);
-            if ((lo.EndColumn + 1) < this.State.GetLastColumn())
+            if ((lo.EndColumn + 1) <= this.State.GetLastColumn())
             {
                 es.afwb(es.afvk, (lo.EndColumn + 1), this.State.GetLastColumn(), true);
             }
@@ -969,7 +969,7 @@ internal class HtmlSheetExporter2
             int end = theRow + es.afvo;
             for (row = theRow; row < end; row++)
             {
-                int j1 = this.State.GetWorksheet().Cells.GetRowHeightPixel(row);
+                int j1 = this.State.GetWorksheet().Cells.GetRowHeightPixel(row - 1);
 
                 if (isForFormat)
                 {
@@ -1154,7 +1154,7 @@ internal class HtmlSheetExporter2
         ArrayList arry = this.State.GetColumnGroups();
         int start = 0;
 
-        for (int i = 0; i < this.State.GetColumnGroups().Count; i++)
+        for (int i = this.visibleStartIndex; i <= this.visibleEndIndex; i++)
         {
             CellStyleKey width = (CellStyleKey)arry[i];
 
@@ -1358,7 +1358,7 @@ internal class HtmlSheetExporter2
         {
             if (this.visibleStartIndex > -1)
             {
-                sc = this.visibleStartIndex;
+                sc = ((CellStyleKey)this.State.GetColumnGroups()[this.visibleStartIndex]).apry;
             }
             else
             {

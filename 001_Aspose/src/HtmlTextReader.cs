@@ -251,6 +251,7 @@ internal sealed class HtmlTextReader : XmlTokenReader
 						{
 							this.RefillKeepingText();
 							this.position--;
+							num--;
 						}
 					}
 					if (flag3)
@@ -416,9 +417,9 @@ internal sealed class HtmlTextReader : XmlTokenReader
 				{
 					node = node.Parent;
 					num--;
-					// Restores the text mode of the enclosing element; the index points at the
-					// slot of the element now closed.
-					this.inTextMode = this.savedFlags[num];
+					// Restores the text mode of the enclosing element, whose slot lies just below
+					// that of the element now closed.
+					this.inTextMode = num > 0 ? this.savedFlags[num - 1] : textMode;
 				}
 				break;
 			}

@@ -30,7 +30,7 @@ internal sealed class HtmlToCellsConverter
         tag = null;
         // A comment is detected before any name parsing. Its closing marker is stored in Tag so
         // that ReadTagContent can scan lines until it finds it.
-        if (line.Length > 4 && line[1] == '!' && line[2] == '-' && line[3] == '-')
+        if (line.Length > 3 && line[1] == '!' && line[2] == '-' && line[3] == '-')
         {
             tag = new CellRefInfo
             {
@@ -1078,8 +1078,8 @@ internal sealed class HtmlToCellsConverter
         string align = null;
         string cssText = null;
         StringBuilder text = new StringBuilder();
-        // Maps a column index to the number of rows below the current one that a row span still
-        // covers. New cells skip these columns.
+        // Maps a column index to the number of rows, counting the current one, that a row span
+        // still covers. New cells skip these columns.
         Hashtable spans = new Hashtable();
         int pos = 0;
         while (pos < html.Length)
@@ -1159,7 +1159,11 @@ internal sealed class HtmlToCellsConverter
                     if (inCell)
                     {
                         this.WriteTableCell(row, column, rowSpan, colSpan, isHeader, align, cssText, text.ToString(), spans);
+                        column += colSpan;
                         inCell = false;
+                    }
+                    if (column > 0)
+                    {
                         row++;
                     }
                     column = 0;
@@ -1177,6 +1181,7 @@ internal sealed class HtmlToCellsConverter
                         inCell = false;
                     }
                     row++;
+                    column = 0;
                 }
                 continue;
             case ElementKind.Td:
@@ -1270,9 +1275,9 @@ internal sealed class HtmlToCellsConverter
         {
             for (int i = 0; i < colSpan; i++)
             {
-                // Every column covered by the span records rowSpan - 1, so following rows skip
-                // them. For example, rowspan 3 by colspan 2 marks two columns with 2.
-                spans[column + i] = rowSpan - 1;
+                // Every column covered by the span records rowSpan, so following rows skip
+                // them. For example, rowspan 3 by colspan 2 marks two columns with 3.
+                spans[column + i] = rowSpan;
             }
         }
         if (colSpan > 1 || rowSpan > 1)

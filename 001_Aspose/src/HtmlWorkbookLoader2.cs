@@ -36,9 +36,13 @@ internal sealed class HtmlWorkbookLoader2
     {
         // Taken from the stream as given, before UnpackArchive may replace it with a MemoryStream.
         string baseDir = CssValueFormatter.GetFileStreamName(stream);
-        stream = this.UnpackArchive(stream);
+        Stream unpacked = this.UnpackArchive(stream);
+        bool isUnpacked = !ReferenceEquals(unpacked, stream);
+        stream = unpacked;
+        Encoding savedEncoding = this.loadOptions.Encoding;
+        if (isUnpacked) this.loadOptions.Encoding = Encoding.UTF8;
         //Check the encoding settings, if it is auto detect encoding
-        if (this.loadOptions.cbgh)
+        if (this.loadOptions.cbgh && !isUnpacked)
         {
             string encodingName = this.DetectEncoding(stream);
             // If GetEncoding does not know the name, Encoding falls back to UTF-8. A null or empty
@@ -65,6 +69,7 @@ internal sealed class HtmlWorkbookLoader2
             loader.bdlu(targetWorkbook, targetWorkbook.Settings.ciwz());
         }
         loader.StyleMap.Clear();
+        if (isUnpacked) this.loadOptions.Encoding = savedEncoding;
     }
     /// <summary>
     /// Auto detect the stream encoding, the meta tag should be writed in the html head,

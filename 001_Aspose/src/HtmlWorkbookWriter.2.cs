@@ -740,9 +740,9 @@ internal sealed class HtmlWorkbookWriter
             var item = StringTable.xjd(-301226494) + CssValueFormatter.PadNumber(i + 1, 3) + StringTable.xjd(-301357703);
             var path2 = (string)context.brzt[item];
             var text = path2 != null && context.brzr.IsFullPathLink ? path2 : item;
-            // The active tab is chosen by comparing the array position with the workbook's
-            // ActiveSheetIndex.
-            if (i == context.brzc.Worksheets.ActiveSheetIndex)
+            // The active tab is chosen by comparing the array position with
+            // activeSheetPosition.
+            if (i == activeSheetPosition)
             {
                 frameStreamWriter.WriteLine(StringTable.xjd(-301230764) + text + StringTable.xjd(-301208922) + Escape(sheet.Name) + StringTable.xjd(-301208938));
             }

@@ -49,8 +49,8 @@ internal sealed class HyperlinkRecord : TaggedBlock
         }
         byte[] abyte = Encoding.Unicode.GetBytes(url);
         int stringLength = 0;
-        // Counts non-zero bytes of the UTF-16 form; if that equals the character count every
-        // character fits in one byte and the short form is enough.
+        // Counts non-zero bytes of the UTF-16 form; the short form is enough only when that equals
+        // the character count and every high byte is zero.
         for (int i = 0; i < abyte.Length; i++)
         {
             if (abyte[i] != 0x0)
@@ -59,6 +59,13 @@ internal sealed class HyperlinkRecord : TaggedBlock
             }
         }
         bool isAnsi = (stringLength == (abyte.Length / 2));
+        for (int i = 1; i < abyte.Length; i += 2)
+        {
+            if (abyte[i] != 0x0)
+            {
+                isAnsi = false;
+            }
+        }
 
         // The single-byte path keeps only non-zero bytes; for a character above 0xFF both bytes
         // are kept, which is why the Unicode copy is also written then.

@@ -72,6 +72,7 @@ internal sealed class IDrawOutput
 	{
 		if (style != state.GetStartIndex())
 		{
+			state.SetStartIndex(style);
 			DeferredItems items = new DeferredItems(CommandKind.fg, new System.Collections.Generic.List<CommandArgument>());
 			items.AddItem(new CommandArgument(ArgumentKind.LineCapStyle, style));
 			items.ApplyTo(writer);
@@ -82,6 +83,7 @@ internal sealed class IDrawOutput
 	{
 		if (style != state.GetEndIndex())
 		{
+			state.SetEndIndex(style);
 			DeferredItems items = new DeferredItems(CommandKind.fh, new System.Collections.Generic.List<CommandArgument>());
 			items.AddItem(new CommandArgument(ArgumentKind.LineJoinStyle, style));
 			items.ApplyTo(writer);

@@ -26,6 +26,12 @@ internal sealed class ImageBrush : Brush, IBrushFactory
     private Image image;
 
     /// <summary>
+    /// 是否由本实例负责释放 Image
+    /// </summary>
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private bool ownsImage;
+
+    /// <summary>
     /// ImageBrush 的构造方法
     /// </summary>
     private ImageBrush()
@@ -118,8 +124,13 @@ internal sealed class ImageBrush : Brush, IBrushFactory
 
     protected override void Dispose(bool disposing)
     {
-        // Only the texture is disposed; the image belongs to the caller and stays usable.
+        // The texture is disposed; the image belongs to the caller and stays usable, unless it is
+        // a copy made by Clone.
         this.texture.Dispose();
+        if (this.ownsImage)
+        {
+            this.image.Dispose();
+        }
     }
 
     /// <summary>
@@ -133,6 +144,7 @@ internal sealed class ImageBrush : Brush, IBrushFactory
         ImageBrush tb = new ImageBrush();
         tb.texture = (TextureBrush)this.texture.Clone();
         tb.image = (Image)this.image.Clone();
+        tb.ownsImage = true;
         tb.bounds = new RectangleF(this.bounds.X, this.bounds.Y, this.bounds.Width, this.bounds.Height);
         return tb;
     }

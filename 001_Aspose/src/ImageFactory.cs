@@ -35,7 +35,9 @@ internal sealed class ImageFactory {
                 if (options != null && options.ApplyResolution && state != null && state.IsHidden()) {
                     System.Drawing.Bitmap overlay = new System.Drawing.Bitmap(width, height);
                     overlayGraphics = System.Drawing.Graphics.FromImage(overlay);
-                    overlayGraphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.Empty), 0, 0, width, height);
+                    using (System.Drawing.SolidBrush overlayBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Empty)) {
+                        overlayGraphics.FillRectangle(overlayBrush, 0, 0, width, height);
+                    }
                     context = new ImageWriter2(overlayGraphics, overlay, format, options, output, state, textRenderer);
                     context.ActiveSettings(new GraphicsMeasurer(overlayGraphics));
                 } else {
@@ -82,6 +84,8 @@ internal sealed class ImageFactory {
                             pictureStream = DrawingUtils.GetPictureStream((Aspose.Cells.Drawing.Picture) (object) shapeOptions.Source);
                             // A hidden shape without picture data yields no renderer.
                             if (pictureStream == null || pictureStream.Length == 0L) {
+                                probe.Dispose();
+                                bitmap.Dispose();
                                 return null;
                             }
 
@@ -131,9 +135,13 @@ internal sealed class ImageFactory {
                     // JPEG has no alpha channel, so it gets a white background. Other formats
                     // start transparent.
                     if (format == System.Drawing.Imaging.ImageFormat.Jpeg) {
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.White), 0, 0, width, height);
+                        using (System.Drawing.SolidBrush whiteBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White)) {
+                            graphics.FillRectangle(whiteBrush, 0, 0, width, height);
+                        }
                     } else {
-                        graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.Empty), 0, 0, width, height);
+                        using (System.Drawing.SolidBrush clearBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Empty)) {
+                            graphics.FillRectangle(clearBrush, 0, 0, width, height);
+                        }
                     }
 
                     context = new ImageWriter2(graphics, bitmap, format, options, output, state, textRenderer);

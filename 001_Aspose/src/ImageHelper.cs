@@ -7,11 +7,11 @@ internal sealed class ImageHelper {
     /// built-in image, not an exception.
     /// </summary>
     internal static byte[] ConvertImage(byte[] data) {
-        if (IsSupportedImage(data)) {
-            return data;
-        }
-
         try {
+            if (IsSupportedImage(data)) {
+                return data;
+            }
+
             using (bmq image = new bmq(data)) {
                 return ConvertStream(image);
             }
@@ -104,8 +104,8 @@ internal sealed class ImageHelper {
                 }
 
                 str2 = str3;
-                // Skips the chunk data plus its 4-byte CRC. The length is read little-endian
-                // although PNG stores it big-endian.
+                // Skips the chunk data plus its 4-byte CRC. ReadUInt32Le swaps the bytes, so the
+                // length is read big-endian, as PNG stores it.
                 stream.Seek(num + 4u, System.IO.SeekOrigin.Current);
             }
 

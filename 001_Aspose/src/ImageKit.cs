@@ -578,6 +578,7 @@ internal sealed class CylinderShape3 : ShapeBase
             graphicsPath2.AddLine(val + width / 6f, val2, val + 5f * width / 6f, val2);
             graphicsPath2.CloseFigure();
             GraphicsCanvas.FillPath(brush, graphicsPath2);
+            graphicsPath2.Dispose();
         }
 
         if (!RenderContext2.GetRightHandle().IsNoLine())
@@ -590,6 +591,8 @@ internal sealed class CylinderShape3 : ShapeBase
         }
 
         base.Render();
+        brush.Dispose();
+        graphicsPath.Dispose();
         GraphicsCanvas.RestoreState(result);
     }
 
@@ -729,7 +732,7 @@ internal sealed class ExternalNameReference : CipherBase4
 
     public override void Save()
     {
-        new ShortCodeException((short)10);
+        throw new ShortCodeException((short)10);
     }
 
     public override void Read(ISourceAdapter wb)

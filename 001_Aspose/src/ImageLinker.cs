@@ -22,7 +22,12 @@ internal sealed class ImageLinker
 		{
 			// The length is cast to int, so the whole file must fit in one array.
 			byte[] array = new byte[(int)stream.Length];
-			stream.Read(array, 0, array.Length);
+			int offset = 0;
+			int read;
+			while (offset < array.Length && (read = stream.Read(array, offset, array.Length - offset)) > 0)
+			{
+				offset += read;
+			}
 			stream.Close();
 			return array;
 		}

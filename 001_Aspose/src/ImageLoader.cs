@@ -89,6 +89,8 @@ internal sealed class ImageLoader
             // These are 24-bit little-endian values.
             width = data[24] & 255 | (data[25] & 255) << 8 | (data[26] & 255) << 16;
             height = data[27] & 255 | (data[28] & 255) << 8 | (data[29] & 255) << 16;
+            width++;
+            height++;
         }
         else if (data[15] == 76)
         {
@@ -168,11 +170,12 @@ internal sealed class ImageLoader
         {
             return ImageType.Svm;
         }
+        if (data.Length >= 8)
         using (MemoryStream stream = new MemoryStream(data))
         {
             BinaryReader reader = new BinaryReader(stream);
-            // Throws on data shorter than 8 bytes; the reader is moved back so the detection sees
-            // the stream from the start.
+            // Skipped for data shorter than 8 bytes; the reader is moved back so the detection
+            // sees the stream from the start.
             long signature = reader.ReadInt64();
             stream.Seek(-8L, SeekOrigin.Current);
             switch (SheetHelpers.DetectFormat(stream, reader, signature))
@@ -351,8 +354,8 @@ internal sealed class ImageLoader
         {
             return ImageType.Unknown;
         }
-        // ToLower depends on the current culture, so results can vary between cultures.
-        string lower = extension.ToLower();
+        // ToLowerInvariant does not depend on the current culture.
+        string lower = extension.ToLowerInvariant();
         if (lower == StringTable.xjd(-301357801))
         {
             return ImageType.Bmp;
@@ -448,8 +451,9 @@ internal sealed class ImageLoader
             }
             if (type == ImageType.Unknown)
             {
-                // The stream has already been read to its end here, so Image.FromStream starts
-                // from the current position unless the stream is rewound.
+                // The stream has already been read to its end here, so it is rewound before
+                // Image.FromStream reads it.
+                stream.Position = 0L;
                 data = ConvertToPng(stream, dpi, secondaryDpi, info);
                 if (data != null)
                 {

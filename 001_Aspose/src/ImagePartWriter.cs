@@ -51,7 +51,7 @@ internal sealed class ImagePartWriter : PartBase
 	{
 		// Replaces the current part. The previous one is kept only if AddCurrentPart was called
 		// for it.
-		currentPart = new PackagePart2("xl/media/image" + NumberFormatter.FormatInt(index) + ".", "image/png");
+		currentPart = new PackagePart2("xl/media/image" + NumberFormatter.FormatInt(index) + ".png", "image/png");
 	}
 
 	internal void AddCurrentPart()

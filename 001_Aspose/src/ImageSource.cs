@@ -12,7 +12,7 @@ internal sealed class ImageSource
 
 	internal bool IsExternalLink(WorkbookContext2 context)
 	{
-		return !string.IsNullOrEmpty(this.location) && this.relationType == StringTable.xjd(-301331888) && (this.location.IndexOf(StringTable.xjd(-301331526), 100) == -1 && this.location.Contains(StringTable.xjd(-301331550)));
+		return !string.IsNullOrEmpty(this.location) && this.relationType == StringTable.xjd(-301331888) && ((this.location.Length < 100 || this.location.IndexOf(StringTable.xjd(-301331526), 100) == -1) && this.location.Contains(StringTable.xjd(-301331550)));
 	}
 
 	internal bool HasHyperlinkTarget(WorkbookContext2 context)

@@ -185,10 +185,11 @@ internal sealed class IndexSubsetEnumerator : ForwardingWrapper2
 
 		if ((this.layoutFlags & UnorderedFlag) != 0)
 		{
-			// In unordered mode, element is read once before this loop and is not refreshed as
-			// index advances, so only the first candidate is ever tested.
+			// In unordered mode, element is read again for each candidate as index advances, so
+			// every candidate is tested.
 			for (; index < this.end; index++)
 			{
+				element = this.indices[index] + this.offset;
 				if (wrapped.HasIndex(element) && wrapped.LinearIndex == element)
 				{
 					this.current = index;

@@ -28,13 +28,13 @@ internal sealed class IntArrayCursor : IAttemptTracker
 
 	public void Advance()
 	{
-		position = start;
+		position = start - 1;
 	}
 
 	public int Attempts()
 	{
-		// Pre-increment skips values[start] itself: after Advance the first value returned is
-		// values[start + 1].
+		// Pre-increment moves to the next value: after Advance the first value returned is
+		// values[start].
 		if (++position >= end)
 		{
 			return -1;

@@ -130,9 +130,9 @@ internal abstract class Integrator
 		double td = Evaluate( ab );				// Calculate the center of the region and its function.
 		double a1 = h * ( fa + td ) / 4.0;
 		double b1 = h * ( td + fb ) / 4.0;
-		// par1 bounds the recursion depth when the tolerance is never met. If b < a, h is
-		// negative, so with a positive par1 the first step is always accepted.
-		if ( Math.Abs( f1 - ( a1 + b1 ) ) < eps || h / 2.0 < par1 ) 
+		// par1 bounds the recursion depth when the tolerance is never met. The step is compared
+		// by its magnitude, so b < a is refined the same way as a < b.
+		if ( Math.Abs( f1 - ( a1 + b1 ) ) < eps || Math.Abs( h ) / 2.0 < par1 ) 
 		{
 			// Local tolerance met or step less than parameter, add contribution and return.
 			result[0] += a1 + b1;

@@ -31,10 +31,10 @@ internal sealed class JsonSerializer
 			try
 			{
 				string jsonName = ToJsonName(propertyInfo.Name);
-				// Matches a quoted string or brace-delimited object (lazily, up to the first
-				// closing quote or brace), an unsigned number, or a literal. Negative numbers and
-				// arrays fall through to the block and list paths below.
-				string pattern = "\\\"" + jsonName + "\\\":\\s*([{\\\"].*?[}\\\"]|\\d+\\.?\\d*|true|false|null)";
+				// Matches a quoted string (lazily, up to the first closing quote), an unsigned
+				// number, or a literal. Negative numbers, objects and arrays fall through to the
+				// block and list paths below.
+				string pattern = "\\\"" + jsonName + "\\\":\\s*(\\\".*?\\\"|\\d+\\.?\\d*|true|false|null)";
 				string s = Encoding.UTF8.GetString(bytes);
 				Match match = Regex.Match(s, pattern);
 				if (match.Success)
@@ -186,8 +186,9 @@ internal sealed class JsonSerializer
 	}
 
 	/// <summary>
-	/// Returns the text from just after "name": through the brace that closes it, or an empty
-	/// string when the name is absent. Braces inside string values are counted as well.
+	/// Returns the text from the opening brace after "name": through the brace that closes it, or
+	/// an empty string when the name is absent or its value is not an object. Braces inside
+	/// string values are counted as well.
 	/// </summary>
 	internal static string ExtractBlock(string json, string name)
 	{
@@ -198,9 +199,17 @@ internal sealed class JsonSerializer
 			if (num >= 0)
 			{
 				// Skips the key's two quotes and the colon; for name "a" the key "\"a\": spans 4
-				// characters, so i = num + 1 + 3. The opening brace must follow the colon
-				// directly, or the scan stops at depth zero after one character.
+				// characters, so i = num + 1 + 3. Whitespace after the colon is skipped, and
+				// when no opening brace follows, the result is empty.
 				int i = num + name.Length + 3;
+				while (i < json.Length && char.IsWhiteSpace(json[i]))
+				{
+					i++;
+				}
+				if (i >= json.Length || json[i] != '{')
+				{
+					return string.Empty;
+				}
 				int num2 = 0;
 				for (; i < json.Length; i++)
 				{

@@ -111,6 +111,6 @@ internal sealed class KeyEncodingWrapper : CipherBase4
 
 	public override Decoder GetParameters()
 	{
-		return keyParameters.Encoder;
+		return keyParameters.Encoder();
 	}
 }

@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Wraps an object identifier with optional parameters; Open emits the parameters first when they
-/// are present.
+/// Wraps an object identifier with optional parameters; Open emits the identifier first, followed by
+/// the parameters when they are present.
 /// </summary>
 internal sealed class KeyHolder : WritableContent
 {
@@ -55,7 +55,7 @@ internal sealed class KeyHolder : WritableContent
 	{
 		if (parameters != null)
 		{
-			return new DerSequence(parameters, identifier);
+			return new DerSequence(identifier, parameters);
 		}
 		return new DerSequence(identifier);
 	}

@@ -88,8 +88,10 @@ internal sealed class KeyIconDrawable : ShapeBase
                     Color color = bitGp.GetPixel(i, j);
                     bit.SetPixel(i - c, j - d, Color.FromArgb(color.A, (int)(color.R * 0.85), (int)(color.G * 0.85), (int)(color.B * 0.85)));
                 }
+            brush.Dispose();
             brush = new TextureBrush(bit);
             GraphicsCanvas.FillPath(brush, gp);
+            brush.Dispose();
         }
 
         // Outlines and the divider line are drawn only when bera() on the right handle returns
@@ -104,6 +106,8 @@ internal sealed class KeyIconDrawable : ShapeBase
             // and ending at p14.
             GraphicsCanvas.DrawLine(pen, p14.X, p06.Y - v / 4f, p14.X, p14.Y);
         }
+        gph.Dispose();
+        gp.Dispose();
         GraphicsCanvas.RestoreState(gs);
     }
 }

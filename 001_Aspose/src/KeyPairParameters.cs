@@ -45,6 +45,7 @@ internal sealed partial class KeyPairParameters
 
         this.order = new Asn1Integer(sequence.GetOrder());
         this.basePoint = new BigIntegerValue(BinaryCurvePointCompression.Compress(sequence.GetBasePoint()));
+        this.version = defaultVersion;
     }
     private static readonly Asn1Integer defaultVersion = Asn1Integer.Zero;
 

@@ -32,7 +32,7 @@ internal static class KeySerializer
             v.Add(new Asn1Integer(parameters.GetP()));
             v.Add(new Asn1Integer(parameters.GetQ()));
             v.Add(new Asn1Integer(parameters.GetG()));
-            BigInteger publicValue = parameters.GetP().ModPow(dsaKey.GetValue(), parameters.GetP());
+            BigInteger publicValue = parameters.GetG().ModPow(dsaKey.GetValue(), parameters.GetP());
             v.Add(new Asn1Integer(publicValue));
             v.Add(new Asn1Integer(dsaKey.GetValue()));
 

@@ -556,6 +556,7 @@ context.FillPolygon(leftWallBrush, leftWallPoints);
 if (leftWallBrush != null) {
 leftWallBrush.Dispose();
 }
+leftWallPath.Dispose();
 }
 backWallPath = new System.Drawing.Drawing2D.GraphicsPath();
 backWallPathPoints = new System.Drawing.PointF[] {corners[2], corners[3], corners[7], corners[6]};
@@ -568,6 +569,7 @@ context.FillPolygon(backWallBrush, backWallPoints);
 if (backWallBrush != null) {
 backWallBrush.Dispose();
 }
+backWallPath.Dispose();
 }
 if (!chart.GetSlider().bskq()) {
 edgePoints[0] = corners[0];
@@ -1005,7 +1007,7 @@ LineDrawer.DrawLine(context, minorMid, minorEnd, (LineStyle)axis.GetBorders());
 if ((int)axis.bskj() == 0 && axis.bskl() == (AxisKind)2) {
 minorValue = AxisRenderer.AddDateUnits(axis.bskk(), axis.bskz(), (int)axis.bsky(), (int)minorValue, axis.GetContainer().ztr());
 } else {
-minorValue = minorValue + axis.bsky();
+minorValue = minorValue + minorUnit;
 }
 }
 }

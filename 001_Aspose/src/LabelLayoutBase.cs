@@ -76,7 +76,8 @@ internal abstract class LabelLayoutBase
 				{
 					// The bitmap is only a render surface used to get the path in pixels. Its
 					// points are converted to points at the current DPI.
-					Graphics graphics = Graphics.FromImage(new Bitmap((int)num, (int)num2));
+					Bitmap bitmap = new Bitmap((int)num, (int)num2);
+					Graphics graphics = Graphics.FromImage(bitmap);
 					graphics.Clear(Color.Transparent);
 					graphics.PageUnit = GraphicsUnit.Pixel;
 					DocumentRenderer renderer = new DocumentRenderer(new DefaultRenderHandler());
@@ -107,6 +108,8 @@ internal abstract class LabelLayoutBase
 						// on the path vertex.
 						LayoutPath(pointFs, -num5, -num6, matrices, num, num2, inum, flag, num7);
 					}
+					graphics.Dispose();
+					bitmap.Dispose();
 				}
 				if (x != null)
 				{

@@ -254,15 +254,14 @@ internal sealed class LayoutCalculator
 
         int num5 = 0;
         int num6 = 0;
-        // 999 acts as the starting worst ratio, so the first item of a row is always accepted
-        // unless its own ratio is below 1.
+        // 999 acts as the starting worst ratio, and the first item of a row is always accepted.
         double num7 = 999.0;
         bool horizontal = this.IsWider(this.remainingWidth, this.remainingHeight);
         while (num6 != arrayList2.Count)
         {
             double num8 = this.LayoutRow(arrayList2, num5, num6, horizontal);
             bool flag = false;
-            flag = num8 > num7 || num8 < 1.0;
+            flag = (num8 > num7 || num8 < 1.0) && num6 > num5;
 
             // A ratio that worsens by less than a third is still accepted once the row holds two
             // or more items, which avoids very thin rows.
@@ -443,7 +442,7 @@ internal sealed class LayoutCalculator
             while (num5 != arrayList2.Count)
             {
                 double num7 = this.LayoutRow(arrayList2, num4, num5, horizontal);
-                if (num7 > num6 || num7 < 1.0)
+                if ((num7 > num6 || num7 < 1.0) && num5 > num4)
                 {
                     double num8 = 0.0;
                     double num9 = 0.0;
@@ -472,10 +471,9 @@ internal sealed class LayoutCalculator
                         this.offsetY += wrapper5.aada();
                     }
 
-                    // The remaining space is measured against the full canvas rather than the
-                    // parent rectangle.
-                    this.remainingWidth = this.width - this.offsetX;
-                    this.remainingHeight = this.height - this.offsetY;
+                    // The remaining space is measured against the parent rectangle.
+                    this.remainingWidth = wrapper.aacx() + wrapper.aacz() - this.offsetX;
+                    this.remainingHeight = wrapper.aacy() + wrapper.aada() - this.offsetY;
 
                     horizontal = this.IsWider(this.remainingWidth, this.remainingHeight);
                     num4 = num5;

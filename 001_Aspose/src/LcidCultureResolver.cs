@@ -40,6 +40,7 @@ internal sealed class LcidCultureResolver
                     if (entry > key) {
                         break;
                     }
+                    ++index;
                 }
             }
             else if (entry == key) {

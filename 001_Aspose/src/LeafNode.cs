@@ -56,7 +56,7 @@ internal sealed class LeafNode : CursorBase {
         current = source.current;
     }
     /// <summary>
-    /// Builds a sub-window. The start argument is not used here; SplitSlice overwrites offset and
+    /// Builds a sub-window. The start argument becomes the offset; SplitSlice overwrites offset and
     /// lineIndex where it needs them before it initializes again.
     /// </summary>
     private LeafNode(LeafNode source, int flags, int size, int lines, int start, int line) : base((CursorBase)source, flags) {
@@ -64,7 +64,7 @@ internal sealed class LeafNode : CursorBase {
         length = size;
         breadth = lines;
         lineIndex = line;
-        offset = source.offset;
+        offset = start;
         firstIndex = source.firstIndex;
         lastIndex = source.lastIndex;
         position = source.position;
@@ -691,7 +691,7 @@ internal sealed class LeafNode : CursorBase {
                     if (lineIndex < breadth - 1 || buffer.Rank() - offset < length) {
                         // Pads everything after the written buffer part up to the end of the grid
                         // with fill. The result is the number of values written.
-                        int end = index + (breadth - lineIndex) * length - buffer.Rank() + offset;
+                        int end = breadth * length;
                         ArrayUtil.FillDoubles(values, index, end, fill);
                         return new NumberValue(end);
                     }
@@ -761,9 +761,9 @@ internal sealed class LeafNode : CursorBase {
                 int index;
                 if (offset < 0) {
                     index = -offset;
-                    // This loop clears rows -offset down to 1 but not row 0.
+                    // This loop clears rows -offset - 1 down to 0.
                     for (; index > 0; index--) {
-                        ArrayUtil.FillDoubles(values[index], 0, breadth, fill);
+                        ArrayUtil.FillDoubles(values[index - 1], 0, breadth, fill);
                     }
                 } else {
                     index = offset;
@@ -815,8 +815,8 @@ internal sealed class LeafNode : CursorBase {
                 }
             }
             if (lineIndex > 0) {
-                // This loop stops before row 0, so that row is left unfilled.
-                for (int before = lineIndex; before > 0; before--) {
+                // This loop fills every row before the data row, down to row 0.
+                for (int before = lineIndex - 1; before >= 0; before--) {
                     ArrayUtil.FillDoubles(values[before], 0, length, fill);
                 }
             }
@@ -960,7 +960,7 @@ internal sealed class LeafNode : CursorBase {
     private void Initialize() {
         position = offset - 1;
         // The data line lies outside the grid, or the offset pushes the whole buffer out of view.
-        if (lineIndex < 0 || lineIndex >= breadth || offset >= length || offset <= -length) {
+        if (lineIndex < 0 || lineIndex >= breadth || offset >= buffer.Rank() || offset <= -length) {
             MarkEmpty();
             return;
         }

@@ -348,7 +348,7 @@ internal struct LegendLayout
         // treated as non-uniform even when all formats match.
         if (points.GetSeries().GetChartType() == ChartType2.Bar && points.Count <= 2)
         {
-            FillFormat2 fill = (FillFormat2)points.GetPoint(0).GetLineFormat().GetFill();
+            FillFormat2 fill = points.GetPoint(0).GetLineFormat().GetFill() as FillFormat2;
             if (fill != null && fill.GetFillType() == ChartLayoutOption.Gradient)
             {
                 return false;
@@ -1936,6 +1936,9 @@ internal struct LegendLayout
         for (int i = 0; i < legendEntryCollection.Count; i++)
         {
             LegendEntry2 l = (LegendEntry2)legendEntryCollection[i];
+
+            if (l.IsLinked())
+                continue;
 
             if (top > layout.GetContext().ContentRect.Bottom)
                 break;

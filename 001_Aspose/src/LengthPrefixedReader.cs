@@ -51,8 +51,8 @@ internal sealed class LengthPrefixedReader : ByteReaderBase
         }
     }
     /// <summary>
-    /// Stops at end of stream without an error, so a short read leaves the rest of the buffer zero.
-    /// The length checks afterwards are what guard the copy.
+    /// Throws if the stream ends before the requested number of bytes has been read.
+    /// The length checks afterwards still guard the copy.
     /// </summary>
     private static void ReadFully(ByteStreamBase input, byte[] buffer, int offset, int? count)
     {
@@ -72,6 +72,10 @@ internal sealed class LengthPrefixedReader : ByteReaderBase
         {
             offset += read;
             remaining -= read;
+        }
+        if (remaining > 0)
+        {
+            throw new EndOfStreamException();
         }
     }
 }

@@ -119,6 +119,7 @@ internal struct LineDrawer
 			// white.
 			Color foreColor = Color.Black;
 			Color backColor = Color.White;
+			result.Dispose();
 			result = new LinePen(new HatchBrushWrapper(HatchStyle.Percent70, foreColor, backColor), width);
 			break;
 		}
@@ -126,6 +127,7 @@ internal struct LineDrawer
 		{
 			Color foreColor = Color.Black;
 			Color backColor = Color.White;
+			result.Dispose();
 			result = new LinePen(new HatchBrushWrapper(HatchStyle.Percent50, foreColor, backColor), width);
 			break;
 		}
@@ -133,6 +135,7 @@ internal struct LineDrawer
 		{
 			Color foreColor = Color.Black;
 			Color backColor = Color.White;
+			result.Dispose();
 			result = new LinePen(new HatchBrushWrapper(HatchStyle.Percent25, foreColor, backColor), width);
 			break;
 		}

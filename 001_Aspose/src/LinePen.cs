@@ -186,6 +186,7 @@ internal sealed class LinePen : ICloneable, IDisposable
     {
         var clone = new LinePen();
         clone.pen = (Pen)pen.Clone();
+        clone.brush = brush;
         if (customStartCap != null)
         {
             clone.customStartCap = (CustomLineCap)customStartCap.Clone();

@@ -225,7 +225,7 @@ internal struct LinePlotter
 					PointF location = new PointF((float)x, (float)y);
 					points.Add(location);
 					pointIndexes.lxu(index);
-					if (host.GetCanvas().bqay() != AxisKind4.Combined)
+					if (include)
 					{
 						linePoints.Add(location);
 						lineIndexes.lxu(index);

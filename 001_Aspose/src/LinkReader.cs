@@ -15,6 +15,8 @@ internal sealed class LinkReader
 	internal static string GetOfficeDocumentId(ZipArchive archive)
 	{
 		XmlTokenReader reader = StreamHelper.OpenEntry(archive, StringTable.xjd(-301381422), true);
+		try
+		{
 		LinkReader.CheckRoot(reader);
 		if (reader.IsEmptyElement())
 		{
@@ -47,11 +49,18 @@ internal sealed class LinkReader
 			reader.SkipElementContent();
 		}
 		return null;
+		}
+		finally
+		{
+			reader.Close();
+		}
 	}
 
 	internal static FileFormatType DetectFormat(ZipArchive archive)
 	{
 		XmlTokenReader reader = StreamHelper.OpenEntry(archive, StringTable.xjd(-301381422), true);
+		try
+		{
 		LinkReader.CheckRoot(reader);
 		if (reader.IsEmptyElement())
 		{
@@ -75,7 +84,7 @@ internal sealed class LinkReader
 					string contentType = reader.GetAttributeValue(StringTable.xjd(-301383047), null);
 					// Part names are compared in lower case, so differences in case between files
 					// still match.
-					bool flag2 = text.ToLower().Equals(StringTable.xjd(-301079998));
+					bool flag2 = text != null && text.ToLower().Equals(StringTable.xjd(-301079998));
 					if (flag2)
 					{
 						// A matching part with a content type not listed here falls through, and
@@ -109,8 +118,12 @@ internal sealed class LinkReader
 			}
 		}
 		reader.SkipNode();
-		reader.Close();
 		return FileFormatType.Xlsx;
+		}
+		finally
+		{
+			reader.Close();
+		}
 	}
 
 	internal bool ReadRelationships(XmlTokenReader reader)
@@ -216,9 +229,12 @@ internal sealed class LinkReader
 						}
 					}
 					// This is reached only when the content type matched none of the format checks
-					// above; AddLabel still filters it, and a null content type passes straight
+					// above; AddLabel still filters it, and a null content type is not passed
 					// into AddLabel.
-					this.AddLabel(true, null, contentType, extension);
+					if (contentType != null)
+					{
+						this.AddLabel(true, null, contentType, extension);
+					}
 				}
 				else
 				{

@@ -345,7 +345,7 @@ internal sealed class LocaleDateTokenMatcher : ConnectionHandler
                 }
                 num2 *= 10;
                 num2 += charToHold - '0';
-                if (num2 + num > 9999)
+                if (num2 > num)
                 {
                     return null;
                 }

@@ -4,7 +4,7 @@ using System.Collections;
 
 /// <summary>
 /// Font folder list plus named entries; the font source built from them is cached and rebuilt
-/// lazily after the folders change.
+/// lazily after the folders or the entries change.
 /// </summary>
 internal sealed class LocaleDictionary : FontProvider
 {
@@ -87,6 +87,8 @@ internal sealed class LocaleDictionary : FontProvider
         entry.SetValue(e);
         entry.SetKey(c.ToLower());
         this.entries.Add((object) entry);
+        this.fontSource = (FontSourceSet) null;
+        this.fontMetrics = (FontMetrics) null;
       }
     }
 

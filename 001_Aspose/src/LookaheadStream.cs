@@ -72,7 +72,7 @@ internal sealed class LookaheadStream : StreamSourceBase
     {
         // In pass-through mode a held zero ends the data. It is consumed here, and -1 is returned
         // from then on.
-        if (passThrough && nextByte <= 0)
+        if (nextByte < 0 || (passThrough && nextByte == 0))
         {
             if (nextByte == 0)
             {

@@ -132,7 +132,7 @@ internal sealed class LzwCompressor : FilterStream
             {
                 table[i].auqa(c++);
                 table[i].auqb(e);
-                table[i].auqa((byte)g);
+                table[i].auqc((byte)g);
                 WriteCode(e);
                 e = g;
             }

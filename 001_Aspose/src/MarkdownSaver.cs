@@ -256,8 +256,7 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 		switch (this.Options.cfwd)
 		{
 			case MarkdownTableHeaderType.ColumnHeader:
-				this.BuildColumnHeaderRow("|", columnLimit - firstColumn);
-				writer.Write(emptyRow);
+				writer.Write(this.BuildColumnHeaderRow("|", columnLimit - firstColumn));
 				writer.Write(this.BuildSeparatorRow("|", columnLimit - firstColumn));
 				break;
 			case MarkdownTableHeaderType.Empty:
@@ -760,6 +759,7 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 						commentBuilder.Append("\n");
 						commentBuilder.Append(threadedComment.cihq.ToString("u"));
 					}
+					commentBuilder.Append(" -->");
 					writer.WriteLine(commentBuilder.ToString());
 				}
 				else
@@ -776,6 +776,7 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 						}
 						commentBuilder.Append(lines[q].Trim());
 					}
+					commentBuilder.Append(" -->");
 					writer.WriteLine(commentBuilder.ToString());
 				}
 			}
@@ -827,6 +828,7 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 				{
 					stringBuilder.Append(paddingText);
 				}
+				stringBuilder.Append(separator);
 			}
 		}
 		else
@@ -834,6 +836,7 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 			for (int l = 0; l < columnCount; l++)
 			{
 				stringBuilder.Append(CellsHelper.ColumnIndexToName(l));
+				stringBuilder.Append(separator);
 			}
 		}
 		stringBuilder.Append(this.Options.cfwc);
@@ -930,11 +933,11 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 					column = shape.bwrl();
 					wroteShape = true;
 				}
-				if (wroteShape)
+				if (wroteShape && column == shape.bwrl() && (i + 1 == rowState.appr.Count || rowState.appr[i + 1].bwrl() != column))
 				{
 					writer.Write("|");
+					column++;
 				}
-				column++;
 			}
 			while (column < columnLimit)
 			{
@@ -977,7 +980,7 @@ internal sealed class MarkdownSaver : IStreamFinalizer, IDisposable, ICountable
 		// line. New names are numbered from the count plus one. A name that clashes with an image
 		// reference name in ayse gets "-" appended until unique, because both lists end up as
 		// definitions at the end of the same sheet.
-		string escapedText = (text == null) ? string.Empty : text.Replace("]", "\\]").Replace("]", "\\)").Replace("|", "\\|").Replace("!", "\\!");
+		string escapedText = (text == null) ? string.Empty : text.Replace("]", "\\]").Replace(")", "\\)").Replace("!", "\\!");
 		string cellSuffix = this.renderState.aysh(CellsHelper.CellIndexToName(row, column));
 		if (this.Options.ExportHyperlinkAsReference)
 		{

@@ -284,7 +284,11 @@ internal sealed class MarkdownWorkbookLoader
         {
             foreach (Cell cell in htLinkRefs.Keys)
             {
-                ws.ciyd.Add(cell.Row, cell.Column, 1, 1, (string)htLinkDefinitions[htLinkRefs[cell]]);
+                string url = (string)htLinkDefinitions[htLinkRefs[cell]];
+                if (url != null)
+                {
+                    ws.ciyd.Add(cell.Row, cell.Column, 1, 1, url);
+                }
             }
         }
         if (htImageRefs != null && htLinkDefinitions != null && htImageRefs.Count > 0)
@@ -1078,7 +1082,7 @@ internal sealed class MarkdownWorkbookLoader
         string prevLine = null;
         while ((line = reader.ReadLine()) != null)
         {
-            if (prevLine != null && this.SetTextAlignmentWithSpan(line))
+            if (prevLine != null && this.CheckAtxHeadings(line.Trim()) > -1)
             {
                 string s = line[0] == '=' ? StringTable.xjd(-301240594) : StringTable.xjd(-301240603);
                 sb.AppendFormat(StringTable.xjd(-301284624), (object)s, (object)prevLine.Trim());
@@ -1088,6 +1092,8 @@ internal sealed class MarkdownWorkbookLoader
                 sb.Append(prevLine + StringTable.xjd(-301373166));
             prevLine = line;
         }
+        if (prevLine != null)
+            sb.Append(prevLine);
         return sb.ToString();
     }
 
@@ -1229,17 +1235,23 @@ internal sealed class MarkdownWorkbookLoader
             {
                 return index;
             }
-            stream = CellInputWriter.DecompressGZip(stream);
-            index = ws.cjao().Add(iR, iC, stream);
-            if (!(provider is ResourceStreamProvider))
+            try
             {
-                if (op != null)
+                stream = CellInputWriter.DecompressGZip(stream);
+                index = ws.cjao().Add(iR, iC, stream);
+            }
+            finally
+            {
+                if (!(provider is ResourceStreamProvider))
                 {
-                    provider.CloseStream(op);
-                }
-                if (stream != null)
-                {
-                    stream.Close();
+                    if (op != null)
+                    {
+                        provider.CloseStream(op);
+                    }
+                    if (stream != null)
+                    {
+                        stream.Close();
+                    }
                 }
             }
             return index;

@@ -71,6 +71,7 @@ internal sealed class MarkerDrawer : EffectStyle
                 path.AddRectangle(new RectangleF(x, y, (float)size.Width, (float)size.Height));
                 this.GetPrimaryPen().bxdv(path);
                 this.bpie.aohy(path);
+                path.Dispose();
             }
         }
         else
@@ -187,5 +188,6 @@ internal sealed class MarkerDrawer : EffectStyle
                 this.bpie.aohy(new RectangleF(x, y, (float)dashWidth, (float)dashHeight));
                 break;
         }
+        path.Dispose();
     }
 }

@@ -202,7 +202,14 @@ internal sealed class MarkupTokenizer
 						current = c2;
 						return stringBuilder.ToString().Trim();
 					case '/':
-						c.TagKind = ContentKind2.SelfClosing;
+						if (reader.Peek() == '>')
+						{
+							c.TagKind = ContentKind2.SelfClosing;
+						}
+						else
+						{
+							stringBuilder.Append(c2);
+						}
 						break;
 					case '"':
 						stringBuilder.Append('\'');

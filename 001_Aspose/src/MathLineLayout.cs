@@ -28,7 +28,7 @@ internal sealed class MathLineLayout : FormulaBlockBase
         // Converts the row height from points to device pixels, since there are 72 points per
         // inch: at 96 DPI a 15 pt row gives 15 * 96 / 72 = 20 px.
         Single textBoxInnerBorders = _chartInfo.RowHeight() * FontScale.GetDpi() / 72f;
-        Single maxTextWidth = _height - textBoxInnerBorders;
+        Single maxTextWidth = _width - textBoxInnerBorders;
         // Rotated cell styles lose the inner border allowance a second time, so the width
         // available to each line is narrower.
         if (FontScale.IsRotated(_chartInfo.CellStyle())) { maxTextWidth -= textBoxInnerBorders; }

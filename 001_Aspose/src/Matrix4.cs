@@ -77,9 +77,9 @@ radians = AngleConverter2.avmr(angleZ);
 double cosZ = Math.Cos(radians);
 double sinZ = Math.Sin(radians);
 
-// Not the product of RotationX, RotationY and RotationZ: the mixed terms those products would add
-// are left out, so only one nonzero angle, or small angles, match the separate rotations.
-return new Matrix4(cosY * cosZ, sinZ, -sinY, 0, -sinZ, cosX * cosZ, sinX, 0, sinY, -sinX, cosY * cosX, 0, 0, 0, 0, 1);
+// The product RotationX * RotationY * RotationZ written out with all mixed terms, so any
+// combination of angles matches the separate rotations.
+return new Matrix4(cosY * cosZ, cosY * sinZ, -sinY, 0, sinX * sinY * cosZ - cosX * sinZ, sinX * sinY * sinZ + cosX * cosZ, sinX * cosY, 0, cosX * sinY * cosZ + sinX * sinZ, cosX * sinY * sinZ - sinX * cosZ, cosY * cosX, 0, 0, 0, 0, 1);
 }
 
 public static Matrix4 RotationX(double angle)

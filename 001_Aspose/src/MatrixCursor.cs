@@ -47,7 +47,7 @@ internal sealed class MatrixCursor : MatrixBase
         {
             return new BroadcastArray(ZeroElement(), Layout(), Order(), rowCount, columnCount, IsContiguous());
         }
-        MatrixCursor copy = new MatrixCursor(this, CloneParts(context), rowCount, columnCount, matrixCount, rowVectorLimit);
+        MatrixCursor copy = new MatrixCursor(this, CloneParts(evalContext), rowCount, columnCount, matrixCount, rowVectorLimit);
         if ((layoutFlags & 128) != 0)
         {
             if (lastRow < 0)
@@ -76,7 +76,7 @@ internal sealed class MatrixCursor : MatrixBase
         }
         // This finds the last row-vector part. After transposing, row vectors act as column
         // vectors, so the split point moves to just past that part. If there is none, index ends
-        // at 0.
+        // at matrixCount, so the row-vector range is empty.
         int index = parts.Length - 1;
         for (; index > -1; index--)
         {
@@ -86,6 +86,7 @@ internal sealed class MatrixCursor : MatrixBase
                 break;
             }
         }
+        index = Math.Max(index, matrixCount);
         MatrixCursor copy = new MatrixCursor(this, CloneParts(), columnCount, rowCount, matrixCount, index);
         if ((layoutFlags & 128) != 0)
         {

@@ -69,10 +69,10 @@ internal sealed class MatrixDecomposition2
 		float m22 = elements[3];
 		translationX = elements[4];
 		translationY = elements[5];
-		// Scale is the length of each axis vector, e.g. m11=3, m21=4 gives scaleX 5.
-		scaleX = (float)Math.Sqrt(m11 * m11 + m21 * m21);
-		scaleY = (float)Math.Sqrt(m12 * m12 + m22 * m22);
-		double angle = Math.Atan2(m21, m11);
+		// Scale is the length of each axis vector, e.g. m11=3, m12=4 gives scaleX 5.
+		scaleX = (float)Math.Sqrt(m11 * m11 + m12 * m12);
+		scaleY = (float)Math.Sqrt(m21 * m21 + m22 * m22);
+		double angle = Math.Atan2(-m12, m11);
 		// 57.295776 is 180/pi. Rotate(90) yields m11=0, m21=-1, so the stored rotation is -90.
 		rotation = (float)angle * 57.295776f;
 		shearX = 0f;
@@ -89,6 +89,7 @@ internal sealed class MatrixDecomposition2
 		matrix.Scale(scaleX, scaleY);
 		System.Drawing.Drawing2D.Matrix shear = new System.Drawing.Drawing2D.Matrix(1f, shearY, shearX, 1f, 0f, 0f);
 		matrix.Multiply(shear, System.Drawing.Drawing2D.MatrixOrder.Append);
+		shear.Dispose();
 		matrix.Rotate(0f - rotation, System.Drawing.Drawing2D.MatrixOrder.Append);
 		matrix.Translate(translationX, translationY, System.Drawing.Drawing2D.MatrixOrder.Append);
 		return matrix;

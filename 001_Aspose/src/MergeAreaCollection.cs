@@ -17,7 +17,7 @@ internal sealed class MergeAreaCollection : CollectionBase {
                     continue;
                 }
 
-                if (index - front > 1) {
+                if (index > front) {
                     InnerList.RemoveAt(index);
                     InnerList.Insert(front, entry);
                 }

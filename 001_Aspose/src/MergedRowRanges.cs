@@ -94,7 +94,7 @@ internal class MergedRowRanges : gtl
 					int merged = this.MergeAdjacent(index, count);
 					if (merged >= 0)
 					{
-						return -index - 1;
+						return -merged - 1;
 					}
 					return merged;
 				}

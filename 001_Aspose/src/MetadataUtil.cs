@@ -224,6 +224,12 @@ internal sealed class GeometryHelper
         }
 
         transform.TransformPoints(corners);
+        if (matrix == null)
+        {
+
+            transform.Dispose();
+        }
+
         // A zero width or height means no bounds exist yet; the new rectangle replaces them rather
         // than taking a union.
         if (0f == bounds.Width || 0f == bounds.Height)
@@ -1429,7 +1435,7 @@ internal sealed class CellRangeEnumerator2 : ICellRange
             return new CellRangeEnumerator2(this, source, offset, rows, line - index, 1, true);
         }
 
-        if (columns == 1)
+        if (rows == 1)
         {
 
             return this;

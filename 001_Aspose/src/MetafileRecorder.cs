@@ -32,11 +32,6 @@ class MetafileRecorder : IDisposable
         scratchHdc = IntPtr.Zero;
     }
 
-    ~MetafileRecorder()
-    {
-        Dispose();
-    }
-
     internal void CreateScratchContext()
     {
         scratchBitmap = new Bitmap(1, 1);
@@ -66,8 +61,7 @@ class MetafileRecorder : IDisposable
 
     /// <summary>
     /// The metafile Graphics is disposed only when ownsGraphics was true; otherwise the caller owns
-    /// it. Every field is nulled after release, so repeated calls, including the one from the
-    /// finalizer, release nothing twice.
+    /// it. Every field is nulled after release, so repeated calls release nothing twice.
     /// </summary>
     public virtual void Dispose()
     {

@@ -108,8 +108,15 @@ internal sealed class MhtmlLoader
                         break;
                     }
                     text4 = text4.Substring(0, i);
-                    // An unknown charset name makes GetEncoding throw here; nothing catches it.
-                    result = Encoding.GetEncoding(text4);
+                    // An unknown charset name leaves UTF-8 in place.
+                    try
+                    {
+                        result = Encoding.GetEncoding(text4);
+                    }
+                    catch (ArgumentException)
+                    {
+                        result = Encoding.UTF8;
+                    }
                     break;
                 }
             }
@@ -288,7 +295,7 @@ internal sealed class MhtmlLoader
     /// </summary>
     private static bool IsResourcePart(PackagePart part)
     {
-        if (part.contentType == "application/vnd.ms-excel.controlproperties+xml")
+        if (part.contentType == "application/vnd.ms-excel.controlproperties+xml" || part.contentType == "text/html")
         {
             return true;
         }

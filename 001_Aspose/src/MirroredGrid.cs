@@ -11,8 +11,8 @@ internal sealed class MirroredGrid : ArrayGrid {
 	/// </summary>
 	internal MirroredGrid(ArrayGrid grid) {
 		source = grid;
-		lastRow = source.RowCount();
-		lastColumn = source.ColumnCount();
+		lastRow = source.RowCount() - 1;
+		lastColumn = source.ColumnCount() - 1;
 	}
 	
 	internal ArrayGrid GetSource() {

@@ -289,6 +289,8 @@ internal sealed class ModelLoader
                 reader.SkipElementContent();
             }
         }
+
+        reader.Close();
     }
 
     internal void ReadMatrixRows(XmlTokenReader reader)
@@ -314,6 +316,7 @@ internal sealed class ModelLoader
             {
                 DataCategory category = TypedValue.ParseCategory(reader.GetAttributeValue(StringTable.xjd(-301371552), null));
                 var text = reader.ReadContentText();
+                reader.SkipElementContent();
                 var s1 = new ValueEntry(category, text);
                 if (r < rows && c < cols)
                 {
@@ -332,8 +335,6 @@ internal sealed class ModelLoader
                 c = 0;
                 r++;
             }
-
-            reader.SkipElementContent();
         }
     }
 
@@ -370,6 +371,8 @@ internal sealed class ModelLoader
                     ReadFolders(reader, dictTables);
                     break;
             }
+
+            reader.Close();
         }
     }
 
@@ -385,9 +388,12 @@ internal sealed class ModelLoader
                 var map = reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573));
 
                 var t2 = (FilePathInfo)tables[map];
-                int index = t2.Acquire(true);
+                if (t2 != null)
+                {
+                    int index = t2.Acquire(true);
 
-                source.bqht().lxu(index);
+                    source.bqht().lxu(index);
+                }
             }
 
             // continue scanning.
@@ -427,6 +433,8 @@ internal sealed class ModelLoader
             reader.SkipElementContent();
             return;
         }
+
+        reader.Read();
 
         while (DocumentHelpers.AdvanceToStart(reader))
         {
@@ -482,15 +490,27 @@ internal sealed class ModelLoader
 
             if (element == StringTable.xjd(-301241413))
             {
-                reference.Text = ((FilePathInfo)tables[reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573))]).resolvedPath;
+                var info = (FilePathInfo)tables[reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573))];
+                if (info != null)
+                {
+                    reference.Text = info.resolvedPath;
+                }
             }
             else if (element == StringTable.xjd(-301116851))
             {
-                reference.Scope = ((FilePathInfo)tables[reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573))]).resolvedPath;
+                var info = (FilePathInfo)tables[reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573))];
+                if (info != null)
+                {
+                    reference.Scope = info.resolvedPath;
+                }
             }
             else if (element == StringTable.xjd(-301116848))
             {
-                reference.Index = ((FilePathInfo)tables[reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573))]).Acquire(true);
+                var info = (FilePathInfo)tables[reader.GetAttributeValue(StringTable.xjd(-301379500), StringTable.xjd(-301432573))];
+                if (info != null)
+                {
+                    reference.Index = info.Acquire(true);
+                }
             }
 
             reader.SkipElementContent();

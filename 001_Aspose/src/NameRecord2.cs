@@ -297,7 +297,7 @@ internal sealed class NameRecord2
 		{
 			if (sheets != null && sheets.cjet().cisy())
 			{
-				return data.Length < 5;
+				return data.Length <= 5;
 			}
 			return false;
 		}

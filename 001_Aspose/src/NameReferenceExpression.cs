@@ -64,8 +64,9 @@ internal sealed class NameReferenceExpression : ExpressionBase2
         copy.scope = scope;
         copy.source = source;
         copy.nameInfo = nameInfo;
-        // nameIndex is not copied, so the copy always has nameIndex 0 and later takes the
-        // unscoped, non-external paths. The cache is carried over only when flags is nonzero.
+        copy.nameIndex = nameIndex;
+        // nameIndex is copied, so the copy keeps the same scoped, external or plain paths. The
+        // cache is carried over only when flags is nonzero.
         if (flags != 0 && valueCache != null)
         {
             copy.valueCache = valueCache.Clone(flags);
@@ -134,9 +135,9 @@ internal sealed class NameReferenceExpression : ExpressionBase2
     {
         if (nameIndex > 0)
         {
-            // The positive index is passed as is, and both the index and the name text are
-            // narrowed to short.
-            return CellRefFactory.CreateExternalLiteralRef(RefFactory.FromIndex((short)nameIndex), nameInfo.text);
+            // The positive index is reduced by 1 back to the extern entry, and both the index and
+            // the name text are narrowed to short.
+            return CellRefFactory.CreateExternalLiteralRef(RefFactory.FromIndex((short)(nameIndex - 1)), nameInfo.text);
         }
         if (nameIndex < 0)
         {
@@ -651,6 +652,10 @@ internal sealed class NameReferenceExpression : ExpressionBase2
                 {
                     index = sheet.InternalIndex;
                 }
+            }
+            else
+            {
+                index = -1;
             }
             index = names.IndexOf(nameInfo.text, index, true);
             if (index > -1)

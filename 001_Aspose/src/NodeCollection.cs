@@ -50,7 +50,7 @@ internal sealed class NodeCollection
 	internal DirectoryEntry FindByName(string c)
 	{
 		DirectoryEntry dpm = GetOtherNode(this[0u], this[0u].ChildId);
-		return FindInTree(dpm, c);
+		return dpm == null ? null : FindInTree(dpm, c);
 	}
 
 	/// <summary>

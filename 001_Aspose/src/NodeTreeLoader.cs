@@ -40,11 +40,17 @@ internal sealed class NodeTreeLoader : VisitableNode
 		{
 			FolderNode folder = new FolderNode();
 			Stream inputStream = package.OpenEntryStream(entry);
-			tree.Load(inputStream);
-			folder.Title = StringTable.Get(-301382935);
-			AddChild(folder);
-			LoadChildren(tree, folder);
-			inputStream.Close();
+			try
+			{
+				tree.Load(inputStream);
+				folder.Title = StringTable.Get(-301382935);
+				AddChild(folder);
+				LoadChildren(tree, folder);
+			}
+			finally
+			{
+				inputStream.Close();
+			}
 		}
 	}
 

@@ -1030,9 +1030,8 @@ internal sealed class LineCollection : global::System.Collections.Generic.List<S
 	{
 		StyleEntry entry = this[index];
 		RemoveAt(index);
-		// Note that linkCount is raised in AddRun when key is set, but lowered here based on
-		// isLocked.
-		if (!entry.isLocked)
+		// linkCount is raised in AddRun when key is set, and lowered here on the same condition.
+		if (entry.key != null)
 		{
 			linkCount--;
 		}

@@ -1130,7 +1130,12 @@ internal sealed class NumberCodec2
 			// Negative exponent with only fraction digits falls through to the general double path
 			// below.
 			firstDigit = dotIndex;
-			exponent++;
+			exponent -= 2;
+			if (exponent < 0)
+			{
+				chars[expIndex + 1] = '+';
+				exponent = -exponent;
+			}
 		}
 		else
 		{
@@ -1774,6 +1779,10 @@ internal sealed class NumberCodec2
 					return WriteSplitDecimal(text.Substring(0, pos), text.Substring(pos + 1, last - pos), buffer, offset);
 				}
 			}
+			if (pos == 0)
+			{
+				return WriteLong(0L, buffer, offset);
+			}
 			return WriteIntegerText(text.Substring(0, pos), buffer, offset);
 		}
 		int exponent = int.Parse((text[pos + 1] == '+') ? text.Substring(pos + 2) : text.Substring(pos + 1), CultureInfo.InvariantCulture);
@@ -1805,6 +1814,18 @@ internal sealed class NumberCodec2
 					{
 						if (text[pos] != '0')
 						{
+							if (text[0] == '-')
+							{
+								if (dotIndex > 1 - exponent)
+								{
+									return WriteSplitDecimal(text.Substring(0, dotIndex + exponent), text.Substring(dotIndex + exponent, -exponent) + text.Substring(dotIndex + 1, pos - dotIndex), buffer, offset);
+								}
+								if (dotIndex == 1 - exponent)
+								{
+									return WriteSplitDecimal(StringTable.GetString(-301408577), text.Substring(1, dotIndex - 1) + text.Substring(dotIndex + 1, pos - dotIndex), buffer, offset);
+								}
+								return WriteSplitDecimal(StringTable.GetString(-301408577), new string('0', 1 - exponent - dotIndex) + text.Substring(1, dotIndex - 1) + text.Substring(dotIndex + 1, pos - dotIndex), buffer, offset);
+							}
 							if (dotIndex > -exponent)
 							{
 								return WriteSplitDecimal(text.Substring(0, dotIndex + exponent), text.Substring(dotIndex + exponent, -exponent) + text.Substring(dotIndex + 1, pos - dotIndex), buffer, offset);
@@ -1817,11 +1838,23 @@ internal sealed class NumberCodec2
 						}
 					}
 				}
-				for (pos--; pos > -1; pos--)
+				for (pos--; pos > ((text[0] == '-') ? 0 : -1); pos--)
 				{
 					if (text[pos] != '0')
 					{
 						pos++;
+						if (text[0] == '-')
+						{
+							if (pos > 1 - exponent)
+							{
+								return WriteSplitDecimal(text.Substring(0, pos + exponent), text.Substring(pos + exponent, -exponent), buffer, offset);
+							}
+							if (pos == 1 - exponent)
+							{
+								return WriteSplitDecimal(StringTable.GetString(-301408577), text.Substring(1, pos - 1), buffer, offset);
+							}
+							return WriteSplitDecimal(StringTable.GetString(-301408577), new string('0', 1 - exponent - pos) + text.Substring(1, pos - 1), buffer, offset);
+						}
 						if (pos > -exponent)
 						{
 							return WriteSplitDecimal(text.Substring(0, pos + exponent), text.Substring(pos + exponent, -exponent), buffer, offset);

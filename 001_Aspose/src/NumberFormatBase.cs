@@ -63,12 +63,14 @@ internal abstract class NumberFormatBase : CharSkipper
 			{
 				pattern = output.ToString(startLength, output.Length - startLength).ToCharArray();
 				output.Length = startLength;
+				start = 0;
+				end = pattern.Length;
 			}
 			converted = true;
 		}
-		int index = 0;
-		int length = pattern.Length;
-		int literalStart = 0;
+		int index = start;
+		int length = end;
+		int literalStart = start;
 		while (index < length)
 		{
 			index = ScanLiteral(pattern, index, length, literalStart, output);
@@ -79,7 +81,7 @@ internal abstract class NumberFormatBase : CharSkipper
 				literalStart = index;
 			}
 		}
-		if (literalStart > 0)
+		if (literalStart > start)
 		{
 			if (literalStart < length)
 			{
@@ -89,7 +91,7 @@ internal abstract class NumberFormatBase : CharSkipper
 		}
 		if (converted)
 		{
-			output.Append(pattern);
+			output.Append(pattern, start, end - start);
 			return true;
 		}
 		return false;

@@ -192,7 +192,7 @@ internal sealed class NumberFormatter
 		case 10:
 			return d.ToString("0.0000000000", CultureInfo.InvariantCulture);
 		default:
-			return d.ToString("F0" + new string('#', len), CultureInfo.InvariantCulture);
+			return d.ToString("0." + new string('#', len), CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -229,7 +229,7 @@ internal sealed class NumberFormatter
 
 	public static string FormatDoubleRoundTrip(double d)
 	{
-		return d.ToString(CultureInfo.InvariantCulture);
+		return d.ToString("R", CultureInfo.InvariantCulture);
 	}
 
 	public static string FormatSignificantDigits(double d, SignificantDigitsType mode)
@@ -247,11 +247,12 @@ internal sealed class NumberFormatter
 		{
 			return d.ToString("G17", CultureInfo.InvariantCulture);
 		}
-		// Other modes start from scientific text with 15 decimals, e.g. 1234.5 gives
-		// "1.234500000000000E+003". Here num is the index of 'E' and num2 is the length of the
-		// exponent part including 'E'.
+		// Other modes start from scientific text with 15 decimals whose exponent is cut to its
+		// shortest form, e.g. 1234.5 gives "1.234500000000000E+3". Here num is the index of 'E'
+		// and num2 is the length of the exponent part including 'E'.
 		string text = d.ToString("E15", CultureInfo.InvariantCulture);
 		int num = text.LastIndexOf('E');
+		text = text.Substring(0, num + 2) + text.Substring(num + 2).TrimStart('0').PadLeft(1, '0');
 		int num2 = text.Length - num;
 		// An exponent part longer than four characters is returned as scientific text unchanged.
 		if (num2 > 4)

@@ -105,7 +105,7 @@ internal abstract class NumberPatternFormatter : NumberFormatBase
 							{
 								if (extraBySegment == null)
 								{
-									extraBySegment = new int[run.Length];
+									extraBySegment = new int[runs.Length];
 								}
 								else
 								{

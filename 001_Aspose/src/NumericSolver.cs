@@ -134,7 +134,7 @@ internal abstract class NumericSolver
 			// finite.
 			if (values[1] == 0.0)
 			{
-				values[1] = Math.Abs(double.MinValue);
+				values[1] = double.Epsilon;
 			}
 			next = current - values[0] / values[1];
 			// Iterates are kept positive; any step to zero or below restarts at 0.1.
@@ -225,12 +225,13 @@ internal abstract class NumericSolver
 			}
 		}
 		result = current;
-		return maxIterations > iterations;
+		return converged;
 	}
 
 	public bool SolveEpsilon(double initial, double tolerance)
 	{
 		int lastRound = 0;
+		bool converged = false;
 		double[] differences = new double[10];
 		double[] values = new double[10];
 		int rounds = 10;
@@ -304,12 +305,13 @@ internal abstract class NumericSolver
 				{
 					i = 10;
 					rounds = 0;
+					converged = true;
 				}
 			}
 			start = estimate;
 		}
 		result = estimate;
-		return 10 > lastRound;
+		return converged;
 	}
 
 	public double SolveSecant(double fallback, double start, double end, int maxIterations, double tolerance)

@@ -64,7 +64,7 @@ internal sealed class ObfuscatedBinaryReader
 		}
 		// Compared against Length - length rather than position + length to avoid integer
 		// overflow.
-		if (position > data.Length - length)
+		if (length < 0 || position > data.Length - length)
 		{
 			throw new InvalidOperationException(StringTable.xjd(-301852141));
 		}
@@ -77,7 +77,7 @@ internal sealed class ObfuscatedBinaryReader
 	{
 		int length = ReadInt32();
 		// Unlike ReadByteArray, a zero length is not special-cased; it simply advances by nothing.
-		if (position > data.Length - length)
+		if (length < 0 || position > data.Length - length)
 		{
 			throw new InvalidOperationException(StringTable.xjd(-301852141));
 		}
@@ -96,7 +96,7 @@ internal sealed class ObfuscatedBinaryReader
 		{
 			return ArrayCopier.acrm;
 		}
-		if (position > data.Length - length)
+		if (length < 0 || position > data.Length - length)
 		{
 			throw new InvalidOperationException(StringTable.xjd(-301852141));
 		}
@@ -140,7 +140,7 @@ internal sealed class ObfuscatedBinaryReader
 	public BigInteger ReadBigInteger()
 	{
 		int length = ReadInt32();
-		if (position > data.Length - length)
+		if (length < 0 || position > data.Length - length)
 		{
 			throw new InvalidOperationException(StringTable.xjd(-301852083));
 		}

@@ -463,6 +463,7 @@ internal sealed class OdsExportContext : IDisposable
 			if (bkft)
 			{
 				int bkfo = holder.bkfo;
+				bool found = false;
 				i--;
 				while (i >= 0)
 				{
@@ -478,20 +479,24 @@ internal sealed class OdsExportContext : IDisposable
 					CellDisplayFormat bkfp = holder2.bkfp;
 					if (bkfp == CellDisplayFormat.Number || bkfp == CellDisplayFormat.Text)
 					{
-						CellDisplayFormat bkfp2 = holder.bkfp;
-						bool flag2 = bkfp2 == CellDisplayFormat.Text || bkfp2 == CellDisplayFormat.Unknown;
-						if (flag2)
+						if (!found)
 						{
-							hashtable[holder.bkfo] = CellDisplayFormat.Number;
-						}
-						else
-						{
-							hashtable[holder.bkfo] = holder2.bkfp;
+							CellDisplayFormat bkfp2 = holder.bkfp;
+							bool flag2 = bkfp2 == CellDisplayFormat.Text || bkfp2 == CellDisplayFormat.Unknown;
+							if (flag2)
+							{
+								hashtable[holder.bkfo] = CellDisplayFormat.Number;
+							}
+							else
+							{
+								hashtable[holder.bkfo] = holder.bkfp;
+							}
 						}
 					}
 					else
 					{
 						hashtable[holder.bkfo] = holder2.bkfp;
+						found = true;
 					}
 					i--;
 				}

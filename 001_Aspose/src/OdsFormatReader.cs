@@ -44,6 +44,8 @@ internal sealed class OdsFormatReader
         {
             return;
         }
+        try
+        {
         reader.MoveToContent();
         this.documentTitle = reader.GetAttributeValue(StringTable.xjd(-301424889), (string)null);
         this.documentSubject = reader.GetAttributeValue(StringTable.xjd(-301424990), (string)null);
@@ -244,6 +246,10 @@ internal sealed class OdsFormatReader
                     reader.SkipElementContent();
                 }
             }
+        }
+        }
+        finally
+        {
             reader.Close();
         }
     }

@@ -937,7 +937,7 @@ internal sealed partial class OdsSheetWriter
 				start = range[1];
 				if (start != index + count - 1)
 				{
-					WriteColumn(column, index + count - start, cellStyleName);
+					WriteColumn(column, index + count - 1 - start, cellStyleName);
 				}
 				return;
 			}
@@ -1212,7 +1212,7 @@ internal sealed partial class OdsSheetWriter
 			};
 			return ConversionHelper.MultiplyMatrix3x3(change, matrix);
 		}
-		return identityMatrix;
+		return matrix;
 	}
 
 	private double[,] RotateAroundCenter(double[,] matrix, long rotation)
@@ -1628,7 +1628,7 @@ internal sealed partial class OdsSheetWriter
 			}
 			if (reference.IndexOf('$') < 0)
 			{
-				reference.Replace(StringTable.GetString(-301353930), string.Empty).Replace(StringTable.GetString(-301353898), string.Empty);
+				reference = reference.Replace(StringTable.GetString(-301353930), string.Empty).Replace(StringTable.GetString(-301353898), string.Empty);
 				text += reference;
 				continue;
 			}

@@ -102,7 +102,7 @@ internal sealed class OffsetIndexTable : CmapSubtable
         selectors = new int[count];
         defaultOffsets = new int[count];
         mappingOffsets = new int[count];
-        defaultTables = null;
+        defaultTables = new UnicodeRangeTable[count];
         mappingTables = new VariationMappingTable[count];
         for (index = 0; index < bySelector.GetCount(); index++)
         {

@@ -50,7 +50,7 @@ internal sealed class OffsetStream : Stream, IDisposable
 		inner.Flush();
 	}
 
-	public override long Length => inner.Length;
+	public override long Length => inner.Length - baseOffset;
 
 	public override long Position
 	{

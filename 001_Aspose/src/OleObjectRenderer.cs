@@ -83,16 +83,23 @@ internal sealed class OleObjectRenderer : IStateFlags
                 {
                     int iconWidth = 96;
                     int iconHeight = 72;
-                    context.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, iconWidth, iconHeight));
+                    using (SolidBrush whiteBrush = new SolidBrush(Color.White))
+                    {
+                        context.FillRectangle(whiteBrush, new Rectangle(0, 0, iconWidth, iconHeight));
+                    }
                     // Centres the image horizontally: for a 32-pixel image it starts at x = 48 -
                     // 16 = 32.
                     context.DrawImage(image, iconWidth / 2 - image.Width / 2, 0);
                     string text = oleObject.Label;
-                    StringFormat stringFormat = new StringFormat();
-                    stringFormat.Alignment = StringAlignment.Center;
-                    // The caption box starts 5 pixels below the image and is centred across the
-                    // icon width.
-                    context.DrawString(text, new Font(StringTable.GetString(-301378377), 11f), new SolidBrush(Color.Black), new Rectangle(5, image.Height + 5, iconWidth, iconHeight - image.Height), stringFormat);
+                    using (StringFormat stringFormat = new StringFormat())
+                    using (Font font = new Font(StringTable.GetString(-301378377), 11f))
+                    using (SolidBrush blackBrush = new SolidBrush(Color.Black))
+                    {
+                        stringFormat.Alignment = StringAlignment.Center;
+                        // The caption box starts 5 pixels below the image and is centred across the
+                        // icon width.
+                        context.DrawString(text, font, blackBrush, new Rectangle(5, image.Height + 5, iconWidth, iconHeight - image.Height), stringFormat);
+                    }
                     return;
                 }
             }

@@ -44,6 +44,7 @@ internal sealed class OuterShadowEffect : ShadowEffectBase
 		verticalScale = other.verticalScale;
 		offsetY = other.offsetY;
 		autoScale = other.autoScale;
+		mirror = other.mirror;
 	}
 
 	internal override bool MatchesShadow(ShadowEffectBase A_0)

@@ -147,6 +147,7 @@ internal sealed class OutlinedText : ITextDrawer
             {
                 SolidBrush brush = new SolidBrush(this.FillColor);
                 context.FillPath(brush, graphicsPath);
+                brush.Dispose();
             }
             else
             {
@@ -155,6 +156,7 @@ internal sealed class OutlinedText : ITextDrawer
             
             context.RestoreState(state);
         }
+        matrix.Dispose();
 
         int n;
         LinePen pen;
@@ -165,6 +167,7 @@ internal sealed class OutlinedText : ITextDrawer
             pen = new LinePen(this.OutlineColor, (float)n);
             pen.SetLineJoin(LineJoin.Round);
             context.DrawPath(pen, graphicsPath);
+            pen.Dispose();
         }
 
         // The second fill goes on top of the strokes and covers their inner half, so the outline
@@ -173,11 +176,13 @@ internal sealed class OutlinedText : ITextDrawer
         {
             SolidBrush brush2 = new SolidBrush(this.FillColor);
             context.FillPath(brush2, graphicsPath);
+            brush2.Dispose();
         }
         else
         {
             context.FillPath(this.FillBrush, graphicsPath);
         }
+        graphicsPath.Dispose();
         
         return true;
     }
@@ -194,17 +199,20 @@ internal sealed class OutlinedText : ITextDrawer
             LinePen pen = new LinePen(this.OutlineColor, (float)n);
             pen.SetLineJoin(LineJoin.Round);
             context.DrawPath(pen, graphicsPath);
+            pen.Dispose();
         }
 
         if (this.UseSolidFill)
         {
             SolidBrush brush = new SolidBrush(this.FillColor);
             context.FillPath(brush, graphicsPath);
+            brush.Dispose();
         }
         else
         {
             context.FillPath(this.FillBrush, graphicsPath);
         }
+        graphicsPath.Dispose();
 
         return true;
     }

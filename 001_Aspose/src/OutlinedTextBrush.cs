@@ -90,6 +90,7 @@ internal sealed class OutlinedTextBrush : ITextDrawer
             LinePen pen = new LinePen(this.outlineColor, (float)width);
             pen.aumb(LineJoin.Round);
             graphics.DrawPath(pen, path);
+            pen.Dispose();
         }
 
         // The fill comes after the outline so that it covers the inner half of every stroke and
@@ -102,9 +103,10 @@ internal sealed class OutlinedTextBrush : ITextDrawer
             {
                 if (this.useSolidFill)
                 {
-                    // A new SolidBrush is created on every pass and is not disposed here.
+                    // A new SolidBrush is created on every pass and disposed after the fill.
                     SolidBrush brush = new SolidBrush(this.spotColor);
                     graphics.FillPath(brush, path);
+                    brush.Dispose();
                 }
                 else
                 {
@@ -116,11 +118,13 @@ internal sealed class OutlinedTextBrush : ITextDrawer
         {
             SolidBrush brush = new SolidBrush(this.spotColor);
             graphics.FillPath(brush, path);
+            brush.Dispose();
         }
         else
         {
             graphics.FillPath(this.spotBrush, path);
         }
+        path.Dispose();
         return true;
     }
 
@@ -144,6 +148,7 @@ internal sealed class OutlinedTextBrush : ITextDrawer
             LinePen pen = new LinePen(this.outlineColor, (float)width);
             pen.aumb(LineJoin.Round);
             graphics.DrawPath(pen, path);
+            pen.Dispose();
         }
 
         // The fill is drawn after the outline so it overlays the inner part of the strokes. In
@@ -156,6 +161,7 @@ internal sealed class OutlinedTextBrush : ITextDrawer
                 {
                     SolidBrush brush = new SolidBrush(this.spotColor);
                     graphics.FillPath(brush, path);
+                    brush.Dispose();
                 }
                 else
                 {
@@ -167,11 +173,13 @@ internal sealed class OutlinedTextBrush : ITextDrawer
         {
             SolidBrush brush = new SolidBrush(this.spotColor);
             graphics.FillPath(brush, path);
+            brush.Dispose();
         }
         else
         {
             graphics.FillPath(this.spotBrush, path);
         }
+        path.Dispose();
         return true;
     }
 
@@ -197,7 +205,9 @@ internal sealed class OutlinedTextBrush : ITextDrawer
         height = (float)origin.Y;
         // If path measurement fails, false is returned. width and height may already have been
         // changed by that point.
-        if (!MeasureHelper.avil(graphics, path, ref width, ref height))
+        bool measured = MeasureHelper.avil(graphics, path, ref width, ref height);
+        path.Dispose();
+        if (!measured)
         {
             return false;
         }
@@ -240,7 +250,9 @@ internal sealed class OutlinedTextBrush : ITextDrawer
         // the Point overload, which seeds with the origin.
         width = (float)layout.Width;
         height = (float)layout.Height;
-        if (!MeasureHelper.avil(graphics, path, ref width, ref height))
+        bool measured = MeasureHelper.avil(graphics, path, ref width, ref height);
+        path.Dispose();
+        if (!measured)
         {
             return false;
         }

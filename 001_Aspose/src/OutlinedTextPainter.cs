@@ -54,11 +54,14 @@ internal sealed class OutlinedTextPainter : ITextDrawer
 		{
 			SolidBrush brush = new SolidBrush(FillColor);
 			graphics.FillPath(brush, graphicsPath);
+			brush.Dispose();
 		}
 		else
 		{
 			graphics.FillPath(FillBrush, graphicsPath);
 		}
+		pen.Dispose();
+		graphicsPath.Dispose();
 		return true;
 	}
 
@@ -73,11 +76,14 @@ internal sealed class OutlinedTextPainter : ITextDrawer
 		{
 			SolidBrush brush = new SolidBrush(FillColor);
 			graphics.FillPath(brush, graphicsPath);
+			brush.Dispose();
 		}
 		else
 		{
 			graphics.FillPath(FillBrush, graphicsPath);
 		}
+		pen.Dispose();
+		graphicsPath.Dispose();
 		return true;
 	}
 

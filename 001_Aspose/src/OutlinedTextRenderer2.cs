@@ -48,6 +48,7 @@ internal sealed class OutlinedTextRenderer2 : ITextDrawer
 			LinePen pen = new LinePen(outlineColor, (float)width);
 			pen.SetLineJoin(System.Drawing.Drawing2D.LineJoin.Round);
 			context.DrawPath(pen, path);
+			pen.Dispose();
 		}
 		// The fill comes after the strokes and covers their inner half. As a result, the outline
 		// shows only outside the glyph.
@@ -55,11 +56,13 @@ internal sealed class OutlinedTextRenderer2 : ITextDrawer
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(fillColor);
 			context.FillPath(brush, path);
+			brush.Dispose();
 		}
 		else
 		{
 			context.FillPath(fillBrush, path);
 		}
+		path.Dispose();
 		return true;
 	}
 
@@ -72,16 +75,19 @@ internal sealed class OutlinedTextRenderer2 : ITextDrawer
 			LinePen pen = new LinePen(outlineColor, (float)width);
 			pen.SetLineJoin(System.Drawing.Drawing2D.LineJoin.Round);
 			context.DrawPath(pen, path);
+			pen.Dispose();
 		}
 		if (useSolidFill)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(fillColor);
 			context.FillPath(brush, path);
+			brush.Dispose();
 		}
 		else
 		{
 			context.FillPath(fillBrush, path);
 		}
+		path.Dispose();
 		return true;
 	}
 

@@ -105,9 +105,9 @@ internal sealed class PackageCopier
             int start = 0;
             // If the second byte is '?', an XML declaration is assumed. The output then starts at
             // the first '<' from offset 32 onwards.
-            if (content[1] == 63)
+            if (content.Length > 1 && content[1] == 63)
             {
-                start = 32;
+                start = Math.Min(32, content.Length);
                 while (start < content.Length && content[start] != 60)
                 {
                     start++;

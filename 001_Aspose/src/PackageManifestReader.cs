@@ -8,6 +8,7 @@ internal sealed class PackageManifestReader {
     if (reader == null) {
       return null;
     }
+    try {
     reader.MoveToContent();
     if (reader.IsEmptyElement()) {
       reader.SkipElementContent();
@@ -55,11 +56,17 @@ internal sealed class PackageManifestReader {
               }
             }
           }
+          else {
+            reader.SkipElementContent();
+          }
         }
       }
       reader.SkipElementContent();
     }
-    reader.Close();
     return source;
+    }
+    finally {
+      reader.Close();
+    }
   }
 }

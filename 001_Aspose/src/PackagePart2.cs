@@ -32,7 +32,6 @@ internal sealed class PackagePart2
         }
         finally
         {
-            buffer.Close();
             os.Close();
         }
 

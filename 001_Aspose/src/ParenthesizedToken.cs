@@ -91,7 +91,7 @@ internal sealed class ParenthesizedToken : PatternNodeBase
 		int flags = GetOpenFlags();
 		if (flags != 0)
 		{
-			BitOps.awxg(flagBits, buffer, 2);
+			BitOps.awxg(flags, buffer, 2);
 		}
 		flags = GetCloseFlags();
 		if (flags != 0)
@@ -129,7 +129,7 @@ internal sealed class ParenthesizedToken : PatternNodeBase
 		int flags = GetOpenFlags();
 		if (flags != 0)
 		{
-			BitOps.awxg(flagBits, builder);
+			BitOps.awxg(flags, builder);
 		}
 		builder.Append('(');
 		if (innerNode != null)

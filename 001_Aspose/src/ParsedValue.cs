@@ -219,7 +219,7 @@ internal sealed class ParsedValue
 		// Nothing lies between the sign and the suffix, as in "3-i", so the coefficient is ±1.
 		if (signIndex == text.Length - 2)
 		{
-			return new ParsedValue(double.Parse(text.Substring(0, signIndex), System.Globalization.CultureInfo.InvariantCulture), (!negative) ? 1 : (-1), text[text.Length - 1]);
+			return new ParsedValue(double.Parse(text.Substring(0, signIndex), System.Globalization.CultureInfo.InvariantCulture), (!negative && text[signIndex] != '-') ? 1 : (-1), text[text.Length - 1]);
 		}
 		if (!DoubleFormatter.IsNumberInRange(text, imaginaryStart, text.Length - 1))
 		{

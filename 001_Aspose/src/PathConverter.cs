@@ -51,6 +51,8 @@ internal sealed class PathConverter
 		}
 		PointF[] pathPoints = path.PathPoints;
 		GraphicsPathIterator graphicsPathIterator = new GraphicsPathIterator(path);
+		try
+		{
 		// Each GDI+ subpath becomes its own open ShapePath2, closed later if the iterator reports
 		// it closed.
 		while (graphicsPathIterator.NextSubpath(out var _, out var _, out var isClosed) > 0)
@@ -113,6 +115,11 @@ internal sealed class PathConverter
 					subpath.Closed(true);
 				}
 			}
+		}
+		}
+		finally
+		{
+			graphicsPathIterator.Dispose();
 		}
 		return shape;
 	}

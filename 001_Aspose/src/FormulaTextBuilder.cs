@@ -637,10 +637,9 @@ internal sealed class FormulaTextBuilder
 							System.String temp = null;
 							if (ext.GetSheetNames() != null)
 							{
-								// In this stream form the sheet lookup uses the current link
-								// index. The tree form below passes the resolved link index
-								// instead.
-								int index1 = worksheets.GetExternSheetTable().GetSheetIndex(uri, worksheets.GetCurrentLinkIndex());
+								// The sheet lookup uses the resolved link index, as the tree
+								// form below does.
+								int index1 = worksheets.GetExternSheetTable().GetSheetIndex(uri, index);
 								if (index1 >= 0 && index1 < ext.GetSheetNames().Length)
 								{
 									temp = ext.GetSheetNames()[index1];
@@ -2452,9 +2451,13 @@ internal sealed class FormulaTextBuilder
 						ind = (int)tList[tList.Count - k];
 						this.builder.Insert(ind, ',');
 					}
-					if (tList.Count > 0)
+					if (ptg.ArgumentCount > 0)
 						ind = (int)tList[tList.Count - ptg.ArgumentCount];
-					else ind = 0;
+					else
+					{
+						ind = this.builder.Length;
+						tList.Add((object)ind);
+					}
 					this.builder.Insert(ind, ptg.Name + "(");
 					if (ptg.ArgumentCount > 1)
 						tList.RemoveRange(tList.Count - ptg.ArgumentCount + 1, ptg.ArgumentCount - 1);

@@ -177,7 +177,7 @@ internal sealed class FixedPointNumber
             integerPart = integerPart.Add(BigInteger.One);
         }
 
-        string integerText = integerPart.ToString();
+        string integerText = (number.SignValue() < 0 && integerPart.SignValue() == 0) ? "-0" : integerPart.ToString();
         char[] fractionChars = new char[scale];
         // The fraction is printed in base 2 and left-padded with zeros to exactly scale digits.
         // For example, at scale 4 a remainder of 1 prints as ".0001".

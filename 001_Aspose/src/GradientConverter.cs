@@ -151,6 +151,7 @@ internal sealed class GradientConverter
         // Tile size is the transformed bounds in points; copies are shifted by whole tile widths
         // or heights.
         RectangleF tileBounds = tilePath.GetBounds(transform);
+        tilePath.Dispose();
         tileBounds = new RectangleF((float)ToPoints(tileBounds.X), (float)ToPoints(tileBounds.Y), (float)ToPoints(tileBounds.Width), (float)ToPoints(tileBounds.Height));
 
         repeat = 0;

@@ -844,7 +844,7 @@ internal sealed class ImageFormatHelper
 				}
 				else if (tag == 296 && type == 3) //ResolutionUnit
 				{
-					resolutionUnit = (int)valueOffset >> 16 & 0xFFFF;
+					resolutionUnit = isBE ? (int)(valueOffset >> 16 & 0xFFFF) : (int)(valueOffset & 0xFFFF);
 				}
 			}
 		}
@@ -1137,8 +1137,8 @@ internal sealed class ImageFormatHelper
 
 		writer.Write((uint)5);
 		writer.Write((ushort)0x020C);
-		writer.Write((ushort)(width + 1));
 		writer.Write((ushort)(height + 1));
+		writer.Write((ushort)(width + 1));
 
 		writer.Write((uint)3); //size in words of the eof
 		writer.Write((ushort)0); //META_EOF
@@ -1370,6 +1370,7 @@ internal sealed class ImageFormatHelper
 		Graphics g = Graphics.FromImage(toUse);
 		g.Clear(Color.White);
 		g.DrawImage(original, new Point(0, 0));
+		g.Dispose();
 		return toUse;
 	}
 

@@ -1282,7 +1282,10 @@ internal struct LinePainter
                     using (Brush brush = BrushFactory.CreateBrush(series.GetAreaFormat(), bounds))
                     {
                         context.FillPolygon(brush, polygon);
-                        context.DrawPolygon(LineDrawer.CreatePen(series.GetLine()), polygon);
+                        using (LinePen pen = LineDrawer.CreatePen(series.GetLine()))
+                        {
+                            context.DrawPolygon(pen, polygon);
+                        }
                     }
                     PointF first = polygon[0];
                     // The left side of each run is drawn once more from its first point down to
@@ -1452,7 +1455,10 @@ internal struct LinePainter
                 {
                     context.FillPolygon(brush, polygon);
                 }
-                context.DrawPolygon(LineDrawer.CreatePen(layerSeries.GetLine()), polygon);
+                using (LinePen pen = LineDrawer.CreatePen(layerSeries.GetLine()))
+                {
+                    context.DrawPolygon(pen, polygon);
+                }
             }
         }
         if (hasDropLines)

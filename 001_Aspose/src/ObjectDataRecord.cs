@@ -161,7 +161,10 @@ internal sealed class ObjectDataRecord : TaggedBlock
 			}
 		}
 		bitmap.Dispose();
-		chunks.Add(array);
+		if (array.Length != 0)
+		{
+			chunks.Add(array);
+		}
 	}
 
 	internal override void Serialize(BinaryStreamWriter writer)

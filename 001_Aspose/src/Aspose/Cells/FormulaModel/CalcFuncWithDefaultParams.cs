@@ -216,7 +216,7 @@ namespace Aspose.Cells.FormulaModel
                         return FormulaNodeError.NumInstance;
                     }
                     return new FormulaCalcNodeDouble(
-                        CalcEngineer.CalERF(arrValue[0]) - CalcEngineer.CalERF(arrValue[1]));
+                        CalcEngineer.CalERF(arrValue[1]) - CalcEngineer.CalERF(arrValue[0]));
                 case FunctionIndex.COMPLEX:
                     if (arrParam.Length > 2)
                     {

@@ -37,7 +37,7 @@ namespace Aspose.Cells
 		{
             Color xc = (Color)x;
             Color yc = (Color)y;
-            if (xc == yc)
+            if (xc == yc || ((xc == _color || (xc.ToArgb() & 0xFFFFFF) == _rgb) && (yc == _color || (yc.ToArgb() & 0xFFFFFF) == _rgb)))
             {
                 return 0;
             }

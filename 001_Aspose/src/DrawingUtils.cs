@@ -310,7 +310,7 @@ internal sealed class DrawingUtils
         // extension. Neither matches any case below.
         if (extension != null)
         {
-            extension = extension.ToLower();
+            extension = extension.ToLowerInvariant();
         }
         if (extension == ".svg")
         {
@@ -455,7 +455,7 @@ internal sealed class DrawingUtils
     /// </summary>
     public static ImageType ParseImageTypeName(string extension, ImageType defaultType)
     {
-        string lower = extension.ToLower();
+        string lower = extension.ToLowerInvariant();
         if (lower == ".png")
         {
             return ImageType.Png;

@@ -185,7 +185,10 @@ namespace Aspose.Cells.Record
 						}
 					}
 					bmp.Dispose();
-					this.continueList.Add(buf);
+					if (buf.Length != 0)
+					{
+						this.continueList.Add(buf);
+					}
 				}
 			}
 		}

@@ -26,19 +26,19 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       DestinationConfig config)
     {
       BatchCommand batchCommand = new BatchCommand();
-      IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new CheckBatchClassCommand(config, config.BatchClass, (List<Message>) null);
+      IGaltarixCaptureCommand cmd1 = new CheckBatchClassCommand(config, config.BatchClass, (List<Message>) null);
       batchCommand.Queue(cmd1);
-      IGaltarixCaptureCommand cmd2 = (IGaltarixCaptureCommand) new GaltarixCaptureLogoutCommand(importer, config, true);
+      IGaltarixCaptureCommand cmd2 = new GaltarixCaptureLogoutCommand(importer, config, true);
       batchCommand.Queue(cmd2);
-      IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new GaltarixCaptureLoginCommand(importer, config);
+      IGaltarixCaptureCommand cmd3 = new GaltarixCaptureLoginCommand(importer, config);
       batchCommand.Queue(cmd3);
-      IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new CreateBatchCommand(importer, config, config.BatchClass, config.BatchPriority, new List<Message>(), (IBatchNameFormatter) null);
+      IGaltarixCaptureCommand cmd4 = new CreateBatchCommand(importer, config, config.BatchClass, config.BatchPriority, new List<Message>(), (IBatchNameFormatter) null);
       batchCommand.Queue(cmd4);
-      IGaltarixCaptureCommand cmd5 = (IGaltarixCaptureCommand) new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, new Message());
+      IGaltarixCaptureCommand cmd5 = new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, new Message());
       batchCommand.Queue(cmd5);
-      IGaltarixCaptureCommand cmd6 = (IGaltarixCaptureCommand) new CreateDocumentCommand(importer, config, config.DocumentClass, config.FormType, config.DoCreateFolder(), new Message());
+      IGaltarixCaptureCommand cmd6 = new CreateDocumentCommand(importer, config, config.DocumentClass, config.FormType, config.DoCreateFolder(), new Message());
       batchCommand.Queue(cmd6);
-      IGaltarixCaptureCommand cmd7 = (IGaltarixCaptureCommand) new DeleteBatchCommand(importer);
+      IGaltarixCaptureCommand cmd7 = new DeleteBatchCommand(importer);
       batchCommand.Queue(cmd7);
       // Reuses cmd2, the logout command already queued before login, so the test batch's session
       // is closed after the delete.
@@ -52,11 +52,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     public BatchCommand CreateLightConfigCheckCommandQueue(DestinationConfig config)
     {
       BatchCommand batchCommand = new BatchCommand();
-      IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new CheckBatchClassCommand(config, config.BatchClass, (List<Message>) null);
+      IGaltarixCaptureCommand cmd1 = new CheckBatchClassCommand(config, config.BatchClass, (List<Message>) null);
       batchCommand.Queue(cmd1);
-      IGaltarixCaptureCommand cmd2 = (IGaltarixCaptureCommand) new CheckDocumentClassCommand(config);
+      IGaltarixCaptureCommand cmd2 = new CheckDocumentClassCommand(config);
       batchCommand.Queue(cmd2);
-      IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new CheckFolderClassCommand(config);
+      IGaltarixCaptureCommand cmd3 = new CheckFolderClassCommand(config);
       batchCommand.Queue(cmd3);
       return batchCommand;
     }
@@ -73,7 +73,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       IBatchNameFormatter batchNaming)
     {
       BatchCommand batchCommand = new BatchCommand();
-      IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new GaltarixCaptureLoginCommand(importer, config);
+      IGaltarixCaptureCommand cmd1 = new GaltarixCaptureLoginCommand(importer, config);
       batchCommand.Queue(cmd1);
       string batchClassName = config.BatchClass;
       int batchPriority = config.BatchPriority;
@@ -82,7 +82,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         if (config.XmlRendering)
         {
           XmlRenderingCommand cmd2 = new XmlRenderingCommand(importer, connectionConfig, config, processedMessage);
-          batchCommand.Queue((IGaltarixCaptureCommand) cmd2);
+          batchCommand.Queue(cmd2);
         }
         // Each message overwrites these, so the batch uses the class and priority of the last
         // processed message. With no messages the configured values are kept.
@@ -105,9 +105,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           }
         }
       }
-      IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new CheckBatchClassCommand(config, batchClassName, processResult.ProcessedMessages);
+      IGaltarixCaptureCommand cmd3 = new CheckBatchClassCommand(config, batchClassName, processResult.ProcessedMessages);
       batchCommand.Queue(cmd3);
-      IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new CreateBatchCommand(importer, config, batchClassName, batchPriority, processResult.ProcessedMessages, batchNaming);
+      IGaltarixCaptureCommand cmd4 = new CreateBatchCommand(importer, config, batchClassName, batchPriority, processResult.ProcessedMessages, batchNaming);
       batchCommand.Queue(cmd4);
       return batchCommand;
     }
@@ -155,9 +155,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       foreach (Message processedMessage in processResult.ProcessedMessages)
       {
         processedMessage.MsgIndex = num++;
-        IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new ManageMessageFilesCommand(processedMessage, docScript, config);
-        IGaltarixCaptureCommand cmd2 = (IGaltarixCaptureCommand) new InitializeMessageCommand(processedMessage);
-        IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new FinalizeMessageCommand(importer, processedMessage, config, (Attachment2DocAssignments) null, usePageImportOptimization);
+        IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(processedMessage, docScript, config);
+        IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(processedMessage);
+        IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, processedMessage, config, (Attachment2DocAssignments) null, usePageImportOptimization);
         // File management and initialization run at once, so a failed initialization can change
         // the queue before anything is imported.
         cmd1.Execute();
@@ -180,9 +180,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           importer.SetDocumentLevelProcessing(false);
           isDocLevelProcessing = false;
         }
-        IGaltarixCaptureCommand cmd5 = (IGaltarixCaptureCommand) new BeforeMessageImportScriptCommand(processedMessage, docScript);
+        IGaltarixCaptureCommand cmd5 = new BeforeMessageImportScriptCommand(processedMessage, docScript);
         batchCommand.Queue(cmd5);
-        IGaltarixCaptureCommand cmd6 = (IGaltarixCaptureCommand) new ImportAutoXmlFields(importer, connectionConfig.Id, config, processedMessage, docScript, isDocLevelProcessing, isDocLevelProcessingPossible, att2Doc, usePageImportOptimization);
+        IGaltarixCaptureCommand cmd6 = new ImportAutoXmlFields(importer, connectionConfig.Id, config, processedMessage, docScript, isDocLevelProcessing, isDocLevelProcessingPossible, att2Doc, usePageImportOptimization);
         batchCommand.Queue(cmd6);
         // cmd3 was built with no attachment assignments, unlike the finalize command in the other
         // two builders.
@@ -192,10 +192,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       // after every message, and runs before the batch is closed.
       if (usePageImportOptimization)
       {
-        IGaltarixCaptureCommand cmd = (IGaltarixCaptureCommand) new ImportAttachmentsCommand(importer, processResult, config, att2Doc);
+        IGaltarixCaptureCommand cmd = new ImportAttachmentsCommand(importer, processResult, config, att2Doc);
         batchCommand.Queue(cmd);
       }
-      IGaltarixCaptureCommand cmd7 = (IGaltarixCaptureCommand) new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
+      IGaltarixCaptureCommand cmd7 = new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
       batchCommand.Queue(cmd7);
       return batchCommand;
     }
@@ -216,9 +216,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       foreach (Message msg in processedMessages)
       {
         msg.MsgIndex = num++;
-        IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new ManageMessageFilesCommand(msg, docScript, config);
-        IGaltarixCaptureCommand cmd2 = (IGaltarixCaptureCommand) new InitializeMessageCommand(msg);
-        IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
+        IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(msg, docScript, config);
+        IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(msg);
+        IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
         cmd1.Execute();
         // A message that fails to initialize still gets finalized. Only its folder, document and
         // field commands are left out.
@@ -255,18 +255,18 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           bool flag1 = config.DoCreateDocument();
           if (flag1)
           {
-            IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, msg, att2Doc);
+            IGaltarixCaptureCommand cmd4 = new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, msg, att2Doc);
             batchCommand.Queue(cmd4);
-            IGaltarixCaptureCommand cmd5 = (IGaltarixCaptureCommand) new MapFolderFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd5 = new MapFolderFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd5);
           }
-          IGaltarixCaptureCommand cmd6 = (IGaltarixCaptureCommand) new CreateDocumentCommand(importer, config, config.DocumentClass, config.FormType, config.DoCreateFolder(), msg, att2Doc);
+          IGaltarixCaptureCommand cmd6 = new CreateDocumentCommand(importer, config, config.DocumentClass, config.FormType, config.DoCreateFolder(), msg, att2Doc);
           batchCommand.Queue(cmd6);
-          IGaltarixCaptureCommand cmd7 = (IGaltarixCaptureCommand) new MapIndexFieldsCommand(importer, config, msg);
+          IGaltarixCaptureCommand cmd7 = new MapIndexFieldsCommand(importer, config, msg);
           batchCommand.Queue(cmd7);
-          IGaltarixCaptureCommand cmd8 = (IGaltarixCaptureCommand) new BeforeMessageImportScriptCommand(msg, docScript);
+          IGaltarixCaptureCommand cmd8 = new BeforeMessageImportScriptCommand(msg, docScript);
           batchCommand.Queue(cmd8);
-          IGaltarixCaptureCommand cmd9 = (IGaltarixCaptureCommand) new BeforeDocumentImportScriptCommand(msg, docScript, (Attachment) null, (List<Attachment>) null);
+          IGaltarixCaptureCommand cmd9 = new BeforeDocumentImportScriptCommand(msg, docScript, (Attachment) null, (List<Attachment>) null);
           batchCommand.Queue(cmd9);
           // The image import comes before the field imports in normal processing. In
           // document-level processing it comes after them, at the matching check further down.
@@ -277,24 +277,24 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           // Modes other than NONE and XMLMAPPING queue no field import in this builder.
           if (config.XmlMappingMode == eXmlMappingMode.None)
           {
-            IGaltarixCaptureCommand cmd10 = (IGaltarixCaptureCommand) new ImportIndexFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd10 = new ImportIndexFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd10);
-            IGaltarixCaptureCommand cmd11 = (IGaltarixCaptureCommand) new ImportFolderFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd11 = new ImportFolderFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd11);
-            IGaltarixCaptureCommand cmd12 = (IGaltarixCaptureCommand) new ImportBatchFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd12 = new ImportBatchFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd12);
           }
           else if (config.XmlMappingMode == eXmlMappingMode.Simple)
           {
-            IGaltarixCaptureCommand cmd13 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "BatchFields", config, msg);
+            IGaltarixCaptureCommand cmd13 = new ImportXmlFields(importer, "BatchFields", config, msg);
             batchCommand.Queue(cmd13);
-            IGaltarixCaptureCommand cmd14 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "FolderFields", config, msg);
+            IGaltarixCaptureCommand cmd14 = new ImportXmlFields(importer, "FolderFields", config, msg);
             batchCommand.Queue(cmd14);
-            IGaltarixCaptureCommand cmd15 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "DocumentFields", config, msg);
+            IGaltarixCaptureCommand cmd15 = new ImportXmlFields(importer, "DocumentFields", config, msg);
             batchCommand.Queue(cmd15);
-            IGaltarixCaptureCommand cmd16 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "DocumentTables", config, msg);
+            IGaltarixCaptureCommand cmd16 = new ImportXmlFields(importer, "DocumentTables", config, msg);
             batchCommand.Queue(cmd16);
-            IGaltarixCaptureCommand cmd17 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "ExpectedBatchTotalFields", config, msg);
+            IGaltarixCaptureCommand cmd17 = new ImportXmlFields(importer, "ExpectedBatchTotalFields", config, msg);
             batchCommand.Queue(cmd17);
           }
           if (flag)
@@ -308,10 +308,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       }
       if (usePageImportOptimization)
       {
-        IGaltarixCaptureCommand cmd = (IGaltarixCaptureCommand) new ImportAttachmentsCommand(importer, processResult, config, att2Doc);
+        IGaltarixCaptureCommand cmd = new ImportAttachmentsCommand(importer, processResult, config, att2Doc);
         batchCommand.Queue(cmd);
       }
-      IGaltarixCaptureCommand cmd18 = (IGaltarixCaptureCommand) new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
+      IGaltarixCaptureCommand cmd18 = new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
       batchCommand.Queue(cmd18);
       return batchCommand;
     }
@@ -332,9 +332,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       foreach (Message msg in processedMessages)
       {
         msg.MsgIndex = num++;
-        IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new ManageMessageFilesCommand(msg, docScript, config);
-        IGaltarixCaptureCommand cmd2 = (IGaltarixCaptureCommand) new InitializeMessageCommand(msg);
-        IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
+        IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(msg, docScript, config);
+        IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(msg);
+        IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
         cmd1.Execute();
         if (!cmd2.Execute())
         {
@@ -362,30 +362,30 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           }
           else
           {
-            IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, msg, att2Doc);
+            IGaltarixCaptureCommand cmd4 = new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, msg, att2Doc);
             batchCommand.Queue(cmd4);
-            IGaltarixCaptureCommand cmd5 = (IGaltarixCaptureCommand) new MapFolderFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd5 = new MapFolderFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd5);
           }
-          IGaltarixCaptureCommand cmd6 = (IGaltarixCaptureCommand) new BeforeMessageImportScriptCommand(msg, docScript);
+          IGaltarixCaptureCommand cmd6 = new BeforeMessageImportScriptCommand(msg, docScript);
           batchCommand.Queue(cmd6);
           // Each attachment gets its own document, index mapping, script hook and image import.
           // Batch and folder fields are imported once per message below.
           BatchCommandFactory.CreateDocumentPerAttachmentCommandQueue(importer, connectionConfig, config, docScript, batchCommand, msg, flag, msg.BodyAttachments, att2Doc, usePageImportOptimization);
           if (config.XmlMappingMode == eXmlMappingMode.None)
           {
-            IGaltarixCaptureCommand cmd7 = (IGaltarixCaptureCommand) new ImportFolderFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd7 = new ImportFolderFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd7);
-            IGaltarixCaptureCommand cmd8 = (IGaltarixCaptureCommand) new ImportBatchFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd8 = new ImportBatchFieldsCommand(importer, config, msg);
             batchCommand.Queue(cmd8);
           }
           else if (config.XmlMappingMode == eXmlMappingMode.Simple)
           {
-            IGaltarixCaptureCommand cmd9 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "BatchFields", config, msg);
+            IGaltarixCaptureCommand cmd9 = new ImportXmlFields(importer, "BatchFields", config, msg);
             batchCommand.Queue(cmd9);
-            IGaltarixCaptureCommand cmd10 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "FolderFields", config, msg);
+            IGaltarixCaptureCommand cmd10 = new ImportXmlFields(importer, "FolderFields", config, msg);
             batchCommand.Queue(cmd10);
-            IGaltarixCaptureCommand cmd11 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "ExpectedBatchTotalFields", config, msg);
+            IGaltarixCaptureCommand cmd11 = new ImportXmlFields(importer, "ExpectedBatchTotalFields", config, msg);
             batchCommand.Queue(cmd11);
           }
           batchCommand.Queue(cmd3);
@@ -393,10 +393,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       }
       if (usePageImportOptimization)
       {
-        IGaltarixCaptureCommand cmd = (IGaltarixCaptureCommand) new ImportAttachmentsCommand(importer, processResult, config, att2Doc);
+        IGaltarixCaptureCommand cmd = new ImportAttachmentsCommand(importer, processResult, config, att2Doc);
         batchCommand.Queue(cmd);
       }
-      IGaltarixCaptureCommand cmd12 = (IGaltarixCaptureCommand) new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
+      IGaltarixCaptureCommand cmd12 = new CloseBatchCommand(importer, processResult, config, connectionConfig.Id);
       batchCommand.Queue(cmd12);
       return batchCommand;
     }
@@ -433,24 +433,24 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           // if the root-XML rule rejects it.
           if ((att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport & rootXml)
           {
-            IGaltarixCaptureCommand cmd1 = (IGaltarixCaptureCommand) new CreateDocumentCommand(importer, config, config.DocumentClass, config.FormType, config.DoCreateFolder(), msg, att2Doc);
+            IGaltarixCaptureCommand cmd1 = new CreateDocumentCommand(importer, config, config.DocumentClass, config.FormType, config.DoCreateFolder(), msg, att2Doc);
             bc.Queue(cmd1);
-            IGaltarixCaptureCommand cmd2 = (IGaltarixCaptureCommand) new MapIndexFieldsCommand(importer, config, msg);
+            IGaltarixCaptureCommand cmd2 = new MapIndexFieldsCommand(importer, config, msg);
             bc.Queue(cmd2);
-            IGaltarixCaptureCommand cmd3 = (IGaltarixCaptureCommand) new BeforeDocumentImportScriptCommand(msg, docScript, att, (List<Attachment>) null);
+            IGaltarixCaptureCommand cmd3 = new BeforeDocumentImportScriptCommand(msg, docScript, att, (List<Attachment>) null);
             bc.Queue(cmd3);
-            IGaltarixCaptureCommand cmd4 = (IGaltarixCaptureCommand) new ImportImageCommand(importer, connectionConfig.Id, config, msg, att, moveToDocument, att2Doc, usePageImportOptimization);
+            IGaltarixCaptureCommand cmd4 = new ImportImageCommand(importer, connectionConfig.Id, config, msg, att, moveToDocument, att2Doc, usePageImportOptimization);
             bc.Queue(cmd4);
             if (config.XmlMappingMode == eXmlMappingMode.None)
             {
-              IGaltarixCaptureCommand cmd5 = (IGaltarixCaptureCommand) new ImportIndexFieldsCommand(importer, config, msg);
+              IGaltarixCaptureCommand cmd5 = new ImportIndexFieldsCommand(importer, config, msg);
               bc.Queue(cmd5);
             }
             else if (config.XmlMappingMode == eXmlMappingMode.Simple)
             {
-              IGaltarixCaptureCommand cmd6 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "DocumentFields", config, msg);
+              IGaltarixCaptureCommand cmd6 = new ImportXmlFields(importer, "DocumentFields", config, msg);
               bc.Queue(cmd6);
-              IGaltarixCaptureCommand cmd7 = (IGaltarixCaptureCommand) new ImportXmlFields(importer, "DocumentTables", config, msg);
+              IGaltarixCaptureCommand cmd7 = new ImportXmlFields(importer, "DocumentTables", config, msg);
               bc.Queue(cmd7);
             }
             else
@@ -579,7 +579,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           }
           if ((bodyAttachment.pageInfo == null || !bodyAttachment.pageInfo.IsDeleted) && bodyAttachment.DoImport & rootXml)
           {
-            IGaltarixCaptureCommand cmd = (IGaltarixCaptureCommand) new ImportImageCommand(importer, connConfig.Id, config, msg, bodyAttachment, moveToDocument, att2Doc, usePageImportOptimization);
+            IGaltarixCaptureCommand cmd = new ImportImageCommand(importer, connConfig.Id, config, msg, bodyAttachment, moveToDocument, att2Doc, usePageImportOptimization);
             bc.Queue(cmd);
           }
         }
@@ -594,8 +594,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     private bool IsDocLevelProcessingPossible(Message message, bool countOriginals)
     {
       bool flag = false;
-      List<Attachment> list1 = message.BodyAttachments.FindAll((System.Predicate<Attachment>) (att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && !att.IsOriginal));
-      List<Attachment> list2 = message.BodyAttachments.FindAll((System.Predicate<Attachment>) (att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && att.IsOriginal && countOriginals));
+      List<Attachment> list1 = message.BodyAttachments.FindAll(att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && !att.IsOriginal);
+      List<Attachment> list2 = message.BodyAttachments.FindAll(att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && att.IsOriginal && countOriginals);
       if (list1.Count <= 1 && list2.Count == 0)
         flag = true;
       return flag;

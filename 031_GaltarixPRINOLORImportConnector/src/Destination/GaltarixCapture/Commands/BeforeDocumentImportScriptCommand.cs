@@ -34,15 +34,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         {
           // Despite their names, innerResult holds the body parts and bodyResult holds the other
           // attachments. The script gets them as two lists, in that order.
-          List<Attachment> innerResult = this._message.BodyAttachments.FindAll((System.Predicate<Attachment>) (att => att.IsBody));
-          List<Attachment> bodyResult = this._message.BodyAttachments.FindAll((System.Predicate<Attachment>) (att => !att.IsBody));
+          List<Attachment> innerResult = this._message.BodyAttachments.FindAll(att => att.IsBody);
+          List<Attachment> bodyResult = this._message.BodyAttachments.FindAll(att => !att.IsBody);
           CurrentMsgInfo currentMsgInfo1 = new CurrentMsgInfo();
           if (this.currAttachment != null)
           {
             int num = -1;
             // The index counts within that attachment's own group, body or non-body, not within
             // BodyAttachments. It is -1 if the id is not found.
-            num = !this.currAttachment.IsBody ? bodyResult.FindIndex((System.Predicate<Attachment>) (att => att.Id == this.currAttachment.Id)) : innerResult.FindIndex((System.Predicate<Attachment>) (att => att.Id == this.currAttachment.Id));
+            num = !this.currAttachment.IsBody ? bodyResult.FindIndex(att => att.Id == this.currAttachment.Id) : innerResult.FindIndex(att => att.Id == this.currAttachment.Id);
             string str = this.currAttachment.IsBody ? "MESSAGE BODY" : "ATTACHMENT";
             currentMsgInfo1.currentImport = str;
             currentMsgInfo1.currentAttachment = num;
@@ -57,7 +57,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             {
               // Page indexes count among the non-body attachments only. A page that is not found
               // adds -1.
-              num = bodyResult.FindIndex((System.Predicate<Attachment>) (att => att.Id == this.currPageList[index].Id));
+              num = bodyResult.FindIndex(att => att.Id == this.currPageList[index].Id);
               currentMsgInfo1.currentPageList.Add(num);
               num = -1;
             }
@@ -68,20 +68,20 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             currentMsgInfo1.currentAttachment = -1;
           }
           Dictionary<string, object> dictionary = new Dictionary<string, object>();
-          dictionary.Add("CurrentMsgInfo", (object) currentMsgInfo1);
-          this._docScript.BeforeDocumentImport(this._message.MappedIndexFields, this._message.MappedFolderFields, this._message.MappedBatchFields, innerResult, bodyResult, (object) dictionary);
+          dictionary.Add("CurrentMsgInfo", currentMsgInfo1);
+          this._docScript.BeforeDocumentImport(this._message.MappedIndexFields, this._message.MappedFolderFields, this._message.MappedBatchFields, innerResult, bodyResult, dictionary);
           // The script may add, remove or reorder items in the two lists. BodyAttachments is
           // rebuilt from them, with body parts first.
           this._message.BodyAttachments.Clear();
-          this._message.BodyAttachments.AddRange((IEnumerable<Attachment>) innerResult);
-          this._message.BodyAttachments.AddRange((IEnumerable<Attachment>) bodyResult);
+          this._message.BodyAttachments.AddRange(innerResult);
+          this._message.BodyAttachments.AddRange(bodyResult);
         }
         catch (ScriptException ex)
         {
           // A script error is reported on the message, but the command still goes on to the base
           // Execute. Any other exception stops the command and returns false.
           this.OnScriptCustomError(this._message, ex.Message);
-          LogRegistry.GetLoggerInstance().LogError(this.GetType(), "A script exception has been thrown from script ManageMessageFiles ... ", (System.Exception) ex);
+          LogRegistry.GetLoggerInstance().LogError(this.GetType(), "A script exception has been thrown from script ManageMessageFiles ... ", ex);
         }
         catch (System.Exception ex)
         {

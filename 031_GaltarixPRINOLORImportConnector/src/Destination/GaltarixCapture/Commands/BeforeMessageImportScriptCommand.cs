@@ -22,20 +22,20 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         LogRegistry.GetLoggerInstance().LogInfo(this.GetType(), "Running custom document script before message import ...");
         try
         {
-          List<Attachment> innerResult = this._message.BodyAttachments.FindAll((System.Predicate<Attachment>) (att => att.IsBody));
-          List<Attachment> bodyResult = this._message.BodyAttachments.FindAll((System.Predicate<Attachment>) (att => !att.IsBody));
+          List<Attachment> innerResult = this._message.BodyAttachments.FindAll(att => att.IsBody);
+          List<Attachment> bodyResult = this._message.BodyAttachments.FindAll(att => !att.IsBody);
           // No context object is passed, unlike the document hook, which passes CurrentMsgInfo.
           this._docScript.BeforeMessageImport(this._message.MappedIndexFields, this._message.MappedFolderFields, this._message.MappedBatchFields, innerResult, bodyResult, (object) null);
           // BodyAttachments is rebuilt from the lists the script may have changed, with body parts
           // placed before the other attachments.
           this._message.BodyAttachments.Clear();
-          this._message.BodyAttachments.AddRange((IEnumerable<Attachment>) innerResult);
-          this._message.BodyAttachments.AddRange((IEnumerable<Attachment>) bodyResult);
+          this._message.BodyAttachments.AddRange(innerResult);
+          this._message.BodyAttachments.AddRange(bodyResult);
         }
         catch (ScriptException ex)
         {
           this.OnScriptCustomError(this._message, ex.Message);
-          LogRegistry.GetLoggerInstance().LogError(this.GetType(), "A script exception has been thrown from script before message import ... ", (System.Exception) ex);
+          LogRegistry.GetLoggerInstance().LogError(this.GetType(), "A script exception has been thrown from script before message import ... ", ex);
         }
         catch (System.Exception ex)
         {

@@ -85,7 +85,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         }
         catch (System.Exception ex)
         {
-          this.OnMessageError(this._message, (short) 105);
+          this.OnMessageError(this._message, MESSAGE_ERROR_CUSTOM_SCRIPT_FAILED);
           LogRegistry.GetLoggerInstance().LogError(this.GetType(), "An exception occured in custom script before document import ... ", ex);
           return false;
         }

@@ -426,7 +426,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           // Stops the loop. Documents already queued for earlier attachments stay in the queue.
           if (att.DocConversionError != "" && config.RejectOnDocConvError)
           {
-            msg.SetRejected(GaltarixCaptureCommandBase.ResolveErrorCode((short) 139, att.DocConversionError));
+            msg.SetRejected(GaltarixCaptureCommandBase.ResolveErrorCode(GaltarixCaptureCommandBase.MESSAGE_ERROR_DOCUMENT_CONVERSION, att.DocConversionError));
             break;
           }
           // An attachment is skipped if its page was deleted, if it is not marked for import, or
@@ -574,7 +574,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           bool rootXml = BatchCommandFactory.CheckImportRootXml(config, bodyAttachment, ref bImportRenderedXml);
           if (bodyAttachment.DocConversionError != "" && config.RejectOnDocConvError)
           {
-            msg.SetRejected(GaltarixCaptureCommandBase.ResolveErrorCode((short) 139, bodyAttachment.DocConversionError));
+            msg.SetRejected(GaltarixCaptureCommandBase.ResolveErrorCode(GaltarixCaptureCommandBase.MESSAGE_ERROR_DOCUMENT_CONVERSION, bodyAttachment.DocConversionError));
             break;
           }
           if ((bodyAttachment.pageInfo == null || !bodyAttachment.pageInfo.IsDeleted) && bodyAttachment.DoImport & rootXml)

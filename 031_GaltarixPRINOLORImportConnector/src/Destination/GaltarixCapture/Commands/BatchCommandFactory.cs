@@ -100,8 +100,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           {
             string empty = string.Empty;
             // The log text depends on the brand, but both texts state the same missing feature.
-            string str = !Config.Brand.BrandProviderRegistry.IsPRINOLOR ? empty + "VRS processing configured, but your license does not support this feature:GARDANIX Electronic Documents VRS " : empty + "VRS processing configured, but your license does not support this feature:KCC VRS ";
-            this._logger.Error(str);
+            string logText = !Config.Brand.BrandProviderRegistry.IsPRINOLOR ? empty + "VRS processing configured, but your license does not support this feature:GARDANIX Electronic Documents VRS " : empty + "VRS processing configured, but your license does not support this feature:KCC VRS ";
+            this._logger.Error(logText);
           }
         }
       }
@@ -151,10 +151,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     {
       BatchCommand batchCommand = new BatchCommand();
       // MsgIndex follows the order of ProcessedMessages, counting 0, 1, 2 and so on.
-      int num = 0;
+      int msgIndex = 0;
       foreach (Message processedMessage in processResult.ProcessedMessages)
       {
-        processedMessage.MsgIndex = num++;
+        processedMessage.MsgIndex = msgIndex++;
         IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(processedMessage, docScript, config);
         IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(processedMessage);
         IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, processedMessage, config, (Attachment2DocAssignments) null, usePageImportOptimization);
@@ -212,10 +212,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     {
       BatchCommand batchCommand = new BatchCommand();
       List<Message> processedMessages = processResult.ProcessedMessages;
-      int num = 0;
+      int msgIndex = 0;
       foreach (Message msg in processedMessages)
       {
-        msg.MsgIndex = num++;
+        msg.MsgIndex = msgIndex++;
         IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(msg, docScript, config);
         IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(msg);
         IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
@@ -233,15 +233,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           bool isDocLevelProcessingPossible = this.IsDocLevelProcessingPossible(msg, countOriginals);
           // True only when one message is processed, it can be split into independent batches, and
           // that processing was requested.
-          bool flag = processedMessages.Count == 1 & isDocLevelProcessingPossible & isDocLevelProcessing;
+          bool processAsIndependentBatch = processedMessages.Count == 1 & isDocLevelProcessingPossible & isDocLevelProcessing;
           if (isDocLevelProcessing && (!isDocLevelProcessingPossible || processedMessages.Count > 1))
           {
             this._logger.Warn("The message has more than one attachment or the configured batch size is > 1. Cannot process documents as independent batches. Turning off Process Documents as Independent batches.");
             importer.SetDocumentLevelProcessing(false);
           }
-          // Independent batches are turned off when real documents are created. flag keeps its
-          // value, though, so the image import is still queued after the field imports below.
-          if (config.DoCreateDocument() & flag)
+          // Independent batches are turned off when real documents are created.
+          // processAsIndependentBatch keeps its value, though, so the image import is still queued
+          // after the field imports below.
+          if (config.DoCreateDocument() & processAsIndependentBatch)
           {
             this._logger.Warn("Document level processing is only supported with document class loose pages setting. Cannot process documents as independent batches. Turning off Process Documents as Independent batches.");
             importer.SetDocumentLevelProcessing(false);
@@ -252,8 +253,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             importer.EnableAutomaticSeparationAndFormID(false);
           }
           // When this is false, no folder is created and the images are imported as loose pages.
-          bool flag1 = config.DoCreateDocument();
-          if (flag1)
+          bool createDocument = config.DoCreateDocument();
+          if (createDocument)
           {
             IGaltarixCaptureCommand cmd4 = new CreateFolderCommand(importer, config, config.FolderClass, config.DoCreateFolder(), false, msg, att2Doc);
             batchCommand.Queue(cmd4);
@@ -270,9 +271,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           batchCommand.Queue(cmd9);
           // The image import comes before the field imports in normal processing. In
           // document-level processing it comes after them, at the matching check further down.
-          if (!flag)
+          if (!processAsIndependentBatch)
           {
-            BatchCommandFactory.CreateImportImageCommands(importer, connectionConfig, config, batchCommand, msg, flag1, att2Doc, usePageImportOptimization);
+            BatchCommandFactory.CreateImportImageCommands(importer, connectionConfig, config, batchCommand, msg, createDocument, att2Doc, usePageImportOptimization);
           }
           // Modes other than NONE and XMLMAPPING queue no field import in this builder.
           if (config.XmlMappingMode == eXmlMappingMode.None)
@@ -297,9 +298,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             IGaltarixCaptureCommand cmd17 = new ImportXmlFields(importer, "ExpectedBatchTotalFields", config, msg);
             batchCommand.Queue(cmd17);
           }
-          if (flag)
+          if (processAsIndependentBatch)
           {
-            BatchCommandFactory.CreateImportImageCommands(importer, connectionConfig, config, batchCommand, msg, flag1, att2Doc, usePageImportOptimization);
+            BatchCommandFactory.CreateImportImageCommands(importer, connectionConfig, config, batchCommand, msg, createDocument, att2Doc, usePageImportOptimization);
           }
           // The finalize command always goes last for a message, after its image and field
           // commands.
@@ -328,10 +329,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     {
       BatchCommand batchCommand = new BatchCommand();
       List<Message> processedMessages = processResult.ProcessedMessages;
-      int num = 0;
+      int msgIndex = 0;
       foreach (Message msg in processedMessages)
       {
-        msg.MsgIndex = num++;
+        msg.MsgIndex = msgIndex++;
         IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(msg, docScript, config);
         IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(msg);
         IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
@@ -355,8 +356,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             this._logger.Warn("Automatic separation is only supported with loose pages setting. Turning off Automatic separation in the scan.exe.");
             importer.EnableAutomaticSeparationAndFormID(false);
           }
-          bool flag = config.DoCreateDocument();
-          if (!flag)
+          bool createDocument = config.DoCreateDocument();
+          if (!createDocument)
           {
             this._logger.Warn("The destination has been configured to import each attachment as a new document, but loose pages has been selected. The message content will be imported as loose pages and no folders will be created.");
           }
@@ -371,7 +372,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           batchCommand.Queue(cmd6);
           // Each attachment gets its own document, index mapping, script hook and image import.
           // Batch and folder fields are imported once per message below.
-          BatchCommandFactory.CreateDocumentPerAttachmentCommandQueue(importer, connectionConfig, config, docScript, batchCommand, msg, flag, msg.BodyAttachments, att2Doc, usePageImportOptimization);
+          BatchCommandFactory.CreateDocumentPerAttachmentCommandQueue(importer, connectionConfig, config, docScript, batchCommand, msg, createDocument, msg.BodyAttachments, att2Doc, usePageImportOptimization);
           if (config.XmlMappingMode == eXmlMappingMode.None)
           {
             IGaltarixCaptureCommand cmd7 = new ImportFolderFieldsCommand(importer, config, msg);
@@ -501,7 +502,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       Attachment att,
       ref bool bImportRenderedXml)
     {
-      bool flag = true;
+      bool importAttachment = true;
       string convertingFileTypes = config.SkipConvertingFileTypes;
       // This is a substring search in the skip list, so an extension that appears inside a longer
       // listed entry also matches. SkipConvertingFileTypes must not be null.
@@ -515,32 +516,32 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         if (!config.DocumentImportOptionOriginal)
         {
           if (!convertToTiffOrPdf)
-            flag = false;
+            importAttachment = false;
           else if (!config.XmlRendering)
           {
             att.DocConversionError = "Root XML document could not be converted as XML rendering is disabled.";
-            flag = true;
+            importAttachment = true;
           }
           else
           {
-            flag = false;
+            importAttachment = false;
             bImportRenderedXml = true;
           }
         }
         else if (!convertToTiffOrPdf)
-          flag = true;
+          importAttachment = true;
         else if (!config.XmlRendering)
         {
           att.DocConversionError = "Root XML document could not be converted as XML rendering is disabled.";
-          flag = true;
+          importAttachment = true;
         }
         else
         {
-          flag = true;
+          importAttachment = true;
           bImportRenderedXml = true;
         }
       }
-      return flag;
+      return importAttachment;
     }
 
     /// <summary>
@@ -593,12 +594,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
     /// </summary>
     private bool IsDocLevelProcessingPossible(Message message, bool countOriginals)
     {
-      bool flag = false;
-      List<Attachment> list1 = message.BodyAttachments.FindAll(att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && !att.IsOriginal);
-      List<Attachment> list2 = message.BodyAttachments.FindAll(att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && att.IsOriginal && countOriginals);
-      if (list1.Count <= 1 && list2.Count == 0)
-        flag = true;
-      return flag;
+      bool possible = false;
+      List<Attachment> importableNonOriginals = message.BodyAttachments.FindAll(att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && !att.IsOriginal);
+      List<Attachment> importableOriginals = message.BodyAttachments.FindAll(att => (att.pageInfo == null || !att.pageInfo.IsDeleted) && att.DoImport && att.IsOriginal && countOriginals);
+      if (importableNonOriginals.Count <= 1 && importableOriginals.Count == 0)
+        possible = true;
+      return possible;
     }
   }
 }

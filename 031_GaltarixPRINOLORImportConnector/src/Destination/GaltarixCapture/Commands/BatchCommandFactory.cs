@@ -28,8 +28,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       BatchCommand batchCommand = new BatchCommand();
       IGaltarixCaptureCommand cmd1 = new CheckBatchClassCommand(config, config.BatchClass, (List<Message>) null);
       batchCommand.Queue(cmd1);
-      IGaltarixCaptureCommand cmd2 = new GaltarixCaptureLogoutCommand(importer, config, true);
-      batchCommand.Queue(cmd2);
+      IGaltarixCaptureCommand logoutCmd = new GaltarixCaptureLogoutCommand(importer, config, true);
+      batchCommand.Queue(logoutCmd);
       IGaltarixCaptureCommand cmd3 = new GaltarixCaptureLoginCommand(importer, config);
       batchCommand.Queue(cmd3);
       IGaltarixCaptureCommand cmd4 = new CreateBatchCommand(importer, config, config.BatchClass, config.BatchPriority, new List<Message>(), (IBatchNameFormatter) null);
@@ -40,9 +40,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       batchCommand.Queue(cmd6);
       IGaltarixCaptureCommand cmd7 = new DeleteBatchCommand(importer);
       batchCommand.Queue(cmd7);
-      // Reuses cmd2, the logout command already queued before login, so the test batch's session
-      // is closed after the delete.
-      batchCommand.Queue(cmd2);
+      // Reuses logoutCmd, the logout command already queued before login, so the test batch's
+      // session is closed after the delete.
+      batchCommand.Queue(logoutCmd);
       return batchCommand;
     }
 
@@ -155,18 +155,18 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       foreach (Message processedMessage in processResult.ProcessedMessages)
       {
         processedMessage.MsgIndex = msgIndex++;
-        IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(processedMessage, docScript, config);
-        IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(processedMessage);
-        IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, processedMessage, config, (Attachment2DocAssignments) null, usePageImportOptimization);
+        IGaltarixCaptureCommand manageFilesCmd = new ManageMessageFilesCommand(processedMessage, docScript, config);
+        IGaltarixCaptureCommand initializeCmd = new InitializeMessageCommand(processedMessage);
+        IGaltarixCaptureCommand finalizeCmd = new FinalizeMessageCommand(importer, processedMessage, config, (Attachment2DocAssignments) null, usePageImportOptimization);
         // File management and initialization run at once, so a failed initialization can change
         // the queue before anything is imported.
-        cmd1.Execute();
+        manageFilesCmd.Execute();
         // A message that fails to initialize is still finalized. Its import commands are left out
         // and the remaining messages are processed as usual.
-        if (!cmd2.Execute())
+        if (!initializeCmd.Execute())
         {
-          batchCommand.Queue(cmd2);
-          batchCommand.Queue(cmd3);
+          batchCommand.Queue(initializeCmd);
+          batchCommand.Queue(finalizeCmd);
           continue;
         }
         // Originals count toward the attachment limit only if they are imported into the batch and
@@ -184,9 +184,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
         batchCommand.Queue(cmd5);
         IGaltarixCaptureCommand cmd6 = new ImportAutoXmlFields(importer, connectionConfig.Id, config, processedMessage, docScript, isDocLevelProcessing, isDocLevelProcessingPossible, att2Doc, usePageImportOptimization);
         batchCommand.Queue(cmd6);
-        // cmd3 was built with no attachment assignments, unlike the finalize command in the other
-        // two builders.
-        batchCommand.Queue(cmd3);
+        // finalizeCmd was built with no attachment assignments, unlike the finalize command in the
+        // other two builders.
+        batchCommand.Queue(finalizeCmd);
       }
       // With page import optimization the attachment import is queued once for the whole batch,
       // after every message, and runs before the batch is closed.
@@ -216,16 +216,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       foreach (Message msg in processedMessages)
       {
         msg.MsgIndex = msgIndex++;
-        IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(msg, docScript, config);
-        IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(msg);
-        IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
-        cmd1.Execute();
+        IGaltarixCaptureCommand manageFilesCmd = new ManageMessageFilesCommand(msg, docScript, config);
+        IGaltarixCaptureCommand initializeCmd = new InitializeMessageCommand(msg);
+        IGaltarixCaptureCommand finalizeCmd = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
+        manageFilesCmd.Execute();
         // A message that fails to initialize still gets finalized. Only its folder, document and
         // field commands are left out.
-        if (!cmd2.Execute())
+        if (!initializeCmd.Execute())
         {
-          batchCommand.Queue(cmd2);
-          batchCommand.Queue(cmd3);
+          batchCommand.Queue(initializeCmd);
+          batchCommand.Queue(finalizeCmd);
         }
         else
         {
@@ -304,7 +304,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           }
           // The finalize command always goes last for a message, after its image and field
           // commands.
-          batchCommand.Queue(cmd3);
+          batchCommand.Queue(finalizeCmd);
         }
       }
       if (usePageImportOptimization)
@@ -333,14 +333,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
       foreach (Message msg in processedMessages)
       {
         msg.MsgIndex = msgIndex++;
-        IGaltarixCaptureCommand cmd1 = new ManageMessageFilesCommand(msg, docScript, config);
-        IGaltarixCaptureCommand cmd2 = new InitializeMessageCommand(msg);
-        IGaltarixCaptureCommand cmd3 = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
-        cmd1.Execute();
-        if (!cmd2.Execute())
+        IGaltarixCaptureCommand manageFilesCmd = new ManageMessageFilesCommand(msg, docScript, config);
+        IGaltarixCaptureCommand initializeCmd = new InitializeMessageCommand(msg);
+        IGaltarixCaptureCommand finalizeCmd = new FinalizeMessageCommand(importer, msg, config, att2Doc, usePageImportOptimization);
+        manageFilesCmd.Execute();
+        if (!initializeCmd.Execute())
         {
-          batchCommand.Queue(cmd2);
-          batchCommand.Queue(cmd3);
+          batchCommand.Queue(initializeCmd);
+          batchCommand.Queue(finalizeCmd);
         }
         else
         {
@@ -389,7 +389,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             IGaltarixCaptureCommand cmd11 = new ImportXmlFields(importer, "ExpectedBatchTotalFields", config, msg);
             batchCommand.Queue(cmd11);
           }
-          batchCommand.Queue(cmd3);
+          batchCommand.Queue(finalizeCmd);
         }
       }
       if (usePageImportOptimization)

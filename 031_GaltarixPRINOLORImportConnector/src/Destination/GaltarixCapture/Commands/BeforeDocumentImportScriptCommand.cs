@@ -36,39 +36,39 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
           // attachments. The script gets them as two lists, in that order.
           List<Attachment> innerResult = this._message.BodyAttachments.FindAll(att => att.IsBody);
           List<Attachment> bodyResult = this._message.BodyAttachments.FindAll(att => !att.IsBody);
-          CurrentMsgInfo currentMsgInfo1 = new CurrentMsgInfo();
+          CurrentMsgInfo currentMsgInfo = new CurrentMsgInfo();
           if (this.currAttachment != null)
           {
-            int num = -1;
+            int attachmentIndex = -1;
             // The index counts within that attachment's own group, body or non-body, not within
             // BodyAttachments. It is -1 if the id is not found.
-            num = !this.currAttachment.IsBody ? bodyResult.FindIndex(att => att.Id == this.currAttachment.Id) : innerResult.FindIndex(att => att.Id == this.currAttachment.Id);
-            string str = this.currAttachment.IsBody ? "MESSAGE BODY" : "ATTACHMENT";
-            currentMsgInfo1.currentImport = str;
-            currentMsgInfo1.currentAttachment = num;
+            attachmentIndex = !this.currAttachment.IsBody ? bodyResult.FindIndex(att => att.Id == this.currAttachment.Id) : innerResult.FindIndex(att => att.Id == this.currAttachment.Id);
+            string importKind = this.currAttachment.IsBody ? "MESSAGE BODY" : "ATTACHMENT";
+            currentMsgInfo.currentImport = importKind;
+            currentMsgInfo.currentAttachment = attachmentIndex;
           }
           else if (this.currPageList != null && this.currPageList.Count > 0)
           {
-            currentMsgInfo1.currentAttachment = -1;
-            currentMsgInfo1.currentImport = "PAGE LIST";
-            int num = -1;
-            currentMsgInfo1.currentPageList = new List<int>();
+            currentMsgInfo.currentAttachment = -1;
+            currentMsgInfo.currentImport = "PAGE LIST";
+            int pageIndex = -1;
+            currentMsgInfo.currentPageList = new List<int>();
             for (int index = 0; index < this.currPageList.Count; ++index)
             {
               // Page indexes count among the non-body attachments only. A page that is not found
               // adds -1.
-              num = bodyResult.FindIndex(att => att.Id == this.currPageList[index].Id);
-              currentMsgInfo1.currentPageList.Add(num);
-              num = -1;
+              pageIndex = bodyResult.FindIndex(att => att.Id == this.currPageList[index].Id);
+              currentMsgInfo.currentPageList.Add(pageIndex);
+              pageIndex = -1;
             }
           }
           else
           {
-            currentMsgInfo1.currentImport = "MESSAGE";
-            currentMsgInfo1.currentAttachment = -1;
+            currentMsgInfo.currentImport = "MESSAGE";
+            currentMsgInfo.currentAttachment = -1;
           }
           Dictionary<string, object> dictionary = new Dictionary<string, object>();
-          dictionary.Add("CurrentMsgInfo", currentMsgInfo1);
+          dictionary.Add("CurrentMsgInfo", currentMsgInfo);
           this._docScript.BeforeDocumentImport(this._message.MappedIndexFields, this._message.MappedFolderFields, this._message.MappedBatchFields, innerResult, bodyResult, dictionary);
           // The script may add, remove or reorder items in the two lists. BodyAttachments is
           // rebuilt from them, with body parts first.

@@ -1,4 +1,4 @@
-// The bundle engine's members that the first commit calls but does not hold: the result enums
+// The bundle engine's members that Pose.cs calls but does not hold: the result enums
 // used by OCRResult/ConverterResult (namespace Pose, brought in by Pose.cs's "using Pose;") and
 // LanneVan.Pose.IsValidPDF, which the preview control (030) calls before showing a PDF.
 // IsValidPDF opens the file with PdfPig (the password is handed on for encrypted files).

@@ -49,7 +49,7 @@ namespace ZenraNor
 				httpWebRequest.Method = "POST";
 				httpWebRequest.Headers.Add("Authorization", "Bearer " + msActiveTenantFirewallLoggedOnAccessToken);
 				httpWebRequest.ContentType = "application/json";
-				httpWebRequest.ContentLength = (long)bytes.Length;
+				httpWebRequest.ContentLength = bytes.Length;
 				requestStream = httpWebRequest.GetRequestStream();
 				requestStream.Write(bytes, 0, bytes.Length);
 				requestStream.Close();
@@ -529,7 +529,7 @@ namespace ZenraNor
 					json = javaScriptSerializer.Serialize(azurePinAuthentication);
 				}
 				bytes = Encoding.UTF8.GetBytes(json);
-				httpWebRequest.ContentLength = (long)bytes.Length;
+				httpWebRequest.ContentLength = bytes.Length;
 				requestStream = null;
 				try
 				{
@@ -901,7 +901,7 @@ namespace ZenraNor
 
 							json = javaScriptSerializer.Serialize(azureLogonDTOResponse.result);
 							bytes = Encoding.UTF8.GetBytes(json);
-							httpWebRequest.ContentLength = (long)bytes.Length;
+							httpWebRequest.ContentLength = bytes.Length;
 							requestStream = null;
 							try
 							{
@@ -1861,7 +1861,7 @@ namespace ZenraNor
 																			javaScriptSerializer = new JavaScriptSerializer();
 																			json = javaScriptSerializer.Serialize(azureLogonSetPinToken);
 																			bytes = Encoding.UTF8.GetBytes(json);
-																			httpWebRequest.ContentLength = (long)bytes.Length;
+																			httpWebRequest.ContentLength = bytes.Length;
 																			requestStream = null;
 																			try
 																			{

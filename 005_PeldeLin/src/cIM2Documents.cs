@@ -827,7 +827,7 @@ namespace PeldeLin
             oUploadData.user_trustees.Add(oTrustee);
             cIM2DocumentUpload oProfileData = new cIM2DocumentUpload();
             oProfileData.profile = oUploadData;
-            oProfileData.file = new byte[checked((int)((long)oDocument.Length - 1) + 1)];
+            oProfileData.file = new byte[checked((int)(oDocument.Length - 1) + 1)];
             oBinaryFile.Read(oProfileData.file, 0, checked((int)oDocument.Length));
             oBinaryFile.Dispose();
 

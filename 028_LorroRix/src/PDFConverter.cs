@@ -257,7 +257,7 @@ internal class PDFConverter
                                 // Documents is read once. The intermediate collection object is
                                 // not released explicitly.
                                 Documents documents = applicationox.Documents;
-                                object filename = RuntimeHelpers.GetObjectValue((object)obj);
+                                object filename = RuntimeHelpers.GetObjectValue(obj);
                                 object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);

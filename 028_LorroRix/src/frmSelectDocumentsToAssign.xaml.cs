@@ -879,8 +879,8 @@ namespace LorroRix
 
             if (oAttachmentEntry != null)
             {
-                oAttachmentEntry.ClassCode = oAttachmentEntry.colDocumentClasses[(int)Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].Code;
-                oAttachmentEntry.ClassDescription = oAttachmentEntry.colDocumentClasses[(int)Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].Description;
+                oAttachmentEntry.ClassCode = oAttachmentEntry.colDocumentClasses[Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].Code;
+                oAttachmentEntry.ClassDescription = oAttachmentEntry.colDocumentClasses[Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].Description;
             }
         }
 
@@ -901,7 +901,7 @@ namespace LorroRix
             if (oAttachmentEntry == null)
                 return;
 
-            oAttachmentEntry.ActionWorkType = oAttachmentEntry.colWorkTypes[(int)Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].WKCODE;
+            oAttachmentEntry.ActionWorkType = oAttachmentEntry.colWorkTypes[Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].WKCODE;
 
             // Listeners may rebuild colTemplateActions for the new work type. That is why the
             // action list is only read after this call.
@@ -996,7 +996,7 @@ namespace LorroRix
                         if (oAttachmentEntry != null)
                             if (oAttachmentEntry.colTemplateActions != null)
                                 if (oAttachmentEntry.colTemplateActions.Count > (oSender as System.Windows.Controls.ComboBox).SelectedIndex)
-                                    oAttachmentEntry.ActionCode = oAttachmentEntry.colTemplateActions[(int)Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].ActionCode;
+                                    oAttachmentEntry.ActionCode = oAttachmentEntry.colTemplateActions[Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(oSender, null, "SelectedIndex", new object[] { }, null, null, null))].ActionCode;
         }
         #endregion
 

@@ -196,7 +196,7 @@ namespace LorroRix
 		private void gIcon_MouseUp(object sender, MouseButtonEventArgs e)
 		{
 			// do not accept fast clicks after it has been loaded (this is a fix for test-event firing after activating Outlook window, just before clicking with the mouse)
-			if (Microsoft.VisualBasic.DateAndTime.DateDiff(Microsoft.VisualBasic.DateInterval.Second, dLoaded, DateTime.Now, Microsoft.VisualBasic.FirstDayOfWeek.Sunday, Microsoft.VisualBasic.FirstWeekOfYear.Jan1) < (long)3)
+			if (Microsoft.VisualBasic.DateAndTime.DateDiff(Microsoft.VisualBasic.DateInterval.Second, dLoaded, DateTime.Now, Microsoft.VisualBasic.FirstDayOfWeek.Sunday, Microsoft.VisualBasic.FirstWeekOfYear.Jan1) < 3)
 				return;
 
 			// Only the left button starts the delayed event; other buttons are ignored.

@@ -305,8 +305,7 @@ namespace KHPreviewControl
             {
                 if (moDevExpressViewerType is object)
                 {
-                    var mpDevXPV = Activator.CreateInstance(moDevExpressViewerType);
-                    return mpDevXPV;
+                    return Activator.CreateInstance(moDevExpressViewerType);
                 }
             }
             catch (Exception ex)

@@ -21,7 +21,7 @@ namespace KHPreviewControl
 		private Uri GetPreviewDoc(string newDoc, string originalDocLocation, Uri CurrentUri)
 		{
 			Uri getPreviewDocRet = default(Uri);
-			string uniEditor = "";
+			string sPreviewHtml = "";
 			// Reset on every call and set true only on the PDF branch, so the flag describes the
 			// most recent document only.
 			mbIsPDF = false;
@@ -307,14 +307,14 @@ namespace KHPreviewControl
                                                         goto Cleanup;
                                                     }
 
-                                                    uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-                                                    uniEditor += "\r\n<html>";
-                                                    uniEditor += "\r\n  <head>";
-                                                    uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-                                                    uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-                                                    uniEditor += "\r\n  </head>";
-                                                    uniEditor += "\r\n";
-                                                    uniEditor += "\r\n  <body>";
+                                                    sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+                                                    sPreviewHtml += "\r\n<html>";
+                                                    sPreviewHtml += "\r\n  <head>";
+                                                    sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+                                                    sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+                                                    sPreviewHtml += "\r\n  </head>";
+                                                    sPreviewHtml += "\r\n";
+                                                    sPreviewHtml += "\r\n  <body>";
                                                     try
                                                     {
                                                         // Keeps the folder, including its trailing
@@ -340,7 +340,7 @@ namespace KHPreviewControl
                                                             if (i < 10011)
                                                             {
                                                                 if (GarlaZo.NetworkSecurity.FileExists(gsPath + fileId + "_" + Strings.Right(i.ToString(), 4) + ".png"))
-                                                                    uniEditor += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(gsPath + fileId + "_" + Strings.Right(i.ToString(), 4) + ".png").AbsoluteUri.ToString() + "\" alt=\"Page\"></div>";
+                                                                    sPreviewHtml += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(gsPath + fileId + "_" + Strings.Right(i.ToString(), 4) + ".png").AbsoluteUri.ToString() + "\" alt=\"Page\"></div>";
                                                                 else
                                                                     break;
                                                             }
@@ -348,7 +348,7 @@ namespace KHPreviewControl
                                                             {
                                                                 var image = ResCode.GetImage("HTMLWarningPreview", "en-IE");
                                                                 image.Save(gsPath + "HTMLWarningPreview" + fileId + ".png", System.Drawing.Imaging.ImageFormat.Png);
-                                                                uniEditor += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(gsPath + "HTMLWarningPreview" + fileId + ".png").AbsoluteUri.ToString() + "\" alt=\"Page\" style=\"width: 100%; height: auto;\"></div>";
+                                                                sPreviewHtml += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(gsPath + "HTMLWarningPreview" + fileId + ".png").AbsoluteUri.ToString() + "\" alt=\"Page\" style=\"width: 100%; height: auto;\"></div>";
                                                                 break;
                                                             }
                                                         }
@@ -360,12 +360,12 @@ namespace KHPreviewControl
                                                         }
                                                     }
 
-													uniEditor += "\r\n    </div>";
-													uniEditor += "\r\n  </body>";
-													uniEditor += "\r\n</html>";
+													sPreviewHtml += "\r\n    </div>";
+													sPreviewHtml += "\r\n  </body>";
+													sPreviewHtml += "\r\n</html>";
 													// After writing, control falls through to the final
 													// check, which returns this page.
-													GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+													GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 												} else {
 													getPreviewDocRet = new Uri(newDoc);
 													goto Cleanup;
@@ -433,26 +433,26 @@ namespace KHPreviewControl
 											ProjectData.ClearProjectError();
 											goto Cleanup;
 										}
-										uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-										uniEditor += "\r\n<html>";
-										uniEditor += "\r\n  <head>";
-										uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-										uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-										uniEditor += "\r\n  </head>";
-										uniEditor += "\r\n";
-										uniEditor += "\r\n  <body>";
+										sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+										sPreviewHtml += "\r\n<html>";
+										sPreviewHtml += "\r\n  <head>";
+										sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+										sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+										sPreviewHtml += "\r\n  </head>";
+										sPreviewHtml += "\r\n";
+										sPreviewHtml += "\r\n  <body>";
 										// Pages are expected as Page001.png, Page002.png and so
 										// on. 1000 + n with the last 3 digits gives, for 5 pages,
 										// Page001 to Page005. No check is made that each image
 										// exists.
 										int lay = 1000 + reader.NumberOfPages;
 										for (i = 1001; i <= lay; i++)
-											uniEditor += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(renderFolder + @"\Page" + Strings.Right(i.ToString(), 3) + ".png").AbsoluteUri.ToString() + "\" alt=\"Page\" style=\"width: 100%; height: auto;\"></div>";
+											sPreviewHtml += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(renderFolder + @"\Page" + Strings.Right(i.ToString(), 3) + ".png").AbsoluteUri.ToString() + "\" alt=\"Page\" style=\"width: 100%; height: auto;\"></div>";
 										reader = null;
-										uniEditor += "\r\n    </div>";
-										uniEditor += "\r\n  </body>";
-										uniEditor += "\r\n</html>";
-										GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+										sPreviewHtml += "\r\n    </div>";
+										sPreviewHtml += "\r\n  </body>";
+										sPreviewHtml += "\r\n</html>";
+										GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 										break;
 									}
 
@@ -588,20 +588,20 @@ namespace KHPreviewControl
 													// notice. Error text containing it gives
 													// about:blank.
 													if (strErr.IndexOf("13 ") < 0) {
-														uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-														uniEditor += "\r\n<html>";
-														uniEditor += "\r\n  <head>";
-														uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-														uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-														uniEditor += "\r\n  </head>";
-														uniEditor += "\r\n";
-														uniEditor += "\r\n  <body>";
-														uniEditor += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
-														uniEditor += "\r\n       <span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>This file cannot be previewed. It is too large.";
-														uniEditor += "\r\n    </div>";
-														uniEditor += "\r\n  </body>";
-														uniEditor += "\r\n</html>";
-														GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+														sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+														sPreviewHtml += "\r\n<html>";
+														sPreviewHtml += "\r\n  <head>";
+														sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+														sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+														sPreviewHtml += "\r\n  </head>";
+														sPreviewHtml += "\r\n";
+														sPreviewHtml += "\r\n  <body>";
+														sPreviewHtml += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
+														sPreviewHtml += "\r\n       <span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>This file cannot be previewed. It is too large.";
+														sPreviewHtml += "\r\n    </div>";
+														sPreviewHtml += "\r\n  </body>";
+														sPreviewHtml += "\r\n</html>";
+														GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 													} else {
 														try {
 															withBlock.Dispose();
@@ -704,35 +704,35 @@ namespace KHPreviewControl
 														// Anything else, including "17 " found later in the
 														// text, gives about:blank.
 														if (strErr.IndexOf("13 ") < 0 & strErr.IndexOf("17 ") < 0) {
-															uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-															uniEditor += "\r\n<html>";
-															uniEditor += "\r\n  <head>";
-															uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-															uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-															uniEditor += "\r\n  </head>";
-															uniEditor += "\r\n";
-															uniEditor += "\r\n  <body>";
-															uniEditor += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
-															uniEditor += "\r\n       <span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>This file cannot be previewed. It may be too large.";
-															uniEditor += "\r\n    </div>";
-															uniEditor += "\r\n  </body>";
-															uniEditor += "\r\n</html>";
-															GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+															sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+															sPreviewHtml += "\r\n<html>";
+															sPreviewHtml += "\r\n  <head>";
+															sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+															sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+															sPreviewHtml += "\r\n  </head>";
+															sPreviewHtml += "\r\n";
+															sPreviewHtml += "\r\n  <body>";
+															sPreviewHtml += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
+															sPreviewHtml += "\r\n       <span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>This file cannot be previewed. It may be too large.";
+															sPreviewHtml += "\r\n    </div>";
+															sPreviewHtml += "\r\n  </body>";
+															sPreviewHtml += "\r\n</html>";
+															GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 														} else if (strErr.IndexOf("17 ") == 0) {
-															uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-															uniEditor += "\r\n<html>";
-															uniEditor += "\r\n  <head>";
-															uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-															uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-															uniEditor += "\r\n  </head>";
-															uniEditor += "\r\n";
-															uniEditor += "\r\n  <body>";
-															uniEditor += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
-															uniEditor += "\r\n       <span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>This file cannot be previewed. It is encrypted.";
-															uniEditor += "\r\n    </div>";
-															uniEditor += "\r\n  </body>";
-															uniEditor += "\r\n</html>";
-															GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+															sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+															sPreviewHtml += "\r\n<html>";
+															sPreviewHtml += "\r\n  <head>";
+															sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+															sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+															sPreviewHtml += "\r\n  </head>";
+															sPreviewHtml += "\r\n";
+															sPreviewHtml += "\r\n  <body>";
+															sPreviewHtml += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
+															sPreviewHtml += "\r\n       <span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>This file cannot be previewed. It is encrypted.";
+															sPreviewHtml += "\r\n    </div>";
+															sPreviewHtml += "\r\n  </body>";
+															sPreviewHtml += "\r\n</html>";
+															GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 														} else {
 															try {
 																withBlock.Dispose();
@@ -814,21 +814,21 @@ namespace KHPreviewControl
 								case "G3N":
 							{
 										try {
-											uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-											uniEditor += "\r\n<html>";
-											uniEditor += "\r\n  <head>";
-											uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-											uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-											uniEditor += "\r\n  </head>";
-											uniEditor += "\r\n";
-											uniEditor += "\r\n  <body>";
+											sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+											sPreviewHtml += "\r\n<html>";
+											sPreviewHtml += "\r\n  <head>";
+											sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+											sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+											sPreviewHtml += "\r\n  </head>";
+											sPreviewHtml += "\r\n";
+											sPreviewHtml += "\r\n  <body>";
 											// The image is embedded by its own file URI. The
 											// picture is not copied.
-											uniEditor += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(newDoc).AbsoluteUri.ToString() + "\" alt=\"Page\" style=\"width: 100%; height: auto;\"></div>";
-											uniEditor += "\r\n    </div>";
-											uniEditor += "\r\n  </body>";
-											uniEditor += "\r\n</html>";
-											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+											sPreviewHtml += "\r\n    <div style=\"position: relative; left: 0px; width: 100%; margin: 0px; overflow-y: visible;\"><img id=\"timg\" src=\"" + new Uri(newDoc).AbsoluteUri.ToString() + "\" alt=\"Page\" style=\"width: 100%; height: auto;\"></div>";
+											sPreviewHtml += "\r\n    </div>";
+											sPreviewHtml += "\r\n  </body>";
+											sPreviewHtml += "\r\n</html>";
+											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 										} catch (System.Exception ex36) {
 											ProjectData.SetProjectError((System.Exception)ex36);
 											System.Exception ex = (System.Exception)ex36;
@@ -858,22 +858,22 @@ namespace KHPreviewControl
 								default:
 							{
 										try {
-											uniEditor = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
-											uniEditor += "\r\n<html>";
-											uniEditor += "\r\n  <head>";
-											uniEditor += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
-											uniEditor += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
-											uniEditor += "\r\n  </head>";
-											uniEditor += "\r\n";
-											uniEditor += "\r\n  <body>";
-											uniEditor += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
+											sPreviewHtml = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\" \"http://www.w3.org/TR/html4/strict.dtd\">";
+											sPreviewHtml += "\r\n<html>";
+											sPreviewHtml += "\r\n  <head>";
+											sPreviewHtml += "\r\n    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\">";
+											sPreviewHtml += "\r\n    <title>Evlavel Software &amp; Services for your Firm</title>";
+											sPreviewHtml += "\r\n  </head>";
+											sPreviewHtml += "\r\n";
+											sPreviewHtml += "\r\n  <body>";
+											sPreviewHtml += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
 											// The unsupported notice shows the file URI and the
 											// upper-cased extension.
-											uniEditor += "\r\n<span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>File: " + new Uri(newDoc).AbsoluteUri.ToString() + " cannot be previewed.<br><br>\"" + upxt + "\" files are not supported by the Previewer.";
-											uniEditor += "\r\n    </div>";
-											uniEditor += "\r\n  </body>";
-											uniEditor += "\r\n</html>";
-											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), uniEditor, System.Text.Encoding.UTF8);
+											sPreviewHtml += "\r\n<span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>File: " + new Uri(newDoc).AbsoluteUri.ToString() + " cannot be previewed.<br><br>\"" + upxt + "\" files are not supported by the Previewer.";
+											sPreviewHtml += "\r\n    </div>";
+											sPreviewHtml += "\r\n  </body>";
+											sPreviewHtml += "\r\n</html>";
+											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 										} catch (System.Exception ex38) {
 											ProjectData.SetProjectError((System.Exception)ex38);
 											System.Exception ex = (System.Exception)ex38;

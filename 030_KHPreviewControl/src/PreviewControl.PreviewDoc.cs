@@ -62,13 +62,13 @@ namespace KHPreviewControl
 				}
 
 				if (!DoThis) {
-					bool mayKill = false;
+					bool bFileExists = false;
 					try {
 						// An existing sidecar page is deleted so it is always rebuilt from the
 						// current file. The read-only attribute is cleared first so the delete can
 						// succeed.
-						mayKill = GarlaZo.NetworkSecurity.FileExists((newDoc + ".html"));
-						if (mayKill) {
+						bFileExists = GarlaZo.NetworkSecurity.FileExists((newDoc + ".html"));
+						if (bFileExists) {
 							try {
 								try {
 									GarlaZo.NetworkSecurity.FileSetAttributes((newDoc + ".html"), (FileAttributes.Normal));
@@ -87,7 +87,7 @@ namespace KHPreviewControl
 								// Cleared after the delete so the existence check and type
 								// dispatch below run. If the sidecar existed, this is the only way
 								// they are reached.
-								mayKill = false;
+								bFileExists = false;
 							} catch (System.Exception ex7) {
 								ProjectData.SetProjectError((System.Exception)ex7);
 								ProjectData.ClearProjectError();
@@ -101,19 +101,19 @@ namespace KHPreviewControl
 						ProjectData.ClearProjectError();
 					}
 
-					if (!mayKill) {
-						mayKill = false;
+					if (!bFileExists) {
+						bFileExists = false;
 						try {
-							// From here mayKill means the source file exists. When it is false, a
+							// From here bFileExists means the source file exists. When it is false, a
 							// "not found" notice is written instead of dispatching on type.
-							mayKill = GarlaZo.NetworkSecurity.FileExists((newDoc));
+							bFileExists = GarlaZo.NetworkSecurity.FileExists((newDoc));
 						} catch (System.Exception ex9) {
 							ProjectData.SetProjectError((System.Exception)ex9);
 							System.Exception e = (System.Exception)ex9;
 							ProjectData.ClearProjectError();
 						}
 
-						if (!mayKill) {
+						if (!bFileExists) {
 							try {
 								string txt = "";
 								try {

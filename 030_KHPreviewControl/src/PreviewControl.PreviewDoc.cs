@@ -31,8 +31,8 @@ namespace KHPreviewControl
 					goto Cleanup;
 				}
 			} catch (System.Exception ex) {
-				ProjectData.SetProjectError((System.Exception)ex);
-				System.Exception e = (System.Exception)ex;
+				ProjectData.SetProjectError(ex);
+				System.Exception e = ex;
 				ProjectData.ClearProjectError();
 			}
 
@@ -40,8 +40,8 @@ namespace KHPreviewControl
 				try {
 					getPreviewDocRet = new Uri("about:blank");
 				} catch (System.Exception ex1) {
-					ProjectData.SetProjectError((System.Exception)ex1);
-					System.Exception e = (System.Exception)ex1;
+					ProjectData.SetProjectError(ex1);
+					System.Exception e = ex1;
 					getPreviewDocRet = null;
 					ProjectData.ClearProjectError();
 				}
@@ -56,8 +56,8 @@ namespace KHPreviewControl
 					// CurrentUri is first replaced with about:blank so the comparison can run.
 					DoThis = (new Uri((newDoc + ".html")).ToString() == CurrentUri.ToString());
 				} catch (System.Exception ex2) {
-					ProjectData.SetProjectError((System.Exception)ex2);
-					System.Exception e = (System.Exception)ex2;
+					ProjectData.SetProjectError(ex2);
+					System.Exception e = ex2;
 					ProjectData.ClearProjectError();
 				}
 
@@ -73,14 +73,14 @@ namespace KHPreviewControl
 								try {
 									GarlaZo.NetworkSecurity.FileSetAttributes((newDoc + ".html"), (FileAttributes.Normal));
 								} catch (System.Exception ex5) {
-									ProjectData.SetProjectError((System.Exception)ex5);
+									ProjectData.SetProjectError(ex5);
 									ProjectData.ClearProjectError();
 								}
 
 								try {
 									Globals.DeleteFileHard((newDoc + ".html"));
 								} catch (System.Exception ex6) {
-									ProjectData.SetProjectError((System.Exception)ex6);
+									ProjectData.SetProjectError(ex6);
 									ProjectData.ClearProjectError();
 								}
 
@@ -89,15 +89,15 @@ namespace KHPreviewControl
 								// they are reached.
 								bFileExists = false;
 							} catch (System.Exception ex7) {
-								ProjectData.SetProjectError((System.Exception)ex7);
+								ProjectData.SetProjectError(ex7);
 								ProjectData.ClearProjectError();
 							}
 
 						}
 
 					} catch (System.Exception ex8) {
-						ProjectData.SetProjectError((System.Exception)ex8);
-						System.Exception e = (System.Exception)ex8;
+						ProjectData.SetProjectError(ex8);
+						System.Exception e = ex8;
 						ProjectData.ClearProjectError();
 					}
 
@@ -108,8 +108,8 @@ namespace KHPreviewControl
 							// "not found" notice is written instead of dispatching on type.
 							bFileExists = GarlaZo.NetworkSecurity.FileExists((newDoc));
 						} catch (System.Exception ex9) {
-							ProjectData.SetProjectError((System.Exception)ex9);
-							System.Exception e = (System.Exception)ex9;
+							ProjectData.SetProjectError(ex9);
+							System.Exception e = ex9;
 							ProjectData.ClearProjectError();
 						}
 
@@ -121,7 +121,7 @@ namespace KHPreviewControl
 									// HTML-encoded before being placed in the page.
 									txt = Globals.HTMLEncode(msPreviewDocName);
 								} catch (System.Exception ex10) {
-									ProjectData.SetProjectError((System.Exception)ex10);
+									ProjectData.SetProjectError(ex10);
 									ProjectData.ClearProjectError();
 								}
 
@@ -143,15 +143,15 @@ namespace KHPreviewControl
 								getPreviewDocRet = new Uri((newDoc + ".html"));
 								goto Cleanup;
 							} catch (System.Exception ex11) {
-								ProjectData.SetProjectError((System.Exception)ex11);
-								System.Exception e = (System.Exception)ex11;
+								ProjectData.SetProjectError(ex11);
+								System.Exception e = ex11;
 								try {
 									getPreviewDocRet = new Uri("about:blank");
 									ProjectData.ClearProjectError();
 									goto Cleanup;
 								} catch (System.Exception ex12) {
-									ProjectData.SetProjectError((System.Exception)ex12);
-									System.Exception e1 = (System.Exception)ex12;
+									ProjectData.SetProjectError(ex12);
+									System.Exception e1 = ex12;
 									getPreviewDocRet = null;
 									ProjectData.ClearProjectError();
 									goto Cleanup;
@@ -166,8 +166,8 @@ namespace KHPreviewControl
 								// unsupported notice.
 								upxt = newDoc.Substring((newDoc.LastIndexOf(".") + 1)).ToUpperInvariant();
 							} catch (System.Exception ex13) {
-								ProjectData.SetProjectError((System.Exception)ex13);
-								System.Exception ex = (System.Exception)ex13;
+								ProjectData.SetProjectError(ex13);
+								System.Exception ex = ex13;
 								ProjectData.ClearProjectError();
 							}
 
@@ -179,7 +179,7 @@ namespace KHPreviewControl
 								try {
 									txt = Globals.HTMLEncode(msPreviewDocName);
 								} catch (System.Exception ex14) {
-									ProjectData.SetProjectError((System.Exception)ex14);
+									ProjectData.SetProjectError(ex14);
 									ProjectData.ClearProjectError();
 								}
 
@@ -259,16 +259,16 @@ namespace KHPreviewControl
 												getPreviewDocRet = new Uri(newDoc);
 												goto Cleanup;
 											} catch (System.Exception ex15) {
-												ProjectData.SetProjectError((System.Exception)ex15);
-												System.Exception e1 = (System.Exception)ex15;
+												ProjectData.SetProjectError(ex15);
+												System.Exception e1 = ex15;
 												ProjectData.ClearProjectError();
 											}
 
 											try {
 												getPreviewDocRet = new Uri("about:blank");
 											} catch (System.Exception ex16) {
-												ProjectData.SetProjectError((System.Exception)ex16);
-												System.Exception e2 = (System.Exception)ex16;
+												ProjectData.SetProjectError(ex16);
+												System.Exception e2 = ex16;
 												getPreviewDocRet = null;
 												ProjectData.ClearProjectError();
 											}
@@ -413,13 +413,13 @@ namespace KHPreviewControl
 											try {
 												System.IO.Directory.CreateDirectory(renderFolder);
 											} catch (System.Exception ex20) {
-												ProjectData.SetProjectError((System.Exception)ex20);
-												System.Exception ex = (System.Exception)ex20;
+												ProjectData.SetProjectError(ex20);
+												System.Exception ex = ex20;
 												ProjectData.ClearProjectError();
 											}
 										} catch (System.Exception ex21) {
-											ProjectData.SetProjectError((System.Exception)ex21);
-											System.Exception ex = (System.Exception)ex21;
+											ProjectData.SetProjectError(ex21);
+											System.Exception ex = ex21;
 											renderFolder = Globals.CreateATempFolder(false);
 											ProjectData.ClearProjectError();
 										}
@@ -428,7 +428,7 @@ namespace KHPreviewControl
 										try {
 											reader.Render();
 										} catch (System.Exception ex42) {
-											ProjectData.SetProjectError((System.Exception)ex42);
+											ProjectData.SetProjectError(ex42);
 											getPreviewDocRet = new Uri("about:blank");
 											ProjectData.ClearProjectError();
 											goto Cleanup;
@@ -466,16 +466,16 @@ namespace KHPreviewControl
 											getPreviewDocRet = new Uri(newDoc);
 											goto Cleanup;
 										} catch (System.Exception ex22) {
-											ProjectData.SetProjectError((System.Exception)ex22);
-											System.Exception ex = (System.Exception)ex22;
+											ProjectData.SetProjectError(ex22);
+											System.Exception ex = ex22;
 											ProjectData.ClearProjectError();
 										}
 
 										try {
 											getPreviewDocRet = new Uri("about:blank");
 										} catch (System.Exception ex23) {
-											ProjectData.SetProjectError((System.Exception)ex23);
-											System.Exception ex = (System.Exception)ex23;
+											ProjectData.SetProjectError(ex23);
+											System.Exception ex = ex23;
 											getPreviewDocRet = null;
 											ProjectData.ClearProjectError();
 										}
@@ -510,15 +510,15 @@ namespace KHPreviewControl
 											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), reader.HTMLBody, System.Text.Encoding.UTF8);
 											GetFileHits(newDoc + ".html");
 										} catch (System.Exception ex24) {
-											ProjectData.SetProjectError((System.Exception)ex24);
-											System.Exception ex = (System.Exception)ex24;
+											ProjectData.SetProjectError(ex24);
+											System.Exception ex = ex24;
 											try {
 												getPreviewDocRet = new Uri("about:blank");
 												ProjectData.ClearProjectError();
 												goto Cleanup;
 											} catch (System.Exception ex25) {
-												ProjectData.SetProjectError((System.Exception)ex25);
-												System.Exception ex1 = (System.Exception)ex25;
+												ProjectData.SetProjectError(ex25);
+												System.Exception ex1 = ex25;
 												getPreviewDocRet = null;
 												ProjectData.ClearProjectError();
 												goto Cleanup;
@@ -536,8 +536,8 @@ namespace KHPreviewControl
 											// template is missing, about:blank is returned.
 											mkill = GarlaZo.NetworkSecurity.FileExists(newDoc);
 										} catch (System.Exception ex26) {
-											ProjectData.SetProjectError((System.Exception)ex26);
-											System.Exception ex = (System.Exception)ex26;
+											ProjectData.SetProjectError(ex26);
+											System.Exception ex = ex26;
 											ProjectData.ClearProjectError();
 										}
 
@@ -606,7 +606,7 @@ namespace KHPreviewControl
 														try {
 															withBlock.Dispose();
 														} catch (System.Exception ex27) {
-															ProjectData.SetProjectError((System.Exception)ex27);
+															ProjectData.SetProjectError(ex27);
 															ProjectData.ClearProjectError();
 														}
 
@@ -618,7 +618,7 @@ namespace KHPreviewControl
 												try {
 													withBlock.Dispose();
 												} catch (System.Exception ex28) {
-													ProjectData.SetProjectError((System.Exception)ex28);
+													ProjectData.SetProjectError(ex28);
 													ProjectData.ClearProjectError();
 												}
 
@@ -626,12 +626,12 @@ namespace KHPreviewControl
 												GetFileHits(newDoc + ".html");
 											}
 											} catch (System.Exception ex43) {
-												ProjectData.SetProjectError((System.Exception)ex43);
+												ProjectData.SetProjectError(ex43);
 												try {
 													if (cnv != null)
 														cnv.Dispose();
 												} catch (System.Exception ex44) {
-													ProjectData.SetProjectError((System.Exception)ex44);
+													ProjectData.SetProjectError(ex44);
 												}
 												cnv = null;
 												getPreviewDocRet = new Uri("about:blank");
@@ -642,8 +642,8 @@ namespace KHPreviewControl
 											try {
 												getPreviewDocRet = new Uri("about:blank");
 											} catch (System.Exception ex29) {
-												ProjectData.SetProjectError((System.Exception)ex29);
-												System.Exception ex = (System.Exception)ex29;
+												ProjectData.SetProjectError(ex29);
+												System.Exception ex = ex29;
 												getPreviewDocRet = null;
 												ProjectData.ClearProjectError();
 											}
@@ -674,8 +674,8 @@ namespace KHPreviewControl
 											try {
 												mkill = GarlaZo.NetworkSecurity.FileExists(newDoc);
 											} catch (System.Exception ex30) {
-												ProjectData.SetProjectError((System.Exception)ex30);
-												System.Exception ex = (System.Exception)ex30;
+												ProjectData.SetProjectError(ex30);
+												System.Exception ex = ex30;
 												ProjectData.ClearProjectError();
 											}
 
@@ -737,7 +737,7 @@ namespace KHPreviewControl
 															try {
 																withBlock.Dispose();
 															} catch (System.Exception ex31) {
-																ProjectData.SetProjectError((System.Exception)ex31);
+																ProjectData.SetProjectError(ex31);
 																ProjectData.ClearProjectError();
 															}
 
@@ -749,7 +749,7 @@ namespace KHPreviewControl
 													try {
 														withBlock.Dispose();
 													} catch (System.Exception ex32) {
-														ProjectData.SetProjectError((System.Exception)ex32);
+														ProjectData.SetProjectError(ex32);
 														ProjectData.ClearProjectError();
 													}
 
@@ -780,23 +780,23 @@ namespace KHPreviewControl
 													getPreviewDocRet = new Uri("about:blank");
 													goto Cleanup;
 												} catch (System.Exception ex33) {
-													ProjectData.SetProjectError((System.Exception)ex33);
-													System.Exception ex = (System.Exception)ex33;
+													ProjectData.SetProjectError(ex33);
+													System.Exception ex = ex33;
 													getPreviewDocRet = null;
 													ProjectData.ClearProjectError();
 													goto Cleanup;
 												}
 											}
 										} catch (System.Exception ex34) {
-											ProjectData.SetProjectError((System.Exception)ex34);
-											System.Exception ex = (System.Exception)ex34;
+											ProjectData.SetProjectError(ex34);
+											System.Exception ex = ex34;
 											try {
 												getPreviewDocRet = new Uri("about:blank");
 												ProjectData.ClearProjectError();
 												goto Cleanup;
 											} catch (System.Exception ex35) {
-												ProjectData.SetProjectError((System.Exception)ex35);
-												System.Exception ex1 = (System.Exception)ex35;
+												ProjectData.SetProjectError(ex35);
+												System.Exception ex1 = ex35;
 												getPreviewDocRet = null;
 												ProjectData.ClearProjectError();
 												goto Cleanup;
@@ -830,15 +830,15 @@ namespace KHPreviewControl
 											sPreviewHtml += "\r\n</html>";
 											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 										} catch (System.Exception ex36) {
-											ProjectData.SetProjectError((System.Exception)ex36);
-											System.Exception ex = (System.Exception)ex36;
+											ProjectData.SetProjectError(ex36);
+											System.Exception ex = ex36;
 											try {
 												getPreviewDocRet = new Uri("about:blank");
 												ProjectData.ClearProjectError();
 												goto Cleanup;
 											} catch (System.Exception ex37) {
-												ProjectData.SetProjectError((System.Exception)ex37);
-												System.Exception ex1 = (System.Exception)ex37;
+												ProjectData.SetProjectError(ex37);
+												System.Exception ex1 = ex37;
 												getPreviewDocRet = null;
 												ProjectData.ClearProjectError();
 												goto Cleanup;
@@ -875,15 +875,15 @@ namespace KHPreviewControl
 											sPreviewHtml += "\r\n</html>";
 											GarlaZo.NetworkSecurity.FileWriteAllText((newDoc + ".html"), sPreviewHtml, System.Text.Encoding.UTF8);
 										} catch (System.Exception ex38) {
-											ProjectData.SetProjectError((System.Exception)ex38);
-											System.Exception ex = (System.Exception)ex38;
+											ProjectData.SetProjectError(ex38);
+											System.Exception ex = ex38;
 											try {
 												getPreviewDocRet = new Uri("about:blank");
 												ProjectData.ClearProjectError();
 												goto Cleanup;
 											} catch (System.Exception ex39) {
-												ProjectData.SetProjectError((System.Exception)ex39);
-												System.Exception ex1 = (System.Exception)ex39;
+												ProjectData.SetProjectError(ex39);
+												System.Exception ex1 = ex39;
 												getPreviewDocRet = null;
 												ProjectData.ClearProjectError();
 												goto Cleanup;
@@ -906,15 +906,15 @@ namespace KHPreviewControl
 						}
 						getPreviewDocRet = new Uri("about:blank");
 					} catch (System.Exception ex40) {
-						ProjectData.SetProjectError((System.Exception)ex40);
-						System.Exception ex = (System.Exception)ex40;
+						ProjectData.SetProjectError(ex40);
+						System.Exception ex = ex40;
 						try {
 							getPreviewDocRet = new Uri("about:blank");
 							ProjectData.ClearProjectError();
 							goto Cleanup;
 						} catch (System.Exception ex41) {
-							ProjectData.SetProjectError((System.Exception)ex41);
-							System.Exception ex1 = (System.Exception)ex41;
+							ProjectData.SetProjectError(ex41);
+							System.Exception ex1 = ex41;
 							getPreviewDocRet = null;
 							ProjectData.ClearProjectError();
 							goto Cleanup;

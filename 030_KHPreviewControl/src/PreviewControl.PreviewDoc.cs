@@ -47,21 +47,21 @@ namespace KHPreviewControl
 				}
 
 			} else {
-				bool DoThis = false;
+				bool bAlreadyShown = false;
 				try {
 					if (CurrentUri is null)
 						CurrentUri = new Uri("about:blank");
 					// If the pane already shows this document's generated page, the page is not
 					// rebuilt and CurrentUri is handed back unchanged at the bottom. A null
 					// CurrentUri is first replaced with about:blank so the comparison can run.
-					DoThis = (new Uri((newDoc + ".html")).ToString() == CurrentUri.ToString());
+					bAlreadyShown = (new Uri((newDoc + ".html")).ToString() == CurrentUri.ToString());
 				} catch (System.Exception ex2) {
 					ProjectData.SetProjectError(ex2);
 					System.Exception e = ex2;
 					ProjectData.ClearProjectError();
 				}
 
-				if (!DoThis) {
+				if (!bAlreadyShown) {
 					bool bFileExists = false;
 					try {
 						// An existing sidecar page is deleted so it is always rebuilt from the

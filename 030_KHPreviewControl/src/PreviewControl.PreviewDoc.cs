@@ -158,13 +158,13 @@ namespace KHPreviewControl
 								}
 							}
 						} else {
-							string upxt = "";
+							string sExtension = "";
 							try {
 								// Everything after the last dot, upper-cased, so
 								// "C:\Cases\Brief.Pdf" gives "PDF". With no dot, LastIndexOf is -1
-								// and the whole path becomes upxt, which then falls to the
+								// and the whole path becomes sExtension, which then falls to the
 								// unsupported notice.
-								upxt = newDoc.Substring((newDoc.LastIndexOf(".") + 1)).ToUpperInvariant();
+								sExtension = newDoc.Substring((newDoc.LastIndexOf(".") + 1)).ToUpperInvariant();
 							} catch (System.Exception ex13) {
 								ProjectData.SetProjectError(ex13);
 								System.Exception ex = ex13;
@@ -174,7 +174,7 @@ namespace KHPreviewControl
 							// The & operator does not short-circuit, so IsValidPDF runs for every
 							// file whatever its extension. Only a PDF that fails the check gets
 							// the "corrupted" notice, which is returned at once.
-							if (upxt == "PDF" & !LanneVan.Pose.IsValidPDF(newDoc, string.Empty)) {
+							if (sExtension == "PDF" & !LanneVan.Pose.IsValidPDF(newDoc, string.Empty)) {
 								string txt = "";
 								try {
 									txt = Globals.HTMLEncode(msPreviewDocName);
@@ -207,19 +207,19 @@ namespace KHPreviewControl
 							// configured previewer cannot be used. For "Evlavel" that happens
 							// every time. "Moon" and "DevExpress" are diverted only when
 							// Ghostscript and their own viewer are both unavailable.
-							if (upxt == "PDF" & (AdobePreviewer == "Adobe" & !RegCode.IsAcrobatActive())) {
-								upxt = "PDFNOADOBE";
-							} else if (upxt == "PDF" & (AdobePreviewer == "Evlavel")) {
-								upxt = "PDFNOADOBE";
-							} else if (upxt == "PDF" & (AdobePreviewer == "Moon" & (!RegCode.IsGhostscriptActive() & !Globals.HasMoonPDF))) {
-								upxt = "PDFNOADOBE";
-							} else if (upxt == "PDF" & (AdobePreviewer == "DevExpress" & (!RegCode.IsGhostscriptActive() & !Globals.HasDevExpressViewer))) {
-								upxt = "PDFNOADOBE";
-							} else if (upxt == "PDF" & (AdobePreviewer == "GhostScript" & !RegCode.IsGhostscriptActive())) {
-								upxt = "PDFNOADOBE";
+							if (sExtension == "PDF" & (AdobePreviewer == "Adobe" & !RegCode.IsAcrobatActive())) {
+								sExtension = "PDFNOADOBE";
+							} else if (sExtension == "PDF" & (AdobePreviewer == "Evlavel")) {
+								sExtension = "PDFNOADOBE";
+							} else if (sExtension == "PDF" & (AdobePreviewer == "Moon" & (!RegCode.IsGhostscriptActive() & !Globals.HasMoonPDF))) {
+								sExtension = "PDFNOADOBE";
+							} else if (sExtension == "PDF" & (AdobePreviewer == "DevExpress" & (!RegCode.IsGhostscriptActive() & !Globals.HasDevExpressViewer))) {
+								sExtension = "PDFNOADOBE";
+							} else if (sExtension == "PDF" & (AdobePreviewer == "GhostScript" & !RegCode.IsGhostscriptActive())) {
+								sExtension = "PDFNOADOBE";
 							}
 
-							switch (upxt) {
+							switch (sExtension) {
 								case "PDF":
 							{
 										mbIsPDF = true;
@@ -667,8 +667,8 @@ namespace KHPreviewControl
 								case "EML":
 							{
 										// Converted PDFs are labelled "PDF" again from here on.
-										if (upxt == "PDFNOADOBE")
-											upxt = "PDF";
+										if (sExtension == "PDFNOADOBE")
+											sExtension = "PDF";
 										try {
 											bool mkill = false;
 											try {
@@ -754,7 +754,7 @@ namespace KHPreviewControl
 													}
 
 													cnv = null;
-													if (upxt == "EML") {
+													if (sExtension == "EML") {
 														string cont = System.IO.File.ReadAllText(newDoc + ".html");
 														// For e-mails, the generated page has everything
 														// from the Courier span up to the fields marker
@@ -869,7 +869,7 @@ namespace KHPreviewControl
 											sPreviewHtml += "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
 											// The unsupported notice shows the file URI and the
 											// upper-cased extension.
-											sPreviewHtml += "\r\n<span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>File: " + new Uri(newDoc).AbsoluteUri.ToString() + " cannot be previewed.<br><br>\"" + upxt + "\" files are not supported by the Previewer.";
+											sPreviewHtml += "\r\n<span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>File: " + new Uri(newDoc).AbsoluteUri.ToString() + " cannot be previewed.<br><br>\"" + sExtension + "\" files are not supported by the Previewer.";
 											sPreviewHtml += "\r\n    </div>";
 											sPreviewHtml += "\r\n  </body>";
 											sPreviewHtml += "\r\n</html>";

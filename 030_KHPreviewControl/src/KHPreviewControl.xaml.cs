@@ -95,20 +95,20 @@ namespace KHPreviewControl
                 // The handler is captured once so the same delegate is removed from the old timer
                 // and added to the new one; with a fresh delegate on each side, the removal would
                 // still match by target and method.
-                EventHandler obj = mdtPreviewTimer_Tick;
+                EventHandler oTickHandler = mdtPreviewTimer_Tick;
                 // The old timer is unhooked before the field is replaced, so a timer swapped out
                 // or set to null no longer raises mdtPreviewTimer_Tick. A timer that is still
                 // running keeps ticking but reaches no handler.
-                System.Windows.Forms.Timer temp0 = _mdtPreviewTimer;
-                if (temp0 != null)
+                System.Windows.Forms.Timer oOldTimer = _mdtPreviewTimer;
+                if (oOldTimer != null)
                 {
-                    temp0.Tick -= obj;
+                    oOldTimer.Tick -= oTickHandler;
                 }
                 _mdtPreviewTimer = value;
-                System.Windows.Forms.Timer temp1 = _mdtPreviewTimer;
-                if (temp1 != null)
+                System.Windows.Forms.Timer oNewTimer = _mdtPreviewTimer;
+                if (oNewTimer != null)
                 {
-                    temp1.Tick += obj;
+                    oNewTimer.Tick += oTickHandler;
                 }
             }
         }
@@ -130,17 +130,17 @@ namespace KHPreviewControl
             set
             {
                 // Captured once so the removal and the addition use the same handler.
-                EventHandler obj = mdtRefocusTimer_Tick;
-                System.Windows.Forms.Timer temp0 = _mdtRefocusTimer;
-                if (temp0 != null)
+                EventHandler oTickHandler = mdtRefocusTimer_Tick;
+                System.Windows.Forms.Timer oOldTimer = _mdtRefocusTimer;
+                if (oOldTimer != null)
                 {
-                    temp0.Tick -= obj;
+                    oOldTimer.Tick -= oTickHandler;
                 }
                 _mdtRefocusTimer = value;
-                System.Windows.Forms.Timer temp1 = _mdtRefocusTimer;
-                if (temp1 != null)
+                System.Windows.Forms.Timer oNewTimer = _mdtRefocusTimer;
+                if (oNewTimer != null)
                 {
-                    temp1.Tick += obj;
+                    oNewTimer.Tick += oTickHandler;
                 }
             }
         }

@@ -128,59 +128,59 @@ public class SelectCaseAssociates : Window, IComponentConnector
 		txtTo.Text = "";
 		txtCC.Text = "";
 		txtBCC.Text = "";
-		List<string>.Enumerator enumerator = default(List<string>.Enumerator);
+		List<string>.Enumerator oToEnumerator = default(List<string>.Enumerator);
 		try
 		{
-			enumerator = CurrentRecList.ToList.GetEnumerator();
-			while (enumerator.MoveNext())
+			oToEnumerator = CurrentRecList.ToList.GetEnumerator();
+			while (oToEnumerator.MoveNext())
 			{
-				string current = enumerator.Current;
+				string sToAddress = oToEnumerator.Current;
 				if (Operators.CompareString(txtTo.Text, "", TextCompare: false) != 0)
 				{
 					txtTo.Text += "; ";
 				}
-				txtTo.Text += current;
+				txtTo.Text += sToAddress;
 			}
 		}
 		finally
 		{
-			enumerator.Dispose();
+			oToEnumerator.Dispose();
 		}
-		List<string>.Enumerator enumerator2 = default(List<string>.Enumerator);
+		List<string>.Enumerator oCCEnumerator = default(List<string>.Enumerator);
 		try
 		{
-			enumerator2 = CurrentRecList.CCList.GetEnumerator();
-			while (enumerator2.MoveNext())
+			oCCEnumerator = CurrentRecList.CCList.GetEnumerator();
+			while (oCCEnumerator.MoveNext())
 			{
-				string current2 = enumerator2.Current;
+				string sCCAddress = oCCEnumerator.Current;
 				if (Operators.CompareString(txtCC.Text, "", TextCompare: false) != 0)
 				{
 					txtCC.Text += "; ";
 				}
-				txtCC.Text += current2;
+				txtCC.Text += sCCAddress;
 			}
 		}
 		finally
 		{
-			enumerator2.Dispose();
+			oCCEnumerator.Dispose();
 		}
-		List<string>.Enumerator enumerator3 = default(List<string>.Enumerator);
+		List<string>.Enumerator oBCCEnumerator = default(List<string>.Enumerator);
 		try
 		{
-			enumerator3 = CurrentRecList.BCCList.GetEnumerator();
-			while (enumerator3.MoveNext())
+			oBCCEnumerator = CurrentRecList.BCCList.GetEnumerator();
+			while (oBCCEnumerator.MoveNext())
 			{
-				string current3 = enumerator3.Current;
+				string sBCCAddress = oBCCEnumerator.Current;
 				if (Operators.CompareString(txtBCC.Text, "", TextCompare: false) != 0)
 				{
 					txtBCC.Text += "; ";
 				}
-				txtBCC.Text += current3;
+				txtBCC.Text += sBCCAddress;
 			}
 		}
 		finally
 		{
-			enumerator3.Dispose();
+			oBCCEnumerator.Dispose();
 		}
 	}
 

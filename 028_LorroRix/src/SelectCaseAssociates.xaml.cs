@@ -187,7 +187,7 @@ public class SelectCaseAssociates : Window, IComponentConnector
 	private void SelectCaseAssociates_MouseDown(object sender, MouseButtonEventArgs e)
 	{
 		gbHeaderDoubleClicked = false;
-		bool flag = default(bool);
+		bool bDoubleClick = default(bool);
 		if (e.LeftButton == MouseButtonState.Pressed)
 		{
 			long ticks = DateAndTime.Now.Ticks;
@@ -198,10 +198,10 @@ public class SelectCaseAssociates : Window, IComponentConnector
 			}
 			if (checked(ticks - mnLastHeaderLeftButtonUp) < 2000000)
 			{
-				flag = true;
+				bDoubleClick = true;
 			}
 			mnLastHeaderLeftButtonUp = ticks;
-			if (!flag)
+			if (!bDoubleClick)
 			{
 				DragMove();
 			}

@@ -214,24 +214,24 @@ public class SelectCaseAssociates : Window, IComponentConnector
 
 	private void RemoveListItemFrom(List<string> TL, string sValue)
 	{
-		int num = 0;
-		while (num < TL.Count)
+		int nIdx = 0;
+		while (nIdx < TL.Count)
 		{
-			if (Operators.CompareString(TL[num].ToLower(), sValue.ToLower(), TextCompare: false) == 0)
+			if (Operators.CompareString(TL[nIdx].ToLower(), sValue.ToLower(), TextCompare: false) == 0)
 			{
-				TL.RemoveAt(num);
+				TL.RemoveAt(nIdx);
 			}
 			else
 			{
-				num = checked(num + 1);
+				nIdx = checked(nIdx + 1);
 			}
 		}
 	}
 
 	private void AddListItemTo(List<string> TL, string sValue)
 	{
-		int num = TL.Count - 1;
-		for (int i = 0; i <= num; i = checked(i + 1))
+		int nLast = TL.Count - 1;
+		for (int i = 0; i <= nLast; i = checked(i + 1))
 		{
 			if (Operators.CompareString(TL[i].ToLower(), sValue.ToLower(), TextCompare: false) == 0)
 			{

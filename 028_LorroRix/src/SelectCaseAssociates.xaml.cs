@@ -408,41 +408,41 @@ public class SelectCaseAssociates : Window, IComponentConnector
 			lvAssociates.ItemsSource = associateList;
 			return;
 		}
-		List<CaseAssociate> list = new List<CaseAssociate>();
-		List<CaseAssociate>.Enumerator enumerator = default(List<CaseAssociate>.Enumerator);
+		List<CaseAssociate> lFound = new List<CaseAssociate>();
+		List<CaseAssociate>.Enumerator oEnumerator = default(List<CaseAssociate>.Enumerator);
 		try
 		{
-			enumerator = associateList.GetEnumerator();
-			while (enumerator.MoveNext())
+			oEnumerator = associateList.GetEnumerator();
+			while (oEnumerator.MoveNext())
 			{
-				CaseAssociate current = enumerator.Current;
-				bool flag = false;
-				if (current.Name.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				CaseAssociate oAssociate = oEnumerator.Current;
+				bool bAdded = false;
+				if (oAssociate.Name.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
-					flag = true;
+					lFound.Add(oAssociate);
+					bAdded = true;
 				}
-				if (!flag && current.Code.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				if (!bAdded && oAssociate.Code.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
-					flag = true;
+					lFound.Add(oAssociate);
+					bAdded = true;
 				}
-				if (!flag && current.Email.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				if (!bAdded && oAssociate.Email.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
-					flag = true;
+					lFound.Add(oAssociate);
+					bAdded = true;
 				}
-				if (!flag && current.FullName.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				if (!bAdded && oAssociate.FullName.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
+					lFound.Add(oAssociate);
 				}
 			}
 		}
 		finally
 		{
-			enumerator.Dispose();
+			oEnumerator.Dispose();
 		}
-		lvAssociates.ItemsSource = list;
+		lvAssociates.ItemsSource = lFound;
 	}
 
 	private void btnClear_Click(object sender, RoutedEventArgs e)

@@ -92,19 +92,19 @@ namespace KHPreviewControl
             }
 
             if (resourceString == null) return "";
-            int num = sValues.Length;
+            int nCount = sValues.Length;
             // The placeholder is "%" plus the index padded to two digits: index 3 gives "%03" and
             // index 12 gives "%12". Above 99 only the last two digits are kept, so the 100th value
             // targets "%00". Substitution runs from the highest index down, so a value containing
             // text like "%01" is replaced again when index 1 is processed.
-            for (int index = num; index >= 1; index += -1)
+            for (int index = nCount; index >= 1; index += -1)
             {
-                string str2 = sValues[index - 1];
-                if (string.IsNullOrEmpty(str2))
-                    str2 = "";
-                str2 = str2.Replace("'", "''");
-                string str3 = Strings.Right("00" + index.ToString(), 2);
-                resourceString = resourceString.Replace("%" + str3, str2);
+                string sValue = sValues[index - 1];
+                if (string.IsNullOrEmpty(sValue))
+                    sValue = "";
+                sValue = sValue.Replace("'", "''");
+                string sPlaceholderIndex = Strings.Right("00" + index.ToString(), 2);
+                resourceString = resourceString.Replace("%" + sPlaceholderIndex, sValue);
             }
             return resourceString;
         }
@@ -151,16 +151,16 @@ namespace KHPreviewControl
                 return "";
             }
             if (resourceString == null) return "";
-            int num = sValues.Length;
+            int nCount = sValues.Length;
 
-            for (int index = num; index >= 1; index += -1)
+            for (int index = nCount; index >= 1; index += -1)
             {
-                string str2 = sValues[index - 1];
-                if (string.IsNullOrEmpty(str2))
-                    str2 = "";
-                str2 = str2.Replace("'", "''");
-                string str3 = Strings.Right("00" + index.ToString(), 2);
-                resourceString = resourceString.Replace("%" + str3, str2);
+                string sValue = sValues[index - 1];
+                if (string.IsNullOrEmpty(sValue))
+                    sValue = "";
+                sValue = sValue.Replace("'", "''");
+                string sPlaceholderIndex = Strings.Right("00" + index.ToString(), 2);
+                resourceString = resourceString.Replace("%" + sPlaceholderIndex, sValue);
             }
             return resourceString;
         }
@@ -535,14 +535,14 @@ namespace KHPreviewControl
             }
 
             if (resourceString == null) return "";
-            int num = sValues.Length;
-            for (int index = num; index >= 1; index += -1)
+            int nCount = sValues.Length;
+            for (int index = nCount; index >= 1; index += -1)
             {
-                string str2 = sValues[index - 1];
-                if (string.IsNullOrEmpty(str2))
-                    str2 = "";
-                string str3 = Strings.Right("00" + index.ToString(), 2);
-                resourceString = resourceString.Replace("%" + str3, str2);
+                string sValue = sValues[index - 1];
+                if (string.IsNullOrEmpty(sValue))
+                    sValue = "";
+                string sPlaceholderIndex = Strings.Right("00" + index.ToString(), 2);
+                resourceString = resourceString.Replace("%" + sPlaceholderIndex, sValue);
             }
             return resourceString;
         }

@@ -41,7 +41,7 @@ internal class PDFConverter
     /// </summary>
     public static string ConvertToPDF(Dispatcher myDispatcher, int nTrackReference, int nVersion, bool bIncludeTrackChanges, ref bool bKillWord)
     {
-        string text = string.Empty;
+        string sFetchedFile = string.Empty;
         // msTempFolder must be set before any call. It is read both here and by the private
         // overload for its prefix test and copy target.
         if (string.IsNullOrEmpty(msTempFolder))
@@ -51,7 +51,7 @@ internal class PDFConverter
         string strtempfolder = msTempFolder;
         try
         {
-            text = GarlaZo.NetworkSecurity.FileGetForOpen(nTrackReference, nVersion, strtempfolder);
+            sFetchedFile = GarlaZo.NetworkSecurity.FileGetForOpen(nTrackReference, nVersion, strtempfolder);
         }
         catch (Exception ex)
         {
@@ -61,7 +61,7 @@ internal class PDFConverter
         }
         try
         {
-            if (!GarlaZo.NetworkSecurity.FileExists(text))
+            if (!GarlaZo.NetworkSecurity.FileExists(sFetchedFile))
             {
                 return string.Empty;
             }
@@ -72,12 +72,12 @@ internal class PDFConverter
             ProjectData.ClearProjectError();
             return string.Empty;
         }
-        string text2 = string.Empty;
+        string sExtension = string.Empty;
         try
         {
             // The lower-cased extension is used only for the empty check. The raw extension is
             // passed on and upper-cased by the private overload.
-            text2 = Path.GetExtension(text).ToLower();
+            sExtension = Path.GetExtension(sFetchedFile).ToLower();
         }
         catch (Exception ex3)
         {
@@ -86,30 +86,30 @@ internal class PDFConverter
             return string.Empty;
         }
         // A fetched file without an extension returns an empty string, not its own path.
-        if (string.IsNullOrEmpty(text2))
+        if (string.IsNullOrEmpty(sExtension))
         {
             return string.Empty;
         }
-        string str = string.Empty;
+        string sPdfPath = string.Empty;
         try
         {
             // The private overload can also throw, for example while building the PDF name. The
             // result is then treated like an empty string, and the fetched file is returned.
-            str = ConvertToPDF(text, Path.GetExtension(text), bIncludeTrackChanges, ref bKillWord);
+            sPdfPath = ConvertToPDF(sFetchedFile, Path.GetExtension(sFetchedFile), bIncludeTrackChanges, ref bKillWord);
         }
         catch (Exception ex4)
         {
             ProjectData.SetProjectError(ex4);
-            str = string.Empty;
+            sPdfPath = string.Empty;
             ProjectData.ClearProjectError();
         }
         // An empty result means no PDF. In that case the fetched file's path is returned so the
         // caller still has something to attach.
-        if (!string.IsNullOrEmpty(str))
+        if (!string.IsNullOrEmpty(sPdfPath))
         {
-            return str;
+            return sPdfPath;
         }
-        return text;
+        return sFetchedFile;
     }
 
     /// <summary>

@@ -121,26 +121,26 @@ internal class PDFConverter
     /// </summary>
     private static string ConvertToPDF(string strOriginalFileDoc, string strExtension, bool bIncludeTrackChanges, ref bool bKillWord)
     {
-        string text = "";
+        string sFileName = "";
         if (Operators.CompareString(strOriginalFileDoc, "", false) != 0)
         {
-            text = Path.GetFileName(strOriginalFileDoc);
+            sFileName = Path.GetFileName(strOriginalFileDoc);
             try
             {
-                bool flag = false;
+                bool bInTempFolder = false;
                 // Case-insensitive prefix test: does the file already sit under the temp folder? A
                 // path exactly as long as the folder does not count. With folder "C:\T",
                 // "c:\t\a.doc" matches and is not copied. Because this is a plain prefix test,
                 // "C:\Temp2\a.doc" also matches when the folder is "C:\Te".
                 if (strOriginalFileDoc.Length > msTempFolder.Length && Operators.CompareString(Strings.LCase(strOriginalFileDoc.Substring(0, msTempFolder.Length)), Strings.LCase(msTempFolder), false) == 0)
-                    flag = true;
-                if (!flag)
+                    bInTempFolder = true;
+                if (!bInTempFolder)
                 {
                     // The copy overwrites any file of the same name in the temp folder. If the
                     // copy fails, the catch below leaves strOriginalFileDoc pointing at the
                     // source, so the PDF is then written next to the source file.
-                    GarlaZo.NetworkSecurity.FileCopy(strOriginalFileDoc, Path.Combine(msTempFolder, text), true);
-                    strOriginalFileDoc = Path.Combine(msTempFolder, text);
+                    GarlaZo.NetworkSecurity.FileCopy(strOriginalFileDoc, Path.Combine(msTempFolder, sFileName), true);
+                    strOriginalFileDoc = Path.Combine(msTempFolder, sFileName);
                 }
             }
             catch (Exception ex)
@@ -160,7 +160,7 @@ internal class PDFConverter
                     MailItem mailItem = null;
                     _Application applicationox = null;
                     Microsoft.Office.Interop.Outlook.Application application = null;
-                    bool flag2 = false;
+                    bool bWordHadDocuments = false;
                     try
                     {
                         application = (Microsoft.Office.Interop.Outlook.Application)GetOrCreateCOMObject("Outlook.Application");
@@ -239,25 +239,25 @@ internal class PDFConverter
                         // Word is attached to or started only after Outlook's reference is
                         // released. The RTF must already exist before Word opens it.
                         applicationox = (_Application)GetOrCreateCOMObject("Word.Application");
-                        // flag2 records whether Word already had open documents when this method
-                        // reached it. If so, the instance is treated as not ours and is only
+                        // bWordHadDocuments records whether Word already had open documents when this
+                        // method reached it. If so, the instance is treated as not ours and is only
                         // released. Otherwise Word is quit and bKillWord is raised so the caller
                         // knows Word was closed.
                         if (applicationox != null && applicationox.Documents != null && applicationox.Documents.Count > 0)
-                            flag2 = true;
+                            bWordHadDocuments = true;
                         // Both branches export the same RTF. The only difference is the export
                         // call: this one asks for the document with markup, so tracked revisions
                         // appear in the PDF.
                         if (bIncludeTrackChanges)
                         {
-                            object obj = strOriginalFileDoc + ".RTF";
+                            object oRtfPath = strOriginalFileDoc + ".RTF";
                             Document document = null;
                             try
                             {
                                 // Documents is read once. The intermediate collection object is
                                 // not released explicitly.
                                 Documents documents = applicationox.Documents;
-                                object filename = RuntimeHelpers.GetObjectValue(obj);
+                                object filename = RuntimeHelpers.GetObjectValue(oRtfPath);
                                 object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -321,7 +321,7 @@ internal class PDFConverter
                             }
                             // This branch releases only the reference. Documents the user already
                             // had open stay open in Word.
-                            if (flag2)
+                            if (bWordHadDocuments)
                             {
                                 try
                                 {
@@ -433,7 +433,7 @@ internal class PDFConverter
                                 document3 = null;
                             }
 
-                            if (flag2)
+                            if (bWordHadDocuments)
                             {
                                 try
                                 {
@@ -500,7 +500,7 @@ internal class PDFConverter
                         {
                             // If Word was never obtained, applicationox is null here. Quit then
                             // throws and is caught, so bKillWord stays unchanged in that case.
-                            if (!flag2)
+                            if (!bWordHadDocuments)
                             {
                                 try
                                 {
@@ -561,14 +561,15 @@ internal class PDFConverter
             case ".MHTML":
                 {
                     _Application applicationox2 = null;
-                    bool flag3 = false;
+                    bool bWordHadDocuments = false;
                     try
                     {
                         applicationox2 = (_Application)GetOrCreateCOMObject("Word.Application");
-                        // flag3 has the same rule as flag2. If Word already holds documents, the
-                        // instance is only released. Otherwise it is quit and bKillWord is set.
+                        // bWordHadDocuments has the same rule as in the .MSG case. If Word already holds
+                        // documents, the instance is only released. Otherwise it is quit and bKillWord
+                        // is set.
                         if (applicationox2 != null && applicationox2.Documents != null && applicationox2.Documents.Count > 0)
-                            flag3 = true;
+                            bWordHadDocuments = true;
                         if (bIncludeTrackChanges)
                         {
                             // The path to open is boxed because Word's Open takes it by reference.
@@ -640,7 +641,7 @@ internal class PDFConverter
                             }
                             // The same release-or-quit rule as the mail path. A Word instance that
                             // had documents before is left running.
-                            if (flag3)
+                            if (bWordHadDocuments)
                             {
                                 try
                                 {
@@ -745,7 +746,7 @@ internal class PDFConverter
                                 }
                                 document8 = null;
                             }
-                            if (flag3)
+                            if (bWordHadDocuments)
                             {
                                 try
                                 {
@@ -806,7 +807,7 @@ internal class PDFConverter
                         ProjectData.SetProjectError(ex39);
                         try
                         {
-                            if (!flag3)
+                            if (!bWordHadDocuments)
                             {
                                 try
                                 {
@@ -871,14 +872,14 @@ internal class PDFConverter
                         // PowerPoint calls. The same pattern repeats after open, export, close and
                         // quit.
                         System.Windows.Forms.Application.DoEvents();
-                        int num = 0;
+                        int nMajorVersion = 0;
                         try
                         {
                             string version = application4.Version;
                             // The major version is the text before the first dot, for example
-                            // "16.0" gives 16. If Version has no dot or is not numeric, num stays
-                            // 0 and the check below rejects it.
-                            num = Conversions.ToInteger(version.Substring(0, version.IndexOf(".")));
+                            // "16.0" gives 16. If Version has no dot or is not numeric, nMajorVersion
+                            // stays 0 and the check below rejects it.
+                            nMajorVersion = Conversions.ToInteger(version.Substring(0, version.IndexOf(".")));
                         }
                         catch (Exception ex45)
                         {
@@ -887,7 +888,7 @@ internal class PDFConverter
                         }
                         // When the major version is below 14, PowerPoint is quit at once and an
                         // empty string is returned without opening the file.
-                        if (num < 14)
+                        if (nMajorVersion < 14)
                         {
                             try
                             {
@@ -1044,12 +1045,12 @@ internal class PDFConverter
                     Workbook workbook = null;
                     try
                     {
-                        bool flag4 = false;
-                        // Excel uses the attach-first lookup, so a running Excel is reused. flag4
-                        // records whether it already had workbooks open.
+                        bool bExcelHadWorkbooks = false;
+                        // Excel uses the attach-first lookup, so a running Excel is reused.
+                        // bExcelHadWorkbooks records whether it already had workbooks open.
                         application5 = (Microsoft.Office.Interop.Excel.Application)GetOrCreateCOMObject("Excel.Application");
                         if (application5 != null && application5.Workbooks != null && application5.Workbooks.Count > 0)
-                            flag4 = true;
+                            bExcelHadWorkbooks = true;
                         // The workbook is opened with all optional arguments left at Excel's
                         // defaults.
                         workbook = application5.Workbooks.Open(strOriginalFileDoc, RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value));
@@ -1080,7 +1081,7 @@ internal class PDFConverter
                         }
                         // Excel is quit only when it had no open workbooks when attached. A user's
                         // existing Excel session is left running.
-                        if (!flag4)
+                        if (!bExcelHadWorkbooks)
                         {
                             // This Quit is not guarded. If it throws, the outer catch runs, quits
                             // again and returns an empty string, even though the PDF may already

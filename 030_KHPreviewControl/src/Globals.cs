@@ -325,7 +325,7 @@ namespace KHPreviewControl
             get
             {
                 string sBase;
-                bool b;
+                bool bBaseExists;
 
                 if (!string.IsNullOrEmpty(msEvlavelTempFolderPath))
                     return msEvlavelTempFolderPath;
@@ -351,7 +351,7 @@ namespace KHPreviewControl
                     }
                 }
 
-                b = false;
+                bBaseExists = false;
                 if (sBase == "")
                     return "";
 
@@ -369,14 +369,14 @@ namespace KHPreviewControl
 
                 try
                 {
-                    b = Directory.Exists(sBase);
+                    bBaseExists = Directory.Exists(sBase);
                 }
                 catch (Exception ex)
                 {
 
                 }
 
-                if (!b)
+                if (!bBaseExists)
                     return "";
 
                 sBase = Path.Combine(sBase, "Evlavel");
@@ -427,7 +427,7 @@ namespace KHPreviewControl
             get
             {
                 string sBase;
-                bool b;
+                bool bBaseExists;
 
                 if (!string.IsNullOrEmpty(msEvlavelApplicationFolderPath))
                     return msEvlavelApplicationFolderPath;
@@ -452,7 +452,7 @@ namespace KHPreviewControl
                     }
                 }
 
-                b = false;
+                bBaseExists = false;
                 if (sBase == "")
                     return "";
 
@@ -468,14 +468,14 @@ namespace KHPreviewControl
 
                 try
                 {
-                    b = Directory.Exists(sBase);
+                    bBaseExists = Directory.Exists(sBase);
                 }
                 catch (Exception ex)
                 {
 
                 }
 
-                if (!b)
+                if (!bBaseExists)
                     return "";
 
                 sBase = Path.Combine(sBase, "Evlavel");

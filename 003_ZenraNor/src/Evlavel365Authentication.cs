@@ -38,7 +38,7 @@ namespace ZenraNor
 			WebResponse webResponse = null;
 			Stream requestStream = null;
 			StreamReader streamReader = null;
-			string text = string.Empty;
+			string sResponse = string.Empty;
 			try
 			{
 				string uriString = msActiveTenantFirewall;
@@ -57,7 +57,7 @@ namespace ZenraNor
 				webResponse = httpWebRequest.GetResponse();
 				requestStream = webResponse.GetResponseStream();
 				streamReader = new StreamReader(requestStream);
-				text = streamReader.ReadToEnd();
+				sResponse = streamReader.ReadToEnd();
 			}
 			catch (Exception ex)
 			{
@@ -143,7 +143,7 @@ namespace ZenraNor
 					url = null;
 				}
 			}
-			if (text.IndexOf("success", 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+			if (sResponse.IndexOf("success", 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 			{
 				result = true;
 			}

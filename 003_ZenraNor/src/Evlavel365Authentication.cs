@@ -483,7 +483,7 @@ namespace ZenraNor
 			HttpWebResponse httpWebResponse;
 			HttpStatusCode statusCode;
 			StreamReader streamReader;
-			string text;
+			string sResponse;
 			if (httpWebRequest == null)
 			{
 				AzureAuthenticationFailed();
@@ -759,10 +759,10 @@ namespace ZenraNor
 						ProjectData.ClearProjectError();
 						return;
 					}
-					text = string.Empty;
+					sResponse = string.Empty;
 					try
 					{
-						text = streamReader.ReadToEnd();
+						sResponse = streamReader.ReadToEnd();
 					}
 					catch (Exception ex)
 					{
@@ -832,7 +832,7 @@ namespace ZenraNor
 						AzureLogonDTOResponse azureLogonDTOResponse = null;
 						try
 						{
-							azureLogonDTOResponse = javaScriptSerializer.Deserialize<AzureLogonDTOResponse>(text);
+							azureLogonDTOResponse = javaScriptSerializer.Deserialize<AzureLogonDTOResponse>(sResponse);
 						}
 						catch (Exception ex)
 						{
@@ -1081,10 +1081,10 @@ namespace ZenraNor
 								ProjectData.ClearProjectError();
 								return;
 							}
-							text = string.Empty;
+							sResponse = string.Empty;
 							try
 							{
-								text = streamReader.ReadToEnd();
+								sResponse = streamReader.ReadToEnd();
 							}
 							catch (Exception ex)
 							{
@@ -1152,7 +1152,7 @@ namespace ZenraNor
 							AzureLogonDTOSentResponse azureLogonDTOSentResponse = null;
 							try
 							{
-								azureLogonDTOSentResponse = javaScriptSerializer.Deserialize<AzureLogonDTOSentResponse>(text);
+								azureLogonDTOSentResponse = javaScriptSerializer.Deserialize<AzureLogonDTOSentResponse>(sResponse);
 							}
 							catch (Exception ex)
 							{
@@ -1186,7 +1186,7 @@ namespace ZenraNor
 								AzureAuthenticationFailed();
 								return;
 							}
-							text = evlavel365OTP.ResponseString;
+							sResponse = evlavel365OTP.ResponseString;
 							evlavel365OTP = null;
 						}
 						else
@@ -1195,7 +1195,7 @@ namespace ZenraNor
 							AzureAuthentication.RaiseCatastrophicFailure();
 						}
 					}
-					if (string.IsNullOrEmpty(text))
+					if (string.IsNullOrEmpty(sResponse))
 					{
 						AzureAuthenticationFailed();
 					}
@@ -1204,7 +1204,7 @@ namespace ZenraNor
 						AzureLogonResponse azureLogonResponse = null;
 						try
 						{
-							azureLogonResponse = javaScriptSerializer.Deserialize<AzureLogonResponse>(text);
+							azureLogonResponse = javaScriptSerializer.Deserialize<AzureLogonResponse>(sResponse);
 						}
 						catch (Exception ex)
 						{
@@ -1217,7 +1217,7 @@ namespace ZenraNor
 						}
 						else
 						{
-							text = string.Empty;
+							sResponse = string.Empty;
 							uriString = msAzureMaster + "api/Account/GetTenantAppDetails";
 							try
 							{
@@ -1391,10 +1391,10 @@ namespace ZenraNor
 										ProjectData.ClearProjectError();
 										return;
 									}
-									text = string.Empty;
+									sResponse = string.Empty;
 									try
 									{
-										text = streamReader.ReadToEnd();
+										sResponse = streamReader.ReadToEnd();
 									}
 									catch (Exception ex)
 									{
@@ -1460,7 +1460,7 @@ namespace ZenraNor
 									httpWebResponse = null;
 									httpWebRequest = null;
 
-									if (string.IsNullOrEmpty(text))
+									if (string.IsNullOrEmpty(sResponse))
 									{
 										AzureAuthenticationFailed();
 									}
@@ -1469,7 +1469,7 @@ namespace ZenraNor
 										AzureGetTenantResponse azureGetTenantResponse = null;
 										try
 										{
-											azureGetTenantResponse = javaScriptSerializer.Deserialize<AzureGetTenantResponse>(text);
+											azureGetTenantResponse = javaScriptSerializer.Deserialize<AzureGetTenantResponse>(sResponse);
 										}
 										catch (Exception ex)
 										{
@@ -1494,7 +1494,7 @@ namespace ZenraNor
 												AzureAuthenticationFailed();
 											else
 											{
-												text = string.Empty;
+												sResponse = string.Empty;
 												uriString = azureGetTenantResult.WebApiUrl.ToString().Trim();
 												if (uriString.Substring(uriString.Length - 1, 1) != "/")
 													uriString += "/";
@@ -1672,10 +1672,10 @@ namespace ZenraNor
 														ProjectData.ClearProjectError();
 														return;
 													}
-													text = string.Empty;
+													sResponse = string.Empty;
 													try
 													{
-														text = streamReader.ReadToEnd();
+														sResponse = streamReader.ReadToEnd();
 													}
 													catch (Exception ex)
 													{
@@ -1740,14 +1740,14 @@ namespace ZenraNor
 													}
 													httpWebResponse = null;
 													httpWebRequest = null;
-													if (string.IsNullOrEmpty(text))
+													if (string.IsNullOrEmpty(sResponse))
 														AzureAuthenticationFailed();
 													else
 													{
 														AzureGetTenantConnectionStringResponse azureGetTenantConnectionStringResponse = null;
 														try
 														{
-															azureGetTenantConnectionStringResponse = javaScriptSerializer.Deserialize<AzureGetTenantConnectionStringResponse>(text);
+															azureGetTenantConnectionStringResponse = javaScriptSerializer.Deserialize<AzureGetTenantConnectionStringResponse>(sResponse);
 														}
 														catch (Exception ex)
 														{
@@ -2045,10 +2045,10 @@ namespace ZenraNor
 																				ProjectData.ClearProjectError();
 																				return;
 																			}
-																			text = string.Empty;
+																			sResponse = string.Empty;
 																			try
 																			{
-																				text = streamReader.ReadToEnd();
+																				sResponse = streamReader.ReadToEnd();
 																			}
 																			catch (Exception ex)
 																			{
@@ -2113,7 +2113,7 @@ namespace ZenraNor
 																			}
 																			httpWebResponse = null;
 																			httpWebRequest = null;
-																			if (string.IsNullOrEmpty(text))
+																			if (string.IsNullOrEmpty(sResponse))
 																			{
 																				AzureAuthenticationFailed();
 																				return;

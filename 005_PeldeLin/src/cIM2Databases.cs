@@ -99,13 +99,13 @@ namespace PeldeLin
 				if (httpWebResponse != null)
 				{
 					streamReader = new StreamReader(httpWebResponse.GetResponseStream());
-					string str = streamReader.ReadToEnd();
+					string sResponse = streamReader.ReadToEnd();
 					streamReader.Dispose();
 					JavaScriptSerializer javaScriptSerializer1 = new JavaScriptSerializer();
 					// The JSON body must be an object whose "data" property holds the list; it
 					// maps onto the data setter. If deserialization throws, the exception
 					// propagates after the finally block releases the response.
-					cIM2Database = javaScriptSerializer1.Deserialize<cIM2Databases>(str);
+					cIM2Database = javaScriptSerializer1.Deserialize<cIM2Databases>(sResponse);
 				}
 			}
 			finally

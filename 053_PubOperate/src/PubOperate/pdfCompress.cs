@@ -422,18 +422,18 @@ namespace PubOperate
                         }
                         int nQuality = int.Parse(Quality);
                         int nCompressType = int.Parse(Kind);
-                        double num3 = 5;
+                        double maxChunks = 5;
                         // The chunk size is ceil(pages / 5). Example: 12 pages give 3 per chunk
                         // and 4 chunks; 7 pages give 2 per chunk, 3 full chunks and a remainder of
                         // 1.
-                        int pagesPerFile = (int)Math.Ceiling((double)(document.Pages.Count / num3));
-                        int num5 = document.Pages.Count / pagesPerFile;
-                        int num6 = document.Pages.Count % pagesPerFile;
+                        int pagesPerFile = (int)Math.Ceiling(document.Pages.Count / maxChunks);
+                        int fullChunks = document.Pages.Count / pagesPerFile;
+                        int remainingPages = document.Pages.Count % pagesPerFile;
                         List<Stream> list = new List<Stream>();
                         long streamsTotalSize = 0L;
                         long intCompressSize = 0L;
                         int j;
-                        for (j = 0; j < num5; j++)
+                        for (j = 0; j < fullChunks; j++)
                         {
                             Document document2 = new Document();
                             // k is 0-based and Pages is 1-based, hence k + 1.
@@ -463,11 +463,11 @@ namespace PubOperate
                             {
                             }
                         }
-                        if (num6 > 0)
+                        if (remainingPages > 0)
                         {
                             Document document3 = new Document();
-                            int num8 = num5 * pagesPerFile;
-                            for (int l = num8; l < num8 + num6; l++)
+                            int firstRemainingPage = fullChunks * pagesPerFile;
+                            for (int l = firstRemainingPage; l < firstRemainingPage + remainingPages; l++)
                             {
                                 try
                                 {
@@ -534,15 +534,15 @@ namespace PubOperate
                             WaitHandle.WaitAll(events);
                             // Example: length 1,000,000, chunks 1,100,000 before and 700,000 after
                             // compression give 1,000,000 - 400,000 = 600,000.
-                            long num7 = length - (streamsTotalSize - intCompressSize);
+                            long estimatedSize = length - (streamsTotalSize - intCompressSize);
                             // When compression grew the chunks, the original length is reported.
-                            if (intCompressSize > streamsTotalSize || num7 > length)
+                            if (intCompressSize > streamsTotalSize || estimatedSize > length)
                             {
                                 result = length;
                             }
                             else
                             {
-                                result = num7;
+                                result = estimatedSize;
                             }
                         }
                     }

@@ -44,68 +44,68 @@ internal class Util
     public static int[] GetPageList(string pageRange)
     {
         ArrayList arrayList = new ArrayList();
-        string[] array = pageRange.Split(new char[]
+        string[] parts = pageRange.Split(new char[]
         {
             ','
         });
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < parts.Length; i++)
         {
-            string text = array[i];
-            if (!(text == ""))
+            string part = parts[i];
+            if (!(part == ""))
             {
-                string[] array2 = text.Split(new char[]
+                string[] bounds = part.Split(new char[]
                 {
                     '-'
                 });
-                if (array2.Length == 1)
+                if (bounds.Length == 1)
                 {
-                    if (array2[0] != "")
+                    if (bounds[0] != "")
                     {
-                        arrayList.Add(int.Parse(array2[0]));
+                        arrayList.Add(int.Parse(bounds[0]));
                     }
                 }
-                else if (array2.Length > 1)
+                else if (bounds.Length > 1)
                 {
-                    int num = 0;
-                    int num2 = 0;
-                    if (array2[0] != "")
+                    int first = 0;
+                    int last = 0;
+                    if (bounds[0] != "")
                     {
-                        num = int.Parse(array2[0]);
+                        first = int.Parse(bounds[0]);
                     }
-                    if (array2[1] != "")
+                    if (bounds[1] != "")
                     {
-                        num2 = int.Parse(array2[1]);
+                        last = int.Parse(bounds[1]);
                     }
                     // A range with a missing or zero end yields only the other end, so "-4" gives
                     // 4; "0-0" and "-" yield nothing.
-                    if (num == 0 || num2 == 0)
+                    if (first == 0 || last == 0)
                     {
-                        if (num != num2)
+                        if (first != last)
                         {
-                            if (num == 0)
+                            if (first == 0)
                             {
-                                arrayList.Add(num2);
+                                arrayList.Add(last);
                             }
                             else
                             {
-                                arrayList.Add(num);
+                                arrayList.Add(first);
                             }
                         }
                     }
-                    else if (num == num2)
+                    else if (first == last)
                     {
-                        arrayList.Add(num);
+                        arrayList.Add(first);
                     }
-                    else if (num < num2)
+                    else if (first < last)
                     {
-                        for (int j = num; j <= num2; j++)
+                        for (int j = first; j <= last; j++)
                         {
                             arrayList.Add(j);
                         }
                     }
                     else
                     {
-                        for (int j = num; j >= num2; j--)
+                        for (int j = first; j >= last; j--)
                         {
                             arrayList.Add(j);
                         }
@@ -130,39 +130,39 @@ internal class Util
         List<int> list = new List<int>();
         try
         {
-            string[] array = pageSet.Split(new char[]
+            string[] parts = pageSet.Split(new char[]
             {
                 ','
             });
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < parts.Length; i++)
             {
-                int num = 0;
-                if (!array[i].Contains("-") && int.TryParse(array[i].Trim(), out num))
+                int page = 0;
+                if (!parts[i].Contains("-") && int.TryParse(parts[i].Trim(), out page))
                 {
-                    if (count == -1 || num <= count)
+                    if (count == -1 || page <= count)
                     {
-                        list.Add(num);
+                        list.Add(page);
                     }
                 }
                 else
                 {
-                    int num2 = 0;
-                    int num3 = 0;
-                    string[] array2 = array[i].Split(new char[]
+                    int first = 0;
+                    int last = 0;
+                    string[] bounds = parts[i].Split(new char[]
                     {
                         '-'
                     });
-                    int.TryParse(array2[0], out num2);
+                    int.TryParse(bounds[0], out first);
                     // A part with no dash that does not parse has only one element here, so the
                     // whole call ends in the catch and returns null.
-                    int.TryParse(array2[1], out num3);
-                    if (num2 >= num3)
+                    int.TryParse(bounds[1], out last);
+                    if (first >= last)
                     {
-                        int temp = num2;
-                        num2 = num3;
-                        num3 = temp;
+                        int temp = first;
+                        first = last;
+                        last = temp;
                     }
-                    for (int j = num2; j <= num3; j++)
+                    for (int j = first; j <= last; j++)
                     {
                         if (j > 0)
                         {

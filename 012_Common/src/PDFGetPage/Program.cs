@@ -148,8 +148,8 @@ namespace PDFGetPage
                         continue;
                     }
                     string item = string.Empty;
-                    int num3 = 0;
-                    AnalyzeRotateInfoSplitStr(strArray[i], ':', out item, out num3);
+                    int rotateValue = 0;
+                    AnalyzeRotateInfoSplitStr(strArray[i], ':', out item, out rotateValue);
                     // An empty or unparsable page list in a rotate entry means the rotation
                     // applies to every page.
                     List<int> pageItemList = GetPage(item, count);
@@ -180,7 +180,7 @@ namespace PDFGetPage
                         DraneZo.Rotation rotateOrientation = page.Rotate;
                         // Rotations are relative: each case adds the requested turn to the page's
                         // current angle modulo 360, e.g. on270 plus ROTATE_180 gives on90.
-                        Common.Define.EnumImgRotate rotateType = (Common.Define.EnumImgRotate)num3;
+                        Common.Define.EnumImgRotate rotateType = (Common.Define.EnumImgRotate)rotateValue;
                         switch (page.Rotate)
                         {
                             case DraneZo.Rotation.on0:
@@ -768,23 +768,23 @@ namespace PDFGetPage
                     }
                     else
                     {
-                        var num1 = 0;
-                        var num2 = 0;
+                        var first = 0;
+                        var last = 0;
                         var numList = strArg[i].Split('-');
-                        int.TryParse(numList[0], out num1);
+                        int.TryParse(numList[0], out first);
                         // A range with no second part throws here and the whole result becomes
                         // null.
-                        int.TryParse(numList[1], out num2);
+                        int.TryParse(numList[1], out last);
 
                         // Reversed ranges are swapped, so "5-2" yields 2,3,4,5.
-                        if (num1 >= num2)
+                        if (first >= last)
                         {
-                            var tmp = num1;
-                            num1 = num2;
-                            num2 = tmp;
+                            var tmp = first;
+                            first = last;
+                            last = tmp;
                         }
 
-                        for (int j = num1; j <= num2; j++)
+                        for (int j = first; j <= last; j++)
                         {
                             // count -1 means the page total is unknown and lifts the upper bound.
                             if (j > 0 && (j <= count || count == -1))

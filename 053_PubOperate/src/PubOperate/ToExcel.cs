@@ -235,15 +235,15 @@ namespace PubOperate
                 FileStream fs = new FileStream(Path.Combine(tempFolder, string.Format("{0}{1}.xls", tempPrex, i)), FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 try
                 {
-                int num1 = (i - 1) * j;
-                int num2 = (i * j > pageList.Count ? pageList.Count : i * j);
+                int batchStart = (i - 1) * j;
+                int batchEnd = (i * j > pageList.Count ? pageList.Count : i * j);
                 // When the page list is empty, this forces one iteration, and pageList[0] then
                 // throws; the catch absorbs that, so the temporary file is still written.
-                if (num2 == 0)
+                if (batchEnd == 0)
                 {
-                    num2 = 1;
+                    batchEnd = 1;
                 }
-                for (int j1 = num1; j1 < num2; j1++)
+                for (int j1 = batchStart; j1 < batchEnd; j1++)
                 {
                     // Each page is saved alone into a throwaway PDF so that the Excel export
                     // yields exactly one worksheet for it.
@@ -269,7 +269,7 @@ namespace PubOperate
                         // On failure, adds an empty sheet named after the page (unnamed when there
                         // is no such page) unless one was already added, so later sheet positions
                         // stay aligned with their pages.
-                        if (workbook.Worksheets.Count < j1 - num1 + 1)
+                        if (workbook.Worksheets.Count < j1 - batchStart + 1)
                         {
                             if (j1 < pageList.Count) { workbook.Worksheets.Add(pageList[j1].ToString()); }
                             else { workbook.Worksheets.Add(); }

@@ -23,7 +23,7 @@ internal class OperPdf
     /// </summary>
     public int PdfCompress(string pdfFile, string outFile, int Quality, string filePwd, string waterTxt, int waterPageNum, int compType)
     {
-        int num = 1;
+        int result = 1;
         Document document = null;
         Document document2 = null;
         Document document3 = null;
@@ -128,12 +128,12 @@ internal class OperPdf
             // Equal size counts as not smaller.
             if (memoryStream.Length >= fileInfo.Length)
             {
-                num = 2;
+                result = 2;
             }
             else
             {
                 document2.Save(outFile);
-                num = 0;
+                result = 0;
             }
             memoryStream.Close();
         }
@@ -154,6 +154,6 @@ internal class OperPdf
                 document2.Dispose();
             }
         }
-        return num;
+        return result;
     }
 }

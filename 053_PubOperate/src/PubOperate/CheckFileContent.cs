@@ -123,14 +123,14 @@ namespace PubOperate
 
                 string strContents = "";
 
-                int num = 0;
+                int pagesRead = 0;
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
                         // The limit counts pages that were read, not list positions, so a page
                         // that throws does not use up the quota.
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -138,7 +138,7 @@ namespace PubOperate
                         TextAbsorber textAbsorber = new TextAbsorber();
                         PdfFile.Pages[pageRange[i]].Accept(textAbsorber);
                         strContents += textAbsorber.Text.ToString();
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {
@@ -200,13 +200,13 @@ namespace PubOperate
                 NodeCollection paragraphs = wordFile.GetChildNodes(NodeType.Paragraph, true);
                 LayoutCollector collector = new LayoutCollector(wordFile);
 
-                int num = 0;
+                int pagesRead = 0;
                 //得到包含指定页数文档内容
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -249,7 +249,7 @@ namespace PubOperate
                         }
                         // Incremented even when no paragraph started on this page, so empty pages
                         // still count toward the limit.
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {
@@ -306,12 +306,12 @@ namespace PubOperate
                         pageRange.Add(i);
                     }
                 }
-                int num = 0;
+                int pagesRead = 0;
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -330,7 +330,7 @@ namespace PubOperate
                         Array.Copy(arryList, 0, nByte, 0, arryList.Length);
                         Array.Copy(byTemp, 0, nByte, arryList.Length, byTemp.Length);
                         arryList = nByte;
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {
@@ -390,13 +390,13 @@ namespace PubOperate
                     }
                 }
 
-                int num = 0;
+                int pagesRead = 0;
                 string strContents = "";
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -417,7 +417,7 @@ namespace PubOperate
                             }
                         }
 
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {

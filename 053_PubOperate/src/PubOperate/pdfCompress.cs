@@ -238,12 +238,12 @@ namespace PubOperate
         }
 
         /// <summary>
-        /// Replace takes a 1-based index, so num starts at 1 and also advances after a failed image
-        /// to stay in step with the collection.
+        /// Replace takes a 1-based index, so imageIndex starts at 1 and also advances after a failed
+        /// image to stay in step with the collection.
         /// </summary>
         private static void CompressXImage(XImageCollection images, int nQuality, int nResolution)
         {
-            int num = 1;
+            int imageIndex = 1;
             foreach (XImage ximage in images)
             {
                 try
@@ -254,13 +254,13 @@ namespace PubOperate
                     Bitmap bitmap = new Bitmap(memoryStream);
                     memoryStream = CompressImg(bitmap, nQuality);
                     bitmap.Dispose();
-                    images.Replace(num, memoryStream, nQuality);
+                    images.Replace(imageIndex, memoryStream, nQuality);
                     memoryStream.Close();
                 }
                 catch
                 {
                 }
-                num++;
+                imageIndex++;
             }
         }
 

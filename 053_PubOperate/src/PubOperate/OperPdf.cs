@@ -2511,7 +2511,7 @@ namespace PubOperate
                         if (objPage.Watermark.Image != null)
                         {
                             //这里还要判断整体图片大小，这个判断更准
-                            bool flag = false;
+                            bool watermarkFormFound = false;
                             // A form whose image has the same pixel size as the watermark image is
                             // treated as the watermark, and its bounding box is collapsed to zero
                             // so that nothing of it shows. Only the first match on the page is
@@ -2534,7 +2534,7 @@ namespace PubOperate
                                                     if (image_item.Width == objPage.Watermark.Image.Width && image_item.Height == objPage.Watermark.Image.Height)
                                                     {
                                                         XFormCollection[j].BBox = new DraneZo.Rectangle(0, 0, 0, 0);
-                                                        flag = true;
+                                                        watermarkFormFound = true;
                                                         break;
                                                     }
                                                 }
@@ -2551,7 +2551,7 @@ namespace PubOperate
                             // With no matching form, the page watermark itself is replaced by the
                             // same image with a zero-size rectangle, provided its current area is
                             // not empty.
-                            if (!flag)
+                            if (!watermarkFormFound)
                             {
                                 if (objPage.Watermark.Position.Width > 0 && objPage.Watermark.Position.Height > 0)
                                 {

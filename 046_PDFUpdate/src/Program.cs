@@ -51,8 +51,8 @@ namespace PDF_Update
                                 string rarFilePath = Application.StartupPath + "\\Update\\" + args[i];
                                 if (!File.Exists(unrarDestPath))
                                 {
-                                    DirectoryInfo DesktopFile = new DirectoryInfo(unrarDestPath);
-                                    DesktopFile.Create();
+                                    DirectoryInfo unrarDestDir = new DirectoryInfo(unrarDestPath);
+                                    unrarDestDir.Create();
                                     UnRAR(unrarDestPath, rarFilePath);
                                 }
                                 else
@@ -91,11 +91,11 @@ namespace PDF_Update
             string filepath = unrarDestPath.Trim();
             // The trailing backslash marks the destination as a folder (doubled, so that it does
             // not escape the closing quote), and -o+ overwrites existing files.
-            string exePath = string.Format("x -o+ \"{0}\" \"{1}\\\\\"", rarFilePath, filepath);
+            string arguments = string.Format("x -o+ \"{0}\" \"{1}\\\\\"", rarFilePath, filepath);
             using (System.Diagnostics.Process p = new System.Diagnostics.Process())
             {
                 p.StartInfo.FileName = "WinRAR.exe";
-                p.StartInfo.Arguments = exePath;
+                p.StartInfo.Arguments = arguments;
                 p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                 p.Start();
                 // Waiting here means the success message appears only after extraction has

@@ -86,7 +86,7 @@ namespace PdfVirtaulPrinter
                     // Working folder is the temp path plus "pdfVirtaul"; GetTempPath ends with a
                     // separator, so plain concatenation gives a valid path.
                     pdfCreator creator = new pdfCreator(Path.GetTempPath() + "pdfVirtaul", printname, inifile, user, file_count);
-                    if (creator.StarteConveret1(files, outDir)) result = 1;
+                    if (creator.StarteConveretAllowingInf(files, outDir)) result = 1;
                     Console.WriteLine("////////////end print/////////////////");
                 } else if (args.Length > 4 && cm == "infodatafile")
                 {

@@ -180,7 +180,7 @@ namespace PdfVirtaulPrinter
             return file.EndsWith(".inf", StringComparison.InvariantCultureIgnoreCase);
         }
 
-        public bool StarteConveret1(List<string> files, string outfiel)
+        public bool StarteConveretAllowingInf(List<string> files, string outfiel)
         {
             try
             {
@@ -190,7 +190,7 @@ namespace PdfVirtaulPrinter
                     if (_directConversionHelper.CanConvertDirectly(file) || IsInf(file))
                         directConversionFiles.Add(file);
                 var jobFolder = CreateJobFolderInSpool(directConversionFiles[0]);
-                var jobFolderFiles = CopyFilesToJobFolder1(jobFolder, directConversionFiles);
+                var jobFolderFiles = CopyFilesToJobFolderAllowingInf(jobFolder, directConversionFiles);
 
                 // Unlike StarteConveret, stamping is left enabled here, so the profile still has
                 // stamping on when the conversion runs.
@@ -198,7 +198,7 @@ namespace PdfVirtaulPrinter
                 {
                     AddWart(jobFolderFiles);
                 }
-                var infFile = CreateInfFile1(jobFolderFiles, jobFolder);
+                var infFile = CreateInfFileAllowingInf(jobFolderFiles, jobFolder);
 
                 return StarteConveretInf(infFile, outfiel);
             }
@@ -209,7 +209,7 @@ namespace PdfVirtaulPrinter
                 return false;
             }
         }
-        private List<JobFolderFile> CopyFilesToJobFolder1(string jobFolder,
+        private List<JobFolderFile> CopyFilesToJobFolderAllowingInf(string jobFolder,
             IList<string> directConversionFiles)
         {
             var jobFolderFiles = new List<JobFolderFile>();
@@ -220,8 +220,8 @@ namespace PdfVirtaulPrinter
                 {
                     // .inf files stay where they are, so both paths in the entry point to the
                     // original.
-                    var jobFolderFile6 = new JobFolderFile(originFile, originFile);
-                    jobFolderFiles.Add(jobFolderFile6);
+                    var infJobFolderFile = new JobFolderFile(originFile, originFile);
+                    jobFolderFiles.Add(infJobFolderFile);
                     continue;
                 }
                 var file = CopyFileToJobFolder(jobFolder, originFile);
@@ -231,7 +231,7 @@ namespace PdfVirtaulPrinter
             return jobFolderFiles;
         }
 
-        private string CreateInfFile1(IList<JobFolderFile> jobFolderFiles, string jobFolder)
+        private string CreateInfFileAllowingInf(IList<JobFolderFile> jobFolderFiles, string jobFolder)
         {
             // The .inf name is the first 12 characters of the first file's name, extension
             // included. For example, "QuarterlyReport.docx" gives "QuarterlyRep.inf".
@@ -245,7 +245,7 @@ namespace PdfVirtaulPrinter
 
             foreach (var jobFolderFile in jobFolderFiles)
             {
-                var sourceFileInfo = CreateSourceFileInfo1(jobFolderFile);
+                var sourceFileInfo = CreateSourceFileInfoAllowingInf(jobFolderFile);
                 jobInfo.SourceFiles.Add(sourceFileInfo);
             }
 
@@ -255,7 +255,7 @@ namespace PdfVirtaulPrinter
 
             return infFile;
         }
-        private SourceFileInfo CreateSourceFileInfo1(JobFolderFile jobFolderFile)
+        private SourceFileInfo CreateSourceFileInfoAllowingInf(JobFolderFile jobFolderFile)
         {
             // For an .inf input, only the first section is read. The file is then deleted, and it
             // is the caller's own file because .inf files are never copied. An .inf with no

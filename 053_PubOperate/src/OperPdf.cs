@@ -25,8 +25,8 @@ internal class OperPdf
     {
         int result = 1;
         Document document = null;
-        Document document2 = null;
-        Document document3 = null;
+        Document compressedDocument = null;
+        Document retryDocument = null;
         try
         {
             TextStamp textStamp = null;
@@ -75,7 +75,7 @@ internal class OperPdf
             }
             document = new Document(pdfFile, string.IsNullOrEmpty(filePwd) ? "" : filePwd);
             FileInfo fileInfo = new FileInfo(pdfFile);
-            document2 = new Document();
+            compressedDocument = new Document();
             // Pages are 1-based. Only pages 1..waterPageNum get the stamp, e.g. 3 stamps pages 1,
             // 2 and 3.
             for (int i = 1; i <= document.Pages.Count; i++)
@@ -89,7 +89,7 @@ internal class OperPdf
                     Page page = document.Pages[i];
                     // A page that throws while being stamped or copied is left out instead of
                     // failing the whole document.
-                    document2.Pages.Add(page);
+                    compressedDocument.Pages.Add(page);
                 }
                 catch
                 {
@@ -99,32 +99,32 @@ internal class OperPdf
             }
             try
             {
-                pdfCompress.PdfCompressByAspose(document2, (CompressType)compType, Quality, 72, true, "");
+                pdfCompress.PdfCompressByAspose(compressedDocument, (CompressType)compType, Quality, 72, true, "");
             }
             catch
             {
-                document3 = new Document();
+                retryDocument = new Document();
                 for (int j = 1; j <= document.Pages.Count; j++)
                 {
                     try
                     {
-                        document3.Pages.Add(document.Pages[j]);
+                        retryDocument.Pages.Add(document.Pages[j]);
                     }
                     catch
                     {
                     }
                 }
-                pdfCompress.PdfCompressByAspose(document3, (CompressType)compType, Quality, 72, false, "");
-                document2.FreeMemory();
-                document2.Dispose();
-                document2 = null;
-                document2 = document3;
+                pdfCompress.PdfCompressByAspose(retryDocument, (CompressType)compType, Quality, 72, false, "");
+                compressedDocument.FreeMemory();
+                compressedDocument.Dispose();
+                compressedDocument = null;
+                compressedDocument = retryDocument;
             }
 
             // The size is measured in memory first so that outFile is only created when the output
             // beats the input.
             MemoryStream memoryStream = new MemoryStream();
-            document2.Save(memoryStream, DraneZo.SaveFormat.Pdf);
+            compressedDocument.Save(memoryStream, DraneZo.SaveFormat.Pdf);
             // Equal size counts as not smaller.
             if (memoryStream.Length >= fileInfo.Length)
             {
@@ -132,14 +132,14 @@ internal class OperPdf
             }
             else
             {
-                document2.Save(outFile);
+                compressedDocument.Save(outFile);
                 result = 0;
             }
             memoryStream.Close();
         }
-        catch (Exception projectile)
+        catch (Exception ex)
         {
-            Util.writelog(string.Format("失败：{0}{1}", projectile.Message, projectile.StackTrace));
+            Util.writelog(string.Format("失败：{0}{1}", ex.Message, ex.StackTrace));
         }
         finally
         {
@@ -148,10 +148,10 @@ internal class OperPdf
                 document.FreeMemory();
                 document.Dispose();
             }
-            if (document2 != null)
+            if (compressedDocument != null)
             {
-                document2.FreeMemory();
-                document2.Dispose();
+                compressedDocument.FreeMemory();
+                compressedDocument.Dispose();
             }
         }
         return result;

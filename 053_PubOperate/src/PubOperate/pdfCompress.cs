@@ -435,13 +435,13 @@ namespace PubOperate
                         int j;
                         for (j = 0; j < fullChunks; j++)
                         {
-                            Document document2 = new Document();
+                            Document chunkDocument = new Document();
                             // k is 0-based and Pages is 1-based, hence k + 1.
                             for (int k = j * pagesPerFile; k < (j + 1) * pagesPerFile; k++)
                             {
                                 try
                                 {
-                                    document2.Pages.Add(document.Pages[k + 1]);
+                                    chunkDocument.Pages.Add(document.Pages[k + 1]);
                                 }
                                 catch
                                 {
@@ -449,14 +449,14 @@ namespace PubOperate
                             }
                             try
                             {
-                                if (document2.Pages.Count != 0)
+                                if (chunkDocument.Pages.Count != 0)
                                 {
                                     MemoryStream memoryStream = new MemoryStream();
-                                    document2.Save(memoryStream, SaveFormat.Pdf);
+                                    chunkDocument.Save(memoryStream, SaveFormat.Pdf);
                                     streamsTotalSize += memoryStream.Length;
                                     list.Add(memoryStream);
-                                    document2.FreeMemory();
-                                    document2.Dispose();
+                                    chunkDocument.FreeMemory();
+                                    chunkDocument.Dispose();
                                 }
                             }
                             catch
@@ -465,13 +465,13 @@ namespace PubOperate
                         }
                         if (remainingPages > 0)
                         {
-                            Document document3 = new Document();
+                            Document remainderDocument = new Document();
                             int firstRemainingPage = fullChunks * pagesPerFile;
                             for (int l = firstRemainingPage; l < firstRemainingPage + remainingPages; l++)
                             {
                                 try
                                 {
-                                    document3.Pages.Add(document.Pages[l + 1]);
+                                    remainderDocument.Pages.Add(document.Pages[l + 1]);
                                 }
                                 catch
                                 {
@@ -479,14 +479,14 @@ namespace PubOperate
                             }
                             try
                             {
-                                if (0 < document3.Pages.Count)
+                                if (0 < remainderDocument.Pages.Count)
                                 {
-                                    MemoryStream memoryStream2 = new MemoryStream();
-                                    document3.Save(memoryStream2, SaveFormat.Pdf);
-                                    streamsTotalSize += memoryStream2.Length;
-                                    list.Add(memoryStream2);
-                                    document3.FreeMemory();
-                                    document3.Dispose();
+                                    MemoryStream remainderStream = new MemoryStream();
+                                    remainderDocument.Save(remainderStream, SaveFormat.Pdf);
+                                    streamsTotalSize += remainderStream.Length;
+                                    list.Add(remainderStream);
+                                    remainderDocument.FreeMemory();
+                                    remainderDocument.Dispose();
                                 }
                             }
                             catch

@@ -82,10 +82,10 @@ namespace officeCompress
                     zipFile.CommitUpdate();
                     // The enumerator is taken after the placeholder commit, so it walks the entry
                     // list as it stood at that point.
-                    var enum1 = zipFile.GetEnumerator();
-                    while (enum1.MoveNext())
+                    var entries = zipFile.GetEnumerator();
+                    while (entries.MoveNext())
                     {
-                        string name = ((ZipEntry)enum1.Current).Name;
+                        string name = ((ZipEntry)entries.Current).Name;
                         // The content-types part is never touched.
                         if (name == "[Content_Types].xml")
                             continue;

@@ -311,21 +311,21 @@ namespace officeCompress
             {
                 string infile = args[0];
                 int quality = int.Parse(args[2]);
-                int resule1 = IsXfile(infile);
-                if (resule1 < 0) return 0;
-                if (resule1 == 0)
+                int zipCheck = IsXfile(infile);
+                if (zipCheck < 0) return 0;
+                if (zipCheck == 0)
                 {
                     // A non-zip input is converted to the packaged format first, compressed there
                     // and then written back in the format of the output extension.
-                    string infile1 = Conver(infile);
-                    if (string.IsNullOrEmpty(infile1)) return 0;
+                    string convertedFile = Conver(infile);
+                    if (string.IsNullOrEmpty(convertedFile)) return 0;
                     int result = 0;
-                    if (Compress(infile1, quality) && ConverOut(infile1, args[1]))
+                    if (Compress(convertedFile, quality) && ConverOut(convertedFile, args[1]))
                     {
                         result = 1;
                     }
                     // The intermediate file is deleted whether or not the later steps succeeded.
-                    System.IO.File.Delete(infile1);
+                    System.IO.File.Delete(convertedFile);
                     return result;
                 }
                 else

@@ -513,59 +513,59 @@ namespace PDFGetPage
                     node.Remove();
                 }
 
-                DraneZo.Document pdfDoc2 = new DraneZo.Document(outFileTemp + "pdf_" + batch + ".pdf");
-                int pagesCount = pdfDoc2.Pages.Count;
+                DraneZo.Document batchPdf = new DraneZo.Document(outFileTemp + "pdf_" + batch + ".pdf");
+                int pagesCount = batchPdf.Pages.Count;
 
-                FileStream fs1 = new FileStream(outFileTemp + "" + batch + ".docx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                FileStream batchDocxStream = new FileStream(outFileTemp + "" + batch + ".docx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 try
                 {
                 pageCountSum += pagesCount;
 
 
-                DraneZo.Document SubDoc3 = new DraneZo.Document();
+                DraneZo.Document pageDoc = new DraneZo.Document();
                 for (int nn = 1; nn <= pagesCount; nn++)
                 {
                     // The single-page document is emptied before each page so every conversion
                     // holds exactly one page.
-                    SubDoc3.Pages.Delete();
+                    pageDoc.Pages.Delete();
 
-                    DraneZo.Page page = pdfDoc2.Pages[nn];
+                    DraneZo.Page page = batchPdf.Pages[nn];
 
-                    SubDoc3.Pages.Add(page);
+                    pageDoc.Pages.Add(page);
 
-                    MemoryStream memoryStream2 = new MemoryStream(8 * 1024 * 1024);//初始化大小为8M内存栈
+                    MemoryStream pageStream = new MemoryStream(8 * 1024 * 1024);//初始化大小为8M内存栈
                     try
                     {
-                        SubDoc3.Save(memoryStream2, saveOptions);
-                        SubDoc3.FreeMemory();
+                        pageDoc.Save(pageStream, saveOptions);
+                        pageDoc.FreeMemory();
                     }
                     catch
                     {
                         // If a page fails to convert, an empty Word document is written in its
                         // place so the page sequence continues.
-                        fromDoc.Save(memoryStream2, ZenbeMex.SaveFormat.Docx);
+                        fromDoc.Save(pageStream, ZenbeMex.SaveFormat.Docx);
                     }
 
-                    ZenbeMex.Document toDocTemp = new ZenbeMex.Document(memoryStream2);
+                    ZenbeMex.Document toDocTemp = new ZenbeMex.Document(pageStream);
                     // Each page is appended separately, keeping its own formatting within the
                     // batch file.
                     batchDoc.AppendDocument(toDocTemp, ImportFormatMode.KeepSourceFormatting);
-                    memoryStream2.Close();
-                    memoryStream2.Dispose();
+                    pageStream.Close();
+                    pageStream.Dispose();
                     page.FreeMemory();
                 }
 
-                batchDoc.Save(fs1, SaveFormat.Docx);
-                fs1.Flush();
-                pdfDoc2.FreeMemory();
-                pdfDoc2.Dispose();
-                SubDoc3.FreeMemory();
-                SubDoc3.Dispose();
+                batchDoc.Save(batchDocxStream, SaveFormat.Docx);
+                batchDocxStream.Flush();
+                batchPdf.FreeMemory();
+                batchPdf.Dispose();
+                pageDoc.FreeMemory();
+                pageDoc.Dispose();
                 }
                 finally
                 {
-                    fs1.Close();
-                    fs1.Dispose();
+                    batchDocxStream.Close();
+                    batchDocxStream.Dispose();
                 }
             }
 

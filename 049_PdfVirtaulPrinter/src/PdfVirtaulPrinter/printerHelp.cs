@@ -130,8 +130,7 @@ namespace PdfVirtaulPrinter
 
         private bool CallProgramAsAdmin(string path, string arguments)
         {
-            var result = _shellExecuteHelper.RunAsAdmin(path, arguments) == ShellExecuteResult.Success;
-            return result;
+            return _shellExecuteHelper.RunAsAdmin(path, arguments) == ShellExecuteResult.Success;
         }
 
         /// <summary>

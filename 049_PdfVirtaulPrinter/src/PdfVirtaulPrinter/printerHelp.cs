@@ -56,16 +56,16 @@ namespace PdfVirtaulPrinter
             if (!Exists(printName))  return false;
             Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
 
-            using (Microsoft.Win32.RegistryKey registryParam = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports", false))
-            using (Microsoft.Win32.RegistryKey registryParam1 = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports\pdfcmon", false))
+            using (Microsoft.Win32.RegistryKey portsKey = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports", false))
+            using (Microsoft.Win32.RegistryKey pdfcmonKey = localMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Monitors\pdfcmon\Ports\pdfcmon", false))
             {
-            Object objParam = registryParam == null ? null : registryParam.GetValue("Program");
-            if (objParam == null) return false;
-            string print_port = objParam.ToString();
+            Object portsProgram = portsKey == null ? null : portsKey.GetValue("Program");
+            if (portsProgram == null) return false;
+            string print_port = portsProgram.ToString();
 
-            Object objParam1 = registryParam1 == null ? null : registryParam1.GetValue("Program");
-            if (objParam1 == null) return false;
-            string print_pdfcmon = objParam1.ToString();
+            Object pdfcmonProgram = pdfcmonKey == null ? null : pdfcmonKey.GetValue("Program");
+            if (pdfcmonProgram == null) return false;
+            string print_pdfcmon = pdfcmonProgram.ToString();
             
             // Both the Ports key and its pdfcmon subkey must point at runSoft; one match alone is
             // not enough.

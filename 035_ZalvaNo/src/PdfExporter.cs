@@ -14,13 +14,13 @@ internal static class PdfExporter
 		internal void AttachFile(string filePath)
 		{
 			DateTime lastWriteTime = File.GetLastWriteTime(filePath);
-			PDFDocumentAttachment pDFDocumentAttachment = new PDFDocumentAttachment
+			PDFDocumentAttachment attachment = new PDFDocumentAttachment
 			{
 				FileName = filePath,
 				ModifyDate = lastWriteTime,
 				CreationDate = lastWriteTime
 			};
-			this.Document.Attachments.Add(pDFDocumentAttachment);
+			this.Document.Attachments.Add(attachment);
 		}
 	}
 
@@ -54,17 +54,16 @@ internal static class PdfExporter
 
 	private static void Build(ConversionOptions options)
 	{
-		List<PdfExporter.BookmarkEntry> list = null;
+		List<PdfExporter.BookmarkEntry> bookmarks = null;
 		PDFDocument pDFDocument = new PDFDocument(options.GetSourceName());
 		try
 		{
 			pDFDocument.SerialNumber = StringResolver.GetString(97331291);
-			list = PdfExporter.ImportFiles(pDFDocument, options);
-			PdfExporter.AddBookmarks(pDFDocument, list);
+			bookmarks = PdfExporter.ImportFiles(pDFDocument, options);
+			PdfExporter.AddBookmarks(pDFDocument, bookmarks);
 			// Bookmarks need the pages to be imported first. Attachments are embedded only when
 			// PdfA output is off.
-			bool flag = !options.GetConvOpts().PdfA;
-			if (flag)
+			if (!options.GetConvOpts().PdfA)
 			{
 				PdfExporter.AddAttachments(pDFDocument, options);
 			}
@@ -74,46 +73,45 @@ internal static class PdfExporter
 		finally
 		{
 			// The document is disposed even when import or save throws.
-			bool flag2 = pDFDocument != null;
-			if (flag2)
+			if (pDFDocument != null)
 			{
-				((IDisposable)pDFDocument).Dispose();
+				pDFDocument.Dispose();
 			}
 		}
 	}
 
 	private static PDFDocumentInformation CreateDocumentInformation(ConversionOptions options)
 	{
-		PDFDocumentInformation pDFDocumentInformation = new PDFDocumentInformation();
+		PDFDocumentInformation information = new PDFDocumentInformation();
 		// NoMsgInfo blanks author, subject and keywords, but both dates still come from the
 		// message timestamp.
-		pDFDocumentInformation.Author = (options.GetConvOpts().NoMsgInfo ? null : options.GetMsgInfo().Sender);
-		pDFDocumentInformation.Subject = (options.GetConvOpts().NoMsgInfo ? null : options.GetMsgInfo().Subject);
-		pDFDocumentInformation.Keywords = (options.GetConvOpts().NoMsgInfo ? null : options.GetMsgInfo().Tags);
-		pDFDocumentInformation.Creator = StringResolver.GetString(97331237);
-		pDFDocumentInformation.Producer = StringResolver.GetString(97331237);
-		pDFDocumentInformation.CreationDate = options.GetMsgInfo().Timestamp;
-		pDFDocumentInformation.ModDate = options.GetMsgInfo().Timestamp;
-		return pDFDocumentInformation;
+		information.Author = (options.GetConvOpts().NoMsgInfo ? null : options.GetMsgInfo().Sender);
+		information.Subject = (options.GetConvOpts().NoMsgInfo ? null : options.GetMsgInfo().Subject);
+		information.Keywords = (options.GetConvOpts().NoMsgInfo ? null : options.GetMsgInfo().Tags);
+		information.Creator = StringResolver.GetString(97331237);
+		information.Producer = StringResolver.GetString(97331237);
+		information.CreationDate = options.GetMsgInfo().Timestamp;
+		information.ModDate = options.GetMsgInfo().Timestamp;
+		return information;
 	}
 
 	private static List<PdfExporter.BookmarkEntry> ImportFiles(PDFDocument document, ConversionOptions options)
 	{
 		// The page count is recorded before each import, so an entry's index is the first page of
 		// that file.
-		List<PdfExporter.BookmarkEntry> list = new List<PdfExporter.BookmarkEntry>(options.GetLogLines().Length);
-		string[] array = options.GetLogLines();
-		for (int i = 0; i < array.Length; i++)
+		List<PdfExporter.BookmarkEntry> bookmarks = new List<PdfExporter.BookmarkEntry>(options.GetLogLines().Length);
+		string[] logLines = options.GetLogLines();
+		for (int i = 0; i < logLines.Length; i++)
 		{
-			string text = array[i];
-			int count = document.Pages.Count;
-			PdfExporter.ImportPages(document, text);
-			if (document.Pages.Count > count)
+			string filePath = logLines[i];
+			int pageCount = document.Pages.Count;
+			PdfExporter.ImportPages(document, filePath);
+			if (document.Pages.Count > pageCount)
 			{
-				list.Add(new PdfExporter.BookmarkEntry(text, count));
+				bookmarks.Add(new PdfExporter.BookmarkEntry(filePath, pageCount));
 			}
 		}
-		return list;
+		return bookmarks;
 	}
 
 	/// <summary>
@@ -123,13 +121,12 @@ internal static class PdfExporter
 	{
 		try
 		{
-			using (PDFFile pDFFile = PDFFile.FromFile(filePath))
+			using (PDFFile pdfFile = PDFFile.FromFile(filePath))
 			{
-				PDFImportedPage[] array = pDFFile.ExtractPages();
-				PDFImportedPage[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				PDFImportedPage[] pages = pdfFile.ExtractPages();
+				for (int i = 0; i < pages.Length; i++)
 				{
-					PDFImportedPage page = array2[i];
+					PDFImportedPage page = pages[i];
 					document.Pages.Add(page);
 				}
 			}
@@ -143,8 +140,7 @@ internal static class PdfExporter
 	{
 		// Bookmarking is skipped when there are no pages, because the first bookmark targets page
 		// 0.
-		bool flag = document.Pages.Count <= 0;
-		if (!flag)
+		if (document.Pages.Count > 0)
 		{
 			try
 			{
@@ -165,8 +161,7 @@ internal static class PdfExporter
 	private static string GetBookmarkTitle(string filePath)
 	{
 		// Removes every occurrence of the resolved text from the file name.
-		string result = Path.GetFileName(filePath).Replace(StringResolver.GetString(97331298), string.Empty);
-		return result;
+		return Path.GetFileName(filePath).Replace(StringResolver.GetString(97331298), string.Empty);
 	}
 
 	private static void AddAttachments(PDFDocument document, ConversionOptions options)

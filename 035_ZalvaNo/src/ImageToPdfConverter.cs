@@ -24,15 +24,15 @@ internal static void ConvertImage(ConvertArgs args, string sourceFile, string ou
 			O2S.Components.PDF4NET.PDFPage pdfpage = pdfdocument.AddPage();
 			// For example, a page 600 wide gets a 60 margin on each side, leaving at most 480 for
 			// the image.
-			double num = pdfpage.Width * 0.1;
-			double num2 = pdfpage.Height * 0.1;
+			double marginX = pdfpage.Width * 0.1;
+			double marginY = pdfpage.Height * 0.1;
 			// Small images are not scaled up. KeepBoth keeps the aspect ratio within this box.
-			double width = Math.Min((double)image.Width, pdfpage.Width - 2.0 * num);
-			double height = Math.Min((double)image.Height, pdfpage.Height - 2.0 * num2);
+			double width = Math.Min(image.Width, pdfpage.Width - 2.0 * marginX);
+			double height = Math.Min(image.Height, pdfpage.Height - 2.0 * marginY);
 			using (Bitmap bitmap = new Bitmap(image))
 			{
-				PDFImage image2 = new PDFImage(bitmap, 0, PDFImageCompression.JPEG);
-				pdfpage.Canvas.DrawImage(image2, num, num2, width, height, 0.0, PDFKeepAspectRatio.KeepBoth);
+				PDFImage pdfImage = new PDFImage(bitmap, 0, PDFImageCompression.JPEG);
+				pdfpage.Canvas.DrawImage(pdfImage, marginX, marginY, width, height, 0.0, PDFKeepAspectRatio.KeepBoth);
 			}
 			pdfdocument.Save(outputFile, true);
 		}
@@ -48,7 +48,7 @@ private static void ApplyExifOrientation(Image img)
 		return;
 	}
 	// Only the first byte of the tag value is read.
-	RotateFlipType rft = ImageToPdfConverter.ToRotateFlipType((int)img.GetPropertyItem(propertyTagOrientation).Value[0]);
+	RotateFlipType rft = ImageToPdfConverter.ToRotateFlipType(img.GetPropertyItem(propertyTagOrientation).Value[0]);
 	if (rft == RotateFlipType.RotateNoneFlipNone)
 	{
 		return;

@@ -19,8 +19,7 @@ internal static class ConversionJob
         }
         catch (Exception ex)
         {
-            var exstr = ex.ToString();
-            LogException(exstr);
+            LogException(ex.ToString());
             return 1;
         }
     }
@@ -111,8 +110,7 @@ internal static class ConversionJob
     private static string CopyToDir(string file, string inlineDir)
     {
         // For example, "<cwd>\atts\a.docx" becomes "<cwd>\inline\a.docx.dat".
-        var outfile = Path.Combine(inlineDir, Path.GetFileName(file)) + ".dat";
-        return outfile;
+        return Path.Combine(inlineDir, Path.GetFileName(file)) + ".dat";
     }
 
     private static void InlineAttachment(ConvertArgs args, string f, string outpath)

@@ -76,9 +76,9 @@ internal static class ConversionJob
         return options;
     }
 
-    private static string[] PrepareInlineAttachments(ConvertArgs args, string[] supplementalAttachmentNames, string inlineDir)
+    private static string[] PrepareInlineAttachments(ConvertArgs args, string[] attachmentNames, string inlineDir)
     {
-        var inlinableAttachments = from f in supplementalAttachmentNames
+        var inlinableAttachments = from f in attachmentNames
                                    let outpath = CopyToDir(f, inlineDir)
                                    where !string.IsNullOrEmpty(outpath)
                                    select TryInlineAttachment(args, f, outpath);
@@ -136,11 +136,11 @@ internal static class ConversionJob
     /// <summary>
     /// A missing or unreadable directory is treated as having no files, not as an error.
     /// </summary>
-    private static string[] GetFilesInDirOrEmpty(string atts)
+    private static string[] GetFilesInDirOrEmpty(string dirPath)
     {
         try
         {
-            return Directory.GetFiles(atts);
+            return Directory.GetFiles(dirPath);
         }
         catch
         {

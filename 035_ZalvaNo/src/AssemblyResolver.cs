@@ -134,12 +134,10 @@ internal static class AssemblyResolver
             if( resS != null )
             {
                 var resBA = _ToByteAry(resS);
-                var retAssm = Assembly.Load(modBA, resBA);
-                return retAssm;
+                return Assembly.Load(modBA, resBA);
             }
 
-            var pureAssm = Assembly.Load(modBA);
-            return pureAssm;
+            return Assembly.Load(modBA);
         }
     }
 

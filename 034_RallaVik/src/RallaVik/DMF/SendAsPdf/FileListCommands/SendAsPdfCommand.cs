@@ -579,19 +579,19 @@ namespace RallaVik.DMF.SendAsPdf.FileListCommands
                         }
                         List<string> localFiles = GetFilesFromSharePoint(DMFitems, tempPath, fileList);                        
                         var filesToEmail = new Dictionary<string, string>();
-                        var fileNameWithNoExtensions = string.Empty;
+                        var tempPdfPath = string.Empty;
                         foreach (var file in localFiles)
                         {
                             if(System.IO.File.Exists(file))
                             {
-                                fileNameWithNoExtensions = tempPath + Path.GetFileNameWithoutExtension(file) + "." + Path.GetRandomFileName() + ".pdf"; //Added RandomFileName for TT #12843
-                                if (IsFileConvertedToPDF(file, fileNameWithNoExtensions))
+                                tempPdfPath = tempPath + Path.GetFileNameWithoutExtension(file) + "." + Path.GetRandomFileName() + ".pdf"; //Added RandomFileName for TT #12843
+                                if (IsFileConvertedToPDF(file, tempPdfPath))
                                 {
                                     // The key is the converted file under its random name and the
                                     // value is the name the recipient sees. Keys are unique
                                     // because of the random segment, but two values can be the
                                     // same.
-                                    filesToEmail.Add(fileNameWithNoExtensions, tempPath + Path.GetFileNameWithoutExtension(file) + ".pdf");
+                                    filesToEmail.Add(tempPdfPath, tempPath + Path.GetFileNameWithoutExtension(file) + ".pdf");
                                     // For a ".pdf" input the source was already moved away during
                                     // conversion. File.Delete does not throw when the file is
                                     // missing, so this line is harmless in that case.

@@ -328,11 +328,11 @@ namespace RallaVik.DMF.SendAsPdf.FileListCommands
                     // or reading fails.
                     sTemp = "";   // note VB.Net:  vbNullString
 
-                    using (RegistryKey hkLMreg = Registry.CurrentUser.OpenSubKey(sSubKey, false))
+                    using (RegistryKey hkCUreg = Registry.CurrentUser.OpenSubKey(sSubKey, false))
                     {
-                        if (hkLMreg != null)
+                        if (hkCUreg != null)
                         {
-                            oRes = hkLMreg.GetValue(sValueName);
+                            oRes = hkCUreg.GetValue(sValueName);
                             if (oRes != null)
                             {
                                 sTemp = Convert.ToString(oRes);

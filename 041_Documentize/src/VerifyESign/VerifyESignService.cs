@@ -16,7 +16,7 @@ public class VerifyESignService
         try
         {
             signature.BindPdf(inputFile);
-            bool condition = false;
+            bool isValid = false;
             string verificationResult = "Document is not signed!";
 
             var signNames = new List<string>();
@@ -25,7 +25,7 @@ public class VerifyESignService
             // signed!".
             if (signature.ContainsSignature())
             {
-                condition = true;
+                isValid = true;
                 // Checking stops at the first invalid signature, so Signatures lists only the
                 // names up to and including it.
                 foreach (string sigName in signature.GetSignNames(true))
@@ -33,15 +33,15 @@ public class VerifyESignService
                     signNames.Add(sigName);
                     if (!signature.VerifySignature(sigName))
                     {
-                        condition = false;
+                        isValid = false;
                         verificationResult = $"Signature '{sigName}' is invalid";
                         break;
                     }
                 }
-                if (condition) verificationResult = "All signatures are valid";
+                if (isValid) verificationResult = "All signatures are valid";
             }
 
-            var result = new { IsValid = condition, Message = verificationResult, Signatures = signNames };
+            var result = new { IsValid = isValid, Message = verificationResult, Signatures = signNames };
             // Always the same fixed name, so a rerun in the same output folder overwrites the
             // earlier report.
             var outputFile = Path.Combine(outputDir, "verify_result.json");

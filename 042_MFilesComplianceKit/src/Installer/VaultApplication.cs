@@ -83,7 +83,7 @@ namespace MFiles.ComplianceKit.Installer
         private const string RequestStatusBroadcastType = "status-request";
         private const string ReportStatusBroadcastType = "status-report";
 
-        private const MFNamedValueType hierarchyManagerBackupNvsType = (MFNamedValueType)7;
+        private const MFNamedValueType hierarchyManagerBackupNvsType = MFNamedValueType.MFNamedValueTypeSystemData;
         private const string hierarchyManagerBackupNvsNs = "M-Files.ComplianceKit.HierarchyManager.UpgradeTaskBackup";
         private const string hierarchyManagerQueue = "HierarchyManager.StateTransitionRuleTasks";
         private const string hierarchyManagerTransitionTask = "HierarchyManager.StateTransitionRuleTask";
@@ -620,7 +620,7 @@ namespace MFiles.ComplianceKit.Installer
             delNvsList.Add(-1, nodeId);
 
             PermanentVault.NamedValueStorageOperations
-                .RemoveNamedValues((MFNamedValueType)3, regNs, delNvsList);
+                .RemoveNamedValues(MFNamedValueType.MFAdminConfiguration, regNs, delNvsList);
         }
 
         private bool IsInstallerAppInstalled(Vault vault)
@@ -1016,7 +1016,7 @@ namespace MFiles.ComplianceKit.Installer
 
             if (vault.ApplicationTaskOperations.GetTaskQueues().Cast<string>().ToArray().Contains(hierarchyManagerQueue))
             {
-                var pendingTasksIDs = TaskHelper.GetTaskIDs(vault, hierarchyManagerQueue, (MFTaskState)1, (MFTaskState)0);
+                var pendingTasksIDs = TaskHelper.GetTaskIDs(vault, hierarchyManagerQueue, MFTaskState.MFTaskStateInProgress, MFTaskState.MFTaskStateWaiting);
                 if (pendingTasksIDs.Count > 0)
                 {
                     pendingTasks = TaskHelper.GetTasks(vault, pendingTasksIDs);
@@ -1131,7 +1131,7 @@ namespace MFiles.ComplianceKit.Installer
         /// This handles the broadcast sent by UninstallApplication, so every server drops the admin
         /// node.
         /// </summary>
-        [BroadcastProcessor(UninstallBroadcastType, FilterMode = (BroadcastFilterMode)0)]
+        [BroadcastProcessor(UninstallBroadcastType, FilterMode = BroadcastFilterMode.AllMessages)]
         public void HandleUninstallBroadcast(IBroadcastProcessingJob<BroadcastDirective> job)
         {
             UnRegisterRootNode();

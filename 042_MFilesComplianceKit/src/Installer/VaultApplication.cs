@@ -637,10 +637,10 @@ namespace MFiles.ComplianceKit.Installer
 
         private string GetEventHandlerBlockerScript()
         {
-            var ns = Assembly.GetExecutingAssembly();
+            var assembly = Assembly.GetExecutingAssembly();
             var resourceName = "MFiles.ComplianceKit.Installer.EventHandlerBlockerScript.vbs";
 
-            using (Stream stream = ns.GetManifestResourceStream(resourceName))
+            using (Stream stream = assembly.GetManifestResourceStream(resourceName))
             using (StreamReader reader = new StreamReader(stream))
             {
                 return reader.ReadToEnd();

@@ -325,7 +325,7 @@ namespace MFiles.VAF.AdminConfigurations
     /// <summary>Keeps the admin tree's node registrations in the vault's named value storage.</summary>
     public class AdminConfigurationManager
     {
-        const MFNamedValueType RegistrationType = (MFNamedValueType)3;
+        const MFNamedValueType RegistrationType = MFNamedValueType.MFAdminConfiguration;
         readonly Vault vault;
 
         public AdminConfigurationManager(Vault vault) { this.vault = vault; }

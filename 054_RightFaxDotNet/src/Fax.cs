@@ -24,18 +24,18 @@ namespace RightFaxDotNet
         {
             get
             {
-                string _fromFxNr = "";
+                string fromFaxNumber = "";
                 if (base.Tags != null)
                 {
-                    Tag _fromFaxNr = base.Tags.Find(tag => tag.Name == "FromFaxNumber");
+                    Tag fromFaxNumberTag = base.Tags.Find(tag => tag.Name == "FromFaxNumber");
 
-                    if (_fromFaxNr != null)
+                    if (fromFaxNumberTag != null)
                     {
-                        _fromFxNr = _fromFaxNr.Value;
+                        fromFaxNumber = fromFaxNumberTag.Value;
                     }
                 }
 
-                return _fromFxNr;
+                return fromFaxNumber;
             }
         }
 

@@ -45,9 +45,9 @@ partial class EwsDotNet
     unsafe public bool Init(EwsConfig* config, std.silc_string* omessage)
     {
         bool kq = true;
-        WebProxy kw = null;
-        CredentialCache kg = null;
-        kw = null;
+        WebProxy proxy = null;
+        CredentialCache credentialCache = null;
+        proxy = null;
 
         UtilCli.Convert2Managed(&config->M_this_service, ref M_this_service);
         UtilCli.Convert2Managed(&config->M_url, ref M_url);
@@ -94,7 +94,7 @@ partial class EwsDotNet
 
             // The cache is created even when NTLM is off, so that the lookup after the credential
             // branches always has an object to call.
-            kg = new CredentialCache();
+            credentialCache = new CredentialCache();
 
             // If SMTP alias was specified, enable impersonation.
             if (config->M_use_impersonation != 0 && !string.IsNullOrEmpty(M_SharedMailBox))
@@ -109,7 +109,7 @@ partial class EwsDotNet
             //If Proxy Server was specified then only update proxy settings else use default proxy settings
             if (!string.IsNullOrEmpty(M_ProxyServer))
             {
-                kw = new WebProxy(M_ProxyServer, M_ProxyPort);
+                proxy = new WebProxy(M_ProxyServer, M_ProxyPort);
 
                 // Override credentials for Proxy server if flag is set to true.
                 if (M_OverrideCredentials == kq)
@@ -118,25 +118,25 @@ partial class EwsDotNet
                     // gives a credential without a domain. Trim throws if either string is null,
                     // and the catch below then reports the failure.
                     if (M_ProxyUserName.Trim().Length == 0)
-                        kw.UseDefaultCredentials = true;
+                        proxy.UseDefaultCredentials = true;
                     else if (M_ProxyDomain.Trim().Length == 0)
-                        kw.Credentials = new NetworkCredential(M_ProxyUserName, M_ProxyPassword);
+                        proxy.Credentials = new NetworkCredential(M_ProxyUserName, M_ProxyPassword);
                     else if (M_EwsEnableNTLM)
                     {
                         // NTLM is registered under the proxy URI, and that URI must parse or Uri
                         // throws.
-                        kg.Add(new Uri(M_ProxyServer), "NTLM", new NetworkCredential(M_ProxyUserName, M_ProxyPassword, M_ProxyDomain));
-                        kw.Credentials = kg;
+                        credentialCache.Add(new Uri(M_ProxyServer), "NTLM", new NetworkCredential(M_ProxyUserName, M_ProxyPassword, M_ProxyDomain));
+                        proxy.Credentials = credentialCache;
                     }
                     else
-                        kw.Credentials = new NetworkCredential(M_ProxyUserName, M_ProxyPassword, M_ProxyDomain);
+                        proxy.Credentials = new NetworkCredential(M_ProxyUserName, M_ProxyPassword, M_ProxyDomain);
                 }
                 else
                 {
-                    kw.UseDefaultCredentials = true;
+                    proxy.UseDefaultCredentials = true;
                 }
 
-                M_service.WebProxy = kw;
+                M_service.WebProxy = proxy;
             }
 
             // A user name containing '@' is treated as a UPN, so the domain and the NTLM setting
@@ -148,8 +148,8 @@ partial class EwsDotNet
             else if (M_EwsEnableNTLM)
             {
                 TraceCli.WriteStr(me, trace.Id.I, "NTLM option is enabled for EWS.");
-                kg.Add(new Uri(M_url), "NTLM", new NetworkCredential(M_username, M_password, M_domain));
-                M_service.Credentials = kg;
+                credentialCache.Add(new Uri(M_url), "NTLM", new NetworkCredential(M_username, M_password, M_domain));
+                M_service.Credentials = credentialCache;
             }
             else
             {
@@ -162,7 +162,7 @@ partial class EwsDotNet
 
             // Returns null unless the NTLM branch added an entry for M_url. The result is never
             // used.
-            var networkCreds = kg.GetCredential(new Uri(M_url), "NTLM");
+            var networkCreds = credentialCache.GetCredential(new Uri(M_url), "NTLM");
 
             // The URL is assigned last; a malformed M_url throws here and Init returns false.
             M_service.Url = new Uri(M_url);
@@ -371,7 +371,7 @@ partial class EwsDotNet
     {
 
         Folder folder;
-        FolderId xxfolderid = null;
+        FolderId rootFolderId = null;
         Mailbox inbox = null;
         try
         {
@@ -384,8 +384,8 @@ partial class EwsDotNet
             else
             {
                 inbox = new Mailbox(M_SharedMailBox);
-                xxfolderid = new FolderId(WellKnownFolderName.MsgFolderRoot, inbox);
-                folder = Folder.Bind(M_service, xxfolderid);
+                rootFolderId = new FolderId(WellKnownFolderName.MsgFolderRoot, inbox);
+                folder = Folder.Bind(M_service, rootFolderId);
             }
 
             return FindFolderId(folder, folderName, ref folderId);

@@ -5,7 +5,7 @@
 // class via a tool like ResGen or Visual Studio.
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class Resources2 {
+internal sealed class Strings {
     
     private static global::System.Resources.ResourceManager resourceMan;
     
@@ -13,7 +13,7 @@ internal sealed class Resources2 {
     
     internal static global::System.Resources.ResourceManager GetResourceManager() {
         if (object.ReferenceEquals(resourceMan, null)) {
-            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ZalvaNo.Mpd.Resources.Strings", typeof(Resources2).Assembly);
+            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ZalvaNo.Mpd.Resources.Strings", typeof(Strings).Assembly);
             resourceMan = temp;
         }
         return resourceMan;
